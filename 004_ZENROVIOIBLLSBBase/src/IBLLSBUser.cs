@@ -1,0 +1,10 @@
+namespace ZENROVIO.IBLLSBBase
+{
+    public interface IBLLSBUser
+    {
+        /// <summary>
+        /// User rows matching the login name are returned as a table in DTUser.
+        /// </summary>
+        void GetUserByName(DW.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_nUser LoginName, out CYSAREX.DWPUB.BLL.t_Table DTUser);
+    }
+}

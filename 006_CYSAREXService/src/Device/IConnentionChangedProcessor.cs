@@ -1,0 +1,8 @@
+namespace CYSAREX.Service.Device
+{
+    public interface IConnentionChangedProcessor
+    {
+        void OnConnected();
+        void OnDisconnected();
+    }
+}

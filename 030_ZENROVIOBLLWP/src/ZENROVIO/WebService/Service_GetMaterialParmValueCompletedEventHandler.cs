@@ -1,0 +1,7 @@
+using System.CodeDom.Compiler;
+
+namespace ZENROVIO.WebService
+{
+    [GeneratedCode("System.Web.Services", "4.0.30319.18408")]
+    public delegate void Service_GetMaterialParmValueCompletedEventHandler(object sender, Service_GetMaterialParmValueCompletedEventArgs e);
+}

@@ -1,0 +1,77 @@
+using System.Data;
+using System.Data.Common;
+using System.Runtime.CompilerServices;
+
+using ZENROVIO.IDALWebOrder;
+
+using CYSAREX.DWPUB.BLL;
+using ZENROVIO.DALProfile;
+using ZENROVIO.DBWork;
+
+
+namespace ZENROVIO.DALMSSQLWebOrder
+{
+    ///<summary>
+    ///数据访问层(Data Access Layer)。
+    ///作用：主要是针对BDBillCodingRule表完成增删改查数据的数据库访问。
+    ///版本：1.0.0.0
+    ///生成时间:2016-12-21 18:57:54
+    ///</summary>
+    public partial class DALBDBillCodingRule : IDALWebOrder.IDALBDBillCodingRule
+    {
+        /// <summary>
+        /// 如图所示，查询，在表BDBillCodingRule中查询符合条件的数据。 
+        /// 详细描述: 查询，在表BDBillCodingRule中查询符合条件的数据。 
+        /// 输入：BDBillClassID 
+        /// 输出：无 
+        /// 返回值：系统数据表 
+        /// 算法：暂无 
+        /// 条件：暂无 
+        /// 前缀：暂无 
+        /// 备注:暂无 
+        /// 创建日志： 2016-12-21 18:57:54
+        /// </summary>
+        /// <param name="args">包含连接数据库的字符串及Sql外部输入参数"@SQLParams"</param>
+                /// <param name="BDBillClassID">对应T-SQL参数:@BDBillClassID</param>
+        /// <returns>系统数据表</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public System.Data.DataTable BDBillCodingRule_Get
+        (
+            DALExecuteArgs args
+            ,t_BigID BDBillClassID
+        )
+        {
+            TSDbParameterCollection Params = null;
+                    Params = new TSDbParameterCollection();
+                    Params.Add(new TSDbParameter(
+                        "BDBillClassID"
+                        ,BDBillClassID
+                        )
+                    );
+                    // One row comes back for each rule of the class. The left joins still return
+                    // the header row, with null rule columns, when the class has no rules yet.
+                    string Sql = @"
+declare  @UseBillCodingRule	t_Bool
+
+select @UseBillCodingRule = UseBillCodingRule
+from dbo.BDBillCodingRuleHeader
+where BDBillClassID = @BDBillClassID
+
+select bh.BDBillClassID,isnull(bh.UseBillCodingRule,0) as UseBillCodingRule, isnull(bh.AllowUserEditBillCoding,0) as AllowUserEditBillCoding,
+	bh.CodingCreateType,bc.*, bi.*,cf.*
+from dbo.BDBillCodingRuleHeader bh
+	inner join dbo.BDBillClass bb on
+		bb.BDBillClassID = bh.BDBillClassID
+	left outer join  dbo.BDBillCodingRule bc on
+		bc.BillCodingRuleHeaderNo =  bh.BillCodingRuleHeaderNo
+	left outer join dbo.BDCodingItemSource bi on
+		bi.ItemSourceID = bc.ItemSourceID
+	left outer join dbo.ERP_ConstConfig cf on
+		cf.ConstValue = bc.CodingFormat	and
+		cf.FieldName = 'CodingFormat'
+where bb.BDBillClassID = @BDBillClassID
+";
+                   return DBHelper.ExecuteQuery(args, Sql, Params);
+        }
+    }
+}

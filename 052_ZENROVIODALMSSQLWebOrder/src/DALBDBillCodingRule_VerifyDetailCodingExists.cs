@@ -1,0 +1,72 @@
+using System.Data.Common;
+using System.Runtime.CompilerServices;
+
+using ZENROVIO.IDALWebOrder;
+
+using CYSAREX.DWPUB.BLL;
+using ZENROVIO.DALProfile;
+using ZENROVIO.DBWork;
+
+
+namespace ZENROVIO.DALMSSQLWebOrder
+{
+    ///<summary>
+    ///数据访问层(Data Access Layer)。
+    ///作用：主要是针对BDBillCodingRule表完成增删改查数据的数据库访问。
+    ///版本：1.0.0.0
+    ///生成时间:2016-12-21 18:57:55
+    ///</summary>
+    public partial class DALBDBillCodingRule : IDALBDBillCodingRule
+    {
+        /// <summary>
+        /// 如图所示，查看，单据表体是否重复。 
+        /// 详细描述: 查看，单据表体是否重复。 
+        /// 输入：InvoiceDetailID， BillCoding 
+        /// 输出：无 
+        /// 返回值：无 
+        /// 算法：暂无 
+        /// 条件：暂无 
+        /// 前缀：暂无 
+        /// 备注:暂无 
+        /// 创建日志： 2016-12-21 18:57:55
+        /// </summary>
+        /// <param name="args">包含连接数据库的字符串及Sql外部输入参数"@SQLParams"</param>
+                /// <param name="InvoiceDetailID">对应T-SQL参数:@InvoiceDetailID</param>
+                /// <param name="BillCoding">对应T-SQL参数:@BillCoding</param>
+        /// <returns>无</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool VerifyDetailCodingExists
+        (
+            DALExecuteArgs args
+            ,t_BigID InvoiceDetailID
+            ,t_Desc BillCoding
+        )
+        {
+            TSDbParameterCollection Params = null;
+            string Sql = string.Empty;
+                   Params = new TSDbParameterCollection();
+                    // Reports a duplicate when any other detail row already carries the same
+                    // trimmed code. The current row is excluded by its own ID.
+                    Sql = @"
+select 1 
+				from dbo.SMInvoiceDetail 
+				where 	InvoiceDetailID <> @InvoiceDetailID and 	
+					CustomBrand = rtrim(@BillCoding)
+";
+                Params.Add(new TSDbParameter(
+                    "BillCoding"
+                    ,BillCoding
+                    )
+                );
+                Params.Add(new TSDbParameter(
+                    "InvoiceDetailID"
+                    ,InvoiceDetailID
+                    )
+                );
+        
+                if (DBHelper.ExecuteQuery(args, Sql, Params).Rows.Count > 0)
+                    return true;
+            return false;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Events
+{
+    /// <summary>
+    /// Callback raised when a status changes, carrying the change details.
+    /// </summary>
+    internal delegate void StatusChangedHandler(object sender, ChangeEventArgs e);
+}

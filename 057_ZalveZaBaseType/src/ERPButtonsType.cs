@@ -1,0 +1,8 @@
+namespace ZalveZa.BaseType
+{
+    /// <summary>
+    /// Signature for IPageApp.PageReady handlers.
+    /// </summary>
+    public delegate void UIReadyEventHandler(object sender, UIReadyEventArgs e);
+
+}

@@ -1,0 +1,10 @@
+using ZalveZa.Adapter;
+using ZalveZa.PageCommon;
+
+namespace ZalveZa.BD.Adapter {
+    /// <summary>
+    /// 表的单据编码规则的表的展示适配器。
+    /// </summary>
+	public class BDBillCodingRuleSetting_Result:AdapterResultGrid {
+    }
+}

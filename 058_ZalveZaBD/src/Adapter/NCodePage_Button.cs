@@ -1,0 +1,42 @@
+using System.Windows.Forms;
+using CYSAREX.SL.BaseType;
+using CYSAREX.SL.Adapter;
+using ZalveZa.WP;
+
+
+using ZalveZa.Presentation;
+using ZalveZa.Hook;
+using ZalveZa.Adapter;
+using ZalveZa.BaseType;
+using ZalveZa.ReportExt;
+using ZalveZa.UIControl;
+using ZalveZa.Utility;
+using ZalveZa.Utility.SQL;
+using ZalveZa.AppShop;
+using ZalveZa.TF;
+using ZalveZa.Component;
+using ZalveZa.Constants;
+using ZalveZa.Utility.CS;
+
+namespace ZalveZa.BD.Adapter
+{
+    public class NCodePage_Button : AdapterButtonToolStripPerm
+    {
+        private IERPButton _btnManager;
+        private IERPButton _btnOpenAdd;
+
+        protected override void OnButtonCreated()
+        {
+            base.OnButtonCreated();
+            _btnOpenAdd = this.GetButtonInAll("btnOpenAdd") as IERPButton;
+            _btnManager = this.GetButtonInAll("btnManager") as IERPButton;
+        }
+
+
+
+        internal void EnabledBtnManager(bool brEnable)
+        {
+            _btnManager.Enabled = brEnable;
+        }
+    }
+}

@@ -1,0 +1,181 @@
+namespace ZalveZa.BD.Alarm
+{
+    using System; using System.Linq;
+
+    partial class AlarmPage4CommonBill
+    {
+        /// <summary> 
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.gbInceptBill = new System.Windows.Forms.GroupBox();
+            this.label5 = new System.Windows.Forms.Label();
+            this.label1 = new System.Windows.Forms.Label();
+            this.txtDay2 = new System.Windows.Forms.TextBox();
+            this.label3 = new System.Windows.Forms.Label();
+            this.cbInceptBill2 = new System.Windows.Forms.CheckBox();
+            this.txtDay1 = new System.Windows.Forms.TextBox();
+            this.label2 = new System.Windows.Forms.Label();
+            this.cbInceptBill1 = new System.Windows.Forms.CheckBox();
+            this.pnlAlarmRule = new System.Windows.Forms.Panel();
+            this.tsAlarmRateDay = new TSAlarmRateDay();
+            this.gbReceiver = new System.Windows.Forms.GroupBox();
+            this.lvReceive = new System.Windows.Forms.ListView();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.gbInceptBill.SuspendLayout();
+            this.pnlAlarmRule.SuspendLayout();
+            this.gbReceiver.SuspendLayout();
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            this.gbInceptBill.Controls.Add(this.label5);
+            this.gbInceptBill.Controls.Add(this.label1);
+            this.gbInceptBill.Controls.Add(this.txtDay2);
+            this.gbInceptBill.Controls.Add(this.label3);
+            this.gbInceptBill.Controls.Add(this.cbInceptBill2);
+            this.gbInceptBill.Controls.Add(this.txtDay1);
+            this.gbInceptBill.Controls.Add(this.label2);
+            this.gbInceptBill.Controls.Add(this.cbInceptBill1);
+            this.gbInceptBill.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gbInceptBill.Location = new System.Drawing.Point(0, 0);
+            this.gbInceptBill.Name = "gbInceptBill";
+            this.gbInceptBill.Size = new System.Drawing.Size(614, 90);
+            this.gbInceptBill.TabIndex = 0;
+            this.gbInceptBill.TabStop = false;
+            this.gbInceptBill.Text = "";
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(424, 61);
+            this.label5.Name = "label5";
+            this.label5.Size = new System.Drawing.Size(29, 12);
+            this.label5.TabIndex = 19;
+            this.label5.Text = "";
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(424, 26);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(29, 12);
+            this.label1.TabIndex = 17;
+            this.label1.Text = "";
+            this.txtDay2.Location = new System.Drawing.Point(372, 56);
+            this.txtDay2.Name = "txtDay2";
+            this.txtDay2.Size = new System.Drawing.Size(46, 21);
+            this.txtDay2.TabIndex = 16;
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(37, 61);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(329, 12);
+            this.label3.TabIndex = 15;
+            this.label3.Text = "";
+            this.cbInceptBill2.AutoSize = true;
+            this.cbInceptBill2.Location = new System.Drawing.Point(15, 59);
+            this.cbInceptBill2.Name = "cbInceptBill2";
+            this.cbInceptBill2.Size = new System.Drawing.Size(15, 14);
+            this.cbInceptBill2.TabIndex = 13;
+            this.cbInceptBill2.UseVisualStyleBackColor = true;
+            this.txtDay1.Location = new System.Drawing.Point(372, 20);
+            this.txtDay1.Name = "txtDay1";
+            this.txtDay1.Size = new System.Drawing.Size(46, 21);
+            this.txtDay1.TabIndex = 12;
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(37, 26);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(329, 12);
+            this.label2.TabIndex = 11;
+            this.label2.Text = "";
+            this.cbInceptBill1.AutoSize = true;
+            this.cbInceptBill1.Location = new System.Drawing.Point(15, 26);
+            this.cbInceptBill1.Name = "cbInceptBill1";
+            this.cbInceptBill1.Size = new System.Drawing.Size(15, 14);
+            this.cbInceptBill1.TabIndex = 8;
+            this.cbInceptBill1.UseVisualStyleBackColor = true;
+            this.pnlAlarmRule.Controls.Add(this.tsAlarmRateDay);
+            this.pnlAlarmRule.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlAlarmRule.Location = new System.Drawing.Point(0, 90);
+            this.pnlAlarmRule.Name = "pnlTSAlarmRateDay";
+            this.pnlAlarmRule.Size = new System.Drawing.Size(614, 104);
+            this.pnlAlarmRule.TabIndex = 1;
+            this.tsAlarmRateDay.AlarmDayEndTime = "12:46";
+            this.tsAlarmRateDay.AlarmDayRate = "12:46";
+            this.tsAlarmRateDay.AlarmDayStartTime = "12:46";
+            this.tsAlarmRateDay.AlarmRateByDayType = 0;
+            this.tsAlarmRateDay.AlarmTimePeriod = "12:46";
+            this.tsAlarmRateDay.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tsAlarmRateDay.Location = new System.Drawing.Point(0, 0);
+            this.tsAlarmRateDay.Name = "gbTSAlarmRateDay";
+            this.tsAlarmRateDay.Size = new System.Drawing.Size(614, 104);
+            this.tsAlarmRateDay.TabIndex = 0;
+            this.gbReceiver.Controls.Add(this.lvReceive);
+            this.gbReceiver.Dock = System.Windows.Forms.DockStyle.Right;
+            this.gbReceiver.Location = new System.Drawing.Point(614, 0);
+            this.gbReceiver.Name = "gbReceiver";
+            this.gbReceiver.Size = new System.Drawing.Size(162, 194);
+            this.gbReceiver.TabIndex = 2;
+            this.gbReceiver.TabStop = false;
+            this.gbReceiver.Text = "";
+            this.lvReceive.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.lvReceive.CheckBoxes = true;
+            this.lvReceive.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvReceive.Location = new System.Drawing.Point(3, 17);
+            this.lvReceive.Name = "lvReceive";
+            this.lvReceive.Size = new System.Drawing.Size(156, 174);
+            this.lvReceive.TabIndex = 0;
+            this.lvReceive.UseCompatibleStateImageBehavior = false;
+            this.panel1.Controls.Add(this.pnlAlarmRule);
+            this.panel1.Controls.Add(this.gbInceptBill);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Location = new System.Drawing.Point(0, 0);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(614, 194);
+            this.panel1.TabIndex = 3;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.gbReceiver);
+            this.Name = "AlarmPage4CommonBill";
+            this.Size = new System.Drawing.Size(776, 194);
+            this.gbInceptBill.ResumeLayout(false);
+            this.gbInceptBill.PerformLayout();
+            this.pnlAlarmRule.ResumeLayout(false);
+            this.gbReceiver.ResumeLayout(false);
+            this.panel1.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private System.Windows.Forms.GroupBox gbInceptBill;
+        private System.Windows.Forms.Panel pnlAlarmRule;
+        private TSAlarmRateDay tsAlarmRateDay;
+        private System.Windows.Forms.CheckBox cbInceptBill1;
+        private System.Windows.Forms.GroupBox gbReceiver;
+        private System.Windows.Forms.ListView lvReceive;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.TextBox txtDay2;
+        private System.Windows.Forms.TextBox txtDay1;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.CheckBox cbInceptBill2;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label5;
+    }
+}

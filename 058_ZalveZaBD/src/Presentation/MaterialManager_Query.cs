@@ -1,0 +1,32 @@
+#region
+
+using ZalveZa.Helper;
+using ZalveZa.Presentation;
+
+#endregion
+
+namespace ZalveZa.BD.Presentation
+{
+    public class MaterialManager_Query : PresentationQuery
+    {
+        protected override void OnPerformQuery(PerformQueryEventArgs e)
+        {
+            string strCriteria;
+            long factorySeriesID;
+
+            if (mPageParms.ContainsKey("FactorySeriesID") == true
+                && long.TryParse(mPageParms["FactorySeriesID"], out factorySeriesID))
+            {
+                strCriteria = "FactorySeriesID=" + factorySeriesID;
+            }
+            else
+            {
+                strCriteria = "1=0";
+            }
+            e.FieldsCriteria = strCriteria;
+            e.GridCriteria = "";
+            base.OnPerformQuery(e);
+        }
+    }
+
+}

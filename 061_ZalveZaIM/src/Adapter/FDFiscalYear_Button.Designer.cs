@@ -1,0 +1,10 @@
+namespace ZalveZa.IM.Adapter
+{
+    public class FDFiscalYear_Button : ZalveZa.Adapter.AdapterButtonToolStrip
+    {
+        public void SetButtonStatus(bool bVisible)
+        {
+            ((ZalveZa.BaseType.IERPButton)GetButton("MultiSubmit")).Visible = bVisible;
+        }
+    }
+}

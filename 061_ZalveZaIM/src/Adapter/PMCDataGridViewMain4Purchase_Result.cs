@@ -1,0 +1,15 @@
+using ZalveZa.Adapter;
+using ZalveZa.PageCommon.Adapter;
+using System.Windows.Forms;
+using ZalveZa.Attribute;
+using ZalveZa.BaseType;
+
+namespace ZalveZa.IM.Adapter
+{
+    /// <summary>
+    /// 采购补货资料Result
+    /// </summary>
+    public class PMCDataGridViewMain4Purchase_Result : AdapterResultGrid
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZalveZa.IM
+{
+    internal partial class MMItemCompanyQP
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using ZalveZa.Presentation;
+using ZalveZa.IM.Adapter;
+using ZalveZa.Adapter;
+using ZalveZa.PageCommon;
+using ZalveZa.Helper;
+
+namespace ZalveZa.IM.Presentation
+{
+    /// <summary>
+    /// 第三方相关单据参照查询
+    /// </summary>
+    public class IMStockBillHeaderRef_Query : PresentationRefSourceQuery
+    {
+        protected override void OnPerformQuery(PerformQueryEventArgs e)
+        {
+            string fieldsCriteriaValue = (string)e.FieldsCriteria;
+            string gridCriteriaValue = (string)e.GridCriteria;
+            int pageIndex = e.ToPageIndex;
+            bool toFirstPage = e.ToFirstPage;
+            bool toLastPage = e.ToLastPage;
+
+            base.OnPerformQuery(new PerformQueryEventArgs(fieldsCriteriaValue, gridCriteriaValue, pageIndex, toFirstPage, toLastPage));
+        }
+
+    }
+}

@@ -1,0 +1,26 @@
+using ZalveZa.PERef;
+using ZalveZa.Presentation;
+using ZalveZa.View.UIView;
+
+namespace ZalveZa.PageCommon.Controls
+{
+    /// <summary>
+    /// 订单类型
+    /// </summary>
+    public enum MaterialSellType
+    { 
+        /// <summary>
+        /// Values are explicit, so they can be stored or compared as numbers; changing one changes
+        /// what stored values mean.
+        /// </summary>
+        AddBill = 0,
+        BillVersionDone = 1,
+        BillGathering = 2,
+        PlanOutStock = 3,
+        OutStock = 4,
+        GatheringList = 5,
+        AllBill = 6,
+        PlanInStock = 7,
+        InStock = 8
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalveZa.PageCommon.HelperCenter
+{
+    public class FileBlockStreamReaderEventArgs
+    {
+        public int ReadPercent = 0;
+    }
+}

@@ -1,0 +1,19 @@
+using ZalveZa.Presentation;
+
+namespace PresentationHooks
+{
+    internal class EditDialogPermission : PresentationQueryPerm
+    {
+        protected override void OnUICreateEdit(UICreateEditEventArgs e)
+        {
+            e.PageParms["_BizObjID"] = "10168";
+            base.OnUICreateEdit(e);
+        }
+
+        protected override void OnUIShowEdit(UIShowEditEventArgs e)
+        {
+            e.ShowInDialog = true;
+            base.OnUIShowEdit(e);
+        }
+    }
+}

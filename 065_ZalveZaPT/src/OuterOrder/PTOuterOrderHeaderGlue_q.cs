@@ -1,0 +1,62 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+using ZalveZa.Controls;
+using ZalveZa.UIBase_Perm;
+using ZalveZa.Presentation;
+using ZalveZa.IAdapter;
+using ZalveZa.PT.Presentation;
+using ZalveZa.PT.Adapter;
+using ZalveZa.PT.OuterOrder;
+using ZalveZa.BaseType;
+
+
+
+namespace ZalveZa.PT.OuterOrder
+{
+    /// <summary>  
+    /// PTOuterOrderHeaderGlue_q 的摘要说明.
+    /// </summary>  
+    public class PTOuterOrderHeaderGlue_q : ZalveZa.UIBase_Perm.UIQueryFast
+    {
+        /// <summary>  
+        /// 设计器变量
+        /// </summary>  
+        private System.ComponentModel.Container components = null;
+
+
+        /// <summary>  
+        /// 清理所有正在使用的资源。
+        /// </summary>  
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>  
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                if (components != null)
+                    this.components.Dispose();
+            }
+            base.Dispose(disposing);
+
+        }
+
+
+
+
+        #region Windows 窗体设计器生成的代码
+        /// <summary>  
+        /// 设计器支持所需的方法 - 不要使用代码编辑器修改  
+        /// 此方法的内容。  
+        /// </summary>  
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+
+            // 
+            // PTOuterOrderHeaderGlue_q
+            // 
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        }
+        #endregion  
+    }
+}

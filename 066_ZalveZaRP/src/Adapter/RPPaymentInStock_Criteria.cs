@@ -1,0 +1,11 @@
+using ZalveZa.Adapter;
+
+namespace ZalveZa.RP.Adapter
+{
+    /// <summary>
+    /// Search grid for stock payments.
+    /// </summary>
+    public class RPPaymentInStock_Criteria : AdapterCriteriaGrid
+    {
+    }
+}

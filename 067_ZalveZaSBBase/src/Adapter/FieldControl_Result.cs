@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+using ZalveZa.Adapter;
+using ZalveZa.BaseType;
+
+namespace ZalveZa.SBBase.Adapter
+{
+    /// <summary>
+    /// 选择字段Adapter
+    /// </summary>
+    public class FieldControl_Result : AdapterResultGrid
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using ZalveZa.Adapter;
+
+namespace ZalveZa.SBBase.Adapter
+{
+	/// <summary>
+	/// Adds nothing to the grid criteria adapter it derives from.
+	/// </summary>
+	public class PermissionControlField_Criteria : AdapterCriteriaGrid
+	{
+	}
+}

@@ -1,0 +1,17 @@
+using ZalveZa.Adapter;
+using ZalveZa.Controls;
+
+namespace ZalveZa.SBBase.Adapter
+{
+    public class SysLog_Result : AdapterResultGrid
+    {
+
+        /// <summary>
+        /// Exposes grdMain under this name for callers in the same assembly.
+        /// </summary>
+        internal TSDataGridViewExt PresentationGrid
+        {
+            get { return grdMain; }
+        }
+    }
+}

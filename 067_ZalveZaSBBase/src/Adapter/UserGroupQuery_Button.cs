@@ -1,0 +1,16 @@
+using ZalveZa.Adapter;
+using ZalveZa.Presentation;
+
+namespace ZalveZa.SBBase.Adapter
+{
+    public class UserGroupQuery_Button : AdapterButtonToolStripPerm
+    {
+        protected override void OnButtonCreated()
+        {
+            base.OnButtonCreated();
+            // Hides the command bar once the base class has created the buttons.
+            this.tsCommand.Visible = false;
+
+        }
+    }
+}

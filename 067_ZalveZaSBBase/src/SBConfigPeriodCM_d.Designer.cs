@@ -1,0 +1,29 @@
+using System.ComponentModel;
+
+namespace ZalveZa.SBBase
+{
+    partial class SBConfigPeriodCM_d
+    {
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        #endregion
+
+        #region Platform Control Codes
+        
+        /// <summary>
+        /// UIDefine 主要負責圖層介面與布局的雛形
+        /// </summary>
+        private void WindowsFormsApplication1_Form1_New()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        }
+
+        #endregion
+    }
+}

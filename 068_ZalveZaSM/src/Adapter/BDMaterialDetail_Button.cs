@@ -1,0 +1,14 @@
+using ZalveZa.Adapter;
+
+namespace ZalveZa.SM.Adapter
+{
+    public class BDMaterialDetail_Button : AdapterButtonToolStripPerm
+    {
+        protected override void OnButtonCreated()
+        {
+            base.OnButtonCreated();
+            // Property read only for its getter's effect; value is discarded.
+            _ = base.GetAllButtons;
+        }
+    }
+}

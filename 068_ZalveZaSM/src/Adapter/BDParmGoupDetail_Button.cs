@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+
+using ZalveZa.Adapter;
+using ZalveZa.PageCommon.HelperCenter;
+using ZalveZa.Controls;
+
+namespace ZalveZa.SM.Adapter
+{
+    public class BDParmGoupDetail_Button : AdapterButtonToolStripPerm
+    {
+        protected override void OnButtonCreated()
+        {
+            // Base call comes first so the standard toolbar buttons exist before the help-video
+            // button is appended after them.
+            base.OnButtonCreated();
+
+            ERPToolStripDropDownButton FuncButton = null;
+
+            // The "as" cast yields null if the helper returns another type.
+            FuncButton = VideoHelper.GetHelperButton(130301) as ERPToolStripDropDownButton;
+            ToolStrip.Items.Add(FuncButton);
+        }
+    }
+}

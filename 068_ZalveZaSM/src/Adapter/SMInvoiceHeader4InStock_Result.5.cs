@@ -1,0 +1,55 @@
+using System;
+
+using ZalveZa.Adapter;
+using ZalveZa.Helper;
+using ZalveZa.SM.Controls;
+using ZalveZa.SM.Presentation;
+
+namespace ZalveZa.SM.Adapter
+{
+    /// <summary>
+    /// 
+    /// </summary>
+    public partial class SMInvoiceHeader4InStock_Result : ItemAttribQueryPage_PermResult
+    {
+        #region 查询下拉
+
+        private string CustomerListViewCriteria_;
+
+        private void customerListView_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                // Throws when nothing is selected, for example while the selection is being
+                // cleared. DealWithError handles that.
+                sSelectedCustomerID = lvCustomer.SelectedItems[0].Tag.ToString().TrimEnd();
+
+                this.Presentation.PerformQuery();
+            }
+            catch (Exception ex)
+            {
+                WinFunction.DealWithError(ex);
+            }
+        }
+
+        private void OnQueryFilterEvent_customerListView(object source, CustomerListViewModel.CirterialArgs args)
+        {
+            try
+            {
+                // The incoming filter is used only for this one query, then the list view's own
+                // filter is put back.
+                CustomerListViewCriteria = args.CirterialFilterString;
+
+                ((SMInvoiceHeader4InStock_Query)this.Presentation).PerformQuery();
+
+                CustomerListViewCriteria = customerListView.CriterialFilterString;
+            }
+            catch (Exception ex)
+            {
+                WinFunction.DealWithError(ex);
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZalveZa.SM.Adapter
+{
+	partial class SMInvoiceHeader4OutStockFact_Result
+	{
+	}
+}

@@ -1,0 +1,28 @@
+#region Using Directives
+
+using System.Windows.Forms;
+
+using ZalveZa.Adapter;
+using ZalveZa.UIBase;
+using ZalveZa.DoorDesign;
+using ZalveZa.BLSteel.UI;
+using CYSAREX.BLBase;
+using ZENROVIO.DANode;
+using ZalveZa.UIControl;
+using CYSAREX.MES;
+using ZENROVIO.ErrorHandle;
+using ZalveZa.PageCommon;
+using CYSAREX.TransInfo;
+using CYSAREX.Analyze;
+using ZalveZa.StyleResource;
+#endregion
+
+namespace ZalveZa.SM.Adapter
+{
+    /// <summary>
+    /// 发票出库列表 按钮适配器
+    /// </summary>
+	public class SMInvoiceHeader4OutStockList_Button : AdapterButtonToolStripPerm
+    {
+    }
+}

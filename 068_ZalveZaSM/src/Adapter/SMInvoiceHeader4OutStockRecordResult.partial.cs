@@ -1,0 +1,22 @@
+using ZalveZa.IAdapter;
+using ZalveZa.Adapter;
+using ZalveZa.IPresentation;
+using ZalveZa.Presentation;
+using CYSAREX.API;
+using System.Windows.Forms;
+using ZalveZa.Helper;
+
+namespace ZalveZa.SM.Adapter
+{
+    public partial class SMInvoiceHeader4OutStockRecord_Result
+    {
+        #region "事件处理"
+        private void InitializeEventHandler()
+        {
+            // Must be subscribed only once, or each double-click would open the order page once
+            // per subscription.
+            this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
+        } 
+        #endregion
+    }
+}

@@ -1,0 +1,8 @@
+using ZalveZa.UIControl;
+
+namespace ZalveZa.SM.ParmModule
+{
+    public partial class TSBillParmPanelEx : TSAutoPanel
+    {
+    }
+}

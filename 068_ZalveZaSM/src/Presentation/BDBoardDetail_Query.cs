@@ -1,0 +1,35 @@
+using ZalveZa.IUI;
+
+using System.Windows.Forms;
+
+using ZalveZa.DataBindMode;
+using ZalveZa.WP;
+using ZalveZa.BaseType;
+using ZalveZa;
+using ZalveZa.Presentation;
+using ZalveZa.IValue;
+using ZalveZa.PublicValue;
+using CYSAREX.DWPUB.Contants;
+using ZalveZa.IDB;
+using ZalveZa.CmpPerm;
+using ZalveZa.Tools;
+using ZalveZa.Table;
+using ZalveZa.BD;
+using ZalveZa.SLDBAction;
+using ZalveZa.PERef;
+using ZalveZa.AppShop;
+using ZalveZa.ConfigData;
+using ZalveZa.UIBase_Perm;
+
+namespace ZalveZa.SM.Presentation
+{
+    /// <summary>
+    /// Adds nothing to PresentationQuery, so board details are queried with the base class's
+    /// default criteria and paging.
+    /// </summary>
+    public class BDBoardDetail_Query: PresentationQuery
+    {
+        
+    }
+
+}

@@ -1,0 +1,43 @@
+using System.Windows.Forms;
+using ZalveZa.Presentation;
+
+using ZalveZa.Helper;
+using ZalveZa.UIModel;
+using ZalveZa.IUI;
+using ZalveZa.Command;
+using ZalveZa.UIModel.Exception;
+using ZalveZa.IBizActivity;
+using ZalveZa.IAdapter;
+using ZalveZa.BaseType;
+using ZalveZa.PageCommon;
+
+using ZalveZa.Controls;
+using CYSAREX.BLSteel;
+using System.Data.SQLite;
+
+namespace ZalveZa.SM.Presentation
+{
+    public class BOMSteelImage_Query : PresentationQueryPerm
+    {
+        private long m_BOMDoorDetailImageID;
+
+        public long BOMDoorDetailImageID
+        {
+            set { this.m_BOMDoorDetailImageID = value; }
+        }
+
+        protected override void OnPerformQuery(PerformQueryEventArgs e)
+        {
+            e.FieldsCriteria = "BOMDoorDetailImageID=" + this.m_BOMDoorDetailImageID;
+
+
+            base.OnPerformQuery(e);
+        }
+
+        protected override void CustomAction(string strAction)
+        {
+            base.CustomAction(strAction);
+        }
+
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using ZalveZa.Presentation;
+using ZalveZa.Model;
+using System.Data.Common;
+using ZalveZa.CRUD;
+
+
+namespace ZalveZa.SM.Presentation
+{
+    /// <summary>
+    /// Limits the door-formula list to the rows of the current project.
+    /// </summary>
+    public class MMAdjustPriceBOMDoorFormula_Query :PresentationQuery
+    {
+        public Int64 ProjectID { get; set; }
+
+        protected override void OnPerformQuery(PerformQueryEventArgs e)
+        {
+            // An unset ProjectID is 0, so the criteria becomes "ProjectID =0".
+            string fieldsCriteria = "ProjectID =" + ProjectID;
+
+            e.FieldsCriteria = fieldsCriteria;
+            base.OnPerformQuery(e);
+        }
+    }
+}

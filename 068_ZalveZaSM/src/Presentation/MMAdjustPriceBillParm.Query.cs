@@ -1,0 +1,26 @@
+using System;
+using ZalveZa.Presentation;
+using ZalveZa.Model;
+using System.Data.Common;
+using ZalveZa.CRUD;
+
+
+namespace ZalveZa.SM.Presentation
+{
+    /// <summary>
+    /// Limits the bill-parameter list to the rows of the current project.
+    /// </summary>
+    public class MMAdjustPriceBillParm_Query :PresentationQuery
+    {
+        public Int64 ProjectID { get; set; }
+
+        protected override void OnPerformQuery(PerformQueryEventArgs e)
+        {
+            string fieldsCriteria = "ProjectID =" + ProjectID;
+
+            // The criteria must be set before the base call, which runs the query with it.
+            e.FieldsCriteria = fieldsCriteria;
+            base.OnPerformQuery(e);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using ZalveZa.BaseType;
+using ZalveZa.Perm;
+using ZalveZa.Presentation;
+using CYSAREX.DWPUB.Contants;
+using ZalveZa.HelpLib;
+using ZalveZa.HelpLib.HelpForm;
+using ZalveZa.ConfigData;
+using ZalveZa.AppShop;
+using ZalveZa.SM.CommonFunction;
+
+namespace ZalveZa.SM.Presentation
+{
+	public class SMInvoiceAdvanceReceive_Edit : PresentationEditPerm
+	{
+	}
+}

@@ -1,0 +1,13 @@
+namespace ZalveZa.SM.Presentation
+{
+    using CYSAREX.DWPUB.Contants;
+    using ZalveZa.BaseType;
+    using ZalveZa.Presentation;
+
+    /// <summary>
+    /// Has no overrides of its own, so it behaves exactly like its base query.
+    /// </summary>
+    public class SMInvoiceHeader4ProductStock_Query : PresentationQueryPerm
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZalveZa.SM.SNForm
+{
+	public partial class SNCode_q : ZalveZa.UIBase.UIQuery
+	{
+	}
+}

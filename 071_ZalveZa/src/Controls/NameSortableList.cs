@@ -1,0 +1,88 @@
+namespace ZalveZa.Controls
+{
+	/// <summary>
+	/// 提供单元格业务对象创建相关数据的类型
+	/// </summary>
+	public class CellPromptBizObjCreatedArgs : PromptBizObjCreatedArgs
+	{
+		/// <summary>
+		/// Column and row of the grid cell this prompt belongs to. Both read 0 unless they are set
+		/// elsewhere in this class.
+		/// </summary>
+		private int _celIndex;
+		private int _rowIndex;
+		/// <summary>
+		/// 获取单元格列索引
+		/// </summary>
+		public int ColumnIndex {
+			get {
+				return this._celIndex;
+			}
+		}
+		/// <summary>
+		/// 获取单元格行索引
+		/// </summary>
+		public int RowIndex {
+			get {
+				return this._rowIndex;
+			}
+		}
+	}
+
+	/// <summary>
+	/// 提供单元格初始化参数数据的类型
+	/// </summary>
+	public class CellPromptConstDataArgs : PromptConstDataArgs
+	{
+		/// <summary>
+		/// Same cell position as the object-created args, here for the prompt's initial constant
+		/// data.
+		/// </summary>
+		private int _celIndex;
+		private int _rowIndex;
+		/// <summary>
+		/// 获取单元格列索引
+		/// </summary>
+		public int ColumnIndex {
+			get {
+				return this._celIndex;
+			}
+		}
+		/// <summary>
+		/// 获取单元格行索引
+		/// </summary>
+		public int RowIndex {
+			get {
+				return this._rowIndex;
+			}
+		}
+	}
+
+	/// <summary>
+	/// 提供单元格参数相关数据的类型
+	/// </summary>
+	public class CellPromptParmsNeedArgs : PromptParmsNeedArgs
+	{
+		/// <summary>
+		/// Same cell position, here for the prompt's parameter request.
+		/// </summary>
+		private int _celIndex;
+		private int _rowIndex;
+		/// <summary>
+		/// 获取单元格列索引
+		/// </summary>
+		public int ColumnIndex {
+			get {
+				return this._celIndex;
+			}
+		}
+		/// <summary>
+		/// 获取单元格行索引
+		/// </summary>
+		public int RowIndex {
+			get {
+				return this._rowIndex;
+			}
+		}
+	}
+}

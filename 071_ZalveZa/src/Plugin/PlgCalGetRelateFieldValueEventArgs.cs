@@ -1,0 +1,35 @@
+using ZalveZa.Presentation;
+
+namespace ZalveZa.Plugin
+{
+    /// <summary>
+    /// Lets a plug-in take over the related-field-value calculation; Handled starts false, and
+    /// BaseMethod is read-only with no setter in this class.
+    /// </summary>
+    public class PlgCalGetRelateFieldValueEventArgs:CalGetRelateFieldValueEventArgs
+    {
+        private CalGetRelateFieldValueMethod fBaseMethod;
+
+        public CalGetRelateFieldValueMethod BaseMethod
+        {
+            get
+            {
+                return fBaseMethod;
+            }
+        }
+
+        private bool fHandled;
+
+        public bool Handled
+        {
+            get
+            {
+                return fHandled;
+            }
+            set
+            {
+                fHandled = value;
+            }
+        }
+    }
+}

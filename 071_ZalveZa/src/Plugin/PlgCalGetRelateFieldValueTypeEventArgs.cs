@@ -1,0 +1,35 @@
+using ZalveZa.Presentation;
+
+namespace ZalveZa.Plugin
+{
+    /// <summary>
+    /// Lets a plug-in take over the related-field value type lookup; Handled starts false, and
+    /// BaseMethod has no setter in this class.
+    /// </summary>
+    public class PlgCalGetRelateFieldValueTypeEventArgs:CalGetRelateFieldValueTypeEventArgs
+    {
+        private CalGetRelateFieldValueTypeMethod fBaseMethod;
+
+        public CalGetRelateFieldValueTypeMethod BaseMethod
+        {
+            get
+            {
+                return fBaseMethod;
+            }
+        }
+
+        private bool fHandled;
+
+        public bool Handled
+        {
+            get
+            {
+                return fHandled;
+            }
+            set
+            {
+                fHandled = value;
+            }
+        }
+    }
+}

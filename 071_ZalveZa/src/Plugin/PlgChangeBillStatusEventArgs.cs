@@ -1,0 +1,34 @@
+using ZalveZa.Presentation;
+
+namespace ZalveZa.Plugin
+{
+    /// <summary>
+    /// Lets a plug-in take over a bill status change; Handled starts false, and BaseMethod is only
+    /// readable through this class.
+    /// </summary>
+    public class PlgChangeBillStatusEventArgs:ChangeBillStatusEventArgs
+    {
+        private ChangeBillStatusMethod fBaseMethod;
+        public ChangeBillStatusMethod BaseMethod
+        {
+            get
+            {
+                return fBaseMethod;
+            }
+        }
+
+        private bool fHandled;
+
+        public bool Handled
+        {
+            get
+            {
+                return fHandled;
+            }
+            set
+            {
+                fHandled = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using ZalveZa.Presentation;
+
+namespace ZalveZa.Plugin
+{
+    /// <summary>
+    /// Lets a plug-in take over building a group control; Handled starts false, and BaseMethod has
+    /// no setter in this class.
+    /// </summary>
+    public class PlgCreateGroupControlEventArgs:CreateGroupControlEventArgs
+    {
+        private CreateGroupControlMethod fBaseMethod;
+        public CreateGroupControlMethod BaseMethod
+        {
+            get
+            {
+                return fBaseMethod;
+            }
+        }
+
+        private bool fHandled;
+
+        public bool Handled
+        {
+            get
+            {
+                return fHandled;
+            }
+            set
+            {
+                fHandled = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using ZalveZa.Presentation;
+
+namespace ZalveZa.Plugin
+{
+    /// <summary>
+    /// Lets a plug-in take over showing the selected scheme's criteria; Handled starts false, and
+    /// BaseMethod is read-only in this class.
+    /// </summary>
+    public class PlgDisplaySelectedProjectCriteriaEventArgs:DisplaySelectedProjectCriteriaEventArgs
+    {
+        private DisplaySelectedProjectCriteriaMethod fBaseMethod;
+        public DisplaySelectedProjectCriteriaMethod BaseMethod
+        {
+            get
+            {
+                return fBaseMethod;
+            }
+        }
+
+        private bool fHandled;
+
+        public bool Handled
+        {
+            get
+            {
+                return fHandled;
+            }
+            set
+            {
+                fHandled = value;
+            }
+        }
+    }
+}

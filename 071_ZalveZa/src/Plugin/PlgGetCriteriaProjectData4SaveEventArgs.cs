@@ -1,0 +1,34 @@
+using ZalveZa.Presentation;
+
+namespace ZalveZa.Plugin
+{
+    /// <summary>
+    /// Lets a plug-in take over fetching scheme data for saving; Handled starts false, and
+    /// BaseMethod is only exposed for reading.
+    /// </summary>
+    public class PlgGetCriteriaProjectData4SaveEventArgs : GetCriteriaProjectData4SaveEventArgs
+    {
+        private GetCriteriaProjectData4SaveMethod fBaseMethod;
+        public GetCriteriaProjectData4SaveMethod BaseMethod
+        {
+            get
+            {
+                return fBaseMethod;
+            }
+        }
+
+        private bool fHandled;
+
+        public bool Handled
+        {
+            get
+            {
+                return fHandled;
+            }
+            set
+            {
+                fHandled = value;
+            }
+        }
+    }
+}

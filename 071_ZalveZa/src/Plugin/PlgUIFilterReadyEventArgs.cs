@@ -1,0 +1,22 @@
+using ZalveZa.Presentation;
+
+namespace ZalveZa.Plugin
+{
+    /// <summary>
+    /// Unlike the sibling classes this one has no Handled flag, so a plugin here exposes only
+    /// BaseMethod.
+    /// </summary>
+    public class PlgUIFilterReadyEventArgs : UIFilterReadyEventArgs
+    {
+        private PlgUIFilterReadyMethod baseMethod;
+
+        public PlgUIFilterReadyMethod BaseMethod
+        {
+            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.baseMethod;
+            }
+        }
+    }
+}

@@ -1,0 +1,311 @@
+namespace ZalveZa.Presentation
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Windows.Forms;
+    using CYSAREX.Data.Contants;
+    using CYSAREX.Utility;
+    using ZalveZa.BaseType;
+    using ZalveZa.BizObj;
+    using ZalveZa.ConfigData;
+    using ZalveZa.Data;
+    using ZalveZa.IAdapter;
+    using ZalveZa.Plugin;
+    using ZalveZa.PlugInManager;
+    using ZalveZa.UIControl;
+
+    public partial class PresentationEdit
+    {
+        private void PrepareForOperateAttachDataRow_AcceptOrReject(string pAcceptOrReject)
+        {
+            DataTable lpTable = null;
+            DataRow row = null;
+            int iRet;
+            enDataProxyError proxyError;
+            string errMsg;
+            int iRecordCount;
+            DataTable lpOutTable = null;
+            row = this.MTRecordDR;
+            if (row != null)
+            {
+                lpTable = row.Table;
+                if (lpTable.Rows.Count > 1)
+                {
+                    lpTable = lpTable.Clone();
+                    lpTable.ImportRow(row);
+                }
+                lpTable.TableName = "IN";
+                if (lpTable.DataSet != null)
+                {
+                    lpTable.DataSet.Tables.Remove(lpTable);
+                }
+            }
+            iRet = 0;
+            proxyError = 0;
+            errMsg = "";
+            iRecordCount = 0;
+            WSSynCaller.ExecuteSQL(this.BizObjID, this.PKeyValue, true, pAcceptOrReject, ref lpTable, ref lpOutTable, ref iRet, ref proxyError, ref errMsg, ref iRecordCount);
+            Runtime.CheckDataProxyError(iRet, proxyError, errMsg);
+            if (lpTable.Rows.Count > 0)
+            {
+                this.cuf.UpdateMTRecordInfo(lpTable.Rows[0]);
+            }
+        }
+
+        public void PickBackFromPopupAdd()
+        {
+            if ((this.PageParms.ContainsKey("_OpenFromEditorPopupAdd") && !string.IsNullOrEmpty(this.PageParms["_OpenFromEditorPopupAdd"])) && (this.PageParms["_OpenFromEditorPopupAdd"] == "1"))
+            {
+                this.theOnFormReturnUserBack(new PromptReturnArgs(this.MTRecordDR, null));
+            }
+        }
+
+        protected virtual string OnGetLogMoreInfo(int iSPType)
+        {
+            GetLogMoreInfoEventArgs e = new GetLogMoreInfoEventArgs(iSPType);
+            if (this.cuu != null)
+            {
+                this.cuu.ExtGetLogMoreInfo(e);
+            }
+            return e.LogMoreInfo;
+        }
+
+        private void SetAccessoryParms()
+        {
+            long lPKeyValue = 0L;
+            if (string.IsNullOrEmpty(this.PKeyValue))
+            {
+                lPKeyValue = 0L;
+            }
+            else if (!long.TryParse(this.PKeyValue, out lPKeyValue))
+            {
+                lPKeyValue = 0L;
+            }
+            if (lPKeyValue > 0L)
+            {
+                Runtime.OpenToolForm(new OpenToolFormParms(new string[] { 
+                    1067.ToString(), "_BizObjID", "396", "AccessoryBillID", lPKeyValue.ToString(), "AccessoryBillType", "1", "BDBillClassID", this.BDBillClassID.ToString()
+                }));
+            }
+        }
+
+        private bool SetDataApproveParms(int pApproveStep, bool pIsApprove, string pApproveRemark)
+        {
+            StringDict dictPageLoadParms = new StringDict();
+            dictPageLoadParms.Add("_BizObjID", "32");
+            dictPageLoadParms.Add("_PageStatus", "_Edit");
+            dictPageLoadParms.Add("_PKeyValue", this.cty.ToString());
+            dictPageLoadParms.Add("BillPKey", this.cts);
+            dictPageLoadParms.Add("BillPKeyValue", this.ctt);
+            dictPageLoadParms.Add("BillHeaderTableName", this.ctr.BizTableName);
+            dictPageLoadParms.Add("BillApproveStep", pApproveStep.ToString());
+            dictPageLoadParms.Add("BillApproveStepCount", this.BillApproveStepCount.ToString());
+            OpenToolFormParms parms = new OpenToolFormParms(Runtime.GetBizObjectPageParms(0x74, dictPageLoadParms));
+            Runtime.OpenToolForm(parms);
+            return parms.Succeed;
+        }
+
+        public void ShowBillMultiApproveStep()
+        {
+            StringDict dictPageLoadParms;
+            if (!this.IsBillMultiApprove)
+            {
+                return;
+            }
+            dictPageLoadParms = new StringDict();
+            dictPageLoadParms.Add("_BizObjID", "32");
+            dictPageLoadParms.Add("_PageStatus", "_View");
+            dictPageLoadParms.Add("_PKeyValue", this.cty.ToString());
+            dictPageLoadParms.Add("BillPKey", this.cts);
+            dictPageLoadParms.Add("BillPKeyValue", this.ctt);
+            dictPageLoadParms.Add("BillHeaderTableName", this.ctr.BizTableName);
+            dictPageLoadParms.Add("BillApproveStep", this.UserCurrentApproveStep.ToString());
+            dictPageLoadParms.Add("BillApproveStepCount", this.BillApproveStepCount.ToString());
+            Runtime.OpenToolForm(new OpenToolFormParms(Runtime.GetBizObjectPageParms(0x74, dictPageLoadParms)));
+        }
+
+        private void ShowDefOptUndefCancelConfirm(string pConfirm)
+        {
+            if (MessageBox.Show(string.Concat("", pConfirm), "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            {
+                throw new Exception("");
+            }
+        }
+
+        private void ShowDefOptUndefCancelConfirmIfInputChanged()
+        {
+            if (this.IsInputChanged() && (MessageBox.Show("当前数据已经改变，确实要放弃输入吗？", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No))
+            {
+                throw new Exception("");
+            }
+        }
+
+        public virtual bool IsInputChanged()
+        {
+            bool changed = false;
+            if (this.cuf != null)
+            {
+                changed = this.cuf.EdtContainsChanged();
+            }
+            if (changed)
+            {
+                return changed;
+            }
+            for (int i = 0; i < this.cve.Count; i++)
+            {
+                changed = this.cve[i].EdtContainsChanged();
+                if (changed)
+                {
+                    return changed;
+                }
+            }
+            return changed;
+        }
+
+        protected void ResetInputUnChanged()
+        {
+            if (this.cuf != null)
+            {
+                this.cuf.ResetInputUnChanged();
+            }
+        }
+
+        private void SetAdapterAdapterAndControlRelations()
+        {
+            for (int i = 0; i < this.cve.Count; i++)
+            {
+                this.cve[i].SetAdapterAdapterAndControlRelation();
+            }
+        }
+
+        private void TestValueCanSave_LookUpPad()
+        {
+            for (int i = 0; i < this.cve.Count; i++)
+            {
+                this.cve[i].TestValuesCanSave();
+            }
+        }
+
+        private void UpdateAttachRecordDataRow()
+        {
+            for (int i = 0; i < this.cve.Count; i++)
+            {
+                this.cve[i].UpdateMasterPKeyValue(this.ctt);
+            }
+        }
+
+        private void CheckOrWriteDBData(string pCheckOrWriteDataType, bool pJudgeInputChanged, bool pEnableInputUnChangedReturn, DBActionExecOutParms pOP, out bool pIsContinue)
+        {
+            PerformDBActionErrorEventArgs e;
+            DataTable DbResultDataSet;
+            DataRow DBRsltMDataRow;
+            string extCheckFieldName;
+            string strPromptString;
+            bool isChecked;
+            bool needPrompt;
+            pIsContinue = false;
+            this.OnDefaultAfterPerformDBAction(pCheckOrWriteDataType, pOP, ref pIsContinue);
+            if (pIsContinue)
+            {
+                if ((pOP.ErrorCode == 0) && (pOP.ErrorStatus == 0))
+                {
+                    this.FireFormPageDataChanged(EventArgs.Empty);
+                }
+                return;
+            }
+            if (pEnableInputUnChangedReturn && ((pOP.ErrorCode != 0) || (pOP.ErrorStatus != 0)))
+            {
+                pIsContinue = true;
+                return;
+            }
+            if ((pOP.OutputDataSet != null) && pOP.OutputDataSet.Tables.Contains("OUT"))
+            {
+                DbResultDataSet = pOP.OutputDataSet.Tables["OUT"];
+                if (DbResultDataSet.Rows.Count > 0)
+                {
+                    DBRsltMDataRow = DbResultDataSet.Rows[0];
+                    extCheckFieldName = "@" + this.ctr.PKeyFieldName;
+                    if (DbResultDataSet.Columns.Contains(extCheckFieldName))
+                    {
+                        this.ctt = DBRsltMDataRow[extCheckFieldName].ToString().TrimEnd(new char[0]);
+                        this.UpdateAttachRecordDataRow();
+                    }
+                    this.cuf.UpdateMTRecordInfo(DBRsltMDataRow);
+                }
+            }
+            if ((pOP.ErrorCode == 0) && (pOP.ErrorStatus == 0))
+            {
+                this.FireFormPageDataChanged(EventArgs.Empty);
+            }
+            if (pJudgeInputChanged)
+            {
+                isChecked = false;
+                needPrompt = false;
+                if (pEnableInputUnChangedReturn)
+                {
+                    needPrompt = pOP.NeedPromptCheckResult;
+                }
+                this.CheckDBResultDataSet(pOP.OutputDataSet, needPrompt, out isChecked, out strPromptString);
+                if (isChecked && (strPromptString != ""))
+                {
+                    MessageBox.Show(strPromptString);
+                }
+                if (pEnableInputUnChangedReturn & isChecked)
+                {
+                    pIsContinue = true;
+                    return;
+                }
+            }
+            e = new PerformDBActionErrorEventArgs(pCheckOrWriteDataType, pOP);
+            this.OnPerformDBActionCallback(e);
+        }
+
+        private void FireFormPageDataChanged(EventArgs e)
+        {
+            this.ctx = true;
+            this.ResetInputUnChanged();
+            if (this.cum != null)
+            {
+                this.cum(this, e);
+            }
+        }
+
+        private void OnDefaultAfterPerformDBAction(string iActionId, DBActionExecOutParms e, ref bool pSucceed)
+        {
+            PlgPerformDBActionErrorEventArgs e2 = new PlgPerformDBActionErrorEventArgs(iActionId, e, new PlgPerformDBActionErrorMethod(this.OnPerformDBActionError));
+            if (this.cuu != null)
+            {
+                this.cuu.ExtAfterPerformDBAction(e2);
+            }
+            if (!e2.Handled)
+            {
+                this.OnPerformDBActionError(e2);
+            }
+            pSucceed = e2.Succeed;
+        }
+
+        protected virtual void OnPerformDBActionError(PerformDBActionErrorEventArgs e)
+        {
+            DBActionExecOutParms e2 = (DBActionExecOutParms)e.LpParms;
+            e.Succeed = false;
+            Runtime.ShowDBActionError(e2.ErrorCode, e2.ErrorStatus, e2.ErrorMessage, e2.ErrorDetail);
+        }
+
+        protected virtual void OnPerformDBActionCallback(PerformDBActionErrorEventArgs args)
+        {
+            string defDBActionID = (string)args.LpActionID;
+            DBActionExecOutParms lpParms = (DBActionExecOutParms)args.LpParms;
+            if (this.cuu != null)
+            {
+                AfterPerformDBActionEventArgs e = new AfterPerformDBActionEventArgs(defDBActionID, lpParms);
+                this.cuu.ExtAfterPerformDBActionCallback(e);
+            }
+        }
+
+        private void CommitChange()
+        {
+            this.CommitChange(false);
+        }
+    }
+}

@@ -1,0 +1,512 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+
+using CYSAREX.Data.Contants;
+using ZalveZa.AppConfig;
+using ZalveZa.BaseType;
+using ZalveZa.BizObj;
+using ZalveZa.Common;
+using ZalveZa.Constants;
+using ZalveZa.Data;
+using ZalveZa.Helper;
+using ZalveZa.UIBase;
+using ZalveZa.UIControl;
+using System.IO;
+using ZalveZa.IAdapter;
+using ZalveZa.Adapter;
+using ZalveZa.Controls;
+
+
+
+using ZalveZa.Plugin;
+using FastReport;
+
+namespace ZalveZa.Presentation
+{
+    public partial class PresentationQuery
+    {
+        /// <summary>
+        /// 对网格进行排序
+        /// </summary>
+        internal void GridViewSort()
+        {
+            DataTable dtCSTResult = null; int iBizObjPackageID = 0; string[] arrTitles = null;
+
+            if (this.dmn == null)
+                return;
+
+            // A page with a parent takes its result configuration from the parent, so nested pages
+            // share that page's column setup.
+            if (ParentPresentation != null)
+                ParentPresentation.GetResultConfig(this, out iBizObjPackageID, out arrTitles, out dtCSTResult);
+            else
+                GetResultConfig(out iBizObjPackageID, out arrTitles, out dtCSTResult);
+
+            this.dmn.LoadResultGridResultConfig(iBizObjPackageID, dtCSTResult);
+        }
+
+        /// <summary>
+        /// 宽度变化后保存
+        /// </summary>
+        /// <param name="strMappingName">字段的映射</param>
+        internal void SetResultGridWidth(string strMappingName, decimal decWidth)
+        {
+            if (doa == null)
+                return;
+
+            using (DataView dvResultIncludeSKeyConfig = new DataView(doa.Table))
+            {
+                // The mapping name is quoted straight into the filter expression, so a name with a
+                // single quote will break the filter.
+                dvResultIncludeSKeyConfig.RowFilter = "MappingName='" + strMappingName + "'";
+                // The local copy changes only on an exact single match, so zero or duplicate
+                // mapping names leave it unchanged, while the call below still sends the change up
+                // to the parent, dny or dmm.
+                if (dvResultIncludeSKeyConfig.Count == 1)
+                { dvResultIncludeSKeyConfig[0].Row["Width_rpt"] = decWidth; }
+            }
+
+            // Only one target is notified: the parent page comes first, then dny, then dmm.
+            if (ParentPresentation != null)
+                ParentPresentation.SetResultGridWidth(this, strMappingName, decWidth);
+            else if (dny != null)
+            {
+                // 宽度单位毫米
+                dny.SetResultGridWidth(this, strMappingName, decWidth);
+            }
+            else if (dmm != null)
+            {
+                dmm.SetResultGridWidth(strMappingName, decWidth);
+            }
+        }
+
+        /// <summary>
+        /// 修改查询网格显示项
+        /// </summary>
+        internal void SetResultGridIsShow(string strMappingName, int iIsShow)
+        {
+            if (doa == null)
+                return;
+
+            using (DataView dvResultIncludeSKeyConfig = new DataView(doa.Table))
+            {
+                dvResultIncludeSKeyConfig.RowFilter = "MappingName='" + strMappingName + "'";
+                if (dvResultIncludeSKeyConfig.Count == 1)
+                { dvResultIncludeSKeyConfig[0].Row["ShowSeq"] = iIsShow; }
+            }
+
+            if (ParentPresentation != null)
+                ParentPresentation.SetResultGridIsShow(this, strMappingName, iIsShow);
+            else if (dny != null)
+                dny.SetResultGridIsShow(this, strMappingName, iIsShow);
+            else if (dmm != null)
+                dmm.SetResultGridIsShow(strMappingName, iIsShow);
+        }
+
+        /// <summary>
+        /// 显示查询对象
+        /// </summary>
+        /// <param name="dvCSTProject"></param>
+        /// <param name="dvCSTCriteria"></param>
+        /// <param name="dvCSTResult"></param>
+        /// <param name="strDefaultOrderBy"></param>
+        public void GetCriteriaProjectData(out DataView dvCSTProject, out DataView dvCSTCriteria
+            , out DataView dvCSTResult, out string strDefaultOrderBy)
+        {
+            GetCriteriaProjectDataEventArgs e = new GetCriteriaProjectDataEventArgs(null, null, null, null);
+            this.OnGetCriteriaProjectData(e);
+
+            // The handler runs after the default load and sees the args already filled, so it can
+            // replace the views before they are read back below.
+            if (this.dmr != null)
+            {
+                dmr(e);
+            }
+
+            // These casts assume any handler left objects of these types; a handler that stores
+            // something else makes the cast throw here.
+            dvCSTProject = (DataView)e.CSTProject;
+            dvCSTCriteria = (DataView)e.CSTCriteria;
+            dvCSTResult = (DataView)e.CSTResult;
+            strDefaultOrderBy = (string)e.DefaultOrderBy;
+        }
+
+        protected virtual void OnGetCriteriaProjectData(GetCriteriaProjectDataEventArgs args)
+        {
+            DataView dvCSTProject = (DataView)args.CSTProject, dvCSTCriteria = (DataView)args.CSTCriteria, dvCSTResult = (DataView)args.CSTResult;
+            string strDefaultOrderBy = (string)args.DefaultOrderBy;
+            int iCriteriaBoxWidth = this.dmj;
+            int iBizObjPackageID = this.dmi.HasValue ? this.dmi.Value : 0;
+            int iBizObjPackageCustID = 0;
+
+            // A blank or missing _DevMenuFlag leaves the custom package ID at 0; a non-numeric
+            // value makes Convert.ToInt32 throw.
+            if (PageParms.ContainsKey("_DevMenuFlag") && PageParms["_DevMenuFlag"].Trim() != "")//为了配置自定义顶菜单的内容
+            {
+                iBizObjPackageCustID = Convert.ToInt32(PageParms["_DevMenuFlag"]);
+            }
+
+            int iErrCode = 0; enDataProxyError eErrNumber = enDataProxyError.UnKnownError;
+            string sErrDesc = string.Empty;
+
+            this.dlj.GetCriteriaProject(out dvCSTProject, out dvCSTCriteria, out  dvCSTResult, out strDefaultOrderBy
+                , ref iErrCode, ref eErrNumber, ref sErrDesc
+                , iBizObjPackageID, iCriteriaBoxWidth, iBizObjPackageCustID);
+            // doa is set before the error check, so a failed load still replaces the result view
+            // that the width and visibility setters filter.
+            this.doa = dvCSTResult;
+
+            if (iErrCode < 0)
+            {
+                throw new Exception(sErrDesc);
+            }
+
+            // 处理成功的返回值
+            args.CSTProject = dvCSTProject;
+            args.CSTCriteria = dvCSTCriteria;
+            args.CSTResult = dvCSTResult;
+            args.DefaultOrderBy = strDefaultOrderBy;
+        }
+
+        /// <summary>
+        /// 根据供应商登录显示查询对象
+        /// </summary>
+        /// <param name="dvSupplierCriteria"></param>
+        public void GetSupplierCriteriaProjectData(out DataView dvSupplierCriteria)
+        {
+            GetSupplierCriteriaProjectDataEventArgs e = new GetSupplierCriteriaProjectDataEventArgs(null);
+            this.OnGetSupplierCriteriaProjectData(e);
+
+            if (this.dmr != null)
+            {
+                dmr(e);
+            }
+
+            dvSupplierCriteria = (DataView)e.SupplierCriteria;
+        }
+
+        protected virtual void OnGetSupplierCriteriaProjectData(GetSupplierCriteriaProjectDataEventArgs args)
+        {
+            DataView dvSupplierCriteria = null;
+
+            int iErrCode = 0;
+            enDataProxyError eErrNumber = enDataProxyError.UnKnownError;
+            string sErrDesc = string.Empty;
+            this.dlj.GetSupplierCriteriaProject(out dvSupplierCriteria, ref iErrCode, ref eErrNumber, ref sErrDesc);
+
+            if (iErrCode < 0)
+            {
+                throw new Exception(sErrDesc);
+            }
+
+            // 处理成功的返回值
+            args.SupplierCriteria = dvSupplierCriteria;
+        }
+
+        /// <summary>
+        /// 创建配置菜单项
+        /// </summary>
+        /// <param name="controls">配置菜单项</param>
+        public void CreateDevConfigMenu(params Control[] controls)
+        {
+            if (!WinFunction.IsDevMenuEnabled())
+                return;
+
+            foreach (Control ctrl in controls)
+            {
+                bool isNull = false;
+                TSContextMenuStrip menuStrip = ctrl.ContextMenuStrip as TSContextMenuStrip;
+                if (menuStrip == null)//控件还没有菜单时，使用请求得到的菜单
+                    isNull = true;
+                Win.Helper.RequestDevMenuEventArgs arg = new RequestDevMenuEventArgs(menuStrip, this.dlj);
+                this.OnRequestDevMenu(arg);
+
+                // A menu from the request is attached only when the control had none; an existing
+                // TSContextMenuStrip is passed in so the handler can add to it in place.
+                if (isNull && arg.ContextMenuStrip != null)
+                    ctrl.ContextMenuStrip = arg.ContextMenuStrip;
+            }
+
+        }
+
+        /// <summary>
+        /// 请求客户端方法,注意获取系统用户编码在修改项目方法
+        /// 资料查看及修改
+        /// </summary>
+        private void UDPResourceViewAndModify()
+        {
+            OnResourceViewAndModify(0);
+        }
+
+        /// <summary>
+        /// 请求客户端方法,注意获取系统用户编码在修改项目方法
+        /// 资料查看及修改方法
+        /// </summary>
+        private void OnResourceViewAndModify(int tabPageIndex)
+        {
+            // Pending UI messages are handled before the modal dialog opens.
+            Application.DoEvents();
+
+            PresentationEdit uiresources = PresentationWin.Create(
+                "1054",
+                "BizObjID", this.dlj.BizObjPackageID.ToString(),
+                "IsQueryPage", "1",
+                "TabPageIndex", tabPageIndex.ToString().Trim());
+
+            uiresources.CpmRequestData += new EventHandler(ResourcesRequestData);
+
+            ((IReportTemplateConfig)uiresources).ReportTemplateConfig(this);
+            uiresources.ShowDialog();
+
+
+        }
+
+        private void ResourcesRequestData(object sender, EventArgs e)
+        {
+            DataTable BizObjTemplate = (DataTable)WinFunction.GetReportTemplates(this.dlj.BizObjPackageID, true);
+            ((AdapterButtonBase)(object)this.AdapterButton).OnReportTemplateConfig(BizObjTemplate);
+        }
+
+        /// <summary>
+        /// 当前用户所属的用户组
+        /// </summary>
+        /// <returns>用户组记录，没有时返回null</returns>
+        private DataView GetReportTemplatePermission()
+        {
+            int iErrCode = 0; enDataProxyError eErrNumber = enDataProxyError.UnKnownError; string sErrDesc = ""; int iRecordCount = 0;
+
+            DataView dvResult = WSSynCaller.DirectQuery(
+                @"
+select g.UserGroupID, g.IsAdminGroup from SBUserGroup g inner join dbo.SBUserRelation r on r.UserGroupID = g.UserGroupID
+where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eErrNumber, ref sErrDesc, ref iRecordCount);
+
+            if (iErrCode < 0)
+            {
+                throw new Exception(sErrDesc);
+            }
+            //如果没有对应的记录集
+            if (dvResult == null)
+            {
+                return null;
+            }
+            // An empty result is returned as null, so callers never get an empty view.
+            if (dvResult.Count > 0)
+            {
+                return dvResult;
+            }
+            return null;
+        }
+
+        protected virtual void CheckRptPermissionOne(int iPreviewReportTemplateID)
+        {
+            // 得到此用户所属用户组
+
+            DataView dvUserGroup = GetReportTemplatePermission(); // 一个用户可以属于多个用户组
+
+            // A user who belongs to no group passes with no further check, so the report lists and
+            // supplier rules are never applied.
+            if (dvUserGroup == null)
+                return;
+
+            // Filter on the view returned by GetReportTemplatePermission, which can only be null
+            // or hold at least one row, so any admin group among the user's groups skips every
+            // report check below, supplier checks included.
+            dvUserGroup.RowFilter = "IsAdminGroup=1";
+            if (dvUserGroup.Count > 0)
+                return;
+
+            bool bInRptList = false;
+            bool bRptRestricted = false;
+            DataRow dr;
+            string[] sUserIds;
+            string sRptUserIDs;
+            string sRptUserGroups;
+
+
+            dr = GetReportTemplateConfig(iPreviewReportTemplateID);
+            if (dr != null)
+            {
+                // A DBNull permission flag is treated as 0, so Convert.ToBoolean yields false and
+                // the template counts as unrestricted.
+                object objUsePermission = dr["RptUsePermission"] == DBNull.Value ? (object)0 : dr["RptUsePermission"];
+                if (Convert.ToBoolean(objUsePermission))
+                {
+                    sRptUserIDs = (string)Fun.GetRealValueType(dr["RptUserIDs"].ToString());
+                    sRptUserGroups = (string)Fun.GetRealValueType(dr["RptUserGroupIDs"].ToString());
+
+                    // Both lists empty means permission is switched on but nobody is named, and
+                    // the code treats that as open to all.
+                    if (sRptUserGroups == "" && sRptUserIDs == "")
+                        return;
+
+                    bRptRestricted = true;
+
+                    // The RowFilter is still "IsAdminGroup=1" here and, having passed the check
+                    // above, this view is empty, so the group loop is not entered and only the
+                    // user ID list can grant access.
+                    if (dvUserGroup.Count > 0)
+                    {
+                        string[] sUserGroups = sRptUserGroups.Split(',');
+                        for (int j = 0; j < sUserGroups.Length; j++)
+                        {
+                            if (sUserGroups[j] == "")
+                                continue;
+                            // Each group ID goes straight into the filter expression, so every
+                            // entry must be numeric; for "3,,7" the empty middle entry is skipped
+                            // and the filters tried are UserGroupID=3, then UserGroupID=7.
+                            dvUserGroup.RowFilter = " UserGroupID=" + sUserGroups[j];
+                            if (dvUserGroup.Count <= 0)
+                                continue;
+
+                            bInRptList = true;
+                            break;
+                        }
+                    }
+
+                    // 检查用户
+                    sUserIds = sRptUserIDs.Split(',');
+
+                    for (int j = 0; j < sUserIds.Length; j++)
+                    {
+                        if (sUserIds[j] == "")
+                            continue;
+                        // Compared as strings, so "12" matches user 12, but " 12" with a space
+                        // after the comma does not.
+                        if (sUserIds[j] == WinFunction.LoginUserID.ToString())
+                        {
+                            bInRptList = true;
+                            break;
+                        }
+                    }
+                }
+            }
+
+
+            // Only a template with RptUsePermission set and a non-empty user or group list is
+            // restricted; an unknown template ID, a null row, or blank lists leave the report
+            // open.
+            if (bRptRestricted && !bInRptList)
+                throw new Exception("当前用户对当前报表没有权限！");
+
+            // The supplier checks run only after the user check passes, and only when
+            // ClientSoftFlag is the default value, the login has a supplier ID, and the current
+            // package is in SupplierLimitedPackageIDs.
+            if (Settings.ClientSoftFlag != default(Settings.enClientSoftFlag))
+                return;
+            if (!WinFunction.LoginSupplierID.HasValue)
+                return;
+            if (!Array.Exists(WinFunction.SupplierLimitedPackageIDs, new Predicate<int>(IsCurrentPackageID)))
+                return;
+            if (ERPBizObjBase.IsAdmin(iPreviewReportTemplateID))//是否是系统管理员
+                return;
+            //赞不支持供应商查看打印及发邮件
+            throw new Exception("当前供应商用户对当前报表没有权限！");
+        }
+
+        #region 请求客户端方法
+
+        /// <summary>
+        /// 请求客户端方法
+        /// 打印/预览报表
+        /// </summary>
+        private void UDPPrintOrReviewRpt()
+        {
+            DataRow dr = GetReportTemplateConfig(dob);
+
+            RequestReportEntry(enRequestReportActionType.PrintReportTemplate, dr);
+        }
+
+        /// <summary>
+        /// 请求客户端方法
+        /// 发邮件
+        /// </summary>
+        private void UDPSendMail()
+        {
+            DataRow dr = GetReportTemplateConfig(doc);
+
+            RequestReportEntry(enRequestReportActionType.SendMail, dr);
+        }
+
+        /// <summary>
+        /// 请求客户端方法
+        /// 导出报表
+        /// </summary>
+        private void UDPExportRpt()
+        {
+            DataRow dr = GetReportTemplateConfig(dod);
+
+            RequestReportEntry(enRequestReportActionType.ExportReport, dr);
+        }
+
+        /// <summary>
+        /// 请求客户端方法
+        /// 设计报表
+        /// </summary>
+        private void UDPDesignRpt()
+        {
+            DataRow dr = GetReportTemplateConfig(doe);
+
+            RequestReportEntry(enRequestReportActionType.DesignReport, dr);
+        }
+
+        /// <summary>
+        /// 定制打印预览
+        /// </summary>
+        private void UDPCustReportPreviewEntry(string sUserDefinedFlag)
+        {
+            string sPageTitle, sRightTemplateName;
+            if (sUserDefinedFlag == "Preview")//预览接口
+            {
+                sPageTitle = "自定义预览";
+                sRightTemplateName = "IsQueryPreview";
+            }
+            else
+            {
+                sPageTitle = "自定义打印";
+                sRightTemplateName = "IsQueryPrint";
+            }
+            // The flag name selected above is replaced by its value from CommandOption, and that
+            // value is what goes to the dialog as HasRightReportTemplates.
+            sRightTemplateName = dml.CommandOption[sRightTemplateName];
+            PresentationEdit uiPresRpt = PresentationWin.Create(
+                "1181",
+                "_BizObjID", "6025",
+                "_PageTitle", sPageTitle,
+
+                "BizObjID", this.dlj.BizObjPackageID.ToString(),
+                "IsQueryPage", "1",
+                "UserDefinedFlag", sUserDefinedFlag,
+                "HasRightReportTemplates", sRightTemplateName);
+
+            ((IReportTemplateConfig)uiPresRpt).ReportTemplateConfig(this);
+            uiPresRpt.ShowDialog();
+        }
+
+        /// <summary>
+        /// 用户定制打印/预览
+        /// </summary>
+        /// <param name="arrReportTemplateID">定制的报表模板ID数组</param>
+        public void UserDefinedPreview(string[] arrReportTemplateID)
+        {
+            //打印按钮已设置有，但用户组权限未设置有权限，则无法打开;打印权限是通过，IsQueryPrint、IsMainPrint进行配置的
+            //但预览权限为：IsQueryPreview、IsMainPreview
+            if (arrReportTemplateID != null)
+            {
+                for (int i = 0; i < arrReportTemplateID.Length; i++)
+                {
+                    // Entries that are not integers are skipped; a valid ID is stored in dob
+                    // because UDPPrintOrReviewRpt reads the template from that field.
+                    if (!int.TryParse(arrReportTemplateID[i], out this.dob))
+                        continue;
+
+                    // A permission failure throws and stops the loop, so templates after a denied
+                    // one are not printed.
+                    CheckRptPermissionOne(this.dob);
+                    UDPPrintOrReviewRpt();
+                }
+            }
+        }
+        #endregion
+    }
+}

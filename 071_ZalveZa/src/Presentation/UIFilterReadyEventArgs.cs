@@ -1,0 +1,34 @@
+using ZalveZa.IUI;
+
+namespace ZalveZa.Presentation
+{
+    public class UIFilterReadyEventArgs
+    {
+        private bool _display;
+        private bool _cancel;
+        private bool _handled;
+        private IPageCriteria _pageCriteria;
+
+        public UIFilterReadyEventArgs(bool display, IPageCriteria pageCriteria)
+        {
+            _display = display;
+            _pageCriteria = pageCriteria;
+        }
+
+        public bool Display
+        {
+            get { return _display; }
+        }
+        public IPageCriteria CriteriaPage { get { return _pageCriteria; } }
+        public bool UICancel
+        { get { return _cancel; } set { _cancel = value; } }
+
+        public bool Handled
+        {
+            get { return _handled; }
+            set { _handled = value; }
+        }
+
+
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Text;
+
+namespace ZalveZa.UIBase
+{
+	public class BillImage
+	{
+		public static Image CreateImage(string text)
+		{
+			Font font = new Font("楷体", 17f, FontStyle.Bold, GraphicsUnit.Point);
+			Color color = Color.FromArgb(210, 8, 55);
+			Image image = new Bitmap(100, 32);
+			Graphics graphics = Graphics.FromImage(image);
+			SizeF sizeF = graphics.MeasureString(text, font);
+			image = new Bitmap((int)sizeF.Width + 10, 32);
+			graphics = Graphics.FromImage(image);
+			graphics.CompositingQuality = CompositingQuality.HighQuality;
+			graphics.SmoothingMode = SmoothingMode.AntiAlias;
+			graphics.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
+			graphics.TextContrast = 0;
+			Rectangle r = new Rectangle(2, 2, image.Width - 5, image.Height - 4);
+			using (Pen pen = new Pen(color, 3f))
+			{
+				graphics.DrawRectangle(pen, r);
+			}
+			StringFormat format = new StringFormat();
+			format.Alignment = StringAlignment.Center;
+			format.LineAlignment = StringAlignment.Center;
+			graphics.DrawString(text, font, new SolidBrush(color), new Rectangle(r.X, r.Y + 3, r.Width, r.Height), format);
+			return image;
+		}
+
+		private static Image CreateRotatedImage(string text)
+		{
+			float fontSize = 17f;
+			if (text.Length == 3)
+			{
+				fontSize = 14f;
+			}
+			else if (text.Length == 4)
+			{
+				fontSize = 10f;
+			}
+			Font font = new Font("微软雅黑", fontSize, FontStyle.Bold, GraphicsUnit.Point);
+			Color color = Color.FromArgb(210, 8, 55);
+			return DrawRotatedImage(text, 65, 30, color, font, 8f, 3f);
+		}
+
+		private static Bitmap DrawRotatedImage(string text, int width, int height, Color color, Font font, float angle, float penWidth)
+		{
+			double cos = Math.Abs(Math.Cos(angle / 57.29577951308232));
+			double sin = Math.Abs(Math.Sin(angle / 57.29577951308232));
+			double offsetY = width * sin;
+			int size = Convert.ToInt32(width * cos + height * sin);
+			Bitmap bitmap = new Bitmap(size, size);
+			Graphics graphics = Graphics.FromImage(bitmap);
+			graphics.CompositingQuality = CompositingQuality.HighQuality;
+			graphics.SmoothingMode = SmoothingMode.AntiAlias;
+			graphics.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
+			graphics.TextContrast = 0;
+			Pen pen = new Pen(color, penWidth);
+			graphics.TranslateTransform(0f, (float)offsetY);
+			graphics.RotateTransform(-angle);
+			Rectangle rect = new Rectangle(0, 0, width, height);
+			StringFormat format = new StringFormat();
+			format.Alignment = StringAlignment.Center;
+			format.LineAlignment = StringAlignment.Center;
+			graphics.DrawEllipse(pen, rect);
+			graphics.DrawString(text, font, new SolidBrush(color), rect, format);
+			return bitmap;
+		}
+	}
+}

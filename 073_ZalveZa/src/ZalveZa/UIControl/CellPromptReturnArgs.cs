@@ -1,0 +1,24 @@
+namespace ZalveZa.UIControl
+{
+    /// <summary>
+    /// Adds read-only column and row indexes to the prompt return data; this class only exposes
+    /// them through getters.
+    /// </summary>
+    public class CellPromptReturnArgs : PromptReturnArgs 
+    {
+        private int m_ColumnIndex;
+        private int m_RowIndex;
+
+        public int ColumnIndex
+        {
+            get { return m_ColumnIndex; }
+        }
+
+        public int RowIndex
+        {
+            get { return m_RowIndex; }
+        }
+
+        
+    }
+}

@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+using ZalveZa.ExpandSearch;
+
+namespace ZalveZa.UIControl
+{
+    public partial class TSDataGridView : DataGridView, ICreatePromptPageCell
+    {
+        /// <summary>
+        /// Signature for marshalling work on a text box editing control onto the grid's thread via
+        /// Invoke.
+        /// </summary>
+        private delegate void EditingControlCallback(DataGridViewTextBoxEditingControl txtBox);
+
+        /// <summary>
+        /// Parameterless callback for marshalling work onto the grid's thread.
+        /// </summary>
+        private delegate void SimpleHandler();
+
+        #region 屬性設定
+        public enum enMultiInputRowType
+        {
+            Insert,
+            Update,
+            Delete
+        }
+
+        public enum enQuickFilterSortActionType
+        {
+            Apply,
+            Reapply,
+            Clear
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+using CYSAREX.DWPUB.Contants;
+using ZalveZa.BaseType;
+using ZalveZa.Presentation;
+
+namespace ZalveZa.WP.Presentation
+{
+    public class WPFactorySeriesFittingProject_Query : PresentationQuery
+    {
+        /// <summary>
+        /// Runs with nothing to do, so performing the query changes no state here.
+        /// </summary>
+        protected override void OnPerformQuery(PerformQueryEventArgs e)
+        {
+
+        }
+    }
+}

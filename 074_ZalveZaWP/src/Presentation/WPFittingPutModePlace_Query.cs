@@ -1,0 +1,13 @@
+namespace ZalveZa.WP.Presentation
+{
+	using CYSAREX.DWPUB.Contants.Common;
+	using ZalveZa.Presentation;
+
+	public class WPFittingPutModePlace_Query : PresentationQuery
+	{
+		protected override void OnPerformQuery(PerformQueryEventArgs e)
+		{
+			
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using ZalveZa.Presentation;
+
+namespace ZalveZa.WP.Presentation
+{
+    /// <summary>
+    /// Query class with no members of its own.
+    /// </summary>
+    internal class WPProduceList_Query : PresentationQuery
+    {
+    }
+}
