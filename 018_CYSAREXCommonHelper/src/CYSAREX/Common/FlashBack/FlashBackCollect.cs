@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
+using CYSAREX.Common.Helper;
 
 namespace CYSAREX.Common.FlashBack
 {
