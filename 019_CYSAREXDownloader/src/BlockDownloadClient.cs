@@ -262,7 +262,7 @@ namespace CYSAREX.Downloader
         private void OnDownloadFile()
         {
             // A size of zero or less means the size could not be found, and the run ends here.
-            long fileSize = GetDownloadFileSize(_httpClient, Url, Timeout, Headers, RaiseCompletedChanged);
+            long fileSize = GetDownloadFileSize(_httpClient, Url, Timeout, Headers, CancellationToken.None, RaiseCompletedChanged);
             if (fileSize <= 0)
             {
                 return;
@@ -544,6 +544,51 @@ namespace CYSAREX.Downloader
             bool isCancelled = IsCanceled;
             Dispose();
             DownloadFileCompleted?.Invoke(this, new AsyncCompletedEventArgs(exception, isCancelled, UserState));
+        }
+
+        /// <summary>
+        /// Range request for the block's bytes [Start, End).
+        /// </summary>
+        private static void CreateBlockRequest(string url, Dictionary<string, string> headers, BlockInfo info)
+        {
+            info.Request = CreateHttpRequest(url, headers, new SplitFileInfo { Start = info.Start, End = info.End });
+        }
+
+        private static void CreateBlockResponse(HttpClient client, BlockInfo info, int timeOut)
+        {
+            info.Response = CreateHttpResponse(client, info.Request, CancellationToken.None, timeOut);
+        }
+
+        /// <summary>
+        /// Reads the block's body into its buffer; a read that outlasts timeOut or a body that ends
+        /// short throws, which leads to a reconnect.
+        /// </summary>
+        private void DownloadData(BlockInfo info, int timeOut)
+        {
+            using (var stream = info.Response.Content.ReadAsStreamAsync().Result)
+            {
+                var buffer = new byte[81920];
+                while (!IsCanceled && info.Buffer.Count < info.DownloadSize)
+                {
+                    var readTask = stream.ReadAsync(buffer, 0, buffer.Length);
+                    if (!readTask.Wait(timeOut))
+                    {
+                        throw new Exception("DownloadData : wait http read timeout");
+                    }
+                    if (readTask.Result <= 0)
+                    {
+                        break;
+                    }
+                    for (int i = 0; i < readTask.Result; i++)
+                    {
+                        info.Buffer.Add(buffer[i]);
+                    }
+                }
+            }
+            if (!IsCanceled && !info.IsCompleted)
+            {
+                throw new Exception("DownloadData : block ended at " + info.Buffer.Count + " of " + info.DownloadSize + " bytes");
+            }
         }
 
         /// <summary>
