@@ -1,3 +1,5 @@
+using Caliburn.Micro;
+
 namespace AppService.Core
 {
     public class NotifyData<T> : PropertyChangedBase
