@@ -17,7 +17,7 @@ namespace Tests.Device
         private readonly string prefix;
         private readonly string folder = Path.Combine(Path.GetTempPath(), "blockdl_" + Guid.NewGuid().ToString("N"));
         private readonly byte[] file = new byte[2 * 1024 * 1024 + 12345];
-        private int firstRangeStart = -1;
+        private long firstRangeStart = long.MaxValue;
 
         public BlockDownloadClientTests()
         {
@@ -57,7 +57,7 @@ namespace Tests.Device
                 {
                     start = long.Parse(m.Groups[1].Value);
                     end = long.Parse(m.Groups[2].Value);
-                    Interlocked.CompareExchange(ref firstRangeStart, (int)start, -1);
+                    lock (file) firstRangeStart = Math.Min(firstRangeStart, start);
                     ctx.Response.StatusCode = 206;
                 }
                 ctx.Response.ContentLength64 = end - start + 1;
