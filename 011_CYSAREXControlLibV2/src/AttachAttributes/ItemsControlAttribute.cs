@@ -12,6 +12,7 @@ using CYSAREX.ControlLibV2.Controls;
 using CYSAREX.ControlLibV2.Enums;
 using CYSAREX.ControlLibV2.Interfaces;
 using CYSAREX.ControlLibV2.Models.Entitys;
+using ItemsControl = System.Windows.Controls.ItemsControl;
 
 namespace CYSAREX.ControlLibV2.AttachAttributes
 {

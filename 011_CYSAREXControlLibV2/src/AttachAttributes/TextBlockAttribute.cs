@@ -12,6 +12,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using CYSAREX.ControlLibV2.Controls;
 using CYSAREX.ControlLibV2.Models.Structs;
+using TextBlock = System.Windows.Controls.TextBlock;
 
 namespace CYSAREX.ControlLibV2.AttachAttributes
 {

@@ -1,4 +1,3 @@
-using CYSAREX.ControlLibV2.Utilities;
 
 namespace CYSAREX.ControlLibV2.Interfaces
 {

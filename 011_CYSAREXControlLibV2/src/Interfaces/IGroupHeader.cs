@@ -1,5 +1,4 @@
 using CYSAREX.ControlLibV2.Extends;
-using CYSAREX.ControlLibV2.Utilities;
 
 namespace CYSAREX.ControlLibV2.Interfaces
 {

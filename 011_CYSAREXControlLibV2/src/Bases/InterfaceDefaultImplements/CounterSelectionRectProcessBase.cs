@@ -7,6 +7,7 @@ using System.Windows.Input;
 using CYSAREX.ControlLibV2.Controls;
 using CYSAREX.ControlLibV2.Enums;
 using CYSAREX.ControlLibV2.Interfaces;
+using ItemsControl = System.Windows.Controls.ItemsControl;
 
 namespace CYSAREX.ControlLibV2.Bases.InterfaceDefaultImplements
 {
