@@ -14,9 +14,12 @@ namespace ZENROVIOWin.AutoRegister {
         
         private object[] returnValues;
 
+        internal TestLinkCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.returnValues = results;
+        }
         public bool Result {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((bool)(this.returnValues[0]));
             }
         }
@@ -29,30 +32,33 @@ namespace ZENROVIOWin.AutoRegister {
         
         private object[] returnValues;
 
+        internal InserSerialCodeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.returnValues = results;
+        }
         public bool Result {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((bool)(this.returnValues[0]));
             }
         }
 
         public int TSQRCodeParm {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((int)(this.returnValues[1]));
             }
         }
         
         public string strError {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[2]));
             }
         }
 
         public string ImageValues {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[3]));
             }
         }
@@ -65,30 +71,33 @@ namespace ZENROVIOWin.AutoRegister {
         
         private object[] returnValues;
 
+        internal InserSerialCodeHasInviteCodeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.returnValues = results;
+        }
         public bool Result {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((bool)(this.returnValues[0]));
             }
         }
 
         public int TSQRCodeParm {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((int)(this.returnValues[1]));
             }
         }
         
         public string strError {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[2]));
             }
         }
 
         public string ImageValues {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[3]));
             }
         }
@@ -101,30 +110,33 @@ namespace ZENROVIOWin.AutoRegister {
         
         private object[] returnValues;
 
+        internal InserSerialCodeByFunModuleCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.returnValues = results;
+        }
         public bool Result {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((bool)(this.returnValues[0]));
             }
         }
 
         public int TSQRCodeParm {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((int)(this.returnValues[1]));
             }
         }
         
         public string strError {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[2]));
             }
         }
 
         public string ImageValues {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[3]));
             }
         }
@@ -137,16 +149,19 @@ namespace ZENROVIOWin.AutoRegister {
         
         private object[] returnValues;
 
+        internal RegisterCompleteCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.returnValues = results;
+        }
         public bool Result {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((bool)(this.returnValues[0]));
             }
         }
         
         public string strError {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[1]));
             }
         }
@@ -159,16 +174,19 @@ namespace ZENROVIOWin.AutoRegister {
         
         private object[] returnValues;
 
+        internal RegisterCompleteBySystemTypeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.returnValues = results;
+        }
         public bool Result {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((bool)(this.returnValues[0]));
             }
         }
         
         public string strError {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[1]));
             }
         }
@@ -181,30 +199,33 @@ namespace ZENROVIOWin.AutoRegister {
         
         private object[] returnValues;
 
+        internal GetRegisterCodeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.returnValues = results;
+        }
         public bool Result {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((bool)(this.returnValues[0]));
             }
         }
         
         public string TSSpecialCode {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[1]));
             }
         }
 
         public string TSRegisterCode {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[2]));
             }
         }
         
         public string strError {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[3]));
             }
         }
@@ -217,30 +238,33 @@ namespace ZENROVIOWin.AutoRegister {
         
         private object[] returnValues;
 
+        internal GetRegisterCodeBySystemTypeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.returnValues = results;
+        }
         public bool Result {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((bool)(this.returnValues[0]));
             }
         }
         
         public string TSSpecialCode {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[1]));
             }
         }
 
         public string TSRegisterCode {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[2]));
             }
         }
         
         public string strError {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[3]));
             }
         }
@@ -253,23 +277,26 @@ namespace ZENROVIOWin.AutoRegister {
         
         private object[] returnValues;
 
+        internal GetMobliePhoneValidateCodeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.returnValues = results;
+        }
         public bool Result {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((bool)(this.returnValues[0]));
             }
         }
         
         public string ValidateCode {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[1]));
             }
         }
         
         public string strError {
             get {
-                ((System.ComponentModel.AsyncCompletedEventArgs)(this)).RaiseExceptionIfNecessary();
+                this.RaiseExceptionIfNecessary();
                 return ((string)(this.returnValues[2]));
             }
         }

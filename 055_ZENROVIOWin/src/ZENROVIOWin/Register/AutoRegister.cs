@@ -195,7 +195,7 @@ namespace ZENROVIOWin.Register
         /// 自动注册窗体构造函数
         /// </summary>
         /// <param name="IsApplyTry"></param>
-        public AutoRegister(bool IsApplyTry = false , eSoftWareType eSoftWareType = ZENROVIOWin.Register.eSoftWareType.SOLRELIA)
+        public AutoRegister(bool IsApplyTry = false , eSoftWareType eSoftWareType = ZENROVIO.Setting.eSoftWareType.SOLRELIA)
         {
             InitializeComponent();
 
@@ -220,11 +220,11 @@ namespace ZENROVIOWin.Register
                 #region 设置标题软件类型
 
                 this.eSoftWareType = eSoftWareType;
-                if (eSoftWareType == ZENROVIOWin.Register.eSoftWareType.SOLRELIA)
+                if (eSoftWareType == ZENROVIO.Setting.eSoftWareType.SOLRELIA)
                 {
                     label8.Text = "";
                 }
-                else if (eSoftWareType == ZENROVIOWin.Register.eSoftWareType.RENVATOR)
+                else if (eSoftWareType == ZENROVIO.Setting.eSoftWareType.RENVATOR)
                 {
                     label8.Text = "";
                 }

@@ -50,10 +50,10 @@ namespace ZENROVIOWin.Register
             string msg="";
             switch (eSoftWareType)
             {
-                case Register.eSoftWareType.RENVATOR:
+                case ZENROVIO.Setting.eSoftWareType.RENVATOR:
                     msg = "   您申请门窗管家的软件试用时间已经到期({0}到期)，若要继续使用软件，请联系软件供应商：{1}为您服务！";
                     break;
-                case Register.eSoftWareType.SOLRELIA:
+                case ZENROVIO.Setting.eSoftWareType.SOLRELIA:
                     msg = "   您申请门窗大师傅的软件试用时间已经到期({0}到期)，若要继续使用软件，请联系软件供应商：{1}为您服务！";
                     break;
             }
@@ -97,9 +97,9 @@ namespace ZENROVIOWin.Register
                     sb.Append("&CustomerName=" + TSFactoryRegisterMan);
                     sb.Append("&CustomerPhone=" + DZHTSFactoryAccountID);
                     sb.Append("&CusPostCode=000000");
-                    if (eSoftWareType == Register.eSoftWareType.SOLRELIA)
+                    if (eSoftWareType == ZENROVIO.Setting.eSoftWareType.SOLRELIA)
                         sb.Append("&IsNeedUDisk=1");
-                    else if (eSoftWareType == Register.eSoftWareType.RENVATOR)
+                    else if (eSoftWareType == ZENROVIO.Setting.eSoftWareType.RENVATOR)
                         sb.Append("&IsNeedUDisk=0");
                     sb.Append("&CustomerType=" + Helper4RegistInfo.CustomerID);
 
@@ -158,10 +158,10 @@ namespace ZENROVIOWin.Register
                         string strReStart="购买成功,请重软件！";
                         switch (eSoftWareType)
                         {
-                            case Register.eSoftWareType.RENVATOR:
+                            case ZENROVIO.Setting.eSoftWareType.RENVATOR:
                                 strReStart="购买成功,请重启门窗管家软件！";
                                 break;
-                            case Register.eSoftWareType.SOLRELIA:
+                            case ZENROVIO.Setting.eSoftWareType.SOLRELIA:
                                 strReStart="购买成功,请重启门窗大师傅软件！";
                                 break;
                         }

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CYSAREX.RMT.Base;
 using ZENROVIO.Base.Utility;
+using ZENROVIO.Setting;
 
 namespace ZENROVIOWin.Register
 {
@@ -47,7 +48,7 @@ namespace ZENROVIOWin.Register
             pnlMain.MouseMove += new MouseEventHandler(pnlMain_MouseMove);
 
             this.eSoftWareType = eSoftWareType;
-            if (eSoftWareType == default(eSoftWareType))
+            if (eSoftWareType == default(ZENROVIO.Setting.eSoftWareType))
             {
                 this.eSoftWareType = eSoftWareType.SOLRELIA;
                 label2.Text = "";

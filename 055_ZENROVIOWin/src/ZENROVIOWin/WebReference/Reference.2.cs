@@ -11,6 +11,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class AddTSProductFunctionRegCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal AddTSProductFunctionRegCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public long Result {
             // NoInlining keeps this getter a real call frame. Exceptions raised by
             // RaiseExceptionIfNecessary then show this property in the stack trace.
@@ -46,6 +49,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class AddProductInfo4CompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal AddProductInfo4CompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public long Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -71,6 +77,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class GetLanviRexWareTypeInfoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal GetLanviRexWareTypeInfoCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public System.Data.DataTable Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -98,6 +107,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class VerifySoftWareIsForbidCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal VerifySoftWareIsForbidCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public bool Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -125,6 +137,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class SaveTSFactoryOrderStatisticsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal SaveTSFactoryOrderStatisticsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public bool Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -149,6 +164,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class CheckHasOrderFunctionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal CheckHasOrderFunctionCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public int Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -176,6 +194,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class CheckOrderFunctionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal CheckOrderFunctionCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public int Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -209,6 +230,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class GetAgentInfoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal GetAgentInfoCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public System.Data.DataTable Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -226,6 +250,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class MergeFactoryCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal MergeFactoryCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public long Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -244,6 +271,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class AddBuyRecordCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal AddBuyRecordCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public string Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -269,6 +299,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class AddBuyRecordByProductCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal AddBuyRecordByProductCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public string Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -302,6 +335,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class UpdateBuyRecordByProductCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal UpdateBuyRecordByProductCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public string Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -326,6 +362,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class GetTSProductActivityCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal GetTSProductActivityCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public string Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -343,6 +382,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class UploadRegSerialFileCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal UploadRegSerialFileCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public string Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -360,6 +402,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class SaveSoftWareSerialCodeCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal SaveSoftWareSerialCodeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public string Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -378,6 +423,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class GetRegBySoftWareCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal GetRegBySoftWareCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public System.Data.DataTable Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -395,6 +443,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class GetRegVersionNoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal GetRegVersionNoCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public int Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -419,6 +470,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class CheckHasLinkCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal CheckHasLinkCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public bool Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -436,6 +490,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class VerifySpecialSourceVersion_CommonCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal VerifySpecialSourceVersion_CommonCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public bool Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -454,6 +511,9 @@ namespace ZENROVIOWin.WebReference {
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public class GetSpecialSourceUrl_CommonCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         private object[] results;
+        internal GetSpecialSourceUrl_CommonCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public bool Result {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {

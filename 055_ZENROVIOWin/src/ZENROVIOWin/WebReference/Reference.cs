@@ -365,6 +365,9 @@ namespace ZENROVIOWin.WebReference {
         
         private object[] results;
 
+        internal LoginCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public long Result {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -410,6 +413,9 @@ namespace ZENROVIOWin.WebReference {
         
         private object[] results;
 
+        internal ChangePhoneCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public bool Result {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -439,6 +445,9 @@ namespace ZENROVIOWin.WebReference {
         
         private object[] results;
 
+        internal CheckRegisterInfoCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public string Result {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -468,6 +477,9 @@ namespace ZENROVIOWin.WebReference {
         
         private object[] results;
 
+        internal CheckPhoneCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public bool Result {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -497,6 +509,9 @@ namespace ZENROVIOWin.WebReference {
         
         private object[] results;
 
+        internal CheckRegisterInfo4DealerCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public string Result {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
@@ -526,6 +541,9 @@ namespace ZENROVIOWin.WebReference {
         
         private object[] results;
 
+        internal QueryInfo4DrawCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         public System.Data.DataTable Result {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
