@@ -50,14 +50,14 @@ namespace ZENROVIO.Setting
                 if (eq > 0 && string.Equals(line.Substring(0, eq).Trim(), Key, StringComparison.OrdinalIgnoreCase))
                 {
                     lines[i] = Key + "=" + Value;
-                    File.WriteAllLines(this.iniPath, lines.ToArray(), Encoding.Default);
+                    File.WriteAllLines(this.iniPath, lines.ToArray());
                     return;
                 }
                 if (line.Length > 0) insertAt = i + 1;
             }
             if (insertAt < 0) { lines.Add("[" + Section + "]"); insertAt = lines.Count; }
             lines.Insert(insertAt, Key + "=" + Value);
-            File.WriteAllLines(this.iniPath, lines.ToArray(), Encoding.Default);
+            File.WriteAllLines(this.iniPath, lines.ToArray());
         }
     }
 }

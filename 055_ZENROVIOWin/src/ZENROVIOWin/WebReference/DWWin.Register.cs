@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 namespace ZENROVIOWin.WebReference {
-    [System.Web.Services.WebServiceBindingAttribute(Name="WebRegisterSoap", Namespace="http://tempuri.org/")]
     public partial class WebRegister : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public event ExitLoginCompletedEventHandler ExitLoginCompleted {
