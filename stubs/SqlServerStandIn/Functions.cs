@@ -1,0 +1,122 @@
+// A stand-in for SQL Server built-ins that SQLite lacks: T-SQL '+' (number or string by the operands'
+// types), POWER, ISNUMERIC, object names for OBJECT_ID, and datetime conversion; registered with SQLite.
+using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+
+namespace SqlServerStandIn
+{
+    static class Functions
+    {
+        static bool done;
+        internal static void Register()
+        {
+            if (done) return;
+            done = true;
+            SqliteFunction.RegisterFunction(typeof(AddFn));
+            SqliteFunction.RegisterFunction(typeof(PowerFn));
+            SqliteFunction.RegisterFunction(typeof(IsNumericFn));
+            SqliteFunction.RegisterFunction(typeof(ObjNameFn));
+            SqliteFunction.RegisterFunction(typeof(DateTimeFn));
+        }
+
+        internal static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+        internal const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
+        static readonly Regex DateLike = new Regex(@"^\d{4}-\d{2}-\d{2}");
+        static readonly string[] DateInputs = { "yyyyMMdd", "yyyyMMdd HH:mm:ss", "yyyy-MM-dd", "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd HH:mm:ss.FFFFFFF",
+            "yyyy-MM-ddTHH:mm:ss.FFFFFFF", "yyyy/MM/dd", "yyyy/MM/dd HH:mm:ss", "yyyy-M-d", "yyyy-M-d H:m:s", "yyyy/M/d", "yyyy/M/d H:m:s" };
+
+        internal static bool IsNumber(object v) { return v is long || v is int || v is double || v is decimal || v is short || v is byte || v is float; }
+
+        internal static bool TryNumber(object v, out double d)
+        {
+            if (IsNumber(v)) { d = Convert.ToDouble(v, Inv); return true; }
+            return double.TryParse(Convert.ToString(v, Inv).Trim(), NumberStyles.Float, Inv, out d);
+        }
+
+        internal static object ToDate(object v)
+        {
+            if (v == null || v is DBNull) return null;
+            if (v is DateTime) return ((DateTime)v).ToString(DateFormat, Inv);
+            if (IsNumber(v)) return new DateTime(1900, 1, 1).AddDays(Convert.ToDouble(v, Inv)).ToString(DateFormat, Inv);
+            DateTime d;
+            string s = Convert.ToString(v, Inv).Trim();
+            if (DateTime.TryParseExact(s, DateInputs, Inv, DateTimeStyles.None, out d) || DateTime.TryParse(s, Inv, DateTimeStyles.None, out d))
+                return d.ToString(DateFormat, Inv);
+            throw new FormatException("Conversion failed when converting date and/or time from character string '" + s + "'.");
+        }
+
+        // T-SQL '+': both numbers add, both strings join; a date and a number add days; a string and a
+        // number add when the string reads as a number (SQL Server converts to the numeric side).
+        internal static object Add(object a, object b)
+        {
+            if (a == null || a is DBNull || b == null || b is DBNull) return null;
+            bool na = IsNumber(a), nb = IsNumber(b);
+            if (na && nb)
+            {
+                if ((a is long || a is int) && (b is long || b is int)) return Convert.ToInt64(a) + Convert.ToInt64(b);
+                return Convert.ToDouble(a, Inv) + Convert.ToDouble(b, Inv);
+            }
+            if (!na && !nb) return Convert.ToString(a, Inv) + Convert.ToString(b, Inv);
+            object s = na ? b : a, n = na ? a : b;
+            double d;
+            if (DateLike.IsMatch(Convert.ToString(s, Inv)))
+                return DateTime.Parse((string)ToDate(s), Inv).AddDays(Convert.ToDouble(n, Inv)).ToString(DateFormat, Inv);
+            if (TryNumber(s, out d)) return d + Convert.ToDouble(n, Inv);
+            throw new FormatException("Conversion failed when converting the value '" + s + "' to a number.");
+        }
+
+        [SqliteFunction(Name = "tsql_add", Arguments = 2, FuncType = FunctionType.Scalar)]
+        sealed class AddFn : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                try { return Add(args[0], args[1]); } catch (FormatException e) { return e; }
+            }
+        }
+
+        [SqliteFunction(Name = "tsql_power", Arguments = 2, FuncType = FunctionType.Scalar)]
+        sealed class PowerFn : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                double a, b;
+                if (!TryNumber(args[0], out a) || !TryNumber(args[1], out b)) return null;
+                return Math.Pow(a, b);
+            }
+        }
+
+        [SqliteFunction(Name = "tsql_isnumeric", Arguments = 1, FuncType = FunctionType.Scalar)]
+        sealed class IsNumericFn : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                double d;
+                return args[0] != null && !(args[0] is DBNull) && TryNumber(args[0], out d) ? 1L : 0L;
+            }
+        }
+
+        // 'tempdb..#x', 'dbo.[T]' -> '#x', 'T'
+        [SqliteFunction(Name = "tsql_objname", Arguments = 1, FuncType = FunctionType.Scalar)]
+        sealed class ObjNameFn : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                if (args[0] == null || args[0] is DBNull) return null;
+                string s = Convert.ToString(args[0], Inv);
+                int i = s.LastIndexOf('.');
+                return s.Substring(i + 1).Trim('[', ']', '"');
+            }
+        }
+
+        [SqliteFunction(Name = "tsql_datetime", Arguments = 1, FuncType = FunctionType.Scalar)]
+        sealed class DateTimeFn : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                try { return ToDate(args[0]); } catch (FormatException e) { return e; }
+            }
+        }
+    }
+}
