@@ -48,7 +48,9 @@ namespace SqlServerStandIn
         Dictionary<string, object> binds;
         Result result;
         readonly List<SqlStandInException> errors = new List<SqlStandInException>();
-        long rowCount;
+        long rowCount, fetchStatus = -1;
+        readonly Dictionary<string, DeclareCursorStatement> cursors = new Dictionary<string, DeclareCursorStatement>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, Queue<DataRow>> open = new Dictionary<string, Queue<DataRow>>(StringComparer.OrdinalIgnoreCase);
         object scopeIdentity;
         int lastError;
         TSqlStatement current;
@@ -182,6 +184,32 @@ namespace SqlServerStandIn
                     NonQuery("INSERT OR REPLACE INTO __tsql_types (name, base) VALUES (@n, @t)", false);
                     return Flow.Next;
                 case ExecuteStatement ex: Execute(ex); return Flow.Next;
+                case DeclareCursorStatement dc:
+                    if (dc.CursorDefinition.Select.Into != null) throw Unsupported(dc);
+                    cursors[dc.Name.Value] = dc;
+                    return Flow.Next;
+                case OpenCursorStatement oc:
+                    {
+                        DeclareCursorStatement dc;
+                        if (!cursors.TryGetValue(oc.Cursor.Name.Value, out dc)) throw Unsupported(oc);
+                        binds = new Dictionary<string, object>();
+                        open[oc.Cursor.Name.Value] = new Queue<DataRow>(Query(Q(dc.CursorDefinition.Select.QueryExpression)).Rows.Cast<DataRow>());
+                        return Flow.Next;
+                    }
+                case FetchCursorStatement fc:
+                    {
+                        Queue<DataRow> q;
+                        if (fc.FetchType != null && fc.FetchType.Orientation != FetchOrientation.Next || !open.TryGetValue(fc.Cursor.Name.Value, out q)) throw Unsupported(fc);
+                        fetchStatus = q.Count > 0 ? 0 : -1;
+                        if (q.Count > 0)
+                        {
+                            var r = q.Dequeue();
+                            for (int i = 0; i < fc.IntoVariables.Count; i++) { var v = Variable(fc.IntoVariables[i].Name); v.Value = Coerce(v.Type, Sql(r[i])); }
+                        }
+                        return Flow.Next;
+                    }
+                case CloseCursorStatement cc: open.Remove(cc.Cursor.Name.Value); return Flow.Next;
+                case DeallocateCursorStatement dl: cursors.Remove(dl.Cursor.Name.Value); return Flow.Next;
             }
             throw Unsupported(st);
         }
@@ -805,6 +833,7 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                         case "@@ERROR": return Bind((long)lastError);
                         case "@@TRANCOUNT": return s.Tx != null ? "1" : "0";
                         case "@@SPID": return "1";
+                        case "@@FETCH_STATUS": return Bind(fetchStatus);
                     }
                     throw Unsupported(g);
                 case ParenthesisExpression p: return "(" + X(p.Expression) + ")";
@@ -912,6 +941,7 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                         return "printf('%" + len + "." + dec + "f', " + a(0) + ")";
                     }
                 case "POWER": return "tsql_power(" + a(0) + ", " + a(1) + ")";
+                case "PATINDEX": return "tsql_patindex(" + a(0) + ", " + a(1) + ")";
                 case "ISNUMERIC": return "tsql_isnumeric(" + a(0) + ")";
                 case "YEAR": return Part("%Y", a(0));
                 case "MONTH": return Part("%m", a(0));

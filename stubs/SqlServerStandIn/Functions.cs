@@ -19,6 +19,7 @@ namespace SqlServerStandIn
             SqliteFunction.RegisterFunction(typeof(IsNumericFn));
             SqliteFunction.RegisterFunction(typeof(ObjNameFn));
             SqliteFunction.RegisterFunction(typeof(DateTimeFn));
+            SqliteFunction.RegisterFunction(typeof(PatIndexFn));
         }
 
         internal static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -107,6 +108,28 @@ namespace SqlServerStandIn
                 string s = Convert.ToString(args[0], Inv);
                 int i = s.LastIndexOf('.');
                 return s.Substring(i + 1).Trim('[', ']', '"');
+            }
+        }
+
+        // PATINDEX: the LIKE pattern ('%', '_', '[...]') as a regular expression; 1-based start or 0
+        [SqliteFunction(Name = "tsql_patindex", Arguments = 2, FuncType = FunctionType.Scalar)]
+        sealed class PatIndexFn : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                if (args[0] == null || args[0] is DBNull || args[1] == null || args[1] is DBNull) return null;
+                string p = Convert.ToString(args[0], Inv), rx = "";
+                for (int i = 0; i < p.Length; i++)
+                {
+                    char c = p[i];
+                    if (c == '%') rx += ".*?";
+                    else if (c == '_') rx += ".";
+                    else if (c == '[') { int j = p.IndexOf(']', i); if (j < 0) { rx += "\\["; continue; } rx += p.Substring(i, j - i + 1); i = j; }
+                    else rx += Regex.Escape(c.ToString());
+                }
+                if (rx.StartsWith(".*?")) rx = rx.Substring(3); else rx = "^" + rx;
+                var m = Regex.Match(Convert.ToString(args[1], Inv), rx + "$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                return m.Success ? (long)m.Index + 1 : 0L;
             }
         }
 
