@@ -1,0 +1,23 @@
+using System.Data;
+using System.Data.Common;
+
+namespace ZENROVIO.DALProfile
+{
+    /// <summary>
+    /// The context of one request, passed to every BLL and DAL method: who asks, on which database, and
+    /// the result set the method leaves. While DBHelper.ExecInTrans runs, it also holds the open
+    /// connection and transaction that every DBHelper call with these args joins.
+    /// </summary>
+    public class DALExecuteArgs
+    {
+        public string LoginName { get; set; }
+
+        /// <summary>The database: the name of its entry in the configuration's connection strings.</summary>
+        public string DBName { get; set; }
+
+        public DataTable SelectResult { get; set; }
+
+        internal DbConnection Connection;
+        internal DbTransaction Transaction;
+    }
+}
