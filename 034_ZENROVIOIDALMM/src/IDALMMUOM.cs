@@ -45,7 +45,7 @@ namespace ZENROVIO.IDALMM
         /// <summary>
         /// Approval and unapproval act on a whole group, never on a single unit.
         /// </summary>
-        void DALMMUOM_Approve(DW.DALProfile.DALExecuteArgs args , CYSAREX.DWPUB.BLL.t_BigID UOMGroupID);
-        void DALMMUOM_UnApprove(DW.DALProfile.DALExecuteArgs args , CYSAREX.DWPUB.BLL.t_BigID UOMGroupID);
+        void DALMMUOM_Approve(ZENROVIO.DALProfile.DALExecuteArgs args , CYSAREX.DWPUB.BLL.t_BigID UOMGroupID);
+        void DALMMUOM_UnApprove(ZENROVIO.DALProfile.DALExecuteArgs args , CYSAREX.DWPUB.BLL.t_BigID UOMGroupID);
 	}
 }

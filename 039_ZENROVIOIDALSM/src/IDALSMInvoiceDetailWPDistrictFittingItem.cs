@@ -1,9 +1,5 @@
 using System.Data.SqlClient;
 using ZENROVIO.DALProfile;
-using CYSAREX.DWPUB.Contants.SMBasicInfoManage;
-using CYSAREX.DWPUB.Contants.SMCustParmManage;
-using CYSAREX.DWPUB.Contants.SMBillManage;
-using CYSAREX.DWPUB.Contants.PublicModule;
 using CYSAREX.DWPUB.BLL;
 namespace ZENROVIO.IDALSM
 {

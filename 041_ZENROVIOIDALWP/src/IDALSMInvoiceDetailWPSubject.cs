@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Windows;
-using ZENROVIO.SqlUtilities;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB;
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.BLL.CodeBranch.Contant;
-using CYSAREX.DWPUB.BLL.CodeBranch.Exception;
 
 namespace ZENROVIO.IDALWP
 {

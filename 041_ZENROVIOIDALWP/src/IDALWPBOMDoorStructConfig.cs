@@ -1,5 +1,4 @@
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.BLL.Contant;
 using ZENROVIO.DALProfile;
 
 namespace ZENROVIO.IDALWP

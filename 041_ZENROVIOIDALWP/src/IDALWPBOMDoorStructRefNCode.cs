@@ -1,6 +1,5 @@
 using System.Data;
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.BLL.Contant;
 using ZENROVIO.DALProfile;
 
 namespace ZENROVIO.IDALWP

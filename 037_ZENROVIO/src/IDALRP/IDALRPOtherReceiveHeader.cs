@@ -1,6 +1,6 @@
 using System.Data;
 using ZENROVIO.DALProfile;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 
 namespace ZENROVIO.IDALRP
 {

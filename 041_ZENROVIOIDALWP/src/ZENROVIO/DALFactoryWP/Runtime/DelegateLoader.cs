@@ -6,8 +6,6 @@ using System.Runtime.CompilerServices;
 
 using CYSAREX.DWPUB;
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.BLL.CodeBranch.Contant;
-using CYSAREX.DWPUB.BLL.CodeBranch.Exception;
 
 using ZENROVIO.DALProfile;
 using ZENROVIO.IDALWP;

@@ -2,7 +2,6 @@ using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
 using CYSAREX.DWPUB;
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.BLL.CodeBranch.Contant;
 
 namespace ZENROVIO.DALFactoryWP.Runtime
 {

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using CYSAREX.DWPUB.BLL;
+using ZENROVIO.DALProfile;
+
+namespace ZENROVIO.IDALIM
+{
+    /// <summary>The data access of StockCheckDetail, as the BLL calls it (written from DALStockCheckDetail and its callers).</summary>
+    public interface IDALStockCheckDetail
+    {
+    }
+}

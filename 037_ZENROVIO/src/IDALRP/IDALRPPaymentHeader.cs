@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using CYSAREX.DWPUB.BLL;
+using ZENROVIO.DALProfile;
+
+namespace ZENROVIO.IDALRP
+{
+    /// <summary>The data access of RPPaymentHeader, as the BLL calls it (written from DALRPPaymentHeader and its callers).</summary>
+    public interface IDALRPPaymentHeader
+    {
+    }
+}
