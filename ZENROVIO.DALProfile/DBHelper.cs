@@ -32,7 +32,7 @@ namespace ZENROVIO.DALProfile
         }
 
         /// <summary>Runs the SQL, returns the rows it affected. isLog writes the SQL to the trace.</summary>
-        public static int ExecuteNonQuery(DALExecuteArgs args, CommandType commandType, string commandText, TSDbParameterCollection parameters, bool isLog)
+        public static int ExecuteNonQuery(DALExecuteArgs args, CommandType commandType, string commandText, TSDbParameterCollection parameters, bool isLog = false)
         {
             if (isLog) Trace.WriteLine(commandText, "ZENROVIO.DALProfile");
             return Run(args, null, cmd =>
@@ -54,17 +54,12 @@ namespace ZENROVIO.DALProfile
             return ExecuteQuery(args, commandText, parameters, enQueryTransType.ReadUnCommitted);
         }
 
-        public static DataTable ExecuteQuery(DALExecuteArgs args, string commandText, TSDbParameterCollection parameters)
-        {
-            return ExecuteQuery(args, commandText, parameters, enQueryTransType.Normal);
-        }
-
         public static DataTable ExecuteQuery(DALExecuteArgs args, string commandText, enQueryTransType transType)
         {
             return ExecuteQuery(args, commandText, null, transType);
         }
 
-        public static DataTable ExecuteQuery(DALExecuteArgs args, string commandText, TSDbParameterCollection parameters, enQueryTransType transType)
+        public static DataTable ExecuteQuery(DALExecuteArgs args, string commandText, TSDbParameterCollection parameters = null, enQueryTransType transType = enQueryTransType.Normal)
         {
             IsolationLevel? level = transType == enQueryTransType.ReadUnCommitted ? IsolationLevel.ReadUncommitted : (IsolationLevel?)null;
             return Run(args, level, cmd =>

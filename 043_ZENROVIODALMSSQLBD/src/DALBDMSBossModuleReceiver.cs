@@ -1,3 +1,4 @@
+using DWPUB = CYSAREX.DWPUB;
 using System.Data;
 
 

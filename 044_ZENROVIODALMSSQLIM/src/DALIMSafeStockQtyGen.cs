@@ -1,8 +1,8 @@
+using DWPUB = CYSAREX.DWPUB;
 using System;
 using System.Data;
 using System.Runtime.CompilerServices;
 using ZENROVIO.DALFactoryIM;
-using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
 

@@ -1,7 +1,7 @@
+using DWPUB = CYSAREX.DWPUB;
 using System.Data;
 using System.Runtime.CompilerServices;
 using ZENROVIO.DALFactoryIM;
-using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
 

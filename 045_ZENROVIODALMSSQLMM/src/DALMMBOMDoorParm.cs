@@ -714,7 +714,7 @@ drop table #InBOMList" ;
             // the filter.
             strSQLWhere = "BOMDoorHeaderID = " + BOMDoorHeaderID.Value;
             int iPageSize = 0;
-            CYSAREX.Data.Contants.enDataProxyError ErrorNum = CYSAREX.Data.Contants.enDataProxyError.mmeSuccess;
+            CYSAREX.Data.Contants.enDataProxyError ErrorNum = CYSAREX.Data.Contants.enDataProxyError.None;
 
             int iRecordCount = 0;
             string strFields = null;

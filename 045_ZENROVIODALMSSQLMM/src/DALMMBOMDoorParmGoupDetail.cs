@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data;
 using ZENROVIO.IDALMM;
 using CYSAREX.DWPUB.BLL;
-using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
 
 namespace ZENROVIO.DALMSSQLMM

@@ -5,7 +5,6 @@ using CYSAREX.DWPUB.BLL;
 using CYSAREX.DWPUB.Contants;
 using ZENROVIO.DALFactoryMM;
 using ZENROVIO.IDALMM;
-using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
 
 namespace ZENROVIO.DALMSSQLMM

@@ -57,7 +57,7 @@ namespace ZENROVIO.DALMSSQLSBBase
 			int lgRecordCount=0;
 			bool bolPagination= true;
 			bool bolTooltip=false;
-			CYSAREX.Data.Contants.enDataProxyError enError=CYSAREX.Data.Contants.enDataProxyError.Success;
+			CYSAREX.Data.Contants.enDataProxyError enError=CYSAREX.Data.Contants.enDataProxyError.None;
 			return ZENROVIO.DBWork.GetPage.Work(0,0,true,args.DBName,0,args.LoginName,80301,"",null,strAlarmCriteria,0,null,0,0,bolPagination
 				,bolTooltip,ref TotalCount,ref sortname,ref enError,ref lgRecordCount,ref strTooltip);
 

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 
 using ZENROVIO.IDALSBBase;
 using ZENROVIO.DALProfile;
-using ZENROVIO.DBWork;
 using CYSAREX.DWPUB.BLL;
 using CYSAREX.DWPUB.Contants;
 

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 
 using ZENROVIO.DALProfile;
 using ZENROVIO.DALFactorySBBase;
-using ZENROVIO.DBWork;
 using ZENROVIO.IDALSBBase;
 using CYSAREX.DWPUB.BLL;
 

@@ -1,7 +1,6 @@
 using System.Data;
 using ZENROVIO.IDALSBBase;
 using ZENROVIO.DALProfile;
-using ZENROVIO.DBWork;
 using CYSAREX.DWPUB.BLL;
 using CYSAREX.DWPUB.Contants;
 

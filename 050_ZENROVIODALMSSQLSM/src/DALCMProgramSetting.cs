@@ -1,5 +1,4 @@
 using System.Data;
-using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
 using ZENROVIO.IDALSM;
 using CYSAREX.DWPUB.BLL;

@@ -1,5 +1,4 @@
 using System.Data;
-using ZENROVIO.DBWork;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.DALProfile;
 using ZENROVIO.IDALSM;

@@ -6,7 +6,6 @@ using ZENROVIO.IDALWebOrder;
 
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.DALProfile;
-using ZENROVIO.DBWork;
 
 
 namespace ZENROVIO.DALMSSQLWebOrder

@@ -116,7 +116,7 @@ from    BDNCode n
 where	NCodeForbidden=0 and NCodeIsLeaf=1 and NCodeClassID=3
 order   by n.NCodeClassID, n.NCode"
                  );
-            return (DataTable)DBHelper.ExecuteQuery(args, strSql, DBHelper.enQueryTransType.Trans);
+            return (DataTable)DBHelper.ExecuteQuery(args, strSql, DBHelper.enQueryTransType.Normal);
         }
 
         /// <summary>

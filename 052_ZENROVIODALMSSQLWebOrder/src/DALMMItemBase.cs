@@ -1,4 +1,3 @@
-using ZENROVIO.DBWork;
 using System.Data;
 using System.Data.SqlClient;
 using CYSAREX.DWPUB.BLL;

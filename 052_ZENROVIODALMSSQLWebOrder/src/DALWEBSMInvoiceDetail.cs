@@ -4,7 +4,6 @@ using ZENROVIO.DALProfile;
 using ZENROVIO.IDALWebOrder;
 using CYSAREX.DWPUB.BLL;
 using CYSAREX.DWPUB.Contants;
-using ZENROVIO.DBWork;
 
 namespace ZENROVIO.DALMSSQLWebOrder
 {

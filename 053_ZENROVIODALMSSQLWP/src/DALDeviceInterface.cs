@@ -1,3 +1,4 @@
+using DWPUB = CYSAREX.DWPUB;
 using System.Data;
 using System.Data.SqlClient;
 using ZENROVIO.DALProfile;

@@ -142,7 +142,7 @@ where	DoorStructSeriesLevelID = @DoorStructSeriesLevelID
 
 			// Unlike the lookups in the series class, which read uncommitted data, this read runs
 			// outside a transaction through the plain query call.
-			DataTable dt=(DataTable)DBHelper.ExecuteQuery(args,sqlCmd, parameterCollection,DBHelper.enQueryTransType.__NOTRANS__);
+			DataTable dt=(DataTable)DBHelper.ExecuteQuery(args,sqlCmd, parameterCollection,DBHelper.enQueryTransType.Normal);
 
 			return dt;
 		}

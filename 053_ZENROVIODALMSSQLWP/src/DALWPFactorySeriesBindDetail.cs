@@ -6,7 +6,6 @@ using System.Data;
 
 using ZENROVIO.DALFactoryWP;
 using ZENROVIO.IDALWP;
-using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
 

@@ -2,7 +2,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using ZENROVIO.DALProfile;
-using ZENROVIO.DBWork;
 using ZENROVIO.IDALWP;
 using CYSAREX.DWPUB.BLL;
 using CYSAREX.DWPUB.Contants;

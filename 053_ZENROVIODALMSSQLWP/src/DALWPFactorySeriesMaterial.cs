@@ -403,7 +403,7 @@ where   a.FactorySeriesMaterialID = @FactorySeriesMaterialID
             cmdParms.Add(new TSDbParameter("FactorySeriesMaterialID", FactorySeriesMaterialID));
             cmdParms.Add(new TSDbParameter("FactorySeriesID", FactorySeriesID));
 
-            return DBHelper.ExecuteQuery(args, cmdText, cmdParms, DBHelper.enQueryTransType.emExecQwUseReader);
+            return DBHelper.ExecuteQuery(args, cmdText, cmdParms, DBHelper.enQueryTransType.Normal);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Data;
 using ZENROVIO.DALProfile;
-using ZENROVIO.DBWork;
 using ZENROVIO.IDALWP;
 using CYSAREX.DWPUB.BLL;
 
@@ -114,7 +113,7 @@ where   FactorySeriesID = @FactorySeriesID and ConstParmID = @ConstParmID
                 args,
                 sql,
                 paramCollection,
-                DBHelper.enQueryTransType.HasAnyCommitted));
+                DBHelper.enQueryTransType.Normal));
         }
         #endregion
     }

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Data;
 using ZENROVIO.DALFactoryWP;
 using ZENROVIO.IDALWP;
-using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
 
@@ -239,7 +238,7 @@ order   by d.FactorySeriesStructID
 
             // The query always runs with the transaction handling given by
             // enQueryTransType.Always.
-            return (DataTable)DBHelper.ExecuteQuery(args, sql, paramCollection,DBHelper.enQueryTransType.Always);
+            return (DataTable)DBHelper.ExecuteQuery(args, sql, paramCollection,DBHelper.enQueryTransType.Normal);
         }
 
 

@@ -1,6 +1,5 @@
 using System.Data;
 
-using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
 
 using System.Data.SqlClient;

@@ -6,7 +6,6 @@ using ZENROVIO.DALFactoryWP;
 using CYSAREX.DWPUB.Contants;
 using ZENROVIO.IDALWP;
 using CYSAREX.DWPUB.BLL;
-using ZENROVIO.DBWork;
 
 using ZENROVIO.DALProfile;
  

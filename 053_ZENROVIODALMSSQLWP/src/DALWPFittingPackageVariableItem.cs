@@ -1,6 +1,5 @@
 using System.Data;
 
-using ZENROVIO.IDBWork;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
 

@@ -118,7 +118,7 @@ begin
 end
 ";
      		// 根据Flag判断是否选择从库执行
-     		return (DataTable)DBHelper.ExecuteQuery(args, safeSql, dbParams, DBHelper.enQueryTransType.MasterQuery);
+     		return (DataTable)DBHelper.ExecuteQuery(args, safeSql, dbParams, DBHelper.enQueryTransType.Normal);
 		}
 		
 		

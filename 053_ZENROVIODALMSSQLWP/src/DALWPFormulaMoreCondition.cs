@@ -2,7 +2,6 @@ using System.Data;
 using System.Data.SqlClient;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
-using ZENROVIO.DBWork;
 
 namespace ZENROVIO.DALMSSQLWP
 {
@@ -191,7 +190,7 @@ order   by DetailIndex
 		 	parm.Add(new TSDbParameter("FormulaID",FormulaID)); 
 			// Rows come back in DetailIndex order, and DetailIndex itself is not among the
 			// selected columns, so callers see only the order.
-			return (DataTable)DBHelper.ExecuteQuery(args, SQLString, parm, DBHelper.enQueryTransType.TransBindData);
+			return (DataTable)DBHelper.ExecuteQuery(args, SQLString, parm, DBHelper.enQueryTransType.Normal);
 		} 
 		
         //Copy

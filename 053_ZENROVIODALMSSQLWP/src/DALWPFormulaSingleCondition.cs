@@ -127,7 +127,7 @@ namespace ZENROVIO.DALMSSQLWP
 
 			// WithoutDerive is passed to DBHelper for the plain row read; only two columns come
 			// back, with no keys.
-			return (DataTable)DBHelper.ExecuteQuery(args, gcSQL, gcParams, DBHelper.enQueryTransType.WithoutDerive);
+			return (DataTable)DBHelper.ExecuteQuery(args, gcSQL, gcParams, DBHelper.enQueryTransType.Normal);
 		}
 
 		/// <summary>
@@ -341,7 +341,7 @@ namespace ZENROVIO.DALMSSQLWP
 			gcSQL = gcSQL + "\r\n" + "order   by DetailIndex";
 			gcSQL = gcSQL + "\r\n";
 
-			return (DataTable)DBHelper.ExecuteQuery(args, gcSQL, gcParams, DBHelper.enQueryTransType.WithoutDerive);
+			return (DataTable)DBHelper.ExecuteQuery(args, gcSQL, gcParams, DBHelper.enQueryTransType.Normal);
 		}
 
 		#endregion

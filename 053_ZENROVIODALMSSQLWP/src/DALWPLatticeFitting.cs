@@ -122,7 +122,7 @@ where	LatticeFittingLevelID = @LatticeFittingLevelID
 ";
 
             // Any single row means the group still has children; the count itself is not used.
-            dt = (DataTable)DBHelper.ExecuteQuery(args, strSql, parameters, DBHelper.enQueryTransType.DataTable);
+            dt = (DataTable)DBHelper.ExecuteQuery(args, strSql, parameters, DBHelper.enQueryTransType.Normal);
 
             // A null result is treated the same as an empty one, so this returns false and does
             // not throw.
@@ -231,7 +231,7 @@ from    dbo.WPLatticeFitting
 where	LatticeFittingSeriesID = @LatticeFittingSeriesID
 ";
 
-            dt = (DataTable)DBHelper.ExecuteQuery(args, strSql, parameters, DBHelper.enQueryTransType.DataTable);
+            dt = (DataTable)DBHelper.ExecuteQuery(args, strSql, parameters, DBHelper.enQueryTransType.Normal);
 
             // Treats a null result as having no children.
             return dt != null && dt.Rows.Count > 0;

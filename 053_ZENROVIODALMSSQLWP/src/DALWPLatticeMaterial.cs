@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using ZENROVIO.DALProfile;
-using ZENROVIO.DBWork;
 
 namespace ZENROVIO.DALMSSQLWP
 {

@@ -1,7 +1,6 @@
 using System.Data;
 using ZENROVIO.DALFactoryWP;
 using ZENROVIO.DALProfile;
-using ZENROVIO.DBWork;
 using ZENROVIO.IDALWP;
 using CYSAREX.DWPUB.BLL;
 

@@ -1,7 +1,6 @@
 using System.Data;
 using ZENROVIO.IDALWP;
 using ZENROVIO.DALProfile;
-using ZENROVIO.DBWork;
 using CYSAREX.DWPUB.Contants;
 using CYSAREX.DWPUB.BLL;
 
@@ -79,7 +78,7 @@ where   m.FactorySeriesID = @FactorySeriesID
             paraCol.Add(new TSDbParameter("FactorySeriesID", FactorySeriesID));
             #endregion
 
-            return DBHelper.ExecuteQuery(args, strSQL, paraCol, DBHelper.enQueryTransType.ReadPackage);
+            return DBHelper.ExecuteQuery(args, strSQL, paraCol, DBHelper.enQueryTransType.Normal);
         }
 
         /// <summary>
@@ -111,7 +110,7 @@ where   f.FactorySeriesMaterialID = @FactorySeriesMaterialID
             paraCol.Add(new TSDbParameter("FactorySeriesMaterialID", FactorySeriesMaterialID));
             #endregion
 
-            return DBHelper.ExecuteQuery(args, strSQL, paraCol, DBHelper.enQueryTransType.ReadPackage);
+            return DBHelper.ExecuteQuery(args, strSQL, paraCol, DBHelper.enQueryTransType.Normal);
         }
 
         /// <summary>
@@ -179,7 +178,7 @@ where   m.FactorySeriesStructID = @FactorySeriesStructID and
             #endregion
             // Returns an empty table when the structure has no detail rows of the requested
             // formula type.
-            return DBHelper.ExecuteQuery(args, strSQL, paraCol, DBHelper.enQueryTransType.ReadPackage);
+            return DBHelper.ExecuteQuery(args, strSQL, paraCol, DBHelper.enQueryTransType.Normal);
         }
 
         /// <summary>
@@ -247,7 +246,7 @@ where   m.FactorySeriesID = @FactorySeriesID and
 
             // Returns an empty table when the series has no bind rows of the requested formula
             // type.
-            return DBHelper.ExecuteQuery(args, strSQL, paraCol, DBHelper.enQueryTransType.ReadPackage);
+            return DBHelper.ExecuteQuery(args, strSQL, paraCol, DBHelper.enQueryTransType.Normal);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
 namespace ZENROVIO.DALMSSQLWP

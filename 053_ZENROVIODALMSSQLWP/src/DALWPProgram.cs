@@ -228,7 +228,7 @@ from    dbo.WPProgram
 where   ProgramID = @ProgramID
 ";
 
-            return (DataTable)DBHelper.ExecuteQuery(args, sql, paras, DBHelper.enQueryTransType.None);
+            return (DataTable)DBHelper.ExecuteQuery(args, sql, paras, DBHelper.enQueryTransType.Normal);
         }
 
         public void WPProgram_Approve(DALExecuteArgs args, t_BigID ProgramID)
