@@ -5,13 +5,14 @@ using System.Xml;
 namespace CYSAREX.RMT.Base
 {
     /// <summary>
-    /// Remoting settings, read by ReadXMLConfig from RemotingConfig.xml in the application folder:
-    /// one element per setting under the root, e.g. &lt;ServerName&gt;127.0.0.1&lt;/ServerName&gt;.
+    /// Remoting settings, read by ReadXMLConfig from Remoting.Config in the application folder (the file
+    /// the updater writes with WriteXMLConfig and copies into each client version folder): one element
+    /// per setting under the root, e.g. &lt;ServerName&gt;127.0.0.1&lt;/ServerName&gt;.
     /// Settings the file does not name keep their defaults.
     /// </summary>
     public static class ConfigHelper
     {
-        public const string ConfigFileName = "RemotingConfig.xml";
+        public const string ConfigFileName = "Remoting.Config";
 
         public static string ChannelType = "tcp";
         public static string Formatter = "binary";
@@ -19,6 +20,16 @@ namespace CYSAREX.RMT.Base
         public static int Port = 8085;
         public static string IIsWebVirtualDir = "RemotingObject";
         public static int RemotingTimeOut = 60;
+        /// <summary>The updater's channel choice (argument -F: "1" or "2"), kept for the client.</summary>
+        public static string RMTChannel = "1";
+        /// <summary>The server is on the local network (argument -N).</summary>
+        public static bool Intranet = false;
+
+        /// <summary>The address the client reaches the server object at.</summary>
+        public static string ServerURL
+        {
+            get { return String.Format("{0}://{1}:{2}/{3}", ChannelType, ServerName, Port, IIsWebVirtualDir); }
+        }
 
         public static void ReadXMLConfig()
         {
@@ -33,6 +44,24 @@ namespace CYSAREX.RMT.Base
             Port = int.Parse(Read(doc, "Port", Port.ToString()));
             IIsWebVirtualDir = Read(doc, "IIsWebVirtualDir", IIsWebVirtualDir);
             RemotingTimeOut = int.Parse(Read(doc, "RemotingTimeOut", RemotingTimeOut.ToString()));
+            RMTChannel = Read(doc, "RMTChannel", RMTChannel);
+            Intranet = bool.Parse(Read(doc, "Intranet", Intranet.ToString()));
+        }
+
+        /// <summary>Writes the current settings to Remoting.Config, in the form ReadXMLConfig reads.</summary>
+        public static void WriteXMLConfig()
+        {
+            XmlDocument doc = new XmlDocument();
+            XmlElement root = doc.CreateElement("RemotingConfig");
+            doc.AppendChild(root);
+            string[][] values = {
+                new[] { "ChannelType", ChannelType }, new[] { "Formatter", Formatter }, new[] { "ServerName", ServerName },
+                new[] { "Port", Port.ToString() }, new[] { "IIsWebVirtualDir", IIsWebVirtualDir },
+                new[] { "RemotingTimeOut", RemotingTimeOut.ToString() }, new[] { "RMTChannel", RMTChannel },
+                new[] { "Intranet", Intranet.ToString() } };
+            foreach (string[] v in values)
+                root.AppendChild(doc.CreateElement(v[0])).InnerText = v[1];
+            doc.Save(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigFileName));
         }
 
         private static string Read(XmlDocument doc, string name, string fallback)

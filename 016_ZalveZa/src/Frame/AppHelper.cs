@@ -8,7 +8,7 @@ namespace Frame
     using System.Reflection;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
-    using Frame.Config;
+    using ZENROVIO.Setting;
     using Frame.Global;
     using Newtonsoft.Json;
     using ZalveZa.ProductRegister;
@@ -18,7 +18,7 @@ namespace Frame
         /// <summary>
         /// Created on first use by ConfigFile; nothing else assigns it.
         /// </summary>
-        private static IniFile configFile = null;
+        private static IniClass configFile = null;
         /// <summary>
         /// Stays false until LoadLanviriaSettings reads NeedLog, so WriteLog, LogError and the logging
         /// half of ShowError do nothing before then or when the INI file is absent.
@@ -102,14 +102,14 @@ namespace Frame
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void LoadLanviriaSettings()
         {
-            if (!ConfigFile.Exists())
+            if (!ConfigFile.ExistIniFile())
                 return;
 
             // A missing or unparsable value makes TryParse set needLog to false, turning logging
             // off.
-            bool.TryParse(ConfigFile.Read("webservice", "NeedLog"), out needLog);
+            bool.TryParse(ConfigFile.IniReadValue("webservice", "NeedLog"), out needLog);
 
-            string bucketName = ConfigFile.Read("LANVIRIA", "BucketName");
+            string bucketName = ConfigFile.IniReadValue("LANVIRIA", "BucketName");
             // An empty INI value keeps the current GlobalData.BucketName.
             if (bucketName != "")
                 GlobalData.BucketName = bucketName;
@@ -121,8 +121,8 @@ namespace Frame
 
             // A non-empty CDNUrl in the INI file overrides both the current value and the fallback
             // above.
-            if (ConfigFile.Read("LANVIRIA", "CDNUrl") != "")
-                cdnUrl = ConfigFile.Read("LANVIRIA", "CDNUrl");
+            if (ConfigFile.IniReadValue("LANVIRIA", "CDNUrl") != "")
+                cdnUrl = ConfigFile.IniReadValue("LANVIRIA", "CDNUrl");
 
             if (cdnUrl != "")
                 GlobalData.CdnUrl = cdnUrl;
@@ -130,13 +130,13 @@ namespace Frame
             WriteLog("", "Read-CDNUrl:" + (string)GlobalData.CdnUrl);
         }
 
-        public static IniFile ConfigFile
+        public static IniClass ConfigFile
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (configFile == null)
-                    configFile = new IniFile(Path.Combine(Application.StartupPath, "TSTestURL.ini"));
+                    configFile = new IniClass(Path.Combine(Application.StartupPath, "TSTestURL.ini"));
 
                 return configFile;
             }
@@ -220,9 +220,9 @@ namespace Frame
                 ServiceUrl = "http://register-b.example:8012/NewWebRegister.asmx";
 
             // A non-empty NewWebRegister entry in the INI file wins over every built-in address.
-            if (ConfigFile.Exists())
+            if (ConfigFile.ExistIniFile())
             {
-                string url = ConfigFile.Read("webservice", "NewWebRegister");
+                string url = ConfigFile.IniReadValue("webservice", "NewWebRegister");
                 if (url != "")
                     ServiceUrl = url;
             }

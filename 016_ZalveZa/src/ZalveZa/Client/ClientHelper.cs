@@ -95,7 +95,7 @@ namespace ZalveZa.Client
 
                 string url = String.Format( "{0}://{1}:{2}/{3}", channelType, ConfigHelper.ServerName, ConfigHelper.Port,ConfigHelper.IIsWebVirtualDir );
 
-                remoteObject = ( RMT.Base.IRemotingObject )Activator.GetObject( typeof( CYSAREX.RMT.Base.IRemotingObject), url );  
+                remoteObject = ( CYSAREX.RMT.Base.IRemotingObject )Activator.GetObject( typeof( CYSAREX.RMT.Base.IRemotingObject), url );  
                 isRunning = true;
                 }
 			catch( Exception e )

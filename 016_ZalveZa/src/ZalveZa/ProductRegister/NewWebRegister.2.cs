@@ -9,10 +9,6 @@ namespace ZalveZa.ProductRegister {
     
 
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.7.3062.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="NewWebRegisterSoap", Namespace="http://tempuri.org/")]
     public partial class NewWebRegister : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         private ChangeOld_NewCompletedEventHandler ChangeOld_NewCompletedEvent;

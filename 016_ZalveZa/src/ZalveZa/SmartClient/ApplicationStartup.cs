@@ -15,7 +15,7 @@ namespace ZalveZa.SmartClient
             //Get the assembly's executing path
             string xmlFile = Assembly.GetExecutingAssembly().Location;
             //Trim out the assembly name (through the last backslash).
-            xmlFile = xmlFile.Substring( 0, xmlFile.LastIndexOf( "\\" ) );
+            xmlFile = xmlFile.Substring( 0, xmlFile.LastIndexOf( Path.DirectorySeparatorChar ) );
             xmlFile = xmlFile + ( xmlFile.EndsWith( "\\" ) ? "" : "\\" ) + "AppList.Config";
 
             DataTable config = null;
@@ -46,7 +46,7 @@ namespace ZalveZa.SmartClient
         private static void createAutoStartFiles()
         {
             string xmlFile = Assembly.GetExecutingAssembly().Location;
-            xmlFile = xmlFile.Substring( 0, xmlFile.LastIndexOf( "\\" ) );
+            xmlFile = xmlFile.Substring( 0, xmlFile.LastIndexOf( Path.DirectorySeparatorChar ) );
             xmlFile = xmlFile + ( xmlFile.EndsWith( "\\" ) ? "" : "\\" ) + "AppList.Config";
             if( File.Exists( xmlFile ) )
                 File.Delete( xmlFile );

@@ -23,7 +23,7 @@ namespace ZalveZa.SmartClient
         private Stack<DataRow> pendingRows;
         private int downloadTotal;
         private int downloadedCount;
-        private f.v.w completedCallback;
+        private Frame.AppHelper.SimpleHandler completedCallback;
 
         public static bool CancelAll;
 
@@ -58,14 +58,14 @@ namespace ZalveZa.SmartClient
         }
 
         // Compare the file lists and start the update.
-        public void Start(out bool needsUpdate, bool skipWhenCurrent, f.v.w onCompleted)
+        public void Start(out bool needsUpdate, bool skipWhenCurrent, Frame.AppHelper.SimpleHandler onCompleted)
         {
             finished = false;
             completedCallback = onCompleted;
             needsUpdate = false;
             try
             {
-                if (i.z.amp)
+                if (Frame.Global.GlobalData.UseLANVIRIA)
                 {
                     DataTable versionFiles = CompareByVersion(out needsUpdate);
                     using (versionFiles)
@@ -296,18 +296,18 @@ namespace ZalveZa.SmartClient
                 return;
             }
 
-            if (i.z.amp)
+            if (Frame.Global.GlobalData.UseLANVIRIA)
             {
                 string objectKey = row["ObjectKey"].ToString();
-                l.ac loader = new m.ad(fileName, objectKey, fileSize, writeTime, localDir, 1, 1024 * 100,
+                FileLoad.FileLoadBase loader = new FileLoad.Plug_FileLoad(fileName, objectKey, fileSize, writeTime, localDir, 1, 1024 * 100,
                         downloadSetting, errors);
-                loader.asf(new f.v.w(OnFileDownloaded));
+                loader.FinishedCallBack(new Frame.AppHelper.SimpleHandler(OnFileDownloaded));
             }
             else
             {
-                l.ac loader = new n.ae(fileName, relativePath, fileSize, writeTime, localDir, 1, 1024 * 100,
+                FileLoad.FileLoadBase loader = new FileLoad.Plug_FileLoad_OnLine(fileName, relativePath, fileSize, writeTime, localDir, 1, 1024 * 100,
                         downloadSetting, errors);
-                loader.asf(new f.v.w(OnFileDownloaded));
+                loader.FinishedCallBack(new Frame.AppHelper.SimpleHandler(OnFileDownloaded));
             }
         }
 
@@ -497,24 +497,24 @@ namespace ZalveZa.SmartClient
                 return table;
             }
 
-            string objectKey = i.z.amv + "/ClientFile.xml";
+            string objectKey = Frame.Global.GlobalData.EnvCode + "/ClientFile.xml";
             try
             {
-                if (((LANVIRIAHelper)i.z.amy()).DoesObjectExist(objectKey))
+                if (((LANVIRIAHelper)Frame.Global.GlobalData.GetLANVIRIAHelper()).DoesObjectExist(objectKey))
                 {
-                    string url = (string)((LANVIRIAHelper)i.z.amy()).GetObjectDownLoadUrl(objectKey);
+                    string url = (string)((LANVIRIAHelper)Frame.Global.GlobalData.GetLANVIRIAHelper()).GetObjectDownLoadUrl(objectKey);
                     string urlForLog = url;
                     if (urlForLog != null && urlForLog.IndexOf('?') >= 0)
                     {
                         urlForLog = urlForLog.Substring(0, urlForLog.IndexOf('?'));
                     }
-                    f.v.ake("", "XML-URL:" + urlForLog);
+                    Frame.AppHelper.WriteLog("", "XML-URL:" + urlForLog);
                     new WebClient().DownloadFile(url, cacheFile);
                 }
             }
             catch (Exception ex)
             {
-                f.v.ajy(ex);
+                Frame.AppHelper.LogError(ex);
             }
 
             if (!File.Exists(cacheFile))

@@ -11,7 +11,10 @@ using System.Xml;
 using System.Text;
 using System.Data;
 using System.Drawing;
-using TS.RMT.Base;
+using CYSAREX.RMT.Base;
+using Frame;
+using Frame.Global;
+using ZalveZa.SmartClient.FileLoad;
 using System.Net;
 using System.Net.NetworkInformation;
 
@@ -42,7 +45,7 @@ namespace ZalveZa.SmartClient
         private string clientNewVersionFolder = "";
         private string clientCurrentFolder = "";
         private string mCurrentClientVersio = "";
-        private AppUpdater updater;
+        private ClientFileUpdater updater;
         private List<Exception> exceptions = new List<Exception>();
         private bool appUpdated = false;
         private bool mNewAppExist = false;
@@ -134,7 +137,7 @@ namespace ZalveZa.SmartClient
             lstApp.LargeImageList.ColorDepth = ColorDepth.Depth32Bit;
             lstApp.LargeImageList.ImageSize = new Size(48, 48);
             lstApp.LargeImageList.Images.Add(ZalveZa.Properties.Resources.AppList);
-            DataTable dt = AppInfoHelper.GetAppInfo();
+            DataTable dt = AppList.getAppList();
 
             if (dt != null && dt.Rows.Count > 0)
             {
@@ -161,7 +164,7 @@ namespace ZalveZa.SmartClient
                         string iconFile = appFolder + "\\" + AppFile;
                         if (File.Exists(iconFile))
                         {
-                            Icon aicon = IconHelper.GetIconFromPath(iconFile);
+                            Icon aicon = FileIcon.GetFileIcon(iconFile);
                             if (aicon != null)
                             {
                                 lstApp.LargeImageList.Images.Add(aicon);
@@ -261,7 +264,7 @@ namespace ZalveZa.SmartClient
 
             txtAddress.Text = ConfigHelper.ServerURL;
             ReadConfigURL();
-            SysHelper.Init();
+            AppHelper.LoadLanviriaSettings();
 
             lblWriteTime.Text = "关于：" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
         }
@@ -284,7 +287,7 @@ namespace ZalveZa.SmartClient
             }
             catch (Exception ex)
             {
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -299,25 +302,25 @@ namespace ZalveZa.SmartClient
             {
                 if (string.IsNullOrWhiteSpace(txtCustomerType.Text.Trim()))
                 {
-                    SysHelper.ShowMessageBox("请输入客户号！");
+                    AppHelper.ShowInfo("请输入客户号！");
                     txtCustomerType.Focus();
                     return;
                 }
                 int number;
                 if (!int.TryParse(txtCustomerType.Text.Trim(), out number))
                 {
-                    SysHelper.ShowMessageBox("请输入正确客户号！");
+                    AppHelper.ShowInfo("请输入正确客户号！");
                     txtCustomerType.Focus();
                     return;
                 }
                 if (!InternetValid())
                 {
-                    if (SysHelper.ShowQuestion("检测不到联网，请人工确认本电脑能否上网。若可以上网，则选择【是】继续启动，否则请确保电脑联网再重新操作。") != DialogResult.Yes)
+                    if (AppHelper.ShowConfirm("检测不到联网，请人工确认本电脑能否上网。若可以上网，则选择【是】继续启动，否则请确保电脑联网再重新操作。") != DialogResult.Yes)
                     {
                         return;
                     }
                 }
-                if (SaasConfig.UseLANVIRIA)
+                if (GlobalData.UseLANVIRIA)
                 {
                     ReadSaaSURL();
                 }
@@ -325,9 +328,9 @@ namespace ZalveZa.SmartClient
 
                 exceptions.Clear();
                 mEndUpdate = false;
-                AppUpdater.Cancelled = false;
+                ClientFileUpdater.CancelAll = false;
 
-                if (!SaasConfig.UseLANVIRIA)
+                if (!GlobalData.UseLANVIRIA)
                 {
                     StartRemoting();
                 }
@@ -349,7 +352,7 @@ namespace ZalveZa.SmartClient
                 lblInfoTitle.Visible = false;
                 btnCancel.Enabled = false;
                 btnStart.Enabled = true;
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -366,7 +369,7 @@ namespace ZalveZa.SmartClient
             }
             catch (Exception ex)
             {
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -403,7 +406,7 @@ namespace ZalveZa.SmartClient
                             {
                                 message = message + (message == "" ? "" : Environment.NewLine) + exceptions[i].Message;
                             }
-                            SysHelper.LogException(exceptions[i]);
+                            AppHelper.LogError(exceptions[i]);
                         }
                         lblInfo.Visible = false;
                         pbUpdate.Value = pbUpdate.Maximum;
@@ -437,8 +440,8 @@ namespace ZalveZa.SmartClient
                     return;
                 }
 
-                pbUpdate.Maximum = updater.GetFileCount();
-                pbUpdate.Value = updater.GetCompletedCount();
+                pbUpdate.Maximum = updater.TotalCount;
+                pbUpdate.Value = updater.DoneCount;
                 string agreeRet = "";
                 switch (mRetryNumber)
                 {
@@ -465,7 +468,7 @@ namespace ZalveZa.SmartClient
             }
             catch (Exception ex)
             {
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -478,7 +481,7 @@ namespace ZalveZa.SmartClient
             {
                 return;
             }
-            AppUpdater.Cancelled = true;
+            ClientFileUpdater.CancelAll = true;
             if (updater != null)
             {
                 updater.Cancel();
@@ -503,7 +506,7 @@ namespace ZalveZa.SmartClient
             }
             catch (Exception ex)
             {
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -540,7 +543,7 @@ namespace ZalveZa.SmartClient
             }
             catch (Exception ex)
             {
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -564,7 +567,7 @@ namespace ZalveZa.SmartClient
             }
             catch (Exception ex)
             {
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -579,7 +582,7 @@ namespace ZalveZa.SmartClient
             {
                 if (mUpdating)
                 {
-                    SysHelper.ShowMessageBox("正在更新系统，请耐心等待。。。。");
+                    AppHelper.ShowInfo("正在更新系统，请耐心等待。。。。");
                     return;
                 }
                 CancelUpdate();
@@ -587,7 +590,7 @@ namespace ZalveZa.SmartClient
             }
             catch (Exception ex)
             {
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -602,14 +605,14 @@ namespace ZalveZa.SmartClient
             {
                 if (mUpdating)
                 {
-                    SysHelper.ShowMessageBox("正在更新系统，请耐心等待。。。。");
+                    AppHelper.ShowInfo("正在更新系统，请耐心等待。。。。");
                     return;
                 }
                 CancelUpdate();
             }
             catch (Exception ex)
             {
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -624,7 +627,7 @@ namespace ZalveZa.SmartClient
             {
                 if (mUpdating)
                 {
-                    SysHelper.ShowMessageBox("正在更新系统，请耐心等待。。。。");
+                    AppHelper.ShowInfo("正在更新系统，请耐心等待。。。。");
                     e.Cancel = true;
                 }
                 if (shortcutHelper != null)
@@ -634,7 +637,7 @@ namespace ZalveZa.SmartClient
             }
             catch (Exception ex)
             {
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -656,7 +659,7 @@ namespace ZalveZa.SmartClient
                 bool remotingStart = true;
                 try
                 {
-                    RemotingHelper.Connect();
+                    WSHelper.CheckWS();
                 }
                 catch (Exception)
                 {
@@ -682,8 +685,8 @@ namespace ZalveZa.SmartClient
         {
             try
             {
-                string serverVersion = SaasConfig.UseLANVIRIA ? GetServerClientVersion4LANVIRIA() : GetServerClientVersion();
-                SysHelper.WriteLog("", "Version:" + serverVersion);
+                string serverVersion = GlobalData.UseLANVIRIA ? GetServerClientVersion4LANVIRIA() : GetServerClientVersion();
+                AppHelper.WriteLog("", "Version:" + serverVersion);
                 long newVersion = 0L;
                 long oldVersion = 0L;
                 long.TryParse(serverVersion, out newVersion);
@@ -737,7 +740,7 @@ namespace ZalveZa.SmartClient
                         }
                     }
                 }
-                if (newVersion == 0L && oldVersion > 0L && SysHelper.ShowQuestion("校验文件版本失败，是否继续？") == DialogResult.Yes)
+                if (newVersion == 0L && oldVersion > 0L && AppHelper.ShowConfirm("校验文件版本失败，是否继续？") == DialogResult.Yes)
                 {
                     clientNewVersionFolder = mClientOldVersion + "\\";
                     EndUpdate();
@@ -747,11 +750,11 @@ namespace ZalveZa.SmartClient
                 {
                     Directory.CreateDirectory(newFolder);
                 }
-                SysHelper.WriteLog("", "开始更新文件");
-                updater = new AppUpdater(newFolder, mClientOldVersion, 1, exceptions);
-                updater.OldVersion = oldVersion;
-                updater.NewVersion = newVersion;
-                updater.Start(out appUpdated, false, new SysHelper.UpdateCallback(EndUpdate));
+                AppHelper.WriteLog("", "开始更新文件");
+                updater = new ClientFileUpdater(newFolder, mClientOldVersion, 1, exceptions);
+                updater.LocalVersion = oldVersion;
+                updater.ServerVersion = newVersion;
+                updater.Start(out appUpdated, false, new AppHelper.SimpleHandler(EndUpdate));
             }
             catch (Exception ex)
             {
@@ -779,7 +782,7 @@ namespace ZalveZa.SmartClient
                     }
                     catch (Exception ex)
                     {
-                        SysHelper.LogException(ex);
+                        AppHelper.LogError(ex);
                     }
                     try
                     {
@@ -787,7 +790,7 @@ namespace ZalveZa.SmartClient
                     }
                     catch (Exception ex)
                     {
-                        SysHelper.LogException(ex);
+                        AppHelper.LogError(ex);
                     }
                 }
 
@@ -871,7 +874,7 @@ namespace ZalveZa.SmartClient
             CYSAREX.DWPUB.ServiceBase.WSParam.ParamIN objparain = new CYSAREX.DWPUB.ServiceBase.WSParam.ParamIN();
             objparain.WSType = 92;
             objparain.dsIN = dsIN;
-            CYSAREX.DWPUB.ServiceBase.WSParam.ParamOUT objParout = (CYSAREX.DWPUB.ServiceBase.WSParam.ParamOUT)RemotingHelper.CallRMTService(objparain);
+            CYSAREX.DWPUB.ServiceBase.WSParam.ParamOUT objParout = (CYSAREX.DWPUB.ServiceBase.WSParam.ParamOUT)WSHelper.CallServer(objparain);
             if (objParout.ErrorDataBase != 0)
             {
                 throw (new Exception(objParout.ErrorDescription));
@@ -900,19 +903,19 @@ namespace ZalveZa.SmartClient
                 return mPortVersion;
             }
             string version = "";
-            SysHelper.WriteLog("", "GetServerClientVersion4LANVIRIA");
+            AppHelper.WriteLog("", "GetServerClientVersion4LANVIRIA");
             string customefolder = Path.Combine(Application.StartupPath, "Version.ini");
-            string iniKey = SaasConfig.EnvCode + "/Version.ini";
-            SysHelper.WriteLog("", SaasConfig.LANVIRIABucket + Environment.NewLine + "VersionINIKey:" + iniKey);
-            if (SaasConfig.GetLANVIRIAHelper().DoesObjectExist(iniKey))
+            string iniKey = GlobalData.EnvCode + "/Version.ini";
+            AppHelper.WriteLog("", GlobalData.BucketName + Environment.NewLine + "VersionINIKey:" + iniKey);
+            if (GlobalData.GetLANVIRIAHelper().DoesObjectExist(iniKey))
             {
-                string iniUrlValue = SaasConfig.GetLANVIRIAHelper().GetObjectDownLoadUrl(iniKey);
-                SysHelper.WriteLog("", "INI-URL:" + iniUrlValue.Split('?')[0]);
+                string iniUrlValue = GlobalData.GetLANVIRIAHelper().GetObjectDownLoadUrl(iniKey);
+                AppHelper.WriteLog("", "INI-URL:" + iniUrlValue.Split('?')[0]);
                 new WebClient().DownloadFile(iniUrlValue, customefolder);
             }
             if (File.Exists(customefolder))
             {
-                SysHelper.WriteLog("", "ReadVersionINI");
+                AppHelper.WriteLog("", "ReadVersionINI");
                 StreamReader stream = new StreamReader(customefolder);
                 version = stream.ReadLine().Trim();
                 stream.Close();
@@ -953,7 +956,7 @@ namespace ZalveZa.SmartClient
         public void StartApp()
         {
             lblInfo.Text = "";
-            if (AppUpdater.Cancelled)
+            if (ClientFileUpdater.CancelAll)
             {
                 return;
             }
@@ -973,7 +976,7 @@ namespace ZalveZa.SmartClient
                 }
                 else
                 {
-                    SysHelper.ShowMessageBox("更新不成功，启动程序不存在，请确认服务器安装是否正确。");
+                    AppHelper.ShowInfo("更新不成功，启动程序不存在，请确认服务器安装是否正确。");
                 }
             }
             lblInfo.Text = "";
@@ -998,7 +1001,7 @@ namespace ZalveZa.SmartClient
                 }
                 else
                 {
-                    SysHelper.ShowMessageBox("更新不成功，启动程序不存在，请确认服务器安装是否正确。");
+                    AppHelper.ShowInfo("更新不成功，启动程序不存在，请确认服务器安装是否正确。");
                 }
             }
             lblInfo.Text = "";
@@ -1026,7 +1029,7 @@ namespace ZalveZa.SmartClient
             }
             catch (Exception ex)
             {
-                SysHelper.ShowException(ex);
+                AppHelper.ShowError(ex);
             }
         }
 
@@ -1110,12 +1113,12 @@ namespace ZalveZa.SmartClient
                 XmlElement eleServerCode = xmlDoc.DocumentElement["SaasServerCode"];
                 if (eleServerCode != null)
                 {
-                    eleServerCode.Attributes["value"].Value = SaasConfig.EnvCode;
+                    eleServerCode.Attributes["value"].Value = GlobalData.EnvCode;
                 }
                 else
                 {
                     eleServerCode = xmlDoc.CreateElement("SaasServerCode");
-                    eleServerCode.SetAttribute("value", SaasConfig.EnvCode);
+                    eleServerCode.SetAttribute("value", GlobalData.EnvCode);
                     xmlDoc.DocumentElement.AppendChild(eleServerCode);
                 }
                 xmlDoc.Save(strPath);
@@ -1150,8 +1153,8 @@ namespace ZalveZa.SmartClient
                 XmlElement eleservercode = xmlDoc.DocumentElement["SaasServerCode"];
                 if (eleservercode != null && !string.IsNullOrWhiteSpace(eleservercode.Attributes["value"].Value))
                 {
-                    SaasConfig.EnvCode = eleservercode.Attributes["value"].Value.Trim();
-                    SysHelper.WriteLog("", "XML环境编码：【" + SaasConfig.EnvCode + "】");
+                    GlobalData.EnvCode = eleservercode.Attributes["value"].Value.Trim();
+                    AppHelper.WriteLog("", "XML环境编码：【" + GlobalData.EnvCode + "】");
                 }
                 XmlElement eleDB = xmlDoc.DocumentElement["DBName"];
                 if (eleDB != null)
@@ -1171,30 +1174,30 @@ namespace ZalveZa.SmartClient
         /// </summary>
         private void ReadSaaSURL()
         {
-            if (SysHelper.GetIniHelper().Exists())
+            if (AppHelper.ConfigFile.ExistIniFile())
             {
-                string serverCode = SysHelper.GetIniHelper().ReadValue("LANVIRIA", "ServerCode");
+                string serverCode = AppHelper.ConfigFile.IniReadValue("LANVIRIA", "ServerCode");
                 if (serverCode.Trim() != "")
                 {
-                    SaasConfig.EnvCode = serverCode;
+                    GlobalData.EnvCode = serverCode;
                 }
             }
 
-            mInternetValid = SysHelper.CanConnectWebReg();
-            if (!mInternetValid && SaasConfig.EnvCode == "")
+            mInternetValid = AppHelper.TestWebConnection();
+            if (!mInternetValid && GlobalData.EnvCode == "")
             {
-                SysHelper.ShowMessageBox("无法连接系统后台，请检查本地网络是否正常。" + Environment.NewLine + "如果本地网络正常，请联系软件供应商。");
+                AppHelper.ShowInfo("无法连接系统后台，请检查本地网络是否正常。" + Environment.NewLine + "如果本地网络正常，请联系软件供应商。");
                 throw new Exception("");
             }
 
             if (mInternetValid)
             {
-                DataTable dt = SysHelper.GetCustomerSaasInfo(Convert.ToInt32(txtCustomerType.Text));
+                DataTable dt = AppHelper.GetSaasServer(Convert.ToInt32(txtCustomerType.Text));
                 if (dt != null)
                 {
-                    if (dt.Rows.Count == 0 && SaasConfig.EnvCode == "")
+                    if (dt.Rows.Count == 0 && GlobalData.EnvCode == "")
                     {
-                        SysHelper.ShowMessageBox("在后台无法找到该客户号对应的信息，请检查输入的客户号是否正确。" + Environment.NewLine + "如果输入的客户号确实无误，请联系软件供应商。");
+                        AppHelper.ShowInfo("在后台无法找到该客户号对应的信息，请检查输入的客户号是否正确。" + Environment.NewLine + "如果输入的客户号确实无误，请联系软件供应商。");
                         throw new Exception("");
                     }
                     if (dt.Rows.Count > 0)
@@ -1203,7 +1206,7 @@ namespace ZalveZa.SmartClient
                         string envCode = dr["ServerRegion"].ToString().Trim() + "_" + dr["PortCode"].ToString().Trim();
                         if (envCode.Trim(new char[] { '_' }) != "")
                         {
-                            SaasConfig.EnvCode = envCode;
+                            GlobalData.EnvCode = envCode;
                         }
                         if (dt.Columns.Contains("PortVersion"))
                         {
@@ -1226,9 +1229,9 @@ namespace ZalveZa.SmartClient
                 }
             }
 
-            if (SaasConfig.EnvCode == "")
+            if (GlobalData.EnvCode == "")
             {
-                SysHelper.ShowMessageBox("获取环境编码失败，请联系软件供应商");
+                AppHelper.ShowInfo("获取环境编码失败，请联系软件供应商");
                 throw new Exception("");
             }
         }
@@ -1267,7 +1270,7 @@ namespace ZalveZa.SmartClient
         /// </summary>
         private void ShowUpdatingMessage()
         {
-            SysHelper.ShowMessageBox("正在更新系统，请耐心等待。。。。");
+            AppHelper.ShowInfo("正在更新系统，请耐心等待。。。。");
         }
 
         #region 检测是否联网
@@ -1298,7 +1301,7 @@ namespace ZalveZa.SmartClient
             }
             catch (Exception ex)
             {
-                SysHelper.LogException(ex);
+                AppHelper.LogError(ex);
             }
             return Print;
         }

@@ -65,7 +65,7 @@ namespace ZalveZa.SmartClient.FileLoad
             {
                 int ThreadCount2 = 0;
                 int BlockSize2 = 0;
-                if (global::i.z.amp)
+                if (Frame.Global.GlobalData.UseLANVIRIA)
                 {
                     DataRow Info = ((DataTable)_dtThread).NewRow();
                     Info["BlockIndex"] = 0;
@@ -104,7 +104,7 @@ namespace ZalveZa.SmartClient.FileLoad
         #region 下载控制
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void FinishedCallBack(f.v.w callback)
+        public void FinishedCallBack(Frame.AppHelper.SimpleHandler callback)
         {
             _finishedCallback = callback;
             StartThread(new Thread(new ThreadStart(_Start_nc)));
@@ -119,11 +119,11 @@ namespace ZalveZa.SmartClient.FileLoad
                 int j;
                 for (i = 0, j = GetCount(GetRows(_dtThread)); i < j; ++i)
                 {
-                    if (k.ab.aot)
+                    if (ClientFileUpdater.CancelAll)
                     {
                         break;
                     }
-                    if (global::i.z.amp)
+                    if (Frame.Global.GlobalData.UseLANVIRIA)
                     {
                         _DownloadFile_LANVIRIA_nc();
                     }
@@ -185,7 +185,7 @@ namespace ZalveZa.SmartClient.FileLoad
                 {
                     while (blockPos < blockStartPos + blockSize)
                     {
-                        if (k.ab.aot)
+                        if (ClientFileUpdater.CancelAll)
                         {
                             break;
                         }
@@ -205,7 +205,7 @@ namespace ZalveZa.SmartClient.FileLoad
             }
             catch (Exception)
             {
-                if (k.ab.aot)
+                if (ClientFileUpdater.CancelAll)
                 {
                     return;
                 }
@@ -230,7 +230,7 @@ namespace ZalveZa.SmartClient.FileLoad
             }
             catch (TargetInvocationException ex)
             {
-                if (k.ab.aot)
+                if (ClientFileUpdater.CancelAll)
                 {
                     return;
                 }
@@ -242,7 +242,7 @@ namespace ZalveZa.SmartClient.FileLoad
             }
             catch (Exception ex2)
             {
-                if (!k.ab.aot)
+                if (!ClientFileUpdater.CancelAll)
                 {
                     throw ex2;
                 }
@@ -365,7 +365,7 @@ namespace ZalveZa.SmartClient.FileLoad
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InvokeCallback(object Target)
         {
-            ((f.v.w)Target).Invoke();
+            ((Frame.AppHelper.SimpleHandler)Target).Invoke();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetRowValue(object Target, object index)
@@ -415,12 +415,12 @@ namespace ZalveZa.SmartClient.FileLoad
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddDebugMessage(object msg, object msg2)
         {
-            f.v.ake(msg, msg2);
+            Frame.AppHelper.WriteLog(msg, msg2);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetLanviriaClient()
         {
-            return global::i.z.amy();
+            return Frame.Global.GlobalData.GetLANVIRIAHelper();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ObjectExists(object Target, object key)
