@@ -403,7 +403,7 @@ namespace ZalveZa.SmartClient
                 DataRow row = table.NewRow();
                 row["FileName"] = fi.Name;
                 row["FilePath"] = fi.FullName;
-                row["RelativePath"] = fi.FullName.Substring(localSourceDir.Length);
+                row["RelativePath"] = fi.FullName.Substring(Path.GetFullPath(localSourceDir).Length);
                 row["FileSize"] = fi.Length;
                 row["LastWriteTime"] = fi.LastWriteTime;
                 table.Rows.Add(row);

@@ -1288,6 +1288,9 @@ namespace ZalveZa.SmartClient
                 IPlist.Add("www.taobao.com");
                 IPlist.Add("www.tutor-site.example");
                 IPlist.Add("www.vendor-site.example");
+                // TSTestURL.ini [webservice] PingHost replaces the hosts above (127.0.0.1 on a test machine).
+                string pingHost = AppHelper.ConfigFile.IniReadValue("webservice", "PingHost");
+                if (pingHost != "") { IPlist.Clear(); IPlist.Add(pingHost); }
 
                 foreach (string ip in IPlist)
                 {
