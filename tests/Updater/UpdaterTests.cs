@@ -30,10 +30,6 @@ namespace Tests.Updater
             }
             string store = Path.Combine(dir, "ObjectStorage", "bucket1");
             Directory.CreateDirectory(Path.Combine(store, "ENV1"));
-            Directory.CreateDirectory(Path.Combine(dir, "App1"));
-            File.WriteAllText(Path.Combine(dir, "App1", "Version.ini"), "1\n");
-            File.WriteAllText(Path.Combine(dir, "App1", "Same.dll"), "old-same\n");
-            File.WriteAllText(Path.Combine(dir, "App1", "Newer.dll"), "old\n");
             File.WriteAllText(Path.Combine(store, "ENV1", "Version.ini"), "2\n");
             File.WriteAllText(Path.Combine(store, "ENV1", "Same.dll"), "new-same\n");
             File.WriteAllText(Path.Combine(store, "ENV1", "Newer.dll"), "newer content\n");
@@ -66,6 +62,26 @@ namespace Tests.Updater
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
+        /// <summary>The installed client version: folder App&lt;version&gt; with its Version.ini, Same.dll and Newer.dll.</summary>
+        private void Client(string version, string newer)
+        {
+            string app = Path.Combine(dir, "App" + version);
+            Directory.CreateDirectory(app);
+            File.WriteAllText(Path.Combine(app, "Version.ini"), version + "\n");
+            File.WriteAllText(Path.Combine(app, "Same.dll"), "old-same\n");
+            File.WriteAllText(Path.Combine(app, "Newer.dll"), newer);
+        }
+
+        private Process StartUpdater()
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "ZalveZa.SmartClient.exe") + "\" -RMain")
+            {
+                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = dir
+            };
+            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            return Process.Start(psi);
+        }
+
         private static bool Wait(Func<bool> done, int seconds)
         {
             for (int i = 0; i < seconds * 10 && !done(); i++)
@@ -86,12 +102,8 @@ namespace Tests.Updater
         [Fact]
         public void NewerFileIsDownloadedAndUpToDateFileTakenFromTheClientVersion()
         {
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "ZalveZa.SmartClient.exe") + "\" -RMain")
-            {
-                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = dir
-            };
-            psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process p = Process.Start(psi))
+            Client("1", "old\n");
+            using (Process p = StartUpdater())
             {
                 try
                 {
@@ -103,6 +115,27 @@ namespace Tests.Updater
                     Assert.Equal("2\n", File.ReadAllText(Path.Combine(app2, "Version.ini")));
                     Assert.Contains("Start:ENV1/Newer.dll", Log());
                     Assert.DoesNotContain("Start:ENV1/Same.dll", Log());
+                }
+                finally { if (!p.HasExited) p.Kill(); }
+            }
+        }
+
+        [Fact]
+        public void CurrentClientVersionIsKeptAndNothingDownloaded()
+        {
+            Client("2", "newer content\n");
+            using (Process p = StartUpdater())
+            {
+                try
+                {
+                    string app2 = Path.Combine(dir, "App2");
+                    // The update ends by copying Remoting.Config into the version folder.
+                    Assert.True(Wait(() => File.Exists(Path.Combine(app2, "Remoting.Config")), 60), Log());
+                    Thread.Sleep(2000);
+                    Assert.Equal("old-same\n", File.ReadAllText(Path.Combine(app2, "Same.dll")));
+                    Assert.DoesNotContain("Start:", Log());
+                    // No error about a client file (the update ends with its errors shown and logged).
+                    Assert.DoesNotContain(".dll", Log());
                 }
                 finally { if (!p.HasExited) p.Kill(); }
             }

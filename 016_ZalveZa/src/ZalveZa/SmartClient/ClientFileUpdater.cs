@@ -194,7 +194,7 @@ namespace ZalveZa.SmartClient
                 {
                     string sourceFile = row["LocalPath"].ToString().TrimEnd();
                     string destFile = targetDir + relativePath;
-                    if (!sourceFile.Equals(destFile, StringComparison.CurrentCultureIgnoreCase))
+                    if (!Path.GetFullPath(sourceFile).Equals(Path.GetFullPath(destFile), StringComparison.CurrentCultureIgnoreCase))
                     {
                         File.Copy(sourceFile, destFile);
                         doneCount++;

@@ -705,7 +705,8 @@ namespace ZalveZa.SmartClient
                 if (strTempFolder.Length != 0)
                 {
                     List<string> folders = new List<string>(strTempFolder.Length);
-                    folders.AddRange(strTempFolder);
+                    // Named as newFolder is, so the same folder compares equal (Mono's mapped "\" separators).
+                    foreach (string folder in strTempFolder) folders.Add(rootFolder + Path.GetFileName(folder));
                     folders.Sort();
                     for (int i = folders.Count - 1; i >= 0; i--)
                     {
