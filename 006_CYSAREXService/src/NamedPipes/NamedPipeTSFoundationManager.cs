@@ -536,13 +536,13 @@ namespace CYSAREX.Service.NamedPipes
                 case MessageCallbackType.DeviceRepairExtractCompletedMessage:
                     msg = json.JsonDerialize<DeviceRepairExtractCompletedMessage>();
                     break;
-                case MessageCallbackType.BookProgressBeginMessage:
+                case MessageCallbackType.BookProgressStartMessage:
                     msg = json.JsonDerialize<BookProgressStartMessage>();
                     break;
                 case MessageCallbackType.BookProgressMessage:
                     msg = json.JsonDerialize<BookProgressMessage>();
                     break;
-                case MessageCallbackType.BookProgressEndMessage:
+                case MessageCallbackType.BookProgressFinishMessage:
                     msg = json.JsonDerialize<BookProgressFinishMessage>();
                     break;
                 case MessageCallbackType.BookQueryMessage:
@@ -840,7 +840,7 @@ namespace CYSAREX.Service.NamedPipes
                 case MessageCallbackType.AppAlbumCreateFinishMessage:
                     msg = json.JsonDerialize<AppAlbumCreateFinishMessage>();
                     break;
-                case MessageCallbackType.AppInstallPutFileMessgae:
+                case MessageCallbackType.AppInstallPutFileMessage:
                     msg = json.JsonDerialize<AppInstallPutFileMessage>();
                     break;
                 case MessageCallbackType.AppInstallBeginMessage:
@@ -888,7 +888,7 @@ namespace CYSAREX.Service.NamedPipes
                 case MessageCallbackType.InstallCompleteMessage:
                     msg = json.JsonDerialize<InstallCompleteMessage>();
                     break;
-                case MessageCallbackType.InstallFailuresMessage:
+                case MessageCallbackType.InstallFailureMessage:
                     msg = json.JsonDerialize<InstallFailureMessage>();
                     break;
                 case MessageCallbackType.UninstallStartMessage:
@@ -903,7 +903,7 @@ namespace CYSAREX.Service.NamedPipes
                 case MessageCallbackType.UninstallCompleteMessage:
                     msg = json.JsonDerialize<UninstallCompleteMessage>();
                     break;
-                case MessageCallbackType.UninstallFailuresMessage:
+                case MessageCallbackType.UninstallFailureMessage:
                     msg = json.JsonDerialize<UninstallFailureMessage>();
                     break;
                 case MessageCallbackType.DownloadStartMessage:
@@ -918,7 +918,7 @@ namespace CYSAREX.Service.NamedPipes
                 case MessageCallbackType.DownloadCompleteMessage:
                     msg = json.JsonDerialize<DownloadCompleteMessage>();
                     break;
-                case MessageCallbackType.DownloadFailuresMessage:
+                case MessageCallbackType.DownloadFailureMessage:
                     msg = json.JsonDerialize<DownloadFailureMessage>();
                     break;
                 case MessageCallbackType.QueryDeviceItemStartedMessage:

@@ -6,20 +6,20 @@ namespace CYSAREX.Foundation.Message
         /// Starts at 1 and every later member takes the next number, so 0 is never a named kind;
         /// adding a member anywhere but the end renumbers every kind after it.
         /// </summary>
-        DeviceTrustConnectStart = 1,
-        DeviceTrustConnectFinish,
-        DeviceNormalConnectSuccess,
-        DeviceNormalConnectFailure,
-        DeviceNormalDisconnectSuccess,
-        DeviceNormalDisconnectFailure,
-        DeviceDfuConnectSuccess,
-        DeviceDfuConnectFailure,
-        DeviceDfuDisconnectSuccess,
-        DeviceDfuDisconnectFailure,
-        DeviceRecoveryConnectSuccess,
-        DeviceRecoveryConnectFailure,
-        DeviceRecoveryDisconnectSuccess,
-        DeviceRecoveryDisconnectFailure,
+        DeviceTrustConnectStartMessage = 1,
+        DeviceTrustConnectFinishMessage,
+        DeviceNormalConnectSuccessMessage,
+        DeviceNormalConnectFailureMessage,
+        DeviceNormalDisconnectSuccessMessage,
+        DeviceNormalDisconnectFailureMessage,
+        DeviceDfuConnectSuccessMessage,
+        DeviceDfuConnectFailureMessage,
+        DeviceDfuDisconnectSuccessMessage,
+        DeviceDfuDisconnectFailureMessage,
+        DeviceRecoveryConnectSuccessMessage,
+        DeviceRecoveryConnectFailureMessage,
+        DeviceRecoveryDisconnectSuccessMessage,
+        DeviceRecoveryDisconnectFailureMessage,
 
         /// <summary>
         /// Sits alone between the connect kinds and the backup kinds; moving it would renumber
@@ -31,242 +31,256 @@ namespace CYSAREX.Foundation.Message
         /// Backup kinds cover the begin, ready, progress and finish stages plus the stop and fail
         /// endings; listeners should expect one of finish, stop or fail to close a run.
         /// </summary>
-        DeviceBackupBegin,
-        DeviceBackupFinish,
-        DeviceBackupStop,
-        DeviceBackupFail,
-        DeviceBackupReady,
-        DeviceBackupReadyComplete,
-        DeviceBackingUpProgress,
-        DeviceBackupDidBackupFile,
-        DeviceBackupMoveFilesBegin,
-        DeviceBackupMoveFilesProgress,
-        DeviceBackupMoveFilesFinish,
-        DeviceBackupRemoveFilesBegin,
-        DeviceBackupRemoveFilesProgress,
-        DeviceBackupRemoveFilesFinish,
-        DeviceBackupPasscodeShowed,
+        DeviceBackupBeginMessage,
+        DeviceBackupFinishMessage,
+        DeviceBackupStopMessage,
+        DeviceBackupFailMessage,
+        DeviceBackupReadyMessage,
+        DeviceBackupReadyCompleteMessage,
+        DeviceBackingUpProgressMessage,
+        DeviceBackupDidBackupFileMessage,
+        DeviceBackupMoveFilesBeginMessage,
+        DeviceBackupMoveFilesProgressMessage,
+        DeviceBackupMoveFilesFinishMessage,
+        DeviceBackupRemoveFilesBeginMessage,
+        DeviceBackupRemoveFilesProgressMessage,
+        DeviceBackupRemoveFilesFinishMessage,
+        DeviceBackupPasscodeShowedMessage,
 
         /// <summary>
         /// Restore has a fail kind but no stop kind, unlike backup, so listeners must not wait for
         /// a restore stop kind.
         /// </summary>
-        DeviceRestoreBegin,
-        DeviceRestoreFinish,
-        DeviceRestoreFail,
-        DeviceRestoreReady,
-        DeviceRestoreReadyComplete,
-        DeviceRestoreProgress,
+        DeviceRestoreBeginMessage,
+        DeviceRestoreFinishMessage,
+        DeviceRestoreFailMessage,
+        DeviceRestoreReadyMessage,
+        DeviceRestoreReadyCompleteMessage,
+        DeviceRestoreProgressMessage,
 
-        DeviceCheckFirmwareStarted,
-        DeviceCheckFirmwareInfo,
-        DeviceCheckFirmwareCompleted,
-        DeviceCheckFirmwareCanceled,
+        DeviceCheckFirmwareStartedMessage,
+        DeviceCheckFirmwareInfoMessage,
+        DeviceCheckFirmwareCompletedMessage,
+        DeviceCheckFirmwareCanceledMessage,
 
-        DeviceDownloadFirmwareStarted,
-        DeviceDownloadFirmwareProgress,
-        DeviceDownloadFirmwareCompleted,
-        DeviceDownloadFirmwareCanceled,
+        DeviceDownloadFirmwareStartedMessage,
+        DeviceDownloadFirmwareProgressMessage,
+        DeviceDownloadFirmwareCompletedMessage,
+        DeviceDownloadFirmwareCanceledMessage,
         
-        DeviceRepairStarted,
-        DeviceRepairProgress,
-        DeviceRepairCompleted,
+        DeviceRepairStartedMessage,
+        DeviceRepairProgressMessage,
+        DeviceRepairCompletedMessage,
         /// <summary>
         /// The count kinds sit among the repair stages; handlers must tell them apart from progress
         /// values.
         /// </summary>
-        DeviceRepairStartedCount,
-        DeviceRepairCompletedCount,
-        DeviceRepairCheckStarted,
-        DeviceRepairCheckProgress,
-        DeviceRepairCheckCompleted,
+        DeviceRepairStartedCountMessage,
+        DeviceRepairCompletedCountMessage,
+        DeviceRepairCheckStartedMessage,
+        DeviceRepairCheckProgressMessage,
+        DeviceRepairCheckCompletedMessage,
 
-        DeviceRepairExtractStarted,
-        DeviceRepairExtractProgress,
-        DeviceRepairExtractCompleted,
+        DeviceRepairExtractStartedMessage,
+        DeviceRepairExtractProgressMessage,
+        DeviceRepairExtractCompletedMessage,
 
         BookProgressStart,
-        BookProgress,
+        BookProgressMessage,
         BookProgressFinish,
 
         /// <summary>
         /// Bookmark and book kinds form their own group; the inline notes give the meaning of each.
         /// </summary>
-        BookQuery,//初期数据通知
-        BookmarkQueryCompleted,//读取数据完成通知
-        BookmarkImportBegin,//导入开始
-        BookmarkImportCompleted,//导入完成
-        BookmarkFolderImportBegin,//书签夹导入开始
-        BookmarkFolderImportCompleted,//书签夹导入完成
-        BookmarkDeleteBegin,//删除开始
-        BookmarkDeleteCompleted,//删除完成
-        BookmarkFolderDeleteBegin,//书签夹删除开始
-        BookmarkFolderDeleteCompleted,//书签夹删除完成
+        BookQueryMessage,//初期数据通知
+        BookmarkQueryCompletedMessage,//读取数据完成通知
+        BookmarkImportBeginMessage,//导入开始
+        BookmarkImportCompletedMessage,//导入完成
+        BookmarkFolderImportBeginMessage,//书签夹导入开始
+        BookmarkFolderImportCompletedMessage,//书签夹导入完成
+        BookmarkDeleteBeginMessage,//删除开始
+        BookmarkDeleteCompletedMessage,//删除完成
+        BookmarkFolderDeleteBeginMessage,//书签夹删除开始
+        BookmarkFolderDeleteCompletedMessage,//书签夹删除完成
 
         ImportContactBegin,
         ImportContactEnd,
         ImportContactMessage,
         DeleteContactBegin,
         DeleteContactEnd,
-        ContactAndGroupQuery,
-        ContactAndGroupQueryCompleted,
+        ContactAndGroupQueryMessage,
+        ContactAndGroupQueryCompletedMessage,
 
         /// <summary>
         /// The single file kinds and the batch file kinds are separate groups; a batch sends
         /// LoadFiles kinds, not one LoadFile kind per file.
         /// </summary>
-        LoadFileProgress,
-        LoadFileStart,
-        LoadFileEnd,
-        LoadFileSuccess,
-        LoadFileFailed,
+        LoadFileProgressMessage,
+        LoadFileStartMessage,
+        LoadFileEndMessage,
+        LoadFileSuccessMessage,
+        LoadFileFailedMessage,
 
-        LoadFilesStart,
-        LoadFilesEnd,
-        LoadFilesFailed,
-        LoadFilesProgress,
+        LoadFilesStartMessage,
+        LoadFilesEndMessage,
+        LoadFilesFailedMessage,
+        LoadFilesProgressMessage,
 
-        ScanFile,
+        ScanFileMessage,
 
-        iTunesBackupDecryptBegin,
-        iTunesBackupDecryptEnd,
-        iTunesBackupDecryptProgress,
-        iTunesBackupDecryptError,
+        iTunesBackupDecryptBeginMessage,
+        iTunesBackupDecryptEndMessage,
+        iTunesBackupDecryptProgressMessage,
+        iTunesBackupDecryptErrorMessage,
 
-        PhotoTraverseBegin ,
-        PhotoTraversing ,
-        PhotoTraverseFinish ,
-        PhotoImportBegin ,
-        PhotoImporting ,
-        PhotoImportFinish ,
-        PhotoImportSucceed ,
-        PhotoImportFailed ,
-        PhotoExportBegin ,
-        PhotoExporting ,
-        PhotoExportFinish ,
-        PhotoExportSuccess ,
-        PhotoExportFailed ,
-        PhotoDeleteBegin ,
-        PhotoDeleting ,
-        PhotoDeleteFinish ,
-        PhotoDeleteSucceed ,
-        PhotoDeleteFailed,
+        PhotoTraverseBeginMessage ,
+        PhotoTraversingMessage ,
+        PhotoTraverseFinishMessage ,
+        PhotoImportBeginMessage ,
+        PhotoImportingMessage ,
+        PhotoImportFinishMessage ,
+        PhotoImportSucceedMessage ,
+        PhotoImportFailedMessage ,
+        PhotoExportBeginMessage ,
+        PhotoExportingMessage ,
+        PhotoExportFinishMessage ,
+        PhotoExportSuccessMessage ,
+        PhotoExportFailedMessage ,
+        PhotoDeleteBeginMessage ,
+        PhotoDeletingMessage ,
+        PhotoDeleteFinishMessage ,
+        PhotoDeleteSucceedMessage ,
+        PhotoDeleteFailedMessage,
 
-        AlbumTraverseBegin,
-        AlbumTraversing,
-        AlbumTraverseFinish,
-        AlbumImportBegin,
-        AlbumImporting,
-        AlbumImportFinish,
-        AlbumDeleteBegin,
-        AlbumDeleting,
-        AlbumDeleteFinish,
-        AlbumOperatorBegin,
-        AlbumOperatorPullDB,
-        AlbumOperatorSqling,
-        AlbumOperatorPushDB,
-        AlbumOperatorSuccessed,
-        AlbumOperatorFailed,
-        AlbumOperatorFinish,
-        AlbumBatchOperatorBegin,
-        AlbumBatchOperatorGetDB,
-        AlbumBatchOperatorSqling,
-        AlbumBatchOperatorPutDB,
-        AlbumBatchOperatorSuccessed,
-        AlbumBatchOperatorFailed,
-        AlbumBatchOperatorFinish,
+        AlbumTraverseBeginMessage,
+        AlbumTraversingMessage,
+        AlbumTraverseFinishMessage,
+        AlbumImportBeginMessage,
+        AlbumImportingMessage,
+        AlbumImportFinishMessage,
+        AlbumDeleteBeginMessage,
+        AlbumDeletingMessage,
+        AlbumDeleteFinishMessage,
+        AlbumOperatorBeginMessage,
+        AlbumOperatorPullDBMessage,
+        AlbumOperatorSqlingMessage,
+        AlbumOperatorPushDBMessage,
+        AlbumOperatorSuccessedMessage,
+        AlbumOperatorFailedMessage,
+        AlbumOperatorFinishMessage,
+        AlbumBatchOperatorBeginMessage,
+        AlbumBatchOperatorGetDBMessage,
+        AlbumBatchOperatorSqlingMessage,
+        AlbumBatchOperatorPutDBMessage,
+        AlbumBatchOperatorSuccessedMessage,
+        AlbumBatchOperatorFailedMessage,
+        AlbumBatchOperatorFinishMessage,
 
         PhotoOperatorPullDB,
         PhotoOperatorPushDB,
-        PullDbFileBegin,
-        PullDbFileProgress,
-        PullDbFileSuccess,
+        PullDbFileBeginMessage,
+        PullDbFileProgressMessage,
+        PullDbFileSuccessMessage,
         /// <summary>
         /// Named PullDbFillFailed and not PullDbFileFailed; search by this exact name.
         /// </summary>
-        PullDbFillFailed,
-        DecreaseDbFileBegin,
-        DecreaseDbFileExecute,
-        DecreaseDbFileProcessId,
-        DecreaseDbFileExecuteEnd,
-        DecreaseDbFileFailed,
-        DecreaseDbFileSucceed,
-        PushDbFileBegin,
-        PushDbFileProgress,
-        PushDbFileFailed,
-        PushDbFileSucceed,
+        PullDbFillFailedMessage,
+        DecreaseDbFileBeginMessage,
+        DecreaseDbFileExecuteMessage,
+        DecreaseDbFileProcessIdMessage,
+        DecreaseDbFileExecuteEndMessage,
+        DecreaseDbFileFailedMessage,
+        DecreaseDbFileSucceedMessage,
+        PushDbFileBeginMessage,
+        PushDbFileProgressMessage,
+        PushDbFileFailedMessage,
+        PushDbFileSucceedMessage,
 
         /// <summary>
         /// The AppInstall kinds and the later Install and Download kinds are two separate sets with
         /// different numbers, so a listener for one set will not receive the other.
         /// </summary>
         AppInstallPutFile,
-        AppInstallBegin,
-        AppInstalling,
-        AppInstallSuccess,
-        AppInstallError,
-        AppInstallFinish,
+        AppInstallBeginMessage,
+        AppInstallingMessage,
+        AppInstallSuccessMessage,
+        AppInstallErrorMessage,
+        AppInstallFinishMessage,
 
-        AppUninstallBegin,
-        AppUninstalling,
-        AppUninstallSuccess,
-        AppUninstallError,
-        AppUninstallFinish,
+        AppUninstallBeginMessage,
+        AppUninstallingMessage,
+        AppUninstallSuccessMessage,
+        AppUninstallErrorMessage,
+        AppUninstallFinishMessage,
 
-        InstallStart,            // 应用程序安装开始
-        InstallEnd,              // 应用程序安装结束
-        InstallProgress,         // 应用程序安装进度
-        InstallComplete,         // 应用程序安装完成
+        InstallStartMessage,            // 应用程序安装开始
+        InstallEndMessage,              // 应用程序安装结束
+        InstallProgressMessage,         // 应用程序安装进度
+        InstallCompleteMessage,         // 应用程序安装完成
         InstallFailure,          // 应用程序安装出错
-        UninstallStart,          // 应用程序卸载开始
-        UninstallEnd,            // 应用程序卸载结束
-        UninstallProgress,       // 应用程序卸载进度
-        UninstallComplete,       // 应用程序卸载完成
+        UninstallStartMessage,          // 应用程序卸载开始
+        UninstallEndMessage,            // 应用程序卸载结束
+        UninstallProgressMessage,       // 应用程序卸载进度
+        UninstallCompleteMessage,       // 应用程序卸载完成
         UninstallFailure,        // 应用程序卸载出错
-        DownloadStart,           // 应用程序下载开始
-        DownloadEnd,             // 应用程序下载结束
-        DownloadProgress,        // 应用程序下载进度
-        DownloadComplete,        // 应用程序下载完成
+        DownloadStartMessage,           // 应用程序下载开始
+        DownloadEndMessage,             // 应用程序下载结束
+        DownloadProgressMessage,        // 应用程序下载进度
+        DownloadCompleteMessage,        // 应用程序下载完成
         DownloadFailure,         // 应用程序下载出错
 
         /// <summary>
         /// Device and local media query groups follow the same order: started, next for each batch,
         /// completed, failure.
         /// </summary>
-        QueryDeviceItemStarted,
-        QueryDeviceItemNext,
-        QueryDeviceItemCompleted,
-        QueryDeviceItemFailure,
+        QueryDeviceItemStartedMessage,
+        QueryDeviceItemNextMessage,
+        QueryDeviceItemCompletedMessage,
+        QueryDeviceItemFailureMessage,
 
-        AddDeviceItemStarted,
-        AddDeviceItemSuccess,       
-        AddDeviceItemFailure,
-        AddDeviceItemCompleted,
-        AddDeviceMediaItemProgress,
+        AddDeviceItemStartedMessage,
+        AddDeviceItemSuccessMessage,       
+        AddDeviceItemFailureMessage,
+        AddDeviceItemCompletedMessage,
+        AddDeviceMediaItemProgressMessage,
 
-        QueryDevicePlaylistStarted,
-        QueryDevicePlaylistNext,
-        QueryDevicePlaylistCompleted,
-        QueryDevicePlaylistFailure,
+        QueryDevicePlaylistStartedMessage,
+        QueryDevicePlaylistNextMessage,
+        QueryDevicePlaylistCompletedMessage,
+        QueryDevicePlaylistFailureMessage,
 
-        QueryLocalItemStarted,
-        QueryLocalItemNext,
-        QueryLocalItemCompleted,
-        QueryLocalItemFailure,
+        QueryLocalItemStartedMessage,
+        QueryLocalItemNextMessage,
+        QueryLocalItemCompletedMessage,
+        QueryLocalItemFailureMessage,
 
-        AddLocalItemStarted,
-        AddLocalItemSuccess,
-        AddLocalItemFailure,
-        AddLocalItemCompleted,
+        AddLocalItemStartedMessage,
+        AddLocalItemSuccessMessage,
+        AddLocalItemFailureMessage,
+        AddLocalItemCompletedMessage,
 
-        QueryLocalPlaylistStarted,
-        QueryLocalPlaylistNext,
-        QueryLocalPlaylistCompleted,
-        QueryLocalPlaylistFailure,
+        QueryLocalPlaylistStartedMessage,
+        QueryLocalPlaylistNextMessage,
+        QueryLocalPlaylistCompletedMessage,
+        QueryLocalPlaylistFailureMessage,
 
         /// <summary>
         /// The last member; appending new kinds after it keeps every earlier number stable.
         /// </summary>
         TSManagerMessage,
+        AppAlbumCreateFinishMessage,
+        AppAlbumDeleteFinishMessage,
+        AppAlbumImportBeginMessage,
+        AppAlbumImportEndMessage,
+        AppAlbumImportingMessage,
+        AppAlbumRemoveBeginMessage,
+        AppAlbumRemoveEndMessage,
+        AppAlbumRemoveingMessage,
+        AppLivePhotoImportBeginMessage,
+        AppLivePhotoImportFailedMessage,
+        AppLivePhotoImportSucceedListMessage,
+        AppLivePhotoImportSucceedMessage,
+        AppLivePhotoImportingMessage,
+        AppUpdateMessage,
     }
 }

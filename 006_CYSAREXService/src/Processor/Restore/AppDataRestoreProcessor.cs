@@ -14,9 +14,9 @@ namespace CYSAREX.Service.Processor.Restore
     private Foundation.IDeviceManager objDeviceManager;
     private Device.IDeviceService objDeviceService;
     private Foundation.IBackupEditor objBackupEditor;
-    private Service.Processor.Backup.iTunesBackupProcessor backupProcessor; 
+    private CYSAREX.Service.Processor.Backup.iTunesBackupProcessor backupProcessor; 
     private iTunesRestoreProcessor restoreProcessor = null;
-    private Service.Database.IDBAccessor _DBAccessor;
+    private CYSAREX.Service.Database.IDBAccessor _DBAccessor;
 
     /// <summary>
     /// The source backup folder is stored once here. Every call to Process merges from that same
@@ -48,7 +48,7 @@ namespace CYSAREX.Service.Processor.Restore
       this.restoreProcessor = null;
     }
 
-    private Service.Data.ProcessorType TypeOfProcessor { get; set; }
+    private CYSAREX.Service.Data.ProcessorType TypeOfProcessor { get; set; }
     private IProgressor Progressor { get; set; }
     private bool Interrupted { get; set; }
     private List<Foundation.Data.Message.MessageInfoWrapper> Messages { get; set; }
@@ -71,7 +71,7 @@ namespace CYSAREX.Service.Processor.Restore
       return;
     }
 
-    public Service.Data.ProcessorType Type()
+    public CYSAREX.Service.Data.ProcessorType Type()
     {
       return this.TypeOfProcessor;
     }
