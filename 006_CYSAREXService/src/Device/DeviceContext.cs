@@ -18,6 +18,12 @@ namespace CYSAREX.Service.Device
             DeviceType = string.Empty;
         }
 
+        public string DeviceID { get; set; }
+
+        public string DeviceName { get; set; }
+
+        public bool IsIOSDevice => true;
+
         public DeviceMode Mode { get; set; }
 
         public bool IsTrust { get; set; }

@@ -1,3 +1,5 @@
+using CYSAREX.Service.Device;
+
 namespace CYSAREX.Foundation.Data.Device
 {
     /// <summary>

@@ -1,0 +1,121 @@
+// Written from their callers in 006 (the use sites decide each type, kind and member, and only the
+// members called are declared); the project's files that held them are missing.
+using CYSAREX.Foundation;
+using CYSAREX.Foundation.Data.Airplay;
+using CYSAREX.Foundation.Data.AndroidBackup;
+using CYSAREX.Foundation.Data.AndroidDevice;
+using CYSAREX.Foundation.Data.App;
+using CYSAREX.Foundation.Data.AppFile;
+using CYSAREX.Foundation.Data.Attachment;
+using CYSAREX.Foundation.Data.Backup;
+using CYSAREX.Foundation.Data.BaseDataService;
+using CYSAREX.Foundation.Data.Book;
+using CYSAREX.Foundation.Data.Bookmark;
+using CYSAREX.Foundation.Data.Calendar;
+using CYSAREX.Foundation.Data.Contact;
+using CYSAREX.Foundation.Data.Contract;
+using CYSAREX.Foundation.Data.DataTransfer;
+using CYSAREX.Foundation.Data.DecreaseSqlite;
+using CYSAREX.Foundation.Data.Device;
+using CYSAREX.Foundation.Data.File;
+using CYSAREX.Foundation.Data.Media;
+using CYSAREX.Foundation.Data.Message;
+using CYSAREX.Foundation.Data.Message.Apple;
+using CYSAREX.Foundation.Data.Note;
+using CYSAREX.Foundation.Data.Photo;
+using CYSAREX.Foundation.Data.ProfilesTrust;
+using CYSAREX.Foundation.Data.RawDB;
+using CYSAREX.Foundation.Data.Reminder;
+using CYSAREX.Foundation.Data.Restore;
+using CYSAREX.Foundation.Data.Voice;
+using CYSAREX.Foundation.Diagnostics;
+using CYSAREX.Foundation.Enums;
+using CYSAREX.Foundation.Helper;
+using CYSAREX.Foundation.Message.AndroidDevice;
+using CYSAREX.Foundation.Message.App;
+using CYSAREX.Foundation.Message.Book;
+using CYSAREX.Foundation.Message.Bookmark;
+using CYSAREX.Foundation.Message.Contact;
+using CYSAREX.Foundation.Message.Device;
+using CYSAREX.Foundation.Message.Photo;
+using CYSAREX.Foundation.Utility;
+using System;
+using System.Collections.Generic;
+
+namespace CYSAREX.Foundation.Data.Contact
+{
+    public class AddressInfoWrapper
+    {
+        public string City { get; set; }
+        public string Country { get; set; }
+        public string PostalCode { get; set; }
+        public string State { get; set; }
+        public string Street { get; set; }
+        public string Type { get; set; }
+    }
+    public class ContactInfoWrapper
+    {
+        public object Addresses { get; set; }
+        public string Birthday { get; set; }
+        public string Company { get; set; }
+        public object Dates { get; set; }
+        public string Department { get; set; }
+        public object Emails { get; set; }
+        public string FirstName { get; set; }
+        public string FirstNameYomi { get; set; }
+        public byte[] Headshot { get; set; }
+        public object IMs { get; set; }
+        public string Job { get; set; }
+        public string LastName { get; set; }
+        public string LastNameYomi { get; set; }
+        public string MiddleName { get; set; }
+        public string MiddleNameYomi { get; set; }
+        public string NickName { get; set; }
+        public string Note { get; set; }
+        public object PhoneNumbers { get; set; }
+        public string Prefix { get; set; }
+        public object Relateds { get; set; }
+        public string Suffix { get; set; }
+        public object Urls { get; set; }
+    }
+    public class DateInfoWrapper
+    {
+        public string Date { get; set; }
+        public string Label { get; set; }
+        public string Type { get; set; }
+    }
+    public class EmailInfoWrapper
+    {
+        public string Email { get; set; }
+        public string Label { get; set; }
+        public string Type { get; set; }
+    }
+    public class GroupInfoWrapper
+    {
+    }
+    public class IMInfoWrapper
+    {
+        public string Label { get; set; }
+        public string Service { get; set; }
+        public string Type { get; set; }
+        public string User { get; set; }
+    }
+    public class PhoneNumberInfoWrapper
+    {
+        public string Label { get; set; }
+        public string Number { get; set; }
+        public string Type { get; set; }
+    }
+    public class RelatedInfoWrapper
+    {
+        public string Label { get; set; }
+        public string Related { get; set; }
+        public string Type { get; set; }
+    }
+    public class UrlInfoWrapper
+    {
+        public string Label { get; set; }
+        public string Type { get; set; }
+        public string Url { get; set; }
+    }
+}
