@@ -9,9 +9,6 @@ namespace CYSAREX.Service.Device
     public enum DeviceMode
     {
         Normal,
-        Dfu,
         Recovery,
-        ExitRecovering,
-        Disconnect,
     }
 }
