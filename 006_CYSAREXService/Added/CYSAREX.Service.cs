@@ -12,9 +12,6 @@ namespace CYSAREX.Service
     public interface IFeedbackService
     {
     }
-    public interface IHandle<T>
-    {
-    }
     public enum TSCommon
     {
         Common,

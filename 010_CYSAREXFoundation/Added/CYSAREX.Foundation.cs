@@ -202,8 +202,20 @@ namespace CYSAREX.Foundation
         object RenameFile(string deviceId, string oldPath, string newPath);
         void StopIOFileList(string deviceId);
     }
+    /// <summary>Marks a message subscriber; IHandle&lt;TMessage&gt; says which messages it takes.</summary>
     public interface IHandle
     {
+    }
+    public interface IHandle<TMessage> : IHandle
+    {
+        void Handle(TMessage message);
+    }
+    /// <summary>The message bus the services subscribe to (Subscribe(this)) and publish device and job messages on.</summary>
+    public interface IEventAggregator
+    {
+        void Subscribe(object subscriber);
+        void Unsubscribe(object subscriber);
+        void Publish(object message);
     }
     public interface IHeicConverter
     {
