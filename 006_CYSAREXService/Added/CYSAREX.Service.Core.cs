@@ -13,11 +13,11 @@ namespace CYSAREX.Service.Core
     }
     public interface IAppProcessor
     {
-        object GetTrackId();
+        long GetTrackId();
         event System.Action<object> ProcessorCompletedEvent;
         event System.Action<object> ProcessorFailedEvent;
         event System.Action<object> ProcessorSuccessedEvent;
-        object Type();
+        global::CYSAREX.Service.Data.ProcessorType Type();
     }
     public interface IRestoreProgressObserver
     {

@@ -7,15 +7,15 @@ namespace CYSAREX.Service.Service.LiveScreen
 {
     public interface IPluginInstallProcessor
     {
-        object OnDownloadComplete(string destPath);
-        object OnDownloadEnd();
-        object OnDownloadFailed(int arg0);
+        void OnDownloadComplete(string destPath);
+        void OnDownloadEnd();
+        void OnDownloadFailed(int arg0);
         void OnDownloadProgess(long completed, long total);
-        object OnDownloadStart();
-        object OnInstallComplete(uint iCurrentPacakge, string strPackageFile);
-        object OnInstallEnd();
-        object OnInstallFailed(int iErrorCode);
-        object OnInstallProgess(uint iCurrentPacakge, string strPackageFile, uint iCurrentProgress, uint iTotalProgress);
-        object OnInstallStart(uint iTotalPackage);
+        void OnDownloadStart();
+        void OnInstallComplete(uint iCurrentPacakge, string strPackageFile);
+        void OnInstallEnd();
+        void OnInstallFailed(int iErrorCode);
+        void OnInstallProgess(uint iCurrentPacakge, string strPackageFile, uint iCurrentProgress, uint iTotalProgress);
+        void OnInstallStart(uint iTotalPackage);
     }
 }

@@ -7,7 +7,7 @@ namespace CYSAREX.Foundation.Message.Book
 {
     public class BookProgressFinishMessage
     {
-        public object ErrorCode { get; set; }
+        public int ErrorCode { get; set; }
     }
     public class BookProgressMessage
     {

@@ -47,8 +47,8 @@ namespace CYSAREX.Foundation
     public interface IBackupEditor
     {
         void Close();
-        object Open(string backup, bool arg1);
-        object StartEdit();
+        int Open(string backup, bool arg1);
+        int StartEdit();
         object UpdateFile(string arg0, string arg1, string arg2, object encryptedFile);
     }
     public interface IBackupInfoAnalysis
@@ -57,8 +57,8 @@ namespace CYSAREX.Foundation
     public interface IBookManager
     {
         void CancelOperation();
-        object DeleteBook(string strDeviceID, ref global::CYSAREX.Foundation.Data.Book.BookInfoWrapper book);
-        object ExportBook(string strDeviceID, ref global::CYSAREX.Foundation.Data.Book.BookInfoWrapper sameNameBook, string arg2);
+        int DeleteBook(string strDeviceID, ref global::CYSAREX.Foundation.Data.Book.BookInfoWrapper book);
+        int ExportBook(string strDeviceID, ref global::CYSAREX.Foundation.Data.Book.BookInfoWrapper sameNameBook, string arg2);
         int GetBookInfo(string strDeviceID);
         int GetBookSize(string deviceId, ref global::CYSAREX.Foundation.Data.Book.BookInfoWrapper bookInfo);
         object ImportBook(string deviceId, object ebookFile);
@@ -185,21 +185,21 @@ namespace CYSAREX.Foundation
         void CleanAppIdentifierHanderCache();
         int CleanTempFiles(string deviceID);
         int CopyOrMoveFileList(string deviceID, string remoteSourcePath, string remoteDestPath, bool isDir, bool delSourceFile, string arg5);
-        object DeleteFile(string deviceId, string remotePath, string appIdentifier);
-        object DeleteFileOrDictionary(string deviceId, string remotePath, string appIdentifier);
-        object ExecuteFile(string deviceId, string remotePath, string appIdentifier);
+        int DeleteFile(string deviceId, string remotePath, string appIdentifier);
+        int DeleteFileOrDictionary(string deviceId, string remotePath, string appIdentifier);
+        int ExecuteFile(string deviceId, string remotePath, string appIdentifier);
         global::CYSAREX.Foundation.Data.File.FileInfo GetDirInfo(string deviceID, string remotePath, string arg2);
-        object GetDirInfoExA(string deviceId, string remotePath, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> lstFileInfos, bool deep, string appIdentifier);
+        int GetDirInfoExA(string deviceId, string remotePath, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> lstFileInfos, bool deep, string appIdentifier);
         int GetFile(string strDeviceID, object filePath, string destPath, string arg3);
         byte[] GetFileData(string deviceID, string remoteName, string arg2);
-        object GetFileList(string deviceId, string remotePath, string localPath, bool arg3, string appIdentifier);
+        int GetFileList(string deviceId, string remotePath, string localPath, bool arg3, string appIdentifier);
         global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> ListFile(string deviceID, string remoteName, string arg2);
-        object MkDir(string deviceId, string strNewDir, string appIdentifier);
+        int MkDir(string deviceId, string strNewDir, string appIdentifier);
         bool PathIsExist(string deviceId, string remotePath, string appIdentifier);
         int PutFile(string deviceID, string localPath, string remoteName, string arg3);
         int PutFileData(string deviceID, string remoteName, byte[] data, long filesize, string arg4);
-        object PutFileList(string deviceId, string remotePath, string localPath, bool arg3, string appIdentifier);
-        object RenameFile(string deviceId, string oldPath, string newPath);
+        int PutFileList(string deviceId, string remotePath, string localPath, bool arg3, string appIdentifier);
+        int RenameFile(string deviceId, string oldPath, string newPath);
         void StopIOFileList(string deviceId);
     }
     /// <summary>Marks a message subscriber; IHandle&lt;TMessage&gt; says which messages it takes.</summary>
@@ -249,9 +249,9 @@ namespace CYSAREX.Foundation
         int AlbumRename(string deviceID, string uuid, string newName);
         void CancelOperation(object tRAVERSE);
         int CreateAlbumByApp(string DeviceId, string albumName);
-        object DecreaseGetSqlite(string devUdId, string folderPath, global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType decreasedDbType);
-        object DecreasePhotoSqlite(string devUdId, string folderPath, global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType decreasedDbType);
-        object DecreasePutSqlite(string devUdId, string dbFilePath, string dbShmFilePath, string dbWalFilePath, int arg4, global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType decreasedDbType);
+        long DecreaseGetSqlite(string devUdId, string folderPath, global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType decreasedDbType);
+        long DecreasePhotoSqlite(string devUdId, string folderPath, global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType decreasedDbType);
+        long DecreasePutSqlite(string devUdId, string dbFilePath, string dbShmFilePath, string dbWalFilePath, int arg4, global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType decreasedDbType);
         int DeleteAlbumByApp(string DeviceId, string[] albumsUUId, int length);
         int DeleteAlbums(string deviceID, string[] deleteUUID, int count);
         int DeleteCameraRollPhotoToRecentlyDeleted(string deviceId, string[] photosId, string[] videosId);
@@ -277,7 +277,7 @@ namespace CYSAREX.Foundation
         int RenameCustomizAlbum(string deviceID, string albumName, string albumsId);
         void ResetOperation(global::CYSAREX.Foundation.Data.Photo.PhotoOperationType opeartionType);
         int RestorePhotosDB(string deviceId);
-        object SetCancelFlag(int arg0);
+        long SetCancelFlag(int arg0);
         void SetProductVersionAndType(string deviceID);
         int StartPhotoMessageQueue(string deviceId);
         void StopPhotos(string deviceID);
