@@ -1,0 +1,54 @@
+// Written from their callers in 006 (the use sites decide each type, kind and member, and only the
+// members called are declared); the project's files that held them are missing.
+using System;
+using System.Collections.Generic;
+
+namespace CYSAREX.Foundation.Data.AndroidDevice
+{
+    public class AndroidDeviceDebugModeChangedMessage
+    {
+        public object Manufacturer { get; set; }
+        public object ModeBefore { get; set; }
+        public object ModeCurrent { get; set; }
+        public object Model { get; set; }
+        public bool OpenDebugMode { get; set; }
+        public object OSVersion { get; set; }
+        public object SerialKey { get; set; }
+        public object SerialNumber { get; set; }
+    }
+    public class AndroidDeviceGetSerialKeyMessage
+    {
+        public object SerialKey { get; set; }
+    }
+    public class AndroidDeviceManufacture
+    {
+    }
+    public class AndroidDeviceOfflineConnectChangedMessage
+    {
+        public object SerialKey { get; set; }
+    }
+    public class AndroidDeviceProperty
+    {
+        public bool Authorized { get; set; }
+        public bool Connected { get; set; }
+        public global::CYSAREX.Foundation.Data.AndroidDevice.AndroidDeviceManufacture DeviceManufacture { get; set; }
+        public string DeviceName { get; set; }
+        public object DeviceOSVersion { get; set; }
+        public object DeviceProductModel { get; set; }
+        public object SerialNumber { get; set; }
+    }
+    public interface IAndroidDeviceManager
+    {
+        int AdbKillOtherADB();
+        int AndroidDeviceShowAuthenticate(string serialNumber);
+        event System.Action<object> AndroidDeviceStateChangedEvent;
+        bool CheckPackageExistOnAndroidDevice(string serialNum, string appName);
+        ulong GetDeviceFreeStorage(string serialNumber);
+        int InstallAndroidDeviceDriver();
+        void KillAndroidDeviceDriverInstaller();
+        int PullFile(string serialNum, string remoteFile, string localFile);
+        int PushFile(string serialNum, string localFile, string remoteFile);
+        int StartAndroidDeviceAdbServer(bool arg0);
+        int StartListenAndroidDevice();
+    }
+}

@@ -1,0 +1,55 @@
+// Written from their callers in 006 (the use sites decide each type, kind and member, and only the
+// members called are declared); the project's files that held them are missing.
+using System;
+using System.Collections.Generic;
+
+namespace CYSAREX.Foundation.Data.Media
+{
+    public class DeviceMediaItem
+    {
+        public object Album { get; set; }
+        public object Artist { get; set; }
+        public string FileExtend { get; set; }
+        public object FilePath { get; set; }
+        public object FileSize { get; set; }
+        public object FileType { get; set; }
+        public object Id { get; set; }
+        public object MediaType { get; set; }
+        public object Playlists { get; set; }
+        public object TimeLen { get; set; }
+        public object Title { get; set; }
+    }
+    public class DeviceMediaPlaylist
+    {
+        public long Id { get; set; }
+        public object Medias { get; set; }
+    }
+    public class LocalMediaItem
+    {
+        public object Album { get; set; }
+        public object Artist { get; set; }
+        public object FilePath { get; set; }
+        public object FileSize { get; set; }
+        public object FileType { get; set; }
+        public object Id { get; set; }
+        public object Index { get; set; }
+        public global::CYSAREX.Foundation.Data.Media.TunesMediaType MediaType { get; set; }
+        public object PalylistId { get; set; }
+        public object Playlists { get; set; }
+        public object TimeLen { get; set; }
+        public object Title { get; set; }
+    }
+    public class LocalMediaPlaylist
+    {
+        public object Id { get; set; }
+        public object Index { get; set; }
+        public object Medias { get; set; }
+        public object Name { get; set; }
+        public object PlaylistType { get; set; }
+        public object Total { get; set; }
+    }
+    public class ProgressInfo
+    {
+        public int Number { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+// Written from their callers in 006 (the use sites decide each type, kind and member, and only the
+// members called are declared); the project's files that held them are missing.
+using System;
+using System.Collections.Generic;
+
+namespace CYSAREX.Foundation.Data.Message
+{
+    public class MessageContentWrapper
+    {
+        public string Content { get; set; }
+        public object ContentTypeFlag { get; set; }
+        public object Date { get; set; }
+        public string Title { get; set; }
+        public object Type { get; set; }
+    }
+    public class MessageInfoWrapper
+    {
+        public object Contents { get; set; }
+        public object Email { get; set; }
+        public object Name { get; set; }
+        public object Phone { get; set; }
+    }
+}
