@@ -6,6 +6,6 @@ namespace ZENROVIO.IBLLSBBase
         /// Refreshes data for one invoice and detail row; FleshType selects the kind of refresh,
         /// and all work runs within the given execution args.
         /// </summary>
-        void StartReFlesh(DW.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID InvoiceNo, CYSAREX.DWPUB.BLL.t_BigID InvoiceDetailID, CYSAREX.DWPUB.BLL.t_Status FleshType);
+        void StartReFlesh(DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID InvoiceNo, CYSAREX.DWPUB.BLL.t_BigID InvoiceDetailID, CYSAREX.DWPUB.BLL.t_Status FleshType);
     }
 }

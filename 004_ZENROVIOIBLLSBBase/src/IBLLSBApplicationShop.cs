@@ -6,6 +6,6 @@ namespace ZENROVIO.IBLLSBBase
         /// Reports through IsRightForAppShop whether the current caller holds rights for the named
         /// application shop.
         /// </summary>
-        void GetSBApplicationShopRight(DW.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_Desc ApplicationShopName, out CYSAREX.DWPUB.BLL.t_Bool IsRightForAppShop);
+        void GetSBApplicationShopRight(DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_Desc ApplicationShopName, out CYSAREX.DWPUB.BLL.t_Bool IsRightForAppShop);
     }
 }

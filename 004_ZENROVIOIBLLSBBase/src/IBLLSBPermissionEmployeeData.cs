@@ -5,6 +5,6 @@ namespace ZENROVIO.IBLLSBBase
         /// <summary>
         /// Employee counterpart of the customer auto-add check, producing PermissionEmployeeID.
         /// </summary>
-        bool VerifyAutoAddEmployeeRight(DW.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_ID UserID, out CYSAREX.DWPUB.BLL.t_BigID PermissionEmployeeID);
+        bool VerifyAutoAddEmployeeRight(DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_ID UserID, out CYSAREX.DWPUB.BLL.t_BigID PermissionEmployeeID);
     }
 }

@@ -5,6 +5,6 @@ namespace ZENROVIO.IBLLSBBase
         /// <summary>
         /// User rows matching the login name are returned as a table in DTUser.
         /// </summary>
-        void GetUserByName(DW.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_nUser LoginName, out CYSAREX.DWPUB.BLL.t_Table DTUser);
+        void GetUserByName(DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_nUser LoginName, out CYSAREX.DWPUB.BLL.t_Table DTUser);
     }
 }

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using CYSAREX.DWPUB.BLL;
+using ZENROVIO.DALProfile;
+
+namespace ZENROVIO.BLLCommon
+{
+    /// <summary>
+    /// The base of the BLL classes. A request names an SP code and carries its values as the columns of a
+    /// table ("IN", one call a row); OnGetSPTypeMethod names the public method that serves the code, whose
+    /// parameters after the DALExecuteArgs are bound by name (column "Name" or "@Name") from the row. The
+    /// method leaves its result in args.SelectResult; its out/ref parameters come back as the columns
+    /// "@Name" of the output table, a row for each request row.
+    /// </summary>
+    public abstract class BLLObjectBase
+    {
+        public const string OutputTableName = "OUT";
+
+        /// <summary>The name of the public method that serves the code; "" when the class does not serve it.</summary>
+        protected virtual string OnGetSPTypeMethod(int iSPType)
+        {
+            return string.Empty;
+        }
+
+        public string GetSPTypeMethod(int spType)
+        {
+            return OnGetSPTypeMethod(spType);
+        }
+
+        /// <summary>Runs the method named for spType once for each row of input (once with no values when
+        /// input has no rows) and returns the out/ref values as a table named OUT in a DataSet.</summary>
+        public DataSet Execute(int spType, DALExecuteArgs args, DataTable input)
+        {
+            string methodName = OnGetSPTypeMethod(spType);
+            if (string.IsNullOrEmpty(methodName))
+                throw new NotSupportedException(GetType().FullName + " serves no method for SP code " + spType + ".");
+            MethodInfo method = FindMethod(methodName, input);
+            ParameterInfo[] ps = method.GetParameters();
+
+            DataTable output = new DataTable(OutputTableName);
+            foreach (ParameterInfo p in ps)
+                if (p.ParameterType.IsByRef)
+                    output.Columns.Add("@" + p.Name, typeof(object));
+
+            List<DataRow> rows = input == null ? new List<DataRow>() : input.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted).ToList();
+            if (rows.Count == 0) rows.Add(null);
+            foreach (DataRow row in rows)
+            {
+                object[] values = new object[ps.Length];
+                for (int i = 0; i < ps.Length; i++)
+                    values[i] = BindParameter(ps[i], args, row);
+                object returned;
+                try
+                {
+                    returned = method.Invoke(this, values);
+                }
+                catch (TargetInvocationException ex)
+                {
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                    throw;
+                }
+                if (args.SelectResult == null)
+                {
+                    if (returned is DataTable) args.SelectResult = (DataTable)returned;
+                    else if (returned is DataView) args.SelectResult = ((DataView)returned).ToTable();
+                }
+                if (output.Columns.Count > 0)
+                {
+                    DataRow outRow = output.NewRow();
+                    for (int i = 0; i < ps.Length; i++)
+                        if (ps[i].ParameterType.IsByRef)
+                            outRow["@" + ps[i].Name] = ToDbValue(values[i]);
+                    output.Rows.Add(outRow);
+                }
+            }
+            DataSet result = new DataSet();
+            result.Tables.Add(output);
+            return result;
+        }
+
+        /// <summary>The public method of that name; of several, the one with the most parameters the input names.</summary>
+        private MethodInfo FindMethod(string name, DataTable input)
+        {
+            MethodInfo[] candidates = GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                .Where(m => m.Name == name).ToArray();
+            if (candidates.Length == 0)
+                throw new MissingMethodException(GetType().FullName, name);
+            return candidates.OrderByDescending(m => m.GetParameters().Count(p => FindColumn(input, p.Name) != null))
+                .ThenBy(m => m.GetParameters().Length).First();
+        }
+
+        private static DataColumn FindColumn(DataTable input, string name)
+        {
+            if (input == null) return null;
+            DataColumn c = input.Columns[name];
+            return c ?? input.Columns["@" + name];
+        }
+
+        private static object BindParameter(ParameterInfo p, DALExecuteArgs args, DataRow row)
+        {
+            Type type = p.ParameterType.IsByRef ? p.ParameterType.GetElementType() : p.ParameterType;
+            if (type == typeof(DALExecuteArgs)) return args;
+            DataColumn column = row == null ? null : FindColumn(row.Table, p.Name);
+            object cell = column == null ? DBNull.Value : row[column];
+            if (p.IsOut) return null;
+            if (typeof(ITSDbType).IsAssignableFrom(type))
+            {
+                ITSDbType value = (ITSDbType)Activator.CreateInstance(type);
+                value.SetValueWithObject(cell);
+                return value;
+            }
+            if (cell is DBNull)
+                return type.IsValueType ? Activator.CreateInstance(type) : null;
+            if (type.IsInstanceOfType(cell)) return cell;
+            Type target = Nullable.GetUnderlyingType(type) ?? type;
+            return target.IsEnum ? Enum.ToObject(target, cell) : Convert.ChangeType(cell, target, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private static object ToDbValue(object value)
+        {
+            ITSDbType wrapped = value as ITSDbType;
+            if (wrapped != null) return wrapped.DbValue;
+            return value ?? DBNull.Value;
+        }
+
+        /// <summary>The user the request runs for.</summary>
+        protected string GetLoginName(DALExecuteArgs args)
+        {
+            return args.LoginName;
+        }
+
+        /// <summary>Runs the method in one transaction on the request's database (DBHelper.ExecInTrans).</summary>
+        protected void ExecuteInTransaction(DALExecuteArgs args, DBHelper.ExecInTransDelegate method)
+        {
+            DBHelper.ExecInTrans(args, method);
+        }
+
+        /// <summary>Runs a batch of SQL commands, the delegate, in one transaction.</summary>
+        protected void RaiseBatchSQLCommand(DALExecuteArgs args, DBHelper.ExecInTransDelegate method)
+        {
+            DBHelper.ExecInTrans(args, method);
+        }
+
+        /// <summary>The BLL object that serves the code (through the registry).</summary>
+        protected object GetBLL(int spType)
+        {
+            return BLLHelper.RaiseGetBLLObjectEvent(spType);
+        }
+
+        /// <summary>A construction hook of the instance; nothing in the files shows more.</summary>
+        protected void InitializeInstance(object instance) { }
+
+        /// <summary>The base initialisation a subclass runs first in its constructor.</summary>
+        protected void OnInitBLLObject() { }
+
+        /// <summary>The base initialisation of the BD/SB objects.</summary>
+        protected void InitBLLSB() { }
+    }
+}
