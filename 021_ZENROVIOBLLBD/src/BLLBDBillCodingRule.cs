@@ -3,11 +3,11 @@ using ZENROVIO.IBLLBD;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.DALProfile;
 using System.Data;
-using TS.DWPUB.Contants;
+using CYSAREX.DWPUB.Contants;
 using ZENROVIO.IDALBD;
 using ZENROVIO.DALFactoryBD;
 
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 
 namespace ZENROVIO.BLLBD
 {

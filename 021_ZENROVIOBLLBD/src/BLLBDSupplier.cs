@@ -3,7 +3,7 @@ using System.Data;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.IDALBD;
 using ZENROVIO.DALFactoryBD;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 using ZENROVIO.DALProfile;
 using ZENROVIO.Base;
 

@@ -8,7 +8,7 @@ using System.Data;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.IDALMM;
 using ZENROVIO.IBLLMM;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 
 namespace ZENROVIO.BLLMM
 {

@@ -148,9 +148,9 @@ namespace ZENROVIO.BLLMM
             {
                 // A zero id is passed as the first argument of the insert, in the same position
                 // Update passes new t_BigID(0).
-                t_BigID BigId = new t_BigID(0);
+                t_BigID t_BigID = new t_BigID(0);
                 mMMBOMHeaderCal.InsertDetailCustomer(o,
-                   BigId,
+                   t_BigID,
                    LoginUser,
                    ref CustomerAutoID,
                    ChildItemNCodeID,

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZENROVIO.BLLCommon;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 using System.Data;
 using ZENROVIO.DALProfile;
 using ZENROVIO.DALProfile.ComponentModel;

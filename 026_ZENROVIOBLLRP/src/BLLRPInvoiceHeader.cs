@@ -8,7 +8,7 @@ using ZENROVIO.DALFactoryRP;
 
 using ZENROVIO.IBLLBD;
 using ZENROVIO.BLLCommon;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 
 
 namespace ZENROVIO.BLLRP

@@ -70,7 +70,7 @@ namespace ZENROVIO.BLLSM
 		/// Insert(工艺基材料价格明细-增加)
 		/// </summary>
 		public void Insert(DALExecuteArgs args,
-                           LargeIdValue ProductionPriceID,
+                           t_BigID ProductionPriceID,
                            t_Desc ProductionAddPriceName,
                            t_Qty ProductionAddPriceQty,
                            t_Price ProductionAddPrice,
@@ -97,7 +97,7 @@ namespace ZENROVIO.BLLSM
 		/// Update(工艺基材料价格明细-修改)
 		/// </summary>
 		public void Update(DALExecuteArgs args ,
-                           LargeIdValue ProductionAddPriceID,
+                           t_BigID ProductionAddPriceID,
                            t_Desc ProductionAddPriceName,
                            t_Qty ProductionAddPriceQty,
                            t_Price ProductionAddPrice,
@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLSM
 		/// <summary>
 		/// Delete(工艺基材料价格明细-删除)
 		/// </summary>
-		public void Delete(DALExecuteArgs args, LargeIdValue ProductionAddPriceID)
+		public void Delete(DALExecuteArgs args, t_BigID ProductionAddPriceID)
 		{
             mDALCMProductionAddPriceConfig.Delete(args, ProductionAddPriceID);
 
@@ -130,7 +130,7 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// CMProgramAddOrMinus_GetInfo(工艺增价扣价－加载信息)
         /// </summary>
-        public DataTable CMProgramAddOrMinus_GetInfo(DALExecuteArgs args, LargeIdValue ItemNCodeID)
+        public DataTable CMProgramAddOrMinus_GetInfo(DALExecuteArgs args, t_BigID ItemNCodeID)
         {
             // A missing item key returns null before any database call, so callers must handle a
             // null table as well as an empty one.

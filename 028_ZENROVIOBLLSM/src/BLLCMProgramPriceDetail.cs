@@ -68,13 +68,13 @@ namespace ZENROVIO.BLLSM
 		/// CMProgramPriceDetail_Insert(工艺基本用料明细-新增)
 		/// </summary>
 		public void CMProgramPriceDetail_Insert(DALExecuteArgs args,
-                                        LargeIdValue ProductionPriceResultHeaderID,
+                                        t_BigID ProductionPriceResultHeaderID,
                                         t_Desc ProductionPriceName,
                                         t_Status ProductionPriceType,
                                         t_Qty ProductionPriceQty,
                                         t_Price ProductionPrice,
                                         t_Price ProductionAmount,
-                                        LargeIdValue ProductionAddPriceID        
+                                        t_BigID ProductionAddPriceID        
             )
 		{
             // A missing result header makes the insert silently do nothing, with no row written
@@ -103,7 +103,7 @@ namespace ZENROVIO.BLLSM
         /// CMProductionPriceDetail_Clear(工艺基本用料明细-重算)
         /// </summary>
         public void CMProductionPriceDetail_Clear(DALExecuteArgs args,
-                                        LargeIdValue ProductionPriceResultHeaderID   )
+                                        t_BigID ProductionPriceResultHeaderID   )
         {
             // Clearing needs a result header; without one the call returns quietly rather than
             // clearing every detail line.
@@ -121,8 +121,8 @@ namespace ZENROVIO.BLLSM
         /// CMProductionPriceDetail_GetInfo(工艺基本用料明细－查询条件)
         /// </summary>
         public DataTable CMProductionPriceDetail_GetInfo(DALExecuteArgs args,
-                                                        LargeIdValue ItemNCodeID,
-                                                        LargeIdValue ProductionPriceResultHeaderID)
+                                                        t_BigID ItemNCodeID,
+                                                        t_BigID ProductionPriceResultHeaderID)
         {
             // Both keys are required: if either the item or the result header is missing, null is
             // returned and the database is not queried.

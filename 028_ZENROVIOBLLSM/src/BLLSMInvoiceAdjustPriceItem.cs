@@ -52,15 +52,15 @@ namespace ZENROVIO.BLLSM
         /// Adds one adjustment line to an invoice detail and returns its new ID through
         /// InvoiceAdjustPriceItemID.
         /// </summary>
-        public void Insert(ZENROVIO.DALProfile.DALExecuteArgs args, out CYSAREX.DWPUB.BLL.LargeIdValue InvoiceAdjustPriceItemID,
-                CYSAREX.DWPUB.BLL.LargeIdValue InvoiceDetailID
+        public void Insert(ZENROVIO.DALProfile.DALExecuteArgs args, out CYSAREX.DWPUB.BLL.t_BigID InvoiceAdjustPriceItemID,
+                CYSAREX.DWPUB.BLL.t_BigID InvoiceDetailID
                 , CYSAREX.DWPUB.BLL.t_nDesc AdjustProjectName
                 , CYSAREX.DWPUB.BLL.t_Amount InvoiceAdjusPrice
                 , CYSAREX.DWPUB.BLL.t_Qty InvoiceAdjusNum
                 , CYSAREX.DWPUB.BLL.t_Float DiscountRate
                 , CYSAREX.DWPUB.BLL.t_Amount DiscountAmount
                 , CYSAREX.DWPUB.BLL.t_nText Despriction
-                , CYSAREX.DWPUB.BLL.LargeIdValue AdjustNCodeItemID
+                , CYSAREX.DWPUB.BLL.t_BigID AdjustNCodeItemID
                 , CYSAREX.DWPUB.BLL.t_Qty ItemAttrib1
                 , CYSAREX.DWPUB.BLL.t_Qty ItemAttrib2
                 , CYSAREX.DWPUB.BLL.t_Qty ItemAttrib3
@@ -91,15 +91,15 @@ namespace ZENROVIO.BLLSM
         /// Changes one line by ID; ItemAttrib1 to ItemAttrib4 and InvoiceAdjusUOM are not passed,
         /// so this call never sets them.
         /// </summary>
-        public void Update(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.LargeIdValue InvoiceAdjustPriceItemID,
-                          CYSAREX.DWPUB.BLL.LargeIdValue InvoiceDetailID
+        public void Update(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID InvoiceAdjustPriceItemID,
+                          CYSAREX.DWPUB.BLL.t_BigID InvoiceDetailID
                 , CYSAREX.DWPUB.BLL.t_nDesc AdjustProjectName
                 , CYSAREX.DWPUB.BLL.t_Amount InvoiceAdjusPrice
                 , CYSAREX.DWPUB.BLL.t_Qty InvoiceAdjusNum
                 , CYSAREX.DWPUB.BLL.t_Float DiscountRate
                 , CYSAREX.DWPUB.BLL.t_Amount DiscountAmount
                 , CYSAREX.DWPUB.BLL.t_nText Despriction
-                , CYSAREX.DWPUB.BLL.LargeIdValue AdjustNCodeItemID
+                , CYSAREX.DWPUB.BLL.t_BigID AdjustNCodeItemID
             )
         {
             mSMInvoiceAdjustPriceItem.Update(args, InvoiceAdjustPriceItemID, InvoiceDetailID
@@ -121,7 +121,7 @@ namespace ZENROVIO.BLLSM
         /// Removes a single adjustment line by its ID; other lines of the same invoice detail stay
         /// as they are.
         /// </summary>
-        public void Delete(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.LargeIdValue InvoiceAdjustPriceItemID)
+        public void Delete(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID InvoiceAdjustPriceItemID)
         {
             mSMInvoiceAdjustPriceItem.Delete(args, InvoiceAdjustPriceItemID);
         }
@@ -134,7 +134,7 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// Replaces every adjustment line of InvoiceDetailID with the rows of AdjustPriceItem.
         /// </summary>
-        public void ReInsert(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.LargeIdValue InvoiceDetailID, CYSAREX.DWPUB.BLL.t_Table AdjustPriceItem)
+        public void ReInsert(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID InvoiceDetailID, CYSAREX.DWPUB.BLL.t_Table AdjustPriceItem)
         {
             // Delete-then-insert runs as one delegate under ExecInTrans, so a failure on any row
             // leaves the old adjustment lines in place instead of a half-replaced set.
@@ -148,7 +148,7 @@ namespace ZENROVIO.BLLSM
                     // not kept; the out ID of each insert is discarded.
                     foreach (DataRow iRow in AdjustPriceItem.Value.Rows)
                     {
-                        CYSAREX.DWPUB.BLL.LargeIdValue InvoiceAdjustPriceItemID;
+                        CYSAREX.DWPUB.BLL.t_BigID InvoiceAdjustPriceItemID;
                         // These seven columns are read without a Contains check, so the table must
                         // carry all of them or the indexer throws and the whole transaction is
                         // undone.
@@ -158,7 +158,7 @@ namespace ZENROVIO.BLLSM
                         CYSAREX.DWPUB.BLL.t_Float DiscountRate = new CYSAREX.DWPUB.BLL.t_Float(iRow["DiscountRate"]);
                         CYSAREX.DWPUB.BLL.t_Amount DiscountAmount = new CYSAREX.DWPUB.BLL.t_Amount(iRow["DiscountAmount"]);
                         CYSAREX.DWPUB.BLL.t_nText Despriction = new CYSAREX.DWPUB.BLL.t_nText(iRow["Despriction"]);
-                        CYSAREX.DWPUB.BLL.LargeIdValue AdjustNCodeItemID = new CYSAREX.DWPUB.BLL.LargeIdValue(iRow["AdjustNCodeItemID"]);
+                        CYSAREX.DWPUB.BLL.t_BigID AdjustNCodeItemID = new CYSAREX.DWPUB.BLL.t_BigID(iRow["AdjustNCodeItemID"]);
                         // Optional columns: when a column is absent the value stays as the type's
                         // default, so callers may pass tables built without attribute or unit
                         // columns.

@@ -30,14 +30,14 @@ namespace ZENROVIO.BLLSM
         /// <param name="IsInStocked">是否已入库</param>
         /// <param name="CurrentInStockedQty">当前入库数量</param>
         public void InStock(DALExecuteArgs args,
-                            CYSAREX.DWPUB.BLL.LargeIdValue SessionID,
-                            CYSAREX.DWPUB.BLL.LargeIdValue InvoiceDetailID,
+                            CYSAREX.DWPUB.BLL.t_BigID SessionID,
+                            CYSAREX.DWPUB.BLL.t_BigID InvoiceDetailID,
                             CYSAREX.DWPUB.BLL.t_Bool IsUnInStock,
                             CYSAREX.DWPUB.BLL.t_Bool IsPartInStock,
                             CYSAREX.DWPUB.BLL.t_Bool IsInStocked,
                             CYSAREX.DWPUB.BLL.t_Qty CurrentInStockedQty)
         {
-            DataTable dataTable = mSMInvoiceDetail.GetSingle(args, new CYSAREX.DWPUB.BLL.LargeIdValue(),
+            DataTable dataTable = mSMInvoiceDetail.GetSingle(args, new CYSAREX.DWPUB.BLL.t_BigID(),
                 InvoiceDetailID);
             // The permission check runs only when the line is found; no row means no check and no
             // exception here.
@@ -49,7 +49,7 @@ namespace ZENROVIO.BLLSM
                 // any data is changed.
                 mSBPermissionCustomerData.CheckOperateType(args,
                     new CYSAREX.DWPUB.BLL.t_nUser(GetOperator(args)),
-                    new CYSAREX.DWPUB.BLL.LargeIdValue(dr["CustomerNCodeID"]),
+                    new CYSAREX.DWPUB.BLL.t_BigID(dr["CustomerNCodeID"]),
                     new CYSAREX.DWPUB.BLL.t_Status((byte)4));
             }
 
@@ -58,11 +58,11 @@ namespace ZENROVIO.BLLSM
             VerifyBillNotModified(mIBLLSMModifyBillHeader, args, InvoiceDetailID);
             this.VerifyBillIsClosed(args, InvoiceDetailID);
 
-            CYSAREX.DWPUB.BLL.LargeIdValue inOutStockType = new CYSAREX.DWPUB.BLL.LargeIdValue();//入库类型
+            CYSAREX.DWPUB.BLL.t_BigID inOutStockType = new CYSAREX.DWPUB.BLL.t_BigID();//入库类型
             CYSAREX.DWPUB.BLL.t_SmallID configType = new CYSAREX.DWPUB.BLL.t_SmallID();
             t_Status Status_t = new t_Status();
             CYSAREX.DWPUB.BLL.t_Qty inStockQty = new CYSAREX.DWPUB.BLL.t_Qty();
-            CYSAREX.DWPUB.BLL.LargeIdValue billID = new CYSAREX.DWPUB.BLL.LargeIdValue();
+            CYSAREX.DWPUB.BLL.t_BigID billID = new CYSAREX.DWPUB.BLL.t_BigID();
             #region 入库类型
             // The stock-in type comes from the "SMInvoiceDetailInOutStockType" configuration entry
             // for this session; it decides whether the status flags below are used at all.
@@ -103,7 +103,7 @@ namespace ZENROVIO.BLLSM
             this.BillAutoComplete(args, billID);//调用结单
             #endregion
             #region 自动刷新订单的类型
-            this.mBLLAutoFlesh.FleshInvDetailByInvDetailID(args, new CYSAREX.DWPUB.BLL.LargeIdValue(), InvoiceDetailID, new CYSAREX.DWPUB.BLL.t_Status((byte)0));
+            this.mBLLAutoFlesh.FleshInvDetailByInvDetailID(args, new CYSAREX.DWPUB.BLL.t_BigID(), InvoiceDetailID, new CYSAREX.DWPUB.BLL.t_Status((byte)0));
             #endregion
         }
         #endregion
@@ -119,16 +119,16 @@ namespace ZENROVIO.BLLSM
         /// <param name="args">数据库参数</param>
         /// <param name="SessionID">SessionID</param>
         /// <param name="InvoiceDetailID"></param>
-        public void UnInStock(DALExecuteArgs args, CYSAREX.DWPUB.BLL.LargeIdValue SessionID,
-                                CYSAREX.DWPUB.BLL.LargeIdValue InvoiceDetailID)
+        public void UnInStock(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID SessionID,
+                                CYSAREX.DWPUB.BLL.t_BigID InvoiceDetailID)
         {
-            CYSAREX.DWPUB.BLL.LargeIdValue InvoiceNo;
+            CYSAREX.DWPUB.BLL.t_BigID InvoiceNo;
 
             VerifyBillNotModified(mIBLLSMModifyBillHeader, args, InvoiceDetailID);
             this.VerifyBillIsClosed(args, InvoiceDetailID);
 
-            InvoiceNo = new CYSAREX.DWPUB.BLL.LargeIdValue();
-            // This lookup passes SessionID, while InStock passes an empty LargeIdValue to
+            InvoiceNo = new CYSAREX.DWPUB.BLL.t_BigID();
+            // This lookup passes SessionID, while InStock passes an empty t_BigID to
             // GetSingle.
             using (DataTable dataTable = mSMInvoiceDetail.GetSingle(args, SessionID,
                     InvoiceDetailID))
@@ -139,7 +139,7 @@ namespace ZENROVIO.BLLSM
                     #region 权限判定
                     this.mSBPermissionCustomerData.CheckOperateType(args,
                             new CYSAREX.DWPUB.BLL.t_nUser(GetOperator(args)),
-                            new CYSAREX.DWPUB.BLL.LargeIdValue(dr3["CustomerNCodeID"]),
+                            new CYSAREX.DWPUB.BLL.t_BigID(dr3["CustomerNCodeID"]),
                             new CYSAREX.DWPUB.BLL.t_Status((byte)4));
                     #endregion
                     // The InvoiceNo column is converted with Convert.ToInt64, so a null value in
@@ -188,7 +188,7 @@ namespace ZENROVIO.BLLSM
 
             // The refresh runs after the transaction and outside it, so it only happens once the
             // cancellation has succeeded.
-            this.mBLLAutoFlesh.FleshInvDetailByInvDetailID(args, new CYSAREX.DWPUB.BLL.LargeIdValue(), InvoiceDetailID, new CYSAREX.DWPUB.BLL.t_Status((byte)0));
+            this.mBLLAutoFlesh.FleshInvDetailByInvDetailID(args, new CYSAREX.DWPUB.BLL.t_BigID(), InvoiceDetailID, new CYSAREX.DWPUB.BLL.t_Status((byte)0));
         }
         #endregion
         #endregion
@@ -199,7 +199,7 @@ namespace ZENROVIO.BLLSM
         /// 根据InvoiceNo取消入库
         /// </summary>
         /// <param name="InvoiceNo">下传订单号</param>
-        public void UnInStockByInvoiceNo(DALExecuteArgs args, CYSAREX.DWPUB.BLL.LargeIdValue SessionID, CYSAREX.DWPUB.BLL.LargeIdValue InvoiceNo)
+        public void UnInStockByInvoiceNo(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID SessionID, CYSAREX.DWPUB.BLL.t_BigID InvoiceNo)
         {
             DBHelper.ExecInTransDelegate execHandle;
 
@@ -211,7 +211,7 @@ namespace ZENROVIO.BLLSM
                     #region 权限判定
                     this.mSBPermissionCustomerData.CheckOperateType(args,
                             new CYSAREX.DWPUB.BLL.t_nUser(GetOperator(args)),
-                            new CYSAREX.DWPUB.BLL.LargeIdValue(dataTable.Rows[0]["CustomerNCodeID"]),
+                            new CYSAREX.DWPUB.BLL.t_BigID(dataTable.Rows[0]["CustomerNCodeID"]),
                             new CYSAREX.DWPUB.BLL.t_Status((byte)4));
                     #endregion
                     // As with the line status, a null or blank InvoiceInStockStatus counts as "0",
@@ -268,8 +268,8 @@ namespace ZENROVIO.BLLSM
         /// <param name="OutStockFactQty"></param>
         public void OutStock(
             DALExecuteArgs args,
-            CYSAREX.DWPUB.BLL.LargeIdValue SessionID,
-            CYSAREX.DWPUB.BLL.LargeIdValue InvoiceDetailID, CYSAREX.DWPUB.BLL.t_Bool IsUnOutStock, CYSAREX.DWPUB.BLL.t_Bool IsPartOutStock,
+            CYSAREX.DWPUB.BLL.t_BigID SessionID,
+            CYSAREX.DWPUB.BLL.t_BigID InvoiceDetailID, CYSAREX.DWPUB.BLL.t_Bool IsUnOutStock, CYSAREX.DWPUB.BLL.t_Bool IsPartOutStock,
             CYSAREX.DWPUB.BLL.t_Bool IsOutStocked, CYSAREX.DWPUB.BLL.t_Qty OutStockFactQty)
         {
            // All outbound work is handed to OutStock_Inner with the arguments unchanged.

@@ -27,7 +27,7 @@ namespace ZENROVIO.BLLSM
     public partial class BLLSMInvoiceDetail : BLLObjectBase, IBLLSMInvoiceDetail
     {
         #region OriginalGenReceivedAmount
-        private void LoadOriginalAmounts(DALExecuteArgs args, LargeIdValue invoiceId)
+        private void LoadOriginalAmounts(DALExecuteArgs args, t_BigID invoiceId)
         {
             DataTable asWHere_InvoiceHeader = null;
             DataRow asRow_InvoiceHeader = null;
@@ -59,13 +59,13 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         public void UpdateParmsOnly(
             DALExecuteArgs args,
-            LargeIdValue SessionID,
+            t_BigID SessionID,
             t_nUser LoginName,
-            LargeIdValue InvoiceNo,
-            LargeIdValue InvoiceDetailID,
-            ref LargeIdValue BOMHeaderID,
-            LargeIdValue BOMDoorHeaderID,
-            LargeIdValue ItemNCodeID,
+            t_BigID InvoiceNo,
+            t_BigID InvoiceDetailID,
+            ref t_BigID BOMHeaderID,
+            t_BigID BOMDoorHeaderID,
+            t_BigID ItemNCodeID,
             t_nDesc Description,
             t_nDesc BOMParmCode,
             t_nDesc BOMDoorParmValue,
@@ -91,7 +91,7 @@ namespace ZENROVIO.BLLSM
             helper.DescD = Description;
             helper.DescE = BOMParmCode;
             helper.DescF = BOMDoorParmValue;
-            helper.TargetValue = default(LargeIdValue);
+            helper.TargetValue = default(t_BigID);
             helper.QtyA = default(t_Qty);
             helper.QtyB = default(t_Qty);
             helper.QtyC = default(t_Qty);
@@ -99,8 +99,8 @@ namespace ZENROVIO.BLLSM
             helper.DescB = default(t_nDesc);
             helper.DescC = default(t_nDesc);
             helper.OutputId = default(t_Qty);
-            helper.OldValue = default(LargeIdValue);
-            helper.ExistingId = default(LargeIdValue);
+            helper.OldValue = default(t_BigID);
+            helper.ExistingId = default(t_BigID);
             // The ID is copied by value into a fresh instance, so the helper keeps the incoming
             // BOM header ID separately from the ref argument that is overwritten below.
             helper.ExistingId.Value = BOMHeaderID.Value;
@@ -121,7 +121,7 @@ namespace ZENROVIO.BLLSM
 
                     // The permission check uses the login from the execution arguments, not the
                     // LoginName parameter. It is tied to the customer on the invoice line.
-                    VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(rowItemInfo["CustomerNCodeID"]), new t_Status(4));
+                    VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(rowItemInfo["CustomerNCodeID"]), new t_Status(4));
 
                     if (rowItemInfo["ItemNCodeID"] != DBNull.Value)
                     {
@@ -175,7 +175,7 @@ namespace ZENROVIO.BLLSM
         /// This works out the billable door quantity from height, width and the item's pricing
         /// method and minimum area.
         /// </summary>
-        public void AutoCalculate(DALExecuteArgs args, LargeIdValue ItemNCodeID,
+        public void AutoCalculate(DALExecuteArgs args, t_BigID ItemNCodeID,
              t_Qty ParmHeightValue,
             t_Qty ParmWidthValue,
             ref t_Qty DoorComputePriceQty

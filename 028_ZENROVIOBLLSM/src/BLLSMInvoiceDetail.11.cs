@@ -36,7 +36,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="InvoiceDetailID"></param>
         /// <param name="AllowProduceTime2"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void AllowProduceBill(DALExecuteArgs args, LargeIdValue InvoiceDetailID, t_DTSmall AllowProduceTime2)
+        public void AllowProduceBill(DALExecuteArgs args, t_BigID InvoiceDetailID, t_DTSmall AllowProduceTime2)
         {
             #region 当调用此方法时，检查是否已经产生生产单号，并不能产生生产单号时，抛出异常
 
@@ -47,7 +47,7 @@ namespace ZENROVIO.BLLSM
                 AllowProduceTime2.Value = DateTime.Now;
             }
 
-            DataTable dataTable = (DataTable)QueryInvoiceDetailsByIds(mSMInvoiceDetail, args, new LargeIdValue(), InvoiceDetailID);
+            DataTable dataTable = (DataTable)QueryInvoiceDetailsByIds(mSMInvoiceDetail, args, new t_BigID(), InvoiceDetailID);
 
             try
             {
@@ -55,7 +55,7 @@ namespace ZENROVIO.BLLSM
                 bool UseBillCodingRule = false;
                 int CodingCreateType = 1;
 
-                DataTable CodingRuleTable = (DataTable)InvokeGetBillCodingRuleHeader(mBDBillCodingRule, args, new LargeIdValue(220L));
+                DataTable CodingRuleTable = (DataTable)InvokeGetBillCodingRuleHeader(mBDBillCodingRule, args, new t_BigID(220L));
 
                 try
                 {
@@ -114,7 +114,7 @@ namespace ZENROVIO.BLLSM
 
             // The production state is refreshed after the release, using an empty header id and
             // status 0.
-            StartAutoFlesh(mBLLAutoFlesh, args, new LargeIdValue(), InvoiceDetailID, new t_Status((byte)0));
+            StartAutoFlesh(mBLLAutoFlesh, args, new t_BigID(), InvoiceDetailID, new t_Status((byte)0));
         }
 
        
@@ -126,7 +126,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="InvoiceNo"></param>
         /// <param name="InvoiceDetailID"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnAllowProduceBill(DALExecuteArgs args, LargeIdValue InvoiceNo, LargeIdValue InvoiceDetailID)
+        public void UnAllowProduceBill(DALExecuteArgs args, t_BigID InvoiceNo, t_BigID InvoiceDetailID)
         {
             #region 根据主单号查询是否优先开账单，优先开账单开【账单】
             // lPreferenceBill is read from the header, but the withdrawal below never uses it.
@@ -160,7 +160,7 @@ namespace ZENROVIO.BLLSM
 
             // The refresh runs after the transaction has committed, so it sees the withdrawn
             // state.
-            StartAutoFlesh(mBLLAutoFlesh, args, new LargeIdValue(), InvoiceDetailID, new t_Status((byte)0));
+            StartAutoFlesh(mBLLAutoFlesh, args, new t_BigID(), InvoiceDetailID, new t_Status((byte)0));
         }
 
         /// <summary>
@@ -179,7 +179,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="OtherOutStockPlanQty"></param>
         /// <param name="OutStockPlanTime"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnOutStockByStep(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceDetailID, t_Qty OutStockPlanQty, t_Qty FramOutStockPlanQty, t_Qty FanOutStockPlanQty, t_Qty GlassOutStockPlanQty, t_Qty BoardOutStockPlanQty, t_Qty WaistOutStockPlanQty, t_Qty FittingOutStockPlanQty, t_Qty OtherOutStockPlanQty, t_DTSmall OutStockPlanTime)
+        public void UnOutStockByStep(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceDetailID, t_Qty OutStockPlanQty, t_Qty FramOutStockPlanQty, t_Qty FanOutStockPlanQty, t_Qty GlassOutStockPlanQty, t_Qty BoardOutStockPlanQty, t_Qty WaistOutStockPlanQty, t_Qty FittingOutStockPlanQty, t_Qty OtherOutStockPlanQty, t_DTSmall OutStockPlanTime)
         {
             #region 事务封装（代码块）
             DBHelper.ExecInTransDelegate postBill = delegate(DALExecuteArgs execArgs)
@@ -212,7 +212,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="OtherOutStockPlanQty"></param>
         /// <param name="OutStockPlanTime"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void OutStock4Simple(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceDetailID, t_Qty OutStockPlanQty, t_Qty FramOutStockPlanQty, t_Qty FanOutStockPlanQty, t_Qty GlassOutStockPlanQty, t_Qty BoardOutStockPlanQty, t_Qty WaistOutStockPlanQty, t_Qty FittingOutStockPlanQty, t_Qty OtherOutStockPlanQty, t_DTSmall OutStockPlanTime)
+        public void OutStock4Simple(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceDetailID, t_Qty OutStockPlanQty, t_Qty FramOutStockPlanQty, t_Qty FanOutStockPlanQty, t_Qty GlassOutStockPlanQty, t_Qty BoardOutStockPlanQty, t_Qty WaistOutStockPlanQty, t_Qty FittingOutStockPlanQty, t_Qty OtherOutStockPlanQty, t_DTSmall OutStockPlanTime)
         {
             #region 事务封装（代码块）
             DBHelper.ExecInTransDelegate postBill = delegate(DALExecuteArgs execArgs)

@@ -19,7 +19,7 @@ namespace ZENROVIO.BLLSM {
         /// 获取门窗洞口独有的信息
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void SMInvoiceDetail_GetWPDoorInfo(DALExecuteArgs args, LargeIdValue InvoiceDetailID, LargeIdValue InvoiceDetailWPDoorInfoID, t_Bool IsReadGlassImage) {
+        public void SMInvoiceDetail_GetWPDoorInfo(DALExecuteArgs args, t_BigID InvoiceDetailID, t_BigID InvoiceDetailWPDoorInfoID, t_Bool IsReadGlassImage) {
             DataTable dt = mSMInvoiceDetail.SMInvoiceDetail_GetWPDoorInfo(args, InvoiceDetailWPDoorInfoID);
             dt.Columns.Add("Door", typeof(DataTable));
             dt.Columns.Add("District", typeof(DataTable));

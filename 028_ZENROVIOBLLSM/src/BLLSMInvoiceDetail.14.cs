@@ -16,7 +16,7 @@ namespace ZENROVIO.BLLSM
 		/// from the header save is used for the detail saves.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SaveSMInvoiceDetailWPDoorInfo(DALExecuteArgs args, LargeIdValue SessionID, t_nUser LoginName, LargeIdValue InvoiceDetailID, ref LargeIdValue InvoiceDetailWPDoorInfoID, t_Table DTWPDoorInfo)
+		public void SaveSMInvoiceDetailWPDoorInfo(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID InvoiceDetailID, ref t_BigID InvoiceDetailWPDoorInfoID, t_Table DTWPDoorInfo)
 		{
 			//保存门窗数据信息
 			if (DTWPDoorInfo.Value == null || DTWPDoorInfo.Value.Rows.Count <= 0)
@@ -29,7 +29,7 @@ namespace ZENROVIO.BLLSM
 			DataRow dr = DTWPDoorInfo.Value.Rows[0];
 			// The fields above the lock-rate flag are wrapped straight from the cell, with DBNull
 			// passed through as it is.
-			LargeIdValue DoorStructSeriesID = new LargeIdValue(dr["DoorStructSeriesID"]);
+			t_BigID DoorStructSeriesID = new t_BigID(dr["DoorStructSeriesID"]);
 			//系列代码
 			t_nDesc WindowHeaderName = new t_nDesc(dr["WindowHeaderName"]);
 			//表头名称
@@ -51,11 +51,11 @@ namespace ZENROVIO.BLLSM
 			//窗内部用颜色代码
 			t_Bool IsWPDoubleColor = new t_Bool(new byte?(Convert.ToByte(dr["IsWPDoubleColor"] == DBNull.Value ? 0 : dr["IsWPDoubleColor"])));
 			//使用双层颜色
-			LargeIdValue WPGlassNCodeID = new LargeIdValue(dr["WPGlassNCodeID"]);
+			t_BigID WPGlassNCodeID = new t_BigID(dr["WPGlassNCodeID"]);
 			//窗用玻璃代号ID
-			LargeIdValue WPOuterGlassNCodeID = new LargeIdValue(dr["WPOuterGlassNCodeID"]);
+			t_BigID WPOuterGlassNCodeID = new t_BigID(dr["WPOuterGlassNCodeID"]);
 			//窗外部用玻璃代号ID
-			LargeIdValue WPInnerGlassNCodeID = new LargeIdValue(dr["WPInnerGlassNCodeID"]);
+			t_BigID WPInnerGlassNCodeID = new t_BigID(dr["WPInnerGlassNCodeID"]);
 			//窗内部用玻璃代号ID
 			t_Status GlassInstallType = new t_Status(dr["GlassInstallType"]);
 			//玻璃安装类型
@@ -95,25 +95,25 @@ namespace ZENROVIO.BLLSM
 			{
 				OuterHeight.SetValueWithObject(Convert.ToDecimal(dr["ComboOuterHeight"]));
 			}
-			LargeIdValue ItemNCodeID = new LargeIdValue();
+			t_BigID ItemNCodeID = new t_BigID();
 			if (dr["ItemNCodeID"].ToString() != "")
 			{
 				ItemNCodeID.SetValueWithObject(Convert.ToInt64(dr["ItemNCodeID"]));
 			}
-			IdValue UOMID = new IdValue();
+			t_ID UOMID = new t_ID();
 			if (dr["UOMID"].ToString() != "")
 			{
 				UOMID.SetValueWithObject(Convert.ToInt32(dr["UOMID"]));
 			}
 			// BOMHeaderID is declared here but filled after BOMDoorHeaderID is declared. Both take
 			// their values only from non-empty cells.
-			LargeIdValue BOMHeaderID = new LargeIdValue();
+			t_BigID BOMHeaderID = new t_BigID();
 			t_Qty InvoiceQty = new t_Qty();
 			if (dr["InvoiceQty"].ToString() != "")
 			{
 				InvoiceQty.SetValueWithObject(Convert.ToDecimal(dr["InvoiceQty"]));
 			}
-			LargeIdValue BOMDoorHeaderID = new LargeIdValue();
+			t_BigID BOMDoorHeaderID = new t_BigID();
 			if (dr["BOMHeaderID"].ToString() != "")
 			{
 				BOMHeaderID.SetValueWithObject(Convert.ToInt64(dr["BOMHeaderID"]));
@@ -122,17 +122,17 @@ namespace ZENROVIO.BLLSM
 			{
 				BOMDoorHeaderID.SetValueWithObject(Convert.ToInt64(dr["BOMDoorHeaderID"]));
 			}
-			LargeIdValue DoorParmGroupHeaderID = new LargeIdValue();
+			t_BigID DoorParmGroupHeaderID = new t_BigID();
 			if (dr["DoorParmGroupHeaderID"].ToString() != "")
 			{
 				DoorParmGroupHeaderID.SetValueWithObject(Convert.ToInt64(dr["DoorParmGroupHeaderID"]));
 			}
-			IdValue SalesUOMID = new IdValue();
+			t_ID SalesUOMID = new t_ID();
 			if (dr["SalesUOMID"].ToString() != "")
 			{
 				SalesUOMID.SetValueWithObject(Convert.ToInt32(dr["SalesUOMID"]));
 			}
-			IdValue SndUOMID = new IdValue();
+			t_ID SndUOMID = new t_ID();
 			if (dr["SndUOMID"].ToString() != "")
 			{
 				SndUOMID.SetValueWithObject(Convert.ToInt32(dr["SndUOMID"]));
@@ -193,8 +193,8 @@ namespace ZENROVIO.BLLSM
 				IsWPSplit.SetValueWithObject(Convert.ToByte(dr["IsWPSplit"]));
 			}
 			t_nDesc GlassDescription = new t_nDesc(dr["GlassDescription"].ToString().Trim());
-			IdValue GlassSpaceWidth = new IdValue(dr["GlassSpaceWidth"]);
-			LargeIdValue FittingItemNCodeID = new LargeIdValue(dr["FittingItemNCodeID"]);
+			t_ID GlassSpaceWidth = new t_ID(dr["GlassSpaceWidth"]);
+			t_BigID FittingItemNCodeID = new t_BigID(dr["FittingItemNCodeID"]);
 			t_nText WindowParmInfo = new t_nText(dr["WindowParmInfo"]);
 			t_nText DoorData = new t_nText();
 			// The null and row-count checks repeat the guard at the top and always pass here. Only
@@ -267,14 +267,14 @@ namespace ZENROVIO.BLLSM
 						// Each drawing is stored as a plane record keyed by a type code ("10" to
 						// "13") with 0 as the last argument. Only the first row of GlassImage is
 						// used.
-						mSMInvoiceDetail.SMInvoiceDetailPlane_Save(args, InvoiceDetailID, new t_nText(imageRow["WindowPic"].ToString()), new t_nDesc("10"), new IdValue(0));
-						mSMInvoiceDetail.SMInvoiceDetailPlane_Save(args, InvoiceDetailID, new t_nText(imageRow["WindowLockPic"].ToString()), new t_nDesc("11"), new IdValue(0));
-						mSMInvoiceDetail.SMInvoiceDetailPlane_Save(args, InvoiceDetailID, new t_nText(imageRow["WindowVerticalViewPic"].ToString()), new t_nDesc("12"), new IdValue(0));
+						mSMInvoiceDetail.SMInvoiceDetailPlane_Save(args, InvoiceDetailID, new t_nText(imageRow["WindowPic"].ToString()), new t_nDesc("10"), new t_ID(0));
+						mSMInvoiceDetail.SMInvoiceDetailPlane_Save(args, InvoiceDetailID, new t_nText(imageRow["WindowLockPic"].ToString()), new t_nDesc("11"), new t_ID(0));
+						mSMInvoiceDetail.SMInvoiceDetailPlane_Save(args, InvoiceDetailID, new t_nText(imageRow["WindowVerticalViewPic"].ToString()), new t_nDesc("12"), new t_ID(0));
 						// The fourth image is optional, so older layouts without this column still
 						// save the other three.
 						if (imageRow.Table.Columns.Contains("WindowAgainstImage"))
 						{
-							mSMInvoiceDetail.SMInvoiceDetailPlane_Save(args, InvoiceDetailID, new t_nText(imageRow["WindowAgainstImage"].ToString()), new t_nDesc("13"), new IdValue(0));
+							mSMInvoiceDetail.SMInvoiceDetailPlane_Save(args, InvoiceDetailID, new t_nText(imageRow["WindowAgainstImage"].ToString()), new t_nDesc("13"), new t_ID(0));
 						}
 					}
 				}

@@ -21,7 +21,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="DTWPDoor"></param>
         /// <param name="DTDistrict"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void SaveSMInvoiceDetailWPDoor(DALExecuteArgs args, LargeIdValue InvoiceDetailID, LargeIdValue InvoiceDetailWPDoorInfoID,
+        public void SaveSMInvoiceDetailWPDoor(DALExecuteArgs args, t_BigID InvoiceDetailID, t_BigID InvoiceDetailWPDoorInfoID,
             t_Table DTWPDoor, t_Table DTDistrict)
         {
             if (DTWPDoor.Value == null)
@@ -39,26 +39,26 @@ namespace ZENROVIO.BLLSM
                 if (DTDistrict.Value == null || DTDistrict.Value.Rows.Count == 0)
                     throw new Exception("窗型信息不全！错误信息：区域列表为0行");
 
-                LargeIdValue TmpBOMDoorStructID;
+                t_BigID TmpBOMDoorStructID;
                 t_nDesc DoorName = new t_nDesc(dr["WPDoorName"].ToString());
-                LargeIdValue ItemNCodeID = new LargeIdValue(dr["ItemNCodeID"]);
+                t_BigID ItemNCodeID = new t_BigID(dr["ItemNCodeID"]);
                 t_Status PushDoorType = new t_Status(dr["PushDoorType"]);
                 t_Qty GaugeH = new t_Qty(dr["GaugeH"]);
                 t_Qty GaugeW = new t_Qty(dr["GaugeW"]);
-                IdValue CornerInstallType = new IdValue();
+                t_ID CornerInstallType = new t_ID();
                 if (dr.Table.Columns.Contains("CornerInstallType"))
-                    CornerInstallType = new IdValue(dr["CornerInstallType"]);
+                    CornerInstallType = new t_ID(dr["CornerInstallType"]);
                 t_nDesc ComboBindDoorName = new t_nDesc();
                 if (dr["ComboBindDoorName"].ToString().TrimEnd() != "")
                     ComboBindDoorName.Value = dr["ComboBindDoorName"].ToString().TrimEnd();
-                LargeIdValue DoorID = new LargeIdValue();
+                t_BigID DoorID = new t_BigID();
                 if (dr["FactorySeriesMaterialID"].ToString() != "")
                     DoorID.Value = Convert.ToInt64(dr["FactorySeriesMaterialID"]);
                 t_Status DoorInstallType = new t_Status();
                 if (DTWPDoor.Value.Columns.Contains("DoorInstallType"))
                     DoorInstallType = new t_Status(dr["DoorInstallType"].ToString() == "" ? (object)null : dr["DoorInstallType"]);
                 mSMInvoiceDetail.SMInvoiceDetailWPDoor_Insert(args, out TmpBOMDoorStructID, InvoiceDetailID,
-                    DoorName, ItemNCodeID, PushDoorType, new LargeIdValue(dr["DoorStructSeriesID"]),
+                    DoorName, ItemNCodeID, PushDoorType, new t_BigID(dr["DoorStructSeriesID"]),
                     InvoiceDetailWPDoorInfoID, ComboBindDoorName, DoorID, GaugeW, GaugeH,
                     CornerInstallType, DoorInstallType);
 
@@ -76,8 +76,8 @@ namespace ZENROVIO.BLLSM
 
             foreach (DataRow dr in DTDistrict.Value.Rows)
             {
-                LargeIdValue districtID;
-                LargeIdValue BOMDoorStructID = new LargeIdValue(dicDoorID[dr["WPDoorName"].ToString()]);
+                t_BigID districtID;
+                t_BigID BOMDoorStructID = new t_BigID(dicDoorID[dr["WPDoorName"].ToString()]);
                 t_nDesc DistrictName = new t_nDesc(dr["WPDistrictName"].ToString());
                 t_Qty districtLength = new t_Qty(dr["DistrictLength"]);
                 t_Qty districtWidth = new t_Qty(dr["DistrictWidth"]);
@@ -90,28 +90,28 @@ namespace ZENROVIO.BLLSM
                 t_Bool isContainAgainstLine = new t_Bool((dr.IsNull("IsContainAgainstLine") ? (object)0 : dr["IsContainAgainstLine"]).ToByteValue());
                 t_Status glassInstallType = new t_Status(dr["GlassInstallType"]);
                 t_Bool isContainLayer = new t_Bool((dr.IsNull("IsContainLayer") ? (object)0 : dr["IsContainLayer"]).ToByteValue());
-                IdValue wpUnitType = new IdValue(dr["WPUnitType"]);
-                LargeIdValue FittingBOMDoorHeaderID = new LargeIdValue(dr["FittingBOMDoorHeaderID"]);
-                LargeIdValue WPInnerGlassNCodeID = new LargeIdValue(dr["WPInnerGlassNCodeID"]);
-                LargeIdValue WPOuterGlassNCodeID = new LargeIdValue(dr["WPOuterGlassNCodeID"]);
-                LargeIdValue WPDoubleGlassNCodeID = new LargeIdValue(dr["WPDoubleGlassNCodeID"]);
-                LargeIdValue fittingPackageProjectID = new LargeIdValue();
+                t_ID wpUnitType = new t_ID(dr["WPUnitType"]);
+                t_BigID FittingBOMDoorHeaderID = new t_BigID(dr["FittingBOMDoorHeaderID"]);
+                t_BigID WPInnerGlassNCodeID = new t_BigID(dr["WPInnerGlassNCodeID"]);
+                t_BigID WPOuterGlassNCodeID = new t_BigID(dr["WPOuterGlassNCodeID"]);
+                t_BigID WPDoubleGlassNCodeID = new t_BigID(dr["WPDoubleGlassNCodeID"]);
+                t_BigID fittingPackageProjectID = new t_BigID();
                 if (dr.Table.Columns.Contains("FittingPackageProjectID"))
-                    fittingPackageProjectID = new LargeIdValue(dr["FittingPackageProjectID"]);
+                    fittingPackageProjectID = new t_BigID(dr["FittingPackageProjectID"]);
                 fittingPackageProjectID.NullIfZero();
-                LargeIdValue fittingPutModeID = new LargeIdValue();
+                t_BigID fittingPutModeID = new t_BigID();
                 if (dr.Table.Columns.Contains("FittingPutModeID"))
-                    fittingPutModeID = new LargeIdValue(dr["FittingPutModeID"]);
-                LargeIdValue fittingPutModePictureID = new LargeIdValue();
+                    fittingPutModeID = new t_BigID(dr["FittingPutModeID"]);
+                t_BigID fittingPutModePictureID = new t_BigID();
                 if (dr.Table.Columns.Contains("FittingPutModePictureID"))
-                    fittingPutModePictureID = new LargeIdValue(dr["FittingPutModePictureID"]);
+                    fittingPutModePictureID = new t_BigID(dr["FittingPutModePictureID"]);
                 t_Bool FittingPackageProjectIsChanged = new t_Bool();
                 if (dr.Table.Columns.Contains("FittingPackageProjectIsChanged"))
                     FittingPackageProjectIsChanged = new t_Bool((dr["FittingPackageProjectIsChanged"] == DBNull.Value ? (object)0 : dr["FittingPackageProjectIsChanged"]).ToByteValue());
                 t_nDesc GlassDescription = new t_nDesc(dr["GlassDescription"].ToString());
-                IdValue GlassSpaceWidth = new IdValue(dr["GlassSpaceWidth"]);
+                t_ID GlassSpaceWidth = new t_ID(dr["GlassSpaceWidth"]);
                 t_Bool IsWPDoubleGlass = new t_Bool();
-                LargeIdValue FittingItemNCodeID = new LargeIdValue(dr["FittingItemNCodeID"]);
+                t_BigID FittingItemNCodeID = new t_BigID(dr["FittingItemNCodeID"]);
                 t_Status ActivityGlassCount = new t_Status(dr["ActivityGlassCount"]);
                 t_Status ActivityGauzeCount = new t_Status(dr["ActivityGauzeCount"]);
                 t_Bool IsFillAluminium = new t_Bool(((dr.Table.Columns.Contains("IsFillAluminium")
@@ -127,18 +127,18 @@ namespace ZENROVIO.BLLSM
                 t_Image WPPutModeSerialize = new t_Image();
                 if (dr.Table.Columns.Contains("WPPutModeSerialize"))
                     WPPutModeSerialize = new t_Image(dr["WPPutModeSerialize"]);
-                LargeIdValue unitProgramMoreID = new LargeIdValue();
+                t_BigID unitProgramMoreID = new t_BigID();
                 if (dr.Table.Columns.Contains("UnitProgramMoreID"))
-                    unitProgramMoreID = new LargeIdValue(dr["UnitProgramMoreID"]);
+                    unitProgramMoreID = new t_BigID(dr["UnitProgramMoreID"]);
                 t_Table DTFitting = new t_Table();
                 if (dr.Table.Columns.Contains("DTFitting"))
                     DTFitting = new t_Table(dr["DTFitting"]);
                 t_Image WPPutModeImg = new t_Image();
                 if (dr.Table.Columns.Contains("WPPutModeImg"))
                     WPPutModeImg = new t_Image(dr["WPPutModeImg"]);
-                IdValue ArcFrameStileCount = new IdValue();
+                t_ID ArcFrameStileCount = new t_ID();
                 if (dr.Table.Columns.Contains("ArcFrameStileCount"))
-                    ArcFrameStileCount = new IdValue(dr["ArcFrameStileCount"]);
+                    ArcFrameStileCount = new t_ID(dr["ArcFrameStileCount"]);
                 t_nDesc WPGlassStyleNCodeName = new t_nDesc();
                 if (dr.Table.Columns.Contains("WPGlassStyleNCodeName"))
                     WPGlassStyleNCodeName.SetValueWithObject(dr["WPGlassStyleNCodeName"]);
@@ -157,11 +157,11 @@ namespace ZENROVIO.BLLSM
                 if (dr.Table.Columns.Contains("DTFan"))
                     DTFan = new t_Table(dr["DTFan"]);
 
-                LargeIdValue DoorFanMaterialSetID = new LargeIdValue();
+                t_BigID DoorFanMaterialSetID = new t_BigID();
                 if (dr.Table.Columns.Contains("DoorFanMaterialSetID"))
-                    DoorFanMaterialSetID = new LargeIdValue(long.Parse(dr["DoorFanMaterialSetID"] == DBNull.Value ? "0" : dr["DoorFanMaterialSetID"].ToString()));
+                    DoorFanMaterialSetID = new t_BigID(long.Parse(dr["DoorFanMaterialSetID"] == DBNull.Value ? "0" : dr["DoorFanMaterialSetID"].ToString()));
                 else
-                    DoorFanMaterialSetID = new LargeIdValue(0L);
+                    DoorFanMaterialSetID = new t_BigID(0L);
 
 
                 ActivityGlassCount.IsNullToZero();
@@ -189,12 +189,12 @@ namespace ZENROVIO.BLLSM
                 if (DTFitting.Value != null)
                     foreach (DataRow dr2 in DTFitting.Value.Rows)
                     {
-                        LargeIdValue FittingInvoiceDetailID;
-                        LargeIdValue ID = new LargeIdValue(dr2["FittingItemNCodeID"]);
+                        t_BigID FittingInvoiceDetailID;
+                        t_BigID ID = new t_BigID(dr2["FittingItemNCodeID"]);
                         decimal ItemQty;
                         decimal.TryParse(dr2["ItemQty"].ToString(), out ItemQty);
                         t_Qty qty = new t_Qty(ItemQty);
-                        LargeIdValue FittingBOMDoorStructID = new LargeIdValue(dr2["BOMDoorStructID"]);
+                        t_BigID FittingBOMDoorStructID = new t_BigID(dr2["BOMDoorStructID"]);
                         t_Bool IsLockFitting;
                         byte ItemIsLockFitting;
                         if (byte.TryParse(dr2["IsLockFitting"].ToString(), out ItemIsLockFitting))
@@ -216,7 +216,7 @@ namespace ZENROVIO.BLLSM
                 {
                     foreach (DataRow dr2 in DTFan.Value.Rows)
                     {
-                        LargeIdValue FanInvoiceDetailID;
+                        t_BigID FanInvoiceDetailID;
                         t_nDesc FanName = new t_nDesc(dr2["FanName"]);
                         //扇宽 
                         t_Float foldingknifewidth = new t_Float(dr2["FanWidth"].ToDecimalValue());

@@ -36,7 +36,7 @@ namespace ZENROVIO.BLLSM
         /// and anything that looks it up by method keeps working.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void BLLSMInvoiceDetail_UpdateDoorPriceAddMinusDesc(DALExecuteArgs args, LargeIdValue InvoiceDetailID)
+        public void BLLSMInvoiceDetail_UpdateDoorPriceAddMinusDesc(DALExecuteArgs args, t_BigID InvoiceDetailID)
         {
             // Builds a single readable description of all surcharge and discount items on one
             // order line and writes it back to that line. With no rows, an empty description is
@@ -184,7 +184,7 @@ namespace ZENROVIO.BLLSM
             return DateTime.Now;
         }
 
-        internal static object QueryInvoiceDetailsByIds(object dal, object args, LargeIdValue firstId, LargeIdValue secondId)
+        internal static object QueryInvoiceDetailsByIds(object dal, object args, t_BigID firstId, t_BigID secondId)
         {
             return ((IDALSMInvoiceDetail)dal).GetSMInvoiceDetailByInvoiceDetailIDFew((DALExecuteArgs)args, firstId, secondId);
         }
@@ -242,12 +242,12 @@ namespace ZENROVIO.BLLSM
             return ((DALExecuteArgs)args).LoginName;
         }
 
-        internal static void VerifyCustomerPermission(object permission, object args, t_nUser user, LargeIdValue customerId, t_Status status)
+        internal static void VerifyCustomerPermission(object permission, object args, t_nUser user, t_BigID customerId, t_Status status)
         {
             ((IBLLSBPermissionCustomerData)permission).VerifyPermissionDirect((DALExecuteArgs)args, user, customerId, status);
         }
 
-        internal static object QueryInvoiceHeader(object dal, object args, LargeIdValue invoiceId)
+        internal static object QueryInvoiceHeader(object dal, object args, t_BigID invoiceId)
         {
             return ((IDALSMInvoiceHeader)dal).GetSMInvoiceHeaderFew((DALExecuteArgs)args, invoiceId);
         }
@@ -274,7 +274,7 @@ namespace ZENROVIO.BLLSM
             return (string)left == (string)right;
         }
 
-        internal static void VerifyBillNotModified(object modifyBill, object args, LargeIdValue billId)
+        internal static void VerifyBillNotModified(object modifyBill, object args, t_BigID billId)
         {
             ((IBLLSMModifyBillHeader)modifyBill).VerifyBillIsModify((DALExecuteArgs)args, billId);
         }
@@ -286,7 +286,7 @@ namespace ZENROVIO.BLLSM
             DBHelper.ExecInTrans((DALExecuteArgs)args, (DBHelper.ExecInTransDelegate)action);
         }
 
-        internal static void StartAutoFlesh(object autoFlesh, object args, LargeIdValue firstId, LargeIdValue secondId, t_Status status)
+        internal static void StartAutoFlesh(object autoFlesh, object args, t_BigID firstId, t_BigID secondId, t_Status status)
         {
             ((IBLLAutoFlesh)autoFlesh).StartReFlesh((DALExecuteArgs)args, firstId, secondId, status);
         }
@@ -301,7 +301,7 @@ namespace ZENROVIO.BLLSM
             return Convert.ToBoolean(value);
         }
 
-        internal static object QueryOutStockDetailByInvoiceDetail(object dal, object args, LargeIdValue firstId, LargeIdValue secondId)
+        internal static object QueryOutStockDetailByInvoiceDetail(object dal, object args, t_BigID firstId, t_BigID secondId)
         {
             return ((IDALSMInvoiceOutStockDetail)dal).DALSMinvoiceOutStockDetail_GetByInvoiceDetailID((DALExecuteArgs)args, firstId, secondId);
         }
@@ -311,17 +311,17 @@ namespace ZENROVIO.BLLSM
             return ((string)text).Trim();
         }
 
-        internal static object QueryInvoiceDetailIdByInvoiceNo(object dal, object args, LargeIdValue firstId, LargeIdValue secondId)
+        internal static object QueryInvoiceDetailIdByInvoiceNo(object dal, object args, t_BigID firstId, t_BigID secondId)
         {
             return ((IDALSMInvoiceDetail)dal).GetSMInvoiceDetailIDByInvoiceNo((DALExecuteArgs)args, firstId, secondId);
         }
 
-        internal static object QueryCodeRuleData(object dal, object args, LargeIdValue id)
+        internal static object QueryCodeRuleData(object dal, object args, t_BigID id)
         {
             return ((IDALSMInvoiceDetail)dal).GetData4CodeRule((DALExecuteArgs)args, id);
         }
 
-        internal static object QueryBillClass(object billCoding, object args, IdValue id)
+        internal static object QueryBillClass(object billCoding, object args, t_ID id)
         {
             return ((IBLLBDBillCoding)billCoding).GetBDBillClass((DALExecuteArgs)args, id);
         }
@@ -331,17 +331,17 @@ namespace ZENROVIO.BLLSM
             return (string)left != (string)right;
         }
 
-        internal static object QueryItemAttrib(object dal, object args, LargeIdValue id)
+        internal static object QueryItemAttrib(object dal, object args, t_BigID id)
         {
             return ((IDALSMInvoiceDetail)dal).GetItemAttrib((DALExecuteArgs)args, id);
         }
 
-        internal static object QueryProductionProcess(object dal, object args, LargeIdValue id)
+        internal static object QueryProductionProcess(object dal, object args, t_BigID id)
         {
             return ((IDALSMInvoiceDetail)dal).GetProductionProcess((DALExecuteArgs)args, id);
         }
 
-        internal static object QueryProductionTask(object dal, object args, LargeIdValue id)
+        internal static object QueryProductionTask(object dal, object args, t_BigID id)
         {
             return ((IDALSMInvoiceDetail)dal).SelectProductionTask((DALExecuteArgs)args, id);
         }
@@ -377,7 +377,7 @@ namespace ZENROVIO.BLLSM
             return ((System.Collections.IEnumerator)enumerator).MoveNext();
         }
 
-        internal static void ExecuteInStock(object dal, object args, LargeIdValue firstId, LargeIdValue secondId, t_Status status, t_Qty qty)
+        internal static void ExecuteInStock(object dal, object args, t_BigID firstId, t_BigID secondId, t_Status status, t_Qty qty)
         {
             ((IDALSMInvoiceDetail)dal).InStock((DALExecuteArgs)args, firstId, secondId, status, qty);
         }
@@ -391,7 +391,7 @@ namespace ZENROVIO.BLLSM
             return Convert.ToInt32((string)text);
         }
 
-        internal static object QueryInvoiceDetailEx(object dal, object args, LargeIdValue id)
+        internal static object QueryInvoiceDetailEx(object dal, object args, t_BigID id)
         {
             return ((IDALSMInvoiceDetailEX)dal).GetSMInvoiceDetailEXFew((DALExecuteArgs)args, id);
         }
@@ -441,32 +441,32 @@ namespace ZENROVIO.BLLSM
             return left >= right;
         }
 
-        internal static void ExecuteOutStockPlan(object dal, object args, LargeIdValue firstId, LargeIdValue secondId, t_Qty qty1, t_Qty qty2, t_Qty qty3, t_Qty qty4, t_Qty qty5, t_Qty qty6, t_Qty qty7, t_Qty qty8, t_DTSmall date)
+        internal static void ExecuteOutStockPlan(object dal, object args, t_BigID firstId, t_BigID secondId, t_Qty qty1, t_Qty qty2, t_Qty qty3, t_Qty qty4, t_Qty qty5, t_Qty qty6, t_Qty qty7, t_Qty qty8, t_DTSmall date)
         {
             ((IDALSMInvoiceDetail)dal).OutStockPlan((DALExecuteArgs)args, firstId, secondId, qty1, qty2, qty3, qty4, qty5, qty6, qty7, qty8, date);
         }
 
-        internal static void ChangeOutStockPlanStatus2(object dal, object args, LargeIdValue id, t_Bool status)
+        internal static void ChangeOutStockPlanStatus2(object dal, object args, t_BigID id, t_Bool status)
         {
             ((IDALSMInvoiceDetail)dal).ChangeOutStockPlanStatus((DALExecuteArgs)args, id, status);
         }
 
-        internal static void ExecuteOutStockFact(object dal, object args, LargeIdValue firstId, LargeIdValue secondId, t_Qty qty1, t_Qty qty2, t_Qty qty3, t_Qty qty4, t_Qty qty5, t_Qty qty6, t_Qty qty7, t_Qty qty8, t_DTSmall date)
+        internal static void ExecuteOutStockFact(object dal, object args, t_BigID firstId, t_BigID secondId, t_Qty qty1, t_Qty qty2, t_Qty qty3, t_Qty qty4, t_Qty qty5, t_Qty qty6, t_Qty qty7, t_Qty qty8, t_DTSmall date)
         {
             ((IDALSMInvoiceDetail)dal).OutStockFact((DALExecuteArgs)args, firstId, secondId, qty1, qty2, qty3, qty4, qty5, qty6, qty7, qty8, date);
         }
 
-        internal static void UndoOutStock(object dal, object args, LargeIdValue firstId, LargeIdValue secondId)
+        internal static void UndoOutStock(object dal, object args, t_BigID firstId, t_BigID secondId)
         {
             ((IDALSMInvoiceDetail)dal).UnOutStock((DALExecuteArgs)args, firstId, secondId);
         }
 
-        internal static void UndoOutStockPlan(object dal, object args, LargeIdValue id, IdValue id1, IdValue id2, IdValue id3, IdValue id4, IdValue id5, IdValue id6, IdValue id7)
+        internal static void UndoOutStockPlan(object dal, object args, t_BigID id, t_ID id1, t_ID id2, t_ID id3, t_ID id4, t_ID id5, t_ID id6, t_ID id7)
         {
             ((IDALSMInvoiceDetail)dal).UnOutStockPlan((DALExecuteArgs)args, id, id1, id2, id3, id4, id5, id6, id7);
         }
 
-        internal static void UndoOutStockFact(object dal, object args, LargeIdValue id, IdValue id1, IdValue id2, IdValue id3, IdValue id4, IdValue id5, IdValue id6, IdValue id7)
+        internal static void UndoOutStockFact(object dal, object args, t_BigID id, t_ID id1, t_ID id2, t_ID id3, t_ID id4, t_ID id5, t_ID id6, t_ID id7)
         {
             ((IDALSMInvoiceDetail)dal).UnOutStockFact((DALExecuteArgs)args, id, id1, id2, id3, id4, id5, id6, id7);
         }
@@ -479,22 +479,22 @@ namespace ZENROVIO.BLLSM
             return value;
         }
 
-        internal static void CorrectOutStockQty(object dal, object args, LargeIdValue id, t_Qty qty1, t_Qty qty2)
+        internal static void CorrectOutStockQty(object dal, object args, t_BigID id, t_Qty qty1, t_Qty qty2)
         {
             ((IDALSMInvoiceDetail)dal).SMInvoiceDetail_CorrectOutStockQty((DALExecuteArgs)args, id, qty1, qty2);
         }
 
-        internal static void InsertErrorSnData(object dal, object args, LargeIdValue id, t_Qty qty1, t_Qty qty2, t_Qty qty3, t_Qty qty4)
+        internal static void InsertErrorSnData(object dal, object args, t_BigID id, t_Qty qty1, t_Qty qty2, t_Qty qty3, t_Qty qty4)
         {
             ((IDALSMInvoiceDetail)dal).SMInvoiceDetail_InsertErrorSNData((DALExecuteArgs)args, id, qty1, qty2, qty3, qty4);
         }
 
-        internal static object QueryInvoiceDetailExField(object dal, object args, LargeIdValue id)
+        internal static object QueryInvoiceDetailExField(object dal, object args, t_BigID id)
         {
             return ((IDALSMInvoiceDetailEX)dal).DALSMInvoiceDetailEX_GetSMInvoiceDetailEXFewField((DALExecuteArgs)args, id);
         }
 
-        internal static object QueryInvoiceDetailFieldById(object dal, object args, LargeIdValue firstId, LargeIdValue secondId)
+        internal static object QueryInvoiceDetailFieldById(object dal, object args, t_BigID firstId, t_BigID secondId)
         {
             return ((IDALSMInvoiceDetail)dal).DALSMInvoiceDetail_GetSMInvoiceDetailFewFieldByInvoiceDetailID((DALExecuteArgs)args, firstId, secondId);
         }
@@ -516,22 +516,22 @@ namespace ZENROVIO.BLLSM
             return left / right;
         }
 
-        internal static object QueryMmItemBase(object dal, object args, LargeIdValue id)
+        internal static object QueryMmItemBase(object dal, object args, t_BigID id)
         {
             return ((IDALSMInvoiceDetail)dal).GetMMItemBase((DALExecuteArgs)args, id);
         }
 
-        internal static object QueryInvoiceHeaderDetail(object dal, object args, LargeIdValue firstId, LargeIdValue secondId)
+        internal static object QueryInvoiceHeaderDetail(object dal, object args, t_BigID firstId, t_BigID secondId)
         {
             return ((IDALSMInvoiceDetail)dal).GetSMInvoiceHeaderDetailFew((DALExecuteArgs)args, firstId, secondId);
         }
 
-        internal static object QueryBomDoorHeader(object dal, object args, LargeIdValue id)
+        internal static object QueryBomDoorHeader(object dal, object args, t_BigID id)
         {
             return ((IDALSMInvoiceDetail)dal).GetMMBOMDoorHeaderFew((DALExecuteArgs)args, id);
         }
 
-        internal static bool HasAppOrder(object dal, object args, LargeIdValue id)
+        internal static bool HasAppOrder(object dal, object args, t_BigID id)
         {
             return ((IDALSMInvoiceDetail)dal).SMInvoiceDetail_ExistsAppOrder((DALExecuteArgs)args, id);
         }

@@ -26,7 +26,7 @@ namespace ZENROVIO.BLLSM
 
 				InvoiceDetailOwner.BillAutoComplete(o, BillId);
 
-				RegisterControl.OrderFollowManager.OrderFollowAction(o, CurrentActionType.UnArrangeBill, BillId, default(LargeIdValue));
+				RegisterControl.OrderFollowManager.OrderFollowAction(o, CurrentActionType.UnArrangeBill, BillId, default(t_BigID));
 
 				// BillAutoComplete runs again after the order follow-up so completion reflects any
 				// change that step makes.
@@ -40,10 +40,10 @@ namespace ZENROVIO.BLLSM
 		private sealed class DetailRowsContext
 		{
 			public DataTable DetailTable;
-			public LargeIdValue InvoiceNo;
+			public t_BigID InvoiceNo;
 			public t_nUser OperatorId;
-			public LargeIdValue InvoiceDetailId;
-			public LargeIdValue BillId;
+			public t_BigID InvoiceDetailId;
+			public t_BigID BillId;
 			public BLLSMInvoiceDetail InvoiceDetailOwner;
 
 			/// <summary>
@@ -57,7 +57,7 @@ namespace ZENROVIO.BLLSM
 				{
 					DataRow dr = DetailTable.Rows[i];
 
-					LargeIdValue DetailID = default(LargeIdValue);
+					t_BigID DetailID = default(t_BigID);
 					// Each row must hold a convertible InvoiceDetailID; a DBNull value makes
 					// Convert.ToInt64 throw and stops the loop.
 					DetailID.Value = Convert.ToInt64(dr["InvoiceDetailID"]);
@@ -68,7 +68,7 @@ namespace ZENROVIO.BLLSM
 					// goes last.
 					InvoiceDetailOwner.mSMInvoiceDetail.UnPlanned(o, InvoiceNo, OperatorId, InvoiceDetailId, DetailID);	// 更新上游引用表信息(反操作)
 
-					InvoiceDetailOwner.mBLLAutoFlesh.StartReFlesh(o, default(LargeIdValue), DetailID, new t_Status((byte)0));	// 重写钩稽信息
+					InvoiceDetailOwner.mBLLAutoFlesh.StartReFlesh(o, default(t_BigID), DetailID, new t_Status((byte)0));	// 重写钩稽信息
 				}
 
 				// Completion is refreshed once, after every row is processed; an empty table skips
@@ -82,13 +82,13 @@ namespace ZENROVIO.BLLSM
 		/// </summary>
 		private sealed class CustomBrandState
 		{
-			public LargeIdValue InvoiceDetailId;
+			public t_BigID InvoiceDetailId;
 			public t_Table PrimaryTable;
 			public t_Table SecondaryTable;
 			public t_Desc CodingDescription;
 			public t_nDesc Coding;
 			public t_nDesc CodingPrefix;
-			public LargeIdValue DetailIndexId;
+			public t_BigID DetailIndexId;
 			public BLLSMInvoiceDetail InvoiceDetailOwner;
 
 			/// <summary>
@@ -98,7 +98,7 @@ namespace ZENROVIO.BLLSM
 			internal void GenerateDetailCoding(DALExecuteArgs o)
 			{
 				t_Bool CodingState = default(t_Bool);
-				InvoiceDetailOwner.mBDBillCodingRule.CreateBillCoding_New(o, new LargeIdValue(220L), InvoiceDetailId, PrimaryTable, SecondaryTable, CodingDescription, ref Coding, new t_Bool((byte)1), ref CodingState);
+				InvoiceDetailOwner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID(220L), InvoiceDetailId, PrimaryTable, SecondaryTable, CodingDescription, ref Coding, new t_Bool((byte)1), ref CodingState);
 				// Coding is normalised so the emptiness test below works when the rule leaves it
 				// null; a code of only trailing spaces counts as empty.
 				Coding.IsNullToEmpty();
@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLSM
 
 				// Numbering starts at 1 and climbs until a code is free, so the loop only ends
 				// once VerfiyDetailCodingIsExists returns false.
-				IdValue IndexNO = new IdValue(0);
+				t_ID IndexNO = new t_ID(0);
 				bool IsExists;
 				do
 				{
@@ -149,7 +149,7 @@ namespace ZENROVIO.BLLSM
 		/// </summary>
 		private sealed partial class InvoiceDetailContext
 		{
-			public LargeIdValue HeaderId;
+			public t_BigID HeaderId;
 			public DataTable DetailsTable;
 			public t_Qty Attrib1Quantity;
 			public t_Qty Attrib2Quantity;
@@ -159,16 +159,16 @@ namespace ZENROVIO.BLLSM
 			public t_nDesc Attrib6Description;
 			public t_nDesc LotDescription;
 			public DataTable SourceTable;
-			public LargeIdValue RouteId;
+			public t_BigID RouteId;
 			public t_Qty ProductionQuantity;
-			public LargeIdValue TaskRecordId;
-			public LargeIdValue LocationId;
+			public t_BigID TaskRecordId;
+			public t_BigID LocationId;
 			public t_DTSmall CreatedDate;
 			public t_nDesc Label;
-			public LargeIdValue ItemId;
-			public IdValue IndexId;
-			public LargeIdValue ReferenceId;
-			public LargeIdValue ParentId;
+			public t_BigID ItemId;
+			public t_ID IndexId;
+			public t_BigID ReferenceId;
+			public t_BigID ParentId;
 			public BLLSMInvoiceDetail InvoiceDetailOwner;
 		}
 	}

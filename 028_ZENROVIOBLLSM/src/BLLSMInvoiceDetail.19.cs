@@ -52,7 +52,7 @@ namespace ZENROVIO.BLLSM
                 if (SourceTable != null && SourceTable.Rows.Count > 0)
                 {
                     // The route is taken from the first routing row only.
-                    RouteId = new LargeIdValue(SourceTable.Rows[0]["RouteNCodeID"]);
+                    RouteId = new t_BigID(SourceTable.Rows[0]["RouteNCodeID"]);
                 }
                 // Convert.ToInt32 rounds a fractional quantity to the nearest integer, with halves
                 // going to even. One task of quantity 1 is created per unit, numbered OutTaskNo_1
@@ -73,14 +73,14 @@ namespace ZENROVIO.BLLSM
                     DateTime _now = DateTime.Now;
                     foreach (DataRowView row in sortedDataView)
                     {
-                        LargeIdValue ProcessID = new LargeIdValue();
+                        t_BigID ProcessID = new t_BigID();
                         t_Status WorkProcedureType = new t_Status(row["WorkProcedureType"]);
-                        LargeIdValue WorkTeamID = new LargeIdValue(row["WorkTeamNCodeID"]);
+                        t_BigID WorkTeamID = new t_BigID(row["WorkTeamNCodeID"]);
                         // Integer division, so the per-unit rate is truncated, e.g.
                         // WorkProcedureQty 10 with ProductionQuantity 4 gives 2. The loop only
                         // runs when ProductionQuantity converts to at least 1, so this never
                         // divides by zero.
-                        IdValue ConversionRate = new IdValue(Convert.ToInt32(row["WorkProcedureQty"]) / Convert.ToInt32(ProductionQuantity.Value));
+                        t_ID ConversionRate = new t_ID(Convert.ToInt32(row["WorkProcedureQty"]) / Convert.ToInt32(ProductionQuantity.Value));
                         int _seq = row["WorkProcedureSeq"] == System.DBNull.Value ? 0 : Convert.ToInt32(row["WorkProcedureSeq"]);
                         DateTime now;
                         DateTime WorkProDate;
@@ -108,11 +108,11 @@ namespace ZENROVIO.BLLSM
                             interval = _seq;
                             _now = _now < WorkProDate ? WorkProDate : _now;
                         }
-                        InvoiceDetailOwner.mDALPTProductionProcess.PTProductionProcess_Insert(o, out ProcessID, HeaderId, new LargeIdValue(row["WorkProcedureNCodeID"]),
-                           new LargeIdValue(), new t_DTSmall(now), new t_DTSmall(WorkProDate), new t_DTSmall(),
-                           new IdValue(0), new t_Bool((byte)0), new t_nDesc(""), new t_Status((byte)0), new IdValue(0), new t_nDesc(""),
-                           new t_Status((byte)0), new IdValue(sequence), new IdValue(0), new t_DTSmall(), new IdValue(1), ConversionRate, new t_DTSmall(), new t_DTSmall(),
-                           new IdValue(0), new IdValue(0), new IdValue(0), WorkProcedureType, WorkTeamID, new LargeIdValue(TaskRecordId.Value), new IdValue(0));
+                        InvoiceDetailOwner.mDALPTProductionProcess.PTProductionProcess_Insert(o, out ProcessID, HeaderId, new t_BigID(row["WorkProcedureNCodeID"]),
+                           new t_BigID(), new t_DTSmall(now), new t_DTSmall(WorkProDate), new t_DTSmall(),
+                           new t_ID(0), new t_Bool((byte)0), new t_nDesc(""), new t_Status((byte)0), new t_ID(0), new t_nDesc(""),
+                           new t_Status((byte)0), new t_ID(sequence), new t_ID(0), new t_DTSmall(), new t_ID(1), ConversionRate, new t_DTSmall(), new t_DTSmall(),
+                           new t_ID(0), new t_ID(0), new t_ID(0), WorkProcedureType, WorkTeamID, new t_BigID(TaskRecordId.Value), new t_ID(0));
                         sequence++;
                     }
                 }
@@ -124,7 +124,7 @@ namespace ZENROVIO.BLLSM
         private sealed class TaskDeleteContext
         {
             public string TaskCode;
-            public LargeIdValue TaskId;
+            public t_BigID TaskId;
             public BLLSMInvoiceDetail Owner;
 
             /// <summary>
@@ -150,9 +150,9 @@ namespace ZENROVIO.BLLSM
         #region UnOutStockByInvoiceDetailID
         private sealed class StockReversalContext
         {
-            public LargeIdValue OutStockId;
-            public LargeIdValue InvoiceDetailId;
-            public LargeIdValue BillId;
+            public t_BigID OutStockId;
+            public t_BigID InvoiceDetailId;
+            public t_BigID BillId;
             public BLLSMInvoiceDetail Owner;
 
             /// <summary>
@@ -176,8 +176,8 @@ namespace ZENROVIO.BLLSM
         private sealed class ProcessReversalContext
         {
             public DataTable DetailTable;
-            public LargeIdValue BillId;
-            public LargeIdValue BillHeaderId;
+            public t_BigID BillId;
+            public t_BigID BillHeaderId;
             public BLLSMInvoiceDetail Owner;
 
             /// <summary>
@@ -196,7 +196,7 @@ namespace ZENROVIO.BLLSM
                     for (int i = 0; i < count; i++)
                     {
                         DataRow row = DetailTable.Rows[i];
-                        LargeIdValue InvoiceDetailID = new LargeIdValue();
+                        t_BigID InvoiceDetailID = new t_BigID();
                         InvoiceDetailID.Value = Convert.ToInt64(row["InvoiceDetailID"]);
                         // Each line is checked for changes before its stock is reversed. An
                         // exception here stops the loop, leaving later lines untouched within this
@@ -204,7 +204,7 @@ namespace ZENROVIO.BLLSM
                         Owner.mIBLLSMModifyBillHeader.VerifyBillIsModify(o, InvoiceDetailID);
                         Owner.mSMInvoiceDetail.UnOutStock(o, BillId, InvoiceDetailID);
                         Owner.mSMInvoiceDetail.UnInStock(o, BillId, InvoiceDetailID);
-                        Owner.mBLLAutoFlesh.StartReFlesh(o, new LargeIdValue(), InvoiceDetailID, new t_Status((byte)0));
+                        Owner.mBLLAutoFlesh.StartReFlesh(o, new t_BigID(), InvoiceDetailID, new t_Status((byte)0));
                     }
                     // Completion is recalculated once, after every line has been reversed.
                     Owner.BillAutoComplete(o, BillHeaderId);

@@ -16,13 +16,13 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed class OutStockState
         {
-            public PUB.LargeIdValue DetailId;
-            public PUB.LargeIdValue PlanId;
+            public PUB.t_BigID DetailId;
+            public PUB.t_BigID PlanId;
             public PUB.t_Status DetailStatus;
             public PUB.t_Qty DetailQty;
             public PUB.t_Status PlanStatus;
             public PUB.t_Qty PlanQty;
-            public PUB.LargeIdValue AutoCompleteId;
+            public PUB.t_BigID AutoCompleteId;
             public long PlanIdValue;
             public long HeaderId;
             public decimal PlanQtyValue;
@@ -45,13 +45,13 @@ namespace ZENROVIO.BLLSM
                 if (PlanIdValue <= 0 || HeaderId <= 0)
                     return;
 
-                detail.OutStock(eArgs, DetailId, new PUB.LargeIdValue(PlanIdValue), DetailStatus, DetailQty, PlanStatus, new PUB.t_Qty(PlanQtyValue));
+                detail.OutStock(eArgs, DetailId, new PUB.t_BigID(PlanIdValue), DetailStatus, DetailQty, PlanStatus, new PUB.t_Qty(PlanQtyValue));
 
                 // The header's complete flag stays 0 unless both dispatch and in-stock status read
                 // "2"; a missing row or a DBNull in either column also leaves it 0.
                 object complete = 0;
                 IDALSM.IDALSMInvoiceHeader header = (IDALSM.IDALSMInvoiceHeader)Owner.mSMInvoiceHeader;
-                DataTable headerTable = header.GetSMInvoiceHeaderFew(eArgs, new PUB.LargeIdValue(HeaderId));
+                DataTable headerTable = header.GetSMInvoiceHeaderFew(eArgs, new PUB.t_BigID(HeaderId));
                 if (headerTable.Rows.Count > 0
                     && headerTable.Rows[0]["InvoiceDispatchStatus"] != DBNull.Value
                     && headerTable.Rows[0]["InvoiceDispatchStatus"].ToString().Trim() == "2"
@@ -63,7 +63,7 @@ namespace ZENROVIO.BLLSM
 
                 // This call uses the stored ExecuteArgs, not the eArgs parameter, so it can run
                 // under different arguments from the postings above.
-                header.AutoComplete(ExecuteArgs, new PUB.LargeIdValue(HeaderId), new PUB.t_Bool(complete));
+                header.AutoComplete(ExecuteArgs, new PUB.t_BigID(HeaderId), new PUB.t_Bool(complete));
             }
         }
 
@@ -77,7 +77,7 @@ namespace ZENROVIO.BLLSM
             public PUB.t_Qty BoardPlanQty;
             public PUB.t_Qty FittingPlanQty;
             public PUB.t_Qty OtherPlanQty;
-            public PUB.LargeIdValue BillId;
+            public PUB.t_BigID BillId;
             public BLLSMInvoiceDetail Owner;
         }
 
@@ -126,11 +126,11 @@ namespace ZENROVIO.BLLSM
 
                 // The plan is recorded with the capped figures first, so the read-back below
                 // returns the stored totals.
-                PlanState.Owner.OutStockPlan(eArgs, default(PUB.LargeIdValue), PlanState.BillId, PlanState.TotalPlanQty, PlanState.FramPlanQty, PlanState.FanPlanQty, PlanState.GlassPlanQty, PlanState.BoardPlanQty, PlanState.WaistPlanQty, PlanState.FittingPlanQty, PlanState.OtherPlanQty, new PUB.t_DTSmall(DateTime.Now));
+                PlanState.Owner.OutStockPlan(eArgs, default(PUB.t_BigID), PlanState.BillId, PlanState.TotalPlanQty, PlanState.FramPlanQty, PlanState.FanPlanQty, PlanState.GlassPlanQty, PlanState.BoardPlanQty, PlanState.WaistPlanQty, PlanState.FittingPlanQty, PlanState.OtherPlanQty, new PUB.t_DTSmall(DateTime.Now));
 
                 IDALSM.IDALSMInvoiceDetail detail = (IDALSM.IDALSMInvoiceDetail)PlanState.Owner.mSMInvoiceDetail;
 
-                using (DataTable detailTable = detail.GetSMInvoiceDetailByInvoiceDetailIDFew(eArgs, default(PUB.LargeIdValue), PlanState.BillId))
+                using (DataTable detailTable = detail.GetSMInvoiceDetailByInvoiceDetailIDFew(eArgs, default(PUB.t_BigID), PlanState.BillId))
                 {
                     if (detailTable.Rows.Count > 0)
                     {
@@ -159,16 +159,16 @@ namespace ZENROVIO.BLLSM
                     }
                 }
 
-                PlanState.Owner.OutStockFact(eArgs, default(PUB.LargeIdValue), PlanState.BillId, PlanState.TotalPlanQty, PlanState.FramPlanQty, PlanState.FanPlanQty, PlanState.GlassPlanQty, PlanState.BoardPlanQty, PlanState.WaistPlanQty, PlanState.FittingPlanQty, PlanState.OtherPlanQty, new PUB.t_DTSmall(DateTime.Now));
+                PlanState.Owner.OutStockFact(eArgs, default(PUB.t_BigID), PlanState.BillId, PlanState.TotalPlanQty, PlanState.FramPlanQty, PlanState.FanPlanQty, PlanState.GlassPlanQty, PlanState.BoardPlanQty, PlanState.WaistPlanQty, PlanState.FittingPlanQty, PlanState.OtherPlanQty, new PUB.t_DTSmall(DateTime.Now));
 
-                using (DataTable factTable = detail.GetSMInvoiceDetailByInvoiceDetailIDFew(eArgs, default(PUB.LargeIdValue), PlanState.BillId))
+                using (DataTable factTable = detail.GetSMInvoiceDetailByInvoiceDetailIDFew(eArgs, default(PUB.t_BigID), PlanState.BillId))
                 {
                     if (factTable.Rows.Count > 0)
                     {
                         // The actual quantity is read again after OutStockFact so that OutStock
                         // receives the stored figure.
                         PUB.t_Qty factQty = new PUB.t_Qty(factTable.Rows[0]["OutStockFactQty"]);
-                        PlanState.Owner.OutStock(eArgs, default(PUB.LargeIdValue), PlanState.BillId, new PUB.t_Bool((byte)0), new PUB.t_Bool((byte)0), new PUB.t_Bool((byte)0), factQty);
+                        PlanState.Owner.OutStock(eArgs, default(PUB.t_BigID), PlanState.BillId, new PUB.t_Bool((byte)0), new PUB.t_Bool((byte)0), new PUB.t_Bool((byte)0), factQty);
                     }
                 }
             }

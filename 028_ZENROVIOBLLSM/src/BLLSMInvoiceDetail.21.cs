@@ -25,7 +25,7 @@ namespace ZENROVIO.BLLSM
                 if (BigId1.Value.HasValue)
                 {
                     Owner.mMMBOMHeader.Insert(o, BigId2, UserId, ref BigId3, BigId4, ref Qty1, ref Qty2, ref Qty3, ref Desc1, ref Desc2, ref Desc3,
-                        new t_nDesc(""), Desc4, Desc5, default(LargeIdValue), BigId1, out Qty4);
+                        new t_nDesc(""), Desc4, Desc5, default(t_BigID), BigId1, out Qty4);
 
                     int manualChangePrice = 0;
                     decimal originalQty = 0;
@@ -296,19 +296,19 @@ namespace ZENROVIO.BLLSM
                         int sequence = 0;
                         foreach (DataRow row in workProcedures.Value.Rows)
                         {
-                            LargeIdValue processID = default(LargeIdValue);
+                            t_BigID processID = default(t_BigID);
                             t_Status procedureType = new t_Status(row["WorkProcedureType"]);
-                            LargeIdValue workTeamID = new LargeIdValue(row["WorkTeamNCodeID"]);
-                            productionProcess.Insert(o, ref processID, BigId8, new LargeIdValue(row["WorkProcedureNCodeID"]), default(LargeIdValue),
-                                default(t_DTSmall), default(t_DTSmall), default(t_DTSmall), new IdValue(0), new t_Bool((byte)0), new t_nDesc(""),
-                                new t_Status((byte)0), new IdValue(0), new t_nDesc(""), new t_Status((byte)0), new IdValue(sequence), new IdValue(0),
-                                default(t_DTSmall), new IdValue(DecimalToInt(Qty7.Value.Value)), new IdValue(Qty7.Value * 1m),
-                                default(t_DTSmall), default(t_DTSmall), new IdValue(0), new IdValue(0), new IdValue(0), procedureType, workTeamID);
+                            t_BigID workTeamID = new t_BigID(row["WorkTeamNCodeID"]);
+                            productionProcess.Insert(o, ref processID, BigId8, new t_BigID(row["WorkProcedureNCodeID"]), default(t_BigID),
+                                default(t_DTSmall), default(t_DTSmall), default(t_DTSmall), new t_ID(0), new t_Bool((byte)0), new t_nDesc(""),
+                                new t_Status((byte)0), new t_ID(0), new t_nDesc(""), new t_Status((byte)0), new t_ID(sequence), new t_ID(0),
+                                default(t_DTSmall), new t_ID(DecimalToInt(Qty7.Value.Value)), new t_ID(Qty7.Value * 1m),
+                                default(t_DTSmall), default(t_DTSmall), new t_ID(0), new t_ID(0), new t_ID(0), procedureType, workTeamID);
                             sequence++;
                         }
                     }
 
-                    Owner.mBDBillCodingRule.CreateBillCoding_New(o, new LargeIdValue(220L), BigId8, Table2, Table3, Desc9, ref Desc7, new t_Bool((byte)0), ref codingFlag);
+                    Owner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID(220L), BigId8, Table2, Table3, Desc9, ref Desc7, new t_Bool((byte)0), ref codingFlag);
                     // If no bill code came from either rule, a fallback is made from Desc10 plus a
                     // running index. The loop bumps Id2 until the code is unused on other details.
                     // For example, Id2 4 gives "X_05" and Id2 12 gives "X_12".
@@ -342,10 +342,10 @@ namespace ZENROVIO.BLLSM
                     {
                         // Each key's existing parameter list is deleted before its rows are
                         // inserted, so saving again replaces the list rather than duplicating it.
-                        MMBOMHeaderParmValueListDelete(Owner.mSMInvoiceDetail, o, BigId3, new LargeIdValue((long)pair.Key));
+                        MMBOMHeaderParmValueListDelete(Owner.mSMInvoiceDetail, o, BigId3, new t_BigID((long)pair.Key));
                         foreach (DataRow row in pair.Value.Rows)
                         {
-                            LargeIdValue itemID = new LargeIdValue(row["NCodeItemID"]);
+                            t_BigID itemID = new t_BigID(row["NCodeItemID"]);
                             t_Qty pureQty = new t_Qty(row["PureQty"]);
                             t_Qty sndPureQty = new t_Qty(row["SndPureQty"]);
                             t_Price price = new t_Price(row["Price"]);
@@ -356,8 +356,8 @@ namespace ZENROVIO.BLLSM
                             t_nDesc itemAttrib4 = new t_nDesc(row["ItemAttrib4"]);
                             t_nDesc itemAttrib5 = new t_nDesc(row["ItemAttrib5"]);
                             t_nDesc itemAttrib6 = new t_nDesc(row["ItemAttrib6"]);
-                            LargeIdValue doorStructID = new LargeIdValue(row["BOMDoorStructID"]);
-                            MMBOMHeaderParmValueListInsert(Owner.mSMInvoiceDetail, o, BigId3, new LargeIdValue((long)pair.Key), itemID, doorStructID,
+                            t_BigID doorStructID = new t_BigID(row["BOMDoorStructID"]);
+                            MMBOMHeaderParmValueListInsert(Owner.mSMInvoiceDetail, o, BigId3, new t_BigID((long)pair.Key), itemID, doorStructID,
                                 pureQty, price, description, sndPureQty, itemAttrib1, itemAttrib2, itemAttrib3, itemAttrib4, itemAttrib5, itemAttrib6);
                         }
                     }
@@ -373,7 +373,7 @@ namespace ZENROVIO.BLLSM
                         // same quantity is then deducted from the invoice side.
                         UpdateFinishProductUsedQty(Owner.mSMInvoiceDetailEX, o, BigId13, Qty7);
                         DeductInvoiceQty2(Owner.mSMInvoiceDetail, o, BigId13, Qty7, BigId8, BigId7);
-                        CopyMMBOMDoorDetailCustomer2(Owner.mSMInvoiceDetail, o, BigId3, new LargeIdValue(bomHeaderID));
+                        CopyMMBOMDoorDetailCustomer2(Owner.mSMInvoiceDetail, o, BigId3, new t_BigID(bomHeaderID));
                     }
                 }
 

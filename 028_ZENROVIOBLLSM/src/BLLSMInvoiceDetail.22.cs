@@ -20,7 +20,7 @@ namespace ZENROVIO.BLLSM
         /// Delegates to the invoice header data layer so the header total is recomputed for one
         /// invoice; callers pass the same args so the work shares their connection and transaction.
         /// </summary>
-        public void UpdateHeaderAmount(DALExecuteArgs args, LargeIdValue InvoiceID)
+        public void UpdateHeaderAmount(DALExecuteArgs args, t_BigID InvoiceID)
         {
             IDALSMInvoiceHeader DALSMInvoiceHeader = DALFactorySMServer.GetDALSMInvoiceHeader();
 
@@ -36,7 +36,7 @@ namespace ZENROVIO.BLLSM
         /// Copies door information from a WP invoice detail line onto an SM invoice detail line;
         /// the SM line is the target and the WP line the source.
         /// </summary>
-        public void UpdateWPDoorInfo(DALExecuteArgs args, LargeIdValue SMInvoiceDetailID, LargeIdValue WPInvoiceDetailID)
+        public void UpdateWPDoorInfo(DALExecuteArgs args, t_BigID SMInvoiceDetailID, t_BigID WPInvoiceDetailID)
         {
             IDALSMInvoiceDetail DALSMInvoiceDetail = DALFactorySMServer.GetDALSMInvoiceDetail();
 
@@ -51,7 +51,7 @@ namespace ZENROVIO.BLLSM
         /// Returns whether the given coding is already used by a detail line of this invoice, so a
         /// caller can reject a duplicate before calling UpdateDetailCoding.
         /// </summary>
-        public t_Bool VerfiyDetailCodingIsExists(DALExecuteArgs args, LargeIdValue InvoiceID, t_Desc Coding)
+        public t_Bool VerfiyDetailCodingIsExists(DALExecuteArgs args, t_BigID InvoiceID, t_Desc Coding)
         {
             IDALSMInvoiceDetail DALSMInvoiceDetail = DALFactorySMServer.GetDALSMInvoiceDetail();
 
@@ -66,7 +66,7 @@ namespace ZENROVIO.BLLSM
         /// Writes the display index of a detail line; this layer does no range or uniqueness check,
         /// so ordering rules are left to the caller and the data layer.
         /// </summary>
-        public void UpdateDetailIndex(DALExecuteArgs args, LargeIdValue InvoiceID, IdValue Index)
+        public void UpdateDetailIndex(DALExecuteArgs args, t_BigID InvoiceID, t_ID Index)
         {
             IDALSMInvoiceDetail DALSMInvoiceDetail = DALFactorySMServer.GetDALSMInvoiceDetail();
 
@@ -77,7 +77,7 @@ namespace ZENROVIO.BLLSM
 
         #region IBLLSMInvoiceDetail Members
 
-        public void UpdateDetailCoding(DALExecuteArgs args, LargeIdValue InvoiceID, t_Desc Coding)
+        public void UpdateDetailCoding(DALExecuteArgs args, t_BigID InvoiceID, t_Desc Coding)
         {
             IDALSMInvoiceDetail DALSMInvoiceDetail = DALFactorySMServer.GetDALSMInvoiceDetail();
 
@@ -92,7 +92,7 @@ namespace ZENROVIO.BLLSM
         /// Repair records go through the extended detail data layer rather than the plain detail
         /// one; Type selects the repair kind and RPInvoiceID names the related repair invoice.
         /// </summary>
-        public void InsertRepairInfo(DALExecuteArgs args, LargeIdValue InvoiceID, t_nDesc Qty, t_Status Type, LargeIdValue RPInvoiceID
+        public void InsertRepairInfo(DALExecuteArgs args, t_BigID InvoiceID, t_nDesc Qty, t_Status Type, t_BigID RPInvoiceID
             , t_nDesc Coding, t_Price Price)
         {
             IDALSMInvoiceDetailEX DALSMInvoiceDetailEX = DALFactorySMServer.GetDALSMInvoiceDetailEX();
@@ -108,7 +108,7 @@ namespace ZENROVIO.BLLSM
         /// History prices belong to the basic-data module, so this goes through its business
         /// factory instead of a data layer in this module.
         /// </summary>
-        public void ModifyHistoryPrice(DALExecuteArgs args, LargeIdValue InvoiceID)
+        public void ModifyHistoryPrice(DALExecuteArgs args, t_BigID InvoiceID)
         {
             IBLLInvoiceHistoryPrice BLLInvoiceHistoryPrice = BLLFactoryBDServer.GetBLLInvoiceHistoryPrice();
 
@@ -124,7 +124,7 @@ namespace ZENROVIO.BLLSM
         /// MMBOMHeaderParmValueList_Insert when rewriting the list, so old and new values do not
         /// both remain.
         /// </summary>
-        public void MMBOMHeaderParmValueList_Delete(DALExecuteArgs args, LargeIdValue SMInvoiceDetailID, LargeIdValue MMBOMHeaderID)
+        public void MMBOMHeaderParmValueList_Delete(DALExecuteArgs args, t_BigID SMInvoiceDetailID, t_BigID MMBOMHeaderID)
         {
             
             IDALSMInvoiceDetail DALSMInvoiceDetail = DALFactorySMServer.GetDALSMInvoiceDetail();
@@ -140,7 +140,7 @@ namespace ZENROVIO.BLLSM
         /// Stores one parameter value with its limits, default and display settings; this layer
         /// does not check that ParmValue lies between ParmMinValue and ParmMaxValue.
         /// </summary>
-        public void MMBOMHeaderParmValueList_Insert(DALExecuteArgs args, LargeIdValue SMInvoiceDetailID, LargeIdValue MMBOMHeaderID, LargeIdValue MMBOMDetailID, LargeIdValue ParmID, t_Qty ParmValue, t_Price ParmValueCoefficient, t_nDesc ParmAlias,
+        public void MMBOMHeaderParmValueList_Insert(DALExecuteArgs args, t_BigID SMInvoiceDetailID, t_BigID MMBOMHeaderID, t_BigID MMBOMDetailID, t_BigID ParmID, t_Qty ParmValue, t_Price ParmValueCoefficient, t_nDesc ParmAlias,
              t_Qty ParmMinValue, t_Qty ParmMaxValue, t_Qty DefaultValue, t_Qty ValueShownBase, t_nDesc MinIndicate, t_nDesc MaxIndicate, t_nDesc Remark)
         {
             IDALSMInvoiceDetail DALSMInvoiceDetail = DALFactorySMServer.GetDALSMInvoiceDetail();
@@ -157,7 +157,7 @@ namespace ZENROVIO.BLLSM
         /// Moves finished-product records from one detail line to another; From is the line that
         /// loses them and To the line that gains them.
         /// </summary>
-        public void DALSMInvoiceDetailEX_UpdateFinishProductInvoiceDetailID(DALExecuteArgs args, LargeIdValue InvoiceDetailIDFrom, LargeIdValue InvoiceDetailIDTo)
+        public void DALSMInvoiceDetailEX_UpdateFinishProductInvoiceDetailID(DALExecuteArgs args, t_BigID InvoiceDetailIDFrom, t_BigID InvoiceDetailIDTo)
         {
             IDALSMInvoiceDetailEX DALSMInvoiceDetailEX = DALFactorySMServer.GetDALSMInvoiceDetailEX();
 
@@ -168,7 +168,7 @@ namespace ZENROVIO.BLLSM
 
         #region IBLLSMInvoiceDetail Members
 
-        public void DALSMInvoiceDetailEX_UpdateFinishProductUsedQty(DALExecuteArgs args, LargeIdValue InvoiceDetailID, t_Qty Qty)
+        public void DALSMInvoiceDetailEX_UpdateFinishProductUsedQty(DALExecuteArgs args, t_BigID InvoiceDetailID, t_Qty Qty)
         {
             IDALSMInvoiceDetailEX DALSMInvoiceDetailEX = DALFactorySMServer.GetDALSMInvoiceDetailEX();
 
@@ -184,7 +184,7 @@ namespace ZENROVIO.BLLSM
         /// Reduces the quantity of a product on an invoice for one storage location; the product
         /// and storage together pick out the stock being deducted.
         /// </summary>
-        public void DeductInvoiceQty(DALExecuteArgs args, LargeIdValue InvoiceID, t_Qty Qty, LargeIdValue ProductID, LargeIdValue StorageID)
+        public void DeductInvoiceQty(DALExecuteArgs args, t_BigID InvoiceID, t_Qty Qty, t_BigID ProductID, t_BigID StorageID)
         {
             IDALSMInvoiceDetail DALSMInvoiceDetail = DALFactorySMServer.GetDALSMInvoiceDetail();
             DALSMInvoiceDetail.DeductInvoiceQty(args, InvoiceID, Qty, ProductID, StorageID);
@@ -198,7 +198,7 @@ namespace ZENROVIO.BLLSM
         /// Copies customer door detail from a BOM detail onto the given invoice detail line.
         /// </summary>
         public void CopyMMBOMDoorDetailCustomer(DALExecuteArgs args
-            , LargeIdValue SMInvoiceDetailID, LargeIdValue MMBOMDetailID)
+            , t_BigID SMInvoiceDetailID, t_BigID MMBOMDetailID)
         {
             IDALSMInvoiceDetail DALSMInvoiceDetail = DALFactorySMServer.GetDALSMInvoiceDetail();
             DALSMInvoiceDetail.CopyMMBOMDoorDetailCustomer(args, SMInvoiceDetailID, MMBOMDetailID);
@@ -208,7 +208,7 @@ namespace ZENROVIO.BLLSM
 
         #region IBLLSMInvoiceDetail Members
 
-        public void SMInvoiceDetail_UpdateAppOrderDetail(DALExecuteArgs args, LargeIdValue SMInvoiceDetailID, LargeIdValue PIC_AppOrderItemDesignID, LargeIdValue PIC_AppOrderDesignCustomID)
+        public void SMInvoiceDetail_UpdateAppOrderDetail(DALExecuteArgs args, t_BigID SMInvoiceDetailID, t_BigID PIC_AppOrderItemDesignID, t_BigID PIC_AppOrderDesignCustomID)
         {
             IDALSMInvoiceDetail DALSMInvoiceDetail = DALFactorySMServer.GetDALSMInvoiceDetail();
             DALSMInvoiceDetail.SMInvoiceDetail_UpdateAppOrderDetail(args, SMInvoiceDetailID, PIC_AppOrderItemDesignID, PIC_AppOrderDesignCustomID);

@@ -41,7 +41,7 @@ namespace ZENROVIO.BLLSM
                         // below treats the line as having no earlier figures to compare against.
                         Quantity = new t_Qty(0m);
                         UsedQuantity = new t_Qty(0m);
-                        Owner.mMMBOMHeader.Insert(o, ParentId, UserId, ref OrderId, DetailId, ref RequiredQty, ref ReturnedQty, ref StockQty, ref Remark, ref Description, ref Coding, new t_nDesc(""), Location, Category, default(LargeIdValue), HeaderId, out BaseQty);
+                        Owner.mMMBOMHeader.Insert(o, ParentId, UserId, ref OrderId, DetailId, ref RequiredQty, ref ReturnedQty, ref StockQty, ref Remark, ref Description, ref Coding, new t_nDesc(""), Location, Category, default(t_BigID), HeaderId, out BaseQty);
                         // The delete runs after the insert and is keyed by WorkOrderId, while the
                         // insert returns a new OrderId by ref, so the old BOM is removed without
                         // touching the one just created.
@@ -50,7 +50,7 @@ namespace ZENROVIO.BLLSM
                         IBLLPTProductionProcess mProductionProcess = (IBLLPTProductionProcess)RaiseGetBllObject(1012300);
                         DeleteAllProductionByInvoiceDetail(mProductionProcess, o, RepairId);
 
-                        LargeIdValue mRouteID = default(LargeIdValue);
+                        t_BigID mRouteID = default(t_BigID);
                         // If the door header has no rows, no route is known and the line keeps no
                         // work steps, because the old ones were already deleted.
                         DataTable mDtDoorHeader = (DataTable)GetBomDoorHeaderFew(Owner.mSMInvoiceDetail, o, HeaderId);
@@ -66,17 +66,17 @@ namespace ZENROVIO.BLLSM
                             foreach (DataRow d in mWorkProcedure.Value.Rows)
                             {
                                 t_Status mProcedureType = new t_Status(d["WorkProcedureType"]);
-                                LargeIdValue nUid = default(LargeIdValue);
-                                LargeIdValue mWorkTeamID = new LargeIdValue(d["WorkTeamNCodeID"]);
+                                t_BigID nUid = default(t_BigID);
+                                t_BigID mWorkTeamID = new t_BigID(d["WorkTeamNCodeID"]);
 
                                 // Each step takes ScrapQty truncated to an int as its quantity, so
                                 // a fractional quantity such as 2.7 is stored as 2.
-                                mProductionProcess.Insert(o, ref nUid, RepairId, new LargeIdValue(d["WorkProcedureNCodeID"]),
-                                    default(LargeIdValue), default(t_DTSmall), default(t_DTSmall), default(t_DTSmall),
-                                    new IdValue(0), new t_Bool((byte)0), new t_nDesc(""), new t_Status((byte)0),
-                                    new IdValue(0), new t_nDesc(""), new t_Status((byte)0), new IdValue(maxDetail),
-                                    new IdValue(0), default(t_DTSmall), new IdValue((int)ScrapQty.Value.Value), new IdValue(1),
-                                    default(t_DTSmall), default(t_DTSmall), default(IdValue), new IdValue(0), new IdValue(0),
+                                mProductionProcess.Insert(o, ref nUid, RepairId, new t_BigID(d["WorkProcedureNCodeID"]),
+                                    default(t_BigID), default(t_DTSmall), default(t_DTSmall), default(t_DTSmall),
+                                    new t_ID(0), new t_Bool((byte)0), new t_nDesc(""), new t_Status((byte)0),
+                                    new t_ID(0), new t_nDesc(""), new t_Status((byte)0), new t_ID(maxDetail),
+                                    new t_ID(0), default(t_DTSmall), new t_ID((int)ScrapQty.Value.Value), new t_ID(1),
+                                    default(t_DTSmall), default(t_DTSmall), default(t_ID), new t_ID(0), new t_ID(0),
                                     mProcedureType, mWorkTeamID);
                                 maxDetail++;
                             }
@@ -459,10 +459,10 @@ namespace ZENROVIO.BLLSM
                     // deleted and then reinserted row by row.
                     foreach (KeyValuePair<int, DataTable> mParm in TableCache)
                     {
-                        DeleteBomParmValueList(Owner.mSMInvoiceDetail, o, OrderId, new LargeIdValue((long)mParm.Key));
+                        DeleteBomParmValueList(Owner.mSMInvoiceDetail, o, OrderId, new t_BigID((long)mParm.Key));
                         foreach (DataRow mRow in mParm.Value.Rows)
                         {
-                            LargeIdValue mNCodeItemID = new LargeIdValue(mRow["NCodeItemID"]);
+                            t_BigID mNCodeItemID = new t_BigID(mRow["NCodeItemID"]);
                             t_Qty mPureQty = new t_Qty(mRow["PureQty"]);
                             t_Qty mSndPureQty = new t_Qty(mRow["SndPureQty"]);
                             t_Price mPrice = new t_Price(mRow["Price"]);
@@ -473,8 +473,8 @@ namespace ZENROVIO.BLLSM
                             t_nDesc mItemAttrib4 = new t_nDesc(mRow["ItemAttrib4"]);
                             t_nDesc mItemAttrib5 = new t_nDesc(mRow["ItemAttrib5"]);
                             t_nDesc mItemAttrib6 = new t_nDesc(mRow["ItemAttrib6"]);
-                            LargeIdValue mBOMDoorStructID = new LargeIdValue(mRow["BOMDoorStructID"]);
-                            InsertBomParmValueList(Owner.mSMInvoiceDetail, o, OrderId, new LargeIdValue((long)mParm.Key), mNCodeItemID, mBOMDoorStructID,
+                            t_BigID mBOMDoorStructID = new t_BigID(mRow["BOMDoorStructID"]);
+                            InsertBomParmValueList(Owner.mSMInvoiceDetail, o, OrderId, new t_BigID((long)mParm.Key), mNCodeItemID, mBOMDoorStructID,
                                 mPureQty, mPrice, mDescription, mSndPureQty, mItemAttrib1, mItemAttrib2, mItemAttrib3,
                                 mItemAttrib4, mItemAttrib5, mItemAttrib6);
                         }

@@ -27,11 +27,11 @@ namespace ZENROVIO.BLLSM
             private const int InvoiceSnObjectType = 1013302;
 
             public DALExecuteArgs ExecuteArgs;
-            public LargeIdValue BomHeaderKey;
-            public LargeIdValue InvoiceDetailId;
-            public LargeIdValue AdjustDetailId;
-            public LargeIdValue ProjectId;
-            public LargeIdValue ReferenceId;
+            public t_BigID BomHeaderKey;
+            public t_BigID InvoiceDetailId;
+            public t_BigID AdjustDetailId;
+            public t_BigID ProjectId;
+            public t_BigID ReferenceId;
             public t_Qty ReturnQty;
             public BLLSMInvoiceDetail Owner;
 
@@ -41,7 +41,7 @@ namespace ZENROVIO.BLLSM
             internal void RunDeleteFlow(DALExecuteArgs e)
             {
                 //删除BOM
-                this.Owner.mMMBOMHeader.Delete(e, default(LargeIdValue), new t_nUser(this.ExecuteArgs.LoginName), this.BomHeaderKey);
+                this.Owner.mMMBOMHeader.Delete(e, default(t_BigID), new t_nUser(this.ExecuteArgs.LoginName), this.BomHeaderKey);
                 //删除BOM参数LIST
                 this.Owner.mSMInvoiceDetail.MMBOMHeaderParmValueList_Delete(e, this.BomHeaderKey);
                 // Parameters are removed from both stores keyed by the BOM header, after the BOM

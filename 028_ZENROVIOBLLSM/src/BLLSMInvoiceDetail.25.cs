@@ -42,17 +42,17 @@ namespace ZENROVIO.BLLSM
 				for (i = 0; i < arrDetailIDs.Length; i++)
 				{
 					DataTable dtSource = (DataTable)Owner.mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDCopy(o,
-						default(LargeIdValue),
-						new LargeIdValue((long?)Convert.ToInt64(arrDetailIDs[i])));
+						default(t_BigID),
+						new t_BigID((long?)Convert.ToInt64(arrDetailIDs[i])));
 
 					foreach (DataRow dr in dtSource.Rows)
 					{
 						t_nDesc tnNewDescription = default(t_nDesc);
-						LargeIdValue tbiInvoiceNo = new LargeIdValue(dr["InvoiceNo"]);
-						LargeIdValue tbiInvoiceDetailID = new LargeIdValue(dr["InvoiceDetailID"]);
-						LargeIdValue tbiBOMHeaderID = new LargeIdValue(dr["BOMHeaderID"]);
-						LargeIdValue tbiBOMDoorHeaderID = new LargeIdValue(dr["BOMDoorHeaderID"]);
-						LargeIdValue tbiItemNCodeID = new LargeIdValue(dr["ItemNCodeID"]);
+						t_BigID tbiInvoiceNo = new t_BigID(dr["InvoiceNo"]);
+						t_BigID tbiInvoiceDetailID = new t_BigID(dr["InvoiceDetailID"]);
+						t_BigID tbiBOMHeaderID = new t_BigID(dr["BOMHeaderID"]);
+						t_BigID tbiBOMDoorHeaderID = new t_BigID(dr["BOMDoorHeaderID"]);
+						t_BigID tbiItemNCodeID = new t_BigID(dr["ItemNCodeID"]);
 						t_Qty tqInvoiceQty = new t_Qty(dr["InvoiceQty"]);
 						t_Price tpDoorPricePolicy = new t_Price(dr["DoorPricePolicy"]);
 						t_Qty tqDoorComputePriceQty = new t_Qty(dr["DoorComputePriceQty"]);
@@ -72,8 +72,8 @@ namespace ZENROVIO.BLLSM
 						t_Price tpRoundPrice = new t_Price(dr["RoundPrice"]);
 						t_Bool tbIsCustomDoor = new t_Bool(dr["IsCustomDoor"] != DBNull.Value && Convert.ToBoolean(dr["IsCustomDoor"]));
 						t_Status tsDimensionType = new t_Status(dr["DimensionType"]);
-						LargeIdValue tbiBOMDoorStructHeaderID = new LargeIdValue(dr["BOMDoorStructHeaderID"]);
-						IdValue tiDetailIndex = new IdValue(dr["DetailIndex"]);
+						t_BigID tbiBOMDoorStructHeaderID = new t_BigID(dr["BOMDoorStructHeaderID"]);
+						t_ID tiDetailIndex = new t_ID(dr["DetailIndex"]);
 
 						// 折扣率转换为百分比
 						tfDiscountRate.Value = 100m - tfDiscountRate.Value * 100m;
@@ -106,10 +106,10 @@ namespace ZENROVIO.BLLSM
 						t_nDesc tnParmCode = new t_nDesc(parmCodeStr);
 						t_nDesc tnParmValue = new t_nDesc(parmValueStr);
 						t_nDesc tnParmValue0 = new t_nDesc(parmValue0Str);
-						LargeIdValue tbiNewInvoiceDetailID;
-						LargeIdValue tbiNewInvoiceHeaderID;
+						t_BigID tbiNewInvoiceDetailID;
+						t_BigID tbiNewInvoiceHeaderID;
 						t_nDesc tnResultDesc;
-						LargeIdValue tbiInvoiceDetailWPDoorInfoID = default(LargeIdValue);
+						t_BigID tbiInvoiceDetailWPDoorInfoID = default(t_BigID);
 						DataTable dataTableWPDoorInfo = null;
 
 						// An empty string here covers both DBNull and a missing value; the door
@@ -117,7 +117,7 @@ namespace ZENROVIO.BLLSM
 						// is passed on.
 						if (dr["InvoiceDetailWPDoorInfoID"].ToString() != "")
 						{
-							LargeIdValue tbiWPDoorInfoID = new LargeIdValue(dr["InvoiceDetailWPDoorInfoID"]);
+							t_BigID tbiWPDoorInfoID = new t_BigID(dr["InvoiceDetailWPDoorInfoID"]);
 
 							Owner.SMInvoiceDetail_GetWPDoorInfo(o, tbiInvoiceDetailID, tbiWPDoorInfoID,
 								new t_Bool((byte?)1));
@@ -155,7 +155,7 @@ namespace ZENROVIO.BLLSM
 						}
 
 						Owner.Insert(o,
-							default(LargeIdValue),
+							default(t_BigID),
 							new t_nUser(Args.LoginName),
 							tbiInvoiceNo,
 							out tbiNewInvoiceDetailID,
@@ -186,20 +186,20 @@ namespace ZENROVIO.BLLSM
 							ref tnNewDescription,
 							default(t_nDesc),
 							default(t_Status),
-							default(LargeIdValue),
+							default(t_BigID),
 							default(t_nDesc),
 							new t_Price((decimal?)0m),
 							tbIsCustomDoor,
 							out tnResultDesc,
-							default(LargeIdValue),
+							default(t_BigID),
 							tsDimensionType,
 							tbiBOMDoorStructHeaderID,
 							new t_Table(dataTableWPDoorInfo),
 							new t_Object(dictTable),
 							ref tiDetailIndex,
 							ref tbiInvoiceDetailWPDoorInfoID,
-							default(LargeIdValue),
-							default(LargeIdValue));
+							default(t_BigID),
+							default(t_BigID));
 
 						// The four output lists get exactly one entry per copied row in the same
 						// order, so the Nth description, new detail ID, new header ID and item
@@ -257,12 +257,12 @@ namespace ZENROVIO.BLLSM
 		/// </summary>
 		private sealed partial class DeleteHelper
 		{
-			public LargeIdValue CurrentValue;
-			public LargeIdValue NewValue;
-			public LargeIdValue OldValue;
-			public LargeIdValue HeaderId;
+			public t_BigID CurrentValue;
+			public t_BigID NewValue;
+			public t_BigID OldValue;
+			public t_BigID HeaderId;
 			public t_nUser User;
-			public LargeIdValue TargetValue;
+			public t_BigID TargetValue;
 			public t_Qty QtyA;
 			public t_Qty QtyB;
 			public t_Qty QtyC;
@@ -273,7 +273,7 @@ namespace ZENROVIO.BLLSM
 			public t_nDesc DescE;
 			public t_nDesc DescF;
 			public t_Qty OutputId;
-			public LargeIdValue ExistingId;
+			public t_BigID ExistingId;
 			public BLLSMInvoiceDetail Owner;
 
 			/// <summary>
@@ -294,7 +294,7 @@ namespace ZENROVIO.BLLSM
 				// left without a header if the insert fails.
 				if (NewValue.Value != OldValue.Value)
 				{
-					Owner.mMMBOMHeader.Insert(o, HeaderId, User, ref TargetValue, NewValue, ref QtyA, ref QtyB, ref QtyC, ref DescA, ref DescB, ref DescC, DescD, DescE, DescF, default(LargeIdValue), CurrentValue, out OutputId);
+					Owner.mMMBOMHeader.Insert(o, HeaderId, User, ref TargetValue, NewValue, ref QtyA, ref QtyB, ref QtyC, ref DescA, ref DescB, ref DescC, DescD, DescE, DescF, default(t_BigID), CurrentValue, out OutputId);
 					DeleteBomHeader(Owner.mMMBOMHeader, o, HeaderId, User, ExistingId);
 				}
 				else

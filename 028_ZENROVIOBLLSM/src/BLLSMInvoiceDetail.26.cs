@@ -13,7 +13,7 @@ namespace ZENROVIO.BLLSM
     private sealed partial class DeleteHelper
     {
       internal static void DeleteBomHeader(IBLLMMBOMHeaderAndPram p_BLL, DALExecuteArgs s_DALExecArgs,
-        LargeIdValue p_ID, t_nUser p_User, LargeIdValue p_ParentID)
+        t_BigID p_ID, t_nUser p_User, t_BigID p_ParentID)
       {
         p_BLL.Delete(s_DALExecArgs, p_ID, p_User, p_ParentID);
       }
@@ -26,8 +26,8 @@ namespace ZENROVIO.BLLSM
     /// </summary>
     private sealed class AllowProduceContext
     {
-      public LargeIdValue InvoiceId;
-      public LargeIdValue DetailId;
+      public t_BigID InvoiceId;
+      public t_BigID DetailId;
       public t_Status Status;
       public BLLSMInvoiceDetail Owner;
 
@@ -55,7 +55,7 @@ namespace ZENROVIO.BLLSM
           IBLLSMInvoiceHeader bLLSMInvoiceHeader = (IBLLSMInvoiceHeader)BLLHelper.RaiseGetBLLObjectEvent(1000500);
           // The header is fetched through the BLL event by its numeric key and is passed an empty
           // first id and DetailId as the second.
-          bLLSMInvoiceHeader.UnAllowProduce(s_DALExecArgs, default(LargeIdValue), DetailId);
+          bLLSMInvoiceHeader.UnAllowProduce(s_DALExecArgs, default(t_BigID), DetailId);
         }
         #endregion
       }
@@ -65,8 +65,8 @@ namespace ZENROVIO.BLLSM
     #region OutStockPlan
     private sealed class OutStockPlanClosure
     {
-      public LargeIdValue InvoiceId;
-      public LargeIdValue DetailId;
+      public t_BigID InvoiceId;
+      public t_BigID DetailId;
       public t_Qty Quantity1;
       public t_Qty Quantity2;
       public t_Qty Quantity3;
@@ -96,8 +96,8 @@ namespace ZENROVIO.BLLSM
     #region OutStock
     private sealed class OutStockFactClosure
     {
-      public LargeIdValue InvoiceId;
-      public LargeIdValue DetailId;
+      public t_BigID InvoiceId;
+      public t_BigID DetailId;
       public t_Qty Quantity1;
       public t_Qty Quantity2;
       public t_Qty Quantity3;
@@ -129,7 +129,7 @@ namespace ZENROVIO.BLLSM
     #region SMInvoiceDetailWPDoorInfo_Update
     private sealed class DoorInfoUpdateContext
     {
-      public LargeIdValue DetailId;
+      public t_BigID DetailId;
       public t_nDesc Description1;
       public t_nDesc Description2;
       public t_nDesc Description3;

@@ -15,7 +15,7 @@ namespace ZENROVIO.BLLSM
         /// transaction and then starts follow-up processing.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void OutStock_Inner(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceDetailID,
+        public void OutStock_Inner(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceDetailID,
             t_Bool IsUnOutStock, t_Bool IsPartOutStock, t_Bool IsOutStocked, t_Qty OutStockFactQty)
         {
             OutStockState state = new OutStockState();
@@ -27,14 +27,14 @@ namespace ZENROVIO.BLLSM
             state.HeaderId = 0L;
             state.PlanQtyValue = 0m;
 
-            DataTable dt = (DataTable)QueryInvoiceDetailsByIds(mSMInvoiceDetail, state.ExecuteArgs, default(LargeIdValue), state.PlanId);
+            DataTable dt = (DataTable)QueryInvoiceDetailsByIds(mSMInvoiceDetail, state.ExecuteArgs, default(t_BigID), state.PlanId);
 
             #region 更新权限
 
             if (dt.Rows.Count > 0)
             {
                 DataRow rowDetail = dt.Rows[0];
-                VerifyCustomerPermission(mSBPermissionCustomerData, state.ExecuteArgs, new t_nUser((string)GetLoginName(state.ExecuteArgs)), new LargeIdValue(rowDetail["CustomerNCodeID"]), new t_Status((byte)4));
+                VerifyCustomerPermission(mSBPermissionCustomerData, state.ExecuteArgs, new t_nUser((string)GetLoginName(state.ExecuteArgs)), new t_BigID(rowDetail["CustomerNCodeID"]), new t_Status((byte)4));
             }
 
             #endregion
@@ -53,7 +53,7 @@ namespace ZENROVIO.BLLSM
                 state.PlanIdValue = rowCKLS["FinishProductInvoiceDetailID"] == DBNull.Value ? 0L : ToLong(rowCKLS["FinishProductInvoiceDetailID"]);
                 if (state.PlanIdValue > 0L)
                 {
-                    DataTable dtBranch = (DataTable)QueryInvoiceDetailsByIds(mSMInvoiceDetail, state.ExecuteArgs, default(LargeIdValue), new LargeIdValue(state.PlanIdValue));
+                    DataTable dtBranch = (DataTable)QueryInvoiceDetailsByIds(mSMInvoiceDetail, state.ExecuteArgs, default(t_BigID), new t_BigID(state.PlanIdValue));
                     if (dtBranch.Rows.Count > 0)
                     {
                         state.HeaderId = ToLong(dtBranch.Rows[0]["InvoiceNo"]);
@@ -67,13 +67,13 @@ namespace ZENROVIO.BLLSM
             VerifyBillNotModified(mIBLLSMModifyBillHeader, state.ExecuteArgs, state.PlanId);
             VerifyBillIsClosed(state.ExecuteArgs, state.PlanId);//验证单据是否已关闭
 
-            LargeIdValue inOutStockType = default(LargeIdValue);
+            t_BigID inOutStockType = default(t_BigID);
             t_SmallID smallConfig = default(t_SmallID);
             state.DetailStatus = default(t_Status);
             state.DetailQty = default(t_Qty);
             state.PlanStatus = default(t_Status);
             state.PlanQty = default(t_Qty);
-            state.AutoCompleteId = default(LargeIdValue);
+            state.AutoCompleteId = default(t_BigID);
             mSBConfig.GetBigint(state.ExecuteArgs, state.DetailId, new t_Desc("SMInvoiceDetailInOutStockType"), out inOutStockType, out smallConfig);
 
             // A configured type of 0 takes the statuses from the request flags. Any other type
@@ -203,7 +203,7 @@ namespace ZENROVIO.BLLSM
             // only after the transaction returns.
             DBHelper.ExecInTransDelegate execGen = new DBHelper.ExecInTransDelegate(state.RunOutStockFlow);
             RunInTransaction(state.ExecuteArgs, execGen);
-            StartAutoFlesh(mBLLAutoFlesh, state.ExecuteArgs, default(LargeIdValue), state.PlanId, new t_Status((byte)0));
+            StartAutoFlesh(mBLLAutoFlesh, state.ExecuteArgs, default(t_BigID), state.PlanId, new t_Status((byte)0));
         }
 
         #endregion

@@ -13,8 +13,8 @@ using ZENROVIO.IBLLMM;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IDALSM;
 using ZENROVIO.IDALIM;
-using TS.DWPUB.BLL;
-using TS.DWPUB.Contants;
+using CYSAREX.DWPUB.BLL;
+using CYSAREX.DWPUB.Contants;
 using ZENROVIO.IBLLSBBase;
 using ZENROVIO.DALFactoryPT;
 using ZENROVIO.IBLLPT;
@@ -39,13 +39,13 @@ namespace ZENROVIO.BLLSM
         /// <param name="CurrentFittingOutStockPlanQty">本次成品计划发货数量</param>
         /// <param name="CurrentOtherOutStockPlanQty">本次其他计划发货数量</param>
         /// <param name="OutStockPlanTime">计划发货时间</param>
-        public void OutStockPlan(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceDetailID, t_Qty CurrentOutStockPlanQty, t_Qty CurrentFramOutStockPlanQty, t_Qty CurrentFanOutStockPlanQty, t_Qty CurrentGlassOutStockPlanQty, t_Qty CurrentBoardOutStockPlanQty, t_Qty CurrentWaistOutStockPlanQty, t_Qty CurrentFittingOutStockPlanQty, t_Qty CurrentOtherOutStockPlanQty, t_DTSmall OutStockPlanTime)
+        public void OutStockPlan(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceDetailID, t_Qty CurrentOutStockPlanQty, t_Qty CurrentFramOutStockPlanQty, t_Qty CurrentFanOutStockPlanQty, t_Qty CurrentGlassOutStockPlanQty, t_Qty CurrentBoardOutStockPlanQty, t_Qty CurrentWaistOutStockPlanQty, t_Qty CurrentFittingOutStockPlanQty, t_Qty CurrentOtherOutStockPlanQty, t_DTSmall OutStockPlanTime)
         {
             // Both bill guards run before the row is locked, so an edited or closed invoice is
             // rejected without reading or changing any quantity.
             VerifyBillNotModified(mIBLLSMModifyBillHeader, args, InvoiceDetailID);
             VerifyBillIsClosed(args, InvoiceDetailID);
-            LargeIdValue NoticeID = new LargeIdValue();
+            t_BigID NoticeID = new t_BigID();
             DataTable dtInvoiceDetail = null;
             try
             {
@@ -58,7 +58,7 @@ namespace ZENROVIO.BLLSM
 
                 // The user must hold status 4 rights on the customer that owns this line. This
                 // check needs the fetched row, so it cannot run before the read.
-                mSBPermissionCustomerData.VerifyPermissionByWhere(args, new t_nUser(UserID(args)), new LargeIdValue(dtInvoiceDetail.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
+                mSBPermissionCustomerData.VerifyPermissionByWhere(args, new t_nUser(UserID(args)), new t_BigID(dtInvoiceDetail.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
                 // InvoiceNo is kept because the auto-complete step at the end works on the whole
                 // invoice, not on the detail line.
                 NoticeID.Value = Convert.ToInt64(dtInvoiceDetail.Rows[0]["InvoiceNo"]);

@@ -12,7 +12,7 @@ namespace ZENROVIO.BLLSM
         #region 出库
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void OutStockFact(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceDetailID, t_Qty CurrentOutStockFactQty, t_Qty CurrentFramOutStockFactQty, t_Qty CurrentFanOutStockFactQty, t_Qty CurrentGlassOutStockFactQty, t_Qty CurrentBoardOutStockFactQty, t_Qty CurrentWaistOutStockFactQty, t_Qty CurrentFittingOutStockFactQty, t_Qty CurrentOtherOutStockFactQty, t_DTSmall OutStockPlanTime)
+        public void OutStockFact(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceDetailID, t_Qty CurrentOutStockFactQty, t_Qty CurrentFramOutStockFactQty, t_Qty CurrentFanOutStockFactQty, t_Qty CurrentGlassOutStockFactQty, t_Qty CurrentBoardOutStockFactQty, t_Qty CurrentWaistOutStockFactQty, t_Qty CurrentFittingOutStockFactQty, t_Qty CurrentOtherOutStockFactQty, t_DTSmall OutStockPlanTime)
         {
 
             // Both bill checks run before the detail is read, so a modified or closed bill fails
@@ -20,7 +20,7 @@ namespace ZENROVIO.BLLSM
             VerifyBillNotModified(mIBLLSMModifyBillHeader, args, InvoiceDetailID);
             VerifyBillIsClosed(args, InvoiceDetailID);
 
-            LargeIdValue InvoiceID = new LargeIdValue();
+            t_BigID InvoiceID = new t_BigID();
             DataTable dtSMInvoiceDetail = (DataTable)QueryInvoiceDetailsByIds(mSMInvoiceDetail, args, SessionID, InvoiceDetailID);
             try
             {
@@ -30,7 +30,7 @@ namespace ZENROVIO.BLLSM
 
                 // The permission check runs against the customer on the detail row, which is why
                 // it follows the query rather than the bill checks.
-                VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(dtSMInvoiceDetail.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
+                VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(dtSMInvoiceDetail.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
 
                 InvoiceID.Value = Convert.ToInt64(dtSMInvoiceDetail.Rows[0]["InvoiceNo"]);
 
@@ -128,26 +128,26 @@ namespace ZENROVIO.BLLSM
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnOutStock(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceDetailID)
+        public void UnOutStock(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceDetailID)
         {
             // This is a thin public wrapper; all checks and writes live in UnOutStock_Inner.
             UnOutStock_Inner(args, SessionID, InvoiceDetailID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnOutStock_Inner(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceDetailID)
+        public void UnOutStock_Inner(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceDetailID)
         {
 
             VerifyBillNotModified(mIBLLSMModifyBillHeader, args, InvoiceDetailID);
             VerifyBillIsClosed(args, InvoiceDetailID);
 
-            LargeIdValue InvoiceID = new LargeIdValue();
+            t_BigID InvoiceID = new t_BigID();
             DataTable dtSMInvoiceDetail = (DataTable)QueryInvoiceDetailsByIds(mSMInvoiceDetail, args, SessionID, InvoiceDetailID);
             try
             {
                 if (dtSMInvoiceDetail.Rows.Count <= 0) { throw new Exception("找不到该订单，请重新查询！"); }
 
-                VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(dtSMInvoiceDetail.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
+                VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(dtSMInvoiceDetail.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
 
                 InvoiceID.Value = Convert.ToInt64(dtSMInvoiceDetail.Rows[0]["InvoiceNo"]);
 
@@ -182,14 +182,14 @@ namespace ZENROVIO.BLLSM
             BillAutoComplete(args, InvoiceID);
 
             // Only the detail id is passed here; the first id is left empty.
-            StartAutoFlesh(mBLLAutoFlesh, args, new LargeIdValue(), InvoiceDetailID, new t_Status((byte)0));
+            StartAutoFlesh(mBLLAutoFlesh, args, new t_BigID(), InvoiceDetailID, new t_Status((byte)0));
         }
         #endregion
 
         #region 出库计划
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnOutStockPlan(DALExecuteArgs args, LargeIdValue InvoiceDetailID, IdValue CurrentFramOutStockQty, IdValue CurrentFanOutStockQty, IdValue CurrentGlassOutStockQty, IdValue CurrentBoardOutStockQty, IdValue CurrentWaistOutStockQty, IdValue CurrentFittingOutStockQty, IdValue CurrentOtherOutStockQty)
+        public void UnOutStockPlan(DALExecuteArgs args, t_BigID InvoiceDetailID, t_ID CurrentFramOutStockQty, t_ID CurrentFanOutStockQty, t_ID CurrentGlassOutStockQty, t_ID CurrentBoardOutStockQty, t_ID CurrentWaistOutStockQty, t_ID CurrentFittingOutStockQty, t_ID CurrentOtherOutStockQty)
         {
             // Null component amounts are turned into zero so the undo call always receives a
             // number for every component.
@@ -211,7 +211,7 @@ namespace ZENROVIO.BLLSM
         #region 出库计划
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnOutStockFact(DALExecuteArgs args, LargeIdValue InvoiceDetailID, IdValue CurrentFramOutStockQty, IdValue CurrentFanOutStockQty, IdValue CurrentGlassOutStockQty, IdValue CurrentBoardOutStockQty, IdValue CurrentWaistOutStockQty, IdValue CurrentFittingOutStockQty, IdValue CurrentOtherOutStockQty)
+        public void UnOutStockFact(DALExecuteArgs args, t_BigID InvoiceDetailID, t_ID CurrentFramOutStockQty, t_ID CurrentFanOutStockQty, t_ID CurrentGlassOutStockQty, t_ID CurrentBoardOutStockQty, t_ID CurrentWaistOutStockQty, t_ID CurrentFittingOutStockQty, t_ID CurrentOtherOutStockQty)
         {
             // Null component amounts become zero here too. Unlike OutStockFact, this path runs no
             // bill, permission or range checks and does not refresh the invoice.

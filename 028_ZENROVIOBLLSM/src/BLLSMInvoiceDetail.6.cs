@@ -60,12 +60,12 @@ namespace ZENROVIO.BLLSM
         /// <param name="CurrentOtherOutStockPlanQty"></param>
         /// <param name="OutStockPlanTime"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void DirectOutStock(DALExecuteArgs args, LargeIdValue InvoiceDetailID, t_Qty CurrentOutStockPlanQty, t_Qty CurrentFramOutStockPlanQty, t_Qty CurrentFanOutStockPlanQty, t_Qty CurrentGlassOutStockPlanQty, t_Qty CurrentBoardOutStockPlanQty, t_Qty CurrentWaistOutStockPlanQty, t_Qty CurrentFittingOutStockPlanQty, t_Qty CurrentOtherOutStockPlanQty, CYSAREX.DWPUB.BLL.t_DTSmall OutStockPlanTime)
+        public void DirectOutStock(DALExecuteArgs args, t_BigID InvoiceDetailID, t_Qty CurrentOutStockPlanQty, t_Qty CurrentFramOutStockPlanQty, t_Qty CurrentFanOutStockPlanQty, t_Qty CurrentGlassOutStockPlanQty, t_Qty CurrentBoardOutStockPlanQty, t_Qty CurrentWaistOutStockPlanQty, t_Qty CurrentFittingOutStockPlanQty, t_Qty CurrentOtherOutStockPlanQty, CYSAREX.DWPUB.BLL.t_DTSmall OutStockPlanTime)
         {
             // The first key is passed as its default, so the row is found by InvoiceDetailID
             // alone. If no row comes back, the method returns without booking anything and without
             // raising an error.
-            using (var v1 = mSMInvoiceDetail.SMInvoiceDetail_Get(args, default(LargeIdValue), InvoiceDetailID))
+            using (var v1 = mSMInvoiceDetail.SMInvoiceDetail_Get(args, default(t_BigID), InvoiceDetailID))
             {
                 if (v1.Rows.Count > 0)
                 {
@@ -119,7 +119,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="SessionID"></param>
         /// <param name="InvoiceNo"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnOutStockByInvoiceNo(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void UnOutStockByInvoiceNo(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             //判断取消发货
             using (var dtDispatch = mSMInvoiceHeader.SMInvoiceHeader_Get(args, InvoiceNo))
@@ -130,7 +130,7 @@ namespace ZENROVIO.BLLSM
                 }
                 // The result of this call is not used here. It can only stop the cancellation by
                 // throwing, and it runs before the dispatch status is looked at.
-                mSBPermissionCustomerData.IsInPermissionCustomerDataOfUser(args, new t_nUser(args.UserNCode), new LargeIdValue(dtDispatch.Rows[0]["CustomerNCodeID"]), new t_Status((byte)EnumStatus.ValidData));
+                mSBPermissionCustomerData.IsInPermissionCustomerDataOfUser(args, new t_nUser(args.UserNCode), new t_BigID(dtDispatch.Rows[0]["CustomerNCodeID"]), new t_Status((byte)EnumStatus.ValidData));
                 // A null or blank status counts as 0, meaning not shipped. The value is trimmed
                 // first, so a stored "2 " reads as 2. A non-numeric status makes Convert.ToInt32
                 // throw a FormatException rather than this message.
@@ -164,7 +164,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args"></param>
         /// <param name="InvoiceDetailID"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AdjustOutStockQuantities(DALExecuteArgs args, LargeIdValue InvoiceDetailID)
+        private void AdjustOutStockQuantities(DALExecuteArgs args, t_BigID InvoiceDetailID)
         {
             // Expected values are loaded into the Correct pair and the values currently stored
             // into the Total pair. Both are passed by ref and start as defaults.

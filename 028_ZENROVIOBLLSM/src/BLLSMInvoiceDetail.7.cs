@@ -24,13 +24,13 @@ namespace ZENROVIO.BLLSM
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Insert(
             DALExecuteArgs args,
-            LargeIdValue SessionID,
+            t_BigID SessionID,
             t_nUser LoginName,
-            LargeIdValue InvoiceNo,
-            out LargeIdValue InvoiceDetailID,
-            out LargeIdValue BOMHeaderID,
-            LargeIdValue BOMDoorHeaderID,
-            LargeIdValue ItemNCodeID,
+            t_BigID InvoiceNo,
+            out t_BigID InvoiceDetailID,
+            out t_BigID BOMHeaderID,
+            t_BigID BOMDoorHeaderID,
+            t_BigID ItemNCodeID,
             t_Qty InvoiceQty,
             t_Price DoorPricePolicy,
             ref t_Qty DoorComputePriceQty,
@@ -55,20 +55,20 @@ namespace ZENROVIO.BLLSM
             ref t_nDesc CustomBrand,
             t_nDesc RepairResion,
             t_Status RepairPrincipal,
-            LargeIdValue RepairInvoiceDetailID,
+            t_BigID RepairInvoiceDetailID,
             t_nDesc RepairDetailCoding,
             t_Price RepairPrice,
             t_Bool IsCustomDoor,
             out t_nDesc InvoiceSNCode,
-            LargeIdValue FinishProductInvoiceDetailID,
+            t_BigID FinishProductInvoiceDetailID,
             t_Status DimensionType,
-            LargeIdValue BOMDoorStructHeaderID,
+            t_BigID BOMDoorStructHeaderID,
             t_Table DTWPDoorInfo,
             t_Object ParmValueList,
-            ref IdValue DetailIndex,
-            ref LargeIdValue InvoiceDetailWPDoorInfoID,
-            LargeIdValue AppOrderDetailID,
-            LargeIdValue AppOrderDetailTempID)
+            ref t_ID DetailIndex,
+            ref t_BigID InvoiceDetailWPDoorInfoID,
+            t_BigID AppOrderDetailID,
+            t_BigID AppOrderDetailTempID)
         {
             #region 原Insert参数
 
@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLSM
             state.Price4.IsNullToZero();
             state.Price5.IsNullToZero();
             DetailIndex.IsNullToZero();
-            state.Id2 = new IdValue(0);
+            state.Id2 = new t_ID(0);
             state.Desc10 = default(t_Desc);
             t_Status PreferenceBill = new t_Status((byte)0);
             InvoiceSNCode = default(t_nDesc);
@@ -210,7 +210,7 @@ namespace ZENROVIO.BLLSM
                 this.mSBPermissionCustomerData,
                 args,
                 new t_nUser((string)GetLoginName(args)),
-                new LargeIdValue(row["CustomerNCodeID"]),
+                new t_BigID(row["CustomerNCodeID"]),
                 new t_Status((byte)4));
 
             this.VerifyBillIsVersionDone(args, state.BigId7);
@@ -220,8 +220,8 @@ namespace ZENROVIO.BLLSM
             // The out parameters must all be assigned before the method can return; they start as
             // defaults or zero and hold real values only after a successful transaction.
             state.Amount2.IsNullToZero();
-            InvoiceDetailID = default(LargeIdValue);
-            BOMHeaderID = default(LargeIdValue);
+            InvoiceDetailID = default(t_BigID);
+            BOMHeaderID = default(t_BigID);
             OriginalBillPrice = new t_Price(0m);
             OriginalTotalAmount = new t_Amount(0m);
             OriginalDiscountAmount = new t_Amount(0m);
@@ -233,8 +233,8 @@ namespace ZENROVIO.BLLSM
             state.Price3.IsNullToZero();
             state.Float1.IsNullToZero();
             state.BoolFlag3.IsNullToZero();
-            state.BigId8 = default(LargeIdValue);
-            state.BigId3 = default(LargeIdValue);
+            state.BigId8 = default(t_BigID);
+            state.BigId3 = default(t_BigID);
             state.Qty1 = default(t_Qty);
             state.Qty2 = default(t_Qty);
             state.Qty3 = default(t_Qty);
@@ -254,10 +254,10 @@ namespace ZENROVIO.BLLSM
             state.Amount1 = new t_Amount(0m);
             state.Amount3 = new t_Amount(0m);
             state.Desc7 = new t_nDesc(CustomBrand.Value);
-            state.BigId11 = default(LargeIdValue);
+            state.BigId11 = default(t_BigID);
             state.Desc8 = default(t_nDesc);
-            state.BigId10 = default(LargeIdValue);
-            state.Id1 = new IdValue(DetailIndex.Value);
+            state.BigId10 = default(t_BigID);
+            state.Id1 = new t_ID(DetailIndex.Value);
             state.Text = ReplaceParmTokens(args, state.Desc4, state.Desc5);
 
             this.VerifyNCodeIsForbid(args, state.BigId4);
@@ -300,18 +300,18 @@ namespace ZENROVIO.BLLSM
             // Both settings are read with a shared out variable for the config ID, whose value is
             // not used afterwards; only the rounding values kept in state matter.
             this.mSBConfig.GetBigint(args,
-                                     default(LargeIdValue),
+                                     default(t_BigID),
                                      new t_Desc("SMRoundConfig"),
                                      out state.BigId6,
                                      out ConfigID);
 
             this.mSBConfig.GetBigint(args,
-                                     default(LargeIdValue),
+                                     default(t_BigID),
                                      new t_Desc("DoorComputePriceQtyRound"),
                                      out state.BigId5,
                                      out ConfigID);
 
-            DataTable dtBillCoding = (DataTable)QueryBillClass(this.mBDBillCoding, args, new IdValue(220));
+            DataTable dtBillCoding = (DataTable)QueryBillClass(this.mBDBillCoding, args, new t_ID(220));
             state.Table2 = new t_Table(dtBillCoding);
             state.Desc9 = new t_Desc("InvoiceNo");
             state.Table3 = new t_Table(dtInvoiceHeader);
@@ -381,7 +381,7 @@ namespace ZENROVIO.BLLSM
             }
 
             // The refresh starts last, once the new detail ID exists.
-            StartAutoFlesh(this.mBLLAutoFlesh, args, default(LargeIdValue), InvoiceDetailID, new t_Status((byte)0));
+            StartAutoFlesh(this.mBLLAutoFlesh, args, default(t_BigID), InvoiceDetailID, new t_Status((byte)0));
         }
 
         #endregion  -------   新增/编辑/删除/复制订单明细   -------

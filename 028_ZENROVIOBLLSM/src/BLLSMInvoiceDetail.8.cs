@@ -16,7 +16,7 @@ namespace ZENROVIO.BLLSM
         /// 生成发票批号
 		/// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void BuildInvoiceCode(DALProfile.DALExecuteArgs o, CYSAREX.DWPUB.BLL.LargeIdValue s, out CYSAREX.DWPUB.BLL.t_nDesc @as)
+        private void BuildInvoiceCode(DALProfile.DALExecuteArgs o, CYSAREX.DWPUB.BLL.t_BigID s, out CYSAREX.DWPUB.BLL.t_nDesc @as)
         {
             // Created before any lookup so the out parameter is always assigned, even if a later
             // step throws.

@@ -11,7 +11,7 @@ namespace ZENROVIO.BLLSM
     {
         #region IBLLSMInvoiceDetail 成员
 
-        public void Update(DALExecuteArgs args, LargeIdValue SessionID, t_nUser LoginName, LargeIdValue InvoiceNo, LargeIdValue InvoiceDetailID, ref LargeIdValue BOMHeaderID, LargeIdValue BOMDoorHeaderID, LargeIdValue ItemNCodeID, t_Qty InvoiceQty, t_Price DoorPricePolicy, ref t_Qty DoorComputePriceQty, t_Price DoorPriceAddMinus, t_Float DiscountRate, ref t_Price OriginalBillPrice, ref t_Amount OriginalTotalAmount, out t_Amount OriginalDiscountAmount, t_BigDesc Description, t_BigDesc DoorPriceAddMinusDesc, t_nDesc BOMParmCode, t_nDesc BOMDoorParmValue, t_nDesc BOMDoorParmIsVerifyStr, t_Bool IsNeedUpdateBOMDoor, t_Bool IsSpecial, t_Amount DoorPriceAdjust, out t_Qty FactDoorComputePriceQty, t_Float MeterialDiscountRate, t_Bool IsIngoreModify, t_Qty SNQty, t_Desc UOM, t_Price RoundAmount, t_Price RoundPrice, t_nDesc CustomBrand, t_nDesc RepairResion, t_Status RepairPrincipal, t_Price RepairPrice, t_Bool IsCustomDoor, t_Status ItemType, t_Status DimensionType, LargeIdValue BOMDoorStructHeaderID, t_Table DTWPDoorInfo, t_Object ParmValueList, IdValue DetailIndex, ref LargeIdValue InvoiceDetailWPDoorInfoID)
+        public void Update(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID InvoiceNo, t_BigID InvoiceDetailID, ref t_BigID BOMHeaderID, t_BigID BOMDoorHeaderID, t_BigID ItemNCodeID, t_Qty InvoiceQty, t_Price DoorPricePolicy, ref t_Qty DoorComputePriceQty, t_Price DoorPriceAddMinus, t_Float DiscountRate, ref t_Price OriginalBillPrice, ref t_Amount OriginalTotalAmount, out t_Amount OriginalDiscountAmount, t_BigDesc Description, t_BigDesc DoorPriceAddMinusDesc, t_nDesc BOMParmCode, t_nDesc BOMDoorParmValue, t_nDesc BOMDoorParmIsVerifyStr, t_Bool IsNeedUpdateBOMDoor, t_Bool IsSpecial, t_Amount DoorPriceAdjust, out t_Qty FactDoorComputePriceQty, t_Float MeterialDiscountRate, t_Bool IsIngoreModify, t_Qty SNQty, t_Desc UOM, t_Price RoundAmount, t_Price RoundPrice, t_nDesc CustomBrand, t_nDesc RepairResion, t_Status RepairPrincipal, t_Price RepairPrice, t_Bool IsCustomDoor, t_Status ItemType, t_Status DimensionType, t_BigID BOMDoorStructHeaderID, t_Table DTWPDoorInfo, t_Object ParmValueList, t_ID DetailIndex, ref t_BigID InvoiceDetailWPDoorInfoID)
         {
             DetailUpdateRunner runner = new DetailUpdateRunner();
             decimal InvoiceQtySum = decimal.Zero;
@@ -75,7 +75,7 @@ namespace ZENROVIO.BLLSM
                     // The header's PreferenceBill value becomes DetailStatus. If no header row is
                     // found, the status stays 0 and the customer permission check is not run.
                     runner.DetailStatus.Value = ToByteValue(drHeader["PreferenceBill"]);
-                    VerifyCustomerPermission(mSBPermissionCustomerData, runner.ExecuteArgs, new t_nUser((string)GetLoginName(runner.ExecuteArgs)), new LargeIdValue(drHeader["CustomerNCodeID"]), new t_Status((byte)4));
+                    VerifyCustomerPermission(mSBPermissionCustomerData, runner.ExecuteArgs, new t_nUser((string)GetLoginName(runner.ExecuteArgs)), new t_BigID(drHeader["CustomerNCodeID"]), new t_Status((byte)4));
                 }
             }
 
@@ -83,7 +83,7 @@ namespace ZENROVIO.BLLSM
             // exists and does not allow repeats. A null AllowRepeat counts as not allowed.
             if (runner.OptionalRemark.Value != null && runner.OptionalRemark.Value != "")
             {
-                DataTable dtSMBillCodeRule = (DataTable)InvokeGetBillCodingRuleHeader(mBDBillCodingRule, runner.ExecuteArgs, new LargeIdValue(220L));
+                DataTable dtSMBillCodeRule = (DataTable)InvokeGetBillCodingRuleHeader(mBDBillCodingRule, runner.ExecuteArgs, new t_BigID(220L));
                 if (dtSMBillCodeRule.Rows.Count > 0)
                 {
                     bool allowRepeat = dtSMBillCodeRule.Rows[0]["AllowRepeat"] != DBNull.Value && ToBool(dtSMBillCodeRule.Rows[0]["AllowRepeat"]);
@@ -124,7 +124,7 @@ namespace ZENROVIO.BLLSM
             runner.IsRepair.IsNullToZero();
             runner.CostPrice.IsNullToZero();
             runner.RepairPrice.IsNullToZero();
-            runner.OrderId = default(LargeIdValue);
+            runner.OrderId = default(t_BigID);
             runner.RequiredQty = default(t_Qty);
             runner.ReturnedQty = default(t_Qty);
             runner.StockQty = default(t_Qty);
@@ -143,16 +143,16 @@ namespace ZENROVIO.BLLSM
             // DiscountRate arrives as a percentage and is stored as a fraction, so 85 becomes
             // 0.85. It was already null-to-zero, so a null rate ends up as 0.
             runner.DiscountRate.Value = runner.DiscountRate.Value / 100;
-            runner.ProductId = default(LargeIdValue);
+            runner.ProductId = default(t_BigID);
             runner.Quantity = default(t_Qty);
             runner.UsedQuantity = new t_Qty(decimal.Zero);
-            runner.WorkOrderId = default(LargeIdValue);
-            runner.TargetId = default(LargeIdValue);
+            runner.WorkOrderId = default(t_BigID);
+            runner.TargetId = default(t_BigID);
             runner.WorkOrderId.Value = BOMHeaderID.Value;
             // The caller's DoorComputePriceQty is passed in through ReservedQty and returned
             // through the same field.
             runner.ReservedQty.Value = DoorComputePriceQty.Value;
-            runner.BatchId = new LargeIdValue(InvoiceDetailWPDoorInfoID.Value);
+            runner.BatchId = new t_BigID(InvoiceDetailWPDoorInfoID.Value);
             runner.ReceivedQty = new t_Qty(decimal.Zero);
 
             using (DataTable dtAllParm = (DataTable)InvokeGetAllParm(mSMInvoiceDetail, runner.ExecuteArgs))
@@ -243,7 +243,7 @@ namespace ZENROVIO.BLLSM
                     // ExtraRemark1 is then cleared so the text is not carried twice.
                     if (runner.ExtraRemark2.Value != "" || runner.ExtraRemark3.Value != "")
                     {
-                        LargeIdValue doubleColourLayout;
+                        t_BigID doubleColourLayout;
                         t_SmallID smallID;
                         mSBConfig.GetBigint(runner.ExecuteArgs, runner.ParentId, new t_Desc("DoubleColourContentLayout"), out doubleColourLayout, out smallID);
 
@@ -395,8 +395,8 @@ namespace ZENROVIO.BLLSM
                 runner.IssuedQty.Value = FormulaParams.Value.TrimEnd() == "" ? decimal.Zero : StringToDecimal(FormulaParams.Value);
             }
 
-            mSBConfig.GetBigint(runner.ExecuteArgs, default(LargeIdValue), new t_Desc("SMRoundConfig"), out runner.PriceListId, out runner.SmallId);
-            mSBConfig.GetBool(runner.ExecuteArgs, default(LargeIdValue), new t_Desc("TSBillDetailCanEdit"), out runner.IsConfirmed, out runner.SmallId);
+            mSBConfig.GetBigint(runner.ExecuteArgs, default(t_BigID), new t_Desc("SMRoundConfig"), out runner.PriceListId, out runner.SmallId);
+            mSBConfig.GetBool(runner.ExecuteArgs, default(t_BigID), new t_Desc("TSBillDetailCanEdit"), out runner.IsConfirmed, out runner.SmallId);
 
             // This check runs after null quantities and prices have become zero and before the
             // transaction, so a negative input writes nothing.
@@ -420,7 +420,7 @@ namespace ZENROVIO.BLLSM
 
             // The refresh starts after the write has committed, because it follows the transaction
             // call.
-            StartAutoFlesh(mBLLAutoFlesh, runner.ExecuteArgs, default(LargeIdValue), runner.RepairId, new t_Status((byte)0));
+            StartAutoFlesh(mBLLAutoFlesh, runner.ExecuteArgs, default(t_BigID), runner.RepairId, new t_Status((byte)0));
         }
 
         #endregion

@@ -293,7 +293,7 @@ namespace ZENROVIO.BLLSM
         /// and InvoiceDetailID to ProjectId. SNQty is not used here.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void Planned(DALExecuteArgs args, LargeIdValue SessionID, t_nUser LoginName,LargeIdValue LockerID, LargeIdValue InvoiceDetailID, t_Qty SNQty,t_DTSmall PlannedTime)
+        public void Planned(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName,t_BigID LockerID, t_BigID InvoiceDetailID, t_Qty SNQty,t_DTSmall PlannedTime)
         {
             PlannedInvoiceWorker aWorker = new PlannedInvoiceWorker();
             aWorker.Owner = this;
@@ -302,9 +302,9 @@ namespace ZENROVIO.BLLSM
             aWorker.DetailId = LockerID;
             aWorker.ProjectId = InvoiceDetailID;
             aWorker.InStockTime = PlannedTime;
-            LargeIdValue aBOMDoorHeaderID = new LargeIdValue();
-            IdValue aInvoiceQty = new IdValue(0);
-            aWorker.BillId = new LargeIdValue();
+            t_BigID aBOMDoorHeaderID = new t_BigID();
+            t_ID aInvoiceQty = new t_ID(0);
+            aWorker.BillId = new t_BigID();
             t_Bool aIsAllowProduce = new t_Bool();
             t_nDesc aCustomBrand = new t_nDesc();
             // With no planned time given, the current server time is used. The worker always
@@ -316,7 +316,7 @@ namespace ZENROVIO.BLLSM
             // The line is read by the id held in ProjectId. If no row comes back, BillId, the
             // custom brand and the BOM and quantity values keep their freshly constructed values,
             // and the permission check below is skipped.
-            DataTable aDataTable = mSMInvoiceDetail.GetTable(args, new LargeIdValue(), aWorker.ProjectId);
+            DataTable aDataTable = mSMInvoiceDetail.GetTable(args, new t_BigID(), aWorker.ProjectId);
             if (aDataTable.Rows.Count > 0)
             {
                 DataRow aDataRow = (DataRow)aDataTable.Rows[0];
@@ -328,7 +328,7 @@ namespace ZENROVIO.BLLSM
                 // A null InvoiceQty is stored as 0 rather than left unset.
                 aInvoiceQty.SetValueWithObject(aDataRow["InvoiceQty"] == DBNull.Value ? 0 : Convert.ToInt32(aDataRow["InvoiceQty"]));
                 //判断此认领部门是否允许用户操作单据
-                mSBPermissionCustomerData.Verify(args, new t_nUser(args.DBUser), new LargeIdValue(aDataRow["CustomerNCodeID"]), new t_Status((byte)CYSAREX.DWPUB.BLL.Specifications.CommonSpecification.PermissionOperateOption.ModifyPermission));
+                mSBPermissionCustomerData.Verify(args, new t_nUser(args.DBUser), new t_BigID(aDataRow["CustomerNCodeID"]), new t_Status((byte)CYSAREX.DWPUB.BLL.Specifications.CommonSpecification.PermissionOperateOption.ModifyPermission));
             }
             // Production is refused only when a header row exists and its IsAllowProduce is 0. A
             // null flag is read as 0, so it is refused too. If no header row is found, this check
@@ -356,7 +356,7 @@ namespace ZENROVIO.BLLSM
             VerifyBillNotModified(mIBLLSMModifyBillHeader, args, aWorker.ProjectId);
             //验证订单是否锁定
             VerifyBillIsClosed(args, aWorker.ProjectId);
-            LargeIdValue OutStockLocationID;
+            t_BigID OutStockLocationID;
             t_SmallID OutStockType;
             // The location and type read here are not passed on. The call still runs before the
             // transaction, so whatever it does when the setting is absent happens first.
@@ -367,7 +367,7 @@ namespace ZENROVIO.BLLSM
             RunInTransaction(args, aExecInTransDelegate);
             // The auto refresh starts only after the transaction has returned. A failure inside
             // RunPlanned propagates first, so no refresh starts for a failed run.
-            StartAutoFlesh(mBLLAutoFlesh, args, new LargeIdValue(), aWorker.ProjectId, new t_Status((byte)0));
+            StartAutoFlesh(mBLLAutoFlesh, args, new t_BigID(), aWorker.ProjectId, new t_Status((byte)0));
         }
 
         /// <summary>
@@ -376,7 +376,7 @@ namespace ZENROVIO.BLLSM
         /// makes.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void SaveSN(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceDetailID, t_Qty SNQty, t_nDesc SNDescription)
+        public void SaveSN(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceDetailID, t_Qty SNQty, t_nDesc SNDescription)
         {
             SNSaveContext aContext = new SNSaveContext();
             aContext.Owner = this;
@@ -385,16 +385,16 @@ namespace ZENROVIO.BLLSM
             aContext.Quantity = SNQty;
             aContext.Description = SNDescription;
             DataTable	aDataTable;
-            LargeIdValue OutStockLocationID;
+            t_BigID OutStockLocationID;
             t_SmallID	OutStockType;
             // The line is looked up by InvoiceDetailID. If it is not found, the permission check
             // is skipped and the remaining checks still run against that id.
-            aDataTable = mSMInvoiceDetail.GetTable(args, new LargeIdValue(), aContext.DetailId);
+            aDataTable = mSMInvoiceDetail.GetTable(args, new t_BigID(), aContext.DetailId);
             if (aDataTable.Rows.Count > 0)
             {
                 DataRow aDataRow = (DataRow)aDataTable.Rows[0];
                 //判断此认领部门是否允许用户操作单据
-                mSBPermissionCustomerData.Verify(args, new t_nUser(args.DBUser), new LargeIdValue(aDataRow["CustomerNCodeID"]), new t_Status((byte)CYSAREX.DWPUB.BLL.Specifications.CommonSpecification.PermissionOperateOption.ModifyPermission));
+                mSBPermissionCustomerData.Verify(args, new t_nUser(args.DBUser), new t_BigID(aDataRow["CustomerNCodeID"]), new t_Status((byte)CYSAREX.DWPUB.BLL.Specifications.CommonSpecification.PermissionOperateOption.ModifyPermission));
             }
             // The checks run in a fixed order: permission first, then pending modification, then
             // closed. The first that fails decides the error the user sees.

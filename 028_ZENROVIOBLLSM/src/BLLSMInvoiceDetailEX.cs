@@ -80,7 +80,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="InvoiceDetailID">销售单详细ID</param>
         /// <param name="IsGlassAllReady">是否全部已到货(输入/输出)</param>
         /// <param name="CustomBrand">客户牌号(输出)</param>
-        public void UpdateGlassAllReady(DALExecuteArgs args, LargeIdValue InvoiceDetailID, t_Bool IsGlassAllReady, out t_nDesc CustomBrand)
+        public void UpdateGlassAllReady(DALExecuteArgs args, t_BigID InvoiceDetailID, t_Bool IsGlassAllReady, out t_nDesc CustomBrand)
         {
             t_nDesc tmpCustomBrand = null;
             t_Bool tmpIsGlassAllReady = null;
@@ -113,7 +113,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="CurrentGlassInStockQty">当前入库玻璃数</param>
         /// <param name="GlassInStockQty">入库玻璃总数(输出)</param>
         /// <param name="IsGlassAllReady">是否到货完毕(输出)</param>
-        public void UpdateGlassQty(DALExecuteArgs args, LargeIdValue InvoiceDetailID, t_Qty CurrentGlassInStockQty, out t_Qty GlassInStockQty, out t_Bool IsGlassAllReady)
+        public void UpdateGlassQty(DALExecuteArgs args, t_BigID InvoiceDetailID, t_Qty CurrentGlassInStockQty, out t_Qty GlassInStockQty, out t_Bool IsGlassAllReady)
         {
             #region 模拟库存存储过程中的算法
             System.Data.DataTable dtGlassTotalQty = null;
@@ -166,7 +166,7 @@ namespace ZENROVIO.BLLSM
         /// 更新该销售单详细玻璃采购单打印次数
         /// </summary>
         /// <param name="InvoiceDetailID">销售单详细ID</param>
-        public void UpdateGlassPurchasePrintCount(DALExecuteArgs args, LargeIdValue InvoiceDetailID)
+        public void UpdateGlassPurchasePrintCount(DALExecuteArgs args, t_BigID InvoiceDetailID)
         {
             System.Data.DataTable dtGlassTotalQty = null;
             System.Data.DataRow  dr = null;
@@ -197,14 +197,14 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 保存实际送货地点
         /// </summary>
-        public void SaveActualAddress(DALExecuteArgs args, LargeIdValue InvoiceDetailID, t_Desc ActualAddress)
+        public void SaveActualAddress(DALExecuteArgs args, t_BigID InvoiceDetailID, t_Desc ActualAddress)
         {
             mSMInvoiceDetailEX.SaveActualAddress(args, InvoiceDetailID, ActualAddress);
         }
         /// <summary>
         /// 保存客户牌号
         /// </summary>
-        public void SaveCustomBrand(DALExecuteArgs args, LargeIdValue InvoiceDetailID, t_nDesc CustomBrand)
+        public void SaveCustomBrand(DALExecuteArgs args, t_BigID InvoiceDetailID, t_nDesc CustomBrand)
         {
             mSMInvoiceDetailEX.SaveCustomBrand(args, InvoiceDetailID, CustomBrand);
         }
@@ -212,7 +212,7 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 保存票据号码
         /// </summary>
-        public void SaveBillCode(DALExecuteArgs args, LargeIdValue InvoiceDetailID, t_Desc BillCode)
+        public void SaveBillCode(DALExecuteArgs args, t_BigID InvoiceDetailID, t_Desc BillCode)
         {
             mSMInvoiceDetailEX.SaveBillCode(args, InvoiceDetailID, BillCode);
         }
@@ -220,7 +220,7 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 保存PMC备注
         /// </summary>
-        public void SavePMCDescription(DALExecuteArgs args, LargeIdValue InvoiceDetailID, t_BigDesc PMCDescription)
+        public void SavePMCDescription(DALExecuteArgs args, t_BigID InvoiceDetailID, t_BigDesc PMCDescription)
         {
             mSMInvoiceDetailEX.SavePMCDescription(args, InvoiceDetailID, PMCDescription);
         }
@@ -228,8 +228,8 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 更新CM参数的ID
         /// </summary>
-        public void UpdateCMParmsID(DALExecuteArgs args, LargeIdValue InvoiceDetailID,
-             LargeIdValue GlassStyleID, LargeIdValue OpenModeID, LargeIdValue PutModeID,
+        public void UpdateCMParmsID(DALExecuteArgs args, t_BigID InvoiceDetailID,
+             t_BigID GlassStyleID, t_BigID OpenModeID, t_BigID PutModeID,
              t_nDesc GlassStyleValue, t_nDesc OpenModeValue, t_nDesc PutModeValue)
         {
             mSMInvoiceDetailEX.UpdateCMParmsID(args, InvoiceDetailID, GlassStyleID, OpenModeID, PutModeID,

@@ -41,16 +41,16 @@ namespace ZENROVIO.BLLSM
         /// recipe and door data are copied before the field rows that point to the new ids are
         /// written.
         /// </summary>
-        public void InsertSourceDetail(DALExecuteArgs args, LargeIdValue InvoiceDetailID, LargeIdValue ModifyBillHeaderID)
+        public void InsertSourceDetail(DALExecuteArgs args, t_BigID InvoiceDetailID, t_BigID ModifyBillHeaderID)
         {
-            LargeIdValue newBOMHeaderID = default(LargeIdValue);
-            LargeIdValue newWPDoorInfoID;
+            t_BigID newBOMHeaderID = default(t_BigID);
+            t_BigID newWPDoorInfoID;
 
             //删除原来的
             mSMInvoiceDetailHistory.Delete(args, InvoiceDetailID);
 
             //查询单张销售明细单数据
-            DataTable dtDetail = (DataTable)mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDFew(args, default(LargeIdValue), InvoiceDetailID);
+            DataTable dtDetail = (DataTable)mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDFew(args, default(t_BigID), InvoiceDetailID);
             int itemType = 0;
             // With no source line, the method returns once the old history has been deleted and
             // writes nothing new.
@@ -75,13 +75,13 @@ namespace ZENROVIO.BLLSM
             }
 
             //复制配方
-            mSMInvoiceDetailHistory.CopyBOMHeader(args, new LargeIdValue(detailRow["BOMHeaderID"]), ref newBOMHeaderID);
-            mSMInvoiceDetailHistory.CopyBOMParmValue(args, new LargeIdValue(detailRow["BOMHeaderID"]), newBOMHeaderID);
-            mSMInvoiceDetailHistory.CopyDetailCustomer(args, new LargeIdValue(detailRow["BOMHeaderID"]), newBOMHeaderID);
+            mSMInvoiceDetailHistory.CopyBOMHeader(args, new t_BigID(detailRow["BOMHeaderID"]), ref newBOMHeaderID);
+            mSMInvoiceDetailHistory.CopyBOMParmValue(args, new t_BigID(detailRow["BOMHeaderID"]), newBOMHeaderID);
+            mSMInvoiceDetailHistory.CopyDetailCustomer(args, new t_BigID(detailRow["BOMHeaderID"]), newBOMHeaderID);
 
             // Starts at 0 so that door and zone copies still receive an id when the line has no
             // door-info record.
-            newWPDoorInfoID = new LargeIdValue(new long?(0L));
+            newWPDoorInfoID = new t_BigID(new long?(0L));
 
             //门扇类型与型材类型，需要复制门窗信息
             if (itemType == 40 || itemType == 30)
@@ -89,7 +89,7 @@ namespace ZENROVIO.BLLSM
                 mSMInvoiceDetailHistory.CopyWPDoorPicture(args, InvoiceDetailID, ModifyBillHeaderID);
                 if (wpDoorInfoID != 0L)
                 {
-                    mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDoorInfo(args, new LargeIdValue(new long?(wpDoorInfoID)), ref newWPDoorInfoID);
+                    mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDoorInfo(args, new t_BigID(new long?(wpDoorInfoID)), ref newWPDoorInfoID);
                 }
 
                 // Each door is copied under the new door-info id, and its zones are then copied
@@ -101,9 +101,9 @@ namespace ZENROVIO.BLLSM
                         foreach (DataRow row in InvoiceDetaiWPDoor.Rows)
                         {
                             long wpDoorID = Convert.ToInt64(row["InvoiceDetailWPDoorID"]);
-                            LargeIdValue newInvoiceDetailWPDoorID = new LargeIdValue(new long?(0L));
-                            mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDoor(args, new LargeIdValue(new long?(wpDoorID)), newWPDoorInfoID, ModifyBillHeaderID, ref newInvoiceDetailWPDoorID);
-                            mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDistrict(args, new LargeIdValue(new long?(wpDoorID)), newInvoiceDetailWPDoorID, ModifyBillHeaderID);
+                            t_BigID newInvoiceDetailWPDoorID = new t_BigID(new long?(0L));
+                            mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDoor(args, new t_BigID(new long?(wpDoorID)), newWPDoorInfoID, ModifyBillHeaderID, ref newInvoiceDetailWPDoorID);
+                            mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDistrict(args, new t_BigID(new long?(wpDoorID)), newInvoiceDetailWPDoorID, ModifyBillHeaderID);
                         }
                     }
                 }

@@ -99,7 +99,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="FactWaistSNQty">实际腰头SN数量</param>
         /// <param name="FactFittingSNQty">实际配件SN数量</param>
         /// <param name="FactOtherSNQty">其他SN数量</param>
-        public void ModifyDefaultSN(DALExecuteArgs args, LargeIdValue InvoiceNo, LargeIdValue InvoiceDetailID, IdValue DefaultFramSNQty, IdValue DefaultFanSNQty, IdValue DefaultGlassSNQty, IdValue DefaultBoardSNQty, IdValue DefaultWaistSNQty, IdValue DefaultFittingSNQty, IdValue DefaultOtherSNQty, IdValue FactFramSNQty, IdValue FactFanSNQty, IdValue FactGlassSNQty, IdValue FactBoardSNQty, IdValue FactWaistSNQty, IdValue FactFittingSNQty, IdValue FactOtherSNQty)
+        public void ModifyDefaultSN(DALExecuteArgs args, t_BigID InvoiceNo, t_BigID InvoiceDetailID, t_ID DefaultFramSNQty, t_ID DefaultFanSNQty, t_ID DefaultGlassSNQty, t_ID DefaultBoardSNQty, t_ID DefaultWaistSNQty, t_ID DefaultFittingSNQty, t_ID DefaultOtherSNQty, t_ID FactFramSNQty, t_ID FactFanSNQty, t_ID FactGlassSNQty, t_ID FactBoardSNQty, t_ID FactWaistSNQty, t_ID FactFittingSNQty, t_ID FactOtherSNQty)
         {
             // Null counts become zero before any sum or compare, so a missing count can't turn the
             // total into null.
@@ -172,7 +172,7 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 修改实际SN信息（数量）
         /// </summary>
-        public void ModifyFactSN(DALExecuteArgs args, LargeIdValue InvoiceNo, LargeIdValue InvoiceDetailID,  IdValue FactFramSNQty, IdValue FactFanSNQty, IdValue FactGlassSNQty, IdValue FactBoardSNQty, IdValue FactWaistSNQty, IdValue FactFittingSNQty, IdValue FactOtherSNQty)
+        public void ModifyFactSN(DALExecuteArgs args, t_BigID InvoiceNo, t_BigID InvoiceDetailID,  t_ID FactFramSNQty, t_ID FactFanSNQty, t_ID FactGlassSNQty, t_ID FactBoardSNQty, t_ID FactWaistSNQty, t_ID FactFittingSNQty, t_ID FactOtherSNQty)
         {
             // Same null-to-zero rule as for the default counts. Here only the actual counts are
             // written.
@@ -231,7 +231,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="InvoiceNo">单据头ID</param>
         /// <param name="InvoiceDetailID">单据明细ID</param>
         /// <param name="SNDescription">序列号描述</param>
-        public void ModifySNDescription(DALExecuteArgs args, LargeIdValue InvoiceNo, LargeIdValue InvoiceDetailID, t_nDesc SNDescription)
+        public void ModifySNDescription(DALExecuteArgs args, t_BigID InvoiceNo, t_BigID InvoiceDetailID, t_nDesc SNDescription)
         {
             // Passes the description straight through, with no check on the line's state.
             mSMInvoiceDetailSN.ModifySNDescription(args, InvoiceNo, InvoiceDetailID, SNDescription);
@@ -245,7 +245,7 @@ namespace ZENROVIO.BLLSM
         /// 入库操作
         /// </summary>
         /// <param name="InvoiceDetailID">单据明细ID</param>
-        public void InStockAllSN(DALExecuteArgs args, LargeIdValue InvoiceNo, LargeIdValue InvoiceDetailID, t_DTSmall InStockTime)
+        public void InStockAllSN(DALExecuteArgs args, t_BigID InvoiceNo, t_BigID InvoiceDetailID, t_DTSmall InStockTime)
         {
             // A missing stock-in time defaults to the server's current local time.
             if (!InStockTime.Value.HasValue)
@@ -286,7 +286,7 @@ namespace ZENROVIO.BLLSM
             // both are applied or neither is.
             ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate myDelegate = delegate(ZENROVIO.DALProfile.DALExecuteArgs myargs)
             {
-                mSMInvoiceDetailSN.InStockAllDirect(myargs, InvoiceNo, InvoiceDetailID, new IdValue(framid), new IdValue(fanid), new IdValue(glassid), new IdValue(boardid), new IdValue(waistid), new IdValue(fittingid), new IdValue(otherid), new IdValue(total), InStockTime);
+                mSMInvoiceDetailSN.InStockAllDirect(myargs, InvoiceNo, InvoiceDetailID, new t_ID(framid), new t_ID(fanid), new t_ID(glassid), new t_ID(boardid), new t_ID(waistid), new t_ID(fittingid), new t_ID(otherid), new t_ID(total), InStockTime);
                 //板材在简单单据模式下，可以超量入库
                 if (check)
                 {
@@ -301,27 +301,27 @@ namespace ZENROVIO.BLLSM
             // returned, and outside it. A failure in them does not roll back the stock-in.
             DBHelper.ExecInTrans(args, myDelegate);
             bllInvoiceDetail.BillAutoComplete(args, InvoiceNo);
-            autoFlesh.StartReFlesh(args, default(LargeIdValue), InvoiceDetailID, new t_Status((byte?)0));
+            autoFlesh.StartReFlesh(args, default(t_BigID), InvoiceDetailID, new t_Status((byte?)0));
         }
 
         /// <summary>
         /// 修改指定的实际入库数据（将所有未入库状态的SN全部入库)
         /// </summary>
         /// <param name="InvoiceDetailID">单据明细ID</param>
-        public void ModifyInStockSN(DALExecuteArgs args, LargeIdValue InvoiceNo, LargeIdValue InvoiceDetailID, IdValue InStockFramSNQty, IdValue InStockFanSNQty, IdValue InStockGlassSNQty, IdValue InStockBoardSNQty, IdValue InStockWaistSNQty, IdValue InStockFittingSNQty, IdValue InStockOtherSNQty, out t_Bool IsAllInStocked, t_nDesc InStockDescription)
+        public void ModifyInStockSN(DALExecuteArgs args, t_BigID InvoiceNo, t_BigID InvoiceDetailID, t_ID InStockFramSNQty, t_ID InStockFanSNQty, t_ID InStockGlassSNQty, t_ID InStockBoardSNQty, t_ID InStockWaistSNQty, t_ID InStockFittingSNQty, t_ID InStockOtherSNQty, out t_Bool IsAllInStocked, t_nDesc InStockDescription)
         {
             // The flag starts as not complete. It is set only by the final check, after the
             // booking succeeded.
             IsAllInStocked = new t_Bool((byte?)0);//该单据没有入库完成
             // The requested counts are copied, so the clamping below changes only local values and
             // never the caller's arguments.
-            IdValue FramSNQty = new IdValue(InStockFramSNQty.Value);
-            IdValue FanSNQty = new IdValue(InStockFanSNQty.Value);
-            IdValue GlassSNQty = new IdValue(InStockGlassSNQty.Value);
-            IdValue BoardSNQty = new IdValue(InStockBoardSNQty.Value);
-            IdValue WaistSNQty = new IdValue(InStockWaistSNQty.Value);
-            IdValue FittingSNQty = new IdValue(InStockFittingSNQty.Value);
-            IdValue OtherSNQty = new IdValue(InStockOtherSNQty.Value);
+            t_ID FramSNQty = new t_ID(InStockFramSNQty.Value);
+            t_ID FanSNQty = new t_ID(InStockFanSNQty.Value);
+            t_ID GlassSNQty = new t_ID(InStockGlassSNQty.Value);
+            t_ID BoardSNQty = new t_ID(InStockBoardSNQty.Value);
+            t_ID WaistSNQty = new t_ID(InStockWaistSNQty.Value);
+            t_ID FittingSNQty = new t_ID(InStockFittingSNQty.Value);
+            t_ID OtherSNQty = new t_ID(InStockOtherSNQty.Value);
             FramSNQty.IsNullToZero();
             FanSNQty.IsNullToZero();
             GlassSNQty.IsNullToZero();
@@ -570,8 +570,8 @@ namespace ZENROVIO.BLLSM
                     // transaction.
                     ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate updateDelegate = delegate(ZENROVIO.DALProfile.DALExecuteArgs myargs)
                     {
-                        mSMInvoiceDetailSN.UpdateInStockSN(myargs, InvoiceDetailID, new IdValue(InFram), new IdValue(InFan), new IdValue(InGlass), new IdValue(InBoard), new IdValue(InWaist), new IdValue(InFitting), new IdValue(InOther), InStockDescription);
-                        mBLLSMInvoiceDetail.InStock(myargs, default(LargeIdValue), InvoiceDetailID, new t_Bool((byte?)0), default(t_Bool), new t_Bool((byte?)0), totalQty);
+                        mSMInvoiceDetailSN.UpdateInStockSN(myargs, InvoiceDetailID, new t_ID(InFram), new t_ID(InFan), new t_ID(InGlass), new t_ID(InBoard), new t_ID(InWaist), new t_ID(InFitting), new t_ID(InOther), InStockDescription);
+                        mBLLSMInvoiceDetail.InStock(myargs, default(t_BigID), InvoiceDetailID, new t_Bool((byte?)0), default(t_Bool), new t_Bool((byte?)0), totalQty);
                     };
                     DBHelper.ExecInTrans(args, updateDelegate);
                     #endregion
@@ -601,7 +601,7 @@ namespace ZENROVIO.BLLSM
                     {
                         //创建序列号
                         mSMInvoiceDetailSN.InsertInStockSN(myargs, InvoiceNo, InvoiceDetailID, FramSNQty, FanSNQty, GlassSNQty, BoardSNQty, WaistSNQty, FittingSNQty, OtherSNQty, InStockDescription);
-                        mBLLSMInvoiceDetail.InStock(myargs, default(LargeIdValue), InvoiceDetailID, new t_Bool((byte?)0), default(t_Bool), new t_Bool((byte?)0), totalQty);
+                        mBLLSMInvoiceDetail.InStock(myargs, default(t_BigID), InvoiceDetailID, new t_Bool((byte?)0), default(t_Bool), new t_Bool((byte?)0), totalQty);
                     };
                     DBHelper.ExecInTrans(args, insertDelegate);
                     #endregion
@@ -633,7 +633,7 @@ namespace ZENROVIO.BLLSM
         /// 修改指定的实际入库数据（将所有未入库状态的SN全部入库)
         /// </summary>
         /// <param name="InvoiceDetailID">单据明细ID</param>
-        public void ModifyInStockSN_UnAffair(DALExecuteArgs args, LargeIdValue InvoiceNo, LargeIdValue InvoiceDetailID, IdValue InStockFrame, IdValue InStockFan, IdValue InStockGlass, IdValue InStockBoard, IdValue InStockWaist, IdValue InStockFitting, IdValue InStockOther, out t_Bool IsAllInStocked,t_nDesc InStockDescription)
+        public void ModifyInStockSN_UnAffair(DALExecuteArgs args, t_BigID InvoiceNo, t_BigID InvoiceDetailID, t_ID InStockFrame, t_ID InStockFan, t_ID InStockGlass, t_ID InStockBoard, t_ID InStockWaist, t_ID InStockFitting, t_ID InStockOther, out t_Bool IsAllInStocked,t_nDesc InStockDescription)
         {
             ((IBLLSMModifyBillHeader)BLLHelper.RaiseGetBLLObjectEvent(1009901)).VerifyBillIsModify(args, InvoiceDetailID);
             // Same rules as ModifyInStockSN, but with no transaction of its own. The writes join
@@ -842,8 +842,8 @@ namespace ZENROVIO.BLLSM
 
                     // These two writes are not wrapped together here. Whether they commit as one
                     // depends on the caller's args.
-                    mSMInvoiceDetailSN.UpdateInStockSN(args, InvoiceDetailID, new IdValue(InFram), new IdValue(InFan), new IdValue(InGlass), new IdValue(InBoard), new IdValue(InWaist), new IdValue(InFitting), new IdValue(InOther), InStockDescription);
-                    mBLLSMInvoiceDetail.InStock(args, default(LargeIdValue), InvoiceDetailID, new t_Bool((byte?)0), default(t_Bool), new t_Bool((byte?)0), InSNQty);
+                    mSMInvoiceDetailSN.UpdateInStockSN(args, InvoiceDetailID, new t_ID(InFram), new t_ID(InFan), new t_ID(InGlass), new t_ID(InBoard), new t_ID(InWaist), new t_ID(InFitting), new t_ID(InOther), InStockDescription);
+                    mBLLSMInvoiceDetail.InStock(args, default(t_BigID), InvoiceDetailID, new t_Bool((byte?)0), default(t_Bool), new t_Bool((byte?)0), InSNQty);
                     #endregion
                 }
                 else
@@ -867,7 +867,7 @@ namespace ZENROVIO.BLLSM
                         throw new Exception("其他标签入库数必须大于0！");
                     //创建序列号
                     mSMInvoiceDetailSN.InsertInStockSN(args, InvoiceNo, InvoiceDetailID, InStockFrame, InStockFan, InStockGlass, InStockBoard, InStockWaist, InStockFitting, InStockOther, InStockDescription);
-                    mBLLSMInvoiceDetail.InStock(args, default(LargeIdValue), InvoiceDetailID, new t_Bool((byte?)0), default(t_Bool), new t_Bool((byte?)0), InSNQty);
+                    mBLLSMInvoiceDetail.InStock(args, default(t_BigID), InvoiceDetailID, new t_Bool((byte?)0), default(t_Bool), new t_Bool((byte?)0), InSNQty);
                     #endregion
                 }
             }
@@ -898,7 +898,7 @@ namespace ZENROVIO.BLLSM
         ///通过单据明细ID删除该单据明细下产生的序列号（明细级删除)
         /// </summary>
         /// <param name="InvoiceDetailID">单据明细行ID</param>
-        public void DeleteByDetailID(DALExecuteArgs args, LargeIdValue InvoiceDetailID)
+        public void DeleteByDetailID(DALExecuteArgs args, t_BigID InvoiceDetailID)
         {
             // Removes the labels of one line only. No check on the bill's state is made here.
             mSMInvoiceDetailSN.DeleteByDetailID(args, InvoiceDetailID);
@@ -911,7 +911,7 @@ namespace ZENROVIO.BLLSM
         /// 通过单据ID删除该单据下产生的序列号（表头级删除)     
         /// </summary>
         /// <param name="InvoiceNo">单据头ID</param>
-        public void DeleteByHeaderID(DALExecuteArgs args, LargeIdValue InvoiceNo)
+        public void DeleteByHeaderID(DALExecuteArgs args, t_BigID InvoiceNo)
         {
             // Removes the labels of every line under the given order header in one call.
             mSMInvoiceDetailSN.DeleteByHeaderID(args, InvoiceNo);

@@ -77,8 +77,8 @@ namespace ZENROVIO.BLLSM
       /// <param name="ActivityYTType">激活标记类型</param>
       /// <param name="SLBOMParmCode">款式参数代码</param>
       /// <param name="SLBOMDoorParmValue">款式参数值</param>
-      public void SMInvoiceDetailWindowFrame_Update(DALExecuteArgs args, LargeIdValue BOMDoorStructHeaderID, LargeIdValue FactorySeriesID, LargeIdValue InvoiceDetailID, 
-         t_Table DTWindowFrame, t_Table DTCell, t_Table DTStick, t_Table DTNote, IdValue FixedYTType, IdValue ActivityYTType, t_nText SLBOMParmCode, 
+      public void SMInvoiceDetailWindowFrame_Update(DALExecuteArgs args, t_BigID BOMDoorStructHeaderID, t_BigID FactorySeriesID, t_BigID InvoiceDetailID, 
+         t_Table DTWindowFrame, t_Table DTCell, t_Table DTStick, t_Table DTNote, t_ID FixedYTType, t_ID ActivityYTType, t_nText SLBOMParmCode, 
          t_nText SLBOMDoorParmValue)
       {
          #region  封装事务参数
@@ -96,15 +96,15 @@ namespace ZENROVIO.BLLSM
          context.StickTable = DTStick;
          context.NoteTable = DTNote;
          context.DoorStructHeaderBLL = ((IBLLSLBOMDoorStructHeader)(BLLHelper.RaiseGetBLLObjectEvent(1101404)));
-         context.BOMDoorStructHeaderID = new LargeIdValue();
-         context.ResetKey = new LargeIdValue();
+         context.BOMDoorStructHeaderID = new t_BigID();
+         context.ResetKey = new t_BigID();
          context.Remark = new t_nDesc();
          context.ResetDescription = new t_nDesc();
          context.FixedYTType.IsNullToZero();
          context.ActivityYTType.IsNullToZero();
          context.WindowFrameTable = ((System.Data.DataTable)(mSMInvoiceDetailWindowFrame.SMInvoiceDetailWindowFrame_Get(args, context.InvoiceDetailID)));
          context.WindowFrameData = DTWindowFrame.Value;
-         context.InvoiceDetailTable = ((System.Data.DataTable)(mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDOnly(args, new LargeIdValue(), context.InvoiceDetailID)));
+         context.InvoiceDetailTable = ((System.Data.DataTable)(mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDOnly(args, new t_BigID(), context.InvoiceDetailID)));
          #endregion
          
          DBHelper.ExecInTrans(args, new DBHelper.ExecInTransDelegate(context.SaveInTransaction));
@@ -117,7 +117,7 @@ namespace ZENROVIO.BLLSM
       /// <param name="InvoiceDetailID">入库单项ID</param>
       /// <param name="SLBOMParmCode">款式参数代码</param>
       /// <param name="SLBOMDoorParmValue">款式参数值</param>
-      private void ModifyDoorSizeDesc(DALExecuteArgs args, LargeIdValue InvoiceDetailID, t_nText SLBOMParmCode, t_nText SLBOMDoorParmValue)
+      private void ModifyDoorSizeDesc(DALExecuteArgs args, t_BigID InvoiceDetailID, t_nText SLBOMParmCode, t_nText SLBOMDoorParmValue)
       {
          if ((SLBOMParmCode.Value == null) || (SLBOMDoorParmValue.Value == null))
          {
@@ -160,7 +160,7 @@ namespace ZENROVIO.BLLSM
       /// <param name="CellInfo">门窗格子块的结构信息</param>
       /// <param name="StickInfo">门窗框格线的结构信息</param>
       /// <param name="NoteInfo">门窗标注的结构信息</param>
-      public void GetDoorStructInfo(DALExecuteArgs args, LargeIdValue InvoiceDetailID, out t_Table DTCell, out t_Table DTStick, out t_Table DTNote, 
+      public void GetDoorStructInfo(DALExecuteArgs args, t_BigID InvoiceDetailID, out t_Table DTCell, out t_Table DTStick, out t_Table DTNote, 
          out t_Table DTSL, out t_Object CellInfo, out t_Object StickInfo, out t_Object NoteInfo)
       {
          #region  系统变量初始化
@@ -176,8 +176,8 @@ namespace ZENROVIO.BLLSM
          #endregion
          #region 查询BOMDoorStructHeaderID
          
-         LargeIdValue BOMDoorStructHeaderID = new LargeIdValue();
-         System.Data.DataTable mydtUpdate = ((System.Data.DataTable)(mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDOnly(args, new LargeIdValue(), InvoiceDetailID)));
+         t_BigID BOMDoorStructHeaderID = new t_BigID();
+         System.Data.DataTable mydtUpdate = ((System.Data.DataTable)(mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDOnly(args, new t_BigID(), InvoiceDetailID)));
          try
          {
             if ((mydtUpdate.Rows.Count > 0))
@@ -240,7 +240,7 @@ namespace ZENROVIO.BLLSM
       /// <param name="args">执行参数</param>
       /// <param name="FromInvoiceDetailID">入库单项ID</param>
       /// <param name="ToInvoiceDetailID">入库单项ID</param>
-      public void Copy(DALExecuteArgs args, LargeIdValue FromInvoiceDetailID, LargeIdValue ToInvoiceDetailID)
+      public void Copy(DALExecuteArgs args, t_BigID FromInvoiceDetailID, t_BigID ToInvoiceDetailID)
       {
          try
          {
@@ -257,19 +257,19 @@ namespace ZENROVIO.BLLSM
       private sealed class DoorStructContext
       {
          public System.Data.DataTable InvoiceDetailTable;
-         public LargeIdValue BOMDoorStructHeaderID;
-         public LargeIdValue DoorStructHeaderKey;
+         public t_BigID BOMDoorStructHeaderID;
+         public t_BigID DoorStructHeaderKey;
          public IBLLSLBOMDoorStructHeader DoorStructHeaderBLL;
-         public LargeIdValue InvoiceDetailID;
+         public t_BigID InvoiceDetailID;
          public t_nText ParmCode;
          public t_nText DoorParmValue;
-         public LargeIdValue FactorySeriesID;
-         public IdValue FixedYTType;
-         public IdValue ActivityYTType;
+         public t_BigID FactorySeriesID;
+         public t_ID FixedYTType;
+         public t_ID ActivityYTType;
          public System.Data.DataTable WindowFrameTable;
          public System.Data.DataTable WindowFrameData;
          public t_nDesc Remark;
-         public LargeIdValue ResetKey;
+         public t_BigID ResetKey;
          public t_nDesc ResetDescription;
          public t_Table CellTable;
          public t_Table StickTable;
@@ -342,7 +342,7 @@ namespace ZENROVIO.BLLSM
                t_Qty Changerate = new t_Qty(new decimal?(1));
                t_Qty glassWidth = new t_Qty(row["SndPureQty"]);
                t_Price Price = new t_Price(row["Price"]);
-               LargeIdValue FittingBOMHeaderID = new LargeIdValue();
+               t_BigID FittingBOMHeaderID = new t_BigID();
                t_nDesc shapeName = new t_nDesc(row["BOMDoorShapeName"]);
                FittingBOMHeaderID.SetValueWithObject(row["FittingBOMHeaderID"]);
                t_Bool IsPurchaseGlass = new t_Bool((object)((row["IsPurchaseGlass"] != DBNull.Value) ? (int)Convert.ToInt16(row["IsPurchaseGlass"]) : 0));
@@ -354,12 +354,12 @@ namespace ZENROVIO.BLLSM
                t_Amount TotalAmount = new t_Amount(row["TotalAmount"]);
                t_Qty ActualArea = new t_Qty(row["ActualArea"]);
                bool blnShaShan = ((row["IsContainsShaShan"] != DBNull.Value) ? Convert.ToBoolean(row["IsContainsShaShan"]) : false);
-               LargeIdValue GlassItemNCodeID = new LargeIdValue();
+               t_BigID GlassItemNCodeID = new t_BigID();
                GlassItemNCodeID.SetValueWithObject(row["GlassItemNCodeID"]);
-               LargeIdValue UnitProgramID = new LargeIdValue();
+               t_BigID UnitProgramID = new t_BigID();
                UnitProgramID.SetValueWithObject(row["UnitProgramID"]);
                t_Bool IsContainsShaShan = new t_Bool(new byte?((byte)(blnShaShan ? 1 : 0)));
-               LargeIdValue KitID = new LargeIdValue();
+               t_BigID KitID = new t_BigID();
                KitID.SetValueWithObject(row["KitID"]);
                if ((InvoiceDetailWindowFrameID > 0))
                {
@@ -376,25 +376,25 @@ namespace ZENROVIO.BLLSM
             
             if ((dtCell != null))
             {
-               LargeIdValue BOMDoorCellID = new LargeIdValue();
+               t_BigID BOMDoorCellID = new t_BigID();
                foreach (System.Data.DataRow dr in dtCell.Rows)
                {
                   t_nDesc BOMDoorWinType = new t_nDesc(dr["BOMDoorWinType"]);
-                  IdValue BOMDoorListID = new IdValue(dr["BOMDoorListID"]);
+                  t_ID BOMDoorListID = new t_ID(dr["BOMDoorListID"]);
                   t_Float BOMDoorStartX = new t_Float(dr["BOMDoorStartX"]);
                   t_Float BOMDoorStartY = new t_Float(dr["BOMDoorStartY"]);
                   t_nDesc BOMDoorCellName = new t_nDesc(dr["BOMDoorCellName"]);
                   t_Float BOMDoorWidth = new t_Float(dr["BOMDoorWidth"]);
                   t_Float BOMDoorHeight = new t_Float(dr["BOMDoorHeight"]);
-                  IdValue BOMDoorSideWidth = new IdValue(dr["BOMDoorSideWidth"]);
+                  t_ID BOMDoorSideWidth = new t_ID(dr["BOMDoorSideWidth"]);
                   t_nDesc BOMDoorCurrentID = new t_nDesc(dr["BOMDoorCurrentID"]);
-                  IdValue BOMDoorDistrictID = new IdValue(dr["BOMDoorDistrictID"]);
+                  t_ID BOMDoorDistrictID = new t_ID(dr["BOMDoorDistrictID"]);
                   t_Float BOMDoorH = new t_Float(dr["BOMDoorH"]);
                   t_Float BOMDoorW = new t_Float(dr["BOMDoorW"]);
                   t_Float BOMDoorHP = new t_Float(dr["BOMDoorHP"]);
                   t_Float BOMDoorWP = new t_Float(dr["BOMDoorWP"]);
                   t_nDesc BOMDoorShapeIndexName = new t_nDesc(dr["BOMDoorShapeIndexName"]);
-                  LargeIdValue UnitProgramID = new LargeIdValue(dr["UnitProgramID"]);
+                  t_BigID UnitProgramID = new t_BigID(dr["UnitProgramID"]);
                   mSMInvoiceDetailWindowFrame.InsertCell(args, ref BOMDoorCellID, InvoiceDetailID, BOMDoorWinType, BOMDoorListID, BOMDoorStartX, BOMDoorStartY, BOMDoorCellName, BOMDoorWidth, BOMDoorHeight, BOMDoorSideWidth, BOMDoorCurrentID, BOMDoorDistrictID, BOMDoorH, BOMDoorW, BOMDoorHP, BOMDoorWP, BOMDoorShapeIndexName, UnitProgramID);
                }
             }
@@ -403,23 +403,23 @@ namespace ZENROVIO.BLLSM
             
             if ((dtNote != null))
             {
-               LargeIdValue BackID = new LargeIdValue();
+               t_BigID BackID = new t_BigID();
                foreach (System.Data.DataRow dr in dtNote.Rows)
                {
                   t_nDesc BOMDoorNoteWinType = new t_nDesc(dr["BOMDoorWinType"]);
                   t_nDesc BOMDoorNoteName = new t_nDesc(dr["BOMDoorNoteName"]);
-                  IdValue BOMDoorPX = new IdValue(dr["BOMDoorPX"]);
-                  IdValue BOMDoorPY = new IdValue(dr["BOMDoorPY"]);
-                  IdValue BOMDoorNoteCellID = new IdValue(dr["BOMDoorCellID"]);
-                  IdValue BOMDoorDrawHeight = new IdValue(dr["BOMDoorDrawHeight"]);
+                  t_ID BOMDoorPX = new t_ID(dr["BOMDoorPX"]);
+                  t_ID BOMDoorPY = new t_ID(dr["BOMDoorPY"]);
+                  t_ID BOMDoorNoteCellID = new t_ID(dr["BOMDoorCellID"]);
+                  t_ID BOMDoorDrawHeight = new t_ID(dr["BOMDoorDrawHeight"]);
                   t_Bool BOMDoorHengShu = new t_Bool((object)((dr["BOMDoorHengShu"] != DBNull.Value) ? (int)Convert.ToInt16(dr["BOMDoorHengShu"]) : 0));
                   t_Bool BOMDoorFirstCell = new t_Bool((object)((dr["BOMDoorFirstCell"] != DBNull.Value) ? (int)Convert.ToInt16(dr["BOMDoorFirstCell"]) : 0));
                   t_nDesc BOMDoorNoteDetail = new t_nDesc(dr["BOMDoorNoteDetail"]);
                   t_nDesc BOMDoorNotePositions = new t_nDesc(dr["BOMDoorPositions"]);
-                  IdValue BOMDoorStartX = new IdValue(dr["BOMDoorStartX"]);
-                  IdValue BOMDoorStartY = new IdValue(dr["BOMDoorStartY"]);
-                  IdValue BOMDoorEndX = new IdValue(dr["BOMDoorEndX"]);
-                  IdValue BOMDoorEndY = new IdValue(dr["BOMDoorEndY"]);
+                  t_ID BOMDoorStartX = new t_ID(dr["BOMDoorStartX"]);
+                  t_ID BOMDoorStartY = new t_ID(dr["BOMDoorStartY"]);
+                  t_ID BOMDoorEndX = new t_ID(dr["BOMDoorEndX"]);
+                  t_ID BOMDoorEndY = new t_ID(dr["BOMDoorEndY"]);
                   mSMInvoiceDetailWindowFrame.InsertNote(args, ref BackID, InvoiceDetailID, BOMDoorNoteWinType, BOMDoorNoteName, BOMDoorPX, BOMDoorPY, BOMDoorNoteCellID, BOMDoorDrawHeight, BOMDoorHengShu, BOMDoorFirstCell, BOMDoorNoteDetail, BOMDoorNotePositions, BOMDoorStartX, BOMDoorStartY, BOMDoorEndX, BOMDoorEndY);
                }
             }
@@ -428,11 +428,11 @@ namespace ZENROVIO.BLLSM
             
             if ((dtStick != null))
             {
-               LargeIdValue BackID = new LargeIdValue();
+               t_BigID BackID = new t_BigID();
                foreach (System.Data.DataRow dr in dtStick.Rows)
                {
                   t_nDesc BOMDoorWinType = new t_nDesc(dr["BOMDoorWinType"]);
-                  IdValue BOMDoorListID = new IdValue(dr["BOMDoorListID"]);
+                  t_ID BOMDoorListID = new t_ID(dr["BOMDoorListID"]);
                   t_Float BOMDoorSStartX = new t_Float(dr["BOMDoorSStartX"]);
                   t_Float BOMDoorSStartY = new t_Float(dr["BOMDoorSStartY"]);
                   t_Float BOMDoorStartX = new t_Float(dr["BOMDoorStartX"]);
@@ -440,9 +440,9 @@ namespace ZENROVIO.BLLSM
                   t_Float BOMDoorWidth = new t_Float(dr["BOMDoorWidth"]);
                   t_Float BOMDoorHeight = new t_Float(dr["BOMDoorHeight"]);
                   t_Float BOMDoorScale = new t_Float(dr["BOMDoorScale"]);
-                  IdValue BOMDoorParentID = new IdValue(dr["BOMDoorParentID"]);
+                  t_ID BOMDoorParentID = new t_ID(dr["BOMDoorParentID"]);
                   t_Desc BOMDoorOutID = new t_Desc(dr["BOMDoorChildID"]);
-                  IdValue BOMDoorCurrentID = new IdValue(dr["BOMDoorCurrentID"]);
+                  t_ID BOMDoorCurrentID = new t_ID(dr["BOMDoorCurrentID"]);
                   t_Bool BOMDoorIsSteel = new t_Bool((object)((dr["BOMDoorIsSteel"] != DBNull.Value) ? (int)Convert.ToInt16(dr["BOMDoorIsSteel"]) : 0));
                   t_Bool BOMDoorisHorizo = new t_Bool((object)((dr["BOMDoorisHorizo"] != DBNull.Value) ? (int)Convert.ToInt16(dr["BOMDoorisHorizo"]) : 0));
                   t_Formula BOMDoorNoteWidth = new t_Formula(dr["BOMDoorNoteWidth"]);
@@ -453,7 +453,7 @@ namespace ZENROVIO.BLLSM
                   t_Float BOMDoorH2P = new t_Float(dr["BOMDoorH2P"]);
                   t_Float BOMDoorW2P = new t_Float(dr["BOMDoorW2P"]);
                   t_Float BOMDoorW3P = new t_Float(dr["BOMDoorW3P"]);
-                  IdValue BOMDoorFrameNum = new IdValue(dr["BOMDoorFrameNum"]);
+                  t_ID BOMDoorFrameNum = new t_ID(dr["BOMDoorFrameNum"]);
                   t_nDesc BOMDoorFrameName = new t_nDesc(dr["BOMDoorFrameName"]);
                   t_Float BOMDoorP1X = new t_Float(dr["BOMDoorP1X"]);
                   t_Float BOMDoorP1Y = new t_Float(dr["BOMDoorP1Y"]);
@@ -461,7 +461,7 @@ namespace ZENROVIO.BLLSM
                   t_Float BOMDoorP2Y = new t_Float(dr["BOMDoorP2Y"]);
                   t_Float BOMDoorLen1 = new t_Float(dr["BOMDoorLen1"]);
                   t_Float BOMDoorLen2 = new t_Float(dr["BOMDoorLen2"]);
-                  IdValue BOMDoorDrawID = new IdValue(dr["BOMDoorDrawID"]);
+                  t_ID BOMDoorDrawID = new t_ID(dr["BOMDoorDrawID"]);
                   mSMInvoiceDetailWindowFrame.InsertStick(args, ref BackID, InvoiceDetailID, BOMDoorWinType, BOMDoorListID, BOMDoorSStartX, BOMDoorSStartY, BOMDoorStartX, BOMDoorStartY, BOMDoorWidth, BOMDoorHeight, BOMDoorScale, BOMDoorParentID, BOMDoorOutID, BOMDoorCurrentID, BOMDoorIsSteel, BOMDoorisHorizo, BOMDoorNoteWidth, BOMDoorNoteHeight, BOMDoorH2, BOMDoorW2, BOMDoorW3, BOMDoorH2P, BOMDoorW2P, BOMDoorW3P, BOMDoorFrameNum, BOMDoorFrameName, BOMDoorP1X, BOMDoorP1Y, BOMDoorP2X, BOMDoorP2Y, BOMDoorLen1, BOMDoorLen2, BOMDoorDrawID);
                }
             }

@@ -24,8 +24,8 @@ namespace ZENROVIO.BLLSM
         /// <param name="InvoiceDetailID">行ID</param>
         /// <param name="IsWebOrder">是否网上订单</param>
         public void Delete(DALExecuteArgs args,
-                           LargeIdValue SessionID,
-                           LargeIdValue InvoiceDetailID,
+                           t_BigID SessionID,
+                           t_BigID InvoiceDetailID,
                            t_Bool IsWebOrder) {
             DeleteContext context = new DeleteContext();
             context.Owner = this;
@@ -54,7 +54,7 @@ namespace ZENROVIO.BLLSM
                     // ProjectId holds the order's InvoiceNo. Every later order-level query and the
                     // delete flow work from it.
                     context.ProjectId.Value = Convert.ToInt64(dr["InvoiceNo"]);
-                    DataTable dtm = (DataTable)QueryInvoiceDetailIdByInvoiceNo(mSMInvoiceDetail, args, default(LargeIdValue), context.ProjectId);
+                    DataTable dtm = (DataTable)QueryInvoiceDetailIdByInvoiceNo(mSMInvoiceDetail, args, default(t_BigID), context.ProjectId);
                     try {
                         // A failed check here is not an error. It marks the bill as already
                         // executed, and the later status checks (BillVersionDone, update status,
@@ -75,7 +75,7 @@ namespace ZENROVIO.BLLSM
                     // Web orders skip the customer permission check. Other callers need status 5
                     // permission on the line's customer.
                     if (!IsWeb) {
-                        VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(dr["CustomerNCodeID"]), new t_Status((byte)5));
+                        VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(dr["CustomerNCodeID"]), new t_Status((byte)5));
                     }
                     if (!IsBillExecuted) {
                         VerifyBillIsVersionDone(args, context.ProjectId);
@@ -117,7 +117,7 @@ namespace ZENROVIO.BLLSM
                 }
             }
 
-            IdValue nBDBillClassID = default(IdValue);
+            t_ID nBDBillClassID = default(t_ID);
             t_Bool BillVersionDone = default(t_Bool);
             t_Status ApproveStatus = default(t_Status);
             t_Bool IsCompleted = default(t_Bool);
@@ -180,7 +180,7 @@ namespace ZENROVIO.BLLSM
             // The auto refresh for non-web orders starts after the transaction has committed, so
             // it sees the line already deleted.
             if (!IsWeb) {
-                StartAutoFlesh(mBLLAutoFlesh, args, default(LargeIdValue), InvoiceDetailID, new t_Status((byte)1));
+                StartAutoFlesh(mBLLAutoFlesh, args, default(t_BigID), InvoiceDetailID, new t_Status((byte)1));
             }
         }
         #endregion
@@ -226,19 +226,19 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         /// <param name="args">DALExecuteArgs</param>
         /// <param name="InvoiceNo">InvoiceNo</param>
-        public void MakeDetailCoding(DALExecuteArgs args, LargeIdValue InvoiceNo)
+        public void MakeDetailCoding(DALExecuteArgs args, t_BigID InvoiceNo)
         {
             t_nDesc BillCoding = default(t_nDesc);
-            LargeIdValue InvoiceDetailID = default(LargeIdValue);
+            t_BigID InvoiceDetailID = default(t_BigID);
             // 220 is the bill class for order line codes. The same id is passed to
             // CreateBillCoding_New below.
-            DataTable BillCodingRules = (DataTable)QueryBillClass(mBDBillCoding, args, new IdValue(220));
+            DataTable BillCodingRules = (DataTable)QueryBillClass(mBDBillCoding, args, new t_ID(220));
             t_Table BillCodingRulesTable = new t_Table(BillCodingRules);
             t_Desc BillNOFieldName = new t_Desc("InvoiceNo");
             t_nDesc TableName = new t_nDesc("SMInvoiceHeader");
             DataTable TableInfo = (DataTable)InvokeGetBillNew(mBDBill, args, InvoiceNo, TableName, BillNOFieldName);
             t_Table Info = new t_Table(TableInfo);
-            DataTable Details = (DataTable)InvokeGetInvoiceDetailByInvoiceNo(mSMInvoiceDetail, args, default(LargeIdValue), InvoiceNo);
+            DataTable Details = (DataTable)InvokeGetInvoiceDetailByInvoiceNo(mSMInvoiceDetail, args, default(t_BigID), InvoiceNo);
             t_Desc SpecCoding = default(t_Desc);
             t_Bool Flag = default(t_Bool);
             try {
@@ -277,7 +277,7 @@ namespace ZENROVIO.BLLSM
                     }
                     // This is called for every line, even when no special rule applied. BillCoding
                     // is passed by ref and may be replaced by the generated code.
-                    mBDBillCodingRule.CreateBillCoding_New(args, new LargeIdValue(220L), InvoiceDetailID, BillCodingRulesTable, Info, BillNOFieldName, ref BillCoding, new t_Bool((byte)0), ref Flag);
+                    mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID(220L), InvoiceDetailID, BillCodingRulesTable, Info, BillNOFieldName, ref BillCoding, new t_Bool((byte)0), ref Flag);
                 }
             } finally {
                 if (Details != null) {

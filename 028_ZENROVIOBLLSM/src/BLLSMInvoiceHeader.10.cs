@@ -62,28 +62,28 @@ namespace ZENROVIO.BLLSM
         /// <param name="DoorPricePolicy">输入 ,单价策略参数</param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
         public void Insert4CM(DALExecuteArgs args,
-            out LargeIdValue InvoiceNo,
+            out t_BigID InvoiceNo,
             ref t_nDesc InvoiceName,
             t_DTSmall BillDate,
-            LargeIdValue CustomerNCodeID,
+            t_BigID CustomerNCodeID,
             t_nDesc ContractNumber,
-            out LargeIdValue InvoiceDetailID,
-            out LargeIdValue BOMHeaderID,
-            LargeIdValue BOMDoorHeaderID,
-            LargeIdValue ItemNCodeID,
+            out t_BigID InvoiceDetailID,
+            out t_BigID BOMHeaderID,
+            t_BigID BOMDoorHeaderID,
+            t_BigID ItemNCodeID,
             t_Qty InvoiceQty,
             t_nDesc BOMParmCode,
             t_nDesc BOMDoorParmValue,
             t_nDesc BOMDoorParmIsVerifyStr,
-            LargeIdValue GlassStyleID,
-            LargeIdValue OpenModeID,
-            LargeIdValue PutModeID,
+            t_BigID GlassStyleID,
+            t_BigID OpenModeID,
+            t_BigID PutModeID,
             t_nDesc GlassStyleValue,
             t_nDesc OpenModeValue,
             t_nDesc PutModeValue,
             t_nText DescriptionLong,
             t_Table DTWPDoorInfo,
-            ref LargeIdValue InvoiceDetailWPDoorInfoID,
+            ref t_BigID InvoiceDetailWPDoorInfoID,
             t_Price DoorPricePolicy
         )
 		{
@@ -98,39 +98,39 @@ namespace ZENROVIO.BLLSM
             Nullable<decimal> AlreadyShift2OtherModuleMoney = 0 ;
             #endregion
             DALExecuteArgs Inner_args = args;
-            InvoiceNo = new LargeIdValue();
-            InvoiceDetailID = new LargeIdValue();
-            BOMHeaderID = new LargeIdValue();
-            LargeIdValue NewHeaderId = new LargeIdValue();
+            InvoiceNo = new t_BigID();
+            InvoiceDetailID = new t_BigID();
+            BOMHeaderID = new t_BigID();
+            t_BigID NewHeaderId = new t_BigID();
             // HeaderNote starts from the caller's name so the DAL can read it and may replace it.
             // The final value flows back into InvoiceName.
             t_nDesc HeaderNote = new t_nDesc(InvoiceName.Value);
-            LargeIdValue DetailId = new LargeIdValue();
-            LargeIdValue DetailNo = new LargeIdValue();
+            t_BigID DetailId = new t_BigID();
+            t_BigID DetailNo = new t_BigID();
             // Anonymous methods cannot capture out or ref parameters, so the delegate works on
             // these locals and the results are copied back after the transaction returns.
-            LargeIdValue LinkId = new LargeIdValue(InvoiceDetailWPDoorInfoID.Value);
+            t_BigID LinkId = new t_BigID(InvoiceDetailWPDoorInfoID.Value);
             DBHelper.ExecInTransDelegate myInternalInsert;
             myInternalInsert = delegate(DALExecuteArgs newArgs)
             { 
                               
                 mSMInvoiceHeader.Insert4CM(Inner_args, out NewHeaderId, ref HeaderNote, BillDate, CustomerNCodeID, ContractNumber, out DetailId, out DetailNo, BOMDoorHeaderID, ItemNCodeID, InvoiceQty, BOMParmCode, BOMDoorParmValue, BOMDoorParmIsVerifyStr, GlassStyleID, OpenModeID, PutModeID, GlassStyleValue, OpenModeValue, PutModeValue, DescriptionLong, DTWPDoorInfo, ref LinkId, DoorPricePolicy);
                //账单成功生成时。插入账单付款附表
-                LargeIdValue? p = new LargeIdValue();
+                t_BigID? p = new t_BigID();
                 // The payment record is linked to the new order through NewHeaderId as its source
                 // bill. It must therefore run after the header insert, and it shares the
                 // transaction so that both rows are committed or rolled back together.
                 mBDBill.Insert(newArgs, out p, new t_DT(new Nullable<DateTime>())
-                    , new LargeIdValue(new Nullable<long>(0)), new t_SourceBillID(NewHeaderId.Value)
+                    , new t_BigID(new Nullable<long>(0)), new t_SourceBillID(NewHeaderId.Value)
                     , new t_nDesc(@"销售订单"), new t_DTSmall(new Nullable<Int32>(0)), new t_nUser(newArgs.op.ID)
-                    , new LargeIdValue(new Nullable<long>(0)), new LargeIdValue(new Nullable<long>(BDB1401.BDBillClassID))
+                    , new t_BigID(new Nullable<long>(0)), new t_BigID(new Nullable<long>(BDB1401.BDBillClassID))
                     , new t_AmountCommon(PreDepositRatio)
                     ,new t_AmountCommon(AlreadyDepositMoney)
                     ,new t_AmountCommon(AlreadyIncreaseMoney)
                     ,new t_AmountCommon(DepositReceiptRatio)
                     ,new t_AmountCommon(AlreadyReceiptMoney)
                     ,new t_AmountCommon(AlreadyShift2OtherModuleMoney)
-                    ,new t_nDesc(),new LargeIdValue());
+                    ,new t_nDesc(),new t_BigID());
 
             };
 
@@ -175,28 +175,28 @@ namespace ZENROVIO.BLLSM
         /// <param name="DoorPricePolicy">输入 ,单价策略参数</param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
         public void Update4CM(DALExecuteArgs args,
-            LargeIdValue InvoiceNo,
+            t_BigID InvoiceNo,
             t_nDesc InvoiceName,
             t_DTSmall BillDate,
-            LargeIdValue CustomerNCodeID,
+            t_BigID CustomerNCodeID,
             t_nDesc ContractNumber,
-            LargeIdValue InvoiceDetailID,
-            LargeIdValue BOMHeaderID,
-            LargeIdValue BOMDoorHeaderID,
-            LargeIdValue ItemNCodeID,
+            t_BigID InvoiceDetailID,
+            t_BigID BOMHeaderID,
+            t_BigID BOMDoorHeaderID,
+            t_BigID ItemNCodeID,
             t_Qty InvoiceQty,
             t_nDesc BOMParmCode,
             t_nDesc BOMDoorParmValue,
             t_nDesc BOMDoorParmIsVerifyStr,
-            LargeIdValue GlassStyleID,
-            LargeIdValue OpenModeID,
-            LargeIdValue PutModeID,
+            t_BigID GlassStyleID,
+            t_BigID OpenModeID,
+            t_BigID PutModeID,
             t_nDesc GlassStyleValue,
             t_nDesc OpenModeValue,
             t_nDesc PutModeValue,
             t_nText DescriptionLong,
             t_Table DTWPDoorInfo,
-            ref LargeIdValue InvoiceDetailWPDoorInfoID,
+            ref t_BigID InvoiceDetailWPDoorInfoID,
             t_Price DoorPricePolicy
         )
 		{
@@ -209,7 +209,7 @@ namespace ZENROVIO.BLLSM
             // This is a copy of the ref parameter, because the anonymous method cannot capture a
             // ref parameter. Nothing assigned to VersionId is written back to
             // InvoiceDetailWPDoorInfoID.
-            LargeIdValue VersionId = new LargeIdValue(InvoiceDetailWPDoorInfoID.Value);
+            t_BigID VersionId = new t_BigID(InvoiceDetailWPDoorInfoID.Value);
 
             DBHelper.ExecInTransDelegate myInternalUpdate = delegate(DALExecuteArgs newArgs)
             {
@@ -239,7 +239,7 @@ namespace ZENROVIO.BLLSM
 		/// <param name="args">DALExecuteArgs，DAL基本构成参数。</param>
         /// <param name="InvoiceNo">输入 ,应收账单序号</param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        public void Delete4CM(DALExecuteArgs args,LargeIdValue InvoiceNo)
+        public void Delete4CM(DALExecuteArgs args,t_BigID InvoiceNo)
 		{
             DataTable DetailRows = null;
             DBHelper.ExecInTransDelegate myInternalDelete = delegate(DALExecuteArgs newArgs)
@@ -250,7 +250,7 @@ namespace ZENROVIO.BLLSM
             // Every check runs before the transaction opens. Any exception thrown here leaves the
             // order untouched.
             VerifyBillIsVersionDone(args,InvoiceNo);
-            CallVerifyStatus(mSMInvoiceHeader, args, new LargeIdValue(), InvoiceNo);
+            CallVerifyStatus(mSMInvoiceHeader, args, new t_BigID(), InvoiceNo);
 
             DataTable dtRtn;  // 返回的数据集
             dtRtn = (DataTable)CallGetSMInvoiceHeaderFew(mSMInvoiceHeader, args, InvoiceNo);
@@ -264,7 +264,7 @@ namespace ZENROVIO.BLLSM
                     int ApproveStatus = 0;
                     // The user needs the customer-data permission for this order's customer,
                     // checked with status 5, before the delete is allowed.
-                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(dtRtn.Rows[0]["CustomerNCodeID"])
+                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(dtRtn.Rows[0]["CustomerNCodeID"])
                         , new t_Status(new Nullable<byte>((byte)5)));
 
                     // A null or blank column counts as 0. Text that is not an integer makes
@@ -289,7 +289,7 @@ namespace ZENROVIO.BLLSM
 
                     // Columns that are DBNull leave these values in their default state for the
                     // generic bill delete check.
-                    IdValue temp_BDBillClassID = new IdValue();
+                    t_ID temp_BDBillClassID = new t_ID();
                     t_Bool temp_BillVersionDone = new t_Bool();
                     t_Status temp_ApproveStatus = new t_Status();
                     t_Bool temp_IsCompleted = new t_Bool();
@@ -320,7 +320,7 @@ namespace ZENROVIO.BLLSM
                     }
                     #endregion
 
-                    CallBillDeleteVerify(mBDBill, args, new LargeIdValue(new Nullable<long>(0)), temp_User, temp_BDBillClassID, temp_BillVersionDone, temp_ApproveStatus, temp_IsCompleted, temp_IsCanceled);
+                    CallBillDeleteVerify(mBDBill, args, new t_BigID(new Nullable<long>(0)), temp_User, temp_BDBillClassID, temp_BillVersionDone, temp_ApproveStatus, temp_IsCompleted, temp_IsCanceled);
                 }
             }
             finally
@@ -333,11 +333,11 @@ namespace ZENROVIO.BLLSM
             }
 
             // The detail ids are read before the delete, while the rows still exist.
-            DetailRows = (DataTable)CallGetInvoiceDetailId(mSMInvoiceDetail, args, new LargeIdValue(), InvoiceNo);
+            DetailRows = (DataTable)CallGetInvoiceDetailId(mSMInvoiceDetail, args, new t_BigID(), InvoiceNo);
             ExecuteInTransaction(args, myInternalDelete);
             // The refresh runs after the delete has committed and outside its transaction. If it
             // throws, the delete is not undone.
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, new LargeIdValue(), new t_Status(new Nullable<byte>((byte)1)));
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, new t_BigID(), new t_Status(new Nullable<byte>((byte)1)));
 		}
 
         /// <summary>
@@ -367,7 +367,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="CalculateMsg">输出 ,CalculateMsg[out]</param>
         /// <param name="IsCalculate">输出 ,是否成功计算[out]</param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        public void SubmitToCal4Simple(DALExecuteArgs args, LargeIdValue SessionID,LargeIdValue InvoiceNo, LargeIdValue InvoiceDetailID, t_Object MoreInfo
+        public void SubmitToCal4Simple(DALExecuteArgs args, t_BigID SessionID,t_BigID InvoiceNo, t_BigID InvoiceDetailID, t_Object MoreInfo
           , out t_nDesc CalculateMsg, out t_Bool IsCalculate)
 		{
             t_Status PreferenceBill = new t_Status();
@@ -387,7 +387,7 @@ namespace ZENROVIO.BLLSM
             // IsCalculate are returned as empty defaults.
             if (dtOut.Rows.Count > 0)
             {
-                LargeIdValue BOMHeaderID = new LargeIdValue();
+                t_BigID BOMHeaderID = new t_BigID();
                 BOMHeaderID.SetValueWithObject(dtOut.Rows[0]["BOMHeaderID"]);
 
                 //订单是否允许生产

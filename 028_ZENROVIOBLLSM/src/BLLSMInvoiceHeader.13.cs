@@ -17,7 +17,7 @@ namespace ZENROVIO.BLLSM
 	public partial class BLLSMInvoiceHeader : BLLObjectBase,IBLLSMInvoiceHeader
 	{
         #region 删除供应商_销售单
-        public int DeleteSMInvoiceHeader(DALExecuteArgs e, LargeIdValue id, LargeIdValue warehouseID)
+        public int DeleteSMInvoiceHeader(DALExecuteArgs e, t_BigID id, t_BigID warehouseID)
         {
             ExcuteBLLCommand_Event(new ExcuteEventArgs(e, delegate(DALExecuteArgs args)
             {
@@ -41,7 +41,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="e"></param>
         /// <param name="id"></param>
         /// <param name="invoiceType"></param>
-        public void Approve(DALExecuteArgs e, LargeIdValue id,t_DTSmall invoiceType, t_Status status, LargeIdValue warehouseID, t_Amount creditAmount, LargeIdValue CreditUnitID,t_nDesc ApproveDesc,t_Desc codingRule,t_nDesc ProduceDesc)
+        public void Approve(DALExecuteArgs e, t_BigID id,t_DTSmall invoiceType, t_Status status, t_BigID warehouseID, t_Amount creditAmount, t_BigID CreditUnitID,t_nDesc ApproveDesc,t_Desc codingRule,t_nDesc ProduceDesc)
         {
             // The detail rows come from invoicedetail, which must be filled before this call; an
             // empty table skips all per-line planning and stock entry.
@@ -71,8 +71,8 @@ namespace ZENROVIO.BLLSM
 
                         foreach (DataRow row in dt.Rows)
                         {
-                            LargeIdValue invoiceDetailID = new LargeIdValue(row["InvoiceDetailID"]);
-                            mSMInvoiceDetail.Planned(args, warehouseID, new t_nUser(args.LoginName), new LargeIdValue(), invoiceDetailID, invoiceType);
+                            t_BigID invoiceDetailID = new t_BigID(row["InvoiceDetailID"]);
+                            mSMInvoiceDetail.Planned(args, warehouseID, new t_nUser(args.LoginName), new t_BigID(), invoiceDetailID, invoiceType);
                         }
                     }
                 }
@@ -84,7 +84,7 @@ namespace ZENROVIO.BLLSM
 
                 foreach (DataRow row in dt.Rows)
                 {
-                    LargeIdValue invoiceDetailID = new LargeIdValue(Convert.ToInt64(row["InvoiceDetailID"]));
+                    t_BigID invoiceDetailID = new t_BigID(Convert.ToInt64(row["InvoiceDetailID"]));
                     DataTable dtEX = (DataTable)mSMInvoiceDetailEX.GetSMInvoiceDetailEX(args, invoiceDetailID);
                     if (dtEX.Rows.Count <= 0)
                     {
@@ -98,14 +98,14 @@ namespace ZENROVIO.BLLSM
                     // details whose extension row has a FinishProductInvoiceDetailID; other
                     // details are skipped.
                     IBLLInvoiceSN SN = (IBLLInvoiceSN)BLLHelper.RaiseGetBLLObjectEvent(1013302);
-                    LargeIdValue snBuildRule;
+                    t_BigID snBuildRule;
                     t_SmallID snBuildRuleType;
                     // This reads the config through the outer e rather than args, so the lookup
                     // may not share the approval's execution context.
                     mSBConfig.GetBigint(e, warehouseID, new t_Desc("TSSNBuildRule"), out snBuildRule, out snBuildRuleType);
-                    SN.InsertSNCode(args, invoiceDetailID, new IdValue((object)snBuildRule.Value));
+                    SN.InsertSNCode(args, invoiceDetailID, new t_ID((object)snBuildRule.Value));
                     mSMInvoiceDetail.AllowProduce2(args, invoiceDetailID, invoiceType);
-                    mSMInvoiceDetail.Planned(args, warehouseID, new t_nUser(args.LoginName), new LargeIdValue(), invoiceDetailID, invoiceType);
+                    mSMInvoiceDetail.Planned(args, warehouseID, new t_nUser(args.LoginName), new t_BigID(), invoiceDetailID, invoiceType);
                     mSMInvoiceDetail.InStock(args, warehouseID, invoiceDetailID, new t_Status(), new t_Qty());
                     mSMInvoiceDetailSN.IMSNAllInStock(args, invoiceDetailID, invoiceType);
                 }
@@ -119,7 +119,7 @@ namespace ZENROVIO.BLLSM
         #endregion
 
         #region 销售单：撤消排程
-        public void UnPlanned(DALExecuteArgs e, LargeIdValue id, t_Status status, LargeIdValue warehouseID)
+        public void UnPlanned(DALExecuteArgs e, t_BigID id, t_Status status, t_BigID warehouseID)
         {
             DataTable dt = (DataTable)invoicedetail;
             ExcuteBLLCommand_Event(new ExcuteEventArgs(e, delegate(DALExecuteArgs args)
@@ -128,8 +128,8 @@ namespace ZENROVIO.BLLSM
                 // are withdrawn, the reverse of approval. The status argument is never read.
                 foreach (DataRow row in dt.Rows)
                 {
-                    LargeIdValue invoiceDetailID = new LargeIdValue(row["InvoiceDetailID"]);
-                    mSMInvoiceDetail.UnPlanned(args, warehouseID, new t_nUser(args.LoginName), new LargeIdValue(), invoiceDetailID);
+                    t_BigID invoiceDetailID = new t_BigID(row["InvoiceDetailID"]);
+                    mSMInvoiceDetail.UnPlanned(args, warehouseID, new t_nUser(args.LoginName), new t_BigID(), invoiceDetailID);
                 }
                 UnAllowProduce(args, warehouseID, id);
                 mSMInvoiceHeader.UnSuperAllowProduce2(args, id);//仓库超额发货权限

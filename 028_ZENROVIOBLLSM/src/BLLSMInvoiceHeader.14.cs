@@ -56,19 +56,19 @@ namespace ZENROVIO.BLLSM
         #region 成品入库单Submit
         private sealed class ApproveFlow
         {
-            public LargeIdValue InvoiceId;
+            public t_BigID InvoiceId;
             public t_DTSmall ProduceDate;
             public t_Table ResultTable;
-            public IdValue BillCodingId;
+            public t_ID BillCodingId;
             public t_Table CodingTable;
             public t_Desc BillName;
             public t_nDesc NoteDesc;
             public t_Bool CodingFlag;
-            public LargeIdValue SubmitVersionId;
+            public t_BigID SubmitVersionId;
             public t_Amount TotalAmount;
             public t_nDesc Remark;
             public t_Status ApproveStatus;
-            public LargeIdValue ProductionId;
+            public t_BigID ProductionId;
             public t_Bool IsCompleted;
             public t_nDesc ApprovalStateText;
             public BLLSMInvoiceHeader Owner;
@@ -80,7 +80,7 @@ namespace ZENROVIO.BLLSM
                 // The coding step reads the header row that was loaded just before, so it must
                 // follow the reload. NoteDesc and CodingFlag come back by ref, and NoteDesc is
                 // written to the bill on the next update.
-                Owner.mBDBillCodingRule.CreateBillCoding_New(o, new LargeIdValue((long?)BillCodingId.Value), InvoiceId, CodingTable, ResultTable, BillName, ref NoteDesc, new t_Bool((byte?)0), ref CodingFlag);
+                Owner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID((long?)BillCodingId.Value), InvoiceId, CodingTable, ResultTable, BillName, ref NoteDesc, new t_Bool((byte?)0), ref CodingFlag);
 
                 // A SubmitVersionId of 0 means no version is attached, so the versioned submit is
                 // skipped.
@@ -96,7 +96,7 @@ namespace ZENROVIO.BLLSM
                 Owner.mSMInvoiceHeader.SuperBillVersionDone2(o, InvoiceId);
 
                 Owner.mIBLLSMInvoiceDetail.MakeDetailCoding(o, InvoiceId);
-                OrderFollowManager.OrderFollowAction(o, CurrentActionType.ApproveBill, InvoiceId, default(LargeIdValue));
+                OrderFollowManager.OrderFollowAction(o, CurrentActionType.ApproveBill, InvoiceId, default(t_BigID));
 
                 Owner.mSMInvoiceHeader.SetLimitTime(o, InvoiceId);
 
@@ -125,7 +125,7 @@ namespace ZENROVIO.BLLSM
         private sealed class UnSubmitState
         {
             public t_nDesc ApprovalState;
-            public LargeIdValue InvoiceNo;
+            public t_BigID InvoiceNo;
             public BLLSMInvoiceHeader Owner;
 
             internal void RunUnverify(DALExecuteArgs o)
@@ -167,8 +167,8 @@ namespace ZENROVIO.BLLSM
         #region 成品入库单UnAllowProduce
         private sealed class AllowProduceState
         {
-            public LargeIdValue InvoiceNo;
-            public LargeIdValue InvoiceDetailId;
+            public t_BigID InvoiceNo;
+            public t_BigID InvoiceDetailId;
             public t_DTSmall ProduceDate;
             public BLLSMInvoiceHeader Owner;
 
@@ -187,10 +187,10 @@ namespace ZENROVIO.BLLSM
         private sealed partial class ApproveInvoiceState
         {
             public DataTable ResultData;
-            public LargeIdValue InvoiceId;
+            public t_BigID InvoiceId;
             public t_Status Status;
-            public LargeIdValue DetailId;
-            public LargeIdValue VersionId;
+            public t_BigID DetailId;
+            public t_BigID VersionId;
             public BLLSMInvoiceHeader Owner;
         }
     }

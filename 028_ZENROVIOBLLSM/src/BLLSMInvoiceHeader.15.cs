@@ -41,7 +41,7 @@ namespace ZENROVIO.BLLSM
                         {
                             // The permission check reads the raw column value, not InvoiceId, so
                             // it runs only after the zero check above.
-                            Owner.mSBPermissionCustomerData.VerifyPermissionDirect(o, new t_nUser(o.LoginName), new LargeIdValue(ResultData.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
+                            Owner.mSBPermissionCustomerData.VerifyPermissionDirect(o, new t_nUser(o.LoginName), new t_BigID(ResultData.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
                         }
                         Status.Value = Convert.ToByte(ResultData.Rows[0]["PreferenceBill"]);
 
@@ -57,7 +57,7 @@ namespace ZENROVIO.BLLSM
                         {
                             // Detail rows are loaded only when production is allowed, since only
                             // then can a planned line block the step.
-                            DataTable dtDetail = ((IDALSMInvoiceDetail)Owner.mSMInvoiceDetail).GetSMInvoiceDetailByInvoiceNoFew(o, default(LargeIdValue), DetailId);
+                            DataTable dtDetail = ((IDALSMInvoiceDetail)Owner.mSMInvoiceDetail).GetSMInvoiceDetailByInvoiceNoFew(o, default(t_BigID), DetailId);
                             int PlannedCount = 0;
                             for (int i = 0; i < dtDetail.Rows.Count; i++)
                             {
@@ -76,7 +76,7 @@ namespace ZENROVIO.BLLSM
                             }
 
                             ((IDALSMInvoiceHeader)Owner.mSMInvoiceHeader).UnAllowProduce(o, VersionId, DetailId);
-                            OrderFollowManager.OrderFollowAction(o, CurrentActionType.UnAllowProcedureBill, DetailId, default(LargeIdValue));
+                            OrderFollowManager.OrderFollowAction(o, CurrentActionType.UnAllowProcedureBill, DetailId, default(t_BigID));
 
                             // With this permission mix the approval status is forced to 0, which
                             // also keeps the later UnApprove checks from firing.
@@ -112,7 +112,7 @@ namespace ZENROVIO.BLLSM
                     if (dt != null) { dt.Dispose(); }
                 }
                 //对订单是否可用进行刷新
-                Owner.mBLLAutoFlesh.StartReFlesh(o, DetailId, default(LargeIdValue), new t_Status((byte)0));
+                Owner.mBLLAutoFlesh.StartReFlesh(o, DetailId, default(t_BigID), new t_Status((byte)0));
             }
         }
 
@@ -122,7 +122,7 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed class InvoiceCallbackArgs
         {
-            public LargeIdValue invoiceNo;
+            public t_BigID invoiceNo;
             public DALExecuteArgs executeArgs;
             public BLLSMInvoiceHeader owner;
         }
@@ -133,14 +133,14 @@ namespace ZENROVIO.BLLSM
             public t_Status HeaderStatus;
             public t_DTSmall HeaderDate;
             public t_Status ApprovalStatus;
-            public LargeIdValue CustomerId;
-            public LargeIdValue SalesRepId;
+            public t_BigID CustomerId;
+            public t_BigID SalesRepId;
             public t_nUser OperatorUser;
-            public LargeIdValue ContractId;
+            public t_BigID ContractId;
             public t_DTSmall CreatedDate;
             public t_BigDesc Remarks;
             public t_nDesc ReferenceNo;
-            public LargeIdValue ProjectId;
+            public t_BigID ProjectId;
             public t_nDesc ShipToName;
             public t_nDesc BillToName;
             public t_nDesc ContactName;

@@ -20,21 +20,21 @@ namespace ZENROVIO.BLLSM
             /// </summary>
             internal void InsertInvoiceDetails(DALExecuteArgs o)
             {
-                this.Owner.owner.Insert(o, new LargeIdValue(), out this.Owner.invoiceNo, ref bar,
+                this.Owner.owner.Insert(o, new t_BigID(), out this.Owner.invoiceNo, ref bar,
                     HeaderStatus, HeaderDate, ApprovalStatus, CustomerId, SalesRepId, OperatorUser, ContractId,
                     CreatedDate, Remarks, ReferenceNo, ProjectId, ShipToName, BillToName, ContactName,
-                    ModifiedDate, FooterText, AddressLine, StateStatus, new t_nDesc(), new LargeIdValue(),
-                    CarrierName, ClosingStatus, new LargeIdValue(), new LargeIdValue());
+                    ModifiedDate, FooterText, AddressLine, StateStatus, new t_nDesc(), new t_BigID(),
+                    CarrierName, ClosingStatus, new t_BigID(), new t_BigID());
 
                 foreach (DataRow rSMInvoiceDetail in this.DetailRows.Rows)
                 {
-                    LargeIdValue InvoiceDetailID = new LargeIdValue(rSMInvoiceDetail["InvoiceDetailID"]);
+                    t_BigID InvoiceDetailID = new t_BigID(rSMInvoiceDetail["InvoiceDetailID"]);
 
-                    LargeIdValue BOMHeaderID = new LargeIdValue(rSMInvoiceDetail["BOMHeaderID"]);
+                    t_BigID BOMHeaderID = new t_BigID(rSMInvoiceDetail["BOMHeaderID"]);
 
-                    LargeIdValue BOMDoorHeaderID = new LargeIdValue(rSMInvoiceDetail["BOMDoorHeaderID"]);
+                    t_BigID BOMDoorHeaderID = new t_BigID(rSMInvoiceDetail["BOMDoorHeaderID"]);
 
-                    LargeIdValue ItemNCodeID = new LargeIdValue(rSMInvoiceDetail["ItemNCodeID"]);
+                    t_BigID ItemNCodeID = new t_BigID(rSMInvoiceDetail["ItemNCodeID"]);
 
                     t_Qty ItemAttrib1 = new t_Qty(rSMInvoiceDetail["ItemAttrib1"]);
 
@@ -94,16 +94,16 @@ namespace ZENROVIO.BLLSM
                     // A null IsCustomDoor in the source row counts as false instead of failing the
                     // conversion.
                     t_Bool IsCustomDoor = new t_Bool(rSMInvoiceDetail["IsCustomDoor"] != DBNull.Value && Convert.ToBoolean(rSMInvoiceDetail["IsCustomDoor"]));
-                    LargeIdValue doorGlassStyleID = new LargeIdValue(rSMInvoiceDetail["GlassStyleID"]);
-                    LargeIdValue doorOpenModeID = new LargeIdValue(rSMInvoiceDetail["OpenModeID"]);
-                    LargeIdValue doorPutModeID = new LargeIdValue(rSMInvoiceDetail["PutModeID"]);
+                    t_BigID doorGlassStyleID = new t_BigID(rSMInvoiceDetail["GlassStyleID"]);
+                    t_BigID doorOpenModeID = new t_BigID(rSMInvoiceDetail["OpenModeID"]);
+                    t_BigID doorPutModeID = new t_BigID(rSMInvoiceDetail["PutModeID"]);
                     t_nDesc doorGlassStyleValueID = new t_nDesc(rSMInvoiceDetail["GlassStyleValue"]);
                     t_nDesc doorOpenModeValueID = new t_nDesc(rSMInvoiceDetail["OpenModeValue"]);
                     t_nDesc doorPutModeValueID = new t_nDesc(rSMInvoiceDetail["PutModeValue"]);
                     t_Status dimensionType = new t_Status(rSMInvoiceDetail["DimensionType"]);
-                    LargeIdValue bomDoorStructHeaderID = new LargeIdValue(rSMInvoiceDetail["BOMDoorStructHeaderID"]);
+                    t_BigID bomDoorStructHeaderID = new t_BigID(rSMInvoiceDetail["BOMDoorStructHeaderID"]);
 
-                    IdValue detailIndex = new IdValue(rSMInvoiceDetail["DetailIndex"]);
+                    t_ID detailIndex = new t_ID(rSMInvoiceDetail["DetailIndex"]);
 
                     #region //reason
 
@@ -144,9 +144,9 @@ namespace ZENROVIO.BLLSM
 
                     #endregion
 
-                    LargeIdValue rInvoiceDetailID;
-                    LargeIdValue rInvoiceDetailWPDoorInfoID;
-                    LargeIdValue rInvoiceDetailWPSubjectID = new LargeIdValue();
+                    t_BigID rInvoiceDetailID;
+                    t_BigID rInvoiceDetailWPDoorInfoID;
+                    t_BigID rInvoiceDetailWPSubjectID = new t_BigID();
                     t_nDesc rPolicyDesc = new t_nDesc();
                     t_nDesc rPolicyDescUser = new t_nDesc();
                     t_nDesc rCM_PatternCodeID;
@@ -155,7 +155,7 @@ namespace ZENROVIO.BLLSM
                     // null table is passed to the insert.
                     if (rSMInvoiceDetail["InvoiceDetailWPDoorInfoID"].ToString() != "")
                     {
-                        LargeIdValue InvoiceDetailWPDoorInfoID = new LargeIdValue(rSMInvoiceDetail["InvoiceDetailWPDoorInfoID"]);
+                        t_BigID InvoiceDetailWPDoorInfoID = new t_BigID(rSMInvoiceDetail["InvoiceDetailWPDoorInfoID"]);
                         this.Owner.owner.mIBLLSMInvoiceDetail.SMInvoiceDetail_GetWPDoorInfo(o, InvoiceDetailID, InvoiceDetailWPDoorInfoID, new t_Bool((byte?)1));
                         // The door info query returns its table through the shared execute args,
                         // so it has to be read straight after the call, before another call on the
@@ -194,7 +194,7 @@ namespace ZENROVIO.BLLSM
 
                     // Creates the new detail under the new invoice number and returns its id. All
                     // the copy steps that follow run against that id.
-                    this.Owner.owner.mIBLLSMInvoiceDetail.Insert(o, new LargeIdValue(),
+                    this.Owner.owner.mIBLLSMInvoiceDetail.Insert(o, new t_BigID(),
                         new t_nUser(this.Owner.executeArgs.LoginName), this.Owner.invoiceNo,
                         out rInvoiceDetailID, out rInvoiceDetailWPDoorInfoID,
                         BOMDoorHeaderID, ItemNCodeID,
@@ -211,17 +211,17 @@ namespace ZENROVIO.BLLSM
                         UOM,
                         RoundAmount, RoundPrice,
                         ref rPolicyDesc, rPolicyDescUser,
-                        new t_Status(), new LargeIdValue(), new t_nDesc(),
+                        new t_Status(), new t_BigID(), new t_nDesc(),
                         new t_Price(0m),
                         IsCustomDoor,
                         out rCM_PatternCodeID, 
-                        new LargeIdValue(), 
+                        new t_BigID(), 
                         dimensionType, 
                         bomDoorStructHeaderID, 
                         new t_Table(rTable_InvoiceWP), 
                         new t_Object(dicBOMParmValueList),
                         ref detailIndex, ref rInvoiceDetailWPSubjectID,
-                        new LargeIdValue(), new LargeIdValue());
+                        new t_BigID(), new t_BigID());
 
                     // The glass style, open mode and put mode ids are written after the insert,
                     // because only then does the new detail id exist.
@@ -255,7 +255,7 @@ namespace ZENROVIO.BLLSM
 
                     // The refresh is started once per copied line, after all of that line's data
                     // has been copied.
-                    this.Owner.owner.mBLLAutoFlesh.StartReFlesh(o, new LargeIdValue(), rInvoiceDetailID, new t_Status((byte?)0));
+                    this.Owner.owner.mBLLAutoFlesh.StartReFlesh(o, new t_BigID(), rInvoiceDetailID, new t_Status((byte?)0));
                 }
             }
         }
@@ -266,9 +266,9 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed class InvoiceHeaderContext
         {
-            public LargeIdValue FirstBigId;
+            public t_BigID FirstBigId;
 
-            public LargeIdValue SecondBigId;
+            public t_BigID SecondBigId;
 
             public DataTable DetailTable;
 
@@ -287,13 +287,13 @@ namespace ZENROVIO.BLLSM
 
             public t_Status PaymentStatus;
 
-            public LargeIdValue CustomerId;
+            public t_BigID CustomerId;
 
-            public LargeIdValue SalesmanId;
+            public t_BigID SalesmanId;
 
             public t_nUser CreatorUser;
 
-            public LargeIdValue ContractId;
+            public t_BigID ContractId;
 
             public t_DTSmall DeliveryDate;
 
@@ -301,7 +301,7 @@ namespace ZENROVIO.BLLSM
 
             public t_nDesc ShipToAddress;
 
-            public LargeIdValue ProjectId;
+            public t_BigID ProjectId;
 
             public t_nDesc ContactName;
 

@@ -20,16 +20,16 @@ namespace ZENROVIO.BLLSM
             {
                 // The header must be saved first: its new id comes back in FirstBigId and every
                 // detail line below is linked to it.
-                Context.Host.Insert(o, new LargeIdValue(), out Context.FirstBigId, ref InvoiceNumber, InvoiceStatus, InvoiceDate, PaymentStatus,
+                Context.Host.Insert(o, new t_BigID(), out Context.FirstBigId, ref InvoiceNumber, InvoiceStatus, InvoiceDate, PaymentStatus,
                     CustomerId, SalesmanId, CreatorUser, ContractId, DeliveryDate, Notes, ShipToAddress, ProjectId,
                     ContactName, ContactPhone, ContactEmail, DueDate, Memo, CurrencyCode, ApprovalStatus, ApprovalComment,
-                    Context.SecondBigId, ReferenceNumber, ClosedStatus, new LargeIdValue(), new LargeIdValue());
+                    Context.SecondBigId, ReferenceNumber, ClosedStatus, new t_BigID(), new t_BigID());
                 foreach (DataRow dr in Context.DetailTable.Rows)
                 {
-                    LargeIdValue InvoiceDetailID = new LargeIdValue(dr["InvoiceDetailID"]);
-                    LargeIdValue BOMHeaderID = new LargeIdValue(dr["BOMHeaderID"]);
-                    LargeIdValue BOMDoorHeaderID = new LargeIdValue(dr["BOMDoorHeaderID"]);
-                    LargeIdValue ItemNCodeID = new LargeIdValue(dr["ItemNCodeID"]);
+                    t_BigID InvoiceDetailID = new t_BigID(dr["InvoiceDetailID"]);
+                    t_BigID BOMHeaderID = new t_BigID(dr["BOMHeaderID"]);
+                    t_BigID BOMDoorHeaderID = new t_BigID(dr["BOMDoorHeaderID"]);
+                    t_BigID ItemNCodeID = new t_BigID(dr["ItemNCodeID"]);
                     t_Qty ItemAttrib1 = new t_Qty(dr["ItemAttrib1"]);
                     t_Qty ItemAttrib2 = new t_Qty(dr["ItemAttrib2"]);
                     t_Qty ItemAttrib3 = new t_Qty(dr["ItemAttrib3"]);
@@ -61,7 +61,7 @@ namespace ZENROVIO.BLLSM
                     t_Status BuildHoleType = new t_Status();
                     // Holds the detail's own id so the saved line points at the work order being
                     // repaired.
-                    LargeIdValue WOHeaderID = new LargeIdValue(InvoiceDetailID.Value);//指向返修的WO
+                    t_BigID WOHeaderID = new t_BigID(InvoiceDetailID.Value);//指向返修的WO
                     t_nDesc CustomBrand = new t_nDesc(dr["CustomBrand"]);
                     t_Price CustomBrandAddMinus = new t_Price(new decimal());
 
@@ -71,7 +71,7 @@ namespace ZENROVIO.BLLSM
                     t_Bool IsCustomDoor = new t_Bool(Convert.ToBoolean(dr["IsCustomDoor"]));
                     t_nDesc AlarmBelow = new t_nDesc();
                     t_Status DimensionType = new t_Status(dr["DimensionType"]);
-                    LargeIdValue BOMDoorStructHeaderID = new LargeIdValue(dr["BOMDoorStructHeaderID"]);
+                    t_BigID BOMDoorStructHeaderID = new t_BigID(dr["BOMDoorStructHeaderID"]);
 
                     // Repair lines keep no rounding, door price policy, add-minus, discount amount
                     // or price adjustment; both discount rates become 100, and the repair price is
@@ -153,23 +153,23 @@ namespace ZENROVIO.BLLSM
                     t_nDesc t_ItemRemarkExt = new t_nDesc(CustomItemRemarkExt);
                     t_nDesc t_CanBeEmpty = new t_nDesc(CanBeEmpty);
                     #endregion
-                    LargeIdValue OutInvoiceDoorInfoID, OutInvoiceParmID;
+                    t_BigID OutInvoiceDoorInfoID, OutInvoiceParmID;
                     t_nDesc SP1Code = new t_nDesc();
-                    LargeIdValue InvoiceDetailExtID = new LargeIdValue();
+                    t_BigID InvoiceDetailExtID = new t_BigID();
                     DataTable DoorInfo = new System.Data.DataTable();
                     // Door layout is loaded only when the row has a WP door info id; otherwise an
                     // empty table is passed.
                     if (dr["InvoiceDetailWPDoorInfoID"].ToString() != "")
                     {
-                        LargeIdValue InvoiceDetailWPDoorInfoID = new LargeIdValue(dr["InvoiceDetailWPDoorInfoID"]);
+                        t_BigID InvoiceDetailWPDoorInfoID = new t_BigID(dr["InvoiceDetailWPDoorInfoID"]);
                         Context.Host.mIBLLSMInvoiceDetail.SMInvoiceDetail_GetWPDoorInfo(o, InvoiceDetailID, InvoiceDetailWPDoorInfoID, new t_Bool((byte)1));
                         DoorInfo = (DataTable)o.SelectResult;
                     }
-                    IdValue ExchangePriceType = new IdValue(0);
+                    t_ID ExchangePriceType = new t_ID(0);
                     // Price fields and the discount amount are outputs here, so the values read
                     // from the row are replaced by what the save computes; DoorComputePriceQty,
                     // SP1Code, ExchangePriceType and InvoiceDetailExtID may also be changed.
-                    Context.Host.mIBLLSMInvoiceDetail.Insert(o, new LargeIdValue(), new t_nUser(Context.ExecuteArgs.LoginName), Context.FirstBigId,  out OutInvoiceDoorInfoID, out OutInvoiceParmID,
+                    Context.Host.mIBLLSMInvoiceDetail.Insert(o, new t_BigID(), new t_nUser(Context.ExecuteArgs.LoginName), Context.FirstBigId,  out OutInvoiceDoorInfoID, out OutInvoiceParmID,
                         BOMDoorHeaderID, ItemNCodeID,
                          InvoiceQty,
                         DoorPricePolicy,
@@ -197,19 +197,19 @@ namespace ZENROVIO.BLLSM
                         CustomBrandAddMinus,
                         IsCustomDoor,
                         out AlarmBelow,
-                        new LargeIdValue(),
+                        new t_BigID(),
                         DimensionType,
                         BOMDoorStructHeaderID,
                         new t_Table(DoorInfo),
                         new t_Object(DoorParm),
                         ref ExchangePriceType,
                         ref InvoiceDetailExtID,
-                        new LargeIdValue(),
-                        new LargeIdValue()
+                        new t_BigID(),
+                        new t_BigID()
                         );
 
                     //开始计算
-                    Context.Host.mBLLAutoFlesh.StartReFlesh(o, new LargeIdValue(), OutInvoiceDoorInfoID, new t_Status((byte)0));
+                    Context.Host.mBLLAutoFlesh.StartReFlesh(o, new t_BigID(), OutInvoiceDoorInfoID, new t_Status((byte)0));
                 }
             }
         }

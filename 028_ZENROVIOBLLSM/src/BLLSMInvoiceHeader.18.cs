@@ -55,7 +55,7 @@ namespace ZENROVIO.BLLSM
                 return Convert.ToInt32(value);
             }
 
-            internal static void UpdateInvoiceHeaderInStockDesc(object dal, object args, LargeIdValue invoiceId, t_BigDesc description)
+            internal static void UpdateInvoiceHeaderInStockDesc(object dal, object args, t_BigID invoiceId, t_BigDesc description)
             {
                 ((IDALSMInvoiceHeader)dal).UpdateEXInvoiceHeaderInStockDesc((DALExecuteArgs)args, invoiceId, description);
             }
@@ -76,15 +76,15 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed class ImportSession
         {
-            public IdValue HeaderId;
-            public IdValue DetailId;
-            public IdValue BillId;
-            public IdValue VersionId;
-            public IdValue ParentId;
-            public IdValue OwnerId;
-            public IdValue TargetId;
+            public t_ID HeaderId;
+            public t_ID DetailId;
+            public t_ID BillId;
+            public t_ID VersionId;
+            public t_ID ParentId;
+            public t_ID OwnerId;
+            public t_ID TargetId;
             public IBLLSMInvoiceDetailSN DetailSnService;
-            public LargeIdValue HeaderBigId;
+            public t_BigID HeaderBigId;
             public t_BigDesc Description;
             public BLLSMInvoiceHeader Owner;
         }
@@ -95,7 +95,7 @@ namespace ZENROVIO.BLLSM
         private sealed class SuperBillVersionState
         {
             public t_Status Status;
-            public LargeIdValue InvoiceId;
+            public t_BigID InvoiceId;
             public BLLSMInvoiceHeader Owner;
 
             /// <summary>
@@ -122,7 +122,7 @@ namespace ZENROVIO.BLLSM
         private sealed class BillVersionSyncState
         {
             public t_Status Status;
-            public LargeIdValue InvoiceId;
+            public t_BigID InvoiceId;
             /// <summary>
             /// The table loaded during SyncBillVersionDone is stored here and disposed at the end
             /// of its using block, so it is no longer usable after the call returns.
@@ -190,7 +190,7 @@ namespace ZENROVIO.BLLSM
             public t_Bool SubmitFlag;
             public t_Bool VersionDone1Flag;
             public t_Bool VersionDone2Flag;
-            public LargeIdValue InvoiceId;
+            public t_BigID InvoiceId;
             public BLLSMInvoiceHeader Owner;
 
             internal void ProcessVersionDone(DALExecuteArgs args)
@@ -214,7 +214,7 @@ namespace ZENROVIO.BLLSM
                 {
                     // The submit time is the local time of the server running this code, not a
                     // value passed in by the caller.
-                    Owner.Submit(args, default(LargeIdValue), InvoiceId, new t_DTSmall(DateTime.Now));
+                    Owner.Submit(args, default(t_BigID), InvoiceId, new t_DTSmall(DateTime.Now));
                 }
             }
         }
@@ -227,7 +227,7 @@ namespace ZENROVIO.BLLSM
             public t_Bool SubmitFlag;
             public t_Bool DoneFlag1;
             public t_Bool DoneFlag2;
-            public LargeIdValue InvoiceId;
+            public t_BigID InvoiceId;
             public BLLSMInvoiceHeader Owner;
 
             internal void UndoInvoiceState(DALExecuteArgs args)
@@ -240,7 +240,7 @@ namespace ZENROVIO.BLLSM
                 // before the one it depends on.
                 if (Convert.ToBoolean(DoneFlag2.Value))
                 {
-                    Owner.UnSubmit(args, default(LargeIdValue), InvoiceId);
+                    Owner.UnSubmit(args, default(t_BigID), InvoiceId);
                 }
                 if (done1)
                 {
@@ -256,7 +256,7 @@ namespace ZENROVIO.BLLSM
         private sealed class Approve4CMContext
         {
             public t_Desc Description;
-            public LargeIdValue InvoiceId;
+            public t_BigID InvoiceId;
             public t_nDesc Note;
             public BLLSMInvoiceHeader Owner;
 
@@ -272,7 +272,7 @@ namespace ZENROVIO.BLLSM
 
         private sealed partial class DescriptionContext
         {
-            public LargeIdValue InvoiceId;
+            public t_BigID InvoiceId;
             public t_Desc BillDescription;
             public t_nDesc BillNote;
             public BLLSMInvoiceHeader Owner;

@@ -46,17 +46,17 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed class InsertInvoiceContext
         {
-            public LargeIdValue NewHeaderId;
+            public t_BigID NewHeaderId;
             public t_nDesc HeaderNote;
             public t_DTSmall HeaderDate;
-            public LargeIdValue BillId;
+            public t_BigID BillId;
             public t_nDesc Remarks;
             public t_nText Memo;
             public DALExecuteArgs ExecuteArgs;
-            public LargeIdValue DetailId;
-            public LargeIdValue DetailNo;
-            public LargeIdValue ProductId;
-            public LargeIdValue StockId;
+            public t_BigID DetailId;
+            public t_BigID DetailNo;
+            public t_BigID ProductId;
+            public t_BigID StockId;
             public t_Qty Quantity;
             public t_Price UnitPrice;
             public t_Qty RemainingQuantity;
@@ -68,10 +68,10 @@ namespace ZENROVIO.BLLSM
             public t_nDesc Note3;
             public t_nDesc Reference;
             public t_Table TargetTable;
-            public LargeIdValue LinkId;
-            public LargeIdValue HeaderRefId;
-            public LargeIdValue SeqId;
-            public LargeIdValue BatchId;
+            public t_BigID LinkId;
+            public t_BigID HeaderRefId;
+            public t_BigID SeqId;
+            public t_BigID BatchId;
             public t_nDesc ExtraNote1;
             public t_nDesc ExtraNote2;
             public t_nDesc ExtraNote3;
@@ -80,25 +80,25 @@ namespace ZENROVIO.BLLSM
             internal void Execute(DALExecuteArgs args)
             {
                 t_nDesc detailDescription;
-                IdValue detailIdValue;
+                t_ID detailIdValue;
 
                 // Inserts a header with status 0 and a second status of 1. The generated id comes
                 // back in NewHeaderId and feeds the detail insert below.
                 Owner.Insert(args,
-                    default(LargeIdValue),
+                    default(t_BigID),
                     out NewHeaderId,
                     ref HeaderNote,
                     new t_Status((byte)0),
                     HeaderDate,
                     new t_Status((byte)1),
                     BillId,
-                    default(LargeIdValue),
+                    default(t_BigID),
                     default(t_nUser),
-                    default(LargeIdValue),
+                    default(t_BigID),
                     default(t_DTSmall),
                     default(t_BigDesc),
                     Remarks,
-                    default(LargeIdValue),
+                    default(t_BigID),
                     default(t_nDesc),
                     default(t_nDesc),
                     default(t_nDesc),
@@ -107,20 +107,20 @@ namespace ZENROVIO.BLLSM
                     default(t_nDesc),
                     default(t_Status),
                     default(t_nDesc),
-                    default(LargeIdValue),
+                    default(t_BigID),
                     default(t_nDesc),
                     default(t_Status),
-                    default(LargeIdValue),
-                    default(LargeIdValue));
+                    default(t_BigID),
+                    default(t_BigID));
 
                 // Starts at 0 and is passed by ref, so the detail insert can hand back the value
                 // it assigns.
-                detailIdValue = new IdValue(0);
+                detailIdValue = new t_ID(0);
 
                 // The login name is taken from ExecuteArgs, not from the args passed in, so both
                 // must be set.
                 Owner.mIBLLSMInvoiceDetail.Insert(args,
-                    default(LargeIdValue),
+                    default(t_BigID),
                     new t_nUser(ExecuteArgs.LoginName),
                     NewHeaderId,
                     out DetailId,
@@ -151,20 +151,20 @@ namespace ZENROVIO.BLLSM
                     ref Reference,
                     default(t_nDesc),
                     default(t_Status),
-                    default(LargeIdValue),
+                    default(t_BigID),
                     default(t_nDesc),
                     default(t_Price),
                     new t_Bool((byte)1),
                     out detailDescription,
-                    default(LargeIdValue),
+                    default(t_BigID),
                     default(t_Status),
-                    default(LargeIdValue),
+                    default(t_BigID),
                     TargetTable,
                     default(t_Object),
                     ref detailIdValue,
                     ref LinkId,
-                    default(LargeIdValue),
-                    default(LargeIdValue));
+                    default(t_BigID),
+                    default(t_BigID));
 
                 // The extra reference fields are written after the detail insert because they need
                 // the DetailId it returns.
@@ -178,17 +178,17 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed class UpdateInvoiceContext
         {
-            public LargeIdValue DetailId;
-            public LargeIdValue ParentId;
-            public LargeIdValue RefId;
-            public LargeIdValue SourceId;
+            public t_BigID DetailId;
+            public t_BigID ParentId;
+            public t_BigID RefId;
+            public t_BigID SourceId;
             public t_nDesc Note1;
             public t_nDesc Note2;
             public t_nDesc Note3;
-            public LargeIdValue HeaderId;
-            public LargeIdValue ItemId;
-            public LargeIdValue LocationId;
-            public LargeIdValue LotId;
+            public t_BigID HeaderId;
+            public t_BigID ItemId;
+            public t_BigID LocationId;
+            public t_BigID LotId;
             public t_Qty Quantity;
             public t_Price UnitPrice;
             public t_Qty RemainingQuantity;
@@ -200,10 +200,10 @@ namespace ZENROVIO.BLLSM
             public t_nDesc Reference3;
             public t_Qty ResultQuantity;
             public t_Table TargetTable;
-            public LargeIdValue VersionId;
+            public t_BigID VersionId;
             public t_nDesc HeaderNote;
             public t_DTSmall HeaderDate;
-            public LargeIdValue ApproverId;
+            public t_BigID ApproverId;
             public t_nDesc ApprovalNote;
             public t_nText Memo;
             public BLLSMInvoiceHeader Owner;
@@ -217,7 +217,7 @@ namespace ZENROVIO.BLLSM
                 // The user name comes from the args passed in, unlike the insert path, which reads
                 // the stored ExecuteArgs.
                 Owner.mIBLLSMInvoiceDetail.Update(args,
-                    default(LargeIdValue),
+                    default(t_BigID),
                     new t_nUser(args.LoginName),
                     HeaderId,
                     DetailId,
@@ -254,29 +254,29 @@ namespace ZENROVIO.BLLSM
                     new t_Bool((byte)1),
                     default(t_Status),
                     default(t_Status),
-                    default(LargeIdValue),
+                    default(t_BigID),
                     TargetTable,
                     default(t_Object),
-                    default(IdValue),
+                    default(t_ID),
                     ref VersionId);
 
                 // The header is rewritten after its line, with the user name and big description
                 // set to empty strings.
                 Owner.Update(args,
-                    default(LargeIdValue),
+                    default(t_BigID),
                     HeaderId,
                     HeaderNote,
                     default(t_Status),
                     HeaderDate,
                     new t_Status((byte)1),
                     ApproverId,
-                    default(LargeIdValue),
+                    default(t_BigID),
                     new t_nUser(""),
-                    default(LargeIdValue),
+                    default(t_BigID),
                     default(t_DTSmall),
                     new t_BigDesc(""),
                     ApprovalNote,
-                    default(LargeIdValue),
+                    default(t_BigID),
                     default(t_nDesc),
                     default(t_nDesc),
                     default(t_nDesc),
@@ -296,12 +296,12 @@ namespace ZENROVIO.BLLSM
         private sealed class DeleteInvoiceContext
         {
             public DataTable DetailRows;
-            public LargeIdValue InvoiceId;
+            public t_BigID InvoiceId;
             public BLLSMInvoiceHeader Owner;
 
             internal void Execute(DALExecuteArgs args)
             {
-                LargeIdValue fInvoiceDetailID;
+                t_BigID fInvoiceDetailID;
 
                 DataTable dt = DetailRows;
                 try
@@ -310,11 +310,11 @@ namespace ZENROVIO.BLLSM
                     {
                         // Each line is deleted one at a time by its InvoiceDetailID column, so the
                         // table must carry that column.
-                        fInvoiceDetailID = new LargeIdValue(dr["InvoiceDetailID"]);
+                        fInvoiceDetailID = new t_BigID(dr["InvoiceDetailID"]);
 
                         // The lines go first, then the serial codes, then the header, so no line
                         // or serial code is left pointing at a header that no longer exists.
-                        Owner.mIBLLSMInvoiceDetail.Delete(args, default(LargeIdValue), fInvoiceDetailID, new t_Bool((byte)0));
+                        Owner.mIBLLSMInvoiceDetail.Delete(args, default(t_BigID), fInvoiceDetailID, new t_Bool((byte)0));
                     }
                 }
                 finally
@@ -331,7 +331,7 @@ namespace ZENROVIO.BLLSM
 
                 // The header is deleted last, after all of its lines and its serial codes are
                 // gone.
-                Owner.mSMInvoiceHeader.Delete(args, default(LargeIdValue), InvoiceId);
+                Owner.mSMInvoiceHeader.Delete(args, default(t_BigID), InvoiceId);
             }
         }
 

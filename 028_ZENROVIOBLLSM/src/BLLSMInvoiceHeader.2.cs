@@ -56,7 +56,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args">参数</param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Insert(DALExecuteArgs args, LargeIdValue SessionID, out LargeIdValue InvoiceNo, ref t_nDesc InvoiceName, t_Status IsRedBill, t_DTSmall BillDate, t_Status SalesMode, LargeIdValue CustomerNCodeID, LargeIdValue DepartmentNCodeID, t_nUser MarkUser, LargeIdValue MarkUserNCodeID, t_DTSmall ReceiveDeadline, t_BigDesc Description, t_nDesc ContractNumber, LargeIdValue SalesTypeNCodeID, t_nDesc CustomConsigneeBy, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_DTSmall CustomerRequireDate, t_nText DescriptionLong, t_nDesc MakeBillEmpNCodeName, t_Status PreferenceBill, t_nDesc RepairInvoiceName, LargeIdValue RepairInvoiceNo, t_nDesc EngineeringAddress, t_Status ProduceMode, LargeIdValue AppOrderHeaderID, LargeIdValue AppOrderHeaderTempID)
+        public void Insert(DALExecuteArgs args, t_BigID SessionID, out t_BigID InvoiceNo, ref t_nDesc InvoiceName, t_Status IsRedBill, t_DTSmall BillDate, t_Status SalesMode, t_BigID CustomerNCodeID, t_BigID DepartmentNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID, t_DTSmall ReceiveDeadline, t_BigDesc Description, t_nDesc ContractNumber, t_BigID SalesTypeNCodeID, t_nDesc CustomConsigneeBy, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_DTSmall CustomerRequireDate, t_nText DescriptionLong, t_nDesc MakeBillEmpNCodeName, t_Status PreferenceBill, t_nDesc RepairInvoiceName, t_BigID RepairInvoiceNo, t_nDesc EngineeringAddress, t_Status ProduceMode, t_BigID AppOrderHeaderID, t_BigID AppOrderHeaderTempID)
         {
             // Gathers every argument into one context object so the transactional insert sequence
             // can read them through a single delegate target; several context names differ from
@@ -96,12 +96,12 @@ namespace ZENROVIO.BLLSM
             // Null text and status values are normalised before the context is copied into the
             // numbering row, so those columns hold empty text or zero instead of DBNull.
             _f.Terms.IsNullToEmpty();
-            InvoiceNo = default(LargeIdValue);
+            InvoiceNo = default(t_BigID);
             _f.PaymentStatus.IsNullToZero();
             _f.Notes.IsNullToEmpty();
             InvoiceName.IsNullToEmpty();
 
-            _f.InvoiceNo = default(LargeIdValue);
+            _f.InvoiceNo = default(t_BigID);
             _f.BillCoding = new t_nDesc(InvoiceName.Value);
 
             //订单编号重复校验
@@ -113,7 +113,7 @@ namespace ZENROVIO.BLLSM
             _f.HasCoding = CallExistsSpecRule(mdalBillCodingRule, args, new t_Desc("SBC_InvoiceHeader_Insert"));
             // Bill class 11 is used both to look up the coding rule header and to fetch the bill
             // class table below, so the two calls must keep the same value.
-            _f.SequenceNo = new IdValue(11);
+            _f.SequenceNo = new t_ID(11);
 
             DataTable table = null;
             _f.IsPosted = false;
@@ -123,7 +123,7 @@ namespace ZENROVIO.BLLSM
             // numbering data is built.
             if (!_f.HasCoding)
             {
-                table = (DataTable)CallGetBillCodingRuleHeader(mBDBillCodingRule, args, new LargeIdValue((long?)_f.SequenceNo.Value));
+                table = (DataTable)CallGetBillCodingRuleHeader(mBDBillCodingRule, args, new t_BigID((long?)_f.SequenceNo.Value));
                 if (table.Rows.Count > 0)
                 {
                     // A missing or null UseBillCodingRule flag counts as false, so the order keeps
@@ -262,7 +262,7 @@ namespace ZENROVIO.BLLSM
 
             // Auto-filled fields are refreshed only after the commit, because the refresh needs
             // the saved id; a failure here does not undo the saved order.
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(LargeIdValue), new t_Status((byte)0));
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(t_BigID), new t_Status((byte)0));
         }
 
         #endregion

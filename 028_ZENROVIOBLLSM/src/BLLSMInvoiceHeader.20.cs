@@ -18,18 +18,18 @@ namespace ZENROVIO.BLLSM
 	{
         private sealed class CalSessionContext
         {
-            public LargeIdValue HeaderId;
-            public LargeIdValue ProfileId;
+            public t_BigID HeaderId;
+            public t_BigID ProfileId;
             public t_Status Status;
             public DataTable Rows;
-            public LargeIdValue ParentId;
+            public t_BigID ParentId;
             public BLLSMInvoiceHeader Owner;
         }
 
         private sealed class RollbackSteps
         {
-            public LargeIdValue HeaderId;
-            public LargeIdValue ProfileId;
+            public t_BigID HeaderId;
+            public t_BigID ProfileId;
             public BLLSMInvoiceHeader Owner;
 
             /// <summary>
@@ -85,15 +85,15 @@ namespace ZENROVIO.BLLSM
 
         private sealed class ConfirmSimpleState
         {
-            public LargeIdValue HeaderId;
-            public LargeIdValue ProfileId;
+            public t_BigID HeaderId;
+            public t_BigID ProfileId;
             public BLLSMInvoiceHeader Owner;
         }
 
         private sealed class UnConfirmSimpleState
         {
-            public LargeIdValue HeaderId;
-            public LargeIdValue ProfileId;
+            public t_BigID HeaderId;
+            public t_BigID ProfileId;
             public BLLSMInvoiceHeader Owner;
 
             internal void ExecuteUndo(DALExecuteArgs o)
@@ -106,8 +106,8 @@ namespace ZENROVIO.BLLSM
 
         private sealed class OneKeyAllowProduceContext
         {
-            public LargeIdValue HeaderId;
-            public LargeIdValue ProfileId;
+            public t_BigID HeaderId;
+            public t_BigID ProfileId;
             public t_DTSmall SubmitDate;
             public BLLSMInvoiceHeader Owner;
 
@@ -122,8 +122,8 @@ namespace ZENROVIO.BLLSM
 
         private sealed class CancelOneKeyAllowProduceContext
         {
-            public LargeIdValue HeaderId;
-            public LargeIdValue ProfileId;
+            public t_BigID HeaderId;
+            public t_BigID ProfileId;
             public BLLSMInvoiceHeader Owner;
 
             internal void ExecuteCancel(DALExecuteArgs o)

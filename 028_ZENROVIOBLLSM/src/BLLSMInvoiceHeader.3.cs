@@ -36,20 +36,20 @@ namespace ZENROVIO.BLLSM
         /// </summary>		
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Update(DALExecuteArgs args,
-                                LargeIdValue SessionID,
-                                LargeIdValue InvoiceNo,
+                                t_BigID SessionID,
+                                t_BigID InvoiceNo,
                                 t_nDesc InvoiceName,
                                 t_Status IsRedBill,
                                 t_DTSmall BillDate,
                                 t_Status SalesMode,
-                                LargeIdValue CustomerNCodeID,
-                                LargeIdValue DepartmentNCodeID,
+                                t_BigID CustomerNCodeID,
+                                t_BigID DepartmentNCodeID,
                                 t_nUser MarkUser,
-                                LargeIdValue MarkUserNCodeID,
+                                t_BigID MarkUserNCodeID,
                                 t_DTSmall ReceiveDeadline,
                                 t_BigDesc Description,
                                 t_nDesc ContractNumber,
-                                LargeIdValue SalesTypeNCodeID,
+                                t_BigID SalesTypeNCodeID,
                                 t_nDesc CustomConsigneeBy,
                                 t_nDesc DispatchAddress,
                                 t_nDesc OrderCustomerAddress,
@@ -61,11 +61,11 @@ namespace ZENROVIO.BLLSM
                                 t_Status ProduceMode)
         {
 
-            LargeIdValue ArrivedFatherBillID = default(LargeIdValue);
-            LargeIdValue ArrivedBillID = default(LargeIdValue);
-            LargeIdValue OldMarkUserNCodeID = default(LargeIdValue);
-            IdValue BDBillClassID = default(IdValue);
-            IdValue OldPreferenceBill = default(IdValue);
+            t_BigID ArrivedFatherBillID = default(t_BigID);
+            t_BigID ArrivedBillID = default(t_BigID);
+            t_BigID OldMarkUserNCodeID = default(t_BigID);
+            t_ID BDBillClassID = default(t_ID);
+            t_ID OldPreferenceBill = default(t_ID);
             t_Bool BillVersionDone = default(t_Bool);
             t_Status ApproveStatus = default(t_Status);
             t_Bool IsCompleted = default(t_Bool);
@@ -200,7 +200,7 @@ namespace ZENROVIO.BLLSM
 
             // Numbering is refreshed only after the transaction has run. Mode 0 is used for an
             // update and mode 1 for a delete.
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(LargeIdValue), new t_Status((byte)0));		
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(t_BigID), new t_Status((byte)0));		
 
         }
 
@@ -210,8 +210,8 @@ namespace ZENROVIO.BLLSM
         /// </summary>		
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Delete(DALExecuteArgs args,
-                                LargeIdValue SessionID,
-                                LargeIdValue InvoiceNo)
+                                t_BigID SessionID,
+                                t_BigID InvoiceNo)
         {
 
 
@@ -233,7 +233,7 @@ namespace ZENROVIO.BLLSM
                 {
                     // Deleting checks access with mode 5 against the customer stored on the order,
                     // not a caller value.
-                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(invoiceTable.Rows[0]["CustomerNCodeID"]),
+                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(invoiceTable.Rows[0]["CustomerNCodeID"]),
                            new t_Status((byte)5));
 
                     // Null or blank values count as 0. A non-numeric value makes Convert.ToInt32
@@ -294,7 +294,7 @@ namespace ZENROVIO.BLLSM
             // The refresh after the delete relies on the transaction having finished without
             // throwing.
             ExecuteInTransaction(args, deleteDelegate);
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(LargeIdValue), new t_Status((byte)1));
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(t_BigID), new t_Status((byte)1));
 		    
         }
 

@@ -21,7 +21,7 @@ namespace ZENROVIO.BLLSM
         #region   单据审核确认
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Approve(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo, t_DTSmall ApproveTime)
+        public void Approve(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo, t_DTSmall ApproveTime)
         {
             ApprovalContext context = new ApprovalContext();
             context.Owner = this;
@@ -30,7 +30,7 @@ namespace ZENROVIO.BLLSM
             context.DocumentId = SessionID;
             context.ExecuteArgs = args;
             context.CreditAmount = new t_Amount(0);
-            context.CreditId = new LargeIdValue();
+            context.CreditId = new t_BigID();
             // A null approval time is filled with the current time, so later steps such as
             // AllowProduce always receive a value.
             DateTime? NowTime = context.ProcessFlag.Value;
@@ -49,7 +49,7 @@ namespace ZENROVIO.BLLSM
                     approveContext.Context = context;
                     // Checks the user's right on the order's customer with level 4 before any
                     // state is read or changed.
-                    this.mSBPermissionCustomerData.GetCustomerNCodeIDShouldPermit(args, new t_nUser(args.UserIdentify), new LargeIdValue(SMInvoice_dataTable.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
+                    this.mSBPermissionCustomerData.GetCustomerNCodeIDShouldPermit(args, new t_nUser(args.UserIdentify), new t_BigID(SMInvoice_dataTable.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
                     if (SMInvoice_dataTable.Rows[0]["OriginalInvoiceAmount"] != System.DBNull.Value && !"".Equals(SMInvoice_dataTable.Rows[0]["OriginalInvoiceAmount"].ToString().Trim()))
                     {
                         // Credit amount stays 0 when OriginalInvoiceAmount is null or blank;
@@ -80,7 +80,7 @@ namespace ZENROVIO.BLLSM
                     }
 
 
-                    IdValue BDBillClassID = new IdValue();
+                    t_ID BDBillClassID = new t_ID();
                     if (SMInvoice_dataTable.Rows[0]["BDBillClassID"] != DBNull.Value)
                     {
                         BDBillClassID.SetValueWithObject(SMInvoice_dataTable.Rows[0]["BDBillClassID"]);
@@ -117,7 +117,7 @@ namespace ZENROVIO.BLLSM
                     this.mBDBill.ApproveVerify(args, SessionID, ApprovedNCodeID, BDBillClassID, BillVersionDone1, AppovatStatus, IsCompleted1, IsCanceled1, BillDate);
                     // Bill class 11 supplies the coding table that the rule builder uses with the
                     // "InvoiceNo" field.
-                    t_Table Coding_table = new t_Table((DataTable)mBDBillCoding.GetBillClass(args, new IdValue(11)));
+                    t_Table Coding_table = new t_Table((DataTable)mBDBillCoding.GetBillClass(args, new t_ID(11)));
                     approveContext.CodingRule = new t_Desc("InvoiceNo");
                     approveContext.BillCodeDefault = new t_nDesc("SMInvoiceHeader");
                     t_Table Screen_table = new t_Table();
@@ -138,7 +138,7 @@ namespace ZENROVIO.BLLSM
                     }
                     int flagType = 0;
                     bool useBillCodingRule = false;
-                    using (DataTable BillCodingRule_dataTable = (DataTable)this.mBDBillCodingRule.GetBillCodingRuleHeader(args, new LargeIdValue(BDBillClassID.Value)))
+                    using (DataTable BillCodingRule_dataTable = (DataTable)this.mBDBillCodingRule.GetBillCodingRuleHeader(args, new t_BigID(BDBillClassID.Value)))
                     {
                         if (BillCodingRule_dataTable.Rows.Count > 0)
                         {
@@ -178,7 +178,7 @@ namespace ZENROVIO.BLLSM
                         }
                         Screen_table.SetValueWithObject(CodeRule_dataTable);
                         t_Bool IsCodingCreated = new t_Bool();
-                        mBDBillCodingRule.CreateBillCoding_New(args, new LargeIdValue(BDBillClassID.Value), InvoiceNo,
+                        mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID(BDBillClassID.Value), InvoiceNo,
                             Coding_table, Screen_table, approveContext.CodingRule, ref approveContext.BillCodeValue, new t_Bool((byte)0), ref IsCodingCreated);
 
                     }
@@ -196,7 +196,7 @@ namespace ZENROVIO.BLLSM
                     }
                     // Refresh runs last so dependent data is rebuilt from the state just
                     // committed.
-                    this.mBLLAutoFlesh.StartReFlesh(args, InvoiceNo, new LargeIdValue(), new t_Status((byte)0));
+                    this.mBLLAutoFlesh.StartReFlesh(args, InvoiceNo, new t_BigID(), new t_Status((byte)0));
                 }
             }
         }
@@ -205,7 +205,7 @@ namespace ZENROVIO.BLLSM
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnApprove(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void UnApprove(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             UnApprovalContext context = new UnApprovalContext();
             context.Owner = this;
@@ -216,7 +216,7 @@ namespace ZENROVIO.BLLSM
             context.HeaderId = InvoiceNo;
             ((IBLLSMModifyBillHeader)GetBLLObject(1009901)).VerifyDetailModifying(args, context.HeaderId);
             context.Amount = new t_Amount(0);
-            context.CreditId = new LargeIdValue();
+            context.CreditId = new t_BigID();
             context.Status = new t_Status();
 
             // Reads with the invoice number, which this context stores in HeaderId.
@@ -227,7 +227,7 @@ namespace ZENROVIO.BLLSM
                     DataRow SMInvoice_dataRow = SMInvoice_dataTable.Rows[0];
 
                     //获取相关权限客户
-                    this.mSBPermissionCustomerData.GetCustomerNCodeIDShouldPermit(args, new t_nUser(args.UserIdentify), new LargeIdValue(SMInvoice_dataRow["CustomerNCodeID"]), new t_Status((byte)4));
+                    this.mSBPermissionCustomerData.GetCustomerNCodeIDShouldPermit(args, new t_nUser(args.UserIdentify), new t_BigID(SMInvoice_dataRow["CustomerNCodeID"]), new t_Status((byte)4));
 
                     t_Status ProduceMode = new t_Status(SMInvoice_dataRow["ProduceMode"]);
                     // Detail rows are reversed in their own transaction only for ProduceMode 1,
@@ -276,7 +276,7 @@ namespace ZENROVIO.BLLSM
                         throw new Exception("该订单已允许生产，无法进行取消回传确认！");
                     }
 
-                    IdValue BDBillClassID = new IdValue();
+                    t_ID BDBillClassID = new t_ID();
                     t_Bool BillVersionDone = new t_Bool();
                     t_Status AppovatStatus = new t_Status();
                     t_Bool IsCompleted = new t_Bool();
@@ -316,7 +316,7 @@ namespace ZENROVIO.BLLSM
                     // have passed.
                     DBHelper.ExecInTransDelegate ExecHandle = new DBHelper.ExecInTransDelegate(context.RunUnapprove);
                     ExecuteInTransaction(args, ExecHandle);
-                    this.mBLLAutoFlesh.StartReFlesh(args, context.HeaderId, new LargeIdValue(), new t_Status((byte)0));
+                    this.mBLLAutoFlesh.StartReFlesh(args, context.HeaderId, new t_BigID(), new t_Status((byte)0));
                 }
             }
         }

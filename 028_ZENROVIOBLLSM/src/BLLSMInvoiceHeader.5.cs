@@ -32,8 +32,8 @@ namespace ZENROVIO.BLLSM
         /// <param name="SessionID"></param>
         /// <param name="InvoiceNo"></param>
         /// <param name="VersionDoneTime"></param>
-        public void Submit(DALExecuteArgs args, LargeIdValue SessionID
-            , LargeIdValue InvoiceNo
+        public void Submit(DALExecuteArgs args, t_BigID SessionID
+            , t_BigID InvoiceNo
             , t_DTSmall VersionDoneTime)
         {
             t_nDesc ApprovalStateText = new t_nDesc();
@@ -44,17 +44,17 @@ namespace ZENROVIO.BLLSM
             strOneKeyAllowProduce = ApprovalStateText.Value.ToString();
 
             t_Amount TotalAmount = new t_Amount(0M);
-            LargeIdValue SubmitVersionId = new LargeIdValue();
+            t_BigID SubmitVersionId = new t_BigID();
             t_nDesc NoteDesc = new t_nDesc();
             t_Status ApproveStatus = new t_Status();
             t_Bool IsCompleted = new t_Bool();
-            IdValue BillCodingId = new IdValue();
+            t_ID BillCodingId = new t_ID();
             t_Bool BillVersionDone2 = new t_Bool();
             t_Status ApproveStatus2 = new t_Status();
             t_Bool IsCompleted2 = new t_Bool();
             t_Bool IsCanceled2 = new t_Bool();
             t_nUser UpdateUserID = new t_nUser(args.LoginName);
-            DataTable dtCoding = mBDBillCoding.GetBillClass(args, new IdValue(11));
+            DataTable dtCoding = mBDBillCoding.GetBillClass(args, new t_ID(11));
             t_Table CodingTable = new t_Table(dtCoding);
             t_Desc BillName = new t_Desc("InvoiceNo");
             t_nDesc Remark = new t_nDesc("SMInvoiceHeader");
@@ -82,7 +82,7 @@ namespace ZENROVIO.BLLSM
                     DataRow r = dtm.Rows[0];
 
                     //判断客户是否被禁用
-                    mSBPermissionCustomerData.PermissionVerify(args, new t_nUser(args.LoginName), new LargeIdValue(r["CustomerNCodeID"]), new t_Status(4));
+                    mSBPermissionCustomerData.PermissionVerify(args, new t_nUser(args.LoginName), new t_BigID(r["CustomerNCodeID"]), new t_Status(4));
 
                     NoteDesc.Value = r["BillCoding"].ToString().TrimEnd();
 
@@ -183,7 +183,7 @@ namespace ZENROVIO.BLLSM
 
             // The refresh runs only after the transaction commits; an exception anywhere above
             // skips it.
-            mBLLAutoFlesh.StartReFlesh(args, InvoiceNo, new LargeIdValue(), new t_Status(0));
+            mBLLAutoFlesh.StartReFlesh(args, InvoiceNo, new t_BigID(), new t_Status(0));
         }
 
         /// <summary>
@@ -192,11 +192,11 @@ namespace ZENROVIO.BLLSM
         /// <param name="args"></param>
         /// <param name="SessionID"></param>
         /// <param name="InvoiceNo"></param>
-        public void UnSubmit(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void UnSubmit(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             t_Amount OriginalInvoiceAmount = new t_Amount(0M);
-            LargeIdValue CustomerNCodeID = new LargeIdValue();
-            IdValue BDBillClassID = new IdValue();
+            t_BigID CustomerNCodeID = new t_BigID();
+            t_ID BDBillClassID = new t_ID();
             t_Bool BillVersionDone = new t_Bool();
             t_Status ApproveStatus = new t_Status();
             t_Bool IsCompleted = new t_Bool();
@@ -214,7 +214,7 @@ namespace ZENROVIO.BLLSM
                     DataRow r = dtm.Rows[0];
 
                     //判断客户是否被禁用
-                    mSBPermissionCustomerData.PermissionVerify(args, new t_nUser(args.LoginName), new LargeIdValue(r["CustomerNCodeID"]), new t_Status(4));
+                    mSBPermissionCustomerData.PermissionVerify(args, new t_nUser(args.LoginName), new t_BigID(r["CustomerNCodeID"]), new t_Status(4));
 
                     if (r["OriginalInvoiceAmount"] != DBNull.Value && r["OriginalInvoiceAmount"].ToString().TrimEnd() != "")
                     {
@@ -298,7 +298,7 @@ namespace ZENROVIO.BLLSM
             DBHelper.ExecInTrans(args, execmethod);
 
             // The refresh runs after the transaction returns, matching the approval path.
-            mBLLAutoFlesh.StartReFlesh(args, InvoiceNo, new LargeIdValue(), new t_Status(0));
+            mBLLAutoFlesh.StartReFlesh(args, InvoiceNo, new t_BigID(), new t_Status(0));
         }
 
         /// <summary>
@@ -307,7 +307,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args"></param>
         /// <param name="SessionID"></param>
         /// <param name="InvoiceNo"></param>
-        public void VerifyStatus(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void VerifyStatus(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             // All checking is delegated to the data layer; no business rule is applied here.
             mSMInvoiceHeader.VerifyStatus(args, SessionID, InvoiceNo);
@@ -320,7 +320,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="SessionID"></param>
         /// <param name="InvoiceNo"></param>
         /// <param name="AllowProduceTime"></param>
-        public void AllowProduce(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo,t_DTSmall AllowProduceTime)
+        public void AllowProduce(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo,t_DTSmall AllowProduceTime)
         {
             //数据操作
             DBHelper.ExecInTransDelegate execmethod = delegate()
@@ -335,7 +335,7 @@ namespace ZENROVIO.BLLSM
             DBHelper.ExecInTrans(args, execmethod);
 
             //方法外请求动力执行动力项操作
-            mBLLAutoFlesh.StartReFlesh(args, InvoiceNo, new LargeIdValue(), new t_Status(0));
+            mBLLAutoFlesh.StartReFlesh(args, InvoiceNo, new t_BigID(), new t_Status(0));
         }
     }
 }

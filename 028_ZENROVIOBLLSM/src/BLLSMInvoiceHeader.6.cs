@@ -40,7 +40,7 @@ namespace ZENROVIO.BLLSM
         /// 订单允许生产
         /// </summary> 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void AllowProduce_UnTran(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo, t_DTSmall AllowProduceTime)
+        public void AllowProduce_UnTran(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo, t_DTSmall AllowProduceTime)
         {
             // A caller that leaves the time unset gets the current time written back into the same
             // AllowProduceTime object. Every later step in this method then sees that one value.
@@ -62,7 +62,7 @@ namespace ZENROVIO.BLLSM
                     #region 单据批准后才允许生产、发货
                     // The permission check comes before the status checks, so a user without
                     // rights on this customer fails here whatever state the order is in.
-                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(lHeaderInfo.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
+                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(lHeaderInfo.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
 
                     int lApproveStatus = System.Int32.Parse(GetFieldTextOrZero(lHeaderInfo.Rows[0], "ApproveStatus"));
                     int lIsAllowProduce = System.Int32.Parse(GetFieldTextOrZero(lHeaderInfo.Rows[0], "IsAllowProduce"));
@@ -110,13 +110,13 @@ namespace ZENROVIO.BLLSM
                 {
                     if (dr["UnNeedArrangeFlow"] != System.DBNull.Value && System.Convert.ToBoolean(dr["UnNeedArrangeFlow"]))
                     {
-                        LargeIdValue ltmp = new LargeIdValue(dr["InvoiceDetailID"]);
+                        t_BigID ltmp = new t_BigID(dr["InvoiceDetailID"]);
                         t_Qty SNQty = new t_Qty(dr["SNQty"]);
 
                         CallAllowProduce2(mSMInvoiceDetail, args, ltmp, AllowProduceTime);
-                        // An empty LargeIdValue is passed in this position. All processed lines
+                        // An empty t_BigID is passed in this position. All processed lines
                         // share the same AllowProduceTime.
-                        CallPlanned(mSMInvoiceDetail, args, SessionID, new t_nUser((string)GetLoginName(args)), new LargeIdValue(), ltmp, AllowProduceTime);
+                        CallPlanned(mSMInvoiceDetail, args, SessionID, new t_nUser((string)GetLoginName(args)), new t_BigID(), ltmp, AllowProduceTime);
                     }
                 }
             }
@@ -125,7 +125,7 @@ namespace ZENROVIO.BLLSM
             #region 自动备货
             // Replenishment is started even when the header query returned no rows, since this
             // call sits outside that check.
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, new LargeIdValue(), new t_Status((byte)0));
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, new t_BigID(), new t_Status((byte)0));
             #endregion
         }
         #endregion 允许生产
@@ -136,12 +136,12 @@ namespace ZENROVIO.BLLSM
         /// 订单反允许生产
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void UnAllowProduce(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void UnAllowProduce(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             //用于传参
             System.Data.DataTable lHeaderInfo = null;
             //用于传参
-            LargeIdValue lIColumnStockRecodeBillID = new LargeIdValue();
+            t_BigID lIColumnStockRecodeBillID = new t_BigID();
             //用于传参
             t_Status lStatus = new t_Status();
 
@@ -168,7 +168,7 @@ namespace ZENROVIO.BLLSM
 
                 // The customer action is recorded as UnProduce inside the same transaction, so a
                 // later failure also discards this record.
-                mSBPermissionCustomerData.SavePermissionCustomerData_UnTran(args1, new t_nUser(args1.UserID), new LargeIdValue(lHeaderInfo.Rows[0]["CustomerNCodeID"]), new t_Status(CustomerActionType.UnProduce.ToByte()));
+                mSBPermissionCustomerData.SavePermissionCustomerData_UnTran(args1, new t_nUser(args1.UserID), new t_BigID(lHeaderInfo.Rows[0]["CustomerNCodeID"]), new t_Status(CustomerActionType.UnProduce.ToByte()));
                 #endregion
 
                 #region 取消发票明细的开工时间赋值为系统当前时间。 
@@ -192,7 +192,7 @@ namespace ZENROVIO.BLLSM
         /// 订单允许发货
         /// </summary> 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void AllowOutStock(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo, t_DTSmall AllowOutStockTime)
+        public void AllowOutStock(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo, t_DTSmall AllowOutStockTime)
         {
             DateTime? lQueryAllowOutStockTime = AllowOutStockTime.Value;
 
@@ -208,7 +208,7 @@ namespace ZENROVIO.BLLSM
                 if (lHeaderDT.Rows.Count > 0)
                 {
                     #region 单据批准后才允许生产、发货
-                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(lHeaderDT.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
+                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(lHeaderDT.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
 
                     int lApproveStatus = System.Int32.Parse(GetFieldTextOrZero(lHeaderDT.Rows[0], "ApproveStatus"));
                     int lIsAllowProduce = System.Int32.Parse(GetFieldTextOrZero(lHeaderDT.Rows[0], "IsAllowProduce"));
@@ -243,7 +243,7 @@ namespace ZENROVIO.BLLSM
                 }
             }
 
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, new LargeIdValue(), new t_Status((byte)0));
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, new t_BigID(), new t_Status((byte)0));
         }
         #endregion 允许发货
 
@@ -253,7 +253,7 @@ namespace ZENROVIO.BLLSM
         /// 订单反允许发货
         /// </summary> 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void UnAllowOutStock(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void UnAllowOutStock(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             CallVerifyDetailModifying((IBLLSMModifyBillHeader)GetBLLObject(1009901), args, InvoiceNo);
 
@@ -262,7 +262,7 @@ namespace ZENROVIO.BLLSM
                 if (rdHeader.Rows.Count > 0)
                 {
                     #region 单据批准后才允许生产、发货
-                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(rdHeader.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
+                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(rdHeader.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
 
                     int lApproveStatus = System.Int32.Parse(GetFieldTextOrZero(rdHeader.Rows[0], "ApproveStatus"));
                     int lIsAllowProduce = System.Int32.Parse(GetFieldTextOrZero(rdHeader.Rows[0], "IsAllowProduce"));
@@ -294,7 +294,7 @@ namespace ZENROVIO.BLLSM
 
             // As in the other steps, replenishment restarts after the header block whether or not
             // a row was found.
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, new LargeIdValue(), new t_Status((byte)0));
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, new t_BigID(), new t_Status((byte)0));
         }
         #endregion 反允许发货
     }

@@ -21,7 +21,7 @@ namespace ZENROVIO.BLLSM
         /// left at their defaults and writes nothing.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void CopyInvoiceHeader(DALProfile.DALExecuteArgs args, LargeIdValue OldInvoiceNo, out LargeIdValue InvoiceNo, out t_nDesc InvoiceName)
+        public void CopyInvoiceHeader(DALProfile.DALExecuteArgs args, t_BigID OldInvoiceNo, out t_BigID InvoiceNo, out t_nDesc InvoiceName)
         {
             InvoiceCallbackArgs callbackArgs = new InvoiceCallbackArgs();
             callbackArgs.owner = this;
@@ -30,8 +30,8 @@ namespace ZENROVIO.BLLSM
             // The out values are set first so that the early return below still leaves them
             // assigned.
             InvoiceName = default(t_nDesc);
-            InvoiceNo = default(LargeIdValue);
-            callbackArgs.invoiceNo = default(LargeIdValue);
+            InvoiceNo = default(t_BigID);
+            callbackArgs.invoiceNo = default(t_BigID);
 
             // Only row 0 is used. Any further rows returned for the old number are ignored.
             DataTable dtMaster = (DataTable)CallGetHeaderFewCopy(mSMInvoiceHeader, args, OldInvoiceNo);
@@ -47,7 +47,7 @@ namespace ZENROVIO.BLLSM
             DataRow rowData = dtMaster.Rows[0];
 
             //权限客户处理
-            InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(rowData["CustomerNCodeID"]), new t_Status((byte)4));
+            InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(rowData["CustomerNCodeID"]), new t_Status((byte)4));
 
             #region 实体属性赋值
 
@@ -56,14 +56,14 @@ namespace ZENROVIO.BLLSM
             state.HeaderStatus = new t_Status((byte)0);
             state.HeaderDate = new t_DTSmall(DateTime.Now);
             state.ApprovalStatus = new t_Status(rowData["SalesMode"]);
-            state.CustomerId = new LargeIdValue(rowData["CustomerNCodeID"]);
-            state.SalesRepId = new LargeIdValue(rowData["DepartmentNCodeID"]);
+            state.CustomerId = new t_BigID(rowData["CustomerNCodeID"]);
+            state.SalesRepId = new t_BigID(rowData["DepartmentNCodeID"]);
             state.OperatorUser = new t_nUser(rowData["MarkUser"]);
-            state.ContractId = new LargeIdValue(rowData["MarkUserNCodeID"]);
+            state.ContractId = new t_BigID(rowData["MarkUserNCodeID"]);
             state.CreatedDate = new t_DTSmall(rowData["ReceiveDeadline"]);
             state.Remarks = new t_BigDesc(rowData["Description"]);
             state.ReferenceNo = new t_nDesc(rowData["ContractNumber"]);
-            state.ProjectId = new LargeIdValue(rowData["SalesTypeNCodeID"]);
+            state.ProjectId = new t_BigID(rowData["SalesTypeNCodeID"]);
             state.ShipToName = new t_nDesc(rowData["CustomConsigneeBy"]);
             state.BillToName = new t_nDesc(rowData["DispatchAddress"]);
             state.ContactName = new t_nDesc(rowData["OrderCustomerAddress"]);
@@ -80,7 +80,7 @@ namespace ZENROVIO.BLLSM
             #endregion
 
             // The details are read outside the transaction, before the insert runs.
-            state.DetailRows = (DataTable)CallGetDetailByInvoiceNoCopy(mSMInvoiceDetail, args, default(LargeIdValue), OldInvoiceNo);
+            state.DetailRows = (DataTable)CallGetDetailByInvoiceNoCopy(mSMInvoiceDetail, args, default(t_BigID), OldInvoiceNo);
 
             #region 过程控制处理
 
@@ -98,7 +98,7 @@ namespace ZENROVIO.BLLSM
 
             // The refresh uses status 0, the same as UnCancel and UnCompleted. Only Cancel passes
             // 1.
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(LargeIdValue), new t_Status((byte)0));
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(t_BigID), new t_Status((byte)0));
         }
     
         /// <summary>
@@ -107,8 +107,8 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void InsertRepaireBill(DALProfile.DALExecuteArgs args, 
-            LargeIdValue OldInvoiceNo,           
-            out LargeIdValue NewInvoiceNo,
+            t_BigID OldInvoiceNo,           
+            out t_BigID NewInvoiceNo,
             t_Table DTRepaireDetail)
         {
             InvoiceHeaderContext context = new InvoiceHeaderContext();
@@ -122,8 +122,8 @@ namespace ZENROVIO.BLLSM
             context.DetailTable = DTRepaireDetail.Value;
 
             // Assigned before the early return so the out parameter is always set.
-            NewInvoiceNo = default(LargeIdValue);
-            context.FirstBigId = default(LargeIdValue);
+            NewInvoiceNo = default(t_BigID);
+            context.FirstBigId = default(t_BigID);
 
             DataTable dtMaster = (DataTable)CallGetHeaderFewInsert(mSMInvoiceHeader, args, OldInvoiceNo);
 
@@ -138,21 +138,21 @@ namespace ZENROVIO.BLLSM
             DataRow rowData = dtMaster.Rows[0];
 
             //权限客户处理
-            InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(rowData["CustomerNCodeID"]), new t_Status((byte)4));
+            InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(rowData["CustomerNCodeID"]), new t_Status((byte)4));
 
             #region 实体属性赋值
 
             state.InvoiceStatus = new t_Status((byte)0);
             state.InvoiceDate = new t_DTSmall(DateTime.Now);
             state.PaymentStatus = new t_Status(rowData["SalesMode"]);
-            state.CustomerId = new LargeIdValue(rowData["CustomerNCodeID"]);
-            state.SalesmanId = new LargeIdValue(rowData["DepartmentNCodeID"]);
+            state.CustomerId = new t_BigID(rowData["CustomerNCodeID"]);
+            state.SalesmanId = new t_BigID(rowData["DepartmentNCodeID"]);
             state.CreatorUser = new t_nUser(rowData["MarkUser"]);
-            state.ContractId = new LargeIdValue(rowData["MarkUserNCodeID"]);
+            state.ContractId = new t_BigID(rowData["MarkUserNCodeID"]);
             state.DeliveryDate = new t_DTSmall(rowData["ReceiveDeadline"]);
             state.Notes = new t_BigDesc(rowData["Description"]);
             state.ShipToAddress = new t_nDesc(rowData["ContractNumber"]);
-            state.ProjectId = new LargeIdValue(rowData["SalesTypeNCodeID"]);
+            state.ProjectId = new t_BigID(rowData["SalesTypeNCodeID"]);
             state.ContactName = new t_nDesc(rowData["CustomConsigneeBy"]);
             state.ContactPhone = new t_nDesc(rowData["DispatchAddress"]);
             state.ContactEmail = new t_nDesc(rowData["OrderCustomerAddress"]);
@@ -180,14 +180,14 @@ namespace ZENROVIO.BLLSM
 
             NewInvoiceNo.Value = context.FirstBigId.Value;
 
-            CallStartReFlesh(mBLLAutoFlesh, args, NewInvoiceNo, default(LargeIdValue), new t_Status((byte)0));
+            CallStartReFlesh(mBLLAutoFlesh, args, NewInvoiceNo, default(t_BigID), new t_Status((byte)0));
         }
 
         /// <summary>
         /// 修改订单 接摘要字段
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void SaveReceiveDescription(DALProfile.DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo, t_nDesc ReceiveDescription)
+        public void SaveReceiveDescription(DALProfile.DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo, t_nDesc ReceiveDescription)
         {
             // If the order is not found, the permission check is skipped. The save below still
             // runs for InvoiceNo.
@@ -199,7 +199,7 @@ namespace ZENROVIO.BLLSM
                 DataRow rowData = dtMaster.Rows[0];
 
                 //处理权限客户
-                InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(rowData["CustomerNCodeID"]), new t_Status((byte)4));
+                InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(rowData["CustomerNCodeID"]), new t_Status((byte)4));
             }
 
             // No workflow refresh follows this save, unlike the other actions.
@@ -210,7 +210,7 @@ namespace ZENROVIO.BLLSM
         /// [订单][作废]
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Cancel(DALProfile.DALExecuteArgs args, LargeIdValue InvoiceNo)
+        public void Cancel(DALProfile.DALExecuteArgs args, t_BigID InvoiceNo)
         {
             //读取实体内数据
             DataTable dtMaster = (DataTable)CallGetSMInvoiceHeaderFew(mSMInvoiceHeader, args, InvoiceNo);
@@ -221,7 +221,7 @@ namespace ZENROVIO.BLLSM
                 DataRow rowData = dtMaster.Rows[0];
 
                 //处理权限客户
-                InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(rowData["CustomerNCodeID"]), new t_Status((byte)4));
+                InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(rowData["CustomerNCodeID"]), new t_Status((byte)4));
 
                 // A null in BillVersionDone or IsCanceled counts as 0, meaning not approved or not
                 // voided.
@@ -254,14 +254,14 @@ namespace ZENROVIO.BLLSM
             }
 
             // The refresh runs even when no header row was found, and then nothing was voided.
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(LargeIdValue), new t_Status((byte)1));
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(t_BigID), new t_Status((byte)1));
         }
 
         /// <summary>
         /// [订单][反作废]
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnCancel(DALProfile.DALExecuteArgs args, LargeIdValue InvoiceNo)
+        public void UnCancel(DALProfile.DALExecuteArgs args, t_BigID InvoiceNo)
         {
             //读取实体内数据
             DataTable dtMaster = (DataTable)CallGetSMInvoiceHeaderFew(mSMInvoiceHeader, args, InvoiceNo);
@@ -272,7 +272,7 @@ namespace ZENROVIO.BLLSM
                 DataRow rowData = dtMaster.Rows[0];
 
                 //处理权限客户
-                InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(rowData["CustomerNCodeID"]), new t_Status((byte)4));
+                InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(rowData["CustomerNCodeID"]), new t_Status((byte)4));
 
                 int IsCancel = rowData["IsCanceled"] == DBNull.Value ? 0 : Convert.ToInt32(rowData["IsCanceled"]);
 
@@ -286,7 +286,7 @@ namespace ZENROVIO.BLLSM
             }
 
             // Like Cancel, the refresh runs even when the order was not found.
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(LargeIdValue), new t_Status((byte)0));
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(t_BigID), new t_Status((byte)0));
         }
 
         /// <summary>
@@ -295,7 +295,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args"></param>
         /// <param name="NCodeItemID"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void VerifyNCodeIsForbid(DALProfile.DALExecuteArgs args, LargeIdValue NCodeItemID)
+        public void VerifyNCodeIsForbid(DALProfile.DALExecuteArgs args, t_BigID NCodeItemID)
         {
             // Both values start at their defaults and are filled by reference. The item counts as
             // disabled only if Ifforbid comes back true.
@@ -310,7 +310,7 @@ namespace ZENROVIO.BLLSM
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnCompleted(DALProfile.DALExecuteArgs args, LargeIdValue InvoiceNo)
+        public void UnCompleted(DALProfile.DALExecuteArgs args, t_BigID InvoiceNo)
         {
             DataTable dtMaster = (DataTable)CallGetSMInvoiceHeaderFew(mSMInvoiceHeader, args, InvoiceNo);
 
@@ -320,7 +320,7 @@ namespace ZENROVIO.BLLSM
                 DataRow rowData = dtMaster.Rows[0];
 
                 //处理权限客户
-                InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(rowData["CustomerNCodeID"]), new t_Status((byte)4));
+                InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(rowData["CustomerNCodeID"]), new t_Status((byte)4));
 
                 int IsDispatch;
                 int IsCollect;
@@ -351,7 +351,7 @@ namespace ZENROVIO.BLLSM
             }
 
             // The refresh runs even when the order was not found.
-            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(LargeIdValue), new t_Status((byte)0));
+            CallStartReFlesh(mBLLAutoFlesh, args, InvoiceNo, default(t_BigID), new t_Status((byte)0));
         }
     }
 }

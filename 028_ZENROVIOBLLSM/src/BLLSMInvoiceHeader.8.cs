@@ -24,7 +24,7 @@ namespace ZENROVIO.BLLSM
         /// 门框、门扇、板材入库
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void InStockByHeader(DALExecuteArgs args, CYSAREX.DWPUB.BLL.LargeIdValue InvoiceNo, CYSAREX.DWPUB.BLL.IdValue InStockFan, CYSAREX.DWPUB.BLL.IdValue InStockFrame, CYSAREX.DWPUB.BLL.IdValue InStockGlass, CYSAREX.DWPUB.BLL.IdValue InStockFitting, CYSAREX.DWPUB.BLL.IdValue InStockBoard, CYSAREX.DWPUB.BLL.IdValue InStockWaist, CYSAREX.DWPUB.BLL.IdValue InStockOther, CYSAREX.DWPUB.BLL.t_BigDesc InStockDesc)
+        public void InStockByHeader(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID InvoiceNo, CYSAREX.DWPUB.BLL.t_ID InStockFan, CYSAREX.DWPUB.BLL.t_ID InStockFrame, CYSAREX.DWPUB.BLL.t_ID InStockGlass, CYSAREX.DWPUB.BLL.t_ID InStockFitting, CYSAREX.DWPUB.BLL.t_ID InStockBoard, CYSAREX.DWPUB.BLL.t_ID InStockWaist, CYSAREX.DWPUB.BLL.t_ID InStockOther, CYSAREX.DWPUB.BLL.t_BigDesc InStockDesc)
         {
             DataTable dt1;
 
@@ -148,7 +148,7 @@ namespace ZENROVIO.BLLSM
         /// 保存允许转单的原因
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void SaveAllowOutStockDesc(DALExecuteArgs args, CYSAREX.DWPUB.BLL.LargeIdValue InvoiceNo, CYSAREX.DWPUB.BLL.t_nDesc AllowOutStockDesc)
+        public void SaveAllowOutStockDesc(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID InvoiceNo, CYSAREX.DWPUB.BLL.t_nDesc AllowOutStockDesc)
         {
             // This hands the reason straight to the data layer, with no status check here.
             mSMInvoiceHeader.SaveAllowOutStockDesc(args, InvoiceNo, AllowOutStockDesc);
@@ -160,7 +160,7 @@ namespace ZENROVIO.BLLSM
         /// 审核操作
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void VersionDoneBill(DALExecuteArgs args, CYSAREX.DWPUB.BLL.LargeIdValue InvoiceNo, CYSAREX.DWPUB.BLL.t_Status VersionDoneType)
+        public void VersionDoneBill(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID InvoiceNo, CYSAREX.DWPUB.BLL.t_Status VersionDoneType)
         {
             SuperBillVersionState state = new SuperBillVersionState();
             state.Owner = this;
@@ -168,7 +168,7 @@ namespace ZENROVIO.BLLSM
             state.InvoiceId = InvoiceNo;
 
             CYSAREX.DWPUB.BLL.t_Amount OriginalInvoiceAmount = new CYSAREX.DWPUB.BLL.t_Amount(0);
-            CYSAREX.DWPUB.BLL.LargeIdValue CustomerNCodeID = new CYSAREX.DWPUB.BLL.LargeIdValue();
+            CYSAREX.DWPUB.BLL.t_BigID CustomerNCodeID = new CYSAREX.DWPUB.BLL.t_BigID();
             CYSAREX.DWPUB.BLL.t_Status BillVersionDone = new CYSAREX.DWPUB.BLL.t_Status();
             CYSAREX.DWPUB.BLL.t_Status BillVersionDone2 = new CYSAREX.DWPUB.BLL.t_Status();
 
@@ -242,7 +242,7 @@ namespace ZENROVIO.BLLSM
 
 
             DataTable dt1;
-            dt1 = (DataTable)mSMInvoiceDetail.GetInvoiceDetailId(args, default(CYSAREX.DWPUB.BLL.LargeIdValue), InvoiceNo); //根据销售单号查找销售单
+            dt1 = (DataTable)mSMInvoiceDetail.GetInvoiceDetailId(args, default(CYSAREX.DWPUB.BLL.t_BigID), InvoiceNo); //根据销售单号查找销售单
 
             try
             {
@@ -267,7 +267,7 @@ namespace ZENROVIO.BLLSM
 
             // The refresh starts only after the review transaction has finished. If the refresh
             // fails, the review already written is not rolled back by this method.
-            mBLLAutoFlesh.StartReFlesh(args, InvoiceNo, default(CYSAREX.DWPUB.BLL.LargeIdValue), new CYSAREX.DWPUB.BLL.t_Status((byte)0));
+            mBLLAutoFlesh.StartReFlesh(args, InvoiceNo, default(CYSAREX.DWPUB.BLL.t_BigID), new CYSAREX.DWPUB.BLL.t_Status((byte)0));
         }
 
         #endregion

@@ -13,7 +13,7 @@ namespace ZENROVIO.BLLSM
 	public partial class BLLSMInvoiceHeader : BLLObjectBase, IBLLSMInvoiceHeader
 	{
 		//订单反审核
-		public void UnVersionDoneBill(DALExecuteArgs args, LargeIdValue InvoiceNo, t_Status VersionDoneType)
+		public void UnVersionDoneBill(DALExecuteArgs args, t_BigID InvoiceNo, t_Status VersionDoneType)
 		{
 			// Reverses one approval stage. VersionDoneType 1 targets the first review
 			// (BillVersionDone1) and 2 the second (BillVersionDone2); any other value skips the
@@ -23,7 +23,7 @@ namespace ZENROVIO.BLLSM
 			_state.Status = VersionDoneType;
 			_state.InvoiceId = InvoiceNo;
 			t_Amount _nOriginalInvoiceAmount = new t_Amount(0);
-			LargeIdValue _nCustomerNCodeID = new LargeIdValue();
+			t_BigID _nCustomerNCodeID = new t_BigID();
 			_state.BillVersionStatus = new t_Status();
 			_state.VersionStatus = new t_Status();
 			// Checked before the header is read, so an invoice that already has receipts is
@@ -105,7 +105,7 @@ namespace ZENROVIO.BLLSM
 			// outside that transaction, after it has finished.
 			DBHelper.ExecInTransDelegate _for_Variable = new DBHelper.ExecInTransDelegate(_state.SyncBillVersionDone);
 			ExecuteInTransaction(args, _for_Variable);
-			this.mBLLAutoFlesh.StartReFlesh(args, _state.InvoiceId, new LargeIdValue(), new t_Status((byte)0));
+			this.mBLLAutoFlesh.StartReFlesh(args, _state.InvoiceId, new t_BigID(), new t_Status((byte)0));
 		}
 
 
@@ -114,7 +114,7 @@ namespace ZENROVIO.BLLSM
 		/// Throws if either review column equals exactly 1. A null counts as 0 and does not block;
 		/// any value other than 1 also passes.
 		/// </summary>
-		public void VerifyBillIsVersionDone(DALExecuteArgs args, LargeIdValue InvoiceNo)
+		public void VerifyBillIsVersionDone(DALExecuteArgs args, t_BigID InvoiceNo)
 		{
 
 
@@ -153,7 +153,7 @@ namespace ZENROVIO.BLLSM
 		/// <summary>
 		/// 内销发票多级审核
 		/// </summary>
-		public void MultiApprove(DALExecuteArgs args, LargeIdValue InvoiceNo, t_Bool IsApprove1, t_Bool IsApprove2, t_Bool IsFinalApprove)
+		public void MultiApprove(DALExecuteArgs args, t_BigID InvoiceNo, t_Bool IsApprove1, t_Bool IsApprove2, t_Bool IsFinalApprove)
 		{
 
 			// Each flag maps onto a context field with a different name: IsApprove1 goes to
@@ -167,7 +167,7 @@ namespace ZENROVIO.BLLSM
 		/// <summary>
 		/// 内销发票多级反审核
 		/// </summary>
-		public void MultiUnApprove(DALExecuteArgs args, LargeIdValue InvoiceNo, t_Bool IsApprove1, t_Bool IsApprove2, t_Bool IsFinalApprove)
+		public void MultiUnApprove(DALExecuteArgs args, t_BigID InvoiceNo, t_Bool IsApprove1, t_Bool IsApprove2, t_Bool IsFinalApprove)
 		{
 
 			// Same mapping as MultiApprove: IsApprove2 goes to DoneFlag1 and IsFinalApprove to
@@ -181,7 +181,7 @@ namespace ZENROVIO.BLLSM
 		/// <summary>
 		/// 完结订单
 		/// </summary>
-		public void BillAutoComplete(DALExecuteArgs args, LargeIdValue InvoiceNo)
+		public void BillAutoComplete(DALExecuteArgs args, t_BigID InvoiceNo)
 		{
 
 			t_Bool nIsOrderReturnRecogn;
@@ -194,13 +194,13 @@ namespace ZENROVIO.BLLSM
 		}
 
 
-		public void UpdateCustomerRequireDate(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo, t_DTSmall CustomerRequireDate)
+		public void UpdateCustomerRequireDate(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo, t_DTSmall CustomerRequireDate)
 		{
 
 			this.mSMInvoiceHeader.UpdateCustomerRequireDate(args, SessionID, InvoiceNo, CustomerRequireDate);
 		}
 
-		public void ReApproved(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+		public void ReApproved(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
 		{
 
 			// Re-approval is refused while a detail modification is in progress, because
@@ -214,7 +214,7 @@ namespace ZENROVIO.BLLSM
 
 
 
-		public void UnReApproved(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+		public void UnReApproved(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
 		{
 
 			this.mSMInvoiceHeader.UnReApproved(args, InvoiceNo);
@@ -224,12 +224,12 @@ namespace ZENROVIO.BLLSM
 		/// <summary>
 		/// 订单修改完成后保存
 		/// </summary>
-		public void ModifyEditSubmit(DALExecuteArgs args, LargeIdValue InvoiceNo, t_nDesc InvoiceName, t_Status IsRedBill, t_DTSmall BillDate, t_Status SalesMode, LargeIdValue CustomerNCodeID, LargeIdValue DepartmentNCodeID, t_nUser MarkUser, LargeIdValue MarkUserNCodeID, t_DTSmall ReceiveDeadline, t_BigDesc Description, t_nDesc ContractNumber, LargeIdValue SalesTypeNCodeID, t_nDesc CustomConsigneeBy, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_DTSmall CustomerRequireDate, t_nText DescriptionLong, t_nDesc MakeBillEmpNCodeName, t_Status PreferenceBill, t_nDesc EngineeringAddress, t_Status ProduceMode)
+		public void ModifyEditSubmit(DALExecuteArgs args, t_BigID InvoiceNo, t_nDesc InvoiceName, t_Status IsRedBill, t_DTSmall BillDate, t_Status SalesMode, t_BigID CustomerNCodeID, t_BigID DepartmentNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID, t_DTSmall ReceiveDeadline, t_BigDesc Description, t_nDesc ContractNumber, t_BigID SalesTypeNCodeID, t_nDesc CustomConsigneeBy, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_DTSmall CustomerRequireDate, t_nText DescriptionLong, t_nDesc MakeBillEmpNCodeName, t_Status PreferenceBill, t_nDesc EngineeringAddress, t_Status ProduceMode)
 		{
 			// BillDate is passed in a different position than in this method's signature, and
-			// IsRedBill is not passed at all. The IdValue(11) and empty ids are fixed arguments of
+			// IsRedBill is not passed at all. The t_ID(11) and empty ids are fixed arguments of
 			// Update.
-			this.mSMInvoiceHeader.Update(args, new LargeIdValue(), InvoiceNo, InvoiceName, SalesMode, CustomerNCodeID, DepartmentNCodeID, MarkUser, MarkUserNCodeID, ReceiveDeadline, Description, ContractNumber, SalesTypeNCodeID, CustomConsigneeBy, DispatchAddress, OrderCustomerAddress, CustomerRequireDate, DescriptionLong, MakeBillEmpNCodeName, PreferenceBill, EngineeringAddress, ProduceMode, BillDate, new IdValue(11), new LargeIdValue(), new LargeIdValue());
+			this.mSMInvoiceHeader.Update(args, new t_BigID(), InvoiceNo, InvoiceName, SalesMode, CustomerNCodeID, DepartmentNCodeID, MarkUser, MarkUserNCodeID, ReceiveDeadline, Description, ContractNumber, SalesTypeNCodeID, CustomConsigneeBy, DispatchAddress, OrderCustomerAddress, CustomerRequireDate, DescriptionLong, MakeBillEmpNCodeName, PreferenceBill, EngineeringAddress, ProduceMode, BillDate, new t_ID(11), new t_BigID(), new t_BigID());
 		}
 
 
@@ -237,7 +237,7 @@ namespace ZENROVIO.BLLSM
 		/// <summary>
 		/// 确认内销发票订单第一次审核
 		/// </summary>
-		public void Approve4CM(DALExecuteArgs args, LargeIdValue InvoiceNo)
+		public void Approve4CM(DALExecuteArgs args, t_BigID InvoiceNo)
 		{
 
 			DBHelper.ExecInTransDelegate _for_Variable3 = new DBHelper.ExecInTransDelegate(new Approve4CMContext { Owner = this, InvoiceId = InvoiceNo, Description = new t_Desc("InvoiceNo"), TableName = new t_nDesc("SMInvoiceHeader") }.ApproveBills);
@@ -249,7 +249,7 @@ namespace ZENROVIO.BLLSM
 		/// <summary>
 		/// 确认订单反第一次审核
 		/// </summary>
-		public void UnApprove4CM(DALExecuteArgs args, LargeIdValue InvoiceNo)
+		public void UnApprove4CM(DALExecuteArgs args, t_BigID InvoiceNo)
 		{
 
 			DBHelper.ExecInTransDelegate _for_Variable4 = new DBHelper.ExecInTransDelegate(new DescriptionContext { Owner = this, InvoiceId = InvoiceNo, BillDescription = new t_Desc("InvoiceNo"), BillNote = new t_nDesc("SMInvoiceHeader") }.Execute);

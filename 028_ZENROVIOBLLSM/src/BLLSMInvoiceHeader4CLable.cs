@@ -64,13 +64,13 @@ namespace ZENROVIO.BLLSM
         /// <param name="StrSNCode">StrSNCode</param>
         /// <param name="InvoiceDetailID">InvoiceDetailID</param>
         public void Insert(DALExecuteArgs args,
-                             LargeIdValue SessionID,
+                             t_BigID SessionID,
                              t_nUser LoginName,
-                             LargeIdValue LockerID,
-                             LargeIdValue ItemNCodeID,
+                             t_BigID LockerID,
+                             t_BigID ItemNCodeID,
                              t_nDesc SNName,
                              t_nText StrSNCode,
-                             LargeIdValue InvoiceDetailID)
+                             t_BigID InvoiceDetailID)
         {
 #region sn sn2
             //判断选择的条码是否存在已合并的条码
@@ -112,7 +112,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args">the DAL layer excute args</param>
         /// <param name="SNID">SNID</param>
         /// <param name="SNCode">SNCode</param>
-        public void Delete(DALExecuteArgs args, LargeIdValue SNID, t_nDesc SNCode)
+        public void Delete(DALExecuteArgs args, t_BigID SNID, t_nDesc SNCode)
         {
             // Forwards both the id and the code unchanged. This layer does no merge check before
             // deleting.

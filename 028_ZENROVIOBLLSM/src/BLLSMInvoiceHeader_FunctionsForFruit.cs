@@ -264,14 +264,14 @@ namespace ZENROVIO.BLLSM
                     // The argument order here is frame, leaf, glass, board, waist, fitting, other,
                     // which differs from the order the quantities are computed in above. Keep it
                     // matched to the ModifyInStockSN signature when changing either.
-                    Session.DetailSnService.ModifyInStockSN(o, Session.HeaderBigId, new LargeIdValue(detailId),
-                        new IdValue(framQty),
-                        new IdValue(fanQty),
-                        new IdValue(glassQty),
-                        new IdValue(boardQty),
-                        new IdValue(waistQty),
-                        new IdValue(fittingQty),
-                        new IdValue(otherQty),
+                    Session.DetailSnService.ModifyInStockSN(o, Session.HeaderBigId, new t_BigID(detailId),
+                        new t_ID(framQty),
+                        new t_ID(fanQty),
+                        new t_ID(glassQty),
+                        new t_ID(boardQty),
+                        new t_ID(waistQty),
+                        new t_ID(fittingQty),
+                        new t_ID(otherQty),
                         out enabled, new t_nDesc(""));
 
                     // The header is refreshed after every row rather than once at the end, so it

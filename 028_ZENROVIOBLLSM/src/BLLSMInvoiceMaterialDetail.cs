@@ -77,22 +77,22 @@ namespace ZENROVIO.BLLSM
         /// <param name="IsNeedProduce">产品是否需要生产</param>
         /// <param name="args">args</param>
         public void BLLSMInvoiceMaterialDetail_Insert(DALExecuteArgs args
-                                                    , LargeIdValue SessionID
-                                                    , out LargeIdValue InvoiceDetailID
-                                                    , LargeIdValue InvoiceNo
-                                                    , LargeIdValue ItemNCodeID
+                                                    , t_BigID SessionID
+                                                    , out t_BigID InvoiceDetailID
+                                                    , t_BigID InvoiceNo
+                                                    , t_BigID ItemNCodeID
                                                     , t_Qty ItemAttrib1
                                                     , t_nDesc ItemAttrib4
                                                     , t_Qty InvoiceQty
-                                                    , IdValue UOMID
+                                                    , t_ID UOMID
                                                     , t_Qty SndInvoiceQty
-                                                    , IdValue SndUOMID
+                                                    , t_ID SndUOMID
                                                     , t_Float SndUOMRate
                                                     , t_Bool IsLockRate
                                                     , t_Price OriginalBillPrice
                                                     , t_Amount OriginalTotalAmount
                                                     , t_BigDesc Description
-                                                    , IdValue DetailIndex
+                                                    , t_ID DetailIndex
 
                                                     , t_Qty AllCube
                                                     , t_Price MateriaPrice
@@ -101,7 +101,7 @@ namespace ZENROVIO.BLLSM
                                                     , t_Amount MachiningAmount
                                                     , t_nDesc ChildAItemColor
                                                     , t_nDesc ChildBItemColor
-                                                    , IdValue ClassifyNum
+                                                    , t_ID ClassifyNum
                                                     , t_Bool IsNeedProduce
             )
         {
@@ -120,7 +120,7 @@ namespace ZENROVIO.BLLSM
             {
                 DataRow row = dt.Rows[0];
                 //业务员权限验证
-                this.mSBPermissionCustomerData.VerifyPermissionDirect(args, new t_nUser(args.LoginName), new LargeIdValue(row["CustomerNCodeID"]), new t_Status((byte)4));
+                this.mSBPermissionCustomerData.VerifyPermissionDirect(args, new t_nUser(args.LoginName), new t_BigID(row["CustomerNCodeID"]), new t_Status((byte)4));
                 // Only an order whose PreferenceBill is 4 (a production order) may hold lines
                 // flagged as needing production. On any other order type, a line with
                 // IsNeedProduce set to 1 is rejected before anything is written.
@@ -133,8 +133,8 @@ namespace ZENROVIO.BLLSM
 
             // An out parameter must be assigned before the method returns. It is given a fresh
             // value here, and the real ID is copied into it only after the commit.
-            InvoiceDetailID = new LargeIdValue();
-            LargeIdValue NewInvoiceDetailID = new LargeIdValue();
+            InvoiceDetailID = new t_BigID();
+            t_BigID NewInvoiceDetailID = new t_BigID();
 
             // The disabled-item check runs before the transaction opens, so a disabled item never
             // causes a write.
@@ -187,22 +187,22 @@ namespace ZENROVIO.BLLSM
         /// <param name="IsNeedProduce">产品是否需要生产</param>
         /// <param name="args">args</param>
         public void BLLSMInvoiceMaterialDetail_Update(DALExecuteArgs args
-                                                    , LargeIdValue SessionID
-                                                    , LargeIdValue InvoiceDetailID
-                                                    , LargeIdValue InvoiceNo
-                                                    , LargeIdValue ItemNCodeID
+                                                    , t_BigID SessionID
+                                                    , t_BigID InvoiceDetailID
+                                                    , t_BigID InvoiceNo
+                                                    , t_BigID ItemNCodeID
                                                     , t_Qty ItemAttrib1
                                                     , t_nDesc ItemAttrib4
                                                     , t_Qty InvoiceQty
-                                                    , IdValue UOMID
+                                                    , t_ID UOMID
                                                     , t_Qty SndInvoiceQty
-                                                    , IdValue SndUOMID
+                                                    , t_ID SndUOMID
                                                     , t_Float SndUOMRate
                                                     , t_Bool IsLockRate
                                                     , t_Price OriginalBillPrice
                                                     , t_Amount OriginalTotalAmount
                                                     , t_BigDesc Description
-                                                    , IdValue DetailIndex
+                                                    , t_ID DetailIndex
                                                     
                                                     , t_Qty AllCube
                                                     , t_Price MateriaPrice
@@ -211,7 +211,7 @@ namespace ZENROVIO.BLLSM
                                                     , t_Amount MachiningAmount
                                                     , t_nDesc ChildAItemColor
                                                     , t_nDesc ChildBItemColor
-                                                    , IdValue ClassifyNum
+                                                    , t_ID ClassifyNum
                                                     , t_Bool IsNeedProduce)
         {
             #region 验证
@@ -232,7 +232,7 @@ namespace ZENROVIO.BLLSM
                     DataRow row = dt.Rows[0];
 
                     //业务员权限验证
-                    this.mSBPermissionCustomerData.VerifyPermissionDirect(args, new t_nUser(args.LoginName), new LargeIdValue(row["CustomerNCodeID"]), new t_Status((byte)4));
+                    this.mSBPermissionCustomerData.VerifyPermissionDirect(args, new t_nUser(args.LoginName), new t_BigID(row["CustomerNCodeID"]), new t_Status((byte)4));
                     // This is the same production order rule as on insert, applied again so that
                     // editing a line cannot turn on IsNeedProduce for a non-production order.
                     if (Convert.ToInt32(row["PreferenceBill"]) != 4 && IsNeedProduce.Value == 1)
@@ -271,20 +271,20 @@ namespace ZENROVIO.BLLSM
         /// <param name="InvoiceDetailID">InvoiceDetailID</param>
         /// <param name="args">args</param>
         public void BLLSMInvoiceMaterialDetail_Delete(DALExecuteArgs args
-                                                    , LargeIdValue SessionID
-                                                    , LargeIdValue InvoiceDetailID)
+                                                    , t_BigID SessionID
+                                                    , t_BigID InvoiceDetailID)
         {
             // This loads the line together with its header. When no row comes back, InvoiceNo
             // stays empty and every check that depends on the row is skipped.
             DataTable dt = (DataTable)mSMInvoiceDetail.GetSMInvoiceHeaderDetailFew(args, SessionID, InvoiceDetailID);
 
-            LargeIdValue InvoiceNo = new LargeIdValue();
+            t_BigID InvoiceNo = new t_BigID();
             t_Amount OriginalTotalAmount = new t_Amount();
             t_Amount OriginalTotalAmount4Tax = new t_Amount();
             t_Amount OriginalTotalAmount4TaxReal = new t_Amount();
             t_Amount TotalAmount4Tax = new t_Amount();
             t_Amount TotalAmount4TaxReal = new t_Amount();
-            IdValue InvoiceType = new IdValue();
+            t_ID InvoiceType = new t_ID();
             t_Status ApproveStatus = new t_Status();
 
             t_Bool IsCompleted = new t_Bool();
@@ -304,7 +304,7 @@ namespace ZENROVIO.BLLSM
                     InvoiceNo.Value = Convert.ToInt64(row["InvoiceNo"]);
 
                     #region 验证
-                    DataTable dtTemp = (DataTable)mSMInvoiceDetail.GetSMInvoiceDetailIDByInvoiceNo(args, new LargeIdValue(), InvoiceNo);
+                    DataTable dtTemp = (DataTable)mSMInvoiceDetail.GetSMInvoiceDetailIDByInvoiceNo(args, new t_BigID(), InvoiceNo);
                     try
                     {
                         // An invoice must always keep at least one detail line, so deleting the
@@ -324,7 +324,7 @@ namespace ZENROVIO.BLLSM
                     }
 
                     ////业务员权限验证
-                    this.mSBPermissionCustomerData.VerifyPermissionDirect(args, new t_nUser(args.LoginName), new LargeIdValue(row["CustomerNCodeID"]), new t_Status((byte)5));
+                    this.mSBPermissionCustomerData.VerifyPermissionDirect(args, new t_nUser(args.LoginName), new t_BigID(row["CustomerNCodeID"]), new t_Status((byte)5));
                     #endregion
                     // These tax amounts are read only when the value is non-null and non-blank,
                     // otherwise they stay at their default. None of them is used later in this
@@ -439,7 +439,7 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         /// <param name="NCodeItemID">NCodeItemID</param>
         /// <param name="args">args</param>
-        public void VerifyNCodeIsForbid(DALExecuteArgs args, LargeIdValue NCodeItemID)
+        public void VerifyNCodeIsForbid(DALExecuteArgs args, t_BigID NCodeItemID)
         {
             t_Bool IsForbid = new t_Bool();
             t_nDesc Forbidder = new t_nDesc();

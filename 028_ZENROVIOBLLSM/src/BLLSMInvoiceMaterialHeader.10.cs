@@ -22,7 +22,7 @@ namespace ZENROVIO.BLLSM
         /// Every helper in this region takes untyped objects and casts them to the expected
         /// interface or type. A wrong argument type fails at run time with InvalidCastException.
         /// </summary>
-        internal static object GetBDBillNew(object pBill, object pCallArgs, t_Desc pModuleNo, IdValue pBillClassID, t_Desc pFieldNo, LargeIdValue pCompID, t_nDesc pFieldText)
+        internal static object GetBDBillNew(object pBill, object pCallArgs, t_Desc pModuleNo, t_ID pBillClassID, t_Desc pFieldNo, t_BigID pCompID, t_nDesc pFieldText)
         {
             return ((IBLLBDBill)pBill).GetBDBill_New((DALExecuteArgs)pCallArgs, pModuleNo, pBillClassID, pFieldNo, pCompID, pFieldText);
         }
@@ -50,12 +50,12 @@ namespace ZENROVIO.BLLSM
             return ((DataView)pView).ToTable();
         }
 
-        internal static void VerifyInvoiceStatus(object pInvoiceHeader, object pCallArgs, LargeIdValue pID, LargeIdValue pCompID)
+        internal static void VerifyInvoiceStatus(object pInvoiceHeader, object pCallArgs, t_BigID pID, t_BigID pCompID)
         {
             ((IDALSMInvoiceHeader)pInvoiceHeader).VerifyStatus((DALExecuteArgs)pCallArgs, pID, pCompID);
         }
 
-        internal static void CancelInvoice(object pInvoiceHeader, object pCallArgs, LargeIdValue pID)
+        internal static void CancelInvoice(object pInvoiceHeader, object pCallArgs, t_BigID pID)
         {
             ((IDALSMInvoiceHeader)pInvoiceHeader).Cancel((DALExecuteArgs)pCallArgs, pID);
         }
@@ -68,7 +68,7 @@ namespace ZENROVIO.BLLSM
             return ((DataTable)pTable).Clone();
         }
 
-        internal static object GetInvoiceDetailsByNoFew(object pInvoiceDetail, object pCallArgs, LargeIdValue pInvoiceNo, LargeIdValue pInvoiceNoFew)
+        internal static object GetInvoiceDetailsByNoFew(object pInvoiceDetail, object pCallArgs, t_BigID pInvoiceNo, t_BigID pInvoiceNoFew)
         {
             return ((IDALSMInvoiceDetail)pInvoiceDetail).GetSMInvoiceDetailByInvoiceNoFew((DALExecuteArgs)pCallArgs, pInvoiceNo, pInvoiceNoFew);
         }
@@ -119,27 +119,27 @@ namespace ZENROVIO.BLLSM
             return Convert.ToByte(pValue);
         }
 
-        internal static object GetBillClass(object pBillCoding, object pCallArgs, IdValue pBillClassID)
+        internal static object GetBillClass(object pBillCoding, object pCallArgs, t_ID pBillClassID)
         {
             return ((IBLLBDBillCoding)pBillCoding).GetBDBillClass((DALExecuteArgs)pCallArgs, pBillClassID);
         }
 
-        internal static void SubmitBillVerify(object pBill, object pCallArgs, LargeIdValue pBillNo, t_nUser pCreateBy, IdValue pCompID, t_Bool pVerifyAssessment, t_Status pBillStatus, t_Bool pChangeStock, t_Bool pChangeBill)
+        internal static void SubmitBillVerify(object pBill, object pCallArgs, t_BigID pBillNo, t_nUser pCreateBy, t_ID pCompID, t_Bool pVerifyAssessment, t_Status pBillStatus, t_Bool pChangeStock, t_Bool pChangeBill)
         {
             ((IBLLBDBill)pBill).Bill_SubmitVerify((DALExecuteArgs)pCallArgs, pBillNo, pCreateBy, pCompID, pVerifyAssessment, pBillStatus, pChangeStock, pChangeBill);
         }
 
-        internal static bool StockBillExists(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo, IdValue pBillClassID)
+        internal static bool StockBillExists(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo, t_ID pBillClassID)
         {
             return ((IDALSMInvoiceHeader)pInvoiceHeader).ExistsStockBill((DALExecuteArgs)pCallArgs, pInvoiceNo, pBillClassID);
         }
 
-        internal static object GetReceiveDetail(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo)
+        internal static object GetReceiveDetail(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo)
         {
             return ((IDALSMInvoiceHeader)pInvoiceHeader).GetRPReceiveDetail((DALExecuteArgs)pCallArgs, pInvoiceNo);
         }
 
-        internal static void UnsubmitBillVerify(object pBill, object pCallArgs, LargeIdValue pBillNo, t_nUser pCreateBy, IdValue pCompID, t_Bool pVerifyAssessment, t_Status pBillStatus, t_Bool pChangeStock, t_Bool pChangeBill)
+        internal static void UnsubmitBillVerify(object pBill, object pCallArgs, t_BigID pBillNo, t_nUser pCreateBy, t_ID pCompID, t_Bool pVerifyAssessment, t_Status pBillStatus, t_Bool pChangeStock, t_Bool pChangeBill)
         {
             ((IBLLBDBill)pBill).Bill_UnSubmitVerify((DALExecuteArgs)pCallArgs, pBillNo, pCreateBy, pCompID, pVerifyAssessment, pBillStatus, pChangeStock, pChangeBill);
         }
@@ -218,7 +218,7 @@ namespace ZENROVIO.BLLSM
             return ((IEnumerator)pEnumerator).MoveNext();
         }
 
-        internal static object GetCustomerCreditInfo(object pCustomer, object pCallArgs, LargeIdValue pCustomerID)
+        internal static object GetCustomerCreditInfo(object pCustomer, object pCallArgs, t_BigID pCustomerID)
         {
             return ((IDALBDCustomer)pCustomer).DALBDCustomer_GetCustomerOrderCreditInfo((DALExecuteArgs)pCallArgs, pCustomerID);
         }
@@ -228,7 +228,7 @@ namespace ZENROVIO.BLLSM
             return pLeft < pRight;
         }
 
-        internal static void ApproveBillVerify(object pBill, object pCallArgs, LargeIdValue pBillNo, t_nUser pCreateBy, IdValue pCompID, t_Bool pVerifyAssessment, t_Status pBillStatus, t_Bool pChangeStock, t_Bool pChangeBill, t_DTSmall pApproveDate)
+        internal static void ApproveBillVerify(object pBill, object pCallArgs, t_BigID pBillNo, t_nUser pCreateBy, t_ID pCompID, t_Bool pVerifyAssessment, t_Status pBillStatus, t_Bool pChangeStock, t_Bool pChangeBill, t_DTSmall pApproveDate)
         {
             ((IBLLBDBill)pBill).Bill_ApproveVerify((DALExecuteArgs)pCallArgs, pBillNo, pCreateBy, pCompID, pVerifyAssessment, pBillStatus, pChangeStock, pChangeBill, pApproveDate);
         }
@@ -280,7 +280,7 @@ namespace ZENROVIO.BLLSM
             return string.Concat((string)pFirst, (string)pSecond, (string)pThird, (string)pFourth);
         }
 
-        internal static object GetInvoiceDetailForProduce(object pInvoiceDetail, object pCallArgs, LargeIdValue pInvoiceNo)
+        internal static object GetInvoiceDetailForProduce(object pInvoiceDetail, object pCallArgs, t_BigID pInvoiceNo)
         {
             return ((IDALSMInvoiceDetail)pInvoiceDetail).GetInvoiceDetailProduce((DALExecuteArgs)pCallArgs, pInvoiceNo);
         }
@@ -303,17 +303,17 @@ namespace ZENROVIO.BLLSM
             return pLeft * pRight;
         }
 
-        internal static void SubmitStockBill(object pStockBillHeader, object pCallArgs, LargeIdValue pBillNo)
+        internal static void SubmitStockBill(object pStockBillHeader, object pCallArgs, t_BigID pBillNo)
         {
             ((IDALStockBillHeader)pStockBillHeader).IMStockBillHeader_Submit((DALExecuteArgs)pCallArgs, pBillNo);
         }
 
-        internal static void ApproveStockBill(object pStockBillHeader, object pCallArgs, LargeIdValue pBillNo)
+        internal static void ApproveStockBill(object pStockBillHeader, object pCallArgs, t_BigID pBillNo)
         {
             ((IDALStockBillHeader)pStockBillHeader).IMStockBillHeader_Approve((DALExecuteArgs)pCallArgs, pBillNo);
         }
 
-        internal static void TakeStockBillEffect(object pStockBillHeader, object pCallArgs, LargeIdValue pBillNo, IdValue pCompID, t_Bool pEffect)
+        internal static void TakeStockBillEffect(object pStockBillHeader, object pCallArgs, t_BigID pBillNo, t_ID pCompID, t_Bool pEffect)
         {
             ((IDALStockBillHeader)pStockBillHeader).TakeEffect((DALExecuteArgs)pCallArgs, pBillNo, pCompID, pEffect);
         }
@@ -339,37 +339,37 @@ namespace ZENROVIO.BLLSM
         /// Deletes the detail lines first, because the header delete in DeleteStockBillHeader
         /// should follow so that no details are left pointing at a header that no longer exists.
         /// </summary>
-        internal static void DeleteDetailsByHeader(object pStockBillDetail, object pCallArgs, LargeIdValue pBillNo)
+        internal static void DeleteDetailsByHeader(object pStockBillDetail, object pCallArgs, t_BigID pBillNo)
         {
             ((IDALStockBillDetail)pStockBillDetail).DeleteByHeader((DALExecuteArgs)pCallArgs, pBillNo);
         }
 
-        internal static void DeleteStockBillHeader(object pStockBillHeader, object pCallArgs, LargeIdValue pBillNo)
+        internal static void DeleteStockBillHeader(object pStockBillHeader, object pCallArgs, t_BigID pBillNo)
         {
             ((IDALStockBillHeader)pStockBillHeader).Delete((DALExecuteArgs)pCallArgs, pBillNo);
         }
 
-        internal static void UnapproveBillVerify(object pBill, object pCallArgs, LargeIdValue pBillNo, t_nUser pCreateBy, IdValue pCompID, t_Bool pVerifyAssessment, t_Status pBillStatus, t_Bool pChangeStock, t_Bool pChangeBill, t_DTSmall pCancelDate, t_Desc pCancelReason)
+        internal static void UnapproveBillVerify(object pBill, object pCallArgs, t_BigID pBillNo, t_nUser pCreateBy, t_ID pCompID, t_Bool pVerifyAssessment, t_Status pBillStatus, t_Bool pChangeStock, t_Bool pChangeBill, t_DTSmall pCancelDate, t_Desc pCancelReason)
         {
             ((IBLLBDBill)pBill).Bill_UnApproveVerify((DALExecuteArgs)pCallArgs, pBillNo, pCreateBy, pCompID, pVerifyAssessment, pBillStatus, pChangeStock, pChangeBill, pCancelDate, pCancelReason);
         }
 
-        internal static object GetAutoGenCode(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo)
+        internal static object GetAutoGenCode(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo)
         {
             return ((IDALSMInvoiceHeader)pInvoiceHeader).GetIMAutoGen((DALExecuteArgs)pCallArgs, pInvoiceNo);
         }
 
-        internal static object GetAutoGenCodeByClassId(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo, IdValue pBillClassID)
+        internal static object GetAutoGenCodeByClassId(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo, t_ID pBillClassID)
         {
             return ((IDALSMInvoiceHeader)pInvoiceHeader).GetIMAutoGenByBDBillClassID((DALExecuteArgs)pCallArgs, pInvoiceNo, pBillClassID);
         }
 
-        internal static object GetTranslationHeaderNo(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo)
+        internal static object GetTranslationHeaderNo(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo)
         {
             return ((IDALSMInvoiceHeader)pInvoiceHeader).SMInvoiceHeader_GetTranslationHeaderNoByInvoiceNo((DALExecuteArgs)pCallArgs, pInvoiceNo);
         }
 
-        internal static bool OutStockBillExists(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo)
+        internal static bool OutStockBillExists(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo)
         {
             return ((IDALSMInvoiceHeader)pInvoiceHeader).DALSMInvoiceHeader_VerifyExistsOutStockBill((DALExecuteArgs)pCallArgs, pInvoiceNo);
         }
@@ -389,22 +389,22 @@ namespace ZENROVIO.BLLSM
             return ((IDALSMInvoiceHeader)pInvoiceHeader).SMInvoiceHeader_VeriyInvoiceName((DALExecuteArgs)pCallArgs, pInvoiceName);
         }
 
-        internal static void AllowInvoiceProduce(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo, LargeIdValue pCompID, t_DTSmall pCreateDate)
+        internal static void AllowInvoiceProduce(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo, t_BigID pCompID, t_DTSmall pCreateDate)
         {
             ((IDALSMInvoiceHeader)pInvoiceHeader).AllowProduce((DALExecuteArgs)pCallArgs, pInvoiceNo, pCompID, pCreateDate);
         }
 
-        internal static bool InStockBillExists(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo)
+        internal static bool InStockBillExists(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo)
         {
             return ((IDALSMInvoiceHeader)pInvoiceHeader).DALSMInvoiceHeader_VerifyExistsInStockBill((DALExecuteArgs)pCallArgs, pInvoiceNo);
         }
 
-        internal static void DisallowInvoiceProduce(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo, LargeIdValue pCompID)
+        internal static void DisallowInvoiceProduce(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo, t_BigID pCompID)
         {
             ((IDALSMInvoiceHeader)pInvoiceHeader).UnAllowProduce((DALExecuteArgs)pCallArgs, pInvoiceNo, pCompID);
         }
 
-        internal static void AutoCompleteInvoice(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo, t_Bool pComplete)
+        internal static void AutoCompleteInvoice(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo, t_Bool pComplete)
         {
             ((IDALSMInvoiceHeader)pInvoiceHeader).AutoComplete((DALExecuteArgs)pCallArgs, pInvoiceNo, pComplete);
         }
@@ -465,7 +465,7 @@ namespace ZENROVIO.BLLSM
             return ((IDALMMUOM)pUOM).GetUOMByName((DALExecuteArgs)pCallArgs, pUOMName);
         }
 
-        internal static object ValidateMinusStock(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo, t_Bool pVerifyMinusStock)
+        internal static object ValidateMinusStock(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo, t_Bool pVerifyMinusStock)
         {
             return ((IDALSMInvoiceHeader)pInvoiceHeader).ValidateMinusStockQty((DALExecuteArgs)pCallArgs, pInvoiceNo, pVerifyMinusStock);
         }
@@ -494,18 +494,18 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed class InsertData
         {
-            public LargeIdValue InvoiceId;
-            public LargeIdValue InvoiceIdRef;
+            public t_BigID InvoiceId;
+            public t_BigID InvoiceIdRef;
             public t_nDesc InvoiceName;
             public t_Status InvoiceStatus;
-            public LargeIdValue SourceId;
-            public LargeIdValue TargetId;
+            public t_BigID SourceId;
+            public t_BigID TargetId;
             public t_nUser UserCode;
-            public LargeIdValue BillId;
+            public t_BigID BillId;
             public t_DTSmall SmallDate;
             public t_BigDesc LongDescription;
             public t_nDesc ReferenceName;
-            public LargeIdValue ReferenceId;
+            public t_BigID ReferenceId;
             public t_nDesc Remark;
             public t_nDesc Memo;
             public t_nDesc Code;
@@ -517,10 +517,10 @@ namespace ZENROVIO.BLLSM
             public t_Status Flag;
             public t_Status Kind;
             public t_DTSmall ValidDate;
-            public IdValue ClassId;
+            public t_ID ClassId;
             public t_Status Level;
-            public LargeIdValue ExtraId;
-            public LargeIdValue LinkedId;
+            public t_BigID ExtraId;
+            public t_BigID LinkedId;
             public t_Status OutStockType;
             public t_nDesc FittingDescription;
             public BLLSMInvoiceMaterialHeader Owner;
@@ -533,14 +533,14 @@ namespace ZENROVIO.BLLSM
             internal void InsertHeader(DALExecuteArgs pCallArgs)
             {
                 // lEmptyID is left at its default, so lBillClassID also ends up holding the
-                // default IdValue.
-                IdValue lEmptyID = default(IdValue);
-                IdValue lBillClassID = default(IdValue);
+                // default t_ID.
+                t_ID lEmptyID = default(t_ID);
+                t_ID lBillClassID = default(t_ID);
                 lBillClassID.Value = lEmptyID.Value;
                 // Inserts with an empty bill class ID, so the bill class is never taken from
                 // ClassId. InvoiceIdRef is passed by ref and holds the number the insert produced;
                 // the two updates below rely on it.
-                Owner.mSMInvoiceHeader.Insert(pCallArgs, InvoiceId, ref InvoiceIdRef, InvoiceName, lBillClassID, InvoiceStatus, SourceId, TargetId, UserCode, BillId, SmallDate, LongDescription, ReferenceName, ReferenceId, Remark, Memo, Code, DocDate, Text, Title, Mode, default(t_nDesc), default(LargeIdValue), Note, Flag, Kind, ValidDate, ClassId, Level, ExtraId, LinkedId);
+                Owner.mSMInvoiceHeader.Insert(pCallArgs, InvoiceId, ref InvoiceIdRef, InvoiceName, lBillClassID, InvoiceStatus, SourceId, TargetId, UserCode, BillId, SmallDate, LongDescription, ReferenceName, ReferenceId, Remark, Memo, Code, DocDate, Text, Title, Mode, default(t_nDesc), default(t_BigID), Note, Flag, Kind, ValidDate, ClassId, Level, ExtraId, LinkedId);
                 // Must run after Insert, because it writes to the row keyed by InvoiceIdRef. If
                 // the insert fails, nothing is updated.
                 UpdateOutStockType(Owner.mSMInvoiceHeader, pCallArgs, InvoiceIdRef, OutStockType);
@@ -553,7 +553,7 @@ namespace ZENROVIO.BLLSM
             /// Takes the header object and call arguments as plain objects and casts them. Passing
             /// the wrong type throws InvalidCastException rather than failing at compile time.
             /// </summary>
-            internal static void UpdateOutStockType(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo, t_Status pOutStockType)
+            internal static void UpdateOutStockType(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo, t_Status pOutStockType)
             {
                 ((IDALSMInvoiceHeader)pInvoiceHeader).UpdateEXInvoiceHeaderOutStockType((DALExecuteArgs)pCallArgs, pInvoiceNo, pOutStockType);
             }
@@ -562,7 +562,7 @@ namespace ZENROVIO.BLLSM
             /// pFieldName is the column name as the data layer expects it. pValue must be an
             /// ITSDbType, and a null value passes the cast unchanged.
             /// </summary>
-            internal static void UpdateFieldValue(object pInvoiceHeader, object pCallArgs, LargeIdValue pInvoiceNo, object pFieldName, object pValue)
+            internal static void UpdateFieldValue(object pInvoiceHeader, object pCallArgs, t_BigID pInvoiceNo, object pFieldName, object pValue)
             {
                 ((IDALSMInvoiceHeader)pInvoiceHeader).UpdateEXInvoiceHeaderFieldValue((DALExecuteArgs)pCallArgs, pInvoiceNo, (string)pFieldName, (ITSDbType)pValue);
             }

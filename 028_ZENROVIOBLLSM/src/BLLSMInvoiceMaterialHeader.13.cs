@@ -25,9 +25,9 @@ namespace ZENROVIO.BLLSM
                 // the credit untouched.
                 if (IsEnabled.Value == 1 && InvoiceId.Value == 1)
                 {
-                    // The IdValue of 1 raises the customer's used order credit by Amount; the
+                    // The t_ID of 1 raises the customer's used order credit by Amount; the
                     // withdrawal passes -1 with the same call, so the two stay mirror images.
-                    Context.Header.mBDCustomer.DALBDCustomer_UpdateOrderCreditUsed(args, CustomerId, new IdValue(1), Amount);
+                    Context.Header.mBDCustomer.DALBDCustomer_UpdateOrderCreditUsed(args, CustomerId, new t_ID(1), Amount);
                 }
             }
         }
@@ -37,8 +37,8 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed class OutStockContext
         {
-            public LargeIdValue InvoiceId;
-            public LargeIdValue MaterialId;
+            public t_BigID InvoiceId;
+            public t_BigID MaterialId;
             public BLLSMInvoiceMaterialHeader Owner;
         }
 
@@ -48,8 +48,8 @@ namespace ZENROVIO.BLLSM
         private sealed class UnAllowOutStockArgs
         {
             public t_Bool StatusFlag;
-            public LargeIdValue ReferenceId;
-            public LargeIdValue HeaderId;
+            public t_BigID ReferenceId;
+            public t_BigID HeaderId;
             public t_Amount CreditAmount;
             public OutStockContext Context;
 
@@ -61,30 +61,30 @@ namespace ZENROVIO.BLLSM
                 if (StatusFlag.Value == 1 && ReferenceId.Value == 1)
                 {
                     // Lowers the used credit for HeaderId, reversing the raise made on release.
-                    Context.Owner.mBDCustomer.DALBDCustomer_UpdateOrderCreditUsed(args, HeaderId, new IdValue(-1), CreditAmount);
+                    Context.Owner.mBDCustomer.DALBDCustomer_UpdateOrderCreditUsed(args, HeaderId, new t_ID(-1), CreditAmount);
                 }
             }
         }
 
         private sealed partial class BillHelpers
         {
-            public LargeIdValue HeaderId;
+            public t_BigID HeaderId;
             public t_nDesc Description;
             public bool IsPosted;
-            public LargeIdValue CustomerId;
-            public LargeIdValue ItemId;
+            public t_BigID CustomerId;
+            public t_BigID ItemId;
             public t_DTSmall DocumentDate;
-            public LargeIdValue WarehouseId;
-            public LargeIdValue LocationId;
+            public t_BigID WarehouseId;
+            public t_BigID LocationId;
             public DataTable Rows;
-            public LargeIdValue StockId;
-            public LargeIdValue BatchId;
-            public LargeIdValue UnitId;
+            public t_BigID StockId;
+            public t_BigID BatchId;
+            public t_BigID UnitId;
             public bool IsValid;
-            public LargeIdValue TaxId;
-            public LargeIdValue SupplierId;
-            public LargeIdValue ParentId;
-            public LargeIdValue LinkId;
+            public t_BigID TaxId;
+            public t_BigID SupplierId;
+            public t_BigID ParentId;
+            public t_BigID LinkId;
             public BLLSMInvoiceMaterialHeader Owner;
         }
     }

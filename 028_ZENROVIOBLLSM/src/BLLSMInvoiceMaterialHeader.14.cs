@@ -37,27 +37,27 @@ namespace ZENROVIO.BLLSM
                     Owner.mIMStockBillHeader.IMStockBillHeader_Insert(o,
                         ref CustomerId,
                         ItemId,
-                        new IdValue(129),
-                        new LargeIdValue(),
-                        new LargeIdValue(),
-                        new LargeIdValue(),
+                        new t_ID(129),
+                        new t_BigID(),
+                        new t_BigID(),
+                        new t_BigID(),
                         Description,
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_Status(),
                         new t_Status(),
                         new t_nDesc(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nDesc(""),
                         new t_nDesc(""),
                         new t_Status((byte)1),
                         new t_nDesc(),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_Status((byte)0),
                         DocumentDate,
                         new t_nDesc(""),
@@ -75,27 +75,27 @@ namespace ZENROVIO.BLLSM
                     Owner.mIMStockBillHeader.IMStockBillHeader_Insert(o,
                         ref WarehouseId,
                         LocationId,
-                        new IdValue(109),
-                        new LargeIdValue(),
-                        new LargeIdValue(),
-                        new LargeIdValue(),
+                        new t_ID(109),
+                        new t_BigID(),
+                        new t_BigID(),
+                        new t_BigID(),
                         Description,
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_Status(),
                         new t_Status(),
                         new t_nDesc(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nDesc(""),
                         new t_nDesc(""),
                         new t_Status((byte)1),
                         new t_nDesc(),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_Status((byte)0),
                         DocumentDate,
                         new t_nDesc(""),
@@ -129,15 +129,15 @@ namespace ZENROVIO.BLLSM
                             // A new detail id is created for each row. The same variable is passed
                             // by ref to both inserts below, so the second insert receives whatever
                             // the first leaves in it.
-                            LargeIdValue tmpDetailID = new LargeIdValue();
-                            LargeIdValue tmpMaterialPriceID = new LargeIdValue();
-                            LargeIdValue tmpItemNCodeID = new LargeIdValue(GetColumnValue(row, "ItemNCodeID"));
+                            t_BigID tmpDetailID = new t_BigID();
+                            t_BigID tmpMaterialPriceID = new t_BigID();
+                            t_BigID tmpItemNCodeID = new t_BigID(GetColumnValue(row, "ItemNCodeID"));
                             t_Qty tmpItemAttrib1 = new t_Qty(GetColumnValue(row, "ItemAttrib1"));
                             t_nDesc tmpItemAttrib4 = new t_nDesc(GetColumnValue(row, "ItemAttrib4"));
                             t_Qty tmpInvoiceQty = new t_Qty(GetColumnValue(row, "InvoiceQty"));
                             t_Qty tmpSndInvoiceQty = new t_Qty(GetColumnValue(row, "SndInvoiceQty"));
-                            IdValue tmpUOMID = new IdValue(GetColumnValue(row, "UOMID"));
-                            IdValue tmpSndUOMID = new IdValue(GetColumnValue(row, "SndUOMID"));
+                            t_ID tmpUOMID = new t_ID(GetColumnValue(row, "UOMID"));
+                            t_ID tmpSndUOMID = new t_ID(GetColumnValue(row, "SndUOMID"));
                             t_Float tmpSndUOMRate = new t_Float(GetColumnValue(row, "SndUOMRate"));
                             // Price and amount are fixed at zero for every line, so these bills
                             // carry quantities only and no value.
@@ -179,8 +179,8 @@ namespace ZENROVIO.BLLSM
                                 tmpMoney,
                                 new t_Amount(0m),
                                 new t_nDesc(""),
-                                new LargeIdValue(),
-                                new LargeIdValue(),
+                                new t_BigID(),
+                                new t_BigID(),
                                 new t_nDesc(""),
                                 new t_Bool(),
                                 new t_Bool((byte)1),
@@ -189,7 +189,7 @@ namespace ZENROVIO.BLLSM
                                 new t_Status(),
                                 new t_Price(),
                                 new t_Amount(),
-                                new IdValue(),
+                                new t_ID(),
                                 new t_Qty(),
                                 new t_Amount(),
                                 new t_Qty(),
@@ -200,10 +200,10 @@ namespace ZENROVIO.BLLSM
                                 new t_Amount(),
                                 tmpMaterialPriceID,
                                 BatchId,
-                                new LargeIdValue(),
-                                new LargeIdValue(),
-                                new LargeIdValue(),
-                                new LargeIdValue());
+                                new t_BigID(),
+                                new t_BigID(),
+                                new t_BigID(),
+                                new t_BigID());
 
                             // This is the matching line on the second bill, with the same item,
                             // quantities and units. Each type 1 row therefore yields exactly one
@@ -235,8 +235,8 @@ namespace ZENROVIO.BLLSM
                                 new t_Amount(0m),
                                 new t_Amount(0m),
                                 new t_nDesc(""),
-                                new LargeIdValue(),
-                                new LargeIdValue(),
+                                new t_BigID(),
+                                new t_BigID(),
                                 new t_nDesc(""),
                                 new t_Bool(),
                                 new t_Bool((byte)1),
@@ -245,7 +245,7 @@ namespace ZENROVIO.BLLSM
                                 new t_Status(),
                                 new t_Price(),
                                 new t_Amount(),
-                                new IdValue(),
+                                new t_ID(),
                                 new t_Qty(),
                                 new t_Amount(),
                                 new t_Qty(),
@@ -256,10 +256,10 @@ namespace ZENROVIO.BLLSM
                                 new t_Amount(),
                                 tmpMaterialPriceID,
                                 BatchId,
-                                new LargeIdValue(),
-                                new LargeIdValue(),
-                                new LargeIdValue(),
-                                new LargeIdValue());
+                                new t_BigID(),
+                                new t_BigID(),
+                                new t_BigID(),
+                                new t_BigID());
                         }
                     }
                     finally
@@ -279,9 +279,9 @@ namespace ZENROVIO.BLLSM
                     // exist. Running these before the detail loop would act on bills without
                     // lines. Both bills go through the same two steps with the same arguments.
                     ApproveHeader(Owner.mIMStockBillHeader, o, CustomerId);
-                    TakeEffectHeader(Owner.mIMStockBillHeader, o, CustomerId, new IdValue(1), new t_Bool((byte)1));
+                    TakeEffectHeader(Owner.mIMStockBillHeader, o, CustomerId, new t_ID(1), new t_Bool((byte)1));
                     ApproveHeader(Owner.mIMStockBillHeader, o, WarehouseId);
-                    TakeEffectHeader(Owner.mIMStockBillHeader, o, WarehouseId, new IdValue(1), new t_Bool((byte)1));
+                    TakeEffectHeader(Owner.mIMStockBillHeader, o, WarehouseId, new t_ID(1), new t_Bool((byte)1));
                     #endregion
                 }
 
@@ -291,8 +291,8 @@ namespace ZENROVIO.BLLSM
                 {
                     // These ids are locals starting empty, unlike the first branch, which reuses
                     // fields. The inserts fill them by ref, and no field is overwritten here.
-                    LargeIdValue tmpTaxStockBillID = new LargeIdValue();
-                    LargeIdValue tmpSupplierStockBillID = new LargeIdValue();
+                    t_BigID tmpTaxStockBillID = new t_BigID();
+                    t_BigID tmpSupplierStockBillID = new t_BigID();
 
                     #region 生成库存单据
                     // The status argument is 3 here where the first branch passes 1. The rest of
@@ -300,27 +300,27 @@ namespace ZENROVIO.BLLSM
                     Owner.mIMStockBillHeader.IMStockBillHeader_Insert(o,
                         ref tmpTaxStockBillID,
                         TaxId,
-                        new IdValue(129),
-                        new LargeIdValue(),
-                        new LargeIdValue(),
-                        new LargeIdValue(),
+                        new t_ID(129),
+                        new t_BigID(),
+                        new t_BigID(),
+                        new t_BigID(),
                         Description,
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_Status(),
                         new t_Status(),
                         new t_nDesc(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nDesc(""),
                         new t_nDesc(""),
                         new t_Status((byte)3),
                         new t_nDesc(),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_Status((byte)0),
                         DocumentDate,
                         new t_nDesc(""),
@@ -335,27 +335,27 @@ namespace ZENROVIO.BLLSM
                     Owner.mIMStockBillHeader.IMStockBillHeader_Insert(o,
                         ref tmpSupplierStockBillID,
                         SupplierId,
-                        new IdValue(109),
-                        new LargeIdValue(),
-                        new LargeIdValue(),
-                        new LargeIdValue(),
+                        new t_ID(109),
+                        new t_BigID(),
+                        new t_BigID(),
+                        new t_BigID(),
                         Description,
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nUser(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_Status(),
                         new t_Status(),
                         new t_nDesc(""),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_nDesc(""),
                         new t_nDesc(""),
                         new t_Status((byte)3),
                         new t_nDesc(),
-                        new LargeIdValue(),
+                        new t_BigID(),
                         new t_Status((byte)0),
                         DocumentDate,
                         new t_nDesc(""),
@@ -386,15 +386,15 @@ namespace ZENROVIO.BLLSM
 
                             // Each row starts with an empty detail id. The value the first insert
                             // leaves in it is what the second insert receives.
-                            LargeIdValue tmpDetailID = new LargeIdValue();
-                            LargeIdValue tmpMaterialPriceID = new LargeIdValue();
-                            LargeIdValue tmpItemNCodeID = new LargeIdValue(GetColumnValue(row, "ItemNCodeID"));
+                            t_BigID tmpDetailID = new t_BigID();
+                            t_BigID tmpMaterialPriceID = new t_BigID();
+                            t_BigID tmpItemNCodeID = new t_BigID(GetColumnValue(row, "ItemNCodeID"));
                             t_Qty tmpItemAttrib1 = new t_Qty(GetColumnValue(row, "ItemAttrib1"));
                             t_nDesc tmpItemAttrib4 = new t_nDesc(GetColumnValue(row, "ItemAttrib4"));
                             t_Qty tmpInvoiceQty = new t_Qty(GetColumnValue(row, "InvoiceQty"));
                             t_Qty tmpSndInvoiceQty = new t_Qty(GetColumnValue(row, "SndInvoiceQty"));
-                            IdValue tmpUOMID = new IdValue(GetColumnValue(row, "UOMID"));
-                            IdValue tmpSndUOMID = new IdValue(GetColumnValue(row, "SndUOMID"));
+                            t_ID tmpUOMID = new t_ID(GetColumnValue(row, "UOMID"));
+                            t_ID tmpSndUOMID = new t_ID(GetColumnValue(row, "SndUOMID"));
                             t_Float tmpSndUOMRate = new t_Float(GetColumnValue(row, "SndUOMRate"));
                             t_Price tmpPrice = new t_Price(0m);
                             t_Amount tmpMoney = new t_Amount(0m);
@@ -433,8 +433,8 @@ namespace ZENROVIO.BLLSM
                                 tmpMoney,
                                 new t_Amount(0m),
                                 new t_nDesc(""),
-                                new LargeIdValue(),
-                                new LargeIdValue(),
+                                new t_BigID(),
+                                new t_BigID(),
                                 new t_nDesc(""),
                                 new t_Bool(),
                                 new t_Bool((byte)1),
@@ -443,7 +443,7 @@ namespace ZENROVIO.BLLSM
                                 new t_Status(),
                                 new t_Price(),
                                 new t_Amount(),
-                                new IdValue(),
+                                new t_ID(),
                                 new t_Qty(),
                                 new t_Amount(),
                                 new t_Qty(),
@@ -454,10 +454,10 @@ namespace ZENROVIO.BLLSM
                                 new t_Amount(),
                                 tmpMaterialPriceID,
                                 BatchId,
-                                new LargeIdValue(),
-                                new LargeIdValue(),
-                                new LargeIdValue(),
-                                new LargeIdValue());
+                                new t_BigID(),
+                                new t_BigID(),
+                                new t_BigID(),
+                                new t_BigID());
 
                             // This is the matching line on the supplier bill, with the same
                             // quantities and units. Prices and amounts are zero on both lines, as
@@ -489,8 +489,8 @@ namespace ZENROVIO.BLLSM
                                 new t_Amount(0m),
                                 new t_Amount(0m),
                                 new t_nDesc(""),
-                                new LargeIdValue(),
-                                new LargeIdValue(),
+                                new t_BigID(),
+                                new t_BigID(),
                                 new t_nDesc(""),
                                 new t_Bool(),
                                 new t_Bool((byte)1),
@@ -499,7 +499,7 @@ namespace ZENROVIO.BLLSM
                                 new t_Status(),
                                 new t_Price(),
                                 new t_Amount(),
-                                new IdValue(),
+                                new t_ID(),
                                 new t_Qty(),
                                 new t_Amount(),
                                 new t_Qty(),
@@ -510,10 +510,10 @@ namespace ZENROVIO.BLLSM
                                 new t_Amount(),
                                 tmpMaterialPriceID,
                                 BatchId,
-                                new LargeIdValue(),
-                                new LargeIdValue(),
-                                new LargeIdValue(),
-                                new LargeIdValue());
+                                new t_BigID(),
+                                new t_BigID(),
+                                new t_BigID(),
+                                new t_BigID());
                         }
                     }
                     finally
@@ -532,9 +532,9 @@ namespace ZENROVIO.BLLSM
                     // The order is approve, then take effect, bill by bill, after every line
                     // exists. The flag and id values match those used in the first branch.
                     ApproveHeader(Owner.mIMStockBillHeader, o, tmpTaxStockBillID);
-                    TakeEffectHeader(Owner.mIMStockBillHeader, o, tmpTaxStockBillID, new IdValue(1), new t_Bool((byte)1));
+                    TakeEffectHeader(Owner.mIMStockBillHeader, o, tmpTaxStockBillID, new t_ID(1), new t_Bool((byte)1));
                     ApproveHeader(Owner.mIMStockBillHeader, o, tmpSupplierStockBillID);
-                    TakeEffectHeader(Owner.mIMStockBillHeader, o, tmpSupplierStockBillID, new IdValue(1), new t_Bool((byte)1));
+                    TakeEffectHeader(Owner.mIMStockBillHeader, o, tmpSupplierStockBillID, new t_ID(1), new t_Bool((byte)1));
                     #endregion
                 }
             }

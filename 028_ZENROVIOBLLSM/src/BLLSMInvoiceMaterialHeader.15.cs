@@ -17,18 +17,18 @@ namespace ZENROVIO.BLLSM
         private sealed partial class BillHelpers
         {
             internal static void UpdateTranslationHeaderNo(IDALStockBillHeader stockBillHeader, DALExecuteArgs args,
-                LargeIdValue stockBillHeaderId, LargeIdValue translationHeaderNo)
+                t_BigID stockBillHeaderId, t_BigID translationHeaderNo)
             {
                 stockBillHeader.IMStockBillHeader_UpdateTranslationHeaderNo(args, stockBillHeaderId, translationHeaderNo);
             }
 
-            internal static void ApproveHeader(IDALStockBillHeader stockBillHeader, DALExecuteArgs args, LargeIdValue stockBillHeaderId)
+            internal static void ApproveHeader(IDALStockBillHeader stockBillHeader, DALExecuteArgs args, t_BigID stockBillHeaderId)
             {
                 stockBillHeader.IMStockBillHeader_Approve(args, stockBillHeaderId);
             }
 
             internal static void TakeEffectHeader(IDALStockBillHeader stockBillHeader, DALExecuteArgs args,
-                LargeIdValue stockBillHeaderId, IdValue id, t_Bool flag)
+                t_BigID stockBillHeaderId, t_ID id, t_Bool flag)
             {
                 stockBillHeader.TakeEffect(args, stockBillHeaderId, id, flag);
             }
@@ -37,13 +37,13 @@ namespace ZENROVIO.BLLSM
         private sealed class StockOutputScope
         {
             public DataTable HeaderRows;
-            public LargeIdValue TranslationHeaderNo;
+            public t_BigID TranslationHeaderNo;
             public DALExecuteArgs ExecuteArgs;
             public BLLSMInvoiceMaterialHeader Owner;
 
             internal void SyncTranslationHeaders(DALExecuteArgs args)
             {
-                LargeIdValue stockBillID = new LargeIdValue();
+                t_BigID stockBillID = new t_BigID();
 
                 // Each row names a stock bill by StockBillNo; that bill is taken into effect, then
                 // its details are deleted before the header itself, so no detail row outlives its
@@ -52,7 +52,7 @@ namespace ZENROVIO.BLLSM
                 {
                     // A fresh id per row keeps a bill number from one row from leaking into the
                     // next when SetValueWithObject is given a new value.
-                    stockBillID = new LargeIdValue();
+                    stockBillID = new t_BigID();
 
                     // Only the first row with a non-null TranslationHeaderNo sets the number;
                     // later rows never overwrite it, so all bills are assumed to share one
@@ -65,7 +65,7 @@ namespace ZENROVIO.BLLSM
                     stockBillID.SetValueWithObject(row["StockBillNo"]);
 
                     // The bill is taken into effect with id -1 and flag 1 before it is deleted.
-                    Owner.mIMStockBillHeader.TakeEffect(args, stockBillID, new IdValue(-1), new t_Bool((byte)1));
+                    Owner.mIMStockBillHeader.TakeEffect(args, stockBillID, new t_ID(-1), new t_Bool((byte)1));
                     Owner.mStockBillDetail.DeleteByHeader(args, stockBillID);
                     Owner.mIMStockBillHeader.Delete(args, stockBillID);
                 }
@@ -79,18 +79,18 @@ namespace ZENROVIO.BLLSM
 
         private sealed class InvoiceHeaderImporter
         {
-            public IdValue NewHeaderId;
-            public LargeIdValue BillHeaderNo;
+            public t_ID NewHeaderId;
+            public t_BigID BillHeaderNo;
             public t_nDesc Description;
             public t_Status Status;
-            public LargeIdValue SourceBillNo;
-            public LargeIdValue SourceBillId;
+            public t_BigID SourceBillNo;
+            public t_BigID SourceBillId;
             public t_nUser CreatedBy;
-            public LargeIdValue CustomerId;
+            public t_BigID CustomerId;
             public t_DTSmall BillDate;
             public t_BigDesc Remark;
             public t_nDesc Reference;
-            public LargeIdValue WarehouseId;
+            public t_BigID WarehouseId;
             public t_nDesc Contact;
             public t_nDesc Address;
             public t_nDesc Phone;
@@ -102,7 +102,7 @@ namespace ZENROVIO.BLLSM
             public t_Status PaymentStatus;
             public t_Status DeliveryStatus;
             public t_DTSmall ExpiryDate;
-            public IdValue TypeId;
+            public t_ID TypeId;
             public t_Status ReviewStatus;
             public DataTable SourceRows;
             public BLLSMInvoiceMaterialHeader Owner;
@@ -111,14 +111,14 @@ namespace ZENROVIO.BLLSM
             {
                 // NewHeaderId is reset to an empty id before the insert so the header does not
                 // carry an id left over from an earlier call.
-                IdValue emptyID = new IdValue();
+                t_ID emptyID = new t_ID();
                 NewHeaderId.Value = emptyID.Value;
 
                 // BillHeaderNo is passed by ref, so after this call it holds the header number
                 // that every detail line below is linked to. The header must therefore be inserted
                 // before any line.
                 Owner.mSMInvoiceHeader.Insert(args
-                    , new LargeIdValue(0L)
+                    , new t_BigID(0L)
                     , ref BillHeaderNo
                     , Description
                     , NewHeaderId
@@ -139,32 +139,32 @@ namespace ZENROVIO.BLLSM
                     , Currency
                     , ApprovalStatus
                     , new t_nDesc()
-                    , new LargeIdValue()
+                    , new t_BigID()
                     , Carrier
                     , PaymentStatus
                     , DeliveryStatus
                     , ExpiryDate
                     , TypeId
                     , ReviewStatus
-                    , new LargeIdValue()
-                    , new LargeIdValue());
+                    , new t_BigID()
+                    , new t_BigID());
 
                 // rowIndex numbers the lines in source order from 0, e.g. three rows give 0, 1 and
                 // 2.
                 int rowIndex = 0;
                 // detailID is passed by ref to each detail insert and receives that line's id,
                 // which the colour save right after depends on.
-                LargeIdValue detailID = new LargeIdValue();
+                t_BigID detailID = new t_BigID();
 
                 foreach (DataRow row in SourceRows.Rows)
                 {
-                    LargeIdValue itemNCodeID = new LargeIdValue(row["ItemNCodeID"]);
+                    t_BigID itemNCodeID = new t_BigID(row["ItemNCodeID"]);
                     t_Qty qty = new t_Qty(row["ItemAttrib1"]);
                     t_nDesc itemAttrib4 = new t_nDesc(row["ItemAttrib4"]);
                     t_Qty purchaseQty = new t_Qty(row["PurchaseQty"]);
-                    IdValue uomID = new IdValue(row["UOMID"]);
+                    t_ID uomID = new t_ID(row["UOMID"]);
                     t_Qty sndPurchaseQty = new t_Qty(row["SndPurchaseQty"]);
-                    IdValue sndUOMID = new IdValue(row["SndUOMID"]);
+                    t_ID sndUOMID = new t_ID(row["SndUOMID"]);
                     t_Float sndUOMRate = new t_Float(row["SndUOMRate"]);
                     // IsLockRate is read with Convert.ToByte, so a DBNull in this column would
                     // make it fail.
@@ -179,7 +179,7 @@ namespace ZENROVIO.BLLSM
                     // once as separate copies, while the other price and amount fields start at
                     // zero.
                     Owner.mSMInvoiceMaterialDetail.DALSMInvoiceMaterialDetail_Insert(args
-                        , new LargeIdValue(0L)
+                        , new t_BigID(0L)
                         , ref detailID
                         , BillHeaderNo
                         , itemNCodeID
@@ -195,13 +195,13 @@ namespace ZENROVIO.BLLSM
                         , originalTotalAmount
                         , new t_Float(0m)
                         , description
-                        , new IdValue(rowIndex)
+                        , new t_ID(rowIndex)
                         , new t_Qty()
                         , new t_Price(row["OriginalBillPrice"])
                         , new t_Amount(row["OriginalTotalAmount"])
                         , new t_Price(0m)
                         , new t_Amount(0m)
-                        , new IdValue());
+                        , new t_ID());
 
                     //插入颜色
                     Owner.mSMInvoiceDetailEX.DALSMInvoiceDetailEX_SaveABChildItemColor

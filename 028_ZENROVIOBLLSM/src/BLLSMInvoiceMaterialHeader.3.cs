@@ -18,14 +18,14 @@ namespace ZENROVIO.BLLSM
         /// rules. Only after all of them pass is the order reverted in one transaction and
         /// dependent data refreshed.
         /// </summary>
-        public void SMInvoiceMaterialHeader_UnBillVersionDone(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void SMInvoiceMaterialHeader_UnBillVersionDone(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             InvoiceContext tContext = new InvoiceContext();
             tContext.Owner = this;
             tContext.InvoiceId = InvoiceNo;
             t_Amount tOriginalInvoiceAmount = new t_Amount(0m);
-            LargeIdValue CustomerVID = new LargeIdValue();
-            IdValue BillClassID = new IdValue();
+            t_BigID CustomerVID = new t_BigID();
+            t_ID BillClassID = new t_ID();
             t_Bool tBillIsDone = new t_Bool();
             t_Status tApproveStatus = new t_Status();
             t_Bool tIsCompleted = new t_Bool();
@@ -44,7 +44,7 @@ namespace ZENROVIO.BLLSM
                     DataRow tRow = tDataTable.Rows[0];
                     // The permission check runs before any state check, so a user without rights
                     // to this customer gets that error first.
-                    VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(tRow["CustomerNCodeID"]), new t_Status((byte)4));
+                    VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(tRow["CustomerNCodeID"]), new t_Status((byte)4));
 
                     if (tRow["OriginalInvoiceAmount"] != DBNull.Value && tRow["OriginalInvoiceAmount"].ToString().TrimEnd() != "")
                         tOriginalInvoiceAmount.Value = Convert.ToDecimal(tRow["OriginalInvoiceAmount"]);
@@ -95,11 +95,11 @@ namespace ZENROVIO.BLLSM
             // stock bill of class 101 or 121.
             if (tInvoiceHeaderType.Value == 1 && tPreferenceBill.Value == 4)
             {
-                if (StockBillExists(mSMInvoiceHeader, args, tContext.InvoiceId, new IdValue(101)))
+                if (StockBillExists(mSMInvoiceHeader, args, tContext.InvoiceId, new t_ID(101)))
                 {
                     throw new Exception("该生产订单已经生产入库，无法进行反磅码通知！");
                 }
-                if (StockBillExists(mSMInvoiceHeader, args, tContext.InvoiceId, new IdValue(121)))
+                if (StockBillExists(mSMInvoiceHeader, args, tContext.InvoiceId, new t_ID(121)))
                 {
                     throw new Exception("该生产订单已经生成生产领料单，无法进行反磅码通知！");
                 }
@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLSM
             ExecuteInTransaction(args, f);
             // The refresh runs after the transaction, so it only happens once the revert has
             // completed without throwing.
-            StartAutoFlesh(mBLLAutoFlesh, args, tContext.InvoiceId, new LargeIdValue(), new t_Status((byte)0));
+            StartAutoFlesh(mBLLAutoFlesh, args, tContext.InvoiceId, new t_BigID(), new t_Status((byte)0));
         }
     }
 }

@@ -20,14 +20,14 @@ namespace ZENROVIO.BLLSM
         /// <param name="SessionID"></param>
         /// <param name="InvoiceNo"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void SMInvoiceMaterialHeader_Approve(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void SMInvoiceMaterialHeader_Approve(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             ApproveContext context = new ApproveContext();
             context.Header = this;
             context.HeaderId = InvoiceNo;
             context.ItemId = SessionID;
             context.Amount = new t_Amount((decimal?)0m);
-            context.CustomerId = default(LargeIdValue);
+            context.CustomerId = default(t_BigID);
             context.ItemName = default(t_nDesc);
             context.LineStatus = default(t_Status);
             #region#####1先读开票单主表,更新主表信息数据变量#####
@@ -36,7 +36,7 @@ namespace ZENROVIO.BLLSM
             DataRow rInvoiceHeader;
             rInvoiceHeader = InvoiceHeaderTable.Rows[0];  //取出行数据
 
-            VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(rInvoiceHeader["CustomerNCodeID"]), new t_Status((byte?)4));
+            VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(rInvoiceHeader["CustomerNCodeID"]), new t_Status((byte?)4));
 
             if (rInvoiceHeader["OriginalInvoiceAmount"] != System.DBNull.Value && rInvoiceHeader["OriginalInvoiceAmount"].ToString().TrimEnd() != "")
             {
@@ -119,7 +119,7 @@ namespace ZENROVIO.BLLSM
 
             #endregion
             #region#####3读取单据状态,资金控制检查#####
-            IdValue tv_BDBillClassID = default(IdValue);
+            t_ID tv_BDBillClassID = default(t_ID);
             t_Bool tv_BillVersionDone = default(t_Bool);
             t_Status tv_ApproveStatus = default(t_Status);
             t_Bool tv_IsCompleted = default(t_Bool);
@@ -130,8 +130,8 @@ namespace ZENROVIO.BLLSM
             t_Status tv_InvoiceHeaderType = default(t_Status);
             context.Notes = default(t_nDesc);
             context.Description2 = default(t_nDesc);
-            context.CreditCustomerId = default(LargeIdValue);
-            context.CreditOrderId = default(LargeIdValue);
+            context.CreditCustomerId = default(t_BigID);
+            context.CreditOrderId = default(t_BigID);
 
             if (rInvoiceHeader["BDBillClassID"] != System.DBNull.Value) tv_BDBillClassID.SetValueWithObject(rInvoiceHeader["BDBillClassID"]);
             if (rInvoiceHeader["BillVersionDone"] != System.DBNull.Value) tv_BillVersionDone.SetValueWithObject(rInvoiceHeader["BillVersionDone"]);
@@ -147,9 +147,9 @@ namespace ZENROVIO.BLLSM
             context.CreditOrderId.SetValueWithObject(rInvoiceHeader["FittingDefaultLocationNCodeID"]);
 
             //由于销售单据审核可能会引起应收核销返回信用额度精确控制检查,需单独设置抛异常
-            LargeIdValue tv_OrderCreditSetTime;
+            t_BigID tv_OrderCreditSetTime;
             t_SmallID tv_OrderCreditSumTimeInterval;
-            mSBConfig.GetBigint(args, new LargeIdValue((long?)0L), new t_Desc("TSMaterialVerifyOrderCreditAmountTime"), out tv_OrderCreditSetTime, out tv_OrderCreditSumTimeInterval);
+            mSBConfig.GetBigint(args, new t_BigID((long?)0L), new t_Desc("TSMaterialVerifyOrderCreditAmountTime"), out tv_OrderCreditSetTime, out tv_OrderCreditSumTimeInterval);
             context.IsChanged = new t_Bool((byte?)0);
             t_Amount tv_OrderCrditAmountRemain = default(t_Amount);
             if (tv_OrderCreditSetTime.Value == 0L && context.LineStatus.Value != 21)//检查是否需要资金控制
@@ -176,7 +176,7 @@ namespace ZENROVIO.BLLSM
                 ValidateAuxiliaryStock(args, context.HeaderId, new t_Bool((byte?)1));
             }
 
-            DataTable tempBDBillCoding = (DataTable)GetBillClass(mBDBillCoding, args, new IdValue((int?)11));
+            DataTable tempBDBillCoding = (DataTable)GetBillClass(mBDBillCoding, args, new t_ID((int?)11));
             t_Table tv_BillCodingTable = new t_Table(tempBDBillCoding);
             t_Desc tv_InvoiceNo = new t_Desc("InvoiceNo");  //开票单据类型
             t_nDesc tv_SMInvoiceHeader = new t_nDesc("SMInvoiceHeader");
@@ -200,7 +200,7 @@ namespace ZENROVIO.BLLSM
                 }
                 else
                 {
-                    mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPrice, new LargeIdValue(rInvoiceDetail["ItemNCodeID"]), new t_Qty(rInvoiceDetail["ItemAttrib1"]), new t_Qty(rInvoiceDetail["ItemAttrib2"]), new t_Qty(rInvoiceDetail["ItemAttrib3"])
+                    mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPrice, new t_BigID(rInvoiceDetail["ItemNCodeID"]), new t_Qty(rInvoiceDetail["ItemAttrib1"]), new t_Qty(rInvoiceDetail["ItemAttrib2"]), new t_Qty(rInvoiceDetail["ItemAttrib3"])
                         , new t_nDesc(rInvoiceDetail["ItemAttrib4"]), new t_nDesc(rInvoiceDetail["ItemAttrib5"]), new t_nDesc(rInvoiceDetail["ItemAttrib6"]));
                     dicStockPrice.Add(cacheKey, tmpStockPrice);
                 }
@@ -217,10 +217,10 @@ namespace ZENROVIO.BLLSM
             }
             context.Details = context.HeaderView.ToTable();
             context.DetailTable = null;
-            context.OrderId = default(LargeIdValue);
-            context.OrderNo = default(LargeIdValue);
-            context.BatchId = default(LargeIdValue);
-            context.LineId = default(LargeIdValue);
+            context.OrderId = default(t_BigID);
+            context.OrderNo = default(t_BigID);
+            context.BatchId = default(t_BigID);
+            context.LineId = default(t_BigID);
             #endregion
             #region#####5检查领出仓库及生产入库仓库，计算生产明细库存价#####
             if (context.LineStatus.Value == 4)
@@ -305,7 +305,7 @@ namespace ZENROVIO.BLLSM
                         }
                         else
                         {
-                            mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPriceA, new LargeIdValue(rProduceDetail["ChildAItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
+                            mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPriceA, new t_BigID(rProduceDetail["ChildAItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
                                 , new t_nDesc(rProduceDetail["ChildAItemColor"]), new t_nDesc(rProduceDetail["ItemAttrib5"]), new t_nDesc(rProduceDetail["ItemAttrib6"]));
                             dicStockPrice.Add(cacheKeyA, tmpStockPriceA);
                         }
@@ -320,7 +320,7 @@ namespace ZENROVIO.BLLSM
                         }
                         else
                         {
-                            mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPriceB, new LargeIdValue(rProduceDetail["ChildBItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
+                            mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPriceB, new t_BigID(rProduceDetail["ChildBItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
                                 , new t_nDesc(rProduceDetail["ChildBItemColor"]), new t_nDesc(rProduceDetail["ItemAttrib5"]), new t_nDesc(rProduceDetail["ItemAttrib6"]));
                             dicStockPrice.Add(cacheKeyB, tmpStockPriceB);
                         }
@@ -336,7 +336,7 @@ namespace ZENROVIO.BLLSM
                     else
                     {
                         t_Price tmpStockPrice = default(t_Price);
-                        mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPrice, new LargeIdValue(rProduceDetail["ItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
+                        mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPrice, new t_BigID(rProduceDetail["ItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
                             , new t_nDesc(rProduceDetail["ItemAttrib4"]), new t_nDesc(rProduceDetail["ItemAttrib5"]), new t_nDesc(rProduceDetail["ItemAttrib6"]));
                         dicStockPrice.Add(cacheKey, tmpStockPrice);
                         rProduceDetail["StockPrice"] = tmpStockPrice.Value;
@@ -360,7 +360,7 @@ namespace ZENROVIO.BLLSM
             ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate approveHandler = new ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate(context.ProcessApproval);
             ExecuteInTransaction(args, approveHandler);
 
-            StartAutoFlesh(mBLLAutoFlesh, args, context.HeaderId, default(LargeIdValue), new t_Status((byte?)0));
+            StartAutoFlesh(mBLLAutoFlesh, args, context.HeaderId, default(t_BigID), new t_Status((byte?)0));
         }
         #endregion
     }

@@ -14,13 +14,13 @@ namespace ZENROVIO.BLLSM
         /// Builds one stock bill for the whole detail table, then submits, approves and puts it
         /// into effect within the same execute args, so every write shares that context.
         /// </summary>
-        private void CreateStockBills(DALProfile.DALExecuteArgs paramDALExecuteArgs1, LargeIdValue paramt_BigID1,
-                                LargeIdValue paramt_BigID2, t_nDesc paramt_nDesc1,
-                                DataTable detailDt, LargeIdValue paramValueMemberInvoiceHeader, LargeIdValue ParentInvoiceHeaderID)
+        private void CreateStockBills(DALProfile.DALExecuteArgs paramDALExecuteArgs1, t_BigID paramt_BigID1,
+                                t_BigID paramt_BigID2, t_nDesc paramt_nDesc1,
+                                DataTable detailDt, t_BigID paramValueMemberInvoiceHeader, t_BigID ParentInvoiceHeaderID)
         {
-            LargeIdValue headerID = default(LargeIdValue);
-            IdValue localt_ID1, localt_ID2;
-            LargeIdValue localt_BigID1, localt_BigID2;
+            t_BigID headerID = default(t_BigID);
+            t_ID localt_ID1, localt_ID2;
+            t_BigID localt_BigID1, localt_BigID2;
             t_Qty localt_Qty1, localt_Qty2, localt_Qty3;
             t_nDesc localt_nDesc1;
             t_Float localt_Float;
@@ -34,12 +34,12 @@ namespace ZENROVIO.BLLSM
             // headerID is passed by ref and filled by the insert; each detail row below needs it,
             // so the header must be written first.
             mIMStockBillHeader.IMStockBillHeader_Insert(
-            paramDALExecuteArgs1, ref headerID, paramValueMemberInvoiceHeader, new IdValue(101),
-            default(LargeIdValue), default(LargeIdValue), default(LargeIdValue), paramt_nDesc2, default(LargeIdValue),
-            new t_nUser(""), default(LargeIdValue), new t_nUser(""), default(LargeIdValue), new t_nUser(""),
-            default(LargeIdValue), default(t_Status), default(t_Status), new t_nDesc(""),
-            default(LargeIdValue), new t_nDesc(""), new t_nDesc(""), new t_Status((byte)1),
-            default(t_nDesc), default(LargeIdValue), new t_Status((byte)0), localt_DTSmall,
+            paramDALExecuteArgs1, ref headerID, paramValueMemberInvoiceHeader, new t_ID(101),
+            default(t_BigID), default(t_BigID), default(t_BigID), paramt_nDesc2, default(t_BigID),
+            new t_nUser(""), default(t_BigID), new t_nUser(""), default(t_BigID), new t_nUser(""),
+            default(t_BigID), default(t_Status), default(t_Status), new t_nDesc(""),
+            default(t_BigID), new t_nDesc(""), new t_nDesc(""), new t_Status((byte)1),
+            default(t_nDesc), default(t_BigID), new t_Status((byte)0), localt_DTSmall,
             new t_nDesc(""), default(t_Qty), default(t_Status));
 
             tmpLineCode = 0;
@@ -47,14 +47,14 @@ namespace ZENROVIO.BLLSM
             // approved and put into effect.
             foreach (DataRow drDetail in detailDt.Rows)
             {
-                LargeIdValue detailID = default(LargeIdValue);
-                localt_BigID1 = new LargeIdValue(drDetail["InvoiceDetailID"]);
-                localt_BigID2 = new LargeIdValue(drDetail["ItemNCodeID"]);
+                t_BigID detailID = default(t_BigID);
+                localt_BigID1 = new t_BigID(drDetail["InvoiceDetailID"]);
+                localt_BigID2 = new t_BigID(drDetail["ItemNCodeID"]);
                 localt_Qty1 = new t_Qty(drDetail["ItemAttrib1"]);// 长度（毫米）
                 localt_nDesc1 = new t_nDesc(drDetail["ItemAttrib4"]);// 订单编号
                 localt_Qty3 = new t_Qty(drDetail["SndInvoiceQty"]);
-                localt_ID1 = new IdValue(drDetail["UOMID"]);
-                localt_ID2 = new IdValue(drDetail["SndUOMID"]);
+                localt_ID1 = new t_ID(drDetail["UOMID"]);
+                localt_ID2 = new t_ID(drDetail["SndUOMID"]);
                 localt_Float = new t_Float(drDetail["SndUOMRate"]);
                 localt_Qty2 = new t_Qty(drDetail["InvoiceQty"]);
                 t_Price localt_Price2 = new t_Price(drDetail["StockPrice"]);
@@ -78,13 +78,13 @@ namespace ZENROVIO.BLLSM
                     localt_ID2, localt_Float, localt_Qty3, localt_Qty3, default(t_Status),
                     new t_Price(0m), localt_Price2, new t_Price(0m), new t_Price(0m),
                     returnt_Amount, new t_Amount(0m),
-                    new t_nDesc(""), default(LargeIdValue), default(LargeIdValue), new t_nDesc(""),
+                    new t_nDesc(""), default(t_BigID), default(t_BigID), new t_nDesc(""),
                     default(t_Bool), new t_Bool((byte)1), localt_ID1, localt_Qty2,
-                    default(t_Status), default(t_Price), default(t_Amount), new IdValue(tmpLineCode),
+                    default(t_Status), default(t_Price), default(t_Amount), new t_ID(tmpLineCode),
                     returnt_Qty2, default(t_Amount), default(t_Qty), default(t_Qty),
                     default(t_nDesc), AllCube, default(t_Price), default(t_Amount), localt_BigID1,
-                    paramt_BigID2, default(LargeIdValue), default(LargeIdValue), default(LargeIdValue),
-                    default(LargeIdValue));
+                    paramt_BigID2, default(t_BigID), default(t_BigID), default(t_BigID),
+                    default(t_BigID));
 
                 // Line codes run 0, 1, 2… in the row order of detailDt.
                 tmpLineCode += 1;
@@ -95,7 +95,7 @@ namespace ZENROVIO.BLLSM
             // into effect, all on the same headerID.
             SubmitStockBill(mIMStockBillHeader, paramDALExecuteArgs1, headerID);
             ApproveStockBill(mIMStockBillHeader, paramDALExecuteArgs1, headerID);
-            TakeStockBillEffect(mIMStockBillHeader, paramDALExecuteArgs1, headerID, new IdValue(1), new t_Bool((byte)1));
+            TakeStockBillEffect(mIMStockBillHeader, paramDALExecuteArgs1, headerID, new t_ID(1), new t_Bool((byte)1));
         }
     }
 }

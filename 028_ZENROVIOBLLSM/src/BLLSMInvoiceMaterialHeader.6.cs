@@ -13,26 +13,26 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 按明细生成库存单并提交、审核、生效
         /// </summary>
-        private void InsertStockBills(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue SourceBillID, t_nDesc BillDesc, DataTable dtDetail, LargeIdValue StockID, LargeIdValue StockLocationID, IdValue BillClassID, t_Status BillStatus, t_nDesc Remark, t_Status BillType)
+        private void InsertStockBills(DALExecuteArgs args, t_BigID SessionID, t_BigID SourceBillID, t_nDesc BillDesc, DataTable dtDetail, t_BigID StockID, t_BigID StockLocationID, t_ID BillClassID, t_Status BillStatus, t_nDesc Remark, t_Status BillType)
         {
             // Filled in by the header insert through ref and then used as the parent key for every
             // detail row and for the submit, approve and effect calls.
-            LargeIdValue StockBillID = default(LargeIdValue);
+            t_BigID StockBillID = default(t_BigID);
             t_DTSmall BillDate = new t_DTSmall(DateTime.Now);
-            mIMStockBillHeader.IMStockBillHeader_Insert(args, ref StockBillID, StockID, BillClassID, default(LargeIdValue), default(LargeIdValue), default(LargeIdValue), Remark, default(LargeIdValue), new t_nUser(""), default(LargeIdValue), new t_nUser(""), default(LargeIdValue), new t_nUser(""), default(LargeIdValue), default(t_Status), default(t_Status), new t_nDesc(""), default(LargeIdValue), new t_nDesc(""), new t_nDesc(""), BillStatus, default(t_nDesc), default(LargeIdValue), new t_Status((byte)0), BillDate, new t_nDesc(""), default(t_Qty), BillType);
+            mIMStockBillHeader.IMStockBillHeader_Insert(args, ref StockBillID, StockID, BillClassID, default(t_BigID), default(t_BigID), default(t_BigID), Remark, default(t_BigID), new t_nUser(""), default(t_BigID), new t_nUser(""), default(t_BigID), new t_nUser(""), default(t_BigID), default(t_Status), default(t_Status), new t_nDesc(""), default(t_BigID), new t_nDesc(""), new t_nDesc(""), BillStatus, default(t_nDesc), default(t_BigID), new t_Status((byte)0), BillDate, new t_nDesc(""), default(t_Qty), BillType);
             // Starts at -1 and is incremented before each insert, so detail rows are numbered 0,
             // 1, 2 in the order of dtDetail.Rows.
             int Sequence = -1;
             foreach (DataRow dr in dtDetail.Rows)
             {
-                LargeIdValue StockBillDetailID = default(LargeIdValue);
-                LargeIdValue InvoiceDetailID = new LargeIdValue(dr["InvoiceDetailID"]);
-                LargeIdValue ItemNCodeID = new LargeIdValue(dr["ItemNCodeID"]);
+                t_BigID StockBillDetailID = default(t_BigID);
+                t_BigID InvoiceDetailID = new t_BigID(dr["InvoiceDetailID"]);
+                t_BigID ItemNCodeID = new t_BigID(dr["ItemNCodeID"]);
                 t_Qty ItemAttrib1 = new t_Qty(dr["ItemAttrib1"]);
                 t_nDesc ItemAttrib4 = new t_nDesc(dr["ItemAttrib4"]);
                 t_Qty SndInvoiceQty = new t_Qty(dr["SndInvoiceQty"]);
-                IdValue UOMID = new IdValue(dr["UOMID"]);
-                IdValue SndUOMID = new IdValue(dr["SndUOMID"]);
+                t_ID UOMID = new t_ID(dr["UOMID"]);
+                t_ID SndUOMID = new t_ID(dr["SndUOMID"]);
                 t_Float SndUOMRate = new t_Float(dr["SndUOMRate"]);
                 t_Qty InvoiceQty = new t_Qty(dr["InvoiceQty"]);
                 t_Price StockPrice = new t_Price(dr["StockPrice"]);
@@ -46,7 +46,7 @@ namespace ZENROVIO.BLLSM
                 InvoiceQty.IsNullToZero();
                 SndInvoiceQty.IsNullToZero();
                 Sequence++;
-                mStockBillDetail.IMStockBillDetail_Insert(args, ref StockBillDetailID, StockBillID, StockID, StockLocationID, ItemNCodeID, ItemAttrib1, default(t_Qty), default(t_Qty), ItemAttrib4, default(t_nDesc), default(t_nDesc), UOMID, InvoiceQty, InvoiceQty, SndUOMID, SndUOMRate, SndInvoiceQty, SndInvoiceQty, default(t_Status), new t_Price(0m), StockPrice, new t_Price(0m), new t_Price(0m), StockAmount, new t_Amount(0m), new t_nDesc(""), default(LargeIdValue), default(LargeIdValue), new t_nDesc(""), default(t_Bool), new t_Bool((byte)1), UOMID, InvoiceQty, default(t_Status), default(t_Price), default(t_Amount), new IdValue(Sequence), WallThickness, default(t_Amount), default(t_Qty), default(t_Qty), default(t_nDesc), AllCube, default(t_Price), default(t_Amount), InvoiceDetailID, SourceBillID, default(LargeIdValue), default(LargeIdValue), default(LargeIdValue), default(LargeIdValue));
+                mStockBillDetail.IMStockBillDetail_Insert(args, ref StockBillDetailID, StockBillID, StockID, StockLocationID, ItemNCodeID, ItemAttrib1, default(t_Qty), default(t_Qty), ItemAttrib4, default(t_nDesc), default(t_nDesc), UOMID, InvoiceQty, InvoiceQty, SndUOMID, SndUOMRate, SndInvoiceQty, SndInvoiceQty, default(t_Status), new t_Price(0m), StockPrice, new t_Price(0m), new t_Price(0m), StockAmount, new t_Amount(0m), new t_nDesc(""), default(t_BigID), default(t_BigID), new t_nDesc(""), default(t_Bool), new t_Bool((byte)1), UOMID, InvoiceQty, default(t_Status), default(t_Price), default(t_Amount), new t_ID(Sequence), WallThickness, default(t_Amount), default(t_Qty), default(t_Qty), default(t_nDesc), AllCube, default(t_Price), default(t_Amount), InvoiceDetailID, SourceBillID, default(t_BigID), default(t_BigID), default(t_BigID), default(t_BigID));
             }
             // The header is submitted, approved and then made effective in this order, each step
             // taking the bill produced by the previous one; with an empty dtDetail the header is
@@ -55,17 +55,17 @@ namespace ZENROVIO.BLLSM
             ApproveStockBill(mIMStockBillHeader, args, StockBillID);
             // Direction 1 applies the stock effect; ResetStockBill passes -1 with the same flag to
             // undo it.
-            TakeStockBillEffect(mIMStockBillHeader, args, StockBillID, new IdValue(1), new t_Bool((byte)1));
+            TakeStockBillEffect(mIMStockBillHeader, args, StockBillID, new t_ID(1), new t_Bool((byte)1));
         }
 
         /// <summary>
         /// 取消库存单生效并删除库存单
         /// </summary>
-        private void ResetStockBill(DALExecuteArgs args, LargeIdValue StockBillID)
+        private void ResetStockBill(DALExecuteArgs args, t_BigID StockBillID)
         {
             // The effect is undone with direction -1 before the rows are deleted, so stock is
             // reverted while the detail rows that drive it still exist.
-            TakeStockBillEffect(mIMStockBillHeader, args, StockBillID, new IdValue(-1), new t_Bool((byte)1));
+            TakeStockBillEffect(mIMStockBillHeader, args, StockBillID, new t_ID(-1), new t_Bool((byte)1));
             // Details are removed before their header.
             DeleteDetailsByHeader(mStockBillDetail, args, StockBillID);
             DeleteStockBillHeader(mIMStockBillHeader, args, StockBillID);
@@ -77,14 +77,14 @@ namespace ZENROVIO.BLLSM
         /// <param name="args"></param>
         /// <param name="InvoiceNo"></param>
         /// <returns></returns>
-        public void SMInvoiceMaterialHeader_UnApprove(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void SMInvoiceMaterialHeader_UnApprove(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             InvoiceApprovalState invoiceState = new InvoiceApprovalState();
             invoiceState.Header = this;
             invoiceState.InvoiceId = InvoiceNo;
             invoiceState.OrderId = SessionID;
             invoiceState.Amount = new t_Amount(0m);//订单原订单金额
-            invoiceState.CustomerId = new LargeIdValue();//客户
+            invoiceState.CustomerId = new t_BigID();//客户
             invoiceState.Status = new t_Status();//订单类型   
             //获取当前订单明细的价格，客户
             DataTable dtInvoiceHeader = (DataTable)GetInvoiceHeaderFew(mSMInvoiceHeader, args, invoiceState.InvoiceId);
@@ -96,7 +96,7 @@ namespace ZENROVIO.BLLSM
                     unApproveContext.Context = invoiceState;
                     // Customer access is checked before any state is read or changed, so a user
                     // without access stops the operation before the header is touched.
-                    VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(dtInvoiceHeader.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
+                    VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(dtInvoiceHeader.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
                     // An original amount that is null or blank leaves Amount at the zero set
                     // above.
                     if (dtInvoiceHeader.Rows[0]["OriginalInvoiceAmount"] != DBNull.Value && dtInvoiceHeader.Rows[0]["OriginalInvoiceAmount"].ToString().Trim() != "")
@@ -124,7 +124,7 @@ namespace ZENROVIO.BLLSM
                         throw (new Exception("该订单未磅码确认，无法进行反磅码确认！"));
                     }
                     //取出单据默认值
-                    IdValue BDBillClassID = new IdValue();
+                    t_ID BDBillClassID = new t_ID();
                     t_Bool BillVersionDoneSet = new t_Bool();
                     t_Status ApproveStatusSet = new t_Status();
                     t_Bool IsCompleted = new t_Bool();
@@ -170,7 +170,7 @@ namespace ZENROVIO.BLLSM
                     // the reversal before the bill header is reverted.
                     if (InvoiceHeaderType.Value == 1)
                     {
-                        if (unApproveContext.Context.Status.Value == 0 && StockBillExists(mSMInvoiceHeader, args, unApproveContext.Context.InvoiceId, new IdValue(122)))
+                        if (unApproveContext.Context.Status.Value == 0 && StockBillExists(mSMInvoiceHeader, args, unApproveContext.Context.InvoiceId, new t_ID(122)))
                         {
                             throw (new Exception("订单编号[" + BillCoding + "][" + unApproveContext.Context.InvoiceId.Value.ToString() + "]存在库存单，操作取消。"));
                         }
@@ -195,14 +195,14 @@ namespace ZENROVIO.BLLSM
                     }
                     else if (unApproveContext.Context.Status.Value == 21)
                     {
-                        unApproveContext.ItemLines = (DataTable)GetAutoGenCodeByClassId(mSMInvoiceHeader, args, unApproveContext.Context.InvoiceId, new IdValue(109));
+                        unApproveContext.ItemLines = (DataTable)GetAutoGenCodeByClassId(mSMInvoiceHeader, args, unApproveContext.Context.InvoiceId, new t_ID(109));
                     }
 
-                    unApproveContext.Sequence = new LargeIdValue();
+                    unApproveContext.Sequence = new t_BigID();
                     VirtualInTimeID = new t_SmallID();
                     // Sequence and VirtualInTimeID are both written by this call through out
                     // parameters; the fresh instances assigned just above are replaced.
-                    mSBConfig.GetBigint(args, new LargeIdValue(0L), new t_Desc("TSMaterialVerifyOrderCreditAmountTime"), out unApproveContext.Sequence, out VirtualInTimeID);
+                    mSBConfig.GetBigint(args, new t_BigID(0L), new t_Desc("TSMaterialVerifyOrderCreditAmountTime"), out unApproveContext.Sequence, out VirtualInTimeID);
                     // Defaults to not using order credit; stays that way when the customer has no
                     // credit row.
                     unApproveContext.IsCutoff = new t_Bool((byte)0);
@@ -231,7 +231,7 @@ namespace ZENROVIO.BLLSM
                     //开启事务
                     ExecuteInTransaction(args, ExecDeleteDelegate);
                     // Runs only after the transaction call returns without an exception.
-                    StartAutoFlesh(mBLLAutoFlesh, args, unApproveContext.Context.InvoiceId, default(LargeIdValue), new t_Status((byte)0));
+                    StartAutoFlesh(mBLLAutoFlesh, args, unApproveContext.Context.InvoiceId, default(t_BigID), new t_Status((byte)0));
                 }
             }
             finally

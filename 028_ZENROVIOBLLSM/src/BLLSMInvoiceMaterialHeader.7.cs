@@ -37,7 +37,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args"></param>
         /// <param name="SessionID"></param>
         /// <param name="InvoiceNo"></param>
-        public void SMInvoiceMaterialHeader_AllowOutStock(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void SMInvoiceMaterialHeader_AllowOutStock(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             // 本地临时变量，封装到类中，供委托使用
             AllowOutStockScope scope = new AllowOutStockScope();
@@ -59,7 +59,7 @@ namespace ZENROVIO.BLLSM
                     DataRow invoiceRow = invoiceData.Rows[0];
 
                     // 检查客户数据权限
-                    VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(invoiceRow["CustomerNCodeID"]), new t_Status((byte)4));
+                    VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(invoiceRow["CustomerNCodeID"]), new t_Status((byte)4));
 
                     object approveValue = invoiceRow["ApproveStatus"];
                     // A DBNull or blank status counts as 0. Any other non-numeric text makes
@@ -81,7 +81,7 @@ namespace ZENROVIO.BLLSM
                     int preferenceBill = int.Parse(preferenceValue == DBNull.Value || preferenceValue.ToString().TrimEnd() == "" ? "0" : preferenceValue.ToString().TrimEnd());
 
                     // 客户
-                    allowArgs.CustomerId = default(LargeIdValue);
+                    allowArgs.CustomerId = default(t_BigID);
                     // A missing customer id becomes 0, and the credit lookup is still run with it.
                     allowArgs.CustomerId.Value = invoiceRow["CustomerNCodeID"] == DBNull.Value ? 0L : Convert.ToInt64(invoiceRow["CustomerNCodeID"]);
 
@@ -95,12 +95,12 @@ namespace ZENROVIO.BLLSM
                     }
 
                     // 判断是否要检查订单信用额度
-                    allowArgs.InvoiceId = default(LargeIdValue);
+                    allowArgs.InvoiceId = default(t_BigID);
                     t_SmallID configType = default(t_SmallID);
                     // The config value lands in allowArgs.InvoiceId and is compared with 1 below;
                     // any other value, including a missing setting left at default, turns the
                     // credit check off.
-                    mSBConfig.GetBigint(args, new LargeIdValue(0L), new t_Desc("TSMaterialVerifyOrderCreditAmountTime"), out allowArgs.InvoiceId, out configType);
+                    mSBConfig.GetBigint(args, new t_BigID(0L), new t_Desc("TSMaterialVerifyOrderCreditAmountTime"), out allowArgs.InvoiceId, out configType);
 
                     allowArgs.IsEnabled = new t_Bool((byte)0);
                     t_Amount creditRemain = default(t_Amount);
@@ -180,7 +180,7 @@ namespace ZENROVIO.BLLSM
             }
 
             // 自动结关
-            StartAutoFlesh(mBLLAutoFlesh, args, scope.CustomerId, default(LargeIdValue), new t_Status((byte)0));
+            StartAutoFlesh(mBLLAutoFlesh, args, scope.CustomerId, default(t_BigID), new t_Status((byte)0));
         }
 
         /// <summary>
@@ -189,7 +189,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args"></param>
         /// <param name="SessionID"></param>
         /// <param name="InvoiceNo"></param>
-        public void SMInvoiceMaterialHeader_UnAllowOutStock(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo)
+        public void SMInvoiceMaterialHeader_UnAllowOutStock(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
         {
             // 本地临时变量，封装到类中，供委托使用
             OutStockContext scope = new OutStockContext();
@@ -215,7 +215,7 @@ namespace ZENROVIO.BLLSM
                     DataRow invoiceRow = invoiceData.Rows[0];
 
                     // 检查客户数据权限
-                    VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new LargeIdValue(invoiceRow["CustomerNCodeID"]), new t_Status((byte)4));
+                    VerifyCustomerPermission(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), new t_BigID(invoiceRow["CustomerNCodeID"]), new t_Status((byte)4));
 
                     object approveValue = invoiceRow["ApproveStatus"];
                     int approveStatus = int.Parse(approveValue == DBNull.Value || approveValue.ToString().TrimEnd() == "" ? "0" : approveValue.ToString().TrimEnd());
@@ -227,7 +227,7 @@ namespace ZENROVIO.BLLSM
                     int billVersionDone = int.Parse(billVersionValue == DBNull.Value || billVersionValue.ToString().TrimEnd() == "" ? "0" : billVersionValue.ToString().TrimEnd());
 
                     // 客户
-                    unAllowArgs.HeaderId = default(LargeIdValue);
+                    unAllowArgs.HeaderId = default(t_BigID);
                     unAllowArgs.HeaderId.Value = invoiceRow["CustomerNCodeID"] == DBNull.Value ? 0L : Convert.ToInt64(invoiceRow["CustomerNCodeID"]);
 
                     // 订单金额
@@ -238,11 +238,11 @@ namespace ZENROVIO.BLLSM
                     }
 
                     // 判断是否要检查订单信用额度
-                    unAllowArgs.ReferenceId = default(LargeIdValue);
+                    unAllowArgs.ReferenceId = default(t_BigID);
                     t_SmallID configType = default(t_SmallID);
                     // Unlike allow-release, reverting reads the credit setting and flag but never
                     // compares remaining credit, so it cannot fail on credit.
-                    mSBConfig.GetBigint(args, new LargeIdValue(0L), new t_Desc("TSMaterialVerifyOrderCreditAmountTime"), out unAllowArgs.ReferenceId, out configType);
+                    mSBConfig.GetBigint(args, new t_BigID(0L), new t_Desc("TSMaterialVerifyOrderCreditAmountTime"), out unAllowArgs.ReferenceId, out configType);
 
                     unAllowArgs.StatusFlag = new t_Bool((byte)0);
 
@@ -295,7 +295,7 @@ namespace ZENROVIO.BLLSM
             }
 
             // 自动结关
-            StartAutoFlesh(mBLLAutoFlesh, args, scope.MaterialId, default(LargeIdValue), new t_Status((byte)0));
+            StartAutoFlesh(mBLLAutoFlesh, args, scope.MaterialId, default(t_BigID), new t_Status((byte)0));
         }
 
         #endregion
@@ -312,7 +312,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="detailData"></param>
         /// <param name="outWareHouseName"></param>
         /// <param name="inWareHouseName"></param>
-        private void CreateTransferFromSale(DALExecuteArgs args, LargeIdValue sessionId, LargeIdValue invoiceId, t_nDesc invoiceNo, DataTable detailData, t_nDesc outWareHouseName, t_nDesc inWareHouseName)
+        private void CreateTransferFromSale(DALExecuteArgs args, t_BigID sessionId, t_BigID invoiceId, t_nDesc invoiceNo, DataTable detailData, t_nDesc outWareHouseName, t_nDesc inWareHouseName)
         {
             // 本地临时变量，封装到类中，供委托使用
             BillHelpers bill = new BillHelpers();
@@ -361,8 +361,8 @@ namespace ZENROVIO.BLLSM
             }
 
             // 调出仓库
-            bill.ItemId = default(LargeIdValue);
-            bill.StockId = default(LargeIdValue);
+            bill.ItemId = default(t_BigID);
+            bill.StockId = default(t_BigID);
             // Each lookup takes only the first matching row. When no row matches, both ids stay at
             // their default value, which the HasValue checks below depend on.
             DataTable outWareHouseData = (DataTable)GetWarehouseCodeIdByName(mSMInvoiceHeader, args, outWareHouseName);
@@ -383,8 +383,8 @@ namespace ZENROVIO.BLLSM
             }
 
             // 调入仓库
-            bill.TaxId = default(LargeIdValue);
-            bill.ParentId = default(LargeIdValue);
+            bill.TaxId = default(t_BigID);
+            bill.ParentId = default(t_BigID);
             DataTable inWareHouseData = (DataTable)GetWarehouseCodeIdByName(mSMInvoiceHeader, args, inWareHouseName);
             try
             {
@@ -403,8 +403,8 @@ namespace ZENROVIO.BLLSM
             }
 
             // 备料调入仓库
-            bill.LocationId = default(LargeIdValue);
-            bill.UnitId = default(LargeIdValue);
+            bill.LocationId = default(t_BigID);
+            bill.UnitId = default(t_BigID);
             DataTable stockInData = (DataTable)GetWarehouseCodeIdByName(mSMInvoiceHeader, args, stockInWareHouseName);
             try
             {
@@ -423,8 +423,8 @@ namespace ZENROVIO.BLLSM
             }
 
             // 备料调出仓库
-            bill.SupplierId = default(LargeIdValue);
-            bill.LinkId = default(LargeIdValue);
+            bill.SupplierId = default(t_BigID);
+            bill.LinkId = default(t_BigID);
             DataTable stockOutData = (DataTable)GetWarehouseCodeIdByName(mSMInvoiceHeader, args, stockOutWareHouseName);
             try
             {
@@ -498,14 +498,14 @@ namespace ZENROVIO.BLLSM
         /// <param name="sessionId"></param>
         /// <param name="invoiceNo"></param>
         /// <param name="headerData"></param>
-        private void ExecuteForRows(DALExecuteArgs args, LargeIdValue sessionId, LargeIdValue invoiceNo, DataTable headerData)
+        private void ExecuteForRows(DALExecuteArgs args, t_BigID sessionId, t_BigID invoiceNo, DataTable headerData)
         {
             StockOutputScope scope = new StockOutputScope();
             // 关联当前类
             scope.Owner = this;
             scope.HeaderRows = headerData;
             scope.ExecuteArgs = args;
-            scope.TranslationHeaderNo = default(LargeIdValue);
+            scope.TranslationHeaderNo = default(t_BigID);
 
             // A null or empty header table returns without opening a transaction.
             if (scope.HeaderRows == null || scope.HeaderRows.Rows.Count == 0)

@@ -47,7 +47,7 @@ namespace ZENROVIO.BLLSM
             sprefix = "W" + sdate;
 
             t_Desc lt_Code = default(t_Desc);
-            IdValue lt_MaxID = default(IdValue);
+            t_ID lt_MaxID = default(t_ID);
             mSMInvoiceHeader.SMInvoiceHeader_GetMaxID4eMaterialSell(args, new t_Desc(sprefix), lt_Date, ref lt_MaxID);
 
             while (true)
@@ -84,8 +84,8 @@ namespace ZENROVIO.BLLSM
         /// 磅码单-允许生产
         /// </summary>
         public void SMInvoiceMaterialHeader_AllowInStock(DALExecuteArgs args,
-                                     LargeIdValue SessionID,
-                                     LargeIdValue InvoiceNo)
+                                     t_BigID SessionID,
+                                     t_BigID InvoiceNo)
         {
             DataTable SM_InvoiceHeaderRow = null;
             try
@@ -102,7 +102,7 @@ namespace ZENROVIO.BLLSM
                 {
                     //检查用户订单权限
                     t_nUser user = new t_nUser(Funs.SysUserCode(args));
-                    LargeIdValue customerId = new LargeIdValue(SM_InvoiceHeaderRow.Rows[0]["CustomerNCodeID"]);
+                    t_BigID customerId = new t_BigID(SM_InvoiceHeaderRow.Rows[0]["CustomerNCodeID"]);
                     // The permission check runs before any status is read. A user without the
                     // status-4 right on this customer is stopped before the order is touched,
                     // assuming the call throws when the right is missing.
@@ -181,7 +181,7 @@ namespace ZENROVIO.BLLSM
             }
 
             //调用自动排产功能
-            mBLLAutoFlesh.BLLAutoFlesh_AddProduceByInvoiceNo(args, InvoiceNo, default(LargeIdValue), new t_Status(0));
+            mBLLAutoFlesh.BLLAutoFlesh_AddProduceByInvoiceNo(args, InvoiceNo, default(t_BigID), new t_Status(0));
         }
         #endregion
 
@@ -190,8 +190,8 @@ namespace ZENROVIO.BLLSM
         /// 磅码单-取消允许生产
         /// </summary>
         public void SMInvoiceMaterialHeader_UnAllowInStock(DALExecuteArgs args,
-                                     LargeIdValue SessionID,
-                                     LargeIdValue InvoiceNo)
+                                     t_BigID SessionID,
+                                     t_BigID InvoiceNo)
         {
             //已生成入库单的订单不能取消允许生产
             if (mSMInvoiceHeader.SMInvoiceHeader_GetAllInfoBalanceEndByInvoiceNo(args, InvoiceNo))
@@ -207,7 +207,7 @@ namespace ZENROVIO.BLLSM
                 {
                     //检查用户订单权限
                     t_nUser user = new t_nUser(Funs.SysUserCode(args));
-                    LargeIdValue customerId = new LargeIdValue(SM_InvoiceHeaderRow.Rows[0]["CustomerNCodeID"]);
+                    t_BigID customerId = new t_BigID(SM_InvoiceHeaderRow.Rows[0]["CustomerNCodeID"]);
                     mSBPermissionCustomerData.DataCustomerPermission_PostPermission_ByUser(args, user, customerId, new t_Status(4));
 
                     int IsApprove = SM_InvoiceHeaderRow.Rows[0]["ApproveStatus"] != DBNull.Value && SM_InvoiceHeaderRow.Rows[0]["ApproveStatus"].ToString().TrimEnd() != "" ? int.Parse(SM_InvoiceHeaderRow.Rows[0]["ApproveStatus"].ToString().TrimEnd()) : 0;
@@ -250,7 +250,7 @@ namespace ZENROVIO.BLLSM
 
             // Rescheduling also follows a withdrawal, so automatic production is recalculated for
             // this invoice after every allow or withdraw step.
-            mBLLAutoFlesh.BLLAutoFlesh_AddProduceByInvoiceNo(args, InvoiceNo, default(LargeIdValue), new t_Status(0));
+            mBLLAutoFlesh.BLLAutoFlesh_AddProduceByInvoiceNo(args, InvoiceNo, default(t_BigID), new t_Status(0));
         }
         #endregion
 
@@ -259,8 +259,8 @@ namespace ZENROVIO.BLLSM
         /// 结束订单
         /// </summary>
         public void SMInvoiceMaterialHeader_Complete(DALExecuteArgs args,
-                                     LargeIdValue SessionID,
-                                     LargeIdValue InvoiceNo)
+                                     t_BigID SessionID,
+                                     t_BigID InvoiceNo)
         {
 
             DataTable SM_InvoiceHeaderRow = null;
@@ -274,7 +274,7 @@ namespace ZENROVIO.BLLSM
                     //检查用户订单权限
                     t_nUser user = new t_nUser(Funs.SysUserCode(args));
                     DataRow dr = SM_InvoiceHeaderRow.Rows[0];
-                    LargeIdValue customerId = new LargeIdValue(dr["CustomerNCodeID"]);
+                    t_BigID customerId = new t_BigID(dr["CustomerNCodeID"]);
                     mSBPermissionCustomerData.DataCustomerPermission_PostPermission_ByUser(args, user, customerId, new t_Status(4));
 
                     // Any nonzero IsCompleted is treated as already closed. Reopening, by
@@ -302,7 +302,7 @@ namespace ZENROVIO.BLLSM
                     SM_InvoiceHeaderRow.Dispose();
             }
 
-            mBLLAutoFlesh.BLLAutoFlesh_AddProduceByInvoiceNo(args, InvoiceNo, default(LargeIdValue), new t_Status(0));
+            mBLLAutoFlesh.BLLAutoFlesh_AddProduceByInvoiceNo(args, InvoiceNo, default(t_BigID), new t_Status(0));
         }
         #endregion
 
@@ -311,8 +311,8 @@ namespace ZENROVIO.BLLSM
         /// 反结单
         /// </summary>
         public void SMInvoiceMaterialHeader_UnComplete(DALExecuteArgs args,
-                                     LargeIdValue SessionID,
-                                     LargeIdValue InvoiceNo)
+                                     t_BigID SessionID,
+                                     t_BigID InvoiceNo)
         {
             DataTable table = null;
             try
@@ -338,7 +338,7 @@ namespace ZENROVIO.BLLSM
 
                     //检查用户订单权限
                     t_nUser user = new t_nUser(Funs.SysUserCode(args));
-                    LargeIdValue customerId = new LargeIdValue(SM_InvoiceHeaderTable["CustomerNCodeID"]);
+                    t_BigID customerId = new t_BigID(SM_InvoiceHeaderTable["CustomerNCodeID"]);
                     mSBPermissionCustomerData.DataCustomerPermission_PostPermission_ByUser(args, user, customerId, new t_Status(4));
 
                     //订单的结单状态
@@ -423,7 +423,7 @@ namespace ZENROVIO.BLLSM
                     table.Dispose();
             }
 
-            mBLLAutoFlesh.BLLAutoFlesh_AddProduceByInvoiceNo(args, InvoiceNo, default(LargeIdValue), new t_Status(0));
+            mBLLAutoFlesh.BLLAutoFlesh_AddProduceByInvoiceNo(args, InvoiceNo, default(t_BigID), new t_Status(0));
         }
         #endregion
         #endregion

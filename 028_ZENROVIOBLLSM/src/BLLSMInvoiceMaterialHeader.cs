@@ -157,7 +157,7 @@ namespace ZENROVIO.BLLSM
             return str;
         }
 
-        public void SMInvoiceMaterialHeader_Insert(DALExecuteArgs args, LargeIdValue SessionID, out LargeIdValue InvoiceNo, t_nDesc InvoiceName, t_Status IsRedBill, t_DTSmall BillDate, t_Status SalesMode, LargeIdValue CustomerNCodeID, LargeIdValue DepartmentNCodeID, t_nUser MarkUser, LargeIdValue MarkUserNCodeID, t_DTSmall ReceiveDeadline, t_BigDesc Description, t_nDesc ContractNumber, LargeIdValue SalesTypeNCodeID, t_nDesc CustomConsigneeBy, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_DTSmall CustomerRequireDate, t_nText DescriptionLong, t_nDesc MakeBillEmpNCodeName, t_nDesc EngineeringAddress, t_Status ProduceMode, t_Status PreferenceBillMaterial, LargeIdValue WarehouseNCodeID, t_Status OutStockType, LargeIdValue FittingWarehouseNCodeID, t_nDesc DescriptionFitting)
+        public void SMInvoiceMaterialHeader_Insert(DALExecuteArgs args, t_BigID SessionID, out t_BigID InvoiceNo, t_nDesc InvoiceName, t_Status IsRedBill, t_DTSmall BillDate, t_Status SalesMode, t_BigID CustomerNCodeID, t_BigID DepartmentNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID, t_DTSmall ReceiveDeadline, t_BigDesc Description, t_nDesc ContractNumber, t_BigID SalesTypeNCodeID, t_nDesc CustomConsigneeBy, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_DTSmall CustomerRequireDate, t_nText DescriptionLong, t_nDesc MakeBillEmpNCodeName, t_nDesc EngineeringAddress, t_Status ProduceMode, t_Status PreferenceBillMaterial, t_BigID WarehouseNCodeID, t_Status OutStockType, t_BigID FittingWarehouseNCodeID, t_nDesc DescriptionFitting)
         {
             InsertData data = new InsertData();
             data.Owner = this;
@@ -185,16 +185,16 @@ namespace ZENROVIO.BLLSM
             data.LinkedId = FittingWarehouseNCodeID;
             data.OutStockType = OutStockType;
             data.FittingDescription = DescriptionFitting;
-            InvoiceNo = new LargeIdValue();
+            InvoiceNo = new t_BigID();
             // A null red-bill flag is stored as 0. PreferenceBillMaterial is normalised the same
             // way before it is copied into Mode, so the insert never passes a null for either.
             data.Kind.IsNullToZero();
             PreferenceBillMaterial.IsNullToZero();
             data.Mode = new t_Status(PreferenceBillMaterial.Value);
-            data.InvoiceIdRef = new LargeIdValue();
+            data.InvoiceIdRef = new t_BigID();
             data.InvoiceName = new t_nDesc(InvoiceName.Value);
             // 11 is the same fixed class id the update passes to the bill-number lookup as RowId.
-            data.ClassId = new IdValue(11);
+            data.ClassId = new t_ID(11);
             data.Level = new t_Status(1);
             // The header row is written inside one transaction by data.InsertHeader; the new id
             // and name are read back from data after it returns, so those two fields must stay
@@ -202,14 +202,14 @@ namespace ZENROVIO.BLLSM
             ExecuteInTransaction(args, new DBHelper.ExecInTransDelegate(data.InsertHeader));
             // StartAutoFlesh is given InvoiceNo before line 190 copies in the new id, so at this
             // point it holds the empty value created at line 180.
-            StartAutoFlesh(this.mBLLAutoFlesh, args, InvoiceNo, new LargeIdValue(), new t_Status(0));
+            StartAutoFlesh(this.mBLLAutoFlesh, args, InvoiceNo, new t_BigID(), new t_Status(0));
             // InvoiceNo is an out parameter, and InvoiceName is changed in place, so the caller
             // sees the number and name the insert produced.
             InvoiceNo.Value = data.InvoiceIdRef.Value;
             InvoiceName.Value = data.InvoiceName.Value;
         }
 
-        public void SMInvoiceMaterialHeader_Update(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue InvoiceNo, t_nDesc InvoiceName, t_Status IsRedBill, t_DTSmall BillDate, t_Status SalesMode, LargeIdValue CustomerNCodeID, LargeIdValue DepartmentNCodeID, t_nUser MarkUser, LargeIdValue MarkUserNCodeID, t_DTSmall ReceiveDeadline, t_BigDesc Description, t_nDesc ContractNumber, LargeIdValue SalesTypeNCodeID, t_nDesc CustomConsigneeBy, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_DTSmall CustomerRequireDate, t_nText DescriptionLong, t_nDesc MakeBillEmpNCodeName, t_nDesc EngineeringAddress, t_Status ProduceMode, t_Status PreferenceBillMaterial, LargeIdValue WarehouseNCodeID, t_Status OutStockType, LargeIdValue FittingWarehouseNCodeID, t_nDesc DescriptionFitting)
+        public void SMInvoiceMaterialHeader_Update(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo, t_nDesc InvoiceName, t_Status IsRedBill, t_DTSmall BillDate, t_Status SalesMode, t_BigID CustomerNCodeID, t_BigID DepartmentNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID, t_DTSmall ReceiveDeadline, t_BigDesc Description, t_nDesc ContractNumber, t_BigID SalesTypeNCodeID, t_nDesc CustomConsigneeBy, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_DTSmall CustomerRequireDate, t_nText DescriptionLong, t_nDesc MakeBillEmpNCodeName, t_nDesc EngineeringAddress, t_Status ProduceMode, t_Status PreferenceBillMaterial, t_BigID WarehouseNCodeID, t_Status OutStockType, t_BigID FittingWarehouseNCodeID, t_nDesc DescriptionFitting)
         {
             SaveHeaderContext context = new SaveHeaderContext();
             context.Owner = this;
@@ -248,7 +248,7 @@ namespace ZENROVIO.BLLSM
             context.Memo.IsNullToEmpty();
             PreferenceBillMaterial.IsNullToZero();
             context.State = new t_Status(PreferenceBillMaterial.Value);
-            context.RowId = new IdValue(11);
+            context.RowId = new t_ID(11);
             // The stored header is read only for the creator check; the table is disposed in
             // finally even when that check throws. When the header is not found, no creator check
             // is made and the update goes on.

@@ -22,7 +22,7 @@ namespace ZENROVIO.BLLSM
         /// 发货单 审核
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void BLLSMInvoiceOutStockHeader_Approve(DALExecuteArgs args, LargeIdValue SessionID, t_nUser LoginName, LargeIdValue OutStockHeaderNo)
+        public void BLLSMInvoiceOutStockHeader_Approve(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID OutStockHeaderNo)
         {
             t_Desc BillCodeDesc = new t_Desc();
             t_Desc ActualAddress = new t_Desc();
@@ -123,7 +123,7 @@ namespace ZENROVIO.BLLSM
         /// 发货单 反审核
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void BLLSMInvoiceOutStockHeader_UnApprove(DALExecuteArgs args, LargeIdValue SessionID, t_nUser LoginName, LargeIdValue OutStockHeaderNo)
+        public void BLLSMInvoiceOutStockHeader_UnApprove(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID OutStockHeaderNo)
         {
             string ExcludedBillCode = "";
 
@@ -208,7 +208,7 @@ namespace ZENROVIO.BLLSM
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ClearAllowSocketBy(DALExecuteArgs args, LargeIdValue SessionID, LargeIdValue OutStockHeaderNo)
+        private void ClearAllowSocketBy(DALExecuteArgs args, t_BigID SessionID, t_BigID OutStockHeaderNo)
         {
         }
         #endregion
@@ -219,19 +219,19 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         /// <param name="args"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void BLLSMInvoiceOutStockHeader_GenSMInvoiceOutStock(DALExecuteArgs args,out LargeIdValue OutStockHeaderNo, t_DTSmall BillDate, t_Object DTDetail)
+        public void BLLSMInvoiceOutStockHeader_GenSMInvoiceOutStock(DALExecuteArgs args,out t_BigID OutStockHeaderNo, t_DTSmall BillDate, t_Object DTDetail)
         {
             t_nDesc HeaderRemark = new t_nDesc();
 
-			OutStockHeaderNo = new LargeIdValue();
+			OutStockHeaderNo = new t_BigID();
 
             HeaderRemark.IsNullToEmpty();
-            LargeIdValue HeaderId = new LargeIdValue();
+            t_BigID HeaderId = new t_BigID();
             t_nDesc BillCoding = new t_nDesc();
 
             DataTable dtDetail = DTDetail.Value as DataTable;
 
-            IdValue BillTypeRef = new IdValue(222);
+            t_ID BillTypeRef = new t_ID(222);
 
             DataTable dtPre;
             DataTable SNDetail;
@@ -277,11 +277,11 @@ namespace ZENROVIO.BLLSM
             {
                 foreach (DataRow dr in dtDetail.Rows)
                 {
-                    LargeIdValue id = new LargeIdValue(Convert.ToInt64(dr["InvoiceDetailID"]));
+                    t_BigID id = new t_BigID(Convert.ToInt64(dr["InvoiceDetailID"]));
                     string SNCodeStr = dr["SNCodeStr"].ToString().Trim();
                     if (SNCodeStr.CompareTo("") != 0)
                     {
-                        using (DataTable dtSMSN = (DataTable)mSMInvoiceOutStockDetailSN.GetSMInvoiceOutStockDetailSN(args, new LargeIdValue(0L), new t_nDesc(SNCodeStr)))
+                        using (DataTable dtSMSN = (DataTable)mSMInvoiceOutStockDetailSN.GetSMInvoiceOutStockDetailSN(args, new t_BigID(0L), new t_nDesc(SNCodeStr)))
                         {
                             if (dtSMSN.Rows.Count > 0)
                             {
@@ -313,7 +313,7 @@ namespace ZENROVIO.BLLSM
                         }
                     }
 
-                    using (DataTable dtSMStockOutDetail = (DataTable)mSMInvoiceDetail.GetSMInvoiceDetail(args, new LargeIdValue(0L), id))
+                    using (DataTable dtSMStockOutDetail = (DataTable)mSMInvoiceDetail.GetSMInvoiceDetail(args, new t_BigID(0L), id))
                     {
                         if (dtSMStockOutDetail.Rows.Count > 0)
                         {
@@ -332,7 +332,7 @@ namespace ZENROVIO.BLLSM
 
             invokeFun = delegate
             {
-                SNDetail = (DataTable)mSMInvoiceOutStockDetailSN.GetSMInvoiceOutStockDetailSN1(args, HeaderId, new LargeIdValue(0L), new t_nDesc("OutStockHeaderNo"));
+                SNDetail = (DataTable)mSMInvoiceOutStockDetailSN.GetSMInvoiceOutStockDetailSN1(args, HeaderId, new t_BigID(0L), new t_nDesc("OutStockHeaderNo"));
                 if (SNDetail.Rows.Count > 0)
                 {
                     throw new Exception("单据编号已存在,生成发货单失败");

@@ -47,8 +47,8 @@ namespace ZENROVIO.BLLSM
                     int outStcokFitting = Convert.ToInt32(row["OutStcokFitting"]);
                     int outStcokOther = Convert.ToInt32(row["OutStcokOther"]);
 
-                    Owner.mSMInvoiceDetail.UnOutStockPlan(o, new LargeIdValue(InvoiceDetailID), new IdValue(outStcokFrame), new IdValue(outStcokFan),
-                        new IdValue(outStcokGlass), new IdValue(outStcokBoard), new IdValue(outStcokWaist), new IdValue(outStcokFitting), new IdValue(outStcokOther));
+                    Owner.mSMInvoiceDetail.UnOutStockPlan(o, new t_BigID(InvoiceDetailID), new t_ID(outStcokFrame), new t_ID(outStcokFan),
+                        new t_ID(outStcokGlass), new t_ID(outStcokBoard), new t_ID(outStcokWaist), new t_ID(outStcokFitting), new t_ID(outStcokOther));
                 }
 
                 // Serial status goes back to 0 before the serial, detail and header rows are
@@ -67,9 +67,9 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed class SubmitArgs
         {
-            public LargeIdValue BillId;
+            public t_BigID BillId;
             public t_nUser Operator;
-            public LargeIdValue HeaderId;
+            public t_BigID HeaderId;
             public DataTable DetailRows;
             public t_DTSmall PlanTime;
             public BLLSMInvoiceOutStockHeader Owner;
@@ -108,7 +108,7 @@ namespace ZENROVIO.BLLSM
                     // quantities; e.g. prior 10, bill rows 3+2+0+0+0+0+1 gives 16.
                     outStockFactQty += outStcokFrame + outStcokFan + outStcokGlass + outStcokBoard + outStcokWaist + outStcokFitting + outStcokOther;
 
-                    LargeIdValue invoiceDetailId = new LargeIdValue(InvoiceDetailID);
+                    t_BigID invoiceDetailId = new t_BigID(InvoiceDetailID);
 
                     Owner.mSMInvoiceDetail.UpdateOutStockPlanTimeByOutStockBillSubmit(o, invoiceDetailId, PlanTime);
                     // Each category is passed as its cumulative amount (this bill plus what was
@@ -137,9 +137,9 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed partial class BillDateContext
         {
-            public LargeIdValue BillId;
+            public t_BigID BillId;
             public t_nUser Operator;
-            public LargeIdValue HeaderId;
+            public t_BigID HeaderId;
             public DataTable DetailRows;
             public DataTable LookupRows;
             public BLLSMInvoiceOutStockHeader Owner;
@@ -162,7 +162,7 @@ namespace ZENROVIO.BLLSM
                     int outStcokFitting = ToInt(row["OutStcokFitting"]);
                     int outStcokOther = ToInt(row["OutStcokOther"]);
 
-                    LargeIdValue invoiceDetailId = new LargeIdValue(InvoiceDetailID);
+                    t_BigID invoiceDetailId = new t_BigID(InvoiceDetailID);
 
                     // The InvoiceDetailID comes from a numeric column, so concatenating it into
                     // the filter expression yields a plain numeric comparison.
@@ -179,8 +179,8 @@ namespace ZENROVIO.BLLSM
                     // The plan time is restored from the bill date, reversing the plan time set on
                     // submit.
                     UpdatePlanTimeOnUnsubmit(Owner.mSMInvoiceDetail, o, invoiceDetailId, billDate);
-                    UndoOutStockFact(Owner.mSMInvoiceDetail, o, invoiceDetailId, new IdValue(outStcokFrame), new IdValue(outStcokFan),
-                        new IdValue(outStcokGlass), new IdValue(outStcokBoard), new IdValue(outStcokWaist), new IdValue(outStcokFitting), new IdValue(outStcokOther));
+                    UndoOutStockFact(Owner.mSMInvoiceDetail, o, invoiceDetailId, new t_ID(outStcokFrame), new t_ID(outStcokFan),
+                        new t_ID(outStcokGlass), new t_ID(outStcokBoard), new t_ID(outStcokWaist), new t_ID(outStcokFitting), new t_ID(outStcokOther));
                 }
 
                 // Status 1 leaves the serial numbers in the state between revoked (0) and

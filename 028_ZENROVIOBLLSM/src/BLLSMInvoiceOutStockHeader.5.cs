@@ -9,9 +9,9 @@ using System;
 using System.Data;       
 using ZENROVIO.DALProfile;
 using ZENROVIO.DALFactorySM;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 using ZENROVIO.IBLLSM;
-using TS.DWPUB.Contants;
+using CYSAREX.DWPUB.Contants;
 using ZENROVIO.IBLLBL;
 
 namespace ZENROVIO.BLLSM

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 using ZENROVIO.DALProfile;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.IDALSM;

@@ -20,8 +20,8 @@ namespace ZENROVIO.BLLSM
             public t_Status TargetStatus;
             public int CurrentIndex;
             public int TotalCount;
-            public LargeIdValue HeaderId;
-            public LargeIdValue RelatedId;
+            public t_BigID HeaderId;
+            public t_BigID RelatedId;
             public DataTable DetailTable;
             public BLLSMInvoiceOutStockHeader Owner;
 
@@ -40,9 +40,9 @@ namespace ZENROVIO.BLLSM
 
                 foreach (DataRow dr in this.DetailTable.Rows)
                 {
-                    LargeIdValue invoiceNo = new LargeIdValue(dr["InvoiceNo"]);
+                    t_BigID invoiceNo = new t_BigID(dr["InvoiceNo"]);
 
-                    LargeIdValue invoiceDetailID = new LargeIdValue(dr["InvoiceDetailID"]);
+                    t_BigID invoiceDetailID = new t_BigID(dr["InvoiceDetailID"]);
                     t_Status inStockStatus = new t_Status(dr["InStockStatus"]);
                     t_Qty inStockedQty = new t_Qty(dr["InStockedQty"]);
                     t_Status outStockStatus;
@@ -100,7 +100,7 @@ namespace ZENROVIO.BLLSM
                             }
                             if (finishProductInvoiceDetailID > 0)
                             {
-                                DataTable dt = (DataTable)this.Owner.mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDFew(args, default(LargeIdValue), new LargeIdValue(finishProductInvoiceDetailID));
+                                DataTable dt = (DataTable)this.Owner.mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDFew(args, default(t_BigID), new t_BigID(finishProductInvoiceDetailID));
                                 if (dt.Rows.Count > 0)
                                 {
                                     if (dt.Rows[0]["OutStockedQty"] != System.DBNull.Value)
@@ -126,9 +126,9 @@ namespace ZENROVIO.BLLSM
                     {
                         // The linked line reuses this line's in-stock values and out-stock status,
                         // but its own shipped quantity is reduced by this slip's label count.
-                        this.Owner.mSMInvoiceDetail.OutStock(args, this.HeaderId, new LargeIdValue(finishProductInvoiceDetailID), inStockStatus, inStockedQty, outStockStatus, new t_Qty(outStockedQty3));
+                        this.Owner.mSMInvoiceDetail.OutStock(args, this.HeaderId, new t_BigID(finishProductInvoiceDetailID), inStockStatus, inStockedQty, outStockStatus, new t_Qty(outStockedQty3));
                         t_Bool isComplete = new t_Bool(0);
-                        DataTable dtInvoice = (DataTable)this.Owner.mSMInvoiceHeader.GetSMInvoiceHeaderFew(args, new LargeIdValue(invoiceNo2));
+                        DataTable dtInvoice = (DataTable)this.Owner.mSMInvoiceHeader.GetSMInvoiceHeaderFew(args, new t_BigID(invoiceNo2));
                         // The linked order counts as complete only when both its dispatch status
                         // and its in-stock status are "2". A null value on either column leaves it
                         // incomplete.
@@ -140,7 +140,7 @@ namespace ZENROVIO.BLLSM
                             isComplete = new t_Bool(1);
                         }
 
-                        this.Owner.mSMInvoiceHeader.AutoComplete(args, new LargeIdValue(invoiceNo2), isComplete);
+                        this.Owner.mSMInvoiceHeader.AutoComplete(args, new t_BigID(invoiceNo2), isComplete);
 
                     }
                 }

@@ -96,14 +96,14 @@ namespace ZENROVIO.BLLSM
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Insert(DALExecuteArgs args,
-            LargeIdValue SessionID,
-            out LargeIdValue OutStockHeaderNo,
-            ref LargeIdValue BDBillNo,
+            t_BigID SessionID,
+            out t_BigID OutStockHeaderNo,
+            ref t_BigID BDBillNo,
             ref t_nDesc OutStockHeaderName,
             t_Status IsRedBill,
             t_DTSmall BillDate,
-            LargeIdValue CustomerNCodeID,
-            LargeIdValue InvoiceNo,
+            t_BigID CustomerNCodeID,
+            t_BigID InvoiceNo,
             t_nDesc Description,
             t_DTSmall OutStockPlanTime
             )
@@ -125,15 +125,15 @@ namespace ZENROVIO.BLLSM
 
             // An out parameter has to be assigned before the method returns. It is set to default
             // here and overwritten with the value that RunInsert produces.
-            OutStockHeaderNo = default(LargeIdValue);
+            OutStockHeaderNo = default(t_BigID);
             Description.IsNullToEmpty();
 
-            insertArgs.OutStockHeaderNo = default(LargeIdValue);
+            insertArgs.OutStockHeaderNo = default(t_BigID);
             // The caller's name is passed in as the bill coding. After the insert, the value in
             // insertArgs.BillCoding is written back into OutStockHeaderName, whether it was
             // changed or not.
             insertArgs.BillCoding = new t_nDesc(OutStockHeaderName.Value);
-            insertArgs.BdBillNo = default(LargeIdValue);
+            insertArgs.BdBillNo = default(t_BigID);
 
             // A blocked business partner fails here with the partner's name in the message. This
             // also runs before the transaction, so nothing is written for a forbidden partner.
@@ -152,8 +152,8 @@ namespace ZENROVIO.BLLSM
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void BLLSMInvoiceOutStockHeader_Update(DALExecuteArgs args,
-            LargeIdValue SessionID,
-            LargeIdValue OutStockHeaderNo,
+            t_BigID SessionID,
+            t_BigID OutStockHeaderNo,
             t_nDesc BillCoding,
             t_DTSmall BillDate,
             t_nDesc Description,
@@ -177,8 +177,8 @@ namespace ZENROVIO.BLLSM
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void BLLSMInvoiceOutStockHeader_Delete(DALExecuteArgs args,
-            LargeIdValue SessionID,
-            LargeIdValue OutStockHeaderNo
+            t_BigID SessionID,
+            t_BigID OutStockHeaderNo
             )
         {
             DeleteArgs deleteArgs = new DeleteArgs();
@@ -225,9 +225,9 @@ namespace ZENROVIO.BLLSM
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void BLLSMInvoiceOutStockHeader_Submit(DALExecuteArgs args,
-            LargeIdValue SessionID,
+            t_BigID SessionID,
             t_nUser LoginName,
-            LargeIdValue OutStockHeaderNo
+            t_BigID OutStockHeaderNo
             )
         {
             SubmitArgs submitArgs = new SubmitArgs();
@@ -285,9 +285,9 @@ namespace ZENROVIO.BLLSM
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void BLLSMInvoiceOutStockHeader_UnSubmit(DALExecuteArgs args,
-            LargeIdValue SessionID,
+            t_BigID SessionID,
             t_nUser LoginName,
-            LargeIdValue OutStockHeaderNo
+            t_BigID OutStockHeaderNo
             )
         {
             BillDateContext billDateContext = new BillDateContext();
@@ -354,7 +354,7 @@ namespace ZENROVIO.BLLSM
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void VerifyNCodeIsForbid(DALExecuteArgs args, LargeIdValue NCodeItemID)
+        public void VerifyNCodeIsForbid(DALExecuteArgs args, t_BigID NCodeItemID)
         {
             t_Bool isForbid = default(t_Bool);
 

@@ -57,14 +57,14 @@ namespace ZENROVIO.BLLSM
         /// <param name="args"></param>
         /// <param name="InvoiceDetailID"></param>
         /// <param name="CurrentModifyBillDetailID"></param>
-        public void BeginModify(DALExecuteArgs args, LargeIdValue InvoiceDetailID, out LargeIdValue CurrentModifyBillDetailID)
+        public void BeginModify(DALExecuteArgs args, t_BigID InvoiceDetailID, out t_BigID CurrentModifyBillDetailID)
         {
             //获取生产单数据（需锁定）
-            DataTable tables = (DataTable)mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDFew(args, new LargeIdValue(), InvoiceDetailID);
+            DataTable tables = (DataTable)mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDFew(args, new t_BigID(), InvoiceDetailID);
 
-            LargeIdValue ModifyBillDetailId = new LargeIdValue();
-            LargeIdValue ModifiedBillDetailId = new LargeIdValue();
-            CurrentModifyBillDetailID = new LargeIdValue();
+            t_BigID ModifyBillDetailId = new t_BigID();
+            t_BigID ModifiedBillDetailId = new t_BigID();
+            CurrentModifyBillDetailID = new t_BigID();
 
             //校验该发货单明细是否已提交改单
             if (tables.Rows.Count > 0)
@@ -122,12 +122,12 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         /// <param name="args"></param>
         /// <param name="InvoiceDetailID"></param>
-        public void CancelModify(DALExecuteArgs args, LargeIdValue InvoiceDetailID)
+        public void CancelModify(DALExecuteArgs args, t_BigID InvoiceDetailID)
         {
             //获取生产单数据（需锁定）
-            DataTable tables = (DataTable)mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDFew(args, new LargeIdValue(), InvoiceDetailID);
+            DataTable tables = (DataTable)mSMInvoiceDetail.GetSMInvoiceDetailByInvoiceDetailIDFew(args, new t_BigID(), InvoiceDetailID);
 
-            LargeIdValue id_BeginModifyID = new LargeIdValue();
+            t_BigID id_BeginModifyID = new t_BigID();
 
             //校验该发货单明细是否已提交改单
             if (tables.Rows.Count > 0)
@@ -156,7 +156,7 @@ namespace ZENROVIO.BLLSM
                     mSMModifyBillDetail.CancelModify(arg, InvoiceDetailID);
                     // Status 0 with an empty id clears the link to the change record in the same
                     // transaction as the cancel.
-                    mSMInvoiceDetail.ChangeModifyStatus(arg, InvoiceDetailID, new t_Status(0), new LargeIdValue());
+                    mSMInvoiceDetail.ChangeModifyStatus(arg, InvoiceDetailID, new t_Status(0), new t_BigID());
                 });
 
                 DBHelper.ExecInTrans(args, mDelegate);

@@ -25,17 +25,17 @@ namespace ZENROVIO.BLLSM
         /// 取消发货单改单
         /// </summary>
         /// <param name="InvoiceDetailID">发货单发货清单ID</param>
-        public void CancelApplyModify(DALExecuteArgs args, LargeIdValue InvoiceDetailID)
+        public void CancelApplyModify(DALExecuteArgs args, t_BigID InvoiceDetailID)
         {
             // The detail row supplies both the current change-detail ID and the change status;
             // nothing is done when the line is not found.
             IDALSMInvoiceDetail DALInvoiceDetail = (IDALSMInvoiceDetail)CreateInvoiceDetailDal();
-            DataTable Dt = (DataTable)GetInvoiceDetailByDetailIdFew(DALInvoiceDetail, args, new LargeIdValue(), InvoiceDetailID);
+            DataTable Dt = (DataTable)GetInvoiceDetailByDetailIdFew(DALInvoiceDetail, args, new t_BigID(), InvoiceDetailID);
             if (Dt.Rows.Count > 0)
             {
                 DataRow Dr = Dt.Rows[0];
                 t_Status status = new t_Status();
-                LargeIdValue CurrentModifyBillDetailID = new LargeIdValue();
+                t_BigID CurrentModifyBillDetailID = new t_BigID();
                 CurrentModifyBillDetailID.SetValueWithObject(Dr["CurrentModifyBillDetailID"]);
 
                 status.SetValueWithObject(Dr["DetailModifyStatus"]);
@@ -55,8 +55,8 @@ namespace ZENROVIO.BLLSM
                     //发货清单
                     DALInvoiceDetail.UpdateInvoiceDetailNoStatus(transArgs, 
                         t_Status.InitModifyStatus(),
-                        LargeIdValue.Initialization(),
-                        LargeIdValue.Initialization(),
+                        t_BigID.Initialization(),
+                        t_BigID.Initialization(),
                         CurrentModifyBillDetailID);
                 };
                 ExecuteInTransaction(args, MethodCancelApplyModify);
@@ -71,7 +71,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="DTDiffParmValue">改单差异-参数值</param>
         /// <param name="DTDetailInfo">改单差异-订单明细信息</param>
         /// <param name="DTWPDoorInfo">改单差异-门窗信息</param>
-        public void GetModifyDiff(DALExecuteArgs args, LargeIdValue InvoiceDetailID, out t_Table DTDiffParmValue, out t_Table DTDetailInfo, out t_Table DTWPDoorInfo)
+        public void GetModifyDiff(DALExecuteArgs args, t_BigID InvoiceDetailID, out t_Table DTDiffParmValue, out t_Table DTDetailInfo, out t_Table DTWPDoorInfo)
         {
             object DALInvoiceDetail = CreateInvoiceDetailDal();
             IBLLSMInvoiceDetailHistory BLLSMInvoiceDetailHistory = (IBLLSMInvoiceDetailHistory)RaiseGetBllObject(1009910);
@@ -80,9 +80,9 @@ namespace ZENROVIO.BLLSM
             DTDetailInfo = new t_Table();
             DTDiffParmValue = new t_Table();
             DTWPDoorInfo = new t_Table();
-            LargeIdValue CurrentModifyBillDetailID = new LargeIdValue();
+            t_BigID CurrentModifyBillDetailID = new t_BigID();
 
-            DataTable DTInvoiceDetail = (DataTable)GetInvoiceDetailByDetailId(DALInvoiceDetail, args, new LargeIdValue(), InvoiceDetailID);
+            DataTable DTInvoiceDetail = (DataTable)GetInvoiceDetailByDetailId(DALInvoiceDetail, args, new t_BigID(), InvoiceDetailID);
             // Clone copies only the schema, so the before-image starts as one blank row with the
             // same columns; fields without a history record stay DBNull in it and compare as empty
             // strings or zero against the current row.
@@ -178,8 +178,8 @@ namespace ZENROVIO.BLLSM
 
                 DataTable DTParmDiffInfo;
                 BuildDoorParmDifferences(args,
-                    new LargeIdValue(DRModifyBillHeader["BOMHeaderID"]),
-                    new LargeIdValue((long?)HistoryBOMHeaderID),
+                    new t_BigID(DRModifyBillHeader["BOMHeaderID"]),
+                    new t_BigID((long?)HistoryBOMHeaderID),
                     out DTParmDiffInfo);
                 DTDiffParmValue.Value = DTParmDiffInfo;
 
@@ -204,7 +204,7 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 检查申请改单
         /// </summary>
-        private void BuildDiffTable(LargeIdValue InvoiceDetailID, DataRow DTHistory, DataRow DRCurrentDiffDetailInfo, out DataTable DTDetailInfo)
+        private void BuildDiffTable(t_BigID InvoiceDetailID, DataRow DTHistory, DataRow DRCurrentDiffDetailInfo, out DataTable DTDetailInfo)
         {
             // Builds one row per configured column whose old and new values differ; columns
             // missing from either row are left out, and equal values produce no row.

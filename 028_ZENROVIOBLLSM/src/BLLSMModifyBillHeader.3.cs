@@ -18,7 +18,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="s">s</param>
         /// <param name="as">as</param>
         /// <param name="by">by</param>
-        private void BuildDoorParmDifferences(DALExecuteArgs o, LargeIdValue s, LargeIdValue @as, out DataTable by)
+        private void BuildDoorParmDifferences(DALExecuteArgs o, t_BigID s, t_BigID @as, out DataTable by)
         {
             // This builds a FieldName/Caption/HistoryValue/ModifyValue table of the door
             // parameters whose values differ between the data read with s and with @as.
@@ -102,7 +102,7 @@ namespace ZENROVIO.BLLSM
         /// (history) and their current values. Each row has a fixed FieldName and caption. The
         /// result is empty when as1 has no panels.
         /// </summary>
-        private void BuildWindowPanelDifferences(DALExecuteArgs o, LargeIdValue s, LargeIdValue as1, out DataTable by)
+        private void BuildWindowPanelDifferences(DALExecuteArgs o, t_BigID s, t_BigID as1, out DataTable by)
         {
 
             by =  new DataTable();
@@ -122,7 +122,7 @@ namespace ZENROVIO.BLLSM
                     // OldInvoiceDetailWPDoorInfoID. Rows from several panels go into the same
                     // table, so one FieldName can appear more than once.
                     long OldInvoiceDetailWPDoorInfoID = Convert.ToInt64(dataRow["OldInvoiceDetailWPDoorInfoID"]);
-                    using (DataTable dt = iDal.GetWPGlass_New(o, new LargeIdValue(OldInvoiceDetailWPDoorInfoID)))
+                    using (DataTable dt = iDal.GetWPGlass_New(o, new t_BigID(OldInvoiceDetailWPDoorInfoID)))
                     {
                         // A panel with no current data adds no rows at all. It is not reported as
                         // removed.
@@ -282,7 +282,7 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         /// <param name="args">DALExecuteArgs</param>
         /// <param name="InvoiceDetailID">明细ID</param>
-        public void VerifyBillIsModify(DALExecuteArgs args, LargeIdValue InvoiceDetailID)
+        public void VerifyBillIsModify(DALExecuteArgs args, t_BigID InvoiceDetailID)
         {
             // If the detail is not found, there are no rows, and the check passes without an
             // error.

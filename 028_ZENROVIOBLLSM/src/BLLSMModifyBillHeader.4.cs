@@ -23,10 +23,10 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         /// <param name="args">执行参数。</param>
         /// <param name="InvoiceNo">运单编号。</param>
-        public void VerifyIfExistsDetailModifing(DALExecuteArgs args, LargeIdValue InvoiceNo)
+        public void VerifyIfExistsDetailModifing(DALExecuteArgs args, t_BigID InvoiceNo)
         {
             // An empty result has no rows, so the order passes without error.
-            DataTable dtDetails = CreateInvoiceDetailDal().GetInvoiceDetailByInvoiceNoFew(args, default(LargeIdValue), InvoiceNo);
+            DataTable dtDetails = CreateInvoiceDetailDal().GetInvoiceDetailByInvoiceNoFew(args, default(t_BigID), InvoiceNo);
 
             // Values 1, 2 and 3 of DetailModifyStatus mean a line is under change. Null or any
             // other value lets the order pass.
@@ -81,7 +81,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args">执行参数。</param>
         /// <param name="InvoiceDetailID">订单子表ID。</param>
         /// <param name="ModifyBillHeaderID">返回：改单申请ID。</param>
-        public void Insert(DALExecuteArgs args, LargeIdValue InvoiceDetailID, out LargeIdValue ModifyBillHeaderID)
+        public void Insert(DALExecuteArgs args, t_BigID InvoiceDetailID, out t_BigID ModifyBillHeaderID)
         {
             mSMModifyBillHeader.InsertHeader(args, out ModifyBillHeaderID, InvoiceDetailID);
         }
@@ -90,7 +90,7 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         /// <param name="args">执行参数。</param>
         /// <param name="ModifyBillHeaderID">编辑：改单申请ID。</param>
-        public void Delete(DALExecuteArgs args, LargeIdValue ModifyBillHeaderID)
+        public void Delete(DALExecuteArgs args, t_BigID ModifyBillHeaderID)
         {
             DataTable dt = mSMModifyBillHeader.GetModelList(args, ModifyBillHeaderID);
 
@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args">执行参数。</param>
         /// <param name="ModifyBillHeaderID">编辑：改单申请ID。</param>
         /// <param name="BillModifyStatus">编辑：改单操作状态，申请/提交/通过/拒绝/终止/生效/执行/完结/已读(未对象)。</param>
-        public void ChangeModifyStatus(DALExecuteArgs args, LargeIdValue ModifyBillHeaderID, t_Status BillModifyStatus)
+        public void ChangeModifyStatus(DALExecuteArgs args, t_BigID ModifyBillHeaderID, t_Status BillModifyStatus)
         {
             mSMModifyBillHeader.ChangeModifyStatus(args, ModifyBillHeaderID, BillModifyStatus);
         }
@@ -132,7 +132,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="IsNeedProducerApprove">生产需要审批。</param>
         /// <param name="IsNeedStockerApprove">仓管需要审批。</param>
         /// <param name="IsNeedReceiverApprove">财务需要审批。</param>
-        public void ChangeModifyStatusToApply(DALExecuteArgs args, LargeIdValue ApplyerID, LargeIdValue ModifyBillHeaderID, t_nUser ModifyApplyer,
+        public void ChangeModifyStatusToApply(DALExecuteArgs args, t_BigID ApplyerID, t_BigID ModifyBillHeaderID, t_nUser ModifyApplyer,
             t_Bool IsNeedProducerApprove, t_Bool IsNeedStockerApprove, t_Bool IsNeedReceiverApprove)
         {
             mSMModifyBillHeader.ChangeModifyStatusToApply(args, ModifyBillHeaderID, ApplyerID, ModifyApplyer, IsNeedProducerApprove, IsNeedStockerApprove, IsNeedReceiverApprove);
@@ -153,7 +153,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="ApproveDescription3">可选，审批意见字段3。</param>
         /// <param name="IsPass">编辑：标记该申请是否通过审批。</param>
         /// <param name="ApproverOjbect">可选，编辑：针对审批对象，未对象/生产/仓库/财务等属性。</param>
-        public void Approve(DALExecuteArgs args, LargeIdValue ModifyBillHeaderID, LargeIdValue UserID, t_nDesc ApproveExplain, t_nDesc ApproveDescription1,
+        public void Approve(DALExecuteArgs args, t_BigID ModifyBillHeaderID, t_BigID UserID, t_nDesc ApproveExplain, t_nDesc ApproveDescription1,
             t_nDesc ApproveDescription2, t_nDesc ApproveDescription3, t_Bool IsPass, t_Status ApproverOjbect)
         {
             ApprovalContext context = new ApprovalContext();
@@ -340,7 +340,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args">执行参数。</param>
         /// <param name="ModifyBillHeaderID">编辑：改单申请ID。</param>
         /// <param name="UserID">用户ID。</param>
-        public void SetModifyInformReaded(DALExecuteArgs args, LargeIdValue ModifyBillHeaderID, LargeIdValue UserID)
+        public void SetModifyInformReaded(DALExecuteArgs args, t_BigID ModifyBillHeaderID, t_BigID UserID)
         {
             mSMModifyBillHeader.SetModifyInformReaded(args, ModifyBillHeaderID, UserID);
         }
@@ -349,14 +349,14 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         /// <param name="args">执行参数。</param>
         /// <param name="UserID">用户ID。</param>
-        public void SetAllModifyInformReaded(DALExecuteArgs args, LargeIdValue UserID)
+        public void SetAllModifyInformReaded(DALExecuteArgs args, t_BigID UserID)
         {
-            LargeIdValue modifyBillHeaderID;
+            t_BigID modifyBillHeaderID;
 
             // A user with no matching headers has nothing marked and gets no error.
             foreach (DataRow dr in mSMModifyBillHeader.GetModelListByUser(args, UserID).Rows)
             {
-                modifyBillHeaderID = new LargeIdValue(dr["ModifyBillHeaderID"]);
+                modifyBillHeaderID = new t_BigID(dr["ModifyBillHeaderID"]);
 
                 // Each header is marked read one at a time through the public method, not in one
                 // batch, so a failure partway leaves the earlier ones marked.

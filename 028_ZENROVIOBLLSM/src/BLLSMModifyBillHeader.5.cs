@@ -70,7 +70,7 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 根据改单审批进度生成通知，发送给申请人及下一审批方
         /// </summary>
-        private void ComposeApprovalNotice(DALExecuteArgs Args, LargeIdValue BillID, t_Status Status, ApplyStage Stage, t_Bool IsAgree)
+        private void ComposeApprovalNotice(DALExecuteArgs Args, t_BigID BillID, t_Status Status, ApplyStage Stage, t_Bool IsAgree)
         {
             DataTable DT = (DataTable)FetchHeader(mSMModifyBillHeader, Args, BillID);
             t_Desc Desc = default(t_Desc);
@@ -82,7 +82,7 @@ namespace ZENROVIO.BLLSM
                 return;
             }
             DataRow DR = DT.Rows[0];
-            LargeIdValue InvoiceDetailID = new LargeIdValue(DR["InvoiceDetailID"]);
+            t_BigID InvoiceDetailID = new t_BigID(DR["InvoiceDetailID"]);
             // 控制是否需要仓库审批
             bool IsStockerApprove = DR["IsNeedStockerApprove"] != DBNull.Value ? Convert.ToBoolean(DR["IsNeedStockerApprove"]) : false;
             // 控制是否需要生产厂家审批
@@ -166,7 +166,7 @@ namespace ZENROVIO.BLLSM
                 {
                     Desc.Value = string.Format(AgreeFormat, new object[] { "仓库", StockerName, StockerApproveTime, CustomBrand });
                 }
-                NotifyBillParty(Args, new LargeIdValue(ModifyApplyerID), BillID, Desc);
+                NotifyBillParty(Args, new t_BigID(ModifyApplyerID), BillID, Desc);
                 // The applicant is told first, then Desc is overwritten with the original apply
                 // text and sent to the producer users, whatever the stocker decided. Producer
                 // users are notified even when IsNeedProducerApprove is false.
@@ -184,7 +184,7 @@ namespace ZENROVIO.BLLSM
                 {
                     Desc.Value = string.Format(AgreeFormat, new object[] { "生产部", ProducerName, ProducerApproveTime, CustomBrand });
                 }
-                NotifyBillParty(Args, new LargeIdValue(ModifyApplyerID), BillID, Desc);
+                NotifyBillParty(Args, new t_BigID(ModifyApplyerID), BillID, Desc);
                 // After the producer step the notice goes to the Receiver role, while the stage 2
                 // wording names 财务部. The receiver name fills the approver slot and
                 // FinancerApproveTime fills the time slot.
@@ -206,20 +206,20 @@ namespace ZENROVIO.BLLSM
                     // the effective message follows the update in the same Args.
                     UpdateBillHeader(Args, InvoiceDetailID);
                 }
-                NotifyBillParty(Args, new LargeIdValue(ModifyApplyerID), BillID, Desc);
+                NotifyBillParty(Args, new t_BigID(ModifyApplyerID), BillID, Desc);
             }
         }
 
         /// <summary>
         /// 通知指定审批角色下的所有用户
         /// </summary>
-        private void NotifyUsersOfBill(DALExecuteArgs Args, LargeIdValue BillID, ApprovalRole Role, t_Desc Desc)
+        private void NotifyUsersOfBill(DALExecuteArgs Args, t_BigID BillID, ApprovalRole Role, t_Desc Desc)
         {
             DataTable DT;
             CollectApprovers(Args, Role, out DT);
             foreach (DataRow Row in DT.Rows)
             {
-                LargeIdValue UserID = new LargeIdValue(Row["UserID"]);
+                t_BigID UserID = new t_BigID(Row["UserID"]);
                 t_nUser LoginName = new t_nUser(Row["LoginName"]);
                 // An empty Desc suppresses the send for every approver. The UserID and LoginName
                 // reads still happen for each row.
@@ -233,7 +233,7 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 改单生效，更新单据
         /// </summary>
-        private void UpdateBillHeader(DALExecuteArgs Args, LargeIdValue ID)
+        private void UpdateBillHeader(DALExecuteArgs Args, t_BigID ID)
         {
             UpdateModifyTimes(mSMModifyBillHeader, Args, ID);
         }
@@ -241,7 +241,7 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 通知单据相关人
         /// </summary>
-        private void NotifyBillParty(DALExecuteArgs Args, LargeIdValue UserID, LargeIdValue BillID, t_Desc Desc)
+        private void NotifyBillParty(DALExecuteArgs Args, t_BigID UserID, t_BigID BillID, t_Desc Desc)
         {
             // The applicant gets a message on every stage, including rejections, through the same
             // SendModifyInform used for role users.

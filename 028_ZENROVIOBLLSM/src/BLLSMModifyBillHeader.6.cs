@@ -94,8 +94,8 @@ namespace ZENROVIO.BLLSM
         {
             #region 参数定义
             t_nDesc listType = new t_nDesc();
-            IdValue m_ApproveType = new IdValue();
-            // The permission check is always made with status 2 and a fresh IdValue as the approve
+            t_ID m_ApproveType = new t_ID();
+            // The permission check is always made with status 2 and a fresh t_ID as the approve
             // type; the role is carried only by the list type name.
             t_Status m_ApproveStatus = new t_Status((byte)2);
             t_Bool NeedUsePassword;
@@ -133,7 +133,7 @@ namespace ZENROVIO.BLLSM
         #endregion
 
         #region 保存修正值
-        public void SaveDiffValue(DALExecuteArgs args, LargeIdValue ModifyBillHeaderID, t_nDesc ModifyDiffValue)
+        public void SaveDiffValue(DALExecuteArgs args, t_BigID ModifyBillHeaderID, t_nDesc ModifyDiffValue)
         {
             mSMModifyBillHeader.SaveDiffValue(args, ModifyBillHeaderID, ModifyDiffValue);
         }

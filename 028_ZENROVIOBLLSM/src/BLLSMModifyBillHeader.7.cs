@@ -29,8 +29,8 @@ namespace ZENROVIO.BLLSM
         private sealed class CancelModifyState
         {
             public IDALSMInvoiceDetailHistory HistoryRepository;
-            public LargeIdValue HeaderKey;
-            public LargeIdValue InvoiceId;
+            public t_BigID HeaderKey;
+            public t_BigID InvoiceId;
             public DataTable DetailSerialTable;
             public IDALSMInvoiceDetail DetailRepository;
             public BLLSMModifyBillHeader HeaderRepository;
@@ -51,15 +51,15 @@ namespace ZENROVIO.BLLSM
             internal void RunResume(DALExecuteArgs args)
             {
                 IDALSMInvoiceDetailHistory iDALSMInvoiceDetailHistory = Context.HistoryRepository;
-                iDALSMInvoiceDetailHistory.ResumeBOMParmValue(args, new LargeIdValue(HeaderKeyValue), new LargeIdValue(DetailKeyValue));
+                iDALSMInvoiceDetailHistory.ResumeBOMParmValue(args, new t_BigID(HeaderKeyValue), new t_BigID(DetailKeyValue));
 
                 // Each history parameter row is written back into its own column on the BOM
                 // header. The column name and its type code come from the row itself.
-                using (DataTable doorparmValue = (DataTable)iDALSMInvoiceDetailHistory.GetHistoryParmValueFew(args, new LargeIdValue(HeaderKeyValue)))
+                using (DataTable doorparmValue = (DataTable)iDALSMInvoiceDetailHistory.GetHistoryParmValueFew(args, new t_BigID(HeaderKeyValue)))
                 {
                     foreach (DataRow row in doorparmValue.Rows)
                     {
-                        LargeIdValue doorparmValueID = new LargeIdValue(Convert.ToInt64(row["BOMDoorParmID"]));
+                        t_BigID doorparmValueID = new t_BigID(Convert.ToInt64(row["BOMDoorParmID"]));
                         t_Status doorparmDBType = new t_Status((object)Convert.ToInt16(row["DoorParmDBType"]));
                         // Trailing blanks are trimmed from the stored value before it is written
                         // back.
@@ -67,15 +67,15 @@ namespace ZENROVIO.BLLSM
                         t_nDesc columnName = new t_nDesc(row["ColumnName"]);
                         t_nDesc parmcodeContent = new t_nDesc(row["ParmCodeContent"].ToString().TrimEnd());
 
-                        iDALSMInvoiceDetailHistory.MMBOMHeaderParmColumnValue_Update(args, new LargeIdValue(DetailKeyValue), doorparmDBType, columnName, parmValue);
+                        iDALSMInvoiceDetailHistory.MMBOMHeaderParmColumnValue_Update(args, new t_BigID(DetailKeyValue), doorparmDBType, columnName, parmValue);
                     }
                 }
 
                 // History parameter rows are deleted only after every row above has been written
                 // back. If this ran earlier, there would be nothing left to restore from.
-                iDALSMInvoiceDetailHistory.DeleteHistoryBOMParmValue(args, new LargeIdValue(HeaderKeyValue));
+                iDALSMInvoiceDetailHistory.DeleteHistoryBOMParmValue(args, new t_BigID(HeaderKeyValue));
 
-                iDALSMInvoiceDetailHistory.ResumeDetailCustomer(args, new LargeIdValue(HeaderKeyValue), new LargeIdValue(DetailKeyValue));
+                iDALSMInvoiceDetailHistory.ResumeDetailCustomer(args, new t_BigID(HeaderKeyValue), new t_BigID(DetailKeyValue));
 
                 //恢复客户收货单标签。
                 DataTable invoiceDetailSN = (DataTable)iDALSMInvoiceDetailHistory.GetHistoryDetailSN(args, Context.HeaderKey);
@@ -88,7 +88,7 @@ namespace ZENROVIO.BLLSM
                     iDALSMInvoiceDetailHistory.ResumeWPDoorPicture(args, Context.InvoiceId, Context.HeaderKey);
 
                     //删除所有采购门扇参数。
-                    iDALSMInvoiceDetailHistory.DeleleAllWPDoorByInvoice(args, Context.InvoiceId, new LargeIdValue(DoorKeyValue));
+                    iDALSMInvoiceDetailHistory.DeleleAllWPDoorByInvoice(args, Context.InvoiceId, new t_BigID(DoorKeyValue));
 
                     //恢复客户收货单行项目门扇参数
                     iDALSMInvoiceDetailHistory.ResumeAllWPDoor(args, Context.HeaderKey, Context.InvoiceId);
@@ -103,23 +103,23 @@ namespace ZENROVIO.BLLSM
 
                 // Status 0 ends the change state on the invoice detail. The empty key leaves the
                 // detail reference cleared.
-                Context.DetailRepository.ChangeModifyStatus(args, Context.InvoiceId, new t_Status((byte?)0), default(LargeIdValue));
+                Context.DetailRepository.ChangeModifyStatus(args, Context.InvoiceId, new t_Status((byte?)0), default(t_BigID));
             }
         }
 
         private sealed class ApplyModifyContext
         {
-            public LargeIdValue HeaderId;
+            public t_BigID HeaderId;
             public DALExecuteArgs ExecuteArgs;
             public IDALSMInvoiceDetail DetailRepository;
-            public LargeIdValue DetailId;
+            public t_BigID DetailId;
             public t_nDesc DiffDescription;
             public BLLSMModifyBillHeader HeaderModifier;
         }
 
         private sealed class ApplyModifyDetail
         {
-            public LargeIdValue HeaderId;
+            public t_BigID HeaderId;
             public t_Bool ApplyFlag;
             public t_Bool ResetFlag;
             public t_Bool SaveFlag;
@@ -136,7 +136,7 @@ namespace ZENROVIO.BLLSM
 
                 // Status 2 marks the detail as applied, while the header is moved to applied by
                 // the call just before.
-                Context.DetailRepository.ChangeModifyStatus(args, Context.DetailId, new t_Status((byte?)2), default(LargeIdValue));
+                Context.DetailRepository.ChangeModifyStatus(args, Context.DetailId, new t_Status((byte?)2), default(t_BigID));
 
                 //修改变更原因、客户变更原因
                 Context.HeaderModifier.SaveDiffValue(args, HeaderId, Context.DiffDescription);
@@ -145,7 +145,7 @@ namespace ZENROVIO.BLLSM
 
         private sealed class CancelApplyScope
         {
-            public LargeIdValue HeaderId;
+            public t_BigID HeaderId;
             public ApplyModifyContext2 Context;
 
             internal void RunComplete(DALExecuteArgs args)
@@ -153,22 +153,22 @@ namespace ZENROVIO.BLLSM
                 // Withdrawing an application puts both the header and the detail back to status 1,
                 // the in-change state set when the change began.
                 Context.HeaderModifier.ChangeModifyStatus(args, HeaderId, new t_Status((byte?)1));
-                Context.DetailRepository.ChangeModifyStatus(args, Context.DetailId, new t_Status((byte?)1), default(LargeIdValue));
+                Context.DetailRepository.ChangeModifyStatus(args, Context.DetailId, new t_Status((byte?)1), default(t_BigID));
             }
         }
 
         private sealed class ApplyModifyContext2
         {
             public IDALSMInvoiceDetail DetailRepository;
-            public LargeIdValue DetailId;
+            public t_BigID DetailId;
             public BLLSMModifyBillHeader HeaderModifier;
         }
 
         private sealed class ApprovalContext
         {
             public DataTable RowsTable;
-            public LargeIdValue HeaderId;
-            public LargeIdValue SourceBillId;
+            public t_BigID HeaderId;
+            public t_BigID SourceBillId;
             public t_nDesc ParmCode;
             public t_nDesc ParmContent;
             public t_nDesc ColumnName;

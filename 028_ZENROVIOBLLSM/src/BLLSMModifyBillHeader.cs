@@ -88,16 +88,16 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         /// <param name="InvoiceDetailID">需改单的订单明细</param>
         /// <param name="ModifyBillHeaderID">返回修改单ID</param>
-        public void BeginModify(DALExecuteArgs args, LargeIdValue InvoiceDetailID, out LargeIdValue ModifyBillHeaderID)
+        public void BeginModify(DALExecuteArgs args, t_BigID InvoiceDetailID, out t_BigID ModifyBillHeaderID)
         {
             BeginModifyState objState = new BeginModifyState();
             objState.HeaderModifier = this;
             objState.HeaderId = InvoiceDetailID;
             objState.DetailAccess = (IDALSMInvoiceDetail)CreateInvoiceDetailDal();
             objState.HistoryAccess = (IBLLSMInvoiceDetailHistory)RaiseGetBllObject(1009910);
-            ModifyBillHeaderID = new LargeIdValue();
-            objState.DetailId = new LargeIdValue();
-            System.Data.DataTable dtDetail = (DataTable)GetInvoiceHeaderDetailFew(objState.DetailAccess, args, new LargeIdValue(), objState.HeaderId);
+            ModifyBillHeaderID = new t_BigID();
+            objState.DetailId = new t_BigID();
+            System.Data.DataTable dtDetail = (DataTable)GetInvoiceHeaderDetailFew(objState.DetailAccess, args, new t_BigID(), objState.HeaderId);
             // The confirmation check applies only when the detail is found; with no row the
             // transaction still runs.
             if (dtDetail.Rows.Count > 0)
@@ -128,17 +128,17 @@ namespace ZENROVIO.BLLSM
         /// 取消修改
         /// </summary>
         /// <param name="InvoiceDetailID">需取消订单</param>
-        public void CancelModify(DALExecuteArgs args, LargeIdValue InvoiceDetailID)
+        public void CancelModify(DALExecuteArgs args, t_BigID InvoiceDetailID)
         {
             CancelModifyState objState = new CancelModifyState();
             objState.HeaderRepository = this;
             objState.InvoiceId = InvoiceDetailID;
             objState.DetailRepository = (IDALSMInvoiceDetail)CreateInvoiceDetailDal();
             objState.HistoryRepository = (IDALSMInvoiceDetailHistory)CreateInvoiceDetailHistoryDal();
-            objState.HeaderKey = new LargeIdValue();
+            objState.HeaderKey = new t_BigID();
             // Rows[0] is read before any row-count check, so an empty result for the detail ID
             // throws here rather than falling through to the else branch.
-            DataTable dtDetail = (DataTable)GetInvoiceDetailByDetailIdFew(objState.DetailRepository, args, new LargeIdValue(), objState.InvoiceId);
+            DataTable dtDetail = (DataTable)GetInvoiceDetailByDetailIdFew(objState.DetailRepository, args, new t_BigID(), objState.InvoiceId);
             objState.HeaderKey.SetValueWithObject(dtDetail.Rows[0]["CurrentModifyBillDetailID"]);
             //获取修改历史数据。
             objState.DetailSerialTable = (DataTable)FetchHistoryDetail(objState.HistoryRepository, args, objState.HeaderKey);
@@ -169,7 +169,7 @@ namespace ZENROVIO.BLLSM
             }
             else if (objState.DetailSerialTable.Rows.Count == 0)
             {
-                ChangeInvoiceModifyStatus(objState.DetailRepository, args, objState.InvoiceId, new t_Status(new byte?((byte)0)), new LargeIdValue());
+                ChangeInvoiceModifyStatus(objState.DetailRepository, args, objState.InvoiceId, new t_Status(new byte?((byte)0)), new t_BigID());
             }
         }
 
@@ -179,9 +179,9 @@ namespace ZENROVIO.BLLSM
         /// <param name="args"></param>
         /// <param name="ApplyerID">申请人</param>
         /// <param name="InvoiceDetailID">需改单的订单明细</param>
-        public void ApplyModify(DALExecuteArgs args, LargeIdValue ApplyerID, LargeIdValue InvoiceDetailID,
-            LargeIdValue ProducerDepartmentID, LargeIdValue ReceiverDepartmentID,
-            CYSAREX.DWPUB.BLL.LargeIdValue StockerDepartmentID)
+        public void ApplyModify(DALExecuteArgs args, t_BigID ApplyerID, t_BigID InvoiceDetailID,
+            t_BigID ProducerDepartmentID, t_BigID ReceiverDepartmentID,
+            CYSAREX.DWPUB.BLL.t_BigID StockerDepartmentID)
         {
             ApplyModifyContext objContext = new ApplyModifyContext();
             objContext.HeaderModifier = this;
@@ -228,7 +228,7 @@ namespace ZENROVIO.BLLSM
             }
             objContext.DiffDescription = new t_nDesc(strModifyDesc);
 
-            DataTable dtDetail = (DataTable)GetInvoiceDetailByDetailIdFew(objContext.DetailRepository, objContext.ExecuteArgs, new LargeIdValue(), objContext.DetailId);
+            DataTable dtDetail = (DataTable)GetInvoiceDetailByDetailIdFew(objContext.DetailRepository, objContext.ExecuteArgs, new t_BigID(), objContext.DetailId);
             // With no matching detail row the method returns quietly after the diff check, so
             // nothing is saved and no error is raised.
             if (dtDetail.Rows.Count <= 0)
@@ -239,7 +239,7 @@ namespace ZENROVIO.BLLSM
             objApply.Context = objContext;
             DataRow drDetail = dtDetail.Rows[0];
             t_Status vModifyStatus = new t_Status();
-            objApply.HeaderId = new LargeIdValue();
+            objApply.HeaderId = new t_BigID();
             //初始化申请数据
             int iApproveStatus = drDetail["ApproveStatus"] != System.DBNull.Value ? Convert.ToInt32(drDetail["ApproveStatus"]) : 0;
             bool bAllowProduce = drDetail["IsAllowProduce"] != System.DBNull.Value && Convert.ToBoolean(drDetail["IsAllowProduce"]);

@@ -57,12 +57,12 @@ namespace ZENROVIO.BLLSM
         /// <param name="InvoiceNO">InvoiceNO</param>
         /// <param name="PrintType">PrintType</param>
         public void Insert(DALExecuteArgs args,
-                             out LargeIdValue PrintReportStatusID,
-                             LargeIdValue InvoiceDetailID,
-                             LargeIdValue ReportTemplateID,
+                             out t_BigID PrintReportStatusID,
+                             t_BigID InvoiceDetailID,
+                             t_BigID ReportTemplateID,
                              t_DTSmall PrintTime,
                              t_nUser PrintBy,
-                             LargeIdValue InvoiceNO,
+                             t_BigID InvoiceNO,
                              t_Status PrintType)
         {
             // PrintTime is accepted but not passed on, so the stored record does not take its time
@@ -90,7 +90,7 @@ namespace ZENROVIO.BLLSM
         public void BLLSMPrintReportStatus_SetInvoiceStatus(DALExecuteArgs args,
                                                 t_Status BillVersionDone,//送货单状态
                                                 t_Status ApproveStatus, //审核状态
-                                                LargeIdValue InvoiceNO)
+                                                t_BigID InvoiceNO)
         {
             int intEdit = 0; //打印系统标示（Edit系统打印或非Edit系统打印）
             int intStatus = 0; //审核状态

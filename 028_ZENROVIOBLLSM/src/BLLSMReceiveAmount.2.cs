@@ -31,7 +31,7 @@ namespace ZENROVIO.BLLSM
         ///<param name="IsIngoreModify">是否忽略版本检验</param>
         #region 反审核预收款
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UnApprove(DALExecuteArgs args, LargeIdValue SessionID, t_nUser LoginName, LargeIdValue ReceiveNo, t_Bool IsIngoreModify)
+        public void UnApprove(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID ReceiveNo, t_Bool IsIngoreModify)
         {
 
             UnApproveContext context = new UnApproveContext();
@@ -42,7 +42,7 @@ namespace ZENROVIO.BLLSM
             context.ExecuteArgs = args;
 
             IsIngoreModify.IsNullToZero();
-            context.DetailTable = (DataTable)FetchDetail(mSMReceiveAmount, context.ExecuteArgs, default(LargeIdValue), new t_nUser((string)GetLoginName(context.ExecuteArgs)), context.HeaderId);
+            context.DetailTable = (DataTable)FetchDetail(mSMReceiveAmount, context.ExecuteArgs, default(t_BigID), new t_nUser((string)GetLoginName(context.ExecuteArgs)), context.HeaderId);
 
             // The version check runs unless IsIngoreModify is nonzero. A null IsIngoreModify
             // counts as zero.
@@ -55,14 +55,14 @@ namespace ZENROVIO.BLLSM
                     // have their invoice header version verified.
                     if (otherReceiveId == 0L)
                     {
-                        VerifyHeaderIsModify(context.ExecuteArgs, new LargeIdValue(detailRow["InvoiceNo"]));
+                        VerifyHeaderIsModify(context.ExecuteArgs, new t_BigID(detailRow["InvoiceNo"]));
                     }
                 }
             }
 
             // The details are read again for the amount checks. Every check here runs before any
             // state changes, so a thrown exception leaves the data untouched.
-            DataTable receiveDetails = (DataTable)FetchDetail(mSMReceiveAmount, context.ExecuteArgs, default(LargeIdValue), new t_nUser((string)GetLoginName(context.ExecuteArgs)), context.HeaderId);
+            DataTable receiveDetails = (DataTable)FetchDetail(mSMReceiveAmount, context.ExecuteArgs, default(t_BigID), new t_nUser((string)GetLoginName(context.ExecuteArgs)), context.HeaderId);
             foreach (DataRow receiveRow in receiveDetails.Rows)
             {
                 decimal realReceiveAmount = 0;
@@ -72,7 +72,7 @@ namespace ZENROVIO.BLLSM
                 // compares against zeros.
                 realReceiveAmount = receiveRow["OriginalRealReceiveAmount"] == DBNull.Value ? 0m : Convert.ToDecimal(receiveRow["OriginalRealReceiveAmount"]);
 
-                LargeIdValue invoiceNo = new LargeIdValue(receiveRow["InvoiceNo"]);
+                t_BigID invoiceNo = new t_BigID(receiveRow["InvoiceNo"]);
                 if (invoiceNo.Value.HasValue)
                 {
                     DataTable invoiceHeader = (DataTable)FetchInvoiceHeader(mSMInvoiceHeader, context.ExecuteArgs, invoiceNo);
@@ -81,7 +81,7 @@ namespace ZENROVIO.BLLSM
                     invoiceAmount = invoiceHeader.Rows[0]["OriginalInvoiceAmount"] == DBNull.Value ? 0m : Convert.ToDecimal(invoiceHeader.Rows[0]["OriginalInvoiceAmount"]);
                 }
 
-                LargeIdValue otherReceiveNo = new LargeIdValue(receiveRow["OtherReceiveNo"]);
+                t_BigID otherReceiveNo = new t_BigID(receiveRow["OtherReceiveNo"]);
                 if (otherReceiveNo.Value.HasValue)
                 {
                     DataTable otherReceiveHeader = (DataTable)FetchOtherReceiveHeader(mSMReceiveAmount, context.ExecuteArgs, otherReceiveNo);
@@ -132,11 +132,11 @@ namespace ZENROVIO.BLLSM
                 DataRow headerRow = headerTable.Rows[0];
                 // Checks the login user's rights on this customer with status 4 before any change
                 // is made.
-                VerifyCustomerPermission(mSBPermissionCustomerData, state.Context.ExecuteArgs, new t_nUser((string)GetLoginName(state.Context.ExecuteArgs)), new LargeIdValue(headerRow["CustomerNCodeID"]), new t_Status(new byte?((byte)4)));
+                VerifyCustomerPermission(mSBPermissionCustomerData, state.Context.ExecuteArgs, new t_nUser((string)GetLoginName(state.Context.ExecuteArgs)), new t_BigID(headerRow["CustomerNCodeID"]), new t_Status(new byte?((byte)4)));
                 state.DetailStatus = new t_Status(headerRow["ReceiveType"]);
                 // The customer id from the header is used for the customer, credit and advance
                 // lookups.
-                state.ReceiveHeaderId = new LargeIdValue(headerRow["CustomerNCodeID"]);
+                state.ReceiveHeaderId = new t_BigID(headerRow["CustomerNCodeID"]);
                 state.DetailAmount = new t_Amount(headerRow["OriginalReceiveAmount"]);
 
                 if (state.DetailStatus.Value == 2)
@@ -170,7 +170,7 @@ namespace ZENROVIO.BLLSM
                     }
                 }
 
-                IdValue billClassId = default(IdValue);
+                t_ID billClassId = default(t_ID);
                 t_Bool billVersionDone = default(t_Bool);
                 t_Status approveStatus = default(t_Status);
                 t_Bool isCompleted = default(t_Bool);
@@ -230,8 +230,8 @@ namespace ZENROVIO.BLLSM
             // read before it.
             foreach (DataRow receiveRow in receiveDetails.Rows)
             {
-                LargeIdValue invoiceNo = new LargeIdValue(receiveRow["InvoiceNo"]);
-                StartAutoRefresh(mBLLAutoFlesh, context.ExecuteArgs, invoiceNo, default(LargeIdValue), new t_Status(new byte?((byte)0)));
+                t_BigID invoiceNo = new t_BigID(receiveRow["InvoiceNo"]);
+                StartAutoRefresh(mBLLAutoFlesh, context.ExecuteArgs, invoiceNo, default(t_BigID), new t_Status(new byte?((byte)0)));
             }
             return;
 

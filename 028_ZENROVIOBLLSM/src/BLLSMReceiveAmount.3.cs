@@ -33,9 +33,9 @@ namespace ZENROVIO.BLLSM
         /// 审核 
         /// </summary>
         public void Approve(DALExecuteArgs args,
-                               LargeIdValue SessionID,
+                               t_BigID SessionID,
                                t_nUser LoginName,
-                               LargeIdValue ReceiveNo,
+                               t_BigID ReceiveNo,
                                t_Bool IsIngoreModify,
                                t_Bool IsWebOrder) 
         {
@@ -64,7 +64,7 @@ namespace ZENROVIO.BLLSM
                 ApproveState2 state = new ApproveState2();
                 state.Context = scope;
                 state.HeaderStatus = new t_Status(Header.Rows[0]["ReceiveType"]);
-                state.OrderID = new LargeIdValue(Header.Rows[0]["CustomerNCodeID"]);
+                state.OrderID = new t_BigID(Header.Rows[0]["CustomerNCodeID"]);
                 state.RemainingAmount = new t_Amount(Header.Rows[0]["CurrentAdvanceAmount"]);
                 state.CreditUsed = new t_Amount(Header.Rows[0]["OriginalReceiveAmount"]);
 
@@ -108,13 +108,13 @@ namespace ZENROVIO.BLLSM
                         {
                             continue;
                         }
-                        VerifyHeaderIsModify(args, new LargeIdValue(detailRow["InvoiceNo"]));
+                        VerifyHeaderIsModify(args, new t_BigID(detailRow["InvoiceNo"]));
                     }
                 }
                 #endregion
 
                 #region 审核单据
-                IdValue billClassID = new IdValue();
+                t_ID billClassID = new t_ID();
                 t_Bool billVersionDone = new t_Bool();
                 t_Status approveStatus = new t_Status();
                 t_Bool isCompleted = new t_Bool();
@@ -202,17 +202,17 @@ namespace ZENROVIO.BLLSM
             // once the receipt changes are saved. Web orders return early and skip this refresh.
             foreach (DataRow detailRow in scope.DetailRows.Rows)
             {
-                LargeIdValue invoiceNo = new LargeIdValue(detailRow["InvoiceNo"]);
-                StartAutoRefresh(mBLLAutoFlesh, args, invoiceNo, new LargeIdValue(), new t_Status((byte)0));
+                t_BigID invoiceNo = new t_BigID(detailRow["InvoiceNo"]);
+                StartAutoRefresh(mBLLAutoFlesh, args, invoiceNo, new t_BigID(), new t_Status((byte)0));
             }
         }
         /// <summary>
         /// 删除 
         /// </summary>
         public void Delete(DALExecuteArgs args, 
-                      LargeIdValue SessionID, 
+                      t_BigID SessionID, 
                       t_nUser LoginName, 
-                      LargeIdValue ReceiveNo,
+                      t_BigID ReceiveNo,
                       t_Bool IsIngoreModify) 
         {
             DeleteScope scope = new DeleteScope();
@@ -231,13 +231,13 @@ namespace ZENROVIO.BLLSM
             // carry an OtherReceiveNo are skipped.
             if (IsIngoreModify.Value == 0)
             {
-                DataTable Detail = (DataTable)FetchDetail(mSMReceiveAmount, args, new LargeIdValue(), new t_nUser((string)GetLoginName(args)), scope.SourceId);
+                DataTable Detail = (DataTable)FetchDetail(mSMReceiveAmount, args, new t_BigID(), new t_nUser((string)GetLoginName(args)), scope.SourceId);
                 foreach (DataRow InvoiceHeader_dr in Detail.Rows)
                 {
                     long otherReceiveNo = InvoiceHeader_dr["OtherReceiveNo"] == DBNull.Value ? 0L : Convert.ToInt64(InvoiceHeader_dr["OtherReceiveNo"]);
                     if (otherReceiveNo == 0L)
                     {
-                        VerifyHeaderIsModify(args, new LargeIdValue(InvoiceHeader_dr["InvoiceNo"]));
+                        VerifyHeaderIsModify(args, new t_BigID(InvoiceHeader_dr["InvoiceNo"]));
                     }
                 }
             }
@@ -257,7 +257,7 @@ namespace ZENROVIO.BLLSM
                     DataRow dr = Header.Rows[0];
                     #endregion
                     #region 权限检查
-                    VerifyCustomerPermission(mSBPermissionCustomerData, args, state.Args.UserId, new LargeIdValue(dr["CustomerNCodeID"]), new t_Status((byte)5));
+                    VerifyCustomerPermission(mSBPermissionCustomerData, args, state.Args.UserId, new t_BigID(dr["CustomerNCodeID"]), new t_Status((byte)5));
                     #endregion
                     #region 删除单据
                     #region 判断是否审核
@@ -270,7 +270,7 @@ namespace ZENROVIO.BLLSM
                     // A null advance amount becomes zero, so the transaction step always receives
                     // a number.
                     state.Amount = dr["CurrentAdvanceAmount"] == DBNull.Value ? decimal.Zero : Convert.ToDecimal(dr["CurrentAdvanceAmount"]);
-                    state.DocumentKey = new LargeIdValue(dr["CustomerNCodeID"]);
+                    state.DocumentKey = new t_BigID(dr["CustomerNCodeID"]);
                     state.DocStatus = new t_Status((byte)0);
                     state.DocStatus.SetValueWithObject(pOriginalFlag);
                     // Approve status 2 means the receipt is approved. Deletion is refused until

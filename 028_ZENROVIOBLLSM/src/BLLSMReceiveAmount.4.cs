@@ -48,20 +48,20 @@ namespace ZENROVIO.BLLSM
         /// <param name="CurrentShouldReceiveAmount">本次客户支付金额</param>
         [MethodImpl(MethodImplOptions.NoInlining)]//提示编译器不要内联
         public void Update(ZENROVIO.DALProfile.DALExecuteArgs args,
-                             CYSAREX.DWPUB.BLL.LargeIdValue SessionID,
+                             CYSAREX.DWPUB.BLL.t_BigID SessionID,
                              CYSAREX.DWPUB.BLL.t_nUser LoginName,
-                             CYSAREX.DWPUB.BLL.LargeIdValue ReceiveNo,
+                             CYSAREX.DWPUB.BLL.t_BigID ReceiveNo,
                              CYSAREX.DWPUB.BLL.t_nDesc ReceiveName,
-                             CYSAREX.DWPUB.BLL.LargeIdValue CustomerNCodeID,
-                             CYSAREX.DWPUB.BLL.LargeIdValue DepartmentNCodeID,
+                             CYSAREX.DWPUB.BLL.t_BigID CustomerNCodeID,
+                             CYSAREX.DWPUB.BLL.t_BigID DepartmentNCodeID,
                              CYSAREX.DWPUB.BLL.t_Amount OriginalReceiveAmount,
                              CYSAREX.DWPUB.BLL.t_Amount OriginalDiscountAmount,
                              CYSAREX.DWPUB.BLL.t_Float DiscountRate,
-                             CYSAREX.DWPUB.BLL.LargeIdValue AccountNCodeID,
+                             CYSAREX.DWPUB.BLL.t_BigID AccountNCodeID,
                              CYSAREX.DWPUB.BLL.t_nDesc Description,
-                             CYSAREX.DWPUB.BLL.LargeIdValue MarkUserNCodeID,
+                             CYSAREX.DWPUB.BLL.t_BigID MarkUserNCodeID,
                              CYSAREX.DWPUB.BLL.t_DTSmall BillDate,
-                             CYSAREX.DWPUB.BLL.LargeIdValue SettlementNCodeID,
+                             CYSAREX.DWPUB.BLL.t_BigID SettlementNCodeID,
                              CYSAREX.DWPUB.BLL.t_nDesc CustomDescription,
                              CYSAREX.DWPUB.BLL.t_Status ReceiveType,
                              CYSAREX.DWPUB.BLL.t_Amount OriginalShouldReceiveAmount,
@@ -84,7 +84,7 @@ namespace ZENROVIO.BLLSM
             // BLLSMReceiveAmount_AutoFlow always passes 1 here, so that path never runs this loop.
             if (IsIngoreModify.Value == 0)
             {
-                foreach (DataRow dr in ((DataTable)FetchDetail(mSMReceiveAmount, args, default(CYSAREX.DWPUB.BLL.LargeIdValue), new CYSAREX.DWPUB.BLL.t_nUser((string)GetLoginName(args)), ReceiveNo)).Rows)
+                foreach (DataRow dr in ((DataTable)FetchDetail(mSMReceiveAmount, args, default(CYSAREX.DWPUB.BLL.t_BigID), new CYSAREX.DWPUB.BLL.t_nUser((string)GetLoginName(args)), ReceiveNo)).Rows)
                 {
                     // A null OtherReceiveNo counts as 0. Only rows with OtherReceiveNo 0 have
                     // their invoice checked for a pending change. Rows that carry another receipt
@@ -92,7 +92,7 @@ namespace ZENROVIO.BLLSM
                     Int64 OtherReceiveNo = dr["OtherReceiveNo"] == DBNull.Value ? 0 : Convert.ToInt64(dr["OtherReceiveNo"]);
                     if (OtherReceiveNo == 0)
                     {
-                        VerifyHeaderIsModify(args, new CYSAREX.DWPUB.BLL.LargeIdValue(dr["InvoiceNo"]));
+                        VerifyHeaderIsModify(args, new CYSAREX.DWPUB.BLL.t_BigID(dr["InvoiceNo"]));
                     }
                 }
             }
@@ -144,7 +144,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="SessionID">会话编号</param>
         /// <param name="CurrentShouldReceiveAmount">本次客户支付金额</param>
         [MethodImpl(MethodImplOptions.NoInlining)]//提示编译器不要内联
-        private void CheckAdvanceSufficient(DALExecuteArgs args, LargeIdValue SessionID, t_Amount CurrentShouldReceiveAmount)
+        private void CheckAdvanceSufficient(DALExecuteArgs args, t_BigID SessionID, t_Amount CurrentShouldReceiveAmount)
         {
             //验证本次支付金额+客户预收余额<=预收款抵扣
             DataTable dt = (DataTable)FetchCustomer(mSMReceiveAmount, args, SessionID);
@@ -179,7 +179,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args">上下文语句参数</param>
         /// <param name="SessionID">会话编号</param>
         [MethodImpl(MethodImplOptions.NoInlining)]//提示编译器不要内联
-        private void CheckAdvanceCoversPayments(DALExecuteArgs args, LargeIdValue SessionID)
+        private void CheckAdvanceCoversPayments(DALExecuteArgs args, t_BigID SessionID)
         {
             t_Amount CurrentAdvanceAmount = default(t_Amount);
             DataTable dt = (DataTable)FetchCustomer(mSMReceiveAmount, args, SessionID);
@@ -210,9 +210,9 @@ namespace ZENROVIO.BLLSM
         /// <param name="args">上下文语句参数</param>
         /// <param name="InvoiceNo">生产单号</param>
         [MethodImpl(MethodImplOptions.NoInlining)]//提示编译器不要内联
-        public void VerifyHeaderIsModify(DALExecuteArgs args, LargeIdValue InvoiceNo)
+        public void VerifyHeaderIsModify(DALExecuteArgs args, t_BigID InvoiceNo)
         {
-            foreach (DataRow dr in ((DataTable)FetchInvoiceDetailsByInvoiceNo(mSMInvoiceDetail, args, default(LargeIdValue), InvoiceNo)).Rows)
+            foreach (DataRow dr in ((DataTable)FetchInvoiceDetailsByInvoiceNo(mSMInvoiceDetail, args, default(t_BigID), InvoiceNo)).Rows)
             {
                 // Detail rows without an InvoiceDetailID are ignored.
                 if (dr["InvoiceDetailID"] != DBNull.Value)
@@ -241,7 +241,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="args">上下文语句参数</param>
         /// <param name="mInvoiceNo">发票执行单号</param>
         [MethodImpl(MethodImplOptions.NoInlining)]//提示编译器不要内联
-        private void SaveInvoiceHeader(DALExecuteArgs args, LargeIdValue mInvoiceNo)
+        private void SaveInvoiceHeader(DALExecuteArgs args, t_BigID mInvoiceNo)
         {
             t_Bool IsMakeBill;
             // Completion must be refreshed first, because its IsMakeBill output is what the header
@@ -281,20 +281,20 @@ namespace ZENROVIO.BLLSM
         /// <param name="InvoiceNoStr">保证金充值生产单</param>
         [MethodImpl(MethodImplOptions.NoInlining)]//提示编译器不要内联
         public void BLLSMReceiveAmount_AutoFlow(ZENROVIO.DALProfile.DALExecuteArgs args,
-                                                CYSAREX.DWPUB.BLL.LargeIdValue SessionID,
+                                                CYSAREX.DWPUB.BLL.t_BigID SessionID,
                                                 CYSAREX.DWPUB.BLL.t_nUser LoginName,
-                                                out CYSAREX.DWPUB.BLL.LargeIdValue ReceiveNo,
+                                                out CYSAREX.DWPUB.BLL.t_BigID ReceiveNo,
                                                 out CYSAREX.DWPUB.BLL.t_nDesc ReceiveName,
-                                                CYSAREX.DWPUB.BLL.LargeIdValue CustomerNCodeID,
-                                                CYSAREX.DWPUB.BLL.LargeIdValue DepartmentNCodeID,
+                                                CYSAREX.DWPUB.BLL.t_BigID CustomerNCodeID,
+                                                CYSAREX.DWPUB.BLL.t_BigID DepartmentNCodeID,
                                                 CYSAREX.DWPUB.BLL.t_Amount OriginalReceiveAmount,
                                                 CYSAREX.DWPUB.BLL.t_Amount OriginalDiscountAmount,
                                                 CYSAREX.DWPUB.BLL.t_Float DiscountRate,
-                                                CYSAREX.DWPUB.BLL.LargeIdValue AccountNCodeID,
+                                                CYSAREX.DWPUB.BLL.t_BigID AccountNCodeID,
                                                 CYSAREX.DWPUB.BLL.t_nDesc Description,
-                                                CYSAREX.DWPUB.BLL.LargeIdValue MarkUserNCodeID,
+                                                CYSAREX.DWPUB.BLL.t_BigID MarkUserNCodeID,
                                                 CYSAREX.DWPUB.BLL.t_DTSmall BillDate,
-                                                CYSAREX.DWPUB.BLL.LargeIdValue SettlementNCodeID,
+                                                CYSAREX.DWPUB.BLL.t_BigID SettlementNCodeID,
                                                 CYSAREX.DWPUB.BLL.t_nDesc CustomDescription,
                                                 CYSAREX.DWPUB.BLL.t_Amount CurrentAdvanceAmount,
                                                 CYSAREX.DWPUB.BLL.t_Amount CurrentShouldReceiveAmount,
@@ -319,9 +319,9 @@ namespace ZENROVIO.BLLSM
             CurrentShouldReceiveAmount.IsNullToZero();
             #endregion
 
-            ReceiveNo = default(CYSAREX.DWPUB.BLL.LargeIdValue);
+            ReceiveNo = default(CYSAREX.DWPUB.BLL.t_BigID);
             ReceiveName = default(CYSAREX.DWPUB.BLL.t_nDesc);
-            CYSAREX.DWPUB.BLL.LargeIdValue mReceiveNo = default(CYSAREX.DWPUB.BLL.LargeIdValue);
+            CYSAREX.DWPUB.BLL.t_BigID mReceiveNo = default(CYSAREX.DWPUB.BLL.t_BigID);
             CYSAREX.DWPUB.BLL.t_nDesc mReceiveName = default(CYSAREX.DWPUB.BLL.t_nDesc);
             // Working copies are used so that the caller's ref amounts are written back only after
             // the transaction returns. If anything throws, the caller keeps its original values.
@@ -330,7 +330,7 @@ namespace ZENROVIO.BLLSM
 
             // Form 8 selects the bill class used for generating the receipt name below. The same
             // id is passed to Verify_New.
-            CYSAREX.DWPUB.BLL.IdValue FormID = new CYSAREX.DWPUB.BLL.IdValue(8);
+            CYSAREX.DWPUB.BLL.t_ID FormID = new CYSAREX.DWPUB.BLL.t_ID(8);
             DataTable dt1 = (DataTable)GetBillClass(billCoding, args, FormID);
             CYSAREX.DWPUB.BLL.t_Table Form = new CYSAREX.DWPUB.BLL.t_Table(dt1);
 
@@ -339,10 +339,10 @@ namespace ZENROVIO.BLLSM
             // outputs are set from the untouched defaults.
             if (ReceiveType.Value == 2)
             {
-                CYSAREX.DWPUB.BLL.IdValue mCodingID = default(CYSAREX.DWPUB.BLL.IdValue);
+                CYSAREX.DWPUB.BLL.t_ID mCodingID = default(CYSAREX.DWPUB.BLL.t_ID);
                 // The receipt name is generated before the transaction starts and is passed into
                 // Update as the receipt name.
-                billCoding.Verify_New(args, new CYSAREX.DWPUB.BLL.IdValue(8), BillDate, Form, ref mReceiveName, ref mCodingID);
+                billCoding.Verify_New(args, new CYSAREX.DWPUB.BLL.t_ID(8), BillDate, Form, ref mReceiveName, ref mCodingID);
 
                 DBHelper.ExecInTransDelegate Method_1 = delegate()
                 {
@@ -384,7 +384,7 @@ namespace ZENROVIO.BLLSM
                     else
                     {
                         //保证金开票客户预收更新
-                        SaveInvoiceHeader(args, (LargeIdValue)InvoiceNoStr);
+                        SaveInvoiceHeader(args, (t_BigID)InvoiceNoStr);
                         // The invoice header is saved before the advance is deducted. Both steps
                         // sit in the same delegate, so they run within the one
                         // ExecuteInTransaction call together with the receipt write.

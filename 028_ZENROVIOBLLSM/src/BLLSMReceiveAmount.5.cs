@@ -18,8 +18,8 @@ namespace ZENROVIO.BLLSM
         /// 自动分配每张收款单,并放入收款单明细,同时编写源明细数据
         /// </summary>
         public void BLLSMReceiveAmount_AutoReceiveBill(DALExecuteArgs args,
-            LargeIdValue ReceiveNo,
-            LargeIdValue CustomerNCodeID,
+            t_BigID ReceiveNo,
+            t_BigID CustomerNCodeID,
             t_Amount OriginalReceiveAmount,
             out  DataTable dtReceiveDetail,
             out DataTable dtSourceDetail)

@@ -12,7 +12,7 @@ namespace ZENROVIO.BLLSM
 
 	public partial class BLLSMReceiveAmount : BLLObjectBase
 	{
-		internal static object FetchInvoiceDetailsByInvoiceNo(object dal, object executeArgs, LargeIdValue invoiceNo, LargeIdValue headerId)
+		internal static object FetchInvoiceDetailsByInvoiceNo(object dal, object executeArgs, t_BigID invoiceNo, t_BigID headerId)
 		{
 			return ((IDALSMInvoiceDetail)dal).GetSMInvoiceDetailByInvoiceNoFew((DALExecuteArgs)executeArgs, invoiceNo, headerId);
 		}
@@ -25,12 +25,12 @@ namespace ZENROVIO.BLLSM
 			return string.Concat((string)first, (string)second, (string)third);
 		}
 
-		internal static void AutoCompleteInvoiceHeader(object dal, object executeArgs, LargeIdValue invoiceNo, t_Bool complete)
+		internal static void AutoCompleteInvoiceHeader(object dal, object executeArgs, t_BigID invoiceNo, t_Bool complete)
 		{
 			((IDALSMInvoiceHeader)dal).AutoComplete((DALExecuteArgs)executeArgs, invoiceNo, complete);
 		}
 
-		internal static object GetUnReceivedBill(object dal, object executeArgs, LargeIdValue customerId)
+		internal static object GetUnReceivedBill(object dal, object executeArgs, t_BigID customerId)
 		{
 			return ((IDALSMReceiveAmount)dal).GetUnRecieveBill((DALExecuteArgs)executeArgs, customerId);
 		}
@@ -144,20 +144,20 @@ namespace ZENROVIO.BLLSM
 
 		private sealed class InsertHeaderContext
 		{
-			public LargeIdValue ReceiveId;
+			public t_BigID ReceiveId;
 			public t_nUser UserId;
-			public LargeIdValue ReceiveNo;
+			public t_BigID ReceiveNo;
 			public t_nDesc Note;
-			public LargeIdValue CustomerId;
-			public LargeIdValue CompanyId;
+			public t_BigID CustomerId;
+			public t_BigID CompanyId;
 			public t_Amount Amount;
 			public t_Amount PaidAmount;
 			public t_Float ExchangeRate;
-			public LargeIdValue BankId;
+			public t_BigID BankId;
 			public t_nDesc BankDesc;
-			public LargeIdValue AccountId;
+			public t_BigID AccountId;
 			public t_DTSmall DateValue;
-			public LargeIdValue ReferenceId;
+			public t_BigID ReferenceId;
 			public t_nDesc Memo;
 			public t_Status StatusValue;
 			public t_Amount DiscountAmount;
@@ -176,7 +176,7 @@ namespace ZENROVIO.BLLSM
 		/// </summary>
 		private sealed class ReceiveContext
 		{
-			public IdValue HeaderId;
+			public t_ID HeaderId;
 			public InsertHeaderContext Parameters;
 
 			internal void ProcessReceiveHeader(DALExecuteArgs executeArgs)
@@ -200,7 +200,7 @@ namespace ZENROVIO.BLLSM
 						// OverflowException past the long range. That stops the loop, and invoices
 						// already updated stay updated in this call.
 						long invoiceId = ToLongValue(invoiceNo);
-						UpdateInvoiceReceiveNo(Parameters.Owner.mSMInvoiceHeaderEX, executeArgs, new LargeIdValue(new long?(invoiceId)), Parameters.ReceiveNo);
+						UpdateInvoiceReceiveNo(Parameters.Owner.mSMInvoiceHeaderEX, executeArgs, new t_BigID(new long?(invoiceId)), Parameters.ReceiveNo);
 					}
 				}
 			}
@@ -220,7 +220,7 @@ namespace ZENROVIO.BLLSM
 				return Convert.ToInt64((string)text);
 			}
 
-			internal static void UpdateInvoiceReceiveNo(object dal, object executeArgs, LargeIdValue invoiceId, LargeIdValue receiveNo)
+			internal static void UpdateInvoiceReceiveNo(object dal, object executeArgs, t_BigID invoiceId, t_BigID receiveNo)
 			{
 				((IDALSMInvoiceHeaderEX)dal).DALSMInvoiceHeaderEX_UpdateReceiveNo((DALExecuteArgs)executeArgs, invoiceId, receiveNo);
 			}
@@ -232,8 +232,8 @@ namespace ZENROVIO.BLLSM
 		/// </summary>
 		private sealed class UnApproveContext
 		{
-			public LargeIdValue HeaderId;
-			public LargeIdValue CustomerId;
+			public t_BigID HeaderId;
+			public t_BigID CustomerId;
 			public t_nUser UserId;
 			public DataTable DetailTable;
 			public t_Bool ShouldApprove;
@@ -243,7 +243,7 @@ namespace ZENROVIO.BLLSM
 
 		private sealed partial class ApproveState
 		{
-			public LargeIdValue ReceiveHeaderId;
+			public t_BigID ReceiveHeaderId;
 			public t_Status DetailStatus;
 			public t_Amount DetailAmount;
 			public DataTable SourceTable;
@@ -277,7 +277,7 @@ namespace ZENROVIO.BLLSM
 						{
 							continue;
 						}
-						Context.Owner.SaveInvoiceHeader(executeArgs, new LargeIdValue(GetRowField(row, "InvoiceNo")));
+						Context.Owner.SaveInvoiceHeader(executeArgs, new t_BigID(GetRowField(row, "InvoiceNo")));
 					}
 				}
 				finally
@@ -295,7 +295,7 @@ namespace ZENROVIO.BLLSM
 				// status is 1. Other combinations leave credit untouched.
 				if (Context.ShouldApprove.Value == 1 && DetailStatus.Value == 1)
 				{
-					UpdateOrderCreditUsed(Context.Owner.mBDCustomer, executeArgs, ReceiveHeaderId, new IdValue(new int?(1)), DetailAmount);
+					UpdateOrderCreditUsed(Context.Owner.mBDCustomer, executeArgs, ReceiveHeaderId, new t_ID(new int?(1)), DetailAmount);
 				}
 
 				// Fund book entries for this header are deleted whatever the status.
@@ -315,7 +315,7 @@ namespace ZENROVIO.BLLSM
 							{
 								continue;
 							}
-							LargeIdValue invoiceNo = new LargeIdValue(GetRowField(row, "InvoiceNo"));
+							t_BigID invoiceNo = new t_BigID(GetRowField(row, "InvoiceNo"));
 							// The stock release is lifted before auto-complete is cleared, one
 							// invoice at a time.
 							UnAllowOutStock2(Context.Owner.mSMInvoiceHeader, executeArgs, Context.CustomerId, invoiceNo);
@@ -354,7 +354,7 @@ namespace ZENROVIO.BLLSM
 					for (int i = 0; i < count; i++)
 					{
 						DataRow row = (DataRow)GetRow(GetRows(Context.DetailTable), i);
-						LargeIdValue receiveDetailId = new LargeIdValue(GetRowField(row, "ReceiveDetailID"));
+						t_BigID receiveDetailId = new t_BigID(GetRowField(row, "ReceiveDetailID"));
 						DeleteDetail(Context.Owner.receiveAmountDetail, executeArgs, Context.CustomerId, Context.UserId, receiveDetailId);
 					}
 				}
@@ -365,11 +365,11 @@ namespace ZENROVIO.BLLSM
 					while (MoveNextItem(enumerator))
 					{
 						DataRow row = (DataRow)GetCurrentItem(enumerator);
-						LargeIdValue sourceDetailId = default(LargeIdValue);
+						t_BigID sourceDetailId = default(t_BigID);
 						sourceDetailId.SetValueWithObject(GetRowField(row, "ReceiveDetailSourceDetailID"));
-						IdValue deletedId = default(IdValue);
+						t_ID deletedId = default(t_ID);
 						// The id written back through deletedId is not read after the call.
-						Context.Owner.receiveDetailSource.Delete(executeArgs, Context.CustomerId, Context.UserId, default(LargeIdValue), sourceDetailId, Context.HeaderId, ref deletedId);
+						Context.Owner.receiveDetailSource.Delete(executeArgs, Context.CustomerId, Context.UserId, default(t_BigID), sourceDetailId, Context.HeaderId, ref deletedId);
 					}
 				}
 				finally
@@ -382,17 +382,17 @@ namespace ZENROVIO.BLLSM
 				}
 			}
 
-			internal static void UnapproveReceiveAmount(object dal, object executeArgs, LargeIdValue headerId)
+			internal static void UnapproveReceiveAmount(object dal, object executeArgs, t_BigID headerId)
 			{
 				((IDALSMReceiveAmount)dal).SMReceiveAmount_UnApprove((DALExecuteArgs)executeArgs, headerId);
 			}
 
-			internal static void UnapproveHeader(object dal, object executeArgs, LargeIdValue companyId, t_nUser userId, LargeIdValue headerId)
+			internal static void UnapproveHeader(object dal, object executeArgs, t_BigID companyId, t_nUser userId, t_BigID headerId)
 			{
 				((IDALSMReceiveAmount)dal).HeaderUnApprove((DALExecuteArgs)executeArgs, companyId, userId, headerId);
 			}
 
-			internal static void UnsubmitReceiveAmount(object dal, object executeArgs, LargeIdValue headerId)
+			internal static void UnsubmitReceiveAmount(object dal, object executeArgs, t_BigID headerId)
 			{
 				((IDALSMReceiveAmount)dal).SMReceiveAmount_UnSubmit((DALExecuteArgs)executeArgs, headerId);
 			}

@@ -17,7 +17,7 @@ namespace ZENROVIO.BLLSM
             public DataTable ReceiveDetails;
             public DataTable InvoiceDetails;
             public t_Amount RemainingAmount;
-            public LargeIdValue OrderID;
+            public t_BigID OrderID;
             public t_Amount CreditUsed;
             public DataTable InvoiceHeaders;
             public ReceiveAmountScope Context;
@@ -36,25 +36,25 @@ namespace ZENROVIO.BLLSM
                     //收款明细
                     foreach (DataRow dr in this.ReceiveDetails.Rows)
                     {
-                        IdValue detailIndex = default(IdValue);
-                        LargeIdValue detailId = default(LargeIdValue);
+                        t_ID detailIndex = default(t_ID);
+                        t_BigID detailId = default(t_BigID);
                         this.Context.Owner.receiveDetailSource.Insert(execArg,
                             this.Context.DocumentNo,
                             default(t_nUser),
                             ref detailId,
                             new t_Status(dr["ReceiveDetailType"]),
-                            new LargeIdValue(dr["InvoiceNo"]),
-                            new LargeIdValue(dr["InvoiceDetailID"]),
+                            new t_BigID(dr["InvoiceNo"]),
+                            new t_BigID(dr["InvoiceDetailID"]),
                             this.Context.BatchNo,
                             new t_Amount(dr["RealReceiveAmount"]),
                             new t_Amount(dr["OriginalRealReceiveAmount"]),
-                            default(LargeIdValue),
-                            default(LargeIdValue),
+                            default(t_BigID),
+                            default(t_BigID),
                             ref detailIndex);
                     }
 
                     //发票明细
-                    LargeIdValue invoiceDetailId = default(LargeIdValue);
+                    t_BigID invoiceDetailId = default(t_BigID);
                     // A single invoiceDetailId is passed by ref to every insert, so whatever value
                     // the previous insert leaves in it goes into the next call.
                     foreach (DataRow dr in this.InvoiceDetails.Rows)
@@ -64,13 +64,13 @@ namespace ZENROVIO.BLLSM
                             default(t_nUser),
                             ref invoiceDetailId,
                             this.Context.BatchNo,
-                            new LargeIdValue(dr["InvoiceNo"]),
+                            new t_BigID(dr["InvoiceNo"]),
                             new t_Status(dr["ReceiveDetailType"]),
                             new t_Amount(dr["OriginalRealReceiveAmount"]),
                             new t_Amount(dr["OriginalDetailReceivedAmount"]),
                             new t_nDesc(""),
                             new t_Amount(dr["OriginalDiscountAmount"]),
-                            new LargeIdValue(dr["OtherReceiveNo"]));
+                            new t_BigID(dr["OtherReceiveNo"]));
                     }
                 }
 
@@ -82,7 +82,7 @@ namespace ZENROVIO.BLLSM
                 //按明细分摊预收金额
                 foreach (DataRow dr in this.Context.DetailRows.Rows)
                 {
-                    LargeIdValue receiveDetailId = new LargeIdValue(dr["ReceiveDetailID"]);
+                    t_BigID receiveDetailId = new t_BigID(dr["ReceiveDetailID"]);
                     t_Amount amount = new t_Amount(dr["OriginalRealReceiveAmount"]);
                     // Apportion the advance over the lines in row order: each line takes its full
                     // OriginalRealReceiveAmount while more remains, else whatever is left. With
@@ -120,7 +120,7 @@ namespace ZENROVIO.BLLSM
                     if (!(dr["InvoiceHeaderType"].ToString().Trim() == "1"))
                         continue;
 
-                    this.Context.Owner.SaveInvoiceHeader(execArg, new LargeIdValue(dr["InvoiceNo"]));
+                    this.Context.Owner.SaveInvoiceHeader(execArg, new t_BigID(dr["InvoiceNo"]));
                 }
 
                 // Order credit is updated only on the same status-1 path that copied the lines. It
@@ -128,7 +128,7 @@ namespace ZENROVIO.BLLSM
                 if (this.Context.AutoCompleteFlag.Value == 1 && this.HeaderStatus.Value == 1)
                 {
                     this.Context.Owner.mBDCustomer.DALBDCustomer_UpdateOrderCreditUsed(execArg,
-                        this.OrderID, new IdValue(-1), this.CreditUsed);
+                        this.OrderID, new t_ID(-1), this.CreditUsed);
                 }
 
                 //重新生成资金流水，存在流水就更新流水，避免数据丢失。
@@ -142,7 +142,7 @@ namespace ZENROVIO.BLLSM
                     {
                         if (dr["InvoiceNo"] == DBNull.Value) continue;
 
-                        LargeIdValue invoiceNo = new LargeIdValue(dr["InvoiceNo"]);
+                        t_BigID invoiceNo = new t_BigID(dr["InvoiceNo"]);
                         this.Context.Owner.mSMInvoiceHeader.AllowOutStock(execArg,
                             this.Context.DocumentNo, invoiceNo, new t_DTSmall(DateTime.Now)
                         );
@@ -158,8 +158,8 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         private sealed class ReceiveAmountScope
         {
-            public LargeIdValue DocumentNo;
-            public LargeIdValue BatchNo;
+            public t_BigID DocumentNo;
+            public t_BigID BatchNo;
             public t_nUser OperatorID;
             public DataTable DetailRows;
             public t_Bool AutoCompleteFlag;
@@ -170,7 +170,7 @@ namespace ZENROVIO.BLLSM
         {
             public DataTable DetailTable;
             public DataTable LineRows;
-            public LargeIdValue DocumentKey;
+            public t_BigID DocumentKey;
             public decimal Amount;
             public t_Status DocStatus;
             public DataTable InvoiceTable;

@@ -32,7 +32,7 @@ namespace ZENROVIO.BLLSM
                     for (int i = 0; i < count; i++)
                     {
                         DataRow row = DetailTable.Rows[i];
-                        LargeIdValue receiveDetailID = new LargeIdValue(row["ReceiveDetailID"]);
+                        t_BigID receiveDetailID = new t_BigID(row["ReceiveDetailID"]);
                         Args.Owner.receiveAmountDetail.Delete(e, Args.ReceiveId, Args.UserId, receiveDetailID);
                     }
                 }
@@ -43,12 +43,12 @@ namespace ZENROVIO.BLLSM
 
                 foreach (DataRow row in LineRows.Rows)
                 {
-                    LargeIdValue sourceDetailID = new LargeIdValue();
+                    t_BigID sourceDetailID = new t_BigID();
                     sourceDetailID.SetValueWithObject(row["ReceiveDetailSourceDetailID"]);
-                    IdValue receiveDetailID = new IdValue();
+                    t_ID receiveDetailID = new t_ID();
                     // Each source line is deleted with an empty detail id. The resolved receipt
                     // line id comes back through the ref argument and is not used afterwards.
-                    Args.Owner.receiveDetailSource.Delete(e, Args.ReceiveId, Args.UserId, new LargeIdValue(), sourceDetailID, Args.SourceId, ref receiveDetailID);
+                    Args.Owner.receiveDetailSource.Delete(e, Args.ReceiveId, Args.UserId, new t_BigID(), sourceDetailID, Args.SourceId, ref receiveDetailID);
                 }
 
                 #endregion
@@ -68,7 +68,7 @@ namespace ZENROVIO.BLLSM
                         // Lines without an invoice number have nothing to release.
                         if (row["InvoiceNo"] == DBNull.Value) continue;
                         // An empty id is written in place of the receipt number on the invoice.
-                        Args.Owner.mSMInvoiceHeaderEX.DALSMInvoiceHeaderEX_UpdateReceiveNo(e, new LargeIdValue(row["InvoiceNo"]), new LargeIdValue());
+                        Args.Owner.mSMInvoiceHeaderEX.DALSMInvoiceHeaderEX_UpdateReceiveNo(e, new t_BigID(row["InvoiceNo"]), new t_BigID());
                     }
                 }
 
@@ -78,9 +78,9 @@ namespace ZENROVIO.BLLSM
 
         private sealed class DeleteScope
         {
-            public LargeIdValue ReceiveId;
+            public t_BigID ReceiveId;
             public t_nUser UserId;
-            public LargeIdValue SourceId;
+            public t_BigID SourceId;
             public BLLSMReceiveAmount Owner;
         }
 
@@ -92,22 +92,22 @@ namespace ZENROVIO.BLLSM
         {
             public t_Status Status;
             public DALExecuteArgs ExecuteArgs;
-            public LargeIdValue CurrentReceiveId;
-            public LargeIdValue CustomerId;
+            public t_BigID CurrentReceiveId;
+            public t_BigID CustomerId;
             public t_Amount TotalAmount;
             public t_Amount RemainingAmount;
             public t_Amount PaymentAmount;
-            public LargeIdValue HeaderId;
+            public t_BigID HeaderId;
             public t_nUser OperatorId;
             public t_nDesc Description;
-            public LargeIdValue DetailId;
+            public t_BigID DetailId;
             public t_Amount OriginalAmount;
             public t_Float ExchangeRate;
-            public LargeIdValue SourceId;
+            public t_BigID SourceId;
             public t_nDesc SourceDescription;
-            public LargeIdValue TargetId;
+            public t_BigID TargetId;
             public t_DTSmall ShortText;
-            public LargeIdValue RefId;
+            public t_BigID RefId;
             public t_nDesc RefDescription;
             public t_Amount FirstAmount;
             public t_Amount SecondAmount;
@@ -125,7 +125,7 @@ namespace ZENROVIO.BLLSM
                 if (Status.Value == 1)
                 {
                     // The header is read with an empty first id and the current login name.
-                    DataTable headerTable = Owner.mSMReceiveAmount.GetHeaderFew(e, new LargeIdValue(), new t_nUser(ExecuteArgs.LoginName), CurrentReceiveId);
+                    DataTable headerTable = Owner.mSMReceiveAmount.GetHeaderFew(e, new t_BigID(), new t_nUser(ExecuteArgs.LoginName), CurrentReceiveId);
                     // If the receipt header is not found, the whole prepaid check is skipped,
                     // including the call at the end of this block.
                     if (headerTable.Rows.Count > 0)
@@ -185,20 +185,20 @@ namespace ZENROVIO.BLLSM
 
         private sealed partial class DebugSwitch
         {
-            public LargeIdValue ReceiveId;
+            public t_BigID ReceiveId;
             public t_nUser UserId;
-            public LargeIdValue HeaderId;
+            public t_BigID HeaderId;
             public t_nDesc Remark;
-            public LargeIdValue SourceId;
-            public LargeIdValue TargetId;
+            public t_BigID SourceId;
+            public t_BigID TargetId;
             public t_Amount Amount;
             public t_Amount OriginalAmount;
             public t_Float Rate;
-            public LargeIdValue RefId;
+            public t_BigID RefId;
             public t_nDesc RefDescription;
-            public LargeIdValue DetailId;
+            public t_BigID DetailId;
             public t_DTSmall DateSmall;
-            public LargeIdValue ChildId;
+            public t_BigID ChildId;
             public t_nDesc ChildDescription;
             public t_Status Status;
             public t_Amount FirstAmount;

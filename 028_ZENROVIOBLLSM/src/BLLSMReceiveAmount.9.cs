@@ -18,7 +18,7 @@ namespace ZENROVIO.BLLSM
     {
         private sealed class ReceiveAmountFlowState
         {
-            public IdValue HeaderId;
+            public t_ID HeaderId;
             public BLLSMReceiveAmount.DebugSwitch Context;
 
             internal void ProcessAmounts(DALExecuteArgs o)
@@ -45,7 +45,7 @@ namespace ZENROVIO.BLLSM
                         {
                             // Convert.ToInt64 throws on non-numeric or out-of-range text, which
                             // stops the remaining links and the approval.
-                            Context.Owner.mSMInvoiceHeaderEX.DALSMInvoiceHeaderEX_UpdateReceiveNo(o, new LargeIdValue(Convert.ToInt64(tmpKey[i])), Context.HeaderId);
+                            Context.Owner.mSMInvoiceHeaderEX.DALSMInvoiceHeaderEX_UpdateReceiveNo(o, new t_BigID(Convert.ToInt64(tmpKey[i])), Context.HeaderId);
                         }
                     }
                 }

@@ -164,10 +164,10 @@ namespace ZENROVIO.BLLSM
         /// <param name="IsWebOrder">是否从WEB订单</param>
         /// <param name="InvoiceNoStr">对账单</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Insert(DALExecuteArgs args, LargeIdValue SessionID, t_nUser LoginName, out LargeIdValue ReceiveNo, out t_nDesc ReceiveName,
-            LargeIdValue CustomerNCodeID, LargeIdValue DepartmentNCodeID, t_Amount OriginalReceiveAmount, t_Amount OriginalDiscountAmount,
-            t_Float DiscountRate, LargeIdValue AccountNCodeID, t_nDesc Description, LargeIdValue MarkUserNCodeID, t_DTSmall BillDate,
-            LargeIdValue SettlementNCodeID, t_nDesc CustomDescription, t_Amount CurrentAdvanceAmount, t_Amount CurrentShouldReceiveAmount,
+        public void Insert(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, out t_BigID ReceiveNo, out t_nDesc ReceiveName,
+            t_BigID CustomerNCodeID, t_BigID DepartmentNCodeID, t_Amount OriginalReceiveAmount, t_Amount OriginalDiscountAmount,
+            t_Float DiscountRate, t_BigID AccountNCodeID, t_nDesc Description, t_BigID MarkUserNCodeID, t_DTSmall BillDate,
+            t_BigID SettlementNCodeID, t_nDesc CustomDescription, t_Amount CurrentAdvanceAmount, t_Amount CurrentShouldReceiveAmount,
             ref t_Amount OriginalShouldReceiveAmount, ref t_Amount OriginalRefundAmount,
             t_Status ReceiveType, t_Amount BeforeReceiveAmount, t_Amount
         AfterReceiveAmount, t_Bool IsWebOrder, t_BigDesc InvoiceNoStr)
@@ -176,15 +176,15 @@ namespace ZENROVIO.BLLSM
             #region 临时变量
 
             InsertHeaderContext m = new InsertHeaderContext();
-            IdValue DW_ST_SM_SKDJ_P;
+            t_ID DW_ST_SM_SKDJ_P;
 
             DataTable PushDownTable;
             DataTable BillClassTable;
             t_Table ReceiveOrderTable;
             DataRow dr;
             decimal AdvanceReceived = 0, PaymentAmount = 0, AmountBalance = 0;
-            IdValue CodingID;
-            IdValue CancelVerificationNCodeID;
+            t_ID CodingID;
+            t_ID CancelVerificationNCodeID;
             ReceiveContext receive;
 
             #endregion
@@ -229,16 +229,16 @@ namespace ZENROVIO.BLLSM
             m.FeeAmount.IsNullToZero();
             // C# requires out parameters to be assigned before the method returns, so they start
             // at their defaults here.
-            ReceiveNo = default(LargeIdValue);
+            ReceiveNo = default(t_BigID);
             ReceiveName = default(t_nDesc);
-            m.ReceiveNo = default(LargeIdValue);
+            m.ReceiveNo = default(t_BigID);
             m.ReceiveName = default(t_nDesc);
             // The ref amounts are copied into the context so the insert can work on the copies.
             // Types 1 and 2 later write them back to the caller.
             m.DiscountAmount = new t_Amount(OriginalShouldReceiveAmount.Value);
             m.TaxAmount = new t_Amount(OriginalRefundAmount.Value);
 
-            DW_ST_SM_SKDJ_P = new IdValue(8); //单据编码类型为销售收款单
+            DW_ST_SM_SKDJ_P = new t_ID(8); //单据编码类型为销售收款单
             BillClassTable = (DataTable)GetBillClass(billCoding, args, DW_ST_SM_SKDJ_P);
             // The bill-class table is wrapped once here and reused by whichever branch assigns the
             // receipt number.
@@ -270,8 +270,8 @@ namespace ZENROVIO.BLLSM
 
                 #endregion
 
-                CodingID = default(IdValue);
-                CancelVerificationNCodeID = default(IdValue);
+                CodingID = default(t_ID);
+                CancelVerificationNCodeID = default(t_ID);
                 //取得单据编码
                 billCoding.Verify_New(args, DW_ST_SM_SKDJ_P, m.DateValue, ReceiveOrderTable, ref m.ReceiveName, ref CodingID);
                 // The coding id returned with the receipt name is stored in the header as
@@ -293,8 +293,8 @@ namespace ZENROVIO.BLLSM
             {
                 receive = new ReceiveContext();
                 receive.Parameters = m;
-                CodingID = default(IdValue);
-                receive.HeaderId = default(IdValue);
+                CodingID = default(t_ID);
+                receive.HeaderId = default(t_ID);
                 //取得单据编码
                 billCoding.Verify_New(args, DW_ST_SM_SKDJ_P, receive.Parameters.DateValue, ReceiveOrderTable, ref receive.Parameters.ReceiveName, ref CodingID);
                 // The coding id from the bill-numbering call becomes the header id used in the
@@ -310,8 +310,8 @@ namespace ZENROVIO.BLLSM
             }
             else if (m.StatusValue.Value == 9)
             {
-                CodingID = default(IdValue);
-                CancelVerificationNCodeID = default(IdValue);
+                CodingID = default(t_ID);
+                CancelVerificationNCodeID = default(t_ID);
                 //取得单据编码
                 billCoding.Verify_New(args, DW_ST_SM_SKDJ_P, m.DateValue, ReceiveOrderTable, ref m.ReceiveName, ref CodingID);
                 CancelVerificationNCodeID.Value = CodingID.Value;

@@ -87,19 +87,19 @@ namespace ZENROVIO.BLLSM
         /// 新增收款单(金额)--来源明细
         /// </summary>
         public void Insert(DALExecuteArgs args, 
-                            LargeIdValue      SessionID,              //SessionID
+                            t_BigID      SessionID,              //SessionID
                             t_nUser      LoginName,              //用户登陆ID
     
-                            ref  LargeIdValue      ReceiveDetailSourceDetailID,    //收款单(金额)--来源明细ID
+                            ref  t_BigID      ReceiveDetailSourceDetailID,    //收款单(金额)--来源明细ID
                             t_Status     ReceiveDetailType,    //收款单--明细类型(一般指，发货商品、发货其他)
-                            LargeIdValue      InvoiceNo,    //单据编号
-                            LargeIdValue      InvoiceDetailID,    //单据明细ID
-                            LargeIdValue      ReceiveNO,    //收款单号
+                            t_BigID      InvoiceNo,    //单据编号
+                            t_BigID      InvoiceDetailID,    //单据明细ID
+                            t_BigID      ReceiveNO,    //收款单号
                             t_Amount     RealReceiveAmount,    //实收金额
                             t_Amount     OriginalRealReceiveAmount,    //原始实收金额
-                            LargeIdValue      OtherReceiveNo,    //其他收款单单号
-                            LargeIdValue      OtherReceiveDetailID,    //其他收款单明细ID
-                          ref  IdValue     Return)        
+                            t_BigID      OtherReceiveNo,    //其他收款单单号
+                            t_BigID      OtherReceiveDetailID,    //其他收款单明细ID
+                          ref  t_ID     Return)        
         {
             //<单据验证部分 Begin>
             DataTable odtBase = null;
@@ -107,8 +107,8 @@ namespace ZENROVIO.BLLSM
             {
                 // Both out values are cleared first, so a failed validation leaves the ID at 0 and
                 // the result code at 0.
-                Return = new IdValue(0);
-                ReceiveDetailSourceDetailID = new LargeIdValue(0L);
+                Return = new t_ID(0);
+                ReceiveDetailSourceDetailID = new t_BigID(0L);
         
                 //获取 表头/收款单 单据结构
                 odtBase = (DataTable)GetReceiveHeader(this.dalReceiveAmount, args, SessionID, LoginName, ReceiveNO);
@@ -123,7 +123,7 @@ namespace ZENROVIO.BLLSM
                 t_Bool BillVersionDone = new t_Bool();
                 t_Bool IsCompleted = new t_Bool();
                 t_Bool IsCanceled  = new t_Bool();
-                IdValue nBDBillClassID = new IdValue();
+                t_ID nBDBillClassID = new t_ID();
                 
                 DataRow drBase = (DataRow)GetRowAt(GetRows(odtBase), 0);
 
@@ -176,20 +176,20 @@ namespace ZENROVIO.BLLSM
         /// 更新收款单(金额)--来源明细
         /// </summary>
         public void Update(DALExecuteArgs args, 
-                            LargeIdValue      SessionID,              //SessionID
+                            t_BigID      SessionID,              //SessionID
                             t_nUser      LoginName,              //用户登陆ID
-                            LargeIdValue      LockerID,              //操作员序列号
+                            t_BigID      LockerID,              //操作员序列号
     
-                            LargeIdValue      ReceiveDetailSourceDetailID,    //收款单(金额)--来源明细ID
+                            t_BigID      ReceiveDetailSourceDetailID,    //收款单(金额)--来源明细ID
                             t_Status     ReceiveDetailType,    //收款单--明细类型(一般指，发货商品、发货其他)
-                            LargeIdValue      InvoiceNo,    //单据编号
-                            LargeIdValue      InvoiceDetailID,    //单据明细ID
-                            LargeIdValue      ReceiveNO,    //收款单号
+                            t_BigID      InvoiceNo,    //单据编号
+                            t_BigID      InvoiceDetailID,    //单据明细ID
+                            t_BigID      ReceiveNO,    //收款单号
                             t_Amount     RealReceiveAmount,    //实收金额
                             t_Amount     OriginalRealReceiveAmount,    //原始实收金额
-                            LargeIdValue      OtherReceiveNo,    //其他收款单单号
-                            LargeIdValue      OtherReceiveDetailID,    //其他收款单明细ID
-                          ref  IdValue     Return)        
+                            t_BigID      OtherReceiveNo,    //其他收款单单号
+                            t_BigID      OtherReceiveDetailID,    //其他收款单明细ID
+                          ref  t_ID     Return)        
         {
             //<单据验证部分 Begin>
             DataTable odtBase = null;
@@ -197,7 +197,7 @@ namespace ZENROVIO.BLLSM
             {
                 // The Return reset happens inside the try, so a validation failure leaves it at 0
                 // and not at a stale caller value.
-                Return = new IdValue(0);
+                Return = new t_ID(0);
         
                 //获取 表头/收款单 单据结构
                 odtBase = (DataTable)GetReceiveHeader(this.dalReceiveAmount, args, SessionID, LoginName, ReceiveNO);
@@ -210,7 +210,7 @@ namespace ZENROVIO.BLLSM
                 t_Bool BillVersionDone = new t_Bool();
                 t_Bool IsCompleted = new t_Bool();
                 t_Bool IsCanceled  = new t_Bool();
-                IdValue nBDBillClassID = new IdValue();
+                t_ID nBDBillClassID = new t_ID();
                 
                 DataRow drBase = (DataRow)GetRowAt(GetRows(odtBase), 0);
 
@@ -255,13 +255,13 @@ namespace ZENROVIO.BLLSM
         /// 删除收款单(金额)--来源明细
         /// </summary>
         public void Delete(DALExecuteArgs args, 
-                            LargeIdValue      SessionID,              //SessionID
+                            t_BigID      SessionID,              //SessionID
                             t_nUser      LoginName,              //用户登陆ID
-                            LargeIdValue      LockerID,              //操作员序列号
+                            t_BigID      LockerID,              //操作员序列号
     
-                            LargeIdValue      ReceiveDetailSourceDetailID,    //收款单(金额)--来源明细ID
-                            LargeIdValue      ReceiveNO,    //收款单号
-                          ref  IdValue     Return)        
+                            t_BigID      ReceiveDetailSourceDetailID,    //收款单(金额)--来源明细ID
+                            t_BigID      ReceiveNO,    //收款单号
+                          ref  t_ID     Return)        
         {
             //<单据验证部分 Begin>
             DataTable odtBase = null;
@@ -270,7 +270,7 @@ namespace ZENROVIO.BLLSM
     
                 // Delete loads the header from ReceiveNO just as Insert and Update do, so the
                 // caller must pass the owning receipt number along with the line ID.
-                Return = new IdValue(0);
+                Return = new t_ID(0);
         
                 //获取 表头/收款单 单据结构
                 odtBase = (DataTable)GetReceiveHeader(this.dalReceiveAmount, args, SessionID, LoginName, ReceiveNO);
@@ -283,7 +283,7 @@ namespace ZENROVIO.BLLSM
                 t_Bool BillVersionDone = new t_Bool();
                 t_Bool IsCompleted = new t_Bool();
                 t_Bool IsCanceled  = new t_Bool();
-                IdValue nBDBillClassID = new IdValue();
+                t_ID nBDBillClassID = new t_ID();
                 
                 DataRow drBase = (DataRow)GetRowAt(GetRows(odtBase), 0);
 
@@ -338,7 +338,7 @@ namespace ZENROVIO.BLLSM
             return BLLHelper.RaiseGetBLLObjectEvent(bllId);
         }
 
-        internal static object GetReceiveHeader(object dal, object args, LargeIdValue sessionId, t_nUser loginName, LargeIdValue receiveNo)
+        internal static object GetReceiveHeader(object dal, object args, t_BigID sessionId, t_nUser loginName, t_BigID receiveNo)
         {
             // Only a reduced header (GetHeaderFew) is fetched, and the callers read ApproveStatus,
             // BillVersionDone, BDBillClassID, IsCompleted and IsCanceled from row 0.
@@ -369,7 +369,7 @@ namespace ZENROVIO.BLLSM
             return ((DataRow)row)[(string)columnName];
         }
 
-        internal static void VerifyUpdateStatus(object bill, object args, LargeIdValue sessionId, t_nUser loginName, t_Bool billVersionDone, t_Status approveStatus, t_Bool isCompleted, t_Bool isCanceled)
+        internal static void VerifyUpdateStatus(object bill, object args, t_BigID sessionId, t_nUser loginName, t_Bool billVersionDone, t_Status approveStatus, t_Bool isCompleted, t_Bool isCanceled)
         {
             ((IBLLBDBill)bill).Bill_VerifyUpdateStatus((DALExecuteArgs)args, sessionId, loginName, billVersionDone, approveStatus, isCompleted, isCanceled);
         }

@@ -16,8 +16,8 @@ namespace ZENROVIO.BLLSM
         private sealed class DetailRowProcessor
         {
             public System.Data.DataTable DetailTable;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BillId;
-            public CYSAREX.DWPUB.BLL.LargeIdValue AutoCompleteId;
+            public CYSAREX.DWPUB.BLL.t_BigID BillId;
+            public CYSAREX.DWPUB.BLL.t_BigID AutoCompleteId;
             public BLLSMInvoiceDetail Owner;
 
             internal void ProcessDetails(ZENROVIO.DALProfile.DALExecuteArgs args)
@@ -34,7 +34,7 @@ namespace ZENROVIO.BLLSM
                         // Each row must carry a non-null InvoiceDetailID convertible to Int64; a
                         // DBNull value makes Convert.ToInt64 throw and stops the remaining rows.
                         System.Data.DataRow row = DetailTable.Rows[i];
-                        CYSAREX.DWPUB.BLL.LargeIdValue detailId = default(CYSAREX.DWPUB.BLL.LargeIdValue);
+                        CYSAREX.DWPUB.BLL.t_BigID detailId = default(CYSAREX.DWPUB.BLL.t_BigID);
                         detailId.Value = new System.Nullable<long>(System.Convert.ToInt64(row["InvoiceDetailID"]));
                         // The modify check comes before the stock reversal so a bill that can no
                         // longer be changed throws before any stock of this line is touched.
@@ -42,7 +42,7 @@ namespace ZENROVIO.BLLSM
                         Owner.mSMInvoiceDetail.UnOutStock(args, BillId, detailId);
                         // The refresh is queued with an empty first id and status 0, keyed only by
                         // the detail id.
-                        Owner.mBLLAutoFlesh.StartReFlesh(args, default(CYSAREX.DWPUB.BLL.LargeIdValue), detailId, new CYSAREX.DWPUB.BLL.t_Status(new System.Nullable<byte>((byte)0)));
+                        Owner.mBLLAutoFlesh.StartReFlesh(args, default(CYSAREX.DWPUB.BLL.t_BigID), detailId, new CYSAREX.DWPUB.BLL.t_Status(new System.Nullable<byte>((byte)0)));
                     }
                     // Auto-completion runs once after all lines, not per line, and only when every
                     // line passed; an empty table still reaches this call.
@@ -54,11 +54,11 @@ namespace ZENROVIO.BLLSM
         private sealed partial class DetailState
         {
             public CYSAREX.DWPUB.BLL.t_Bool BoolFlag1;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId1;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId2;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId1;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId2;
             public CYSAREX.DWPUB.BLL.t_nUser UserId;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId3;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId4;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId3;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId4;
             public CYSAREX.DWPUB.BLL.t_Qty Qty1;
             public CYSAREX.DWPUB.BLL.t_Qty Qty2;
             public CYSAREX.DWPUB.BLL.t_Qty Qty3;
@@ -74,8 +74,8 @@ namespace ZENROVIO.BLLSM
             public CYSAREX.DWPUB.BLL.t_Status Status1;
             public CYSAREX.DWPUB.BLL.t_Qty Qty6;
             public CYSAREX.DWPUB.BLL.t_Float Float1;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId5;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId6;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId5;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId6;
             public CYSAREX.DWPUB.BLL.t_Price Price1;
             public CYSAREX.DWPUB.BLL.t_Price Price2;
             public CYSAREX.DWPUB.BLL.t_Float Float2;
@@ -87,8 +87,8 @@ namespace ZENROVIO.BLLSM
             public CYSAREX.DWPUB.BLL.t_Amount Amount2;
             public CYSAREX.DWPUB.BLL.t_Amount Amount3;
             public CYSAREX.DWPUB.BLL.t_Price Price6;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId7;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId8;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId7;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId8;
             public CYSAREX.DWPUB.BLL.t_BigDesc BigDesc1;
             public CYSAREX.DWPUB.BLL.t_BigDesc BigDesc2;
             public CYSAREX.DWPUB.BLL.t_Bool BoolFlag3;
@@ -97,26 +97,26 @@ namespace ZENROVIO.BLLSM
             public CYSAREX.DWPUB.BLL.t_Desc Desc6;
             public CYSAREX.DWPUB.BLL.t_nDesc Desc7;
             public CYSAREX.DWPUB.BLL.t_Status Status2;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId9;
-            public CYSAREX.DWPUB.BLL.IdValue Id1;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId10;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId9;
+            public CYSAREX.DWPUB.BLL.t_ID Id1;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId10;
             public CYSAREX.DWPUB.BLL.t_nDesc Desc8;
             public System.Data.DataTable DataTable1;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId11;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId11;
             public CYSAREX.DWPUB.BLL.t_Table Table2;
             public CYSAREX.DWPUB.BLL.t_Table Table3;
             public CYSAREX.DWPUB.BLL.t_Desc Desc9;
-            public CYSAREX.DWPUB.BLL.IdValue Id2;
+            public CYSAREX.DWPUB.BLL.t_ID Id2;
             public CYSAREX.DWPUB.BLL.t_Desc Desc10;
             public CYSAREX.DWPUB.BLL.t_nDesc Desc11;
             public CYSAREX.DWPUB.BLL.t_Status Status3;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId12;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId12;
             public CYSAREX.DWPUB.BLL.t_nDesc Desc12;
             public System.Collections.Generic.Dictionary<System.Int32, System.Data.DataTable> TablesByKey;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId13;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId13;
             public System.Data.DataTable DataTable2;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId14;
-            public CYSAREX.DWPUB.BLL.LargeIdValue BigId15;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId14;
+            public CYSAREX.DWPUB.BLL.t_BigID BigId15;
             public BLLSMInvoiceDetail Owner;
         }
     }

@@ -18,19 +18,19 @@ namespace ZENROVIO.BLLSM
 {
 public partial class BLLSMInvoiceMaterialHeader :BLLObjectBase
 	{
-		private void InsertInvoiceMaterialRecords(DALExecuteArgs pDALArgs,LargeIdValue pInvoiceID,LargeIdValue pSLInvoiceID, t_nDesc pInvoiceCode, DataTable pDT,LargeIdValue pRMWHouseID,LargeIdValue pProdSchedulingID)
+		private void InsertInvoiceMaterialRecords(DALExecuteArgs pDALArgs,t_BigID pInvoiceID,t_BigID pSLInvoiceID, t_nDesc pInvoiceCode, DataTable pDT,t_BigID pRMWHouseID,t_BigID pProdSchedulingID)
 		{
       string STDesc = string.Format("由型材销售订单的生产订单[{0}][{1}]磅码确认生成.",pInvoiceCode.Value,pSLInvoiceID.Value);
 			//mainBillHeader
 			
-			LargeIdValue billHeader = default(LargeIdValue);
+			t_BigID billHeader = default(t_BigID);
  			// The bill date comes from this machine's local clock.
  			t_DTSmall pServerDT = new t_DTSmall(DateTime.Now);
 
       mIMStockBillHeader.IMStockBillHeader_Insert(pDALArgs,ref billHeader,pRMWHouseID,
-                  new IdValue(121),default(LargeIdValue),default(LargeIdValue),default(LargeIdValue),new t_nDesc(STDesc),default(LargeIdValue),new t_nUser(""), default(LargeIdValue),
-                  new t_nUser(""), default(LargeIdValue),new t_nUser(""),default(LargeIdValue),default(t_Status),default(t_Status),new t_nDesc(""),
-                  default(LargeIdValue),new t_nDesc(""),new t_nDesc(""),new t_Status((byte)1), default(t_nDesc),default(LargeIdValue),
+                  new t_ID(121),default(t_BigID),default(t_BigID),default(t_BigID),new t_nDesc(STDesc),default(t_BigID),new t_nUser(""), default(t_BigID),
+                  new t_nUser(""), default(t_BigID),new t_nUser(""),default(t_BigID),default(t_Status),default(t_Status),new t_nDesc(""),
+                  default(t_BigID),new t_nDesc(""),new t_nDesc(""),new t_Status((byte)1), default(t_nDesc),default(t_BigID),
                   new t_Status((byte)0), pServerDT, new t_nDesc(""), default(t_Qty) ,default(t_Status));
 
 			int index = -1;
@@ -53,16 +53,16 @@ public partial class BLLSMInvoiceMaterialHeader :BLLObjectBase
 				}
 
         // One detail id variable is passed by ref to both inserts of the row.
-        LargeIdValue pStockBillDetailID = default(LargeIdValue);
-				LargeIdValue pInvoiceDetailID = new LargeIdValue(dr["InvoiceDetailID"]);
+        t_BigID pStockBillDetailID = default(t_BigID);
+				t_BigID pInvoiceDetailID = new t_BigID(dr["InvoiceDetailID"]);
 
 				//A料
-				LargeIdValue pAItemID = new LargeIdValue(dr["ChildAItemNCodeID"]);
+				t_BigID pAItemID = new t_BigID(dr["ChildAItemNCodeID"]);
 				t_Qty pAItemAttrib1 = new t_Qty(dr["ItemAttrib1"]);
 				t_nDesc pAItemColor = new t_nDesc(dr["ChildAItemColor"]);
 				t_Qty pASndQty = new t_Qty(dr["SndInvoiceQty"]);
-				IdValue pAUOMID = new IdValue(dr["UOMID"]);
-				IdValue pASndUOMID = new IdValue(dr["SndUOMID"]);
+				t_ID pAUOMID = new t_ID(dr["UOMID"]);
+				t_ID pASndUOMID = new t_ID(dr["SndUOMID"]);
 				// Rate is ItemAttrib1 / 1000 times the secondary UOM rate. A null ItemAttrib1
 				// gives rate 0 and a null UOM rate counts as 1. For example, 6000 / 1000 * 2.5 =
 				// 15, so a secondary quantity of 10 gives a quantity of 150.
@@ -76,12 +76,12 @@ public partial class BLLSMInvoiceMaterialHeader :BLLObjectBase
 				t_Qty pBilletThickness = new t_Qty(dr["AWallThickness"]);
 
 				//B料
-				LargeIdValue pBItemID = new LargeIdValue(dr["ChildBItemNCodeID"]);
+				t_BigID pBItemID = new t_BigID(dr["ChildBItemNCodeID"]);
 				t_Qty pBItemAttrib1 = new t_Qty(dr["ItemAttrib1"]);
 				t_nDesc pBItemColor = new t_nDesc(dr["ChildBItemColor"]);
 				t_Qty pBSndQty = new t_Qty(dr["SndInvoiceQty"]);
-				IdValue pBUOMID = new IdValue(dr["UOMID"]);
-				IdValue pBSndUOMID = new IdValue(dr["SndUOMID"]);
+				t_ID pBUOMID = new t_ID(dr["UOMID"]);
+				t_ID pBSndUOMID = new t_ID(dr["SndUOMID"]);
 				t_Float pBRate = new t_Float(Convert.ToDecimal(dr["ItemAttrib1"] == DBNull.Value ? (object)0 : dr["ItemAttrib1"]) / 1000m
 					* Convert.ToDecimal(dr["BItemSndUOMRate"] == DBNull.Value ? (object)1 : dr["BItemSndUOMRate"]));
 				t_Qty pBQty = new t_Qty(pBRate.Value * pBSndQty.Value);
@@ -107,10 +107,10 @@ public partial class BLLSMInvoiceMaterialHeader :BLLObjectBase
 					mStockBillDetail.IMStockBillDetail_Insert(pDALArgs,ref pStockBillDetailID,billHeader,pRMWHouseID,pProdSchedulingID,pAItemID,
 						pAItemAttrib1,default(t_Qty),default(t_Qty),pAItemColor,default(t_nDesc),default(t_nDesc),pAUOMID,
 						pAQty,pAQty,pASndUOMID,pARate,pASndQty,pASndQty,default(t_Status),new t_Price(0m),pAPrice,new t_Price(0m),new t_Price(0m),
-						pAAmount,new t_Amount(0m),new t_nDesc(""),default(LargeIdValue),default(LargeIdValue),new t_nDesc(""),default(t_Bool),new t_Bool((byte)1),
-						pAUOMID,pAQty,default(t_Status),default(t_Price),default(t_Amount),new IdValue(index),pBilletThickness,
+						pAAmount,new t_Amount(0m),new t_nDesc(""),default(t_BigID),default(t_BigID),new t_nDesc(""),default(t_Bool),new t_Bool((byte)1),
+						pAUOMID,pAQty,default(t_Status),default(t_Price),default(t_Amount),new t_ID(index),pBilletThickness,
 						default(t_Amount),default(t_Qty),default(t_Qty),default(t_nDesc),default(t_Qty),default(t_Price),default(t_Amount),
-						pInvoiceDetailID,pSLInvoiceID,default(LargeIdValue),default(LargeIdValue),default(LargeIdValue),default(LargeIdValue));
+						pInvoiceDetailID,pSLInvoiceID,default(t_BigID),default(t_BigID),default(t_BigID),default(t_BigID));
 				}
 
 				index++;
@@ -120,10 +120,10 @@ public partial class BLLSMInvoiceMaterialHeader :BLLObjectBase
 					mStockBillDetail.IMStockBillDetail_Insert(pDALArgs,ref pStockBillDetailID,billHeader,pRMWHouseID,pProdSchedulingID,pBItemID,
 						pBItemAttrib1,default(t_Qty),default(t_Qty),pBItemColor,default(t_nDesc),default(t_nDesc),pBUOMID,
 						pBQty,pBQty,pBSndUOMID,pBRate,pBSndQty,pBSndQty,default(t_Status),new t_Price(0m),pBPrice,new t_Price(0m),new t_Price(0m),
-						pBAmount,new t_Amount(0m),new t_nDesc(""),default(LargeIdValue),default(LargeIdValue),new t_nDesc(""),default(t_Bool),new t_Bool((byte)1),
-						pBUOMID,pBQty,default(t_Status),default(t_Price),default(t_Amount),new IdValue(index),pBilletThickness2,
+						pBAmount,new t_Amount(0m),new t_nDesc(""),default(t_BigID),default(t_BigID),new t_nDesc(""),default(t_Bool),new t_Bool((byte)1),
+						pBUOMID,pBQty,default(t_Status),default(t_Price),default(t_Amount),new t_ID(index),pBilletThickness2,
 						default(t_Amount),default(t_Qty),default(t_Qty),default(t_nDesc),default(t_Qty),default(t_Price),default(t_Amount),
-						pInvoiceDetailID,pSLInvoiceID,default(LargeIdValue),default(LargeIdValue),default(LargeIdValue),default(LargeIdValue));
+						pInvoiceDetailID,pSLInvoiceID,default(t_BigID),default(t_BigID),default(t_BigID),default(t_BigID));
 				}
 			}
 			}
@@ -139,7 +139,7 @@ public partial class BLLSMInvoiceMaterialHeader :BLLObjectBase
 			//提交、审核出库单并使其生效
 			SubmitStockBill(mIMStockBillHeader,pDALArgs,billHeader);
 			ApproveStockBill(mIMStockBillHeader,pDALArgs,billHeader);
-			TakeStockBillEffect(mIMStockBillHeader,pDALArgs,billHeader,new IdValue(1),new t_Bool((byte)1));
+			TakeStockBillEffect(mIMStockBillHeader,pDALArgs,billHeader,new t_ID(1),new t_Bool((byte)1));
 		}
 
 	}

@@ -15,7 +15,7 @@ namespace ZENROVIO.BLLSM
         /// 判断订单是否应该自动完成
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void BillAutoComplete(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue InvoiceNo)
+        public void BillAutoComplete(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID InvoiceNo)
         {
             /* Method Body */
             t_Bool IsAutoComplete;

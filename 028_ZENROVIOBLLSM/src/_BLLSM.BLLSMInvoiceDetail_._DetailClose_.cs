@@ -17,11 +17,11 @@ namespace ZENROVIO.BLLSM
         /// 生产单关闭
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void DetailClose(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue InvoiceDetailID , t_nDesc CloseReason , t_nUser ClosedBy , t_Amount CloseAdjustAmount)
+        public void DetailClose(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID InvoiceDetailID , t_nDesc CloseReason , t_nUser ClosedBy , t_Amount CloseAdjustAmount)
         {
             /* Method Body */
             DataTable DT = (System.Data.DataTable)(QueryInvoiceDetailsByIds(mSMInvoiceDetail , args , 
-                        default(LargeIdValue) , 
+                        default(t_BigID) , 
                         InvoiceDetailID));
             // An unknown detail ID returns silently instead of throwing.
             if (DT.Rows.Count <= 0)
@@ -31,7 +31,7 @@ namespace ZENROVIO.BLLSM
             DataRow R = ((DataRow)(DT.Rows[0]));
             // Permission level 4 is required to close; DetailUnClose asks for 5.
             VerifyCustomerPermission(mSBPermissionCustomerData , args , new t_nUser(((string)GetLoginName(args))) , 
-                        new LargeIdValue(R["CustomerNCodeID"]) , 
+                        new t_BigID(R["CustomerNCodeID"]) , 
                         new t_Status(new System.Nullable<byte>((byte)4)));
             t_Bool IsClosed = default(t_Bool);
             if ((R["IsClosed"]) != System.DBNull.Value)
@@ -58,11 +58,11 @@ namespace ZENROVIO.BLLSM
         /// 生产单取消关闭
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void DetailUnClose(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue InvoiceDetailID , t_nDesc CloseReason , t_nUser ClosedBy)
+        public void DetailUnClose(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID InvoiceDetailID , t_nDesc CloseReason , t_nUser ClosedBy)
         {
             /* Method Body */
             DataTable DT = (System.Data.DataTable)(QueryInvoiceDetailsByIds(mSMInvoiceDetail , args , 
-                        default(LargeIdValue) , 
+                        default(t_BigID) , 
                         InvoiceDetailID));
             if (DT.Rows.Count <= 0)
             {
@@ -71,7 +71,7 @@ namespace ZENROVIO.BLLSM
             DataRow R = ((DataRow)(DT.Rows[0]));
             // Reopening asks for permission level 5, not the level 4 used by DetailClose.
             VerifyCustomerPermission(mSBPermissionCustomerData , args , new t_nUser(((string)GetLoginName(args))) , 
-                        new LargeIdValue(R["CustomerNCodeID"]) , 
+                        new t_BigID(R["CustomerNCodeID"]) , 
                         new t_Status(new System.Nullable<byte>((byte)5)));
             t_Bool IsClosed = default(t_Bool);
             if ((R["IsClosed"]) != System.DBNull.Value)

@@ -15,7 +15,7 @@ namespace ZENROVIO.BLLSM
         /// 商业订单EX修订
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void EXInvoiceDetailModify(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue InvoiceDetailID , t_nDesc FieldName , t_nDesc FieldValue)
+        public void EXInvoiceDetailModify(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID InvoiceDetailID , t_nDesc FieldName , t_nDesc FieldValue)
         {
             /* Method Body */
             InvokeModifyExInvoiceDetail(this.mSMInvoiceDetail , args , InvoiceDetailID , FieldName , FieldValue);

@@ -17,7 +17,7 @@ namespace ZENROVIO.BLLSM
         /// 验证车库门参数值是否与BOM中的参数值不一致
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool ValidateBOMDoorParm(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue BOMHeaderID , t_nDesc ParmCodes , t_nDesc ParmValues , System.Data.DataTable DTParm , t_Status Status)
+        private bool ValidateBOMDoorParm(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID BOMHeaderID , t_nDesc ParmCodes , t_nDesc ParmValues , System.Data.DataTable DTParm , t_Status Status)
         {
             /* Method Body */
             bool IsDifferent = false;

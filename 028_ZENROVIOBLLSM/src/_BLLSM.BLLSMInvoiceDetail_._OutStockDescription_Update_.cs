@@ -15,7 +15,7 @@ namespace ZENROVIO.BLLSM
         /// 发货抓取-明细-备注
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void OutStockDescription_Update(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue SessionID , t_nUser LoginName , LargeIdValue InvoiceDetailID , t_nDesc OutStockDescription)
+        public void OutStockDescription_Update(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID SessionID , t_nUser LoginName , t_BigID InvoiceDetailID , t_nDesc OutStockDescription)
         {
             /* Method Body */
             InvokeUpdateOutStockDescription(this.mSMInvoiceDetail , args , SessionID , LoginName , InvoiceDetailID , 
@@ -25,7 +25,7 @@ namespace ZENROVIO.BLLSM
         /// 发货抓取-明细-取消全部本次发货
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void CancelAllOutStock(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue InvoiceDetailID)
+        public void CancelAllOutStock(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID InvoiceDetailID)
         {
             /* Method Body */
             InvokeCancelAllOutStock(this.mSMInvoiceDetail , args , InvoiceDetailID);

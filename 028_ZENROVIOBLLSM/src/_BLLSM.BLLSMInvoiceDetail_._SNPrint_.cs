@@ -19,14 +19,14 @@ namespace ZENROVIO.BLLSM
         public void SNPrint(ZENROVIO.DALProfile.DALExecuteArgs args , t_Table DTDetail)
         {
             /* Method Body */
-            LargeIdValue InvoiceDetailID = default(LargeIdValue);
+            t_BigID InvoiceDetailID = default(t_BigID);
             // The using block disposes the caller's DataTable, so DTDetail.Value must not be used
             // after this call.
             using (DataTable DT = DTDetail.Value)
             {
                 foreach (DataRow r in DT.Rows)
                 {
-                    // One LargeIdValue is reused for every row; each row overwrites it before the
+                    // One t_BigID is reused for every row; each row overwrites it before the
                     // print call.
                     InvoiceDetailID.SetValueWithObject(r["InvoiceDetailID"]);
                     InvokePrintSn(this.mSMInvoiceDetail , args , InvoiceDetailID);

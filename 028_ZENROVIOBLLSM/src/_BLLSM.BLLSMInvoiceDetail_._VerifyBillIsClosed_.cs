@@ -17,11 +17,11 @@ namespace ZENROVIO.BLLSM
         /// 验证生产单是否已关闭
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void VerifyBillIsClosed(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue InvoiceDetailID)
+        public void VerifyBillIsClosed(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID InvoiceDetailID)
         {
             /* Method Body */
             DataTable DT = (System.Data.DataTable)(QueryInvoiceDetailsByIds(mSMInvoiceDetail , args , 
-                        default(LargeIdValue) , 
+                        default(t_BigID) , 
                         InvoiceDetailID));
             // A missing detail passes the check rather than blocking the caller.
             if (DT.Rows.Count <= 0)

@@ -17,7 +17,7 @@ namespace ZENROVIO.BLLSM
         /// 验证单据正在审核
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void VerifyBillIsVersionDone(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue InvoiceNo)
+        public void VerifyBillIsVersionDone(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID InvoiceNo)
         {
             /* Method Body */
             t_Status BillVersionDone1 = default(t_Status);

@@ -16,7 +16,7 @@ namespace ZENROVIO.BLLSM
         /// 验证产品编码是否已禁用
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void VerifyNCodeIsForbid(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue NCodeItemID)
+        public void VerifyNCodeIsForbid(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID NCodeItemID)
         {
             /* Method Body */
             t_Bool IsForbid = default(t_Bool);

@@ -192,7 +192,7 @@ namespace ZENROVIO.BLLSN
         private sealed class InvoiceSNScope
         {
             public t_BigID BigIdValue;
-            public t_ID IdValue;
+            public t_ID t_ID;
             public BLLInvoiceSN Owner;
         }
     }

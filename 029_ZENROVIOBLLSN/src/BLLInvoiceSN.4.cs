@@ -48,7 +48,7 @@ namespace ZENROVIO.BLLSN
 
                 // Zero takes the per-round numbering branch; any other value numbers all rounds in
                 // one continuous sequence.
-                if (this.Scope.IdValue.Value == 0)
+                if (this.Scope.t_ID.Value == 0)
                 {
                     //每一轮按件数生成,序号从1开始
                     while (this.RemainingCount > 0)

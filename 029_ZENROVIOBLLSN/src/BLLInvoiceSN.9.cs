@@ -4,7 +4,7 @@ using ZENROVIO.BLLCommon;
 using ZENROVIO.IBLLSN;
 using ZENROVIO.IDALSN;
 using ZENROVIO.DALProfile;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 
 namespace ZENROVIO.BLLSN
 {

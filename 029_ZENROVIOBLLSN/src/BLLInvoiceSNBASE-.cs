@@ -162,7 +162,7 @@ namespace ZENROVIO.BLLSN
 			InvoiceSNScope scope = new InvoiceSNScope();
 			scope.Owner = this;
 			scope.BigIdValue = InvoiceDetailID;
-			scope.IdValue = TSSNBuildRule;
+			scope.t_ID = TSSNBuildRule;
 			// Nothing is generated when codes already exist for this order line, and the method
 			// returns silently.
 			if (this.mInvoiceSN.VerifyIsGenSnCode(args, scope.BigIdValue))

@@ -6,10 +6,10 @@ using ZENROVIO.IDALWP;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.Setting;
 using ZENROVIO.DALFactoryWP;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 using ZENROVIO.IBLL;
 using ZENROVIO.IBLLWP;
-using TS.DWPUB.BLL.Data;
+using CYSAREX.DWPUB.BLL.Data;
 using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
 

@@ -1,6 +1,6 @@
 using ZENROVIO.BLLCommon;
 using ZENROVIO.DALProfile;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 
 namespace ZENROVIO.BLLWP
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Data;
 using ZENROVIO.DALProfile;
-using TS.DWPUB.BLL;
-using TS.DWPUB.Contants;
+using CYSAREX.DWPUB.BLL;
+using CYSAREX.DWPUB.Contants;
 using ZENROVIO.DALFactoryMM;
 using ZENROVIO.IDALWP;
 using ZENROVIO.DALFactoryWP;

@@ -1,8 +1,8 @@
 using ZENROVIO.BLLCommon;
 using ZENROVIO.DALFactoryWP;
 using ZENROVIO.DALProfile;
-using TS.DWPUB.Contants;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.Contants;
+using CYSAREX.DWPUB.BLL;
 using ZENROVIO.IDALWP;
 namespace ZENROVIO.BLLWP
 {

@@ -3,9 +3,9 @@ using ZENROVIO.DbWork;
 using ZENROVIO.IDALWP;
 using ZENROVIO.DALFactoryWP;
 using ZENROVIO.DALProfile;
-using TS.DWPUB.Contants;
+using CYSAREX.DWPUB.Contants;
 using ZENROVIO.IBLLWP;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 
 namespace ZENROVIO.BLLWP
 {

@@ -1,6 +1,6 @@
 using System.Data;
 using System.Data.SqlClient;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 using ZENROVIO.DALProfile;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.IDALSM;
@@ -20,7 +20,7 @@ namespace InvoiceCompletion
 		/// <param name="args">DALExecuteArgs，操作参数</param>
 		/// <param name="InvoiceNo">出货单单号</param>
 		/// <param name="IsCompleted">是否已完成</param>
-		public static void RefreshInvoiceCompletion(object args, LargeIdValue InvoiceNo, out t_Bool IsCompleted)
+		public static void RefreshInvoiceCompletion(object args, t_BigID InvoiceNo, out t_Bool IsCompleted)
 		{
 			// Starts at 0 so the out value is already "not completed" before the query runs; the
 			// same object is then bound as the output parameter.

@@ -1,5 +1,5 @@
 using ZENROVIO.DALProfile;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.IDALSM;
 using ZENROVIO.IDALBD;
@@ -16,12 +16,12 @@ namespace ZENROVIO.BLLSM.RegisterControl
         /// </summary>
         /// <param name="args">DALExecuteArgs，操作参数</param>
         /// <param name="eCurrentActionType">CurrentActionType</param>
-        /// <param name="InvoiceNo">LargeIdValue，出货单单号</param>
-        /// <param name="InvoiceDetailID">LargeIdValue，出货单明细ID</param>
+        /// <param name="InvoiceNo">t_BigID，出货单单号</param>
+        /// <param name="InvoiceDetailID">t_BigID，出货单明细ID</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void OrderFollowAction(ZENROVIO.DALProfile.DALExecuteArgs args,
             CurrentActionType eCurrentActionType,
-            LargeIdValue InvoiceNo, LargeIdValue InvoiceDetailID)
+            t_BigID InvoiceNo, t_BigID InvoiceDetailID)
         {
             // Tracking is only updated when DisplaySMSL is on and DisplaySMBZ is off; in every
             // other case all action types are ignored.

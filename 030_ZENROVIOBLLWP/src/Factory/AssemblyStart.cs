@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 using ZENROVIO.BLLCommon;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 using System.IO;
 
 namespace ZENROVIO.BLLWP.Factory

@@ -69,7 +69,7 @@ namespace ZENROVIO.BLLIM
             , t_nDesc ItemAttrib6Filter
             , t_nDesc MeterialSeriesNCodeNameFilter
             , t_nDesc ItemModelFilter
-            , BigId WarehouseNCodeID)
+            , t_BigID WarehouseNCodeID)
         {
             // The balance query is served by GetMMItemCompany. Its result is returned to the
             // caller through args.SelectResult, not a return value.
@@ -98,8 +98,8 @@ namespace ZENROVIO.BLLIM
         }
 
         public void IMBalWarehouse_Delete(DALExecuteArgs args
-            , BigId WarehouseNCodeID
-            , BigId ItemNCodeID
+            , t_BigID WarehouseNCodeID
+            , t_BigID ItemNCodeID
             , t_Qty ItemAttrib1
             , t_Qty ItemAttrib2
             , t_Qty ItemAttrib3
@@ -197,7 +197,7 @@ namespace ZENROVIO.BLLIM
         }
 
         public void Hidden(DALExecuteArgs args
-            , BigId ItemNCodeID
+            , t_BigID ItemNCodeID
             , t_Status ItemType
             , t_Qty ItemAttrib1
             , t_Qty ItemAttrib2
@@ -224,7 +224,7 @@ namespace ZENROVIO.BLLIM
         }
 
         public void unHidden(DALExecuteArgs args
-            , BigId ItemNCodeID
+            , t_BigID ItemNCodeID
             , t_Status ItemType
             , t_Qty ItemAttrib1
             , t_Qty ItemAttrib2

@@ -60,8 +60,8 @@ namespace ZENROVIO.BLLIM
 		/// 获取当前的会计年、月、期间, 及会计年月的日期范围
 		/// </summary>
 		/// <param name="Model">1-总账模块, 2-应收应付模块, 3-进销存模块</param>
-		public void GetCurrent(DALExecuteArgs args,  BigId SessionID,  t_Status Model, 
-			out Id FiscalYearID,  out Id FiscalPeriodID,  out Id FiscalYear, 
+		public void GetCurrent(DALExecuteArgs args,  t_BigID SessionID,  t_Status Model, 
+			out t_ID FiscalYearID,  out t_ID FiscalPeriodID,  out t_ID FiscalYear, 
 		    out t_Status FiscalPeriod, out t_DTSmall DateFrom,  out t_DTSmall DateTo, out t_DTSmall LessThanDate)
 		{
 			// C# requires out parameters to be assigned before they are passed as ref, so each one
@@ -78,8 +78,8 @@ namespace ZENROVIO.BLLIM
 			mFDFiscalPeriod.GetCurrent(args, SessionID, Model, ref FiscalYearID, ref FiscalPeriodID, ref FiscalYear, ref FiscalPeriod, ref DateFrom, ref DateTo, ref LessThanDate);
 		}
 
-		public void GetByDate(DALExecuteArgs args,  BigId SessionID, 
-			out Id FiscalYearID,  out Id FiscalPeriodID,  out Id FiscalYear, 
+		public void GetByDate(DALExecuteArgs args,  t_BigID SessionID, 
+			out t_ID FiscalYearID,  out t_ID FiscalPeriodID,  out t_ID FiscalYear, 
 			out t_Status FiscalPeriod, t_DTSmall Date)
 		{
 			FiscalYearID = null;
@@ -94,8 +94,8 @@ namespace ZENROVIO.BLLIM
 		/// <summary>
 		/// 关帐
 		/// </summary>
-		public void PeriodClose(DALExecuteArgs args,  BigId SessionID,  Id FiscalPeriodID,
-			out Id FiscalPeriodID_new,  out t_Status FiscalPeriod_new,  out Id FiscalYear_new)
+		public void PeriodClose(DALExecuteArgs args,  t_BigID SessionID,  t_ID FiscalPeriodID,
+			out t_ID FiscalPeriodID_new,  out t_Status FiscalPeriod_new,  out t_ID FiscalYear_new)
 		{
 			FiscalPeriodID_new = null;
 			FiscalPeriod_new = null;
@@ -109,8 +109,8 @@ namespace ZENROVIO.BLLIM
 		/// <summary>
 		/// 反关帐(反初始化)
 		/// </summary>
-		public void PeriodUnClose(DALExecuteArgs args,  BigId SessionID,  Id FiscalPeriodID,
-			out Id FiscalPeriodID_new,  out t_Status FiscalPeriod_new,  out Id FiscalYear_new)
+		public void PeriodUnClose(DALExecuteArgs args,  t_BigID SessionID,  t_ID FiscalPeriodID,
+			out t_ID FiscalPeriodID_new,  out t_Status FiscalPeriod_new,  out t_ID FiscalYear_new)
 		{
 			FiscalPeriodID_new = null;
 			FiscalPeriod_new = null;
@@ -134,8 +134,8 @@ namespace ZENROVIO.BLLIM
 		/// <param name="PeriodFromType">是否初始化期间</param>
 		/// <param name="PeriodToType">会计年月的状态</param>
 		/// <param name="PeriodStatusIM">进销存模块当前会计年月的状态</param>
-		public void GetDateRange(DALExecuteArgs args, BigId SessionID,  Id FiscalYearFrom,  t_Status FiscalPeriodFrom,
-			 Id FiscalYearTo,  t_Status FiscalPeriodTo,
+		public void GetDateRange(DALExecuteArgs args, t_BigID SessionID,  t_ID FiscalYearFrom,  t_Status FiscalPeriodFrom,
+			 t_ID FiscalYearTo,  t_Status FiscalPeriodTo,
 			out t_DTSmall DateFrom,  out t_DTSmall DateTo,  out t_DTSmall LessThanDate,
 			out t_Status PeriodFromType,  out t_Status PeriodToType, out t_Status PeriodStatusIM)
 		{
@@ -154,7 +154,7 @@ namespace ZENROVIO.BLLIM
 		/// <summary>
 		/// 验证当前会计月是否为本月
 		/// </summary>
-		public void ValidateStatus(DALExecuteArgs args, BigId SessionID, Id FiscalYear, t_Status FiscalPeriod,
+		public void ValidateStatus(DALExecuteArgs args, t_BigID SessionID, t_ID FiscalYear, t_Status FiscalPeriod,
 			out t_Bool IsStartPeriod, out t_Status PeriodStatusIM, out t_Status PeriodStatusIM_Last)
 		{
 			IsStartPeriod = null;

@@ -46,7 +46,7 @@ namespace ZENROVIO.BLLIM
 
 		/*</Function>*/
 		#region 仓库
-		public void BLLIMLocation_Insert(DALExecuteArgs args, out BigId NCodeItemID, Id NCodeClassID, ref t_NumCode NCode, t_nDesc NCodeName, t_nDesc Description, BigId WarehouseItemID)
+		public void BLLIMLocation_Insert(DALExecuteArgs args, out t_BigID NCodeItemID, t_ID NCodeClassID, ref t_NumCode NCode, t_nDesc NCodeName, t_nDesc Description, t_BigID WarehouseItemID)
 		{
 			// When no class ID is given, it defaults to 5, and Update applies the same default so
 			// both paths store the same class.
@@ -58,7 +58,7 @@ namespace ZENROVIO.BLLIM
 		}
 		/*</Function>*/
 		/*<Function Num="12" Desc="Update">*/
-		public void BLLIMLocation_Update(DALExecuteArgs args, BigId NCodeItemID, Id NCodeClassID, ref t_NumCode NCode, t_nDesc NCodeName, t_nDesc Description)
+		public void BLLIMLocation_Update(DALExecuteArgs args, t_BigID NCodeItemID, t_ID NCodeClassID, ref t_NumCode NCode, t_nDesc NCodeName, t_nDesc Description)
 		{
 			if (!NCodeClassID.Value.HasValue) NCodeClassID.SetValueWithObject(5);
 			Description.IsNullToEmpty();
@@ -66,7 +66,7 @@ namespace ZENROVIO.BLLIM
 		}
 		/*</Function>*/
 		/*<Function Num="13" Desc="Delete">*/
-		public void BLLIMLocation_Delete(DALExecuteArgs args, BigId NCodeItemID)
+		public void BLLIMLocation_Delete(DALExecuteArgs args, t_BigID NCodeItemID)
 		{
 			// The check runs before the delete, so a location that fails it is never deleted.
 			ucIMLocation.DALIMLocation_VerifyBeforeDelete(args, NCodeItemID);

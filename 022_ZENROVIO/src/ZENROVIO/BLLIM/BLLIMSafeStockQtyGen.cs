@@ -54,7 +54,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         private struct StockKey
         {
-            public BigId ItemCode;
+            public t_BigID ItemCode;
             public t_Qty Attrib1;
             public t_Qty Attrib2;
             public t_Qty Attrib3;
@@ -67,14 +67,14 @@ namespace ZENROVIO.BLLIM
         /// 计算安全库存数量
         /// </summary>
         public void Get(DALExecuteArgs args,
-        BigId ItemPropertyNCodeID01,
+        t_BigID ItemPropertyNCodeID01,
         t_Status StuffStyle,
         t_Status CalSafeQtyType,
         t_Bool IsUseBeforeMonth,
-        Id BeforeMonths,
+        t_ID BeforeMonths,
         t_Float BeforeMonthRate,
             t_Bool IsUseSameMonth,
-        Id SameMonths,
+        t_ID SameMonths,
         t_Float SameMonthRate,
         t_Qty FactitiousSafetyFactor
         )
@@ -394,7 +394,7 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 按期间领料合计计算每日平均领料量
         /// </summary>
-        private void CalcAverageQty(DALExecuteArgs args, BigId ItemPropertyNCodeID01, t_Status StuffStyle,
+        private void CalcAverageQty(DALExecuteArgs args, t_BigID ItemPropertyNCodeID01, t_Status StuffStyle,
             DateTime ldtStartTime, DateTime ldtEndTime,
             ref DataTable dt, ref Dictionary<StockKey, DataRow> dict,
             List<string> strArrQry, decimal lrRate, bool lpUseBeforeMonth)
@@ -423,7 +423,7 @@ namespace ZENROVIO.BLLIM
                         srSSPureQty = srSSPureQty / days;
                         srSndSSPureQty = srSndSSPureQty / days;
 
-                        BigId diItemNCodeID = new BigId(psItemNCodeID);
+                        t_BigID diItemNCodeID = new t_BigID(psItemNCodeID);
                         t_Qty diItemAttrib1 = default(t_Qty);
                         t_Qty diItemAttrib2 = default(t_Qty);
                         t_Qty diItemAttrib3 = default(t_Qty);
@@ -543,7 +543,7 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 按每日领料量计算领料标准差
         /// </summary>
-        private void CalcDeviationQty(DALExecuteArgs args, BigId ItemPropertyNCodeID01, t_Status StuffStyle,
+        private void CalcDeviationQty(DALExecuteArgs args, t_BigID ItemPropertyNCodeID01, t_Status StuffStyle,
             DateTime ldtStartTime, DateTime ldtEndTime,
             ref DataTable dt, ref Dictionary<StockKey, DataRow> dict,
             List<string> strArrQry, decimal lrRate, bool lpUseBeforeMonth)
@@ -570,7 +570,7 @@ namespace ZENROVIO.BLLIM
                         srSSPureQty = srSSPureQty / days;
                         srSndSSPureQty = srSndSSPureQty / days;
 
-                        BigId diItemNCodeID = new BigId(psItemNCodeID);
+                        t_BigID diItemNCodeID = new t_BigID(psItemNCodeID);
                         t_Qty diItemAttrib1 = default(t_Qty);
                         t_Qty diItemAttrib2 = default(t_Qty);
                         t_Qty diItemAttrib3 = default(t_Qty);
@@ -789,8 +789,8 @@ namespace ZENROVIO.BLLIM
         /// 修改安全库存数量
         /// </summary>
         public void Update(DALExecuteArgs args,
-            BigId SessionID,
-            BigId ItemNCodeID,
+            t_BigID SessionID,
+            t_BigID ItemNCodeID,
             t_Qty ItemAttrib1,
             t_Qty ItemAttrib2,
             t_Qty ItemAttrib3,

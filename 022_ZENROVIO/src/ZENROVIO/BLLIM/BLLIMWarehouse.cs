@@ -63,19 +63,19 @@ namespace ZENROVIO.BLLIM
         /// <param name="WarehouseItemType">仓库物料类型</param>
         /// <param name="WarehouseType">仓库类型</param>
         /// <param name="Description">备注</param>
-        public void BLLIMWarehouse_Insert(DALExecuteArgs args, out BigId NCodeItemID, Id NCodeClassID, ref t_NumCode NCode, t_nDesc NCodeName,t_Status WarehouseItemType, t_Status WarehouseType, t_nDesc Description)
+        public void BLLIMWarehouse_Insert(DALExecuteArgs args, out t_BigID NCodeItemID, t_ID NCodeClassID, ref t_NumCode NCode, t_nDesc NCodeName,t_Status WarehouseItemType, t_Status WarehouseType, t_nDesc Description)
         {
             // The out ID and code are set only after the transaction commits; if it throws, the
             // caller keeps these empty values.
-            NCodeItemID = new BigId();
-            BigId warehouseID = new BigId();
+            NCodeItemID = new t_BigID();
+            t_BigID warehouseID = new t_BigID();
             NCode = new t_NumCode();
             t_NumCode warehouseCode = new t_NumCode();
             WarehouseType.IsNullToZero();
             // The default location is named after the warehouse name, trimmed, with the location
             // suffix appended.
             t_nDesc locationName = new t_nDesc(NCodeName.Value.ToString().Trim() + "仓位");
-            BigId locationID = new BigId();
+            t_BigID locationID = new t_BigID();
             t_NumCode locationcode = new t_NumCode();
 
             // Warehouse insert, location insert and default-location link run in one transaction,
@@ -85,11 +85,11 @@ namespace ZENROVIO.BLLIM
                    {
                        // The passed NCodeClassID and NCode are not used; class 4 is fixed for
                        // warehouses and the code comes back from the insert.
-                       m_Warehouse.DALIMWarehouse_Insert(TransArgs, ref warehouseID, new Id(4), ref warehouseCode,
+                       m_Warehouse.DALIMWarehouse_Insert(TransArgs, ref warehouseID, new t_ID(4), ref warehouseCode,
                             NCodeName, WarehouseItemType, WarehouseType, Description);
                        // The location needs the warehouse ID produced by the previous insert, so
                        // the order of these two calls cannot change.
-                       m_Location.DALIMLocation_Insert(TransArgs, ref locationID, new Id(5), ref locationcode,
+                       m_Location.DALIMLocation_Insert(TransArgs, ref locationID, new t_ID(5), ref locationcode,
                                   locationName, Description, warehouseID);
                        // Links the new location as the warehouse default; it must come after both
                        // inserts because it needs both IDs.
@@ -115,7 +115,7 @@ namespace ZENROVIO.BLLIM
         /// <param name="WarehouseItemType">仓库物料类型</param>
         /// <param name="WarehouseType">仓库类型</param>
         /// <param name="Description">备注</param>
-        public void BLLIMWarehouse_Update(DALExecuteArgs args, BigId NCodeItemID, Id NCodeClassID, ref t_NumCode NCode, t_nDesc NCodeName, BigId DefaultLocationNCodeID, t_Status WarehouseItemType, t_Status WarehouseType, t_nDesc Description)
+        public void BLLIMWarehouse_Update(DALExecuteArgs args, t_BigID NCodeItemID, t_ID NCodeClassID, ref t_NumCode NCode, t_nDesc NCodeName, t_BigID DefaultLocationNCodeID, t_Status WarehouseItemType, t_Status WarehouseType, t_nDesc Description)
         {
             //如果该仓库是系统默认的，则不能修改
             if (m_Warehouse.DALIMWarehouse_VerifyIFSystemDefault(args, NCodeItemID))
@@ -134,7 +134,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         /// <param name="args">执行库参数</param>
         /// <param name="NCodeItemID">仓库ID</param>
-        public void BLLIMWarehouse_Delete(ZENROVIO.DALProfile.DALExecuteArgs args, BigId NCodeItemID)
+        public void BLLIMWarehouse_Delete(ZENROVIO.DALProfile.DALExecuteArgs args, t_BigID NCodeItemID)
         {
             //如果该仓库是系统默认的，则不能删除
             if (m_Warehouse.DALIMWarehouse_VerifyIFSystemDefault(args, NCodeItemID))

@@ -67,13 +67,13 @@ namespace ZENROVIO.BLLIM
         public void GetPMCData
         (
             DALExecuteArgs args,
-            BigId ClientPMCStockVersion,
-            BigId ClientPMCSMBillVersion,
-            BigId ClientPMCPurchseVersion,
+            t_BigID ClientPMCStockVersion,
+            t_BigID ClientPMCSMBillVersion,
+            t_BigID ClientPMCPurchseVersion,
             t_Bool IsReflesh,
-            out BigId NewPMCStockVersion,
-            out BigId NewPMCSMBillVersion,
-            out BigId NewPMCPurchseVersion,
+            out t_BigID NewPMCStockVersion,
+            out t_BigID NewPMCSMBillVersion,
+            out t_BigID NewPMCPurchseVersion,
             out t_Object ObjLstDataOut
         )
         {
@@ -90,9 +90,9 @@ namespace ZENROVIO.BLLIM
 
             // The new versions start as the client's versions, so a table that did not change, or
             // an unknown database, returns the client's own version unchanged.
-            NewPMCStockVersion = new BigId(ClientPMCStockVersion.Value);
-            NewPMCSMBillVersion = new BigId(ClientPMCSMBillVersion.Value);
-            NewPMCPurchseVersion = new BigId(ClientPMCPurchseVersion.Value);
+            NewPMCStockVersion = new t_BigID(ClientPMCStockVersion.Value);
+            NewPMCSMBillVersion = new t_BigID(ClientPMCSMBillVersion.Value);
+            NewPMCPurchseVersion = new t_BigID(ClientPMCPurchseVersion.Value);
 
             Dictionary<string, int> dbIndexes = DatabaseMonitor.dbAccountIds;
             Dictionary<int, PMCManager> managers = PmcSynchronizer.Managers;

@@ -108,15 +108,15 @@ namespace ZENROVIO.BLLIM
 
     #region 库存单明细行录入[IMStockBillDetail_Insert]
 
-    public void IMStockBillDetail_Insert(DALExecuteArgs args, out BigId StockBillDetailID, BigId StockBillNo, ref BigId LocationNCodeID, BigId ItemNCodeID,
+    public void IMStockBillDetail_Insert(DALExecuteArgs args, out t_BigID StockBillDetailID, t_BigID StockBillNo, ref t_BigID LocationNCodeID, t_BigID ItemNCodeID,
 t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6,
-Id UOMID, t_Qty PureQty, Id SndUOMID, t_Float SndUOMRate, t_Qty SndPureQty, t_Status SalePriceType,
+t_ID UOMID, t_Qty PureQty, t_ID SndUOMID, t_Float SndUOMRate, t_Qty SndPureQty, t_Status SalePriceType,
 t_Price SalePrice, ref CYSAREX.DWPUB.BLL.t_Price CostPrice, ref CYSAREX.DWPUB.BLL.t_Price BasePrice, t_Price PurchasePrice, ref CYSAREX.DWPUB.BLL.t_Amount TotalAmount,
-t_nDesc Description, BigId PurchaseOrderNo, BigId PurchaseOrderDetailID, t_nDesc ItemBatch, t_Bool IsLockRate, Id StockBillUOMID,
-t_Qty CommonQty, t_Status GenType, t_Price MateriaPrice, Id DetailIndex, t_Qty WallThickness, t_Amount SaleAmount, t_Qty MeterLong, t_Qty Weight, t_nDesc SMDetailCustomBrand,
-t_Qty CustomerTare, t_Price MachiningPrice, t_Amount MachiningAmount, BigId InvoiceDetailID, BigId InvoiceNo, BigId BOMCustomerAutoID, BigId OuterOrderHeaderNo, BigId OuterOrdeOutStockDetailID, BigId OuterOrdeInStockDetailID)
+t_nDesc Description, t_BigID PurchaseOrderNo, t_BigID PurchaseOrderDetailID, t_nDesc ItemBatch, t_Bool IsLockRate, t_ID StockBillUOMID,
+t_Qty CommonQty, t_Status GenType, t_Price MateriaPrice, t_ID DetailIndex, t_Qty WallThickness, t_Amount SaleAmount, t_Qty MeterLong, t_Qty Weight, t_nDesc SMDetailCustomBrand,
+t_Qty CustomerTare, t_Price MachiningPrice, t_Amount MachiningAmount, t_BigID InvoiceDetailID, t_BigID InvoiceNo, t_BigID BOMCustomerAutoID, t_BigID OuterOrderHeaderNo, t_BigID OuterOrdeOutStockDetailID, t_BigID OuterOrdeInStockDetailID)
     {
-        StockBillDetailID = new BigId();
+        StockBillDetailID = new t_BigID();
 
         CostPrice.IsNullToZero();//成本价
         BasePrice.IsNullToZero();
@@ -134,10 +134,10 @@ t_Qty CustomerTare, t_Price MachiningPrice, t_Amount MachiningAmount, BigId Invo
         SalePriceType.IsNullToZero();//价格取价方式
 
         t_Bool IsIgnoreItemBatch = new t_Bool();
-        BigId CustomerNCodeID = new BigId();//往来单位的用户编码
-        BigId SupplierNCodeID = new BigId();//供应商的用户编码
-        BigId WarehouseNCodeID = new BigId();//仓库编码
-        BigId BDBillClassID = new BigId();
+        t_BigID CustomerNCodeID = new t_BigID();//往来单位的用户编码
+        t_BigID SupplierNCodeID = new t_BigID();//供应商的用户编码
+        t_BigID WarehouseNCodeID = new t_BigID();//仓库编码
+        t_BigID BDBillClassID = new t_BigID();
         t_Bool rbIsRedBill = new t_Bool();//是否红单
         t_DTSmall BillDate = new t_DTSmall();//单据日期
         // The material amount is derived before any database work. For example, a MateriaPrice of
@@ -236,10 +236,10 @@ t_Qty CustomerTare, t_Price MachiningPrice, t_Amount MachiningAmount, BigId Invo
         }
         #endregion
 
-        BigId newStockBillDetailID = new BigId();
+        t_BigID newStockBillDetailID = new t_BigID();
         // Copies are taken of the ref arguments so that the delegate below does not capture the
         // ref parameters. C# forbids using ref parameters inside an anonymous method.
-        BigId FLocationNCodeID = new BigId(LocationNCodeID.Value);//所在仓位
+        t_BigID FLocationNCodeID = new t_BigID(LocationNCodeID.Value);//所在仓位
         t_Amount FTotalAmount = new t_Amount(TotalAmount.Value);
         t_Price FCostPrice = new t_Price(CostPrice.Value);
         t_Price FBasePrice = new t_Price(BasePrice.Value);
@@ -259,14 +259,14 @@ t_Qty CustomerTare, t_Price MachiningPrice, t_Amount MachiningAmount, BigId Invo
 
                // The bill class id is narrowed from a 64-bit to a 32-bit Id. A class id above
                // Int32.MaxValue would not convert to its real value.
-               mIBLLBDBill.RefWriteBack(argsCallBack, new Id((int)BDBillClassID.Value.Value), StockBillNo, newStockBillDetailID);
+               mIBLLBDBill.RefWriteBack(argsCallBack, new t_ID((int)BDBillClassID.Value.Value), StockBillNo, newStockBillDetailID);
 
                mBLLStockBillHeader.UpdateHeaderAmount(argsCallBack, StockBillNo);
            }
    );
 
         // The new id is only copied to the out parameter after the transaction returns, so on
-        // failure the caller gets the empty BigId created at the top.
+        // failure the caller gets the empty t_BigID created at the top.
         StockBillDetailID.Value = newStockBillDetailID.Value;
     }
 
@@ -274,14 +274,14 @@ t_Qty CustomerTare, t_Price MachiningPrice, t_Amount MachiningAmount, BigId Invo
 
     #region 库存单明细行修改[IMStockBillDetail_Update]
 
-    public void IMStockBillDetail_Update(DALExecuteArgs args, BigId StockBillDetailID, ref BigId LocationNCodeID, BigId ItemNCodeID,
+    public void IMStockBillDetail_Update(DALExecuteArgs args, t_BigID StockBillDetailID, ref t_BigID LocationNCodeID, t_BigID ItemNCodeID,
 t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6,
-Id UOMID, t_Qty PureQty, Id SndUOMID, t_Float SndUOMRate, t_Qty SndPureQty, t_Status SalePriceType,
+t_ID UOMID, t_Qty PureQty, t_ID SndUOMID, t_Float SndUOMRate, t_Qty SndPureQty, t_Status SalePriceType,
 t_Price SalePrice, ref CYSAREX.DWPUB.BLL.t_Price CostPrice, ref CYSAREX.DWPUB.BLL.t_Price BasePrice, t_Price PurchasePrice, ref CYSAREX.DWPUB.BLL.t_Amount TotalAmount,
-t_nDesc Description, BigId PurchaseOrderNo, BigId PurchaseOrderDetailID, t_nDesc ItemBatch, t_Bool IsIgnoreItemBatch, t_Bool IsLockRate, Id StockBillUOMID, t_Qty CommonQty,
- t_Price MateriaPrice, Id DetailIndex, t_Qty WallThickness, t_Amount SaleAmount, t_Qty MeterLong, t_Qty Weight,
+t_nDesc Description, t_BigID PurchaseOrderNo, t_BigID PurchaseOrderDetailID, t_nDesc ItemBatch, t_Bool IsIgnoreItemBatch, t_Bool IsLockRate, t_ID StockBillUOMID, t_Qty CommonQty,
+ t_Price MateriaPrice, t_ID DetailIndex, t_Qty WallThickness, t_Amount SaleAmount, t_Qty MeterLong, t_Qty Weight,
  t_nDesc SMDetailCustomBrand, t_Qty CustomerTare,t_Price MachiningPrice, t_Amount MachiningAmount,
-BigId InvoiceDetailID, BigId InvoiceNo, BigId BOMCustomerAutoID, BigId OuterOrdeInStockDetailID)
+t_BigID InvoiceDetailID, t_BigID InvoiceNo, t_BigID BOMCustomerAutoID, t_BigID OuterOrdeInStockDetailID)
     {
         CostPrice.IsNullToZero();//成本价
         BasePrice.IsNullToZero();
@@ -298,11 +298,11 @@ BigId InvoiceDetailID, BigId InvoiceNo, BigId BOMCustomerAutoID, BigId OuterOrde
         SMDetailCustomBrand.IsNullToEmpty();
         SalePriceType.IsNullToZero();//价格取价方式
 
-        BigId StockBillNo = new BigId();//库存单用户编码
-        BigId CustomerNCodeID = new BigId();//往来单位的用户编码
-        BigId SupplierNCodeID = new BigId();//供应商的用户编码
-        BigId WarehouseNCodeID = new BigId();//仓库编码
-        BigId BDBillClassID = new BigId();
+        t_BigID StockBillNo = new t_BigID();//库存单用户编码
+        t_BigID CustomerNCodeID = new t_BigID();//往来单位的用户编码
+        t_BigID SupplierNCodeID = new t_BigID();//供应商的用户编码
+        t_BigID WarehouseNCodeID = new t_BigID();//仓库编码
+        t_BigID BDBillClassID = new t_BigID();
         t_Bool rbIsRedBill = new t_Bool();//是否红单
         t_DTSmall BillDate = new t_DTSmall();//单据日期
         t_Status rsBillVersionDone = new t_Status();
@@ -426,7 +426,7 @@ BigId InvoiceDetailID, BigId InvoiceNo, BigId BOMCustomerAutoID, BigId OuterOrde
         }
         #endregion
 
-        BigId FLocationNCodeID = new BigId(LocationNCodeID.Value);
+        t_BigID FLocationNCodeID = new t_BigID(LocationNCodeID.Value);
         t_Amount FTotalAmount = new t_Amount(TotalAmount.Value);
         t_Price FCostPrice = new t_Price(CostPrice.Value);
         t_Price FBasePrice = new t_Price(BasePrice.Value);
@@ -445,7 +445,7 @@ BigId InvoiceDetailID, BigId InvoiceNo, BigId BOMCustomerAutoID, BigId OuterOrde
                MachiningPrice, MachiningAmount,
                InvoiceDetailID, InvoiceNo, BOMCustomerAutoID);
 
-               mIBLLBDBill.RefWriteBack(argsCallBack, new Id((int)BDBillClassID.Value.Value), StockBillNo, StockBillDetailID);
+               mIBLLBDBill.RefWriteBack(argsCallBack, new t_ID((int)BDBillClassID.Value.Value), StockBillNo, StockBillDetailID);
 
                mBLLStockBillHeader.UpdateHeaderAmount(argsCallBack, StockBillNo);
            });
@@ -455,13 +455,13 @@ BigId InvoiceDetailID, BigId InvoiceNo, BigId BOMCustomerAutoID, BigId OuterOrde
 
     #region 库存单明细行删除[IMStockBillDetail_Delete]
 
-    public void Delete(DALExecuteArgs args, BigId SessionID, BigId StockBillDetailID)
+    public void Delete(DALExecuteArgs args, t_BigID SessionID, t_BigID StockBillDetailID)
     {
-        BigId StockBillNo = new BigId();
-        BigId BDBillClassID = new BigId();
+        t_BigID StockBillNo = new t_BigID();
+        t_BigID BDBillClassID = new t_BigID();
         t_Qty PureQty = new t_Qty();
         t_Qty SndPureQty = new t_Qty();
-        BigId OuterOrdeInStockDetailID = new BigId();
+        t_BigID OuterOrdeInStockDetailID = new t_BigID();
         t_Bool rbIsRedBill = new t_Bool();
 
         using (DataTable dt1 = mStockBillDetail.GetStockBillDetail(args, StockBillDetailID) as DataTable)
@@ -523,7 +523,7 @@ BigId InvoiceDetailID, BigId InvoiceNo, BigId BOMCustomerAutoID, BigId OuterOrde
             #region //执行删除的操作
             // Reference links are removed before the line row itself, all inside one transaction,
             // and then the header total is recomputed without the line.
-            mIBLLBDBill.RefDetailDel(argsCallBack, new Id((int)BDBillClassID.Value.Value), StockBillDetailID);
+            mIBLLBDBill.RefDetailDel(argsCallBack, new t_ID((int)BDBillClassID.Value.Value), StockBillDetailID);
 
             mStockBillDetail.Delete(argsCallBack, StockBillDetailID);
 
@@ -536,7 +536,7 @@ BigId InvoiceDetailID, BigId InvoiceNo, BigId BOMCustomerAutoID, BigId OuterOrde
 
     #region 修改单价时的出库库存单编辑操作[IMStockBillDetail_UpdatePrice]
 
-    public void UpdatePrice(DALExecuteArgs args, BigId StockBillNo, BigId StockBillDetailID,
+    public void UpdatePrice(DALExecuteArgs args, t_BigID StockBillNo, t_BigID StockBillDetailID,
 CYSAREX.DWPUB.BLL.t_Price SalePrice, CYSAREX.DWPUB.BLL.t_Price CostPrice, CYSAREX.DWPUB.BLL.t_Price BasePrice,
 CYSAREX.DWPUB.BLL.t_Amount TotalAmount)
     {
@@ -570,7 +570,7 @@ CYSAREX.DWPUB.BLL.t_Amount TotalAmount)
 
     #region 更新优化屏当成品库存单号[IMStockBillDetail_UpdateOptimizeToStockBillNo]
 
-    public void UpdateOptimizeToStockBillNo(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigDesc InvoiceDetailIDStr, BigId OptimizeToStockBillNo)
+    public void UpdateOptimizeToStockBillNo(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigDesc InvoiceDetailIDStr, t_BigID OptimizeToStockBillNo)
     {
         // This forwards straight to the data layer with no status check and no transaction of its
         // own.
@@ -582,8 +582,8 @@ CYSAREX.DWPUB.BLL.t_Amount TotalAmount)
     #region WIFI库存单编辑Update接口[WifiIMStockBillDetail_Update]
     public void WifiIMStockBillDetail_Update(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_Table dtDetail)
     {
-        BigId InvoiceNo = new BigId();
-        BigId StockBillNo = new BigId();
+        t_BigID InvoiceNo = new t_BigID();
+        t_BigID StockBillNo = new t_BigID();
 
         ZENROVIO.DALProfile.DBHelper.ExecInTrans(args, delegate(DALExecuteArgs argsCallBack)
         {
@@ -594,19 +594,19 @@ CYSAREX.DWPUB.BLL.t_Amount TotalAmount)
 
                 //调用数据逻辑处理端
                 mStockBillDetail.IMStockBillDetail_Update(argsCallBack,
-                  new BigId(dr["StockBillDetailID"]), new BigId(dr["WarehouseNCodeID"]), new BigId(dr["LocationNCodeID"]), new BigId(dr["ItemNCodeID"]),
+                  new t_BigID(dr["StockBillDetailID"]), new t_BigID(dr["WarehouseNCodeID"]), new t_BigID(dr["LocationNCodeID"]), new t_BigID(dr["ItemNCodeID"]),
                   new t_Qty(dr["ItemAttrib1"]), new t_Qty(dr["ItemAttrib2"]), new t_Qty(dr["ItemAttrib3"]),
                   new t_nDesc(dr["ItemAttrib4"]), new t_nDesc(dr["ItemAttrib5"]), new t_nDesc(dr["ItemAttrib6"]),
-                  new Id(dr["UOMID"]), new t_Qty(dr["PureQty"]), new t_Qty(dr["PureQtyReal"]),
-                  new Id(dr["SndUOMID"]), new t_Float(dr["SndUOMRate"]), new t_Qty(dr["SndPureQty"]), new t_Qty(dr["SndPureQtyReal"]),
+                  new t_ID(dr["UOMID"]), new t_Qty(dr["PureQty"]), new t_Qty(dr["PureQtyReal"]),
+                  new t_ID(dr["SndUOMID"]), new t_Float(dr["SndUOMRate"]), new t_Qty(dr["SndPureQty"]), new t_Qty(dr["SndPureQtyReal"]),
                   new t_Status(dr["SalePriceType"]), new t_Price(dr["SalePrice"]), new t_Price(dr["CostPrice"]), new t_Price(dr["BasePrice"]), new t_Price(dr["PurchasePrice"]),
                   new t_Amount(dr["TotalAmount"]), new t_Amount(dr["TotalAmountReal"]), new t_nDesc(dr["Description"]),
-                  new BigId(dr["PurchaseOrderNo"]), new BigId(dr["PurchaseOrderDetailID"]), new t_nDesc(dr["ItemBatch"]),
-                  new t_Bool(), new t_Bool(Convert.ToByte(dr["IsLockRate"])), new Id(dr["StockBillUOMID"]),
-                  new t_Qty(dr["CommonQty"]), new t_Price(dr["MateriaPrice"]), new t_Amount(dr["MateriaAmount"]), new Id(dr["DetailIndex"]),
+                  new t_BigID(dr["PurchaseOrderNo"]), new t_BigID(dr["PurchaseOrderDetailID"]), new t_nDesc(dr["ItemBatch"]),
+                  new t_Bool(), new t_Bool(Convert.ToByte(dr["IsLockRate"])), new t_ID(dr["StockBillUOMID"]),
+                  new t_Qty(dr["CommonQty"]), new t_Price(dr["MateriaPrice"]), new t_Amount(dr["MateriaAmount"]), new t_ID(dr["DetailIndex"]),
                   new t_Qty(dr["WallThickness"]), new t_Amount(dr["SaleAmount"]), new t_Qty(dr["MeterLong"]), new t_Qty(dr["Weight"]),
                   new t_nDesc(dr["SMDetailCustomBrand"]), new t_Qty(dr["CustomerTare"]), new t_Price(dr["MachiningPrice"]), new t_Amount(dr["MachiningAmount"]),
-                  new BigId(dr["InvoiceDetailID"]), InvoiceNo, new BigId(dr["BOMCustomerAutoID"]));
+                  new t_BigID(dr["InvoiceDetailID"]), InvoiceNo, new t_BigID(dr["BOMCustomerAutoID"]));
             }
 
             // Only the StockBillNo taken from the last row in the loop is re-totalled and
@@ -616,7 +616,7 @@ CYSAREX.DWPUB.BLL.t_Amount TotalAmount)
 
             // Approval runs inside the same transaction as the line updates, so a failed approval
             // rolls back every line written from the device.
-            mBLLStockBillHeader.IMStockBillHeader_Approve(argsCallBack, new BigId(), StockBillNo);
+            mBLLStockBillHeader.IMStockBillHeader_Approve(argsCallBack, new t_BigID(), StockBillNo);
         }
         );
     }

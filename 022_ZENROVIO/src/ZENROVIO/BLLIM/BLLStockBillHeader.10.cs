@@ -33,7 +33,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         private sealed class ApprovalContext
         {
-            public BigId BillId;
+            public t_BigID BillId;
             public BLLStockBillHeader Owner;
         }
 
@@ -49,19 +49,19 @@ namespace ZENROVIO.BLLIM
                 // Unapprove, price update and approve must run in this order on the same args so
                 // they share one transaction; the price is only writable while the bill is
                 // unapproved.
-                Approval.Owner.IMStockBillHeader_UnApprove(args, Approval.BillId, new BigId(BillIdValue));
+                Approval.Owner.IMStockBillHeader_UnApprove(args, Approval.BillId, new t_BigID(BillIdValue));
                 // The price is written to SourceBillId, which can differ from the bill being
                 // unapproved and reapproved.
-                Approval.Owner.mIMStockBillHeader.UpdateOutStockBillPrice(args, new BigId(SourceBillId), UnitPrice);
-                Approval.Owner.IMStockBillHeader_Approve(args, Approval.BillId, new BigId(BillIdValue));
+                Approval.Owner.mIMStockBillHeader.UpdateOutStockBillPrice(args, new t_BigID(SourceBillId), UnitPrice);
+                Approval.Owner.IMStockBillHeader_Approve(args, Approval.BillId, new t_BigID(BillIdValue));
             }
         }
 
         private sealed class ApproveOutStockContext
         {
-            public BigId BillId;
-            public BigId ApproveBillId;
-            public BigId PriceBillId;
+            public t_BigID BillId;
+            public t_BigID ApproveBillId;
+            public t_BigID PriceBillId;
             public t_Price Price;
             public BLLStockBillHeader Header;
 
@@ -80,11 +80,11 @@ namespace ZENROVIO.BLLIM
         private sealed partial class DataLoadContext
         {
             public DataTable Table;
-            public BigId FirstBillId;
-            public BigId SecondBillId;
-            public BigId ThirdBillId;
+            public t_BigID FirstBillId;
+            public t_BigID SecondBillId;
+            public t_BigID ThirdBillId;
             public bool IsLoaded;
-            public BigId LookupId;
+            public t_BigID LookupId;
             public string Label;
             public BLLStockBillHeader Owner;
         }

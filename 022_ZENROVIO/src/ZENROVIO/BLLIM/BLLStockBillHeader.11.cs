@@ -74,25 +74,25 @@ namespace ZENROVIO.BLLIM
                 // every detail insert; the per-line StockInMachiningPrice is kept separate.
                 mMachiningPrice.SetValueWithObject(drFirst["MachiningPrice"]);
 
-                BigId mID;
+                t_BigID mID;
                 t_nDesc mBillNo;
                 // Bill class 108 and stock bill type 1 are fixed for every bill made by this
                 // method.
-                Id mBillClassID = new Id(108);
+                t_ID mBillClassID = new t_ID(108);
                 t_Status mStatus = new t_Status((byte)0);
-                BigId mCustomerID = new BigId();
+                t_BigID mCustomerID = new t_BigID();
                 t_nDesc mDescription = new t_nDesc(drFirst["Description"]);
                 mDescription.IsNullToEmpty();
-                BigId mEmployeeID = new BigId();
+                t_BigID mEmployeeID = new t_BigID();
                 t_nUser mStockOutMan = new t_nUser();
                 mStockOutMan.IsNullToEmpty();
-                BigId mStockOutManID = new BigId();
+                t_BigID mStockOutManID = new t_BigID();
                 t_nUser mStockInMan = new t_nUser();
                 mStockInMan.IsNullToEmpty();
-                BigId mStockInManID = new BigId();
+                t_BigID mStockInManID = new t_BigID();
                 t_nUser mMarkUser = new t_nUser();
                 mMarkUser.IsNullToEmpty();
-                BigId mMarkUserID = new BigId();
+                t_BigID mMarkUserID = new t_BigID();
                 // Going through ToShortDateString keeps only the date part, so the bill date is
                 // today at midnight.
                 t_DTSmall mBillDate = new t_DTSmall(new DateTime?(Convert.ToDateTime(DateTime.Now.ToShortDateString())));
@@ -100,14 +100,14 @@ namespace ZENROVIO.BLLIM
                 t_Status mSalesMode = new t_Status();
                 t_nDesc mContractNumber = new t_nDesc();
                 mContractNumber.IsNullToEmpty();
-                BigId mPurchaseTypeID = new BigId();
+                t_BigID mPurchaseTypeID = new t_BigID();
                 t_nDesc mDispatchAddress = new t_nDesc();
                 mDispatchAddress.IsNullToEmpty();
                 t_nDesc mCustomerAddress = new t_nDesc();
                 mCustomerAddress.IsNullToEmpty();
                 t_Status mStockBillType = new t_Status((byte)1);
                 t_nDesc mDeliveryNo = new t_nDesc();
-                BigId mSupplyTypeID = new BigId();
+                t_BigID mSupplyTypeID = new t_BigID();
                 t_Qty mShareQty = new t_Qty();
 
                 // mID and mBillNo come back from this insert; every detail row and the approval
@@ -148,8 +148,8 @@ namespace ZENROVIO.BLLIM
 
                 t_Amount mAmount = new t_Amount();
                 t_Amount mTaxAmount = new t_Amount();
-                BigId mSourceHeaderID = new BigId();
-                BigId mSourceBillID = new BigId();
+                t_BigID mSourceHeaderID = new t_BigID();
+                t_BigID mSourceBillID = new t_BigID();
                 // This price and value are declared outside the loop and never reset. A line whose
                 // StockInMachiningPrice is null therefore keeps the price, and its value is
                 // recomputed with the previous line's price times this line's quantity.
@@ -160,16 +160,16 @@ namespace ZENROVIO.BLLIM
                 t_Qty mStockedQty = new t_Qty();
                 t_Qty mNeedQty = new t_Qty();
                 t_nDesc mSerialNumber = new t_nDesc();
-                BigId mRequireDetailID = new BigId();
+                t_BigID mRequireDetailID = new t_BigID();
 
                 int iDetailCount = dtStockIn.Rows.Count;
                 for (int j = 0; j < iDetailCount; j++)
                 {
                     DataRow drDetail = dtStockIn.Rows[j];
 
-                    BigId mDetailID = new BigId();
-                    BigId mLocationNCodeID = new BigId(drDetail["LocationNCodeID"]);
-                    BigId mItemNCodeID = new BigId(drDetail["StockInItemNCodeID"]);
+                    t_BigID mDetailID = new t_BigID();
+                    t_BigID mLocationNCodeID = new t_BigID(drDetail["LocationNCodeID"]);
+                    t_BigID mItemNCodeID = new t_BigID(drDetail["StockInItemNCodeID"]);
                     t_Qty mStockInItemAttrib1 = new t_Qty(drDetail["StockInItemAttrib1"]);
                     t_Qty mStockInItemAttrib2 = new t_Qty(drDetail["StockInItemAttrib2"]);
                     t_Qty mStockInItemAttrib3 = new t_Qty(drDetail["StockInItemAttrib3"]);
@@ -178,17 +178,17 @@ namespace ZENROVIO.BLLIM
                     t_nDesc mStockInItemAttrib6 = new t_nDesc(drDetail["StockInItemAttrib6"]);
 
                     //库单位
-                    Id mStockInUOMID;
+                    t_ID mStockInUOMID;
                     // A blank unit id is treated like null and gives an empty Id; any other
                     // non-integer text makes Convert.ToInt32 throw.
                     if (drDetail["StockInUOMID"] != DBNull.Value
                         && drDetail["StockInUOMID"].ToString().TrimEnd() != "")
                     {
-                        mStockInUOMID = new Id(Convert.ToInt32(drDetail["StockInUOMID"]));
+                        mStockInUOMID = new t_ID(Convert.ToInt32(drDetail["StockInUOMID"]));
                     }
                     else
                     {
-                        mStockInUOMID = new Id();
+                        mStockInUOMID = new t_ID();
                     }
 
                     // The same CurrentReceiveQty becomes both the stock quantity here and the bill
@@ -196,15 +196,15 @@ namespace ZENROVIO.BLLIM
                     t_Qty mReceiveQty = new t_Qty(drDetail["CurrentReceiveQty"]);
 
                     //辅单位
-                    Id mSndStockInUOMID;
+                    t_ID mSndStockInUOMID;
                     if (drDetail["SndStockInUOMID"] != DBNull.Value
                         && drDetail["SndStockInUOMID"].ToString().TrimEnd() != "")
                     {
-                        mSndStockInUOMID = new Id(Convert.ToInt32(drDetail["SndStockInUOMID"]));
+                        mSndStockInUOMID = new t_ID(Convert.ToInt32(drDetail["SndStockInUOMID"]));
                     }
                     else
                     {
-                        mSndStockInUOMID = new Id();
+                        mSndStockInUOMID = new t_ID();
                     }
 
                     t_Float mStockInSndUOMRate = new t_Float(drDetail["StockInSndUOMRate"]);
@@ -214,8 +214,8 @@ namespace ZENROVIO.BLLIM
                     t_Price mUnitPrice = new t_Price();
                     t_Price mTaxPrice = new t_Price();
                     t_Price mBasePrice = new t_Price();
-                    BigId mFromBillID = new BigId();
-                    BigId mFromDetailID = new BigId();
+                    t_BigID mFromBillID = new t_BigID();
+                    t_BigID mFromDetailID = new t_BigID();
                     t_nDesc mDetailRemark = new t_nDesc();
 
                     //加工单价、加工金额
@@ -244,22 +244,22 @@ namespace ZENROVIO.BLLIM
                     t_Bool mIsLockRate = new t_Bool((object)isLockRate);
 
                     //单据单位
-                    Id mStockBillUOMID;
+                    t_ID mStockBillUOMID;
                     if (drDetail["StockBillUOMID"] != DBNull.Value
                         && drDetail["StockBillUOMID"].ToString().TrimEnd() != "")
                     {
-                        mStockBillUOMID = new Id(Convert.ToInt32(drDetail["StockBillUOMID"]));
+                        mStockBillUOMID = new t_ID(Convert.ToInt32(drDetail["StockBillUOMID"]));
                     }
                     else
                     {
-                        mStockBillUOMID = new Id();
+                        mStockBillUOMID = new t_ID();
                     }
 
                     t_Qty mBillQty = new t_Qty(drDetail["CurrentReceiveQty"]);
-                    Id mBomID = new Id();
-                    BigId mOuterOrderHeaderNo = new BigId(drDetail["OuterOrderHeaderNo"]);
-                    BigId mOuterOrderOutStockDetailID = new BigId(drDetail["OuterOrdeOutStockDetailID"]);
-                    BigId mOuterOrderInStockDetailID = new BigId(drDetail["OuterOrdeInStockDetailID"]);
+                    t_ID mBomID = new t_ID();
+                    t_BigID mOuterOrderHeaderNo = new t_BigID(drDetail["OuterOrderHeaderNo"]);
+                    t_BigID mOuterOrderOutStockDetailID = new t_BigID(drDetail["OuterOrdeOutStockDetailID"]);
+                    t_BigID mOuterOrderInStockDetailID = new t_BigID(drDetail["OuterOrdeInStockDetailID"]);
 
                     // The line amount is the machining value, or zero when there is none.
                     mAmount.Value = mStockInMachiningValue.Value.HasValue

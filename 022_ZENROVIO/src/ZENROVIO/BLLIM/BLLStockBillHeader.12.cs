@@ -21,36 +21,36 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         private sealed class InsertBillState
         {
-            public BigId BillNo;
-            public BigId BillTypeId;
-            public Id WarehouseId;
-            public BigId RelatedBillId;
-            public BigId SourceBillId;
-            public BigId ContractId;
+            public t_BigID BillNo;
+            public t_BigID BillTypeId;
+            public t_ID WarehouseId;
+            public t_BigID RelatedBillId;
+            public t_BigID SourceBillId;
+            public t_BigID ContractId;
             public t_nDesc Remark;
-            public BigId OperatorId;
+            public t_BigID OperatorId;
             public t_nUser CreatedBy;
-            public BigId ApproverId;
+            public t_BigID ApproverId;
             public t_nUser ApprovedBy;
-            public BigId ModifierId;
+            public t_BigID ModifierId;
             public t_nUser ModifiedBy;
-            public BigId CustomerId;
+            public t_BigID CustomerId;
             public t_Status Status;
             public t_Status ApproveStatus;
             public t_nDesc ContactInfo;
-            public BigId DepartmentId;
+            public t_BigID DepartmentId;
             public t_nDesc Reference;
             public t_nDesc Address;
             public t_Status PaymentStatus;
             public t_nDesc Memo;
-            public BigId ProjectId;
+            public t_BigID ProjectId;
             public t_Status DeliveryStatus;
             public t_DTSmall BillDate;
             public t_nDesc Notes;
             public t_Qty TotalQty;
             public t_Status InvoiceStatus;
             public t_Table DetailTable;
-            public BigId HeaderId;
+            public t_BigID HeaderId;
             public BLLStockBillHeader Owner;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -66,19 +66,19 @@ namespace ZENROVIO.BLLIM
                 {
                     // HeaderId is passed by ref, so each detail insert can replace it. The
                     // write-back below then reads the value left by this row.
-                    this.Owner.mStockBillDetail.IMStockBillDetail_Insert(args, ref this.HeaderId, this.BillNo, this.BillTypeId, new BigId(row["LocationNCodeID"]), new BigId(row["ItemNCodeID"]), new t_Qty(row["ItemAttrib1"]), new t_Qty(row["ItemAttrib2"]),
-                                    new t_Qty(row["ItemAttrib3"]), new t_nDesc(row["ItemAttrib4"]), new t_nDesc(row["ItemAttrib5"]), new t_nDesc(row["ItemAttrib6"]), new Id(row["UOMID"]), new t_Qty(row["PureQty"]),
-                                    new t_Qty(row["PureQtyReal"]), new Id(row["SndUOMID"]), new t_Float(row["SndUOMRate"]), new t_Qty(row["SndPureQty"]), new t_Qty(row["SndPureQtyReal"]), default(t_Status)
+                    this.Owner.mStockBillDetail.IMStockBillDetail_Insert(args, ref this.HeaderId, this.BillNo, this.BillTypeId, new t_BigID(row["LocationNCodeID"]), new t_BigID(row["ItemNCodeID"]), new t_Qty(row["ItemAttrib1"]), new t_Qty(row["ItemAttrib2"]),
+                                    new t_Qty(row["ItemAttrib3"]), new t_nDesc(row["ItemAttrib4"]), new t_nDesc(row["ItemAttrib5"]), new t_nDesc(row["ItemAttrib6"]), new t_ID(row["UOMID"]), new t_Qty(row["PureQty"]),
+                                    new t_Qty(row["PureQtyReal"]), new t_ID(row["SndUOMID"]), new t_Float(row["SndUOMRate"]), new t_Qty(row["SndPureQty"]), new t_Qty(row["SndPureQtyReal"]), default(t_Status)
                                     , new t_Price(row["SalePrice"]), new t_Price(row["CostPrice"]), new t_Price(row["BasePrice"]), new t_Price(row["PurchasePrice"]), new t_Amount(row["TotalAmount"]),
-                                    new t_Amount(row["TotalAmountReal"]), new t_nDesc(row["Description"]), new BigId(row["PurchaseOrderNo"]), new BigId(row["PurchaseOrderDetailID"]), new t_nDesc(row["ItemBatch"]),
-                                    new t_Bool(row["IsIgnoreItemBatch"]), new t_Bool(Convert.ToByte(row["IsLockRate"])), new Id(row["StockBillUOMID"]), new t_Qty(row["CommonQty"]), new t_Status(row["GenType"]), new t_Price(row["MateriaPrice"]),
-                                    new t_Amount(row["MateriaAmount"]), new Id(row["DetailIndex"]), new t_Qty(row["WallThickness"]), new t_Amount(row["SaleAmount"]), default(t_Qty),
+                                    new t_Amount(row["TotalAmountReal"]), new t_nDesc(row["Description"]), new t_BigID(row["PurchaseOrderNo"]), new t_BigID(row["PurchaseOrderDetailID"]), new t_nDesc(row["ItemBatch"]),
+                                    new t_Bool(row["IsIgnoreItemBatch"]), new t_Bool(Convert.ToByte(row["IsLockRate"])), new t_ID(row["StockBillUOMID"]), new t_Qty(row["CommonQty"]), new t_Status(row["GenType"]), new t_Price(row["MateriaPrice"]),
+                                    new t_Amount(row["MateriaAmount"]), new t_ID(row["DetailIndex"]), new t_Qty(row["WallThickness"]), new t_Amount(row["SaleAmount"]), default(t_Qty),
                                     default(t_Qty), new t_nDesc(row["SMDetailCustomBrand"]), new t_Qty(row["CustomerTare"]), new t_Price(row["MachiningPrice"]), new t_Amount(row["MachiningAmount"])
-                                    , default(BigId), default(BigId), new BigId(row["BOMCustomerAutoID"]), default(BigId), default(BigId), default(BigId));
+                                    , default(t_BigID), default(t_BigID), new t_BigID(row["BOMCustomerAutoID"]), default(t_BigID), default(t_BigID), default(t_BigID));
 
                     // This write-back runs once per detail row, inside the loop. The warehouse
                     // value is unwrapped and re-wrapped as an Id for this call.
-                    this.Owner.mBDBill.RefWriteBack(args, new Id(WarehouseId.Value.Value), this.BillNo, this.HeaderId);
+                    this.Owner.mBDBill.RefWriteBack(args, new t_ID(WarehouseId.Value.Value), this.BillNo, this.HeaderId);
                 }
 
                 // Totals are recalculated only after all lines exist, so the header reflects every
@@ -86,7 +86,7 @@ namespace ZENROVIO.BLLIM
                 this.Owner.UpdateHeaderAmount(args, this.BillNo);
                 // Approval comes last and is given a default approver id rather than ApproverId
                 // from this state.
-                this.Owner.IMStockBillHeader_Approve(args, default(BigId), this.BillNo);
+                this.Owner.IMStockBillHeader_Approve(args, default(t_BigID), this.BillNo);
             }
         }
 
@@ -256,13 +256,13 @@ namespace ZENROVIO.BLLIM
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal static void UpdateDetailQty(object detailDal, object args, BigId detailId, t_Qty qty, t_Qty realQty)
+            internal static void UpdateDetailQty(object detailDal, object args, t_BigID detailId, t_Qty qty, t_Qty realQty)
             {
                 ((IDALPTOuterOrdeOutStockDetail)detailDal).UpdateQty((DALExecuteArgs)args, detailId, qty, realQty);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal static object GetStockBillHeaderFor(object headerDal, object args, BigId billNo)
+            internal static object GetStockBillHeaderFor(object headerDal, object args, t_BigID billNo)
             {
                 return ((IDALStockBillHeader)headerDal).GetStockBillHeader((DALExecuteArgs)args, billNo);
             }

@@ -38,7 +38,7 @@ namespace ZENROVIO.BLLIM
         /// none is set, rejects duplicate numbers, and inserts inside a transaction. The outputs
         /// carry the new bill ID and number.
         /// </summary>
-        public void IMStockBillHeader_Insert(DALExecuteArgs args, out BigId StockBillNo, out t_nDesc StockBillName, BigId WarehouseNCodeID, Id BDBillClassID, t_Status IsRedBill, BigId DepartmentNCodeID, BigId SupplierNCodeID, BigId CustomerNCodeID, t_nDesc Description, BigId EmployeeNCodeID, t_nUser StockOutMan, BigId StockOutManNCodeID, t_nUser StockInMan, BigId StockInManNCodeID, t_nUser MarkUser, BigId MarkUserNCodeID, t_DTSmall BillDate, t_Status PurchaseMode, t_Status SalesMode, t_nDesc ContractNumber, BigId PurchaseTypeNCodeID, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_Status StockBillType, t_nDesc DeliveryNo, BigId SupplyTypeID, t_Qty ShareQty, t_Status OffersType)
+        public void IMStockBillHeader_Insert(DALExecuteArgs args, out t_BigID StockBillNo, out t_nDesc StockBillName, t_BigID WarehouseNCodeID, t_ID BDBillClassID, t_Status IsRedBill, t_BigID DepartmentNCodeID, t_BigID SupplierNCodeID, t_BigID CustomerNCodeID, t_nDesc Description, t_BigID EmployeeNCodeID, t_nUser StockOutMan, t_BigID StockOutManNCodeID, t_nUser StockInMan, t_BigID StockInManNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID, t_DTSmall BillDate, t_Status PurchaseMode, t_Status SalesMode, t_nDesc ContractNumber, t_BigID PurchaseTypeNCodeID, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_Status StockBillType, t_nDesc DeliveryNo, t_BigID SupplyTypeID, t_Qty ShareQty, t_Status OffersType)
         {
             // The context field names do not match the parameters. OrderId holds WarehouseNCodeID,
             // ReviewStatus holds StockBillType, ActiveStatus holds IsRedBill, and Reference holds
@@ -74,7 +74,7 @@ namespace ZENROVIO.BLLIM
 
             // Outputs are defaulted before anything can throw. If the insert fails they keep these
             // default values.
-            StockBillNo = default(BigId);
+            StockBillNo = default(t_BigID);
             StockBillName = default(t_nDesc);
             // Reference must be empty rather than null. The later `Value.ToString() == ""` tests
             // treat empty as "no number yet".
@@ -82,7 +82,7 @@ namespace ZENROVIO.BLLIM
             context.Reference = StockBillName;
             // BillId stays default until InvokeInsert runs. The coding rule and the duplicate
             // check therefore see this as a new bill.
-            context.BillId = default(BigId);
+            context.BillId = default(t_BigID);
 
             // Nulls are normalised here so the default warehouse lookup and the row building get
             // zero or empty instead of null.
@@ -254,12 +254,12 @@ namespace ZENROVIO.BLLIM
                 dt.AcceptChanges();
 
                 t_Table rowTable = new t_Table(dt);
-                Id billCodingId = default(Id);
+                t_ID billCodingId = default(t_ID);
                 t_Bool IsBillBook = default(t_Bool);
                 long? billClassID = context.TypeId.Value;
                 // The generated number comes back through ref into context.Reference. IsBillBook
                 // is filled by the rule but not read here.
-                this.mBDBillCodingRule.CreateBillCoding_New(args, new BigId(billClassID), context.BillId, table, rowTable, FDesc, ref context.Reference, new t_Bool((byte)0), ref IsBillBook);
+                this.mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID(billClassID), context.BillId, table, rowTable, FDesc, ref context.Reference, new t_Bool((byte)0), ref IsBillBook);
                 // If the coding rule produced nothing, Verify_New is tried as a fallback. It uses
                 // the bill class and bill date.
                 if (context.Reference.Value.ToString() == "")

@@ -39,12 +39,12 @@ namespace ZENROVIO.BLLIM
         /// <param name="MarkUserNCodeID"></param>
         /// <param name="BillDate"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Update(DALExecuteArgs args, BigId StockBillNo, t_nDesc StockBillName, BigId WarehouseNCodeID,
-            Id BDBillClassID, t_Status IsRedBill, BigId DepartmentNCodeID, BigId SupplierNCodeID, BigId CustomerNCodeID, t_nDesc Description,
-                    BigId EmployeeNCodeID, t_nUser StockOutMan, BigId StockOutManNCodeID, t_nUser StockInMan, BigId StockInManNCodeID,
-            t_nUser MarkUser, BigId MarkUserNCodeID, t_DTSmall BillDate, t_Status PurchaseMode, t_Status SalesMode, t_nDesc ContractNumber, 
-            BigId PurchaseTypeNCodeID, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_Status StockBillType, t_nDesc DeliveryNo, 
-            BigId SupplyTypeID, t_Qty ShareQty, t_Status OffersType)
+        public void Update(DALExecuteArgs args, t_BigID StockBillNo, t_nDesc StockBillName, t_BigID WarehouseNCodeID,
+            t_ID BDBillClassID, t_Status IsRedBill, t_BigID DepartmentNCodeID, t_BigID SupplierNCodeID, t_BigID CustomerNCodeID, t_nDesc Description,
+                    t_BigID EmployeeNCodeID, t_nUser StockOutMan, t_BigID StockOutManNCodeID, t_nUser StockInMan, t_BigID StockInManNCodeID,
+            t_nUser MarkUser, t_BigID MarkUserNCodeID, t_DTSmall BillDate, t_Status PurchaseMode, t_Status SalesMode, t_nDesc ContractNumber, 
+            t_BigID PurchaseTypeNCodeID, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_Status StockBillType, t_nDesc DeliveryNo, 
+            t_BigID SupplyTypeID, t_Qty ShareQty, t_Status OffersType)
         {
             // Nulls are turned into zero or empty strings before they reach the data layer.
             StockBillType.IsNullToZero();
@@ -98,11 +98,11 @@ namespace ZENROVIO.BLLIM
         /// <param name="args"></param>
         /// <param name="StockBillNo"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void IMStockBillHeader_Delete(DALExecuteArgs args, BigId StockBillNo)
+        public void IMStockBillHeader_Delete(DALExecuteArgs args, t_BigID StockBillNo)
         {
-            Id BDBillClassID = default(Id);
-            Id BillVersionDone = default(Id);
-            Id ApproveStatus = default(Id);
+            t_ID BDBillClassID = default(t_ID);
+            t_ID BillVersionDone = default(t_ID);
+            t_ID ApproveStatus = default(t_ID);
 
             DataTable data = mIMStockBillHeader.GetStockBillHeader(args, StockBillNo);
 
@@ -134,7 +134,7 @@ namespace ZENROVIO.BLLIM
         /// <param name="args"></param>
         /// <param name="StockBillNo"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void UpdateHeaderAmount(DALExecuteArgs args, BigId StockBillNo)
+        public void UpdateHeaderAmount(DALExecuteArgs args, t_BigID StockBillNo)
         {
             // The header table is read only to confirm the bill exists. It is disposed when the
             // block ends.
@@ -170,7 +170,7 @@ namespace ZENROVIO.BLLIM
 
             // The rule is enabled only when the setting equals 1. Any other value turns the check
             // off.
-            mSBConfig.GetBool(args, default(BigId), new t_Desc("OnlyCurrentFiscalStockBillCanApprove"), out IsOnlyCurrentFiscalStockBillCanApprove, out AgencyNO);
+            mSBConfig.GetBool(args, default(t_BigID), new t_Desc("OnlyCurrentFiscalStockBillCanApprove"), out IsOnlyCurrentFiscalStockBillCanApprove, out AgencyNO);
 
             if (IsOnlyCurrentFiscalStockBillCanApprove.Value == 1)
             {

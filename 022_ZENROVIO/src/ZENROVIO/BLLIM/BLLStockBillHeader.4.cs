@@ -21,22 +21,22 @@ namespace ZENROVIO.BLLIM
         /// <param name="args">数据操作参数</param>
         /// <param name="SessionID"></param>
         /// <param name="StockBillNo"></param>
-        public void IMStockBillHeader_Approve(DALExecuteArgs args, BigId SessionID, BigId StockBillNo)
+        public void IMStockBillHeader_Approve(DALExecuteArgs args, t_BigID SessionID, t_BigID StockBillNo)
         {
             #region 定义变量
 
             var o = new ApproveContext();
-            BigId lWarehouseNCodeID = new BigId();
-            BigId lCustomerNCodeID = new BigId();
+            t_BigID lWarehouseNCodeID = new t_BigID();
+            t_BigID lCustomerNCodeID = new t_BigID();
             t_Status lStockBillType = new t_Status();
             t_DTSmall lBillDate = new t_DTSmall();
             t_Status lBillPeriod = new t_Status();
             t_Status lIsRedBill = new t_Status();
-            var lBillYear = new Id();
+            var lBillYear = new t_ID();
             t_Status lApproveStatus = new t_Status();
             t_Status lV3FiscalPeriodStatus = new t_Status();
             t_Bool lIsV3FiscalPeriodDone = new t_Bool();
-            BigId lFiscalVersionID = new BigId();
+            t_BigID lFiscalVersionID = new t_BigID();
             t_Status lFiscalPeriodStatus = new t_Status();
             t_Bool lBillVersionDone = new t_Bool();
             t_nUser lUser;
@@ -52,7 +52,7 @@ namespace ZENROVIO.BLLIM
             o.Owner = this;
             o.BillId = StockBillNo;
             lUser = new t_nUser((string) GetLoginName(args));
-            o.StatusValue = new Id();
+            o.StatusValue = new t_ID();
             o.StatusField = new t_Status();
 
             //获取单头明细

@@ -11,13 +11,13 @@ namespace ZENROVIO.BLLIM
     public partial class BLLStockBillHeader : BLLObjectBase, IBLLStockBillHeader
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void IMStockBillHeader_UnApprove(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.BigId SessionID, CYSAREX.DWPUB.BLL.BigId StockBillNo)
+        public void IMStockBillHeader_UnApprove(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID SessionID, CYSAREX.DWPUB.BLL.t_BigID StockBillNo)
         {
             StockBillInvoker invoker = new StockBillInvoker();
             invoker.Owner = this;
             invoker.BillId = StockBillNo;
-            CYSAREX.DWPUB.BLL.BigId warehouseNCodeID = default(CYSAREX.DWPUB.BLL.BigId);
-            CYSAREX.DWPUB.BLL.BigId customerNCodeID = default(CYSAREX.DWPUB.BLL.BigId);
+            CYSAREX.DWPUB.BLL.t_BigID warehouseNCodeID = default(CYSAREX.DWPUB.BLL.t_BigID);
+            CYSAREX.DWPUB.BLL.t_BigID customerNCodeID = default(CYSAREX.DWPUB.BLL.t_BigID);
             CYSAREX.DWPUB.BLL.t_Status isRedBill = default(CYSAREX.DWPUB.BLL.t_Status);
             invoker.StatusValue = default(CYSAREX.DWPUB.BLL.Id);
             CYSAREX.DWPUB.BLL.t_DTSmall BillDate = default(CYSAREX.DWPUB.BLL.t_DTSmall);
@@ -149,7 +149,7 @@ namespace ZENROVIO.BLLIM
             // month 7 is checked against period 7 of its year.
             nYear.Value = BillDate.Value.Value.Year;
             nPeriod.Value = Convert.ToByte(BillDate.Value.Value.Month);
-            this.mIDALFDFiscalPeriod.ValidateStatus(args, default(CYSAREX.DWPUB.BLL.BigId), nYear, nPeriod, ref flag3, ref periodStatus, ref status2);
+            this.mIDALFDFiscalPeriod.ValidateStatus(args, default(CYSAREX.DWPUB.BLL.t_BigID), nYear, nPeriod, ref flag3, ref periodStatus, ref status2);
             // Only period status 2 blocks the reversal here.
             if (periodStatus.Value == 2)
             {
@@ -175,7 +175,7 @@ namespace ZENROVIO.BLLIM
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void ApprovePrice(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.BigId StockBillNo)
+        public void ApprovePrice(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID StockBillNo)
         {
             DataTable table = (DataTable)GetStockBillHeader2(this.mIMStockBillHeader, args, StockBillNo);
             try

@@ -24,7 +24,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         /// <param name="args"></param>
         /// <param name="StockBillNo"></param>
-        public void UnApprovePrice(DALExecuteArgs args, BigId StockBillNo)
+        public void UnApprovePrice(DALExecuteArgs args, t_BigID StockBillNo)
         {
             // Declared outside the try so the finally block can dispose whatever the read
             // returned.
@@ -70,7 +70,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         /// <param name="args"></param>
         /// <param name="StockBillNo"></param>
-        public void Complete(DALExecuteArgs args, BigId SessionID, BigId StockBillNo)
+        public void Complete(DALExecuteArgs args, t_BigID SessionID, t_BigID StockBillNo)
         {
             DataTable aTable = (DataTable)this.mIMStockBillHeader.GetHeaderForUpdate(args, StockBillNo);
             try
@@ -86,7 +86,7 @@ namespace ZENROVIO.BLLIM
                     throw new Exception("单据已不存在");
                 }
                 DataRow aRow = aTable.Rows[0];
-                Id aBDBillClassID = new Id();
+                t_ID aBDBillClassID = new t_ID();
                 // A DBNull column leaves its value as the default from its constructor, and that
                 // default is what the verification service receives.
                 if (aRow["BDBillClassID"] != System.DBNull.Value)
@@ -142,7 +142,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         /// <param name="args"></param>
         /// <param name="StockBillNo"></param>
-        public void UnComplete(DALExecuteArgs args,BigId SessionID, BigId StockBillNo)
+        public void UnComplete(DALExecuteArgs args,t_BigID SessionID, t_BigID StockBillNo)
         {
             DataTable aTable = (DataTable)this.mIMStockBillHeader.GetHeaderForUpdate(args, StockBillNo);
             try
@@ -156,7 +156,7 @@ namespace ZENROVIO.BLLIM
                     throw new Exception("单据已不存在");
                 }
                 DataRow aRow = aTable.Rows[0];
-                Id aBDBillClassID = new Id();
+                t_ID aBDBillClassID = new t_ID();
                 if (aRow["BDBillClassID"] != System.DBNull.Value)
                 {
                     aBDBillClassID.SetValueWithObject(aRow["BDBillClassID"]);
@@ -205,11 +205,11 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         /// <param name="args"></param>
         /// <param name="StockBillNo"></param>
-        public void Cancel(DALExecuteArgs args, BigId SessionID, BigId StockBillNo)
+        public void Cancel(DALExecuteArgs args, t_BigID SessionID, t_BigID StockBillNo)
         {
             // The state values are built before the header is read, so any column that is DBNull
             // keeps its default value.
-            Id aBDBillClassID = new Id();
+            t_ID aBDBillClassID = new t_ID();
             t_Status aApproveStatus = new t_Status();
             t_Bool aBillVersionDone = new t_Bool();
             t_Bool aIsCanceled = new t_Bool();
@@ -264,9 +264,9 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         /// <param name="args"></param>
         /// <param name="StockBillNo"></param>
-        public void UnCancel(DALExecuteArgs args, BigId SessionID, BigId StockBillNo)
+        public void UnCancel(DALExecuteArgs args, t_BigID SessionID, t_BigID StockBillNo)
         {
-            Id aBDBillClassID = new Id();
+            t_ID aBDBillClassID = new t_ID();
             t_Status aApproveStatus = new t_Status();
             t_Bool aBillVersionDone = new t_Bool();
             t_Bool aIsCanceled = new t_Bool();
@@ -321,7 +321,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         /// <param name="args"></param>
         /// <param name="StockBillNo"></param>
-        public void TakeEffect(DALExecuteArgs args, BigId StockBillNo, Id Mode, t_Bool IgnoreMinusBal)
+        public void TakeEffect(DALExecuteArgs args, t_BigID StockBillNo, t_ID Mode, t_Bool IgnoreMinusBal)
         {
             // Mode and IgnoreMinusBal are passed through unchanged, with no state check at this
             // layer.

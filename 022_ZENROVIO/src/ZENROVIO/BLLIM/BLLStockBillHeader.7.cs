@@ -23,10 +23,10 @@ namespace ZENROVIO.BLLIM
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
 		//功能：重新计算成本价
-        public void ReCalculateOutStockPrice(DALExecuteArgs args, BigId SessionID, t_Status ItemType)
+        public void ReCalculateOutStockPrice(DALExecuteArgs args, t_BigID SessionID, t_Status ItemType)
         {
               t_DTSmall LastPeriod = default(t_DTSmall);
-              BigId StockBookNCodeID;
+              t_BigID StockBookNCodeID;
               mIMStockBillHeader.GetLastPeriodStatusIM(args, ref LastPeriod, out StockBookNCodeID);
               // With no closed period, 1900-01-01 is used as the start date so every outgoing bill
               // on record is recalculated.
@@ -59,13 +59,13 @@ namespace ZENROVIO.BLLIM
                 t_Amount RestAmount;
 
 	            //重新计算库存剩余数量和金额
-                mIMStockBillHeader.GetIMStockBookAmount(args, StockBookNCodeID, new BigId(ItemNCodeID),
+                mIMStockBillHeader.GetIMStockBookAmount(args, StockBookNCodeID, new t_BigID(ItemNCodeID),
                     new t_Qty(ItemAttrib1), new t_Qty(ItemAttrib2), new t_Qty(ItemAttrib3), new t_nDesc(ItemAttrib4), new t_nDesc(ItemAttrib5), new t_nDesc(ItemAttrib6),
                     out RestQty, out SndRestQty, out RestPrice, out RestAmount);
 
                 // Incoming quantities and amounts after the last period are added to the period
                 // balance, giving a running weighted average.
-                foreach (DataRow dr1 in mIMStockBillHeader.GetInStockBillDetail(args, LastPeriod, new BigId(ItemNCodeID), new t_Qty(ItemAttrib1),
+                foreach (DataRow dr1 in mIMStockBillHeader.GetInStockBillDetail(args, LastPeriod, new t_BigID(ItemNCodeID), new t_Qty(ItemAttrib1),
                     new t_Qty(ItemAttrib2), new t_Qty(ItemAttrib3), new t_nDesc(ItemAttrib4), new t_nDesc(ItemAttrib5), new t_nDesc(ItemAttrib6)).Rows)
                 {
                     t_Qty PureQty = new t_Qty(Convert.ToDecimal(dr1["PureQty"]));
@@ -99,9 +99,9 @@ namespace ZENROVIO.BLLIM
         [MethodImpl(MethodImplOptions.NoInlining)]
         //功能 更新进货单中指定记录的价格。
         //支持事物回滚。
-        public void SavePrice(DALExecuteArgs args, BigId SessionID, BigId StockBillNo, BigId StockBillDetailID, t_Price CostPrice)
+        public void SavePrice(DALExecuteArgs args, t_BigID SessionID, t_BigID StockBillNo, t_BigID StockBillDetailID, t_Price CostPrice)
         {
-            Id tempApproveStatus = new Id();
+            t_ID tempApproveStatus = new t_ID();
 
             // The header row supplies the bill's approval state.
             DataTable dtStockDataAccrodingStockNo = mIMStockBillHeader.GetStockBillHeader(args, StockBillNo);
@@ -149,7 +149,7 @@ namespace ZENROVIO.BLLIM
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         //功能 由外部订单对应内部进货信息生成
-        public void BLLStockBillHeader_CreateOuterOrderOutInStockBill(DALExecuteArgs args, BigId SessionID, t_nUser LoginName, BigId SupplierNCodeID, BigId DepartmentNCodeID, BigId WarehouseNCodeID, DataTable dtDataSource, t_Bool NeedApprove)
+        public void BLLStockBillHeader_CreateOuterOrderOutInStockBill(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID SupplierNCodeID, t_BigID DepartmentNCodeID, t_BigID WarehouseNCodeID, DataTable dtDataSource, t_Bool NeedApprove)
         {
             DBHelper.ExecInTransDelegate ED;
             DataRow dataRow = null;
@@ -183,13 +183,13 @@ namespace ZENROVIO.BLLIM
 
         //创建PDA盘点信息至库存盘点
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void WifiIMStockBillHeaderDetail_Insert(DALExecuteArgs args, out BigId StockBillNo, out t_nDesc StockBillName, BigId WarehouseNCodeID, Id BDBillClassID, t_Status IsRedBill, BigId DepartmentNCodeID, BigId SupplierNCodeID, BigId CustomerNCodeID, t_nDesc Description, BigId EmployeeNCodeID, t_nUser StockOutMan, BigId StockOutManNCodeID, t_nUser StockInMan, BigId StockInManNCodeID, t_nUser MarkUser, BigId MarkUserNCodeID, t_DTSmall BillDate, t_Status PurchaseMode, t_Status SalesMode, t_nDesc ContractNumber, BigId PurchaseTypeNCodeID, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_Status StockBillType, t_nDesc DeliveryNo, BigId SupplyTypeID, t_Qty ShareQty, t_Status OffersType, t_Table dtDetail)
+        public void WifiIMStockBillHeaderDetail_Insert(DALExecuteArgs args, out t_BigID StockBillNo, out t_nDesc StockBillName, t_BigID WarehouseNCodeID, t_ID BDBillClassID, t_Status IsRedBill, t_BigID DepartmentNCodeID, t_BigID SupplierNCodeID, t_BigID CustomerNCodeID, t_nDesc Description, t_BigID EmployeeNCodeID, t_nUser StockOutMan, t_BigID StockOutManNCodeID, t_nUser StockInMan, t_BigID StockInManNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID, t_DTSmall BillDate, t_Status PurchaseMode, t_Status SalesMode, t_nDesc ContractNumber, t_BigID PurchaseTypeNCodeID, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_Status StockBillType, t_nDesc DeliveryNo, t_BigID SupplyTypeID, t_Qty ShareQty, t_Status OffersType, t_Table dtDetail)
         {
-            StockBillNo = default(BigId);
+            StockBillNo = default(t_BigID);
             StockBillName = default(t_nDesc);
-            BigId billNo = default(BigId);
+            t_BigID billNo = default(t_BigID);
             t_nDesc billName;
-            BigId headerId = default(BigId);
+            t_BigID headerId = default(t_BigID);
 
             // The bill name is generated before the transaction opens, from the bill class and
             // bill date.

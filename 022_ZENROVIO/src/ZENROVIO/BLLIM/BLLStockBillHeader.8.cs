@@ -13,9 +13,9 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 校验编号并生成主子单相关的编号信息
         /// </summary>
-        private void GenerateBillNo(DALExecuteArgs daPublicArgs, out t_nDesc returnBillNo, Id inBDBillClassID, t_DTSmall billDate)
+        private void GenerateBillNo(DALExecuteArgs daPublicArgs, out t_nDesc returnBillNo, t_ID inBDBillClassID, t_DTSmall billDate)
         {
-            BigId billHeaderID = default(BigId);
+            t_BigID billHeaderID = default(t_BigID);
             t_nDesc billNo = default(t_nDesc);
             t_Desc databaseName;
             DataTable dtCheckBillNo;
@@ -23,7 +23,7 @@ namespace ZENROVIO.BLLIM
             DataTable dtBillHeaderIn;
             DataRow drEntireHeader;
             t_Bool autoBillNo = default(t_Bool);
-            Id billClassID;
+            t_ID billClassID;
 
             if (string.IsNullOrWhiteSpace(billNo.Value)) // 编号为空
             {
@@ -51,10 +51,10 @@ namespace ZENROVIO.BLLIM
                 // Marks the row as Unchanged before it is handed to the coding rule.
                 dtBillHeaderIn.AcceptChanges();
 
-                billClassID = default(Id);
+                billClassID = default(t_ID);
                 // The header ID is still the default, so the rule numbers a header that has no ID
                 // yet.
-                this.mBDBillCodingRule.CreateBillCoding_New(daPublicArgs, new BigId(inBDBillClassID.Value), billHeaderID,
+                this.mBDBillCodingRule.CreateBillCoding_New(daPublicArgs, new t_BigID(inBDBillClassID.Value), billHeaderID,
                     tableBillHeader, new t_Table(dtBillHeaderIn), databaseName, ref billNo, new t_Bool((byte)0),
                     ref autoBillNo);
                 // When no coding rule produces a number, fall back to the second numbering check.

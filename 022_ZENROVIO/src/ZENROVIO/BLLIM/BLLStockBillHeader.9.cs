@@ -49,29 +49,29 @@ namespace ZENROVIO.BLLIM
                                 // Each field of the table object is copied into a local and passed
                                 // by position to the insert call. The order of these arguments
                                 // must match the parameter order of IMStockBillHeader_Insert.
-                                BigId BillId = StockBillHeaderTable.StockBillHeaderID;
-                                BigId OrderId = StockBillHeaderTable.BillNoRuleID;
-                                Id TypeId = StockBillHeaderTable.BillCode;
-                                BigId SourceId = StockBillHeaderTable.BillType;
-                                BigId TargetId = StockBillHeaderTable.StockBillTypeID;
-                                BigId ContractId = StockBillHeaderTable.WarehouseID;
+                                t_BigID BillId = StockBillHeaderTable.StockBillHeaderID;
+                                t_BigID OrderId = StockBillHeaderTable.BillNoRuleID;
+                                t_ID TypeId = StockBillHeaderTable.BillCode;
+                                t_BigID SourceId = StockBillHeaderTable.BillType;
+                                t_BigID TargetId = StockBillHeaderTable.StockBillTypeID;
+                                t_BigID ContractId = StockBillHeaderTable.WarehouseID;
                                 t_nDesc Remark = StockBillHeaderTable.Description;
-                                BigId WarehouseId = StockBillHeaderTable.OperatorID;
+                                t_BigID WarehouseId = StockBillHeaderTable.OperatorID;
                                 t_nUser CreatorUser = StockBillHeaderTable.AddUserID;
-                                BigId ItemId = StockBillHeaderTable.AddTime;
+                                t_BigID ItemId = StockBillHeaderTable.AddTime;
                                 t_nUser CheckerUser = StockBillHeaderTable.EditUserID;
-                                BigId LocationId = StockBillHeaderTable.EditTime;
+                                t_BigID LocationId = StockBillHeaderTable.EditTime;
                                 t_nUser ApproverUser = StockBillHeaderTable.ApproverID;
-                                BigId ProductId = StockBillHeaderTable.ApproveTime;
+                                t_BigID ProductId = StockBillHeaderTable.ApproveTime;
                                 t_Status Status = StockBillHeaderTable.Status;
                                 t_Status AuditStatus = StockBillHeaderTable.UsedStatus;
                                 t_nDesc Note = StockBillHeaderTable.CanceledReason;
-                                BigId SupplierId = StockBillHeaderTable.CanceledTime;
+                                t_BigID SupplierId = StockBillHeaderTable.CanceledTime;
                                 t_nDesc Description = StockBillHeaderTable.WMSBillCode;
                                 t_nDesc Summary = StockBillHeaderTable.WMSBillCreateFailedReason;
                                 t_Status ReviewStatus = StockBillHeaderTable.WMSBillCreateStatus;
                                 t_nDesc Comment = StockBillHeaderTable.ReCommitReason;
-                                BigId ReferenceId = StockBillHeaderTable.ReCommitTime;
+                                t_BigID ReferenceId = StockBillHeaderTable.ReCommitTime;
                                 t_Status ActiveStatus = StockBillHeaderTable.ActiveStatus;
                                 t_DTSmall BillDate = StockBillHeaderTable.PlanDate;
                                 t_nDesc Reference = StockBillHeaderTable.SupplierCustomerBillCode;
@@ -108,30 +108,30 @@ namespace ZENROVIO.BLLIM
                                 // These values are passed by position to Update, which takes a
                                 // different argument list from the insert. Reordering them
                                 // silently shifts columns.
-                                BigId HeaderId = StockBillHeaderTable.StockBillHeaderID;
-                                BigId DetailId = StockBillHeaderTable.BillNoRuleID;
-                                BigId ProfileId = StockBillHeaderTable.BillType;
-                                BigId SiteId = StockBillHeaderTable.StockBillTypeID;
-                                BigId SupplierId = StockBillHeaderTable.WarehouseID;
+                                t_BigID HeaderId = StockBillHeaderTable.StockBillHeaderID;
+                                t_BigID DetailId = StockBillHeaderTable.BillNoRuleID;
+                                t_BigID ProfileId = StockBillHeaderTable.BillType;
+                                t_BigID SiteId = StockBillHeaderTable.StockBillTypeID;
+                                t_BigID SupplierId = StockBillHeaderTable.WarehouseID;
                                 t_nDesc Remark = StockBillHeaderTable.Description;
-                                BigId ProductId = StockBillHeaderTable.OperatorID;
+                                t_BigID ProductId = StockBillHeaderTable.OperatorID;
                                 t_nUser CreatorUser = StockBillHeaderTable.AddUserID;
-                                BigId ItemId = StockBillHeaderTable.AddTime;
+                                t_BigID ItemId = StockBillHeaderTable.AddTime;
                                 t_nUser CheckerUser = StockBillHeaderTable.EditUserID;
-                                BigId LocationId = StockBillHeaderTable.EditTime;
+                                t_BigID LocationId = StockBillHeaderTable.EditTime;
                                 t_nUser ApproverUser = StockBillHeaderTable.ApproverID;
-                                BigId ReferenceId = StockBillHeaderTable.ApproveTime;
+                                t_BigID ReferenceId = StockBillHeaderTable.ApproveTime;
                                 t_Status Status = StockBillHeaderTable.Status;
                                 t_Status AuditStatus = StockBillHeaderTable.UsedStatus;
                                 t_nDesc Note = StockBillHeaderTable.CanceledReason;
-                                BigId OrderId = StockBillHeaderTable.CanceledTime;
+                                t_BigID OrderId = StockBillHeaderTable.CanceledTime;
                                 t_nDesc Description = StockBillHeaderTable.WMSBillCode;
                                 t_nDesc Summary = StockBillHeaderTable.WMSBillCreateFailedReason;
                                 t_Status ReviewStatus = StockBillHeaderTable.WMSBillCreateStatus;
                                 t_nDesc Comment = StockBillHeaderTable.ReCommitReason;
-                                BigId SourceId = StockBillHeaderTable.ReCommitTime;
+                                t_BigID SourceId = StockBillHeaderTable.ReCommitTime;
                                 t_DTSmall BillDate = StockBillHeaderTable.PlanDate;
-                                Id TypeId = StockBillHeaderTable.SupplierCustomerID;
+                                t_ID TypeId = StockBillHeaderTable.SupplierCustomerID;
                                 t_nDesc Reference = StockBillHeaderTable.SupplierCustomerBillCode;
                                 t_Qty Quantity = StockBillHeaderTable.TotalQty;
                                 t_Status ProcessStatus = StockBillHeaderTable.TransportMode;
@@ -157,7 +157,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         /// <param name="BillId">入库单头的业务ID</param>
         /// <param name="BillType">单据类型主键。</param>
-        public  void DeleteBill(BigId BillId,Id BillType)
+        public  void DeleteBill(t_BigID BillId,t_ID BillType)
         {
             try
             {
@@ -190,7 +190,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         /// <param name="BillId">入库单头的业务ID。</param>
         /// <param name="StatusValue">单据类型。</param>
-        public  object   Approve(BigId BillId, Id StatusValue)
+        public  object   Approve(t_BigID BillId, t_ID StatusValue)
         {
             try
             {
@@ -212,7 +212,7 @@ namespace ZENROVIO.BLLIM
                             // Approval passes 1 as the direction here; UnApprove passes -1 through
                             // the same call, so the two paths differ only in this sign and the
                             // header update before it.
-                            this.TakeEffect(e, BillId, new Id(1), new t_Bool(1));
+                            this.TakeEffect(e, BillId, new t_ID(1), new t_Bool(1));
                             #endregion
 
                             // Outer order statuses and purchase quantities are recalculated only
@@ -257,7 +257,7 @@ namespace ZENROVIO.BLLIM
                                             // Each outer order row is written separately inside
                                             // the same data context, so a failure on one row stops
                                             // the whole approval at that point.
-                                            this.outerOrderHeader.PTOuterOrderHeader_UpdateStatus(e, new BigId(dr["OuterOrderHeaderNo"]), StatusField);
+                                            this.outerOrderHeader.PTOuterOrderHeader_UpdateStatus(e, new t_BigID(dr["OuterOrderHeaderNo"]), StatusField);
                                         }
                                     }
                                 }
@@ -269,7 +269,7 @@ namespace ZENROVIO.BLLIM
                                     foreach (DataRow dr in OrderTable.Rows)
                                     {
                                         //更新“采购确认到仓库数量”
-                                        this.mIMStockBillHeader.UpdatePurchaseInQty(e, new BigId(dr["PurchaseOrderDetailID"]), new t_Qty(dr["PureQty"]), new t_Qty(dr["SndPureQty"]));
+                                        this.mIMStockBillHeader.UpdatePurchaseInQty(e, new t_BigID(dr["PurchaseOrderDetailID"]), new t_Qty(dr["PureQty"]), new t_Qty(dr["SndPureQty"]));
                                     }
                                 }
                                 #endregion
@@ -294,7 +294,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         /// <param name="BillId">入库单头的业务ID。</param>
         /// <param name="StatusValue">单据类型。</param>
-        public void UnApprove(BigId BillId, Id StatusValue)
+        public void UnApprove(t_BigID BillId, t_ID StatusValue)
         {
             try
             {
@@ -314,7 +314,7 @@ namespace ZENROVIO.BLLIM
                             #region 更新外单状态为“反审批后状态”
                             // Reversal passes -1 to TakeEffect, the opposite of the 1 used in
                             // Approve, so the outer orders are moved back by the same mechanism.
-                            this.TakeEffect(e, BillId, new Id(-1), new t_Bool(1));
+                            this.TakeEffect(e, BillId, new t_ID(-1), new t_Bool(1));
                             #endregion
 
                             if (StatusValue.Value == 108)
@@ -347,7 +347,7 @@ namespace ZENROVIO.BLLIM
                                             {
                                                 UpdateStatus.SetValueWithObject(1);
                                             }
-                                            this.outerOrderHeader.PTOuterOrderHeader_UpdateStatus(e, new BigId(dr["OuterOrderHeaderNo"]), UpdateStatus);
+                                            this.outerOrderHeader.PTOuterOrderHeader_UpdateStatus(e, new t_BigID(dr["OuterOrderHeaderNo"]), UpdateStatus);
                                         }
                                     }
                                 }
@@ -359,7 +359,7 @@ namespace ZENROVIO.BLLIM
                                     foreach (DataRow dr in OrderTable.Rows)
                                     {
                                         //更新“采购确认到仓库数量”
-                                        this.mIMStockBillHeader.UpdatePurchaseInQty(e, new BigId(dr["PurchaseOrderDetailID"]), new t_Qty(dr["PureQty"]), new t_Qty(dr["SndPureQty"]));
+                                        this.mIMStockBillHeader.UpdatePurchaseInQty(e, new t_BigID(dr["PurchaseOrderDetailID"]), new t_Qty(dr["PureQty"]), new t_Qty(dr["SndPureQty"]));
                                     }
                                 }
                                 #endregion

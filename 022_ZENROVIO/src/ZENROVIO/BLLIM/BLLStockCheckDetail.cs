@@ -75,16 +75,16 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 盘点单明细表
         /// </summary>  
-        public void IMStockCheckDetail_Insert(DALExecuteArgs args, out BigId StockCheckDetailID, 
-             BigId StockCheckNo, out BigId LocationNCodeID
-            , BigId ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6
-            , Id UOMID, t_Qty StockBookQty, t_Qty StockCheckQty, Id SndUOMID, t_Qty SndStockBookQty, t_Qty SndStockCheckQty
-            , t_nDesc Description, t_Bool IsLockRate, Id StockBillUOMID, t_Qty StockBookComQty, t_Qty StockCheckComQty, t_Qty StockDiffComQty
+        public void IMStockCheckDetail_Insert(DALExecuteArgs args, out t_BigID StockCheckDetailID, 
+             t_BigID StockCheckNo, out t_BigID LocationNCodeID
+            , t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6
+            , t_ID UOMID, t_Qty StockBookQty, t_Qty StockCheckQty, t_ID SndUOMID, t_Qty SndStockBookQty, t_Qty SndStockCheckQty
+            , t_nDesc Description, t_Bool IsLockRate, t_ID StockBillUOMID, t_Qty StockBookComQty, t_Qty StockCheckComQty, t_Qty StockDiffComQty
             , t_Float SndUOMRate, t_Price StockBookPrice, t_Price StockCheckPrice, t_Amount StockBookAmount, t_Amount StockCheckAmount, t_Amount StockDiffAmount)
         {
-            BigId WarehouseNCodeID = new BigId();
-            StockCheckDetailID = new BigId();
-            LocationNCodeID = new BigId();
+            t_BigID WarehouseNCodeID = new t_BigID();
+            StockCheckDetailID = new t_BigID();
+            LocationNCodeID = new t_BigID();
             // The nullable inputs are normalised before the duplicate check and the insert, so
             // blank description, flag and book quantities are stored as empty or zero.
             Description.IsNullToEmpty();
@@ -161,13 +161,13 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 盘点单明细表
         /// </summary> 
-        public void IMStockCheckDetail_Update(DALExecuteArgs args, BigId StockCheckDetailID, BigId StockCheckNo, BigId LocationNCodeID
-            ,  BigId ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6
-            , Id UOMID, t_Qty StockBookQty, t_Qty StockCheckQty, Id SndUOMID, t_Qty SndStockBookQty, t_Qty SndStockCheckQty
-            , t_nDesc Description, t_Bool IsLockRate, Id StockBillUOMID, t_Qty StockBookComQty, t_Qty StockCheckComQty, t_Qty StockDiffComQty
+        public void IMStockCheckDetail_Update(DALExecuteArgs args, t_BigID StockCheckDetailID, t_BigID StockCheckNo, t_BigID LocationNCodeID
+            ,  t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6
+            , t_ID UOMID, t_Qty StockBookQty, t_Qty StockCheckQty, t_ID SndUOMID, t_Qty SndStockBookQty, t_Qty SndStockCheckQty
+            , t_nDesc Description, t_Bool IsLockRate, t_ID StockBillUOMID, t_Qty StockBookComQty, t_Qty StockCheckComQty, t_Qty StockDiffComQty
             , t_Float SndUOMRate, t_Price StockBookPrice, t_Price StockCheckPrice, t_Amount StockBookAmount, t_Amount StockCheckAmount, t_Amount StockDiffAmount)
         {
-            BigId WarehouseNCodeID = new BigId();
+            t_BigID WarehouseNCodeID = new t_BigID();
             Description.IsNullToEmpty();
             IsLockRate.IsNullToZero();
             StockBookComQty.IsNullToZero();
@@ -186,7 +186,7 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 盘点单明细表
         /// </summary> 
-        public void IMStockCheckDetail_Delete(DALExecuteArgs args, BigId StockCheckDetailID)
+        public void IMStockCheckDetail_Delete(DALExecuteArgs args, t_BigID StockCheckDetailID)
         {
             mIDALStockCheckDetail.Delete(args, StockCheckDetailID);
         }
@@ -194,16 +194,16 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 盘点单花式明细表
         /// </summary>  
-        public void IMStockCheckDetailColor_Update(DALExecuteArgs args, BigId StockCheckNo, BigId LocationNCodeID, t_nDesc ItemNCode, t_BigDesc StockCheckColor, t_nDesc Description
+        public void IMStockCheckDetailColor_Update(DALExecuteArgs args, t_BigID StockCheckNo, t_BigID LocationNCodeID, t_nDesc ItemNCode, t_BigDesc StockCheckColor, t_nDesc Description
             , t_Float SndUOMRate, t_Bool IsLockRate, t_Float TheoreticalPieceWeight
-            , BigId ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6)
+            , t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6)
         {
-            BigId StockCheckDetailID = new BigId(), WarehouseNCodeID = new BigId();
-            Id UOMID = new Id();
+            t_BigID StockCheckDetailID = new t_BigID(), WarehouseNCodeID = new t_BigID();
+            t_ID UOMID = new t_ID();
             t_Qty StockBookQty = new t_Qty(), StockCheckQty = new t_Qty();
-            Id SndUOMID = new Id();
+            t_ID SndUOMID = new t_ID();
             t_Qty SndStockBookQty = new t_Qty(), SndStockCheckQty = new t_Qty();
-            Id StockBillUOMID = new Id();
+            t_ID StockBillUOMID = new t_ID();
             t_Qty StockBookComQty = new t_Qty(), StockCheckComQty = new t_Qty(), StockDiffComQty = new t_Qty();
             t_Price StockBookPrice = new t_Price(), StockCheckPrice = new t_Price();
             t_Amount StockBookAmount = new t_Amount(), StockCheckAmount = new t_Amount(), StockDiffAmount = new t_Amount();
@@ -243,7 +243,7 @@ namespace ZENROVIO.BLLIM
                         if (vRow.Length == 0)
                         {
                             vDetailRow = vIMInstantStockDetail.Rows[0];
-                            StockCheckDetailID = new BigId();
+                            StockCheckDetailID = new t_BigID();
                             SndStockBookQty.SetValueWithObject(0);
                             StockBookComQty.SetValueWithObject(0);
                             StockBookAmount.SetValueWithObject(0);
@@ -299,7 +299,7 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 盘点单花式明细表
         /// </summary>
-        public void IMStockCheckColorDetail_Delete(DALExecuteArgs args, BigId StockCheckNo, BigId ItemNCodeID, t_BigDesc StockCheckColor
+        public void IMStockCheckColorDetail_Delete(DALExecuteArgs args, t_BigID StockCheckNo, t_BigID ItemNCodeID, t_BigDesc StockCheckColor
             , t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6)
         {
             // The delete runs in its own transaction, so all matching colour lines are removed
@@ -316,23 +316,23 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 盘点单花式明细表
         /// </summary>  
-        public void IMStockCheckColorDetail_Insert(DALExecuteArgs args, t_nDesc ItemNCode, BigId StockCheckNo
-            , BigId ItemNCodeID, t_BigDesc StockCheckColor, t_Qty ItemAttrib1, Id SndUOMID, Id StockBillUOMID,t_Float SndUOMRate,t_nDesc Description, Id UOMID, t_Price StockCheckPrice)
+        public void IMStockCheckColorDetail_Insert(DALExecuteArgs args, t_nDesc ItemNCode, t_BigID StockCheckNo
+            , t_BigID ItemNCodeID, t_BigDesc StockCheckColor, t_Qty ItemAttrib1, t_ID SndUOMID, t_ID StockBillUOMID,t_Float SndUOMRate,t_nDesc Description, t_ID UOMID, t_Price StockCheckPrice)
         {
             t_Qty ItemAttrib2 = new t_Qty();
             t_Qty ItemAttrib3 = new t_Qty();
             t_nDesc ItemAttrib5 = new t_nDesc();
             t_nDesc ItemAttrib6 = new t_nDesc();
-            BigId StockCheckDetailID = new BigId();
+            t_BigID StockCheckDetailID = new t_BigID();
             t_Qty StockBookQty = new t_Qty(), StockCheckQty = new t_Qty(), SndStockBookQty = new t_Qty(), StockBookComQty = new t_Qty(), StockDiffComQty;
             t_Price StockBookPrice = new t_Price(0);
             t_Amount StockBookAmount = new t_Amount(), StockDiffAmount;
-            BigId LocationNCodeID = new BigId();
+            t_BigID LocationNCodeID = new t_BigID();
             t_Bool IsLockRate = new t_Bool();
             t_Qty StockCheckComQty = new t_Qty();
             t_Amount StockCheckAmount = new t_Amount();
             t_Qty SndStockCheckQty = new t_Qty();
-            BigId WarehouseNCodeID = new BigId();
+            t_BigID WarehouseNCodeID = new t_BigID();
             t_DTSmall vDocDate = new t_DTSmall();
             t_Bool IMInstantStock = new t_Bool();
             t_nDesc ItemAttrib4;
@@ -396,7 +396,7 @@ namespace ZENROVIO.BLLIM
                     mIDALStockCheckDetail.Verify(args, StockCheckNo, ref LocationNCodeID, ref WarehouseNCodeID);
                     // Operation type 1 is fixed here, so the amount always follows the price ×
                     // rate × count rule, not the type 3 rule.
-                    CalculateCheckAmounts(ref StockCheckComQty, ref StockCheckAmount, out StockDiffComQty, out StockDiffAmount, SndStockCheckQty, SndUOMRate, StockBookComQty, StockBookPrice, StockBookAmount, StockCheckPrice, new Id(1));
+                    CalculateCheckAmounts(ref StockCheckComQty, ref StockCheckAmount, out StockDiffComQty, out StockDiffAmount, SndStockCheckQty, SndUOMRate, StockBookComQty, StockBookPrice, StockBookAmount, StockCheckPrice, new t_ID(1));
                     mIBLLMMItemBase.VerifyItemAttrib(args, ItemNCodeID, ref ItemAttrib1, ref ItemAttrib2, ref ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, SndUOMID);
                     mIDALStockCheckDetail.Insert(args, ref StockCheckDetailID, StockCheckNo, WarehouseNCodeID, LocationNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, UOMID, SndStockBookQty, SndStockCheckQty, SndUOMID, SndStockBookQty, SndStockCheckQty, Description, IsLockRate, StockBillUOMID, StockBookComQty, StockCheckComQty, StockDiffComQty, SndUOMRate, StockBookPrice, StockCheckPrice, StockBookAmount, StockCheckAmount, StockDiffAmount);
                 }
@@ -408,16 +408,16 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 盘点单明细Excel导入
         /// </summary> 
-        public void IMExcelImportStockCheckDetail(DALExecuteArgs args, BigId StockCheckNo, 
+        public void IMExcelImportStockCheckDetail(DALExecuteArgs args, t_BigID StockCheckNo, 
             t_nDesc ItemNCode, t_nDesc Description, t_Float SndUOMRate, t_Qty StockCheckComQty, t_Qty SndStockCheckQty
             , t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6
-            , t_Price StockCheckPrice, t_Amount StockCheckAmount, Id SndUOMID, BigId NCodeItemID, Id StockBillUOMID, Id UOMID, Id StockBillType)
+            , t_Price StockCheckPrice, t_Amount StockCheckAmount, t_ID SndUOMID, t_BigID NCodeItemID, t_ID StockBillUOMID, t_ID UOMID, t_ID StockBillType)
         {
             // The code service is fetched on each call because it is needed only for registering
             // new ItemAttrib4 names below.
             mIBLLBDNCode = (IBLLBDNCode)BLLHelper.RaiseGetBLLObjectEvent(1001700);
-            BigId StockCheckDetailID = new BigId();
-            BigId WarehouseNCodeID = new BigId();
+            t_BigID StockCheckDetailID = new t_BigID();
+            t_BigID WarehouseNCodeID = new t_BigID();
             t_Qty StockBookQty = new t_Qty();
             t_Qty StockCheckQty = new t_Qty();
             t_Qty SndStockBookQty = new t_Qty();
@@ -426,7 +426,7 @@ namespace ZENROVIO.BLLIM
             t_Price StockBookPrice = new t_Price(0);
             t_Amount StockBookAmount = new t_Amount();
             t_Amount StockDiffAmount = new t_Amount();
-            BigId LocationNCodeID = new BigId();
+            t_BigID LocationNCodeID = new t_BigID();
             t_Bool IsLockRate = new t_Bool();
             t_DTSmall vDocDate = new t_DTSmall();
             t_Bool IMInstantStock = new t_Bool();
@@ -450,7 +450,7 @@ namespace ZENROVIO.BLLIM
                 // Each range bound is passed the same value for "from" and "to", so the lookup is
                 // limited to a single item and attribute set up to now.
                 DataTable vBookQty = (DataTable)mIDALStockCheckDetail.GetStockBookQty(args, StockCheckNo, WarehouseNCodeID, new t_Bool(), vDocDate, new t_DTSmall(DateTime.Now), ItemNCode, ItemNCode
-                    , ItemAttrib1, ItemAttrib1, ItemAttrib2, ItemAttrib2, ItemAttrib3, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, new t_Bool(), IMInstantStock, new BigId());
+                    , ItemAttrib1, ItemAttrib1, ItemAttrib2, ItemAttrib2, ItemAttrib3, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, new t_Bool(), IMInstantStock, new t_BigID());
                 if (vBookQty.Rows.Count > 0)
                 {
                     DataRow vBookQtyRow = vBookQty.Rows[0];
@@ -511,9 +511,9 @@ namespace ZENROVIO.BLLIM
                     // does not already exist, so repeated imports do not create duplicates.
                     if (!mIDALStockCheckDetail.GetExistsBDNCode4Name(Args, ItemAttrib4) && !string.IsNullOrWhiteSpace(ItemAttrib4.Value))
                     {
-                        BigId vNCodeItemID = new BigId();
+                        t_BigID vNCodeItemID = new t_BigID();
                         t_NumCode vNumCode = new t_NumCode();
-                        mIBLLBDNCode.Insert(Args, ref vNCodeItemID, new Id(1008), ref vNumCode, ItemAttrib4, new t_nDesc(), new BigId(), new t_Bool((byte)1), new t_Bool((byte)0));
+                        mIBLLBDNCode.Insert(Args, ref vNCodeItemID, new t_ID(1008), ref vNumCode, ItemAttrib4, new t_nDesc(), new t_BigID(), new t_Bool((byte)1), new t_Bool((byte)0));
                     }
                 }
                    );
@@ -564,9 +564,9 @@ namespace ZENROVIO.BLLIM
                         , SndUOMRate, StockBookPrice, StockCheckPrice, StockBookAmount, StockCheckAmount, StockDiffAmount);
                     if (!mIDALStockCheckDetail.GetExistsBDNCode4Name(Args, ItemAttrib4) && !string.IsNullOrWhiteSpace(ItemAttrib4.Value))
                     {
-                        BigId vNCodeItemID = new BigId();
+                        t_BigID vNCodeItemID = new t_BigID();
                         t_NumCode vNumCode = new t_NumCode();
-                        mIBLLBDNCode.Insert(Args, ref vNCodeItemID, new Id(1008), ref vNumCode, ItemAttrib4, new t_nDesc(), new BigId(), new t_Bool((byte)1), new t_Bool((byte)0));
+                        mIBLLBDNCode.Insert(Args, ref vNCodeItemID, new t_ID(1008), ref vNumCode, ItemAttrib4, new t_nDesc(), new t_BigID(), new t_Bool((byte)1), new t_Bool((byte)0));
                     }
                 }
                    );
@@ -580,7 +580,7 @@ namespace ZENROVIO.BLLIM
         /// not null and not zero.
         /// </summary>
         private void CalculateCheckAmounts(ref t_Qty StockCheckComQty, ref t_Amount StockCheckAmount, out t_Qty StockDiffComQty, out t_Amount StockDiffAmount
-            , t_Qty SndStockCheckQty, t_Float SndUOMRate, t_Qty StockBookComQty, t_Price StockBookPrice, t_Amount StockBookAmount, t_Price StockCheckPrice, Id StockBillType)
+            , t_Qty SndStockCheckQty, t_Float SndUOMRate, t_Qty StockBookComQty, t_Price StockBookPrice, t_Amount StockBookAmount, t_Price StockCheckPrice, t_ID StockBillType)
         {
             StockDiffComQty = new t_Qty();
             StockDiffAmount = new t_Amount();
@@ -632,7 +632,7 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 取出该仓库当前日期下的库存数量
         /// </summary>
-        public DataTable IMGetStockDetailBookQty(DALExecuteArgs args, BigId StockCheckNo, BigId WarehouseNCodeID, t_DTSmall EndDate
+        public DataTable IMGetStockDetailBookQty(DALExecuteArgs args, t_BigID StockCheckNo, t_BigID WarehouseNCodeID, t_DTSmall EndDate
 			, t_nDesc ItemNCode, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6
             , t_Bool IMInstantStock)
         {
@@ -640,7 +640,7 @@ namespace ZENROVIO.BLLIM
             // Range bounds use the same value for both ends, so only one item matches.
             DataTable result = (DataTable)mIDALStockCheckDetail.GetStockBookQty(args, StockCheckNo, WarehouseNCodeID, default(t_Bool), EndDate, new t_DTSmall(DateTime.Now), ItemNCode, ItemNCode
 			, ItemAttrib1, ItemAttrib1, ItemAttrib2, ItemAttrib2, ItemAttrib3, ItemAttrib3
-			, ItemAttrib4, ItemAttrib5, ItemAttrib6, new t_Bool(), IMInstantStock, new BigId());
+			, ItemAttrib4, ItemAttrib5, ItemAttrib6, new t_Bool(), IMInstantStock, new t_BigID());
             // The result is also placed on args so that callers which read SelectResult get the
             // same table.
             args.SelectResult = result;
@@ -649,7 +649,7 @@ namespace ZENROVIO.BLLIM
         /// <summary>
         /// 更新库存
         /// </summary> 
-        public void IMStockCheckDetailPrice_Update(DALExecuteArgs args, BigId StockCheckNo)
+        public void IMStockCheckDetailPrice_Update(DALExecuteArgs args, t_BigID StockCheckNo)
         {
             // Prices for every line of the given count are refreshed in one data-layer call.
             mIDALStockCheckDetail.Price_Update(args, StockCheckNo);

@@ -118,20 +118,20 @@ using ZENROVIO.DALFactorySM;
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void Create(DALExecuteArgs args, out BigId StockCheckNo, out t_nDesc StockCheckName, 
-            BigId WarehouseNCodeID, BigId DepartmentNCodeID, t_nDesc Description, 
-            t_nUser Operator, BigId OperatorNCodeID, t_DTSmall EndDate, t_nDesc ItemNCode, 
+        public void Create(DALExecuteArgs args, out t_BigID StockCheckNo, out t_nDesc StockCheckName, 
+            t_BigID WarehouseNCodeID, t_BigID DepartmentNCodeID, t_nDesc Description, 
+            t_nUser Operator, t_BigID OperatorNCodeID, t_DTSmall EndDate, t_nDesc ItemNCode, 
             t_nDesc ItemNCodeTo, t_Bool IncludeNoOccurItems, t_Qty ItemAttrib1, t_Qty ItemAttrib1To, 
             t_Qty ItemAttrib2, t_Qty ItemAttrib2To, t_Qty ItemAttrib3, t_Qty ItemAttrib3To, 
             t_nDesc ItemAttrib4, t_nDesc ItemAttrib6, t_Bool IncludeForbidden, 
-            BigId MeterialSeriesNCodeID, t_Status StockCheckType, t_Bool IMInstantStock,
+            t_BigID MeterialSeriesNCodeID, t_Status StockCheckType, t_Bool IMInstantStock,
             t_Bool IncluedeHiddenItem, t_Bool IncluedeNonStockItem)
         {
-            StockCheckNo = default(BigId);
+            StockCheckNo = default(t_BigID);
             StockCheckName = default(t_nDesc);
             IncludeForbidden.IsNullToZero();
             t_DTSmall currentDate = new t_DTSmall(new DateTime?(DateTime.Now));
-            BigId newStockCheckNo = default(BigId);
+            t_BigID newStockCheckNo = default(t_BigID);
             t_nDesc newStockCheckName = default(t_nDesc);
             // A missing EndDate means a count of current stock. It is dated now and flagged as
             // instant stock, so the period check below always has a date.
@@ -148,14 +148,14 @@ using ZENROVIO.DALFactorySM;
             ItemAttrib4.IsNullToEmpty();
             ItemAttrib6.IsNullToEmpty();
 
-            Id yearID = default(Id);
+            t_ID yearID = default(t_ID);
             t_Status periodID = default(t_Status);
             t_Bool isOpened = default(t_Bool);
             t_Status fiscalPeriodState = default(t_Status);
             t_Status ARFiscalPeriodState = default(t_Status);
             yearID.Value = new int?(EndDate.Value.Value.Year);
             periodID.Value = new byte?(Convert.ToByte(EndDate.Value.Value.Month));
-            this.mIDALFDFiscalPeriod.ValidateStatus(args, default(BigId), yearID, periodID, ref isOpened, 
+            this.mIDALFDFiscalPeriod.ValidateStatus(args, default(t_BigID), yearID, periodID, ref isOpened, 
                                                      ref fiscalPeriodState, ref ARFiscalPeriodState);
             // Counts cannot be created in a closed period. The period comes from EndDate, which
             // has already defaulted to today when it was missing.
@@ -197,16 +197,16 @@ using ZENROVIO.DALFactorySM;
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void Insert(DALExecuteArgs args, out BigId StockCheckNo, out t_nDesc StockCheckName, 
-            BigId WarehouseNCodeID, BigId DepartmentNCodeID, t_nDesc Description,
-            t_nUser Operator, BigId OperatorNCodeID, t_DTSmall EndDate, t_Status StockCheckType)
+        public void Insert(DALExecuteArgs args, out t_BigID StockCheckNo, out t_nDesc StockCheckName, 
+            t_BigID WarehouseNCodeID, t_BigID DepartmentNCodeID, t_nDesc Description,
+            t_nUser Operator, t_BigID OperatorNCodeID, t_DTSmall EndDate, t_Status StockCheckType)
         {
             var bllbd = (IBill)BLLHelper.RaiseGetBLLObjectEvent(1009900);
-            BigId newStockCheckNo = default(BigId);
+            t_BigID newStockCheckNo = default(t_BigID);
             t_nDesc StockCheckName2 = default(t_nDesc);
-            StockCheckNo = default(BigId);
+            StockCheckNo = default(t_BigID);
             StockCheckName = default(t_nDesc);
-            Id id = default(Id);
+            t_ID id = default(t_ID);
             // The name and sequence id are generated before the transaction opens. A rollback can
             // therefore still leave that name consumed, depending on how GenStockCheckName
             // allocates it.
@@ -226,20 +226,20 @@ using ZENROVIO.DALFactorySM;
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void Update(DALExecuteArgs args, BigId StockCheckNo, t_nDesc StockCheckName, BigId DepartmentNCodeID, t_nDesc Description, t_nUser Operator, BigId OperatorNCodeID)
+        public void Update(DALExecuteArgs args, t_BigID StockCheckNo, t_nDesc StockCheckName, t_BigID DepartmentNCodeID, t_nDesc Description, t_nUser Operator, t_BigID OperatorNCodeID)
         {
             Description.IsNullToEmpty();
             Operator.IsNullToEmpty();
             // The fixed value 4 is passed as ItemVersion. The date argument is left default.
-            Id ItemVersion = new Id(new int?(4));
+            t_ID ItemVersion = new t_ID(new int?(4));
             this.mIDALStockCheckHeader.Update(args, StockCheckNo, StockCheckName, DepartmentNCodeID, Description, Operator, OperatorNCodeID, default(t_DTSmall), ItemVersion, StockCheckName);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void Approve(DALExecuteArgs args, BigId SessionID, BigId StockCheckNo, t_Status GenType, out BigId GenStockBillNo, out t_nDesc GenStockBillName, out t_Bool IsCreateStockBill)
+        public void Approve(DALExecuteArgs args, t_BigID SessionID, t_BigID StockCheckNo, t_Status GenType, out t_BigID GenStockBillNo, out t_nDesc GenStockBillName, out t_Bool IsCreateStockBill)
         {
-            GenStockBillNo = default(BigId);
+            GenStockBillNo = default(t_BigID);
             GenStockBillName = default(t_nDesc);
             IsCreateStockBill = new t_Bool((object)true);
             // A count that is not found makes approval a silent no-op. The out values stay
@@ -250,14 +250,14 @@ using ZENROVIO.DALFactorySM;
                 if (dataTable.Rows.Count > 0)
                 {
                     t_DTSmall dateTime = new t_DTSmall(dataTable.Rows[0]["BillDate"]);
-                    Id yearID = default(Id);
+                    t_ID yearID = default(t_ID);
                     t_Status periodID = default(t_Status);
                     t_Bool isOpened = default(t_Bool);
                     t_Status fiscalPeriodState = default(t_Status);
                     t_Status ARFiscalPeriodState = default(t_Status);
                     yearID.Value = new int?(dateTime.Value.Value.Year);
                     periodID.Value = new byte?(Convert.ToByte(dateTime.Value.Value.Month));
-                    this.mIDALFDFiscalPeriod.ValidateStatus(args, default(BigId), yearID, periodID, ref isOpened, ref fiscalPeriodState, ref ARFiscalPeriodState);
+                    this.mIDALFDFiscalPeriod.ValidateStatus(args, default(t_BigID), yearID, periodID, ref isOpened, ref fiscalPeriodState, ref ARFiscalPeriodState);
 
                     // State 2 is treated as a closed period. The period is taken from the count's
                     // BillDate year and month.
@@ -267,7 +267,7 @@ using ZENROVIO.DALFactorySM;
                     }
 
                     var subRow = dataTable.Rows[0];
-                    BigId genStockBillNo = default(BigId);
+                    t_BigID genStockBillNo = default(t_BigID);
                     t_nDesc genStockBillName = default(t_nDesc);
                     t_Bool isCreateStockBill = default(t_Bool);
                     t_Bool ASAccount = default(t_Bool);
@@ -292,7 +292,7 @@ using ZENROVIO.DALFactorySM;
                     {
                         isCPList.SetValueWithObject(subRow["IsCanceled"]);
                     }
-                    Id log_Count = new Id(new int?(4));
+                    t_ID log_Count = new t_ID(new int?(4));
                     // This runs before the transaction, so a failed check leaves the count
                     // untouched.
                     this.mBDBill.Bill_ApproveVerify(args, SessionID, approvePerson, log_Count, ASAccount, 
@@ -323,7 +323,7 @@ using ZENROVIO.DALFactorySM;
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void UnApprove(DALExecuteArgs args, BigId SessionID, BigId StockCheckNo)
+        public void UnApprove(DALExecuteArgs args, t_BigID SessionID, t_BigID StockCheckNo)
         {
             // A count that is not found makes the reversal a silent no-op.
             DataTable dataTable = (DataTable)this.mIDALStockCheckHeader.StockCheckHeader_Get(args, StockCheckNo);
@@ -333,10 +333,10 @@ using ZENROVIO.DALFactorySM;
                 {
                     DataRow o = dataTable.Rows[0];
 
-                    BigId genStockBillNoIn = default(BigId);
-                    BigId genStockBillNoOut = default(BigId);
-                    BigId SndAdjustStockBillNo = default(BigId);
-                    BigId genStockBillNoInOut = default(BigId);
+                    t_BigID genStockBillNoIn = default(t_BigID);
+                    t_BigID genStockBillNoOut = default(t_BigID);
+                    t_BigID SndAdjustStockBillNo = default(t_BigID);
+                    t_BigID genStockBillNoInOut = default(t_BigID);
                     t_DTSmall dateTime = new t_DTSmall(o["BillDate"]);
 
                     if (o["ToPlusStockBillNo"] != DBNull.Value)
@@ -356,14 +356,14 @@ using ZENROVIO.DALFactorySM;
                         genStockBillNoInOut.Value = new long?(Convert.ToInt64(o["ToPlusMinusStockBillNo"]));
                     }
 
-                    Id yearID = default(Id);
+                    t_ID yearID = default(t_ID);
                     t_Status periodID = default(t_Status);
                     t_Bool isOpened = default(t_Bool);
                     t_Status fiscalPeriodState = default(t_Status);
                     t_Status ARFiscalPeriodState = default(t_Status);
                     yearID.Value = new int?(dateTime.Value.Value.Year);
                     periodID.Value = new byte?(Convert.ToByte(dateTime.Value.Value.Month));
-                    this.mIDALFDFiscalPeriod.ValidateStatus(args, default(BigId), yearID, periodID, ref isOpened, ref fiscalPeriodState, ref ARFiscalPeriodState);
+                    this.mIDALFDFiscalPeriod.ValidateStatus(args, default(t_BigID), yearID, periodID, ref isOpened, ref fiscalPeriodState, ref ARFiscalPeriodState);
 
                     // Reversal in a closed period is blocked only when a combined surplus/shortage
                     // bill exists. Counts with only separate surplus, shortage or adjustment bills
@@ -394,7 +394,7 @@ using ZENROVIO.DALFactorySM;
                     {
                         isCPList.SetValueWithObject(o["IsCanceled"]);
                     }
-                    Id log_Count = new Id(new int?(4));
+                    t_ID log_Count = new t_ID(new int?(4));
                     // The count number is passed as text to identify the bill being reversed.
                     this.mBDBill.Bill_UnApproveVerify(args, SessionID, approvePerson, log_Count, ASAccount, approveStatus, allComplete, isCPList, dateTime, new t_Desc(StockCheckNo.Value.ToString()));
 
@@ -412,7 +412,7 @@ using ZENROVIO.DALFactorySM;
                                 if (dt.Rows.Count > 0)
                                 {
                                     // A bill has to be unapproved before it can be deleted.
-                                    this.mBLLStockBillHeader.IMStockBillHeader_UnApprove(args2, new BigId(new long?(0L)), genStockBillNoIn);
+                                    this.mBLLStockBillHeader.IMStockBillHeader_UnApprove(args2, new t_BigID(new long?(0L)), genStockBillNoIn);
                                     this.mBLLStockBillHeader.IMStockBillHeader_Delete(args2, genStockBillNoIn);
                                 }
                             }
@@ -430,7 +430,7 @@ using ZENROVIO.DALFactorySM;
                             {
                                 if (dt2.Rows.Count > 0)
                                 {
-                                    this.mBLLStockBillHeader.IMStockBillHeader_UnApprove(args2, new BigId(new long?(0L)), genStockBillNoOut);
+                                    this.mBLLStockBillHeader.IMStockBillHeader_UnApprove(args2, new t_BigID(new long?(0L)), genStockBillNoOut);
                                     this.mBLLStockBillHeader.IMStockBillHeader_Delete(args2, genStockBillNoOut);
                                 }
                             }
@@ -448,7 +448,7 @@ using ZENROVIO.DALFactorySM;
                             {
                                 if (dt3.Rows.Count > 0)
                                 {
-                                    this.mBLLStockBillHeader.IMStockBillHeader_UnApprove(args2, new BigId(new long?(0L)), SndAdjustStockBillNo);
+                                    this.mBLLStockBillHeader.IMStockBillHeader_UnApprove(args2, new t_BigID(new long?(0L)), SndAdjustStockBillNo);
                                     this.mBLLStockBillHeader.IMStockBillHeader_Delete(args2, SndAdjustStockBillNo);
                                 }
                             }
@@ -465,7 +465,7 @@ using ZENROVIO.DALFactorySM;
                             {
                                 if (dt4.Rows.Count > 0)
                                 {
-                                    this.mBLLStockBillHeader.IMStockBillHeader_UnApprove(args2, new BigId(new long?(0L)), genStockBillNoInOut);
+                                    this.mBLLStockBillHeader.IMStockBillHeader_UnApprove(args2, new t_BigID(new long?(0L)), genStockBillNoInOut);
                                     this.mBLLStockBillHeader.IMStockBillHeader_Delete(args2, genStockBillNoInOut);
                                 }
                             }
@@ -494,14 +494,14 @@ using ZENROVIO.DALFactorySM;
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void GetStockBill(DALExecuteArgs args, BigId StockCheckNo, t_Status GenType, out BigId GenStockBillNo, out t_nDesc GenStockBillName, out t_Bool IsCreateStockBill)
+        public void GetStockBill(DALExecuteArgs args, t_BigID StockCheckNo, t_Status GenType, out t_BigID GenStockBillNo, out t_nDesc GenStockBillName, out t_Bool IsCreateStockBill)
         {
             t_nDesc warehouseName = default(t_nDesc);
-            BigId warehouseNCodeID = default(BigId);
-            BigId departmentNCodeID = default(BigId);
+            t_BigID warehouseNCodeID = default(t_BigID);
+            t_BigID departmentNCodeID = default(t_BigID);
             t_DTSmall endDate = default(t_DTSmall);
-            Id documentType = default(Id);
-            GenStockBillNo = default(BigId);
+            t_ID documentType = default(t_ID);
+            GenStockBillNo = default(t_BigID);
             GenStockBillName = default(t_nDesc);
             DataView filteredDetails = new DataView();
             IsCreateStockBill = new t_Bool((object)true);
@@ -510,7 +510,7 @@ using ZENROVIO.DALFactorySM;
             // so any locked-rate row then qualifies, because a square is never below zero.
             t_Qty diffRateLimit;
             t_SmallID smallID;
-            this.mBLLSBConfig.GetDecimal(args, default(BigId), new t_Desc("TSGenStockBillSndQty"), out diffRateLimit, out smallID);
+            this.mBLLSBConfig.GetDecimal(args, default(t_BigID), new t_Desc("TSGenStockBillSndQty"), out diffRateLimit, out smallID);
             diffRateLimit.IsNullToZero();
 
             // The header is read outside the bill transaction. The duplicate-bill check therefore
@@ -674,7 +674,7 @@ using ZENROVIO.DALFactorySM;
             }
 
             t_nDesc stockBillName = default(t_nDesc);
-            BigId locationNCodeID = default(BigId);
+            t_BigID locationNCodeID = default(t_BigID);
             DataTable warehouseTable = (DataTable)this.mIDALStockCheckHeader.IMWarehouse_Get(args, warehouseNCodeID);
             try
             {
@@ -694,16 +694,16 @@ using ZENROVIO.DALFactorySM;
                 }
             }
 
-            BigId stockBillNo = default(BigId);
+            t_BigID stockBillNo = default(t_BigID);
             DBHelper.ExecInTransDelegate InCommand_Save = args2 =>
             {
                 // The new bill header is in status 0, named after the count, and dated with the
                 // count's EndDate.
                 this.mBLLStockBillHeader.IMStockBillHeader_Insert(args2, out stockBillNo, out stockBillName, warehouseNCodeID, documentType,
-                    new t_Status(new byte?((byte)0)), departmentNCodeID, default(BigId), default(BigId), stockCheckName, default(BigId),
-                    new t_nUser(""), default(BigId), new t_nUser(""), default(BigId), new t_nUser(""), default(BigId), endDate,
-                    default(t_Status), default(t_Status), new t_nDesc(""), default(BigId), default(t_nDesc), default(t_nDesc),
-                    generateStatus, default(t_nDesc), default(BigId), default(t_Qty), default(t_Status));
+                    new t_Status(new byte?((byte)0)), departmentNCodeID, default(t_BigID), default(t_BigID), stockCheckName, default(t_BigID),
+                    new t_nUser(""), default(t_BigID), new t_nUser(""), default(t_BigID), new t_nUser(""), default(t_BigID), endDate,
+                    default(t_Status), default(t_Status), new t_nDesc(""), default(t_BigID), default(t_nDesc), default(t_nDesc),
+                    generateStatus, default(t_nDesc), default(t_BigID), default(t_Qty), default(t_Status));
 
                 if (GenType.Value == 1)
                 {
@@ -733,20 +733,20 @@ using ZENROVIO.DALFactorySM;
                     // Only a row without its own location falls back to the warehouse default
                     // location. A row that has a location still passes a null locationID here,
                     // because the value is never copied from the row.
-                    BigId locationID = default(BigId);
+                    t_BigID locationID = default(t_BigID);
                     if (rowView["LocationNCodeID"] == DBNull.Value)
                     {
                         locationID.Value = locationNCodeID.Value;
                     }
-                    BigId itemNCodeID = default(BigId);
+                    t_BigID itemNCodeID = default(t_BigID);
                     t_Qty itemAttrib1 = default(t_Qty);
                     t_Qty itemAttrib2 = default(t_Qty);
                     t_Qty itemAttrib3 = default(t_Qty);
                     t_nDesc itemAttrib4 = default(t_nDesc);
                     t_nDesc itemAttrib5 = default(t_nDesc);
                     t_nDesc itemAttrib6 = default(t_nDesc);
-                    Id uomID = default(Id);
-                    Id sndUOMID = default(Id);
+                    t_ID uomID = default(t_ID);
+                    t_ID sndUOMID = default(t_ID);
                     t_Qty stockBookQty = default(t_Qty);
                     t_Qty stockCheckQty = default(t_Qty);
                     t_Qty sndStockBookQty = default(t_Qty);
@@ -901,14 +901,14 @@ using ZENROVIO.DALFactorySM;
                         diffAmount.Value = unitPrice.Value * diffQty.Value;
                     }
 
-                    BigId stockBillDetailNo;
+                    t_BigID stockBillDetailNo;
                     this.mIBLLStockBillDetail.IMStockBillDetail_Insert(args2, out stockBillDetailNo, stockBillNo, ref locationID, itemNCodeID,
                         itemAttrib1, itemAttrib2, itemAttrib3, itemAttrib4, itemAttrib5, itemAttrib6, uomID, diffQty, sndUOMID, convertRate,
                         sndDiffQty, new t_Status(new byte?((byte)0)), default(t_Price), ref unitPrice, ref checkPrice, default(t_Price),
-                        ref diffAmount, new t_nDesc(""), default(BigId), default(BigId), new t_nDesc(""), isLockRate, uomID, diffQty,
-                        detailStatus, new t_Price(new decimal?(0m)), default(Id), default(t_Qty), new t_Amount(new decimal?(0m)),
+                        ref diffAmount, new t_nDesc(""), default(t_BigID), default(t_BigID), new t_nDesc(""), isLockRate, uomID, diffQty,
+                        detailStatus, new t_Price(new decimal?(0m)), default(t_ID), default(t_Qty), new t_Amount(new decimal?(0m)),
                         default(t_Qty), default(t_Qty), default(t_nDesc), default(t_Qty), default(t_Price), default(t_Amount),
-                        default(BigId), default(BigId), default(BigId), default(BigId), default(BigId), default(BigId));
+                        default(t_BigID), default(t_BigID), default(t_BigID), default(t_BigID), default(t_BigID), default(t_BigID));
                     // The generated bill number is written back to the count for this GenType.
                     // This makes a later call for the same type hit the duplicate check, and lets
                     // UnApprove find the bill to remove.
@@ -916,7 +916,7 @@ using ZENROVIO.DALFactorySM;
                 }
                 // The bill is approved in the same transaction as its lines, so a failure on any
                 // line leaves neither an unapproved bill nor a half-filled one.
-                this.mBLLStockBillHeader.IMStockBillHeader_Approve(args2, new BigId(new long?(0L)), stockBillNo);
+                this.mBLLStockBillHeader.IMStockBillHeader_Approve(args2, new t_BigID(new long?(0L)), stockBillNo);
             };
             DBHelper.ExecInTrans(args, InCommand_Save);
             GenStockBillNo.Value = stockBillNo.Value;
@@ -926,7 +926,7 @@ using ZENROVIO.DALFactorySM;
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void Delete(DALExecuteArgs args, BigId StockCheckNo)
+        public void Delete(DALExecuteArgs args, t_BigID StockCheckNo)
         {
             DataTable dataTable = (DataTable)this.mIDALStockCheckHeader.StockCheckHeader_Get(args, StockCheckNo);
             try
@@ -949,7 +949,7 @@ using ZENROVIO.DALFactorySM;
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void IMStockCheckColorConfig_Save(DALExecuteArgs args, t_BigDesc sbNCodeItem, BigId StockCheckNo)
+        public void IMStockCheckColorConfig_Save(DALExecuteArgs args, t_BigDesc sbNCodeItem, t_BigID StockCheckNo)
         {
             sbNCodeItem.IsNullToEmpty();
 
@@ -995,7 +995,7 @@ using ZENROVIO.DALFactorySM;
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void IMStockCheckColor_Delete(DALExecuteArgs args, BigId StockCheckNo)
+        public void IMStockCheckColor_Delete(DALExecuteArgs args, t_BigID StockCheckNo)
         {
 
             DataTable dataTable = (DataTable)this.mIDALStockCheckHeader.StockCheckHeader_Get(args, StockCheckNo);
@@ -1020,16 +1020,16 @@ using ZENROVIO.DALFactorySM;
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
-        public void IMStockCheckColorSetting_Update(DALExecuteArgs args, BigId StockCheckNo, 
-            BigId WarehouseNCodeID, t_Bool IncludeNoOccurItems, t_DTSmall EndDate, 
-            t_Bool IncludeForbidden, t_Bool ReadCurrent, BigId MeterialSeriesNCodeID, 
+        public void IMStockCheckColorSetting_Update(DALExecuteArgs args, t_BigID StockCheckNo, 
+            t_BigID WarehouseNCodeID, t_Bool IncludeNoOccurItems, t_DTSmall EndDate, 
+            t_Bool IncludeForbidden, t_Bool ReadCurrent, t_BigID MeterialSeriesNCodeID, 
             t_BigDesc ColorNameAdd, t_BigDesc ColorNameDel)
         {
             t_DTSmall currentDate = new t_DTSmall(new DateTime?(DateTime.Now));
             // A zero material series is turned into a null id before it reaches the data layer.
             if (Convert.ToInt32((object)MeterialSeriesNCodeID.Value) == 0)
             {
-                MeterialSeriesNCodeID = default(BigId);
+                MeterialSeriesNCodeID = default(t_BigID);
             }
 
             DBHelper.ExecInTransDelegate InCommand = args2 =>

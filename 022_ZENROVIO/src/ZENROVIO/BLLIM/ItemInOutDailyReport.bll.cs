@@ -35,7 +35,7 @@ namespace ZENROVIO.BLLIM
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void GetIMStockDailyBalance(DALExecuteArgs args,
-               CYSAREX.DWPUB.BLL.BigId SessionID,
+               CYSAREX.DWPUB.BLL.t_BigID SessionID,
                 CYSAREX.DWPUB.BLL.t_nUser LoginName,
                 CYSAREX.DWPUB.BLL.t_DTSmall StartDate,
                 CYSAREX.DWPUB.BLL.t_nDesc ItemNCodeFrom,
@@ -44,7 +44,7 @@ namespace ZENROVIO.BLLIM
                 CYSAREX.DWPUB.BLL.t_Bool IMBookDivideBatch,
                 CYSAREX.DWPUB.BLL.t_Status ItemType,
                 CYSAREX.DWPUB.BLL.t_Bool ContainUnApprove,
-                CYSAREX.DWPUB.BLL.BigId WarehouseNCodeID,
+                CYSAREX.DWPUB.BLL.t_BigID WarehouseNCodeID,
                 CYSAREX.DWPUB.BLL.t_nDesc ItemNCodeName)
         {
             // These start as defaults and are filled by CheckFiscalPeriod through ref.

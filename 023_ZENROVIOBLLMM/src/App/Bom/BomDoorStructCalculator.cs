@@ -4,8 +4,8 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 
-using TS.DWPUB.BLL;
-using TS.DWPUB.Contants;
+using CYSAREX.DWPUB.BLL;
+using CYSAREX.DWPUB.Contants;
 
 using ZENROVIO.DALProfile;
 using ZENROVIO.BLLCommon;
