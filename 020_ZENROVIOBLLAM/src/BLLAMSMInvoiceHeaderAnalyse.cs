@@ -287,8 +287,8 @@ namespace ZENROVIO.BLLAM
             }
             // Parameter column names come from settings by code. An empty or null result falls
             // back to the DoorParm_C_n default.
-            dal.GetColumnNameByParmCodeContent(args, ref iColumnName, new t_Code("1"));
-            dal.GetColumnNameByParmCodeContent(args, ref iRegionColumn, new t_Code("2"));
+            dal.GetColumnNameByParmCodeContent(args, out iColumnName, new t_Code("1"));
+            dal.GetColumnNameByParmCodeContent(args, out iRegionColumn, new t_Code("2"));
             iColumnName.IsNullToEmpty();
             iRegionColumn.IsNullToEmpty();
             if (iColumnName.Value == "")
@@ -385,8 +385,8 @@ namespace ZENROVIO.BLLAM
             DataView view;
             byte? statisticsSum;
 
-            dal.GetColumnNameByParmCodeContent(args, ref iColumnName, new t_Code("1"));
-            dal.GetColumnNameByParmCodeContent(args, ref iRegionColumn, new t_Code("2"));
+            dal.GetColumnNameByParmCodeContent(args, out iColumnName, new t_Code("1"));
+            dal.GetColumnNameByParmCodeContent(args, out iRegionColumn, new t_Code("2"));
             iColumnName.IsNullToEmpty();
             iRegionColumn.IsNullToEmpty();
             if (iColumnName.Value == "")
@@ -577,8 +577,8 @@ namespace ZENROVIO.BLLAM
             Dictionary<string, DataRow> drDic;
             DataView vData;
 
-            dal.GetColumnNameByParmCodeContent(args, ref iColumnName, new t_Code("1"));
-            dal.GetColumnNameByParmCodeContent(args, ref itemPropertyNames, new t_Code("2"));
+            dal.GetColumnNameByParmCodeContent(args, out iColumnName, new t_Code("1"));
+            dal.GetColumnNameByParmCodeContent(args, out itemPropertyNames, new t_Code("2"));
             iColumnName.IsNullToEmpty();
             itemPropertyNames.IsNullToEmpty();
             if (iColumnName.Value == "")
@@ -685,9 +685,9 @@ namespace ZENROVIO.BLLAM
             ShowItemArea.IsNullToZero();
             ShowItemQty.IsNullToZero();
             ShowItemAmount.IsNullToZero();
-            dal.GetColumnNameByParmCodeContent(args, ref iColumnName, new t_Code("1"));
-            dal.GetColumnNameByParmCodeContent(args, ref regionDesc, new t_Code("2"));
-            dal.GetColumnNameByParmCodeContent(args, ref propertyDesc, new t_Code("3"));
+            dal.GetColumnNameByParmCodeContent(args, out iColumnName, new t_Code("1"));
+            dal.GetColumnNameByParmCodeContent(args, out regionDesc, new t_Code("2"));
+            dal.GetColumnNameByParmCodeContent(args, out propertyDesc, new t_Code("3"));
             iColumnName.IsNullToEmpty();
             regionDesc.IsNullToEmpty();
             propertyDesc.IsNullToEmpty();
@@ -752,9 +752,9 @@ namespace ZENROVIO.BLLAM
             GroupByItem.IsNullToZero();
             ShowItemQty.IsNullToZero();
             ShowItemArea.IsNullToZero();
-            dal.GetColumnNameByParmCodeContent(args, ref iColumnName, new t_Code("1"));
-            dal.GetColumnNameByParmCodeContent(args, ref regionDesc, new t_Code("2"));
-            dal.GetColumnNameByParmCodeContent(args, ref propertyDesc, new t_Code("3"));
+            dal.GetColumnNameByParmCodeContent(args, out iColumnName, new t_Code("1"));
+            dal.GetColumnNameByParmCodeContent(args, out regionDesc, new t_Code("2"));
+            dal.GetColumnNameByParmCodeContent(args, out propertyDesc, new t_Code("3"));
             iColumnName.IsNullToEmpty();
             regionDesc.IsNullToEmpty();
             propertyDesc.IsNullToEmpty();
@@ -1002,9 +1002,9 @@ namespace ZENROVIO.BLLAM
             ShowItemAmount.IsNullToZero();
             // Only the property, position and column names are read from settings. The first two
             // descriptors are passed on empty.
-            dal.GetColumnNameByParmCodeContent(args, ref propertyDesc, new t_Code("3"));
-            dal.GetColumnNameByParmCodeContent(args, ref positionDesc, new t_Code("80"));
-            dal.GetColumnNameByParmCodeContent(args, ref columnDesc, new t_Code("81"));
+            dal.GetColumnNameByParmCodeContent(args, out propertyDesc, new t_Code("3"));
+            dal.GetColumnNameByParmCodeContent(args, out positionDesc, new t_Code("80"));
+            dal.GetColumnNameByParmCodeContent(args, out columnDesc, new t_Code("81"));
             propertyDesc.IsNullToEmpty();
             iColumnName.IsNullToEmpty();
             regionDesc.IsNullToEmpty();

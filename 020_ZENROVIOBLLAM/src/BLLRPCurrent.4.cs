@@ -64,7 +64,7 @@ namespace ZENROVIO.BLLAM
             t_Amount OthersBalance = default(t_Amount);
 
             // 1. 获取应付款的归算数据。
-            DataTable ary = mRPCurrent.DALRPCurrent_AccountForPurchaseInStock(args, ref ReturnsBalance, ref OthersBalance, ref OldBalance, BillDate, BillDateTo, SupplierNCodeID);
+            DataTable ary = mRPCurrent.DALRPCurrent_AccountForPurchaseInStock(args, out ReturnsBalance, out OthersBalance, out OldBalance, BillDate, BillDateTo, SupplierNCodeID);
 
             // With no rows the sort and balance steps are skipped and the empty table is returned
             // as fetched.

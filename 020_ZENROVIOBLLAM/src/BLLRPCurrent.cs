@@ -5,7 +5,7 @@ using ZENROVIO.IDALAM;
 
 namespace ZENROVIO.BLLAM
 {
-    public class BLLRPCurrent : BLLObjectBase
+    public partial class BLLRPCurrent : BLLObjectBase
     {
         //接口变量 
         public IDALRPCurrent mRPCurrent;

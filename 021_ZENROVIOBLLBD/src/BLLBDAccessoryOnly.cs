@@ -100,7 +100,7 @@ namespace ZENROVIO.BLLBD
             DBHelper.ExecInTrans(args, _args =>
             {
                 mBDAccessoryOnly.BDAccessoryOnly_Insert(_args,
-                    ref aNewAccessoryID,
+                    out aNewAccessoryID,
                     AccessoryBillID,
                     AccessorySourceType,
                     AccessoryDesc,

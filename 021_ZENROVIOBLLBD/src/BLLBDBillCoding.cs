@@ -208,7 +208,7 @@ namespace ZENROVIO.BLLBD
                     // for the padding and for BillMaxID.
                     if (iBillNoAddType.Value != 4)
                     {
-                        mBDBillCoding.GetMaxIndex(args, BDBillClassID, ref tmpBillCodingID, new t_Bool((byte)1), ref tmpBillIndex, BillDate);
+                        mBDBillCoding.GetMaxIndex(args, BDBillClassID, out tmpBillCodingID, new t_Bool((byte)1), out tmpBillIndex, BillDate);
                     }
 
                     //流水码补零
@@ -283,7 +283,7 @@ namespace ZENROVIO.BLLBD
                     sDay.Value = iDay.Value < 10 ? "0" + iDay.Value.ToString() : iDay.Value.ToString();
                     str2.Value = sYear + sMonth.Value + sDay.Value;
 
-                    mBDBillCoding.GetMaxIndex(args, BDBillClassID, ref tmpBillCodingID, new t_Bool((byte)1), ref tmpBillIndex, BillDate);
+                    mBDBillCoding.GetMaxIndex(args, BDBillClassID, out tmpBillCodingID, new t_Bool((byte)1), out tmpBillIndex, BillDate);
 
                     // This moves the serial up until the number is unused in this class. The first
                     // free serial is also what BillMaxID returns.
@@ -346,7 +346,7 @@ namespace ZENROVIO.BLLBD
             BillCodingID = new t_BigID();
             BillMaxID = new t_ID();
 
-            mBDBillCoding.GetMaxIndex(args, BDBillClassID, ref BillCodingID, IsAutoAdd, ref BillMaxID, BillDate);
+            mBDBillCoding.GetMaxIndex(args, BDBillClassID, out BillCodingID, IsAutoAdd, out BillMaxID, BillDate);
         }
 
         public void Verify_New(DALExecuteArgs args, t_ID BDBillClassID, t_DTSmall BillDate, t_Table DTClass, ref t_nDesc BillCoding, out t_ID BillMaxID)
@@ -507,7 +507,7 @@ namespace ZENROVIO.BLLBD
                     }
 
                     // Unlike Verify, the serial is fetched here for every add type.
-                    mBDBillCoding.GetMaxIndex(args, new t_BigID(BDBillClassID.Value), ref tmpBillCodingID, new t_Bool((byte)1), ref tmpBillIndex, BillDate);
+                    mBDBillCoding.GetMaxIndex(args, new t_BigID(BDBillClassID.Value), out tmpBillCodingID, new t_Bool((byte)1), out tmpBillIndex, BillDate);
 
                     //流水码补零
                     tmpBillIndexFormat.Value = tmpBillIndex.Value.ToString().TrimStart(new char[] { });
@@ -558,7 +558,7 @@ namespace ZENROVIO.BLLBD
                     sDay.Value = iDay.Value < 10 ? "0" + iDay.Value.ToString() : iDay.Value.ToString();
                     str3.Value = sYear + sMonth.Value + sDay.Value;
 
-                    mBDBillCoding.GetMaxIndex(args, new t_BigID(BDBillClassID.Value), ref tmpBillCodingID, new t_Bool((byte)1), ref tmpBillIndex, BillDate);
+                    mBDBillCoding.GetMaxIndex(args, new t_BigID(BDBillClassID.Value), out tmpBillCodingID, new t_Bool((byte)1), out tmpBillIndex, BillDate);
 
                     while (true)
                     {

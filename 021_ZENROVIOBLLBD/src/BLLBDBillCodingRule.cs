@@ -94,7 +94,7 @@ namespace ZENROVIO.BLLBD
         {
             // The new rule ID is filled in by the data layer through the ref parameter.
             BillCodingRuleID = new t_BigID();
-            this.mBDBillCodingRule.Insert(args, ref BillCodingRuleID, BDBillClassID, CodingLevel, ItemSourceID, CodingFormat, CodingLength
+            this.mBDBillCodingRule.Insert(args, out BillCodingRuleID, BDBillClassID, CodingLevel, ItemSourceID, CodingFormat, CodingLength
             , FillInSymbol, ReplaceSymbol, BillCodingRuleHeaderNo);
         }
 
@@ -160,7 +160,7 @@ namespace ZENROVIO.BLLBD
                     string SpecRuleSQL = SpecFlow.Rows[0]["SpecRuleSQL"].ToString();
                     try
                     {
-                        this.mBDBillCodingRule.BuildSpecBillCoding(args, OBJBillInfo, new t_nText(SpecRuleSQL), ref BillCoding);
+                        this.mBDBillCodingRule.BuildSpecBillCoding(args, OBJBillInfo, new t_nText(SpecRuleSQL), out BillCoding);
                     }
                     catch (Exception ex)
                     {
@@ -437,11 +437,11 @@ namespace ZENROVIO.BLLBD
             //取流水号
             if (iBillNoAddType == 4)
             {
-                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, ref iPKeyValue, ref lPKeyID, InvoiceName);
+                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, out iPKeyValue, out lPKeyID, InvoiceName);
             }
             else
             {
-                mBDBillCoding.GetMaxIndex(args, BDBillClassID, ref iPKeyValue, new t_Bool((byte)1), ref lPKeyID, t_CodingDate);
+                mBDBillCoding.GetMaxIndex(args, BDBillClassID, out iPKeyValue, new t_Bool((byte)1), out lPKeyID, t_CodingDate);
             }
 
             t_Desc CodingValue = new t_Desc();
@@ -609,11 +609,11 @@ namespace ZENROVIO.BLLBD
                                 // one came from (type 4 keys by InvoiceName, otherwise by coding
                                 // date), so the loop ends only when that source yields an unused
                                 // code.
-                                mBDBillCoding.GetMaxIndex(args, BDBillClassID, ref iPKeyValue, new t_Bool((byte)1), ref lPKeyID, t_CodingDate);
+                                mBDBillCoding.GetMaxIndex(args, BDBillClassID, out iPKeyValue, new t_Bool((byte)1), out lPKeyID, t_CodingDate);
                             }
                             else
                             {
-                                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, ref iPKeyValue, ref lPKeyID, InvoiceName);
+                                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, out iPKeyValue, out lPKeyID, InvoiceName);
                             }
                             string MaxIndex = lPKeyID.Value.ToString();
                             // The new sequence number is left-padded with zeros to the mask width,
@@ -640,11 +640,11 @@ namespace ZENROVIO.BLLBD
                         {
                             if (iBillNoAddType != 4)
                             {
-                                mBDBillCoding.GetMaxIndex(args, BDBillClassID, ref iPKeyValue, new t_Bool((byte)1), ref lPKeyID, t_CodingDate);
+                                mBDBillCoding.GetMaxIndex(args, BDBillClassID, out iPKeyValue, new t_Bool((byte)1), out lPKeyID, t_CodingDate);
                             }
                             else
                             {
-                                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, ref iPKeyValue, ref lPKeyID, InvoiceName);
+                                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, out iPKeyValue, out lPKeyID, InvoiceName);
                             }
                             string MaxIndex = lPKeyID.Value.ToString();
                             while (IndexMask.Length > MaxIndex.Length)
@@ -1097,11 +1097,11 @@ namespace ZENROVIO.BLLBD
             {
                 // Type 4 here keys the sequence by the bill's existing number rather than by
                 // InvoiceName as in CreateBillCoding.
-                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, ref t_PKeyValue, ref t_PKeyID, t_BillNo);
+                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, out t_PKeyValue, out t_PKeyID, t_BillNo);
             }
             else
             {
-                mBDBillCoding.GetMaxIndex(args, BDBillClassID, ref t_PKeyValue, new t_Bool((byte)1), ref t_PKeyID, t_CodingDate);
+                mBDBillCoding.GetMaxIndex(args, BDBillClassID, out t_PKeyValue, new t_Bool((byte)1), out t_PKeyID, t_CodingDate);
             }
 
             t_Desc CodingValue = new t_Desc();
@@ -1247,11 +1247,11 @@ namespace ZENROVIO.BLLBD
                         {
                             if (iBillNoAddType != 4)
                             {
-                                mBDBillCoding.GetMaxIndex(args, BDBillClassID, ref t_PKeyValue, new t_Bool((byte)1), ref t_PKeyID, t_CodingDate);
+                                mBDBillCoding.GetMaxIndex(args, BDBillClassID, out t_PKeyValue, new t_Bool((byte)1), out t_PKeyID, t_CodingDate);
                             }
                             else
                             {
-                                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, ref t_PKeyValue, ref t_PKeyID, t_BillNo);
+                                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, out t_PKeyValue, out t_PKeyID, t_BillNo);
                             }
                             string MaxIndex = t_PKeyID.Value.ToString();
                             while (IndexMask.Length > MaxIndex.Length)
@@ -1272,11 +1272,11 @@ namespace ZENROVIO.BLLBD
                         {
                             if (iBillNoAddType != 4)
                             {
-                                mBDBillCoding.GetMaxIndex(args, BDBillClassID, ref t_PKeyValue, new t_Bool((byte)1), ref t_PKeyID, t_CodingDate);
+                                mBDBillCoding.GetMaxIndex(args, BDBillClassID, out t_PKeyValue, new t_Bool((byte)1), out t_PKeyID, t_CodingDate);
                             }
                             else
                             {
-                                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, ref t_PKeyValue, ref t_PKeyID, t_BillNo);
+                                mBDBillCoding.GetMaxIndex_New(args, BDBillClassID, out t_PKeyValue, out t_PKeyID, t_BillNo);
                             }
                             string MaxIndex = t_PKeyID.Value.ToString();
                             while (IndexMask.Length > MaxIndex.Length)

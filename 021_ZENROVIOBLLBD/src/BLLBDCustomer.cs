@@ -101,7 +101,7 @@ namespace ZENROVIO.BLLBD
             {
                 throw new Exception("所选择的县不属于所选择的市");
             }
-            this.mBDNCodCustomer.Insert(args, ref NCodeItemID, NCodeClassID, ref NCode, NCodeName, Description, ShortName, Address, RegionNCodeID, ContactMan, PhoneNumber, FaxNumber, Postalcode, PostalAddress, DispatchAddress, CustomerEmpNCodeID, MobilePhoneNo, CustomMusterDesc, CustomChange, CustomChangeType, CustomChangeDate, CustomSellType, CustomSellBrand, CustomSellDes, DefaultDiscountRate, GuaranteeAmount, MakeBillEmpNCodeID, CustomOrderAmountRatePercent, IsNeedSubscription, BargainAddress, BargainPhone, AllowOutStockByReceived, CustomerBalanceType, CreditLevelNCodeID, GroundNCodeID, FreightRouteNCodeID, ProvinceID, CityID, DistrictID, MeterialDiscountRate, CustomMoreDesc, SerialCode);
+            this.mBDNCodCustomer.Insert(args, out NCodeItemID, NCodeClassID, ref NCode, NCodeName, Description, ShortName, Address, RegionNCodeID, ContactMan, PhoneNumber, FaxNumber, Postalcode, PostalAddress, DispatchAddress, CustomerEmpNCodeID, MobilePhoneNo, CustomMusterDesc, CustomChange, CustomChangeType, CustomChangeDate, CustomSellType, CustomSellBrand, CustomSellDes, DefaultDiscountRate, GuaranteeAmount, MakeBillEmpNCodeID, CustomOrderAmountRatePercent, IsNeedSubscription, BargainAddress, BargainPhone, AllowOutStockByReceived, CustomerBalanceType, CreditLevelNCodeID, GroundNCodeID, FreightRouteNCodeID, ProvinceID, CityID, DistrictID, MeterialDiscountRate, CustomMoreDesc, SerialCode);
 
             t_Table userTable;
             this.mSBUser.GetUserByName(args, new t_nUser(args.LoginName), out userTable);
@@ -179,7 +179,7 @@ namespace ZENROVIO.BLLBD
             }
             if (!this.mBDNCode.VerifyIfExists(args, NCodeItemID, NCodeName, NCodeClassID))
             {
-                this.mBDNCodCustomer.Insert(args, ref NCodeItemID, NCodeClassID, ref NCode, NCodeName, Description, ShortName, Address, RegionNCodeID, ContactMan, PhoneNumber, FaxNumber, Postalcode, PostalAddress, DispatchAddress, CustomerEmpNCodeID, MobilePhoneNo, CustomMusterDesc, CustomChange, CustomChangeType, CustomChangeDate, CustomSellType, CustomSellBrand, CustomSellDes, DefaultDiscountRate, GuaranteeAmount, MakeBillEmpNCodeID, CustomOrderAmountRatePercent, IsNeedSubscription, BargainAddress, BargainPhone, AllowOutStockByReceived, CustomerBalanceType, CreditLevelNCodeID, GroundNCodeID, FreightRouteNCodeID, ProvinceID, CityID, DistrictID, MeterialDiscountRate, CustomMoreDesc, default(t_nDesc));
+                this.mBDNCodCustomer.Insert(args, out NCodeItemID, NCodeClassID, ref NCode, NCodeName, Description, ShortName, Address, RegionNCodeID, ContactMan, PhoneNumber, FaxNumber, Postalcode, PostalAddress, DispatchAddress, CustomerEmpNCodeID, MobilePhoneNo, CustomMusterDesc, CustomChange, CustomChangeType, CustomChangeDate, CustomSellType, CustomSellBrand, CustomSellDes, DefaultDiscountRate, GuaranteeAmount, MakeBillEmpNCodeID, CustomOrderAmountRatePercent, IsNeedSubscription, BargainAddress, BargainPhone, AllowOutStockByReceived, CustomerBalanceType, CreditLevelNCodeID, GroundNCodeID, FreightRouteNCodeID, ProvinceID, CityID, DistrictID, MeterialDiscountRate, CustomMoreDesc, default(t_nDesc));
                 return;
             }
             DataTable customerTable = (DataTable) this.mBDNCodCustomer.GetCustomerNCodeItemID(args, NCodeName, NCodeClassID);

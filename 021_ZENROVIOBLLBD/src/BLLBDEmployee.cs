@@ -129,7 +129,7 @@ namespace ZENROVIO.BLLBD
             {
                 // This call must come before the rights step, because the rights step needs the
                 // new ID that it writes back into NCodeItemID.
-                mBDEmployee.Insert(args, ref NCodeItemID, NCodeClassID, NCode, NCodeName, Description, EmployeeNo, Sex, JoinCompanyTime, LeaveCompanyTime, DepartmentNCodeID, IdCard, Address, Diploma, BirthDate, EBeginDate, EEndDate, GBeginDate, GEndDate, MBeginDate, MEndDate, PhoneNumber, NCodeIsLeaf, MobilePhoneNo, TaskAmount);
+                mBDEmployee.Insert(args, out NCodeItemID, NCodeClassID, NCode, NCodeName, Description, EmployeeNo, Sex, JoinCompanyTime, LeaveCompanyTime, DepartmentNCodeID, IdCard, Address, Diploma, BirthDate, EBeginDate, EEndDate, GBeginDate, GEndDate, MBeginDate, MEndDate, PhoneNumber, NCodeIsLeaf, MobilePhoneNo, TaskAmount);
             }
             t_Table resultDT;
             // The current login name is resolved to a user row. If no user matches, the employee

@@ -68,7 +68,7 @@ namespace ZENROVIO.BLLBD
             #endregion
 
             t_BigID newFactoryID = default(t_BigID);
-            fe.BLLBDFactory_Insert(args, ref newFactoryID
+            fe.BLLBDFactory_Insert(args, out newFactoryID
 				,FactoryName
 				,FactoryShortName
 				,Description

@@ -87,7 +87,7 @@ namespace ZENROVIO.BLLBD
                     (
                     args,
                     new t_BigID(0L),
-                    ref NCodeClassIDNew,
+                    out NCodeClassIDNew,
                     new t_nDesc(lvlName),
                     new t_ID(ShowType));
                     NCodeClassIDLocal = NCodeClassIDNew.Value.Value;

@@ -10,7 +10,7 @@ namespace ZENROVIO.BLLBD
     /// <summary>
     /// Sets up the DAL objects needed to import formulas.
     /// </summary>
-    public class BLLBDFormulaImport : BLLObjectBase
+    public partial class BLLBDFormulaImport : BLLObjectBase
     {
         #region 变量
 

@@ -122,7 +122,7 @@ namespace ZENROVIO.BLLBD
             {
                 // The code item must be inserted first: its new ID is the key for the fitting row
                 // on the next line.
-                mBLLBDNCode.Insert(e, out tempNCodeItemID, tempNCodeClassID, out tempNCode, tempNCodeName, tempDescription, tempParentNCodeItemID, tempNCodeIsLeaf, tempIsFromDirect);
+                mBLLBDNCode.Insert(e, out tempNCodeItemID, tempNCodeClassID, ref tempNCode, tempNCodeName, tempDescription, tempParentNCodeItemID, tempNCodeIsLeaf, tempIsFromDirect);
                 this.mBDGTFittings.Insert(e, tempNCodeItemID, FittingsHeight, FittingsWidth);
             };
             // Both inserts run in one transaction, so a failure in either one leaves neither row
@@ -171,7 +171,7 @@ namespace ZENROVIO.BLLBD
             ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate delOp = delegate(DALExecuteArgs e)
             {
                 // The code item update may change the code and hands it back through tempNCode.
-                mBLLBDNCode.Update(e, tempNCodeItemID, out tempNCode, tempNCodeName, tempDescription, tempParentNCodeItemID, tempIsFromDirect);
+                mBLLBDNCode.Update(e, tempNCodeItemID, ref tempNCode, tempNCodeName, tempDescription, tempParentNCodeItemID, tempIsFromDirect);
 
                 // Updates the fitting size under the same ID, in the same transaction as the code
                 // item.

@@ -102,7 +102,7 @@ namespace ZENROVIO.BLLBD
                     e,
                     out ncodeID,
                     new t_ID(2063),//类别编号
-                    out newNCode,
+                    ref newNCode,
                     ItemLocationNCodeName,//品名
                     Description,
                     new t_BigID(0),
@@ -141,7 +141,7 @@ namespace ZENROVIO.BLLBD
             string Name_Code = "110101";
 
             t_nDesc maxCode = new t_nDesc();
-            mBDItemLocation.GetMaxCode(e, new t_Desc(Name_Code), ref maxCode);
+            mBDItemLocation.GetMaxCode(e, new t_Desc(Name_Code), out maxCode);
 
             // With no existing code the running number starts at 300001; otherwise it is the
             // digits at positions 6 to 11 of the current maximum plus one. A number past 999999
@@ -198,7 +198,7 @@ namespace ZENROVIO.BLLBD
             t_NumCode newNCode = new t_NumCode();
             // Only the dictionary entry is edited; the location row holds just the id and the
             // code, so the code never changes on edit.
-            mIBLLBDNCode.Update(args, ItemLocationID, out newNCode, ItemLocationNCodeName, Description, new t_BigID(0), new t_Bool(0));
+            mIBLLBDNCode.Update(args, ItemLocationID, ref newNCode, ItemLocationNCodeName, Description, new t_BigID(0), new t_Bool(0));
         }
 
         #endregion

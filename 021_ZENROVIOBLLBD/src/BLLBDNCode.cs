@@ -109,7 +109,7 @@ namespace ZENROVIO.BLLBD
             if (mBDNCode.VerifyIfExists(args, NCodeItemID, NCodeName, NCodeClassID))
                 throw new Exception("该名称[" + NCodeName.Value.ToString().TrimEnd() + "]已存在，添加失败！");
             else
-                mBDNCode.Insert(args, out NCodeItemID, NCodeClassID, out NCode, NCodeName, Description, ParentNCodeItemID, NCodeIsLeaf, IsFromDirect);
+                mBDNCode.Insert(args, out NCodeItemID, NCodeClassID, ref NCode, NCodeName, Description, ParentNCodeItemID, NCodeIsLeaf, IsFromDirect);
         }
         /// <summary>
         /// 修改对象标识码信息
@@ -136,7 +136,7 @@ namespace ZENROVIO.BLLBD
                     throw new Exception("该名称[" + NCodeName.Value.ToString().TrimEnd() + "]已存在，修改失败！");
             }
             // NCode is overwritten with the value the data layer returns.
-            mBDNCode.Update(args, NCodeItemID, out NCode, NCodeName, Description, ParentNCodeItemID, IsFromDirect);
+            mBDNCode.Update(args, NCodeItemID, ref NCode, NCodeName, Description, ParentNCodeItemID, IsFromDirect);
         }
         /// <summary>
         /// 添加对象标识码信息(不存在时才添加)

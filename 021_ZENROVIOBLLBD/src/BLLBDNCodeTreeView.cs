@@ -339,7 +339,7 @@ namespace ZENROVIO.BLLBD
             DBHelper.ExecInTransDelegate transFunc = delegate(ZENROVIO.DALProfile.DALExecuteArgs transArgs2)
             {
                 //插入到窗型设计分级表
-                mWPFactorySeriesLevel.WPFactorySeriesLevel_Insert(transArgs2, out NewFactorySeriesLevelID, DoorStructSeriesID, FactorySeriesLevelName, ParentLevelID);
+                mWPFactorySeriesLevel.WPFactorySeriesLevel_Insert(transArgs2, ref NewFactorySeriesLevelID, DoorStructSeriesID, FactorySeriesLevelName, ParentLevelID);
                 NCode.Value = "SeriesLevel" + NewFactorySeriesLevelID.Value.ToString();
                 mBDNCodeTV.Insert(transArgs2, out NewNCodeItemID, out NCodeReturn, new t_ID(1009), NCode, FactorySeriesLevelName, Description, ParentNCodeItemID, NCodeIsLeaf);
                 mBDNCodeTV.DALBDNCodeTreeView_UpdateMMItemCategory(transArgs2, NewNCodeItemID, NewFactorySeriesLevelID, DoorStructSeriesID, new t_Status(1));

@@ -71,7 +71,7 @@ namespace ZENROVIO.BLLBD
                 {
                     //向编码主表插入一条记录
                     this.mIBLLBDNCode.Insert(e,
-                        ref NewID,
+                        out NewID,
                         new t_ID(2081),
                         ref NCode,
                         OutStockDriverNCodeName,
@@ -109,7 +109,7 @@ namespace ZENROVIO.BLLBD
             string sNextCode = "";
             int iSerial;
 
-            this.mBDOutStockDriver.GetMaxCode(e, new t_Desc(sCodeBasic), ref MaxCode);
+            this.mBDOutStockDriver.GetMaxCode(e, new t_Desc(sCodeBasic), out MaxCode);
 
             if (MaxCode.Value != "")
             {

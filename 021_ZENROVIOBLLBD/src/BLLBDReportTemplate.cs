@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLBD
                 // settings below are keyed to. Both calls use the transaction args e, so a failure
                 // in either undoes both.
                 this.mBDReportTemplate.InsertFromInfo(e,
-                                                      ref newReportTemplateID, //名称-报表模板流水号
+                                                      out newReportTemplateID, //名称-报表模板流水号
                                                       ReportInfoID, //名称-报表原数据ID
                                                       BizObjID, //名称-任务标识
                                                       IsQueryPage //名称-是否查询页模板

@@ -86,7 +86,7 @@ namespace ZENROVIO.BLLBD
             }
             else
             {
-                mBDNBDSupplier.Insert(args, ref NCodeItemID, NCodeClassID, NCode, NCodeName, Description, ShortName, Address, RegionNCodeID,
+                mBDNBDSupplier.Insert(args, out NCodeItemID, NCodeClassID, NCode, NCodeName, Description, ShortName, Address, RegionNCodeID,
                 ContactMan, PhoneNumber, FaxNumber, Postalcode, PostalAddress,
                 BankInfo, BankAccountInfo, MobilePhoneNo, SupplierTypeNCodeID, SupplierRegionNCodeID, WebURL);
             }
@@ -204,7 +204,7 @@ namespace ZENROVIO.BLLBD
                 }
                 else
                 {
-                    mBDNBDSupplier.Insert(e, ref NCodeItemID, NCodeClassID, NCode, NCodeName, Description, ShortName, Address, RegionNCodeID,
+                    mBDNBDSupplier.Insert(e, out NCodeItemID, NCodeClassID, NCode, NCodeName, Description, ShortName, Address, RegionNCodeID,
                         ContactMan, PhoneNumber, FaxNumber, Postalcode, PostalAddress,
                         BankInfo, BankAccountInfo, MobilePhoneNo, SupplierTypeNCodeID, SupplierRegionNCodeID, WebURL);
                 }

@@ -224,7 +224,7 @@ namespace ZENROVIO.BLLMM
                     SetRowValue(detailRow, "ChildItemNCodeID", GetRowValue(formulaRow, "ChildItemNCodeID"));
                     // childCode and childName are reused across rows and filled by reference for
                     // each row's child item.
-                    mMMBOMDoorCal.GetNCodeNameByID(o, new t_BigID(GetRowValue(formulaRow, "ChildItemNCodeID")), ref childCode, ref childName);
+                    mMMBOMDoorCal.GetNCodeNameByID(o, new t_BigID(GetRowValue(formulaRow, "ChildItemNCodeID")), out childCode, out childName);
                     SetRowValue(detailRow, "ChildItemNCode", childCode.Value);
                     SetRowValue(detailRow, "ChildItemNCodeName", childName.Value);
                     SetRowValue(detailRow, "ItemAttrib1Formula", GetRowValue(formulaRow, "ItemAttrib1Formula").ToString());
@@ -262,7 +262,7 @@ namespace ZENROVIO.BLLMM
                     SetRowValue(detailRow, "InStallDirection", installDirection);
                     SetRowValue(detailRow, "BomDetailID", (object)(detailIndex + 1));
                     SetRowValue(detailRow, "BOMDoorStructID", GetRowValue(formulaRow, "BOMDoorStructNCodeID"));
-                    mMMBOMDoorCal.GetNCodeNameByID(o, new t_BigID(GetRowValue(formulaRow, "BOMDoorStructNCodeID")), ref structCode, ref structName);
+                    mMMBOMDoorCal.GetNCodeNameByID(o, new t_BigID(GetRowValue(formulaRow, "BOMDoorStructNCodeID")), out structCode, out structName);
                     SetRowValue(detailRow, "BOMDoorStructNCodeName", structName.Value);
                     SetRowValue(detailRow, "BOMDoorShapeIndexName", GetRowValue(formulaRow, "LeafName"));
                     SetRowValue(detailRow, "GlassInstallType", GetRowValue(formulaRow, "GlassInstallType"));

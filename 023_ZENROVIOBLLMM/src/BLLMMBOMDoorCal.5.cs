@@ -98,7 +98,7 @@ namespace ZENROVIO.BLLMM
             t_BigID srcID = new t_BigID();
             // srcID is filled by reference from the struct type. Line 83 must run after this call,
             // because line 85 reads the ID back from the new row.
-            mMMBOMDoorCal.GetBOMDoorStructNCodeIDByStructType(args, ID, ref srcID);
+            mMMBOMDoorCal.GetBOMDoorStructNCodeIDByStructType(args, ID, out srcID);
             drnew["BOMDoorStructID"] = srcID.Value;
             t_nDesc ds1, ds2;
             // Only the second description returned is stored as the structure code name, and the

@@ -152,7 +152,7 @@ namespace ZENROVIO.BLLMM
                 mMMBOMHeaderCal.InsertDetailCustomer(o,
                    t_BigID,
                    LoginUser,
-                   ref CustomerAutoID,
+                   out CustomerAutoID,
                    ChildItemNCodeID,
                    MeterialSeriesNCodeID,
 
@@ -302,7 +302,7 @@ namespace ZENROVIO.BLLMM
                     // here is the one UpdateDetailCustomer receives next. Both calls run in the
                     // same transaction, so a failed update does not leave a structure row behind
                     // on its own.
-                    mMMBOMDoorDetail.InsertItemStruct(o, ref BOMDoorStructID, BOMDoorStructNCodeName);
+                    mMMBOMDoorDetail.InsertItemStruct(o, out BOMDoorStructID, BOMDoorStructNCodeName);
                 }
 
 

@@ -210,8 +210,8 @@ namespace ZENROVIO.BLLMM
                         // The category 1025 here matches the category used for new item structures
                         // below, which keeps the default header and its children in the same
                         // category.
-                        this.Owner.mIBLLBDNCodeTreeView.Insert(o, ref defaultBOMDoorStructHeaderIDValue,
-                        ref codeValue, new CYSAREX.DWPUB.BLL.t_ID(1025),
+                        this.Owner.mIBLLBDNCodeTreeView.Insert(o, out defaultBOMDoorStructHeaderIDValue,
+                        out codeValue, new CYSAREX.DWPUB.BLL.t_ID(1025),
                         default(CYSAREX.DWPUB.BLL.t_NumCode), new CYSAREX.DWPUB.BLL.t_nDesc(defaultDesc),
                         new CYSAREX.DWPUB.BLL.t_nDesc(""), new CYSAREX.DWPUB.BLL.t_BigID(0L),
                         new CYSAREX.DWPUB.BLL.t_Bool(0));
@@ -269,7 +269,7 @@ namespace ZENROVIO.BLLMM
                                     // The new structure is placed under the default header, gets
                                     // an auto-filled code, and is created with its usable flag set
                                     // to 0.
-                                    this.Owner.mIBLLBDNCode.Insert(o, ref newBOMDoorStructHeaderIDValue,
+                                    this.Owner.mIBLLBDNCode.Insert(o, out newBOMDoorStructHeaderIDValue,
                                         categoryID,
                                         ref codedDGInCategoryValue,
                                         captionValue,

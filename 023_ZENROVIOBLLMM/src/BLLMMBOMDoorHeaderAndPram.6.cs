@@ -74,7 +74,7 @@ namespace ZENROVIO.BLLMM
 
                 // This fills HeaderId through ref; the structure link, the parameters, the values
                 // and the formulas below all depend on it.
-                Owner.mMMBOMDoorHeaderAndPram.MMBOMDoorHeader_Insert(o, ItemId, HeaderName, SortId, ref HeaderId, Sequence, Remark, IsActive, FormulaId, Length
+                Owner.mMMBOMDoorHeaderAndPram.MMBOMDoorHeader_Insert(o, ItemId, HeaderName, SortId, out HeaderId, Sequence, Remark, IsActive, FormulaId, Length
                     , ReferenceId, Mode, Kind, Picture, TypeId, GroupId, CategoryId);
 
                 Owner.mMMBOMDoorHeaderAndPram.UpdateBOMDoorStructHeader(o, HeaderId, StructId);

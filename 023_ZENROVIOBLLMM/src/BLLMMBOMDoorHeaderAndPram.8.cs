@@ -31,7 +31,7 @@ namespace ZENROVIO.BLLMM
             internal void CopyParmsAndFormulas(DALExecuteArgs o)
             {
                 //复制物料资料
-                Constants.Owner.mMMBOMDoorHeaderAndPram.CopyItemInfo(o, Constants.HeaderId, ref Constants.ItemId, Constants.NameText, SourceId, ref TargetId, Constants.ParentId);
+                Constants.Owner.mMMBOMDoorHeaderAndPram.CopyItemInfo(o, Constants.HeaderId, out Constants.ItemId, Constants.NameText, SourceId, out TargetId, Constants.ParentId);
                 // Both IDs come back through ref from CopyItemInfo; if either is still empty,
                 // nothing below may run, since every later copy is keyed on TargetId.
                 if (!Constants.ItemId.Value.HasValue || !TargetId.Value.HasValue)
@@ -65,7 +65,7 @@ namespace ZENROVIO.BLLMM
                         t_BigID tempSourceImageID = new t_BigID(row["BOMDoorDetailImageID"]);
                         // The ref ID is reused across rows; it is overwritten by each copy before
                         // its formula is copied.
-                        Constants.Owner.mMMBOMDoorHeaderAndPram.CopyMMBOMDoorDetailImage(o, TargetId, tempSourceImageID, ref tempMMBOMDoorDetailImageID);
+                        Constants.Owner.mMMBOMDoorHeaderAndPram.CopyMMBOMDoorDetailImage(o, TargetId, tempSourceImageID, out tempMMBOMDoorDetailImageID);
                         Constants.Owner.mMMBOMDoorHeaderAndPram.CopyMMBOMDoorDetailImageFormula(o, tempSourceImageID, tempMMBOMDoorDetailImageID);
                     }
                 }
@@ -90,7 +90,7 @@ namespace ZENROVIO.BLLMM
                                 Constants.Owner.mMMBOMDoorHeaderAndPram.WPFormulaMoreCondition_Copy(o, new t_BigID(row["FormulaID"]), TargetId);
                                 break;
                             case 2:
-                                Constants.Owner.mMMBOMDoorHeaderAndPram.WPFormula_Copy(o, new t_BigID(row["FormulaID"]), ref tempNewFormulaID, TargetId);
+                                Constants.Owner.mMMBOMDoorHeaderAndPram.WPFormula_Copy(o, new t_BigID(row["FormulaID"]), out tempNewFormulaID, TargetId);
                                 // Add throws on a duplicate source FormulaID, so the formula table
                                 // must list each type 2 formula once. The map is filled here
                                 // before ParmTable is read, which is why formulas are copied
@@ -186,7 +186,7 @@ namespace ZENROVIO.BLLMM
 
                     // The new node's ID comes back in tempParentNCodeItemID and becomes the parent
                     // for every child or item copied below.
-                    Owner.mIBLLBDNCodeTreeView.Insert(o, ref tempParentNCodeItemID, ref tempNumCode,
+                    Owner.mIBLLBDNCodeTreeView.Insert(o, out tempParentNCodeItemID, out tempNumCode,
                         new t_ID(1009), default(t_NumCode), tempMakeDoorTypeID, default(t_nDesc), ParentNodeId, new t_Bool((byte)1));
 
                     // A node with child nodes is copied by recursion through MultiCopy; only a

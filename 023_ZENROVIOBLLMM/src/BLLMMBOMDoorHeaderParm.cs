@@ -279,7 +279,7 @@ namespace ZENROVIO.BLLMM
                 // comparisons after the updates decide from these values whether formulas must be
                 // regenerated. Moving this read after the updates would always see the new values
                 // and skip regeneration.
-                mMMBOMDoorHeaderParm.GetOldFormula(o, BOMDoorParmID.Value.Value, BOMDoorHeaderID.Value.Value, ref oldUseType, ref oldDoorParmFormula, ref oldParamFormula);
+                mMMBOMDoorHeaderParm.GetOldFormula(o, BOMDoorParmID.Value.Value, BOMDoorHeaderID.Value.Value, out oldUseType, out oldDoorParmFormula, out oldParamFormula);
 
                 CYSAREX.DWPUB.BLL.t_nDesc ParmDefaultValue = null;
                 using (DataTable dt = mIDALMMBOMDoorParm.GetParm(o, BOMDoorParmID))

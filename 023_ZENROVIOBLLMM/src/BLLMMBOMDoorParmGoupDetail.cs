@@ -171,7 +171,7 @@ namespace ZENROVIO.BLLMM
                 delegate(DALExecuteArgs execargs)
                     {
                         mMMBOMDoorParmGoupDetail.Insert(execargs,
-                                                        ref iDoorParmGoupDetailID,
+                                                        out iDoorParmGoupDetailID,
                                                         iDoorParmGroupHeaderID,
                                                         iBOMDoorParmID,
                                                         iEditorRow,
@@ -241,7 +241,7 @@ namespace ZENROVIO.BLLMM
 
             DoorParmGoupDetailID = new t_BigID();
             mMMBOMDoorParmGoupDetail.Insert(args,
-                                            ref DoorParmGoupDetailID,
+                                            out DoorParmGoupDetailID,
                                             DoorParmGroupHeaderID,
                                             BOMDoorParmID,
                                             EditorWidth,

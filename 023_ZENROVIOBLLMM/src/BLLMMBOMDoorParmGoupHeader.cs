@@ -74,7 +74,7 @@ namespace ZENROVIO.BLLMM
 
             // The new group's ID comes back through the ref argument and is handed to the caller
             // through the out parameter.
-            mMMBOMDoorParmGoupHeader.Insert(args, ref DoorParmGroupHeaderID, DoorParmGroupHeaderCode, DoorParmGroupHeaderName);
+            mMMBOMDoorParmGoupHeader.Insert(args, out DoorParmGroupHeaderID, DoorParmGroupHeaderCode, DoorParmGroupHeaderName);
         }
 
         #endregion

@@ -53,7 +53,7 @@ namespace ZENROVIO.BLLMM
                         // The same limitID is passed by ref for each row, so after the loop it
                         // holds only the ID written for the last row; an empty table leaves it at
                         // its default.
-                        this.mMMBOMDoorParmValueLimit.Insert(args,ref limitID, BOMDoorHeaderID, BOMDoorParmID,nCodeItemID);
+                        this.mMMBOMDoorParmValueLimit.Insert(args,out limitID, BOMDoorHeaderID, BOMDoorParmID,nCodeItemID);
                     }
                     BOMDoorParmValueLimitID.Value = limitID.Value;
                 }

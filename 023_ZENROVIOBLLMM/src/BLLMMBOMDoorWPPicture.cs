@@ -39,7 +39,7 @@ namespace ZENROVIO.BLLMM
                 
                 BOMDoorWPPictureID = null;
                    
-                ((IDALMMBOMDoorWPPicture)idalObj).MMBOMDoorWPPicture_Insert(args, ref BOMDoorWPPictureID, BOMDoorWPPictureName);                    
+                ((IDALMMBOMDoorWPPicture)idalObj).MMBOMDoorWPPicture_Insert(args, out BOMDoorWPPictureID, BOMDoorWPPictureName);                    
         }
         #endregion
 
@@ -110,7 +110,7 @@ namespace ZENROVIO.BLLMM
                 // argument; the parameter copy and every detail copy below use that key.
                 t_BigID BOMDoorWPPictureID = null; 
                 
-                ((IDALMMBOMDoorWPPicture)idalObj).MMBOMDoorWPPicture_Insert(o, ref BOMDoorWPPictureID, BOMDoorWPPictureName);
+                ((IDALMMBOMDoorWPPicture)idalObj).MMBOMDoorWPPicture_Insert(o, out BOMDoorWPPictureID, BOMDoorWPPictureName);
                         
                 ((IDALMMBOMDoorWPPictureParm)idalParmObj).MMBOMDoorWPPictureParm_Copy(o, BOMDoorWPPictureID_From, BOMDoorWPPictureID);
 

@@ -175,7 +175,7 @@ namespace ZENROVIO.BLLMM
                         this.mMMBOMHeaderAndPram.BOMHeaderParmValue_Insert(o, outID, BOMDoorParmID, ParmValue, outBomDoorHeaderID);
                         this.mMMBOMHeaderAndPram.MMBOMHeaderParmColumnValue_Update(o, outID, DoorParmDBType, ColumnName, ParmValue);
                     }
-                    mMMBOMHeaderAndPram.MMBOMHeader_GetItemAttrib(o, outID, ref outItemAttrib1, ref outItemAttrib2, ref outItemAttrib3, ref outItemAttrib4, ref outItemAttrib5, ref outItemAttrib6);
+                    mMMBOMHeaderAndPram.MMBOMHeader_GetItemAttrib(o, outID, out outItemAttrib1, out outItemAttrib2, out outItemAttrib3, out outItemAttrib4, out outItemAttrib5, out outItemAttrib6);
                     mMMBOMHeaderAndPram.MMBOMHeader_UpdateItemAttrib(o, outID, outItemAttrib1, outItemAttrib2, outItemAttrib3, outItemAttrib4, outItemAttrib5, outItemAttrib6);
                 }
             });
@@ -297,7 +297,7 @@ namespace ZENROVIO.BLLMM
                     {
                         throw new Exception(ParmReturnMsg.Value.TrimEnd());
                     }
-                    mMMBOMHeaderAndPram.MMBOMHeader_GetItemAttrib(o, BOMHeaderID, ref outItemAttrib1, ref outItemAttrib2, ref outItemAttrib3, ref outItemAttrib4, ref outItemAttrib5, ref outItemAttrib6);
+                    mMMBOMHeaderAndPram.MMBOMHeader_GetItemAttrib(o, BOMHeaderID, out outItemAttrib1, out outItemAttrib2, out outItemAttrib3, out outItemAttrib4, out outItemAttrib5, out outItemAttrib6);
                     mMMBOMHeaderAndPram.MMBOMHeader_UpdateItemAttrib(o, BOMHeaderID, outItemAttrib1, outItemAttrib2, outItemAttrib3, outItemAttrib4, outItemAttrib5, outItemAttrib6);
                 }
             });
@@ -341,7 +341,7 @@ namespace ZENROVIO.BLLMM
         {
             decimal Area = (decimal)0.000000;
             DoorAreaCal = new t_Qty(Area);
-            this.mMMBOMHeaderAndPram.GetDoorAreaCal(args, BOMHeaderID, ItemNCodeID, ref DoorAreaCal);
+            this.mMMBOMHeaderAndPram.GetDoorAreaCal(args, BOMHeaderID, ItemNCodeID, out DoorAreaCal);
         }
         #endregion
 
@@ -355,7 +355,7 @@ namespace ZENROVIO.BLLMM
         {
             decimal Lenght = (decimal)0.000000;
             TotalLenght = new t_Qty(Lenght);
-            this.mMMBOMHeaderAndPram.GetDoorH2WCal(args, BOMHeaderID, ItemNCodeID, ref TotalLenght);
+            this.mMMBOMHeaderAndPram.GetDoorH2WCal(args, BOMHeaderID, ItemNCodeID, out TotalLenght);
 
         }
         #endregion
@@ -372,7 +372,7 @@ namespace ZENROVIO.BLLMM
 
             TotalLenght = new t_Qty(Lenght);
 
-            this.mMMBOMHeaderAndPram.GetDoorHW2Cal(args, BOMHeaderID, ItemNCodeID, ref TotalLenght);
+            this.mMMBOMHeaderAndPram.GetDoorHW2Cal(args, BOMHeaderID, ItemNCodeID, out TotalLenght);
 
         }
         #endregion
@@ -388,7 +388,7 @@ namespace ZENROVIO.BLLMM
         public void GetDoorParmByCodeContent(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID BOMHeaderID, t_Code ParmCodeContent, out t_nDesc DoorParmValue)
         {
             DoorParmValue = default(t_nDesc);
-            this.mMMBOMHeaderAndPram.GetDoorParmByCodeContent(args, BOMHeaderID, ParmCodeContent, ref DoorParmValue);
+            this.mMMBOMHeaderAndPram.GetDoorParmByCodeContent(args, BOMHeaderID, ParmCodeContent, out DoorParmValue);
         }
         #endregion
 
@@ -401,7 +401,7 @@ namespace ZENROVIO.BLLMM
         public void BOMHeaderParmValue_Cal(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID BOMHeaderID, t_BigID BOMDoorHeaderID, t_Status DoorComputePriceMethod, out t_Qty DoorComputePriceQtyCal)
         {
             DoorComputePriceQtyCal = default(t_Qty);
-            this.mMMBOMHeaderAndPram.BOMHeaderParmValue_Cal(args, SessionID, LoginName, BOMHeaderID, BOMDoorHeaderID, DoorComputePriceMethod, ref DoorComputePriceQtyCal);
+            this.mMMBOMHeaderAndPram.BOMHeaderParmValue_Cal(args, SessionID, LoginName, BOMHeaderID, BOMDoorHeaderID, DoorComputePriceMethod, out DoorComputePriceQtyCal);
         }
         #endregion
 

@@ -33,7 +33,7 @@ namespace ZENROVIO.BLLMM
 
             t_Desc = new CYSAREX.DWPUB.BLL.t_nDesc("ComboMaterialDistinct");
             t_Desc1 = default(CYSAREX.DWPUB.BLL.t_nDesc);
-            mMMBOMHeaderCal.GetWPFactoryProductSetting(o, t_Desc, ref t_Desc1);
+            mMMBOMHeaderCal.GetWPFactoryProductSetting(o, t_Desc, out t_Desc1);
             // Only the exact setting value "1" turns on SingleNumName as a key. Any other value,
             // or no value, leaves it off.
             if (t_Desc1.Value == "1")
@@ -44,7 +44,7 @@ namespace ZENROVIO.BLLMM
 
             t_Desc = new CYSAREX.DWPUB.BLL.t_nDesc("IsSameNameMerge");
             t_Desc1 = new CYSAREX.DWPUB.BLL.t_nDesc("");
-            mMMBOMHeaderCal.GetWPFactoryProductSetting(o, t_Desc, ref t_Desc1);
+            mMMBOMHeaderCal.GetWPFactoryProductSetting(o, t_Desc, out t_Desc1);
             if (t_Desc1.Value == "0")
                 isMergeDistinctSeriesName = false;
 

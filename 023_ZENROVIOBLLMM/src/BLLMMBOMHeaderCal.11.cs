@@ -247,11 +247,11 @@ namespace ZENROVIO.BLLMM
 
             t_ID structType = new t_ID(doorRow["StructType"]);
             t_BigID doorStructID = new t_BigID();
-            mMMBOMHeaderCal.GetBOMDoorStructNCodeIDByStructType(args, structType, ref doorStructID);
+            mMMBOMHeaderCal.GetBOMDoorStructNCodeIDByStructType(args, structType, out doorStructID);
             newRow["BOMDoorStructID"] = doorStructID.Value;
 
             t_BigID materialItemID = new t_BigID();
-            mMMBOMHeaderCal.WPFactorySeriesMaterial_GetItem(args, new t_BigID(doorRow["StructMaterialID"]), ref materialItemID);
+            mMMBOMHeaderCal.WPFactorySeriesMaterial_GetItem(args, new t_BigID(doorRow["StructMaterialID"]), out materialItemID);
             // With no material item found, ChildItemNCodeID stays DBNull.
             long? materialItemValue = materialItemID.Value;
             if (materialItemValue.HasValue)

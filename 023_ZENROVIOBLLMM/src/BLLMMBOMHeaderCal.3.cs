@@ -185,7 +185,7 @@ namespace ZENROVIO.BLLMM
                 string formulaText = formula.Value;
                 t_nDesc settingName = new t_nDesc("UseMaterialClassType");
                 t_nDesc settingValue = default(t_nDesc);
-                mMMBOMHeaderCal.GetWPFactoryProductSetting(o, settingName, ref settingValue);
+                mMMBOMHeaderCal.GetWPFactoryProductSetting(o, settingName, out settingValue);
                 if (settingValue.Value == "1" && formulaText != "")
                 {
                     isBusy = true;
@@ -224,7 +224,7 @@ namespace ZENROVIO.BLLMM
                 return;
             }
 
-            ((IBLLInvoiceSN)GetBllObject(1013302)).VierfyIfCreateSN(o, invoiceDetailID, ref isReCal);
+            ((IBLLInvoiceSN)GetBllObject(1013302)).VierfyIfCreateSN(o, invoiceDetailID, out isReCal);
 
             #region 获取算料表参数
             using (DataTable parmTable = (DataTable)InvokeGetBomDoorParms(mMMBOMHeaderCal, o, BOMHeaderID))

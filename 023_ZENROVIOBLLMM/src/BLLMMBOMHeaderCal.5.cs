@@ -1247,7 +1247,7 @@ namespace ZENROVIO.BLLMM
                         vChildItemNCodeIDSource.SetValueWithObject(vDRCPDetail["ChildItemNCodeID"]);
                         // A fixed child item that is disabled stops the whole calculation and
                         // reports the item's name.
-                        mIBLLDBNCode.VerifyIfForbid(vArgs, vChildItemNCodeIDSource, ref vItemName, ref vIsForbid);
+                        mIBLLDBNCode.VerifyIfForbid(vArgs, vChildItemNCodeIDSource, out vItemName, out vIsForbid);
                         if (vIsForbid.Value == 1)
                         {
                             throw new Exception("[" + vItemName.Value + "]已被禁用，且该生产单不能算料");
@@ -1320,14 +1320,14 @@ namespace ZENROVIO.BLLMM
                             else
                             {
                                 t_Price vItemBasePrice = new t_Price(0.0M);
-                                mMMBOMHeaderCal.GetItemBaseMeterialPrice(vArgs, ref vItemBasePrice);
-                                mMMBOMHeaderCal.GetNCodeItemIDByNCodeName(vArgs, vItemAttrib4Value, ref vItemNCodeID_GTAttrib);
+                                mMMBOMHeaderCal.GetItemBaseMeterialPrice(vArgs, out vItemBasePrice);
+                                mMMBOMHeaderCal.GetNCodeItemIDByNCodeName(vArgs, vItemAttrib4Value, out vItemNCodeID_GTAttrib);
                                 t_Price vItemPriceColor = new t_Price(0.0M);
 
                                 if (vItemNCodeID_GTAttrib.Value != null)
                                 {
                                     mMMBOMHeaderCal.GetColorPriceByNCodeItemID(vArgs,
-                                        vItemNCodeID_GTAttrib, ref vItemPriceColor);
+                                        vItemNCodeID_GTAttrib, out vItemPriceColor);
                                 }
 
                                 // Other items are priced as the base price divided by 1000, plus

@@ -323,14 +323,14 @@ namespace ZENROVIO.BLLMM
             // The rounding settings are read into static fields on every call, so all instances
             // share the most recent values and a concurrent call with a different configuration
             // can replace them mid-run.
-            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("SNSavedecimals"), ref snSaveDecimals);
+            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("SNSavedecimals"), out snSaveDecimals);
 
             // The configured decimal count is kept as text; it is not parsed or range-checked
             // here.
             strSNSavedecimals = snSaveDecimals.Value.ToString();
 
             t_nDesc SNSaveDecimalType = new t_nDesc();
-            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("SNSaveDecimalType"), ref SNSaveDecimalType);
+            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("SNSaveDecimalType"), out SNSaveDecimalType);
             // Per the field comment, R rounds half up, F rounds down and C rounds up; any other
             // value passes through unchecked.
             strSNSaveDecimalType = SNSaveDecimalType.Value.ToString();
@@ -434,11 +434,11 @@ namespace ZENROVIO.BLLMM
             t_nDesc SNSaveDecimals = new t_nDesc();
             // The same two rounding settings are refreshed here because either public entry point
             // may run first, and both share the static fields.
-            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("SNSavedecimals"), ref SNSaveDecimals);
+            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("SNSavedecimals"), out SNSaveDecimals);
             strSNSavedecimals = SNSaveDecimals.Value.ToString();
 
             t_nDesc SNSaveDecimalType = new t_nDesc();
-            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("SNSaveDecimalType"), ref SNSaveDecimalType);
+            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("SNSaveDecimalType"), out SNSaveDecimalType);
             strSNSaveDecimalType = SNSaveDecimalType.Value.ToString();
 
             bool IsHasRows = false;

@@ -298,7 +298,7 @@ namespace ZENROVIO.BLLMM
             DTDoorDetail = default(t_Table);
             DTDoorDetailCustomer = default(t_Table);
             DTPurchaseOrderDetail = default(t_Table);
-            mMMItemBase.GetContactTables(args, SessionID, NCodeItemIDList, ref DtStockBillDetail, ref DTDoorDetail, ref DTDoorDetailCustomer, ref DTPurchaseOrderDetail);
+            mMMItemBase.GetContactTables(args, SessionID, NCodeItemIDList, out DtStockBillDetail, out DTDoorDetail, out DTDoorDetailCustomer, out DTPurchaseOrderDetail);
         }
         #endregion
     }

@@ -44,7 +44,7 @@ namespace ZENROVIO.BLLMM
             }
             else 
             {
-                mMMItemBaseColorPrice.Insert(args, ref ColorPriceID, NCodeItemID, ColorPrice, nuser, AuditDatetime);
+                mMMItemBaseColorPrice.Insert(args, out ColorPriceID, NCodeItemID, ColorPrice, nuser, AuditDatetime);
             }
             // Runs after every update or insert, whichever branch was taken.
             mMMItemBaseColorPrice.DeleteNotExists(args);

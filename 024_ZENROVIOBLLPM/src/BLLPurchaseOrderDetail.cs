@@ -311,7 +311,7 @@ namespace ZENROVIO.BLLPM
             mPurchaseOrderDetail.Insert(
                                     args,
                                     PurchaseOrderNo,
-                                ref PurchaseOrderDetailID,                                    
+                                out PurchaseOrderDetailID,                                    
                                     SupplierNCodeID,
                                     ItemNCodeID,
                                     ItemAttrib1,

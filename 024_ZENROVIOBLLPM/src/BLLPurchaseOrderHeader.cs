@@ -168,18 +168,18 @@ namespace ZENROVIO.BLLPM
             // The header row in BillTable gives the coding rule the field values it may need to
             // build a number. OrderNo is still empty at this point, because the insert has not yet
             // run.
-            mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID(BillTypeID.Value), OrderNo, BillClassTable, BillTable, KeyField, ref OrderCoding, new t_Bool((byte)0), ref AutoCode);
+            mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID(BillTypeID.Value), OrderNo, BillClassTable, BillTable, KeyField, ref OrderCoding, new t_Bool((byte)0), out AutoCode);
             // An empty coding means the coding rule produced no number. In that case Verify_New
             // takes over, working from the bill date and the bill class table to fill OrderCoding
             // and BillClassID.
             if (OrderCoding.Value.ToString() == "")
-                mBDBillCoding.Verify_New(args, BillTypeID, BillDate, BillClassTable, ref OrderCoding, ref BillClassID);
+                mBDBillCoding.Verify_New(args, BillTypeID, BillDate, BillClassTable, ref OrderCoding, out BillClassID);
             DBHelper.ExecInTransDelegate fn = delegate(DALExecuteArgs o)
             {
                 // OrderNo is filled by the insert through ref. The coding update on the next line
                 // uses that new key, so the two calls must stay in this order inside the
                 // transaction.
-                mPurchaseOrderHeader.Insert(o, ref OrderNo, SupplierNCodeID, DepartmentNCodeID, CurrencyID, ExchangeRate, MarkUser, MarkUserNCodeID, Description, BillDate, PaymentCondition, PurchaseTypeNCodeID, PurchaseBillType, BillStatus, BillTypeID, OrderCoding);
+                mPurchaseOrderHeader.Insert(o, out OrderNo, SupplierNCodeID, DepartmentNCodeID, CurrencyID, ExchangeRate, MarkUser, MarkUserNCodeID, Description, BillDate, PaymentCondition, PurchaseTypeNCodeID, PurchaseBillType, BillStatus, BillTypeID, OrderCoding);
                 mBDBill.UpdateBillCoding_New(o, OrderCoding, KeyField, OrderNo, TableName, new t_Desc());
             };
             DBHelper.ExecInTrans(args, fn);

@@ -110,7 +110,7 @@ namespace ZENROVIO.BLLPT
             OuterCollectInCoding.IsNullToEmpty();
             IsRedBill.IsNullToZero();
             
-            mPTOuterCollectInHeader.Insert(args, SessionID, ref OuterCollectInHeaderNo,
+            mPTOuterCollectInHeader.Insert(args, SessionID, out OuterCollectInHeaderNo,
                 SupplierNCodeID, Description, BillDate, OuterCollectInCoding, BDBillClassID, IsRedBill);
         }
         #endregion
@@ -475,7 +475,7 @@ namespace ZENROVIO.BLLPT
                         DetailDescription.Value = (drStock["Description"] == System.DBNull.Value ? "" : drStock["Description"]).ToString();
                         OuterOrderHeaderNo.SetValueWithObject(drStock["OuterOrderHeaderNo"]);
 
-                        mStockBillDetail.IMStockBillDetail_Insert(executeArgs, ref StockBillDetailID, StockBillNo, IMWarehouseNCodeID, DefaultLocationNCodeID,
+                        mStockBillDetail.IMStockBillDetail_Insert(executeArgs, out StockBillDetailID, StockBillNo, IMWarehouseNCodeID, DefaultLocationNCodeID,
                             ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, UOMID, OrderQty, SndOrderQty,
                             SndUOMID, SndUOMRate, ShareSndPureQty, ShareAuditQty, DetailExchangeStatus, CostPrice, Price1, Price2, Price3, CostAmount,
                             TaxAmount, DetailDescription, ContainerNo, BisHSNCodeID, ContainerBarCode, IsPresent, IsLockRate, StockBillUOMID, CommonQty,

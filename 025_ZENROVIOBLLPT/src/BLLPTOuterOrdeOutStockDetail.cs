@@ -569,7 +569,7 @@ namespace ZENROVIO.BLLPT
             t_nDesc verifyMessage = default(t_nDesc);
             mPTOuterOrderOutStockDetail.UpdateVerify(args, updateDateParser.OuterOrdeOutStockDetailIDv, updateDateParser.OuterOrderHeaderNov, updateDateParser.ItemNCodeIDv,
                 updateDateParser.ItemAttrib1v, updateDateParser.ItemAttrib2v, updateDateParser.ItemAttrib3v, updateDateParser.ItemAttrib4v, updateDateParser.ItemAttrib5v, updateDateParser.ItemAttrib6v,
-                updateDateParser.SndUOMIDv, ref verifyMessage);
+                updateDateParser.SndUOMIDv, out verifyMessage);
             if (!string.IsNullOrWhiteSpace(verifyMessage.Value))
             {
                 throw new Exception(verifyMessage.Value);
@@ -733,7 +733,7 @@ namespace ZENROVIO.BLLPT
                 }
             }
 
-            mPTOuterOrderOutStockDetail.Insert(args, SessionID, ref OuterOrdeOutStockDetailID, OuterOrderHeaderNo, ItemNCodeID,
+            mPTOuterOrderOutStockDetail.Insert(args, SessionID, out OuterOrdeOutStockDetailID, OuterOrderHeaderNo, ItemNCodeID,
               UOMID, OrderQty, SndUOMID, SndUOMRate, SndOrderQty, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5,
               ItemAttrib6, CustomerRequireDate, Description, IsLockRate, CommonQty, StockBillUOMID,
               StockBillDetailID, StockBillNo, OuterOrdeInStockDetailID, DisconnectType, InputIndex, InputMode,
@@ -856,7 +856,7 @@ namespace ZENROVIO.BLLPT
             /// </summary>
             internal void InsertWithMaterial(DALExecuteArgs args)
             {
-                mBLLPTOuterOrdeOutStockDetail.mPTOuterOrderOutStockDetail.Insert(args, SessionIDv, ref OuterOrdeOutStockDetailIDv, OuterOrderHeaderNov, ItemNCodeIDv,
+                mBLLPTOuterOrdeOutStockDetail.mPTOuterOrderOutStockDetail.Insert(args, SessionIDv, out OuterOrdeOutStockDetailIDv, OuterOrderHeaderNov, ItemNCodeIDv,
                     UOMIDv, OrderQtyv, SndUOMIDv, SndUOMRatev, SndOrderQtyv, ItemAttrib1v, ItemAttrib2v, ItemAttrib3v, ItemAttrib4v, ItemAttrib5v,
                     ItemAttrib6v, CustomerRequireDatev, Descriptionv, IsLockRatev, CommonQtyv, StockBillUOMIDv, StockBillDetailIDv, StockBillNov,
                     default(t_BigID), default(t_Desc), default(t_ID), default(t_Status), BundleQtyDescstr, QualityRequireDescstr,
@@ -950,7 +950,7 @@ namespace ZENROVIO.BLLPT
                         else
                         {
                             t_BigID splitColorID = default(t_BigID);
-                            mBLLPTOuterOrdeOutStockDetail.mPTOuterOrderSplitColor.Insert(args, ref splitColorID, StockInItemNCodeIDv, pureQty, color,
+                            mBLLPTOuterOrdeOutStockDetail.mPTOuterOrderSplitColor.Insert(args, out splitColorID, StockInItemNCodeIDv, pureQty, color,
                                 UOMIDv, OrderQtyv, SndUOMIDv, SndUOMRatev, ItemAttrib1v, ItemAttrib2v, ItemAttrib3v, ItemAttrib5v, ItemAttrib6v,
                                 CustomerRequireDatev, Descriptionv, IsLockRatev, CommonQtyv, StockBillUOM, OuterOrderHeaderNov, OuterOrdeOutStockDetailIDv,
                                 TaxRatev, BundleQtyDescstr, QualityRequireDescstr, MachiningPricev, MachiningAmountv);
@@ -1099,7 +1099,7 @@ namespace ZENROVIO.BLLPT
                         else
                         {
                             t_BigID splitColorID = default(t_BigID);
-                            mBLLPTOuterOrdeOutStockDetail.mPTOuterOrderSplitColor.Insert(args, ref splitColorID, StockInItemNCodeIDv, pureQty, color,
+                            mBLLPTOuterOrdeOutStockDetail.mPTOuterOrderSplitColor.Insert(args, out splitColorID, StockInItemNCodeIDv, pureQty, color,
                                 UOMIDv, OrderQtyv, SndUOMIDv, SndUOMRatev, ItemAttrib1v, ItemAttrib2v, ItemAttrib3v, ItemAttrib5v, ItemAttrib6v,
                                 CustomerRequireDatev, Descriptionv, IsLockRatev, CommonQtyv, StockBillUOM, OuterOrderHeaderNov, OuterOrdeOutStockDetailIDv,
                                 TaxRatev, BundleQtyDescstr, QualityRequireDescstr, MachiningPricev, MachiningAmountv);

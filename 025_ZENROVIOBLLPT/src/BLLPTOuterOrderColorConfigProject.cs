@@ -64,7 +64,7 @@ namespace ZENROVIO.BLLPT
             DBHelper.ExecInTrans(args, (o) =>
             {
                 //新增工程色配置数据到项目表
-                mPTOuterOrderColorConfigProject.Insert(o, SessionID, ref ProjectID, ColorProject);
+                mPTOuterOrderColorConfigProject.Insert(o, SessionID, out ProjectID, ColorProject);
 
                 // Arrays are indexed together, so shorter name or sequence lists throw inside the
                 // transaction and no item is saved. An empty NCodeItemIDStr splits to one ""
@@ -81,7 +81,7 @@ namespace ZENROVIO.BLLPT
                     t_BigID OOCCTaxisID = new t_BigID();
 
                     //新增外单颜色细分信息
-                    mPTOuterOrderColorConfigTaxis.Insert(o, SessionID, ref OOCCTaxisID, ProjectID, NCodeItemID, ColorName, ShowSeq);
+                    mPTOuterOrderColorConfigTaxis.Insert(o, SessionID, out OOCCTaxisID, ProjectID, NCodeItemID, ColorName, ShowSeq);
                 }
 
 
@@ -184,7 +184,7 @@ namespace ZENROVIO.BLLPT
 
                     t_BigID OOCCTaxisID = new t_BigID();
 
-                    mPTOuterOrderColorConfigTaxis.Insert(o, SessionID, ref OOCCTaxisID, OOCCProjectID, NCodeItemID, ColorName, ShowSeq);
+                    mPTOuterOrderColorConfigTaxis.Insert(o, SessionID, out OOCCTaxisID, OOCCProjectID, NCodeItemID, ColorName, ShowSeq);
 
 
                 }

@@ -378,7 +378,7 @@ namespace ZENROVIO.BLLPT
                     // A config value other than "" or "0" forbids overfinishing. Otherwise the
                     // step's planned quantity is raised to the new total so the two stay
                     // consistent.
-                    mPTProductionProcess.SBConfig_Get(args, default(t_BigID), new t_Desc("PTFinishQtyCannotBiggerThenWorkProcedureQty"), ref ConfigValue, ref ConfigExists);
+                    mPTProductionProcess.SBConfig_Get(args, default(t_BigID), new t_Desc("PTFinishQtyCannotBiggerThenWorkProcedureQty"), out ConfigValue, out ConfigExists);
                     if (ConfigValue.Value != "" && ConfigValue.Value != "0")
                     {
                         throw new TSDbException(90007, sProductionTaskName, sNCodeName, ProcedureFinishQty.Value.ToString(), WorkProcedureQty.Value.ToString());

@@ -253,7 +253,7 @@ namespace ZENROVIO.BLLPT
                     po_InvoiceID.SetValueWithObject(drInvoice["InvoiceNo"]);
                     po_InvoiceDetailID.SetValueWithObject(drInvoice["InvoiceDetailID"]);
 
-                    mPTPutMeterial.PTPutMeterialInvoice_Insert(execArgs, ref po_PutMeterialInvoiceID, po_PutMeterialHeaderNo, po_InvoiceDetailID, po_InvoiceID);
+                    mPTPutMeterial.PTPutMeterialInvoice_Insert(execArgs, out po_PutMeterialInvoiceID, po_PutMeterialHeaderNo, po_InvoiceDetailID, po_InvoiceID);
                 }
 
                 foreach (DataRow drMeterialStock in dtInvoiceOptimizeResult1.Rows)
@@ -282,7 +282,7 @@ namespace ZENROVIO.BLLPT
                     // The weight-balance deviation, self-UOM, stock-bill and source quantities,
                     // the SndUOMRate and IsLocalUsedUOM are the same initialised objects for every
                     // row. The row's own SndUOMRate column goes in as a separate argument.
-                    mPTPutMeterial.PTPutMeterialDetail_Insert(execArgs, ref po_PutMeterialDetailID, po_PutMeterialHeaderNo, new t_BigID(drMeterialStock["ItemNCodeID"]), new t_Qty(drMeterialStock["ItemAttrib1"])
+                    mPTPutMeterial.PTPutMeterialDetail_Insert(execArgs, out po_PutMeterialDetailID, po_PutMeterialHeaderNo, new t_BigID(drMeterialStock["ItemNCodeID"]), new t_Qty(drMeterialStock["ItemAttrib1"])
                         , new t_Qty(drMeterialStock["ItemAttrib2"]), new t_Qty(drMeterialStock["ItemAttrib3"]), new t_nDesc(drMeterialStock["ItemAttrib4"]), new t_nDesc(drMeterialStock["ItemAttrib5"])
                         , new t_nDesc(drMeterialStock["ItemAttrib6"]), new t_nDesc(drMeterialStock["CuttingProgram"]), new t_Qty(drMeterialStock["MeterialLeftLength"])
                         , new t_Qty(drMeterialStock["PutMeterialQty"]), new t_Qty(drMeterialStock["SndPutMeterialQty"]), po_UOMID, new t_ID(drMeterialStock["SndUOMID"])
@@ -307,7 +307,7 @@ namespace ZENROVIO.BLLPT
                     // Missing child quantities are stored as zero rather than null.
                     po_ChildItemQty.IsNullToZero();
                     po_ChildItemSndQty.IsNullToZero();
-                    mPTPutMeterial.PTPutMeterialCalItem_Insert(execArgs, ref po_CalItemID, po_PutMeterialHeaderNo, po_ChildItemQty, po_ChildItemSndQty
+                    mPTPutMeterial.PTPutMeterialCalItem_Insert(execArgs, out po_CalItemID, po_PutMeterialHeaderNo, po_ChildItemQty, po_ChildItemSndQty
                         , new t_BigID(drResult["BOMCustomerAutoID"]), po_InvoiceID, po_InvoiceDetailID);
                 }
 
@@ -319,7 +319,7 @@ namespace ZENROVIO.BLLPT
                     po_SndPutMeterialQty.IsNullToZero();
                     // po_ItemRate was set to zero before the loops and is never changed, so every
                     // balance and leftover item is saved with a zero rate.
-                    mPTPutMeterial.PTPutMeterialBalItem_Insert(execArgs, ref po_BalItemID, po_PutMeterialHeaderNo, new t_BigID(drBalResult["ItemNCodeID"]), new t_Qty(drBalResult["ItemAttrib1"]),
+                    mPTPutMeterial.PTPutMeterialBalItem_Insert(execArgs, out po_BalItemID, po_PutMeterialHeaderNo, new t_BigID(drBalResult["ItemNCodeID"]), new t_Qty(drBalResult["ItemAttrib1"]),
                                                 new t_Qty(drBalResult["ItemAttrib2"]), new t_Qty(drBalResult["ItemAttrib3"]), new t_nDesc(drBalResult["ItemAttrib4"]), new t_nDesc(drBalResult["ItemAttrib5"])
                                                 , new t_nDesc(drBalResult["ItemAttrib6"]), po_ItemRate, po_SndPutMeterialQty, new t_Qty(drBalResult["RequireQty"]));
                 }
@@ -330,7 +330,7 @@ namespace ZENROVIO.BLLPT
                     // read SndRealPureQtyBal.
                     po_SndPutMeterialQty = new t_Qty(drDetailResult["SndPutMeterialQty"]);
                     po_SndPutMeterialQty.IsNullToZero();
-                    mPTPutMeterial.PTPutMeterialOddItem_Insert(execArgs, ref po_OddItemID, po_PutMeterialHeaderNo, new t_BigID(drDetailResult["ItemNCodeID"]), new t_Qty(drDetailResult["ItemAttrib1"]),
+                    mPTPutMeterial.PTPutMeterialOddItem_Insert(execArgs, out po_OddItemID, po_PutMeterialHeaderNo, new t_BigID(drDetailResult["ItemNCodeID"]), new t_Qty(drDetailResult["ItemAttrib1"]),
                                                 new t_Qty(drDetailResult["ItemAttrib2"]), new t_Qty(drDetailResult["ItemAttrib3"]), new t_nDesc(drDetailResult["ItemAttrib4"]), new t_nDesc(drDetailResult["ItemAttrib5"])
                                                 , new t_nDesc(drDetailResult["ItemAttrib6"]), po_ItemRate, po_SndPutMeterialQty, new t_Qty(drDetailResult["RequireQty"]));
                 }
@@ -342,7 +342,7 @@ namespace ZENROVIO.BLLPT
                         // A missing cost type is stored as zero.
                         po_PutMeterialCostType = new t_Status(drOtherCost["PutMeterialCostType"]);
                         po_PutMeterialCostType.IsNullToZero();
-                        mPTPutMeterialOtherCost.PTPutMeterialOtherCost_Insert(execArgs, ref po_OtherCostID, po_PutMeterialHeaderNo, new t_nDesc(drOtherCost["CostText"]), new t_Qty(drOtherCost["CostQty"]), new t_Price(drOtherCost["CostPrice"]), new t_Float(drOtherCost["CostManagePercent"]), po_PutMeterialCostType);
+                        mPTPutMeterialOtherCost.PTPutMeterialOtherCost_Insert(execArgs, out po_OtherCostID, po_PutMeterialHeaderNo, new t_nDesc(drOtherCost["CostText"]), new t_Qty(drOtherCost["CostQty"]), new t_Price(drOtherCost["CostPrice"]), new t_Float(drOtherCost["CostManagePercent"]), po_PutMeterialCostType);
                     }
                 }
             });

@@ -124,7 +124,7 @@ namespace ZENROVIO.BLLPT
                 // steps stay saved if a later one fails.
                 dele = delegate(DALExecuteArgs o)
                     {
-                        mPTRouteDetail.Insert(o, ref NewRouteDetailID, new t_BigID(Convert.ToInt64(strWorkProcedureNCodeID)), RouteNCodeID, WorkTeamNCodeID, WorkDays, WarningDate, IsAutoInStock, WorkProcedureSeq, Description);
+                        mPTRouteDetail.Insert(o, out NewRouteDetailID, new t_BigID(Convert.ToInt64(strWorkProcedureNCodeID)), RouteNCodeID, WorkTeamNCodeID, WorkDays, WarningDate, IsAutoInStock, WorkProcedureSeq, Description);
                         //增加生产工艺路线细节表的同时在生产工艺流程表插入数据
                         mPTRouteDetail.ProductionProcess_Insert(o, RouteNCodeID, new t_BigID(Convert.ToInt64(strWorkProcedureNCodeID)));
                     };

@@ -175,7 +175,7 @@ namespace ZENROVIO.BLLPT
             t_NumCode ncode = new t_NumCode();
             DBHelper.ExecInTransDelegate executeDelegate = delegate(DALExecuteArgs exeArgs)
             {
-                ((IBLLBDNCode)BLLHelper.RaiseGetBLLObjectEvent(DataOpeartionRelatedOtherType.BLLFactory_BD_NCodeItem)).Update(exeArgs, WorkProcedureNCodeID, out ncode, WorkProcedureNCodeName, Description, new t_BigID(0L), new t_Bool((byte)0));
+                ((IBLLBDNCode)BLLHelper.RaiseGetBLLObjectEvent(DataOpeartionRelatedOtherType.BLLFactory_BD_NCodeItem)).Update(exeArgs, WorkProcedureNCodeID, ref ncode, WorkProcedureNCodeName, Description, new t_BigID(0L), new t_Bool((byte)0));
                 mPTWorkProcedure.Update(exeArgs, WorkProcedureNCodeID, WorkProcedureType);
             };
             DBHelper.ExecInTrans(args, executeDelegate);

@@ -114,7 +114,7 @@ namespace ZENROVIO.BLLRP
             {
 				//增加发票表体一条记录
 				mRPInvoiceDetail.Insert(args1,
-                    ref detailID,
+                    out detailID,
                     BDBillNo,
                     InvoiceNo,
                     ChargeNCodeID,

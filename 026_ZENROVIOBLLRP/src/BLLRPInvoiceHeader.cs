@@ -204,15 +204,15 @@ namespace ZENROVIO.BLLRP
                 t_Bool IsVerifyOK = new t_Bool();
 
                 // BDBillNo is always passed as 0 on insert.
-                this.mRPInvoiceHeader.Insert(o, ref NewInvoiceNo, BDBillNo, SupplierNCodeID, DepartmentNCodeID, CurrencyID, ExchangeRate, PaymentDeadline, ReceiveDeadline,
+                this.mRPInvoiceHeader.Insert(o, out NewInvoiceNo, BDBillNo, SupplierNCodeID, DepartmentNCodeID, CurrencyID, ExchangeRate, PaymentDeadline, ReceiveDeadline,
                                                     SMInvoiceNo, Description, MarkUser, MarkUserNCodeID, MakeOutMan, MakeOutManNCodeID, ReceiveNo, StockBillNo, BDBillClassID);
 
                 //订单编码
-                this.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID((long?)BDBillClassID.Value), NewInvoiceNo, BillClassTable, BillDateTable, BillNoField, ref NewInvoiceName, new t_Bool((byte?)0), ref IsVerifyOK);
+                this.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID((long?)BDBillClassID.Value), NewInvoiceNo, BillClassTable, BillDateTable, BillNoField, ref NewInvoiceName, new t_Bool((byte?)0), out IsVerifyOK);
 
                 if (NewInvoiceName.Value == null || NewInvoiceName.Value.ToString() == "")
                 {
-                    this.mBDBillCoding.Verify_New(o, BDBillClassID, BillDate, BillClassTable, ref NewInvoiceName, ref BillCodingID);
+                    this.mBDBillCoding.Verify_New(o, BDBillClassID, BillDate, BillClassTable, ref NewInvoiceName, out BillCodingID);
                 }
 
                 this.mRPInvoiceHeader.RPInvoiceHeaderUpdateBillCoding(o, NewInvoiceNo, NewInvoiceName);

@@ -150,7 +150,7 @@ namespace ZENROVIO.BLLRP
             // match counts as a conflict.
             if (tInvoiceName.Value.ToString() == "")
             {
-                bllBillCoding.Verify_New(args, tIDPageSessionID, BillDate, tBillClass, ref tInvoiceName, ref ivCodeID);
+                bllBillCoding.Verify_New(args, tIDPageSessionID, BillDate, tBillClass, ref tInvoiceName, out ivCodeID);
             }
             else if (bllBill.GetBDBill_New(args, new t_Desc(tInvoiceName.Value), tIDPageSessionID, tDesc_Field, tOtherPaymentNo, tNDesc_Module).Rows.Count > 0)
             {
@@ -164,7 +164,7 @@ namespace ZENROVIO.BLLRP
             DBHelper.ExecInTrans(args, delegate(DALExecuteArgs iargs)
             {
                 // A new bill always starts with status 0.
-                db.Insert(iargs, ref tOtherPaymentNo, SupplierNCodeID, DepartmentNCodeID, MarkUserNCodeID, MakeOutManNCodeID, PaymentDeadline, Description, new t_Status(0), BillDate, tIDPageSessionID, tInvoiceName, CustomerNCodeID);
+                db.Insert(iargs, out tOtherPaymentNo, SupplierNCodeID, DepartmentNCodeID, MarkUserNCodeID, MakeOutManNCodeID, PaymentDeadline, Description, new t_Status(0), BillDate, tIDPageSessionID, tInvoiceName, CustomerNCodeID);
                 bllBill.UpdateBillCoding_New(iargs, tInvoiceName, tDesc_Field, tOtherPaymentNo, tNDesc_Module, new t_Desc());
             });
             #endregion

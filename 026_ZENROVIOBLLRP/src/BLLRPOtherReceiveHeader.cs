@@ -138,7 +138,7 @@ namespace ZENROVIO.BLLRP
             // the bill date; a non-empty one is kept only if no other bill already uses it.
             if (vInvoiceName.Value.ToString() == "")
             {
-                m_IBLLBDBillCoding.Verify_New(args, vClassID, BillDate, vRowCount, ref vInvoiceName, ref vVersionID);
+                m_IBLLBDBillCoding.Verify_New(args, vClassID, BillDate, vRowCount, ref vInvoiceName, out vVersionID);
             }
             else if (((DataTable)(m_IBLLBDBill.GetBDBill_New(args, new t_Desc(vInvoiceName.Value), vClassID, vCodeKeyName, vOtherReceiveNo, vTableName))).Rows.Count > 0)
             {
@@ -152,7 +152,7 @@ namespace ZENROVIO.BLLRP
                 // The header is inserted with status 0, and vOtherReceiveNo is filled by the
                 // insert, which the coding update then needs.
                 vDALRPOtherReceiveHeader.Insert(o,
-                    ref vOtherReceiveNo,
+                    out vOtherReceiveNo,
                     CustomerNCodeID,
                     DepartmentNCodeID,
                     MarkUserNCodeID,

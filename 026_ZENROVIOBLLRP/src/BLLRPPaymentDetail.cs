@@ -182,7 +182,7 @@ namespace ZENROVIO.BLLRP
                 // For a new line, the full amounts are passed both as the amounts to check and as
                 // the line totals. Update passes differences in the first pair instead.
                 this.mRPPaymentDetail.Verify(o, SupplierCode, PaymentType, InvoiceNo, OriginalRealPaymentAmount, RealPaymentAmount, OriginalRealPaymentAmount, RealPaymentAmount, InvoiceCurrencyID, PaymentDetailType, SourcePaymentDetailID, OtherPaymentNo);
-                this.mRPPaymentDetail.Insert(o, ref NewPaymentDetailID, PaymentNo, InvoiceNo, PaymentType, OriginalRealPaymentAmount, RealPaymentAmount, InvoiceCurrencyID, InvoiceExchangeRate, InvoiceConvertMode, IsNatural, Description, PaymentDetailType, DetailPaymentedAmount, OriginalDetailPaymentedAmount, SourcePaymentDetailID, SourcePaymentNo, OtherPaymentNo, SMInvoiceNo);
+                this.mRPPaymentDetail.Insert(o, out NewPaymentDetailID, PaymentNo, InvoiceNo, PaymentType, OriginalRealPaymentAmount, RealPaymentAmount, InvoiceCurrencyID, InvoiceExchangeRate, InvoiceConvertMode, IsNatural, Description, PaymentDetailType, DetailPaymentedAmount, OriginalDetailPaymentedAmount, SourcePaymentDetailID, SourcePaymentNo, OtherPaymentNo, SMInvoiceNo);
                 // The zero old amount means a new line moves the source balance by the whole
                 // RealPaymentAmount. Update passes the stored amount in that position instead.
                 this.mRPPaymentDetail.UpdateSourceBillAmount(o, PaymentDetailType, InvoiceNo, OtherPaymentNo, RealPaymentAmount, new t_Amount(0.0m), SMInvoiceNo);

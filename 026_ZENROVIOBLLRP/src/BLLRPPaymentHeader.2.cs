@@ -281,13 +281,13 @@ namespace ZENROVIO.BLLRP
                 new t_Desc(),
                 ref o.BillNo,
                 new t_Bool(0),
-                ref isBillCodingWork);
+                out isBillCodingWork);
 
             // If the coding rule returns no number, null or empty, Verify_New is tried next, using
             // the bill date, to fill BillNo.
             if (o.BillNo.Value == null || o.BillNo.Value.ToString() == "")
             {
-                mBDBillCoding.Verify_New(args, o.CashierId, o.PaymentDate, billCodingTab, ref o.BillNo, ref billTypeID);
+                mBDBillCoding.Verify_New(args, o.CashierId, o.PaymentDate, billCodingTab, ref o.BillNo, out billTypeID);
             }
 
             #endregion

@@ -235,12 +235,12 @@ namespace ZENROVIO.BLLRP
 			t_Bool isCreated = default(t_Bool);
 			// The new header id is still the default at this point, and the one-row payment table
 			// gives the coding rule the field values it may use.
-			mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID((long?)saver.CheckId.Value), saver.PaymentHeaderId, billClass, paymentData, default(t_Desc), ref saver.BillCode, new t_Bool(new byte?((byte)0)), ref isCreated);
+			mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID((long?)saver.CheckId.Value), saver.PaymentHeaderId, billClass, paymentData, default(t_Desc), ref saver.BillCode, new t_Bool(new byte?((byte)0)), out isCreated);
 			// If CreateBillCoding_New returns a null or empty code, Verify_New is asked to produce
 			// the voucher number instead.
 			if (saver.BillCode.Value == null || saver.BillCode.Value.ToString() == "")
 			{
-				mBDBillCoding.Verify_New(args, saver.CheckId, saver.PaymentDate, billClass, ref saver.BillCode, ref codingId);
+				mBDBillCoding.Verify_New(args, saver.CheckId, saver.PaymentDate, billClass, ref saver.BillCode, out codingId);
 			}
 
 			// ApplyPayment runs inside a single database transaction. If it throws, the exception

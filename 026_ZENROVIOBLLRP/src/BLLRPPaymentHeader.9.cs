@@ -59,7 +59,7 @@ namespace ZENROVIO.BLLRP
                     t_BigID InvoiceNo = new t_BigID(row["InvoiceNo"]);
                     t_BigID OtherPaymentNo = new t_BigID(row["OtherPaymentNo"]);
                     t_Amount RealPaymentAmount = new t_Amount(row["RealPaymentAmount"]);
-                    this.owner.mRPPaymentDetail.Insert(e, ref SourceDetailID, this.paymentNo, InvoiceNo, new t_Status(row["PaymentType"]), new t_Amount(row["OriginalRealPaymentAmount"]), RealPaymentAmount, new t_ID(row["InvoiceCurrencyID"]), new t_Float(row["InvoiceExchangeRate"]), new t_Status(row["InvoiceConvertMode"]), new t_Bool(row["IsNatural"]), new t_nDesc(row["Description"]), PaymentDetailType, new t_Amount(row["DetailPaymentedAmount"]), new t_Amount(row["OriginalDetailPaymentedAmount"]), new t_BigID(row["SourcePaymentDetailID"]), new t_BigID(row["SourcePaymentNo"]), OtherPaymentNo, new t_BigID(row["SMInvoiceNo"]));
+                    this.owner.mRPPaymentDetail.Insert(e, out SourceDetailID, this.paymentNo, InvoiceNo, new t_Status(row["PaymentType"]), new t_Amount(row["OriginalRealPaymentAmount"]), RealPaymentAmount, new t_ID(row["InvoiceCurrencyID"]), new t_Float(row["InvoiceExchangeRate"]), new t_Status(row["InvoiceConvertMode"]), new t_Bool(row["IsNatural"]), new t_nDesc(row["Description"]), PaymentDetailType, new t_Amount(row["DetailPaymentedAmount"]), new t_Amount(row["OriginalDetailPaymentedAmount"]), new t_BigID(row["SourcePaymentDetailID"]), new t_BigID(row["SourcePaymentNo"]), OtherPaymentNo, new t_BigID(row["SMInvoiceNo"]));
                     // The source bill is updated once per inserted detail with the full real
                     // payment amount and a zero second amount, so a table with duplicate rows
                     // applies the amount twice.

@@ -8,7 +8,7 @@ using CYSAREX.DWPUB.Contants;
 
 namespace ZENROVIO.BLLRP
 {
-    public class BLLRPPaymentHeader : BLLObjectBase
+    public partial class BLLRPPaymentHeader : BLLObjectBase
     {
         #region ===构造方法===
         public IDALRPPaymentHeader mRPPaymentHeader;

@@ -88,7 +88,7 @@ namespace ZENROVIO.BLLSM
                     // This header row is inserted before the series, cell, note and stick rows
                     // because it fills StructHeaderID by ref, and every child insert below passes
                     // that ID as its parent.
-                    mSMInvoiceDetail.InsertSMInvoiceDetailSL(args, ref StructHeaderID, InvoiceDetailID, new t_nDesc(strNote));
+                    mSMInvoiceDetail.InsertSMInvoiceDetailSL(args, out StructHeaderID, InvoiceDetailID, new t_nDesc(strNote));
 
                     t_BigID ConUnionStructHeaderID = new t_BigID();   //连接件主结构ID
 
@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLSM
 
                     // ConUnionStructHeaderID is filled by this insert but is not used again in
                     // this method; the cells, notes and sticks hang off StructHeaderID.
-                    mSMInvoiceDetail.InsertSMInvoiceDetailProjectSeries(args, ref ConUnionStructHeaderID, InvoiceDetailID, StructHeaderID, ItemNCodeID, BOMDoorStructHeaderID, SingleNumName, UpConUnionItemNCodeID, DownConUnionItemNCodeID, LeftConUnionItemNCodeID, RightConUnionItemNCodeID, ParentID, Position);
+                    mSMInvoiceDetail.InsertSMInvoiceDetailProjectSeries(args, out ConUnionStructHeaderID, InvoiceDetailID, StructHeaderID, ItemNCodeID, BOMDoorStructHeaderID, SingleNumName, UpConUnionItemNCodeID, DownConUnionItemNCodeID, LeftConUnionItemNCodeID, RightConUnionItemNCodeID, ParentID, Position);
 
                     // Cell, Note and Stick hold nested tables, and a DBNull in any of them just
                     // skips that group for this unit.
@@ -169,7 +169,7 @@ namespace ZENROVIO.BLLSM
                             if (row["BOMDoorCurrentID"].ToString() != "")
                                 BOMDoorCurrentID.Value = row["BOMDoorCurrentID"].ToString();
                             t_nDesc BOMDoorShapeIndexName = new t_nDesc(row["BOMDoorShapeIndexName"].ToString());
-                            mSMInvoiceDetail.InsertProjectCell(args, ref CellStructHeaderID, InvoiceDetailID, StructHeaderID, BOMDoorWinType, BOMDoorListID, BOMDoorCellName, BOMDoorStartX, BOMDoorStartY, BOMDoorWidth, BOMDoorHeight, BOMDoorSideWidth, BOMDoorCurrentID, BOMDoorDistrictID, BOMDoorH, BOMDoorW, BOMDoorHP, BOMDoorWP, BOMDoorShapeIndexName);
+                            mSMInvoiceDetail.InsertProjectCell(args, out CellStructHeaderID, InvoiceDetailID, StructHeaderID, BOMDoorWinType, BOMDoorListID, BOMDoorCellName, BOMDoorStartX, BOMDoorStartY, BOMDoorWidth, BOMDoorHeight, BOMDoorSideWidth, BOMDoorCurrentID, BOMDoorDistrictID, BOMDoorH, BOMDoorW, BOMDoorHP, BOMDoorWP, BOMDoorShapeIndexName);
                         }
                     }
 
@@ -221,7 +221,7 @@ namespace ZENROVIO.BLLSM
                             // Each note, cell and stick gets a fresh header ID from its own
                             // insert; none of these IDs is kept, because only the parent
                             // StructHeaderID links them.
-                            mSMInvoiceDetail.InsertProjectNote(args, ref NoteStructHeaderID, InvoiceDetailID, StructHeaderID, BOMDoorWinType, BOMDoorNoteName, BOMDoorPX, BOMDoorPY, BOMDoorCellID, BOMDoorDrawHeight, BOMDoorHengShu, BOMDoorFirstCell, BOMDoorNoteDetail, BOMDoorPositions, BOMDoorStartX, BOMDoorStartY, BOMDoorEndX, BOMDoorEndY);
+                            mSMInvoiceDetail.InsertProjectNote(args, out NoteStructHeaderID, InvoiceDetailID, StructHeaderID, BOMDoorWinType, BOMDoorNoteName, BOMDoorPX, BOMDoorPY, BOMDoorCellID, BOMDoorDrawHeight, BOMDoorHengShu, BOMDoorFirstCell, BOMDoorNoteDetail, BOMDoorPositions, BOMDoorStartX, BOMDoorStartY, BOMDoorEndX, BOMDoorEndY);
 
                         }
                     }
@@ -313,7 +313,7 @@ namespace ZENROVIO.BLLSM
                             t_Float BOMDoorLen2 = new t_Float();
                             if (row["BOMDoorLen2"].ToString() != "")
                                 BOMDoorLen2.Value = row["BOMDoorLen2"].ToDecimal();
-                            mSMInvoiceDetail.InsertProjectStick(args, ref StickStructHeaderID, InvoiceDetailID, StructHeaderID, BOMDoorWinType, BOMDoorListID, BOMDoorSStartX, BOMDoorSStartY, BOMDoorStartX, BOMDoorStartY, BOMDoorWidth, BOMDoorHeight, BOMDoorScale, BOMDoorParentID, BOMDoorChildID, BOMDoorCurrentID, BOMDoorIsSteel, BOMDoorisHorizo, BOMDoorNoteWidth, BOMDoorNoteHeight, BOMDoorH2, BOMDoorW2, BOMDoorW3, BOMDoorH2P, BOMDoorW2P, BOMDoorW3P, BOMDoorFrameNum, BOMDoorFrameName, BOMDoorP1X, BOMDoorP1Y, BOMDoorP2X, BOMDoorP2Y, BOMDoorLen1, BOMDoorLen2);
+                            mSMInvoiceDetail.InsertProjectStick(args, out StickStructHeaderID, InvoiceDetailID, StructHeaderID, BOMDoorWinType, BOMDoorListID, BOMDoorSStartX, BOMDoorSStartY, BOMDoorStartX, BOMDoorStartY, BOMDoorWidth, BOMDoorHeight, BOMDoorScale, BOMDoorParentID, BOMDoorChildID, BOMDoorCurrentID, BOMDoorIsSteel, BOMDoorisHorizo, BOMDoorNoteWidth, BOMDoorNoteHeight, BOMDoorH2, BOMDoorW2, BOMDoorW3, BOMDoorH2P, BOMDoorW2P, BOMDoorW3P, BOMDoorFrameNum, BOMDoorFrameName, BOMDoorP1X, BOMDoorP1Y, BOMDoorP2X, BOMDoorP2Y, BOMDoorLen1, BOMDoorLen2);
                         }
                     }
                 }
@@ -368,7 +368,7 @@ namespace ZENROVIO.BLLSM
                     t_Bool IsViewCorner = new t_Bool();
                     if (row["IsViewCorner"].ToString() != "")
                         IsViewCorner.Value = row["IsViewCorner"].ToTrueOrFalse();
-                    mSMInvoiceDetail.InsertProjectConUnion(args, ref ConUnionID, InvoiceDetailID, ConUnionDirectType, DefaultHeight, DefaultWidth, DefaultThick, DefaultStartX, DefaultStartY, ParentID, Position, ItemNCodeID, CornerAngle, ItemLength, CornerPosition, IsViewCorner);
+                    mSMInvoiceDetail.InsertProjectConUnion(args, out ConUnionID, InvoiceDetailID, ConUnionDirectType, DefaultHeight, DefaultWidth, DefaultThick, DefaultStartX, DefaultStartY, ParentID, Position, ItemNCodeID, CornerAngle, ItemLength, CornerPosition, IsViewCorner);
                 }
             }
 

@@ -70,7 +70,7 @@ namespace ZENROVIO.BLLSM
                     case "53":
                         {
                             CYSAREX.DWPUB.BLL.t_nDesc GlassName = default(CYSAREX.DWPUB.BLL.t_nDesc);
-                            mIBLLBDNCode.GetNCodeNameByID(args, GlassNCodeID, ref GlassName);
+                            mIBLLBDNCode.GetNCodeNameByID(args, GlassNCodeID, out GlassName);
                             // A parameter only replaces a value whose key already appears in
                             // Remark. No new keys are added here.
                             if (dicRemarkName.ContainsKey(BOMParmCode))
@@ -82,7 +82,7 @@ namespace ZENROVIO.BLLSM
                     case "45":
                         {
                             CYSAREX.DWPUB.BLL.t_nDesc OuterGlassName = default(CYSAREX.DWPUB.BLL.t_nDesc);
-                            mIBLLBDNCode.GetNCodeNameByID(args, OuterGlassNCodeID, ref OuterGlassName);
+                            mIBLLBDNCode.GetNCodeNameByID(args, OuterGlassNCodeID, out OuterGlassName);
                             if (dicRemarkName.ContainsKey(BOMParmCode))
                             {
                                 dicRemarkName[BOMParmCode] = OuterGlassName.Value;
@@ -92,7 +92,7 @@ namespace ZENROVIO.BLLSM
                     case "46":
                         {
                             CYSAREX.DWPUB.BLL.t_nDesc InnerGlassName = default(CYSAREX.DWPUB.BLL.t_nDesc);
-                            mIBLLBDNCode.GetNCodeNameByID(args, InnerGlassNCodeID, ref InnerGlassName);
+                            mIBLLBDNCode.GetNCodeNameByID(args, InnerGlassNCodeID, out InnerGlassName);
                             if (dicRemarkName.ContainsKey(BOMParmCode))
                             {
                                 dicRemarkName[BOMParmCode] = InnerGlassName.Value;
@@ -222,7 +222,7 @@ namespace ZENROVIO.BLLSM
                     CYSAREX.DWPUB.BLL.t_nText WindowLockPic = default(CYSAREX.DWPUB.BLL.t_nText);
                     CYSAREX.DWPUB.BLL.t_nText WindowVerticalViewPic = default(CYSAREX.DWPUB.BLL.t_nText);
                     CYSAREX.DWPUB.BLL.t_nText WindowAgainstImage = default(CYSAREX.DWPUB.BLL.t_nText);
-                    mSMInvoiceDetail.GetImage4BillDetail(args, GlassNCodeID, ref WindowPicContent, ref WindowLockPic, ref WindowVerticalViewPic, ref WindowAgainstImage);
+                    mSMInvoiceDetail.GetImage4BillDetail(args, GlassNCodeID, out WindowPicContent, out WindowLockPic, out WindowVerticalViewPic, out WindowAgainstImage);
 
                     DataTable GlassImageData = new DataTable("GlassImage");
                     GlassImageData.Columns.Add("WindowPic", typeof(string));

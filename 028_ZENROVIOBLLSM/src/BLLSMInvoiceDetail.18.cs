@@ -98,7 +98,7 @@ namespace ZENROVIO.BLLSM
 			internal void GenerateDetailCoding(DALExecuteArgs o)
 			{
 				t_Bool CodingState = default(t_Bool);
-				InvoiceDetailOwner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID(220L), InvoiceDetailId, PrimaryTable, SecondaryTable, CodingDescription, ref Coding, new t_Bool((byte)1), ref CodingState);
+				InvoiceDetailOwner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID(220L), InvoiceDetailId, PrimaryTable, SecondaryTable, CodingDescription, ref Coding, new t_Bool((byte)1), out CodingState);
 				// Coding is normalised so the emptiness test below works when the rule leaves it
 				// null; a code of only trailing spaces counts as empty.
 				Coding.IsNullToEmpty();

@@ -174,7 +174,7 @@ namespace ZENROVIO.BLLSM
             ps.Add("InvoiceDetailID", state.InvoiceDetailId);
             ps.Add("BillCoding", state.Coding);
             t_Desc outNewCode = new t_Desc();
-            mBDBillCodingRule.BuildSpecRule(args, new t_Desc("SBC_InvoiceDetail_Print"), new t_Object(ps), ref outNewCode);
+            mBDBillCodingRule.BuildSpecRule(args, new t_Desc("SBC_InvoiceDetail_Print"), new t_Object(ps), out outNewCode);
             // A blank result from the rule keeps the existing coding value rather than clearing
             // it.
             if (outNewCode.Value.TrimEnd() != "")

@@ -252,7 +252,7 @@ namespace ZENROVIO.BLLSM
 
                     // BigId8 receives the new detail id here. Every later step that keys on the
                     // detail depends on this call coming first.
-                    Owner.mSMInvoiceDetail.Insert(o, BigId2, UserId, BigId7, ref BigId8, BigId4, BigId3, BigId1, BigDesc1, BigDesc2,
+                    Owner.mSMInvoiceDetail.Insert(o, BigId2, UserId, BigId7, out BigId8, BigId4, BigId3, BigId1, BigDesc1, BigDesc2,
                         Qty1, Qty2, Qty3, Desc1, Desc2, Desc3, Price1, Amount1, Amount3, Float1, Qty7, Qty5, Price2, Price3,
                         BoolFlag3, new t_nText(Text), Amount2, Float2, Qty8, Desc6, Price6, Price4, BoolFlag2, Desc7, Status2, BigId9, Id1);
                     // The header totals are refreshed right after the insert, so they include this
@@ -276,7 +276,7 @@ namespace ZENROVIO.BLLSM
                     ruleParams.Add("InvoiceDetailID", BigId8);
                     ruleParams.Add("BillCoding", Desc7);
                     t_Desc ruleCoding = default(t_Desc);
-                    Owner.mBDBillCodingRule.BuildSpecRule(o, new t_Desc("SBC_InvoiceDetail_Insert"), new t_Object(ruleParams), ref ruleCoding);
+                    Owner.mBDBillCodingRule.BuildSpecRule(o, new t_Desc("SBC_InvoiceDetail_Insert"), new t_Object(ruleParams), out ruleCoding);
                     // A blank result from the coding rule leaves Desc7 as it was.
                     if (ruleCoding.Value.TrimEnd() != "")
                     {
@@ -290,7 +290,7 @@ namespace ZENROVIO.BLLSM
                         BigId11.SetValueWithObject(DataTable1.Rows[0]["RouteNCodeID"]);
                         IBLLPTProductionProcess productionProcess = (IBLLPTProductionProcess)RaiseGetBLLObjectEvent(1012300);
                         t_Table workProcedures = default(t_Table);
-                        productionProcess.GetWorkProcedure(o, BigId11, ref workProcedures);
+                        productionProcess.GetWorkProcedure(o, BigId11, out workProcedures);
                         // Procedures get sequence numbers 0, 1, 2 and so on, in the order the rows
                         // are returned.
                         int sequence = 0;

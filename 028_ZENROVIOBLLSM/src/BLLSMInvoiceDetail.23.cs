@@ -58,7 +58,7 @@ namespace ZENROVIO.BLLSM
                         {
                             mRouteID.SetValueWithObject(mDtDoorHeader.Rows[0]["RouteNCodeID"]);
                             t_Table mWorkProcedure = default(t_Table);
-                            mProductionProcess.GetWorkProcedure(o, mRouteID, ref mWorkProcedure);
+                            mProductionProcess.GetWorkProcedure(o, mRouteID, out mWorkProcedure);
 
                             // maxDetail numbers the work steps from zero in the order the route
                             // returns them.

@@ -181,7 +181,7 @@ namespace ZENROVIO.BLLSM
 
             // The next row index is the current maximum plus one; with no existing lines the index
             // stays at zero.
-            this.mSMInvoiceDetail.GetMaxDetailIndex(args, state.BigId7, ref DetailIndex);
+            this.mSMInvoiceDetail.GetMaxDetailIndex(args, state.BigId7, out DetailIndex);
 
             if (DetailIndex.Value.HasValue)
             {

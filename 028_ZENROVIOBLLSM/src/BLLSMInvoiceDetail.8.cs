@@ -26,7 +26,7 @@ namespace ZENROVIO.BLLSM
             string bh = now.ToString("yy") + now.ToString("MM") + now.ToString("dd");
 
             CYSAREX.DWPUB.BLL.t_nDesc mOut = new t_nDesc();
-            mSMInvoiceDetail.GetMaxCode(o, new CYSAREX.DWPUB.BLL.t_Desc(bh), ref mOut);
+            mSMInvoiceDetail.GetMaxCode(o, new CYSAREX.DWPUB.BLL.t_Desc(bh), out mOut);
 
             int j = 200001;
             if (mOut.Value != "")

@@ -92,7 +92,7 @@ namespace ZENROVIO.BLLSM
             {
                 // The glass check runs only when the line is being marked fully arrived. Clearing
                 // the flag skips it, and CustomBrand stays null.
-                mSMInvoiceDetailEX.VerifyHasGlass(args, InvoiceDetailID, ref tmpCustomBrand, ref tmpIsGlassAllReady);
+                mSMInvoiceDetailEX.VerifyHasGlass(args, InvoiceDetailID, out tmpCustomBrand, out tmpIsGlassAllReady);
                 #region 获取输出参数
                 // CustomBrand is returned only when the check reports the glass as not all ready.
                 // Otherwise it stays null. Either way, the update below still runs.

@@ -75,7 +75,7 @@ namespace ZENROVIO.BLLSM
             }
 
             //复制配方
-            mSMInvoiceDetailHistory.CopyBOMHeader(args, new t_BigID(detailRow["BOMHeaderID"]), ref newBOMHeaderID);
+            mSMInvoiceDetailHistory.CopyBOMHeader(args, new t_BigID(detailRow["BOMHeaderID"]), out newBOMHeaderID);
             mSMInvoiceDetailHistory.CopyBOMParmValue(args, new t_BigID(detailRow["BOMHeaderID"]), newBOMHeaderID);
             mSMInvoiceDetailHistory.CopyDetailCustomer(args, new t_BigID(detailRow["BOMHeaderID"]), newBOMHeaderID);
 
@@ -89,7 +89,7 @@ namespace ZENROVIO.BLLSM
                 mSMInvoiceDetailHistory.CopyWPDoorPicture(args, InvoiceDetailID, ModifyBillHeaderID);
                 if (wpDoorInfoID != 0L)
                 {
-                    mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDoorInfo(args, new t_BigID(new long?(wpDoorInfoID)), ref newWPDoorInfoID);
+                    mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDoorInfo(args, new t_BigID(new long?(wpDoorInfoID)), out newWPDoorInfoID);
                 }
 
                 // Each door is copied under the new door-info id, and its zones are then copied
@@ -102,7 +102,7 @@ namespace ZENROVIO.BLLSM
                         {
                             long wpDoorID = Convert.ToInt64(row["InvoiceDetailWPDoorID"]);
                             t_BigID newInvoiceDetailWPDoorID = new t_BigID(new long?(0L));
-                            mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDoor(args, new t_BigID(new long?(wpDoorID)), newWPDoorInfoID, ModifyBillHeaderID, ref newInvoiceDetailWPDoorID);
+                            mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDoor(args, new t_BigID(new long?(wpDoorID)), newWPDoorInfoID, ModifyBillHeaderID, out newInvoiceDetailWPDoorID);
                             mSMInvoiceDetailHistory.CopySMInvoiceDetailWPDistrict(args, new t_BigID(new long?(wpDoorID)), newInvoiceDetailWPDoorID, ModifyBillHeaderID);
                         }
                     }

@@ -395,7 +395,7 @@ namespace ZENROVIO.BLLSM
                   t_Float BOMDoorWP = new t_Float(dr["BOMDoorWP"]);
                   t_nDesc BOMDoorShapeIndexName = new t_nDesc(dr["BOMDoorShapeIndexName"]);
                   t_BigID UnitProgramID = new t_BigID(dr["UnitProgramID"]);
-                  mSMInvoiceDetailWindowFrame.InsertCell(args, ref BOMDoorCellID, InvoiceDetailID, BOMDoorWinType, BOMDoorListID, BOMDoorStartX, BOMDoorStartY, BOMDoorCellName, BOMDoorWidth, BOMDoorHeight, BOMDoorSideWidth, BOMDoorCurrentID, BOMDoorDistrictID, BOMDoorH, BOMDoorW, BOMDoorHP, BOMDoorWP, BOMDoorShapeIndexName, UnitProgramID);
+                  mSMInvoiceDetailWindowFrame.InsertCell(args, out BOMDoorCellID, InvoiceDetailID, BOMDoorWinType, BOMDoorListID, BOMDoorStartX, BOMDoorStartY, BOMDoorCellName, BOMDoorWidth, BOMDoorHeight, BOMDoorSideWidth, BOMDoorCurrentID, BOMDoorDistrictID, BOMDoorH, BOMDoorW, BOMDoorHP, BOMDoorWP, BOMDoorShapeIndexName, UnitProgramID);
                }
             }
             #endregion
@@ -420,7 +420,7 @@ namespace ZENROVIO.BLLSM
                   t_ID BOMDoorStartY = new t_ID(dr["BOMDoorStartY"]);
                   t_ID BOMDoorEndX = new t_ID(dr["BOMDoorEndX"]);
                   t_ID BOMDoorEndY = new t_ID(dr["BOMDoorEndY"]);
-                  mSMInvoiceDetailWindowFrame.InsertNote(args, ref BackID, InvoiceDetailID, BOMDoorNoteWinType, BOMDoorNoteName, BOMDoorPX, BOMDoorPY, BOMDoorNoteCellID, BOMDoorDrawHeight, BOMDoorHengShu, BOMDoorFirstCell, BOMDoorNoteDetail, BOMDoorNotePositions, BOMDoorStartX, BOMDoorStartY, BOMDoorEndX, BOMDoorEndY);
+                  mSMInvoiceDetailWindowFrame.InsertNote(args, out BackID, InvoiceDetailID, BOMDoorNoteWinType, BOMDoorNoteName, BOMDoorPX, BOMDoorPY, BOMDoorNoteCellID, BOMDoorDrawHeight, BOMDoorHengShu, BOMDoorFirstCell, BOMDoorNoteDetail, BOMDoorNotePositions, BOMDoorStartX, BOMDoorStartY, BOMDoorEndX, BOMDoorEndY);
                }
             }
             #endregion
@@ -462,7 +462,7 @@ namespace ZENROVIO.BLLSM
                   t_Float BOMDoorLen1 = new t_Float(dr["BOMDoorLen1"]);
                   t_Float BOMDoorLen2 = new t_Float(dr["BOMDoorLen2"]);
                   t_ID BOMDoorDrawID = new t_ID(dr["BOMDoorDrawID"]);
-                  mSMInvoiceDetailWindowFrame.InsertStick(args, ref BackID, InvoiceDetailID, BOMDoorWinType, BOMDoorListID, BOMDoorSStartX, BOMDoorSStartY, BOMDoorStartX, BOMDoorStartY, BOMDoorWidth, BOMDoorHeight, BOMDoorScale, BOMDoorParentID, BOMDoorOutID, BOMDoorCurrentID, BOMDoorIsSteel, BOMDoorisHorizo, BOMDoorNoteWidth, BOMDoorNoteHeight, BOMDoorH2, BOMDoorW2, BOMDoorW3, BOMDoorH2P, BOMDoorW2P, BOMDoorW3P, BOMDoorFrameNum, BOMDoorFrameName, BOMDoorP1X, BOMDoorP1Y, BOMDoorP2X, BOMDoorP2Y, BOMDoorLen1, BOMDoorLen2, BOMDoorDrawID);
+                  mSMInvoiceDetailWindowFrame.InsertStick(args, out BackID, InvoiceDetailID, BOMDoorWinType, BOMDoorListID, BOMDoorSStartX, BOMDoorSStartY, BOMDoorStartX, BOMDoorStartY, BOMDoorWidth, BOMDoorHeight, BOMDoorScale, BOMDoorParentID, BOMDoorOutID, BOMDoorCurrentID, BOMDoorIsSteel, BOMDoorisHorizo, BOMDoorNoteWidth, BOMDoorNoteHeight, BOMDoorH2, BOMDoorW2, BOMDoorW3, BOMDoorH2P, BOMDoorW2P, BOMDoorW3P, BOMDoorFrameNum, BOMDoorFrameName, BOMDoorP1X, BOMDoorP1Y, BOMDoorP2X, BOMDoorP2Y, BOMDoorLen1, BOMDoorLen2, BOMDoorDrawID);
                }
             }
             #endregion

@@ -261,7 +261,7 @@ namespace ZENROVIO.BLLSM
                     // Approved lines (status 2) with no code first try the approval rule. If that
                     // rule yields only blanks, the code stays empty.
                     if (ApproveStatus == 2 && BillCoding.Value.TrimEnd() == "") {
-                        mBDBillCodingRule.BuildSpecRule(args, new t_Desc("SBC_InvoiceDetail_Approve"), new t_Object(RuleParams), ref SpecCoding);
+                        mBDBillCodingRule.BuildSpecRule(args, new t_Desc("SBC_InvoiceDetail_Approve"), new t_Object(RuleParams), out SpecCoding);
                         if (SpecCoding.Value.TrimEnd() != "") {
                             BillCoding.Value = SpecCoding.Value;
                         }
@@ -270,14 +270,14 @@ namespace ZENROVIO.BLLSM
                     // produced nothing. Lines allowed into production then try the production
                     // rule.
                     if (IsAllowProduce == 1 && BillCoding.Value.TrimEnd() == "") {
-                        mBDBillCodingRule.BuildSpecRule(args, new t_Desc("SBC_InvoiceDetail_AllowProduce"), new t_Object(RuleParams), ref SpecCoding);
+                        mBDBillCodingRule.BuildSpecRule(args, new t_Desc("SBC_InvoiceDetail_AllowProduce"), new t_Object(RuleParams), out SpecCoding);
                         if (SpecCoding.Value.TrimEnd() != "") {
                             BillCoding.Value = SpecCoding.Value;
                         }
                     }
                     // This is called for every line, even when no special rule applied. BillCoding
                     // is passed by ref and may be replaced by the generated code.
-                    mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID(220L), InvoiceDetailID, BillCodingRulesTable, Info, BillNOFieldName, ref BillCoding, new t_Bool((byte)0), ref Flag);
+                    mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID(220L), InvoiceDetailID, BillCodingRulesTable, Info, BillNOFieldName, ref BillCoding, new t_Bool((byte)0), out Flag);
                 }
             } finally {
                 if (Details != null) {

@@ -301,7 +301,7 @@ namespace ZENROVIO.BLLSM
             // disabled only if Ifforbid comes back true.
             t_Bool Ifforbid = default(t_Bool);
             t_nDesc ItemName = default(t_nDesc);
-            mIBLLBDNCode.VerifyIfForbid(args, NCodeItemID, ref ItemName, ref Ifforbid);
+            mIBLLBDNCode.VerifyIfForbid(args, NCodeItemID, out ItemName, out Ifforbid);
             if (Convert.ToBoolean(Ifforbid.Value))
             {
                 // TrimEnd removes trailing padding from the item name before it is shown.

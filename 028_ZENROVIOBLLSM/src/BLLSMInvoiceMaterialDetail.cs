@@ -145,7 +145,7 @@ namespace ZENROVIO.BLLSM
                 // The insert runs on the outer args, not on the transaction's argss.
                 // NewInvoiceDetailID is filled in by ref here, and the colour row written next is
                 // keyed on that value, so the order of these two calls must stay as it is.
-                this.mSMInvoiceMaterialDetail.DALSMInvoiceMaterialDetail_Insert(args, SessionID, ref NewInvoiceDetailID, InvoiceNo, ItemNCodeID, ItemAttrib1, ItemAttrib4, InvoiceQty, UOMID, SndInvoiceQty, SndUOMID, SndUOMRate, IsLockRate, OriginalBillPrice, OriginalTotalAmount, new t_Float(0), Description, DetailIndex, AllCube, MateriaPrice,
+                this.mSMInvoiceMaterialDetail.DALSMInvoiceMaterialDetail_Insert(args, SessionID, out NewInvoiceDetailID, InvoiceNo, ItemNCodeID, ItemAttrib1, ItemAttrib4, InvoiceQty, UOMID, SndInvoiceQty, SndUOMID, SndUOMRate, IsLockRate, OriginalBillPrice, OriginalTotalAmount, new t_Float(0), Description, DetailIndex, AllCube, MateriaPrice,
                                                       MateriaAmount, MachiningPrice, MachiningAmount, ClassifyNum);
                 // The header totals are refreshed in the same transaction as the new line, so a
                 // failure in either one rolls back both. The update path does not make this call.
@@ -443,7 +443,7 @@ namespace ZENROVIO.BLLSM
         {
             t_Bool IsForbid = new t_Bool();
             t_nDesc Forbidder = new t_nDesc();
-            mIBLLBDNCode.VerifyIfForbid(args, NCodeItemID, ref Forbidder, ref IsForbid);
+            mIBLLBDNCode.VerifyIfForbid(args, NCodeItemID, out Forbidder, out IsForbid);
             // When the item is disabled, the error message quotes the name of whoever disabled it,
             // with trailing whitespace trimmed off.
             if (Convert.ToBoolean(IsForbid.Value))

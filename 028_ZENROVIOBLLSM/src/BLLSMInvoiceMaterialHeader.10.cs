@@ -540,7 +540,7 @@ namespace ZENROVIO.BLLSM
                 // Inserts with an empty bill class ID, so the bill class is never taken from
                 // ClassId. InvoiceIdRef is passed by ref and holds the number the insert produced;
                 // the two updates below rely on it.
-                Owner.mSMInvoiceHeader.Insert(pCallArgs, InvoiceId, ref InvoiceIdRef, InvoiceName, lBillClassID, InvoiceStatus, SourceId, TargetId, UserCode, BillId, SmallDate, LongDescription, ReferenceName, ReferenceId, Remark, Memo, Code, DocDate, Text, Title, Mode, default(t_nDesc), default(t_BigID), Note, Flag, Kind, ValidDate, ClassId, Level, ExtraId, LinkedId);
+                Owner.mSMInvoiceHeader.Insert(pCallArgs, InvoiceId, out InvoiceIdRef, InvoiceName, lBillClassID, InvoiceStatus, SourceId, TargetId, UserCode, BillId, SmallDate, LongDescription, ReferenceName, ReferenceId, Remark, Memo, Code, DocDate, Text, Title, Mode, default(t_nDesc), default(t_BigID), Note, Flag, Kind, ValidDate, ClassId, Level, ExtraId, LinkedId);
                 // Must run after Insert, because it writes to the row keyed by InvoiceIdRef. If
                 // the insert fails, nothing is updated.
                 UpdateOutStockType(Owner.mSMInvoiceHeader, pCallArgs, InvoiceIdRef, OutStockType);

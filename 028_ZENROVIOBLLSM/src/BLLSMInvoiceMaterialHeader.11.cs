@@ -163,7 +163,7 @@ namespace ZENROVIO.BLLSM
                 BillName,
                 ref BillCodingNo,
                 new t_Bool((byte)0),
-                ref IsCoded);
+                out IsCoded);
 
             // A zero LimitVersionId skips the limit-version submit, and Amount is then not used.
             if (LimitVersionId.Value != 0)

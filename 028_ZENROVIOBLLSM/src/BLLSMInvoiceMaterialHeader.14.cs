@@ -25,7 +25,7 @@ namespace ZENROVIO.BLLSM
                 // The translation header is inserted before either branch and whether or not any
                 // bill follows. HeaderId is passed by ref, so every bill stamped below takes the
                 // number this call leaves in it.
-                Owner.mIMTranslationHeader.DALIMTranslationHeader_Insert(o, ref HeaderId, Description);
+                Owner.mIMTranslationHeader.DALIMTranslationHeader_Insert(o, out HeaderId, Description);
                 #endregion
 
                 if (IsPosted)
@@ -153,7 +153,7 @@ namespace ZENROVIO.BLLSM
                             // This is the line for the first bill. CustomerId here is the bill id
                             // set by the header insert, so this loop must stay after that insert.
                             Owner.mStockBillDetail.IMStockBillDetail_Insert(o,
-                                ref tmpDetailID,
+                                out tmpDetailID,
                                 CustomerId,
                                 ItemId,
                                 StockId,
@@ -209,7 +209,7 @@ namespace ZENROVIO.BLLSM
                             // quantities and units. Each type 1 row therefore yields exactly one
                             // line on each bill of the pair.
                             Owner.mStockBillDetail.IMStockBillDetail_Insert(o,
-                                ref tmpDetailID,
+                                out tmpDetailID,
                                 WarehouseId,
                                 LocationId,
                                 UnitId,
@@ -407,7 +407,7 @@ namespace ZENROVIO.BLLSM
                             // This line is written under tmpTaxStockBillID. It relies on that id
                             // already being filled by the header insert above.
                             Owner.mStockBillDetail.IMStockBillDetail_Insert(o,
-                                ref tmpDetailID,
+                                out tmpDetailID,
                                 tmpTaxStockBillID,
                                 TaxId,
                                 ParentId,
@@ -463,7 +463,7 @@ namespace ZENROVIO.BLLSM
                             // quantities and units. Prices and amounts are zero on both lines, as
                             // in the first branch.
                             Owner.mStockBillDetail.IMStockBillDetail_Insert(o,
-                                ref tmpDetailID,
+                                out tmpDetailID,
                                 tmpSupplierStockBillID,
                                 SupplierId,
                                 LinkId,

@@ -119,7 +119,7 @@ namespace ZENROVIO.BLLSM
                 // before any line.
                 Owner.mSMInvoiceHeader.Insert(args
                     , new t_BigID(0L)
-                    , ref BillHeaderNo
+                    , out BillHeaderNo
                     , Description
                     , NewHeaderId
                     , Status
@@ -180,7 +180,7 @@ namespace ZENROVIO.BLLSM
                     // zero.
                     Owner.mSMInvoiceMaterialDetail.DALSMInvoiceMaterialDetail_Insert(args
                         , new t_BigID(0L)
-                        , ref detailID
+                        , out detailID
                         , BillHeaderNo
                         , itemNCodeID
                         , qty

@@ -200,7 +200,7 @@ namespace ZENROVIO.BLLSM
                 }
                 else
                 {
-                    mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPrice, new t_BigID(rInvoiceDetail["ItemNCodeID"]), new t_Qty(rInvoiceDetail["ItemAttrib1"]), new t_Qty(rInvoiceDetail["ItemAttrib2"]), new t_Qty(rInvoiceDetail["ItemAttrib3"])
+                    mSMInvoiceMaterialDetail.GetBalItemPrice(args, out tmpStockPrice, new t_BigID(rInvoiceDetail["ItemNCodeID"]), new t_Qty(rInvoiceDetail["ItemAttrib1"]), new t_Qty(rInvoiceDetail["ItemAttrib2"]), new t_Qty(rInvoiceDetail["ItemAttrib3"])
                         , new t_nDesc(rInvoiceDetail["ItemAttrib4"]), new t_nDesc(rInvoiceDetail["ItemAttrib5"]), new t_nDesc(rInvoiceDetail["ItemAttrib6"]));
                     dicStockPrice.Add(cacheKey, tmpStockPrice);
                 }
@@ -305,7 +305,7 @@ namespace ZENROVIO.BLLSM
                         }
                         else
                         {
-                            mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPriceA, new t_BigID(rProduceDetail["ChildAItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
+                            mSMInvoiceMaterialDetail.GetBalItemPrice(args, out tmpStockPriceA, new t_BigID(rProduceDetail["ChildAItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
                                 , new t_nDesc(rProduceDetail["ChildAItemColor"]), new t_nDesc(rProduceDetail["ItemAttrib5"]), new t_nDesc(rProduceDetail["ItemAttrib6"]));
                             dicStockPrice.Add(cacheKeyA, tmpStockPriceA);
                         }
@@ -320,7 +320,7 @@ namespace ZENROVIO.BLLSM
                         }
                         else
                         {
-                            mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPriceB, new t_BigID(rProduceDetail["ChildBItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
+                            mSMInvoiceMaterialDetail.GetBalItemPrice(args, out tmpStockPriceB, new t_BigID(rProduceDetail["ChildBItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
                                 , new t_nDesc(rProduceDetail["ChildBItemColor"]), new t_nDesc(rProduceDetail["ItemAttrib5"]), new t_nDesc(rProduceDetail["ItemAttrib6"]));
                             dicStockPrice.Add(cacheKeyB, tmpStockPriceB);
                         }
@@ -336,7 +336,7 @@ namespace ZENROVIO.BLLSM
                     else
                     {
                         t_Price tmpStockPrice = default(t_Price);
-                        mSMInvoiceMaterialDetail.GetBalItemPrice(args, ref tmpStockPrice, new t_BigID(rProduceDetail["ItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
+                        mSMInvoiceMaterialDetail.GetBalItemPrice(args, out tmpStockPrice, new t_BigID(rProduceDetail["ItemNCodeID"]), new t_Qty(rProduceDetail["ItemAttrib1"]), new t_Qty(rProduceDetail["ItemAttrib2"]), new t_Qty(rProduceDetail["ItemAttrib3"])
                             , new t_nDesc(rProduceDetail["ItemAttrib4"]), new t_nDesc(rProduceDetail["ItemAttrib5"]), new t_nDesc(rProduceDetail["ItemAttrib6"]));
                         dicStockPrice.Add(cacheKey, tmpStockPrice);
                         rProduceDetail["StockPrice"] = tmpStockPrice.Value;

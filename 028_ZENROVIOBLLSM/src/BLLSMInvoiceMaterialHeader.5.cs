@@ -72,7 +72,7 @@ namespace ZENROVIO.BLLSM
                 localt_Qty3.IsNullToZero();
 
                 mStockBillDetail.IMStockBillDetail_Insert(
-                    paramDALExecuteArgs1, ref detailID, headerID, paramValueMemberInvoiceHeader, ParentInvoiceHeaderID,
+                    paramDALExecuteArgs1, out detailID, headerID, paramValueMemberInvoiceHeader, ParentInvoiceHeaderID,
                     localt_BigID2, localt_Qty1, default(t_Qty), default(t_Qty),
                     localt_nDesc1, default(t_nDesc), default(t_nDesc), localt_ID1, localt_Qty2, localt_Qty2,
                     localt_ID2, localt_Float, localt_Qty3, localt_Qty3, default(t_Status),

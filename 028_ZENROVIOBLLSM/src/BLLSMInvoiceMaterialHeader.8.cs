@@ -48,7 +48,7 @@ namespace ZENROVIO.BLLSM
 
             t_Desc lt_Code = default(t_Desc);
             t_ID lt_MaxID = default(t_ID);
-            mSMInvoiceHeader.SMInvoiceHeader_GetMaxID4eMaterialSell(args, new t_Desc(sprefix), lt_Date, ref lt_MaxID);
+            mSMInvoiceHeader.SMInvoiceHeader_GetMaxID4eMaterialSell(args, new t_Desc(sprefix), lt_Date, out lt_MaxID);
 
             while (true)
             {

@@ -80,7 +80,7 @@ namespace ZENROVIO.BLLSM {
             t_Price vBillPrice = new t_Price(vChildItemMaterialsPrice);
 
             //取得材料的总价格    
-            mMMBOMHeaderCal.GetItemBaseMeterialPrice(args, ref vBillPrice);
+            mMMBOMHeaderCal.GetItemBaseMeterialPrice(args, out vBillPrice);
             vBillPrice.IsNullToZero();
             decimal? vPrice = vBillPrice.Value;
             decimal vOriginalBillPrice = Convert.ToDecimal((object)(vPrice / 1000m));

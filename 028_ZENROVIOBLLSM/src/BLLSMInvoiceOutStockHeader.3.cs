@@ -120,15 +120,15 @@ namespace ZENROVIO.BLLSM
 
                 // The base bill is created first because BdBillNo is filled by reference and is
                 // needed by the insert, the numbering rule and the duplicate check.
-                Owner.mBDBill.Create(args, SessionId, ref BdBillNo, new t_ID(222), BillType, BillStatus, default(t_ID));
-                Owner.mSMInvoiceOutStockHeaderWithCustomer.Insert(args, SessionId, ref outStockHeaderId, new t_BigID(OutStockHeaderNo.Value), CodingRuleTag);
+                Owner.mBDBill.Create(args, SessionId, out BdBillNo, new t_ID(222), BillType, BillStatus, default(t_ID));
+                Owner.mSMInvoiceOutStockHeaderWithCustomer.Insert(args, SessionId, out outStockHeaderId, new t_BigID(OutStockHeaderNo.Value), CodingRuleTag);
 
                 //生成单据编号
                 ruleParams = new Dictionary<string, ITSDbType>();
                 ruleParams.Add("BDBillNo", BdBillNo);
                 ruleParams.Add("OutStockHeaderNo", OutStockHeaderNo);
                 ruleParams.Add("BillCoding", BillCoding);
-                Owner.mBDBillCodingRule.BuildSpecRule(args, new t_Desc("SBC_InvoiceOutStockHeader_Insert"), new t_Object(ruleParams), ref specRule);
+                Owner.mBDBillCodingRule.BuildSpecRule(args, new t_Desc("SBC_InvoiceOutStockHeader_Insert"), new t_Object(ruleParams), out specRule);
                 // A non-blank result from the special rule replaces the number the caller passed
                 // in; a blank result keeps it.
                 if (specRule.Value.TrimEnd() != "")
@@ -136,7 +136,7 @@ namespace ZENROVIO.BLLSM
                     BillCoding.Value = specRule.Value;
                 }
 
-                Owner.mBDBillCodingRule.CreateBillCoding(args, new t_BigID(222L), BdBillNo, OutStockHeaderNo, ref BillCoding, new t_Bool((byte)0), ref isCreated);
+                Owner.mBDBillCodingRule.CreateBillCoding(args, new t_BigID(222L), BdBillNo, OutStockHeaderNo, ref BillCoding, new t_Bool((byte)0), out isCreated);
                 // The number is normalised to empty before the test below, so a null and an empty
                 // number take the same path.
                 BillCoding.IsNullToEmpty();
@@ -144,7 +144,7 @@ namespace ZENROVIO.BLLSM
                 // store it.
                 if (BillCoding.Value.ToString() == "")
                 {
-                    Owner.mBDBillCoding.Verify(args, new t_BigID(222L), BdBillNo, ref BillCoding, ref billClass);
+                    Owner.mBDBillCoding.Verify(args, new t_BigID(222L), BdBillNo, ref BillCoding, out billClass);
                     Owner.mBDBill.Update(args, BdBillNo, BillCoding);
                 }
 

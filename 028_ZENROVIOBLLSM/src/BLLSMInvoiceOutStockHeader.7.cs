@@ -25,7 +25,7 @@ namespace ZENROVIO.BLLSM
                 t_Desc returnValue = default(t_Desc);
                 t_Bool isUse = default(t_Bool);
 
-                Owner.mSMInvoiceOutStockHeader.DALSMInvoiceOutStockHeader_Insert(o, ref HeaderId
+                Owner.mSMInvoiceOutStockHeader.DALSMInvoiceOutStockHeader_Insert(o, out HeaderId
                     , Description
                     , DispatchType
                     , HeaderRemark);
@@ -33,7 +33,7 @@ namespace ZENROVIO.BLLSM
                 d = new Dictionary<string, ITSDbType>();
                 d.Add("OutStockHeaderNo", HeaderId);
                 d.Add("BillCoding", BillCoding);
-                Owner.mBDBillCodingRule.BuildSpecRule(o, new t_Desc("SBC_InvoiceOutStockHeader_Insert"), new t_Object(d), ref returnValue);
+                Owner.mBDBillCodingRule.BuildSpecRule(o, new t_Desc("SBC_InvoiceOutStockHeader_Insert"), new t_Object(d), out returnValue);
 
                 // A non-blank rule result replaces the bill code; a blank one keeps the code
                 // supplied by the caller.
@@ -104,7 +104,7 @@ namespace ZENROVIO.BLLSM
                     t_BigID outID = default(t_BigID);
                     // The detail insert must run first, because its generated outID is the key for
                     // the serial code row.
-                    Owner.mSMInvoiceOutStockDetail.Insert(o, ref outID, HeaderId, mInvoiceDetailEXID, new t_nDesc(""), new CYSAREX.DWPUB.BLL.t_ID(mCurrentFramOutStockPlanQty),
+                    Owner.mSMInvoiceOutStockDetail.Insert(o, out outID, HeaderId, mInvoiceDetailEXID, new t_nDesc(""), new CYSAREX.DWPUB.BLL.t_ID(mCurrentFramOutStockPlanQty),
                         new CYSAREX.DWPUB.BLL.t_ID(mCurrentFanOutStockPlanQty), new CYSAREX.DWPUB.BLL.t_ID(mCurrentGlassOutStockPlanQty), new CYSAREX.DWPUB.BLL.t_ID(mCurrentBoardOutStockPlanQty),
                                             new CYSAREX.DWPUB.BLL.t_ID(mCurrentWaistOutStockPlanQty), new CYSAREX.DWPUB.BLL.t_ID(mCurrentFittingOutStockPlanQty), new CYSAREX.DWPUB.BLL.t_ID(mCurrentOtherOutStockPlanQty));
                     if (strSNCodeStr != "")

@@ -360,7 +360,7 @@ namespace ZENROVIO.BLLSM
 
             t_nDesc NCodeItemName = default(t_nDesc);
 
-            mIBLLBDNCode.VerifyIfForbid(args, NCodeItemID, ref NCodeItemName, ref isForbid);
+            mIBLLBDNCode.VerifyIfForbid(args, NCodeItemID, out NCodeItemName, out isForbid);
 
             // Convert.ToBoolean is applied to the boxed value. If VerifyIfForbid leaves isForbid
             // at its default, this conversion decides whether the call throws.

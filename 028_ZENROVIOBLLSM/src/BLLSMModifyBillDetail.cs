@@ -101,7 +101,7 @@ namespace ZENROVIO.BLLSM
                 {
                     // SubmitModify fills ModifiedBillDetailId through ref; the status update on
                     // the next line stores that id, so the two calls must stay in this order.
-                    mSMModifyBillDetail.SubmitModify(arg, ref ModifiedBillDetailId, InvoiceDetailID, ModifyBillDetailId);
+                    mSMModifyBillDetail.SubmitModify(arg, out ModifiedBillDetailId, InvoiceDetailID, ModifyBillDetailId);
                     mSMInvoiceDetail.ChangeModifyStatus(arg, InvoiceDetailID, new t_Status(1), ModifiedBillDetailId);
                 });
 

@@ -190,7 +190,7 @@ namespace ZENROVIO.BLLSM
                 decimal dcl2 = dr["CustomerPaymentAmount"] == DBNull.Value ? 0 : Convert.ToDecimal(dr["CustomerPaymentAmount"]);//客户本次支付金额
                 // The summed advance is written through ref into the default-initialised local.
                 // The total is then both compared and stored.
-                mSMReceiveAmount.GetSUMAdvanceAmount(args, SessionID, ref CurrentAdvanceAmount);
+                mSMReceiveAmount.GetSUMAdvanceAmount(args, SessionID, out CurrentAdvanceAmount);
                 decimal? dclCurrentAdvanceAmount = CurrentAdvanceAmount.Value;//之前叠加的预收总金额
 
                 // This comparison uses decimal?. If the summed value is null, the comparison is
@@ -342,7 +342,7 @@ namespace ZENROVIO.BLLSM
                 CYSAREX.DWPUB.BLL.t_ID mCodingID = default(CYSAREX.DWPUB.BLL.t_ID);
                 // The receipt name is generated before the transaction starts and is passed into
                 // Update as the receipt name.
-                billCoding.Verify_New(args, new CYSAREX.DWPUB.BLL.t_ID(8), BillDate, Form, ref mReceiveName, ref mCodingID);
+                billCoding.Verify_New(args, new CYSAREX.DWPUB.BLL.t_ID(8), BillDate, Form, ref mReceiveName, out mCodingID);
 
                 DBHelper.ExecInTransDelegate Method_1 = delegate()
                 {

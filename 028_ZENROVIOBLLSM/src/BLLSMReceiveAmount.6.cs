@@ -183,7 +183,7 @@ namespace ZENROVIO.BLLSM
 			{
 				// InsertHeader fills ReceiveNo by ref, so the invoice links below must run after
 				// it to use the number it returns.
-				Parameters.Owner.mSMReceiveAmount.InsertHeader(executeArgs, Parameters.ReceiveId, Parameters.UserId, ref Parameters.ReceiveNo, Parameters.Note, Parameters.CustomerId, Parameters.CompanyId, Parameters.Amount, Parameters.PaidAmount, Parameters.ExchangeRate, Parameters.BankId, Parameters.BankDesc, Parameters.AccountId, Parameters.DateValue, Parameters.ReferenceId, Parameters.Memo, Parameters.StatusValue, Parameters.DiscountAmount, Parameters.TaxAmount, HeaderId, Parameters.ChargeAmount, Parameters.FeeAmount, Parameters.BalanceAmount, Parameters.RoundingAmount);
+				Parameters.Owner.mSMReceiveAmount.InsertHeader(executeArgs, Parameters.ReceiveId, Parameters.UserId, out Parameters.ReceiveNo, Parameters.Note, Parameters.CustomerId, Parameters.CompanyId, Parameters.Amount, Parameters.PaidAmount, Parameters.ExchangeRate, Parameters.BankId, Parameters.BankDesc, Parameters.AccountId, Parameters.DateValue, Parameters.ReferenceId, Parameters.Memo, Parameters.StatusValue, Parameters.DiscountAmount, Parameters.TaxAmount, HeaderId, Parameters.ChargeAmount, Parameters.FeeAmount, Parameters.BalanceAmount, Parameters.RoundingAmount);
 				if (Parameters.Description.Value != null)
 				{
 					// Description holds invoice ids separated by commas. For "12,,34," the split

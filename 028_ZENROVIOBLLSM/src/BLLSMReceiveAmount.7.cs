@@ -62,7 +62,7 @@ namespace ZENROVIO.BLLSM
                         this.Context.Owner.receiveAmountDetail.Insert(execArg,
                             this.Context.DocumentNo,
                             default(t_nUser),
-                            ref invoiceDetailId,
+                            out invoiceDetailId,
                             this.Context.BatchNo,
                             new t_BigID(dr["InvoiceNo"]),
                             new t_Status(dr["ReceiveDetailType"]),

@@ -126,7 +126,7 @@ namespace ZENROVIO.BLLSM
 
             // SourceReceiveDetailID and SourceReceiveNo are accepted here but are not passed to
             // the data layer.
-            mSMReceiveAmountDetail.Insert(args, SessionID, LoginName, ref ReceiveDetailID, ReceiveNo, InvoiceNo, ReceiveDetailType,
+            mSMReceiveAmountDetail.Insert(args, SessionID, LoginName, out ReceiveDetailID, ReceiveNo, InvoiceNo, ReceiveDetailType,
                 OriginalRealReceiveAmount, OriginalDetailReceivedAmount, Description, OriginalDiscountAmount, OtherReceiveNo);
             // The invoice totals are recalculated after every write, so the header reflects the
             // new receipt amount.

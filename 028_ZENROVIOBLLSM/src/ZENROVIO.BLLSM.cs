@@ -104,7 +104,7 @@ public partial class BLLSMInvoiceMaterialHeader :BLLObjectBase
 				if (pAItemID.Value != null)
 				{
 					//插入出库表明细
-					mStockBillDetail.IMStockBillDetail_Insert(pDALArgs,ref pStockBillDetailID,billHeader,pRMWHouseID,pProdSchedulingID,pAItemID,
+					mStockBillDetail.IMStockBillDetail_Insert(pDALArgs,out pStockBillDetailID,billHeader,pRMWHouseID,pProdSchedulingID,pAItemID,
 						pAItemAttrib1,default(t_Qty),default(t_Qty),pAItemColor,default(t_nDesc),default(t_nDesc),pAUOMID,
 						pAQty,pAQty,pASndUOMID,pARate,pASndQty,pASndQty,default(t_Status),new t_Price(0m),pAPrice,new t_Price(0m),new t_Price(0m),
 						pAAmount,new t_Amount(0m),new t_nDesc(""),default(t_BigID),default(t_BigID),new t_nDesc(""),default(t_Bool),new t_Bool((byte)1),
@@ -117,7 +117,7 @@ public partial class BLLSMInvoiceMaterialHeader :BLLObjectBase
 				if (pBItemID.Value != null)
 				{
 					//插入出库表明细
-					mStockBillDetail.IMStockBillDetail_Insert(pDALArgs,ref pStockBillDetailID,billHeader,pRMWHouseID,pProdSchedulingID,pBItemID,
+					mStockBillDetail.IMStockBillDetail_Insert(pDALArgs,out pStockBillDetailID,billHeader,pRMWHouseID,pProdSchedulingID,pBItemID,
 						pBItemAttrib1,default(t_Qty),default(t_Qty),pBItemColor,default(t_nDesc),default(t_nDesc),pBUOMID,
 						pBQty,pBQty,pBSndUOMID,pBRate,pBSndQty,pBSndQty,default(t_Status),new t_Price(0m),pBPrice,new t_Price(0m),new t_Price(0m),
 						pBAmount,new t_Amount(0m),new t_nDesc(""),default(t_BigID),default(t_BigID),new t_nDesc(""),default(t_Bool),new t_Bool((byte)1),

@@ -23,7 +23,7 @@ namespace ZENROVIO.BLLSM
             t_nDesc NCodeItemName = default(t_nDesc);
             // The item name is filled in alongside the flag so the error message can name the
             // disabled item.
-            mIBLLBDNCode.VerifyIfForbid(args , NCodeItemID , ref NCodeItemName , ref IsForbid);
+            mIBLLBDNCode.VerifyIfForbid(args , NCodeItemID , out NCodeItemName , out IsForbid);
             if (ToBool(IsForbid.Value))
             {
                 throw new Exception((("[" 

@@ -101,7 +101,7 @@ namespace ZENROVIO.BLLSN
                                 if (HasStatusFilter)
                                     CurrentStatus = new t_Status(Convert.ToByte(1));
                                 Owner.mInvoiceSN.SynchroInStock(pEArgs, InStockFlag, new t_Code(vChildCode),
-                                    new t_BigID(vLocationID), new t_Status((byte)3), ref vStockage, CurrentStatus);
+                                    new t_BigID(vLocationID), new t_Status((byte)3), out vStockage, CurrentStatus);
                                 // Only the keys are used later. Keying by invoice detail ID
                                 // collapses duplicate serial numbers from the same line, so each
                                 // line's status is updated once.
@@ -130,16 +130,16 @@ namespace ZENROVIO.BLLSN
                             // single-code path below, so the parent row's own InvoiceDetailID is
                             // never added to StockQtyByLocation.
                             Owner.mInvoiceSN.SynchroInStock(pEArgs, InStockFlag, new t_Code(vCode),
-                                new t_BigID(vLocationID), new t_Status((byte)3), ref vStockage, CurrentStatus);
+                                new t_BigID(vLocationID), new t_Status((byte)3), out vStockage, CurrentStatus);
                             // Runs only for codes that have children, after the parent's own stock
                             // sync.
-                            Owner.mInvoiceSN.SynchroOutStockPlan(pEArgs, new t_Code(vCode), new t_DTSmall(System.DateTime.Now), ref vStockage);
+                            Owner.mInvoiceSN.SynchroOutStockPlan(pEArgs, new t_Code(vCode), new t_DTSmall(System.DateTime.Now), out vStockage);
                             continue;
                         }
 
                         t_BigID vInvoiceDetailID3 = new t_BigID(Convert.ToInt64(vRow["InvoiceDetailID"]));
                         Owner.mInvoiceSN.SynchroInStock(pEArgs, InStockFlag, new t_Code(vCode),
-                            new t_BigID(vLocationID), new t_Status((byte)3), ref vStockage, CurrentStatus);
+                            new t_BigID(vLocationID), new t_Status((byte)3), out vStockage, CurrentStatus);
                         if (!StockQtyByLocation.ContainsKey(vInvoiceDetailID3.Value.Value))
                         {
                             StockQtyByLocation.Add(vInvoiceDetailID3.Value.Value, new OBJStockSNQty());

@@ -84,7 +84,7 @@ namespace ZENROVIO.BLLSN
                             t_Code lChildSNCode = new t_Code(lChild["SNCode"]);
                             int lChildSNCodeType = Convert.ToInt16(lChild["SNCodeType"]);
                             t_BigID lChildDetailID = new t_BigID(lChild["InvoiceDetailID"]);
-                            InvoiceBll.mInvoiceSN.SynchroOutStockPlan(args, lChildSNCode, DocumentType, ref lResult);
+                            InvoiceBll.mInvoiceSN.SynchroOutStockPlan(args, lChildSNCode, DocumentType, out lResult);
                             if (lResult.Value == 1)
                             {
                                 // A child that syncs adds the parent code, not its own. A parent
@@ -98,11 +98,11 @@ namespace ZENROVIO.BLLSN
                         // The parent serial is synced after its children. Its result is not
                         // checked, so a parent with children never adds to the counts or to
                         // OtherSqlClause itself.
-                        InvoiceBll.mInvoiceSN.SynchroOutStockPlan(args, lSNCode, DocumentType, ref lResult);
+                        InvoiceBll.mInvoiceSN.SynchroOutStockPlan(args, lSNCode, DocumentType, out lResult);
                     }
                     else
                     {
-                        InvoiceBll.mInvoiceSN.SynchroOutStockPlan(args, lSNCode, DocumentType, ref lResult);
+                        InvoiceBll.mInvoiceSN.SynchroOutStockPlan(args, lSNCode, DocumentType, out lResult);
                         if (lResult.Value == 1)
                         {
                             SqlInClause = AppendSNCode(SqlInClause, lSNCode.Value);

@@ -44,18 +44,18 @@ namespace ZENROVIO.BLLSN
 							t_BigID oChildDetailID = new t_BigID(oDr1["InvoiceDetailID"]);
 							// The call resets oIsExist on each pass, so the check below only
 							// reflects this child.
-							this.InvoiceBll.mInvoiceSN.SynchroOutStockFact(oDALExecuteArgs, oSnCode, ref oIsExist, oSMBillAuto);
+							this.InvoiceBll.mInvoiceSN.SynchroOutStockFact(oDALExecuteArgs, oSnCode, out oIsExist, oSMBillAuto);
 							if (oIsExist.Value.GetValueOrDefault() == 1)
 							{
 								sSNCodes = AppendSNCode(sSNCodes, oSNCode.Value);
 								this.AddOutStockQty(oChildDetailID, nChildType);
 							}
 						}
-						this.InvoiceBll.mInvoiceSN.SynchroOutStockFact(oDALExecuteArgs, oSNCode, ref oIsExist, oSMBillAuto);
+						this.InvoiceBll.mInvoiceSN.SynchroOutStockFact(oDALExecuteArgs, oSNCode, out oIsExist, oSMBillAuto);
 					}
 					else
 					{
-						this.InvoiceBll.mInvoiceSN.SynchroOutStockFact(oDALExecuteArgs, oSNCode, ref oIsExist, oSMBillAuto);
+						this.InvoiceBll.mInvoiceSN.SynchroOutStockFact(oDALExecuteArgs, oSNCode, out oIsExist, oSMBillAuto);
 						if (oIsExist.Value.GetValueOrDefault() == 1)
 						{
 							sSNCodes = AppendSNCode(sSNCodes, oSNCode.Value);

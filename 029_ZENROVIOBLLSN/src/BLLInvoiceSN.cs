@@ -44,7 +44,7 @@ namespace ZENROVIO.BLLSN
 
             // The highest code is looked up by the date prefix only, so the next index is derived
             // from what is already stored for today.
-            mInvoiceSN.GetMaxCode(args, new t_Desc(strTime), ref tmpNouse);
+            mInvoiceSN.GetMaxCode(args, new t_Desc(strTime), out tmpNouse);
 
             // With no code yet for today, numbering starts at 100001, so the index is always six
             // digits from the first serial.
@@ -109,7 +109,7 @@ namespace ZENROVIO.BLLSN
             }
 
             mInvoiceSN.InsertIMSN(args, InvoiceDetailID, ItemNCodeID, BOMHeaderID, new t_nDesc(strSNStart), new t_nDesc(strSNNo), SNCodeType,
-                                                       BelongToSNID, ref BomTmp, SNDescription, SNAttrib, SNFormula);
+                                                       BelongToSNID, out BomTmp, SNDescription, SNAttrib, SNFormula);
 
             //未指定所属序列号时，以新序列号作为所属序列号
             if (BelongToSNID.Value == 0)

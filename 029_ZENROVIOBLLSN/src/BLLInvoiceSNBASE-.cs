@@ -253,7 +253,7 @@ namespace ZENROVIO.BLLSN
 			DateTime dtNow = DateTime.Now;
 			string sDate = dtNow.ToString("yy") + dtNow.ToString("MM") + dtNow.ToString("dd");
 			t_nDesc MaxCode = default(t_nDesc);
-			this.mInvoiceSN.GetMaxCode(args, new t_Desc(sDate), ref MaxCode);
+			this.mInvoiceSN.GetMaxCode(args, new t_Desc(sDate), out MaxCode);
 			// The serial starts at 100001 so it is always six digits. Together with the six-digit
 			// date this makes the 12 digits that the check loop reads.
 			int iSerial = 100001;

@@ -346,9 +346,9 @@ namespace ZENROVIO.BLLWP
                                     , ref DiscountAmount
                                     , ref TotalAmount4Tax
                                     , dp
-                                    , out DoorPriceDiscount
+                                    , ref DoorPriceDiscount
                                     , allManual
-                                    , out MeterialDiscountRate);
+                                    , ref MeterialDiscountRate);
             }
             
         }

@@ -307,7 +307,7 @@ namespace ZENROVIO.BLLWP
                                 }
                                 else
                                 {
-                                    dbStructDetail.WPFactorySeriesStructDetail_Insert(new_args, ref FactorySeriesStructDetailID, FactorySeriesStructID, BOMDoorStructNCodeID, DetailChildItemNCodeID,
+                                    dbStructDetail.WPFactorySeriesStructDetail_Insert(new_args, out FactorySeriesStructDetailID, FactorySeriesStructID, BOMDoorStructNCodeID, DetailChildItemNCodeID,
                                             ItemAttrib1Formula, ItemAttrib2Formula, ItemAttrib3Formula, ItemAttrib4Formula, ItemAttrib5Formula, ItemAttrib6Formula, ChildItemQtyFormula, ChildItemSndQtyFormula,
                                            DoorIncisionFormula, BOMDoorFormulaType, Description, DetailRowIndex, IsNotGenToChild, InStallDirection, DetailColorType, IsRelateProductionTask, ChildMaterialClassType, DetailSeriesMaterialName, UseQtyFormulaType, ProduceRemarks, NotMerge);
                                 }
@@ -665,7 +665,7 @@ namespace ZENROVIO.BLLWP
                             UseQtyFormulaType = new t_Status((object)drDetail["UseQtyFormulaType"].ToString());
                         // Every detail is inserted as new. ProduceRemarks and NotMerge come from
                         // the structure's first row and go onto every detail.
-                        dbStructDetail.WPFactorySeriesStructDetail_Insert(new_args, ref FactorySeriesStructDetailID, FactorySeriesStructID, BOMDoorStructNCodeID, ChildItemNCodeID,
+                        dbStructDetail.WPFactorySeriesStructDetail_Insert(new_args, out FactorySeriesStructDetailID, FactorySeriesStructID, BOMDoorStructNCodeID, ChildItemNCodeID,
                                     ItemAttrib1Formula, ItemAttrib2Formula, ItemAttrib3Formula, ItemAttrib4Formula, ItemAttrib5Formula, ItemAttrib6Formula, ChildItemQtyFormula, ChildItemSndQtyFormula,
                                    DoorIncisionFormula, BOMDoorFormulaType, Description, DetailIndex, IsNotGenToChild, InStallDirection, DetailColorType, IsRelateProductionTask, ChildMaterialClassType, SeriesMaterialName, UseQtyFormulaType, ProduceRemarks, NotMerge);
                     }

@@ -78,7 +78,7 @@ namespace ZENROVIO.BLLWP
             // and HasValue below tells the two cases apart.
             t_BigID FactorySeriesProduceCodeID = new t_BigID();
             this.d.GetFactorySeriesProduceCodeID(args
-                , ref FactorySeriesProduceCodeID
+                , out FactorySeriesProduceCodeID
                 , ProduceType
                 , FactorySeriesInfoID
                 , WPDeviceID);
@@ -124,7 +124,7 @@ namespace ZENROVIO.BLLWP
                         // The ref argument receives the new record's ID, though this method does
                         // not use it afterwards.
                         this.d.InsertConnectInfoProCode(args
-                            , ref FactorySeriesProduceCodeID
+                            , out FactorySeriesProduceCodeID
                             , FactorySeriesInfoID
                             , ProduceType
                             , WPDeviceID
@@ -148,7 +148,7 @@ namespace ZENROVIO.BLLWP
                 case 4:
                     {
                         this.d.InsertDrainInfoProCode(args
-                            , ref FactorySeriesProduceCodeID
+                            , out FactorySeriesProduceCodeID
                             , FactorySeriesInfoID
                             , ProduceType
                             , WPDeviceID
@@ -178,7 +178,7 @@ namespace ZENROVIO.BLLWP
                 case 2:
                     {
                         this.d.InsertLockInfoProCode(args
-                            , ref FactorySeriesProduceCodeID
+                            , out FactorySeriesProduceCodeID
                             , FactorySeriesInfoID
                             , ProduceType
                             , WPDeviceID
@@ -218,7 +218,7 @@ namespace ZENROVIO.BLLWP
             // matches, nothing is deleted.
             t_BigID FactorySeriesProduceCodeID = new t_BigID();
             this.d.GetFactorySeriesProduceCodeID(args
-                , ref FactorySeriesProduceCodeID
+                , out FactorySeriesProduceCodeID
                 , ProduceType
                 , FactorySeriesInfoID
                 , WPDeviceID);

@@ -89,7 +89,7 @@ namespace ZENROVIO.BLLWP
                 else
                 {
                     this.d.Insert(args
-                        , ref FactorySeriesStructPushID
+                        , out FactorySeriesStructPushID
                         , FactorySeriesMaterialID
                         , ItemNCodeID
                         , MaterialStructID

@@ -109,7 +109,7 @@ namespace ZENROVIO.BLLWP
                 // ref lets the DAL write the new sub-item ID back. That value then reaches the
                 // caller through the out parameter. If the check fails, the caller gets the
                 // exception and the ID is left at 0.
-                dalFittingItemBase.Insert(args, ref FittingItemBaseID, ItemNCodeID
+                dalFittingItemBase.Insert(args, out FittingItemBaseID, ItemNCodeID
                             , WPFittingType
                             , IsCasementGlassFan
                             , IsCasementScreenFan

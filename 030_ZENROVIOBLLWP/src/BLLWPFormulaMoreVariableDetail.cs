@@ -73,7 +73,7 @@ namespace ZENROVIO.BLLWP
                         new t_Formula(dr["HorCondition10"]), new t_Formula(dr["Variable1"]),
                         new t_Formula(dr["Variable2"]), new t_Formula(dr["Variable3"]),
                         new t_Formula(dr["Variable4"]), new t_Formula(dr["Variable5"]),
-                        ConditionColumnCount, new t_ID(dr["DetailIndex"]), ref FormulaMoreVariableDetailID
+                        ConditionColumnCount, new t_ID(dr["DetailIndex"]), out FormulaMoreVariableDetailID
                         );
                     // Writes the generated key back into the caller's row so the table carries the
                     // database ids once the transaction finishes.

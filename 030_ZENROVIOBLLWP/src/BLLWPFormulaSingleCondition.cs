@@ -80,7 +80,7 @@ namespace ZENROVIO.BLLWP
                     foreach (DataRow dr in dtDel.Rows)
                     {
                         t_BigID NFormulaSingleConditionID = null;
-                        mWPFormulaSingleCondition.WPFormulaSingleCondition_Insert(e, FormulaID, new t_Formula(dr["SingleCondition"]), new t_Formula(dr["FormulaValue"]), new t_ID(dr["DetailIndex"]), ref NFormulaSingleConditionID);
+                        mWPFormulaSingleCondition.WPFormulaSingleCondition_Insert(e, FormulaID, new t_Formula(dr["SingleCondition"]), new t_Formula(dr["FormulaValue"]), new t_ID(dr["DetailIndex"]), out NFormulaSingleConditionID);
 
                         // The generated ID is written back into the caller's table, so the caller
                         // can read the new row IDs once this returns.
@@ -167,7 +167,7 @@ namespace ZENROVIO.BLLWP
                     foreach (DataRow dr in dtDel.Rows)
                     {
                         t_BigID NFormulaParmConditonID = null;
-                        mWPFormulaSingleCondition.WPFormulaParmConditon_Insert(e, FormulaID, new t_Formula(dr["ParmConditionValue"]), new t_Formula(dr["FormulaValue"]), new t_ID(dr["DetailIndex"]), ref NFormulaParmConditonID);
+                        mWPFormulaSingleCondition.WPFormulaParmConditon_Insert(e, FormulaID, new t_Formula(dr["ParmConditionValue"]), new t_Formula(dr["FormulaValue"]), new t_ID(dr["DetailIndex"]), out NFormulaParmConditonID);
 
                         // Same write-back as for single conditions, into the FormulaParmConditonID
                         // column.

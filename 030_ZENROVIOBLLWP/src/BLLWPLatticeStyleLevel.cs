@@ -97,7 +97,7 @@ namespace ZENROVIO.BLLWP
             {
                 // The new level ID must exist before the style update runs, since that update uses
                 // it.
-                mWPLatticeStyleLevel.DALWPLatticeStyleLevel_Insert(p, ref levelID, LatticeStyleLevelName, LatticeStyleLevelParentID);
+                mWPLatticeStyleLevel.DALWPLatticeStyleLevel_Insert(p, out levelID, LatticeStyleLevelName, LatticeStyleLevelParentID);
 
                 // Runs in the same transaction as the insert, so a failure here also undoes the
                 // new level row.

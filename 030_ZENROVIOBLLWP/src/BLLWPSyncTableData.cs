@@ -57,7 +57,7 @@ public class BLLWPSyncTableData : BLLObjectBase
         // An out parameter must be assigned before it is passed by ref, so it starts at the
         // default id.
         SyncTableDataID = default(t_BigID);
-         mWPSyncTableData.WPSyncTableData_Insert(args,ref SyncTableDataID, TableName);
+         mWPSyncTableData.WPSyncTableData_Insert(args,out SyncTableDataID, TableName);
      
     }
     /// <summary>

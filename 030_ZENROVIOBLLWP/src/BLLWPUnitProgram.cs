@@ -67,7 +67,7 @@ namespace ZENROVIO.BLLWP
             {
                 // This insert must run first. It fills UnitProgramID2, and every placement-mode
                 // row below is linked to that ID.
-                dalWPUnitProgram.Insert(argsParent, ref UnitProgramID2, UnitProgramName, WPUnitProgramType, UnitProgramSeq, WPUnitType, UnitImageByte, EuropeUnitImageByte, UnitImageByte4Draw);
+                dalWPUnitProgram.Insert(argsParent, out UnitProgramID2, UnitProgramName, WPUnitProgramType, UnitProgramSeq, WPUnitType, UnitImageByte, EuropeUnitImageByte, UnitImageByte4Draw);
                 //WPFittingUnitProgramPutMode
                 t_BigID FittingUnitProgramPutModeID2 = default(t_BigID);
                 // These holders are reused for every row. Each pass overwrites FittingPutModeID2

@@ -52,7 +52,7 @@ namespace ZENROVIO.BLLWP
 
             //取得订单头是什么结构, 以便确定是取非整体还是取整体的数据
             t_Status HeaderType;
-            dew.GetInvoiceHeaderType(args, InvoiceDetailID, out HeaderType);
+            dew.GetInvoiceHeaderType(args, InvoiceDetailID, ref HeaderType);
             // A null header type is treated as 0, so Value.Value below cannot fail on null.
             HeaderType.IsNullToZero();
             int intHeaderType = HeaderType.Value.Value;
@@ -90,7 +90,7 @@ namespace ZENROVIO.BLLWP
             t_Amount theSubjectAmount = new t_Amount(0);
             // This amount comes from the line before it is repriced, and both price updates below
             // use it.
-            dew.GetOriginalReceiveTotalAmountReal(args, InvoiceDetailID, out theSubjectAmount);
+            dew.GetOriginalReceiveTotalAmountReal(args, InvoiceDetailID, ref theSubjectAmount);
             theSubjectAmount.IsNullToZero();
 
             // When the header type is 7, the item rows tagged WPProgramSubjectType = 1 are not
@@ -242,7 +242,7 @@ namespace ZENROVIO.BLLWP
                     continue;
                 }
 
-                dew.Insert(args, ref InvoiceDetailWPSubjectID, InvoiceDetailID, WPSubjectName, WPSubjectType, SubjectFactQty, SubjectPriceQty, SubjectPrice, SubjectAmount, SubjectUOM,
+                dew.Insert(args, out InvoiceDetailWPSubjectID, InvoiceDetailID, WPSubjectName, WPSubjectType, SubjectFactQty, SubjectPriceQty, SubjectPrice, SubjectAmount, SubjectUOM,
                     ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, Description, ItemNCodeID, BOMDetailID, SubjectDiscount, DetailIndex,
                     BOMDoorShapeIndexName, SingleNumName, IsManual, InvoiceDetailChildItemID);
                 this.SMInvoiceDetailWPSubject_ReCalPriceDetail4Pluging(args, SessionID, LoginName, drHeader, InvoiceDetailWPSubjectID, InvoiceDetailID, WPSubjectName, WPSubjectType,

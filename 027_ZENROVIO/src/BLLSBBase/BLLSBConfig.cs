@@ -62,7 +62,7 @@ namespace ZENROVIO.BLLSBBase
 			ConfigValue = new t_Bool(0);
 			ConfigSort = default(t_SmallID);
 			t_nDesc ConfigValue2 = default(t_nDesc);
-			mSBConfig.Get(args, SessionID, ConfigKey, ref ConfigValue2, ref ConfigSort);
+			mSBConfig.Get(args, SessionID, ConfigKey, out ConfigValue2, out ConfigSort);
 			// An empty stored value reads as false; any other text must parse as an integer, where
 			// "0" is false and every non-zero number is true.
 			if (ConfigValue2.Value == "")
@@ -84,7 +84,7 @@ namespace ZENROVIO.BLLSBBase
 			ConfigValue = new t_BigID(0L);
 			ConfigSort = default(t_SmallID);
 			t_nDesc ConfigValue2 = default(t_nDesc);
-			mSBConfig.Get(args, SessionID, ConfigKey, ref ConfigValue2, ref ConfigSort);
+			mSBConfig.Get(args, SessionID, ConfigKey, out ConfigValue2, out ConfigSort);
 			// Empty text becomes a null value rather than 0, so callers can tell an unset setting
 			// from a stored zero.
 			if (ConfigValue2.Value == "")
@@ -103,7 +103,7 @@ namespace ZENROVIO.BLLSBBase
 			ConfigValue = new t_Qty(value);
 			ConfigSort = default(t_SmallID);
 			t_nDesc ConfigValue2 = default(t_nDesc);
-			mSBConfig.Get(args, SessionID, ConfigKey, ref ConfigValue2, ref ConfigSort);
+			mSBConfig.Get(args, SessionID, ConfigKey, out ConfigValue2, out ConfigSort);
 			if (ConfigValue2.Value == "")
 			{
 				// As with GetBigint, an empty setting yields null, not 0.
@@ -119,7 +119,7 @@ namespace ZENROVIO.BLLSBBase
 		{
 			ConfigValue = default(t_nDesc);
 			ConfigSort = default(t_SmallID);
-			mSBConfig.Get(args, SessionID, ConfigKey, ref ConfigValue, ref ConfigSort);
+			mSBConfig.Get(args, SessionID, ConfigKey, out ConfigValue, out ConfigSort);
 		}
 
 		public void Save(DALExecuteArgs args, t_BigID SessionID, t_Desc ConfigKey, t_nDesc ConfigValue, t_SmallID ConfigSort)

@@ -129,7 +129,7 @@ namespace ZENROVIO.BLLSBBase
                 }
 
                 // 添加权限组的时候 自动添加一个操作
-                mSBOperation.Operation_AddSubmit(e, ref optionGroupID, new t_Desc("M" + MenuID.Value + ".M"), new t_Status((byte)0), OperationGroup, Description, new t_nDesc("M" + MenuID.Value + ".M"), Forbidden2MT, Forbidden2RENVATOR, Forbidden2SOLRELIA);
+                mSBOperation.Operation_AddSubmit(e, out optionGroupID, new t_Desc("M" + MenuID.Value + ".M"), new t_Status((byte)0), OperationGroup, Description, new t_nDesc("M" + MenuID.Value + ".M"), Forbidden2MT, Forbidden2RENVATOR, Forbidden2SOLRELIA);
             });
             DBHelper.ExecInTrans(args, mInTrans);
         }

@@ -10,7 +10,7 @@ namespace ZENROVIO.BLLSBBase
     /// <summary>
     /// 客户数据权限业务逻辑层
     /// </summary>
-    public class BLLSBPermissionCustomerData : BLLObjectBase, IBLLSBBase.IBLLSBPermissionCustomerData
+    public partial class BLLSBPermissionCustomerData : BLLObjectBase, IBLLSBBase.IBLLSBPermissionCustomerData
     {
         /// <summary>
         /// 应用模块是否使用客户数据权限

@@ -63,12 +63,12 @@ namespace ZENROVIO.BLLSBBase {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void InsertDepartmentRight(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID UserID, CYSAREX.DWPUB.BLL.t_Bool HasAllDepartmentRight, CYSAREX.DWPUB.BLL.t_BigID DepartmentNCodeID) {
             CYSAREX.DWPUB.BLL.t_BigID tmpPermissionDepartmentID = default(CYSAREX.DWPUB.BLL.t_BigID);
-            this.mSBPermissionDepartmentData.ExistsPermissionDepartment(args, UserID, ref tmpPermissionDepartmentID);
+            this.mSBPermissionDepartmentData.ExistsPermissionDepartment(args, UserID, out tmpPermissionDepartmentID);
             if (tmpPermissionDepartmentID.Value.HasValue) {
                 this.mSBPermissionDepartmentData.UpdatePermissionDepartment(args, HasAllDepartmentRight, tmpPermissionDepartmentID);
             }
             else {
-                this.mSBPermissionDepartmentData.InsertPermissionDepartment(args, UserID, HasAllDepartmentRight, ref tmpPermissionDepartmentID);
+                this.mSBPermissionDepartmentData.InsertPermissionDepartment(args, UserID, HasAllDepartmentRight, out tmpPermissionDepartmentID);
             }
             if (((int?)(HasAllDepartmentRight.Value) == 1)) {
                 this.mSBPermissionDepartmentData.ClearPermissionDepartmentRight(args, tmpPermissionDepartmentID);
@@ -88,12 +88,12 @@ namespace ZENROVIO.BLLSBBase {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DeleteDepartmentRight(ZENROVIO.DALProfile.DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID UserID, CYSAREX.DWPUB.BLL.t_Bool HasAllDepartmentRight, CYSAREX.DWPUB.BLL.t_BigID DepartmentNCodeID) {
             CYSAREX.DWPUB.BLL.t_BigID tmpPermissionDepartmentID = default(CYSAREX.DWPUB.BLL.t_BigID);
-            this.mSBPermissionDepartmentData.ExistsPermissionDepartment(args, UserID, ref tmpPermissionDepartmentID);
+            this.mSBPermissionDepartmentData.ExistsPermissionDepartment(args, UserID, out tmpPermissionDepartmentID);
             if (tmpPermissionDepartmentID.Value.HasValue) {
                 this.mSBPermissionDepartmentData.UpdatePermissionDepartment(args, HasAllDepartmentRight, tmpPermissionDepartmentID);
             }
             else {
-                this.mSBPermissionDepartmentData.InsertPermissionDepartment(args, UserID, HasAllDepartmentRight, ref tmpPermissionDepartmentID);
+                this.mSBPermissionDepartmentData.InsertPermissionDepartment(args, UserID, HasAllDepartmentRight, out tmpPermissionDepartmentID);
             }
             if (((int?)(HasAllDepartmentRight.Value) == 1)) {
                 this.mSBPermissionDepartmentData.ClearPermissionDepartmentRight(args, tmpPermissionDepartmentID);
@@ -149,7 +149,7 @@ namespace ZENROVIO.BLLSBBase {
                 DepartmentNCodeName.SetValueWithObject(tmpDT_Department.Rows[0]["NCodeName"].ToString().TrimEnd(new char[0]));
             }
             if ((this.mIDALSBUser.IsAdminGroup(args, default(CYSAREX.DWPUB.BLL.t_BigID), new CYSAREX.DWPUB.BLL.t_ID(((int?)((int)(UserID.Value.Value))))) == false)) {
-                this.mSBPermissionDepartmentData.ExistsPermissionDepartment(args, UserID, ref tmpPermissionDepartmentID);
+                this.mSBPermissionDepartmentData.ExistsPermissionDepartment(args, UserID, out tmpPermissionDepartmentID);
                 if (tmpPermissionDepartmentID.Value.HasValue) {
                     System.Data.DataTable tmpDT_PermissionDepartment = this.mSBPermissionDepartmentData.GetSBPermissionDepartmentByID(args, tmpPermissionDepartmentID);
                     if ((tmpDT_PermissionDepartment.Rows.Count > 0)) {

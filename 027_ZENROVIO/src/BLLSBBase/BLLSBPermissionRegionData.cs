@@ -73,7 +73,7 @@ namespace ZENROVIO.BLLSBBase
             t_BigID PermissionRegionID = default(t_BigID);
 
             //已有许可记录则修改许可标记，否则新增许可记录
-            mSBPermissionRegionData.ExistsPermissionRegion(args, UserID, ref PermissionRegionID);
+            mSBPermissionRegionData.ExistsPermissionRegion(args, UserID, out PermissionRegionID);
             long? iPermissionRegionID = PermissionRegionID.Value;
             if (iPermissionRegionID.HasValue)
             {
@@ -81,7 +81,7 @@ namespace ZENROVIO.BLLSBBase
             }
             else
             {
-                mSBPermissionRegionData.InsertPermissionRegion(args, UserID, HasAllRegionRight, ref PermissionRegionID);
+                mSBPermissionRegionData.InsertPermissionRegion(args, UserID, HasAllRegionRight, out PermissionRegionID);
             }
 
             int? iHasAllRegionRight = HasAllRegionRight.Value;
@@ -114,7 +114,7 @@ namespace ZENROVIO.BLLSBBase
             t_BigID PermissionRegionID = default(t_BigID);
 
             //已有许可记录则修改许可标记，否则新增许可记录
-            mSBPermissionRegionData.ExistsPermissionRegion(args, UserID, ref PermissionRegionID);
+            mSBPermissionRegionData.ExistsPermissionRegion(args, UserID, out PermissionRegionID);
             long? iPermissionRegionID = PermissionRegionID.Value;
             if (iPermissionRegionID.HasValue)
             {
@@ -122,7 +122,7 @@ namespace ZENROVIO.BLLSBBase
             }
             else
             {
-                mSBPermissionRegionData.InsertPermissionRegion(args, UserID, HasAllRegionRight, ref PermissionRegionID);
+                mSBPermissionRegionData.InsertPermissionRegion(args, UserID, HasAllRegionRight, out PermissionRegionID);
             }
 
             int? iHasAllRegionRight = HasAllRegionRight.Value;
@@ -226,7 +226,7 @@ namespace ZENROVIO.BLLSBBase
             }
 
             //取用户有权限的区域代码范围
-            mSBPermissionRegionData.ExistsPermissionRegion(args, UserID, ref PermissionRegionID);
+            mSBPermissionRegionData.ExistsPermissionRegion(args, UserID, out PermissionRegionID);
             PermissionRegionLong = PermissionRegionID.Value;
             if (PermissionRegionLong.HasValue)
             {

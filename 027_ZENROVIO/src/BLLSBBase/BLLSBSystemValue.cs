@@ -69,7 +69,7 @@ namespace ZENROVIO.BLLSBBase
             // whatever value the data layer sets.
             t_nDesc V = new t_nDesc();
 
-            this.mSBSystemValue.Get(args, SBSystemKey, ref V);
+            this.mSBSystemValue.Get(args, SBSystemKey, out V);
             // An empty string reads as false. Any non-zero integer text reads as true, for example
             // "2" gives 1 and "0" gives 0. Text that is not an integer makes Convert.ToInt32
             // throw.
@@ -93,7 +93,7 @@ namespace ZENROVIO.BLLSBBase
         {
             t_nDesc V = new t_nDesc();
 
-            this.mSBSystemValue.Get(args, SBSystemKey, ref V);
+            this.mSBSystemValue.Get(args, SBSystemKey, out V);
             // An empty stored value yields an ID whose Value is null, not zero, so callers can
             // tell a missing number from a stored 0.
             if (V.Value == "")
@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLSBBase
         {
             SBSystemValue = new t_nDesc();
             // The string is returned as read, with no trimming or empty-string handling.
-            this.mSBSystemValue.Get(args, SBSystemKey, ref SBSystemValue);
+            this.mSBSystemValue.Get(args, SBSystemKey, out SBSystemValue);
         }
         /// <summary>
         /// 根据关键字保存系统值

@@ -96,7 +96,7 @@ namespace ZENROVIO.BLLSBBase
 			t_ID tNewUserID = new t_ID();
 			DBHelper.ExecInTrans( args, delegate( DALExecuteArgs argsx)
 			{
-				mSBUser.Insert(argsx, SessionID, ref tNewUserID, 
+				mSBUser.Insert(argsx, SessionID, out tNewUserID, 
 					LoginNameCurr, UserPassword, IsForbidLogin, Description, EmployeeNCodeID, ParentUserID, 
 					HaveUserManagePermission, BrowseOtherUserPermission, PermitSysDefaultCriteria, PermitUpdateRpt, PermitGridExport, PermitRptExport );
 				string[] UserGroupID = UserGroupIDStr.Value.Split( ',' ) ; 

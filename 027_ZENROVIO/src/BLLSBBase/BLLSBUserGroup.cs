@@ -134,7 +134,7 @@ namespace ZENROVIO.BLLSBBase
 
                     // The group row is written before the membership checks, so the throws further
                     // down depend on the transaction to undo it.
-                    this.mSBUserGroup.Insert(e, SessionID, ref NewUserGroupID, UserGroup, IsAdminGroup, Description);
+                    this.mSBUserGroup.Insert(e, SessionID, out NewUserGroupID, UserGroup, IsAdminGroup, Description);
 
                     // An empty list is allowed for ordinary groups, but an admin group with no
                     // users is rejected below, which rolls back the group insert made above.

@@ -75,7 +75,7 @@ namespace ZENROVIO.BLLIM
 			LessThanDate = null;
 
 			// Model chooses the module: 1 general ledger, 2 receivables and payables, 3 inventory.
-			mFDFiscalPeriod.GetCurrent(args, SessionID, Model, ref FiscalYearID, ref FiscalPeriodID, ref FiscalYear, ref FiscalPeriod, ref DateFrom, ref DateTo, ref LessThanDate);
+			mFDFiscalPeriod.GetCurrent(args, SessionID, Model, out FiscalYearID, out FiscalPeriodID, out FiscalYear, out FiscalPeriod, out DateFrom, out DateTo, out LessThanDate);
 		}
 
 		public void GetByDate(DALExecuteArgs args,  t_BigID SessionID, 
@@ -88,7 +88,7 @@ namespace ZENROVIO.BLLIM
 			FiscalYear = null;
 
 			// Date is an input; the other values come back through the ref arguments.
-			mFDFiscalPeriod.GetByDate(args, SessionID, ref FiscalYearID, ref FiscalPeriodID, ref FiscalYear, ref FiscalPeriod, Date);
+			mFDFiscalPeriod.GetByDate(args, SessionID, out FiscalYearID, out FiscalPeriodID, out FiscalYear, out FiscalPeriod, Date);
 		}
 
 		/// <summary>
@@ -103,7 +103,7 @@ namespace ZENROVIO.BLLIM
 
 			// The _new outputs describe the period that becomes current once FiscalPeriodID is
 			// closed.
-			mFDFiscalPeriod.PeriodClose(args, SessionID, FiscalPeriodID, ref FiscalPeriodID_new, ref FiscalPeriod_new, ref FiscalYear_new);
+			mFDFiscalPeriod.PeriodClose(args, SessionID, FiscalPeriodID, out FiscalPeriodID_new, out FiscalPeriod_new, out FiscalYear_new);
 		}
 
 		/// <summary>
@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLIM
 
 			// Reverses a close (or an initialization); the _new outputs hold the period that
 			// becomes current afterwards.
-			mFDFiscalPeriod.PeriodUnClose(args, SessionID, FiscalPeriodID, ref FiscalPeriodID_new, ref FiscalPeriod_new, ref FiscalYear_new);
+			mFDFiscalPeriod.PeriodUnClose(args, SessionID, FiscalPeriodID, out FiscalPeriodID_new, out FiscalPeriod_new, out FiscalYear_new);
 		}
 
 		/// <summary>
@@ -148,7 +148,7 @@ namespace ZENROVIO.BLLIM
 
 			// The range runs from FiscalYearFrom/FiscalPeriodFrom to FiscalYearTo/FiscalPeriodTo;
 			// PeriodStatusIM is the status of the inventory module's current period.
-			mFDFiscalPeriod.GetDateRange(args, SessionID, FiscalYearFrom, FiscalPeriodFrom, FiscalYearTo, FiscalPeriodTo, ref DateFrom, ref DateTo, ref LessThanDate, ref PeriodFromType, ref PeriodToType, ref PeriodStatusIM);
+			mFDFiscalPeriod.GetDateRange(args, SessionID, FiscalYearFrom, FiscalPeriodFrom, FiscalYearTo, FiscalPeriodTo, out DateFrom, out DateTo, out LessThanDate, out PeriodFromType, out PeriodToType, out PeriodStatusIM);
 		}
 
 		/// <summary>
@@ -162,7 +162,7 @@ namespace ZENROVIO.BLLIM
 			PeriodStatusIM_Last = null;
 
 			// PeriodStatusIM_Last is returned alongside the status for the given year and period.
-			mFDFiscalPeriod.ValidateStatus(args, SessionID, FiscalYear, FiscalPeriod, ref IsStartPeriod, ref PeriodStatusIM, ref PeriodStatusIM_Last);
+			mFDFiscalPeriod.ValidateStatus(args, SessionID, FiscalYear, FiscalPeriod, out IsStartPeriod, out PeriodStatusIM, out PeriodStatusIM_Last);
 		}
 
 		/*</Function>*/

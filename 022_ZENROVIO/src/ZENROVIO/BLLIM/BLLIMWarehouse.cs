@@ -85,11 +85,11 @@ namespace ZENROVIO.BLLIM
                    {
                        // The passed NCodeClassID and NCode are not used; class 4 is fixed for
                        // warehouses and the code comes back from the insert.
-                       m_Warehouse.DALIMWarehouse_Insert(TransArgs, ref warehouseID, new t_ID(4), ref warehouseCode,
+                       m_Warehouse.DALIMWarehouse_Insert(TransArgs, out warehouseID, new t_ID(4), ref warehouseCode,
                             NCodeName, WarehouseItemType, WarehouseType, Description);
                        // The location needs the warehouse ID produced by the previous insert, so
                        // the order of these two calls cannot change.
-                       m_Location.DALIMLocation_Insert(TransArgs, ref locationID, new t_ID(5), ref locationcode,
+                       m_Location.DALIMLocation_Insert(TransArgs, out locationID, new t_ID(5), ref locationcode,
                                   locationName, Description, warehouseID);
                        // Links the new location as the warehouse default; it must come after both
                        // inserts because it needs both IDs.

@@ -249,7 +249,7 @@ t_Qty CustomerTare, t_Price MachiningPrice, t_Amount MachiningAmount, t_BigID In
         ZENROVIO.DALProfile.DBHelper.ExecInTrans(args, delegate(DALExecuteArgs argsCallBack)
            {
                //调用数据逻辑处理端
-               mStockBillDetail.IMStockBillDetail_Insert(argsCallBack, ref newStockBillDetailID, StockBillNo, WarehouseNCodeID, FLocationNCodeID, ItemNCodeID,
+               mStockBillDetail.IMStockBillDetail_Insert(argsCallBack, out newStockBillDetailID, StockBillNo, WarehouseNCodeID, FLocationNCodeID, ItemNCodeID,
                  ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6,
                  UOMID, PureQty, PureQtyReal, SndUOMID, SndUOMRate, SndPureQty, SndPureQtyReal, SalePriceType,
                  SalePrice, FCostPrice, FBasePrice, PurchasePrice, FTotalAmount, TotalAmountReal,

@@ -66,7 +66,7 @@ namespace ZENROVIO.BLLIM
                 {
                     // HeaderId is passed by ref, so each detail insert can replace it. The
                     // write-back below then reads the value left by this row.
-                    this.Owner.mStockBillDetail.IMStockBillDetail_Insert(args, ref this.HeaderId, this.BillNo, this.BillTypeId, new t_BigID(row["LocationNCodeID"]), new t_BigID(row["ItemNCodeID"]), new t_Qty(row["ItemAttrib1"]), new t_Qty(row["ItemAttrib2"]),
+                    this.Owner.mStockBillDetail.IMStockBillDetail_Insert(args, out this.HeaderId, this.BillNo, this.BillTypeId, new t_BigID(row["LocationNCodeID"]), new t_BigID(row["ItemNCodeID"]), new t_Qty(row["ItemAttrib1"]), new t_Qty(row["ItemAttrib2"]),
                                     new t_Qty(row["ItemAttrib3"]), new t_nDesc(row["ItemAttrib4"]), new t_nDesc(row["ItemAttrib5"]), new t_nDesc(row["ItemAttrib6"]), new t_ID(row["UOMID"]), new t_Qty(row["PureQty"]),
                                     new t_Qty(row["PureQtyReal"]), new t_ID(row["SndUOMID"]), new t_Float(row["SndUOMRate"]), new t_Qty(row["SndPureQty"]), new t_Qty(row["SndPureQtyReal"]), default(t_Status)
                                     , new t_Price(row["SalePrice"]), new t_Price(row["CostPrice"]), new t_Price(row["BasePrice"]), new t_Price(row["PurchasePrice"]), new t_Amount(row["TotalAmount"]),

@@ -166,7 +166,7 @@ namespace ZENROVIO.BLLIM
             lBillPeriod.Value = IntToByte(lBillDate.Value.Value.Month);
 
             mIDALFDFiscalPeriod.ValidateStatus(args, lFiscalVersionID, lBillYear,
-                                               lBillPeriod, ref lIsV3FiscalPeriodDone,
+                                               lBillPeriod, out lIsV3FiscalPeriodDone,
                                                ref lFiscalPeriodStatus, ref lV3FiscalPeriodStatus);
 
             #region 检查是否已结账

@@ -56,11 +56,11 @@ namespace ZENROVIO.BLLIM
                 // yet.
                 this.mBDBillCodingRule.CreateBillCoding_New(daPublicArgs, new t_BigID(inBDBillClassID.Value), billHeaderID,
                     tableBillHeader, new t_Table(dtBillHeaderIn), databaseName, ref billNo, new t_Bool((byte)0),
-                    ref autoBillNo);
+                    out autoBillNo);
                 // When no coding rule produces a number, fall back to the second numbering check.
                 if (string.IsNullOrWhiteSpace(billNo.Value))
                 {
-                    mBDBillCoding.Verify_New(daPublicArgs, inBDBillClassID, billDate, tableBillHeader, ref billNo, ref billClassID);
+                    mBDBillCoding.Verify_New(daPublicArgs, inBDBillClassID, billDate, tableBillHeader, ref billNo, out billClassID);
                 }
             }
             // Only a non-empty number is checked for duplicates. A match throws, and no number is

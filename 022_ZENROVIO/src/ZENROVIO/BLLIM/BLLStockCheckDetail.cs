@@ -513,7 +513,7 @@ namespace ZENROVIO.BLLIM
                     {
                         t_BigID vNCodeItemID = new t_BigID();
                         t_NumCode vNumCode = new t_NumCode();
-                        mIBLLBDNCode.Insert(Args, ref vNCodeItemID, new t_ID(1008), ref vNumCode, ItemAttrib4, new t_nDesc(), new t_BigID(), new t_Bool((byte)1), new t_Bool((byte)0));
+                        mIBLLBDNCode.Insert(Args, out vNCodeItemID, new t_ID(1008), ref vNumCode, ItemAttrib4, new t_nDesc(), new t_BigID(), new t_Bool((byte)1), new t_Bool((byte)0));
                     }
                 }
                    );
@@ -566,7 +566,7 @@ namespace ZENROVIO.BLLIM
                     {
                         t_BigID vNCodeItemID = new t_BigID();
                         t_NumCode vNumCode = new t_NumCode();
-                        mIBLLBDNCode.Insert(Args, ref vNCodeItemID, new t_ID(1008), ref vNumCode, ItemAttrib4, new t_nDesc(), new t_BigID(), new t_Bool((byte)1), new t_Bool((byte)0));
+                        mIBLLBDNCode.Insert(Args, out vNCodeItemID, new t_ID(1008), ref vNumCode, ItemAttrib4, new t_nDesc(), new t_BigID(), new t_Bool((byte)1), new t_Bool((byte)0));
                     }
                 }
                    );

@@ -155,7 +155,7 @@ using ZENROVIO.DALFactorySM;
             t_Status ARFiscalPeriodState = default(t_Status);
             yearID.Value = new int?(EndDate.Value.Value.Year);
             periodID.Value = new byte?(Convert.ToByte(EndDate.Value.Value.Month));
-            this.mIDALFDFiscalPeriod.ValidateStatus(args, default(t_BigID), yearID, periodID, ref isOpened, 
+            this.mIDALFDFiscalPeriod.ValidateStatus(args, default(t_BigID), yearID, periodID, out isOpened, 
                                                      ref fiscalPeriodState, ref ARFiscalPeriodState);
             // Counts cannot be created in a closed period. The period comes from EndDate, which
             // has already defaulted to today when it was missing.
@@ -175,7 +175,7 @@ using ZENROVIO.DALFactorySM;
                     // The config value is read on the outer args, not on the transaction args.
                     // Details are generated only when it is exactly "0", so a missing value also
                     // skips detail creation.
-                    this.mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("IMStockCheckNotCreateDetail"), ref notCreateDetail);
+                    this.mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("IMStockCheckNotCreateDetail"), out notCreateDetail);
                     if (notCreateDetail.Value == "0")
                     {
                         this.mIDALStockCheckHeader.InsertDetail(args2, newStockCheckNo, WarehouseNCodeID,
@@ -257,7 +257,7 @@ using ZENROVIO.DALFactorySM;
                     t_Status ARFiscalPeriodState = default(t_Status);
                     yearID.Value = new int?(dateTime.Value.Value.Year);
                     periodID.Value = new byte?(Convert.ToByte(dateTime.Value.Value.Month));
-                    this.mIDALFDFiscalPeriod.ValidateStatus(args, default(t_BigID), yearID, periodID, ref isOpened, ref fiscalPeriodState, ref ARFiscalPeriodState);
+                    this.mIDALFDFiscalPeriod.ValidateStatus(args, default(t_BigID), yearID, periodID, out isOpened, out fiscalPeriodState, out ARFiscalPeriodState);
 
                     // State 2 is treated as a closed period. The period is taken from the count's
                     // BillDate year and month.
@@ -363,7 +363,7 @@ using ZENROVIO.DALFactorySM;
                     t_Status ARFiscalPeriodState = default(t_Status);
                     yearID.Value = new int?(dateTime.Value.Value.Year);
                     periodID.Value = new byte?(Convert.ToByte(dateTime.Value.Value.Month));
-                    this.mIDALFDFiscalPeriod.ValidateStatus(args, default(t_BigID), yearID, periodID, ref isOpened, ref fiscalPeriodState, ref ARFiscalPeriodState);
+                    this.mIDALFDFiscalPeriod.ValidateStatus(args, default(t_BigID), yearID, periodID, out isOpened, out fiscalPeriodState, out ARFiscalPeriodState);
 
                     // Reversal in a closed period is blocked only when a combined surplus/shortage
                     // bill exists. Counts with only separate surplus, shortage or adjustment bills
