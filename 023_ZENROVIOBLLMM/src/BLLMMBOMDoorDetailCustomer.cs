@@ -148,11 +148,11 @@ namespace ZENROVIO.BLLMM
             {
                 // A zero id is passed as the first argument of the insert, in the same position
                 // Update passes new t_BigID(0).
-                t_BigID BigId = new t_BigID(0);
+                t_BigID t_BigID = new t_BigID(0);
                 mMMBOMHeaderCal.InsertDetailCustomer(o,
-                   BigId,
+                   t_BigID,
                    LoginUser,
-                   ref CustomerAutoID,
+                   out CustomerAutoID,
                    ChildItemNCodeID,
                    MeterialSeriesNCodeID,
 
@@ -302,7 +302,7 @@ namespace ZENROVIO.BLLMM
                     // here is the one UpdateDetailCustomer receives next. Both calls run in the
                     // same transaction, so a failed update does not leave a structure row behind
                     // on its own.
-                    mMMBOMDoorDetail.InsertItemStruct(o, ref BOMDoorStructID, BOMDoorStructNCodeName);
+                    mMMBOMDoorDetail.InsertItemStruct(o, out BOMDoorStructID, BOMDoorStructNCodeName);
                 }
 
 

@@ -16,7 +16,7 @@ namespace ZENROVIO.BLLSM
         /// 生成发票批号
 		/// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void BuildInvoiceCode(DALProfile.DALExecuteArgs o, CYSAREX.DWPUB.BLL.LargeIdValue s, out CYSAREX.DWPUB.BLL.t_nDesc @as)
+        private void BuildInvoiceCode(DALProfile.DALExecuteArgs o, CYSAREX.DWPUB.BLL.t_BigID s, out CYSAREX.DWPUB.BLL.t_nDesc @as)
         {
             // Created before any lookup so the out parameter is always assigned, even if a later
             // step throws.
@@ -26,7 +26,7 @@ namespace ZENROVIO.BLLSM
             string bh = now.ToString("yy") + now.ToString("MM") + now.ToString("dd");
 
             CYSAREX.DWPUB.BLL.t_nDesc mOut = new t_nDesc();
-            mSMInvoiceDetail.GetMaxCode(o, new CYSAREX.DWPUB.BLL.t_Desc(bh), ref mOut);
+            mSMInvoiceDetail.GetMaxCode(o, new CYSAREX.DWPUB.BLL.t_Desc(bh), out mOut);
 
             int j = 200001;
             if (mOut.Value != "")

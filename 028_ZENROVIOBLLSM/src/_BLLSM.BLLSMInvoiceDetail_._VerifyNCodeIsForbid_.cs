@@ -16,14 +16,14 @@ namespace ZENROVIO.BLLSM
         /// 验证产品编码是否已禁用
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void VerifyNCodeIsForbid(ZENROVIO.DALProfile.DALExecuteArgs args , LargeIdValue NCodeItemID)
+        public void VerifyNCodeIsForbid(ZENROVIO.DALProfile.DALExecuteArgs args , t_BigID NCodeItemID)
         {
             /* Method Body */
             t_Bool IsForbid = default(t_Bool);
             t_nDesc NCodeItemName = default(t_nDesc);
             // The item name is filled in alongside the flag so the error message can name the
             // disabled item.
-            mIBLLBDNCode.VerifyIfForbid(args , NCodeItemID , ref NCodeItemName , ref IsForbid);
+            mIBLLBDNCode.VerifyIfForbid(args , NCodeItemID , out NCodeItemName , out IsForbid);
             if (ToBool(IsForbid.Value))
             {
                 throw new Exception((("[" 

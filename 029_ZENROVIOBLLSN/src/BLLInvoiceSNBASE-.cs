@@ -162,7 +162,7 @@ namespace ZENROVIO.BLLSN
 			InvoiceSNScope scope = new InvoiceSNScope();
 			scope.Owner = this;
 			scope.BigIdValue = InvoiceDetailID;
-			scope.IdValue = TSSNBuildRule;
+			scope.t_ID = TSSNBuildRule;
 			// Nothing is generated when codes already exist for this order line, and the method
 			// returns silently.
 			if (this.mInvoiceSN.VerifyIsGenSnCode(args, scope.BigIdValue))
@@ -253,7 +253,7 @@ namespace ZENROVIO.BLLSN
 			DateTime dtNow = DateTime.Now;
 			string sDate = dtNow.ToString("yy") + dtNow.ToString("MM") + dtNow.ToString("dd");
 			t_nDesc MaxCode = default(t_nDesc);
-			this.mInvoiceSN.GetMaxCode(args, new t_Desc(sDate), ref MaxCode);
+			this.mInvoiceSN.GetMaxCode(args, new t_Desc(sDate), out MaxCode);
 			// The serial starts at 100001 so it is always six digits. Together with the six-digit
 			// date this makes the 12 digits that the check loop reads.
 			int iSerial = 100001;

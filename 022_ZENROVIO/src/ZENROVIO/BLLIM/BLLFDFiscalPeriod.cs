@@ -60,8 +60,8 @@ namespace ZENROVIO.BLLIM
 		/// 获取当前的会计年、月、期间, 及会计年月的日期范围
 		/// </summary>
 		/// <param name="Model">1-总账模块, 2-应收应付模块, 3-进销存模块</param>
-		public void GetCurrent(DALExecuteArgs args,  BigId SessionID,  t_Status Model, 
-			out Id FiscalYearID,  out Id FiscalPeriodID,  out Id FiscalYear, 
+		public void GetCurrent(DALExecuteArgs args,  t_BigID SessionID,  t_Status Model, 
+			out t_ID FiscalYearID,  out t_ID FiscalPeriodID,  out t_ID FiscalYear, 
 		    out t_Status FiscalPeriod, out t_DTSmall DateFrom,  out t_DTSmall DateTo, out t_DTSmall LessThanDate)
 		{
 			// C# requires out parameters to be assigned before they are passed as ref, so each one
@@ -75,11 +75,11 @@ namespace ZENROVIO.BLLIM
 			LessThanDate = null;
 
 			// Model chooses the module: 1 general ledger, 2 receivables and payables, 3 inventory.
-			mFDFiscalPeriod.GetCurrent(args, SessionID, Model, ref FiscalYearID, ref FiscalPeriodID, ref FiscalYear, ref FiscalPeriod, ref DateFrom, ref DateTo, ref LessThanDate);
+			mFDFiscalPeriod.GetCurrent(args, SessionID, Model, out FiscalYearID, out FiscalPeriodID, out FiscalYear, out FiscalPeriod, out DateFrom, out DateTo, out LessThanDate);
 		}
 
-		public void GetByDate(DALExecuteArgs args,  BigId SessionID, 
-			out Id FiscalYearID,  out Id FiscalPeriodID,  out Id FiscalYear, 
+		public void GetByDate(DALExecuteArgs args,  t_BigID SessionID, 
+			out t_ID FiscalYearID,  out t_ID FiscalPeriodID,  out t_ID FiscalYear, 
 			out t_Status FiscalPeriod, t_DTSmall Date)
 		{
 			FiscalYearID = null;
@@ -88,14 +88,14 @@ namespace ZENROVIO.BLLIM
 			FiscalYear = null;
 
 			// Date is an input; the other values come back through the ref arguments.
-			mFDFiscalPeriod.GetByDate(args, SessionID, ref FiscalYearID, ref FiscalPeriodID, ref FiscalYear, ref FiscalPeriod, Date);
+			mFDFiscalPeriod.GetByDate(args, SessionID, out FiscalYearID, out FiscalPeriodID, out FiscalYear, out FiscalPeriod, Date);
 		}
 
 		/// <summary>
 		/// 关帐
 		/// </summary>
-		public void PeriodClose(DALExecuteArgs args,  BigId SessionID,  Id FiscalPeriodID,
-			out Id FiscalPeriodID_new,  out t_Status FiscalPeriod_new,  out Id FiscalYear_new)
+		public void PeriodClose(DALExecuteArgs args,  t_BigID SessionID,  t_ID FiscalPeriodID,
+			out t_ID FiscalPeriodID_new,  out t_Status FiscalPeriod_new,  out t_ID FiscalYear_new)
 		{
 			FiscalPeriodID_new = null;
 			FiscalPeriod_new = null;
@@ -103,14 +103,14 @@ namespace ZENROVIO.BLLIM
 
 			// The _new outputs describe the period that becomes current once FiscalPeriodID is
 			// closed.
-			mFDFiscalPeriod.PeriodClose(args, SessionID, FiscalPeriodID, ref FiscalPeriodID_new, ref FiscalPeriod_new, ref FiscalYear_new);
+			mFDFiscalPeriod.PeriodClose(args, SessionID, FiscalPeriodID, out FiscalPeriodID_new, out FiscalPeriod_new, out FiscalYear_new);
 		}
 
 		/// <summary>
 		/// 反关帐(反初始化)
 		/// </summary>
-		public void PeriodUnClose(DALExecuteArgs args,  BigId SessionID,  Id FiscalPeriodID,
-			out Id FiscalPeriodID_new,  out t_Status FiscalPeriod_new,  out Id FiscalYear_new)
+		public void PeriodUnClose(DALExecuteArgs args,  t_BigID SessionID,  t_ID FiscalPeriodID,
+			out t_ID FiscalPeriodID_new,  out t_Status FiscalPeriod_new,  out t_ID FiscalYear_new)
 		{
 			FiscalPeriodID_new = null;
 			FiscalPeriod_new = null;
@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLIM
 
 			// Reverses a close (or an initialization); the _new outputs hold the period that
 			// becomes current afterwards.
-			mFDFiscalPeriod.PeriodUnClose(args, SessionID, FiscalPeriodID, ref FiscalPeriodID_new, ref FiscalPeriod_new, ref FiscalYear_new);
+			mFDFiscalPeriod.PeriodUnClose(args, SessionID, FiscalPeriodID, out FiscalPeriodID_new, out FiscalPeriod_new, out FiscalYear_new);
 		}
 
 		/// <summary>
@@ -134,8 +134,8 @@ namespace ZENROVIO.BLLIM
 		/// <param name="PeriodFromType">是否初始化期间</param>
 		/// <param name="PeriodToType">会计年月的状态</param>
 		/// <param name="PeriodStatusIM">进销存模块当前会计年月的状态</param>
-		public void GetDateRange(DALExecuteArgs args, BigId SessionID,  Id FiscalYearFrom,  t_Status FiscalPeriodFrom,
-			 Id FiscalYearTo,  t_Status FiscalPeriodTo,
+		public void GetDateRange(DALExecuteArgs args, t_BigID SessionID,  t_ID FiscalYearFrom,  t_Status FiscalPeriodFrom,
+			 t_ID FiscalYearTo,  t_Status FiscalPeriodTo,
 			out t_DTSmall DateFrom,  out t_DTSmall DateTo,  out t_DTSmall LessThanDate,
 			out t_Status PeriodFromType,  out t_Status PeriodToType, out t_Status PeriodStatusIM)
 		{
@@ -148,13 +148,13 @@ namespace ZENROVIO.BLLIM
 
 			// The range runs from FiscalYearFrom/FiscalPeriodFrom to FiscalYearTo/FiscalPeriodTo;
 			// PeriodStatusIM is the status of the inventory module's current period.
-			mFDFiscalPeriod.GetDateRange(args, SessionID, FiscalYearFrom, FiscalPeriodFrom, FiscalYearTo, FiscalPeriodTo, ref DateFrom, ref DateTo, ref LessThanDate, ref PeriodFromType, ref PeriodToType, ref PeriodStatusIM);
+			mFDFiscalPeriod.GetDateRange(args, SessionID, FiscalYearFrom, FiscalPeriodFrom, FiscalYearTo, FiscalPeriodTo, out DateFrom, out DateTo, out LessThanDate, out PeriodFromType, out PeriodToType, out PeriodStatusIM);
 		}
 
 		/// <summary>
 		/// 验证当前会计月是否为本月
 		/// </summary>
-		public void ValidateStatus(DALExecuteArgs args, BigId SessionID, Id FiscalYear, t_Status FiscalPeriod,
+		public void ValidateStatus(DALExecuteArgs args, t_BigID SessionID, t_ID FiscalYear, t_Status FiscalPeriod,
 			out t_Bool IsStartPeriod, out t_Status PeriodStatusIM, out t_Status PeriodStatusIM_Last)
 		{
 			IsStartPeriod = null;
@@ -162,7 +162,7 @@ namespace ZENROVIO.BLLIM
 			PeriodStatusIM_Last = null;
 
 			// PeriodStatusIM_Last is returned alongside the status for the given year and period.
-			mFDFiscalPeriod.ValidateStatus(args, SessionID, FiscalYear, FiscalPeriod, ref IsStartPeriod, ref PeriodStatusIM, ref PeriodStatusIM_Last);
+			mFDFiscalPeriod.ValidateStatus(args, SessionID, FiscalYear, FiscalPeriod, out IsStartPeriod, out PeriodStatusIM, out PeriodStatusIM_Last);
 		}
 
 		/*</Function>*/
