@@ -9,7 +9,7 @@ namespace ZalveZa.Report
     /// Summary description for Axis.
     /// </summary>
     [Serializable]
-    public class AxisType : ISerializable
+    public partial class AxisType : ISerializable
     {
         private string _CrossAt;		// element cross-at
         private bool _Interlaced;		// element interlaced

@@ -7,7 +7,7 @@ using ZalveZa.RdlReport;
 namespace ZalveZa.Report
 {
 	[Serializable()]
-	public class BackgroundImageType: ZalveZa.Report.UndoUnitItem, ISerializable
+	public partial class BackgroundImageType: ZalveZa.Report.UndoUnitItem, ISerializable
 	{
 		private string _BackgroundRepeat;		// element BackgroundRepeat
 		private string _MIMEType;		// element MIMEType
@@ -86,7 +86,7 @@ namespace ZalveZa.Report
 
 		public BackgroundImageType(RdlReport.BackgroundImageType  rdlBackgroundImageType)
 		{
-			this.m_bCreateUndoUnit = false;
+			this._Created = false;
 			if (rdlBackgroundImageType != null && rdlBackgroundImageType.Items != null)
 			{
 				for(int ci=0; ci < rdlBackgroundImageType.ItemsElementName.Length; ci++)
@@ -111,7 +111,7 @@ namespace ZalveZa.Report
 					}
 				}				 
 			}
-			this.m_bCreateUndoUnit = true;
+			this._Created = true;
 		}
 
 		protected BackgroundImageType(SerializationInfo info, StreamingContext context):

@@ -91,7 +91,7 @@ namespace ZalveZa.Report
         public BodyType(Report parentNode, ZalveZa.RdlReport.BodyType rdlBodyType)
         {
             // initialize the object
-            this.m = false;
+            this._Created = false;
             // The parent is set before the items are read, so the ReportItems setter below already
             // sees this body as owner.
             this.ParentNode = parentNode;
@@ -129,7 +129,7 @@ namespace ZalveZa.Report
             }
 
             // turn on the dirty flag
-            this.m = true;
+            this._Created = true;
         }
 
         /// <summary>

@@ -145,7 +145,7 @@ namespace ZalveZa.Report
         public BorderColorStyleWidthType(ZalveZa.RdlReport.BorderColorStyleWidthType rdlBorderColorStyleWidthType)
         {
             // initialize the object
-            this.m = false;
+            this._Created = false;
             // Loading goes through the setters, so each loaded side records an undo entry. ID
             // entries are skipped.
             if (rdlBorderColorStyleWidthType != null && rdlBorderColorStyleWidthType.Items != null)
@@ -177,7 +177,7 @@ namespace ZalveZa.Report
             }
 
             // turn on the dirty flag
-            this.m = true;
+            this._Created = true;
         }
 
         /// <summary>

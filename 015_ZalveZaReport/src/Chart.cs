@@ -13,7 +13,7 @@ namespace ZalveZa.Report
     /// there.
     /// </summary>
     [Serializable]
-    public class ChartType : ReportItem, IDataRegionReportItem, ISerializable
+    public partial class ChartType : ReportItem, IDataRegionReportItem, ISerializable
     {
         #region Types
 
@@ -282,7 +282,7 @@ namespace ZalveZa.Report
         /// </summary>
         public ChartType(IReportNode parentNode, ZalveZa.RdlReport.ChartType rdlChartType)
         {
-            IsInitComplete = false;
+            _Created = false;
             ParentNode = parentNode;
 
             if (rdlChartType != null)
@@ -422,7 +422,7 @@ namespace ZalveZa.Report
                 }
 
             }
-            IsInitComplete = true;
+            _Created = true;
         }
         #endregion
         #region Serialization Constructor/ISerializable 

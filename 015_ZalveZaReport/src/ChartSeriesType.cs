@@ -12,7 +12,7 @@ namespace ZalveZa.Report
 	/// One chart series, holding its data points and plot type.
 	/// </summary>
 	[Serializable]
-	public class ChartSeriesType : ISerializable
+	public partial class ChartSeriesType : ISerializable
 	{
 		private DataPointsType _DataPoints;
 		private ChartSeriesTypePlotType _PlotType;

@@ -12,7 +12,7 @@ namespace ZalveZa.Report
 	/// parent link is not serialized.
 	/// </summary>
 	[Serializable]
-	public class CustomReportItemType : ReportItem, IReportItemContainer, System.Runtime.Serialization.ISerializable
+	public partial class CustomReportItemType : ReportItem, IReportItemContainer, System.Runtime.Serialization.ISerializable
 	{
 		private bool _Created;
 		private ReportItemsType _AltReportItem;

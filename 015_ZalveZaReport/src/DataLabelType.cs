@@ -9,7 +9,7 @@ namespace ZalveZa.Report
     /// arrays.
     /// </summary>
     [Serializable]
-    public class DataLabelType : ISerializable
+    public partial class DataLabelType : ISerializable
     {
         private DataLabelTypePosition _Position;
 

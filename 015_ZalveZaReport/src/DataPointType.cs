@@ -9,7 +9,7 @@ namespace ZalveZa.Report
     /// entry.
     /// </summary>
     [Serializable]
-    public class DataPointType : ISerializable
+    public partial class DataPointType : ISerializable
     {
         private ActionType _Action;
 

@@ -15,7 +15,7 @@ namespace ZalveZa.Report
     /// 数据集
     /// </summary>
 	[Serializable]
-    public class DataSetType : ISerializable
+    public partial class DataSetType : ISerializable
     {
         /// <summary>
         /// Stored already normalised by ExpressionUtil.StandName through the Name setter, except

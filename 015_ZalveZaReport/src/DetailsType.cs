@@ -186,7 +186,7 @@ namespace ZalveZa.Report
         {
             // m is cleared for the duration of loading and set again at the end; the flag's
             // meaning is not shown here.
-            m = false;
+            _Created = false;
 
             this.ParentNode = parentNode;
 
@@ -219,7 +219,7 @@ namespace ZalveZa.Report
                 }
             }
 
-            m = true;
+            _Created = true;
         }
         #endregion
 

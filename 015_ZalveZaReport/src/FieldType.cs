@@ -302,7 +302,7 @@ namespace ZalveZa.Report
 	}
 
 	[Serializable]
-	public class FilterType : ISerializable
+	public partial class FilterType : ISerializable
 	{
 		#region 成员
 
@@ -668,7 +668,7 @@ namespace ZalveZa.Report
         /// </summary>
         public FooterType(IReportNode parentNode, ZalveZa.RdlReport.FooterType rdlFooterType)
         {
-            this.Evaluating = false;
+            this._Created = false;
             this.ParentNode = parentNode;
             // A fresh empty TableRowsType is always set first, so a footer whose definition has no
             // TableRows item still has non-null rows.
@@ -695,7 +695,7 @@ namespace ZalveZa.Report
                 }
             }
 
-            this.Evaluating = true;
+            this._Created = true;
         }
 
         internal ZalveZa.RdlReport.FooterType Create()

@@ -12,7 +12,7 @@ namespace ZalveZa.Report
 	/// Summary description for GroupingType.
 	/// </summary>
 	[Serializable]
-	public class GroupingType : IReportNode, IChinesize, ISerializable
+	public partial class GroupingType : IReportNode, IChinesize, ISerializable
 	{
 		private IReportNode _ParentNode;
 		private CustomPropertiesType _CustomProperties;

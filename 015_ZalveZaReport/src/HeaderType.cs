@@ -170,7 +170,7 @@ namespace ZalveZa.Report
             // The flag is false while the header is being built from a definition and is set back
             // to true only after the items are read. With no definition or no Items it stays
             // false.
-            base.m = false;
+            base._Created = false;
             this.ParentNode = parentNode;
             // A header always starts with an empty row set, so TableRows is not null even when the
             // definition has none.
@@ -198,7 +198,7 @@ namespace ZalveZa.Report
                     }
 
                 }
-                base.m = true;
+                base._Created = true;
             }
         }
 

@@ -13,7 +13,7 @@ namespace ZalveZa.Report
   /// so changes to those four cannot be undone here.
   /// </summary>
   [Serializable]
-  public class ImageType : ReportItem, IReportNode, IChinesize, ISerializable
+  public partial class ImageType : ReportItem, IReportNode, IChinesize, ISerializable
   {
     #region Undo
     /// <summary>
@@ -144,17 +144,17 @@ namespace ZalveZa.Report
     /// </summary>
     public ImageType(IReportNode parentNode, ZalveZa.RdlReport.ImageType rdlImageType)
     {
-      m = false;
+      _Created = false;
       this.ParentNode = parentNode;
       if (rdlImageType == null)
       {
-        m = true;
+        _Created = true;
         return;
       }
       this.Name = rdlImageType.Name;
       if (rdlImageType.Items == null)
       {
-        m = true;
+        _Created = true;
         return;
       }
 
@@ -233,7 +233,7 @@ namespace ZalveZa.Report
             break;
         }
       }
-      m = true;
+      _Created = true;
     }
     #endregion
 

@@ -9,7 +9,7 @@ namespace ZalveZa.Report
   /// Chart legend settings. This is a plain data holder with no undo tracking and no parent node.
   /// </summary>
   [Serializable]
-  public class LegendType : ISerializable
+  public partial class LegendType : ISerializable
   {
     #region Member
     private bool _InsidePlotArea;

@@ -12,7 +12,7 @@ namespace ZalveZa.Report
   /// undone here.
   /// </summary>
   [Serializable]
-  public class LineType : ReportItem, ISerializable
+  public partial class LineType : ReportItem, ISerializable
   {
     #region Member
     private ActionType _Action;
@@ -53,17 +53,17 @@ namespace ZalveZa.Report
     /// </summary>
     public LineType(IReportNode parentNode, ZalveZa.RdlReport.LineType rdlLineType)
     {
-      m = false;
+      _Created = false;
       this.ParentNode = parentNode;
       if (rdlLineType == null)
       {
-        m = true;
+        _Created = true;
         return;
       }
       this.Name = rdlLineType.Name;
       if (rdlLineType.Items == null)
       {
-        m = true;
+        _Created = true;
         return;
       }
 
@@ -124,7 +124,7 @@ namespace ZalveZa.Report
             break;
         }
       }
-      m = true;
+      _Created = true;
     }
     #endregion
 

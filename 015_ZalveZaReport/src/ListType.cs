@@ -10,7 +10,7 @@ namespace ZalveZa.Report
 	/// its data region. Its primary layout mechanism is a list.
 	/// </summary>
 	[Serializable]
-    public class ListType : ReportItem, IReportItemContainer, IDataRegionReportItem, ISerializable
+    public partial class ListType : ReportItem, IReportItemContainer, IDataRegionReportItem, ISerializable
 	{
 		/// <summary>
 		/// Fields hold the list-specific settings; position, size, style, name, bookmark and the
@@ -279,7 +279,7 @@ namespace ZalveZa.Report
         public ListType(IReportNode parentNode, ZalveZa.RdlReport.ListType rdlListType)
         {
             // disable undo capturing
-            base.CaptureUndoInfo = false;
+            base._Created = false;
 
             ParentNode = parentNode;
 
@@ -396,7 +396,7 @@ namespace ZalveZa.Report
             }
             // Capture is switched back on only at the end, so none of the loading assignments
             // above become undo steps. If any cast or parse throws, capture stays off.
-            base.CaptureUndoInfo = true;
+            base._Created = true;
         }
         #endregion
 

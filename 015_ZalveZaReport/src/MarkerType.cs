@@ -8,7 +8,7 @@ namespace ZalveZa.Report
 	/// Chart data-point marker: size text, style and marker shape.
 	/// </summary>
 	[Serializable]
-    public class MarkerType :  ISerializable
+    public partial class MarkerType :  ISerializable
 	{
 		private string _Size;
 		private StyleType _Style;

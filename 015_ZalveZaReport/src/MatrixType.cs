@@ -20,7 +20,7 @@ namespace ZalveZa.Report
     /// this instance.
     /// </summary>
     [Serializable()]
-    public class MatrixType:ReportItem,IDataRegionReportItem,ISerializable
+    public partial class MatrixType:ReportItem,IDataRegionReportItem,ISerializable
     {
         private ActionType _Action;  
 
@@ -243,7 +243,7 @@ namespace ZalveZa.Report
             // base.m is false while properties are filled from the schema object and is set back
             // to true at the end. The flag brackets the whole load. If the loop throws, it stays
             // false.
-            base.m = false;
+            base._Created = false;
             // Set before loading, so the parent is in place before any part is built.
             this.ParentNode = parentNode;
 
@@ -441,7 +441,7 @@ namespace ZalveZa.Report
                 }
             }
 
-            base.m = true;
+            base._Created = true;
         }
 
         #region ISerializable 成员

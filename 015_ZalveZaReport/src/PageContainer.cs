@@ -106,7 +106,7 @@ namespace ZalveZa.Report
         /// </summary>
         public PageContainer()
         {
-            m = true;
+            _Created = true;
         }
     }
 }

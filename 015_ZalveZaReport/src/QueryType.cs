@@ -11,7 +11,7 @@ namespace ZalveZa.Report
     /// in a report. (.RDL)
     /// </summary>
     [Serializable]
-    public class QueryType : ISerializable
+    public partial class QueryType : ISerializable
     {
         string _CommandText;
         string _DataSourceName;

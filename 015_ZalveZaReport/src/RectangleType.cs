@@ -13,7 +13,7 @@ namespace ZalveZa.Report
     /// traditional rectangle controls. (.RDL)
     /// </summary>
     [Serializable]
-    public class RectangleType : ReportItem, IReportItemContainer, ISerializable
+    public partial class RectangleType : ReportItem, IReportItemContainer, ISerializable
     {
         ActionType _Action;
         RectangleTypeDataElementOutput _DataElementOutput;
@@ -225,7 +225,7 @@ namespace ZalveZa.Report
         {
             // m is false while the parsed definition is being applied and is set back to true at
             // the end. The two assignments must stay around the whole loading block.
-            m = false;
+            _Created = false;
             ParentNode = parentNode;
             if (rdlRectangleType != null)
             {
@@ -312,7 +312,7 @@ namespace ZalveZa.Report
                     }
                 }
             }
-            m = true;
+            _Created = true;
         }
 
         #region ISerializable Members

@@ -612,7 +612,7 @@ namespace ZalveZa.Report
 		public Report(ZalveZa.RdlReport.Report rdlReport)
 		{
 			_Version = 2;
-			Evaluate = false;
+			_Created = false;
 			if (rdlReport != null)
 			{
 				if (rdlReport.Items != null)
@@ -741,7 +741,7 @@ namespace ZalveZa.Report
 			}
 			//初始化UndoEngine
 			this.UndoEngine = new UndoEngine();
-			Evaluate = true;
+			_Created = true;
 		}
 
 		#endregion

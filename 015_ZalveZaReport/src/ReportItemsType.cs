@@ -121,7 +121,7 @@ namespace ZalveZa.Report
         {
             // Sinicization stays off while items are being built from the definition and is
             // switched on only after all of them are added.
-            _IsSinSerializing = false;
+            _Created = false;
             items = new List<ReportItem>();
             ParentNode = parentNode;
             if (rdlReportItemsType != null && rdlReportItemsType.Items != null)
@@ -183,7 +183,7 @@ namespace ZalveZa.Report
                     }
                 }
             }
-            _IsSinSerializing = true;
+            _Created = true;
         }
 
         internal RdlReport.ReportItemsType Create()

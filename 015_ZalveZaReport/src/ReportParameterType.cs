@@ -10,7 +10,7 @@ namespace ZalveZa.Report
     /// nullable.
     /// </summary>
     [Serializable]
-    public class ReportParameterType : ISerializable
+    public partial class ReportParameterType : ISerializable
     {
         // Fields
         private bool _AllowBlank = true;

@@ -10,7 +10,7 @@ namespace ZalveZa.Report
     ///Represents the SortByType class.
     /// </summary>
     [Serializable]
-    public class SortByType: ISerializable
+    public partial class SortByType: ISerializable
     {
         /// <summary>
         /// Initial new instance of SortByType class.

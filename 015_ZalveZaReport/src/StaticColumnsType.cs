@@ -68,7 +68,7 @@ namespace ZalveZa.Report
                     this.Add(new StaticColumnType(this, rdlStaticColumnsType.StaticColumn[i]));
         }
 
-        internal Win.RdlReport.StaticColumnsType Create()
+        internal ZalveZa.RdlReport.StaticColumnsType Create()
         {
             ZalveZa.RdlReport.StaticColumnsType staticColumnsType = new ZalveZa.RdlReport.StaticColumnsType();
             // Columns are written in list order, so column order survives a round trip; an empty
@@ -298,12 +298,12 @@ namespace ZalveZa.Report
                 for (int i = 0; i < rdlStaticColumnType.Items.Length; i++)
                 {
                     object item = rdlStaticColumnType.Items[i];
-                    if (item is Win.RdlReport.ReportItemsType)
+                    if (item is ZalveZa.RdlReport.ReportItemsType)
                         this.ReportItems = new ReportItemsType(this, (ZalveZa.RdlReport.ReportItemsType)item);
                 }
         }
 
-        internal Win.RdlReport.StaticColumnType Create()
+        internal ZalveZa.RdlReport.StaticColumnType Create()
         {
             ZalveZa.RdlReport.StaticColumnType staticColumnType = new ZalveZa.RdlReport.StaticColumnType();
             // Items always has exactly one element, and that element is null when there are no
@@ -368,7 +368,7 @@ namespace ZalveZa.Report
                 }
         }
 
-        internal Win.RdlReport.StaticMemberType Create()
+        internal ZalveZa.RdlReport.StaticMemberType Create()
         {
             ZalveZa.RdlReport.StaticMemberType staticMemberType = new ZalveZa.RdlReport.StaticMemberType();
             // Items always holds exactly one element, which is null when no label is set.
@@ -443,7 +443,7 @@ namespace ZalveZa.Report
                     this.Add(new StaticRowType(this, rdlStaticRowsType.StaticRow[i]));
         }
 
-        internal Win.RdlReport.StaticRowsType Create()
+        internal ZalveZa.RdlReport.StaticRowsType Create()
         {
             ZalveZa.RdlReport.StaticRowsType staticRowsType = new ZalveZa.RdlReport.StaticRowsType();
             staticRowsType.StaticRow = CreateStaticRow();

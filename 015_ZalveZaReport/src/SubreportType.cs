@@ -7,7 +7,7 @@ using ZalveZa.RdlReport;
 namespace ZalveZa.Report
 {
     [Serializable]
-    public class SubreportType : ReportItem, ISerializable
+    public partial class SubreportType : ReportItem, ISerializable
     {
         #region Attributes
 
@@ -90,7 +90,7 @@ namespace ZalveZa.Report
         {
             // m is false for the whole time the properties are being filled from the parsed
             // layout. It becomes true again only after the last value is assigned.
-            m = false;
+            _Created = false;
 
             this.ParentNode = parentNode;
 
@@ -196,7 +196,7 @@ namespace ZalveZa.Report
                     }
             }
 
-            m = true;
+            _Created = true;
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace ZalveZa.Report
     /// This is a subtotal element of the report layout. Its only child node is ReportItems.
     /// </summary>
     [Serializable]
-    public class SubtotalType : IReportNode, IChinesize, IReportItemContainer, ISerializable
+    public partial class SubtotalType : IReportNode, IChinesize, IReportItemContainer, ISerializable
     {
         #region Attributes
 

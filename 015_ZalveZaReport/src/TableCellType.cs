@@ -175,7 +175,7 @@ namespace ZalveZa.Report
         {
             // A cell spans one column unless the report definition supplies a span.
             _ColSpan = 1;
-            Undoing = false;
+            _Created = false;
             ParentNode = parentNode;
 
             // The definition keeps its children in one untyped array: a uint item is read as the
@@ -198,7 +198,7 @@ namespace ZalveZa.Report
                 }
 
             }
-            Undoing = true;
+            _Created = true;
         }
 
         /// <summary>

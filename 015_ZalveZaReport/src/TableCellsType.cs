@@ -123,7 +123,7 @@ namespace ZalveZa.Report
         {
             // Undo recording is switched off while the cells from the report definition are added,
             // so loading a report leaves no undo history, and it is switched back on at the end.
-            Undoing = false;
+            _Created = false;
             ParentNode = parentNode;
 
             items = new List<TableCellType>();
@@ -138,7 +138,7 @@ namespace ZalveZa.Report
                 }
             }
 
-            Undoing = true;
+            _Created = true;
         }
 
         /// <summary>

@@ -151,7 +151,7 @@ namespace ZalveZa.Report
         /// </summary>
         public TableColumnType(IReportNode parentNode, RdlReport.TableColumnType rdlTableColumnType)
         {
-            _disableRefresh = false;
+            _Created = false;
             this.ParentNode = parentNode;
 
             if (rdlTableColumnType != null)
@@ -183,7 +183,7 @@ namespace ZalveZa.Report
             }
 
             // Refresh is disabled once loading from the definition is complete.
-            _disableRefresh = true;
+            _Created = true;
         }
 
         #endregion

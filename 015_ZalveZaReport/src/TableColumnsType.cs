@@ -149,7 +149,7 @@ namespace ZalveZa.Report
         {
             // Refresh is allowed while columns are loaded from the report definition and disabled
             // once loading finishes.
-            _disableRefresh = false;
+            _Created = false;
 
             items = new System.Collections.Generic.List<TableColumnType>();
 
@@ -166,7 +166,7 @@ namespace ZalveZa.Report
                 }
             }
 
-            _disableRefresh = true;
+            _Created = true;
         }
 
         #endregion

@@ -8,7 +8,7 @@ namespace ZalveZa.Report
 	/// Report Item that represents tabular data. The table describe should come from a single data set.
 	/// </summary>
 	[Serializable()]
-	public class TableType : ReportItem, IDataRegionReportItem, ISerializable
+	public partial class TableType : ReportItem, IDataRegionReportItem, ISerializable
 	{
 		private ActionType _Action;
 		private TableTypeDataElementOutput _DataElementOutput = TableTypeDataElementOutput.Auto;
@@ -485,7 +485,7 @@ namespace ZalveZa.Report
 			// Docked stays false while the definition is being loaded and is set to true only at
 			// the end. Code that reacts to property changes can use it to tell loading apart from
 			// editing.
-			Docked = false;
+			_Created = false;
 			ParentNode = parentNode;
 			if (rdlTableType != null)
 			{
@@ -609,7 +609,7 @@ namespace ZalveZa.Report
 					}
 				}
 			}
-			Docked = true;
+			_Created = true;
 		}
 		protected TableType(SerializationInfo info, StreamingContext context)
 		{

@@ -10,7 +10,7 @@ namespace ZalveZa.Report
 	/// A single (text) data placeholder, with associated styling information.
 	/// </summary>
 	[Serializable()]
-	public class TextboxType : ReportItem, ISerializable
+	public partial class TextboxType : ReportItem, ISerializable
 	{
 		private ActionType _Action;
 		private bool _CanGrow;
@@ -92,7 +92,7 @@ namespace ZalveZa.Report
 		public TextboxType(IReportNode parentNode, RdlReport.TextboxType rdlTextboxType)
 		{
 			// Set to true again only after every element below has been applied.
-			m = false;
+			_Created = false;
 			ParentNode = parentNode;
 			// Every new textbox gets a fresh style with 2pt padding on all four sides. A Style
 			// element in the definition replaces this whole object, including the padding
@@ -200,7 +200,7 @@ namespace ZalveZa.Report
 				}
 			}
 
-			m = true;
+			_Created = true;
 		}
 		/// <summary>
 		/// Deserialize constructor for the class.

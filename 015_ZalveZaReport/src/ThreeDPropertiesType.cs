@@ -9,7 +9,7 @@ namespace ZalveZa.Report
 	/// Describe 3D properties for charts and gauges.
 	/// </summary>
 	[Serializable()]
-	public class ThreeDPropertiesType : ISerializable
+	public partial class ThreeDPropertiesType : ISerializable
 	{
 		private bool _Clustered;
 		private uint _DepthRatio;

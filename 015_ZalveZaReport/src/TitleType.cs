@@ -11,7 +11,7 @@ namespace ZalveZa.Report
     /// Title of a report element with its caption, position and style. 
     /// </summary> 
     [Serializable] 
-    public class TitleType : System.Runtime.Serialization.ISerializable 
+    public partial class TitleType : System.Runtime.Serialization.ISerializable 
 	{ 
         private string _Caption; 
 		private TitleTypePosition _Position; 
