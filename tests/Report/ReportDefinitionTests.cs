@@ -1,0 +1,94 @@
+using System.IO;
+using System.Text;
+using Xunit;
+using ZalveZa.Report;
+
+namespace Tests.Report
+{
+    /// <summary>Report templates (part 015): an RDLC definition read, saved and read again; a .tsrpt template
+    /// saved and read back as the report-template page does when a template file is chosen.</summary>
+    public class ReportDefinitionTests
+    {
+        const string Rdlc =
+@"<?xml version=""1.0"" encoding=""utf-8""?>
+<Report xmlns=""http://schemas.microsoft.com/sqlserver/reporting/2005/01/reportdefinition"" xmlns:rd=""http://schemas.microsoft.com/SQLServer/reporting/reportdesigner"">
+  <DataSources><DataSource Name=""Erp""><ConnectionProperties><DataProvider>SQL</DataProvider><ConnectString /></ConnectionProperties></DataSource></DataSources>
+  <DataSets>
+    <DataSet Name=""Invoice"">
+      <Fields>
+        <Field Name=""InvoiceNo""><DataField>InvoiceNo</DataField><rd:TypeName>System.String</rd:TypeName></Field>
+        <Field Name=""Qty""><DataField>Qty</DataField><rd:TypeName>System.Decimal</rd:TypeName></Field>
+      </Fields>
+      <Query><DataSourceName>Erp</DataSourceName><CommandText>select InvoiceNo, Qty from SMInvoiceHeader</CommandText></Query>
+    </DataSet>
+  </DataSets>
+  <ReportParameters>
+    <ReportParameter Name=""Customer""><DataType>String</DataType><Nullable>true</Nullable><AllowBlank>true</AllowBlank><Prompt>Customer</Prompt></ReportParameter>
+  </ReportParameters>
+  <Body>
+    <ReportItems>
+      <Textbox Name=""txtNo""><Left>1cm</Left><Top>0.5cm</Top><Width>4cm</Width><Height>0.6cm</Height><CanGrow>true</CanGrow><Value>=First(Fields!InvoiceNo.Value, ""Invoice"")</Value></Textbox>
+    </ReportItems>
+    <Height>5cm</Height>
+  </Body>
+  <Width>16cm</Width>
+</Report>";
+
+        static ZalveZa.Report.Report Read(string xml)
+        {
+            using (var s = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
+                return ZalveZa.Report.Report.ReadRdlc(s);
+        }
+
+        static void CheckInvoiceReport(ZalveZa.Report.Report report)
+        {
+            Assert.Single(report.DataSets);
+            var ds = report.DataSets[0];
+            Assert.Equal("Invoice", ds.Name);
+            Assert.Equal(new[] { "InvoiceNo", "Qty" }, ds.Fields.ConvertAll(f => f.Name).ToArray());
+            Assert.Equal("System.Decimal", ds.Fields[1].TypeName);
+            Assert.Equal("select InvoiceNo, Qty from SMInvoiceHeader", ds.Query.CommandText);
+            Assert.Equal("Customer", report.ReportParameters[0].Name);
+            var box = Assert.IsType<TextboxType>(report.Body.ReportItems[0]);
+            Assert.Equal("txtNo", box.Name);
+            Assert.True(box.CanGrow);
+            Assert.Contains("Fields!InvoiceNo.Value", new ExpressionTranslate(report).DeChinesize(box.Value, null));
+            Assert.Equal("16cm", report.Width.ToString());
+        }
+
+        [Fact]
+        public void RdlcDefinitionReadsAndSavesBack()
+        {
+            var report = Read(Rdlc);
+            CheckInvoiceReport(report);
+
+            string saved;
+            using (var s = new MemoryStream())
+            {
+                ZalveZa.Report.Report.WriteRdlc(s, report);
+                saved = Encoding.UTF8.GetString(s.ToArray());
+            }
+            Assert.Contains("reporting/2005/01/reportdefinition", saved);
+            CheckInvoiceReport(Read(saved));
+        }
+
+        [Fact]
+        public void TsrptTemplateKeepsItsPageAndDefinition()
+        {
+            var report = Read(Rdlc);
+            report.BizObjID = 30001;
+            report.ReportIsFromEditPage = true;
+            report.ReportTemplateTypeID = 7;
+            using (var s = new MemoryStream())
+            {
+                ZalveZa.Report.Report.WriteTsrpt(s, report);
+                s.Position = 0;
+                var back = ZalveZa.Report.Report.ReadTsrpt(s);
+                Assert.Equal(30001, back.BizObjID);
+                Assert.True(back.ReportIsFromEditPage);
+                Assert.Equal(7, back.ReportTemplateTypeID);
+                CheckInvoiceReport(back);
+            }
+        }
+    }
+}
