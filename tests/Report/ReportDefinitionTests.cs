@@ -28,6 +28,10 @@ namespace Tests.Report
   <Body>
     <ReportItems>
       <Textbox Name=""txtNo""><Left>1cm</Left><Top>0.5cm</Top><Width>4cm</Width><Height>0.6cm</Height><CanGrow>true</CanGrow><Value>=First(Fields!InvoiceNo.Value, ""Invoice"")</Value></Textbox>
+      <Table Name=""tblLines""><DataSetName>Invoice</DataSetName><Top>1.5cm</Top><Width>4cm</Width>
+        <Details><TableRows><TableRow><TableCells><TableCell><ReportItems><Textbox Name=""txtQty""><Value>=Fields!Qty.Value</Value></Textbox></ReportItems></TableCell></TableCells><Height>0.6cm</Height></TableRow></TableRows></Details>
+        <TableColumns><TableColumn><Width>4cm</Width></TableColumn></TableColumns>
+      </Table>
     </ReportItems>
     <Height>5cm</Height>
   </Body>
@@ -53,6 +57,11 @@ namespace Tests.Report
             Assert.Equal("txtNo", box.Name);
             Assert.True(box.CanGrow);
             Assert.Contains("Fields!InvoiceNo.Value", new ExpressionTranslate(report).DeChinesize(box.Value, null));
+            var table = Assert.IsType<TableType>(report.Body.ReportItems[1]);
+            Assert.Equal("Invoice", table.DataSetName);
+            Assert.Equal("4cm", table.TableColumns[0].Width.ToString());
+            var qty = Assert.IsType<TextboxType>(table.Details.TableRows[0].TableCells[0].ReportItems[0]);
+            Assert.Contains("Fields!Qty.Value", new ExpressionTranslate(report).DeChinesize(qty.Value, "Invoice"));
             Assert.Equal("16cm", report.Width.ToString());
         }
 
