@@ -21,7 +21,7 @@ namespace FastReport.Data
 
     public class ColumnCollection : CollectionBase
     {
-        public void Add(Column column) { List.Add(column); }
+        internal void Add(Column column) { List.Add(column); }
     }
 
     public class DataSourceBase : DataComponentBase
@@ -59,7 +59,7 @@ namespace FastReport.Data
 
     public class DataSourceCollection : CollectionBase
     {
-        public void Add(DataSourceBase source) { List.Add(source); }
+        internal void Add(DataSourceBase source) { List.Add(source); }
     }
 
     public class Dictionary : Base
