@@ -56,7 +56,8 @@ namespace Tests.Report
             var box = Assert.IsType<TextboxType>(report.Body.ReportItems[0]);
             Assert.Equal("txtNo", box.Name);
             Assert.True(box.CanGrow);
-            Assert.Contains("Fields!InvoiceNo.Value", new ExpressionTranslate(report).DeChinesize(box.Value, null));
+            // The designer shows fields in display form; the saved definition keeps the RDL expression.
+            Assert.Equal("=First({字段:InvoiceNo},\"Invoice\")", box.Value.Replace(" ", ""));
             var table = Assert.IsType<TableType>(report.Body.ReportItems[1]);
             Assert.Equal("Invoice", table.DataSetName);
             Assert.Equal("4cm", table.TableColumns[0].Width.ToString());
@@ -78,6 +79,7 @@ namespace Tests.Report
                 saved = Encoding.UTF8.GetString(s.ToArray());
             }
             Assert.Contains("reporting/2005/01/reportdefinition", saved);
+            Assert.Contains("=First(Fields!InvoiceNo.Value,\"Invoice\")", saved.Replace(" ", ""));
             CheckInvoiceReport(Read(saved));
         }
 
