@@ -1,0 +1,117 @@
+// Written from their callers in 006 (the use sites decide each type, kind and member, and only the
+// members called are declared); the project's files that held them are missing.
+using System;
+using System.Collections.Generic;
+
+namespace CYSAREX.Foundation.Data.App
+{
+    public class AppInfoFromStore
+    {
+    }
+    public class AppInfoWrapper
+    {
+        public object BundleIdentifier { get; set; }
+        public object Icon { get; set; }
+    }
+    public class AppProcessorInfo
+    {
+        public object Identifier { get; set; }
+        public object TargetPath { get; set; }
+        public long TrackId { get; set; }
+    }
+    public class AppProcessorInfoBase
+    {
+        public object TrackId { get; set; }
+    }
+    public enum CommCmd
+    {
+        Init,
+    }
+    public enum EditBackupCmd
+    {
+        CloseBackupDb,
+        OpenBackupDb,
+        StartEdit,
+        UpdateFile,
+    }
+    public interface IAppManagerService
+    {
+    }
+    public interface IImageConvertManager
+    {
+    }
+    public enum ImageCmd
+    {
+        BmpTojpeg,
+        GetImageFormat,
+        Heic2Jpg,
+        HeicTojpeg,
+        ImageTojpeg,
+        ImageToPdf,
+        JpegTojpeg,
+        JpgToHeic,
+        PngTojpeg,
+        TiffTojpeg,
+    }
+    public class iTunesApiCancelType
+    {
+    }
+    public enum iTunesApiCmd
+    {
+        Authenticate,
+        CreateDescriptionFile,
+        DownloadProduct,
+        FreeDecriptionFile,
+        GetPhoneNumbersInfoFromAppId,
+        GetUserProfile,
+        Init,
+        Login,
+        LogOut,
+        LookupAppByBundleId,
+        LookupAppByTrackId,
+        LookupAppByTrackIdWithToken,
+        MakeItunesMetadata,
+        PurchaseApp,
+        PurchasedList,
+        ResendSecurityCode,
+        ResendSecurityCodeToPhoneNumbers,
+        SearchAppStore,
+        Stop,
+        Validate,
+        ValidateWithId,
+    }
+    public enum iTunesApiResultStatus
+    {
+        Fail,
+        Failed,
+        Success,
+    }
+    public enum LocalServiceCmd
+    {
+        Start,
+        Stop,
+    }
+    public enum MediaCmd
+    {
+        Audio2M4r,
+        HEVC2H264,
+    }
+    public class ProgressEventHandler
+    {
+    }
+    public class RootAppInfoFromStore
+    {
+    }
+    public class SoftWarePlatform
+    {
+    }
+    public enum StatusCode
+    {
+        Exception,
+        Success,
+    }
+    public enum StopCmd
+    {
+        Stop,
+    }
+}

@@ -1,0 +1,53 @@
+// Written from their callers in 006 (the use sites decide each type, kind and member, and only the
+// members called are declared); the project's files that held them are missing.
+using System;
+using System.Collections.Generic;
+
+namespace CYSAREX.Foundation.Data.File
+{
+    public enum EnumBackupFileType
+    {
+        ALBUMPART,
+        ALBUMSALL,
+        ALL,
+        APPPASSWORD,
+        APPPREFENCE,
+        APPS,
+        APPSINCLUDED,
+        BOOKMARK,
+        BOOKMARKS,
+        CALENDAR,
+        CALLBLACKS,
+        CALLS,
+        CONTACTS,
+        DEVICESETTING,
+        IBOOKS,
+        NOTES,
+        NOTIFICATIONSETTING,
+        PHOTO,
+        SMS,
+        TODOLIST,
+        WALLPAPERSETTING,
+        WHATSAPP,
+        WIFISETTING,
+    }
+    public class FileInfo
+    {
+        public object DirCount { get; set; }
+        public object File { get; set; }
+        public object IsFolder { get; set; }
+        public object ModifyTime { get; set; }
+        public object Name { get; set; }
+        public object Size { get; set; }
+        public object Time { get; set; }
+    }
+    public class IOFilePath
+    {
+        public string DirPath { get; set; }
+        public object FilePullPath { get; set; }
+        public object IsFodler { get; set; }
+    }
+    public interface IProfileManager
+    {
+    }
+}

@@ -1,0 +1,31 @@
+// Written from their callers in 006 (the use sites decide each type, kind and member, and only the
+// members called are declared); the project's files that held them are missing.
+using System;
+using System.Collections.Generic;
+
+namespace CYSAREX.Foundation.Message.Contact
+{
+    public class ContactAndGroupQueryCompletedMessage
+    {
+    }
+    public class ContactAndGroupQueryMessage
+    {
+        public int Current { get; set; }
+        public int Total { get; set; }
+    }
+    public class DeleteContactBegin
+    {
+    }
+    public class DeleteContactEnd
+    {
+    }
+    public class ImportContactBegin
+    {
+    }
+    public class ImportContactEnd
+    {
+    }
+    public class ImportContactMessage
+    {
+    }
+}
