@@ -99,3 +99,80 @@ create table dbo.WPDoorStructSeriesFormula (
 	FormulaSQL		t_nText null
 )
 go
+
+-- The server host's own tables: users, groups and sessions (the login), record locks, and the
+-- select types and business objects that name the views its queries read.
+create table dbo.SBUserGroup (
+	UserGroupID		t_ID identity(1, 1) primary key,
+	UserGroup		t_nDesc not null,
+	IsAdminGroup		t_Bool not null default 0,
+	Description		t_nDesc null
+)
+
+create table dbo.SBUser (
+	UserID			t_ID identity(1, 1) primary key,
+	LoginName		t_nUser not null,
+	UserPassword		t_Desc null,
+	IsForbidLogin		t_Bool not null default 0,
+	Description		t_nDesc null,
+	HaveUserManagePermission	t_Bool null,
+	BrowseOtherUserPermission	t_Bool null,
+	PermitSysDefaultCriteria	t_Bool null,
+	EmployeeNCodeID		t_BigID null,
+	ParentUserID		t_ID null,
+	PermitUpdateRpt		t_Bool null,
+	PermitGridExport	t_Bool null,
+	PermitRptExport		t_Bool null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+
+create table dbo.SBUserRelation (
+	UserID			t_ID not null,
+	UserGroupID		t_ID not null
+)
+
+create table dbo.SBSession (
+	SessionID		t_BigID identity(1, 1) primary key,
+	LoginName		t_nUser not null,
+	ClientIP		t_Desc null,
+	LoginTime		datetime null,
+	LogoutTime		datetime null
+)
+
+create table dbo.SBLocker (
+	LockerID		t_BigID identity(1, 1) primary key,
+	SessionID		t_BigID null,
+	LoginName		t_nUser null,
+	LockTable		t_Desc null,
+	LockPKeyValue		t_nDesc null,
+	LockDesc		t_nDesc null
+)
+
+create table dbo.ERP_SPType (
+	SPType			t_ID primary key,
+	SPName			t_Desc null,
+	PKey			t_Desc null,
+	ParentPKey		t_Desc null,
+	DBCode			t_Code null,
+	OptName_manual		t_nDesc null,
+	OptInGroupCode		t_Desc null,
+	OptSubToBizObjID	t_ID null,
+	OptSPKind		t_Status null,
+	SPProgramType		t_Status null
+)
+
+create table dbo.ERP_BizObj (
+	BizObjID		t_ID primary key,
+	BizObjTitle		t_nDesc null,
+	PKey			t_Desc null,
+	QuerySelectType		t_ID null
+)
+go
+
+-- The first administrator: admin, empty password (stored as the client hashes it: MD5, upper-case hex).
+insert dbo.SBUserGroup ( UserGroup, IsAdminGroup ) values ( N'系统管理员', 1 )
+insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, ChangedBy, ChangeTime )
+values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'admin', getdate() )
+insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
+go
