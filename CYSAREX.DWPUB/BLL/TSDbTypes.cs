@@ -30,7 +30,7 @@ namespace CYSAREX.DWPUB.BLL
         }
     }
 
-    public struct t_BigID : ITSDbType
+    public partial struct t_BigID : ITSDbType
     {
         public t_BigID(long? value) : this() { Value = value; }
         public t_BigID(object value) : this() { SetValueWithObject(value); }
@@ -51,7 +51,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_ID : ITSDbType
+    public partial struct t_ID : ITSDbType
     {
         public t_ID(int? value) : this() { Value = value; }
         public t_ID(object value) : this() { SetValueWithObject(value); }
@@ -72,7 +72,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_SmallID : ITSDbType
+    public partial struct t_SmallID : ITSDbType
     {
         public t_SmallID(short? value) : this() { Value = value; }
         public t_SmallID(object value) : this() { SetValueWithObject(value); }
@@ -93,7 +93,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_Status : ITSDbType
+    public partial struct t_Status : ITSDbType
     {
         public t_Status(byte? value) : this() { Value = value; }
         public t_Status(object value) : this() { SetValueWithObject(value); }
@@ -114,7 +114,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_Bool : ITSDbType
+    public partial struct t_Bool : ITSDbType
     {
         public t_Bool(byte? value) : this() { Value = value; }
         public t_Bool(object value) : this() { SetValueWithObject(value); }
@@ -135,7 +135,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_Qty : ITSDbType
+    public partial struct t_Qty : ITSDbType
     {
         public t_Qty(decimal? value) : this() { Value = value; }
         public t_Qty(object value) : this() { SetValueWithObject(value); }
@@ -156,7 +156,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_Amount : ITSDbType
+    public partial struct t_Amount : ITSDbType
     {
         public t_Amount(decimal? value) : this() { Value = value; }
         public t_Amount(object value) : this() { SetValueWithObject(value); }
@@ -177,7 +177,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_Price : ITSDbType
+    public partial struct t_Price : ITSDbType
     {
         public t_Price(decimal? value) : this() { Value = value; }
         public t_Price(object value) : this() { SetValueWithObject(value); }
@@ -198,7 +198,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_Float : ITSDbType
+    public partial struct t_Float : ITSDbType
     {
         public t_Float(decimal? value) : this() { Value = value; }
         public t_Float(object value) : this() { SetValueWithObject(value); }
@@ -219,7 +219,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_Discount : ITSDbType
+    public partial struct t_Discount : ITSDbType
     {
         public t_Discount(decimal? value) : this() { Value = value; }
         public t_Discount(object value) : this() { SetValueWithObject(value); }
@@ -240,7 +240,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_DTSmall : ITSDbType
+    public partial struct t_DTSmall : ITSDbType
     {
         public t_DTSmall(DateTime? value) : this() { Value = value; }
         public t_DTSmall(object value) : this() { SetValueWithObject(value); }
@@ -261,7 +261,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_DT : ITSDbType
+    public partial struct t_DT : ITSDbType
     {
         public t_DT(DateTime? value) : this() { Value = value; }
         public t_DT(object value) : this() { SetValueWithObject(value); }
@@ -282,7 +282,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value.HasValue ? Value.Value.ToString() : ""; }
     }
 
-    public struct t_nDesc : ITSDbType
+    public partial struct t_nDesc : ITSDbType
     {
         public t_nDesc(string value) : this() { Value = value; }
         public t_nDesc(object value) : this() { SetValueWithObject(value); }
@@ -309,7 +309,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value ?? ""; }
     }
 
-    public struct t_Desc : ITSDbType
+    public partial struct t_Desc : ITSDbType
     {
         public t_Desc(string value) : this() { Value = value; }
         public t_Desc(object value) : this() { SetValueWithObject(value); }
@@ -336,7 +336,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value ?? ""; }
     }
 
-    public struct t_BigDesc : ITSDbType
+    public partial struct t_BigDesc : ITSDbType
     {
         public t_BigDesc(string value) : this() { Value = value; }
         public t_BigDesc(object value) : this() { SetValueWithObject(value); }
@@ -363,7 +363,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value ?? ""; }
     }
 
-    public struct t_nLongDesc : ITSDbType
+    public partial struct t_nLongDesc : ITSDbType
     {
         public t_nLongDesc(string value) : this() { Value = value; }
         public t_nLongDesc(object value) : this() { SetValueWithObject(value); }
@@ -390,7 +390,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value ?? ""; }
     }
 
-    public struct t_nText : ITSDbType
+    public partial struct t_nText : ITSDbType
     {
         public t_nText(string value) : this() { Value = value; }
         public t_nText(object value) : this() { SetValueWithObject(value); }
@@ -417,7 +417,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value ?? ""; }
     }
 
-    public struct t_Code : ITSDbType
+    public partial struct t_Code : ITSDbType
     {
         public t_Code(string value) : this() { Value = value; }
         public t_Code(object value) : this() { SetValueWithObject(value); }
@@ -444,7 +444,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value ?? ""; }
     }
 
-    public struct t_nCode : ITSDbType
+    public partial struct t_nCode : ITSDbType
     {
         public t_nCode(string value) : this() { Value = value; }
         public t_nCode(object value) : this() { SetValueWithObject(value); }
@@ -471,7 +471,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value ?? ""; }
     }
 
-    public struct t_NumCode : ITSDbType
+    public partial struct t_NumCode : ITSDbType
     {
         public t_NumCode(string value) : this() { Value = value; }
         public t_NumCode(object value) : this() { SetValueWithObject(value); }
@@ -498,7 +498,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value ?? ""; }
     }
 
-    public struct t_Formula : ITSDbType
+    public partial struct t_Formula : ITSDbType
     {
         public t_Formula(string value) : this() { Value = value; }
         public t_Formula(object value) : this() { SetValueWithObject(value); }
@@ -525,12 +525,10 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value ?? ""; }
     }
 
-    public struct t_nUser : ITSDbType
+    public partial struct t_nUser : ITSDbType
     {
         public t_nUser(string value) : this() { Value = value; }
         public t_nUser(object value) : this() { SetValueWithObject(value); }
-
-        public static explicit operator t_nUser(string value) { return new t_nUser(value); }
 
         public string Value { get; set; }
         public object DbValue { get { return Value != null ? (object)Value : DBNull.Value; } }
@@ -554,7 +552,7 @@ namespace CYSAREX.DWPUB.BLL
         public override string ToString() { return Value ?? ""; }
     }
 
-    public struct t_Table : ITSDbType
+    public partial struct t_Table : ITSDbType
     {
         public t_Table(DataTable value) : this() { Value = value; }
 
@@ -570,7 +568,7 @@ namespace CYSAREX.DWPUB.BLL
         }
     }
 
-    public struct t_Image : ITSDbType
+    public partial struct t_Image : ITSDbType
     {
         public t_Image(byte[] value) : this() { Value = value; }
 
@@ -586,7 +584,7 @@ namespace CYSAREX.DWPUB.BLL
         }
     }
 
-    public struct t_Object : ITSDbType
+    public partial struct t_Object : ITSDbType
     {
         public t_Object(object value) : this() { Value = value; }
 
