@@ -150,6 +150,24 @@ namespace ZENROVIO.BLLCommon
             return BLLHelper.RaiseGetBLLObjectEvent(spType);
         }
 
+        /// <summary>The BLL object that serves the code (through the registry), under the names the subclasses call.</summary>
+        protected object GetBLLObject(int spType) { return BLLHelper.RaiseGetBLLObjectEvent(spType); }
+        protected object GetBllObject(int spType) { return BLLHelper.RaiseGetBLLObjectEvent(spType); }
+        protected object RaiseGetBLLObject(int spType) { return BLLHelper.RaiseGetBLLObjectEvent(spType); }
+        protected object RaiseGetBllObject(int spType) { return BLLHelper.RaiseGetBLLObjectEvent(spType); }
+
+        /// <summary>The method's result set, returned to the caller of the request.</summary>
+        protected void SetSelectResult(DALExecuteArgs args, DataTable table)
+        {
+            args.SelectResult = table;
+        }
+
+        /// <summary>Runs the method in one transaction (DBHelper.ExecInTrans).</summary>
+        protected void ExecInTrans(DALExecuteArgs args, DBHelper.ExecInTransDelegate method)
+        {
+            DBHelper.ExecInTrans(args, method);
+        }
+
         /// <summary>A construction hook of the instance; nothing in the files shows more.</summary>
         protected void InitializeInstance(object instance) { }
 

@@ -21,7 +21,7 @@ namespace ZENROVIO.Setting
     }
 
     /// <summary>The licence state: registered flag, customer number and module flags.</summary>
-    public static class SettingDBType
+    public static partial class SettingDBType
     {
         public static bool Reged;
         public static DateTime ExpireDate;

@@ -56,57 +56,57 @@ namespace ZENROVIO.BLLMM
             switch (iSPType)
             {
                 //增加BOM门产品
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramInsert:
+                case (int)SPType.MMBOMDoorHeaderAndPramInsert:
                     tRetVal = "Insert";
                     break;
 
                 //修改BOM门产品
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramUpdate:
+                case (int)SPType.MMBOMDoorHeaderAndPramUpdate:
                     tRetVal = "Update";
                     break;
 
                 //删除BOM门产品
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramDelete:
+                case (int)SPType.MMBOMDoorHeaderAndPramDelete:
                     tRetVal = "Delete";
                     break;
                 //审核并计算
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramApproveAndCalculate:
+                case (int)SPType.MMBOMDoorHeaderAndPramApproveAndCalculate:
                     tRetVal = "ApproveAndCalculate";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramCopy:
+                case (int)SPType.MMBOMDoorHeaderAndPramCopy:
                     tRetVal = "Copy";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramCopyItemGlass:
+                case (int)SPType.MMBOMDoorHeaderAndPramCopyItemGlass:
                     tRetVal = "CopyItemGlass";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramMultiCopy:
+                case (int)SPType.MMBOMDoorHeaderAndPramMultiCopy:
                     tRetVal = "MultiCopy";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramImportBOMFormulaFromFactory:
+                case (int)SPType.MMBOMDoorHeaderAndPramImportBOMFormulaFromFactory:
                     tRetVal = "ImportBOMFormulaFromFactory";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramUpdateItemGlass:
+                case (int)SPType.MMBOMDoorHeaderAndPramUpdateItemGlass:
                     tRetVal = "UpdateItemGlass";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramDeleteItemGlass:
+                case (int)SPType.MMBOMDoorHeaderAndPramDeleteItemGlass:
                     tRetVal = "DeleteItemGlass";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramInsertItemGlass:
+                case (int)SPType.MMBOMDoorHeaderAndPramInsertItemGlass:
                     tRetVal = "InsertItemGlass";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramInsertWindow:
+                case (int)SPType.MMBOMDoorHeaderAndPramInsertWindow:
                     tRetVal = "InsertWindow";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramUpdateWindow:
+                case (int)SPType.MMBOMDoorHeaderAndPramUpdateWindow:
                     tRetVal = "UpdateWindow";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramDeleteWindow:
+                case (int)SPType.MMBOMDoorHeaderAndPramDeleteWindow:
                     tRetVal = "DeleteWindow";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramCopyWindow:
+                case (int)SPType.MMBOMDoorHeaderAndPramCopyWindow:
                     tRetVal = "CopyWindow";
                     break;
-                case (int)SPTypeDef.MMBOMDoorHeaderAndPramUpdateProjectID:
+                case (int)SPType.MMBOMDoorHeaderAndPramUpdateProjectID:
                     tRetVal = "UpdateProjectID";
                     break;
 

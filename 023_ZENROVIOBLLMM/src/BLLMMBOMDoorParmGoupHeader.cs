@@ -37,19 +37,19 @@ namespace ZENROVIO.BLLMM
             string Method = "";
             switch (iSPType)
             {
-                case (int)DALSPType.Insert:
+                case (int)SPType.Insert:
                     Method = "Insert";
                     break;
-                case (int)DALSPType.Update:
+                case (int)SPType.MMBOMDoorParmGoupHeader_Update:
                     Method = "Update";
                     break;
-                case (int)DALSPType.Delete:
+                case (int)SPType.MMBOMDoorParmGoupHeader_Delete:
                     Method = "Delete";
                     break;
-                case ((int)DALSPType.Copy):
+                case ((int)SPType.Copy):
                     Method = "Copy";
                     break;
-                case (int)DALSPType.OtherCollection1:
+                case (int)SPType.OtherCollection1:
                     Method = "";
                     break;
             }

@@ -31,7 +31,7 @@ namespace ZENROVIO.BLLMM
             string Method = "";
             switch (iSPType)
             {
-                case (int)DALSPType.Modify:
+                case (int)SPType.Modify:
                     Method = "Modify";
                     break;
                 default:

@@ -46,7 +46,7 @@ namespace ZENROVIO.BLLPT
                         sName = "PTOuterFlowDetail_Insert";
                         break;
                     }
-                case (int)SPType.Update:
+                case (int)SPType.PTOuterFlowDetail_Update:
                     {
                         sName = "PTOuterFlowDetail_Update";
                         break;

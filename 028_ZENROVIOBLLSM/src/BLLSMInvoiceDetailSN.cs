@@ -54,16 +54,16 @@ namespace ZENROVIO.BLLSM
                 #endregion
 
                 #region V2.2
-                case (int)SPType2_2.ModifyDefaultSN:
+                case (int)SPType.ModifyDefaultSN:
                     strSPName = "ModifyDefaultSN";
                     break;
-                case (int)SPType2_2.DeleteByDetailID:
+                case (int)SPType.DeleteByDetailID:
                     strSPName = "DeleteByDetailID";
                     break;
-                case (int)SPType2_2.ModifySNDescription:
+                case (int)SPType.ModifySNDescription:
                     strSPName = "ModifySNDescription";
                     break;
-                case (int)SPType2_2.InStockAllSN:
+                case (int)SPType.InStockAllSN:
                     strSPName = "InStockAllSN";
                     break;
                 #endregion

@@ -31,22 +31,22 @@ namespace ZENROVIO.BLLWP
             string sSPTypeMethod = "";
             switch (iSPType)
             {
-                case ((int)(SPTypes.WPDoorStructChartParam_Insert)):
+                case ((int)(SPType.WPDoorStructChartParam_Insert)):
                     sSPTypeMethod = "WPDoorStructChartParam_Insert";
                     break;
-                case ((int)(SPTypes.WPDoorStructChartParam_Update)):
+                case ((int)(SPType.WPDoorStructChartParam_Update)):
                     sSPTypeMethod = "WPDoorStructChartParam_Update";
                     break;
-                case ((int)(SPTypes.WPDoorStructChartParam_Delete)):
+                case ((int)(SPType.WPDoorStructChartParam_Delete)):
                     sSPTypeMethod = "WPDoorStructChartParam_Delete";
                     break;
-                case ((int)(SPTypes.WPDoorStructChartMaterial_Insert)):
+                case ((int)(SPType.WPDoorStructChartMaterial_Insert)):
                     sSPTypeMethod = "WPDoorStructChartMaterial_Insert";
                     break;
-                case ((int)(SPTypes.WPDoorStructChartMaterial_Update)):
+                case ((int)(SPType.WPDoorStructChartMaterial_Update)):
                     sSPTypeMethod = "WPDoorStructChartMaterial_Update";
                     break;
-                case ((int)(SPTypes.WPDoorStructChartMaterial_Delete)):
+                case ((int)(SPType.WPDoorStructChartMaterial_Delete)):
                     sSPTypeMethod = "WPDoorStructChartMaterial_Delete";
                     break;
             }

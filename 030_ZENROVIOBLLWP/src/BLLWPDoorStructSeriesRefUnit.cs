@@ -26,13 +26,13 @@ namespace ZENROVIO.BLLWP
             string strSPName = "";
             switch (iSPType)
             {
-                case (int)ESPType.MainTableSP.WPDoorStructSeriesRefUnit_InsertOrDelete:
+                case (int)SPType.WPDoorStructSeriesRefUnit_InsertOrDelete:
                     strSPName = "WPDoorStructSeriesRefUnit_InsertOrDelete";
                     break;
-                case (int)ESPType.MainTableSP.WPDoorStructSeriesRefUnit_Update:
+                case (int)SPType.WPDoorStructSeriesRefUnit_Update:
                     strSPName = "WPDoorStructSeriesRefUnit_Update";
                     break;
-                case (int)ESPType.MainTableSP.WPDoorStructSeriesRefUnit_Query:
+                case (int)SPType.WPDoorStructSeriesRefUnit_Query:
                     strSPName = "WPDoorStructSeriesRefUnit_Query";
                     break;
             }

@@ -31,34 +31,34 @@ namespace ZENROVIO.BLLWP
             string sSPTypeMethod = "";
             switch (iSPType)
             {
-                case ((int)(SPTypes.WPDoorStructSeriesVerifyConfig_Insert)):
+                case ((int)(SPType.WPDoorStructSeriesVerifyConfig_Insert)):
                     sSPTypeMethod = "WPDoorStructSeriesVerifyConfig_Insert";
                     break;
-                case ((int)(SPTypes.WPDoorStructSeriesVerifyConfig_Update)):
+                case ((int)(SPType.WPDoorStructSeriesVerifyConfig_Update)):
                     sSPTypeMethod = "WPDoorStructSeriesVerifyConfig_Update";
                     break;
-                case ((int)(SPTypes.WPDoorStructSeriesVerifyConfig_Delete)):
+                case ((int)(SPType.WPDoorStructSeriesVerifyConfig_Delete)):
                     sSPTypeMethod = "WPDoorStructSeriesVerifyConfig_Delete";
                     break;
-                case ((int)(SPTypes.WPDoorStructSeriesVerifyWindow_Insert)):
+                case ((int)(SPType.WPDoorStructSeriesVerifyWindow_Insert)):
                     sSPTypeMethod = "WPDoorStructSeriesVerifyWindow_Insert";
                     break;
-                case ((int)(SPTypes.WPDoorStructSeriesVerifyWindow_Update)):
+                case ((int)(SPType.WPDoorStructSeriesVerifyWindow_Update)):
                     sSPTypeMethod = "WPDoorStructSeriesVerifyWindow_Update";
                     break;
-                case ((int)(SPTypes.WPDoorStructSeriesVerifyWindow_Delete)):
+                case ((int)(SPType.WPDoorStructSeriesVerifyWindow_Delete)):
                     sSPTypeMethod = "WPDoorStructSeriesVerifyWindow_Delete";
                     break;
-                case ((int)(SPTypes.WPDoorStructSeriesVerifyForbidUnit_Insert)):
+                case ((int)(SPType.WPDoorStructSeriesVerifyForbidUnit_Insert)):
                     sSPTypeMethod = "WPDoorStructSeriesVerifyForbidUnit_Insert";
                     break;
-                case ((int)(SPTypes.WPDoorStructSeriesVerifyForbidUnit_Update)):
+                case ((int)(SPType.WPDoorStructSeriesVerifyForbidUnit_Update)):
                     sSPTypeMethod = "WPDoorStructSeriesVerifyForbidUnit_Update";
                     break;
-                case ((int)(SPTypes.WPDoorStructSeriesVerifyForbidUnit_Delete)):
+                case ((int)(SPType.WPDoorStructSeriesVerifyForbidUnit_Delete)):
                     sSPTypeMethod = "WPDoorStructSeriesVerifyForbidUnit_Delete";
                     break;
-                case ((int)(SPTypes.WPDoorStructSeriesVerifyConfig_Compare)):
+                case ((int)(SPType.WPDoorStructSeriesVerifyConfig_Compare)):
                     sSPTypeMethod = "WPDoorStructSeriesVerifyConfig_Compare";
                     break;
             }

@@ -30,25 +30,25 @@ namespace ZENROVIO.BLLWP
             string strSPName = "";
             switch (iSPType)
             {
-                case (int)ESPType.MainTableSP.WPDoorWaistProgram_Insert:
+                case (int)SPType.WPDoorWaistProgram_Insert:
                     strSPName = "WPDoorWaistProgram_Insert";
                     break;
-                case (int)ESPType.MainTableSP.WPDoorWaistProgram_Update:
+                case (int)SPType.WPDoorWaistProgram_Update:
                     strSPName = "WPDoorWaistProgram_Update";
                     break;
-                case (int)ESPType.MainTableSP.WPDoorWaistProgram_Delete:
+                case (int)SPType.WPDoorWaistProgram_Delete:
                     strSPName = "WPDoorWaistProgram_Delete";
                     break;
-                case(int)ESPType.MainTableSP.WPDoorWaistProgramLevel_Insert:
+                case(int)SPType.WPDoorWaistProgramLevel_Insert:
                     strSPName = "WPDoorWaistProgramLevel_Insert";
                     break;
-                case (int)ESPType.MainTableSP.WPDoorWaistProgramLevel_Update:
+                case (int)SPType.WPDoorWaistProgramLevel_Update:
                     strSPName = "WPDoorWaistProgramLevel_Update";
                     break;
-                case (int)ESPType.MainTableSP.WPDoorWaistProgramLevel_Delete:
+                case (int)SPType.WPDoorWaistProgramLevel_Delete:
                     strSPName = "WPDoorWaistProgramLevel_Delete";
                     break;
-                case (int)ESPType.MainTableSP.WPDoorWaistProgram_UpdateIsForbidden:
+                case (int)SPType.WPDoorWaistProgram_UpdateIsForbidden:
                     strSPName = "WPDoorWaistProgram_UpdateIsForbidden";
                     break;
             }

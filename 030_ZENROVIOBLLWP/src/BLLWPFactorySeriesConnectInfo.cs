@@ -38,9 +38,9 @@ namespace ZENROVIO.BLLWP
             string LstrSPName = "";
             switch (iSPType)
             {
-                case (int)SPTypes.UpdateSeriesConnectInfo: LstrSPName = "UpdateSeriesConnectInfo"; break;
-                case (int)SPTypes.WPFactorySeriesConnectPic_Insert: LstrSPName = "WPFactorySeriesConnectPic_Insert"; break;
-                case (int)SPTypes.WPFactorySeriesConnectPic_Delete: LstrSPName = "WPFactorySeriesConnectPic_Delete"; break;
+                case (int)SPType.UpdateSeriesConnectInfo: LstrSPName = "UpdateSeriesConnectInfo"; break;
+                case (int)SPType.WPFactorySeriesConnectPic_Insert: LstrSPName = "WPFactorySeriesConnectPic_Insert"; break;
+                case (int)SPType.WPFactorySeriesConnectPic_Delete: LstrSPName = "WPFactorySeriesConnectPic_Delete"; break;
             }
             return LstrSPName;
         }

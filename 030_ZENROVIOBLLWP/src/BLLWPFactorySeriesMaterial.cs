@@ -46,46 +46,46 @@ namespace ZENROVIO.BLLWP
             string methodName = "";
             switch (iSPType)
             {
-                case (int)DALSPType.SisStructWPFactorySeriesMaterialGetFromAnotherFactorySeriesID:
+                case (int)SPType.SisStructWPFactorySeriesMaterialGetFromAnotherFactorySeriesID:
                     methodName = "WPFactorySeriesMaterial_GetFromAnotherFactorySeriesID";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesMaterialCopyColorSetting:
+                case (int)SPType.SisStructWPFactorySeriesMaterialCopyColorSetting:
                     methodName = "WPFactorySeriesMaterial_CopyColorSetting";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesMaterialCopyParmValues:
+                case (int)SPType.SisStructWPFactorySeriesMaterialCopyParmValues:
                     methodName = "WPFactorySeriesMaterial_CopyParmValues";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesMaterialDeleteNotEffect4SOLRELIA:
+                case (int)SPType.SisStructWPFactorySeriesMaterialDeleteNotEffect4SOLRELIA:
                     methodName = "WPFactorySeriesMaterial_DeleteNotEffect4SOLRELIA";
                     break;
-                case (int)DALSPType.SisStructWPFactoryMaterialParmValue:
+                case (int)SPType.SisStructWPFactoryMaterialParmValue:
                     methodName = "WPFactoryMaterialParmValue_Save";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesMaterialCopyStruct:
+                case (int)SPType.SisStructWPFactorySeriesMaterialCopyStruct:
                     methodName = "WPFactorySeriesMaterial_CopyStruct";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesMaterialSaveDxf:
+                case (int)SPType.SisStructWPFactorySeriesMaterialSaveDxf:
                     methodName = "WPFactorySeriesMaterial_SaveDxf";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesStructSaveDeviationQty:
+                case (int)SPType.SisStructWPFactorySeriesStructSaveDeviationQty:
                     methodName = "WPFactorySeriesStruct_SaveDeviationQty";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesMaterial:
+                case (int)SPType.SisStructWPFactorySeriesMaterial:
                     methodName = "WPFactorySeriesMaterial_Save";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesStructUpdate:
+                case (int)SPType.SisStructWPFactorySeriesStructUpdate:
                     methodName = "WPFactorySeriesStruct_Update";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesStructSaveDxf:
+                case (int)SPType.SisStructWPFactorySeriesStructSaveDxf:
                     methodName = "WPFactorySeriesStruct_SaveDxf";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesMaterialUpdateColorInstall:
+                case (int)SPType.SisStructWPFactorySeriesMaterialUpdateColorInstall:
                     methodName = "WPFactorySeriesMaterial_UpdateColorInstall";
                     break;
-                 case (int)DALSPType.SisStructWPFactorySeriesMaterialDelete:
+                 case (int)SPType.SisStructWPFactorySeriesMaterialDelete:
                     methodName = "WPFactorySeriesMaterial_Delete";
                     break;
-                case (int)DALSPType.SisStructWPFactorySeriesMaterialCopyRow:
+                case (int)SPType.SisStructWPFactorySeriesMaterialCopyRow:
                     methodName = "WPFactorySeriesMaterial_CopyRow";
                     break;
                 default:

@@ -32,7 +32,7 @@ namespace ZENROVIO.BLLWP
             {
                 // Only the Update type maps to a procedure name; other types return an empty
                 // string.
-                case (int)SPType.Update:
+                case (int)SPType.WPFactorySeriesStructPushDxf_Update:
                     {
                         sPProcedureFile = "InsertOrUpdate";
                         break;

@@ -33,9 +33,9 @@ namespace ZENROVIO.BLLWP
             string strResultMethod = "";
             switch (iSPType)
             {
-                case (int)SPTypeEnum.WPFrameLockSetting_Insert: strResultMethod = "BLLWPFrameLockSetting_Insert"; break;
-                case (int)SPTypeEnum.WPFrameLockSetting_Update: strResultMethod = "BLLWPFrameLockSetting_Update"; break;
-                case (int)SPTypeEnum.WPFrameLockSetting_Delete: strResultMethod = "BLLWPFrameLockSetting_Delete"; break;
+                case (int)SPType.WPFrameLockSetting_Insert: strResultMethod = "BLLWPFrameLockSetting_Insert"; break;
+                case (int)SPType.WPFrameLockSetting_Update: strResultMethod = "BLLWPFrameLockSetting_Update"; break;
+                case (int)SPType.WPFrameLockSetting_Delete: strResultMethod = "BLLWPFrameLockSetting_Delete"; break;
 
                 // Any type not listed maps to an empty string rather than throwing, so callers
                 // must treat an empty name as no handler.

@@ -31,9 +31,9 @@ namespace ZENROVIO.BLLWP
             string strResultMethod = "";
             switch (iSPType)
             {
-                case (int)SPTypeEnum.WPLatticeFittingDetail_Insert: strResultMethod = "BLLWPLatticeFittingDetail_Insert"; break;
-                case (int)SPTypeEnum.WPLatticeFittingDetail_Update: strResultMethod = "BLLWPLatticeFittingDetail_Update"; break;
-                case (int)SPTypeEnum.WPLatticeFittingDetail_Delete: strResultMethod = "BLLWPLatticeFittingDetail_Delete"; break;
+                case (int)SPType.WPLatticeFittingDetail_Insert: strResultMethod = "BLLWPLatticeFittingDetail_Insert"; break;
+                case (int)SPType.WPLatticeFittingDetail_Update: strResultMethod = "BLLWPLatticeFittingDetail_Update"; break;
+                case (int)SPType.WPLatticeFittingDetail_Delete: strResultMethod = "BLLWPLatticeFittingDetail_Delete"; break;
 
                 // An unlisted type gives an empty string instead of an error.
                 default: strResultMethod = ""; break;

@@ -32,9 +32,9 @@ namespace ZENROVIO.BLLWP
             string strResultMethod = "";
             switch (iSPType)
             {
-                case (int)SPTypeEnum.WPLatticeFittingHeader_Insert: strResultMethod = "BLLWPLatticeFittingHeader_Insert"; break;
-                case (int)SPTypeEnum.WPLatticeFittingHeader_Update: strResultMethod = "BLLWPLatticeFittingHeader_Update"; break;
-                case (int)SPTypeEnum.WPLatticeFittingHeader_Delete: strResultMethod = "BLLWPLatticeFittingHeader_Delete"; break;
+                case (int)SPType.WPLatticeFittingHeader_Insert: strResultMethod = "BLLWPLatticeFittingHeader_Insert"; break;
+                case (int)SPType.WPLatticeFittingHeader_Update: strResultMethod = "BLLWPLatticeFittingHeader_Update"; break;
+                case (int)SPType.WPLatticeFittingHeader_Delete: strResultMethod = "BLLWPLatticeFittingHeader_Delete"; break;
 
                 // Unknown types give an empty string.
                 default: strResultMethod = ""; break;

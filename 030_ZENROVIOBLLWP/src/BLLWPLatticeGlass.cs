@@ -29,9 +29,9 @@ namespace ZENROVIO.BLLWP
             string strResultMethod = "";
             switch (iSPType)
             {
-                case (int)SPTypeEnum.WPLatticeGlass_Insert: strResultMethod = "BLLWPLatticeGlass_Insert"; break;
-                case (int)SPTypeEnum.WPLatticeGlass_Update: strResultMethod = "BLLWPLatticeGlass_Update"; break;
-                case (int)SPTypeEnum.WPLatticeGlass_Delete: strResultMethod = "BLLWPLatticeGlass_Delete"; break;
+                case (int)SPType.WPLatticeGlass_Insert: strResultMethod = "BLLWPLatticeGlass_Insert"; break;
+                case (int)SPType.WPLatticeGlass_Update: strResultMethod = "BLLWPLatticeGlass_Update"; break;
+                case (int)SPType.WPLatticeGlass_Delete: strResultMethod = "BLLWPLatticeGlass_Delete"; break;
 
                 // Any type not listed gives an empty string.
                 default: strResultMethod = ""; break;

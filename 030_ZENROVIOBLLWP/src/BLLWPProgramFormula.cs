@@ -40,15 +40,15 @@ namespace ZENROVIO.BLLWP
             string strResult;
             switch (iSPType)
             {
-                case SPType.INSERT:
+                case SPType.WPProgramFormula_INSERT:
                     strResult = "Insert";
                     break;
 
-                case SPType.UPDATE:
+                case SPType.WPProgramFormula_UPDATE:
                     strResult = "Update";
                     break;
 
-                case SPType.DELETE:
+                case SPType.WPProgramFormula_DELETE:
                     strResult = "Delete";
                     break;
                case SPType.COPY:

@@ -44,19 +44,19 @@ namespace ZENROVIO.BLLWP
             string strResult;
             switch (iSPType)
             {
-                case (int)ESPType.WPUnitProgramCustom_Insert:
+                case (int)SPType.WPUnitProgramCustom_Insert:
                     strResult = "WPUnitProgramCustom_Insert";
                     break;
-                case (int)ESPType.WPUnitProgramCustom_Delete:
+                case (int)SPType.WPUnitProgramCustom_Delete:
                     strResult = "WPUnitProgramCustom_Delete";
                     break;
-                case (int)ESPType.WPUnitProgramCustom_Update:
+                case (int)SPType.WPUnitProgramCustom_Update:
                     strResult = "WPUnitProgramCustom_Update";
                     break;
-                case (int)ESPType.WPUnitProgramCustom_GetImg:
+                case (int)SPType.WPUnitProgramCustom_GetImg:
                     strResult = "WPUnitProgramCustom_GetImg";
                     break;
-                case (int)ESPType.WPUnitProgramCustom_Copy:
+                case (int)SPType.WPUnitProgramCustom_Copy:
                     strResult = "WPUnitProgramCustom_Copy";
                     break;
                 default:
