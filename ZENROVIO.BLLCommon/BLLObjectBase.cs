@@ -168,6 +168,30 @@ namespace ZENROVIO.BLLCommon
             DBHelper.ExecInTrans(args, method);
         }
 
+        /// <summary>
+        /// The DAL object of this BLL class: what the part's DAL factory (ZENROVIO.DALFactory{part}.DataOpeartion,
+        /// part = the namespace after "ZENROVIO.BLL") creates under the class's name without "BLL"
+        /// (BLLRPCurrent -> DataOpeartion.CreateRPCurrent()); null when the factory has no such method.
+        /// </summary>
+        protected object m_SPData
+        {
+            get
+            {
+                string ns = GetType().Namespace ?? "";
+                string name = GetType().Name;
+                if (!ns.StartsWith("ZENROVIO.BLL") || !name.StartsWith("BLL")) return null;
+                string factoryName = "ZENROVIO.DALFactory" + ns.Substring("ZENROVIO.BLL".Length) + ".DataOpeartion";
+                foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    Type factory = assembly.GetType(factoryName, false);
+                    if (factory == null) continue;
+                    MethodInfo create = factory.GetMethod("Create" + name.Substring(3), BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null);
+                    return create == null ? null : create.Invoke(null, null);
+                }
+                return null;
+            }
+        }
+
         /// <summary>A construction hook of the instance; nothing in the files shows more.</summary>
         protected void InitializeInstance(object instance) { }
 
