@@ -34,16 +34,16 @@ protected override string OnGetSPTypeMethod(int iSPType)
 			// means changing its string here too.
 			switch(iSPType)
 			{
-				case (int)t_SPType.SPType_Add:
+				case (int)SPType.SPType_Add:
 					sTypeMethod = "BLLPTOuterOrdeInStockDetail_Insert";
 					break;
-				case (int)t_SPType.SPType_Update:
+				case (int)SPType.SPType_Update:
 					sTypeMethod = "BLLPTOuterOrdeInStockDetail_Update";
 					break;
-				case (int)t_SPType.SPType_Delete:
+				case (int)SPType.SPType_Delete:
 					sTypeMethod = "BLLPTOuterOrdeInStockDetail_Delete";
 					break;
-				case (int)t_SPType.SPType_UpdateQty:
+				case (int)SPType.SPType_UpdateQty:
 					sTypeMethod = "BLLPTOuterOrdeInStockDetail_UpdateQty";
 					break;
 				// Unknown codes, including SPType_Query or any other value not listed, yield an

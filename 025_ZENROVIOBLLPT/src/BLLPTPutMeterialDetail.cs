@@ -33,11 +33,11 @@ namespace ZENROVIO.BLLPT
             // Insert, Update and Delete, and any other value gives an empty string.
             switch (iSPType)
             {
-                case (int)SqlStoredProcedureType.PTPutMeterialDetail_Insert:
+                case (int)SPType.PTPutMeterialDetail_Insert:
                     return "Insert";
-                case (int)SqlStoredProcedureType.PTPutMeterialDetail_Update:
+                case (int)SPType.PTPutMeterialDetail_Update:
                     return "Update";
-                case (int)SqlStoredProcedureType.PTPutMeterialDetail_Delete:
+                case (int)SPType.PTPutMeterialDetail_Delete:
                     return "Delete";
                 default:
                     return "";

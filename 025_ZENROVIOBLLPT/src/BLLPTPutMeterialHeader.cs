@@ -32,11 +32,11 @@ namespace ZENROVIO.BLLPT
             // string.
             switch (iSPType)
             {
-                case (int)SqlStoredProcedureType.PTPutMeterialHeader_Insert:
+                case (int)SPType.PTPutMeterialHeader_Insert:
                     return "Insert";
-                case (int)SqlStoredProcedureType.PTPutMeterialHeader_Update:
+                case (int)SPType.PTPutMeterialHeader_Update:
                     return "Update";
-                case (int)SqlStoredProcedureType.PTPutMeterialHeader_Delete:
+                case (int)SPType.PTPutMeterialHeader_Delete:
                     return "Delete";
                 default:
                     return "";

@@ -29,7 +29,7 @@ namespace ZENROVIO.BLLPT
         {
             switch (iSPType)
             {
-                case (int)SqlStoredProcedureType.PTPutMeterialOtherCost_Save:
+                case (int)SPType.PTPutMeterialOtherCost_Save:
                     // Unlike the other classes, the name returned here is the full procedure name,
                     // not a short verb.
                     return "PTPutMeterialOtherCost_Save";

@@ -32,13 +32,13 @@ namespace ZENROVIO.BLLRP
 
             switch (iSPType)
             {
-                case (int)enumSPType.SPTYPE_INSERT:
+                case (int)SPType.SPTYPE_INSERT:
                     sSPTypeMethod = "Insert";
                     break;
-                case (int)enumSPType.SPTYPE_UPDATE:
+                case (int)SPType.SPTYPE_UPDATE:
                     sSPTypeMethod = "Update";
                     break;
-                case (int)enumSPType.SPTYPE_DELETE:
+                case (int)SPType.SPTYPE_DELETE:
                     sSPTypeMethod = "Delete";
                     break;
                 default:

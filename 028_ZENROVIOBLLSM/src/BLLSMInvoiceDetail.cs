@@ -79,10 +79,10 @@ namespace ZENROVIO.BLLSM
                 case (int)SPType.SPType_Insert:
                     usp = "Insert";
                     break;
-                case (int)SPType.SPType_Update:
+                case (int)SPType.SMInvoiceDetail_SPType_Update:
                     usp = "Update";
                     break;
-                case (int)SPType.SPType_Delete:
+                case (int)SPType.SMInvoiceDetail_SPType_Delete:
                     usp = "Delete";
                     break;
                 case (int)SPType.SPType_Save:

@@ -37,16 +37,16 @@ namespace ZENROVIO.BLLWP
             switch (iSPType)
             {
                 #region
-                case WPSPType.WPFactorySeriesBindDetail_Edit://(1233001)
+                case SPType.WPFactorySeriesBindDetail_Edit://(1233001)
                     MethodStr = "WPFactorySeriesBindDetail_Update";
                     break;
-                case WPSPType.WPFactorySeriesBindDetail_New://(1233000)
+                case SPType.WPFactorySeriesBindDetail_New://(1233000)
                     MethodStr = "WPFactorySeriesBindDetail_Insert";
                     break;
-                case WPSPType.WPFactorySeriesBindDetail_Del://(1233002)
+                case SPType.WPFactorySeriesBindDetail_Del://(1233002)
                     MethodStr = "WPFactorySeriesBindDetail_Delete";
                     break;
-                case WPSPType.WPFactorySeriesBindDetail_CopyOrInstead://(1233003)
+                case SPType.WPFactorySeriesBindDetail_CopyOrInstead://(1233003)
                     MethodStr = "WPFactorySeriesBindDetail_CopyOrInstead";
                     break;
                 #endregion

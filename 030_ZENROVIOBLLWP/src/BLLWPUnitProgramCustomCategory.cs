@@ -51,7 +51,7 @@ namespace ZENROVIO.BLLWP
 			{
 				string strRes;
 				SPType enumSPType = (SPType)iSPType;
-				switch (enumSPType)
+				switch (SPType)
 				{
 					case SPType.WPUnitProgramCustomCategory_Insert:
 						strRes = "WPUnitProgramCustomCategory_Insert";

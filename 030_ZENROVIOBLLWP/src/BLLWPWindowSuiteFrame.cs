@@ -52,7 +52,7 @@ namespace ZENROVIO.BLLWP
 	        {
 	            string strRes;
 	            SPType enumSPType = (SPType)iSPType;
-	            switch (enumSPType)
+	            switch (SPType)
 	            {
 	                case SPType.WPWindowSuiteFrame_Insert:
 	                    strRes = "WPWindowSuiteFrame_Insert";

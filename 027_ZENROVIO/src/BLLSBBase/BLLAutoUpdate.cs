@@ -38,25 +38,25 @@ namespace ZENROVIO.BLLSBBase
             string strReturn = "";
             switch (iSPType)
             {
-                case (int)TSXTSPType.VerifyVersion:
+                case (int)SPType.VerifyVersion:
                     strReturn = "VerifyVersion";
                     break;
-                case (int)TSXTSPType.BeginUpdate:
+                case (int)SPType.BeginUpdate:
                     strReturn = "BeginUpdate";
                     break;
-                case (int)TSXTSPType.TestConnectServer:
+                case (int)SPType.TestConnectServer:
                     strReturn = "TestConnectServer";
                     break;
-                case (int)TSXTSPType.TestConnectSQL:
+                case (int)SPType.TestConnectSQL:
                     strReturn = "TestConnectSQL";
                     break;
-                case (int)TSXTSPType.GetAdvert:
+                case (int)SPType.GetAdvert:
                     strReturn = "GetAdvert";
                     break;
-                case (int)TSXTSPType.CustomAdvertKnow:
+                case (int)SPType.CustomAdvertKnow:
                     strReturn = "CustomAdvertKnow";
                     break;
-                case (int)TSXTSPType.BLLAutoUpdate_GetSerial:
+                case (int)SPType.BLLAutoUpdate_GetSerial:
                     strReturn = "BLLAutoUpdate_GetSerial";
                     break;
                 default:

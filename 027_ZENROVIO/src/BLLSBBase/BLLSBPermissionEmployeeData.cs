@@ -37,19 +37,19 @@ namespace ZENROVIO.BLLSBBase
             string strSPType;
             switch (iSPType)
             {
-                case (int)SBSPType.UpdatePermissionEmployee:
+                case (int)SPType.UpdatePermissionEmployee:
                     strSPType = "InsertEmployeeRight";
                     break;
-                case (int)SBSPType.DeletePermissionEmployee:
+                case (int)SPType.DeletePermissionEmployee:
                     strSPType = "DeleteEmployeeRight";
                     break;
-                case (int)SBSPType.GetSBPermissionEmployeeData:
+                case (int)SPType.GetSBPermissionEmployeeData:
                     strSPType = "GetPermissionEmployeeData";
                     break;
-                case (int)SBSPType.InsertAutoAddEmployeeRight:
+                case (int)SPType.InsertAutoAddEmployeeRight:
                     strSPType = "InsertAutoAddEmployeeRight";
                     break;
-                case (int)SBSPType.VerifyPermissionEmployee:
+                case (int)SPType.VerifyPermissionEmployee:
                     strSPType = "VerifyEmployeePermission";
                     break;
                 default:

@@ -32,16 +32,16 @@ namespace ZENROVIO.BLLSBBase
             string _st;
             switch(iSPType)
             {
-            case (int)SBPermissionSPType.spVerify:
+            case (int)SPType.spVerify:
                 _st = "PermissionVerify";
                 break;
-            case (int)SBPermissionSPType.spMainMenuVerify:
+            case (int)SPType.spMainMenuVerify:
               	_st = "PermissionMainMenuVerify";
                 break;
-            case (int)SBPermissionSPType.spGetPermission:
+            case (int)SPType.spGetPermission:
               	_st = "GetPermission";
                 break;
-            case (int)SBPermissionSPType.spSetPermission:
+            case (int)SPType.spSetPermission:
               	_st = "SetPermission";
                 break;
             default:

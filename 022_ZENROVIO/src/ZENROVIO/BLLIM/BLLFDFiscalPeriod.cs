@@ -31,24 +31,24 @@ namespace ZENROVIO.BLLIM
 			string strMethodName = "";
 			switch (iSPType)
 			{
-				case (int)BLLSPType.FDFiscalPeriod_GetCurrent:
+				case (int)SPType.FDFiscalPeriod_GetCurrent:
 					strMethodName = "GetCurrent";
 					break;
-				case (int)BLLSPType.FDFiscalPeriod_GetByDate:
+				case (int)SPType.FDFiscalPeriod_GetByDate:
 					strMethodName = "GetByDate";
 					break;
-				case (int)BLLSPType.FDFiscalPeriod_Close:
+				case (int)SPType.FDFiscalPeriod_Close:
 					// The returned names must match the public method names exactly, so a renamed
 					// method needs its string renamed here too.
 					strMethodName = "PeriodClose";
 					break;
-				case (int)BLLSPType.FDFiscalPeriod_UnClose:
+				case (int)SPType.FDFiscalPeriod_UnClose:
 					strMethodName = "PeriodUnClose";
 					break;
-				case (int)BLLSPType.FDFiscalPeriod_GetDateRange:
+				case (int)SPType.FDFiscalPeriod_GetDateRange:
 					strMethodName = "GetDateRange";
 					break;
-				case (int)BLLSPType.FDFiscalPeriod_ValidateStatus:
+				case (int)SPType.FDFiscalPeriod_ValidateStatus:
 					strMethodName = "ValidateStatus";
 					break;
 			}

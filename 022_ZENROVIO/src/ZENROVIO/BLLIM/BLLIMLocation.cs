@@ -31,13 +31,13 @@ namespace ZENROVIO.BLLIM
 			strMethodName = "";
 			switch (iSPType)
 			{
-				case (int)BLLSPType.IMLocation_Insert:
+				case (int)SPType.IMLocation_Insert:
 					strMethodName = "BLLIMLocation_Insert";
 					break;
-				case (int)BLLSPType.IMLocation_Delete:
+				case (int)SPType.IMLocation_Delete:
 					strMethodName = "BLLIMLocation_Delete";
 					break;
-				case (int)BLLSPType.IMLocation_Update:
+				case (int)SPType.IMLocation_Update:
 					strMethodName = "BLLIMLocation_Update";
 					break;
 			}
