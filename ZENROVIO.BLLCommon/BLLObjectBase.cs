@@ -181,9 +181,9 @@ namespace ZENROVIO.BLLCommon
                 string name = GetType().Name;
                 if (!ns.StartsWith("ZENROVIO.BLL") || !name.StartsWith("BLL")) return null;
                 string factoryName = "ZENROVIO.DALFactory" + ns.Substring("ZENROVIO.BLL".Length) + ".DataOpeartion";
-                foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (AssemblyName reference in GetType().Assembly.GetReferencedAssemblies())
                 {
-                    Type factory = assembly.GetType(factoryName, false);
+                    Type factory = Assembly.Load(reference).GetType(factoryName, false);
                     if (factory == null) continue;
                     MethodInfo create = factory.GetMethod("Create" + name.Substring(3), BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null);
                     return create == null ? null : create.Invoke(null, null);
