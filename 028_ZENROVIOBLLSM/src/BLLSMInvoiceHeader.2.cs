@@ -19,33 +19,6 @@ namespace ZENROVIO.BLLSM
     public partial class BLLSMInvoiceHeader : BLLObjectBase, IBLLSMInvoiceHeader
     {
 
-        #region 定义本模块引用到的其他模块的对象
-        /// <summary>
-        /// 销售订单DAL对象
-        /// </summary>
-        public ZENROVIO.IDALSM.IDALSMInvoiceHeader mSMInvoiceHeader = null;
-        /// <summary>
-        /// 票据定义BLL对象
-        /// </summary>
-        public IBLLBDBillCoding mBDBillCoding = null;
-        /// <summary>
-        /// 数据权限BLL对象
-        /// </summary>
-        public IBLLSBPermissionCustomerData mSBPermissionCustomerData = null;
-        /// <summary>
-        /// 字段自动填充BLL对象
-        /// </summary>
-        public IBLLAutoFlesh mBLLAutoFlesh = null;
-
-        /// <summary>
-        /// 票据编码规则BLL对象
-        /// </summary>
-        public IBLLBDBillCodingRule mBDBillCodingRule;
-        /// <summary>
-        /// 票据编码规则DAL对象
-        /// </summary>
-        public ZENROVIO.IDALBD.IDALBDBillCodingRule mdalBillCodingRule;
-        #endregion
 
 
         #region IBLLSMInvoiceHeader 成员

@@ -198,23 +198,5 @@ namespace ZENROVIO.BLLWP
                     FormulaOperateType, Width, Height, PositionX, PositionY);
             }
         }
-
-        public void WPFormulaPosition_Delete(DALExecuteArgs args, t_BigID FormulaPositionID)
-        {
-            blx.WPFormulaPosition_Delete(args,FormulaPositionID);
-        }
-
-        public void WPFormulaPosition_Query(DALExecuteArgs args, t_BigID ProgramID)
-        {
-            DataTable s = blx.WPFormulaPosition_Query(args, ProgramID);
-
-            // The result is passed back by adding it to args.Tables, not through a return value.
-            args.Tables.Add(s);
-        }
-
-        public DataTable WPFormula_Get(DALExecuteArgs args,t_BigID FormulaID)
-        {
-            return (DataTable)blx.WPFormula_Get(args,FormulaID);
-        }
     }
 }

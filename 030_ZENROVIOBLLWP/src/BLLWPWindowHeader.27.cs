@@ -23,10 +23,6 @@ namespace ZENROVIO.BLLWP
         private IDALWPFactorySeries _daoFactorySeries;
         private IDALWPDisconnectItem _daoDisConnectItem;
 
-        public BLLWPWindowHeader()
-        {
-        }
-
         public DataTable GetWPFactorySeriesDetail(DALExecuteArgs args, t_BigID MaterialTypeID, t_BigID FactorySeriesID)
         {
             return this._daoWPWindowHeader.GetWPFactorySeriesDetail(args, MaterialTypeID, FactorySeriesID);
