@@ -150,6 +150,48 @@ namespace ZENROVIO.BLLCommon
             return BLLHelper.RaiseGetBLLObjectEvent(spType);
         }
 
+        /// <summary>The BLL object that serves the code (through the registry), under the names the subclasses call.</summary>
+        protected object GetBLLObject(int spType) { return BLLHelper.RaiseGetBLLObjectEvent(spType); }
+        protected object GetBllObject(int spType) { return BLLHelper.RaiseGetBLLObjectEvent(spType); }
+        protected object RaiseGetBLLObject(int spType) { return BLLHelper.RaiseGetBLLObjectEvent(spType); }
+        protected object RaiseGetBllObject(int spType) { return BLLHelper.RaiseGetBLLObjectEvent(spType); }
+
+        /// <summary>The method's result set, returned to the caller of the request.</summary>
+        protected void SetSelectResult(DALExecuteArgs args, DataTable table)
+        {
+            args.SelectResult = table;
+        }
+
+        /// <summary>Runs the method in one transaction (DBHelper.ExecInTrans).</summary>
+        protected void ExecInTrans(DALExecuteArgs args, DBHelper.ExecInTransDelegate method)
+        {
+            DBHelper.ExecInTrans(args, method);
+        }
+
+        /// <summary>
+        /// The DAL object of this BLL class: what the part's DAL factory (ZENROVIO.DALFactory{part}.DataOpeartion,
+        /// part = the namespace after "ZENROVIO.BLL") creates under the class's name without "BLL"
+        /// (BLLRPCurrent -> DataOpeartion.CreateRPCurrent()); null when the factory has no such method.
+        /// </summary>
+        protected object m_SPData
+        {
+            get
+            {
+                string ns = GetType().Namespace ?? "";
+                string name = GetType().Name;
+                if (!ns.StartsWith("ZENROVIO.BLL") || !name.StartsWith("BLL")) return null;
+                string factoryName = "ZENROVIO.DALFactory" + ns.Substring("ZENROVIO.BLL".Length) + ".DataOpeartion";
+                foreach (AssemblyName reference in GetType().Assembly.GetReferencedAssemblies())
+                {
+                    Type factory = Assembly.Load(reference).GetType(factoryName, false);
+                    if (factory == null) continue;
+                    MethodInfo create = factory.GetMethod("Create" + name.Substring(3), BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null);
+                    return create == null ? null : create.Invoke(null, null);
+                }
+                return null;
+            }
+        }
+
         /// <summary>A construction hook of the instance; nothing in the files shows more.</summary>
         protected void InitializeInstance(object instance) { }
 
