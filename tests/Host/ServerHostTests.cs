@@ -5,6 +5,7 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using CYSAREX.Data.Contants;
@@ -126,23 +127,32 @@ namespace Tests.Host
         }
 
         [Fact]
-        public void ViewQueryReadsTheViewOfItsSelectTypeWithTheClientsFilter()
+        public void ViewQueriesReadTheViewOfTheirSelectType()
         {
             enDataProxyError proxy;
             int db;
             string message;
             long session = Login("D41D8CD98F00B204E9800998ECF8427E", out proxy);
-            Call(session, WS.WS_DirectCall, Pack(new object[] { "SQL", "insert dbo.ERP_SPType ( SPType, SPName ) values ( 1021700, 'SBUser' )" }),
+            Call(session, WS.WS_DirectCall, Pack(new object[] { "SQL", "insert dbo.ERP_SPType ( SPType, SPName ) values ( 1021700, 'SBUser' ) "
+                + "insert dbo.ERP_BizObj ( BizObjID, PKey, QuerySelectType ) values ( 7, 'UserID', 1021700 ) "
+                + "insert dbo.SBUser ( LoginName ) values ( 'bob' ) insert dbo.SBUser ( LoginName ) values ( 'carl' )" }),
                 out proxy, out db, out message);
             Assert.Equal(enDataProxyError.None, proxy);
 
-            DataSet ds = Call(session, WS.WS_GetOnePage, Pack(new object[] { "TryCache", false, "ViewType", 1021700,
+            DataSet one = Call(session, WS.WS_GetOnePage, Pack(new object[] { "TryCache", false, "ViewType", 1021700,
                 "SelectFields", "UserID, LoginName", "Filter", "LoginName = 'admin'" }), out proxy, out db, out message);
-
             Assert.Equal(enDataProxyError.None, proxy);
-            DataTable result = ds.Tables["Result"];
-            Assert.Equal(1, result.Rows.Count);
-            Assert.Equal("admin", result.Rows[0]["LoginName"].ToString().TrimEnd());
+            Assert.Equal(1, one.Tables["Result"].Rows.Count);
+            Assert.Equal("admin", one.Tables["Result"].Rows[0]["LoginName"].ToString().TrimEnd());
+
+            // The object's default select type and key; page 2 of 2 rows a page, in the client's order.
+            DataSet page = Call(session, WS.WS_GetPage, Pack(new object[] { "BizObjID", 7, "SelectType", 0, "SelectFields", "",
+                "FieldsCriteria", "UserID > 0", "TopRowCount", 0, "OrderBy", "LoginName", "RecordCountPerPage", 2, "ToPageIndex", 2,
+                "FromFirstPage", false, "FromLastPage", false }), out proxy, out db, out message);
+            Assert.Equal(enDataProxyError.None, proxy);
+            Assert.Equal("carl", page.Tables["Result"].Rows.Cast<DataRow>().Single()["LoginName"].ToString().TrimEnd());
+            Assert.Equal("UserID", page.Tables["OutParm"].Rows[0]["PKey"]);
+            Assert.Equal(3, Convert.ToInt32(page.Tables["OutParm"].Rows[0]["TotalRecordCount"]));
         }
 
         [Fact]
