@@ -76,6 +76,8 @@ namespace ZENROVIO.Server
                     rows = result.Rows.Count;
                     return Answer(result, null);
                 }
+                case WS.WS_ExecuteSQL:
+                    return ExecuteSQL(out rows);
                 case WS.WS_BizObjConfig:
                     return Answer(Query("select * from dbo." + Checked("ERP" + Str("TableName")) + " where BizObjID = @BizObjID",
                         "BizObjID", Int("BizObjID")), null);
@@ -302,6 +304,26 @@ set	@SessionID = scope_identity()", ps);
             string sql = Select(view, string.Join(", ", columns), Str("Criteria"), groupBy);
             if (groups.Length > 0) sql = sql.Replace(" order by ", " group by " + groupBy + " order by ");
             return Answer(Query(sql), OutParm("OrderBy", string.Join(",", groups)));
+        }
+
+        /// <summary>
+        /// A record's action (Accept, Reject ...): the SQL text the business object keeps under that name
+        /// (ERP_BizObjSQL), run with @PKeyValue and the record's fields as parameters; its rows are the Result.
+        /// </summary>
+        private DataSet ExecuteSQL(out int rows)
+        {
+            string sql = ZENROVIO.DALFactorySBBase.DataOpeartion.CreateERPBizObjSQL().GetBizObjSQL(args, new t_ID(Int("BizObjID")), new t_nDesc(Str("Action")));
+            if (sql == "")
+                throw new RequestRefusedException(enDataProxyError.HandledError, "Business object " + Int("BizObjID") + " has no SQL named " + Str("Action") + " (ERP_BizObjSQL).");
+            List<object> values = new List<object> { "PKeyValue", Str("PKeyValue") };
+            DataTable record = tables.FirstOrDefault();
+            if (record != null && record.Rows.Count > 0)
+                foreach (DataColumn c in record.Columns)
+                    if (c.ColumnName != "PKeyValue") values.AddRange(new[] { c.ColumnName, record.Rows[0][c] });
+            DataTable result = null;
+            DBHelper.ExecInTrans(args, a => result = Query(sql, values.ToArray()));
+            rows = result.Rows.Count;
+            return Answer(result, null);
         }
 
         // ---- helpers

@@ -176,3 +176,11 @@ insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, Changed
 values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'admin', getdate() )
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 go
+
+-- The SQL texts a business object keeps by name (a record's Accept/Reject action).
+create table dbo.ERP_BizObjSQL (
+	BizObjID		t_ID not null,
+	BizObjSQLName		t_nDesc not null,
+	BizObjSQL		t_nText null
+)
+go
