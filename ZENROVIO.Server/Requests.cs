@@ -140,7 +140,21 @@ set	@SessionID = scope_identity()", ps);
             BLLObjectBase bll = BLLHelper.RaiseGetBLLObjectEvent(spType) as BLLObjectBase;
             if (bll == null)
                 throw new RequestRefusedException(enDataProxyError.HandledError, "No business object serves SP code " + spType + ".");
-            if (input == null || input.Rows.Count <= 1)
+            // The session and the record's lock reach the methods' SessionID / LockerID parameters.
+            if (input == null)
+            {
+                input = new DataTable("IN");
+                input.Rows.Add(input.NewRow());
+            }
+            object[] call = { "SessionID", sessionID, "LockerID", Value("LockerID") };
+            for (int i = 0; i < call.Length; i += 2)
+                if (!input.Columns.Contains((string)call[i]) && call[i + 1] != DBNull.Value)
+                    input.Columns.Add((string)call[i], call[i + 1].GetType());
+            foreach (DataRow r in input.Rows)
+                for (int i = 0; i < call.Length; i += 2)
+                    if (r.RowState != DataRowState.Deleted && input.Columns.Contains((string)call[i]) && r[(string)call[i]] == DBNull.Value)
+                        r[(string)call[i]] = call[i + 1];
+            if (input.Rows.Count <= 1)
                 return bll.Execute(spType, args, input);
             DataSet all = null;
             for (int i = 0; i < input.Rows.Count; i++)
