@@ -31,7 +31,7 @@ namespace ZENROVIO.Server
             string objectUri = ConfigurationManager.AppSettings["IIsWebVirtualDir"] ?? "RemotingObject";
 
             foreach (string part in StartParts())
-                Console.WriteLine("BLL part started: " + part);
+                Console.WriteLine("BLL part: " + part);
 
             IDictionary properties = new Hashtable();
             properties["port"] = port;
@@ -47,23 +47,32 @@ namespace ZENROVIO.Server
             return 0;
         }
 
-        /// <summary>Creates the AssemblyStart of each BLL part that is built; returns their names.</summary>
-        private static IEnumerable<string> StartParts()
+        /// <summary>Creates the AssemblyStart of each BLL part that is built; returns what started or failed.</summary>
+        private static List<string> StartParts()
         {
+            List<string> started = new List<string>();
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string file in Directory.GetFiles(dir, "ZENROVIO.BLL*.dll"))
             {
                 if (Path.GetFileName(file) == "ZENROVIO.BLLCommon.dll") continue;
-                Type[] types;
-                try { types = Assembly.LoadFrom(file).GetTypes(); }
-                catch (ReflectionTypeLoadException ex) { types = ex.Types; }
-                foreach (Type t in types)
+                try
                 {
-                    if (t == null || t.Name != "AssemblyStart" || t.GetConstructor(Type.EmptyTypes) == null) continue;
-                    s_Parts.Add(Activator.CreateInstance(t));
-                    yield return t.FullName;
+                    Type[] types;
+                    try { types = Assembly.LoadFrom(file).GetTypes(); }
+                    catch (ReflectionTypeLoadException ex) { types = ex.Types; }
+                    foreach (Type t in types)
+                    {
+                        if (t == null || t.Name != "AssemblyStart" || t.GetConstructor(Type.EmptyTypes) == null) continue;
+                        s_Parts.Add(Activator.CreateInstance(t));
+                        started.Add(t.FullName);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    started.Add(Path.GetFileName(file) + " NOT started: " + ex.Message);
                 }
             }
+            return started;
         }
     }
 }
