@@ -7,6 +7,7 @@ using devDept.Geometry;
 using ZalveZa.DoorDesign;
 using ZalveZa.TD;
 using ZalveZa.TD.DxfCommon;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace DoorCorners
 {

@@ -6,9 +6,9 @@ namespace DoorItemExport
     using devDept.Eyeshot;
     using devDept.Eyeshot.Entities;
     using ZalveZa.DoorDesign;
-    using ZalveZa.DoorDesign.Labels;
     using ZalveZa.TD;
     using ZalveZa.TSEntityBase;
+using ZalveZa.TD.BuildDesigner.Utils;
 
     internal partial class DoorLabelConverter
     {

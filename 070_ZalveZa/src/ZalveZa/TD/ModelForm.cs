@@ -15,6 +15,7 @@ using ZalveZa.DoorDesign;
 using ZalveZa.TD.DxfCommon;
 using ZalveZa.TDRef;
 using Point = System.Drawing.Point;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD
 {

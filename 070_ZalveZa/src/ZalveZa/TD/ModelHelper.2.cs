@@ -8,7 +8,6 @@ using devDept.Eyeshot.Entities;
 using devDept.Geometry;
 using devDept.Graphics;
 using devDept.Eyeshot;
-using devDept.Eyeshot.Control;
 using ZalveZa.DoorDesign;
 using ZalveZa.TSEntityBase;
 

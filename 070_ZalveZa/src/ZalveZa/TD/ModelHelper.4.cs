@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD
 {

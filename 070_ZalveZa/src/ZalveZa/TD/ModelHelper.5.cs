@@ -11,6 +11,7 @@ using devDept.Geometry;
 using ZalveZa.DoorDesign;
 using ZalveZa.TD.DxfCommon;
 using ZalveZa.TSEntityBase;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD
 {

@@ -9,10 +9,7 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Translators;
 using devDept.Graphics;
 using ZalveZa.DoorDesign;
-using ZalveZa.TD.DxfSplitJoint;
 using ZalveZa.TD.DxfCommon;
-using ZalveZa.TD.DxfInnerJoin;
-using ZalveZa.TD.Model;
 
 namespace ZalveZa.TD
 {

@@ -8,6 +8,7 @@ using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
 using ZalveZa.TSEntityBase;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD
 {

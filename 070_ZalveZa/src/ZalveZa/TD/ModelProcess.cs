@@ -4,7 +4,6 @@ using devDept.Graphics;
 using devDept.Geometry;
 using System.Collections.Generic;
 using ZalveZa.DoorDesign;
-using ZalveZa.DoorDesign.Labels;
 using System;
 using System.Drawing;
 using System.IO;
@@ -12,6 +11,7 @@ using ZalveZa.TD.DxfCommon;
 using System.Windows.Forms;
 using ZalveZa.UIControl;
 using ZalveZa.TSEntityBase;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD
 {

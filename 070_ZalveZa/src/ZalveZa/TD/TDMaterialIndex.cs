@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot;
 using devDept.Graphics;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 
 namespace ZalveZa.TD

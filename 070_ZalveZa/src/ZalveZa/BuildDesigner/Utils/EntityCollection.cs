@@ -32,7 +32,7 @@ namespace ZalveZa.BuildDesigner.Utils
             if (this._myItem is TD.BuildDesigner.BuildLine)
             {
 
-                TD.BuildDesigner.enLineMode _myLineMode = ((TD.BuildDesigner.BuildLine)this._myItem).LineMode;
+                TD.BuildDesigner.Utils.enLineMode _myLineMode = ((TD.BuildDesigner.BuildLine)this._myItem).LineMode;
 
             }
 

@@ -11,6 +11,7 @@ using ZalveZa.DoorDesign;
 
 using Point = devDept.Eyeshot.Entities.Point;
 using Region = devDept.Eyeshot.Entities.Region;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 
 namespace ZalveZa.TD.BuildDesigner

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
+using ZalveZa.TD.BuildDesigner.Utils;
 namespace ZalveZa.TD.BuildDesigner
 {
     /// <summary>

@@ -1,35 +1,13 @@
-using DoorDesign.EnumList;
-using ZalveZa.TD.BuildDesigner.BaseData;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Translators;
-using DoorDesign.Utils;
-using DoorDesign.UIControl;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using VCADSystem.Devdept.Eyeshot.Translators;
-using UIControl.Helper;
-using UIControl;
-using UIControl.Utils;
-using ZalveZa.TDAppRef.Comm;
-using ZalveZa.TD.DGMethod.Helper;
-using UIControl.Co.Autocad.net;
-using UIControl.Utlis;
 using ZalveZa.TD.BuildDesigner;
-using DoorDesign.Enum;
 using devDept.Geometry;
 using devDept.Graphics;
-using ZalveZa.Base.MatData.BaseData;
-using DoorDesign;
-using ZalveZa.TD.BuildDesigner.BaseData.FileSave;
-using ZalveZa.TD.BuildDesigner.BaseData.FileSave.Message;
-using ZalveZa.TD.BuildDesigner.BaseData.RenderControl;
-using ZalveZa.TD.BuildDesigner.BaseData.TransitionList;
-using ZalveZa.TD.BuildDesigner.BaseData.TransitionList.Blocks;
-using ZalveZa.Base.ParaSet.BaseData;
-using ZalveZa.Base.ParaPreview;
-using ZalveZa.TD.Core.Utils;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner
 {

@@ -6,6 +6,7 @@ using devDept.Geometry;
 using devDept.Eyeshot.Entities;
 using devDept.Graphics;
 using ZalveZa.TD.BuildDesigner.Hourse;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner
 {

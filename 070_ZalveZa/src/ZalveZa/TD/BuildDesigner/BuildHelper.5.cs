@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalveZa.DoorDesign;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZalveZa.DoorDesign.BuildDesigner;
 using devDept.Eyeshot;
 using devDept.Geometry;
 using Point = devDept.Eyeshot.Entities.Point;
@@ -9,6 +8,7 @@ using Line = devDept.Eyeshot.Entities.Line;
 using Arc = devDept.Eyeshot.Entities.Arc;
 using Surface = devDept.Eyeshot.Entities.Surface;
 using ICurve = devDept.Eyeshot.Entities.ICurve;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner
 {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using ZalveZa.TD;
 using ZalveZa.TDRef;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner
 {

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using ZalveZa.BuildDesigner.Utils;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner
 {

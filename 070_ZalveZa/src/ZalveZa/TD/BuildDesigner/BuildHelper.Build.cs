@@ -6,8 +6,8 @@ using devDept.Eyeshot.Translators;
 using devDept.Geometry;
 using devDept.Graphics;
 using ZalveZa.DoorDesign;
-using ZalveZa.TDRef.Update;
 using ZalveZa.UIControl;
+using ZalveZa.TD.BuildDesigner.Utils;
 namespace ZalveZa.TD.BuildDesigner
 {
 	public partial class BuildHelper

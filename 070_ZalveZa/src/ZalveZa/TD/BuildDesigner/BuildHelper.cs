@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ZalveZa.DoorDesign.Transaction;
 using ZalveZa.DoorDesign;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner
 {

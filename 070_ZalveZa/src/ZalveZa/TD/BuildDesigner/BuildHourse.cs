@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ZalveZa.TD.BuildDesigner.Draw.Element;
 using devDept.Geometry;
 using devDept.Eyeshot.Entities;
 using ZalveZa.TD.BuildDesigner;
 using ZalveZa.DoorDesign;
-using ZalveZa.TD.BuildDesigner.Config;
 
 namespace ZalveZa.TD.BuildDesigner
 {
@@ -14,6 +12,15 @@ namespace ZalveZa.TD.BuildDesigner
     /// </summary>
     public abstract class BuildHourse : BuildItem
     {
+        protected BuildHourse()
+        {
+        }
+
+        protected BuildHourse(BuildPage page)
+        {
+            m_page = page;
+        }
+
         #region Fields
         //所属图纸
         BuildPage m_page;

@@ -8,7 +8,7 @@ using devDept.Graphics;
 using devDept.Eyeshot.Entities;
 using ZalveZa.BuildDesigner.Utils;
 using devDept.Eyeshot.Translators;
-using ZalveZa.TD.BuildDesigner.BDEntity;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner
 {
@@ -17,6 +17,17 @@ namespace ZalveZa.TD.BuildDesigner
     /// </summary>
     public class BuildItem : BuildBase
     {
+        public BuildItem()
+        {
+            childItems = new BuildItemCollection(this);
+            gauge = new BuildGaugeCollection(this);
+        }
+
+        /// <summary>
+        /// 是否允许删除
+        /// </summary>
+        public bool AllowDelete { get; set; } = true;
+
         #region 字段
 
         /// <summary>

@@ -14,6 +14,21 @@ namespace ZalveZa.TD.BuildDesigner
     /// </summary>
     public class BuildLine : BuildItem
     {
+        public BuildLine()
+        {
+        }
+
+        /// <summary>
+        /// The end points are the BuildPoints that the two point entities carry in EntityData.
+        /// </summary>
+        public BuildLine(Point pStart, Point pEnd, Line baseLine)
+        {
+            this.startBasePoint = pStart.EntityData as BuildPoint;
+            this.endBasePoint = pEnd.EntityData as BuildPoint;
+            this.BaseEntity = baseLine;
+        }
+
+
         private double actuallyOutWidth;
         private double actuallyInWidth;
         private double actuallyTopHeight;

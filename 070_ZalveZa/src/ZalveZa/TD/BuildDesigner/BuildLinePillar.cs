@@ -11,6 +11,16 @@ namespace ZalveZa.TD.BuildDesigner
     /// </summary>
     public class BuildLinePillar : BuildLine
     {
+        public BuildLinePillar()
+        {
+        }
+
+        public BuildLinePillar(devDept.Eyeshot.Entities.Point pStart, devDept.Eyeshot.Entities.Point pEnd, devDept.Eyeshot.Entities.Line baseLine)
+            : base(pStart, pEnd, baseLine)
+        {
+        }
+
+
         /// <summary>
         /// 立柱为矩形。左面宽
         /// </summary>

@@ -11,7 +11,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
-using ZalveZa.DoorDesign.Json;
 using ZalveZa.TD.BuildDesigner.Serialize;
 using ZalveZa.TD.BuildDesigner.Utils;
 using ZalveZa.UIControl;
@@ -21,6 +20,16 @@ namespace ZalveZa.TD.BuildDesigner
     #region BuildPage
     public partial class BuildPage : BuildItem
     {
+        public BuildPage()
+        {
+        }
+
+        public BuildPage(ViewportLayout viewLayout)
+        {
+            _ViewLayout = viewLayout;
+        }
+
+
         private bool _IsLoading = false;
 
         private ViewportLayout _ViewLayout;
@@ -627,7 +636,7 @@ namespace ZalveZa.TD.BuildDesigner
             if (dt.Rows.Count > 0)
             {
                 // The fan script is written only when at least one fan entity was found.
-                File.WriteAllText(strJs, "var fanData = " + NewtonsoftJson.ConvertDataTableToJson(dt));
+                File.WriteAllText(strJs, "var fanData = " + ZalveZa.DoorDesign.DoorHelper.DataTableToJson(dt));
             }
         }
         #endregion

@@ -22,6 +22,21 @@ namespace ZalveZa.TD.BuildDesigner
     /// </summary>
     public class BuildSurface : BuildItem
     {
+        public BuildSurface()
+        {
+            this.buildLines = new List<BuildLine>();
+        }
+
+        /// <summary>
+        /// A face bounded by the given lines; its solid is built at once.
+        /// </summary>
+        public BuildSurface(BuildLine[] lines)
+        {
+            this.buildLines = new List<BuildLine>(lines);
+            this.BuildSurfaceSolid();
+        }
+
+
         #region 字段
 
             /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ZalveZa.TD.BuildDesigner.Utils;
+using ZalveZa.DoorDesign;
 
 namespace ZalveZa.TD.BuildDesigner
 {

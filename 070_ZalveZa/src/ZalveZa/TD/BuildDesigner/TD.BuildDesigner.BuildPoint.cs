@@ -6,18 +6,28 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Labels;
 using devDept.Eyeshot.Translators;
-using devDept.Eyeshot.Toolbox;
 using devDept.Geometry;
 using devDept.Graphics;
 
 
 using Microsoft.Win32;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 
 namespace ZalveZa.TD.BuildDesigner
 {
     public partial class BuildPoint : BuildItem
     {
+        public BuildPoint()
+        {
+        }
+
+        public BuildPoint(devDept.Eyeshot.Entities.Point basePoint)
+        {
+            this.BaseEntity = basePoint;
+        }
+
+
         private enPointMode _PointMode = enPointMode.MOD_POINT_DIRECT;
         public enPointMode PointMode
         {

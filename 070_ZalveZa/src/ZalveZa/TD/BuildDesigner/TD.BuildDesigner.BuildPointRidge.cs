@@ -4,7 +4,6 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Labels;
 using devDept.Eyeshot.Translators;
-using devDept.Eyeshot.Toolbox;
 using devDept.Geometry;
 using devDept.Graphics;
 

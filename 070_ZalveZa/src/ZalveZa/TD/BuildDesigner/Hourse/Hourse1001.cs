@@ -16,6 +16,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1001 : BuildHourse
     {
+        public Hourse1001()
+        {
+        }
+
+        public Hourse1001(BuildPage page)
+            : base(page)
+        {
+        }
+
         private float l;
         private float w;
         private float h;

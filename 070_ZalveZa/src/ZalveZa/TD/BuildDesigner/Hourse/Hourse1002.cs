@@ -12,6 +12,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1002 : BuildHourse
     {
+        public Hourse1002()
+        {
+        }
+
+        public Hourse1002(BuildPage page)
+            : base(page)
+        {
+        }
+
         /// <summary>
         /// The five parameters start at 0 until they are set through the properties or read back in
         /// Deserialize.

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ZalveZa.UIControl.TypedLists;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Geometry;
@@ -21,6 +20,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse100201 : BuildHourse
     {
+        public Hourse100201()
+        {
+        }
+
+        public Hourse100201(BuildPage page)
+            : base(page)
+        {
+        }
+
         /// <summary>
         /// Backing fields for the five size properties. Each is read and written under the same
         /// letter key by ReadBuildHouseParmValue, Serialize and Deserialize.

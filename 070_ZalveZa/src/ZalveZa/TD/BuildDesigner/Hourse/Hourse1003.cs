@@ -17,6 +17,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1003 : BuildHourse
     {
+        public Hourse1003()
+        {
+        }
+
+        public Hourse1003(BuildPage page)
+            : base(page)
+        {
+        }
+
         private BuildLine line_L;
         private BuildLine line_W;
         private BuildLine line_W1;

@@ -17,6 +17,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse100301 : BuildHourse
     {
+        public Hourse100301()
+        {
+        }
+
+        public Hourse100301(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 公开参数
         /// <summary>
         /// Backing fields for the parameters shown in the property grid. Serialize, Deserialize and

@@ -1,5 +1,4 @@
 using devDept.Eyeshot;
-using devDept.Eyeshot.Control;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Geometry;
@@ -15,6 +14,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1004 : BuildHourse
     {
+        public Hourse1004()
+        {
+        }
+
+        public Hourse1004(BuildPage page)
+            : base(page)
+        {
+        }
+
         private BuildLine lineL;
         private BuildLine lineW1;
         private BuildLine lineW2;

@@ -14,6 +14,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1006 : BuildHourse
     {
+        public Hourse1006()
+        {
+        }
+
+        public Hourse1006(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region --  1. Development Editor   --
 
         #region --  1.Hourse Parameters   --

@@ -18,6 +18,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1007 : BuildHourse
     {
+        public Hourse1007()
+        {
+        }
+
+        public Hourse1007(BuildPage page)
+            : base(page)
+        {
+        }
+
         /// <summary>
         /// View types stored with each gauge by CreateGauge. H and the six extension gauges share
         /// the default value with L.

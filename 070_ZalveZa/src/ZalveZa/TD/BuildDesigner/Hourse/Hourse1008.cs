@@ -7,9 +7,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using ZalveZa.TD.BuildDesigner;
-using ZalveZa.TD.BuildDesigner.TD;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ZalveZa.TD.UIControl;
 using ZalveZa.TDRef;
 using Line = devDept.Eyeshot.Entities.Line;
 using Point = devDept.Eyeshot.Entities.Point;
@@ -21,6 +19,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1008 : BuildHourse
     {
+        public Hourse1008()
+        {
+        }
+
+        public Hourse1008(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region  定义参数属性
 
         /// <summary>

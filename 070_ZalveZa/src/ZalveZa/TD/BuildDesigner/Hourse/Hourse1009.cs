@@ -9,6 +9,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1009 : BuildHourse
     {
+        public Hourse1009()
+        {
+        }
+
+        public Hourse1009(BuildPage page)
+            : base(page)
+        {
+        }
+
         private const devDept.Eyeshot.viewType GaugeViewType = (devDept.Eyeshot.viewType)11;
         private const devDept.Eyeshot.viewType DepthGaugeViewType = (devDept.Eyeshot.viewType)23;
         private const devDept.Eyeshot.viewType RightWidthGaugeViewType = (devDept.Eyeshot.viewType)15;

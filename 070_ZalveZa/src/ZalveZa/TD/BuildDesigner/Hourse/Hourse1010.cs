@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using devDept.Geometry;
 using devDept.Eyeshot;
-using ZalveZa.TD.BuildDesigner.Base;
 using devDept.Eyeshot.Entities;
 using ZalveZa.TD.BuildDesigner;
 using ZalveZa.TD.BuildDesigner.Utils;
@@ -20,6 +19,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1010 : BuildHourse
     {
+        public Hourse1010()
+        {
+        }
+
+        public Hourse1010(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 属性
         /// <summary>
         /// The defaults hold the size relations: L1 + L2 = 640 ≤ L = 1220, and W1 = W2 = 225 ≤ W =

@@ -5,7 +5,6 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Graphics;
 using devDept.Geometry;
-using EyeshotDesign;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalveZa.TD.BuildDesigner;
@@ -21,6 +20,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse120101 : BuildHourse
     {
+        public Hourse120101()
+        {
+        }
+
+        public Hourse120101(BuildPage page)
+            : base(page)
+        {
+        }
+
         private float m_L;
         private float m_W;
         private float m_H;

@@ -9,7 +9,6 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Geometry;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ZalveZa.TD.BuildDesigner.BuildGaugeManaged;
 using ZalveZa.TDRef;
 using EyeEntities = devDept.Eyeshot.Entities;
 
@@ -21,6 +20,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
    /// </summary>
    public class Hourse120102 :BuildHourse
     {
+        public Hourse120102()
+        {
+        }
+
+        public Hourse120102(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 构件属性
 
         /// <summary>

@@ -17,6 +17,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse120103 : BuildHourse
     {
+        public Hourse120103()
+        {
+        }
+
+        public Hourse120103(BuildPage page)
+            : base(page)
+        {
+        }
+
         private float m_L;
         private float m_W;
         private float m_H;

@@ -14,6 +14,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse120104 : BuildHourse
     {
+        public Hourse120104()
+        {
+        }
+
+        public Hourse120104(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region attribute
         //总宽度
         private float LValue = 0f;

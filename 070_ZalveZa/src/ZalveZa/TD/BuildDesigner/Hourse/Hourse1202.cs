@@ -20,6 +20,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
      */
     public class Hourse1202 : BuildHourse
     {
+        public Hourse1202()
+        {
+        }
+
+        public Hourse1202(BuildPage page)
+            : base(page)
+        {
+        }
+
 
     #region 变量
 

@@ -17,6 +17,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1203 : BuildHourse
     {
+        public Hourse1203()
+        {
+        }
+
+        public Hourse1203(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 基本属性
         private float totalWidth;
 

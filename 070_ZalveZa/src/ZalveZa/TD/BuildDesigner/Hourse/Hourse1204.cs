@@ -8,11 +8,8 @@ using ZalveZa.TD.BuildDesigner.Utils;
 using devDept.Eyeshot.Labels;
 using devDept.Eyeshot;
 using devDept.Graphics;
-using devDept.Eyeshot.Nodes;
 using System.Linq;
-using ZalveZa.DoorDesign.FlatBuider.U9;
 using ZalveZa.TDRef;
-using ZalveZa.TDRef.DataAccess;
 using EntityPoint = devDept.Eyeshot.Entities.Point;
 
 namespace ZalveZa.TD.BuildDesigner.Hourse
@@ -22,6 +19,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1204 : BuildHourse
     {
+        public Hourse1204()
+        {
+        }
+
+        public Hourse1204(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 私有对象
         /// <summary>
         /// These fixed view types are assigned to gauges in CreateGauge. Changing one affects every

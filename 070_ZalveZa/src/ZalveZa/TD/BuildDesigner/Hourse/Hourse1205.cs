@@ -18,6 +18,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1205 : BuildHourse
     {
+        public Hourse1205()
+        {
+        }
+
+        public Hourse1205(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 私有属性.
         private float length;  //房间总宽度
         private float width;  //房间深度

@@ -17,6 +17,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1206 : BuildHourse
     {
+        public Hourse1206()
+        {
+        }
+
+        public Hourse1206(BuildPage page)
+            : base(page)
+        {
+        }
+
         private const viewType DefaultGaugeView = (viewType)11;
         private const viewType WidthGaugeView = (viewType)15;
         private const viewType HeightGaugeView = (viewType)19;

@@ -13,6 +13,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1207 : BuildHourse
     {
+        public Hourse1207()
+        {
+        }
+
+        public Hourse1207(BuildPage page)
+            : base(page)
+        {
+        }
+
         private BuildLine totalWidthLine;
         private BuildLine totalDepthLine;
         private BuildLine totalHeightLine;

@@ -18,6 +18,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1208 : BuildHourse
     {
+        public Hourse1208()
+        {
+        }
+
+        public Hourse1208(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 参数属性定义
 
         private float m_L;

@@ -8,17 +8,22 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Eyeshot.Translators;
 using devDept.Geometry;
-using ts.Base;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ts.Unit;
-using ts.Add;
 using System.Windows.Forms;
-using TC.Utility;
 namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     // 1209 外侧上扇开口
     public class Hourse1209 : BuildHourse
     {
+        public Hourse1209()
+        {
+        }
+
+        public Hourse1209(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 尺寸属性
         private float _L = 0f;
         /// <summary>

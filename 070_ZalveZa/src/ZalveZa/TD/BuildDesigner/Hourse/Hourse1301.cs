@@ -13,6 +13,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1301 : BuildHourse
     {
+        public Hourse1301()
+        {
+        }
+
+        public Hourse1301(BuildPage page)
+            : base(page)
+        {
+        }
+
         private const viewType GaugeViewType = (viewType)11;
         private const viewType LengthGaugeViewType = (viewType)15;
 

@@ -18,6 +18,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1302 : BuildHourse
     {
+        public Hourse1302()
+        {
+        }
+
+        public Hourse1302(BuildPage page)
+            : base(page)
+        {
+        }
+
         /// <summary>
         /// The dimension properties are plain storage with no range checks. Zero or negative values
         /// are accepted, and the formulas will simply use them.

@@ -8,8 +8,6 @@ using devDept.Eyeshot.Labels;
 using System.Drawing;
 using devDept.Graphics;
 using System.ComponentModel;
-using ZalveZa.TD.BuildDesigner.Helpers;
-using ZalveZa.TD.BuildDesigner.Gauges;
 using System.Windows.Forms;
 using ZalveZa.TD.BuildDesigner.Utils;
 
@@ -17,6 +15,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1303 : BuildHourse
     {
+        public Hourse1303()
+        {
+        }
+
+        public Hourse1303(BuildPage page)
+            : base(page)
+        {
+        }
+
         private const viewType GaugeViewFront = (viewType)11;
         private const viewType GaugeViewRight = (viewType)15;
         private const viewType GaugeViewRear = (viewType)19;

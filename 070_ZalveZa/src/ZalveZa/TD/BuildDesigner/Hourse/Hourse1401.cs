@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using ZalveZa.TD.BuildDesigner.Gauge;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
 using devDept.Eyeshot.Labels;
@@ -19,6 +18,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1401 : BuildHourse
     {
+        public Hourse1401()
+        {
+        }
+
+        public Hourse1401(BuildPage page)
+            : base(page)
+        {
+        }
+
         private const viewType DefaultGaugeViewType = (viewType)11;
 
         private const viewType WidthGaugeViewType = (viewType)15;

@@ -16,6 +16,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1402 : BuildHourse
     {
+        public Hourse1402()
+        {
+        }
+
+        public Hourse1402(BuildPage page)
+            : base(page)
+        {
+        }
+
         float m_L;
         float m_W;
         float m_H;

@@ -23,6 +23,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1403 : BuildHourse
     {
+        public Hourse1403()
+        {
+        }
+
+        public Hourse1403(BuildPage page)
+            : base(page)
+        {
+        }
+
         /// <summary>
         /// The fields below keep the entities that gauges, arc fitting and default frames are built
         /// from. They are persisted by reference in Serialize and restored in DeserializeReference.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using devDept.Eyeshot;
 using devDept.Geometry;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ZalveZa.TD.BuildDesigner.SectionUI;
 using devDept.Eyeshot.Entities;
 using System.ComponentModel;
 
@@ -16,6 +15,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1501 : BuildHourse
     {
+        public Hourse1501()
+        {
+        }
+
+        public Hourse1501(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 格式定义
         float fL;
         /// <summary>

@@ -14,6 +14,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1502 : BuildHourse
     {
+        public Hourse1502()
+        {
+        }
+
+        public Hourse1502(BuildPage page)
+            : base(page)
+        {
+        }
+
         private const viewType GaugeViewType = (viewType)11;
 
         private float fL;

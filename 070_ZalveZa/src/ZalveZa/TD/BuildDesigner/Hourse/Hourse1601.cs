@@ -15,6 +15,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 
     public class Hourse1601 : BuildHourse
     {
+        public Hourse1601()
+        {
+        }
+
+        public Hourse1601(BuildPage page)
+            : base(page)
+        {
+        }
+
 
         #region 楼盖属性
         private float _l;

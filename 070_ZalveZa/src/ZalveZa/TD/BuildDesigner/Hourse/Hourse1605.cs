@@ -2,16 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ZalveZa.DoorDesign.BuildDesigner.Utils;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Geometry;
-using ZalveZa.TD.BuildDesigner.Extend;
-using ZalveZa.TD.BuildDesigner.BuildGaugeExtend;
 namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1605 : BuildHourse
     {
+        public Hourse1605()
+        {
+        }
+
+        public Hourse1605(BuildPage page)
+            : base(page)
+        {
+        }
+
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.DisplayName("1:总宽度L")]
 

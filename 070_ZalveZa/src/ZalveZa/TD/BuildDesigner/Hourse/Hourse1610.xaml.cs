@@ -19,6 +19,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1610 : BuildHourse
     {
+        public Hourse1610()
+        {
+        }
+
+        public Hourse1610(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region Private Fields
         private float totalWidth;
         private float totalDepth;

@@ -14,6 +14,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1611 : BuildHourse
     {
+        public Hourse1611()
+        {
+        }
+
+        public Hourse1611(BuildPage page)
+            : base(page)
+        {
+        }
+
         private const viewType GaugeViewType = (viewType)11;
         private const viewType DepthGaugeViewType = (viewType)15;
         private const viewType ArcGaugeViewType = (viewType)23;

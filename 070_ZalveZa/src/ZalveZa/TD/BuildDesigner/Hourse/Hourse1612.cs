@@ -16,6 +16,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1612 : BuildHourse
     {
+        public Hourse1612()
+        {
+        }
+
+        public Hourse1612(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 参数
 
         private float l;

@@ -18,6 +18,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1615 : BuildHourse
     {
+        public Hourse1615()
+        {
+        }
+
+        public Hourse1615(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region Variables
         /// <summary>
         /// View types for the gauges are given as raw casts; the gauges below pick one of these

@@ -21,6 +21,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1621 : BuildHourse
     {
+        public Hourse1621()
+        {
+        }
+
+        public Hourse1621(BuildPage page)
+            : base(page)
+        {
+        }
+
         [DisplayName("1:总宽度L"), Browsable(true)]
         public float TotalWidth { get; set; }
 

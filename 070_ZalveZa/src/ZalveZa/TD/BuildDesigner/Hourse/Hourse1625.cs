@@ -14,6 +14,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1625 : BuildHourse
     {
+        public Hourse1625()
+        {
+        }
+
+        public Hourse1625(BuildPage page)
+            : base(page)
+        {
+        }
+
         #region 基础参数
 
         private float l;

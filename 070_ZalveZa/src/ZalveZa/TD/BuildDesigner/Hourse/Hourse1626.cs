@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using ZalveZa.DoorDesign;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner.Hourse
 {
@@ -13,6 +14,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     //有拱门
     public class Hourse1626 : BuildHourse
     {
+        public Hourse1626()
+        {
+        }
+
+        public Hourse1626(BuildPage page)
+            : base(page)
+        {
+        }
+
         private BuildLine _floorBaseLineL;
         private BuildLine _floorBaseLineW;
         private BuildLine _floorBaseLineW1;

@@ -6,6 +6,7 @@ using devDept.Graphics;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 
 
@@ -17,6 +18,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1630 : BuildHourse
     {
+        public Hourse1630()
+        {
+        }
+
+        public Hourse1630(BuildPage page)
+            : base(page)
+        {
+        }
+
                
         #region 宽度系数，高度系数
 

@@ -1,5 +1,4 @@
 using System;
-using TDCommon;
 using System.Drawing;
 using System.ComponentModel;
 using System.Collections.Generic;
@@ -16,6 +15,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse2101 : BuildHourse
     {
+        public Hourse2101()
+        {
+        }
+
+        public Hourse2101(BuildPage page)
+            : base(page)
+        {
+        }
+
         private const viewType FrontGaugeViewType = (viewType)11;
 
         private const viewType SideGaugeViewType = (viewType)15;

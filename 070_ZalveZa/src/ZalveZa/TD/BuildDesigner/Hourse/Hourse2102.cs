@@ -6,6 +6,7 @@ using devDept.Graphics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner.Hourse
 {
@@ -14,6 +15,10 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse2102 : BuildHourse
     {
+        public Hourse2102()
+        {
+        }
+
         private List<Point3D> lstFloorInput;
         private List<Point3D> lstTopInput;
         private List<float> lstLinesLen;

@@ -16,6 +16,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 
     public class Hourse1201 : BuildHourse
     {
+        public Hourse1201()
+        {
+        }
+
+        public Hourse1201(BuildPage page)
+            : base(page)
+        {
+        }
+
         private float length;
 
         private float depth;

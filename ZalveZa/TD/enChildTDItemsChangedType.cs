@@ -1,0 +1,6 @@
+// How a TD door item collection changed (ZalveZa.TD), written from part 070's callers (TDDoorItemCollection
+// raises ChildTDItemsChangedEventArgs with it).
+namespace ZalveZa.TD
+{
+    public enum enChildTDItemsChangedType { Added, Removed }
+}

@@ -1,0 +1,48 @@
+// A stand-in for devDept.Eyeshot.Translators (part of the Eyeshot CAD library): the OBJ reader and writer parts
+// 070 and 074 call. The mesh exchange of a CAD system is not rebuilt: the reader reads no entities and the
+// writer writes the layout's meshes (triangles) and solids (face polygons) as plain OBJ.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using devDept.Eyeshot.Entities;
+
+namespace devDept.Eyeshot.Translators
+{
+    public class ReadOBJ
+    {
+        public ReadOBJ(string fileName, Mesh.edgeStyleType edgeStyle) { FileName = fileName; }
+        public ReadOBJ(string fileName, string mtlFile, Mesh.edgeStyleType edgeStyle) { FileName = fileName; }
+        public string FileName { get; }
+        public Entity[] Entities { get; private set; } = new Entity[0];
+        public void DoWork() { }
+        public void AddToScene(ViewportLayout v) => v.Entities.AddRange(Entities);
+    }
+
+    public class WriteOBJ
+    {
+        private readonly ViewportLayout layout; private readonly string fileName;
+        public WriteOBJ(ViewportLayout viewport, string fileName, bool ignored) { layout = viewport; this.fileName = fileName; }
+        public void DoWork()
+        {
+            var lines = new List<string>(); int offset = 1;
+            foreach (var e in layout.Entities)
+            {
+                if (e is Mesh m)
+                {
+                    lines.AddRange(m.Vertices.Select(p => FormattableString.Invariant($"v {p.X} {p.Y} {p.Z}")));
+                    lines.AddRange(m.Triangles.Select(t => $"f {t.V1 + offset} {t.V2 + offset} {t.V3 + offset}"));
+                    offset += m.Vertices.Length;
+                }
+                else if (e is Solid s)
+                    foreach (var loop in s.Portions.SelectMany(p => p.FaceLoops()))
+                    {
+                        lines.AddRange(loop.Select(p => FormattableString.Invariant($"v {p.X} {p.Y} {p.Z}")));
+                        lines.Add("f " + string.Join(" ", Enumerable.Range(offset, loop.Count)));
+                        offset += loop.Count;
+                    }
+            }
+            File.WriteAllLines(fileName, lines);
+        }
+    }
+}

@@ -1,0 +1,193 @@
+// A stand-in for the devDept.Eyeshot viewport control and its settings (part of the Eyeshot CAD library): a plain
+// WinForms control that holds its entities, layers, materials and labels and draws nothing.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using devDept.Eyeshot.Entities;
+using devDept.Geometry;
+using devDept.Graphics;
+
+namespace devDept.Eyeshot
+{
+    public enum viewType { Top, Bottom, Front, Rear, Left, Right, Isometric, Dimetric, Trimetric, Other }
+    public enum displayType { Wireframe, Shaded, Rendered, Flat, HiddenLines }
+    public enum textureMappingType { Plate, Cylindrical, Spherical, Cubic, Box }
+    public enum mouseButtonsZPR { None, Left, Middle, Right }
+    public enum modifierKeys { None, Shift, Ctrl, Alt }
+    public enum toolBarButtonStyleType { PushButton, ToggleButton }
+    public enum toolBarPositionType { HorizontalTopCenter, HorizontalTopLeft, HorizontalTopRight, VerticalTopRight }
+    public enum rotationType { Trackball, Turntable }
+    public enum rotationCenterType { ViewportCenter, CursorLocation, Point }
+    public enum zoomStyleType { AtCursorLocation, ViewportCenter }
+    public enum originSymbolStyleType { Ball, CoordinateSystem }
+    public enum coordinateSystemPositionType { TopRight, TopLeft, BottomLeft, BottomRight }
+    public enum actionType { None, SelectByPick, SelectByBox, SelectVisibleByPick, Zoom, Pan, Rotate }
+    public enum MouseButton { Left, Middle, Right }
+
+    public class Layer
+    {
+        public string Name { get; set; }
+        public Color Color { get; set; } = Color.Black;
+        public bool Visible { get; set; } = true;
+        public float LineWeight { get; set; } = 1;
+        public Layer(string name) { Name = name; }
+        public Layer(string name, Color color) { Name = name; Color = color; }
+        public override bool Equals(object obj) => obj is Layer l && string.Equals(l.Name, Name, StringComparison.OrdinalIgnoreCase);
+        public override int GetHashCode() => (Name ?? "").ToUpperInvariant().GetHashCode();
+    }
+
+    public class LayerList : List<Layer>
+    {
+        public int Add(string name) { Add(new Layer(name)); return Count - 1; }
+        public int Add(string name, Color color) { Add(new Layer(name, color)); return Count - 1; }
+        public Layer this[string name] => this.FirstOrDefault(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase));
+        public int IndexOf(string name) => FindIndex(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase));
+    }
+
+    public class EntityList : List<Entity>
+    {
+        public Point3D BoxMin
+        {
+            get { var m = this.Select(e => e.BoxMin).Where(p => p != null).ToList(); return m.Count == 0 ? null : new Point3D(m.Min(p => p.X), m.Min(p => p.Y), m.Min(p => p.Z)); }
+        }
+        public Point3D BoxMax
+        {
+            get { var m = this.Select(e => e.BoxMax).Where(p => p != null).ToList(); return m.Count == 0 ? null : new Point3D(m.Max(p => p.X), m.Max(p => p.Y), m.Max(p => p.Z)); }
+        }
+        public void Regen() { }
+        public void ClearSelection() { foreach (var e in this) e.Selected = false; }
+        public void Translate(double dx, double dy, double dz) { foreach (var e in this) e.Translate(dx, dy, dz); }
+        public void DeleteSelected() => RemoveAll(e => e.Selected);
+        public void SetCurrent(BlockReference br) { }
+        public void AddRange(IEnumerable<Entity> items, int layerIndex) { foreach (var e in items) { e.LayerIndex = layerIndex; Add(e); } }
+        public void Add(Entity e, int layerIndex) { e.LayerIndex = layerIndex; Add(e); }
+        public void Add(Entity e, int layerIndex, Color color) { e.LayerIndex = layerIndex; e.Color = color; e.ColorMethod = colorMethodType.byEntity; Add(e); }
+        public IEnumerable<Entity> Selected => this.Where(e => e.Selected);
+    }
+
+    public class Block
+    {
+        public string Name { get; set; }
+        public EntityList Entities { get; } = new EntityList();
+        public Block(string name) { Name = name; }
+    }
+
+    public class BlockDictionary : Dictionary<string, Block>
+    {
+        public void Add(Block b) => this[b.Name] = b;
+    }
+
+    public class MaterialDictionary : Dictionary<string, Material>
+    {
+        public void Add(Material m) => this[m.Name] = m;
+    }
+
+    public class Camera
+    {
+        public enum navigationType { Examine, Walk, Fly }
+        public enum perspectiveFitType { Quick, Accurate }
+        public Point3D Target { get; set; } = new Point3D();
+        public Point3D Location { get; set; } = new Point3D();
+        public double Distance { get; set; }
+        public Quaternion Rotation { get; set; }
+        public projectionType ProjectionMode { get; set; }
+        public double FocalLength { get; set; }
+        public double ZoomFactor { get; set; } = 1;
+        public Camera() { }
+        public Camera(Point3D target, double distance, Quaternion rotation, projectionType projection, double fieldOfView, double zoomFactor, bool zoomToFit)
+        { Target = target; Distance = distance; Rotation = rotation; ProjectionMode = projection; FocalLength = fieldOfView; ZoomFactor = zoomFactor; }
+    }
+
+    public class Grid { public bool Visible { get; set; } public Point3D Min { get; set; } public Point3D Max { get; set; } public double Step { get; set; } }
+    public class Legend { public bool Visible { get; set; } }
+    public class OriginSymbol { public bool Visible { get; set; } public originSymbolStyleType StyleMode { get; set; } }
+    public class CoordinateSystemIcon { public bool Visible { get; set; } public coordinateSystemPositionType Position { get; set; } }
+    public class ViewCubeIcon { public bool Visible { get; set; } public coordinateSystemPositionType Position { get; set; } }
+    public class ToolBarButton
+    {
+        public ToolBarButton() { }
+        public ToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) { Image = image; Name = name; ToolTipText = toolTip; Style = style; Visible = visible; }
+        public Image Image { get; set; } public string Name { get; set; } public string ToolTipText { get; set; } public toolBarButtonStyleType Style { get; set; } public bool Visible { get; set; } = true; public bool Pushed { get; set; }
+    }
+    public class ZoomWindowToolBarButton : ToolBarButton { public ZoomWindowToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } }
+    public class ZoomToolBarButton : ToolBarButton { public ZoomToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } }
+    public class PanToolBarButton : ToolBarButton { public PanToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } }
+    public class RotateToolBarButton : ToolBarButton { public RotateToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } }
+    public class ZoomFitToolBarButton : ToolBarButton { public ZoomFitToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } }
+    public class ToolBar
+    {
+        public ToolBar() { }
+        public ToolBar(toolBarPositionType position, bool visible, ToolBarButton[] buttons) { Position = position; Visible = visible; Buttons = buttons; }
+        public toolBarPositionType Position { get; set; } public bool Visible { get; set; } public ToolBarButton[] Buttons { get; set; } = new ToolBarButton[0];
+    }
+    public class MouseSettings { public mouseButtonsZPR MouseButton { get; set; } public modifierKeys ModifierKey { get; set; } public bool Enabled { get; set; } = true; public int StepFactor { get; set; } }
+    public class ZoomSettings : MouseSettings { public ZoomSettings() { } public ZoomSettings(modifierKeys k, mouseButtonsZPR b, int step, zoomStyleType style, bool reverse) { ModifierKey = k; MouseButton = b; StepFactor = step; Style = style; } public zoomStyleType Style { get; set; } }
+    public class PanSettings : MouseSettings { public PanSettings() { } public PanSettings(modifierKeys k, mouseButtonsZPR b, int step, bool enabled) { ModifierKey = k; MouseButton = b; StepFactor = step; Enabled = enabled; } }
+    public class RotateSettings : MouseSettings { public RotateSettings() { } public RotateSettings(modifierKeys k, mouseButtonsZPR b, double step, bool enabled, rotationType type, rotationCenterType center) { ModifierKey = k; MouseButton = b; Enabled = enabled; RotationMode = type; RotationCenter = center; } public rotationType RotationMode { get; set; } public rotationCenterType RotationCenter { get; set; } }
+    public class NavigationSettings { public Camera.navigationType Mode { get; set; } }
+
+    /// <summary>One view of the model: its camera and the screen furniture; holds settings only.</summary>
+    public class Viewport
+    {
+        public class SavedViewsManager { public SavedViewsManager() { } public SavedViewsManager(int max) { } }
+        public Camera Camera { get; set; } = new Camera();
+        public Grid Grid { get; set; } = new Grid();
+        public Legend[] Legends { get; set; } = new Legend[0];
+        public OriginSymbol OriginSymbol { get; set; } = new OriginSymbol();
+        public CoordinateSystemIcon CoordinateSystemIcon { get; set; } = new CoordinateSystemIcon();
+        public ViewCubeIcon ViewCubeIcon { get; set; } = new ViewCubeIcon();
+        public ToolBar ToolBar { get; set; } = new ToolBar();
+        public ZoomSettings Zoom { get; set; } = new ZoomSettings();
+        public PanSettings Pan { get; set; } = new PanSettings();
+        public RotateSettings Rotate { get; set; } = new RotateSettings();
+        public BackgroundSettings Background { get; set; } = new BackgroundSettings();
+        public SavedViewsManager SavedViews { get; set; } = new SavedViewsManager();
+        public displayType DisplayMode { get; set; }
+        public viewType ViewType { get; set; }
+        public void SetView(viewType v) => ViewType = v;
+        public void ZoomFit() { }
+    }
+
+    /// <summary>The model control: holds entities, layers, materials, blocks and labels; draws nothing.</summary>
+    public class ViewportLayout : Control
+    {
+        public EntityList Entities { get; } = new EntityList();
+        public LayerList Layers { get; set; } = new LayerList { new Layer("0") };
+        public MaterialDictionary Materials { get; set; } = new MaterialDictionary();
+        public BlockDictionary Blocks { get; } = new BlockDictionary();
+        public List<devDept.Eyeshot.Labels.Label> Labels { get; } = new List<devDept.Eyeshot.Labels.Label>();
+        public List<Viewport> Viewports { get; } = new List<Viewport> { new Viewport() };
+        public Viewport ActiveViewport => Viewports[0];
+        public Camera Camera => ActiveViewport.Camera;
+        public actionType ActionMode { get; set; }
+        public displayType DisplayMode { get; set; }
+        public int ActiveLayerIndex { get; set; }
+        public bool AntiAliasing { get; set; }
+        public int AntiAliasingSamples { get; set; }
+        public bool AskForAntiAliasing { get; set; }
+        public bool AskForFsaa { get; set; }
+        public Point3D[] BoundingBox => new[] { Entities.BoxMin, Entities.BoxMax };
+        public void Invalidate2() { }
+        public void ZoomFit() { }
+        public void ZoomFit(int margin) { }
+        public void SetView(viewType v) => ActiveViewport.SetView(v);
+        public void SetView(viewType v, bool zoomFit, bool animate) => ActiveViewport.SetView(v);
+        public void Refresh2() { }
+        public void Clear() { Entities.Clear(); Labels.Clear(); Blocks.Clear(); }
+        public void Compile() { }
+        public void UpdateBoundingBox() { }
+        public void SaveView(out Camera camera) => camera = ActiveViewport.Camera;
+        public void RestoreView(Camera camera) => ActiveViewport.Camera = camera;
+        /// <summary>Nothing is drawn here, so there is no picture: a blank bitmap of the control's size.</summary>
+        public Bitmap RenderToBitmap(int scale) => new Bitmap(Math.Max(1, Width * scale), Math.Max(1, Height * scale));
+        public Bitmap RenderToBitmap(Size size) => new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
+        public void CopyToClipboardRaster() { }
+        public int GetEntityUnderMouseCursor(System.Drawing.Point p) => -1;
+        public event EventHandler SelectionChanged;
+        public event EventHandler WorkCompleted;
+        protected void OnSelectionChanged() => SelectionChanged?.Invoke(this, EventArgs.Empty);
+    }
+}
