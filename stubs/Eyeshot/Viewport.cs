@@ -155,7 +155,7 @@ namespace devDept.Eyeshot
     public class ViewportLayout : Control
     {
         public EntityList Entities { get; } = new EntityList();
-        public LayerList Layers { get; set; } = new LayerList { new Layer("0") };
+        public LayerList Layers { get; set; } = new LayerList();
         public MaterialDictionary Materials { get; set; } = new MaterialDictionary();
         public BlockDictionary Blocks { get; } = new BlockDictionary();
         public List<devDept.Eyeshot.Labels.Label> Labels { get; } = new List<devDept.Eyeshot.Labels.Label>();
