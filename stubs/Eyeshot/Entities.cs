@@ -66,7 +66,7 @@ namespace devDept.Eyeshot.Entities
     }
 
     /// <summary>Points along a curve: straight segments between vertices.</summary>
-    public abstract class CurveBase : Entity, ICurve
+    public abstract class Curve : Entity, ICurve
     {
         public abstract Point3D StartPoint { get; set; }
         public abstract Point3D EndPoint { get; set; }
@@ -102,20 +102,22 @@ namespace devDept.Eyeshot.Entities
         }
         public bool IsClosed => Point3D.Distance(StartPoint, EndPoint) < 1e-9;
         /// <summary>Points where the two curves cross (segment by segment, in 3-D within a tolerance).</summary>
-        public Point3D[] IntersectWith(ICurve other)
+        public Point3D[] IntersectWith(ICurve other, double tolerance = 1e-6)
         {
-            var a = Polyline(); var b = other is CurveBase cb ? cb.Polyline() : new[] { other.StartPoint, other.EndPoint };
+            var a = Polyline(); var b = other is Curve cb ? cb.Polyline() : new[] { other.StartPoint, other.EndPoint };
             var res = new List<Point3D>();
             for (int i = 1; i < a.Length; i++)
                 for (int j = 1; j < b.Length; j++)
                 {
-                    var p = SegmentIntersection(a[i - 1], a[i], b[j - 1], b[j]);
+                    var p = SegmentIntersection(a[i - 1], a[i], b[j - 1], b[j], tolerance);
                     if (p != null && !res.Any(q => Point3D.Distance(q, p) < 1e-6)) res.Add(p);
                 }
             return res.ToArray();
         }
-        public static Point3D[] Intersection(ICurve a, ICurve b) => ((CurveBase)a).IntersectWith(b);
-        internal static Point3D SegmentIntersection(Point3D p1, Point3D p2, Point3D p3, Point3D p4)
+        /// <summary>Points where two curves cross, within the tolerance.</summary>
+        public static Point3D[] Intersection(ICurve a, ICurve b, double tolerance = 1e-6) => ((Curve)a).IntersectWith(b, tolerance);
+        public Point3D[] IntersectionWith(ICurve other, double tolerance) => IntersectWith(other, tolerance);
+        internal static Point3D SegmentIntersection(Point3D p1, Point3D p2, Point3D p3, Point3D p4, double tolerance)
         {
             var d1 = p2 - p1; var d2 = p4 - p3; var r = p1 - p3;
             double a = Vector3D.Dot(d1, d1), e = Vector3D.Dot(d2, d2), f = Vector3D.Dot(d2, r), c = Vector3D.Dot(d1, r), b = Vector3D.Dot(d1, d2);
@@ -125,13 +127,13 @@ namespace devDept.Eyeshot.Entities
             const double eps = 1e-9;
             if (s < -eps || s > 1 + eps || t < -eps || t > 1 + eps) return null;
             var q1 = p1 + d1 * s; var q2 = p3 + d2 * t;
-            return Point3D.Distance(q1, q2) < 1e-6 ? q1 : null;
+            return Point3D.Distance(q1, q2) <= Math.Max(tolerance, 1e-6) ? q1 : null;
         }
         /// <summary>Extends nothing: the stand-in keeps curves as they are.</summary>
         public Region ToRegion() => new Region(this);
     }
 
-    public class Line : CurveBase
+    public class Line : Curve
     {
         public override Point3D StartPoint { get; set; }
         public override Point3D EndPoint { get; set; }
@@ -152,7 +154,7 @@ namespace devDept.Eyeshot.Entities
         public void Reverse() { var s = StartPoint; StartPoint = EndPoint; EndPoint = s; }
     }
 
-    public class LinearPath : CurveBase
+    public class LinearPath : Curve
     {
         private Point3D[] vertices;
         public Point3D[] Vertices { get => vertices; set => vertices = value; }
@@ -168,7 +170,7 @@ namespace devDept.Eyeshot.Entities
     }
 
     /// <summary>An arc in a plane, counter-clockwise around the plane's normal from its start angle to its end angle.</summary>
-    public class Arc : CurveBase
+    public class Arc : Curve
     {
         public Plane Plane { get; set; }
         public Point3D Center { get; set; }
@@ -245,7 +247,7 @@ namespace devDept.Eyeshot.Entities
         public override object Clone() { var c = new Circle(Plane, P(Center), Radius); CopyTo(c); return c; }
     }
 
-    public class EllipticalArc : CurveBase
+    public class EllipticalArc : Curve
     {
         public Plane Plane { get; set; }
         public Point3D Center { get; set; }
@@ -266,7 +268,7 @@ namespace devDept.Eyeshot.Entities
     }
 
     /// <summary>Curves joined end to end.</summary>
-    public class CompositeCurve : CurveBase
+    public class CompositeCurve : Curve
     {
         public List<ICurve> CurveList { get; set; }
         public CompositeCurve(IEnumerable<ICurve> curves) { CurveList = curves.ToList(); }
@@ -277,7 +279,7 @@ namespace devDept.Eyeshot.Entities
         public override Point3D[] Polyline()
         {
             var res = new List<Point3D>();
-            foreach (CurveBase c in CurveList)
+            foreach (Curve c in CurveList)
             {
                 var p = c.Polyline();
                 res.AddRange(res.Count > 0 && Point3D.Distance(res[res.Count - 1], p[0]) < 1e-9 ? p.Skip(1) : p);
@@ -287,6 +289,8 @@ namespace devDept.Eyeshot.Entities
         public override void TransformBy(Transformation t) { foreach (Entity c in CurveList) c.TransformBy(t); }
         public override object Clone() { var c = new CompositeCurve(CurveList.Select(x => (ICurve)((Entity)x).Clone())); CopyTo(c); return c; }
         public Entity[] Explode() => CurveList.Cast<Entity>().ToArray();
+        /// <summary>The solid swept by this closed profile along a vector (no draft).</summary>
+        public Solid Extrude(Vector3D vector, double tolerance, double draftAngle, bool cap) => Solid.Extrude(Polyline(), vector);
     }
 
     public class Point : Entity

@@ -230,11 +230,11 @@ namespace devDept.Eyeshot.Entities
             for (int i = 0; i < n; i++) faces.Add(new[] { i, (i + 1) % n, n + (i + 1) % n, n + i });
             return FromPolygons(v, faces);
         }
-        public static Solid Extrude(ICurve outline, Vector3D vector) => Extrude(((CurveBase)outline).Polyline(), vector);
+        public static Solid Extrude(ICurve outline, Vector3D vector) => Extrude(((Curve)outline).Polyline(), vector);
         public static Solid CreateBox(double width, double depth, double height)
             => Extrude(new[] { new Point3D(0, 0), new Point3D(width, 0), new Point3D(width, depth), new Point3D(0, depth) }, new Vector3D(0, 0, height));
         /// <summary>A flat face bounded by the given closed outline.</summary>
-        public static Solid CreatePlanar(ICurve outline, double chordalErr = 0) => CreatePlanar(((CurveBase)outline).Polyline());
+        public static Solid CreatePlanar(ICurve outline, double chordalErr = 0) => CreatePlanar(((Curve)outline).Polyline());
         public static Solid CreatePlanar(IList<Point3D> outline)
         {
             var pts = Ring(outline);
@@ -252,7 +252,7 @@ namespace devDept.Eyeshot.Entities
     {
         public class Edge { public ICurve Curve; public int StartPointIndex, EndPointIndex; public Edge(ICurve curve, int start, int end) { Curve = curve; StartPointIndex = start; EndPointIndex = end; } }
         public class OrientedEdge { public int CurveIndex; public bool Sense; public OrientedEdge(int curveIndex, bool sense) { CurveIndex = curveIndex; Sense = sense; } }
-        public class Loop { public OrientedEdge[] Edges; public bool Sense; public Loop(OrientedEdge[] edges, bool sense) { Edges = edges; Sense = sense; } }
+        public class Loop { public OrientedEdge[] Segments; public bool Sense; public Loop(OrientedEdge[] segments, bool sense) { Segments = segments; Sense = sense; } }
         public class Face { public AnalyticSurf Surface; public Loop[] Loops; public bool Sense; public Face(AnalyticSurf surface, Loop[] loops, bool sense) { Surface = surface; Loops = loops; Sense = sense; } }
         public Point3D[] Vertices { get; set; }
         public Edge[] Edges { get; set; }
@@ -287,7 +287,7 @@ namespace devDept.Eyeshot.Entities
     {
         public List<ICurve> ContourList { get; set; }
         public Region(params ICurve[] contours) { ContourList = contours.ToList(); }
-        protected internal override IEnumerable<Point3D> Corners() => ContourList.Cast<CurveBase>().SelectMany(c => c.Polyline());
+        protected internal override IEnumerable<Point3D> Corners() => ContourList.Cast<Curve>().SelectMany(c => c.Polyline());
         public override void TransformBy(Transformation t) { foreach (Entity c in ContourList) c.TransformBy(t); }
         public override object Clone() { var r = new Region(ContourList.Select(c => (ICurve)((Entity)c).Clone()).ToArray()); CopyTo(r); return r; }
         /// <summary>Area of the outer contour less the inner ones (shoelace formula in the contour's own plane).</summary>
@@ -296,7 +296,7 @@ namespace devDept.Eyeshot.Entities
             get
             {
                 double a = 0; bool first = true;
-                foreach (CurveBase c in ContourList)
+                foreach (Curve c in ContourList)
                 {
                     var p = c.Polyline(); if (p.Length < 3) continue;
                     var pl = new Plane(p[0], p[1], p[p.Length / 2]);

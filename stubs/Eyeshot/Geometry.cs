@@ -21,6 +21,13 @@ namespace devDept.Geometry
             set { if (i == 0) X = value; else if (i == 1) Y = value; else Z = value; }
         }
         public double DistanceTo(Point3D p) => Distance(this, p);
+        /// <summary>Distance to the nearest point of the segment.</summary>
+        public double DistanceTo(Segment3D s)
+        {
+            var d = s.P1 - s.P0; double l2 = Vector3D.Dot(d, d);
+            double t = l2 == 0 ? 0 : Math.Max(0, Math.Min(1, Vector3D.Dot(this - s.P0, d) / l2));
+            return Distance(this, s.P0 + d * t);
+        }
         public static double Distance(Point3D a, Point3D b)
         {
             double dx = a.X - b.X, dy = a.Y - b.Y, dz = a.Z - b.Z;
@@ -52,6 +59,11 @@ namespace devDept.Geometry
         public Vector3D(double x, double y) { X = x; Y = y; }
         public Vector3D(double x, double y, double z) { X = x; Y = y; Z = z; }
         public Vector3D(Point3D from, Point3D to) : this(to.X - from.X, to.Y - from.Y, to.Z - from.Z) { }
+        /// <summary>The unit normal of the plane through three points (right-hand order).</summary>
+        public Vector3D(Point3D p1, Point3D p2, Point3D p3)
+        {
+            var n = Cross(p2 - p1, p3 - p1); n.Normalize(); X = n.X; Y = n.Y; Z = n.Z;
+        }
         public static Vector3D AxisX => new Vector3D(1, 0, 0);
         public static Vector3D AxisY => new Vector3D(0, 1, 0);
         public static Vector3D AxisZ => new Vector3D(0, 0, 1);
@@ -81,13 +93,10 @@ namespace devDept.Geometry
             double c = Dot(a, b) / l;
             return Math.Acos(Math.Max(-1, Math.Min(1, c)));
         }
-        /// <summary>Angles between a and b about the X, Y and Z axes (in the YZ, ZX and XY planes).</summary>
-        public static double[] AnglesBetween(Vector3D a, Vector3D b) => new[]
-        {
-            Math.Atan2(b.Z, b.Y) - Math.Atan2(a.Z, a.Y),
-            Math.Atan2(b.X, b.Z) - Math.Atan2(a.X, a.Z),
-            Math.Atan2(b.Y, b.X) - Math.Atan2(a.Y, a.X)
-        };
+        /// <summary>Angle turning from a to b about the normal, in [0, 2 pi).</summary>
+        public static double AnglesBetween(Vector3D a, Vector3D b, Vector3D normal) => Utility.VectorsAngle(a, b, normal);
+        /// <summary>Angle of the vector's projection on the XY plane, from the X axis.</summary>
+        public double AngleFromXY => Math.Atan2(Y, X);
         public static bool AreParallel(Vector3D a, Vector3D b) => Cross(a, b).Length <= 1e-9 * Math.Max(1, a.Length * b.Length);
         public static bool ArePerpendicular(Vector3D a, Vector3D b) => Math.Abs(Dot(a, b)) <= 1e-9 * Math.Max(1, a.Length * b.Length);
         public static Vector3D operator +(Vector3D a, Vector3D b) => new Vector3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
@@ -139,6 +148,7 @@ namespace devDept.Geometry
         public Segment3D(Point3D p0, Point3D p1) { P0 = p0; P1 = p1; }
         public double Length => Point3D.Distance(P0, P1);
         public Point3D MidPoint => Point3D.MidPoint(P0, P1);
+        public double DistanceTo(Point3D p) => p.DistanceTo(this);
     }
 
     public class Interval
@@ -164,6 +174,7 @@ namespace devDept.Geometry
         public Vector3D AxisZ { get; set; }
         public Vector3D Normal => AxisZ;
         public Plane() : this(Point3D.Origin, Vector3D.AxisX, Vector3D.AxisY) { }
+        public Plane(Vector3D normal) : this(Point3D.Origin, normal) { }
         public Plane(Point3D origin, Vector3D normal)
         {
             Origin = (Point3D)origin.Clone();
@@ -333,7 +344,7 @@ namespace devDept.Geometry
         public static double VectorsAngle(Vector3D v1, Vector3D v2, Vector3D normal)
         {
             double a = Vector3D.AngleBetween(v1, v2);
-            if (Vector3D.Dot(Vector3D.Cross(v1, v2), normal) < 0) a = 2 * Math.PI - a;
+            if (a > 0 && Vector3D.Dot(Vector3D.Cross(v1, v2), normal) < 0) a = 2 * Math.PI - a;
             return a;
         }
     }

@@ -63,6 +63,7 @@ namespace devDept.Eyeshot
         public void DeleteSelected() => RemoveAll(e => e.Selected);
         public void SetCurrent(BlockReference br) { }
         public void AddRange(IEnumerable<Entity> items, int layerIndex) { foreach (var e in items) { e.LayerIndex = layerIndex; Add(e); } }
+        public void AddRange(IEnumerable<Entity> items, int layerIndex, Color color) { foreach (var e in items) Add(e, layerIndex, color); }
         public void Add(Entity e, int layerIndex) { e.LayerIndex = layerIndex; Add(e); }
         public void Add(Entity e, int layerIndex, Color color) { e.LayerIndex = layerIndex; e.Color = color; e.ColorMethod = colorMethodType.byEntity; Add(e); }
         public IEnumerable<Entity> Selected => this.Where(e => e.Selected);
@@ -175,6 +176,8 @@ namespace devDept.Eyeshot
         public void ZoomFit(int margin) { }
         public void SetView(viewType v) => ActiveViewport.SetView(v);
         public void SetView(viewType v, bool zoomFit, bool animate) => ActiveViewport.SetView(v);
+        /// <summary>Looks along the given direction: the camera is kept, nothing is drawn.</summary>
+        public void SetView(Vector3D direction, bool zoomFit, int margin, bool animate) => ActiveViewport.ViewType = viewType.Other;
         public void Refresh2() { }
         public void Clear() { Entities.Clear(); Labels.Clear(); Blocks.Clear(); }
         public void Compile() { }

@@ -80,10 +80,10 @@ namespace HouseModels
             Point3D p3 = new Point3D(300, 200, 0);
             Point3D p4 = new Point3D(220, 200, 0);
 
-            devDept.Eyeshot.Entities.Point pt1 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p1, enPointMode.FloorPoint);
-            devDept.Eyeshot.Entities.Point pt2 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p2, enPointMode.FloorPoint);
-            devDept.Eyeshot.Entities.Point pt3 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p3, enPointMode.FloorPoint);
-            devDept.Eyeshot.Entities.Point pt4 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p4, enPointMode.FloorPoint);
+            devDept.Eyeshot.Entities.Point pt1 = page.InsertPoint(this, p1, enPointMode.FloorPoint);
+            devDept.Eyeshot.Entities.Point pt2 = page.InsertPoint(this, p2, enPointMode.FloorPoint);
+            devDept.Eyeshot.Entities.Point pt3 = page.InsertPoint(this, p3, enPointMode.FloorPoint);
+            devDept.Eyeshot.Entities.Point pt4 = page.InsertPoint(this, p4, enPointMode.FloorPoint);
             new ZalveZa.TD.BuildDesigner.BuildPoint(pt1);
             new ZalveZa.TD.BuildDesigner.BuildPoint(pt2);
             new ZalveZa.TD.BuildDesigner.BuildPoint(pt3);
@@ -118,10 +118,10 @@ namespace HouseModels
             // pillar formulas (H) and the points below decide the final top outline.
             Point3D p7 = new Point3D(0, 0, 200);
             Point3D p8 = new Point3D(300, 0, 200);
-            devDept.Eyeshot.Entities.Point pt5 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p5, enPointMode.MainSidePoint);
-            devDept.Eyeshot.Entities.Point pt6 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p6, enPointMode.MainSidePoint);
-            devDept.Eyeshot.Entities.Point pt7 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p7, enPointMode.MainSidePoint);
-            devDept.Eyeshot.Entities.Point pt8 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p8, enPointMode.MainSidePoint);
+            devDept.Eyeshot.Entities.Point pt5 = page.InsertPoint(this, p5, enPointMode.MainSidePoint);
+            devDept.Eyeshot.Entities.Point pt6 = page.InsertPoint(this, p6, enPointMode.MainSidePoint);
+            devDept.Eyeshot.Entities.Point pt7 = page.InsertPoint(this, p7, enPointMode.MainSidePoint);
+            devDept.Eyeshot.Entities.Point pt8 = page.InsertPoint(this, p8, enPointMode.MainSidePoint);
 
             ZalveZa.TD.BuildDesigner.BuildLine l5 = page.InsertLine(this, pt1, pt5, enLineMode.PillarLine).EntityData as ZalveZa.TD.BuildDesigner.BuildLine;
             l5.InputLengthFormula = "H";
@@ -152,10 +152,10 @@ namespace HouseModels
             Point3D p10 = new Point3D(300, 0, 200);
             Point3D p11 = new Point3D(300, 200, 200);
             Point3D p12 = new Point3D(220, 200, 200);
-            devDept.Eyeshot.Entities.Point eP = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p9, enPointMode.ExtentPoint);
-            devDept.Eyeshot.Entities.Point eP2 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p10, enPointMode.ExtentPoint);
-            devDept.Eyeshot.Entities.Point eP3 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p11, enPointMode.ExtentPoint);
-            devDept.Eyeshot.Entities.Point eP4 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, p12, enPointMode.ExtentPoint);
+            devDept.Eyeshot.Entities.Point eP = page.InsertPoint(this, p9, enPointMode.ExtentPoint);
+            devDept.Eyeshot.Entities.Point eP2 = page.InsertPoint(this, p10, enPointMode.ExtentPoint);
+            devDept.Eyeshot.Entities.Point eP3 = page.InsertPoint(this, p11, enPointMode.ExtentPoint);
+            devDept.Eyeshot.Entities.Point eP4 = page.InsertPoint(this, p12, enPointMode.ExtentPoint);
 
             (eP.EntityData as ZalveZa.TD.BuildDesigner.BuildPoint).PointXLocationFormula = "-W2/2";
             (eP.EntityData as ZalveZa.TD.BuildDesigner.BuildPoint).PointYLocationFormula = "-L1/2";
@@ -199,14 +199,14 @@ namespace HouseModels
 
             // Midpoints are read from the Eyeshot lines as inserted, so they come from the seed
             // coordinates; the MidPointLine lengths below carry the parametric sizes.
-            devDept.Eyeshot.Entities.Point m1 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, sideLine1.MidPoint, enPointMode.LineMidPoint);
-            devDept.Eyeshot.Entities.Point m2 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, sideLine2.MidPoint, enPointMode.LineMidPoint);
-            devDept.Eyeshot.Entities.Point m3 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, sideLine3.MidPoint, enPointMode.LineMidPoint);
-            devDept.Eyeshot.Entities.Point m4 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, sideLine4.MidPoint, enPointMode.LineMidPoint);
-            devDept.Eyeshot.Entities.Point m5 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, extentLine1.MidPoint, enPointMode.LineMidPoint);
-            devDept.Eyeshot.Entities.Point m6 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, extentLine2.MidPoint, enPointMode.LineMidPoint);
-            devDept.Eyeshot.Entities.Point m7 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, extentLine3.MidPoint, enPointMode.LineMidPoint);
-            devDept.Eyeshot.Entities.Point m8 = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, extentLine4.MidPoint, enPointMode.LineMidPoint);
+            devDept.Eyeshot.Entities.Point m1 = page.InsertPoint(this, sideLine1.MidPoint, enPointMode.LineMidPoint);
+            devDept.Eyeshot.Entities.Point m2 = page.InsertPoint(this, sideLine2.MidPoint, enPointMode.LineMidPoint);
+            devDept.Eyeshot.Entities.Point m3 = page.InsertPoint(this, sideLine3.MidPoint, enPointMode.LineMidPoint);
+            devDept.Eyeshot.Entities.Point m4 = page.InsertPoint(this, sideLine4.MidPoint, enPointMode.LineMidPoint);
+            devDept.Eyeshot.Entities.Point m5 = page.InsertPoint(this, extentLine1.MidPoint, enPointMode.LineMidPoint);
+            devDept.Eyeshot.Entities.Point m6 = page.InsertPoint(this, extentLine2.MidPoint, enPointMode.LineMidPoint);
+            devDept.Eyeshot.Entities.Point m7 = page.InsertPoint(this, extentLine3.MidPoint, enPointMode.LineMidPoint);
+            devDept.Eyeshot.Entities.Point m8 = page.InsertPoint(this, extentLine4.MidPoint, enPointMode.LineMidPoint);
 
             // Each midpoint line joins a top-outline edge to the extension edge on the same side,
             // and its length is the overhang for that side (front L1, right W1, back L2, left W2).

@@ -43,4 +43,8 @@ namespace ZalveZa.TD.BuildDesigner.Utils
 
     /// <summary>Extra material shapes a line can carry besides its main one (BuildItem.SetMoreMaterialDxfInfo).</summary>
     public enum enBuildMaterialType { None, MainSideMaterial, TipSideMaterial, RidgeMaterial, HorSplitMaterial, VerSplitMaterial, WaterChannelMaterial }
+
+    /// <summary>Frame layout of a house face (BuildHelper.GetPlaneFrameMode): a four-sided face with right angles
+    /// takes the first plane frame.</summary>
+    public enum enPlaneFrameMode { None, Plane_Frame001 }
 }

@@ -642,5 +642,90 @@ namespace ZalveZa.TD.BuildDesigner
             return ((devDept.Geometry.Point3D)point).DistanceTo((devDept.Geometry.Segment3D)segment);
         }
 
+    
+        #region wrappers the other BuildHelper parts call (lost pieces, written from their calls)
+        internal static object GetVectorLocation(object point, object vector, double length) => GetTranslatePoint3D((Point3D)point, (Vector3D)vector, (float)length);
+        internal static object ScaleVector(object vector, double factor) => (Vector3D)vector * factor;
+        internal static object AddVectors(object vector1, object vector2) => (Vector3D)vector1 + (Vector3D)vector2;
+        internal static double GetVectorLength(object vector) => ((Vector3D)vector).Length;
+        internal static object TransformPointByVector(object point, object vector, double length) => GetTranslatePoint3D((Point3D)point, (Vector3D)((Vector3D)vector).Clone(), (float)length);
+        internal static double GetPointDistance(object point1, object point2) => ((Point3D)point1).DistanceTo((Point3D)point2);
+        internal static bool PointsNotEqual(object point1, object point2) => !object.Equals(point1, point2);
+        internal static object ReflectPlanePoint(object plane, object point) => new Mirror((Plane)plane) * (Point3D)point;
+        internal static double MinOf(double a, double b) => Math.Min(a, b);
+        internal static double MaxOf(double a, double b) => Math.Max(a, b);
+        internal static float RoundToFloat(double value) => (float)Math.Round(value, 4);
+        internal static object GetCircleCenter(object arc) => ((Arc)arc).Center;
+        internal static object GetArcPointsByLength(object arc, double length) => ((Arc)arc).GetPointsByLength(length);
+        internal static object GetLineMidPoint2(object line) => ((Line)line).MidPoint;
+        internal static object IntersectCurves(object curve1, object curve2, double tolerance) => Curve.Intersection((ICurve)curve1, (ICurve)curve2, tolerance);
+        internal static object GetPointPosition(object point) => ((devDept.Eyeshot.Entities.Point)point).Position;
+        internal static object GetStartPoint(object entity) => ((devDept.Eyeshot.Entities.Point)entity).StartPoint;
+        internal static object CloneEntity(object entity) => ((Entity)entity).Clone();
+        internal static object GetEntityData(object entity) => ((Entity)entity).EntityData;
+        internal static void TransformEntity(object entity, object transformation) => ((Entity)entity).TransformBy((Transformation)transformation);
+        internal static void ReverseLinearPath(object path) => ((LinearPath)path).Reverse();
+        internal static object ExtrudeCompositeCurveByLine(object curve, object line, double tolerance, double draftAngle, bool cap)
+            => ((CompositeCurve)curve).Extrude(new Vector3D(((Line)line).StartPoint, ((Line)line).EndPoint), tolerance, draftAngle, cap);
+        internal static object ExtrudeCompositeCurve(object curve, double dx, double dy, double dz, double tolerance, double draftAngle, bool cap)
+            => ExtrudeCompositeCurve(curve, new Vector3D(dx, dy, dz), tolerance, draftAngle, cap);
+        internal static void TranslateEntity(object entity, double dx, double dy, double dz) => ((Entity)entity).Translate(dx, dy, dz);
+        internal static object ExtrudeRegion(object region, object vector, double tolerance) => ((Region)region).ExtrudeAsSolid((Vector3D)vector, tolerance);
+        internal static object CreateBoxSolid(double width, double depth, double height) => Solid.CreateBox(width, depth, height);
+        internal static void ApplySolidMaterial(object entity, string materialName, textureMappingType mapping, double uScale, double vScale)
+        {
+            if (entity is Solid) ((Solid)entity).ApplyMaterial(materialName, mapping, uScale, vScale);
+            else if (entity is Mesh) ((Mesh)entity).ApplyMaterial(materialName, mapping, uScale, vScale);
+        }
+        internal static System.Drawing.Color GetLightGrayColor() => System.Drawing.Color.LightGray;
+        internal static object GetMaterialFormalEntity(object item) => ((BuildItem)item).MaterialFormalEntity;
+        internal static void AddEntityToCollection(object collection, object entity) => ((ZalveZa.BuildDesigner.Utils.EntityCollection)collection).Add((Entity)entity);
+        internal static void ClearEntities(object collection) => ((ZalveZa.BuildDesigner.Utils.EntityCollection)collection).Clear();
+        internal static int GetEntityCount(object collection) => ((ZalveZa.BuildDesigner.Utils.EntityCollection)collection).Count;
+        internal static object GetMaterialDxfInfo(object item) => ((BuildItem)item).MaterialDxfInfo;
+        internal static void SetMaterialDxfInfo(object item, object dxfInfo) => ((BuildItem)item).MaterialDxfInfo = (DxfInfo)dxfInfo;
+        internal static void SetMoreMaterialDxfInfo2(object item, enBuildMaterialType materialType, object dxfInfo) => ((BuildItem)item).SetMoreMaterialDxfInfo(materialType, (DxfInfo)dxfInfo);
+        internal static object GetPageDxfHelper(object page) => ((BuildPage)page).PageBuildDxfHelper;
+        internal static double GetInWidth(object dxfInfo) => ((DxfInfo)dxfInfo).InWidth;
+        internal static double GetOutWidth(object dxfInfo) => ((DxfInfo)dxfInfo).OutWidth;
+        internal static double GetTopHeight(object dxfInfo) => ((DxfInfo)dxfInfo).TopHeight;
+        internal static double GetBottomHeight(object dxfInfo) => ((DxfInfo)dxfInfo).BottomHeight;
+        internal static double GetBodyWidth(object dxfInfo) => ((DxfInfo)dxfInfo).BodyWidth;
+        internal static double GetBodyHeight(object dxfInfo) => ((DxfInfo)dxfInfo).BodyHeight;
+        internal static double GetDxfWidth(object dxfInfo) => ((DxfInfo)dxfInfo).Width;
+        internal static double GetDxfHeight(object dxfInfo) => ((DxfInfo)dxfInfo).Height;
+        internal static long GetDxfMaterialId(object dxfInfo) => ((DxfInfo)dxfInfo).MaterialID;
+        internal static object GetBasePoint1(object dxfInfo) => ((DxfInfo)dxfInfo).BasePoint1;
+        internal static object GetBasePoint2(object dxfInfo) => ((DxfInfo)dxfInfo).BasePoint2;
+        internal static void SetMaterialId(object line, long materialId) => ((BuildLine)line).MaterialID = materialId;
+        internal static double GetActualLength(object line) => ((BuildLine)line).ActuallyLength;
+        internal static void SetActualLength(object line, double value) => ((BuildLine)line).ActuallyLength = value;
+        internal static bool IsUsingPillarLength(object pillar) => ((BuildLinePillar)pillar).UsePillarLength;
+        internal static double GetPillarLength(object pillar) => ((BuildLinePillar)pillar).PillarLength;
+        internal static bool IsWaterChannel(object line) => ((BuildLine)line).IsWaterChannel;
+        internal static enFaceSide GetRightFaceSide(object line) => ((BuildLine)line).RightFaceSide;
+        internal static object GetStartTopLeft(object line) => ((BuildLine)line).StartTopLeft;
+        internal static object GetStartTopRight(object line) => ((BuildLine)line).StartTopRight;
+        internal static object GetStartLinkLine(object line) => ((BuildLine)line).StartLinkLine;
+        internal static object GetEndLinkLine(object line) => ((BuildLine)line).EndLinkLine;
+        internal static void SetStartLinkLine(object line, object link) => ((BuildLine)line).StartLinkLine = (BuildLine)link;
+        internal static void SetEndLinkLine(object line, object link) => ((BuildLine)line).EndLinkLine = (BuildLine)link;
+        internal static void SetLineArc(object line, bool value) => ((BuildLine)line).IsArc = value;
+        internal static void ApplyLineBaseArc(object line) => ((BuildLine)line).ApplyBaseArc();
+        internal static object ToLineArray(object lines) => ((List<BuildLine>)lines).ToArray();
+        internal static double GetFloorLinesAngle(object line1, object line2) => GetBuildLinesAngle((BuildLine)line1, (BuildLine)line2);
+        internal static bool IsSurfaceArc(object surface) => ((BuildSurface)surface).IsArc;
+        internal static object GetSurfacePlane(object surface) => GetBuildSurfacePlane((BuildSurface)surface);
+        internal static object FindSurface(object page, object line, enSurfaceMode mode) => ((BuildPage)page).FindBuildSurface((BuildLine)line, mode);
+        internal static object GetTipSideLineCutBox2(object page, object line) => GetTipSideLineCutBox((BuildPage)page, (BuildLine)line);
+        internal static void SetPageLineMaterialMore(object page) => SetPageBuiildLineMaterialMore((BuildPage)page);
+        internal static void AddHousePillar(object page, object pillar) => BuildHousePillarSingle((BuildPage)page, (BuildLinePillar)pillar);
+        internal static object InsertPointOnPage(object page, object parent, object point, enPointMode mode) => ((BuildPage)page).InsertPoint((BuildItem)parent, (Point3D)point, mode);
+        internal static object InsertLineOnPage(object page, object parent, object start, object end, enLineMode mode)
+            => ((BuildPage)page).InsertLine((BuildItem)parent, (devDept.Eyeshot.Entities.Point)start, (devDept.Eyeshot.Entities.Point)end, mode);
+        internal static System.Drawing.PointF GetArcPointByX2(float x, System.Drawing.RectangleF rect, bool bottom) => GetArcPointByX(x, rect, bottom);
+        internal static double GetTwoLinesAngleF(System.Drawing.PointF cross, System.Drawing.PointF a, System.Drawing.PointF b) => GetTwoLinesAngle(cross, a, b);
+        internal static System.Drawing.RectangleF CreateRectangleF2(float x, float y, float width, float height) => new System.Drawing.RectangleF(x, y, width, height);
+        #endregion
     }
 }

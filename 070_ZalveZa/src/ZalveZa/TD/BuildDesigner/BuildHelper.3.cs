@@ -543,5 +543,16 @@ namespace ZalveZa.TD.BuildDesigner
         #endregion
         #endregion
         #endregion
+    
+        /// <summary>
+        /// The page and point values each house recalculates its points against (lost piece, written from its use).
+        /// </summary>
+        internal sealed class HouseBuildContext
+        {
+            internal BuildPage Page;
+            internal Dictionary<string, string> PointNames;
+
+            internal void CalcPoint(BuildHourse house) => house.CalPoint(Page, PointNames);
+        }
     }
 }

@@ -395,7 +395,7 @@ namespace ZalveZa.TD.BuildDesigner
 
                 // These two house types build their frame on their own path and never reach the
                 // line choice below.
-                if (buildSurfaceX.MyProperty.Parent is Hourse.Hourse1004 || buildSurfaceX.MyProperty.Parent is Hourse.Hourse1010)
+                if (buildSurfaceX.ParentItem is Hourse.Hourse1004 || buildSurfaceX.ParentItem is Hourse.Hourse1010)
                 {
                     ReBuildTopSurfaceStileType4(page, buildSurfaceX);
                     continue;
@@ -407,12 +407,31 @@ namespace ZalveZa.TD.BuildDesigner
                 BuildLine horBaseLine = buildSurfaceX.BuildLines[0];
                 BuildLine verBaseLine = buildSurfaceX.BuildLines[1];
 
-                (buildSurfaceX.MyProperty.Parent as BuildHourse).ChooseLine(buildSurfaceX, ref horBaseLine, ref verBaseLine);
+                (buildSurfaceX.ParentItem as BuildHourse).ChooseLine(buildSurfaceX, ref horBaseLine, ref verBaseLine);
 
                 ReBuildTopSurfaceStile2(page, horBaseLine, verBaseLine, buildSurfaceX);
             }
             #endregion
 
+        }
+    
+        /// <summary>
+        /// The filters and actions the queries above cache (lost piece, written from its uses).
+        /// </summary>
+        internal sealed class DelegateCache
+        {
+            internal static readonly DelegateCache Instance = new DelegateCache();
+            internal static Func<BuildLine, bool> LineMainSideFilter;
+            internal static Func<BuildLine, bool> LineMidPointFilter;
+            internal static Func<BuildLine, bool> LineExtentFilter;
+            internal static Func<BuildSurface, bool> SurfaceExtentFilter;
+            internal static Action<BuildHourse> ExtendPointAction;
+
+            internal bool IsMainSideLine(BuildLine line) => line.LineMode == enLineMode.MainSideLine;
+            internal bool IsMidPointLine(BuildLine line) => line.LineMode == enLineMode.MidPointLine;
+            internal bool IsExtentLine(BuildLine line) => line.LineMode == enLineMode.ExtentLine;
+            internal bool IsExtentFace(BuildSurface surface) => surface.SurfaceMode == enSurfaceMode.ExtentFace;
+            internal void SetExtendPoint(BuildHourse house) => house.SetExtendPointLocation();
         }
     }
 }

@@ -48,7 +48,7 @@ namespace ZalveZa.TD.BuildDesigner
 
             // Only the first profile returned for this group is used; with none there is nothing
             // to build, so every line keeps its previous water-channel material.
-            disArray = ((BuildDxfHelper)page.DxfHelper).GetDxfInfoList(2, 7);
+            disArray = ((BuildDxfHelper)page.PageBuildDxfHelper).GetDxfInfoList(2, 7);
             if (disArray.Count <= 0)
             {
                 return;
@@ -441,7 +441,7 @@ namespace ZalveZa.TD.BuildDesigner
                 return null;
             }
 
-            baseList = ((BuildDxfHelper)page.DxfHelper).GetDxfInfoList(3, 3);
+            baseList = ((BuildDxfHelper)page.PageBuildDxfHelper).GetDxfInfoList(3, 3);
             if (baseList.Count == 0)
             {
                 return null;

@@ -14,6 +14,32 @@ namespace ZalveZa.TD.BuildDesigner
     /// </summary>
     public class BuildLine : BuildItem
     {
+        /// <summary>
+        /// The face side that lies to the left of the line's direction (the side its face is drawn on).
+        /// </summary>
+        public enFaceSide InSide
+        {
+            get { return this.leftFaceSide; }
+        }
+
+        public enFaceSide FaceDraw
+        {
+            get { return this.leftFaceSide; }
+        }
+
+        public BuildPage GetBuildPage()
+        {
+            return this.FindPage();
+        }
+
+        /// <summary>
+        /// The end point of this line that is not the given one.
+        /// </summary>
+        public BuildPoint OtherPoint(BuildPoint point)
+        {
+            return point == this.startBasePoint ? this.endBasePoint : this.startBasePoint;
+        }
+
         public BuildLine()
         {
         }

@@ -642,7 +642,7 @@ namespace ZalveZa.TD.BuildDesigner
         #endregion
 
         #region 插入
-        public Entity InsertPoint(BuildItem parentItem, Point3D p, enPointMode pointMode)
+        public devDept.Eyeshot.Entities.Point InsertPoint(BuildItem parentItem, Point3D p, enPointMode pointMode)
         {
             int intIndex = 0;
             BuildPoint bPoint = null;
@@ -662,9 +662,9 @@ namespace ZalveZa.TD.BuildDesigner
             bPoint.PointMode = pointMode;
             point.EntityData = bPoint;
             parentItem.ChildItems.Add(bPoint);
-            return point;
+            return (devDept.Eyeshot.Entities.Point)point;
         }
-        public Entity InsertLine(BuildItem parentItem, devDept.Eyeshot.Entities.Point pStart, devDept.Eyeshot.Entities.Point pEnd, enLineMode lineMode)
+        public Line InsertLine(BuildItem parentItem, devDept.Eyeshot.Entities.Point pStart, devDept.Eyeshot.Entities.Point pEnd, enLineMode lineMode)
         {
             // Line modes not handled below fall back to the floor base-line layer.
             enTDLayerIndex eLayerIndex = enTDLayerIndex.HouseFloorBaseLine;
@@ -703,7 +703,7 @@ namespace ZalveZa.TD.BuildDesigner
             parentItem.ChildItems.Add(line);
             line.LineMode = lineMode;
             baseLine.EntityData = line;
-            return baseLine;
+            return (Line)baseLine;
         }
         public Entity InsertSurface(BuildItem parentItem, enSurfaceMode faceMode, params Line[] lines)
         {

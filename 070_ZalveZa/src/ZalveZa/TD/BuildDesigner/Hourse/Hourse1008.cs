@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Linq;
 using ZalveZa.TD.BuildDesigner;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ZalveZa.TDRef;
 using Line = devDept.Eyeshot.Entities.Line;
 using Point = devDept.Eyeshot.Entities.Point;
 namespace ZalveZa.TD.BuildDesigner.Hourse

@@ -9,7 +9,6 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Geometry;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ZalveZa.TDRef;
 using EyeEntities = devDept.Eyeshot.Entities;
 
 namespace ZalveZa.TD.BuildDesigner.Hourse

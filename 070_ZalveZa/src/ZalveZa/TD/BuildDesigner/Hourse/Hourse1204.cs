@@ -9,7 +9,6 @@ using devDept.Eyeshot.Labels;
 using devDept.Eyeshot;
 using devDept.Graphics;
 using System.Linq;
-using ZalveZa.TDRef;
 using EntityPoint = devDept.Eyeshot.Entities.Point;
 
 namespace ZalveZa.TD.BuildDesigner.Hourse

@@ -10,7 +10,6 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using System.ComponentModel;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ZalveZa.TDRef;
 using Point = devDept.Eyeshot.Entities.Point;
 
 namespace ZalveZa.TD.BuildDesigner.Hourse

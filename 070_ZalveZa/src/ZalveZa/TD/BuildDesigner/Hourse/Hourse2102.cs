@@ -155,7 +155,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
                     bouffant.BuildLineType = enBuildLineType.CloseLine;
                 }
             }
-            BuildHelper.SetBuildLineProperty(enFaceSide.InSide, enFaceSide.OutSide, 0, 0f, 0f, 0, buildLines: listBuildOutputLines.ToArray());
+            BuildHelper.SetBuildLineProperty(enFaceSide.InSide, enFaceSide.OutSide, 0, 0f, 0f, 0, lines: listBuildOutputLines.ToArray());
             #endregion
 
             #region 获取顶面的点序列
@@ -202,7 +202,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
                 pillarLines.Add(line);
                 pillarBuildLines.Add(line.EntityData as BuildLine);
             }
-            BuildHelper.SetBuildLineProperty(enFaceSide.OutSide, enFaceSide.InSide, 125, 0f, 0f, 125, buildLines: pillarBuildLines.ToArray());
+            BuildHelper.SetBuildLineProperty(enFaceSide.OutSide, enFaceSide.InSide, 125, 0f, 0f, 125, lines: pillarBuildLines.ToArray());
             #endregion
 
             #region 获取顶面打印线
@@ -221,7 +221,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
                     bouffantBuildLine.BuildLineType = enBuildLineType.CloseLine;
                 }
             }
-            BuildHelper.SetBuildLineProperty(enFaceSide.InSide, enFaceSide.OutSide, 80, 0f, 0f, 80, buildLines: bouffantBuildLines.ToArray());
+            BuildHelper.SetBuildLineProperty(enFaceSide.InSide, enFaceSide.OutSide, 80, 0f, 0f, 80, lines: bouffantBuildLines.ToArray());
             #endregion
 
             #region 遍历由角线组成的线列表，生成面
