@@ -166,6 +166,8 @@ namespace devDept.Eyeshot.Entities
         public override Point3D[] Polyline() => vertices;
         public override void TransformBy(Transformation t) { for (int i = 0; i < vertices.Length; i++) vertices[i] = t * vertices[i]; }
         public void Reverse() => Array.Reverse(vertices);
+        /// <summary>The path's segments as lines.</summary>
+        public ICurve[] Explode() => Enumerable.Range(1, vertices.Length - 1).Select(i => (ICurve)new Line(P(vertices[i - 1]), P(vertices[i]))).ToArray();
         public override object Clone() { var l = new LinearPath(vertices.Select(P).ToArray()); CopyTo(l); return l; }
     }
 
@@ -267,6 +269,12 @@ namespace devDept.Eyeshot.Entities
         public override object Clone() { var e = new EllipticalArc(Plane, P(Center), RadiusX, RadiusY, StartAngle, EndAngle); CopyTo(e); return e; }
     }
 
+    public class Ellipse : EllipticalArc
+    {
+        public Ellipse(Plane plane, Point3D center, double radiusX, double radiusY) : base(plane, center, radiusX, radiusY, 0, 2 * Math.PI) { }
+        public override object Clone() { var e = new Ellipse(Plane, P(Center), RadiusX, RadiusY); CopyTo(e); return e; }
+    }
+
     /// <summary>Curves joined end to end.</summary>
     public class CompositeCurve : Curve
     {
@@ -291,6 +299,9 @@ namespace devDept.Eyeshot.Entities
         public Entity[] Explode() => CurveList.Cast<Entity>().ToArray();
         /// <summary>The solid swept by this closed profile along a vector (no draft).</summary>
         public Solid Extrude(Vector3D vector, double tolerance, double draftAngle, bool cap) => Solid.Extrude(Polyline(), vector);
+        public Solid Extrude(double dx, double dy, double dz, double tolerance, double draftAngle, bool cap) => Solid.Extrude(Polyline(), new Vector3D(dx, dy, dz));
+        /// <summary>The stand-in sweeps no surfaces: none are given.</summary>
+        public Surface[] Sweep(ICurve rail, double tolerance) => new Surface[0];
     }
 
     public class Point : Entity

@@ -9,10 +9,11 @@ using devDept.Geometry;
 
 namespace devDept.Eyeshot.Entities
 {
+    using devDept.Eyeshot;
     public class Dimension : Entity
     {
         public Dimension() { }
-        public enum elementPositionType { Inside, Outside }
+        public enum elementPositionType { Inside, Outside, DimensionLineAboveOnTheLeft, DimensionLineAboveOnTheRight }
         public Plane Plane { get; set; }
         public Point3D InsertionPoint { get; set; }
         public double TextHeight { get; set; }
@@ -20,6 +21,8 @@ namespace devDept.Eyeshot.Entities
         public string TextSuffix { get; set; }
         public string TextOverride { get; set; }
         public elementPositionType ArrowsLocation { get; set; }
+        public elementPositionType TextLocation { get; set; }
+        public double TextGap { get; set; }
         protected internal override IEnumerable<Point3D> Corners() => new[] { InsertionPoint };
         public override void TransformBy(Transformation t) { InsertionPoint = t * InsertionPoint; Plane.TransformBy(t); }
         public override object Clone() { var d = (Dimension)MemberwiseClone(); return d; }
@@ -231,6 +234,7 @@ namespace devDept.Eyeshot.Entities
             return FromPolygons(v, faces);
         }
         public static Solid Extrude(ICurve outline, Vector3D vector) => Extrude(((Curve)outline).Polyline(), vector);
+        public static Solid Extrude(ICurve outline, double tolerance, Vector3D vector, bool cap) => Extrude(outline, vector);
         public static Solid CreateBox(double width, double depth, double height)
             => Extrude(new[] { new Point3D(0, 0), new Point3D(width, 0), new Point3D(width, depth), new Point3D(0, depth) }, new Vector3D(0, 0, height));
         /// <summary>A flat face bounded by the given closed outline.</summary>
@@ -308,10 +312,30 @@ namespace devDept.Eyeshot.Entities
             }
         }
         public Solid ExtrudeAsSolid(Vector3D vector, double chordalErr) => Solid.Extrude(ContourList[0], vector);
+        /// <summary>Whether the point lies inside the outer contour (and outside the inner ones), in the contour's plane.</summary>
+        public bool IsPointInside(Point3D point)
+        {
+            bool inside = false, first = true;
+            foreach (Curve c in ContourList)
+            {
+                var p = c.Polyline(); if (p.Length < 3) continue;
+                var pl = new Plane(p[0], p[1], p[p.Length / 2]); var q = pl.Project(point); bool inThis = false;
+                for (int i = 0, j = p.Length - 1; i < p.Length; j = i++)
+                {
+                    var a = pl.Project(p[i]); var b = pl.Project(p[j]);
+                    if ((a.Y > q.Y) != (b.Y > q.Y) && q.X < (b.X - a.X) * (q.Y - a.Y) / (b.Y - a.Y) + a.X) inThis = !inThis;
+                }
+                if (first) inside = inThis; else if (inThis) inside = false;
+                first = false;
+            }
+            return inside;
+        }
     }
 
     public class Surface : Entity
     {
+        /// <summary>The stand-in keeps no surface geometry: the solid it gives has no faces.</summary>
+        public Solid ConvertToSolid(double tolerance) { var s = new Solid(); CopyTo(s); return s; }
         protected internal override IEnumerable<Point3D> Corners() => new Point3D[0];
         public override void TransformBy(Transformation t) { }
         public override object Clone() => MemberwiseClone();
@@ -326,5 +350,11 @@ namespace devDept.Eyeshot.Entities
         protected internal override IEnumerable<Point3D> Corners() => new Point3D[0];
         public override void TransformBy(Transformation t) => Transformation = t * Transformation;
         public override object Clone() { var b = new BlockReference((Transformation)Transformation.Clone(), BlockName); CopyTo(b); return b; }
+        /// <summary>The block's entities, transformed by this reference.</summary>
+        public Entity[] Explode(BlockDictionary blocks)
+        {
+            if (!blocks.TryGetValue(BlockName, out Block block)) return new Entity[0];
+            return block.Entities.Select(e => { var c = (Entity)e.Clone(); c.TransformBy(Transformation); return c; }).ToArray();
+        }
     }
 }

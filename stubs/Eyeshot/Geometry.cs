@@ -5,15 +5,15 @@ using System.Collections.Generic;
 
 namespace devDept.Geometry
 {
-    public class Point3D : ICloneable
+    public class Point3D : Point2D
     {
-        public double X { get; set; }
-        public double Y { get; set; }
         public double Z { get; set; }
         public Point3D() { }
-        public Point3D(double x, double y) { X = x; Y = y; }
+        public Point3D(double x, double y) : base(x, y) { }
         public Point3D(double x, double y, double z) { X = x; Y = y; Z = z; }
         public static Point3D Origin => new Point3D(0, 0, 0);
+        /// <summary>Whether the point lies in the box from min to max.</summary>
+        public bool IsInside(Point3D min, Point3D max) => X >= min.X && X <= max.X && Y >= min.Y && Y <= max.Y && Z >= min.Z && Z <= max.Z;
         public static Point3D MinValue => new Point3D(double.MinValue, double.MinValue, double.MinValue);
         public double this[int i]
         {
@@ -34,7 +34,7 @@ namespace devDept.Geometry
             return Math.Sqrt(dx * dx + dy * dy + dz * dz);
         }
         public static Point3D MidPoint(Point3D a, Point3D b) => new Point3D((a.X + b.X) / 2, (a.Y + b.Y) / 2, (a.Z + b.Z) / 2);
-        public virtual object Clone() => new Point3D(X, Y, Z);
+        public override object Clone() => new Point3D(X, Y, Z);
         public void TransformBy(Transformation t) { var p = t * this; X = p.X; Y = p.Y; Z = p.Z; }
         public Vector3D AsVector => new Vector3D(X, Y, Z);
         public static Point3D operator +(Point3D a, Point3D b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
@@ -86,6 +86,7 @@ namespace devDept.Geometry
         public static Vector3D Cross(Vector3D a, Vector3D b) =>
             new Vector3D(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
         public static Vector3D Subtract(Vector3D a, Vector3D b) => new Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        public static Vector3D Subtract(Point3D a, Point3D b) => new Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static double AngleBetween(Vector3D a, Vector3D b)
         {
             double l = a.Length * b.Length;
@@ -97,6 +98,8 @@ namespace devDept.Geometry
         public static double AnglesBetween(Vector3D a, Vector3D b, Vector3D normal) => Utility.VectorsAngle(a, b, normal);
         /// <summary>Angle of the vector's projection on the XY plane, from the X axis.</summary>
         public double AngleFromXY => Math.Atan2(Y, X);
+        /// <summary>Angle of the vector's projection on the XY plane, in [0, 2 pi).</summary>
+        public double AngleInXY { get { double a = Math.Atan2(Y, X); return a < 0 ? a + 2 * Math.PI : a; } }
         public static bool AreParallel(Vector3D a, Vector3D b) => Cross(a, b).Length <= 1e-9 * Math.Max(1, a.Length * b.Length);
         public static bool ArePerpendicular(Vector3D a, Vector3D b) => Math.Abs(Dot(a, b)) <= 1e-9 * Math.Max(1, a.Length * b.Length);
         public static Vector3D operator +(Vector3D a, Vector3D b) => new Vector3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
@@ -120,9 +123,9 @@ namespace devDept.Geometry
         public Point2D(double x, double y) { X = x; Y = y; }
         public static double Distance(Point2D a, Point2D b) => Math.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y));
         public double DistanceTo(Point2D p) => Distance(this, p);
-        public object Clone() => new Point2D(X, Y);
+        public virtual object Clone() => new Point2D(X, Y);
         public static Vector2D operator -(Point2D a, Point2D b) => new Vector2D(a.X - b.X, a.Y - b.Y);
-        public override bool Equals(object obj) => obj is Point2D p && p.X == X && p.Y == Y;
+        public override bool Equals(object obj) => obj is Point2D p && !(p is Point3D) && !(this is Point3D) && p.X == X && p.Y == Y;
         public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 31);
         public override string ToString() => $"{X}, {Y}";
     }
@@ -137,6 +140,8 @@ namespace devDept.Geometry
         public double Length => Math.Sqrt(X * X + Y * Y);
         public void Normalize() { double l = Length; if (l > 0) { X /= l; Y /= l; } }
         public static Vector2D Subtract(Vector2D a, Vector2D b) => new Vector2D(a.X - b.X, a.Y - b.Y);
+        public static Vector2D Subtract(Point2D a, Point2D b) => new Vector2D(a.X - b.X, a.Y - b.Y);
+        public static Vector2D operator *(Vector2D a, double d) => new Vector2D(a.X * d, a.Y * d);
         public object Clone() => new Vector2D(X, Y);
         public override string ToString() => $"{X}, {Y}";
     }
@@ -157,6 +162,7 @@ namespace devDept.Geometry
         public Interval(double t0, double t1) { this.t0 = t0; this.t1 = t1; }
         public double Length => t1 - t0;
         public bool Contains(double t) => t >= t0 && t <= t1;
+        public double Mid => (t0 + t1) / 2;
     }
 
     public class Quaternion
@@ -239,6 +245,9 @@ namespace devDept.Geometry
                     - (r[i, 0] * center.X + r[i, 1] * center.Y + r[i, 2] * center.Z);
             }
         }
+        public void Translation(double dx, double dy, double dz) { Identity(); Matrix[0, 3] = dx; Matrix[1, 3] = dy; Matrix[2, 3] = dz; }
+        public void Mirror(Plane plane) => Matrix = new Mirror(plane).Matrix;
+        public Point3D TransformPoint(double x, double y, double z) => this * new Point3D(x, y, z);
         public void Rotation(double angleInRadians, Vector3D axis) => SetRotation(angleInRadians, axis, Point3D.Origin);
         public void Rotation(double angleInRadians, Vector3D axis, Point3D center) => SetRotation(angleInRadians, axis, center);
         public static Transformation operator *(Transformation a, Transformation b)
@@ -340,6 +349,8 @@ namespace devDept.Geometry
     {
         public static double DegToRad(double deg) => deg * Math.PI / 180;
         public static double RadToDeg(double rad) => rad * 180 / Math.PI;
+        /// <summary>0 when a and b differ by less than the tolerance, else -1 or 1.</summary>
+        public static int Compare(double tolerance, double a, double b) => Math.Abs(a - b) < tolerance ? 0 : (a < b ? -1 : 1);
         /// <summary>Angle from v1 to v2 measured around the normal, in [0, 2 pi).</summary>
         public static double VectorsAngle(Vector3D v1, Vector3D v2, Vector3D normal)
         {

@@ -15,7 +15,9 @@ namespace devDept.Eyeshot.Translators
         public ReadOBJ(string fileName, string mtlFile, Mesh.edgeStyleType edgeStyle) { FileName = fileName; }
         public string FileName { get; }
         public Entity[] Entities { get; private set; } = new Entity[0];
+        public Dictionary<string, devDept.Graphics.Material> Materials { get; } = new Dictionary<string, devDept.Graphics.Material>();
         public void DoWork() { }
+        public void DoWork(ViewportLayout v) { }
         public void AddToScene(ViewportLayout v) => v.Entities.AddRange(Entities);
     }
 

@@ -25,7 +25,28 @@ namespace devDept.Eyeshot
     public enum originSymbolStyleType { Ball, CoordinateSystem }
     public enum coordinateSystemPositionType { TopRight, TopLeft, BottomLeft, BottomRight }
     public enum actionType { None, SelectByPick, SelectByBox, SelectVisibleByPick, Zoom, Pan, Rotate }
-    public enum MouseButton { Left, Middle, Right }
+    public enum rendererType { OpenGL, DirectX, Native }
+    public enum depthStencilStateType { DepthTestOff, DepthTestLessEqual, DepthTestEqual }
+    public class MouseButton
+    {
+        public mouseButtonsZPR Button { get; set; }
+        public modifierKeys ModifierKey { get; set; }
+        public MouseButton(mouseButtonsZPR button, modifierKeys modifier) { Button = button; ModifierKey = modifier; }
+    }
+    /// <summary>The generic entity collection; the stand-in's is a plain list.</summary>
+    public class EyeshotCollection<T> : List<T> { }
+    /// <summary>Where overlays are drawn; nothing is drawn, the calls are accepted.</summary>
+    public class RenderContextBase
+    {
+        public void DrawLine(Point2D p1, Point2D p2) { }
+        public void DrawLineLoop(Point2D[] points) { }
+        public void DrawLineStrip(Point2D[] points) { }
+        public void SetColorMaterial(Color color, bool blend) { }
+        public void SetColorWireframe(Color color, bool blend) { }
+        public void SetLineSize(float size, bool smooth = false, bool stipple = false) { }
+        public void SetState(depthStencilStateType state) { }
+    }
+    public class DrawSceneParams { }
 
     public class Layer
     {
@@ -41,14 +62,17 @@ namespace devDept.Eyeshot
 
     public class LayerList : List<Layer>
     {
+        public void TurnOn(int index) => this[index].Visible = true;
+        public void TurnOff(int index) => this[index].Visible = false;
         public int Add(string name) { Add(new Layer(name)); return Count - 1; }
         public int Add(string name, Color color) { Add(new Layer(name, color)); return Count - 1; }
         public Layer this[string name] => this.FirstOrDefault(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase));
         public int IndexOf(string name) => FindIndex(l => string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase));
     }
 
-    public class EntityList : List<Entity>
+    public class EntityList : EyeshotCollection<Entity>
     {
+        public void UpdateBoundingBox() { }
         public Point3D BoxMin
         {
             get { var m = this.Select(e => e.BoxMin).Where(p => p != null).ToList(); return m.Count == 0 ? null : new Point3D(m.Min(p => p.X), m.Min(p => p.Y), m.Min(p => p.Z)); }
@@ -102,11 +126,16 @@ namespace devDept.Eyeshot
         { Target = target; Distance = distance; Rotation = rotation; ProjectionMode = projection; FocalLength = fieldOfView; ZoomFactor = zoomFactor; }
     }
 
-    public class Grid { public bool Visible { get; set; } public Point3D Min { get; set; } public Point3D Max { get; set; } public double Step { get; set; } }
-    public class Legend { public bool Visible { get; set; } }
-    public class OriginSymbol { public bool Visible { get; set; } public originSymbolStyleType StyleMode { get; set; } }
-    public class CoordinateSystemIcon { public bool Visible { get; set; } public coordinateSystemPositionType Position { get; set; } }
-    public class ViewCubeIcon { public bool Visible { get; set; } public coordinateSystemPositionType Position { get; set; } }
+    public class Grid { public bool AutoSize { get; set; } /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
+        public Grid(params object[] displaySettings) { } public bool Visible { get; set; } public Point3D Min { get; set; } public Point3D Max { get; set; } public double Step { get; set; } }
+    public class Legend { /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
+        public Legend(params object[] displaySettings) { } public bool Visible { get; set; } }
+    public class OriginSymbol { /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
+        public OriginSymbol(params object[] displaySettings) { } public bool Visible { get; set; } public originSymbolStyleType StyleMode { get; set; } }
+    public class CoordinateSystemIcon { /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
+        public CoordinateSystemIcon(params object[] displaySettings) { } public bool Visible { get; set; } public coordinateSystemPositionType Position { get; set; } }
+    public class ViewCubeIcon { /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
+        public ViewCubeIcon(params object[] displaySettings) { } public bool Visible { get; set; } public coordinateSystemPositionType Position { get; set; } }
     public class ToolBarButton
     {
         public ToolBarButton() { }
@@ -125,15 +154,19 @@ namespace devDept.Eyeshot
         public toolBarPositionType Position { get; set; } public bool Visible { get; set; } public ToolBarButton[] Buttons { get; set; } = new ToolBarButton[0];
     }
     public class MouseSettings { public mouseButtonsZPR MouseButton { get; set; } public modifierKeys ModifierKey { get; set; } public bool Enabled { get; set; } = true; public int StepFactor { get; set; } }
-    public class ZoomSettings : MouseSettings { public ZoomSettings() { } public ZoomSettings(modifierKeys k, mouseButtonsZPR b, int step, zoomStyleType style, bool reverse) { ModifierKey = k; MouseButton = b; StepFactor = step; Style = style; } public zoomStyleType Style { get; set; } }
-    public class PanSettings : MouseSettings { public PanSettings() { } public PanSettings(modifierKeys k, mouseButtonsZPR b, int step, bool enabled) { ModifierKey = k; MouseButton = b; StepFactor = step; Enabled = enabled; } }
-    public class RotateSettings : MouseSettings { public RotateSettings() { } public RotateSettings(modifierKeys k, mouseButtonsZPR b, double step, bool enabled, rotationType type, rotationCenterType center) { ModifierKey = k; MouseButton = b; Enabled = enabled; RotationMode = type; RotationCenter = center; } public rotationType RotationMode { get; set; } public rotationCenterType RotationCenter { get; set; } }
-    public class NavigationSettings { public Camera.navigationType Mode { get; set; } }
+    public class ZoomSettings : MouseSettings { public ZoomSettings() { } public ZoomSettings(MouseButton button, int step, bool enabled, zoomStyleType style, params object[] displaySettings) { ModifierKey = button.ModifierKey; MouseButton = button.Button; StepFactor = step; Enabled = enabled; Style = style; } public zoomStyleType Style { get; set; } }
+    public class PanSettings : MouseSettings { public PanSettings() { } public PanSettings(MouseButton button, int step, bool enabled) { ModifierKey = button.ModifierKey; MouseButton = button.Button; StepFactor = step; Enabled = enabled; } }
+    public class RotateSettings : MouseSettings { public RotateSettings() { } public RotateSettings(MouseButton button, double step, bool enabled, double rotationFactor, rotationType type, params object[] displaySettings) { ModifierKey = button.ModifierKey; MouseButton = button.Button; Enabled = enabled; RotationMode = type; } public rotationType RotationMode { get; set; } public rotationCenterType RotationCenter { get; set; } }
+    public class NavigationSettings { public NavigationSettings() { } public NavigationSettings(Camera.navigationType mode, params object[] displaySettings) { Mode = mode; } public Camera.navigationType Mode { get; set; } }
 
     /// <summary>One view of the model: its camera and the screen furniture; holds settings only.</summary>
     public class Viewport
     {
         public class SavedViewsManager { public SavedViewsManager() { } public SavedViewsManager(int max) { } }
+        public Viewport() { }
+        /// <summary>The designer's layout; only the camera, background and toolbar are kept.</summary>
+        public Viewport(System.Drawing.Point location, Size size, BackgroundSettings background, Camera camera, ToolBar toolBar, Legend[] legends, params object[] displaySettings)
+        { Background = background; Camera = camera; ToolBar = toolBar; Legends = legends; }
         public Camera Camera { get; set; } = new Camera();
         public Grid Grid { get; set; } = new Grid();
         public Legend[] Legends { get; set; } = new Legend[0];
@@ -171,14 +204,42 @@ namespace devDept.Eyeshot
         public bool AskForAntiAliasing { get; set; }
         public bool AskForFsaa { get; set; }
         public Point3D[] BoundingBox => new[] { Entities.BoxMin, Entities.BoxMax };
-        public void Invalidate2() { }
+        public rendererType Renderer { get; set; }
+        public bool AutoHideLabels { get; set; }
+        public bool MultipleSelection { get; set; }
+        public int PickBoxSize { get; set; } = 5;
+        public Grid Grid => ActiveViewport.Grid;
+        public CoordinateSystemIcon CoordinateSystemIcon => ActiveViewport.CoordinateSystemIcon;
+        public PanSettings Pan => ActiveViewport.Pan;
+        public void InitializeViewports() { }
+        public ToolBar ToolBar => ActiveViewport.ToolBar;
+        public OriginSymbol OriginSymbol => ActiveViewport.OriginSymbol;
+        public ViewCubeIcon ViewCubeIcon => ActiveViewport.ViewCubeIcon;
+        public RotateSettings Rotate => ActiveViewport.Rotate;
+        public BackgroundSettings Background => ActiveViewport.Background;
+        protected RenderContextBase renderContext { get; } = new RenderContextBase();
+        protected virtual void DrawOverlay(DrawSceneParams data) { }
+        /// <summary>No view is drawn: a world point maps onto the screen through the XY plane unchanged.</summary>
+        public Point2D WorldToScreen(Point3D p) => new Point2D(p.X, p.Y);
+        public Point2D WorldToScreen(double x, double y, double z) => new Point2D(x, y);
+        /// <summary>The inverse of WorldToScreen, onto the given plane.</summary>
+        public bool ScreenToPlane(System.Drawing.Point mouse, Plane plane, out Point3D point)
+        {
+            point = plane.ProjectAt(new Point3D(mouse.X, mouse.Y, 0));
+            return true;
+        }
+        public int GetEntityUnderMouseCursor(System.Drawing.Point p, bool firstOnly) => -1;
+        /// <summary>Nothing is drawn: a blank image of the control's size times the factor.</summary>
+        public void WriteToFileRaster(int factor, string fileName, System.Drawing.Imaging.ImageFormat format)
+        {
+            using (var b = RenderToBitmap(Math.Max(1, factor))) b.Save(fileName, format);
+        }
         public void ZoomFit() { }
         public void ZoomFit(int margin) { }
         public void SetView(viewType v) => ActiveViewport.SetView(v);
         public void SetView(viewType v, bool zoomFit, bool animate) => ActiveViewport.SetView(v);
         /// <summary>Looks along the given direction: the camera is kept, nothing is drawn.</summary>
         public void SetView(Vector3D direction, bool zoomFit, int margin, bool animate) => ActiveViewport.ViewType = viewType.Other;
-        public void Refresh2() { }
         public void Clear() { Entities.Clear(); Labels.Clear(); Blocks.Clear(); }
         public void Compile() { }
         public void UpdateBoundingBox() { }
