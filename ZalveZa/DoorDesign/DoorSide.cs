@@ -34,6 +34,10 @@ namespace ZalveZa.DoorDesign
 
         public bool IsArc { get; private set; }
         public PointF ArcCircleCenter { get; private set; }
+
+        /// <summary>Ends of the outer arc: the side's own outer ends.</summary>
+        public PointF ArcStartPoint => StartPoint;
+        public PointF ArcEndPoint => EndPoint;
         public float Radius { get; private set; }
 
         /// <summary>Radius of the inner arc: the outer radius less the side's width.</summary>

@@ -351,7 +351,7 @@ namespace devDept.Eyeshot.Entities
         public override void TransformBy(Transformation t) => Transformation = t * Transformation;
         public override object Clone() { var b = new BlockReference((Transformation)Transformation.Clone(), BlockName); CopyTo(b); return b; }
         /// <summary>The block's entities, transformed by this reference.</summary>
-        public Entity[] Explode(BlockDictionary blocks)
+        public Entity[] Explode(Dictionary<string, Block> blocks)
         {
             if (!blocks.TryGetValue(BlockName, out Block block)) return new Entity[0];
             return block.Entities.Select(e => { var c = (Entity)e.Clone(); c.TransformBy(Transformation); return c; }).ToArray();

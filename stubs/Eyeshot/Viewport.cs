@@ -93,6 +93,36 @@ namespace devDept.Eyeshot
         public IEnumerable<Entity> Selected => this.Where(e => e.Selected);
     }
 
+    /// <summary>Curve helpers of the toolbox.</summary>
+    public static class UtilityEx
+    {
+        /// <summary>Joins curves whose ends meet (within the tolerance) into chains; a chain of more than one curve
+        /// becomes a CompositeCurve, a single curve stays as it is.</summary>
+        public static ICurve[] GetConnectedCurves(IList<ICurve> curves, double tolerance)
+        {
+            var left = curves.ToList(); var result = new List<ICurve>();
+            while (left.Count > 0)
+            {
+                var chain = new List<ICurve> { left[0] }; left.RemoveAt(0);
+                bool grown = true;
+                while (grown)
+                {
+                    grown = false;
+                    for (int i = 0; i < left.Count; i++)
+                    {
+                        var c = left[i];
+                        if (Point3D.Distance(chain[chain.Count - 1].EndPoint, c.StartPoint) <= tolerance) { chain.Add(c); }
+                        else if (Point3D.Distance(c.EndPoint, chain[0].StartPoint) <= tolerance) { chain.Insert(0, c); }
+                        else continue;
+                        left.RemoveAt(i); grown = true; break;
+                    }
+                }
+                result.Add(chain.Count == 1 ? chain[0] : new CompositeCurve(chain));
+            }
+            return result.ToArray();
+        }
+    }
+
     public class Block
     {
         public string Name { get; set; }

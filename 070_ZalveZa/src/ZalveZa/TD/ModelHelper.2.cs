@@ -796,5 +796,26 @@ namespace ZalveZa.TD
             double extraValue1, extraValue2;
             return TryParseGeometry(doorSide, out fsPlankWidth, out tPLankWidth, out tbPlankWidth, out tFLankWidth, out origin, out sidePointA, out alipWidth, out styleX, out cutEdgeDiff, out extraValue1, out extraValue2);
         }
+    
+        #region wrappers the model helpers call (lost pieces, written from their calls)
+        internal static void MoveCurve(List<CompositeCurve> curves, Transformation transformation)
+        {
+            foreach (CompositeCurve curve in curves)
+                curve.TransformBy(transformation);
+        }
+        internal static object GetDoorItemChildren(object item) => ((TDDoorItem)item).ChildItems;
+        internal static void DelegateDoorOperation(object item, object trans) => TransformDoorItems(item, trans);
+        internal static object SweepCurve(object profile, object rail, double tolerance) => ((devDept.Eyeshot.Entities.CompositeCurve)profile).Sweep((devDept.Eyeshot.Entities.ICurve)rail, tolerance);
+        internal static object ConvertSurfaceToSolid(object surface, double tolerance) => ((devDept.Eyeshot.Entities.Surface)surface).ConvertToSolid(tolerance);
+        internal static double CurveLength(object curve) => ((devDept.Eyeshot.Entities.ICurve)curve).Length();
+        internal static void SetSolidLength(object solid, double length) => ((ZalveZa.TSEntityBase.TSSolid)solid).TSLength = length;
+        internal static double GetPointX2D(object point) => ((devDept.Geometry.Point2D)point).X;
+        internal static double GetPointY2D(object point) => ((devDept.Geometry.Point2D)point).Y;
+        internal static float RoundToFourDecimals(double value) => (float)Math.Round(value, 4);
+        internal static object GetExceptionMessage(object exception) => ((Exception)exception).Message;
+        internal static object GetNewLine() => Environment.NewLine;
+        internal static object GetExceptionStackTrace(object exception) => ((Exception)exception).StackTrace;
+        internal static DialogResult ShowMessageBox(object text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show((string)text, caption, buttons, icon);
+        #endregion
     }
 }

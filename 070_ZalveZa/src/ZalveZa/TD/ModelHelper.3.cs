@@ -353,5 +353,37 @@ namespace ZalveZa.TD
 
             return info;
         }
+    
+        #region wrappers the profile readers call (lost pieces, written from their calls)
+        internal static object ReadFileText(object path) => System.IO.File.ReadAllText((string)path);
+        internal static object UnzipFile(object text) => ZalveZa.UIControl.CommonFuntion.UnZip((string)text);
+        internal static bool StringContains(object text, string value) => ((string)text).Contains(value);
+        internal static int FindSubstringIndex(object text, string value) => ((string)text).IndexOf(value);
+        internal static object ExtractSubstring(object text, int start, int length) => ((string)text).Substring(start, length);
+        internal static object ExtractSubstringFrom(object text, int start) => ((string)text).Substring(start);
+        internal static bool IsBlankString(object text) => ((string)text).Trim() == "";
+        internal static bool StringStartsWith(object text, string value) => ((string)text).StartsWith(value);
+        internal static object SplitString(object text, char[] separators) => ((string)text).Split(separators);
+        internal static double ParseDouble(object text) => double.Parse((string)text, System.Globalization.CultureInfo.InvariantCulture);
+        internal static int ParseInt(object text) => int.Parse((string)text, System.Globalization.CultureInfo.InvariantCulture);
+        internal static double RoundDouble(double value, int digits) => System.Math.Round(value, digits);
+        internal static void SetDxfStartX(object info, double value) => ((DxfInfo)info).StartX = value;
+        internal static void SetDxfStartY(object info, double value) => ((DxfInfo)info).StartY = value;
+        internal static void SetDxfEndX(object info, double value) => ((DxfInfo)info).EndX = value;
+        internal static void SetDxfEndY(object info, double value) => ((DxfInfo)info).EndY = value;
+        internal static void SetDxfWidth(object info, double value) => ((DxfInfo)info).Width = value;
+        internal static void SetDxfHeight(object info, double value) => ((DxfInfo)info).Height = value;
+        internal static void SetDxfInnerMidPoint(object info, devDept.Geometry.Point3D value) => ((DxfInfo)info).InnerMidPoint = value;
+        internal static void SetDxfGlassMidPoint(object info, devDept.Geometry.Point3D value) => ((DxfInfo)info).GlassMidPoint = value;
+        internal static void SetDxfWallWidth(object info, double value) => ((DxfInfo)info).WallWidth = value;
+        internal static void SetDxfBodyWidth(object info, double value) => ((DxfInfo)info).BodyWidth = value;
+        internal static void SetDxfGlassWidth(object info, double value) => ((DxfInfo)info).GlassWidth = value;
+        internal static void SetDxfBodyHeight(object info, double value) => ((DxfInfo)info).BodyHeight = value;
+        internal static void SetDxfOriginX(object info, double value) => ((DxfInfo)info).OrginX = value;
+        internal static void SetDxfOriginY(object info, double value) => ((DxfInfo)info).OrginY = value;
+        internal static void SetDxfBasePoint1(object info, devDept.Geometry.Point3D value) => ((DxfInfo)info).BasePoint1 = value;
+        internal static void SetDxfBasePoint2(object info, devDept.Geometry.Point3D value) => ((DxfInfo)info).BasePoint2 = value;
+        internal static void SetDxfCurveCount(object info, int value) => ((DxfInfo)info).CurveCount = value;
+        #endregion
     }
 }

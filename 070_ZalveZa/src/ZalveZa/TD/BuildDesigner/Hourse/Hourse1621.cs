@@ -8,7 +8,6 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     using devDept.Eyeshot.Entities;
     using devDept.Eyeshot.Labels;
     using devDept.Geometry;
-    using ZalveZa.TD.BuildDesigner.Dialog;
     using ZalveZa.TD.BuildDesigner.Utils;
     using devDept.Eyeshot;
     using ZalveZa.TD.BuildDesigner;
