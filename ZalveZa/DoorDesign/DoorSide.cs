@@ -10,7 +10,8 @@ namespace ZalveZa.DoorDesign
 
     public enum enExpandType { Out, In }
 
-    public enum enDoorParmDBType { String, Decimal, Long, Boolean }
+    /// <summary>Type of a door parameter as the database keeps it (the server checks 1 boolean, 2 whole number, 3 decimal).</summary>
+    public enum enDoorParmDBType { String = 0, Boolean = 1, Long = 2, Decimal = 3 }
 
     public enum enAbnormalType { None, Abnormal, Arc, ArcFrame, Circular, ExArc, Window }
 
