@@ -29,31 +29,31 @@ namespace ZalveZa.TD.BuildDesigner
                 #region 获取surface中的所有点
                 foreach (BuildLine line in surface.BuildLines)
                 {
-                    if (!SurfacePoints.Contains(line.StartPoint))
+                    if (!SurfacePoints.Contains(line.StartBasePoint))
                     {
-                        SurfacePoints.Add(line.StartPoint);
+                        SurfacePoints.Add(line.StartBasePoint);
                     }
-                    if (!SurfacePoints.Contains(line.EndPoint))
+                    if (!SurfacePoints.Contains(line.EndBasePoint))
                     {
-                        SurfacePoints.Add(line.EndPoint);
+                        SurfacePoints.Add(line.EndBasePoint);
                     }
                 }
                 #endregion
                 if (surface.BuildLines.Contains(HorLine) && surface.BuildLines.Contains(VerLine))
                 {
                     #region 重建fixSurface工艺线里的压条
-                    double HorLen = Math.Round(HorLine.SegObj.Length(), 4);
-                    double VerLen = Math.Round(VerLine.SegObj.Length(), 4);
-                    if (VerLine.IsArc && VerLine.arc != null)
+                    double HorLen = Math.Round(HorLine.BaseLine.Length(), 4);
+                    double VerLen = Math.Round(VerLine.BaseLine.Length(), 4);
+                    if (VerLine.IsArc && VerLine.BaseArc != null)
                     {
-                        VerLen = Math.Round(VerLine.arc.Length(), 4);
+                        VerLen = Math.Round(VerLine.BaseArc.Length(), 4);
                     }
 
                     // An explicit count wins; otherwise the count comes from the bar spacing,
                     // truncated. For example, a 1000 long top line with spacing 300 gives 3
                     // sections and 2 bars.
-                    int HorStileCount = surface.StileBarCount_Horizon > 0 ? surface.StileBarCount_Horizon : (int)(HorLen / surface.StileBarSpace_Horizon);
-                    int VerStileCount = surface.StileBarCount_Vertical > 0 ? surface.StileBarCount_Vertical : (int)(VerLen / surface.StileBarSpace_Vertical);
+                    int HorStileCount = surface.HorizontalCellCount > 0 ? surface.HorizontalCellCount : (int)(HorLen / surface.CellHorizontalSpan);
+                    int VerStileCount = surface.VerticalCellCount > 0 ? surface.VerticalCellCount : (int)(VerLen / surface.CellVerticalSpan);
                     // Bars go between sections, so n sections give n - 1 bars; a count of 0 or 1
                     // yields no bars in that direction.
                     int HorStileCountMax = HorStileCount - 1;
@@ -69,14 +69,14 @@ namespace ZalveZa.TD.BuildDesigner
                     if (HorStileCountMax > 0)
                     {
                         double moveHorLength = HorLen / HorStileCount;
-                        Point3D[] HorStilePoints = (Point3D[])HorLine.SegObj.GetPointsByLength(moveHorLength);
+                        Point3D[] HorStilePoints = (Point3D[])HorLine.BaseLine.GetPointsByLength(moveHorLength);
                         //起点
                         int HorStart = 1;
 
                         //判断当前surface是否含有进料折压线
                         foreach (BuildLine line in surface.BuildLines)
                         {
-                            if (line.LineModel == enLineMode.VerSplitLine)
+                            if (line.LineMode == enLineMode.VerSplitLine)
                             {
                                 if (line.IsOblique)
                                 {
@@ -97,14 +97,14 @@ namespace ZalveZa.TD.BuildDesigner
                             Point3D tempPoint = HorStilePoints[i];
                             // The bar direction is taken from the division point toward the start
                             // of the top line.
-                            Point3D EndPoint = (Point3D)HorLine.StartPoint.Location.Clone();
+                            Point3D EndPoint = (Point3D)HorLine.StartBasePoint.BasePoint3D.Clone();
                             //解决HorStilePoints里包含起点或终点
                             if (EndPoint == tempPoint)
                             {
                                 // When the division point is the start point itself, a point far
                                 // outside the segment on the same line is used so the direction is
                                 // not a zero vector.
-                                EndPoint = HorLine.SegObj.PointAt(-500);
+                                EndPoint = HorLine.BaseLine.PointAt(-500);
                             }
                             //当前交点
                             Point3D IntersePoint = null;
@@ -132,7 +132,7 @@ namespace ZalveZa.TD.BuildDesigner
                                     continue;
                                 // 建立当前tempPoint往上走Line
                                 Segment3D segment = new Segment3D(tempPoint, EndPoint);
-                                IntersePoint = testLine.StartPoint.Location;
+                                IntersePoint = testLine.StartBasePoint.BasePoint3D;
                                 // An end point that does not lie on the top line is used as the
                                 // second point of the cross product below. Points on the line
                                 // would give a zero vector.
@@ -140,7 +140,7 @@ namespace ZalveZa.TD.BuildDesigner
                                 {
                                     break;
                                 }
-                                IntersePoint = testLine.EndPoint.Location;
+                                IntersePoint = testLine.EndBasePoint.BasePoint3D;
                                 if (Math.Round(segment.DistanceTo(IntersePoint), 4) > 0)
                                 {
                                     break;
@@ -164,13 +164,13 @@ namespace ZalveZa.TD.BuildDesigner
                             TempHorLine = new Line(tempPoint, temrecPoint.Position);
                             // Rotating the normal probe a quarter turn about the top line's axis
                             // turns it into the panel plane, at right angles to the top line.
-                            TempHorLine.Rotate(-Math.PI / 2.0, new Vector3D(HorLine.StartPoint.Location, HorLine.EndPoint.Location), tempPoint);
+                            TempHorLine.Rotate(-Math.PI / 2.0, new Vector3D(HorLine.StartBasePoint.BasePoint3D, HorLine.EndBasePoint.BasePoint3D), tempPoint);
                             //找交点
                             foreach (BuildLine testLine in surface.BuildLines)
                             {
                                 if (testLine != HorLine)
                                 {
-                                    Point3D[] IntersStilePoint = (Point3D[])TempHorLine.IntersectionWith(testLine.SegObj, 1.0);
+                                    Point3D[] IntersStilePoint = (Point3D[])TempHorLine.IntersectionWith(testLine.BaseLine, 1.0);
                                     if (IntersStilePoint.Length != 0)
                                     {
                                         //玻璃压条交点集合
@@ -184,12 +184,12 @@ namespace ZalveZa.TD.BuildDesigner
                                         foreach (BuildPoint pt in SurfacePoints)
                                         {
                                             //判断是否是铝材线上的点
-                                            if (tempPoint.DistanceTo(pt.Location) < 1.0)
+                                            if (tempPoint.DistanceTo(pt.BasePoint3D) < 1.0)
                                             {
                                                 hasPoint = true;
                                             }
                                             //判断是否是玻璃线上的点
-                                            if (stileIntersePoint.DistanceTo(pt.Location) < 1.0)
+                                            if (stileIntersePoint.DistanceTo(pt.BasePoint3D) < 1.0)
                                             {
                                                 hasStilePoint = true;
                                                 continue;
@@ -204,13 +204,13 @@ namespace ZalveZa.TD.BuildDesigner
                                             continue;
                                         }
                                         //创建铝材画图点
-                                        Point TempHorPoint = (Point)(BuildHelperExtremum.AddPointToLineAndCreatePoint(page, surface, tempPoint, enPointMode.SplitPoint));
-                                        Point TempStilePoint = (Point)(BuildHelperExtremum.AddPointToLineAndCreatePoint(page, surface, stileIntersePoint, enPointMode.SplitPoint));
+                                        Point TempHorPoint = (Point)(InsertPointOnPage(page, surface, tempPoint, enPointMode.SplitPoint));
+                                        Point TempStilePoint = (Point)(InsertPointOnPage(page, surface, stileIntersePoint, enPointMode.SplitPoint));
                                         //创建铝材文本点
                                         BuildPoint TempHorBPoint = new BuildPoint(TempHorPoint);
                                         BuildPoint TempStileBPoint = new BuildPoint(TempStilePoint);
                                         //创建横向压条
-                                        Line TempStileHorLine = (Line)(BuildHelperExtremum.AddLineToSurfaceAndCreateBuildLine(page, surface, TempHorPoint, TempStilePoint, enLineMode.VerSplitLine));
+                                        Line TempStileHorLine = (Line)(InsertLineOnPage(page, surface, TempHorPoint, TempStilePoint, enLineMode.VerSplitLine));
                                         //创建横向压条线文本线
                                         BuildLine TempBStileHorLine = (BuildLine)(TempStileHorLine.EntityData);
                                         //判断是否是弧形
@@ -221,11 +221,11 @@ namespace ZalveZa.TD.BuildDesigner
                                             // against the arc and not the chord.
                                             TempBStileHorLine.IsArc = true;
                                             TempBStileHorLine.ApplyBaseArc();
-                                            crvList.Add(TempBStileHorLine.arc);
+                                            crvList.Add(TempBStileHorLine.BaseArc);
                                             // keyValueList maps each curve back to its bar so the
                                             // vertical pass can link its pieces to it. Adding the
                                             // same curve twice would throw.
-                                            keyValueList.Add(TempBStileHorLine.arc, TempBStileHorLine);
+                                            keyValueList.Add(TempBStileHorLine.BaseArc, TempBStileHorLine);
                                         }
                                         else
                                         {
@@ -257,14 +257,14 @@ namespace ZalveZa.TD.BuildDesigner
                         Dictionary<Point3D, BuildLine> PointBuildLine_Vertical = new Dictionary<Point3D, BuildLine>();
 
                         Point3D[] VerStilePoints = null;
-                        if (VerLine.IsArc && VerLine.arc != null)
+                        if (VerLine.IsArc && VerLine.BaseArc != null)
                         {
-                            VerStilePoints = (Point3D[])VerLine.arc.GetPointsByLength(movedistance);
+                            VerStilePoints = (Point3D[])VerLine.BaseArc.GetPointsByLength(movedistance);
                         }
                         else
                         {
                             // 移动StilePoints往下移distance
-                            VerStilePoints = (Point3D[])VerLine.SegObj.GetPointsByLength(movedistance);
+                            VerStilePoints = (Point3D[])VerLine.BaseLine.GetPointsByLength(movedistance);
 
                         }
 
@@ -278,13 +278,13 @@ namespace ZalveZa.TD.BuildDesigner
                             // This also divides by the bar count and not the section count. For
                             // example, 900 with 2 bars gives steps of 450.
                             movedistance = VerLen / VerStileCountMax;
-                            if (VerLine.IsArc && VerLine.arc != null)
+                            if (VerLine.IsArc && VerLine.BaseArc != null)
                             {
-                                VerStilePoints = (Point3D[])VerLine.arc.GetPointsByLength(movedistance);
+                                VerStilePoints = (Point3D[])VerLine.BaseArc.GetPointsByLength(movedistance);
                             }
                             else
                             {
-                                VerStilePoints = (Point3D[])VerLine.SegObj.GetPointsByLength(movedistance);
+                                VerStilePoints = (Point3D[])VerLine.BaseLine.GetPointsByLength(movedistance);
                             }
 
                         }
@@ -304,8 +304,8 @@ namespace ZalveZa.TD.BuildDesigner
                                 // point is found, OriginVector stays null.
                                 if (GetPointByTwoLine(page, HorLine, VerLine, out tempPoint))
                                 {
-                                    BuildPoint bp = tempPoint == HorLine.StartPoint ? HorLine.EndPoint : HorLine.StartPoint;
-                                    OriginVector = new Vector3D((Point3D)tempPoint.Location.Clone(), (Point3D)bp.Location.Clone());
+                                    BuildPoint bp = tempPoint == HorLine.StartBasePoint ? HorLine.EndBasePoint : HorLine.StartBasePoint;
+                                    OriginVector = new Vector3D((Point3D)tempPoint.BasePoint3D.Clone(), (Point3D)bp.BasePoint3D.Clone());
                                 }
                                 //横向StileLine
                                 Point3D segmentEnd = movePoint + OriginVector * 100000;
@@ -325,12 +325,12 @@ namespace ZalveZa.TD.BuildDesigner
                                     minLength = 1;
                                     if (line.IsArc)
                                     {
-                                        tempCurve = line.arc;
+                                        tempCurve = line.BaseArc;
                                         minLength = 50;
                                     }
                                     else
                                     {
-                                        tempCurve = line.SegObj;
+                                        tempCurve = line.BaseLine;
                                     }
 
                                     ranPoints = (Point3D[])segHorLine.IntersectionWith(tempCurve, minLength);
@@ -419,20 +419,20 @@ namespace ZalveZa.TD.BuildDesigner
                                     //重建玻璃压条开始                                      
                                     Point3D splitStartPoint = sortedReFreshStilePoint[k];
                                     Point3D splitEndPoint = sortedReFreshStilePoint[k + 1];
-                                    Point TempStartPoint = (Point)(BuildHelperExtremum.AddPointToLineAndCreatePoint(page, surface, splitStartPoint, enPointMode.SplitPoint));
-                                    Point TempEndPoint = (Point)(BuildHelperExtremum.AddPointToLineAndCreatePoint(page, surface, splitEndPoint, enPointMode.SplitPoint));
-                                    Line TempStileHorLine = (Line)(BuildHelperExtremum.AddLineToSurfaceAndCreateBuildLine(page, surface, TempStartPoint, TempEndPoint, enLineMode.HorSplitLine));
+                                    Point TempStartPoint = (Point)(InsertPointOnPage(page, surface, splitStartPoint, enPointMode.SplitPoint));
+                                    Point TempEndPoint = (Point)(InsertPointOnPage(page, surface, splitEndPoint, enPointMode.SplitPoint));
+                                    Line TempStileHorLine = (Line)(InsertLineOnPage(page, surface, TempStartPoint, TempEndPoint, enLineMode.HorSplitLine));
                                     //创建压条线文本线
                                     BuildLine TempBStileHorLine = TempStileHorLine.EntityData as BuildLine;
                                     // Only ends found in the map are linked, so a segment end on
                                     // an unmapped point stays unlinked.
                                     if (PointBuildLine_Vertical.ContainsKey(splitStartPoint))
                                     {
-                                        TempBStileHorLine.SetStartLinkBuildLine(PointBuildLine_Vertical[splitStartPoint]);
+                                        TempBStileHorLine.StartLinkLine = PointBuildLine_Vertical[splitStartPoint];
                                     }
                                     if (PointBuildLine_Vertical.ContainsKey(splitEndPoint))
                                     {
-                                        TempBStileHorLine.SetEndLinkBuildLine(PointBuildLine_Vertical[splitEndPoint]);
+                                        TempBStileHorLine.EndLinkLine = PointBuildLine_Vertical[splitEndPoint];
                                     }
                                     listAllStileBuildLines.Add((BuildLine)TempStileHorLine.EntityData);
                                 }

@@ -2,7 +2,6 @@ using devDept.Geometry;
 using System;
 using System.Collections.Generic;
 using ZalveZa.TD;
-using ZalveZa.TDRef;
 using ZalveZa.TD.BuildDesigner.Utils;
 
 namespace ZalveZa.TD.BuildDesigner
@@ -17,7 +16,7 @@ namespace ZalveZa.TD.BuildDesigner
         public static double GetPillarLineAngle( BuildLine line )
         {
             double result = 0;
-            BuildPage page = line.FindParent<BuildPage>();
+            BuildPage page = line.FindPage();
 
             //本札Lineの角度計算
             BuildPoint point = null;
@@ -25,13 +24,13 @@ namespace ZalveZa.TD.BuildDesigner
             BuildLine PillarSideLine = null;
 
             // Lines other than pillar lines always get 0.
-            if( line.lineMode == enLineMode.PillarLine )
+            if( line.LineMode == enLineMode.PillarLine )
             {
                 // The start point is checked first, so if both ends have mode 0, the start wins.
-                if( ( int )GetPointMode( line.BuildPoint_Start ) == 0 )
-                    point = line.BuildPoint_Start;
-                else if( ( int )GetPointMode( line.BuildPoint_End ) == 0 )
-                    point = line.BuildPoint_End;
+                if( ( int )GetPointMode( line.StartBasePoint ) == 0 )
+                    point = line.StartBasePoint;
+                else if( ( int )GetPointMode( line.EndBasePoint ) == 0 )
+                    point = line.EndBasePoint;
 
                 // If neither end has point mode 0, there is no angle to work out, so 0 is
                 // returned.
@@ -40,12 +39,12 @@ namespace ZalveZa.TD.BuildDesigner
 
                 foreach( BuildLine buildline in GetLinesByPoint( page, point ) )
                 {
-                    if( buildline.lineMode == enLineMode.MainSideLine )
+                    if( buildline.LineMode == enLineMode.MainSideLine )
                     {
                         // The main side line that ends at the pillar point becomes the incoming
                         // line. Any other main side line there becomes the outgoing one. If
                         // several match, the last one found wins for each role.
-                        if( buildline.BuildPoint_End == point )
+                        if( buildline.EndBasePoint == point )
                         {
                             PillarmainSideLine = buildline;
                             continue;
@@ -61,9 +60,9 @@ namespace ZalveZa.TD.BuildDesigner
                 if( PillarmainSideLine != null && PillarSideLine != null )
                 {
                     //(PillarmainSideLine時計回りの向きベクトル）
-                    Point3D PillarmainSideLinepoint = ( Point3D )PillarmainSideLine.BuildPoint_Start.headPoint.Clone();
-                    Point3D PillarmainSideLinepoint2 = ( Point3D )PillarmainSideLine.BuildPoint_End.headPoint.Clone();
-                    Point3D PillarSideLinepoint = ( Point3D )PillarSideLine.BuildPoint_End.headPoint.Clone();
+                    Point3D PillarmainSideLinepoint = ( Point3D )PillarmainSideLine.StartBasePoint.BasePoint3D.Clone();
+                    Point3D PillarmainSideLinepoint2 = ( Point3D )PillarmainSideLine.EndBasePoint.BasePoint3D.Clone();
+                    Point3D PillarSideLinepoint = ( Point3D )PillarSideLine.EndBasePoint.BasePoint3D.Clone();
                     Vector3D VectorpillarmainSideLine = new Vector3D( PillarmainSideLinepoint, PillarmainSideLinepoint2 );
                     // This vector starts at the shared point, so the two vectors run head to tail
                     // through the pillar's point.
@@ -101,8 +100,8 @@ namespace ZalveZa.TD.BuildDesigner
             foreach( BuildLine line in ridgeLineList )
             {
                 // Both ends of each ridge line are looked up against ridge lines only.
-                GetLinesByPoint( page, ( BuildPoint )line.BuildPoint_Start, enLineMode.RidgeLine );
-                GetLinesByPoint( page, ( BuildPoint )line.BuildPoint_End, enLineMode.RidgeLine );
+                GetLinesByPoint( page, ( BuildPoint )line.StartBasePoint, enLineMode.RidgeLine );
+                GetLinesByPoint( page, ( BuildPoint )line.EndBasePoint, enLineMode.RidgeLine );
             }
         }
 
@@ -120,7 +119,7 @@ namespace ZalveZa.TD.BuildDesigner
                     continue;
 
                 enBuildMaterialType materialType = enBuildMaterialType.None;
-                enLineMode lineMode = buildLine.lineMode;
+                enLineMode lineMode = buildLine.LineMode;
                 switch( lineMode )
                 {
                     case enLineMode.MainSideLine:
@@ -153,7 +152,7 @@ namespace ZalveZa.TD.BuildDesigner
                     lineMode = enLineMode.MainSideLine;
                 // Extent lines use the main side line's template rows, but keep the main side
                 // material type picked above.
-                List<DxfInfo> dxfInfoList = ( ( BuildDxfHelper )page.FindParent<BuildRoom>().FindParent<BuildData>().dxfHelper ).GetDxfInfoList( ( int )lineMode,
+                List<DxfInfo> dxfInfoList = ( ( BuildDxfHelper )page.PageBuildDxfHelper ).GetDxfInfoList( ( int )lineMode,
                                                                                                                                                  ( int )materialType );
 
                 // If no template row matches, the line is left without a material. When several
