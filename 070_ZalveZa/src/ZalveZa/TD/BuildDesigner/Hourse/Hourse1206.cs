@@ -10,13 +10,21 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using System.ComponentModel;
 using ZalveZa.TD.BuildDesigner.Utils;
-using ZalveZa.TDRef;
 using Point = devDept.Eyeshot.Entities.Point;
 
 namespace ZalveZa.TD.BuildDesigner.Hourse
 {
     public class Hourse1206 : BuildHourse
     {
+        public Hourse1206()
+        {
+        }
+
+        public Hourse1206(BuildPage page)
+            : base(page)
+        {
+        }
+
         private const viewType DefaultGaugeView = (viewType)11;
         private const viewType WidthGaugeView = (viewType)15;
         private const viewType HeightGaugeView = (viewType)19;

@@ -8,7 +8,6 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     using devDept.Eyeshot.Entities;
     using devDept.Eyeshot.Labels;
     using devDept.Geometry;
-    using ZalveZa.TD.BuildDesigner.Dialog;
     using ZalveZa.TD.BuildDesigner.Utils;
     using devDept.Eyeshot;
     using ZalveZa.TD.BuildDesigner;
@@ -21,6 +20,15 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
     /// </summary>
     public class Hourse1621 : BuildHourse
     {
+        public Hourse1621()
+        {
+        }
+
+        public Hourse1621(BuildPage page)
+            : base(page)
+        {
+        }
+
         [DisplayName("1:总宽度L"), Browsable(true)]
         public float TotalWidth { get; set; }
 
