@@ -114,6 +114,7 @@ namespace Tests.Register
             using (Process p = RunRegister("RegisterID=7 SoftWareType=3", output))
             {
                 Assert.True(p.WaitForExit(60000), output.ToString());
+                p.WaitForExit();
                 Assert.Contains("IsReged=0", Ini());
                 Assert.Contains("IsVerify=1", Ini());
                 Assert.DoesNotContain("frmVerifyRegister", output.ToString());
@@ -144,6 +145,7 @@ namespace Tests.Register
             using (Process p = RunRegister("RegisterID=42 RegisterID=42 SoftWareType=0", output))
             {
                 Assert.True(p.WaitForExit(60000));
+                p.WaitForExit(); // reads the redirected output to its end
                 Assert.NotEqual(0, p.ExitCode);
                 Assert.Contains("ArgumentException", output.ToString());
                 Assert.Equal("[RegesterTask]\nRegisterID=42\nIsReged=1\n", Ini());
