@@ -23,6 +23,15 @@ namespace HouseModels
     /// </summary>
     class HouseModel : BuildHourse
     {
+        public HouseModel()
+        {
+        }
+
+        public HouseModel(BuildPage page)
+            : base(page)
+        {
+        }
+
         float L_;
         float W_;
         float H_;

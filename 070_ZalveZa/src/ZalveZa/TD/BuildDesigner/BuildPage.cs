@@ -11,7 +11,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
-using ZalveZa.DoorDesign.Json;
 using ZalveZa.TD.BuildDesigner.Serialize;
 using ZalveZa.TD.BuildDesigner.Utils;
 using ZalveZa.UIControl;
@@ -21,6 +20,16 @@ namespace ZalveZa.TD.BuildDesigner
     #region BuildPage
     public partial class BuildPage : BuildItem
     {
+        public BuildPage()
+        {
+        }
+
+        public BuildPage(ViewportLayout viewLayout)
+        {
+            _ViewLayout = viewLayout;
+        }
+
+
         private bool _IsLoading = false;
 
         private ViewportLayout _ViewLayout;
@@ -627,13 +636,13 @@ namespace ZalveZa.TD.BuildDesigner
             if (dt.Rows.Count > 0)
             {
                 // The fan script is written only when at least one fan entity was found.
-                File.WriteAllText(strJs, "var fanData = " + NewtonsoftJson.ConvertDataTableToJson(dt));
+                File.WriteAllText(strJs, "var fanData = " + ZalveZa.DoorDesign.DoorHelper.DataTableToJson(dt));
             }
         }
         #endregion
 
         #region 插入
-        public Entity InsertPoint(BuildItem parentItem, Point3D p, enPointMode pointMode)
+        public devDept.Eyeshot.Entities.Point InsertPoint(BuildItem parentItem, Point3D p, enPointMode pointMode)
         {
             int intIndex = 0;
             BuildPoint bPoint = null;
@@ -653,9 +662,9 @@ namespace ZalveZa.TD.BuildDesigner
             bPoint.PointMode = pointMode;
             point.EntityData = bPoint;
             parentItem.ChildItems.Add(bPoint);
-            return point;
+            return (devDept.Eyeshot.Entities.Point)point;
         }
-        public Entity InsertLine(BuildItem parentItem, devDept.Eyeshot.Entities.Point pStart, devDept.Eyeshot.Entities.Point pEnd, enLineMode lineMode)
+        public Line InsertLine(BuildItem parentItem, devDept.Eyeshot.Entities.Point pStart, devDept.Eyeshot.Entities.Point pEnd, enLineMode lineMode)
         {
             // Line modes not handled below fall back to the floor base-line layer.
             enTDLayerIndex eLayerIndex = enTDLayerIndex.HouseFloorBaseLine;
@@ -694,7 +703,7 @@ namespace ZalveZa.TD.BuildDesigner
             parentItem.ChildItems.Add(line);
             line.LineMode = lineMode;
             baseLine.EntityData = line;
-            return baseLine;
+            return (Line)baseLine;
         }
         public Entity InsertSurface(BuildItem parentItem, enSurfaceMode faceMode, params Line[] lines)
         {
