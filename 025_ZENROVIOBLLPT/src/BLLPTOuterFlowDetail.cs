@@ -4,10 +4,7 @@
 
 using System.Data.SqlClient;
 using ZENROVIO.DALProfile;
-using CYSAREX.DWPUB.DataOpt;
 using ZENROVIO.BLLCommon;
-using CYSAREX.DWPUB.ControlDAL;
-using CYSAREX.DWPUB.DBProvider;
 using CYSAREX.DWPUB.BLL;
 
 

@@ -4,8 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using CYSAREX.DWPUB;
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.DAL;
-using CYSAREX.DWPUB.DEL;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.DALProfile;
 using ZENROVIO.DALFactoryPT;

@@ -1,4 +1,3 @@
-using ZENROVIO.IBLLStruct;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.BLLSBBase;
 using ZENROVIO.IDALRP;

@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 using ZENROVIO.DBWork;
 using ZENROVIO.IDALIM;
-using ZENROVIO.ModelIM;
 
 
 namespace ZENROVIO.DALMSSQLIM

@@ -3,7 +3,6 @@ using CYSAREX.DWPUB.BLL;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.IDALIM;
 using ZENROVIO.DALFactoryIM;
-using ZENROVIO.Base.Service;
 using ZENROVIO.DALProfile;
 
 namespace ZENROVIO.BLLIM
