@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 using ZENROVIO.DALProfile;
 using ZENROVIO.DALFactoryBD;
 using ZENROVIO.IDALBD;

@@ -3,8 +3,8 @@ using System.Data;
 
 using ZENROVIO.DALProfile;
 using ZENROVIO.IDALMM;
-using TS.DWPUB.BLL;
-using TS.DWPUB.Contants;
+using CYSAREX.DWPUB.BLL;
+using CYSAREX.DWPUB.Contants;
 using ZENROVIO.DALFactoryMM;
 
 namespace ZENROVIO.DALMSSQLMM

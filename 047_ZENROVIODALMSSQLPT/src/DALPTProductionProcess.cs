@@ -7,7 +7,7 @@ using System.Text;
 using ZENROVIO.DALFactoryPT;
 using ZENROVIO.DALProfile;
 using ZENROVIO.IDALPT;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 using TS.DWPUB.Contants.DALCommon;
 using ZENROVIOSys.BLL;
 using ZENROVIOSys.BLL.Enumeration;

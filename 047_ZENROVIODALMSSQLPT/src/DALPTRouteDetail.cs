@@ -1,7 +1,7 @@
 using ZENROVIO.DALProfile;
 using System.Data;
 using ZENROVIO.IDALPT;
-using TS.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL;
 
 namespace ZENROVIO.DALMSSQLPT
 {

@@ -5,7 +5,7 @@ namespace ZENROVIO.DALMSSQLWP
     using System.Runtime.CompilerServices;
     using ZENROVIO.DALProfile;
     using ZENROVIO.DBWork;
-    using TS.DWPUB.BLL;
+    using CYSAREX.DWPUB.BLL;
     #endregion
 
     #region Types
