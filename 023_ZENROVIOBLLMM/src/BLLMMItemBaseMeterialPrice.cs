@@ -1,8 +1,10 @@
 using System;
 using System.Data;
 using ZENROVIO.BLLCommon;
+using ZENROVIO.BLLCommon.Validate;
 using ZENROVIO.IDALMM;
 using ZENROVIO.DALFactoryMM;
+using ZENROVIO.IDALCommon;
 using CYSAREX.DWPUB.BLL;
 using CYSAREX.DWPUB.Contants;
 using ZENROVIO.DALProfile;

@@ -1,6 +1,8 @@
 using ZENROVIO.BLLCommon;
+using ZENROVIO.BLLCommon.Validate;
 using ZENROVIO.IDALMM;
 using ZENROVIO.DALFactoryMM;
+using ZENROVIO.IDALCommon;
 using CYSAREX.DWPUB.BLL;
 using CYSAREX.DWPUB.Contants;
 using ZENROVIO.DALProfile;

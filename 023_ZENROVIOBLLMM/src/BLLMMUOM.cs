@@ -7,6 +7,8 @@ using ZENROVIO.DALProfile;
 using ZENROVIO.BLLCommon;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.IBLLMM; 
+using CYSAREX.DWPUB.BBModels;
+using Pelvevik.Common;
 
 namespace ZENROVIO.BLLMM
 {

@@ -4,7 +4,10 @@
 
 using System.Data.SqlClient;
 using ZENROVIO.DALProfile;
+using CYSAREX.DWPUB.DataOpt;
 using ZENROVIO.BLLCommon;
+using CYSAREX.DWPUB.ControlDAL;
+using CYSAREX.DWPUB.DBProvider;
 using CYSAREX.DWPUB.BLL;
 
 

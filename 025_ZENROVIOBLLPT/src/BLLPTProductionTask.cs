@@ -4,6 +4,8 @@ using System.Data;
 using System.Data.SqlClient;
 using CYSAREX.DWPUB;
 using CYSAREX.DWPUB.BLL;
+using CYSAREX.DWPUB.DAL;
+using CYSAREX.DWPUB.DEL;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.DALProfile;
 using ZENROVIO.DALFactoryPT;

@@ -1,3 +1,4 @@
+using ZENROVIO.IBLLStruct;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.BLLSBBase;
 using ZENROVIO.IDALRP;

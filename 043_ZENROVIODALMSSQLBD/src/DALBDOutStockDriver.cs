@@ -1,10 +1,12 @@
 using System.Data;
 using System.Data.SqlClient;
 
+using ZENROVIO.DALFactory ;
 using ZENROVIO.IDALBD;
 
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
+using CYSAREX.DWPUB.ExceptionProcess;
 
 namespace ZENROVIO.DALMSSQLBD
 {

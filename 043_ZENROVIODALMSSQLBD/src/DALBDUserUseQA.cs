@@ -1,8 +1,11 @@
 using CYSAREX.DWPUB.Contants;
 using CYSAREX.DWPUB.BLL;
+using CYSAREX.DWPUB.DAL.DALInfo.BD;
+using CYSAREX.DWPUB.DAL.DALInfo;
 using ZENROVIO.DALProfile;
 using System.Data;
 using ZENROVIO.IDALBD;
+using CYSAREX.DWPUB.DAL.DALDBLink;
 namespace ZENROVIO.DALMSSQLBD
 {
     public class DALBDUserUseQA : IDALBDUserUseQA

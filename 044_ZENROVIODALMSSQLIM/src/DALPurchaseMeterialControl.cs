@@ -1,6 +1,7 @@
 using System.Data.SqlClient;
 using ZENROVIO.DBWork;
 using ZENROVIO.IDALIM;
+using ZENROVIO.ModelIM;
 
 
 namespace ZENROVIO.DALMSSQLIM

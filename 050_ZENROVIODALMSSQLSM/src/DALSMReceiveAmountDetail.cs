@@ -1,7 +1,9 @@
 using System.Data;
 using System.Transactions;
 using ZENROVIO.DALProfile;
+using ZENROVIO.DBWork.Common;
 using CYSAREX.DWPUB.BLL;
+using CYSAREX.DWPUB.BLL.DWException;
 using ZENROVIO.IDALSM;
 using ZENROVIO.DALFactorySM;
 using System.Runtime.CompilerServices;

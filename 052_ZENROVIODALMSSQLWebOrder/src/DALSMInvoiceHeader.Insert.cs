@@ -3,6 +3,8 @@ using System.Data.SqlClient;
 using ZENROVIO.IDALWebOrder;
 using ZENROVIO.DBWork;
 using ZENROVIO.DALProfile;
+using CYSAREX.DWPUB.Contants.Code.ErrorProcess;
+using CYSAREX.DWPUB.Contants.Code.DBAccess;
 using CYSAREX.DWPUB.BLL;
 
 namespace ZENROVIO.DALMSSQLWebOrder

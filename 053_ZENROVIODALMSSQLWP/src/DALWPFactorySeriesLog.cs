@@ -3,6 +3,7 @@ using System.Data;
 using System.Runtime.CompilerServices;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
+using TSEnum = CYSAREX.DWPUB.Contants.TSEnum;
 
 namespace ZENROVIO.DALMSSQLWP
 {

@@ -1,5 +1,6 @@
 using System.Data;
 using CYSAREX.DWPUB.BLL;
+using CYSAREX.DWPUB.Enumerations;
 using CYSAREX.DWPUB.Contants;
 using ZENROVIO.IDALWP;
 using ZENROVIO.DBWork;

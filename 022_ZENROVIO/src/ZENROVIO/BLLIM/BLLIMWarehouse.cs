@@ -3,6 +3,7 @@ using CYSAREX.DWPUB.BLL;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.IDALIM;
 using ZENROVIO.DALFactoryIM;
+using ZENROVIO.Base.Service;
 using ZENROVIO.DALProfile;
 
 namespace ZENROVIO.BLLIM

@@ -1,0 +1,7 @@
+// Namespaces that files of this part import without using any of their types; declared so that those
+// using directives resolve (their types, if any, are in no file and not called).
+namespace CYSAREX.DWPUB.ControlDAL { }
+namespace CYSAREX.DWPUB.DAL { }
+namespace CYSAREX.DWPUB.DBProvider { }
+namespace CYSAREX.DWPUB.DEL { }
+namespace CYSAREX.DWPUB.DataOpt { }

@@ -1,0 +1,7 @@
+// Namespaces that files of this part import without using any of their types; declared so that those
+// using directives resolve (their types, if any, are in no file and not called).
+namespace CYSAREX.DWPUB.DAL.DALDBLink { }
+namespace CYSAREX.DWPUB.DAL.DALInfo { }
+namespace CYSAREX.DWPUB.DAL.DALInfo.BD { }
+namespace CYSAREX.DWPUB.ExceptionProcess { }
+namespace ZENROVIO.DALFactory { }
