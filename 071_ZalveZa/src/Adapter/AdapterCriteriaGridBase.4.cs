@@ -324,7 +324,7 @@ namespace ZalveZa.Adapter
                         }
                         if (eTSValueMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
                         {
-                            editor.ValueMember = enTSTextBoxMemberType.TS_TSText;
+                            editor.ValueMember = enTSTextBoxMemberType.Text;
                         }
                         else
                         {
@@ -385,7 +385,7 @@ namespace ZalveZa.Adapter
                         }
                         if (eTSGetFocusMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
                         {
-                            editor.GetFocusMember = enTSTextBoxMemberType.TS_Text;
+                            editor.GetFocusMember = enTSTextBoxMemberType.Text;
                         }
                         else
                         {
@@ -393,7 +393,7 @@ namespace ZalveZa.Adapter
                         }
                         if (eTSValueMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
                         {
-                            editor.ValueMember = enTSTextBoxMemberType.TS_TSText;
+                            editor.ValueMember = enTSTextBoxMemberType.Text;
                         }
                         else
                         {

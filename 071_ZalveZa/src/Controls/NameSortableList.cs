@@ -11,6 +11,7 @@ namespace ZalveZa.Controls
 		/// </summary>
 		private int _celIndex;
 		private int _rowIndex;
+		public CellPromptBizObjCreatedArgs(int columnIndex, int rowIndex, object bizObj, enPromptBizObjCreatedAction actionType, string criteria) : base(bizObj, actionType, criteria) { _celIndex = columnIndex; _rowIndex = rowIndex; }
 		/// <summary>
 		/// 获取单元格列索引
 		/// </summary>
@@ -40,6 +41,7 @@ namespace ZalveZa.Controls
 		/// </summary>
 		private int _celIndex;
 		private int _rowIndex;
+		public CellPromptConstDataArgs(int columnIndex, int rowIndex, string fieldName, string customerCriteria) : base(fieldName, customerCriteria) { _celIndex = columnIndex; _rowIndex = rowIndex; }
 		/// <summary>
 		/// 获取单元格列索引
 		/// </summary>
@@ -68,6 +70,7 @@ namespace ZalveZa.Controls
 		/// </summary>
 		private int _celIndex;
 		private int _rowIndex;
+		public CellPromptParmsNeedArgs(int columnIndex, int rowIndex, int promptPageType, int bizObjID, ZalveZa.BaseType.StringDict pageParms) : base(promptPageType, bizObjID, pageParms) { _celIndex = columnIndex; _rowIndex = rowIndex; }
 		/// <summary>
 		/// 获取单元格列索引
 		/// </summary>

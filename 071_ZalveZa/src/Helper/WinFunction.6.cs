@@ -89,12 +89,12 @@ namespace ZalveZa.Helper
             if (editorType == ERPEditorTypes.Editor_Default )
             {
                 if (strDataType == "t_Bool")
-                    editorType = ERPEditorTypes.Checkbox;
+                    editorType = ERPEditorTypes.CheckBox;
                 else
                     editorType = ERPEditorTypes.Text;
             }
 
-            if (editorType == ERPEditorTypes.Checkbox)
+            if (editorType == ERPEditorTypes.CheckBox)
             {
                 ctl.UseCheckBox = true;
                 return;
@@ -205,16 +205,16 @@ namespace ZalveZa.Helper
                     ctl.TextBoxReadOnly = true;
 
                     if (tslostFocus == enTSTextBoxMemberConfigType.Default)
-                        ctl.LostFocusMember = enTSTextBoxMemberType.TSText;
+                        ctl.LostFocusMember = enTSTextBoxMemberType.Text;
                     else
                         ctl.LostFocusMember = tslostFocus;
                     if (tsGetFocus == enTSTextBoxMemberConfigType.Default)
-                        ctl.GetFocusMember = enTSTextBoxMemberType.TSText;
+                        ctl.GetFocusMember = enTSTextBoxMemberType.Text;
                     else
                         ctl.GetFocusMember = tsGetFocus;
 
                     if(tsValueMember == enTSTextBoxMemberConfigType.Default)
-                        ctl.ValueMember = enTSTextBoxMemberType.TSID;
+                        ctl.ValueMember = enTSTextBoxMemberType.ID;
                     else
                         ctl.ValueMember = tsValueMember;
 
@@ -247,15 +247,15 @@ namespace ZalveZa.Helper
                     SetTSTextBoxConfig(ctl);
                   
                     if (tslostFocus == enTSTextBoxMemberConfigType.Default)
-                        ctl.LostFocusMember = enTSTextBoxMemberType.TSText;
+                        ctl.LostFocusMember = enTSTextBoxMemberType.Text;
                     else
                         ctl.LostFocusMember = tslostFocus;
                     if (tsGetFocus == enTSTextBoxMemberConfigType.Default)
-                        ctl.GetFocusMember = enTSTextBoxMemberType.TSCode;
+                        ctl.GetFocusMember = enTSTextBoxMemberType.Code;
                     else
                         ctl.GetFocusMember = tsGetFocus;
                     if (tsValueMember == enTSTextBoxMemberConfigType.Default)
-                        ctl.ValueMember = enTSTextBoxMemberType.TSID;
+                        ctl.ValueMember = enTSTextBoxMemberType.ID;
                     else
                         ctl.ValueMember = tsValueMember;
 
@@ -418,7 +418,7 @@ namespace ZalveZa.Helper
             if (editorType == ERPEditorTypes.Editor_Default)
             {
                 if (strDataType == "t_Bool")
-                    editorType = ERPEditorTypes.Checkbox;
+                    editorType = ERPEditorTypes.CheckBox;
                 else
                     editorType = ERPEditorTypes.Text;
             }
@@ -427,7 +427,7 @@ namespace ZalveZa.Helper
             //设置控件配置
             if (bIsForCriteria)
             {
-                if (editorType == ERPEditorTypes.Checkbox) //搜索框时将逻辑框变为下拉框
+                if (editorType == ERPEditorTypes.CheckBox) //搜索框时将逻辑框变为下拉框
                     editorType = ERPEditorTypes.Promption;
                 else if (bFieldIsPKey && editorType == ERPEditorTypes.Promption)
                     editorType = ERPEditorTypes.Text;
@@ -450,7 +450,7 @@ namespace ZalveZa.Helper
             uiEditor = null;
             switch(editorType)
             {
-                case ERPEditorTypes.Checkbox:
+                case ERPEditorTypes.CheckBox:
                 {
                     TSCheckBox tsCheckBox = new TSCheckBox();
                     uiEditor = tsCheckBox;
@@ -543,15 +543,15 @@ namespace ZalveZa.Helper
 
                             tsEditor.TextBoxReadOnly = true;
                             if (tslostFocus == enTSTextBoxMemberConfigType.Default)
-                                tsEditor.LostFocusMember = enTSTextBoxMemberType.TSText;
+                                tsEditor.LostFocusMember = enTSTextBoxMemberType.Text;
                             else
                                 tsEditor.LostFocusMember = tslostFocus;
                             if (tsGetFocus == enTSTextBoxMemberConfigType.Default)
-                                tsEditor.GetFocusMember = enTSTextBoxMemberType.TSText;
+                                tsEditor.GetFocusMember = enTSTextBoxMemberType.Text;
                             else
                                 tsEditor.GetFocusMember = tsGetFocus;
                             if (tsValueMember == enTSTextBoxMemberConfigType.Default)
-                                tsEditor.ValueMember = enTSTextBoxMemberType.TSID;
+                                tsEditor.ValueMember = enTSTextBoxMemberType.ID;
                             else
                                 tsEditor.ValueMember = tsValueMember;
 
@@ -591,15 +591,15 @@ namespace ZalveZa.Helper
                             tsEditor.TextBoxReadOnly = false;
                             tsEditor.CharacterCasing = CharacterCasing.Upper; //如果是字母，统一调整为大写
                             if (tslostFocus == enTSTextBoxMemberConfigType.Default)
-                                tsEditor.LostFocusMember = enTSTextBoxMemberType.TSText;
+                                tsEditor.LostFocusMember = enTSTextBoxMemberType.Text;
                             else
                                 tsEditor.LostFocusMember = tslostFocus;
                             if (tsGetFocus == enTSTextBoxMemberConfigType.Default)
-                                tsEditor.GetFocusMember = enTSTextBoxMemberType.TSCode;
+                                tsEditor.GetFocusMember = enTSTextBoxMemberType.Code;
                             else
                                 tsEditor.GetFocusMember = tsGetFocus;
                             if (tsValueMember == enTSTextBoxMemberConfigType.Default)
-                                tsEditor.ValueMember = enTSTextBoxMemberType.TSID;
+                                tsEditor.ValueMember = enTSTextBoxMemberType.ID;
                             else
                                 tsEditor.ValueMember = tsValueMember; ;
 

@@ -282,7 +282,7 @@ namespace ColumnFilterUI
 
 		private static void ShowError(object owner,object exception)
 		{
-			ZalveZa.UIControl.CommonFuntion.xn(owner,exception);
+			ZalveZa.UIControl.CommonFuntion.ShowError(owner,exception);
 		}
 
 		private static void DisposeObject(object value)

@@ -520,7 +520,7 @@ namespace ColumnFilters
 
         internal static void ShowError(Form owner, Exception error)
         {
-            CommonFuntion.xn(owner, error);
+            CommonFuntion.ShowError(owner, error);
         }
 
         internal static int GetControlHeight(Control control)

@@ -197,7 +197,7 @@ namespace EditorDesign
             }
             catch (System.Exception E)
             {
-                ZalveZa.UIControl.CommonFuntion.xn(this, E);
+                ZalveZa.UIControl.CommonFuntion.ShowError(this, E);
             }
         }
         // 設定連結按右鍵時選取所在儲存格
@@ -214,7 +214,7 @@ namespace EditorDesign
             }
             catch (System.Exception E)
             {
-                ZalveZa.UIControl.CommonFuntion.xn(this, E);
+                ZalveZa.UIControl.CommonFuntion.ShowError(this, E);
             }
         }
         // 移除連結按右鍵時選取所在儲存格
@@ -231,7 +231,7 @@ namespace EditorDesign
             }
             catch (System.Exception E)
             {
-                ZalveZa.UIControl.CommonFuntion.xn(this, E);
+                ZalveZa.UIControl.CommonFuntion.ShowError(this, E);
             }
         }
         protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs e)
@@ -261,7 +261,7 @@ namespace EditorDesign
             }
             catch (System.Exception E)
             {
-                ZalveZa.UIControl.CommonFuntion.xn(this, E);
+                ZalveZa.UIControl.CommonFuntion.ShowError(this, E);
             }
         }
         protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
@@ -291,7 +291,7 @@ namespace EditorDesign
             }
             catch (System.Exception E)
             {
-                ZalveZa.UIControl.CommonFuntion.xn(this, E);
+                ZalveZa.UIControl.CommonFuntion.ShowError(this, E);
             }
         }
         protected override void OnMouseLeave(System.EventArgs e)
@@ -303,7 +303,7 @@ namespace EditorDesign
             }
             catch (System.Exception E)
             {
-                ZalveZa.UIControl.CommonFuntion.xn(this, E);
+                ZalveZa.UIControl.CommonFuntion.ShowError(this, E);
             }
         }
         // 檢查滑鼠所在範圍
@@ -388,7 +388,7 @@ namespace EditorDesign
             }
             catch (System.Exception E)
             {
-                ZalveZa.UIControl.CommonFuntion.xn(this, E);
+                ZalveZa.UIControl.CommonFuntion.ShowError(this, E);
             }
         }
         // 從控制項容器中移除
@@ -401,7 +401,7 @@ namespace EditorDesign
             }
             catch (System.Exception E)
             {
-                ZalveZa.UIControl.CommonFuntion.xn(this, E);
+                ZalveZa.UIControl.CommonFuntion.ShowError(this, E);
             }
         }
         public override string ToString()

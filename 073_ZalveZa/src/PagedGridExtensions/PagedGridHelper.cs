@@ -106,7 +106,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -123,7 +123,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -140,7 +140,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -165,7 +165,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -181,7 +181,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -228,7 +228,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -246,7 +246,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         private void OnGridSizeChanged(object sender, EventArgs e)
@@ -262,7 +262,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -292,7 +292,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -309,7 +309,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -683,7 +683,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -733,7 +733,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -780,7 +780,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>

@@ -119,7 +119,7 @@ namespace PromptCombo
             }
             catch (Exception exc)
             {
-                CommonFuntion.ExceptionFuntion(this, exc);
+                CommonFuntion.ShowError(this, exc);
             }
         }
 

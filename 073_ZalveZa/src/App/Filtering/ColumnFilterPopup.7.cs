@@ -144,7 +144,7 @@ namespace App.Filtering
 
         internal static void ForwardToCommonFunction(object first, object second)
         {
-            CommonFuntion.xn(first, second);
+            CommonFuntion.ShowError(first, second);
         }
 
         /// <summary>

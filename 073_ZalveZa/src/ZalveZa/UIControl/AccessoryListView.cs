@@ -164,7 +164,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 
@@ -176,7 +176,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 
@@ -224,7 +224,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         private void StripButton全部附件另存Click(object sender, EventArgs e)
@@ -235,7 +235,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         private void StripButton复制Click(object sender, EventArgs e)
@@ -251,7 +251,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         private void StripButton粘贴Click(object sender, EventArgs e)
@@ -267,7 +267,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 
@@ -324,7 +324,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
             // The base handler always runs, even after a handled key or a shown exception, so the
             // ListView still gets its default key processing.
@@ -347,7 +347,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 
@@ -464,7 +464,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 
@@ -679,7 +679,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>

@@ -651,7 +651,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -673,7 +673,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -694,7 +694,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -716,7 +716,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -959,7 +959,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1004,7 +1004,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1029,7 +1029,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1071,7 +1071,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1084,7 +1084,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1151,7 +1151,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1184,7 +1184,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1218,7 +1218,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1231,7 +1231,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1298,7 +1298,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1331,7 +1331,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1344,7 +1344,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1357,7 +1357,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 
@@ -1499,7 +1499,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                CommonFuntion.xn(this, exception);
+                CommonFuntion.ShowError(this, exception);
             }
         }
 

@@ -8,7 +8,7 @@ namespace ZalveZa.UIControl
     /// <summary>
     /// 檢查盒，作為TS2統一格式的編輯控制項
     /// </summary>
-    public class TSCheckBox : ZalveZa.UIControl.TSEditorCaption, ZalveZa.ITSEditor, ZalveZa.ICreatePromptPageControl
+    public class TSCheckBox : ZalveZa.UIControl.TSEditorCaption, ITSEditor, ICreatePromptPageControl
     {
         private System.Windows.Forms.CheckBox chkValue4DB;
         private Color _clrForeColor;

@@ -151,7 +151,7 @@ namespace ZalveZa.UIControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RunCommonRoutine(object first, object second)
         {
-            CommonFuntion.xn(first, second);
+            CommonFuntion.ShowError(first, second);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

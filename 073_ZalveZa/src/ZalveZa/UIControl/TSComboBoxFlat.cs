@@ -108,7 +108,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception e)
 			{
-				CommonFuntion.xn(this, e);
+				CommonFuntion.ShowError(this, e);
 			}
 		}
 
@@ -124,7 +124,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 
@@ -140,7 +140,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 
@@ -156,7 +156,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 
@@ -172,7 +172,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 
@@ -188,7 +188,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 

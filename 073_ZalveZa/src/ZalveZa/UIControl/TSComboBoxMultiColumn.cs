@@ -28,7 +28,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ErrorMessage(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 
@@ -334,7 +334,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.ErrorMessage(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 

@@ -46,7 +46,7 @@ namespace ZalveZa.UIControl
             {
                 // Any failure, such as a measuring error, goes to the shared handler instead of
                 // being thrown from the event.
-                CommonFuntion.Error(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
     }

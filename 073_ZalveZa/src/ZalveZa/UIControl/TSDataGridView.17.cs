@@ -25,10 +25,10 @@ namespace ZalveZa.UIControl
             {
                 // The new filter is stored on the column before the loop below reads every
                 // column's FilterInfo, so it is part of the rebuilt expression.
-                e.FilterColumn.FilterInfo = e.QuickFilter;
+                e.FilterColumn.FilterInfo = e.ColumnFilterInfo;
                 // ResetAll clears FilterInfo on every column, including the one just set, so the
                 // loop then finds no column filters and builds an empty expression.
-                if (e.QuickFilter != null && e.QuickFilter.FilterMode == TSColumnFilterInfo.enFilterMode.ResetAll)
+                if (e.ColumnFilterInfo != null && e.ColumnFilterInfo.FilterMode == TSColumnFilterInfo.enFilterMode.ResetAll)
                 {
                     ClearColumnFilters();
                 }
@@ -122,9 +122,9 @@ namespace ZalveZa.UIControl
                     quickFilterText = "";
                     // With no QuickSort or mode None, the sort string stays empty and applying it
                     // removes the view's sort.
-                    if (e.QuickSort != null && e.QuickSort.SortMode != TSColumnSortInfo.enSortMode.None)
+                    if (e.ColumnSortInfo != null && e.ColumnSortInfo.SortMode != TSColumnSortInfo.enSortMode.None)
                     {
-                        TSColumnSortInfo.enSortMode _enSortMode = e.QuickSort.SortMode;
+                        TSColumnSortInfo.enSortMode _enSortMode = e.ColumnSortInfo.SortMode;
                         if (_enSortMode == TSColumnSortInfo.enSortMode.Ascending)
                             quickFilterText = e.SortColumnName;
                         else if (_enSortMode == TSColumnSortInfo.enSortMode.Desc)
@@ -133,7 +133,7 @@ namespace ZalveZa.UIControl
                     ClearColumnSorts();
                     // Only the column that raised the event keeps its SortInfo; the clear above
                     // wipes all the others first.
-                    e.FilterColumn.SortInfo = e.QuickSort;
+                    e.FilterColumn.SortInfo = e.ColumnSortInfo;
                 }
 
                 ApplySortToView(new ApplySortEventArgs(enQuickFilterSortActionType.Apply, quickFilterText));

@@ -1,3 +1,4 @@
+using FormEvents;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing.Design;

@@ -80,7 +80,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 
@@ -271,7 +271,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 			finally
 			{
@@ -428,7 +428,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex2)
 			{
-				CommonFuntion.xn(this, ex2);
+				CommonFuntion.ShowError(this, ex2);
 			}
 			
 			if (backValue != null)
@@ -1123,7 +1123,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1151,7 +1151,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1170,7 +1170,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1188,7 +1188,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1209,7 +1209,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1235,7 +1235,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1401,7 +1401,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		

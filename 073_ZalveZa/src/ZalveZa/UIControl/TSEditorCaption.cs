@@ -188,7 +188,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exceptionObj)
             {
-                CommonFuntion.DealException(this,exceptionObj);
+                CommonFuntion.ShowError(this,exceptionObj);
             }
         }
     }

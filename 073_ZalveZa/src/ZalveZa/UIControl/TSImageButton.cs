@@ -262,7 +262,7 @@ namespace ZalveZa.UIControl
             {
                 // Errors in event handlers go to the application's error page instead of
                 // propagating out of the Windows Forms message loop.
-                CommonFuntion.ShowErrorPage(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
 
         }
@@ -286,7 +286,7 @@ namespace ZalveZa.UIControl
             }
             catch(Exception ex)
             {
-                CommonFuntion.ShowErrorPage(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
 
         }
@@ -313,7 +313,7 @@ namespace ZalveZa.UIControl
             }
             catch(Exception ex)
             {
-                CommonFuntion.ShowErrorPage(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>
@@ -335,7 +335,7 @@ namespace ZalveZa.UIControl
             }
             catch(Exception ex)
             {
-                CommonFuntion.ShowErrorPage(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>
@@ -362,7 +362,7 @@ namespace ZalveZa.UIControl
             }
             catch(Exception ex)
             {
-                CommonFuntion.ShowErrorPage(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
 
         }        
@@ -392,7 +392,7 @@ namespace ZalveZa.UIControl
             }
             catch(Exception ex)
             {
-                CommonFuntion.ShowErrorPage(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         protected override void OnPaint(PaintEventArgs pevent)
@@ -477,7 +477,7 @@ namespace ZalveZa.UIControl
             }
             catch(Exception ex)
             {
-                CommonFuntion.ShowErrorPage(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
 
             
@@ -496,7 +496,7 @@ namespace ZalveZa.UIControl
             }
             catch(Exception ex)
             {
-                CommonFuntion.ShowErrorPage(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         #endregion

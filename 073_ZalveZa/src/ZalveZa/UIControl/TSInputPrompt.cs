@@ -93,7 +93,7 @@ namespace ZalveZa.UIControl {
             }
             catch (Exception ex)
             {
-                CommonFuntion.xn(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 
@@ -109,7 +109,7 @@ namespace ZalveZa.UIControl {
                     this.popupControl.Hide();
                 }
             } catch (Exception ex) {
-                CommonFuntion.xn(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 

@@ -165,7 +165,7 @@ public partial class TSMovePanel : Panel
 		}
 		catch (Exception exception)
 		{
-			CommonFuntion.ShowErrorMessage(this, exception);
+			CommonFuntion.ShowError(this, exception);
 		}
 	}
 
@@ -218,7 +218,7 @@ public partial class TSMovePanel : Panel
 		}
 		catch (Exception exception)
 		{
-			CommonFuntion.ShowErrorMessage(this, exception);
+			CommonFuntion.ShowError(this, exception);
 		}
 	}
 
@@ -246,7 +246,7 @@ public partial class TSMovePanel : Panel
 		}
 		catch (Exception exception)
 		{
-			CommonFuntion.ShowErrorMessage(this, exception);
+			CommonFuntion.ShowError(this, exception);
 		}
 	}
 
@@ -275,7 +275,7 @@ public partial class TSMovePanel : Panel
 		}
 		catch (Exception exception)
 		{
-			CommonFuntion.ShowErrorMessage(this, exception);
+			CommonFuntion.ShowError(this, exception);
 		}
 	}
 

@@ -103,7 +103,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.DealwithExceptions(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>
@@ -118,7 +118,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.DealwithExceptions(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>
@@ -132,7 +132,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.DealwithExceptions(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>
@@ -146,7 +146,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.DealwithExceptions(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>
@@ -160,7 +160,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.DealwithExceptions(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>
@@ -174,7 +174,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.DealwithExceptions(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>
@@ -188,7 +188,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.DealwithExceptions(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         private void ShowFullViewWindow()
@@ -209,7 +209,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.DealwithExceptions(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>
@@ -229,7 +229,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.DealwithExceptions(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         /// <summary>
@@ -289,7 +289,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CommonFuntion.DealwithExceptions(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 

@@ -1,0 +1,56 @@
+// The client's session and settings: who is logged in (filled by the login), the session ID every server
+// call carries, and the configuration values. Written from its callers.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZalveZa.AppConfig
+{
+    public static class Settings
+    {
+        /// <summary>Edition of the client the session runs.</summary>
+        public enum enClientSoftFlag
+        {
+            Standard, Default,Desktop,ERP,HeadBillManage_CS,Internal,Intranet,JC,MainDetailBillManage_CS,Normal,SupplierSoft,WinCE,WinClient,WinFrameA,供应商专用
+        }
+
+        private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+        public static string LoginName = "";
+        public static int LoginUserID;
+        public static long SessionID;
+        public static string DataBaseName = "";
+        public static string UserSignature = "";
+        public static enClientSoftFlag ClientSoftFlag = enClientSoftFlag.Standard;
+        public static int QueryPageSize = 100;
+        public static bool ApplyCSTProject = true;
+        public static bool DisplayMoreInfo;
+        public static bool ButtonShowProcess;
+        public static bool PageConfigCache = true;
+        public static bool AllowDevConfig;
+        public static Icon IconMain;
+
+        /// <summary>Reads a configuration value; false when it is not set.</summary>
+        public static bool GetConfigValue(string name, ref string value)
+        {
+            string v;
+            if (!s_Config.TryGetValue(name, out v))
+                return false;
+            value = v;
+            return true;
+        }
+
+        public static void SetConfigValue(string name, string value)
+        {
+            s_Config[name] = value ?? "";
+        }
+
+        /// <summary>Puts text (key values of records) on the clipboard.</summary>
+        public static void CopyKeyValues(string text)
+        {
+            if (!string.IsNullOrEmpty(text))
+                Clipboard.SetText(text);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Size kind of a TS tool button.
+namespace ZalveZa.ControlsNew
+{
+    public enum ETSButtonType
+    {
+        None,
+        Medium,
+        Small
+    }
+}

@@ -1,0 +1,211 @@
+// The client end of the client-server call. Each call packs a request DataSet: table "Parms" (one row,
+// a column a parameter) plus the caller's DataTable/DataSet tables; the request goes as bytes (the
+// DataSet's XML with schema, as 016's WSHelper sends DataSets as bytes) through Transport, and the answer
+// (bytes of a DataSet) is unpacked: table "Result" is the returned view, "OutParm" the output parameters.
+// Transport is the seam that 016's ZalveZa.Client.ClientHelper.RequestRemoteServer fills.
+using System;
+using System.Data;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using CYSAREX.Data.Contants;
+
+namespace ZalveZa.Data
+{
+    /// <summary>Sends packed request bytes of one kind (wsType) and returns the answer bytes and the error values.</summary>
+    public delegate byte[] WSTransport(string sessionID, int wsType, byte[] commandBytes,
+        out enDataProxyError errorDataProxy, out int errorDataBase, out string errorDescription, out int errorRowIndex);
+
+    public static class WSSynCaller
+    {
+        /// <summary>Kinds of request (the WSType a request travels under).</summary>
+        public const int WS_Execute = 1, WS_GetOnePage = 2, WS_DirectQuery = 3, WS_DirectCall = 4,
+            WS_ExecuteByUIBase = 5, WS_GetPage = 6, WS_MultiSubmit = 7;
+
+        /// <summary>The transport; unset, every call fails with a proxy error.</summary>
+        public static WSTransport Transport;
+
+        public static byte[] PackDataSet(DataSet ds)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                ds.WriteXml(ms, XmlWriteMode.WriteSchema);
+                return ms.ToArray();
+            }
+        }
+
+        public static DataSet UnpackDataSet(byte[] bytes)
+        {
+            DataSet ds = new DataSet();
+            using (MemoryStream ms = new MemoryStream(bytes))
+                ds.ReadXml(ms, XmlReadMode.ReadSchema);
+            return ds;
+        }
+
+        /// <summary>Builds a request: "Parms" holds the named values in one row; tables are copied in.</summary>
+        public static DataSet CreateRequest(object[] namesAndValues, params DataTable[] tables)
+        {
+            DataSet ds = new DataSet("IN");
+            DataTable parms = ds.Tables.Add("Parms");
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+            {
+                object v = namesAndValues[i + 1];
+                parms.Columns.Add((string)namesAndValues[i], v == null || v == DBNull.Value ? typeof(string) : v.GetType());
+            }
+            DataRow row = parms.NewRow();
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+                row[i / 2] = namesAndValues[i + 1] ?? DBNull.Value;
+            parms.Rows.Add(row);
+            foreach (DataTable t in tables)
+            {
+                if (t == null) continue;
+                DataTable copy = t.Copy();
+                if (string.IsNullOrEmpty(copy.TableName) || ds.Tables.Contains(copy.TableName))
+                    copy.TableName = "IN" + ds.Tables.Count;
+                ds.Tables.Add(copy);
+            }
+            return ds;
+        }
+
+        /// <summary>Sends one request; returns the answer DataSet or null (the error values say why).</summary>
+        public static DataSet Call(int wsType, DataSet request, out int errorDataBase, out enDataProxyError errorDataProxy,
+            out string errorDescription, out int errorRowIndex)
+        {
+            errorDataBase = 0;
+            errorRowIndex = 0;
+            WSTransport transport = Transport;
+            if (transport == null)
+            {
+                errorDataProxy = enDataProxyError.UnKnownError;
+                errorDescription = "No transport to the server is set up.";
+                return null;
+            }
+            byte[] answer = transport(Convert.ToString(AppConfig.Settings.SessionID), wsType, PackDataSet(request),
+                out errorDataProxy, out errorDataBase, out errorDescription, out errorRowIndex);
+            if (answer == null || errorDataBase != 0 || errorDataProxy != enDataProxyError.None)
+                return null;
+            return UnpackDataSet(answer);
+        }
+
+        private static DataView Table(DataSet ds, string name)
+        {
+            return ds != null && ds.Tables.Contains(name) ? ds.Tables[name].DefaultView : null;
+        }
+
+        public static DataView GetOnePage(bool bTryCache, int iViewType, string strFilter,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription)
+        {
+            return GetOnePage(bTryCache, iViewType, "", strFilter, ref errorDataBase, ref errorDataProxy, ref errorDescription);
+        }
+
+        public static DataView GetOnePage(bool bTryCache, int iViewType, string strSelectFields, string strFilter,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription)
+        {
+            int row;
+            DataSet ds = Call(WS_GetOnePage, CreateRequest(new object[] { "TryCache", bTryCache, "ViewType", iViewType,
+                "SelectFields", strSelectFields ?? "", "Filter", strFilter ?? "" }), out errorDataBase, out errorDataProxy, out errorDescription, out row);
+            return Table(ds, "Result");
+        }
+
+        public static DataView Execute(int iSPType, DataTable dtIN, string strLogMoreInfo, ref DataView dvOutParm, ref DataSet dsResult,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
+        {
+            DataSet ds = Call(WS_Execute, CreateRequest(new object[] { "SPType", iSPType, "LogMoreInfo", strLogMoreInfo ?? "" }, dtIN),
+                out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+            dvOutParm = Table(ds, "OutParm");
+            dsResult = ds;
+            return Table(ds, "Result");
+        }
+
+        public static DataView DirectQuery(string strSQL, string strLogMoreInfo,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int rowsAffected)
+        {
+            DataSet ds = Call(WS_DirectQuery, CreateRequest(new object[] { "SQL", strSQL, "LogMoreInfo", strLogMoreInfo ?? "" }),
+                out errorDataBase, out errorDataProxy, out errorDescription, out rowsAffected);
+            return Table(ds, "Result");
+        }
+
+        public static void DirectCall(string strSQL, string strLogMoreInfo,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
+        {
+            Call(WS_DirectCall, CreateRequest(new object[] { "SQL", strSQL, "LogMoreInfo", strLogMoreInfo ?? "" }),
+                out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+        }
+
+        public static DataView Execute_ByUIBase(int iBizObjID, int iNCodeClassID, string strRecordLogKey, bool bNotCheck, int iSPType,
+            DataTable dtIN, long lLockerID, string strLogMoreInfo, ref DataView dvOutParm, ref DataSet dsResult,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
+        {
+            DataSet ds = Call(WS_ExecuteByUIBase, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
+                "RecordLogKey", strRecordLogKey ?? "", "NotCheck", bNotCheck, "SPType", iSPType, "LockerID", lLockerID,
+                "LogMoreInfo", strLogMoreInfo ?? "" }, dtIN), out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+            dvOutParm = Table(ds, "OutParm");
+            dsResult = ds;
+            return Table(ds, "Result");
+        }
+
+        /// <summary>An empty DataSet that MultiSubmit sends, one table a submitted table.</summary>
+        public static DataSet CreateMultiSubmitDS()
+        {
+            return new DataSet("MultiSubmit");
+        }
+
+        public static DataView MultiSubmit(int iBizObjID, int iNCodeClassID, string strRecordLogKey, string strLogMoreInfo, bool bNotCheck,
+            int iSPType, DataSet dsIN, long lLockerID, string strSaveTableName, ref DataView dvOutParm, ref DataSet dsResult,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
+        {
+            DataTable[] tables = new DataTable[dsIN == null ? 0 : dsIN.Tables.Count];
+            for (int i = 0; i < tables.Length; i++) tables[i] = dsIN.Tables[i];
+            DataSet ds = Call(WS_MultiSubmit, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
+                "RecordLogKey", strRecordLogKey ?? "", "LogMoreInfo", strLogMoreInfo ?? "", "NotCheck", bNotCheck, "SPType", iSPType,
+                "LockerID", lLockerID, "SaveTableName", strSaveTableName ?? "" }, tables),
+                out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+            dvOutParm = Table(ds, "OutParm");
+            dsResult = ds;
+            return Table(ds, "Result");
+        }
+
+        public static DataView GetPage(int iBizObjID, int iNCodeClassID, bool bNotCheck, bool bTryCache, int iSelectType, string strSelectFields,
+            DataSet dsListPage, string strFieldsCriteria, DataTable dtCriteria, int iTopRowCount, string[] orderBy, int iRecordCountPerPage,
+            int iToPageIndex, bool bFromFirstPage, bool bFromLastPage, string strProgramName, out string strPKey, out int iTotalRecordCount,
+            out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription)
+        {
+            int row;
+            DataSet ds = Call(WS_GetPage, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
+                "NotCheck", bNotCheck, "TryCache", bTryCache, "SelectType", iSelectType, "SelectFields", strSelectFields ?? "",
+                "FieldsCriteria", strFieldsCriteria ?? "", "TopRowCount", iTopRowCount, "OrderBy", string.Join(",", orderBy ?? new string[0]),
+                "RecordCountPerPage", iRecordCountPerPage, "ToPageIndex", iToPageIndex, "FromFirstPage", bFromFirstPage,
+                "FromLastPage", bFromLastPage, "ProgramName", strProgramName ?? "" }, dtCriteria),
+                out errorDataBase, out errorDataProxy, out errorDescription, out row);
+            DataView outParm = Table(ds, "OutParm");
+            strPKey = outParm != null && outParm.Count > 0 && outParm.Table.Columns.Contains("PKey") ? Convert.ToString(outParm[0]["PKey"]) : "";
+            iTotalRecordCount = outParm != null && outParm.Count > 0 && outParm.Table.Columns.Contains("TotalRecordCount") ? Convert.ToInt32(outParm[0]["TotalRecordCount"]) : 0;
+            return Table(ds, "Result");
+        }
+
+        public static DataTable QueryDataTable(string strSQL, bool bShowError)
+        {
+            int db = 0, rows = 0;
+            enDataProxyError proxy = enDataProxyError.None;
+            string msg = "";
+            DataView dv = DirectQuery(strSQL, "", ref db, ref proxy, ref msg, ref rows);
+            if (bShowError) ShowProxyError(db, proxy, msg);
+            return dv == null ? null : dv.Table;
+        }
+
+        /// <summary>True when the call succeeded.</summary>
+        public static bool CheckError(int errorDataBase, enDataProxyError errorDataProxy, string errorDescription)
+        {
+            return errorDataBase == 0 && errorDataProxy == enDataProxyError.None;
+        }
+
+        /// <summary>Shows a failed call's error; returns true when the call succeeded.</summary>
+        public static bool ShowProxyError(int errorDataBase, enDataProxyError errorDataProxy, string errorDescription)
+        {
+            if (CheckError(errorDataBase, errorDataProxy, errorDescription))
+                return true;
+            MessageBox.Show(errorDescription, errorDataProxy.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+        }
+    }
+}

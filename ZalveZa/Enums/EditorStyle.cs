@@ -1,0 +1,10 @@
+// Visual style of an editor.
+namespace ZalveZa.Enums
+{
+    public enum EditorStyle
+    {
+        CaculateCanEdit,
+        DefaultStyle,
+        ParmTypeError
+    }
+}

@@ -1,0 +1,41 @@
+// The client's theme: colours and images of pages, menus and buttons. The theme's image set is not in the
+// repository, so every image is a blank placeholder of the size the screens use.
+using System.Drawing;
+
+namespace ZalveZa.Styles
+{
+    public static class Sheet
+    {
+        internal static Bitmap Blank(int w, int h) { return new Bitmap(w, h); }
+
+        public static Image GetMenuImage(string name) { return Blank(32, 32); }
+        public static Image GetButtonImage(string name) { return Blank(16, 16); }
+        public static Icon AppIcon { get { return SystemIcons.Application; } }
+        public static Color ColorGridTotal = Color.FromArgb(255, 255, 192);
+        public static Color ColorGridSubTotal = Color.FromArgb(255, 255, 224);
+
+        public static class Images
+        {
+            public static Image WinCloseAll { get { return Blank(16, 16); } }
+            public static Image WinCloseAllHot { get { return Blank(16, 16); } }
+            public static Image CriteriaProject { get { return Blank(32, 32); } }
+            public static Image CriteriaProjectSmall { get { return Blank(16, 16); } }
+        }
+    }
+
+    public static class CustomStyle
+    {
+        public static Color ColorAppBack = SystemColors.Control;
+        public static Color ColorTabBorder = SystemColors.ControlDark;
+        public static Color ColorTabSelectBackTop = SystemColors.Window;
+        public static Color ColorTabSelectBackMiddle = SystemColors.Window;
+        public static Color ColorTabUnSelectBack = SystemColors.Control;
+        public static Color ColorTabUnSelectBackTop = SystemColors.Control;
+        public static Color ColorTabUnSelectBackMiddle = SystemColors.Control;
+        public static Color ColorTabUnSelectHotBack = SystemColors.ControlLight;
+        public static Color ColorTabUnSelectHotBackTop = SystemColors.ControlLight;
+        public static Color ColorTabUnSelectHotBackMiddle = SystemColors.ControlLight;
+        public static Image BannerLeft { get { return Sheet.Blank(8, 32); } }
+        public static Image BannerRight { get { return Sheet.Blank(64, 32); } }
+    }
+}

@@ -1,0 +1,111 @@
+// Shared helpers of the client's UI controls: error display, the editors' global switches and the
+// dialog/busy notifications that the page shells listen to. Written from its callers.
+using System;
+using System.Data;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using System.Windows.Forms;
+
+namespace ZalveZa.UIControl
+{
+    public static partial class CommonFuntion
+    {
+        /// <summary>Raised before a control opens a modal dialog (pages stop their progress display).</summary>
+        public static event EventHandler FormShowDialogEvent;
+
+        /// <summary>Raised when a control starts a long-running step.</summary>
+        public static event EventHandler DoBusyEvent;
+
+        public static bool TSEditorChangeStyleByFocus = false;
+        public static bool TSDataGridAllowSortColumns = true;
+        public static bool TSDataGridAllowOrderColumns = true;
+        public static bool TSDataGridAllowExport = true;
+        public static int TSInputStepPromptLength = -1;
+        public static Keys TSPromptShortcut = Keys.F2;
+
+        public static void OnBeginShowDialog_Static(object sender, EventArgs e)
+        {
+            FormShowDialogEvent?.Invoke(sender, e);
+        }
+
+        public static void OnDoBusy_Static(object sender, EventArgs e)
+        {
+            DoBusyEvent?.Invoke(sender, e);
+        }
+
+        /// <summary>Shows an exception to the user, owned by the form of the control.</summary>
+        public static void ShowError(Control owner, Exception ex)
+        {
+            if (ex == null)
+                return;
+            Exception inner = ex;
+            while (inner is System.Reflection.TargetInvocationException && inner.InnerException != null)
+                inner = inner.InnerException;
+            WriteLog(owner, inner);
+            IWin32Window win = owner == null ? null : (IWin32Window)(owner.FindForm() ?? (Control)owner);
+            MessageBox.Show(win, inner.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        public static void WriteLog(Control owner, Exception ex)
+        {
+            System.Diagnostics.Trace.WriteLine((owner == null ? "" : owner.Name + ": ") + ex);
+        }
+
+        public static void Initialize_Form(Form form)
+        {
+            form.Font = Control.DefaultFont;
+            form.KeyPreview = true;
+        }
+
+        public static bool IsNullOrEmpty(object value)
+        {
+            return value == null || value == DBNull.Value || value.ToString().Trim().Length == 0;
+        }
+
+        /// <summary>True when two cell/field values hold the same value (DBNull and empty are the same).</summary>
+        public static bool CompareValueObject(object a, object b)
+        {
+            if (IsNullOrEmpty(a) && IsNullOrEmpty(b))
+                return true;
+            if (IsNullOrEmpty(a) || IsNullOrEmpty(b))
+                return false;
+            decimal da, db;
+            if (decimal.TryParse(a.ToString(), out da) && decimal.TryParse(b.ToString(), out db))
+                return da == db;
+            return a.ToString().TrimEnd() == b.ToString().TrimEnd();
+        }
+
+        /// <summary>Compresses text (GZip, then Base64): long texts such as RTF are stored this way.</summary>
+        public static string Zip(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return text;
+            byte[] raw = Encoding.UTF8.GetBytes(text);
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (GZipStream gz = new GZipStream(ms, CompressionMode.Compress, true))
+                    gz.Write(raw, 0, raw.Length);
+                return Convert.ToBase64String(ms.ToArray());
+            }
+        }
+
+        public static string UnZip(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return text;
+            byte[] packed;
+            try
+            {
+                packed = Convert.FromBase64String(text);
+            }
+            catch (FormatException)
+            {
+                return text; // stored unpacked
+            }
+            using (GZipStream gz = new GZipStream(new MemoryStream(packed), CompressionMode.Decompress))
+            using (StreamReader sr = new StreamReader(gz, Encoding.UTF8))
+                return sr.ReadToEnd();
+        }
+    }
+}

@@ -1,0 +1,46 @@
+// Kind of prompt (look-up) button an editor or grid cell shows.
+namespace ZalveZa.UIControl
+{
+    public enum enPromptButtonType
+    {
+        None,
+        Add,
+        Blank,
+        Cell,
+        CellAndDialog,
+        CellEx,
+        Combo,
+        ComboStep,
+        ConstValue,
+        DateValue,
+        Decimal,
+        Dialog,
+        DropDown,
+        EmptyComp,
+        GridCellButton,
+        List,
+        MemoEdit,
+        MultiChoice,
+        MultiDropDown,
+        MultiPrompt,
+        MultiTable,
+        NoSelection,
+        Open,
+        PassiveSelection,
+        Popup,
+        PopupAllowPrompt,
+        Prompt,
+        PromptCommonGrid,
+        PromptStep,
+        RefTree,
+        RelationShip,
+        ShowPromptForEnterKey,
+        ShowPromptForSpaceKey,
+        TS_CustomPopupLayout,
+        TS_NCodePopupLayout,
+        TS_PopupLayout,
+        TS_PromptButton,
+        TimeValue,
+        TreeAutoHeadCode
+    }
+}

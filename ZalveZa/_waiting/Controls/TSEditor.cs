@@ -1,0 +1,166 @@
+// The universal field editor of the client's pages: a caption and a TSTextBox (look-up text box).
+// Written from its callers; the value logic lives in TSTextBox.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using ZalveZa.UIControl;
+
+namespace ZalveZa.Controls
+{
+    public class TSEditor : TSEditorCaption, ITSEditor, ICreatePromptPageControl
+    {
+        private readonly TSTextBox m_Box;
+        private string m_ErrorMessage = "";
+
+        public event EventHandler ValueChangedByEdit;
+        public event EventHandler ReadOnlyChanged;
+        public event EventHandler SelectedIndexChanged;
+        public event EventHandler CheckedChanged;
+        public event EventHandler PopupGetDataSource;
+        public event PromptClickEventHandler PromptClick;
+        public event PromptReturnEventHandler PromptReturn;
+        public event PromptPageCreatedEventHandler PromptPageCreated;
+        public event PromptParmsNeedEventHandler PromptParmsNeed;
+        public event PromptBizObjCreatedEventHandler PromptBizObjCreated;
+
+        public TSEditor() : this(new TSTextBox())
+        {
+        }
+
+        private TSEditor(TSTextBox box) : base(box)
+        {
+            m_Box = box;
+            Caption = "";
+            Height = box.Height;
+            box.ValueChangedByEdit += (s, e) => ValueChangedByEdit?.Invoke(this, e);
+            box.ReadOnlyChanged += (s, e) => ReadOnlyChanged?.Invoke(this, e);
+            box.SelectedIndexChanged += (s, e) => SelectedIndexChanged?.Invoke(this, e);
+            box.TextChanged += (s, e) => OnTextChanged(e);
+            box.PromptClick += (s, e) => OnPromptClick(e);
+            box.PromptReturn += (s, e) => PromptReturn?.Invoke(this, e);
+        }
+
+        internal TSTextBox TextBox { get { return m_Box; } }
+
+        [Browsable(true)]
+        public override string Text { get { return m_Box.Text; } set { m_Box.Text = value; } }
+        public object Value4DB { get { return m_Box.Value4DB; } set { m_Box.Value4DB = value; } }
+        public object SelectedID { get { return m_Box.SelectedID; } set { m_Box.Value4DB = value; } }
+        public object SelectedCode { get { return m_Box.SelectedCode; } set { m_Box.SelectedCode = value; } }
+        public string SelectedText { get { return m_Box.SelectedText; } set { m_Box.SelectedText = value; } }
+        public int SelectedIndex { get { return m_Box.SelectedIndex; } set { m_Box.SelectedIndex = value; } }
+        public bool ReadOnly { get { return m_Box.ReadOnly; } set { m_Box.ReadOnly = value; } }
+        public bool TextBoxReadOnly { get { return m_Box.TextBoxReadOnly; } set { m_Box.TextBoxReadOnly = value; } }
+        public bool CanBeEmpty { get { return m_Box.CanBeEmpty; } set { m_Box.CanBeEmpty = value; } }
+        public string CaptionValidation { get { return m_Box.CaptionValidation; } set { m_Box.CaptionValidation = value; } }
+        public bool Checked { get { return Convert.ToString(Value4DB) == "1" || Convert.ToString(Value4DB).ToLower() == "true"; } set { Value4DB = value ? 1 : 0; CheckedChanged?.Invoke(this, EventArgs.Empty); } }
+        public bool Multiline { get { return m_Box.Multiline; } set { m_Box.Multiline = value; } }
+        public bool WordWrap { get { return m_Box.WordWrap; } set { m_Box.WordWrap = value; } }
+        public bool ShowImageBox { get; set; }
+        public bool InitByMethod { get { return false; } }
+        public char PasswordChar { get { return m_Box.PasswordChar; } set { m_Box.PasswordChar = value; } }
+        public CharacterCasing CharacterCasing { get { return m_Box.CharacterCasing; } set { m_Box.CharacterCasing = value; } }
+        public HorizontalAlignment TextAlign { get { return m_Box.TextAlign; } set { m_Box.TextAlign = value; } }
+        public int MaxLength { get { return m_Box.MaxLength; } set { m_Box.MaxLength = value; } }
+        public int SelectionStart { get { return m_Box.SelectionStart; } set { m_Box.SelectionStart = value; } }
+        public List<string> ListColumns { get { return m_Box.ListColumns; } }
+        public string IDColumnName { get { return m_Box.IDColumnName; } set { m_Box.IDColumnName = value; } }
+        public string CodeColumnName { get { return m_Box.CodeColumnName; } set { m_Box.CodeColumnName = value; } }
+        public string TextColumnName { get { return m_Box.TextColumnName; } set { m_Box.TextColumnName = value; } }
+        public string PromptReturnField { get { return m_Box.PromptReturnField; } set { m_Box.PromptReturnField = value; } }
+        public object DataSource { get { return m_Box.DataSource; } set { m_Box.DataSource = value; } }
+        public int PromptBizObjID { get { return m_Box.PromptBizObjID; } set { m_Box.PromptBizObjID = value; } }
+        public int NCodeClassID { get { return m_Box.NCodeClassID; } set { m_Box.NCodeClassID = value; } }
+        public bool IncludeNCodeForbidden { get { return m_Box.IncludeNCodeForbidden; } set { m_Box.IncludeNCodeForbidden = value; } }
+        public bool ResetInputPromptDataNextTime { get { return m_Box.ResetInputPromptDataNextTime; } set { m_Box.ResetInputPromptDataNextTime = value; } }
+        public bool AlwaysPromptItemModel { get { return m_Box.AlwaysPromptItemModel; } set { m_Box.AlwaysPromptItemModel = value; } }
+        public bool PromptStepAllowNotExists { get { return m_Box.PromptStepAllowNotExists; } set { m_Box.PromptStepAllowNotExists = value; } }
+        public enPromptButtonType PromptButtonType { get { return m_Box.PromptButtonType; } set { m_Box.PromptButtonType = value; } }
+        public enTSTextBoxMemberType ValueMember { get { return m_Box.ValueMember; } set { m_Box.ValueMember = value; } }
+        public enTSTextBoxMemberType GetFocusMember { get { return m_Box.GetFocusMember; } set { m_Box.GetFocusMember = value; } }
+        public enTSTextBoxMemberType LostFocusMember { get { return m_Box.LostFocusMember; } set { m_Box.LostFocusMember = value; } }
+        public enTSTextBoxValueType TSValueType { get { return m_Box.TSValueType; } set { m_Box.TSValueType = value; } }
+        public string FormatString { get { return m_Box.FormatString; } set { m_Box.FormatString = value; } }
+        public string MinValue { get { return m_Box.MinValue; } set { m_Box.MinValue = value; } }
+        public string MaxValue { get { return m_Box.MaxValue; } set { m_Box.MaxValue = value; } }
+        public bool IsPercent { get { return m_Box.IsPercent; } set { m_Box.IsPercent = value; } }
+        public bool IsNChar { get { return m_Box.IsNChar; } set { m_Box.IsNChar = value; } }
+        public bool IsCode { get { return m_Box.IsCode; } set { m_Box.IsCode = value; } }
+        public string ErrorMessage { get { return m_ErrorMessage; } }
+
+        public int GetMinWidth()
+        {
+            return TSEditorLeft + 40;
+        }
+
+        public void InitSelectedValue(object objSelectedID, object objSelectedCode, object objSelectedText)
+        {
+            m_Box.InitSelectedValue(objSelectedID, objSelectedCode, objSelectedText);
+        }
+
+        public bool Validation(out string strErrorMsg)
+        {
+            bool ok = m_Box.Validation(out strErrorMsg);
+            SetErrorMessage(strErrorMsg);
+            return ok;
+        }
+
+        public bool ValidationCode(out string strErrorMsg)
+        {
+            return Validation(out strErrorMsg);
+        }
+
+        public void SetErrorMessage(string strErrorMsg)
+        {
+            m_ErrorMessage = strErrorMsg ?? "";
+            CaptionForeColor = m_ErrorMessage.Length == 0 ? SystemColors.ControlText : Color.Red;
+        }
+
+        public void SetReadMode(bool readOnly)
+        {
+            ReadOnly = readOnly;
+        }
+
+        public void FirePromptReturn4NCodeOrList()
+        {
+            System.Data.DataView dv = m_Box.DataSource as System.Data.DataView ?? (m_Box.DataSource as System.Data.DataTable)?.DefaultView;
+            int i = m_Box.SelectedIndex;
+            if (dv != null && i >= 0)
+                m_Box.FirePromptReturn(new PromptReturnArgs(dv[i].Row, dv.Table));
+        }
+
+        public void FirePromptClick()
+        {
+            m_Box.FirePromptClick();
+        }
+
+        public void FireValueChangedByEdit()
+        {
+            m_Box.FireValueChangedByEdit();
+        }
+
+        protected virtual void OnPromptClick(PromptClickEventArgs e)
+        {
+            if (m_Box.DataSource == null)
+                PopupGetDataSource?.Invoke(this, EventArgs.Empty);
+            PromptClick?.Invoke(this, e);
+        }
+
+        public virtual void OnPromptPageCreated(PromptPageCreatedArgs args)
+        {
+            PromptPageCreated?.Invoke(this, args);
+        }
+
+        protected internal virtual void OnPromptParmsNeed(PromptParmsNeedArgs e)
+        {
+            PromptParmsNeed?.Invoke(this, e);
+        }
+
+        protected internal virtual void OnPromptBizObjCreated(PromptBizObjCreatedArgs e)
+        {
+            PromptBizObjCreated?.Invoke(this, e);
+        }
+    }
+}
