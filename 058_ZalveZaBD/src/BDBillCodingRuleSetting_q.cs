@@ -239,7 +239,7 @@ namespace ZalveZa.BD
             }
 
             int iRowCount = 0;
-            CYSAREX.Data.Contants.enDataProxyError ErrorEnum = CYSAREX.Data.Contants.enDataProxyError.Success;
+            CYSAREX.Data.Contants.enDataProxyError ErrorEnum = CYSAREX.Data.Contants.enDataProxyError.None;
             string Msg = "";
 
             DataView dvBillClass = ZalveZa.Data.WSSynCaller.GetOnePage(false, 150 * 256, strWhere, ref iRowCount, ref ErrorEnum, ref Msg);

@@ -136,7 +136,7 @@ namespace ZalveZa.BD
             treeView1.ImageList.Images.Add(Sheet.Images.TVCodeChild);
 
             iReturn = 0;
-            enDataProxyErr = enDataProxyError.enSuccess;
+            enDataProxyErr = enDataProxyError.None;
             sErrMsg = "";
             sCondition = "ShowType=40";
           

@@ -354,7 +354,7 @@ namespace ZalveZa.BD
         private void LoadDoorNodes(string sSearchText)
         {
             int intRetCode = 0;
-            CYSAREX.Data.Contants.enDataProxyError eCode = CYSAREX.Data.Contants.enDataProxyError.ecNoError;//状态码
+            CYSAREX.Data.Contants.enDataProxyError eCode = CYSAREX.Data.Contants.enDataProxyError.None;//状态码
 
             string iRetryMessage = "";
             int rowCount = 0;
@@ -459,7 +459,7 @@ where NCodeForbidden = 0 ";
         private void LoadWPNodes(string sSearchText)
         {
             int intRetCode = 0;
-            CYSAREX.Data.Contants.enDataProxyError eCode = CYSAREX.Data.Contants.enDataProxyError.ecNoError;//状态码
+            CYSAREX.Data.Contants.enDataProxyError eCode = CYSAREX.Data.Contants.enDataProxyError.None;//状态码
 
             string iRetryMessage = "";
             int rowCount = 0;
@@ -702,7 +702,7 @@ group by
         private System.Data.DataView QueryFrameTreeData(string pWhereStr, string pSearchText = "")
         {
             int intRetCode = 0;
-            CYSAREX.Data.Contants.enDataProxyError eCode = CYSAREX.Data.Contants.enDataProxyError.ecNoError;//状态码
+            CYSAREX.Data.Contants.enDataProxyError eCode = CYSAREX.Data.Contants.enDataProxyError.None;//状态码
 
             string iRetryMessage = "";
             int rowCount = 0;
@@ -738,7 +738,7 @@ where  i.ItemType=0 AND n.NCodeForbidden = 0 ";
         private System.Data.DataView QueryWPSeriesData(string pDoorID, string pWPID)
         {
             int intRetCode = 0;
-            CYSAREX.Data.Contants.enDataProxyError eCode = CYSAREX.Data.Contants.enDataProxyError.ecNoError;//状态码
+            CYSAREX.Data.Contants.enDataProxyError eCode = CYSAREX.Data.Contants.enDataProxyError.None;//状态码
 
             string iRetryMessage = "";
             int rowCount = 0;
@@ -758,7 +758,7 @@ where  i.ItemType=0 AND n.NCodeForbidden = 0 ";
         private System.Data.DataView QueryWPSearchData(string pSearchText)
         {
             int intRetCode = 0;
-            CYSAREX.Data.Contants.enDataProxyError eCode = CYSAREX.Data.Contants.enDataProxyError.ecNoError;//状态码
+            CYSAREX.Data.Contants.enDataProxyError eCode = CYSAREX.Data.Contants.enDataProxyError.None;//状态码
 
             string iRetryMessage = "";
             int rowCount = 0;

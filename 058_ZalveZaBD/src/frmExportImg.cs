@@ -150,7 +150,7 @@ where a.AccessoryBillType = 0 and a.AccessoryFileName = 1 and
 	nc.NCodeClassID = {1}", lngParentNCodeItemID, lNCodeClassID);
 
             int iRecordCount = 0;
-            enDataProxyError enDataProxyError = enDataProxyError.Ok;
+            enDataProxyError enDataProxyError = enDataProxyError.None;
             string strDBError = "";
             int iSqlExID = 0;
 

@@ -416,7 +416,7 @@ namespace ZalveZa.CM
         private DataView DirectQueryFactorySeriseData()
         {
             int iReturn = 0;
-            enDataProxyError enmError = enDataProxyError.OK;
+            enDataProxyError enmError = enDataProxyError.None;
             string strErrorInfo = "";
             int iTotalCount = 0;
 
@@ -459,7 +459,7 @@ where DoorStructSeriesID in (1,2,4,5,6,7)";
         private DataView DirectQueryFactorySeries(string strDoorStructSeriesID, string strFactorySeriesLevelID)
         {
             int iReturn = 0;
-            enDataProxyError enmError = enDataProxyError.OK;
+            enDataProxyError enmError = enDataProxyError.None;
             string strErrorInfo = "";
             int iTotalCount = 0;
 
@@ -496,7 +496,7 @@ from    dbo.WPFactorySeries fs
         private DataView DirectQueryFactorySeriseAllData(string ID)
         {
             int i = 0;
-            enDataProxyError errorType = enDataProxyError.OK;
+            enDataProxyError errorType = enDataProxyError.None;
             string errorMsg = "";
             int totalCount = 0;
 
@@ -535,7 +535,7 @@ from    dbo.WPFactorySeries fs
                 strLevelList = " = " + Convert.ToInt64(strFactorySeriesLevelID);
 
             i = 0;
-            errorType = enDataProxyError.OK;
+            errorType = enDataProxyError.None;
             errorMsg = "";
             totalCount = 0;
 
@@ -564,7 +564,7 @@ where FactorySeriesLevelID {0}
         private void GetFactorySeriseLevel()
         {
             int i = 0;
-            enDataProxyError errorType = enDataProxyError.OK;
+            enDataProxyError errorType = enDataProxyError.None;
             string errorMsg = "";
             int totalCount = 0;
 

@@ -126,7 +126,7 @@ left join dbo.WPFactorySeries f on
     f.FactorySeriesID = i.WPFactorySeriesID
 where   i.NCodeItemID = " + e;
             int iErrorCode = 0,iHasRecord=0;
-            CYSAREX.Data.Contants.enDataProxyError iDataProxyError = CYSAREX.Data.Contants.enDataProxyError.Success;
+            CYSAREX.Data.Contants.enDataProxyError iDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strLastError = "";
             DataView dataview = null;
             dataview = WSSynCaller.DirectQuery(strSql,"", ref  iErrorCode, ref  iDataProxyError, ref  strLastError, ref iHasRecord);
@@ -158,7 +158,7 @@ left join dbo.WPFactorySeries f on
     f.FactorySeriesID = i.WPFactorySeriesID
 where   i.NCodeItemID = " + e;
             int iErrorCode = 0, iHasRecord = 0;
-            CYSAREX.Data.Contants.enDataProxyError iDataProxyError = CYSAREX.Data.Contants.enDataProxyError.Success;
+            CYSAREX.Data.Contants.enDataProxyError iDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strLastError = "";
             DataView dataview = null;
             dataview = WSSynCaller.DirectQuery(strSql, "", ref  iErrorCode, ref  iDataProxyError, ref  strLastError, ref iHasRecord);

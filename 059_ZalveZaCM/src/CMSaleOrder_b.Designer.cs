@@ -13,7 +13,7 @@ namespace ZalveZa.CM {
             CYSAREX.Data.Contants.enDataProxyError enDataProxyError = new CYSAREX.Data.Contants.enDataProxyError();
             string ApplicationException = "";
             System.Data.DataView CalculatorDV = ZalveZa.Data.WSSynCaller.GetOnePage(false, BO.PRConstants.iCalculator, "", out TotalCount, out enDataProxyError, out ApplicationException);
-            if (enDataProxyError != CYSAREX.Data.Contants.enDataProxyError.Succeed) {
+            if (enDataProxyError != CYSAREX.Data.Contants.enDataProxyError.None) {
                 InteractionMessageBox(TotalCount, enDataProxyError, ApplicationException);
             }else {
                 this.ekr = CalculatorDV;

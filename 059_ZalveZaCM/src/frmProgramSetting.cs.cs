@@ -216,7 +216,7 @@ namespace ZalveZa.CM
             drtmp["ItemNCodeID"] = lnItemID;
             DTProgram.Rows.Add(drtmp);
             int intRowNum = 0;
-            CYSAREX.Data.Contants.enDataProxyError err = CYSAREX.Data.Contants.enDataProxyError.Default;
+            CYSAREX.Data.Contants.enDataProxyError err = CYSAREX.Data.Contants.enDataProxyError.None;
             string errmsg = "";
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1026607, DTProgram, ref dvResult, ref dsResult);
             WinFunction.ParseDBReturn(intRowNum, err, errmsg);
@@ -402,7 +402,7 @@ namespace ZalveZa.CM
             DataTable vldt = null;
             DataRow drtmp = null;
             int intRowCount = 0;
-            CYSAREX.Data.Contants.enDataProxyError enError = CYSAREX.Data.Contants.enDataProxyError.Default;
+            CYSAREX.Data.Contants.enDataProxyError enError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strErrorMsg = "";
             DataView dvsresult = null;
             DataSet dssResult = null;

@@ -141,7 +141,7 @@ namespace ZalveZa.PageCommon
                 // null.
                 this.OnGetPriceParm4WinCalEvent(atgGetPriceParm4WinCalArgs);
                 int iRows = 0;
-                CYSAREX.Data.Contants.enDataProxyError enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.Success;
+                CYSAREX.Data.Contants.enDataProxyError enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
                 string strError = "";
                 int intErrorCode = 0;
                 DataView dvOut_Forward = null;
@@ -443,7 +443,7 @@ namespace ZalveZa.PageCommon
         private DataView GetIFPDoorReturnControl(long BizObjID)
         {
             int iRows = 0;
-            CYSAREX.Data.Contants.enDataProxyError enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.Success;
+            CYSAREX.Data.Contants.enDataProxyError enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strError = "";
             int intErrorCode = 0;
             DataView dvOut_Forward = null;
@@ -470,7 +470,7 @@ namespace ZalveZa.PageCommon
         private DataView GetMuilSelectType(string BizObjID)
         {
             int iRows = 0;
-            CYSAREX.Data.Contants.enDataProxyError enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.Success;
+            CYSAREX.Data.Contants.enDataProxyError enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strError = "";
             const int BizActionType = 30301;
             DataView dataProxy = ZalveZa.Data.WSSynCaller.GetOnePage(false, BizActionType, BizObjID, ref iRows, ref enumDataProxyError, ref strError);

@@ -21,7 +21,7 @@ namespace ZalveZa.PageCommon
             byte bAccessoryBillType = 0;
             string strAccessoryFileName = strImageKey;
             int iAffectedRows = 0;
-            enDataProxyError eErrorNumber = enDataProxyError.Succeed;
+            enDataProxyError eErrorNumber = enDataProxyError.None;
             string strErrorText = "";
             // The filter is built as text, so the file name has its single quotes doubled to keep
             // it inside the quoted literal; a null key becomes an empty name. Bill type 0 is what
@@ -33,7 +33,7 @@ namespace ZalveZa.PageCommon
 
             // A failed query still falls through: the error is shown, and the result is read only
             // if a view came back, so the caller gets an empty string rather than an exception.
-            if (eErrorNumber != enDataProxyError.Succeed)
+            if (eErrorNumber != enDataProxyError.None)
             {
                 System.Windows.Forms.MessageBox.Show(strErrorText, "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
@@ -53,7 +53,7 @@ namespace ZalveZa.PageCommon
             byte bAccessoryBillType = 4;
             string strAccessoryFileName = strImageKey;
             int iAffectedRows = 0;
-            enDataProxyError eErrorNumber = enDataProxyError.Succeed;
+            enDataProxyError eErrorNumber = enDataProxyError.None;
             string strErrorText = "";
              // Same filter shape as GetImageByItemNCodeID, with the quote doubling applied to the
              // key before it is embedded in the literal.
@@ -64,7 +64,7 @@ namespace ZalveZa.PageCommon
 
              // An error message is shown, but the method still returns normally, with an empty
              // string when nothing was read.
-             if (eErrorNumber != enDataProxyError.Succeed)
+             if (eErrorNumber != enDataProxyError.None)
              {
                  System.Windows.Forms.MessageBox.Show(strErrorText, "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
              }
@@ -110,7 +110,7 @@ namespace ZalveZa.PageCommon
             {
                 string strAccessoryFileName = strImageKey;
                 int iDataProxyAffectedRows = 0;
-                enDataProxyError eErrorNumber = enDataProxyError.Succeed;
+                enDataProxyError eErrorNumber = enDataProxyError.None;
                 string strErrorText = "";
                 int iErrorLevel = 0;
                 DataView dataViewReturn = null;
@@ -145,7 +145,7 @@ namespace ZalveZa.PageCommon
                 // Service errors come back through eErrorNumber and are shown with the service's
                 // text; exceptions are caught below and shown with their full text, so none reach
                 // the caller.
-                if (eErrorNumber != enDataProxyError.Succeed)
+                if (eErrorNumber != enDataProxyError.None)
                 {
                     System.Windows.Forms.MessageBox.Show(strErrorText, "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
@@ -175,7 +175,7 @@ namespace ZalveZa.PageCommon
             {
                 string strAccessoryFileName = strImageKey;
                 int iDataProxyAffectedRows = 0;
-                enDataProxyError eErrorNumber = enDataProxyError.Succeed;
+                enDataProxyError eErrorNumber = enDataProxyError.None;
                 string strErrorText = "";
                 int iErrorLevel = 0;
                 DataView dataViewReturn = null;
@@ -201,7 +201,7 @@ namespace ZalveZa.PageCommon
                 // the sales order detail ID.
                 WSSynCaller.Execute(49904, tableSet, (string)"", ref dataViewReturn, ref dataSetReturn
                                       , ref iDataProxyAffectedRows, ref eErrorNumber, ref strErrorText, ref iErrorLevel);
-                if (eErrorNumber != enDataProxyError.Succeed)
+                if (eErrorNumber != enDataProxyError.None)
                 {
                     System.Windows.Forms.MessageBox.Show(strErrorText, "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
@@ -239,7 +239,7 @@ namespace ZalveZa.PageCommon
             {
                 string strAccessoryFileName = strImageKey;
                 int iDataProxyAffectedRows = 0;
-                enDataProxyError eErrorNumber = enDataProxyError.Succeed;
+                enDataProxyError eErrorNumber = enDataProxyError.None;
                 string strErrorText = "";
                 int iErrorLevel = 0;
                 DataView dataViewReturn = null;
@@ -265,7 +265,7 @@ namespace ZalveZa.PageCommon
                 // tell whether the save took effect.
                 WSSynCaller.Execute(49904, tableSet, (string)"", ref dataViewReturn, ref dataSetReturn
                                       , ref iDataProxyAffectedRows, ref eErrorNumber, ref strErrorText, ref iErrorLevel);
-                if (eErrorNumber != enDataProxyError.Succeed)
+                if (eErrorNumber != enDataProxyError.None)
                 {
                     System.Windows.Forms.MessageBox.Show(strErrorText, "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
@@ -287,14 +287,14 @@ namespace ZalveZa.PageCommon
             byte bAccessoryBillType = 9;
             string strAccessoryFileName = strImageKey;
             int iAffectedRows = 0;
-            enDataProxyError eErrorNumber = enDataProxyError.Succeed;
+            enDataProxyError eErrorNumber = enDataProxyError.None;
             string strErrorText = "";
             // The key is quote-escaped and a null key is searched as an empty name.
             DataView dataViewResult = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lDirectTempletID + " and AccessoryBillType =" + bAccessoryBillType 
                 + " and AccessoryFileName = '" + (strAccessoryFileName ?? "").Replace("'", "''") + "'", ref iAffectedRows, ref eErrorNumber, ref strErrorText);
 
             string strImagePath = "";
-            if (eErrorNumber != enDataProxyError.Succeed)
+            if (eErrorNumber != enDataProxyError.None)
             {
                 System.Windows.Forms.MessageBox.Show(strErrorText, "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
@@ -333,7 +333,7 @@ namespace ZalveZa.PageCommon
             {
                 string strAccessoryFileName = strImageKey;
                 int iDataProxyAffectedRows = 0;
-                enDataProxyError eErrorNumber = enDataProxyError.Succeed;
+                enDataProxyError eErrorNumber = enDataProxyError.None;
                 string strErrorText = "";
                 int iErrorLevel = 0;
                 DataView dataViewReturn = null;
@@ -359,7 +359,7 @@ namespace ZalveZa.PageCommon
                 // service stores.
                 WSSynCaller.Execute(49904, tableSet, (string)"", ref dataViewReturn, ref dataSetReturn
                                       , ref iDataProxyAffectedRows, ref eErrorNumber, ref strErrorText, ref iErrorLevel);
-                if (eErrorNumber != enDataProxyError.Succeed)
+                if (eErrorNumber != enDataProxyError.None)
                 {
                     System.Windows.Forms.MessageBox.Show(strErrorText, "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }

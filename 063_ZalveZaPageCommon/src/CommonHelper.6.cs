@@ -94,7 +94,7 @@ namespace ZalveZa.PageCommon
                     dtParam.AcceptChanges();
 
                     nRtc = 0;
-                    enConfirmation = enDataProxyError.NONE;
+                    enConfirmation = enDataProxyError.None;
                     sMessage = "";
                     nTableCount = 0;
                     dvResult = null;
@@ -104,7 +104,7 @@ namespace ZalveZa.PageCommon
 
                     // If the year cannot be added, its periods are skipped, because there is no
                     // FiscalYearID to attach them to. The loop still moves on to later years.
-                    if (nRtc != 0 || enConfirmation != enDataProxyError.NONE || sMessage != "")
+                    if (nRtc != 0 || enConfirmation != enDataProxyError.None || sMessage != "")
                     {
                         System.Windows.Forms.MessageBox.Show(sMessage);
                         continue;
@@ -157,7 +157,7 @@ namespace ZalveZa.PageCommon
                         dtParam.AcceptChanges();
 
                         nRtc = 0;
-                        enConfirmation = enDataProxyError.NONE;
+                        enConfirmation = enDataProxyError.None;
                         sMessage = "";
                         nTableCount = 0;
                         dvResult = null;
@@ -167,7 +167,7 @@ namespace ZalveZa.PageCommon
 
                         // A failed period is reported and the loop goes on. A year can therefore
                         // be left with fewer than twelve periods.
-                        if (nRtc != 0 || enConfirmation != enDataProxyError.NONE || sMessage != "")
+                        if (nRtc != 0 || enConfirmation != enDataProxyError.None || sMessage != "")
                             System.Windows.Forms.MessageBox.Show(sMessage);
                     }
                 }
@@ -185,7 +185,7 @@ namespace ZalveZa.PageCommon
             DataView dvPeriod;
 
             nRtc = 0;
-            enConfirmation = enDataProxyError.NONE;
+            enConfirmation = enDataProxyError.None;
             sMessage = "";
             nTableCount = 0;
             dvResult = ZalveZa.Data.WSSynCaller.DirectQuery(@" 
@@ -293,7 +293,7 @@ order by b.BillDate asc
             int nRscID;
 
             nRtc = 0;
-            enConfirmation = enDataProxyError.NONE;
+            enConfirmation = enDataProxyError.None;
             sMessage = "";
             nRscID = 0;
 
@@ -329,7 +329,7 @@ order by b.BillDate asc
             int nRscID;
 
             nRtc = 0;
-            enConfirmation = enDataProxyError.NONE;
+            enConfirmation = enDataProxyError.None;
             sMessage = "";
             nRscID = 0;
 
@@ -365,7 +365,7 @@ order by b.BillDate asc
             int nRscID;
 
             nRtc = 0;
-            enConfirmation = enDataProxyError.NONE;
+            enConfirmation = enDataProxyError.None;
             sMessage = "";
             nRscID = 0;
 

@@ -23,7 +23,7 @@ namespace ZalveZa.PageCommon
         private void czn(long e, string o, string s, int x)
         {
             int ycount = 0;
-            enDataProxyError retenum = enDataProxyError.Success;
+            enDataProxyError retenum = enDataProxyError.None;
             string errMsg2 = "";
             string filter2 = "";
 
@@ -199,7 +199,7 @@ namespace ZalveZa.PageCommon
             // The counters are reset because the first query left its results in them before they
             // are passed by ref again.
             ycount = 0;
-            retenum = enDataProxyError.Success;
+            retenum = enDataProxyError.None;
             errMsg2 = "";
             foreach (DataRowView dataRowView in dv)
             {

@@ -288,7 +288,7 @@ namespace ZalveZa.PageCommon
                             }
                         }
                         int iReturn = 0;
-                        enDataProxyError enError = enDataProxyError.NoError;
+                        enDataProxyError enError = enDataProxyError.None;
                         string strMsg = "";
                         int iNativeError = 0;
                         DataView dv = null;

@@ -263,7 +263,7 @@ namespace ZalveZa.PageCommon
         private static string TestUrlSoftCode()
         {
             int strErrStatus = 0;
-            CYSAREX.Data.Contants.enDataProxyError HelperError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            CYSAREX.Data.Contants.enDataProxyError HelperError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strErrInfo = "";
             int rowAffects = 0;
             System.Data.DataView dvOldegistTermT = null;
@@ -293,7 +293,7 @@ namespace ZalveZa.PageCommon
             string strSerial;
 
             returnValue = 0;
-            HelperError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            HelperError = CYSAREX.Data.Contants.enDataProxyError.None;
             ErrorMessage = "";
             rowAffects = 0;
             ZalveZa.Data.WSSynCaller.Execute(8000006, new System.Data.DataTable(), "", ref dvTable, ref resultSet, ref returnValue, ref HelperError, ref ErrorMessage, ref rowAffects);

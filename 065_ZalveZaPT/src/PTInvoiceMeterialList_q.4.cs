@@ -63,7 +63,7 @@ namespace ZalveZa.PT
         private static DataView LoadPageView()
         {
             int nRowCount = 0;
-            CYSAREX.Data.Contants.enDataProxyError nError = CYSAREX.Data.Contants.enDataProxyError.DP_NO_ERROR;
+            CYSAREX.Data.Contants.enDataProxyError nError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strInfo = "";
             // Fetches a single page with no parameters; row count, error and info come back
             // through the ref arguments.

@@ -77,7 +77,7 @@ namespace ZalveZa.PT
                     return;
                 }
                 Int32 iCode = 0;
-                enDataProxyError em = enDataProxyError.Success;
+                enDataProxyError em = enDataProxyError.None;
                 string sErrMsg = "";
                 int vIgnoreErrorCount = 0;
 
@@ -107,7 +107,7 @@ namespace ZalveZa.PT
                 ZalveZa.Data.WSSynCaller.Execute(_BillTypeId, dtParam, "", out resultDV, out resultDS, out iCode, out em, out sErrMsg, out vIgnoreErrorCount);
                 WinFunction.ParseDBReturn(iCode, em, sErrMsg);
                 if (iCode != 0
-                    || em != enDataProxyError.Success
+                    || em != enDataProxyError.None
                     || sErrMsg != "")
                 {
                     WinFunction.ShowErrorMessage(sErrMsg);

@@ -25,7 +25,7 @@ namespace ZalveZa.SBBase
             Dictionary<string, bool> rtnDic = new Dictionary<string, bool>();
 
             int iRtn = 0;
-            enDataProxyError emError = enDataProxyError.NONE;
+            enDataProxyError emError = enDataProxyError.None;
             string strError = "";
             DataView dvEnableConfig = ZalveZa.Data.WSSynCaller.GetOnePage(false, 245400, "", ref iRtn, ref emError, ref strError);
             WinFunction.ParseDBReturn(iRtn, emError, strError);

@@ -114,7 +114,7 @@ namespace ZalveZa.SBBase
         private static DataView GetDataInDataView(int procNCodeItemID, object strFilter)
         {
             int iRecord = 0;
-            enDataProxyError emError = enDataProxyError.NONE;
+            enDataProxyError emError = enDataProxyError.None;
             string strError = "";
             DataView dataHome = ZalveZa.Data.WSSynCaller.GetOnePage(false, procNCodeItemID, (string)strFilter, ref iRecord, ref emError, ref strError);
             WinFunction.ParseDBReturn(iRecord, emError, strError);

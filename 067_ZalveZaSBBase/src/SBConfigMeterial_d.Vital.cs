@@ -32,7 +32,7 @@ namespace ZalveZa.SBBase
             dtIn.AcceptChanges();
 
             int iRtn = 0;
-            enDataProxyError emError = enDataProxyError.NONE;
+            enDataProxyError emError = enDataProxyError.None;
             string strError = "";
             int iRecord = 0;
             DataView dvOut = null;

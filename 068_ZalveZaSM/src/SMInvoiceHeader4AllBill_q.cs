@@ -437,7 +437,7 @@ namespace ZalveZa.SM
             }
 
             int count = 0;
-            enDataProxyError error = enDataProxyError.NonType;
+            enDataProxyError error = enDataProxyError.None;
             string strErrorLog = string.Empty;
 
             string filter = string.Empty;

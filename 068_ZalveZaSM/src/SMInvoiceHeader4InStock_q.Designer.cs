@@ -606,7 +606,7 @@ namespace ZalveZa.SM
             }
 
             int iRecordCount = 0;
-            CYSAREX.Data.Contants.enDataProxyError errState = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            CYSAREX.Data.Contants.enDataProxyError errState = CYSAREX.Data.Contants.enDataProxyError.None;
             string ExceptionString = "";
             string pWhere = " IsPlanned = 1 ";
             if (strWhere_Other != "")
@@ -651,7 +651,7 @@ namespace ZalveZa.SM
         private List<ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns> InitCustomerListColumns(out DataTable GetTable)
         {
             int iRecordCount = 0;
-            CYSAREX.Data.Contants.enDataProxyError errorState = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            CYSAREX.Data.Contants.enDataProxyError errorState = CYSAREX.Data.Contants.enDataProxyError.None;
             string exceptionString = "";
             string strFilter = "NCodeForbidden = 0";
             DataView myView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, strFilter, ref iRecordCount, ref errorState, ref exceptionString);

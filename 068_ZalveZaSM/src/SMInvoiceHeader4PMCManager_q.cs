@@ -646,7 +646,7 @@ namespace ZalveZa.SM
         private DataTable FilterByAllowProduceCustomer(DataTable dataTable)
         {
             int iRow = 0;
-            CYSAREX.Data.Contants.enDataProxyError error = CYSAREX.Data.Contants.enDataProxyError.NO_ERROR;
+            CYSAREX.Data.Contants.enDataProxyError error = CYSAREX.Data.Contants.enDataProxyError.None;
             string expMsg = "";
             string strFilter = " BillVersionDone = 1 and ApproveStatus = 2 and isnull(IsAllowProduce,0) = 0";
             DataView dvCustomer = ZalveZa.Data.WSSynCaller.GetOnePage(false, 1000000, strFilter, ref iRow, ref error, ref expMsg);
@@ -741,7 +741,7 @@ namespace ZalveZa.SM
 
             //权限过滤 +++ end
             int iRow = 0;
-            CYSAREX.Data.Contants.enDataProxyError error = CYSAREX.Data.Contants.enDataProxyError.NO_ERROR;
+            CYSAREX.Data.Contants.enDataProxyError error = CYSAREX.Data.Contants.enDataProxyError.None;
             string expMsg = "";
             string strFilterString = "NCodeForbidden = 0";
             if (strFilter != "")

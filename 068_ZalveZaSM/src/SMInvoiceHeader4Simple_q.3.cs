@@ -292,7 +292,7 @@ namespace ZalveZa.SM
             }
 
             int rc = 0;
-            enDataProxyError err = enDataProxyError._NULL_START_;
+            enDataProxyError err = enDataProxyError.None;
             string en = "";
             string sqlWhere = "NCodeForbidden = 0";
             if (strCDP != "")

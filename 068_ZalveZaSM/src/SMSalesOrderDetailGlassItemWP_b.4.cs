@@ -362,7 +362,7 @@ namespace ZalveZa.SM
         private DataTable GetInvlinvcedetailwpdoorinfo(long invoiceDetailID, long invDoorInfoID)
         {
             int iRet = 0;
-            enDataProxyError enError = enDataProxyError.OK;//返回错误信息
+            enDataProxyError enError = enDataProxyError.None;//返回错误信息
             string strError = "";//返回错误信息原因
             int iDataSynNum = 0;//消息个数
             DataView dvRet = null;

@@ -31,7 +31,7 @@ namespace ZalveZa.SM
         {
             int intCallFlag = 0;
             int intRowCount = 0;
-            CYSAREX.Data.Contants.enDataProxyError enmProxyError = CYSAREX.Data.Contants.enDataProxyError.Success;
+            CYSAREX.Data.Contants.enDataProxyError enmProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strErrorMessage = "";
             decimal decArea = 0;
 
@@ -228,7 +228,7 @@ namespace ZalveZa.SM
         Int64 GetDoorStructSeriesID(Int64 bomDoorHeaderID)
         {
             int ii = 0;
-            CYSAREX.Data.Contants.enDataProxyError eDataPrxyErr = CYSAREX.Data.Contants.enDataProxyError.Success;
+            CYSAREX.Data.Contants.enDataProxyError eDataPrxyErr = CYSAREX.Data.Contants.enDataProxyError.None;
             string strErr = "";
             int intCallFlag = 0;
             object objSQL;

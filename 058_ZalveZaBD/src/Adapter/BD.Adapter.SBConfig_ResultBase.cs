@@ -32,7 +32,7 @@ namespace ZalveZa.BD.Adapter
                 strWhere = "ConfigCategoryID not in ( 2600, 2700, 2900 ) ";
             }
             int intReturnCode = 0;
-            CYSAREX.Data.Contants.enDataProxyError enErrorCode = CYSAREX.Data.Contants.enDataProxyError.Success;
+            CYSAREX.Data.Contants.enDataProxyError enErrorCode = CYSAREX.Data.Contants.enDataProxyError.None;
             string strErrorMessage = "";
 
             DataView dvResult = WSSynCaller.GetOnePage(false,
@@ -398,7 +398,7 @@ namespace ZalveZa.BD.Adapter
             dtResult.AcceptChanges();
 
             int intReturnCode = 0;
-            CYSAREX.Data.Contants.enDataProxyError enErrorCode = CYSAREX.Data.Contants.enDataProxyError.Success;
+            CYSAREX.Data.Contants.enDataProxyError enErrorCode = CYSAREX.Data.Contants.enDataProxyError.None;
             string strErrorMessage = "";
             int intRecordCount = 0;
 

@@ -363,7 +363,7 @@ namespace ZalveZa.BD.Adapter
             DataView dvTree = null;
             DataSet OutClientData = null;
             int DataRows = 0;
-            CYSAREX.Data.Contants.enDataProxyError DataReturnErrID = CYSAREX.Data.Contants.enDataProxyError.DataErrNone;
+            CYSAREX.Data.Contants.enDataProxyError DataReturnErrID = CYSAREX.Data.Contants.enDataProxyError.None;
             string DataErrorInfo = "";
             int iPageCount = 0;
             DataView DataBy_Param = ZalveZa.Data.WSSynCaller.Execute(iSPType, dtPara, "", ref dvTree,
@@ -383,7 +383,7 @@ namespace ZalveZa.BD.Adapter
         public DataView GetNCodeTVDataByView(int iViewType, string strCondition)
         {
             int iRowCount = 0;
-            CYSAREX.Data.Contants.enDataProxyError DataReturnErrID = CYSAREX.Data.Contants.enDataProxyError.DataErrNone;
+            CYSAREX.Data.Contants.enDataProxyError DataReturnErrID = CYSAREX.Data.Contants.enDataProxyError.None;
             string DataErrorInfo = "";
             string strSelectField = "";
             DataView dvTree = null;
@@ -416,7 +416,7 @@ namespace ZalveZa.BD.Adapter
         public DataView GetNCodeTVDataByView(int iViewType, string strCondition, string strSelectField)
         {
             int iRowCount = 0;
-            CYSAREX.Data.Contants.enDataProxyError DataReturnErrID = CYSAREX.Data.Contants.enDataProxyError.DataErrNone;
+            CYSAREX.Data.Contants.enDataProxyError DataReturnErrID = CYSAREX.Data.Contants.enDataProxyError.None;
             string DataErrorInfo = "";
 
             DataView dvTree = ZalveZa.Data.WSSynCaller.GetOnePage(false, iViewType, strSelectField, strCondition,

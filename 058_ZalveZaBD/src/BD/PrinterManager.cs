@@ -33,7 +33,7 @@ namespace BD {
                 return new DataTable();
             }
             int resultCount = 0;
-            enDataProxyError err = enDataProxyError.Success;
+            enDataProxyError err = enDataProxyError.None;
             string exp = "";
 
             // Rows are filtered by this computer's name, so each workstation sees only its own
@@ -103,7 +103,7 @@ begin
 end";
 
             int iResultCount = 0;
-            enDataProxyError err = enDataProxyError.Success;
+            enDataProxyError err = enDataProxyError.None;
             string othExp = "";
             int ts = 0;
 
@@ -122,7 +122,7 @@ end";
             string exp = string.Format(@"delete BDPrinterConfig where ReportTemplateID={0}", iReportTemplateID);
 
             int iResultCount = 0;
-            enDataProxyError err = enDataProxyError.Success;
+            enDataProxyError err = enDataProxyError.None;
             string othExp = "";
             int ts=0;
 

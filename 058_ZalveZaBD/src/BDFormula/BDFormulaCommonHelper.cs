@@ -220,7 +220,7 @@ namespace ZalveZa.BD.BDFormula
             string strSql, strWhere;
 
             iOutRecordCount = 0;
-            enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             strMessage = "";
             iReturnValue = 0;
             if ((ZalveZa.AppConfig.Settings.ClientSoftFlag == ZalveZa.AppConfig.Settings.enClientSoftFlag.DuoDuan
@@ -288,7 +288,7 @@ from    dbo.WPFactorySeries fs
             int iReturnValue;
 
             iOutRecordCount = 0;
-            enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             strMessage = "";
             iReturnValue = 0;
             DataView dvResultSet = ZalveZa.Data.WSSynCaller.DirectQuery(strSql, "", ref iOutRecordCount, ref enDataProxyError, ref strMessage, ref iReturnValue);
@@ -330,7 +330,7 @@ from    dbo.WPFactorySeries fs
             int iReturnValue;
 
             iOutRecordCount = 0;
-            enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             strMessage = "";
             iReturnValue = 0;
             DataView dvResultSet = ZalveZa.Data.WSSynCaller.DirectQuery(strSql, "", ref iOutRecordCount, ref enDataProxyError, ref strMessage, ref iReturnValue);

@@ -1430,7 +1430,7 @@ namespace ZalveZa.BD.BDFormula
 			System.Text.StringBuilder sb = new StringBuilder();
 			List<string> temptableName = new List<string>();
 			List<string> tempcolumnName = new List<string>();
-			enDataProxyError penDataProxyError = CYSAREX.Data.Contants.enDataProxyError.EmptyError;
+			enDataProxyError penDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
 			string strInfo = string.Empty;
 			Int32 u = 0;
 			DataView dv = null;
@@ -1573,7 +1573,7 @@ order by c.colorder";
 		{
 			string strSQLSelect = string.Empty;
 			Int32 iRecords = 0;
-			enDataProxyError penDataProxyError = CYSAREX.Data.Contants.enDataProxyError.EmptyError;
+			enDataProxyError penDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
 			string strInfo = string.Empty;
 			Int32 u = 0;
 			if (Condition == "0")
@@ -1963,7 +1963,7 @@ order by c.colorder";
 								command.CommandText = strInsert.ToString().Trim();
 								foreach (string strImageColumn in imageColumnList)
 								{
-									command.Parameters.Add(strImageColumn, DbType.Binary).Value = dr[strImageColumn] as byte[];
+									command.Parameters.Add(strImageColumn, System.Data.DbType.Binary).Value = dr[strImageColumn] as byte[];
 								}
 								try
 								{
@@ -2086,7 +2086,7 @@ order by c.colorder";
 								command.CommandText = strUpdate.ToString().Trim(',') + strWhere;
 								foreach (string strImageColumn in imageColumnList)
 								{
-									command.Parameters.Add(strImageColumn, DbType.Binary).Value = dr[strImageColumn] as byte[];
+									command.Parameters.Add(strImageColumn, System.Data.DbType.Binary).Value = dr[strImageColumn] as byte[];
 								}
 								try
 								{
@@ -2247,7 +2247,7 @@ order by c.colorder";
 			StringBuilder strBOMDoorHeaderID = new StringBuilder();
 			string strSQLSelect = string.Format("select h.BOMDoorHeaderID from MMBOMDoorHeader h inner join MMItemBase b on h.ItemNCodeID=b.NCodeItemID where ISNULL(b.WPFactorySeriesID,0) in ({0})", strFactorySeriesIDStr);
 			Int32 iRecords = 0;
-			enDataProxyError penDataProxyError = CYSAREX.Data.Contants.enDataProxyError.EmptyError;
+			enDataProxyError penDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
 			string strInfo = string.Empty;
 			Int32 u = 0;
 			System.Data.DataView dv = WSSynCaller.DirectQuery(strSQLSelect, "", out iRecords, out penDataProxyError, out strInfo, out u);

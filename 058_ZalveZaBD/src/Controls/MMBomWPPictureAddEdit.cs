@@ -111,7 +111,7 @@ namespace ZalveZa.BD.Controls
         private void Copy()
         {
             int iRecordsAffected = 0;
-            enDataProxyError lastError = enDataProxyError.Success;
+            enDataProxyError lastError = enDataProxyError.None;
             string strLastErrorMessage = "";
             int status = 0;
             DataView defaultView = null;
@@ -199,7 +199,7 @@ namespace ZalveZa.BD.Controls
         private void SavePageData()
         {
             int iRecordsAffected = 0;
-            enDataProxyError lastError = enDataProxyError.Success;
+            enDataProxyError lastError = enDataProxyError.None;
             string strLastErrorMessage = "";
             DataView defaultView = null;
             DataSet pDataSet = null;

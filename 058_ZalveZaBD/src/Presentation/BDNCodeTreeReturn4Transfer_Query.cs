@@ -30,7 +30,7 @@ namespace ZalveZa.BD.Presentation
             }
 
             int err = 0;
-            CYSAREX.Data.Contants.enDataProxyError dpret = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            CYSAREX.Data.Contants.enDataProxyError dpret = CYSAREX.Data.Contants.enDataProxyError.None;
             string mess = "";
             int resultRowsAffected = 0;
 
@@ -126,7 +126,7 @@ namespace ZalveZa.BD.Presentation
                 dt4Node.AcceptChanges();
 
                 err = 0;
-                dpret = CYSAREX.Data.Contants.enDataProxyError.NoError;
+                dpret = CYSAREX.Data.Contants.enDataProxyError.None;
                 mess = "";
                 resultRowsAffected = 0;
                 // Errors surface through ParseDBReturn. The page closes only after the success
@@ -217,7 +217,7 @@ namespace ZalveZa.BD.Presentation
                         dt4Node.AcceptChanges();
 
                         err = 0;
-                        dpret = CYSAREX.Data.Contants.enDataProxyError.NoError;
+                        dpret = CYSAREX.Data.Contants.enDataProxyError.None;
                         mess = "";
                         resultRowsAffected = 0;
                         WSSynCaller.Execute(1000312, dt4Node, "", out newView, out resultDS, out err, out dpret, out mess, out resultRowsAffected);
@@ -243,7 +243,7 @@ namespace ZalveZa.BD.Presentation
                         dt4Node.AcceptChanges();
 
                         err = 0;
-                        dpret = CYSAREX.Data.Contants.enDataProxyError.NoError;
+                        dpret = CYSAREX.Data.Contants.enDataProxyError.None;
                         mess = "";
                         resultRowsAffected = 0;
                         WSSynCaller.Execute(1000305, dt4Node, "", out newView, out resultDS, out err, out dpret, out mess, out resultRowsAffected);
@@ -312,7 +312,7 @@ namespace ZalveZa.BD.Presentation
                 DataView dv = null;
                 DataSet dsOut = null;
                 int err = 0;
-                CYSAREX.Data.Contants.enDataProxyError dpret = CYSAREX.Data.Contants.enDataProxyError.NoError;
+                CYSAREX.Data.Contants.enDataProxyError dpret = CYSAREX.Data.Contants.enDataProxyError.None;
                 string mess = "";
                 int resultRowsAffected = 0;
                 DataView nView = WSSynCaller.Execute(1000310, dt, "", out dv, out dsOut, out err, out dpret, out mess, out resultRowsAffected);

@@ -99,7 +99,7 @@ namespace ZalveZa.BD.Presentation
             DataTable dt;
             DataRow dr;
             int nResult = 0;
-            enDataProxyError nDPAError = enDataProxyError.DataProxyError_Default;
+            enDataProxyError nDPAError = enDataProxyError.None;
             DataSet dSResult = null;
             string errMsg="";
             int errNo = 0;
@@ -153,7 +153,7 @@ namespace ZalveZa.BD.Presentation
                     dt.Rows.Add(dr);
                     dt.AcceptChanges();
                     nResult = 0;
-                    nDPAError = enDataProxyError.DataProxyError_Default;
+                    nDPAError = enDataProxyError.None;
                     errMsg = "";
                     errNo = 0;
                     odT = null;

@@ -46,7 +46,7 @@ namespace ZalveZa.BD.Presentation
                 // Criteria are saved only when all three checks pass: database error 0, no data
                 // proxy error, and an empty error description.
                 if (execOutParms.ErrorDataBase == 0
-                    && execOutParms.ErrorDataProxy == CYSAREX.Data.Contants.enDataProxyError.NoError
+                    && execOutParms.ErrorDataProxy == CYSAREX.Data.Contants.enDataProxyError.None
                     && (string)execOutParms.ErrorDescription == "")
                 {
                     try

@@ -85,7 +85,7 @@ namespace ZalveZa.CM.Controls
 			CYSAREX.Data.Contants.enDataProxyError dpError;
 			string message = "";
 			int outValue = 0;
-			dpError = CYSAREX.Data.Contants.enDataProxyError.dpeNone;
+			dpError = CYSAREX.Data.Contants.enDataProxyError.None;
 			System.Data.DataView view;
 			System.Data.DataSet ds;
 			ZalveZa.Data.WSSynCaller.Execute(1001708,

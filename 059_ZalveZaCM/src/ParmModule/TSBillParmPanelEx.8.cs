@@ -132,7 +132,7 @@ namespace ZalveZa.CM.ParmModule
         private DataView GetData(int iNCodeClassID)
         {
             int rowSum;
-            enDataProxyError enum2 = enDataProxyError.Sucess;
+            enDataProxyError enum2 = enDataProxyError.None;
             string strErr = "";
             int iCount;
 
@@ -152,7 +152,7 @@ namespace ZalveZa.CM.ParmModule
 
             // enum2 only reflects a query made during this call; on a cache hit it keeps its
             // initial Sucess value, so no message is shown for an earlier failure.
-            if (enum2 != enDataProxyError.Sucess) MessageView.Show(strErr);
+            if (enum2 != enDataProxyError.None) MessageView.Show(strErr);
             return mdicNCodeClassAndNCode[iNCodeClassID] as DataView;
         }
 

@@ -380,7 +380,7 @@ namespace ZalveZa.IM.Adapter
         private DataTable getUnApproveBill(string dateStart, string dateEnd)
         {
             dateEnd = Convert.ToDateTime(dateEnd).AddDays(1).ToString("yyyy-MM-dd");
-            int iError = 0;enDataProxyError pError = enDataProxyError.NoError;string strErr = "";
+            int iError = 0;enDataProxyError pError = enDataProxyError.None;string strErr = "";
             int iErrCode = 0;
             DataView dv = WSSynCaller.DirectQuery(
                 @" 
@@ -396,7 +396,7 @@ where   h.ApproveStatus = 0 and h.IsCanceled=0 and h.BDBillClassID in (101,102,1
         private DataTable getNoAmountBill(string dateStart, string dateEnd)
         {
             dateEnd = Convert.ToDateTime(dateEnd).AddDays(1).ToString("yyyy-MM-dd");
-            int iError = 0;enDataProxyError pError = enDataProxyError.NoError;string strErr = "";
+            int iError = 0;enDataProxyError pError = enDataProxyError.None;string strErr = "";
             int iErrCode = 0;
             DataView dv = WSSynCaller.DirectQuery(
                 @" 
@@ -413,7 +413,7 @@ where   h.IsCanceled = 0 and h.BDBillClassID in (101,102,103,104,109,121,122,123
         private DataTable getUnApprovePayment(string dateStart, string dateEnd)
         {
             dateEnd = Convert.ToDateTime(dateEnd).AddDays(1).ToString("yyyy-MM-dd");
-            int iError = 0;enDataProxyError pError = enDataProxyError.NoError;string strErr = "";
+            int iError = 0;enDataProxyError pError = enDataProxyError.None;string strErr = "";
             int iErrCode = 0;
             DataView dv = WSSynCaller.DirectQuery(@" 
 select  b.BillDate
@@ -445,14 +445,14 @@ where   b.ApproveStatus = 0 and b.IsCanceled=0 and --b.BDBillClassID in (9) and
             DataView dv = null;
             DataSet ds = null;
             int iError = 0;
-            enDataProxyError pError = enDataProxyError.NoError;
+            enDataProxyError pError = enDataProxyError.None;
             string strErr = "";
             int iErrCode = 0;
             WSSynCaller.Execute(32104, dt, "", ref dv, ref ds,
                 ref iError, ref pError, ref strErr, ref iErrCode);
             WinFunction.ParseDBReturn(iError, pError, strErr);
 
-            if (iError != 0 || pError != enDataProxyError.NoError || strErr != "")
+            if (iError != 0 || pError != enDataProxyError.None || strErr != "")
             {
                 WinFunction.ShowErrorMessage(strErr);
                 return;
@@ -480,14 +480,14 @@ where   b.ApproveStatus = 0 and b.IsCanceled=0 and --b.BDBillClassID in (9) and
             DataView dv = null;
             DataSet ds = null;
             int iError = 0;
-            enDataProxyError pError = enDataProxyError.NoError;
+            enDataProxyError pError = enDataProxyError.None;
             string strErr = "";
             int iErrCode = 0;
             WSSynCaller.Execute(32105, dt, "", ref dv, ref ds,
                 ref iError, ref pError, ref strErr, ref iErrCode);
             WinFunction.ParseDBReturn(iError, pError, strErr);
 
-            if (iError != 0 || pError != enDataProxyError.NoError || strErr != "")
+            if (iError != 0 || pError != enDataProxyError.None || strErr != "")
             {
                 WinFunction.ShowErrorMessage(strErr);
                 return;
@@ -512,14 +512,14 @@ where   b.ApproveStatus = 0 and b.IsCanceled=0 and --b.BDBillClassID in (9) and
             DataView dv = null;
             DataSet ds = null;
             int iError = 0;
-            enDataProxyError pError = enDataProxyError.NoError;
+            enDataProxyError pError = enDataProxyError.None;
             string strErr = "";
             int iErrCode = 0;
             WSSynCaller.Execute(71001, dt, "", ref dv, ref ds,
                 ref iError, ref pError, ref strErr, ref iErrCode);
             WinFunction.ParseDBReturn(iError, pError, strErr);
 
-            if (iError != 0 || pError != enDataProxyError.NoError || strErr != "")
+            if (iError != 0 || pError != enDataProxyError.None || strErr != "")
             {
                 WinFunction.ShowErrorMessage(strErr);
                 return;
@@ -544,14 +544,14 @@ where   b.ApproveStatus = 0 and b.IsCanceled=0 and --b.BDBillClassID in (9) and
             DataView dv = null;
             DataSet ds = null;
             int iError = 0;
-            enDataProxyError pError = enDataProxyError.NoError;
+            enDataProxyError pError = enDataProxyError.None;
             string strErr = "";
             int iErrCode = 0;
             WSSynCaller.Execute(71002, dt, "", ref dv, ref ds,
                 ref iError, ref pError, ref strErr, ref iErrCode);
             WinFunction.ParseDBReturn(iError, pError, strErr);
 
-            if (iError != 0 || pError != enDataProxyError.NoError || strErr != "")
+            if (iError != 0 || pError != enDataProxyError.None || strErr != "")
             {
                 WinFunction.ShowErrorMessage(strErr);
                 return;

@@ -412,7 +412,7 @@ namespace ZalveZa.IM.Adapter
             #endregion
 
             int intRetVal = 0;
-            enDataProxyError enuDataProxyErrorRet = enDataProxyError.Succeed;
+            enDataProxyError enuDataProxyErrorRet = enDataProxyError.None;
             string strMessageRet = "";
 
             int iCollectionGistValue = 0;
@@ -556,7 +556,7 @@ namespace ZalveZa.IM.Adapter
             // If the call fails, both date strings stay "". In that case no date filter is added
             // and the query goes on without one.
             WinFunction.ParseDBReturn(intRetVal, enuDataProxyErrorRet, strMessageRet);
-            if (intRetVal != 0 || enuDataProxyErrorRet != enDataProxyError.Succeed || strMessageRet != "")
+            if (intRetVal != 0 || enuDataProxyErrorRet != enDataProxyError.None || strMessageRet != "")
                 {
                 WinFunction.ShowErrorMessage(strMessageRet);
                 }
@@ -865,7 +865,7 @@ namespace ZalveZa.IM.Adapter
             dtbParms.Rows.Add(drwParms);
             dtbParms.AcceptChanges();
             int intReturn = 0;
-            enDataProxyError enuDataProxyError = enDataProxyError.Succeed;
+            enDataProxyError enuDataProxyError = enDataProxyError.None;
             string strMessage = "";
             int intRecordCount = 0;
             DataView dvwPeriodData = null;
@@ -873,7 +873,7 @@ namespace ZalveZa.IM.Adapter
             ZalveZa.Data.WSSynCaller.Execute(32111, dtbParms, "", ref dvwPeriodData, ref dstPeriodData, ref intReturn, ref enuDataProxyError, ref strMessage, ref intRecordCount);
             WinFunction.ParseDBReturn(intReturn, enuDataProxyError, strMessage);
             // A non-empty message counts as failure here too, even when the return code is 0.
-            if (intReturn != 0 || enuDataProxyError != enDataProxyError.Succeed || strMessage != "")
+            if (intReturn != 0 || enuDataProxyError != enDataProxyError.None || strMessage != "")
                 {
                 IsStartPeriod = false;
                 PeriodStatusIM = -1;

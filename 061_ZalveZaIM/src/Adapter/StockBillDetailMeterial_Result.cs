@@ -858,7 +858,7 @@ namespace ZalveZa.IM.Adapter
             string exceClient = string.Format(exceSql, lStockBillNo);
 
             int errorNumber = 0;
-            enDataProxyError proxyError = enDataProxyError.NoError;
+            enDataProxyError proxyError = enDataProxyError.None;
             string errorText = "";
             int affectRows = 0;
             DataView dvResult = WSSynCaller.DirectQuery(exceClient, "", ref errorNumber, ref proxyError, ref errorText, ref affectRows);
@@ -887,7 +887,7 @@ namespace ZalveZa.IM.Adapter
             string exceClient = string.Format(strSql, lStockBillNo, lWarehoutNCode);
 
             int errorNumber = 0;
-            enDataProxyError proxyError = enDataProxyError.NoError;
+            enDataProxyError proxyError = enDataProxyError.None;
             string errorText = "";
             int affectRows = 0;
             DataView dvResult = WSSynCaller.DirectQuery(exceClient, "", ref errorNumber, ref proxyError, ref errorText, ref affectRows);

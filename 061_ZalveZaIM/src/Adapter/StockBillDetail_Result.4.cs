@@ -14,7 +14,7 @@ namespace ZalveZa.IM.Adapter
             DataRow TempDR = null;
             int Code = 0;
 
-            enDataProxyError lError = enDataProxyError.NO_ERROR;
+            enDataProxyError lError = enDataProxyError.None;
             string Message = "";
             int ExceptionType = 0;
 
@@ -34,7 +34,7 @@ namespace ZalveZa.IM.Adapter
             Indt.AcceptChanges();
 
             Code = 0;
-            lError = enDataProxyError.NO_ERROR;
+            lError = enDataProxyError.None;
             Message = "";
             ExceptionType = 0;
 
@@ -50,7 +50,7 @@ namespace ZalveZa.IM.Adapter
             string MaxBatch = "";
             int type = 0;
             int ErrorCode = 0;
-            enDataProxyError error = enDataProxyError.NO_ERROR;
+            enDataProxyError error = enDataProxyError.None;
             string mMessage = "";
 
             type = OwnerPage.CurrentBill.OperateType;
@@ -96,7 +96,7 @@ namespace ZalveZa.IM.Adapter
             }
 
             ErrorCode = 0;
-            error = enDataProxyError.NO_ERROR;
+            error = enDataProxyError.None;
             mMessage = "";
             // The rule list is fetched again for every row, and each rule appends one segment in
             // the order returned.

@@ -27,7 +27,7 @@ namespace ZalveZa.IM.Adapter
         {
             DataRowView ltDataRowView = drv.DataBoundItem as DataRowView;
             int iErrCode = 0;
-            CYSAREX.Data.Contants.enDataProxyError iRetCode = CYSAREX.Data.Contants.enDataProxyError.Ok;
+            CYSAREX.Data.Contants.enDataProxyError iRetCode = CYSAREX.Data.Contants.enDataProxyError.None;
             string sMsg = "";
             int iDBInfo = 0;
             DataTable farstIn = new DataTable("IN");
@@ -155,7 +155,7 @@ namespace ZalveZa.IM.Adapter
             intPriceSourceType = 0;
 
             int iErrCode = 0;
-            CYSAREX.Data.Contants.enDataProxyError iRetCode = CYSAREX.Data.Contants.enDataProxyError.Ok;
+            CYSAREX.Data.Contants.enDataProxyError iRetCode = CYSAREX.Data.Contants.enDataProxyError.None;
             string sMsg = "";
             int iDBInfo = 0;
 
@@ -244,7 +244,7 @@ namespace ZalveZa.IM.Adapter
 
             // Any non-empty message counts as a failure, even when both codes report success. The
             // message is shown and no price is read.
-            if (iErrCode != 0 || iRetCode != CYSAREX.Data.Contants.enDataProxyError.Ok || sMsg != "")
+            if (iErrCode != 0 || iRetCode != CYSAREX.Data.Contants.enDataProxyError.None || sMsg != "")
             {
                 MessageBox.Show(sMsg);
                 return;

@@ -462,7 +462,7 @@ namespace ZalveZa.IM.Adapter
 
                 #region - select View结果集 -
                 Int32 iReturn = 0;
-                enDataProxyError enError = enDataProxyError.CallSucceed;
+                enDataProxyError enError = enDataProxyError.None;
                 string sMessage = "";
                 Int32 iSQLRows = 0;
                 DataView dvResult = null;
@@ -486,7 +486,7 @@ namespace ZalveZa.IM.Adapter
                 // A nonzero return code, any error value or any message counts as failure. The
                 // dates then stay empty and no period filter is added, but the rest of the
                 // criteria are still built.
-                if (iReturn != 0 || enError != enDataProxyError.CallSucceed || sMessage != "")
+                if (iReturn != 0 || enError != enDataProxyError.None || sMessage != "")
                 {
                     WinFunction.ShowErrorMessage(sMessage);
                 }

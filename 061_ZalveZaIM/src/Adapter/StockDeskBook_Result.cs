@@ -237,14 +237,14 @@ namespace ZalveZa.IM.Adapter
 		private DataView GetBillByTypeAndNo(int iBillType, string strBillNo)
 		{
 			int iDataSetRowCount = 0;
-			enDataProxyError enumError = enDataProxyError.NoAnyError;
+			enDataProxyError enumError = enDataProxyError.None;
 			string strError = "";
 
 			DataView dvReturn = WSSynCaller.GetOnePage(false, iBillType, "StockBillNo=" + strBillNo, out iDataSetRowCount, out enumError, out strError);
 			WinFunction.ParseDBReturn(iDataSetRowCount, enumError, strError);
 			// A non-zero row count, an error code or an error text all make the method return
 			// null.
-			if (iDataSetRowCount != 0 || enumError != enDataProxyError.NoAnyError || strError != "")
+			if (iDataSetRowCount != 0 || enumError != enDataProxyError.None || strError != "")
 			{
 				return null;
 			}
@@ -404,7 +404,7 @@ namespace ZalveZa.IM.Adapter
 			try
 			{
 				iRecordCount = 0;
-				enumError = enDataProxyError.NoAnyError;
+				enumError = enDataProxyError.None;
 				strError = "";
 				iClassID = 30803;
 

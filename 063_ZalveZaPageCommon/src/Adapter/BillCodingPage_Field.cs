@@ -194,13 +194,13 @@ namespace ZalveZa.PageCommon.Adapter
                 DataView resultView = null;
                 DataSet dataSet = null;
                 int returnValues = 0;
-                enDataProxyError proxyError = enDataProxyError.Empty;
+                enDataProxyError proxyError = enDataProxyError.None;
                 string strErrorMsg = "";
                 int intErrLine = 0;
                 dataView = WSSynCaller.Execute(39402, tableIN, "",
                                 out resultView, out dataSet, out returnValues, out proxyError, out strErrorMsg, out intErrLine);
                 dataView.Sort = "CodingLevel asc";//按照顺序来排列
-                if (proxyError == enDataProxyError.Empty && strErrorMsg == "" && dataView != null)
+                if (proxyError == enDataProxyError.None && strErrorMsg == "" && dataView != null)
                 {
                     if (dataView.Count > 0)
                     {
@@ -249,14 +249,14 @@ namespace ZalveZa.PageCommon.Adapter
             DataView dataView = null;
             DataSet dataSet = null;
             int returnValues = 0;
-            enDataProxyError proxyError = enDataProxyError.Empty;
+            enDataProxyError proxyError = enDataProxyError.None;
             string strErrorMsg = "";
             int intErrLine = 0;
 
             WSSynCaller.Execute(39401, tableIN, "",
                     out dataView, out dataSet, out returnValues, out proxyError, out strErrorMsg, out intErrLine);
 
-            if (proxyError == enDataProxyError.Empty && strErrorMsg == "")
+            if (proxyError == enDataProxyError.None && strErrorMsg == "")
             {
                 if (dataView.Count > 0)
                 {
@@ -511,7 +511,7 @@ namespace ZalveZa.PageCommon.Adapter
 
             string columnName = "";
             int returnValues = 0;
-            enDataProxyError proxyError = enDataProxyError.Empty;
+            enDataProxyError proxyError = enDataProxyError.None;
             string strErrorMsg = "";
             int intErrLine = 0;
             DataView dataView = null;

@@ -291,7 +291,7 @@ namespace ZalveZa.PageCommon.Adapter
             if (this.ItemAttribName == null)
             {
                 int iRow = 0;
-                enDataProxyError DBError = enDataProxyError.CLIENTNOERROR_SUCCESSFUL;
+                enDataProxyError DBError = enDataProxyError.None;
                 string sErrorMsg = "";
                 string sFiltString = "ParmCodeContent,ColumnName";
                 ItemAttribName = WSSynCaller.GetOnePage(false, 34900,

@@ -301,7 +301,7 @@ namespace ZalveZa.PageCommon.HelperCenter
             long lUploadTaskNo = 0;
             DataRow dr;
             int icount = 0;
-            enDataProxyError enMsg = enDataProxyError.SUCCESS;
+            enDataProxyError enMsg = enDataProxyError.None;
             string strMsg = "";
             int i_column_no = 0;
             DataView dvOut = null;
@@ -330,7 +330,7 @@ namespace ZalveZa.PageCommon.HelperCenter
             tab.AcceptChanges();//接受本次之前的更改
             WSSynCaller.Execute(1012000, tab, "", ref dvOut, ref dsOut, ref i_column_no, ref enMsg, ref strMsg, ref icount);
 
-            if (i_column_no != 0 || enMsg != enDataProxyError.SUCCESS || strMsg != "")
+            if (i_column_no != 0 || enMsg != enDataProxyError.None || strMsg != "")
             {
                 uploadResult.FailMsg = strMsg;
                 return false;
@@ -347,7 +347,7 @@ namespace ZalveZa.PageCommon.HelperCenter
         {
             int icount = 0;
             int i = 0;
-            enDataProxyError enMsg = enDataProxyError.SUCCESS;
+            enDataProxyError enMsg = enDataProxyError.None;
             string strMsg = "";
             DataSet dsOut = null;
             decimal decPercent = 0;
@@ -377,13 +377,13 @@ namespace ZalveZa.PageCommon.HelperCenter
                     int iType = 1012001;
                     //调用Web服务.
                     i = 0;
-                    enMsg = enDataProxyError.SUCCESS;
+                    enMsg = enDataProxyError.None;
                     strMsg = "";
                     icount = 0;
                     DataView dvOut = null;
                     dsOut = null;
                     WSSynCaller.Execute(iType, tblIN, "", ref dvOut, ref dsOut, ref i, ref enMsg, ref strMsg, ref icount);
-                    if (i != 0 || enMsg != enDataProxyError.SUCCESS || strMsg != "")
+                    if (i != 0 || enMsg != enDataProxyError.None || strMsg != "")
                     {
                         uploadResult.FailMsg = strMsg;
                         break;

@@ -99,7 +99,7 @@ namespace ZalveZa.PageCommon.HelperCenter
                 // A single blank row is sent; the service receives no serial value from here.
                 dt.Rows.Add(dr);
                 dt.AcceptChanges();
-                CYSAREX.Data.Contants.enDataProxyError dpError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+                CYSAREX.Data.Contants.enDataProxyError dpError = CYSAREX.Data.Contants.enDataProxyError.None;
                 // 获取机台配置
                 ZalveZa.Data.WSSynCaller.Execute(Transid, dt, "", ref vi, ref ds, ref count, ref dpError, ref errorCodedesc, ref errorCode);
                 // A non-zero count, any proxy error or a non-empty error description each count as
@@ -108,7 +108,7 @@ namespace ZalveZa.PageCommon.HelperCenter
                 {
                     return false;
                 }
-                if (dpError != CYSAREX.Data.Contants.enDataProxyError.NoError)
+                if (dpError != CYSAREX.Data.Contants.enDataProxyError.None)
                 {
                     return false;
                 }

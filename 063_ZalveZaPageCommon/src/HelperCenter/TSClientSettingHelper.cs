@@ -127,7 +127,7 @@ namespace ZalveZa.PageCommon.HelperCenter
 
                 // Any error code, message or empty result counts as "no dongle"; the row is only
                 // indexed once at least one exists.
-                if (retCode != 0 || error != CYSAREX.Data.Contants.enDataProxyError.成功 || errMsg != "" || dv.Table.Rows.Count <= 0)
+                if (retCode != 0 || error != CYSAREX.Data.Contants.enDataProxyError.None || errMsg != "" || dv.Table.Rows.Count <= 0)
                 {
                     return false;
                 }

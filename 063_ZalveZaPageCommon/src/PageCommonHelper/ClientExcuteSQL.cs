@@ -16,14 +16,14 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         public static DataView ExecuteViewQuery(int intViewType, string strFilter)
         {
             int iErrorCode;
-            enDataProxyError enError = enDataProxyError.Ok;
+            enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
 
             DataView dvResult = WSSynCaller.GetOnePage(false, intViewType, strFilter,
                  out iErrorCode, out enError, out ErrorMessage);
 
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage);
-            if ((iErrorCode == 0) && (enError == enDataProxyError.Ok) && (ErrorMessage == ""))
+            if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return dvResult;
             }
@@ -41,13 +41,13 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         public static DataView ExecuteViewQuery(int intViewType, string strSelectFields, string strFilter)
         {
             int iErrorCode;
-            enDataProxyError enError = enDataProxyError.Ok;
+            enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
             DataView dvResult = WSSynCaller.GetOnePage(false, intViewType, strSelectFields, strFilter,
                  out iErrorCode, out enError, out ErrorMessage);
 
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage);
-            if ((iErrorCode == 0) && (enError == enDataProxyError.Ok) && (ErrorMessage == ""))
+            if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return dvResult;
             }
@@ -64,7 +64,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
             int iErrorCode;
-            enDataProxyError enError = enDataProxyError.Ok;
+            enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
             int iReturnValue;
             DataView dvResultTemp = null;
@@ -73,7 +73,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             string strErrorWindowInfo;
             int dialogReturn;
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
-            if ((iErrorCode == 0) && (enError == enDataProxyError.Ok) && (ErrorMessage == ""))
+            if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return;
             }
@@ -91,7 +91,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
             int iErrorCode;
-            enDataProxyError enError = enDataProxyError.Ok;
+            enDataProxyError enError = enDataProxyError.None;
             string strErrorMessage = "";
             int iReturnValue;
             DataView dvResultTemp = null;
@@ -123,7 +123,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
             int iErrorCode;
-            enDataProxyError enError = enDataProxyError.Ok;
+            enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
             int iReturnValue;
             DataView dvResultTemp   = null;
@@ -132,7 +132,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             string strErrorWindowInfo;
             int dialogReturn;
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
-            if ((iErrorCode == 0) && (enError == enDataProxyError.Ok) && (ErrorMessage == ""))
+            if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return;
             }
@@ -162,7 +162,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
             int iErrorCode;
-            enDataProxyError enError = enDataProxyError.Ok;
+            enDataProxyError enError = enDataProxyError.None;
             int iReturnValue;
             string strErrorMessage = "";
             DataView dvResultTemp = null;
@@ -194,7 +194,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
             int iErrorCode;
-            enDataProxyError enError = enDataProxyError.Ok;
+            enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
             int iReturnValue;
             DataView dvResultTemp = null;
@@ -203,7 +203,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             string strErrorWindowInfo;
             int dialogReturn;
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
-            if ((iErrorCode == 0) && (enError == enDataProxyError.Ok) && (ErrorMessage == ""))
+            if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return;
             }
@@ -232,7 +232,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
             int iErrorCode;
-            enDataProxyError enError = enDataProxyError.Ok;
+            enDataProxyError enError = enDataProxyError.None;
             int iReturnValue;
             string strErrorMessage = "";
             DataView dvResultTemp = null;
@@ -250,7 +250,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         public static DataView ExecuteDirectSQL(string strSQL)
         {
             int iErrorCode;
-            enDataProxyError enError = enDataProxyError.Ok;
+            enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
 
             int iReturnValue = 0;
@@ -267,7 +267,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         public static DataView ExecuteDirectQuery(string strSQL)
         {
             int iErrorCode;
-            enDataProxyError enError = enDataProxyError.Ok;
+            enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
 
             int iReturnValue = 0;

@@ -18,7 +18,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         public static DataView GetSBProfile( long lProfileCategoryID )
         {
             int lReturn = 0;
-            enDataProxyError iReturn = enDataProxyError.NON;
+            enDataProxyError iReturn = enDataProxyError.None;
             string strErrorMessage = "";
             int iPlan = 0;
             DataView dvOut = null;
@@ -61,7 +61,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         public static void SaveSBProfile( long lProfileCategoryID, string ProfileKey, string ProfileValue )
         {
             int lReturn = 0;
-            enDataProxyError iReturn = enDataProxyError.NON;
+            enDataProxyError iReturn = enDataProxyError.None;
             string strErrorMessage = "";
             int iPlan = 0;
             DataView dvOut = null;

@@ -64,7 +64,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
                 dtIn.Rows.Add(dtrIn);
                 dtIn.AcceptChanges();
                 iDBReturn = 0;
-                edpeRutemType = enDataProxyError.Success;
+                edpeRutemType = enDataProxyError.None;
                 strFunctionAll = "";
                 iProcess = 0;
                 dvReturn = null;

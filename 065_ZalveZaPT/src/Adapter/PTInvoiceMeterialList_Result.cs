@@ -123,7 +123,7 @@ namespace ZalveZa.PT.Adapter
         private static DataView GetOnePage(int AModuleID, object objWhere)
         {
             int iToPageIndex = 0;
-            enDataProxyError enError = enDataProxyError.DBSucceed;
+            enDataProxyError enError = enDataProxyError.None;
             string strText = "";
 
             DataView dv1 = WSSynCaller.GetOnePage(false, AModuleID, (string)objWhere, ref iToPageIndex, ref enError, ref strText);

@@ -134,7 +134,7 @@ namespace ZalveZa.PT.Adapter
             int iRet = 0; CYSAREX.Data.Contants.enDataProxyError error; string strErr;
 
             string filter;//过滤条件
-            error = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            error = CYSAREX.Data.Contants.enDataProxyError.None;
             strErr = "";
             filter = "";
             // The id is parsed to a long before it goes into the filter. A non-numeric tag throws
@@ -178,7 +178,7 @@ namespace ZalveZa.PT.Adapter
             System.Data.DataView dataViewListColor;
 
             string filter;//过滤条件
-            error = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            error = CYSAREX.Data.Contants.enDataProxyError.None;
             strErr = "";
             filter = "";
             // Single quotes are doubled so the login name stays one string literal in the filter.
@@ -372,7 +372,7 @@ namespace ZalveZa.PT.Adapter
                     int iOutputRowCount;
 
                     iOutputRows = 0;
-                    enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+                    enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
                     outErrorString = "";
                     iOutputRowCount = 0;
 
@@ -399,7 +399,7 @@ namespace ZalveZa.PT.Adapter
                     WinFunction.ParseDBReturn(iOutputRows, enumDataProxyError, outErrorString);
                     // Success needs all three results: zero output rows, no proxy error and an
                     // empty error string. Anything else shows the returned message.
-                    if (iOutputRows == 0 && enumDataProxyError == CYSAREX.Data.Contants.enDataProxyError.NoError && outErrorString == "")
+                    if (iOutputRows == 0 && enumDataProxyError == CYSAREX.Data.Contants.enDataProxyError.None && outErrorString == "")
                     {
                         WinFunction.ShowNormalMessage("方案清空成功！");
                         ListViewItem li = new ListViewItem();
@@ -468,7 +468,7 @@ namespace ZalveZa.PT.Adapter
                     int iOutputRowCount;
 
                     iOutputRows = 0;
-                    enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+                    enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
                     outErrorString = "";
                     iOutputRowCount = 0;
 
@@ -497,7 +497,7 @@ namespace ZalveZa.PT.Adapter
                     ZalveZa.Data.WSSynCaller.Execute(WebCaseIDAttached, dt, "",
                         ref dataViewAttached, ref dataSetAttached, ref iOutputRows, ref enumDataProxyError, ref outErrorString, ref iOutputRowCount);
                     WinFunction.ParseDBReturn(iOutputRows, enumDataProxyError, outErrorString);
-                    if (iOutputRows == 0 && enumDataProxyError == CYSAREX.Data.Contants.enDataProxyError.NoError && outErrorString == "")
+                    if (iOutputRows == 0 && enumDataProxyError == CYSAREX.Data.Contants.enDataProxyError.None && outErrorString == "")
                     {
                         WinFunction.ShowNormalMessage("方案删除成功！");
                         ListViewItem li = new ListViewItem();
@@ -605,7 +605,7 @@ namespace ZalveZa.PT.Adapter
                     int iOutputRowCount;
 
                     iOutputRows = 0;
-                    enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+                    enumDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
                     outErrorString = "";
                     iOutputRowCount = 0;
 
@@ -644,7 +644,7 @@ namespace ZalveZa.PT.Adapter
                     ZalveZa.Data.WSSynCaller.Execute(WebCaseIDAttached, dt, "",
                         ref dataViewAttached, ref dataSetAttached, ref iOutputRows, ref enumDataProxyError, ref outErrorString, ref iOutputRowCount);
                     WinFunction.ParseDBReturn(iOutputRows, enumDataProxyError, outErrorString);
-                    if (iOutputRows == 0 && enumDataProxyError == CYSAREX.Data.Contants.enDataProxyError.NoError && outErrorString == "")
+                    if (iOutputRows == 0 && enumDataProxyError == CYSAREX.Data.Contants.enDataProxyError.None && outErrorString == "")
                     {
                         WinFunction.ShowNormalMessage("方案保存成功！");
                     }

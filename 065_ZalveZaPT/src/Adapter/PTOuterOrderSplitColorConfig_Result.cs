@@ -344,7 +344,7 @@ namespace ZalveZa.PT.Adapter
             string cMsg;
 
             iPageCount = 0;
-            edpe_return = enDataProxyError.EC_DataProxyError_NoError;
+            edpe_return = enDataProxyError.None;
             cMsg = "";
 
             // oColumnValue must be a string or null; any other type throws InvalidCastException at

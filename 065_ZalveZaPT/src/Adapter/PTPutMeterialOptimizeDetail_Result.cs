@@ -36,7 +36,7 @@ namespace ZalveZa.PT.Adapter
             string p_Where = null;
             StringBuilder sbItemNCodeIDs = null;
             int p_rowTotalCount = 0;
-            enDataProxyError p_ErrorNo = enDataProxyError.Successful;
+            enDataProxyError p_ErrorNo = enDataProxyError.None;
             String p_ErrorInfo = "";
 
             if (sbItemNCodeIDs == null)     sbItemNCodeIDs = new StringBuilder();
@@ -70,7 +70,7 @@ namespace ZalveZa.PT.Adapter
         {
             StringBuilder sbItemNCodeIDs = new StringBuilder();
             int p_rowTotalCount = 0;
-            enDataProxyError p_ErrorNo = enDataProxyError.Successful;
+            enDataProxyError p_ErrorNo = enDataProxyError.None;
             String p_ErrorInfo = "";
             DataView dvResult = WSSynCaller.GetOnePage(false, 245400, "", ref p_rowTotalCount, ref p_ErrorNo, ref p_ErrorInfo);
             WinFunction.ParseDBReturn(p_rowTotalCount, p_ErrorNo, p_ErrorInfo);

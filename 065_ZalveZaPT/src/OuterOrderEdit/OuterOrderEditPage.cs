@@ -316,7 +316,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
             WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, out sRetErrInfo, out nRes);
 
-            if (nSPID != 0 || rt != enDataProxyError.DPE_Success || sErrstr != "")
+            if (nSPID != 0 || rt != enDataProxyError.None || sErrstr != "")
             {
                 WinFunction.ShowNormalMessage(sRetErrInfo);
                 return;
@@ -363,7 +363,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
             WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, out sRetErrInfo, out nRes);
 
-            if (nSPID != 0 || rt != enDataProxyError.DPE_Success || sErrstr != "")
+            if (nSPID != 0 || rt != enDataProxyError.None || sErrstr != "")
             {
                 WinFunction.ShowNormalMessage(sRetErrInfo);
                 return;
@@ -471,7 +471,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
             WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, out sRetErrInfo, out nRes);
 
-            if (nSPID != 0 || rt != enDataProxyError.DPE_Success || sErrstr != "")
+            if (nSPID != 0 || rt != enDataProxyError.None || sErrstr != "")
             {
                 WinFunction.ShowNormalMessage(sRetErrInfo);
             }

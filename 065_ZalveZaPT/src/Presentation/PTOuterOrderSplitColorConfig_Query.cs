@@ -201,7 +201,7 @@ namespace ZalveZa.PT.Presentation
                      DataView dv = null;
                      DataSet ds = null;
                      int iStatus = 0;
-                     enDataProxyError dpErr = enDataProxyError.OK;
+                     enDataProxyError dpErr = enDataProxyError.None;
                      string errMsg = "";
                      int rowCount = 0;
 
@@ -242,7 +242,7 @@ namespace ZalveZa.PT.Presentation
             sErr = "";
 
             iE = 0;
-            PDErr = enDataProxyError.OK;
+            PDErr = enDataProxyError.None;
             sErr = "";
             DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false,
             2003600, sWhere, ref iE, ref PDErr, ref sErr);

@@ -173,7 +173,7 @@ namespace ZalveZa.PT.Presentation
                     string strBizObjID = "10168";
                     string strNewPay = 39003.ToString();
                     int recordCount = 0;
-                    enDataProxyError dataProxyError = enDataProxyError.Success;
+                    enDataProxyError dataProxyError = enDataProxyError.None;
                     string strMsg = "";
                     string strSupplierFilter = "NCodeForbidden=0";
                     // Query 31200 is filtered to suppliers that are not forbidden. The first row

@@ -44,7 +44,7 @@ namespace ZalveZa.RP.Presentation
             bool blnRatifyRequest = false;
             //操作码信息
             int operationType = 0;
-            enDataProxyError enError = enDataProxyError.OK;
+            enDataProxyError enError = enDataProxyError.None;
             string strMessage = "";
             int intSessionID = 0;
 
@@ -103,7 +103,7 @@ namespace ZalveZa.RP.Presentation
 
             //操作码信息
             int operationType = 0;
-            enDataProxyError enError = enDataProxyError.OK;
+            enDataProxyError enError = enDataProxyError.None;
             string strMessage = "";
 
             string strBillTitle = "应付管理";

@@ -245,7 +245,7 @@ namespace ZalveZa.SBBase.Adapter
         private void BindTreeViewData()
         {
             int iPageTotalCount = 0;
-            CYSAREX.Data.Contants.enDataProxyError proxyError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            CYSAREX.Data.Contants.enDataProxyError proxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strErrorMsg = "";
             // Loads at most 2000 rows and leaves out codes containing a dot, so only undotted
             // group codes with a parent take part in the tree.

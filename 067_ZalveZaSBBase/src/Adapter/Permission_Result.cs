@@ -156,7 +156,7 @@ namespace ZalveZa.SBBase.Adapter
         private void initGroup()
         {
             int errorCode = 0;
-            enDataProxyError dpe = enDataProxyError.NoError;
+            enDataProxyError dpe = enDataProxyError.None;
             string dpe_error = "";
             string strFI = "";
 

@@ -210,7 +210,7 @@ namespace ZalveZa.SBBase.Adapter
             dt.AcceptChanges();
 
             int iRowsEffected = 0;
-            enDataProxyError enError = enDataProxyError.NoError;
+            enDataProxyError enError = enDataProxyError.None;
             string strError = "";
             int iReturnValue = 0;
             DataView dvResult = null;
@@ -244,7 +244,7 @@ namespace ZalveZa.SBBase.Adapter
 
 
             int iRowsAffected = 0;
-            enDataProxyError enError = enDataProxyError.NoError;
+            enDataProxyError enError = enDataProxyError.None;
             string strError = "";
 
             DataView dvResult = WSSynCaller.GetOnePage(false, 245400, "", ref iRowsAffected, ref enError, ref strError);
@@ -393,7 +393,7 @@ namespace ZalveZa.SBBase.Adapter
         static DataView GetDataView(int iFunctionID, string strFilter)
         {
             int iRowsAffected = 0;
-            enDataProxyError enError = enDataProxyError.NoError;
+            enDataProxyError enError = enDataProxyError.None;
             string strError = "";
 
             DataView dvResult = WSSynCaller.GetOnePage(false, iFunctionID, strFilter, ref iRowsAffected, ref enError, ref strError);

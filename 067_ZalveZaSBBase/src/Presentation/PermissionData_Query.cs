@@ -156,7 +156,7 @@ namespace ZalveZa.SBBase.Presentation
 			// The ref outputs are reset before each DirectQuery call, because both calls write
 			// into the same variables.
 			rc = 0;
-			errDataProxy = enDataProxyError.NoError;
+			errDataProxy = enDataProxyError.None;
 			strErrorText = "";
 			intErrorNative = 0;
 			dvData = null;
@@ -397,7 +397,7 @@ namespace ZalveZa.SBBase.Presentation
 				m_intFieldLevel = m_adrData.FieldLevel;
 			}
 			// 只有操作成功时才提交权限数据
-			if( execoutparams.ErrorDataProxy != enDataProxyError.NoError )
+			if( execoutparams.ErrorDataProxy != enDataProxyError.None )
 			{
 				return;
 			}
@@ -441,7 +441,7 @@ namespace ZalveZa.SBBase.Presentation
 
 				int intActionID = 3905;
 				rc = 0;
-				errDataProxy = enDataProxyError.NoError;
+				errDataProxy = enDataProxyError.None;
 				strErrorText = "";
 				intErrorNative = 0;
                 // Errors from this call are reported by ParseDBReturn. Exceptions from building or

@@ -70,7 +70,7 @@ namespace ZalveZa.SBBase.Presentation
                     dt.AcceptChanges();
 
                     int intReturn = 0;
-                    enDataProxyError enError = enDataProxyError.Success;
+                    enDataProxyError enError = enDataProxyError.None;
                     string strMessage = string.Empty;
 
                     DataView result = null;

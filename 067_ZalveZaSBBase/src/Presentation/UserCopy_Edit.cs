@@ -36,7 +36,7 @@ namespace ZalveZa.SBBase.Presentation {
             #region 选择职员
             if (strAction == @"btnEmployee") {
                 int intReturnValue = 0;
-                enDataProxyError enuErr = enDataProxyError.NoError;
+                enDataProxyError enuErr = enDataProxyError.None;
                 string strMsg = "";
                 string strFilter = "";
                 string strEmployeeNCodeID = "0";

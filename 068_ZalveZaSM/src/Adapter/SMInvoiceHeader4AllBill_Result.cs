@@ -449,7 +449,7 @@ namespace ZalveZa.SM.Adapter
         private DataTable AddBillNumColumn(DataTable result)
         {
             int iToPageIndex = 0;
-            Contants.enDataProxyError error = Contants.enDataProxyError.NoError;
+            Contants.enDataProxyError error = Contants.enDataProxyError.None;
             string strMessage = "";
             string strWhere = "";
             DataView dv = WSSynCaller.GetOnePage(false, 80300, strWhere, ref iToPageIndex, ref error, ref strMessage);
@@ -533,7 +533,7 @@ namespace ZalveZa.SM.Adapter
             Contants.enDataProxyError error;
             string strMessage;
             iToPageIndex = 0;
-            error = Contants.enDataProxyError.NoError;
+            error = Contants.enDataProxyError.None;
             string sqlKey;
             sqlKey = "";
             // strMessage is used here as the where clause for GetOnePage, not as a message. sqlKey

@@ -484,7 +484,7 @@ namespace ZalveZa.SM.Adapter
 
             }
             int nRet = 0;
-            CYSAREX.Data.Contants.enDataProxyError Error = CYSAREX.Data.Contants.enDataProxyError.dpeNone;
+            CYSAREX.Data.Contants.enDataProxyError Error = CYSAREX.Data.Contants.enDataProxyError.None;
             string ErrorMessage = "";
 
             // Forbidden customers are always excluded; the permission condition is appended to

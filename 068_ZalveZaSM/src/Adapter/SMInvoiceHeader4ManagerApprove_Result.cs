@@ -252,7 +252,7 @@ namespace ZalveZa.SM.Adapter
             enDataProxyError perr;
             string serr;
             piPageTotalCount = 0;
-            perr = enDataProxyError.Success;
+            perr = enDataProxyError.None;
             serr = "";
             // ParseDBReturn receives the page count, error code and message returned by the
             // service call.

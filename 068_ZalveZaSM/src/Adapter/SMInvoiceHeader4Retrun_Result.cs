@@ -368,7 +368,7 @@ namespace ZalveZa.SM.Adapter
 
             // 工具参数
             int iDataCount = 0;
-            enDataProxyError enError = enDataProxyError.Success;
+            enDataProxyError enError = enDataProxyError.None;
             string strError = "";
             // 执行查询
             string strCustomerListView = "NCodeForbidden = 0";

@@ -191,7 +191,7 @@ namespace ZalveZa.SM.Adapter
 
             int pagecounts = 0;
 
-            CYSAREX.Data.Contants.enDataProxyError err = CYSAREX.Data.Contants.enDataProxyError.Success;
+            CYSAREX.Data.Contants.enDataProxyError err = CYSAREX.Data.Contants.enDataProxyError.None;
             string strMsg = "";
 
             string strsql = "NCodeForbidden = 0";

@@ -785,7 +785,7 @@ namespace ZalveZa.SM.Adapter
 
 
             int iMaxRow = 0;
-            CYSAREX.Data.Contants.enDataProxyError enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.OK;
+            CYSAREX.Data.Contants.enDataProxyError enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strErrorInfo = "";
             string strCanbeSelectCondition = "NCodeForbidden = 0";
             if (strExtraFilter != "")

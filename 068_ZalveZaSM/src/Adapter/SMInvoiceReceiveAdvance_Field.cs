@@ -674,7 +674,7 @@ namespace ZalveZa.SM.Adapter
         private decimal GetAdvanceBalance(long nCodeItemID)
         {
             DataView dv = null;
-            CYSAREX.Data.Contants.enDataProxyError enError = enDataProxyError.DBNoError;
+            CYSAREX.Data.Contants.enDataProxyError enError = enDataProxyError.None;
             int ret;
             string SPName;
             SPName = "";

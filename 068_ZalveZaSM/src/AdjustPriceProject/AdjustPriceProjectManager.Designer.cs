@@ -70,7 +70,7 @@ namespace ZalveZa.SM.AdjustPriceProject
             int iEngineID;
 
             iDataProxyRuleID = 0;
-            eDataProxyError = CYSAREX.Data.Contants.enDataProxyError.enNone;
+            eDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             sDataProxyErrMsg = "";
             iEngineID = 0;
 
@@ -97,7 +97,7 @@ left join MMBOMDoorHeader bdh on
             int iEngineID;
 
             iDataProxyRuleID = 0;
-            eDataProxyError = CYSAREX.Data.Contants.enDataProxyError.enNone;
+            eDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             sDataProxyErrMsg = "";
             iEngineID = 0;
 

@@ -682,7 +682,7 @@ namespace ZalveZa.SM.Controls
         private DataView SelectProperty(long itemNCodeID)
         {
             int totalRecords = 0;
-            enDataProxyError theError = enDataProxyError.NoError;
+            enDataProxyError theError = enDataProxyError.None;
             string strMessage = "";
             // isnull maps a missing parent to 0, so SelectProperty(0) returns the top-level
             // categories.
@@ -698,7 +698,7 @@ namespace ZalveZa.SM.Controls
         private DataView SelectItemNCode()
         {
             int totalRecords = 0;
-            enDataProxyError theError = enDataProxyError.NoError;
+            enDataProxyError theError = enDataProxyError.None;
             string strMessage = "";
             DataView dvItemNCode = WSSynCaller.GetOnePage(false, 1001600, "", ref totalRecords, ref theError, ref strMessage);
             WinFunction.ParseDBReturn(totalRecords, theError, strMessage);
@@ -711,7 +711,7 @@ namespace ZalveZa.SM.Controls
         private void LoadAllProperty()
         {
             int totalRecords = 0;
-            enDataProxyError theError = enDataProxyError.NoError;
+            enDataProxyError theError = enDataProxyError.None;
             string strMessage = "";
 
             // All categories of class 1009 are cached once, so ChooseTypeSwitch can walk parents

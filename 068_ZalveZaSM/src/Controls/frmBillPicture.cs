@@ -129,7 +129,7 @@ namespace ZalveZa.SM.Controls
             byte lngAccessoryType = 0;
 
             int iTotalRecords = 0;
-            enDataProxyError objCSLAError = enDataProxyError.lSucess;
+            enDataProxyError objCSLAError = enDataProxyError.None;
             string strErrorMsg = "";
 
             // Doubling single quotes keeps the name inside its quoted literal in the filter

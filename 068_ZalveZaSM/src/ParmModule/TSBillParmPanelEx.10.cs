@@ -74,7 +74,7 @@ namespace ZalveZa.SM.ParmModule
         private DataView GetTableDataByNCodeClass(int iNCodeClassID)
         {
             Int32 iRowsAffected = 0;
-            CYSAREX.Data.Contants.enDataProxyError enError = CYSAREX.Data.Contants.enDataProxyError.Err_None;
+            CYSAREX.Data.Contants.enDataProxyError enError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strMessage = "";
             int iRetryTimes = 0;
 

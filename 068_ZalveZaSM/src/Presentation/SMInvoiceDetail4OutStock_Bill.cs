@@ -278,7 +278,7 @@ namespace ZalveZa.SM.Presentation
             DataView dvRet = null;
             DataSet dsRet = null;
             int iSessionID = 0;
-            CYSAREX.Data.Contants.enDataProxyError enResult = CYSAREX.Data.Contants.enDataProxyError.enDBSuccess;
+            CYSAREX.Data.Contants.enDataProxyError enResult = CYSAREX.Data.Contants.enDataProxyError.None;
             string strMessage = "";
             int iRowCount = 0;
             ZalveZa.Data.WSSynCaller.Execute(iExecuteFlag, table_IN, "", ref dvRet, ref dsRet, ref iSessionID, ref enResult, ref strMessage, ref iRowCount);

@@ -217,7 +217,7 @@ namespace ZalveZa.SM.Presentation
                 bomDetailIDs = "0";
             }
             icount = 0;
-            perr = enDataProxyError.Error_NoErr;
+            perr = enDataProxyError.None;
             ferr = "";
 
             DataView tableDV;

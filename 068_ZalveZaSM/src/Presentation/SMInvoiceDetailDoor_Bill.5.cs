@@ -153,7 +153,7 @@ namespace ZalveZa.SM.Presentation
             // filter expects, for example a number.
             sql = "IsDisplay=1 and ParmCodeContent = " + strParmCode;
             lngCount = 0;
-            proxyErrID = CYSAREX.Data.Contants.enDataProxyError.Succeed;
+            proxyErrID = CYSAREX.Data.Contants.enDataProxyError.None;
             sMessage = "";
             DataView dataViewTmp = WSSynCaller.GetOnePage(false, 1003301, sql, ref lngCount, ref proxyErrID, ref sMessage);
             // The error check runs before the view is returned, so callers get the view even when

@@ -154,7 +154,7 @@ namespace ZalveZa.SM.Presentation
             }
 
             int TotalCount = 0;
-            CYSAREX.Data.Contants.enDataProxyError err = CYSAREX.Data.Contants.enDataProxyError.NOError;
+            CYSAREX.Data.Contants.enDataProxyError err = CYSAREX.Data.Contants.enDataProxyError.None;
             string ExceptionStr = "";
             int iRowCount = 0;
 

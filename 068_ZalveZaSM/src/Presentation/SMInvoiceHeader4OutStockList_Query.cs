@@ -115,7 +115,7 @@ namespace ZalveZa.SM.Presentation
             DataView dvSNUpdate = null;
             DataSet dsSNUpdate = null;
             int iAffected = 0;
-            Contants.enDataProxyError de = Contants.enDataProxyError.e_UnKnow;
+            Contants.enDataProxyError de = Contants.enDataProxyError.UnKnownError;
             string strErrInfo = "";
             int iRowCount = 0;
 

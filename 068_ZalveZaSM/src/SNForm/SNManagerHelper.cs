@@ -62,7 +62,7 @@ where sn.InvoiceDetailID = {0} and dsn.OutStockDetailID <> {1}
 ", lInvoiceDetailID, lOutStockDetailID);
 
             int intError = 0;
-            CYSAREX.Data.Contants.enDataProxyError dataProxy = CYSAREX.Data.Contants.enDataProxyError.undefine;
+            CYSAREX.Data.Contants.enDataProxyError dataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
             string strDataType = "";
             int intEffectedRow = 0;
             DataView dv = ZalveZa.Data.WSSynCaller.DirectCall(strSql, string.Empty, out intError, out dataProxy, out strDataType, out intEffectedRow);

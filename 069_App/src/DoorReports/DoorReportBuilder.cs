@@ -111,7 +111,7 @@ from dbo.BDNCode
 where NCodeClassID = 1025
 ";
             int iDBRefCode = 0;
-            enDataProxyError enDataPorxyError = enDataProxyError.NoError;
+            enDataProxyError enDataPorxyError = enDataProxyError.None;
             string strErrorText = "";
             int iDBSegCode = 0;
             DataView dvStruct = WSSynCaller.DirectQuery(strSql, null,
@@ -292,7 +292,7 @@ out iDBRefCode, out enDataPorxyError, out strErrorText, out iDBSegCode);
         private static DataView GetPriceFormulaInfoByOrderHeaderID(object strOrderHeaderID)
         {
             int iDBRefCode = 0;
-            enDataProxyError enDataPorxyError = enDataProxyError.NoError;
+            enDataProxyError enDataPorxyError = enDataProxyError.None;
             string strErrorText = "";
 
             string strHeaderIDs = "";
@@ -320,7 +320,7 @@ out iDBRefCode, out enDataPorxyError, out strErrorText, out iDBSegCode);
         private static DataView GetFormulaHeader(object BOMHeaderId)
         {
             int iDBRefCode = 0;
-            enDataProxyError enDataPorxyError = enDataProxyError.NoError;
+            enDataProxyError enDataPorxyError = enDataProxyError.None;
             string strErrorText = "";
             long lBOMHeaderId;
             // A value that fails to parse leaves the id at 0, so the query asks for BizObjID = 0.
@@ -339,7 +339,7 @@ out iDBRefCode, out enDataPorxyError, out strErrorText, out iDBSegCode);
         public static string GetAccessoryContent(long bizObjID, object accessoryFileName)
         {
             Int32 iDBRefCode = 0;
-            enDataProxyError enDataPorxyError = enDataProxyError.NoError;
+            enDataProxyError enDataPorxyError = enDataProxyError.None;
             string strErrorText = "";
             byte aByte = 0;
             // Attachment type is fixed at 0, and single quotes in the file name are doubled so the

@@ -391,7 +391,7 @@ namespace DoorWindowReports
             byte iType = 0;
 
             int iReturn = 0;
-            CYSAREX.Data.Contants.enDataProxyError iDBReturn = CYSAREX.Data.Contants.enDataProxyError.NullError;
+            CYSAREX.Data.Contants.enDataProxyError iDBReturn = CYSAREX.Data.Contants.enDataProxyError.None;
             string sDBErrMessage = "";
             DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802,
                 "AccessoryBillID= " + id + " and AccessoryBillType =" + iType +
@@ -443,7 +443,7 @@ namespace DoorWindowReports
                 dtIn.AcceptChanges();
 
                 int iReturn = 0;
-                CYSAREX.Data.Contants.enDataProxyError iDBReturn = CYSAREX.Data.Contants.enDataProxyError.NullError;
+                CYSAREX.Data.Contants.enDataProxyError iDBReturn = CYSAREX.Data.Contants.enDataProxyError.None;
                 string sDBErrMessage = "";
                 int iPageTotalCounts = 0;
                 DataView dvPage = null;
@@ -452,13 +452,13 @@ namespace DoorWindowReports
                 string s1 = "";
                 int iErrorCode;
                 iReturn = 0;
-                iDBReturn = CYSAREX.Data.Contants.enDataProxyError.NullError;
+                iDBReturn = CYSAREX.Data.Contants.enDataProxyError.None;
                 sDBErrMessage = "";
                 ZalveZa.Data.WSSynCaller.Execute(funcNum, dtIn, "", out dvPage, out dsReturned, out iReturn, out iDBReturn, out sDBErrMessage, out iPageTotalCounts);
                 ZalveZa.Helper.WinFunction.ParseDBReturn(iReturn, iDBReturn, sDBErrMessage, iPageTotalCounts, out s1, out iErrorCode);
                 // Any non-zero return, data proxy error or error text aborts with the parsed
                 // message.
-                if ((iReturn != 0 || iDBReturn != CYSAREX.Data.Contants.enDataProxyError.NullError || sDBErrMessage != ""))
+                if ((iReturn != 0 || iDBReturn != CYSAREX.Data.Contants.enDataProxyError.None || sDBErrMessage != ""))
                     throw new Exception(s1);
                 if (dsReturned != null && dsReturned.Tables.Count > 0 && dsReturned.Tables[0].Rows.Count > 0)
                 {

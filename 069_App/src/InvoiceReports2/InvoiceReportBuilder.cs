@@ -213,7 +213,7 @@ do.InvoiceDetailID in ({0})";
 
                 // Pictures are attached only when the call reports no error, no message and at
                 // least one result row. Otherwise the picture columns stay empty.
-                if (returnCount == 0 && dbReturnError == enDataProxyError.Success && dbReturnMsg == "" && dsResult != null
+                if (returnCount == 0 && dbReturnError == enDataProxyError.None && dbReturnMsg == "" && dsResult != null
                     && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0)
                 {
                     object parmImageValue = dsResult.Tables[0].Rows[0]["@ParmImageValue"];

@@ -95,7 +95,7 @@ namespace SmReports
                     BOMDI = (string)ConcatStrings(BOMDI, strInvoiceDetailID);
 
                     int iCount = 0;
-                    enDataProxyError enError = enDataProxyError.PxOK;
+                    enDataProxyError enError = enDataProxyError.None;
                     string strMessage = "";
                     int iPageCount = 0;
                     DataView vDoorInfo = WSSynCaller.DirectQuery((string)ConcatStrings("\r\nselect sdw.*\r\nfrom SMInvoiceDetailWPDoorInfo sdw\r\ninner join SMInvoiceDetail sd on \r\nsdw.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID\r\nwhere sd.InvoiceDetailID=", lInvoiceDetailID.ToString()), (string)null, ref iCount, ref enError, ref strMessage, ref iPageCount);
@@ -310,7 +310,7 @@ namespace SmReports
 
             //玻璃相关
             int iGlassCount = 0;
-            enDataProxyError enGlassError = enDataProxyError.PxOK;
+            enDataProxyError enGlassError = enDataProxyError.None;
             string strGlassMessage = "";
             int iGlassPageCount = 0;
             DataView vGlassSetting = WSSynCaller.DirectQuery((string)FormatText(
@@ -360,7 +360,7 @@ namespace SmReports
             }
 
             int iFanCount = 0;
-            enDataProxyError enFanError = enDataProxyError.PxOK;
+            enDataProxyError enFanError = enDataProxyError.None;
             string strFanMessage = "";
             int iFanPageCount = 0;
             DataView vFanInfo = WSSynCaller.DirectQuery((string)FormatText(
@@ -436,7 +436,7 @@ namespace SmReports
         private static DataView QueryBomByHeaderIds(object headerIds)
         {
             int iCount = 0;
-            enDataProxyError enError = enDataProxyError.PxOK;
+            enDataProxyError enError = enDataProxyError.None;
             string strMessage = "";
             DataView dv = WSSynCaller.GetOnePage(false, 55300, (string)ConcatThree("BOMHeaderID in( ", headerIds, ")"), ref iCount, ref enError, ref strMessage);
             ParseDbReturn(iCount, enError, strMessage);
@@ -447,7 +447,7 @@ namespace SmReports
         {
             byte AccessoryBillTypeWindowDetail = 0;
             int iCount = 0;
-            enDataProxyError enError = enDataProxyError.PxOK;
+            enDataProxyError enError = enDataProxyError.None;
             string strMessage = "";
             string strFileName = Convert.ToString(fileName).Replace("'", "''");
             DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, (string)ConcatObjects(new object[] { "AccessoryBillID= ", accessoryBillId, " and AccessoryBillType =", AccessoryBillTypeWindowDetail, " and AccessoryFileName = '", strFileName, "'" }), ref iCount, ref enError, ref strMessage);

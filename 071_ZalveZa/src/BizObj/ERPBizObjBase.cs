@@ -2534,14 +2534,14 @@ namespace ZalveZa.BizObj
 
 			//取查询项定义表
 			dvCSTProject = GetCSTProject(ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, out strDefaultOrderBy, iMenuID, iMenuType, iDevMenuFlag);
-			if (ErrorDataBase != 0 || ErrorDataProxy != CYSAREX.Data.Contants.enDataProxyError.ProxyNO_ERR)
+			if (ErrorDataBase != 0 || ErrorDataProxy != CYSAREX.Data.Contants.enDataProxyError.None)
 			{
 				return;
 			}
 
 			//取查询方案定义表
 			dvCSTCriteria = GetCSTCriteria(ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, ref rowsAffected, iMenuID, iMenuType, iDevMenuFlag);
-			if (ErrorDataBase != 0 || ErrorDataProxy != CYSAREX.Data.Contants.enDataProxyError.ProxyNO_ERR)
+			if (ErrorDataBase != 0 || ErrorDataProxy != CYSAREX.Data.Contants.enDataProxyError.None)
 			{
 				return;
 			}
@@ -2678,7 +2678,7 @@ namespace ZalveZa.BizObj
 
 			rowsAffected = 0;
 			ErrorDataBase = 0;
-			ErrorDataProxy = CYSAREX.Data.Contants.enDataProxyError.ProxyNO_ERR;
+			ErrorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
 			ErrorDescription = "";
 			strAutoUsedProjectName = "";
 
@@ -2687,7 +2687,7 @@ namespace ZalveZa.BizObj
 
 			resultDV = ZalveZa.Data.WSSynCaller.DirectQuery(strSQL, "", out ErrorDataBase, out ErrorDataProxy, out ErrorDescription, out rowsAffected);
 
-			if (ErrorDataBase == 0 && ErrorDataProxy == CYSAREX.Data.Contants.enDataProxyError.ProxyNO_ERR)
+			if (ErrorDataBase == 0 && ErrorDataProxy == CYSAREX.Data.Contants.enDataProxyError.None)
 			{
 				if (resultDV != null && resultDV.Count > 0)
 				{

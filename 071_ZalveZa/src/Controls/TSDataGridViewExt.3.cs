@@ -129,7 +129,7 @@ namespace ZalveZa.Controls
             }
 
             int dbErrorCode = 0;
-            enDataProxyError dbMethodError = enDataProxyError.OK;
+            enDataProxyError dbMethodError = enDataProxyError.None;
             string dbErrText = "";
             int effectRow;
             string errText;
@@ -160,7 +160,7 @@ namespace ZalveZa.Controls
 
                 // A row that reports no error at either level is still marked handled, but no
                 // message is shown.
-                if (dbErrorCode != 0 || errCode != enDataProxyError.OK)
+                if (dbErrorCode != 0 || errCode != enDataProxyError.None)
                 {
                     string errText = "";
                     int returnErrCode;
@@ -485,7 +485,7 @@ namespace ZalveZa.Controls
 
                 string dbErrText;
                 int dbErrorCode = 0;
-                enDataProxyError errCode = enDataProxyError.OK;
+                enDataProxyError errCode = enDataProxyError.None;
                 string errMsg = "";
                 int eRowCount;
                 List<DataColumn> pKs;

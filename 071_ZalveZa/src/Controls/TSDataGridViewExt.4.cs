@@ -171,7 +171,7 @@ namespace ZalveZa.Controls
                 int nOriginalErrCode;
 
                 nErrCode = 0;
-                nFormErrCode = enDataProxyError.OK;
+                nFormErrCode = enDataProxyError.None;
                 nErrMsg = "";
                 nView = nBizObj.GetPage(nNCodeClassID
                        , false
@@ -197,7 +197,7 @@ namespace ZalveZa.Controls
 
                 #region 发生错误时
 
-                if ((nErrCode != 0) || (nFormErrCode != enDataProxyError.OK))
+                if ((nErrCode != 0) || (nFormErrCode != enDataProxyError.None))
                 {
                     e.ResultView = null;
                     e.SetError(true, nCaption);

@@ -21,7 +21,7 @@ namespace ZalveZa.Presentation
         private void AddPageColumns(ref DataTable dt)
         {
             int iRecordsAffected = 0;
-            CYSAREX.Data.Contants.enDataProxyError enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.NONE;
+            CYSAREX.Data.Contants.enDataProxyError enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strDataProxyErrorMessage = "";
             int iOutCount;
             string strOutMessage;
@@ -51,7 +51,7 @@ namespace ZalveZa.Presentation
         {
             string strAllFields;
             int iRecordsAffected = 0;
-            CYSAREX.Data.Contants.enDataProxyError enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.NONE;
+            CYSAREX.Data.Contants.enDataProxyError enDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strDataProxyErrorMessage = "";
 
             if (bAll)

@@ -61,7 +61,7 @@ namespace ZalveZa.Presentation
 
             _rsArgs = (Controls.TSRetrieveArgsExt)e.RetrieveArgs;
             _locateRow = 0;
-            _errType = enDataProxyError.noError;
+            _errType = enDataProxyError.None;
             _errMessage = "";
 
             // Subclasses may rewrite the overview field list through OnGetOverviewFields; the
@@ -153,7 +153,7 @@ namespace ZalveZa.Presentation
             _rsArgs = (Controls.TSRetrieveArgsExt)e.RetrieveArgs;
 
             _locateRow = 0;
-            _errType = enDataProxyError.noError;
+            _errType = enDataProxyError.None;
             _errMessage = "";
 
             //数据获取：从数据库中获取符合条件的数据列
@@ -274,7 +274,7 @@ namespace ZalveZa.Presentation
             _rsArgs = (Controls.TSRetrieveArgsExt)e.RetrieveArgs;
 
             _locateRow = 0;
-            _errType = enDataProxyError.noError;
+            _errType = enDataProxyError.None;
             _errMessage = "";
 
             // In prompt mode the fields the report needs are appended to the select list; in
@@ -341,7 +341,7 @@ namespace ZalveZa.Presentation
             // args' select fields and condition.
             _locateRow = 0;
 
-            _errType = enDataProxyError.noError;
+            _errType = enDataProxyError.None;
 
             _errMessage = "";
             //数据获取：从数据库中获取符合条件的数据列

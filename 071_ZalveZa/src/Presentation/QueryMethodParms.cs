@@ -423,7 +423,7 @@ namespace ZalveZa.Presentation
             }
         }
 
-        private enDataProxyError errorDataproxy = enDataProxyError.enop_NoErrorOccur;
+        private enDataProxyError errorDataproxy = enDataProxyError.None;
 
         /// <summary>
         /// 中间件端错误。

@@ -20,7 +20,7 @@ namespace ZalveZa.UIBase
         public static DataView GetOnePage(int iCommandId, object oSql)
         {
             int iErrorDataBase = 0;
-            enDataProxyError ErrorRemoting = enDataProxyError.Successful;
+            enDataProxyError ErrorRemoting = enDataProxyError.None;
             string sErrorText = "";
             // The three error values start as success and are filled in by reference; any of them
             // left non-default means the page is discarded.
@@ -28,7 +28,7 @@ namespace ZalveZa.UIBase
             ReportError(iErrorDataBase, ErrorRemoting, sErrorText);
             // A null return means the call failed in some way, even when ReportError raised
             // nothing.
-            if (iErrorDataBase == 0 && ErrorRemoting == enDataProxyError.Successful && IsEqual(sErrorText, ""))
+            if (iErrorDataBase == 0 && ErrorRemoting == enDataProxyError.None && IsEqual(sErrorText, ""))
             {
                 return _sResultDataView;
             }
@@ -46,7 +46,7 @@ namespace ZalveZa.UIBase
             int plngRowEffected;
             oResultSet = null;
             iErrorProc = 0;
-            ErrorRemoting = enDataProxyError.Successful;
+            ErrorRemoting = enDataProxyError.None;
             sErrorProc = "";
             iErrorDataBase = 0;
             sResultDataView = null;
@@ -64,7 +64,7 @@ namespace ZalveZa.UIBase
                 iErrorDataBase, ref sErrorText, out plngRowEffected);
             // Success needs no procedure error, a successful proxy result and an empty procedure
             // message; the database code alone does not decide it.
-            if (iErrorProc == 0 && ErrorRemoting == enDataProxyError.Successful && !IsNotEqual(sErrorProc, ""))
+            if (iErrorProc == 0 && ErrorRemoting == enDataProxyError.None && !IsNotEqual(sErrorProc, ""))
             {
                 return;
             }

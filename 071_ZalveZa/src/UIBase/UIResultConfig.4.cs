@@ -110,7 +110,7 @@ namespace ZalveZa.UIBase
             dsInput.Tables.Add(dtColumnInfo);
 
             intReturn = 0;
-            enuDataBase = enDataProxyError.Normal;
+            enuDataBase = enDataProxyError.None;
             strMessage = "";
             rowIndex = 0;
 
@@ -133,7 +133,7 @@ namespace ZalveZa.UIBase
                     strMessage = rowError["_ErrorDescription"].ToString().Trim();
                     rowIndex = Convert.ToInt32(rowError["_ErrorRowIndex"]);
 
-                    if (intReturn == 0 && enuDataBase == enDataProxyError.Normal)
+                    if (intReturn == 0 && enuDataBase == enDataProxyError.None)
                         continue;
 
                     string description = "";
@@ -158,7 +158,7 @@ namespace ZalveZa.UIBase
                 {
                     int intLogin = 0;
 
-                    enDataProxyError enuDataBase = enDataProxyError.Normal;
+                    enDataProxyError enuDataBase = enDataProxyError.None;
                     string strMessage = "";
                     int rowIndex = 0;
                     DataView dtView = null;

@@ -99,7 +99,7 @@ namespace ZalveZa.WP.Adapter
         {
             // A download error or a proxy-dangered state still counts as saved here, so the grid
             // reloads after those outcomes as well as after success.
-            if (e.ProxyState == enDataProxyError.Success ||
+            if (e.ProxyState == enDataProxyError.None ||
                e.ProxyState == enDataProxyError.DownloadError ||
                e.ProxyState == enDataProxyError.ProxyDangered)
             {

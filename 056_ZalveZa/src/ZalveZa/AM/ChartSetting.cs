@@ -146,7 +146,7 @@ namespace ZalveZa.AM
             try
             {
                 int mrt = 0;
-                enDataProxyError mDataErrorEnum = enDataProxyError.OK;
+                enDataProxyError mDataErrorEnum = enDataProxyError.None;
                 string deDes = "";
                 string loginName = ZalveZa.AppConfig.Settings.LoginName ?? "";
                 string condition = "SetChartFor = '" + loginName.Replace("'", "''") + "' and BizObjID = " + miBizObjIDValue.ToString();
@@ -274,7 +274,7 @@ namespace ZalveZa.AM
                 mtbl.AcceptChanges();
 
                 int mrt = 0;
-                enDataProxyError mDataErrorEnum = enDataProxyError.OK;
+                enDataProxyError mDataErrorEnum = enDataProxyError.None;
                 string outErrInfo = "";
                 int logID = 0;
                 int mBizObjID = 0;

@@ -234,7 +234,7 @@ namespace ZalveZa.PM.Adapter
             DataRowView drview = e.DataBoundItem as DataRowView;
 
             int returnwhere = 0;
-            enDataProxyError i_aenu_returncode = enDataProxyError.DBOK;
+            enDataProxyError i_aenu_returncode = enDataProxyError.None;
             string i_astr_returnmessage = "";
             int iRecordCount = 0;
             DataTable i_atbl_table = null;
@@ -299,7 +299,7 @@ namespace ZalveZa.PM.Adapter
             #region "初始化参数数据结构"
 
                 int wtretrunwhere = 0;
-                enDataProxyError enuReturnCode = enDataProxyError.DBOK;
+                enDataProxyError enuReturnCode = enDataProxyError.None;
                 string strReturnMessage = "";
                 int iRecordCount = 0;
                 object o_aobj_itemncodeid;//料号
@@ -406,7 +406,7 @@ namespace ZalveZa.PM.Adapter
         public void GetPurchasePrice(long lngSupplierNCodeID,DataGridViewRow drv,out decimal decRealQuotePrice, out int intPriceSourceType)
         {
             int returnwhere = 0;
-            enDataProxyError returncode = enDataProxyError.DBOK;
+            enDataProxyError returncode = enDataProxyError.None;
             string retrunmessage = "";
             int iRecordCount = 0;
             int iTaskID = 0;
@@ -488,7 +488,7 @@ namespace ZalveZa.PM.Adapter
 
             ZalveZa.Data.WSSynCaller.Execute(iTaskID, dtIn, "", ref dvResult, ref dsResult, ref returnwhere, ref returncode, ref retrunmessage, ref iRecordCount);
             ZalveZa.Helper.WinFunction.ParseDBReturn(returnwhere, returncode, retrunmessage); //解析数据库操作结果
-            if (returnwhere != 0 || returncode != enDataProxyError.DBOK || retrunmessage != "")
+            if (returnwhere != 0 || returncode != enDataProxyError.None || retrunmessage != "")
             {
                 ZalveZa.Helper.WinFunction.ShowErrorMessage(retrunmessage);
                 return;

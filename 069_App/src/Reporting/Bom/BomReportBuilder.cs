@@ -199,7 +199,7 @@ namespace Reporting.Bom
                 inTable.AcceptChanges();
 
                 int iExecuteRow = 0;
-                enDataProxyError dpErrorCode = enDataProxyError.NoError;
+                enDataProxyError dpErrorCode = enDataProxyError.None;
                 string strError = "";
                 int columnsCount = 0;
                 DataView dvValue = null;
@@ -212,7 +212,7 @@ namespace Reporting.Bom
                 WSSynCaller.Execute(1001712, inTable, "", out dvValue, out dsData, out iExecuteRow, out dpErrorCode, out strError, out columnsCount);
                 WinFunction.ParseDBReturn(iExecuteRow, dpErrorCode, strError, columnsCount, out parsedError, out parsedCount);
 
-                if (iExecuteRow == 0 && dpErrorCode == enDataProxyError.NoError && strError == ""
+                if (iExecuteRow == 0 && dpErrorCode == enDataProxyError.None && strError == ""
                     && dsData != null && dsData.Tables.Count > 0 && dsData.Tables[0].Rows.Count > 0)
                 {
                     object imageValue = dsData.Tables[0].Rows[0]["@ParmImageValue"];
@@ -458,7 +458,7 @@ namespace Reporting.Bom
         {
             byte accessoryBillType = 0;
             int iExecuteRow = 0;
-            enDataProxyError dpErrorCode = enDataProxyError.NoError;
+            enDataProxyError dpErrorCode = enDataProxyError.None;
             string strError = "";
             // Single quotes in the file name are doubled so the name stays one string literal in
             // the filter.
@@ -507,7 +507,7 @@ namespace Reporting.Bom
             inTable.AcceptChanges();
 
             int iExecuteRow = 0;
-            enDataProxyError dpErrorCode = enDataProxyError.NoError;
+            enDataProxyError dpErrorCode = enDataProxyError.None;
             string strError = "";
             int columnsCount = 0;
             DataView dvValue = null;
@@ -517,7 +517,7 @@ namespace Reporting.Bom
 
             WSSynCaller.Execute(1000113, inTable, "", out dvValue, out dsData, out iExecuteRow, out dpErrorCode, out strError, out columnsCount);
             WinFunction.ParseDBReturn(iExecuteRow, dpErrorCode, strError, columnsCount, out parsedError, out parsedCount);
-            if (iExecuteRow != 0 || dpErrorCode != enDataProxyError.NoError || strError != "")
+            if (iExecuteRow != 0 || dpErrorCode != enDataProxyError.None || strError != "")
             {
                 throw new Exception(parsedError);
             }
@@ -580,7 +580,7 @@ namespace Reporting.Bom
             accessoryContent = "";
             byte accessoryBillType = 0;
             int iExecuteRow = 0;
-            enDataProxyError dpErrorCode = enDataProxyError.NoError;
+            enDataProxyError dpErrorCode = enDataProxyError.None;
             string strError = "";
             string filter = "AccessoryBillID= " + accessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'";
             DataView accessoryView = WSSynCaller.GetOnePage(false, 49802, filter, out iExecuteRow, out dpErrorCode, out strError);

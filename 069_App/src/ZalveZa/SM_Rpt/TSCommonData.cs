@@ -151,7 +151,7 @@ namespace ZalveZa.SM_Rpt
 		private static DataView GetBizObjFields( object e )
 		{
 			int num = 0;
-			DwpContants.enDataProxyError enDataProxyError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError enDataProxyError = DwpContants.enDataProxyError.None;
 			string message = "";
 			DataView dataView = WSSynCaller.GetOnePage( false, 19600, "BizObjID =" + (string)e, out num, out enDataProxyError, out message );
 			WinFunction.ParseDBReturn( num, enDataProxyError, message );
@@ -161,7 +161,7 @@ namespace ZalveZa.SM_Rpt
 		private static DataView GetOneChineseName( object e )
 		{
 			int num = 0;
-			DwpContants.enDataProxyError enDataProxyError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError enDataProxyError = DwpContants.enDataProxyError.None;
 			string message = "";
 			DataView dataView = WSSynCaller.GetOnePage( false, 19000, (string)e, out num, out enDataProxyError, out message );
 			WinFunction.ParseDBReturn( num, enDataProxyError, message );
@@ -270,20 +270,20 @@ namespace ZalveZa.SM_Rpt
 			dataTable.Rows.Add( dataRow );
 			dataTable.AcceptChanges();
 			int num = 0;
-			DwpContants.enDataProxyError enDataProxyError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError enDataProxyError = DwpContants.enDataProxyError.None;
 			string message = "";
 			DataView dataView = null;
 			dataTable.TableName = "";
 			dataTable.AcceptChanges();
 			string value = "";
 			num = 0;
-			enDataProxyError = DwpContants.enDataProxyError.Sucess;
+			enDataProxyError = DwpContants.enDataProxyError.None;
 			message = "";
 			int num2;
 			DataSet dataSet;
 			WSSynCaller.Execute( iExecID, dataTable, "", out dataView, out dataSet, out num, out enDataProxyError, out message, out num2 );
 			WinFunction.ParseDBReturn( num, enDataProxyError, message, num2, out value, out num2 );
-			if( num != 0 || enDataProxyError != DwpContants.enDataProxyError.Sucess || message != "" )
+			if( num != 0 || enDataProxyError != DwpContants.enDataProxyError.None || message != "" )
 			{
 				throw new Exception( value );
 			}
@@ -352,7 +352,7 @@ namespace ZalveZa.SM_Rpt
 		internal static DataTable GetInvoiceDetailTable( object InvoiceDetailIDs )
 		{
 			int num = 0;
-			DwpContants.enDataProxyError enDataProxyError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError enDataProxyError = DwpContants.enDataProxyError.None;
 			string message = "";
 
 			string invoiceDetailIDs = (string)InvoiceDetailIDs;
@@ -618,7 +618,7 @@ namespace ZalveZa.SM_Rpt
 			DataTable dtWPDistrict = null;
 
 			int Num = 0;
-			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.None;
 			string ErrorInfo = string.Empty;
 			int TotalCount = 0;
 
@@ -645,7 +645,7 @@ where sd.InvoiceDetailID in (" + ( "".Equals( strInvoiceDetailID ) ? "0" : GetSa
 		public static DataTable GetWPDoorInfo( string strInvoiceDetailID )
 		{
 			int iAllCount = 0;
-			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.None;
 			string ErrorInfo = string.Empty;
 			int TotalCount = 0;
 
@@ -781,7 +781,7 @@ where d.InvoiceDetailID in  ({0})", "".Equals( strInvoiceDetailID ) ? "0" : GetS
 		{
 
 			int iAllCount = 0;
-			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.None;
 			string ErrorInfo = string.Empty;
 			int TotalCount = 0;
 
@@ -825,7 +825,7 @@ do.InvoiceDetailID in ({0})", GetSafeIDList( InvoiceDetailIDStr ) );
 		public static DataView GetDistrictFan( string InvoiceDetailIDStr )
 		{
 			int iAllCount = 0;
-			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.None;
 			string ErrorInfo = string.Empty;
 			int TotalCount = 0;
 
@@ -857,7 +857,7 @@ where do.InvoiceDetailID in ({0})
 		public static DataView GetBOMDoorDetailCustomer4SM( string strBOMHeaderIDstr )
 		{
 			int iTotalRecord = 0;
-			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.None;
 			string ErrorInfo = "";
 
 			DataView dataView = WSSynCaller.GetOnePage( false, 55300, "BOMHeaderID in( " + GetSafeIDList( strBOMHeaderIDstr ) + ")", out iTotalRecord, out dateError, out ErrorInfo );
@@ -932,7 +932,7 @@ where do.InvoiceDetailID in ({0})
 			}
 
 			int iAllCount = 0;
-			DwpContants.enDataProxyError er = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError er = DwpContants.enDataProxyError.None;
 			string message = "";
 			int TotalCount = 0;
 			DataView dataView = ZalveZa.Data.WSSynCaller.DirectQuery(
@@ -1023,7 +1023,7 @@ where do.InvoiceDetailID in ({0})
 			dtParms.AcceptChanges();
 
 			int AllCount = 0;
-			DwpContants.enDataProxyError DataProxyError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError DataProxyError = DwpContants.enDataProxyError.None;
 			string ErrInfo = "";
 			DataView dataView = null;
 
@@ -1032,7 +1032,7 @@ where do.InvoiceDetailID in ({0})
 
 			string outResult = "";
 			AllCount = 0;
-			DataProxyError = DwpContants.enDataProxyError.Sucess;
+			DataProxyError = DwpContants.enDataProxyError.None;
 			ErrInfo = "";
 			int Num = 0;
 			DataSet dataSet = null;
@@ -1108,7 +1108,7 @@ where do.InvoiceDetailID in ({0})
 		public static DataView GetOutStockDetailSN( string strOutStockDetailIDs )
 		{
 			int iAllCount = 0;
-			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.Sucess;
+			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.None;
 			string ErrorInfo = string.Empty;
 			int TotalCount = 0;
 

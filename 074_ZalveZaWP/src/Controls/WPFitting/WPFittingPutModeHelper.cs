@@ -174,7 +174,7 @@ namespace ZalveZa.WP.Controls.WPFitting
                 lhtParameters,
                 null, out liErrorCode);
             // Any error code other than Success yields null, even when a table was returned.
-            if (liErrorCode != (int)enDataProxyError.Success)
+            if (liErrorCode != (int)enDataProxyError.None)
             {
                 return null;
             }

@@ -46,7 +46,7 @@ namespace ZalveZa.SM_Rpt.Function
         protected DataView GetOnePageWS(int iNCodeClassID)
         {
             int iRetunCode = 0;
-            enDataProxyError eDataProxyError = enDataProxyError.Success;
+            enDataProxyError eDataProxyError = enDataProxyError.None;
             string strErrorMsg = "";
             DataView dvAll = WSSynCaller.GetOnePage(false, DataBaseType.Blade_NCode, "NCodeClassID =" + iNCodeClassID.ToString(), ref iRetunCode, ref eDataProxyError, ref strErrorMsg);
             WinFunction.ParseDBReturn(iRetunCode, eDataProxyError, strErrorMsg);

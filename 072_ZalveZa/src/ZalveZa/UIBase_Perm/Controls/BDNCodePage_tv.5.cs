@@ -251,7 +251,7 @@ namespace ZalveZa.UIBase_Perm.Controls
         {
             #region 执行更新
             int lErrorCode = 0;
-            enDataProxyError lDataProxyErr = enDataProxyError.msOK;
+            enDataProxyError lDataProxyErr = enDataProxyError.None;
             string iMSG = "";
             int iocsqlStatus = 0;
             DataView dvResult = null;
@@ -289,7 +289,7 @@ namespace ZalveZa.UIBase_Perm.Controls
         {
             #region 初始化
             int lErrorCode = 0;
-            enDataProxyError lDataProxyErr = enDataProxyError.msOK;
+            enDataProxyError lDataProxyErr = enDataProxyError.None;
             string iMSG = "";
             int iocsqlStatus = 0;
             DataView dvResult = null;

@@ -46,7 +46,7 @@ namespace ZalveZa.UIBase_Perm.Controls
             dtIn.Rows.Add(drIn);
             dtIn.AcceptChanges();
             iNumCount = 0;
-            error = CYSAREX.Data.Contants.enDataProxyError.enPE_NULL;
+            error = CYSAREX.Data.Contants.enDataProxyError.None;
             strError = "";
             iRecordNumberAffect = 0;
             WSSynCaller.Execute(iRemoveSPType, dtIn, "", out dv, out dsOut, out iNumCount, out error, out strError, out iRecordNumberAffect);

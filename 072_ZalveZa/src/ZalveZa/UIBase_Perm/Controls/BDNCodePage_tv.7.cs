@@ -30,7 +30,7 @@ namespace ZalveZa.UIBase_Perm.Controls
             DataView dthead = null;
             DataSet dsbody = null;
             int returnvalue = 0;
-            CYSAREX.Data.Contants.enDataProxyError proxyError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            CYSAREX.Data.Contants.enDataProxyError proxyError = CYSAREX.Data.Contants.enDataProxyError.None;
 
             string strMessageBoxCaption = "";
 
@@ -49,7 +49,7 @@ namespace ZalveZa.UIBase_Perm.Controls
         public DataView GetNCodeTVDataByView(int iViewType, string strCondition)
         {
             int returnvalue = 0;
-            CYSAREX.Data.Contants.enDataProxyError proxyError = CYSAREX.Data.Contants.enDataProxyError.NoError;
+            CYSAREX.Data.Contants.enDataProxyError proxyError = CYSAREX.Data.Contants.enDataProxyError.None;
             string MBErrorCaption = "";
             DataView myDataView = WSSynCaller.GetOnePage(false,
                 iViewType, strCondition, ref returnvalue, ref proxyError, ref MBErrorCaption);
