@@ -3,8 +3,8 @@ namespace ZalveZa.UIControl
 {
     public enum CheckBoxState
     {
+        Unchecked,
         Checked,
-        Indeterminate,
-        Unchecked
+        Indeterminate
     }
 }

@@ -34,9 +34,10 @@ namespace ZalveZa.UIControl
             DoBusyEvent?.Invoke(sender, e);
         }
 
-        /// <summary>Shows an exception to the user, owned by the form of the control.</summary>
-        public static void ShowError(Control owner, Exception ex)
+        /// <summary>Shows an exception to the user, owned by the form of the control (a cell or other object: no owner window).</summary>
+        public static void ShowError(object source, Exception ex)
         {
+            Control owner = source as Control;
             if (ex == null)
                 return;
             Exception inner = ex;
@@ -106,6 +107,64 @@ namespace ZalveZa.UIControl
             using (GZipStream gz = new GZipStream(new MemoryStream(packed), CompressionMode.Decompress))
             using (StreamReader sr = new StreamReader(gz, Encoding.UTF8))
                 return sr.ReadToEnd();
+        }
+
+        /// <summary>
+        /// Checks a typed value against an editor's settings (value type, length, range, code/NChar/percent);
+        /// false with the message when it does not fit. An empty value passes (emptiness is checked elsewhere).
+        /// </summary>
+        public static bool ValidateInputValue(out string msg, object value, bool readOnly, object caption, enTSTextBoxValueType valueType,
+            bool checkRange, int maxInputLength, object minValue, object maxValue, bool isCode, bool isNChar, bool isPercent, string format)
+        {
+            msg = "";
+            string text = value == null || value == DBNull.Value ? "" : Convert.ToString(value).Trim();
+            if (readOnly || text == "")
+                return true;
+            string name = Convert.ToString(caption);
+            if (valueType == enTSTextBoxValueType.Number)
+            {
+                decimal d;
+                string num = isPercent ? text.TrimEnd('%') : text;
+                if (!decimal.TryParse(num, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out d))
+                {
+                    msg = "<" + name + ">必须输入数字。";
+                    return false;
+                }
+                decimal limit;
+                if (checkRange && decimal.TryParse(Convert.ToString(minValue), out limit) && d < limit)
+                {
+                    msg = "<" + name + ">不能小于" + limit + "。";
+                    return false;
+                }
+                if (checkRange && decimal.TryParse(Convert.ToString(maxValue), out limit) && d > limit)
+                {
+                    msg = "<" + name + ">不能大于" + limit + "。";
+                    return false;
+                }
+                return true;
+            }
+            if (valueType == enTSTextBoxValueType.DateTime)
+            {
+                DateTime dt;
+                if (!DateTime.TryParse(text, out dt))
+                {
+                    msg = "<" + name + ">必须输入日期。";
+                    return false;
+                }
+                return true;
+            }
+            int length = isNChar ? text.Length : System.Text.Encoding.Default.GetByteCount(text);
+            if (maxInputLength > 0 && length > maxInputLength)
+            {
+                msg = "<" + name + ">最多输入" + maxInputLength + "个字符。";
+                return false;
+            }
+            if (isCode && text.IndexOfAny(new[] { '\'', ' ' }) >= 0)
+            {
+                msg = "<" + name + ">不能含有单引号或空格。";
+                return false;
+            }
+            return true;
         }
     }
 }

@@ -78,5 +78,5 @@ namespace ZalveZa.Controls
 	/// <summary>
 	/// Passes back data returned by a multi-row execute.
 	/// </summary>
-	public delegate void MultiExecuteReturnDataEventHandler(object sender, GetMultiExecuteReturnDataEventArgs e);
+	public delegate void MultiExecuteReturnDataEventHandler(object sender, ZalveZa.UIBase.GetMultiExecuteReturnDataEventArgs e);
 }

@@ -280,7 +280,7 @@ namespace ColumnFilterUI
 			((Form)form).Close();
 		}
 
-		private static void ShowError(object owner,object exception)
+		private static void ShowError(object owner,Exception exception)
 		{
 			ZalveZa.UIControl.CommonFuntion.ShowError(owner,exception);
 		}

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using ZalveZa.UIControl;
 using ZalveZa;
 using Pagination;
-using t;
+using App.Filtering;
 
 namespace PagedGridExtensions
 {
@@ -597,7 +597,7 @@ namespace PagedGridExtensions
                     bool hasQuickSort = false;
                     if (oTempCell != null)
                     {
-                        if (oTempCell.FilterInfo != null && oTempCell.FilterInfo.FilterMode != TSColumnFilterInfo.enFilterMode.None)
+                        if (oTempCell.FilterInfo != null && oTempCell.FilterInfo.FilterMode != TSColumnFilterInfo.enFilterMode.Non)
                         {
                             hasQuickSort = true;
                         }
@@ -821,7 +821,7 @@ namespace PagedGridExtensions
                 else
                 {
                     filterPopup = new ColumnFilterPopup(this.dataGridView, column);
-                    filterPopup.cjv(new QuickFilterSortEventHandler(this.OnQuickFilterSort));
+                    filterPopup.AddQuickFilterSort(new QuickFilterSortEventHandler(this.OnQuickFilterSort));
                 }
             }
 
@@ -889,7 +889,7 @@ namespace PagedGridExtensions
                     top = workingArea.Height - filterPopup.Height;
                 }
                 filterPopup.Location = new Point(left, top);
-                filterPopup.ckb(allQueried, this.dataGridView.ScrollPagingModeEnabled, this.dataGridView.ExistsQuickFilter());
+                filterPopup.SetFilterState(allQueried, this.dataGridView.ScrollPagingModeEnabled, this.dataGridView.ExistsQuickFilter());
                 filterPopup.BringToFront();
                 this.activeFilterPopup = filterPopup;
             }

@@ -269,7 +269,7 @@ namespace App.Filtering
                             break;
                     }
 
-                    if (GetFilterMode(mFilterInfo) == TSColumnFilterInfo.enFilterMode.None)
+                    if (GetFilterMode(mFilterInfo) == TSColumnFilterInfo.enFilterMode.Non)
                     {
                         SetToolStripItemEnabled(this.nullFilterToggle, false);
                         SetToolStripItemEnabled(this.dateFilterToggle, false);

@@ -45,12 +45,12 @@ namespace App.Filtering
                 }
 
                 bool drawFilter = false;
-                TSColumnFilterInfo columnFilter = this.filterColumn.ColumnFilterInfo;
+                TSColumnFilterInfo columnFilter = this.filterColumn.FilterInfo;
                 Point addFilterLoction = Point.Empty;
 
                 if (columnFilter != null && columnFilter.FilterMode == TSColumnFilterInfo.enFilterMode.Special)
                 {
-                    enTSTextBoxValueType valueType = this.filterColumn.ValueType;
+                    enTSTextBoxValueType valueType = this.filterColumn.TSValueType;
                     ToolStripItem filterItem;
                     switch (valueType)
                     {
@@ -147,7 +147,7 @@ namespace App.Filtering
             {
                 QuickFilterSortEventArgs qfEvent = new QuickFilterSortEventArgs(this.filterColumn, false, true, false);
                 SetQuickFilterInfo(qfEvent, new TSColumnFilterInfo(this.filterColumn));
-                CheckBoxState allState = this.checkTree.GetTreeNodeCheckBoxState(this.filterItems);
+                CheckBoxState allState = this.checkTree.GetTreeNodeCheckBoxState((TreeNode)this.filterItems);
                 if (allState == CheckBoxState.Checked)
                 {
                     SetColumnFilterMode(GetQuickFilterInfo(qfEvent), TSColumnFilterInfo.enFilterMode.Non);
@@ -161,15 +161,15 @@ namespace App.Filtering
                     }
 
                     List<string> values = new List<string>();
-                    if (this.filterColumn.ValueType == enTSTextBoxValueType.DateTime)
+                    if (this.filterColumn.TSValueType == enTSTextBoxValueType.DateTime)
                     {
-                        this.CollectCheckedNodes(this.filterItems.Nodes, values);
+                        this.CollectCheckedNodes(((TreeNode)this.filterItems).Nodes, values);
                     }
                     else
                     {
-                        for (int i = 0, count = this.filterItems.Nodes.Count; i < count; i++)
+                        for (int i = 0, count = ((TreeNode)this.filterItems).Nodes.Count; i < count; i++)
                         {
-                            TreeNode node = this.filterItems.Nodes[i];
+                            TreeNode node = ((TreeNode)this.filterItems).Nodes[i];
                             if (this.checkTree.GetTreeNodeCheckBoxState(node) == CheckBoxState.Checked)
                             {
                                 string text = node.Text;

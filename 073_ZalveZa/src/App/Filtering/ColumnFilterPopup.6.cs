@@ -13,7 +13,7 @@ namespace App.Filtering
                 DisposeObject(components);
             }
 
-            DisposeForm(this, e);
+            base.Dispose(e);
         }
 
         private void OnFormLoad(object e, EventArgs g)

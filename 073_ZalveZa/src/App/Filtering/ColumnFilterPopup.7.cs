@@ -116,7 +116,7 @@ namespace App.Filtering
 
         internal static object AddTriStateTreeNode(object treeView, object nodes, object text, bool checkboxChecked)
         {
-            return ((TriStateTreeView)treeView).AddTreeNode((TreeNodeCollection)nodes, (string)text, checkboxChecked);
+            return ((TriStateTreeView)treeView).TreeNodeAdd((TreeNodeCollection)nodes, (string)text, checkboxChecked);
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace App.Filtering
             return ((Control)control).Visible;
         }
 
-        internal static void ForwardToCommonFunction(object first, object second)
+        internal static void ForwardToCommonFunction(object first, Exception second)
         {
             CommonFuntion.ShowError(first, second);
         }
@@ -432,7 +432,7 @@ namespace App.Filtering
             System.Threading.Thread.Sleep(milliseconds);
         }
 
-        internal static object GetArgsColumnTable(object args)
+        internal static DataTable GetArgsColumnTable(object args)
         {
             return ((TSBeforeColumnHeaderFilterSortShowArgs)args).ColumnTable;
         }
@@ -709,7 +709,7 @@ namespace App.Filtering
 
         internal static void SetQuickFilterInfo(object args, object filterInfo)
         {
-            ((QuickFilterSortEventArgs)args).FilterInfo = (TSColumnFilterInfo)filterInfo;
+            ((QuickFilterSortEventArgs)args).ColumnFilterInfo = (TSColumnFilterInfo)filterInfo;
         }
 
         internal static CheckBoxState GetTriStateCheckBoxState(object treeView, object node)
@@ -719,7 +719,7 @@ namespace App.Filtering
 
         internal static object GetQuickFilterInfo(object args)
         {
-            return ((QuickFilterSortEventArgs)args).FilterInfo;
+            return ((QuickFilterSortEventArgs)args).ColumnFilterInfo;
         }
 
         internal static void SetColumnFilterMode(object filterInfo, TSColumnFilterInfo.enFilterMode value)

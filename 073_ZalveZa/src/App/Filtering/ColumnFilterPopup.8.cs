@@ -33,7 +33,7 @@ namespace App.Filtering
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetSortInfo(object target, object value) {
-             ((ZalveZa.UIControl.QuickFilterSortEventArgs)target).SortInfo = (ZalveZa.UIControl.TSColumnSortInfo)value;
+             ((ZalveZa.UIControl.QuickFilterSortEventArgs)target).ColumnSortInfo = (ZalveZa.UIControl.TSColumnSortInfo)value;
         }
         
         /// <summary>
@@ -41,7 +41,7 @@ namespace App.Filtering
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetSortInfo(object target) {
-             return ((ZalveZa.UIControl.QuickFilterSortEventArgs)target).SortInfo;
+             return ((ZalveZa.UIControl.QuickFilterSortEventArgs)target).ColumnSortInfo;
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -310,7 +310,7 @@ namespace App.Filtering
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DisposeForm(object target, bool disposing) {
-             ((System.Windows.Forms.Form)target).Dispose(disposing);
+             ((ColumnFilterPopup)target).Dispose(disposing);
         }
         
         /// <summary>
@@ -403,7 +403,7 @@ namespace App.Filtering
         /// clears the item image instead of failing.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetPkResource() {
+        internal static System.Drawing.Image GetPkResource() {
              return ZalveZa.Properties.Resources.GetMenuAsc();
         }
         
@@ -456,27 +456,27 @@ namespace App.Filtering
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetPpResource() {
+        internal static System.Drawing.Image GetPpResource() {
              return ZalveZa.Properties.Resources.GetMenuDesc();
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetPqResource() {
+        internal static System.Drawing.Image GetPqResource() {
              return ZalveZa.Properties.Resources.GetMenuNon();
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetPoResource() {
+        internal static System.Drawing.Image GetPoResource() {
              return ZalveZa.Properties.Resources.GetMenuClearSort();
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetPrResource() {
+        internal static System.Drawing.Image GetPrResource() {
              return ZalveZa.Properties.Resources.GetMenuResetFilter();
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetPnResource() {
+        internal static System.Drawing.Image GetPnResource() {
              return ZalveZa.Properties.Resources.GetMenuClearFilter();
         }
         
@@ -573,7 +573,7 @@ namespace App.Filtering
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetPlResource() {
+        internal static System.Drawing.Image GetPlResource() {
              return ZalveZa.Properties.Resources.GetMenuBack();
         }
         

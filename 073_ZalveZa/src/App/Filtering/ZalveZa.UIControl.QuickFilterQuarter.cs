@@ -10,19 +10,19 @@ namespace App.Filtering
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ApplyDateFilter2(TSColumnFilterInfo.enDateMode e)
 		{
-			this.HideControl(this);
+			HideControl(this);
 			// The event args and a new filter info are built from filterColumn, which is cast to
 			// TSDataGridViewTextBoxColumn. A column of another type makes the cast throw, and the
 			// click handler's catch receives the exception.
 			QuickFilterSortEventArgs e2 = new QuickFilterSortEventArgs((TSDataGridViewTextBoxColumn)this.filterColumn, false, true, false);
-			this.SetQuickFilterInfo(e2, new TSColumnFilterInfo((TSDataGridViewTextBoxColumn)this.filterColumn));
+			SetQuickFilterInfo(e2, new TSColumnFilterInfo((TSDataGridViewTextBoxColumn)this.filterColumn));
 			// Special mode together with the date mode records which preset produced the range.
-			this.SetColumnFilterMode(this.GetQuickFilterInfo(e2), TSColumnFilterInfo.enFilterMode.Special);
-			this.SetDateMode(this.GetQuickFilterInfo(e2), e);
+			SetColumnFilterMode(GetQuickFilterInfo(e2), TSColumnFilterInfo.enFilterMode.Special);
+			SetDateMode(GetQuickFilterInfo(e2), e);
 
 			DateTime t = default(DateTime);
 			DateTime t2 = default(DateTime);
-			DateTime dateTime = this.GetToday();
+			DateTime dateTime = GetToday();
 
 			switch (e)
 			{
@@ -42,19 +42,19 @@ namespace App.Filtering
 					// DayOfWeek formatted with "d" is its numeric value, with Sunday as 0, so
 					// weeks run Sunday to Saturday. On a Wednesday (3), NextWeek starts 3 days
 					// back plus 7, which is 4 days ahead, on the coming Sunday.
-					t = dateTime.AddDays((double)(-(double)this.ToInt(dateTime.DayOfWeek.ToString("d")) + 7));
+					t = dateTime.AddDays((double)(-(double)ToInt(dateTime.DayOfWeek.ToString("d")) + 7));
 					t2 = t.AddDays(7.0);
 					break;
 				case TSColumnFilterInfo.enDateMode.ThisWeek:
 					// Steps back to Sunday of the current week. On a Sunday the offset is 0, so
 					// the week starts today.
-					t = dateTime.AddDays((double)(-(double)this.ToInt(dateTime.DayOfWeek.ToString("d"))));
+					t = dateTime.AddDays((double)(-(double)ToInt(dateTime.DayOfWeek.ToString("d"))));
 					t2 = t.AddDays(7.0);
 					break;
 				case TSColumnFilterInfo.enDateMode.LastWeek:
 					// Last week starts 7 days before this week's Sunday. On a Wednesday that is 10
 					// days back.
-					t = dateTime.AddDays((double)(-(double)this.ToInt(dateTime.DayOfWeek.ToString("d")) - 7));
+					t = dateTime.AddDays((double)(-(double)ToInt(dateTime.DayOfWeek.ToString("d")) - 7));
 					t2 = t.AddDays(7.0);
 					break;
 				case TSColumnFilterInfo.enDateMode.NextMonth:
@@ -161,22 +161,22 @@ namespace App.Filtering
 			// Every preset range is written the same way as two conditions joined with AND.
 			// MoreAndEqual on the start and Less on the end must stay paired, or the boundary days
 			// shift by one.
-			this.SetCompareFirst(this.GetQuickFilterInfo(e2), TSColumnFilterInfo.enCompareMode.MoreAndEqual);
+			SetCompareFirst(GetQuickFilterInfo(e2), TSColumnFilterInfo.enCompareMode.MoreAndEqual);
 			// The range is half-open: at least the start date and strictly less than the end date.
 			// Each end value is the first day after the period, so the period's last day is
 			// included for any time of day. Only the date part is written, so any time on
 			// GetToday's value does not matter.
-			this.SetValueFirst(this.GetQuickFilterInfo(e2), t.ToString("yyyy-MM-dd"));
-			this.SetIsAnd(this.GetQuickFilterInfo(e2), true);
-			this.SetCompareSecond(this.GetQuickFilterInfo(e2), TSColumnFilterInfo.enCompareMode.Less);
-			this.SetValueSecond(this.GetQuickFilterInfo(e2), t2.ToString("yyyy-MM-dd"));
+			SetValueFirst(GetQuickFilterInfo(e2), t.ToString("yyyy-MM-dd"));
+			SetIsAnd(GetQuickFilterInfo(e2), true);
+			SetCompareSecond(GetQuickFilterInfo(e2), TSColumnFilterInfo.enCompareMode.Less);
+			SetValueSecond(GetQuickFilterInfo(e2), t2.ToString("yyyy-MM-dd"));
 			this.RaiseQuickFilterSort(e2);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void GetDateRange(TSColumnFilterInfo.enDateMode e, out DateTime startTime, out DateTime endTime)
 		{
-			DateTime now = this.GetToday();
+			DateTime now = GetToday();
 			int month = now.Month;
 			int quarter = 0;
 			int startMonth = 0;
@@ -252,7 +252,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -265,7 +265,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -278,7 +278,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -291,7 +291,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -304,7 +304,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -317,7 +317,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -330,7 +330,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -343,7 +343,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -356,7 +356,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -369,7 +369,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -382,7 +382,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -395,7 +395,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -408,7 +408,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -421,7 +421,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -434,7 +434,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -447,7 +447,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -460,7 +460,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -473,7 +473,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -486,7 +486,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -499,7 +499,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -512,7 +512,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -525,7 +525,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -538,7 +538,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -551,7 +551,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -564,7 +564,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -577,7 +577,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -590,7 +590,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -603,7 +603,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -616,7 +616,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -629,7 +629,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -642,7 +642,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -655,7 +655,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -668,7 +668,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -681,7 +681,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 
@@ -694,7 +694,7 @@ namespace App.Filtering
 			}
 			catch (Exception ex)
 			{
-				this.ForwardToCommonFunction(this, ex);
+				ForwardToCommonFunction(this, ex);
 			}
 		}
 	}

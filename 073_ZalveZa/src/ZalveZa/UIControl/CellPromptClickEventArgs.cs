@@ -1,5 +1,4 @@
 using System.Drawing;
-using ZalveZa.UIControl.WtsPromptForm;
 
 namespace ZalveZa.UIControl
 {

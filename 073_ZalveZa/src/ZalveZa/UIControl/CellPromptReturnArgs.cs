@@ -9,6 +9,13 @@ namespace ZalveZa.UIControl
         private int m_ColumnIndex;
         private int m_RowIndex;
 
+        public CellPromptReturnArgs(int iColumnIndex, int iRowIndex, System.Data.DataRow selectedDataRow, System.Data.DataTable dtMultiSelect)
+            : base(selectedDataRow, dtMultiSelect)
+        {
+            m_ColumnIndex = iColumnIndex;
+            m_RowIndex = iRowIndex;
+        }
+
         public int ColumnIndex
         {
             get { return m_ColumnIndex; }

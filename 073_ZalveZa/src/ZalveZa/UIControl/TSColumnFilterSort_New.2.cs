@@ -50,7 +50,7 @@ namespace ZalveZa.UIControl
                 TSColumnFilterInfo.enTextMode fTextMode;
 
                 ColumnFilterInfo = (TSColumnFilterInfo)this.filterColumn.HeaderCell.Tag;
-                switch (this.filterColumn.DataGridViewCellValueType)
+                switch (this.filterColumn.TSValueType)
                 {
                     case enTSTextBoxValueType.DateTime:
                         this.DisableToolStripButtons(this.dateFilterButton.DropDownItems);
@@ -78,7 +78,7 @@ namespace ZalveZa.UIControl
                 }
                 else
                 {
-                    switch (this.filterColumn.DataGridViewCellValueType)
+                    switch (this.filterColumn.TSValueType)
                     {
                         case enTSTextBoxValueType.DateTime:
                             fDateMode = ColumnFilterInfo.DateMode;
@@ -130,7 +130,7 @@ namespace ZalveZa.UIControl
                                     this.clearSortMenuItem.Checked = true;
                                     break;
                                 case TSColumnFilterInfo.enDateMode.Quarter4:
-                                    this.all.Checked = true;
+                                    this.quarter4Item.Checked = true;
                                     break;
                                 case TSColumnFilterInfo.enDateMode.Month01:
                                     this.filterMenuItem.Checked = true;
@@ -223,7 +223,7 @@ namespace ZalveZa.UIControl
                                     this.columnCopyMenuItem.Checked = true;
                                     break;
                                 case TSColumnFilterInfo.enNumberMode.LessThanAvg:
-                                    this.any.Checked = true;
+                                    this.numberBelowAverageMenuItem.Checked = true;
                                     break;
                                 case TSColumnFilterInfo.enNumberMode.Custom:
                                     this.moreUnfreezeMenuItem.Checked = true;
@@ -259,14 +259,14 @@ namespace ZalveZa.UIControl
                             break;
                     }
 
-                    if (ColumnFilterInfo.FilterType == TSColumnFilterInfo.enFilterType.None)
+                    if (ColumnFilterInfo.FilterMode == TSColumnFilterInfo.enFilterMode.Non)
                     {
                         this.refreshButton.Enabled = false;
                         this.clearButton.Enabled = false;
                     }
                 }
 
-                switch (this.filterColumn.DataGridViewCellValueType)
+                switch (this.filterColumn.TSValueType)
                 {
                     case enTSTextBoxValueType.DateTime:
                         this.FillDateFilterNodes();
@@ -295,7 +295,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                base.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 
@@ -319,18 +319,18 @@ namespace ZalveZa.UIControl
             InitFilterDataArgs = new TSBeforeColumnHeaderFilterSortShowArgs(this.filterColumn.DataPropertyName, AutoReadExistData);
             if (AutoReadExistData)
             {
-                grid.OnBeforeColumnHeaderFilterSortShow(InitFilterDataArgs);
+                grid.RaiseBeforeColumnHeaderFilterSortShow(InitFilterDataArgs);
             }
             else
             {
-                grid.OnBeforeColumnHeaderFilterSortShow(InitFilterDataArgs);
-                while (InitFilterDataArgs.ReturnFlag && this.ignorePollTick)
+                grid.RaiseBeforeColumnHeaderFilterSortShow(InitFilterDataArgs);
+                while (InitFilterDataArgs.IsRunning && this.ignorePollTick)
                 {
                     I++;
                     System.Threading.Thread.Sleep(1000);
-                    if (I >= 60 || InitFilterDataArgs.ReturnFlag == false)
+                    if (I >= 60 || InitFilterDataArgs.IsRunning == false)
                         break;
-                    grid.OnBeforeColumnHeaderFilterSortShow(InitFilterDataArgs);
+                    grid.RaiseBeforeColumnHeaderFilterSortShow(InitFilterDataArgs);
                 }
             }
             this.cachedTable = (System.Data.DataTable)InitFilterDataArgs.ColumnTable;
@@ -350,7 +350,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                base.ShowException(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -362,7 +362,7 @@ namespace ZalveZa.UIControl
                 this.valueTreeView.BeginUpdate();
                 if (this.rootNode != null)
                     this.rootNode.Nodes.Clear();
-                switch (this.filterColumn.DataGridViewCellValueType)
+                switch (this.filterColumn.TSValueType)
                 {
                     case enTSTextBoxValueType.DateTime:
                         FillDateFilterNodes();

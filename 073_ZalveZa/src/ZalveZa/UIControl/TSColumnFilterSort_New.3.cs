@@ -242,12 +242,12 @@ namespace ZalveZa.UIControl
             TreeNode node;
             string strValue;
 
-            filterInfo = (TSColumnFilterInfo)filterColumn.Filter;
+            filterInfo = (TSColumnFilterInfo)filterColumn.FilterInfo;
             if (filterInfo == null)
                 return;
-            if (filterInfo.Mode != TSColumnFilterInfo.enFilterMode.List)
+            if (filterInfo.FilterMode != TSColumnFilterInfo.enFilterMode.List)
                 return;
-            valueList = ((TSColumnFilterInfo)filterColumn.Filter).ValueList;
+            valueList = ((TSColumnFilterInfo)filterColumn.FilterInfo).ValueList;
             if (valueList == null)
                 return;
 
@@ -268,12 +268,12 @@ namespace ZalveZa.UIControl
             TSColumnFilterInfo filterInfo = null;
             List<string> valueList = null;
 
-            filterInfo = (TSColumnFilterInfo)filterColumn.Filter;
+            filterInfo = (TSColumnFilterInfo)filterColumn.FilterInfo;
             if (filterInfo == null)
                 return;
-            if (filterInfo.Mode != TSColumnFilterInfo.enFilterMode.List)
+            if (filterInfo.FilterMode != TSColumnFilterInfo.enFilterMode.List)
                 return;
-            valueList = ((TSColumnFilterInfo)filterColumn.Filter).ValueList;
+            valueList = ((TSColumnFilterInfo)filterColumn.FilterInfo).ValueList;
             if (valueList == null)
                 return;
 

@@ -42,13 +42,13 @@ namespace ZalveZa.UIControl
 
                 bool bolDraw = false;
 
-                TSColumnFilterInfo FilterInfo = (TSColumnFilterInfo)filterColumn.TSColumnFilterInfo;
+                TSColumnFilterInfo FilterInfo = (TSColumnFilterInfo)filterColumn.FilterInfo;
 
                 Point ptImage = Point.Empty;
-                if (FilterInfo != null && FilterInfo.Mode == TSColumnFilterInfo.enFilterMode.Special)
+                if (FilterInfo != null && FilterInfo.FilterMode == TSColumnFilterInfo.enFilterMode.Special)
                 {
                     ToolStripItem ctlFilterButton;
-                    switch (filterColumn.TSCellValueType)
+                    switch (filterColumn.TSValueType)
                     {
                         case enTSTextBoxValueType.DateTime:
                             ctlFilterButton = dateFilterButton;
@@ -66,7 +66,7 @@ namespace ZalveZa.UIControl
                     var tem = ctlFilterButton.Bounds;
                     ptImage = new Point(x, tem.Top);
                 }
-                else if (FilterInfo != null && FilterInfo.Mode == TSColumnFilterInfo.enFilterMode.List)
+                else if (FilterInfo != null && FilterInfo.FilterMode == TSColumnFilterInfo.enFilterMode.List)
                 {
                     bolDraw = true;
                     ptImage = new Point(2, filterPanel.Top + 5);
@@ -152,7 +152,7 @@ namespace ZalveZa.UIControl
                 CheckBoxState treeNodeCheckBoxState = valueTreeView.GetTreeNodeCheckBoxState(rootNode);
                 if (treeNodeCheckBoxState == CheckBoxState.Checked)
                 {
-                    args.ColumnFilterInfo.Mode = TSColumnFilterInfo.enFilterMode.Non;
+                    args.ColumnFilterInfo.FilterMode = TSColumnFilterInfo.enFilterMode.Non;
                 }
                 else
                 {
@@ -163,7 +163,7 @@ namespace ZalveZa.UIControl
                     }
 
                     List<string> ListValue = new List<string>();
-                    if (filterColumn.TSCellValueType == enTSTextBoxValueType.DateTime)
+                    if (filterColumn.TSValueType == enTSTextBoxValueType.DateTime)
                     {
                         CollectCheckedValues(rootNode.Nodes, ListValue);
                     }
@@ -179,7 +179,7 @@ namespace ZalveZa.UIControl
                         }
                     }
 
-                    args.ColumnFilterInfo.Mode = TSColumnFilterInfo.enFilterMode.List;
+                    args.ColumnFilterInfo.FilterMode = TSColumnFilterInfo.enFilterMode.List;
                     args.ColumnFilterInfo.ValueList = ListValue;
                 }
 
@@ -231,7 +231,7 @@ namespace ZalveZa.UIControl
             {
                 QuickFilterSortEventArgs args = new QuickFilterSortEventArgs(filterColumn, true, false, false);
                 args.ColumnSortInfo = new TSColumnSortInfo(filterColumn);
-                args.ColumnSortInfo.Mode = TSColumnSortInfo.enSortMode.Ascending;
+                args.ColumnSortInfo.SortMode = TSColumnSortInfo.enSortMode.Ascending;
                 Hide();
                 RaiseQuickFilterSort(args);
             }
@@ -247,7 +247,7 @@ namespace ZalveZa.UIControl
             {
                 QuickFilterSortEventArgs args = new QuickFilterSortEventArgs(filterColumn, true, false, false);
                 args.ColumnSortInfo = new TSColumnSortInfo(filterColumn);
-                args.ColumnSortInfo.Mode = TSColumnSortInfo.enSortMode.Desc;
+                args.ColumnSortInfo.SortMode = TSColumnSortInfo.enSortMode.Desc;
                 Hide();
                 RaiseQuickFilterSort(args);
             }
@@ -290,7 +290,7 @@ namespace ZalveZa.UIControl
             {
                 QuickFilterSortEventArgs args = new QuickFilterSortEventArgs(filterColumn, true, false, false);
                 args.ColumnSortInfo = new TSColumnSortInfo(filterColumn);
-                args.ColumnSortInfo.Mode = TSColumnSortInfo.enSortMode.None;
+                args.ColumnSortInfo.SortMode = TSColumnSortInfo.enSortMode.None;
                 Hide();
                 RaiseQuickFilterSort(args);
             }
@@ -306,7 +306,7 @@ namespace ZalveZa.UIControl
             {
                 QuickFilterSortEventArgs args = new QuickFilterSortEventArgs(filterColumn, false, true, false);
                 args.ColumnFilterInfo = new TSColumnFilterInfo(filterColumn);
-                args.ColumnFilterInfo.Mode = TSColumnFilterInfo.enFilterMode.ResetAll;
+                args.ColumnFilterInfo.FilterMode = TSColumnFilterInfo.enFilterMode.ResetAll;
                 Hide();
                 RaiseQuickFilterSort(args);
             }
@@ -322,7 +322,7 @@ namespace ZalveZa.UIControl
             {
                 QuickFilterSortEventArgs args = new QuickFilterSortEventArgs(filterColumn, false, true, false);
                 args.ColumnFilterInfo = new TSColumnFilterInfo(filterColumn);
-                args.ColumnFilterInfo.Mode = TSColumnFilterInfo.enFilterMode.Non;
+                args.ColumnFilterInfo.FilterMode = TSColumnFilterInfo.enFilterMode.Non;
                 Hide();
                 RaiseQuickFilterSort(args);
             }
@@ -360,7 +360,7 @@ namespace ZalveZa.UIControl
                 }
             }
 
-            TSColumnFilterInfo FilterInfo = (TSColumnFilterInfo)filterColumn.TSColumnFilterInfo;
+            TSColumnFilterInfo FilterInfo = (TSColumnFilterInfo)filterColumn.FilterInfo;
             if (FilterInfo != null && FilterInfo.TextMode == Type)
             {
                 if (Type != TSColumnFilterInfo.enTextMode.Custom)
@@ -393,12 +393,12 @@ namespace ZalveZa.UIControl
 
                     if (GetAdapterCompareFirst(FilterValueText) > 0 && GetAdapterCompareSecond(FilterValueText) > 0)
                     {
-                        args.ColumnFilterInfo.Mode = TSColumnFilterInfo.enFilterMode.Special;
+                        args.ColumnFilterInfo.FilterMode = TSColumnFilterInfo.enFilterMode.Special;
                         args.ColumnFilterInfo.TextMode = TSColumnFilterInfo.enTextMode.Custom;
                     }
                     else if (GetAdapterCompareFirst(FilterValueText) > 0)
                     {
-                        args.ColumnFilterInfo.Mode = TSColumnFilterInfo.enFilterMode.Special;
+                        args.ColumnFilterInfo.FilterMode = TSColumnFilterInfo.enFilterMode.Special;
                         TSColumnFilterInfo.enCompareMode FilterMode = GetAdapterCompareFirst(FilterValueText);
                         switch (FilterMode)
                         {
@@ -427,7 +427,7 @@ namespace ZalveZa.UIControl
                     }
                     else
                     {
-                        args.ColumnFilterInfo.Mode = TSColumnFilterInfo.enFilterMode.Non;
+                        args.ColumnFilterInfo.FilterMode = TSColumnFilterInfo.enFilterMode.Non;
                         args.ColumnFilterInfo.TextMode = TSColumnFilterInfo.enTextMode.Non;
                     }
 

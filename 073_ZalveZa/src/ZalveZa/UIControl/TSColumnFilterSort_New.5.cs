@@ -15,7 +15,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -26,7 +26,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -50,143 +50,143 @@ namespace ZalveZa.UIControl
                 {
                     case TSColumnFilterInfo.enNumberMode.Equal:
                         {
-                            this.ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.Equal);
+                            ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.Equal);
                             break;
                         }
                     case TSColumnFilterInfo.enNumberMode.NotEqual:
                         {
-                            this.ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.NotEqual);
+                            ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.NotEqual);
                             break;
                         }
                     case TSColumnFilterInfo.enNumberMode.More:
                         {
-                            this.ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.More);
+                            ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.More);
                             break;
                         }
                     case TSColumnFilterInfo.enNumberMode.MoreAndEqual:
                         {
-                            this.ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.MoreAndEqual);
+                            ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.MoreAndEqual);
                             break;
                         }
                     case TSColumnFilterInfo.enNumberMode.Less:
                         {
-                            this.ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.Less);
+                            ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.Less);
                             break;
                         }
                     case TSColumnFilterInfo.enNumberMode.LessAndEqual:
                         {
-                            this.ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.LessAndEqual);
+                            ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.LessAndEqual);
                             break;
                         }
                     case TSColumnFilterInfo.enNumberMode.Between:
                         {
                             // Between is inclusive at both ends: at least the first value and at
                             // most the second.
-                            this.ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.MoreAndEqual);
-                            this.ApplyCompareSecond(criteria, TSColumnFilterInfo.enCompareMode.LessAndEqual);
+                            ApplyCompareMode(criteria, TSColumnFilterInfo.enCompareMode.MoreAndEqual);
+                            ApplyCompareSecond(criteria, TSColumnFilterInfo.enCompareMode.LessAndEqual);
                             break;
                         }
                 }
             }
             // A null result skips the restore step; the cast itself lets null through.
-            columnFilterInfo = (TSColumnFilterInfo)this.GetColumnFilterInfo(this.filterColumn);
+            columnFilterInfo = (TSColumnFilterInfo)GetColumnFilterInfo(this.filterColumn);
             // Earlier values are restored only when the stored mode matches the clicked one;
             // otherwise the dialog opens with no values.
-            if (columnFilterInfo != null && this.GetFilterNumberMode(columnFilterInfo) == mode)
+            if (columnFilterInfo != null && GetFilterNumberMode(columnFilterInfo) == mode)
             {
                 if (mode == TSColumnFilterInfo.enNumberMode.Custom)
                 {
-                    this.ApplyCompareMode(criteria, this.GetCompareFirst(columnFilterInfo));
-                    this.ApplyValueText(criteria, this.GetValueFirst(columnFilterInfo));
-                    this.ApplyIsAnd(criteria, this.GetIsAnd(columnFilterInfo));
-                    this.ApplyCompareSecond(criteria, this.GetCompareSecond(columnFilterInfo));
-                    this.ApplySecondValueText(criteria, this.GetValueSecond(columnFilterInfo));
+                    ApplyCompareMode(criteria, GetCompareFirst(columnFilterInfo));
+                    ApplyValueText(criteria, GetValueFirst(columnFilterInfo));
+                    ApplyIsAnd(criteria, GetIsAnd(columnFilterInfo));
+                    ApplyCompareSecond(criteria, GetCompareSecond(columnFilterInfo));
+                    ApplySecondValueText(criteria, GetValueSecond(columnFilterInfo));
                 }
                 else if (mode == TSColumnFilterInfo.enNumberMode.Between)
                 {
-                    this.ApplyValueText(criteria, this.GetValueFirst(columnFilterInfo));
-                    this.ApplySecondValueText(criteria, this.GetValueSecond(columnFilterInfo));
+                    ApplyValueText(criteria, GetValueFirst(columnFilterInfo));
+                    ApplySecondValueText(criteria, GetValueSecond(columnFilterInfo));
                 }
                 else
                 {
-                    this.ApplyValueText(criteria, this.GetValueFirst(columnFilterInfo));
+                    ApplyValueText(criteria, GetValueFirst(columnFilterInfo));
                 }
             }
             // The pop-up is hidden before the modal dialog opens and stays hidden whether the
             // dialog is accepted or cancelled.
-            this.HideControl(this);
+            HideControl(this);
             form = new ColumnFilters.ColumnFilterForm(this.decimalValues, criteria, this.filterColumn);
             try
             {
-                if (this.ShowFormDialog(form) == DialogResult.OK)
+                if (ShowFormDialog(form) == DialogResult.OK)
                 {
                     quickFilterSortEventArg = new QuickFilterSortEventArgs(this.filterColumn, false, true, false);
-                    this.SetQuickFilterInfo(quickFilterSortEventArg, new TSColumnFilterInfo(this.filterColumn));
+                    SetQuickFilterInfo(quickFilterSortEventArg, new TSColumnFilterInfo(this.filterColumn));
                     // All five fields are copied from the criteria as returned, so the mode stored
                     // below follows the dialog's final choice, not the clicked menu item.
-                    this.SetCompareFirst(this.GetQuickFilterInfo(quickFilterSortEventArg), this.GetAdapterCompareFirst(criteria));
-                    this.SetValueFirst(this.GetQuickFilterInfo(quickFilterSortEventArg), this.GetAdapterValueFirst(criteria));
-                    this.SetIsAnd(this.GetQuickFilterInfo(quickFilterSortEventArg), this.GetAdapterIsAnd(criteria));
-                    this.SetCompareSecond(this.GetQuickFilterInfo(quickFilterSortEventArg), this.GetAdapterCompareSecond(criteria));
-                    this.SetValueSecond(this.GetQuickFilterInfo(quickFilterSortEventArg), this.GetAdapterValueSecond(criteria));
+                    SetCompareFirst(GetQuickFilterInfo(quickFilterSortEventArg), GetAdapterCompareFirst(criteria));
+                    SetValueFirst(GetQuickFilterInfo(quickFilterSortEventArg), GetAdapterValueFirst(criteria));
+                    SetIsAnd(GetQuickFilterInfo(quickFilterSortEventArg), GetAdapterIsAnd(criteria));
+                    SetCompareSecond(GetQuickFilterInfo(quickFilterSortEventArg), GetAdapterCompareSecond(criteria));
+                    SetValueSecond(GetQuickFilterInfo(quickFilterSortEventArg), GetAdapterValueSecond(criteria));
                     // A compare mode whose numeric value is 0 or less counts as unset here.
-                    if ((int)this.GetAdapterCompareFirst(criteria) > 0 && (int)this.GetAdapterCompareSecond(criteria) > 0)
+                    if ((int)GetAdapterCompareFirst(criteria) > 0 && (int)GetAdapterCompareSecond(criteria) > 0)
                     {
-                        this.SetColumnFilterMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enFilterMode.Special);
+                        SetColumnFilterMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enFilterMode.Special);
                         // A pair of at least and at most is recognised as Between, even when it
                         // was entered through Custom. Any other pair is stored as Custom.
-                        if (this.GetAdapterCompareFirst(criteria) == TSColumnFilterInfo.enCompareMode.MoreAndEqual
-                            && this.GetAdapterCompareSecond(criteria) == TSColumnFilterInfo.enCompareMode.LessAndEqual)
+                        if (GetAdapterCompareFirst(criteria) == TSColumnFilterInfo.enCompareMode.MoreAndEqual
+                            && GetAdapterCompareSecond(criteria) == TSColumnFilterInfo.enCompareMode.LessAndEqual)
                         {
-                            this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Between);
+                            SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Between);
                         }
                         else
                         {
-                            this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Custom);
+                            SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Custom);
                         }
                     }
-                    else if ((int)this.GetAdapterCompareFirst(criteria) > 0)
+                    else if ((int)GetAdapterCompareFirst(criteria) > 0)
                     {
                         // Only the first comparison is set, so the number mode mirrors that single
                         // comparison.
-                        this.SetColumnFilterMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enFilterMode.Special);
-                        enCompareMode = this.GetAdapterCompareFirst(criteria);
+                        SetColumnFilterMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enFilterMode.Special);
+                        enCompareMode = GetAdapterCompareFirst(criteria);
                         switch (enCompareMode)
                         {
                             case TSColumnFilterInfo.enCompareMode.Equal:
                                 {
-                                    this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Equal);
+                                    SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Equal);
                                     break;
                                 }
                             case TSColumnFilterInfo.enCompareMode.NotEqual:
                                 {
-                                    this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.NotEqual);
+                                    SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.NotEqual);
                                     break;
                                 }
                             case TSColumnFilterInfo.enCompareMode.More:
                                 {
-                                    this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.More);
+                                    SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.More);
                                     break;
                                 }
                             case TSColumnFilterInfo.enCompareMode.MoreAndEqual:
                                 {
-                                    this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.MoreAndEqual);
+                                    SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.MoreAndEqual);
                                     break;
                                 }
                             case TSColumnFilterInfo.enCompareMode.Less:
                                 {
-                                    this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Less);
+                                    SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Less);
                                     break;
                                 }
                             case TSColumnFilterInfo.enCompareMode.LessAndEqual:
                                 {
-                                    this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.LessAndEqual);
+                                    SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.LessAndEqual);
                                     break;
                                 }
                             // Compare modes outside the six listed are stored as Custom.
                             default:
                                 {
-                                    this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Custom);
+                                    SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Custom);
                                     break;
                                 }
                         }
@@ -196,8 +196,8 @@ namespace ZalveZa.UIControl
                         // This is reached when the first comparison is unset, even if a second one
                         // is set, so a lone second condition is dropped. The event is still
                         // raised, carrying filter mode Non.
-                        this.SetColumnFilterMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enFilterMode.Non);
-                        this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Non);
+                        SetColumnFilterMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enFilterMode.Non);
+                        SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Non);
                     }
                     this.RaiseQuickFilterSort(quickFilterSortEventArg);
                 }
@@ -208,7 +208,7 @@ namespace ZalveZa.UIControl
                 // dialog or by event subscribers.
                 if (form != null)
                 {
-                    this.DisposeObject(form);
+                    DisposeObject(form);
                 }
             }
         }
@@ -224,14 +224,14 @@ namespace ZalveZa.UIControl
             int count;
             TSColumnFilterInfo.enCompareMode enCompareMode;
             QuickFilterSortEventArgs quickFilterSortEventArg;
-            count = this.GetDecimalListCount(this.decimalValues);
+            count = GetDecimalListCount(this.decimalValues);
             List<decimal>.Enumerator enumerator = this.decimalValues.GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
                 {
                     decimal current = enumerator.Current;
-                    sum = this.AddDecimal(sum, current);
+                    sum = AddDecimal(sum, current);
                 }
             }
             finally
@@ -239,7 +239,7 @@ namespace ZalveZa.UIControl
                 enumerator.Dispose();
             }
             // For values 2, 4 and 9 the sum is 15, the count 3 and the average 5.
-            average = this.DivideDecimal(sum, this.ToDecimal(count));
+            average = DivideDecimal(sum, ToDecimal(count));
             // Both comparisons are strict, so a value equal to the average passes neither the
             // above nor the below filter. Any mode other than MoreThanAvg is treated as below
             // average.
@@ -251,17 +251,17 @@ namespace ZalveZa.UIControl
             {
                 enCompareMode = TSColumnFilterInfo.enCompareMode.More;
             }
-            this.HideControl(this);
+            HideControl(this);
             quickFilterSortEventArg = new QuickFilterSortEventArgs(this.filterColumn, false, true, false);
-            this.SetQuickFilterInfo(quickFilterSortEventArg, new TSColumnFilterInfo(this.filterColumn));
-            this.SetColumnFilterMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enFilterMode.Special);
-            this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), mode);
-            this.SetCompareFirst(this.GetQuickFilterInfo(quickFilterSortEventArg), enCompareMode);
+            SetQuickFilterInfo(quickFilterSortEventArg, new TSColumnFilterInfo(this.filterColumn));
+            SetColumnFilterMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enFilterMode.Special);
+            SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), mode);
+            SetCompareFirst(GetQuickFilterInfo(quickFilterSortEventArg), enCompareMode);
             // The average is stored as text formatted with the current culture, and it is computed
             // only once, when the menu item is clicked.
-            this.SetValueFirst(this.GetQuickFilterInfo(quickFilterSortEventArg), average.ToString());
-            this.SetCompareSecond(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enCompareMode.Non);
-            this.SetValueSecond(this.GetQuickFilterInfo(quickFilterSortEventArg), "");
+            SetValueFirst(GetQuickFilterInfo(quickFilterSortEventArg), average.ToString());
+            SetCompareSecond(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enCompareMode.Non);
+            SetValueSecond(GetQuickFilterInfo(quickFilterSortEventArg), "");
             this.RaiseQuickFilterSort(quickFilterSortEventArg);
         }
 
@@ -280,35 +280,35 @@ namespace ZalveZa.UIControl
             TSColumnFilterInfo.enCompareMode enCompareMode;
             QuickFilterSortEventArgs quickFilterSortEventArg;
             criteria = new ColumnFilterSettings.ColumnFilterCriteria();
-            columnFilterInfo = (TSColumnFilterInfo)this.GetColumnFilterInfo(this.filterColumn);
+            columnFilterInfo = (TSColumnFilterInfo)GetColumnFilterInfo(this.filterColumn);
             // Earlier top settings are restored only when the stored number mode is MaxTen;
             // otherwise the dialog starts from the defaults below.
-            if (columnFilterInfo != null && this.GetFilterNumberMode(columnFilterInfo) == TSColumnFilterInfo.enNumberMode.MaxTen)
+            if (columnFilterInfo != null && GetFilterNumberMode(columnFilterInfo) == TSColumnFilterInfo.enNumberMode.MaxTen)
             {
-                this.ApplyMaxMinType(criteria, this.GetMaxMinType(columnFilterInfo));
-                this.ApplyMaxItemCount(criteria, this.GetMaxItemCount(columnFilterInfo));
-                this.ApplyMaxItemType(criteria, this.GetMaxItemType(columnFilterInfo));
+                ApplyMaxMinType(criteria, GetMaxMinType(columnFilterInfo));
+                ApplyMaxItemCount(criteria, GetMaxItemCount(columnFilterInfo));
+                ApplyMaxItemType(criteria, GetMaxItemType(columnFilterInfo));
             }
             else
             {
                 // Defaults are the top 10 items.
-                this.ApplyMaxMinType(criteria, TSColumnFilterInfo.enMaxMinType.Max);
-                this.ApplyMaxItemCount(criteria, 10);
-                this.ApplyMaxItemType(criteria, TSColumnFilterInfo.enMaxItemType.Item);
+                ApplyMaxMinType(criteria, TSColumnFilterInfo.enMaxMinType.Max);
+                ApplyMaxItemCount(criteria, 10);
+                ApplyMaxItemType(criteria, TSColumnFilterInfo.enMaxItemType.Item);
             }
             form = new ColumnFilterUI.ColumnFilterForm(this.decimalValues, criteria, this.filterColumn);
             try
             {
-                if (this.ShowFormDialog(form) == DialogResult.OK)
+                if (ShowFormDialog(form) == DialogResult.OK)
                 {
-                    count = this.GetDecimalListCount(this.decimalValues);
-                    num = this.GetAdapterMaxItemCount(criteria);
-                    if (this.GetAdapterMaxItemType(criteria) == TSColumnFilterInfo.enMaxItemType.Percent)
+                    count = GetDecimalListCount(this.decimalValues);
+                    num = GetAdapterMaxItemCount(criteria);
+                    if (GetAdapterMaxItemType(criteria) == TSColumnFilterInfo.enMaxItemType.Percent)
                     {
                         // Percent mode turns the percentage into an item count with integer
                         // division, which truncates: 23 values at 10 percent gives 230 / 100 = 2
                         // items.
-                        num = count * this.GetAdapterMaxItemCount(criteria) / 100;
+                        num = count * GetAdapterMaxItemCount(criteria) / 100;
                     }
                     // The count is capped at the number of values, so asking for 15 items from 12
                     // values, or for more than 100 percent, uses all 12.
@@ -320,7 +320,7 @@ namespace ZalveZa.UIControl
                     // ascending order. For example, with 20 ascending values and num 5, the zero
                     // branch reads index 15, the fifth largest, and the other branch reads index
                     // 4, the fifth smallest.
-                    if ((int)this.GetAdapterMaxMinType(criteria) != 0)
+                    if ((int)GetAdapterMaxMinType(criteria) != 0)
                     {
                         item = this.decimalValues[num - 1];
                     }
@@ -331,23 +331,23 @@ namespace ZalveZa.UIControl
                     // The threshold comparison is inclusive, so values equal to the threshold all
                     // pass and more than num rows can show when there are ties.
                     enCompareMode = TSColumnFilterInfo.enCompareMode.MoreAndEqual;
-                    if ((int)this.GetAdapterMaxMinType(criteria) != 0)
+                    if ((int)GetAdapterMaxMinType(criteria) != 0)
                     {
                         enCompareMode = TSColumnFilterInfo.enCompareMode.LessAndEqual;
                     }
                     // Unlike the other filters, the pop-up stays visible while this dialog is open
                     // and is hidden only after OK.
-                    this.HideControl(this);
+                    HideControl(this);
                     quickFilterSortEventArg = new QuickFilterSortEventArgs(this.filterColumn, false, true, false);
-                    this.SetQuickFilterInfo(quickFilterSortEventArg, new TSColumnFilterInfo(this.filterColumn));
-                    this.SetColumnFilterMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enFilterMode.Special);
+                    SetQuickFilterInfo(quickFilterSortEventArg, new TSColumnFilterInfo(this.filterColumn));
+                    SetColumnFilterMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enFilterMode.Special);
                     // The result is stored as a plain single comparison against the threshold
                     // value, with number mode Non rather than a top or bottom mode.
-                    this.SetNumberMode(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Non);
-                    this.SetCompareFirst(this.GetQuickFilterInfo(quickFilterSortEventArg), enCompareMode);
-                    this.SetValueFirst(this.GetQuickFilterInfo(quickFilterSortEventArg), item.ToString());
-                    this.SetCompareSecond(this.GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enCompareMode.Non);
-                    this.SetValueSecond(this.GetQuickFilterInfo(quickFilterSortEventArg), "");
+                    SetNumberMode(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enNumberMode.Non);
+                    SetCompareFirst(GetQuickFilterInfo(quickFilterSortEventArg), enCompareMode);
+                    SetValueFirst(GetQuickFilterInfo(quickFilterSortEventArg), item.ToString());
+                    SetCompareSecond(GetQuickFilterInfo(quickFilterSortEventArg), TSColumnFilterInfo.enCompareMode.Non);
+                    SetValueSecond(GetQuickFilterInfo(quickFilterSortEventArg), "");
                     this.RaiseQuickFilterSort(quickFilterSortEventArg);
                 }
             }
@@ -355,7 +355,7 @@ namespace ZalveZa.UIControl
             {
                 if (form != null)
                 {
-                    this.DisposeObject(form);
+                    DisposeObject(form);
                 }
             }
         }
@@ -372,7 +372,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -384,7 +384,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -396,7 +396,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -408,7 +408,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -420,7 +420,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -432,7 +432,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -444,7 +444,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -455,7 +455,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -467,7 +467,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -479,7 +479,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
 
@@ -491,7 +491,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception exception)
             {
-                this.RunCommonRoutine(this, exception);
+                RunCommonRoutine(this, exception);
             }
         }
     }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Windows.Forms.Layout;
-using ZalveZa.Base;
 using ZalveZa.Properties;
 
 namespace ZalveZa.UIControl
@@ -39,7 +38,7 @@ namespace ZalveZa.UIControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetUpperHeaderText(object column)
+        internal static string GetUpperHeaderText(object column)
         {
             return ((TSDataGridViewTextBoxColumn)column).UpperHeaderText;
         }
@@ -127,7 +126,7 @@ namespace ZalveZa.UIControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object AddTriStateTreeNode(object treeView, object nodes, object text, bool checkboxChecked)
         {
-            return ((TriStateTreeView)treeView).AddTreeNode((TreeNodeCollection)nodes, (string)text, checkboxChecked);
+            return ((TriStateTreeView)treeView).TreeNodeAdd((TreeNodeCollection)nodes, (string)text, checkboxChecked);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -149,7 +148,7 @@ namespace ZalveZa.UIControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RunCommonRoutine(object first, object second)
+        internal static void RunCommonRoutine(object first, Exception second)
         {
             CommonFuntion.ShowError(first, second);
         }
@@ -730,7 +729,7 @@ namespace ZalveZa.UIControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetQuickFilterInfo(object args, object filterInfo)
         {
-            ((QuickFilterSortEventArgs)args).FilterInfo = (TSColumnFilterInfo)filterInfo;
+            ((QuickFilterSortEventArgs)args).ColumnFilterInfo = (TSColumnFilterInfo)filterInfo;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -742,7 +741,7 @@ namespace ZalveZa.UIControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetQuickFilterInfo(object args)
         {
-            return ((QuickFilterSortEventArgs)args).FilterInfo;
+            return ((QuickFilterSortEventArgs)args).ColumnFilterInfo;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -773,13 +772,13 @@ namespace ZalveZa.UIControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetQuickSortInfo(object args, object sortInfo)
         {
-            ((QuickFilterSortEventArgs)args).SortInfo = (TSColumnSortInfo)sortInfo;
+            ((QuickFilterSortEventArgs)args).ColumnSortInfo = (TSColumnSortInfo)sortInfo;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetQuickSortInfo(object args)
         {
-            return ((QuickFilterSortEventArgs)args).SortInfo;
+            return ((QuickFilterSortEventArgs)args).ColumnSortInfo;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -4,10 +4,9 @@ using System.Data.Common;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalveZa.Properties;
-using ZalveZa.DAControls;
-using ExcelUtil;
 using ZalveZa;
 using ColumnFilterSettings;
+using r;
 
 namespace ZalveZa.UIControl
 {
@@ -354,7 +353,7 @@ namespace ZalveZa.UIControl
             ((ToolStripItem)item).MouseDown += (MouseEventHandler)handler;
         }
 
-        internal static object GetResourceIcon()
+        internal static System.Drawing.Image GetResourceIcon()
         {
             return Resources.GetMenuNon();
         }
@@ -426,27 +425,27 @@ namespace ZalveZa.UIControl
             ((Control)control).TabIndex = index;
         }
 
-        internal static object GetResourceButtonImage()
+        internal static System.Drawing.Image GetResourceButtonImage()
         {
             return Resources.GetMenuClearFilter();
         }
 
-        internal static object GetResourceMenuImage()
+        internal static System.Drawing.Image GetResourceMenuImage()
         {
             return Resources.GetMenuResetFilter();
         }
 
-        internal static object GetResourceArrowImage()
+        internal static System.Drawing.Image GetResourceArrowImage()
         {
             return Resources.GetMenuClearSort();
         }
 
-        internal static object GetResourceCheckImage()
+        internal static System.Drawing.Image GetResourceCheckImage()
         {
             return Resources.GetMenuDesc();
         }
 
-        internal static object GetResourceFilterImage()
+        internal static System.Drawing.Image GetResourceFilterImage()
         {
             return Resources.GetMenuAsc();
         }
@@ -514,7 +513,7 @@ namespace ZalveZa.UIControl
             ((Label)label).TextAlign = align;
         }
 
-        internal static object GetResourceBackgroundImage()
+        internal static System.Drawing.Image GetResourceBackgroundImage()
         {
             return Resources.GetMenuBack();
         }

@@ -572,7 +572,7 @@ namespace ZalveZa.UIControl
             this.selectAllValuesMenuItem,
             this.separator8,
             this.moreSortMenuItem});
-            this.moreDropDown.Image = this.GetResourceIcon();
+            this.moreDropDown.Image = GetResourceIcon();
             this.moreDropDown.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.moreDropDown.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.moreDropDown.Name = "btnText";
@@ -655,7 +655,7 @@ namespace ZalveZa.UIControl
             this.numberBelowAverageMenuItem,
             this.separator12,
             this.moreUnfreezeMenuItem});
-            this.columnDropDown.Image = this.GetResourceIcon();
+            this.columnDropDown.Image = GetResourceIcon();
             this.columnDropDown.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.columnDropDown.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.columnDropDown.Name = "btnNumber";
@@ -796,7 +796,7 @@ namespace ZalveZa.UIControl
             this.sortMenu,
             this.separator11,
             this.dateCustomItem});
-            this.dateFilterButton.Image = this.GetResourceIcon();
+            this.dateFilterButton.Image = GetResourceIcon();
             this.dateFilterButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.dateFilterButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.dateFilterButton.Name = "btnDate";
@@ -806,7 +806,7 @@ namespace ZalveZa.UIControl
             // 
             // refreshButton
             // 
-            this.refreshButton.Image = this.GetResourceButtonImage();
+            this.refreshButton.Image = GetResourceButtonImage();
             this.refreshButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.refreshButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.refreshButton.Name = "btnClearFilter";
@@ -816,7 +816,7 @@ namespace ZalveZa.UIControl
             // 
             // clearButton
             // 
-            this.clearButton.Image = this.GetResourceMenuImage();
+            this.clearButton.Image = GetResourceMenuImage();
             this.clearButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.clearButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.clearButton.Name = "btnResetFilter";
@@ -831,7 +831,7 @@ namespace ZalveZa.UIControl
             // 
             // pageFirstButton
             // 
-            this.pageFirstButton.Image = this.GetResourceArrowImage();
+            this.pageFirstButton.Image = GetResourceArrowImage();
             this.pageFirstButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.pageFirstButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.pageFirstButton.Name = "btnClearSort";
@@ -841,7 +841,7 @@ namespace ZalveZa.UIControl
             // 
             // filterClearButton
             // 
-            this.filterClearButton.Image = this.GetResourceIcon();
+            this.filterClearButton.Image = GetResourceIcon();
             this.filterClearButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.filterClearButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.filterClearButton.Name = "btnCustomSort";
@@ -851,7 +851,7 @@ namespace ZalveZa.UIControl
             // 
             // clearAllButton
             // 
-            this.clearAllButton.Image = this.GetResourceCheckImage();
+            this.clearAllButton.Image = GetResourceCheckImage();
             this.clearAllButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.clearAllButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.clearAllButton.Name = "btnDesc";
@@ -861,7 +861,7 @@ namespace ZalveZa.UIControl
             // 
             // filterToggleButton
             // 
-            this.filterToggleButton.Image = this.GetResourceFilterImage();
+            this.filterToggleButton.Image = GetResourceFilterImage();
             this.filterToggleButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.filterToggleButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.filterToggleButton.Name = "btnAsc";
@@ -979,7 +979,7 @@ namespace ZalveZa.UIControl
             // 
             // buttonPanel
             // 
-            this.buttonPanel.BackgroundImage = this.GetResourceBackgroundImage();
+            this.buttonPanel.BackgroundImage = GetResourceBackgroundImage();
             this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Left;
             this.buttonPanel.Location = new System.Drawing.Point(0, 0);
             this.buttonPanel.Name = "pnlMenuBack";

@@ -400,11 +400,11 @@ namespace ZalveZa.UIControl
         {
             DataTable dtReturn;
 
-            if (e.ReturnRow == null)
+            if (e.CurrentDataRow == null)
             {
                 return;
             }
-            dtReturn = (DataTable)e.ReturnRow.Table;
+            dtReturn = (DataTable)e.CurrentDataRow.Table;
             if (!dtReturn.Columns.Contains(DefaultErrorSignFieldName))
             {//没有错误	
                 return;
@@ -413,13 +413,13 @@ namespace ZalveZa.UIControl
             {
                 return;
             }
-            if (e.ReturnRow[DefaultErrorSignFieldName] != DBNull.Value)
+            if (e.CurrentDataRow[DefaultErrorSignFieldName] != DBNull.Value)
             {
-                e.ExistsError = Convert.ToBoolean(e.ReturnRow[DefaultErrorSignFieldName]);
+                e.ExistsError = Convert.ToBoolean(e.CurrentDataRow[DefaultErrorSignFieldName]);
             }
-            if (e.ReturnRow[DefaultErrorMessageFieldName] != DBNull.Value)
+            if (e.CurrentDataRow[DefaultErrorMessageFieldName] != DBNull.Value)
             {
-                e.ErrorMessage = Convert.ToString(e.ReturnRow[DefaultErrorMessageFieldName]).TrimEnd();
+                e.ErrorMessage = Convert.ToString(e.CurrentDataRow[DefaultErrorMessageFieldName]).TrimEnd();
             }
         }
 

@@ -12,17 +12,17 @@ namespace  ZalveZa.UIControl
     {
         protected void OnTSColumnSelectSelection(DataGridViewColumnHandledEventArgs e)
         {
-            if (this.columnSelectSelectionHandler != null)
+            if (this.TSColumnSelectSelection != null)
             {
-                this.columnSelectSelectionHandler(this, e);
+                this.TSColumnSelectSelection(this, e);
             }
         }
 
         protected void OnTSColumnDisSelectSelection(DataGridViewColumnHandledEventArgs e)
         {
-            if (this.columnDisSelectSelectionHandler != null)
+            if (this.TSColumnDisSelectSelection != null)
             {
-                this.columnDisSelectSelectionHandler(this, e);
+                this.TSColumnDisSelectSelection(this, e);
             }
         }
 
@@ -49,7 +49,7 @@ namespace  ZalveZa.UIControl
                     return;
                 }
                 tsdataGridColumn = this.Columns[this.selectedColumnIndex] as TSDataGridViewTextBoxColumn;
-                if (tsdataGridColumn == null || !this.UsesCheckBox(tsdataGridColumn) || tsdataGridColumn.ReadOnly)
+                if (tsdataGridColumn == null || !UsesCheckBox(tsdataGridColumn) || tsdataGridColumn.ReadOnly)
                 {
                     return;
                 }
@@ -57,7 +57,7 @@ namespace  ZalveZa.UIControl
                 // handled stops the default clearing below.
                 args = new DataGridViewColumnHandledEventArgs(tsdataGridColumn, true);
                 this.OnTSColumnDisSelectAll(args);
-                if (this.IsColumnHandled(args))
+                if (IsColumnHandled(args))
                 {
                     return;
                 }
@@ -73,7 +73,7 @@ namespace  ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                this.InvokeCommonFunction(this, ex);
+                InvokeCommonFunction(this, ex);
             }
         }
 
@@ -101,13 +101,13 @@ namespace  ZalveZa.UIControl
                     return;
                 }
                 tsdataGridColumn = this.Columns[this.selectedColumnIndex] as TSDataGridViewTextBoxColumn;
-                if (tsdataGridColumn == null || !this.UsesCheckBox(tsdataGridColumn) || tsdataGridColumn.ReadOnly)
+                if (tsdataGridColumn == null || !UsesCheckBox(tsdataGridColumn) || tsdataGridColumn.ReadOnly)
                 {
                     return;
                 }
                 args = new DataGridViewColumnHandledEventArgs(tsdataGridColumn, false);
                 this.OnTSColumnSelectConvert(args);
-                if (this.IsColumnHandled(args))
+                if (IsColumnHandled(args))
                 {
                     return;
                 }
@@ -134,7 +134,7 @@ namespace  ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                this.InvokeCommonFunction(this, ex);
+                InvokeCommonFunction(this, ex);
             }
         }
 
@@ -209,7 +209,7 @@ namespace  ZalveZa.UIControl
                 {
                     tsColumn = this.Columns[columnIndex] as TSDataGridViewTextBoxColumn;
                     // Only visible, editable, required text-box columns are checked.
-                    if (tsColumn == null || !tsColumn.Visible || tsColumn.ReadOnly || this.GetCanBeEmpty(tsColumn))
+                    if (tsColumn == null || !tsColumn.Visible || tsColumn.ReadOnly || GetCanBeEmpty(tsColumn))
                     {
                         continue;
                     }
@@ -231,10 +231,10 @@ namespace  ZalveZa.UIControl
                     this.OnTSCellValidate(validateEvent);
                     // A cell fails if it is empty or a TSCellValidate handler rejects it; both
                     // messages are joined when both apply.
-                    bCellValid = bCellValid && this.IsValidationPassed(validateEvent);
-                    if (!this.IsValidationPassed(validateEvent))
+                    bCellValid = bCellValid && IsValidationPassed(validateEvent);
+                    if (!IsValidationPassed(validateEvent))
                     {
-                        text2 = string.Concat(text2, text2 == "" ? "" : Environment.NewLine, this.GetValidateMessage(validateEvent));
+                        text2 = string.Concat(text2, text2 == "" ? "" : Environment.NewLine, GetValidateMessage(validateEvent));
                     }
 
                     bRowValid = bCellValid & bRowValid;
@@ -285,7 +285,7 @@ namespace  ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                this.InvokeCommonFunction(this, ex);
+                InvokeCommonFunction(this, ex);
             }
         }
 
@@ -498,7 +498,7 @@ namespace  ZalveZa.UIControl
             }
             catch (Exception Exp)
             {
-                this.InvokeCommonFunction(this, Exp);
+                InvokeCommonFunction(this, Exp);
             }
         }
 

@@ -71,7 +71,7 @@ namespace ZalveZa.UIControl
             }
             // No matching row clears the bound fields just as empty input does, but the method
             // returns false so the caller can show the message.
-            if (e.DisplayTable == null || e.DisplayTable.Count == 0)
+            if (e.PromptData == null || e.PromptData.Count == 0)
             {
                 Msg = "输入的编码不存在或被禁止使用。";
                 UpdateDataRowValue(cell, DBNull.Value, DBNull.Value, DBNull.Value);
@@ -83,8 +83,8 @@ namespace ZalveZa.UIControl
             }
 
             // Only the first matching row is used, even when the lookup returns several.
-            DataRow dr = e.DisplayTable[0].Row;
-            DataTable td = e.DisplayTable.Table;
+            DataRow dr = e.PromptData[0].Row;
+            DataTable td = e.PromptData.Table;
             object commoncode = null;
             object commonid = null;
             object commonname = null;
@@ -95,9 +95,9 @@ namespace ZalveZa.UIControl
             {
                 commoncode = dr[cell.CodeColumnName];
             }
-            if (cell.IdColumnName != "" && td.Columns.Contains(cell.IdColumnName))
+            if (cell.IDColumnName != "" && td.Columns.Contains(cell.IDColumnName))
             {
-                commonid = dr[cell.IdColumnName];
+                commonid = dr[cell.IDColumnName];
             }
             if (cell.TextColumnName != "" && td.Columns.Contains(cell.TextColumnName))
             {
@@ -151,7 +151,7 @@ namespace ZalveZa.UIControl
                 // value.
                 if (cell.PromptButtonType != enPromptButtonType.ComboStep)
                 {
-                    switch (cell.FocusMemberType)
+                    switch (cell.GetFocusMember)
                     {
                         case enTSTextBoxMemberType.ID:
                             tebText.Text = commonid.ToString().Trim();
@@ -381,7 +381,7 @@ namespace ZalveZa.UIControl
                                     new CellPromptClickEventArgs(
                                       this.CurrentCellAddress.X, this.CurrentCellAddress.Y,
                                       enPromptButtonClickType.Prompt, true, this);
-                                this.OnCellPromptButtonClick(CneArgs);
+                                this.OnCellPromptClick(CneArgs);
                                 return base.ProcessCmdKey(ref msg, keyData);
                             }
                         }
@@ -407,7 +407,7 @@ namespace ZalveZa.UIControl
                         CellPromptClickEventArgs Cpe =
                              new CellPromptClickEventArgs(
                               this.CurrentCellAddress.X, this.CurrentCellAddress.Y, type, true, this);
-                        this.OnCellPromptButtonClick(Cpe);
+                        this.OnCellPromptClick(Cpe);
                     }
 
                 }

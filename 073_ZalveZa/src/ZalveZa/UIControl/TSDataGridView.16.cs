@@ -313,9 +313,9 @@ namespace ZalveZa.UIControl
             // starts as All, and a handler may overwrite it.
             if (!ScrollPagingModeEnabled) return TSDataPageRetrieve.enPageStatus.All;
             TSGetPagingStatusEventArgs args = new TSGetPagingStatusEventArgs();
-            args.Status = TSDataPageRetrieve.enPageStatus.All;
+            args.PageStatus = TSDataPageRetrieve.enPageStatus.All;
             OnTSGetPagingStatus(args);
-            return args.Status;
+            return args.PageStatus;
         }
 
         #region 快速过滤功能

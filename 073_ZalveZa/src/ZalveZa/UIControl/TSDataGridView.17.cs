@@ -54,8 +54,8 @@ namespace ZalveZa.UIControl
                     // Handled is set and the text is not blank, otherwise the column builds its
                     // own.
                     OnColumnBuildFilterString(_args);
-                    if (_args.Handled && !string.IsNullOrWhiteSpace(_args.ResultFilterString))
-                        _strColumnFilterSql = _args.ResultFilterString;
+                    if (_args.IsHandled && !string.IsNullOrWhiteSpace(_args.FilterString))
+                        _strColumnFilterSql = _args.FilterString;
                     else
                         _strColumnFilterSql = _colInfo.BuildFilterString();
 
@@ -64,7 +64,7 @@ namespace ZalveZa.UIControl
 
                     // Extended filters are kept apart, keyed by column name, for the quick-filter
                     // handler to merge; Add throws if two columns share a ColumnName.
-                    if (_args.IsExtendedFilter)
+                    if (_args.IsExtFilter)
                         _dicColumnFilter.Add(_colInfo.ColumnName, _strColumnFilterSql);
                     else
                         //为当前显示列增加过滤条件：
@@ -80,7 +80,7 @@ namespace ZalveZa.UIControl
                 OnApplyColumnGetQuickFilter(_quickArgs);
                 // The handler may replace the joined expression; without a handler the args decide
                 // what QuickFilterString returns.
-                filterText = _quickArgs.QuickFilterString;
+                filterText = _quickArgs.FilterString;
 
                 ApplyFilterEventArgs args1 = new ApplyFilterEventArgs(enQuickFilterSortActionType.Apply, filterText);
                 args1.QuickFilterFieldNames = _strFilterFieldNames;
@@ -108,9 +108,9 @@ namespace ZalveZa.UIControl
                             TSColumnSortInfo _info = e.SortCustom[i];
                             TSColumnSortInfo.enSortMode _enSortMode = _info.SortMode;
                             if (_enSortMode != TSColumnSortInfo.enSortMode.Desc)
-                                quickFilterText = quickFilterText + ((quickFilterText == "") ? "" : ",") + _info.SortColumnField;
+                                quickFilterText = quickFilterText + ((quickFilterText == "") ? "" : ",") + _info.ColumnName;
                             else
-                                quickFilterText = quickFilterText + ((quickFilterText == "") ? "" : ",") + _info.SortColumnField + " desc";
+                                quickFilterText = quickFilterText + ((quickFilterText == "") ? "" : ",") + _info.ColumnName + " desc";
                         }
                     }
                     // Per-column sort markers are cleared because a custom sort is kept in
@@ -126,9 +126,9 @@ namespace ZalveZa.UIControl
                     {
                         TSColumnSortInfo.enSortMode _enSortMode = e.ColumnSortInfo.SortMode;
                         if (_enSortMode == TSColumnSortInfo.enSortMode.Ascending)
-                            quickFilterText = e.SortColumnName;
+                            quickFilterText = e.ColumnSortInfo.ColumnName;
                         else if (_enSortMode == TSColumnSortInfo.enSortMode.Desc)
-                            quickFilterText = e.SortColumnName + " desc";
+                            quickFilterText = e.ColumnSortInfo.ColumnName + " desc";
                     }
                     ClearColumnSorts();
                     // Only the column that raised the event keeps its SortInfo; the clear above
@@ -203,12 +203,12 @@ namespace ZalveZa.UIControl
         private void ApplySortToView(ApplySortEventArgs e)
         {
             OnApplySort(e);
-            this.quickFilterText = e.ResultSortString;
+            this.quickFilterText = e.Sort;
             if (e.Handled) return;
             // The sort string handed to the handler is stored even when the handler marks the
             // event handled, so a later ReApplyFilterSort reuses whatever the handler produced.
             if (string.Equals(quickFilterText, dataSource.Sort, StringComparison.CurrentCultureIgnoreCase)) return;
-            this.dataSource.Sort = e.ResultSortString;
+            this.dataSource.Sort = e.Sort;
         }
 
         /// <summary>
@@ -218,14 +218,14 @@ namespace ZalveZa.UIControl
         {
             string _strRowFilter;
             OnApplyFilter(e);
-            filterText = e.ResultFilterString;
+            filterText = e.RowFilter;
             _strRowFilter = filterText;
             // The extended filter is combined only when both parts are non-blank; if the quick
             // filter is blank, the extended filter alone is not applied here.
-            if (!string.IsNullOrWhiteSpace(_strRowFilter) && !string.IsNullOrWhiteSpace(e.ResultFilterStringExt))
+            if (!string.IsNullOrWhiteSpace(_strRowFilter) && !string.IsNullOrWhiteSpace(e.RowFilterExt))
             {
                 // Example: extension "A=1" and quick filter "(B>2)" give "(A=1) and ((B>2))".
-                _strRowFilter = string.Format("({0}) and ({1})", e.ResultFilterStringExt, _strRowFilter);
+                _strRowFilter = string.Format("({0}) and ({1})", e.RowFilterExt, _strRowFilter);
             }
             // filterText is already updated before this return, so a handled event still changes
             // what ReApplyFilterSort sends later.
@@ -313,7 +313,7 @@ namespace ZalveZa.UIControl
             {
                 col = Columns[_intProcessingCol] as TSDataGridViewTextBoxColumn;
                 // A column with FilterMode None counts as not filtered.
-                if (col != null && col.FilterInfo != null && col.FilterInfo.FilterMode != TSColumnFilterInfo.enFilterMode.None)
+                if (col != null && col.FilterInfo != null && col.FilterInfo.FilterMode != TSColumnFilterInfo.enFilterMode.Non)
                 {
                     _blnFilterable = true;
                     break;
@@ -415,7 +415,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CYSAREX.Common.DBUpdateLog.ExceptionHandle(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
 
 
@@ -454,7 +454,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CYSAREX.Common.DBUpdateLog.ExceptionHandle(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 
@@ -470,7 +470,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception ex)
             {
-                CYSAREX.Common.DBUpdateLog.ExceptionHandle(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
 
@@ -506,7 +506,7 @@ namespace ZalveZa.UIControl
 
             catch (Exception ex)
             {
-                CYSAREX.Common.DBUpdateLog.ExceptionHandle(this, ex);
+                CommonFuntion.ShowError(this, ex);
             }
         }
         #endregion

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Data;
 using System.ComponentModel;
 using System.Drawing.Design;
-using ZalveZa.UIControl.Properties;
 using PagedGridExtensions;
 
 namespace ZalveZa.UIControl

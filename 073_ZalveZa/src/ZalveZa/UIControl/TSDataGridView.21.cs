@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ZalveZa.ExpandSearch;
 
 namespace ZalveZa.UIControl
 {

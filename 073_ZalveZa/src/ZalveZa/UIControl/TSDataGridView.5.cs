@@ -457,9 +457,9 @@ namespace ZalveZa.UIControl
         protected virtual void OnCellPopupAddClicked(DataGridViewCellHandledEventArgs e)
         {
             // Handlers are optional; with none attached, the click is ignored.
-            if (ShowCellPopupAdd != null)
+            if (cellPopupAddClickedHandler != null)
             {
-                ShowCellPopupAdd(this, e);//使用委托
+                cellPopupAddClickedHandler(this, e);//使用委托
             }            
         }
 

@@ -64,7 +64,7 @@ namespace ZalveZa.UIControl
             //当前弹出窗体
             ITSPromptForm promptForm;
             //初始化当前弹出窗体
-            promptForm = (ITSPromptForm)args.PromptPageForm;
+            promptForm = (ITSPromptForm)args.PromptPage;
             //判定窗体是否有效
             if (promptForm != null)
             {
@@ -101,7 +101,7 @@ namespace ZalveZa.UIControl
                 if (cell != null)
                 {
                     //判定单元格是否为复选框或弹出按钮
-                    if (cell.UseCheckBox || cell.PromptButton == enPromptButtonType.GridCellButton)
+                    if (cell.UseCheckBox || cell.PromptButtonType == enPromptButtonType.GridCellButton)
                     {
                         //取消编辑
                         e.Cancel = true;

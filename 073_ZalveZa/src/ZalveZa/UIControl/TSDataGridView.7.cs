@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
-using ZalveZa.UIControl.Control;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Drawing.Imaging;
@@ -49,14 +48,14 @@ namespace ZalveZa.UIControl
                 if (this.FirstDisplayedScrollingRowIndex > -1)
                 {
                     em = new TSNeedPagingEventArgs(this.FirstDisplayedScrollingRowIndex);
-                    this.RaiseTSPaging(em);
+                    this.OnTSNeedPaging(em);
                 }
             }
             catch (Exception err)
             {
                 // Errors are shown to the user instead of being thrown, because an exception
                 // thrown out of a selection change would break the grid's own event handling.
-                TSMessageBox.ShowError(this, err);
+                CommonFuntion.ShowError(this, err);
             }
         }
         /// <summary>ShowPagingHeader属性值更改时发生</summary>
@@ -339,7 +338,7 @@ namespace ZalveZa.UIControl
                 // paint over them.
                 if (e.RowIndex == -1)
                 {
-                    this.cellPainter.OnCellPainting(e);
+                    this.cellPainter.PaintCell(e);
                     this.PaintCellForSumLine(e);
                     e.Handled = true;
                 }
@@ -425,12 +424,12 @@ namespace ZalveZa.UIControl
                 // throws and the error is shown.
                 if (column != null && column.Visible && column.ColumnGroup.Trim() != "")
                 {
-                    this.cellPainter.OnColumnGourpWidthChanged(column);
+                    this.cellPainter.InvalidateUpperHeaderCells(column);
                 }
             }
             catch (Exception err)
             {
-                TSMessageBox.ShowError(this, err);
+                CommonFuntion.ShowError(this, err);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -447,7 +446,7 @@ namespace ZalveZa.UIControl
             }
             catch (Exception err)
             {
-                TSMessageBox.ShowError(this, err);
+                CommonFuntion.ShowError(this, err);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -62,7 +62,7 @@ namespace ZalveZa.UIControl {
                         if (m >= 0) {
                             TSDataGridViewTextBoxColumn pe = (TSDataGridViewTextBoxColumn)this.Columns[m];
                             string propertyName = pe.DataPropertyName;
-                            if (pe.IsComputed) {
+                            if (pe.NeedSum) {
                                 string text = "";
                                 DataGridViewCellStyle style = this.Columns[m].DefaultCellStyle;
                                 SizeF textSize;
@@ -158,7 +158,7 @@ namespace ZalveZa.UIControl {
             columnCount = this.Columns.Count;
             while (columnIndex < columnCount) {
                 column = this.Columns[columnIndex] as TSDataGridViewTextBoxColumn;
-                if (column != null && column.IsComputed) {
+                if (column != null && column.NeedSum) {
                     string propertyName = column.DataPropertyName;
                     if (table.Columns.Contains(propertyName)) {
                         try {

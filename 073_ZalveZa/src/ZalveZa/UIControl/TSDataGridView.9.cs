@@ -96,7 +96,7 @@ namespace ZalveZa.UIControl
 			{
 				// When a handler marks the event handled, its ValueChanged result is used as the
 				// same-group flag as it stands.
-				bSameValue = tsDataGridViewAlternatingEventArgs.ValueChanged;
+				bSameValue = tsDataGridViewAlternatingEventArgs.IsSame;
 			}
 			else
 			{

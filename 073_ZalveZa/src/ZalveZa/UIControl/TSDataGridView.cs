@@ -66,7 +66,7 @@ namespace ZalveZa.UIControl
         private Dictionary<TSDataGridViewTextBoxColumn, DataView> columnDataViews;
         private Dictionary<TSDataGridViewTextBoxCell, DataView> cellDataViews;
         private List<ITSPromptForm> promptForms;
-        private Controls.BindableListControl columnPopup;
+        private global::Controls.BindableListControl columnPopup;
         private Prompts.BalloonTip balloonTip;
         private Point dragStartPoint;
         private PromptPageCreatedEventHandler promptPageCreatedHandler;

@@ -169,7 +169,7 @@ namespace ZalveZa.UIControl
 							// For the popup and combo types, a missing TSInit column is reported
 							// only when DisplayMoreInfo is on. The exception then skips the rest
 							// of the setup and goes to the catch block.
-							if (TSErrorShower.DisplayMoreInfo)
+							if (ZalveZa.AppConfig.Settings.DisplayMoreInfo)
 							{
 								MessageBox.Show(string.Format("请指定列[{0}]的 TSInitIDColumn, TSInitCodeColumn 以及 TSInitTextColumn", this.OwningColumn.DataPropertyName)
 								                , "错误信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1425,5 +1425,8 @@ namespace ZalveZa.UIControl
 				graphics.FillPolygon(bordBrush, points);
 			}
 		}
+
+		/// <summary>Related-field value kept on the cell when rows are copied.</summary>
+		public object FixedRelationField { get; set; }
 	}
 }

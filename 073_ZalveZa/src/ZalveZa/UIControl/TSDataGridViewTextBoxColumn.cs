@@ -1243,5 +1243,12 @@ namespace ZalveZa.UIControl
             this.DefaultCellStyle.Alignment = value;
         }
     }
+
+        // Settings of the column that the grid reads (group caption, statistics, merging, header check box).
+        public string ColumnGroup { get; set; } = "";
+        public bool EnableStat { get; set; }
+        public bool IsDefaultSumComputeType { get; set; }
+        public bool MergeSameValue { get; set; }
+        public bool ShowCheckBoxOfHear { get; set; }
     }
 }

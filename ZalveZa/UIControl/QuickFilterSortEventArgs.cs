@@ -29,11 +29,6 @@ namespace ZalveZa.UIControl
         public List<TSColumnSortInfo> SortCustom { get; set; }
     }
 
-    /// <summary>Event data of a paging request.</summary>
-    public class PageEventArgs : EventArgs
-    {
-    }
-
     public class TSDataPageRetrieve
     {
         public enum enPageStatus
