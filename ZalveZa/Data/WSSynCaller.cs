@@ -20,7 +20,8 @@ namespace ZalveZa.Data
     {
         /// <summary>Kinds of request (the WSType a request travels under).</summary>
         public const int WS_Execute = 1, WS_GetOnePage = 2, WS_DirectQuery = 3, WS_DirectCall = 4,
-            WS_ExecuteByUIBase = 5, WS_GetPage = 6, WS_MultiSubmit = 7;
+            WS_ExecuteByUIBase = 5, WS_GetPage = 6, WS_MultiSubmit = 7, WS_GetRecord = 8, WS_Aggregate = 9,
+            WS_MultiInputTransaction = 10, WS_ExecuteSQL = 11;
 
         /// <summary>The transport; unset, every call fails with a proxy error.</summary>
         public static WSTransport Transport;
@@ -136,9 +137,43 @@ namespace ZalveZa.Data
             DataTable dtIN, long lLockerID, string strLogMoreInfo, ref DataView dvOutParm, ref DataSet dsResult,
             ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
         {
+            return ExecuteByUIBase(iBizObjID, iNCodeClassID, strRecordLogKey, strLogMoreInfo, bNotCheck, iSPType, dtIN, false, lLockerID, "", "",
+                out dvOutParm, out dsResult, out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+        }
+
+        public static DataView Execute_ByUIBase(int iBizObjID, int iNCodeClassID, string strRecordLogKey, string strLogMoreInfo, bool bNotCheck, int iSPType,
+            DataTable dtIN, long lLockerID, string strProgramName, ref DataView dvOutParm, ref DataSet dsResult,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
+        {
+            return ExecuteByUIBase(iBizObjID, iNCodeClassID, strRecordLogKey, strLogMoreInfo, bNotCheck, iSPType, dtIN, false, lLockerID, strProgramName, "",
+                out dvOutParm, out dsResult, out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+        }
+
+        public static DataView Execute_ByUIBase(int iBizObjID, int iNCodeClassID, string strRecordLogKey, string strLogMoreInfo, bool bNotCheck, int iSPType,
+            DataTable dtIN, bool bFlag, long lLockerID, string strProgramName, ref DataView dvOutParm, ref DataSet dsResult,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
+        {
+            return ExecuteByUIBase(iBizObjID, iNCodeClassID, strRecordLogKey, strLogMoreInfo, bNotCheck, iSPType, dtIN, bFlag, lLockerID, strProgramName, "",
+                out dvOutParm, out dsResult, out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+        }
+
+        /// <summary>The form ERPBizObjBase saves a record with: also names the table the server saves into.</summary>
+        public static DataView Execute_ByUIBase(int iBizObjID, int iNCodeClassID, string strRecordLogKey, string strLogMoreInfo, bool bNotCheck, int iSPType,
+            DataTable dtIN, bool bFlag, long lLockerID, string strProgramName, string strSaveTableName, out DataView dvOutParm, out DataSet dsResult,
+            out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription, out int errorRowIndex)
+        {
+            return ExecuteByUIBase(iBizObjID, iNCodeClassID, strRecordLogKey, strLogMoreInfo, bNotCheck, iSPType, dtIN, bFlag, lLockerID, strProgramName, strSaveTableName,
+                out dvOutParm, out dsResult, out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+        }
+
+        private static DataView ExecuteByUIBase(int iBizObjID, int iNCodeClassID, string strRecordLogKey, string strLogMoreInfo, bool bNotCheck, int iSPType,
+            DataTable dtIN, bool bFlag, long lLockerID, string strProgramName, string strSaveTableName, out DataView dvOutParm, out DataSet dsResult,
+            out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription, out int errorRowIndex)
+        {
             DataSet ds = Call(WS_ExecuteByUIBase, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
-                "RecordLogKey", strRecordLogKey ?? "", "NotCheck", bNotCheck, "SPType", iSPType, "LockerID", lLockerID,
-                "LogMoreInfo", strLogMoreInfo ?? "" }, dtIN), out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+                "RecordLogKey", strRecordLogKey ?? "", "LogMoreInfo", strLogMoreInfo ?? "", "NotCheck", bNotCheck, "SPType", iSPType,
+                "Flag", bFlag, "LockerID", lLockerID, "ProgramName", strProgramName ?? "", "SaveTableName", strSaveTableName ?? "" }, dtIN),
+                out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
             dvOutParm = Table(ds, "OutParm");
             dsResult = ds;
             return Table(ds, "Result");
@@ -150,19 +185,116 @@ namespace ZalveZa.Data
             return new DataSet("MultiSubmit");
         }
 
-        public static DataView MultiSubmit(int iBizObjID, int iNCodeClassID, string strRecordLogKey, string strLogMoreInfo, bool bNotCheck,
-            int iSPType, DataSet dsIN, long lLockerID, string strSaveTableName, ref DataView dvOutParm, ref DataSet dsResult,
+        public static DataView MultiSubmit(int iBizObjID, int iNCodeClassID, string strRecordLogKey, bool bNotCheck,
+            int iSPType, DataSet dsIN, long lLockerID, string strProgramName, ref DataView dvOutParm, ref DataSet dsResult,
             ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
+        {
+            return Submit(iBizObjID, iNCodeClassID, strRecordLogKey, "", bNotCheck, iSPType, dsIN, lLockerID, strProgramName, "",
+                out dvOutParm, out dsResult, out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+        }
+
+        public static DataView MultiSubmit(int iBizObjID, int iNCodeClassID, string strRecordLogKey, string strLogMoreInfo, bool bNotCheck,
+            int iSPType, DataSet dsIN, long lLockerID, string strProgramName, ref DataView dvOutParm, ref DataSet dsResult,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
+        {
+            return Submit(iBizObjID, iNCodeClassID, strRecordLogKey, strLogMoreInfo, bNotCheck, iSPType, dsIN, lLockerID, strProgramName, "",
+                out dvOutParm, out dsResult, out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+        }
+
+        public static DataView MultiSubmit(int iBizObjID, int iNCodeClassID, string strRecordLogKey, string strLogMoreInfo, bool bNotCheck,
+            int iSPType, DataSet dsIN, long lLockerID, string strProgramName, string strSaveTableName, out DataView dvOutParm, out DataSet dsResult,
+            out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription, out int errorRowIndex)
+        {
+            return Submit(iBizObjID, iNCodeClassID, strRecordLogKey, strLogMoreInfo, bNotCheck, iSPType, dsIN, lLockerID, strProgramName, strSaveTableName,
+                out dvOutParm, out dsResult, out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+        }
+
+        private static DataTable[] TablesOf(DataSet dsIN)
         {
             DataTable[] tables = new DataTable[dsIN == null ? 0 : dsIN.Tables.Count];
             for (int i = 0; i < tables.Length; i++) tables[i] = dsIN.Tables[i];
+            return tables;
+        }
+
+        private static DataView Submit(int iBizObjID, int iNCodeClassID, string strRecordLogKey, string strLogMoreInfo, bool bNotCheck,
+            int iSPType, DataSet dsIN, long lLockerID, string strProgramName, string strSaveTableName, out DataView dvOutParm, out DataSet dsResult,
+            out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription, out int errorRowIndex)
+        {
             DataSet ds = Call(WS_MultiSubmit, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
                 "RecordLogKey", strRecordLogKey ?? "", "LogMoreInfo", strLogMoreInfo ?? "", "NotCheck", bNotCheck, "SPType", iSPType,
-                "LockerID", lLockerID, "SaveTableName", strSaveTableName ?? "" }, tables),
+                "LockerID", lLockerID, "ProgramName", strProgramName ?? "", "SaveTableName", strSaveTableName ?? "" }, TablesOf(dsIN)),
                 out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
             dvOutParm = Table(ds, "OutParm");
             dsResult = ds;
             return Table(ds, "Result");
+        }
+
+        /// <summary>Two SP types run over the multi-input DataSet in one server transaction.</summary>
+        public static void MultiInputTransaction(int iBizObjID, int iNCodeClassID, string strRecordLogKey, string strLogMoreInfo, bool bNotCheck,
+            int iSPType, int iSPTypeSnd, DataSet dsIN, long lLockerID, string strProgramName, string strSaveTableName, out bool bFatalError,
+            out DataView dvOutParm, out DataView dvJumpMT, out DataSet dsResult, out DataView dvResult, out DataView dvResultSnd,
+            out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription, out int errorRowIndex)
+        {
+            DataSet ds = Call(WS_MultiInputTransaction, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
+                "RecordLogKey", strRecordLogKey ?? "", "LogMoreInfo", strLogMoreInfo ?? "", "NotCheck", bNotCheck, "SPType", iSPType,
+                "SPTypeSnd", iSPTypeSnd, "LockerID", lLockerID, "ProgramName", strProgramName ?? "", "SaveTableName", strSaveTableName ?? "" },
+                TablesOf(dsIN)), out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+            DataView outParm = Table(ds, "OutParm");
+            bFatalError = ds == null || (outParm != null && outParm.Count > 0 && outParm.Table.Columns.Contains("FatalError")
+                && Convert.ToBoolean(outParm[0]["FatalError"]));
+            dvOutParm = outParm;
+            dvJumpMT = Table(ds, "JumpMT");
+            dsResult = ds;
+            dvResult = Table(ds, "Result");
+            dvResultSnd = Table(ds, "ResultSnd");
+        }
+
+        /// <summary>Reads one record of a business object by its key (locked for editing when asked).</summary>
+        public static DataView GetRecord(int iBizObjID, int iNCodeClassID, string strRecordLogKey, int iSelectType, string strPKeyValue, bool bWithLock,
+            string strProgramName, out long lLockerID, out string strLoginNameOut,
+            out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription)
+        {
+            int row;
+            DataSet ds = Call(WS_GetRecord, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
+                "RecordLogKey", strRecordLogKey ?? "", "SelectType", iSelectType, "PKeyValue", strPKeyValue ?? "", "WithLock", bWithLock,
+                "ProgramName", strProgramName ?? "" }), out errorDataBase, out errorDataProxy, out errorDescription, out row);
+            DataView outParm = Table(ds, "OutParm");
+            bool has = outParm != null && outParm.Count > 0;
+            lLockerID = has && outParm.Table.Columns.Contains("LockerID") ? Convert.ToInt64(outParm[0]["LockerID"]) : 0L;
+            strLoginNameOut = has && outParm.Table.Columns.Contains("LoginName") ? Convert.ToString(outParm[0]["LoginName"]) : "";
+            return Table(ds, "Result");
+        }
+
+        /// <summary>Grouped totals of a query (group fields with their actions, aggregate fields with their types).</summary>
+        public static DataView Aggregate(int iSelectType, DataSet dsListPage, string strCriteria, DataTable dtCriteria, ref string[] orderBy,
+            string strProgramName, string[] strGroupFields, byte[] bytGroupActions, string[] strAggregateFields, string[] strAggregateTypes,
+            int iNCodeLayerFrom, int iNCodeLayerTo, string strNCodeIDField, string strNCodeField, string strNCodeNameField, int iNCodeClassID,
+            out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription)
+        {
+            int row;
+            string actions = bytGroupActions == null ? "" : string.Join(",", Array.ConvertAll(bytGroupActions, b => b.ToString()));
+            DataSet ds = Call(WS_Aggregate, CreateRequest(new object[] { "SelectType", iSelectType, "Criteria", strCriteria ?? "",
+                "OrderBy", string.Join(",", orderBy ?? new string[0]), "ProgramName", strProgramName ?? "",
+                "GroupFields", string.Join(",", strGroupFields ?? new string[0]), "GroupActions", actions,
+                "AggregateFields", string.Join(",", strAggregateFields ?? new string[0]), "AggregateTypes", string.Join(",", strAggregateTypes ?? new string[0]),
+                "NCodeLayerFrom", iNCodeLayerFrom, "NCodeLayerTo", iNCodeLayerTo, "NCodeIDField", strNCodeIDField ?? "",
+                "NCodeField", strNCodeField ?? "", "NCodeNameField", strNCodeNameField ?? "", "NCodeClassID", iNCodeClassID },
+                dtCriteria), out errorDataBase, out errorDataProxy, out errorDescription, out row);
+            DataView outParm = Table(ds, "OutParm");
+            if (outParm != null && outParm.Count > 0 && outParm.Table.Columns.Contains("OrderBy"))
+                orderBy = Convert.ToString(outParm[0]["OrderBy"]).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            return Table(ds, "Result");
+        }
+
+        /// <summary>Runs a record's accept/reject action on the server; the answer's "Result" table comes back in dtOut.</summary>
+        public static void ExecuteSQL(int iBizObjID, string strPKeyValue, bool bNotCheck, string strAction, ref DataTable dtIN, ref DataTable dtOut,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int rowsAffected)
+        {
+            DataSet ds = Call(WS_ExecuteSQL, CreateRequest(new object[] { "BizObjID", iBizObjID, "PKeyValue", strPKeyValue ?? "",
+                "NotCheck", bNotCheck, "Action", strAction ?? "" }, dtIN),
+                out errorDataBase, out errorDataProxy, out errorDescription, out rowsAffected);
+            DataView result = Table(ds, "Result");
+            dtOut = result == null ? null : result.Table;
         }
 
         public static DataView GetPage(int iBizObjID, int iNCodeClassID, bool bNotCheck, bool bTryCache, int iSelectType, string strSelectFields,

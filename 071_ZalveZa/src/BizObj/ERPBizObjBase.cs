@@ -1318,7 +1318,7 @@ namespace ZalveZa.BizObj
 			DataView dvQuery;
 			DataView dvSubParm;
 
-			dvQuery = ZalveZa.Data.WSSynCaller.Execute_ByUIBase(BizObjID, iOperationNCodeClassID, "", "", false, iSPType, dtIN, 0L, "",out dvSubParm,out dsResult, out ErrorDataBase, out ErrorDataProxy, out ErrorDescription, out ErrorRowIndex);
+			dvQuery = ZalveZa.Data.WSSynCaller.Execute_ByUIBase(BizObjID, iOperationNCodeClassID, "", "", false, iSPType, dtIN, 0L, "",ref dvSubParm,ref dsResult, ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, ref ErrorRowIndex);
 
 			e = new DBActionExecOutParms(ErrorDataBase, ErrorDataProxy, ErrorDescription, ErrorRowIndex, dsResult, dvQuery, dvSubParm, (DataView)null, (bool)false);
 			return dvQuery;
@@ -2579,7 +2579,7 @@ namespace ZalveZa.BizObj
 		private DataView GetCSTCriteria(ref int ErrorDataBase, ref CYSAREX.Data.Contants.enDataProxyError ErrorDataProxy, ref string ErrorDescription, ref int rowsAffected,
 			int iMenuID = 0, int iMenuType = 0, int iDevMenuFlag = 0)
 		{
-			return ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(" exec CST_CriteriaProject_Get {0},'{1}',{2},{3},{4}", AppConfig.Settings.SessionID, QuoteSql(Convert.ToString(AppConfig.Settings.LoginName)), BizObjID, iMenuID, iDevMenuFlag), "", out ErrorDataBase, out ErrorDataProxy, out ErrorDescription, out rowsAffected);
+			return ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(" exec CST_CriteriaProject_Get {0},'{1}',{2},{3},{4}", AppConfig.Settings.SessionID, QuoteSql(Convert.ToString(AppConfig.Settings.LoginName)), BizObjID, iMenuID, iDevMenuFlag), "", ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, ref rowsAffected);
 		}
 
 		/// <summary>
@@ -2619,8 +2619,8 @@ namespace ZalveZa.BizObj
 
 			dvOutParm = null;
 			dsResult = null;
-			resultDv = ZalveZa.Data.WSSynCaller.Execute(18517, dtIN, "", out dvOutParm, out dsResult,
-				out ErrorDataBase, out ErrorDataProxy, out ErrorDescription, out ErrorRowIndex);
+			resultDv = ZalveZa.Data.WSSynCaller.Execute(18517, dtIN, "", ref dvOutParm, ref dsResult,
+				ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, ref ErrorRowIndex);
 
 			if (dvOutParm != null && dvOutParm.Count > 0)
 			{
@@ -2642,7 +2642,7 @@ namespace ZalveZa.BizObj
 		private DataView GetSupplierCriteria(ref int ErrorDataBase, ref CYSAREX.Data.Contants.enDataProxyError ErrorDataProxy, ref string ErrorDescription,
 			ref int rowsAffected)
 		{
-			return ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(" exec SBSupplierUserCustomCriteria_Get {0},'{1}',{2},{3}", AppConfig.Settings.SessionID, QuoteSql(Convert.ToString(AppConfig.Settings.LoginName)), AppConfig.Settings.LoginUserID, BizObjID), "", out ErrorDataBase, out ErrorDataProxy, out ErrorDescription, out rowsAffected);
+			return ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(" exec SBSupplierUserCustomCriteria_Get {0},'{1}',{2},{3}", AppConfig.Settings.SessionID, QuoteSql(Convert.ToString(AppConfig.Settings.LoginName)), AppConfig.Settings.LoginUserID, BizObjID), "", ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, ref rowsAffected);
 
 		}
 
@@ -2656,7 +2656,7 @@ namespace ZalveZa.BizObj
 		private DataView GetCSTResult(ref int ErrorDataBase, ref CYSAREX.Data.Contants.enDataProxyError ErrorDataProxy, ref string ErrorDescription,
 			ref int rowsAffected, int iMenuID = 0, int iMenuType = 0, int iDevMenuFlag = 0)
 		{
-			return ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(" exec CST_Result_Get {0},'{1}',{2},{3},{4}", AppConfig.Settings.SessionID, QuoteSql(Convert.ToString(AppConfig.Settings.LoginName)), BizObjID, iMenuID, iDevMenuFlag), "", out ErrorDataBase, out ErrorDataProxy, out ErrorDescription, out rowsAffected);
+			return ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(" exec CST_Result_Get {0},'{1}',{2},{3},{4}", AppConfig.Settings.SessionID, QuoteSql(Convert.ToString(AppConfig.Settings.LoginName)), BizObjID, iMenuID, iDevMenuFlag), "", ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, ref rowsAffected);
 		}
 
 		#endregion
@@ -2685,7 +2685,7 @@ namespace ZalveZa.BizObj
 			strSQL = string.Format(" \r\nselect\tCriteriaProject from\tCST_Project where BizObjID = {0} and LoginName = '{1}' and isnull(IsAutoUsed,0)<>0",
 				BizObjID, QuoteSql(Convert.ToString(AppConfig.Settings.LoginName)));
 
-			resultDV = ZalveZa.Data.WSSynCaller.DirectQuery(strSQL, "", out ErrorDataBase, out ErrorDataProxy, out ErrorDescription, out rowsAffected);
+			resultDV = ZalveZa.Data.WSSynCaller.DirectQuery(strSQL, "", ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, ref rowsAffected);
 
 			if (ErrorDataBase == 0 && ErrorDataProxy == CYSAREX.Data.Contants.enDataProxyError.None)
 			{
@@ -2720,7 +2720,7 @@ namespace ZalveZa.BizObj
 			strSQL = string.Format(" \r\nif\t{3}<> 0\r\nbegin\r\n\tupdate dbo.CST_Project\r\n\tset\tIsAutoUsed = 0\r\n\twhere\tBizObjID = {0} and LoginName = '{1}' and CriteriaProject <>'{2}' and IsAutoUsed<>0\r\nend\r\nupdate\tCST_Project \r\nset\t\tIsAutoUsed={3}\r\nwhere BizObjID = {0} and LoginName = '{1}' and CriteriaProject ='{2}' and IsAutoUsed<> {3}",
 				BizObjID, QuoteSql(Convert.ToString(AppConfig.Settings.LoginName)), QuoteSql(strAutoUsedProjectName), Convert.ToByte(bIsAutoUsed));
 
-			ZalveZa.Data.WSSynCaller.DirectCall(strSQL, "", out ErrorDataBase, out ErrorDataProxy, out ErrorDescription, out ErrorRowIndex);
+			ZalveZa.Data.WSSynCaller.DirectCall(strSQL, "", ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, ref ErrorRowIndex);
 
 		}
 		#endregion
@@ -2741,7 +2741,7 @@ namespace ZalveZa.BizObj
 			strSQL = string.Format(" \r\nupdate dbo.CST_Project\r\nset\tIsAutoUsed = 0\r\nwhere\tBizObjID = {0} and LoginName = '{1}' and CriteriaProject ='{2}' and IsAutoUsed<>0\r\n",
 				BizObjID, QuoteSql(Convert.ToString(AppConfig.Settings.LoginName)), QuoteSql(strAutoUsedProjectName));
 
-			ZalveZa.Data.WSSynCaller.DirectCall(strSQL, "", out ErrorDataBase, out ErrorDataProxy, out ErrorDescription, out ErrorRowIndex);
+			ZalveZa.Data.WSSynCaller.DirectCall(strSQL, "", ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, ref ErrorRowIndex);
 		}
 		#endregion
 

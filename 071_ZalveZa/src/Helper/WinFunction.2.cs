@@ -557,7 +557,7 @@ namespace ZalveZa.Helper
             newTable.AcceptChanges();
 
             WSSynCaller.Execute(7, newTable, "", ref dv, ref ds
-                , out totalCount, out enDPE, out Message, out returnValue);
+                , ref totalCount, ref enDPE, ref Message, ref returnValue);
             // Any failure reported by the server is handled by CheckDataProxyResult after the
             // call.
             CheckDataProxyResult(totalCount, enDPE, Message, returnValue);
@@ -680,7 +680,7 @@ namespace ZalveZa.Helper
             // result is empty when nothing is found.
             lstR = WSSynCaller.GetOnePage(false, 49802
                 , "AccessoryBillID= 0 and AccessoryBillType =" + useType + " and AccessoryFileName ='0' "
-                , out theCount, out enDPE, out strMsg);
+                , ref theCount, ref enDPE, ref strMsg);
             CheckDataProxyResult(theCount, enDPE, strMsg);
 
             string sqlFile = "";

@@ -49,7 +49,7 @@ namespace ZalveZa.UIBase_Perm.Controls
             error = CYSAREX.Data.Contants.enDataProxyError.None;
             strError = "";
             iRecordNumberAffect = 0;
-            WSSynCaller.Execute(iRemoveSPType, dtIn, "", out dv, out dsOut, out iNumCount, out error, out strError, out iRecordNumberAffect);
+            WSSynCaller.Execute(iRemoveSPType, dtIn, "", ref dv, ref dsOut, ref iNumCount, ref error, ref strError, ref iRecordNumberAffect);
             MessageOper.ShowProxyError(iNumCount, error, strError);
         }
 
