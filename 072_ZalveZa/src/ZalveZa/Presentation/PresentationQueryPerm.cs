@@ -15,7 +15,7 @@ using ZalveZa.UIBase_Perm;
 
 namespace ZalveZa.Presentation
 {
-    public partial class PresentationQueryPerm : ItemAttribQueryPage_Query
+    public partial class PresentationQueryPerm : PresentationQuery
     {
         internal bool IsDataPermissionGranted()
         {
