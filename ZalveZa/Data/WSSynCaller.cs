@@ -21,7 +21,7 @@ namespace ZalveZa.Data
         /// <summary>Kinds of request (the WSType a request travels under).</summary>
         public const int WS_Execute = 1, WS_GetOnePage = 2, WS_DirectQuery = 3, WS_DirectCall = 4,
             WS_ExecuteByUIBase = 5, WS_GetPage = 6, WS_MultiSubmit = 7, WS_GetRecord = 8, WS_Aggregate = 9,
-            WS_MultiInputTransaction = 10, WS_ExecuteSQL = 11;
+            WS_MultiInputTransaction = 10, WS_ExecuteSQL = 11, WS_BizObjConfig = 12, WS_FieldControl = 13;
 
         /// <summary>The transport; unset, every call fails with a proxy error.</summary>
         public static WSTransport Transport;
@@ -126,11 +126,11 @@ namespace ZalveZa.Data
             return Table(ds, "Result");
         }
 
-        public static void DirectCall(string strSQL, string strLogMoreInfo,
+        public static DataView DirectCall(string strSQL, string strLogMoreInfo,
             ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
         {
-            Call(WS_DirectCall, CreateRequest(new object[] { "SQL", strSQL, "LogMoreInfo", strLogMoreInfo ?? "" }),
-                out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
+            return Table(Call(WS_DirectCall, CreateRequest(new object[] { "SQL", strSQL, "LogMoreInfo", strLogMoreInfo ?? "" }),
+                out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex), "Result");
         }
 
         public static DataView Execute_ByUIBase(int iBizObjID, int iNCodeClassID, string strRecordLogKey, bool bNotCheck, int iSPType,

@@ -6,7 +6,7 @@ using CYSAREX.Data.Contants;
 
 namespace ZalveZa.BizObj
 {
-    public class BizObjHelper
+    public partial class BizObjHelper
     {
         public static void AddClientCriteria(ref StringBuilder Criteria, string strLeft, string Value, bool isQuoted, bool isSubString)
         {

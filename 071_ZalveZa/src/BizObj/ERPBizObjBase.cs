@@ -1310,13 +1310,13 @@ namespace ZalveZa.BizObj
 
 		public DataView ListPageBySP(int iOperationNCodeClassID, DataTable dtIN, int iSPType, out DBActionExecOutParms e)
 		{
-			string ErrorDescription;
-			int ErrorDataBase;
-			int ErrorRowIndex;
-			CYSAREX.Data.Contants.enDataProxyError ErrorDataProxy;
-			DataSet dsResult;
+			string ErrorDescription = "";
+			int ErrorDataBase = 0;
+			int ErrorRowIndex = 0;
+			CYSAREX.Data.Contants.enDataProxyError ErrorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
+			DataSet dsResult = null;
 			DataView dvQuery;
-			DataView dvSubParm;
+			DataView dvSubParm = null;
 
 			dvQuery = ZalveZa.Data.WSSynCaller.Execute_ByUIBase(BizObjID, iOperationNCodeClassID, "", "", false, iSPType, dtIN, 0L, "",ref dvSubParm,ref dsResult, ref ErrorDataBase, ref ErrorDataProxy, ref ErrorDescription, ref ErrorRowIndex);
 
@@ -2282,7 +2282,7 @@ namespace ZalveZa.BizObj
 		/// <returns>插件配置</returns>
 		public DataView GetPluginConfigData(bool bIsQueryPage)
 		{
-			DataView dv = (DataView)BizObjHelper.GetPluginConfigData(this.BizObjID, bIsQueryPage);
+			DataView dv = (DataView)BizObjHelper.GetPluginData(this.BizObjID, bIsQueryPage);
 			return dv;
 		}
 

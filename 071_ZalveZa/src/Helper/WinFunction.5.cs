@@ -196,7 +196,7 @@ namespace ZalveZa.Helper
                     string strCurrentColumnName = groupFields[j].FieldName;
                     if (currentRow != null)
                     {
-                        groupFields[j].fbm = currentRow[strCurrentColumnName];
+                        groupFields[j].CurrentGroupValue = currentRow[strCurrentColumnName];
                     }
                 }//End 2
 
@@ -211,19 +211,19 @@ namespace ZalveZa.Helper
                 for (int j = m - 1; j >= 0; j--)
                 {
                     string strCurrentColumnName = groupFields[j].FieldName;
-                    groupFields[j].fbn = (i1 == 0);
+                    groupFields[j].IsFirstGroup = (i1 == 0);
                     bool isAddAggreage = false;
                     //若不是首行则作为首行对待，否则第一次不会有汇总字段插入
                     if (currentRow == null)
                     {
                         isAddAggreage = true;
                     }
-                    else if (!groupFields[j].fbn)
+                    else if (!groupFields[j].IsFirstGroup)
                     {
                         //从自身之前判断是否上层发生了
                         for (int i2 = j; i2 >= 0; i2--)
                         {
-                            if (groupFields[i2].fbl.ToString() != groupFields[i2].fbm.ToString())
+                            if (groupFields[i2].LastGroupValue.ToString() != groupFields[i2].CurrentGroupValue.ToString())
                             {
                                 isAddAggreage = true;
                                 break;
@@ -238,7 +238,7 @@ namespace ZalveZa.Helper
                         //往插入的行中分组字段带入相应的值
                         for (int i2 = j; i2 >= 0; i2--)
                         {
-                            newRow[groupFields[i2].FieldName] = groupFields[i2].fbl;
+                            newRow[groupFields[i2].FieldName] = groupFields[i2].LastGroupValue;
                             if (beforeRow != null)
                             {
                                 foreach (string strFieldName in groupFields[i2].GroupCarryFields)
@@ -300,8 +300,8 @@ namespace ZalveZa.Helper
                         for (int k = 0, i2 = aggregateFields.Count; k < i2; k++)
                         {
                             string strAggregateColumnName = aggregateFields[k].FieldName;
-                            newRow[strAggregateColumnName] = aggregateFields[k].fby[strCurrentColumnName];
-                            aggregateFields[k].fby[strCurrentColumnName] = 0;
+                            newRow[strAggregateColumnName] = aggregateFields[k].DicGrpTatol[strCurrentColumnName];
+                            aggregateFields[k].DicGrpTatol[strCurrentColumnName] = 0;
                         }
                         //记录下额外的字段
                         newRow[AggregateRowTypeFieldName] = j + 1;
@@ -313,7 +313,7 @@ namespace ZalveZa.Helper
                     }
 
                     //设置下一次比较的判断条件
-                    groupFields[j].fbl = groupFields[j].fbm;
+                    groupFields[j].LastGroupValue = groupFields[j].CurrentGroupValue;
                 }//End Begin1
 
                 /* 执行当前行的累加
@@ -352,7 +352,7 @@ namespace ZalveZa.Helper
 
                         for (int i2 = 0; i2 < m; i2++)
                         {
-                            if (aggregateFields[j1].fby.ContainsKey(groupFields[i2].FieldName))
+                            if (aggregateFields[j1].DicGrpTatol.ContainsKey(groupFields[i2].FieldName))
                             {
                                 switch (aggregateFields[j1].AggregateType)
                                 {
@@ -360,17 +360,17 @@ namespace ZalveZa.Helper
                                     case enAggregateType.Sum:
                                         if (blnIgnoreRepeat || !aggregateFields[j1].NeedIgnoreRepeatRecord)
                                         {
-                                            aggregateFields[j1].fby[groupFields[i2].FieldName] = aggregateFields[j1].fby[groupFields[i2].FieldName] + val;
+                                            aggregateFields[j1].DicGrpTatol[groupFields[i2].FieldName] = aggregateFields[j1].DicGrpTatol[groupFields[i2].FieldName] + val;
                                         }
                                         break;
                                     case enAggregateType.Last:
-                                        aggregateFields[j1].fby[groupFields[i2].FieldName] = val;
+                                        aggregateFields[j1].DicGrpTatol[groupFields[i2].FieldName] = val;
                                         break;
                                 }
                             }
                             else
                             {
-                                aggregateFields[j1].fby.Add(groupFields[i2].FieldName, val);
+                                aggregateFields[j1].DicGrpTatol.Add(groupFields[i2].FieldName, val);
                             }
                         }
 
@@ -380,11 +380,11 @@ namespace ZalveZa.Helper
                             case enAggregateType.Sum:
                                 if (blnIgnoreRepeat || !aggregateFields[j1].NeedIgnoreRepeatRecord)
                                 {
-                                    aggregateFields[j1].fbz = aggregateFields[j1].fbz + val;
+                                    aggregateFields[j1].cntGrpTatol = aggregateFields[j1].cntGrpTatol + val;
                                 }
                                 break;
                             case enAggregateType.Last:
-                                aggregateFields[j1].fbz = val;
+                                aggregateFields[j1].cntGrpTatol = val;
                                 break;
                         }
                     }
@@ -454,12 +454,12 @@ namespace ZalveZa.Helper
                             {
                                 if (pageFooterAggregate || reportFooterAggregate)
                                 {
-                                    aggregateFooterRow[aggregateFields[j].FieldName] = aggregateFields[j].fbz;
+                                    aggregateFooterRow[aggregateFields[j].FieldName] = aggregateFields[j].cntGrpTatol;
                                 }
 
                                 if (pageHeaderPrevious)
                                 {
-                                    pageHeaderRow[aggregateFields[j].FieldName] = aggregateFields[j].fbz;
+                                    pageHeaderRow[aggregateFields[j].FieldName] = aggregateFields[j].cntGrpTatol;
                                 }
                             }
                         }

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using TS.Data;
-using TS.Data.Contants;
 using ZalveZa.AppConfig;
 using ZalveZa.BaseType;
 using ZalveZa.BizObj;
@@ -10,10 +8,6 @@ using ZalveZa.Data;
 using ZalveZa.Plugin;
 using ZalveZa.Styles;
 using ZalveZa.UIControl;
-using FastReport;
-using ZalveZa.ReportPreview;
-using ZalveZa.PBCommon;
-using ZalveZa.RichText;
 using System.Windows.Forms;
 
 namespace ZalveZa.Helper

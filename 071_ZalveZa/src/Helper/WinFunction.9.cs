@@ -15,19 +15,21 @@ namespace ZalveZa.Helper
 			public AggregateFieldType()
 			{
 				this.fbv = "";
-				this.fby = new Dictionary<string, decimal>();
+				this.DicGrpTatol = new Dictionary<string, decimal>();
 			}
 		}
 		public enum enAggregateType
 		{
 			Sum = 0,
 			Average,
-			Last
+			Last,
+			None
 		}
 		public enum enJoinType
 		{
 			Left = 0,
-			Full
+			Full,
+			RightInner
 		}
 		public enum enMultiInputType
 		{

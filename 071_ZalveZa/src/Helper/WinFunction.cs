@@ -3,10 +3,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using FastReport;
 using ZalveZa.BaseType;
-using ZalveZa.PERef;
-using ZalveZa.StyleResource;
 using ZalveZa.UIControl;
 using ZalveZa.Constants;
 
@@ -390,7 +387,7 @@ namespace ZalveZa.Helper
 
                 case "t_DT":
                 case "t_DTSmall":
-                    return enTSTextBoxValueType.Date;
+                    return enTSTextBoxValueType.DateTime;
 
                 #endregion
 
@@ -410,7 +407,7 @@ namespace ZalveZa.Helper
                 case "t_QtyPlus":
                 case "t_Status":
                 case "t_Version":
-                    return enTSTextBoxValueType.Double;
+                    return enTSTextBoxValueType.Number;
 
                 #endregion
 
