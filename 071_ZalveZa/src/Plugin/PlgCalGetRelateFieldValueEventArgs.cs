@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgCalGetRelateFieldValueEventArgs:CalGetRelateFieldValueEventArgs
     {
+        public PlgCalGetRelateFieldValueEventArgs(string strComputeFieldName, string strRelateFieldName, object objTargetDataGridView, object objMethodParms, CalGetRelateFieldValueMethod baseMethod)
+            : base(strComputeFieldName, strRelateFieldName, objTargetDataGridView, objMethodParms)
+        {
+            this.fBaseMethod = baseMethod;
+        }
+
         private CalGetRelateFieldValueMethod fBaseMethod;
 
         public CalGetRelateFieldValueMethod BaseMethod

@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgCalGetRelateFieldValueTypeEventArgs:CalGetRelateFieldValueTypeEventArgs
     {
+        public PlgCalGetRelateFieldValueTypeEventArgs(string strComputeFieldName, string strRelateFieldName, object objTargetDataGridView, object objMethodParms, CalGetRelateFieldValueTypeMethod baseMethod)
+            : base(strComputeFieldName, strRelateFieldName, objTargetDataGridView, objMethodParms)
+        {
+            this.fBaseMethod = baseMethod;
+        }
+
         private CalGetRelateFieldValueTypeMethod fBaseMethod;
 
         public CalGetRelateFieldValueTypeMethod BaseMethod

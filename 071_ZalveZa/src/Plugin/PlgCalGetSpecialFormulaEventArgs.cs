@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     public class PlgCalGetSpecialFormulaEventArgs :
     CalGetSpecialFormulaEventArgs
     {
+        public PlgCalGetSpecialFormulaEventArgs(string strComputeFieldName, string strCauseByColFieldName, object objTargetDataGridView, object objMethodParms, string strFormula, CalGetSpecialFormulaMethod baseMethod)
+            : base(strComputeFieldName, strCauseByColFieldName, objTargetDataGridView, objMethodParms, strFormula)
+        {
+            this.baseMethod = baseMethod;
+        }
+
         private CalGetSpecialFormulaMethod baseMethod;
         /// <summary>
         /// 当前适配器方法

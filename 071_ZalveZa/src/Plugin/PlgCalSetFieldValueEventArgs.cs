@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgCalSetFieldValueEventArgs:CalSetFieldValueEventArgs
     {
+        public PlgCalSetFieldValueEventArgs(string strComputeFieldName, object value, object objTargetDataGridView, object objMethodParms, CalSetFieldValueMethod baseMethod)
+            : base(strComputeFieldName, value, objTargetDataGridView, objMethodParms)
+        {
+            this.fBaseMethod = baseMethod;
+        }
+
         private CalSetFieldValueMethod fBaseMethod;
         public CalSetFieldValueMethod BaseMethod
         {

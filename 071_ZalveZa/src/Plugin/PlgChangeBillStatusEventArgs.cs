@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgChangeBillStatusEventArgs:ChangeBillStatusEventArgs
     {
+        public PlgChangeBillStatusEventArgs(DataRow drRecord, ChangeBillStatusMethod baseMethod)
+            : base(drRecord)
+        {
+            this.fBaseMethod = baseMethod;
+        }
+
         private ChangeBillStatusMethod fBaseMethod;
         public ChangeBillStatusMethod BaseMethod
         {

@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgChangeStatusByParentEventArgs:ChangeStatusByParentEventArgs
     {
+        public PlgChangeStatusByParentEventArgs(string pageStatusType, ChangeStatusByParentMethod baseMethod)
+            : base(pageStatusType)
+        {
+            this.fBaseMethod = baseMethod;
+        }
+
         private ChangeStatusByParentMethod fBaseMethod;
         public ChangeStatusByParentMethod BaseMethod
         {

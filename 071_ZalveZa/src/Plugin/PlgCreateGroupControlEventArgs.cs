@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgCreateGroupControlEventArgs:CreateGroupControlEventArgs
     {
+        public PlgCreateGroupControlEventArgs(string groupName, int groupIndex, int column, int row, int columnSpan, int rowSpan, CreateGroupControlMethod baseMethod)
+            : base(groupName, groupIndex, column, row, columnSpan, rowSpan)
+        {
+            this.fBaseMethod = baseMethod;
+        }
+
         private CreateGroupControlMethod fBaseMethod;
         public CreateGroupControlMethod BaseMethod
         {

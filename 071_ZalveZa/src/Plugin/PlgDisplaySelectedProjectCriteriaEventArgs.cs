@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgDisplaySelectedProjectCriteriaEventArgs:DisplaySelectedProjectCriteriaEventArgs
     {
+        public PlgDisplaySelectedProjectCriteriaEventArgs(string strCriteriaProject, DataView dvProject, DataView dvField, DataView dvGrid, DataView dvCSTResult, string strDefaultOrderBy, AdapterCriteriaProject.enDisplayCriteriaProjectEvent displayEvent, DisplaySelectedProjectCriteriaMethod baseMethod)
+            : base(strCriteriaProject, dvProject, dvField, dvGrid, dvCSTResult, strDefaultOrderBy, displayEvent)
+        {
+            this.fBaseMethod = baseMethod;
+        }
+
         private DisplaySelectedProjectCriteriaMethod fBaseMethod;
         public DisplaySelectedProjectCriteriaMethod BaseMethod
         {

@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgGetCriteriaProjectData4SaveEventArgs : GetCriteriaProjectData4SaveEventArgs
     {
+        public PlgGetCriteriaProjectData4SaveEventArgs(string strCriteriaProject, DataTable dtCSTProjectLocal, DataTable dtCSTCriteriaLocal, DataTable dtCSTResultLocal, GetCriteriaProjectData4SaveMethod baseMethod)
+            : base(strCriteriaProject, dtCSTProjectLocal, dtCSTCriteriaLocal, dtCSTResultLocal)
+        {
+            this.fBaseMethod = baseMethod;
+        }
+
         private GetCriteriaProjectData4SaveMethod fBaseMethod;
         public GetCriteriaProjectData4SaveMethod BaseMethod
         {

@@ -4,6 +4,12 @@ namespace ZalveZa.Plugin
 {
     public class PlgGetRecordEventArgs : GetRecordEventArgs
     {
+        public PlgGetRecordEventArgs(bool bIsWithLock, GetRecordMethod baseMethod)
+            : base(bIsWithLock)
+        {
+            this.baseMethod = baseMethod;
+        }
+
         private GetRecordMethod baseMethod;
         private bool handled;
 

@@ -4,6 +4,12 @@ namespace ZalveZa.Plugin
 {
     public class PlgImportMultiInputDataEventArgs : ImportMultiInputDataEventArgs
     {
+        public PlgImportMultiInputDataEventArgs(DataTable dtImport, ImportMultiInputDataMethod baseMethod)
+            : base(dtImport)
+        {
+            this.baseMethod = baseMethod;
+        }
+
         private ImportMultiInputDataMethod baseMethod;
         private bool handled;
 

@@ -4,6 +4,12 @@ namespace ZalveZa.Plugin
 {
     public class PlgPerformDBActionErrorEventArgs : PerformDBActionErrorEventArgs
     {
+        public PlgPerformDBActionErrorEventArgs(string buttonAction, ZalveZa.BaseType.DBActionExecOutParms execOutParms, PlgPerformDBActionErrorMethod baseMethod)
+            : base(buttonAction, execOutParms)
+        {
+            this.baseMethod = baseMethod;
+        }
+
         private PlgPerformDBActionErrorMethod baseMethod;
         private bool handled;
 

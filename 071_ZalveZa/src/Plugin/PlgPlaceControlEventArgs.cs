@@ -4,6 +4,12 @@ namespace ZalveZa.Plugin
 {
     public class PlgPlaceControlEventArgs : PlaceControlEventArgs
     {
+        public PlgPlaceControlEventArgs(Control control, string fieldName, bool isToEditor, int groupIndex, int column, int row, int columnSpan, int rowSpan, PlaceControlMethod baseMethod)
+            : base(control, fieldName, isToEditor, groupIndex, column, row, columnSpan, rowSpan)
+        {
+            this.baseMethod = baseMethod;
+        }
+
         private PlaceControlMethod baseMethod;
         private bool handled;
 

@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgReadMultiInputArgs : ReadMultiInputArgs  
     {
+        public PlgReadMultiInputArgs(DataSet dsMultiInput, string strInsertTableName, string strUpdateTableName, string strDeleteTableName, int iNCodeClassID, ReadMultiInputMethod baseMethod)
+            : base(dsMultiInput, strInsertTableName, strUpdateTableName, strDeleteTableName, iNCodeClassID)
+        {
+            this.baseMethod = baseMethod;
+        }
+
         private ReadMultiInputMethod baseMethod;
         /// <summary>
         /// 当前适配器方法

@@ -8,6 +8,12 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgUIFilterReadyEventArgs : UIFilterReadyEventArgs
     {
+        public PlgUIFilterReadyEventArgs(bool display, IPageCriteria pageCriteria, PlgUIFilterReadyMethod baseMethod)
+            : base(display, pageCriteria)
+        {
+            this.baseMethod = baseMethod;
+        }
+
         private PlgUIFilterReadyMethod baseMethod;
 
         public PlgUIFilterReadyMethod BaseMethod

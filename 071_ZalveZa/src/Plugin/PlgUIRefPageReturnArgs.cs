@@ -4,6 +4,12 @@ namespace ZalveZa.Plugin
 {
     public class PlgUIRefPageReturnArgs : UIRefPageReturnArgs
     {
+        public PlgUIRefPageReturnArgs(int iBillRelationID, int iSourceBDBillClassID, byte bytSourceRedBillType, DataView dvRelationSrcHeader, DataView dvRelationSrcDetail, DataRow drHeaderReturn, DataTable dtDetailReturn, UIRefPageReturnMethod baseMethod)
+            : base(iBillRelationID, iSourceBDBillClassID, bytSourceRedBillType, dvRelationSrcHeader, dvRelationSrcDetail, drHeaderReturn, dtDetailReturn)
+        {
+            this.baseMethod = baseMethod;
+        }
+
         private UIRefPageReturnMethod baseMethod;
         private bool handled;
 
