@@ -1,5 +1,8 @@
 namespace ZalveZa.Presentation
 {
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void CalGetRelateFieldValueMethod(CalGetRelateFieldValueEventArgs e);
+
     /// <summary>
     /// Asks a handler for the value of a related field used in computing another field.
     /// </summary>

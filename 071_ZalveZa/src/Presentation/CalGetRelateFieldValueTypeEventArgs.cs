@@ -3,6 +3,9 @@ namespace ZalveZa.Presentation
 	using System;
 	using System.Runtime.CompilerServices;
 
+	/// <summary>The page's own handling that a plug-in may run or replace.</summary>
+	public delegate void CalGetRelateFieldValueTypeMethod(CalGetRelateFieldValueTypeEventArgs e);
+
 	/// <summary>
 	/// Asks handlers for the value type of a field related to a computed field. ValueType stays
 	/// null unless a handler sets it.

@@ -2,6 +2,9 @@ using System.Runtime.CompilerServices;
 
 namespace ZalveZa.Presentation
 {
+	/// <summary>The page's own handling that a plug-in may run or replace.</summary>
+	public delegate void CalGetSpecialFormulaMethod(CalGetSpecialFormulaEventArgs e);
+
 	/// <summary>
 	/// Lets handlers supply a replacement formula for a computed field. The input formula stays
 	/// readable as OldFormula.

@@ -1,5 +1,8 @@
 namespace ZalveZa.Presentation
 {
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void CalSetFieldValueMethod(CalSetFieldValueEventArgs e);
+
     /// <summary>
     /// Passes a computed value to be written into a field; unlike the get variant, Value is
     /// read-only.

@@ -1,5 +1,8 @@
 namespace ZalveZa.Presentation
 {
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void CreateGroupControlMethod(CreateGroupControlEventArgs e);
+
     /// <summary>
     /// Placement of a layout group: its name, its index, the grid cell where it starts, and how
     /// many cells it spans.

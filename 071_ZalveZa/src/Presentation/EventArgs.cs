@@ -505,6 +505,9 @@ namespace ZalveZa.Presentation
         }
     }
 
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void DisplaySelectedProjectCriteriaMethod(DisplaySelectedProjectCriteriaEventArgs e);
+
     /// <summary>
     /// 窗体在显示已选中的方案时触发的事件的需要的参数。
     /// </summary>
@@ -613,6 +616,9 @@ namespace ZalveZa.Presentation
             _enumDisplayEvent = displayEvent;
         }
     }
+
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void GetCriteriaProjectData4SaveMethod(GetCriteriaProjectData4SaveEventArgs e);
 
     /// <summary>
     /// 对方案执行保存时需要获取的相关参数。
@@ -769,6 +775,9 @@ namespace ZalveZa.Presentation
             _iPrintTimes = iPrintTimes;
         }
     }
+
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void ReadMultiInputMethod(ReadMultiInputArgs e);
 
     /// <summary>
     /// 读取多值的事件所需的事件参数

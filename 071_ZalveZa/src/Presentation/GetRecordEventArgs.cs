@@ -2,6 +2,9 @@ using System.Data;
 
 namespace ZalveZa.Presentation
 {
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void GetRecordMethod(GetRecordEventArgs e);
+
     /// <summary>
     /// Request for one record, optionally with a lock; the handler fills in DataRecord and
     /// LockerID.

@@ -1,5 +1,8 @@
 namespace ZalveZa.Presentation
 {
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void PlgPerformDBActionErrorMethod(PerformDBActionErrorEventArgs e);
+
     /// <summary>
     /// Raised when a database action fails, with the button action and the execution output
     /// parameters.

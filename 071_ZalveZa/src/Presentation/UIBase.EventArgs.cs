@@ -9,6 +9,9 @@ using ZalveZa.Controls;
 
 namespace ZalveZa.Presentation
 {
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void PlaceControlMethod(PlaceControlEventArgs e);
+
     public class PlaceControlEventArgs
     {
         private Control _Control;
@@ -97,6 +100,9 @@ namespace ZalveZa.Presentation
             _RowSpan = rowSpan;
         }
     }
+
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void AdapterResultPromptReturnMethod(AdapterResultPromptReturnArgs e);
 
     public class AdapterResultPromptReturnArgs
     {
@@ -194,6 +200,9 @@ namespace ZalveZa.Presentation
         }
     }
 
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void ImportMultiInputDataMethod(ImportMultiInputDataEventArgs e);
+
     public class ImportMultiInputDataEventArgs
     {
         private DataTable _ImportDataTable;
@@ -233,6 +242,9 @@ namespace ZalveZa.Presentation
             _ImportDataTable = dtImport;
         }
     }
+
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void ChangeStatusByParentMethod(ChangeStatusByParentEventArgs e);
 
     public class ChangeStatusByParentEventArgs
     {

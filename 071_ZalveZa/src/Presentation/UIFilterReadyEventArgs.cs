@@ -2,6 +2,9 @@ using ZalveZa.IUI;
 
 namespace ZalveZa.Presentation
 {
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void PlgUIFilterReadyMethod(UIFilterReadyEventArgs e);
+
     public class UIFilterReadyEventArgs
     {
         private bool _display;

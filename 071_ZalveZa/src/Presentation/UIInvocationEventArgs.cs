@@ -347,6 +347,9 @@ namespace ZalveZa.Presentation
 		public bool QueryDone { get { return m_queryDone;} }
 	}
 
+    /// <summary>The page's own handling that a plug-in may run or replace.</summary>
+    public delegate void UIRefPageReturnMethod(UIRefPageReturnArgs e);
+
     /// <summary>
     /// 拉单带回参数
     ///  
