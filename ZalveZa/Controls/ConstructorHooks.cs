@@ -49,14 +49,6 @@ namespace App.Imaging
     }
 }
 
-namespace ZalveZa.UIBase_Perm.MenuTab
-{
-    partial class UIMenuTab
-    {
-        private static void PrepareControl(UIMenuTab target) { }
-    }
-}
-
 namespace App.Scaling
 {
     partial class ScaledBackdropPanel
@@ -86,13 +78,5 @@ namespace ZalveZa.Controls
     partial class TSTailTextBox
     {
         private static void PrepareHost(TSTailTextBox target) { }
-    }
-}
-
-namespace Docking.Windows
-{
-    partial class DockPreviewForm
-    {
-        private static void PrepareForm(DockPreviewForm target) { }
     }
 }
