@@ -8,7 +8,7 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgChangeBillStatusEventArgs:ChangeBillStatusEventArgs
     {
-        public PlgChangeBillStatusEventArgs(DataRow drRecord, ChangeBillStatusMethod baseMethod)
+        public PlgChangeBillStatusEventArgs(System.Data.DataRow drRecord, ChangeBillStatusMethod baseMethod)
             : base(drRecord)
         {
             this.fBaseMethod = baseMethod;

@@ -8,7 +8,7 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgDisplaySelectedProjectCriteriaEventArgs:DisplaySelectedProjectCriteriaEventArgs
     {
-        public PlgDisplaySelectedProjectCriteriaEventArgs(string strCriteriaProject, DataView dvProject, DataView dvField, DataView dvGrid, DataView dvCSTResult, string strDefaultOrderBy, AdapterCriteriaProject.enDisplayCriteriaProjectEvent displayEvent, DisplaySelectedProjectCriteriaMethod baseMethod)
+        public PlgDisplaySelectedProjectCriteriaEventArgs(string strCriteriaProject, System.Data.DataView dvProject, System.Data.DataView dvField, System.Data.DataView dvGrid, System.Data.DataView dvCSTResult, string strDefaultOrderBy, AdapterCriteriaProject.enDisplayCriteriaProjectEvent displayEvent, DisplaySelectedProjectCriteriaMethod baseMethod)
             : base(strCriteriaProject, dvProject, dvField, dvGrid, dvCSTResult, strDefaultOrderBy, displayEvent)
         {
             this.fBaseMethod = baseMethod;

@@ -8,7 +8,7 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgGetCriteriaProjectData4SaveEventArgs : GetCriteriaProjectData4SaveEventArgs
     {
-        public PlgGetCriteriaProjectData4SaveEventArgs(string strCriteriaProject, DataTable dtCSTProjectLocal, DataTable dtCSTCriteriaLocal, DataTable dtCSTResultLocal, GetCriteriaProjectData4SaveMethod baseMethod)
+        public PlgGetCriteriaProjectData4SaveEventArgs(string strCriteriaProject, System.Data.DataTable dtCSTProjectLocal, System.Data.DataTable dtCSTCriteriaLocal, System.Data.DataTable dtCSTResultLocal, GetCriteriaProjectData4SaveMethod baseMethod)
             : base(strCriteriaProject, dtCSTProjectLocal, dtCSTCriteriaLocal, dtCSTResultLocal)
         {
             this.fBaseMethod = baseMethod;

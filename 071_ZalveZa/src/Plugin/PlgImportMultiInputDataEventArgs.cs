@@ -4,7 +4,7 @@ namespace ZalveZa.Plugin
 {
     public class PlgImportMultiInputDataEventArgs : ImportMultiInputDataEventArgs
     {
-        public PlgImportMultiInputDataEventArgs(DataTable dtImport, ImportMultiInputDataMethod baseMethod)
+        public PlgImportMultiInputDataEventArgs(System.Data.DataTable dtImport, ImportMultiInputDataMethod baseMethod)
             : base(dtImport)
         {
             this.baseMethod = baseMethod;

@@ -4,7 +4,7 @@ namespace ZalveZa.Plugin
 {
     public class PlgPlaceControlEventArgs : PlaceControlEventArgs
     {
-        public PlgPlaceControlEventArgs(Control control, string fieldName, bool isToEditor, int groupIndex, int column, int row, int columnSpan, int rowSpan, PlaceControlMethod baseMethod)
+        public PlgPlaceControlEventArgs(System.Windows.Forms.Control control, string fieldName, bool isToEditor, int groupIndex, int column, int row, int columnSpan, int rowSpan, PlaceControlMethod baseMethod)
             : base(control, fieldName, isToEditor, groupIndex, column, row, columnSpan, rowSpan)
         {
             this.baseMethod = baseMethod;

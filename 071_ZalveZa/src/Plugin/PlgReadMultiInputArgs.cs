@@ -8,7 +8,7 @@ namespace ZalveZa.Plugin
     /// </summary>
     public class PlgReadMultiInputArgs : ReadMultiInputArgs  
     {
-        public PlgReadMultiInputArgs(DataSet dsMultiInput, string strInsertTableName, string strUpdateTableName, string strDeleteTableName, int iNCodeClassID, ReadMultiInputMethod baseMethod)
+        public PlgReadMultiInputArgs(System.Data.DataSet dsMultiInput, string strInsertTableName, string strUpdateTableName, string strDeleteTableName, int iNCodeClassID, ReadMultiInputMethod baseMethod)
             : base(dsMultiInput, strInsertTableName, strUpdateTableName, strDeleteTableName, iNCodeClassID)
         {
             this.baseMethod = baseMethod;

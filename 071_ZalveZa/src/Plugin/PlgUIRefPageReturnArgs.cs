@@ -4,7 +4,7 @@ namespace ZalveZa.Plugin
 {
     public class PlgUIRefPageReturnArgs : UIRefPageReturnArgs
     {
-        public PlgUIRefPageReturnArgs(int iBillRelationID, int iSourceBDBillClassID, byte bytSourceRedBillType, DataView dvRelationSrcHeader, DataView dvRelationSrcDetail, DataRow drHeaderReturn, DataTable dtDetailReturn, UIRefPageReturnMethod baseMethod)
+        public PlgUIRefPageReturnArgs(int iBillRelationID, int iSourceBDBillClassID, byte bytSourceRedBillType, System.Data.DataView dvRelationSrcHeader, System.Data.DataView dvRelationSrcDetail, System.Data.DataRow drHeaderReturn, System.Data.DataTable dtDetailReturn, UIRefPageReturnMethod baseMethod)
             : base(iBillRelationID, iSourceBDBillClassID, bytSourceRedBillType, dvRelationSrcHeader, dvRelationSrcDetail, drHeaderReturn, dtDetailReturn)
         {
             this.baseMethod = baseMethod;
