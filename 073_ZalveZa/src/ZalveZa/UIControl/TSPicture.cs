@@ -27,6 +27,36 @@ namespace ZalveZa.UIControl
         private bool saveButtonVisible = false;
         private bool deleteButtonVisible = false;
         #endregion
+        /// <summary>
+        /// Builds the picture's tool bar: clear, load, edit, save, delete, the zoom steps and the full view;
+        /// save and delete start hidden, as their flags do
+        /// (no piece of the class holds a handler for delete).
+        /// </summary>
+        public TSPicture()
+        {
+            this.tsbtnClear = AddButton("清除", this.tsbtnClear_Click);
+            this.tsbtnLoad = AddButton("加载", this.tsbtnLoad_Click);
+            this.tsbtnEdit = AddButton("编辑", this.tsbtnEidt_Click);
+            this.tsbtnSave = AddButton("保存", this.tsbtnSave_Click);
+            this.tsbtnDelete = AddButton("删除", null);
+            this.tsbtnZoomOriginal = AddButton("1:1", this.tsbtnZoomOriginal_Click);
+            this.tsbtnZoomFit = AddButton("适应", this.tsbtnZoomFit_Click);
+            this.tsbtnZoomMinus = AddButton("-", this.tsbtnZoomMinus_Click);
+            this.tsbtnZoomPlus = AddButton("+", this.tsbtnZoomPlus_Click);
+            AddButton("全屏", this.tsbtnFull_Click);
+            this.tsbtnSave.Visible = this.saveButtonVisible;
+            this.tsbtnDelete.Visible = this.deleteButtonVisible;
+        }
+
+        private ToolStripButton AddButton(string text, EventHandler click)
+        {
+            ToolStripButton button = new ToolStripButton(text);
+            if (click != null)
+                button.Click += click;
+            this.ToolBar.Items.Add(button);
+            return button;
+        }
+
         #region 属性
         /// <summary>
         /// 文件保存的缺省名称

@@ -1,0 +1,119 @@
+// The picture viewer under 073's TSPicture: a tool bar over a scrolling picture that can be shown at its own size,
+// fitted, or zoomed in steps; loads and saves the picture as a file. Written from TSPicture's use.
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+
+namespace ZalveZa.UIControl
+{
+    public class TSPictureZoomer : UserControl
+    {
+        private const float ZoomStep = 1.25f;
+        private readonly ToolStrip toolBar = new ToolStrip();
+        private readonly Panel viewPort = new Panel();
+        private readonly PictureBox picture = new PictureBox();
+        private float zoom = 1f;
+        private bool fit = true;
+
+        public TSPictureZoomer()
+        {
+            toolBar.Dock = DockStyle.Top;
+            toolBar.GripStyle = ToolStripGripStyle.Hidden;
+            viewPort.Dock = DockStyle.Fill;
+            viewPort.AutoScroll = true;
+            picture.SizeMode = PictureBoxSizeMode.Zoom;
+            picture.DoubleClick += (s, e) => OnDoubleClick(e);
+            viewPort.Controls.Add(picture);
+            viewPort.Resize += (s, e) => Arrange();
+            Controls.Add(viewPort);
+            Controls.Add(toolBar);
+        }
+
+        /// <summary>The tool bar the picture's buttons sit on.</summary>
+        protected ToolStrip ToolBar { get { return toolBar; } }
+
+        /// <summary>Name suggested when the picture is saved.</summary>
+        public string ImageName { get; set; } = "";
+
+        /// <summary>True: a double click does not open the full view.</summary>
+        public bool DoubleClickViewPicture { get; set; }
+
+        public Image Image
+        {
+            get { return picture.Image; }
+            set { picture.Image = value; Arrange(); }
+        }
+
+        public void ZoomOriginal() { fit = false; zoom = 1f; Arrange(); }
+
+        public void ZoomFit() { fit = true; Arrange(); }
+
+        public void ZoomPlus() { fit = false; zoom *= ZoomStep; Arrange(); }
+
+        public void ZoomMinus() { fit = false; zoom /= ZoomStep; Arrange(); }
+
+        /// <summary>Asks for a picture file and loads it.</summary>
+        public void LoadFile()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "Images|*.bmp;*.jpg;*.jpeg;*.png;*.gif|All files|*.*";
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    LoadFile(dialog.FileName);
+            }
+        }
+
+        /// <summary>Loads the picture from the file (read into memory, so the file is not kept open).</summary>
+        public void LoadFile(string fileName)
+        {
+            using (MemoryStream ms = new MemoryStream(File.ReadAllBytes(fileName)))
+                Image = new Bitmap(Image.FromStream(ms));
+        }
+
+        /// <summary>Writes the picture to the file, as a bitmap.</summary>
+        public void SaveFile(string fileName)
+        {
+            if (Image != null)
+                Image.Save(fileName, ImageFormat.Bmp);
+        }
+
+        /// <summary>Asks where to save the picture, suggesting the name, and saves it there.</summary>
+        public void SaveFileWithName(string defaultName)
+        {
+            if (Image == null)
+                return;
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.FileName = defaultName ?? "";
+                dialog.Filter = "Bitmap|*.bmp|All files|*.*";
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    SaveFile(dialog.FileName);
+            }
+        }
+
+        private void Arrange()
+        {
+            if (picture.Image == null || fit)
+            {
+                picture.Dock = DockStyle.Fill;
+                return;
+            }
+            picture.Dock = DockStyle.None;
+            picture.Size = new Size((int)(picture.Image.Width * zoom), (int)(picture.Image.Height * zoom));
+        }
+    }
+
+    /// <summary>A window showing a picture at the size of the screen area it gets (073 TSPicture's full view).</summary>
+    public class frmFullPictureViewer : Form
+    {
+        public frmFullPictureViewer(Image image, string name)
+        {
+            Text = name ?? "";
+            WindowState = FormWindowState.Maximized;
+            PictureBox box = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom, Image = image };
+            Controls.Add(box);
+        }
+    }
+}
