@@ -51,3 +51,12 @@ namespace PopupFilters
         private static void agd(PopupCancelFilter filter) { }
     }
 }
+
+namespace ZalveZa.UIControl
+{
+    public partial class AccessoryListView
+    {
+        /// <summary>The designer piece of the list is lost; its buttons and menu are built in the constructor.</summary>
+        private void InitializeComponent() { }
+    }
+}
