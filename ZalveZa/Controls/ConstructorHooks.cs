@@ -80,3 +80,36 @@ namespace ZalveZa.Controls
         private static void PrepareHost(TSTailTextBox target) { }
     }
 }
+
+namespace App.Backdrops
+{
+    partial class ImageBackdropPanel
+    {
+        private static void PrepareBackdrop(ImageBackdropPanel target) { }
+    }
+}
+
+namespace Controls
+{
+    partial class TabHeader
+    {
+        private static void Register(TabHeader target) { }
+    }
+}
+
+namespace ZalveZa.Controls
+{
+    partial class TSImageButtonNew
+    {
+        private static void fuq(TSImageButtonNew target) { }
+    }
+}
+
+namespace App.Panels
+{
+    partial class CollectionHostPanel
+    {
+        /// <summary>The designer piece of the panel is lost; it holds no child controls of its own.</summary>
+        private void InitializeComponent() { }
+    }
+}

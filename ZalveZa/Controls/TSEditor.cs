@@ -153,7 +153,7 @@ namespace ZalveZa.Controls
             PromptPageCreated?.Invoke(this, args);
         }
 
-        protected internal virtual void OnPromptParmsNeed(PromptParmsNeedArgs e)
+        protected virtual void OnPromptParmsNeed(PromptParmsNeedArgs e)
         {
             PromptParmsNeed?.Invoke(this, e);
         }
