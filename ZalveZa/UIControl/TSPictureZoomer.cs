@@ -46,6 +46,30 @@ namespace ZalveZa.UIControl
             set { picture.Image = value; Arrange(); }
         }
 
+        /// <summary>The picture as its database value: the image file bytes in Base64, "" when there is no picture.</summary>
+        public string Value4DBGet()
+        {
+            if (Image == null)
+                return "";
+            using (MemoryStream ms = new MemoryStream())
+            {
+                Image.Save(ms, ImageFormat.Png);
+                return Convert.ToBase64String(ms.ToArray());
+            }
+        }
+
+        /// <summary>Shows the picture of a database value (Base64 image bytes); an empty value clears it.</summary>
+        public void Value4DBSet(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                Image = null;
+                return;
+            }
+            using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(value)))
+                Image = new Bitmap(Image.FromStream(ms));
+        }
+
         public void ZoomOriginal() { fit = false; zoom = 1f; Arrange(); }
 
         public void ZoomFit() { fit = true; Arrange(); }

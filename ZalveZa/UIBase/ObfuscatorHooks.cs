@@ -1,0 +1,35 @@
+// Start-up calls of the obfuscator's runtime that 071's classes make (q.bc.lke(), and per-class init hooks); the
+// runtime is not part of the project, so they do nothing here.
+namespace q
+{
+    internal static class bc
+    {
+        internal static void lke() { }
+    }
+}
+
+namespace bc
+{
+    internal static class bc
+    {
+        internal static void lke() { }
+    }
+}
+
+namespace ZalveZa.UIBase
+{
+    public partial class frmProcess
+    {
+        private static void vn(frmProcess target) { }
+    }
+
+    internal partial class ViewScriptBuilder
+    {
+        private static void etu(ViewScriptBuilder target) { }
+    }
+
+    internal partial class CommonCodeBehindGlobalVariablese
+    {
+        private static void grz(CommonCodeBehindGlobalVariablese target) { }
+    }
+}
