@@ -48,6 +48,12 @@ namespace ZalveZa.Helper
             bNeedQuote = !bIsBoolean && type != enTSTextBoxValueType.Number;
         }
 
+        /// <summary>Gives a control the client's default font.</summary>
+        public static void SetDefaultFont(Control control)
+        {
+            control.Font = Control.DefaultFont;
+        }
+
         private static enPromptButtonType GetPromptButtonType(TSDataGridViewTextBoxColumn column)
         {
             return column.PromptButtonType;

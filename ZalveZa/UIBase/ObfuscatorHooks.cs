@@ -33,3 +33,20 @@ namespace ZalveZa.UIBase
         private static void grz(CommonCodeBehindGlobalVariablese target) { }
     }
 }
+
+namespace ZalveZa.Controls
+{
+    public partial class ControlRectangle
+    {
+        private static void gsb(ControlRectangle target) { }
+    }
+
+}
+
+namespace ZalveZa.Plugin
+{
+    public partial class GetMultiInputLogMoreInfoEventArgs
+    {
+        private static void fvd(GetMultiInputLogMoreInfoEventArgs target) { }
+    }
+}

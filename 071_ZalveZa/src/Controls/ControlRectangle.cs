@@ -2,7 +2,6 @@ using ZalveZa.UIBase;
 using System.Windows.Forms;
 using CYSAREX.Data.Contants;
 using ZalveZa.Helper;
-using ZalveZa.Forms;
 using ZalveZa.Controls;
 using CYSAREX.DWPUB.Contants;
 using ZalveZa.BaseType;

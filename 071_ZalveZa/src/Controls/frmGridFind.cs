@@ -4,7 +4,6 @@ using ZalveZa.UIControl;
 using System.Drawing;
 using ZalveZa.Styles;
 using ZalveZa.Helper;
-using ZalveZa.StyleResource;
 
 namespace ZalveZa.Controls
 {
