@@ -18,6 +18,9 @@ namespace ZalveZa.Helper
         /// <summary>Folder the error dialog writes its logs into.</summary>
         internal static string eug = "";
 
+        /// <summary>Text of the button being clicked (kept while its handler runs, for the error report).</summary>
+        public static string m_sControlsHistory = "";
+
         /// <summary>Business objects whose query criteria a supplier login narrows to its own records; set by the login.</summary>
         public static int[] SupplierBizObjIDs = new int[0];
 
