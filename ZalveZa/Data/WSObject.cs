@@ -5,5 +5,8 @@ namespace ZalveZa.Data
     public static class WSObject
     {
         public static bool RaiseSessionError;
+
+        /// <summary>The pages that show a progress window during server calls subscribe here (the raising side is not in the repository).</summary>
+        public static event System.EventHandler WSProcess;
     }
 }

@@ -17,6 +17,9 @@ namespace ZalveZa.UIControl
         /// <summary>Raised when a control starts a long-running step.</summary>
         public static event EventHandler DoBusyEvent;
 
+        /// <summary>Developer errors (a page's wrong configuration) reported to whoever collects them.</summary>
+        public static event TSDealErrorEventHandler DevError;
+
         public static bool TSEditorChangeStyleByFocus = false;
         public static bool TSDataGridAllowSortColumns = true;
         public static bool TSDataGridAllowOrderColumns = true;

@@ -474,7 +474,7 @@ namespace ZalveZa.UIBase
             this.txtFieldMultiLogic.TabIndex = 3;
             this.txtFieldMultiLogic.Text = "";
             this.txtFieldMultiLogic.TextColumnName = "ConstText";
-            this.txtFieldMultiLogic.TSValueType = enTSTextBoxValueType.Integer;
+            this.txtFieldMultiLogic.TSValueType = enTSTextBoxValueType.Number;
             this.txtFieldMultiLogic.WordWrap = true;
             this.txtFieldMultiLogic.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(this.txtFieldMultiLogic_BizObjCreated);
             // 
