@@ -280,9 +280,9 @@ namespace ColumnFilterUI
 			((Form)form).Close();
 		}
 
-		private static void ShowError(object owner,object exception)
+		private static void ShowError(object owner,Exception exception)
 		{
-			ZalveZa.UIControl.CommonFuntion.xn(owner,exception);
+			ZalveZa.UIControl.CommonFuntion.ShowError(owner,exception);
 		}
 
 		private static void DisposeObject(object value)
