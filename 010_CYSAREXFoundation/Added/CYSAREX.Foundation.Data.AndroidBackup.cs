@@ -26,7 +26,7 @@ namespace CYSAREX.Foundation.Data.AndroidBackup
         public string out_folder { get; set; }
         public string resource_folder { get; set; }
         public object RestoreType { get; set; }
-        public object temp_folder { get; set; }
+        public string temp_folder { get; set; }
     }
     public class RestoreProgressChangedEvent
     {

@@ -7,25 +7,25 @@ namespace CYSAREX.Foundation.Data.AndroidDevice
 {
     public class AndroidDeviceDebugModeChangedMessage
     {
-        public object Manufacturer { get; set; }
+        public string Manufacturer { get; set; }
         public object ModeBefore { get; set; }
         public object ModeCurrent { get; set; }
-        public object Model { get; set; }
+        public string Model { get; set; }
         public bool OpenDebugMode { get; set; }
-        public object OSVersion { get; set; }
-        public object SerialKey { get; set; }
-        public object SerialNumber { get; set; }
+        public string OSVersion { get; set; }
+        public string SerialKey { get; set; }
+        public string SerialNumber { get; set; }
     }
     public class AndroidDeviceGetSerialKeyMessage
     {
-        public object SerialKey { get; set; }
+        public string SerialKey { get; set; }
     }
     public class AndroidDeviceManufacture
     {
     }
     public class AndroidDeviceOfflineConnectChangedMessage
     {
-        public object SerialKey { get; set; }
+        public string SerialKey { get; set; }
     }
     public class AndroidDeviceProperty
     {
@@ -33,9 +33,9 @@ namespace CYSAREX.Foundation.Data.AndroidDevice
         public bool Connected { get; set; }
         public global::CYSAREX.Foundation.Data.AndroidDevice.AndroidDeviceManufacture DeviceManufacture { get; set; }
         public string DeviceName { get; set; }
-        public object DeviceOSVersion { get; set; }
-        public object DeviceProductModel { get; set; }
-        public object SerialNumber { get; set; }
+        public string DeviceOSVersion { get; set; }
+        public string DeviceProductModel { get; set; }
+        public string SerialNumber { get; set; }
     }
     public interface IAndroidDeviceManager
     {

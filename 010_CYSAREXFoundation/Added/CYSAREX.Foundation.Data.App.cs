@@ -10,13 +10,13 @@ namespace CYSAREX.Foundation.Data.App
     }
     public class AppInfoWrapper
     {
-        public object BundleIdentifier { get; set; }
+        public string BundleIdentifier { get; set; }
         public object Icon { get; set; }
     }
     public class AppProcessorInfo
     {
-        public object Identifier { get; set; }
-        public object TargetPath { get; set; }
+        public string Identifier { get; set; }
+        public string TargetPath { get; set; }
         public long TrackId { get; set; }
     }
     public class AppProcessorInfoBase

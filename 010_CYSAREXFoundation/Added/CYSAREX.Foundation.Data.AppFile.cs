@@ -7,8 +7,8 @@ namespace CYSAREX.Foundation.Data.AppFile
 {
     public class AppFileInfo
     {
-        public object LocalPath { get; set; }
+        public string LocalPath { get; set; }
         public object Size { get; set; }
-        public object Title { get; set; }
+        public string Title { get; set; }
     }
 }

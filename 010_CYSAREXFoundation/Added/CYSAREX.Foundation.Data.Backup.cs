@@ -7,13 +7,13 @@ namespace CYSAREX.Foundation.Data.Backup
 {
     public class BackupFileInfo
     {
-        public object Date { get; set; }
+        public string Date { get; set; }
         public bool IsEncrypted { get; set; }
-        public object Model { get; set; }
-        public object Name { get; set; }
+        public string Model { get; set; }
+        public string Name { get; set; }
         public uint Options { get; set; }
-        public object Owner { get; set; }
-        public object Path { get; set; }
+        public string Owner { get; set; }
+        public string Path { get; set; }
         public ulong Size { get; set; }
     }
     public interface IBackupDBAccessor

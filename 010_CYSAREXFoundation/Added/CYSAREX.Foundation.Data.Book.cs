@@ -8,8 +8,8 @@ namespace CYSAREX.Foundation.Data.Book
     public class BookInfoWrapper
     {
         public object File { get; set; }
-        public object Name { get; set; }
-        public object Path { get; set; }
+        public string Name { get; set; }
+        public string Path { get; set; }
         public object Size { get; set; }
     }
 }

@@ -8,10 +8,10 @@ namespace CYSAREX.Foundation.Data.Bookmark
     public class BookmarkInfoWrapper
     {
         public object IsFolder { get; set; }
-        public object Key { get; set; }
-        public object Name { get; set; }
+        public string Key { get; set; }
+        public string Name { get; set; }
         public object Parent { get; set; }
         public object Position { get; set; }
-        public object Url { get; set; }
+        public string Url { get; set; }
     }
 }

@@ -13,20 +13,20 @@ namespace CYSAREX.Foundation.Data.Device
     }
     public class DeviceDiskInfo
     {
-        public object TotalDataAvailable { get; set; }
-        public object TotalDiskCapacity { get; set; }
+        public long TotalDataAvailable { get; set; }
+        public long TotalDiskCapacity { get; set; }
     }
     public class DeviceDiskProperty
     {
     }
     public class DeviceProperty
     {
-        public object BuildVersion { get; set; }
-        public object DeviceName { get; set; }
-        public object ProductType { get; set; }
-        public object ProductVersion { get; set; }
-        public object SerialNumber { get; set; }
-        public object UniqueChipID { get; set; }
+        public string BuildVersion { get; set; }
+        public string DeviceName { get; set; }
+        public string ProductType { get; set; }
+        public string ProductVersion { get; set; }
+        public string SerialNumber { get; set; }
+        public string UniqueChipID { get; set; }
         public string UniqueDeviceID { get; set; }
     }
 }

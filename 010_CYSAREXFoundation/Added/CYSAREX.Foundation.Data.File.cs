@@ -37,7 +37,7 @@ namespace CYSAREX.Foundation.Data.File
         public object File { get; set; }
         public object IsFolder { get; set; }
         public object ModifyTime { get; set; }
-        public object Name { get; set; }
+        public string Name { get; set; }
         public object Size { get; set; }
         public object Time { get; set; }
     }

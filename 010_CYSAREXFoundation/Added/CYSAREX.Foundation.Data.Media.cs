@@ -7,17 +7,17 @@ namespace CYSAREX.Foundation.Data.Media
 {
     public class DeviceMediaItem
     {
-        public object Album { get; set; }
-        public object Artist { get; set; }
+        public string Album { get; set; }
+        public string Artist { get; set; }
         public string FileExtend { get; set; }
-        public object FilePath { get; set; }
+        public string FilePath { get; set; }
         public object FileSize { get; set; }
-        public object FileType { get; set; }
+        public string FileType { get; set; }
         public object Id { get; set; }
         public object MediaType { get; set; }
         public object Playlists { get; set; }
         public object TimeLen { get; set; }
-        public object Title { get; set; }
+        public string Title { get; set; }
     }
     public class DeviceMediaPlaylist
     {
@@ -26,25 +26,25 @@ namespace CYSAREX.Foundation.Data.Media
     }
     public class LocalMediaItem
     {
-        public object Album { get; set; }
-        public object Artist { get; set; }
-        public object FilePath { get; set; }
+        public string Album { get; set; }
+        public string Artist { get; set; }
+        public string FilePath { get; set; }
         public object FileSize { get; set; }
-        public object FileType { get; set; }
+        public string FileType { get; set; }
         public object Id { get; set; }
         public object Index { get; set; }
         public global::CYSAREX.Foundation.Data.Media.TunesMediaType MediaType { get; set; }
         public object PalylistId { get; set; }
         public object Playlists { get; set; }
         public object TimeLen { get; set; }
-        public object Title { get; set; }
+        public string Title { get; set; }
     }
     public class LocalMediaPlaylist
     {
         public object Id { get; set; }
         public object Index { get; set; }
         public object Medias { get; set; }
-        public object Name { get; set; }
+        public string Name { get; set; }
         public object PlaylistType { get; set; }
         public object Total { get; set; }
     }

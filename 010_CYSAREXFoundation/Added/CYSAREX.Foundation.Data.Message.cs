@@ -9,15 +9,15 @@ namespace CYSAREX.Foundation.Data.Message
     {
         public string Content { get; set; }
         public object ContentTypeFlag { get; set; }
-        public object Date { get; set; }
+        public string Date { get; set; }
         public string Title { get; set; }
         public object Type { get; set; }
     }
     public class MessageInfoWrapper
     {
         public object Contents { get; set; }
-        public object Email { get; set; }
-        public object Name { get; set; }
-        public object Phone { get; set; }
+        public string Email { get; set; }
+        public string Name { get; set; }
+        public string Phone { get; set; }
     }
 }

@@ -15,6 +15,6 @@ namespace CYSAREX.Foundation.Data.Note
     {
         public object Contents { get; set; }
         public object DateCreated { get; set; }
-        public object Title { get; set; }
+        public string Title { get; set; }
     }
 }

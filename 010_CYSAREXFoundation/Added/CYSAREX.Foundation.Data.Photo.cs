@@ -12,26 +12,26 @@ namespace CYSAREX.Foundation.Data.Photo
     }
     public class PhotoAlbum
     {
-        public object AlbumName { get; set; }
+        public string AlbumName { get; set; }
         public object AlbumType { get; set; }
-        public object AlbumUUID { get; set; }
+        public string AlbumUUID { get; set; }
         public object Photos { get; set; }
     }
     public class PhotoInfo
     {
         public object Adjustments { get; set; }
-        public object AdjustPath { get; set; }
+        public string AdjustPath { get; set; }
         public object Albums { get; set; }
         public object AlbumType { get; set; }
         public global::System.DateTime DateTimeCreated { get; set; }
         public event System.Action<object> ImageSize;
-        public object LocalPath { get; set; }
-        public object Path { get; set; }
-        public object PhotoID { get; set; }
+        public string LocalPath { get; set; }
+        public string Path { get; set; }
+        public string PhotoID { get; set; }
         public object PhotoSite { get; set; }
-        public object ThumbPath { get; set; }
+        public string ThumbPath { get; set; }
         public object ThumbSize { get; set; }
-        public object Title { get; set; }
+        public string Title { get; set; }
         public object UniformType { get; set; }
     }
     public class SimilarPhotoProgressInfo

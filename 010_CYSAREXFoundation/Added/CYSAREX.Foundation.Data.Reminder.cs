@@ -8,8 +8,8 @@ namespace CYSAREX.Foundation.Data.Reminder
     public class ReminderInfoWrapper
     {
         public object Completed { get; set; }
-        public object Date { get; set; }
+        public string Date { get; set; }
         public object List { get; set; }
-        public object Title { get; set; }
+        public string Title { get; set; }
     }
 }

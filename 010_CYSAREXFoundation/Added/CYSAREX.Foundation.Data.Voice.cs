@@ -7,8 +7,8 @@ namespace CYSAREX.Foundation.Data.Voice
 {
     public class VoiceInfoWrapper
     {
-        public object Name { get; set; }
-        public object Path { get; set; }
+        public string Name { get; set; }
+        public string Path { get; set; }
         public object Size { get; set; }
     }
 }

@@ -8,13 +8,13 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
     public class AndroidDeviceAuthorizedConnectMessage
     {
         public global::CYSAREX.Foundation.Data.AndroidDevice.AndroidDeviceProperty AndroidDeviceProperty { get; set; }
-        public object Manufacturer { get; set; }
+        public string Manufacturer { get; set; }
         public object ModeBefore { get; set; }
         public object ModeCurrent { get; set; }
-        public object Model { get; set; }
-        public object OSVersion { get; set; }
-        public object SerialKey { get; set; }
-        public object SerialNumber { get; set; }
+        public string Model { get; set; }
+        public string OSVersion { get; set; }
+        public string SerialKey { get; set; }
+        public string SerialNumber { get; set; }
     }
     public class AndroidDeviceBackupAndRestoreBaseMessage
     {
@@ -40,18 +40,18 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
     public class AndroidDeviceConnectCompleteMessage
     {
         public bool Authorized { get; set; }
-        public object Manufacturer { get; set; }
+        public string Manufacturer { get; set; }
         public object ModeBefore { get; set; }
         public object ModeCurrent { get; set; }
-        public object Model { get; set; }
-        public object OSVersion { get; set; }
-        public object SerialKey { get; set; }
-        public object SerialNumber { get; set; }
+        public string Model { get; set; }
+        public string OSVersion { get; set; }
+        public string SerialKey { get; set; }
+        public string SerialNumber { get; set; }
     }
     public class AndroidDeviceDisconnectMessage
     {
-        public object SerialKey { get; set; }
-        public object SerialNumber { get; set; }
+        public string SerialKey { get; set; }
+        public string SerialNumber { get; set; }
     }
     public class AndroidDeviceDriverInstallFinishMessage
     {
@@ -59,13 +59,13 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
     }
     public class AndroidDeviceOfflineConnectMessage
     {
-        public object Manufacturer { get; set; }
+        public string Manufacturer { get; set; }
         public object ModeBefore { get; set; }
         public object ModeCurrent { get; set; }
-        public object Model { get; set; }
-        public object OSVersion { get; set; }
-        public object SerialKey { get; set; }
-        public object SerialNumber { get; set; }
+        public string Model { get; set; }
+        public string OSVersion { get; set; }
+        public string SerialKey { get; set; }
+        public string SerialNumber { get; set; }
     }
     public class AndroidDeviceProcessingWaitedForReconnectMessage
     {
@@ -87,22 +87,22 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
     }
     public class AndroidDeviceStateChangedBaseMessage
     {
-        public object Manufacturer { get; set; }
+        public string Manufacturer { get; set; }
         public object ModeBefore { get; set; }
         public object ModeCurrent { get; set; }
-        public object Model { get; set; }
-        public object OSVersion { get; set; }
-        public object SerialKey { get; set; }
-        public object SerialNumber { get; set; }
+        public string Model { get; set; }
+        public string OSVersion { get; set; }
+        public string SerialKey { get; set; }
+        public string SerialNumber { get; set; }
     }
     public class AndroidDeviceUnauthorizedConnectMessage
     {
-        public object Manufacturer { get; set; }
+        public string Manufacturer { get; set; }
         public object ModeBefore { get; set; }
         public object ModeCurrent { get; set; }
-        public object Model { get; set; }
-        public object OSVersion { get; set; }
-        public object SerialKey { get; set; }
-        public object SerialNumber { get; set; }
+        public string Model { get; set; }
+        public string OSVersion { get; set; }
+        public string SerialKey { get; set; }
+        public string SerialNumber { get; set; }
     }
 }

@@ -37,22 +37,22 @@ namespace CYSAREX.Foundation.Message.Bookmark
     }
     public class DeviceDfuConnectFailureMessage
     {
-        public object DeviceID { get; set; }
+        public string DeviceID { get; set; }
     }
     public class DeviceDfuDisconnectFailureMessage
     {
-        public object DeviceID { get; set; }
+        public string DeviceID { get; set; }
     }
     public class DeviceNormalDisconnectFailureMessage
     {
-        public object DeviceID { get; set; }
+        public string DeviceID { get; set; }
     }
     public class DeviceRecoveryConnectFailureMessage
     {
-        public object DeviceID { get; set; }
+        public string DeviceID { get; set; }
     }
     public class DeviceRecoveryDisconnectFailureMessage
     {
-        public object DeviceID { get; set; }
+        public string DeviceID { get; set; }
     }
 }

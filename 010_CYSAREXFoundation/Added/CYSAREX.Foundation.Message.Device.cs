@@ -7,18 +7,18 @@ namespace CYSAREX.Foundation.Message.Device
 {
     public class DeviceDfuConnectSuccessMessage
     {
-        public object DeviceID { get; set; }
+        public string DeviceID { get; set; }
     }
     public class DeviceDfuDisconnectSuccessMessage
     {
-        public object DeviceID { get; set; }
+        public string DeviceID { get; set; }
     }
     public class DeviceRecoveryConnectSuccessMessage
     {
-        public object DeviceID { get; set; }
+        public string DeviceID { get; set; }
     }
     public class DeviceRecoveryDisconnectSuccessMessage
     {
-        public object DeviceID { get; set; }
+        public string DeviceID { get; set; }
     }
 }

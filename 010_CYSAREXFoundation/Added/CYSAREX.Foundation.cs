@@ -217,6 +217,13 @@ namespace CYSAREX.Foundation
         void Unsubscribe(object subscriber);
         void Publish(object message);
     }
+    /// <summary>The core's backup parse pool: parses the chosen item types of a backup folder and reports through the callback.</summary>
+    public interface IBackupAnalysisPool
+    {
+        void AsynParseData(string backupPath, global::CYSAREX.Foundation.Data.Restore.RestoreOptionType[] itemTypes, global::CYSAREX.Foundation.Data.Restore.IBackupAnalysisPoolCallback callback);
+        void StopParse();
+        global::CYSAREX.Foundation.Data.Restore.IBackupData GetBackupDataMgr(global::CYSAREX.Foundation.Data.Restore.RestoreOptionType type);
+    }
     public interface IHeicConverter
     {
         int Heic2Jpg(string arg0, string destPath, int arg2);
@@ -312,7 +319,7 @@ namespace CYSAREX.Foundation
         global::CYSAREX.Foundation.ILocalMediaManager GetLocalMediaManager();
         global::CYSAREX.Foundation.IMediaAnalysizer GetMediaAnalysizer();
         global::CYSAREX.Foundation.IMediaConverter GetMediaConverter();
-        object GetPackageManager();
+        global::CYSAREX.Foundation.Service.iTunes.IPackageManager GetPackageManager();
         global::CYSAREX.Foundation.IPhotoManager GetPhotoManager();
         int iTunesToolInitializer();
         int SimplestToolInitializer();

@@ -9,6 +9,10 @@ namespace CYSAREX.Service.Device
     public enum DeviceMode
     {
         Normal,
+        Dfu,
         Recovery,
+        ExitRecovering,
+        Disconnect,
+        Checking,
     }
 }

@@ -292,7 +292,7 @@ namespace CYSAREX.Service.Device
             DeviceContext objContext = this.OnCreated(message.DeviceID);
             if (objContext != null)
             {
-                objContext.Mode = DeviceMode.DFU;
+                objContext.Mode = DeviceMode.Dfu;
                 objContext.IsTrust = true;
                 this.OnConnected(message.DeviceID, objContext, true);
             }

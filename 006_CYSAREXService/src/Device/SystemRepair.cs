@@ -6,14 +6,9 @@ using System.Threading;
 using System.Windows;
 
 using CYSAREX.Foundation;
-using CYSAREX.Foundation.IO;
-using CYSAREX.Foundation.Log;
-using CYSAREX.Foundation.Threading;
 using CYSAREX.Foundation.Message;
-using CYSAREX.Foundation.Socket;
 using CYSAREX.Foundation.Message.Device;
 using CYSAREX.Foundation.Data.Device;
-using CYSAREX.Foundation.Const.Communication;
 
 #endregion
 
