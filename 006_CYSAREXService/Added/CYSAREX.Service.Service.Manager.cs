@@ -7,9 +7,9 @@ namespace CYSAREX.Service.Service.Manager
 {
     public interface IDeviceFileManageService
     {
-        event System.Action<object> CheckRemotePathEvent;
+        event global::CYSAREX.Service.Comm.CheckRemotePathEventHandler CheckRemotePathEvent;
         int Export(string sDeviceID, global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.IOFilePath> lstIOFiles, string localPath, string arg3);
-        event System.Action<object> LoadFilesProgressEvent;
+        event global::CYSAREX.Foundation.Message.Files.LoadFilesProgressEventHandler LoadFilesProgressEvent;
         int Open(string sDeviceID, string arg1, bool arg2, string arg3);
         void StopIOFile(string sDeviceID);
     }

@@ -192,13 +192,15 @@ namespace CYSAREX.Foundation
         int GetDirInfoExA(string deviceId, string remotePath, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> lstFileInfos, bool deep, string appIdentifier);
         int GetFile(string strDeviceID, object filePath, string destPath, string arg3);
         byte[] GetFileData(string deviceID, string remoteName, string arg2);
-        int GetFileList(string deviceId, string remotePath, string localPath, bool arg3, string appIdentifier);
+        int GetFileList(string deviceId, string remotePath, string localPath, bool isDir, string extentName, string appIdentifier);
+        int GetFileList(string deviceId, global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.IOFilePath> lstRemotePath, string localPath, string appIdentifier);
         global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> ListFile(string deviceID, string remoteName, string arg2);
         int MkDir(string deviceId, string strNewDir, string appIdentifier);
         bool PathIsExist(string deviceId, string remotePath, string appIdentifier);
         int PutFile(string deviceID, string localPath, string remoteName, string arg3);
         int PutFileData(string deviceID, string remoteName, byte[] data, long filesize, string arg4);
-        int PutFileList(string deviceId, string remotePath, string localPath, bool arg3, string appIdentifier);
+        int PutFileList(string deviceId, string remotePath, string localPath, bool isDir, string appIdentifier);
+        int PutFileList(string deviceId, global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.IOFilePath> lstLocalPath, string remotePath, string appIdentifier);
         int RenameFile(string deviceId, string oldPath, string newPath);
         void StopIOFileList(string deviceId);
     }
@@ -216,6 +218,9 @@ namespace CYSAREX.Foundation
         void Subscribe(object subscriber);
         void Unsubscribe(object subscriber);
         void Publish(object message);
+        /// <summary>Every published message, for the managers that take all of them (ManagerBase.BasementCallBack).</summary>
+        event global::System.Action<object> CallBack;
+        void Dispose();
     }
     /// <summary>The core's backup parse pool: parses the chosen item types of a backup folder and reports through the callback.</summary>
     public interface IBackupAnalysisPool

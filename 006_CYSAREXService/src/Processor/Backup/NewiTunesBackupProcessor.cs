@@ -482,15 +482,15 @@ namespace CYSAREX.Service.Processor.Backup
                     {
                         return;
                     }
-                    if (objDeviceBackingUpProgressMessage.ProgressType == EnumBackupProgressType.ITUNES)
+                    if (objDeviceBackingUpProgressMessage.ProgressType == EnumBackupProgressType.ITUNES_TYPE)
                     {
                         this.ProgressITunesType = this.WeightITunesType * dblProgress;
                     }
-                    if (objDeviceBackingUpProgressMessage.ProgressType == EnumBackupProgressType.MUSICVIDEOS)
+                    if (objDeviceBackingUpProgressMessage.ProgressType == EnumBackupProgressType.MUSIC_VIDEOS_TYPE)
                     {
                         this.ProgressMusicVideosType = this.WeightMusicVideosType * dblProgress;
                     }
-                    if (objDeviceBackingUpProgressMessage.ProgressType == EnumBackupProgressType.PHOTO)
+                    if (objDeviceBackingUpProgressMessage.ProgressType == EnumBackupProgressType.PHOTO_TYPE)
                     {
                         this.ProgressPhotoType = this.WeightPhotoType * dblProgress;
                     }
@@ -523,7 +523,7 @@ namespace CYSAREX.Service.Processor.Backup
         /// </summary>
         public void OnProgressFailured(int iError, object obj)
         {
-            WebLogService.GetInstance().GAReport(GA.Category.Backup, GA.Action.iTunesBackupFailed,"",true);
+            WebLogService.GetInstance().GAReport(GA.Category.Bakcup, GA.Action.iTunesBackupFailed,"",true);
             if (this.Progressor != null)
             {
                 this.Progressor.OnProgressFailured(iError, this.TypeOfProcessor);
