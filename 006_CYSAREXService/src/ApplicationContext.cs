@@ -467,6 +467,15 @@ namespace CYSAREX.Service
 			return null;
 		}
 
+        public IBookManager GetBookManager()
+        {
+            if (null != this._SystemContext && _iTunesContextInitialized)
+            {
+                return this._SystemContext.GetBookManager();
+            }
+            return null;
+        }
+
         public IBookmarkManager GetBookmarkManager()
         {
             if (null != this._SystemContext && _iTunesContextInitialized)

@@ -82,7 +82,7 @@ namespace CYSAREX.Service
         /// Category and action are sent as enum member names, so renaming a member changes the
         /// reported text. A value not defined in the enum gives null from Enum.GetName.
         /// </summary>
-        public void GAReport(GA.Category category, GA.Action action,string result_lable)
+        public void GAReport(GA.Category category, GA.Action action,string result_lable, bool flag = false)
         {
             CWebLogWrapper.GetInstance().GAReport(FollowId,ProductName,Version, Enum.GetName(typeof(GA.Category), category),Enum.GetName(typeof(GA.Action),action), result_lable, Dimension);
         }

@@ -7,7 +7,7 @@ namespace CYSAREX.Foundation.Data.Book
 {
     public class BookInfoWrapper
     {
-        public object File { get; set; }
+        public string File { get; set; }
         public string Name { get; set; }
         public string Path { get; set; }
         public object Size { get; set; }

@@ -16,16 +16,16 @@ namespace CYSAREX.Foundation.Data.Contact
     }
     public class ContactInfoWrapper
     {
-        public object Addresses { get; set; }
+        public List<AddressInfoWrapper> Addresses { get; set; }
         public string Birthday { get; set; }
         public string Company { get; set; }
-        public object Dates { get; set; }
+        public List<DateInfoWrapper> Dates { get; set; }
         public string Department { get; set; }
-        public object Emails { get; set; }
+        public List<EmailInfoWrapper> Emails { get; set; }
         public string FirstName { get; set; }
         public string FirstNameYomi { get; set; }
         public byte[] Headshot { get; set; }
-        public object IMs { get; set; }
+        public List<IMInfoWrapper> IMs { get; set; }
         public string Job { get; set; }
         public string LastName { get; set; }
         public string LastNameYomi { get; set; }
@@ -33,11 +33,11 @@ namespace CYSAREX.Foundation.Data.Contact
         public string MiddleNameYomi { get; set; }
         public string NickName { get; set; }
         public string Note { get; set; }
-        public object PhoneNumbers { get; set; }
+        public List<PhoneNumberInfoWrapper> PhoneNumbers { get; set; }
         public string Prefix { get; set; }
-        public object Relateds { get; set; }
+        public List<RelatedInfoWrapper> Relateds { get; set; }
         public string Suffix { get; set; }
-        public object Urls { get; set; }
+        public List<UrlInfoWrapper> Urls { get; set; }
     }
     public class DateInfoWrapper
     {

@@ -34,7 +34,7 @@ namespace CYSAREX.Foundation.Data.File
     public class FileInfo
     {
         public object DirCount { get; set; }
-        public object File { get; set; }
+        public string File { get; set; }
         public object IsFolder { get; set; }
         public object ModifyTime { get; set; }
         public string Name { get; set; }

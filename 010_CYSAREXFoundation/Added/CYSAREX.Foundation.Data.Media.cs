@@ -11,18 +11,18 @@ namespace CYSAREX.Foundation.Data.Media
         public string Artist { get; set; }
         public string FileExtend { get; set; }
         public string FilePath { get; set; }
-        public object FileSize { get; set; }
+        public long FileSize { get; set; }
         public string FileType { get; set; }
-        public object Id { get; set; }
+        public long Id { get; set; }
         public object MediaType { get; set; }
-        public object Playlists { get; set; }
+        public List<DeviceMediaPlaylist> Playlists { get; set; }
         public object TimeLen { get; set; }
         public string Title { get; set; }
     }
     public class DeviceMediaPlaylist
     {
         public long Id { get; set; }
-        public object Medias { get; set; }
+        public global::System.Collections.Generic.List<DeviceMediaItem> Medias { get; set; }
     }
     public class LocalMediaItem
     {

@@ -193,6 +193,7 @@ namespace CYSAREX.Foundation
         int GetFile(string strDeviceID, object filePath, string destPath, string arg3);
         byte[] GetFileData(string deviceID, string remoteName, string arg2);
         int GetFileList(string deviceId, string remotePath, string localPath, bool isDir, string extentName, string appIdentifier);
+        int GetFileList(string deviceId, string remotePath, string localPath, bool isDir, string appIdentifier);
         int GetFileList(string deviceId, global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.IOFilePath> lstRemotePath, string localPath, string appIdentifier);
         global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> ListFile(string deviceID, string remoteName, string arg2);
         int MkDir(string deviceId, string strNewDir, string appIdentifier);

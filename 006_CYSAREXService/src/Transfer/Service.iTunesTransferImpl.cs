@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CYSAREX.Foundation;
-using CYSAREX.Foundation.Data.Files;
 using CYSAREX.Foundation.Data.Media;
 using CYSAREX.Service.Core;
 using CYSAREX.Service.Device;

@@ -2,7 +2,6 @@ using CYSAREX.Service.Core;
 using CYSAREX.Foundation;
 using CYSAREX.Foundation.Message.Device;
 using CYSAREX.Foundation.Message;
-using CYSAREX.Foundation.Iphone;
 using System;
 
 namespace CYSAREX.Service.MessageHandler.Backup

@@ -5,7 +5,6 @@ using CYSAREX.Foundation;
 using CYSAREX.Foundation.Data.File;
 using CYSAREX.Foundation.Helper;
 using CYSAREX.Foundation.Message.Files;
-using CYSAREX.Foundation.Plugins.iTunes;
 using CYSAREX.Service.Core;
 using CYSAREX.Service.Data;
 using CYSAREX.Service.Device;

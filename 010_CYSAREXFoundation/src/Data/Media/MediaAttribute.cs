@@ -93,6 +93,8 @@ namespace CYSAREX.Foundation.Data.Media
         kVideoPodcast       = 0x200000, //视频文件
         kVideoAll           = 0x3F0000, //视频文件
         kMediaAll           = 0x3F003F, //所有文件
+        // The names 006's media processors use for the same kinds.
+        Music = kAudioMusic, AudioLesson = kAudioiTunesU, Video = kVideoHome, VideoLesson = kVideoiTunesU, MEDIA_TYPE_ALL = kMediaAll,
     };
 
     /// <summary>
