@@ -1,4 +1,5 @@
-// Written from its callers in 006 (BackupInfoAnalysis sizes a backup folder); the project's file that held it is missing.
+// Written from its callers in 006 (BackupInfoAnalysis sizes a backup folder, DeveloperPluginService checks the
+// space left for a download); the project's file that held it is missing.
 using System.IO;
 using System.Linq;
 
@@ -11,6 +12,15 @@ namespace CYSAREX.Common.Helper
         {
             if (string.IsNullOrEmpty(path) || !Directory.Exists(path)) return 0;
             return new DirectoryInfo(path).EnumerateFiles("*", SearchOption.AllDirectories).Sum(f => f.Length);
+        }
+
+        /// <summary>Bytes free to the user on the drive that holds the folder (the folder need not exist yet).</summary>
+        public static long GetSpecifyDirectoryFreeSpace(string path)
+        {
+            var root = Path.GetPathRoot(Path.GetFullPath(path));
+            var drive = DriveInfo.GetDrives().Where(d => d.IsReady && Path.GetFullPath(path).StartsWith(d.Name))
+                .OrderByDescending(d => d.Name.Length).FirstOrDefault() ?? new DriveInfo(root);
+            return drive.AvailableFreeSpace;
         }
     }
 }

@@ -12,7 +12,6 @@ using System.Text;
 using System.Reflection;
 using CYSAREX.Foundation.Data.iTunes;
 using CYSAREX.Foundation.Data.Contract;
-using CYSAREX.Foundation.Service.iTunes;
 using CYSAREX.Common.Helper;
 using Microsoft.Win32;
 

@@ -154,7 +154,7 @@ namespace CYSAREX.Service
         /// <summary>
         /// Failures are logged and swallowed; callers get no signal.
         /// </summary>
-        public static void UpdateCreateTime(string path, DateTime dt)
+        public static void UpdateCreateTime(this string path, DateTime dt)
         {
             try
             {

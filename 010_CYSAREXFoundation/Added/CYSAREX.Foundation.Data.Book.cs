@@ -10,6 +10,6 @@ namespace CYSAREX.Foundation.Data.Book
         public string File { get; set; }
         public string Name { get; set; }
         public string Path { get; set; }
-        public object Size { get; set; }
+        public long Size { get; set; }
     }
 }

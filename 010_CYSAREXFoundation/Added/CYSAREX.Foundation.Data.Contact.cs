@@ -8,6 +8,7 @@ namespace CYSAREX.Foundation.Data.Contact
     public class AddressInfoWrapper
     {
         public string City { get; set; }
+        public string CountryCode { get; set; }
         public string Country { get; set; }
         public string PostalCode { get; set; }
         public string State { get; set; }

@@ -29,24 +29,24 @@ namespace CYSAREX.Foundation.Data.Media
         public string Album { get; set; }
         public string Artist { get; set; }
         public string FilePath { get; set; }
-        public object FileSize { get; set; }
+        public long FileSize { get; set; }
         public string FileType { get; set; }
-        public object Id { get; set; }
-        public object Index { get; set; }
+        public long Id { get; set; }
+        public int Index { get; set; }
         public global::CYSAREX.Foundation.Data.Media.TunesMediaType MediaType { get; set; }
-        public object PalylistId { get; set; }
-        public object Playlists { get; set; }
+        public long PalylistId { get; set; }
+        public List<LocalMediaPlaylist> Playlists { get; set; }
         public object TimeLen { get; set; }
         public string Title { get; set; }
     }
     public class LocalMediaPlaylist
     {
-        public object Id { get; set; }
-        public object Index { get; set; }
-        public object Medias { get; set; }
+        public long Id { get; set; }
+        public int Index { get; set; }
+        public List<LocalMediaItem> Medias { get; set; }
         public string Name { get; set; }
         public object PlaylistType { get; set; }
-        public object Total { get; set; }
+        public int Total { get; set; }
     }
     public class ProgressInfo
     {

@@ -23,7 +23,7 @@ namespace CYSAREX.Foundation.Message.App
     }
     public class AppInstallPutFileMessage
     {
-        public object Progress { get; set; }
+        public double Progress { get; set; }
     }
     public class AppInstallSuccessMessage
     {

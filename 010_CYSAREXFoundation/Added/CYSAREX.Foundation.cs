@@ -61,7 +61,7 @@ namespace CYSAREX.Foundation
         int ExportBook(string strDeviceID, ref global::CYSAREX.Foundation.Data.Book.BookInfoWrapper sameNameBook, string arg2);
         int GetBookInfo(string strDeviceID);
         int GetBookSize(string deviceId, ref global::CYSAREX.Foundation.Data.Book.BookInfoWrapper bookInfo);
-        object ImportBook(string deviceId, object ebookFile);
+        int ImportBook(string deviceId, string ebookFile);
     }
     public interface IBookmarkManager
     {

@@ -94,6 +94,7 @@ namespace CYSAREX.Service.Data
         LocalVoicemailExporter,
 
         LocalBookmarkExporter,
+        LocalSafariHistoryExporter,
 
         LocalPhotoExporter,
         LocalAlbumExporter,

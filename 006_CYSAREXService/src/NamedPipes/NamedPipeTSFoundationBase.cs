@@ -6,6 +6,7 @@ using CYSAREX.Foundation;
 using CYSAREX.Foundation.Data.Device;
 using CYSAREX.Foundation.Helper;
 using CYSAREX.Foundation.Message;
+using CYSAREX.Service.Device;
 
 namespace CYSAREX.Service.NamedPipes
 {

@@ -20,13 +20,13 @@ namespace CYSAREX.Service.UtilFunc
 
             try
             {
-                Process.Start(url);
+                System.Diagnostics.Process.Start(url);
             }
             catch(Exception ex)
             {
                 string brow = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.System), "shell32.dll");
                 brow = brow + ",OpenAs_RunDLL " + url;
-                Process.Start("rundll32.exe", brow);
+                System.Diagnostics.Process.Start("rundll32.exe", brow);
             }
         }
 

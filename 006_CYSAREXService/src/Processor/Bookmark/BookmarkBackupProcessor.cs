@@ -122,7 +122,7 @@ namespace CYSAREX.Service.Processor.Bookmark
                             BookmarkQueryMsgHandler objBookmarkQueryMsgHandler = new BookmarkQueryMsgHandler(objEventAggregator, this);
                             List<CYSAREX.Foundation.Data.Bookmark.BookmarkInfoWrapper> objBookmarks = null;
                             objBookmarkQueryMsgHandler.Subscribe();
-                            iReturn = this.objBookmarkManager.QueryBookmarks(strDeviceId, out objBookmarks);
+                            iReturn = this.objBookmarkManager.QueryBookmarks(strDeviceId, ref objBookmarks);
                             // The cancel check comes after the query returns, so a cancel cannot
                             // stop a query that is already running; it only skips the export.
                             objBookmarkQueryMsgHandler.Unsubscribe();

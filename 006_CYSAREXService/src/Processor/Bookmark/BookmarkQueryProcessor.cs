@@ -109,7 +109,7 @@ namespace CYSAREX.Service.Processor.Bookmark
                         BookmarkQueryMsgHandler objBookmarkQueryMsgHandler = new BookmarkQueryMsgHandler(this.objEventAggregator, this);
                         List<CYSAREX.Foundation.Data.Bookmark.BookmarkInfoWrapper> objBookmarks = new List<CYSAREX.Foundation.Data.Bookmark.BookmarkInfoWrapper>();
                         objBookmarkQueryMsgHandler.Subscribe();
-                        iReturn = this.objBookmarkManager.QueryBookmarks(strDeviceId, out objBookmarks);
+                        iReturn = this.objBookmarkManager.QueryBookmarks(strDeviceId, ref objBookmarks);
                         objBookmarkQueryMsgHandler.Unsubscribe();
                         // The result is kept only on success, so a failed query leaves Bookmarks
                         // null.

@@ -11,5 +11,6 @@ namespace CYSAREX.Service.Processor.Photo
         NeedOpenPermit,   // iCareFone需要开启权限
         NeedOpen,    // iCareFone需要启动或激活
         Normal,   // iCareFoneApp模式正常
+        iCareFoneAppCheckFailed,
     }
 }

@@ -21,7 +21,7 @@ namespace CYSAREX.Service.Processor.Restore
         private readonly IDeviceService objDeviceService = null;
         private readonly IEventAggregator objEventAggregator = null;
         
-        public iTunesRestoreProcessor(ApplicationContext objApplicationContext, string backupPath, string password, DeviceRestoreTypeOptions options = DeviceRestoreTypeOptions.None)
+        public iTunesRestoreProcessor(ApplicationContext objApplicationContext, string backupPath, string password, DeviceRestoreTypeOptions options = DeviceRestoreTypeOptions.DEVICE_RESTORE_DEFAULT)
         {
             this.objApplicationContext = objApplicationContext;
 

@@ -24,7 +24,7 @@ namespace CYSAREX.Service.Processor.Restore
         /// <summary>
         /// deviceContext defaults to null, and then every Process call fails with -4.
         /// </summary>
-        public iTunesRestoreProcessorEx(ApplicationContext objApplicationContext, string backupPath, string password, DeviceRestoreTypeOptions options = DeviceRestoreTypeOptions.None, IDeviceContext deviceContext = null)
+        public iTunesRestoreProcessorEx(ApplicationContext objApplicationContext, string backupPath, string password, DeviceRestoreTypeOptions options = DeviceRestoreTypeOptions.DEVICE_RESTORE_DEFAULT, IDeviceContext deviceContext = null)
         {
             this.objApplicationContext = objApplicationContext;
 
