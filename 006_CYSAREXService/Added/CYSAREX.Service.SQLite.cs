@@ -15,6 +15,20 @@ namespace CYSAREX.Service.SQLite
     public class SQLiteColumnList : global::System.Collections.Generic.List<global::CYSAREX.Service.SQLite.SQLiteColumn>
     {
     }
+    /// <summary>What SQLite.DBAccessor offers: rows in, out, changed and removed, and tables made, on one
+    /// database file; written from its implementer.</summary>
+    public interface IDBAccessor
+    {
+        int InsertToTable(string table, Dictionary<string, object> conditions);
+        int InsertToTable(string table, string field, object value);
+        int DeleteFromTable(string table, Dictionary<string, object> conditions);
+        int DeleteFromTable(string table, string field, object value);
+        int UpdateToTable(string table, Dictionary<string, object> conditions, Dictionary<string, object> datas);
+        int UpdateToTable(string table, string srcField, object srcValue, string dstField, object dstValue);
+        int ReadFromTable(string table, string field, string value, ref global::System.Data.DataRowCollection datas);
+        int ReadFromTable(string table, Dictionary<string, object> conditions, ref global::System.Data.DataRowCollection datas);
+        int CreateTable(string table, List<string> fields);
+    }
     /// <summary>Builds and runs the statements DBAccessor and TransactionAccessor ask for on the command it is given
     /// (its connection open); table and column names come from the code, every value goes in as a parameter.</summary>
     public class SQLiteHelper

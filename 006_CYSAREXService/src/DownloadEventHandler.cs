@@ -1,6 +1,4 @@
 using System;
-using CYSAREX.Downloader.Common;
-using CYSAREX.Downloader.Download;
 
 namespace CYSAREX.Service
 {

@@ -1,6 +1,4 @@
 using System;
-using CYSAREX.Downloader.Common;
-using CYSAREX.Downloader.Http;
 using CYSAREX.Foundation.Helper;
 
 namespace CYSAREX.Service

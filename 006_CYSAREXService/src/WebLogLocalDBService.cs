@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using CYSAREX.Downloader.Common;
 using CYSAREX.Foundation.Helper;
 
 namespace CYSAREX.Service

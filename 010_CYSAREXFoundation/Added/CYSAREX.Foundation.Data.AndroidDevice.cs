@@ -8,8 +8,8 @@ namespace CYSAREX.Foundation.Data.AndroidDevice
     public class AndroidDeviceDebugModeChangedMessage
     {
         public string Manufacturer { get; set; }
-        public object ModeBefore { get; set; }
-        public object ModeCurrent { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeBefore { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeCurrent { get; set; }
         public string Model { get; set; }
         public bool OpenDebugMode { get; set; }
         public string OSVersion { get; set; }

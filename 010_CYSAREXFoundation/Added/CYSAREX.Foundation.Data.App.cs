@@ -11,7 +11,7 @@ namespace CYSAREX.Foundation.Data.App
     public class AppInfoWrapper
     {
         public string BundleIdentifier { get; set; }
-        public object Icon { get; set; }
+        public byte[] Icon { get; set; }
     }
     public class AppProcessorInfo
     {

@@ -8,7 +8,7 @@ namespace CYSAREX.Foundation.Data.AppFile
     public class AppFileInfo
     {
         public string LocalPath { get; set; }
-        public object Size { get; set; }
+        public long Size { get; set; }
         public string Title { get; set; }
     }
 }

@@ -7,11 +7,11 @@ namespace CYSAREX.Foundation.Data.Bookmark
 {
     public class BookmarkInfoWrapper
     {
-        public object IsFolder { get; set; }
+        public bool IsFolder { get; set; }
         public string Key { get; set; }
         public string Name { get; set; }
-        public object Parent { get; set; }
-        public object Position { get; set; }
+        public string Parent { get; set; }
+        public int Position { get; set; }
         public string Url { get; set; }
     }
 }

@@ -27,10 +27,10 @@ namespace CYSAREX.Foundation.Data.DecreaseSqlite
     public class DecreaseSqliteMessageBase
     {
     }
-    public class DecreaseSqliteProgressMessage
+    public class DecreaseSqliteProgressMessage : DecreaseSqliteMessageBase
     {
-        public object CurrentSize { get; set; }
-        public object currentTotalSize { get; set; }
+        public ulong CurrentSize { get; set; }
+        public ulong currentTotalSize { get; set; }
     }
     public enum enumDecreaseType
     {

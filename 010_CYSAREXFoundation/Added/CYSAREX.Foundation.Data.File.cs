@@ -33,19 +33,19 @@ namespace CYSAREX.Foundation.Data.File
     }
     public class FileInfo
     {
-        public object DirCount { get; set; }
+        public int DirCount { get; set; }
         public string File { get; set; }
-        public object IsFolder { get; set; }
+        public bool IsFolder { get; set; }
         public object ModifyTime { get; set; }
         public string Name { get; set; }
-        public object Size { get; set; }
+        public long Size { get; set; }
         public object Time { get; set; }
     }
     public class IOFilePath
     {
         public string DirPath { get; set; }
-        public object FilePullPath { get; set; }
-        public object IsFodler { get; set; }
+        public string FilePullPath { get; set; }
+        public bool IsFodler { get; set; }
     }
     public interface IProfileManager
     {

@@ -16,7 +16,7 @@ namespace CYSAREX.Foundation.Data.Media
         public long Id { get; set; }
         public object MediaType { get; set; }
         public List<DeviceMediaPlaylist> Playlists { get; set; }
-        public object TimeLen { get; set; }
+        public long TimeLen { get; set; }
         public string Title { get; set; }
     }
     public class DeviceMediaPlaylist
@@ -36,7 +36,7 @@ namespace CYSAREX.Foundation.Data.Media
         public global::CYSAREX.Foundation.Data.Media.TunesMediaType MediaType { get; set; }
         public long PalylistId { get; set; }
         public List<LocalMediaPlaylist> Playlists { get; set; }
-        public object TimeLen { get; set; }
+        public long TimeLen { get; set; }
         public string Title { get; set; }
     }
     public class LocalMediaPlaylist

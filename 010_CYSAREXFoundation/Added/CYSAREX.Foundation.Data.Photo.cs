@@ -30,7 +30,7 @@ namespace CYSAREX.Foundation.Data.Photo
         public string PhotoID { get; set; }
         public object PhotoSite { get; set; }
         public string ThumbPath { get; set; }
-        public object ThumbSize { get; set; }
+        public long ThumbSize { get; set; }
         public string Title { get; set; }
         public object UniformType { get; set; }
     }

@@ -7,9 +7,9 @@ namespace CYSAREX.Foundation.Data.Reminder
 {
     public class ReminderInfoWrapper
     {
-        public object Completed { get; set; }
-        public string Date { get; set; }
-        public object List { get; set; }
+        public bool Completed { get; set; }
+        public global::System.DateTime Date { get; set; }
+        public string List { get; set; }
         public string Title { get; set; }
     }
 }

@@ -15,12 +15,12 @@ namespace CYSAREX.Foundation.Data.Restore
     {
         public object FilesInfo { get; set; }
         public int restore_status { get; set; }
-        public object Size { get; set; }
+        public long Size { get; set; }
     }
     public class RestoreProgressMessageEventArgs
     {
         public object CurrentDone { get; set; }
-        public object ProgressRatio { get; set; }
+        public double ProgressRatio { get; set; }
         public int Total { get; set; }
     }
 }

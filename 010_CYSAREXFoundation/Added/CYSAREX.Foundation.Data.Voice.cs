@@ -9,6 +9,6 @@ namespace CYSAREX.Foundation.Data.Voice
     {
         public string Name { get; set; }
         public string Path { get; set; }
-        public object Size { get; set; }
+        public long Size { get; set; }
     }
 }

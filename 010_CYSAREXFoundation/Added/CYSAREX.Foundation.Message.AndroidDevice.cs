@@ -9,8 +9,8 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
     {
         public global::CYSAREX.Foundation.Data.AndroidDevice.AndroidDeviceProperty AndroidDeviceProperty { get; set; }
         public string Manufacturer { get; set; }
-        public object ModeBefore { get; set; }
-        public object ModeCurrent { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeBefore { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeCurrent { get; set; }
         public string Model { get; set; }
         public string OSVersion { get; set; }
         public string SerialKey { get; set; }
@@ -41,8 +41,8 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
     {
         public bool Authorized { get; set; }
         public string Manufacturer { get; set; }
-        public object ModeBefore { get; set; }
-        public object ModeCurrent { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeBefore { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeCurrent { get; set; }
         public string Model { get; set; }
         public string OSVersion { get; set; }
         public string SerialKey { get; set; }
@@ -60,8 +60,8 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
     public class AndroidDeviceOfflineConnectMessage
     {
         public string Manufacturer { get; set; }
-        public object ModeBefore { get; set; }
-        public object ModeCurrent { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeBefore { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeCurrent { get; set; }
         public string Model { get; set; }
         public string OSVersion { get; set; }
         public string SerialKey { get; set; }
@@ -88,8 +88,8 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
     public class AndroidDeviceStateChangedBaseMessage
     {
         public string Manufacturer { get; set; }
-        public object ModeBefore { get; set; }
-        public object ModeCurrent { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeBefore { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeCurrent { get; set; }
         public string Model { get; set; }
         public string OSVersion { get; set; }
         public string SerialKey { get; set; }
@@ -98,8 +98,8 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
     public class AndroidDeviceUnauthorizedConnectMessage
     {
         public string Manufacturer { get; set; }
-        public object ModeBefore { get; set; }
-        public object ModeCurrent { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeBefore { get; set; }
+        public global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceConnectMode ModeCurrent { get; set; }
         public string Model { get; set; }
         public string OSVersion { get; set; }
         public string SerialKey { get; set; }

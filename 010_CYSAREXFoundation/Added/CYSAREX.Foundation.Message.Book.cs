@@ -11,8 +11,8 @@ namespace CYSAREX.Foundation.Message.Book
     }
     public class BookProgressMessage
     {
-        public object Current { get; set; }
-        public object Total { get; set; }
+        public int Current { get; set; }
+        public int Total { get; set; }
     }
     public class BookProgressStartMessage
     {

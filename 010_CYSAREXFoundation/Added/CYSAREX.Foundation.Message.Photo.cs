@@ -7,14 +7,14 @@ namespace CYSAREX.Foundation.Message.Photo
 {
     public class AppAlbumDeleteFinishMessage
     {
-        public object IsSuccessed { get; set; }
+        public bool IsSuccessed { get; set; }
     }
     public class AppAlbumImportBeginMessage
     {
     }
     public class AppAlbumImportEndMessage
     {
-        public object ImportSucceed { get; set; }
+        public int ImportSucceed { get; set; }
     }
     public class AppAlbumImportingMessage
     {
@@ -24,7 +24,7 @@ namespace CYSAREX.Foundation.Message.Photo
     }
     public class AppAlbumRemoveEndMessage
     {
-        public object RemoveSucceed { get; set; }
+        public int RemoveSucceed { get; set; }
     }
     public class AppAlbumRemoveingMessage
     {

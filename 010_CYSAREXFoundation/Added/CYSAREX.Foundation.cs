@@ -37,7 +37,7 @@ namespace CYSAREX.Foundation
     public interface IAppManager
     {
         void CancelInstallApp();
-        int GetApplications(string deviceId, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.App.AppInfoWrapper> apps, bool getUserApps);
+        int GetApplications(string deviceId, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.App.AppInfoWrapper> apps, bool getUserApps = true);
         int GetApplicationsIcon(string deviceId, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.App.AppInfoWrapper> apps);
         int GetApplicationsSize(string deviceId, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.App.AppInfoWrapper> apps);
         byte[] GetHomeWallPaper(string deviceId);
@@ -102,8 +102,8 @@ namespace CYSAREX.Foundation
         int CheckFirmwareHash(string deviceId, string firmwareFile, string firmwareSHA1);
         int CheckFirmwareInfo(string deviceId);
         int DeactivateDevice(string deviceID);
-        int DeviceAppdataBackup(string deviceID, string localPath, object appType);
-        int DeviceAppdataRestore(string deviceID, string localPath, object appType);
+        int DeviceAppdataBackup(string deviceID, string localPath, global::CYSAREX.Foundation.RestoreAppType appType);
+        int DeviceAppdataRestore(string deviceID, string localPath, global::CYSAREX.Foundation.RestoreAppType appType);
         int DeviceBackup(string deviceID, string localPath, int filterFlag, int increment);
         int DeviceBackupAll(string deviceID, string localPath, int filterFlag);
         int DeviceBackupiTunesOnly(string strDeviceID, string folder, bool isIncrement);
@@ -112,7 +112,7 @@ namespace CYSAREX.Foundation
         int DevicePasswordOperation(string deviceID, string oldPassword, string newPassword, global::CYSAREX.Foundation.Data.Device.BackupPasswordOperation operation);
         int DeviceReset(string deviceID);
         int DeviceResetTime(string deviceID);
-        int DeviceRestoerApp(string deviceID, object appType, string localPath);
+        int DeviceRestoerApp(string deviceID, global::CYSAREX.Foundation.RestoreAppType appType, string localPath);
         int DeviceRestore(string deviceID, string localPath, string passWord, global::CYSAREX.Foundation.Data.Device.DeviceRestoreTypeOptions restoreOption);
         int DownloadFirmware(string deviceId, string firmwareURL, string savePath);
         void EnterBackupLimitedSection(string deviceId);
@@ -154,7 +154,7 @@ namespace CYSAREX.Foundation
     }
     public interface IDeviceMediaManager
     {
-        object AddMediaItem(string deviceId, object audiobooks, int arg2, string[] audioFiles);
+        int AddMediaItem(string deviceId, int mediaType, long playlistId, string[] mediaFiles);
         int AddMediaItemToMultiplePlaylist(string deviceId, int mediaType, global::System.Collections.Generic.List<long> lstPlaylistId, global::System.Collections.Generic.List<global::System.Collections.Generic.List<long>> lstMediaIds);
         int AddMediaItemToPlaylist(string deviceId, int mediaType, long playlistId, global::System.Collections.Generic.List<long> mediaIds, string title);
         int AddMediaPlaylist(string deviceId, int mediaType, string title, ref long playListId);
@@ -189,8 +189,8 @@ namespace CYSAREX.Foundation
         int DeleteFileOrDictionary(string deviceId, string remotePath, string appIdentifier);
         int ExecuteFile(string deviceId, string remotePath, string appIdentifier);
         global::CYSAREX.Foundation.Data.File.FileInfo GetDirInfo(string deviceID, string remotePath, string arg2);
-        int GetDirInfoExA(string deviceId, string remotePath, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> lstFileInfos, bool deep, string appIdentifier);
-        int GetFile(string strDeviceID, object filePath, string destPath, string arg3);
+        int GetDirInfoExA(string deviceId, string remotePath, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> lstFileInfos, bool deep = true, string appIdentifier = null);
+        int GetFile(string deviceID, string remoteName, string localName, string appIdentifier = null);
         byte[] GetFileData(string deviceID, string remoteName, string arg2);
         int GetFileList(string deviceId, string remotePath, string localPath, bool isDir, string extentName, string appIdentifier);
         int GetFileList(string deviceId, string remotePath, string localPath, bool isDir, string appIdentifier);
@@ -202,7 +202,7 @@ namespace CYSAREX.Foundation
         int PutFileData(string deviceID, string remoteName, byte[] data, long filesize, string arg4);
         int PutFileList(string deviceId, string remotePath, string localPath, bool isDir, string appIdentifier);
         int PutFileList(string deviceId, global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.IOFilePath> lstLocalPath, string remotePath, string appIdentifier);
-        int RenameFile(string deviceId, string oldPath, string newPath);
+        int RenameFile(string deviceId, string oldPath, string newPath, string appIdentifier = null);
         void StopIOFileList(string deviceId);
     }
     /// <summary>Marks a message subscriber; IHandle&lt;TMessage&gt; says which messages it takes.</summary>
@@ -222,6 +222,10 @@ namespace CYSAREX.Foundation
         /// <summary>Every published message, for the managers that take all of them (ManagerBase.BasementCallBack).</summary>
         event global::System.Action<object> CallBack;
         void Dispose();
+    }
+    /// <summary>Which app's data a device app-data backup or restore is about; the values are the toolkit's.</summary>
+    public enum RestoreAppType
+    {
     }
     /// <summary>The core's backup parse pool: parses the chosen item types of a backup folder and reports through the callback.</summary>
     public interface IBackupAnalysisPool

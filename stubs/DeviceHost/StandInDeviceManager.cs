@@ -112,8 +112,8 @@ namespace CYSAREX.Implement
         public int CheckFirmwareHash(string deviceId, string firmwareFile, string firmwareSHA1) => Unsupported;
         public int CheckFirmwareInfo(string deviceId) => Unsupported;
         public int DeactivateDevice(string deviceID) => Unsupported;
-        public int DeviceAppdataBackup(string deviceID, string localPath, object appType) => Unsupported;
-        public int DeviceAppdataRestore(string deviceID, string localPath, object appType) => Unsupported;
+        public int DeviceAppdataBackup(string deviceID, string localPath, RestoreAppType appType) => Unsupported;
+        public int DeviceAppdataRestore(string deviceID, string localPath, RestoreAppType appType) => Unsupported;
         public int DeviceBackup(string deviceID, string localPath, int filterFlag, int increment) => Unsupported;
         public int DeviceBackupAll(string deviceID, string localPath, int filterFlag) => Unsupported;
         public int DeviceBackupiTunesOnly(string strDeviceID, string folder, bool isIncrement) => Unsupported;
@@ -122,7 +122,7 @@ namespace CYSAREX.Implement
         public int DevicePasswordOperation(string deviceID, string oldPassword, string newPassword, BackupPasswordOperation operation) => Unsupported;
         public int DeviceReset(string deviceID) => Unsupported;
         public int DeviceResetTime(string deviceID) => Unsupported;
-        public int DeviceRestoerApp(string deviceID, object appType, string localPath) => Unsupported;
+        public int DeviceRestoerApp(string deviceID, RestoreAppType appType, string localPath) => Unsupported;
         public int DeviceRestore(string deviceID, string localPath, string passWord, DeviceRestoreTypeOptions restoreOption) => Unsupported;
         public int DownloadFirmware(string deviceId, string firmwareURL, string savePath) => Unsupported;
         public int ExtractFirmware(string deviceId, string firmwareFile, string extractDir) => Unsupported;

@@ -1,7 +1,5 @@
 using CYSAREX.Service.Data;
 using CYSAREX.Service.Message;
-using CYSAREX.Foundation.Data.Music;
-using CYSAREX.Foundation.Message.Music;
 using CYSAREX.Common.Log;
 using CYSAREX.Service.Process;
 

@@ -4,7 +4,7 @@ using System;
 
 using CYSAREX.Foundation.Message.Book;
 
-using CYSAREX.Framework.Core;
+using CYSAREX.Foundation;
 
 using CYSAREX.Service.Core;
 

@@ -3,7 +3,7 @@ using System;
 using CYSAREX.Foundation.Data.Book;
 using CYSAREX.Foundation.Message.Book;
 
-using CYSAREX.Framework.Core;
+using CYSAREX.Foundation;
 
 using CYSAREX.Service.Core;
 

@@ -4,7 +4,6 @@ using CYSAREX.Foundation;
 using CYSAREX.Service.Core;
 using CYSAREX.Service.Device;
 using CYSAREX.Service.Data;
-using CYSAREX.Service.Data.Photo;
 using CYSAREX.Service.MessageHandler;
 using CYSAREX.Service.MessageHandler.Apps;
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using CYSAREX.Common.Helper;
-using CYSAREX.Downloader.Service;
 
 namespace CYSAREX.Service.Service.LiveScreen
 {

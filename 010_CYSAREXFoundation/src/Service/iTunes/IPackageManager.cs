@@ -16,12 +16,12 @@ namespace CYSAREX.Foundation.Service.iTunes
         /// Results are returned as int codes.
         /// </summary>
         int CheckiTunesEnvironment();
-        int DownloadStart(string downloadFile);
+        bool DownloadStart(string downloadFile);
         void DownloadPause();
         void DownloadResume();
         void DownloadDestroy();
         void DownloadStop();
-        int Install(string packageFile, string extractFile);
-        int Uninstall();
+        bool Install(string packageFile, string extractFile);
+        bool Uninstall();
     }
 }
