@@ -96,9 +96,8 @@ namespace CYSAREX.Foundation.Data.App
         Audio2M4r,
         HEVC2H264,
     }
-    public class ProgressEventHandler
-    {
-    }
+    /// <summary>Progress of a media conversion; nothing in the files raises or takes it yet.</summary>
+    public delegate void ProgressEventHandler(object sender, EventArgs args);
     public class RootAppInfoFromStore
     {
     }

@@ -40,6 +40,14 @@ namespace CYSAREX.Foundation.Helper
         {
             return global::Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
         }
+        /// <summary>A protocol-buffers message (the helpers' shared-memory frames) read back (protobuf-net).</summary>
+        public static T ProtoBufDerialize<T>(this byte[] bytes)
+        {
+            using (var stream = new global::System.IO.MemoryStream(bytes))
+            {
+                return global::ProtoBuf.Serializer.Deserialize<T>(stream);
+            }
+        }
     }
     /// <summary>The service layer's log: lines go to the trace listeners (the host adds its own).</summary>
     public static class LoggerHelper

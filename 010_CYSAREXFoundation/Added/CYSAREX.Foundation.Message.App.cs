@@ -67,7 +67,4 @@ namespace CYSAREX.Foundation.Message.App
     public class AppUpdateMessage
     {
     }
-    public class RestoreAppType
-    {
-    }
 }

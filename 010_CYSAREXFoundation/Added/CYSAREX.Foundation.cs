@@ -49,7 +49,7 @@ namespace CYSAREX.Foundation
         void Close();
         int Open(string backup, bool arg1);
         int StartEdit();
-        object UpdateFile(string arg0, string arg1, string arg2, object encryptedFile);
+        int UpdateFile(string fileDomain, string relativePath, string localPath, global::CYSAREX.Foundation.Data.Device.ForUpdateBackupFileType fileType);
     }
     public interface IBackupInfoAnalysis
     {
@@ -192,9 +192,8 @@ namespace CYSAREX.Foundation
         int GetDirInfoExA(string deviceId, string remotePath, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> lstFileInfos, bool deep = true, string appIdentifier = null);
         int GetFile(string deviceID, string remoteName, string localName, string appIdentifier = null);
         byte[] GetFileData(string deviceID, string remoteName, string arg2);
-        int GetFileList(string deviceId, string remotePath, string localPath, bool isDir, string extentName, string appIdentifier);
-        int GetFileList(string deviceId, string remotePath, string localPath, bool isDir, string appIdentifier);
-        int GetFileList(string deviceId, global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.IOFilePath> lstRemotePath, string localPath, string appIdentifier);
+        int GetFileList(string deviceId, string remotePath, string localPath, bool isDir, string extentName = null, string appIdentifier = null);
+        int GetFileList(string deviceId, global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.IOFilePath> lstRemotePath, string localPath, string appIdentifier = null);
         global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> ListFile(string deviceID, string remoteName, string arg2);
         int MkDir(string deviceId, string strNewDir, string appIdentifier);
         bool PathIsExist(string deviceId, string remotePath, string appIdentifier);
@@ -234,6 +233,32 @@ namespace CYSAREX.Foundation
         void StopParse();
         global::CYSAREX.Foundation.Data.Restore.IBackupData GetBackupDataMgr(global::CYSAREX.Foundation.Data.Restore.RestoreOptionType type);
     }
+    /// <summary>The App Store account and catalogue calls the media helper program makes (written from its
+    /// pipe client, NamedPipeTSFoundationMedia).</summary>
+    public interface IiTunesApi
+    {
+        bool Init(bool allowProxy, int port);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus Authenticate(int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus CreateDescriptionFile(string ipaFullName, string trackId);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus DownloadProduct(ref string result, ref string md5, string trackId, int timeOut = -1);
+        void FreeDecriptionFile(string trackId);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus GetPhoneNumbersInfoFromAppId(ref string phoneNumber, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus GetUserProfile(ref string countryCode, ref string countryName, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus Login(string appleId, string password, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus LogOut();
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus LookupAppByBundleId(ref string result, string bundleId, string country, string language, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus LookupAppByTrackId(ref string result, string trackId, string country, string language, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus LookupAppByTrackIdWithToken(ref string result, string trackId, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus PurchaseApp(string trackId, string country, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus PurchasedList(ref string result, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus ResendSecurityCode(int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus ResendSecurityCodeToPhoneNumbers(int phoneNumberId, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus SearchAppStore(ref string result, string term, global::CYSAREX.Foundation.Data.App.SoftWarePlatform softWarePlatform, string country = "us", string language = "en_us", uint limit = 50, int timeOut = -1);
+        void Stop(global::CYSAREX.Foundation.Data.App.iTunesApiCancelType cancelType);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus Validate(string verificationCode, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus Validate(string verificationCode, int phoneNumberId, int timeOut = -1);
+        bool MakeItunesMetadata(string trackId, string b64Metadata, string b64Sinf);
+    }
     public interface IHeicConverter
     {
         int Heic2Jpg(string arg0, string destPath, int arg2);
@@ -252,11 +277,11 @@ namespace CYSAREX.Foundation
     public interface IMediaAnalysizer
     {
         long GetMediaDuration(string arg0);
-        string GetMediaFormat(object localPath);
+        string GetMediaFormat(string fileName);
     }
     public interface IMediaConverter
     {
-        int HEVC2H264(string arg0, string destPath, long imageLength);
+        int HEVC2H264(string videoPath, string savePath, double timeLen);
     }
     public interface IPhotoManager
     {
@@ -264,7 +289,7 @@ namespace CYSAREX.Foundation
         int AddPhotoLibraryAlbum(string deviceID, string albumName, string albumsId);
         int AddPhotosToAlbumByApp(string DeviceId, string arg1, string[] arg2, int count);
         int AlbumRename(string deviceID, string uuid, string newName);
-        void CancelOperation(object tRAVERSE);
+        void CancelOperation(global::CYSAREX.Foundation.Data.Photo.PhotoOperationType opeartionType);
         int CreateAlbumByApp(string DeviceId, string albumName);
         long DecreaseGetSqlite(string devUdId, string folderPath, global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType decreasedDbType);
         long DecreasePhotoSqlite(string devUdId, string folderPath, global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType decreasedDbType);
@@ -283,13 +308,13 @@ namespace CYSAREX.Foundation
         int GetPhotoData(string strDeviceId, string thumbPath, ref byte[] thumbData, ref long thumbDataSize);
         int GetPhotoInfo(global::CYSAREX.Foundation.Data.Photo.PhotoAlbumType albumType);
         int ImportPhotos(string deviceID, string[] photoPath, int count, string albumUUID);
-        int ImportPhotosByApp(string deviceID, string[] photosPath, int count, string albumUUID);
+        int ImportPhotosByApp(string deviceID, string[] photosPath, int count);
         bool IsAppInstalled(string deviceID);
         int IsAppOpened(string deviceID);
         int PhotoMessageQueue(global::CYSAREX.Foundation.Enums.EnumOperatePhotoType operatePhotoType, string[] photosId, string[] videosId, string[] albumId, uint albumIdCount, uint iForH, bool isAPTA, string albumName);
         int PhotosAlbumOperate(string deviceID, string[] photosId, string[] videosId, string albumsId, bool isAPTA);
         int PhotosToFOrH(string deviceID, string[] photosId, string[] videosId, string albumsId, uint iType, bool isAPTA);
-        void Refresh(string deviceID);
+        int Refresh(string deviceID);
         int RemovePhotosFormAlbumByApp(string DeviceId, string arg1, string[] arg2, int count);
         int RenameCustomizAlbum(string deviceID, string albumName, string albumsId);
         void ResetOperation(global::CYSAREX.Foundation.Data.Photo.PhotoOperationType opeartionType);
@@ -335,8 +360,13 @@ namespace CYSAREX.Foundation
         int SimplestToolInitializer();
         void WriteLog(string cformat);
     }
-    public class iTunesBackupDecrypter
+    /// <summary>Decrypts an encrypted iTunes backup (written from its pipe client, NamedPipeTSFoundationManager).</summary>
+    public interface iTunesBackupDecrypter
     {
+        bool Load();
+        bool Start(string src, string dst, string pwd);
+        void Stop();
+        void Free();
     }
     public class RegisterState
     {

@@ -20,6 +20,9 @@ namespace CYSAREX.Service.Device
 
         public string DeviceID { get; set; }
 
+        /// <summary>Connections the pipe client still counts for this device (NamedPipeTSFoundationManager).</summary>
+        public int RemainConnectCount { get; set; }
+
         public string DeviceName { get; set; }
 
         public bool IsIOSDevice => true;

@@ -74,9 +74,9 @@ namespace CYSAREX.Service.NamedPipes
             {
                 var expectedProcessExePath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                     relativeExePath));
-                using (var currentProcess = Process.GetCurrentProcess())
+                using (var currentProcess = System.Diagnostics.Process.GetCurrentProcess())
                 {
-                    var processes = Process.GetProcessesByName(processName);
+                    var processes = System.Diagnostics.Process.GetProcessesByName(processName);
                     foreach (var process in processes)
                         using (process)
                         {

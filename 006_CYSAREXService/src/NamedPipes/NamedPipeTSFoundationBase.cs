@@ -74,13 +74,13 @@ namespace CYSAREX.Service.NamedPipes
         [SecurityCritical]
         [System.Security.SuppressUnmanagedCodeSecurity]
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected void SendMsg<T>(string pipeKey, string json, out PipeMsg<T> result)
+        protected PipeMsg<T> SendMsg<T>(string pipeKey, string json, out PipeMsg<T> result)
         {
             PipeInfo info;
             if (!this._pipeDic.TryGetValue(pipeKey, out info))
             {
                 result = null;
-                return;
+                return result;
             }
             result = null;
             // Sending stops early, with a null result, when CheckExistProcess reports no helper
@@ -89,7 +89,7 @@ namespace CYSAREX.Service.NamedPipes
             {
                 if (!CheckExistProcess())
                 {
-                    return;
+                    return result;
                 }
             }
             // The per-pipe lock keeps each request and its reply together on that pipe pair.
@@ -100,7 +100,7 @@ namespace CYSAREX.Service.NamedPipes
                 {
                     if (!this.InitPipe(info))
                     {
-                        return;
+                        return result;
                     }
                     result = this.SendMsg<T>(info, json);
                 }
@@ -108,9 +108,16 @@ namespace CYSAREX.Service.NamedPipes
                 {
                     // Any failure while connecting or sending leaves the result null instead of
                     // throwing.
-                    return;
+                    return result;
                 }
             }
+            return result;
+        }
+
+        /// <summary>The form callers use without naming the reply's type: a reply whose Data is text.</summary>
+        protected PipeMsg<string> SendMsg(string pipeKey, string json, out PipeMsg<string> result)
+        {
+            return SendMsg<string>(pipeKey, json, out result);
         }
 
         protected virtual PipeMsg<T> SendMsg<T>(PipeInfo info, string json)

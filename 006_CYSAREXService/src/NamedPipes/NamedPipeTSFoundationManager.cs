@@ -35,6 +35,7 @@ using CYSAREX.Foundation.Message.iTunesDecrypt;
 using CYSAREX.Foundation.Message.Media;
 using CYSAREX.Foundation.Message.Package;
 using CYSAREX.Foundation.Message.Photo;
+using CYSAREX.Service.Device;
 using FileInfo = CYSAREX.Foundation.Data.File.FileInfo;
 
 namespace CYSAREX.Service.NamedPipes
@@ -536,13 +537,13 @@ namespace CYSAREX.Service.NamedPipes
                 case MessageCallbackType.DeviceRepairExtractCompletedMessage:
                     msg = json.JsonDerialize<DeviceRepairExtractCompletedMessage>();
                     break;
-                case MessageCallbackType.BookProgressStartMessage:
+                case MessageCallbackType.BookProgressStart:
                     msg = json.JsonDerialize<BookProgressStartMessage>();
                     break;
                 case MessageCallbackType.BookProgressMessage:
                     msg = json.JsonDerialize<BookProgressMessage>();
                     break;
-                case MessageCallbackType.BookProgressFinishMessage:
+                case MessageCallbackType.BookProgressFinish:
                     msg = json.JsonDerialize<BookProgressFinishMessage>();
                     break;
                 case MessageCallbackType.BookQueryMessage:
@@ -840,7 +841,7 @@ namespace CYSAREX.Service.NamedPipes
                 case MessageCallbackType.AppAlbumCreateFinishMessage:
                     msg = json.JsonDerialize<AppAlbumCreateFinishMessage>();
                     break;
-                case MessageCallbackType.AppInstallPutFileMessage:
+                case MessageCallbackType.AppInstallPutFile:
                     msg = json.JsonDerialize<AppInstallPutFileMessage>();
                     break;
                 case MessageCallbackType.AppInstallBeginMessage:
@@ -888,7 +889,7 @@ namespace CYSAREX.Service.NamedPipes
                 case MessageCallbackType.InstallCompleteMessage:
                     msg = json.JsonDerialize<InstallCompleteMessage>();
                     break;
-                case MessageCallbackType.InstallFailureMessage:
+                case MessageCallbackType.InstallFailure:
                     msg = json.JsonDerialize<InstallFailureMessage>();
                     break;
                 case MessageCallbackType.UninstallStartMessage:
@@ -903,7 +904,7 @@ namespace CYSAREX.Service.NamedPipes
                 case MessageCallbackType.UninstallCompleteMessage:
                     msg = json.JsonDerialize<UninstallCompleteMessage>();
                     break;
-                case MessageCallbackType.UninstallFailureMessage:
+                case MessageCallbackType.UninstallFailure:
                     msg = json.JsonDerialize<UninstallFailureMessage>();
                     break;
                 case MessageCallbackType.DownloadStartMessage:
@@ -918,7 +919,7 @@ namespace CYSAREX.Service.NamedPipes
                 case MessageCallbackType.DownloadCompleteMessage:
                     msg = json.JsonDerialize<DownloadCompleteMessage>();
                     break;
-                case MessageCallbackType.DownloadFailureMessage:
+                case MessageCallbackType.DownloadFailure:
                     msg = json.JsonDerialize<DownloadFailureMessage>();
                     break;
                 case MessageCallbackType.QueryDeviceItemStartedMessage:

@@ -187,7 +187,7 @@ namespace CYSAREX.Service.Service.Manager
             var fileManager = _appContext.GetFileManager();
             if (fileManager == null) return -2;
             if (!fileManager.PathIsExist(deviceId, remotePath, appIdentifier)) return -3;
-            var irealRes = fileManager.GetFileList(deviceId, remotePath, localPath, false, appIdentifier);
+            var irealRes = fileManager.GetFileList(deviceId, remotePath, localPath, false, appIdentifier: appIdentifier);
             LoggerHelper.Info($"IDeviceFileManageService.Export fileManager.GetFileList return {irealRes}");
             if (irealRes > 0)
             {
