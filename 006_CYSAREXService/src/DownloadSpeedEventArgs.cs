@@ -19,11 +19,11 @@ namespace CYSAREX.Service
 
         void Stop();
 
-        event Downloader.Business.Contract.Events.DownloadDelegates.DownloadStartedHandler DownloadStartedEvent;
-        event Downloader.Business.Contract.Events.DownloadDelegates.DownloadCompletedHandler DownloadCompletedEvent;
-        event Downloader.Business.Contract.Events.DownloadDelegates.DownloadStoppedHandler DownloadStopedEvent;
-        event Downloader.Business.Contract.Events.DownloadDelegates.DownloadCancelledHandler DownloadCancelledEvent;
+        event global::Downloader.Business.Contract.Events.DownloadDelegates.DownloadStartedHandler DownloadStartedEvent;
+        event global::Downloader.Business.Contract.Events.DownloadDelegates.DownloadCompletedHandler DownloadCompletedEvent;
+        event global::Downloader.Business.Contract.Events.DownloadDelegates.DownloadStoppedHandler DownloadStopedEvent;
+        event global::Downloader.Business.Contract.Events.DownloadDelegates.DownloadCancelledHandler DownloadCancelledEvent;
         event DownloadProgressHandler DownloadProgressEvent;
-        event Downloader.Business.Contract.Events.FileSaveCompleteEventHandler FileSavedCompletedEvent;
+        event global::Downloader.Business.Contract.Events.FileSaveCompleteEventHandler FileSavedCompletedEvent;
     }
 }

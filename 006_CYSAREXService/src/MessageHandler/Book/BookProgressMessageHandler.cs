@@ -71,7 +71,7 @@ namespace CYSAREX.Service.MessageHandler.Book
 			// Example: Current 30 and Total 120 give 0.25. If Total is 0, the double division
 			// yields NaN or Infinity, not an exception.
 			double dblProgress = ((double)message.Current) / ((double)message.Total);
-			_progressor.OnProgress(dblProgress, new ProgressMsgArgs() { TotalSpaceProcessed = (ulong)message.Current, TotalSpace = (ulong)message.Total });
+			_progressor.OnProgressUpdated(dblProgress, new ProgressMsgArgs() { TotalProcessed = (ulong)message.Current, TotalSpace = (ulong)message.Total });
 		}
 
 		#endregion

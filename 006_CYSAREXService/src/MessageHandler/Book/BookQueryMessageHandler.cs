@@ -37,7 +37,7 @@ namespace CYSAREX.Service.MessageHandler.Book
 
             // The progress value is always 0; the BookInfo in args.Obj is the payload that
             // matters.
-            _progressor.OnProgress(0, args);
+            _progressor.OnProgressUpdated(0, args);
         }
 
 		public void Subscribe()

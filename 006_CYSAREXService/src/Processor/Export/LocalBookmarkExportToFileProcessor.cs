@@ -132,7 +132,7 @@ namespace CYSAREX.Service.Processor.Export
             }
         }
 
-        public void OnProgress(double dblProgress, ProgressMsgArgs args)
+        public void OnProgressUpdated(double dblProgress, ProgressMsgArgs args)
         {
             if (this.Progressor == null)
             {
@@ -159,7 +159,7 @@ namespace CYSAREX.Service.Processor.Export
                     break;
             }
 
-            this.Progressor.OnProgress(ValueProcessed + dblProgress, args);
+            this.Progressor.OnProgressUpdated(ValueProcessed + dblProgress, args);
         }
 
         public void OnProgressSucceed(object obj)
@@ -223,10 +223,10 @@ namespace CYSAREX.Service.Processor.Export
                 args.Total = iTotal;
                 args.Current = iCurrent;
                 args.TotalSpace = ulTotalSpace;
-                args.TotalSpaceProcessed = ulTotalSpaceProcessed;
+                args.TotalProcessed = ulTotalSpaceProcessed;
                 args.Obj = this.TypeOfProcessor;
 
-                OnProgress(((double)iCurrent) / ((double)iTotal), args);
+                OnProgressUpdated(((double)iCurrent) / ((double)iTotal), args);
 
                 if (!string.IsNullOrEmpty(bookmarkWrapper.Url) && !string.IsNullOrEmpty(bookmarkWrapper.Name))
                 {

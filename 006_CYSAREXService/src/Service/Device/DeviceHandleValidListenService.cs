@@ -7,6 +7,7 @@ using CYSAREX.Foundation;
 using CYSAREX.Foundation.Data.Device;
 using CYSAREX.Foundation.Helper;
 using CYSAREX.Service.Event;
+using CYSAREX.Service.Device;
 
 namespace CYSAREX.Service.Service.Device
 {
