@@ -6,9 +6,12 @@ using System.IO;
 using System.Xml.Serialization;
 using CYSAREX.Common.Helper;
 using CYSAREX.Foundation.Data.Contact;
+using CYSAREX.Foundation.Data.Device;
 using CYSAREX.Foundation.Data.iTunes;
 using CYSAREX.Implement;
 using CYSAREX.Service;
+using CYSAREX.Service.Backup;
+using CYSAREX.Service.ManagerEncaps;
 using CYSAREX.Service.Processor.Contact;
 using DeviceDemo;
 using Newtonsoft.Json;
@@ -125,6 +128,34 @@ namespace Tests.Device
 
             Assert.Equal(0, new ContactBackupProcessor(Start(), ExportFolder).Process(null));
             Assert.False(File.Exists(Path.Combine(ExportFolder, "Contacts", "Contacts.xml")));
+        }
+
+        [Fact]
+        public void Backup_info_written_for_a_device_is_read_back_and_its_options_rewritten()
+        {
+            WriteDevice("iPhone9,1", null);
+            var context = Start();
+            var props = context.GetDeviceManager().GetDeviceProperties("udid-1");
+            string backup = Path.Combine(_dir, "backup");
+            Directory.CreateDirectory(backup);
+            var writer = new BackupConstructService(context);
+            var date = new DateTime(2024, 5, 6, 7, 8, 9, DateTimeKind.Utc);
+
+            writer.WriteBackupInfo(props, backup, date, 5);
+            var info = new BackupInfoAnalysis();
+            Assert.True(info.Parse(backup));
+            Assert.Equal("Lab Phone", info.GetName());
+            Assert.Equal("iPhone9,1", info.GetProductType());
+            Assert.Equal(5u, info.GetOptions());
+            Assert.Equal(date, info.GetDate().ToUniversalTime());
+            Assert.True(info.IsCustomized());
+
+            // A second backup into the same folder keeps the device details and rewrites the options.
+            writer.WriteBackupInfo(props, backup, date.AddDays(1), 9);
+            Assert.True(info.Parse(backup));
+            Assert.Equal("Lab Phone", info.GetName());
+            Assert.Equal(9u, info.GetOptions());
+            Assert.Equal(date, info.GetDate().ToUniversalTime());
         }
     }
 }
