@@ -5,16 +5,14 @@ using System.Collections.Generic;
 
 namespace CYSAREX.Service
 {
-    public enum DllWrapper
-    {
-        FeedBack,
-    }
+    /// <summary>Log-file upload and feedback mail to the vendor's support (written from FeedbackService).</summary>
     public interface IFeedbackService
     {
+        event ReportFileCompletedEventHandler ReportFileCompletedEvent;
+        event FeedbackCompletedEventHandler FeedbackCompletedEvent;
+        int ReportFile(string name, string path);
+        int Feedback(int productID, string email, string reportData);
     }
-    public enum TSCommon
-    {
-        Common,
-        TSUserCommon,
-    }
+    public delegate void ReportFileCompletedEventHandler(bool success);
+    public delegate void FeedbackCompletedEventHandler(bool success);
 }
