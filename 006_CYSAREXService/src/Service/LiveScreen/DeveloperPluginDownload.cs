@@ -55,12 +55,12 @@ namespace CYSAREX.Service.Service.LiveScreen
             _downloadService.Stop();
         }
 
-        protected void OnDownloadStarted(DownloadStartedEventArgs args)
+        protected void OnDownloadStarted(global::Downloader.Business.Contract.Events.DownloadStartedEventArgs args)
         {
             _pluginDownloadProcessor?.OnDownloadStart();
         }
 
-        protected void OnDownloadCompleted(DownloadEventArgs args)
+        protected void OnDownloadCompleted(global::Downloader.Business.Contract.Events.DownloadEventArgs args)
         {
             if (_pluginDownloadProcessor == null)
             {
@@ -73,7 +73,7 @@ namespace CYSAREX.Service.Service.LiveScreen
         /// A stop is reported as a failure with code 0, and a cancel as a failure with code -10000,
         /// so the processor can tell them apart.
         /// </summary>
-        protected void OnDownloadStopped(DownloadEventArgs args)
+        protected void OnDownloadStopped(global::Downloader.Business.Contract.Events.DownloadEventArgs args)
         {
             if (_pluginDownloadProcessor == null)
             {
@@ -81,7 +81,7 @@ namespace CYSAREX.Service.Service.LiveScreen
             }
             _pluginDownloadProcessor?.OnDownloadFailed(0);
         }
-        protected void OnDownloadCancelled(DownloadCancelledEventArgs args)
+        protected void OnDownloadCancelled(global::Downloader.Business.Contract.Events.DownloadCancelledEventArgs args)
         {
             if (_pluginDownloadProcessor == null)
             {
