@@ -10,13 +10,13 @@ namespace CYSAREX.Foundation.Data.App
     }
     public class AppInfoWrapper
     {
-        public object BundleIdentifier { get; set; }
-        public object Icon { get; set; }
+        public string BundleIdentifier { get; set; }
+        public byte[] Icon { get; set; }
     }
     public class AppProcessorInfo
     {
-        public object Identifier { get; set; }
-        public object TargetPath { get; set; }
+        public string Identifier { get; set; }
+        public string TargetPath { get; set; }
         public long TrackId { get; set; }
     }
     public class AppProcessorInfoBase
@@ -96,9 +96,8 @@ namespace CYSAREX.Foundation.Data.App
         Audio2M4r,
         HEVC2H264,
     }
-    public class ProgressEventHandler
-    {
-    }
+    /// <summary>Progress of a media conversion; nothing in the files raises or takes it yet.</summary>
+    public delegate void ProgressEventHandler(object sender, EventArgs args);
     public class RootAppInfoFromStore
     {
     }

@@ -7,9 +7,9 @@ namespace CYSAREX.Foundation.Data.Book
 {
     public class BookInfoWrapper
     {
-        public object File { get; set; }
-        public object Name { get; set; }
-        public object Path { get; set; }
-        public object Size { get; set; }
+        public string File { get; set; }
+        public string Name { get; set; }
+        public string Path { get; set; }
+        public long Size { get; set; }
     }
 }

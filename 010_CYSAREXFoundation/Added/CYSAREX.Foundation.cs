@@ -37,7 +37,7 @@ namespace CYSAREX.Foundation
     public interface IAppManager
     {
         void CancelInstallApp();
-        int GetApplications(string deviceId, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.App.AppInfoWrapper> apps, bool getUserApps);
+        int GetApplications(string deviceId, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.App.AppInfoWrapper> apps, bool getUserApps = true);
         int GetApplicationsIcon(string deviceId, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.App.AppInfoWrapper> apps);
         int GetApplicationsSize(string deviceId, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.App.AppInfoWrapper> apps);
         byte[] GetHomeWallPaper(string deviceId);
@@ -49,7 +49,7 @@ namespace CYSAREX.Foundation
         void Close();
         int Open(string backup, bool arg1);
         int StartEdit();
-        object UpdateFile(string arg0, string arg1, string arg2, object encryptedFile);
+        int UpdateFile(string fileDomain, string relativePath, string localPath, global::CYSAREX.Foundation.Data.Device.ForUpdateBackupFileType fileType);
     }
     public interface IBackupInfoAnalysis
     {
@@ -61,7 +61,7 @@ namespace CYSAREX.Foundation
         int ExportBook(string strDeviceID, ref global::CYSAREX.Foundation.Data.Book.BookInfoWrapper sameNameBook, string arg2);
         int GetBookInfo(string strDeviceID);
         int GetBookSize(string deviceId, ref global::CYSAREX.Foundation.Data.Book.BookInfoWrapper bookInfo);
-        object ImportBook(string deviceId, object ebookFile);
+        int ImportBook(string deviceId, string ebookFile);
     }
     public interface IBookmarkManager
     {
@@ -102,8 +102,8 @@ namespace CYSAREX.Foundation
         int CheckFirmwareHash(string deviceId, string firmwareFile, string firmwareSHA1);
         int CheckFirmwareInfo(string deviceId);
         int DeactivateDevice(string deviceID);
-        int DeviceAppdataBackup(string deviceID, string localPath, object appType);
-        int DeviceAppdataRestore(string deviceID, string localPath, object appType);
+        int DeviceAppdataBackup(string deviceID, string localPath, global::CYSAREX.Foundation.RestoreAppType appType);
+        int DeviceAppdataRestore(string deviceID, string localPath, global::CYSAREX.Foundation.RestoreAppType appType);
         int DeviceBackup(string deviceID, string localPath, int filterFlag, int increment);
         int DeviceBackupAll(string deviceID, string localPath, int filterFlag);
         int DeviceBackupiTunesOnly(string strDeviceID, string folder, bool isIncrement);
@@ -112,7 +112,7 @@ namespace CYSAREX.Foundation
         int DevicePasswordOperation(string deviceID, string oldPassword, string newPassword, global::CYSAREX.Foundation.Data.Device.BackupPasswordOperation operation);
         int DeviceReset(string deviceID);
         int DeviceResetTime(string deviceID);
-        int DeviceRestoerApp(string deviceID, object appType, string localPath);
+        int DeviceRestoerApp(string deviceID, global::CYSAREX.Foundation.RestoreAppType appType, string localPath);
         int DeviceRestore(string deviceID, string localPath, string passWord, global::CYSAREX.Foundation.Data.Device.DeviceRestoreTypeOptions restoreOption);
         int DownloadFirmware(string deviceId, string firmwareURL, string savePath);
         void EnterBackupLimitedSection(string deviceId);
@@ -154,7 +154,7 @@ namespace CYSAREX.Foundation
     }
     public interface IDeviceMediaManager
     {
-        object AddMediaItem(string deviceId, object audiobooks, int arg2, string[] audioFiles);
+        int AddMediaItem(string deviceId, int mediaType, long playlistId, string[] mediaFiles);
         int AddMediaItemToMultiplePlaylist(string deviceId, int mediaType, global::System.Collections.Generic.List<long> lstPlaylistId, global::System.Collections.Generic.List<global::System.Collections.Generic.List<long>> lstMediaIds);
         int AddMediaItemToPlaylist(string deviceId, int mediaType, long playlistId, global::System.Collections.Generic.List<long> mediaIds, string title);
         int AddMediaPlaylist(string deviceId, int mediaType, string title, ref long playListId);
@@ -189,17 +189,19 @@ namespace CYSAREX.Foundation
         int DeleteFileOrDictionary(string deviceId, string remotePath, string appIdentifier);
         int ExecuteFile(string deviceId, string remotePath, string appIdentifier);
         global::CYSAREX.Foundation.Data.File.FileInfo GetDirInfo(string deviceID, string remotePath, string arg2);
-        int GetDirInfoExA(string deviceId, string remotePath, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> lstFileInfos, bool deep, string appIdentifier);
-        int GetFile(string strDeviceID, object filePath, string destPath, string arg3);
+        int GetDirInfoExA(string deviceId, string remotePath, ref global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> lstFileInfos, bool deep = true, string appIdentifier = null);
+        int GetFile(string deviceID, string remoteName, string localName, string appIdentifier = null);
         byte[] GetFileData(string deviceID, string remoteName, string arg2);
-        int GetFileList(string deviceId, string remotePath, string localPath, bool arg3, string appIdentifier);
+        int GetFileList(string deviceId, string remotePath, string localPath, bool isDir, string extentName = null, string appIdentifier = null);
+        int GetFileList(string deviceId, global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.IOFilePath> lstRemotePath, string localPath, string appIdentifier = null);
         global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.FileInfo> ListFile(string deviceID, string remoteName, string arg2);
         int MkDir(string deviceId, string strNewDir, string appIdentifier);
         bool PathIsExist(string deviceId, string remotePath, string appIdentifier);
         int PutFile(string deviceID, string localPath, string remoteName, string arg3);
         int PutFileData(string deviceID, string remoteName, byte[] data, long filesize, string arg4);
-        int PutFileList(string deviceId, string remotePath, string localPath, bool arg3, string appIdentifier);
-        int RenameFile(string deviceId, string oldPath, string newPath);
+        int PutFileList(string deviceId, string remotePath, string localPath, bool isDir, string appIdentifier);
+        int PutFileList(string deviceId, global::System.Collections.Generic.List<global::CYSAREX.Foundation.Data.File.IOFilePath> lstLocalPath, string remotePath, string appIdentifier);
+        int RenameFile(string deviceId, string oldPath, string newPath, string appIdentifier = null);
         void StopIOFileList(string deviceId);
     }
     /// <summary>Marks a message subscriber; IHandle&lt;TMessage&gt; says which messages it takes.</summary>
@@ -216,6 +218,46 @@ namespace CYSAREX.Foundation
         void Subscribe(object subscriber);
         void Unsubscribe(object subscriber);
         void Publish(object message);
+        /// <summary>Every published message, for the managers that take all of them (ManagerBase.BasementCallBack).</summary>
+        event global::System.Action<object> CallBack;
+        void Dispose();
+    }
+    /// <summary>Which app's data a device app-data backup or restore is about; the values are the toolkit's.</summary>
+    public enum RestoreAppType
+    {
+    }
+    /// <summary>The core's backup parse pool: parses the chosen item types of a backup folder and reports through the callback.</summary>
+    public interface IBackupAnalysisPool
+    {
+        void AsynParseData(string backupPath, global::CYSAREX.Foundation.Data.Restore.RestoreOptionType[] itemTypes, global::CYSAREX.Foundation.Data.Restore.IBackupAnalysisPoolCallback callback);
+        void StopParse();
+        global::CYSAREX.Foundation.Data.Restore.IBackupData GetBackupDataMgr(global::CYSAREX.Foundation.Data.Restore.RestoreOptionType type);
+    }
+    /// <summary>The App Store account and catalogue calls the media helper program makes (written from its
+    /// pipe client, NamedPipeTSFoundationMedia).</summary>
+    public interface IiTunesApi
+    {
+        bool Init(bool allowProxy, int port);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus Authenticate(int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus CreateDescriptionFile(string ipaFullName, string trackId);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus DownloadProduct(ref string result, ref string md5, string trackId, int timeOut = -1);
+        void FreeDecriptionFile(string trackId);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus GetPhoneNumbersInfoFromAppId(ref string phoneNumber, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus GetUserProfile(ref string countryCode, ref string countryName, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus Login(string appleId, string password, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus LogOut();
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus LookupAppByBundleId(ref string result, string bundleId, string country, string language, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus LookupAppByTrackId(ref string result, string trackId, string country, string language, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus LookupAppByTrackIdWithToken(ref string result, string trackId, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus PurchaseApp(string trackId, string country, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus PurchasedList(ref string result, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus ResendSecurityCode(int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus ResendSecurityCodeToPhoneNumbers(int phoneNumberId, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus SearchAppStore(ref string result, string term, global::CYSAREX.Foundation.Data.App.SoftWarePlatform softWarePlatform, string country = "us", string language = "en_us", uint limit = 50, int timeOut = -1);
+        void Stop(global::CYSAREX.Foundation.Data.App.iTunesApiCancelType cancelType);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus Validate(string verificationCode, int timeOut = -1);
+        global::CYSAREX.Foundation.Data.App.iTunesApiResultStatus Validate(string verificationCode, int phoneNumberId, int timeOut = -1);
+        bool MakeItunesMetadata(string trackId, string b64Metadata, string b64Sinf);
     }
     public interface IHeicConverter
     {
@@ -235,11 +277,11 @@ namespace CYSAREX.Foundation
     public interface IMediaAnalysizer
     {
         long GetMediaDuration(string arg0);
-        string GetMediaFormat(object localPath);
+        string GetMediaFormat(string fileName);
     }
     public interface IMediaConverter
     {
-        int HEVC2H264(string arg0, string destPath, long imageLength);
+        int HEVC2H264(string videoPath, string savePath, double timeLen);
     }
     public interface IPhotoManager
     {
@@ -247,7 +289,7 @@ namespace CYSAREX.Foundation
         int AddPhotoLibraryAlbum(string deviceID, string albumName, string albumsId);
         int AddPhotosToAlbumByApp(string DeviceId, string arg1, string[] arg2, int count);
         int AlbumRename(string deviceID, string uuid, string newName);
-        void CancelOperation(object tRAVERSE);
+        void CancelOperation(global::CYSAREX.Foundation.Data.Photo.PhotoOperationType opeartionType);
         int CreateAlbumByApp(string DeviceId, string albumName);
         long DecreaseGetSqlite(string devUdId, string folderPath, global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType decreasedDbType);
         long DecreasePhotoSqlite(string devUdId, string folderPath, global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType decreasedDbType);
@@ -266,13 +308,13 @@ namespace CYSAREX.Foundation
         int GetPhotoData(string strDeviceId, string thumbPath, ref byte[] thumbData, ref long thumbDataSize);
         int GetPhotoInfo(global::CYSAREX.Foundation.Data.Photo.PhotoAlbumType albumType);
         int ImportPhotos(string deviceID, string[] photoPath, int count, string albumUUID);
-        int ImportPhotosByApp(string deviceID, string[] photosPath, int count, string albumUUID);
+        int ImportPhotosByApp(string deviceID, string[] photosPath, int count);
         bool IsAppInstalled(string deviceID);
         int IsAppOpened(string deviceID);
         int PhotoMessageQueue(global::CYSAREX.Foundation.Enums.EnumOperatePhotoType operatePhotoType, string[] photosId, string[] videosId, string[] albumId, uint albumIdCount, uint iForH, bool isAPTA, string albumName);
         int PhotosAlbumOperate(string deviceID, string[] photosId, string[] videosId, string albumsId, bool isAPTA);
         int PhotosToFOrH(string deviceID, string[] photosId, string[] videosId, string albumsId, uint iType, bool isAPTA);
-        void Refresh(string deviceID);
+        int Refresh(string deviceID);
         int RemovePhotosFormAlbumByApp(string DeviceId, string arg1, string[] arg2, int count);
         int RenameCustomizAlbum(string deviceID, string albumName, string albumsId);
         void ResetOperation(global::CYSAREX.Foundation.Data.Photo.PhotoOperationType opeartionType);
@@ -312,14 +354,19 @@ namespace CYSAREX.Foundation
         global::CYSAREX.Foundation.ILocalMediaManager GetLocalMediaManager();
         global::CYSAREX.Foundation.IMediaAnalysizer GetMediaAnalysizer();
         global::CYSAREX.Foundation.IMediaConverter GetMediaConverter();
-        object GetPackageManager();
+        global::CYSAREX.Foundation.Service.iTunes.IPackageManager GetPackageManager();
         global::CYSAREX.Foundation.IPhotoManager GetPhotoManager();
         int iTunesToolInitializer();
         int SimplestToolInitializer();
         void WriteLog(string cformat);
     }
-    public class iTunesBackupDecrypter
+    /// <summary>Decrypts an encrypted iTunes backup (written from its pipe client, NamedPipeTSFoundationManager).</summary>
+    public interface iTunesBackupDecrypter
     {
+        bool Load();
+        bool Start(string src, string dst, string pwd);
+        void Stop();
+        void Free();
     }
     public class RegisterState
     {
