@@ -11,6 +11,41 @@ namespace ZalveZa.DoorDesign
 {
     public static class DoorHelper
     {
+        /// <summary>Drawing switch: when set, fans are modelled without their locks.</summary>
+        public static bool MC_Sun { get; set; }
+
+        /// <summary>Drawing switch: fill the door drawings with colour images (the client's TSWPDetailFillColor setting).</summary>
+        public static bool MC_DisplayColorImage { get; set; }
+
+        /// <summary>The frames among the items, at any depth.</summary>
+        public static void CollectAllFrame(DoorItemCollection items, List<DoorFrame> frames)
+        {
+            foreach (DoorItem item in items)
+            {
+                if (item is DoorFrame) frames.Add((DoorFrame)item);
+                CollectAllFrame(item.ChildItems, frames);
+            }
+        }
+
+        /// <summary>The fans among the items, at any depth.</summary>
+        public static void CollectAllFan(DoorItemCollection items, List<DoorFan> fans)
+        {
+            foreach (DoorItem item in items)
+            {
+                if (item is DoorFan) fans.Add((DoorFan)item);
+                CollectAllFan(item.ChildItems, fans);
+            }
+        }
+
+        public static bool RegionIsEmpty(Region region)
+        {
+            using (var bmp = new Bitmap(1, 1))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                return region.IsEmpty(g);
+            }
+        }
+
         public static float Round2(float value) => (float)Math.Round(value, 2);
         public static double Round2(double value) => Math.Round(value, 2);
         public static double Round4d(double value) => Math.Round(value, 4);
@@ -90,11 +125,11 @@ namespace ZalveZa.DoorDesign
             return Math.Abs((b.X - a.X) * (a.Y - p.Y) - (a.X - p.X) * (b.Y - a.Y)) / len;
         }
 
-        /// <summary>Crossing of the lines p1-p2 and p3-p4 (not limited to the segments); null when they are parallel.</summary>
-        public static PointF? GetIntersection(PointF p1, PointF p2, PointF p3, PointF p4)
+        /// <summary>Crossing of the lines p1-p2 and p3-p4 (not limited to the segments); NaN when they are parallel.</summary>
+        public static PointF GetIntersection(PointF p1, PointF p2, PointF p3, PointF p4)
         {
             double d = (double)(p1.X - p2.X) * (p3.Y - p4.Y) - (double)(p1.Y - p2.Y) * (p3.X - p4.X);
-            if (Math.Abs(d) < 1e-9) return null;
+            if (Math.Abs(d) < 1e-9) return new PointF(float.NaN, float.NaN);
             double a = (double)p1.X * p2.Y - (double)p1.Y * p2.X, b = (double)p3.X * p4.Y - (double)p3.Y * p4.X;
             return new PointF((float)((a * (p3.X - p4.X) - (p1.X - p2.X) * b) / d), (float)((a * (p3.Y - p4.Y) - (p1.Y - p2.Y) * b) / d));
         }
@@ -125,8 +160,8 @@ namespace ZalveZa.DoorDesign
             for (int i = 0; i < n; i++)
             {
                 int next = (i + 1) % n;
-                PointF? p = GetIntersection(inner[i][0], inner[i][1], inner[next][0], inner[next][1]);
-                PointF corner = p ?? inner[i][1];
+                PointF p = GetIntersection(inner[i][0], inner[i][1], inner[next][0], inner[next][1]);
+                PointF corner = float.IsNaN(p.X) ? inner[i][1] : p;
                 sides[i].EndPointInner = corner;
                 sides[next].StartPointInner = corner;
             }

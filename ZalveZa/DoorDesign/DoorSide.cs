@@ -57,6 +57,64 @@ namespace ZalveZa.DoorDesign
         /// <summary>Start angle of the inner arc, in degrees.</summary>
         public float ArcStartAngleInner { get; set; }
 
+        /// <summary>Depth of the bar the side is drawn for.</summary>
+        public float Thickness { get; set; }
+
+        /// <summary>The items met at the side's start and end (the neighbouring bars).</summary>
+        public DoorItem StartLinkItem { get; set; }
+        public DoorItem EndLinkItem { get; set; }
+
+        /// <summary>The side of the outline that the inner edge lies on.</summary>
+        public enItemLocation InnerLocation { get; set; }
+
+        /// <summary>The outer edge as a line.</summary>
+        public DoorLine OutsideLine => new DoorLine(StartPoint, EndPoint);
+
+        public double Length => DoorHelper.GetTwoPointsLength(StartPoint, EndPoint);
+
+        public PointF MiddlePointInner => new PointF((StartPointInner.X + EndPointInner.X) / 2, (StartPointInner.Y + EndPointInner.Y) / 2);
+
+        /// <summary>Inner start of the side before any end cut: the outer start moved across the side by its width.</summary>
+        public PointF StartBasePointInner
+        {
+            get
+            {
+                PointF n = InwardNormal();
+                return new PointF(StartPoint.X + n.X * Width, StartPoint.Y + n.Y * Width);
+            }
+        }
+
+        /// <summary>Extra cuts at the side's ends (abnormal shapes); null when the end is only mitred.</summary>
+        public DoorSideCut StartCut { get; set; }
+        public DoorSideCut EndCut { get; set; }
+
+        /// <summary>
+        /// What a bar along this side is built from: its length (outer start to outer end), the origin (outer start),
+        /// a point across the bar (the origin moved inwards by the width), the start cut line (outer start, inner
+        /// start), the far end along the bar (outer end) and the inner end of the end cut line.
+        /// </summary>
+        public void Get3DInfo(out float length, out PointF origin, out PointF xDirPoint, out PointF startCutA, out PointF startCutB, out PointF zDirPoint, out PointF endCutB)
+        {
+            length = DoorHelper.GetTwoPointsLength(StartPoint, EndPoint);
+            origin = StartPoint;
+            xDirPoint = StartBasePointInner;
+            startCutA = StartPoint;
+            startCutB = StartPointInner;
+            zDirPoint = EndPoint;
+            endCutB = EndPointInner;
+        }
+
+        /// <summary>Unit vector across the side, towards its inner edge.</summary>
+        private PointF InwardNormal()
+        {
+            float len = DoorHelper.GetTwoPointsLength(StartPoint, EndPoint);
+            if (len == 0) return PointF.Empty;
+            float nx = -(EndPoint.Y - StartPoint.Y) / len, ny = (EndPoint.X - StartPoint.X) / len;
+            PointF mid = MiddlePointInner, outer = MiddlePoint;
+            if ((mid.X - outer.X) * nx + (mid.Y - outer.Y) * ny < 0) { nx = -nx; ny = -ny; }
+            return new PointF(nx, ny);
+        }
+
         /// <summary>Makes the side an arc of the given circle.</summary>
         public void SetArc(PointF center, float radius)
         {

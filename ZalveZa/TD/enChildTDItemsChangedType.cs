@@ -4,3 +4,9 @@ namespace ZalveZa.TD
 {
     public enum enChildTDItemsChangedType { Added, Removed }
 }
+
+namespace ZalveZa.TD
+{
+    /// <summary>Handler of TDDoorItemCollection.ItemChanged.</summary>
+    public delegate void ChildTDItemsChangedEventHandler(object sender, ChildTDItemsChangedEventArgs e);
+}

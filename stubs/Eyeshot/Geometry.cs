@@ -246,6 +246,7 @@ namespace devDept.Geometry
             }
         }
         public void Translation(double dx, double dy, double dz) { Identity(); Matrix[0, 3] = dx; Matrix[1, 3] = dy; Matrix[2, 3] = dz; }
+        public void Translation(Vector3D v) => Translation(v.X, v.Y, v.Z);
         public void Mirror(Plane plane) => Matrix = new Mirror(plane).Matrix;
         public Point3D TransformPoint(double x, double y, double z) => this * new Point3D(x, y, z);
         public void Rotation(double angleInRadians, Vector3D axis) => SetRotation(angleInRadians, axis, Point3D.Origin);

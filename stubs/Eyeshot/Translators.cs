@@ -9,14 +9,19 @@ using devDept.Eyeshot.Entities;
 
 namespace devDept.Eyeshot.Translators
 {
-    public class ReadOBJ
+    /// <summary>A file reader run as a work unit (DoWork); its entities once read.</summary>
+    public abstract class ReadFileAsynch
+    {
+        public Entity[] Entities { get; protected set; } = new Entity[0];
+        public virtual void DoWork() { }
+    }
+
+    public class ReadOBJ : ReadFileAsynch
     {
         public ReadOBJ(string fileName, Mesh.edgeStyleType edgeStyle) { FileName = fileName; }
         public ReadOBJ(string fileName, string mtlFile, Mesh.edgeStyleType edgeStyle) { FileName = fileName; }
         public string FileName { get; }
-        public Entity[] Entities { get; private set; } = new Entity[0];
         public Dictionary<string, devDept.Graphics.Material> Materials { get; } = new Dictionary<string, devDept.Graphics.Material>();
-        public void DoWork() { }
         public void DoWork(ViewportLayout v) { }
         public void AddToScene(ViewportLayout v) => v.Entities.AddRange(Entities);
     }

@@ -172,16 +172,18 @@ namespace devDept.Eyeshot
         public ToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) { Image = image; Name = name; ToolTipText = toolTip; Style = style; Visible = visible; }
         public Image Image { get; set; } public string Name { get; set; } public string ToolTipText { get; set; } public toolBarButtonStyleType Style { get; set; } public bool Visible { get; set; } = true; public bool Pushed { get; set; }
     }
-    public class ZoomWindowToolBarButton : ToolBarButton { public ZoomWindowToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } }
-    public class ZoomToolBarButton : ToolBarButton { public ZoomToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } }
-    public class PanToolBarButton : ToolBarButton { public PanToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } }
-    public class RotateToolBarButton : ToolBarButton { public RotateToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } }
-    public class ZoomFitToolBarButton : ToolBarButton { public ZoomFitToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } }
+    public class ZoomWindowToolBarButton : ToolBarButton { public ZoomWindowToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } public ZoomWindowToolBarButton(string toolTip, toolBarButtonStyleType style, bool enabled, bool visible) : base(null, toolTip, toolTip, style, visible) { } }
+    public class ZoomToolBarButton : ToolBarButton { public ZoomToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } public ZoomToolBarButton(string toolTip, toolBarButtonStyleType style, bool enabled, bool visible) : base(null, toolTip, toolTip, style, visible) { } }
+    public class PanToolBarButton : ToolBarButton { public PanToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } public PanToolBarButton(string toolTip, toolBarButtonStyleType style, bool enabled, bool visible) : base(null, toolTip, toolTip, style, visible) { } }
+    public class RotateToolBarButton : ToolBarButton { public RotateToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } public RotateToolBarButton(string toolTip, toolBarButtonStyleType style, bool enabled, bool visible) : base(null, toolTip, toolTip, style, visible) { } }
+    public class ZoomFitToolBarButton : ToolBarButton { public ZoomFitToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } public ZoomFitToolBarButton(string toolTip, toolBarButtonStyleType style, bool enabled, bool visible) : base(null, toolTip, toolTip, style, visible) { } }
     public class ToolBar
     {
         public ToolBar() { }
         public ToolBar(toolBarPositionType position, bool visible, ToolBarButton[] buttons) { Position = position; Visible = visible; Buttons = buttons; }
         public toolBarPositionType Position { get; set; } public bool Visible { get; set; } public ToolBarButton[] Buttons { get; set; } = new ToolBarButton[0];
+        /// <summary>Nothing is drawn, so the tool bar covers no point of the screen.</summary>
+        public bool Contains(System.Drawing.Point location) => false;
     }
     public class MouseSettings { public mouseButtonsZPR MouseButton { get; set; } public modifierKeys ModifierKey { get; set; } public bool Enabled { get; set; } = true; public int StepFactor { get; set; } }
     public class ZoomSettings : MouseSettings { public ZoomSettings() { } public ZoomSettings(MouseButton button, int step, bool enabled, zoomStyleType style, params object[] displaySettings) { ModifierKey = button.ModifierKey; MouseButton = button.Button; StepFactor = step; Enabled = enabled; Style = style; } public zoomStyleType Style { get; set; } }

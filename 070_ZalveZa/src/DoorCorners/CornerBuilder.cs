@@ -367,8 +367,8 @@ namespace DoorCorners
             guides.Clear();
             guides.Add(new Line(first, second));
             guides.Add(new Line(third, new Point3D(third.X, third.Y, third.Z + 100)));
-            ModelHelper.dot(guides, transformation);
-            ModelHelper.dot(guides, ModelHelper.GetEntityTransform(modelProcess, corner.ConnectFrame));
+            ModelHelper.TransformEntity(guides, transformation);
+            ModelHelper.TransformEntity(guides, ModelHelper.GetEntityTransform(modelProcess, corner.ConnectFrame));
 
             doorCorner.CornerTransformation = new Align3D(anchor, first, anchorSecond, second, anchorThird, third);
         }

@@ -32,6 +32,24 @@ namespace DoorModeling
             m_ModelProcess = model;
         }
 
+        /// <summary>
+        /// Builds the filler's beads into its 3-D item: along the press-line sides of a shaped (abnormal)
+        /// district, else on the four sides of its district or fan.
+        /// </summary>
+        public void day(int keepType)
+        {
+            m_TDDoorFiller = DxfHelper.GetTDDoorFiller(m_DoorFiller);
+            DoorDistrict district = m_DoorFiller.ParentItem as DoorDistrict;
+            if (district != null && district.IsAbnormalDistrict && m_TDDoorFiller.PressLineSide != null)
+            {
+                CutPressLineSides(keepType);
+            }
+            else
+            {
+                Cut_District_Internal(keepType);
+            }
+        }
+
         public void ExportTopItem(DxfInfo dxfInfo, DxfSplitJointInfo splitJoint)
         {
             DoorItem topItem = (m_DoorFiller.ParentItem as DoorDistrict).TopItem;

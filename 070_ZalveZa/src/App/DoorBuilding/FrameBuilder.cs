@@ -905,7 +905,7 @@ namespace App.DoorBuilding {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static float Round2(double b) {
-            return DoorHelper.Round2(b);
+            return (float)DoorHelper.Round2(b);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetSplitGlassMidPointA(object b) {

@@ -439,5 +439,13 @@ namespace ZalveZa.TD
             list.Add(sol);
             return list;
         }
-    }
+    
+        internal static void SetSplitJointInnerMidPointA(object info, devDept.Geometry.Point3D p) { ((DxfSplitJointInfo)info).InnerMidPointA = p; }
+        internal static void SetSplitJointGlassMidPointA(object info, devDept.Geometry.Point3D p) { ((DxfSplitJointInfo)info).GlassMidPointA = p; }
+        internal static void SetSplitJointInnerMidPointB(object info, devDept.Geometry.Point3D p) { ((DxfSplitJointInfo)info).InnerMidPointB = p; }
+        internal static void SetSplitJointGlassMidPointB(object info, devDept.Geometry.Point3D p) { ((DxfSplitJointInfo)info).GlassMidPointB = p; }
+        internal static void SetLapJointInnerMidPointA(object info, devDept.Geometry.Point3D p) { ((DxfLapJointInfo)info).InnerMidPointA = p; }
+        internal static void SetLapJointGlassMidPointA(object info, devDept.Geometry.Point3D p) { ((DxfLapJointInfo)info).GlassMidPointA = p; }
+        internal static void SetLapJointLeftMidPointB(object info, devDept.Geometry.Point3D p) { ((DxfLapJointInfo)info).LeftMidPointB = p; }
+}
 }

@@ -381,5 +381,57 @@ namespace ZalveZa.TD
         {
             return ((Point2D)point).Clone();
         }
-    }
+    
+        internal static void ClearEntityList(object list) { if (list != null) ((List<Entity>)list).Clear(); }
+        internal static object GetItemChildren(object item) => ((DoorItem)item).ChildItems;
+        internal static object GetDoorItemFromItem(object item) => ((TDDoorItem)item).FromItem;
+        internal static object GetFanLockMaterialStock(object fan) => ((DoorFan)fan).LockMaterialStock;
+        internal static void WriteLogEntry(object text) { System.Diagnostics.Trace.WriteLine((string)text); }
+        internal static object CombinePaths(object first, object second) => Path.Combine((string)first, (string)second);
+        internal static object GetStartupPath() => Application.StartupPath;
+        internal static object ReplaceString(object text, object oldValue, object newValue) => ((string)text).Replace((string)oldValue, (string)newValue);
+        internal static object CombinePathArray(string[] parts) => Path.Combine(parts);
+        internal static float GetSegmentThickness(object segment) => ((FrameSegment)segment).Thickness;
+        internal static void RunWorkUnit(object reader) { ((ReadFileAsynch)reader).DoWork(); }
+        internal static object GetLayoutMaterials(object viewport) => ((ViewportLayout)viewport).Materials;
+        internal static void AddMaterialToDictionary(object materials, string key, Material material) { ((Dictionary<string, Material>)materials).Add(key, material); }
+        internal static object FindItemPage(object item) => ((DoorItem)item).FindPage();
+        internal static int DoorFrameListCount(List<DoorFrame> frames) => frames.Count;
+        internal static float GetItemLeft(object item) => ((DoorItem)item).Left;
+        internal static float GetItemTop(object item) => ((DoorItem)item).Top;
+        internal static float GetItemRight(object item) => ((DoorItem)item).Right;
+        internal static float GetItemBottom(object item) => ((DoorItem)item).Bottom;
+        internal static float GetItemHeight(object item) => ((DoorItem)item).Height;
+        internal static enFanLockDirection GetFanLockDirection(object fan) => ((DoorFan)fan).FanLockDirection;
+        internal static object GetDxfInfoByMaterial(object dxfHelper, long materialId) => ((DxfHelper)dxfHelper).GetDxfInfo(materialId);
+        internal static long GetLeftFanMaterialId(object fan) => ((DoorFan)fan).LeftFanMaterialID;
+        internal static long GetRightFanMaterialId(object fan) => ((DoorFan)fan).RightFanMaterialID;
+        internal static double GetDoorItemTransY(object item) => ((TDDoorItem)item).TransY;
+        internal static object GetFanLeftItem(object item) => ((TDDoorFan)item).LeftItem;
+        internal static object GetFanRightItem(object item) => ((TDDoorFan)item).RightItem;
+        internal static void MirrorTransformation(Transformation trans, Plane plane) { trans.Mirror(plane); }
+        internal static Plane GetPlaneYZ() => Plane.YZ;
+        internal static float GetFanLeftVerticalWidth(object fan) => ((DoorFan)fan).LeftVerticalWidth;
+        internal static float GetFanRightVerticalWidth(object fan) => ((DoorFan)fan).RightVerticalWidth;
+        internal static float GetFanTopHorizontalWidth(object fan) => ((DoorFan)fan).TopHorizontalWidth;
+        internal static float GetFanBottomHorizontalWidth(object fan) => ((DoorFan)fan).BottomHorizontalWidth;
+        internal static float GetFanActualWidth(object fan) => ((DoorFan)fan).Width;
+        internal static float GetFanActualHeight(object fan) => ((DoorFan)fan).Height;
+        internal static void SetDoorItemName(object item, object name) { ((TDDoorItem)item).Name = (string)name; }
+        internal static object ConcatStrings2(object[] values) => string.Concat(values);
+        internal static void AddDoorItemToCollection(object children, TDDoorItem item) { ((TDDoorItemCollection)children).Add(item); }
+        internal static object GetReadFileEntities(object reader) => ((ReadFileAsynch)reader).Entities;
+        internal static object CloneEntity(object entity) => ((Entity)entity).Clone();
+        internal static void TransformEntity2(object entity, Transformation trans) { ((Entity)entity).TransformBy(trans); }
+        internal static void RotateEntity(object entity, double angle, Vector3D axis) { ((Entity)entity).Rotate(angle, axis); }
+        internal static Vector3D GetAxisXVector() => Vector3D.AxisX;
+        internal static Vector3D GetAxisYVector() => Vector3D.AxisY;
+        internal static void TranslateEntity(object entity, Vector3D v) { ((Entity)entity).Translate(v); }
+        internal static object GetOriginPoint() => Point3D.Origin;
+        internal static double GetDxfHeight(object dxfInfo) => ((DxfInfo)dxfInfo).Height;
+
+        // Constructor hooks (obfuscation leftovers); the files show no behaviour for them.
+        static void RunChannelMaintenance() { }
+        static void AttachInstance(ModelHelper helper) { }
+}
 }

@@ -325,6 +325,18 @@ namespace ZalveZa.TD.BuildDesigner
         }
 
         /// <summary>
+        /// Bars made inside this face close no floor outline: they are marked CloseLine, so the floor-length
+        /// formulas (which follow FloorBaseLine lines) pass them by.
+        /// </summary>
+        public void SetBuildLineType(List<BuildLine> lines)
+        {
+            foreach (BuildLine line in lines)
+            {
+                line.BuildLineType = enBuildLineType.CloseLine;
+            }
+        }
+
+        /// <summary>
         /// 构建面实体
         /// </summary>
         public void BuildSurfaceSolid()
