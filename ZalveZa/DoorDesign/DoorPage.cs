@@ -25,6 +25,16 @@ namespace ZalveZa.DoorDesign
         public bool IsUseActualValue { get; set; }
         public GaugeHelper GaugeHelper { get; } = new GaugeHelper();
 
+        /// <summary>View side the material computation draws the door from (saved with the drawing).</summary>
+        public enDrawViewType DrawViewTypeCal { get; set; }
+
+        /// <summary>How bars without a material of their own are loaded.</summary>
+        public enLoadStructDefaultType LoadStructDefaultType { get; set; }
+
+        /// <summary>Raised for each frame while loading: a handler that sets Handled gives the frame its bar materials
+        /// (DoorParms.AddFrameStickData), which its bars then take.</summary>
+        public event RequestDoorParmsEventHandler RequestDoorParms;
+
         public void Load(Stream stream)
         {
             var doc = new XmlDocument();
@@ -34,6 +44,14 @@ namespace ZalveZa.DoorDesign
             int.TryParse(root.GetAttribute("Version"), out version);
             ChildItems.Clear();
             ReadItem(this, root, version);
+            var frames = new List<DoorFrame>();
+            CollectAllFrames(this, ref frames);
+            foreach (DoorFrame frame in frames)
+            {
+                var e = new RequestDoorParmsEventArgs(frame);
+                RequestDoorParms?.Invoke(this, e);
+                if (e.Handled) frame.ApplyStickData();
+            }
         }
 
         private static void ReadItem(DoorItem item, XmlElement e, int version)
@@ -85,6 +103,34 @@ namespace ZalveZa.DoorDesign
         public void ReapplyFrameParms(DoorFrame frame)
         {
             frame.ApplyStickData();
+        }
+
+        /// <summary>Reapplies the frame's parameters only when one of its bars has no material yet.</summary>
+        public void ReapplyFrameParmsIfNoMaterial(DoorFrame frame)
+        {
+            foreach (FrameSegment s in frame.Segments)
+            {
+                if (!s.IsFictitious && s.MaterialID == 0)
+                {
+                    ReapplyFrameParms(frame);
+                    return;
+                }
+            }
+        }
+
+        /// <summary>The size of each frame, width*height, by its name.</summary>
+        public Dictionary<string, string> GetDoorGaugesSizeStr()
+        {
+            var sizes = new Dictionary<string, string>();
+            var frames = new List<DoorFrame>();
+            CollectAllFrames(this, ref frames);
+            foreach (DoorFrame f in frames)
+            {
+                string name = f.FrameComboName.TrimEnd();
+                if (!sizes.ContainsKey(name))
+                    sizes.Add(name, DoorHelper.Round2(f.Width).ToString(CultureInfo.InvariantCulture) + "*" + DoorHelper.Round2(f.Height).ToString(CultureInfo.InvariantCulture));
+            }
+            return sizes;
         }
 
         /// <summary>
@@ -164,6 +210,15 @@ namespace ZalveZa.DoorDesign
             if (node is StileNodeInfo) return ((((StileNodeInfo)node).LinkItem as DoorBar)?.FaceWidth ?? 0) / 2;
             return 0;
         }
+    }
+
+    public delegate void RequestDoorParmsEventHandler(object sender, RequestDoorParmsEventArgs e);
+
+    public class RequestDoorParmsEventArgs : EventArgs
+    {
+        public RequestDoorParmsEventArgs(DoorFrame frame) { Frame = frame; }
+        public DoorFrame Frame { get; }
+        public bool Handled { get; set; }
     }
 
     /// <summary>The bar materials computed from a drawing (DoorPage.ComputeMeterial).</summary>

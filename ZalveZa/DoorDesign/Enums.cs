@@ -46,3 +46,9 @@ namespace ZalveZa.DoorDesign
     /// a bar takes the default material of its kind (DoorParms.AddFrameStickData).</summary>
     public enum enStructType { None = 0 }
 }
+
+namespace ZalveZa.DoorDesign
+{
+    /// <summary>How a drawing's bars without a material of their own are loaded: 图扇无型材, drawn fans carry no profiles.</summary>
+    public enum enLoadStructDefaultType { Default, 图扇无型材 }
+}
