@@ -67,3 +67,9 @@ namespace ZalveZa.TD.BuildDesigner
     // Called first from the constructor with the form; the files show no behaviour for it.
     public partial class frmEditTopFace { static void ApplyFormSettings(frmEditTopFace form) { } }
 }
+
+namespace ZalveZa.TD
+{
+    // Called from the constructor after the start-up hook; the files show no behaviour for it.
+    public partial class DxfControl { static void afd(DxfControl c) { } }
+}

@@ -10,10 +10,20 @@ using devDept.Geometry;
 namespace devDept.Eyeshot.Entities
 {
     using devDept.Eyeshot;
+    /// <summary>An arrow line with its vertices.</summary>
+    public class Leader : Entity
+    {
+        public Plane Plane { get; set; }
+        public Point3D[] Vertices { get; set; } = new Point3D[0];
+        protected internal override IEnumerable<Point3D> Corners() => Vertices;
+        public override void TransformBy(Transformation t) { for (int i = 0; i < Vertices.Length; i++) Vertices[i] = t * Vertices[i]; Plane?.TransformBy(t); }
+        public override object Clone() { var l = (Leader)MemberwiseClone(); l.Vertices = (Point3D[])Vertices.Clone(); return l; }
+    }
+
     public class Dimension : Entity
     {
         public Dimension() { }
-        public enum elementPositionType { Inside, Outside, DimensionLineAboveOnTheLeft, DimensionLineAboveOnTheRight }
+        public enum elementPositionType { Inside, Outside, DimensionLineAboveOnTheLeft, DimensionLineAboveOnTheRight, DimensionLineCenter }
         public Plane Plane { get; set; }
         public Point3D InsertionPoint { get; set; }
         public double TextHeight { get; set; }
@@ -258,7 +268,7 @@ namespace devDept.Eyeshot.Entities
         public class OrientedEdge { public int CurveIndex; public bool Sense; public OrientedEdge(int curveIndex, bool sense) { CurveIndex = curveIndex; Sense = sense; } }
         public class Loop { public OrientedEdge[] Segments; public bool Sense; public Loop(OrientedEdge[] segments, bool sense) { Segments = segments; Sense = sense; } }
         public class Face { public AnalyticSurf Surface; public Loop[] Loops; public bool Sense; public Face(AnalyticSurf surface, Loop[] loops, bool sense) { Surface = surface; Loops = loops; Sense = sense; } }
-        public Point3D[] Vertices { get; set; }
+        public Point3D[] Vertices { get; set; } = new Point3D[0];
         public Edge[] Edges { get; set; }
         public Face[] Faces { get; set; }
         public Solid3D(Point3D[] vertices, Edge[] edges, Face[] faces, Face[][] shells) { Vertices = vertices; Edges = edges; Faces = faces; }

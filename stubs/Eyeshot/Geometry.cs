@@ -125,6 +125,8 @@ namespace devDept.Geometry
         public double DistanceTo(Point2D p) => Distance(this, p);
         public virtual object Clone() => new Point2D(X, Y);
         public static Vector2D operator -(Point2D a, Point2D b) => new Vector2D(a.X - b.X, a.Y - b.Y);
+        public static Point2D operator +(Point2D a, Vector2D v) => new Point2D(a.X + v.X, a.Y + v.Y);
+        public static Point2D operator -(Point2D a, Vector2D v) => new Point2D(a.X - v.X, a.Y - v.Y);
         public override bool Equals(object obj) => obj is Point2D p && !(p is Point3D) && !(this is Point3D) && p.X == X && p.Y == Y;
         public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 31);
         public override string ToString() => $"{X}, {Y}";

@@ -34,10 +34,25 @@ namespace devDept.Graphics
     public class BackgroundSettings
     {
         public backgroundStyleType StyleMode { get; set; }
+        public backgroundStyleType Style { get => StyleMode; set => StyleMode = value; }
         public Color TopColor { get; set; }
         public Color BottomColor { get; set; }
         public BackgroundSettings() { }
         public BackgroundSettings(backgroundStyleType style, Color bottom, Color intermediate, Color top, double intermediatePosition, Image image)
         { StyleMode = style; BottomColor = bottom; TopColor = top; }
+    }
+}
+
+namespace devDept.Graphics
+{
+    /// <summary>The OpenGL calls the overlay drawing makes (colour logic operations); nothing is drawn here, so they do nothing.</summary>
+    public static class OpenGL
+    {
+        public static class gl
+        {
+            public static void Enable(int capability) { }
+            public static void Disable(int capability) { }
+            public static void LogicOp(int operation) { }
+        }
     }
 }

@@ -36,6 +36,12 @@ namespace devDept.Eyeshot
     /// <summary>The generic entity collection; the stand-in's is a plain list.</summary>
     public class EyeshotCollection<T> : List<T> { }
     /// <summary>Where overlays are drawn; nothing is drawn, the calls are accepted.</summary>
+    public class ObjectManipulator
+    {
+        public bool Visible { get; set; }
+        public void Cancel() { Visible = false; }
+    }
+
     public class RenderContextBase
     {
         public void DrawLine(Point2D p1, Point2D p2) { }
@@ -160,12 +166,14 @@ namespace devDept.Eyeshot
         public Grid(params object[] displaySettings) { } public bool Visible { get; set; } public Point3D Min { get; set; } public Point3D Max { get; set; } public double Step { get; set; } }
     public class Legend { /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
         public Legend(params object[] displaySettings) { } public bool Visible { get; set; } }
-    public class OriginSymbol { /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
-        public OriginSymbol(params object[] displaySettings) { } public bool Visible { get; set; } public originSymbolStyleType StyleMode { get; set; } }
+    /// <summary>A symbol drawn over the view (origin symbol, view cube).</summary>
+    public abstract class UserInterfaceSymbolBase { public bool Visible { get; set; } }
+    public class OriginSymbol : UserInterfaceSymbolBase { /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
+        public OriginSymbol(params object[] displaySettings) { } public originSymbolStyleType StyleMode { get; set; } }
     public class CoordinateSystemIcon { /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
         public CoordinateSystemIcon(params object[] displaySettings) { } public bool Visible { get; set; } public coordinateSystemPositionType Position { get; set; } }
-    public class ViewCubeIcon { /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
-        public ViewCubeIcon(params object[] displaySettings) { } public bool Visible { get; set; } public coordinateSystemPositionType Position { get; set; } }
+    public class ViewCubeIcon : UserInterfaceSymbolBase { /// <summary>The designer's display settings are not used: nothing is drawn.</summary>
+        public ViewCubeIcon(params object[] displaySettings) { } public coordinateSystemPositionType Position { get; set; } }
     public class ToolBarButton
     {
         public ToolBarButton() { }
@@ -177,15 +185,21 @@ namespace devDept.Eyeshot
     public class PanToolBarButton : ToolBarButton { public PanToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } public PanToolBarButton(string toolTip, toolBarButtonStyleType style, bool enabled, bool visible) : base(null, toolTip, toolTip, style, visible) { } }
     public class RotateToolBarButton : ToolBarButton { public RotateToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } public RotateToolBarButton(string toolTip, toolBarButtonStyleType style, bool enabled, bool visible) : base(null, toolTip, toolTip, style, visible) { } }
     public class ZoomFitToolBarButton : ToolBarButton { public ZoomFitToolBarButton(Image image, string name, string toolTip, toolBarButtonStyleType style, bool visible) : base(image, name, toolTip, style, visible) { } public ZoomFitToolBarButton(string toolTip, toolBarButtonStyleType style, bool enabled, bool visible) : base(null, toolTip, toolTip, style, visible) { } }
-    public class ToolBar
+    /// <summary>A bar drawn over the view.</summary>
+    public abstract class BarBase
+    {
+        /// <summary>Nothing is drawn, so the bar covers no point of the screen.</summary>
+        public bool Contains(System.Drawing.Point location) => false;
+    }
+    public class ToolBar : BarBase
     {
         public ToolBar() { }
         public ToolBar(toolBarPositionType position, bool visible, ToolBarButton[] buttons) { Position = position; Visible = visible; Buttons = buttons; }
         public toolBarPositionType Position { get; set; } public bool Visible { get; set; } public ToolBarButton[] Buttons { get; set; } = new ToolBarButton[0];
-        /// <summary>Nothing is drawn, so the tool bar covers no point of the screen.</summary>
-        public bool Contains(System.Drawing.Point location) => false;
     }
-    public class MouseSettings { public mouseButtonsZPR MouseButton { get; set; } public modifierKeys ModifierKey { get; set; } public bool Enabled { get; set; } = true; public int StepFactor { get; set; } }
+    /// <summary>A way of moving the view (zoom, pan, rotate) that can be switched off.</summary>
+    public abstract class MovementSettingsBase { public bool Enabled { get; set; } = true; }
+    public class MouseSettings : MovementSettingsBase { public mouseButtonsZPR MouseButton { get; set; } public modifierKeys ModifierKey { get; set; } public int StepFactor { get; set; } }
     public class ZoomSettings : MouseSettings { public ZoomSettings() { } public ZoomSettings(MouseButton button, int step, bool enabled, zoomStyleType style, params object[] displaySettings) { ModifierKey = button.ModifierKey; MouseButton = button.Button; StepFactor = step; Enabled = enabled; Style = style; } public zoomStyleType Style { get; set; } }
     public class PanSettings : MouseSettings { public PanSettings() { } public PanSettings(MouseButton button, int step, bool enabled) { ModifierKey = button.ModifierKey; MouseButton = button.Button; StepFactor = step; Enabled = enabled; } }
     public class RotateSettings : MouseSettings { public RotateSettings() { } public RotateSettings(MouseButton button, double step, bool enabled, double rotationFactor, rotationType type, params object[] displaySettings) { ModifierKey = button.ModifierKey; MouseButton = button.Button; Enabled = enabled; RotationMode = type; } public rotationType RotationMode { get; set; } public rotationCenterType RotationCenter { get; set; } }
@@ -252,8 +266,13 @@ namespace devDept.Eyeshot
         protected RenderContextBase renderContext { get; } = new RenderContextBase();
         protected virtual void DrawOverlay(DrawSceneParams data) { }
         /// <summary>No view is drawn: a world point maps onto the screen through the XY plane unchanged.</summary>
-        public Point2D WorldToScreen(Point3D p) => new Point2D(p.X, p.Y);
-        public Point2D WorldToScreen(double x, double y, double z) => new Point2D(x, y);
+        public Point3D WorldToScreen(Point3D p) => new Point3D(p.X, p.Y, 0);
+        public Point3D WorldToScreen(double x, double y, double z) => new Point3D(x, y, 0);
+        /// <summary>Nothing is drawn: repainting and swapping the back buffer do nothing.</summary>
+        protected void PaintBackBuffer() { }
+        protected void SwapBuffers() { }
+        /// <summary>The move/rotate handles of the selected entities; never shown here.</summary>
+        public ObjectManipulator ObjectManipulator { get; } = new ObjectManipulator();
         /// <summary>The inverse of WorldToScreen, onto the given plane.</summary>
         public bool ScreenToPlane(System.Drawing.Point mouse, Plane plane, out Point3D point)
         {
@@ -262,9 +281,9 @@ namespace devDept.Eyeshot
         }
         public int GetEntityUnderMouseCursor(System.Drawing.Point p, bool firstOnly) => -1;
         /// <summary>Nothing is drawn: a blank image of the control's size times the factor.</summary>
-        public void WriteToFileRaster(int factor, string fileName, System.Drawing.Imaging.ImageFormat format)
+        public void WriteToFileRaster(double factor, string fileName, System.Drawing.Imaging.ImageFormat format)
         {
-            using (var b = RenderToBitmap(Math.Max(1, factor))) b.Save(fileName, format);
+            using (var b = RenderToBitmap(Math.Max(1, (int)Math.Ceiling(factor)))) b.Save(fileName, format);
         }
         public void ZoomFit() { }
         public void ZoomFit(int margin) { }
@@ -278,6 +297,8 @@ namespace devDept.Eyeshot
         public void SaveView(out Camera camera) => camera = ActiveViewport.Camera;
         public void RestoreView(Camera camera) => ActiveViewport.Camera = camera;
         /// <summary>Nothing is drawn here, so there is no picture: a blank bitmap of the control's size.</summary>
+        /// <summary>Nothing is drawn: a blank square image of the given size.</summary>
+        public Bitmap GetThumbnail(int size) => RenderToBitmap(new Size(size, size));
         public Bitmap RenderToBitmap(int scale) => new Bitmap(Math.Max(1, Width * scale), Math.Max(1, Height * scale));
         public Bitmap RenderToBitmap(Size size) => new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
         public void CopyToClipboardRaster() { }

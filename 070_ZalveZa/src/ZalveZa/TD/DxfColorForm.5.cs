@@ -273,13 +273,13 @@ namespace ZalveZa.TD
             this.viewport.Cursor = System.Windows.Forms.Cursors.Default;
             this.viewport.Location = new System.Drawing.Point(34, 25);
             this.viewport.Name = "viewportLayout1";
-            this.viewport.ObjectSnapEnabled = false;
+            this.viewport.objectSnapEnabled = false;
             this.viewport.Size = new System.Drawing.Size(677, 519);
             this.viewport.TabIndex = 7;
             this.viewport.Text = "";
             viewportItem.ViewCubeIcon = viewCubeIcon;
             this.viewport.Viewports.Add(viewportItem);
-            this.viewport.WaitingForSelection = false;
+            this.viewport.waitingForSelection = false;
             this.bottomLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.bottomLabel.AutoSize = true;
             this.bottomLabel.BackColor = System.Drawing.Color.White;

@@ -15,7 +15,6 @@ namespace ZalveZa.TD
     using System.Windows.Forms;
     using Support;
     using ZalveZa.DoorDesign;
-    using ZalveZa.DoorDesign.Frame;
     using ZalveZa.TDRef;
     using ZalveZa.UIControl;
     using ViewportInteraction;
@@ -660,7 +659,7 @@ namespace ZalveZa.TD
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetAlValueA(object args) => 
-            ((InteractiveViewport.SnapEventArgs) args).EndPoint();
+            ((InteractiveViewport.SnapEventArgs) args).EndPoint;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double GetPoint3DZ(object point) => 
@@ -672,7 +671,7 @@ namespace ZalveZa.TD
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetAlValueB(object args) => 
-            ((InteractiveViewport.SnapEventArgs) args).StartPoint();
+            ((InteractiveViewport.SnapEventArgs) args).StartPoint;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTranslation(object transformation, double x, double y, double z)
@@ -698,7 +697,7 @@ namespace ZalveZa.TD
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetAmValue(object args) => 
-            ((InteractiveViewport.LineEventArgs) args).Line();
+            ((InteractiveViewport.LineEventArgs) args).Line;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static double GetLineLength(object line) => 

@@ -474,8 +474,8 @@ namespace ZalveZa.TD
             this.viewportLayout1.Rotate.Enabled = false;
 
             #region 修改拉条绑定
-            this.viewportLayout1.DefineBodyDimension += OnDefineBodyDimension;                   //绑定画ui拉条的函数
-            this.viewportLayout1.Measure += OnMeasure;                                          //测量
+            this.viewportLayout1.AddDefineBodyDimHandler(OnDefineBodyDimension);                   //绑定画ui拉条的函数
+            this.viewportLayout1.AddMeasureHandler(OnMeasure);                                          //测量
             #endregion
             // Layers are created on Load, not here. Until Load runs, all layer index fields are 0,
             // which is the Default layer, so a DXF loaded earlier would be placed there.
@@ -547,13 +547,13 @@ namespace ZalveZa.TD
             {
                 // A zero-width cavity would give a degenerate dimension, so it is rejected with a
                 // message instead of being drawn.
-                if (e.boe().StartPoint.X == e.boe().EndPoint.X)
+                if (e.GetBodyLine().StartPoint.X == e.GetBodyLine().EndPoint.X)
                 {
                     throw new Exception("腔体宽度不能为零。");
                 }
 
-                this._cavityStart = e.boe().StartPoint.X;         //左边的点
-                this._cavityEnd = e.boe().EndPoint.X;             //右边的点
+                this._cavityStart = e.GetBodyLine().StartPoint.X;         //左边的点
+                this._cavityEnd = e.GetBodyLine().EndPoint.X;             //右边的点
                 // The picked points may come in either order. After the swap, _cavityStart <=
                 // _cavityEnd, which the wall, cavity and glass widths depend on.
                 if (this._cavityStart > this._cavityEnd)
@@ -607,15 +607,15 @@ namespace ZalveZa.TD
                     MessageBox.Show(string.Concat(new string[]
 					{
 						"直线距离=",
-						this._measureArgs.bok().Length().ToString("0.0"),
+						this._measureArgs.GetMeasureLine().Length().ToString("0.0"),
 						"    水平距离=",
-						Math.Abs(this._measureArgs.bok().StartPoint.X - this._measureArgs.bok().EndPoint.X).ToString("0.0"),
+						Math.Abs(this._measureArgs.GetMeasureLine().StartPoint.X - this._measureArgs.GetMeasureLine().EndPoint.X).ToString("0.0"),
 						"    垂直距离=",
-						Math.Abs(this._measureArgs.bok().StartPoint.Y - this._measureArgs.bok().EndPoint.Y).ToString("0.0")
+						Math.Abs(this._measureArgs.GetMeasureLine().StartPoint.Y - this._measureArgs.GetMeasureLine().EndPoint.Y).ToString("0.0")
 					}), "测量结果", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     // The measuring line is a temporary entity. It is removed after the result is
                     // shown, and Regen with Invalidate redraws the view without it.
-                    this.viewportLayout1.Entities.Remove(this._measureArgs.bok());
+                    this.viewportLayout1.Entities.Remove(this._measureArgs.GetMeasureLine());
                     this.viewportLayout1.Entities.Regen();
                     this.viewportLayout1.Invalidate();
                 }
