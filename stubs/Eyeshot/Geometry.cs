@@ -364,5 +364,5 @@ namespace devDept.Geometry
     }
 
     public enum lineWeightUnitsType { Millimeters, Pixels }
-    public enum linearUnitsType { Unitless, Inches, Feet, Millimeters, Centimeters, Meters }
+    public enum linearUnitsType { Unitless, Inches, Feet, Miles, Millimeters, Centimeters, Meters }
 }

@@ -160,8 +160,8 @@ namespace ZalveZa.TD
             this.viewport.ToolBar.Visible = false;
             this.viewport.ViewCubeIcon.Visible = false;
             this.viewport.Rotate.Enabled = false;
-            this.viewport.DefineBodyDim += new DxfViewportLayout.LayoutRefreshHandler(OnDefineBodyDim);
-            this.viewport.MeasureUpdated += new DxfViewportLayout.LayoutSetupHandler(OnMeasureUpdated);
+            this.viewport.AddDefineBodyDimHandler(new DxfViewportLayout.LayoutRefreshHandler(OnDefineBodyDim));
+            this.viewport.AddMeasureHandler(new DxfViewportLayout.LayoutSetupHandler(OnMeasureUpdated));
 
             this.DialogFolder = ModelHelper.InitPath;
 
@@ -243,7 +243,7 @@ namespace ZalveZa.TD
         void InitLayers()
         {
             viewport.Layers[0].Name = "Default";
-            viewport.InitializeLayers();
+            TDLayerIndex.InitLayers(viewport);
             TargetLayer = 1;
             CenterLayer = 2;
             TextLayer = 3;
@@ -277,7 +277,7 @@ namespace ZalveZa.TD
 
             AddLabelText();
 
-            DxfInfo info = ModelHelper.ReadDxfInfo(Path.Combine(DialogFolder, LabelText + ".ini"));
+            DxfInfo info = ModelHelper.LoadDxfInfo(Path.Combine(DialogFolder, LabelText + ".ini"));
 
             if (info != null)
             {
