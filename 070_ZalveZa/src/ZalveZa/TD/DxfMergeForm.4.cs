@@ -1,4 +1,3 @@
-using d = ViewportInteraction;
 using a = System.Windows.Forms;
 using devDept.Eyeshot;
 using System;
@@ -124,7 +123,7 @@ private void PositionLabels(object b, EventArgs e)
 	}
 }
 
-private void OnDragTransform(object b, d.InteractiveViewport.SnapEventArgs e)
+private void OnDragTransform(object b, ViewportInteraction.InteractiveViewport.SnapEventArgs e)
 {
 	try
 	{
@@ -159,11 +158,11 @@ private void OnDragTransform(object b, d.InteractiveViewport.SnapEventArgs e)
 	}
 }
 
-private void OnViewportSelected(object b, d.InteractiveViewport.LineEventArgs e)
+private void OnViewportSelected(object b, ViewportInteraction.InteractiveViewport.LineEventArgs e)
 {
 	try
 	{
-		this.all.Start();
+		this.timer.Start();
 		this.lastSelection = e;
 	}
 	catch (Exception ex)
@@ -455,5 +454,52 @@ private void OnDefineBodyDim(object b, DxfViewportLayout.DefineBodyDimEventArgs 
 	    this.ApplyModelHelper(ex);
 	}
 }
+
+// Accessors the window's handlers call (lost with the rest of this piece), each a cast and one call.
+double GetPoint2DX(object point) => ((Point2D)point).X;
+double GetPoint2DY(object point) => ((Point2D)point).Y;
+double GetPoint3DZ(object point) => ((Point3D)point).Z;
+EntityList GetEntities(object viewport) => ((ViewportLayout)viewport).Entities;
+void ZoomViewportFitAll(object viewport) { ((ViewportLayout)viewport).ZoomFit(); }
+void ZoomViewportFitByIndex(object viewport, int margin) { ((ViewportLayout)viewport).ZoomFit(margin); }
+void InvalidateViewport(object viewport) { ((ViewportLayout)viewport).Invalidate(); }
+object ReadModelValue(string fileName) => ModelHelper.ReadSplitJointInfo(fileName);
+object ReadModelValue2(string fileName) => ModelHelper.ReadLapJointInfo(fileName);
+object GetSplitInnerMidPointA(object info) => ((DxfSplitJointInfo)info).InnerMidPointA;
+object GetSplitGlassMidPointA(object info) => ((DxfSplitJointInfo)info).GlassMidPointA;
+object GetSplitInnerMidPointB(object info) => ((DxfSplitJointInfo)info).InnerMidPointB;
+object GetSplitGlassMidPointB(object info) => ((DxfSplitJointInfo)info).GlassMidPointB;
+object GetLapInnerMidPointA(object info) => ((DxfLapJointInfo)info).InnerMidPointA;
+object GetLapGlassMidPointA(object info) => ((DxfLapJointInfo)info).GlassMidPointA;
+object GetLapLeftMidPointB(object info) => ((DxfLapJointInfo)info).LeftMidPointB;
+void MirrorByPlane(Transformation trans, Plane plane) { trans.Mirror(plane); }
+object GetPointPosition(devDept.Eyeshot.Entities.Point point) => point.Position;
+void ApplyModelHelper(Exception ex) { ModelHelper.ShowInfoMessage(ex); }
+void ApplyView(object viewport, viewType view) { ((ViewportLayout)viewport).SetView(view); }
+void ApplyViewWithOptions(object viewport, viewType view, bool zoomFit, bool animate) { ((ViewportLayout)viewport).SetView(view, zoomFit, animate); }
+/// <summary>Back to plain viewing before a line is drawn: no view action, nothing selected.</summary>
+void ExecuteAiAction(object viewport) { ((ViewportLayout)viewport).ActionMode = actionType.None; ((ViewportLayout)viewport).Entities.ClearSelection(); }
+void ExecuteLayoutBkb(object viewport) { ExecuteAiAction(viewport); }
+void SetAiFlag(object viewport, bool value) { ((ViewportInteraction.InteractiveViewport)viewport).SetSnapEnabled(value); }
+void SetDisplayFlag(object viewport, bool value) { ((ViewportInteraction.InteractiveViewport)viewport).SetRedrawPending(value); }
+void SetObjectSnapEnabled(object viewport, bool value) { ((DxfViewportLayout)viewport).objectSnapEnabled = value; }
+void SetWaitingForSelection(object viewport, bool value) { ((DxfViewportLayout)viewport).waitingForSelection = value; }
+/// <summary>Where the drag started (the snap's start) and where it ended.</summary>
+object GetAlValue(ViewportInteraction.InteractiveViewport.SnapEventArgs e) => e.StartPoint;
+object GetAlBap(ViewportInteraction.InteractiveViewport.SnapEventArgs e) => e.EndPoint;
+object TransformPointCoords(Transformation trans, float x, float y, float z) => trans.TransformPoint(x, y, z);
+void SetTranslation(Transformation trans, double x, double y, double z) { trans.Translation(x, y, z); }
+object GetLayers(object viewport) => ((ViewportLayout)viewport).Layers;
+object GetLayerAt(object layers, int index) => ((LayerList)layers)[index];
+void SetLayerName(object layer, string name) { ((Layer)layer).Name = name; }
+void InitLayers(object viewport) { ZalveZa.TD.TDLayerIndex.InitLayers((ViewportLayout)viewport); }
+object GetBodyDimValue(DxfViewportLayout.DefineBodyDimEventArgs e) => e.GetBodyLine();
+object GetLineStartPoint(object line) => ((ICurve)line).StartPoint;
+object GetLineEndPoint(object line) => ((ICurve)line).EndPoint;
+void SetDimensionTextOverride(object dim, string text) { ((Dimension)dim).TextOverride = text; }
+void SetDimensionTextGap(object dim, double gap) { ((Dimension)dim).TextGap = gap; }
+void SetDimensionTextLocation(object dim, Dimension.elementPositionType location) { ((Dimension)dim).TextLocation = location; }
+object ZipText(string text) => ZalveZa.UIControl.CommonFuntion.Zip(text);
+void SetViewportCubeIcon(Viewport viewport, ViewCubeIcon icon) { viewport.ViewCubeIcon = icon; }
 }
 }

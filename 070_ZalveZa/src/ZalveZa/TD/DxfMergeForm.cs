@@ -145,13 +145,13 @@ namespace ZalveZa.TD
             viewport2.MouseDown += new MouseEventHandler(HandleMouseDown);
             viewport2.MouseMove += new MouseEventHandler(HandleMouseMove);
             viewport2.MouseUp += new MouseEventHandler(HandleMouseUp);
-            viewport2.LineSelected += new InteractiveViewport.LineEventHandler(OnViewportSelected);
-            viewport2.Snapped += new InteractiveViewport.SnapEventHandler(OnDragTransform);
+            viewport2.LineMeasured += new InteractiveViewport.LineEventHandler(OnViewportSelected);
+            viewport2.SnapPicked += new InteractiveViewport.SnapEventHandler(OnDragTransform);
 
             viewport.ToolBar.Visible = false;
             viewport.ViewCubeIcon.Visible = false;
             viewport.Rotate.Enabled = false;
-            viewport.DefineBodyDim += new DxfViewportLayout.LayoutRefreshHandler(OnDefineBodyDim);
+            viewport.AddDefineBodyDimHandler(new DxfViewportLayout.LayoutRefreshHandler(OnDefineBodyDim));
         }
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace ZalveZa.TD
         private void ApplyViewportSettings()
         {
             viewport2.Layers[0].Name = "Default";
-            viewport2.InitLayers();
+            TDLayerIndex.InitLayers(viewport2);
 
             LineLayerId = 8;
             ArcLayerId = 9;
