@@ -181,7 +181,7 @@ namespace ZalveZa.TD {
                 ApplyModelDefaults(ex);
             }
         }
-    
+
         // Accessors the form's handlers call (lost with the rest of this piece), each a cast and one call.
         double GetPoint2DX(object point) => ((Point2D)point).X;
         double GetPoint2DY(object point) => ((Point2D)point).Y;
@@ -247,5 +247,5 @@ namespace ZalveZa.TD {
         /// <summary>A closed width x height rectangle from the origin.</summary>
         object CreateModelValue(double width, double height) => new CompositeCurve(
             new Line(0, 0, width, 0), new Line(width, 0, width, height), new Line(width, height, 0, height), new Line(0, height, 0, 0));
-}
+    }
 }

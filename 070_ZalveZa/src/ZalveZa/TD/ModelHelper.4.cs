@@ -439,7 +439,7 @@ namespace ZalveZa.TD
             list.Add(sol);
             return list;
         }
-    
+
         internal static void SetSplitJointInnerMidPointA(object info, devDept.Geometry.Point3D p) { ((DxfSplitJointInfo)info).InnerMidPointA = p; }
         internal static void SetSplitJointGlassMidPointA(object info, devDept.Geometry.Point3D p) { ((DxfSplitJointInfo)info).GlassMidPointA = p; }
         internal static void SetSplitJointInnerMidPointB(object info, devDept.Geometry.Point3D p) { ((DxfSplitJointInfo)info).InnerMidPointB = p; }
@@ -447,5 +447,5 @@ namespace ZalveZa.TD
         internal static void SetLapJointInnerMidPointA(object info, devDept.Geometry.Point3D p) { ((DxfLapJointInfo)info).InnerMidPointA = p; }
         internal static void SetLapJointGlassMidPointA(object info, devDept.Geometry.Point3D p) { ((DxfLapJointInfo)info).GlassMidPointA = p; }
         internal static void SetLapJointLeftMidPointB(object info, devDept.Geometry.Point3D p) { ((DxfLapJointInfo)info).LeftMidPointB = p; }
-}
+    }
 }

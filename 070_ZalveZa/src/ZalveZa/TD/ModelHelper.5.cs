@@ -575,12 +575,12 @@ namespace ZalveZa.TD
             return Results;
         }
         #endregion
-    
+
         /// <summary>The placement of the item a door item hangs on: that item's own transform (null at the root).</summary>
         internal static object LookupDoorValue(object ownModelProcess, object item) => GetEntityTransform(ownModelProcess, item);
         internal static object GetFrameConnectItem(DoorFrame frame) => frame.ConnectItem;
         internal static float GetCornerMaterialAngle(DoorCorner corner) => corner.MaterialAngle;
         internal static object GetConnecterFrame(DoorConnecter connecter) => connecter.ConnectFrame;
         internal static object GetCornerTransformation(TDDoorCorner corner) => corner.CornerTransformation;
-}
+    }
 }

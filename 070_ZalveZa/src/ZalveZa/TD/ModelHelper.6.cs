@@ -381,7 +381,7 @@ namespace ZalveZa.TD
         {
             return ((Point2D)point).Clone();
         }
-    
+
         internal static void ClearEntityList(object list) { if (list != null) ((List<Entity>)list).Clear(); }
         internal static object GetItemChildren(object item) => ((DoorItem)item).ChildItems;
         internal static object GetDoorItemFromItem(object item) => ((TDDoorItem)item).FromItem;
@@ -433,5 +433,5 @@ namespace ZalveZa.TD
         // Constructor hooks (obfuscation leftovers); the files show no behaviour for them.
         static void RunChannelMaintenance() { }
         static void AttachInstance(ModelHelper helper) { }
-}
+    }
 }
