@@ -118,6 +118,17 @@ namespace ZalveZa.DoorDesign
             }
         }
 
+        /// <summary>Size of the whole combination: the box around all the frames.</summary>
+        public SizeF GetComboSize()
+        {
+            var frames = new List<DoorFrame>();
+            CollectAllFrames(this, ref frames);
+            if (frames.Count == 0) return SizeF.Empty;
+            RectangleF box = frames[0].ActuallyBounds;
+            foreach (DoorFrame f in frames) box = RectangleF.Union(box, f.ActuallyBounds);
+            return box.Size;
+        }
+
         /// <summary>The size of each frame, width*height, by its name.</summary>
         public Dictionary<string, string> GetDoorGaugesSizeStr()
         {
