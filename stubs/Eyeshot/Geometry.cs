@@ -125,6 +125,8 @@ namespace devDept.Geometry
         public double DistanceTo(Point2D p) => Distance(this, p);
         public virtual object Clone() => new Point2D(X, Y);
         public static Vector2D operator -(Point2D a, Point2D b) => new Vector2D(a.X - b.X, a.Y - b.Y);
+        public static Point2D operator +(Point2D a, Vector2D v) => new Point2D(a.X + v.X, a.Y + v.Y);
+        public static Point2D operator -(Point2D a, Vector2D v) => new Point2D(a.X - v.X, a.Y - v.Y);
         public override bool Equals(object obj) => obj is Point2D p && !(p is Point3D) && !(this is Point3D) && p.X == X && p.Y == Y;
         public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 31);
         public override string ToString() => $"{X}, {Y}";
@@ -246,6 +248,7 @@ namespace devDept.Geometry
             }
         }
         public void Translation(double dx, double dy, double dz) { Identity(); Matrix[0, 3] = dx; Matrix[1, 3] = dy; Matrix[2, 3] = dz; }
+        public void Translation(Vector3D v) => Translation(v.X, v.Y, v.Z);
         public void Mirror(Plane plane) => Matrix = new Mirror(plane).Matrix;
         public Point3D TransformPoint(double x, double y, double z) => this * new Point3D(x, y, z);
         public void Rotation(double angleInRadians, Vector3D axis) => SetRotation(angleInRadians, axis, Point3D.Origin);
@@ -361,5 +364,5 @@ namespace devDept.Geometry
     }
 
     public enum lineWeightUnitsType { Millimeters, Pixels }
-    public enum linearUnitsType { Unitless, Inches, Feet, Millimeters, Centimeters, Meters }
+    public enum linearUnitsType { Unitless, Inches, Feet, Miles, Millimeters, Centimeters, Meters }
 }
