@@ -13,7 +13,7 @@ namespace ZalveZa.BizObj
             int errorDataBase, errorRowIndex;
             enDataProxyError errorDataProxy;
             string errorDescription;
-            DataSet answer = WSSynCaller.Call(WSSynCaller.WS_FieldControl, WSSynCaller.CreateRequest(new object[] {
+            DataSet answer = WSSynCaller.Call(CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_FieldControl, WSSynCaller.CreateRequest(new object[] {
                 "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID, "IsQueryPage", bIsQueryPage }),
                 out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
             Helper.WinFunction.ParseDBReturn(errorDataBase, errorDataProxy, errorDescription);

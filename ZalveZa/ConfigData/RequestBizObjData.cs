@@ -28,7 +28,7 @@ namespace ZalveZa.ConfigData
             int errorDataBase, errorRowIndex;
             enDataProxyError errorDataProxy;
             string errorDescription;
-            DataSet answer = WSSynCaller.Call(WSSynCaller.WS_BizObjConfig, WSSynCaller.CreateRequest(new object[] {
+            DataSet answer = WSSynCaller.Call(CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_BizObjConfig, WSSynCaller.CreateRequest(new object[] {
                 "BizObjID", iBizObjID, "TableName", strTableName ?? "", "MenuID", iMenuID.HasValue ? iMenuID.Value : 0 }),
                 out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
             if (answer == null || !answer.Tables.Contains("Result"))

@@ -1,7 +1,7 @@
 // The client end of the client-server call. Each call packs a request DataSet: table "Parms" (one row,
 // a column a parameter) plus the caller's DataTable/DataSet tables; the request goes as bytes (the
 // DataSet's XML with schema, as 016's WSHelper sends DataSets as bytes) through Transport, and the answer
-// (bytes of a DataSet) is unpacked: table "Result" is the returned view, "OutParm" the output parameters.
+// (bytes of a DataSet) is unpacked; the kinds of request are the server's WSType numbers: table "Result" is the returned view, "OutParm" the output parameters.
 // Transport is the seam that 016's ZalveZa.Client.ClientHelper.RequestRemoteServer fills.
 using System;
 using System.Data;
@@ -9,6 +9,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using CYSAREX.Data.Contants;
+using CYSAREX.DWPUB.ServiceBase.WSParam;
 
 namespace ZalveZa.Data
 {
@@ -18,11 +19,6 @@ namespace ZalveZa.Data
 
     public static class WSSynCaller
     {
-        /// <summary>Kinds of request (the WSType a request travels under).</summary>
-        public const int WS_Execute = 1, WS_GetOnePage = 2, WS_DirectQuery = 3, WS_DirectCall = 4,
-            WS_ExecuteByUIBase = 5, WS_GetPage = 6, WS_MultiSubmit = 7, WS_GetRecord = 8, WS_Aggregate = 9,
-            WS_MultiInputTransaction = 10, WS_ExecuteSQL = 11, WS_BizObjConfig = 12, WS_FieldControl = 13;
-
         /// <summary>The transport; unset, every call fails with a proxy error.</summary>
         public static WSTransport Transport;
 
@@ -103,7 +99,7 @@ namespace ZalveZa.Data
             ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription)
         {
             int row;
-            DataSet ds = Call(WS_GetOnePage, CreateRequest(new object[] { "TryCache", bTryCache, "ViewType", iViewType,
+            DataSet ds = Call(WSType.WS_GetOnePage, CreateRequest(new object[] { "TryCache", bTryCache, "ViewType", iViewType,
                 "SelectFields", strSelectFields ?? "", "Filter", strFilter ?? "" }), out errorDataBase, out errorDataProxy, out errorDescription, out row);
             return Table(ds, "Result");
         }
@@ -111,7 +107,7 @@ namespace ZalveZa.Data
         public static DataView Execute(int iSPType, DataTable dtIN, string strLogMoreInfo, ref DataView dvOutParm, ref DataSet dsResult,
             ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
         {
-            DataSet ds = Call(WS_Execute, CreateRequest(new object[] { "SPType", iSPType, "LogMoreInfo", strLogMoreInfo ?? "" }, dtIN),
+            DataSet ds = Call(WSType.WS_Execute, CreateRequest(new object[] { "SPType", iSPType, "LogMoreInfo", strLogMoreInfo ?? "" }, dtIN),
                 out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
             dvOutParm = Table(ds, "OutParm");
             dsResult = ds;
@@ -121,7 +117,7 @@ namespace ZalveZa.Data
         public static DataView DirectQuery(string strSQL, string strLogMoreInfo,
             ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int rowsAffected)
         {
-            DataSet ds = Call(WS_DirectQuery, CreateRequest(new object[] { "SQL", strSQL, "LogMoreInfo", strLogMoreInfo ?? "" }),
+            DataSet ds = Call(WSType.WS_DirectQuery, CreateRequest(new object[] { "SQL", strSQL, "LogMoreInfo", strLogMoreInfo ?? "" }),
                 out errorDataBase, out errorDataProxy, out errorDescription, out rowsAffected);
             return Table(ds, "Result");
         }
@@ -129,7 +125,7 @@ namespace ZalveZa.Data
         public static DataView DirectCall(string strSQL, string strLogMoreInfo,
             ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
         {
-            return Table(Call(WS_DirectCall, CreateRequest(new object[] { "SQL", strSQL, "LogMoreInfo", strLogMoreInfo ?? "" }),
+            return Table(Call(WSType.WS_DirectCall, CreateRequest(new object[] { "SQL", strSQL, "LogMoreInfo", strLogMoreInfo ?? "" }),
                 out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex), "Result");
         }
 
@@ -170,7 +166,7 @@ namespace ZalveZa.Data
             DataTable dtIN, bool bFlag, long lLockerID, string strProgramName, string strSaveTableName, out DataView dvOutParm, out DataSet dsResult,
             out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription, out int errorRowIndex)
         {
-            DataSet ds = Call(WS_ExecuteByUIBase, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
+            DataSet ds = Call(WSType.WS_ExecuteByUIBase, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
                 "RecordLogKey", strRecordLogKey ?? "", "LogMoreInfo", strLogMoreInfo ?? "", "NotCheck", bNotCheck, "SPType", iSPType,
                 "Flag", bFlag, "LockerID", lLockerID, "ProgramName", strProgramName ?? "", "SaveTableName", strSaveTableName ?? "" }, dtIN),
                 out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
@@ -220,7 +216,7 @@ namespace ZalveZa.Data
             int iSPType, DataSet dsIN, long lLockerID, string strProgramName, string strSaveTableName, out DataView dvOutParm, out DataSet dsResult,
             out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription, out int errorRowIndex)
         {
-            DataSet ds = Call(WS_MultiSubmit, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
+            DataSet ds = Call(WSType.WS_MultiSubmit, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
                 "RecordLogKey", strRecordLogKey ?? "", "LogMoreInfo", strLogMoreInfo ?? "", "NotCheck", bNotCheck, "SPType", iSPType,
                 "LockerID", lLockerID, "ProgramName", strProgramName ?? "", "SaveTableName", strSaveTableName ?? "" }, TablesOf(dsIN)),
                 out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
@@ -235,7 +231,7 @@ namespace ZalveZa.Data
             out DataView dvOutParm, out DataView dvJumpMT, out DataSet dsResult, out DataView dvResult, out DataView dvResultSnd,
             out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription, out int errorRowIndex)
         {
-            DataSet ds = Call(WS_MultiInputTransaction, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
+            DataSet ds = Call(WSType.WS_MultiInputTransaction, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
                 "RecordLogKey", strRecordLogKey ?? "", "LogMoreInfo", strLogMoreInfo ?? "", "NotCheck", bNotCheck, "SPType", iSPType,
                 "SPTypeSnd", iSPTypeSnd, "LockerID", lLockerID, "ProgramName", strProgramName ?? "", "SaveTableName", strSaveTableName ?? "" },
                 TablesOf(dsIN)), out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
@@ -255,7 +251,7 @@ namespace ZalveZa.Data
             out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription)
         {
             int row;
-            DataSet ds = Call(WS_GetRecord, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
+            DataSet ds = Call(WSType.WS_GetRecord, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
                 "RecordLogKey", strRecordLogKey ?? "", "SelectType", iSelectType, "PKeyValue", strPKeyValue ?? "", "WithLock", bWithLock,
                 "ProgramName", strProgramName ?? "" }), out errorDataBase, out errorDataProxy, out errorDescription, out row);
             DataView outParm = Table(ds, "OutParm");
@@ -273,7 +269,7 @@ namespace ZalveZa.Data
         {
             int row;
             string actions = bytGroupActions == null ? "" : string.Join(",", Array.ConvertAll(bytGroupActions, b => b.ToString()));
-            DataSet ds = Call(WS_Aggregate, CreateRequest(new object[] { "SelectType", iSelectType, "Criteria", strCriteria ?? "",
+            DataSet ds = Call(WSType.WS_Aggregate, CreateRequest(new object[] { "SelectType", iSelectType, "Criteria", strCriteria ?? "",
                 "OrderBy", string.Join(",", orderBy ?? new string[0]), "ProgramName", strProgramName ?? "",
                 "GroupFields", string.Join(",", strGroupFields ?? new string[0]), "GroupActions", actions,
                 "AggregateFields", string.Join(",", strAggregateFields ?? new string[0]), "AggregateTypes", string.Join(",", strAggregateTypes ?? new string[0]),
@@ -290,7 +286,7 @@ namespace ZalveZa.Data
         public static void ExecuteSQL(int iBizObjID, string strPKeyValue, bool bNotCheck, string strAction, ref DataTable dtIN, ref DataTable dtOut,
             ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int rowsAffected)
         {
-            DataSet ds = Call(WS_ExecuteSQL, CreateRequest(new object[] { "BizObjID", iBizObjID, "PKeyValue", strPKeyValue ?? "",
+            DataSet ds = Call(WSType.WS_ExecuteSQL, CreateRequest(new object[] { "BizObjID", iBizObjID, "PKeyValue", strPKeyValue ?? "",
                 "NotCheck", bNotCheck, "Action", strAction ?? "" }, dtIN),
                 out errorDataBase, out errorDataProxy, out errorDescription, out rowsAffected);
             DataView result = Table(ds, "Result");
@@ -303,7 +299,7 @@ namespace ZalveZa.Data
             out int errorDataBase, out enDataProxyError errorDataProxy, out string errorDescription)
         {
             int row;
-            DataSet ds = Call(WS_GetPage, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
+            DataSet ds = Call(WSType.WS_GetPage, CreateRequest(new object[] { "BizObjID", iBizObjID, "NCodeClassID", iNCodeClassID,
                 "NotCheck", bNotCheck, "TryCache", bTryCache, "SelectType", iSelectType, "SelectFields", strSelectFields ?? "",
                 "FieldsCriteria", strFieldsCriteria ?? "", "TopRowCount", iTopRowCount, "OrderBy", string.Join(",", orderBy ?? new string[0]),
                 "RecordCountPerPage", iRecordCountPerPage, "ToPageIndex", iToPageIndex, "FromFirstPage", bFromFirstPage,

@@ -40,14 +40,14 @@ namespace Tests.Client
             errorDescription = "";
             errorRowIndex = 0;
             DataSet answer = new DataSet("OUT");
-            if (wsType == WSSynCaller.WS_BizObjConfig)
+            if (wsType == CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_BizObjConfig)
             {
                 DataTable table;
                 string name = Convert.ToString(request.Tables["Parms"].Rows[0]["TableName"]);
                 answer.Tables.Add(config.TryGetValue(name, out table) ? table.Copy() : new DataTable("Result"));
                 answer.Tables[0].TableName = "Result";
             }
-            else if (wsType == WSSynCaller.WS_GetPage)
+            else if (wsType == CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_GetPage)
             {
                 DataTable result = answer.Tables.Add("Result");
                 result.Columns.Add("ItemCode", typeof(string));
@@ -85,7 +85,7 @@ namespace Tests.Client
             DataView page = biz.GetPage(0, false, false, 0, 0, 50, 1, true, false, "", "", "ItemCode like 'A%'", false, "",
                 new string[] { "ItemCode" }, out total, out pkey, out added, ref errorDataBase, ref errorDataProxy, ref errorDescription);
 
-            DataSet query = requests.Find(r => r.Key == WSSynCaller.WS_GetPage).Value;
+            DataSet query = requests.Find(r => r.Key == CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_GetPage).Value;
             Assert.NotNull(query);
             DataRow parms = query.Tables["Parms"].Rows[0];
             Assert.Equal(3100, Convert.ToInt32(parms["BizObjID"]));
@@ -95,7 +95,7 @@ namespace Tests.Client
             Assert.Equal("ItemCode", Convert.ToString(query.Tables[1].Rows[0]["FieldName"]));
             Assert.Equal(1, page.Count);
             Assert.Equal(1, total);
-            Assert.Contains(requests, r => r.Key == WSSynCaller.WS_BizObjConfig
+            Assert.Contains(requests, r => r.Key == CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_BizObjConfig
                 && Convert.ToString(r.Value.Tables["Parms"].Rows[0]["TableName"]) == "_BizObj");
         }
     }
