@@ -10,7 +10,7 @@ namespace ZalveZa.BaseType
     public class GetPreviewContinuouslyPageEventArgs
     {
         private EMFPrintDocumentCollection _documents;
-        private Report _fastReport;
+        private FastReport.Report _fastReport;
         private FaxInfoCollection _faxinfos;
         private AmbassadorInfoCollection _ambassadorInfos;
         private IPageApp _ipageReport;
@@ -28,7 +28,7 @@ namespace ZalveZa.BaseType
         /// Null when built from EMF documents; settable so a handler can supply or replace the
         /// report.
         /// </summary>
-        public Report Report4PreviewContinuously
+        public FastReport.Report Report4PreviewContinuously
         {
             get { return _fastReport; }
             set { _fastReport = value; }
@@ -75,7 +75,7 @@ namespace ZalveZa.BaseType
         /// <summary>
         /// FastReport path: PrintDocuments stays null.
         /// </summary>
-        public GetPreviewContinuouslyPageEventArgs(Report fastReport, FaxInfoCollection faxInfos, AmbassadorInfoCollection ambassadorInfos)
+        public GetPreviewContinuouslyPageEventArgs(FastReport.Report fastReport, FaxInfoCollection faxInfos, AmbassadorInfoCollection ambassadorInfos)
         {
             _fastReport = fastReport;
             _faxinfos = faxInfos;
