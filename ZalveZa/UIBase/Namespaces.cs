@@ -122,3 +122,6 @@ namespace ZalveZa.WindowLib { }
 namespace ZalveZaPresentation.Plugin.Batch { }
 namespace ZalveZaPresentation.Plugin.PTCode { }
 namespace ZalveZaPresentation.Plugin.Print { }
+namespace ZalveZa.Forms { }
+namespace ZalveZa.UIBase.Forms { }
+namespace ZalveZa.Resouce { }
