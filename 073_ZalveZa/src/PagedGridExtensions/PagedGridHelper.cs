@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using ZalveZa.UIControl;
 using ZalveZa;
 using Pagination;
-using t;
+using App.Filtering;
 
 namespace PagedGridExtensions
 {
@@ -106,7 +106,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -123,7 +123,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -140,7 +140,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -165,7 +165,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -181,7 +181,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -228,7 +228,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -246,7 +246,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         private void OnGridSizeChanged(object sender, EventArgs e)
@@ -262,7 +262,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -292,7 +292,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -309,7 +309,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -597,7 +597,7 @@ namespace PagedGridExtensions
                     bool hasQuickSort = false;
                     if (oTempCell != null)
                     {
-                        if (oTempCell.FilterInfo != null && oTempCell.FilterInfo.FilterMode != TSColumnFilterInfo.enFilterMode.None)
+                        if (oTempCell.FilterInfo != null && oTempCell.FilterInfo.FilterMode != TSColumnFilterInfo.enFilterMode.Non)
                         {
                             hasQuickSort = true;
                         }
@@ -683,7 +683,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -733,7 +733,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -780,7 +780,7 @@ namespace PagedGridExtensions
             }
             catch (Exception oex)
             {
-                CommonFuntion.xn(this.dataGridView, oex);
+                CommonFuntion.ShowError(this.dataGridView, oex);
             }
         }
         /// <summary>
@@ -821,7 +821,7 @@ namespace PagedGridExtensions
                 else
                 {
                     filterPopup = new ColumnFilterPopup(this.dataGridView, column);
-                    filterPopup.cjv(new QuickFilterSortEventHandler(this.OnQuickFilterSort));
+                    filterPopup.AddQuickFilterSort(new QuickFilterSortEventHandler(this.OnQuickFilterSort));
                 }
             }
 
@@ -889,7 +889,7 @@ namespace PagedGridExtensions
                     top = workingArea.Height - filterPopup.Height;
                 }
                 filterPopup.Location = new Point(left, top);
-                filterPopup.ckb(allQueried, this.dataGridView.ScrollPagingModeEnabled, this.dataGridView.ExistsQuickFilter());
+                filterPopup.SetFilterState(allQueried, this.dataGridView.ScrollPagingModeEnabled, this.dataGridView.ExistsQuickFilter());
                 filterPopup.BringToFront();
                 this.activeFilterPopup = filterPopup;
             }
