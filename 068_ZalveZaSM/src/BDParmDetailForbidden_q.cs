@@ -138,7 +138,7 @@ namespace ZalveZa.SM
                 DataView dvResult = null;
                 DataSet DS = null;
 
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(34910, dt, ref dvResult, ref DS);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34910, dt, ref dvResult, ref DS);
  
                 LoadParmData();
             }

@@ -150,20 +150,20 @@ namespace ZalveZa.SM
                 string reason = "";
 
                 //生产单号
-                tsNCodeName.Validation(ref reason);
+                tsNCodeName.Validation(out reason);
                 if (reason != "")
                 {
                     throw new Exception(reason);
                 }
                 //工序名称
-                tsWorkProcedureNCodeName.Validation(ref reason);
+                tsWorkProcedureNCodeName.Validation(out reason);
                
                 if (reason != "")
                 {
                     throw new Exception(reason);
                 }
                 //数量
-                tsQty.Validation(ref reason);
+                tsQty.Validation(out reason);
                 if (reason != "")
                 {
                     throw new Exception(reason);
@@ -246,7 +246,7 @@ namespace ZalveZa.SM
         {
             long invoiceDetailID;
             long.TryParse(filter, out invoiceDetailID);
-            return PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(211000, "InvoiceDetailID = " + invoiceDetailID);
+            return ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(211000, "InvoiceDetailID = " + invoiceDetailID);
         }
 
         public override void PreShowPage()

@@ -119,7 +119,7 @@ namespace ZalveZa.SM
 
             long lngBOMDoorHeaderID = 0;
             long.TryParse(m_PageParm["BOMDoorHeaderID"], out lngBOMDoorHeaderID);
-            DataView dvDoor = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49800, "BOMDoorHeaderID=" + lngBOMDoorHeaderID);
+            DataView dvDoor = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49800, "BOMDoorHeaderID=" + lngBOMDoorHeaderID);
             if (dvDoor.Count > 0)
             {
                 DataRowView drvDoor = dvDoor[0];
@@ -155,7 +155,7 @@ namespace ZalveZa.SM
         /// </summary>
         private void LoadNCodeApproved()
         {
-            DataView dtvNCodeApproved = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30300, "NCodeItemID = " + m_NCodeItemID);
+            DataView dtvNCodeApproved = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30300, "NCodeItemID = " + m_NCodeItemID);
             if (dtvNCodeApproved.Count == 1)
                 m_intSLApproved = Convert.ToInt32(dtvNCodeApproved[0]["NCodeApproved"]);
         }

@@ -63,7 +63,7 @@ namespace ZalveZa.SM
                         //客户和单据编码
                         long lngInvoiceDetailID = 0;
                         long.TryParse(this.m_PageParm["_PKeyValue"], out lngInvoiceDetailID);
-                        DataView tmpDvParm = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceName,CustomBrand", "InvoiceDetailID=" + lngInvoiceDetailID);
+                        DataView tmpDvParm = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceName,CustomBrand", "InvoiceDetailID=" + lngInvoiceDetailID);
                         if (tmpDvParm.Count != 0)
                         {
                             customBrand = tmpDvParm[0].Row["CustomBrand"].ToString();
@@ -101,7 +101,7 @@ namespace ZalveZa.SM
 
                 DataView dvResult = null;
                 DataSet dsResult = null;
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001804, dtAutoCalculate, ref dvResult, ref dsResult);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001804, dtAutoCalculate, ref dvResult, ref dsResult);
 
                 //保存明细
                 m_TSTabFormula4Bill.MultiSubmitDetail();
@@ -133,7 +133,7 @@ namespace ZalveZa.SM
             DataRowView drvDetail = null;
             long lngInvoiceDetailID = 0;
             long.TryParse(this.m_PageParm["_PKeyValue"], out lngInvoiceDetailID);
-            DataView dvDetail = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80400, "InvoiceDetailID=" + lngInvoiceDetailID);
+            DataView dvDetail = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80400, "InvoiceDetailID=" + lngInvoiceDetailID);
             if (dvDetail.Count <= 0)
                 return;
 
@@ -200,7 +200,7 @@ namespace ZalveZa.SM
 
             DataView dvResult = null;
             DataSet dsResult = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000117, dtDoor, ref dvResult, ref dsResult);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000117, dtDoor, ref dvResult, ref dsResult);
         }
 
         /// <summary>
@@ -228,7 +228,7 @@ namespace ZalveZa.SM
 
                 DataView dvResult = null;
                 DataSet dsResult = null;
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(271506, dtReCal, ref dvResult, ref dsResult);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(271506, dtReCal, ref dvResult, ref dsResult);
 
                 m_TSTabFormula4Bill.PerformAllQuery();
             }
@@ -255,7 +255,7 @@ namespace ZalveZa.SM
                         //客户和单据编码
                         long lngInvoiceDetailID = 0;
                         long.TryParse(this.m_PageParm["_PKeyValue"], out lngInvoiceDetailID);
-                        DataView tmpDvParm = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceName,CustomBrand", "InvoiceDetailID=" + lngInvoiceDetailID);
+                        DataView tmpDvParm = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceName,CustomBrand", "InvoiceDetailID=" + lngInvoiceDetailID);
                         if (tmpDvParm.Count != 0)
                         {
                             customBrand = tmpDvParm[0].Row["CustomBrand"].ToString();
@@ -765,7 +765,7 @@ namespace ZalveZa.SM
         {
             string strImage = m_pic.Value4DBGet();
             if (strImage != "" && strImage.Length > 307200)
-                strImage = CommonFuntion.GetValue4DBFromImage(PageCommonHelper.DealWithImage.GetCompressedImageWithWidth(CommonFuntion.GetImageFromValue4DB(strImage), 500));
+                strImage = CommonFuntion.GetValue4DBFromImage(ZalveZa.PageCommon.PageCommonHelper.DealWithImage.GetCompressedImageWithWidth(CommonFuntion.GetImageFromValue4DB(strImage), 500));
 
             CommonHelper.SaveImageByNCodeID(lngNCodeID, strImage, "2", true);
         }

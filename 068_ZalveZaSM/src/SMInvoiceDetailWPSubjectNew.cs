@@ -131,7 +131,7 @@ namespace ZalveZa.SM
                 drIN["InvoiceDetailID"] = lInvoiceDetailID;
                 dtIN.Rows.Add(drIN);
 
-                ZalveZa.Data.WSSynCaller.Execute(1221007, dtIN, "", out dv, out dsresult, out iResult, out enError, out sMsg, out iRecordCount);
+                ZalveZa.Data.WSSynCaller.Execute(1221007, dtIN, "", ref dv, ref dsresult, ref iResult, ref enError, ref sMsg, ref iRecordCount);
                 ZalveZa.Helper.WinFunction.ParseDBReturn(iResult, enError, sMsg);
                 mybll.RefreshGridIfNoErr();
 
@@ -246,7 +246,7 @@ namespace ZalveZa.SM
                 long lBOMHeaderID = 0;
                 long.TryParse(dictParms["BOMHeaderID"], out lBOMHeaderID);
                 String sqlselect = "BOMDoorHeaderID =" + lBOMDoorHeaderID + " and BOMHeaderID =" + lBOMHeaderID;
-                dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 55300, sqlselect, out iAffectedRecords, out enError, out sMsg);
+                dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 55300, sqlselect, ref iAffectedRecords, ref enError, ref sMsg);
                 ZalveZa.Helper.WinFunction.ParseDBReturn(iAffectedRecords, enError, sMsg);
 
                 DataTable dvtable = dv.Table;
@@ -309,7 +309,7 @@ namespace ZalveZa.SM
       
             try
             {
-                dvInvoiceDetailWPDoorInfoItem = ZalveZa.Data.WSSynCaller.GetOnePage(false, 80400, "InvoiceDetailID = " + lInvoiceDetailID, out iResult, out enError, out sMsg);
+                dvInvoiceDetailWPDoorInfoItem = ZalveZa.Data.WSSynCaller.GetOnePage(false, 80400, "InvoiceDetailID = " + lInvoiceDetailID, ref iResult, ref enError, ref sMsg);
                 DataRow drDoorInfo = dvInvoiceDetailWPDoorInfoItem.Table.Rows[0];
                 float invoiceQty = 0f;
                 float discountRate = 0f;
@@ -456,7 +456,7 @@ namespace ZalveZa.SM
             DataView dv = null;
             DataSet ds = null;
 
-            ZalveZa.Data.WSSynCaller.Execute(1220900, dt, "", out dv, out ds, out iResult, out enError, out sMsg, out iRecordCount);
+            ZalveZa.Data.WSSynCaller.Execute(1220900, dt, "", ref dv, ref ds, ref iResult, ref enError, ref sMsg, ref iRecordCount);
             ZalveZa.Helper.WinFunction.ParseDBReturn(iResult, enError, sMsg);
         }
 
@@ -482,7 +482,7 @@ namespace ZalveZa.SM
             DataView dv = null;
             DataSet ds = null;
 
-            ZalveZa.Data.WSSynCaller.Execute(1000150, dt, "", out dv, out ds, out iResult, out enError, out sMsg, out iRecordCount);
+            ZalveZa.Data.WSSynCaller.Execute(1000150, dt, "", ref dv, ref ds, ref iResult, ref enError, ref sMsg, ref iRecordCount);
             ZalveZa.Helper.WinFunction.ParseDBReturn(iResult, enError, sMsg);
         }
         #endregion

@@ -400,7 +400,7 @@ namespace ZalveZa.SM
         /// <summary>
         /// 确认标题与车间计划标题的重组属性
         /// </summary>
-        private List<CustomerListViewModel.ListViewColumns> TitleTableNotConfirmEdit(out DataTable EmployeeTableTitle)
+        private List<Controls.CustomerListViewModel.ListViewColumns> TitleTableNotConfirmEdit(out DataTable EmployeeTableTitle)
         {
             //设置客户权限
             string strContectCustomer = "";
@@ -450,22 +450,22 @@ namespace ZalveZa.SM
             }
 
             //调用分页函数
-            DataView EmployeeView = WSSynCaller.GetOnePage(false, 31100, filter, out count, out error, out strErrorLog);
+            DataView EmployeeView = WSSynCaller.GetOnePage(false, 31100, filter, ref count, ref error, ref strErrorLog);
             WinFunction.ParseDBReturn(count, error, strErrorLog);
             EmployeeTableTitle = EmployeeView.ToTable();
 
             //初始化一个列项细节集合
-            List<CustomerListViewModel.ListViewColumns> detailListTitle = new List<CustomerListViewModel.ListViewColumns>();
+            List<Controls.CustomerListViewModel.ListViewColumns> detailListTitle = new List<Controls.CustomerListViewModel.ListViewColumns>();
 
             //客户区域
-            CustomerListViewModel.ListViewColumns detailsTitle = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            Controls.CustomerListViewModel.ListViewColumns detailsTitle = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             detailsTitle.ColumnName = "客户区域";
             detailsTitle.Width = 75;
             detailsTitle.SetTextAlign(System.Windows.Forms.HorizontalAlignment.Left);
             detailListTitle.Add(detailsTitle);
 
             //客户
-            detailsTitle = new CustomerListViewModel.ListViewColumns("NCodeName");
+            detailsTitle = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             detailsTitle.ColumnName = "客户";
             detailsTitle.Width = 100;
             detailsTitle.SetTextAlign(System.Windows.Forms.HorizontalAlignment.Left);

@@ -195,7 +195,7 @@ namespace ZalveZa.SM
         #endregion
 
         #region 区域选择框
-        private List<CustomerListViewModel.ListViewColumns> WinFormGetRegionLVConfig(out DataTable dtshow)
+        private List<Controls.CustomerListViewModel.ListViewColumns> WinFormGetRegionLVConfig(out DataTable dtshow)
         {
             string WhereStr = "";
 
@@ -251,9 +251,9 @@ namespace ZalveZa.SM
 
             dtshow = AllResultSections.ToTable();
 
-            List<ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns> lvcols = new List<CustomerListViewModel.ListViewColumns>();
+            List<ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns> lvcols = new List<Controls.CustomerListViewModel.ListViewColumns>();
 
-            CustomerListViewModel.ListViewColumns lvcolItem = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            Controls.CustomerListViewModel.ListViewColumns lvcolItem = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             lvcolItem.ColumnName = "客户区域";
             lvcolItem.Width = 75;
             lvcolItem.SetpropertiesValue(HorizontalAlignment.Left);

@@ -224,7 +224,7 @@ namespace ZalveZa.SM
         ///<summary>
         ///查询小清单出现CirteriaChanged
         ///</summary>
-        private void OnCustomControlCriteriaChanged(object sender, CustomerListViewModel.CirterialArgs args)
+        private void OnCustomControlCriteriaChanged(object sender, Controls.CustomerListViewModel.CirterialArgs args)
         {
             try
             {
@@ -239,7 +239,7 @@ namespace ZalveZa.SM
                     if (listView != null)
                     {
                         Order4OutStockListFilterValue =
-                            (CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
+                            (Controls.CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
                     }
                     this.InvoiceLine4OutStockListViewModel.FilterValue = args.CirterialFilterString;
                     this.InvoiceLine4OutStockListViewAdapter.FilterString = args.CirterialFilterString;
@@ -252,7 +252,7 @@ namespace ZalveZa.SM
                     if (listView != null)
                     {
                         OutStockPlanListFilterValue =
-                            (CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
+                            (Controls.CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
                     }
                     this.InvoiceLine4OutStockPlanCheckListViewModel.FilterValue = args.CirterialFilterString;
                     this.SMInvoiceHeader4OutStockPlanListViewAdapter.FilterString = args.CirterialFilterString;
@@ -265,7 +265,7 @@ namespace ZalveZa.SM
                     if (listView != null)
                     {
                         OutStockFactListFilterValue =
-                            (CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
+                            (Controls.CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
                     }
                     if (tb.Name == "")
                     {
@@ -287,7 +287,7 @@ namespace ZalveZa.SM
                     if (listView != null)
                     {
                         OutStockPlanListFilterValue =
-                            (CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
+                            (Controls.CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
                     }
                     this.SMInvoiceHeader4OutStockListViewModel.FilterValue = args.CirterialFilterString;
                     this.SMInvoiceHeader4OutStockListViewAdapter.Refresh();

@@ -45,7 +45,7 @@ namespace ZalveZa.SM
 
                 if (tp.Text == "订单可发货清单")
                 {
-                    SetViewType(mListViewModel, CustomerListViewModel.CustomerListViewType.OutStock);
+                    SetViewType(mListViewModel, Controls.CustomerListViewModel.CustomerListViewType.OutStock);
                     if (mEntiretySource != null)
                     {
                         BindSource(mListViewModel, mEntiretySource);
@@ -66,7 +66,7 @@ namespace ZalveZa.SM
                 }
                 else if (tp.Text == "计划发货清单")
                 {
-                    SetViewType(mListViewModel, CustomerListViewModel.CustomerListViewType.OutStockPlan);
+                    SetViewType(mListViewModel, Controls.CustomerListViewModel.CustomerListViewType.OutStockPlan);
                     mCurrentPanel = mPanelPlan;
 
                     // The business object ID differs when App_SNManager is on. It is read only on
@@ -123,7 +123,7 @@ namespace ZalveZa.SM
                     // Both share the same caption.
                     if (tp.Name == "")
                     {
-                        SetViewType(mListViewModel, CustomerListViewModel.CustomerListViewType.OutStockFact);
+                        SetViewType(mListViewModel, Controls.CustomerListViewModel.CustomerListViewType.OutStockFact);
                         mCurrentPanel = mPanelFact;
 
                         string factBizObjID = "10042";
@@ -161,7 +161,7 @@ namespace ZalveZa.SM
                     }
                     else if (tp.Name == "OutStockFactNew")
                     {
-                        SetViewType(mListViewModel, CustomerListViewModel.CustomerListViewType.OutStockFactNew);
+                        SetViewType(mListViewModel, Controls.CustomerListViewModel.CustomerListViewType.OutStockFactNew);
                         mCurrentPanel = mPanelFactNew;
 
                         string factNewBizObjID = "10224";
@@ -200,7 +200,7 @@ namespace ZalveZa.SM
                 }
                 else if (tp.Text == "发货单清单")
                 {
-                    SetViewType(mListViewModel, CustomerListViewModel.CustomerListViewType.OutStockList);
+                    SetViewType(mListViewModel, Controls.CustomerListViewModel.CustomerListViewType.OutStockList);
                     if (mListSource != null)
                     {
                         BindSource(mListViewModel, mListSource);

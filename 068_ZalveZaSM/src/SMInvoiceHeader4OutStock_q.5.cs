@@ -74,11 +74,11 @@ namespace ZalveZa.SM
         }
 
         /// <summary>
-        /// The view type passed in comes from CustomerListViewModel.CustomerListViewType, so
+        /// The view type passed in comes from Controls.CustomerListViewModel.CustomerListViewType, so
         /// callers choose which customer list layout the editor starts with.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void BeginListEditor(object e, CustomerListViewModel.CustomerListViewType eCustomerListViewType)
+        internal static void BeginListEditor(object e, Controls.CustomerListViewModel.CustomerListViewType eCustomerListViewType)
         {
             ((CustomerListView)e).BeginInitEditor(eCustomerListViewType);
         }
@@ -116,7 +116,7 @@ namespace ZalveZa.SM
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddQueryFilterHandler(object e, object o)
         {
-            ((CustomerListView)e).QueryFilterEvent += (CustomerListViewModel.QueryFilterEventHandle)o;
+            ((CustomerListView)e).QueryFilterEvent += (Controls.CustomerListViewModel.QueryFilterEventHandle)o;
         }
 
         /// <summary>
@@ -773,7 +773,7 @@ namespace ZalveZa.SM
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetListQueryFilterValue(object e, object o)
         {
-            ((CustomerListView)e).SetQueryFilterValue((CustomerListViewModel.QuertFilerValueObject)o);
+            ((CustomerListView)e).SetQueryFilterValue((Controls.CustomerListViewModel.QuertFilerValueObject)o);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -756,13 +756,13 @@ namespace ZalveZa.SM
             ZalveZa.Helper.WinFunction.ParseDBReturn(iRow, error, expMsg);
             dialogDataTable = dv.ToTable();
 
-            List<CustomerListViewModel.ListViewColumns> arrcol = new List<ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns col = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> arrcol = new List<ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns col = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             col.ColumnName = "客户区域";
             col.Width = 75;
             col.HorizontalAlignment = HorizontalAlignment.Left;
             arrcol.Add(col);
-            col = new CustomerListViewModel.ListViewColumns("NCodeName");
+            col = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             col.ColumnName = "客户";
             col.Width = 100;
             col.HorizontalAlignment = HorizontalAlignment.Left;

@@ -165,7 +165,7 @@ namespace ZalveZa.SM
         /// <summary>
         /// 查询客户区域
         /// </summary>
-        private List<CustomerListViewModel.ListViewColumns> Query_Region_Binding(out DataTable dtCust)
+        private List<Controls.CustomerListViewModel.ListViewColumns> Query_Region_Binding(out DataTable dtCust)
         {
             string strCustomerPerm = InitUI_Common_CustomerPerm();
 
@@ -191,17 +191,17 @@ namespace ZalveZa.SM
             WinFunction.ParseDBReturn(iReturn, eError, strReturnMessage);
             dtCust = dvCust.ToTable();
 
-            List<CustomerListViewModel.ListViewColumns> lstColumns = new List<CustomerListViewModel.ListViewColumns>();
+            List<Controls.CustomerListViewModel.ListViewColumns> lstColumns = new List<Controls.CustomerListViewModel.ListViewColumns>();
 
             //客户区域
-            CustomerListViewModel.ListViewColumns lvcRegion = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            Controls.CustomerListViewModel.ListViewColumns lvcRegion = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             lvcRegion.ColumnName = "客户区域";
             lvcRegion.Width = 75;
             lvcRegion.ColumnTextAlign = HorizontalAlignment.Left;
             lstColumns.Add(lvcRegion);
 
             //客户
-            CustomerListViewModel.ListViewColumns lvcCustomer = new CustomerListViewModel.ListViewColumns("NCodeName");
+            Controls.CustomerListViewModel.ListViewColumns lvcCustomer = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             lvcCustomer.ColumnName = "客户";
             lvcCustomer.Width = 100;
             lvcCustomer.ColumnTextAlign = HorizontalAlignment.Left;
@@ -1059,7 +1059,7 @@ namespace ZalveZa.SM
 
                 DataView dvResult = null;
                 DataSet dsResult = null;
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009811, dtParam, ref dvResult, ref dsResult);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009811, dtParam, ref dvResult, ref dsResult);
                 if (dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0)
                 {
                     string strConfigValue = dsResult.Tables[0].Rows[0]["@ConfigValue"].ToString().TrimEnd();
@@ -1072,7 +1072,7 @@ namespace ZalveZa.SM
                 return;
             }
 
-            DataView dvConfig = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(5701, "ConfigKey in ( 'PTNeedPrintBarcodeReport_QT' ,'PTNeedPrintBarcodeReport_MS' ,'PTNeedPrintBarcodeReport_MK' ,\r\n                                                                        'PTNeedPrintBarcodeReport_YT','PTNeedPrintBarcodeReport_BL','PTNeedPrintBarcodeReport_BC',\r\n                                                                        'PTNeedPrintBarcodeReport_PJ')");
+            DataView dvConfig = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(5701, "ConfigKey in ( 'PTNeedPrintBarcodeReport_QT' ,'PTNeedPrintBarcodeReport_MS' ,'PTNeedPrintBarcodeReport_MK' ,\r\n                                                                        'PTNeedPrintBarcodeReport_YT','PTNeedPrintBarcodeReport_BL','PTNeedPrintBarcodeReport_BC',\r\n                                                                        'PTNeedPrintBarcodeReport_PJ')");
             if (dvConfig == null || dvConfig.Count <= 0)
             {
                 return;
@@ -1196,7 +1196,7 @@ namespace ZalveZa.SM
                 return;
             }
 
-            DataTable dtSN = PageCommonHelper.ClientExcuteSQL.ExecuteDirectQuery("\r\nselect d.InvoiceDetailID, d.InvoiceNo, n.SNID, n.SNCodeType, nc.NCodeName as ItemPropertyNCodeName, m.NCodeName\r\nfrom dbo.IMSN n\r\ninner join dbo.SMInvoiceDetail d on\r\n    n.InvoiceDetailID = d.InvoiceDetailID\r\nleft join dbo.MMItemBase m on \r\n    m.NCodeItemID = n.ItemNCodeID \r\nleft join dbo.BDNCode nc on\r\n    nc.NCodeItemID = m.ItemPropertyNCodeID01\r\nwhere n.SNStatus >= 2 and n.SNStatus < 4 and n.PrintCount = 0 ").ToTable();
+            DataTable dtSN = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteDirectQuery("\r\nselect d.InvoiceDetailID, d.InvoiceNo, n.SNID, n.SNCodeType, nc.NCodeName as ItemPropertyNCodeName, m.NCodeName\r\nfrom dbo.IMSN n\r\ninner join dbo.SMInvoiceDetail d on\r\n    n.InvoiceDetailID = d.InvoiceDetailID\r\nleft join dbo.MMItemBase m on \r\n    m.NCodeItemID = n.ItemNCodeID \r\nleft join dbo.BDNCode nc on\r\n    nc.NCodeItemID = m.ItemPropertyNCodeID01\r\nwhere n.SNStatus >= 2 and n.SNStatus < 4 and n.PrintCount = 0 ").ToTable();
             if (dtSN.Rows.Count == 0)
             {
                 return;
@@ -1251,7 +1251,7 @@ namespace ZalveZa.SM
                     drParam["ReportSQL"] = strReportName.ToString();
                     dtParam.Rows.Add(drParam);
                     dtParam.AcceptChanges();
-                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(1013318, dtParam, ref dvReport, ref dsReport);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1013318, dtParam, ref dvReport, ref dsReport);
                     if (dvReport.Count == 0)
                     {
                         continue;
@@ -1301,7 +1301,7 @@ namespace ZalveZa.SM
         /// </summary>
         private void PrintBarcodeReport(string strReportNames, DataTable dtSN, Dictionary<string, string> dictSNID, Dictionary<string, string> dictInvoiceDetailID)
         {
-            DataView dvTemplate = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(37901, string.Format(" ReportTemplateName in ({0})", strReportNames));
+            DataView dvTemplate = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(37901, string.Format(" ReportTemplateName in ({0})", strReportNames));
             if (dvTemplate.Count == 0)
             {
                 return;
@@ -1318,7 +1318,7 @@ namespace ZalveZa.SM
                     }
 
                     string strCondition = "InvoiceDetailID in ( " + dictInvoiceDetailID[kvSNID.Key] + ")";
-                    DataTable dtData = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, strCondition).ToTable();
+                    DataTable dtData = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, strCondition).ToTable();
                     DataSet dsData = new DataSet();
                     dsData.Tables.Add(dtData);
 
@@ -1370,7 +1370,7 @@ namespace ZalveZa.SM
             DataSet dsResult = null;
             try
             {
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1013305, dtParam, ref dvResult, ref dsResult);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1013305, dtParam, ref dvResult, ref dsResult);
             }
             catch (Exception ex)
             {

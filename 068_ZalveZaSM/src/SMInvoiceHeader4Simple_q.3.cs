@@ -256,7 +256,7 @@ namespace ZalveZa.SM
         {
         }
 
-        private List<CustomerListViewModel.ListViewColumns> GetCustomerListViewColumns(out DataTable dt)
+        private List<Controls.CustomerListViewModel.ListViewColumns> GetCustomerListViewColumns(out DataTable dt)
         {
             string strCDP = "";
             if (AppShop.ApplicationPermission.App_CustomerDataPermission)
@@ -304,13 +304,13 @@ namespace ZalveZa.SM
             WinFunction.ParseDBReturn(rc, err, en);
             dt = dv.ToTable();
 
-            List<CustomerListViewModel.ListViewColumns> vList = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns customerColumns = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> vList = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns customerColumns = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             customerColumns.ColumnName = "客户区域";
             customerColumns.Width = 75;
             customerColumns.SetAlignment(HorizontalAlignment.Left);
             vList.Add(customerColumns);
-            customerColumns = new CustomerListViewModel.ListViewColumns("NCodeName");
+            customerColumns = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             customerColumns.ColumnName = "客户";
             customerColumns.Width = 100;
             customerColumns.SetAlignment(HorizontalAlignment.Left);

@@ -138,7 +138,7 @@ namespace ZalveZa.SM
             enDataProxyError pProxyError = 0;
             string pstrErrText = "";
             string pstrWhere = "BillVersionDone = 1 and ApproveStatus = 2 and isnull(IsAllowProduce,0) = 0";
-            DataView dvBill = WSSynCaller.GetOnePage(false, 1000500, pstrWhere, out maxRecords, out pProxyError, out pstrErrText);
+            DataView dvBill = WSSynCaller.GetOnePage(false, 1000500, pstrWhere, ref maxRecords, ref pProxyError, ref pstrErrText);
             WinFunction.ParseDBReturn(maxRecords, pProxyError, pstrErrText);
             DataTable dtBill = dvBill.ToTable();
 
@@ -172,7 +172,7 @@ namespace ZalveZa.SM
         /// <param name="pdtMaster">数据表</param>
         /// <returns>列表控件List</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private List<CustomerListViewModel.ListViewColumns> GetCustomerDataPermission(out DataTable pdtMaster)
+        private List<Controls.CustomerListViewModel.ListViewColumns> GetCustomerDataPermission(out DataTable pdtMaster)
         {
             #region 权限过滤
 
@@ -237,7 +237,7 @@ namespace ZalveZa.SM
                     pstrOrderBy = pstrOrderBy + " and ";
                 pstrOrderBy = pstrOrderBy + whereStr;
             }
-            DataView dvGetDataName = WSSynCaller.GetOnePage(false, 31100, pstrOrderBy, out maxRecords, out pProxyError, out pstrErrText);
+            DataView dvGetDataName = WSSynCaller.GetOnePage(false, 31100, pstrOrderBy, ref maxRecords, ref pProxyError, ref pstrErrText);
             WinFunction.ParseDBReturn(maxRecords, pProxyError, pstrErrText);
 
             pdtMaster = dvGetDataName.ToTable();
@@ -246,15 +246,15 @@ namespace ZalveZa.SM
             #endregion
 
 
-            List<CustomerListViewModel.ListViewColumns> pListColumns = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns newListColumns;
-            newListColumns = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> pListColumns = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns newListColumns;
+            newListColumns = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             newListColumns.ColumnName = "客户区域";
             newListColumns.Width = 75;
             newListColumns.AlignHeader = System.Windows.Forms.HorizontalAlignment.Left;
             pListColumns.Add(newListColumns);
 
-            newListColumns = new CustomerListViewModel.ListViewColumns("NCodeName");
+            newListColumns = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             newListColumns.ColumnName = "客户";
             newListColumns.Width = 100;
             newListColumns.AlignHeader = System.Windows.Forms.HorizontalAlignment.Left;

@@ -678,7 +678,7 @@ namespace ZalveZa.SM
         /// 查询快速录入表格数据
         /// </summary>
         /// <returns></returns>
-        private List<CustomerListViewModel.ListViewColumns> GetListViewColumns(out DataTable customerData)
+        private List<Controls.CustomerListViewModel.ListViewColumns> GetListViewColumns(out DataTable customerData)
         {
             string customCriterialFilterString = string.Empty;
             string tempCustCriterialFilterString = string.Empty;
@@ -730,16 +730,16 @@ namespace ZalveZa.SM
             WinFunction.ParseDBReturn(totalCount, enDataProxyError, returnInfo);
             customerData = dataView.ToTable();
 
-            List<CustomerListViewModel.ListViewColumns> columns = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns listViewColumns;
+            List<Controls.CustomerListViewModel.ListViewColumns> columns = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns listViewColumns;
 
-            listViewColumns = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            listViewColumns = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             listViewColumns.ColumnName = "客户区域";
             listViewColumns.Width = 75;
             listViewColumns.SetAlignment(HorizontalAlignment.Left);
             columns.Add(listViewColumns);
 
-            listViewColumns = new CustomerListViewModel.ListViewColumns("NCodeName");
+            listViewColumns = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             listViewColumns.ColumnName = "客户";
             listViewColumns.Width = 100;
             listViewColumns.SetAlignment(HorizontalAlignment.Left);

@@ -1533,7 +1533,7 @@ namespace ZalveZa.SM
         /// </summary>
         /// <param name="dtbl">查询到的客户数据</param>
         /// <returns>客户列表的列</returns>
-        private List<CustomerListViewModel.ListViewColumns> GetCustomerListViewColumns(out DataTable dtbl)
+        private List<Controls.CustomerListViewModel.ListViewColumns> GetCustomerListViewColumns(out DataTable dtbl)
         {
             string strCriteria = "";
             if (ApplicationPermission.App_CustomerDataPermission)
@@ -1606,18 +1606,18 @@ namespace ZalveZa.SM
             dtbl = findResult1.ToTable();
 
 
-            List<CustomerListViewModel.ListViewColumns> result = new List<CustomerListViewModel.ListViewColumns>();
+            List<Controls.CustomerListViewModel.ListViewColumns> result = new List<Controls.CustomerListViewModel.ListViewColumns>();
 
             // 初始化客户列表的基本信息
-            CustomerListViewModel.ListViewColumns customerCols = null;
+            Controls.CustomerListViewModel.ListViewColumns customerCols = null;
 
-            customerCols = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            customerCols = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             customerCols.ColumnName = "客户区域";
             customerCols.Width = 75;
             customerCols.SetTextAlign(System.Windows.Forms.HorizontalAlignment.Left);
             result.Add(customerCols);
 
-            customerCols = new CustomerListViewModel.ListViewColumns("NCodeName");
+            customerCols = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             customerCols.ColumnName = "客户";
             customerCols.Width = 100;
             customerCols.SetTextAlign(System.Windows.Forms.HorizontalAlignment.Left);

@@ -432,7 +432,7 @@ namespace ZalveZa.SM
         private DataRow GetRecord()
         {
             DataRow drRec = null;
-            DataView dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, string.Concat(new object[] { "BOMDoorParmID=", BOMDoorParmID_Local, " and BOMDoorHeaderID=", BOMDoorHeaderID_Local }));
+            DataView dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, string.Concat(new object[] { "BOMDoorParmID=", BOMDoorParmID_Local, " and BOMDoorHeaderID=", BOMDoorHeaderID_Local }));
             if (dv.Count > 0)
             {
                 drRec = dv[0].Row;
@@ -515,7 +515,7 @@ namespace ZalveZa.SM
             {
                 filter = "ConstValue not in (50,51) and ConstValue not between 100 and 120 and FieldName='" + fieldName + "'";
             }
-            return PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(18700, filter);
+            return ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(18700, filter);
         }
 
         /// <summary>
@@ -533,7 +533,7 @@ namespace ZalveZa.SM
                 filter = "(Forbidden=0 and ShowType=90) or NCodeClassID in (2061,2067,2068) ";
             }
 
-            DataView dvExclude = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1025400, "");
+            DataView dvExclude = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1025400, "");
             string excludeIDs = "";
             foreach (DataRowView drv in dvExclude)
             {
@@ -548,7 +548,7 @@ namespace ZalveZa.SM
             {
                 filter = filter + " and NCodeClassID not in (" + excludeIDs + ")";
             }
-            return PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34800, filter);
+            return ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34800, filter);
         }
 
         /// <summary>
@@ -669,7 +669,7 @@ namespace ZalveZa.SM
                 {
                     continue;
                 }
-                isValid = editor.Validation(ref strErrMsg);
+                isValid = editor.Validation(out strErrMsg);
                 if (strErrMsg == "")
                 {
                     continue;
@@ -827,7 +827,7 @@ namespace ZalveZa.SM
                 if (this.editStatus == ParamEditStatus.Add)
                 {
                     logTitle = logTitle + "新增";
-                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001204, dtParam, ref dvResult, ref dsResult, ref returnMsg);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001204, dtParam, ref dvResult, ref dsResult, ref returnMsg);
                     if (returnMsg.Trim() != "")
                     {
                         logAction = logAction + "";
@@ -868,7 +868,7 @@ namespace ZalveZa.SM
                         return;
                     }
 
-                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001201, dtParam, ref dvResult, ref dsResult, ref returnMsg);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001201, dtParam, ref dvResult, ref dsResult, ref returnMsg);
                     if (returnMsg.Trim() != "")
                     {
                         logAction = logAction + "";
@@ -887,7 +887,7 @@ namespace ZalveZa.SM
                     throw new Exception(returnMsg);
                 }
 
-                DataView view = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, string.Concat(new object[] { "BOMDoorParmID=", BOMDoorParmID_Local, " and BOMDoorHeaderID = ", BOMDoorHeaderID_Local }));
+                DataView view = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, string.Concat(new object[] { "BOMDoorParmID=", BOMDoorParmID_Local, " and BOMDoorHeaderID = ", BOMDoorHeaderID_Local }));
                 if (view.Count > 0)
                 {
                     _DrParam = view[0].Row;
@@ -932,7 +932,7 @@ namespace ZalveZa.SM
 
             DataView dvResult = null;
             DataSet dsResult = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(34906, dtArgs, ref dvResult, ref dsResult);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34906, dtArgs, ref dvResult, ref dsResult);
 
             if (dsResult.Tables.Count <= 0)
             {

@@ -182,7 +182,7 @@ namespace ZalveZa.SM
             {
                 fltr = "ConstValue not in (50,51) and ConstValue not between 100 and 120 and FieldName='" + fieldName + "'";
             }
-            return (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(18700, fltr);
+            return (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(18700, fltr);
         }
 
         private DataView GetNCodeClassView()
@@ -197,7 +197,7 @@ namespace ZalveZa.SM
                 fltr = "(Forbidden=0 and ShowType=90)  or NCodeClassID in (2061,2067,2068,2085) ";
             }
 
-            DataView dv_Forbidden = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1025400, "");
+            DataView dv_Forbidden = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1025400, "");
             string forbiddenNCodeClass = "";
             foreach (DataRowView drv in dv_Forbidden)
             {
@@ -211,7 +211,7 @@ namespace ZalveZa.SM
             {
                 fltr = fltr + " and NCodeClassID not in (" + forbiddenNCodeClass + ")";
             }
-            return (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34800, fltr);
+            return (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34800, fltr);
         }
 
         private void SetControlEnable()
@@ -330,7 +330,7 @@ namespace ZalveZa.SM
         private DataRow GetOneRecord()
         {
             DataRow dr = null;
-            DataView dv_param = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34900, "BOMDoorParmID=" + this.lBOMDoorParmID);
+            DataView dv_param = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34900, "BOMDoorParmID=" + this.lBOMDoorParmID);
             if (dv_param.Count > 0)
             {
                 dr = (DataRow)dv_param[0].Row;
@@ -480,7 +480,7 @@ namespace ZalveZa.SM
                 if (this.eFormStatus == enFormStatus.Insert)
                 {
                     sLogFunction = sLogFunction + "";
-                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001204, dt, ref dv_Param, ref ds_Param, ref ErrorText);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001204, dt, ref dv_Param, ref ds_Param, ref ErrorText);
                     if (ErrorText.Trim() != "")
                     {
                         sLogOperation = sLogOperation + "";
@@ -524,7 +524,7 @@ namespace ZalveZa.SM
                     this.CheckNCodeUsed(this.lBOMDoorParmID, this.txtParamName.Value4DB.ToString(), iParmDigitsType, iControlType, out bContinue, out sReturnMsg);
                     if (!bContinue) return;
 
-                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(34902, dt, ref dv_Param, ref ds_Param, ref ErrorText);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34902, dt, ref dv_Param, ref ds_Param, ref ErrorText);
                     if (ErrorText.Trim() != "")
                     {
                         sLogOperation = sLogOperation + "";
@@ -542,7 +542,7 @@ namespace ZalveZa.SM
                     throw new Exception(ErrorText);
                 }
 
-                DataView dv_param = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34900, "BOMDoorParmID=" + this.lBOMDoorParmID);
+                DataView dv_param = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34900, "BOMDoorParmID=" + this.lBOMDoorParmID);
                 if (dv_param.Count > 0)
                 {
                     this.drParam = (DataRow)dv_param[0].Row;
@@ -589,7 +589,7 @@ namespace ZalveZa.SM
 
             DataView dv = null;
             DataSet ds = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(34906, dt, ref dv, ref ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34906, dt, ref dv, ref ds);
             if (ds.Tables.Count <= 0)
             {
                 return;
@@ -1155,7 +1155,7 @@ namespace ZalveZa.SM
             {
                 if (!(ctl is ZalveZa.Controls.TSEditor)) continue;
                 if (((ZalveZa.Controls.TSEditor)ctl).ReadOnly) continue;
-                validation = ((TSTextBox)ctl).Validation(ref msg);
+                validation = ((TSTextBox)ctl).Validation(out msg);
                 if (msg != "")
                 {
                     WinFunction.ShowNormalMessage(msg);

@@ -42,7 +42,7 @@ left join MMBOMDoorParm dp on
     dp.BOMDoorParmID = pp.BOMDoorParmID
 left join MMBOMDoorHeader h on
 	h.BOMDoorWPPictureID=p.BOMDoorWPPictureID
-where   ItemNCodeID = " + itemnCode, "", out affectRows, out errorType, out outMessage, out resultFlag);
+where   ItemNCodeID = " + itemnCode, "", ref affectRows, ref errorType, ref outMessage, ref resultFlag);
             ProxyBaseClass.DoError(affectRows, errorType, outMessage);
             dt = dv.Table;
             // On an empty result the table is still returned, so callers can test Rows.Count
@@ -66,7 +66,7 @@ where   ItemNCodeID = " + itemnCode, "", out affectRows, out errorType, out outM
 
             DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery(@"             
 select * from MMBOMDoorWPPictureDetail
-where   BOMDoorWPPictureID = " + pictureID, "", out affectRows, out errorType, out outMessage, out resultFlag);
+where   BOMDoorWPPictureID = " + pictureID, "", ref affectRows, ref errorType, ref outMessage, ref resultFlag);
             ProxyBaseClass.DoError(affectRows, errorType, outMessage);
 
             return dv;

@@ -278,7 +278,7 @@ namespace ZalveZa.SM
                 ZalveZa.UIControl.ITSEditor ie = (ZalveZa.UIControl.ITSEditor)ctl;
                 if (!ie.ReadOnly)
                 {
-                    b = ie.Validation(ref returnMessage);
+                    b = ie.Validation(out returnMessage);
                     if (!b)
                     {
                         MessageBox.Show(returnMessage);

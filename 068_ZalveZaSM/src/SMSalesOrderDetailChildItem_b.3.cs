@@ -51,7 +51,7 @@ namespace ZalveZa.SM
 
             // The door parameters are saved here, before they are read back below as code, value
             // and verify strings.
-            PageCommonHelper.SaveBOMDoorParm(neq, parmTable);
+            ZalveZa.PageCommon.PageCommonHelper.SaveBOMDoorParm(neq, parmTable);
             nen.GetParmValuesStr(out parmCode, out parmValue, out parmIsVerify);
 
             DataTable saveTable = new DataTable();
@@ -155,7 +155,7 @@ namespace ZalveZa.SM
 
             if (nep["_PKeyValue"] == "")
             {
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000104, saveTable, ref dv, ref ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000104, saveTable, ref dv, ref ds);
                 // If the insert returns no row, _PKeyValue stays empty. The picture block below is
                 // then skipped, and the adjustment block's Convert.ToInt64("") would throw.
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
@@ -183,7 +183,7 @@ namespace ZalveZa.SM
             }
             else
             {
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000105, saveTable, ref dv, ref ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000105, saveTable, ref dv, ref ds);
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
                     DataRow resultRow = ds.Tables[0].Rows[0];
@@ -240,7 +240,7 @@ namespace ZalveZa.SM
                     pictureRow["BOMDoorHeaderID"] = nep["BOMDoorHeaderID"];
                     pictureTable.Rows.Add(pictureRow);
                     pictureTable.AcceptChanges();
-                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(271509, pictureTable, ref dv, ref ds);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(271509, pictureTable, ref dv, ref ds);
                 }
                 catch (Exception)
                 {
@@ -258,7 +258,7 @@ namespace ZalveZa.SM
                 // detail ID.
                 adjustRow["AdjustPriceItem"] = nfi;
                 adjustTable.Rows.Add(adjustRow);
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1107103, adjustTable, ref dv, ref ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1107103, adjustTable, ref dv, ref ds);
                 // Clearing nfi means the same adjustments are not sent again on the next save.
                 nfi = null;
             }
@@ -270,7 +270,7 @@ namespace ZalveZa.SM
         private DataView nix(string e)
         {
             // Reads the detail view from source 80400 using the key columns listed, filtered by e.
-            return PageCommonHelper.GetDataView(80400, "InvoiceDetailID,ItemNCodeID,BOMHeaderID,BOMDoorHeaderID", e);
+            return ZalveZa.PageCommon.PageCommonHelper.GetDataView(80400, "InvoiceDetailID,ItemNCodeID,BOMHeaderID,BOMDoorHeaderID", e);
         }
 
         /// <summary>

@@ -467,7 +467,7 @@ namespace ZalveZa.SM
                 DataView showInfoDV = null;
                 DataSet LogInfoDS = null;
 
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(271505, dt, ref showInfoDV, ref LogInfoDS);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(271505, dt, ref showInfoDV, ref LogInfoDS);
 
                 // Success is shown whenever ExecuteSP returns without throwing; showInfoDV and
                 // LogInfoDS are not read.

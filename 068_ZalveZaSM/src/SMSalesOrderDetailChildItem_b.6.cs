@@ -37,7 +37,7 @@ namespace ZalveZa.SM
                 DataView dv = null;
                 DataSet dsReturn = null;
 
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000136, dt, ref dv, ref dsReturn);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000136, dt, ref dv, ref dsReturn);
 
                 string strCustomBrand = "";
 
@@ -330,7 +330,7 @@ namespace ZalveZa.SM
                 dtGetBillStatus.Rows.Add(drGetBillStatus);
                 nrz(dtGetBillStatus);
 
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009921, dtGetBillStatus, ref dvGetBillStatus,
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009921, dtGetBillStatus, ref dvGetBillStatus,
                                                             ref dsGetBillStatus);
 
                 if (dsGetBillStatus.Tables.Count > 0 &&

@@ -234,7 +234,7 @@ namespace ZalveZa.SM
 
                 //自动通过各相关方的审批
                 Int64 ModifyType = 0;
-                Settings.GetConfigValue("SMInvoiceModifyType", out ModifyType);
+                Settings.GetConfigValue("SMInvoiceModifyType", ref ModifyType);
                 // Auto-approval runs only when the SMInvoiceModifyType setting is 1 and a modify
                 // bill header ID has been captured by BeginModify. If ngb is still 0, the
                 // application is submitted but no approval records are created.

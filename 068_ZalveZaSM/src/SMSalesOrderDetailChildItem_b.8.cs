@@ -46,7 +46,7 @@ namespace ZalveZa.SM
         {
             if (t != "")
             {
-                Image image = PageCommonHelper.Text2Image(t, 15);
+                Image image = ZalveZa.PageCommon.PageCommonHelper.Text2Image(t, 15);
                 nhn.BackgroundImage = image;
                 nhn.Visible = true;
             }
@@ -141,7 +141,7 @@ namespace ZalveZa.SM
             drConfig["ConfigKey"] = "TSCreateSameBill";
             dt1.Rows.Add(drConfig);
 
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009811, dt1, ref dv1, ref ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009811, dt1, ref dv1, ref ds);
 
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {

@@ -80,7 +80,7 @@ namespace ZalveZa.SM
 					}
 
 					//计价公式为高级公式时产品设置的计价方案不允许计价
-					System.Data.DataView dvPF = PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1106000, "ProjectID=" + _ProjectID);
+					System.Data.DataView dvPF = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1106000, "ProjectID=" + _ProjectID);
 					long InvoiceDetailID = 0;
 
 					if (mstrparm.ContainsKey(MetaBase.L_PKeyValue))
@@ -175,7 +175,7 @@ namespace ZalveZa.SM
 					dt.Rows.Add(dr2);
 					// The results come back in ds. The first table's first row holds the
 					// @-prefixed output values, including the nested @DTOutAddPrice table.
-					PageCommonHelper.ClientExcuteSQL.ExecuteSP(271510, dt, ref rtnV, ref ds);
+					ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(271510, dt, ref rtnV, ref ds);
 
 					bool bForbidEditPrice = false;
 					bool bShowZeroAdjustPriceItem = false;
@@ -183,7 +183,7 @@ namespace ZalveZa.SM
 					// Pricing-scheme flags decide two things: whether the price field stays
 					// editable, and whether zero-amount surcharge items still appear in the
 					// summary. A missing row or a DBNull value means false.
-					System.Data.DataView dvpp = PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1105800, "ProjectID=" + _ProjectID);
+					System.Data.DataView dvpp = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1105800, "ProjectID=" + _ProjectID);
 					//计价后加减价调入到订单
 					using (dvpp)
 					{
@@ -360,7 +360,7 @@ namespace ZalveZa.SM
                 {
                     // An unpriced saved line loads its stored surcharge items so that the editor
                     // opens with them rather than empty.
-                    dtAdjustPriceItem = PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1107100, "InvoiceDetailID = " + long.Parse(mstrparm["_PKeyValue"])).ToTable();
+                    dtAdjustPriceItem = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1107100, "InvoiceDetailID = " + long.Parse(mstrparm["_PKeyValue"])).ToTable();
                 }
 
 				// The flag is true only when the page is neither adding nor editing and
@@ -403,7 +403,7 @@ namespace ZalveZa.SM
 				bool ForbidEditPrice = false;
 				bool ShowZeroAdjustPriceItem = false;
 
-				System.Data.DataView dvpp = PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1105800, "ProjectID=" + _ProjectID);
+				System.Data.DataView dvpp = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1105800, "ProjectID=" + _ProjectID);
 				using (dvpp)
 				{
 					System.Data.DataTable dtforbid = (System.Data.DataTable)dvpp.Table;

@@ -64,7 +64,7 @@ namespace ZalveZa.SM
                 DataSet dstRetParam = null;
 
                 //执行操作
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009907, dtParam, ref dvRet, ref dstRetParam);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009907, dtParam, ref dvRet, ref dstRetParam);
 
                 LoadData(false);
 
@@ -166,7 +166,7 @@ namespace ZalveZa.SM
                 DataSet dtRet = null;
 
                 //执行操作
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009908, dtParam, ref dvRet, ref dtRet);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009908, dtParam, ref dvRet, ref dtRet);
 
                 SetModifyStatus(ModifyStatus.ApplyModify);
 
@@ -183,7 +183,7 @@ namespace ZalveZa.SM
                     return;
                 }
 
-                DataView dvParam = (DataView)PageCommonHelper.GetDataView(1009902, "ModifyBillHeaderID=" + fzf);
+                DataView dvParam = (DataView)ZalveZa.PageCommon.PageCommonHelper.GetDataView(1009902, "ModifyBillHeaderID=" + fzf);
 
                 if (dvParam.Count > 0)
                 {
@@ -242,7 +242,7 @@ namespace ZalveZa.SM
                 DataSet dtRet = null;
 
                 //执行操作
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009909, dtParam, ref dvRet, ref dtRet);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009909, dtParam, ref dvRet, ref dtRet);
 
                 //撤销申请 强行赋改单状态为 开始改单状态
                 SetModifyStatus(ModifyStatus.BeginModify);
@@ -278,7 +278,7 @@ namespace ZalveZa.SM
                 DataView dvApply = null;
                 DataSet dstRet = null;
 
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000136, dtCopyParam, ref dvApply, ref dstRet);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000136, dtCopyParam, ref dvApply, ref dstRet);
 
                 String strMessage = "";
 
@@ -385,7 +385,7 @@ namespace ZalveZa.SM
                 DataView dvRet = null;
                 DataSet dstRet = null;
 
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009906, dtBeginParam, ref dvRet, ref dstRet);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009906, dtBeginParam, ref dvRet, ref dstRet);
 
                 if (dstRet != null &&
                     dstRet.Tables.Count > 0 &&

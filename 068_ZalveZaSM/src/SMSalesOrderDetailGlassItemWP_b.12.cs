@@ -233,7 +233,7 @@ namespace ZalveZa.SM
                         ShowOnlyErrMsg("该产品没有设置计价方案");
                         return;
                     }
-                    DataTable csdatabb = PageCommonHelper.ClientGetData.GetDataView(1106000, "ProjectID=" + fyv).Table;//获取公式类型
+                    DataTable csdatabb = ZalveZa.PageCommon.PageCommonHelper.ClientGetData.GetDataView(1106000, "ProjectID=" + fyv).Table;//获取公式类型
                     long SubmitID = 0;
                     // SubmitID stays 0 for an unsaved line, and it is sent as InvoiceDetailID in
                     // the pricing parameters.
@@ -337,7 +337,7 @@ namespace ZalveZa.SM
                     #region 给界面上计价结果传值
                     bool bol888 = false;
                     bool blZero = false;
-                    using (DataView dvisfe = PageCommonHelper.ClientGetData.GetDataView(1105800, "ProjectID=" + fyv))//取产品计算结果参数
+                    using (DataView dvisfe = ZalveZa.PageCommon.PageCommonHelper.ClientGetData.GetDataView(1105800, "ProjectID=" + fyv))//取产品计算结果参数
                     {
                         DataTable dtisfe = dvisfe.ToTable();
                         if (dtisfe.Rows.Count > 0)

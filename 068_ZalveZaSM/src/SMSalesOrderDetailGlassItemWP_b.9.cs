@@ -180,7 +180,7 @@ namespace ZalveZa.SM
             gkj(dtblModifyBillHeader);
             DataView dataView = null;
             DataSet dataSet = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009902, dtblModifyBillHeader, ref dataView, ref dataSet);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009902, dtblModifyBillHeader, ref dataView, ref dataSet);
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace ZalveZa.SM
                 // below run for every editor.
                 if (!gog(editor))
                 {
-                    isValid = editor.Validation(ref message);
+                    isValid = editor.Validation(out message);
                     if (!isValid)
                     {
                         gfv(message);
@@ -260,7 +260,7 @@ namespace ZalveZa.SM
             gkj(dtblParam);
             DataView dataView = null;
             DataSet dataSet = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009921, dtblParam, ref dataView, ref dataSet);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1009921, dtblParam, ref dataView, ref dataSet);
             if (dataSet.Tables.Count <= 0)
                 return;
             if (dataSet.Tables[0].Rows.Count <= 0)
@@ -294,7 +294,7 @@ namespace ZalveZa.SM
             gkj(dtblParam);
             DataView dataView = null;
             DataSet dataSet = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1003700, dtblParam, ref dataView, ref dataSet);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1003700, dtblParam, ref dataView, ref dataSet);
             if (dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
                 mRequestResult = dataSet.Tables[0].Rows[0]["@HasPermission"].ToString() == "1";
             return mRequestResult;

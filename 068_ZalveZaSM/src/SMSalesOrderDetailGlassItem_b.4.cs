@@ -151,7 +151,7 @@ namespace ZalveZa.SM
 
             DataView dvResult = null;
             DataSet dsSave = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1026200,
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1026200,
                 dtSubmit, ref dvResult, ref dsSave);
         }
 
@@ -221,7 +221,7 @@ namespace ZalveZa.SM
 
             DataView dvResult = null;
             DataSet dsResult = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1026201, dtQuery, ref dvResult, ref dsResult);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1026201, dtQuery, ref dvResult, ref dsResult);
 
             // With no result table or row the grid and picture are left as they were.
             if (dsResult.Tables.Count <= 0)

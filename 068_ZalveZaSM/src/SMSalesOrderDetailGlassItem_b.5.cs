@@ -173,7 +173,7 @@ namespace ZalveZa.SM
             if (gtw["_PKeyValue"] == "")
             {
                 // 新增
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000104, dataTable, ref dataView, ref dt);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000104, dataTable, ref dataView, ref dt);
                 if (dt != null && dt.Tables.Count > 0 && dt.Tables[0].Rows.Count > 0)
                 {
                     // gtx is set only on a successful insert; the image, drawing file and
@@ -203,7 +203,7 @@ namespace ZalveZa.SM
             else
             {
                 // 修改
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000105, dataTable, ref dataView, ref dt);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000105, dataTable, ref dataView, ref dt);
                 if (dt != null && dt.Tables.Count > 0 && dt.Tables[0].Rows.Count > 0)
                 {
                     // The structure keys are refreshed only when the update returns a BOM header;
@@ -259,7 +259,7 @@ namespace ZalveZa.SM
                 dataTable1Dr["InvoiceDetailID"] = Convert.ToInt64(gue["_PKeyValue"]);
                 dataTable1Dr["AdjustPriceItem"] = gui;
                 dataTable1.Rows.Add(dataTable1Dr);
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1107103, dataTable1, ref dataView, ref dt);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1107103, dataTable1, ref dataView, ref dt);
                 // Clearing the pending adjustments keeps a later save from sending them twice.
                 gui = null;
             }

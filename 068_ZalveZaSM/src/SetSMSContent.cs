@@ -53,7 +53,7 @@ namespace ZalveZa.SM
 
             //Invoice
             System.Data.DataView dataViewInvoice = ZalveZa.Data.WSSynCaller.GetOnePage(false, 1000000, strSql_Str,
-            out iReturn_Value, out enReturn_Status, out strReturn_Content);
+            ref iReturn_Value, ref enReturn_Status, ref strReturn_Content);
 
             ZalveZa.Helper.WinFunction.ParseDBReturn(iReturn_Value, enReturn_Status, strReturn_Content);
             DataTable invoiceDataTable = dataViewInvoice.ToTable();
@@ -82,7 +82,7 @@ namespace ZalveZa.SM
 
             //SMS
             System.Data.DataView SMSdataview = ZalveZa.Data.WSSynCaller.GetOnePage(false, 1009801, strSql_Str,
-            out iReturn_Value, out enReturn_Status, out strReturn_Content);
+            ref iReturn_Value, ref enReturn_Status, ref strReturn_Content);
 
             ZalveZa.Helper.WinFunction.ParseDBReturn(iReturn_Value, enReturn_Status, strReturn_Content);
             DataTable dataTableSms = SMSdataview.ToTable();
@@ -397,7 +397,7 @@ namespace ZalveZa.SM
                     int iQuery_Time_Stamp = 0;
 
                     ZalveZa.Data.WSSynCaller.Execute(1009807, tbInStock13004, "",
-                        out dvMesssage, out dsMessage, out iReturn_Value, out enReturn_Status, out strReturn_Content, out iQuery_Time_Stamp);
+                        ref dvMesssage, ref dsMessage, ref iReturn_Value, ref enReturn_Status, ref strReturn_Content, ref iQuery_Time_Stamp);
 
                     ZalveZa.Helper.WinFunction.ParseDBReturn(iReturn_Value, enReturn_Status, strReturn_Content);
                 }

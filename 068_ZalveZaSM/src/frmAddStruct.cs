@@ -201,7 +201,7 @@ namespace ZalveZa.SM
                     aTable.AcceptChanges();
 
                     // 批量保存
-                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(49901, aTable, ref aView, ref aSet);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(49901, aTable, ref aView, ref aSet);
                   
                     args = new AddStructArgs(Convert.ToInt64(txtStruct.Value4DB), txtStruct.Text);
                     AfterAddStruct(sender, args);

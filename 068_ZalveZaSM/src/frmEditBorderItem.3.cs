@@ -38,7 +38,7 @@ namespace ZalveZa.SM
         {
             // FieldName is joined straight into the filter text, so a value containing a quote
             // would change the filter.
-            return PageCommonHelper.ClientLQDataHelper.GetView(18700, "FieldName='" + FieldName + "'");
+            return ZalveZa.PageCommon.PageCommonHelper.ClientLQDataHelper.GetView(18700, "FieldName='" + FieldName + "'");
         }
 
         public override void PreShowPage()
@@ -297,7 +297,7 @@ namespace ZalveZa.SM
                 drOp["BOMDoorHeaderID"] = atf;
                 dtOp.Rows.Add(drOp);
                 dtOp.AcceptChanges();
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001600, dtOp, ref dvOp, ref dsRet);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001600, dtOp, ref dvOp, ref dsRet);
                 // The panel may not exist yet if the form has not entered edit mode.
                 if (atg != null)
                     atg.RefreshFormulaParameterByHeaderID();
@@ -466,7 +466,7 @@ namespace ZalveZa.SM
                 // A zero item ID means no item is loaded, so there is nothing to reapply.
                 if (mlItemNCodeID != 0)
                 {
-                    dv = (DataView)PageCommonHelper.ClientLQDataHelper.GetView(30800, "NCodeItemID=" + mlItemNCodeID);
+                    dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientLQDataHelper.GetView(30800, "NCodeItemID=" + mlItemNCodeID);
 
                     if (dv.Count > 0)
                     {

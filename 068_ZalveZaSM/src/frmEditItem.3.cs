@@ -230,7 +230,7 @@ namespace ZalveZa.SM
                     table.Rows.Add(r);
                     table.AcceptChanges();
 
-                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001803, table, ref dataView, ref dataSet);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001803, table, ref dataView, ref dataSet);
 
                     this.Close();
                 }
@@ -297,7 +297,7 @@ namespace ZalveZa.SM
                 dtTempTable.Rows.Add(dtr);
                 dtTempTable.AcceptChanges();
 
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001600, dtTempTable, ref dataview_1, ref dataset_1);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001600, dtTempTable, ref dataview_1, ref dataset_1);
 
                 if (this.jdx != null)
                 {
@@ -371,7 +371,7 @@ namespace ZalveZa.SM
                 {
                     return;
                 }
-                BDParmGroup bdParmGroup = (BDParmGroup)PageCommonHelper.CreatePage("30011?_BizObjID=10031&_MultiPromptMode=0&_PromptMode=1");
+                BDParmGroup bdParmGroup = (BDParmGroup)ZalveZa.PageCommon.PageCommonHelper.CreatePage("30011?_BizObjID=10031&_MultiPromptMode=0&_PromptMode=1");
                 bdParmGroup.mPresentationtvQuery.Prompt += new ZalveZa.UIControl.PromptReturnEventHandler(this.jii);
                 bdParmGroup.ShowDialog();
                 #endregion

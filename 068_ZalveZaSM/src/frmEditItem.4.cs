@@ -343,25 +343,25 @@ namespace ZalveZa.SM
             bool brt = false;
             sRet = "";
             brt = true;
-            brt = ((TSTextBox)jfq).Validation(ref sRet);
+            brt = ((TSTextBox)jfq).Validation(out sRet);
             if (!brt)
             {
                 ShowMessage(sRet);
                 return brt;
             }
-            brt = ((TSTextBox)jfu).Validation(ref sRet);
+            brt = ((TSTextBox)jfu).Validation(out sRet);
             if (!brt)
             {
                 ShowMessage(sRet);
                 return brt;
             }
-            brt = ((TSTextBox)jfs).Validation(ref sRet);
+            brt = ((TSTextBox)jfs).Validation(out sRet);
             if (!brt)
             {
                 ShowMessage(sRet);
                 return brt;
             }
-            brt = ((TSTextBox)jft).Validation(ref sRet);
+            brt = ((TSTextBox)jft).Validation(out sRet);
             if (!brt)
             {
                 ShowMessage(sRet);

@@ -434,7 +434,7 @@ namespace ZalveZa.SM
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object jqc(object t, int i){
             // The int argument is passed to the helper as a target width.
-            return PageCommonHelper.DealWithImage.GetCompressedImageWithWidth((Image)t, i);
+            return ZalveZa.PageCommon.PageCommonHelper.DealWithImage.GetCompressedImageWithWidth((Image)t, i);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -114,7 +114,7 @@ namespace ZalveZa.SM.Adapter
                         DataSet retDS = null;
                         // The grid is re-queried after the call so the deleted block disappears.
                         // The return values are not inspected.
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106002, dataTable, ref retV, ref retDS);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106002, dataTable, ref retV, ref retDS);
                         ((PresentationQuery)Presentation).PerformQuery();
                     }
                 }
@@ -162,7 +162,7 @@ namespace ZalveZa.SM.Adapter
                         // This runs one view query every time a FormulaType cell is formatted,
                         // which includes each repaint and scroll. It fetches the condition/value
                         // lines of this formula block.
-                        DataRowCollection rows = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1106200, "BOMDoorFormulaID=" + num).ToTable().Rows;
+                        DataRowCollection rows = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1106200, "BOMDoorFormulaID=" + num).ToTable().Rows;
                         // If there are no lines, type 3 falls through to the SQL-text check. Any
                         // other type falls through to the default label.
                         if (rows.Count > 0)

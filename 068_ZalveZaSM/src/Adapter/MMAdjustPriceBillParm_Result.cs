@@ -64,7 +64,7 @@ namespace ZalveZa.SM.Adapter
 
                                     // Stored procedure 1105902 receives the id table; the output
                                     // view and dataset are not read afterwards.
-                                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(1105902, dt, ref dvTemp, ref dsTemp);
+                                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1105902, dt, ref dvTemp, ref dsTemp);
 
                                     //更新UI显示
                                     Presentation.PerformQuery();

@@ -52,7 +52,7 @@ namespace ZalveZa.SM.Adapter
 
                             DataView dviewResult = null;
                             DataSet dsClientResult = null;
-                            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106102, dtDelete, ref dviewResult, ref dsClientResult);
+                            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106102, dtDelete, ref dviewResult, ref dsClientResult);
                             // Re-running the query reloads the grid so the deleted row disappears.
                             this.Presentation.PerformQuery();
                         }

@@ -157,7 +157,7 @@ namespace ZalveZa.SM.Adapter
             System.Data.DataView dvUserData = null;
             System.Data.DataView dvDepartmentData = null;
             dvUserData = WSSynCaller.GetOnePage(false, 1021700, "UserID = " + strUserId,
-                                                        out iTotal, out eError, out strMessage);
+                                                        ref iTotal, ref eError, ref strMessage);
             ZalveZa.Helper.WinFunction.ParseDBReturn(iTotal, eError, strMessage);
             // Any count other than one, including zero or duplicate rows for the same user, leaves
             // the result empty. An empty result adds no department restriction later on.
@@ -170,7 +170,7 @@ namespace ZalveZa.SM.Adapter
                 else
                 {
                     dvDepartmentData = WSSynCaller.GetOnePage(false, 1021800, "PermissionDepartmentID = " + dvUserData[0]["PermissionDepartmentID"],
-                                                                out iTotal, out eError, out strMessage);
+                                                                ref iTotal, ref eError, ref strMessage);
                     ZalveZa.Helper.WinFunction.ParseDBReturn(iTotal, eError, strMessage);
                     // An empty permission group is reported as "Null" rather than as an empty
                     // string. That lets the department lookup block every department instead of
@@ -215,7 +215,7 @@ namespace ZalveZa.SM.Adapter
             CYSAREX.Data.Contants.enDataProxyError eError = CYSAREX.Data.Contants.enDataProxyError.None;
             string strMessage = string.Empty;
             int serStatus = 0;
-            System.Data.DataView dvEmployeeData = WSSynCaller.DirectQuery(strSql, "", out iTotal, out eError, out strMessage, out serStatus);
+            System.Data.DataView dvEmployeeData = WSSynCaller.DirectQuery(strSql, "", ref iTotal, ref eError, ref strMessage, ref serStatus);
             ZalveZa.Helper.WinFunction.ParseDBReturn(iTotal, eError, strMessage);
             // Returns 0 when the login has no linked employee or the employee has no department.
             // The caller writes that 0 straight into the department editor when a new bill is

@@ -428,7 +428,7 @@ namespace ZalveZa.SM.Adapter
                         // empty.
                         if (this.grdMain["InvoiceDetailID", e.RowIndex].Value == DBNull.Value)
                         {
-                            dataView = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34900, "ParmCodeContent,ColumnName", "ParmCodeContent = 3");
+                            dataView = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34900, "ParmCodeContent,ColumnName", "ParmCodeContent = 3");
                             if (dataView.Count > 0 && e.RowIndex - 1 >= 0)
                             {
                                 columnName = dataView[0]["ColumnName"].ToString().TrimEnd();
@@ -509,7 +509,7 @@ namespace ZalveZa.SM.Adapter
             int iMethod;
             // The column lookup is queried once without a filter and then narrowed with RowFilter,
             // so both parameter columns come from a single round trip.
-            DataView dataView = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34900, "ParmCodeContent,ColumnName", "");
+            DataView dataView = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34900, "ParmCodeContent,ColumnName", "");
 
             dataView.RowFilter = "ParmCodeContent = 2";
             // The parameter column is read only if the grid actually has it; otherwise that
@@ -720,7 +720,7 @@ namespace ZalveZa.SM.Adapter
         /// <param name="lngParentID"></param>
         private void AddAttr(long lngParentID)
         {
-            using (DataView dataView1 = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, "BOMDoorHeaderID,ColumnName", "BOMDoorHeaderID=" + lngParentID))
+            using (DataView dataView1 = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, "BOMDoorHeaderID,ColumnName", "BOMDoorHeaderID=" + lngParentID))
             {
                 foreach (DataRowView drv in dataView1)
                 {
@@ -765,7 +765,7 @@ namespace ZalveZa.SM.Adapter
 
             if (sb.ToString() != "")
             {
-                using (DataView dataView = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, "BOMDoorHeaderID,ParmCodeContent,BOMDoorParmID,ColumnName", "BOMDoorHeaderID in (" + sb.ToString() + ")"))
+                using (DataView dataView = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, "BOMDoorHeaderID,ParmCodeContent,BOMDoorParmID,ColumnName", "BOMDoorHeaderID in (" + sb.ToString() + ")"))
                 {
                     foreach (DataRowView dr in dataView)
                     {
@@ -844,7 +844,7 @@ namespace ZalveZa.SM.Adapter
             dtIn.Rows.Add(drIn);
             dtIn.AcceptChanges();
 
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(109, dtIn, ref dvOut, ref dsOut);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(109, dtIn, ref dvOut, ref dsOut);
 
             iSMRoundConfig = 0;
             if (dsOut.Tables.Count > 0 && dsOut.Tables[0].Rows.Count > 0)

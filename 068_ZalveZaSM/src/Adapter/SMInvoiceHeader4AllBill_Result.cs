@@ -488,7 +488,7 @@ namespace ZalveZa.SM.Adapter
         /// matching "all" permission. Customers marked NCodeForbidden are always excluded. It
         /// returns the two list columns, region and customer.
         /// </summary>
-        private List<CustomerListViewModel.ListViewColumns> InitCustomerList(out DataTable queryList)
+        private List<Controls.CustomerListViewModel.ListViewColumns> InitCustomerList(out DataTable queryList)
         {
             string customerCriteria = "";
 
@@ -552,15 +552,15 @@ namespace ZalveZa.SM.Adapter
 
             queryList = dv.ToTable();
 
-            List<CustomerListViewModel.ListViewColumns> listViewInit = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns listItem;
-            listItem = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> listViewInit = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns listItem;
+            listItem = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             listItem.ColumnName = "客户区域";
             listItem.Width = 75;
             listItem.Align = HorizontalAlignment.Left;
             listViewInit.Add(listItem);
 
-            listItem = new CustomerListViewModel.ListViewColumns("NCodeName");
+            listItem = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             listItem.ColumnName = "客户";
             listItem.Width = 100;
             listItem.Align = HorizontalAlignment.Left;

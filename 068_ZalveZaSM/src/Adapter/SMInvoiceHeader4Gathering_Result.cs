@@ -689,7 +689,7 @@ namespace ZalveZa.SM.Adapter
                 // Marks the row unchanged before the call.
                 partable.AcceptChanges();
 
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000018, partable, ref dv, ref ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000018, partable, ref dv, ref ds);
             }
             catch (Exception ex)
             {

@@ -53,7 +53,7 @@ namespace ZalveZa.SM.Adapter
         /// and employee data permission when that permission is on. It also returns the two display
         /// columns.
         /// </summary>
-        private List<CustomerListViewModel.ListViewColumns> GetCustomerListViewData(out DataTable dtData)
+        private List<Controls.CustomerListViewModel.ListViewColumns> GetCustomerListViewData(out DataTable dtData)
         {
             string sPermissionFilter = "";
             if (ApplicationPermission.App_CustomerDataPermission)
@@ -108,13 +108,13 @@ namespace ZalveZa.SM.Adapter
             WinFunction.ParseDBReturn(iReturnValue, proxyError, sErrorMessage);
             dtData = dvCustomer.ToTable();
 
-            List<CustomerListViewModel.ListViewColumns> lstColumns = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns column = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> lstColumns = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns column = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             column.ColumnName = "客户区域";
             column.Width = 75;
             column.TextAlign = HorizontalAlignment.Left;
             lstColumns.Add(column);
-            column = new CustomerListViewModel.ListViewColumns("NCodeName");
+            column = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             column.ColumnName = "客户";
             column.Width = 100;
             column.TextAlign = HorizontalAlignment.Left;

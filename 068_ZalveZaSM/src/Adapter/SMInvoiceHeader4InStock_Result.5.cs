@@ -32,7 +32,7 @@ namespace ZalveZa.SM.Adapter
             }
         }
 
-        private void OnQueryFilterEvent_customerListView(object source, CustomerListViewModel.CirterialArgs args)
+        private void OnQueryFilterEvent_customerListView(object source, Controls.CustomerListViewModel.CirterialArgs args)
         {
             try
             {

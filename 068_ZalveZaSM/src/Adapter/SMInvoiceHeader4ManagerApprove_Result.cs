@@ -43,10 +43,10 @@ namespace ZalveZa.SM.Adapter
             grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
             grdMain.CellFormatting += new DataGridViewCellFormattingEventHandler(grdMain_CellFormatting);
             grdMain.CurrentCellChanged += new EventHandler(grdMain_CurrentCellChanged);
-            CustomerListView.QueryFilterEvent += new CustomerListViewModel.QueryFilterEventHandle(CustomerListView_QueryFilterEvent);
+            CustomerListView.QueryFilterEvent += new Controls.CustomerListViewModel.QueryFilterEventHandle(CustomerListView_QueryFilterEvent);
         }
 
-        private void CustomerListView_QueryFilterEvent(object sender, CustomerListViewModel.CirterialArgs e)
+        private void CustomerListView_QueryFilterEvent(object sender, Controls.CustomerListViewModel.CirterialArgs e)
         {
             try
             {

@@ -80,7 +80,7 @@ namespace ZalveZa.SM.Adapter
 
         #region 内部方法
 
-        private void cstList_QueryFilterEvent(object sender, CustomerListViewModel.CirterialArgs e)
+        private void cstList_QueryFilterEvent(object sender, Controls.CustomerListViewModel.CirterialArgs e)
         {
             try
             {

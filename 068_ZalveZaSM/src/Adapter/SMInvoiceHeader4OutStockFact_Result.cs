@@ -21,7 +21,7 @@ namespace ZalveZa.SM.Adapter
     {
         #region 页面事件
 
-        private void adapterResultGrid_CriteriaQuery(object sender, CustomerListViewModel.CirterialArgs e)
+        private void adapterResultGrid_CriteriaQuery(object sender, Controls.CustomerListViewModel.CirterialArgs e)
         {
             try
             {

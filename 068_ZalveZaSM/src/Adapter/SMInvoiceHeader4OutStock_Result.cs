@@ -467,7 +467,7 @@ namespace ZalveZa.SM.Adapter
                         drDescription["OutStockDescription"] = OutStockDescription;
                         DTDescription.Rows.Add(drDescription);
                         DTDescription.AcceptChanges();
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000138, DTDescription, ref DV, ref Ds);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000138, DTDescription, ref DV, ref Ds);
                         break;
                     case "IsPlanOutStockAll":
                         if (InvoiceDetailID == 0) return;
@@ -937,7 +937,7 @@ namespace ZalveZa.SM.Adapter
                             {
                                 strFilter = "SNOuStockStatus=0 and InvoiceDetailID=" + InvoiceDetailID;
                             }
-                            foreach (DataRowView drv in PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, strFilter))
+                            foreach (DataRowView drv in ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, strFilter))
                             {
                                 // Codes already in the list are skipped, so ticking "plan all"
                                 // again adds only new labels.
@@ -1041,7 +1041,7 @@ namespace ZalveZa.SM.Adapter
                     drDescription["OutStockDescription"] = OutStockDescription;
                     DTDescription.Rows.Add(drDescription);
                     DTDescription.AcceptChanges();
-                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000138, DTDescription, ref DV, ref Ds);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000138, DTDescription, ref DV, ref Ds);
                 }
             }
             catch (Exception Oe)
@@ -1269,7 +1269,7 @@ namespace ZalveZa.SM.Adapter
         /// </summary>
         /// <param name="dtCustomer">客户数据</param>
         /// <returns>显示列</returns>
-        List<CustomerListViewModel.ListViewColumns> GetCustomerListViewColumns(out DataTable dtCustomer)
+        List<Controls.CustomerListViewModel.ListViewColumns> GetCustomerListViewColumns(out DataTable dtCustomer)
         {
             string strCriteria = "";
             if (ZalveZa.AppShop.ApplicationPermission.App_CustomerDataPermission)
@@ -1320,13 +1320,13 @@ namespace ZalveZa.SM.Adapter
             // ParseDBReturn checks the call's return code and error text before the view is used.
             WinFunction.ParseDBReturn(iReturn, DataProxyError, strErrMsg);
             dtCustomer = dvCustomer.ToTable();
-            List<CustomerListViewModel.ListViewColumns> lstColumns = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns column = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> lstColumns = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns column = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             column.ColumnName = "客户区域";
             column.Width = 75;
             column.TextAlign = HorizontalAlignment.Left;
             lstColumns.Add(column);
-            column = new CustomerListViewModel.ListViewColumns("NCodeName");
+            column = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             column.ColumnName = "客户";
             column.Width = 100;
             column.TextAlign = HorizontalAlignment.Left;

@@ -401,7 +401,7 @@ namespace ZalveZa.SM.Adapter
                         askParmTable2.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000186, askParmTable2, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000186, askParmTable2, ref resultDataView, ref resultDataSet);
                     }
                 }
 
@@ -423,7 +423,7 @@ namespace ZalveZa.SM.Adapter
                         askTab2.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1011804, askTab2, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1011804, askTab2, ref resultDataView, ref resultDataSet);
                     }
                 }
 
@@ -449,7 +449,7 @@ namespace ZalveZa.SM.Adapter
                         askTab3.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000137, askTab3, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000137, askTab3, ref resultDataView, ref resultDataSet);
                     }
                 }
 
@@ -473,7 +473,7 @@ namespace ZalveZa.SM.Adapter
                         askTab4.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000180, askTab4, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000180, askTab4, ref resultDataView, ref resultDataSet);
 
                         // A non-empty @CustomBrand output from the procedure is read here as the
                         // refusal signal: the row gets an error text and the checkbox is forced
@@ -518,7 +518,7 @@ namespace ZalveZa.SM.Adapter
                         askTab4.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000181, askTab4, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000181, askTab4, ref resultDataView, ref resultDataSet);
                         if (resultDataSet.Tables.Count > 0 && resultDataSet.Tables[0].Rows.Count > 0)
                         {
                             // The procedure returns the accumulated glass stock and the derived
@@ -548,7 +548,7 @@ namespace ZalveZa.SM.Adapter
                         askTab3.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000185, askTab3, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000185, askTab3, ref resultDataView, ref resultDataSet);
                     }
                 }
 
@@ -661,7 +661,7 @@ namespace ZalveZa.SM.Adapter
         /// 取客户数据及客户列表的列定义
         /// </summary>
         /// <param name="dtCustomer"></param>
-        private List<CustomerListViewModel.ListViewColumns> InitQueryFilter(out DataTable dtCustomer)
+        private List<Controls.CustomerListViewModel.ListViewColumns> InitQueryFilter(out DataTable dtCustomer)
         {
             String filterCustomerSql = ""; 
             if (ApplicationPermission.App_CustomerDataPermission)
@@ -709,17 +709,17 @@ namespace ZalveZa.SM.Adapter
                 }
                 str_filter = str_filter + filterCustomerSql;
             }
-            DataView dvCustomer = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, str_filter, out outRecordCount, out outStatus, out outErrorMessage);
+            DataView dvCustomer = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, str_filter, ref outRecordCount, ref outStatus, ref outErrorMessage);
             ZalveZa.Helper.WinFunction.ParseDBReturn(outRecordCount, outStatus, outErrorMessage);            
             dtCustomer = dvCustomer.ToTable();
 
-            List<CustomerListViewModel.ListViewColumns> lstCustomerListViewColumns = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns depArtCol = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> lstCustomerListViewColumns = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns depArtCol = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             depArtCol.ColumnName = "客户区域";
             depArtCol.Width = 75;
             depArtCol.SetTSTextAlign(HorizontalAlignment.Left);
             lstCustomerListViewColumns.Add(depArtCol);
-            depArtCol = new CustomerListViewModel.ListViewColumns("NCodeName");
+            depArtCol = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             depArtCol.ColumnName = "客户";
             depArtCol.Width = 100;
             depArtCol.SetTSTextAlign(HorizontalAlignment.Left);

@@ -26,7 +26,7 @@ namespace ZalveZa.SM.Adapter
             set { this._isLeaveTab = value; }
         }
 
-        private void customerListView_QueryFilterEvent(object sender, CustomerListViewModel.CirterialArgs e)
+        private void customerListView_QueryFilterEvent(object sender, Controls.CustomerListViewModel.CirterialArgs e)
         {
             try
             {

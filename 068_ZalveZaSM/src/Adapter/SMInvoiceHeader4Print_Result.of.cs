@@ -29,7 +29,7 @@ namespace ZalveZa.SM.Adapter
 			set { this.listViewPanelHidden = value; }
 		}
 
-		private void OnCustomerListViewQueryFilter(object sender, CustomerListViewModel.CirterialArgs e)
+		private void OnCustomerListViewQueryFilter(object sender, Controls.CustomerListViewModel.CirterialArgs e)
 		{
 			try
 			{
@@ -306,7 +306,7 @@ namespace ZalveZa.SM.Adapter
 					// tracked by entered quantity. In that mode a positive label count ticks the
 					// row, a blank count unticks it, and zero or a negative count only raises a
 					// message.
-					ZalveZa.AppConfig.Settings.GetConfigValue("SMInvoiceDetailInOutStockType", out invoiceDetailInfoID_old);
+					ZalveZa.AppConfig.Settings.GetConfigValue("SMInvoiceDetailInOutStockType", ref invoiceDetailInfoID_old);
 					if (invoiceDetailInfoID_old != 0)
 					{
 						string objSNQty2 = this.grdMain[e.ColumnIndex, e.RowIndex].Value.ToString().TrimEnd();
@@ -591,7 +591,7 @@ namespace ZalveZa.SM.Adapter
 		}
 
 		// 读取客户列表视图数据(包含区域)
-		private List<CustomerListViewModel.ListViewColumns> LoadCustomer(out DataTable dtCustomerSource)
+		private List<Controls.CustomerListViewModel.ListViewColumns> LoadCustomer(out DataTable dtCustomerSource)
 		{
 			string CustomStrWhere = "";
 
@@ -656,10 +656,10 @@ namespace ZalveZa.SM.Adapter
 			WinFunction.ParseDBReturn(intCustomerTradeCount, odpErrCustomer, sObjProcessCustomer);
 			//
 			dtCustomerSource = dvCustomerTrade.ToTable();
-			return new List<CustomerListViewModel.ListViewColumns>()
+			return new List<Controls.CustomerListViewModel.ListViewColumns>()
 				{
-					new CustomerListViewModel.ListViewColumns("RegionNCodeName") { ColumnName = "客户区域", Width=75, DsplTextAlign = HorizontalAlignment.Left},
-					new CustomerListViewModel.ListViewColumns("NCodeName") { ColumnName = "客户", Width=100, DsplTextAlign = HorizontalAlignment.Left}
+					new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName") { ColumnName = "客户区域", Width=75, DsplTextAlign = HorizontalAlignment.Left},
+					new Controls.CustomerListViewModel.ListViewColumns("NCodeName") { ColumnName = "客户", Width=100, DsplTextAlign = HorizontalAlignment.Left}
 				};
 		}
 

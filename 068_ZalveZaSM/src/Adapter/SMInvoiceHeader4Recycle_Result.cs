@@ -111,7 +111,7 @@ namespace ZalveZa.SM.Adapter
         }
         
 
-        private void gvMain_CustomerSelectorHandle(object sender, CustomerListViewModel.CirterialArgs e)
+        private void gvMain_CustomerSelectorHandle(object sender, Controls.CustomerListViewModel.CirterialArgs e)
         {
 
         }
@@ -158,7 +158,7 @@ namespace ZalveZa.SM.Adapter
         /// forbidden, further limited by the customer and employee data permissions when those
         /// apply.
         /// </summary>
-        List<CustomerListViewModel.ListViewColumns> createListViewColumns(out DataTable dtCustomerList)
+        List<Controls.CustomerListViewModel.ListViewColumns> createListViewColumns(out DataTable dtCustomerList)
         {
             String strCustomerPermissionCriteria = "";
             if (ApplicationPermission.App_CustomerDataPermission)
@@ -210,14 +210,14 @@ namespace ZalveZa.SM.Adapter
 
             dtCustomerList = result.ToTable();
 
-            List<CustomerListViewModel.ListViewColumns> add = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns column = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> add = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns column = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             column.ColumnName = "客户区域";
             column.Width = 75;
             column.TextAlign = HorizontalAlignment.Left;
             add.Add(column);
 
-            column = new CustomerListViewModel.ListViewColumns("NCodeName");
+            column = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             column.ColumnName = "客户";
             column.Width = 100;
             column.TextAlign = HorizontalAlignment.Left;

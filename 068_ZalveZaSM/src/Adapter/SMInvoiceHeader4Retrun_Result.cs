@@ -53,7 +53,7 @@ namespace ZalveZa.SM.Adapter
 
 
         #region 左树过滤（CustomerListViewCriteria）
-        private void cus_QueryFilterEvent(object sender, CustomerListViewModel.CirterialArgs o)
+        private void cus_QueryFilterEvent(object sender, Controls.CustomerListViewModel.CirterialArgs o)
         {
             try
             {              
@@ -316,7 +316,7 @@ namespace ZalveZa.SM.Adapter
         /// </summary>
         /// <param name="dtResult"></param>
         /// <returns></returns>
-        private List<CustomerListViewModel.ListViewColumns> GetListCustomerinfo(out DataTable dtResult)
+        private List<Controls.CustomerListViewModel.ListViewColumns> GetListCustomerinfo(out DataTable dtResult)
         {
             #region  从公共方法中获取权限
             string strFilter = "";
@@ -383,7 +383,7 @@ namespace ZalveZa.SM.Adapter
             }
 
 
-            DataView result = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, strCustomerListView, out iDataCount, out enError, out strError);
+            DataView result = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, strCustomerListView, ref iDataCount, ref enError, ref strError);
 
             // Errors returned by the query are passed to ParseDBReturn before the result table is
             // copied.
@@ -391,15 +391,15 @@ namespace ZalveZa.SM.Adapter
             dtResult = result.ToTable();
 
 
-            List<CustomerListViewModel.ListViewColumns> lstAdd = new List<CustomerListViewModel.ListViewColumns>();
+            List<Controls.CustomerListViewModel.ListViewColumns> lstAdd = new List<Controls.CustomerListViewModel.ListViewColumns>();
             // Two list columns are defined: customer region (width 75) and customer name (width
             // 100), both left-aligned.
-            CustomerListViewModel.ListViewColumns create = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            Controls.CustomerListViewModel.ListViewColumns create = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             create.ColumnName = "客户区域";
             create.Width = 75;
             create.TextAlignment = HorizontalAlignment.Left;
             lstAdd.Add(create);
-            create = new CustomerListViewModel.ListViewColumns("NCodeName");
+            create = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             create.ColumnName = "客户";
             create.Width = 100;
             create.TextAlignment = HorizontalAlignment.Left;

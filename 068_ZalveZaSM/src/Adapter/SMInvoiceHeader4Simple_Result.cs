@@ -152,7 +152,7 @@ namespace ZalveZa.SM.Adapter
         }
 
         /// 客户列表的Filter被修改后，触发的事件。
-        private void CustomerListView_QueryFilter(object sender, CustomerListViewModel.CirterialArgs e)
+        private void CustomerListView_QueryFilter(object sender, Controls.CustomerListViewModel.CirterialArgs e)
         {
             try
             {

@@ -100,7 +100,7 @@ namespace ZalveZa.SM.Adapter
         /// the property is reset to the list view's own current filter, so later queries do not
         /// reuse the event's value.
         /// </summary>
-        void customerListView1_QueryFilterEvent(object sender, CustomerListViewModel.CirterialArgs e)
+        void customerListView1_QueryFilterEvent(object sender, Controls.CustomerListViewModel.CirterialArgs e)
         {
             try
             {
@@ -147,7 +147,7 @@ namespace ZalveZa.SM.Adapter
         ///  构造列
         /// </summary>
         /// <returns></returns>
-        private List<CustomerListViewModel.ListViewColumns> CustomerListViewColumns(out DataTable o_dtData)
+        private List<Controls.CustomerListViewModel.ListViewColumns> CustomerListViewColumns(out DataTable o_dtData)
         {
             string customerListViewDataPermissionsql = "";
             if (ApplicationPermission.App_CustomerDataPermission)
@@ -204,20 +204,20 @@ namespace ZalveZa.SM.Adapter
 
             // Throws or reports through ParseDBReturn before the result is used, so o_dtData is
             // built only from a successful call.
-            DataView dv1 = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, strsql, out  pagecounts, out err, out strMsg);
+            DataView dv1 = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, strsql, ref  pagecounts, ref err, ref strMsg);
 
             WinFunction.ParseDBReturn(pagecounts,err, strMsg);
 
             o_dtData = dv1.ToTable();
 
-            List<CustomerListViewModel.ListViewColumns> columns = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns tempParameter = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> columns = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns tempParameter = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             tempParameter.ColumnName = "客户区域";
             tempParameter.Width = 75;
             tempParameter.SetAlignment(HorizontalAlignment.Left);
             columns.Add(tempParameter);
 
-            CustomerListViewModel.ListViewColumns tempParameter2 = new CustomerListViewModel.ListViewColumns("NCodeName");
+            Controls.CustomerListViewModel.ListViewColumns tempParameter2 = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             tempParameter2.ColumnName = "客户";
             tempParameter2.Width = 100;
             tempParameter2.SetAlignment(HorizontalAlignment.Left);

@@ -126,7 +126,7 @@ namespace ZalveZa.SM.Adapter
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void customerFilter_QueryFilterEvent(object sender, CustomerListViewModel.CirterialArgs e)
+        private void customerFilter_QueryFilterEvent(object sender, Controls.CustomerListViewModel.CirterialArgs e)
         {
             try
             {

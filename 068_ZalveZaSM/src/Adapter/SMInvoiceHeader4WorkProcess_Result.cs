@@ -140,7 +140,7 @@ namespace ZalveZa.SM.Adapter
                     {
                         curArgsFilter = String.Format("({0}) and ({1})", curArgsFilter, this.presentationData.QuickFilterOriCriteria);
                     }
-                    DataView dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(210900, "InvoiceDetailID", curArgsFilter) as DataView;
+                    DataView dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(210900, "InvoiceDetailID", curArgsFilter) as DataView;
 
                     Dictionary<string, string> dict = new Dictionary<string, string>(0);
                     if (dv != null && dv.Count > 0)
@@ -698,7 +698,7 @@ namespace ZalveZa.SM.Adapter
             }
         }
 
-        private void CustomerListView_QueryFilterEvent(object sender, CustomerListViewModel.CirterialArgs args)
+        private void CustomerListView_QueryFilterEvent(object sender, Controls.CustomerListViewModel.CirterialArgs args)
         {
             try
             {
@@ -747,7 +747,7 @@ namespace ZalveZa.SM.Adapter
         /// Loads the non-forbidden customers for the customer list. When customer data permission
         /// is on, it is further limited by the allowed customer ids and employee ids.
         /// </summary>
-        private List<CustomerListViewModel.ListViewColumns> BulidCustomerListCol(out DataTable dtCustomer)
+        private List<Controls.CustomerListViewModel.ListViewColumns> BulidCustomerListCol(out DataTable dtCustomer)
         {
             string strExtraFilter = "";
             if (System.Convert.ToBoolean(ZalveZa.AppShop.ApplicationPermission.App_CustomerDataPermission) == true)
@@ -801,13 +801,13 @@ namespace ZalveZa.SM.Adapter
             dtCustomer = dv.ToTable();
 
             //创建"ListView"显示的列
-            List<CustomerListViewModel.ListViewColumns> cols = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns col = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> cols = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns col = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             col.ColumnName = "客户区域";
             col.Width = 75;
             col.Align = HorizontalAlignment.Left;
             cols.Add(col);
-            col = new CustomerListViewModel.ListViewColumns("NCodeName");
+            col = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             col.ColumnName = "客户";
             col.Width = 100;
             col.Align = HorizontalAlignment.Left;
@@ -891,7 +891,7 @@ namespace ZalveZa.SM.Adapter
                     dvc.Visible = false;
 
                 long lValue = 0;
-                ZalveZa.AppConfig.Settings.GetConfigValue("PTSysWorkProcessType", out lValue);
+                ZalveZa.AppConfig.Settings.GetConfigValue("PTSysWorkProcessType", ref lValue);
 
                 if (lValue == 0)
                 {

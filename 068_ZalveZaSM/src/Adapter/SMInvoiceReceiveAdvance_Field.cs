@@ -680,7 +680,7 @@ namespace ZalveZa.SM.Adapter
             SPName = "";
             // The lookup is by customer ID. Its result code is checked by ParseDBReturn before the
             // rows are used.
-            dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, "NCodeItemID=" + nCodeItemID, out ret, out enError, out SPName);
+            dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, "NCodeItemID=" + nCodeItemID, ref ret, ref enError, ref SPName);
             WinFunction.ParseDBReturn(ret, enError, SPName);
 
 

@@ -119,7 +119,7 @@ namespace ZalveZa.SM.Adapter
                                 parmRow = dtParms.NewRow();
                                 parmRow["BOMDoorFormulaDetailID"] = detailID;
                                 dtParms.Rows.Add(parmRow);
-                                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106202, dtParms, ref dv, ref dsReturn);
+                                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106202, dtParms, ref dv, ref dsReturn);
                                 // The grid is queried again after the delete so the removed
                                 // condition disappears from view.
                                 this.Presentation.PerformQuery();

@@ -157,7 +157,7 @@ namespace ZalveZa.SM.AdjustPriceProject
                 dr["FormulaName"] = this.txtFormulaName.Text.TrimEnd(new char[] { });
                 dr["ProjectID"] = lProjectID;
                 dt.Rows.Add(dr);
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106004, dt, ref dvReturn, ref dsRerultData);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106004, dt, ref dvReturn, ref dsRerultData);
                 // The callers are notified only after ExecuteSP returns without throwing. A
                 // failure falls through to DealWithError and leaves the dialog open.
                 if (AfterCopyFormula != null)

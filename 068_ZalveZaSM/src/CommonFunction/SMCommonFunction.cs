@@ -88,7 +88,7 @@ namespace ZalveZa.SM.CommonFunction
             TParameterTable.Rows.Add(NewRow);
             TParameterTable.AcceptChanges();
 
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(functionID, TParameterTable, ref QueryDataView, ref QueryDataSet);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(functionID, TParameterTable, ref QueryDataView, ref QueryDataSet);
 
             // The stored procedure returns both result tables as cell values of its first output
             // row, under the "@"-prefixed parameter names.
@@ -170,7 +170,7 @@ namespace ZalveZa.SM.CommonFunction
                 // empty.
                 args.Rows.Add(args.NewRow());
 
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(34907, args, ref usedBOMDoorParm, ref returnViewData);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34907, args, ref usedBOMDoorParm, ref returnViewData);
 
                 _CustomerDataView = usedBOMDoorParm;
             }
@@ -672,7 +672,7 @@ namespace ZalveZa.SM.CommonFunction
         /// <param name="strFilter">过滤条件</param>
         public static DataTable GetRefCustomer(string strFilter)
         {
-            DataView dataView = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceNo, CustomerNCodeName", strFilter);
+            DataView dataView = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceNo, CustomerNCodeName", strFilter);
             var dataTableDistinct = dataView.ToTable(true, new string[] { "InvoiceNo", "CustomerNCodeName" });
             return dataTableDistinct;
         }
@@ -728,7 +728,7 @@ namespace ZalveZa.SM.CommonFunction
             // once per line.
             strFilter = "InvoiceDetailID in(" + strInvoiceDetailIDFilter + ") ";
 
-            dvResult = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1019700, strSelectColumnName, strFilter);
+            dvResult = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1019700, strSelectColumnName, strFilter);
 
             Int64 iTimeSum1;
             Int64 iTimeSum2;

@@ -133,7 +133,7 @@ namespace ZalveZa.SM.Controls
                     // After the add dialog, the new item is read back through view 30800 by
                     // NCodeItemID. The host is notified and the drop-down list is reloaded so the
                     // new item appears in it.
-                    DataTable dtItemNCode = (DataTable)((DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID=" + myEditor.SelectedID.ToString())).Table;
+                    DataTable dtItemNCode = (DataTable)((DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID=" + myEditor.SelectedID.ToString())).Table;
                     DataRow drItemNCode = null;
                     if (dtItemNCode.Rows.Count <= 0)
                     {
@@ -312,7 +312,7 @@ namespace ZalveZa.SM.Controls
                 // Setting this from code loads the product through view 1001600 and always
                 // notifies the host, even for an unchanged ID. When no row is found, the ID is
                 // still stored, but the editor and the host are left as they were.
-                DataView dvItemNCode = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1001600, "ItemNCodeID=" + value);
+                DataView dvItemNCode = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1001600, "ItemNCodeID=" + value);
                 if (dvItemNCode.Count > 0)
                 {
                     DataRowView dr = (DataRowView)dvItemNCode[0];
@@ -446,7 +446,7 @@ namespace ZalveZa.SM.Controls
 
         private DataRowView GetNCodeItemRow(long lNCodeItemID)
         {
-            DataView dvNCodeItem = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID=" + lNCodeItemID);
+            DataView dvNCodeItem = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID=" + lNCodeItemID);
             if (dvNCodeItem.Count > 0)
             {
                 return (DataRowView)dvNCodeItem[0];

@@ -307,7 +307,7 @@ namespace ZalveZa.SM.Controls
         }
         private DataRowView findDataRowView(long lNCodeItemID)
         {
-            DataView dvResult = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID=" + lNCodeItemID);
+            DataView dvResult = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID=" + lNCodeItemID);
             if (dvResult.Count > 0)
                 return (DataRowView)dvResult[0];
             else

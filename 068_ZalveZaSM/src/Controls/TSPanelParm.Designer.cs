@@ -85,7 +85,7 @@ namespace ZalveZa.SM.Controls
                 rowCheck["BOMDoorHeaderID"] = row["BOMDoorHeaderID"];
                 rowCheck["BOMDoorParmID"] = row["BOMDoorParmID"];
                 dtCheck.Rows.Add(rowCheck);
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001206, dtCheck, ref dv, ref ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001206, dtCheck, ref dv, ref ds);
 
                 bool fBlnContinue = true;
                 if (dv.Count > 0)
@@ -110,7 +110,7 @@ namespace ZalveZa.SM.Controls
                 rowDelete["BOMDoorHeaderID"] = row["BOMDoorHeaderID"];
                 rowDelete["BOMDoorParmID"] = row["BOMDoorParmID"];
                 dtDelete.Rows.Add(rowDelete);
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001202, dtDelete, ref dv, ref ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001202, dtDelete, ref dv, ref ds);
 
                 this.eiParm.Remove(editor.Name);
                 if (this.Controls.Contains(editMode))
@@ -393,7 +393,7 @@ namespace ZalveZa.SM.Controls
                 long intBOMDoorParmID = Convert.ToInt64((((TSEditor)sender).Tag as DataRow)["BOMDoorParmID"]);
                 //获取产品的ID
                 long intBOMDoorHeaderID = Convert.ToInt64(this.mPageParam["BOMDoorHeaderID"]);
-                DataView dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500,
+                DataView dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500,
                     "BOMDoorParmID=" + intBOMDoorParmID + " and BOMDoorHeaderID=" + intBOMDoorHeaderID);
                 if (dv.Count > 0)
                 {
@@ -440,7 +440,7 @@ namespace ZalveZa.SM.Controls
                 long intBOMDoorParmID = Convert.ToInt64((((TSEditor)sender).Tag as DataRow)["BOMDoorParmID"]);
                 //获取产品的ID
                 long intBOMDoorHeaderID = Convert.ToInt64(this.mPageParam["BOMDoorHeaderID"]);
-                DataView dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500,
+                DataView dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500,
                     "BOMDoorParmID=" + intBOMDoorParmID + " and BOMDoorHeaderID=" + intBOMDoorHeaderID);
                 if (dv.Count > 0)
                 {
@@ -457,7 +457,7 @@ namespace ZalveZa.SM.Controls
                 }
                 else
                 {
-                    DataView dvClass = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30300,
+                    DataView dvClass = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30300,
                         "NCodeClassID=" + tempEditor.fTVNCodeClassID.ToString());
                     //生成搜索条件
                     string classid = "";

@@ -317,7 +317,7 @@ namespace ZalveZa.SM.Controls
             row["BOMDoorHeaderID"] = lngBOMDoorHeaderID;
             dt.Rows.Add(row);
             dt.AcceptChanges();
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, dt, ref dv, ref ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, dt, ref dv, ref ds);
             return dv;
         }
 
@@ -328,7 +328,7 @@ namespace ZalveZa.SM.Controls
         {
             // IDs are put straight into the filter text. The header ID goes through GetSafeID, so
             // a non-numeric value becomes 0 instead of breaking the filter.
-            DataView dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804,
+            DataView dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804,
                 "BOMDoorParmID=" + lngBOMDoorParmID + " and BOMDoorHeaderID = " + GetSafeID(this.mPageParam["BOMDoorHeaderID"]));
             // Returns null when no row matches; callers must check for it.
             if (dv.Count > 0)
@@ -355,7 +355,7 @@ namespace ZalveZa.SM.Controls
             row["BOMDoorHeaderID"] = this.mPageParam["BOMDoorHeaderID"];
             dt.Rows.Add(row);
             dt.AcceptChanges();
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001205, dt, ref dv, ref ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001205, dt, ref dv, ref ds);
         }
 
         /// <summary>
@@ -584,7 +584,7 @@ namespace ZalveZa.SM.Controls
             if (this.mPageParam == null || !this.mPageParam.ContainsKey("BOMDoorHeaderID") || this.mPageParam["BOMDoorHeaderID"] == "")
                 return;
 
-            DataView dataView = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34901,
+            DataView dataView = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34901,
                 "BOMDoorHeaderID=" + GetSafeID(this.mPageParam["BOMDoorHeaderID"]));
 
             foreach (ITSEditor ctrl in this.eiParm.Values)
@@ -621,7 +621,7 @@ namespace ZalveZa.SM.Controls
             if (this.mPageParam == null || !this.mPageParam.ContainsKey("BOMHeaderID") || this.mPageParam["BOMHeaderID"] == "")
                 return;
 
-            DataView dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(55201,
+            DataView dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(55201,
                 "BOMHeaderID=" + GetSafeID(this.mPageParam["BOMHeaderID"]));
 
             foreach (ITSEditor ctrl in this.eiParm.Values)
@@ -703,7 +703,7 @@ namespace ZalveZa.SM.Controls
                     continue;
 
                 // TSEditor is cast to TSTextBox, so every TSEditor here must derive from it.
-                fBlnResult = ((TSTextBox)ctrl).Validation(ref strMsg);
+                fBlnResult = ((TSTextBox)ctrl).Validation(out strMsg);
                 if (fBlnResult == false)
                     return false;
             }

@@ -44,7 +44,7 @@ namespace ZalveZa.SM.Controls
                 _BOMDoorHeaderID = value;
                 // Setting the header ID queries the parameters straight away and rebuilds the
                 // editor dictionary. The layout is only drawn when SetEditorLocation is called.
-                DataView dvDoorHeadParam = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, "BOMDoorHeaderID=" + _BOMDoorHeaderID);
+                DataView dvDoorHeadParam = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, "BOMDoorHeaderID=" + _BOMDoorHeaderID);
                 BindTSParamControls(dvDoorHeadParam);
                 
             }
@@ -67,7 +67,7 @@ namespace ZalveZa.SM.Controls
         /// <returns></returns>
         private DataRowView GetDataRowByBOMDoorParmID(long bomDoorParamID)
         {
-            DataView dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, "BOMDoorParmID=" + bomDoorParamID + " and BOMDoorHeaderID = " + _BOMDoorHeaderID);
+            DataView dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, "BOMDoorParmID=" + bomDoorParamID + " and BOMDoorHeaderID = " + _BOMDoorHeaderID);
             if (dv.Count > 0)
             {
                 // Only the first matching row is used. No match returns null, and callers treat
@@ -83,7 +83,7 @@ namespace ZalveZa.SM.Controls
         /// <returns></returns>
         private DataRowView GetProductOrderParamHeaderId(long bomProductOrderParmID)
         {
-            DataView dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34901, " BOMDoorHeaderID = " + _BOMDoorHeaderID);
+            DataView dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34901, " BOMDoorHeaderID = " + _BOMDoorHeaderID);
             if (dv.Count > 0)
             {
                 return (DataRowView)dv[0];
@@ -498,7 +498,7 @@ namespace ZalveZa.SM.Controls
                 // The header ID comes from PageParam, not from the BOMDoorHeaderID property.
                 var bomDoorParmId = Convert.ToInt64(((DataRow)(sender as ZalveZa.Controls.TSEditor).Tag)["BOMDoorParmID"]);
                 var bomDoorHeaderId = Convert.ToInt64(PageParam["BOMDoorHeaderID"]);
-                var dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500, "BOMDoorParmID=" + bomDoorParmId + " and BOMDoorHeaderID=" + bomDoorHeaderId);
+                var dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500, "BOMDoorParmID=" + bomDoorParmId + " and BOMDoorHeaderID=" + bomDoorHeaderId);
                 if (dv.Count > 0)
                 {
                     string ids = "";
@@ -591,7 +591,7 @@ namespace ZalveZa.SM.Controls
                         DataView dvResult = null;
                         DataSet dsResult = null;
 
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001202, dtxc1, ref dvResult, ref dsResult);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001202, dtxc1, ref dvResult, ref dsResult);
                     }
                 }
             }
@@ -612,7 +612,7 @@ namespace ZalveZa.SM.Controls
                 long bomHeaderID;
                 // A header ID that does not parse returns without touching any editor values.
                 if (!long.TryParse(this.PageParam["BOMHeaderID"], out bomHeaderID)) { return; }
-                DataView dvProductHeaderParam = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(55201, "BOMHeaderID=" + bomHeaderID);
+                DataView dvProductHeaderParam = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(55201, "BOMHeaderID=" + bomHeaderID);
                 foreach (ITSEditor item in _dictEditors.Values)
                 {
                     ZalveZa.Controls.TSEditor tsEditor = (ZalveZa.Controls.TSEditor)item;
@@ -644,7 +644,7 @@ namespace ZalveZa.SM.Controls
                 if (!long.TryParse(this.PageParam["BOMDoorHeaderID"], out bomDoorHeaderID)) { return; }
                 // This reads the same value column as SetParamEditorValue, but it comes from the
                 // door header view keyed by BOMDoorHeaderID.
-                DataView dvProductHeaderParam = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34901, "BOMDoorHeaderID=" + bomDoorHeaderID);
+                DataView dvProductHeaderParam = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34901, "BOMDoorHeaderID=" + bomDoorHeaderID);
                 foreach (ITSEditor item in _dictEditors.Values)
                 {
                     ZalveZa.Controls.TSEditor tsEditor = (ZalveZa.Controls.TSEditor)item;

@@ -201,7 +201,7 @@ namespace ZalveZa.SM.Controls
                 // NCodeClassID not in (5,8)". If the query returns no rows, only the base filter
                 // is used.
                 string NCodeClasses = "(ShowType=90 or NCodeClassID = 3)";
-                DataView dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1025400, "");
+                DataView dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1025400, "");
 
                 string excludeIDs = "";
                 foreach (DataRowView drv in dv)
@@ -471,7 +471,7 @@ namespace ZalveZa.SM.Controls
         /// <returns></returns>
         private DataView GetNCodeClassList()
         {
-            return (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34800, "");
+            return (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34800, "");
         }
 
         /// <summary>

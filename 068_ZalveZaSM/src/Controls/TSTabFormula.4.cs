@@ -163,7 +163,7 @@ namespace ZalveZa.SM.Controls
             DataSet set1 = null;
             // The stored procedure runs before the grids are told to reload. The results are
             // refreshed afterwards so they show the recalculated data.
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001601, table1, ref view1, ref set1);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001601, table1, ref view1, ref set1);
             // Each result is refreshed only if it was created. A grid whose query was never opened
             // stays null and is skipped.
             if (mMeterialResult != null)

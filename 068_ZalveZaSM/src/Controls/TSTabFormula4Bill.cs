@@ -708,7 +708,7 @@ namespace ZalveZa.SM.Controls
 
             DataView viewTable = null;
             DataSet dsData = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000120, dtInput, ref viewTable, ref dsData);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000120, dtInput, ref viewTable, ref dsData);
 
             // With no result row or an empty message, the calculation goes on without asking.
             if (dsData.Tables.Count > 0 && dsData.Tables[0].Rows.Count > 0)
@@ -793,7 +793,7 @@ namespace ZalveZa.SM.Controls
 
                 DataView viewTable = null;
                 DataSet dsData = null;
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(271505, dtInput, ref viewTable, ref dsData);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(271505, dtInput, ref viewTable, ref dsData);
 
                 cTabFormula.PerformAllQuery();
             }
@@ -874,7 +874,7 @@ namespace ZalveZa.SM.Controls
 
                 DataView viewTable = null;
                 DataSet dsData = null;
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP_ByUIBase(0, 0, "", strLog, false, 271506, dtInput, ref viewTable, ref dsData);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP_ByUIBase(0, 0, "", strLog, false, 271506, dtInput, ref viewTable, ref dsData);
 
                 // Only the formula list is reloaded here; the result grids on this panel are not
                 // queried again.
@@ -925,7 +925,7 @@ namespace ZalveZa.SM.Controls
 
                 DataView viewTable = null;
                 DataSet dsData = null;
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001600, dtData, ref viewTable, ref dsData);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001600, dtData, ref viewTable, ref dsData);
 
                 // The reload runs after the server procedure so that the grids show what it wrote.
                 this.PerformAllQuery();
@@ -967,7 +967,7 @@ namespace ZalveZa.SM.Controls
 
             DataView viewTable = null;
             DataSet dsData = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001802, dtMstInput, ref viewTable, ref dsData);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001802, dtMstInput, ref viewTable, ref dsData);
         }
 
         /// <summary>

@@ -136,7 +136,7 @@ namespace ZalveZa.SM.Controls
             // string.
             string strSafeFileName = (strAccessoryFileName ?? "").Replace("'", "''");
             DataView pDataView = WSSynCaller.GetOnePage(false, 49802,
-                          "AccessoryBillID= " + lngAccessoryID + " and AccessoryBillType =" + lngAccessoryType + " and AccessoryFileName = '" + strSafeFileName + "'", out iTotalRecords, out objCSLAError, out strErrorMsg);
+                          "AccessoryBillID= " + lngAccessoryID + " and AccessoryBillType =" + lngAccessoryType + " and AccessoryFileName = '" + strSafeFileName + "'", ref iTotalRecords, ref objCSLAError, ref strErrorMsg);
 
             WinFunction.ParseDBReturn(iTotalRecords, objCSLAError, strErrorMsg);
 

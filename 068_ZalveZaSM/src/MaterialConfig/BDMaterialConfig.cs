@@ -739,17 +739,17 @@ namespace ZalveZa.SM.MaterialConfig
                 //查询存储的Excel导入模板文件
                 if (ZalveZa.AppConfig.Settings.ClientSoftFlag == ZalveZa.AppConfig.Settings.enClientSoftFlag.DZMC)
                 {
-                    dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103400, "Description='杜特门窗大师傅原材料Excel导入模板'");
+                    dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103400, "Description='杜特门窗大师傅原材料Excel导入模板'");
                     strTemplateName = "示例门窗大师傅原材料Excel导入模板";
                 }
                 else if (ApplicationPermission.App_SimpleBill)
                 {
-                    dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103400, "Description='杜特门窗管家原材料Excel导入模板'");
+                    dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103400, "Description='杜特门窗管家原材料Excel导入模板'");
                     strTemplateName = "示例门窗管家原材料Excel导入模板";
                 }
                 else
                 {
-                    dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103400, "Description='原材料导入Excel模板'");
+                    dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103400, "Description='原材料导入Excel模板'");
                     strTemplateName = "示例原材料Excel导入模板";
                 }
 
@@ -833,7 +833,7 @@ namespace ZalveZa.SM.MaterialConfig
                 DataView dv = new DataView();
                 string strFileName = "示例原材料Excel导入模板.xls";
                 //查询存储的Excel导入模板文件
-                dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103400, "Description='原材料导入Excel模板'");
+                dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103400, "Description='原材料导入Excel模板'");
 
                 if (dv.Count > 0)
                 {
@@ -904,7 +904,7 @@ namespace ZalveZa.SM.MaterialConfig
                     }
                     // Profiles are reloaded from a query view by ID rather than copied from the
                     // grid, so the columns match the mapping above.
-                    dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40501, "ItemNCodeID in ( " + (strIDS == "" ? "0" : strIDS) + " )");
+                    dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40501, "ItemNCodeID in ( " + (strIDS == "" ? "0" : strIDS) + " )");
 
                     IMImportExcelBD.StockCheckDataToExcel("型材", dv, dicColumnMapping, strFilePath);
                 }

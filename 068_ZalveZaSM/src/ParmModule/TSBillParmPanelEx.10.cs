@@ -85,7 +85,7 @@ namespace ZalveZa.SM.ParmModule
             {
                 // The class ID is an int and is concatenated into the SQL text, so only numeric
                 // text can reach the query.
-                dvData = ZalveZa.Data.WSSynCaller.DirectQuery("select NCodeItemID,NCode,NCodeName from BDNCode where NCodeClassID = " + iNCodeClassID, "", out iRowsAffected, out enError, out strMessage, out iRetryTimes);
+                dvData = ZalveZa.Data.WSSynCaller.DirectQuery("select NCodeItemID,NCode,NCodeName from BDNCode where NCodeClassID = " + iNCodeClassID, "", ref iRowsAffected, ref enError, ref strMessage, ref iRetryTimes);
                 mdicNCodeClassAndNCode.Add(iNCodeClassID, dvData);
             }
             else

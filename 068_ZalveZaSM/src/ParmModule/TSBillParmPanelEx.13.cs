@@ -265,7 +265,7 @@ namespace ZalveZa.SM.ParmModule
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ExecuteViewQuery(int viewID, object condition)
         {
-            return PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(viewID, (string)condition);
+            return ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(viewID, (string)condition);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -42,7 +42,7 @@ namespace ZalveZa.SM.ParmModule
 
             // Procedure 34904 fills dv1 through the ref argument; dv1 stays null if the call
             // leaves it unset, and the caller receives that null.
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, dt, ref dv1, ref ds1);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, dt, ref dv1, ref ds1);
 
             return dv1;
         }
@@ -59,7 +59,7 @@ namespace ZalveZa.SM.ParmModule
             string filterStrBOMDoorHeaderID = "DoorParmGroupHeaderID";
             filterStrBOMDoorHeaderID += "=";
             filterStrBOMDoorHeaderID += BOMDoorHeaderID;
-            return PageCommonHelper.ClientExcuteSQL.ExecuteSP(39800, filterStrBOMDoorHeaderID) as DataView;
+            return ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(39800, filterStrBOMDoorHeaderID) as DataView;
         }
 
         private DataRowView GET_ParmDataRow(long p_DoorbomParmID)
@@ -67,7 +67,7 @@ namespace ZalveZa.SM.ParmModule
             // Builds the filter "BOMDoorParmID=<id>" for procedure 34902.
             string filterStrdBOMHeaderID = "BOMDoorParmID=";
             filterStrdBOMHeaderID += p_DoorbomParmID;
-            DataView dvtemp = PageCommonHelper.ClientExcuteSQL.ExecuteSP(34902, filterStrdBOMHeaderID) as DataView;
+            DataView dvtemp = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34902, filterStrdBOMHeaderID) as DataView;
             // The CanBeEmpty and CaculateCanEdit columns are added to the returned table empty,
             // before the row count check, so a returned row carries both columns as DBNull.
             dvtemp.Table.Columns.Add("CanBeEmpty", typeof(bool));
@@ -87,7 +87,7 @@ namespace ZalveZa.SM.ParmModule
         {
             string str = "NCodeItemID=";
             str += ncodeItemID;
-            return PageCommonHelper.ClientExcuteSQL.ExecuteSP(31101, str) as DataView;
+            return ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(31101, str) as DataView;
         }
 
 
@@ -144,7 +144,7 @@ namespace ZalveZa.SM.ParmModule
             dtParm.Rows.Add(dr);
             dtParm.AcceptChanges();
 
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001207, dtParm, ref dv, ref dst);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001207, dtParm, ref dv, ref dst);
 
             // trz and trx are cleared only after the save call returns; if ExecuteSP throws, they
             // keep their contents.

@@ -208,7 +208,7 @@ namespace ZalveZa.SM.ParmModule
                                 // Procedure 1001806 takes a single row that carries the whole
                                 // parameter table plus the edited parameter's identity. Only the
                                 // first returned row is used.
-                                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001806, pdtParam, ref dvTemp, ref dsInfo);
+                                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001806, pdtParam, ref dvTemp, ref dsInfo);
 
                                 if (dvTemp != null && dvTemp.Count > 0)
                                 {
@@ -264,7 +264,7 @@ namespace ZalveZa.SM.ParmModule
 
                     DataView dvTemp = null;
                     DataSet dsInfo = null; //返回的数据需要业务人员返回
-                    PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001806, pdtParam, ref dvTemp, ref dsInfo);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001806, pdtParam, ref dvTemp, ref dsInfo);
 
                     if (dvTemp != null && dvTemp.Count > 0)
                     {

@@ -155,7 +155,7 @@ namespace ZalveZa.SM.ParmModule
 
             DTParam.Rows.Add(drParam);
             DTParam.AcceptChanges();
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, DTParam, ref dv, ref ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, DTParam, ref dv, ref ds);
 
             return dv;
         }
@@ -489,7 +489,7 @@ namespace ZalveZa.SM.ParmModule
                 drHeader["BOMDoorHeaderID"] = Convert.ToInt64(mPageParam["BOMDoorHeaderID"]);
                 drHeader["DTParam"] = dtParm;
                 dtHeader.Rows.Add(drHeader);
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001203, dtHeader, ref dv, ref ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001203, dtHeader, ref dv, ref ds);
 
                 foreach (string key in this.mDicEditorTemp.Keys)
                 {
@@ -525,7 +525,7 @@ namespace ZalveZa.SM.ParmModule
             drParam["BOMDoorParmIDStr"] = strBOMDoorParmIDStr;
             DTParam.Rows.Add(drParam);
             DTParam.AcceptChanges();
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001207, DTParam, ref dv, ref ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001207, DTParam, ref dv, ref ds);
         }
 
         /// <summary>
@@ -733,7 +733,7 @@ namespace ZalveZa.SM.ParmModule
         /// <returns></returns>
         private DataRowView GetCurrentDoorHeaderView(long BOMDoorParmID)
         {
-            DataView _MembersView = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34902, "BOMDoorParmID=" + BOMDoorParmID);
+            DataView _MembersView = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34902, "BOMDoorParmID=" + BOMDoorParmID);
             _MembersView.Table.Columns.Add("CanBeEmpty", typeof(bool));
             _MembersView.Table.Columns.Add("CaculateCanEdit", typeof(bool));
             if (_MembersView.Count > 0)
@@ -948,7 +948,7 @@ namespace ZalveZa.SM.ParmModule
                 long bomdoorparmid = Convert.ToInt64((((TSEditor)sender).Tag as DataRow)["BOMDoorParmID"]);
                 //判断当前的属性是否已经存在
                 long BOMDoorHeaderID = Convert.ToInt64(mPageParam["BOMDoorHeaderID"]);
-                DataView dvDoorHeader = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500, "BOMDoorParmID=" + bomdoorparmid + " and BOMDoorHeaderID=" + BOMDoorHeaderID);
+                DataView dvDoorHeader = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500, "BOMDoorParmID=" + bomdoorparmid + " and BOMDoorHeaderID=" + BOMDoorHeaderID);
                 if (dvDoorHeader.Count > 0)
                 {
                     //已经存在（门参数数据）
@@ -1005,7 +1005,7 @@ namespace ZalveZa.SM.ParmModule
                 long bomdoorparmid = Convert.ToInt64((((TSEditor)sender).Tag as DataRow)["BOMDoorParmID"]);
                 //判断当前的属性是否已经存在
                 long bomdoorheaderid = Convert.ToInt64(mPageParam["BOMDoorHeaderID"]);
-                DataView dvDoor = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500, "BOMDoorParmID=" + bomdoorparmid + " and BOMDoorHeaderID=" + bomdoorheaderid);
+                DataView dvDoor = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500, "BOMDoorParmID=" + bomdoorparmid + " and BOMDoorHeaderID=" + bomdoorheaderid);
                 if (dvDoor.Count > 0)
                 {
                     //已经存在（门参数数据）
@@ -1023,7 +1023,7 @@ namespace ZalveZa.SM.ParmModule
                 else
                 {
                     //按编码类别过滤
-                    DataView dvAtare = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30300, "NCodeClassID=" + editor.fTVNCodeClassID.ToString());
+                    DataView dvAtare = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30300, "NCodeClassID=" + editor.fTVNCodeClassID.ToString());
                     string NCodeItemIDWhere = "";
                     foreach (DataRowView drp in dvAtare)
                     {
@@ -1103,7 +1103,7 @@ namespace ZalveZa.SM.ParmModule
                 return;
             }
 
-            e = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(55201, "BOMHeaderID=" + lBOMHeaderID);
+            e = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(55201, "BOMHeaderID=" + lBOMHeaderID);
 
             foreach (ITSEditor control_Temp in mDicEditor.Values)
             {
@@ -1144,7 +1144,7 @@ namespace ZalveZa.SM.ParmModule
                 return;
             }
 
-            e = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34901, "BOMDoorHeaderID=" + lBOMDoorHeaderID);
+            e = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34901, "BOMDoorHeaderID=" + lBOMDoorHeaderID);
 
             foreach (ITSEditor control_Temp in mDicEditor.Values)
             {
@@ -1246,7 +1246,7 @@ namespace ZalveZa.SM.ParmModule
                     continue;
                 }
 
-                isValidate = ((TSTextBox)(TSEditor)control_Temp).Validation(ref strMsg);
+                isValidate = ((TSTextBox)(TSEditor)control_Temp).Validation(out strMsg);
                 if (isValidate == false)
                 {
                     break;

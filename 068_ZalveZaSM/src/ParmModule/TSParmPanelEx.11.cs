@@ -355,7 +355,7 @@ namespace ZalveZa.SM.ParmModule
 
             DataView dvRetInfo = null;
             DataSet dsRetData = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000122, dt, ref dvRetInfo, ref dsRetData);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000122, dt, ref dvRetInfo, ref dsRetData);
 
             // No returned table means no price and no event.
             if (dsRetData.Tables.Count <= 0)

@@ -170,7 +170,7 @@ namespace ZalveZa.SM.ParmModule
             #endregion
 
             #region 添加模板
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, dataDoorParm, ref dataView, ref outDataSet);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, dataDoorParm, ref dataView, ref outDataSet);
             #endregion
 
             return dataView;
@@ -183,7 +183,7 @@ namespace ZalveZa.SM.ParmModule
         private System.Data.DataRowView GetOneData(long BOMDoorParmID)
         {
             System.Data.DataView dataView;
-            dataView = (System.Data.DataView)PageCommonHelper.ClientExcuteSQL.ExecuteSP(34902, "BOMDoorParmID=" + BOMDoorParmID);
+            dataView = (System.Data.DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34902, "BOMDoorParmID=" + BOMDoorParmID);
             dataView.Table.Columns.Add("CanBeEmpty", typeof(bool));
             dataView.Table.Columns.Add("CaculateCanEdit", typeof(bool));
             if (dataView.Count > 0)
@@ -200,7 +200,7 @@ namespace ZalveZa.SM.ParmModule
         private System.Data.DataView GetDataStructureParam(long NCodeItemId)
         {
             System.Data.DataView dataView;
-            dataView = (System.Data.DataView)PageCommonHelper.ClientExcuteSQL.ExecuteSP(31101, "NCodeItemID=" + NCodeItemId);
+            dataView = (System.Data.DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(31101, "NCodeItemID=" + NCodeItemId);
             return dataView;
         }
 
@@ -243,7 +243,7 @@ namespace ZalveZa.SM.ParmModule
             drDoorParm["DTBOMDoorParm"] = dtDoorParm;
             dt.Rows.Add(drDoorParm);
             dt.AcceptChanges();
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001207, dt, ref dataView, ref ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001207, dt, ref dataView, ref ds);
 
             if (vfh.Count > 0)
             {

@@ -173,7 +173,7 @@ namespace ZalveZa.SM.ParmModule
 
                         DataView dvModelData = null;
                         DataSet dsUnFind = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(
                             1001806,
                             dtParam,
                             ref dvModelData,
@@ -387,7 +387,7 @@ namespace ZalveZa.SM.ParmModule
                 long bomDoorHeaderID = this.mPageParam["BOMDoorHeaderID"].ToInt64();
 
                 // This returns the NCodeItemID rows tied to this parameter of this door header.
-                var dvPBNC = PageCommonHelper.ClientGetData(
+                var dvPBNC = ZalveZa.PageCommon.PageCommonHelper.ClientGetData(
                     1002500,
                     "BOMDoorParmID=" + bomDoorParmID + 
                     " and BOMDoorHeaderID=" + bomDoorHeaderID) as DataView;

@@ -195,7 +195,7 @@ namespace ZalveZa.SM.ParmModule
                     continue;
                 }
 
-                blReturn = (parmEditor.TSParmIEditor as TSEditor).Validation(ref strMsg);
+                blReturn = (parmEditor.TSParmIEditor as TSEditor).Validation(out strMsg);
 
                 if (!blReturn)
                 {

@@ -119,7 +119,7 @@ namespace ZalveZa.SM.Presentation
                         try
                         {
                             // Only rows saved without an exception go onto the removal list.
-                            PageCommonHelper.ClientExcuteSQL.ExecuteSP("SP_OrderInStockPlan_INT", dtBook);
+                            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP("SP_OrderInStockPlan_INT", dtBook);
                             sucRowList.Add(dr);
                         }
                         catch (Exception ee)

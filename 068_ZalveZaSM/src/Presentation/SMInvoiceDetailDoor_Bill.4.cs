@@ -294,7 +294,7 @@ namespace ZalveZa.SM.Presentation
             oDV = null;
             outDataSet = null;
 
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, inDataTable, ref oDV, ref outDataSet);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, inDataTable, ref oDV, ref outDataSet);
             return oDV;
         }
 
@@ -318,7 +318,7 @@ namespace ZalveZa.SM.Presentation
             oDV = null;
             outDataSet = null;
             spMessage = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1221004, inDataTable, ref oDV, ref outDataSet, ref spMessage);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1221004, inDataTable, ref oDV, ref outDataSet, ref spMessage);
 
             if (spMessage != null && spMessage != "")
             {
@@ -385,7 +385,7 @@ namespace ZalveZa.SM.Presentation
             oDV = null;
             outDataSet = null;
             spMessage = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1221001, inDataTable, ref oDV, ref outDataSet, ref spMessage);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1221001, inDataTable, ref oDV, ref outDataSet, ref spMessage);
 
             // A non-empty message from the procedure is shown in a message box. The method itself
             // returns nothing.

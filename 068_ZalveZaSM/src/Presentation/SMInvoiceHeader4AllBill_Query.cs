@@ -48,7 +48,7 @@ namespace ZalveZa.SM.Presentation
             string vShouldPurchaseDateParameter = (string)_SMInvoiceHeader4AllBill_Result.CustomerListViewCriteria;
             if (vShouldPurchaseDateParameter == null || vShouldPurchaseDateParameter == "")
             {
-                vShouldPurchaseDateParameter = CustomerListViewModel.QueryFilterString.Filter4AllBill;
+                vShouldPurchaseDateParameter = Controls.CustomerListViewModel.QueryFilterString.Filter4AllBill;
 
                 //按日期检索（当天）
                 DateTime dateNow = DateTime.Now;

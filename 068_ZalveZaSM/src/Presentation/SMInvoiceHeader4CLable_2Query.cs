@@ -115,7 +115,7 @@ namespace ZalveZa.SM.Presentation
                 detailSNCodeTable.Rows.Add(checkedRow);
 
                 detailSNCodeTable.AcceptChanges();
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1107502, detailSNCodeTable, ref resultView, ref resultSet);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1107502, detailSNCodeTable, ref resultView, ref resultSet);
             }
         }
         #endregion 自定义操作

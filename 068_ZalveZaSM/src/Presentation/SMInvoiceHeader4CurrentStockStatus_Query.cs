@@ -129,7 +129,7 @@ namespace ZalveZa.SM.Presentation
             }
 
             //用于分组的列和用于分片数量合并的列
-            PageCommonHelper.DividingColumnComputeRows dividingComputeRows = new PageCommonHelper.DividingColumnComputeRows(DataViewPlanQty.Table);
+            ZalveZa.PageCommon.PageCommonHelper.DividingColumnComputeRows dividingComputeRows = new ZalveZa.PageCommon.PageCommonHelper.DividingColumnComputeRows(DataViewPlanQty.Table);
             dividingComputeRows.SetComputeColumn(new string[] { "CurrentFramInStockPlanQty", "CurrentFanInStockPlanQty", "CurrentGlassInStockPlanQty", "CurrentWaistInStockPlanQty", "CurrentBoardInStockPlanQty", "CurrentFittingInStockPlanQty", "CurrentOtherInStockPlanQty" });
             // Rows are grouped by InvoiceDetailID and ItemNCodeName. The per-type 1s are merged
             // into counts per invoice line.

@@ -23,7 +23,7 @@ namespace ZalveZa.SM.Presentation
             bool isToLastPage = e.ToLastPage;
 
             //disk-05-0-Q设置要查询的表，视图1013300中字段SNStatus=3表示库存中的SN
-            _inStockSNView = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID,SNName,ItemLocationNCodeName,InStockTime", "SNStatus=3 and SNOuStockStatus<2");
+            _inStockSNView = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID,SNName,ItemLocationNCodeName,InStockTime", "SNStatus=3 and SNOuStockStatus<2");
             List<long> idlist = new List<long>();
             string filter2 = "";
             foreach (DataRowView dv in _inStockSNView)

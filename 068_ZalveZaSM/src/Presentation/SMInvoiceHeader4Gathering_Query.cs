@@ -64,7 +64,7 @@ namespace ZalveZa.SM.Presentation
             // An empty customer view filter falls back to the default filter for gathering bills.
             // A non-empty filter is ANDed onto the grid criteria.
             if (subCriterial == null || subCriterial == "")
-                subCriterial = CustomerListViewModel.QueryFilterString.Filter4GatheringBill;
+                subCriterial = Controls.CustomerListViewModel.QueryFilterString.Filter4GatheringBill;
             if (subCriterial != "")
             {
                 if (strCriterial != "")
@@ -776,7 +776,7 @@ namespace ZalveZa.SM.Presentation
             // real invoice.
             if (strInvoiceNoStr == "")
                 strInvoiceNoStr = "0";
-            DataView dv1 = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80300, "InvoiceNo in (" + strInvoiceNoStr + ")");
+            DataView dv1 = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80300, "InvoiceNo in (" + strInvoiceNoStr + ")");
             string msg = "";
             string warn = "";
             foreach (DataRowView row in dv1)

@@ -96,7 +96,7 @@ namespace ZalveZa.SM.Presentation
             // If the result list gives no customer criteria, the default in-stock filter is used
             // instead.
             if (strCustomerCriteria == null || strCustomerCriteria == "")
-                strCustomerCriteria = CustomerListViewModel.QueryFilterString.Filter4InStockBill;
+                strCustomerCriteria = Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill;
 
             if (strCustomerCriteria != "")
             {

@@ -108,7 +108,7 @@ namespace ZalveZa.SM.Presentation
                 DictSNDesc[uniqueDic] = DictSNDesc[uniqueDic] + sSNName + " 入库日期：" + nodeInstockTime;
             }
 
-            var dividingColumnComputeRows = new PageCommonHelper.DividingColumnComputeRows(dv.Table);
+            var dividingColumnComputeRows = new ZalveZa.PageCommon.PageCommonHelper.DividingColumnComputeRows(dv.Table);
             // 标注需要统计的字段
             dividingColumnComputeRows.SetComputeColumn(new string[] { "CurrentFramInStockPlanQty", "CurrentFanInStockPlanQty", "CurrentGlassInStockPlanQty", "CurrentWaistInStockPlanQty", "CurrentBoardInStockPlanQty", "CurrentFittingInStockPlanQty", "CurrentOtherInStockPlanQty" });
             // Rows are grouped by location, invoice, brand and item, and the 1s in the count

@@ -211,7 +211,7 @@ namespace ZalveZa.SM.Presentation
             string strCriteria = _Result.CustomerListViewCriteria;
             if (string.IsNullOrEmpty(strCriteria))
             {
-                strCriteria = CustomerListViewModel.QueryFilterString.Filter4ManagerApprove;
+                strCriteria = Controls.CustomerListViewModel.QueryFilterString.Filter4ManagerApprove;
             }
             if (""!=strCriteria)
             {

@@ -34,7 +34,7 @@ namespace ZalveZa.SM.Presentation
             {
                 dicFilter = dicFilter + " And ";
             }
-            dicFilter = dicFilter + CustomerListViewModel.QueryFilterString.Filter4OutStockFinishBill;
+            dicFilter = dicFilter + Controls.CustomerListViewModel.QueryFilterString.Filter4OutStockFinishBill;
             long rowType = 0;
             AppConfig.Settings.GetConfigValue("SMInvoiceHeader4OutStockType", ref rowType);
 

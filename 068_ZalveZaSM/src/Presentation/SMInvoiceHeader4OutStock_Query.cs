@@ -51,7 +51,7 @@ namespace ZalveZa.SM.Presentation
             // Falls back to the shared out-stock customer filter when neither the setter nor the
             // private filter supplied one.
             if (strFilter == null || strFilter == "")
-                strFilter = CustomerListViewModel.QueryFilterString.Filter4OutStockBill;
+                strFilter = Controls.CustomerListViewModel.QueryFilterString.Filter4OutStockBill;
 
             if (strFilter != "")
             {

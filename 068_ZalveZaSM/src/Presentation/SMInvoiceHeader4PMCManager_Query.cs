@@ -49,7 +49,7 @@ namespace ZalveZa.SM.Presentation
             criteria = resultAdapter.CustomerListViewCriteria;
             if (criteria == null || criteria == "")
             {
-                criteria = CustomerListViewModel.QueryFilterString.Filter4PMCBill;
+                criteria = Controls.CustomerListViewModel.QueryFilterString.Filter4PMCBill;
             }
 
             if (criteria != "")

@@ -58,7 +58,7 @@ namespace ZalveZa.SM.Presentation {
             string strCustomerFilter = _adapterResult.CustomerListViewCriteria;
             if (strCustomerFilter == null || strCustomerFilter == "")
             {
-                strCustomerFilter = CustomerListViewModel.QueryFilterString.Filter4PriceApprove;
+                strCustomerFilter = Controls.CustomerListViewModel.QueryFilterString.Filter4PriceApprove;
             }
             if (strCustomerFilter != "")
             {

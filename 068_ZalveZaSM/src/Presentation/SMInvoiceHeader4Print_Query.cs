@@ -51,7 +51,7 @@ namespace ZalveZa.SM.Presentation
             string strCustomerCriteria = adapterResult.CustomerListViewCriteria;
             if (string.IsNullOrEmpty(strCustomerCriteria))
             {
-                strCustomerCriteria = CustomerListViewModel.QueryFilterString.Filter4ArrangeBill;
+                strCustomerCriteria = Controls.CustomerListViewModel.QueryFilterString.Filter4ArrangeBill;
             }
             if (strCustomerCriteria != "")
             {
@@ -268,7 +268,7 @@ namespace ZalveZa.SM.Presentation
                 return;
             }
 
-            DataTable dtDetailCount = ((DataView)PageCommonHelper.ClientExcuteSQL.ExecuteDirectSQL(strSql)).Table;
+            DataTable dtDetailCount = ((DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteDirectSQL(strSql)).Table;
             foreach (KeyValuePair<long, int> item in dicSelectCount)
             {
                 // Compares the checked rows against the real number of detail lines for each
@@ -1047,7 +1047,7 @@ namespace ZalveZa.SM.Presentation
                             ptBoard.AcceptChanges();
                             DataView dvResult = null;
                             DataSet dsResult = null;
-                            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000135, ptBoard, ref dvResult, ref dsResult);
+                            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000135, ptBoard, ref dvResult, ref dsResult);
                         }
                     }
                 }
@@ -1072,7 +1072,7 @@ namespace ZalveZa.SM.Presentation
                         // With no ticked details, no barcode query or count update is run.
                         if (strInvoiceDetailIDs != "")
                         {
-                            DataView dvSN = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID in (" + strInvoiceDetailIDs + ")");
+                            DataView dvSN = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID in (" + strInvoiceDetailIDs + ")");
                             DataTable ptPrintCount = new DataTable();
                             ptPrintCount.Columns.Add("SNID", typeof(long));
                             ptPrintCount.Columns.Add("PrintCount", typeof(int));
@@ -1086,7 +1086,7 @@ namespace ZalveZa.SM.Presentation
                             ptPrintCount.AcceptChanges();
                             DataView dvResult = null;
                             DataSet dsResult = null;
-                            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1013305, ptPrintCount, ref dvResult, ref dsResult);
+                            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1013305, ptPrintCount, ref dvResult, ref dsResult);
                         }
                     }
                 }
@@ -1112,7 +1112,7 @@ namespace ZalveZa.SM.Presentation
                         }
                         DataView dvResult = null;
                         DataSet dsResult = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000182, ptNotGenerateBarCode, ref dvResult, ref dsResult);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000182, ptNotGenerateBarCode, ref dvResult, ref dsResult);
                     }
                 }
             }

@@ -166,7 +166,7 @@ namespace ZalveZa.SM.Presentation
 
                         DataView dvcheck = new DataView();
                         if (invoiceNoList != "")
-                            dvcheck = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80300, "ReApproved", "InvoiceNO in ( " + invoiceNoList + " )");
+                            dvcheck = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80300, "ReApproved", "InvoiceNO in ( " + invoiceNoList + " )");
 
                         int reApproved = 0;
                         // Only the first returned row is checked. A blank or null ReApproved
@@ -271,7 +271,7 @@ namespace ZalveZa.SM.Presentation
                         // The SMS step after confirming runs only if the first settings row for
                         // OrderType 0 has a nonzero SMSAuto. With no settings row, nothing is
                         // sent.
-                        System.Data.DataView dvInvoices = ZalveZa.Data.WSSynCaller.GetOnePage(false, 1009801, "OrderType = 0", out errorCode, out sDBError, out errorData);
+                        System.Data.DataView dvInvoices = ZalveZa.Data.WSSynCaller.GetOnePage(false, 1009801, "OrderType = 0", ref errorCode, ref sDBError, ref errorData);
                         WinFunction.ParseDBReturn(errorCode, sDBError, errorData);
                         System.Data.DataTable dtInvoicesList = (System.Data.DataTable)dvInvoices.ToTable();
                         if (dtInvoicesList.Rows.Count <= 0)

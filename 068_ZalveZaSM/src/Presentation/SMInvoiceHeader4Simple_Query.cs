@@ -322,7 +322,7 @@ namespace ZalveZa.SM.Presentation
                                 _detailIDStr += _tmpDetailID.ToString();
                             }
 
-                            DataView _snView = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID in (" + _detailIDStr + ")");
+                            DataView _snView = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID in (" + _detailIDStr + ")");
                             List<string> _snCodes = new List<string>();
                             foreach (DataRowView _snRow in _snView)
                             {
@@ -427,7 +427,7 @@ namespace ZalveZa.SM.Presentation
                         _snTable.Rows.Add(_snTableRow);
                         _snTable.AcceptChanges();
 
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1013316, _snTable, ref _outDv, ref _outDs);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1013316, _snTable, ref _outDv, ref _outDs);
                         PerformQuery();
                     }
                     break;
@@ -1421,7 +1421,7 @@ namespace ZalveZa.SM.Presentation
                         // The first procedure does the check. It is called even when no rows
                         // qualify, and its @strErrorMsg output is read from the first returned
                         // table.
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(30300913, _orderTable, ref _outDv, ref _outDs);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(30300913, _orderTable, ref _outDv, ref _outDs);
                         if (_outDs.Tables.Count > 0 && _outDs.Tables[0].Rows.Count > 0)
                         {
                             _errorMsg = _outDs.Tables[0].Rows[0]["@strErrorMsg"].ToString();
@@ -1435,7 +1435,7 @@ namespace ZalveZa.SM.Presentation
                         {
                             // The second operation runs only when the check returned no error
                             // text.
-                            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1007504, _orderTable, ref _outDv, ref _outDs);
+                            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1007504, _orderTable, ref _outDv, ref _outDs);
                         }
 
                         PerformQuery4Refresh();
@@ -1696,7 +1696,7 @@ namespace ZalveZa.SM.Presentation
             DataView _outdv = null;
             DataSet _outds = null;
 
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(30300001, _tmpStr, ref _outdv, ref _outds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(30300001, _tmpStr, ref _outdv, ref _outds);
 
             // Rows[0] is read without checking the row count, so an "OUT" table with no rows
             // throws.

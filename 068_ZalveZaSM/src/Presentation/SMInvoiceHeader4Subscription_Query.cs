@@ -56,7 +56,7 @@ namespace ZalveZa.SM.Presentation
             string str4 = this.adapterResult.CustomerListViewCriteria;
             if ((str4 == null) || (str4 == ""))
             {
-                str4 = CustomerListViewModel.QueryFilterString.Filter4SubscriptionBill;
+                str4 = Controls.CustomerListViewModel.QueryFilterString.Filter4SubscriptionBill;
             }
             if (str4 != "")
             {

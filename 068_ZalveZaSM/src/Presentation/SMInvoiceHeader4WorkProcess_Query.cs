@@ -454,7 +454,7 @@ order by w.ShowIndexInWorkProcess asc
                 {
                     string sQLSelect = string.Format("", strCloName);
                     string sQLWhere = string.Format("( {0} ) and WorkProcedureNCodeID = {1}", e.ColumnCriteria, detailId);
-                    DataView dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(210900, sQLSelect, sQLWhere);
+                    DataView dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(210900, sQLSelect, sQLWhere);
                     if (dv != null && dv.Table != null)
                     {
                         dv.Table.Columns[strCloName].ColumnName = e.ColumnName;

@@ -366,7 +366,7 @@ namespace ZalveZa.SM.Presentation
 
                         // The order is looked up by its parsed number. If the number does not
                         // parse, the value stays 0.
-                        DataView _reApprovedView = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80300, "ReApproved", "InvoiceNO=" + _invoiceNoValue);
+                        DataView _reApprovedView = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80300, "ReApproved", "InvoiceNO=" + _invoiceNoValue);
                         int _reApproved = 0;
 
                         if (_reApprovedView.Count > 0)
@@ -825,7 +825,7 @@ namespace ZalveZa.SM.Presentation
 
             _unApproveData.AcceptChanges();
 
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(_spID, _unApproveData, ref _dv, ref _ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(_spID, _unApproveData, ref _dv, ref _ds);
         }
         #endregion
 

@@ -189,9 +189,9 @@ namespace ZalveZa.SM.Presentation
                     }
 
                     string sql = string.Format("InvoiceDetailID in ({0})", strDetailsIDs);
-                    dvInvoice4AD21 = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40200, sql);
+                    dvInvoice4AD21 = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40200, sql);
                     sql = string.Format("InvoiceDetailID in ({0})", strDetailsIDsForAD21);
-                    dvInvoice4AD22 = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40200, sql);
+                    dvInvoice4AD22 = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40200, sql);
                 }
 
                 string strDescription = string.Format("由单据[{0}]生成。", strDetailsDescription);

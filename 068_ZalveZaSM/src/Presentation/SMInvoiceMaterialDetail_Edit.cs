@@ -966,7 +966,7 @@ namespace ZalveZa.SM.Presentation
             DBActionExecOutParms outParms = (DBActionExecOutParms)e.ExecOutParms;
             string message = "";
             int errorCode = 0;
-            WinFunction.ParseDBReturn(outParms.ErrorDataBase, outParms.ErrorDataProxy, (string)outParms.ErrorDescription, outParms.ErrorRowIndex, ref message, ref errorCode);
+            WinFunction.ParseDBReturn(outParms.ErrorDataBase, outParms.ErrorDataProxy, (string)outParms.ErrorDescription, outParms.ErrorRowIndex, ref message, out errorCode);
 
             if ((e.ButtonAction == "Approve" || e.ButtonAction == "UnApprove" || e.ButtonAction == "btnSaveApprove")
                 && outParms.ErrorDataBase == 80001 && errorCode == 90012)

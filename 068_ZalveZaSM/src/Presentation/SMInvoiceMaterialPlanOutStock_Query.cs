@@ -199,7 +199,7 @@ namespace ZalveZa.SM.Presentation
                 // Single quotes are doubled so the name stays inside the SQL literal. Because LIKE
                 // is used, % or _ in a name act as wildcards.
                 sWhere = "bd.NCodeName like '" + strWarehouse.Replace("'", "''") + "'";
-                dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteDirectQuery(@"
+                dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteDirectQuery(@"
 select iw.NCodeItemID,iw.DefaultLocationNCodeID,iw.WarehouseItemType 
 from dbo.IMWarehouse iw inner join BDNCode bd on iw.NCodeItemID = bd.NCodeItemID 
 where bd.NCodeForbidden = 0 and " + sWhere);
@@ -332,7 +332,7 @@ where bd.NCodeForbidden = 0 and " + sWhere);
                     strWarehouse = "配件仓";
                 }
                 sWhere = "bd.NCodeName like '" + strWarehouse.Replace("'", "''") + "'";
-                dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteDirectQuery(@"
+                dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteDirectQuery(@"
 select iw.NCodeItemID,iw.DefaultLocationNCodeID,iw.WarehouseItemType 
 from dbo.IMWarehouse iw inner join BDNCode bd on iw.NCodeItemID = bd.NCodeItemID 
 where bd.NCodeForbidden = 0 and " + sWhere);
@@ -529,7 +529,7 @@ where bd.NCodeForbidden = 0 and " + sWhere);
             // sIDs is inserted as-is into the IN list, so it must be a non-empty comma list of
             // numeric IDs. strUI is changed only when an earlier stock-out is found; otherwise the
             // caller's default stays.
-            System.Data.DataView dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(2002701, "WarehouseNCodeName", string.Format("InvoiceDetailID in ({0}) and BDBillClassID = {1}", sIDs, btype));
+            System.Data.DataView dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(2002701, "WarehouseNCodeName", string.Format("InvoiceDetailID in ({0}) and BDBillClassID = {1}", sIDs, btype));
             if (dv.Count > 0)
             {
                 strUI = dv[0]["WarehouseNCodeName"].ToString().Trim();

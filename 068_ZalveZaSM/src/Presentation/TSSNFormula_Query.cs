@@ -186,7 +186,7 @@ namespace ZalveZa.SM.Presentation
                 // 保存公式
                 DataView retView = null;
                 DataSet dataSet = null;
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1011600, datatable, ref retView, ref dataSet);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1011600, datatable, ref retView, ref dataSet);
             }
         }
     }

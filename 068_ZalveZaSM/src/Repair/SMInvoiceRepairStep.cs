@@ -148,7 +148,7 @@ namespace ZalveZa.SM.Repair
 
                 if (_SelectedPageData)
                 {
-                    dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80300, string.Concat("InvoiceName='", invoiceName.Replace("'", "''"), "'"));
+                    dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80300, string.Concat("InvoiceName='", invoiceName.Replace("'", "''"), "'"));
                     if (dv.Count <= 0)
                     {
                         WinFunction.ShowNormalMessage("订单编号不存在！");
@@ -236,7 +236,7 @@ namespace ZalveZa.SM.Repair
                 #endregion
 
                 // 运行存储过程
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000017, dt, ref newDv, ref resultDS);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000017, dt, ref newDv, ref resultDS);
 
                 this.Close();
             }

@@ -89,7 +89,7 @@ namespace ZalveZa.SM.SNForm
                 if (strScanCode != "")
                 {
                     DataView dtView = (DataView)ClientExcuteSQL.ExecuteViewQuery(80400,
-                       CustomerListViewModel.QueryFilterString.Filter4InStockBill + " and CustomBrand='" + strScanCode.Replace("'", "''") + "'");
+                       Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill + " and CustomBrand='" + strScanCode.Replace("'", "''") + "'");
                     if (dtView.Count > 0)
                     {
                         System.Data.DataRowView objRow = (System.Data.DataRowView)dtView[0];
@@ -133,11 +133,11 @@ namespace ZalveZa.SM.SNForm
             {
                 if (e.PageParms.ContainsKey("CustomCriterial"))
                 {
-                    e.PageParms["CustomCriterial"] = CustomerListViewModel.QueryFilterString.Filter4InStockBill;
+                    e.PageParms["CustomCriterial"] = Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill;
                 }
                 else
                 {
-                    e.PageParms.Add("CustomCriterial", CustomerListViewModel.QueryFilterString.Filter4InStockBill);
+                    e.PageParms.Add("CustomCriterial", Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill);
                 }
             }
             catch (Exception ex)
@@ -150,7 +150,7 @@ namespace ZalveZa.SM.SNForm
         {
             try
             {
-                e.CriteriaCustomer = CustomerListViewModel.QueryFilterString.Filter4InStockBill;
+                e.CriteriaCustomer = Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill;
             }
             catch (Exception ex)
             {

@@ -65,7 +65,7 @@ where sn.InvoiceDetailID = {0} and dsn.OutStockDetailID <> {1}
             CYSAREX.Data.Contants.enDataProxyError dataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
             string strDataType = "";
             int intEffectedRow = 0;
-            DataView dv = ZalveZa.Data.WSSynCaller.DirectCall(strSql, string.Empty, out intError, out dataProxy, out strDataType, out intEffectedRow);
+            DataView dv = ZalveZa.Data.WSSynCaller.DirectCall(strSql, string.Empty, ref intError, ref dataProxy, ref strDataType, ref intEffectedRow);
             // The database error result is handled here before the returned view is read.
             ZalveZa.Helper.WinFunction.ParseDBReturn(intError, dataProxy, strDataType);
 

@@ -94,7 +94,7 @@ namespace ZalveZa.SM.SNForm
         //绑定列表
         private void BindSN(long lInvoiceDetailID,List<string> lstSNPlan)
         {
-            System.Data.DataView dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID=" + lInvoiceDetailID);
+            System.Data.DataView dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID=" + lInvoiceDetailID);
             // Items whose codes are already in the plan are ticked during binding; detaching the
             // handler keeps those initial ticks from raising TSItemChecked.
             lvSN.ItemChecked -= LvSN_ItemChecked;

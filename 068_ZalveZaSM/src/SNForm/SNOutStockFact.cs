@@ -103,7 +103,7 @@ namespace ZalveZa.SM.SNForm
 
         private void FillSN(long lInvoiceDetailID, List<string> lstSNPlan)
         {
-            DataView dvCommodityFIFOSummary = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID=" + lInvoiceDetailID);
+            DataView dvCommodityFIFOSummary = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID=" + lInvoiceDetailID);
             // Items start checked from the plan list; with the handler detached, loading does not
             // add to the list or fire TSItemChecked for each row.
             lvSN.ItemChecked -= new ItemCheckedEventHandler(this.lvSN_ItemChecked);

@@ -169,7 +169,7 @@ namespace ZalveZa.SM.SNForm
         /// </summary>
         private void InitLvSNData(long invid )
         {
-            DataView dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID=" + invid) as DataView;
+            DataView dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID=" + invid) as DataView;
          
             var lstOComSN = SNManagerHelper.GetOtherOutStockDetailSN(invid, ID);
             foreach (DataRowView drv in dv)

@@ -168,7 +168,7 @@ namespace ZalveZa.SM.SNForm
         private void DataBind(long lInvoiceDetailID, List<string> lstGetSNPlan)
         {
             //绑定条码列表
-            DataView dvSN = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID=" + lInvoiceDetailID);
+            DataView dvSN = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID=" + lInvoiceDetailID);
             listSNInPlan.ItemChecked -= new ItemCheckedEventHandler(listSNInPlan_ItemChecked);
             foreach (DataRowView drSN in dvSN)
             {

@@ -199,7 +199,7 @@ namespace ZalveZa.SM.SNForm
             // Built from a long, so the filter only ever contains digits and an optional minus
             // sign.
             string sSQL = "InvoiceDetailID=" + InvoiceDetailID;
-            DataView mInvoiceDetailView = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1011800, sSQL);
+            DataView mInvoiceDetailView = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1011800, sSQL);
             // Only the first matching row is used. With no row, every default and actual count
             // shows 0.
             if (mInvoiceDetailView.Count > 0)
@@ -291,7 +291,7 @@ namespace ZalveZa.SM.SNForm
             DataSet returnDataSet = null;
             DataView returnDataView = null;
 
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1011803, dtSNManager, ref returnDataView, ref returnDataSet);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1011803, dtSNManager, ref returnDataView, ref returnDataSet);
         }
 
         /// <summary>

@@ -293,7 +293,7 @@ namespace ZalveZa.SM.SteelImage
         /// <returns></returns>
         private DataTable SelectSteelMenuLine(long lSteelImageID)
         {
-            return (DataTable)(PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(36300, "SteelImageID=" + lSteelImageID.ToString())).ToTable();
+            return (DataTable)(ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(36300, "SteelImageID=" + lSteelImageID.ToString())).ToTable();
 
         }
 
@@ -304,7 +304,7 @@ namespace ZalveZa.SM.SteelImage
         /// <returns></returns>
         private DataTable SelectDoorImageDetailImage(long lBOMDoorDetailImageID)
         {
-            return (DataTable)(PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(254100, "BOMDoorDetailImageID=" + lBOMDoorDetailImageID.ToString())).ToTable();
+            return (DataTable)(ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(254100, "BOMDoorDetailImageID=" + lBOMDoorDetailImageID.ToString())).ToTable();
 
         }
 
@@ -315,7 +315,7 @@ namespace ZalveZa.SM.SteelImage
         /// <returns></returns>
         private DataTable SelectDoorImageDetailLine(long lBOMDoorDetailImageID)
         {
-            return (DataTable)(PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(254200, "BOMDoorDetailImageID=" + lBOMDoorDetailImageID.ToString())).ToTable();
+            return (DataTable)(ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(254200, "BOMDoorDetailImageID=" + lBOMDoorDetailImageID.ToString())).ToTable();
 
         }
 
@@ -341,7 +341,7 @@ namespace ZalveZa.SM.SteelImage
             dr["SteelImageID"] = lSteelImageID;
             dt.Rows.Add(dr);
             dt.AcceptChanges();
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1012203, dt, ref dv, ref dtBeforeSave);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1012203, dt, ref dv, ref dtBeforeSave);
             if (dtBeforeSave.Tables.Count > 0 && dtBeforeSave.Tables[0].Rows.Count > 0)
             {
                 return dtBeforeSave.Tables[0].Rows[0]["@SteelImageContent"].ToString();
@@ -371,7 +371,7 @@ namespace ZalveZa.SM.SteelImage
             dr["BOMDoorDetailImageID"] = lBOMDoorDetailImageID;
             dt.Rows.Add(dr);
             dt.AcceptChanges();
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(254103, dt, ref dv, ref dtBeforeSave);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(254103, dt, ref dv, ref dtBeforeSave);
             if (dtBeforeSave.Tables.Count > 0 && dtBeforeSave.Tables[0].Rows.Count > 0)
             {
                 return dtBeforeSave.Tables[0].Rows[0]["@SteelImageContent"].ToString();
@@ -577,7 +577,7 @@ namespace ZalveZa.SM.SteelImage
             dr["DTFormula"] = dt;
             dt1.Rows.Add(dr);
             dt1.AcceptChanges();
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(254202, dt1, ref dv, ref dtBeforeSave);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(254202, dt1, ref dv, ref dtBeforeSave);
         }
 
         /// <summary>
@@ -606,7 +606,7 @@ namespace ZalveZa.SM.SteelImage
             dr["DTFormula"] = dt;
             dt1.Rows.Add(dr);
             dt1.AcceptChanges();
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(254101, dt1, ref dv, ref dtBeforeSave);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(254101, dt1, ref dv, ref dtBeforeSave);
         }
 
         /// <summary>
@@ -634,7 +634,7 @@ namespace ZalveZa.SM.SteelImage
             dr["DTFormula"] = dt;
             dt1.Rows.Add(dr);
             dt1.AcceptChanges();
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(254100, dt1, ref dv, ref dtBeforeSave);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(254100, dt1, ref dv, ref dtBeforeSave);
             if (dtBeforeSave.Tables.Count > 0 && dtBeforeSave.Tables[0].Rows.Count > 0)
             {
                 this.BOMDoorDetailImageID = Convert.ToInt64(dtBeforeSave.Tables[0].Rows[0]["@BOMDoorDetailImageID"]);

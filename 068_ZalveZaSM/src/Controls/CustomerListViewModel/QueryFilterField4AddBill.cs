@@ -338,7 +338,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     // Production numbers are matched by substring on CustomBrand, capped at
                     // 1000000 rows. The InvoiceNo values found are joined with commas, without
                     // quotes, into an IN list.
-                    DataView dvBOM = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceNo", "CustomBrand like '%" + txtDetailCoding.Value4DB.ToString().Replace("'", "''") + "%'");
+                    DataView dvBOM = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceNo", "CustomBrand like '%" + txtDetailCoding.Value4DB.ToString().Replace("'", "''") + "%'");
                     foreach (DataRowView dr in dvBOM)
                     {
                         if (strInvoiceNo != "")

@@ -236,7 +236,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                         // The production order text is matched against CustomBrand to collect the
                         // InvoiceNo values that are then used as an IN list. Single quotes are
                         // doubled so the text stays inside the LIKE literal.
-                        DataView dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceNo", "CustomBrand like '%" + this.txtDetailCoding.Value4DB.ToString().Replace("'", "''") + "%'");
+                        DataView dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceNo", "CustomBrand like '%" + this.txtDetailCoding.Value4DB.ToString().Replace("'", "''") + "%'");
                         string strInvoiceNo = "";
                         foreach (DataRowView drv in dv)
                         {
