@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Data;
 using ZalveZa.UIBase;
-using ZalveZa.Controls.FormControls;
 using ZalveZa.SLDBAction;
 using ZalveZa.IAdapter;
 using ZalveZa.Presentation;

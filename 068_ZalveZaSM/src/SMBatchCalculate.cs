@@ -9,7 +9,6 @@ using CYSAREX.Data;
 using CYSAREX.Data.Contants;
 using ZalveZa.BaseType;
 using ZalveZa.WP;
-using ZalveZa.PageCommon.PageCommonPublic;
 using ZalveZa.Data;
 using ZalveZa.IUI;
 using ZalveZa.PageCommon;

@@ -4,20 +4,13 @@ using ZalveZa.IAdapter;
 using ZalveZa.Presentation;
 using ZalveZa.IUI;
 using ZalveZa.BaseType;
-using ZalveZa.PageCommon.TableDefine;
 using ZalveZa.Component;
 using ZalveZa.UIControl;
-using ZalveZa.PageCommon.ParameterEdit.EditorEntry;
 using System.Data;
 using System.Drawing;
-using ZalveZa.Component.Helper.Json;
 using System.Windows.Forms;
 using ZalveZa.Helper;
-using ZalveZa.Helper.YDF;
-using ZalveZa.PageCommon.MultiInput;
 using ZalveZa.UIBase_Perm;
-using ZalveZa.FastReportBase;
-using ZalveZa.PageCommon.ControlUse;
 using ZENROVIO.Base;
 
 namespace ZalveZa.SM

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using ZalveZa.AppConfig;
 using ZalveZa.BaseType;
 using ZalveZa.Controls;
-using ZalveZa.DBAction;
 using ZalveZa.Helper;
 using ZalveZa.IAdapter;
 using ZalveZa.Presentation;

@@ -6,7 +6,6 @@ using CYSAREX.DWPUB.Contants;
 using System.Data.SQLite;
 using ZalveZa.Controls;
 using ZalveZa.PERef;
-using ZalveZa.ReportLib;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.SLDBAction;
 using ZalveZa.ConfigData;

@@ -12,7 +12,6 @@ using ZalveZa.WP;
 using ZalveZa.SM.Adapter;
 using ZalveZa.SM.Presentation;
 using ZalveZa.Controls;
-using ZalveZa.ReportLib;
 using ZalveZa.AppConfig;
 using ZalveZa.Adapter;
 

@@ -1,7 +1,4 @@
 using ZalveZa.Adapter;
-using ZalveZa.Common.Helper;
-using ZalveZa.IControl;
-using ZalveZa.Page;
 using ZalveZa.UIBase_Perm;
 using System;
 using System.Collections.Generic;
@@ -16,7 +13,6 @@ using ZalveZa.Base;
 using ZalveZa.AppConfig;
 using ZalveZa.PageCommon;
 using ZalveZa.AppShop;
-using ZalveZa.Doorideal.Model;
 using ZalveZa.UIBase;
 using ZalveZa.SM.Adapter;
 

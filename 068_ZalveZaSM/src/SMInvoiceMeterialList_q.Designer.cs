@@ -4,7 +4,6 @@ namespace ZalveZa.SM
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using ZENROVIO.Base.Contants;
     using ZalveZa.UIBase_Perm;
     using ZalveZa.UIBase;
     using ZalveZa.PageCommon;

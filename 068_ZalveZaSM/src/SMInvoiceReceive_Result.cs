@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.Text;
 using ZalveZa.Adapter;
 using System.Windows.Forms;
-using Hope.Foundation.Contracts;
 using ZalveZa.Data;
 using ZalveZa.Helper;
 using System.Data;
-using CYSAREX.Foundation.Data.InformationModel.CTBase.SM.Client;
 using CYSAREX.Data.Contants;
-using ZalveZa.ViewBase.Attributes;
 using ZalveZa.Presentation;
-using CYSAREX.LP.CTBase.BS.Contract.Base.DataItems;
 namespace ZalveZa.SM
 {
     /// <summary>

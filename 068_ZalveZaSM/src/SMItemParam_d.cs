@@ -1,24 +1,17 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using ZENROVIO.Base.Config;
-using ZalveZa.AppShop.OrderImportData;
 using ZalveZa.AppShop;
-using ZalveZa.PageCommon.ClientPage;
 using ZalveZa.Styles;
 using ZalveZa.Helper;
 using ZalveZa.Controls;
-using ZalveZa.ReportLib;
 using ZalveZa.PageCommon;
-using ZalveZa.UIBase.MessageBox;
 using ZalveZa.PERef;
 using ZalveZa.ConfigData;
-using ZalveZa.SLDBAction.SLActionHelper;
 using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.BaseType;
 using System.Drawing;
-using ZalveZa.UIControl.Export;
 using ZalveZa.UIControl;
 
 namespace ZalveZa.SM

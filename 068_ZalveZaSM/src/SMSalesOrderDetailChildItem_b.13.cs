@@ -11,7 +11,6 @@ using ZalveZa.BaseType;
 using ZalveZa.Helper;
 using ZalveZa.IUI;
 using ZalveZa.PageCommon;
-using ZalveZa.SLDBAction.Controls.SLSeriesUnit;
 using ZalveZa.SLDBAction.IArgs;
 using ZalveZa.SM.Controls;
 using ZalveZa.SM.ParmModule;

@@ -9,29 +9,18 @@ using ZalveZa.UIBase;
 using ZalveZa.Controls;
 using ZalveZa.Common;
 using CYSAREX.Data;
-using CYSAREX.Data.SqlHelper;
 using ZalveZa.BaseType;
 using ZalveZa.Data;
-using ZalveZa.UIBase.ExportFile;
 using ZalveZa.SLDBAction.IArgs;
 using ZalveZa.SLDBAction;
-using ZalveZa.SQLHelper;
-using ZalveZa.ReportLib;
 
 using ZalveZa.SM.ParmModule;
 using ZalveZa.SM.ModifyBill;
 using ZalveZa.SM.Controls;
 
-using ZalveZa.SM.Parm;
-using ZalveZa.SLFunco;
 using ZalveZa.SM.SLDraw;
-using ZalveZa.UIBase.UIBizLib;
 using System.Xml.Linq;
-using ZalveZa.PublicLib;
-using ZalveZa.SM.Report;
 using ZalveZa.UIControl;
-using ZalveZa.WP.SLHelper;
-using CYSAREX.WF.Base.Business;
 using System.Diagnostics.Contracts;
 
 

@@ -6,24 +6,16 @@ using ZalveZa.UIControl;
 using ZalveZa.PageCommon;
 using ZalveZa.UIBase;
 using ZalveZa.PageCommon ;
-using ZalveZa.ReportLib;
 using ZalveZa.SM.ParmModule;
 using ZalveZa.SM ;
 using System.Windows.Forms ;
-using ZalveZa.AssistFun;
 using ZalveZa.SM.Controls ;
 using ns4 = ZalveZa.UIControl.CustomBill_d ;
 using ns5 = ZalveZa.UIControl.FasterPanel;
-using ZalveZa.UIControl.FasterPanel.TSButtonGridBinding; 
 using ns6 = ZalveZa.UIControl.FasterPanel.TSButtonGridMainAndChild;
 using ZalveZa.AppConfig;
 using ZalveZa.SM.ModifyBill;
-using ZalveZa.UIBase.Move;
 using CYSAREX.DWPUB.Contants;
-using ZalveZa.AssistFun.TSChooseMoreUC;
-using ZalveZa.SM.Help;
-using ZalveZa.UIControl.Custom;
-using ZalveZa.SM.Choose;
 
 namespace ZalveZa.SM
 {

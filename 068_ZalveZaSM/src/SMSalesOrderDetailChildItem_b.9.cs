@@ -3,13 +3,9 @@ using System.Windows.Forms;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
 using ZalveZa.SM.Args;
-using ZalveZa.SM.Args.ModifyBillEventArgs;
-using ZalveZa.SM.Common;
-using ZalveZa.SM.Common.ModifyBillMng;
 using ZalveZa.SM.Controls;
 using ZalveZa.SM.ModifyBill;
 using ZalveZa.SM.ParmModule;
-using ZalveZa.SM.SMPage.Help;
 using ZalveZa.UIBase;
 
 namespace ZalveZa.SM

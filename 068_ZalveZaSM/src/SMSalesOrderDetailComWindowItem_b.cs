@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using ZalveZa.SLDBAction.Controls.SLProject;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.SM.Controls;

@@ -10,7 +10,6 @@ using ZalveZa.UIControl;
 using ZalveZa.PageCommon;
 using System.Data.SqlClient;
 using ZalveZa.WP.Controls.DrawWindow;
-using ZalveZa.AppShop.PageLayout.GridEx;
 using ZalveZa.SM.ModifyBill;
 using ZalveZa.WP.Controls.DrawWindow.Base;
 using System.Threading;

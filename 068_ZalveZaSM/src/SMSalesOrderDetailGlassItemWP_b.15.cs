@@ -19,9 +19,7 @@ using ZalveZa.UIBase_Perm;
 using ZalveZa.IUI;
 using ZalveZa.SM.ModifyBill;
 using ZalveZa.SM.Controls;
-using TSBusObject;
 using ZalveZa.SM.Args;
-using ZalveZa.Vupper45.OutSideDIY;
 
 namespace ZalveZa.SM
 {

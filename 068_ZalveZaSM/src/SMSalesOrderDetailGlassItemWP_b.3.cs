@@ -9,7 +9,6 @@ using ZalveZa.UIBase;
 
 using ZalveZa.StyleResource;
 using ZalveZa.UIControl;
-using ZalveZa.SM.Service;
 using ZalveZa.Controls;
 using ZalveZa.SM.Controls;
 using ZalveZa.BaseType;

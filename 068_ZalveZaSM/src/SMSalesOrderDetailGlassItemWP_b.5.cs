@@ -7,12 +7,9 @@ using ZalveZa.WP;
 using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.UIBase_Perm;
-using ZalveZa.CommonMgmt;
 using ZalveZa.BLSteel;
-using ZalveZa.ReportLib;
 using ZalveZa.Controls;
 using ZalveZa.ConfigData;
-using ZalveZa.ConfigData.Controls;
 using ZalveZa.BaseType;
 
 using ZalveZa.DoorDesign;

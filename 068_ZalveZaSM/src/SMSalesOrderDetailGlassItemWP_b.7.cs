@@ -2,7 +2,6 @@ using System;
 using System.Drawing.Design;
 using System.Data;
 using ZalveZa.UIBase;
-using ZalveZa.UIControl.SelectControls.SelectTextBox;
 using ZalveZa.WP.Controls.DrawWindow;
 using ZalveZa.WP.Controls;
 using System.Windows.Forms;

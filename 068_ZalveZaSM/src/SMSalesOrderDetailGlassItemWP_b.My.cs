@@ -11,7 +11,6 @@ using System.Drawing;
 using ZalveZa.StyleResource;
 using System.Data.SqlTypes;
 using ZalveZa.UIBase_Perm;
-using ZalveZa.SM.Common;
 using ZalveZa.PageCommon;
 using ZalveZa.SM.Controls;
 using ZalveZa.SM.Args;

@@ -10,7 +10,6 @@ using ZalveZa.BaseType;
 using ZalveZa.Controls;
 using ZalveZa.PageCommon;
 using ZalveZa.Helper;
-using ZalveZa.PageElement;
 using ZalveZa.UIControl;
 using ZalveZa.SM.Args;
 using ZalveZa.SM.SLDraw;

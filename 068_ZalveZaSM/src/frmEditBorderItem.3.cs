@@ -10,10 +10,7 @@ using ZalveZa.BaseType;
 using ZalveZa.Controls;
 using ZalveZa.UIControl;
 using ZalveZa.PageCommon;
-using ZalveZa.SM.FormulaEditor.Common;
 using ZalveZa.SM.Controls;
-using ZalveZa.SM.SelectFormula;
-using ZalveZa.SM.ParmDefine;
 
 namespace ZalveZa.SM
 {

@@ -6,10 +6,7 @@ using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.Controls;
 using System.Drawing;
-using CYSAREX.PE.Service;
-using ZalveZa.AppStyle;
 using CYSAREX.PE;
-using CYSAREX.UI.Common;
 namespace ZalveZa.SM
 {
     public partial class frmEditBorderItem : UIPageBase

@@ -1,6 +1,5 @@
 using System;
 
-using DBArchCommon;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;

@@ -6,16 +6,10 @@ using System.Drawing;
 
 using ZalveZa.Controls;
 using ZalveZa.PageCommon;
-using ZalveZa.SM.Parms;
 using ZalveZa.SLDBAction;
 using ZalveZa.BaseType; 
-using ZalveZa.SM.Parms.ParmsPanel;
-using ERPSM.FrontEndPage.ReportModule;
-using CYSAREX.Data.BaseClient;
 using ZalveZa.WP.Controls.NewFormulaModule;
-using CYSAREX.Data.BaseClient.Proxy.CommonData;
 using System.Diagnostics;
-using ZalveZa.StyleResource.Icons;
 using ZalveZa.SM.Controls;
 using ZalveZa.UIControl;
 

@@ -7,7 +7,6 @@ namespace ZalveZa.SM
     using ZalveZa.UIBase;
     using ZalveZa.Controls;
     using ZalveZa.UIBase_Perm.Controls;
-    using ZalveZa.WP.Core.Contracts;
     using ZalveZa.PageCommon;
     using ZalveZa.ConfigData;
     using ZalveZa.SM.Controls;

@@ -19,9 +19,7 @@ using ZalveZa.SM.Adapter;
 using ZalveZa.SM.Presentation;
 using ZalveZa.Styles;
 using ZalveZa.UIBase;
-using ZalveZa.UIBase.ChildPage;
 using ZalveZa.UIControl;
-using ZalveZa.UIControl.PagerBar;
 
 #endregion
 

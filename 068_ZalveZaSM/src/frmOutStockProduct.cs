@@ -11,7 +11,6 @@ using ZalveZa.UIBase;
 using ZalveZa.Adapter;
 using ZalveZa.Controls;
 using ZalveZa.Presentation;
-using ZalveZa.UIBase.Util;
 using ZalveZa.SM.Args;
 
 namespace ZalveZa.SM

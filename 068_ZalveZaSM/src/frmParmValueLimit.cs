@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ZENROVIO.Base.BaseData;
 using ZalveZa.ConfigData;
 using ZalveZa.Helper;
 using ZalveZa.IUI;

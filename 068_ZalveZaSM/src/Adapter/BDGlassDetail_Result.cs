@@ -8,7 +8,6 @@ using System.Data;
 using ZalveZa.PageCommon.Adapter;
 using ZalveZa.PageCommon;
 using ZalveZa.AppShop;
-using ZalveZa.AppEnum;
 using ZalveZa.Presentation;
 using ZalveZa.Helper;
 using ZalveZa.BaseType;

@@ -1,11 +1,9 @@
-using ZalveZa.Res;
 using ZalveZa.Helper;
 using System.Data.SQLite;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using ZalveZa.UIBase;
 using ZalveZa.UIControl;
-using ZalveZa.UIControl.SpreadControl;
 
 namespace ZalveZa.SM.Adapter
 {

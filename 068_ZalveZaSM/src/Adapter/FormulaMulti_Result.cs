@@ -9,10 +9,8 @@ using ZalveZa.BLSteel;
 using ZalveZa.Controls;
 using ZalveZa.DoorDesign;
 using ZalveZa.Helper;
-using ZalveZa.PageCommon.UIController;
 using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm;
-using ZalveZa.UIBase_Perm.BizLog;
 using ZalveZa.UIControl;
 using ZalveZa.WP;
 

@@ -1,4 +1,3 @@
-using ZalveZa.Res;
 using ZalveZa.Helper;
 using System;
 using System.Drawing;
@@ -7,7 +6,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using ZalveZa.UIBase;
 using ZalveZa.UIControl;
-using ZalveZa.UIControl.SpreadControl;
 using ZalveZa.Report;
 
 namespace ZalveZa.SM.Adapter

@@ -1,4 +1,3 @@
-using ZalveZa.Res;
 using ZalveZa.Helper;
 using System;
 using System.Data;
@@ -8,7 +7,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using ZalveZa.UIBase;
 using ZalveZa.UIControl;
-using ZalveZa.UIControl.SpreadControl;
 
 namespace ZalveZa.SM.Adapter
 {

@@ -3,7 +3,6 @@ namespace ZalveZa.SM.Adapter {
     using System.ComponentModel;
     using System.Data;
     using System.Windows.Forms;
-    using DBODefs;
     using ZalveZa.Adapter;
     using ZalveZa.BaseType;
     using ZalveZa.Controls;

@@ -4,17 +4,12 @@ using System.Windows.Forms;
 using System.Data;
 using ZalveZa.Data;
 using CYSAREX.Data.Contants;
-using CYSAREX.BF.Contants;
 using ZalveZa.Helper;
 using ZalveZa.AppConfig;
 using ZalveZa.Styles;
-using ZalveZa.Controller;
 using ZalveZa.Presentation;
 using ZalveZa.Adapter;
-using ZalveZa.WP.WPInfoCarrier;
-using ZalveZa.WebMethodQuery;
 using ZalveZa.Report;
-using ZalveZa.UIBase.UIBase_Perm;
 using ZalveZa.SM.ModifyBill;
 
 namespace ZalveZa.SM.Adapter

@@ -1,6 +1,5 @@
 namespace ZalveZa.SM.Adapter {
     using System;
-    using DBODefs;
     using ZalveZa.Adapter;
     using ZalveZa.BaseType;
     using ZalveZa.Controls;

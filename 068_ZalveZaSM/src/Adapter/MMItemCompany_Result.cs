@@ -2,19 +2,14 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 
-using ZENROVIOPublic.Attribute;
 using ZalveZa.UIBase;
 using ZalveZa.Adapter;
 using ZalveZa.Base;
 using ZalveZa.BaseType;
-using ZalveZa.Committer;
 using ZalveZa.Helper;
 using ZalveZa.UICommon;
 using ZalveZa.UIControl;
 using ZalveZa.WP;
-using TSPM;
-using ZalveZa.DataGridViewHelper;
-using ZalveZa.ReportLib;
 using ZalveZa.PageCommon.Adapter;
 
 namespace ZalveZa.SM.Adapter

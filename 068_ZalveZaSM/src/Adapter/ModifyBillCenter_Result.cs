@@ -10,7 +10,6 @@ using ZalveZa.IUI;
 using ZalveZa.Adapter;
 using ZalveZa.WP;
 using ZalveZa.PageCommon;
-using ZalveZa.ReportLib.BaseForm;
 using ZalveZa.SLDBAction;
 
 using System.Data.SQLite;

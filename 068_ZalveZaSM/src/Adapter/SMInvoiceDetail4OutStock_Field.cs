@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ZalveZa.Adapter.Extend;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.PageCommon.Adapter;

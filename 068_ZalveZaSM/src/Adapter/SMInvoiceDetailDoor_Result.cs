@@ -19,11 +19,6 @@ namespace ZalveZa.SM.Adapter
     using ZalveZa.IUI;
     using ZalveZa.PageCommon;
     using ZalveZa.Presentation;
-    using ZalveZa.PublicDataController;
-    using ZalveZa.SM.SD.BillControls;
-    using ZalveZa.SM.SD.FreeControls;
-    using ZalveZa.SM.SD.Method;
-    using ZalveZa.SM.Method;
     using ZalveZa.SM.Presentation;
     using ZalveZa.UIBase_Perm;
     using ZalveZa.UIControl;

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using ZalveZa.Adapter;
 using System.Windows.Forms;
-using ZalveZa.UIBaseWin;
 using ZalveZa.Helper;
 using ZalveZa.UIControl;
-using ZalveZa.ReportLib;
 using System.Drawing.Printing;
 
 namespace ZalveZa.SM.Adapter

@@ -6,8 +6,6 @@ using FastReport;
 using ZalveZa.Helper;
 using ZalveZa.Adapter;
 
-using ZalveZa.SM.UI;
-using ZalveZa.SM.DSetQuery;
 using ZalveZa.SM.Presentation;
 
 namespace ZalveZa.SM.Adapter

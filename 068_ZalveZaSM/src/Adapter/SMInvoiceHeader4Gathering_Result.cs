@@ -14,18 +14,15 @@ using ZalveZa.AppShop;
 using ZalveZa.BaseType;
 using ZalveZa.Controls;
 using ZalveZa.Data;
-using ZalveZa.Extensions;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.BLSteel;
 
 using ZalveZa.SM.Controls;
-using ZalveZa.SM.PageApp;
 using ZalveZa.SM.Presentation;
 
 using ZalveZa.Base;
-using ZalveZa.Base.Attribute;
 
 
 namespace ZalveZa.SM.Adapter

@@ -5,15 +5,8 @@ using System.Windows.Forms;
 using ZalveZa.Adapter;
 using ZalveZa.UIBase;
 using ZalveZa.DoorDesign;
-using ZalveZa.BLSteel.UI;
-using CYSAREX.BLBase;
-using ZENROVIO.DANode;
 using ZalveZa.UIControl;
-using CYSAREX.MES;
-using ZENROVIO.ErrorHandle;
 using ZalveZa.PageCommon;
-using CYSAREX.TransInfo;
-using CYSAREX.Analyze;
 using ZalveZa.StyleResource;
 #endregion
 

@@ -7,9 +7,7 @@ using System.Drawing;
 
 using CYSAREX.Data;
 using CYSAREX.Data.Contants;
-using CYSAREX.Data.SLDataProxy;
 using CYSAREX.Data.Helper;
-using CYSAREX.Configuration;
 
 using ZalveZa;
 using ZalveZa.Constants;
@@ -22,7 +20,6 @@ using ZalveZa.Adapter;
 using ZalveZa.AppShop;
 using ZalveZa.UIControl;
 using ZalveZa.Helper;
-using ZalveZa.SM.Pages;
 using ZalveZa.SM.Presentation;
 using ZalveZa.SM.Controls;
 using ZalveZa.SM.SNForm;

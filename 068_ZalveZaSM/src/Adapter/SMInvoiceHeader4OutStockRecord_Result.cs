@@ -11,8 +11,6 @@ using ZalveZa.Controls;
 using ZalveZa.Helper;
 using ZalveZa.IUI;
 using CYSAREX.API;
-using CYSAREX.Route;
-using CYSAREX.Properties;
 
 namespace ZalveZa.SM.Adapter
 {

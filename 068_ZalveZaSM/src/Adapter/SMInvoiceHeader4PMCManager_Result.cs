@@ -16,22 +16,13 @@ using ZalveZa.Presentation;
 using ZalveZa.SM.Presentation;
 using ZalveZa.SM.Adapter;
 using ZalveZa.UIBase_Perm;
-using ZalveZa.RefPermission;
 using ZalveZa.SM.Controls;
-using ZalveZa.SM.SelectionUIBase;
-using ZalveZa.SM.Enums;
-using ZalveZa.SM.Common;
 using ZalveZa.SLDBAction;
 using ZalveZa.AppConfig;
 using ZalveZa.AppShop;
-using ZalveZa.SM.Common.ODSource;
 using ZalveZa.ConfigData;
 using ZalveZa.Controls;
-using ZalveZa.SM.SNManage;
 using ZalveZa.SM.SNForm;
-using ZalveZa.SM.ProcessForm;
-using ZENROVIO.Base.Enums;
-using ZalveZa.SM.BLForm;
 #endregion
 namespace ZalveZa.SM.Adapter
 {

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 using ZalveZa.Adapter;
 using ZalveZa.PageCommon.Adapter;
-using ZalveZa.Page;
 using ZalveZa.Presentation;
-using ZalveZa.SM.Page;
 using ZalveZa.BaseType;
 using ZalveZa.Helper;
 

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ZalveZa.IUI;
-using ZalveZa.UIB;
 using ZalveZa.Adapter;
 using ZalveZa.BaseType;
 using ZalveZa.AppShop;
 using ZalveZa.Helper;
-using ZalveZa.UtilityFunc;
 using ZalveZa.Presentation;
 using ZalveZa.PE;
 

@@ -1,11 +1,9 @@
 using System.Windows.Forms;
 using ZalveZa.IUI;
-using ZalveZa.UIB;
 using ZalveZa.Adapter;
 using ZalveZa.BaseType;
 using ZalveZa.AppShop;
 using ZalveZa.Helper;
-using ZalveZa.UtilityFunc;
 using ZalveZa.Presentation;
 
 namespace ZalveZa.SM.Adapter

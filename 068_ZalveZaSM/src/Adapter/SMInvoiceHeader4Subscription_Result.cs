@@ -18,7 +18,6 @@ using ZalveZa.SM.Presentation;
 using ZalveZa.Data;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.Styles;
-using ZalveZa.WP.CommonForm;
 
 namespace ZalveZa.SM.Adapter
 {

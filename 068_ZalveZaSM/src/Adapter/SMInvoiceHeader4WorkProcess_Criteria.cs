@@ -2,16 +2,12 @@ using System.Windows.Forms;
 using ZalveZa.Controls;
 using ZalveZa.Presentation;
 using ZalveZa.UIControl;
-using ZalveZa.UIGrid;
-using CYSAREX.DataDefinition;
 using ZalveZa.PageCommon.Adapter;
 using ZalveZa.Helper;
 using ZalveZa.Adapter;
 using ZalveZa.PageCommon;
 using ZalveZa.AppShop;
-using ZalveZa.PageCommon.DataCache;
 using ZalveZa.PageCommon.Controls;
-using ZalveZa.PageCommon.Reports;
 namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4WorkProcess_Criteria : ItemAttribQueryPage_Criteria

@@ -2,21 +2,11 @@ using System;
 using System.Windows.Forms;
 using ZalveZa.Presentation;
 using ZalveZa.Adapter;
-using CYSAREX.DataDefinition;
 using ZalveZa.Helper;
 using ZalveZa.Controls;
 using ZalveZa.PageCommon.Adapter;
-using ZalveZa.PageCommon.TranslateAndTax;
-using ZalveZa.PageCommon.HeaderMaster;
 using ZalveZa.PageCommon.Controls;
 using System.Drawing.Imaging;
-using ZalveZa.UIGrid;
-using ZalveZa.PageCommon.ContainerRepair;
-using ZalveZa.PageCommon.SelladjustRatePrice;
-using ZalveZa.PageCommon.BillNYS;
-using SMPresentationEntites;
-using ZalveZa.PageCommon.Reports;
-using ZalveZa.Helper.Tracking;
 using ZalveZa.SM.Presentation;
 
 namespace ZalveZa.SM.Adapter

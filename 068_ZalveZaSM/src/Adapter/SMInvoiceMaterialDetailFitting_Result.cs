@@ -7,7 +7,6 @@ using ZalveZa.Adapter;
 using ZalveZa.IAdapter;
 using ZalveZa.UIControl;
 using ZalveZa.UIBase_Perm;
-using ZalveZa.Permission;
 using ZalveZa.Presentation;
 using ZalveZa.Helper;
 

@@ -5,7 +5,6 @@ namespace ZalveZa.SM.Adapter
     using System.Data;
     using System.Linq;
     using System.Windows.Forms;
-    using CYSAREX.DBFactory;
     using CYSAREX.DWPUB.Contants;
     using ZalveZa.Adapter;
     using ZalveZa.Controls;

@@ -4,7 +4,6 @@ namespace ZalveZa.SM.Adapter
     using System.Collections.Generic;
     using System.Data;
     using System.Windows.Forms;
-    using CYSAREX.DBFactory;
     using CYSAREX.DWPUB.Contants;
     using CYSAREX.PE;
     using ZalveZa.Adapter;

@@ -2,7 +2,6 @@ namespace ZalveZa.SM.Adapter
 {
     using System;
     using System.Windows.Forms;
-    using CYSAREX.DBFactory;
     using CYSAREX.DWPUB.Contants;
     using ZalveZa.Adapter;
     using ZalveZa.ConfigData;

@@ -5,13 +5,11 @@ using ZalveZa.Helper;
 using ZalveZa.AppShop;
 using ZalveZa.Controls;
 using ZalveZa.PageCommon.HelperCenter;
-using ZalveZa.PageCommon.PrintCommon;
 using ZalveZa.Presentation;
 using ZalveZa.BaseType;
 using ZalveZa.Report;
 using ZalveZa.UIControl;
 using ZalveZa.StyleResource;
-using DWPUB.Contants;
 using ZalveZa.IUI;
 
 namespace ZalveZa.SM.Adapter

@@ -8,7 +8,6 @@ using ZalveZa.Presentation;
 using ZalveZa.UIControl;
 using ZalveZa.IUI;
 using ZalveZa.StyleResource;
-using ZalveZa.PageCommon.PrintCommon;
 
 namespace ZalveZa.SM.Adapter
 {

@@ -10,10 +10,8 @@ using ZalveZa.Attribute;
 using ZalveZa.AppShop;
 using ZalveZa.BaseType;
 using ZalveZa.Helper;
-using ZalveZa.PageCommon.Base;
 using ZalveZa.ConfigData;
 using CYSAREX.DWPUB.Contants;
-using CYSAREX.DWPUB.Formula;
 
 namespace ZalveZa.SM.Adapter
 {

@@ -7,17 +7,12 @@ using ZalveZa.Adapter;
 using ZalveZa.Controls;
 using ZalveZa.Helper;
 using ZalveZa.IUI;
-using ZalveZa.UIBase.InitilizePage.BaseControl;
 using ZalveZa.BaseType;
 using ZalveZa.BLSteel;
 using ZalveZa.PageCommon.ImportData;
 using ZalveZa.Presentation;
-using ZalveZa.SM.CommonFunctions;
 using ZalveZa.SM.Controls;
-using ZalveZa.UIBase.InitilizePage;
-using ZalveZa.PageCommon.SearchPage;
 using ZalveZa.AppShop;
-using ZalveZa.UIBase.ImportAndReport;
 
 namespace ZalveZa.SM.Adapter
 {

@@ -4,7 +4,6 @@ using ZalveZa.Adapter;
 using ZalveZa.WP;
 using ZalveZa.UIBase;
 using ZalveZa.SM.Presentation;
-using ZalveZa.Pub;
 using System.Data;
 using ZalveZa.BaseType;
 

@@ -7,8 +7,6 @@ using FastReport;
 using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.Controls;
-using ZalveZa.UITemplate;
-using ZalveZa.ReportLib;
 using ZalveZa.BLSteel;
 using ZalveZa.PageCommon;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ZalveZa.IUI;
-using ZalveZa.IControl;
 using ZalveZa.IAdapter;
 
 using ZalveZa.Styles;

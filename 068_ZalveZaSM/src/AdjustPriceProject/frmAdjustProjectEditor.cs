@@ -8,13 +8,11 @@ using ZalveZa.IUI;
 
 using ZalveZa.UIBase;
 using ZalveZa.UIControl;
-using ZalveZa.IControl;
 
 using ZalveZa.SM.Presentation;
 using ZalveZa.SM.Adapter;
 
 using ZalveZa.Presentation;
-using ZalveZa.SystemFunction;
 
 namespace ZalveZa.SM.AdjustPriceProject
 {

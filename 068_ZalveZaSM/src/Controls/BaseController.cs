@@ -11,9 +11,6 @@ using ZalveZa.UIBase_Perm;
 using ZalveZa.PageCommon;
 using ZalveZa.SLDBAction;
 using CYSAREX.Data;
-using CYSAREX.BO;
-using CYSAREX.BO_Perm;
-using CYSAREX.BusinessLogic;
 using ZalveZa.WP;
 using ZalveZa.BLSteel;
 
@@ -21,7 +18,6 @@ using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.Util;
-using ZalveZa.ReportLib;
 using ZalveZa.BaseType;
 
 namespace ZalveZa.SM.Controls

@@ -1,5 +1,4 @@
 using System;
-using TDF.Common;
 
 namespace ZalveZa.SM.Controls
 {

@@ -1,17 +1,14 @@
 using FastReport;
-using FL;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using ZalveZa.AllLib.CompRemind;
 using ZalveZa.BaseType;
 using ZalveZa.Controls;
 using ZalveZa.Data;
 using ZalveZa.Helper;
-using ZalveZa.Provider;
 using ZalveZa.Service;
 using ZalveZa.Styles;
 using ZalveZa.UIBase;

@@ -9,7 +9,6 @@ using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.SLDBAction;
 using ZalveZa.ConfigData;
-using ZalveZa.ReportLib;
 using ZalveZa.SM.Args;
 using ZalveZa.StyleResource;
 

@@ -6,7 +6,6 @@ using ZalveZa.IUI;
 using ZalveZa.Controls;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
-using ZalveZa.Helper.Const;
 
 namespace ZalveZa.SM.Controls
 {

@@ -8,7 +8,6 @@ using ZalveZa.UIControl;
 using ZalveZa.Controls;
 using ZalveZa.BaseType;
 using ZalveZa.Helper;
-using ZalveZa.Helper.Const;
 using ZalveZa.PageCommon;
 
 namespace ZalveZa.SM.Controls

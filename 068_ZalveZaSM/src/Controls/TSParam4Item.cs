@@ -9,7 +9,6 @@ using ZalveZa.Controls;
 using ZalveZa.UIControl;
 using ZalveZa.Helper;
 using ZalveZa.BaseType;
-using ZalveZa.SM.BaseUI;
 
 namespace ZalveZa.SM.Controls
 {

@@ -17,7 +17,6 @@ using ZalveZa.Common;
 using ZalveZa.AppShop;
 using ZalveZa.SM.SteelImage;
 using ZalveZa.SM.Presentation;
-using ZalveZa.SM.Calculate;
 using ZalveZa.SM.Adapter;
 
 namespace ZalveZa.SM.Controls

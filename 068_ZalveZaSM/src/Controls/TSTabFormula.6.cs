@@ -8,7 +8,6 @@ using ZalveZa.DoorDesign;
 using ZalveZa.AppShop;
 using ZalveZa.BLSteel;
 using ZENROVIO.Base;
-using ZalveZa.ReportLib;
 
 using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm;

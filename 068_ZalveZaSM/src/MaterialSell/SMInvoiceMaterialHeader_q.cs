@@ -11,7 +11,6 @@ using ZalveZa.Helper;
 using ZalveZa.BaseType;
 using ZalveZa.IAdapter;
 using ZalveZa.SM.Presentation;
-using CYSAREX.DWPUB.Contants.Sys;
 using ZalveZa.PageCommon.Controls;
 
 namespace ZalveZa.SM.MaterialSell

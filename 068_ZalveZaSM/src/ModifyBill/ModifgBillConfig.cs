@@ -1,4 +1,3 @@
-using TDO.ModifyStatus;
 
 namespace ZalveZa.SM.ModifyBill
 {

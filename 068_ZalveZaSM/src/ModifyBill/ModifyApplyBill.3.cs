@@ -1,23 +1,14 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using TSWpfAdapter;
 
 using ZalveZa.UIBase;
 using ZalveZa.Data;
-using CYSAREX.ClientCommand;
 using CYSAREX.Data;
 using CYSAREX.Data.Contants;
 
 using ZalveZa.WP;
 using ZalveZa.WP.Data;
-using ZalveZa.WP.Drawing;
-using ZalveZa.WP.Drawing.Geometry;
-using ZalveZa.WP.Backend;
-using ZalveZa.WP.Culculate;
-using ZalveZa.WP.Culculate.Pete;
-using ZalveZa.SLD;
-using ZalveZa.WP.pbdat;
 namespace ZalveZa.SM.ModifyBill
 {
     public partial class ModifyApplyBill : ZalveZa.UIBase.UIPageBase

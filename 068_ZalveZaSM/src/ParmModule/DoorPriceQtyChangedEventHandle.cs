@@ -1,4 +1,3 @@
-using ZalveZa.Proj.PCParm.ParmSetting;
 
 namespace ZalveZa.SM.ParmModule
 {

@@ -5,14 +5,12 @@ using ZalveZa.UIControl;
 using System.Drawing;
 using System.Data;
 using ZalveZa.Data;
-using ZalveZa.Func;
 using ZalveZa.BaseType;
 using ZalveZa.Controls;
 using ZalveZa.StyleResource;
 using ZalveZa.SM.Controls;
 using ZalveZa.AppShop;
 using ZalveZa.UIBase_Perm.Controls;
-using ZalveZa.UIBase.FramBase.PageBase;
 
 namespace ZalveZa.SM.ParmModule
 {

@@ -9,20 +9,13 @@ using System.Data.SqlClient;
 using System.Data.Sql;
 using ZalveZa.WP;
 using ZalveZa.BaseType;
-using ZalveZa.ReportLib;
 using ZalveZa.SM;
-using ZalveZa.SM.PlanModule.Common;
-using ZalveZa.PERef.PRAction.OpAction;
-using ZalveZa.UIControl.UIStyle;
-using ZalveZa.UIControl.UIModel;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.UIControl;
 using ZalveZa.UIBase_Perm.Controls;
-using ZalveZa.BLSteel.Instrument;
 using ZalveZa.SLDBAction;
 using ZalveZa.PageCommon;
 using ZalveZa.UIBase;
-using ZalveZa.PageCommon.Auxiliary;
 
 namespace ZalveZa.SM.ParmModule
 {

@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 
 
-using ZENROVIO.Classes;
 
 using ZalveZa.UIControl;
 using ZalveZa.UIBase_Perm;

@@ -10,18 +10,10 @@ using ZalveZa.Controls;
 using ZalveZa.Enums;
 using ZalveZa.PageCommon;
 using ZalveZa.PageCommon.Controls;
-using ZalveZa.PageCommon.Controls.APIAimCallBack;
-using ZalveZa.PageCommon.Controls.APIResult;
-using ZalveZa.ProxyAPIAim.SMDataExchangeArgsV1;
-using ZalveZa.ProxyAPISM;
-using ZalveZa.ProxyAPISM.DataArgs;
-using ZalveZa.ProxyAPISM.SMDataArgs;
-using ZalveZa.ProxyAPISM.SMDataExchangeArgsV1;
 using ZalveZa.SM.Controls;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
-using ZalveZa.WP.Other.Attributes;
 
 namespace ZalveZa.SM.ParmModule
 {

@@ -9,12 +9,10 @@ using ZalveZa.DoorDesign;
 using System.Runtime.CompilerServices;
 using ZalveZa.AppConfig;
 using ZalveZa.AppShop;
-using ZENROVIO.UC.Controls;
 using ZalveZa.SM.Controls;
 using ZalveZa.WP.Class;
 using ZalveZa.SM.ModifyBill;
 using CYSAREX.DWPUB.Contants;
-using ZalveZa.ReportLib.Controls;
 using ZalveZa.UIBase_Perm.Controls;
 namespace ZalveZa.SM.ParmModule
 {

@@ -5,8 +5,6 @@ using ZENROVIO.Base.Common;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
 using ZalveZa.PageCommon.Common;
-using ZalveZa.PageCommon.ParmEditor;
-using ZalveZa.SM.BLL;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
 

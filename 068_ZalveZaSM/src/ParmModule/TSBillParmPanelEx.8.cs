@@ -7,8 +7,6 @@ using System.Linq;
 using ZalveZa.UIBase;
 using ZalveZa.Controls;
 using ZalveZa.UIControl;
-using ZalveZa.Components;
-using ZalveZa.UIBase_Perm.Components;
 using ZalveZa.BaseType;
 using ZalveZa.SM.Controls;
 using ZalveZa.SLDBAction;

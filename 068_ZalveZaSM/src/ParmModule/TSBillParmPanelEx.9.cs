@@ -16,7 +16,6 @@ using System.Linq;
 using ZalveZa.PageCommon;
 using ZalveZa.ConfigData;
 using ZalveZa.StyleResource;
-using ZalveZa.ReportLib;
 
 namespace ZalveZa.SM.ParmModule
 {

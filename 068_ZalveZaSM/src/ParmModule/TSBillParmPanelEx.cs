@@ -6,18 +6,14 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ZalveZa.BaseType;
-using ZENROVIO.BaseModel;
 using ZalveZa.UIControl;
 using ZalveZa.SM.Controls;
 using ZalveZa.SM.ParmModule;
-using ZalveZa.SM.ParmModule.ParmDisplayHelper;
 using TS.DWPUB.Contants;
 using System.Collections;
 using ZalveZa.BLSteel;
 using ZalveZa.UIBase;
-using ZENROVIO.SLDoorRelationshipPlane;
 using ZalveZa.SM.ModifyBill;
-using ZalveZa.SM.ParmModule.ParmDataHelper;
 using System.Threading;
 
 namespace ZalveZa.SM.ParmModule

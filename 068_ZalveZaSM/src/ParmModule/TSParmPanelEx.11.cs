@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using ZENROVIO.Base.Enum;
 using ZalveZa.BaseType;
 using ZalveZa.Helper;
 using ZalveZa.IUI;

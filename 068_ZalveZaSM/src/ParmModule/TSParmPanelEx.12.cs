@@ -5,7 +5,6 @@ using ZalveZa.Base;
 using ZalveZa.UIControl;
 using ZalveZa.SM.Controls;
 
-using ZENROVIO.Contants;
 using ZalveZa.SLDBAction.IArgs;
 using ZalveZa.Helper;
 using ZalveZa.UIBase_Perm.Controls;

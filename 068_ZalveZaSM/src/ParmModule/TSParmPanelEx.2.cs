@@ -4,13 +4,10 @@ using System.Windows.Forms;
 using ZalveZa.BaseType;
 using System.Data;
 using System.Drawing;
-using ZENROVIO.Utility;
 using ZalveZa.PageCommon;
 using ZalveZa.SM.ModifyBill;
 using ZalveZa.SM.Controls;
-using ZalveZa.UIBase.Resources;
 using ZalveZa.UIControl;
-using ZalveZa.ReportData;
 using ZalveZa.Utility;
 
 namespace ZalveZa.SM.ParmModule {

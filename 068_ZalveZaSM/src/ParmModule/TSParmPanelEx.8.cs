@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using ZalveZa.BaseType;
 using ZalveZa.Controls;
-using ZalveZa.SM.Common;
 using ZalveZa.SM.Controls;
 using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm.Controls;

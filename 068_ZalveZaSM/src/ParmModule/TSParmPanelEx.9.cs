@@ -8,7 +8,6 @@ using ZalveZa.UIBase_Perm;
 using ZalveZa.Controls;
 using ZalveZa.UIControl;
 using ZalveZa.SM;
-using ZalveZa.SignConfirmITem;
 using ZalveZa.UIBase;
 using ZalveZa.WP;
 using ZalveZa.SLDBAction;
@@ -16,7 +15,6 @@ using ZalveZa.StyleResource;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.SM.Controls;
 
-using ZalveZa.UIControl_Perm;
 using ZalveZa.SM.ParmModule;
 
 namespace ZalveZa.SM.ParmModule

@@ -5,27 +5,15 @@ using System.Drawing;
 using System.Windows.Forms;
 using Common;
 using ZalveZa.BaseType;
-using CYSAREX.DBUtils;
 using ZalveZa.SLDBAction;
 using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.SM.ModifyBill;
 using ZalveZa.SM.Args;
 using ZalveZa.SM.Controls;
-using ZalveZa.SM.TRC;
-using ZalveZa.SM.Property;
-using ZalveZa.SM.BOModel;
 using ZENROVIO.Base.Common;
 using ZalveZa.WP;
 using ZalveZa.DoorDesign;
-using ZalveZa.DoorDesign.Parm;
-using ZalveZa.SM.DAL.Product;
-using ZalveZa.SM.BOModel.DataEntity;
-using ZalveZa.SM.DAL.System;
-using ZalveZa.SM.BOModel.Product;
-using ZalveZa.SM.WP.Quote;
-using ZalveZa.ReportLib.Entity;
-using ZalveZa.SM.CommonUtil.LogUtil;
 namespace ZalveZa.SM.ParmModule
 {
     partial class TSParmPanelEx

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using ZalveZa.BaseType;
-using ZalveZa.BaseType.Defines;
 using ZalveZa.SLDBAction;
 using ZalveZa.SLDBAction.IArgs;
 using ZalveZa.UIBase;
@@ -12,7 +11,6 @@ using ZalveZa.SM.ModifyBill;
 using ZalveZa.SM.Args;
 using ZalveZa.StyleResource;
 using ZalveZa.SM.Controls;
-using ZalveZa.SM.CommonUtil.LogUtil;
 
 namespace ZalveZa.SM.ParmModule
 {

@@ -2,18 +2,11 @@ using ZalveZa.IUI;
 
 using System.Windows.Forms;
 
-using ZalveZa.DataBindMode;
 using ZalveZa.WP;
 using ZalveZa.BaseType;
 using ZalveZa;
 using ZalveZa.Presentation;
-using ZalveZa.IValue;
-using ZalveZa.PublicValue;
 using CYSAREX.DWPUB.Contants;
-using ZalveZa.IDB;
-using ZalveZa.CmpPerm;
-using ZalveZa.Tools;
-using ZalveZa.Table;
 using ZalveZa.BD;
 using ZalveZa.SLDBAction;
 using ZalveZa.PERef;

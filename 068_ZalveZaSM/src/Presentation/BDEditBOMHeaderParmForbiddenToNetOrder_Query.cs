@@ -5,16 +5,9 @@ using ZalveZa.Presentation;
 using ZalveZa.BaseType;
 using System.Windows.Forms;
 
-using ZalveZa.DataBindMode;
 using ZalveZa.WP;
 using ZalveZa;
-using ZalveZa.IValue;
-using ZalveZa.PublicValue;
 using CYSAREX.DWPUB.Contants;
-using ZalveZa.IDB;
-using ZalveZa.CmpPerm;
-using ZalveZa.Tools;
-using ZalveZa.Table;
 using ZalveZa.BD;
 using ZalveZa.SLDBAction;
 using ZalveZa.PERef;

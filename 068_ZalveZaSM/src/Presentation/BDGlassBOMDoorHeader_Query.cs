@@ -1,18 +1,11 @@
 using System;
 using System.Windows.Forms;
 
-using ZalveZa.DataBindMode;
 using ZalveZa.WP;
 using ZalveZa.BaseType;
 using ZalveZa;
 using ZalveZa.Presentation;
-using ZalveZa.IValue;
-using ZalveZa.PublicValue;
 using CYSAREX.DWPUB.Contants;
-using ZalveZa.IDB;
-using ZalveZa.CmpPerm;
-using ZalveZa.Tools;
-using ZalveZa.Table;
 using ZalveZa.BD;
 using ZalveZa.SLDBAction;
 using ZalveZa.PERef;

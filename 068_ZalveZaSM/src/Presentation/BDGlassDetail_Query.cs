@@ -5,17 +5,11 @@ using System.Windows.Forms;
 using System.Data;
 using ZalveZa.IUI;
 using ZalveZa.BaseType;
-using ZalveZa.BizHelper;
 using ZalveZa.PageCommon;
 using ZalveZa.Helper;
-using ZalveZa.SM.BizObject;
-using ZalveZa.SM.Presentation.EditPage;
-using ZalveZa.AppShop.BizObject;
 using ZalveZa.ConfigData;
 using ZalveZa.IAdapter;
 using CYSAREX.DWPUB.Contants;
-using ZalveZa.APIUI.Systemmanager.CallType;
-using CYSAREX.ReportLib;
 using ZalveZa.SM.MaterialConfig;
 
 namespace ZalveZa.SM.Presentation

@@ -3,12 +3,9 @@ using ZalveZa.Presentation;
 using System.Windows.Forms;
 using ZalveZa.IUI;
 using ZalveZa.BaseType;
-using ZalveZa.BizHelper;
 using ZalveZa.PageCommon;
 using ZalveZa.Helper;
-using ZalveZa.SM.BizObject;
 using ZalveZa.IAdapter;
-using ZalveZa.SM.Presentation.EditPage;
 
 namespace ZalveZa.SM.Presentation
 {

@@ -9,7 +9,6 @@ namespace ZalveZa.SM.Presentation
     using ZalveZa.Helper;
     using ZalveZa.BaseType;
     using ZalveZa.IUI;
-    using ZENROVIO.BaseQuery;
     using ZalveZa.UIControl;
     using ZalveZa.PageCommon.PageCommonHelper;
 

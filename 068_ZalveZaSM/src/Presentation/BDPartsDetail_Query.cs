@@ -8,15 +8,11 @@ using ZalveZa.Presentation;
 using ZalveZa.Helper;
 using ZalveZa.UIModel;
 using ZalveZa.IUI;
-using ZalveZa.Command;
-using ZalveZa.UIModel.Exception;
-using ZalveZa.IBizActivity;
 using ZalveZa.IAdapter;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
 
 using ZalveZa.Controls;
-using CYSAREX.BLSteel;
 using System.Data.SQLite;
 
 using ZalveZa.SM.MaterialConfig;

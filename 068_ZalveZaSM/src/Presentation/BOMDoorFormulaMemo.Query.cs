@@ -3,7 +3,6 @@ using ZalveZa.Presentation;
 using ZalveZa.Model;
 using System.Data;
 using System.Data.Common;
-using ZalveZa.CRUD;
 
 
 namespace ZalveZa.SM.Presentation

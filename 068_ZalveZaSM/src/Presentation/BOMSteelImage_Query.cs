@@ -4,15 +4,11 @@ using ZalveZa.Presentation;
 using ZalveZa.Helper;
 using ZalveZa.UIModel;
 using ZalveZa.IUI;
-using ZalveZa.Command;
-using ZalveZa.UIModel.Exception;
-using ZalveZa.IBizActivity;
 using ZalveZa.IAdapter;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
 
 using ZalveZa.Controls;
-using CYSAREX.BLSteel;
 using System.Data.SQLite;
 
 namespace ZalveZa.SM.Presentation

@@ -2,7 +2,6 @@ using System;
 using ZalveZa.Presentation;
 using ZalveZa.Model;
 using System.Data.Common;
-using ZalveZa.CRUD;
 
 
 namespace ZalveZa.SM.Presentation

@@ -1,6 +1,5 @@
 using ZalveZa.Presentation;
 using ZalveZa.BaseType;
-using ZalveZa.Current;
 
 namespace ZalveZa.SM.Presentation
 {

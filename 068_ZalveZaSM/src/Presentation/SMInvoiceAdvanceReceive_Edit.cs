@@ -3,8 +3,6 @@ using ZalveZa.BaseType;
 using ZalveZa.Perm;
 using ZalveZa.Presentation;
 using CYSAREX.DWPUB.Contants;
-using ZalveZa.HelpLib;
-using ZalveZa.HelpLib.HelpForm;
 using ZalveZa.ConfigData;
 using ZalveZa.AppShop;
 using ZalveZa.SM.CommonFunction;

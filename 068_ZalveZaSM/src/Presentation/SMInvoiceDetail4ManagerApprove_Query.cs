@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using ZalveZa.Presentation;
 using ZalveZa.Perm;
 using CYSAREX.DWPUB.Contants;
-using ZalveZa.HelpLib;
 using ZalveZa.SM.CommonFunction;
 
 namespace ZalveZa.SM.Presentation

@@ -7,11 +7,8 @@ namespace ZalveZa.SM.Presentation
     using ZalveZa.Plugin;
     using ZalveZa.Presentation;
     using ZalveZa.SM.Adapter;
-    using ZalveZa.SM.Presentation.Parm;
-    using ZalveZa.SM.Model;
     using NPOI.SS.UserModel;
     using NPOI.XSSF.UserModel;
-    using ZalveZa.Helper.NPOI;
 
     #endregion 引用
 

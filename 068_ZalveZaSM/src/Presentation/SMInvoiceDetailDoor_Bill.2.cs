@@ -17,7 +17,6 @@ using ZalveZa.ConfigData;
 using Application = System.Windows.Forms.Application;
 using ZalveZa.AppConfig;
 using CYSAREX.DWPUB.Contants;
-using ZalveZa.ReportLib;
 using ZalveZa.PERef;
 namespace ZalveZa.SM.Presentation
 {

@@ -2,15 +2,10 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using ZalveZa.Adapter;
-using ZalveZa.Adapter.AbstractAdapter;
-using ZalveZa.BaseSLDB;
 using ZalveZa.BaseType;
-using ZalveZa.DBContract;
 using ZalveZa.IAdapter;
-using ZalveZa.Navigator;
 using ZalveZa.PageCommon;
 using ZalveZa.Presentation;
-using ZalveZa.RuleConfigSetting;
 
 namespace ZalveZa.SM.Presentation
 {

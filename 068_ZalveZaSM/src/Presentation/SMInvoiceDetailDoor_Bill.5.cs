@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using ZENROVIO.DAO.Process;
 using CYSAREX.Data.Adapter;
 using ZalveZa.Adapter;
 using ZalveZa.Helper;
@@ -10,7 +9,6 @@ using ZalveZa.UIControl;
 using ZalveZa.BaseType;
 using ZalveZa.IUI;
 using ZalveZa.AppShop;
-using ZalveZa.ReportLib;
 using ZalveZa.Data;
 using ZalveZa.SM.Adapter;
 namespace ZalveZa.SM.Presentation

@@ -3,25 +3,14 @@ using System.Data;
 using System.Windows.Forms;
 
 using ZalveZa.Presentation;
-using ZalveZa.Master;
 using ZalveZa.Data;
 using ZalveZa.Resource;
 using ZalveZa.Control;
 using CYSAREX.Data;
-using CYSAREX.DB;
 using CYSAREX.Data.Contants;
-using ZalveZa.Control.DataGridViewX;
-using ZalveZa.SP;
-using ZalveZa.Contant;
-using ZalveZa.SP.PageCommon;
-using ZalveZaAppShop;
-using ZalveZaAppShop.Presentation.ProduceMan;
-using ZalveZa.Control.ExcelHelper;
 using ZalveZa.DoorDesign;
 
-using ZalveZa.Global;
 using ZalveZa.BLSteel;
-using ZalveZa.Control.ToolStrip;
 
 
 namespace ZalveZa.SM.Presentation

@@ -5,11 +5,9 @@ using CYSAREX.Data.Contants;
 using ZalveZa.Data;
 using ZalveZa.UIControl;
 using System.Data;
-using ZalveZa.WP_Ribbon;
 using ZalveZa.Helper;
 using ZalveZa.IAdapter;
 using System.Threading;
-using ZalveZa.DoorDesignUtil;
 using ZalveZa.PageCommon;
 
 namespace ZalveZa.SM.Presentation

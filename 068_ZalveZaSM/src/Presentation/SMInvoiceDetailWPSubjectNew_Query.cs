@@ -3,10 +3,8 @@ namespace ZalveZa.SM.Presentation
     #region 引用
 
     using ZalveZa.Presentation;
-    using ZalveZa.SM.Presentation.Parm;
     using System.Data;
     using ZalveZa.Helper;
-    using ZalveZa.SM.Model;
 
     #endregion 引用
 

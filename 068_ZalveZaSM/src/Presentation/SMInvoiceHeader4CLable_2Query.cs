@@ -11,12 +11,9 @@ namespace ZalveZa.SM.Presentation
     using ZalveZa.PageCommon;
     using ZalveZa.Presentation;
     using ZalveZa.SM.Adapter;
-    using ZalveZa.SM.Presentation.Parm;
-    using ZalveZa.SM.Model;
     using NPOI.SS.UserModel;
     using NPOI.HSSF.UserModel;
     using NPOI.XSSF.UserModel;
-    using ZalveZa.Helper.NPOI;
 
     #endregion 引用
 

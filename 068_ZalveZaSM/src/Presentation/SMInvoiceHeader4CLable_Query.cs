@@ -6,7 +6,6 @@ using ZalveZa.Presentation;
 using ZalveZa.Adapter;
 using ZalveZa.Helper;
 using System.Data;
-using ZalveZa.ServiceCaller;
 using ZalveZa.AppConfig;
 using CYSAREX.DWPUB.Contants;
 

@@ -10,8 +10,6 @@ using ZalveZa.Adapter;
 using ZalveZa.Plugin;
 using ZalveZa.PageCommon;
 using ZalveZa.Presentation;
-using ZalveZa.EditControl;
-using ZalveZa.Control.UIControlInterface;
 using ZalveZa.BaseType;
 using ZalveZa.SM.Adapter;
 using ZalveZa.SM.Controls;

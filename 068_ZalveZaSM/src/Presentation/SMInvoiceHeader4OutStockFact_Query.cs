@@ -5,7 +5,6 @@ using ZalveZa.Presentation;
 using ZalveZa.Plugin;
 using ZalveZa.IAdapter;
 using ZalveZa.Adapter;
-using ZalveZa.Controls.AdapterData;
 using ZalveZa.SM.Adapter;
 using ZalveZa.SM.Controls;
 using ZalveZa.Helper;

@@ -12,11 +12,8 @@ using ZalveZa.Helper;
 using ZalveZa.Config;
 using CYSAREX.Data;
 using CYSAREX.Config;
-using CYSAREX.Data.DataProvider;
 using ZalveZa.Data;
 using CYSAREX.Data.Contants;
-using CYSAREX.Interface;
-using CYSAREX.DataDic;
 using ZalveZa;
 using ZalveZa.Presentation;
 using ZalveZa.SM.Adapter;
@@ -24,21 +21,14 @@ using ZalveZa.Plugin;
 using ZalveZa.PERef;
 using ZalveZa.BaseType;
 using ZalveZa.IUI;
-using CYSAREX.PublicConstants;
 using ZalveZa.PageCommon;
-using ZalveZa.WP.WP;
 using ZalveZa.WP;
 using ZalveZa.ConfigData;
-using CYSAREX.BaseForm;
 using ZalveZa.UIControl;
 using ZalveZa.AppShop;
-using ZalveZa.StyleResource.ResourceHelper;
 using ZalveZa.UIBase;
 using ZalveZa.DoorDesign;
-using ZalveZa.DoorDesign.Common;
 using ZalveZa.BLSteel;
-using CYSAREX.Data.P600Data;
-using ZENROVIO.Client.WP.Helper;
 
 namespace ZalveZa.SM.Presentation
 {

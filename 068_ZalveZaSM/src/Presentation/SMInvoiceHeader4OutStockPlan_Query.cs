@@ -1,11 +1,8 @@
 using System;
 using System.Windows.Forms;
 
-using ZalveZa.Facade.SM;
-using ZalveZa.Facade.TSComponent;
 using ZalveZa.Plugin;
 using ZalveZa.Presentation;
-using ZalveZa.Printing;
 using ZalveZa.Resource;
 using ZalveZa.SM.Adapter;
 

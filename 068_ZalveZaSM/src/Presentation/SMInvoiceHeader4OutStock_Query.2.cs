@@ -10,7 +10,6 @@ using ZalveZa.Presentation;
 using ZalveZa.WP;
 using CYSAREX.Data;
 using CYSAREX.Data.Contants;
-using ZENROVIOPub.Criterias;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
 using ZalveZa.Plugin;

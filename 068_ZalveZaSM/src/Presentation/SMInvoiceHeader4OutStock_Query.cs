@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZalveZa.AppConfig;
 using ZalveZa.BaseType;
-using ZalveZa.DomainObjectUtility;
 using ZalveZa.Presentation;
 using ZalveZa.UIBase;
 using ZalveZa.Adapter;

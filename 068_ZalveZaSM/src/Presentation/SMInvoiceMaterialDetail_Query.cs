@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using ZalveZa.BaseReportSQLData;
-using ZalveZa.ExceptionPub;
 using ZalveZa.Presentation;
 using ZalveZa.WP;
 using ZalveZa.AppShop;
-using ZalveZa.BizRuleExecutes;
 using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm;
 

@@ -3,18 +3,15 @@ using System.Data;
 using System.Collections.Generic;
 using System.Text;
 
-using ZalveZa.Activate;
 using ZalveZa.UIBase;
 using ZalveZa.BaseType;
 using ZalveZa.Presentation;
 using ZalveZa.UIControl;
 using ZalveZa.Helper;
-using ZalveZa.XtraCustomization;
 using ZalveZa.PageCommon;
 using ZalveZa.IUI;
 using ZalveZa.IAdapter;
 using ZalveZa.SM.Adapter;
-using ZENROVIO.SM.PE;
 using ZalveZa;
 namespace ZalveZa.SM.Presentation
 {

@@ -1,14 +1,10 @@
 using System;
-using ZalveZa.BaseLink;
 using ZalveZa.Presentation;
 using System.Windows.Forms;
 using ZalveZa.UIControl;
 using ZalveZa.Adapter;
 using ZalveZa.Helper;
 using System.Data;
-using ZalveZa.SM.PresModel;
-using ZalveZa.SM.PresModel.Actions;
-using ZalveZa.SM.PresModel.HelperModel;
 using ZalveZa.SM.Adapter;
 using ZalveZa.UIBase;
 using ZalveZa.PageCommon;

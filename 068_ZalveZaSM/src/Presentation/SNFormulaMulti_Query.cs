@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ZalveZa.Presentation;
 using CYSAREX.DWPUB.Contants;
-using CYSAREX.DWPUB.PublicClass;
 
 namespace ZalveZa.SM.Presentation
 {

@@ -6,10 +6,7 @@ using ZalveZa.Presentation;
 using ZalveZa.Adapter;
 using ZalveZa.SM.Adapter;
 using ZalveZa.PageCommon;
-using ZENROVIO.Contant;
 using ZalveZa.UIBase;
-using ZalveZa.ReportLibrary;
-using ZalveZa.GlobalUtilities;
 using ZalveZa.StyleResource;
 
 namespace ZalveZa.SM.Presentation

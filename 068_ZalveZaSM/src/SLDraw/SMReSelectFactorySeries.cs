@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZalveZa.Helper;
-using ZalveZa.SLDBAction.Controls;
 
 namespace ZalveZa.SM.SLDraw
 {

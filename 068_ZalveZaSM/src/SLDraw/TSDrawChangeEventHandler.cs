@@ -1,4 +1,3 @@
-using ZalveZa.SLDraw;
 
 namespace ZalveZa.SM.SLDraw
 {

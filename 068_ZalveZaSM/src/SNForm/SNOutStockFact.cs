@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using ZalveZa.SM.SNBusiness;
 using ZalveZa.PageCommon;
 using ZalveZa.Helper;
 using ZalveZa.UIControl;

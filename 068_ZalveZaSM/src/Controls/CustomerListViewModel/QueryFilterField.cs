@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.Common;
 
-using ZalveZa.SM.Common;
-using ZalveZa.SM.BLL;
 using ZalveZa.Helper;
 using ZalveZa.Controls;
 using ZalveZa.UIControl;
-using CYSAREX.DataAccessLayer;
 
 
 namespace ZalveZa.SM.Controls.CustomerListViewModel

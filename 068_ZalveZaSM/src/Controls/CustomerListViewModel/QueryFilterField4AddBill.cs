@@ -6,10 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ZalveZa.Helper;
-using ZalveZa.AppUserControl;
 using CYSAREX.DBAccess;
-using ZalveZa.MainFrame;
-using CYSAREX.SM.BizObj;
 using ZalveZa.PageCommon;
 using ZalveZa.AppShop;
 using ZalveZa.UIControl;

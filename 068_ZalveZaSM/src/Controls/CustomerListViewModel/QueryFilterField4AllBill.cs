@@ -9,10 +9,8 @@ using ZalveZa.UIBase_Perm;
 using ZalveZa.UIControl;
 using ZalveZa.Controls;
 using ZalveZa.AppShop;
-using ZalveZa.BLSteel.UICControl;
 using ZalveZa.Helper;
 using CYSAREX.DWPUB.Contants;
-using ZalveZa.BaseType.ExpressionOperation;
 using ZalveZa.SLDBAction;
 
 namespace ZalveZa.SM.Controls.CustomerListViewModel

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using ZalveZa.PageCommon.QuickFilterHelper;
 using ZalveZa.Controls;
 using ZalveZa.AppShop;
 using ZalveZa.UIBase_Perm;

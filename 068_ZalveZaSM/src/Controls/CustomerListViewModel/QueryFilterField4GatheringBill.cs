@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using ZalveZa.PageCommon.PageCommonHelper;
-using ZalveZa.UIBase_Perm.DataPermission;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.Controls;
 using ZalveZa.Helper;

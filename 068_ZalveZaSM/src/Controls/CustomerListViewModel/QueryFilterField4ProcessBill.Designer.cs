@@ -13,7 +13,6 @@ using ZalveZa.Common;
 using ZalveZa.Helper;
 using ZalveZa.StyleResource;
 using ZalveZa.AppShop;
-using ZalveZa.AppShop.SpecialUse;
 using ZalveZa.PageCommon;
 #endregion
 namespace ZalveZa.SM.Controls.CustomerListViewModel

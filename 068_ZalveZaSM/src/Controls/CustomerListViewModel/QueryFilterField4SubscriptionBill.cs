@@ -7,7 +7,6 @@ using ZalveZa.PageCommon.PageCommonHelper;
 using ZalveZa.AppShop;
 using System.Security.Policy;
 using System.Windows.Forms;
-using ZalveZa.SM.Property;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.Controls;
 

@@ -3,7 +3,6 @@ using ZalveZa.UIBase_Perm;
 using ZalveZa.SM.Controls.CustomerListViewModel;
 using ZalveZa.Helper;
 using ZalveZa.AppShop;
-using ZalveZa.DoorDesign.Utilities;
 
 namespace ZalveZa.SM.Controls.CustomerListViewModel
 {
