@@ -15,7 +15,7 @@ namespace ZalveZa.SM
         {
             // StartTime discards all earlier checkpoints, so it must be the first call of each
             // screen load or stale steps stay in the log.
-            if (eActionTime == enActionTime.StartTime)
+            if (eActionTime == enActionTime.Start)
             {
                 ActionTime.DictTime_SMInvoiceDetailDoor = new Dictionary<string, string>();
             }
@@ -51,7 +51,7 @@ namespace ZalveZa.SM
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SMWindowDetailDoor(string strKey, enActionTime eActionTime)
         {
-            if (eActionTime == enActionTime.StartTime)
+            if (eActionTime == enActionTime.Start)
             {
                 ActionTime.DictTime_WindowDetail = new Dictionary<string, string>();
             }

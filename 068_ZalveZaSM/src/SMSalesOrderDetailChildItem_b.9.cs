@@ -363,7 +363,7 @@ namespace ZalveZa.SM
 				// modifiedStatus is neither NoModify nor BeginModify. It is passed to the editor
 				// form as its third argument.
 				bool flag = true;
-				if (mstrparm["_PageStatus"].Equals("_Add") || mstrparm["_PageStatus"].Equals("_Edit") || modifiedStatus == ModifyStatus.NoModify || modifiedStatus == ModifyStatus.BeginModify)
+				if (mstrparm["_PageStatus"].Equals("_Add") || mstrparm["_PageStatus"].Equals("_Edit") || modifiedStatus == ModifyStatus.None || modifiedStatus == ModifyStatus.BeginModify)
 				{
 					flag = false;
 				}

@@ -62,7 +62,7 @@ namespace ZalveZa.SM
                 god(this.gao, true);
                 goe(this.solreLiaDrawWindowCal, true);
             }
-            else if (e == ModifyStatus.Invalid || e == ModifyStatus.ApplyModify || e == ModifyStatus.ModifyMode || e == ModifyStatus.UnderModify)
+            else if (e == ModifyStatus.None || e == ModifyStatus.ApplyModify || e == ModifyStatus.ModifyMode || e == ModifyStatus.UnderModify)
             {
                 ggo(this.gan, true);
                 ggo(this.gar, true);
@@ -103,7 +103,7 @@ namespace ZalveZa.SM
             }
             // A status other than those named leaves the panels unchanged apart from the final god
             // call.
-            if (this.fyz == ModifyStatus.Invalid)
+            if (this.fyz == ModifyStatus.None)
             {
                 ggo(this.gan, true);
                 ggo(this.gar, true);

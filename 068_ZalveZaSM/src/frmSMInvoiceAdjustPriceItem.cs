@@ -31,7 +31,7 @@ namespace ZalveZa.SM
         private InvoiceAdjustPriceItem_Resul m_objPresentationResult = null;
 
         //计价项目类型
-        private enItemType m_eItemType = enItemType.Normal;
+        private enItemType m_eItemType = enItemType.CommonDoor;
         //界面是否可编辑
         private bool m_bIsReadOnly=false;
         //计价项目不可编辑标志
@@ -127,7 +127,7 @@ namespace ZalveZa.SM
         private void AttachEvent()
         {
             StringDict strTable = new StringDict();
-            if (this.m_eItemType == enItemType.Normal)
+            if (this.m_eItemType == enItemType.CommonDoor)
             {
                 strTable.Add("_BizObjID", "20068");
             }

@@ -354,13 +354,13 @@ namespace ZalveZa.SM.Controls
                 intPriceItemType == enPriceItemType.DoorPriceAdjust)
             {
                 //单价不变，只重新计算金额
-                this.chkRoundAmount.CalculateRoundPrice(this.BillPrice, out decBillPrice, out intRoundFlag);
+                this.chkRoundAmount.GetRoundPrice(this.BillPrice, out decBillPrice, out intRoundFlag);
                 this.BillPrice = decBillPrice;
 
                 // Discount is a percentage: 95 becomes 0.95. An empty discount field reads as 100,
                 // so the default is no discount.
                 decDiscount = this.Discount / 100;
-                this.chkRoundAmount.CalculateRoundAmount(decBillPrice * this.InvoiceQty * decDiscount + this.DoorPriceAdjust, out decInvoiceAmount, out intRoundFlag);
+                this.chkRoundAmount.GetRoundAmount(decBillPrice * this.InvoiceQty * decDiscount + this.DoorPriceAdjust, out decInvoiceAmount, out intRoundFlag);
                 this.InvoiceAmount = decInvoiceAmount;
             }
             else if (intPriceItemType == enPriceItemType.AreaPrice ||
@@ -379,14 +379,14 @@ namespace ZalveZa.SM.Controls
                 //销售单价 = 单价 * 计价数量 * 材料折扣 + 加减价 + 返修费用
                 this.BillPrice = decAreaPrice * decPriceQty * decMeterialDiscount + decDoorPriceAddMinus + this.RepairPrice;
 
-                this.chkRoundAmount.CalculateRoundPrice(this.BillPrice, out decBillPrice, out intRoundFlag);
+                this.chkRoundAmount.GetRoundPrice(this.BillPrice, out decBillPrice, out intRoundFlag);
                 this.BillPrice = decBillPrice;
 
                 //折后金额 = 单价 * 订货数 * 整套折扣 + 手工调价
                 decDiscount = this.Discount / 100;
                 // The total is computed from the rounded BillPrice just written back, not from the
                 // raw product.
-                this.chkRoundAmount.CalculateRoundAmount(this.BillPrice * this.InvoiceQty * decDiscount + this.DoorPriceAdjust, out decInvoiceAmount, out intRoundFlag);
+                this.chkRoundAmount.GetRoundAmount(this.BillPrice * this.InvoiceQty * decDiscount + this.DoorPriceAdjust, out decInvoiceAmount, out intRoundFlag);
                 this.InvoiceAmount = decInvoiceAmount;
             }
         }
@@ -509,13 +509,13 @@ namespace ZalveZa.SM.Controls
             // 20 and repair fee 0 give 300 × 0.96 × 1 + 20 + 0 = 308.
             BillPrice = decAreaPrice * decQty * decMeterialDiscount + decDoorPriceAddMinus + RepairPrice;
 
-            this.chkRoundAmount.CalculateRoundPrice(BillPrice, out decBillPrice, out intRoundFlag);
+            this.chkRoundAmount.GetRoundPrice(BillPrice, out decBillPrice, out intRoundFlag);
             BillPrice = decBillPrice;
 
             decimal decDiscount = Discount / 100;
             // Example: price 308, order quantity 2, discount 90% and manual adjustment −10 give
             // 308 × 2 × 0.9 − 10 = 544.4, before chkRoundAmount rounds it.
-            this.chkRoundAmount.CalculateRoundAmount(BillPrice * InvoiceQty * decDiscount + DoorPriceAdjust, out decInvoiceAmount, out intRoundFlag);
+            this.chkRoundAmount.GetRoundAmount(BillPrice * InvoiceQty * decDiscount + DoorPriceAdjust, out decInvoiceAmount, out intRoundFlag);
             InvoiceAmount = decInvoiceAmount;
         }
 

@@ -58,6 +58,15 @@ namespace ZalveZa.SM.Controls
             set { _roundAmount = value; }
         }
 
+        /// <summary>
+        /// 清除上一个物品的取整差额
+        /// </summary>
+        internal void ResetRound()
+        {
+            _roundPrice = 0;
+            _roundAmount = 0;
+        }
+
         #region --取整方式的选择--
 
         private void cbRoundType_SelectedIndexChanged(object sender, EventArgs e)

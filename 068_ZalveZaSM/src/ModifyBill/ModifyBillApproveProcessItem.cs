@@ -38,7 +38,7 @@ namespace ZalveZa.SM.ModifyBill
                 this.rTSApproveStatus = value;
                 switch (this.rTSApproveStatus)
                 {
-                    case ModifyApproveStatus.None:
+                    case ModifyApproveStatus.UnApplyBill:
                         this.lblProcessResult.Text = string.Empty;
                         this.lblProcessResult.ForeColor = Color.Black;
                         break;

@@ -887,11 +887,11 @@ namespace ZalveZa.SM.ParmModule
         /// </summary>
         public void SetNomalMode()
         {
-            m_modeEditor = EditorMode.NormalMode;
+            m_modeEditor = EditorMode.Common;
             // Normal mode keeps only one cached data view.
             if (dvTempData.DataViewCount > 1)
                 dvTempData.DataViewCount = 1;
-            if (m_modeEditor == EditorMode.NormalMode)
+            if (m_modeEditor == EditorMode.Common)
             {
                 isFirstLoad = false;//如果不是可编辑或者插入模式，第一次载入按钮控件设置为假
             }

@@ -625,7 +625,7 @@ namespace ZalveZa.SM.ParmModule
         {
             mEditorMode = eEditorMode;
 
-            if (eEditorMode == EditorMode.Normal)
+            if (eEditorMode == EditorMode.Common)
             {
                 lbl.Visible = false;
                 TSParmIEditor.Enabled = true;

@@ -51,7 +51,7 @@ namespace ZalveZa.SM.Presentation
             {
                 SetTimer setTime = new SetTimer("计划发货日期");
                 RequestPage.ShowDialogPage(setTime);
-                DateTime outStockPlanTime = setTime.GetCM();
+                DateTime outStockPlanTime = setTime.GetSelectedTime();
                 if (!setTime.IsConfirmed()) return;
                 bool hasDifference = false;
                 foreach (DataRow dr in cklist)

@@ -535,9 +535,9 @@ namespace ZalveZa.SM.Presentation
 
                         // The value is read before IsConfirmed is checked, but it is used only
                         // after the dialog has been confirmed.
-                        DateTime dtNewInStockTime = dlg.TimerValue;
+                        DateTime dtNewInStockTime = dlg.GetSelectedTime();
 
-                        if (!dlg.IsConfirmed)
+                        if (!dlg.IsConfirmed())
                             return;
 
                         DataTable dtParam = new DataTable("IN");
@@ -586,9 +586,9 @@ namespace ZalveZa.SM.Presentation
                         {
                             SetTimer dlg = new SetTimer("整单入库日期");
                             RequestPage.ShowDialogPage((IPageApp)dlg);
-                            dtInStockTime = dlg.TimerValue;
+                            dtInStockTime = dlg.GetSelectedTime();
 
-                            if (!dlg.IsConfirmed)
+                            if (!dlg.IsConfirmed())
                                 return;
                         }
 

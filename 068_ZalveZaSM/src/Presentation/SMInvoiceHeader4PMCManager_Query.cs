@@ -672,7 +672,7 @@ namespace ZalveZa.SM.Presentation
                         {
                             SetTimer timer = new SetTimer("允许生产日期");
                             RequestPage.ShowDialogPage(timer);
-                            allowProduceTime2 = timer.GetAllowProduceTime2();
+                            allowProduceTime2 = timer.GetSelectedTime();
                             if (!timer.IsConfirmed())
                             {
                                 return;

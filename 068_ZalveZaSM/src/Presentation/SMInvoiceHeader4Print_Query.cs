@@ -653,8 +653,8 @@ namespace ZalveZa.SM.Presentation
                         {
                             SetTimer frmTimer = new SetTimer("派单日期");
                             RequestPage.ShowDialogPage(frmTimer);
-                            plannedTime = frmTimer.PlannedTime;
-                            if (!frmTimer.IsConfirmed)
+                            plannedTime = frmTimer.GetSelectedTime();
+                            if (!frmTimer.IsConfirmed())
                             {
                                 return;
                             }

@@ -226,8 +226,8 @@ namespace ZalveZa.SM.Presentation
                         {
                             SetTimer appointedDay = new SetTimer("回传确认日期");
                             RequestPage.ShowDialogPage(appointedDay);
-                            Now = appointedDay.hsd();
-                            bool Z_OK = appointedDay.hsf();
+                            Now = appointedDay.GetSelectedTime();
+                            bool Z_OK = appointedDay.IsConfirmed();
                             if (!Z_OK)
                                 return;
                         }

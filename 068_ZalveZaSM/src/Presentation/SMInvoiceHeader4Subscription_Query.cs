@@ -233,7 +233,7 @@ namespace ZalveZa.SM.Presentation
                         RequestPage.ShowDialogPage(setTimer);
                         // The date is read before the confirm check. On cancel the loop exits and
                         // the date is never used.
-                        allowProduceTime = setTimer.GetDate();
+                        allowProduceTime = setTimer.GetSelectedTime();
                         if (!setTimer.IsConfirmed())
                         {
                             break;

@@ -87,5 +87,9 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         /// should take 19 and up.
         /// </summary>
         WebOrder=18,
+        /// <summary>
+        /// 新增单据 (QueryFilterField4AddBill)
+        /// </summary>
+        AddBill = 19,
     }
 }

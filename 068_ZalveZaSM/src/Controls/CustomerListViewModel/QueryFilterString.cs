@@ -112,7 +112,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             switch (mCustomerListViewType)
             {
-                case CustomerListViewType.Add:
+                case CustomerListViewType.AddBill:
                     return QueryFilterString.Filter4AddBill;
                 case CustomerListViewType.ProductProcess:
                     return QueryFilterString.Filter4ProcessBill;
