@@ -2,24 +2,14 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
-using ZalveZaStyleResource;
 using ZalveZa.BaseType;
-using ZalveZa.BaseType.Cirteria;
 using ZalveZa.Adapter;
-using ZalveZa.Comm.MessageFlyer;
-using ZalveZa.Comm.OperationLog;
 using ZalveZa.Controls;
 using ZalveZa.SM.Adapter;
 using ZalveZa.SM.Controls;
-using ZalveZa.SM.DataMapping;
-using ZalveZa.SM.DataMapping.Cirteria;
-using ZalveZa.SM.DataMapping.ResultMap;
-using ZalveZa.SM.Structs;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.UIControl;
 using ZalveZa.UIControl.Controls;
-using ZalveZa.UIControl.Print;
-using ZalveZa.UIControl.Structs;
 using ZalveZa.PageCommon.Controls;
 using ZalveZa.Presentation;
 using ZalveZa.WP.Controls;
@@ -224,7 +214,7 @@ namespace ZalveZa.SM
         ///<summary>
         ///查询小清单出现CirteriaChanged
         ///</summary>
-        private void OnCustomControlCriteriaChanged(object sender, CustomerListViewModel.CirterialArgs args)
+        private void OnCustomControlCriteriaChanged(object sender, Controls.CustomerListViewModel.CirterialArgs args)
         {
             try
             {
@@ -239,7 +229,7 @@ namespace ZalveZa.SM
                     if (listView != null)
                     {
                         Order4OutStockListFilterValue =
-                            (CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
+                            (Controls.CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
                     }
                     this.InvoiceLine4OutStockListViewModel.FilterValue = args.CirterialFilterString;
                     this.InvoiceLine4OutStockListViewAdapter.FilterString = args.CirterialFilterString;
@@ -252,7 +242,7 @@ namespace ZalveZa.SM
                     if (listView != null)
                     {
                         OutStockPlanListFilterValue =
-                            (CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
+                            (Controls.CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
                     }
                     this.InvoiceLine4OutStockPlanCheckListViewModel.FilterValue = args.CirterialFilterString;
                     this.SMInvoiceHeader4OutStockPlanListViewAdapter.FilterString = args.CirterialFilterString;
@@ -265,7 +255,7 @@ namespace ZalveZa.SM
                     if (listView != null)
                     {
                         OutStockFactListFilterValue =
-                            (CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
+                            (Controls.CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
                     }
                     if (tb.Name == "")
                     {
@@ -287,7 +277,7 @@ namespace ZalveZa.SM
                     if (listView != null)
                     {
                         OutStockPlanListFilterValue =
-                            (CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
+                            (Controls.CustomerListViewModel.QuertFilerValueObject)listView.QueryCriteria;
                     }
                     this.SMInvoiceHeader4OutStockListViewModel.FilterValue = args.CirterialFilterString;
                     this.SMInvoiceHeader4OutStockListViewAdapter.Refresh();

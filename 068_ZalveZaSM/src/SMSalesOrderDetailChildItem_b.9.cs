@@ -3,13 +3,9 @@ using System.Windows.Forms;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
 using ZalveZa.SM.Args;
-using ZalveZa.SM.Args.ModifyBillEventArgs;
-using ZalveZa.SM.Common;
-using ZalveZa.SM.Common.ModifyBillMng;
 using ZalveZa.SM.Controls;
 using ZalveZa.SM.ModifyBill;
 using ZalveZa.SM.ParmModule;
-using ZalveZa.SM.SMPage.Help;
 using ZalveZa.UIBase;
 
 namespace ZalveZa.SM
@@ -80,7 +76,7 @@ namespace ZalveZa.SM
 					}
 
 					//计价公式为高级公式时产品设置的计价方案不允许计价
-					System.Data.DataView dvPF = PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1106000, "ProjectID=" + _ProjectID);
+					System.Data.DataView dvPF = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1106000, "ProjectID=" + _ProjectID);
 					long InvoiceDetailID = 0;
 
 					if (mstrparm.ContainsKey(MetaBase.L_PKeyValue))
@@ -175,7 +171,7 @@ namespace ZalveZa.SM
 					dt.Rows.Add(dr2);
 					// The results come back in ds. The first table's first row holds the
 					// @-prefixed output values, including the nested @DTOutAddPrice table.
-					PageCommonHelper.ClientExcuteSQL.ExecuteSP(271510, dt, ref rtnV, ref ds);
+					ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(271510, dt, ref rtnV, ref ds);
 
 					bool bForbidEditPrice = false;
 					bool bShowZeroAdjustPriceItem = false;
@@ -183,7 +179,7 @@ namespace ZalveZa.SM
 					// Pricing-scheme flags decide two things: whether the price field stays
 					// editable, and whether zero-amount surcharge items still appear in the
 					// summary. A missing row or a DBNull value means false.
-					System.Data.DataView dvpp = PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1105800, "ProjectID=" + _ProjectID);
+					System.Data.DataView dvpp = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1105800, "ProjectID=" + _ProjectID);
 					//计价后加减价调入到订单
 					using (dvpp)
 					{
@@ -360,14 +356,14 @@ namespace ZalveZa.SM
                 {
                     // An unpriced saved line loads its stored surcharge items so that the editor
                     // opens with them rather than empty.
-                    dtAdjustPriceItem = PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1107100, "InvoiceDetailID = " + long.Parse(mstrparm["_PKeyValue"])).ToTable();
+                    dtAdjustPriceItem = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1107100, "InvoiceDetailID = " + long.Parse(mstrparm["_PKeyValue"])).ToTable();
                 }
 
 				// The flag is true only when the page is neither adding nor editing and
 				// modifiedStatus is neither NoModify nor BeginModify. It is passed to the editor
 				// form as its third argument.
 				bool flag = true;
-				if (mstrparm["_PageStatus"].Equals("_Add") || mstrparm["_PageStatus"].Equals("_Edit") || modifiedStatus == ModifyStatus.NoModify || modifiedStatus == ModifyStatus.BeginModify)
+				if (mstrparm["_PageStatus"].Equals("_Add") || mstrparm["_PageStatus"].Equals("_Edit") || modifiedStatus == ModifyStatus.None || modifiedStatus == ModifyStatus.BeginModify)
 				{
 					flag = false;
 				}
@@ -403,7 +399,7 @@ namespace ZalveZa.SM
 				bool ForbidEditPrice = false;
 				bool ShowZeroAdjustPriceItem = false;
 
-				System.Data.DataView dvpp = PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1105800, "ProjectID=" + _ProjectID);
+				System.Data.DataView dvpp = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.CustomQueryDV(1105800, "ProjectID=" + _ProjectID);
 				using (dvpp)
 				{
 					System.Data.DataTable dtforbid = (System.Data.DataTable)dvpp.Table;

@@ -16,22 +16,13 @@ using ZalveZa.Presentation;
 using ZalveZa.SM.Presentation;
 using ZalveZa.SM.Adapter;
 using ZalveZa.UIBase_Perm;
-using ZalveZa.RefPermission;
 using ZalveZa.SM.Controls;
-using ZalveZa.SM.SelectionUIBase;
-using ZalveZa.SM.Enums;
-using ZalveZa.SM.Common;
 using ZalveZa.SLDBAction;
 using ZalveZa.AppConfig;
 using ZalveZa.AppShop;
-using ZalveZa.SM.Common.ODSource;
 using ZalveZa.ConfigData;
 using ZalveZa.Controls;
-using ZalveZa.SM.SNManage;
 using ZalveZa.SM.SNForm;
-using ZalveZa.SM.ProcessForm;
-using ZENROVIO.Base.Enums;
-using ZalveZa.SM.BLForm;
 #endregion
 namespace ZalveZa.SM.Adapter
 {
@@ -401,7 +392,7 @@ namespace ZalveZa.SM.Adapter
                         askParmTable2.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000186, askParmTable2, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000186, askParmTable2, ref resultDataView, ref resultDataSet);
                     }
                 }
 
@@ -423,7 +414,7 @@ namespace ZalveZa.SM.Adapter
                         askTab2.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1011804, askTab2, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1011804, askTab2, ref resultDataView, ref resultDataSet);
                     }
                 }
 
@@ -449,7 +440,7 @@ namespace ZalveZa.SM.Adapter
                         askTab3.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000137, askTab3, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000137, askTab3, ref resultDataView, ref resultDataSet);
                     }
                 }
 
@@ -473,7 +464,7 @@ namespace ZalveZa.SM.Adapter
                         askTab4.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000180, askTab4, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000180, askTab4, ref resultDataView, ref resultDataSet);
 
                         // A non-empty @CustomBrand output from the procedure is read here as the
                         // refusal signal: the row gets an error text and the checkbox is forced
@@ -518,7 +509,7 @@ namespace ZalveZa.SM.Adapter
                         askTab4.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000181, askTab4, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000181, askTab4, ref resultDataView, ref resultDataSet);
                         if (resultDataSet.Tables.Count > 0 && resultDataSet.Tables[0].Rows.Count > 0)
                         {
                             // The procedure returns the accumulated glass stock and the derived
@@ -548,7 +539,7 @@ namespace ZalveZa.SM.Adapter
                         askTab3.AcceptChanges();
                         DataView resultDataView = null;
                         DataSet resultDataSet = null;
-                        PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000185, askTab3, ref resultDataView, ref resultDataSet);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000185, askTab3, ref resultDataView, ref resultDataSet);
                     }
                 }
 
@@ -661,7 +652,7 @@ namespace ZalveZa.SM.Adapter
         /// 取客户数据及客户列表的列定义
         /// </summary>
         /// <param name="dtCustomer"></param>
-        private List<CustomerListViewModel.ListViewColumns> InitQueryFilter(out DataTable dtCustomer)
+        private List<Controls.CustomerListViewModel.ListViewColumns> InitQueryFilter(out DataTable dtCustomer)
         {
             String filterCustomerSql = ""; 
             if (ApplicationPermission.App_CustomerDataPermission)
@@ -709,17 +700,17 @@ namespace ZalveZa.SM.Adapter
                 }
                 str_filter = str_filter + filterCustomerSql;
             }
-            DataView dvCustomer = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, str_filter, out outRecordCount, out outStatus, out outErrorMessage);
+            DataView dvCustomer = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, str_filter, ref outRecordCount, ref outStatus, ref outErrorMessage);
             ZalveZa.Helper.WinFunction.ParseDBReturn(outRecordCount, outStatus, outErrorMessage);            
             dtCustomer = dvCustomer.ToTable();
 
-            List<CustomerListViewModel.ListViewColumns> lstCustomerListViewColumns = new List<CustomerListViewModel.ListViewColumns>();
-            CustomerListViewModel.ListViewColumns depArtCol = new CustomerListViewModel.ListViewColumns("RegionNCodeName");
+            List<Controls.CustomerListViewModel.ListViewColumns> lstCustomerListViewColumns = new List<Controls.CustomerListViewModel.ListViewColumns>();
+            Controls.CustomerListViewModel.ListViewColumns depArtCol = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             depArtCol.ColumnName = "客户区域";
             depArtCol.Width = 75;
             depArtCol.SetTSTextAlign(HorizontalAlignment.Left);
             lstCustomerListViewColumns.Add(depArtCol);
-            depArtCol = new CustomerListViewModel.ListViewColumns("NCodeName");
+            depArtCol = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             depArtCol.ColumnName = "客户";
             depArtCol.Width = 100;
             depArtCol.SetTSTextAlign(HorizontalAlignment.Left);

@@ -3,22 +3,12 @@ using System.Data;
 using System.Windows.Forms;
 using ZalveZa.Presentation;
 using ZalveZa.Adapter;
-using CYSAREX.DataDefinition;
 using ZalveZa.Helper;
 using System.Collections.Generic;
 using ZalveZa.Controls;
 using ZalveZa.PageCommon.Adapter;
-using ZalveZa.PageCommon.TranslateAndTax;
-using ZalveZa.PageCommon.HeaderMaster;
 using ZalveZa.PageCommon.Controls;
 using System.Drawing.Imaging;
-using ZalveZa.UIGrid;
-using ZalveZa.PageCommon.ContainerRepair;
-using ZalveZa.PageCommon.SelladjustRatePrice;
-using ZalveZa.PageCommon.BillNYS;
-using SMPresentationEntites;
-using ZalveZa.PageCommon.Reports;
-using ZalveZa.Helper.Tracking;
 using ZalveZa.UIBase;
 using ZalveZa.SM.Controls;
 using ZalveZa.SM.Presentation;
@@ -126,7 +116,7 @@ namespace ZalveZa.SM.Adapter
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void customerFilter_QueryFilterEvent(object sender, CustomerListViewModel.CirterialArgs e)
+        private void customerFilter_QueryFilterEvent(object sender, Controls.CustomerListViewModel.CirterialArgs e)
         {
             try
             {

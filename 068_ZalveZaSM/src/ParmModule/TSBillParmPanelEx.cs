@@ -6,18 +6,14 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ZalveZa.BaseType;
-using ZENROVIO.BaseModel;
 using ZalveZa.UIControl;
 using ZalveZa.SM.Controls;
 using ZalveZa.SM.ParmModule;
-using ZalveZa.SM.ParmModule.ParmDisplayHelper;
 using TS.DWPUB.Contants;
 using System.Collections;
 using ZalveZa.BLSteel;
 using ZalveZa.UIBase;
-using ZENROVIO.SLDoorRelationshipPlane;
 using ZalveZa.SM.ModifyBill;
-using ZalveZa.SM.ParmModule.ParmDataHelper;
 using System.Threading;
 
 namespace ZalveZa.SM.ParmModule
@@ -891,11 +887,11 @@ namespace ZalveZa.SM.ParmModule
         /// </summary>
         public void SetNomalMode()
         {
-            m_modeEditor = EditorMode.NormalMode;
+            m_modeEditor = EditorMode.Common;
             // Normal mode keeps only one cached data view.
             if (dvTempData.DataViewCount > 1)
                 dvTempData.DataViewCount = 1;
-            if (m_modeEditor == EditorMode.NormalMode)
+            if (m_modeEditor == EditorMode.Common)
             {
                 isFirstLoad = false;//如果不是可编辑或者插入模式，第一次载入按钮控件设置为假
             }

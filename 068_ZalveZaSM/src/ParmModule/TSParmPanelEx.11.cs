@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using ZENROVIO.Base.Enum;
 using ZalveZa.BaseType;
 using ZalveZa.Helper;
 using ZalveZa.IUI;
@@ -355,7 +354,7 @@ namespace ZalveZa.SM.ParmModule
 
             DataView dvRetInfo = null;
             DataSet dsRetData = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000122, dt, ref dvRetInfo, ref dsRetData);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000122, dt, ref dvRetInfo, ref dsRetData);
 
             // No returned table means no price and no event.
             if (dsRetData.Tables.Count <= 0)

@@ -4,7 +4,6 @@ using System.Data;
 using ZalveZa.Presentation;
 using System.Collections.Generic;
 using ZalveZa.Helper;
-using ZalveZa.CommOp;
 using ZalveZa.PageCommon.PageCommon;
 using ZalveZa.BaseType;
 using ZalveZa.AppConfig;
@@ -52,7 +51,7 @@ namespace ZalveZa.SM.Presentation
             {
                 SetTimer setTime = new SetTimer("计划发货日期");
                 RequestPage.ShowDialogPage(setTime);
-                DateTime outStockPlanTime = setTime.GetCM();
+                DateTime outStockPlanTime = setTime.GetSelectedTime();
                 if (!setTime.IsConfirmed()) return;
                 bool hasDifference = false;
                 foreach (DataRow dr in cklist)

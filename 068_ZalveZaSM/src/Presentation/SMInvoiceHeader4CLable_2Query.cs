@@ -11,12 +11,9 @@ namespace ZalveZa.SM.Presentation
     using ZalveZa.PageCommon;
     using ZalveZa.Presentation;
     using ZalveZa.SM.Adapter;
-    using ZalveZa.SM.Presentation.Parm;
-    using ZalveZa.SM.Model;
     using NPOI.SS.UserModel;
     using NPOI.HSSF.UserModel;
     using NPOI.XSSF.UserModel;
-    using ZalveZa.Helper.NPOI;
 
     #endregion 引用
 
@@ -115,7 +112,7 @@ namespace ZalveZa.SM.Presentation
                 detailSNCodeTable.Rows.Add(checkedRow);
 
                 detailSNCodeTable.AcceptChanges();
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1107502, detailSNCodeTable, ref resultView, ref resultSet);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1107502, detailSNCodeTable, ref resultView, ref resultSet);
             }
         }
         #endregion 自定义操作

@@ -96,7 +96,7 @@ namespace ZalveZa.SM.Presentation
             // If the result list gives no customer criteria, the default in-stock filter is used
             // instead.
             if (strCustomerCriteria == null || strCustomerCriteria == "")
-                strCustomerCriteria = CustomerListViewModel.QueryFilterString.Filter4InStockBill;
+                strCustomerCriteria = Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill;
 
             if (strCustomerCriteria != "")
             {
@@ -535,9 +535,9 @@ namespace ZalveZa.SM.Presentation
 
                         // The value is read before IsConfirmed is checked, but it is used only
                         // after the dialog has been confirmed.
-                        DateTime dtNewInStockTime = dlg.TimerValue;
+                        DateTime dtNewInStockTime = dlg.GetSelectedTime();
 
-                        if (!dlg.IsConfirmed)
+                        if (!dlg.IsConfirmed())
                             return;
 
                         DataTable dtParam = new DataTable("IN");
@@ -586,9 +586,9 @@ namespace ZalveZa.SM.Presentation
                         {
                             SetTimer dlg = new SetTimer("整单入库日期");
                             RequestPage.ShowDialogPage((IPageApp)dlg);
-                            dtInStockTime = dlg.TimerValue;
+                            dtInStockTime = dlg.GetSelectedTime();
 
-                            if (!dlg.IsConfirmed)
+                            if (!dlg.IsConfirmed())
                                 return;
                         }
 

@@ -10,8 +10,6 @@ using ZalveZa.Adapter;
 using ZalveZa.Plugin;
 using ZalveZa.PageCommon;
 using ZalveZa.Presentation;
-using ZalveZa.EditControl;
-using ZalveZa.Control.UIControlInterface;
 using ZalveZa.BaseType;
 using ZalveZa.SM.Adapter;
 using ZalveZa.SM.Controls;
@@ -211,7 +209,7 @@ namespace ZalveZa.SM.Presentation
             string strCriteria = _Result.CustomerListViewCriteria;
             if (string.IsNullOrEmpty(strCriteria))
             {
-                strCriteria = CustomerListViewModel.QueryFilterString.Filter4ManagerApprove;
+                strCriteria = Controls.CustomerListViewModel.QueryFilterString.Filter4ManagerApprove;
             }
             if (""!=strCriteria)
             {

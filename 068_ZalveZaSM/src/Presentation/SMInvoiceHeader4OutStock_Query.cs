@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZalveZa.AppConfig;
 using ZalveZa.BaseType;
-using ZalveZa.DomainObjectUtility;
 using ZalveZa.Presentation;
 using ZalveZa.UIBase;
 using ZalveZa.Adapter;
@@ -51,7 +50,7 @@ namespace ZalveZa.SM.Presentation
             // Falls back to the shared out-stock customer filter when neither the setter nor the
             // private filter supplied one.
             if (strFilter == null || strFilter == "")
-                strFilter = CustomerListViewModel.QueryFilterString.Filter4OutStockBill;
+                strFilter = Controls.CustomerListViewModel.QueryFilterString.Filter4OutStockBill;
 
             if (strFilter != "")
             {

@@ -49,7 +49,7 @@ namespace ZalveZa.SM.Presentation
             criteria = resultAdapter.CustomerListViewCriteria;
             if (criteria == null || criteria == "")
             {
-                criteria = CustomerListViewModel.QueryFilterString.Filter4PMCBill;
+                criteria = Controls.CustomerListViewModel.QueryFilterString.Filter4PMCBill;
             }
 
             if (criteria != "")
@@ -672,7 +672,7 @@ namespace ZalveZa.SM.Presentation
                         {
                             SetTimer timer = new SetTimer("允许生产日期");
                             RequestPage.ShowDialogPage(timer);
-                            allowProduceTime2 = timer.GetAllowProduceTime2();
+                            allowProduceTime2 = timer.GetSelectedTime();
                             if (!timer.IsConfirmed())
                             {
                                 return;

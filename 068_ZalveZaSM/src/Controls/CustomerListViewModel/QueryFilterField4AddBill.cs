@@ -6,10 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ZalveZa.Helper;
-using ZalveZa.AppUserControl;
 using CYSAREX.DBAccess;
-using ZalveZa.MainFrame;
-using CYSAREX.SM.BizObj;
 using ZalveZa.PageCommon;
 using ZalveZa.AppShop;
 using ZalveZa.UIControl;
@@ -338,7 +335,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     // Production numbers are matched by substring on CustomBrand, capped at
                     // 1000000 rows. The InvoiceNo values found are joined with commas, without
                     // quotes, into an IN list.
-                    DataView dvBOM = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceNo", "CustomBrand like '%" + txtDetailCoding.Value4DB.ToString().Replace("'", "''") + "%'");
+                    DataView dvBOM = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000, "InvoiceNo", "CustomBrand like '%" + txtDetailCoding.Value4DB.ToString().Replace("'", "''") + "%'");
                     foreach (DataRowView dr in dvBOM)
                     {
                         if (strInvoiceNo != "")
