@@ -80,7 +80,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 
@@ -169,7 +169,7 @@ namespace ZalveZa.UIControl
 							// For the popup and combo types, a missing TSInit column is reported
 							// only when DisplayMoreInfo is on. The exception then skips the rest
 							// of the setup and goes to the catch block.
-							if (TSErrorShower.DisplayMoreInfo)
+							if (ZalveZa.AppConfig.Settings.DisplayMoreInfo)
 							{
 								MessageBox.Show(string.Format("请指定列[{0}]的 TSInitIDColumn, TSInitCodeColumn 以及 TSInitTextColumn", this.OwningColumn.DataPropertyName)
 								                , "错误信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -271,7 +271,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 			finally
 			{
@@ -428,7 +428,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex2)
 			{
-				CommonFuntion.xn(this, ex2);
+				CommonFuntion.ShowError(this, ex2);
 			}
 			
 			if (backValue != null)
@@ -1123,7 +1123,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1151,7 +1151,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1170,7 +1170,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1188,7 +1188,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1209,7 +1209,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1235,7 +1235,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1401,7 +1401,7 @@ namespace ZalveZa.UIControl
 			}
 			catch (Exception ex)
 			{
-				CommonFuntion.xn(this, ex);
+				CommonFuntion.ShowError(this, ex);
 			}
 		}
 		
@@ -1425,5 +1425,8 @@ namespace ZalveZa.UIControl
 				graphics.FillPolygon(bordBrush, points);
 			}
 		}
+
+		/// <summary>Related-field value kept on the cell when rows are copied.</summary>
+		public object FixedRelationField { get; set; }
 	}
 }

@@ -46,10 +46,10 @@ namespace ZalveZa.UIBase_Perm.Controls
             dtIn.Rows.Add(drIn);
             dtIn.AcceptChanges();
             iNumCount = 0;
-            error = CYSAREX.Data.Contants.enDataProxyError.enPE_NULL;
+            error = CYSAREX.Data.Contants.enDataProxyError.None;
             strError = "";
             iRecordNumberAffect = 0;
-            WSSynCaller.Execute(iRemoveSPType, dtIn, "", out dv, out dsOut, out iNumCount, out error, out strError, out iRecordNumberAffect);
+            WSSynCaller.Execute(iRemoveSPType, dtIn, "", ref dv, ref dsOut, ref iNumCount, ref error, ref strError, ref iRecordNumberAffect);
             MessageOper.ShowProxyError(iNumCount, error, strError);
         }
 
