@@ -459,7 +459,7 @@ namespace ZalveZa.BD
             bool isCode = false;
             bool isNChar = false;
             bool isPercent = false;
-            WinFunction.GetDataTypeInfo4Edit(strDataType, ref valueType, ref defaultMaxLength, ref defaultMaxValue, ref defaultMinValue, ref defaultFormat, ref defaultAlign, ref isCode, ref isNChar, ref isPercent);
+            WinFunction.GetDataTypeInfo4Edit(strDataType, out valueType, out defaultMaxLength, out defaultMaxValue, out defaultMinValue, out defaultFormat, out defaultAlign, out isCode, out isNChar, out isPercent);
             if (defaultMaxLength < 0)
             {
                 throw new Exception("字段[" + strFieldName + "]的数据类型[" + strDataType + "]不正确，请检查。");

@@ -9,7 +9,6 @@ using ZalveZa.Adapter;
 using ZalveZa.BaseAdapter;
 using ZalveZa.BaseType;
 using ZalveZa.BD;
-using ZalveZa.Common;
 using ZalveZa.CommonLogic;
 using ZalveZa.Constants;
 using ZalveZa.Controls;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalveZa.BD.Args;
-using ZalveZa.BD.Base;
 using ZalveZa.BaseType;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;

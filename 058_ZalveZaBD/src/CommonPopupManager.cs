@@ -4,7 +4,6 @@ using ZalveZa.Controls;
 using ZalveZa.Helper;
 using ZalveZa.IUI;
 using ZalveZa.UIControl;
-using ZalveZa.UIControl.Grid;
 using CYSAREX.DWPUB.Contants;
 
 namespace ZalveZa.BD

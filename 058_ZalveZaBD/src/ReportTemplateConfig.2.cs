@@ -318,7 +318,7 @@ namespace ZalveZa.BD
 			sSQLstr = "";
 			// Server query 37901 is filtered on a single template ID. At most the first matching
 			// row is used.
-			dv = WSSynCaller.GetOnePage(false, 37901, "ReportTemplateID=" + iReportTemplateID, out SessionID, out error, out sSQLstr);
+			dv = WSSynCaller.GetOnePage(false, 37901, "ReportTemplateID=" + iReportTemplateID, ref SessionID, ref error, ref sSQLstr);
 			WSSynCaller.CheckResult(SessionID, error, sSQLstr);
 			// If no row matches, this returns null. Callers index the row straight away, so an
 			// unknown ID ends in a NullReferenceException that their catch blocks show.
@@ -542,7 +542,7 @@ namespace ZalveZa.BD
 
 			// Only ReportTemplateID, TemplateData and TemplateFileTime are filled. SessionID and
 			// LoginName stay DBNull in the row sent to operation 37806.
-			WSSynCaller.Execute(37806, dataTable, "", out dv, out ds, out SessionID, out error, out errorString, out MaxRows);
+			WSSynCaller.Execute(37806, dataTable, "", ref dv, ref ds, ref SessionID, ref error, ref errorString, ref MaxRows);
 			// CheckResult surfaces any server error from the upload. Callers rely on it throwing,
 			// so no success message is shown after a failed upload.
 			WSSynCaller.CheckResult(SessionID, error, errorString, MaxRows);

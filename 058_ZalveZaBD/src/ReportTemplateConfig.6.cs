@@ -8,9 +8,7 @@ using System.Windows.Forms;
 using FastReport;
 using ZalveZa.Controls;
 using ZalveZa.ReportExt;
-using ZalveZa.UI.ReportExt;
 using ZalveZa.UIBase;
-using ZalveZa.Utils;
 
 namespace ZalveZa.BD
 {

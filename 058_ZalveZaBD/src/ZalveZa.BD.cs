@@ -379,7 +379,7 @@ where NCodeForbidden = 0 ";
 
                 string strItemIDs = string.Empty;
 
-                System.Data.DataView RetDV2 = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format("\r\nselect mm.ItemPropertyNCodeID01 from MMItemBase mm\r\n inner join  BDNCode bd\r\n  on mm.NCodeItemID = bd.NCodeItemID\r\nwhere bd.NCodeName like '%{0}%'", sSearchText.Replace("'", "''")), "", out intRetCode, out eCode, out iRetryMessage, out rowCount);
+                System.Data.DataView RetDV2 = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format("\r\nselect mm.ItemPropertyNCodeID01 from MMItemBase mm\r\n inner join  BDNCode bd\r\n  on mm.NCodeItemID = bd.NCodeItemID\r\nwhere bd.NCodeName like '%{0}%'", sSearchText.Replace("'", "''")), "", ref intRetCode, ref eCode, ref iRetryMessage, ref rowCount);
 
                 WinFunction.ParseDBReturn(intRetCode, eCode, iRetryMessage);
 
@@ -397,7 +397,7 @@ where NCodeForbidden = 0 ";
 
                 if (string.IsNullOrWhiteSpace(strItemIDs)) return;
 
-                DataView dv1 = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format("select NCodeItemID,ParentNCodeItemID from BDNCode where NCodeItemID IN ({0})", strItemIDs), "", out intRetCode, out eCode, out iRetryMessage, out rowCount);
+                DataView dv1 = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format("select NCodeItemID,ParentNCodeItemID from BDNCode where NCodeItemID IN ({0})", strItemIDs), "", ref intRetCode, ref eCode, ref iRetryMessage, ref rowCount);
 
                 while (dv1.Count > 0)
                 {
@@ -426,7 +426,7 @@ where NCodeForbidden = 0 ";
                         whereStr = string.Format("NCodeItemID IN ({0})", strParentLevelID);
                     }
 
-                    dv1 = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format("select ParentNCodeItemID from BDNCode where {0}", whereStr), "", out intRetCode, out eCode, out iRetryMessage, out rowCount);
+                    dv1 = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format("select ParentNCodeItemID from BDNCode where {0}", whereStr), "", ref intRetCode, ref eCode, ref iRetryMessage, ref rowCount);
 
                     WinFunction.ParseDBReturn(intRetCode, eCode, iRetryMessage);
                 }
@@ -443,7 +443,7 @@ where NCodeForbidden = 0 ";
                 sqlStr = string.Format("select * from BDNCode where NCodeItemID IN ({0})", strNCodeItemIDs);
             }
 
-            DataView RetDV1 = ZalveZa.Data.WSSynCaller.DirectQuery(sqlStr, "", out intRetCode, out eCode, out iRetryMessage, out rowCount);
+            DataView RetDV1 = ZalveZa.Data.WSSynCaller.DirectQuery(sqlStr, "", ref intRetCode, ref eCode, ref iRetryMessage, ref rowCount);
 
             WinFunction.ParseDBReturn(intRetCode, eCode, iRetryMessage);
 
@@ -486,7 +486,7 @@ group by
             }
 
             //型材系列层级
-            DataTable pDTLevel = ZalveZa.Data.WSSynCaller.DirectQuery(sqlStr, "", out intRetCode, out eCode, out iRetryMessage, out rowCount).ToTable();
+            DataTable pDTLevel = ZalveZa.Data.WSSynCaller.DirectQuery(sqlStr, "", ref intRetCode, ref eCode, ref iRetryMessage, ref rowCount).ToTable();
 
             WinFunction.ParseDBReturn(intRetCode, eCode, iRetryMessage);
 
@@ -512,7 +512,7 @@ group by
                 pWhereStr = string.Format("select * from WPDoorStructSeries where DoorStructSeriesID in ({0})", sbDoorStructSeriesID.ToString().TrimEnd(','));
             }
 
-            DataView RetDV1 = ZalveZa.Data.WSSynCaller.DirectQuery(pWhereStr, "", out intRetCode, out eCode, out iRetryMessage, out rowCount);
+            DataView RetDV1 = ZalveZa.Data.WSSynCaller.DirectQuery(pWhereStr, "", ref intRetCode, ref eCode, ref iRetryMessage, ref rowCount);
 
             WinFunction.ParseDBReturn(intRetCode, eCode, iRetryMessage);
 
@@ -724,7 +724,7 @@ where  i.ItemType=0 AND n.NCodeForbidden = 0 ";
                 sqlStr = sqlStr + string.Format(" and n.NCodeName like '%{0}%'", pSearchText.Replace("'", "''"));
             }
 
-            System.Data.DataView RetDV1 = ZalveZa.Data.WSSynCaller.DirectQuery(sqlStr, "", out intRetCode, out eCode, out iRetryMessage, out rowCount);
+            System.Data.DataView RetDV1 = ZalveZa.Data.WSSynCaller.DirectQuery(sqlStr, "", ref intRetCode, ref eCode, ref iRetryMessage, ref rowCount);
 
             WinFunction.ParseDBReturn(intRetCode, eCode, iRetryMessage);
 
@@ -746,7 +746,7 @@ where  i.ItemType=0 AND n.NCodeForbidden = 0 ";
 
             string strWhere = string.Format(" where DoorStructSeriesID {0} and FactorySeriesLevelID {1}", string.IsNullOrWhiteSpace(pDoorID) ? " is null " : " = " + pDoorID, string.IsNullOrWhiteSpace(pWPID) ? " is null " : " = " + pWPID);
 
-            System.Data.DataView RetDV1 = ZalveZa.Data.WSSynCaller.DirectQuery(sqlStr + strWhere, "", out intRetCode, out eCode, out iRetryMessage, out rowCount);
+            System.Data.DataView RetDV1 = ZalveZa.Data.WSSynCaller.DirectQuery(sqlStr + strWhere, "", ref intRetCode, ref eCode, ref iRetryMessage, ref rowCount);
             WinFunction.ParseDBReturn(intRetCode, eCode, iRetryMessage);
 
             return RetDV1;
@@ -769,7 +769,7 @@ where  i.ItemType=0 AND n.NCodeForbidden = 0 ";
                 strWhere = "where FactorySeriesName like '%" + pSearchText.Replace("'", "''") + "%'";
             }
 
-            System.Data.DataView RetDV1 = ZalveZa.Data.WSSynCaller.DirectQuery("select FactorySeriesLevelID,DoorStructSeriesID,FactorySeriesID,FactorySeriesName from WPFactorySeries " + strWhere, "", out intRetCode, out eCode, out iRetryMessage, out rowCount);
+            System.Data.DataView RetDV1 = ZalveZa.Data.WSSynCaller.DirectQuery("select FactorySeriesLevelID,DoorStructSeriesID,FactorySeriesID,FactorySeriesName from WPFactorySeries " + strWhere, "", ref intRetCode, ref eCode, ref iRetryMessage, ref rowCount);
             WinFunction.ParseDBReturn(intRetCode, eCode, iRetryMessage);
 
             return RetDV1;

@@ -154,7 +154,7 @@ where a.AccessoryBillType = 0 and a.AccessoryFileName = 1 and
             string strDBError = "";
             int iSqlExID = 0;
 
-            System.Data.DataView dv = WSSynCaller.DirectQuery(strSqlEx, "", out iRecordCount, out enDataProxyError, out strDBError, out iSqlExID);
+            System.Data.DataView dv = WSSynCaller.DirectQuery(strSqlEx, "", ref iRecordCount, ref enDataProxyError, ref strDBError, ref iSqlExID);
 
             WinFunction.ParseDBReturn(iRecordCount, enDataProxyError, strDBError);
             return dv.Table;

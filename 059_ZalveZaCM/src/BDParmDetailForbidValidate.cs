@@ -5,7 +5,6 @@ using ZalveZa.UIBase;
 using System.Data;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
-using ZalveZa.CM.Common;
 using ZalveZa.Helper;
 using ZENROVIO.BaseObject.BaseContants;
 

@@ -6,12 +6,10 @@ using ZalveZa.UIControl;
 using ZalveZa.UIBase.FrameControl;
 using WPCol = ZalveZa.WP.WpCol;
 using ZalveZa.WP;
-using ZalveZa.SLDBAction.File;
 using CM.Common;
 using CM.Common.BLL;
 using TDO.BaseDocument;
 using TDO.CodeTable;
-using ZalveZa.SLDBAction.SQL;
 
 namespace ZalveZa.CM
 {

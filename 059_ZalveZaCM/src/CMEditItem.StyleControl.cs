@@ -9,7 +9,6 @@ using ZalveZa.WP;
 using CM.Common;
 using TDO.BaseDocument;
 using TDO.CodeTable;
-using ZalveZa.SLDBAction.SQL;
 
 namespace ZalveZa.CM {
     public partial class CMEditItem {

@@ -951,7 +951,7 @@ namespace ZalveZa.CM
                     continue;
                 }
 
-                bOK = ((TSTextBox)ctrl).Validation(ref strReturnMsg);
+                bOK = ((TSTextBox)ctrl).Validation(out strReturnMsg);
 
                 if (strReturnMsg != "")
                 {

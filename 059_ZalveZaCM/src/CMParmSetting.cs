@@ -5,7 +5,6 @@ using System.Drawing;
 using ZalveZa.BaseType;
 using ZalveZa.WP.MTControl;
 using ZalveZa.Helper;
-using ZalveZa.Attribute;
 using ZalveZa.CM.ParmModule;
 
 namespace ZalveZa.CM

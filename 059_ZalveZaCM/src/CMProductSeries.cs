@@ -17,7 +17,6 @@ using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
 using ZalveZa.Helper;
 using CYSAREX.Data.Contants;
-using ZalveZa.WP.Product;
 using ZalveZa.AppShop.Topology_Common;
 
 namespace ZalveZa.CM
@@ -416,7 +415,7 @@ namespace ZalveZa.CM
             DataView myDataView;
             DataSet myDataSet;
             DataView myRetur = ZalveZa.Data.WSSynCaller.Execute(iSPType, tblSelectParams,
-                "", out myDataView, out myDataSet, out iRecordCount, out myError, out strMsg, out iRowsTotal);
+                "", ref myDataView, ref myDataSet, ref iRecordCount, ref myError, ref strMsg, ref iRowsTotal);
             WinFunction.ParseDBReturn(iRecordCount, myError, strMsg);
             return myRetur;
         }
@@ -441,7 +440,7 @@ from dbo.MMBOMDoorHeader h
 where  i.ItemType=0 AND 
     ((n.NCodeForbidden = 0) )
 ", strFactorySeriesID
-                        ), "", out iRecordCount, out myError, out strErrMsg, out iRowsTotal
+                        ), "", ref iRecordCount, ref myError, ref strErrMsg, ref iRowsTotal
                 );
             WinFunction.ParseDBReturn(iRecordCount, myError, strErrMsg);
             return dt;

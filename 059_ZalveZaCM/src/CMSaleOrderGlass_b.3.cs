@@ -264,7 +264,7 @@ namespace ZalveZa.CM
                                                           + " as 'Width'," + valueHeight + " as 'Height',"
                                                           + valueMj + "/1000000.0 as 'ActualArea'"
                                                           + "," + valuePcsamount + " as 'DoorComputePrice'"
-                                                          + "," + valueSndpureqty + " as SndPureQty", "", out dbReturn, out errType, out backMsg, out selectrow);
+                                                          + "," + valueSndpureqty + " as SndPureQty", "", ref dbReturn, ref errType, ref backMsg, ref selectrow);
                             ZalveZa.Helper.WinFunction.ParseDBReturn(dbReturn, errType, backMsg);
                             if (dw_result != null && dw_result.Count > 0)
                             {
@@ -395,7 +395,7 @@ from dbo.SLFactorySeries s
         i.FactorySeriesID = s.FactorySeriesID
 where i.BOMDoorHeaderID = " + doorStructHeaderID + @"
 ";
-            dvProductOrProcessRoute = ZalveZa.Data.WSSynCaller.DirectQuery(strSql, "", out dbReturn, out errType, out backMsg, out selectrow);
+            dvProductOrProcessRoute = ZalveZa.Data.WSSynCaller.DirectQuery(strSql, "", ref dbReturn, ref errType, ref backMsg, ref selectrow);
             ZalveZa.Helper.WinFunction.ParseDBReturn(dbReturn, errType, backMsg);
             if (dvProductOrProcessRoute.Count > 0)
             {

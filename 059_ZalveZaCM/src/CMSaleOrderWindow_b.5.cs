@@ -7,7 +7,6 @@ using CYSAREX.Data.Contants;
 using ZalveZa.Data;
 using ZalveZa.UIBase;
 using ZalveZa.WP.Controls.DrawWindow;
-using ZalveZa.WP.Data;
 using TSE.Data;
  
 namespace ZalveZa.CM
@@ -114,7 +113,7 @@ from    dbo.MMItemBase i
 left join dbo.WPFactorySeries f on
     f.FactorySeriesID = i.WPFactorySeriesID
 where   i.NCodeItemID = " + ItemNCodeId;
-            DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery(strSql, "", out ret, out dpe, out strMsg, out count);
+            DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery(strSql, "", ref ret, ref dpe, ref strMsg, ref count);
             // Called before the result is read, so any query error is reported even when a default
             // value is returned afterwards.
             OperationMessageBox(ret, dpe, strMsg);
@@ -137,7 +136,7 @@ from    dbo.MMItemBase i
 left join dbo.WPFactorySeries f on
     f.FactorySeriesID = i.WPFactorySeriesID
 where   i.NCodeItemID = " + ItemNCodeId;
-            DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery(strSql, "", out ret, out dpe, out strMsg, out count);
+            DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery(strSql, "", ref ret, ref dpe, ref strMsg, ref count);
             OperationMessageBox(ret, dpe, strMsg);
             // Defaults to 0 when the item has no row or no linked series.
             long DoorStructSeriesId=0;
@@ -184,7 +183,7 @@ where   i.NCodeItemID = " + ItemNCodeId;
             strSql = "";
             DataView result = ZalveZa.Data.WSSynCaller.Execute(
                 1000147,
-                tableIn, "", out dtOut, out dsOut, out ret, out dpe, out strSql, out count);
+                tableIn, "", ref dtOut, ref dsOut, ref ret, ref dpe, ref strSql, ref count);
             OperationMessageBox(ret, dpe, strSql);
             // This dereferences result with no null check, so a null return from Execute throws
             // here after the message box has been shown.

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using System.ServiceModel;
 
-using ZalveZa.Main;
 using ZalveZa.UIBase;
 using ZalveZa.WP;
 using ZalveZa.CM.Properties;

@@ -8,11 +8,9 @@ using ZalveZa.Helper;
 using ZalveZa.UIControl;
 using ZalveZa.WP;
 using UIControl.Helpers;
-using ZalveZa.WP.Args;
 using ZalveZa.CM.Controls;
 using ZalveZa.WP.Controls.DrawWindow;
 using ZalveZa.WP.IArgs;
-using ZalveZa.CM.Common;
 
 namespace ZalveZa.CM
 {

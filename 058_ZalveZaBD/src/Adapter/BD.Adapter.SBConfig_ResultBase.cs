@@ -38,7 +38,7 @@ namespace ZalveZa.BD.Adapter
             DataView dvResult = WSSynCaller.GetOnePage(false,
                 1009800,
                 strWhere,
-                out intReturnCode, out enErrorCode, out strErrorMessage);
+                ref intReturnCode, ref enErrorCode, ref strErrorMessage);
             // Errors are reported before the permission check and the tree build use the result.
             WinFunction.ParseDBReturn(intReturnCode, enErrorCode, strErrorMessage);
 
@@ -408,12 +408,12 @@ namespace ZalveZa.BD.Adapter
                 1009800,
                 dtResult,
                 "",
-                out dvResult,
-                out dsResult,
-                out intReturnCode,
-                out enErrorCode,
-                out strErrorMessage,
-                out intRecordCount);
+                ref dvResult,
+                ref dsResult,
+                ref intReturnCode,
+                ref enErrorCode,
+                ref strErrorMessage,
+                ref intRecordCount);
             WinFunction.ParseDBReturn(intReturnCode, enErrorCode, strErrorMessage);
         }
 

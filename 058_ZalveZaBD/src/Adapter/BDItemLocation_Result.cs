@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 
 using ZalveZa.Adapter;
-using ZalveZa.Common;
 using ZalveZa.Helper;
 
 using ZENROVIO.Common;

@@ -10,18 +10,12 @@ namespace ZalveZa.BD.Adapter
     using ZalveZa.Constants;
     using ZalveZa.Controls;
     using ZalveZa.Data;
-    using ZalveZa.Extend;
     using ZalveZa.Helper;
     using ZalveZa.Report;
-    using ZalveZa.Report.Extend;
-    using ZalveZa.Report.Model;
-    using ZalveZa.Report.Service;
     using ZalveZa.StyleResource;
     using ZalveZa.UIBase.AppBrowser;
     using ZalveZa.UIBase_Perm;
     using ZalveZa.UIControl;
-    using ZalveZa.View;
-    using ZalveZa.View.Extend;
 
     /// <summary>
     /// Criteria screen that narrows the material-series prompt list according to the page

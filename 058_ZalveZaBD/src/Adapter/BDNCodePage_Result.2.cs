@@ -1,11 +1,8 @@
 using System;
 using System.Data;
-using ZalveZa.Tool;
-using ZalveZa.Tool.EventArgsHelpers;
 using ZalveZa.UIBase;
 using ZalveZa.UIBase.CommandBtn;
 using System.Windows.Forms;
-using ZalveZa.Tool.DataExportAll;
 using ZalveZa.Adapter;
 namespace ZalveZa.BD.Adapter
 {

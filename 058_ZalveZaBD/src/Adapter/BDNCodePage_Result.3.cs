@@ -13,7 +13,6 @@ using ZalveZa.BaseType;
 using ZalveZa.Constants;
 using ZalveZa.Data;
 using ZalveZa.DataAccess;
-using ZalveZa.Library;
 using ZalveZa.ReportMng;
 using ZalveZa.PageCommon;
 using ZalveZa.TF;
@@ -22,7 +21,6 @@ using ZENROVIO.Base;
 using ZENROVIO.Base.BD;
 using CYSAREX.Data.Contants;
 using ZalveZa.UIBase_Perm;
-using ZalveZa.UIBase.Constants;
 using CYSAREX.Robot;
 
 

@@ -4,13 +4,9 @@ using System.Data;
 using CYSAREX.Data;
 using CYSAREX.Data.Query;
 using ZalveZa.Adapter;
-using ZalveZa.Error;
 using ZalveZa.AppConfig;
 
-using ZalveZa.Control;
 using ZalveZa.Data;
-using ZalveZa.Message;
-using ZalveZa.Perm;
 using ZalveZa.UIBase;
 using ZalveZa.PageCommon;
 using ZENROVIO.PermBase;
@@ -22,7 +18,6 @@ using ZENROVIO.Base.UserDefine.Bill;
 
 
 using ZalveZa.Adapter.PageBase;
-using ZalveZa.Tree;
 
 namespace ZalveZa.BD.Adapter
 {

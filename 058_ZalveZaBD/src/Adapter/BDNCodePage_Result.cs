@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Windows.Forms;
-using ZalveZa.DataBase;
 using ZalveZa.UIControl;
 using ZalveZa.Presentation;
 using ZalveZa.Adapter;

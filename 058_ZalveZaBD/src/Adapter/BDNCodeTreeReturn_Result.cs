@@ -428,7 +428,7 @@ namespace ZalveZa.BD.Adapter
             errMsg = "";
             iOutValue = 0;
 
-            DataView dvReturn = ZalveZa.Data.WSSynCaller.Execute(iSPType, dtInit, "", out dv, out ds, out iResult, out eStatus, out errMsg, out iOutValue);
+            DataView dvReturn = ZalveZa.Data.WSSynCaller.Execute(iSPType, dtInit, "", ref dv, ref ds, ref iResult, ref eStatus, ref errMsg, ref iOutValue);
 
 
             // A failing return is turned into an error here, so callers only ever see a result
@@ -464,11 +464,11 @@ namespace ZalveZa.BD.Adapter
                                 BizObjID,fTVNCodeClassID,fTVNCodeIsLeaf,NCodeForbidden,
                                 Description,ShowSeq,ShowType,ClassIsUserDefine,NCodeLevel";
 
-                dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, iViewType, strFilter, strCondition, out iResult, out eStatus, out errMsg);
+                dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, iViewType, strFilter, strCondition, ref iResult, ref eStatus, ref errMsg);
             }
             else
             {
-                dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, iViewType, strCondition, out iResult, out eStatus, out errMsg);
+                dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, iViewType, strCondition, ref iResult, ref eStatus, ref errMsg);
             }
 
             WinFunction.ParseDBReturn(iResult, eStatus, errMsg);

@@ -15,7 +15,6 @@ using ZalveZa.PageCommon;
 using ZalveZa.IPagePublic;
 using ZalveZa.PageCommon.Adapter;
 using ZalveZa.Presentation;
-using ZalveZa.TF.Common;
 using ZalveZa.BD.Controls;
 using ZalveZa.BD.Presentation;
 using ZalveZa.BD.PTRoute;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using ZalveZa.UIControl;
 using ZalveZa.Adapter;
-using ZalveZa.PageCommon.UserControl;
 using ZalveZa.PageCommon;
 using System.Data;
 using ZalveZa.Controls;

@@ -1,14 +1,11 @@
 using System.Windows.Forms;
 using ZalveZa.ERPForm;
 using ZalveZa.UIControl;
-using ZalveZa.Editor;
-using ZalveZa.Editor.Interface;
 using ZENROVIO.Base;
 using ZENROVIO.Model;
 using ZENROVIO.Command;
 using ZENROVIO.SqlLoader;
 using ZalveZa.Adapter;
-using ZalveZa.PageCommon.UserControl;
 using ZalveZa.PageCommon;
 using ZalveZa.PageCommon.HelperCenter;
 using ZalveZa.Controls;

@@ -59,7 +59,7 @@ namespace ZalveZa.BD.Adapter
             // The field name is concatenated straight into the criteria text, so it must not
             // contain a single quote.
             strCriteria = "FieldName = '" + FieldName + "'";
-            dv = WSSynCaller.GetOnePage(false, 18700, strCriteria, out iPageTotalCount, out eDataProxyErrorType, out strMsg);
+            dv = WSSynCaller.GetOnePage(false, 18700, strCriteria, ref iPageTotalCount, ref eDataProxyErrorType, ref strMsg);
 
             // Server errors are handed to ParseDBReturn before the view is returned, so callers
             // get no separate error status.

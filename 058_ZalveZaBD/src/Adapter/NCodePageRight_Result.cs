@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 
 using ZalveZa.Presentation;
-using ZalveZa.Hook;
 using ZalveZa.Adapter;
 using ZalveZa.IAdapter;
 using CYSAREX.SL.BaseType;
@@ -13,14 +12,10 @@ using ZalveZa.ReportExt;
 using ZalveZa.StyleResource;
 using ZalveZa.BaseType;
 using ZalveZa.UIControl;
-using ZalveZa.Utility;
 using ZalveZa.Report;
-using ZalveZa.Utility.SQL;
 using ZalveZa.BarcodeLib;
 using ZalveZa.ConfigData;
 using ZalveZa.Constants;
-using ZalveZa.Utility.CS;
-using ZalveZa.Utility.Export;
 
 namespace ZalveZa.BD.Adapter
 {

@@ -5,18 +5,13 @@ using ZalveZa.WP;
 
 
 using ZalveZa.Presentation;
-using ZalveZa.Hook;
 using ZalveZa.Adapter;
 using ZalveZa.BaseType;
 using ZalveZa.ReportExt;
 using ZalveZa.UIControl;
-using ZalveZa.Utility;
-using ZalveZa.Utility.SQL;
 using ZalveZa.AppShop;
 using ZalveZa.TF;
-using ZalveZa.Component;
 using ZalveZa.Constants;
-using ZalveZa.Utility.CS;
 
 namespace ZalveZa.BD.Adapter
 {

@@ -452,7 +452,7 @@ namespace ZalveZa.BD.Adapter
                     if (num != 0 || dataProxyError != enDataProxyError.None)
                     {
                         string message = "";
-                        WinFunction.ParseDBReturn(num, dataProxyError, strDataBaseException, row, ref message, ref errorCode);
+                        WinFunction.ParseDBReturn(num, dataProxyError, strDataBaseException, row, ref message, out errorCode);
                         errMsg = errMsg + (errMsg == "" ? "" : Environment.NewLine) + message;
                     }
                 }

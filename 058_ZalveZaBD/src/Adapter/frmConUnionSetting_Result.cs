@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 
-using ZalveZa.PageCommon.UserControl;
 using ZalveZa.Adapter;
 using ZalveZa.UIControl;
 using ZalveZa.TF;
-using ZalveZa.BD.Condition;
 using ZalveZa.PageCommon;
 using ZalveZa.Controls;
 using ZalveZa.Helper;

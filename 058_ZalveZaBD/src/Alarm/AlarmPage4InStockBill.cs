@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using ZalveZa.Helper;
 using ZalveZa.Constants;
-using ZalveZa.Environment;
 using CYSAREX.DWPUB.Contants;
 using ZENROVIO.Helper;
 using ZENROVIO.Base;

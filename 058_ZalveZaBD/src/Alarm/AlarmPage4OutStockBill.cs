@@ -15,7 +15,6 @@ using ZalveZa.AppShop;
 using BarcodeLib;
 using ZENROVIO;
 using ReportUtil=ZalveZa.Helper.ReportUtil;
-using ZalveZa.PageCommon.Control;
 using ZENROVIO.BaseHelper;
 using ZENROVIO.BD;
 using ZalveZa.SLDBActionEnv;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using CYSAREX.Data.Contants;
-using ZalveZa.BD.Business;
 using ZalveZa.Data;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon.PageCommonHelper;
@@ -1492,7 +1491,7 @@ order by c.colorder";
 			{
 				sb.Clear();
 				tempcolumnName.Clear();
-				dv = WSSynCaller.DirectQuery(string.Format(CreateTableSQLStr, strTableName), "", out iRecords, out penDataProxyError, out strInfo, out u);
+				dv = WSSynCaller.DirectQuery(string.Format(CreateTableSQLStr, strTableName), "", ref iRecords, ref penDataProxyError, ref strInfo, ref u);
 				WinFunction.ParseDBReturn(iRecords, penDataProxyError, strInfo);
 				if (dv.Count != 0)
 				{
@@ -1586,7 +1585,7 @@ order by c.colorder";
 				strSQLSelect = strSQLSelect + " where " + Condition;
 			}
 
-			System.Data.DataView dv = WSSynCaller.DirectQuery(strSQLSelect, "", out iRecords, out penDataProxyError, out strInfo, out u);
+			System.Data.DataView dv = WSSynCaller.DirectQuery(strSQLSelect, "", ref iRecords, ref penDataProxyError, ref strInfo, ref u);
 			if (strInfo != "" || iRecords > 0)
 			{
 				strInfo = strInfo + "\n" + strSQLSelect;
@@ -2250,7 +2249,7 @@ order by c.colorder";
 			enDataProxyError penDataProxyError = CYSAREX.Data.Contants.enDataProxyError.None;
 			string strInfo = string.Empty;
 			Int32 u = 0;
-			System.Data.DataView dv = WSSynCaller.DirectQuery(strSQLSelect, "", out iRecords, out penDataProxyError, out strInfo, out u);
+			System.Data.DataView dv = WSSynCaller.DirectQuery(strSQLSelect, "", ref iRecords, ref penDataProxyError, ref strInfo, ref u);
 			if (strInfo != "" || iRecords > 0)
 			{
 				strInfo = strInfo + "\n" + strSQLSelect;

@@ -12,7 +12,6 @@ using CYSAREX.Data.Contants;
 using ZalveZa.Helper;
 using ZalveZa.UIControl;
 using ZalveZa.PageCommon.CustomControl;
-using ZalveZa.PageCommon.Print;
 
 namespace ZalveZa.BD.Controls
 {

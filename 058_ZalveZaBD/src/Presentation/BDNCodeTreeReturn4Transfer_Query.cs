@@ -131,7 +131,7 @@ namespace ZalveZa.BD.Presentation
                 resultRowsAffected = 0;
                 // Errors surface through ParseDBReturn. The page closes only after the success
                 // message has been shown.
-                WSSynCaller.Execute(1000309, dt4Node, "", out newView, out resultDS, out err, out dpret, out mess, out resultRowsAffected);
+                WSSynCaller.Execute(1000309, dt4Node, "", ref newView, ref resultDS, ref err, ref dpret, ref mess, ref resultRowsAffected);
                 WinFunction.ParseDBReturn(err, dpret, mess);
 
                 WinFunction.ShowNormalMessage("移动成功！");
@@ -220,7 +220,7 @@ namespace ZalveZa.BD.Presentation
                         dpret = CYSAREX.Data.Contants.enDataProxyError.None;
                         mess = "";
                         resultRowsAffected = 0;
-                        WSSynCaller.Execute(1000312, dt4Node, "", out newView, out resultDS, out err, out dpret, out mess, out resultRowsAffected);
+                        WSSynCaller.Execute(1000312, dt4Node, "", ref newView, ref resultDS, ref err, ref dpret, ref mess, ref resultRowsAffected);
                         // ParseDBReturn comes right after each call so a back-end error reaches
                         // the catch before the next ID is sent. The success message then appears
                         // only if every call got through.
@@ -246,7 +246,7 @@ namespace ZalveZa.BD.Presentation
                         dpret = CYSAREX.Data.Contants.enDataProxyError.None;
                         mess = "";
                         resultRowsAffected = 0;
-                        WSSynCaller.Execute(1000305, dt4Node, "", out newView, out resultDS, out err, out dpret, out mess, out resultRowsAffected);
+                        WSSynCaller.Execute(1000305, dt4Node, "", ref newView, ref resultDS, ref err, ref dpret, ref mess, ref resultRowsAffected);
                         WinFunction.ParseDBReturn(err, dpret, mess);
                     }
                 }
@@ -315,7 +315,7 @@ namespace ZalveZa.BD.Presentation
                 CYSAREX.Data.Contants.enDataProxyError dpret = CYSAREX.Data.Contants.enDataProxyError.None;
                 string mess = "";
                 int resultRowsAffected = 0;
-                DataView nView = WSSynCaller.Execute(1000310, dt, "", out dv, out dsOut, out err, out dpret, out mess, out resultRowsAffected);
+                DataView nView = WSSynCaller.Execute(1000310, dt, "", ref dv, ref dsOut, ref err, ref dpret, ref mess, ref resultRowsAffected);
                 WinFunction.ParseDBReturn(err, dpret, mess);
 
                 // Duplicate IDs from the lookup are dropped so the IN list names each one once.

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using ZalveZa.Presentation;
 using ZalveZa.UIControl;
-using ZalveZa.Message;
 using ZalveZa.BizObj;
 using ZalveZa.BD.Adapter;
 using ZalveZa.AppShop.Const;

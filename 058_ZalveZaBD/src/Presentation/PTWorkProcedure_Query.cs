@@ -7,7 +7,6 @@ using System.Data.Common;
 using ZENROVIO.Base;
 using ZalveZa.BaseType;
 using System.Data;
-using ZalveZa.PageCommon.ClientExcuteSQL;
 using ZalveZa.PageCommon.ServerExcuteSQL;
 using System.Windows.Forms;
 using ZalveZa.Helper;

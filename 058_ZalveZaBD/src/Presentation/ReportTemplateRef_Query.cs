@@ -13,7 +13,6 @@ using ZalveZa.PageCommon.DataBindHelper;
 using ZalveZa.PageCommon.HelperFunction;
 using ZalveZa.Presentation;
 using System.Drawing.Printing;
-using ZalveZa.PageCommon.FunctionForm.Query;
 using ZalveZa.ReportExt;
 
 namespace ZalveZa.BD.Presentation

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ZENROVIO.Common;
 using ZalveZa.Presentation;
 using ZalveZa.Adapter;
-using ZalveZa.Common;
 using ZalveZa.Helper;
 using ZalveZa.Constants;
 using ZalveZa.AppShop;

@@ -14,7 +14,6 @@ using ZalveZa.ConfigData;
 using ZalveZa.PageCommon;
 using ZalveZa.PageCommon.IniFileHelp;
 using ZalveZa.BD.WebReference;
-using ZalveZa.PageCommon.WebMethod;
 using ZalveZa.PageCommon.QueryUtilityClass;
 using ZalveZa.PageCommon.StartServer;
 using ZalveZa.UIControl;

@@ -6,13 +6,11 @@ using ZalveZa.IAdapter;
 using ZalveZa.SLDBAction;
 using ZalveZa.Helper;
 using ZalveZa.Toolbar;
-using ZalveZa.Menu;
 using ZalveZa.Negotiator;
 using ZalveZa.UIBase;
 using System.Drawing;
 using ZalveZa.CM.Presentation;
 using ZalveZa.BaseType;
-using ZalveZa.Click;
 using ZalveZa.UIControl;
 using ZalveZa.Styles;
 

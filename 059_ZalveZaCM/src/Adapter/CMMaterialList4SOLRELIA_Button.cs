@@ -1,5 +1,4 @@
 using ZalveZa.Adapter;
-using ZalveZa.Config;
 using ZalveZa.Helper;
 using ZalveZa.Presentation;
 using ZalveZa.IAdapter;

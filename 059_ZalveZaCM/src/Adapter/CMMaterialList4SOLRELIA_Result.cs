@@ -7,7 +7,6 @@ using ZalveZa.UIControl;
 using ZalveZa.Helper;
 using FastReport;
 using ZalveZa.IAdapter;
-using ZalveZa.Common;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon.Adapter;
  

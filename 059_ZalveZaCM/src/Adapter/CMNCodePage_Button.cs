@@ -2,16 +2,12 @@ using System;
 using System.Windows.Forms;
 using ZalveZa.Adapter;
 using ZalveZa.BaseType;
-using ZalveZa.Common;
-using ZalveZa.Config;
 using ZalveZa.Helper;
 using ZalveZa.IAdapter;
 using ZalveZa.Presentation;
-using ZalveZa.Rules;
 using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.UIControl;
-using ZalveZa.CM.Rules;
 using ZalveZa.View1;
 
 namespace ZalveZa.CM.Adapter

@@ -1928,7 +1928,7 @@ namespace ZalveZa.CM.Adapter
 
             dvAccessory = WSSynCaller.GetOnePage(false, 49802,
                 string.Concat(new object[] { "AccessoryBillID= ", lngBillID, " and AccessoryBillType =", btBillType, " and AccessoryFileName = '", strFileName, "'" }),
-                out iCount, out iErrorCode, out strMessage);
+                ref iCount, ref iErrorCode, ref strMessage);
             WinFunction.ParseDBReturn(iCount, iErrorCode, strMessage);
 
             if (dvAccessory.Count <= 0)
@@ -2409,8 +2409,8 @@ namespace ZalveZa.CM.Adapter
             dtSP.Rows.Add(dr);
             dtSP.AcceptChanges();
 
-            DataView dvReturn = WSSynCaller.Execute(iSPType, dtSP, "", out dvResult, out dsRet,
-                out iCount, out iErrorCode, out strMessage, out iReturnValue);
+            DataView dvReturn = WSSynCaller.Execute(iSPType, dtSP, "", ref dvResult, ref dsRet,
+                ref iCount, ref iErrorCode, ref strMessage, ref iReturnValue);
             WinFunction.ParseDBReturn(iCount, iErrorCode, strMessage);
             return dvReturn;
         }
@@ -2427,7 +2427,7 @@ namespace ZalveZa.CM.Adapter
             System.Data.DataView dvCustomerType; string strMessage;
             int iCount; enDataProxyError iErrorCode;
             dvCustomerType = WSSynCaller.GetOnePage(false, iViewType,
-                strCondition, out iCount, out iErrorCode, out strMessage);
+                strCondition, ref iCount, ref iErrorCode, ref strMessage);
             WinFunction.ParseDBReturn(iCount, iErrorCode, strMessage);
 
             return dvCustomerType;

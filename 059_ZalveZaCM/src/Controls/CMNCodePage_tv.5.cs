@@ -5,7 +5,6 @@ using CYSAREX.Data;
 using CYSAREX.Data.Contants;
 using CYSAREX.Manager.Interface;
 using ZalveZa.Base;
-using ZalveZa.Base.Controls;
 using ZalveZa.Base.FormLogic;
 using ZalveZa.Data;
 using ZalveZa.LookUp;

@@ -63,7 +63,7 @@ namespace ZalveZa.CM.Controls
         enDataProxyError = 0;
         strErrMsg = "";
         iSessionID = 0;
-        ZalveZa.Data.WSSynCaller.Execute(iRemoveSPType, dTable, "", out dataIndexOut, out dataInfoOut, out iWSRecordCount, out enDataProxyError, out strErrMsg, out iSessionID);
+        ZalveZa.Data.WSSynCaller.Execute(iRemoveSPType, dTable, "", ref dataIndexOut, ref dataInfoOut, ref iWSRecordCount, ref enDataProxyError, ref strErrMsg, ref iSessionID);
         ZalveZa.Base.BDBizPub.ShowServerInfo_ByEnum(iWSRecordCount, enDataProxyError, strErrMsg);
       }
     }
@@ -379,7 +379,7 @@ namespace ZalveZa.CM.Controls
         strErrMsg = "";
         iSessionID = 0;
 
-        DataView treeViewDataSource = ZalveZa.Data.WSSynCaller.Execute(iSPType, dTable, "", out dataIndexOut, out dataInfoOut, out iWSRecordCount, out enDataProxyError, out strErrMsg, out iSessionID);
+        DataView treeViewDataSource = ZalveZa.Data.WSSynCaller.Execute(iSPType, dTable, "", ref dataIndexOut, ref dataInfoOut, ref iWSRecordCount, ref enDataProxyError, ref strErrMsg, ref iSessionID);
         // Server messages are shown before the view is returned, and the view is returned whatever
         // they report.
         ZalveZa.Base.BDBizPub.ShowServerInfo_ByEnum(iWSRecordCount, enDataProxyError, strErrMsg);
@@ -402,7 +402,7 @@ namespace ZalveZa.CM.Controls
       iWSRecordCount = 0;
       enDataProxyError = 0;
       strErrMsg = "";
-      DataView treeViewDataSource = ZalveZa.Data.WSSynCaller.GetOnePage(false, iViewType, strCondition, out iWSRecordCount, out enDataProxyError, out strErrMsg);
+      DataView treeViewDataSource = ZalveZa.Data.WSSynCaller.GetOnePage(false, iViewType, strCondition, ref iWSRecordCount, ref enDataProxyError, ref strErrMsg);
       // Server messages are shown before the view is returned, and the view is returned whatever
       // they report.
       ZalveZa.Base.BDBizPub.ShowServerInfo_ByEnum(iWSRecordCount, enDataProxyError, strErrMsg);

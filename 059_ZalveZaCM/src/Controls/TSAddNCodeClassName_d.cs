@@ -89,7 +89,7 @@ namespace ZalveZa.CM.Controls
 			System.Data.DataView view;
 			System.Data.DataSet ds;
 			ZalveZa.Data.WSSynCaller.Execute(1001708,
-table, "", out view, out ds, out returnValue, out dpError, out message, out outValue);
+table, "", ref view, ref ds, ref returnValue, ref dpError, ref message, ref outValue);
 			WinFunction.ParseDBReturn(returnValue, dpError, message);
 			if (ds != null)
 			{

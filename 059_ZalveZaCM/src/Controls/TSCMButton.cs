@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.ServiceModel;
 using ZalveZa.Helper;
-using ZalveZa.UI;
 using System.ComponentModel;
 namespace ZalveZa.CM.Controls
 {

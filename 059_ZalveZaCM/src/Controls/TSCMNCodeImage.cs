@@ -198,7 +198,7 @@ namespace ZalveZa.CM.Controls
                                                             + lAccessoryBillID + " and AccessoryBillType ="
                                                             + btAccessoryBillType
                                                             + " and AccessoryFileName = '" + strAccessoryFileName + "'",
-                                                            out iReturnCount, out err, out strErr);
+                                                            ref iReturnCount, ref err, ref strErr);
 
             ZalveZa.Helper.WinFunction.ParseDBReturn(iReturnCount, err, strErr);
             if (dvAccessoryInfo.Count != 0)

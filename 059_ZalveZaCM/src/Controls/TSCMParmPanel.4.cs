@@ -10,7 +10,6 @@ namespace ZalveZa.CM.Controls
     using ZalveZa.StyleResource;
     using ZalveZa.UIBase_Perm;
     using ZalveZa.UIBase_Perm.Controls;
-    using ZalveZa.UIControl.Basic;
 
     public partial class TSCMParmPanel : UserControl
     {

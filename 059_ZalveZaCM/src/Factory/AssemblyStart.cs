@@ -24,9 +24,8 @@ namespace ZalveZa.CM.Factory
         /// <summary>
         /// 获取页面
         /// </summary>
-        /// <param name="sender"></param>
         /// <param name="e"></param>
-        private static void getCommonPage(object sender, GetPageEventArgs e)
+        private static void getCommonPage(GetPageEventArgs e)
         {
             // 未指定页面类型或已获取到页面时不处理
             if (e.PageType == 0 || e.PageResult != null)

@@ -23,12 +23,9 @@ using ZalveZa.StyleResource;
 
 using ZalveZa.CM.Args;
 using ZalveZa.CM.StyleClass;
-using ZalveZa.DoorDesign.Args;
-using ZalveZa.WP.Args;
 using System.ComponentModel;
 using ZalveZa.ReportExt;
 using ZalveZa.ReportExt.Helper;
-using ZalveZa.WP.Entity;
 
 using ZalveZa.CM.ParmModule;
 using ZalveZa.CM.Controls;

@@ -12,8 +12,6 @@ using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
 using ZalveZa.WP;
 using ZalveZa.BD;
-using ZalveZa.BD.Classes;
-using ZalveZa.DoorDesign.Classes;
 using System.Resources;
 
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using ZalveZa.BaseType;
 
 using ZalveZa.Controls;
-using ZalveZa.DAL;
 using ZalveZa.UIControl;
 
 namespace ZalveZa.CM.ParmModule

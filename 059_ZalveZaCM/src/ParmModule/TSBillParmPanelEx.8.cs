@@ -11,10 +11,8 @@ using ZalveZa.BLSteel.PageService;
 using ZalveZa.CM.Args;
 using ZalveZa.CM.Controls;
 using ZalveZa.CM.PageService;
-using ZalveZa.Component;
 using ZalveZa.Controls;
 using ZalveZa.Data;
-using ZalveZa.Data.Interface;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
 

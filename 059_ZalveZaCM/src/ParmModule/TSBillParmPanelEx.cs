@@ -13,10 +13,7 @@ namespace ZalveZa.CM.ParmModule
     using ZalveZa.PageCommon;
     using ZalveZa.SLDBAction;
     using ZalveZa.SLDBAction.IArgs;
-    using ZalveZa.StyleResource.Controls;
     using ZalveZa.UIBase;
-    using ZalveZa.UIBase.Perm;
-    using ZalveZa.UIBase.Perm.Model;
     using ZalveZa.UIControl;
     using ZalveZa.WP;
 

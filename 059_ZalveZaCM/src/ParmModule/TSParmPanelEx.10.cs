@@ -11,9 +11,7 @@ using ZalveZa.WP.SpecialPlugIn;
 using ZalveZa.CM.AppShop;
 using ZalveZa.AppShop;
 using ZalveZa.ReportExt.Catalog;
-using ZalveZa.CM.Permission;
 using ZalveZa.ReportExt;
-using ZalveZa.Back.Report;
 using ZalveZa.CM.ItemRuleEngine;
 
 using System.Xml.Serialization;

@@ -8,7 +8,6 @@ using ZalveZa.BaseType;
 using ZalveZa.CM.Args;
 using ZalveZa.UIControl;
 using ZalveZa.DsStruct.CM;
-using ZalveZa.CM.Form;
 using ZalveZa.AppShop.AppUtils;
 
 namespace ZalveZa.CM.ParmModule

@@ -14,8 +14,6 @@ using ZalveZa.SLDBAction.IArgs;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.UIControl;
 using ZalveZa.WP;
-using ZalveZa.SLDBAction.Interface;
-using ZalveZa.Perm;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.Base.TSTools;
 using ZalveZa.CM.Args;

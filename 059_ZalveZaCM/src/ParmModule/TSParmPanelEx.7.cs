@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using ZalveZa.BaseType;
 using ZalveZa.CM.Controls;
-using ZalveZa.CM.Permission;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.UIControl;
 using ZalveZa.Controls;

@@ -144,7 +144,7 @@ namespace ZalveZa.CM.ParmModule
                                     continue;
                                 if (kmc(pEctl.TSParmIEditor as ITSEditorNew))
                                     continue;
-                                bFlag = (pEctl.TSParmIEditor as TSTextBox).Validation(ref strMsg);
+                                bFlag = (pEctl.TSParmIEditor as TSTextBox).Validation(out strMsg);
                                 // Validation stops at the first editor that fails, so strMsg holds
                                 // only that editor's message.
                                 if (!bFlag)

@@ -12,7 +12,6 @@ using CYSAREX.Performance.Common;
 using ZalveZa.BaseType;
 using CYSAREX.CommonImpl;
 using ZalveZa.CM;
-using ZalveZa.WP.Report;
 using ZalveZa.DoorDesign.Renders;
 using ZalveZa.DoorDesign;
 using CYSAREX.DWPUB.ParamFormula;

@@ -9,7 +9,6 @@ using ZalveZa.PERef.PERefHelper;
 using ZalveZa.BaseType;
 using ZalveZa.StyleResource.Res;
 using ZalveZa.Presentation;
-using ZalveZa.CM.Report;
 
 namespace ZalveZa.CM.Presentation
 {

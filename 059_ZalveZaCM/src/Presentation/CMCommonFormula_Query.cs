@@ -5,7 +5,6 @@ using ZalveZa.Presentation;
 using ZalveZa.PageCommon.PageCommonHelper;
 using ZalveZa.StyleResource.Res;
 using ZalveZa.UIControl;
-using ZalveZa.CM.Entity;
 using ZalveZa.CM.Adapter;
 using ZalveZa.PERef.PERefHelper;
 

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalveZa.Presentation;
 using System.Windows.Forms;
-using ZalveZa.Login;
 using CYSAREX.DWPUB.Contants;
 using System.Data;
 using ZalveZa.IAdapter;
 using ZalveZa.PageCommon.HelperCenter;
 using ZalveZa.PageCommon;
-using ZalveZa.Events;
 
 namespace ZalveZa.CM.Presentation
 {

@@ -411,7 +411,7 @@ namespace ZalveZa.BD.SLDoorGlass.SLParam
             foreach (Control item in autoPanel1.Controls)
             {
                 DataRow drTag = item.Controls[3].Tag as DataRow;
-                autoPanel1.GetControlPosition(item, ref columnIndex, ref rowIndex, ref width, ref height);
+                autoPanel1.GetControlPosition(item, out columnIndex, out rowIndex, out width, out height);
                 DataRow dr = dt.NewRow();
                 dr["BOMDoorParmID"] = drTag["BOMDoorParmID"];
                 dr["Width"] = width;
@@ -445,7 +445,7 @@ namespace ZalveZa.BD.SLDoorGlass.SLParam
             int columnIndex = 0, rowIndex = 0, width = 0, height = 0;
             foreach (Control item in autoPanel1.Controls)
             {
-                autoPanel1.GetControlPosition(item, ref columnIndex, ref rowIndex, ref width, ref height);
+                autoPanel1.GetControlPosition(item, out columnIndex, out rowIndex, out width, out height);
                 if (!dtControlLst.ContainsKey(item))
                     continue;
                 if (dtControlLst[item] != columnIndex.ToString() + rowIndex.ToString() + width.ToString() + height.ToString())
@@ -510,7 +510,7 @@ namespace ZalveZa.BD.SLDoorGlass.SLParam
                 foreach (Control item in autoPanel1.Controls)
                 {
                     DataRow drTag = item.Controls[3].Tag as DataRow;
-                    autoPanel1.GetControlPosition(item, ref columnIndex, ref rowIndex, ref width, ref height);
+                    autoPanel1.GetControlPosition(item, out columnIndex, out rowIndex, out width, out height);
                     DataRow dr = dt.NewRow();
                     dr["BOMDoorParmID"] = drTag["BOMDoorParmID"];
                     dr["Width"] = width;
@@ -626,7 +626,7 @@ namespace ZalveZa.BD.SLDoorGlass.SLParam
                 foreach (DataRow dr in pms.LstReturn)
                 {
                     ITSEditor newControl = CreateNewEditor(dr);
-                    autoPanel1.AddControlToEndPOS((Control)newControl, 4, 1, ref column, ref row);
+                    autoPanel1.AddControlToEndPOS((Control)newControl, 4, 1, out column, out row);
                 }
             }
             catch (Exception ex)

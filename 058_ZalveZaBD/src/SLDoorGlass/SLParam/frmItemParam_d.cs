@@ -409,7 +409,7 @@ namespace ZalveZa.BD.SLDoorGlass.SLParam
                     continue;
                 }
 
-                bInputValid = ((TSEditor)oControl).Validation(ref sMessage);
+                bInputValid = ((TSEditor)oControl).Validation(out sMessage);
                 if (sMessage != "")
                 {
                     WinFunction.ShowNormalMessage(sMessage);
