@@ -1,0 +1,30 @@
+using System.Drawing;
+
+// CM's own images, which 059's screens read as ZalveZa.CM.Properties.Resources (global::ZalveZa.CM.Properties.
+// Resources.NoImage, .TC_改型, and Properties.Resources.X from code in namespace ZalveZa.CM / ZalveZa.CM.Controls).
+// The image files are lost: each is a blank placeholder of the same size every time.
+namespace ZalveZa.CM.Properties
+{
+    internal static class Resources
+    {
+        private static Bitmap Blank()
+        {
+            return new Bitmap(16, 16);
+        }
+
+        internal static Bitmap NoImage { get { return Blank(); } }
+
+        internal static Bitmap TC_改型 { get { return Blank(); } }
+
+        internal static Bitmap Download { get { return Blank(); } }
+
+        internal static Bitmap btnClose { get { return Blank(); } }
+
+        internal static Bitmap btnSave { get { return Blank(); } }
+
+        internal static Bitmap ca()
+        {
+            return Blank();
+        }
+    }
+}

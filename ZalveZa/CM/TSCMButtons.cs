@@ -1,0 +1,35 @@
+using System;
+using ZalveZa.CM.Args;
+
+// Two of 059's buttons that no file declares, written on their siblings in Controls/:
+// - TSCMReportTemplateButton: the report printer's button for one template (ButtonText, Width, Location as
+//   TSCMBlueButton has them); a click raises ClickPV with that template's id, which TSCMReportPrinter handles.
+// - TSCMQueryButton: the sale-order list's query button, an icon button like TSCMSmallButton whose Click the
+//   list subscribes.
+namespace ZalveZa.CM.Controls
+{
+    public class TSCMReportTemplateButton : TSCMBlueButton
+    {
+        private readonly long mReportTemplateID;
+
+        public event TSCMReportTemplateEventHandle ClickPV;
+
+        public TSCMReportTemplateButton(long ReportTemplateID)
+        {
+            this.mReportTemplateID = ReportTemplateID;
+            this.Click += new EventHandler(this.OnTemplateClick);
+        }
+
+        private void OnTemplateClick(object sender, EventArgs e)
+        {
+            if (ClickPV != null)
+            {
+                ClickPV(this, new TSCMReportTemplateArgs(mReportTemplateID));
+            }
+        }
+    }
+
+    public class TSCMQueryButton : TSCMSmallButton
+    {
+    }
+}
