@@ -1,0 +1,45 @@
+// Constructor hooks that 059 classes call with the new instance (the obfuscator's per-class init calls, some
+// renamed), for the classes that are built; their bodies are in no file, so they do nothing here.
+namespace n
+{
+    internal static class aj
+    {
+        internal static void qyr() { }
+    }
+}
+
+namespace CM.Win
+{
+    partial class StateNames
+    {
+        private static void fnu(StateNames target) { }
+    }
+}
+
+namespace ZalveZa.CM.CommonFunction
+{
+    partial class MakeSQLConfig
+    {
+        private static void pjw(MakeSQLConfig target) { }
+    }
+}
+
+namespace ZalveZa.CM.ParmModule
+{
+    partial class RegionRectangle
+    {
+        private static void jcu(RegionRectangle target) { }
+    }
+    partial class MyRectangle
+    {
+        private static void jcq(MyRectangle target) { }
+    }
+}
+
+namespace g
+{
+    partial class x
+    {
+        private static void jcm(x target) { }
+    }
+}
