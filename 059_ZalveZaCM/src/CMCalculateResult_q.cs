@@ -4,7 +4,6 @@ using System.Data;
 using ZalveZa.UIBase;
 using ZalveZa.PageCommon;
 using ZalveZa.BaseType;
-using n = ZalveZa.SLDBAction;
 using ZalveZa.CM.Controls;
 using ZalveZa.Helper;
 
@@ -103,7 +102,7 @@ namespace ZalveZa.CM
             sResultDr["IsReCal"] = 1;
             if (InvoiceDetailWPDoorInfoID != 0)
             {
-                n.CMCalculation sCalculation = new n.CMCalculation();
+                ZalveZa.SLDBAction.CMCalculation sCalculation = new ZalveZa.SLDBAction.CMCalculation();
                 sResultDr["MoreInfo"] = sCalculation.GetHardwareInfo(InvoiceDetailWPDoorInfoID);
             }
             sResultDt.Rows.Add(sResultDr);

@@ -50,6 +50,10 @@ namespace ZalveZa.BD.Alarm
     {
         private static void InitializePage(AlarmPage4ReturnBill target) { }
     }
+    partial class AlarmPage4InceptBill
+    {
+        private static void InitUIManager() { }
+    }
 }
 
 namespace d

@@ -90,7 +90,7 @@ namespace ZalveZa.BD.WPFactorySeries
 
                 if (actionID != 0)
                 {
-                    PageCommon.ExecuteProgress.Execute(actionID, dt, "FactorySeriesID", "", ref ds, ref dv);
+                    PageCommon.ExecuteProgress.Execute(actionID, dt, "FactorySeriesID", "", out ds, out dv);
 
                     this.tsFactorySeries_tv.TSBuildTreeView();
                 }
