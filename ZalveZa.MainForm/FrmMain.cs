@@ -1,0 +1,186 @@
+// The client's main form: it is RequestPage.AppMainForm and hosts what RequestPage asks for: main pages in
+// tabs (072's MainTabPage), dialog pages in a dialog, status messages in the status bar; re-login, logout and
+// exit. Its menu holds the main menus the login read (CommonHelper.DVPermissionMenu); an item opens its
+// PageURL through RequestPage.
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using ZalveZa.AppConfig;
+using ZalveZa.BaseType;
+using ZalveZa.IUI;
+using ZalveZa.SBBase;
+using ZalveZa.UIBase_Perm.MenuTab;
+
+namespace ZalveZa.MainForm
+{
+    public class FrmMain : Form
+    {
+        private readonly MenuStrip menuMain = new MenuStrip();
+        private readonly TabControl tabApp = new TabControl();
+        private readonly StatusStrip statusMain = new StatusStrip();
+        private readonly ToolStripStatusLabel lblStatus = new ToolStripStatusLabel();
+        private readonly ToolStripStatusLabel lblUser = new ToolStripStatusLabel();
+
+        public FrmMain()
+        {
+            Text = "ZalveZa";
+            Size = new Size(1000, 700);
+            StartPosition = FormStartPosition.CenterScreen;
+            tabApp.Dock = DockStyle.Fill;
+            lblStatus.Spring = true;
+            lblStatus.TextAlign = ContentAlignment.MiddleLeft;
+            statusMain.Items.AddRange(new ToolStripItem[] { lblStatus, lblUser });
+            Controls.Add(tabApp);
+            Controls.Add(menuMain);
+            Controls.Add(statusMain);
+            MainMenuStrip = menuMain;
+
+            RequestPage.AppMainForm = this;
+            RequestPage.ShowMainPageEvent += ShowMainPage;
+            RequestPage.ShowDialogPageEvent += ShowDialogPage;
+            RequestPage.ShowStatusMessageEvent += ShowStatusMessage;
+            RequestPage.AppReLogInEvent += delegate { LogIn(); };
+            RequestPage.SystemLogoutEvent += Logout;
+            RequestPage.SystemExitEvent += Close;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            RequestPage.ShowMainPageEvent -= ShowMainPage;
+            RequestPage.ShowDialogPageEvent -= ShowDialogPage;
+            RequestPage.ShowStatusMessageEvent -= ShowStatusMessage;
+            RequestPage.SystemLogoutEvent -= Logout;
+            RequestPage.SystemExitEvent -= Close;
+            if (RequestPage.AppMainForm == this)
+                RequestPage.AppMainForm = null;
+            base.OnFormClosed(e);
+        }
+
+        /// <summary>The tabs of the open main pages.</summary>
+        public TabControl TabApp
+        {
+            get { return tabApp; }
+        }
+
+        public MenuStrip MenuMain
+        {
+            get { return menuMain; }
+        }
+
+        public string StatusText
+        {
+            get { return lblStatus.Text; }
+        }
+
+        /// <summary>Shows the login (067's FMLogin) as a dialog page; after a login, the user's menu.</summary>
+        public bool LogIn()
+        {
+            if (RequestPage.ShowDialogPage(new FMLogin(new StringDict())) != DialogResult.OK)
+                return false;
+            lblUser.Text = Settings.LoginName;
+            BuildMenu(FMLogin.PermissionMenu);
+            return true;
+        }
+
+        private void Logout()
+        {
+            while (tabApp.TabPages.Count > 0)
+                ClosePage((MainTabPage)tabApp.TabPages[0]);
+            Hide();
+            if (LogIn())
+                Show();
+            else
+                Close();
+        }
+
+        private void BuildMenu(DataView dvMenu)
+        {
+            menuMain.Items.Clear();
+            if (dvMenu == null) return;
+            foreach (DataRowView drv in dvMenu)
+            {
+                ToolStripMenuItem item = new ToolStripMenuItem(drv["MenuName"].ToString().TrimEnd());
+                item.Tag = drv["PageURL"].ToString().Trim();
+                item.Click += delegate(object sender, EventArgs e) { OpenMenu((string)((ToolStripItem)sender).Tag); };
+                menuMain.Items.Add(item);
+            }
+        }
+
+        /// <summary>Opens the page a menu item names.</summary>
+        public void OpenMenu(string pageURL)
+        {
+            try
+            {
+                RequestPage.ShowMainPage(RequestPage.GetPageByURL(pageURL), false);
+            }
+            catch (Exception ex)
+            {
+                ShowStatusMessage(new RequestStatusMessageArgs(ex.Message, StatusMessageType.Normal));
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        private void ShowMainPage(IPageApp ipage, bool bOpenNew)
+        {
+            Control page = ipage as Control;
+            if (page == null) return;
+            if (!bOpenNew)
+            {
+                // Not forced: a page of that kind already open is brought to the front instead.
+                foreach (MainTabPage open in tabApp.TabPages)
+                    if (open.IPage != null && open.IPage.GetType() == ipage.GetType())
+                    {
+                        tabApp.SelectedTab = open;
+                        page.Dispose();
+                        return;
+                    }
+            }
+            MainTabPage tab = new MainTabPage(ipage.PageTitle);
+            tab.OpenByTab = (MainTabPage)tabApp.SelectedTab;
+            tab.IPage = ipage;
+            page.Dock = DockStyle.Fill;
+            tab.Controls.Add(page);
+            ipage.PageTitleChanged += delegate { tab.Text = ipage.PageTitle; };
+            // UIPageBase.Close disposes a page hosted in the main form: its tab goes with it.
+            page.Disposed += delegate { ClosePage(tab); };
+            tabApp.TabPages.Add(tab);
+            tabApp.SelectedTab = tab;
+        }
+
+        private void ClosePage(MainTabPage tab)
+        {
+            if (!tabApp.TabPages.Contains(tab)) return;
+            MainTabPage back = tab.OpenByTab;
+            tabApp.TabPages.Remove(tab);
+            if (back != null && tabApp.TabPages.Contains(back))
+                tabApp.SelectedTab = back;
+            tab.Dispose();
+        }
+
+        private void ShowDialogPage(object sender, ShowDialogPageEventArgs e)
+        {
+            Control page = e.IPage as Control;
+            if (page == null || e.Handled) return;
+            using (Form dialog = new Form())
+            {
+                dialog.Text = e.IPage.PageTitle;
+                dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+                dialog.MinimizeBox = false;
+                dialog.MaximizeBox = false;
+                dialog.ShowInTaskbar = !Visible;
+                dialog.StartPosition = Visible ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
+                dialog.ClientSize = page.Size;
+                page.Dock = DockStyle.Fill;
+                dialog.Controls.Add(page);
+                e.DialogResult = Visible ? dialog.ShowDialog(this) : dialog.ShowDialog();
+                e.Handled = true;
+            }
+        }
+
+        private void ShowStatusMessage(RequestStatusMessageArgs e)
+        {
+            lblStatus.Text = e.Message;
+        }
+    }
+}
