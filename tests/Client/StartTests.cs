@@ -1,0 +1,113 @@
+// The client's start as ZalveZa.MainForm.exe runs it, against the server host process (started as
+// tests/Host/ServerHostTests.cs starts it): Main's first form, the login page FMLogin, shown by the main form
+// as a dialog page; then the main form hosting a page that RequestPage opens.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.AppConfig;
+using ZalveZa.BaseType;
+using ZalveZa.Data;
+using ZalveZa.MainForm;
+using ZalveZa.SBBase;
+using ZalveZa.UIBase_Perm.Controls;
+using ZalveZa.UIBase_Perm.MenuTab;
+
+namespace Tests.Client
+{
+    public class StartTests : IClassFixture<ServerHostFixture>, IDisposable
+    {
+        public StartTests(ServerHostFixture fixture) { }
+
+        public void Dispose()
+        {
+            WSSynCaller.Transport = null;
+            Settings.SessionID = 0;
+        }
+
+        private Exception failure;
+
+        /// <summary>Runs <paramref name="act"/> on the page of the dialog that opens next, from within its modal
+        /// loop; a dialog the action leaves open is closed (its failure is thrown by <see cref="Check"/>).</summary>
+        private void WhenDialogShows<T>(Action<T> act) where T : Control
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T page = Application.OpenForms.Cast<Form>().Where(f => f.Modal)
+                    .SelectMany(f => f.Controls.OfType<T>()).FirstOrDefault();
+                if (page == null) return;
+                timer.Dispose();
+                Form dialog = page.FindForm();
+                try { act(page); }
+                catch (Exception ex) { failure = ex; }
+                if (dialog.DialogResult == DialogResult.None) dialog.Close();
+            };
+            timer.Start();
+        }
+
+        private void Check()
+        {
+            if (failure != null) throw failure;
+        }
+
+        [Fact]
+        public void LoginFromTheFirstFormThenTheMainFormHostsPagesFromTheServer()
+        {
+            Program.Start();
+            using (FrmMain main = new FrmMain())
+            {
+                Assert.Same(main, RequestPage.AppMainForm);
+
+                string refusal = null;
+                WhenDialogShows<FMLogin>(login =>
+                {
+                    Assert.False(login.Login("admin", "WRONG"));
+                    refusal = login.LoginMessage;
+                    Assert.True(login.Login("admin", ""));
+                });
+                bool loggedIn = main.LogIn();
+                Check();
+                Assert.True(loggedIn);
+                Assert.Equal("用户名或密码错误。", refusal);
+                Assert.Equal("admin", Settings.LoginName);
+                Assert.Equal(1, Settings.LoginUserID);
+                Assert.True(Settings.SessionID > 0);
+                Assert.Equal(FMLogin.PermissionMenu.Count, main.MenuMain.Items.Count);
+                main.Show();
+
+                // A dialog page, opened as its callers open it (RequestPage.ShowDialogPage), hosted by the main form's
+                // dialog; its Cancel closes the dialog with Cancel.
+                bool shown = false;
+                WhenDialogShows<BDAddNewNCode>(page =>
+                {
+                    shown = page.FindForm().Owner == main;
+                    page.Controls.OfType<Button>().Single(b => b.Name == "btnCancel").PerformClick();
+                });
+                DialogResult result = RequestPage.ShowDialogPage(new BDAddNewNCode(0, 0, 0));
+                Check();
+                Assert.Equal(DialogResult.Cancel, result);
+                Assert.True(shown);
+
+                // A main page goes into a tab of its own; closed, the tab goes and the opener's tab is back.
+                BDAddNewNCode first = new BDAddNewNCode(0, 0, 0) { PageTitle = "one" };
+                RequestPage.ShowMainPage(first, true);
+                BDAddNewNCode second = new BDAddNewNCode(0, 0, 0) { PageTitle = "two" };
+                RequestPage.ShowMainPage(second, true);
+                Assert.Equal(new[] { "one", "two" }, main.TabApp.TabPages.Cast<TabPage>().Select(t => t.Text).ToArray());
+                Assert.Same(second, ((MainTabPage)main.TabApp.SelectedTab).IPage);
+                RequestPage.ShowMainPage(new BDAddNewNCode(0, 0, 0) { PageTitle = "three" }, false);
+                Assert.Equal(2, main.TabApp.TabCount);
+                second.Close();
+                Assert.Same(first, ((MainTabPage)main.TabApp.SelectedTab).IPage);
+                Assert.Equal(1, main.TabApp.TabCount);
+
+                RequestPage.ShowStatusMessage("saved", StatusMessageType.Normal);
+                Assert.Equal("saved", main.StatusText);
+                RequestPage.SystemExit();
+                Assert.Null(RequestPage.AppMainForm);
+            }
+        }
+    }
+}
