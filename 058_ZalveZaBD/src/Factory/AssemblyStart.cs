@@ -12,7 +12,7 @@ namespace ZalveZa.BD.Factory
     {
         public AssemblyStart()
         {
-            ZalveZa.BaseType.RequestPage.GetPageEvent += new RequestPage.GetPageEventHandle(GetPage);
+            ZalveZa.BaseType.RequestPage.GetPageEvent += new RequestPage.GetPageEventHandle(BDPageFactory.GetPage);
         }
     }
 }
