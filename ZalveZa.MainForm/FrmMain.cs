@@ -101,18 +101,24 @@ namespace ZalveZa.MainForm
             foreach (DataRowView drv in dvMenu)
             {
                 ToolStripMenuItem item = new ToolStripMenuItem(drv["MenuName"].ToString().TrimEnd());
-                item.Tag = drv["PageURL"].ToString().Trim();
-                item.Click += delegate(object sender, EventArgs e) { OpenMenu((string)((ToolStripItem)sender).Tag); };
+                string pageURL = drv["PageURL"].ToString().Trim();
+                bool showInDialog = dvMenu.Table.Columns.Contains("ShowInDialog") && drv["ShowInDialog"] != DBNull.Value
+                    && Convert.ToBoolean(drv["ShowInDialog"]);
+                item.Click += delegate { OpenMenu(pageURL, showInDialog); };
                 menuMain.Items.Add(item);
             }
         }
 
-        /// <summary>Opens the page a menu item names.</summary>
-        public void OpenMenu(string pageURL)
+        /// <summary>Opens the page a menu item names, in a dialog where the menu says so (as the module menus do).</summary>
+        public void OpenMenu(string pageURL, bool showInDialog)
         {
             try
             {
-                RequestPage.ShowMainPage(RequestPage.GetPageByURL(pageURL), false);
+                IPageApp page = RequestPage.GetPageByURL(pageURL);
+                if (showInDialog)
+                    RequestPage.ShowDialogPage(page);
+                else
+                    RequestPage.ShowMainPage(page, false);
             }
             catch (Exception ex)
             {
