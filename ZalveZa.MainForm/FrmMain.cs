@@ -40,7 +40,7 @@ namespace ZalveZa.MainForm
             RequestPage.ShowMainPageEvent += ShowMainPage;
             RequestPage.ShowDialogPageEvent += ShowDialogPage;
             RequestPage.ShowStatusMessageEvent += ShowStatusMessage;
-            RequestPage.AppReLogInEvent += delegate { LogIn(); };
+            RequestPage.AppReLogInEvent += ReLogIn;
             RequestPage.SystemLogoutEvent += Logout;
             RequestPage.SystemExitEvent += Close;
         }
@@ -50,6 +50,7 @@ namespace ZalveZa.MainForm
             RequestPage.ShowMainPageEvent -= ShowMainPage;
             RequestPage.ShowDialogPageEvent -= ShowDialogPage;
             RequestPage.ShowStatusMessageEvent -= ShowStatusMessage;
+            RequestPage.AppReLogInEvent -= ReLogIn;
             RequestPage.SystemLogoutEvent -= Logout;
             RequestPage.SystemExitEvent -= Close;
             if (RequestPage.AppMainForm == this)
@@ -81,6 +82,11 @@ namespace ZalveZa.MainForm
             lblUser.Text = Settings.LoginName;
             BuildMenu(FMLogin.PermissionMenu);
             return true;
+        }
+
+        private void ReLogIn(object sender, EventArgs e)
+        {
+            LogIn();
         }
 
         private void Logout()

@@ -105,7 +105,12 @@ namespace Tests.Client
 
                 RequestPage.ShowStatusMessage("saved", StatusMessageType.Normal);
                 Assert.Equal("saved", main.StatusText);
-                RequestPage.SystemExit();
+
+                // Logout closes the pages and shows the login again; cancelled, the program ends.
+                WhenDialogShows<FMLogin>(login => login.Controls.OfType<Button>().Single(b => b.Text == "取消").PerformClick());
+                RequestPage.SystemLogout();
+                Check();
+                Assert.Equal(0, main.TabApp.TabCount);
                 Assert.Null(RequestPage.AppMainForm);
             }
         }
