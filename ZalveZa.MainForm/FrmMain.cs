@@ -1,7 +1,7 @@
 // The client's main form: it is RequestPage.AppMainForm and hosts what RequestPage asks for: main pages in
 // tabs (072's MainTabPage), dialog pages in a dialog, status messages in the status bar; re-login, logout and
-// exit. Its menu holds the main menus the login read (CommonHelper.DVPermissionMenu); an item opens its
-// PageURL through RequestPage.
+// exit. After the login it has the modules' start classes created (ModuleLoader); its menu holds the main
+// menus the login read (CommonHelper.DVPermissionMenu); an item opens its PageURL through RequestPage.
 using System;
 using System.Data;
 using System.Drawing;
@@ -74,11 +74,12 @@ namespace ZalveZa.MainForm
             get { return lblStatus.Text; }
         }
 
-        /// <summary>Shows the login (067's FMLogin) as a dialog page; after a login, the user's menu.</summary>
+        /// <summary>Shows the login (067's FMLogin) as a dialog page; after a login, the modules start and the user's menu is built.</summary>
         public bool LogIn()
         {
             if (RequestPage.ShowDialogPage(new FMLogin(new StringDict())) != DialogResult.OK)
                 return false;
+            ModuleLoader.Load();
             lblUser.Text = Settings.LoginName;
             BuildMenu(FMLogin.PermissionMenu);
             return true;

@@ -1,6 +1,6 @@
 // The client's start (ZalveZa.MainForm.exe, the program the updater launches): the transport to the server
-// (016's ClientHelper over the remoting channel that Remoting.Config names), the modules' start classes,
-// the login, then the main form.
+// (016's ClientHelper over the remoting channel that Remoting.Config names), then the main form, which shows
+// the login and, after it, creates the modules' start classes and the menus.
 using System;
 using System.Net.Sockets;
 using System.Runtime.Remoting;
@@ -26,11 +26,10 @@ namespace ZalveZa.MainForm
             ClientHelper.ClientStop();
         }
 
-        /// <summary>Joins the data calls to the server and creates the modules' start classes.</summary>
+        /// <summary>Joins the data calls to the server.</summary>
         public static void Start()
         {
             WSSynCaller.Transport = RequestRemoteServer;
-            ModuleLoader.Load();
         }
 
         private static byte[] RequestRemoteServer(string sessionID, int wsType, byte[] commandBytes,
