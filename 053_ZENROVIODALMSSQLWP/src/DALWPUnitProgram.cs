@@ -224,7 +224,7 @@ from dbo.WPUnitProgram";
         {
             throw new ArgumentException("WPUnitProgramTypeStr");
         }
-        if (IsEditMode.Value == true)
+        if (IsEditMode.Value == 1)
         {
                 sqlStr =
 @"
