@@ -35,5 +35,25 @@ namespace Tests.Business
             Assert.Null(BLLHelper.RaiseGetBLLObjectEvent(0));
             Assert.Null(BLLHelper.RaiseGetBLLObjectEvent(4242));
         }
+
+        // OnGetSPTypeMethod names its cases through SPType; a member's value is the code the part's
+        // AssemblyStart registers for the class, so a registered code reaches its method.
+        [Theory]
+        [InlineData(2006600, "PTOuterFlowDetail_Insert")]
+        [InlineData(2006601, "PTOuterFlowDetail_Update")]
+        [InlineData(2006602, "PTOuterFlowDetail_Delete")]
+        public void RegisteredCodesNameTheirMethodsThroughSPType(int spType, string method)
+        {
+            Assert.Equal(method, new ZENROVIO.BLLPT.BLLPTOuterFlowDetail().GetSPTypeMethod(spType));
+        }
+
+        [Fact]
+        public void LatticeGlassCodesNameTheirMethods()
+        {
+            ZENROVIO.BLLWP.BLLWPLatticeGlass bll = new ZENROVIO.BLLWP.BLLWPLatticeGlass();
+            Assert.Equal("BLLWPLatticeGlass_Insert", bll.GetSPTypeMethod(1991000));
+            Assert.Equal("BLLWPLatticeGlass_Delete", bll.GetSPTypeMethod(1991002));
+            Assert.Equal("", bll.GetSPTypeMethod(1991003));
+        }
     }
 }
