@@ -19,8 +19,14 @@ namespace ZENROVIO.BLLCommon
     {
         public const string OutputTableName = "OUT";
 
-        /// <summary>The name of the public method that serves the code; "" when the class does not serve it.</summary>
+        /// <summary>The name of the public method that serves the code; "" when the class does not serve it.
+        /// A class that maps the code as an SPType member overrides the SPType form instead.</summary>
         protected virtual string OnGetSPTypeMethod(int iSPType)
+        {
+            return OnGetSPTypeMethod((SPType)iSPType);
+        }
+
+        protected virtual string OnGetSPTypeMethod(SPType iSPType)
         {
             return string.Empty;
         }

@@ -55,5 +55,15 @@ namespace Tests.Business
             Assert.Equal("BLLWPLatticeGlass_Delete", bll.GetSPTypeMethod(1991002));
             Assert.Equal("", bll.GetSPTypeMethod(1991003));
         }
+
+        [Fact]
+        public void ClassMappingSPTypeMembersIsAskedThroughTheBase()
+        {
+            // BLLIMSafeStockQtyGen overrides the SPType form of OnGetSPTypeMethod; the code arrives as int.
+            ZENROVIO.BLLIM.BLLIMSafeStockQtyGen bll = new ZENROVIO.BLLIM.BLLIMSafeStockQtyGen();
+            Assert.Equal("Update", bll.GetSPTypeMethod(1107000));
+            Assert.Equal("Get", bll.GetSPTypeMethod(1107001));
+            Assert.Equal("", bll.GetSPTypeMethod(1107002));
+        }
     }
 }

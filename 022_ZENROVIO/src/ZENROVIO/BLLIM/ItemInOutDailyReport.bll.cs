@@ -48,7 +48,7 @@ namespace ZENROVIO.BLLIM
                 CYSAREX.DWPUB.BLL.t_nDesc ItemNCodeName)
         {
             // These start as defaults and are filled by CheckFiscalPeriod through ref.
-            CYSAREX.DWPUB.BLL.Id o_RetVal = default(CYSAREX.DWPUB.BLL.Id);
+            CYSAREX.DWPUB.BLL.t_ID o_RetVal = default(CYSAREX.DWPUB.BLL.t_ID);
             CYSAREX.DWPUB.BLL.t_Status o_EnumCalendarType = default(CYSAREX.DWPUB.BLL.t_Status);
             CYSAREX.DWPUB.BLL.t_DTSmall o_DailyBalance = default(CYSAREX.DWPUB.BLL.t_DTSmall);
 
