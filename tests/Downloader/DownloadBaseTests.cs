@@ -33,17 +33,21 @@ namespace Tests.Downloader
             {
                 HttpListenerContext ctx;
                 try { ctx = listener.GetContext(); } catch { return; }
-                if (ctx.Request.Url.AbsolutePath == "/file.txt")
+                try
                 {
-                    byte[] body = Encoding.UTF8.GetBytes("Tür und Fenster");
-                    ctx.Response.AddHeader("ETag", "\"v42\"");
-                    ctx.Response.OutputStream.Write(body, 0, body.Length);
+                    if (ctx.Request.Url.AbsolutePath == "/file.txt")
+                    {
+                        byte[] body = Encoding.UTF8.GetBytes("Tür und Fenster");
+                        ctx.Response.AddHeader("ETag", "\"v42\"");
+                        ctx.Response.OutputStream.Write(body, 0, body.Length);
+                    }
+                    else
+                    {
+                        ctx.Response.StatusCode = 404;
+                    }
+                    ctx.Response.Close();
                 }
-                else
-                {
-                    ctx.Response.StatusCode = 404;
-                }
-                ctx.Response.Close();
+                catch { } // the ETag request leaves after the headers
             }
         }
 
