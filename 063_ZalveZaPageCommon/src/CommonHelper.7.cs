@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ZalveZa.Data;
 using ZalveZa.Helper;
-using ZalveZa.UIControl.Dialog;
-using ZalveZa.Control;
 using System.Runtime.CompilerServices;
 namespace ZalveZa.PageCommon
 {

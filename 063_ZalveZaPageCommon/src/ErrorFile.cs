@@ -10,7 +10,6 @@ using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using System.Data.OleDb;
 using NPOI.HSSF.Util;
-using Interop;
 
 namespace ZalveZa.PageCommon
 {

@@ -94,7 +94,7 @@ namespace ZalveZa.PageCommon
             int iOutcount;
             enDataProxyError eErrorType;
 
-            if (m_eQueryType == Presentation.QueryType.UDAIsolated)
+            if (m_eQueryType == Presentation.QueryType.ViewType)
             {
                 iOutcount = 0;
                 eErrorType = default(enDataProxyError);
@@ -143,7 +143,7 @@ namespace ZalveZa.PageCommon
                     ref strError,            /* OUT  返回错误信息 */
                     ref iCommitFlag);
 
-                ZalveZa.Helper.WinFunction.ParseDBReturn(iInfo, eDataType, strError, iCommitFlag, ref strReturnMsg, ref iReturnFlag);
+                ZalveZa.Helper.WinFunction.ParseDBReturn(iInfo, eDataType, strError, iCommitFlag, ref strReturnMsg, out iReturnFlag);
 
                 if (iInfo == 0 && eDataType == default(enDataProxyError) && strError == "")
                     m_args.DVOut = dvOut;

@@ -13,7 +13,7 @@ namespace ZalveZa.PageCommon.Factory
         /// </summary>
         public AssemblyStart()
         {
-            RequestPage.GetPageEvent += new RequestPage.GetPageEventHandle(this.GetPageUri);
+            RequestPage.GetPageEvent += new RequestPage.GetPageEventHandle(q.ao.hfo);
         }
     }
 }

@@ -15,12 +15,12 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="strFilter">调用条件</param>
         public static DataView ExecuteViewQuery(int intViewType, string strFilter)
         {
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
 
             DataView dvResult = WSSynCaller.GetOnePage(false, intViewType, strFilter,
-                 out iErrorCode, out enError, out ErrorMessage);
+                 ref iErrorCode, ref enError, ref ErrorMessage);
 
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage);
             if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
@@ -40,11 +40,11 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="strFilter">调用条件（where 后面的条件）</param>
         public static DataView ExecuteViewQuery(int intViewType, string strSelectFields, string strFilter)
         {
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
             DataView dvResult = WSSynCaller.GetOnePage(false, intViewType, strSelectFields, strFilter,
-                 out iErrorCode, out enError, out ErrorMessage);
+                 ref iErrorCode, ref enError, ref ErrorMessage);
 
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage);
             if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
@@ -63,16 +63,17 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
-            int iReturnValue;
+            int iReturnValue = 0;
             DataView dvResultTemp = null;
-            dvResult = WSSynCaller.Execute(iSPType, dtSPIN, "", out dvResultTemp,
-                out ReturnDS, out iErrorCode, out enError, out ErrorMessage, out iReturnValue);
-            string strErrorWindowInfo;
+            ReturnDS = null;
+            dvResult = WSSynCaller.Execute(iSPType, dtSPIN, "", ref dvResultTemp,
+                ref ReturnDS, ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
+            string strErrorWindowInfo = "";
             int dialogReturn;
-            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
+            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, ref strErrorWindowInfo, out dialogReturn);
             if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return;
@@ -90,17 +91,18 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             ErrorMessage = "";
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string strErrorMessage = "";
-            int iReturnValue;
+            int iReturnValue = 0;
             DataView dvResultTemp = null;
-            dvResult = WSSynCaller.Execute(iSPType, dtSPIN, "", out dvResultTemp,
-                out ReturnDS, out iErrorCode, out enError, out strErrorMessage, out iReturnValue);
+            ReturnDS = null;
+            dvResult = WSSynCaller.Execute(iSPType, dtSPIN, "", ref dvResultTemp,
+                ref ReturnDS, ref iErrorCode, ref enError, ref strErrorMessage, ref iReturnValue);
 
-            string strErrorWindowInfo;
+            string strErrorWindowInfo = "";
             int dialogReturn;
-            WinFunction.ParseDBReturn(iErrorCode, enError, strErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
+            WinFunction.ParseDBReturn(iErrorCode, enError, strErrorMessage, iReturnValue, ref strErrorWindowInfo, out dialogReturn);
             ErrorMessage = strErrorWindowInfo;
         }
 
@@ -122,16 +124,17 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
-            int iReturnValue;
+            int iReturnValue = 0;
             DataView dvResultTemp   = null;
-            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, OperationNotCheck, iSPType, dtSPIN, 0, "", out dvResultTemp, out ReturnDS,
-                out iErrorCode, out enError, out ErrorMessage, out iReturnValue);
-            string strErrorWindowInfo;
+            ReturnDS = null;
+            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
+                ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
+            string strErrorWindowInfo = "";
             int dialogReturn;
-            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
+            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, ref strErrorWindowInfo, out dialogReturn);
             if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return;
@@ -161,17 +164,18 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
-            int iReturnValue;
+            int iReturnValue = 0;
             string strErrorMessage = "";
             DataView dvResultTemp = null;
-            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, OperationNotCheck, iSPType, dtSPIN, 0, "", out dvResultTemp, out ReturnDS,
-                out iErrorCode, out enError, out strErrorMessage, out iReturnValue);
-            string strErrorWindowInfo;
+            ReturnDS = null;
+            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
+                ref iErrorCode, ref enError, ref strErrorMessage, ref iReturnValue);
+            string strErrorWindowInfo = "";
             int dialogReturn;
             WinFunction.ParseDBReturn(iErrorCode, enError, strErrorMessage, iReturnValue,
-                out strErrorWindowInfo, out dialogReturn);
+                ref strErrorWindowInfo, out dialogReturn);
             ErrorMessage = strErrorWindowInfo;
         }
         /// <summary>
@@ -193,16 +197,17 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
-            int iReturnValue;
+            int iReturnValue = 0;
             DataView dvResultTemp = null;
-            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, LogMoreInfo, OperationNotCheck, iSPType, dtSPIN, 0, "", out dvResultTemp, out ReturnDS,
-                out iErrorCode, out enError, out ErrorMessage, out iReturnValue);
-            string strErrorWindowInfo;
+            ReturnDS = null;
+            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, LogMoreInfo, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
+                ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
+            string strErrorWindowInfo = "";
             int dialogReturn;
-            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
+            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, ref strErrorWindowInfo, out dialogReturn);
             if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return;
@@ -231,17 +236,18 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
-            int iReturnValue;
+            int iReturnValue = 0;
             string strErrorMessage = "";
             DataView dvResultTemp = null;
-            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, LogMoreInfo, OperationNotCheck, iSPType, dtSPIN, 0, "", out dvResultTemp, out ReturnDS,
-                out iErrorCode, out enError, out strErrorMessage, out iReturnValue);
-            string strErrorWindowInfo;
+            ReturnDS = null;
+            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, LogMoreInfo, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
+                ref iErrorCode, ref enError, ref strErrorMessage, ref iReturnValue);
+            string strErrorWindowInfo = "";
             int dialogReturn;
             WinFunction.ParseDBReturn(iErrorCode, enError, strErrorMessage, iReturnValue,
-                out strErrorWindowInfo, out dialogReturn);
+                ref strErrorWindowInfo, out dialogReturn);
             ErrorMessage = strErrorWindowInfo;
         }
         /// <summary>
@@ -249,14 +255,14 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// </summary>
         public static DataView ExecuteDirectSQL(string strSQL)
         {
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
 
             int iReturnValue = 0;
 
             DataView dv = WSSynCaller.DirectCall(strSQL, null,
-                 out iErrorCode, out enError, out ErrorMessage, out iReturnValue);
+                 ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
 
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue);
             return dv;
@@ -266,14 +272,14 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// </summary>
         public static DataView ExecuteDirectQuery(string strSQL)
         {
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
 
             int iReturnValue = 0;
 
             DataView dv = WSSynCaller.DirectQuery(strSQL, null,
-                 out iErrorCode, out enError, out ErrorMessage, out iReturnValue);
+                 ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
 
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue);
             return dv;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 
 using ZalveZa.Helper;
 using ZalveZa.AppConfig;

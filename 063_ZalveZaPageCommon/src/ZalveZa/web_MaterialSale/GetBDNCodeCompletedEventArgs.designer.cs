@@ -7,6 +7,10 @@ namespace ZalveZa.web_MaterialSale
  {
    private object[] results;
 
+   internal GetBDNCodeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+     this.results = results;
+   }
+
    public System.Data.DataTable Result {
      get {
        this.RaiseExceptionIfNecessary();
