@@ -4,7 +4,6 @@ using ZalveZa.Helper;
 using ZalveZa.IUI;
 using ZalveZa.UIBase;
 using ZalveZa.PERef.TSService;
-using ZalveZa.Contants;
 using ZalveZa.BaseType;
 using CYSAREX.Data.Contants;
 using ZalveZa.PageCommon.HelperCenter;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ZENROVIO.Base.Common;
 using ZalveZa.AppConfig;
 using ZalveZa.Controls;
 

@@ -364,7 +364,7 @@ namespace ZalveZa.PageCommon
                         dv = ZalveZa.Data.WSSynCaller.Execute_ByUIBase(this._iBizObj, 0, strMesssae, strBackInfo, false, iSPid, dtCallDWSP, 0L, "", ref dv1, ref ds1, ref _dwspResultCount, ref _dwspEnumDataProxyError, ref _dwspErrorMessage, ref _dwspErrorLogID);
 
                         //处理调用后返回的结果值中的信息
-                        ZalveZa.Helper.WinFunction.ParseDBReturn(_dwspResultCount, _dwspEnumDataProxyError, _dwspErrorMessage, _dwspErrorLogID, ref strFailReason, ref intReturnvalue);
+                        ZalveZa.Helper.WinFunction.ParseDBReturn(_dwspResultCount, _dwspEnumDataProxyError, _dwspErrorMessage, _dwspErrorLogID, ref strFailReason, out intReturnvalue);
 
                         #region 生成线程结果对象
                         if (_dwspResultCount != 0 || _dwspEnumDataProxyError != default(CYSAREX.Data.Contants.enDataProxyError) || _dwspErrorMessage != "")

@@ -112,7 +112,11 @@ namespace ZalveZa.PERef
                 best.Cuts.Add(piece);
             }
 
-            dtResult = OptimizeInit.InitOptimizeResultTable();
+            // the caller's table is reused (cleared) when it passes one
+            if (dtResult == null)
+                dtResult = OptimizeInit.InitOptimizeResultTable();
+            else
+                dtResult.Clear();
             Dictionary<string, DataRow> rows = new Dictionary<string, DataRow>();
             long totalBar = 0, totalPiece = 0;
             maxLength = 0;

@@ -23,3 +23,12 @@ namespace q
         private static void hfv(ao target) { }
     }
 }
+
+namespace ZalveZa.PageCommon
+{
+    partial class frmExecuteProgress
+    {
+        // the form's style call before InitializeComponent (a lost piece); no style is shown in the files
+        private static void ApplyFormStyle(System.Windows.Forms.Form form) { }
+    }
+}

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using ZalveZa.IM.Common;
 
 namespace ZalveZa.IM.IEventArgs
 {

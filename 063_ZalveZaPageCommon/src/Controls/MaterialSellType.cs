@@ -1,6 +1,5 @@
 using ZalveZa.PERef;
 using ZalveZa.Presentation;
-using ZalveZa.View.UIView;
 
 namespace ZalveZa.PageCommon.Controls
 {

@@ -1,8 +1,6 @@
 using System;
 
 
-using ZalveZa.StyleResource;
-using TS.DWPUB.Contants;
 using System.Windows.Forms;
 
 using ZalveZa.BaseType;

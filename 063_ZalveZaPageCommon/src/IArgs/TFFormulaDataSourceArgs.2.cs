@@ -1,4 +1,3 @@
-using ZalveZa.Services.WebService;
 
 namespace ZalveZa.PageCommon.IArgs
 {

@@ -1,18 +1,15 @@
 using System.Data.OleDb;
 using ZalveZa.UIBase;
 using Microsoft.VisualBasic;
-using ZalveZa.View.UIView;
 using ZalveZa.Presentation;
 using System.Windows.Forms;
 using ZalveZa.PageCommon.Adapter;
 using ZalveZa.UIBase_Perm;
 using System.Runtime.CompilerServices;
 using ZalveZa.PERef;
-using ZalveZa.Services.WebService.MTService;
 using ZalveZa.Constants;
 using System.Drawing.Imaging;
 using ZalveZa.BaseType;
-using ZalveZa.Services.WebService.CommonService;
 
 namespace ZalveZa.PageCommon.PageCommonHelper
 {

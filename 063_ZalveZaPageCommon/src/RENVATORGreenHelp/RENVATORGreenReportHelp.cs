@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalveZa;
-using ZalveZa.Base;
 using ZalveZa.Constants;
 
 namespace ZalveZa.PageCommon.RENVATORGreenHelp
