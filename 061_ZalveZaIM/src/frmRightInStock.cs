@@ -215,7 +215,7 @@ namespace ZalveZa.IM
             lvInStock.Columns.Clear();
             switch (itemButtonType)
             {
-                case ItemButtonType.AlumnumItem:
+                case ItemButtonType.MeterialItem:
                     lvInStock.Columns.Add("单据日期", 60);
                     lvInStock.Columns.Add("供应商", 70);
                     lvInStock.Columns.Add("型材", 70);
@@ -326,7 +326,7 @@ namespace ZalveZa.IM
                 newItem.Tag = dr;
                 switch (itemButtonType)
                 {
-                    case ItemButtonType.AlumnumItem:
+                    case ItemButtonType.MeterialItem:
                         newItem.SubItems.Add(dr["SupplierNCodeName"].ToString().TrimEnd());
                         newItem.SubItems.Add(dr["ItemNCodeName"].ToString().TrimEnd());
                         newItem.SubItems.Add(Convert.ToDecimal(dr["ItemAttrib1"].ToString().TrimEnd()).ToString("0"));

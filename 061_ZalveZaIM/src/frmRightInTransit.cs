@@ -90,7 +90,7 @@ namespace ZalveZa.IM
 
             switch (this.itemButtonType)
             {
-                case ItemButtonType.ProfileItem:
+                case ItemButtonType.MeterialItem:
                     #region 如果是型材
                     this.lvInTransit.Columns.Add("单据日期", 60);
                     this.lvInTransit.Columns.Add("供应商", 70);
@@ -183,7 +183,7 @@ namespace ZalveZa.IM
 
                 switch (this.itemButtonType)
                 {
-                    case ItemButtonType.ProfileItem:
+                    case ItemButtonType.MeterialItem:
                         oItem.SubItems.Add(oRow["SupplierNCodeName"].ToString().TrimEnd());
                         oItem.SubItems.Add(oRow["ItemNCodeName"].ToString().TrimEnd());
                         oItem.SubItems.Add(Convert.ToDecimal(oRow["ItemAttrib1"].ToString().TrimEnd()).ToString("0"));

@@ -83,7 +83,7 @@ namespace ZalveZa.IM
                     string strTitle = "型材采购入库单";
                     string strPageID = "38002";
                     #region 型材
-                    if (ItemButtonType.ProfileItem == itemButtonType)
+                    if (ItemButtonType.MeterialItem == itemButtonType)
                     {
                         switch (bdBillClassID)
                         {
@@ -172,7 +172,7 @@ namespace ZalveZa.IM
         {
             this.lvOutStock.Columns.Clear();
 
-            if (Enums.ItemButtonType.ProfileItem == itemButtonType)
+            if (Enums.ItemButtonType.MeterialItem == itemButtonType)
             {
                 lvOutStock.Columns.Add("单据日期", 60);
                 this.lvOutStock.Columns.Add("型材", 70);
@@ -290,7 +290,7 @@ namespace ZalveZa.IM
                 DateTime billDate = Convert.ToDateTime(drv["BillDate"].ToString());
                 ListViewItem item = new ListViewItem(billDate.ToString("yy-MM-dd"));
                 item.Tag = drv;
-                if (ItemButtonType.ProfileItem == itemButtonType)
+                if (ItemButtonType.MeterialItem == itemButtonType)
                 {
                     item.SubItems.Add(drv["ItemNCodeName"].ToString().TrimEnd());
                     item.SubItems.Add(Convert.ToDecimal(drv["ItemAttrib1"].ToString().TrimEnd()).ToString("0"));
