@@ -110,7 +110,7 @@ namespace ZalveZa.PageCommon.MTOptimize
             int resultCount = 0;
             decimal resultRate = 0;
             long value = 0;
-            innerOptimize = OptimizeInit.InitOptimizeResult();
+            innerOptimize = OptimizeInit.InitOptimizeResultTable();
 
             arrRatio = c.GetArrRatio();
             arrNum = c.GetArrNum();
