@@ -24,7 +24,7 @@ namespace ZalveZa.PageCommon
     /// headers, 0 for item codes, 20 for item thumbnails and 3 for bill-of-material headers. Savers
     /// and readers must use the same type for the same kind of record.
     /// </summary>
-    public class CommonHelper
+    public partial class CommonHelper
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveImageByConfigurationStruct(long lConfigurationHeaderID, string strImageValue, string strImageKey, bool bSave)

@@ -13,7 +13,7 @@ namespace ZalveZa.IM.Adapter
     /// <summary>
     /// 明细记录信息的适配器。
     /// </summary>
-    public class StockBillDetail_Result : ItemWithBatch_Result
+    public partial class StockBillDetail_Result : ItemWithBatch_Result
     {
         #region 父对象状态联动相关方法
 

@@ -18,7 +18,7 @@ using TS.DWPUB.Contants;
 
 namespace ZalveZa.IM.Adapter
 {
-    public class StockBillDetail_Result : ItemWithBatch_Result
+    public partial class StockBillDetail_Result : ItemWithBatch_Result
     {
         #region 常用流程按键事件
         protected override void OnGridColumnBuilt()

@@ -20,7 +20,7 @@ namespace ZalveZa.IM.Adapter
     /// of deleted sales order lines and applies default locations. Every grid row is expected to be
     /// bound to a DataRowView.
     /// </summary>
-    public class StockBillDetail_Result : ItemWithBatch_Result
+    public partial class StockBillDetail_Result : ItemWithBatch_Result
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ResetDRItemInfo(DataGridViewRow drv, long supplierCode)

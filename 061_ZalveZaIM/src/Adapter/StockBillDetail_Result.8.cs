@@ -10,7 +10,7 @@ using ZalveZa.PageCommon.Adapter;
 
 namespace ZalveZa.IM.Adapter
 {
-    public class StockBillDetail_Result : ItemWithBatch_Result
+    public partial class StockBillDetail_Result : ItemWithBatch_Result
     {
         // 检验界面全部单元格输入是否合法
         public override bool ValidateMultiInput(out bool bInputNotEmpty)

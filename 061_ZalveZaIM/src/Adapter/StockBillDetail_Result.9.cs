@@ -19,7 +19,7 @@ using ZalveZa.PageCommon.PageCommonHelper;
 using H = ZalveZa.Helper.Helper_DataTable;
 namespace ZalveZa.IM.Adapter
 {
-    public class StockBillDetail_Result : ItemWithBatch_Result
+    public partial class StockBillDetail_Result : ItemWithBatch_Result
     {
         public override void SetMultiInputArgs()
         {

@@ -21,7 +21,7 @@ using ZalveZa.Services;
 
 namespace ZalveZa.IM.Adapter
 {
-    public class StockBillDetail_Result : ItemWithBatch_Result
+    public partial class StockBillDetail_Result : ItemWithBatch_Result
     {
         private StockBillDetail_Field currentDetailField;
         private StockBillDetail_Bill currentDetailBill;

@@ -34,7 +34,7 @@ namespace ZalveZa.IM.Adapter
     /// <summary>
     /// 库存单据明细_选择结果
     /// </summary>
-    public class StockBillDetail_Result : ZalveZa.PageCommon.Adapter.ItemWithBatch_Result
+    public partial class StockBillDetail_Result : ZalveZa.PageCommon.Adapter.ItemWithBatch_Result
     {
         #region 得到销售订单明细ID
         /// <summary>
