@@ -7,13 +7,11 @@ using System.Web.Services.Protocols;
 using CYSAREX.Data.Contants;
 using ZalveZa.Data;
 using ZalveZa.Helper;
-using ZalveZa.Common;
 using ZalveZa.ClientBase;
 using ZalveZa.BillBase;
 using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.Constants;
-using ZalveZa.DataDictionary;
 using CYSAREX.DWPUB.Contants;
 
 namespace ZalveZa.PageCommon
@@ -27,13 +25,13 @@ namespace ZalveZa.PageCommon
         {
 
             int iRecordCount = 0;
-            enDataProxyError enPrxoyError;
-            string strErrorMsg;
+            enDataProxyError enPrxoyError = enDataProxyError.None;
+            string strErrorMsg = "";
             DataView dv;
 
 
 
-            dv = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lInvoiceDetailID + " and AccessoryBillType =" + bytAccessoryBillType + " and AccessoryFileName = '3'", out iRecordCount, out enPrxoyError, out strErrorMsg);
+            dv = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lInvoiceDetailID + " and AccessoryBillType =" + bytAccessoryBillType + " and AccessoryFileName = '3'", ref iRecordCount, ref enPrxoyError, ref strErrorMsg);
             WinFunction.ParseDBReturn(iRecordCount, enPrxoyError, strErrorMsg);  //检查错误
 
 
@@ -72,9 +70,9 @@ namespace ZalveZa.PageCommon
             if (bal == null)
             {
                 int iRecordCount = 0;
-                enDataProxyError enPrxoyError;
+                enDataProxyError enPrxoyError = enDataProxyError.None;
                 string strErrorMsg = "";
-                DataView dvSchemaDefine = WSSynCaller.GetOnePage(false, 5900, "", out iRecordCount, out enPrxoyError, out strErrorMsg);
+                DataView dvSchemaDefine = WSSynCaller.GetOnePage(false, 5900, "", ref iRecordCount, ref enPrxoyError, ref strErrorMsg);
                 WinFunction.ParseDBReturn(iRecordCount, enPrxoyError, strErrorMsg);
                     if (dvSchemaDefine != null && dvSchemaDefine.Count > 0)
                     {
@@ -174,11 +172,11 @@ namespace ZalveZa.PageCommon
                 return bam;
 
             int iRecordCount = 0;
-            enDataProxyError enPrxoyError;
+            enDataProxyError enPrxoyError = enDataProxyError.None;
             string strErrorMsg = "";
             int intTimeout = 0;
 
-            DataView dv = WSSynCaller.DirectQuery("select distinct e.BDBillClassID,h.UseBillCodingRule from dbo.ERP_BizObj e inner join dbo.BDBillClass b on b.BDBillClassID = e.BDBillClassID inner join dbo.BDBillCodingRuleHeader h on h.BDBillClassID = b.BDBillClassID where BizObjID in (" + ParseBizObjIDList(strBizObjID) + ") and e.BDBillClassID is not null and rtrim(BillCodingName)<>''", "", out iRecordCount, out enPrxoyError, out strErrorMsg, out intTimeout);
+            DataView dv = WSSynCaller.DirectQuery("select distinct e.BDBillClassID,h.UseBillCodingRule from dbo.ERP_BizObj e inner join dbo.BDBillClass b on b.BDBillClassID = e.BDBillClassID inner join dbo.BDBillCodingRuleHeader h on h.BDBillClassID = b.BDBillClassID where BizObjID in (" + ParseBizObjIDList(strBizObjID) + ") and e.BDBillClassID is not null and rtrim(BillCodingName)<>''", "", ref iRecordCount, ref enPrxoyError, ref strErrorMsg, ref intTimeout);
             WinFunction.ParseDBReturn(iRecordCount, enPrxoyError, strErrorMsg, intTimeout);
 
             bam = dv.Table;
@@ -207,7 +205,7 @@ namespace ZalveZa.PageCommon
         {
             Image img;
             int iRecordCount = 0;
-            enDataProxyError enPrxoyError;
+            enDataProxyError enPrxoyError = enDataProxyError.None;
             string strErrorMsg = "";
             int intTimeout = 0;
 
@@ -222,7 +220,7 @@ from	dbo.BDNCode n
 		n.NCodeItemID = b.AccessoryBillID
 where 	b.AccessoryIsPicture = 1 and n.NCodeClassID = " + iNCodeClassID.ToString() + " and rtrim(n.NCodeName)='" + (strNCodeName == null ? null : strNCodeName.Replace("'", "''")) + "'";
 
-            dv = WSSynCaller.DirectQuery(strSQL, "", out iRecordCount, out enPrxoyError, out strErrorMsg, out intTimeout);
+            dv = WSSynCaller.DirectQuery(strSQL, "", ref iRecordCount, ref enPrxoyError, ref strErrorMsg, ref intTimeout);
             WinFunction.ParseDBReturn(iRecordCount, enPrxoyError, strErrorMsg);
             if (dv == null || dv.Count == 0)
             {
@@ -255,10 +253,10 @@ where 	b.AccessoryIsPicture = 1 and n.NCodeClassID = " + iNCodeClassID.ToString(
             bISCanSeeAll = false;
             if (!bao)
             {
-                DataView dvResult;
+                DataView dvResult = null;
                 int iRecordCount = 0;
-                enDataProxyError enPrxoyError;
-                string strErrorMsg;
+                enDataProxyError enPrxoyError = enDataProxyError.None;
+                string strErrorMsg = "";
                 int intTimeout = 0;
 
                 DataTable dtInput;
@@ -273,12 +271,12 @@ where 	b.AccessoryIsPicture = 1 and n.NCodeClassID = " + iNCodeClassID.ToString(
                 dtInput.Columns.Add("StrUserCriteria", typeof(string));
                 dtInput.Columns.Add("ISCanSeeAll", typeof(int));
                 drInput = dtInput.NewRow();
-                drInput["LoginName"] = ConfigInfo.LoginName;
-                drInput["UserID"] = ConfigInfo.UserID;
+                drInput["LoginName"] = AppConfig.Settings.LoginName;
+                drInput["UserID"] = AppConfig.Settings.LoginUserID;
                 dtInput.Rows.Add(drInput);
                 dtInput.AcceptChanges();
 
-                WSSynCaller.Execute(300538, dtInput, "", out dvResult, out dsOutput, out iRecordCount, out enPrxoyError, out strErrorMsg, out intTimeout);
+                WSSynCaller.Execute(300538, dtInput, "", ref dvResult, ref dsOutput, ref iRecordCount, ref enPrxoyError, ref strErrorMsg, ref intTimeout);
                 WinFunction.ParseDBReturn(iRecordCount, enPrxoyError, strErrorMsg);
 
                 if (dvResult != null && dvResult.Count > 0)
@@ -314,10 +312,10 @@ where 	b.AccessoryIsPicture = 1 and n.NCodeClassID = " + iNCodeClassID.ToString(
             bISCanSeeAll = false;
             if (!bar)
             {
-                DataView dvResult;
+                DataView dvResult = null;
                 int iRecordCount = 0;
-                enDataProxyError enPrxoyError;
-                string strErrorMsg;
+                enDataProxyError enPrxoyError = enDataProxyError.None;
+                string strErrorMsg = "";
                 int intTimeout = 0;
 
                 DataTable dtInput;
@@ -332,12 +330,12 @@ where 	b.AccessoryIsPicture = 1 and n.NCodeClassID = " + iNCodeClassID.ToString(
                 dtInput.Columns.Add("StrClientStatus", typeof(string));
                 dtInput.Columns.Add("ISCanSeeAll", typeof(int));
                 drInput = dtInput.NewRow();
-                drInput["LoginName"] = ConfigInfo.LoginName;
-                drInput["UserID"] = ConfigInfo.UserID;
+                drInput["LoginName"] = AppConfig.Settings.LoginName;
+                drInput["UserID"] = AppConfig.Settings.LoginUserID;
                 dtInput.Rows.Add(drInput);
                 dtInput.AcceptChanges();
 
-                WSSynCaller.Execute(300536, dtInput, "", out dvResult, out dsOutput, out iRecordCount, out enPrxoyError, out strErrorMsg, out intTimeout);
+                WSSynCaller.Execute(300536, dtInput, "", ref dvResult, ref dsOutput, ref iRecordCount, ref enPrxoyError, ref strErrorMsg, ref intTimeout);
                 WinFunction.ParseDBReturn(iRecordCount, enPrxoyError, strErrorMsg);
 
                 if (dvResult != null && dvResult.Count > 0)
@@ -367,10 +365,10 @@ where 	b.AccessoryIsPicture = 1 and n.NCodeClassID = " + iNCodeClassID.ToString(
         {
             if (!bau)
             {
-                DataView dvResult;
+                DataView dvResult = null;
                 int iRecordCount = 0;
-                enDataProxyError enPrxoyError;
-                string strErrorMsg;
+                enDataProxyError enPrxoyError = enDataProxyError.None;
+                string strErrorMsg = "";
                 int intTimeout = 0;
 
                 DataTable dtInput;
@@ -385,12 +383,12 @@ where 	b.AccessoryIsPicture = 1 and n.NCodeClassID = " + iNCodeClassID.ToString(
                 dtInput.Columns.Add("StrUserCriteria", typeof(string));
                 dtInput.Columns.Add("ISCanSeeAll", typeof(int));
                 drInput = dtInput.NewRow();
-                drInput["LoginName"] = ConfigInfo.LoginName;
-                drInput["UserID"] = ConfigInfo.UserID;
+                drInput["LoginName"] = AppConfig.Settings.LoginName;
+                drInput["UserID"] = AppConfig.Settings.LoginUserID;
                 dtInput.Rows.Add(drInput);
                 dtInput.AcceptChanges();
 
-                WSSynCaller.Execute(301703, dtInput, "", out dvResult, out dsOutput, out iRecordCount, out enPrxoyError, out strErrorMsg, out intTimeout);
+                WSSynCaller.Execute(301703, dtInput, "", ref dvResult, ref dsOutput, ref iRecordCount, ref enPrxoyError, ref strErrorMsg, ref intTimeout);
                 WinFunction.ParseDBReturn(iRecordCount, enPrxoyError, strErrorMsg);
 
                 if (dvResult != null && dvResult.Count > 0)
@@ -421,10 +419,10 @@ where 	b.AccessoryIsPicture = 1 and n.NCodeClassID = " + iNCodeClassID.ToString(
         {
             if (!bax)
             {
-                DataView dvResult;
+                DataView dvResult = null;
                 int iRecordCount = 0;
-                enDataProxyError enPrxoyError;
-                string strErrorMsg;
+                enDataProxyError enPrxoyError = enDataProxyError.None;
+                string strErrorMsg = "";
                 int intTimeout = 0;
 
                 DataTable dtInput;
@@ -439,12 +437,12 @@ where 	b.AccessoryIsPicture = 1 and n.NCodeClassID = " + iNCodeClassID.ToString(
                 dtInput.Columns.Add("StrUserCriteria", typeof(string));
                 dtInput.Columns.Add("ISCanSeeAll", typeof(int));
                 drInput = dtInput.NewRow();
-                drInput["LoginName"] = ConfigInfo.LoginName;
-                drInput["UserID"] = ConfigInfo.UserID;
+                drInput["LoginName"] = AppConfig.Settings.LoginName;
+                drInput["UserID"] = AppConfig.Settings.LoginUserID;
                 dtInput.Rows.Add(drInput);
                 dtInput.AcceptChanges();
 
-                WSSynCaller.Execute(301603, dtInput, "", out dvResult, out dsOutput, out iRecordCount, out enPrxoyError, out strErrorMsg, out intTimeout);
+                WSSynCaller.Execute(301603, dtInput, "", ref dvResult, ref dsOutput, ref iRecordCount, ref enPrxoyError, ref strErrorMsg, ref intTimeout);
                 WinFunction.ParseDBReturn(iRecordCount, enPrxoyError, strErrorMsg);
 
                 if (dvResult != null && dvResult.Count > 0)
@@ -533,15 +531,15 @@ where 	b.AccessoryIsPicture = 1 and n.NCodeClassID = " + iNCodeClassID.ToString(
             if (!string.IsNullOrEmpty(strItemAttrib4))
             {
                 int iRecordCount = 0;
-                enDataProxyError enPrxoyError;
-                string strErrorMsg;
+                enDataProxyError enPrxoyError = enDataProxyError.None;
+                string strErrorMsg = "";
                 int intTimeout = 0;
                 string strSQL = @"
 select isnull(p.ColorPrice,0) as ColorPrice
 from BDNCode n
 	inner join MMItemBaseColorPrice p on n.NCodeItemID = p.NCodeItemID
 where n.NCodeClassID = 1008 and isnull(n.NCodeForbidden,0) = 0 and n.NCodeName='" + strItemAttrib4.Replace("'", "''") + "'";
-                DataView dv = WSSynCaller.DirectQuery(strSQL, "", out iRecordCount, out enPrxoyError, out strErrorMsg, out intTimeout);
+                DataView dv = WSSynCaller.DirectQuery(strSQL, "", ref iRecordCount, ref enPrxoyError, ref strErrorMsg, ref intTimeout);
                 if (dv.Count > 0)
                 {
                    decColorPrice= Convert.ToDecimal(dv[0]["ColorPrice"]==DBNull.Value?0 : dv[0]["ColorPrice"]);

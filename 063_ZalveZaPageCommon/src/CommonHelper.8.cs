@@ -10,7 +10,7 @@ using ZalveZa.Data;
 using ZalveZa.AppConfig;
 using TS.Utility;
 
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 
 using ZalveZa.Constants.AccessoryConst;
 using ZalveZa.PageCommon.HelperCenter;
@@ -98,7 +98,7 @@ namespace ZalveZa.PageCommon
             enDataProxyError l_enErrorMsg = default(enDataProxyError);
             string strM = "";
 
-            eAccessoryBillType enAccessoryBillType = eAccessoryBillType.eabtItem;
+            eAccessoryBillType enAccessoryBillType = eAccessoryBillType.NCodeImg;
             string strImageContent = "";
 
 
@@ -135,7 +135,7 @@ namespace ZalveZa.PageCommon
             if (string.IsNullOrEmpty(strImageContent))
                 return null;
             else
-                return Common.GetImageFromValue4DB(strImageContent);
+                return UIControl.CommonFuntion.GetImageFromValue4DB(strImageContent);
         }
 
         /// <summary>
