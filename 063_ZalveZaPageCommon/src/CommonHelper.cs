@@ -56,22 +56,22 @@ namespace ZalveZa.PageCommon
         public static bool RENVATORGreen_V4=false;
         public static bool RENVATORGreen_V5=false;
 
-        private static DataView dvCache;
-        private static Dictionary<int, string> dicIntString;
-        private static Dictionary<string, ItemAttribConfig> dicItemAttribConfig;
-        private static DataTable dtCache;
-        private static string strCache1;
-        private static bool bCacheFlag1;
-        private static bool bCacheFlag2;
-        private static string strCache2;
-        private static bool bCacheFlag3;
-        private static bool bCacheFlag4;
-        private static string strCache3;
-        private static bool bCacheFlag5;
-        private static bool bCacheFlag6;
-        private static string strCache4;
-        private static bool bCacheFlag7;
-        private static bool bCacheFlag8;
+        private static DataView baj;
+        private static Dictionary<int, string> bak;
+        private static Dictionary<string, ItemAttribConfig> bal;
+        private static DataTable bam;
+        private static string ban;
+        private static bool bao;
+        private static bool bap;
+        private static string baq;
+        private static bool bar;
+        private static bool bas;
+        private static string bat;
+        private static bool bau;
+        private static bool bav;
+        private static string baw;
+        private static bool bax;
+        private static bool bay;
 
         /// <summary>
         /// 读取权限

@@ -18,26 +18,3 @@ namespace ZalveZa.PageCommon
     }
 }
 
-namespace ZalveZa.PageCommon
-{
-    public partial class CommonHelper
-    {
-        // lost static fields behind CommonHelper's properties and caches (set in its static constructor, CommonHelper.8)
-        private static System.Data.DataView baj;
-        private static System.Collections.Generic.Dictionary<int, string> bak;
-        private static System.Collections.Generic.Dictionary<string, ItemAttribConfig> bal;
-        private static System.Data.DataTable bam;
-        private static string ban;
-        private static bool bao;
-        private static bool bap;
-        private static string baq;
-        private static bool bar;
-        private static bool bas;
-        private static string bat;
-        private static bool bau;
-        private static bool bav;
-        private static string baw;
-        private static bool bax;
-        private static bool bay;
-    }
-}
