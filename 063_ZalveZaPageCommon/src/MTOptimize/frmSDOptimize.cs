@@ -232,7 +232,7 @@ namespace ZalveZa.PageCommon.MTOptimize
 
         private void getMaxSrcLengthAndQty(n.ak g, out System.Data.DataTable d)
         {
-            d = OptimizeInit.gec();
+            d = OptimizeInit.InitOptimizeResultTable();
             int maxLen = 0;
             int[] lmts = g.gco();
             int[] lmtQtys = g.gcp();
