@@ -7,35 +7,35 @@ namespace ZalveZa.IM.PMC
     //自定义类
     public partial class PMCData
     {
-        internal string totPanicRate;
-        internal string totPanicRateCurr;
-        internal string value;
-        internal List<DataRow> subList;
-        internal List<DataRow> metalSubList;
-        internal List<DataRow> dayrateList;
+        internal string JobLength;
+        internal string GlassLength;
+        internal string FittingLength;
+        internal List<DataRow> LstData;
+        internal List<DataRow> LstDataGlass;
+        internal List<DataRow> LstDataAcc;
 
-        internal string mtrdesig;
-        internal string mtrmarket;
-        internal string mtrgoldtype;
+        internal string StockStatus;
+        internal string StockStatusGlass;
+        internal string StockStatusAcc;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public PMCData()
         {
             InitRuntime();
-            // Totals and value are held as strings, so zero is the text "0", not a number; readers
+            // The three counts are held as strings, so zero is the text "0", not a number; readers
             // parse them before doing arithmetic.
-            this.totPanicRate = "0";
-            this.totPanicRateCurr = "0";
-            this.value = "0";
+            this.JobLength = "0";
+            this.GlassLength = "0";
+            this.FittingLength = "0";
             // Lists start empty rather than null, so callers can add rows or iterate them without
             // a null check.
-            this.subList = new List<DataRow>();
-            this.metalSubList = new List<DataRow>();
-            this.dayrateList = new List<DataRow>();
-            // Designation, market and metal type start as empty strings, never null.
-            this.mtrdesig = "";
-            this.mtrmarket = "";
-            this.mtrgoldtype = "";
+            this.LstData = new List<DataRow>();
+            this.LstDataGlass = new List<DataRow>();
+            this.LstDataAcc = new List<DataRow>();
+            // The three stock statuses start as empty strings, never null.
+            this.StockStatus = "";
+            this.StockStatusGlass = "";
+            this.StockStatusAcc = "";
             // Runs only after every field has its starting value.
             clv(this);
         }
