@@ -116,7 +116,7 @@ namespace ZalveZa.IM.PMC
             switch (type)
             {
                 #region 型材
-                case CoorItemType.Profile:
+                case CoorItemType.Meterial:
                     {
                         headerTextDic.Add("ItemNCodeName", "型材名称");
                         headerTextDic.Add("ItemAttrib1", "长度");

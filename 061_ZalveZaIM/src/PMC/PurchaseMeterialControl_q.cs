@@ -34,7 +34,7 @@ namespace ZalveZa.IM.PMC
         private PMCData pmcData9;
         private PMCData pmcData10;
         private PMCData pmcData11;
-        private CoorItemType coorItemType = CoorItemType.Aluminium;
+        private CoorItemType coorItemType = CoorItemType.Meterial;
         private System.Windows.Forms.Timer tmr;
 
         private IContainer components = null;
@@ -140,7 +140,7 @@ namespace ZalveZa.IM.PMC
                     string moduleLog = "供应链_物控管理";
                     string bizObjectID = "10143";
                     string pageID = "38002";
-                    if (this.coorItemType == CoorItemType.Aluminium)
+                    if (this.coorItemType == CoorItemType.Meterial)
                     {
                         moduleLog += ">>铝型材";
                         bizObjectID = "10143";
@@ -230,7 +230,7 @@ namespace ZalveZa.IM.PMC
                     string moduleLog = "供应链_物控管理";
                     string bizObjectID = "10168";
                     string pageID = "38002";
-                    if (this.coorItemType == CoorItemType.Aluminium)
+                    if (this.coorItemType == CoorItemType.Meterial)
                     {
                         moduleLog += ">>铝型材";
                         bizObjectID = "10168";
@@ -316,7 +316,7 @@ namespace ZalveZa.IM.PMC
                     string moduleLog = "供应链_物控管理";
                     string bizObjectID = "10177";
                     string pageID = "38002";
-                    if (this.coorItemType == CoorItemType.Aluminium)
+                    if (this.coorItemType == CoorItemType.Meterial)
                     {
                         moduleLog += ">>铝型材";
                         bizObjectID = "10177";
@@ -395,7 +395,7 @@ namespace ZalveZa.IM.PMC
                  this.dgvMain4Purchase.Visible = false;
                  if (e.ECoorStockStatus == CoorStockStatus.All)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData1 != null)
                          {
@@ -458,7 +458,7 @@ namespace ZalveZa.IM.PMC
                  }
                  else if (e.ECoorStockStatus == CoorStockStatus.Enough)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData2 != null)
                          {
@@ -521,7 +521,7 @@ namespace ZalveZa.IM.PMC
                  }
                  else if (e.ECoorStockStatus == CoorStockStatus.Safe)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData3 != null)
                          {
@@ -584,7 +584,7 @@ namespace ZalveZa.IM.PMC
                  }
                  else if (e.ECoorStockStatus == CoorStockStatus.Less)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData4 != null)
                          {
@@ -652,7 +652,7 @@ namespace ZalveZa.IM.PMC
                  this.dgvMain4Purchase.Visible = true;
                  if (e.ECoorStockStatus == CoorStockStatus.All)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData5 != null)
                          {
@@ -715,7 +715,7 @@ namespace ZalveZa.IM.PMC
                  }
                  else if (e.ECoorStockStatus == CoorStockStatus.Enough)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData6 != null)
                          {
@@ -778,7 +778,7 @@ namespace ZalveZa.IM.PMC
                  }
                  else if (e.ECoorStockStatus == CoorStockStatus.Safe)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData7 != null)
                          {
@@ -868,7 +868,7 @@ namespace ZalveZa.IM.PMC
                  }
                  if (e.ECoorStockStatus == CoorStockStatus.All)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData9 != null)
                          {
@@ -932,7 +932,7 @@ namespace ZalveZa.IM.PMC
                  }
                  else if (e.ECoorStockStatus == CoorStockStatus.Enough)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData10 != null)
                          {
@@ -995,7 +995,7 @@ namespace ZalveZa.IM.PMC
                  }
                  else if (e.ECoorStockStatus == CoorStockStatus.Safe)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData11 != null)
                          {
@@ -1058,7 +1058,7 @@ namespace ZalveZa.IM.PMC
                  }
                  else if (e.ECoorStockStatus == CoorStockStatus.Less)
                  {
-                     if (e.ECoorItemType == CoorItemType.Aluminium)
+                     if (e.ECoorItemType == CoorItemType.Meterial)
                      {
                          if (this.pmcData8 != null)
                          {
