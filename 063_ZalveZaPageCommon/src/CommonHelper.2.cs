@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using ZalveZa.Data;
 using ZalveZa.Bill;
 using ZalveZa.BaseType;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using System.Data;
 using System.Windows.Forms;
 using ZalveZa.UIBase;

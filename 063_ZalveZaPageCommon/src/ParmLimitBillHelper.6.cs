@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using ZalveZa.Data;
 
 namespace ZalveZa.PageCommon

@@ -7,7 +7,7 @@ using ZalveZa.UIControl;
 using ZalveZa.Data;
 using ZalveZa.Helper;
 using ZalveZa.Controls;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 
 namespace ZalveZa.PageCommon
 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using ZalveZa;
 using ZalveZa.Controls;
 using ZalveZa.UIControl;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using CYSAREX;
 using ZalveZa.Data;
 

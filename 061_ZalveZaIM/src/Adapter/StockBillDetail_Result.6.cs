@@ -7,7 +7,7 @@ using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.BaseType;
 using ZalveZa.AppShop;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using ZalveZa.PageCommon.Page.Define;
 using ZalveZa.Data;
 using ZalveZa.PERef;

@@ -6,7 +6,7 @@ namespace ZalveZa.PageCommon.Adapter
     using System.Windows.Forms;
     using ZalveZa.StyleResource;
     using ZalveZa.StyleResource.Grid;
-    using TS.Data.Contants;
+    using CYSAREX.Data.Contants;
     using ZalveZa.AppConfig;
     using ZalveZa.Data;
     using ZalveZa.Helper;
