@@ -76,7 +76,7 @@ namespace ZalveZa.PageCommon
                 {
                     // With a non-empty byte array the row goes only to service 39606; the
                     // content-only path below is not taken.
-                    WSSynCaller.Execute(39606, oDataTable, "", out oDataView, out oDataSet, out iError, out oErrorType, out strMsg, out iCount);
+                    WSSynCaller.Execute(39606, oDataTable, "", ref oDataView, ref oDataSet, ref iError, ref oErrorType, ref strMsg, ref iCount);
                     ShowProxyError(iError, oErrorType, strMsg);
                 }
                 else
@@ -86,17 +86,17 @@ namespace ZalveZa.PageCommon
                     // sent to both services.
                     if (Equals(oContent, ""))
                     {
-                        WSSynCaller.Execute(49904, oDataTable, "", out oDataView, out oDataSet, out iError, out oErrorType, out strMsg, out iCount);
+                        WSSynCaller.Execute(49904, oDataTable, "", ref oDataView, ref oDataSet, ref iError, ref oErrorType, ref strMsg, ref iCount);
                         ShowProxyError(iError, oErrorType, strMsg);
                     }
                     else
                     {
-                        WSSynCaller.Execute(39606, oDataTable, "", out oDataView, out oDataSet, out iError, out oErrorType, out strMsg, out iCount);
+                        WSSynCaller.Execute(39606, oDataTable, "", ref oDataView, ref oDataSet, ref iError, ref oErrorType, ref strMsg, ref iCount);
                         ShowProxyError(iError, oErrorType, strMsg);
 
                         // A copy is passed so the second call gets its own table and is not
                         // affected by whatever the first call did to the original.
-                        WSSynCaller.Execute(49904, oDataTable.Copy(), "", out oDataView, out oDataSet, out iError, out oErrorType, out strMsg, out iCount);
+                        WSSynCaller.Execute(49904, oDataTable.Copy(), "", ref oDataView, ref oDataSet, ref iError, ref oErrorType, ref strMsg, ref iCount);
                         ShowProxyError(iError, oErrorType, strMsg);
                     }
                 }
@@ -182,7 +182,7 @@ namespace ZalveZa.PageCommon
                     iServiceNo = 49904;
                 }
 
-                WSSynCaller.Execute(iServiceNo, oDataTable, "", out oDataView, out oDataSet, out iError, out oErrorType, out strMsg, out iCount);
+                WSSynCaller.Execute(iServiceNo, oDataTable, "", ref oDataView, ref oDataSet, ref iError, ref oErrorType, ref strMsg, ref iCount);
                 ShowProxyError(iError, oErrorType, strMsg);
             }
             catch (Exception aa)
@@ -212,7 +212,7 @@ namespace ZalveZa.PageCommon
             // literal in the filter text.
             strWhere = "AccessoryBillID= " + lBillID + " and AccessoryBillType =" + iBillType + " and AccessoryFileName = '" + Convert.ToString(oFileName).Replace("'", "''") + "'";
 
-            System.Data.DataView oDataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802, strWhere, out iError, out oErrorType, out strMsg);
+            System.Data.DataView oDataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802, strWhere, ref iError, ref oErrorType, ref strMsg);
             ShowProxyError(iError, oErrorType, strMsg);
 
             // GetOnePage's result is used without a null check here, unlike GetImageByCompanyLogo
@@ -346,7 +346,7 @@ namespace ZalveZa.PageCommon
                 int iOldCount = 0;
                 System.Data.DataView outDW = null;
                 DataSet outDS = null;
-                WSSynCaller.Execute(49904, dtOld, "", out outDW, out outDS, out iOldErr, out eOldType, out sOldMsg, out iOldCount);
+                WSSynCaller.Execute(49904, dtOld, "", ref outDW, ref outDS, ref iOldErr, ref eOldType, ref sOldMsg, ref iOldCount);
                 ShowProxyError(iOldErr, eOldType, sOldMsg);
             }
             catch (Exception aa)
@@ -379,7 +379,7 @@ namespace ZalveZa.PageCommon
             string strMsg = "";
             System.Data.DataView oDataView = null;
             // The filter holds only constants, so no quoting is needed here.
-            oDataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= 0 and AccessoryBillType =" + bAccessoryBillType + " and AccessoryFileName ='0' ", out iError, out oErrorType, out strMsg);
+            oDataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= 0 and AccessoryBillType =" + bAccessoryBillType + " and AccessoryFileName ='0' ", ref iError, ref oErrorType, ref strMsg);
             ShowProxyError(iError, oErrorType, strMsg);
 
             string strImage = "";

@@ -99,7 +99,7 @@ namespace ZalveZa.PageCommon
                     nTableCount = 0;
                     dvResult = null;
                     dsResult = null;
-                    ZalveZa.Data.WSSynCaller.Execute(CYSAREX.WebService.enDataProviderID.FiscalYearAdd, dtParam, "", out dvResult, out dsResult, out nRtc, out enConfirmation, out sMessage, out nTableCount);
+                    ZalveZa.Data.WSSynCaller.Execute(CYSAREX.WebService.enDataProviderID.FiscalYearAdd, dtParam, "", ref dvResult, ref dsResult, ref nRtc, ref enConfirmation, ref sMessage, ref nTableCount);
                     WSSynCaller.CheckResult(nRtc, enConfirmation, sMessage);
 
                     // If the year cannot be added, its periods are skipped, because there is no
@@ -162,7 +162,7 @@ namespace ZalveZa.PageCommon
                         nTableCount = 0;
                         dvResult = null;
                         dsResult = null;
-                        ZalveZa.Data.WSSynCaller.Execute(CYSAREX.WebService.enDataProviderID.FiscalPeriodAdd, dtParam, "", out dvResult, out dsResult, out nRtc, out enConfirmation, out sMessage, out nTableCount);
+                        ZalveZa.Data.WSSynCaller.Execute(CYSAREX.WebService.enDataProviderID.FiscalPeriodAdd, dtParam, "", ref dvResult, ref dsResult, ref nRtc, ref enConfirmation, ref sMessage, ref nTableCount);
                         WSSynCaller.CheckResult(nRtc, enConfirmation, sMessage);
 
                         // A failed period is reported and the loop goes on. A year can therefore
@@ -194,7 +194,7 @@ from dbo.BDBill b
 where b.BDBillClassID in (101,102,103,109,121,122,123,129) and
     BillDate>='2012-01-01'
 order by b.BillDate asc
-", "", out nRtc, out enConfirmation, out sMessage, out nTableCount);
+", "", ref nRtc, ref enConfirmation, ref sMessage, ref nTableCount);
             WSSynCaller.CheckResult(nRtc, enConfirmation, sMessage);
 
             nCurYear = 0;
@@ -216,7 +216,7 @@ order by b.BillDate asc
                 nCurMonth = int.Parse(dtBillDate.ToString("MM"));
             }
 
-            dvPeriod = ZalveZa.Data.WSSynCaller.GetOnePage(false, CYSAREX.WebService.enDataProviderID.FiscalPeriod, string.Concat("FiscalYear=", nCurYear.ToString(), " and FiscalPeriod = ", nCurMonth), out nRtc, out enConfirmation, out sMessage);
+            dvPeriod = ZalveZa.Data.WSSynCaller.GetOnePage(false, CYSAREX.WebService.enDataProviderID.FiscalPeriod, string.Concat("FiscalYear=", nCurYear.ToString(), " and FiscalPeriod = ", nCurMonth), ref nRtc, ref enConfirmation, ref sMessage);
             WSSynCaller.CheckResult(nRtc, enConfirmation, sMessage);
 
             // If no period matches, the ID stays 0 and 0 is saved. The next call will then try to
@@ -301,7 +301,7 @@ order by b.BillDate asc
             // the query. Single quotes are doubled so the value stays inside the SQL string
             // literal.
             dv = WSSynCaller.DirectQuery(string.Format(" \r\nselect StockPrice\r\nfrom dbo.IMBalItem\r\nwhere ItemNCodeID = {0} and isnull(ItemAttrib1,0)={1} and isnull(ItemAttrib4,'')='{2}'\r\n",
-            lItemNCodeID, decItemAttrib1, (strItemAttrib4 ?? "").Replace("'", "''")), "", out nRtc, out enConfirmation, out sMessage, out nRscID);
+            lItemNCodeID, decItemAttrib1, (strItemAttrib4 ?? "").Replace("'", "''")), "", ref nRtc, ref enConfirmation, ref sMessage, ref nRscID);
             WSSynCaller.CheckResult(nRtc, enConfirmation, sMessage);
 
             if (dv.Count != 0)
@@ -336,7 +336,7 @@ order by b.BillDate asc
             // Bill date, then creation time, then detail ID break ties, so the same row is picked
             // every time.
             dv = WSSynCaller.DirectQuery(string.Format(" \r\nselect top 1 CostPrice,BillDate,CreateTime\r\nfrom dbo.IMStockBillDetail sd\r\ninner join dbo.IMStockBillHeader bb on sd.StockBillNo= bb.StockBillNo\r\nwhere ItemNCodeID = {0} and isnull(ItemAttrib1,0)={1} and isnull(ItemAttrib4,'')='{2}' and ApproveStatus=2 and BDBillClassID = 102\r\norder by BillDate desc,CreateTime desc, sd.StockBillDetailID desc\r\n",
-            lItemNCodeID, decItemAttrib1, (strItemAttrib4 ?? "").Replace("'", "''")), "", out nRtc, out enConfirmation, out sMessage, out nRscID);
+            lItemNCodeID, decItemAttrib1, (strItemAttrib4 ?? "").Replace("'", "''")), "", ref nRtc, ref enConfirmation, ref sMessage, ref nRscID);
             WSSynCaller.CheckResult(nRtc, enConfirmation, sMessage);
 
             if (dv.Count == 0)
@@ -370,7 +370,7 @@ order by b.BillDate asc
             nRscID = 0;
 
             dv = WSSynCaller.DirectQuery(string.Format(" \r\nselect top 1 CostPrice,BillDate,CreateTime\r\nfrom dbo.IMStockBillDetail sd\r\ninner join dbo.IMStockBillHeader bb on sd.StockBillNo= bb.StockBillNo\r\nwhere ItemNCodeID = {0} and isnull(ItemAttrib1,0)={1} and isnull(ItemAttrib4,'')='{2}' and ApproveStatus=2 and BDBillClassID = '{3}'\r\norder by BillDate desc,CreateTime desc, sd.StockBillDetailID desc\r\n",
-            lItemNCodeID, decItemAttrib1, (strItemAttrib4 ?? "").Replace("'", "''"), (strBDBillClassID ?? "").Replace("'", "''")), "", out nRtc, out enConfirmation, out sMessage, out nRscID);
+            lItemNCodeID, decItemAttrib1, (strItemAttrib4 ?? "").Replace("'", "''"), (strBDBillClassID ?? "").Replace("'", "''")), "", ref nRtc, ref enConfirmation, ref sMessage, ref nRscID);
             WSSynCaller.CheckResult(nRtc, enConfirmation, sMessage);
 
             if (dv.Count == 0)

@@ -243,9 +243,9 @@ namespace ZalveZa.PageCommon
             // though TempID stays empty.
             System.Data.DataRow drParam = dtParam.NewRow();
             dtParam.Rows.Add( drParam );
-            System.Data.DataView dvMain;
-            System.Data.DataSet dsMain;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP( 34911, dtParam, out dvMain, out dsMain );
+            System.Data.DataView dvMain = null;
+            System.Data.DataSet dsMain = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP( 34911, dtParam, ref dvMain, ref dsMain );
         }
         [MethodImpl( MethodImplOptions.NoInlining )]
         public static void GetDoorPriceDiscount_PriceSheet( System.Data.DataRow drv, Int64 lCustomerNCodeID, DateTime timeBillDate, decimal decQty, out decimal decDoorPriceDiscount )

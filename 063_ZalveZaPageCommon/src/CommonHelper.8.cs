@@ -104,7 +104,7 @@ namespace ZalveZa.PageCommon
 
             // Quotes in the key are doubled so the name stays inside the SQL string literal. A
             // null key is compared as an empty name.
-            DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, "AccessoryIsPicture=1 and AccessoryBillID= " + lItemNCodeID + " and AccessoryBillType =" + (int)enAccessoryBillType + " and AccessoryFileName = '" + (strImageKey ?? "").Replace("'", "''") + "' and NCodeClassID = " + iNCodeClassID, out intRecordNum, out l_enErrorMsg, out strM);
+            DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, "AccessoryIsPicture=1 and AccessoryBillID= " + lItemNCodeID + " and AccessoryBillType =" + (int)enAccessoryBillType + " and AccessoryFileName = '" + (strImageKey ?? "").Replace("'", "''") + "' and NCodeClassID = " + iNCodeClassID, ref intRecordNum, ref l_enErrorMsg, ref strM);
 
 
             // Only the first matching row is read. With no match, or a null result, an empty
@@ -159,7 +159,7 @@ namespace ZalveZa.PageCommon
                 strFilter = "AccessoryBillID= " + lAccessoryBillID + " and AccessoryBillType =" + (int)enAccessoryBillType;
 
             DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, strFilter,
-                out intResultRecordNum, out l_enErrorMsg, out strM);
+                ref intResultRecordNum, ref l_enErrorMsg, ref strM);
 
             if (dvAccessory.Count > 0)
             {
@@ -260,7 +260,7 @@ namespace ZalveZa.PageCommon
             // The time comes from the database server, so a changed local clock does not affect
             // the expiry check.
             strSQLQueryServerTime = " select getdate() as [DateTime] ";
-            DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery(strSQLQueryServerTime, "", out iRecordNum, out l_enErrorMsg, out strVersionName, out iDisplayNum);
+            DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery(strSQLQueryServerTime, "", ref iRecordNum, ref l_enErrorMsg, ref strVersionName, ref iDisplayNum);
 
             // A failed query counts as "not expired". The user is told, but access is not blocked.
             if (dv == null)

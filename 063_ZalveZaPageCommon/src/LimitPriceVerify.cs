@@ -120,7 +120,7 @@ namespace ZalveZa.PageCommon
             dtIn.Rows.Add(drIn);
             dtIn.AcceptChanges();
 
-            dvLimitPrice = WSSynCaller.Execute(intSPType, dtIn, "", out dv, out dsOut, out intErrorDataBase, out eErrorDataProxy, out strErrorDescription, out intLimitCount);
+            dvLimitPrice = WSSynCaller.Execute(intSPType, dtIn, "", ref dv, ref dsOut, ref intErrorDataBase, ref eErrorDataProxy, ref strErrorDescription, ref intLimitCount);
 
             WinFunction.ParseDBReturn(intErrorDataBase, eErrorDataProxy, strErrorDescription);
             if(intErrorDataBase != 0 || eErrorDataProxy != 0 || strErrorDescription != "")
@@ -315,7 +315,7 @@ namespace ZalveZa.PageCommon
             eErrorDataProxy = 0;
             strErrorDescription = "";
             int intLimitCount = 0;
-            WSSynCaller.Execute(109, dtIn, "", out dv, out dsOut, out intErrorDataBase, out eErrorDataProxy, out strErrorDescription, out intLimitCount);
+            WSSynCaller.Execute(109, dtIn, "", ref dv, ref dsOut, ref intErrorDataBase, ref eErrorDataProxy, ref strErrorDescription, ref intLimitCount);
             WinFunction.ParseDBReturn(intErrorDataBase, eErrorDataProxy, strErrorDescription);
             if (intErrorDataBase != 0 || eErrorDataProxy != 0 || strErrorDescription != "")
             {

@@ -62,17 +62,17 @@ namespace Tests.Client
             DataTable dtIN = new DataTable("Anything");
             dtIN.Columns.Add("StockBillNo", typeof(string));
             dtIN.Rows.Add("RK-0001");
-            DataView dv;
-            DataSet ds;
+            DataView dv = null;
+            DataSet ds = null;
 
-            ClientExcuteSQL.ExecuteSP(38001, dtIN, out dv, out ds);
+            ClientExcuteSQL.ExecuteSP(38001, dtIN, ref dv, ref ds);
 
             DataSet sent = requests[0].Value;
             Assert.Equal(38001, Convert.ToInt32(sent.Tables["Parms"].Rows[0]["SPType"]));
             Assert.Equal("RK-0001", sent.Tables["IN"].Rows[0]["StockBillNo"]);
 
             serverError = "单据已审核，不能修改";
-            Exception ex = Assert.Throws<Exception>(() => ClientExcuteSQL.ExecuteSP(38001, dtIN, out dv, out ds));
+            Exception ex = Assert.Throws<Exception>(() => ClientExcuteSQL.ExecuteSP(38001, dtIN, ref dv, ref ds));
             Assert.Contains("单据已审核，不能修改", ex.Message);
         }
     }

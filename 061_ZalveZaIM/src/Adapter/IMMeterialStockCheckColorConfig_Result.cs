@@ -183,12 +183,12 @@ namespace ZalveZa.IM.Adapter
         static DataView QueryResultComplex(int iNcodeItemID, object strwhere)
         {
             int iTotalCount = 0;
-            enDataProxyError eError;
+            enDataProxyError eError = enDataProxyError.None;
             string sError = "";
 
 
             // The filter is passed on with "as string", so a non-string argument arrives as null.
-            DataView retView = ZalveZa.Data.WSSynCaller.GetOnePage(false, iNcodeItemID, strwhere as string, out iTotalCount, out eError, out sError);
+            DataView retView = ZalveZa.Data.WSSynCaller.GetOnePage(false, iNcodeItemID, strwhere as string, ref iTotalCount, ref eError, ref sError);
             // Return status is handed to ParseDBReturn before the view is used by the caller.
             WinFunction.ParseDBReturn(iTotalCount, eError, sError);
             return retView;

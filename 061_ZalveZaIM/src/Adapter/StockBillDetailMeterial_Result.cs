@@ -524,7 +524,7 @@ namespace ZalveZa.IM.Adapter
                     newRow["TotalAmount"] = newRow["CommonQty"] == DBNull.Value ? 0 : (Convert.ToDecimal(newRow["CommonQty"]) * (newRow["CostPrice"] == DBNull.Value ? 0 : Convert.ToDecimal(newRow["CostPrice"])));
 
                     //日志类型
-                    int iLogClassType;
+                    int iLogClassType = 0;
                     if (this.PageParms.ContainsKey("GenType") && newRow.Table.Columns.Contains("GenType") && int.TryParse(this.PageParms["GenType"], out iLogClassType))
                     {
                         newRow["GenType"] = iLogClassType;

@@ -376,12 +376,12 @@ namespace ZalveZa.IM.Adapter
                 strQuerySql = strQuerySql + strWhere;
                 strQuerySql = strQuerySql + " order by ItemNCode, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, ItemBatch ";
 
-                int p_errLoc;
-                enDataProxyError p_errID;
-                string p_ErrMsg;
-                int p_iRecAffects;
+                int p_errLoc = 0;
+                enDataProxyError p_errID = enDataProxyError.None;
+                string p_ErrMsg = "";
+                int p_iRecAffects = 0;
 
-                this.m_ResultView = ZalveZa.Data.WSSynCaller.DirectQuery( strQuerySql , "" , out p_errLoc , out p_errID , out p_ErrMsg , out p_iRecAffects );
+                this.m_ResultView = ZalveZa.Data.WSSynCaller.DirectQuery( strQuerySql , "" , ref p_errLoc , ref p_errID , ref p_ErrMsg , ref p_iRecAffects );
                 WinFunction.ParseDBReturn( p_errLoc , p_errID , p_ErrMsg , p_iRecAffects );
 
                 if ( this.m_ItemTable != null )
@@ -919,13 +919,13 @@ namespace ZalveZa.IM.Adapter
         {
             DataTable p_dtInParms = new DataTable( "IN" );
             DataRow p_drInParms;
-            int p_errLoc;
-            enDataProxyError p_errID;
-            string p_ErrMsg;
-            int p_iRecAffects;
+            int p_errLoc = 0;
+            enDataProxyError p_errID = enDataProxyError.None;
+            string p_ErrMsg = "";
+            int p_iRecAffects = 0;
 
-            DataView dvOut;
-            DataSet dsInOut;
+            DataView dvOut = null;
+            DataSet dsInOut = null;
 
             p_dtInParms.Columns.Add( "SessionID" , typeof(Int64) );
             p_dtInParms.Columns.Add( "LoginName" , typeof(string) );
@@ -941,7 +941,7 @@ namespace ZalveZa.IM.Adapter
             p_dtInParms.Rows.Add( p_drInParms );
             p_dtInParms.AcceptChanges();
 
-            ZalveZa.Data.WSSynCaller.Execute( 32111 , p_dtInParms , "" , out dvOut , out dsInOut , out p_errLoc , out p_errID , out p_ErrMsg , out p_iRecAffects );
+            ZalveZa.Data.WSSynCaller.Execute( 32111 , p_dtInParms , "" , ref dvOut , ref dsInOut , ref p_errLoc , ref p_errID , ref p_ErrMsg , ref p_iRecAffects );
 
             WinFunction.ParseDBReturn( p_errLoc , p_errID , p_ErrMsg );
 
@@ -976,13 +976,13 @@ namespace ZalveZa.IM.Adapter
         /// </summary>
         private void GetSummationVal()
         {
-            int iReturnRecAffects;
+            int iReturnRecAffects = 0;
 
-            enDataProxyError p_OutErrID;
+            enDataProxyError p_OutErrID = enDataProxyError.None;
 
-            string p_outErrorMsg;
+            string p_outErrorMsg = "";
 
-            int iAffectRecords;
+            int iAffectRecords = 0;
 
             string[] arrItemAttrib;
 
@@ -1067,7 +1067,7 @@ namespace ZalveZa.IM.Adapter
             }
 
             DataView dvStart = ZalveZa.Data.WSSynCaller.DirectQuery( "Select Sum( StartPureQty ) As SumStartPureQty, Sum( StartSndPureQty ) As SumStartSndPureQty, Sum( StartTotalAmount ) as SumStartTotalAmount " + strQuerySql + " And FiscalPeriod = " + this.m_FiscalPeriodFrom , "" ,
-                out iReturnRecAffects , out p_OutErrID , out p_outErrorMsg , out iAffectRecords );
+                ref iReturnRecAffects , ref p_OutErrID , ref p_outErrorMsg , ref iAffectRecords );
 
             WinFunction.ParseDBReturn( iReturnRecAffects , p_OutErrID , p_outErrorMsg , iAffectRecords );
 
@@ -1104,7 +1104,7 @@ namespace ZalveZa.IM.Adapter
             }
 
             DataView dvSum = ZalveZa.Data.WSSynCaller.DirectQuery( "Select sum( InPureQty ) As SumInPureQty, sum( InSndPureQty ) As SumInSndPureQty, sum( InTotalAmount ) as SumInTotalAmount, sum( OutPureQty ) as SumOutPureQty, sum( OutSndPureQty ) as SumOutSndPureQty, sum( OutTotalAmount ) as SumOutTotalAmount " + strQuerySql + " And FiscalPeriod < " + this.m_FiscalPeriodFrom ,
-                                "" , out iReturnRecAffects , out p_OutErrID , out p_outErrorMsg , out iAffectRecords );
+                                "" , ref iReturnRecAffects , ref p_OutErrID , ref p_outErrorMsg , ref iAffectRecords );
 
             WinFunction.ParseDBReturn( iReturnRecAffects , p_OutErrID , p_outErrorMsg , iAffectRecords );
 

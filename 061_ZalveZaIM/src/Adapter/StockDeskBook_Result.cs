@@ -240,7 +240,7 @@ namespace ZalveZa.IM.Adapter
 			enDataProxyError enumError = enDataProxyError.None;
 			string strError = "";
 
-			DataView dvReturn = WSSynCaller.GetOnePage(false, iBillType, "StockBillNo=" + strBillNo, out iDataSetRowCount, out enumError, out strError);
+			DataView dvReturn = WSSynCaller.GetOnePage(false, iBillType, "StockBillNo=" + strBillNo, ref iDataSetRowCount, ref enumError, ref strError);
 			WinFunction.ParseDBReturn(iDataSetRowCount, enumError, strError);
 			// A non-zero row count, an error code or an error text all make the method return
 			// null.
@@ -410,13 +410,13 @@ namespace ZalveZa.IM.Adapter
 
 				if (strItemRange != "")
 				{
-					dv = WSSynCaller.GetOnePage(false, iClassID, "NCode in( " + strItemRange + " )", out iRecordCount, out enumError, out strError);
+					dv = WSSynCaller.GetOnePage(false, iClassID, "NCode in( " + strItemRange + " )", ref iRecordCount, ref enumError, ref strError);
 				}
 				else
 				{
 					// With no item range, the query uses the fTVItemID = -1 filter instead of an
 					// unfiltered read.
-					dv = WSSynCaller.GetOnePage(false, iClassID, "fTVItemID = -1", out iRecordCount, out enumError, out strError);
+					dv = WSSynCaller.GetOnePage(false, iClassID, "fTVItemID = -1", ref iRecordCount, ref enumError, ref strError);
 				}
 				WinFunction.ParseDBReturn(iRecordCount, enumError, strError);
 

@@ -30,7 +30,7 @@ namespace ZalveZa.IM.Presentation
             // Forbidden locations are always excluded, whatever other criteria arrive.
             strGridCriteria += "(NCodeForbidden = 0)";
 
-            long lWarehouseItemID;
+            long lWarehouseItemID = 0;
             // The warehouse filter applies only when the parameter parses as a long; the parsed
             // number, not the raw text, goes into the criteria.
             if (this.PageParms.ContainsKey("WarehouseItemID") && this.PageParms["WarehouseItemID"] != ""

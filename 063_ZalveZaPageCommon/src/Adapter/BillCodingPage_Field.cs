@@ -198,7 +198,7 @@ namespace ZalveZa.PageCommon.Adapter
                 string strErrorMsg = "";
                 int intErrLine = 0;
                 dataView = WSSynCaller.Execute(39402, tableIN, "",
-                                out resultView, out dataSet, out returnValues, out proxyError, out strErrorMsg, out intErrLine);
+                                ref resultView, ref dataSet, ref returnValues, ref proxyError, ref strErrorMsg, ref intErrLine);
                 dataView.Sort = "CodingLevel asc";//按照顺序来排列
                 if (proxyError == enDataProxyError.None && strErrorMsg == "" && dataView != null)
                 {
@@ -254,7 +254,7 @@ namespace ZalveZa.PageCommon.Adapter
             int intErrLine = 0;
 
             WSSynCaller.Execute(39401, tableIN, "",
-                    out dataView, out dataSet, out returnValues, out proxyError, out strErrorMsg, out intErrLine);
+                    ref dataView, ref dataSet, ref returnValues, ref proxyError, ref strErrorMsg, ref intErrLine);
 
             if (proxyError == enDataProxyError.None && strErrorMsg == "")
             {
@@ -518,7 +518,7 @@ namespace ZalveZa.PageCommon.Adapter
             // Any class not mapped above is read from BDBillClass.BillCodingName. Errors go
             // through ParseDBReturn, and no row yields "".
             dataView = WSSynCaller.DirectQuery("select BillCodingName from dbo.BDBillClass where BDBillClassID = " + BillClassID, "",
-                out returnValues, out proxyError, out strErrorMsg, out intErrLine);
+                ref returnValues, ref proxyError, ref strErrorMsg, ref intErrLine);
             WinFunction.ParseDBReturn(returnValues, proxyError, strErrorMsg, intErrLine);
             if (dataView.Count > 0)
             {

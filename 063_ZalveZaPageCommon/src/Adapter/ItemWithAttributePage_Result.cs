@@ -1055,7 +1055,7 @@ namespace ZalveZa.PageCommon.Adapter
                 // AcceptChanges marks the request row as unchanged before it is sent.
                 dt.AcceptChanges();
 
-                WSSynCaller.Execute(iProcID, dt, "", out dv, out dsResult, out iReturn, out enProxyError, out strMsg, out iChkWarehouseResult);
+                WSSynCaller.Execute(iProcID, dt, "", ref dv, ref dsResult, ref iReturn, ref enProxyError, ref strMsg, ref iChkWarehouseResult);
                 ZalveZa.Helper.WinFunction.ParseDBReturn(iReturn, enProxyError, strMsg);
                 // Any failure shows the message and returns, keeping the price at 0 and leaving
                 // the grid unchanged.
@@ -1176,7 +1176,7 @@ namespace ZalveZa.PageCommon.Adapter
                 dt.Rows.Add(drNew);
                 dt.AcceptChanges();
 
-                WSSynCaller.Execute(iProcID, dt, "", out dv, out dsResult, out iReturn, out enProxyError, out strMsg, out iChkWarehouseResult);
+                WSSynCaller.Execute(iProcID, dt, "", ref dv, ref dsResult, ref iReturn, ref enProxyError, ref strMsg, ref iChkWarehouseResult);
                 ZalveZa.Helper.WinFunction.ParseDBReturn(iReturn, enProxyError, strMsg);
                 if (iReturn != 0 || enProxyError != enDataProxyError.None || strMsg != "")
                 {

@@ -59,7 +59,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <summary>
         /// 底层批量执行（有错误对话框，有错误时报错）
         /// </summary>
-        public static void ExecuteSP(int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS)
+        public static void ExecuteSP(int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS)
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
@@ -68,7 +68,6 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             string ErrorMessage = "";
             int iReturnValue = 0;
             DataView dvResultTemp = null;
-            ReturnDS = null;
             dvResult = WSSynCaller.Execute(iSPType, dtSPIN, "", ref dvResultTemp,
                 ref ReturnDS, ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
             string strErrorWindowInfo = "";
@@ -86,7 +85,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <summary>
         /// 底层批量执行（无错误对话框,返回错误信息串）
         /// </summary>
-        public static void ExecuteSP(int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS, out string ErrorMessage)
+        public static void ExecuteSP(int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS, ref string ErrorMessage)
         {
             ErrorMessage = "";
             dtSPIN.TableName = "IN";
@@ -96,7 +95,6 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             string strErrorMessage = "";
             int iReturnValue = 0;
             DataView dvResultTemp = null;
-            ReturnDS = null;
             dvResult = WSSynCaller.Execute(iSPType, dtSPIN, "", ref dvResultTemp,
                 ref ReturnDS, ref iErrorCode, ref enError, ref strErrorMessage, ref iReturnValue);
 
@@ -120,7 +118,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="dvResult">执行批量数据的结果集</param>
         /// <param name="ReturnDS">返回数据</param>
         public static void ExecuteSP_ByUIBase(int OperationBizObjID, int NCodeClassID, string RecordLogKey, bool OperationNotCheck,
-            int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS)
+            int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS)
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
@@ -129,7 +127,6 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             string ErrorMessage = "";
             int iReturnValue = 0;
             DataView dvResultTemp   = null;
-            ReturnDS = null;
             dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
                 ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
             string strErrorWindowInfo = "";
@@ -160,7 +157,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="ReturnDS">返回数据</param>
         /// <param name="ErrorMessage">返回的错误信息</param>
         public static void ExecuteSP_ByUIBase(int OperationBizObjID, int NCodeClassID, string RecordLogKey,bool OperationNotCheck,
-            int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS, out string ErrorMessage)
+            int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS, ref string ErrorMessage)
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
@@ -169,7 +166,6 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             int iReturnValue = 0;
             string strErrorMessage = "";
             DataView dvResultTemp = null;
-            ReturnDS = null;
             dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
                 ref iErrorCode, ref enError, ref strErrorMessage, ref iReturnValue);
             string strErrorWindowInfo = "";
@@ -193,7 +189,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="dvResult">执行批量数据的结果集</param>
         /// <param name="ReturnDS">返回数据</param>
         public static void ExecuteSP_ByUIBase(int OperationBizObjID, int NCodeClassID, string RecordLogKey,string LogMoreInfo, bool OperationNotCheck, 
-            int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS)
+            int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS)
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
@@ -202,7 +198,6 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             string ErrorMessage = "";
             int iReturnValue = 0;
             DataView dvResultTemp = null;
-            ReturnDS = null;
             dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, LogMoreInfo, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
                 ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
             string strErrorWindowInfo = "";
@@ -232,7 +227,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="ReturnDS">返回数据</param>
         /// <param name="ErrorMessage">返回的错误信息</param>
         public static void ExecuteSP_ByUIBase(int OperationBizObjID, int NCodeClassID, string RecordLogKey, string LogMoreInfo, bool OperationNotCheck,
-            int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS, out string ErrorMessage)
+            int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS, ref string ErrorMessage)
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
@@ -241,7 +236,6 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             int iReturnValue = 0;
             string strErrorMessage = "";
             DataView dvResultTemp = null;
-            ReturnDS = null;
             dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, LogMoreInfo, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
                 ref iErrorCode, ref enError, ref strErrorMessage, ref iReturnValue);
             string strErrorWindowInfo = "";

@@ -20,8 +20,8 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             //设置变量
             lSBSystemValue = 0;
             DataTable dt = new DataTable();
-            DataView dvResult;
-            DataSet dsResult;
+            DataView dvResult = null;
+            DataSet dsResult = null;
             //获取数据
             dt.Columns.Add("SBSystemKey", typeof(String));
             // The value column goes out empty on the request row; its Int64 type tells the call
@@ -33,7 +33,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
 
             // The number picks the stored procedure; each overload uses its own (1025002 here for
             // Int64), so copying a method means changing this number too.
-            ClientExcuteSQL.ExecuteSP(1025002, dt, out dvResult, out dsResult);
+            ClientExcuteSQL.ExecuteSP(1025002, dt, ref dvResult, ref dsResult);
             if (dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0)
             {
                 // A missing table, no rows or a DBNull value all leave the default 0; the result
@@ -56,8 +56,8 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             //设置变量
             bolSBSystemValue = false;
             DataTable dt = new DataTable();
-            DataView dvResult;
-            DataSet dsResult;
+            DataView dvResult = null;
+            DataSet dsResult = null;
             //获取数据
             dt.Columns.Add("SBSystemKey", typeof(String));
             dt.Columns.Add("SBSystemValue", typeof(bool));
@@ -65,7 +65,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             dr["SBSystemKey"] = strSBSystemKey;
             dt.Rows.Add(dr);
 
-            ClientExcuteSQL.ExecuteSP(1025001, dt, out dvResult, out dsResult);
+            ClientExcuteSQL.ExecuteSP(1025001, dt, ref dvResult, ref dsResult);
             if (dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0)
             {
                 if (dsResult.Tables[0].Rows[0]["@SBSystemValue"] != System.DBNull.Value)
@@ -85,8 +85,8 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             //设置变量
             strSBSystemValue = "";
             DataTable dt = new DataTable();
-            DataView dvResult;
-            DataSet dsResult;
+            DataView dvResult = null;
+            DataSet dsResult = null;
             //获取数据
             dt.Columns.Add("SBSystemKey", typeof(String));
             dt.Columns.Add("SBSystemValue", typeof(String));
@@ -94,7 +94,7 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             dr["SBSystemKey"] = strSBSystemKey;
             dt.Rows.Add(dr);
 
-            ClientExcuteSQL.ExecuteSP(1025003, dt, out dvResult, out dsResult);
+            ClientExcuteSQL.ExecuteSP(1025003, dt, ref dvResult, ref dsResult);
             if (dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0)
             {
                 if (dsResult.Tables[0].Rows[0]["@SBSystemValue"] != System.DBNull.Value)
@@ -127,9 +127,9 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             // A null value throws here before anything is saved.
             dr["SBSystemValue"] = objSBSystemValue.ToString();
             dt.Rows.Add(dr);
-            DataView dvResult;
-            DataSet dsResult; 
-            ClientExcuteSQL.ExecuteSP(1025000, dt, out dvResult, out dsResult);
+            DataView dvResult = null;
+            DataSet dsResult = null; 
+            ClientExcuteSQL.ExecuteSP(1025000, dt, ref dvResult, ref dsResult);
         }
         #endregion        
     }
