@@ -7,7 +7,6 @@ namespace TS.DWSMT { }
 namespace TS.RMT { }
 namespace ZENROVIO.Base.Util { }
 namespace ZENROVIO.StanSet { }
-namespace ZalveZa.BT { }
 namespace ZalveZa.BaseQuery { }
 namespace ZalveZa.BaseTable { }
 namespace ZalveZa.BillBase { }

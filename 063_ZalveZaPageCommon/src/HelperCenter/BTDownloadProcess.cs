@@ -219,7 +219,7 @@ namespace ZalveZa.PageCommon.HelperCenter
             try
             {
                 //企服务器发送SQL调度请求
-                ClientExcuteSQL.ExecuteSP(messageID, totalDT, out resultDV, out resultDS);
+                ClientExcuteSQL.ExecuteSP(messageID, totalDT, ref resultDV, ref resultDS);
                 long lTotalSize = 0;
                 if (resultDS != null && resultDS.Tables.Count > 0 && resultDS.Tables[0].Rows.Count > 0)
                 {
@@ -268,7 +268,7 @@ namespace ZalveZa.PageCommon.HelperCenter
 
                 System.Data.DataView resultDV = null;
                 resultDS = null;
-                ClientExcuteSQL.ExecuteSP(messageID, inDT, out resultDV, out resultDS);
+                ClientExcuteSQL.ExecuteSP(messageID, inDT, ref resultDV, ref resultDS);
                 #endregion
 
                 if (resultDS == null || resultDS.Tables.Count <= 0 || resultDS.Tables[0].Rows.Count <= 0)
