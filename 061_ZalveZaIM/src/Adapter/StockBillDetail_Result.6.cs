@@ -7,7 +7,7 @@ using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.BaseType;
 using ZalveZa.AppShop;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using ZalveZa.PageCommon.Page.Define;
 using ZalveZa.Data;
 using ZalveZa.PERef;
@@ -18,7 +18,7 @@ using TS.DWPUB.Contants;
 
 namespace ZalveZa.IM.Adapter
 {
-    public class StockBillDetail_Result : ItemWithBatch_Result
+    public partial class StockBillDetail_Result : ItemWithBatch_Result
     {
         #region 常用流程按键事件
         protected override void OnGridColumnBuilt()

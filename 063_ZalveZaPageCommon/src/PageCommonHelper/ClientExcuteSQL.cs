@@ -15,12 +15,12 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="strFilter">调用条件</param>
         public static DataView ExecuteViewQuery(int intViewType, string strFilter)
         {
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
 
             DataView dvResult = WSSynCaller.GetOnePage(false, intViewType, strFilter,
-                 out iErrorCode, out enError, out ErrorMessage);
+                 ref iErrorCode, ref enError, ref ErrorMessage);
 
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage);
             if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
@@ -40,11 +40,11 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="strFilter">调用条件（where 后面的条件）</param>
         public static DataView ExecuteViewQuery(int intViewType, string strSelectFields, string strFilter)
         {
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
             DataView dvResult = WSSynCaller.GetOnePage(false, intViewType, strSelectFields, strFilter,
-                 out iErrorCode, out enError, out ErrorMessage);
+                 ref iErrorCode, ref enError, ref ErrorMessage);
 
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage);
             if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
@@ -59,20 +59,20 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <summary>
         /// 底层批量执行（有错误对话框，有错误时报错）
         /// </summary>
-        public static void ExecuteSP(int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS)
+        public static void ExecuteSP(int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS)
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
-            int iReturnValue;
+            int iReturnValue = 0;
             DataView dvResultTemp = null;
-            dvResult = WSSynCaller.Execute(iSPType, dtSPIN, "", out dvResultTemp,
-                out ReturnDS, out iErrorCode, out enError, out ErrorMessage, out iReturnValue);
-            string strErrorWindowInfo;
+            dvResult = WSSynCaller.Execute(iSPType, dtSPIN, "", ref dvResultTemp,
+                ref ReturnDS, ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
+            string strErrorWindowInfo = "";
             int dialogReturn;
-            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
+            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, ref strErrorWindowInfo, out dialogReturn);
             if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return;
@@ -85,22 +85,22 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <summary>
         /// 底层批量执行（无错误对话框,返回错误信息串）
         /// </summary>
-        public static void ExecuteSP(int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS, out string ErrorMessage)
+        public static void ExecuteSP(int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS, ref string ErrorMessage)
         {
             ErrorMessage = "";
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string strErrorMessage = "";
-            int iReturnValue;
+            int iReturnValue = 0;
             DataView dvResultTemp = null;
-            dvResult = WSSynCaller.Execute(iSPType, dtSPIN, "", out dvResultTemp,
-                out ReturnDS, out iErrorCode, out enError, out strErrorMessage, out iReturnValue);
+            dvResult = WSSynCaller.Execute(iSPType, dtSPIN, "", ref dvResultTemp,
+                ref ReturnDS, ref iErrorCode, ref enError, ref strErrorMessage, ref iReturnValue);
 
-            string strErrorWindowInfo;
+            string strErrorWindowInfo = "";
             int dialogReturn;
-            WinFunction.ParseDBReturn(iErrorCode, enError, strErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
+            WinFunction.ParseDBReturn(iErrorCode, enError, strErrorMessage, iReturnValue, ref strErrorWindowInfo, out dialogReturn);
             ErrorMessage = strErrorWindowInfo;
         }
 
@@ -118,20 +118,20 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="dvResult">执行批量数据的结果集</param>
         /// <param name="ReturnDS">返回数据</param>
         public static void ExecuteSP_ByUIBase(int OperationBizObjID, int NCodeClassID, string RecordLogKey, bool OperationNotCheck,
-            int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS)
+            int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS)
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
-            int iReturnValue;
+            int iReturnValue = 0;
             DataView dvResultTemp   = null;
-            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, OperationNotCheck, iSPType, dtSPIN, 0, "", out dvResultTemp, out ReturnDS,
-                out iErrorCode, out enError, out ErrorMessage, out iReturnValue);
-            string strErrorWindowInfo;
+            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
+                ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
+            string strErrorWindowInfo = "";
             int dialogReturn;
-            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
+            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, ref strErrorWindowInfo, out dialogReturn);
             if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return;
@@ -157,21 +157,21 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="ReturnDS">返回数据</param>
         /// <param name="ErrorMessage">返回的错误信息</param>
         public static void ExecuteSP_ByUIBase(int OperationBizObjID, int NCodeClassID, string RecordLogKey,bool OperationNotCheck,
-            int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS, out string ErrorMessage)
+            int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS, ref string ErrorMessage)
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
-            int iReturnValue;
+            int iReturnValue = 0;
             string strErrorMessage = "";
             DataView dvResultTemp = null;
-            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, OperationNotCheck, iSPType, dtSPIN, 0, "", out dvResultTemp, out ReturnDS,
-                out iErrorCode, out enError, out strErrorMessage, out iReturnValue);
-            string strErrorWindowInfo;
+            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
+                ref iErrorCode, ref enError, ref strErrorMessage, ref iReturnValue);
+            string strErrorWindowInfo = "";
             int dialogReturn;
             WinFunction.ParseDBReturn(iErrorCode, enError, strErrorMessage, iReturnValue,
-                out strErrorWindowInfo, out dialogReturn);
+                ref strErrorWindowInfo, out dialogReturn);
             ErrorMessage = strErrorWindowInfo;
         }
         /// <summary>
@@ -189,20 +189,20 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="dvResult">执行批量数据的结果集</param>
         /// <param name="ReturnDS">返回数据</param>
         public static void ExecuteSP_ByUIBase(int OperationBizObjID, int NCodeClassID, string RecordLogKey,string LogMoreInfo, bool OperationNotCheck, 
-            int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS)
+            int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS)
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
-            int iReturnValue;
+            int iReturnValue = 0;
             DataView dvResultTemp = null;
-            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, LogMoreInfo, OperationNotCheck, iSPType, dtSPIN, 0, "", out dvResultTemp, out ReturnDS,
-                out iErrorCode, out enError, out ErrorMessage, out iReturnValue);
-            string strErrorWindowInfo;
+            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, LogMoreInfo, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
+                ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
+            string strErrorWindowInfo = "";
             int dialogReturn;
-            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, out strErrorWindowInfo, out dialogReturn);
+            WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue, ref strErrorWindowInfo, out dialogReturn);
             if ((iErrorCode == 0) && (enError == enDataProxyError.None) && (ErrorMessage == ""))
             {
                 return;
@@ -227,21 +227,21 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// <param name="ReturnDS">返回数据</param>
         /// <param name="ErrorMessage">返回的错误信息</param>
         public static void ExecuteSP_ByUIBase(int OperationBizObjID, int NCodeClassID, string RecordLogKey, string LogMoreInfo, bool OperationNotCheck,
-            int iSPType, DataTable dtSPIN, out DataView dvResult, out DataSet ReturnDS, out string ErrorMessage)
+            int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS, ref string ErrorMessage)
         {
             dtSPIN.TableName = "IN";
             dtSPIN.AcceptChanges();
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
-            int iReturnValue;
+            int iReturnValue = 0;
             string strErrorMessage = "";
             DataView dvResultTemp = null;
-            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, LogMoreInfo, OperationNotCheck, iSPType, dtSPIN, 0, "", out dvResultTemp, out ReturnDS,
-                out iErrorCode, out enError, out strErrorMessage, out iReturnValue);
-            string strErrorWindowInfo;
+            dvResult = WSSynCaller.Execute_ByUIBase(OperationBizObjID, NCodeClassID, RecordLogKey, LogMoreInfo, OperationNotCheck, iSPType, dtSPIN, 0, "", ref dvResultTemp, ref ReturnDS,
+                ref iErrorCode, ref enError, ref strErrorMessage, ref iReturnValue);
+            string strErrorWindowInfo = "";
             int dialogReturn;
             WinFunction.ParseDBReturn(iErrorCode, enError, strErrorMessage, iReturnValue,
-                out strErrorWindowInfo, out dialogReturn);
+                ref strErrorWindowInfo, out dialogReturn);
             ErrorMessage = strErrorWindowInfo;
         }
         /// <summary>
@@ -249,14 +249,14 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// </summary>
         public static DataView ExecuteDirectSQL(string strSQL)
         {
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
 
             int iReturnValue = 0;
 
             DataView dv = WSSynCaller.DirectCall(strSQL, null,
-                 out iErrorCode, out enError, out ErrorMessage, out iReturnValue);
+                 ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
 
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue);
             return dv;
@@ -266,14 +266,14 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         /// </summary>
         public static DataView ExecuteDirectQuery(string strSQL)
         {
-            int iErrorCode;
+            int iErrorCode = 0;
             enDataProxyError enError = enDataProxyError.None;
             string ErrorMessage = "";
 
             int iReturnValue = 0;
 
             DataView dv = WSSynCaller.DirectQuery(strSQL, null,
-                 out iErrorCode, out enError, out ErrorMessage, out iReturnValue);
+                 ref iErrorCode, ref enError, ref ErrorMessage, ref iReturnValue);
 
             WinFunction.ParseDBReturn(iErrorCode, enError, ErrorMessage, iReturnValue);
             return dv;
