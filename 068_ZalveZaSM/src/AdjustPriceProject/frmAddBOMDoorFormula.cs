@@ -365,9 +365,9 @@ namespace ZalveZa.SM.AdjustPriceProject
 
         }
         #endregion
-        private Controls.TSEditor txtFormulaCode;
-        private Controls.TSEditor txtFormulaName;
-        private Controls.TSEditor ddBOMDoorParmID;
+        private ZalveZa.Controls.TSEditor txtFormulaCode;
+        private ZalveZa.Controls.TSEditor txtFormulaName;
+        private ZalveZa.Controls.TSEditor ddBOMDoorParmID;
         private System.Windows.Forms.Button btnAdd;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.ComboBox ddFormulaType;

@@ -422,31 +422,31 @@ namespace ZalveZa.SM.GTCalculate
         }
 
         #endregion
-        private Controls.ERPToolStrip toolStrip1;
-        private Controls.ERPToolButtonPerm btnClose;
-        private Controls.ERPToolButtonPerm btnCopyItem;
-        private Controls.ERPToolButtonPerm btnDelete;
-        private Controls.ERPToolButtonPerm btnSubmit;
+        private ZalveZa.Controls.ERPToolStrip toolStrip1;
+        private ZalveZa.Controls.ERPToolButtonPerm btnClose;
+        private ZalveZa.Controls.ERPToolButtonPerm btnCopyItem;
+        private ZalveZa.Controls.ERPToolButtonPerm btnDelete;
+        private ZalveZa.Controls.ERPToolButtonPerm btnSubmit;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        private Controls.ERPToolButtonPerm btnApprove;
-        private Controls.ERPToolButtonPerm btnUnApprove;
+        private ZalveZa.Controls.ERPToolButtonPerm btnApprove;
+        private ZalveZa.Controls.ERPToolButtonPerm btnUnApprove;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
-        private Controls.ERPToolButtonPerm btnCalculate;
-        private Controls.ERPToolButtonPerm btnOpenCalculator;
-        private Controls.ERPToolButtonPerm btnReturn;
+        private ZalveZa.Controls.ERPToolButtonPerm btnCalculate;
+        private ZalveZa.Controls.ERPToolButtonPerm btnOpenCalculator;
+        private ZalveZa.Controls.ERPToolButtonPerm btnReturn;
         private System.Windows.Forms.GroupBox groupBox1;
-        private Controls.TSEditor txtItemProperty;
-        private Controls.TSEditor txtItemNCodeName;
+        private ZalveZa.Controls.TSEditor txtItemProperty;
+        private ZalveZa.Controls.TSEditor txtItemNCodeName;
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tpMeterial;
-        private Controls.TSDataGridViewExt grdGTFormula;
+        private ZalveZa.Controls.TSDataGridViewExt grdGTFormula;
         private System.Windows.Forms.Panel panel1;
-        private Controls.TSEditor txtParmGlassHeight;
-        private Controls.TSEditor txtParmGlassWidth;
+        private ZalveZa.Controls.TSEditor txtParmGlassHeight;
+        private ZalveZa.Controls.TSEditor txtParmGlassWidth;
         private System.Windows.Forms.TabPage tpGlass;
-        private Controls.TSDataGridViewExt grdGlass;
+        private ZalveZa.Controls.TSDataGridViewExt grdGlass;
         private System.Windows.Forms.TabPage tpFitting;
-        private Controls.TSDataGridViewExt grdOther;
+        private ZalveZa.Controls.TSDataGridViewExt grdOther;
     }
 }

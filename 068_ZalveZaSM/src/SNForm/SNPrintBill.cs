@@ -22,7 +22,7 @@ namespace ZalveZa.SM.SNForm
         private DataRow drInvoiceDetail; //当前选择的清单明细行
         private DataGridViewRow dgrInvoiceDetail; //当前正在编辑的发货通知单明细行
         public UIControl.TSPopupContainer mPopup; //弹出窗体
-        public Controls.TSDataGridViewExt mgrdMain; //主界面Grid
+        public ZalveZa.Controls.TSDataGridViewExt mgrdMain; //主界面Grid
         private List<TextBox> lstFocusTextBox; //已点击选中的输入框集合
         #endregion
         #region "构造函数"
