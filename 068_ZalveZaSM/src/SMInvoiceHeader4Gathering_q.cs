@@ -709,12 +709,12 @@ namespace ZalveZa.SM
             ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns columns = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             columns.ColumnName = "客户区域";
             columns.Width = 75;
-            columns.SetAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+            columns.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
             lsColumns.Add(columns);
             columns = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             columns.ColumnName = "客户";
             columns.Width = 100;
-            columns.SetAlignment(System.Windows.Forms.HorizontalAlignment.Left);
+            columns.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
             lsColumns.Add(columns);
             return lsColumns;
         }

@@ -866,12 +866,12 @@ namespace ZalveZa.SM
             ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns column = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             column.ColumnName = "客户区域";
             column.Width = 75;
-            column.SetAlignment(HorizontalAlignment.Left);
+            column.Alignment = HorizontalAlignment.Left;
             listColumns.Add(column);
             column = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             column.ColumnName = "客户";
             column.Width = 100;
-            column.SetAlignment(HorizontalAlignment.Left);
+            column.Alignment = HorizontalAlignment.Left;
             listColumns.Add(column);
             return listColumns;
         }

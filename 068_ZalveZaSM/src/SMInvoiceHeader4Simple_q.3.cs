@@ -308,12 +308,12 @@ namespace ZalveZa.SM
             Controls.CustomerListViewModel.ListViewColumns customerColumns = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             customerColumns.ColumnName = "客户区域";
             customerColumns.Width = 75;
-            customerColumns.SetAlignment(HorizontalAlignment.Left);
+            customerColumns.Alignment = HorizontalAlignment.Left;
             vList.Add(customerColumns);
             customerColumns = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             customerColumns.ColumnName = "客户";
             customerColumns.Width = 100;
-            customerColumns.SetAlignment(HorizontalAlignment.Left);
+            customerColumns.Alignment = HorizontalAlignment.Left;
             vList.Add(customerColumns);
             return vList;
         }

@@ -251,13 +251,13 @@ namespace ZalveZa.SM
             newListColumns = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             newListColumns.ColumnName = "客户区域";
             newListColumns.Width = 75;
-            newListColumns.AlignHeader = System.Windows.Forms.HorizontalAlignment.Left;
+            newListColumns.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
             pListColumns.Add(newListColumns);
 
             newListColumns = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             newListColumns.ColumnName = "客户";
             newListColumns.Width = 100;
-            newListColumns.AlignHeader = System.Windows.Forms.HorizontalAlignment.Left;
+            newListColumns.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
             pListColumns.Add(newListColumns);
             return pListColumns;
         }

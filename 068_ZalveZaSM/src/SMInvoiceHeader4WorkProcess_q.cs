@@ -736,13 +736,13 @@ namespace ZalveZa.SM
             listViewColumns = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             listViewColumns.ColumnName = "客户区域";
             listViewColumns.Width = 75;
-            listViewColumns.SetAlignment(HorizontalAlignment.Left);
+            listViewColumns.Alignment = HorizontalAlignment.Left;
             columns.Add(listViewColumns);
 
             listViewColumns = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             listViewColumns.ColumnName = "客户";
             listViewColumns.Width = 100;
-            listViewColumns.SetAlignment(HorizontalAlignment.Left);
+            listViewColumns.Alignment = HorizontalAlignment.Left;
             columns.Add(listViewColumns);
 
             return columns;

@@ -507,12 +507,12 @@ namespace ZalveZa.SM.Adapter
             lvc = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             lvc.ColumnName = "客户区域";
             lvc.Width = 75;
-            lvc.SetAlignment(HorizontalAlignment.Left);
+            lvc.Alignment = HorizontalAlignment.Left;
             lstListViewColumns.Add(lvc);
             lvc = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             lvc.ColumnName = "客户";
             lvc.Width = 100;
-            lvc.SetAlignment(HorizontalAlignment.Left);
+            lvc.Alignment = HorizontalAlignment.Left;
             lstListViewColumns.Add(lvc);
 
             return lstListViewColumns;

@@ -112,12 +112,12 @@ namespace ZalveZa.SM.Adapter
             Controls.CustomerListViewModel.ListViewColumns column = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             column.ColumnName = "客户区域";
             column.Width = 75;
-            column.TextAlign = HorizontalAlignment.Left;
+            column.Alignment = HorizontalAlignment.Left;
             lstColumns.Add(column);
             column = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             column.ColumnName = "客户";
             column.Width = 100;
-            column.TextAlign = HorizontalAlignment.Left;
+            column.Alignment = HorizontalAlignment.Left;
             lstColumns.Add(column);
             return lstColumns;
         }

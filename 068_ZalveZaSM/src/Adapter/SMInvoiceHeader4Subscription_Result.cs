@@ -213,13 +213,13 @@ namespace ZalveZa.SM.Adapter
             Controls.CustomerListViewModel.ListViewColumns tempParameter = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             tempParameter.ColumnName = "客户区域";
             tempParameter.Width = 75;
-            tempParameter.SetAlignment(HorizontalAlignment.Left);
+            tempParameter.Alignment = HorizontalAlignment.Left;
             columns.Add(tempParameter);
 
             Controls.CustomerListViewModel.ListViewColumns tempParameter2 = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             tempParameter2.ColumnName = "客户";
             tempParameter2.Width = 100;
-            tempParameter2.SetAlignment(HorizontalAlignment.Left);
+            tempParameter2.Alignment = HorizontalAlignment.Left;
             columns.Add(tempParameter2);
 
             return columns;

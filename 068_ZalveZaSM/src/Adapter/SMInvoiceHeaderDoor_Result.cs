@@ -279,13 +279,13 @@ namespace ZalveZa.SM.Adapter
             ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns ce = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             ce.ColumnName = "客户区域";
             ce.Width = 75;
-            ce.TextAlign = HorizontalAlignment.Left;
+            ce.Alignment = HorizontalAlignment.Left;
             lstCol.Add(ce);
 
             ce = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             ce.ColumnName = "客户";
             ce.Width = 100;
-            ce.TextAlign = HorizontalAlignment.Left;
+            ce.Alignment = HorizontalAlignment.Left;
             lstCol.Add(ce);
 
             return lstCol;
