@@ -658,8 +658,8 @@ namespace ZalveZa.SM.Adapter
 			dtCustomerSource = dvCustomerTrade.ToTable();
 			return new List<Controls.CustomerListViewModel.ListViewColumns>()
 				{
-					new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName") { ColumnName = "客户区域", Width=75, DsplTextAlign = HorizontalAlignment.Left},
-					new Controls.CustomerListViewModel.ListViewColumns("NCodeName") { ColumnName = "客户", Width=100, DsplTextAlign = HorizontalAlignment.Left}
+					new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName") { ColumnName = "客户区域", Width=75, Alignment = HorizontalAlignment.Left},
+					new Controls.CustomerListViewModel.ListViewColumns("NCodeName") { ColumnName = "客户", Width=100, Alignment = HorizontalAlignment.Left}
 				};
 		}
 
