@@ -53,7 +53,7 @@ namespace ZalveZa.SM.Controls
             // Frame and MiddleMaterial share one key, and any other material type keeps the
             // initial "TSMultiSelectMaterial". This must match the key choice in btnSave_Click, or
             // the page would read one key and save another.
-            if (this.enMaterial == ItemMaterialType.Frame || this.enMaterial == ItemMaterialType.MiddleMaterial)
+            if (this.enMaterial == ItemMaterialType.Material || this.enMaterial == ItemMaterialType.Material)
             {
                 strConfigKey = "TSMultiSelectMaterial";
             }
@@ -189,7 +189,7 @@ namespace ZalveZa.SM.Controls
                     txtStruct.Value4DB = "";
                 }
 
-                if (this.enMaterial == ItemMaterialType.Frame || this.enMaterial == ItemMaterialType.MiddleMaterial)
+                if (this.enMaterial == ItemMaterialType.Material || this.enMaterial == ItemMaterialType.Material)
                 {
                     parm = "TSMultiSelectMaterial";
                 }

@@ -580,7 +580,7 @@ namespace ZalveZa.SM.Controls
                 strHead = "配件名称";
                 extend.PromptBizObjID = 10132;
             }
-            else if (mInvoiceParmType == ItemMaterialType.Profile)
+            else if (mInvoiceParmType == ItemMaterialType.Material)
             {
                 strHead = "型材名称";
                 extend.PromptBizObjID = 10130;
@@ -655,7 +655,7 @@ namespace ZalveZa.SM.Controls
                 if (!isac.ItemAttribInUse)
                     continue;
 
-                if (mInvoiceParmType == ItemMaterialType.Profile)
+                if (mInvoiceParmType == ItemMaterialType.Material)
                 {
                     if (iAttribNo != 1 && iAttribNo != 4)
                         continue;
@@ -767,12 +767,12 @@ namespace ZalveZa.SM.Controls
             dgtbcNCode = new TSDataGridViewTextBoxColumn();
             // Secondary quantity (pieces) is shown only for profiles and glass. The base quantity,
             // unit, price and amount columns below follow the opposite rule.
-            dgtbcNCode.Visible = mInvoiceParmType == ItemMaterialType.Profile || mInvoiceParmType == ItemMaterialType.Glass;
+            dgtbcNCode.Visible = mInvoiceParmType == ItemMaterialType.Material || mInvoiceParmType == ItemMaterialType.Glass;
             dgtbcNCode.CanBeEmpty = true;
             dgtbcNCode.ReadOnly = false;
             dgtbcNCode.TSValueType = enTSTextBoxValueType.InputString;
             dgtbcNCode.NeedSum = true;
-            dgtbcNCode.HeaderText = mInvoiceParmType == ItemMaterialType.Profile ? "支数" : "块数";
+            dgtbcNCode.HeaderText = mInvoiceParmType == ItemMaterialType.Material ? "支数" : "块数";
             dgtbcNCode.Width = 40;
             dgtbcNCode.DataPropertyName = "SndPureQty";
             dgtbcNCode.Name = "SndPureQty";
@@ -786,14 +786,14 @@ namespace ZalveZa.SM.Controls
             dgtbcNCode.ReadOnly = true;
             dgtbcNCode.TSValueType = enTSTextBoxValueType.InputString;
             dgtbcNCode.NeedSum = false;
-            dgtbcNCode.HeaderText = mInvoiceParmType == ItemMaterialType.Profile ? "支" : "块";
+            dgtbcNCode.HeaderText = mInvoiceParmType == ItemMaterialType.Material ? "支" : "块";
             dgtbcNCode.Width = 30;
             dgtbcNCode.DataPropertyName = "SndUOM";
             dgtbcNCode.Name = "SndUOM";
             grdMain.Columns.Add(dgtbcNCode);
 
             dgtbcNCode = new TSDataGridViewTextBoxColumn();
-            dgtbcNCode.Visible = mInvoiceParmType != ItemMaterialType.Profile && mInvoiceParmType != ItemMaterialType.Glass;
+            dgtbcNCode.Visible = mInvoiceParmType != ItemMaterialType.Material && mInvoiceParmType != ItemMaterialType.Glass;
             dgtbcNCode.CanBeEmpty = false;
             dgtbcNCode.ReadOnly = false;
             dgtbcNCode.TSValueType = enTSTextBoxValueType.InputString;
@@ -806,7 +806,7 @@ namespace ZalveZa.SM.Controls
             grdMain.Columns.Add(dgtbcNCode);
 
             dgtbcNCode = new TSDataGridViewTextBoxColumn();
-            dgtbcNCode.Visible = mInvoiceParmType != ItemMaterialType.Profile && mInvoiceParmType != ItemMaterialType.Glass;
+            dgtbcNCode.Visible = mInvoiceParmType != ItemMaterialType.Material && mInvoiceParmType != ItemMaterialType.Glass;
             dgtbcNCode.CanBeEmpty = false;
             dgtbcNCode.ReadOnly = true;
             dgtbcNCode.TSValueType = enTSTextBoxValueType.InputString;
@@ -818,12 +818,12 @@ namespace ZalveZa.SM.Controls
             grdMain.Columns.Add(dgtbcNCode);
 
             dgtbcNCode = new TSDataGridViewTextBoxColumn();
-            dgtbcNCode.Visible = mInvoiceParmType != ItemMaterialType.Profile && mInvoiceParmType != ItemMaterialType.Glass;
+            dgtbcNCode.Visible = mInvoiceParmType != ItemMaterialType.Material && mInvoiceParmType != ItemMaterialType.Glass;
             dgtbcNCode.CanBeEmpty = true;
             dgtbcNCode.ReadOnly = false;
             dgtbcNCode.TSValueType = enTSTextBoxValueType.InputString;
             dgtbcNCode.NeedSum = false;
-            dgtbcNCode.HeaderText = mInvoiceParmType == ItemMaterialType.Profile ? "单价/KG" : mInvoiceParmType == ItemMaterialType.Glass ? "单价/平方" : "单价";
+            dgtbcNCode.HeaderText = mInvoiceParmType == ItemMaterialType.Material ? "单价/KG" : mInvoiceParmType == ItemMaterialType.Glass ? "单价/平方" : "单价";
             dgtbcNCode.Width = 40;
             dgtbcNCode.DataPropertyName = "Price";
             dgtbcNCode.Name = "Price";
@@ -832,7 +832,7 @@ namespace ZalveZa.SM.Controls
             grdMain.Columns.Add(dgtbcNCode);
 
             dgtbcNCode = new TSDataGridViewTextBoxColumn();
-            dgtbcNCode.Visible = mInvoiceParmType != ItemMaterialType.Profile && mInvoiceParmType != ItemMaterialType.Glass;
+            dgtbcNCode.Visible = mInvoiceParmType != ItemMaterialType.Material && mInvoiceParmType != ItemMaterialType.Glass;
             dgtbcNCode.CanBeEmpty = true;
             dgtbcNCode.ReadOnly = true;
             dgtbcNCode.TSValueType = enTSTextBoxValueType.InputString;
@@ -964,7 +964,7 @@ namespace ZalveZa.SM.Controls
                     string strItemPromptCriteria = " NCodeClassID=3 and NCodeIsLeaf=1";
                     if (mInvoiceParmType == ItemMaterialType.Fitting)
                         strItemPromptCriteria += " and ItemType=3 ";
-                    else if (mInvoiceParmType == ItemMaterialType.Profile)
+                    else if (mInvoiceParmType == ItemMaterialType.Material)
                         strItemPromptCriteria += " and ItemType=1 ";
                     else if (mInvoiceParmType == ItemMaterialType.Glass)
                         strItemPromptCriteria += " and ItemType=2 ";
@@ -1056,7 +1056,7 @@ namespace ZalveZa.SM.Controls
                 {
                     strWhere += " and ItemType=3 ";
                 }
-                else if (mInvoiceParmType == ItemMaterialType.Profile)
+                else if (mInvoiceParmType == ItemMaterialType.Material)
                 {
                     strWhere += " and ItemType=1 ";
                 }
@@ -1114,7 +1114,7 @@ namespace ZalveZa.SM.Controls
 
             // Profile and any unmatched material type share the "TSMultiSelectMaterial" key.
             strConfigKey = "TSMultiSelectMaterial";
-            if (mInvoiceParmType == ItemMaterialType.Profile)
+            if (mInvoiceParmType == ItemMaterialType.Material)
             {
                 strConfigKey = "TSMultiSelectMaterial";
             }
