@@ -124,7 +124,7 @@ namespace ZalveZa.SM.AdjustPriceProject
 
                 // With no scheme selected, ticking a category changes only the tree and leaves the
                 // row's ProjectID as it was.
-                if (seletetedRow == null || this.SelectedProjectID() == 0)
+                if (seletetedRow == null || this.vLocalSelectedProjectId == 0)
                 {
                     return;
                 }
@@ -137,7 +137,7 @@ namespace ZalveZa.SM.AdjustPriceProject
 
                     // The prompt appears only when the category already belongs to a different
                     // scheme; re-ticking one already on the selected scheme goes straight through.
-                    if (projectID != 0 && projectID != this.SelectedProjectID()
+                    if (projectID != 0 && projectID != this.vLocalSelectedProjectId
                         && ShowConfirm("[" + e.Node.Text + "]当前已应用其他计价方案，是否继续?") != DialogResult.Yes)
                     {
                         // On refusal the tick is undone; this handler is detached at that point,
@@ -148,7 +148,7 @@ namespace ZalveZa.SM.AdjustPriceProject
 
                     // This writes only to the in-memory row; the database changes when Save and
                     // Calculate sends the rows to the server.
-                    seletetedRow["ProjectID"] = this.SelectedProjectID();
+                    seletetedRow["ProjectID"] = this.vLocalSelectedProjectId;
                 }
                 else
                 {
@@ -259,7 +259,7 @@ namespace ZalveZa.SM.AdjustPriceProject
         {
             try
             {
-                if (this.SelectedProjectID() == 0)
+                if (this.vLocalSelectedProjectId == 0)
                 {
                     ShowAlert("请选择方案");
                     return;
@@ -276,7 +276,7 @@ namespace ZalveZa.SM.AdjustPriceProject
 
                 // The modal form takes the scheme id; the parameter grid reloads after it closes
                 // so the new parameters appear.
-                frmBatchParm frmBp = new frmBatchParm(SelectedProjectID());
+                frmBatchParm frmBp = new frmBatchParm(vLocalSelectedProjectId);
 
                 frmBp.ShowDialog();
 
@@ -299,7 +299,7 @@ namespace ZalveZa.SM.AdjustPriceProject
 
             try
             {
-                if (this.SelectedProjectID() == 0)
+                if (this.vLocalSelectedProjectId == 0)
                 {
                     ShowAlert("请选择方案");
                     return;
@@ -371,7 +371,7 @@ namespace ZalveZa.SM.AdjustPriceProject
 
                 // This first call writes the form's sample order values for the scheme; its result
                 // sets go to dv and ds and are overwritten by the later calls.
-                drTemp["ProjectID"] = this.SelectedProjectID();
+                drTemp["ProjectID"] = this.vLocalSelectedProjectId;
                 drTemp["PriceFormula"] = this.txtPriceFormula.Value;
                 drTemp["ProductName"] = this.txtProductName.Value;
                 drTemp["PriceAreaQty"] = this.txtPriceAreaQty.Value;
@@ -441,7 +441,7 @@ namespace ZalveZa.SM.AdjustPriceProject
 
                 drTemp = dtTemp.NewRow();
 
-                drTemp["ProjectID"] = this.SelectedProjectID();
+                drTemp["ProjectID"] = this.vLocalSelectedProjectId;
                 drTemp["ProductName"] = this.txtProductName.Value;
                 drTemp["PriceAreaQty"] = this.txtPriceAreaQty.Value;
                 drTemp["DoorFanQty"] = this.txtDoorFanQty.Value;
@@ -515,7 +515,7 @@ namespace ZalveZa.SM.AdjustPriceProject
         {
             try
             {
-                if (this.SelectedProjectID() == 0)
+                if (this.vLocalSelectedProjectId == 0)
                 {
                     ShowAlert("请选择方案");
                     return;
@@ -532,7 +532,7 @@ namespace ZalveZa.SM.AdjustPriceProject
                 Log(this.MainGroup, this.OperateName, this.MenuName, this.Memo);
 
                 // The formula grid reloads after the dialog closes so blocks added there appear.
-                frmAddBOMDoorFormula frmBf = new frmAddBOMDoorFormula(this.SelectedProjectID());
+                frmAddBOMDoorFormula frmBf = new frmAddBOMDoorFormula(this.vLocalSelectedProjectId);
 
                 frmBf.ShowDialog();
 
@@ -552,7 +552,7 @@ namespace ZalveZa.SM.AdjustPriceProject
                 // tick would run the assignment handler and could raise its confirmation prompt.
                 tvBOMDoorHeaderNCode.AfterCheck -= TvBOMDoorHeaderNCode_AfterCheckProject;
 
-                if (this.SelectedProjectID() == 0)
+                if (this.vLocalSelectedProjectId == 0)
                 {
                     // Without a scheme the editing area and category tree are disabled, so the
                     // handlers that need a scheme are not reached from them.
@@ -568,9 +568,9 @@ namespace ZalveZa.SM.AdjustPriceProject
 
                     // Assumes the tree has three top-level groups, the same ones Save and
                     // Calculate reads.
-                    SetProjectIDSelected(this.SelectedProjectID(), tvBOMDoorHeaderNCode.Nodes[0]);
-                    SetProjectIDSelected(this.SelectedProjectID(), tvBOMDoorHeaderNCode.Nodes[1]);
-                    SetProjectIDSelected(this.SelectedProjectID(), tvBOMDoorHeaderNCode.Nodes[2]);
+                    SetProjectIDSelected(this.vLocalSelectedProjectId, tvBOMDoorHeaderNCode.Nodes[0]);
+                    SetProjectIDSelected(this.vLocalSelectedProjectId, tvBOMDoorHeaderNCode.Nodes[1]);
+                    SetProjectIDSelected(this.vLocalSelectedProjectId, tvBOMDoorHeaderNCode.Nodes[2]);
 
                     // The selected scheme is painted in highlight colours so it stays visible
                     // after the tree loses focus; TvProject_BeforeSelect paints it back before the
