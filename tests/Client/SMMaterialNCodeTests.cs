@@ -77,7 +77,7 @@ namespace Tests.Client
             Assert.Equal("新建", dialog.PageTitle);
             Save(dialog, "btnOK", "  Steel ");
 
-            DataRow sent = Sent(WSSynCaller.WS_ExecuteByUIBase, 1000301);
+            DataRow sent = Sent(CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_ExecuteByUIBase, 1000301);
             Assert.Equal(7, Convert.ToInt32(sent["NCodeClassID"]));
             Assert.Equal("Steel", sent["NCodeName"]);
             Assert.Equal(5L, Convert.ToInt64(sent["ParentNCodeItemID"]));
@@ -92,7 +92,7 @@ namespace Tests.Client
             outParm.Columns.Add("@NCodeItemID", typeof(long));
             outParm.Rows[0]["@NCodeItemID"] = 3L;
             Save(new BDUpdateNCode(7, 0, 1, 0, ""), "btnSaveAndAdd", "Glass");
-            DataRow sent = Sent(WSSynCaller.WS_ExecuteByUIBase, 1000301);
+            DataRow sent = Sent(CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_ExecuteByUIBase, 1000301);
             Assert.True(sent.IsNull("ParentNCodeItemID") || !sent.Table.Columns.Contains("ParentNCodeItemID"));
             Assert.Equal(0, Convert.ToInt32(sent["NCodeIsLeaf"]));
 
@@ -103,7 +103,7 @@ namespace Tests.Client
             Assert.Equal("编辑", edit.PageTitle);
             Assert.False(edit.Controls.Find("btnOK", true)[0].Visible);
             Save(edit, "btnUpdate", " New ");
-            sent = Sent(WSSynCaller.WS_Execute, 1001701);
+            sent = Sent(CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_Execute, 1001701);
             Assert.Equal(42L, Convert.ToInt64(sent["NCodeItemID"]));
             Assert.Equal(" New", sent["NCodeName"]);
             Assert.Equal(0L, Convert.ToInt64(sent["ParentNCodeItemID"]));
@@ -114,7 +114,7 @@ namespace Tests.Client
             outParm = OutParm("@NCodeClassID", "12 ");
             BDUpdateNCode lookup = new BDUpdateNCode(0, 0, 0, 0, "");
             Save(lookup, "btnOK", "Profiles");
-            sent = Sent(WSSynCaller.WS_Execute, 1001708);
+            sent = Sent(CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_Execute, 1001708);
             Assert.Equal("Profiles", sent["NCodeClassName"]);
             Assert.Equal(90, Convert.ToInt32(sent["ShowType"]));
             Assert.Equal(12, lookup.iNCodeClassIDout);
