@@ -80,5 +80,4 @@ namespace ZalveZa.UIBase.AppBrowser { }
 namespace ZalveZa.UIBase.CommandBtn { }
 namespace ZalveZa.UIBase.CommonPage { }
 namespace ZalveZa.UIBase_Perm.DALCLASS { }
-namespace ZalveZa.UIHelper { }
 namespace ZalveZa.WP.GH { }
