@@ -36,7 +36,7 @@ namespace ZalveZa.AM.FollowBill
 
             if (lInvoiceDetailID <= 0) return;
 
-            using (DataView view = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(210900,
+            using (DataView view = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(210900,
                 "InvoiceDetailID=" + lInvoiceDetailID))
             {
                 int x = this.label.Width + 5;
