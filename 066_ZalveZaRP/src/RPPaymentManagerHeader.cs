@@ -167,7 +167,7 @@ namespace ZalveZa.RP
             {
                 currentInvoiceType = e.ERPInvoiceType;
 
-                if (e.ERPInvoiceType == RPInvoiceType.StockPaymentType)
+                if (e.ERPInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     pnlButtonRPInvoice.Visible = false;
                     pnlButtonStock.Location = new Point(444, 3);
@@ -243,7 +243,7 @@ namespace ZalveZa.RP
             {
                 if (e.SupplierNCodeID > 0)
                 {
-                    if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                    if (currentInvoiceType == RPInvoiceType.RPPurchase)
                     {
                         strPara = "SupplierNCodeID=" + e.SupplierNCodeID;
                         paymentInStockPage.IsAdvanceGenerated = false;
@@ -271,7 +271,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                if (currentInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.OpenCriterialPage();
                 }
@@ -290,7 +290,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                if (currentInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.PerformQuery();
                 }
@@ -309,7 +309,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                if (currentInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.PerformQuery();
                 }
@@ -372,7 +372,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (ctlPaymentFilter.InvoiceType == RPInvoiceType.StockPaymentType)
+                if (ctlPaymentFilter.InvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.PerformAction
                          ("btnAddPayment");
@@ -393,7 +393,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                if (currentInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.PerformAction
                          ("btnFieldShow");
@@ -415,7 +415,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                if (currentInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.PerformAction
                          ("btnBillTaxis");
