@@ -108,7 +108,7 @@ namespace ZalveZa.PM.Controls
         /// </summary>
         public void TSStyleChanged()
         {
-            Color co = Win.Styles.CustomStyle.ColorAppBack;
+            Color co = Styles.CustomStyle.ColorAppBack;
             this.BackColor = co;
         }
         /// <summary>

@@ -36,7 +36,7 @@ namespace ZalveZa.PM.Controls
 
         public void TSStyleChanged()
         {
-            this.BackColor = Win.Styles.CustomStyle.ColorAppBack;
+            this.BackColor = Styles.CustomStyle.ColorAppBack;
         }
 
         /// <summary>
