@@ -184,7 +184,7 @@ namespace ZalveZa.AM
                     Legend legend = new Legend();
                     legend.Alignment = System.Drawing.StringAlignment.Center;
                     legend.BackColor = Color.Transparent;
-                    legend.Docking = Docking.Bottom;
+                    legend.Docking = System.Windows.Forms.DataVisualization.Charting.Docking.Bottom;
                     legend.Enabled = false;
                     legend.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Bold);
                     legend.IsTextAutoFit = false;
