@@ -50,7 +50,7 @@ namespace ZalveZa.AM.CommonFunction
 
             // The procedure fills the first result row with the @DTAllParm definitions and the
             // @DTParmValue values as nested tables.
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(intCode, dtIN, out dv, out dsOut);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(intCode, dtIN, ref dv, ref dsOut);
             if (dsOut != null
                 && dsOut.Tables.Count > 0
                 && dsOut.Tables[0].Rows.Count > 0)
