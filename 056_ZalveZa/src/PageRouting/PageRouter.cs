@@ -5,7 +5,7 @@ namespace PageRouting
     using ZalveZa.IUI;
     using ZalveZa.AM;
 
-    internal class PageRouter
+    internal partial class PageRouter
     {
         private static frmAMInvoiceWorkProcess4QuickQuery quickQueryForm;
 

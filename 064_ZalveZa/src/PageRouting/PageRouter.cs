@@ -3,7 +3,7 @@ using ZalveZa.IUI;
 using ZalveZa.PM;
 namespace PageRouting
 {
-    internal class PageRouter
+    internal partial class PageRouter
     {
         /// <summary>
         /// 获取页面事件的处理程序

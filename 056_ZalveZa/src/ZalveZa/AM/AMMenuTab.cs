@@ -44,7 +44,7 @@ namespace ZalveZa.AM
                 {
                     return;
                 }
-                page = currentTab.PageApp() as Control;
+                page = currentTab.PageApp as Control;
                 if (page != null)
                 {
                     page.SendToBack();
@@ -54,7 +54,7 @@ namespace ZalveZa.AM
                 currentTab = (MainTabPage)tabApp.SelectedTab;
                 if (currentTab != null)
                 {
-                    page = currentTab.PageApp() as Control;
+                    page = currentTab.PageApp as Control;
                 }
                 if (page != null)
                 {
@@ -80,8 +80,8 @@ namespace ZalveZa.AM
                 {
                     return;
                 }
-                ((ZalveZa.IUI.IPageApp)tab.PageApp()).Close();
-                ((Control)tab.PageApp()).Dispose();
+                ((ZalveZa.IUI.IPageApp)tab.PageApp).Close();
+                ((Control)tab.PageApp).Dispose();
                 tab.Dispose();
             }
             catch (Exception savedErr)
@@ -104,11 +104,11 @@ namespace ZalveZa.AM
                     {
                         continue;
                     }
-                    ((ZalveZa.IUI.IPageApp)tab.PageApp()).Close();
+                    ((ZalveZa.IUI.IPageApp)tab.PageApp).Close();
                     // The tab is removed before its page is disposed, so the host no longer holds
                     // a tab whose page is gone.
                     tabApp.GetTabPages().Remove(tab);
-                    ((Control)tab.PageApp()).Dispose();
+                    ((Control)tab.PageApp).Dispose();
                     tab.Dispose();
                 }
             }
@@ -127,8 +127,8 @@ namespace ZalveZa.AM
                 {
                     return;
                 }
-                ((ZalveZa.IUI.IPageApp)tab.PageApp()).Close();
-                ((Control)tab.PageApp()).Dispose();
+                ((ZalveZa.IUI.IPageApp)tab.PageApp).Close();
+                ((Control)tab.PageApp).Dispose();
                 // With more than one tab open, the first tab is selected after a close.
                 if (tabApp.GetTabPages().Count > 1)
                 {
@@ -178,8 +178,8 @@ namespace ZalveZa.AM
             }
 
             // The previously selected tab is recorded, so that closing this page can return to it.
-            a.SetPartnerTab(b);
-            a.SetPageApp(ipage);
+            a.PartnerTab = b;
+            a.PageApp = ipage;
             ipage.SWClosePage += new EventHandler(this.ViewPage_SWClosePage);
             ipage.PageTitleChanged += new EventHandler(this.ViewPage_PageTitleChanged);
             // Selecting the new tab raises the selection handler while currentTab still points at
@@ -223,12 +223,12 @@ namespace ZalveZa.AM
                 for (int index = 0; index < count; index++)
                 {
                     MainTabPage tab = (MainTabPage)tabApp.GetTabPages().ItemAt(index);
-                    if ((object)tab.PageApp() != page)
+                    if ((object)tab.PageApp != page)
                     {
                         continue;
                     }
                     closedTab = tab;
-                    partnerTab = (MainTabPage)tab.PartnerTab();
+                    partnerTab = (MainTabPage)tab.PartnerTab;
                     break;
                 }
 
@@ -276,13 +276,13 @@ namespace ZalveZa.AM
                 // Only the first tab holding the sending page is retitled.
                 foreach (MainTabPage tp in tabApp.GetTabPages())
                 {
-                    if ((object)tp.PageApp() != sender)
+                    if ((object)tp.PageApp != sender)
                     {
                         continue;
                     }
                     // The title is cast to string, so a page title of another type throws and goes
                     // to the error handler.
-                    tp.Text = (string)((ZalveZa.IUI.IPageApp)tp.PageApp()).PageTitle;
+                    tp.Text = (string)((ZalveZa.IUI.IPageApp)tp.PageApp).PageTitle;
                     break;
                 }
             }

@@ -111,9 +111,9 @@ namespace ZalveZa.PM.Presentation
                 DataSet ds = null;
                 int iRefType = 2010208;
                 WSSynCaller.Execute_ByUIBase(0, 0, "", false, iRefType, dtOpt, 0,
-                    "", out dv, out ds, out ReturnAmount, out error, out message, out messageCode);
+                    "", ref dv, ref ds, ref ReturnAmount, ref error, ref message, ref messageCode);
 
-                ZalveZa.Helper.WinFunction.ParseDBReturn(ReturnAmount, error, message, messageCode, out info, out code);
+                ZalveZa.Helper.WinFunction.ParseDBReturn(ReturnAmount, error, message, messageCode, ref info, out code);
 
                 if (ReturnAmount != 0 || error != 0 || message != "")
                 {
@@ -196,8 +196,8 @@ namespace ZalveZa.PM.Presentation
                 DataView tmpDv = null;
                 DataSet tmpDs = null;
                 int iRefType = 2010209;
-                WSSynCaller.Execute_ByUIBase(0, 0, "", false, iRefType, dt, 0, "", out tmpDv, out tmpDs, out tmpReturnAmount, out tmpError, out tmpMessage, out tmpMessageCode);
-                ZalveZa.Helper.WinFunction.ParseDBReturn(tmpReturnAmount, tmpError, tmpMessage, tmpMessageCode, out info, out code);
+                WSSynCaller.Execute_ByUIBase(0, 0, "", false, iRefType, dt, 0, "", ref tmpDv, ref tmpDs, ref tmpReturnAmount, ref tmpError, ref tmpMessage, ref tmpMessageCode);
+                ZalveZa.Helper.WinFunction.ParseDBReturn(tmpReturnAmount, tmpError, tmpMessage, tmpMessageCode, ref info, out code);
                 if (tmpReturnAmount != 0 || tmpError != 0 || tmpMessage != "")
                 {
                     ZalveZa.Helper.WinFunction.ShowNormalMessage(info);

@@ -200,7 +200,7 @@ namespace ZalveZa.PM.Presentation
                     int objID = 1016808;
                     WSSynCaller.Execute_ByUIBase(0, 0, "", false, objID, closeTable, 0L, "", ref outView, ref outSet, ref retCode, ref proxyError, ref errInfo, ref retCodeID);
                     int parsedCode = 0;
-                    WinFunction.ParseDBReturn(retCode, proxyError, errInfo, retCodeID, ref message, ref parsedCode);
+                    WinFunction.ParseDBReturn(retCode, proxyError, errInfo, retCodeID, ref message, out parsedCode);
                     if ((retCode != 0) || (proxyError != default(enDataProxyError)) || (errInfo != ""))
                     {
                         WinFunction.ShowNormalMessage(message);
@@ -273,7 +273,7 @@ namespace ZalveZa.PM.Presentation
                     int objID = 1016809;
                     WSSynCaller.Execute_ByUIBase(0, 0, "", false, objID, reopenTable, 0L, "", ref outView, ref outSet, ref retCode, ref proxyError, ref errInfo, ref retCodeID);
                     int parsedCode = 0;
-                    WinFunction.ParseDBReturn(retCode, proxyError, errInfo, retCodeID, ref message, ref parsedCode);
+                    WinFunction.ParseDBReturn(retCode, proxyError, errInfo, retCodeID, ref message, out parsedCode);
                     if ((retCode != 0) || (proxyError != default(enDataProxyError)) || (errInfo != ""))
                     {
                         WinFunction.ShowNormalMessage(message);

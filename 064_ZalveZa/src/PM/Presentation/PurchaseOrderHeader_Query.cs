@@ -178,7 +178,7 @@ namespace ZalveZa.PM.Presentation
                     // reopen branch uses 1016809 with the same table layout minus the reason
                     // column.
                     ZalveZa.Data.WSSynCaller.Execute_ByUIBase(0, 0, "", "", false, 1016808, dtIn, true, 0L, "PurchaseOrderHeader_Query", ref dvOut, ref dsException, ref intResult, ref enExceptionType, ref strErrorMsg, ref nCode);
-                    ZalveZa.Helper.WinFunction.ParseDBReturn(intResult, enExceptionType, strErrorMsg, nCode, ref strMessage, ref nMessageCode);
+                    ZalveZa.Helper.WinFunction.ParseDBReturn(intResult, enExceptionType, strErrorMsg, nCode, ref strMessage, out nMessageCode);
 
                     // Any one of a nonzero result, a non-default exception type or a message
                     // counts as failure. The parsed text from ParseDBReturn is shown in that case.
@@ -231,7 +231,7 @@ namespace ZalveZa.PM.Presentation
                     DataSet dsException = null;
                     int nMessageCode = 0;
                     ZalveZa.Data.WSSynCaller.Execute_ByUIBase(0, 0, "", "", false, 1016809, dtIn, true, 0L, "PurchaseOrderHeader_Query", ref dvOut, ref dsException, ref intResult, ref enExceptionType, ref strErrorMsg, ref nCode);
-                    ZalveZa.Helper.WinFunction.ParseDBReturn(intResult, enExceptionType, strErrorMsg, nCode, ref strMessage, ref nMessageCode);
+                    ZalveZa.Helper.WinFunction.ParseDBReturn(intResult, enExceptionType, strErrorMsg, nCode, ref strMessage, out nMessageCode);
 
                     if (intResult != 0 || enExceptionType != default(CYSAREX.Data.Contants.enDataProxyError) || strErrorMsg != "")
                     {

@@ -158,12 +158,12 @@ namespace ZalveZa.AM.Presentation
                 }
 
                 int customLength = 0;
-                CYSAREX.Data.Contants.enDataProxyError proxyError;
+                CYSAREX.Data.Contants.enDataProxyError proxyError = CYSAREX.Data.Contants.enDataProxyError.None;
                 string InfoMsg = "";
                 // The phone numbers for all collected customers are fetched in one call rather
                 // than one call per row.
                 string sqlWhere = "NCodeItemID in (" + customerId + ")";//查询客户的条件
-                customer = WSSynCaller.GetOnePage(false, 31101, "NCodeItemID, MobilePhoneNo", sqlWhere, out customLength, out proxyError, out InfoMsg).ToTable();
+                customer = WSSynCaller.GetOnePage(false, 31101, "NCodeItemID, MobilePhoneNo", sqlWhere, ref customLength, ref proxyError, ref InfoMsg).ToTable();
                 WinFunction.ParseDBReturn(customLength, proxyError, InfoMsg);
             }
 
