@@ -18,6 +18,16 @@ namespace ZalveZa.PM.Presentation
 
     public partial class PurchaseOrderDetail_Bill : PresentationEditPerm
     {
+        // Lost fields, declared from their use below.
+        private string limitPriceCaption, limitPriceTitle, limitPriceNote;
+        private string purchaseOrderCoding, itemNCodes, bizObjIDText;
+        private string logModule, logOperation, logAction, logContent;
+        private PurchaseOrderDetail_Field detailField;
+        private PurchaseOrderDetail_Result detailResult;
+        private DataTable bTempMSGDT;
+        private int bTempPKeyForReport;
+        private bool excludeStockingWarehouse;
+
         internal string LimitPriceCaption
         {
             get { return this.limitPriceCaption; }
@@ -583,7 +593,7 @@ namespace ZalveZa.PM.Presentation
                 frmShareWeight weightForm = new frmShareWeight();
                 RequestPage.ShowDialogPage(weightForm);
                 decimal shareWeight = weightForm.ReturnWeight;
-                if (!weightForm.OKCancel)
+                if (!weightForm.weightValid)
                 {
                     return;
                 }
@@ -903,7 +913,7 @@ namespace ZalveZa.PM.Presentation
             Dictionary<DataRow, DataRow> dicMainDetailRelation = ((IAdapterResult) ((PresentationQuery) base.PresentationChildren[0]).AdapterResult).GetOriginalAndReturnRelation((DataSet) parms.ResultDS);
             if ((strAction == "AddSubmit") || (strAction == "EditSubmit"))
             {
-                ZalveZa.PageCommon.LimitPriceVerify.ShowLimitPricePage(parms, this.limitPriceCaption, this.limitPriceTitle, PriceValidationPage.Type.PM_Purchase, "BillPrice", "PurchaseQty", dvOfSourceBill, dicMainDetailRelation);
+                ZalveZa.PageCommon.LimitPriceVerify.ShowLimitPricePage(parms, this.limitPriceCaption, this.limitPriceTitle, (byte)1, "BillPrice", "PurchaseQty", dvOfSourceBill, dicMainDetailRelation);
             }
             base.OnPerformDBActionError(args);
         }
