@@ -16,6 +16,23 @@ namespace ZalveZa.RP.Adapter
     /// </summary>
     public partial class PaymentDetail_Field : BillCodingPage_Field
     {
+        // Lost editor fields, declared from their use (OnEditorCreated below fills them from GetEditor).
+        private ITSEditor txtPaymentNo, txtPaymentType,
+            txtPaymentAmount, txtSupplierNCodeID, txtCurrencyID, txtExchangeRate, txtConvertMode, txtIsNatural,
+            txtOriginalPaymentAmount, txtRPBalInitUnPaymentedAmount, txtOriginalRPBalInitUnPaymentedAmount,
+            txtOriginalRPBalInitUnPaymentdAmount, txtOriginalDiscountAmount, txtDiscountAmount,
+            txtDiscountRate, txtDiscountSubjectID, txtPurchaseOrderNo, txtAccountNCodeID,
+            txtOriginalChargeAmount, txtChargeAmount, txtChargeNCodeID, txtDepartmentNCodeID,
+            txtSupplierAdvancePayment, txtCurrentAdvancePayment, txtCurrentShouldPayAmount,
+            txtOriginalAmount4Discount;
+        private PaymentDetail_Result paymentResult;
+        private PaymentDetail_Button paymentButton;
+        private bool isFixedExchangeRate, isChargeRequired, isCanConvert, isSettingFieldsValue, isAdvancePaymentMode, isPanelExpanded;
+        private decimal valExcRate;
+        private byte valConvertMode;
+        private int lastPaymentTypeIndex;
+        private object defaultChargeNCodeID;
+
         #region ------------------------------- 属性定义 -------------------------------
         internal decimal PaymentAmount
         {
