@@ -21,6 +21,26 @@ namespace ZalveZa.RP
     /// </summary>
     public partial class RPInvoiceHeader_q : UIQuery
     {
+        // Lost fields and members, declared from their use here and in RPPaymentManagerHeader: the header
+        // hands over the supplier list (FilterListView) that the threaded query fills, and turns that filling
+        // off (IsAdvanceGenerated = false) while it queries one supplier's bills.
+        private System.ComponentModel.IContainer components;
+        private Presentation.RPInvoiceHeader_Query presentationQuery;
+        private ZalveZa.RP.Controls.RPPaymentManagerFilter paymentManagerFilter;
+        private ListView resultListView;
+        private bool canQuery = true;
+
+        public ListView FilterListView
+        {
+            set { resultListView = value; }
+        }
+
+        public bool IsAdvanceGenerated
+        {
+            get { return canQuery; }
+            set { canQuery = value; }
+        }
+
         public ZalveZa.RP.Controls.RPPaymentManagerFilter PaymentManagerFilter
         {
             set
@@ -200,7 +220,7 @@ namespace ZalveZa.RP
 
                 DataSet ds = null;
                 // 执行查询
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1020609, dt, ref dv, ref ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1020609, dt, ref dv, ref ds);
 
                 // The whole result is kept as a detached table in Tag, including rows skipped from
                 // the list below.

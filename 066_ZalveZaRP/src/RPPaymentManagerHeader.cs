@@ -14,6 +14,9 @@ namespace ZalveZa.RP
     {
         private bool stateFlag;
         private RPInvoiceType currentInvoiceType;
+        // Lost fields, declared from their use: the two pages the header shows in turn.
+        private RPPaymentInStock_q paymentInStockPage;
+        private RPInvoiceHeader_q invoiceHeaderPage;
         private string strPara1 = "";
         private string strPara2 = "";
         private string strPara3 = "";

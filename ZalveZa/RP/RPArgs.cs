@@ -69,3 +69,7 @@ namespace ZalveZa.RP.Controls
         public DataTable HistoryTable;
     }
 }
+
+// Namespaces that RP's query pages import and use nothing from: declared empty so their using directives stand.
+namespace ZalveZa.BaseObject { }
+namespace ZalveZa.UITool { }
