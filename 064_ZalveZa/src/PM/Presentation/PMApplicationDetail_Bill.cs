@@ -20,6 +20,10 @@ namespace ZalveZa.PM.Presentation
     /// </summary>
     public partial class PMApplicationDetail_Bill : PresentationEditPerm
     {
+        // Lost short-named fields, declared from their use below.
+        private PMApplicationDetail_Result tm;
+        private string tn, to, tp, tq, tr;
+
         #region CustomAction - fires when Custom code is invoked
         /// <summary>
         /// CustomAction - Method to serve as the middle tier between the Adapter and Interface Action_Click events.
