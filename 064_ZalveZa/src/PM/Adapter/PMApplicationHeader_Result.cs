@@ -14,6 +14,9 @@ namespace ZalveZa.PM.Adapter
 {
     public partial class PMApplicationHeader_Result : ItemAttribQueryPage_PermResult
     {
+        // Lost field, declared from its use in CreateGridColumn (the columns it fills on first use).
+        private System.Collections.Generic.List<string> lstHeaderQuery = new System.Collections.Generic.List<string>();
+
         private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             try
