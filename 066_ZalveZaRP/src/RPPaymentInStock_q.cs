@@ -23,6 +23,30 @@ namespace ZalveZa.RP
 {
     public partial class RPPaymentInStock_q : UIQueryPerm
     {
+        // Lost fields and members, declared from their use here and in RPPaymentManagerHeader (as in
+        // RPInvoiceHeader_q: the header hands over the supplier list the threaded query fills, and pauses that
+        // filling while it queries one supplier's bills).
+        private System.ComponentModel.IContainer components;
+        private DockContainer dockContainer1;
+        private Form formpurchase, formpurchaser, formeditpayment;
+        private ListView lvPurchase, lvPayment, lvNCodeItem;
+        private RPPaymentInStock_Query paymentInStockAnalyze;
+        private RPPaymentInStock_Result uiAdapterResult;
+        private RPPaymentManagerFilter paymentManagerFilter;
+        private Thread queryThread;
+        private bool isItemQueryEnabled = true;
+
+        public ListView FilterListView
+        {
+            set { lvNCodeItem = value; }
+        }
+
+        public bool IsAdvanceGenerated
+        {
+            get { return isItemQueryEnabled; }
+            set { isItemQueryEnabled = value; }
+        }
+
         #region 内部成员
         #region 事件处理
         /// <summary>
