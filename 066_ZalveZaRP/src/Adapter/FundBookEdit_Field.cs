@@ -17,6 +17,11 @@ namespace ZalveZa.RP.Adapter
     /// </summary>
     public partial class FundBookEdit_Field : AdapterFieldPanel
     {
+        // Lost editor fields, declared from their use (OnEditorCreated fills them from GetEditor).
+        private TSEditor FiscalYearID, FiscalPeriodID, BookDate, DigestContent, DebitAmount, CreditAmount, BalanceAmount,
+            txtBaseDebitAmount, BaseCreditAmount, BaseBalanceAmount;
+        private ITSEditor QueryOnly;
+
         /// <summary>
         /// 为了性能,当覆盖字段编辑控件初始化完成后调用此方法。
         /// </summary>

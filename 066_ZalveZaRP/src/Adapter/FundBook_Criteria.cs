@@ -10,6 +10,10 @@ namespace ZalveZa.RP.Adapter
 {
     public partial class FundBook_Criteria: AdapterCriteriaGrid
     {
+        // Lost editor fields, declared from their use (filled from GetEditor below).
+        private ITSEditor FiscalYearEditor, FiscalYearToEditor, FiscalPeriodEditor, FiscalPeriodToEditor, AccountNCodeIDEditor,
+            BookDateEditor;
+
         #region 查询条件
         internal string FiscalYear
         {
