@@ -46,7 +46,7 @@ namespace ZalveZa.RP.Adapter
                     || (dicPageParms.ContainsKey("OtherPaymentNoStr") && dicPageParms["OtherPaymentNoStr"] != "")
                     || (dicPageParms.ContainsKey("RPInvoiceNoStr") && dicPageParms["RPInvoiceNoStr"] != ""))
                 {
-                    DataView dvWebResultConfigData = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(18900, "BizObjID=10203 and FieldName='InvoiceName'");
+                    DataView dvWebResultConfigData = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(18900, "BizObjID=10203 and FieldName='InvoiceName'");
                     string sBillNos = dicPageParms.ContainsKey("StockBillNoStr") ? dicPageParms["StockBillNoStr"] : "";
                     string sOtherPaymentNos = dicPageParms.ContainsKey("OtherPaymentNoStr") ? dicPageParms["OtherPaymentNoStr"] : "";
                     string sInvoiceNos = dicPageParms.ContainsKey("RPInvoiceNoStr") ? dicPageParms["RPInvoiceNoStr"] : "";
@@ -66,7 +66,7 @@ namespace ZalveZa.RP.Adapter
                         sCondition = sCondition + "( PaymentDetailType in(5,6) and InvoiceNo in (" + sInvoiceNos + ") )";
                     }
 
-                    DataView dvParentBillInfo = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(86100, sCondition);
+                    DataView dvParentBillInfo = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(86100, sCondition);
                     DataTable dtParentBillInfo = dvParentBillInfo.Table;
 
 

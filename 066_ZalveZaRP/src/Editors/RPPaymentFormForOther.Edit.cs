@@ -84,7 +84,7 @@ namespace Editors
                 return;
             }
             string filter = "OtherPaymentNo = " + parsedPaymentNo.ToString(CultureInfo.InvariantCulture);
-            DataTable table = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1109702, filter).Table;
+            DataTable table = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1109702, filter).Table;
             string moduleLog = this.PageParms.ContainsKey("_ModuleLog") ? this.PageParms["_ModuleLog"] : "供应链_应付管理";
             string supplierID = "";
             string customerID = "";

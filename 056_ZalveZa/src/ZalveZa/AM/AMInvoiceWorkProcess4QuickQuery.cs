@@ -776,7 +776,7 @@ namespace ZalveZa.AM
         /// <param name="sInvoiceDetailIDs">订单明细ID，用逗号分隔</param>
         private void LoadDetailView(string sInvoiceDetailIDs)
         {
-            m_dvDetail = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID in (" + sInvoiceDetailIDs + ")");
+            m_dvDetail = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID in (" + sInvoiceDetailIDs + ")");
         }
 
         /// <summary>

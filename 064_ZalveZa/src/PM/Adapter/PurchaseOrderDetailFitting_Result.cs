@@ -278,7 +278,7 @@ namespace ZalveZa.PM.Adapter
                 }
             }
 
-            dvItem = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID in (" + ItemId + ")");
+            dvItem = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID in (" + ItemId + ")");
 
             // The item view names its columns differently from the result grid. Each one is
             // renamed only when the target name is not already present, which avoids a duplicate

@@ -253,7 +253,7 @@ namespace ZalveZa.PM.Adapter
             }
             // With no imported lines the list would be empty and the query would read "in ()", but
             // the earlier empty-string return means at least one line reaches here.
-            DataView oldview = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID in (" + whereold + ")");
+            DataView oldview = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID in (" + whereold + ")");
 
             // Renames the item-master columns to the names the order grid binds to, only when the
             // target name is not already present, so an existing column is never duplicated.
@@ -439,7 +439,7 @@ namespace ZalveZa.PM.Adapter
                 string width1 = dr.Cells["ItemAttrib4"].Value.ToString();
                 string width2 = dr.Cells["ItemAttrib5"].Value.ToString();
                 string width3 = dr.Cells["ItemAttrib6"].Value.ToString();
-                dvdef = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID=" + itemnncodeid + " and IsRestrainBill=1");
+                dvdef = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID=" + itemnncodeid + " and IsRestrainBill=1");
                 if (dvdef.Count == 0)
                 {
                     continue;
@@ -447,7 +447,7 @@ namespace ZalveZa.PM.Adapter
                 // Numbers are normalised to the invariant culture and quotes in text are doubled
                 // so the row values cannot break the filter expression.
                 string filter = "isnull(ItemAttrib1,0)=" + ToFilterNumber(lengths) + " and isnull(ItemAttrib2,0)=" + ToFilterNumber(width) + " and isnull(ItemAttrib3,0)=" + ToFilterNumber(height) + " and isnull(ItemAttrib4,'')='" + ToFilterText(width1) + "' and isnull(ItemAttrib5,'')='" + ToFilterText(width2) + "' and isnull(ItemAttrib6,'')='" + ToFilterText(width3) + "' and ItemNCodeID=" + itemnncodeid;
-                if (PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40501, filter).Count == 0)
+                if (ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40501, filter).Count == 0)
                 {
                     // The message lists length, width, thickness and ItemAttrib6, but the filter
                     // also compares ItemAttrib4 and ItemAttrib5.
@@ -521,7 +521,7 @@ namespace ZalveZa.PM.Adapter
             inTable.AcceptChanges();
             DataView outView = null;
             DataSet ds = null;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001911, inTable, out outView, out ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001911, inTable, out outView, out ds);
             if (ds != null)
             {
                 if (ds.Tables.Count > 0)

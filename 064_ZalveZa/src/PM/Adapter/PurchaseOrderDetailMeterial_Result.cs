@@ -128,7 +128,7 @@ namespace ZalveZa.PM.Adapter
                     {
                         // Single quotes are doubled so a colour name containing ' still forms a
                         // valid filter literal.
-                        DataView dvResult = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103100, "SupplierNCodeID=" + lSupplierNCodeID + " and SourceColorNCodeName='" + sSourceColor.Replace("'", "''") + "'");
+                        DataView dvResult = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103100, "SupplierNCodeID=" + lSupplierNCodeID + " and SourceColorNCodeName='" + sSourceColor.Replace("'", "''") + "'");
                         if (dvResult.Count > 0)
                         {
                             sSourceColor = dvResult[0]["SupplierColor"].ToString();
@@ -199,7 +199,7 @@ namespace ZalveZa.PM.Adapter
             // all rows.
             if (FilterItemAttrib4 != "" && lSupplierNCodeID > 0)
             {
-                DataView dvResult = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103100, "SupplierNCodeID=" + lSupplierNCodeID + " and SourceColorNCodeName in (" + FilterItemAttrib4 + ")");
+                DataView dvResult = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1103100, "SupplierNCodeID=" + lSupplierNCodeID + " and SourceColorNCodeName in (" + FilterItemAttrib4 + ")");
 
                 foreach (DataGridViewRow dr in this.grdMain.Rows)
                 {
@@ -361,7 +361,7 @@ namespace ZalveZa.PM.Adapter
                 sWhere += lst[i].ItemNCodeID;
             }
 
-            DataView dvItem = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID in (" + sWhere + ")");
+            DataView dvItem = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID in (" + sWhere + ")");
             DataColumnCollection cols = dvItem.Table.Columns;
 
             foreach (DataColumn c in cols)
@@ -525,7 +525,7 @@ namespace ZalveZa.PM.Adapter
             fBomUsedWidth = dr["ItemAttrib1"] == DBNull.Value ? 0 : Convert.ToDecimal(dr["ItemAttrib1"]);
             sSourceColorNCodeName = dr["ItemAttrib4"].ToString().TrimEnd();
 
-            dvResult = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40501, "ItemNCodeID=" + lItemNCodeID + " and isnull(ItemAttrib1,0)=" + fBomUsedWidth + " and isnull(ItemAttrib4,'')='" + sSourceColorNCodeName.Replace("'", "''") + "'");
+            dvResult = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40501, "ItemNCodeID=" + lItemNCodeID + " and isnull(ItemAttrib1,0)=" + fBomUsedWidth + " and isnull(ItemAttrib4,'')='" + sSourceColorNCodeName.Replace("'", "''") + "'");
             if (dvResult.Count > 0)
             {
                 dr["ItemSndUOMRate"] = dvResult[0]["ItemSndUOMRate"];
@@ -579,12 +579,12 @@ namespace ZalveZa.PM.Adapter
                 decimal dWidth = Convert.ToDecimal(sWidth);
                 decimal dCW = Convert.ToDecimal(sCW);
 
-                DataView dvResult = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID=" + itemNcodeId + " and IsRestrainBill=1");
+                DataView dvResult = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30800, "NCodeItemID=" + itemNcodeId + " and IsRestrainBill=1");
 
                 if (dvResult.Count != 0)
                 {
                     string sFilter = "isnull(ItemAttrib1,0)=" + dLength + " and isnull(ItemAttrib2,0)=" + dWidth + " and isnull(ItemAttrib3,0)=" + dCW + " and isnull(ItemAttrib4,'')='" + sColorNcode.Replace("'", "''") + "' and isnull(ItemAttrib5,'')='" + sStru.Replace("'", "''") + "' and isnull(ItemAttrib6,'')='" + sSource.Replace("'", "''") + "' and ItemNCodeID=" + itemNcodeId;
-                    if (PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40501, sFilter).Count == 0)
+                    if (ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40501, sFilter).Count == 0)
                     {
                         // Keyed by grid row index, so each row reports at most once.
                         rownos.Add(i, string.Concat("[", dvResult[0]["NCodeName"].ToString(), "]中不存在长度为[", length, "]颜色为[", sColorNcode, "]的物料预设"));

@@ -122,7 +122,7 @@ namespace ZalveZa.PM.Adapter
                     if (tspcheprec)
                     {
                         //读取该物料最近一次的成本价作为原价
-                        DataView DV = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40101, "CostPrice,BillDate", " BDBillClassID = 102 and ItemNCodeID = " + ItemNCodeID);
+                        DataView DV = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40101, "CostPrice,BillDate", " BDBillClassID = 102 and ItemNCodeID = " + ItemNCodeID);
                         DV.Sort = "BillDate desc";
                         decimal d = 0;
                         if (DV.Count > 0)
