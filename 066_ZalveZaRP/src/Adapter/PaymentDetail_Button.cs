@@ -13,6 +13,9 @@ namespace ZalveZa.RP.Adapter
 {
    public partial class PaymentDetail_Button: AdapterButtonToolStrip
    {
+       // Lost button fields, declared from their use (OnButtonCreated fills them from GetButton).
+       private IERPButton AddUp, Apportion;
+
        #region"【方法】"
        /// <summary>
        /// 按钮初始化

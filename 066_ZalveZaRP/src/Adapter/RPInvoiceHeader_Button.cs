@@ -17,6 +17,10 @@ namespace ZalveZa.RP.Adapter
     /// </summary>
     public partial class RPInvoiceHeader_Button : AdapterButtonToolStrip
     {
+        // Lost fields, declared from their use below.
+        private ZalveZa.BaseType.IERPButton btnOpenAdd;
+        private RPInvoiceHeader_Result interResult;
+
         /// <summary>
         /// 按钮对象创建后调用。
         /// </summary>

@@ -7,6 +7,10 @@ namespace ZalveZa.PM.Adapter
 {
     public class PurchaseOrderDetail_Button : AdapterButtonToolStrip
     {
+        // Lost button fields, declared from their use (OnButtonCreated fills them from GetButton).
+        private ZalveZa.BaseType.IERPButton _btnGridSelectSourceMT, btnCreateRefStockBill, btnDownRefStockBill, btnMoreNew,
+            EnterAdd, Complete, UnComplete, LineClose, LineUnClose;
+
         /// <summary>
         /// The base call runs first so the toolbar's buttons exist before they are looked up by
         /// name.
