@@ -13,6 +13,11 @@ namespace ZalveZa.RP.Adapter
 {
     public partial class RPInvoiceDetail_Result
     {
+        // Lost fields, declared from their use below.
+        private RPInvoiceDetail_Field InvoiceFieldCache;
+        private decimal ExchangeRateCache;
+        private byte ConvertModeCache;
+
         #region 事件
 
         [MethodImpl(MethodImplOptions.NoInlining)]
