@@ -49,8 +49,8 @@ namespace ZalveZa.Presentation
         {
             if (ZalveZa.AppConfig.Settings.ButtonShowProcess)
             {
-                if (dns != null)
-                    dns(this, args);
+                if (UIPerformActionShowMsg != null)
+                    UIPerformActionShowMsg(this, args);
             }
         }
 
@@ -83,9 +83,9 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnUINeedDataPermission(UINeedDataPermissionEventArgs e)
         {
-            if (dnr != null)
+            if (UINeedDataPermission != null)
             {
-                dnr(this, e);
+                UINeedDataPermission(this, e);
             }
         }
         #endregion
@@ -431,8 +431,8 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnUIPrintContinuouslyMsg(UIPrintContinuouslyMsgEventArgs e)
         {
-            if (dno != null)
-                dno(this, e);
+            if (UIPrintContinuouslyMsg != null)
+                UIPrintContinuouslyMsg(this, e);
         }
 
 

@@ -309,8 +309,8 @@ namespace ZalveZa.Presentation
         /// </summary>
         internal void OnKeyDown(KeyEventArgs e)
         {
-            if (dnp != null)
-                dnp(this, e);
+            if (ShortcutEvent != null)
+                ShortcutEvent(this, e);
         }
 
         /// <summary>

@@ -55,12 +55,7 @@ namespace ZalveZa.Presentation
         /// </summary>
         public event EventHandler UIClose;
         public event PromptReturnEventHandler UIPromptReturn;
-        public event UIQueryPartlyShowMsgEventHandler UIQueryPartlyShowMsg;
-        public event UIPrintContinuouslyMsgEventHandler UIPrintContinuouslyMsg;
         public event KeyEventHandler ShortcutEvent;
         public event QueryInThreadEventHandler QueryInThreadEvent;
-        public event UINeedDataPermissionEventHandler UINeedDataPermission;
-        public event UIPerformActionShowMsgEventHandler UIPerformActionShowMsg;
-        public event UISetPageCountEventHandler UISetPageCount;
     }
 }

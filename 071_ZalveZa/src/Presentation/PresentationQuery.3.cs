@@ -271,9 +271,9 @@ namespace ZalveZa.Presentation
         /// <param name="value"></param>
         private void OnSetPageTitle(string value)
         {
-            if (this.dnc != null)
+            if (this.UISetPageTitle != null)
             {
-                this.dnc(this, value);
+                this.UISetPageTitle(this, value);
             }
         }
 
@@ -284,9 +284,9 @@ namespace ZalveZa.Presentation
         /// <param name="allpages"></param>
         private void OnSetPageCount(string result, string allpages)
         {
-            if (this.dnt != null)
+            if (this.UISetPageCount != null)
             {
-                this.dnt(this, result, allpages);
+                this.UISetPageCount(this, result, allpages);
             }
         }
 
@@ -574,9 +574,9 @@ namespace ZalveZa.Presentation
             // The open-filter event is raised only when nobody has supplied a filter yet.
             if (args.Filter == null)
             {
-                if (this.dne != null)
+                if (this.UIOpenFilter != null)
                 {
-                    this.dne(this, args);
+                    this.UIOpenFilter(this, args);
                 }
             }
         }

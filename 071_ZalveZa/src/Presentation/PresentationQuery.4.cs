@@ -233,9 +233,9 @@ namespace ZalveZa.Presentation
         /// </summary>
         protected virtual void OnUIFilterReady(UIFilterReadyEventArgs e)
         {
-            if (this.dnf != null)
+            if (this.UIFilterReady != null)
             {
-                this.dnf(this, e);
+                this.UIFilterReady(this, e);
             }
 
             // A subscriber that sets Handled stops the filter window from being shown.

@@ -343,11 +343,11 @@ namespace ZalveZa.Presentation
         private void ExecuteQueryData(QueryMethodParms parms, string partlyMsg)
         {
             // The results are read back from parms as soon as this call returns in OnPerformQuery,
-            // whether or not dnq handles the query.
-            if (dnq != null)
+            // whether or not QueryInThreadEvent handles the query.
+            if (QueryInThreadEvent != null)
             {
                 QueryInThreadEventArgs args = new QueryInThreadEventArgs(new QueryMethodHandler(OnQueryData), parms, partlyMsg);
-                dnq(args);
+                QueryInThreadEvent(args);
             }
             else
             {

@@ -421,8 +421,8 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnUIQueryPartlyShowMsg(UIQueryPartlyShowMsgEventArgs e)
         {
-            if (dnn != null)
-                dnn(this, e);
+            if (UIQueryPartlyShowMsg != null)
+                UIQueryPartlyShowMsg(this, e);
         }
 
         /// <summary>
@@ -752,8 +752,8 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnUIResultBinded(EventArgs args)
         {
-            if (dnh != null)
-                dnh(this, args);
+            if (UIResultBinded != null)
+                UIResultBinded(this, args);
         }
 
         /// <summary>

@@ -136,10 +136,10 @@ namespace ZalveZa.Presentation
             if (dmr != null)
                 eed(dmr, EventArgs.Empty);
 
-            if (dni == null)
+            if (UIReady == null)
                 return;
 
-            delegates = dni.GetInvocationList();
+            delegates = UIReady.GetInvocationList();
             queryDelegate = null;
 
             for (int i = 0; i < delegates.Length; i++)
@@ -366,8 +366,8 @@ namespace ZalveZa.Presentation
             if (edv(args) != null)
                 return;
 
-            if (dnd != null)
-                dnd(this, args);
+            if (UIOpenButton != null)
+                UIOpenButton(this, args);
         }
 
         /// <summary>
@@ -382,8 +382,8 @@ namespace ZalveZa.Presentation
             if (eea(args) != null)
                 return;
 
-            if (dng != null)
-                dng(this, args);
+            if (UIOpenResult != null)
+                UIOpenResult(this, args);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -534,8 +534,8 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnUICreateEdit(UICreateEditEventArgs args)
         {
-            if (dnj != null)
-                dnj(this, args);
+            if (UICreateEdit != null)
+                UICreateEdit(this, args);
 
             // Caller handlers run before plugins; if either marks the args handled, the default
             // edit page is not created.

@@ -34,9 +34,9 @@ namespace ZalveZa.Presentation
         }
       }
 
-      if (this.dnl != null)
+      if (this.UIClose != null)
       {
-        this.dnl(this, EventArgs.Empty);
+        this.UIClose(this, EventArgs.Empty);
       }
     }
 
