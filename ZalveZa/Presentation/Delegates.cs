@@ -1,6 +1,7 @@
 // The event and callback delegate types of the framework (071) that the files raise and subscribe and no file
 // declares: each takes the sender and the arguments class its raising On-method passes (the page title and
 // page count ones the values their subscribers take; the *Method callbacks only the arguments).
+// Those whose argument classes are still pending stand in 071_ZalveZa/src/Presentation/Delegates.Pending.cs.
 using System;
 
 namespace ZalveZa.Plugin
