@@ -14,6 +14,9 @@ namespace ZalveZa.RP
     {
         private bool stateFlag;
         private RPInvoiceType currentInvoiceType;
+        // Lost fields, declared from their use: the two pages the header shows in turn.
+        private RPPaymentInStock_q paymentInStockPage;
+        private RPInvoiceHeader_q invoiceHeaderPage;
         private string strPara1 = "";
         private string strPara2 = "";
         private string strPara3 = "";
@@ -167,7 +170,7 @@ namespace ZalveZa.RP
             {
                 currentInvoiceType = e.ERPInvoiceType;
 
-                if (e.ERPInvoiceType == RPInvoiceType.StockPaymentType)
+                if (e.ERPInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     pnlButtonRPInvoice.Visible = false;
                     pnlButtonStock.Location = new Point(444, 3);
@@ -243,7 +246,7 @@ namespace ZalveZa.RP
             {
                 if (e.SupplierNCodeID > 0)
                 {
-                    if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                    if (currentInvoiceType == RPInvoiceType.RPPurchase)
                     {
                         strPara = "SupplierNCodeID=" + e.SupplierNCodeID;
                         paymentInStockPage.IsAdvanceGenerated = false;
@@ -271,7 +274,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                if (currentInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.OpenCriterialPage();
                 }
@@ -290,7 +293,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                if (currentInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.PerformQuery();
                 }
@@ -309,7 +312,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                if (currentInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.PerformQuery();
                 }
@@ -372,7 +375,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (ctlPaymentFilter.InvoiceType == RPInvoiceType.StockPaymentType)
+                if (ctlPaymentFilter.InvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.PerformAction
                          ("btnAddPayment");
@@ -393,7 +396,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                if (currentInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.PerformAction
                          ("btnFieldShow");
@@ -415,7 +418,7 @@ namespace ZalveZa.RP
         {
             try
             {
-                if (currentInvoiceType == RPInvoiceType.StockPaymentType)
+                if (currentInvoiceType == RPInvoiceType.RPPurchase)
                 {
                     paymentInStockPage.PerformAction
                          ("btnBillTaxis");

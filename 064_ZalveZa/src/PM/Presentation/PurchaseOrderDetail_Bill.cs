@@ -18,6 +18,16 @@ namespace ZalveZa.PM.Presentation
 
     public partial class PurchaseOrderDetail_Bill : PresentationEditPerm
     {
+        // Lost fields, declared from their use below.
+        private string limitPriceCaption, limitPriceTitle, limitPriceNote;
+        private string purchaseOrderCoding, itemNCodes, bizObjIDText;
+        private string logModule, logOperation, logAction, logContent;
+        private PurchaseOrderDetail_Field detailField;
+        private PurchaseOrderDetail_Result detailResult;
+        private DataTable bTempMSGDT;
+        private int bTempPKeyForReport;
+        private bool excludeStockingWarehouse;
+
         internal string LimitPriceCaption
         {
             get { return this.limitPriceCaption; }
@@ -200,7 +210,7 @@ namespace ZalveZa.PM.Presentation
                     int objID = 1016808;
                     WSSynCaller.Execute_ByUIBase(0, 0, "", false, objID, closeTable, 0L, "", ref outView, ref outSet, ref retCode, ref proxyError, ref errInfo, ref retCodeID);
                     int parsedCode = 0;
-                    WinFunction.ParseDBReturn(retCode, proxyError, errInfo, retCodeID, ref message, ref parsedCode);
+                    WinFunction.ParseDBReturn(retCode, proxyError, errInfo, retCodeID, ref message, out parsedCode);
                     if ((retCode != 0) || (proxyError != default(enDataProxyError)) || (errInfo != ""))
                     {
                         WinFunction.ShowNormalMessage(message);
@@ -273,7 +283,7 @@ namespace ZalveZa.PM.Presentation
                     int objID = 1016809;
                     WSSynCaller.Execute_ByUIBase(0, 0, "", false, objID, reopenTable, 0L, "", ref outView, ref outSet, ref retCode, ref proxyError, ref errInfo, ref retCodeID);
                     int parsedCode = 0;
-                    WinFunction.ParseDBReturn(retCode, proxyError, errInfo, retCodeID, ref message, ref parsedCode);
+                    WinFunction.ParseDBReturn(retCode, proxyError, errInfo, retCodeID, ref message, out parsedCode);
                     if ((retCode != 0) || (proxyError != default(enDataProxyError)) || (errInfo != ""))
                     {
                         WinFunction.ShowNormalMessage(message);
@@ -583,7 +593,7 @@ namespace ZalveZa.PM.Presentation
                 frmShareWeight weightForm = new frmShareWeight();
                 RequestPage.ShowDialogPage(weightForm);
                 decimal shareWeight = weightForm.ReturnWeight;
-                if (!weightForm.OKCancel)
+                if (!weightForm.weightValid)
                 {
                     return;
                 }
@@ -903,7 +913,7 @@ namespace ZalveZa.PM.Presentation
             Dictionary<DataRow, DataRow> dicMainDetailRelation = ((IAdapterResult) ((PresentationQuery) base.PresentationChildren[0]).AdapterResult).GetOriginalAndReturnRelation((DataSet) parms.ResultDS);
             if ((strAction == "AddSubmit") || (strAction == "EditSubmit"))
             {
-                ZalveZa.PageCommon.LimitPriceVerify.ShowLimitPricePage(parms, this.limitPriceCaption, this.limitPriceTitle, PriceValidationPage.Type.PM_Purchase, "BillPrice", "PurchaseQty", dvOfSourceBill, dicMainDetailRelation);
+                ZalveZa.PageCommon.LimitPriceVerify.ShowLimitPricePage(parms, this.limitPriceCaption, this.limitPriceTitle, (byte)1, "BillPrice", "PurchaseQty", dvOfSourceBill, dicMainDetailRelation);
             }
             base.OnPerformDBActionError(args);
         }
