@@ -45,7 +45,7 @@ namespace ZalveZa.CM
             DataTable dataTableResult = null;
             DataRow dr;
             DataView dvTable;
-            DataSet dsInfo;
+            DataSet dsInfo = null;
 
             dataTableResult = new DataTable();
             dataTableResult.Columns.Add("BOMDoorHeaderID", typeof(long));
@@ -62,7 +62,7 @@ namespace ZalveZa.CM
 
             PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(
                 1001802,
-                dataTableResult, out dvTable, out dsInfo);
+                dataTableResult, ref dvTable, ref dsInfo);
         }
         #endregion
 
@@ -166,7 +166,7 @@ namespace ZalveZa.CM
             DataTable dataTableResult = null;
             DataRow dr;
             DataView dvTable;
-            DataSet dsInfo;
+            DataSet dsInfo = null;
 
             // Deletion is allowed by default; only a message returned by procedure 1000121 and
             // declined by the user sets bRet to false.
@@ -183,7 +183,7 @@ namespace ZalveZa.CM
 
             PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(
                     1000121,
-                    dataTableResult, out dvTable, out dsInfo);
+                    dataTableResult, ref dvTable, ref dsInfo);
 
             if (dsInfo.Tables.Count > 0 && dsInfo.Tables[0].Rows.Count > 0)
             {
@@ -374,7 +374,7 @@ namespace ZalveZa.CM
             DataTable dataTableResult = null;
             DataRow dr;
             DataView dvTable;
-            DataSet dsInfo;
+            DataSet dsInfo = null;
             try
             {
                 if (UltraMessageBox("确实要执行<反审核>操作吗？") == DialogResult.Yes)
@@ -392,8 +392,8 @@ namespace ZalveZa.CM
                     PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(
                         1001704,
                         dataTableResult,
-                        out dvTable,
-                        out dsInfo);
+                        ref dvTable,
+                        ref dsInfo);
 
                     // The local flag is set only after ExecuteSP returns; if it throws, the catch
                     // shows the error and ahp, the controls and the linked views keep their old
@@ -425,7 +425,7 @@ namespace ZalveZa.CM
             DataTable dataTableResult = null;
             DataRow dr;
             DataView dvTable;
-            DataSet dsInfo;
+            DataSet dsInfo = null;
             try
             {
                 if (UltraMessageBox("确实要执行<审核>操作吗？") == DialogResult.Yes)
@@ -443,8 +443,8 @@ namespace ZalveZa.CM
                     PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(
                         1001703,
                         dataTableResult,
-                        out dvTable,
-                        out dsInfo);
+                        ref dvTable,
+                        ref dsInfo);
 
                     // Mirrors the unapprove handler: the flag is set to 1 only after procedure
                     // 1001703 returns, then the controls and the linked views are refreshed.

@@ -385,7 +385,7 @@ namespace ZalveZa.CM
         {
             DataView dvProductOrProcessRoute;
             int dbReturn;
-            int selectrow;
+            int selectrow = 0;
             CYSAREX.Data.Contants.enDataProxyError errType;
             string backMsg = "", strSql;
             strSql = @"

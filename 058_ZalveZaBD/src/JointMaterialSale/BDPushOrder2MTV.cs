@@ -160,7 +160,7 @@ namespace ZalveZa.BD.JointMaterialSale
                         dr["CheckStatus"] = true;
                         dtHead.Rows.Add(dr);
                         dtHead.AcceptChanges();
-                        ClientExcuteSQL.ExecuteSP(1016903, dtHead, out nullView, out nullSet);
+                        ClientExcuteSQL.ExecuteSP(1016903, dtHead, ref nullView, ref nullSet);
 
                         lblPush.ForeColor = Color.Red;
                         WinFunction.ShowNormalMessage("成功下单到型材厂");

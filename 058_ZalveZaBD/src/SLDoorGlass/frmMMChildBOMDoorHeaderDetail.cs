@@ -85,7 +85,7 @@ namespace ZalveZa.BD.SLDoorGlass
                 DataTable dtParam = new DataTable();
                 DataRow drParam;
                 System.Data.DataView dv;
-                DataSet ds;
+                DataSet ds = null;
                 if (lChildBOMDoorHeaderID==0)//保存
                 {
                     //子母间的BOM物料信息--保存
@@ -96,7 +96,7 @@ namespace ZalveZa.BD.SLDoorGlass
                     drParam = dtParam.NewRow();
                     dtParam.Rows.Add(drParam);
                     drParam["MaterialID"] = lMaterialID;
-                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106900, dtParam, out dv, out ds);
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106900, dtParam, ref dv, ref ds);
                     if (ds.Tables.Count > 0 && ds.Tables[0].Rows[0]["@ChildBOMDoorHeaderID"] != DBNull.Value)//保存成功
                     {
                         lChildBOMDoorHeaderID = Convert.ToInt64(ds.Tables[0].Rows[0]["@ChildBOMDoorHeaderID"]);
@@ -110,7 +110,7 @@ namespace ZalveZa.BD.SLDoorGlass
                 drParam = dtParam.NewRow();
                 drParam["ChildBOMDoorHeaderID"] = lChildBOMDoorHeaderID;
                 dtParam.Rows.Add(drParam);
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001602, dtParam, out dv, out ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001602, dtParam, ref dv, ref ds);
                 WinFunction.ShowNormalMessage("保存并校验计算成功");
             }
             catch (Exception ex)
@@ -126,12 +126,12 @@ namespace ZalveZa.BD.SLDoorGlass
                 DataTable dtParam = new DataTable();
                 DataRow drParam;
                 System.Data.DataView dv;
-                DataSet ds;
+                DataSet ds = null;
                 dtParam.Columns.Add("ChildBOMDoorHeaderID", typeof(long));
                 drParam = dtParam.NewRow();
                 drParam["ChildBOMDoorHeaderID"] = lChildBOMDoorHeaderID;
                 dtParam.Rows.Add(drParam);
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001602, dtParam, out dv, out ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001602, dtParam, ref dv, ref ds);
                 WinFunction.ShowNormalMessage("校验计算成功");
             }
             catch (Exception ex)
@@ -154,7 +154,7 @@ namespace ZalveZa.BD.SLDoorGlass
                 DataTable dtParam = new DataTable();
                 DataRow drParam;
                 System.Data.DataView dv;
-                DataSet ds;
+                DataSet ds = null;
                 dtParam.Columns.Add("ChildBOMDoorHeaderID", typeof(long));
                 if (WinFunction.ShowConfirmMessage("是否确认删除该关联BOM物料") != DialogResult.Yes)
                 {
@@ -164,7 +164,7 @@ namespace ZalveZa.BD.SLDoorGlass
                 drParam = dtParam.NewRow();
                 drParam["ChildBOMDoorHeaderID"] = lChildBOMDoorHeaderID;
                 dtParam.Rows.Add(drParam);
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106902, dtParam, out dv, out ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1106902, dtParam, ref dv, ref ds);
                 lChildBOMDoorHeaderID = 0;
                 this.Close();
             }

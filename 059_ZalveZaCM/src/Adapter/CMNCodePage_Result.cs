@@ -458,7 +458,7 @@ namespace ZalveZa.CM.Adapter
             dt.AcceptChanges();
 
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001100,
-                dt, out dvResult, out dsForProgramSource);
+                dt, ref dvResult, ref dsForProgramSource);
 
             // dsForProgramSource is read without a null check, so the proxy must always return it.
             if (dsForProgramSource.Tables.Count > 0 && dsForProgramSource.Tables[0].Rows.Count > 0)
@@ -561,7 +561,7 @@ namespace ZalveZa.CM.Adapter
                 iSPType = 1001700;
             }
 
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(iSPType, dtINfo, out dvResult, out dsRet, out strMessage);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(iSPType, dtINfo, ref dvResult, ref dsRet, ref strMessage);
 
             if (strMessage != "")
             {
@@ -1917,7 +1917,7 @@ namespace ZalveZa.CM.Adapter
         {
             int iCount;
             enDataProxyError iErrorCode;
-            string strMessage;
+            string strMessage = "";
             DataView dvAccessory;
 
             AccessoryData = null;
@@ -2304,7 +2304,7 @@ namespace ZalveZa.CM.Adapter
                                 dr["NCodeClassID"] = lngClassID;
                                 dtSP.Rows.Add(dr);
 
-                                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001710, dtSP, out dvResult, out dsRet);
+                                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001710, dtSP, ref dvResult, ref dsRet);
 
                                 this.Presentation.PerformQuery();
                                 this.mtvList.ReBuldTreeView();

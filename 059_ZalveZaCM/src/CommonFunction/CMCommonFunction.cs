@@ -38,7 +38,7 @@ namespace ZalveZa.CM.CommonFunction
         {
             DataTable dtIn;
             DataView dataView;
-            DataSet dsOut;
+            DataSet dsOut = null;
 
             // The parameter list is fetched once per process and shared by all instances through
             // the static field. Later changes on the server are not seen until restart.
@@ -48,7 +48,7 @@ namespace ZalveZa.CM.CommonFunction
                 dtIn.Columns.Add("ID", typeof(int));
                 // The procedure expects one input row; the ID column is left DBNull.
                 dtIn.Rows.Add(dtIn.NewRow());
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34907, dtIn, out dataView, out dsOut);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34907, dtIn, ref dataView, ref dsOut);
                 dv = dataView;
             }
 
@@ -616,7 +616,7 @@ namespace ZalveZa.CM.CommonFunction
 
             #region 动作三：客户端准备调用
             DataView dv = null;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(session, dtIn, out dv, out dsOut);  //调用服务端,得到返回值
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(session, dtIn, ref dv, ref dsOut);  //调用服务端,得到返回值
             #endregion
 
             #region 动作四：得到完整数据结构 和 action one

@@ -95,8 +95,8 @@ namespace ZalveZa.CM.Controls
       dTable.AcceptChanges();
 
       System.Data.DataView dataIndexOut;
-      System.Data.DataSet dataInfoOut;
-      ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(iExecuteSPType, dTable, out dataIndexOut, out dataInfoOut);
+      System.Data.DataSet dataInfoOut = null;
+      ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(iExecuteSPType, dTable, ref dataIndexOut, ref dataInfoOut);
 
       // Returns false when no data set or no table comes back.
       if (dataInfoOut == null || dataInfoOut.Tables.Count <= 0)

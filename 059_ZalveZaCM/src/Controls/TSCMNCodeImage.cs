@@ -144,8 +144,8 @@ namespace ZalveZa.CM.Controls
             dt.AcceptChanges();
 
             DataView dvResult;
-            DataSet dsResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001713, dt, out dvResult, out dsResult);
+            DataSet dsResult = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001713, dt, ref dvResult, ref dsResult);
 
             //将当前图片的IsHasNCodeImage的值改为IsHasNCodeImage
             if (this.dgvrCurrent != null)

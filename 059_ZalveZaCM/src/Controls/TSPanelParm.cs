@@ -531,7 +531,7 @@ namespace ZalveZa.CM.Controls
         {
             DataView dataView;
 
-            DataSet ds;
+            DataSet ds = null;
 
             DataTable dtParm = new DataTable();
 
@@ -561,7 +561,7 @@ namespace ZalveZa.CM.Controls
             // AcceptChanges marks the parameter row as unchanged before it is passed to ExecuteSP.
             dtParm.AcceptChanges();
 
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, dtParm, out dataView, out ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, dtParm, ref dataView, ref ds);
 
             return dataView;
         }
@@ -614,9 +614,9 @@ namespace ZalveZa.CM.Controls
 
             DataView dv;
 
-            DataSet ds;
+            DataSet ds = null;
 
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001205, dt, out dv, out ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001205, dt, ref dv, ref ds);
         }
 
         /// <summary>
@@ -1624,7 +1624,7 @@ namespace ZalveZa.CM.Controls
         {
             DataView dataView;
 
-            DataSet ds;
+            DataSet ds = null;
 
             try
             {
@@ -1652,7 +1652,7 @@ namespace ZalveZa.CM.Controls
                         dataTable.Rows.Add(dataRow_New);
 
                         //检查使用该参数的订单
-                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001206, dataTable, out dataView, out ds);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001206, dataTable, ref dataView, ref ds);
 
                         bool flagBoolean = true;
 
@@ -1689,7 +1689,7 @@ namespace ZalveZa.CM.Controls
                         dataTable.Rows.Add(dataRow_New);
 
                         //删除参数行
-                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001202, dataTable, out dataView, out ds);
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001202, dataTable, ref dataView, ref ds);
 
                         // After the database delete, the editor, its frame and its definition row
                         // are all removed so that the rebuilt layout does not place it again.

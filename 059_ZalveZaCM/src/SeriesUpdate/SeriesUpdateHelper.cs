@@ -100,8 +100,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.AcceptChanges();
 
                 DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001004, dtResult, out dvResult, out dsResult);
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001004, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTFactorySeriseLevel"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTFactorySeriseLevel"] as DataTable;
@@ -135,8 +135,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
             DataView dvResult;
-            DataSet dsResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001002, dtCondition, out dvResult, out dsResult);
+            DataSet dsResult = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001002, dtCondition, ref dvResult, ref dsResult);
             if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTFactorySeries"))
             {
                 return dsResult.Tables[0].Rows[0]["@DTFactorySeries"] as DataTable;
@@ -150,7 +150,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
         public static DataSet GetFactorySeriseMoreInfo(long FactorySeriesID)
         {
             DataTable dtCondition;
-            DataSet dsResult;
+            DataSet dsResult = null;
             dtCondition = new DataTable();
             DataRow dr;
             dtCondition.Columns.Add("CustomerType", typeof(long));
@@ -161,7 +161,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
             DataView dvResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001000, dtCondition, out dvResult, out dsResult);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001000, dtCondition, ref dvResult, ref dsResult);
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSResult"))
             {
                 return dsResult.Tables[0].Rows[0]["@DSResult"] as DataSet;
@@ -180,7 +180,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
         public static DataSet GetSingleBOMDoorInfo(long ItemNCodeID)
         {
             DataTable dtCondition;
-            DataSet dsResult;
+            DataSet dsResult = null;
 
             dtCondition = new DataTable();
             DataRow dr;
@@ -192,7 +192,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
             DataView dvResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001001, dtCondition, out dvResult, out dsResult);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001001, dtCondition, ref dvResult, ref dsResult);
 
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSResult"))
             {
@@ -211,7 +211,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
         public static DataSet GetAllBOMDoorInfo()
         {
             DataTable dtCondition;
-            DataSet dsResult;
+            DataSet dsResult = null;
             dtCondition = new DataTable();
             DataRow dr;
             dtCondition.Columns.Add("CustomerType", typeof(long));
@@ -220,7 +220,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
             DataView dvResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001005, dtCondition, out dvResult, out dsResult);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001005, dtCondition, ref dvResult, ref dsResult);
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSResult"))
             {
                 return dsResult.Tables[0].Rows[0]["@DSResult"] as DataSet;
@@ -246,8 +246,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
             DataView dvResult;
-            DataSet dsResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001003, dtCondition, out dvResult, out dsResult);
+            DataSet dsResult = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001003, dtCondition, ref dvResult, ref dsResult);
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTSeries"))
             {
                 return dsResult.Tables[0].Rows[0]["@DTSeries"] as DataTable;
@@ -273,8 +273,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dtCondition.AcceptChanges();
 
             DataView dvResult;
-            DataSet dsResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001007, dtCondition, out dvResult, out dsResult);
+            DataSet dsResult = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001007, dtCondition, ref dvResult, ref dsResult);
             if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
             {
                 return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;
@@ -297,8 +297,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.AcceptChanges();
 
                 DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001006, dtResult, out dvResult, out dsResult);
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001006, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;
@@ -331,8 +331,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.AcceptChanges();
 
                 DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001008, dtResult, out dvResult, out dsResult);
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001008, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;
@@ -365,8 +365,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.AcceptChanges();
 
                 DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001009, dtResult, out dvResult, out dsResult);
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001009, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSBDReport"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DSBDReport"] as DataSet;
@@ -399,8 +399,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.AcceptChanges();
 
                 DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001010, dtResult, out dvResult, out dsResult);
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001010, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;
@@ -435,8 +435,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.AcceptChanges();
 
                 DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001011, dtResult, out dvResult, out dsResult);
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001011, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;
@@ -471,8 +471,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.AcceptChanges();
 
                 DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001012, dtResult, out dvResult, out dsResult);
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001012, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;

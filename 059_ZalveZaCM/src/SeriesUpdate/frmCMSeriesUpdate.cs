@@ -79,7 +79,7 @@ namespace ZalveZa.CM.SeriesUpdate
 
             this.nodeDataViews = new Dictionary<TreeNode, DataView>();
 
-            ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("SOLRELIADefaultAllowDownloadQty", ref defaultAllowDownloadQty);
+            ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("SOLRELIADefaultAllowDownloadQty", out defaultAllowDownloadQty);
 
             int unUsedQty = WebServiceHelper.UnUsedQty;
             this.allowDownloadQty = (int)this.defaultAllowDownloadQty + unUsedQty;

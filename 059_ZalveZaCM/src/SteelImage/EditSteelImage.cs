@@ -168,10 +168,10 @@ namespace ZalveZa.CM.SteelImage
             dt.AcceptChanges();
 
             DataView dv;
-            DataSet ds;
+            DataSet ds = null;
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.
                 ExecuteSP(254100,
-                dt, out dv, out ds);
+                dt, ref dv, ref ds);
 
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
@@ -196,11 +196,11 @@ namespace ZalveZa.CM.SteelImage
             dt.AcceptChanges();
 
             DataView dv;
-            DataSet ds;
+            DataSet ds = null;
 
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.
                 ExecuteSP(254101,
-                dt, out dv, out ds);
+                dt, ref dv, ref ds);
         }
 
         protected override void Dispose(bool disposing)
