@@ -537,8 +537,8 @@ namespace ZalveZa.BD
 			string errorString = "";
 
 			int MaxRows = 0;
-			DataView dv;
-			DataSet ds;
+			DataView dv = null;
+			DataSet ds = null;
 
 			// Only ReportTemplateID, TemplateData and TemplateFileTime are filled. SessionID and
 			// LoginName stay DBNull in the row sent to operation 37806.

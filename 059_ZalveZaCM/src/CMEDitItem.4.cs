@@ -44,7 +44,7 @@ namespace ZalveZa.CM
         {
             DataTable dataTableResult = null;
             DataRow dr;
-            DataView dvTable;
+            DataView dvTable = null;
             DataSet dsInfo = null;
 
             dataTableResult = new DataTable();
@@ -165,7 +165,7 @@ namespace ZalveZa.CM
             string strErrMsg = "";
             DataTable dataTableResult = null;
             DataRow dr;
-            DataView dvTable;
+            DataView dvTable = null;
             DataSet dsInfo = null;
 
             // Deletion is allowed by default; only a message returned by procedure 1000121 and
@@ -373,7 +373,7 @@ namespace ZalveZa.CM
         {
             DataTable dataTableResult = null;
             DataRow dr;
-            DataView dvTable;
+            DataView dvTable = null;
             DataSet dsInfo = null;
             try
             {
@@ -424,7 +424,7 @@ namespace ZalveZa.CM
         {
             DataTable dataTableResult = null;
             DataRow dr;
-            DataView dvTable;
+            DataView dvTable = null;
             DataSet dsInfo = null;
             try
             {

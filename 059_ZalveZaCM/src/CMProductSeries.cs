@@ -409,11 +409,11 @@ namespace ZalveZa.CM
             tblSelectParams.AcceptChanges();
 
             int iRecordCount = 0;
-            enDataProxyError myError;
+            enDataProxyError myError = 0;
             string strMsg = "";
             int iRowsTotal = 0;
-            DataView myDataView;
-            DataSet myDataSet;
+            DataView myDataView = null;
+            DataSet myDataSet = null;
             DataView myRetur = ZalveZa.Data.WSSynCaller.Execute(iSPType, tblSelectParams,
                 "", ref myDataView, ref myDataSet, ref iRecordCount, ref myError, ref strMsg, ref iRowsTotal);
             WinFunction.ParseDBReturn(iRecordCount, myError, strMsg);
@@ -422,7 +422,7 @@ namespace ZalveZa.CM
 
         private DataView GetBOMDoorListBySeriesID(string strFactorySeriesID)
         {
-            enDataProxyError myError;
+            enDataProxyError myError = 0;
             int iRecordCount = 0;
             DataView dt;
             string strErrMsg = "";

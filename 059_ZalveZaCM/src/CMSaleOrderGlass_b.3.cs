@@ -218,8 +218,8 @@ namespace ZalveZa.CM
         private void FillDefaultValue(Dictionary<string, string> dict)
         {
             int selectrow = 0;
-            int dbReturn;
-            CYSAREX.Data.Contants.enDataProxyError errType;
+            int dbReturn = 0;
+            CYSAREX.Data.Contants.enDataProxyError errType = 0;
             string backMsg = "";
             string sql = "";
             if (dict.ContainsKey("W") && dict.ContainsKey("H"))
@@ -384,9 +384,9 @@ namespace ZalveZa.CM
         private long GetDoorStructSeriesID(long doorStructHeaderID)
         {
             DataView dvProductOrProcessRoute;
-            int dbReturn;
+            int dbReturn = 0;
             int selectrow = 0;
-            CYSAREX.Data.Contants.enDataProxyError errType;
+            CYSAREX.Data.Contants.enDataProxyError errType = 0;
             string backMsg = "", strSql;
             strSql = @"
 select DoorStructSeriesID

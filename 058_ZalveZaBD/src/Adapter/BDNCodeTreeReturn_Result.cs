@@ -420,8 +420,8 @@ namespace ZalveZa.BD.Adapter
             // AcceptChanges leaves the row in the Unchanged state before it is sent.
             dtInit.AcceptChanges();
 
-            DataView dv;
-            DataSet ds;
+            DataView dv = null;
+            DataSet ds = null;
 
             iResult = 0;
             eStatus = 0;

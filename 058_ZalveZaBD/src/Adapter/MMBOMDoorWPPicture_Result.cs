@@ -49,8 +49,8 @@ namespace ZalveZa.BD.Adapter
 
         private DataView GetBaseDataSource(string FieldName)
         {
-            int iPageTotalCount;
-            enDataProxyError eDataProxyErrorType;
+            int iPageTotalCount = 0;
+            enDataProxyError eDataProxyErrorType = 0;
             String strMsg;
             string strCriteria = "";
             DataView dv;

@@ -84,7 +84,7 @@ namespace ZalveZa.BD.SLDoorGlass
             {
                 DataTable dtParam = new DataTable();
                 DataRow drParam;
-                System.Data.DataView dv;
+                System.Data.DataView dv = null;
                 DataSet ds = null;
                 if (lChildBOMDoorHeaderID==0)//保存
                 {
@@ -125,7 +125,7 @@ namespace ZalveZa.BD.SLDoorGlass
                 btnSave_Click(sender, e);
                 DataTable dtParam = new DataTable();
                 DataRow drParam;
-                System.Data.DataView dv;
+                System.Data.DataView dv = null;
                 DataSet ds = null;
                 dtParam.Columns.Add("ChildBOMDoorHeaderID", typeof(long));
                 drParam = dtParam.NewRow();
@@ -153,7 +153,7 @@ namespace ZalveZa.BD.SLDoorGlass
                 }
                 DataTable dtParam = new DataTable();
                 DataRow drParam;
-                System.Data.DataView dv;
+                System.Data.DataView dv = null;
                 DataSet ds = null;
                 dtParam.Columns.Add("ChildBOMDoorHeaderID", typeof(long));
                 if (WinFunction.ShowConfirmMessage("是否确认删除该关联BOM物料") != DialogResult.Yes)

@@ -527,7 +527,7 @@ namespace ZalveZa.CM.Adapter
             dtINfo.Columns.Add("IsFromDirect", typeof(bool));
 
             DataRow drINParams;
-            DataView dvResult;
+            DataView dvResult = null;
             DataSet dsRet; string strMessage;
             int iSPType = 0;
 
@@ -1915,8 +1915,8 @@ namespace ZalveZa.CM.Adapter
         /// <param name="AccessoryData"></param>
         public static void GetAccessoryDataFromID(long lItemNCodeID, string strAccessoryFileName, out string AccessoryContent, out byte[] AccessoryData)
         {
-            int iCount;
-            enDataProxyError iErrorCode;
+            int iCount = 0;
+            enDataProxyError iErrorCode = 0;
             string strMessage = "";
             DataView dvAccessory;
 

@@ -37,7 +37,7 @@ namespace ZalveZa.CM.CommonFunction
         public static DataView GetUsedBOMDoorParm()
         {
             DataTable dtIn;
-            DataView dataView;
+            DataView dataView = null;
             DataSet dsOut = null;
 
             // The parameter list is fetched once per process and shared by all instances through

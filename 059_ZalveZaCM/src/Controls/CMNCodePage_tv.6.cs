@@ -41,8 +41,8 @@ namespace ZalveZa.CM.Controls
       CYSAREX.Data.Contants.enDataProxyError enDataProxyError;
       string strErrMsg;
       int iSessionID;
-      System.Data.DataView dataIndexOut;
-      System.Data.DataSet dataInfoOut;
+      System.Data.DataView dataIndexOut = null;
+      System.Data.DataSet dataInfoOut = null;
       {
         dTable.Columns.Add("SessionID", typeof(Int64));
         dTable.Columns.Add("LoginName", typeof(string));
@@ -94,7 +94,7 @@ namespace ZalveZa.CM.Controls
       dTable.Rows.Add(dr);
       dTable.AcceptChanges();
 
-      System.Data.DataView dataIndexOut;
+      System.Data.DataView dataIndexOut = null;
       System.Data.DataSet dataInfoOut = null;
       ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(iExecuteSPType, dTable, ref dataIndexOut, ref dataInfoOut);
 
@@ -358,8 +358,8 @@ namespace ZalveZa.CM.Controls
       CYSAREX.Data.Contants.enDataProxyError enDataProxyError;
       string strErrMsg;
       int iSessionID;
-      DataView dataIndexOut;
-      DataSet dataInfoOut;
+      DataView dataIndexOut = null;
+      DataSet dataInfoOut = null;
       {
         dTable.Columns.Add("SessionID", typeof(Int64));
         dTable.Columns.Add("LoginName", typeof(string));

@@ -86,8 +86,8 @@ namespace ZalveZa.CM.Controls
 			string message = "";
 			int outValue = 0;
 			dpError = CYSAREX.Data.Contants.enDataProxyError.None;
-			System.Data.DataView view;
-			System.Data.DataSet ds;
+			System.Data.DataView view = null;
+			System.Data.DataSet ds = null;
 			ZalveZa.Data.WSSynCaller.Execute(1001708,
 table, "", ref view, ref ds, ref returnValue, ref dpError, ref message, ref outValue);
 			WinFunction.ParseDBReturn(returnValue, dpError, message);

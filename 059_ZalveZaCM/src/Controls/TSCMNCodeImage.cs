@@ -143,7 +143,7 @@ namespace ZalveZa.CM.Controls
 
             dt.AcceptChanges();
 
-            DataView dvResult;
+            DataView dvResult = null;
             DataSet dsResult = null;
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001713, dt, ref dvResult, ref dsResult);
 

@@ -529,7 +529,7 @@ namespace ZalveZa.CM.Controls
 
         private DataView GetCMDoorParamfromSQL(long doorHeaderID)
         {
-            DataView dataView;
+            DataView dataView = null;
 
             DataSet ds = null;
 
@@ -612,7 +612,7 @@ namespace ZalveZa.CM.Controls
 
             dt.AcceptChanges();
 
-            DataView dv;
+            DataView dv = null;
 
             DataSet ds = null;
 
@@ -1622,7 +1622,7 @@ namespace ZalveZa.CM.Controls
 
         void DeleteTSParamEditorClick(object sender, ParamEventArgs e)
         {
-            DataView dataView;
+            DataView dataView = null;
 
             DataSet ds = null;
 

@@ -99,7 +99,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
+                DataView dvResult = null;
                 DataSet dsResult = null;
                 ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001004, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTFactorySeriseLevel"))
@@ -134,7 +134,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dr["FactorySeriesID"] = FactorySeriesID;
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
-            DataView dvResult;
+            DataView dvResult = null;
             DataSet dsResult = null;
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001002, dtCondition, ref dvResult, ref dsResult);
             if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTFactorySeries"))
@@ -160,7 +160,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dr["FactorySeriesID"] = FactorySeriesID;
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
-            DataView dvResult;
+            DataView dvResult = null;
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001000, dtCondition, ref dvResult, ref dsResult);
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSResult"))
             {
@@ -191,7 +191,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dr["ItemNCodeID"] = ItemNCodeID;
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
-            DataView dvResult;
+            DataView dvResult = null;
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001001, dtCondition, ref dvResult, ref dsResult);
 
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSResult"))
@@ -219,7 +219,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dr["CustomerType"] = CustomerType;
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
-            DataView dvResult;
+            DataView dvResult = null;
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001005, dtCondition, ref dvResult, ref dsResult);
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSResult"))
             {
@@ -245,7 +245,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dr["FactorySeriseLevel"] = strFactorySeriseLevel;
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
-            DataView dvResult;
+            DataView dvResult = null;
             DataSet dsResult = null;
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001003, dtCondition, ref dvResult, ref dsResult);
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTSeries"))
@@ -272,7 +272,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
 
-            DataView dvResult;
+            DataView dvResult = null;
             DataSet dsResult = null;
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001007, dtCondition, ref dvResult, ref dsResult);
             if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
@@ -296,7 +296,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
+                DataView dvResult = null;
                 DataSet dsResult = null;
                 ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001006, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
@@ -330,7 +330,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
+                DataView dvResult = null;
                 DataSet dsResult = null;
                 ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001008, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
@@ -364,7 +364,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
+                DataView dvResult = null;
                 DataSet dsResult = null;
                 ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001009, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSBDReport"))
@@ -398,7 +398,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
+                DataView dvResult = null;
                 DataSet dsResult = null;
                 ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001010, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
@@ -434,7 +434,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
+                DataView dvResult = null;
                 DataSet dsResult = null;
                 ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001011, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
@@ -470,7 +470,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
+                DataView dvResult = null;
                 DataSet dsResult = null;
                 ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001012, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))

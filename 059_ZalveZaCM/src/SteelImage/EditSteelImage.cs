@@ -167,7 +167,7 @@ namespace ZalveZa.CM.SteelImage
             dt.Rows.Add(dr);
             dt.AcceptChanges();
 
-            DataView dv;
+            DataView dv = null;
             DataSet ds = null;
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.
                 ExecuteSP(254100,
@@ -195,7 +195,7 @@ namespace ZalveZa.CM.SteelImage
             dt.Rows.Add(dr);
             dt.AcceptChanges();
 
-            DataView dv;
+            DataView dv = null;
             DataSet ds = null;
 
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.
