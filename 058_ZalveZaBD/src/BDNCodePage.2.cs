@@ -16,7 +16,7 @@ namespace ZalveZa.BD
     /// given by CurrentLastBizPermMark, then hands the named action to CallBack_Gotoedit. Mark
     /// values outside the seven listed ones write no log entry but still run the action.
     /// </summary>
-    public class BDNCodePage : UIQueryPerm
+    public partial class BDNCodePage : UIQueryPerm
     {
         /// <summary>
         /// btnAdd 的单击事件： 单击工具栏的添加按钮

@@ -1,6 +1,6 @@
 namespace ZalveZa.BD
 {
-    public class BDNCodePage : ZalveZa.UIBase_Perm.UIQueryPerm
+    public partial class BDNCodePage : ZalveZa.UIBase_Perm.UIQueryPerm
     {
         #region Windows 窗体设计器生成的代码
 

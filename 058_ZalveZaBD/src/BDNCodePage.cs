@@ -28,7 +28,7 @@ namespace ZalveZa.BD
     /// <summary>
     /// 编码项目物件Class
     /// </summary>
-    public class BDNCodePage : UIQueryPerm
+    public partial class BDNCodePage : UIQueryPerm
     {
         /// <summary>
         /// Opens the batch picture export dialog for the coding class currently in the query

@@ -47,7 +47,6 @@ namespace ZalveZa.CM
         private bool mbReadOnly;
         private System.Windows.Forms.Timer timerLoad;
         private System.Windows.Forms.Timer timerAddParmPanel;
-        private System.ComponentModel.IContainer components;
         private ZalveZa.Controls.ERPToolStrip ERPToolStrip1;
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton1;
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton_EPSM_AddCabinetToOrder;
@@ -55,13 +54,10 @@ namespace ZalveZa.CM
         private System.Windows.Forms.Panel panel1;
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton3;
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton4;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton5;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton6;
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton_AddSeries;
         private System.Windows.Forms.Panel panelBillParm;
-        private System.Windows.Forms.GroupBox groupBox1;
         private ZalveZa.UIControl.TSPicture tsPicture1;
         private System.Windows.Forms.Panel panel3;
         private ZalveZa.CM.Controls.AutoPanel autoPanelFields;
@@ -73,11 +69,8 @@ namespace ZalveZa.CM
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton7;
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton8;
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton9;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
         private ZalveZa.Controls.ERPToolButtonPerm ERPToolButton10;
         private System.Windows.Forms.Panel panel4;
-        private System.Windows.Forms.Splitter splitter1;
         private System.Windows.Forms.Panel panel5;
         private ZalveZa.Controls.TSEditor TSEditorFormfactor_SuitCntIn;
 

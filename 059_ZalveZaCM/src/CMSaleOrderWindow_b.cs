@@ -112,7 +112,6 @@ namespace ZalveZa.CM
         private TSCMButton btnPrint;
         private TSCMButton btnCalculateResult;
         private TSCMButton btnDelete;
-        private TSCMButton btnSave;
         private System.Windows.Forms.Panel pnlLeft;
         private System.Windows.Forms.Panel pnlDrawWindow;
         private System.Windows.Forms.Panel pnlRight;
@@ -121,7 +120,6 @@ namespace ZalveZa.CM
         private ITSEditorNew txtOrderRemark;
         private ITSEditorNew dateSaleOrderDate;
         private ITSEditorNew ptx_ItemNCodeName;
-        private ITSEditorNew txtItemNCodeName;
         private ITSEditorNew txtInvoiceCustomerNCodeID;
         private System.Windows.Forms.Panel pnlBottom;
         private TSCMButton btnReportParmDsSet;

@@ -95,7 +95,6 @@ namespace ZalveZa.CM
         /// </summary>
         private bool mbIsOpenState;
 
-        public long ItemNCodeID { get; set; }
 
         // 报表工厂
         public event EventHandler OnEnterReportTemplateFactory;

@@ -9,7 +9,7 @@ namespace ZalveZa.BD.Adapter
     /// <summary>
     /// 基础资料编码页面
     /// </summary>
-    public class BDNCodePage_Result : Adapter.ItemAttribQueryPage_PermResult
+    public partial class BDNCodePage_Result : Adapter.ItemAttribQueryPage_PermResult
     {
 
         #region NCode相关事件

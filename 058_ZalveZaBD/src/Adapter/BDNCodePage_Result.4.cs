@@ -25,7 +25,7 @@ namespace ZalveZa.BD.Adapter
     /// Code category maintenance page: deletes tree nodes after checks and confirmation, and
     /// restricts grid edits per business object, code class and parent.
     /// </summary>
-    public class BDNCodePage_Result : ItemAttribQueryPage_PermResult
+    public partial class BDNCodePage_Result : ItemAttribQueryPage_PermResult
     {
         #region 字段定义
         //编码类型

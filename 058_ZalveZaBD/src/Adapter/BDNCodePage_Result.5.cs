@@ -23,7 +23,7 @@ namespace ZalveZa.BD.Adapter
     ///  （1）编码结果集适配器
     /// 
     /// </summary>
-    public class BDNCodePage_Result : ItemAttribQueryPage_PermResult
+    public partial class BDNCodePage_Result : ItemAttribQueryPage_PermResult
     {
         /// <summary>
         /// Runs after the base class has built the grid columns. For the customer business object

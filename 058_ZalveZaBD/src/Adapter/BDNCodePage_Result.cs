@@ -12,7 +12,7 @@ using ZalveZa.Controls;
 
 namespace ZalveZa.BD.Adapter
 {
-    public class BDNCodePage_Result : ItemAttribQueryPage_PermResult
+    public partial class BDNCodePage_Result : ItemAttribQueryPage_PermResult
     {
         /// <summary>
         /// Creates a default record named p_NCodeName through stored procedure 1001100 and returns

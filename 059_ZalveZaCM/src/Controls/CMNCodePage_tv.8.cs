@@ -33,10 +33,6 @@ namespace ZalveZa.CM.Controls
 
         #region frame
 
-        public CMNCodePage_tv()
-        {
-            InitializeComponent();
-        }
 
         #endregion
 
