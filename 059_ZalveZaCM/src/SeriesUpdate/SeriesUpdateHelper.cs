@@ -99,9 +99,9 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001004, dtResult, out dvResult, out dsResult);
+                DataView dvResult = null;
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001004, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTFactorySeriseLevel"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTFactorySeriseLevel"] as DataTable;
@@ -134,9 +134,9 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dr["FactorySeriesID"] = FactorySeriesID;
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
-            DataView dvResult;
-            DataSet dsResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001002, dtCondition, out dvResult, out dsResult);
+            DataView dvResult = null;
+            DataSet dsResult = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001002, dtCondition, ref dvResult, ref dsResult);
             if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTFactorySeries"))
             {
                 return dsResult.Tables[0].Rows[0]["@DTFactorySeries"] as DataTable;
@@ -150,7 +150,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
         public static DataSet GetFactorySeriseMoreInfo(long FactorySeriesID)
         {
             DataTable dtCondition;
-            DataSet dsResult;
+            DataSet dsResult = null;
             dtCondition = new DataTable();
             DataRow dr;
             dtCondition.Columns.Add("CustomerType", typeof(long));
@@ -160,8 +160,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dr["FactorySeriesID"] = FactorySeriesID;
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
-            DataView dvResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001000, dtCondition, out dvResult, out dsResult);
+            DataView dvResult = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001000, dtCondition, ref dvResult, ref dsResult);
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSResult"))
             {
                 return dsResult.Tables[0].Rows[0]["@DSResult"] as DataSet;
@@ -180,7 +180,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
         public static DataSet GetSingleBOMDoorInfo(long ItemNCodeID)
         {
             DataTable dtCondition;
-            DataSet dsResult;
+            DataSet dsResult = null;
 
             dtCondition = new DataTable();
             DataRow dr;
@@ -191,8 +191,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dr["ItemNCodeID"] = ItemNCodeID;
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
-            DataView dvResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001001, dtCondition, out dvResult, out dsResult);
+            DataView dvResult = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001001, dtCondition, ref dvResult, ref dsResult);
 
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSResult"))
             {
@@ -211,7 +211,7 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
         public static DataSet GetAllBOMDoorInfo()
         {
             DataTable dtCondition;
-            DataSet dsResult;
+            DataSet dsResult = null;
             dtCondition = new DataTable();
             DataRow dr;
             dtCondition.Columns.Add("CustomerType", typeof(long));
@@ -219,8 +219,8 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dr["CustomerType"] = CustomerType;
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
-            DataView dvResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001005, dtCondition, out dvResult, out dsResult);
+            DataView dvResult = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001005, dtCondition, ref dvResult, ref dsResult);
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSResult"))
             {
                 return dsResult.Tables[0].Rows[0]["@DSResult"] as DataSet;
@@ -245,9 +245,9 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dr["FactorySeriseLevel"] = strFactorySeriseLevel;
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
-            DataView dvResult;
-            DataSet dsResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001003, dtCondition, out dvResult, out dsResult);
+            DataView dvResult = null;
+            DataSet dsResult = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001003, dtCondition, ref dvResult, ref dsResult);
             if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTSeries"))
             {
                 return dsResult.Tables[0].Rows[0]["@DTSeries"] as DataTable;
@@ -272,9 +272,9 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
             dtCondition.Rows.Add(dr);
             dtCondition.AcceptChanges();
 
-            DataView dvResult;
-            DataSet dsResult;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001007, dtCondition, out dvResult, out dsResult);
+            DataView dvResult = null;
+            DataSet dsResult = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001007, dtCondition, ref dvResult, ref dsResult);
             if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
             {
                 return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;
@@ -296,9 +296,9 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001006, dtResult, out dvResult, out dsResult);
+                DataView dvResult = null;
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001006, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;
@@ -330,9 +330,9 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001008, dtResult, out dvResult, out dsResult);
+                DataView dvResult = null;
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001008, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;
@@ -364,9 +364,9 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001009, dtResult, out dvResult, out dsResult);
+                DataView dvResult = null;
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001009, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DSBDReport"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DSBDReport"] as DataSet;
@@ -398,9 +398,9 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001010, dtResult, out dvResult, out dsResult);
+                DataView dvResult = null;
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001010, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;
@@ -434,9 +434,9 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001011, dtResult, out dvResult, out dsResult);
+                DataView dvResult = null;
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001011, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;
@@ -470,9 +470,9 @@ where DoorStructSeriesID in (" + strRelateMenu + ")";
                 dtResult.Rows.Add(dr);
                 dtResult.AcceptChanges();
 
-                DataView dvResult;
-                DataSet dsResult;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001012, dtResult, out dvResult, out dsResult);
+                DataView dvResult = null;
+                DataSet dsResult = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(8001012, dtResult, ref dvResult, ref dsResult);
                 if ((dsResult != null) && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0 && dsResult.Tables[0].Columns.Contains("@DTResult"))
                 {
                     return dsResult.Tables[0].Rows[0]["@DTResult"] as DataTable;

@@ -167,11 +167,11 @@ namespace ZalveZa.CM.SteelImage
             dt.Rows.Add(dr);
             dt.AcceptChanges();
 
-            DataView dv;
-            DataSet ds;
+            DataView dv = null;
+            DataSet ds = null;
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.
                 ExecuteSP(254100,
-                dt, out dv, out ds);
+                dt, ref dv, ref ds);
 
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
@@ -195,12 +195,12 @@ namespace ZalveZa.CM.SteelImage
             dt.Rows.Add(dr);
             dt.AcceptChanges();
 
-            DataView dv;
-            DataSet ds;
+            DataView dv = null;
+            DataSet ds = null;
 
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.
                 ExecuteSP(254101,
-                dt, out dv, out ds);
+                dt, ref dv, ref ds);
         }
 
         protected override void Dispose(bool disposing)
