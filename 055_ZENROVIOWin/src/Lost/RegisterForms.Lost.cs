@@ -62,6 +62,10 @@ namespace ZENROVIOWin.Register
         {
             MessageBox.Show(msg, "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
+
+        internal static void ShowError(Exception ex) { RegHelper.ShowExceptionMessage(ex); }
+        internal static void ShowError(string msg) { RegHelper.ShowExceptionMessage(msg); }
+        internal static void ShowInfo(string msg) { RegHelper.ShowSucceedMessage(msg); }
     }
 
     internal static class MessageCommon
@@ -153,6 +157,19 @@ namespace ZalveZa.Encryptor
             bool rockey;
             SettingHelper.GetSerial(out serial, out rockey);
             return serial;
+        }
+
+        /// <summary>Whether a registration key fits this computer's special code. The check decodes the key with
+        /// the product's own encryptor, which is not in the repository: no key is accepted.</summary>
+        internal static bool CheckReg(string regKey, string specialCode)
+        {
+            return false;
+        }
+
+        /// <summary>Stores a key that CheckReg accepted, encrypted by the same missing encryptor.</summary>
+        internal static void WriteRegKey(string regKey, string specialCode)
+        {
+            throw new NotSupportedException("The registration-key encryptor is not in the repository.");
         }
     }
 }

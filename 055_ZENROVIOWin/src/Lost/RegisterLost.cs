@@ -118,3 +118,20 @@ namespace ZENROVIO.Base.Service
         }
     }
 }
+
+namespace com.windows
+{
+    /// <summary>The log the ERP service helper writes to: the registration error log.</summary>
+    internal static class Log4Helper
+    {
+        internal static void Error(string msg)
+        {
+            ZENROVIOWin.Register.RegHelper.WriteErrorLog("Error", msg);
+        }
+    }
+}
+
+// Namespaces the service helper imports and uses nothing from.
+namespace ZENROVIOWin.Model { }
+namespace ZENROVIOWin.DAO { }
+namespace CYSAREX.RMT.Base.Model { }

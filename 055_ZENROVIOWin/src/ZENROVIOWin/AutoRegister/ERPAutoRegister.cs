@@ -1,4 +1,4 @@
-// The lost client class of the auto-register SOAP service (ERPAutoRegister.asmx), with the one call the
+// The lost client class of the auto-register SOAP service (ERPAutoRegister.asmx), with the calls the
 // forms make; its result classes are in AutoRegister.cs.
 namespace ZENROVIOWin.AutoRegister {
 
@@ -12,6 +12,15 @@ namespace ZENROVIOWin.AutoRegister {
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/TestLink", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool TestLink() {
             object[] results = this.Invoke("TestLink", new object[0]);
+            return ((bool)(results[0]));
+        }
+
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetRegisterCode", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool GetRegisterCode(string TSSerialCode, out string TSSpecialCode, out string TSRegisterCode, out string strError) {
+            object[] results = this.Invoke("GetRegisterCode", new object[] { TSSerialCode });
+            TSSpecialCode = ((string)(results[1]));
+            TSRegisterCode = ((string)(results[2]));
+            strError = ((string)(results[3]));
             return ((bool)(results[0]));
         }
     }

@@ -22,7 +22,7 @@ namespace ZENROVIOWin.Register
         private static string ReadUrl(string key, string defaultUrl)
         {
             string url = defaultUrl;
-            ZENROVIOWin.Register.IniClass iniClass = new ZENROVIOWin.Register.IniClass(Application.StartupPath + "\\TSTestURL.ini");
+            ZENROVIO.Setting.IniClass iniClass = new ZENROVIO.Setting.IniClass(Application.StartupPath + "\\TSTestURL.ini");
             if (!iniClass.ExistIniFile())
                 return url;
             if (string.IsNullOrWhiteSpace((string)diskId))

@@ -166,7 +166,7 @@ namespace ZENROVIOWin.Register
             this.picBoxImage = new PictureBox();
             this.label1 = new Label();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.picBoxImage.BeginInit();
+            ((ISupportInitialize)this.picBoxImage).BeginInit();
             this.SuspendLayout();
             this.picBoxImage.BackgroundImage = (Image)componentResourceManager.GetObject("picBoxImage.BackgroundImage");
             this.picBoxImage.BackgroundImageLayout = ImageLayout.Zoom;
@@ -195,7 +195,7 @@ namespace ZENROVIOWin.Register
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "";
             this.Load += new EventHandler(this.ShowQRCode_Load);
-            this.picBoxImage.EndInit();
+            ((ISupportInitialize)this.picBoxImage).EndInit();
             this.ResumeLayout(false);
         }
     }
