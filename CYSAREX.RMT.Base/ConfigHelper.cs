@@ -24,6 +24,8 @@ namespace CYSAREX.RMT.Base
         public static string RMTChannel = "1";
         /// <summary>The server is on the local network (argument -N).</summary>
         public static bool Intranet = false;
+        /// <summary>The Windows service the ERP server runs as (Register.exe restarts it after a registration).</summary>
+        public static string ServiceName = "";
 
         /// <summary>The address the client reaches the server object at.</summary>
         public static string ServerURL
@@ -46,6 +48,7 @@ namespace CYSAREX.RMT.Base
             RemotingTimeOut = int.Parse(Read(doc, "RemotingTimeOut", RemotingTimeOut.ToString()));
             RMTChannel = Read(doc, "RMTChannel", RMTChannel);
             Intranet = bool.Parse(Read(doc, "Intranet", Intranet.ToString()));
+            ServiceName = Read(doc, "ServiceName", ServiceName);
         }
 
         /// <summary>Writes the current settings to Remoting.Config, in the form ReadXMLConfig reads.</summary>
@@ -58,7 +61,7 @@ namespace CYSAREX.RMT.Base
                 new[] { "ChannelType", ChannelType }, new[] { "Formatter", Formatter }, new[] { "ServerName", ServerName },
                 new[] { "Port", Port.ToString() }, new[] { "IIsWebVirtualDir", IIsWebVirtualDir },
                 new[] { "RemotingTimeOut", RemotingTimeOut.ToString() }, new[] { "RMTChannel", RMTChannel },
-                new[] { "Intranet", Intranet.ToString() } };
+                new[] { "Intranet", Intranet.ToString() }, new[] { "ServiceName", ServiceName } };
             foreach (string[] v in values)
                 root.AppendChild(doc.CreateElement(v[0])).InnerText = v[1];
             doc.Save(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigFileName));
