@@ -22,3 +22,13 @@ namespace ZalveZa.RootForm.UserControl { }
 namespace ZalveZa.SubForm { }
 namespace ZalveZa.UIBase.Admin { }
 namespace ZalveZa.UIType { }
+namespace ZalveZa.Framework { }
+namespace ZalveZa.UIBase.Function { }
+namespace PageCommon.Editor { }
+namespace ZalveZa.AppContext { }
+namespace ZalveZa.Common.Tools { }
+namespace ZalveZa.Forms { }
+namespace ZalveZa.Function { }
+namespace ZalveZa.Function.Table { }
+namespace ZalveZa.IPage { }
+namespace ZalveZa.Property.UserControl { }

@@ -15,3 +15,13 @@ namespace ZalveZa.Presentation.Resource { }
 namespace ZalveZa.SBBase.FaxConfig { }
 namespace ZalveZa.SBBase.Models { }
 namespace ZalveZa.UIBaseCommon { }
+namespace ZalveZa.Cache { }
+namespace ZalveZa.Payment.Models { }
+namespace ZalveZa.SBBase.Data { }
+namespace ZalveZa.Service.Proxy.TS { }
+namespace ZalveZa.UIBase.Forms { }
+namespace ZalveZa.Common { }
+namespace ZalveZa.Constant { }
+namespace ZalveZa.Event { }
+namespace ZalveZa.StyleResource { }
+namespace ZalveZa.UI { }
