@@ -4,7 +4,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using ZalveZa.Data;
 using ZalveZa.Helper;
 

@@ -13,7 +13,7 @@ using ZalveZa.PageCommon;
 using TS.Data.EntityModel;
 
 using TS.Data.BLL;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using ZalveZa.UIBase.Ctrls;
 using ZalveZa.WP.Controls.DrawWindow.Base;
 using ZalveZa.Controls;

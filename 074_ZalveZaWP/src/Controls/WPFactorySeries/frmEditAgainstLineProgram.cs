@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using TS.Base;
 using TS.Data;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using TS.Data.SQLServer;
 using ZalveZa.BaseType;
 using ZalveZa.UIBase;

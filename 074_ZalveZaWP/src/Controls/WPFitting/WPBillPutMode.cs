@@ -8,7 +8,7 @@ using System.Web;
 using System.Windows.Forms;
 using TS.Data;
 using TS.Data.Connect;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using ZalveZa.BaseType;
 using ZalveZa.Controls;
 using ZalveZa.DoorDesign;

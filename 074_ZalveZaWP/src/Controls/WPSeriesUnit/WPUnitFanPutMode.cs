@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using ZalveZa.DoorDesign;
 using ZalveZa.WP.IArgs;
 
