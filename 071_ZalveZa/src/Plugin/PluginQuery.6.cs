@@ -81,8 +81,8 @@ namespace ZalveZa.Plugin{
 		/// </summary>
 		internal void OnReadMultiInput(PlgReadMultiInputArgs e)
 		{
-			if(gcp!=null)
-				gcp(this, e);
+			if(ReadMultiInputEvent!=null)
+				ReadMultiInputEvent(this, e);
 		}
 		/// <summary>
 		/// 验证多选的输入值。
@@ -105,8 +105,8 @@ namespace ZalveZa.Plugin{
 		}
 		internal void OnValidateMultiInput(ValidateMultiInputEventArgs e)
 		{
-			if(gcq!=null)
-				gcq(this, e);
+			if(ValidateMultiInputEvent!=null)
+				ValidateMultiInputEvent(this, e);
 		}
 		/// <summary>
 		/// 导入多选数据，将导入的数据匹配到表格中设置为已选择行。
@@ -124,8 +124,8 @@ namespace ZalveZa.Plugin{
 		}
 		internal void OnImportMultiInputData(PlgImportMultiInputDataEventArgs e)
 		{
-			if(gct!=null)
-				gct(this, e);
+			if(ImportMultiInputDataEvent!=null)
+				ImportMultiInputDataEvent(this, e);
 		}
 		/// <summary>
 		/// 读取数据源
@@ -285,8 +285,8 @@ namespace ZalveZa.Plugin{
 		}
 		internal void OnTransactReturnData(TransactReturnDataEventArgs e)
 		{
-			if(gcr!=null)
-				gcr(this, e);
+			if(TransactReturnDataEvent!=null)
+				TransactReturnDataEvent(this, e);
 		}
 		/// <summary>
 		/// 判断Grid是否有错误
@@ -300,8 +300,8 @@ namespace ZalveZa.Plugin{
 		}
 		internal void OnChangeStatusByParent(PlgChangeStatusByParentEventArgs e)
 		{
-			if(gcs!=null)
-				gcs(this, e);
+			if(ChangeStatusByParentEvent!=null)
+				ChangeStatusByParentEvent(this, e);
 		}
 		internal void OnGetMultiInputLogMoreInfo(GetMultiInputLogMoreInfoEventArgs e)
 		{

@@ -64,9 +64,9 @@ namespace ZalveZa.Plugin
 		}
 		internal void OnMakeListPageBySPParmTable(MakeListPageBySPParmTableEventArgs e)
 		{
-			if (this.MyMakeListPageBySPParmTable != null)
+			if (this.gdk != null)
 			{
-				this.MyMakeListPageBySPParmTable(this, e);
+				this.gdk(this, e);
 			}
 		}
 		#region PerformQuery4Refresh() 方法定义
@@ -93,27 +93,27 @@ namespace ZalveZa.Plugin
 
 		internal void OnBeforeQuery(BeforeQueryEventArgs e)
 		{
-			if (this.MyBeforeQuery != null)
+			if (this.gdl != null)
 			{
 				// Handlers run synchronously in the presentation's call, so any change they make
 				// to the event arguments is visible to the caller once this returns.
-				this.MyBeforeQuery(this, e);
+				this.gdl(this, e);
 			}
 		}
 
 		internal void OnGetPageData(TSGetPageDataEventArgs e)
 		{
-			if (this.MyGetPageData != null)
+			if (this.gdm != null)
 			{
-				this.MyGetPageData(this, e);
+				this.gdm(this, e);
 			}
 		}
 
 		internal void OnGetOverviewData(TSGetOverviewDataEventArgs e)
 		{
-			if (this.MyGetOverviewData != null)
+			if (this.gdn != null)
 			{
-				this.MyGetOverviewData(this, e);
+				this.gdn(this, e);
 			}
 		}
 
@@ -136,25 +136,25 @@ namespace ZalveZa.Plugin
 
 		internal void OnGetOverviewFields(GetOverviewFieldsEventArgs e)
 		{
-			if (this.MyGetOverviewFields != null)
+			if (this.GetOverviewFieldsEvent != null)
 			{
-				this.MyGetOverviewFields(this, e);
+				this.GetOverviewFieldsEvent(this, e);
 			}
 		}
 
 		internal void OnHandleQueryResult(HandleQueryResultEventArgs e)
 		{
-			if (this.MyHandleQueryResult != null)
+			if (this.HandleQueryResultEvent != null)
 			{
-				this.MyHandleQueryResult(this, e);
+				this.HandleQueryResultEvent(this, e);
 			}
 		}
 
 		internal void OnGetQuerySelectOrSPTypeEventArgs(GetQuerySelectOrSPTypeEventArgs e)
 		{
-			if (this.MyGetQuerySelectOrSPType != null)
+			if (this.GetQuerySelectOrSPTypeEvent != null)
 			{
-				this.MyGetQuerySelectOrSPType(this, e);
+				this.GetQuerySelectOrSPTypeEvent(this, e);
 			}
 		}
 
@@ -218,9 +218,9 @@ namespace ZalveZa.Plugin
 
 		internal void OnButtonCustomAction(ButtonCustomActionEventArgs e)
 		{
-			if (this.MyButtonCustomAction != null)
+			if (this.ButtonCustomAction != null)
 			{
-				this.MyButtonCustomAction(this, e);
+				this.ButtonCustomAction(this, e);
 			}
 		}
 
@@ -236,25 +236,25 @@ namespace ZalveZa.Plugin
 
 		internal void OnAfterPerformDBAction(AfterPerformDBActionEventArgs e)
 		{
-			if (this.MyAfterPerformDBAction != null)
+			if (this.AfterPerformDBAction != null)
 			{
-				this.MyAfterPerformDBAction(this, e);
+				this.AfterPerformDBAction(this, e);
 			}
 		}
 
 		internal void OnPlgPerformDBActionError(PlgPerformDBActionErrorEventArgs e)
 		{
-			if (this.MyPlgPerformDBActionError != null)
+			if (this.PerformDBActionErrorEvent != null)
 			{
-				this.MyPlgPerformDBActionError(this, e);
+				this.PerformDBActionErrorEvent(this, e);
 			}
 		}
 
 		internal void OnRequestReport(ZalveZa.BaseType.RequestReportArgs e)
 		{
-			if (MyRequestReport != null)
+			if (RequestReportArgsEvent != null)
 			{
-				this.MyRequestReport(this, e);
+				this.RequestReportArgsEvent(this, e);
 			}
 		}
 		#endregion
@@ -262,9 +262,9 @@ namespace ZalveZa.Plugin
 		#region 委托定义的PluginQuery自身事件定义-----Grid 相关
 		internal void OnGridColumnBuilt(System.EventArgs e)
 		{
-			if (this.MyGridColumnBuilt != null)
+			if (this.GridColumnBuilt != null)
 			{
-				this.MyGridColumnBuilt(this, e);
+				this.GridColumnBuilt(this, e);
 			}
 		}
 		internal void OnGridColumnBuilt4Refresh(System.EventArgs e)
@@ -277,9 +277,9 @@ namespace ZalveZa.Plugin
 		#endregion
 		internal void OnPromptReturn(PromptReturnArgs e)
 		{
-			if (this.MyPromptReturn != null)
+			if (this.gea != null)
 			{
-				this.MyPromptReturn(this, e);
+				this.gea(this, e);
 			}
 		}
 
@@ -292,11 +292,11 @@ namespace ZalveZa.Plugin
 
 		internal void OnUIClosing(UIClosingEventArgs e)
 		{
-			if (this.MyUIClosing != null)
+			if (this.geb != null)
 			{
 				// Raised before the screen closes so a handler can act on the closing arguments;
 				// OnUIClosed follows only after the close has happened.
-				this.MyUIClosing(this, e);
+				this.geb(this, e);
 			}
 		}
 		internal void OnUIClosed(System.EventArgs e)
@@ -315,16 +315,16 @@ namespace ZalveZa.Plugin
 		}
 		 internal void OnUIShowEdit(UIShowEditEventArgs e)
 		{
-			if (this.MyUIShowEdit != null)
+			if (this.ged != null)
 			{
-				this.MyUIShowEdit(this, e);
+				this.ged(this, e);
 			}
 		}
 		 internal void OnUICreateEdit(UICreateEditEventArgs e)
 		 {
-			if (this.MyUICreateEdit != null)
+			if (this.gee != null)
 			{
-				this.MyUICreateEdit(this, e);
+				this.gee(this, e);
 			}
 		}
 		#region OpenByConfig() 方法定义
@@ -340,17 +340,17 @@ namespace ZalveZa.Plugin
 
 		internal void OnGetCriteriaProjectData(GetCriteriaProjectDataEventArgs e)
 		{
-			if (this.MyGetCriteriaProjectData != null)
+			if (this.gef != null)
 			{
-				this.MyGetCriteriaProjectData(this, e);
+				this.gef(this, e);
 			}
 		}
 
 		internal void OnGetSupplierCriteriaProjectData(GetSupplierCriteriaProjectDataEventArgs e)
 		{
-			if (this.MyGetSupplierCriteriaProjectData != null)
+			if (this.geg != null)
 			{
-				this.MyGetSupplierCriteriaProjectData(this, e);
+				this.geg(this, e);
 			}
 		}
 
@@ -358,9 +358,9 @@ namespace ZalveZa.Plugin
 		#region GetPKeyValue
 		internal void OnUserGetPKeyValue(ZalveZa.Presentation.GetPKeyValueEventArgs e)
 		{
-			if (this.MyUserGetPKeyValue != null)
+			if (this.geh != null)
 			{
-				this.MyUserGetPKeyValue(this, e);
+				this.geh(this, e);
 			}
 		}
 		#endregion
@@ -368,9 +368,9 @@ namespace ZalveZa.Plugin
 		#region ResultConfig
 		internal void OnGetResultConfigData(ZalveZa.Presentation.GetResultConfigDataArgs e)
 		{
-			if (this.MyGetResultConfigData != null)
+			if (this.gei != null)
 			{
-				this.MyGetResultConfigData(this, e);
+				this.gei(this, e);
 			}
 		}
 		#endregion ResultConfig
@@ -378,9 +378,9 @@ namespace ZalveZa.Plugin
 		#region CriteriaConfig
 		internal void OnGetCriteriaConfigData(ZalveZa.Presentation.GetCriteriaConfigDataArgs e)
 		{
-			if (this.MyGetCriteriaConfigData != null)
+			if (this.gej != null)
 			{
-				this.MyGetCriteriaConfigData(this, e);
+				this.gej(this, e);
 			}
 		}
 

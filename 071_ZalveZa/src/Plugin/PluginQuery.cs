@@ -51,7 +51,6 @@ namespace ZalveZa.Plugin
 
 		public event PlgImportMultiInputDataEventHandler ImportMultiInputDataEvent;
 
-		public event GetMultiInputLogMoreInfoEventHandler GetMultiInputLogMoreInfoEvent;
 
 		public event PlgCalGetRelateFieldValueEventHandler CalGetRelateFieldValue;
 
@@ -73,7 +72,6 @@ namespace ZalveZa.Plugin
 
 		public event CreateCriteriaProjectEventHandler CreateCriteriaProject;
 
-		public event BeforeSaveCriteriaProjectEventHandler BeforeSaveCriteriaProject;
 
 		public event PlgGetCriteriaProjectData4SaveEventHandler GetCriteriaProjectData4Save;
 
@@ -85,7 +83,6 @@ namespace ZalveZa.Plugin
 
 		public event MakeListPageBySPParmTableEventHandler MakeListPageBySPParmTable;
 
-		public event BeforeQueryEventHandler BeforeQuery;
 
 		public event TSGetPageDataEventHandler TSGetPageData;
 
@@ -110,9 +107,7 @@ namespace ZalveZa.Plugin
 
 		public event EventHandler AfterGetData;
 
-		public event ButtonCustomActionEventHandler ButtonCustomAction;
 
-		public event AfterPerformDBActionEventHandler AfterPerformDBAction;
 
 		public event PlgPerformDBActionErrorEventHandler PerformDBActionError;
 
