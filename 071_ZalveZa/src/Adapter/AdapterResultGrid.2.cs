@@ -24,9 +24,9 @@ namespace ZalveZa.Adapter
             {
                 // This is false whenever the chain to BillPresentation is broken, so a missing
                 // presentation never throws here.
-                if (knc == null) return false;
-                if (knc.Presentation == null) return false;
-                return knc.Presentation.BillPresentation != null;
+                if (_args == null) return false;
+                if (_args.Presentation == null) return false;
+                return _args.Presentation.BillPresentation != null;
             }
         }
 
@@ -35,28 +35,28 @@ namespace ZalveZa.Adapter
         /// </summary>
         public StringDict PageParms
         {
-            get { return knc.PageParms; }
+            get { return _args.PageParms; }
         }
         /// <summary>
         /// 是否提供选择模式
         /// </summary>
         public bool IsPromptMode
         {
-            get { return knc.IsPromptMode; }
+            get { return _args.IsPromptMode; }
         }
         /// <summary>
         /// 是否返回的多选提示模式
         /// </summary>
         public bool IsMultiPromptMode
         {
-            get { return knc.IsMultiPromptMode; }
+            get { return _args.IsMultiPromptMode; }
         }
         /// <summary>
         /// 是否显示查看按钮
         /// </summary>
         public bool IsShowViewColumn
         {
-            get { return knc.IsShowViewColumn; }
+            get { return _args.IsShowViewColumn; }
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace ZalveZa.Adapter
         /// </summary>
         public bool IsShowEditColumn
         {
-            get { return knc.IsShowEditColumn; }
+            get { return _args.IsShowEditColumn; }
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace ZalveZa.Adapter
         /// </summary>
         public string PKey
         {
-            get { return knc.PKey; }
+            get { return _args.PKey; }
         }
 
         /// <summary>
@@ -280,8 +280,8 @@ namespace ZalveZa.Adapter
         void IAdapterResult.BeforeRefreshResult()
         {
             this.OnBeforeRefreshResult();
-            if (knc.PluginQuery != null)
-                knc.PluginQuery.OnBeforeDataViewResult(EventArgs.Empty);
+            if (_args.PluginQuery != null)
+                _args.PluginQuery.OnBeforeDataViewResult(EventArgs.Empty);
             // The scroll position and current cell are saved here, before rebinding, and
             // AfterRefreshResult reads them back. Both calls must wrap the bind in this order.
             this.kno = this.grdMain.FirstDisplayedScrollingRowIndex;
@@ -307,8 +307,8 @@ namespace ZalveZa.Adapter
         {
             int RowIndex;
             this.OnAfterRefreshResult();
-            if (knc.PluginQuery != null)
-                knc.PluginQuery.OnAfterDataViewResult(EventArgs.Empty);
+            if (_args.PluginQuery != null)
+                _args.PluginQuery.OnAfterDataViewResult(EventArgs.Empty);
             #region 刷新后，回焦点到变更前的单元格。
             // Focus restore: the saved cell address is reused only if its row still exists after
             // the refresh. An address of -1 (no current cell) or a row past the new end is

@@ -72,7 +72,7 @@ namespace ZalveZa.Adapter
                 string strReadOnlySetFieldName = "ReadOnly";
                 // Selects which config column gives ReadOnly for custom columns. Edit, Add and any
                 // unlisted status use the plain ReadOnly field.
-                switch (knc.PageStatus)
+                switch (_args.PageStatus)
                 {
                     case "_Edit":
                     case "_Add":
@@ -526,9 +526,9 @@ namespace ZalveZa.Adapter
                     }
                 }
 
-                if (knc.PluginQuery != null)
+                if (_args.PluginQuery != null)
                 {
-                    knc.PluginQuery.OnGridColumnBuilt(e);
+                    _args.PluginQuery.OnGridColumnBuilt(e);
                 }
                 OnGridColumnBuilt();
             }

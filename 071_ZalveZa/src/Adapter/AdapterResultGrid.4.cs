@@ -160,12 +160,12 @@ namespace ZalveZa.Adapter
         /// <param name="e"></param>
         private void gridView_SingleSelectPromptReturn(object sender, CellPromptReturnArgs e)
         {
-            if (knc.ResultPromptConfig == null || knc.ResultPromptConfig.Rows.Count <= 0)
+            if (_args.ResultPromptConfig == null || _args.ResultPromptConfig.Rows.Count <= 0)
             {
                 return;
             }
 
-            using (DataView dvPromptConfigType0 = new DataView(knc.ResultPromptConfig))
+            using (DataView dvPromptConfigType0 = new DataView(_args.ResultPromptConfig))
             {
                 // Type 0 rows are the fields copied back from the lookup for this column. Type 1
                 // rows are the parameter mappings, and here they are taken for all fields, not
@@ -174,7 +174,7 @@ namespace ZalveZa.Adapter
 
                 if (dvPromptConfigType0.Count > 0)
                 {
-                    using (DataView dvPromptConfigType1 = new DataView(knc.ResultPromptConfig))
+                    using (DataView dvPromptConfigType1 = new DataView(_args.ResultPromptConfig))
                     {
                         dvPromptConfigType1.RowFilter = "PromptActionType = 1";
 
@@ -215,9 +215,9 @@ namespace ZalveZa.Adapter
                 OnGridSingleSelectPromptReturn(args);
             }
 
-            if (knc.PluginQuery != null)
+            if (_args.PluginQuery != null)
             {
-                knc.PluginQuery.AdapterResultPromptReturn(args);
+                _args.PluginQuery.AdapterResultPromptReturn(args);
             }
 
             // Only the first affected row is returned; if nothing set AffectRows to any rows, the
@@ -250,9 +250,9 @@ namespace ZalveZa.Adapter
                 OnGridMultiSelectPromptReturn(args);
             }
 
-            if (knc.PluginQuery != null)
+            if (_args.PluginQuery != null)
             {
-                knc.PluginQuery.AdapterResultPromptMultiReturn(args);
+                _args.PluginQuery.AdapterResultPromptMultiReturn(args);
             }
 
             return args.AffectRows;
@@ -268,7 +268,7 @@ namespace ZalveZa.Adapter
 
         private void gridView_CellPromptBizObjCreated(object sender, CellPromptBizObjCreatedArgs e)
         {
-            if (knc.ResultPromptConfig == null || knc.ResultPromptConfig.Rows.Count <= 0)
+            if (_args.ResultPromptConfig == null || _args.ResultPromptConfig.Rows.Count <= 0)
             {
                 return;
             }
@@ -278,7 +278,7 @@ namespace ZalveZa.Adapter
             // This reuses the DefaultView of ResultPromptConfig and overwrites its RowFilter; the
             // other prompt handlers do the same, so none of them may rely on a filter set
             // elsewhere.
-            DataView dvPromptConfigType1 = knc.ResultPromptConfig.DefaultView;
+            DataView dvPromptConfigType1 = _args.ResultPromptConfig.DefaultView;
 
             dvPromptConfigType1.RowFilter = string.Concat("FieldName='", grdMain.Columns[e.ColumnIndex].DataPropertyName, "' and PromptActionType = 1");
 
@@ -376,12 +376,12 @@ namespace ZalveZa.Adapter
         /// </summary>
         private void gridView_CellPromptParmsNeed(object sender, CellPromptParmsNeedArgs e)
         {
-            if (knc.ResultPromptConfig == null || knc.ResultPromptConfig.Rows.Count <= 0)
+            if (_args.ResultPromptConfig == null || _args.ResultPromptConfig.Rows.Count <= 0)
             {
                 return;
             }
 
-            DataView dvPromptConfigType1 = knc.ResultPromptConfig.DefaultView;
+            DataView dvPromptConfigType1 = _args.ResultPromptConfig.DefaultView;
 
             dvPromptConfigType1.RowFilter = string.Concat("FieldName='", grdMain.Columns[e.ColumnIndex].DataPropertyName, "' and PromptActionType = 1");
 
@@ -432,12 +432,12 @@ namespace ZalveZa.Adapter
 
         private void gridView_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (knc.ResultPromptConfig == null || knc.ResultPromptConfig.Rows.Count <= 0)
+            if (_args.ResultPromptConfig == null || _args.ResultPromptConfig.Rows.Count <= 0)
             {
                 return;
             }
 
-            DataView dvPromptConfigType1 = knc.ResultPromptConfig.DefaultView;
+            DataView dvPromptConfigType1 = _args.ResultPromptConfig.DefaultView;
 
             dvPromptConfigType1.RowFilter = string.Concat("FieldName='", grdMain.Columns[e.ColumnIndex].DataPropertyName, "' and PromptActionType = 1");
 

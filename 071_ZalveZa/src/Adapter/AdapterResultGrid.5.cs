@@ -50,11 +50,11 @@ namespace ZalveZa.Adapter
 
                     if (strTableAlias == "c")
                     {
-                        objValue = knc.Presentation.GetFieldValue(strFieldCode);
+                        objValue = _args.Presentation.GetFieldValue(strFieldCode);
                     }
                     else if (strTableAlias == "h")
                     {
-                        objValue = knc.Presentation.GetFieldValue(strFieldCode);
+                        objValue = _args.Presentation.GetFieldValue(strFieldCode);
                     }
                 }
                 else
@@ -143,7 +143,7 @@ namespace ZalveZa.Adapter
                     break;
             }
 
-            knc.Presentation.QueryPage(intPageIndex, bolFirstPage, bolLastPage);
+            _args.Presentation.QueryPage(intPageIndex, bolFirstPage, bolLastPage);
         }
 
         /// <summary>
@@ -176,9 +176,9 @@ namespace ZalveZa.Adapter
         /// <param name="e"></param>
         protected virtual void OnCurrentRowIndexChanged(EventArgs e)
         {
-            if (knh != null)
+            if (CurrentRowIndexChanged != null)
             {
-                knh(this, e);
+                CurrentRowIndexChanged(this, e);
             }
         }
 
@@ -312,9 +312,9 @@ namespace ZalveZa.Adapter
         /// <param name="e"></param>
         protected virtual void OnTSDisplayBathModifyStripEvent(IAdapterResultBathModifyStripArgs e)
         {
-            if (kna != null)
+            if (TSDisplayBathModifyStripEvent != null)
             {
-                kna(this, e);
+                TSDisplayBathModifyStripEvent(this, e);
             }
         }
 
@@ -481,7 +481,7 @@ namespace ZalveZa.Adapter
                         aryColumnName.Add(this.grdMain.Columns[objCell.ColumnIndex].HeaderText);
                     }
 
-                    UIBatchModifyCells newForm = this.OnGetUIBatchModifyCellsForm(BizObjID, knc, ResultConfigTable, aryColumnName, grdMain, true);
+                    UIBatchModifyCells newForm = this.OnGetUIBatchModifyCellsForm(BizObjID, _args, ResultConfigTable, aryColumnName, grdMain, true);
 
                     newForm.ShowDialog();
                     return;
@@ -515,7 +515,7 @@ namespace ZalveZa.Adapter
                     return;
                 }
 
-                UIBatchModifyCells newForm1 = this.OnGetUIBatchModifyCellsForm(BizObjID, knc, dtConfigTable, aryColumnName1, grdMain, true);
+                UIBatchModifyCells newForm1 = this.OnGetUIBatchModifyCellsForm(BizObjID, _args, dtConfigTable, aryColumnName1, grdMain, true);
 
                 newForm1.ShowDialog();
             }

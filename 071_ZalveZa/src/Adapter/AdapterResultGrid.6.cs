@@ -28,11 +28,11 @@ namespace ZalveZa.Adapter
             {
                 if (IsMultiPromptMode)
                 {
-                    knc.Presentation.SetPickBackButton("_PickBack");
+                    _args.Presentation.SetPickBackButton("_PickBack");
                 }
                 else
                 {
-                    knc.Presentation.SetAsyncPickBackColumn();
+                    _args.Presentation.SetAsyncPickBackColumn();
                 }
                 return;
             }
@@ -43,13 +43,13 @@ namespace ZalveZa.Adapter
             string strErrMsg = "正在执行<编辑>，请稍候";
             try
             {
-                knc.Presentation.ShowUIMessage(new UIPerformActionShowMsgEventArgs(
+                _args.Presentation.ShowUIMessage(new UIPerformActionShowMsgEventArgs(
                     strErrMsg, false));
-                knc.Presentation.ShowItemInOperationPrompt();
+                _args.Presentation.ShowItemInOperationPrompt();
             }
             finally
             {
-                knc.Presentation.ShowUIMessage(new UIPerformActionShowMsgEventArgs(
+                _args.Presentation.ShowUIMessage(new UIPerformActionShowMsgEventArgs(
                     strErrMsg, true));
             }
         }
@@ -240,13 +240,13 @@ namespace ZalveZa.Adapter
         public void ReadMultiInput(ref DataSet dsMultiInput)
         {
             kmt = ZalveZa.Helper.WinFunction.GetSpName(
-                BizObjID, knc.InsertSPType, this.Presentation.FrmPR, DPCustomTableNameReal,
+                BizObjID, _args.InsertSPType, this.Presentation.FrmPR, DPCustomTableNameReal,
                 ZalveZa.Helper.WinFunction.enMultiInputType.Insert);
             kmu = ZalveZa.Helper.WinFunction.GetSpName(
-                BizObjID, knc.UpdateSPType, this.Presentation.FrmPR, DPCustomTableNameReal,
+                BizObjID, _args.UpdateSPType, this.Presentation.FrmPR, DPCustomTableNameReal,
                 ZalveZa.Helper.WinFunction.enMultiInputType.Update);
             kmv = ZalveZa.Helper.WinFunction.GetSpName(
-                BizObjID, knc.DeleteSPType, this.Presentation.FrmPR, DPCustomTableNameReal,
+                BizObjID, _args.DeleteSPType, this.Presentation.FrmPR, DPCustomTableNameReal,
                 ZalveZa.Helper.WinFunction.enMultiInputType.Delete);
             ReadMultiInputPlugin(new PlgReadMultiInputArgs(dsMultiInput, kmt, kmu, kmv,
                 this.Presentation.FrmPR, new ReadMultiInputMethod(OnReadMultiInput)));
@@ -256,9 +256,9 @@ namespace ZalveZa.Adapter
             MethodImplOptions.NoInlining)]
         private void ReadMultiInputPlugin(PlgReadMultiInputArgs e)
         {
-            if (this.knc.PluginQuery != null)
+            if (this._args.PluginQuery != null)
             {
-                this.knc.PluginQuery.ReadMultiInput(e);
+                this._args.PluginQuery.ReadMultiInput(e);
             }
             if (e.Handled)
             {
@@ -379,9 +379,9 @@ namespace ZalveZa.Adapter
         {
             ZalveZa.Plugin.GetMultiInputLogMoreInfoEventArgs eArgs =
                 new ZalveZa.Plugin.GetMultiInputLogMoreInfoEventArgs(iBizObjID, iNCodeClassID, iSPType, row);
-            if (knc.PluginQuery != null)
+            if (_args.PluginQuery != null)
             {
-                knc.PluginQuery.GetMultiInputLogMoreInfo(eArgs);
+                _args.PluginQuery.GetMultiInputLogMoreInfo(eArgs);
             }
             if (ZalveZa.AppConfig.Settings.ClientSoftFlag == ZalveZa.AppConfig.Settings.enClientSoftFlag.Intranet)
             {
@@ -489,9 +489,9 @@ namespace ZalveZa.Adapter
         {
             bInputNotEmpty = false;
             ZalveZa.Plugin.ValidateMultiInputEventArgs e = new ZalveZa.Plugin.ValidateMultiInputEventArgs();
-            if (this.knc.PluginQuery != null)
+            if (this._args.PluginQuery != null)
             {
-                this.knc.PluginQuery.ValidateMultiInput(e);
+                this._args.PluginQuery.ValidateMultiInput(e);
             }
             if (e.Handled)
             {
@@ -516,7 +516,7 @@ namespace ZalveZa.Adapter
             {
                 bInputNotEmpty = true;
             }
-            if (knc.DataGridAllowEmpty)
+            if (_args.DataGridAllowEmpty)
             {
                 bInputNotEmpty = true;
             }

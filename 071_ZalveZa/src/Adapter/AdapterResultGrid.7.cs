@@ -143,10 +143,10 @@ namespace ZalveZa.Adapter
             // HasError or ErrorMsg before they are read.
             OnTransactReturnData(eventArgs);
 
-            if (knc.PluginQuery != null)
+            if (_args.PluginQuery != null)
             {
                 /* 通知伺服端需要處理 */
-                knc.PluginQuery.TransactReturnData(eventArgs);
+                _args.PluginQuery.TransactReturnData(eventArgs);
             }
             bHasError = eventArgs.HasError;
             strErrorMsg = eventArgs.ErrorMsg;
@@ -212,10 +212,10 @@ namespace ZalveZa.Adapter
             // behaviour itself and then set Handled.
             eventArgs = new PlgChangeStatusByParentEventArgs(strPageStatusType,
               new ChangeStatusByParentMethod(OnChangeStatusByParent));
-            if (knc.PluginQuery != null)
+            if (_args.PluginQuery != null)
             {
                 /* 通知伺服端需要處理 */
-                knc.PluginQuery.ChangeStatusByParent(eventArgs);
+                _args.PluginQuery.ChangeStatusByParent(eventArgs);
             }
             // When the plugin sets Handled, the client handler is skipped completely.
             if (eventArgs.Handled)
@@ -245,37 +245,37 @@ namespace ZalveZa.Adapter
                 // "ReadOnly" config column.
                 if (strStatus == "_Edit" || strStatus == "_Add")
                 {// 一般操作,重新model
-                    bAdd = this.knc.DataGridAllowAdd;
-                    bDel = this.knc.DataGridAllowDelete;
-                    bEdit = this.knc.DataGridAllowUpdate;
+                    bAdd = this._args.DataGridAllowAdd;
+                    bDel = this._args.DataGridAllowDelete;
+                    bEdit = this._args.DataGridAllowUpdate;
                     strPropertyKey = "ReadOnly";
                 }
                 else if (strStatus == "_VersionDone")
                 {// 整版搬移狀態
-                    bAdd = this.knc.DGAdd_VersionDone;
-                    bDel = this.knc.DGDelete_VersionDone;
-                    bEdit = this.knc.DGUpdate_VersionDone;
+                    bAdd = this._args.DGAdd_VersionDone;
+                    bDel = this._args.DGDelete_VersionDone;
+                    bEdit = this._args.DGUpdate_VersionDone;
                     strPropertyKey = "ReadOnly_VersionDone";
                 }
                 else if (strStatus == "_Approved")
                 {// 核准狀態
-                    bAdd = this.knc.DGAdd_Approved;
-                    bDel = this.knc.DGDelete_Approved;
-                    bEdit = this.knc.DGUpdate_Approved;
+                    bAdd = this._args.DGAdd_Approved;
+                    bDel = this._args.DGDelete_Approved;
+                    bEdit = this._args.DGUpdate_Approved;
                     strPropertyKey = "ReadOnly_Approved";
                 }
                 else if (strStatus == "_Completed")
                 {// 發動狀態
-                    bAdd = this.knc.DGAdd_Completed;
-                    bDel = this.knc.DGDelete_Completed;
-                    bEdit = this.knc.DGUpdate_Completed;
+                    bAdd = this._args.DGAdd_Completed;
+                    bDel = this._args.DGDelete_Completed;
+                    bEdit = this._args.DGUpdate_Completed;
                     strPropertyKey = "ReadOnly_Completed";
                 }
                 else if (strStatus == "_Canceled")
                 {// 作廢狀態
-                    bAdd = this.knc.DGAdd_Canceled;
-                    bDel = this.knc.DGDelete_Canceled;
-                    bEdit = this.knc.DGUpdate_Canceled;
+                    bAdd = this._args.DGAdd_Canceled;
+                    bDel = this._args.DGDelete_Canceled;
+                    bEdit = this._args.DGUpdate_Canceled;
                     strPropertyKey = "ReadOnly_Canceled";
                 }
                 this.grdMain.AllowUserToAddRows = bAdd;
@@ -356,10 +356,10 @@ namespace ZalveZa.Adapter
                 }
                 // The parent key is cleared as well, so the copied detail rows are not tied to the
                 // source master.
-                if (knc.ParentPKeyField != "" && grdMain.ContainsColumn(knc.ParentPKeyField))
+                if (_args.ParentPKeyField != "" && grdMain.ContainsColumn(_args.ParentPKeyField))
                 {
                     // 有Parent 表示Master Detail架構,清掉 Parent PKEY欄位
-                    grdRow.Cells[knc.ParentPKeyField].Value = DBNull.Value;
+                    grdRow.Cells[_args.ParentPKeyField].Value = DBNull.Value;
                 }
 
                 // Rows without a bound DataRowView, such as the new-row placeholder, still get
@@ -388,10 +388,10 @@ namespace ZalveZa.Adapter
             PlgImportMultiInputDataEventArgs eventArgs;
             eventArgs = new PlgImportMultiInputDataEventArgs(dtImport,
               new ImportMultiInputDataMethod(OnImportMultiInputData));
-            if (knc.PluginQuery != null)
+            if (_args.PluginQuery != null)
             {
                 /* 通知伺服端需要處理 */
-                this.knc.PluginQuery.ImportMultiInputData(eventArgs);
+                this._args.PluginQuery.ImportMultiInputData(eventArgs);
             }
             // Same rule as for status changes. The client import runs only when the plugin did not
             // handle it.

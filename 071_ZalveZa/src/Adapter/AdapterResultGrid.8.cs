@@ -58,9 +58,9 @@ namespace ZalveZa.Adapter
             // Plugins see the request first; the virtual default runs only when no plugin set
             // Handled, so a plugin that handles it must fill CalculatedRelateValue itself or null
             // is returned.
-            if (knc.PluginQuery != null)
+            if (_args.PluginQuery != null)
             {
-                knc.PluginQuery.InvokeMethod(eArgs);
+                _args.PluginQuery.InvokeMethod(eArgs);
             }
             if (!eArgs.Handled)
             {
@@ -125,9 +125,9 @@ namespace ZalveZa.Adapter
         private Type GetRelateFieldValueType(string sCalField, string sRelatedField, object RowIndex, object grdMain)
         {
             PlgCalGetRelateFieldValueTypeEventArgs eArgs = new PlgCalGetRelateFieldValueTypeEventArgs(sCalField, sRelatedField, RowIndex, grdMain, new CalGetRelateFieldValueTypeMethod(OnCalGetRelateFieldValueType));
-            if (knc.PluginQuery != null)
+            if (_args.PluginQuery != null)
             {
-                knc.PluginQuery.InvokeMethod(eArgs);
+                _args.PluginQuery.InvokeMethod(eArgs);
             }
             if (!eArgs.Handled)
             {
@@ -219,9 +219,9 @@ namespace ZalveZa.Adapter
                 knn = false;
 
                 PlgCalSetFieldValueEventArgs eArgs = new PlgCalSetFieldValueEventArgs(sCalField, RowIndex, grdMain, sValue, new CalSetFieldValueMethod(OnCalSetFieldValue));
-                if (knc.PluginQuery != null)
+                if (_args.PluginQuery != null)
                 {
-                    knc.PluginQuery.InvokeMethod(eArgs);
+                    _args.PluginQuery.InvokeMethod(eArgs);
                 }
                 if (!eArgs.Handled)
                 {
@@ -395,9 +395,9 @@ namespace ZalveZa.Adapter
         private string Getchgexps(string sCalField, string sRelatedField, object RowIndex, object grdMain, string sExpression)
         {
             PlgCalGetSpecialFormulaEventArgs eArgs = new PlgCalGetSpecialFormulaEventArgs(sCalField, sRelatedField, RowIndex, grdMain, sExpression, new CalGetSpecialFormulaMethod(OnCalGetSpecialFormula));
-            if (knc.PluginQuery != null)
+            if (_args.PluginQuery != null)
             {
-                knc.PluginQuery.InvokeMethod(eArgs);
+                _args.PluginQuery.InvokeMethod(eArgs);
             }
             if (!eArgs.Handled)
             {

@@ -86,9 +86,9 @@ namespace ZalveZa.Adapter
         bool UpdateQuickSort(bool allowQuickSort)
         {
             bool quickSortEnabled = false;
-            // Quick sort is turned on only when the caller allows it and knc has column quick
+            // Quick sort is turned on only when the caller allows it and _args has column quick
             // filtering enabled; the result tells the caller which state was applied.
-            if (allowQuickSort && knc.DGColumnQuickFilterEnabled)
+            if (allowQuickSort && _args.DGColumnQuickFilterEnabled)
             {
                 quickSortEnabled = true;
             }
