@@ -58,9 +58,9 @@ namespace ZalveZa.Adapter
 			// Pass one resets every visible criteria editor, then layers the configured default
 			// and, for non-default query sets, the page parameter, each later value overwriting
 			// the earlier.
-			for (int intCriteriaIndex = 0; intCriteriaIndex < jgs.CriteriaConfig.Rows.Count; intCriteriaIndex++)
+			for (int intCriteriaIndex = 0; intCriteriaIndex < adapterCriteriaInitArgs.CriteriaConfig.Rows.Count; intCriteriaIndex++)
 			{
-				drCriteria = jgs.CriteriaConfig.Rows[intCriteriaIndex];
+				drCriteria = adapterCriteriaInitArgs.CriteriaConfig.Rows[intCriteriaIndex];
 
 				if (!Convert.ToBoolean(drCriteria["Visible"]))
 				{
@@ -142,9 +142,9 @@ namespace ZalveZa.Adapter
 			// range fields also take the "TO" parameter for the upper editor.
 			if (blnIsDefaultProjectCriteria)
 			{
-				for (int intConfigIndex = 0; intConfigIndex < jgs.CriteriaConfig.Rows.Count; intConfigIndex++)
+				for (int intConfigIndex = 0; intConfigIndex < adapterCriteriaInitArgs.CriteriaConfig.Rows.Count; intConfigIndex++)
 				{
-					drCriteria = jgs.CriteriaConfig.Rows[intConfigIndex];
+					drCriteria = adapterCriteriaInitArgs.CriteriaConfig.Rows[intConfigIndex];
 
 					if (!Convert.ToBoolean(drCriteria["Visible"]))
 					{
@@ -247,7 +247,7 @@ namespace ZalveZa.Adapter
 
 			if (lstOrderFields != null)
 			{
-				jgq.Clear();
+				orderFieldTable.Clear();
 
 				string strOrderBy = "";
 				int intFrozenColCount = 0;
@@ -274,7 +274,7 @@ namespace ZalveZa.Adapter
 					{
 						string[] orderItems = strOrderBy.Split(',');
 
-						using (DataView dvwFields = new DataView(jgs.FieldsConfig))
+						using (DataView dvwFields = new DataView(adapterCriteriaInitArgs.FieldsConfig))
 						{
 							// The saved order string holds three comma-separated items per sort
 							// field: name, an unused middle item, then direction; a trailing
@@ -288,7 +288,7 @@ namespace ZalveZa.Adapter
 								// value, including empty, is stored as descending.
 								string sortDirection = orderItems[intOrderIndex * 3 + 2].Trim().ToUpper();
 
-								DataRow drOrder = jgq.NewRow();
+								DataRow drOrder = orderFieldTable.NewRow();
 								drOrder["FieldName"] = orderFieldName;
 
 								if (sortDirection == "A")
@@ -314,7 +314,7 @@ namespace ZalveZa.Adapter
 									drOrder["FieldCaption"] = drvField["FieldCaption"];
 								}
 
-								jgq.Rows.Add(drOrder);
+								orderFieldTable.Rows.Add(drOrder);
 							}
 						}
 					}
@@ -333,7 +333,7 @@ namespace ZalveZa.Adapter
 			{
 				grdList.DataSource = null;
 
-				using (DataView tmpFieldMapping = new DataView(jgr))
+				using (DataView tmpFieldMapping = new DataView(listFieldTable))
 				{
 					for (int intResultIndex = 0; intResultIndex < resultFields.Count; intResultIndex++)
 					{
@@ -380,14 +380,14 @@ namespace ZalveZa.Adapter
 
 					using (DataTable tmpUsedFieldMapping = tmpFieldMapping.ToTable())
 					{
-						jgr.Clear();
-						jgr.Merge(tmpUsedFieldMapping);
+						listFieldTable.Clear();
+						listFieldTable.Merge(tmpUsedFieldMapping);
 					}
 
 					#endregion
 				}
 
-				grdList.DataSource = jgr.DefaultView;
+				grdList.DataSource = listFieldTable.DefaultView;
 			}
 
 			#endregion
@@ -433,7 +433,7 @@ namespace ZalveZa.Adapter
 
 		/// <summary>
 		/// Starts a timer handled by jim and picks the active tab page from the load type; tpOrder
-		/// and any unknown type both select jgf.
+		/// and any unknown type both select tabPageOrder.
 		/// </summary>
 		public virtual void OnUILoad(UICriteriaOnLoadArgs uitabPageType)
 		{
@@ -445,16 +445,16 @@ namespace ZalveZa.Adapter
 			switch (tabPageType)
 			{
 				case UICriteriaOnLoadArgs.enTabPageType.tpQuery:
-					this.jgv = jge;
+					this.jgv = tabPageFilter;
 					break;
 				case UICriteriaOnLoadArgs.enTabPageType.tpResult:
-					this.jgv = jgg;
+					this.jgv = tabPageList;
 					break;
 				case UICriteriaOnLoadArgs.enTabPageType.tpOrder:
-					this.jgv = jgf;
+					this.jgv = tabPageOrder;
 					break;
 				default:
-					this.jgv = jgf;
+					this.jgv = tabPageOrder;
 					break;
 			}
 		}

@@ -52,7 +52,7 @@ namespace ZalveZa.Adapter
                         ZalveZa.AppConfig.Settings.GetConfigValue("TSForbidQuickFilterSort", ref forbidQuickFilterSort);
 
                         bool quickFilterVisible;
-                        if (jgs.DGColumnQuickFilterEnabled)
+                        if (adapterCriteriaInitArgs.DGColumnQuickFilterEnabled)
                         {
                             quickFilterVisible = !forbidQuickFilterSort;
                         }
@@ -99,14 +99,14 @@ namespace ZalveZa.Adapter
 
                 #endregion
 
-                if ((jgv != null) && jgh.TabPages.Contains(jgv))
+                if ((jgv != null) && tabCriteria.TabPages.Contains(jgv))
                 {
-                    jgh.SelectedTab = jgv;
+                    tabCriteria.SelectedTab = jgv;
                 }
 
-                if (jgs.PluginQuery != null)
+                if (adapterCriteriaInitArgs.PluginQuery != null)
                 {
-                    jgs.PluginQuery(EventArgs.Empty);
+                    adapterCriteriaInitArgs.PluginQuery(EventArgs.Empty);
                 }
             }
             catch (Exception ex)
@@ -125,7 +125,7 @@ namespace ZalveZa.Adapter
                 return;
             }
 
-            DataView dv = new DataView((DataTable)(jgs.Plugin));
+            DataView dv = new DataView((DataTable)(adapterCriteriaInitArgs.Plugin));
             dv.RowFilter = "( Visible<> 0 or Visibility<>0 ) and isnull(FieldCaption,'')<>''";
             dv.Sort = "Visible desc,FieldCaption";
 
@@ -173,16 +173,16 @@ namespace ZalveZa.Adapter
 
             grdOrder.RowHeadersWidth = 22;
 
-            jgq = new DataTable();
-            jgq.Columns.Add("FieldCaption", typeof(string));
-            jgq.Columns.Add("FieldName", typeof(string));
-            jgq.Columns.Add("DataType", typeof(string));     //字段类型
-            jgq.Columns.Add("SortAsc", typeof(byte));    //是否升序
-            jgq.Columns.Add("SortDesc", typeof(byte));   //是否降序
-            jgq.Columns.Add("SortSeq", typeof(int));     //排序优先级
-            jgq.DefaultView.Sort = "SortSeq";
+            orderFieldTable = new DataTable();
+            orderFieldTable.Columns.Add("FieldCaption", typeof(string));
+            orderFieldTable.Columns.Add("FieldName", typeof(string));
+            orderFieldTable.Columns.Add("DataType", typeof(string));     //字段类型
+            orderFieldTable.Columns.Add("SortAsc", typeof(byte));    //是否升序
+            orderFieldTable.Columns.Add("SortDesc", typeof(byte));   //是否降序
+            orderFieldTable.Columns.Add("SortSeq", typeof(int));     //排序优先级
+            orderFieldTable.DefaultView.Sort = "SortSeq";
 
-            grdOrder.DataSource = jgq.DefaultView;
+            grdOrder.DataSource = orderFieldTable.DefaultView;
         }
 
 
@@ -316,14 +316,14 @@ namespace ZalveZa.Adapter
 
                 if (!isRowError)
                 {
-                    DataRow row = jgq.NewRow();
+                    DataRow row = orderFieldTable.NewRow();
                     row["FieldName"] = fldnm;
                     row["FieldCaption"] = rv["FieldCaption"].ToString().Trim();
                     row["DataType"] = rv["DataType"].ToString().Trim();
                     row["SortAsc"] = 1;
                     row["SortDesc"] = 0;
                     row["SortSeq"] = grdOrder.RowCount;
-                    jgq.Rows.Add(row);
+                    orderFieldTable.Rows.Add(row);
                 }
             }
             else

@@ -64,7 +64,7 @@ namespace ZalveZa.Adapter
             }
 
             //内存中的指定配置
-            return this.jgr;
+            return this.listFieldTable;
         }
         #endregion
 
@@ -96,7 +96,7 @@ namespace ZalveZa.Adapter
                 iShowSeq++;
             }
             grdList.CommitEdit(DataGridViewDataErrorContexts.Commit);
-            jgr.AcceptChanges();
+            listFieldTable.AcceptChanges();
         }
         /// <summary>
         /// 默认展示指定的字段
@@ -190,16 +190,16 @@ namespace ZalveZa.Adapter
             #endregion
 
             #region 根据jgs构建grdList
-            using (DataView dv = new DataView((DataTable)jgs.DefaultConfigInfo))
+            using (DataView dv = new DataView((DataTable)adapterCriteriaInitArgs.DefaultConfigInfo))
             {
                 dv.RowFilter = "isnull(FieldCaption,'')<>''";
                 dv.Sort = "Visible desc,ShowSeq";
                 using (DataTable dtSorted = dv.ToTable())
                 {
-                    WinFunction.euu(dtSorted, ref jgr);
+                    WinFunction.euu(dtSorted, ref listFieldTable);
                 }
             }
-            this.grdList.DataSource = jgr.DefaultView;
+            this.grdList.DataSource = listFieldTable.DefaultView;
             #endregion
         }
         #endregion
@@ -246,13 +246,13 @@ namespace ZalveZa.Adapter
         {
             try
             {
-                using (System.Data.DataView dv = new DataView((DataTable)jgs.DefaultConfigInfo))
+                using (System.Data.DataView dv = new DataView((DataTable)adapterCriteriaInitArgs.DefaultConfigInfo))
                 {
                     dv.RowFilter = "isnull(FieldCaption,'')<>''";
                     dv.Sort = "Visible desc,ShowSeq";
                     using (DataTable dtSorted = dv.ToTable())
                     {
-                        WinFunction.euu(dtSorted, ref jgr);
+                        WinFunction.euu(dtSorted, ref listFieldTable);
                     }
 
                     dv.RowFilter = "Visible<> 0 and Frozen <> 0";

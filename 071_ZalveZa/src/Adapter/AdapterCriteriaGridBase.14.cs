@@ -31,8 +31,8 @@ namespace ZalveZa.Adapter
         {
             // Before the layout table is loaded there is nothing to update, so the call is
             // ignored.
-            if (jgr == null) return;
-            DataView dvw = new DataView(jgr);
+            if (listFieldTable == null) return;
+            DataView dvw = new DataView(listFieldTable);
             try
             {
                 // The column name is placed directly in the filter expression, so a name
@@ -51,8 +51,8 @@ namespace ZalveZa.Adapter
 
         void IAdapterCriteria.CSTUpdateColShowSeq(string strColName, int iShowSeq)
         {
-            if (jgr == null) return;
-            DataView dvw = new DataView(jgr);
+            if (listFieldTable == null) return;
+            DataView dvw = new DataView(listFieldTable);
             try
             {
                 // Same matching rule as the width update: the sequence is written only when
@@ -123,14 +123,14 @@ namespace ZalveZa.Adapter
             dtbGrid.Columns.Add("DevMenuFlag", typeof(int));
 
             // Pending cell edits in the layout grid are committed first; otherwise the value being
-            // edited would not yet be in jgr and would be left out of the saved defaults.
+            // edited would not yet be in listFieldTable and would be left out of the saved defaults.
             CommitGridEdit();
 
             DataRow rowDest;
             string strMappingName;
-            for (int i = 0; i < jgr.Rows.Count; i++)
+            for (int i = 0; i < listFieldTable.Rows.Count; i++)
             {
-                rowDest = jgr.Rows[i];
+                rowDest = listFieldTable.Rows[i];
                 // Deleted rows cannot be read without DataRowVersion.Original, so they are skipped
                 // before any field access.
                 if (rowDest.RowState == DataRowState.Deleted) { continue; }
@@ -288,8 +288,8 @@ namespace ZalveZa.Adapter
         private void OnCurrentCellPromptChanged(object e,
             CellPromptReturnArgs m)
         {
-            // Prompt values are copied only when the jga flag is set.
-            if (!jga) return;
+            // Prompt values are copied only when the isCriteriaInitialized flag is set.
+            if (!isCriteriaInitialized) return;
 
             try
             {

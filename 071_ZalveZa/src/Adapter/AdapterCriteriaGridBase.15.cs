@@ -31,7 +31,7 @@ namespace ZalveZa.Adapter
         private void grdCriteria_CellPromptParmsNeed(object sender, CellPromptParmsNeedArgs e)
         {
             // While this flag is false, both grid handlers do nothing.
-            if (!this.jga)
+            if (!this.isCriteriaInitialized)
             {
                 return;
             }
@@ -93,7 +93,7 @@ namespace ZalveZa.Adapter
                 StringBuilder sbType = new StringBuilder();
 
                 // CriteriaConfig holds one config row per field, looked up by FieldName.
-                DataView dvConfig = new DataView(this.jgs.CriteriaConfig);
+                DataView dvConfig = new DataView(this.adapterCriteriaInitArgs.CriteriaConfig);
 
                 // 查找出真正需要传递给选取窗体的栏位和条件
                 try
@@ -107,7 +107,7 @@ namespace ZalveZa.Adapter
                         // The config row is copied into a detached new row, so the ControlType and
                         // PromptReturnField edits below reach only the prompt parameters and leave
                         // the stored CriteriaConfig row unchanged.
-                        DataRow dr = this.jgs.CriteriaConfig.NewRow();
+                        DataRow dr = this.adapterCriteriaInitArgs.CriteriaConfig.NewRow();
                         dr.ItemArray = dvConfig[0].Row.ItemArray;
 
                         // 提示类型对象代码
@@ -197,7 +197,7 @@ namespace ZalveZa.Adapter
                         // 已处理栏位数
                         int iColumnIndex = 0;
                         // 遍历当前栏位中所有字段
-                        foreach (DataColumn dc in this.jgs.CriteriaConfig.Columns)
+                        foreach (DataColumn dc in this.adapterCriteriaInitArgs.CriteriaConfig.Columns)
                         {
                             // 以DataColumn的ColumnName组件栏位名称
                             // 以DataColumn对应DataRow对应的值组合栏位数值
@@ -206,7 +206,7 @@ namespace ZalveZa.Adapter
                             // Names, values and types are joined with '\r' and no separator
                             // follows the last one. For example, three columns A, B and C give
                             // "A\rB\rC", and the three strings line up position by position.
-                            if (iColumnIndex != this.jgs.CriteriaConfig.Columns.Count)
+                            if (iColumnIndex != this.adapterCriteriaInitArgs.CriteriaConfig.Columns.Count)
                             {
                                 sbFieldName.AppendFormat("{0}{1}", dc.ColumnName, '\r');
                                 // Values are sent as trimmed text. A DBNull cell becomes an empty
@@ -261,7 +261,7 @@ namespace ZalveZa.Adapter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void grdCriteria_CellCopyDataFromExcel(object sender, CellCopyDataFromExcelArgs e)
         {
-            if (!this.jga)
+            if (!this.isCriteriaInitialized)
             {
                 return;
             }
@@ -315,9 +315,9 @@ namespace ZalveZa.Adapter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool IsFieldIsoBizObj(int bizObjID)
         {
-            // This compares against the BizObjID held by jgs, not the adapter's own BizObjID used
+            // This compares against the BizObjID held by adapterCriteriaInitArgs, not the adapter's own BizObjID used
             // in IsFromThisBizObj.
-            return (bizObjID == this.jgs.BizObjID);
+            return (bizObjID == this.adapterCriteriaInitArgs.BizObjID);
         }
 
         /// <summary>
@@ -328,7 +328,7 @@ namespace ZalveZa.Adapter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool IsFromThisBizObj(int bizObjID)
         {
-            // This uses the adapter's own BizObjID, which may differ from the one held by jgs.
+            // This uses the adapter's own BizObjID, which may differ from the one held by adapterCriteriaInitArgs.
             return (bizObjID == this.BizObjID);
         }
 

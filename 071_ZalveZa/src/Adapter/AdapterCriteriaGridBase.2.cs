@@ -62,10 +62,10 @@ namespace ZalveZa.Adapter
             {
                 fields = null;
             }
-            count = jgs.CriteriaConfig.Rows.Count;
+            count = adapterCriteriaInitArgs.CriteriaConfig.Rows.Count;
             for (int i = 0; i < count; i++)
             {
-                contentRow = jgs.CriteriaConfig.Rows[i];
+                contentRow = adapterCriteriaInitArgs.CriteriaConfig.Rows[i];
 
                 visible = FieldUtil.GetBoolean(contentRow["Visible"]);
                 FieldUtil.GetBoolean(contentRow["Visibility"]);
@@ -103,7 +103,7 @@ namespace ZalveZa.Adapter
                 if (contentRow["EditorType"] != DBNull.Value)
                     editorTypeValue = FieldUtil.GetInt32(contentRow["EditorType"]);
 
-                if (fieldName == jgs.PKey)
+                if (fieldName == adapterCriteriaInitArgs.PKey)
                     promptKey = true;
                 else
                     promptKey = false;
@@ -124,7 +124,7 @@ namespace ZalveZa.Adapter
                 if (isDefine)
                     editor.SetReadMode(true);
                 if (FieldUtil.GetBoolean(contentRow["MatchPattern"]))
-                    editor.BackColor = jgn;
+                    editor.BackColor = defaultBackColor;
 
                 grd = ctrl as ZalveZa.Controls.TSEditor;
 
@@ -198,10 +198,10 @@ namespace ZalveZa.Adapter
         {
             string defaultValue, defaultValueTo, s;
             ZalveZa.UIControl.ITSEditor element, editorTo;
-            int count = jgs.CriteriaConfig.Rows.Count;
+            int count = adapterCriteriaInitArgs.CriteriaConfig.Rows.Count;
             for (int i = 0; i < count; i++)
             {
-                DataRow criteria = jgs.CriteriaConfig.Rows[i];
+                DataRow criteria = adapterCriteriaInitArgs.CriteriaConfig.Rows[i];
                 if (!FieldUtil.GetBoolean(criteria["Visible"]))
                     continue;
 
@@ -242,11 +242,11 @@ namespace ZalveZa.Adapter
         {
             TSTextBox tSTextBox;
             DataView relationView;
-            if (this.jgs.PromptRelationConfig == null)
+            if (this.adapterCriteriaInitArgs.PromptRelationConfig == null)
             {
                 return;
             }
-            if (this.jgs.PromptRelationConfig.Rows.Count <= 0)
+            if (this.adapterCriteriaInitArgs.PromptRelationConfig.Rows.Count <= 0)
             {
                 return;
             }
@@ -259,7 +259,7 @@ namespace ZalveZa.Adapter
             {
                 return;
             }
-            relationView = this.jgs.PromptRelationConfig.DefaultView;
+            relationView = this.adapterCriteriaInitArgs.PromptRelationConfig.DefaultView;
             relationView.RowFilter = "FieldName='" + tSTextBox.JFieldName + "' and PromptActionType = 1";
             if (relationView.Count <= 0)
             {
@@ -285,7 +285,7 @@ namespace ZalveZa.Adapter
             int nowTestValue;
 
             postParam = new StringBuilder();
-            fitlerTable = new DataView(this.jgs.PromptRelationConfig);
+            fitlerTable = new DataView(this.adapterCriteriaInitArgs.PromptRelationConfig);
             try
             {
                 text = (string)((ITSEditor)sender).JFieldName;

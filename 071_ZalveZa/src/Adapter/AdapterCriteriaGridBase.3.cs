@@ -21,7 +21,7 @@ namespace ZalveZa.Adapter
         {
             // Filters PromptRelationConfig through a separate view so the table's DefaultView
             // filter is left untouched while lookup parameters are gathered.
-            DataView dataView = new DataView(this.jgs.PromptRelationConfig);
+            DataView dataView = new DataView(this.adapterCriteriaInitArgs.PromptRelationConfig);
             try
             {
                 string text4 = ((ITSEditor)sender).FieldName;
@@ -75,12 +75,12 @@ namespace ZalveZa.Adapter
         private void PromptReturnEvent(object sender, PromptReturnArgs e)
         {
             string text = ((ITSEditor)sender).FieldName;
-            if (this.jgs.PromptRelationConfig == null || this.jgs.PromptRelationConfig.Rows.Count <= 0)
+            if (this.adapterCriteriaInitArgs.PromptRelationConfig == null || this.adapterCriteriaInitArgs.PromptRelationConfig.Rows.Count <= 0)
             {
                 return;
             }
 
-            DataView dataView = new DataView(this.jgs.PromptRelationConfig);
+            DataView dataView = new DataView(this.adapterCriteriaInitArgs.PromptRelationConfig);
             try
             {
                 dataView.RowFilter = "FieldName='" + text + "' and PromptActionType = 0";
@@ -119,7 +119,7 @@ namespace ZalveZa.Adapter
                         {
                             // This changes the shared DefaultView filter of PromptRelationConfig,
                             // and that filter stays in place after the method returns.
-                            DataView defaultView = this.jgs.PromptRelationConfig.DefaultView;
+                            DataView defaultView = this.adapterCriteriaInitArgs.PromptRelationConfig.DefaultView;
                             defaultView.RowFilter = "FieldName='" + text3 + "' and PromptActionType = 1";
                             // When the target's own lookup takes parameters, its cached
                             // PromptDataSource is dropped because its inputs have just changed.

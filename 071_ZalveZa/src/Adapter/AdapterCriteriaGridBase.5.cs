@@ -35,7 +35,7 @@ namespace ZalveZa.Adapter
             }
 
             bool sqlMode = false;
-            if (jga)
+            if (isCriteriaInitialized)
             {
                 object objFieldLogic = grdCriteria["CriteriaRelation", rowIndex].Value;
                 string strRelation;
@@ -52,7 +52,7 @@ namespace ZalveZa.Adapter
                 sqlMode = strRelation == "1";
             }
 
-            DataView dvPromptConfig = new DataView(jgs.CriteriaConfig);
+            DataView dvPromptConfig = new DataView(adapterCriteriaInitArgs.CriteriaConfig);
 
             try
             {
@@ -68,7 +68,7 @@ namespace ZalveZa.Adapter
 
                 // The settings go into a detached copy of the row, so the overrides below never
                 // change the shared CriteriaConfig table.
-                DataRow drView = jgs.CriteriaConfig.NewRow();
+                DataRow drView = adapterCriteriaInitArgs.CriteriaConfig.NewRow();
                 drView.ItemArray = dvPromptConfig[0].Row.ItemArray;
                 TSDataGridViewColumnInfoExt columnExt;
 
@@ -279,7 +279,7 @@ namespace ZalveZa.Adapter
                     e.Row.Cells["FieldCompare"].Value = "=";
                 }
 
-                if (jga)
+                if (isCriteriaInitialized)
                 {
                     // A null value is checked here as well as an empty string, because ToString on
                     // null would throw.
@@ -366,7 +366,7 @@ namespace ZalveZa.Adapter
                                 // A row in SQL mode (relation "1") keeps its value; its line is
                                 // used up all the same, so later lines are not moved up to fill
                                 // the gap.
-                                if (!jga || cell.OwningRow.Cells["CriteriaRelation"].Value == null || cell.OwningRow.Cells["CriteriaRelation"].Value.ToString().Trim() != "1")
+                                if (!isCriteriaInitialized || cell.OwningRow.Cells["CriteriaRelation"].Value == null || cell.OwningRow.Cells["CriteriaRelation"].Value.ToString().Trim() != "1")
                                     cell.Value = strArrays[i];
                             }
                             // The new-row line comes back only after a paste that actually ran;

@@ -105,7 +105,7 @@ namespace ZalveZa.Adapter
             FieldName.MemoColumnName = string.Empty;
             FieldName.TextColumnName = "FieldCaption";
             FieldName.CustomGetDataMethodFlag = false;
-            FieldName.ConstData = this.jgp.DefaultView;
+            FieldName.ConstData = this.dtCriteriaConfigFiltered.DefaultView;
             this.InitializeFieldNameList();
             FieldName.Width = 122;
             #endregion 自动生成3
@@ -131,7 +131,7 @@ namespace ZalveZa.Adapter
             #endregion 自动生成4
 
             #region 自动生成5
-            if (this.jga)
+            if (this.isCriteriaInitialized)
             {
                 TSDataGridViewTextBoxColumn CriteriaRelation = new TSDataGridViewTextBoxColumn();
                 grd.Columns.Add(CriteriaRelation);
@@ -197,7 +197,7 @@ namespace ZalveZa.Adapter
             FieldBracketRight.Width = 50;
             #endregion 自动生成7
 
-            if (!this.jga)
+            if (!this.isCriteriaInitialized)
             {
                 return;
             }
@@ -250,7 +250,7 @@ namespace ZalveZa.Adapter
             TSDataGridViewTextBoxCell cell = (TSDataGridViewTextBoxCell)this.grdCriteria[e.ColumnIndex, e.RowIndex];
             if (cell.ConstData == null)
             {
-                DataView dv = new DataView(this.jgp);
+                DataView dv = new DataView(this.dtCriteriaConfigFiltered);
                 dv.Sort = "FieldCaption";
                 cell.ConstData = dv;
             }

@@ -26,7 +26,7 @@ namespace ZalveZa.Adapter
             {
                 filter = "FieldCaption = '" + jtf(m).Replace("'", "''") + "'";
             }
-            DataView view = new DataView(this.jgp);
+            DataView view = new DataView(this.dtCriteriaConfigFiltered);
             view.RowFilter = filter;
             view.Sort = "FieldCaption";
             jth(m, view);
@@ -41,7 +41,7 @@ namespace ZalveZa.Adapter
             {
                 filter = "FieldCaption like '%" + jtf(m).Replace("'", "''") + "%'";
             }
-            DataView view = new DataView(this.jgp);
+            DataView view = new DataView(this.dtCriteriaConfigFiltered);
             view.RowFilter = filter;
             view.Sort = "FieldCaption";
             jth(m, view);
@@ -70,10 +70,10 @@ namespace ZalveZa.Adapter
                         // DefaultValue. Saved field values applied in the next loop overwrite
                         // these defaults. Reordering the two loops would let defaults replace
                         // saved input.
-                        int configCount = this.jgs.CriteriaConfig.Rows.Count;
+                        int configCount = this.adapterCriteriaInitArgs.CriteriaConfig.Rows.Count;
                         for (int i = 0; i < configCount; i++)
                         {
-                            DataRow configRow = this.jgs.CriteriaConfig.Rows[i];
+                            DataRow configRow = this.adapterCriteriaInitArgs.CriteriaConfig.Rows[i];
                             if (!Convert.ToBoolean(configRow["Visible"]))
                             {
                                 continue;
@@ -213,12 +213,12 @@ namespace ZalveZa.Adapter
                 // the criteria have still been saved.
                 this.SaveDefaultCriteriaProjectWhileValidate();
             }
-            if (this.jgs.PluginQuery == null)
+            if (this.adapterCriteriaInitArgs.PluginQuery == null)
             {
                 return;
             }
             ValidateCriteriaEventArgs e = new ValidateCriteriaEventArgs(passValidation);
-            jtp(this.jgs.PluginQuery, e);
+            jtp(this.adapterCriteriaInitArgs.PluginQuery, e);
             // The plugin's decision replaces the built-in result. It can turn a failed validation
             // into a pass as well as the other way round.
             passValidation = e.PassValidation;
@@ -230,10 +230,10 @@ namespace ZalveZa.Adapter
             strFieldsCriteria = "";
             strGridCriteria = "";
 
-            int count = this.jgs.CriteriaConfig.Rows.Count;
+            int count = this.adapterCriteriaInitArgs.CriteriaConfig.Rows.Count;
             for (int num = 0; num < count; num++)
             {
-                DataRow row = this.jgs.CriteriaConfig.Rows[num];
+                DataRow row = this.adapterCriteriaInitArgs.CriteriaConfig.Rows[num];
                 string fieldName = row["FieldName"].ToString().Trim();
 
                 // Visible rows take their values from on-screen editors. Rows that are not Visible
@@ -311,10 +311,10 @@ namespace ZalveZa.Adapter
             strFieldsCriteria = builder.ToString();
             strGridCriteria = (string)jtt(this);
 
-            if (this.jgs.PluginQuery != null)
+            if (this.adapterCriteriaInitArgs.PluginQuery != null)
             {
                 PrepareCriteriaEventArgs e = new PrepareCriteriaEventArgs(strGridCriteria, strFieldsCriteria);
-                jtu(this.jgs.PluginQuery, e);
+                jtu(this.adapterCriteriaInitArgs.PluginQuery, e);
                 // The plugin may rewrite both filter strings. Its output is returned as is.
                 strGridCriteria = (string)jtv(e);
                 strFieldsCriteria = (string)jtw(e);

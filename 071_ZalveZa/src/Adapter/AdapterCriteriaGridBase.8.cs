@@ -23,7 +23,7 @@ namespace ZalveZa.Adapter
             bool blnUniti = false;
             DataView dvConfigCriteria = null;
 
-            dvConfigCriteria = new DataView(jgs.CriteriaConfig);
+            dvConfigCriteria = new DataView(adapterCriteriaInitArgs.CriteriaConfig);
             try
             {
                 foreach (DataGridViewRow row in grdCriteria.Rows)
@@ -56,7 +56,7 @@ namespace ZalveZa.Adapter
                     strCompare = rowCurrent["FieldCompare"].ToString().Trim();
                     strValue = rowCurrent["FieldValue"].ToString().Trim();
                     strRightBracket = rowCurrent["FieldBracketRight"].ToString().Trim();
-                    if (jga)
+                    if (isCriteriaInitialized)
                     {
                         strRelation = rowCurrent["CriteriaRelation"].ToString().Trim();
                         strMultiLogic = rowCurrent["FieldMultiLogic"].ToString().Trim();
@@ -122,7 +122,7 @@ namespace ZalveZa.Adapter
 
         protected virtual void MakeConfigCriteria(ref System.Text.StringBuilder criteria)
         {
-            jgs.Presentation.MakeConfigCriteria(ref criteria);
+            adapterCriteriaInitArgs.Presentation.MakeConfigCriteria(ref criteria);
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace ZalveZa.Adapter
         protected virtual string MakeGridCriteria()
         {
             jil();
-            return MakeGridCriteriaByTable(jgp, jgo);
+            return MakeGridCriteriaByTable(dtCriteriaConfigFiltered, jgo);
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace ZalveZa.Adapter
                     strCriteriaRelation = string.Empty;
                     strMultiLogic = string.Empty;
                     strMultiValue = string.Empty;
-                    if (jga)
+                    if (isCriteriaInitialized)
                     {
                         strCriteriaRelation = dr["CriteriaRelation"].ToString().Trim();
                         strMultiLogic = dr["FieldMultiLogic"].ToString().Trim();
@@ -292,7 +292,7 @@ namespace ZalveZa.Adapter
             string[] strArrMultiValue = null;
             string strSplit = null;
 
-            if (jga && strCriteriaRelation == "1" && string.IsNullOrEmpty(strMultiValue) == false)
+            if (isCriteriaInitialized && strCriteriaRelation == "1" && string.IsNullOrEmpty(strMultiValue) == false)
             {
                 blnIsMulti = true;
                 strArrMultiValue = strMultiValue.Split('\r');

@@ -22,7 +22,7 @@ namespace ZalveZa.Adapter
         {
             // Stored first because PageParms and the other properties below read through this
             // field, and would fail before it is set.
-            this.jgs = args;
+            this.adapterCriteriaInitArgs = args;
             // Each value stays 0 when its page setting is missing and is passed on to base.Init as
             // 0.
             int MenuID = 0;
@@ -44,57 +44,57 @@ namespace ZalveZa.Adapter
                 DevMenuFlag = this.TranStrToInt(this.PageParms["_DevMenuFlag"]);
             }
 
-            base.Init(this.jgs.CSTProject,
-                                      this.jgs.CSTCriteria,
-                                      this.jgs.CSTResult,
-                                      this.jgs.BizObjID,
-                                      this.jgs.DefaultOrderBy,
-                                      this.jgs.PluginQuery,
+            base.Init(this.adapterCriteriaInitArgs.CSTProject,
+                                      this.adapterCriteriaInitArgs.CSTCriteria,
+                                      this.adapterCriteriaInitArgs.CSTResult,
+                                      this.adapterCriteriaInitArgs.BizObjID,
+                                      this.adapterCriteriaInitArgs.DefaultOrderBy,
+                                      this.adapterCriteriaInitArgs.PluginQuery,
                                       MenuID, ParentMenuID, DevMenuFlag);
 
-            this.jgy = this.jgs.SupplierCriteria;
+            this.jgy = this.adapterCriteriaInitArgs.SupplierCriteria;
 
-            if (this.jgs.CriteriaPageHideGrid)
+            if (this.adapterCriteriaInitArgs.CriteriaPageHideGrid)
             {
                 this.grdCriteria.Visible = false;
             }
 
             //设置Tab页面
-            if (this.jgs.CriteriaPageHideSort)
+            if (this.adapterCriteriaInitArgs.CriteriaPageHideSort)
             {
                 // The tab control may be absent, so each tab removal is guarded by this null
                 // check.
-                if (this.jgh != null)
+                if (this.tabCriteria != null)
                 {
-                    this.jgh.TabPages.Remove(this.jgf);
+                    this.tabCriteria.TabPages.Remove(this.tabPageOrder);
                 }
             }
 
-            if (this.jgs.CriteriaPageHideResult)
+            if (this.adapterCriteriaInitArgs.CriteriaPageHideResult)
             {
-                if (this.jgh != null)
+                if (this.tabCriteria != null)
                 {
-                    this.jgh.TabPages.Remove(this.jgg);
+                    this.tabCriteria.TabPages.Remove(this.tabPageList);
                     // Along with the result tab, this part is hidden too, and only when the tab
                     // control exists.
                     this.jgc.Visible = false;
                 }
             }
 
-            if (!this.jgs.IsUserDefineMenu)
+            if (!this.adapterCriteriaInitArgs.IsUserDefineMenu)
             {
-                if (this.jgi != null)
+                if (this.tabPageDefine != null)
                 {
-                    this.jgh.TabPages.Remove(this.jgi);
+                    this.tabCriteria.TabPages.Remove(this.tabPageDefine);
                 }
             }
 
             //屏蔽功能区
-            if (this.jgs.CriteriaPageHideAllQuery)
+            if (this.adapterCriteriaInitArgs.CriteriaPageHideAllQuery)
             {
-                if (this.jgh != null && this.jge != null)
+                if (this.tabCriteria != null && this.tabPageFilter != null)
                 {
-                    this.jgh.TabPages.Remove(this.jge);
+                    this.tabCriteria.TabPages.Remove(this.tabPageFilter);
                 }
             }
 
@@ -125,7 +125,7 @@ namespace ZalveZa.Adapter
         {
             get
             {
-                return this.jgs.PageParms;
+                return this.adapterCriteriaInitArgs.PageParms;
             }
         }
 
@@ -133,7 +133,7 @@ namespace ZalveZa.Adapter
         {
             get
             {
-                return this.jgs.CriteriaConfig;
+                return this.adapterCriteriaInitArgs.CriteriaConfig;
             }
         }
 
@@ -141,7 +141,7 @@ namespace ZalveZa.Adapter
         {
             get
             {
-                return this.jgs.IsPromptMode;
+                return this.adapterCriteriaInitArgs.IsPromptMode;
             }
         }
 
@@ -149,7 +149,7 @@ namespace ZalveZa.Adapter
         {
             get
             {
-                return this.jgs.Presentation;
+                return this.adapterCriteriaInitArgs.Presentation;
             }
         }
 
