@@ -140,7 +140,7 @@ namespace ZalveZa.Presentation
 
             // The maintenance config, company name and resolved report path go into the arguments
             // together with the per-page data and config sets built above.
-            bmConfig = ctr.GetConfigTable("_BizMaintenance", cuc);
+            bmConfig = _BizObject.GetConfigTable("_BizMaintenance", cuc);
             ZalveZa.AppConfig.Settings.GetConfigValue("CompanyName", ref companyName);
 
             reportPath = GetReportPath();
@@ -152,7 +152,7 @@ namespace ZalveZa.Presentation
                 actionType,
                 companyName,
                 reportPath,
-                ctr.GetDocProperties(),
+                _BizObject.GetDocProperties(),
                 true,
                 reportTitle,
                 MTRecordDR,
@@ -178,9 +178,9 @@ namespace ZalveZa.Presentation
 
             // Defaults to allowing printing, so every path that skips the check leaves it allowed.
             needPopPage = true;
-            if (cue != null)
+            if (_AdapterButton != null)
             {
-                dtConfig = (DataTable)cue.GetConfigTable();
+                dtConfig = (DataTable)_AdapterButton.GetConfigTable();
                 if (dtConfig != null)
                 {
                     fieldStatus = string.Empty;
@@ -201,10 +201,10 @@ namespace ZalveZa.Presentation
                 }
             }
             // ForbidPrint is true only when a status column applied and CanPrint refused. A
-            // missing cue or config table never forbids printing.
+            // missing _AdapterButton or config table never forbids printing.
             retVal.ForbidPrint = !needPopPage;
 
-            // Subclasses and cuu get the finished arguments last, so changes they make are what
+            // Subclasses and _Plugin get the finished arguments last, so changes they make are what
             // the caller receives.
             OnRequestReportArgsReady(retVal);
             return retVal;
@@ -218,9 +218,9 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnRequestReportArgsReady(BaseType.RequestReportArgs args)
         {
-            // cuu is optional; without it, only the overriding class sees the arguments.
-            if (cuu != null)
-                cuu.OnRequestReportArgsReady(args);
+            // _Plugin is optional; without it, only the overriding class sees the arguments.
+            if (_Plugin != null)
+                _Plugin.OnRequestReportArgsReady(args);
         }
 
         /// <summary>
@@ -265,11 +265,11 @@ namespace ZalveZa.Presentation
             {
                 CheckPrintRestriction();
             }
-            if (cuu != null)
+            if (_Plugin != null)
             {
-                // The restriction check above runs before cuu is notified, so a declined
-                // restriction throws before cuu's handler runs.
-                cuu.OnBeginPrint(EventArgs.Empty);
+                // The restriction check above runs before _Plugin is notified, so a declined
+                // restriction throws before _Plugin's handler runs.
+                _Plugin.OnBeginPrint(EventArgs.Empty);
             }
         }
 
@@ -296,9 +296,9 @@ namespace ZalveZa.Presentation
                 // display-changed event below.
                 ZalveZa.BizObj.BizObjHelper.SetBillPrinted(billid, BDBillClassID, out times);
 
-                if (cuu != null)
+                if (_Plugin != null)
                 {
-                    cuu.OnEndPrint(EventArgs.Empty);
+                    _Plugin.OnEndPrint(EventArgs.Empty);
                 }
 
                 OnPrintTimes4DisplayChanged(new PrintTimes4DisplayChangedEventArgs(times));
@@ -389,9 +389,9 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnUIPromptReturn(UIControl.PromptReturnArgs e)
         {
-            if (cuu != null)
+            if (_Plugin != null)
             {
-                cuu.OnUIPromptReturn(e);
+                _Plugin.OnUIPromptReturn(e);
             }
             if (cuo != null)
             {
@@ -469,29 +469,29 @@ namespace ZalveZa.Presentation
             QueryResultInfo queryresult;
             int queryindex;
 
-            // The dialog is built once and reused on later calls. cvm keeps one result info per
+            // The dialog is built once and reused on later calls. _QueryAllDataDict keeps one result info per
             // query, and existing entries are not rebuilt.
-            if (cvl == null)
+            if (_UIResultConfigSeries == null)
             {
-                for (querycnt = 0; querycnt < cve.Count; querycnt++)
+                for (querycnt = 0; querycnt < _Queries.Count; querycnt++)
                 {
-                    pquery = cve[querycnt];
-                    if (cvm.ContainsKey(pquery))
+                    pquery = _Queries[querycnt];
+                    if (_QueryAllDataDict.ContainsKey(pquery))
                         continue;
                     pquery.GetCriteriaProjectData(out dctKeys, out dctUnused, out dctConfig, out criteria); 
                     queryresult = new QueryResultInfo(pquery, dctKeys, dctConfig, criteria);                    
-                    cvm.Add(pquery, queryresult);
+                    _QueryAllDataDict.Add(pquery, queryresult);
                 }
 
-                cvl = new UIBase.UIResultConfigSeries(cvm);
+                _UIResultConfigSeries = new UIBase.UIResultConfigSeries(_QueryAllDataDict);
             }
 
-            if (cvl.ShowDialog() == DialogResult.OK)
+            if (_UIResultConfigSeries.ShowDialog() == DialogResult.OK)
             {
                 // The queries' data sets are reapplied only when the dialog is confirmed with OK.
-                for (queryindex = 0; queryindex < cve.Count; queryindex++)
+                for (queryindex = 0; queryindex < _Queries.Count; queryindex++)
                 {
-                    cve[queryindex].SetPresentDataSet(); 
+                    _Queries[queryindex].SetPresentDataSet(); 
                 }
             }
         }

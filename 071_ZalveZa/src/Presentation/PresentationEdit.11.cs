@@ -46,26 +46,26 @@ namespace ZalveZa.Presentation
             strOrderBy = null;
             dtListCustomConfig = null;
 
-            // When cvl is set it supplies the whole configuration, and the local cvm cache is
+            // When _UIResultConfigSeries is set it supplies the whole configuration, and the local _QueryAllDataDict cache is
             // neither read nor filled.
-            if (cvl != null)
+            if (_UIResultConfigSeries != null)
             {
-                cvl.GetResultConfig(query, out iFrozenColCount, out strOrderBy, out dtListCustomConfig);
+                _UIResultConfigSeries.GetResultConfig(query, out iFrozenColCount, out strOrderBy, out dtListCustomConfig);
                 return;
             }
 
-            // The first call for a query loads the project data and caches it in cvm. Later calls
+            // The first call for a query loads the project data and caches it in _QueryAllDataDict. Later calls
             // reuse the cached views, so changes made through FreshResultConfig and
             // FreshResultConfigOrder on the cached ShowProject are seen here.
-            if (!cvm.ContainsKey(query))
+            if (!_QueryAllDataDict.ContainsKey(query))
             {
                 query.GetCriteriaProjectData(out listProject, out listCustomConfig, out showProject, out strOrderByText);
                 qiResult = new QueryResultInfo(query, listProject, showProject, strOrderByText);
-                cvm.Add(query, qiResult);
+                _QueryAllDataDict.Add(query, qiResult);
             }
             else
             {
-                QueryResultInfo user = cvm[query];
+                QueryResultInfo user = _QueryAllDataDict[query];
                 listProject = (DataView)user.ListProject;
                 showProject = (DataView)user.ShowProject;
                 strOrderByText = (string)user.OrderBy;
@@ -123,16 +123,16 @@ namespace ZalveZa.Presentation
         internal void FreshResultConfig(PresentationQuery query, string strMappingName, decimal decWidth)
         {
             DataView viws = null;
-            // This only checks cvm itself, so a query that was never cached through
+            // This only checks _QueryAllDataDict itself, so a query that was never cached through
             // GetResultConfig fails at the indexer below.
-            if (cvm == null)
+            if (_QueryAllDataDict == null)
             {
                 return;
             }
             // The edit only reaches the cache if ConvertToDataTable returns the table behind
             // ShowProject rather than a copy. The width is written only when exactly one column
             // matches, so zero matches or duplicate matches are ignored.
-            viws = new DataView(ConvertSqlValue.ConvertToDataTable(cvm[query].ShowProject));
+            viws = new DataView(ConvertSqlValue.ConvertToDataTable(_QueryAllDataDict[query].ShowProject));
             try
             {
                 // The mapping name is placed inside quotes in the filter, so a name containing an
@@ -150,11 +150,11 @@ namespace ZalveZa.Presentation
                     WinForms.DisposeAndSetNull(viws);
                 }
             }
-            if (cvl == null)
+            if (_UIResultConfigSeries == null)
             {
                 return;
             }
-            cvl.FreshResultConfigWidth(query, strMappingName, decWidth);
+            _UIResultConfigSeries.FreshResultConfigWidth(query, strMappingName, decWidth);
         }
 
         /// <summary>
@@ -163,11 +163,11 @@ namespace ZalveZa.Presentation
         internal void FreshResultConfigOrder(PresentationQuery query, string strMappingName, int iNewOrder)
         {
             DataView viws = null;
-            if (cvm == null)
+            if (_QueryAllDataDict == null)
             {
                 return;
             }
-            viws = new DataView(ConvertSqlValue.ConvertToDataTable(cvm[query].ShowProject));
+            viws = new DataView(ConvertSqlValue.ConvertToDataTable(_QueryAllDataDict[query].ShowProject));
             try
             {
                 viws.RowFilter = "MappingName='" + strMappingName + "'";
@@ -185,11 +185,11 @@ namespace ZalveZa.Presentation
                     WinForms.DisposeAndSetNull(viws);
                 }
             }
-            if (cvl == null)
+            if (_UIResultConfigSeries == null)
             {
                 return;
             }
-            cvl.FreshResultConfigOrder(query, strMappingName, iNewOrder);
+            _UIResultConfigSeries.FreshResultConfigOrder(query, strMappingName, iNewOrder);
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ namespace ZalveZa.Presentation
                 {
                     bNewMenu = true;
                 }
-                RequestDevMenuEventArgs args = new RequestDevMenuEventArgs(tSContextMenuStrip, ctr);
+                RequestDevMenuEventArgs args = new RequestDevMenuEventArgs(tSContextMenuStrip, _BizObject);
                 FireRequestDevMenu(args);
                 // A menu returned by a handler is attached only to controls that had no
                 // TSContextMenuStrip. An existing menu is passed to the handlers to be filled in
@@ -238,7 +238,7 @@ namespace ZalveZa.Presentation
             // 设置数据      
             object reportArg = OP.dfn(new string[]
                                                         { 1054.ToString(),
-                                                           "BizObjID", ctr.BizObjectID.ToString(),  
+                                                           "BizObjID", _BizObject.BizObjectID.ToString(),  
                                                            "IsQueryPage", "0", "TabPageIndex", iSelectedTab.ToString()});
 
             // 设置完成时回调
@@ -258,7 +258,7 @@ namespace ZalveZa.Presentation
         private void ReportTemplateConfigFinished(object s, EventArgs A_2)
         {
             // 发布消息 通知 界面 添加自定义报表模板菜单
-            DataTable listCustomTemplates = (DataTable)OP.dam(ctr.BizObjectID, false);
+            DataTable listCustomTemplates = (DataTable)OP.dam(_BizObject.BizObjectID, false);
             OP.dld((AdapterButtonBase)(object)AdapterButton, listCustomTemplates);
         }
 
@@ -454,9 +454,9 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
                 strUserDefinedFlagName = "All";
             }
 
-            strHasRightReportTemplateIDs = (string)OP.dle(OP.dkb(cue), strUserDefinedFlagName);
+            strHasRightReportTemplateIDs = (string)OP.dle(OP.dkb(_AdapterButton), strUserDefinedFlagName);
             object reportArg = OP.dfn(new string[] { 1181.ToString(), 
-                                                            "_BizObjID", "6025","_PageTitle",strMenuText, "BizObjID", ctr.BizObjectID.ToString(),
+                                                            "_BizObjID", "6025","_PageTitle",strMenuText, "BizObjID", _BizObject.BizObjectID.ToString(),
                                                             "IsQueryPage", "0", "UserDefinedFlag", strUserDefinedFlag,
                                                             "HasRightReportTemplates",strHasRightReportTemplateIDs});
             OP.dlc((IReportTemplateConfig)reportArg, this);

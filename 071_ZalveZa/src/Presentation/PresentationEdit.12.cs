@@ -41,7 +41,7 @@ namespace ZalveZa.Presentation
 
             if (string.IsNullOrEmpty(strMoreInfo) && cur != null && drIn != null)
             {
-                string[] str = ctr.RecordLogKeyFieldName.Split(',');
+                string[] str = _BizObject.RecordLogKeyFieldName.Split(',');
 
                 for (int intIndex = 0; intIndex < str.Length; intIndex++)
                 {

@@ -111,8 +111,8 @@ namespace ZalveZa.Presentation
             cuz = new Dictionary<int, DataView>();
             cva = new Dictionary<int, DataView>();
             cvb = new Dictionary<int, DataView>();
-            cve = new List<PresentationQuery>();
-            cvm = new Dictionary<PresentationQuery, QueryResultInfo>();
+            _Queries = new List<PresentationQuery>();
+            _QueryAllDataDict = new Dictionary<PresentationQuery, QueryResultInfo>();
 
             // Keeps the caller's dictionary itself. Later writes to "_PKeyValue" and "_PageStatus"
             // go into that same dictionary.
@@ -124,7 +124,7 @@ namespace ZalveZa.Presentation
             bizObjID = Int32.Parse(pageParms["_BizObjID"]);
 
             //生成业务对象
-            ctr = new ERPBizObjBase(bizObjID);
+            _BizObject = new ERPBizObjBase(bizObjID);
 
             //初始化显示页面主题
             pageTitle = "";
@@ -137,11 +137,11 @@ namespace ZalveZa.Presentation
             }
             else
             {
-                pageTitle = GetPageTitle(ctr);
+                pageTitle = GetPageTitle(_BizObject);
             }
             ctw = pageTitle;
 
-            cts = GetPKeyName(ctr);
+            cts = GetPKeyName(_BizObject);
 
             if (PageParms.ContainsKey("_PKeyValue") == true)
             {
@@ -180,12 +180,12 @@ namespace ZalveZa.Presentation
             }
 
             //PluginEditInstance
-            cuu = new ZalveZa.Plugin.PluginEdit(this,controls);
+            _Plugin = new ZalveZa.Plugin.PluginEdit(this,controls);
 
             // The plugin is created with this instance and the given controls, then registered
             // with the business object's plugin manager. This must come last, after the key, title
             // and menu fields are set.
-            ctr.GetPluginManager(false).Register(cuu);
+            _BizObject.GetPluginManager(false).Register(_Plugin);
         }
 
 
@@ -206,7 +206,7 @@ namespace ZalveZa.Presentation
 
         public ZalveZa.Plugin.PluginEdit PluginEdit
         {
-            get { return cuu; }
+            get { return _Plugin; }
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace ZalveZa.Presentation
 
         private bool SetPrintControl()
         {
-            return CanPrint(ctr);
+            return CanPrint(_BizObject);
         }
         
         /// <summary>
@@ -291,10 +291,10 @@ namespace ZalveZa.Presentation
             {
                 // Returns false without a business object, so no status event can be raised in
                 // that case.
-                if (ctr == null)
+                if (_BizObject == null)
                     return false;
 
-                return GetIfBizObjNeedShowStatus(ctr);
+                return GetIfBizObjNeedShowStatus(_BizObject);
             }
         }
 
@@ -307,8 +307,8 @@ namespace ZalveZa.Presentation
             get
             {
                 // Returns 0 when there is no business object.
-                if (ctr != null)
-                    return GetBDBillClsID(ctr);
+                if (_BizObject != null)
+                    return GetBDBillClsID(_BizObject);
                 else
                     return 0;
 
@@ -323,10 +323,10 @@ namespace ZalveZa.Presentation
         {
             get
             {
-                if (ctr == null)
+                if (_BizObject == null)
                     return false;
 
-                return BillApproveInUse_CurBizObj(ctr);
+                return BillApproveInUse_CurBizObj(_BizObject);
             }
         }
 
@@ -339,10 +339,10 @@ namespace ZalveZa.Presentation
             get
             {
                 // Returns 0 when there is no business object.
-                if (ctr == null)
+                if (_BizObject == null)
                     return 0;
 
-                return GetBillAprStepCnt(ctr);
+                return GetBillAprStepCnt(_BizObject);
             }
         }
 

@@ -43,7 +43,7 @@ namespace ZalveZa.Presentation
         /// </summary>
         public String PKey
         {
-            get { return this.ctr.PKey; }
+            get { return this._BizObject.PKey; }
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace ZalveZa.Presentation
         /// </summary>
         public String RecordLogKeyFieldName
         {
-            get { return this.ctr.RecordLogKeyFieldName; }
+            get { return this._BizObject.RecordLogKeyFieldName; }
         }
 
         /// <summary>
@@ -65,18 +65,18 @@ namespace ZalveZa.Presentation
                 // The value is kept here and also passed to the business object so both stay the
                 // same.
                 this.cub = value;
-                this.ctr.OperationNCodeClassID = value;
+                this._BizObject.OperationNCodeClassID = value;
             }
         }
 
         public ZalveZa.IAdapter.IAdapterButton AdapterButton
         {
-            get { return cue; }
+            get { return _AdapterButton; }
         }
 
         public ZalveZa.IAdapter.IAdapterField AdapterField
         {
-            get { return cuf; }
+            get { return _AdapterField; }
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace ZalveZa.Presentation
         /// </summary>
         public int BizObjID
         {
-            get { return this.ctr.BizObjID; }
+            get { return this._BizObject.BizObjID; }
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace ZalveZa.Presentation
         /// </summary>
         internal ERPBizObjBase ERPBizObj
         {
-            get { return this.ctr; }
+            get { return this._BizObject; }
         }
 
         /// <summary>
@@ -190,12 +190,12 @@ namespace ZalveZa.Presentation
             {
                 // With no business object there can be no children, so this is false rather than
                 // failing.
-                if (this.ctr == null)
+                if (this._BizObject == null)
                 {
                     return false;
                 }
 
-                return this.ctr.HasChildBizObj;
+                return this._BizObject.HasChildBizObj;
             }
         }
 
@@ -207,12 +207,12 @@ namespace ZalveZa.Presentation
             get
             {
                 // With no business object there is no red bill, so this is false.
-                if (this.ctr == null)
+                if (this._BizObject == null)
                 {
                     return false;
                 }
 
-                return this.ctr.HasRedBill;
+                return this._BizObject.HasRedBill;
             }
         }
 
@@ -239,9 +239,9 @@ namespace ZalveZa.Presentation
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void OnOpenField(UIOpenFieldEventArgs e)
         {
-            if (this.cuu != null)
+            if (this._Plugin != null)
             {
-                this.cuu.EventHub.FireOpenField(e);
+                this._Plugin.EventHub.FireOpenField(e);
             }
             // A plugin that sets a Result through the event hub takes the request; the local
             // handler is then skipped.
@@ -264,21 +264,21 @@ namespace ZalveZa.Presentation
         {
             // Passing the same adapter again is a no-op, so the config tables are not reread and
             // the adapter is not initialised or loaded twice.
-            if ((this.cuf == e))
+            if ((this._AdapterField == e))
             {
                 return;
             }
 
-            DataTable mBizMTGroup = (DataTable)this.ctr.GetBizMTDataSource("_BizMTGroup");
+            DataTable mBizMTGroup = (DataTable)this._BizObject.GetBizMTDataSource("_BizMTGroup");
             DataTable mBizMaintenance;
             // The maintenance table is kept in a field as well, for later use beyond this
             // initialisation.
-            this.cur = mBizMaintenance = this.ctr.GetConfigTable("_BizMaintenance", this.cuc);
+            this.cur = mBizMaintenance = this._BizObject.GetConfigTable("_BizMaintenance", this.cuc);
             //业务对象回调焦点域Edit模式
-            DataTable mPromptFieldRelation = (DataTable)this.ctr.GetBizMTDataSource("_PromptFieldRelation4Edit");
-            this.cuf = e;
-            this.cuf.AdapterFieldInit(new IAdapterFieldInitArgs(this, mBizMTGroup, mBizMaintenance, mPromptFieldRelation, this.cts, EditPageStatus, PageParms, this.cuu));
-            this.cuf.AdapterFieldLoad();
+            DataTable mPromptFieldRelation = (DataTable)this._BizObject.GetBizMTDataSource("_PromptFieldRelation4Edit");
+            this._AdapterField = e;
+            this._AdapterField.AdapterFieldInit(new IAdapterFieldInitArgs(this, mBizMTGroup, mBizMaintenance, mPromptFieldRelation, this.cts, EditPageStatus, PageParms, this._Plugin));
+            this._AdapterField.AdapterFieldLoad();
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace ZalveZa.Presentation
         /// <returns></returns>
         private DataTable GetBizMTButtonConfigTable()
         {
-            return this.ctr.GetConfigTable("_BizMTButton", this.cuc);//主方法Button按钮数据源
+            return this._BizObject.GetConfigTable("_BizMTButton", this.cuc);//主方法Button按钮数据源
         }
 
         /// <summary>
@@ -300,15 +300,15 @@ namespace ZalveZa.Presentation
             // is present; otherwise the general filter applies.
             if (this.cud == 2 && this.cuc.HasValue)
             {
-                return this.ctr.GetBizReportTemplateFilter(this.cuc.Value);
+                return this._BizObject.GetBizReportTemplateFilter(this.cuc.Value);
             }
 
-            return this.ctr.GetBizReportTemplateFilter();
+            return this._BizObject.GetBizReportTemplateFilter();
         }
 
         private DataView GetBizRTFilterCompactTable()
         {
-            return ERPBizObjBase.GetBizReportTemplateFilterDataForCompact(this.cts, this.ctt, this.ctr.BizObjCode);
+            return ERPBizObjBase.GetBizReportTemplateFilterDataForCompact(this.cts, this.ctt, this._BizObject.BizObjCode);
         }
 
         /// <summary>
@@ -318,16 +318,16 @@ namespace ZalveZa.Presentation
         internal protected virtual DataTable GetFieldControlData()
         {
             DataTable dt;
-            dt = this.ctr.GetFieldEnumValue(OperationNCodeClassID, false);
+            dt = this._BizObject.GetFieldEnumValue(OperationNCodeClassID, false);
             return dt;
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void OnOpenButton(UIOpenButtonEventArgs e)
         {
-            if (this.cuu != null)
+            if (this._Plugin != null)
             {
-                this.cuu.EventHub.FireOpenButton(e);
+                this._Plugin.EventHub.FireOpenButton(e);
             }
             // As with fields, a Result set by the event hub stops the local handler from also
             // opening the button target.
@@ -350,21 +350,21 @@ namespace ZalveZa.Presentation
         {
             // Returning early on the same adapter also keeps the click handlers below from being
             // attached a second time, which would run each click twice.
-            if (this.cue == e) return;
+            if (this._AdapterButton == e) return;
             DataTable mBizMTGroup = this.GetBizMTButtonConfigTable();
             DataView mBizRTFilter;
             // The template filter view is kept in a field as well as passed to the adapter.
             this.cus = mBizRTFilter = GetBizRTFilterConfigTable();
             // No compact filter is passed to the button adapter here.
             DataView mBizRTFilterCompact = null;
-            DataTable mBizCover = ERPBizObjBase.GetBizCoverTable(this.ctr.BizObjID, false);
-            this.cue = e;
-            this.cue.AdapterButtonInit(new IAdapterButtonInitArgs(this.BizObjID, this, /*主方法Button按钮数据源*/mBizMTGroup, /*主方法过滤设置按钮 数据源*/mBizRTFilter, mBizRTFilterCompact, false, this.HasChildBizObj, this.EditPageStatus, this.IsPromptMode, this.PageParms, mBizCover, UserCurrentApproveStep, UserCurrentUnApproveStep, this.BillStatus, BillApproveStepCount, this.ctr.ListUserApproveStepSettiing));
-            this.cue.SetEditPageStatus(this.EditPageStatus);
+            DataTable mBizCover = ERPBizObjBase.GetBizCoverTable(this._BizObject.BizObjID, false);
+            this._AdapterButton = e;
+            this._AdapterButton.AdapterButtonInit(new IAdapterButtonInitArgs(this.BizObjID, this, /*主方法Button按钮数据源*/mBizMTGroup, /*主方法过滤设置按钮 数据源*/mBizRTFilter, mBizRTFilterCompact, false, this.HasChildBizObj, this.EditPageStatus, this.IsPromptMode, this.PageParms, mBizCover, UserCurrentApproveStep, UserCurrentUnApproveStep, this.BillStatus, BillApproveStepCount, this._BizObject.ListUserApproveStepSettiing));
+            this._AdapterButton.SetEditPageStatus(this.EditPageStatus);
             // ClickEvent routes to ButtonClick; AfterClickEvent then syncs the red or blue state
             // once the button's own action has run.
-            this.cue.ClickEvent += new System.EventHandler(AdapterButtonClick);
-            this.cue.AfterClickEvent += new System.EventHandler(AdapterButtonClickRedAndBlue);
+            this._AdapterButton.ClickEvent += new System.EventHandler(AdapterButtonClick);
+            this._AdapterButton.AfterClickEvent += new System.EventHandler(AdapterButtonClickRedAndBlue);
         }
 
         /// <summary>
@@ -411,9 +411,9 @@ namespace ZalveZa.Presentation
             }
 
             int m = 0;
-            while (m < this.cve.Count)
+            while (m < this._Queries.Count)
             {
-                IAdapterResult r = this.cve[m].AdapterResult;
+                IAdapterResult r = this._Queries[m].AdapterResult;
                 if (r != null)
                 {
                     r.OrmSetRopBillIsRed(isredbill);
@@ -439,8 +439,8 @@ namespace ZalveZa.Presentation
             int m = 0;
             while (true)
             {
-                if (m >= this.cve.Count) return;
-                var r = this.cve[m].AdapterResult;
+                if (m >= this._Queries.Count) return;
+                var r = this._Queries[m].AdapterResult;
                 if (r == null)
                 {
                     ++m;
@@ -536,7 +536,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         public void HiddenCloseButton()
         {
             // Passing false hides the close button; ShowCloseButton passes true to show it.
-            this.cue.HiddenCloseButton(false);
+            this._AdapterButton.HiddenCloseButton(false);
         }
 
         /// <summary>
@@ -545,7 +545,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void ShowCloseButton()
         {
-            this.cue.HiddenCloseButton(true);
+            this._AdapterButton.HiddenCloseButton(true);
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace ZalveZa.Presentation
     {
         public List<PresentationQuery> PresentationChildren
         {
-            get { return cve; }
+            get { return _Queries; }
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace ZalveZa.Presentation
                 strPKeyValue = drRecord[PKey].ToString().TrimEnd();
             }
             UpdatePKeyValue(strPKeyValue);
-            ctr.BindDataRow(drRecord);
+            _BizObject.BindDataRow(drRecord);
             if (isRefreshPkeyValue)
             {
                 EditPageStatus = "_View";
@@ -59,16 +59,16 @@ namespace ZalveZa.Presentation
             // in place.
             if (HasChildBizObj)
             {
-                if (ctr.GetDataRow() != null
-                    && ctr.GetDataRow().Table.Columns.Contains("BDBillNo")
-                    && ctr.GetDataRow()["BDBillNo"] != DBNull.Value)
+                if (_BizObject.GetDataRow() != null
+                    && _BizObject.GetDataRow().Table.Columns.Contains("BDBillNo")
+                    && _BizObject.GetDataRow()["BDBillNo"] != DBNull.Value)
                 {
-                    this.cty = Convert.ToInt64(ctr.GetDataRow()["BDBillNo"]);
+                    this.cty = Convert.ToInt64(_BizObject.GetDataRow()["BDBillNo"]);
                 }
             }
-            if (cuf != null)
+            if (_AdapterField != null)
             {
-                this.cuf.AdapterObject = this.ctr.GetDataRow();
+                this._AdapterField.AdapterObject = this._BizObject.GetDataRow();
             }
             if (HasChildBizObj)
             {
@@ -118,17 +118,17 @@ namespace ZalveZa.Presentation
         /// </summary>
         private void UpdatePageStatus(string strPageStatusType)
         {
-            if (cue != null)
+            if (_AdapterButton != null)
             {
-                cue.SetPageStatus(strPageStatusType);
+                _AdapterButton.SetPageStatus(strPageStatusType);
             }
-            if (cuf != null)
+            if (_AdapterField != null)
             {
-                cuf.SetPageStatus(strPageStatusType);
+                _AdapterField.SetPageStatus(strPageStatusType);
             }
-            if (cve != null)
+            if (_Queries != null)
             {
-                foreach (PresentationQuery pieCurrent in cve)
+                foreach (PresentationQuery pieCurrent in _Queries)
                 {
                     pieCurrent.ChangePageStatus(strPageStatusType);
                 }
@@ -176,9 +176,9 @@ namespace ZalveZa.Presentation
             ZalveZa.Plugin.PluginQuery childPlugin;
             ZalveZa.Plugin.ChildQueryCreatedEventArgs plugArgs;
 
-            if (cuu != null)
+            if (_Plugin != null)
             {
-                cuu.EventHandlers.OnUIOpenChild(args);
+                _Plugin.EventHandlers.OnUIOpenChild(args);
             }
             if (args.ChildPresentation == null)
             {
@@ -187,7 +187,7 @@ namespace ZalveZa.Presentation
                     cui(this, args);
                 }
             }
-            if (cuu == null)
+            if (_Plugin == null)
             {
                 return;
             }
@@ -197,7 +197,7 @@ namespace ZalveZa.Presentation
                 childPlugin = (ZalveZa.Plugin.PluginQuery)args.ChildPresentation.Plugin;
             }
             plugArgs = new ZalveZa.Plugin.ChildQueryCreatedEventArgs(args.BizObjID, childPlugin);
-            cuu.OnChildQueryCreated(plugArgs);
+            _Plugin.OnChildQueryCreated(plugArgs);
         }
 
         internal void AddChildPresentation(PresentationQuery childQuery)
@@ -212,7 +212,7 @@ namespace ZalveZa.Presentation
                 PresentationChildren.Add(childQuery);
             }
             OnChildPresentationAdded(new ChildPresentationAddedEventArgs(childQuery));
-            if (cuu != null)
+            if (_Plugin != null)
             {
                 childPlugin = null;
                 if (childQuery != null)
@@ -221,7 +221,7 @@ namespace ZalveZa.Presentation
                 }
                 // childQuery is dereferenced here even though the line above allows for null.
                 plugArgs = new ZalveZa.Plugin.ChildQueryAddedEventArgs(childQuery.BizObjID, childPlugin);
-                cuu.OnChildQueryAdded(plugArgs);
+                _Plugin.OnChildQueryAdded(plugArgs);
             }
         }
 
@@ -258,7 +258,7 @@ namespace ZalveZa.Presentation
 
             OpenDesc("PresentationEdit_OpenDetail_ReadRecord");
             // Children from an earlier open are dropped before new ones are attached.
-            cve.Clear();
+            _Queries.Clear();
             this.EditPageStatus = strPageStatus;
             // Only add mode loads here. View and edit rely on the record that is already bound.
             if (string.Equals(strPageStatus, "_Add"))
@@ -272,7 +272,7 @@ namespace ZalveZa.Presentation
             OpenDesc("PresentationEdit_OpenDetail_InitEditField");
             if (this.AdapterField == null)
             {
-                fieldArgs = new UIOpenFieldEventArgs(ctr.BizObjID, null);
+                fieldArgs = new UIOpenFieldEventArgs(_BizObject.BizObjID, null);
                 OnUIOpenField(fieldArgs);
                 InitEditField((ZalveZa.IAdapter.IAdapterField)fieldArgs.AdapterField);
             }
@@ -281,7 +281,7 @@ namespace ZalveZa.Presentation
             OpenDesc("PresentationEdit_OpenDetail_ShowEditButton");
             if (this.AdapterButton == null)
             {
-                buttonArgs = new UIOpenButtonEventArgs(ctr.BizObjID, null);
+                buttonArgs = new UIOpenButtonEventArgs(_BizObject.BizObjID, null);
                 OnUIOpenButton(buttonArgs);
                 LoadButtonBar((ZalveZa.IAdapter.IAdapterButton)buttonArgs.AdapterButton);
                 if (buttonArgs.IsShowEditButton)
@@ -294,7 +294,7 @@ namespace ZalveZa.Presentation
             OpenDesc("PresentationEdit_OpenDetail_OnUIOpenChild");
             if (this.HasChildBizObj)
             {
-                dtrBizObjRelation = (System.Data.DataTable)(this.ctr.GetExtendInfo("_BizObjRelation"));
+                dtrBizObjRelation = (System.Data.DataTable)(this._BizObject.GetExtendInfo("_BizObjRelation"));
 
                 if (dtrBizObjRelation != null)
                 {
@@ -318,8 +318,8 @@ namespace ZalveZa.Presentation
                         parentPKeyValues = PageParms.Combine(new string[] {
 							queryTabPageType.ToString(), "_ParentBizObjID", BizObjID.ToString(),
 							"_BizObjID", biID.ToString(),"_ParentPKeyField",
-							(string)(ctr.PKey), "_ParentPKeyValue", ctt,
-							(string)(ctr.PKey), ctt,
+							(string)(_BizObject.PKey), "_ParentPKeyValue", ctt,
+							(string)(_BizObject.PKey), ctt,
 							"_PageStatus", EditPageStatus});
 
                         openChildArgs = new UIOpenChildEventArgs(biID, parentPKeyValues, null);
@@ -333,18 +333,18 @@ namespace ZalveZa.Presentation
             OpenDesc("PresentationEdit_OpenDetail_修改状态");
             if (this.EditPageStatus == "_View")
             {
-                cuf.AdapterObject = this.ctr.GetDataRow();
+                _AdapterField.AdapterObject = this._BizObject.GetDataRow();
                 EnterView();
             }
             else if (this.EditPageStatus == "_Add")
             {
                 // Add mode clears the fields rather than binding the current row.
-                cuf.Clear();
+                _AdapterField.Clear();
                 this.EnterAdd();
             }
             else
             {
-                cuf.AdapterObject = this.ctr.GetDataRow();
+                _AdapterField.AdapterObject = this._BizObject.GetDataRow();
                 EnterEdit();
             }
             CloseDesc("PresentationEdit_OpenDetail_修改状态");
@@ -352,9 +352,9 @@ namespace ZalveZa.Presentation
             if (this.HasChildBizObj)
             {
                 // Pages are numbered from 1 through PageCount inclusive.
-                for (int page = 1; page <= cuf.PageCount; page++)
+                for (int page = 1; page <= _AdapterField.PageCount; page++)
                 {
-                    cuf.LoadPage(page);
+                    _AdapterField.LoadPage(page);
                 }
             }
 
@@ -378,9 +378,9 @@ namespace ZalveZa.Presentation
 
             // Plugins are told that the child queries are complete before any ready listener runs,
             // even when no listener is attached.
-            if (cuu != null)
+            if (_Plugin != null)
             {
-                cuu.OnChildQueriesAdded(EventArgs.Empty);
+                _Plugin.OnChildQueriesAdded(EventArgs.Empty);
             }
 
             if ((object)(this.cul) == null)

@@ -43,9 +43,9 @@ namespace ZalveZa.Presentation
                     #region 动作处理
 
                     string ButtonCates = "";
-                    if (ButtonText == "" && cue != null)
+                    if (ButtonText == "" && _AdapterButton != null)
                     {
-                        IERPButton button = cue.GetButton(TermID);
+                        IERPButton button = _AdapterButton.GetButton(TermID);
                         if (button != null)
                         {
                             ButtonCates = button.ButtonCall;
@@ -379,7 +379,7 @@ namespace ZalveZa.Presentation
                                 //刷新
                                 case "RF":
                                     DataRow dr = CurrentBillDR;
-                                    cuf.ReadFieldsValue(ref dr);
+                                    _AdapterField.ReadFieldsValue(ref dr);
                                     if (CurrentBillDR != dr)
                                     {
                                         InitializeCurrentBillDR(dr);
@@ -410,7 +410,7 @@ namespace ZalveZa.Presentation
                                     string onwardSP = OnPTPrepareOnwardMessage(iSPParmType);
                                     onwardSP = OnGetLogMoreInfo4MT(MTRecordDR, onwardSP, ButtonText);
                                     DBActionExecOutParms parmsSP;
-                                    ctr.PerformDBAction(this.OperationNCodeClassID,
+                                    _BizObject.PerformDBAction(this.OperationNCodeClassID,
                                         this.RecordLogKeyValue,
                                         onwardSP,
                                         TermID,
@@ -426,7 +426,7 @@ namespace ZalveZa.Presentation
                                     string onwardSMI = OnPTPrepareOnwardMessage(iSPParmType);
                                     onwardSMI = OnGetLogMoreInfo4MT(MTRecordDR, onwardSMI, ButtonText);
                                     DBActionExecOutParms parmsSMI;
-                                    ctr.MultiInputSubmit(this.OperationNCodeClassID,
+                                    _BizObject.MultiInputSubmit(this.OperationNCodeClassID,
                                         this.RecordLogKeyValue,
                                         onwardSMI,
                                         TermID,
@@ -442,7 +442,7 @@ namespace ZalveZa.Presentation
                                     string onwardSMO = OnPTPrepareOnwardMessage(iSPParmType);
                                     onwardSMO = OnGetLogMoreInfo4MT(MTRecordDR, onwardSMO, ButtonText);
                                     DBActionExecOutParms parmsSMO;
-                                    ctr.MultiInputTransaction(this.OperationNCodeClassID,
+                                    _BizObject.MultiInputTransaction(this.OperationNCodeClassID,
                                         this.RecordLogKeyValue,
                                         onwardSMO,
                                         TermID,

@@ -49,7 +49,7 @@ namespace ZalveZa.Presentation
             Runtime.CheckDataProxyError(iRet, proxyError, errMsg);
             if (lpTable.Rows.Count > 0)
             {
-                this.cuf.UpdateMTRecordInfo(lpTable.Rows[0]);
+                this._AdapterField.UpdateMTRecordInfo(lpTable.Rows[0]);
             }
         }
 
@@ -64,9 +64,9 @@ namespace ZalveZa.Presentation
         protected virtual string OnGetLogMoreInfo(int iSPType)
         {
             GetLogMoreInfoEventArgs e = new GetLogMoreInfoEventArgs(iSPType);
-            if (this.cuu != null)
+            if (this._Plugin != null)
             {
-                this.cuu.ExtGetLogMoreInfo(e);
+                this._Plugin.ExtGetLogMoreInfo(e);
             }
             return e.LogMoreInfo;
         }
@@ -98,7 +98,7 @@ namespace ZalveZa.Presentation
             dictPageLoadParms.Add("_PKeyValue", this.cty.ToString());
             dictPageLoadParms.Add("BillPKey", this.cts);
             dictPageLoadParms.Add("BillPKeyValue", this.ctt);
-            dictPageLoadParms.Add("BillHeaderTableName", this.ctr.BizTableName);
+            dictPageLoadParms.Add("BillHeaderTableName", this._BizObject.BizTableName);
             dictPageLoadParms.Add("BillApproveStep", pApproveStep.ToString());
             dictPageLoadParms.Add("BillApproveStepCount", this.BillApproveStepCount.ToString());
             OpenToolFormParms parms = new OpenToolFormParms(Runtime.GetBizObjectPageParms(0x74, dictPageLoadParms));
@@ -119,7 +119,7 @@ namespace ZalveZa.Presentation
             dictPageLoadParms.Add("_PKeyValue", this.cty.ToString());
             dictPageLoadParms.Add("BillPKey", this.cts);
             dictPageLoadParms.Add("BillPKeyValue", this.ctt);
-            dictPageLoadParms.Add("BillHeaderTableName", this.ctr.BizTableName);
+            dictPageLoadParms.Add("BillHeaderTableName", this._BizObject.BizTableName);
             dictPageLoadParms.Add("BillApproveStep", this.UserCurrentApproveStep.ToString());
             dictPageLoadParms.Add("BillApproveStepCount", this.BillApproveStepCount.ToString());
             Runtime.OpenToolForm(new OpenToolFormParms(Runtime.GetBizObjectPageParms(0x74, dictPageLoadParms)));
@@ -144,17 +144,17 @@ namespace ZalveZa.Presentation
         public virtual bool IsInputChanged()
         {
             bool changed = false;
-            if (this.cuf != null)
+            if (this._AdapterField != null)
             {
-                changed = this.cuf.EdtContainsChanged();
+                changed = this._AdapterField.EdtContainsChanged();
             }
             if (changed)
             {
                 return changed;
             }
-            for (int i = 0; i < this.cve.Count; i++)
+            for (int i = 0; i < this._Queries.Count; i++)
             {
-                changed = this.cve[i].EdtContainsChanged();
+                changed = this._Queries[i].EdtContainsChanged();
                 if (changed)
                 {
                     return changed;
@@ -165,33 +165,33 @@ namespace ZalveZa.Presentation
 
         protected void ResetInputUnChanged()
         {
-            if (this.cuf != null)
+            if (this._AdapterField != null)
             {
-                this.cuf.ResetInputUnChanged();
+                this._AdapterField.ResetInputUnChanged();
             }
         }
 
         private void SetAdapterAdapterAndControlRelations()
         {
-            for (int i = 0; i < this.cve.Count; i++)
+            for (int i = 0; i < this._Queries.Count; i++)
             {
-                this.cve[i].SetAdapterAdapterAndControlRelation();
+                this._Queries[i].SetAdapterAdapterAndControlRelation();
             }
         }
 
         private void TestValueCanSave_LookUpPad()
         {
-            for (int i = 0; i < this.cve.Count; i++)
+            for (int i = 0; i < this._Queries.Count; i++)
             {
-                this.cve[i].TestValuesCanSave();
+                this._Queries[i].TestValuesCanSave();
             }
         }
 
         private void UpdateAttachRecordDataRow()
         {
-            for (int i = 0; i < this.cve.Count; i++)
+            for (int i = 0; i < this._Queries.Count; i++)
             {
-                this.cve[i].UpdateMasterPKeyValue(this.ctt);
+                this._Queries[i].UpdateMasterPKeyValue(this.ctt);
             }
         }
 
@@ -225,13 +225,13 @@ namespace ZalveZa.Presentation
                 if (DbResultDataSet.Rows.Count > 0)
                 {
                     DBRsltMDataRow = DbResultDataSet.Rows[0];
-                    extCheckFieldName = "@" + this.ctr.PKeyFieldName;
+                    extCheckFieldName = "@" + this._BizObject.PKeyFieldName;
                     if (DbResultDataSet.Columns.Contains(extCheckFieldName))
                     {
                         this.ctt = DBRsltMDataRow[extCheckFieldName].ToString().TrimEnd(new char[0]);
                         this.UpdateAttachRecordDataRow();
                     }
-                    this.cuf.UpdateMTRecordInfo(DBRsltMDataRow);
+                    this._AdapterField.UpdateMTRecordInfo(DBRsltMDataRow);
                 }
             }
             if ((pOP.ErrorCode == 0) && (pOP.ErrorStatus == 0))
@@ -274,9 +274,9 @@ namespace ZalveZa.Presentation
         private void OnDefaultAfterPerformDBAction(string iActionId, DBActionExecOutParms e, ref bool pSucceed)
         {
             PlgPerformDBActionErrorEventArgs e2 = new PlgPerformDBActionErrorEventArgs(iActionId, e, new PlgPerformDBActionErrorMethod(this.OnPerformDBActionError));
-            if (this.cuu != null)
+            if (this._Plugin != null)
             {
-                this.cuu.ExtAfterPerformDBAction(e2);
+                this._Plugin.ExtAfterPerformDBAction(e2);
             }
             if (!e2.Handled)
             {
@@ -296,10 +296,10 @@ namespace ZalveZa.Presentation
         {
             string defDBActionID = (string)args.LpActionID;
             DBActionExecOutParms lpParms = (DBActionExecOutParms)args.LpParms;
-            if (this.cuu != null)
+            if (this._Plugin != null)
             {
                 AfterPerformDBActionEventArgs e = new AfterPerformDBActionEventArgs(defDBActionID, lpParms);
-                this.cuu.ExtAfterPerformDBActionCallback(e);
+                this._Plugin.ExtAfterPerformDBActionCallback(e);
             }
         }
 

@@ -21,8 +21,8 @@ namespace ZalveZa.Presentation
         {
             DataSet dsMer = new DataSet();
             IAdapterResult res = null;
-            for (int i = 0; i < cve.Count; i++) {
-                res = (IAdapterResult)cve[i].Adapter;
+            for (int i = 0; i < _Queries.Count; i++) {
+                res = (IAdapterResult)_Queries[i].Adapter;
                 if (res != null) {
                     // Every adapter writes into the same DataSet by reference, so later adapters
                     // add to or change what earlier ones wrote.
@@ -39,8 +39,8 @@ namespace ZalveZa.Presentation
             IAdapterResult res = null;
             bool isOk;
             bool hasDetail;
-            for (int index = 0; index < cve.Count; index++) {
-                res = (IAdapterResult)cve[index].Adapter;
+            for (int index = 0; index < _Queries.Count; index++) {
+                res = (IAdapterResult)_Queries[index].Adapter;
                 if (res == null) {
                     continue;
                 }
@@ -65,7 +65,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ValidateRefSource()
         {
-            if (!cuf.Validate()) throw new Exception("");
+            if (!_AdapterField.Validate()) throw new Exception("");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -160,7 +160,7 @@ namespace ZalveZa.Presentation
             for (int j = 0; j < nCount; j++) {
                 DataRow relaRow = dvRelas[j].Row;
                 string targetFieldName = relaRow["TargetFieldName"].ToString().Trim();
-                object fieldValue = cuf.GetFieldValue(targetFieldName);
+                object fieldValue = _AdapterField.GetFieldValue(targetFieldName);
                 filtSourceFields = string.Concat(filtSourceFields, filtSourceFields == "" ? "" : ",", targetFieldName);
                 // Two relation rows with the same source field name give a duplicate key. A field
                 // value that is null fails here.
@@ -197,8 +197,8 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnRefSourcePageParmsNeed(PromptParmsNeedArgs e)
         {
-            if (cuu != null)
-                cuu.OnRefSourcePageParmsNeed(e);
+            if (_Plugin != null)
+                _Plugin.OnRefSourcePageParmsNeed(e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -235,8 +235,8 @@ namespace ZalveZa.Presentation
         private void ProcessRefPageReturn(UIRefPageReturnArgs e)
         {
             var plgUIPageReturnArgs = new PlgUIRefPageReturnArgs(e.RelationID, e.BDBillClassID, e.RedBillType, e.TargetFilters, e.SourceFilters, e.TargetRow, e.TargetParm, new UIRefPageReturnMethod(OnUIRefPageReturn));
-            if (cuu != null) {
-                cuu.OnUIRefPageReturn(plgUIPageReturnArgs);
+            if (_Plugin != null) {
+                _Plugin.OnUIRefPageReturn(plgUIPageReturnArgs);
             }
             // The default handling runs only when no plugin marked the return as handled. The
             // plugin also receives OnUIRefPageReturn as a delegate, so it can call the default

@@ -135,8 +135,8 @@ namespace ZalveZa.Presentation
             {
                 // Header values go straight into the form fields; the editor, if there is one, is
                 // refreshed so the control shows the new value.
-                cuf.SetFieldValue(dc.ColumnName, e.MainRow[dc]);
-                iTSEditor = (ITSEditor)cuf.GetFieldEditor(dc.ColumnName);
+                _AdapterField.SetFieldValue(dc.ColumnName, e.MainRow[dc]);
+                iTSEditor = (ITSEditor)_AdapterField.GetFieldEditor(dc.ColumnName);
                 if (iTSEditor != null)
                 {
                     iTSEditor.RefreshValue();
@@ -149,7 +149,7 @@ namespace ZalveZa.Presentation
             for (i = 0; i < iTargetCount; i++)
             {
                 strTargetFieldName = dvMainSet[i]["TargetFieldName"].ToString().Trim();
-                cuf.SetFieldReadOnly(strTargetFieldName, true);
+                _AdapterField.SetFieldReadOnly(strTargetFieldName, true);
             }
 
             // Formulas can only run on a detail adapter, so the method ends here once the header
@@ -183,9 +183,9 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnRefTargetPageParmsNeed(BillGenTargetParmNeedArgs e)
         {
-            if (cuu != null)
+            if (_Plugin != null)
             {
-                cuu.OnGenBillTargetPageParmsNeed(e);
+                _Plugin.OnGenBillTargetPageParmsNeed(e);
             }
         }
 

@@ -101,7 +101,7 @@ namespace ZalveZa.Presentation
                 }
                 else
                 {
-                    fieldValue = cuf.GetFieldValue(sourceFieldName);
+                    fieldValue = _AdapterField.GetFieldValue(sourceFieldName);
                 }
                 pageParms.Add(targetFieldName, fieldValue.ToString().Trim());
             }
@@ -269,9 +269,9 @@ namespace ZalveZa.Presentation
             }
 
             bool bEditing = false;
-            for (int i = 0; i < cve.Count; i++)
+            for (int i = 0; i < _Queries.Count; i++)
             {
-                bEditing = cve[i].IsEditing;
+                bEditing = _Queries[i].IsEditing;
                 if (bEditing)
                     break;
             }

@@ -20,7 +20,7 @@ namespace ZalveZa.Presentation
             bool needLock = false;
             if ((this.EditPageStatus != "_View") | e)
             {
-                if (!this.ctr.ReadOnly && this.NeedLock)
+                if (!this._BizObject.ReadOnly && this.NeedLock)
                 {
                     needLock = true;
                 }
@@ -31,16 +31,16 @@ namespace ZalveZa.Presentation
                 needLock = false;
             }
             long userID;
-            this.ctr.MTRecordDR = this.GetRecord(needLock, out userID);
+            this._BizObject.MTRecordDR = this.GetRecord(needLock, out userID);
             if (needLock)
             {
                 this.ctz = userID;
             }
-            if (this.ctr.MTRecordDR == null)
+            if (this._BizObject.MTRecordDR == null)
             {
-                if (this.cuf != null)
+                if (this._AdapterField != null)
                 {
-                    this.cuf.ClearFields();
+                    this._AdapterField.ClearFields();
                 }
                 this.ClearEditFields();
                 throw new Exception("记录不存在。");
@@ -49,20 +49,20 @@ namespace ZalveZa.Presentation
             {
                 UnLockRecord(oldLockID);
             }
-            if ((this.HasChildBizObj && (this.ctr.MTRecordDR != null)) && (this.ctr.MTRecordDR.Table.Columns.Contains("BDBillNo") && (this.ctr.MTRecordDR["BDBillNo"] != DBNull.Value)))
+            if ((this.HasChildBizObj && (this._BizObject.MTRecordDR != null)) && (this._BizObject.MTRecordDR.Table.Columns.Contains("BDBillNo") && (this._BizObject.MTRecordDR["BDBillNo"] != DBNull.Value)))
             {
-                this.cty = Convert.ToInt64(this.ctr.MTRecordDR["BDBillNo"]);
+                this.cty = Convert.ToInt64(this._BizObject.MTRecordDR["BDBillNo"]);
             }
-            if (this.cuf != null)
+            if (this._AdapterField != null)
             {
-                this.cuf.RunRefreshButtonsStatus(this.ctr.MTRecordDR);
+                this._AdapterField.RunRefreshButtonsStatus(this._BizObject.MTRecordDR);
             }
             if (e)
             {
                 this.EditPageStatus = "_Edit";
             }
             this.RefreshMTRecordIDDR();
-            DataRow record = this.ctr.MTRecordDR;
+            DataRow record = this._BizObject.MTRecordDR;
             if ((record != null) && record.Table.Columns.Contains("PrintTimes"))
             {
                 int printTimes = Convert.ToInt32(record["PrintTimes"]);
@@ -127,9 +127,9 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnGetRecordSelectType(GetRecordSelectTypeEventArgs e)
         {
-            if (this.cuu != null)
+            if (this._Plugin != null)
             {
-                this.cuu.OnGetRecordSelectTypeAsPlugIn(e);
+                this._Plugin.OnGetRecordSelectTypeAsPlugIn(e);
             }
         }
 
@@ -137,9 +137,9 @@ namespace ZalveZa.Presentation
         private DataRow GetRecord(bool NeedLock, out long UserID)
         {
             PlgGetRecordEventArgs e = new PlgGetRecordEventArgs(NeedLock, new GetRecordMethod(this.OnGetRecord));
-            if (this.cuu != null)
+            if (this._Plugin != null)
             {
-                this.cuu.OnGetRecordAsPlugIn(e);
+                this._Plugin.OnGetRecordAsPlugIn(e);
             }
             if (!e.OnGetRecordAsPlugInUse)
             {
@@ -161,11 +161,11 @@ namespace ZalveZa.Presentation
             {
                 MessageBox.Show("Please specify the PKeyValue while invoking GetRecord.");
             }
-            GetRecordSelectTypeEventArgs args = new GetRecordSelectTypeEventArgs(this.ctr.SelectType);
+            GetRecordSelectTypeEventArgs args = new GetRecordSelectTypeEventArgs(this._BizObject.SelectType);
             this.OnGetRecordSelectType(args);
             int selectType = args.SelectType;
             string lockUserName;
-            DataRow record = this.ctr.GetRecord(this.OperationNCodeClassID, this.PKeyValue, selectType, this.ctt, needLock, out num, out lockUserName, ref returnValue, ref error, ref str);
+            DataRow record = this._BizObject.GetRecord(this.OperationNCodeClassID, this.PKeyValue, selectType, this.ctt, needLock, out num, out lockUserName, ref returnValue, ref error, ref str);
             string str2 = "";
             int returnCode;
             WinFunction.ParseDBReturn(returnValue, error, str, 0, ref str2, out returnCode);
@@ -194,9 +194,9 @@ namespace ZalveZa.Presentation
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                if (this.ctr != null)
+                if (this._BizObject != null)
                 {
-                    return (DataRow)this.ctr.MTRecordDR;
+                    return (DataRow)this._BizObject.MTRecordDR;
                 }
                 return null;
             }
@@ -212,9 +212,9 @@ namespace ZalveZa.Presentation
                 {
                     return this.PKeyValue;
                 }
-                if (((this.ctr != null) && (this.ctr.MTRecordDR != null)) && this.ctr.MTRecordDR.Table.Columns.Contains(this.ctr.PKFieldName))
+                if (((this._BizObject != null) && (this._BizObject.MTRecordDR != null)) && this._BizObject.MTRecordDR.Table.Columns.Contains(this._BizObject.PKFieldName))
                 {
-                    keyValue = this.ctr.MTRecordDR[this.ctr.PKFieldName].ToString().TrimEnd();
+                    keyValue = this._BizObject.MTRecordDR[this._BizObject.PKFieldName].ToString().TrimEnd();
                 }
                 if (keyValue == "")
                 {
@@ -227,16 +227,16 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void CustomAction(string strAction)
         {
-            if (this.cuu != null)
+            if (this._Plugin != null)
             {
-                this.cuu.OnCustomActionAsPlugIn(new ButtonCustomActionEventArgs(strAction, ButtonCustomActionType.C1));
+                this._Plugin.OnCustomActionAsPlugIn(new ButtonCustomActionEventArgs(strAction, ButtonCustomActionType.C1));
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void CustomActionMore(string strAction, string action)
         {
-            if (this.cuu == null)
+            if (this._Plugin == null)
             {
                 return;
             }
@@ -251,7 +251,7 @@ namespace ZalveZa.Presentation
                 customAction = ButtonCustomActionType.C3;
             }
             ButtonCustomActionEventArgs args = new ButtonCustomActionEventArgs(strAction, customAction);
-            this.cuu.OnCustomActionAsPlugIn(args);
+            this._Plugin.OnCustomActionAsPlugIn(args);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -263,9 +263,9 @@ namespace ZalveZa.Presentation
             {
                 return;
             }
-            for (int num = 0; num < this.cve.Count; num++)
+            for (int num = 0; num < this._Queries.Count; num++)
             {
-                IAdapterResult result = (IAdapterResult)this.cve[num].Adapter;
+                IAdapterResult result = (IAdapterResult)this._Queries[num].Adapter;
                 if (result == null)
                 {
                     continue;
@@ -287,16 +287,16 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RefreshMTRecordIDDR()
         {
-            this.ChangeBillStatus((DataRow)this.ctr.MTRecordDR);
+            this.ChangeBillStatus((DataRow)this._BizObject.MTRecordDR);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ChangeBillStatus(DataRow drMT)
         {
             PlgChangeBillStatusEventArgs args = new PlgChangeBillStatusEventArgs(drMT, new ChangeBillStatusMethod(this.OnChangeBillStatus));
-            if (this.cuu != null)
+            if (this._Plugin != null)
             {
-                this.cuu.OnChangeBillStatusAsPlugIn(args);
+                this._Plugin.OnChangeBillStatusAsPlugIn(args);
             }
             if (!args.OnChangeBillStatusAsPlugInUse)
             {
@@ -371,10 +371,10 @@ namespace ZalveZa.Presentation
         protected virtual void OnUIClose()
         {
             this.BeforeUIClose();
-            if (this.cuu != null)
+            if (this._Plugin != null)
             {
                 UIClosingEventArgs e = new UIClosingEventArgs();
-                this.cuu.OnUIClosingAsPlugIn(e);
+                this._Plugin.OnUIClosingAsPlugIn(e);
                 if (e.Cancel)
                 {
                     throw new Exception("");
