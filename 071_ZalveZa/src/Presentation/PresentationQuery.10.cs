@@ -589,13 +589,13 @@ namespace ZalveZa.Presentation
                             break;
                         case "OF":
                             {
-                                if (mCriteriaOnLoadArgs == null)
+                                if (m_CriteriaOnLoadArgs == null)
                                 {
-                                    mCriteriaOnLoadArgs = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpQuery);
+                                    m_CriteriaOnLoadArgs = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpQuery);
                                 }
                                 else
                                 {
-                                    mCriteriaOnLoadArgs.SetTabPageType(UICriteriaOnLoadArgs.enTabPageType.tpQuery);
+                                    m_CriteriaOnLoadArgs.SetTabPageType(UICriteriaOnLoadArgs.enTabPageType.tpQuery);
                                 }
                                 bool openCanceled;
                                 OpenCriteriaForm(true, out openCanceled);
@@ -603,13 +603,13 @@ namespace ZalveZa.Presentation
                             }
                         case "OFO":
                             {
-                                if (mCriteriaOnLoadArgs == null)
+                                if (m_CriteriaOnLoadArgs == null)
                                 {
-                                    mCriteriaOnLoadArgs = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpOrder);
+                                    m_CriteriaOnLoadArgs = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpOrder);
                                 }
                                 else
                                 {
-                                    mCriteriaOnLoadArgs.SetTabPageType(UICriteriaOnLoadArgs.enTabPageType.tpOrder);
+                                    m_CriteriaOnLoadArgs.SetTabPageType(UICriteriaOnLoadArgs.enTabPageType.tpOrder);
                                 }
                                 bool openCanceled;
                                 OpenCriteriaForm(true, out openCanceled);
@@ -617,13 +617,13 @@ namespace ZalveZa.Presentation
                             }
                         case "OFT":
                             {
-                                if (mCriteriaOnLoadArgs == null)
+                                if (m_CriteriaOnLoadArgs == null)
                                 {
-                                    mCriteriaOnLoadArgs = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpResult);
+                                    m_CriteriaOnLoadArgs = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpResult);
                                 }
                                 else
                                 {
-                                    mCriteriaOnLoadArgs.SetTabPageType(UICriteriaOnLoadArgs.enTabPageType.tpResult);
+                                    m_CriteriaOnLoadArgs.SetTabPageType(UICriteriaOnLoadArgs.enTabPageType.tpResult);
                                 }
                                 bool openCanceled;
                                 OpenCriteriaForm(true, out openCanceled);

@@ -243,7 +243,7 @@ namespace ZalveZa.Presentation
                     }
                     else
                     {
-                        BillTitle = (String)GetBillTitle(UIBILL_fir.Presentation.QueryBDBillClassID, dlj.PKey);
+                        BillTitle = (String)GetBillTitle(UIBILL_fir.Presentation.QueryBDBillClassID, _obj.PKey);
                         if (!failedReportPermissionBillName.Contains(BillTitle))
                         {
                             failedReportPermissionBillName.Add(BillTitle);
@@ -343,7 +343,7 @@ namespace ZalveZa.Presentation
                         }
                         else
                         {
-                            BillTitle = (String)GetBillTitle(UIBILL_fir.Presentation.QueryBDBillClassID, dlj.PKey);
+                            BillTitle = (String)GetBillTitle(UIBILL_fir.Presentation.QueryBDBillClassID, _obj.PKey);
                             if (!failedReportPermissionBillName.Contains(BillTitle))
                             {
                                 failedReportPermissionBillName.Add(BillTitle);
@@ -475,9 +475,9 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual string OnGetMultiInputLogMoreInfo(GetMultiInputLogMoreInfoEventArgs e)
         {
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
-                dmr.OnGetMultiInputLogMoreInfo(e);
+                _PluginQuery.OnGetMultiInputLogMoreInfo(e);
             }
             return e.MoreInfo;
         }
@@ -532,9 +532,9 @@ namespace ZalveZa.Presentation
             PlgPerformDBActionErrorEventArgs e;
             e = new PlgPerformDBActionErrorEventArgs(strAction, pmsOut,
                 new PlgPerformDBActionErrorMethod(OnPerformDBActionError));
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
-                dmr.OnPerformDBActionError(e);
+                _PluginQuery.OnPerformDBActionError(e);
             }
             if (!e.Handled)
             {
@@ -566,8 +566,8 @@ namespace ZalveZa.Presentation
             pmsOut = args.pmsOut;
             ee = new AfterPerformDBActionEventArgs(strAction, pmsOut);
 
-            if (dmr != null)
-                dmr.OnAfterPerformDBAction(ee);
+            if (_PluginQuery != null)
+                _PluginQuery.OnAfterPerformDBAction(ee);
         }
 
         /// <summary>
@@ -604,11 +604,11 @@ namespace ZalveZa.Presentation
         protected virtual void CustomAction(string strAction)
         {
             ButtonCustomActionEventArgs e;
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
                 e = new ButtonCustomActionEventArgs
                     (strAction, ButtonCustomActionType.C1);
-                dmr.OnButtonCustomAction(e);
+                _PluginQuery.OnButtonCustomAction(e);
             }
         }
         /// <summary>
@@ -620,7 +620,7 @@ namespace ZalveZa.Presentation
         protected virtual void CustomActionMore(string strAction, string action)
         {
             ButtonCustomActionType buttonCustomActionType;
-            if (dmr == null)
+            if (_PluginQuery == null)
                 return;
             string actionCT = (string)GetAction(action);
 
@@ -637,7 +637,7 @@ namespace ZalveZa.Presentation
                 buttonCustomActionType = ButtonCustomActionType.C1;
             }
             ButtonCustomActionEventArgs e = new ButtonCustomActionEventArgs(strAction, buttonCustomActionType);
-            dmr.OnButtonCustomAction(e);
+            _PluginQuery.OnButtonCustomAction(e);
         }
 
         #endregion
@@ -664,7 +664,7 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual bool IsInputChanged()
         {
-            if (dmn != null && dmn.HasChanged())
+            if (_Result != null && _Result.HasChanged())
                 return true;
             return false;
         }

@@ -29,7 +29,7 @@ namespace ZalveZa.Presentation
 
             // The "(0=1)" filter matches no rows, so this call only brings back the column
             // structure of the query.
-            DataView dvTemp = dlj.GetPage(OperationBizObjID, OperationNCodeClassID, false, dlj.TryCache && IsPromptMode, dlv.SelectType, -1, PageIndexModeRowsPerPage, dlv.ToPageIndex, dlv.FromFirstPage, dlv.FromLastPage, "", "", "", true, "(0=1)", dlv.OrderBy, out iOutCount, out strOutMessage, out lstOutColumns, ref iRecordsAffected, ref enDataProxyError, ref strDataProxyErrorMessage);
+            DataView dvTemp = _obj.GetPage(OperationBizObjID, OperationNCodeClassID, false, _obj.TryCache && IsPromptMode, mvarQueryMethodParms.SelectType, -1, PageIndexModeRowsPerPage, mvarQueryMethodParms.ToPageIndex, mvarQueryMethodParms.FromFirstPage, mvarQueryMethodParms.FromLastPage, "", "", "", true, "(0=1)", mvarQueryMethodParms.OrderBy, out iOutCount, out strOutMessage, out lstOutColumns, ref iRecordsAffected, ref enDataProxyError, ref strDataProxyErrorMessage);
             if (dvTemp == null)
                 return;
 
@@ -61,7 +61,7 @@ namespace ZalveZa.Presentation
                 // Once line 62 has set dlw, later calls with bAll return here without fetching
                 // again.
                 if (dlw) return;
-                if (dlj.ScrollPagingModeKeyFields == "")
+                if (_obj.ScrollPagingModeKeyFields == "")
                     throw new Exception("当前对象没有配置[ScrollPagingModeKeyFields]");
                 dlw = true;
             }
@@ -88,7 +88,7 @@ namespace ZalveZa.Presentation
                     return;
                 // The key fields are required on this path. An empty setting throws instead of
                 // fetching rows that could not be matched.
-                string strScrollPagingModeKeyFields = dlj.ScrollPagingModeKeyFields;
+                string strScrollPagingModeKeyFields = _obj.ScrollPagingModeKeyFields;
                 if (strScrollPagingModeKeyFields == "")
                     throw new Exception("当前对象没有配置[ScrollPagingModeKeyFields]");
 
@@ -108,7 +108,7 @@ namespace ZalveZa.Presentation
             int iOutCount;
             string strOutMessage;
             List<DataColumn> lstOutColumns;
-            DataView dvTemp = dlj.GetPage(OperationBizObjID, OperationNCodeClassID, false, dlj.TryCache && IsPromptMode, dlv.SelectType, -1, PageIndexModeRowsPerPage, dlv.ToPageIndex, dlv.FromFirstPage, dlv.FromLastPage, "", strAllFields, dlv.GridCriteria, dlv.BuildFieldsCriteria, dlv.FieldsCriteria, dlv.OrderBy, out iOutCount, out strOutMessage, out lstOutColumns, ref iRecordsAffected, ref enDataProxyError, ref strDataProxyErrorMessage);
+            DataView dvTemp = _obj.GetPage(OperationBizObjID, OperationNCodeClassID, false, _obj.TryCache && IsPromptMode, mvarQueryMethodParms.SelectType, -1, PageIndexModeRowsPerPage, mvarQueryMethodParms.ToPageIndex, mvarQueryMethodParms.FromFirstPage, mvarQueryMethodParms.FromLastPage, "", strAllFields, mvarQueryMethodParms.GridCriteria, mvarQueryMethodParms.BuildFieldsCriteria, mvarQueryMethodParms.FieldsCriteria, mvarQueryMethodParms.OrderBy, out iOutCount, out strOutMessage, out lstOutColumns, ref iRecordsAffected, ref enDataProxyError, ref strDataProxyErrorMessage);
             if (dvTemp != null)
                 ScrollMode_AddSearchFields(dt, dvTemp.Table);
         }
@@ -127,7 +127,7 @@ namespace ZalveZa.Presentation
 
             // Key names are trimmed here, so a setting like "ID, Code" still resolves to the
             // columns "ID" and "Code".
-            string[] keys = dlj.ScrollPagingModeKeyFields.Split(',');
+            string[] keys = _obj.ScrollPagingModeKeyFields.Split(',');
             List<string> lstKeys = new List<string>();
             for (int i = 0; i < keys.Length; i++)
                 lstKeys.Add(keys[i].Trim());
@@ -222,7 +222,7 @@ namespace ZalveZa.Presentation
                 // The parent key row is cleared because its filter comes from the parent criteria
                 // instead. Its data type also sets bQuote for that criteria. This is skipped when
                 // IsNoFilter is set.
-                if (bParentPKeyExist && strFieldName.ToUpper() == ParentPKeyField.ToUpper() && !dlj.IsNoFilter)
+                if (bParentPKeyExist && strFieldName.ToUpper() == ParentPKeyField.ToUpper() && !_obj.IsNoFilter)
                 {
                     dr["Value"] = DBNull.Value;
                     dr["ListText"] = "";
@@ -253,7 +253,7 @@ namespace ZalveZa.Presentation
                 dr["ListNCode"] = "";
             }
 
-            if (bParentPKeyExist && !dlj.IsNoFilter)
+            if (bParentPKeyExist && !_obj.IsNoFilter)
             {
                 StringBuilder sbParent = new StringBuilder();
                 // An empty parent key value filters on "is null" instead of on equality.
@@ -262,7 +262,7 @@ namespace ZalveZa.Presentation
                     // A missing config row is only reported. The criteria is still built, and
                     // bQuote then keeps its default of true.
                     if (!bParentPKeyFound)
-                        MessageBox.Show(string.Format("Config error:{0}This page( BizObjID={1} ) has a parent pkey, must config the parent pkey( FieldName='{2}') in the ERP_BizCriteria table.", Environment.NewLine, dlj.BizObjID, ParentPKeyField));
+                        MessageBox.Show(string.Format("Config error:{0}This page( BizObjID={1} ) has a parent pkey, must config the parent pkey( FieldName='{2}') in the ERP_BizCriteria table.", Environment.NewLine, _obj.BizObjID, ParentPKeyField));
                     BizObjHelper.AddServerCriteria(ref sbParent, ParentPKeyField + "=", ParentPKeyValue, bQuote, false);
                 }
                 else
@@ -282,9 +282,9 @@ namespace ZalveZa.Presentation
         /// <returns></returns>
         public object GetCriteriaEditorValue(string strFieldName)
         {
-            // Returns DBNull when dmm is null.
-            if (dmm != null)
-                return dmm.GetCriteriaFieldEditorValue(strFieldName);
+            // Returns DBNull when _Criteria is null.
+            if (_Criteria != null)
+                return _Criteria.GetCriteriaFieldEditorValue(strFieldName);
             else
                 return DBNull.Value;
         }
@@ -320,7 +320,7 @@ namespace ZalveZa.Presentation
         {
             // The dialog is built once and reused on later calls, so edits made in it persist
             // between openings.
-            if (dny == null)
+            if (mUIResultConfigSeries == null)
             {
                 DataView dv;
                 DataView dvBasicInfo;
@@ -328,15 +328,15 @@ namespace ZalveZa.Presentation
                 string strBasicTableAlias;
 
                 GetCriteriaProjectData(out dv, out dvBasicInfo, out dvCustomInfo, out strBasicTableAlias);
-                dnz = new QueryResultInfo(this, dv, dvCustomInfo, strBasicTableAlias);
+                mQueryResultInfo = new QueryResultInfo(this, dv, dvCustomInfo, strBasicTableAlias);
                 Dictionary<PresentationQuery, QueryResultInfo> dicQueryResultInfo = new Dictionary<PresentationQuery, QueryResultInfo>();
-                dicQueryResultInfo.Add(this, dnz);
+                dicQueryResultInfo.Add(this, mQueryResultInfo);
 
-                dny = new ZalveZa.UIBase.UIResultConfigSeries(dicQueryResultInfo);
+                mUIResultConfigSeries = new ZalveZa.UIBase.UIResultConfigSeries(dicQueryResultInfo);
             }
 
             // dro runs only when the dialog is confirmed with OK.
-            if (dny.ShowDialog() == DialogResult.OK)
+            if (mUIResultConfigSeries.ShowDialog() == DialogResult.OK)
                 dro();
         }
 
@@ -372,24 +372,24 @@ namespace ZalveZa.Presentation
 			dtListCustomConfig = null;
 
 			// An existing dialog supplies the whole result and overrides the stored config.
-			if (dny != null)
+			if (mUIResultConfigSeries != null)
 			{
-				dny.GetResultConfig(this, out iFrozenColCount, out strOrderBy, out dtListCustomConfig);
+				mUIResultConfigSeries.GetResultConfig(this, out iFrozenColCount, out strOrderBy, out dtListCustomConfig);
 				return;
 			}
 
 			// Cached data from an earlier call is reused. Otherwise it is loaded once and cached
-			// in dnz.
-			if (dnz != null)
+			// in mQueryResultInfo.
+			if (mQueryResultInfo != null)
 			{
-				dv = dnz.DataView;
-				dvCustomInfo = dnz.BasicInfoDataView;
-				strBasicTableAlias = dnz.BasicTableAlias;
+				dv = mQueryResultInfo.DataView;
+				dvCustomInfo = mQueryResultInfo.BasicInfoDataView;
+				strBasicTableAlias = mQueryResultInfo.BasicTableAlias;
 			}
 			else
 			{
 				GetCriteriaProjectData(out dv, out dvBasicInfo, out dvCustomInfo, out strBasicTableAlias);
-				dnz = new QueryResultInfo(this, dv, dvCustomInfo, strBasicTableAlias);
+				mQueryResultInfo = new QueryResultInfo(this, dv, dvCustomInfo, strBasicTableAlias);
 			}
 
 			if (dv != null && dv.Count > 0)

@@ -33,7 +33,7 @@ namespace ZalveZa.Presentation
         {
             DataTable dtCSTResult = null; int iBizObjPackageID = 0; string[] arrTitles = null;
 
-            if (this.dmn == null)
+            if (this._Result == null)
                 return;
 
             // A page with a parent takes its result configuration from the parent, so nested pages
@@ -43,7 +43,7 @@ namespace ZalveZa.Presentation
             else
                 GetResultConfig(out iBizObjPackageID, out arrTitles, out dtCSTResult);
 
-            this.dmn.LoadResultGridResultConfig(iBizObjPackageID, dtCSTResult);
+            this._Result.LoadResultGridResultConfig(iBizObjPackageID, dtCSTResult);
         }
 
         /// <summary>
@@ -62,22 +62,22 @@ namespace ZalveZa.Presentation
                 dvResultIncludeSKeyConfig.RowFilter = "MappingName='" + strMappingName + "'";
                 // The local copy changes only on an exact single match, so zero or duplicate
                 // mapping names leave it unchanged, while the call below still sends the change up
-                // to the parent, dny or dmm.
+                // to the parent, mUIResultConfigSeries or _Criteria.
                 if (dvResultIncludeSKeyConfig.Count == 1)
                 { dvResultIncludeSKeyConfig[0].Row["Width_rpt"] = decWidth; }
             }
 
-            // Only one target is notified: the parent page comes first, then dny, then dmm.
+            // Only one target is notified: the parent page comes first, then mUIResultConfigSeries, then _Criteria.
             if (ParentPresentation != null)
                 ParentPresentation.SetResultGridWidth(this, strMappingName, decWidth);
-            else if (dny != null)
+            else if (mUIResultConfigSeries != null)
             {
                 // 宽度单位毫米
-                dny.SetResultGridWidth(this, strMappingName, decWidth);
+                mUIResultConfigSeries.SetResultGridWidth(this, strMappingName, decWidth);
             }
-            else if (dmm != null)
+            else if (_Criteria != null)
             {
-                dmm.SetResultGridWidth(strMappingName, decWidth);
+                _Criteria.SetResultGridWidth(strMappingName, decWidth);
             }
         }
 
@@ -98,10 +98,10 @@ namespace ZalveZa.Presentation
 
             if (ParentPresentation != null)
                 ParentPresentation.SetResultGridIsShow(this, strMappingName, iIsShow);
-            else if (dny != null)
-                dny.SetResultGridIsShow(this, strMappingName, iIsShow);
-            else if (dmm != null)
-                dmm.SetResultGridIsShow(strMappingName, iIsShow);
+            else if (mUIResultConfigSeries != null)
+                mUIResultConfigSeries.SetResultGridIsShow(this, strMappingName, iIsShow);
+            else if (_Criteria != null)
+                _Criteria.SetResultGridIsShow(strMappingName, iIsShow);
         }
 
         /// <summary>
@@ -119,9 +119,9 @@ namespace ZalveZa.Presentation
 
             // The handler runs after the default load and sees the args already filled, so it can
             // replace the views before they are read back below.
-            if (this.dmr != null)
+            if (this._PluginQuery != null)
             {
-                dmr(e);
+                _PluginQuery(e);
             }
 
             // These casts assume any handler left objects of these types; a handler that stores
@@ -150,7 +150,7 @@ namespace ZalveZa.Presentation
             int iErrCode = 0; enDataProxyError eErrNumber = enDataProxyError.UnKnownError;
             string sErrDesc = string.Empty;
 
-            this.dlj.GetCriteriaProject(out dvCSTProject, out dvCSTCriteria, out  dvCSTResult, out strDefaultOrderBy
+            this._obj.GetCriteriaProject(out dvCSTProject, out dvCSTCriteria, out  dvCSTResult, out strDefaultOrderBy
                 , ref iErrCode, ref eErrNumber, ref sErrDesc
                 , iBizObjPackageID, iCriteriaBoxWidth, iBizObjPackageCustID);
             // doa is set before the error check, so a failed load still replaces the result view
@@ -178,9 +178,9 @@ namespace ZalveZa.Presentation
             GetSupplierCriteriaProjectDataEventArgs e = new GetSupplierCriteriaProjectDataEventArgs(null);
             this.OnGetSupplierCriteriaProjectData(e);
 
-            if (this.dmr != null)
+            if (this._PluginQuery != null)
             {
-                dmr(e);
+                _PluginQuery(e);
             }
 
             dvSupplierCriteria = (DataView)e.SupplierCriteria;
@@ -193,7 +193,7 @@ namespace ZalveZa.Presentation
             int iErrCode = 0;
             enDataProxyError eErrNumber = enDataProxyError.UnKnownError;
             string sErrDesc = string.Empty;
-            this.dlj.GetSupplierCriteriaProject(out dvSupplierCriteria, ref iErrCode, ref eErrNumber, ref sErrDesc);
+            this._obj.GetSupplierCriteriaProject(out dvSupplierCriteria, ref iErrCode, ref eErrNumber, ref sErrDesc);
 
             if (iErrCode < 0)
             {
@@ -219,7 +219,7 @@ namespace ZalveZa.Presentation
                 TSContextMenuStrip menuStrip = ctrl.ContextMenuStrip as TSContextMenuStrip;
                 if (menuStrip == null)//控件还没有菜单时，使用请求得到的菜单
                     isNull = true;
-                Win.Helper.RequestDevMenuEventArgs arg = new RequestDevMenuEventArgs(menuStrip, this.dlj);
+                Win.Helper.RequestDevMenuEventArgs arg = new RequestDevMenuEventArgs(menuStrip, this._obj);
                 this.OnRequestDevMenu(arg);
 
                 // A menu from the request is attached only when the control had none; an existing
@@ -250,7 +250,7 @@ namespace ZalveZa.Presentation
 
             PresentationEdit uiresources = PresentationWin.Create(
                 "1054",
-                "BizObjID", this.dlj.BizObjPackageID.ToString(),
+                "BizObjID", this._obj.BizObjPackageID.ToString(),
                 "IsQueryPage", "1",
                 "TabPageIndex", tabPageIndex.ToString().Trim());
 
@@ -264,7 +264,7 @@ namespace ZalveZa.Presentation
 
         private void ResourcesRequestData(object sender, EventArgs e)
         {
-            DataTable BizObjTemplate = (DataTable)WinFunction.GetReportTemplates(this.dlj.BizObjPackageID, true);
+            DataTable BizObjTemplate = (DataTable)WinFunction.GetReportTemplates(this._obj.BizObjPackageID, true);
             ((AdapterButtonBase)(object)this.AdapterButton).OnReportTemplateConfig(BizObjTemplate);
         }
 
@@ -474,7 +474,7 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
                 "_BizObjID", "6025",
                 "_PageTitle", sPageTitle,
 
-                "BizObjID", this.dlj.BizObjPackageID.ToString(),
+                "BizObjID", this._obj.BizObjPackageID.ToString(),
                 "IsQueryPage", "1",
                 "UserDefinedFlag", sUserDefinedFlag,
                 "HasRightReportTemplates", sRightTemplateName);

@@ -86,9 +86,9 @@ namespace ZalveZa.Presentation
                 int iFieldIndex;
                 string strFieldName;
 
-                // The caption table dlk is null-checked above, but the field list comes from dlj,
+                // The caption table dlk is null-checked above, but the field list comes from _obj,
                 // which that check does not cover.
-                customTableFieldList = dlj.RecordLogKeyFieldName.Split(',');
+                customTableFieldList = _obj.RecordLogKeyFieldName.Split(',');
 
                 for (iFieldIndex = 0; iFieldIndex < customTableFieldList.Length; iFieldIndex++)
                 {

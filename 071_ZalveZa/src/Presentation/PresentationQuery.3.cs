@@ -48,7 +48,7 @@ namespace ZalveZa.Presentation
 
             this.dmh = bizObjID;
 
-            this.dlj = new ERPBizObjBase(bizObjID);
+            this._obj = new ERPBizObjBase(bizObjID);
 
             string pageTitle;
             if (this.PageParms.ContainsKey("_PageTitle"))
@@ -57,19 +57,19 @@ namespace ZalveZa.Presentation
             }
             else
             {
-                pageTitle = this.dlj.PageTitle;
+                pageTitle = this._obj.PageTitle;
             }
 
             // An empty title, whether it came from the page parameters or from the business
             // object, falls back to BizObjName; a null title is not replaced here.
             if (pageTitle == "")
             {
-                pageTitle = this.dlj.BizObjName;
+                pageTitle = this._obj.BizObjName;
             }
 
             this.dlu = pageTitle;
 
-            switch (this.dlj.PageIndexMode)
+            switch (this._obj.PageIndexMode)
             {
                 case 1:
                     PageIndexModeRowsPerPage = -1;
@@ -92,11 +92,11 @@ namespace ZalveZa.Presentation
                     break;
             }
 
-            this.dls = this.dlj.PKeyField;
-            this.dlt = this.dlj.RecordLogKeyFieldName;
-            this.dmb = this.dlj.IsBillObject;
-            this.dmc = this.dlj.IsChildBizObj;
-            this.dmd = this.dlj.ParentBizObjID;
+            this.dls = this._obj.PKeyField;
+            this.dlt = this._obj.RecordLogKeyFieldName;
+            this.dmb = this._obj.IsBillObject;
+            this.dmc = this._obj.IsChildBizObj;
+            this.dmd = this._obj.ParentBizObjID;
 
             if (pageParms.ContainsKey("_MenuType"))
             {
@@ -123,12 +123,12 @@ namespace ZalveZa.Presentation
             }
 
             // Only mode 1 sets dly, so the scroll-bar retriever below exists only in that mode; in
-            // every other mode dlz is left unassigned here.
+            // every other mode dwpRD is left unassigned here.
             if (this.dly)
             {
                 // Scroll paging cannot be built without key fields, so an empty PageKeyFields
                 // makes construction fail instead of producing a retriever with no keys.
-                if (this.dlj.PageKeyFields == "")
+                if (this._obj.PageKeyFields == "")
                 {
                     throw new Exception(string.Format(
                         "商业对象[{0}]设置为滚动条翻页模式，必须同时设置关键字段。", bizObjID));
@@ -136,26 +136,26 @@ namespace ZalveZa.Presentation
 
                 // Key fields are split on commas exactly as stored, so "A,B" gives two keys and
                 // "A, B" gives a second key with a leading space.
-                string[] keyFields = this.dlj.PageKeyFields.Split(',');
-                this.dlz = new TSDataPageRetrieve(RowsPerPage, keyFields);
+                string[] keyFields = this._obj.PageKeyFields.Split(',');
+                this.dwpRD = new TSDataPageRetrieve(RowsPerPage, keyFields);
 
-                this.dlz.GetData = new TSGetDataEventHandler(this.dlz_GetData);
-                this.dlz.GetByOverview = 
+                this.dwpRD.GetData = new TSGetDataEventHandler(this.dlz_GetData);
+                this.dwpRD.GetByOverview = 
                     new TSGetOverviewDataEventHandler(this.dlz_GetByOverview);
-                this.dlz.GetPageData = new TSGetPageDataEventHandler(this.dlz_GetPageData);
-                this.dlz.GetTotalData = new TSGetDataEventHandler(this.dlz_GetTotalData);
-                this.dlz.GetPageDataWithMoreFields = 
+                this.dwpRD.GetPageData = new TSGetPageDataEventHandler(this.dlz_GetPageData);
+                this.dwpRD.GetTotalData = new TSGetDataEventHandler(this.dlz_GetTotalData);
+                this.dwpRD.GetPageDataWithMoreFields = 
                     new TSGetDataMoreFieldsEventHandler(this.dlz_GetPageDataWithMoreFields);
-                this.dlz.GetColumn = new TSGetColumnDataEventHandler(this.dlz_GetColumn);
+                this.dwpRD.GetColumn = new TSGetColumnDataEventHandler(this.dlz_GetColumn);
             }
 
             //==============================================================
             // 将插件查询存储在商业对象的插件里。
             //==============================================================
-            this.dmr = new  PluginQuery(this, controls);
+            this._PluginQuery = new  PluginQuery(this, controls);
             // The plugin query is registered last, after the business object and paging are set
             // up, so the plugin sees a fully initialised query object.
-            this.dlj.GetPluginManager(true).SetPluginQuery(this.dmr);
+            this._obj.GetPluginManager(true).SetPluginQuery(this._PluginQuery);
         }
 
         /// <summary>
@@ -163,18 +163,18 @@ namespace ZalveZa.Presentation
         /// </summary>
         public PresentationEdit ParentPresentation
         {
-            get { return this.dmp; }
+            get { return this._PresentationEdit; }
         }
         /// <summary>
         /// 用于配置界面设置查询项目（3.0集合项目的动态显示）
         /// </summary>
         public PluginQuery PluginQuery
         {
-            get { return this.dmr; }
+            get { return this._PluginQuery; }
         }
         internal ERPBizObjBase BizObj
         {
-            get { return this.dlj; }
+            get { return this._obj; }
         }
 
         /// <summary>
@@ -220,9 +220,9 @@ namespace ZalveZa.Presentation
             get
             {
                 // A missing business object yields 0 rather than throwing.
-                if (this.dlj != null)
+                if (this._obj != null)
                 {
-                    return this.dlj.BillClassID;
+                    return this._obj.BillClassID;
                 }
                 else
                 {
@@ -233,7 +233,7 @@ namespace ZalveZa.Presentation
 
         public void SetParentPresentation(PresentationEdit parent)
         {
-            this.dmp = parent;
+            this._PresentationEdit = parent;
             // The link is two-way: the parent edit screen also gets a reference back to this
             // query, so IsBillChild reports true from this point on.
             parent.SetQueryPresentation(this);
@@ -314,9 +314,9 @@ namespace ZalveZa.Presentation
             set
             {
                 this.dmg = value;
-                // The value is also pushed into the business object, so reading it back from dlj
+                // The value is also pushed into the business object, so reading it back from _obj
                 // reflects the last assignment here.
-                this.dlj.BDObjClassID = value;    // 将节点定义的ConfigID设置到对象中
+                this._obj.BDObjClassID = value;    // 将节点定义的ConfigID设置到对象中
             }
         }
 
@@ -507,7 +507,7 @@ namespace ZalveZa.Presentation
         {
             get
             {
-                return this.dlj.BizObjID;
+                return this._obj.BizObjID;
             }
         }
 
@@ -518,7 +518,7 @@ namespace ZalveZa.Presentation
         {
             get
             {
-                return (this.dlj != null && dlj.HasChildBizObj);
+                return (this._obj != null && _obj.HasChildBizObj);
             }
         }
 
@@ -556,11 +556,11 @@ namespace ZalveZa.Presentation
         /// <param name="e"></param>
         private void DoUIOpenFilter(UIOpenFilterEventArgs e)
         {
-            if (this.dmr != null)
+            if (this._PluginQuery != null)
             {
                 // The adapter sees the filter request first and may fill args.Filter, in which
                 // case OnUIOpenFilter does not raise the event.
-                this.dmr.Adapter.OpenFilter(e);
+                this._PluginQuery.Adapter.OpenFilter(e);
             }
 
             this.OnUIOpenFilter(e);

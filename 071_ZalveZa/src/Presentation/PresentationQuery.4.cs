@@ -36,14 +36,14 @@ namespace ZalveZa.Presentation
         {
             // When the business object hides the criteria page, no criteria adapter is stored, and
             // AdapterCriteria stays null.
-            if (this.dlj.HideCriteriaPage)
+            if (this._obj.HideCriteriaPage)
             {
                 return;
             }
 
             DataTable criteriaConfig = this.GetCriteriaConfigData();
 
-            DataTable promptRelation = (DataTable)this.dlj.ConfigCache["_PromptFieldRelation4Criteria"];
+            DataTable promptRelation = (DataTable)this._obj.ConfigCache["_PromptFieldRelation4Criteria"];
 
             DataView criteriaProject;
             DataView criteriaProjectItems;
@@ -82,7 +82,7 @@ namespace ZalveZa.Presentation
 
             // The adapter is stored before Initialize so that callbacks during initialization can
             // already reach it through AdapterCriteria.
-            this.dmm = adapter;
+            this._Criteria = adapter;
 
             IAdapterCriteriaInitArgs initArgs = new IAdapterCriteriaInitArgs(
                 this,
@@ -93,19 +93,19 @@ namespace ZalveZa.Presentation
                 criteriaProjectValues,
                 criteriaProjectName,
                 this.BizObjID,
-                (string)this.dlj.CollError,
+                (string)this._obj.CollError,
                 this.PageParms,
                 this.IsPromptMode,
                 this.doi().AllowQuery,
                 this.doi().AllowExport,
                 this.doi().AllowPrint,
                 allowNull,
-                this.dmr);
+                this._PluginQuery);
 
             initArgs.SupplierCriteria = supplierCriteria;
             initArgs.CriteriaPageHideAllQuery = this.dmf;
 
-            this.dmm.Initialize(initArgs);
+            this._Criteria.Initialize(initArgs);
         }
 
         /// <summary>
@@ -123,9 +123,9 @@ namespace ZalveZa.Presentation
                 // plugin can replace the configuration the page supplied.
                 this.OnGetResultConfigData(args);
 
-                if (this.dmr != null)
+                if (this._PluginQuery != null)
                 {
-                    this.dmr.OnGetResultConfigData(args);
+                    this._PluginQuery.OnGetResultConfigData(args);
                 }
 
                 this.dlk = (DataTable)args.configData;
@@ -139,7 +139,7 @@ namespace ZalveZa.Presentation
         /// <returns></returns>
         protected virtual void OnGetResultConfigData(GetResultConfigDataArgs args)
         {
-            DataTable resultConfigTable = (DataTable)this.dlj.ConfigCache["_BizResult"]; 
+            DataTable resultConfigTable = (DataTable)this._obj.ConfigCache["_BizResult"]; 
             args.SetConfigData(resultConfigTable);
         }
 
@@ -155,9 +155,9 @@ namespace ZalveZa.Presentation
 
             this.OnGetCriteriaConfigData(args);
 
-            if (this.dmr != null)
+            if (this._PluginQuery != null)
             {
-                this.dmr.OnGetCriteriaConfigData(args);
+                this._PluginQuery.OnGetCriteriaConfigData(args);
             }
 
             return (DataTable)args.configData;
@@ -169,7 +169,7 @@ namespace ZalveZa.Presentation
         /// <returns></returns>
         protected virtual void OnGetCriteriaConfigData(GetCriteriaConfigDataArgs args)
         {
-            DataTable criteriaConfigTable = (DataTable)this.dlj.ConfigCache["_BizCriteria"];
+            DataTable criteriaConfigTable = (DataTable)this._obj.ConfigCache["_BizCriteria"];
             args.SetConfigData(criteriaConfigTable);
         }
 
@@ -181,7 +181,7 @@ namespace ZalveZa.Presentation
             // Clearing the page's config cache alone is not enough when page config caching is
             // enabled. The shared cached copy of "_BizResult" for this business object must be
             // reset too.
-            this.dlj.ClearConfigCache();
+            this._obj.ClearConfigCache();
 
             if (ZalveZa.AppConfig.Settings.PageConfigCache)
             {
@@ -194,9 +194,9 @@ namespace ZalveZa.Presentation
         /// </summary>
         private void SetCriteriaEnabled(bool enabled, string fieldName)
         {
-            if (this.dmm != null)
+            if (this._Criteria != null)
             {
-                this.dmm.SetCriteriaEnabled(enabled, fieldName);
+                this._Criteria.SetCriteriaEnabled(enabled, fieldName);
             }
         }
 
@@ -212,9 +212,9 @@ namespace ZalveZa.Presentation
 
             // The plugin gets the first chance to handle the filter event. It receives
             // OnUIFilterReady as a callback, so it can still run the default behaviour itself.
-            if (this.dmr != null)
+            if (this._PluginQuery != null)
             {
-                this.dmr.PluginEvents.OnUIFilterReady(pluginArgs);
+                this._PluginQuery.PluginEvents.OnUIFilterReady(pluginArgs);
             }
 
             if (!pluginArgs.Handled)
@@ -259,7 +259,7 @@ namespace ZalveZa.Presentation
             // ever being set.
             if (this.AdapterCriteria == null)
             {
-                if (this.dlj.HideCriteriaPage)
+                if (this._obj.HideCriteriaPage)
                 {
                     throw new Exception("商业对象配置了隐藏查询条件页面，无法显示过滤窗口。");
                 }
@@ -267,21 +267,21 @@ namespace ZalveZa.Presentation
             }
 
             // The load arguments are created once and reused for every later filter dialog.
-            if (this.dnb == null)
+            if (this.m_CriteriaOnLoadArgs == null)
             {
-                this.dnb = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpQuery);
+                this.m_CriteriaOnLoadArgs = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpQuery);
             }
 
-            this.AdapterCriteria.LoadCriteria(this.dnb);
+            this.AdapterCriteria.LoadCriteria(this.m_CriteriaOnLoadArgs);
 
             // The dialog is created on first use and kept. RefreshCriteria brings its contents up
             // to date each time it is shown again.
-            if (this.dms == null)
+            if (this.m_QueryHelper == null)
             {
-                this.dms = new c.u((IPageApp)e.Page);
+                this.m_QueryHelper = new c.u((IPageApp)e.Page);
             }
 
-            this.dms.RefreshCriteria();
+            this.m_QueryHelper.RefreshCriteria();
 
             // The main form is activated first so the modal dialog opens over it.
             if (RequestPage.AppMainForm != null)
@@ -291,7 +291,7 @@ namespace ZalveZa.Presentation
 
             // Closing the dialog with anything other than OK clears the criteria and cancels the
             // event, so no query runs.
-            if (this.dms.ShowDialog() != DialogResult.OK)
+            if (this.m_QueryHelper.ShowDialog() != DialogResult.OK)
             {
                 this.CancelCriteria();
                 e.Cancel = true;
@@ -308,16 +308,16 @@ namespace ZalveZa.Presentation
         /// 【授权服务代理器】
         /// 供表现层调用，授权查询条件区
         /// </summary>
-        public IAdapterCriteria AdapterCriteria { get { return this.dmm; } }
+        public IAdapterCriteria AdapterCriteria { get { return this._Criteria; } }
 
         /// <summary>
         /// 供外部调用【禁用查询区】
         /// </summary>
         private void DisableCriteria()
         {
-            if (this.dmm != null)
+            if (this._Criteria != null)
             {
-                this.dmm.DisableCriteria();
+                this._Criteria.DisableCriteria();
             }
         }
 
@@ -326,9 +326,9 @@ namespace ZalveZa.Presentation
         /// </summary>
         private void EnableCriteria()
         {
-            if (this.dmm != null)
+            if (this._Criteria != null)
             {
-                this.dmm.EnableCriteria();
+                this._Criteria.EnableCriteria();
             }
         }
 
@@ -337,9 +337,9 @@ namespace ZalveZa.Presentation
         /// </summary>
         private void DisableQueryButton()
         {
-            if (this.dmm != null)
+            if (this._Criteria != null)
             {
-                this.dmm.DisableQueryButton();
+                this._Criteria.DisableQueryButton();
             }
         }
 
@@ -348,9 +348,9 @@ namespace ZalveZa.Presentation
         /// </summary>
         private void EnableQueryButton()
         {
-            if (this.dmm != null)
+            if (this._Criteria != null)
             {
-                this.dmm.EnableQueryButton();
+                this._Criteria.EnableQueryButton();
             }
         }
 
@@ -359,9 +359,9 @@ namespace ZalveZa.Presentation
         /// </summary>
         private void PerformButtonQuery()
         {
-            if (this.dmm != null)
+            if (this._Criteria != null)
             {
-                this.dmm.PerformButtonQuery();
+                this._Criteria.PerformButtonQuery();
             }
         }
 
@@ -370,9 +370,9 @@ namespace ZalveZa.Presentation
         /// </summary>
         public void CancelCriteria()
         {
-            if (this.dmm != null)
+            if (this._Criteria != null)
             {
-                this.dmm.CancelCriteria();
+                this._Criteria.CancelCriteria();
             }
         }
 
@@ -386,9 +386,9 @@ namespace ZalveZa.Presentation
             // With no criteria adapter, the criteria count as valid.
             bool valid = true;
 
-            if (this.dmm != null)
+            if (this._Criteria != null)
             {
-                this.dmm.ValidateCriteria(out valid);
+                this._Criteria.ValidateCriteria(out valid);
             }
 
             return valid;
@@ -399,9 +399,9 @@ namespace ZalveZa.Presentation
         /// </summary>
         private void InitAdapterResult(IAdapterResult adapter)
         {
-            DataTable promptRelation = (DataTable)this.dlj.ConfigCache["_PromptFieldRelation4Result"];
+            DataTable promptRelation = (DataTable)this._obj.ConfigCache["_PromptFieldRelation4Result"];
 
-            this.dlr = this.dlj.IsGetTreeView;
+            this.dlr = this._obj.IsGetTreeView;
 
             string pageStatus = "_Edit";
 
@@ -413,47 +413,47 @@ namespace ZalveZa.Presentation
 
             bool allowNull = this.AllowNullValue();
 
-            this.dmn = adapter;
-            this.dmn.Initialize(
+            this._Result = adapter;
+            this._Result.Initialize(
                 new IAdapterResultInitArgs(
                     this,
                     this.PageParms,
                     this.IsPromptMode,
                     this.IsMultiPromptMode,
-                    !this.dlj.IsBizList,
-                    !this.dlj.IsBizSingle,
+                    !this._obj.IsBizList,
+                    !this._obj.IsBizSingle,
                     this.dls,
                     promptRelation,
                     this.dlr,
-                    this.dlj.DataCenter,
+                    this._obj.DataCenter,
                     pageStatus,
                     this.ParentPKeyField,
-                    this.dlj.ExServiceDefine,
-                    this.dlj.BizTableMap,
-                    this.dlj.BizFilterKeyName,
-                    this.dlj.BizFilterKeyValue,
-                    this.dlj.IsInputBail,
-                    this.dlj.IsQueryOnly,
-                    this.dlj.MainBizObj,
-                    this.dlj.InitializeData,
-                    this.dlj.RelationFields,
-                    this.dlj.RelationTables,
-                    this.dlj.RelationJoins,
-                    this.dlj.BizTableRelations,
-                    this.dlj.BizArchiveTables,
-                    this.dlj.CollTables,
-                    this.dlj.BizSumFields,
-                    this.dlj.BizErrorCauseParms,
-                    this.dlj.ParentBizConfig,
-                    this.dlj.BizFilterKeyType,
-                    this.dlj.AdditionalSqlFilter,
-                    (string)this.dlj.CustomSql,
-                    this.dlj.BizArchiveMode,
-                    this.dlj.IsJustAddMaster,
+                    this._obj.ExServiceDefine,
+                    this._obj.BizTableMap,
+                    this._obj.BizFilterKeyName,
+                    this._obj.BizFilterKeyValue,
+                    this._obj.IsInputBail,
+                    this._obj.IsQueryOnly,
+                    this._obj.MainBizObj,
+                    this._obj.InitializeData,
+                    this._obj.RelationFields,
+                    this._obj.RelationTables,
+                    this._obj.RelationJoins,
+                    this._obj.BizTableRelations,
+                    this._obj.BizArchiveTables,
+                    this._obj.CollTables,
+                    this._obj.BizSumFields,
+                    this._obj.BizErrorCauseParms,
+                    this._obj.ParentBizConfig,
+                    this._obj.BizFilterKeyType,
+                    this._obj.AdditionalSqlFilter,
+                    (string)this._obj.CustomSql,
+                    this._obj.BizArchiveMode,
+                    this._obj.IsJustAddMaster,
                     allowNull,
-                    this.dlj.SqlFilterParms,
-                    (string)this.dlj.ExSqlFilterDefinition,
-                    this.dmr));
+                    this._obj.SqlFilterParms,
+                    (string)this._obj.ExSqlFilterDefinition,
+                    this._PluginQuery));
         }
 
         /// <summary>
@@ -463,19 +463,19 @@ namespace ZalveZa.Presentation
         {
             // The checks run in priority order and the first match wins. IsJustAddMaster 2 forbids
             // null and 1 allows it, whatever the archive mode or parent says.
-            if (this.dlj.IsJustAddMaster == 2)
+            if (this._obj.IsJustAddMaster == 2)
             {
                 return false;
             }
 
-            if (this.dlj.IsJustAddMaster == 1)
+            if (this._obj.IsJustAddMaster == 1)
             {
                 return true;
             }
 
-            if (this.dlj.BizArchiveMode != 0)
+            if (this._obj.BizArchiveMode != 0)
             {
-                return this.dlj.BizArchiveMode != 1;
+                return this._obj.BizArchiveMode != 1;
             }
 
             // A page that has a parent presentation never allows null values unless one of the
@@ -485,17 +485,17 @@ namespace ZalveZa.Presentation
                 return false;
             }
 
-            if (this.dlj.IsInputBail)
+            if (this._obj.IsInputBail)
             {
                 return false;
             }
 
-            if (this.dlj.IsQueryOnly)
+            if (this._obj.IsQueryOnly)
             {
                 return false;
             }
 
-            if (this.dlj.MainBizObj)
+            if (this._obj.MainBizObj)
             {
                 return false;
             }
@@ -507,7 +507,7 @@ namespace ZalveZa.Presentation
         /// <summary>
         /// 授权结果区对象
         /// </summary>
-        public IAdapterResult AdapterResult { get { return this.dmn; } }
+        public IAdapterResult AdapterResult { get { return this._Result; } }
 
         /// <summary>
         /// 提供表现层调用，获取业务模块对象按钮对象集合
@@ -515,12 +515,12 @@ namespace ZalveZa.Presentation
         /// <returns></returns>
         public DataTable GetBizMTButton()
         {
-            DataTable buttonTable = this.dlj.GetConfigTable("_BizQueryHeaderButton", this.dmi);
+            DataTable buttonTable = this._obj.GetConfigTable("_BizQueryHeaderButton", this.dmi);
             DataView buttonView = new DataView(buttonTable);
 
             try
             {
-                if (this.dlj.HideOpenAddButton)
+                if (this._obj.HideOpenAddButton)
                 {
                     // Each block replaces the row filter, so only one button action is matched at
                     // a time. The Visible flag changes only when exactly one button row has that
@@ -530,25 +530,25 @@ namespace ZalveZa.Presentation
                     {
                         // This line runs only when the hide flag is set, so Visible is always set
                         // to false.
-                        buttonView[0]["Visible"] = !(this.dlj.HideOpenAddButton);
+                        buttonView[0]["Visible"] = !(this._obj.HideOpenAddButton);
                     }
                 }
 
-                if (this.dlj.HidePreviewButton)
+                if (this._obj.HidePreviewButton)
                 {
                     buttonView.RowFilter = "MTButtonAction='btnPreview'";
                     if (buttonView.Count == 1)
                     {
-                        buttonView[0]["Visible"] = !(this.dlj.HidePreviewButton);
+                        buttonView[0]["Visible"] = !(this._obj.HidePreviewButton);
                     }
                 }
 
-                if (this.dlj.CanIgnorePromptBizObj)
+                if (this._obj.CanIgnorePromptBizObj)
                 {
                     buttonView.RowFilter = "MTButtonAction='btnQuery'";
                     if (buttonView.Count == 1)
                     {
-                        buttonView[0]["Visible"] = !(this.dlj.CanIgnorePromptBizObj);
+                        buttonView[0]["Visible"] = !(this._obj.CanIgnorePromptBizObj);
                     }
                 }
             }
@@ -578,7 +578,7 @@ namespace ZalveZa.Presentation
         {
             DataTable buttonTable = this.GetBizMTButton();
 
-            DataTable promptRelation = (DataTable)this.dlj.DataCenter.GetButtonPromptRelation(true);
+            DataTable promptRelation = (DataTable)this._obj.DataCenter.GetButtonPromptRelation(true);
 
             string pageStatus;
 

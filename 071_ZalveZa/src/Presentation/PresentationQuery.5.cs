@@ -104,7 +104,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         /// <param name="criteria"></param>
         public void MakeConfigCriteria(ref StringBuilder criteria)
         {
-            dlj.MakeConfigCriteria(ref criteria);
+            _obj.MakeConfigCriteria(ref criteria);
         }
 
         /// <summary>
@@ -113,21 +113,21 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         /// <returns></returns>
         protected virtual DataTable MakeListPageBySPParmTable()
         {
-            MakeListPageBySPParmTableEventArgs e = new MakeListPageBySPParmTableEventArgs((DataTable)dxo(dlj));
-            if (dmr != null)
+            MakeListPageBySPParmTableEventArgs e = new MakeListPageBySPParmTableEventArgs((DataTable)dxo(_obj));
+            if (_PluginQuery != null)
             {
-                dxp(dmr, e);
+                dxp(_PluginQuery, e);
             }
             return (DataTable)dxq(e);
         }
 
         public void PerformQuery4Refresh()
         {
-            // The same dmn calls surround the query in both refresh and quick filter, and the
+            // The same _Result calls surround the query in both refresh and quick filter, and the
             // stored dlm, dll and dlq are reused instead of preparing new rule names.
-            dxr(dmn);
+            dxr(_Result);
             QueryFrmEntityDataWithNoEventHandled(dlm, dll, dlq, false, false);
-            dxs(dmn);
+            dxs(_Result);
         }
 
         public void PerformQuery4QuickFilter(String strQuickFilter, String strQuickFilterFieldNames)
@@ -137,9 +137,9 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             try
             {
                 dlp = true;
-                dxr(dmn);
+                dxr(_Result);
                 QueryFrmEntityDataWithNoEventHandled(dlm, dll, dlq, false, false);
-                dxs(dmn);
+                dxs(_Result);
             }
             finally
             {
@@ -154,9 +154,9 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         /// </summary>
         public void PerformQuery()
         {
-            // Depending on dxt(dlj), either filter type 1 is kept with the existing results, or
+            // Depending on dxt(_obj), either filter type 1 is kept with the existing results, or
             // filter type 0 is run after clearing the results.
-            if (dxt(dlj))
+            if (dxt(_obj))
                 DoQuery(1, false, true);
             else
                 DoQuery(0, true, false);
@@ -168,15 +168,15 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             string strResultQueryRuleName = String.Empty; //查询结果的Adapter规则名
             string strCriteriaQueryRuleName = String.Empty;//查询条件的Adapter规则名
 
-            // Rule names come from drl when dsu(dlj) holds or there is no dmm; otherwise dmm
+            // Rule names come from drl when dsu(_obj) holds or there is no _Criteria; otherwise _Criteria
             // prepares them only under AutoQuery or doy().
-            if (dsu(dlj) || dmm == null)
+            if (dsu(_obj) || _Criteria == null)
             {
                 drl(out strCriteriaQueryRuleName, out strResultQueryRuleName);
             }
             else if (AutoQuery || doy())
             {
-                dmm.PrepareCriteria(out strCriteriaQueryRuleName, out strResultQueryRuleName);
+                _Criteria.PrepareCriteria(out strCriteriaQueryRuleName, out strResultQueryRuleName);
             }
             else
             {
@@ -198,18 +198,18 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             // is applied on top of the state the previous query left.
             if (!dlp)
             {
-                dxu(dmw);
-                dxv(dmx);
-                dxw(dmy);
+                dxu(m_SecondCacheResult);
+                dxv(m_dicSecondDataPermission);
+                dxw(m_DicSecondCacheSESSIONID);
                 dna = String.Empty;
             }
 
             // Plugins may replace both rule names before the query runs, so the names read back
             // from the event args are used rather than the ones passed in.
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
                 var beforeQueryEventArgs = new BeforeQueryEventArgs(strCriteriaRuleName, strResultRuleName, nFilterType, bClearQueryResultFirst, bRequerySinceQuickCriteriaChanged);
-                dxx(dmr, beforeQueryEventArgs);
+                dxx(_PluginQuery, beforeQueryEventArgs);
                 strCriteriaRuleName = (string)dxy(beforeQueryEventArgs);
                 strResultRuleName = (string)dxz(beforeQueryEventArgs);
             }

@@ -67,9 +67,9 @@ namespace ZalveZa.Presentation
             // reset once dln is empty, so the clearing repeats until then.
             if (dlp && dmz)
             {
-                dmw.Clear();
-                dmx.Clear();
-                dmy.Clear();
+                m_SecondCacheResult.Clear();
+                m_dicSecondDataPermission.Clear();
+                m_DicSecondCacheSESSIONID.Clear();
                 if (string.IsNullOrEmpty(dln))
                     dmz = false;
             }
@@ -78,7 +78,7 @@ namespace ZalveZa.Presentation
             enDataProxyError proxyError = enDataProxyError.None;
             string resultMsg = "";
             int pageCount = 0;
-            bool isBySpType = dlj.IsQueryBySP;
+            bool isBySpType = _obj.IsQueryBySP;
             List<DataColumn> dataColumnsAggr = null;
             DataView dtvSPOut = null;
             DataView dataViewResult = null;
@@ -86,7 +86,7 @@ namespace ZalveZa.Presentation
             int queryIndex = 0;
             GetQuerySelectOrSPTypeEventArgs querySelectArgs = new GetQuerySelectOrSPTypeEventArgs(isBySpType, spQueryIndex, queryIndex);
             // A handler may override either index. A value of 0 or less falls back to the indexes
-            // held by dlj.
+            // held by _obj.
             OnGetQuerySelectOrSPType(querySelectArgs);
             spQueryIndex = querySelectArgs.SPQueryIndex;
             queryIndex = querySelectArgs.QueryIndex;
@@ -98,10 +98,10 @@ namespace ZalveZa.Presentation
             string[] configFields = null;
             DataTable dtUpdateFields = null;
             int resultConfigID = -1;
-            // The config comes from dmm first, then the parent, then this object. The hook after
+            // The config comes from _Criteria first, then the parent, then this object. The hook after
             // it may still change all three values.
-            if (dmm != null)
-                dmm.GetResultConfig(out resultConfigID, out configFields, out dtUpdateFields);
+            if (_Criteria != null)
+                _Criteria.GetResultConfig(out resultConfigID, out configFields, out dtUpdateFields);
             else if (ParentPresentation != null)
                 ParentPresentation.GetResultConfig(this, out resultConfigID, out configFields, out dtUpdateFields);
             else
@@ -117,14 +117,14 @@ namespace ZalveZa.Presentation
             string strSelectFieldResult = "";
             bool buildSelectFields;
             // ConfigFields always builds a select list and AllFields never does. Other modes
-            // follow dlj.SelectAllFields. When no list is built it stays empty unless
+            // follow _obj.SelectAllFields. When no list is built it stays empty unless
             // OnGetQuerySelectFields supplies one.
             if (RequestPage.SelectFieldsMode == RequestPage.enSelectFieldsMode.ConfigFields)
                 buildSelectFields = true;
             else if (RequestPage.SelectFieldsMode == RequestPage.enSelectFieldsMode.AllFields)
                 buildSelectFields = false;
             else
-                buildSelectFields = !dlj.SelectAllFields;
+                buildSelectFields = !_obj.SelectAllFields;
             if (buildSelectFields)
                 BuildSelectFields(ref strSelectFieldResult, dtUpdateFields, colsNeedSum);
             OnGetQuerySelectFields(ref strSelectFieldResult);
@@ -160,10 +160,10 @@ namespace ZalveZa.Presentation
                         PageIndexModeRowsPerPage = -1;
                         DataTable spResultParam = this.RetrieveInOut;
                         if (spQueryIndex <= 0)
-                            spQueryIndex = dlj.SPQueryIndex;
+                            spQueryIndex = _obj.SPQueryIndex;
                         QueryMethodParms parms = new QueryMethodParms(enQueryMode.StoreProcedure, OperationNCodeClassID, spQueryIndex, spResultParam, configFields);
                         ExecuteQueryData(parms, queryPartlyMsg);
-                        dlj.QueryResult = parms.ResultData;
+                        _obj.QueryResult = parms.ResultData;
                         returnValue = parms.ReturnValue;
                         proxyError = parms.ProxyError;
                         resultMsg = parms.ResultMessage;
@@ -177,10 +177,10 @@ namespace ZalveZa.Presentation
                         if (queryIndex > 0)
                             locateQueryIndex = queryIndex;
                         else
-                            locateQueryIndex = dlj.QueryIndex;
+                            locateQueryIndex = _obj.QueryIndex;
                         QueryMethodParms param = new QueryMethodParms(enQueryMode.ScrolPaging, locateQueryIndex, strSelectFieldResult, strGridCriteria, true, strCriteria, configFields, colsNeedSum, ignoreRepeatFields, alternatingField);
                         ExecuteQueryData(param, queryPartlyMsg);
-                        dlj.QueryResult = param.ResultData;
+                        _obj.QueryResult = param.ResultData;
                         dls = param.GridSelect;
                         dataColumnsAggr = param.AggregateAddColumns;
                         returnValue = param.ReturnValue;
@@ -197,10 +197,10 @@ namespace ZalveZa.Presentation
                         if (queryIndex > 0)
                             locateQueryIndex = queryIndex;
                         else
-                            locateQueryIndex = dlj.QueryIndex;
-                        QueryMethodParms param = new QueryMethodParms(enQueryMode.View, OperationNCodeClassID, locateQueryIndex, dlj.IsBillObject && IsPromptMode, -1, PageIndexModeRowsPerPage, pageIndex, queryToFirstPage, queryToLastPage, strSelectFieldResult, strGridCriteria, BuildConfigCriteria, strCriteria, configFields, alternatingField);
+                            locateQueryIndex = _obj.QueryIndex;
+                        QueryMethodParms param = new QueryMethodParms(enQueryMode.View, OperationNCodeClassID, locateQueryIndex, _obj.IsBillObject && IsPromptMode, -1, PageIndexModeRowsPerPage, pageIndex, queryToFirstPage, queryToLastPage, strSelectFieldResult, strGridCriteria, BuildConfigCriteria, strCriteria, configFields, alternatingField);
                         ExecuteQueryData(param, queryPartlyMsg);
-                        dlj.QueryResult = param.ResultData;
+                        _obj.QueryResult = param.ResultData;
                         dls = param.GridSelect;
                         dataColumnsAggr = param.AggregateAddColumns;
                         returnValue = param.ReturnValue;
@@ -222,7 +222,7 @@ namespace ZalveZa.Presentation
                     #endregion
 
                     CheckQueryResult(returnValue, proxyError, resultMsg);
-                    dataViewResult = dlj.QueryResult;
+                    dataViewResult = _obj.QueryResult;
                     // PageIndexCountByRows and CreateResultColumns both receive this list, so it
                     // must not be null even when the query returns no aggregate columns.
                     if (dataColumnsAggr == null)
@@ -231,18 +231,18 @@ namespace ZalveZa.Presentation
                     }
                     PageIndexCountByRows(ref dataViewResult, ref dtvSPOut, ref pageIndex, ref pageCount, dataColumnsAggr);
                     IAdapterResultCreateColumnArgs datasetArgs = new IAdapterResultCreateColumnArgs(dataColumnsAggr, dataViewResult, resultConfigID, dtUpdateFields, colsNeedSum, sumByDataRow, sumByFooter);
-                    dmn.CreateResultColumns(datasetArgs);
+                    _Result.CreateResultColumns(datasetArgs);
                     if (sumByDataRow)
                     {
                         string sumStyle;
                         Dictionary<GroupFieldType, int> groupFieldStyle;
                         FillDGHGStyle(out sumStyle, out groupFieldStyle);
                         AdapJustDGSum(ref dataViewResult, alternatingField, ignoreRepeatFields, colsNeedSum, groupFieldStyle, sumStyle, datasetArgs.FirstStringField);
-                        if (dlz != null)
+                        if (dwpRD != null)
                         {
                             if (dataViewResult.RowFilter == "")
                             {
-                                dlz.SetfooterInfos(dataViewResult.Table, true);
+                                dwpRD.SetfooterInfos(dataViewResult.Table, true);
                             }
                             else
                             {
@@ -250,9 +250,9 @@ namespace ZalveZa.Presentation
                                 // the displayed view then both use that filtered copy, and the
                                 // source table keeps its rows.
                                 dataViewResult = dataViewResult.ToTable().DefaultView;
-                                dlz.SetfooterInfos(dataViewResult.Table, true);
+                                dwpRD.SetfooterInfos(dataViewResult.Table, true);
                             }
-                            dnu = groupFieldStyle;
+                            m_dictionaryGroupField = groupFieldStyle;
                             dnv = sumStyle;
                             dnw = datasetArgs.FirstStringField;
                         }
@@ -269,13 +269,13 @@ namespace ZalveZa.Presentation
                 if (PageIndexModeRowsPerPage < 0)
                     pageCount = -1;
 
-                dmn.ShowResultData(dataViewResult, pageIndex, pageCount, dataColumnsAggr);
+                _Result.ShowResultData(dataViewResult, pageIndex, pageCount, dataColumnsAggr);
                 OnQueryCompleted(EventArgs.Empty);
                 DateTime endTime = DateTime.Now;
                 //查询时间过长
                 bool queryTooLong = false;
-                bool jumpDirectly = dmm != null ? dmm.IsJumpDirectlyMatchQuery : false;
-                // Duration is only checked when dmm reports jump-directly. With dlh at 30, a
+                bool jumpDirectly = _Criteria != null ? _Criteria.IsJumpDirectlyMatchQuery : false;
+                // Duration is only checked when _Criteria reports jump-directly. With dlh at 30, a
                 // 31-second query counts as too long.
                 if (jumpDirectly && startTime.AddSeconds(dlh) < endTime)
                     queryTooLong = true;
@@ -291,22 +291,22 @@ namespace ZalveZa.Presentation
                     MessageBox.Show(string.Format("符合过滤条件的数据共有 {0} 行，\n超出最大行数[{1}]的部分没有读取。", rowDataRecordCount, RequestPage.QueryMaxRows));
                 else if (queryTooLong)
                     MessageBox.Show(string.Format("由于查询时间过长，所以将会取消“下次直接以该方案进入”的勾选！", rowDataRecordCount, RequestPage.QueryMaxRows));
-                if (dmm != null)
+                if (_Criteria != null)
                 {
                     // A long query cancels jump-directly. Otherwise the current setting is passed
                     // back unchanged.
                     if (queryTooLong)
-                        dmm.DontJumpDirectlyMatchQuery();
+                        _Criteria.DontJumpDirectlyMatchQuery();
                     else
-                        dmm.JumpDirectlyMatchQuery(jumpDirectly);
+                        _Criteria.JumpDirectlyMatchQuery(jumpDirectly);
                 }
             }
             catch (Exception)
             {
                 // Any failure cancels jump-directly. The bare throw then rethrows with the
                 // original stack.
-                if (dmm != null)
-                    dmm.DontJumpDirectlyMatchQuery();
+                if (_Criteria != null)
+                    _Criteria.DontJumpDirectlyMatchQuery();
                 throw;
             }
             finally
@@ -361,9 +361,9 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnQueryData(QueryMethodParms parms)
         {
-            // dlv keeps the latest parms and dlw is reset even for a cancelled query. A cancelled
+            // mvarQueryMethodParms keeps the latest parms and dlw is reset even for a cancelled query. A cancelled
             // query leaves ResultData and the other outputs untouched.
-            dlv = parms;
+            mvarQueryMethodParms = parms;
             dlw = false;
             if (parms.Cancel)
                 return;
@@ -376,9 +376,9 @@ namespace ZalveZa.Presentation
                         // A positive SPQueryIndex selects that procedure. Otherwise the default
                         // overload is used.
                         if (parms.SPQueryIndex > 0)
-                            parms.ResultData = dlj.ListPageBySP(OperationNCodeClassID, parms.ParamTable, parms.SPQueryIndex, out outParms);
+                            parms.ResultData = _obj.ListPageBySP(OperationNCodeClassID, parms.ParamTable, parms.SPQueryIndex, out outParms);
                         else
-                            parms.ResultData = dlj.ListPageBySP(OperationNCodeClassID, parms.ParamTable, out outParms);
+                            parms.ResultData = _obj.ListPageBySP(OperationNCodeClassID, parms.ParamTable, out outParms);
                         parms.ReturnValue = outParms.ReturnValue;
                         parms.ProxyError = outParms.ProxyError;
                         parms.ResultMessage = outParms.Message;
@@ -393,7 +393,7 @@ namespace ZalveZa.Presentation
                         int recordCount;
                         string gridSelect;
                         List<DataColumn> aggregateAddColumns;
-                        parms.ResultData = dlj.GetPage(OperationBizObjID, OperationNCodeClassID, false, dlj.IsBillObject && IsPromptMode, parms.QueryIndex, -1, PageIndexModeRowsPerPage, parms.PageIndex, parms.ToFirstPage, parms.ToLastPage, "", parms.SelectFields, parms.GridCriteria, parms.BuildConfigCriteria, parms.Criteria, parms.ConfigFields, out recordCount, out gridSelect, out aggregateAddColumns, ref returnValue, ref proxyError, ref resultMsg);
+                        parms.ResultData = _obj.GetPage(OperationBizObjID, OperationNCodeClassID, false, _obj.IsBillObject && IsPromptMode, parms.QueryIndex, -1, PageIndexModeRowsPerPage, parms.PageIndex, parms.ToFirstPage, parms.ToLastPage, "", parms.SelectFields, parms.GridCriteria, parms.BuildConfigCriteria, parms.Criteria, parms.ConfigFields, out recordCount, out gridSelect, out aggregateAddColumns, ref returnValue, ref proxyError, ref resultMsg);
                         parms.RecordCount = recordCount;
                         parms.GridSelect = gridSelect;
                         parms.AggregateAddColumns = aggregateAddColumns;
@@ -405,7 +405,7 @@ namespace ZalveZa.Presentation
                 case enQueryMode.ScrolPaging:
                     {
                         TSRetrieveArgsExt retrieveArgs = new TSRetrieveArgsExt(parms.QueryIndex, parms.SelectFields, parms.GridCriteria, parms.BuildConfigCriteria, parms.Criteria, parms.ConfigFields, parms.NeedSumFields, parms.AlternatingField, parms.IgnoreRepeatFiels);
-                        DataTable table = dlz.Retrieve(retrieveArgs);
+                        DataTable table = dwpRD.Retrieve(retrieveArgs);
                         parms.GridSelect = retrieveArgs.GridSelect;
                         parms.RecordCount = retrieveArgs.RecordCount;
                         parms.AggregateAddColumns = retrieveArgs.AggregateAddColumns;
@@ -522,9 +522,9 @@ namespace ZalveZa.Presentation
             {
                 // Style 0 uses a footer for bill children and editable grids, and sum rows
                 // otherwise. Style 1 always uses a footer. Any other value uses sum rows.
-                if (dlj.DGSumLineStyle == 0)
+                if (_obj.DGSumLineStyle == 0)
                 {
-                    if (IsBillChild || dlj.DataGridAllowAdd || dlj.DataGridAllowDelete || dlj.DataGridAllowUpdate)
+                    if (IsBillChild || _obj.DataGridAllowAdd || _obj.DataGridAllowDelete || _obj.DataGridAllowUpdate)
                     {
                         sumByFooter = true;
                     }
@@ -533,7 +533,7 @@ namespace ZalveZa.Presentation
                         sumByDataRow = true;
                     }
                 }
-                else if (dlj.DGSumLineStyle == 1)
+                else if (_obj.DGSumLineStyle == 1)
                 {
                     sumByFooter = true;
                 }

@@ -149,57 +149,57 @@ namespace ZalveZa.Presentation
             e.IsFrist = true;
 
             //引用字段值发生变化时清除已缓存的数据
-            if (dmy.ContainsKey(e.DataPropName) && dmy[e.DataPropName] != e.ColumnValues)
+            if (m_DicSecondCacheSESSIONID.ContainsKey(e.DataPropName) && m_DicSecondCacheSESSIONID[e.DataPropName] != e.ColumnValues)
             {
-                if (dmw.ContainsKey(e.DataPropName))
+                if (m_SecondCacheResult.ContainsKey(e.DataPropName))
                 {
-                    dmw.Remove(e.DataPropName);
+                    m_SecondCacheResult.Remove(e.DataPropName);
                 }
-                if (dmx.ContainsKey(e.DataPropName))
+                if (m_dicSecondDataPermission.ContainsKey(e.DataPropName))
                 {
-                    dmx.Remove(e.DataPropName);
+                    m_dicSecondDataPermission.Remove(e.DataPropName);
                 }
             }
 
             // A cached table counts as a hit only when it is non-null, so a failed fetch that
             // stored null is tried again on the next callback.
-            if (dmw.ContainsKey(e.DataPropName) && dmw[e.DataPropName] != null)
+            if (m_SecondCacheResult.ContainsKey(e.DataPropName) && m_SecondCacheResult[e.DataPropName] != null)
             {
-                e.DataTable = dmw[e.DataPropName];
+                e.DataTable = m_SecondCacheResult[e.DataPropName];
                 e.IsFrist = false;
                 return;
             }
 
-            // An entry in dmx with no cached table means a fetch for this property is already
+            // An entry in m_dicSecondDataPermission with no cached table means a fetch for this property is already
             // running, so returning here stops a nested callback from starting a second fetch for
             // the same property.
-            if (dmx.ContainsKey(e.DataPropName))
+            if (m_dicSecondDataPermission.ContainsKey(e.DataPropName))
             {
                 return;
             }
 
             try
             {
-                // The cache and dmy are updated only after the fetch returns; if it throws,
+                // The cache and m_DicSecondCacheSESSIONID are updated only after the fetch returns; if it throws,
                 // neither is changed, and the marker is removed by the fetch's own finally block.
                 OnRetrieveColumnDataEvent(e);
 
-                if (dmw.ContainsKey(e.DataPropName))
+                if (m_SecondCacheResult.ContainsKey(e.DataPropName))
                 {
-                    dmw[e.DataPropName] = e.DataTable;
+                    m_SecondCacheResult[e.DataPropName] = e.DataTable;
                 }
                 else
                 {
-                    dmw.Add(e.DataPropName, e.DataTable);
+                    m_SecondCacheResult.Add(e.DataPropName, e.DataTable);
                 }
 
-                if (dmy.ContainsKey(e.DataPropName))
+                if (m_DicSecondCacheSESSIONID.ContainsKey(e.DataPropName))
                 {
-                    dmy[e.DataPropName] = e.ColumnValues;
+                    m_DicSecondCacheSESSIONID[e.DataPropName] = e.ColumnValues;
                 }
                 else
                 {
-                    dmy.Add(e.DataPropName, e.ColumnValues);
+                    m_DicSecondCacheSESSIONID.Add(e.DataPropName, e.ColumnValues);
                 }
             }
             finally
@@ -251,15 +251,15 @@ namespace ZalveZa.Presentation
                 // Marks this property as being fetched so that GetDataTable and the callback can
                 // tell a running fetch apart from an empty cache; the finally block always removes
                 // the mark.
-                if (!dmx.ContainsKey(e.DataPropName))
+                if (!m_dicSecondDataPermission.ContainsKey(e.DataPropName))
                 {
-                    dmx.Add(e.DataPropName, true);
+                    m_dicSecondDataPermission.Add(e.DataPropName, true);
                 }
 
                 needFields = new List<string>(0);
                 // Empty entries are dropped and duplicates are skipped so that the field list sent
                 // to GetPage names each field at most once.
-                arrNeedFields = dlj.OtherFieldsList.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                arrNeedFields = _obj.OtherFieldsList.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < arrNeedFields.Length; i++)
                 {
                     needFieldName = arrNeedFields[i];
@@ -283,10 +283,10 @@ namespace ZalveZa.Presentation
 
                 // Page index 0 with the column values as the filter, so the reference data comes
                 // from one call rather than one page at a time.
-                dataView = dlj.GetPage(this.OperationBizObjID,
+                dataView = _obj.GetPage(this.OperationBizObjID,
                     OperationNCodeClassID,
                     false,
-                    dlj.IsReadOnlyMode && this.IsPromptMode,
+                    _obj.IsReadOnlyMode && this.IsPromptMode,
                     tsRetrieveArgs.RetrieveArgs,
                     0,
                     -1,
@@ -329,9 +329,9 @@ namespace ZalveZa.Presentation
             }
             finally
             {
-                if (dmx.ContainsKey(e.DataPropName))
+                if (m_dicSecondDataPermission.ContainsKey(e.DataPropName))
                 {
-                    dmx.Remove(e.DataPropName);
+                    m_dicSecondDataPermission.Remove(e.DataPropName);
                 }
             }
         }
@@ -353,7 +353,7 @@ namespace ZalveZa.Presentation
 
             needRefFormat = false;
 
-            if (dlz == null)
+            if (dwpRD == null)
             {
                 return null;
             }
@@ -368,32 +368,32 @@ namespace ZalveZa.Presentation
             {
                 // With isCallTime set, the page retriever's data is returned directly and the
                 // local cache is not consulted or invalidated.
-                return dlz.RetrieveColumnData(propName, true, ref columnValues, ref needRefFormat);
+                return dwpRD.RetrieveColumnData(propName, true, ref columnValues, ref needRefFormat);
             }
 
             // Called only to get the current column values and the refresh flag; the table it
             // returns is not used on this path.
-            dlz.RetrieveColumnData(propName, false, ref columnValues, ref needRefFormat);
+            dwpRD.RetrieveColumnData(propName, false, ref columnValues, ref needRefFormat);
 
-            if (dmy.ContainsKey(propName) && dmy[propName] != columnValues)
+            if (m_DicSecondCacheSESSIONID.ContainsKey(propName) && m_DicSecondCacheSESSIONID[propName] != columnValues)
             {
-                if (dmw.ContainsKey(propName))
+                if (m_SecondCacheResult.ContainsKey(propName))
                 {
-                    dmw.Remove(propName);
+                    m_SecondCacheResult.Remove(propName);
                 }
-                if (dmx.ContainsKey(propName))
+                if (m_dicSecondDataPermission.ContainsKey(propName))
                 {
-                    dmx.Remove(propName);
+                    m_dicSecondDataPermission.Remove(propName);
                 }
             }
 
-            if (dmw.ContainsKey(propName))
+            if (m_SecondCacheResult.ContainsKey(propName))
             {
-                return dmw[propName];
+                return m_SecondCacheResult[propName];
             }
             // No cached table while a fetch is marked as running: the caller gets null with
             // needRefFormat set, so it knows to format again once the data arrives.
-            if (dmx.ContainsKey(propName))
+            if (m_dicSecondDataPermission.ContainsKey(propName))
             {
                 needRefFormat = true;
             }
@@ -407,13 +407,13 @@ namespace ZalveZa.Presentation
         /// <returns></returns>
         internal TSDataPageRetrieve.enPageStatus GetDataPageStatus()
         {
-            if ((dlz != null) && dly)
+            if ((dwpRD != null) && dly)
             {
-                return dlz.GetTimePageStatus();
+                return dwpRD.GetTimePageStatus();
             }
 
             // Without a page retriever, or when dly is false, paging is reported as absent instead
-            // of asking dlz.
+            // of asking dwpRD.
             return TSDataPageRetrieve.enPageStatus.NoPage;
         }
 
@@ -423,10 +423,10 @@ namespace ZalveZa.Presentation
         /// <param name="pageSeq"></param>
         internal void SetDataPageSeq(int pageSeq)
         {
-            bool hasPageRetrieve = (dlz != null);
+            bool hasPageRetrieve = (dwpRD != null);
             if (hasPageRetrieve && dly)
             {
-                dlz.SetTimePageSeq(pageSeq);
+                dwpRD.SetTimePageSeq(pageSeq);
             }
         }
 
@@ -437,11 +437,11 @@ namespace ZalveZa.Presentation
         /// <param name="pageSeq"></param>
         internal void SetDataPageRowCount(int rowsOfPage, int pageSeq)
         {
-            if (this.dlz != null)
+            if (this.dwpRD != null)
             {
                 if (this.dly)
                 {
-                    dlz.SetTimePageRetrieveRange(rowsOfPage, pageSeq);
+                    dwpRD.SetTimePageRetrieveRange(rowsOfPage, pageSeq);
                 }
             }
         }
@@ -485,11 +485,11 @@ namespace ZalveZa.Presentation
 
             // Unlike the column-data fetch, this request uses the page index from the event, so
             // each callback loads only the page that was asked for.
-            dv = dlj.GetPage(
+            dv = _obj.GetPage(
                 this.OperationBizObjID,
                 OperationNCodeClassID,
                 false,
-                dlj.IsReadOnlyMode && this.IsPromptMode,
+                _obj.IsReadOnlyMode && this.IsPromptMode,
                 tsRetrieveArgsExt.RetrieveArgs,
                 e.PageIndex,
                 -1,
@@ -534,11 +534,11 @@ namespace ZalveZa.Presentation
                 }
             }
 
-            // dmr, when set, is notified only after e.DataTable has been filled, so it sees the
+            // _PluginQuery, when set, is notified only after e.DataTable has been filled, so it sees the
             // loaded page.
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
-                this.dmr.OnGetDataPage(e);
+                this._PluginQuery.OnGetDataPage(e);
             }
         }
 
@@ -562,10 +562,10 @@ namespace ZalveZa.Presentation
             allSumFields = e.NeedSumFields;
             // The query always starts from OtherFieldsList; fields from dlo and the sum fields are
             // appended after it only when they are not already present.
-            needFields = new StringBuilder(dlj.OtherFieldsList);
+            needFields = new StringBuilder(_obj.OtherFieldsList);
             addedFields = new List<string>();
 
-            allNeedFields = dlj.OtherFieldsList.Split(',');
+            allNeedFields = _obj.OtherFieldsList.Split(',');
             for (index = 0; index < allNeedFields.Length; ++index)
             {
                 mustQueryField = allNeedFields[index];
@@ -603,12 +603,12 @@ namespace ZalveZa.Presentation
 
             e.NeedQueryFields = needFields.ToString();
 
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
-                // dmr receives a new argument object built from the finished field list rather
+                // _PluginQuery receives a new argument object built from the finished field list rather
                 // than the caller's own one.
                 overviewArgs = new GetOverviewFieldsEventArgs(dataTable, allSumFields, e.NeedQueryFields);
-                this.dmr.GetOverviewFields(overviewArgs);
+                this._PluginQuery.GetOverviewFields(overviewArgs);
             }
         }
         #endregion

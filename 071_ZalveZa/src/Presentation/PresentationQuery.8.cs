@@ -73,8 +73,8 @@ namespace ZalveZa.Presentation
 
             // The overview asks for one page of QueryPageSize rows, starting at page 1; prompt
             // mode is used only when the proxy supports it and the screen is in prompt mode.
-            _viewData = dlj.GetPage(OperationBizObjID, OperationNCodeClassID, false,
-                dlj.IsSupportPrompt && IsPromptMode, _rsArgs.PromptCond, Settings.QueryPageSize, Settings.QueryPageSize, 1, true, false, "", _selectFields,
+            _viewData = _obj.GetPage(OperationBizObjID, OperationNCodeClassID, false,
+                _obj.IsSupportPrompt && IsPromptMode, _rsArgs.PromptCond, Settings.QueryPageSize, Settings.QueryPageSize, 1, true, false, "", _selectFields,
                 (string)_rsArgs.QueryCondition, _rsArgs.IsUseSP, (string)_rsArgs.SpName, (string[])_rsArgs.SpParam, out _outTotalCount, out _showCols, out _tempDataColset, ref _locateRow, ref _errType, ref _errMessage);
 
             // The proxy results are copied back onto the shared retrieve args even when an error
@@ -103,9 +103,9 @@ namespace ZalveZa.Presentation
 
             // The plug-in hook runs after GetData is set, so it can inspect or replace the loaded
             // table.
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
-                dmr.gfh(e);
+                _PluginQuery.gfh(e);
             }
         }
 
@@ -157,7 +157,7 @@ namespace ZalveZa.Presentation
             _errMessage = "";
 
             //数据获取：从数据库中获取符合条件的数据列
-            _viewData = dlj.GetPage(OperationBizObjID, OperationNCodeClassID, false, false, _rsArgs.PromptCond, -1, -1, 1, true, false, "", (string)_rsArgs.SelectFields, 
+            _viewData = _obj.GetPage(OperationBizObjID, OperationNCodeClassID, false, false, _rsArgs.PromptCond, -1, -1, 1, true, false, "", (string)_rsArgs.SelectFields, 
                 "0=1",/*获取表结构是不需要返回数据的*/ false, "",
                 null, out _outTotalCount, out _showCols, out _tempDataColset, ref _locateRow, ref _errType, ref _errMessage);
 
@@ -181,9 +181,9 @@ namespace ZalveZa.Presentation
                 }
             }
 
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
-                dmr.gfi(e);
+                _PluginQuery.gfi(e);
             }
         }
 
@@ -197,12 +197,12 @@ namespace ZalveZa.Presentation
 
             // Refreshing needs both a pager object and the dly flag to be set; otherwise the call
             // does nothing.
-            if (null == dlz) return;
+            if (null == dwpRD) return;
             if (!dly) return;
 
-            _rsArgs = (Controls.TSRetrieveArgsExt)dlz.CreateIDataRetrieveArgs();
+            _rsArgs = (Controls.TSRetrieveArgsExt)dwpRD.CreateIDataRetrieveArgs();
 
-            dlz.RetrieveAllData(_rsArgs.ReportNeedFields);
+            dwpRD.RetrieveAllData(_rsArgs.ReportNeedFields);
         }
 
         /// <summary>
@@ -213,18 +213,18 @@ namespace ZalveZa.Presentation
         {
             Controls.TSRetrieveArgsExt _rsArgs;
 
-            if (null == dlz) return;
+            if (null == dwpRD) return;
             if (!dly) return;
 
             // The result of this cast is checked for null before use, so a pager that cannot
             // create retrieve args makes the call return without selecting data.
-            _rsArgs = (Controls.TSRetrieveArgsExt)dlz.CreateIDataRetrieveArgs();
+            _rsArgs = (Controls.TSRetrieveArgsExt)dwpRD.CreateIDataRetrieveArgs();
 
             if (_rsArgs == null) return;
 
             // The selection is requested under the fixed name "Z_Select", together with the fields
             // the report needs.
-            dlz.RetrieveSelectedData("Z_Select", _rsArgs.ReportNeedFields);
+            dwpRD.RetrieveSelectedData("Z_Select", _rsArgs.ReportNeedFields);
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace ZalveZa.Presentation
         {
             // Paging is allowed only when a pager exists and the dly flag is set, the same
             // conditions the refresh methods check.
-            if (null == dlz) return false;
+            if (null == dwpRD) return false;
             if (dly) return true;
             return false;
         }
@@ -283,8 +283,8 @@ namespace ZalveZa.Presentation
 
             // The page size is QueryPageSize, but -1 is passed where the overview passes the page
             // size again, so this call requests the full result and not a single page.
-            _viewData = dlj.GetPage(OperationBizObjID, OperationNCodeClassID, false,
-                dlj.IsSupportPrompt && IsPromptMode, _rsArgs.PromptCond, Settings.QueryPageSize, -1, 1, true, false, "", _srtList,
+            _viewData = _obj.GetPage(OperationBizObjID, OperationNCodeClassID, false,
+                _obj.IsSupportPrompt && IsPromptMode, _rsArgs.PromptCond, Settings.QueryPageSize, -1, 1, true, false, "", _srtList,
                 (string)_rsArgs.QueryCondition, _rsArgs.IsUseSP, (string)_rsArgs.SpName, (string[])_rsArgs.SpParam, out _outTotalCount, out _showCols, out _tempDataColset, ref _locateRow, ref _errType, ref _errMessage);
 
             // The result is checked before it is copied to the retrieve args, so an exception
@@ -300,11 +300,11 @@ namespace ZalveZa.Presentation
             if (_viewData != null)
             {
                 //进行聚合操作
-                if (dlz.ShowAggregateRow)
+                if (dwpRD.ShowAggregateRow)
                 {
                     AggregateQueryResult(ref _viewData, (string)_rsArgs.ReportFields, 
                         _rsArgs.IgnoreRepeatFiels, _rsArgs.NeedSumFields, 
-                        dnu, dnv, dnw);
+                        m_dictionaryGroupField, dnv, dnw);
                 }
 
                 if (_viewData.RowFilter == "")
@@ -317,9 +317,9 @@ namespace ZalveZa.Presentation
                 }
             }
 
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
-                dmr.gfj(e);
+                _PluginQuery.gfj(e);
             }
         }
 
@@ -345,8 +345,8 @@ namespace ZalveZa.Presentation
 
             _errMessage = "";
             //数据获取：从数据库中获取符合条件的数据列
-            _viewData = dlj.GetPage(OperationBizObjID, OperationNCodeClassID, false,
-                dlj.IsSupportPrompt && IsPromptMode, _rsArgs.PromptCond, Settings.QueryPageSize, -1, 1, true, false, "", (string)e.MoreFields,
+            _viewData = _obj.GetPage(OperationBizObjID, OperationNCodeClassID, false,
+                _obj.IsSupportPrompt && IsPromptMode, _rsArgs.PromptCond, Settings.QueryPageSize, -1, 1, true, false, "", (string)e.MoreFields,
                 (string)e.CurrentCondition, _rsArgs.IsUseSP, (string)_rsArgs.SpName, (string[])_rsArgs.SpParam, out _outTotalCount, out _showCols, out _tempDataColset, ref _locateRow, ref _errType, ref _errMessage);
 
             CheckRetrieveResult(_locateRow, _errType, _errMessage);
@@ -723,9 +723,9 @@ namespace ZalveZa.Presentation
             HandleQueryResultEventArgs _args = new HandleQueryResultEventArgs(resultData, spOutData, toPageIndex, pageTotalCount, aggregateColumns);
             OnHandleQueryResult(_args);
 
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
-                dmr.gfr(_args);
+                _PluginQuery.gfr(_args);
             }
 
             // The possibly replaced values are copied back through the ref parameters. The
@@ -762,9 +762,9 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnGetQuerySelectOrSPType(GetQuerySelectOrSPTypeEventArgs e)
         {
-            if (dmr != null)
+            if (_PluginQuery != null)
             {
-                dmr.gfg(e);
+                _PluginQuery.gfg(e);
             }
         }
         #endregion

@@ -38,7 +38,7 @@ namespace ZalveZa.Presentation
 
             edt("PresentationQuery_OpenByConfig_ShowQurtyButton");
 
-            openButton = new UIOpenButtonEventArgs(dtt(dlj), null);
+            openButton = new UIOpenButtonEventArgs(dtt(_obj), null);
             this.OnUIOpenButton(openButton);
 
             // A plugin handler fills the button first; OnUIOpenButton skips the caller's handler
@@ -64,18 +64,18 @@ namespace ZalveZa.Presentation
 
             edt("PresentationQuery_OpenByConfig_InitResult");
 
-            openResult = new UIOpenResultEventArgs(dtt(dlj), null);
+            openResult = new UIOpenResultEventArgs(dtt(_obj), null);
             this.OnUIOpenResult(openResult);
 
             if (eea(openResult) != null)
             {
                 // Plugins are told about the result grid before it is attached by doz, so they can
                 // adjust grdMain first; a result that is not an AdapterResultGrid passes null.
-                if (dmr != null)
+                if (_PluginQuery != null)
                 {
                     ResultGrid = eea(openResult) as AdapterResultGrid;
                     resultCreatedArgs = new Plugin.AdapterResultCreatedEventArgs((ResultGrid == null) ? null : ResultGrid.grdMain);
-                    eeb(dtv(dmr), resultCreatedArgs);
+                    eeb(dtv(_PluginQuery), resultCreatedArgs);
                 }
 
                 doz((IAdapterResult)eea(openResult));
@@ -133,8 +133,8 @@ namespace ZalveZa.Presentation
             Delegate queryDelegate;
             Delegate d;
 
-            if (dmr != null)
-                eed(dmr, EventArgs.Empty);
+            if (_PluginQuery != null)
+                eed(_PluginQuery, EventArgs.Empty);
 
             if (UIReady == null)
                 return;
@@ -209,38 +209,38 @@ namespace ZalveZa.Presentation
             // Set first because an out parameter must be assigned on every path.
             HasNoCondition = false;
 
-            filterOpenArgs = new UIOpenFilterEventArgs(dtt(dlj), null);
+            filterOpenArgs = new UIOpenFilterEventArgs(dtt(_obj), null);
             dop(filterOpenArgs);
 
             AdapterCriteria = (IAdapterCriteria)dty(filterOpenArgs);
 
             // Plugins receive the criteria controls only when a plugin host exists and the
             // criteria adapter was supplied.
-            if (dmr != null && AdapterCriteria != null)
+            if (_PluginQuery != null && AdapterCriteria != null)
             {
                 plugin = new Plugin.AdapterCriteriaCreatedEventArgs((Control.ControlCollection)eem(AdapterCriteria));
-                een(dtv(dmr), plugin);
+                een(dtv(_PluginQuery), plugin);
             }
 
             // All criteria page events are wired here each time a page is supplied, so repeated
             // calls with the same page would subscribe the handlers again.
             if (eeo(filterOpenArgs) != null)
             {
-                dmo = (IPageCriteria)eeo(filterOpenArgs);
+                _ResultFilterPage = (IPageCriteria)eeo(filterOpenArgs);
 
-                eep(dmo, new UICriteriaConfirmEventHandler(Criteria_Confirm));
-                eeq(dmo, new EventHandler(Criteria_FindCheck));
-                eer(dmo, new EventHandler(Criteria_FindStarting));
-                ees(dmo, new EventHandler(Criteria_FindStarted));
-                eet(dmo, new EventHandler(Criteria_Changed));
-                eeu(dmo, new EventHandler(Criteria_Finished));
-                eev(dmo, new UIReadyEventHandler(Criteria_UIReady));
-                eew(dmo, new EventHandler(Criteria_OnLoad));
+                eep(_ResultFilterPage, new UICriteriaConfirmEventHandler(Criteria_Confirm));
+                eeq(_ResultFilterPage, new EventHandler(Criteria_FindCheck));
+                eer(_ResultFilterPage, new EventHandler(Criteria_FindStarting));
+                ees(_ResultFilterPage, new EventHandler(Criteria_FindStarted));
+                eet(_ResultFilterPage, new EventHandler(Criteria_Changed));
+                eeu(_ResultFilterPage, new EventHandler(Criteria_Finished));
+                eev(_ResultFilterPage, new UIReadyEventHandler(Criteria_UIReady));
+                eew(_ResultFilterPage, new EventHandler(Criteria_OnLoad));
             }
 
             // The adapter is installed only when it differs from the current one, which avoids
             // reinitialising the same criteria.
-            if (AdapterCriteria != dmm && AdapterCriteria != null)
+            if (AdapterCriteria != _Criteria && AdapterCriteria != null)
             {
                 doq((IAdapterCriteria)dty(filterOpenArgs));
 
@@ -248,9 +248,9 @@ namespace ZalveZa.Presentation
 
                 // When an auto-used project name is found, the query is switched to automatic and
                 // the page opened inactive, overriding the isActive passed in.
-                if (dsu(dlj) == false)
+                if (dsu(_obj) == false)
                 {
-                    dlj.GetAutoUsedProject(out datasourceName);
+                    _obj.GetAutoUsedProject(out datasourceName);
 
                     if (dtn(datasourceName, ""))
                     {
@@ -262,7 +262,7 @@ namespace ZalveZa.Presentation
                 dor(isActive, datasourceName);
             }
 
-            filterReadyArgs = new UIFilterReadyEventArgs(isActive, dmo);
+            filterReadyArgs = new UIFilterReadyEventArgs(isActive, _ResultFilterPage);
             dos(filterReadyArgs);
 
             // With no condition, OnUIReady is raised here with its flag set via eex; OpenByConfig
@@ -323,8 +323,8 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnCriteriaPageConfirm()
         {
-            if (dmr != null)
-                efa(dmr, EventArgs.Empty);
+            if (_PluginQuery != null)
+                efa(_PluginQuery, EventArgs.Empty);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -332,8 +332,8 @@ namespace ZalveZa.Presentation
         {
             if (efb())
             {
-                if (dmo != null)
-                    this.CreateDevConfigMenu((Control[])efc(dmo));
+                if (_ResultFilterPage != null)
+                    this.CreateDevConfigMenu((Control[])efc(_ResultFilterPage));
             }
         }
 
@@ -346,10 +346,10 @@ namespace ZalveZa.Presentation
             try
             {
                 // The load args are created once and reused for every later load of the page.
-                if (dnb == null)
-                    dnb = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpQuery);
+                if (m_CriteriaOnLoadArgs == null)
+                    m_CriteriaOnLoadArgs = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpQuery);
 
-                dvg(dmm, dnb);
+                dvg(_Criteria, m_CriteriaOnLoadArgs);
             }
             catch (Exception ex)
             {
@@ -360,8 +360,8 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnUIOpenButton(UIOpenButtonEventArgs args)
         {
-            if (dmr != null)
-                efd(dtv(dmr), args);
+            if (_PluginQuery != null)
+                efd(dtv(_PluginQuery), args);
 
             if (edv(args) != null)
                 return;
@@ -376,8 +376,8 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnUIOpenResult(UIOpenResultEventArgs args)
         {
-            if (dmr != null)
-                eff(dtv(dmr), args);
+            if (_PluginQuery != null)
+                eff(dtv(_PluginQuery), args);
 
             if (eea(args) != null)
                 return;
@@ -414,7 +414,7 @@ namespace ZalveZa.Presentation
             // Checked first so a deleted row raises an error before any key is read from it.
             CheckValue();
 
-            args = new GetPKeyValueEventArgs(((DataRow)efj(dmn)), "");
+            args = new GetPKeyValueEventArgs(((DataRow)efj(_Result)), "");
             this.OnGetPKeyValue(args);
 
             declareValues = (string)efi(args);
@@ -437,7 +437,7 @@ namespace ZalveZa.Presentation
 
             CheckValue();
 
-            args = new GetPKeyValueEventArgs(((DataRow)efj(dmn)), "");
+            args = new GetPKeyValueEventArgs(((DataRow)efj(_Result)), "");
             this.OnGetPKeyValue(args);
 
             declareValues = (string)efi(args);
@@ -463,15 +463,15 @@ namespace ZalveZa.Presentation
         {
             UIBill UIBill;
 
-            // The first call opens the bill page and caches it in dmq; later calls reuse that page
+            // The first call opens the bill page and caches it in _app; later calls reuse that page
             // and only pass the new key, instead of opening another window.
-            if (dmq == null)
+            if (_app == null)
             {
-                dmq = OpenDetailForView(ParameterValue);
-                return dmq as UIBill;
+                _app = OpenDetailForView(ParameterValue);
+                return _app as UIBill;
             }
 
-            UIBill = dmq as UIBill;
+            UIBill = _app as UIBill;
             if (UIBill != null)
                 efl(efk(UIBill), ParameterValue);
             return UIBill;
@@ -482,20 +482,20 @@ namespace ZalveZa.Presentation
         {
             int ID;
 
-            if (dlz == null)
+            if (dwpRD == null)
                 return;
 
-            // The check applies only when both dlz is present and dly is on; a row index of -1 or
+            // The check applies only when both dwpRD is present and dly is on; a row index of -1 or
             // below means no current row and is not checked.
             if (!dly)
                 return;
 
-            ID = efm(dmn);
+            ID = efm(_Result);
 
             if (ID <= -1)
                 return;
 
-            if (efn(dlz, ID))
+            if (efn(dwpRD, ID))
                 throw new Exception("当前数据行不存在，可能已被删除。");
         }
 
@@ -522,8 +522,8 @@ namespace ZalveZa.Presentation
             efq(e, Result);
 
             // The plugin host runs after the default key is set, so it can replace the key.
-            if (dmr != null)
-                efr(dmr, e);
+            if (_PluginQuery != null)
+                efr(_PluginQuery, e);
         }
 
         /// <summary>
@@ -539,8 +539,8 @@ namespace ZalveZa.Presentation
 
             // Caller handlers run before plugins; if either marks the args handled, the default
             // edit page is not created.
-            if (dmr != null)
-                eft(dmr, args);
+            if (_PluginQuery != null)
+                eft(_PluginQuery, args);
 
             if (efu(args))
                 return;

@@ -1,6 +1,6 @@
 // Fields of PresentationQuery that its pieces assign and read and no piece declares (obfuscated names), declared
-// from their use: what each is assigned from, the property that returns it, or how it is read. Pending with the
-// rest of PresentationQuery until the class compiles.
+// from their use: what each is assigned from, the property that returns it, or how it is read (those that
+// PresentationQuery.cs declares under readable names are read under those). Pending with the class.
 using System.Collections.Generic;
 using System.Data;
 using ZalveZa.BaseType;
@@ -15,8 +15,7 @@ namespace ZalveZa.Presentation
 {
     public partial class PresentationQuery
     {
-        /// <summary>The page's business object (created from _BizObjID) and the page parameters.</summary>
-        private ERPBizObjBase dlj;
+        /// <summary>The page parameters and the business object id (_BizObjID).</summary>
         private StringDict dli;
         private int dmh;
         /// <summary>Page title, key field, record-log key field (PageTitle, PKey, RecordLogKeyFieldName).</summary>
@@ -31,20 +30,13 @@ namespace ZalveZa.Presentation
         private int dmj;
         private int? dmi;
         private DataRow dmk;
-        /// <summary>Rows a page, scroll-bar paging mode and its retriever, the retrieved column data.</summary>
+        /// <summary>Rows a page, scroll-bar paging mode, the retrieved column data.</summary>
         private int dlx;
         private bool dly;
-        private TSDataPageRetrieve dlz;
         private string dna;
-        /// <summary>The adapters: criteria, result grid, buttons; the plug-in; the filter page and its load arguments.</summary>
-        private IAdapterCriteria dmm;
-        private IAdapterResult dmn;
+        /// <summary>The button adapter (AdapterButton).</summary>
         private IAdapterButton dml;
-        private PluginQuery dmr;
-        private IPageCriteria dmo;
-        private UICriteriaOnLoadArgs dnb;
-        /// <summary>The parameters of the last query run, and the criteria, grid criteria and page it ran with.</summary>
-        private QueryMethodParms dlv;
+        /// <summary>The criteria, grid criteria and page the last query ran with.</summary>
         private string dlm;
         private string dll;
         private int dlq;
@@ -55,12 +47,7 @@ namespace ZalveZa.Presentation
         private bool dmt;
         private bool dmu;
         private bool dmz;
-        /// <summary>Column data the grid asked for, kept by data property name.</summary>
-        private Dictionary<string, DataTable> dmw = new Dictionary<string, DataTable>();
-        private Dictionary<string, bool> dmx = new Dictionary<string, bool>();
-        private Dictionary<string, object> dmy = new Dictionary<string, object>();
-        /// <summary>Group-row styles, sum style and first string field of the last aggregated result.</summary>
-        private Dictionary<GroupFieldType, int> dnu;
+        /// <summary>Sum style and first string field of the last aggregated result.</summary>
         private string dnv;
         private string dnw;
         /// <summary>Seconds a directly matched query may take before the page jumps.</summary>
@@ -71,14 +58,9 @@ namespace ZalveZa.Presentation
         private bool dlw;
         private bool dnx;
         private bool dlr;
-        /// <summary>The detail page opened for viewing, the result-config window and the query result info.</summary>
-        private IPageApp dmq;
-        private UIResultConfigSeries dny;
-        private QueryResultInfo dnz;
         /// <summary>The result configuration table.</summary>
         private DataTable dlk;
-        /// <summary>Parent edit presentation; BuildConfigCriteria, HideAllQuery, OperationNCodeClassID.</summary>
-        private PresentationEdit dmp;
+        /// <summary>BuildConfigCriteria, HideAllQuery, OperationNCodeClassID.</summary>
         private bool dme;
         private bool dmf;
         private int dmg;

@@ -24,10 +24,10 @@ namespace ZalveZa.Presentation
     {
       BeforeUIClose();
 
-      if (this.dmr != null)
+      if (this._PluginQuery != null)
       {
         UIClosingEventArgs e = new UIClosingEventArgs();
-        this.dmr.OnUIClosing(e);
+        this._PluginQuery.OnUIClosing(e);
         if (e.Cancel)
         {
           throw new Exception("");
@@ -75,7 +75,7 @@ namespace ZalveZa.Presentation
         {
           //此处是为了获取页面上的拟条件。快速过滤是用查询区拟条件实现。
           bool bError = false;
-          this.dlz.RetrieveColumnData(string.Empty, false, ref this.dna, ref bError);
+          this.dwpRD.RetrieveColumnData(string.Empty, false, ref this.dna, ref bError);
         }
 
         return this.dna;
@@ -89,9 +89,9 @@ namespace ZalveZa.Presentation
     /// </summary>
     public void ChangeStatusByParent(string strPageStatusType)
     {
-      if (dmn != null)
+      if (_Result != null)
       {
-        dmn.ChangeStatusByParent(strPageStatusType);
+        _Result.ChangeStatusByParent(strPageStatusType);
       }
     }
 
@@ -104,12 +104,12 @@ namespace ZalveZa.Presentation
       {
         if (!this.AdapterResult.HasError())
         {
-          this.dmn.RefreshAndRestoreRows();
+          this._Result.RefreshAndRestoreRows();
 
           //执行查询。
           this.PerformQuery();
 
-          this.dmn.PrepareToRestore();
+          this._Result.PrepareToRestore();
         }
       }
     }
@@ -126,7 +126,7 @@ namespace ZalveZa.Presentation
     #region Private Method...
     internal void ReadMultiInput(ref DataSet dsMultiInput)
     {
-      this.dmn.ReadMultiInput(ref dsMultiInput);
+      this._Result.ReadMultiInput(ref dsMultiInput);
     }
 
     private DataSet GetMultiInput()
@@ -162,11 +162,11 @@ namespace ZalveZa.Presentation
       try
       {
         //判断是否是自定义制表
-        if (this.dlz != null && this.dly && this.dlz.RetrieveArgs is TSRetrieveArgsExt
+        if (this.dwpRD != null && this.dly && this.dwpRD.RetrieveArgs is TSRetrieveArgsExt
           && RequestPage.SelectFieldsMode != RequestPage.enSelectFieldsMode.All)
         {
           reportNeedFields = BizObjHelper.GetReportTemplateField(intReportTemplateTypeID, this.BizObjID, out isOnlyShowSpecilField);
-          TSRetrieveArgsExt retrieveArgs = (TSRetrieveArgsExt)this.dlz.RetrieveArgs;
+          TSRetrieveArgsExt retrieveArgs = (TSRetrieveArgsExt)this.dwpRD.RetrieveArgs;
           retrieveArgs.ReportNeedFields = reportNeedFields;
           retrieveArgs.IsReportTemplate = isOnlyShowSpecilField;
           retrieveArgs.IsLimitReportFields = true;
@@ -186,7 +186,7 @@ namespace ZalveZa.Presentation
       {
         if (isLimitReportFields)
         {
-          TSRetrieveArgsExt tRetrieveArgs = (TSRetrieveArgsExt)this.dlz.RetrieveArgs;
+          TSRetrieveArgsExt tRetrieveArgs = (TSRetrieveArgsExt)this.dwpRD.RetrieveArgs;
           tRetrieveArgs.ReportNeedFields = null;
           tRetrieveArgs.IsLimitReportFields = false;
         }
@@ -194,11 +194,11 @@ namespace ZalveZa.Presentation
 
       if (dtSource == null)
       {
-        dtSource = (DataTable)this.dlj.ResultDataView.Table;
+        dtSource = (DataTable)this._obj.ResultDataView.Table;
       }
 
       if (!isLimitReportFields && RequestPage.SelectFieldsMode != RequestPage.enSelectFieldsMode.All
-        && this.dlv.QueryMode == enQueryMode.View)//3.制表核心BizObjectView的数据
+        && this.mvarQueryMethodParms.QueryMode == enQueryMode.View)//3.制表核心BizObjectView的数据
       {
         reportNeedFields = BizObjHelper.GetReportTemplateField(intReportTemplateTypeID, this.BizObjID, out isOnlyShowSpecilField);
         if (isOnlyShowSpecilField || (reportNeedFields != null && reportNeedFields.Count > 0))
@@ -342,12 +342,12 @@ namespace ZalveZa.Presentation
       try
       {
          //修改（解决制表字段与实际查询字段设置不一致问题）查询数据时，不一次性返回显示项为F的字段
-        if (this.dlz != null && this.dly && !this.dlj.IsReportByTemplateConfig && this.dlz.RetrieveArgs is TSRetrieveArgsExt
+        if (this.dwpRD != null && this.dly && !this._obj.IsReportByTemplateConfig && this.dwpRD.RetrieveArgs is TSRetrieveArgsExt
           && RequestPage.SelectFieldsMode != RequestPage.enSelectFieldsMode.All)
         {
           bool bIsReportTemplate;
           List<string> reportNeedFields = BizObjHelper.GetReportTemplateField(currentReportTemplateID, this.BizObjID, out bIsReportTemplate);
-          TSRetrieveArgsExt retrieveArgs = (TSRetrieveArgsExt)this.dlz.RetrieveArgs;
+          TSRetrieveArgsExt retrieveArgs = (TSRetrieveArgsExt)this.dwpRD.RetrieveArgs;
           retrieveArgs.ReportNeedFields = reportNeedFields;
           retrieveArgs.IsReportTemplate = bIsReportTemplate;
           retrieveArgs.IsLimitReportFields = true;
@@ -386,15 +386,15 @@ namespace ZalveZa.Presentation
       {
         if (bIsLimitReportFields)
         {
-          TSRetrieveArgsExt tRetrieveArgs= (TSRetrieveArgsExt)this.dlz.RetrieveArgs;
+          TSRetrieveArgsExt tRetrieveArgs= (TSRetrieveArgsExt)this.dwpRD.RetrieveArgs;
           tRetrieveArgs.ReportNeedFields =null;
           tRetrieveArgs.IsLimitReportFields = false;
         }
       }
 
-      if (!bIsLimitReportFields && !this.dlj.IsReportByTemplateConfig
+      if (!bIsLimitReportFields && !this._obj.IsReportByTemplateConfig
         && RequestPage.SelectFieldsMode != RequestPage.enSelectFieldsMode.All
-        && this.dlv.QueryMode == enQueryMode.View)
+        && this.mvarQueryMethodParms.QueryMode == enQueryMode.View)
       {
         listReport = BizObjHelper.GetReportTemplateField(currentReportTemplateID, this.BizObjID, out bIsOnlyShowSpecilField);
         if (bIsOnlyShowSpecilField || (listReport != null && listReport.Count > 0))
@@ -403,7 +403,7 @@ namespace ZalveZa.Presentation
         }
       }
 
-      if (actionType == enRequestReportActionType.BatchPriceDetail && !this.dlj.IsReportByTemplateConfig
+      if (actionType == enRequestReportActionType.BatchPriceDetail && !this._obj.IsReportByTemplateConfig
         && RequestPage.SelectFieldsMode != RequestPage.enSelectFieldsMode.All)
       {
         ReadBatchPriceDetailData(ref dtResult);
@@ -416,7 +416,7 @@ namespace ZalveZa.Presentation
       }
       else
       {
-        dtReport = (DataTable)this.dlj.ResultDataView.ToTable();
+        dtReport = (DataTable)this._obj.ResultDataView.ToTable();
       }
 
       if (dtReport.DataSet != null)
@@ -456,7 +456,7 @@ namespace ZalveZa.Presentation
       #endregion QueryCriteriaConfigData
 
       args = new RequestReportArgs(
-          actionType, companyName, reportSignature, this.dlj.BizObjTypeInformation, false, reportTitle, (DataRow)null,
+          actionType, companyName, reportSignature, this._obj.BizObjTypeInformation, false, reportTitle, (DataRow)null,
           dsReportData, dtQueryCriteria, (DataTable)null, dsResultConfigData,
           new EventHandler(OnBeginPrint), new EventHandler(OnEndPrint), iReportTemplateTypeID, drReportTemplateConfig,
           this, retrieveDataTableTag, relationBizObjIDByDataTable);
@@ -482,17 +482,17 @@ namespace ZalveZa.Presentation
 
     protected virtual void OnRequestReportArgsReady(ZalveZa.BaseType.RequestReportArgs args)
     {
-      if (this.dmr != null)
+      if (this._PluginQuery != null)
       {
-        this.dmr.OnRequestReportArgsReady(args);
+        this._PluginQuery.OnRequestReportArgsReady(args);
       }
     }
 
     protected virtual void OnBeginPrint(object sender, EventArgs e)
     {
-      if (this.dmr != null)
+      if (this._PluginQuery != null)
       {
-        this.dmr.OnBeginPrint(EventArgs.Empty);
+        this._PluginQuery.OnBeginPrint(EventArgs.Empty);
       }
     }
 
@@ -500,9 +500,9 @@ namespace ZalveZa.Presentation
     {
       try
       {
-        if (this.dmr != null)
+        if (this._PluginQuery != null)
         {
-          this.dmr.OnEndPrint(EventArgs.Empty);
+          this._PluginQuery.OnEndPrint(EventArgs.Empty);
         }
       }
       catch (Exception ex)
