@@ -105,15 +105,15 @@ namespace ZalveZa.Plugin
         }
         /// <summary>
         /// Internal so only the query screen creates the plugin; the advanced query gets both the
-        /// screen and this plugin, so it must be built after gck is assigned.
+        /// screen and this plugin, so it must be built after query is assigned.
         /// </summary>
         internal PluginQuery(PresentationQuery query, Control.ControlCollection controls)
         {
-            this.gck = query;
+            this.query = query;
             // PassValue is never null, so add-ins can read and write keys without checking; the
             // dictionary lives as long as this plugin.
-            this.gek = new Dictionary<string, object>();
-            this.gcl = new AdvanceQuery(query, this, controls);
+            this.qParms = new Dictionary<string, object>();
+            this.advanceQuery = new AdvanceQuery(query, this, controls);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace ZalveZa.Plugin
         {
             get
             {
-                return this.gcl;
+                return this.advanceQuery;
             }
         }
         /// <summary>
@@ -134,7 +134,7 @@ namespace ZalveZa.Plugin
         {
             get
             {
-                return this.gek;
+                return this.qParms;
             }
         }
         /// <summary>
@@ -146,8 +146,8 @@ namespace ZalveZa.Plugin
         {
             // The toolbar adapter may not exist yet, for example before UIReady; calling any
             // button member then throws instead of returning null.
-            if (this.gck.PluginUI.Adapter == null) throw new Exception("按钮工具栏未创建，不能访问按钮。"); 
-            return this.gck.PluginUI.Adapter.Buttons.GetButton(name);
+            if (this.query.PluginUI.Adapter == null) throw new Exception("按钮工具栏未创建，不能访问按钮。"); 
+            return this.query.PluginUI.Adapter.Buttons.GetButton(name);
         }
         /// <summary>
         /// Fails with the same exception as GetButtonInAll when the toolbar adapter has not been
@@ -155,8 +155,8 @@ namespace ZalveZa.Plugin
         /// </summary>
         public IERPButton AddButton(IAdapterButtonCreateArgs args)
         {
-            if (this.gck.PluginUI.Adapter == null) throw new Exception("按钮工具栏未创建，不能添加按钮。"); 
-            return this.gck.PluginUI.Adapter.Buttons.AddButton(args); 
+            if (this.query.PluginUI.Adapter == null) throw new Exception("按钮工具栏未创建，不能添加按钮。"); 
+            return this.query.PluginUI.Adapter.Buttons.AddButton(args); 
         }
         /// <summary>
         /// The position comes from the toolbar's own button collection and needs the adapter to
@@ -164,8 +164,8 @@ namespace ZalveZa.Plugin
         /// </summary>
         public int IndexOf(IERPButton button)
         {
-            if (this.gck.PluginUI.Adapter == null) throw new Exception("按钮工具栏未创建，不能访问按钮。"); 
-            return this.gck.PluginUI.Adapter.Buttons.IndexOf(button);
+            if (this.query.PluginUI.Adapter == null) throw new Exception("按钮工具栏未创建，不能访问按钮。"); 
+            return this.query.PluginUI.Adapter.Buttons.IndexOf(button);
         }
 
     }

@@ -21,9 +21,9 @@ namespace ZalveZa.Plugin{
 			get
 			{
 				// Null means the result grid has not been created yet, not that no row is current.
-				if(gck.AdapterResult==null)
+				if(query.AdapterResult==null)
 					return null;
-				return gck.AdapterResult.CurrentRow;
+				return query.AdapterResult.CurrentRow;
 			}
 		}
 		/// <summary>
@@ -35,14 +35,14 @@ namespace ZalveZa.Plugin{
 			{
 				// Reads as false when no grid exists, and the setter below drops the value in that
 				// case, so a flag set before the grid is created is lost.
-				if(gck.AdapterResult==null)
+				if(query.AdapterResult==null)
 					return false;
-				return gck.AdapterResult.IgnoreInputChanged;
+				return query.AdapterResult.IgnoreInputChanged;
 			}
 			set
 			{
-				if(gck.AdapterResult!=null)
-					gck.AdapterResult.IgnoreInputChanged = value;
+				if(query.AdapterResult!=null)
+					query.AdapterResult.IgnoreInputChanged = value;
 			}
 		}
 		/// <summary>
@@ -51,9 +51,9 @@ namespace ZalveZa.Plugin{
 		/// <returns></returns>
 		public DataTable ReadMultiSelect()
 		{
-			if(gck.AdapterResult==null)
+			if(query.AdapterResult==null)
 				return null;
-			return gck.AdapterResult.ReadMultiSelect();
+			return query.AdapterResult.ReadMultiSelect();
 		}
 		/// <summary>
 		/// 读取选择的表格行，返回一组数据行的集合
@@ -61,9 +61,9 @@ namespace ZalveZa.Plugin{
 		/// <returns></returns>
 		public List<DataRow> ReadSelectedLine()
 		{
-			if(gck.AdapterResult==null)
+			if(query.AdapterResult==null)
 				return null;
-			return gck.AdapterResult.ReadSelectedLine();
+			return query.AdapterResult.ReadSelectedLine();
 		}
 		
 		/// <summary>
@@ -72,8 +72,8 @@ namespace ZalveZa.Plugin{
 		/// <param name="dsMultiInput">根据选择的多选数据和输入框值生成的集合信息。</param>
 		public void ReadMultiInput(ref DataSet dsMultiInput)
 		{
-			if(gck.AdapterResult!=null)
-				((IAdapterResult)gck.AdapterResult).ReadMultiInput(ref dsMultiInput);
+			if(query.AdapterResult!=null)
+				((IAdapterResult)query.AdapterResult).ReadMultiInput(ref dsMultiInput);
 		}
 		/// <summary>
 		/// Each On… method raises one host event to plugin listeners and does nothing when no
@@ -94,14 +94,14 @@ namespace ZalveZa.Plugin{
 			// With no result adapter there is nothing to validate, so validation passes and
 			// reports no entered values; callers relying on the flag must treat false here as "no
 			// grid" as well.
-			if(gck.AdapterResult==null)
+			if(query.AdapterResult==null)
 			{
 				bInputNotEmpty = false;
 				return true;
 			}
 			// The cast to IAdapterResult selects the interface implementation explicitly; the out
 			// flag is always assigned on both paths.
-			return ((IAdapterResult)gck.AdapterResult).ValidateMultiInput(out bInputNotEmpty);
+			return ((IAdapterResult)query.AdapterResult).ValidateMultiInput(out bInputNotEmpty);
 		}
 		internal void OnValidateMultiInput(ValidateMultiInputEventArgs e)
 		{
@@ -118,9 +118,9 @@ namespace ZalveZa.Plugin{
 			// Unlike the read-only accessors above, which return null when the result adapter is
 			// absent, this one throws, so a caller cannot mistake "no grid" for "no unmatched
 			// rows".
-			if(gck.AdapterResult==null)
+			if(query.AdapterResult==null)
 				throw new Exception("列表未创建，不能访问。");
-			return gck.AdapterResult.ImportMultiInputData(dtImport);
+			return query.AdapterResult.ImportMultiInputData(dtImport);
 		}
 		internal void OnImportMultiInputData(PlgImportMultiInputDataEventArgs e)
 		{
@@ -133,9 +133,9 @@ namespace ZalveZa.Plugin{
 		/// <returns></returns>
 		public DataView ReadDataSource()
 		{
-			if(gck.AdapterResult==null)
+			if(query.AdapterResult==null)
 				return null;
-			return gck.AdapterResult.ReadDataSource();
+			return query.AdapterResult.ReadDataSource();
 		}
 		/// <summary>
 		/// 当数据源发生变化时，应该调用此方法，以便重新进行公式计算和逻辑计算。
@@ -146,8 +146,8 @@ namespace ZalveZa.Plugin{
 		{
 			// Recalculates formulas across all rows without a target grid; unlike the read
 			// accessors, a missing adapter throws instead of returning quietly.
-			if(gck.AdapterResult!=null)
-				gck.AdapterResult.CalColumnExpressionAllRows(strCauseByColFieldName);
+			if(query.AdapterResult!=null)
+				query.AdapterResult.CalColumnExpressionAllRows(strCauseByColFieldName);
 			else
                 throw new Exception("列表未创建，不能访问。");
 		}
@@ -159,12 +159,12 @@ namespace ZalveZa.Plugin{
 		/// <param name="strCauseByColFieldName">所依赖的列名</param>
 		public void CalColumnExpressionAllRows(ZalveZa.Controls.TSDataGridViewExt grdTarget, string strCauseByColFieldName)
 		{
-			if(gck.AdapterResult!=null)
+			if(query.AdapterResult!=null)
 			{
 				// The grid-specific overloads only work when the result adapter is an
 				// AdapterResultGrid; any other adapter type throws rather than silently doing
 				// nothing.
-				AdapterResultGrid fAdapterResultGrid = gck.AdapterResult as AdapterResultGrid;
+				AdapterResultGrid fAdapterResultGrid = query.AdapterResult as AdapterResultGrid;
 				if(fAdapterResultGrid!=null)
 					fAdapterResultGrid.CalColumnExpressionAllRows(grdTarget, strCauseByColFieldName);
 				else
@@ -181,9 +181,9 @@ namespace ZalveZa.Plugin{
 		{
 			// Suspend and Resume must be called in pairs on the same adapter; if Suspend succeeds
 			// and later work throws before Resume, cell-change recalculation stays suspended.
-			if(gck.AdapterResult!=null)
+			if(query.AdapterResult!=null)
 			{
-				AdapterResultGrid fAdapterResultGrid = gck.AdapterResult as AdapterResultGrid;
+				AdapterResultGrid fAdapterResultGrid = query.AdapterResult as AdapterResultGrid;
 				if(fAdapterResultGrid!=null)
 					fAdapterResultGrid.SuspendCellValueChangedCal();
 				else
@@ -199,9 +199,9 @@ namespace ZalveZa.Plugin{
 		{
 			// Resume throws under the same conditions as Suspend, so a pair that starts without a
 			// grid fails at Suspend, before any data is changed.
-			if(gck.AdapterResult!=null)
+			if(query.AdapterResult!=null)
 			{
-				AdapterResultGrid fAdapterResultGrid = gck.AdapterResult as AdapterResultGrid;
+				AdapterResultGrid fAdapterResultGrid = query.AdapterResult as AdapterResultGrid;
 				if(fAdapterResultGrid!=null)
 					fAdapterResultGrid.ResumeCellValueChangedCal();
 				else
@@ -221,9 +221,9 @@ namespace ZalveZa.Plugin{
 		{
 			// The row index is passed through unchecked; its valid range is whatever the target
 			// grid accepts.
-			if(gck.AdapterResult!=null)
+			if(query.AdapterResult!=null)
 			{
-				AdapterResultGrid fAdapterResultGrid = gck.AdapterResult as AdapterResultGrid;
+				AdapterResultGrid fAdapterResultGrid = query.AdapterResult as AdapterResultGrid;
 				if(fAdapterResultGrid!=null)
 					fAdapterResultGrid.CalColumnExpressionOneRow(grdTarget, strCauseByColFieldName, iRowIndex);
 				else
@@ -241,9 +241,9 @@ namespace ZalveZa.Plugin{
 		{
 			// Returns null rather than an empty dictionary when no grid exists, so callers must
 			// check before enumerating.
-			if(gck.AdapterResult==null)
+			if(query.AdapterResult==null)
 				return null;
-			return gck.AdapterResult.GetOriginalAndReturnRelation(dsReturn);
+			return query.AdapterResult.GetOriginalAndReturnRelation(dsReturn);
 		}
 		internal void OnCreateGridColumn(IAdapterResultCreateColumnArgs e)
 		{
@@ -256,9 +256,9 @@ namespace ZalveZa.Plugin{
 		public void CreateGridColumn(IAdapterResultCreateColumnArgs args)
 		{
 			// Recreating columns needs an existing grid, so this throws instead of returning.
-			if(gck.AdapterResult==null)
+			if(query.AdapterResult==null)
 				throw new Exception("列表未创建，不能访问。");
-			gck.AdapterResult.CreateGridColumn(args);
+			query.AdapterResult.CreateGridColumn(args);
 		}
 		internal void OnPromptPartInput(PlgAdapterResultPromptReturnArgs e)
 		{
@@ -281,7 +281,7 @@ namespace ZalveZa.Plugin{
 		{
 			// Delegates without a null check on the adapters, so the host object itself decides
 			// how return data is handled when no grid exists.
-			gck.TransactReturnData(dsResult, bNotAcceptChanges, out bHasError, out strErrorMsg);
+			query.TransactReturnData(dsResult, bNotAcceptChanges, out bHasError, out strErrorMsg);
 		}
 		internal void OnTransactReturnData(TransactReturnDataEventArgs e)
 		{
@@ -294,9 +294,9 @@ namespace ZalveZa.Plugin{
 		/// <returns></returns>
 		public bool GridHasError()
 		{
-			if(gck.AdapterResult==null)
+			if(query.AdapterResult==null)
 				return false;
-			return gck.AdapterResult.GridHasError();
+			return query.AdapterResult.GridHasError();
 		}
 		internal void OnChangeStatusByParent(PlgChangeStatusByParentEventArgs e)
 		{
@@ -358,18 +358,18 @@ namespace ZalveZa.Plugin{
 		{
 			// Every criteria member requires the criteria adapter to exist and throws if it does
 			// not; there is no quiet fallback as there is for the read accessors.
-			if(gck.AdapterCriteria==null)
+			if(query.AdapterCriteria==null)
 				throw new Exception("过滤界面未创建，不能访问。");
-			gck.AdapterCriteria.ShowCriteria(bDisplay, strAutoUsedProjectName);
+			query.AdapterCriteria.ShowCriteria(bDisplay, strAutoUsedProjectName);
 		}
 		/// <summary>
 		/// 利用本方法取消掉过滤的动作
 		/// </summary>
 		public void CancelCriteria()
 		{
-			if(gck.AdapterCriteria==null)
+			if(query.AdapterCriteria==null)
 				throw new Exception("过滤界面未创建，不能访问。");
-			gck.AdapterCriteria.CancelCriteria();
+			query.AdapterCriteria.CancelCriteria();
 		}
 		/// <summary>
 		/// 验证过滤框
@@ -377,9 +377,9 @@ namespace ZalveZa.Plugin{
 		/// <param name="passValidation"></param>
 		public void ValidateCriteria(out bool passValidation)
 		{
-			if(gck.AdapterCriteria==null)
+			if(query.AdapterCriteria==null)
 				throw new Exception("过滤界面未创建，不能访问。");
-			((IAdapterCriteria)gck.AdapterCriteria).ValidateCriteria(out passValidation);
+			((IAdapterCriteria)query.AdapterCriteria).ValidateCriteria(out passValidation);
 		}
 		/// <summary>
 		/// 本方法用于准备过滤内容，返回过滤方式的字符串
@@ -388,9 +388,9 @@ namespace ZalveZa.Plugin{
 		/// <param name="strGridCriteria">表格区域的过滤语句</param>
 		public void PrepareCriteria(out string strFieldsCriteria, out string strGridCriteria)
 		{
-			if(gck.AdapterCriteria==null)
+			if(query.AdapterCriteria==null)
 				throw new Exception("过滤界面未创建，不能访问。");
-			((IAdapterCriteria)gck.AdapterCriteria).PrepareCriteria(out strFieldsCriteria, out strGridCriteria);
+			((IAdapterCriteria)query.AdapterCriteria).PrepareCriteria(out strFieldsCriteria, out strGridCriteria);
 		}
 		/// <summary>
 		/// 获取过滤条件框的值
@@ -399,9 +399,9 @@ namespace ZalveZa.Plugin{
 		/// <returns></returns>
 		public object GetCriteriaEditorValue(string strFieldName)
 		{
-			if(gck.AdapterCriteria==null)
+			if(query.AdapterCriteria==null)
 				throw new Exception("过滤界面未创建，不能访问。");
-			return gck.AdapterCriteria.GetCriteriaEditorValue(strFieldName);
+			return query.AdapterCriteria.GetCriteriaEditorValue(strFieldName);
 		}
 		internal void OnPrepareCriteriaAborted(EventArgs e)
 		{
@@ -414,11 +414,11 @@ namespace ZalveZa.Plugin{
 		/// <param name="strDefaultProjectName">默认过滤方案名称</param>
 		public void CreateCriteriaProject(ref string strDefaultProjectName)
 		{
-			if(gck.AdapterCriteria==null)
+			if(query.AdapterCriteria==null)
 				throw new Exception("过滤界面未创建，不能访问。");
 			// Scheme management is only available on an AdapterCriteriaProject; a plain criteria
 			// adapter throws here.
-			AdapterCriteriaProject fAdapterCriteriaProject = gck.AdapterCriteria as AdapterCriteriaProject;
+			AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 			if(fAdapterCriteriaProject!=null)
 				fAdapterCriteriaProject.CreateCriteriaProject(ref strDefaultProjectName);
 			else
@@ -434,9 +434,9 @@ namespace ZalveZa.Plugin{
 		/// </summary>
 		public void RememberCurrentProjectName()
 		{
-			if(gck.AdapterCriteria==null)
+			if(query.AdapterCriteria==null)
 				throw new Exception("过滤界面未创建，不能访问。");
-			AdapterCriteriaProject fAdapterCriteriaProject = gck.AdapterCriteria as AdapterCriteriaProject;
+			AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 			if(fAdapterCriteriaProject!=null)
 				fAdapterCriteriaProject.RememberCurrentProjectName();
 			else
@@ -447,9 +447,9 @@ namespace ZalveZa.Plugin{
 		/// </summary>
 		public void SaveDefaultCriteriaProjectWhileValidate()
 		{
-			if(gck.AdapterCriteria==null)
+			if(query.AdapterCriteria==null)
 				throw new Exception("过滤界面未创建，不能访问。");
-			AdapterCriteriaProject fAdapterCriteriaProject = gck.AdapterCriteria as AdapterCriteriaProject;
+			AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 			// Intended to run during validation; it throws, rather than skipping, when schemes are
 			// not supported.
 			if(fAdapterCriteriaProject!=null)
@@ -463,9 +463,9 @@ namespace ZalveZa.Plugin{
 		/// <param name="strCriteriaProject"></param>
 		public void SaveCriteriaProject(string strCriteriaProject)
 		{
-			if(gck.AdapterCriteria==null)
+			if(query.AdapterCriteria==null)
 				throw new Exception("过滤界面未创建，不能访问。");
-			AdapterCriteriaProject fAdapterCriteriaProject = gck.AdapterCriteria as AdapterCriteriaProject;
+			AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 			if(fAdapterCriteriaProject!=null)
 				fAdapterCriteriaProject.SaveCriteriaProject(strCriteriaProject);
 			else
@@ -483,12 +483,12 @@ namespace ZalveZa.Plugin{
 		{
 			get
 			{
-				if(gck.AdapterCriteria==null)
+				if(query.AdapterCriteria==null)
 					throw new Exception("过滤界面未创建，不能访问。");
 				// The enum is exposed as int so plugins need not reference the nested enum type;
 				// the value is cast straight back on set without any range check, so an undefined
 				// number is stored as is.
-				AdapterCriteriaProject fAdapterCriteriaProject = gck.AdapterCriteria as AdapterCriteriaProject;
+				AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 				if(fAdapterCriteriaProject!=null)
 					return (int)fAdapterCriteriaProject.CriteriaProjectClearSPType;
 				else
@@ -496,9 +496,9 @@ namespace ZalveZa.Plugin{
 			}
 			set
 			{
-				if(gck.AdapterCriteria==null)
+				if(query.AdapterCriteria==null)
 					throw new Exception("过滤界面未创建，不能访问。");
-				AdapterCriteriaProject fAdapterCriteriaProject = gck.AdapterCriteria as AdapterCriteriaProject;
+				AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 				if(fAdapterCriteriaProject!=null)
 					fAdapterCriteriaProject.CriteriaProjectClearSPType = (AdapterCriteriaProject.enCriteriaProjectClearSPType)value;
 				else
@@ -513,9 +513,9 @@ namespace ZalveZa.Plugin{
 		{
 			get
 			{
-				if(gck.AdapterCriteria==null)
+				if(query.AdapterCriteria==null)
 					throw new Exception("过滤界面未创建，不能访问。");
-				AdapterCriteriaProject fAdapterCriteriaProject = gck.AdapterCriteria as AdapterCriteriaProject;
+				AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 				if(fAdapterCriteriaProject!=null)
 					return (int)fAdapterCriteriaProject.CriteriaProjectInsertSPType;
 				else
@@ -523,9 +523,9 @@ namespace ZalveZa.Plugin{
 			}
 			set
 			{
-				if(gck.AdapterCriteria==null)
+				if(query.AdapterCriteria==null)
 					throw new Exception("过滤界面未创建，不能访问。");
-				AdapterCriteriaProject fAdapterCriteriaProject = gck.AdapterCriteria as AdapterCriteriaProject;
+				AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 				if(fAdapterCriteriaProject!=null)
 					fAdapterCriteriaProject.CriteriaProjectInsertSPType = (AdapterCriteriaProject.enCriteriaProjectInsertSPType)value;
 				else
@@ -544,9 +544,9 @@ namespace ZalveZa.Plugin{
 		/// <param name="displayEvent"></param>
 		public void DisplaySelectedProjectCriteria(string strCriteriaProject, AdapterCriteriaProject.enDisplayCriteriaProjectEvent displayEvent)
 		{
-			if(gck.AdapterCriteria==null)
+			if(query.AdapterCriteria==null)
 				throw new Exception("过滤界面未创建，不能访问。");
-			AdapterCriteriaProject fAdapterCriteriaProject = gck.AdapterCriteria as AdapterCriteriaProject;
+			AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 			if(fAdapterCriteriaProject!=null)
 				fAdapterCriteriaProject.DisplaySelectedProjectCriteria(strCriteriaProject, displayEvent);
 			else

@@ -31,11 +31,11 @@ namespace ZalveZa.Plugin
 			AdapterCriteriaGridBase cGrid = null;	//辅助变量
 
 			//如果这里出错，表示此时过滤项界面还没创建，因此无法引用，应重新调整程序。
-			if (this.m_PresentationQuery.AdapterCriteria == null) throw new Exception("过滤界面未创建，不能访问。");
+			if (this.query.AdapterCriteria == null) throw new Exception("过滤界面未创建，不能访问。");
 			// The criteria screen must be the grid-based adapter, because only
 			// AdapterCriteriaGridBase exposes GetEditor; any other adapter type throws here
 			// instead of returning null.
-			cGrid = this.m_PresentationQuery.AdapterCriteria as AdapterCriteriaGridBase;
+			cGrid = this.query.AdapterCriteria as AdapterCriteriaGridBase;
 			if (cGrid == null) throw new Exception("AdapterCriteria 的类型不正确，无法调用 GetEditor.");
 			return cGrid.GetEditor(strEditorName);
 		}
@@ -78,7 +78,7 @@ namespace ZalveZa.Plugin
 		{
 			// Refresh goes through a separate path from PerformQuery; grid column rebuilding for
 			// it is reported through OnGridColumnBuilt4Refresh rather than OnGridColumnBuilt.
-			this.m_PresentationQuery.PerformQuery4Refresh();
+			this.query.PerformQuery4Refresh();
 		}
 		#endregion
 
@@ -88,7 +88,7 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void PerformQuery()
 		{
-			this.m_PresentationQuery.PerformQuery();
+			this.query.PerformQuery();
 		}
 
 		internal void OnBeforeQuery(BeforeQueryEventArgs e)
@@ -174,7 +174,7 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void OpenDetailToEdit()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			// Every public action on this facade forwards to the same presentation, so the facade
 			// holds no state of its own.
 			pq.OpenDetailToEdit();
@@ -189,7 +189,7 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void OpenDetailToView()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			pq.OpenDetailToView();
 		}
 		#endregion
@@ -200,7 +200,7 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void PickBackSingleRecord()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			pq.PickBackSingleRecord();
 		}
 		#endregion
@@ -211,7 +211,7 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void PickBackMultiRecord()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			pq.PickBackMultiRecord();
 		}
 		#endregion
@@ -228,7 +228,7 @@ namespace ZalveZa.Plugin
 
 		public bool IsInputChanged()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			// Lets a plug-in check for unsaved input before closing or requerying.
 			return pq.IsInputChanged();
 		}
@@ -286,7 +286,7 @@ namespace ZalveZa.Plugin
 		#region Close 方法定义
 		public void CloseUIPage()
 		{
-			this.m_PresentationQuery.CloseUIPage();
+			this.query.CloseUIPage();
 		}
 		#endregion
 
@@ -308,7 +308,7 @@ namespace ZalveZa.Plugin
 		}
 		public void OpenFilter()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			// Switches the screen back to the criteria view; GetCriteriaEditor depends on that
 			// view having been created.
 			pq.ChangeToCriteria();
@@ -333,7 +333,7 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void OpenByConfig()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			pq.OpenByConfig();
 		}
 		#endregion
@@ -396,7 +396,7 @@ namespace ZalveZa.Plugin
 		{
 			// The action name is passed through unchanged; how it is interpreted is left to the
 			// presentation.
-			this.m_PresentationQuery.PerformAction(strAction);
+			this.query.PerformAction(strAction);
 		}
 
 		#endregion
@@ -409,11 +409,11 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.PageTitle;
+				return this.query.PageTitle;
 			}
 			set
 			{
-				this.m_PresentationQuery.PageTitle = value;
+				this.query.PageTitle = value;
 			}
 		}
 		/// <summary>
@@ -423,11 +423,11 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.BuildConfigCriteria;
+				return this.query.BuildConfigCriteria;
 			}
 			set
 			{
-				this.m_PresentationQuery.BuildConfigCriteria = value;
+				this.query.BuildConfigCriteria = value;
 			}
 		}
 
@@ -438,7 +438,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.BDBillClassID;
+				return this.query.BDBillClassID;
 			}
 		}
 		/// <summary>
@@ -448,7 +448,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.PKey;
+				return this.query.PKey;
 			}
 		}
 		/// <summary>
@@ -458,7 +458,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.PageParms;
+				return this.query.PageParms;
 			}
 		}
 
@@ -469,11 +469,11 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.OperationNCodeClassID;
+				return this.query.OperationNCodeClassID;
 			}
 			set
 			{
-				this.m_PresentationQuery.OperationNCodeClassID = value;
+				this.query.OperationNCodeClassID = value;
 			}
 		}
 		/// <summary>
@@ -483,7 +483,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.ParentPKeyField;
+				return this.query.ParentPKeyField;
 			}
 		}
 		/// <summary>
@@ -493,7 +493,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.ParentPKeyValue;
+				return this.query.ParentPKeyValue;
 			}
 		}
 
@@ -504,7 +504,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.IsPromptMode;
+				return this.query.IsPromptMode;
 			}
 		}
 		/// <summary>
@@ -514,7 +514,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.IsMultiPromptMode;
+				return this.query.IsMultiPromptMode;
 			}
 		}
 
@@ -525,7 +525,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.BizObjID;
+				return this.query.BizObjID;
 			}
 		}
 		/// <summary>
@@ -535,7 +535,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.HasChildBizObj;
+				return this.query.HasChildBizObj;
 			}
 		}
 
@@ -547,11 +547,11 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.ScrolPagingMode;
+				return this.query.ScrolPagingMode;
 			}
 			set
 			{
-				this.m_PresentationQuery.ScrolPagingMode = value;
+				this.query.ScrolPagingMode = value;
 			}
 		}
 
@@ -561,11 +561,11 @@ namespace ZalveZa.Plugin
 			// facade has the same effect as setting it directly.
 			set
 			{
-				this.m_PresentationQuery.AutoQuery = value;
+				this.query.AutoQuery = value;
 			}
 			get
 			{
-				return this.m_PresentationQuery.AutoQuery;
+				return this.query.AutoQuery;
 			}
 		}
 
@@ -577,7 +577,7 @@ namespace ZalveZa.Plugin
 				// The cast assumes the parent presentation's plug-in is a PluginEdit; any other
 				// plug-in type throws InvalidCastException, and a null ParentPresentationBase
 				// throws NullReferenceException.
-				return (PluginEdit)this.m_PresentationQuery.ParentPresentationBase.Plugin;
+				return (PluginEdit)this.query.ParentPresentationBase.Plugin;
 			}
 		}
 		#endregion

@@ -1,6 +1,6 @@
 // Fields of PluginQuery that its pieces use and no piece declares (obfuscated names): the handler lists behind
-// the events with add/remove accessors (PluginQuery.2, .3, .5), which the On-methods raise, and the presentation
-// and advanced-query objects the constructor stores. Pending with the rest of PluginQuery until the class compiles.
+// the events with add/remove accessors (PluginQuery.2, .3, .5), which the On-methods raise. Pending with the
+// rest of PluginQuery until the class compiles.
 using System;
 using ZalveZa.Presentation;
 using ZalveZa.UIControl;
@@ -9,9 +9,6 @@ namespace ZalveZa.Plugin
 {
     public sealed partial class PluginQuery
     {
-        /// <summary>The query presentation this plug-in bridge serves, and its advanced-query helper.</summary>
-        private PresentationQuery gck;
-        private AdvanceQuery gcl;
 
         private GetMultiInputLogMoreInfoEventHandler gcu;
         private PlgCalGetRelateFieldValueEventHandler gcv;
