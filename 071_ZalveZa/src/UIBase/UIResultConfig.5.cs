@@ -282,13 +282,10 @@ namespace ZalveZa.UIBase
             this.ResumeLayout(false);
         }
 
-        private System.Windows.Forms.Button btnOrderAdd;
         private System.Windows.Forms.Button btnListDefault;
         private System.Windows.Forms.NumericUpDown txtFrozenColCount;
         private System.Windows.Forms.Button btnListSetDft;
         private System.Windows.Forms.ListBox lstOrderFields;
-        private System.Windows.Forms.Button btnListDown;
-        private System.Windows.Forms.Button btnOrderDown;
         private System.Windows.Forms.Button btnOrderDelete;
         private System.Windows.Forms.Button btnFindSort;
         private System.Windows.Forms.CheckBox chkOrderUseDefault;
@@ -296,17 +293,13 @@ namespace ZalveZa.UIBase
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox txtOrderFindContent;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Button btnOrderUp;
         private System.Windows.Forms.CheckBox chkListUseDefault;
         private System.Windows.Forms.Button btnClearSysDefault;
-        private System.Windows.Forms.Button btnListUp;
         private System.Windows.Forms.Label label4;
-        private TSDataGridViewExt grdOrder;
         private NumericUpDown txtMoveNum;
         private TabPage tpResult;
         private TabPage tpOrder;
         private TabControl tbCriteria;
-        private TSDataGridViewExt grdList;
         private Label label5;
         private ToolTip toolTip1;
     }

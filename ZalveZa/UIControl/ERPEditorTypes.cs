@@ -1,5 +1,6 @@
-// Editor kind the configuration tables name for a criteria or field cell.
-namespace ZalveZa.Data
+// Editor kind the configuration tables name for a criteria or field cell (in the editors' namespace, which all its
+// users import: 058, 063, 071).
+namespace ZalveZa.UIControl
 {
     public enum ERPEditorTypes
     {
