@@ -149,23 +149,23 @@ namespace ZalveZa.Presentation
             e.IsFrist = true;
 
             //引用字段值发生变化时清除已缓存的数据
-            if (m_DicSecondCacheSESSIONID.ContainsKey(e.DataPropName) && m_DicSecondCacheSESSIONID[e.DataPropName] != e.ColumnValues)
+            if (m_DicSecondCacheSESSIONID.ContainsKey(e.ColumnName) && m_DicSecondCacheSESSIONID[e.ColumnName] != e.ColumnCriteria)
             {
-                if (m_SecondCacheResult.ContainsKey(e.DataPropName))
+                if (m_SecondCacheResult.ContainsKey(e.ColumnName))
                 {
-                    m_SecondCacheResult.Remove(e.DataPropName);
+                    m_SecondCacheResult.Remove(e.ColumnName);
                 }
-                if (m_dicSecondDataPermission.ContainsKey(e.DataPropName))
+                if (m_dicSecondDataPermission.ContainsKey(e.ColumnName))
                 {
-                    m_dicSecondDataPermission.Remove(e.DataPropName);
+                    m_dicSecondDataPermission.Remove(e.ColumnName);
                 }
             }
 
             // A cached table counts as a hit only when it is non-null, so a failed fetch that
             // stored null is tried again on the next callback.
-            if (m_SecondCacheResult.ContainsKey(e.DataPropName) && m_SecondCacheResult[e.DataPropName] != null)
+            if (m_SecondCacheResult.ContainsKey(e.ColumnName) && m_SecondCacheResult[e.ColumnName] != null)
             {
-                e.DataTable = m_SecondCacheResult[e.DataPropName];
+                e.ColumnTable = m_SecondCacheResult[e.ColumnName];
                 e.IsFrist = false;
                 return;
             }
@@ -173,7 +173,7 @@ namespace ZalveZa.Presentation
             // An entry in m_dicSecondDataPermission with no cached table means a fetch for this property is already
             // running, so returning here stops a nested callback from starting a second fetch for
             // the same property.
-            if (m_dicSecondDataPermission.ContainsKey(e.DataPropName))
+            if (m_dicSecondDataPermission.ContainsKey(e.ColumnName))
             {
                 return;
             }
@@ -184,22 +184,22 @@ namespace ZalveZa.Presentation
                 // neither is changed, and the marker is removed by the fetch's own finally block.
                 OnRetrieveColumnDataEvent(e);
 
-                if (m_SecondCacheResult.ContainsKey(e.DataPropName))
+                if (m_SecondCacheResult.ContainsKey(e.ColumnName))
                 {
-                    m_SecondCacheResult[e.DataPropName] = e.DataTable;
+                    m_SecondCacheResult[e.ColumnName] = e.ColumnTable;
                 }
                 else
                 {
-                    m_SecondCacheResult.Add(e.DataPropName, e.DataTable);
+                    m_SecondCacheResult.Add(e.ColumnName, e.ColumnTable);
                 }
 
-                if (m_DicSecondCacheSESSIONID.ContainsKey(e.DataPropName))
+                if (m_DicSecondCacheSESSIONID.ContainsKey(e.ColumnName))
                 {
-                    m_DicSecondCacheSESSIONID[e.DataPropName] = e.ColumnValues;
+                    m_DicSecondCacheSESSIONID[e.ColumnName] = e.ColumnCriteria;
                 }
                 else
                 {
-                    m_DicSecondCacheSESSIONID.Add(e.DataPropName, e.ColumnValues);
+                    m_DicSecondCacheSESSIONID.Add(e.ColumnName, e.ColumnCriteria);
                 }
             }
             finally
@@ -241,7 +241,7 @@ namespace ZalveZa.Presentation
                 return;
             }
 
-            if (string.IsNullOrEmpty(e.DataPropName))
+            if (string.IsNullOrEmpty(e.ColumnName))
             {
                 return;
             }
@@ -251,9 +251,9 @@ namespace ZalveZa.Presentation
                 // Marks this property as being fetched so that GetDataTable and the callback can
                 // tell a running fetch apart from an empty cache; the finally block always removes
                 // the mark.
-                if (!m_dicSecondDataPermission.ContainsKey(e.DataPropName))
+                if (!m_dicSecondDataPermission.ContainsKey(e.ColumnName))
                 {
-                    m_dicSecondDataPermission.Add(e.DataPropName, true);
+                    m_dicSecondDataPermission.Add(e.ColumnName, true);
                 }
 
                 needFields = new List<string>(0);
@@ -271,9 +271,9 @@ namespace ZalveZa.Presentation
 
                 // The requested property must be among the fetched fields, or the returned table
                 // would not contain the column being asked for.
-                if (!needFields.Contains(e.DataPropName))
+                if (!needFields.Contains(e.ColumnName))
                 {
-                    needFields.Add(e.DataPropName);
+                    needFields.Add(e.ColumnName);
                 }
 
                 totalRows = 0;
@@ -295,7 +295,7 @@ namespace ZalveZa.Presentation
                     false		,
                     string.Empty,
                     strNeedFields,
-                    e.ColumnValues,
+                    e.ColumnCriteria,
                     false,
                     string.Empty,
                     null,
@@ -319,19 +319,19 @@ namespace ZalveZa.Presentation
                     // the filter excludes.
                     if (dataView.RowFilter == string.Empty)
                     {
-                        e.DataTable = dataView.Table;
+                        e.ColumnTable = dataView.Table;
                     }
                     else
                     {
-                        e.DataTable = dataView.ToTable();
+                        e.ColumnTable = dataView.ToTable();
                     }
                 }
             }
             finally
             {
-                if (m_dicSecondDataPermission.ContainsKey(e.DataPropName))
+                if (m_dicSecondDataPermission.ContainsKey(e.ColumnName))
                 {
-                    m_dicSecondDataPermission.Remove(e.DataPropName);
+                    m_dicSecondDataPermission.Remove(e.ColumnName);
                 }
             }
         }
