@@ -235,7 +235,7 @@ namespace ZalveZa.Presentation
                     if (sumByDataRow)
                     {
                         string sumStyle;
-                        Dictionary<WinFunction.GroupFieldType, int> groupFieldStyle;
+                        Dictionary<ZalveZa.Helper.WinFunction.GroupFieldType, int> groupFieldStyle;
                         FillDGHGStyle(out sumStyle, out groupFieldStyle);
                         AdapJustDGSum(ref dataViewResult, alternatingField, ignoreRepeatFields, colsNeedSum, groupFieldStyle, sumStyle, datasetArgs.FirstStringField);
                         if (dwpRD != null)

@@ -15,7 +15,7 @@ using ZalveZa;
 using ZalveZa.Helper.UI;
 using ZalveZa.IClient;
 using ZalveZa.Helper.Data;
-using ZalveZa.Helper.WinFunction;
+using static ZalveZa.Helper.WinFunction;
 using ZalveZa.Report;
 using ZalveZa.UIControl;
 using ZalveZa.Plugin;
@@ -109,7 +109,7 @@ namespace ZalveZa.Presentation
         private bool m_Cacheable = false;               
         private string  m_strCacheName = null;
         private UICriteriaOnLoadArgs m_CriteriaOnLoadArgs = null;
-        private Dictionary<WinFunction.GroupFieldType, int> m_dictionaryGroupField = null;
+        private Dictionary<GroupFieldType, int> m_dictionaryGroupField = null;
         /// <summary>
         /// Restriction starts as an empty string while the sort text below starts as null, so code
         /// that checks for "no restriction" and code that checks for "no sort" must test for
