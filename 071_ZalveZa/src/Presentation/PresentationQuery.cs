@@ -15,7 +15,7 @@ using ZalveZa;
 using ZalveZa.Helper.UI;
 using ZalveZa.IClient;
 using ZalveZa.Helper.Data;
-using ZalveZa.Helper.WinFunction;
+using static ZalveZa.Helper.WinFunction;
 using ZalveZa.Report;
 using ZalveZa.UIControl;
 using ZalveZa.Plugin;
