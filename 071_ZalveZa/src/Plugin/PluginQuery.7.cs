@@ -31,11 +31,11 @@ namespace ZalveZa.Plugin
 			AdapterCriteriaGridBase cGrid = null;	//辅助变量
 
 			//如果这里出错，表示此时过滤项界面还没创建，因此无法引用，应重新调整程序。
-			if (this.m_PresentationQuery.AdapterCriteria == null) throw new Exception("过滤界面未创建，不能访问。");
+			if (this.query.AdapterCriteria == null) throw new Exception("过滤界面未创建，不能访问。");
 			// The criteria screen must be the grid-based adapter, because only
 			// AdapterCriteriaGridBase exposes GetEditor; any other adapter type throws here
 			// instead of returning null.
-			cGrid = this.m_PresentationQuery.AdapterCriteria as AdapterCriteriaGridBase;
+			cGrid = this.query.AdapterCriteria as AdapterCriteriaGridBase;
 			if (cGrid == null) throw new Exception("AdapterCriteria 的类型不正确，无法调用 GetEditor.");
 			return cGrid.GetEditor(strEditorName);
 		}
@@ -64,9 +64,9 @@ namespace ZalveZa.Plugin
 		}
 		internal void OnMakeListPageBySPParmTable(MakeListPageBySPParmTableEventArgs e)
 		{
-			if (this.MyMakeListPageBySPParmTable != null)
+			if (this.gdk != null)
 			{
-				this.MyMakeListPageBySPParmTable(this, e);
+				this.gdk(this, e);
 			}
 		}
 		#region PerformQuery4Refresh() 方法定义
@@ -78,7 +78,7 @@ namespace ZalveZa.Plugin
 		{
 			// Refresh goes through a separate path from PerformQuery; grid column rebuilding for
 			// it is reported through OnGridColumnBuilt4Refresh rather than OnGridColumnBuilt.
-			this.m_PresentationQuery.PerformQuery4Refresh();
+			this.query.PerformQuery4Refresh();
 		}
 		#endregion
 
@@ -88,32 +88,32 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void PerformQuery()
 		{
-			this.m_PresentationQuery.PerformQuery();
+			this.query.PerformQuery();
 		}
 
 		internal void OnBeforeQuery(BeforeQueryEventArgs e)
 		{
-			if (this.MyBeforeQuery != null)
+			if (this.gdl != null)
 			{
 				// Handlers run synchronously in the presentation's call, so any change they make
 				// to the event arguments is visible to the caller once this returns.
-				this.MyBeforeQuery(this, e);
+				this.gdl(this, e);
 			}
 		}
 
 		internal void OnGetPageData(TSGetPageDataEventArgs e)
 		{
-			if (this.MyGetPageData != null)
+			if (this.gdm != null)
 			{
-				this.MyGetPageData(this, e);
+				this.gdm(this, e);
 			}
 		}
 
 		internal void OnGetOverviewData(TSGetOverviewDataEventArgs e)
 		{
-			if (this.MyGetOverviewData != null)
+			if (this.gdn != null)
 			{
-				this.MyGetOverviewData(this, e);
+				this.gdn(this, e);
 			}
 		}
 
@@ -136,25 +136,25 @@ namespace ZalveZa.Plugin
 
 		internal void OnGetOverviewFields(GetOverviewFieldsEventArgs e)
 		{
-			if (this.MyGetOverviewFields != null)
+			if (this.GetOverviewFieldsEvent != null)
 			{
-				this.MyGetOverviewFields(this, e);
+				this.GetOverviewFieldsEvent(this, e);
 			}
 		}
 
 		internal void OnHandleQueryResult(HandleQueryResultEventArgs e)
 		{
-			if (this.MyHandleQueryResult != null)
+			if (this.HandleQueryResultEvent != null)
 			{
-				this.MyHandleQueryResult(this, e);
+				this.HandleQueryResultEvent(this, e);
 			}
 		}
 
 		internal void OnGetQuerySelectOrSPTypeEventArgs(GetQuerySelectOrSPTypeEventArgs e)
 		{
-			if (this.MyGetQuerySelectOrSPType != null)
+			if (this.GetQuerySelectOrSPTypeEvent != null)
 			{
-				this.MyGetQuerySelectOrSPType(this, e);
+				this.GetQuerySelectOrSPTypeEvent(this, e);
 			}
 		}
 
@@ -174,7 +174,7 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void OpenDetailToEdit()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			// Every public action on this facade forwards to the same presentation, so the facade
 			// holds no state of its own.
 			pq.OpenDetailToEdit();
@@ -189,7 +189,7 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void OpenDetailToView()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			pq.OpenDetailToView();
 		}
 		#endregion
@@ -200,7 +200,7 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void PickBackSingleRecord()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			pq.PickBackSingleRecord();
 		}
 		#endregion
@@ -211,16 +211,16 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void PickBackMultiRecord()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			pq.PickBackMultiRecord();
 		}
 		#endregion
 
 		internal void OnButtonCustomAction(ButtonCustomActionEventArgs e)
 		{
-			if (this.MyButtonCustomAction != null)
+			if (this.ButtonCustomAction != null)
 			{
-				this.MyButtonCustomAction(this, e);
+				this.ButtonCustomAction(this, e);
 			}
 		}
 
@@ -228,7 +228,7 @@ namespace ZalveZa.Plugin
 
 		public bool IsInputChanged()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			// Lets a plug-in check for unsaved input before closing or requerying.
 			return pq.IsInputChanged();
 		}
@@ -236,25 +236,25 @@ namespace ZalveZa.Plugin
 
 		internal void OnAfterPerformDBAction(AfterPerformDBActionEventArgs e)
 		{
-			if (this.MyAfterPerformDBAction != null)
+			if (this.AfterPerformDBAction != null)
 			{
-				this.MyAfterPerformDBAction(this, e);
+				this.AfterPerformDBAction(this, e);
 			}
 		}
 
 		internal void OnPlgPerformDBActionError(PlgPerformDBActionErrorEventArgs e)
 		{
-			if (this.MyPlgPerformDBActionError != null)
+			if (this.PerformDBActionErrorEvent != null)
 			{
-				this.MyPlgPerformDBActionError(this, e);
+				this.PerformDBActionErrorEvent(this, e);
 			}
 		}
 
 		internal void OnRequestReport(ZalveZa.BaseType.RequestReportArgs e)
 		{
-			if (MyRequestReport != null)
+			if (RequestReportArgsEvent != null)
 			{
-				this.MyRequestReport(this, e);
+				this.RequestReportArgsEvent(this, e);
 			}
 		}
 		#endregion
@@ -262,9 +262,9 @@ namespace ZalveZa.Plugin
 		#region 委托定义的PluginQuery自身事件定义-----Grid 相关
 		internal void OnGridColumnBuilt(System.EventArgs e)
 		{
-			if (this.MyGridColumnBuilt != null)
+			if (this.GridColumnBuilt != null)
 			{
-				this.MyGridColumnBuilt(this, e);
+				this.GridColumnBuilt(this, e);
 			}
 		}
 		internal void OnGridColumnBuilt4Refresh(System.EventArgs e)
@@ -277,26 +277,26 @@ namespace ZalveZa.Plugin
 		#endregion
 		internal void OnPromptReturn(PromptReturnArgs e)
 		{
-			if (this.MyPromptReturn != null)
+			if (this.gea != null)
 			{
-				this.MyPromptReturn(this, e);
+				this.gea(this, e);
 			}
 		}
 
 		#region Close 方法定义
 		public void CloseUIPage()
 		{
-			this.m_PresentationQuery.CloseUIPage();
+			this.query.CloseUIPage();
 		}
 		#endregion
 
 		internal void OnUIClosing(UIClosingEventArgs e)
 		{
-			if (this.MyUIClosing != null)
+			if (this.geb != null)
 			{
 				// Raised before the screen closes so a handler can act on the closing arguments;
 				// OnUIClosed follows only after the close has happened.
-				this.MyUIClosing(this, e);
+				this.geb(this, e);
 			}
 		}
 		internal void OnUIClosed(System.EventArgs e)
@@ -308,23 +308,23 @@ namespace ZalveZa.Plugin
 		}
 		public void OpenFilter()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			// Switches the screen back to the criteria view; GetCriteriaEditor depends on that
 			// view having been created.
 			pq.ChangeToCriteria();
 		}
 		 internal void OnUIShowEdit(UIShowEditEventArgs e)
 		{
-			if (this.MyUIShowEdit != null)
+			if (this.ged != null)
 			{
-				this.MyUIShowEdit(this, e);
+				this.ged(this, e);
 			}
 		}
 		 internal void OnUICreateEdit(UICreateEditEventArgs e)
 		 {
-			if (this.MyUICreateEdit != null)
+			if (this.gee != null)
 			{
-				this.MyUICreateEdit(this, e);
+				this.gee(this, e);
 			}
 		}
 		#region OpenByConfig() 方法定义
@@ -333,24 +333,24 @@ namespace ZalveZa.Plugin
 		/// </summary>
 		public void OpenByConfig()
 		{
-			PresentationQuery pq = this.m_PresentationQuery;
+			PresentationQuery pq = this.query;
 			pq.OpenByConfig();
 		}
 		#endregion
 
 		internal void OnGetCriteriaProjectData(GetCriteriaProjectDataEventArgs e)
 		{
-			if (this.MyGetCriteriaProjectData != null)
+			if (this.gef != null)
 			{
-				this.MyGetCriteriaProjectData(this, e);
+				this.gef(this, e);
 			}
 		}
 
 		internal void OnGetSupplierCriteriaProjectData(GetSupplierCriteriaProjectDataEventArgs e)
 		{
-			if (this.MyGetSupplierCriteriaProjectData != null)
+			if (this.geg != null)
 			{
-				this.MyGetSupplierCriteriaProjectData(this, e);
+				this.geg(this, e);
 			}
 		}
 
@@ -358,9 +358,9 @@ namespace ZalveZa.Plugin
 		#region GetPKeyValue
 		internal void OnUserGetPKeyValue(ZalveZa.Presentation.GetPKeyValueEventArgs e)
 		{
-			if (this.MyUserGetPKeyValue != null)
+			if (this.geh != null)
 			{
-				this.MyUserGetPKeyValue(this, e);
+				this.geh(this, e);
 			}
 		}
 		#endregion
@@ -368,9 +368,9 @@ namespace ZalveZa.Plugin
 		#region ResultConfig
 		internal void OnGetResultConfigData(ZalveZa.Presentation.GetResultConfigDataArgs e)
 		{
-			if (this.MyGetResultConfigData != null)
+			if (this.gei != null)
 			{
-				this.MyGetResultConfigData(this, e);
+				this.gei(this, e);
 			}
 		}
 		#endregion ResultConfig
@@ -378,9 +378,9 @@ namespace ZalveZa.Plugin
 		#region CriteriaConfig
 		internal void OnGetCriteriaConfigData(ZalveZa.Presentation.GetCriteriaConfigDataArgs e)
 		{
-			if (this.MyGetCriteriaConfigData != null)
+			if (this.gej != null)
 			{
-				this.MyGetCriteriaConfigData(this, e);
+				this.gej(this, e);
 			}
 		}
 
@@ -396,7 +396,7 @@ namespace ZalveZa.Plugin
 		{
 			// The action name is passed through unchanged; how it is interpreted is left to the
 			// presentation.
-			this.m_PresentationQuery.PerformAction(strAction);
+			this.query.PerformAction(strAction);
 		}
 
 		#endregion
@@ -409,11 +409,11 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.PageTitle;
+				return this.query.PageTitle;
 			}
 			set
 			{
-				this.m_PresentationQuery.PageTitle = value;
+				this.query.PageTitle = value;
 			}
 		}
 		/// <summary>
@@ -423,11 +423,11 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.BuildConfigCriteria;
+				return this.query.BuildConfigCriteria;
 			}
 			set
 			{
-				this.m_PresentationQuery.BuildConfigCriteria = value;
+				this.query.BuildConfigCriteria = value;
 			}
 		}
 
@@ -438,7 +438,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.BDBillClassID;
+				return this.query.BDBillClassID;
 			}
 		}
 		/// <summary>
@@ -448,7 +448,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.PKey;
+				return this.query.PKey;
 			}
 		}
 		/// <summary>
@@ -458,7 +458,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.PageParms;
+				return this.query.PageParms;
 			}
 		}
 
@@ -469,11 +469,11 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.OperationNCodeClassID;
+				return this.query.OperationNCodeClassID;
 			}
 			set
 			{
-				this.m_PresentationQuery.OperationNCodeClassID = value;
+				this.query.OperationNCodeClassID = value;
 			}
 		}
 		/// <summary>
@@ -483,7 +483,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.ParentPKeyField;
+				return this.query.ParentPKeyField;
 			}
 		}
 		/// <summary>
@@ -493,7 +493,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.ParentPKeyValue;
+				return this.query.ParentPKeyValue;
 			}
 		}
 
@@ -504,7 +504,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.IsPromptMode;
+				return this.query.IsPromptMode;
 			}
 		}
 		/// <summary>
@@ -514,7 +514,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.IsMultiPromptMode;
+				return this.query.IsMultiPromptMode;
 			}
 		}
 
@@ -525,7 +525,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.BizObjID;
+				return this.query.BizObjID;
 			}
 		}
 		/// <summary>
@@ -535,7 +535,7 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.HasChildBizObj;
+				return this.query.HasChildBizObj;
 			}
 		}
 
@@ -547,11 +547,11 @@ namespace ZalveZa.Plugin
 		{
 			get
 			{
-				return this.m_PresentationQuery.ScrolPagingMode;
+				return this.query.ScrolPagingMode;
 			}
 			set
 			{
-				this.m_PresentationQuery.ScrolPagingMode = value;
+				this.query.ScrolPagingMode = value;
 			}
 		}
 
@@ -561,11 +561,11 @@ namespace ZalveZa.Plugin
 			// facade has the same effect as setting it directly.
 			set
 			{
-				this.m_PresentationQuery.AutoQuery = value;
+				this.query.AutoQuery = value;
 			}
 			get
 			{
-				return this.m_PresentationQuery.AutoQuery;
+				return this.query.AutoQuery;
 			}
 		}
 
@@ -577,7 +577,7 @@ namespace ZalveZa.Plugin
 				// The cast assumes the parent presentation's plug-in is a PluginEdit; any other
 				// plug-in type throws InvalidCastException, and a null ParentPresentationBase
 				// throws NullReferenceException.
-				return (PluginEdit)this.m_PresentationQuery.ParentPresentationBase.Plugin;
+				return (PluginEdit)this.query.ParentPresentationBase.Plugin;
 			}
 		}
 		#endregion
