@@ -31,6 +31,9 @@ namespace ZalveZa.Plugin
 
 namespace ZalveZa.Presentation
 {
+    public delegate void ChildPresentationAddedEventHandler(object sender, ChildPresentationAddedEventArgs e);
+    public delegate void BillStatus4DisplayChangedEventHandler(object sender, BillStatus4DisplayChangedEventArgs e);
+    public delegate void PrintTimes4DisplayChangedEventHandler(object sender, PrintTimes4DisplayChangedEventArgs e);
     public delegate void QueryInThreadEventHandler(QueryInThreadEventArgs e);
     public delegate void QueryMethodHandler(QueryMethodParms parms);
     public delegate void GetCriteriaConfigDataEventHandler(object sender, GetCriteriaConfigDataArgs e);

@@ -376,9 +376,9 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void RaiseKeyDown(KeyEventArgs e)
         {
-            if (cun != null)
+            if (ShortcutEvent != null)
             {
-                cun(this, e);
+                ShortcutEvent(this, e);
             }
         }
 
@@ -393,9 +393,9 @@ namespace ZalveZa.Presentation
             {
                 _Plugin.OnUIPromptReturn(e);
             }
-            if (cuo != null)
+            if (UIPromptReturn != null)
             {
-                cuo(this, e);
+                UIPromptReturn(this, e);
             }
         }
 

@@ -391,8 +391,8 @@ namespace ZalveZa.Presentation
         /// <param name="title"></param>
         private void OnUISetPageTitle(String title)
         {
-            if (cuh != null)
-                cuh(this, title);
+            if (UISetPageTitle != null)
+                UISetPageTitle(this, title);
         }
 
 

@@ -249,9 +249,9 @@ namespace ZalveZa.Presentation
             {
                 return;
             }
-            if (this.cuk != null)
+            if (this.UIOpenField != null)
             {
-                this.cuk(this, e);
+                this.UIOpenField(this, e);
             }
         }
 
@@ -335,9 +335,9 @@ namespace ZalveZa.Presentation
             {
                 return;
             }
-            if (this.cuj != null)
+            if (this.UIOpenButton != null)
             {
-                this.cuj(this, e);
+                this.UIOpenButton(this, e);
             }
         }
 

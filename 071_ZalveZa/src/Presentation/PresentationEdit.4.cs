@@ -168,7 +168,7 @@ namespace ZalveZa.Presentation
 
         /// <summary>
         /// Plugins get the first chance to provide the child presentation. Only if none is supplied
-        /// is the cui event raised. Plugins then receive the created notice, with a null plugin if
+        /// is the UIOpenChild event raised. Plugins then receive the created notice, with a null plugin if
         /// no child was produced.
         /// </summary>
         private void OnUIOpenChild(UIOpenChildEventArgs args)
@@ -182,9 +182,9 @@ namespace ZalveZa.Presentation
             }
             if (args.ChildPresentation == null)
             {
-                if (cui != null)
+                if (UIOpenChild != null)
                 {
-                    cui(this, args);
+                    UIOpenChild(this, args);
                 }
             }
             if (_Plugin == null)
@@ -383,11 +383,11 @@ namespace ZalveZa.Presentation
                 _Plugin.OnChildQueriesAdded(EventArgs.Empty);
             }
 
-            if ((object)(this.cul) == null)
+            if ((object)(this.UIReady) == null)
             {
                 return;
             }
-            handlers = this.cul.GetInvocationList();
+            handlers = this.UIReady.GetInvocationList();
             billHandler = null;
             count = handlers.Length;
             for (i = 0; i < count; i++)

@@ -265,9 +265,9 @@ namespace ZalveZa.Presentation
         {
             this.ctx = true;
             this.ResetInputUnChanged();
-            if (this.cum != null)
+            if (this.DataDirty != null)
             {
-                this.cum(this, e);
+                this.DataDirty(this, e);
             }
         }
 

@@ -204,8 +204,8 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnUINeedDataPermission(UINeedDataPermissionEventArgs e)
         {
-            if (cup != null)
-                cup(this, e);
+            if (UINeedDataPermission != null)
+                UINeedDataPermission(this, e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -384,9 +384,9 @@ namespace ZalveZa.Presentation
             {
                 UnLockRecord(this.ctz);
             }
-            if (this.cug != null)
+            if (this.UIClose != null)
             {
-                this.cug(this, EventArgs.Empty);
+                this.UIClose(this, EventArgs.Empty);
             }
         }
     }

@@ -158,7 +158,6 @@ namespace ZalveZa.Presentation
         /// <summary>
         /// 子界面已增加事件
         /// </summary>
-        public event ChildPresentationAddedEventHandler ChildPresentationAdded;
 
         #endregion
 
@@ -178,11 +177,8 @@ namespace ZalveZa.Presentation
 
         private PluginEdit _Plugin;
 
-        public event BillStatus4DisplayChangedEventHandler BillStatus4DisplayChanged;
 
-        public event PrintTimes4DisplayChangedEventHandler PrintTimes4DisplayChanged;
 
-        public event UIPerformActionShowMsgEventHandler UIPerformActionShowMsg;
 
         /// <summary>
         /// 单据按钮对象(key:按钮ID；value:DataView)
