@@ -15,6 +15,15 @@ namespace ZalveZa.Helper
         internal static int eue = 100;
         internal static int euf = 30;
 
+        /// <summary>The item, customer and supplier NCode classes whose prompts also search the item model or the short
+        /// name (with TSPromptItemModel/TSPromptCustomerShortName/TSPromptSupplierShortName), and those two columns;
+        /// set by whoever loads the prompt settings.</summary>
+        internal static int etz;
+        internal static int eub;
+        internal static int euc;
+        internal static string ety = "";
+        internal static string eua = "";
+
         /// <summary>Folder the error dialog writes its logs into.</summary>
         internal static string eug = "";
 

@@ -426,23 +426,23 @@ namespace ZalveZa.Controls
                 // Only the first matching branch adds a filter, so when the typed text may match
                 // an extra column depends on both the prompt switch and the class ID; the fallback
                 // matches only the list text and list value columns.
-                if (WinFunction.TSPromptItemModel == true && ncodeClassID == WinFunction.itemClassID)
+                if (WinFunction.TSPromptItemModel == true && ncodeClassID == WinFunction.etz)
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.Item_ModelColumnName), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.ety), false, false);
                 }
-                else if (WinFunction.TSPromptCustomerShortName == true && ncodeClassID == WinFunction.customerClassID)
+                else if (WinFunction.TSPromptCustomerShortName == true && ncodeClassID == WinFunction.eub)
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.basCustomerShortName), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.eua), false, false);
                 }
-                else if (WinFunction.TSPromptSupplierShortName == true && ncodeClassID == WinFunction.supplierClassID)
+                else if (WinFunction.TSPromptSupplierShortName == true && ncodeClassID == WinFunction.euc)
                 {
                     // The supplier branch formats with basCustomerShortName as the extra searched
                     // column, the same name the customer branch uses.
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.basCustomerShortName), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.eua), false, false);
                 }
                 else if (column.Name == "ItemMergerCode")
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.Item_ModelColumnName), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.ety), false, false);
                 }
                 else
                 {

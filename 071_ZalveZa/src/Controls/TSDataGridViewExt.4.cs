@@ -87,17 +87,17 @@ namespace ZalveZa.Controls
 
                 if (WinFunction.TSInputParseBarcode && (nNCodeClassID > 0))
                 {
-                    if (WinFunction.TSPromptItemModel && (nNCodeClassID == WinFunction.ItemNCodeClassID))
+                    if (WinFunction.TSPromptItemModel && (nNCodeClassID == WinFunction.etz))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, nCell.IDFieldName, nNCodeClassID, WinFunction.ItemModelFieldName }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, nCell.IDFieldName, nNCodeClassID, WinFunction.ety }), false, false);
                     }
-                    else if (WinFunction.TSPromptCustomerShortName && (nNCodeClassID == WinFunction.CustomerNCodeClassID))
+                    else if (WinFunction.TSPromptCustomerShortName && (nNCodeClassID == WinFunction.eub))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, nCell.IDFieldName, nNCodeClassID, WinFunction.ShortNameFieldName }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, nCell.IDFieldName, nNCodeClassID, WinFunction.eua }), false, false);
                     }
-                    else if (WinFunction.TSPromptSupplierShortName && (nNCodeClassID == WinFunction.SupplierNCodeClassID))
+                    else if (WinFunction.TSPromptSupplierShortName && (nNCodeClassID == WinFunction.euc))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, nCell.IDFieldName, nNCodeClassID, WinFunction.ShortNameFieldName }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, nCell.IDFieldName, nNCodeClassID, WinFunction.eua }), false, false);
                     }
                     else
                     {
@@ -106,21 +106,21 @@ namespace ZalveZa.Controls
                 }
                 else
                 {
-                    if (WinFunction.TSPromptItemModel && (nNCodeClassID == WinFunction.ItemNCodeClassID))
+                    if (WinFunction.TSPromptItemModel && (nNCodeClassID == WinFunction.etz))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.ItemModelFieldName }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.ety }), false, false);
                     }
-                    else if (WinFunction.TSPromptCustomerShortName && (nNCodeClassID == WinFunction.CustomerNCodeClassID))
+                    else if (WinFunction.TSPromptCustomerShortName && (nNCodeClassID == WinFunction.eub))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.ShortNameFieldName }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.eua }), false, false);
                     }
-                    else if (WinFunction.TSPromptSupplierShortName && (nNCodeClassID == WinFunction.SupplierNCodeClassID))
+                    else if (WinFunction.TSPromptSupplierShortName && (nNCodeClassID == WinFunction.euc))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.ShortNameFieldName }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.eua }), false, false);
                     }
                     else if (nColumn.DataPropertyName.EndsWith("ItemMergerCode"))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.ItemModelFieldName }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.ety }), false, false);
                     }
                     else
                     {
@@ -216,17 +216,17 @@ namespace ZalveZa.Controls
                         nView.RowFilter = nCell.NameFieldName + "='" + nInputValue + "'";
                         if (nView.Count == 0)
                         {
-                            if (WinFunction.TSPromptItemModel && (nNCodeClassID == WinFunction.ItemNCodeClassID))
+                            if (WinFunction.TSPromptItemModel && (nNCodeClassID == WinFunction.etz))
                             {
-                                nView.RowFilter = WinFunction.ItemModelFieldName + "='" + nInputValue + "'";
+                                nView.RowFilter = WinFunction.ety + "='" + nInputValue + "'";
                             }
-                            else if (WinFunction.TSPromptCustomerShortName && (nNCodeClassID == WinFunction.CustomerNCodeClassID))
+                            else if (WinFunction.TSPromptCustomerShortName && (nNCodeClassID == WinFunction.eub))
                             {
-                                nView.RowFilter = WinFunction.ShortNameFieldName + "='" + nInputValue + "'";
+                                nView.RowFilter = WinFunction.eua + "='" + nInputValue + "'";
                             }
-                            else if (WinFunction.TSPromptSupplierShortName && (nNCodeClassID == WinFunction.SupplierNCodeClassID))
+                            else if (WinFunction.TSPromptSupplierShortName && (nNCodeClassID == WinFunction.euc))
                             {
-                                nView.RowFilter = WinFunction.ShortNameFieldName + "='" + nInputValue + "'";
+                                nView.RowFilter = WinFunction.eua + "='" + nInputValue + "'";
                             }
                         }
                     }
