@@ -63,14 +63,14 @@ namespace ZalveZa.Presentation
 
                         #region 从业务动作配置中读取相关执行信息。
                         //多重数据来源登载按钮。
-                        if (TermID.BeginsWith("RefSource")) //下拉菜单中的选项
+                        if (TermID.StartsWith("RefSource")) //下拉菜单中的选项
                         {
                             cvg = MTRefSrcModel(TermID.Substring("RefSource".Length));
                             TermID = "RefSource";
                             ButtonCates = "OS";
                         }
                             //多重数据去向生成按钮。
-                        else if (TermID.BeginsWith("GenTarget")) //下拉菜单中的选项
+                        else if (TermID.StartsWith("GenTarget")) //下拉菜单中的选项
                         {
                             cvg = MTRefSrcModel(TermID.Substring("GenTarget".Length));
                             TermID = "GenTarget";
@@ -86,7 +86,7 @@ namespace ZalveZa.Presentation
                             BillPrintReport(cvn);
                         }
                         else if (TermID != "PreviewReport"
-                            && TermID.BeginsWith("PreviewReport")) //声明时传入报表主键
+                            && TermID.StartsWith("PreviewReport")) //声明时传入报表主键
                         {
                             if (!int.TryParse(TermID.Substring("PreviewReport".Length), out cvn))
                             {
@@ -109,7 +109,7 @@ namespace ZalveZa.Presentation
                             BillPrintReport(cvo);
                         }
                         else if (TermID != "DirectPrint"
-                            && TermID.BeginsWith("DirectPrint")) //声明时传入报表主键
+                            && TermID.StartsWith("DirectPrint")) //声明时传入报表主键
                         {
                             if (!int.TryParse(TermID.Substring("DirectPrint".Length), out cvo))
                             {
@@ -131,7 +131,7 @@ namespace ZalveZa.Presentation
                             ButtonCates = "DF";
                         }
                         else if (TermID != "DirectFax"
-                            && TermID.BeginsWith("DirectFax")) //声明时传入报表主键
+                            && TermID.StartsWith("DirectFax")) //声明时传入报表主键
                         {
                             cvp = MTRefSrcModel(TermID.Substring("DirectFax".Length));
                             TermID = "DirectFax";
@@ -147,20 +147,20 @@ namespace ZalveZa.Presentation
                                 ButtonCates = "GRT";
                             }
                         }
-                        else if (TermID.BeginsWith("GenReportTemp")) //声明时传入报表主键
+                        else if (TermID.StartsWith("GenReportTemp")) //声明时传入报表主键
                         {
                             cvr = MTRefSrcModel(TermID.Substring("GenReportTemp".Length));
                             TermID = "GenReportTemp";
                             ButtonCates = "GRT";
                         }
-                        else if (TermID.BeginsWith("_" + ((int)PAttachToBase.Appmultiapprove).ToString()))
+                        else if (TermID.StartsWith("_" + ((int)PAttachToBase.Appmultiapprove).ToString()))
                         {
                             //审核编码流模状态修改模式下，选择相应按钮后，正常修改状态然后再在此基础上发起。
                             int approveStepID = 0;
                             bool reApp = false;
                             string mai = TermID.Substring(("_" + ((int)PAttachToBase.Appmultiapprove).ToString()).Length);
 
-                            if (mai.BeginsWith("_"))
+                            if (mai.StartsWith("_"))
                             {
                                 reApp = true;
                                 mai = mai.Substring("_".Length);
@@ -185,13 +185,13 @@ namespace ZalveZa.Presentation
                             }
                             return;
                         }
-                        else if (TermID.BeginsWith("_" + ((int)PAttachToBase.ContinueMultiApprove).ToString()))
+                        else if (TermID.StartsWith("_" + ((int)PAttachToBase.ContinueMultiApprove).ToString()))
                         {
                             //审核编码流模状态修改模式下，选择相应按钮后，正常修改状态然后再在此基础上发起。
                             int approveStepID = 0;
                             string mai = TermID.Substring(("_" + ((int)PAttachToBase.ContinueMultiApprove).ToString()).Length);
 
-                            if (mai.BeginsWith("_"))
+                            if (mai.StartsWith("_"))
                             {
                                 mai = mai.Substring("_".Length);
                             }
@@ -267,15 +267,15 @@ namespace ZalveZa.Presentation
 
                             #region 解析子方式。
 
-                            if (cates.BeginsWith("SQL")) //自定义SQL脚本
+                            if (cates.StartsWith("SQL")) //自定义SQL脚本
                             {
                                 string[] catesArr = cates.Split(new Char[] { '-' });
                                 cates = catesArr[0].TrimStart(new Char[0]).TrimEnd(new Char[0]); //类型。
                                 sqlParm = catesArr[1].TrimStart(new Char[0]).TrimEnd(new Char[0]); //类型对应的参数。
                             }
-                            else if (cates.IndexOf('-') > 0 && (cates.BeginsWith("SP")
-                                || cates.BeginsWith("SMI") || cates.BeginsWith("SA")
-                                || cates.BeginsWith("SAO")))//特别标示SQL调用子方式
+                            else if (cates.IndexOf('-') > 0 && (cates.StartsWith("SP")
+                                || cates.StartsWith("SMI") || cates.StartsWith("SA")
+                                || cates.StartsWith("SAO")))//特别标示SQL调用子方式
                             {
                                 string[] catesArr = cates.Split(new Char[] { '-' });
                                 cates = catesArr[0].TrimStart(new Char[0]).TrimEnd(new Char[0]); //类型。
@@ -288,7 +288,7 @@ namespace ZalveZa.Presentation
                                     MessageBoxExt.Show("Please specify the SPType.");
                                 }
                             }
-                            else if (cates.BeginsWith("SMO") )
+                            else if (cates.StartsWith("SMO") )
                             {
                                 if (cates.IndexOf('-') > 0)//特别设置事物处理附加模式（无论成功和规则，本次更新均作废，但规则成功继续执行可通过传参-1进行）
                                 {
@@ -328,7 +328,7 @@ namespace ZalveZa.Presentation
                                     }
                                 }
                             }
-                            else if (cates.BeginsWith("DPV"))
+                            else if (cates.StartsWith("DPV"))
                             {
                                 if (cates.IndexOf('-') > 0)
                                 {
@@ -344,7 +344,7 @@ namespace ZalveZa.Presentation
                                     }
                                 }
                             }
-                            else if (cates.BeginsWith("ODA") && cates.IndexOf('-') > 0)//特别标示ODATA调用子方式
+                            else if (cates.StartsWith("ODA") && cates.IndexOf('-') > 0)//特别标示ODATA调用子方式
                             {
                                 int catesIndex = cates.IndexOf('-');
                                 odataActionInfo = cates.Substring(catesIndex + 1);

@@ -134,7 +134,7 @@ namespace ZalveZa.Presentation
             }
             else if (strAction == "GenReportTemp")
             {
-                if (mBizLogic.ReportTemplates.GetTemplates(true).Count == 0)
+                if (_obj.ReportTemplates.GetTemplates(true).Count == 0)
                 {
                     mReportTemplateIndex = 0;
                     strMType = "GRT";
@@ -260,7 +260,7 @@ namespace ZalveZa.Presentation
                     switch (mType)
                     {
                         case "RCV":
-                            mBizLogic.RefreshCurrentView(GetCurrentViewKey());
+                            _obj.RefreshCurrentView(GetCurrentViewKey());
                             break;
                         case "RG":
                             RefreshGridIfNoErr();
@@ -270,7 +270,7 @@ namespace ZalveZa.Presentation
                                 if (spType <= 0) break;
                                 string logMoreInfo = OnGetLogMoreInfo4MT(null, "", strShowMessage);
                                 DBActionExecOutParms outParms;
-                                mBizLogic.PerformDBAction(OperationNCodeClassID, "", logMoreInfo, strAction, spType, 0L, out outParms);
+                                _obj.PerformDBAction(OperationNCodeClassID, "", logMoreInfo, strAction, spType, 0L, out outParms);
                                 bool outerIsFailture = false;
                                 DBActionIsFailture(strAction, false, outParms, out outerIsFailture);
                                 if (outerIsFailture)
@@ -283,7 +283,7 @@ namespace ZalveZa.Presentation
                             {
                                 string logMoreInfo = OnGetLogMoreInfo4MT(null, "", strShowMessage);
                                 DBActionExecOutParms outParms;
-                                mBizLogic.MultiInputSubmit(OperationNCodeClassID, "", logMoreInfo, strAction, spType, 0L, out outParms);
+                                _obj.MultiInputSubmit(OperationNCodeClassID, "", logMoreInfo, strAction, spType, 0L, out outParms);
                                 bool outerIsFailture = false;
                                 DBActionIsFailture(strAction, true, outParms, out outerIsFailture);
                                 if (outerIsFailture)
@@ -296,7 +296,7 @@ namespace ZalveZa.Presentation
                             {
                                 string logMoreInfo = OnGetLogMoreInfo4MT(null, "", strShowMessage);
                                 DBActionExecOutParms outParms;
-                                mBizLogic.MultiInputTransaction(OperationNCodeClassID, "", logMoreInfo, strAction, spType, spType2, 0L, out outParms);
+                                _obj.MultiInputTransaction(OperationNCodeClassID, "", logMoreInfo, strAction, spType, spType2, 0L, out outParms);
                                 bool outerIsFailture = false;
                                 DBActionIsFailture(strAction, true, outParms, out outerIsFailture);
                                 if (outerIsFailture)
@@ -319,7 +319,7 @@ namespace ZalveZa.Presentation
                                 DataTable firstTable = rows[0].Table;
                                 bool isNCode = firstTable.Columns.Contains("NCodeClassID");
                                 string codeColumn = ZalveZa.AppConfig.Settings.ClientSoftFlag == ZalveZa.AppConfig.Settings.enClientSoftFlag.Standard
-                                    ? mBizLogic.DCodeColumnName : mBizLogic.BUSINESSNAME;
+                                    ? _obj.DCodeColumnName : _obj.BUSINESSNAME;
                                 bool isDCode = firstTable.Columns.Contains(codeColumn);
                                 foreach (DataRow row in rows)
                                 {
@@ -337,7 +337,7 @@ namespace ZalveZa.Presentation
                                         new GetMultiInputLogMoreInfoEventArgs(BizObjID, opNCodeClsID, spType, row));
                                     logMoreInfo = OnGetLogMoreInfo4MT(row, logMoreInfo, strShowMessage);
                                     DBActionExecOutParms outParms;
-                                    mBizLogic.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
+                                    _obj.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
                                     bool outerIsFailture = false;
                                     DBActionIsFailture(strAction, false, outParms, out outerIsFailture);
                                     if (mType == "SAO" && outParms.OutDataSet.Tables.Contains("OUT"))
@@ -383,12 +383,12 @@ namespace ZalveZa.Presentation
                                 DataTable firstTable = rows[0].Table;
                                 bool isNCode = firstTable.Columns.Contains("NCodeClassID");
                                 string codeColumn = ZalveZa.AppConfig.Settings.ClientSoftFlag == ZalveZa.AppConfig.Settings.enClientSoftFlag.Standard
-                                    ? mBizLogic.DCodeColumnName : mBizLogic.BUSINESSNAME;
+                                    ? _obj.DCodeColumnName : _obj.BUSINESSNAME;
                                 bool isDCode = firstTable.Columns.Contains(codeColumn);
                                 bool isRowType = firstTable.Columns.Contains("_RowType");
                                 List<MultiDBActionParms> multiParms = null;
                                 if (ZalveZa.AppConfig.Settings.ClientSoftFlag == ZalveZa.AppConfig.Settings.enClientSoftFlag.Standard
-                                    && mBizLogic.IsMultiExecute)
+                                    && _obj.IsMultiExecute)
                                 {
                                     if (strAction == MTButtonAction_Approve || strAction == MTButtonAction_Submit)
                                     {
@@ -438,7 +438,7 @@ namespace ZalveZa.Presentation
                                     else
                                     {
                                         DBActionExecOutParms outParms;
-                                        mBizLogic.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
+                                        _obj.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
                                         bool outerIsFailture = false;
                                         DBActionIsFailture(strAction, false, outParms, out outerIsFailture);
                                         if (outerIsFailture)
@@ -453,7 +453,7 @@ namespace ZalveZa.Presentation
                                     }
                                 }
                                 if (multiParms == null || multiParms.Count <= 0) break;
-                                using (MessageBoxShowTimerForm messageBoxShowTimerForm = new MessageBoxShowTimerForm(mBizLogic, mBizLogic.BUSINESSNAME, "单号",
+                                using (MessageBoxShowTimerForm messageBoxShowTimerForm = new MessageBoxShowTimerForm(_obj, _obj.BUSINESSNAME, "单号",
                                     multiParms, spType, strAction == MTButtonAction_Submit))
                                 {
                                     messageBoxShowTimerForm.ReturnRowsEvent += new MultiExecuteReturnDataEventHandler(DoMessageBoxReturnRows);
@@ -473,7 +473,7 @@ namespace ZalveZa.Presentation
                                 }
                                 DataTable firstTable = rows[0].Table;
                                 bool isNCode = firstTable.Columns.Contains("NCodeClassID");
-                                bool isDCode = firstTable.Columns.Contains(mBizLogic.DCodeColumnName);
+                                bool isDCode = firstTable.Columns.Contains(_obj.DCodeColumnName);
                                 foreach (DataRow row in rows)
                                 {
                                     int opNCodeClsID = 0;
@@ -484,13 +484,13 @@ namespace ZalveZa.Presentation
                                     string opCode = "";
                                     if (isDCode)
                                     {
-                                        opCode = row[mBizLogic.DCodeColumnName].ToString().Trim();
+                                        opCode = row[_obj.DCodeColumnName].ToString().Trim();
                                     }
                                     string logMoreInfo = OnGetMultiInputLogMoreInfo(
                                         new GetMultiInputLogMoreInfoEventArgs(BizObjID, opNCodeClsID, spType, row));
                                     logMoreInfo = OnGetLogMoreInfo4MT(row, logMoreInfo, strShowMessage);
                                     DBActionExecOutParms outParms;
-                                    mBizLogic.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
+                                    _obj.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
                                     bool outerIsFailture = false;
                                     DBActionIsFailture(strAction, false, outParms, out outerIsFailture);
                                     if (outerIsFailture)
@@ -516,7 +516,7 @@ namespace ZalveZa.Presentation
                                 DataTable firstTable = rows[0].Table;
                                 bool isNCode = firstTable.Columns.Contains("NCodeClassID");
                                 string codeColumn = ZalveZa.AppConfig.Settings.ClientSoftFlag == ZalveZa.AppConfig.Settings.enClientSoftFlag.Standard
-                                    ? mBizLogic.DCodeColumnName : mBizLogic.BUSINESSNAME;
+                                    ? _obj.DCodeColumnName : _obj.BUSINESSNAME;
                                 bool isDCode = firstTable.Columns.Contains(codeColumn);
                                 object lastKey = null;
                                 foreach (DataRow row in rows)
@@ -554,7 +554,7 @@ namespace ZalveZa.Presentation
                                         new GetMultiInputLogMoreInfoEventArgs(BizObjID, opNCodeClsID, spType, row));
                                     logMoreInfo = OnGetLogMoreInfo4MT(row, logMoreInfo, strShowMessage);
                                     DBActionExecOutParms outParms;
-                                    mBizLogic.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
+                                    _obj.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
                                     bool outerIsFailture = false;
                                     DBActionIsFailture(strAction, false, outParms, out outerIsFailture);
                                     if (outerIsFailture)
