@@ -3,9 +3,13 @@
 // as a dialog page; then the main form hosting a page that RequestPage opens.
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using Tests.Host;
+using CYSAREX.RMT.Base;
 using Xunit;
+using ZalveZa.Client;
 using ZalveZa.AppConfig;
 using ZalveZa.BaseType;
 using ZalveZa.Data;
@@ -113,6 +117,33 @@ namespace Tests.Client
                 Assert.Equal(0, main.TabApp.TabCount);
                 Assert.Null(RequestPage.AppMainForm);
             }
+        }
+    }
+
+    /// <summary>With no server where Remoting.Config points, the login page says so and nothing is logged in.</summary>
+    public class StartWithoutServerTests : IDisposable
+    {
+        public void Dispose()
+        {
+            ClientHelper.ClientStop();
+            ConfigHelper.Port = 8085;
+            WSSynCaller.Transport = null;
+        }
+
+        [Fact]
+        public void LoginReportsThatTheServerCannotBeReached()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            ConfigHelper.Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            ClientHelper.ClientStart();
+            Program.Start();
+            Settings.SessionID = 0;
+            FMLogin login = new FMLogin(new StringDict());
+            Assert.False(login.Login("admin", ""));
+            Assert.StartsWith("无法连接服务器", login.LoginMessage);
+            Assert.Equal(0L, Settings.SessionID);
         }
     }
 }
