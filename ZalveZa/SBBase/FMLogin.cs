@@ -143,10 +143,11 @@ namespace ZalveZa.SBBase
                 menu = empty.DefaultView;
             }
             PermissionMenu = menu;
-            // 063's CommonHelper holds it for the module menus; it is set where that class is built.
+            // 063's CommonHelper holds it for the module menus; it is set where its piece with DVPermissionMenu is built.
             Type commonHelper = typeof(RequestPage).Assembly.GetType("ZalveZa.PageCommon.CommonHelper");
-            if (commonHelper != null)
-                commonHelper.GetProperty("DVPermissionMenu").SetValue(null, menu, null);
+            System.Reflection.PropertyInfo dvPermissionMenu = commonHelper == null ? null : commonHelper.GetProperty("DVPermissionMenu");
+            if (dvPermissionMenu != null)
+                dvPermissionMenu.SetValue(null, menu, null);
             lblMessage.Text = "";
             CloseWith(DialogResult.OK);
             return true;
