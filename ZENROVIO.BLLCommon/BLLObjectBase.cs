@@ -201,6 +201,9 @@ namespace ZENROVIO.BLLCommon
         /// <summary>A construction hook of the instance; nothing in the files shows more.</summary>
         protected void InitializeInstance(object instance) { }
 
+        /// <summary>The same hook under the name PT's constructors call it; nothing in the files shows more.</summary>
+        protected void CreateObject(object instance) { }
+
         /// <summary>The base initialisation a subclass runs first in its constructor.</summary>
         protected void OnInitBLLObject() { }
 

@@ -1,5 +1,7 @@
 using System.Data.Common;
-
+using DWPUB = CYSAREX.DWPUB;
+using DataOpeartion = ZENROVIO.DALFactoryPT.DataOpeartion;
+using SPType = CYSAREX.DWPUB.BLL.SPType;
 using ZENROVIO.DALProfile;
 using ZENROVIO.IDALPT;
 using ZENROVIO.DALFactoryPT;
@@ -107,7 +109,7 @@ public void BLLPTOuterOrdeInStockDetail_Insert(
             // call returns.
             OuterOrdeInStockDetailID = default(DWPUB.BLL.t_BigID);
             dalOuterOrdeInStockDetail.DALPTOuterOrdeInStockDetail_Insert(args,
-                ref OuterOrdeInStockDetailID,
+                out OuterOrdeInStockDetailID,
 				OuterOrderHeaderNo,
 				ItemNCodeID,
 				UOMID,

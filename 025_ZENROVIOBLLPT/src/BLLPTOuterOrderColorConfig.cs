@@ -31,7 +31,7 @@ namespace ZENROVIO.BLLPT
                 
                 //单表操作-----------------------------------------------
 
-                case (int)SystemConstant.SPType.PTOuterOrderColorConfigChange:
+                case (int)CYSAREX.DWPUB.BLL.SPType.PTOuterOrderColorConfigChange:
                     methodName = "InsertAndUpdate";
                     break;
             }

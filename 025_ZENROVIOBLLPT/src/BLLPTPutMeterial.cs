@@ -32,18 +32,18 @@ namespace ZENROVIO.BLLPT
             string spName = "";
             switch (iSPType)
             {
-                case SPType.DS_OP_2007700:     //保存进料资料
+                case (int)SPType.DS_OP_2007700:     //保存进料资料
                     {
                         spName = "PTPutMeterial_Save";
                     }
                     break;
 
-                case SPType.DS_OP_2007701:     //删除进料资料
+                case (int)SPType.DS_OP_2007701:     //删除进料资料
                     {
                         spName = "PTPutMeterialHeader_Delete";
                     }
                     break;
-                case SPType.DS_OP_2007702:     //更新采购订单号
+                case (int)SPType.DS_OP_2007702:     //更新采购订单号
                     {
                         spName = "PurchaseOrderNo_Save";
                     }

@@ -88,7 +88,7 @@ namespace ZENROVIO.BLLPT
             DBHelper.ExecInTransDelegate executeDelegate = delegate(DALExecuteArgs exeArgs)
             {
                 //工序码新增后，不需要检查工序码是否可用
-                ((IBLLBDNCode)BLLHelper.RaiseGetBLLObjectEvent(DataOpeartionRelatedOtherType.BLLFactory_BD_NCodeItem)).Insert(exeArgs, out ncodeID, new t_ID(DALEnum.t_BDNCodeType.WorkProcedure), out ncode, WorkProcedureNCodeName, Description, new t_BigID(0L), new t_Bool((byte)1), new t_Bool((byte)0));
+                ((IBLLBDNCode)BLLHelper.RaiseGetBLLObjectEvent(DataOpeartionRelatedOtherType.BLLFactory_BD_NCodeItem)).Insert(exeArgs, out ncodeID, new t_ID(DALEnum.t_BDNCodeType.WorkProcedure), ref ncode, WorkProcedureNCodeName, Description, new t_BigID(0L), new t_Bool((byte)1), new t_Bool((byte)0));
                 // The step row takes the id that the code item insert just produced, so the code
                 // item has to be inserted first, in the same transaction.
                 mPTWorkProcedure.Insert(exeArgs, ncodeID, WorkProcedureType, sn);

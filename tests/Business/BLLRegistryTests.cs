@@ -13,6 +13,7 @@ namespace Tests.Business
         private static object Start()
         {
             new ZENROVIO.BLLAM.Factory.AssemblyStart();
+            new ZENROVIO.BLLPT.Factory.AssemblyStart();
             return new object();
         }
 
@@ -20,6 +21,7 @@ namespace Tests.Business
         [InlineData(1004800, typeof(ZENROVIO.BLLAM.BLLRPCurrent))]
         [InlineData(2007100, typeof(ZENROVIO.BLLAM.BLLAMSMInvoiceHeaderAnalyse))]
         [InlineData(2010500, typeof(ZENROVIO.BLLAM.BLLAMSMMaterialHeaderAnalyse))]
+        [InlineData(1012400, typeof(ZENROVIO.BLLPT.BLLPTWorkProcedure))]
         public void CodeGetsTheClassItsPartRegisters(int spType, Type expected)
         {
             Assert.NotNull(started);
