@@ -201,6 +201,14 @@ namespace ZENROVIO.BLLCommon
         /// <summary>A construction hook of the instance; nothing in the files shows more.</summary>
         protected void InitializeInstance(object instance) { }
 
+        /// <summary>The DAL object of the named class ("ZENROVIO.DALMSSQLSN.DALInvoiceSN"), created from the assembly its
+        /// namespace names, as the parts' DataOpeartion factories do; null when that assembly lacks it.</summary>
+        protected object GetDAL(string dalClass)
+        {
+            string assemblyName = dalClass.Substring(0, dalClass.LastIndexOf('.'));
+            return Assembly.Load(assemblyName).CreateInstance(dalClass);
+        }
+
         /// <summary>The same hook under the name PT's constructors call it; nothing in the files shows more.</summary>
         protected void CreateObject(object instance) { }
 

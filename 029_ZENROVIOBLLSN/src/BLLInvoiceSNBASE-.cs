@@ -129,7 +129,7 @@ namespace ZENROVIO.BLLSN
 			}
 			// Only the last returned row sets the message. Any row at all means at least one order
 			// has no label count.
-			foreach(DataRow dr in this.mInvoiceSN.GetUnSnCodeSmInvoiceDetail(args,new t_nDesc(InvoiceDetailID.Value.ToString())).Rows)
+			foreach(DataRow dr in this.mInvoiceSN.GetUnSNCodeSMInvcoieDetail(args,new t_nDesc(InvoiceDetailID.Value.ToString())).Rows)
 			{
 				Error4UnSNQty.Value = "生产单["+dr["CustomBrand"].ToString().TrimEnd()+"]没有标签数！无法生成条码！\n请先执行算料计算出标签数。";
 			}
@@ -139,7 +139,7 @@ namespace ZENROVIO.BLLSN
 			{
 				return;
 			}
-			foreach(DataRow dr in this.mInvoiceSN.GetImsnByDetailId(args,InvoiceDetailID).Rows)
+			foreach(DataRow dr in this.mInvoiceSN.GetIMSNByDetailID(args,InvoiceDetailID).Rows)
 			{
 				// A status of 2 or higher counts as already printed. The caller gets a question
 				// asking whether to regenerate, not a hard error.
@@ -165,11 +165,11 @@ namespace ZENROVIO.BLLSN
 			scope.t_ID = TSSNBuildRule;
 			// Nothing is generated when codes already exist for this order line, and the method
 			// returns silently.
-			if (this.mInvoiceSN.VerifyIsGenSnCode(args, scope.BigIdValue))
+			if (this.mInvoiceSN.VerifyIsGenSNCode(args, scope.BigIdValue))
 			{
 				return;
 			}
-			DataTable tableDetail = this.mInvoiceSN.GetSmInvoiceDetailSn(args, scope.BigIdValue);
+			DataTable tableDetail = this.mInvoiceSN.GetSMInvcoieDetailSN(args, scope.BigIdValue);
 			if (tableDetail.Rows.Count <= 0)
 			{
 				return;
@@ -229,7 +229,7 @@ namespace ZENROVIO.BLLSN
 			context.AccessoryLimit = new t_ID(FactFittingSNQty.Value / ibdPrintOrder);
 			context.OtherLimit = new t_ID(FactOtherSNQty.Value / ibdPrintOrder);
 
-			context.SNTable = this.invoiceDetailSubject4Dal.GetAllSmInvoiceDetailFields(args, context.Scope.BigIdValue);
+			context.SNTable = this.invoiceDetailSubject4Dal.SMInvoiceDetailWPSubject4SN_GetALLField(args, context.Scope.BigIdValue);
 			// Code generation runs inside a single transaction, so a failure partway through
 			// leaves no partial set of codes.
 			DBHelper.ExecInTransDelegate execInTrans = new DBHelper.ExecInTransDelegate(context.GenerateSNCodes);

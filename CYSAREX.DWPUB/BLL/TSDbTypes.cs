@@ -584,6 +584,23 @@ namespace CYSAREX.DWPUB.BLL
         }
     }
 
+    /// <summary>Bytes (a file's content) as t_Image holds them.</summary>
+    public partial struct t_ByteArray : ITSDbType
+    {
+        public t_ByteArray(byte[] value) : this() { Value = value; }
+
+        public byte[] Value { get; set; }
+        public object DbValue { get { return Value != null ? (object)Value : DBNull.Value; } }
+        public Type ValueType { get { return typeof(byte[]); } }
+        public bool IsNotNull { get { return Value != null; } }
+
+        public void SetValueWithObject(object value)
+        {
+            value = TSDbConvert.Unwrap(value);
+            Value = value == null || value is DBNull ? null : (byte[])value;
+        }
+    }
+
     public partial struct t_Object : ITSDbType
     {
         public t_Object(object value) : this() { Value = value; }

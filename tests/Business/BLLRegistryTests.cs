@@ -14,6 +14,7 @@ namespace Tests.Business
         {
             new ZENROVIO.BLLAM.Factory.AssemblyStart();
             new ZENROVIO.BLLPT.Factory.AssemblyStart();
+            new ZENROVIO.BLLSN.Factory.AssemblyStart();
             return new object();
         }
 
@@ -22,6 +23,7 @@ namespace Tests.Business
         [InlineData(2007100, typeof(ZENROVIO.BLLAM.BLLAMSMInvoiceHeaderAnalyse))]
         [InlineData(2010500, typeof(ZENROVIO.BLLAM.BLLAMSMMaterialHeaderAnalyse))]
         [InlineData(1012400, typeof(ZENROVIO.BLLPT.BLLPTWorkProcedure))]
+        [InlineData(1013300, typeof(ZENROVIO.BLLSN.BLLInvoiceSN))]
         public void CodeGetsTheClassItsPartRegisters(int spType, Type expected)
         {
             Assert.NotNull(started);
