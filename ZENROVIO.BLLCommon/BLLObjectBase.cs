@@ -209,8 +209,9 @@ namespace ZENROVIO.BLLCommon
             return Assembly.Load(assemblyName).CreateInstance(dalClass);
         }
 
-        /// <summary>The same hook under the name PT's constructors call it; nothing in the files shows more.</summary>
+        /// <summary>The same hook under the names PT's and IM's constructors call it; nothing in the files shows more.</summary>
         protected void CreateObject(object instance) { }
+        protected void RaiseInitDALEvent(object instance) { }
 
         /// <summary>The base initialisation a subclass runs first in its constructor.</summary>
         protected void OnInitBLLObject() { }

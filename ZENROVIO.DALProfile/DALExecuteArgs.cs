@@ -12,6 +12,9 @@ namespace ZENROVIO.DALProfile
     {
         public string LoginName { get; set; }
 
+        /// <summary>The user of the request, as some callers name the login.</summary>
+        public string UserID { get { return LoginName; } set { LoginName = value; } }
+
         /// <summary>The database: the name of its entry in the configuration's connection strings.</summary>
         public string DBName { get; set; }
 

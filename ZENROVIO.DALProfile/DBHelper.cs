@@ -80,6 +80,10 @@ namespace ZENROVIO.DALProfile
         /// inside it joins the transaction. Commits when the delegate returns, rolls back when it throws.
         /// A call inside a running ExecInTrans of the same args joins the outer transaction.
         /// </summary>
+        /// <summary>ExecInTrans under the names some callers use.</summary>
+        public static void ExecTrans(DALExecuteArgs args, ExecInTransDelegate method) { ExecInTrans(args, method); }
+        public static void ExecInTransaction(DALExecuteArgs args, ExecInTransDelegate method) { ExecInTrans(args, method); }
+
         public static void ExecInTrans(DALExecuteArgs args, ExecInTransDelegate method)
         {
             if (args.Transaction != null)

@@ -9,6 +9,9 @@ namespace ZENROVIO.IDALIM
     /// <summary>The data access of StockBillHeader, as the BLL calls it (written from DALStockBillHeader and its callers).</summary>
     public interface IDALStockBillHeader
     {
+        /// <summary>The header row of one stock bill.</summary>
+        DataTable GetStockBillHeader(DALExecuteArgs args, t_BigID StockBillNo);
+
         /// <summary>The warehouses marked as default for a stock status (the caller reads the rows).</summary>
         DataTable GetDefaultWarehouse(DALExecuteArgs args, t_Status StockStatus);
 

@@ -30,7 +30,7 @@ namespace ZENROVIO.BLLIM
     public ZENROVIO.IDALIM.IDALStockBillHeader mIMStockBillHeader;  
     public ZENROVIO.IDALIM.IDALStockBillDetail mStockBillDetail;
     public ZENROVIO.IBLLMM.IBLLMMItemBase mIBLLMMItemBase;
-    public ZENROVIO.IBLLBD.IBill mIBLLBDBill;
+    public ZENROVIO.IBLLBD.IBLLBDBill mIBLLBDBill;
     
     //应用类实例
     private BLLStockBillHeader mBLLStockBillHeader;
@@ -47,7 +47,7 @@ namespace ZENROVIO.BLLIM
                mIMStockBillHeader = (IDALStockBillHeader)DataOpeartion.CreateIMStockBillHeader();
       mIBLLMMItemBase = (IBLLMMItemBase)BLLHelper.RaiseGetBLLObjectEvent(BLLTypeMMItemBase);
 
-      mIBLLBDBill = (IBill)BLLHelper.RaiseGetBLLObjectEvent(BLLTypeBDBill);
+      mIBLLBDBill = (IBLLBDBill)BLLHelper.RaiseGetBLLObjectEvent(BLLTypeBDBill);
 		}
 
     #endregion
