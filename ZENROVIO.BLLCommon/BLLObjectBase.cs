@@ -212,6 +212,16 @@ namespace ZENROVIO.BLLCommon
         /// <summary>The same hook under the names PT's and IM's constructors call it; nothing in the files shows more.</summary>
         protected void CreateObject(object instance) { }
         protected void RaiseInitDALEvent(object instance) { }
+        protected void InitCommDataObj(object instance) { }
+        protected void Initiate(object instance) { }
+        // The constructor hooks the MM classes call under obfuscated names (ec/dl/du(this)).
+        protected void ec(object instance) { }
+        protected void dl(object instance) { }
+        protected void du(object instance) { }
+
+        /// <summary>The initialisation the SB and BD constructors run first; nothing in the files shows more.</summary>
+        public virtual void Init() { }
+        protected void InitNoSqlServer() { }
 
         /// <summary>The base initialisation a subclass runs first in its constructor.</summary>
         protected void OnInitBLLObject() { }
