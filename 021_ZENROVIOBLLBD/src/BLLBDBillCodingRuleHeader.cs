@@ -36,19 +36,19 @@ namespace ZENROVIO.BLLBD
 
             switch (iSPType)
             {
-                case (int)BLLSqlTypeNames.BDBillCodingRuleHeaderInsert:
+                case (int)SPType.BDBillCodingRuleHeaderInsert:
                     {
                         sSPTypeMethod = "Insert";
                         break;
                     }
 
-                case (int)BLLSqlTypeNames.BDBillCodingRuleHeaderUpdate:
+                case (int)SPType.BDBillCodingRuleHeaderUpdate:
                     {
                         sSPTypeMethod = "Update";
                         break;
                     }
 
-                case (int)BLLSqlTypeNames.BDBillCodingRuleHeaderUpdateBillCoding:
+                case (int)SPType.BDBillCodingRuleHeaderUpdateBillCoding:
                     {
                         sSPTypeMethod = "UpdateBillCoding";
                         break;

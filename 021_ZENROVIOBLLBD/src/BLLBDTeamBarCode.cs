@@ -39,13 +39,13 @@ namespace ZENROVIO.BLLBD
             // an alias; every other type yields an empty string.
             switch (iSPType)
             {
-                case (int)DWEnumCommon.SPType.BDSampleType_Insert:
+                case (int)DWPUB.SPType.BDSampleType_Insert:
                     spName = "Insert";
                     break;
-                case (int)DWEnumCommon.SPType.BDSampleType_Update:
+                case (int)DWPUB.SPType.BDSampleType_Update:
                     spName = "Update";
                     break;
-                case (int)DWEnumCommon.SPType.BDSampleType_Delete:
+                case (int)DWPUB.SPType.BDSampleType_Delete:
                     spName = "Delete";
                     break;
                 default:

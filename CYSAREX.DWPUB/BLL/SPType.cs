@@ -350,5 +350,11 @@ namespace CYSAREX.DWPUB.BLL
         SPWPProgram_MMBomMMSNCustomDetail_Insert = 1220308,
         SPWPProgram_MMBomMMSNCustomDetail_Delete = 1220309,
         SPWPProgram_UpdateSetting = 1220310,
+        BDBillCodingRuleHeaderInsert = 38400,
+        BDBillCodingRuleHeaderUpdate = 38401,
+        BDBillCodingRuleHeaderUpdateBillCoding = 38402,
+        BDSampleType_Insert = -103,
+        BDSampleType_Update = -104,
+        BDSampleType_Delete = -105,
     }
 }

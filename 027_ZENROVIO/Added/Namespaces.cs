@@ -1,0 +1,4 @@
+// Namespaces that files of this part import without using any of their types; declared so that those
+// using directives resolve.
+namespace CYSAREX.DWPUB.CONTANTS { }
+namespace TS.RMT.Base.util { }
