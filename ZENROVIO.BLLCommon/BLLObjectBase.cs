@@ -213,6 +213,7 @@ namespace ZENROVIO.BLLCommon
         protected void CreateObject(object instance) { }
         protected void RaiseInitDALEvent(object instance) { }
         protected void InitCommDataObj(object instance) { }
+        protected void SetCommonProperty(object instance) { }
         protected void Initiate(object instance) { }
         // The constructor hooks the MM classes call under obfuscated names (ec/dl/du(this)).
         protected void ec(object instance) { }

@@ -6,6 +6,7 @@ using ZENROVIO.IDALBD;
 using ZENROVIO.DALFactoryWP;
 using ZENROVIO.IDALWP;
 using ZENROVIO.DALProfile;
+using DataOpeartion = ZENROVIO.DALFactoryBD.DataOpeartion;
 namespace ZENROVIO.BLLBD
 {
     /// <summary>
