@@ -201,6 +201,29 @@ namespace ZENROVIO.BLLCommon
         /// <summary>A construction hook of the instance; nothing in the files shows more.</summary>
         protected void InitializeInstance(object instance) { }
 
+        /// <summary>The DAL object of the named class ("ZENROVIO.DALMSSQLSN.DALInvoiceSN"), created from the assembly its
+        /// namespace names, as the parts' DataOpeartion factories do; null when that assembly lacks it.</summary>
+        protected object GetDAL(string dalClass)
+        {
+            string assemblyName = dalClass.Substring(0, dalClass.LastIndexOf('.'));
+            return Assembly.Load(assemblyName).CreateInstance(dalClass);
+        }
+
+        /// <summary>The same hook under the names PT's and IM's constructors call it; nothing in the files shows more.</summary>
+        protected void CreateObject(object instance) { }
+        protected void RaiseInitDALEvent(object instance) { }
+        protected void InitCommDataObj(object instance) { }
+        protected void SetCommonProperty(object instance) { }
+        protected void Initiate(object instance) { }
+        // The constructor hooks the MM classes call under obfuscated names (ec/dl/du(this)).
+        protected void ec(object instance) { }
+        protected void dl(object instance) { }
+        protected void du(object instance) { }
+
+        /// <summary>The initialisation the SB and BD constructors run first; nothing in the files shows more.</summary>
+        public virtual void Init() { }
+        protected void InitNoSqlServer() { }
+
         /// <summary>The base initialisation a subclass runs first in its constructor.</summary>
         protected void OnInitBLLObject() { }
 
