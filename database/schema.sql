@@ -184,3 +184,54 @@ create table dbo.ERP_BizObjSQL (
 	BizObjSQL		t_nText null
 )
 go
+create table dbo.PTWorkProcedure (
+	WorkProcedureNCodeID	t_BigID primary key,
+	NCode			t_NumCode null,
+	NCodeName		t_nDesc null,
+	NCodeNameFull		t_nLongDesc null,
+	WorkProcedureType	t_Status null,
+	WorkProcedureSN		t_nDesc null,
+	DefaultWorHours		decimal(18, 4) null,
+	IsShowInWorkProcess	t_Bool null,
+	ShowIndexInWorkProcess	t_ID null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.PTWorkProcedureRefDevice (
+	WorkProcedureNCodeID	t_BigID not null,
+	DeviceType		t_Status not null
+)
+create table dbo.PTRouteDetail (
+	RouteDetailID		t_BigID identity(1, 1) primary key,
+	WorkProcedureNCodeID	t_BigID null
+)
+create table dbo.PTProductionProcess (
+	ProductionProcessID	t_BigID identity(1, 1) primary key,
+	WorkProcedureNCodeID	t_BigID null
+)
+go
+create table dbo.BDAccessory (
+	AccessoryID		t_BigID identity(1, 1) primary key,
+	AccessoryBillID		t_BigID null,
+	AccessoryBillType	t_Status null,
+	AccessoryFileName	t_nDesc null
+)
+go
+create table dbo.PTOuterFlowHeader (
+	OuterFlowHeaderNo	t_BigID identity(1, 1) primary key,
+	BillDate		datetime null,
+	Description		t_Desc null,
+	BillCoding		t_Desc null,
+	IsRedBill		t_Bool not null default 0,
+	BillVersionDone		t_ID null,
+	ApproveStatus		t_Status not null default 0,
+	ApproveBy		t_nUser null,
+	ApproveTime		datetime null,
+	IsCompleted		t_Bool not null default 0,
+	IsCanceled		t_Bool not null default 0,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go

@@ -906,6 +906,8 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
 
         string Func(FunctionCall f)
         {
+            if (f.CallTarget is MultiPartIdentifierCallTarget && f.FunctionName.Value.Equals("FN_BDNCode_PY", StringComparison.OrdinalIgnoreCase))
+                return "tsql_fn_bdncode_py(" + X(f.Parameters[0]) + ")";
             if (f.CallTarget != null || f.OverClause != null || f.WithinGroupClause != null) throw Unsupported(f);
             string n = f.FunctionName.Value.ToUpperInvariant();
             var p = f.Parameters;

@@ -20,6 +20,7 @@ namespace SqlServerStandIn
             SqliteFunction.RegisterFunction(typeof(ObjNameFn));
             SqliteFunction.RegisterFunction(typeof(DateTimeFn));
             SqliteFunction.RegisterFunction(typeof(PatIndexFn));
+            SqliteFunction.RegisterFunction(typeof(PinyinFn));
         }
 
         internal static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -139,6 +140,30 @@ namespace SqlServerStandIn
             public override object Invoke(object[] args)
             {
                 try { return ToDate(args[0]); } catch (FormatException e) { return e; }
+            }
+        }
+
+        // dbo.FN_BDNCode_PY, the database's code-from-name function: each GB2312 level-1 Chinese character
+        // becomes its pinyin initial (by the GB2312 sections A..Z), every other character stays as it is.
+        [SqliteFunction(Name = "tsql_fn_bdncode_py", Arguments = 1, FuncType = FunctionType.Scalar)]
+        sealed class PinyinFn : SqliteFunction
+        {
+            static readonly int[] Starts = { 0xB0A1, 0xB0C5, 0xB2C1, 0xB4EE, 0xB6EA, 0xB7A2, 0xB8C1, 0xB9FE, 0xBBF7, 0xBFA6, 0xC0AC, 0xC2E8,
+                0xC4C3, 0xC5B6, 0xC5BE, 0xC6DA, 0xC8BB, 0xC8F6, 0xCBFA, 0xCDDA, 0xCEF4, 0xD1B9, 0xD4D1, 0xD7FA };
+            const string Letters = "ABCDEFGHJKLMNOPQRSTWXYZ";
+            public override object Invoke(object[] args)
+            {
+                if (args[0] == null || args[0] is DBNull) return null;
+                var gb = System.Text.Encoding.GetEncoding(936);
+                var sb = new System.Text.StringBuilder();
+                foreach (char c in Convert.ToString(args[0], Inv))
+                {
+                    byte[] b = c < 128 ? null : gb.GetBytes(c.ToString());
+                    int code = b != null && b.Length == 2 ? b[0] * 256 + b[1] : 0;
+                    int i = Array.FindLastIndex(Starts, x => x <= code);
+                    sb.Append(i >= 0 && i < Letters.Length ? Letters[i] : c);
+                }
+                return sb.ToString();
             }
         }
     }

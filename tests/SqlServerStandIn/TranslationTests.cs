@@ -206,9 +206,9 @@ where g.UOMGroup = @g", "g", "pcs").ExecuteNonQuery();
         public void A_statement_it_cannot_run_fails_naming_the_statement()
         {
             var e = Assert.ThrowsAny<DbException>(() =>
-                Cmd("declare @NCode t_nDesc\nselect @NCode = rtrim(dbo.FN_BDNCode_PY(rtrim(@NCodeName)))", "NCodeName", "门").ExecuteNonQuery());
-            Assert.Contains("FN_BDNCode_PY", e.Message);
-            Assert.Contains("select @NCode =", e.Message);
+                Cmd("declare @Name t_nDesc\nselect @Name = dbo.FN_BDReportTemplate_SetName(1, @ReportInfoName, 0)", "ReportInfoName", "门").ExecuteNonQuery());
+            Assert.Contains("FN_BDReportTemplate_SetName", e.Message);
+            Assert.Contains("select @Name =", e.Message);
         }
     }
 }
