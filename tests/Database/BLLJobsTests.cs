@@ -104,6 +104,14 @@ namespace Tests.Database
             Assert.Equal("Sawing", stored["NCodeName"]);
             Assert.Equal(3, Convert.ToInt32(stored["WorkProcedureType"]));
 
+            // A step a route uses is not deleted.
+            long welding = Convert.ToInt64(second["@WorkProcedureNCodeID"]);
+            TSDbParameterCollection route = new TSDbParameterCollection();
+            route.Add(new TSDbParameter("ID", new t_BigID(welding)));
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, "insert dbo.PTRouteDetail (WorkProcedureNCodeID) values (@ID)", route);
+            Exception used = Assert.ThrowsAny<Exception>(() => Run(1012402, In("WorkProcedureNCodeID", welding)));
+            Assert.Equal("该工序已被生产跟踪或者生产路线引用，无法删除！", used.Message);
+
             Run(1012402, In("WorkProcedureNCodeID", id));
             Assert.Equal(0, Step(id).Rows.Count);
             Assert.Equal(1, DBHelper.ExecuteQuery(args, "select * from dbo.PTWorkProcedure").Rows.Count);
