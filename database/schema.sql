@@ -235,3 +235,32 @@ create table dbo.PTOuterFlowHeader (
 	ChangeTime		datetime null
 )
 go
+create table dbo.PTOuterOrderHeader (
+	OuterOrderHeaderNo	t_BigID identity(1, 1) primary key,
+	ApproveStatus		t_Status not null default 0
+)
+create table dbo.PTOuterOrderColorConfig (
+	OuterOrderColorConfigID	t_BigID identity(1, 1) primary key,
+	OuterOrderHeaderNo	t_BigID not null,
+	NCodeItemID		t_BigID not null,
+	ColorName		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.PTOuterOrdeOutStockDetail (
+	OuterOrdeOutStockDetailID	t_BigID identity(1, 1) primary key,
+	OuterOrderHeaderNo	t_BigID not null,
+	ReSndInStockQty		t_Qty null
+)
+create table dbo.PTOuterOrdeInStockDetail (
+	OuterOrdeInStockDetailID	t_BigID identity(1, 1) primary key,
+	OuterOrderHeaderNo	t_BigID not null,
+	ReOuterOrdeOutStockDetailID	t_BigID null,
+	ItemAttrib4		t_nDesc null,
+	SndOrderQty		t_Qty null,
+	GenedInStockQty		t_Qty null,
+	GenedSndInStockQty	t_Qty null,
+	IsLineClosed		t_Bool null,
+	PTVerifiedStatus	t_Status null
+)
+go

@@ -137,5 +137,37 @@ namespace Tests.Database
             Run(2004104, In("OuterFlowHeaderNo", no));
             Assert.Equal(0, Convert.ToInt32(DBHelper.ExecuteQuery(args, read, p).Rows[0]["ApproveStatus"]));
         }
+        private long Color(string name)
+        {
+            TSDbParameterCollection p = new TSDbParameterCollection();
+            p.Add(new TSDbParameter("Name", new t_nDesc(name)));
+            return Convert.ToInt64(DBHelper.ExecuteQuery(args, "insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, @Name, @Name) select scope_identity() as ID", p).Rows[0]["ID"]);
+        }
+
+        [Fact]
+        public void OrderColorsAreSavedInOneTransactionAndARepeatedColorIsRefused()
+        {
+            long white = Color("White"), black = Color("Black"), white2 = Color("White");
+            TSDbParameterCollection p = new TSDbParameterCollection();
+            p.Add(new TSDbParameter("No", new t_BigID(5)));
+            const string read = "select NCodeItemID, ColorName from dbo.PTOuterOrderColorConfig where OuterOrderHeaderNo = @No order by NCodeItemID";
+
+            // Two colour items of one name: the DAL's check refuses the set, and the inserts roll back.
+            DbException repeated = Assert.ThrowsAny<DbException>(() => Run(2003300, In("OuterOrderHeaderNo", 5L, "NCodeItemIDstr", white + "," + white2)));
+            Assert.Equal(80001, ((global::SqlServerStandIn.SqlStandInException)repeated).Number);
+            Assert.Contains("不能存在相同颜色的设置！", repeated.Message);
+            Assert.Equal(0, DBHelper.ExecuteQuery(args, read, p).Rows.Count);
+
+            Run(2003300, In("OuterOrderHeaderNo", 5L, "NCodeItemIDstr", white + "," + black));
+            DataTable saved = DBHelper.ExecuteQuery(args, read, p);
+            Assert.Equal(2, saved.Rows.Count);
+            Assert.Equal("White", saved.Rows[0]["ColorName"]);
+
+            // The colours left out of the list are removed.
+            Run(2003300, In("OuterOrderHeaderNo", 5L, "NCodeItemIDstr", black.ToString()));
+            saved = DBHelper.ExecuteQuery(args, read, p);
+            Assert.Equal(1, saved.Rows.Count);
+            Assert.Equal("Black", saved.Rows[0]["ColorName"]);
+        }
     }
 }
