@@ -63,7 +63,7 @@ namespace ZENROVIO.DALMSSQLMM
 			string message = "";
 			int pageCount = 0;
 			string info = null;
-			GetPage.Work(0, 0, true, args.DBName, 0L, args.LoginName, 1105703, "", null, where, 0, null, 0, 0, true, false, ref pageCount, ref info, ref error, ref recordCount, ref message);
+			GetPage.Work(0, 0, true, args.DBName, 0L, args.LoginName, 1105703, "", null, where, 0, null, 0, 0, true, false, out pageCount, out info, out error, out recordCount, out message);
 		}
 
 		public void DeleteBOMDoorFormulaDetailID(DALExecuteArgs args, t_BigID BOMDoorFormulaID, t_nDesc BOMDoorConditionFormulaDetailID)

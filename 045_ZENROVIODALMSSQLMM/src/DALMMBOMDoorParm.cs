@@ -721,7 +721,7 @@ drop table #InBOMList" ;
             string strErrerStr = "";
             // The page query runs with the caller's database and login. The fixed arguments select
             // the view to page through and must stay in step with GetPage.Work's parameter order.
-            return ZENROVIO.DBWork.GetPage.Work(0, 0, true, (String)(args.DBName), 0, (String)(args.LoginName), 49804, "", null, strSQLWhere, 0, null, 0, 0, true, false, ref iRecordCount, ref strFields, ref ErrorNum, ref iPageSize, ref strErrerStr);
+            return ZENROVIO.DBWork.GetPage.Work(0, 0, true, (String)(args.DBName), 0, (String)(args.LoginName), 49804, "", null, strSQLWhere, 0, null, 0, 0, true, false, out iRecordCount, out strFields, out ErrorNum, out iPageSize, out strErrerStr);
         }
 
 

@@ -59,7 +59,7 @@ namespace ZENROVIO.DALMSSQLSBBase
 			bool bolTooltip=false;
 			CYSAREX.Data.Contants.enDataProxyError enError=CYSAREX.Data.Contants.enDataProxyError.None;
 			return ZENROVIO.DBWork.GetPage.Work(0,0,true,args.DBName,0,args.LoginName,80301,"",null,strAlarmCriteria,0,null,0,0,bolPagination
-				,bolTooltip,ref TotalCount,ref sortname,ref enError,ref lgRecordCount,ref strTooltip);
+				,bolTooltip,out TotalCount,out sortname,out enError,out lgRecordCount,out strTooltip);
 
 		}
 

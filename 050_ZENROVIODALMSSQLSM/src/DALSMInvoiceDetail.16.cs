@@ -179,7 +179,7 @@ where InvoiceDetailID = @InvoiceDetailID
 				args.LoginName,1000009,"",null,
 				strFilter, 0, null 
 				,0,0,true,false
-				,ref retCount, ref prepareErrMsg, ref dataProxyError, ref iNumOfRowsToReturn ,ref errMsg);
+				,out retCount, out prepareErrMsg, out dataProxyError, out iNumOfRowsToReturn ,out errMsg);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -1619,11 +1619,11 @@ where	InvoiceNo = @InvoiceNo
                         0,
                         true,
                         false,
-                        ref totalCount,
-                        ref orderbyString,
-                        ref errorType,
-                        ref PageTotal,
-                        ref msg
+                        out totalCount,
+                        out orderbyString,
+                        out errorType,
+                        out PageTotal,
+                        out msg
                     );
         }
 

@@ -1254,7 +1254,7 @@ where BOMDoorParmID = @BOMDoorParmID
             int totalPage = 0;
             string sql = null;
             string permissionString = "";
-            dt = ZENROVIO.DBWork.GetPage.Work(0, 0, true, (string)args.DBName, 0, (string)args.LoginName, refreshCount, filedName, null, filter, orderField, fieldName, recordCountRefresh, 0, true, isReturnSchema, ref totalCount, ref sql, ref ret, ref totalPage, ref permissionString);
+            dt = ZENROVIO.DBWork.GetPage.Work(0, 0, true, (string)args.DBName, 0, (string)args.LoginName, refreshCount, filedName, null, filter, orderField, fieldName, recordCountRefresh, 0, true, isReturnSchema, out totalCount, out sql, out ret, out totalPage, out permissionString);
             if (dt.Rows.Count == 1)
             {
                 GlassNCodeID.SetValueWithObject(dt.Rows[0]["NCodeItemID"]);

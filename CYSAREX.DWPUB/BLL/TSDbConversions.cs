@@ -70,6 +70,10 @@ namespace CYSAREX.DWPUB.BLL
     public partial struct t_DTSmall
     {
         public static implicit operator t_DTSmall(DateTime? value) { return new t_DTSmall(value); }
+        public static bool operator ==(t_DTSmall a, t_DTSmall b) { return a.Value == b.Value; }
+        public static bool operator !=(t_DTSmall a, t_DTSmall b) { return !(a == b); }
+        public override bool Equals(object obj) { return obj is t_DTSmall && this == (t_DTSmall)obj; }
+        public override int GetHashCode() { return Value == null ? 0 : Value.GetHashCode(); }
     }
 
     public partial struct t_DT
