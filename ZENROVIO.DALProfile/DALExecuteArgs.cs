@@ -20,6 +20,9 @@ namespace ZENROVIO.DALProfile
 
         public DataTable SelectResult { get; set; }
 
+        /// <summary>A further value the caller hands the DAL method beside its parameters.</summary>
+        public object ExtraParameter { get; set; }
+
         internal DbConnection Connection;
         internal DbTransaction Transaction;
     }

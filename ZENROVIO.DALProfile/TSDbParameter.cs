@@ -19,6 +19,10 @@ namespace ZENROVIO.DALProfile
             IsOutput = isOutput;
         }
 
+        /// <summary>Output or InputOutput reads the value back, as isOutput does.</summary>
+        public TSDbParameter(string parameterName, ITSDbType value, System.Data.ParameterDirection direction)
+            : this(parameterName, value, direction != System.Data.ParameterDirection.Input) { }
+
         public string ParameterName { get; private set; }
         public ITSDbType TSValue { get; private set; }
         public bool IsOutput { get; private set; }

@@ -18,6 +18,14 @@ namespace ZENROVIO.DBWork
         }
     }
 
+    public static class DALTrans
+    {
+        public static int ExecuteWay(DALExecuteArgs args, CommandType commandType, string sql, TSDbParameterCollection parameters, bool isLog)
+        {
+            return DBHelper.ExecuteNonQuery(args, commandType, sql, parameters, isLog);
+        }
+    }
+
     public static class TSSqlHelper
     {
         public static int ExecuteNonQuery(DALExecuteArgs args, CommandType commandType, string sql, TSDbParameterCollection parameters)

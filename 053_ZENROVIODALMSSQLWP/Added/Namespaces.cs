@@ -2,3 +2,4 @@
 // using directives resolve (their types, if any, are in no file and not called).
 namespace CYSAREX.DWPUB.Contants.TSEnum { }
 namespace CYSAREX.DWPUB.Enumerations { }
+namespace ZENROVIO.DALFactory { }

@@ -206,7 +206,7 @@ where   FactorySeriesID = @FactorySeriesID
 				"FactorySeriesID",FactorySeriesID ) );
 
 			parameterCollection.Add( new TSDbParameter(
-				   "LoginName", new t_nUser( args.CallMethodArgs[ "LoginName" ].String ) ) );
+				   "LoginName", new t_nUser( args.LoginName ) ) );
 
 			ExecuteNonQuery( args, CommandType.Text, sqlCommand, parameterCollection, true );
 		}
@@ -267,7 +267,7 @@ where   FactorySeriesID = @FactorySeriesID
 				"FactorySeriesID",FactorySeriesID ) );
 
 			parameterCollection.Add( new TSDbParameter(
-				   "LoginName", new t_nUser( args.CallMethodArgs[ "LoginName" ].String ) ) );
+				   "LoginName", new t_nUser( args.LoginName ) ) );
 
 			ExecuteNonQuery( args, CommandType.Text, sqlCommand, parameterCollection, true );
 		}
@@ -368,7 +368,7 @@ set	@LockerID = scope_identity()
 			parameterCollection.Add( new TSDbParameter( "LockerID",LockerID,true) );
 
 			parameterCollection.Add( new TSDbParameter(
-				   "LoginName", new t_nUser( args.CallMethodArgs[ "LoginName" ].String ) ) );
+				   "LoginName", new t_nUser( args.LoginName ) ) );
 
 			parameterCollection.Add( new TSDbParameter( "LockTable", new t_Desc("WPFactorySeries") ) );
 			
@@ -410,7 +410,7 @@ where	LockTable = @LockTable and
 			parameterCollection.Add( new TSDbParameter( "SessionID",SessionID ) );
 
             parameterCollection.Add( new TSDbParameter(
-                   "LoginName", new t_nUser( args.CallMethodArgs[ "LoginName" ].String ) ) );
+                   "LoginName", new t_nUser( args.LoginName ) ) );
 
 			parameterCollection.Add( new TSDbParameter( "LockTable", new t_Desc("WPFactorySeries") ) );
 			

@@ -70,7 +70,7 @@ end
 
             parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("FactorySeriesIDStr", FactorySeriesIDStr));
-            parameters.Add(new TSDbParameter("LoginName", new t_nUser(args.UserName)));
+            parameters.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
 
             TSSqlHelper.ExecuteNonQuery(args, CommandType.Text, SQLString, parameters);
 

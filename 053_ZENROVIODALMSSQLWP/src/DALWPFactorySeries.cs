@@ -43,7 +43,7 @@ end
 
                  
                 // The args value is passed through unchanged to ExecNonQuery.
-                ExecNonQuery(args, CommandType.Text, sqlCommand, __sqlParamsByArgs);
+                ExecuteNonQuery(args, CommandType.Text, sqlCommand, __sqlParamsByArgs);
             }
         #endregion
         #region 工厂系列禁止右键菜单
@@ -70,7 +70,7 @@ end
                 __sqlParamsByArgs.Add(new TSDbParameter(@"MouseMenuID", MouseMenuID));
 
                  
-                ExecNonQuery(args, CommandType.Text, sqlCommand, __sqlParamsByArgs);
+                ExecuteNonQuery(args, CommandType.Text, sqlCommand, __sqlParamsByArgs);
             }
     #endregion
     #region WPFactorySeriesConstraintUnit
@@ -150,7 +150,7 @@ end
                 __sqlParamsByArgs.Add(new TSDbParameter(@"OneFanWidthMax", OneFanWidthMax));
 
                  
-                ExecNonQuery(args, CommandType.Text, sqlCommand, __sqlParamsByArgs);
+                ExecuteNonQuery(args, CommandType.Text, sqlCommand, __sqlParamsByArgs);
             }
     #endregion
     }

@@ -68,7 +68,7 @@ delete dbo.WPFittingPackageLimit
 where  FittingPackageLimitID=@FittingPackageLimitID
 ";
                 var parameters = new TSDbParameterCollection();
-                parameters.Add(new TSDbParameter("FittingPackageLimitID", FittingPackageLimitID, isIdx: true));
+                parameters.Add(new TSDbParameter("FittingPackageLimitID", FittingPackageLimitID, true));
                 DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlStr, parameters);
         }
 

@@ -765,14 +765,14 @@ where FactorySeriesID= @FactorySeriesID
                         }
                         if (dictParmInfo.ContainsKey(strParmCode))
                         {
-                            if (dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.decimalN)
+                            if (dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.Decimal)
                             {
                                 decimal d;
                                 decimal.TryParse(((TSDbParameter)(parms[strParmCode])).Value.ToString(), out d);
                                 dictParmInfo[strParmCode].ParmValue = d.ToString("0.00");
                             }
-                            else if ((dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.bitN)
-                                        || (dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.bigintN))
+                            else if ((dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.Boolean)
+                                        || (dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.Long))
                             {
                                 long l;
                                 long.TryParse(((TSDbParameter)(parms[strParmCode])).Value.ToString(), out l);
@@ -925,14 +925,14 @@ where FactorySeriesID= @FactorySeriesID
                     {
                         throw new Exception("计算[" + paramCodeInfo.ParmName + "]的公式时出错:\n" + ex.Message);
                     }
-                    if (paramCodeInfo.DoorParmDBType == enDoorParmDBType.decimalN)
+                    if (paramCodeInfo.DoorParmDBType == enDoorParmDBType.Decimal)
                     {
                         decimal d;
                         decimal.TryParse(((TSDbParameter)(parms[strParmCode])).Value.ToString(), out d);
                         paramCodeInfo.ParmValue = d.ToString("0.00");
                     }
-                    else if ((paramCodeInfo.DoorParmDBType == enDoorParmDBType.bitN)
-                                || (paramCodeInfo.DoorParmDBType == enDoorParmDBType.bigintN))
+                    else if ((paramCodeInfo.DoorParmDBType == enDoorParmDBType.Boolean)
+                                || (paramCodeInfo.DoorParmDBType == enDoorParmDBType.Long))
                     {
                         long l;
                         long.TryParse(((TSDbParameter)(parms[strParmCode])).Value.ToString(), out l);
@@ -975,14 +975,14 @@ where FactorySeriesID= @FactorySeriesID
                     if (dictCodeInfo.ContainsKey(pair.ParameterName))
                     {
                         ParamCodeInfo paramCodeInfo = dictCodeInfo[pair.ParameterName];
-                        if (paramCodeInfo.DoorParmDBType == enDoorParmDBType.decimalN)
+                        if (paramCodeInfo.DoorParmDBType == enDoorParmDBType.Decimal)
                         {
                             decimal d;
                             decimal.TryParse(((TSDbParameter)(parms[pair.ParameterName])).Value.ToString(), out d);
                             paramCodeInfo.ParmValue = d.ToString("0.00");
                         }
-                        else if ((paramCodeInfo.DoorParmDBType == enDoorParmDBType.bitN)
-                                    || (paramCodeInfo.DoorParmDBType == enDoorParmDBType.bigintN))
+                        else if ((paramCodeInfo.DoorParmDBType == enDoorParmDBType.Boolean)
+                                    || (paramCodeInfo.DoorParmDBType == enDoorParmDBType.Long))
                         {
                             long l;
                             long.TryParse(((TSDbParameter)(parms[pair.ParameterName])).Value.ToString(), out l);
