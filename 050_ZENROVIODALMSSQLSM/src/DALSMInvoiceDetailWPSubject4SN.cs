@@ -14,7 +14,7 @@ namespace ZENROVIO.DALMSSQLSM
     /// </summary>
     public class DALSMInvoiceDetailWPSubject4SN : IDALSMInvoiceDetailWPSubject4SN
     {
-        public void SMInvoiceDetailWPSubject4SN_Insert(DW.DALProfile.DALExecuteArgs args,
+        public void SMInvoiceDetailWPSubject4SN_Insert(DALExecuteArgs args,
                                                     BLL.t_BigID InvoiceDetailID,
                                                     BLL.t_BigDesc SNDescription,
                                                     BLL.t_Qty SNQty,
