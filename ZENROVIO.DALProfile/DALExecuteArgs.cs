@@ -23,6 +23,9 @@ namespace ZENROVIO.DALProfile
         /// <summary>A further value the caller hands the DAL method beside its parameters.</summary>
         public object ExtraParameter { get; set; }
 
+        /// <summary>What the request is, for the messages of the errors it meets.</summary>
+        public string LogString { get; set; }
+
         internal DbConnection Connection;
         internal DbTransaction Transaction;
     }

@@ -150,7 +150,7 @@ end
             // but not used by this script.
             dbParameters = new TSDbParameterCollection();
             dbParameters.Add( new TSDbParameter("ItemNCodeID", ItemNCodeID));
-            dbParameters.Add( new TSDbParameter("LoginName", new t_nDesc(args.AppInfo.UserName)));
+            dbParameters.Add( new TSDbParameter("LoginName", new t_nDesc(args.LoginName)));
             dbParameters.Add( new TSDbParameter("ItemNCode", ItemNCode,true));
             dbParameters.Add( new TSDbParameter("ItemNCodeName", ItemNCodeName));
             dbParameters.Add( new TSDbParameter("DoorComputePriceMinArea", DoorComputePriceMinArea));
@@ -179,7 +179,7 @@ end
 			#region 执行
 			// The BDNCode update and the MMItemBase update run in one batch, so they stay
 			// consistent only inside whatever transaction args.DBManager provides.
-			args.DBManager.ExecuteNonQuery(CommandType.Text, strSQL, dbParameters);
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, dbParameters);
 			#endregion
 
 			// ItemNCode is passed as the one flagged parameter, and its value is read back after
@@ -272,7 +272,7 @@ where NCodeItemID = @ItemNCodeID
             #endregion
 
             #region 执行
-            args.DBManager.ExecuteNonQuery(CommandType.Text, strSQL, dbParameters);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, dbParameters);
             #endregion
         }
 
@@ -368,7 +368,7 @@ where	NCodeItemID = @ItemNCodeID
             // SessionID and LockerID are sent with default values and LoginName with the current
             // user, but the script does not reference them.
             dbParameters.Add(new TSDbParameter("SessionID", default(t_BigID)));
-            dbParameters.Add(new TSDbParameter("LoginName", new t_nDesc(args.AppInfo.UserName)));
+            dbParameters.Add(new TSDbParameter("LoginName", new t_nDesc(args.LoginName)));
             dbParameters.Add(new TSDbParameter("LockerID", default(t_BigID)));
 
             #endregion
@@ -376,7 +376,7 @@ where	NCodeItemID = @ItemNCodeID
             #region 执行
             // All deletes run as one batch, so a failure part way leaves earlier deletes applied
             // unless args.DBManager wraps the call in a transaction.
-            args.DBManager.ExecuteNonQuery(CommandType.Text, strSQL, dbParameters);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, dbParameters);
             #endregion
         }
 
@@ -409,7 +409,7 @@ where   i.NCodeName = @ItemNCodeName and
             #endregion
 
             #region 执行
-            return args.DBManager.ExecuteDataTable(strSQL, dbParameters);
+            return DBHelper.ExecuteQuery(args, strSQL, dbParameters);
             #endregion
         }
 
@@ -443,7 +443,7 @@ where   n.NCodeClassID = 3 and
             #endregion
 
             #region 执行
-            return args.DBManager.ExecuteDataTable(strSQL, dbParameters);
+            return DBHelper.ExecuteQuery(args, strSQL, dbParameters);
             #endregion
         }
         #endregion

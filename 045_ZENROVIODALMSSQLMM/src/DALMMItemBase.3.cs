@@ -37,7 +37,7 @@ where   NCodeClassID = 3 and
 	    NCodeIsLeaf = 1
 ";
 
-            return RunExecuteWithResult(args, mySql, tsParams);
+            return ExecuteQuery(args, mySql, tsParams);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ from    dbo.MMItemBase i
 where   i.NCodeItemID = @ItemNCodeID
 ";
             
-            return RunExecuteWithResult(args, mySql, tsParams);
+            return ExecuteQuery(args, mySql, tsParams);
         }
         
         /// <summary>
@@ -83,7 +83,7 @@ select *
 from dbo.BDItemAttribConfigUser
 ";
             
-            return RunExecuteWithResult(args,  mySql);
+            return ExecuteQuery(args,  mySql);
         }
         
         /// <summary>
@@ -110,7 +110,7 @@ from    dbo.SMInvoiceDetail d
 where   d.ItemNCodeID = @ItemNCodeID
 ";
 
-            return RunExecuteWithResult(args, mySql, tsParams);
+            return ExecuteQuery(args, mySql, tsParams);
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ from @dtItemProperty
 			";
 
 
-            return RunExecuteWithResult(args, mySql, tsParams);
+            return ExecuteQuery(args, mySql, tsParams);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ from @dtItemProperty
 ";
 
             // True means another item already uses this name.
-            if (RunExecuteWithResult(args, mySql, tsParams).Rows.Count > 0)
+            if (ExecuteQuery(args, mySql, tsParams).Rows.Count > 0)
             {
                 return true;
             }
@@ -250,7 +250,7 @@ where NCodeItemID = @NCodeItemID
             
             // The flags are written together, so any flag passed as null is stored as null, not
             // left unchanged.
-            RunExecute(args, CommandType.Text, mySql, tsParams, true);
+            ExecuteNonQuery(args, CommandType.Text, mySql, tsParams, true);
         }
         
         /// <summary>
@@ -278,7 +278,7 @@ where NCodeItemID = @NCodeItemID
             tsParams.Add(new TSDbParameter("SessionID", SessionID));
             // SessionID and LoginName are bound on every query, although none of the four
             // statements below refers to them.
-            tsParams.Add(new TSDbParameter("LoginName", new t_nUser((string)args.DsnProfile.LoginName)));
+            tsParams.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
 
             // Keeps only comma-separated parts that parse as long integers and re-renders them, so
             // only digits and commas reach the concatenated IN lists below. An empty or null list
@@ -288,19 +288,19 @@ where NCodeItemID = @NCodeItemID
 
             mySql = @"select * from dbo.IMStockBillDetail " + (string.IsNullOrEmpty(strItemID) ? "" : (" where ItemNCodeID in (" + strItemID + ")"));
 
-            DtStockBillDetail.SetValueWithObject(RunExecuteWithResult(args, mySql, tsParams));
+            DtStockBillDetail.SetValueWithObject(ExecuteQuery(args, mySql, tsParams));
 
             mySql = "select * from dbo.MMBOMDoorDetail " + (string.IsNullOrEmpty(strItemID) ? "" : (" where ChildItemNCodeID in (" + strItemID + ")"));
 
-            DTDoorDetail.SetValueWithObject(RunExecuteWithResult(args, mySql, tsParams));
+            DTDoorDetail.SetValueWithObject(ExecuteQuery(args, mySql, tsParams));
 
             mySql = "select * from dbo.MMBOMDoorDetailCustomer " + (string.IsNullOrEmpty(strItemID) ? "" : (" where ChildItemNCodeID in (" + strItemID + ")"));
 
-            DTDoorDetailCustomer.SetValueWithObject(RunExecuteWithResult(args, mySql, tsParams));
+            DTDoorDetailCustomer.SetValueWithObject(ExecuteQuery(args, mySql, tsParams));
 
             mySql = "select * from dbo.PMPurchaseOrderDetail " + (string.IsNullOrEmpty(strItemID) ? "" : (" where ItemNCodeID in (" + strItemID + ")"));
 
-            DTPurchaseOrderDetail.SetValueWithObject(RunExecuteWithResult(args, mySql, tsParams));
+            DTPurchaseOrderDetail.SetValueWithObject(ExecuteQuery(args, mySql, tsParams));
         }
 
         /// <summary>
@@ -359,7 +359,7 @@ where NCodeItemID = @NCodeItemID
                         NCodeClassID = @NCodeClassID
 ";
 
-            return RunExecuteWithResult(args, mySql, tsParams);
+            return ExecuteQuery(args, mySql, tsParams);
         }
         
         /// <summary>
@@ -388,7 +388,7 @@ where NCodeItemID = @NCodeItemID
                         i.ItemType = @ItemType
 ";
             
-            return RunExecuteWithResult(args, mySql, tsParams);
+            return ExecuteQuery(args, mySql, tsParams);
         }
         
         /// <summary>
@@ -422,7 +422,7 @@ where NCodeItemID = @NCodeItemID
                         i.ItemType = @ItemType
 ";
             
-            return RunExecuteWithResult(args, mySql, tsParams);
+            return ExecuteQuery(args, mySql, tsParams);
         }
         
         /// <summary>
@@ -466,7 +466,7 @@ and isnull(ItemAttrib5,'')=isnull(@ItemAttrib5,'')
 and isnull(ItemAttrib6,'')=isnull(@ItemAttrib6,'')
 ";
             
-            return RunExecuteWithResult(args, mySql, tsParams);
+            return ExecuteQuery(args, mySql, tsParams);
         }
 
         /// <summary>
@@ -494,7 +494,7 @@ where NCodeItemID = @ItemNCodeID
 ";
 
             // An id with no matching item updates no rows and raises no error here.
-            RunExecute(args, CommandType.Text, mySql, tsParams, true);
+            ExecuteNonQuery(args, CommandType.Text, mySql, tsParams, true);
         }
 
         /// <summary>
@@ -519,7 +519,7 @@ from    dbo.BDNCode
 where   ParentNCodeItemID = @NCodeItemID
 ";
 
-            if (RunExecuteWithResult(args, mySql, tsParams).Rows.Count > 0)
+            if (ExecuteQuery(args, mySql, tsParams).Rows.Count > 0)
             {
                 return false;
             }

@@ -30,7 +30,7 @@ namespace ZENROVIO.DALMSSQLMM
 			"";
 
 			
-			return this.ExecQuery(args, sql, paramCol);
+			return this.ExecuteQuery(args, sql, paramCol);
 
 			
 			#endregion
@@ -158,7 +158,7 @@ namespace ZENROVIO.DALMSSQLMM
 			"close @cur\r\n" +
 			"deallocate @cur" +
 			"";
-            this.ExecNonQuery(args, System.Data.CommandType.Text, sql, paramCol, true);
+            this.ExecuteNonQuery(args, System.Data.CommandType.Text, sql, paramCol, true);
 
 			
 			#endregion
@@ -189,7 +189,7 @@ namespace ZENROVIO.DALMSSQLMM
 			"";
 
 			
-			return this.ExecQuery(args, sql, paramCol);
+			return this.ExecuteQuery(args, sql, paramCol);
 
 			
 			#endregion
@@ -221,7 +221,7 @@ namespace ZENROVIO.DALMSSQLMM
 
 			
 			if (
-			ExecQuery(args, sql, paramCol).Rows.Count
+			ExecuteQuery(args, sql, paramCol).Rows.Count
 			 > 0)
 			
 			return true;
@@ -257,7 +257,7 @@ namespace ZENROVIO.DALMSSQLMM
 			"";
 
 			
-			return this.ExecQuery(args, sql, paramCol);
+			return this.ExecuteQuery(args, sql, paramCol);
 
 			
 			#endregion
@@ -285,7 +285,7 @@ namespace ZENROVIO.DALMSSQLMM
 			string sql = "select ("+(string.IsNullOrEmpty(PurchaseComputePriceMode.Value) ? "@A36" : PurchaseComputePriceMode.Value)+") as MinComputePriceArea";
 
 			
-			return this.ExecQuery(args, sql, paramCol);
+			return this.ExecuteQuery(args, sql, paramCol);
 
 			
 			#endregion
@@ -316,7 +316,7 @@ namespace ZENROVIO.DALMSSQLMM
 			"";
 
 			
-			return this.ExecQuery(args, sql, paramCol);
+			return this.ExecuteQuery(args, sql, paramCol);
 
 			
 			#endregion
@@ -347,7 +347,7 @@ namespace ZENROVIO.DALMSSQLMM
 			"where NCodeItemID = @ItemNCodeID\r\n" +
 			"" +
 			"";
-            this.ExecNonQuery(args, System.Data.CommandType.Text, sql, paramCol, true);
+            this.ExecuteNonQuery(args, System.Data.CommandType.Text, sql, paramCol, true);
 
 			
 			#endregion

@@ -180,7 +180,7 @@ end
 
             // The login name comes from the call arguments and is stored as ChangedBy on the
             // BDNCode row. The cast fails if the entry holds a non-string value.
-            ParameterCollection.Add(new TSDbParameter("LoginName", new t_nDesc((string)args.Parameter["LoginName"])));
+            ParameterCollection.Add(new TSDbParameter("LoginName", new t_nDesc(args.LoginName)));
             ParameterCollection.Add(new TSDbParameter("ItemEvaluatePrice", ItemEvaluatePrice));
             ParameterCollection.Add(new TSDbParameter("MSItemNCodeID", MSItemNCodeID));
             ParameterCollection.Add(new TSDbParameter("ItemPurchaseWarnDay", ItemPurchaseWarnDay));
@@ -212,7 +212,7 @@ end
             // Both inserts run in one batch. If the second insert fails after the first one
             // succeeds, whether the code record is kept depends on how DataExecute and the final
             // true argument handle transactions.
-            DataExecute.SqlExecuteNonQuery(args, CommandType.Text, CommandText, ParameterCollection, true);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, CommandText, ParameterCollection, true);
 
             // ItemNCodeID is read back from its output parameter, which the script fills from
             // scope_identity() after the BDNCode insert, so the caller gets the new code record's

@@ -290,7 +290,7 @@ set @ItemPropertyFullName = ''
 
                     // LoginName comes from the operator in args rather than from the caller's
                     // values.
-                    dbParam.Add(new TSDbParameter("LoginName", new t_nDesc(args.SystemDataOperator.LoginName)));
+                    dbParam.Add(new TSDbParameter("LoginName", new t_nDesc(args.LoginName)));
 
                     #endregion
                 }

@@ -254,7 +254,7 @@ where ItemNCodeID = @ItemNCodeID
                     parms.Add(new TSDbParameter("ChildBItemNCodeID", MBItemNCodeID));
                     // The change author comes from the session login, not from the caller, so
                     // every row this method touches records the current user.
-                    parms.Add(new TSDbParameter("LoginName", new t_nUser((string)this.GetSessionLoginName(args))));
+                    parms.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
 
                     // The UPDATE must stay directly before IF @@rowcount, because any statement
                     // placed between them resets the count and would make the INSERT run every
@@ -327,7 +327,7 @@ where ItemNCodeID = @ItemNCodeID
                 parms.Add(new TSDbParameter("DoorAnalizeImage", DoorAnalizeImage));
                 // The creator is taken from the session login, as in
                 // WPDisconnectItem_UpdateInsert.
-                parms.Add(new TSDbParameter("CreateBy", new t_nUser((string)this.GetSessionLoginName(args))));
+                parms.Add(new TSDbParameter("CreateBy", new t_nUser(args.LoginName)));
                 // This is an output parameter; it is seeded with the default value assigned above
                 // and filled by scope_identity() in the batch.
                 parms.Add(new TSDbParameter("InvoiceDetailWindResultID", InvoiceDetailWindResultID, true));

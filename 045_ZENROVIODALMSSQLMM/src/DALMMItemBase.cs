@@ -193,7 +193,7 @@ end
 			args2.Add(new TSDbParameter("PurchaseComputePriceMode",PurchaseComputePriceMode));
 			// The login name is only written to ChangedBy on the code record; the item row gets an
 			// empty ChangedBy.
-			args2.Add(new TSDbParameter("LoginName", new t_nDesc(args.UserInfo.LoginName)));
+			args2.Add(new TSDbParameter("LoginName", new t_nDesc(args.LoginName)));
             
 			// Both inserts run in this one batch, so the new code id is available to the second
 			// insert without a round trip.
