@@ -174,7 +174,7 @@ from MMItemBase
 where NCodeItemID = @NCodeItemID
 ";
 
-            MyReturnValue = (DataTable)DBHelper.ExecuteDataTable(args, SQLCommand, param);
+            MyReturnValue = (DataTable)DBHelper.ExecuteQuery(args, SQLCommand, param);
 
             return MyReturnValue;
         }
@@ -193,7 +193,7 @@ from MMItemBase
 where NCodeItemID = @NCodeItemID
 ";
 
-            MyReturnValue = (DataTable)DBHelper.ExecuteDataTable(args, SQLCommand, param);
+            MyReturnValue = (DataTable)DBHelper.ExecuteQuery(args, SQLCommand, param);
 
             return MyReturnValue;
         }
@@ -288,7 +288,7 @@ from MMBOMHeaderParmValueList t
 where BOMHeaderID = @BOMHeaderID
 ";
 
-            MyReturnValue = (DataTable)DBHelper.ExecuteDataTable(args, SQLCommand, param);
+            MyReturnValue = (DataTable)DBHelper.ExecuteQuery(args, SQLCommand, param);
 
             return MyReturnValue;
         }
@@ -380,7 +380,7 @@ from dbo.SMInvoiceDetailWPDoorInfo f
 where d.InvoiceDetailID=@InvoiceDetailID
 ";
 
-            MyReturnValue = (DataTable)DBHelper.ExecuteDataTable(args, SQLCommand, param);
+            MyReturnValue = (DataTable)DBHelper.ExecuteQuery(args, SQLCommand, param);
 
             return MyReturnValue;
         }

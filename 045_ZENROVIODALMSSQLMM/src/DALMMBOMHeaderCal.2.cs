@@ -206,7 +206,7 @@ from	@temp
 			
 			// The batch ends with one select from @temp, so the table returned here has the @temp
 			// column layout whichever branch ran.
-			return (DataTable)this.ExecuteReaderTableArrayBySql(args,strSql);
+			return (DataTable)this.ExecuteQuery(args,strSql);
 		
 		}
 
@@ -287,7 +287,7 @@ from	@temp
 ", ChildBOMDoorHeaderID.Value);
 			
 			// No value columns are filled, so the caller receives formulas only.
-			return (DataTable)this.ExecuteReaderTableArrayBySql(args,strSql);
+			return (DataTable)this.ExecuteQuery(args,strSql);
 		}
 
 		/// <summary>
@@ -372,7 +372,7 @@ from	@temp
 ", ItemNCodeID.Value);
 			
 			// There is no BDNCode join, so the result has no structure name column.
-			return (DataTable)this.ExecuteReaderTableArrayBySql(args,strSql);
+			return (DataTable)this.ExecuteQuery(args,strSql);
 		}
 
 		/// <summary>
@@ -394,7 +394,7 @@ from	dbo.MMBOMDoorHeader
 where	BOMDoorHeaderID = {0}", lBOMDoorHeaderID.Value);
 				// If no header matches, the table has no rows and Rows[0] below throws. The
 				// finally block still disposes the table in that case.
-				dt = (DataTable)this.ExecuteReaderTableArrayBySql(args,strSql);
+				dt = (DataTable)this.ExecuteQuery(args,strSql);
                 // A null or blank flag is read as "no constraint" and is not converted, since
                 // Convert.ToInt32 would fail on an empty string.
                 if (dt.Rows[0]["BOMDoorUseConstraint"].ToString().Trim() != "")

@@ -134,7 +134,7 @@ set	@BOMCustomerAutoID = scope_identity()
                 // The statement text is passed as CommandType.Text together with the parameter
                 // collection. Every caller value travels as a bound parameter and is never
                 // concatenated into the SQL.
-                args.SqlExec.ExecNonQuery(args, System.Data.CommandType.Text, strSql, paramCollect, true);
+                DBHelper.ExecuteNonQuery(args, System.Data.CommandType.Text, strSql, paramCollect, true);
 
             // This reads back the value the batch assigned from scope_identity(). That function
             // returns the identity created in this statement's own scope, so an identity generated

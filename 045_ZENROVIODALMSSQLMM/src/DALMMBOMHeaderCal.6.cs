@@ -143,7 +143,7 @@ return
             prams.Add(new TSDbParameter("ItemNCodeName", ItemNCodeName));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable GetBOMDoorHeaderByItemFew(DALExecuteArgs args, t_nDesc ItemNCodeName)
@@ -165,7 +165,7 @@ return
             prams.Add(new TSDbParameter("ItemNCodeName", ItemNCodeName));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable GetBOMDoorHeaderByItem(DALExecuteArgs args, t_BigID ItemNCodeID)
@@ -187,7 +187,7 @@ return
             prams.Add(new TSDbParameter("ItemNCodeID", ItemNCodeID));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable GetBOMDoorHeaderByItemFew(DALExecuteArgs args, t_BigID ItemNCodeID)
@@ -204,7 +204,7 @@ return
             prams.Add(new TSDbParameter("ItemNCodeID", ItemNCodeID));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable GetFittings(DALExecuteArgs args, t_BigID NCodeItemID)
@@ -226,7 +226,7 @@ return
             prams.Add(new TSDbParameter("NCodeItemID", NCodeItemID));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -244,7 +244,7 @@ return
             prams.Add(new TSDbParameter("BOMHeaderID", BOMHeaderID));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable GetBOMHeaderFew(DALExecuteArgs args, t_BigID BOMHeaderID)
@@ -261,7 +261,7 @@ return
             prams.Add(new TSDbParameter("BOMHeaderID", BOMHeaderID));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DeleteGTBOMDoorDetailCustomer(DALExecuteArgs args, t_BigID BOMHeaderID)
@@ -299,7 +299,7 @@ return
             prams.Add(new TSDbParameter("BOMHeaderID", BOMHeaderID));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable GetParentBOMDoorDetailCustomer(DALExecuteArgs args, t_BigID BOMHeaderID)
@@ -317,7 +317,7 @@ return
             prams.Add(new TSDbParameter("BOMHeaderID", BOMHeaderID));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable GetBOMParmValue(DALExecuteArgs args, t_BigID BOMHeaderID)
@@ -337,7 +337,7 @@ return
             prams.Add(new TSDbParameter("BOMHeaderID", BOMHeaderID));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
 
         /// <summary>
@@ -425,7 +425,7 @@ where   rtrim(i.NCodeName) = @ItemNCodeName
             prams.Add(new TSDbParameter("ItemNCodeName", ItemNCodeName));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
 
         /// <summary>
@@ -453,7 +453,7 @@ where   rtrim(i.NCodeName) = @ItemNCodeName and i.ItemType=@ItemType
             prams.Add(new TSDbParameter("ItemType", ItemType));
             #endregion
 
-            return (DataTable)ExecuteDataset(args, strsql, prams);
+            return (DataTable)ExecuteQuery(args, strsql, prams);
         }
 
 

@@ -30,7 +30,7 @@ from    dbo.MMItemBase i
 where   rtrim(i.NCodeName) = @ItemNCodeName and i.ItemType=@ItemType
 ";
 
-            return (DataTable)args.ExecuteQueryCommand(CommandType.Text, sqltext, theparas);
+            return (DataTable)DBHelper.ExecuteQuery(args, sqltext, theparas);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -53,7 +53,7 @@ where   rtrim(i.NCodeName) = @ItemNCodeName and i.ItemType=@ItemType
                         InvoiceDetailID = @InvoiceDetailID
 ";
             // Any matching row gives true; an unknown InvoiceDetailID gives false.
-            if (((DataTable)args.ExecuteQueryCommand(CommandType.Text, sqltext, theparas)).Rows.Count > 0)
+            if (((DataTable)DBHelper.ExecuteQuery(args, sqltext, theparas)).Rows.Count > 0)
             {
                 return true;
             }
@@ -85,7 +85,7 @@ where   rtrim(i.NCodeName) = @ItemNCodeName and i.ItemType=@ItemType
                 where IsCutoffMeterial = 1 and
                         BOMHeaderID = @BOMHeaderID
 ";
-            if (((DataTable)args.ExecuteQueryCommand(CommandType.Text, sqltext, theparas)).Rows.Count > 0)
+            if (((DataTable)DBHelper.ExecuteQuery(args, sqltext, theparas)).Rows.Count > 0)
             {
                 return true;
             }
@@ -124,7 +124,7 @@ where BOMHeaderID = @OldBOMHeaderID
 set @NewBOMHeaderID =  scope_identity()
 ";
 
-            args.ExecuteNonQuery(CommandType.Text, sqltext, theparas, false);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sqltext, theparas, false);
             // The output parameter is only read after the batch runs; scope_identity() yields the
             // identity of this insert, so it is null when no row matched OldBOMHeaderID.
             NewBOMHeaderID.SetValueWithObject(((TSDbParameter)theparas["NewBOMHeaderID"]).Value);
@@ -149,7 +149,7 @@ set @NewBOMHeaderID =  scope_identity()
                 where BOMHeaderID = @CFBOMHeaderID
 ";
 
-            args.ExecuteNonQuery(CommandType.Text, sqltext, theparas, false);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sqltext, theparas, false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -168,7 +168,7 @@ set @NewBOMHeaderID =  scope_identity()
                 where InvoiceDetailID = @InvoiceDetailID
 ";
 
-            args.ExecuteNonQuery(CommandType.Text, sqltext, theparas, false);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sqltext, theparas, false);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -207,7 +207,7 @@ begin
     where NCodeItemID = @ItemNCodeID
 end
 ";
-            return (DataTable)args.ExecuteQueryCommand(CommandType.Text, sqltext, theparas);
+            return (DataTable)DBHelper.ExecuteQuery(args, sqltext, theparas);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -235,7 +235,7 @@ begin
 end
 ";
 
-            _dt = (DataTable)args.ExecuteQueryCommand(CommandType.Text, sqltext, theparas);
+            _dt = (DataTable)DBHelper.ExecuteQuery(args, sqltext, theparas);
             // Falls back to 1 when neither table has a row or the value found is null.
             if (_dt.Rows.Count > 0)
             {

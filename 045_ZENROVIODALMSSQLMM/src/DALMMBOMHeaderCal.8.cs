@@ -163,7 +163,7 @@ namespace ZENROVIO.DALMSSQLMM
             {
                 try
                 {
-                    ExecSqlDataTable(args, sb.ToString(), parmsCollection);
+                    ExecuteQuery(args, sb.ToString(), parmsCollection);
                 }
                 catch (System.Exception ex)
                 {
@@ -208,7 +208,7 @@ select *
 from dbo.SMInvoiceDetailSL
 where InvoiceDetailID = @InvoiceDetailID
 ";
-            return (DataTable)ExecSqlDataTable(args, sqlCommand, parmsCollection);
+            return (DataTable)ExecuteQuery(args, sqlCommand, parmsCollection);
         }
         public DataTable GetSLMeterial(DALExecuteArgs args, t_BigID FactorySeriesID)
         {
@@ -222,7 +222,7 @@ select *
 from dbo.SLMaterial
 where FactorySeriesID = @FactorySeriesID
 ";
-            return (DataTable)ExecSqlDataTable(args, sqlCommand, parmsCollection);
+            return (DataTable)ExecuteQuery(args, sqlCommand, parmsCollection);
         }
 
         public DataTable MMAdjustPriceProject_Get(DALExecuteArgs args, t_BigID ProjectID)
@@ -237,7 +237,7 @@ select *
 from dbo.MMAdjustPriceProject
 where ProjectID = @ProjectID
 ";
-            return (DataTable)ExecSqlDataTable(args, sqlCommand, parmsCollection);
+            return (DataTable)ExecuteQuery(args, sqlCommand, parmsCollection);
         }
         public DataTable MMAdjustPriceBOMDoorFormula_Get(DALExecuteArgs args, t_BigID ProjectID)
         {
@@ -253,7 +253,7 @@ left join MMBOMDoorParm bp
     on ap.BOMDoorParmID=bp.BOMDoorParmID
 where ProjectID = @ProjectID
 ";
-            return (DataTable)ExecSqlDataTable(args, sqlCommand, parmsCollection);
+            return (DataTable)ExecuteQuery(args, sqlCommand, parmsCollection);
         }
         public DataTable MMAdjustPriceBOMDoorDetail_Get(DALExecuteArgs args, t_BigID ProjectID)
         {
@@ -268,7 +268,7 @@ from dbo.MMAdjustPriceBOMDoorDetail
 where ProjectID = @ProjectID
 order by RowIndex
 ";
-            return (DataTable)ExecSqlDataTable(args, sqlCommand, parmsCollection);
+            return (DataTable)ExecuteQuery(args, sqlCommand, parmsCollection);
         }
         public DataTable MMAdjustPriceItem_Get(DALExecuteArgs args, t_BigID ProjectID)
         {
@@ -284,7 +284,7 @@ left join BDNCode b
 on ap.AdjustNCodeItemID=b.NCodeItemID
 where ProjectID = @ProjectID
 ";
-            return (DataTable)ExecSqlDataTable(args, sqlCommand, parmsCollection);
+            return (DataTable)ExecuteQuery(args, sqlCommand, parmsCollection);
         }
     }
 }

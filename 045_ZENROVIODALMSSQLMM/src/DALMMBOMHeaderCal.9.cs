@@ -134,7 +134,7 @@ namespace ZENROVIO.DALMSSQLMM
                 {
                     try
                     {
-                        args.ExecuteNonQuery(CommandType.Text, strcolumnsql, parameters, true);
+                        DBHelper.ExecuteNonQuery(args, CommandType.Text, strcolumnsql, parameters, true);
                     }
                     catch (Exception ex)
                     {
@@ -167,7 +167,7 @@ select *
 from dbo.PTProductionProcess
 where InvoiceDetailID = @InvoiceDetailID
 ";
-                DataTable dt = (DataTable)args.ExecuteDataTable(strSQL, parameters);
+                DataTable dt = (DataTable)DBHelper.ExecuteQuery(args, strSQL, parameters);
                 return dt;
             }
         }
@@ -186,7 +186,7 @@ select WorkProcedureNCodeID, ProductionProcessID
 from dbo.PTProductionProcess
 where InvoiceDetailID = @InvoiceDetailID
 ";
-                DataTable dt = (DataTable)args.ExecuteDataTable(strSQL, parameters);
+                DataTable dt = (DataTable)DBHelper.ExecuteQuery(args, strSQL, parameters);
                 return dt;
             }
         }
@@ -206,7 +206,7 @@ select *
 from dbo.PTRouteDetail
 where RouteNCodeID=@RouteNCodeID and WorkProcedureNCodeID=@WorkProcedureNCodeID
 ";
-                DataTable dt = (DataTable)args.ExecuteDataTable(strSQL, parameters);
+                DataTable dt = (DataTable)DBHelper.ExecuteQuery(args, strSQL, parameters);
                 return dt;
             }
         }
@@ -224,7 +224,7 @@ select  WorkProcedureNCodeID, SNQtyFormula
 from dbo.PTRouteDetail
 where RouteNCodeID=@RouteNCodeID
 ";
-                DataTable dt = (DataTable)args.ExecuteDataTable(strSQL, parameters);
+                DataTable dt = (DataTable)DBHelper.ExecuteQuery(args, strSQL, parameters);
                 return dt;
             }
         }
@@ -242,7 +242,7 @@ where RouteNCodeID=@RouteNCodeID
                 set IsCreateProcessSN = @IsCreateProcessSN
                 where InvoiceDetailID = @InvoiceDetailID
 ";
-            args.ExecuteNonQuery(CommandType.Text, strSQL, parameters);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, parameters);
         }
 
         public DataTable SMInvoiceDetailWindowFrame_Get(DALExecuteArgs args, t_BigID InvoiceDetailID)
@@ -267,7 +267,7 @@ where RouteNCodeID=@RouteNCodeID
                 on dw.UnitProgramID=up.UnitProgramID
             where InvoiceDetailID=@InvoiceDetailID
             ";
-            DataTable dt = (DataTable)args.ExecuteDataTable(strSQL, parameters);
+            DataTable dt = (DataTable)DBHelper.ExecuteQuery(args, strSQL, parameters);
             return dt;
         }
 
@@ -283,7 +283,7 @@ where RouteNCodeID=@RouteNCodeID
             from dbo.SLFactorySeries
             where FactorySeriesID=@FactorySeriesID
             ";
-            DataTable dt = (DataTable)args.ExecuteDataTable(strSQL, parameters);
+            DataTable dt = (DataTable)DBHelper.ExecuteQuery(args, strSQL, parameters);
             return dt;
         }
 
@@ -304,7 +304,7 @@ where RouteNCodeID=@RouteNCodeID
             where BOMDoorHeaderID = @BOMDoorHeaderID and
                     ParmCodeContent = '3'
             ";
-            args.ExecuteNonQuery(CommandType.Text, strSQL, parameters);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, parameters);
             BOMParmCode.SetValueWithObject(parameters["BOMParmCode"].Value);
         }
 
@@ -321,7 +321,7 @@ where RouteNCodeID=@RouteNCodeID
                     on dh.ItemNCodeID=ps.ItemNCodeID
             where InvoiceDetailID=@InvoiceDetailID
 ";
-            DataTable dtSMInvoiceDetailProjectSeries = (DataTable)args.ExecuteDataTable(strSQL, parameters);
+            DataTable dtSMInvoiceDetailProjectSeries = (DataTable)DBHelper.ExecuteQuery(args, strSQL, parameters);
             return dtSMInvoiceDetailProjectSeries;
         }
 
@@ -341,7 +341,7 @@ where RouteNCodeID=@RouteNCodeID
             parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
 
-            DataTable dtSMInvoiceDetailProjectConUnion = (DataTable)args.ExecuteDataTable(strSQL, parameters);
+            DataTable dtSMInvoiceDetailProjectConUnion = (DataTable)DBHelper.ExecuteQuery(args, strSQL, parameters);
             return dtSMInvoiceDetailProjectConUnion;
         }
 
@@ -365,7 +365,7 @@ where RouteNCodeID=@RouteNCodeID
                 @FittingQty output,@OtherQty output 
 
 ";
-            args.ExecuteNonQuery(CommandType.Text, strSQL, parameters);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, parameters);
 
             int.TryParse(parameters["FrameQty"].Value.ToString(), out FrameQty);
             int.TryParse(parameters["FanQty"].Value.ToString(), out FanQty);
