@@ -26,6 +26,9 @@ namespace ZENROVIO.DALProfile
         /// <summary>What the request is, for the messages of the errors it meets.</summary>
         public string LogString { get; set; }
 
+        /// <summary>The database server kind; SQL Server (2005 and later) is what the DALMSSQL parts are written for.</summary>
+        public ConfigData.DBTypeEnum DBType { get; set; } = ConfigData.DBTypeEnum.MSSqlServer2005;
+
         internal DbConnection Connection;
         internal DbTransaction Transaction;
     }

@@ -53,7 +53,7 @@ select	@BOMDetailImageID, DoorImageLenCode, @ImageValue ,Description,@BOMHeaderI
 
             // The final argument is the same one used by the save method below, so both statements
             // run through the helper in the same way.
-            DALHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
 
         }
 
@@ -100,7 +100,7 @@ select	@BOMDetailImageID, DoorImageLenCode, @ImageValue ,Description,@BOMHeaderI
             parameters.Add(new TSDbParameter("WindowHeaderName", WindowHeaderName));
             // ChangedBy always comes from the current session user in args, never from the caller,
             // and ChangeTime is set by the server clock in both branches.
-            parameters.Add(new TSDbParameter("ChangedBy", new t_nUser(args.CurrUserName)));
+            parameters.Add(new TSDbParameter("ChangedBy", new t_nUser(args.LoginName)));
             parameters.Add(new TSDbParameter("WindowSerialize", WindowSerialize));
             parameters.Add(new TSDbParameter("FixedCount", FixedCount));
             parameters.Add(new TSDbParameter("ActivityCount", ActivityCount));
@@ -238,7 +238,7 @@ values(@DoorStructSeriesID, @WindowHeaderName, @ChangedBy,
 set	@InvoiceDetailWPDoorInfoID = scope_identity()
 end
 ";
-            DALHelper.ExecuteNonQuery(args, CommandType.Text, strSql, parameters, true);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, strSql, parameters, true);
             // The SQL assigns the new key to the output parameter only on the insert branch; on
             // update the value passed in comes back unchanged, so the caller's ID always names the
             // saved row.

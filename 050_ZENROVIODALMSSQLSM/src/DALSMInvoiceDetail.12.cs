@@ -52,7 +52,7 @@ where InvoiceDetailWPDoorInfoID = @InvoiceDetailWPDoorInfoID
 
             // If no row has this ID, the update changes nothing. Whether that is reported is up to
             // ExecuteRow.
-            ExecuteRow(args, CommandType.Text, commandtext, parameters, true);
+            ExecuteNonQuery(args, CommandType.Text, commandtext, parameters, true);
         }
 
 
@@ -96,7 +96,7 @@ values(@InvoiceDetailID, @WPDoorName, @ItemNCodeID, @PushDoorType, @DoorStructSe
 
 set	@InvoiceDetailWPDoorID = scope_identity()
 ";
-            ExecuteRow(args, CommandType.Text, commandtext, parameters, true);
+            ExecuteNonQuery(args, CommandType.Text, commandtext, parameters, true);
             // The value is read back only after ExecuteRow returns, because the SQL sets the
             // output parameter during execution. Before that point the parameter still holds the
             // default it was created with. The indexer's result is cast to TSDbParameter to reach
@@ -200,7 +200,7 @@ values(@InvoiceDetailWPDoorID, @WPDistrictName, @InvoiceDetailID,
 
 set	@InvoiceDetailWPDistrictID = scope_identity()
 ";
-            ExecuteRow(args, CommandType.Text, commandtext, parameters, true);
+            ExecuteNonQuery(args, CommandType.Text, commandtext, parameters, true);
             // The new district ID is taken from the output parameter after execution. Callers pass
             // it as InvoiceDetailWPDistrictID to SMInvoiceDetailWPDistrictFitting_Insert, so
             // fittings are inserted only after their district.
@@ -239,7 +239,7 @@ values(@InvoiceDetailWPDistrictID, @ItemNCodeID, @ItemQty, @BOMDoorStructID, @Is
 
 set	@InvoiceDetailWPDistrictFittingID = scope_identity()
 ";
-            ExecuteRow(args, CommandType.Text, commandtext, parameters, true);
+            ExecuteNonQuery(args, CommandType.Text, commandtext, parameters, true);
             // This returns the identity of the fitting row, read the same way as for the door and
             // district inserts.
             InvoiceDetailWPDistrictFittingID.SetValueWithObject(((TSDbParameter)parameters["InvoiceDetailWPDistrictFittingID"]).Value);

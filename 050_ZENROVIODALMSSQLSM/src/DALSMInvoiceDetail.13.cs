@@ -70,7 +70,7 @@ left join dbo.MMItemBase bd on
 where InvoiceDetailWPDoorInfoID = @InvoiceDetailWPDoorInfoID
 ";
 #endregion
-				return ExecuteQueryDataTable(args, strSQL, dbProperties);
+				return ExecuteQuery(args, strSQL, dbProperties);
 			}
             #endregion
         }
@@ -103,7 +103,7 @@ left join dbo.MMItemBase bdm on
 where d.InvoiceDetailWPDoorInfoID = @InvoiceDetailWPDoorInfoID
 ";
 #endregion
-				return ExecuteQueryDataTable(args, strSQL, dbProperties);
+				return ExecuteQuery(args, strSQL, dbProperties);
 			}
             #endregion
         }
@@ -129,7 +129,7 @@ where d.InvoiceDetailID = @InvoiceDetailID and
 	isnull(d.ModifyBillHeaderID,0)=0
 ";
 #endregion
-				return ExecuteQueryDataTable(args, strSQL, dbProperties);
+				return ExecuteQuery(args, strSQL, dbProperties);
 			}
             #endregion
         }
@@ -154,7 +154,7 @@ where d.InvoiceDetailID = @InvoiceDetailID and
 	isnull(d.ModifyBillHeaderID,0)=0
 ";
 #endregion
-				return ExecuteQueryDataTable(args, strSQL, dbProperties);
+				return ExecuteQuery(args, strSQL, dbProperties);
 			}
             #endregion
         }
@@ -193,7 +193,7 @@ from  SMInvoiceDetailWPDoorInfo d
 where isnull(df.ModifyBillHeaderID,0)=@ModifyBillHeaderID
 ";
 #endregion
-				return ExecuteQueryDataTable(args, strSQL, dbProperties);
+				return ExecuteQuery(args, strSQL, dbProperties);
 			}
             #endregion
         }
@@ -226,7 +226,7 @@ from  SMInvoiceDetailWPDoorInfo d
 where d.InvoiceDetailWPDoorInfoID=@InvoiceDetailWPDoorInfoID
 ";
 #endregion
-				return ExecuteQueryDataTable(args, strSQL, dbProperties);
+				return ExecuteQuery(args, strSQL, dbProperties);
 			}
             #endregion
         }
@@ -251,7 +251,7 @@ from dbo.SMInvoiceDetailWPDoor d
 where isnull(d.ModifyBillHeaderID,0)=@ModifyBillHeaderID
 ";
 #endregion
-				return ExecuteQueryDataTable(args, strSQL, dbProperties);
+				return ExecuteQuery(args, strSQL, dbProperties);
 			}
             #endregion
         }
@@ -297,7 +297,7 @@ left outer join MMItemBase ni on
 where do.InvoiceDetailWPDoorInfoID = @InvoiceDetailWPDoorInfoID
 ";
 #endregion
-				return ExecuteQueryDataTable(args, strSQL, dbProperties);
+				return ExecuteQuery(args, strSQL, dbProperties);
 			}
             #endregion
         }
@@ -457,7 +457,7 @@ from dbo.SMInvoiceDetailWPDistrict d
 where do.InvoiceDetailWPDoorInfoID = @InvoiceDetailWPDoorInfoID
 ";
                 #endregion
-                return ExecuteQueryDataTable(args, strSQL, dbProperties);
+                return ExecuteQuery(args, strSQL, dbProperties);
             }
             #endregion
         }

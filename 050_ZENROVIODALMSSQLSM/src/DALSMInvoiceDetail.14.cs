@@ -42,7 +42,7 @@ where pg.WPUnitType = @WPUnitType and pu.UnitProgramIndex = @UnitProgramIndex
 ";
             // ExecuteFill returns an object that is cast to DataTable; the cast throws if a
             // different type comes back.
-            DataTable result = (DataTable)ExecuteFill(args, mainStr, CacheParams);
+            DataTable result = (DataTable)ExecuteQuery(args, mainStr, CacheParams);
             return result;
         }
 
@@ -72,7 +72,7 @@ group by BOMHeaderID
 where InvoiceDetailID = @InvoiceDetailID
 
 ";
-            ExecuteNoneQuery(args, CommandType.Text, mainStr, CacheParams, true);
+            ExecuteNonQuery(args, CommandType.Text, mainStr, CacheParams, true);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ where InvoiceDetailID = @InvoiceDetailID
             CacheParams.Add(new TSDbParameter("AccessoryFileName", AccessoryFileName));
             // The login name is taken from the user token of the execution arguments and must be a
             // string, or the cast throws.
-            CacheParams.Add(new TSDbParameter("LoginName", new t_nDesc((String)args.UserToken)));
+            CacheParams.Add(new TSDbParameter("LoginName", new t_nDesc(args.LoginName)));
             CacheParams.Add(new TSDbParameter("AccessoryBillType", AccessoryBillType));
             // The stored procedure inserts or updates the accessory for the bill detail.
             // @SessionID is declared but never assigned, so it is passed as NULL. A nonzero return
@@ -116,7 +116,7 @@ exec	@Return = dbo.BDAccessoryForPic_InserAndUpdate
 if	@Return <> 0
 	return
 ";
-            ExecuteNoneQuery(args, CommandType.Text, mainStr, CacheParams, true);
+            ExecuteNonQuery(args, CommandType.Text, mainStr, CacheParams, true);
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ where AccessoryBillID = @BillDetailID and
             WindowLockPic = new t_nText();
             WindowVerticalViewPic = new t_nText();
             WindowAgainstImage = new t_nText();
-            DataTable dt = (DataTable)ExecuteFill(args, mainStr, CacheParams);
+            DataTable dt = (DataTable)ExecuteQuery(args, mainStr, CacheParams);
             // The query limits file names to the four codes, and each code is routed to its own
             // output; TrimEnd drops trailing padding from fixed-width values. If a code appears
             // twice, the later row read overwrites the earlier one.
@@ -195,7 +195,7 @@ where AccessoryBillID = @BillDetailID and
 delete MMBOMHeaderParmValueList
 where BOMHeaderID = @BOMHeaderID and BOMDoorParmID = @BOMDoorParmID
 ";
-            ExecuteNoneQuery(args, CommandType.Text, mainStr, CacheParams, true);
+            ExecuteNonQuery(args, CommandType.Text, mainStr, CacheParams, true);
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ where BOMHeaderID = @BOMHeaderID and BOMDoorParmID = @BOMDoorParmID
 delete MMBOMHeaderParmValueList
 where BOMHeaderID = @BOMHeaderID
 ";
-            ExecuteNoneQuery(args, CommandType.Text, mainStr, CacheParams, true);
+            ExecuteNonQuery(args, CommandType.Text, mainStr, CacheParams, true);
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ values(@BOMDoorParmID,@BOMHeaderID,@NCodeItemID,@BOMDoorStructID,@PureQty,@SndPu
        @ItemAttrib1 ,@ItemAttrib2,@ItemAttrib3,@ItemAttrib4,@ItemAttrib5,@ItemAttrib6)
 
 ";
-            ExecuteNoneQuery(args, CommandType.Text, MainStr, CacheParams, true);
+            ExecuteNonQuery(args, CommandType.Text, MainStr, CacheParams, true);
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ select *
 from MMBOMHeaderParmValueList
 where BOMHeaderID = @BOMHeaderID
 ";
-            return (DataTable)ExecuteFill(args, mainStr, CacheParams);
+            return (DataTable)ExecuteQuery(args, mainStr, CacheParams);
         }
 
         /// <summary>
@@ -305,7 +305,7 @@ select BOMDoorParmID
 from MMBOMHeaderParmValueList
 where BOMHeaderID = @BOMHeaderID
 ";
-            return (DataTable)ExecuteFill(args, mainStr, CacheParams);
+            return (DataTable)ExecuteQuery(args, mainStr, CacheParams);
         }
 
         #endregion 门类产品明细扩展属性( 扩展网上订单的转化过程 )
@@ -340,7 +340,7 @@ select  @IMSNOutStockFactQty = count(1)
 from    dbo.IMSN
 where   InvoiceDetailID = @InvoiceDetailID and SNOuStockStatus>=2
 ";
-            ExecuteNoneQuery(args, CommandType.Text, mainStr, CacheParams, false);
+            ExecuteNonQuery(args, CommandType.Text, mainStr, CacheParams, false);
             // The counts come back only through the output parameters; reading them after the call
             // copies the values the batch assigned. Both counts share the status scale, so a
             // serial at status 2 or higher is counted in both, and the fact count never exceeds
@@ -378,7 +378,7 @@ select  @OutStockPlanQty = isnull(OutStockPlanQty, 0), @OutStockFactQty = isnull
 from    dbo.SMInvoiceDetail
 where   InvoiceDetailID = @InvoiceDetailID
 ";
-            ExecuteNoneQuery(args, CommandType.Text, mainStr, CacheParams, false);
+            ExecuteNonQuery(args, CommandType.Text, mainStr, CacheParams, false);
             OutStockPlanQty.SetValueWithObject(((TSDbParameter)CacheParams["OutStockPlanQty"]).Value);
             OutStockFactQty.SetValueWithObject(((TSDbParameter)CacheParams["OutStockFactQty"]).Value);
         }

@@ -158,7 +158,7 @@ where   do.InvoiceDetailWPDoorInfoID = @InvoiceDetailWPDoorInfoID
 
             TSDbParameterCollection dbParameter = new TSDbParameterCollection();
             dbParameter.Add(new TSDbParameter("InvoiceDetailWPDoorInfoID", InvoiceDetailWPDoorInfoID));
-            return (DataTable)this.ExecuteDataset(args, strSQL, dbParameter);
+            return (DataTable)this.ExecuteQuery(args, strSQL, dbParameter);
         }
 
         /// <summary>
@@ -228,7 +228,7 @@ where   d.AppOrderDetailTempID = @AppOrderDetailTempID
 
             TSDbParameterCollection dbParameter = new TSDbParameterCollection();
             dbParameter.Add(new TSDbParameter("AppOrderDetailTempID", AppOrderDetailTempID));
-            DataTable tb = (DataTable)this.ExecuteDataset(args, strSQL, dbParameter);
+            DataTable tb = (DataTable)this.ExecuteQuery(args, strSQL, dbParameter);
             if (tb != null && tb.Rows.Count > 0)
                 return true;
             return false;
@@ -276,7 +276,7 @@ where   OrderDetailTempID = @AppOrderDetailTempID
             TSDbParameterCollection dbParameter = new TSDbParameterCollection();
             dbParameter.Add(new TSDbParameter("AppOrderDetailTempID", AppOrderDetailTempID));
 
-            return (DataTable)this.ExecuteDataset(args, strSQL, dbParameter);
+            return (DataTable)this.ExecuteQuery(args, strSQL, dbParameter);
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ where   InvoiceNo = @InvoiceNo
 
             dbParameter.Add(new TSDbParameter("InvoiceNo", InvoiceNo));
             dbParameter.Add(new TSDbParameter("DetailIndex", DetailIndex, true));
-            this.ExecuteDataset(args, strSQL, dbParameter);
+            this.ExecuteQuery(args, strSQL, dbParameter);
             DetailIndex.SetValueWithObject(((TSDbParameter)dbParameter["DetailIndex"]).Value);
         }
     }

@@ -4,7 +4,6 @@ using CYSAREX.Data.Contants;
 using ZENROVIO.IDALSM;
 using ZENROVIO.DALProfile;
 using ZENROVIO.DALFactorySM;
-using ZENROVIO = ZENROVIO;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.DBWork;
 

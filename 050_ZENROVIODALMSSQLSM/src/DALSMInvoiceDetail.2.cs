@@ -78,7 +78,7 @@ values
     @UOMID,@ItemAttrib1,@ItemAttrib2,@ItemAttrib3,@ItemAttrib4,@ItemAttrib5,@ItemAttrib6,@InvoiceDetailID,@InvoiceNo,@BOMHeaderID,@RouteNCodeID)
     set @ProductionTaskNo = scope_identity()
 ";
-            LocalExecute(args, CommandType.Text, commandText, dbParameters);
+            ExecuteNonQuery(args, CommandType.Text, commandText, dbParameters);
 
             // The new task number is available only after the batch has run and is read back from
             // the parameter the SQL assigned.
@@ -114,7 +114,7 @@ from
 where 
     p.InvoiceDetailID=@InvoiceDetailID
 ";
-            return LocalFindTable(args, commandText, dbParameters);
+            return ExecuteQuery(args, commandText, dbParameters);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ from
 where 
     InvoiceDetailID=@InvoiceDetailID
 ";
-            return LocalFindTable(args, commandText, dbParameters);
+            return ExecuteQuery(args, commandText, dbParameters);
         }
 
         #endregion
@@ -160,7 +160,7 @@ where
             // Clears the planned flag, the planner and the completion time for one line, and
             // records who undid it and when. A missing line id updates no rows and raises no
             // error.
-            commandText = LocalFormat(@"
+            commandText = string.Format(@"
 update	dbo.SMInvoiceDetail
 set		IsPlanned = 0,
 		PlannedBy = null, 
@@ -170,7 +170,7 @@ set		IsPlanned = 0,
         unPlannedTime=getdate() 
 where	InvoiceDetailID=@InvoiceDetailID
 ");
-            LocalExecute(args, CommandType.Text, commandText, dbParameters);
+            ExecuteNonQuery(args, CommandType.Text, commandText, dbParameters);
         }
 
         #endregion
@@ -189,13 +189,13 @@ where	InvoiceDetailID=@InvoiceDetailID
 
             // An IN list cannot be passed as a single parameter, so the list is formatted into the
             // text. The parameter collection stays empty for this command.
-            commandText = Format(@"
+            commandText = string.Format(@"
 delete 
     dbo.PTProductionTask 
 where 
     ProductionTaskNo in ({0})
 ", ToProductionTaskNoInList(ProductionTaskNoStr.Value.ToString()));
-            LocalExecute(args, CommandType.Text, commandText, dbParameters);
+            ExecuteNonQuery(args, CommandType.Text, commandText, dbParameters);
         }
 
         #endregion
@@ -212,13 +212,13 @@ where
             string commandText = null;
             // Deletes only process rows for the given tasks. Task rows are removed separately by
             // PTProductionTask_Delete, so callers needing both must call both.
-            commandText = Format(@"
+            commandText = string.Format(@"
 delete 
     dbo.PTProductionProcess
 where 
     ProductionTaskNo in ({0})
 ", ToProductionTaskNoInList(ProductionTaskNoStr.Value.ToString()));
-            LocalExecute(args, CommandType.Text, commandText, dbParameters);
+            ExecuteNonQuery(args, CommandType.Text, commandText, dbParameters);
         }
 
         #endregion
@@ -279,7 +279,7 @@ from dbo.SMInvoiceDetail d
         h.InvoiceNo = d.InvoiceNo
 where	h.InvoiceNo = @InvoiceNo
 ";
-            LocalExecute(args, CommandType.Text, commandText, dbParameters);
+            ExecuteNonQuery(args, CommandType.Text, commandText, dbParameters);
         }
 
         #endregion
@@ -313,7 +313,7 @@ set		IsPlanned = 0,
 where	InvoiceDetailID = @InvoiceDetailID
 ";
 
-            LocalExecute(args, CommandType.Text, commandText, dbParameters);
+            ExecuteNonQuery(args, CommandType.Text, commandText, dbParameters);
         }
 
         #endregion
@@ -344,7 +344,7 @@ from dbo.SMInvoiceDetail d
         h.InvoiceNo = d.InvoiceNo
 where	h.InvoiceNo = @InvoiceNo
 ";
-            LocalExecute(args, CommandType.Text, commandText, dbParameters);
+            ExecuteNonQuery(args, CommandType.Text, commandText, dbParameters);
         }
         #endregion
 
@@ -374,7 +374,7 @@ set		SNQty = @SNQty,
 		SNDescription = @SNDescription
 where	InvoiceDetailID = @InvoiceDetailID
 ";
-            LocalExecute(args, CommandType.Text, commandText, dbParameters);
+            ExecuteNonQuery(args, CommandType.Text, commandText, dbParameters);
         }
 
         #endregion
@@ -402,7 +402,7 @@ set		InStockBy = @LoginName,
 		InStockTime = getdate()
 where	InvoiceDetailID = @InvoiceDetailID
 ";
-            LocalExecute(args, CommandType.Text, commandText, dbParameters);
+            ExecuteNonQuery(args, CommandType.Text, commandText, dbParameters);
         }
 
         #endregion
@@ -443,7 +443,7 @@ set 	InStockedFramSNQty = 0,
 	InStockedOhterSNQty = 0
 where InvoiceDetailID = @InvoiceDetailID
 ";
-            LocalExecute(args, CommandType.Text, commandText, dbParameters);
+            ExecuteNonQuery(args, CommandType.Text, commandText, dbParameters);
         }
 
         #endregion

@@ -18,7 +18,7 @@ namespace ZENROVIO.DALMSSQLSM
         {
             var parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("SessionID", SessionID));
-            parameters.Add(new TSDbParameter("LoginName", new t_nUser(GetLoginName(args))));
+            parameters.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
             parameters.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
             parameters.Add(new TSDbParameter("InStockStatus", InStockStatus));
             parameters.Add(new TSDbParameter("InStockedQty", InStockedQty));
@@ -34,7 +34,7 @@ set		InStockBy = case when InStockStatus<>2 then @LoginName else InStockBy end,
 		OutStockTime = getdate()
 where	InvoiceDetailID = @InvoiceDetailID
 ";
-            ExecuteCommand(args, CommandType.Text, commandText, parameters, false);
+            ExecuteNonQuery(args, CommandType.Text, commandText, parameters, false);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ where	InvoiceDetailID = @InvoiceDetailID
         {
             var parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("SessionID", SessionID));
-            parameters.Add(new TSDbParameter("LoginName", new t_nUser(GetLoginName(args))));
+            parameters.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
             parameters.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
             parameters.Add(new TSDbParameter("FramOutStockPlanQty", FramOutStockPlanQty));
             parameters.Add(new TSDbParameter("FanOutStockPlanQty", FanOutStockPlanQty));
@@ -68,7 +68,7 @@ set		FramOutStockPlanQty = @FramOutStockPlanQty,
 		OutStockPlanTime = @OutStockPlanTime 
 where	InvoiceDetailID = @InvoiceDetailID
 ";
-            ExecuteCommand(args, CommandType.Text, commandText, parameters, false);
+            ExecuteNonQuery(args, CommandType.Text, commandText, parameters, false);
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ where	InvoiceDetailID = @InvoiceDetailID
         {
             var parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("SessionID", SessionID));
-            parameters.Add(new TSDbParameter("LoginName", new t_nUser(GetLoginName(args))));
+            parameters.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
             parameters.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
             parameters.Add(new TSDbParameter("OutStockFactQty", OutStockFactQty));
             parameters.Add(new TSDbParameter("FramOutStockFactQty", FramOutStockFactQty));
@@ -132,7 +132,7 @@ begin
     where InvoiceDetailID = @InvoiceDetailID
 end
 ";
-            ExecuteCommand(args, CommandType.Text, commandText, parameters, false);
+            ExecuteNonQuery(args, CommandType.Text, commandText, parameters, false);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ end
         {
             var parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("SessionID", SessionID));
-            parameters.Add(new TSDbParameter("LoginName", new t_nUser(GetLoginName(args))));
+            parameters.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
             parameters.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
             var commandText = @"
 update	dbo.SMInvoiceDetail
@@ -185,7 +185,7 @@ begin
             SNOuStockStatus>0
 end
 ";
-            ExecuteCommand(args, CommandType.Text, commandText, parameters, false);
+            ExecuteNonQuery(args, CommandType.Text, commandText, parameters, false);
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ set		FramOutStockPlanQty = isnull(FramOutStockPlanQty,0)-@CurrentFramOutStockQty
         OtherOutStockPlanQty = isnull(OtherOutStockPlanQty,0)-@CurrentOtherOutStockQty
 where	InvoiceDetailID = @InvoiceDetailID
 ";
-            ExecuteCommand(args, CommandType.Text, commandText, parameters, false);
+            ExecuteNonQuery(args, CommandType.Text, commandText, parameters, false);
         }
 
         /// <summary>
@@ -255,7 +255,7 @@ where	InvoiceDetailID = @InvoiceDetailID
 
 
 ";
-            ExecuteCommand(args, CommandType.Text, commandText, parameters, false);
+            ExecuteNonQuery(args, CommandType.Text, commandText, parameters, false);
         }
         #endregion
     }

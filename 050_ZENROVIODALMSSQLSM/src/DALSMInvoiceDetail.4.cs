@@ -294,7 +294,7 @@ where	InvoiceNo = @InvoiceNo*/
 			#region LoginName
             // LoginName 不允许为Null.
 
-            dbArgs.Add(new ZENROVIO.DALProfile.TSDbParameter("LoginName", new CYSAREX.DWPUB.BLL.t_nDesc((string)this.ExecuteScalar(args))));
+            dbArgs.Add(new ZENROVIO.DALProfile.TSDbParameter("LoginName", new CYSAREX.DWPUB.BLL.t_nDesc(args.LoginName)));
 
 			#endregion
 

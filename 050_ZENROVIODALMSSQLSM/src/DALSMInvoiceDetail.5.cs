@@ -200,7 +200,7 @@ where	InvoiceNo = @InvoiceNo*/
 
 			// The parameter names must match the @ names in the SQL text. The declared locals are
 			// all assigned before they are used in the batch.
-			args.DefaultFormatter.ExecuteNonQuery(args, CommandType.Text, SQLString, UpdateParameters, true);
+			ExecuteNonQuery(args, CommandType.Text, SQLString, UpdateParameters, true);
 		}
 
         /// <summary>
@@ -223,7 +223,7 @@ set	CustomBrand = @DetailCoding
 where	InvoiceDetailID = @InvoiceDetailID
 ";  
 
-			args.DefaultFormatter.ExecuteNonQuery(args, CommandType.Text, SQLString, UpdateParameters, true);
+			ExecuteNonQuery(args, CommandType.Text, SQLString, UpdateParameters, true);
 		}
 
         /// <summary>
@@ -249,7 +249,7 @@ where	InvoiceDetailID <> @InvoiceDetailID and
 
 			// The query returns 1 when any other line already uses the code. When no row matches,
 			// the scalar is null, and the result is false only if ToInt32 reads null as 0.
-			if (args.DefaultFormatter.ExecuteScalar(args, SQLString, UpdateParameters).ToInt32() > 0)
+			if (System.Convert.ToInt32(ExecuteScalar(args, SQLString, UpdateParameters)) > 0)
                 return true;
 
             return false;
@@ -275,7 +275,7 @@ set	DetailIndex = @DetailIndex
 where	InvoiceNo = @InvoiceNo
 ";  
 
-			args.DefaultFormatter.ExecuteNonQuery(args, CommandType.Text, SQLString, UpdateParameters, true);
+			ExecuteNonQuery(args, CommandType.Text, SQLString, UpdateParameters, true);
 		}
 
         /// <summary>
@@ -301,7 +301,7 @@ set	DoorComputePriceQtyCal = @DoorComputePriceQtyCal
 where	InvoiceDetailID = @InvoiceDetailID
 ";  
 
-			args.DefaultFormatter.ExecuteNonQuery(args, CommandType.Text, SQLString, UpdateParameters, true);
+			ExecuteNonQuery(args, CommandType.Text, SQLString, UpdateParameters, true);
 		}
 	}
 } 

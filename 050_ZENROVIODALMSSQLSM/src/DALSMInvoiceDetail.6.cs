@@ -216,10 +216,10 @@ where	InvoiceNo = @InvoiceNo
 
 			// LoginName comes from the thread's login user name in args and fills DeleteBy in
 			// BDBillDelete.
-			parm.Add( new TSDbParameter( "LoginName", new t_nUser((string)args["_thread_DataLogin_userName"]) ) );
+			parm.Add( new TSDbParameter( "LoginName", new t_nUser(args.LoginName) ) );
 
 			// All statements run as a single text batch in one ExecuteSQL call.
-			args.DataProvider.ExecuteSQL( args,( CommandType.Text ), SQL, parm, true );
+			DBHelper.ExecuteNonQuery( args,( CommandType.Text ), SQL, parm, true );
 
 		}
 
@@ -313,9 +313,9 @@ where	InvoiceDetailID = @InvoiceDetailID
 
 			parm.Add( new TSDbParameter( "InvoiceDetailID", InvoiceDetailID ) );
 
-			parm.Add( new TSDbParameter( "LoginName", new t_nUser((string)args["_thread_DataLogin_userName"]) ) );
+			parm.Add( new TSDbParameter( "LoginName", new t_nUser(args.LoginName) ) );
 
-			args.DataProvider.ExecuteSQL( args,( CommandType.Text ), SQL, parm, true );
+			DBHelper.ExecuteNonQuery( args,( CommandType.Text ), SQL, parm, true );
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -333,7 +333,7 @@ where BOMHeaderID = @BOMHeaderID";
 
 			parm.Add( new TSDbParameter( "BOMHeaderID", BOMHeaderID ) );
 
-			args.DataProvider.ExecuteSQL( args,( CommandType.Text ), SQL, parm, true );
+			DBHelper.ExecuteNonQuery( args,( CommandType.Text ), SQL, parm, true );
 
 		}
 
@@ -364,7 +364,7 @@ end
 
 			parm.Add( new TSDbParameter( "InvoiceDetailID", InvoiceDetailID ) );
 
-			args.DataProvider.ExecuteSQL( args,( CommandType.Text ), SQL, parm, true );
+			DBHelper.ExecuteNonQuery( args,( CommandType.Text ), SQL, parm, true );
 
 		}
 
@@ -381,7 +381,7 @@ where	BOMParmCode = @BOMParmCode
 			TSDbParameterCollection parm = new TSDbParameterCollection();
 			parm.Add( new TSDbParameter( "BOMParmCode", BOMParmCode ) );
 
-			return ( DataTable )( args.DataProvider.DataIO.GetResultSet( args, CommandType.Text, SQL, parm ) );
+			return ( DataTable )( ExecuteQuery( args, SQL, parm ) );
  		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -399,7 +399,7 @@ where	ParmCodeContent = convert(varchar(max), @ParmCodeContent)
 ";
 			parm.Add( new TSDbParameter( "ParmCodeContent", ParmCodeContent ) );
 
-			return ( DataTable )( args.DataProvider.DataIO.GetResultSet( args, CommandType.Text, SQL, parm ) );
+			return ( DataTable )( ExecuteQuery( args, SQL, parm ) );
 
 		}
 
@@ -420,7 +420,7 @@ where BOMHeaderID = @BOMHeaderID
 			TSDbParameterCollection parm = new TSDbParameterCollection();
 			parm.Add( new TSDbParameter( "BOMHeaderID", BOMHeaderID ) );
 
-			return ( DataTable )( args.DataProvider.DataIO.GetResultSet( args, CommandType.Text, SQL, parm ) );
+			return ( DataTable )( ExecuteQuery( args, SQL, parm ) );
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -437,7 +437,7 @@ where BOMHeaderID = @BOMHeaderID
 			TSDbParameterCollection parm = new TSDbParameterCollection();
 			parm.Add( new TSDbParameter( "BOMHeaderID", BOMHeaderID ) );
 
-			return ( DataTable )( args.DataProvider.DataIO.GetResultSet( args, CommandType.Text, SQL, parm ) );
+			return ( DataTable )( ExecuteQuery( args, SQL, parm ) );
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -451,7 +451,7 @@ from	MMBOMDoorParm
 
 
 		// Runs without parameters, so it returns every MMBOMDoorParm row.
-		return ( DataTable )( args.DataProvider.DataIO.GetResultSet(  args, SQL ));
+		return ( DataTable )( ExecuteQuery( args, SQL ));
 
 		}
 
@@ -598,7 +598,7 @@ drop table #InBOMList
 			parm = new TSDbParameterCollection();
 			parm.Add( new TSDbParameter( "BOMHeaderIDstr", BOMHeaderIDstr ) );
 			
-            return( DataTable )( args.DataProvider.DataIO.GetResultSet( args, CommandType.Text, SQL, parm ) );
+            return( DataTable )( ExecuteQuery( args, SQL, parm ) );
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -611,7 +611,7 @@ drop table #InBOMList
 
 			string SQL = SQLTemp;
 
-			return ( DataTable )( args.DataProvider.DataIO.GetResultSet(  args, SQL ));
+			return ( DataTable )( ExecuteQuery( args, SQL ));
 
 		}
 
@@ -626,7 +626,7 @@ drop table #InBOMList
 ";
 			string SQL = SQLTemp;
 
-			return ( DataTable )( args.DataProvider.DataIO.GetResultSet(  args, SQL ));
+			return ( DataTable )( ExecuteQuery( args, SQL ));
 
 		}
 	}

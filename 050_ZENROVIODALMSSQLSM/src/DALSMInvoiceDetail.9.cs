@@ -140,7 +140,7 @@ end
 		   Paras.Add(new TSDbParameter("NewInvoiceDetailID",NewInvoiceDetailID));
 		   Paras.Add(new TSDbParameter("NewInvoiceNo",NewInvoiceNo));
 
-			DbWork.ExecuteNonQuery(args, CommandType.Text, strSQL, Paras ,true);
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, Paras ,true);
 
 		}
 
@@ -167,7 +167,7 @@ where SMInvoiceDetailSLID = @SMInvoiceDetailSLID
 ";
 		    strSQL = string.Format(strSQL, SetSQL.Value);
 
-			DbWork.ExecuteNonQuery(args, CommandType.Text, strSQL, Paras ,true);
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, Paras ,true);
 
 			SMInvoiceDetailSLID.SetValueWithObject(Paras["SMInvoiceDetailSLID"].Value);
 		}
@@ -202,7 +202,7 @@ set	@ProjectSeriesID = scope_identity()
 		   Paras.Add(new TSDbParameter("ParentID",ParentID));
 		   Paras.Add(new TSDbParameter("Position",Position));
 
-			DbWork.ExecuteNonQuery(args, CommandType.Text, strSQL, Paras ,true);
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, Paras ,true);
 
 			ProjectSeriesID.SetValueWithObject(Paras["ProjectSeriesID"].Value);
 		}
@@ -244,7 +244,7 @@ set	@InvoiceDetailProjectCellID = scope_identity()
 		   Paras.Add(new TSDbParameter("BOMDoorWP",BOMDoorWP));
 		   Paras.Add(new TSDbParameter("BOMDoorShapeIndexName",BOMDoorShapeIndexName));
 
-			DbWork.ExecuteNonQuery(args, CommandType.Text, strSQL, Paras ,true);
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, Paras ,true);
 
 			InvoiceDetailProjectCellID.SetValueWithObject(Paras["InvoiceDetailProjectCellID"].Value);
 		}

@@ -33,7 +33,7 @@ from	dbo.SMInvoiceDetail d
 where	d.InvoiceDetailID = @InvoiceDetailID ");
                 paramCol.Add
                     (new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
-                return ExecuteDataTable2(args, sbCmdText.ToString(), paramCol);
+                return ExecuteQuery(args, sbCmdText.ToString(), paramCol);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable GetSMInvoiceDetailByInvoiceNoFew(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
@@ -62,7 +62,7 @@ from dbo.SMInvoiceDetail d
 where	d.InvoiceNo = {0}",
                                                 InvoiceNo.Value
                                              );
-            return ExecuteDataTable2(args, strSQL);
+            return ExecuteQuery(args, strSQL);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -84,7 +84,7 @@ from dbo.SMInvoiceDetail d
 where	d.InvoiceNo = {0}",
                                                 InvoiceNo.Value
                                             );
-            return ExecuteDataTable2(args, strSQL);
+            return ExecuteQuery(args, strSQL);
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ where	d.InvoiceNo = {0}",
                                                 InvoiceNo.Value
                                             );
 
-            return ExecuteDataTable2(args, strSQL);
+            return ExecuteQuery(args, strSQL);
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ from	dbo.SMInvoiceDetail d
 where	d.InvoiceNo = {0}",
                                                 InvoiceNo.Value
                                             );
-            return ExecuteDataTable2(args, strSQL);
+            return ExecuteQuery(args, strSQL);
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ from	dbo.SMInvoiceDetail d
 where	d.InvoiceDetailID = @InvoiceDetailID");
                 paramCol.Add
                     (new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
-                return ExecuteDataTable2(args, sbCmdText.ToString(), paramCol);
+                return ExecuteQuery(args, sbCmdText.ToString(), paramCol);
         }
         /// <summary>
         /// Reads only the detail table, so the result does not depend on the extension row. The
@@ -197,7 +197,7 @@ from	dbo.SMInvoiceDetail d
 where	d.InvoiceDetailID = @InvoiceDetailID");
                 paramCol.Add
                     (new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
-                return ExecuteDataTable2(args, sbCmdText.ToString(), paramCol);
+                return ExecuteQuery(args, sbCmdText.ToString(), paramCol);
         }
         /// <summary>
         /// Reads the detail table alone with no joins. A line is found even when its header, item
@@ -223,7 +223,7 @@ select  d.BOMDoorStructHeaderID ,d.FramOutStockPlanQty,d.FanOutStockPlanQty,d.Gl
 where	d.InvoiceDetailID = @InvoiceDetailID");
 
             paramCol.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
-            return ExecuteDataTable2(args, sbCmdText1.ToString(), paramCol);
+            return ExecuteQuery(args, sbCmdText1.ToString(), paramCol);
 
         }
 
@@ -255,7 +255,7 @@ from	dbo.SMInvoiceDetail d
         sn.InvoiceDetailID = d.InvoiceDetailID
 where	d.InvoiceDetailID = @InvoiceDetailID");
                 paramCol.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
-                return ExecuteDataTable2(args, sbCmdText.ToString(), paramCol);
+                return ExecuteQuery(args, sbCmdText.ToString(), paramCol);
         }
 
         /// <summary>
@@ -282,7 +282,7 @@ from	dbo.SMInvoiceDetail d
         d.InvoiceDetailID = exd.InvoiceDetailID
 where	d.CustomBrand = @CustomBrand");
                 paramCol.Add(new TSDbParameter("CustomBrand", CustomBrand));
-                return ExecuteDataTable2(args, sbCmdText.ToString(), paramCol);
+                return ExecuteQuery(args, sbCmdText.ToString(), paramCol);
         }
         /// <summary>
         /// Same filter as the full custom-brand query, but with no joins. Lines missing item,
@@ -302,7 +302,7 @@ select	InvoiceDetailID
 from	dbo.SMInvoiceDetail d
 where	d.CustomBrand = @CustomBrand");
                 paramCol.Add(new TSDbParameter("CustomBrand", CustomBrand));
-                return ExecuteDataTable2(args, sbCmdText.ToString(), paramCol);
+                return ExecuteQuery(args, sbCmdText.ToString(), paramCol);
         }
         /// <summary>
         /// Inner join on the header, so a line whose header row is missing yields an empty table.
@@ -323,7 +323,7 @@ from	dbo.SMInvoiceDetail d
 where	InvoiceDetailID = {0}",
                                                   InvoiceDetailID.Value
                                           );
-            return ExecuteDataTable2(args, strSQL);
+            return ExecuteQuery(args, strSQL);
         }
 
         /// <summary>
@@ -342,7 +342,7 @@ from	dbo.SMInvoiceDetail d
 where	InvoiceDetailID = {0}",
                                                   InvoiceDetailID.Value
                                           );
-            return ExecuteDataTable2(args, strSQL);
+            return ExecuteQuery(args, strSQL);
         }
 
         /// <summary>
@@ -389,7 +389,7 @@ where	InvoiceDetailID=@InvoiceDetailID
 ";
             // The login name is converted to a string first, so a missing login name still
             // produces a t_nUser value rather than failing here.
-            paramCol.Add(new TSDbParameter("LoginName", new t_nUser(Convert.ToString(args.Information.args.AppLoginName))));
+            paramCol.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
             paramCol.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
             ExecuteNonQuery(args, CommandType.Text, strSQLcls, paramCol, false);
         }
@@ -408,7 +408,7 @@ from dbo.SMInvoiceDetail
 where InvoiceDetailID=@InvoiceDetailID
 ";
             paramCol.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
-            return ExecuteDataTable2(args, strSQLc, paramCol);
+            return ExecuteQuery(args, strSQLc, paramCol);
         }
     }
 }

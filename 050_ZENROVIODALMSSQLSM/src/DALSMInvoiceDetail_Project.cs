@@ -60,7 +60,7 @@ set	@InvoiceDetailProjectNoteID = scope_identity()
 ";
             // The trailing true is assumed to mark the call as needing the output parameter read
             // back; the new identity is only available after this call returns.
-            Execute(args, CommandType.Text, strSql, parameters, true);
+            ExecuteNonQuery(args, CommandType.Text, strSql, parameters, true);
             // scope_identity() returns the identity produced in this batch's scope, so identities
             // created by triggers on the table do not leak in. If the insert fails, Execute is
             // expected to throw before this line runs.
@@ -133,7 +133,7 @@ values(@InvoiceDetailID, @SMInvoiceDetailSLID, @BOMDoorWinType, @BOMDoorListID, 
 
 set	@InvoiceDetailProjectStickID = scope_identity()
 ";
-            Execute(args, CommandType.Text, strSql, parameters, true);
+            ExecuteNonQuery(args, CommandType.Text, strSql, parameters, true);
             // Reads the identity written by the set statement at the end of the batch.
             InvoiceDetailProjectStickID.SetValueWithObject(((TSDbParameter)parameters["InvoiceDetailProjectStickID"]).Value);
         }
@@ -158,7 +158,7 @@ set	@InvoiceDetailProjectStickID = scope_identity()
             parameters.Add(new TSDbParameter("Position", Position));
             // The user name is taken from the execution arguments, not from the caller's
             // parameters, so every joint row is stamped with the identity of the current session.
-            parameters.Add(new TSDbParameter("ChangedBy", new t_nUser(GetUserName(args))));
+            parameters.Add(new TSDbParameter("ChangedBy", new t_nUser(args.LoginName)));
             // The time comes from the application machine's local clock, not the database server.
             // A small date-time type is used, so precision is reduced when the value is stored.
             parameters.Add(new TSDbParameter("ChangeTime", new t_DTSmall(DateTime.Now)));
@@ -177,7 +177,7 @@ values( @InvoiceDetailID, @ConUnionDirectType, @DefaultHeight, @DefaultWidth,
 
 set	@InvoiceDetailProjectConUnionID = scope_identity()
 ";
-            Execute(args, CommandType.Text, strSql, parameters, true);
+            ExecuteNonQuery(args, CommandType.Text, strSql, parameters, true);
             // The identity is read back the same way as in the other two inserts.
             InvoiceDetailProjectConUnionID.SetValueWithObject(((TSDbParameter)parameters["InvoiceDetailProjectConUnionID"]).Value);
         }

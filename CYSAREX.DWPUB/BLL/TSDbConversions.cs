@@ -8,6 +8,8 @@ namespace CYSAREX.DWPUB.BLL
     public partial struct t_BigID
     {
         public static implicit operator t_BigID(long? value) { return new t_BigID(value); }
+        /// <summary>An id is empty when it has no value.</summary>
+        public bool IsNullOrEmptyOrWhiteSpace() { return Value == null; }
         public static bool operator ==(t_BigID a, t_BigID b) { return a.Value == b.Value; }
         public static bool operator !=(t_BigID a, t_BigID b) { return !(a == b); }
         public override bool Equals(object obj) { return obj is t_BigID && this == (t_BigID)obj; }
