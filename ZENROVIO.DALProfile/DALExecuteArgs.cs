@@ -20,6 +20,15 @@ namespace ZENROVIO.DALProfile
 
         public DataTable SelectResult { get; set; }
 
+        /// <summary>A further value the caller hands the DAL method beside its parameters.</summary>
+        public object ExtraParameter { get; set; }
+
+        /// <summary>What the request is, for the messages of the errors it meets.</summary>
+        public string LogString { get; set; }
+
+        /// <summary>The database server kind; SQL Server (2005 and later) is what the DALMSSQL parts are written for.</summary>
+        public ConfigData.DBTypeEnum DBType { get; set; } = ConfigData.DBTypeEnum.MSSqlServer2005;
+
         internal DbConnection Connection;
         internal DbTransaction Transaction;
     }

@@ -765,14 +765,14 @@ where FactorySeriesID= @FactorySeriesID
                         }
                         if (dictParmInfo.ContainsKey(strParmCode))
                         {
-                            if (dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.decimalN)
+                            if (dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.Decimal)
                             {
                                 decimal d;
                                 decimal.TryParse(((TSDbParameter)(parms[strParmCode])).Value.ToString(), out d);
                                 dictParmInfo[strParmCode].ParmValue = d.ToString("0.00");
                             }
-                            else if ((dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.bitN)
-                                        || (dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.bigintN))
+                            else if ((dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.Boolean)
+                                        || (dictParmInfo[strParmCode].DoorParmDBType == enDoorParmDBType.Long))
                             {
                                 long l;
                                 long.TryParse(((TSDbParameter)(parms[strParmCode])).Value.ToString(), out l);
@@ -925,14 +925,14 @@ where FactorySeriesID= @FactorySeriesID
                     {
                         throw new Exception("计算[" + paramCodeInfo.ParmName + "]的公式时出错:\n" + ex.Message);
                     }
-                    if (paramCodeInfo.DoorParmDBType == enDoorParmDBType.decimalN)
+                    if (paramCodeInfo.DoorParmDBType == enDoorParmDBType.Decimal)
                     {
                         decimal d;
                         decimal.TryParse(((TSDbParameter)(parms[strParmCode])).Value.ToString(), out d);
                         paramCodeInfo.ParmValue = d.ToString("0.00");
                     }
-                    else if ((paramCodeInfo.DoorParmDBType == enDoorParmDBType.bitN)
-                                || (paramCodeInfo.DoorParmDBType == enDoorParmDBType.bigintN))
+                    else if ((paramCodeInfo.DoorParmDBType == enDoorParmDBType.Boolean)
+                                || (paramCodeInfo.DoorParmDBType == enDoorParmDBType.Long))
                     {
                         long l;
                         long.TryParse(((TSDbParameter)(parms[strParmCode])).Value.ToString(), out l);
@@ -975,14 +975,14 @@ where FactorySeriesID= @FactorySeriesID
                     if (dictCodeInfo.ContainsKey(pair.ParameterName))
                     {
                         ParamCodeInfo paramCodeInfo = dictCodeInfo[pair.ParameterName];
-                        if (paramCodeInfo.DoorParmDBType == enDoorParmDBType.decimalN)
+                        if (paramCodeInfo.DoorParmDBType == enDoorParmDBType.Decimal)
                         {
                             decimal d;
                             decimal.TryParse(((TSDbParameter)(parms[pair.ParameterName])).Value.ToString(), out d);
                             paramCodeInfo.ParmValue = d.ToString("0.00");
                         }
-                        else if ((paramCodeInfo.DoorParmDBType == enDoorParmDBType.bitN)
-                                    || (paramCodeInfo.DoorParmDBType == enDoorParmDBType.bigintN))
+                        else if ((paramCodeInfo.DoorParmDBType == enDoorParmDBType.Boolean)
+                                    || (paramCodeInfo.DoorParmDBType == enDoorParmDBType.Long))
                         {
                             long l;
                             long.TryParse(((TSDbParameter)(parms[pair.ParameterName])).Value.ToString(), out l);
@@ -1254,7 +1254,7 @@ where BOMDoorParmID = @BOMDoorParmID
             int totalPage = 0;
             string sql = null;
             string permissionString = "";
-            dt = ZENROVIO.DBWork.GetPage.Work(0, 0, true, (string)args.DBName, 0, (string)args.LoginName, refreshCount, filedName, null, filter, orderField, fieldName, recordCountRefresh, 0, true, isReturnSchema, ref totalCount, ref sql, ref ret, ref totalPage, ref permissionString);
+            dt = ZENROVIO.DBWork.GetPage.Work(0, 0, true, (string)args.DBName, 0, (string)args.LoginName, refreshCount, filedName, null, filter, orderField, fieldName, recordCountRefresh, 0, true, isReturnSchema, out totalCount, out sql, out ret, out totalPage, out permissionString);
             if (dt.Rows.Count == 1)
             {
                 GlassNCodeID.SetValueWithObject(dt.Rows[0]["NCodeItemID"]);
