@@ -7,6 +7,7 @@ using ZENROVIO.IBLLSBBase;
 
 using CYSAREX.DWPUB.Contants;
 using CYSAREX.DWPUB.BLL;
+using BLLSqlTypeNames = CYSAREX.DWPUB.BLL.SPType;
 
 namespace ZENROVIO.BLLBD
 {

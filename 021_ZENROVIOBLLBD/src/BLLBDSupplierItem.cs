@@ -8,6 +8,7 @@ using ZENROVIO.BLLCommon;
 using ZENROVIO.IDALBD;
 
 using DWPUB = CYSAREX.DWPUB.BLL;
+using DWEnumCommon = CYSAREX.DWPUB.BLL;
 
 
 namespace ZENROVIO.BLLBD

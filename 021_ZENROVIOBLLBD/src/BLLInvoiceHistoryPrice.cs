@@ -1,3 +1,4 @@
+using Enum_SMSPType = CYSAREX.DWPUB.BLL.SPType;
 namespace ZENROVIO.BLLBD
 {
     /// <summary>

@@ -356,5 +356,17 @@ namespace CYSAREX.DWPUB.BLL
         BDSampleType_Insert = -103,
         BDSampleType_Update = -104,
         BDSampleType_Delete = -105,
+        BDGTFittingsInsert = 1011000,
+        BDGTFittingsUpdate = 1011001,
+        BDGTFittingsDelete = 1011002,
+        BDSupplierItem_Insert = 1103200,
+        BDSupplierItem_Update = 1103201,
+        BDSupplierItem_Delete = 1103202,
+        BDSupplierItem_ShareSupplierConfig = 1103203,
+        BDSupplierItem_Get = 1103204,
+        SPT_HistoryPriceModify = 1006200,
+        SPT_HistoryPriceGet = 1006201,
+        SPT_HistoryPriceSubmit = 1006202,
+        SPT_HistoryPriceDelete = 1006203,
     }
 }
