@@ -5,6 +5,7 @@ using ZENROVIO.IDALBD;
 using ZENROVIO.DALFactoryWP;
 using ZENROVIO.IBLLSBBase;
 using ZENROVIO.DALFactoryBD;
+using DataOpeartion = ZENROVIO.DALFactoryBD.DataOpeartion;
 using ZENROVIO.BLLCommon;
 using CYSAREX.DWPUB.Contants;
 

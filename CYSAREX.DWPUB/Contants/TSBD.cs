@@ -28,4 +28,32 @@ namespace CYSAREX.DWPUB.Contants
     {
         BDNCodeBLL = 1001700,
     }
+
+    /// <summary>The employee requests' codes (BD's AssemblyStart registers 1001100-1001102 for them, in this order).</summary>
+    public enum DB_OPType
+    {
+        DB_OP_ADD = 1001100,
+        DB_OP_UPDATE = 1001101,
+        DB_OP_DELETE = 1001102,
+    }
+
+    /// <summary>The codes of other parts' BLL classes; no file here shows the SB part's codes, so they are negative (no request carries them).</summary>
+    public enum BLLObjID
+    {
+        TS_DW_IBLLSBBase_IBLLSBUser = -1,
+        TS_DW_IBLLSBBase_IBLLSBPermissionEmployeeData = -2,
+    }
+
+    /// <summary>NCodeClassID of a dictionary class (the client opens its employee page for class 9).</summary>
+    public enum NCodeClassType
+    {
+        Employee = 9,
+    }
+
+    /// <summary>A dictionary record's upload state for mobile clients, as BLLBDCustomer passes it (1 saved, 2 deleted).</summary>
+    public enum NodeState : byte
+    {
+        Normal = 1,
+        Deleted = 2,
+    }
 }
