@@ -37,56 +37,56 @@ namespace ZENROVIO.BLLBD
             string strReturn = "";
             switch (iSPType)
             {
-                case (int)DALExecuteArgs.SPType.BLLBDNCodeTreeView_UpdateWindowLevel:     //窗型目录层次
+                case (int)NCodeTreeViewSPType.BLLBDNCodeTreeView_UpdateWindowLevel:     //窗型目录层次
                     strReturn = "BLLBDNCodeTreeView_UpdateWindowLevel";
                     break;
-                case (int)DALExecuteArgs.SPType.BLLBDNCodeTreeView_InsertWindowLevel:     //窗型目录层次
+                case (int)NCodeTreeViewSPType.BLLBDNCodeTreeView_InsertWindowLevel:     //窗型目录层次
                     strReturn = "BLLBDNCodeTreeView_InsertWindowLevel";
                     break;
-                case (int)DALExecuteArgs.SPType.BLLBDNCodeTreeView_DeleteWindowLevel:     //窗型目录层次
+                case (int)NCodeTreeViewSPType.BLLBDNCodeTreeView_DeleteWindowLevel:     //窗型目录层次
                     strReturn = "BLLBDNCodeTreeView_DeleteWindowLevel";
                     break;
-                case (int)DALExecuteArgs.SPType.BLLBDNCodeTreeView_UpdateParentWindowLevel:     //窗型目录父层次
+                case (int)NCodeTreeViewSPType.BLLBDNCodeTreeView_UpdateParentWindowLevel:     //窗型目录父层次
                     strReturn = "BLLBDNCodeTreeView_UpdateParentWindowLevel";
                     break;
-                case (int)DALExecuteArgs.SPType.BLLBDNCodeTreeView_UpdateWindowParentLevel:     //窗型目录层次
+                case (int)NCodeTreeViewSPType.BLLBDNCodeTreeView_UpdateWindowParentLevel:     //窗型目录层次
                     strReturn = "BLLBDNCodeTreeView_UpdateWindowParentLevel";
                     break;
-                case (int)DALExecuteArgs.SPType.BLLBDNCodeTreeView_BacthUpdateWindowParentLevel:     //窗型目录层次
+                case (int)NCodeTreeViewSPType.BLLBDNCodeTreeView_BacthUpdateWindowParentLevel:     //窗型目录层次
                     strReturn = "BLLBDNCodeTreeView_BacthUpdateWindowParentLevel";
                     break;
                 
-                case (int)DALExecuteArgs.SPType.Insert:     //插入
+                case (int)NCodeTreeViewSPType.Insert:     //插入
                     strReturn = "Insert";
                     break;
-                case (int)DALExecuteArgs.SPType.Update:     //修改
+                case (int)NCodeTreeViewSPType.Update:     //修改
                     strReturn = "Update";
                     break;
-                case (int)DALExecuteArgs.SPType.Delete:     //删除
+                case (int)NCodeTreeViewSPType.Delete:     //删除
                     strReturn = "Delete";
                     break;
-                case (int)DALExecuteArgs.SPType.ExistsItem:     //判断是否已存在关联
+                case (int)NCodeTreeViewSPType.ExistsItem:     //判断是否已存在关联
                     strReturn = "ExistsItem";
                     break;
-                case (int)DALExecuteArgs.SPType.Transfer:     //与参数单位关联
+                case (int)NCodeTreeViewSPType.Transfer:     //与参数单位关联
                     strReturn = "Transfer";
                     break;
-                case (int)DALExecuteArgs.SPType.Transfer4CanningType:     //与标准表关联
+                case (int)NCodeTreeViewSPType.Transfer4CanningType:     //与标准表关联
                     strReturn = "Transfer4CanningType";
                     break;
-                case (int)DALExecuteArgs.SPType.Transfer4Node:     //移动节点
+                case (int)NCodeTreeViewSPType.Transfer4Node:     //移动节点
                     strReturn = "Transfer4Node";
                     break;
-                case (int)DALExecuteArgs.SPType.BatchTransfer4Node:     //批量移动节点
+                case (int)NCodeTreeViewSPType.BatchTransfer4Node:     //批量移动节点
                     strReturn = "BatchTransfer4Node";
                     break;
-                case (int)DALExecuteArgs.SPType.GetNCodeItemID4NoExistsItem:     //分类范围选择中查询未关联物料列表
+                case (int)NCodeTreeViewSPType.GetNCodeItemID4NoExistsItem:     //分类范围选择中查询未关联物料列表
                     strReturn = "GetNCodeItemID4NoExistsItem";
                     break;
-                case (int)DALExecuteArgs.SPType.GetNCodeRegionLevel:     //窗型目录 - 树型加载选中节点的父节点
+                case (int)NCodeTreeViewSPType.GetNCodeRegionLevel:     //窗型目录 - 树型加载选中节点的父节点
                     strReturn = "GetNCodeRegionLevel";
                     break;
-                case (int)DALExecuteArgs.SPType.BLLBDNCodeTreeView_UpdateForbiddenToNetOrder:     //更改禁用订单的字段值
+                case (int)NCodeTreeViewSPType.BLLBDNCodeTreeView_UpdateForbiddenToNetOrder:     //更改禁用订单的字段值
                     strReturn = "BLLBDNCodeTreeView_UpdateForbiddenToNetOrder";
                     break;
                 default:
