@@ -1,5 +1,6 @@
 using System.Data;
 using CYSAREX.DWPUB.BLL;
+using DWPUB = CYSAREX.DWPUB;
 using ZENROVIO.Base;
 using ZENROVIO.IBLLSBBase;
 using ZENROVIO.IDALBD;
@@ -123,14 +124,13 @@ namespace ZENROVIO.BLLBD
 						  ,DWPUB.BLL.t_DTSmall BillDate
 						  ,DWPUB.BLL.t_Status IsRedBill, DWPUB.BLL.t_ID OverrideFlowType)
 		{
-            // C# requires a ref argument to be definitely assigned. The out value is initialised
-            // here so it can be passed by ref, and the data layer then supplies the new bill
+            // The out value is initialised here; the data layer then supplies the new bill
             // number through it.
             BDBillNo = new DWPUB.BLL.t_BigID();
 
             // Callers see BDBillNo only after this returns. If the data layer throws, the out
             // value stays the freshly constructed default.
-            mBDBill.Create(args, SessionID, ref BDBillNo, BDBillClassID, BillDate, IsRedBill, OverrideFlowType);
+            mBDBill.Create(args, SessionID, out BDBillNo, BDBillClassID, BillDate, IsRedBill, OverrideFlowType);
 
 		}	
 
