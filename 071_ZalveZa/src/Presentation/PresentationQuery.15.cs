@@ -38,6 +38,12 @@ namespace ZalveZa.Presentation
         /// A query run through a QueryInThreadEventHandler rather than directly.
         /// </summary>
         QueryInThread = 3,
+        /// <summary>Read through a view page by page (OnQueryData: ERPBizObjBase.GetPage).</summary>
+        View = 4,
+        /// <summary>Read by the object's stored procedure (ListPageBySP).</summary>
+        StoreProcedure = 5,
+        /// <summary>Read while the grid scrolls (TSDataPageRetrieve.Retrieve).</summary>
+        ScrolPaging = 6,
     }
 
     #endregion

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using CYSAREX.Data.Contants;
 using ZalveZa.BaseType;
 using ZalveZa.Controls;
-using ZalveZa.Helper.WinFunction;
+using static ZalveZa.Helper.WinFunction;
 using ZalveZa.IAdapter;
 using ZalveZa.UIControl;
 #endregion
@@ -161,13 +161,13 @@ namespace ZalveZa.Presentation
                         DataTable spResultParam = this.RetrieveInOut;
                         if (spQueryIndex <= 0)
                             spQueryIndex = _obj.SPQueryIndex;
-                        QueryMethodParms parms = new QueryMethodParms(enQueryMode.StoreProcedure, OperationNCodeClassID, spQueryIndex, spResultParam, configFields);
+                        QueryMethodParms parms = new QueryMethodParms(enQueryMode.StoreProcedure, OperationNCodeClassID, spQueryIndex, spResultParam);
                         ExecuteQueryData(parms, queryPartlyMsg);
-                        _obj.QueryResult = parms.ResultData;
-                        returnValue = parms.ReturnValue;
-                        proxyError = parms.ProxyError;
-                        resultMsg = parms.ResultMessage;
-                        dtvSPOut = parms.OutputView;
+                        _obj.QueryResult = parms.SelectResult;
+                        returnValue = parms.ErrorDataBase;
+                        proxyError = parms.ErrorDataProxy;
+                        resultMsg = parms.ErrorDescription;
+                        dtvSPOut = parms.QueryBySPOut;
                     }
                     #endregion
                     #region 动态增量主表查询
@@ -180,13 +180,13 @@ namespace ZalveZa.Presentation
                             locateQueryIndex = _obj.QueryIndex;
                         QueryMethodParms param = new QueryMethodParms(enQueryMode.ScrolPaging, locateQueryIndex, strSelectFieldResult, strGridCriteria, true, strCriteria, configFields, colsNeedSum, ignoreRepeatFields, alternatingField);
                         ExecuteQueryData(param, queryPartlyMsg);
-                        _obj.QueryResult = param.ResultData;
+                        _obj.QueryResult = param.SelectResult;
                         dls = param.GridSelect;
                         dataColumnsAggr = param.AggregateAddColumns;
-                        returnValue = param.ReturnValue;
-                        proxyError = param.ProxyError;
-                        resultMsg = param.ResultMessage;
-                        rowDataRecordCount = param.RecordCount;
+                        returnValue = param.ErrorDataBase;
+                        proxyError = param.ErrorDataProxy;
+                        resultMsg = param.ErrorDescription;
+                        rowDataRecordCount = param.TotalRecordCount;
                     }
                     #endregion
                     #region 视图查询
@@ -200,13 +200,13 @@ namespace ZalveZa.Presentation
                             locateQueryIndex = _obj.QueryIndex;
                         QueryMethodParms param = new QueryMethodParms(enQueryMode.View, OperationNCodeClassID, locateQueryIndex, _obj.IsBillObject && IsPromptMode, -1, PageIndexModeRowsPerPage, pageIndex, queryToFirstPage, queryToLastPage, strSelectFieldResult, strGridCriteria, BuildConfigCriteria, strCriteria, configFields, alternatingField);
                         ExecuteQueryData(param, queryPartlyMsg);
-                        _obj.QueryResult = param.ResultData;
+                        _obj.QueryResult = param.SelectResult;
                         dls = param.GridSelect;
                         dataColumnsAggr = param.AggregateAddColumns;
-                        returnValue = param.ReturnValue;
-                        proxyError = param.ProxyError;
-                        resultMsg = param.ResultMessage;
-                        int currentCriteriaCount = param.RecordCount;
+                        returnValue = param.ErrorDataBase;
+                        proxyError = param.ErrorDataProxy;
+                        resultMsg = param.ErrorDescription;
+                        int currentCriteriaCount = param.TotalRecordCount;
                         // pageCount rounds the record count up to whole pages. For example, 205
                         // records at 20 rows per page gives 10 full pages plus 1 partial page, so
                         // 11.
@@ -365,7 +365,7 @@ namespace ZalveZa.Presentation
             // query leaves ResultData and the other outputs untouched.
             mvarQueryMethodParms = parms;
             dlw = false;
-            if (parms.Cancel)
+            if (parms.IsHandled)
                 return;
 
             switch (parms.QueryMode)
@@ -375,14 +375,14 @@ namespace ZalveZa.Presentation
                         DBActionExecOutParms outParms;
                         // A positive SPQueryIndex selects that procedure. Otherwise the default
                         // overload is used.
-                        if (parms.SPQueryIndex > 0)
-                            parms.ResultData = _obj.ListPageBySP(OperationNCodeClassID, parms.ParamTable, parms.SPQueryIndex, out outParms);
+                        if (parms.SPType > 0)
+                            parms.SelectResult = _obj.ListPageBySP(OperationNCodeClassID, parms.QueryBySPParm, parms.SPType, out outParms);
                         else
-                            parms.ResultData = _obj.ListPageBySP(OperationNCodeClassID, parms.ParamTable, out outParms);
-                        parms.ReturnValue = outParms.ReturnValue;
-                        parms.ProxyError = outParms.ProxyError;
-                        parms.ResultMessage = outParms.Message;
-                        parms.OutputView = outParms.OutputView;
+                            parms.SelectResult = _obj.ListPageBySP(OperationNCodeClassID, parms.QueryBySPParm, out outParms);
+                        parms.ErrorDataBase = outParms.ReturnValue;
+                        parms.ErrorDataProxy = outParms.ProxyError;
+                        parms.ErrorDescription = outParms.Message;
+                        parms.QueryBySPOut = outParms.OutputView;
                         break;
                     }
                 case enQueryMode.View:
@@ -393,28 +393,28 @@ namespace ZalveZa.Presentation
                         int recordCount;
                         string gridSelect;
                         List<DataColumn> aggregateAddColumns;
-                        parms.ResultData = _obj.GetPage(OperationBizObjID, OperationNCodeClassID, false, _obj.IsBillObject && IsPromptMode, parms.QueryIndex, -1, PageIndexModeRowsPerPage, parms.PageIndex, parms.ToFirstPage, parms.ToLastPage, "", parms.SelectFields, parms.GridCriteria, parms.BuildConfigCriteria, parms.Criteria, parms.ConfigFields, out recordCount, out gridSelect, out aggregateAddColumns, ref returnValue, ref proxyError, ref resultMsg);
-                        parms.RecordCount = recordCount;
+                        parms.SelectResult = _obj.GetPage(OperationBizObjID, OperationNCodeClassID, false, _obj.IsBillObject && IsPromptMode, parms.SelectType, -1, PageIndexModeRowsPerPage, parms.ToPageIndex, parms.FromFirstPage, parms.FromLastPage, "", parms.SelectFields, parms.GridCriteria, parms.BuildFieldsCriteria, parms.FieldsCriteria, parms.OrderBy, out recordCount, out gridSelect, out aggregateAddColumns, ref returnValue, ref proxyError, ref resultMsg);
+                        parms.TotalRecordCount = recordCount;
                         parms.GridSelect = gridSelect;
                         parms.AggregateAddColumns = aggregateAddColumns;
-                        parms.ReturnValue = returnValue;
-                        parms.ProxyError = proxyError;
-                        parms.ResultMessage = resultMsg;
+                        parms.ErrorDataBase = returnValue;
+                        parms.ErrorDataProxy = proxyError;
+                        parms.ErrorDescription = resultMsg;
                         break;
                     }
                 case enQueryMode.ScrolPaging:
                     {
-                        TSRetrieveArgsExt retrieveArgs = new TSRetrieveArgsExt(parms.QueryIndex, parms.SelectFields, parms.GridCriteria, parms.BuildConfigCriteria, parms.Criteria, parms.ConfigFields, parms.NeedSumFields, parms.AlternatingField, parms.IgnoreRepeatFiels);
+                        TSRetrieveArgsExt retrieveArgs = new TSRetrieveArgsExt(parms.SelectType, parms.SelectFields, parms.GridCriteria, parms.BuildFieldsCriteria, parms.FieldsCriteria, parms.OrderBy, parms.NeedSumFields, parms.AlternatingColumnName, parms.IgnoreRepeatFiels);
                         DataTable table = dwpRD.Retrieve(retrieveArgs);
                         parms.GridSelect = retrieveArgs.GridSelect;
-                        parms.RecordCount = retrieveArgs.RecordCount;
+                        parms.TotalRecordCount = retrieveArgs.RecordCount;
                         parms.AggregateAddColumns = retrieveArgs.AggregateAddColumns;
-                        parms.ReturnValue = retrieveArgs.ReturnValue;
-                        parms.ProxyError = retrieveArgs.ProxyError;
-                        parms.ResultMessage = retrieveArgs.Message;
+                        parms.ErrorDataBase = retrieveArgs.ReturnValue;
+                        parms.ErrorDataProxy = retrieveArgs.ProxyError;
+                        parms.ErrorDescription = retrieveArgs.Message;
                         // A null table leaves ResultData as it was.
                         if (table != null)
-                            parms.ResultData = table.DefaultView;
+                            parms.SelectResult = table.DefaultView;
                         break;
                     }
             }

@@ -465,6 +465,16 @@ namespace ZalveZa.Presentation
             set { this.selectResult = value; }
         }
 
+        private string gridSelect;
+        /// <summary>
+        /// The grid select text the query returned (PresentationQuery.OnQueryData fills it).
+        /// </summary>
+        public string GridSelect
+        {
+            get { return gridSelect; }
+            set { gridSelect = value; }
+        }
+
         /// <summary>
         /// Starts as false. The class never sets it itself, so whoever handles the query must set
         /// it to true.
