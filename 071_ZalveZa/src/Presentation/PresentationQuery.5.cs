@@ -38,42 +38,42 @@ namespace ZalveZa.Presentation
             string strErrorMessage = "";
             int nRowsAffected = 0;
 
-            DataView dataView = WSSynCaller.DirectQuery((string)dxi(@"
+            DataView dataView = WSSynCaller.DirectQuery((string)FormatString(@"
 select	srt.IsHasRight
 from	SBUser u 
 	left join BDSupplierUserReportTemplate srt on
 		srt.SupplierUserID = u.UserID and srt.ReportTemplateID = {0}
 where   u.UserID = {1} and u.SupplierNCodeID is not null
-", (object)nReportTemplateID, (object)dxh()), string.Empty, ref nStatus, ref error, ref strErrorMessage, ref nRowsAffected);
+", (object)nReportTemplateID, (object)GetLoginUserID()), string.Empty, ref nStatus, ref error, ref strErrorMessage, ref nRowsAffected);
             // Checked before the result is read, so a failed call is reported instead of being
             // treated as an empty result that would grant access.
-            dxf(nStatus, error, strErrorMessage);
+            ParseDBReturn(nStatus, error, strErrorMessage);
 
             // An empty result means the current user is not a supplier user (the query only
             // returns a row when SupplierNCodeID is set), so template rights are not restricted
             // and access is allowed.
-            if (dataView == null || dwv(dataView) <= 0)
+            if (dataView == null || GetViewCount(dataView) <= 0)
                 return true;
 
-            object objHasRight = dxj(dww(dataView, 0), "IsHasRight");
+            object objHasRight = GetRowViewValue(GetViewRow(dataView, 0), "IsHasRight");
             // A supplier user with no matching BDSupplierUserReportTemplate row comes back as NULL
             // from the left join, which denies access rather than granting it.
             if (objHasRight == (object)DBNull.Value)
                 return false;
-            return dxk(objHasRight);
+            return ToBoolean(objHasRight);
         }
 
         private void OnQueryButtonClick(object sender, EventArgs e)
         {
             IERPButton button = sender as IERPButton;
             if (button != null)
-                dxm(this, dxl(button));
+                InvokePerformAction(this, GetButtonName(button));
         }
 
-        private void EnableQueryButton()
+        private void dpf()
         {
             if (dml != null)
-                dxn(dml, true);
+                SetCloseButtonVisible(dml, true);
         }
 
         #region 业务界面配置的属性
@@ -113,21 +113,21 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         /// <returns></returns>
         protected virtual DataTable MakeListPageBySPParmTable()
         {
-            MakeListPageBySPParmTableEventArgs e = new MakeListPageBySPParmTableEventArgs((DataTable)dxo(_obj));
+            MakeListPageBySPParmTableEventArgs e = new MakeListPageBySPParmTableEventArgs((DataTable)MakeBizObjListPageBySPParmTable(_obj));
             if (_PluginQuery != null)
             {
-                dxp(_PluginQuery, e);
+                RaisePluginMakeListPageBySPParmTable(_PluginQuery, e);
             }
-            return (DataTable)dxq(e);
+            return (DataTable)GetSPInParmTable(e);
         }
 
         public void PerformQuery4Refresh()
         {
             // The same _Result calls surround the query in both refresh and quick filter, and the
             // stored dlm, dll and dlq are reused instead of preparing new rule names.
-            dxr(_Result);
+            BeforeRefreshResult(_Result);
             QueryFrmEntityDataWithNoEventHandled(dlm, dll, dlq, false, false);
-            dxs(_Result);
+            AfterRefreshResult(_Result);
         }
 
         public void PerformQuery4QuickFilter(String strQuickFilter, String strQuickFilterFieldNames)
@@ -137,9 +137,9 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             try
             {
                 dlp = true;
-                dxr(_Result);
+                BeforeRefreshResult(_Result);
                 QueryFrmEntityDataWithNoEventHandled(dlm, dll, dlq, false, false);
-                dxs(_Result);
+                AfterRefreshResult(_Result);
             }
             finally
             {
@@ -198,9 +198,9 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             // is applied on top of the state the previous query left.
             if (!dlp)
             {
-                dxu(m_SecondCacheResult);
-                dxv(m_dicSecondDataPermission);
-                dxw(m_DicSecondCacheSESSIONID);
+                ClearTableDictionary(m_SecondCacheResult);
+                ClearBoolDictionary(m_dicSecondDataPermission);
+                ClearStringDictionary(m_DicSecondCacheSESSIONID);
                 dna = String.Empty;
             }
 
@@ -209,14 +209,14 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             if (_PluginQuery != null)
             {
                 var beforeQueryEventArgs = new BeforeQueryEventArgs(strCriteriaRuleName, strResultRuleName, nFilterType, bClearQueryResultFirst, bRequerySinceQuickCriteriaChanged);
-                dxx(_PluginQuery, beforeQueryEventArgs);
-                strCriteriaRuleName = (string)dxy(beforeQueryEventArgs);
-                strResultRuleName = (string)dxz(beforeQueryEventArgs);
+                RaisePluginBeforeQuery(_PluginQuery, beforeQueryEventArgs);
+                strCriteriaRuleName = (string)GetBeforeQueryFieldsCriteria(beforeQueryEventArgs);
+                strResultRuleName = (string)GetBeforeQueryGridCriteria(beforeQueryEventArgs);
             }
 
             PerformQueryEventArgs e = new PerformQueryEventArgs(strCriteriaRuleName, strResultRuleName, nFilterType,
                 bClearQueryResultFirst, bRequerySinceQuickCriteriaChanged);
-            dya(this, e);
+            InvokeOnPerformQuery(this, e);
         }
     }
 }
