@@ -174,9 +174,9 @@ namespace ZalveZa.Presentation
             {
                 OnUIPerformActionShowMsg(new UIPerformActionShowMsgEventArgs(strLoadingMessage, false));
                 //传递本次选择行上下行号..
-                if (mResultGrid != null)
+                if (_Result != null)
                 {
-                    selectLine = mResultGrid.ReadSelectedLine();
+                    selectLine = _Result.ReadSelectedLine();
                 }
                 if (mbReadSucessRows) sucessRows = new List<DataRow>(0);
 
@@ -200,7 +200,7 @@ namespace ZalveZa.Presentation
                         }
                         catch
                         {
-                            ShowMessage("Please specify the SPType.");
+                            WinFunction.ShowNormalMessage("Please specify the SPType.");
                         }
                     }
                     else if (mType.StartsWith("SMO"))
@@ -225,7 +225,7 @@ namespace ZalveZa.Presentation
                             }
                             catch
                             {
-                                ShowMessage("Please specify the SPType.");
+                                WinFunction.ShowNormalMessage("Please specify the SPType.");
                             }
                         }
                         else if (mType.IndexOf('+') > 0)
@@ -239,7 +239,7 @@ namespace ZalveZa.Presentation
                             }
                             catch
                             {
-                                ShowMessage("Please specify the SPType.");
+                                WinFunction.ShowNormalMessage("Please specify the SPType.");
                             }
                         }
                     }
@@ -253,7 +253,7 @@ namespace ZalveZa.Presentation
                         }
                         catch
                         {
-                            ShowMessage("Please specify the PermType.");
+                            WinFunction.ShowNormalMessage("Please specify the PermType.");
                         }
                     }
 
@@ -272,7 +272,7 @@ namespace ZalveZa.Presentation
                                 DBActionExecOutParms outParms;
                                 _obj.PerformDBAction(OperationNCodeClassID, "", logMoreInfo, strAction, spType, 0L, out outParms);
                                 bool outerIsFailture = false;
-                                DBActionIsFailture(strAction, false, outParms, out outerIsFailture);
+                                ExecDBAction(strAction, false, outParms, out outerIsFailture);
                                 if (outerIsFailture)
                                 {
                                     return;
@@ -285,7 +285,7 @@ namespace ZalveZa.Presentation
                                 DBActionExecOutParms outParms;
                                 _obj.MultiInputSubmit(OperationNCodeClassID, "", logMoreInfo, strAction, spType, 0L, out outParms);
                                 bool outerIsFailture = false;
-                                DBActionIsFailture(strAction, true, outParms, out outerIsFailture);
+                                ExecDBAction(strAction, true, outParms, out outerIsFailture);
                                 if (outerIsFailture)
                                 {
                                     return;
@@ -298,7 +298,7 @@ namespace ZalveZa.Presentation
                                 DBActionExecOutParms outParms;
                                 _obj.MultiInputTransaction(OperationNCodeClassID, "", logMoreInfo, strAction, spType, spType2, 0L, out outParms);
                                 bool outerIsFailture = false;
-                                DBActionIsFailture(strAction, true, outParms, out outerIsFailture);
+                                ExecDBAction(strAction, true, outParms, out outerIsFailture);
                                 if (outerIsFailture)
                                 {
                                     return;
@@ -309,7 +309,7 @@ namespace ZalveZa.Presentation
                         case "SAO":
                             {
                                 if (spType <= 0) break;
-                                List<DataRow> rows = mResultGrid.ReadSelectedLine();
+                                List<DataRow> rows = _Result.ReadSelectedLine();
                                 OnSAGetRows(new SAGetRowsArgs(rows, strAction));
                                 if (rows == null || rows.Count == 0)
                                 {
@@ -339,7 +339,7 @@ namespace ZalveZa.Presentation
                                     DBActionExecOutParms outParms;
                                     _obj.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
                                     bool outerIsFailture = false;
-                                    DBActionIsFailture(strAction, false, outParms, out outerIsFailture);
+                                    ExecDBAction(strAction, false, outParms, out outerIsFailture);
                                     if (mType == "SAO" && outParms.OutDataSet.Tables.Contains("OUT"))
                                     {
                                         DataTable outTable = outParms.OutDataSet.Tables["OUT"];
@@ -373,7 +373,7 @@ namespace ZalveZa.Presentation
                         case "HSA":
                             {
                                 if (spType <= 0) break;
-                                List<DataRow> rows = mResultGrid.ReadSelectedLine();
+                                List<DataRow> rows = _Result.ReadSelectedLine();
                                 OnSAGetRows(new SAGetRowsArgs(rows, strAction));
                                 if (rows == null || rows.Count == 0)
                                 {
@@ -390,7 +390,7 @@ namespace ZalveZa.Presentation
                                 if (ZalveZa.AppConfig.Settings.ClientSoftFlag == ZalveZa.AppConfig.Settings.enClientSoftFlag.Standard
                                     && _obj.IsMultiExecute)
                                 {
-                                    if (strAction == MTButtonAction_Approve || strAction == MTButtonAction_Submit)
+                                    if (strAction == approvebtn || strAction == MTButtonAction_Submit)
                                     {
                                         multiParms = new List<MultiDBActionParms>(0);
                                     }
@@ -440,7 +440,7 @@ namespace ZalveZa.Presentation
                                         DBActionExecOutParms outParms;
                                         _obj.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
                                         bool outerIsFailture = false;
-                                        DBActionIsFailture(strAction, false, outParms, out outerIsFailture);
+                                        ExecDBAction(strAction, false, outParms, out outerIsFailture);
                                         if (outerIsFailture)
                                         {
                                             return;
@@ -453,12 +453,12 @@ namespace ZalveZa.Presentation
                                     }
                                 }
                                 if (multiParms == null || multiParms.Count <= 0) break;
-                                using (MessageBoxShowTimerForm messageBoxShowTimerForm = new MessageBoxShowTimerForm(_obj, _obj.BUSINESSNAME, "单号",
+                                using (frmMultiExecute2_Progress messageBoxShowTimerForm = new frmMultiExecute2_Progress(_obj, _obj.BUSINESSNAME, "单号",
                                     multiParms, spType, strAction == MTButtonAction_Submit))
                                 {
-                                    messageBoxShowTimerForm.ReturnRowsEvent += new MultiExecuteReturnDataEventHandler(DoMessageBoxReturnRows);
+                                    messageBoxShowTimerForm.MultiExecuteReturnDataEvent += new MultiExecuteReturnDataEventHandler(GetMultiExecuteReturnDataHandler);
                                     messageBoxShowTimerForm.ShowDialog();
-                                    sucessRows = messageBoxShowTimerForm.SuccessMatchedResultRows();
+                                    sucessRows = messageBoxShowTimerForm.ListPrimaryOfKey;
                                 }
                                 break;
                             }
@@ -492,7 +492,7 @@ namespace ZalveZa.Presentation
                                     DBActionExecOutParms outParms;
                                     _obj.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
                                     bool outerIsFailture = false;
-                                    DBActionIsFailture(strAction, false, outParms, out outerIsFailture);
+                                    ExecDBAction(strAction, false, outParms, out outerIsFailture);
                                     if (outerIsFailture)
                                     {
                                         return;
@@ -556,7 +556,7 @@ namespace ZalveZa.Presentation
                                     DBActionExecOutParms outParms;
                                     _obj.PerformDBAction(opNCodeClsID, opCode, logMoreInfo, row, strAction, spType, 0L, out outParms);
                                     bool outerIsFailture = false;
-                                    DBActionIsFailture(strAction, false, outParms, out outerIsFailture);
+                                    ExecDBAction(strAction, false, outParms, out outerIsFailture);
                                     if (outerIsFailture)
                                     {
                                         return;
@@ -595,10 +595,10 @@ namespace ZalveZa.Presentation
                                 }
                                 else
                                 {
-                                    m_CriteriaOnLoadArgs.SetTabPageType(UICriteriaOnLoadArgs.enTabPageType.tpQuery);
+                                    m_CriteriaOnLoadArgs.TabPageType = UICriteriaOnLoadArgs.enTabPageType.tpQuery;
                                 }
                                 bool openCanceled;
-                                OpenCriteriaForm(true, out openCanceled);
+                                OpenFilter(true, out openCanceled);
                                 break;
                             }
                         case "OFO":
@@ -609,10 +609,10 @@ namespace ZalveZa.Presentation
                                 }
                                 else
                                 {
-                                    m_CriteriaOnLoadArgs.SetTabPageType(UICriteriaOnLoadArgs.enTabPageType.tpOrder);
+                                    m_CriteriaOnLoadArgs.TabPageType = UICriteriaOnLoadArgs.enTabPageType.tpOrder;
                                 }
                                 bool openCanceled;
-                                OpenCriteriaForm(true, out openCanceled);
+                                OpenFilter(true, out openCanceled);
                                 break;
                             }
                         case "OFT":
@@ -623,10 +623,10 @@ namespace ZalveZa.Presentation
                                 }
                                 else
                                 {
-                                    m_CriteriaOnLoadArgs.SetTabPageType(UICriteriaOnLoadArgs.enTabPageType.tpResult);
+                                    m_CriteriaOnLoadArgs.TabPageType = UICriteriaOnLoadArgs.enTabPageType.tpResult;
                                 }
                                 bool openCanceled;
-                                OpenCriteriaForm(true, out openCanceled);
+                                OpenFilter(true, out openCanceled);
                                 break;
                             }
                         case "OE":

@@ -154,9 +154,9 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         /// </summary>
         public void PerformQuery()
         {
-            // Depending on dxt(_obj), either filter type 1 is kept with the existing results, or
+            // Depending on GetQueryFromLastPage(_obj), either filter type 1 is kept with the existing results, or
             // filter type 0 is run after clearing the results.
-            if (dxt(_obj))
+            if (GetQueryFromLastPage(_obj))
                 DoQuery(1, false, true);
             else
                 DoQuery(0, true, false);
@@ -181,9 +181,9 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             else
             {
                 // With automatic querying off for the current criteria, the query is not run; only
-                // dqd is called and the method returns.
+                // OpenFilter opens the criteria page and the method returns.
                 bool bAfterPerformQuerySuccess;
-                dqd(true, out bAfterPerformQuerySuccess);
+                OpenFilter(true, out bAfterPerformQuerySuccess);
                 return;
             } //关掉当前查询条件下的自动查询
 
