@@ -61,6 +61,11 @@ namespace ZalveZa.Plugin
             }
         }
 
+        /// <summary>The same three views under the names the query presentation reads them by.</summary>
+        public DataView CSTProject { get { return fCSTProjectData; } set { fCSTProjectData = value; } }
+        public DataView CSTCriteria { get { return fCSTCriteriaData; } set { fCSTCriteriaData = value; } }
+        public DataView CSTResult { get { return fCSTResultData; } set { fCSTResultData = value; } }
+
         /// <summary>
         /// 返回的排序字段
         /// </summary>

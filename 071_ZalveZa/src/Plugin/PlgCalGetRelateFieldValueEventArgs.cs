@@ -24,6 +24,13 @@ namespace ZalveZa.Plugin
             }
         }
 
+        /// <summary>The related value a handler supplies, held in Value.</summary>
+        public object CalculatedRelateValue
+        {
+            get { return Value; }
+            set { Value = value; }
+        }
+
         private bool fHandled;
 
         public bool Handled

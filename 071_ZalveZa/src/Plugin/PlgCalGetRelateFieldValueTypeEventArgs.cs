@@ -24,6 +24,13 @@ namespace ZalveZa.Plugin
             }
         }
 
+        /// <summary>The value type a handler supplies, held in ValueType.</summary>
+        public System.Type CalculatedValueType
+        {
+            get { return ValueType; }
+            set { ValueType = value; }
+        }
+
         private bool fHandled;
 
         public bool Handled

@@ -23,6 +23,13 @@ namespace ZalveZa.Plugin
             get { return baseMethod; }
         }
 
+        /// <summary>The formula a handler returns, held in ReturnFormula.</summary>
+        public string Formula
+        {
+            get { return ReturnFormula; }
+            set { ReturnFormula = value; }
+        }
+
         /// <summary>
         /// Starts false; a handler sets it after supplying the formula itself.
         /// </summary>

@@ -26,6 +26,13 @@ namespace ZalveZa.Plugin
             }
         }
 
+        /// <summary>Canceled, under the name the query presentation reads.</summary>
+        public bool Cancel
+        {
+            get { return Canceled; }
+            set { Canceled = value; }
+        }
+
         /// <summary>
         /// A plugin sets this to true once it has dealt with the database error itself; it starts
         /// false.

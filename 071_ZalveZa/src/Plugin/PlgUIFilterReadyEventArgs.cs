@@ -16,6 +16,13 @@ namespace ZalveZa.Plugin
 
         private PlgUIFilterReadyMethod baseMethod;
 
+        /// <summary>UICancel, under the name the query presentation reads.</summary>
+        public bool Cancel
+        {
+            get { return UICancel; }
+            set { UICancel = value; }
+        }
+
         public PlgUIFilterReadyMethod BaseMethod
         {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

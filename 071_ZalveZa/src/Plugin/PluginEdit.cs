@@ -199,7 +199,7 @@ namespace ZalveZa.Plugin
         /// <summary>
         /// Handlers get this plugin as sender, not the page, so they can call back into it.
         /// </summary>
-        internal void OnSetFieldsValue(PlgSetFieldsValueEventArgs e)
+        internal void OnBeforeSetFieldsValue(PlgSetFieldsValueEventArgs e)
         {
             if (this.SetFieldsValueEvent != null)
             {
@@ -228,7 +228,7 @@ namespace ZalveZa.Plugin
             this.pEdit.AdapterField.ResetInputUnChanged();
         }
 
-        internal void OnReadFieldsValue(PlgReadFieldsValueEventArgs e)
+        internal void OnBeforeReadFieldsValue(PlgReadFieldsValueEventArgs e)
         {
             if (this.ReadFieldsValueEvent != null)
             {
@@ -295,7 +295,7 @@ namespace ZalveZa.Plugin
             this.pEdit.AdapterField.ChangeFieldsStatus(strPageStatus);
         }
 
-        internal void OnAfterChangeFieldsStatus(ZalveZa.Presentation.ChangeFieldsStatusEventArgs e)
+        internal void OnChangeFieldsStatus(ZalveZa.Presentation.ChangeFieldsStatusEventArgs e)
         {
             if (this.AfterChangeFieldsStatus != null)
             {
@@ -316,7 +316,7 @@ namespace ZalveZa.Plugin
             return this.pEdit.AdapterField.ValidateFields();
         }
 
-        internal void OnValidateFields(PlgValidateFieldsEventArgs e)
+        internal void OnBeforeValidateFields(PlgValidateFieldsEventArgs e)
         {
             if (this.ValidateFieldsEvent != null)
             {
@@ -359,7 +359,7 @@ namespace ZalveZa.Plugin
         }
 
 
-        internal void OnCalSetFieldValue(PlgCalSetFieldValueEventArgs e)
+        internal void OnBeforeCalSetFieldValue(PlgCalSetFieldValueEventArgs e)
         {
             if (this.CalSetFieldValueEvent != null)
             {
@@ -367,7 +367,7 @@ namespace ZalveZa.Plugin
             }
         }
 
-        internal void OnCalGetSpecialFormula(PlgCalGetSpecialFormulaEventArgs e)
+        internal void OnBeforeCalGetSpecialFormula(PlgCalGetSpecialFormulaEventArgs e)
         {
             if (this.CalGetSpecialFormulaEvent != null)
             {
@@ -442,7 +442,7 @@ namespace ZalveZa.Plugin
             this.pEdit.AdapterField.SetEditorReadOnly(strFieldName, bReadOnly);
         }
 
-        internal void OnAfterSetEditorDefaultValue(EventArgs e)
+        internal void OnEditorDefaultValueSet(EventArgs e)
         {
             if (this.AfterSetEditorDefaultValue != null)
             {

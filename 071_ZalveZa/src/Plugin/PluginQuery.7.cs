@@ -119,18 +119,18 @@ namespace ZalveZa.Plugin
 
 		internal void OnCalGetDataSourceDataTable(TSGetDataEventArgs e)
 		{
-			if (this.MyCalGetDataSourceDataTable != null)
+			if (this.gdo != null)
 			{
-				this.MyCalGetDataSourceDataTable(this, e);
+				this.gdo(this, e);
 			}
 		}
 		internal void OnCalGetDataSourceDataTable4Show(TSGetDataEventArgs e)
 		{
-			if (this.MyCalGetDataSourceDataTable4Show != null)
+			if (this.RetrieveAllDataEvent != null)
 			{
 				// Raised separately from OnCalGetDataSourceDataTable so a handler can supply the
 				// table used for display apart from the one used for calculation.
-				this.MyCalGetDataSourceDataTable4Show(this, e);
+				this.RetrieveAllDataEvent(this, e);
 			}
 		}
 
@@ -160,9 +160,9 @@ namespace ZalveZa.Plugin
 
 		internal void OnAfterQuery(EventArgs e)
 		{
-			if (this.MyAfterQuery != null)
+			if (this.AfterGetData != null)
 			{
-				this.MyAfterQuery(this, e);
+				this.AfterGetData(this, e);
 			}
 		}
 
@@ -301,9 +301,9 @@ namespace ZalveZa.Plugin
 		}
 		internal void OnUIClosed(System.EventArgs e)
 		{
-			if (this.MyUIClosed != null)
+			if (this.FormClosed != null)
 			{
-				MyUIClosed(this, e);
+				FormClosed(this, e);
 			}
 		}
 		public void OpenFilter()

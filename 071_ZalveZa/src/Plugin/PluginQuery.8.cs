@@ -122,11 +122,15 @@ namespace ZalveZa.Plugin
 	/// </summary>
 	public class PlgReadFieldsValueEventArgs : ReadFieldsValueEventArgs
 	{
+		public PlgReadFieldsValueEventArgs(DataRow drRecord, ReadFieldsValueMethod baseMethod) : base(drRecord)
+		{
+			this.baseMethod = baseMethod;
+		}
+
 		#region Property
 
 		/// <summary>
-		/// Nothing in this class assigns baseMethod, so BaseMethod stays null unless other parts of
-		/// the partial class or a derived type set it; check for null before invoking.
+		/// The framework's own read method, given by the field adapter that raises the event.
 		/// </summary>
 		private ReadFieldsValueMethod baseMethod;
 		///<summary>
@@ -155,11 +159,15 @@ namespace ZalveZa.Plugin
 	/// </summary>
 	public class PlgSetFieldsValueEventArgs : SetFieldsValueEventArgs
 	{
+		public PlgSetFieldsValueEventArgs(DataRow drRecord, SetFieldsValueMethod baseMethod) : base(drRecord)
+		{
+			this.baseMethod = baseMethod;
+		}
+
 		#region Property
 
 		/// <summary>
-		/// Nothing in this class assigns baseMethod, so BaseMethod stays null here as well; callers
-		/// must check for null before invoking it.
+		/// The framework's own write method, given by the field adapter that raises the event.
 		/// </summary>
 		private SetFieldsValueMethod baseMethod;
 		///<summary>
@@ -188,11 +196,15 @@ namespace ZalveZa.Plugin
 	/// </summary>
 	public class PlgValidateFieldsEventArgs : ValidateFieldsEventArgs
 	{
+		public PlgValidateFieldsEventArgs(bool passValidation, ValidateFieldsMethod baseMethod) : base(passValidation)
+		{
+			this.baseMethod = baseMethod;
+		}
+
 		#region Property
 
 		/// <summary>
-		/// Nothing here assigns baseMethod, so callers must check BaseMethod for null before
-		/// invoking it.
+		/// The framework's own validation method, given by the field adapter that raises the event.
 		/// </summary>
 		private ValidateFieldsMethod baseMethod;
 		///<summary>
@@ -277,6 +289,11 @@ namespace ZalveZa.Plugin
 		/// <summary>
 		/// 验证是否成功
 		/// </summary>
+		public bool IsValid
+		{
+			get { return this.valid; }
+			set { this.valid = value; }
+		}
 		public bool Valid
 		{
 			get { return this.valid; }

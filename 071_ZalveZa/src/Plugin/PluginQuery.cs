@@ -8,7 +8,6 @@ using FastReport;
 using FilterOrder;
 using CYSAREX.DWPUB.Contants;
 using ZalveZa.BaseType;
-using ZalveZa.BaseType.Constants;
 using ZalveZa.ConfigData;
 using ZalveZa.Constants;
 using ZalveZa.Constants.CFT;
@@ -64,18 +63,11 @@ namespace ZalveZa.Plugin
 
 		public event EventHandler AfterSetFormulaInfo;
 
-		public event ValidateCriteriaEventHandler ValidateCriteria;
-
-		public event PrepareCriteriaEventHandler PrepareCriteria;
-
 		public event EventHandler HandleCriteriaOtherFieldVisible;
 
-		public event CreateCriteriaProjectEventHandler CreateCriteriaProject;
 
 
 		public event PlgGetCriteriaProjectData4SaveEventHandler GetCriteriaProjectData4Save;
-
-		public event PlgDisplaySelectedProjectCriteriaEventHandler DisplaySelectedProjectCriteria;
 
 		public event PrepareGridCriteriaFieldEventHandler PrepareGridCriteriaField;
 

@@ -220,7 +220,7 @@ namespace ZalveZa.Presentation
         {
             // _Plugin is optional; without it, only the overriding class sees the arguments.
             if (_Plugin != null)
-                _Plugin.OnRequestReportArgsReady(args);
+                _Plugin.OnRequestReportArgs(args);
         }
 
         /// <summary>

@@ -141,7 +141,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AdvanceEditOpenChild(AdvanceEdit advanceEdit, UIOpenChildEventArgs args)
         {
-            advanceEdit.OnUIOpenChild(args);
+            advanceEdit.OnRegisterChild(args);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

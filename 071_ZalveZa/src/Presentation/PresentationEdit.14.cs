@@ -95,7 +95,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginAfterPerformDBAction(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyp((Plugin.AfterPerformDBActionEventArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnAfterPerformDBAction((Plugin.AfterPerformDBActionEventArgs)args);
         }
 
         /// <summary>
@@ -116,13 +116,13 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginGetRecordSelectType(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyd((GetRecordSelectTypeEventArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnGetRecordSelectType((GetRecordSelectTypeEventArgs)args);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginGetRecord(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fye((Plugin.PlgGetRecordEventArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnGetRecord((Plugin.PlgGetRecordEventArgs)args);
         }
 
         /// <summary>
@@ -207,13 +207,13 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginButtonCustomAction(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyf((Plugin.ButtonCustomActionEventArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnButtonCustomAction((Plugin.ButtonCustomActionEventArgs)args);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginChangeBillStatus(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyh((Plugin.PlgChangeBillStatusEventArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnAfterChangeBillStatus((Plugin.PlgChangeBillStatusEventArgs)args);
         }
 
         /// <summary>
@@ -247,7 +247,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginUIClosing(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyg((UIClosingEventArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnUIClosing((UIClosingEventArgs)args);
         }
 
         /// <summary>
@@ -342,7 +342,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginRefSourcePageParmsNeed(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyi((PromptParmsNeedArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnPromptParmsNeed((PromptParmsNeedArgs)args);
         }
 
         /// <summary>
@@ -418,7 +418,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginUIRefPageReturn(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyk((Plugin.PlgUIRefPageReturnArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnUIRefPageReturn((Plugin.PlgUIRefPageReturnArgs)args);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -541,7 +541,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginBillGenTargetParmNeed(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyj((BillGenTargetParmNeedArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnTargetParmsNeed((BillGenTargetParmNeedArgs)args);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -762,7 +762,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginRequestReportArgs(object pluginEdit, object reportArgs)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyl((RequestReportArgs)reportArgs);
+            ((Plugin.PluginEdit)pluginEdit).OnRequestReportArgs((RequestReportArgs)reportArgs);
         }
 
         /// <summary>
@@ -784,13 +784,13 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RaisePluginFirstEvent(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fym((EventArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnBeginPrint((EventArgs)args);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RaisePluginSecondEvent(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyn((EventArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnEndPrint((EventArgs)args);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -823,7 +823,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPluginPromptReturn(object pluginEdit, object args)
         {
-            ((Plugin.PluginEdit)pluginEdit).fyo((PromptReturnArgs)args);
+            ((Plugin.PluginEdit)pluginEdit).OnUIPromptReturn((PromptReturnArgs)args);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

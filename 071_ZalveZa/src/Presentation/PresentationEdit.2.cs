@@ -137,11 +137,11 @@ namespace ZalveZa.Presentation
             }
             else
             {
-                pageTitle = GetPageTitle(_BizObject);
+                pageTitle = _BizObject.BizObjTitle;
             }
             ctw = pageTitle;
 
-            cts = GetPKeyName(_BizObject);
+            cts = _BizObject.PKey;
 
             if (PageParms.ContainsKey("_PKeyValue") == true)
             {
@@ -199,7 +199,7 @@ namespace ZalveZa.Presentation
             ctt = PageParms["_PKeyValue"] = strPKeyValue;
 
             //加入附件的处理
-            ShowAttachment();
+            UpdateAttachRecordDataRow();
 
         }
 
@@ -238,7 +238,7 @@ namespace ZalveZa.Presentation
 
         private bool SetPrintControl()
         {
-            return CanPrint(_BizObject);
+            return _BizObject.PrintControl;
         }
         
         /// <summary>
@@ -294,7 +294,7 @@ namespace ZalveZa.Presentation
                 if (_BizObject == null)
                     return false;
 
-                return GetIfBizObjNeedShowStatus(_BizObject);
+                return _BizObject.PageNeedShowStatus;
             }
         }
 
@@ -308,7 +308,7 @@ namespace ZalveZa.Presentation
             {
                 // Returns 0 when there is no business object.
                 if (_BizObject != null)
-                    return GetBDBillClsID(_BizObject);
+                    return _BizObject.BDBillClassID;
                 else
                     return 0;
 
@@ -326,7 +326,7 @@ namespace ZalveZa.Presentation
                 if (_BizObject == null)
                     return false;
 
-                return BillApproveInUse_CurBizObj(_BizObject);
+                return _BizObject.BillApproveInUse;
             }
         }
 
@@ -342,7 +342,7 @@ namespace ZalveZa.Presentation
                 if (_BizObject == null)
                     return 0;
 
-                return GetBillAprStepCnt(_BizObject);
+                return _BizObject.BillApproveStepCount;
             }
         }
 

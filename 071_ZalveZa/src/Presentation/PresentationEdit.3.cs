@@ -241,7 +241,7 @@ namespace ZalveZa.Presentation
         {
             if (this._Plugin != null)
             {
-                this._Plugin.EventHub.FireOpenField(e);
+                this._Plugin.Advance.OnRegisterField(e);
             }
             // A plugin that sets a Result through the event hub takes the request; the local
             // handler is then skipped.
@@ -327,7 +327,7 @@ namespace ZalveZa.Presentation
         {
             if (this._Plugin != null)
             {
-                this._Plugin.EventHub.FireOpenButton(e);
+                this._Plugin.Advance.OnRegisterButton(e);
             }
             // As with fields, a Result set by the event hub stops the local handler from also
             // opening the button target.

@@ -178,7 +178,7 @@ namespace ZalveZa.Presentation
 
             if (_Plugin != null)
             {
-                _Plugin.EventHandlers.OnUIOpenChild(args);
+                _Plugin.Advance.OnRegisterChild(args);
             }
             if (args.ChildPresentation == null)
             {
@@ -380,7 +380,7 @@ namespace ZalveZa.Presentation
             // even when no listener is attached.
             if (_Plugin != null)
             {
-                _Plugin.OnChildQueriesAdded(EventArgs.Empty);
+                _Plugin.OnUIReady(EventArgs.Empty);
             }
 
             if ((object)(this.UIReady) == null)

@@ -66,7 +66,7 @@ namespace ZalveZa.Presentation
             GetLogMoreInfoEventArgs e = new GetLogMoreInfoEventArgs(iSPType);
             if (this._Plugin != null)
             {
-                this._Plugin.ExtGetLogMoreInfo(e);
+                this._Plugin.OnGetLogMoreInfo(e);
             }
             return e.LogMoreInfo;
         }
@@ -276,7 +276,7 @@ namespace ZalveZa.Presentation
             PlgPerformDBActionErrorEventArgs e2 = new PlgPerformDBActionErrorEventArgs(iActionId, e, new PlgPerformDBActionErrorMethod(this.OnPerformDBActionError));
             if (this._Plugin != null)
             {
-                this._Plugin.ExtAfterPerformDBAction(e2);
+                this._Plugin.OnPerformDBActionError(e2);
             }
             if (!e2.Handled)
             {
@@ -299,7 +299,7 @@ namespace ZalveZa.Presentation
             if (this._Plugin != null)
             {
                 AfterPerformDBActionEventArgs e = new AfterPerformDBActionEventArgs(defDBActionID, lpParms);
-                this._Plugin.ExtAfterPerformDBActionCallback(e);
+                this._Plugin.OnAfterPerformDBAction(e);
             }
         }
 

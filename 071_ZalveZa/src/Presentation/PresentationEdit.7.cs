@@ -198,7 +198,7 @@ namespace ZalveZa.Presentation
         protected virtual void OnRefSourcePageParmsNeed(PromptParmsNeedArgs e)
         {
             if (_Plugin != null)
-                _Plugin.OnRefSourcePageParmsNeed(e);
+                _Plugin.OnPromptParmsNeed(e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -185,7 +185,7 @@ namespace ZalveZa.Presentation
         {
             if (_Plugin != null)
             {
-                _Plugin.OnGenBillTargetPageParmsNeed(e);
+                _Plugin.OnTargetParmsNeed(e);
             }
         }
 

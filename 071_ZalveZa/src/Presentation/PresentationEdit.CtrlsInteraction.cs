@@ -129,7 +129,7 @@ namespace ZalveZa.Presentation
         {
             if (this._Plugin != null)
             {
-                this._Plugin.OnGetRecordSelectTypeAsPlugIn(e);
+                this._Plugin.OnGetRecordSelectType(e);
             }
         }
 
@@ -139,20 +139,20 @@ namespace ZalveZa.Presentation
             PlgGetRecordEventArgs e = new PlgGetRecordEventArgs(NeedLock, new GetRecordMethod(this.OnGetRecord));
             if (this._Plugin != null)
             {
-                this._Plugin.OnGetRecordAsPlugIn(e);
+                this._Plugin.OnGetRecord(e);
             }
-            if (!e.OnGetRecordAsPlugInUse)
+            if (!e.Handled)
             {
                 this.OnGetRecord(e);
             }
-            UserID = e.UserID;
-            return (DataRow)e.RecordRow;
+            UserID = e.LockerID;
+            return e.DataRecord;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnGetRecord(GetRecordEventArgs e)
         {
-            bool needLock = e.NeedLock;
+            bool needLock = e.IsWithLock;
             long num = 0L;
             int returnValue = 0;
             enDataProxyError error = default(enDataProxyError);
@@ -229,7 +229,7 @@ namespace ZalveZa.Presentation
         {
             if (this._Plugin != null)
             {
-                this._Plugin.OnCustomActionAsPlugIn(new ButtonCustomActionEventArgs(strAction, ButtonCustomActionType.C1));
+                this._Plugin.OnButtonCustomAction(new ButtonCustomActionEventArgs(strAction, ButtonCustomActionType.C1));
             }
         }
 
@@ -251,7 +251,7 @@ namespace ZalveZa.Presentation
                 customAction = ButtonCustomActionType.C3;
             }
             ButtonCustomActionEventArgs args = new ButtonCustomActionEventArgs(strAction, customAction);
-            this._Plugin.OnCustomActionAsPlugIn(args);
+            this._Plugin.OnButtonCustomAction(args);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -296,9 +296,9 @@ namespace ZalveZa.Presentation
             PlgChangeBillStatusEventArgs args = new PlgChangeBillStatusEventArgs(drMT, new ChangeBillStatusMethod(this.OnChangeBillStatus));
             if (this._Plugin != null)
             {
-                this._Plugin.OnChangeBillStatusAsPlugIn(args);
+                this._Plugin.OnAfterChangeBillStatus(args);
             }
-            if (!args.OnChangeBillStatusAsPlugInUse)
+            if (!args.Handled)
             {
                 this.OnChangeBillStatus(args);
             }
@@ -307,7 +307,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnChangeBillStatus(ChangeBillStatusEventArgs e)
         {
-            DataRow record = (DataRow)e.RecordRow;
+            DataRow record = e.DataRecord;
             string str = "";
             string editPageStatus = "";
             if ((record != null) && record.Table.Columns.Contains("BillVersionDone"))
@@ -374,7 +374,7 @@ namespace ZalveZa.Presentation
             if (this._Plugin != null)
             {
                 UIClosingEventArgs e = new UIClosingEventArgs();
-                this._Plugin.OnUIClosingAsPlugIn(e);
+                this._Plugin.OnUIClosing(e);
                 if (e.Cancel)
                 {
                     throw new Exception("");
