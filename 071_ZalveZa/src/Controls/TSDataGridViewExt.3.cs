@@ -23,7 +23,7 @@ namespace ZalveZa.Controls
         private System.Data.DataView TSPageByServer(int columnIndex, int rowIndex, int bizFunctionID, int ncodeClassID)
         {
             ZalveZa.BizObj.ERPBizObjBase bizObj = new ERPBizObjBase(bizFunctionID);
-            System.Data.DataTable dt = (System.Data.DataTable)bizObj["_BizCriteria"];
+            System.Data.DataTable dt = bizObj.GetConfigTable("_BizCriteria");
             string cellCriteria = "";
             string promptCriteria = "";
 
@@ -105,13 +105,13 @@ namespace ZalveZa.Controls
 
             OnCellPromptBizObjCreated(evt);
 
-            promptCriteria = (string)evt.ListCriteria;
-            cellCriteria = (string)evt.CellCriteria;
+            promptCriteria = (string)evt.CriteriaCustomer;
+            cellCriteria = (string)evt.CriteriaBase;
 
             // Same combining rule as the input prompt: unless a handler marks the event handled,
             // list and cell criteria are each parenthesised and joined with AND, and an empty part
             // is left out.
-            if (!evt.Handled)
+            if (!evt.UseCriteriaCustomerOnly)
             {
                 if (!String.IsNullOrWhiteSpace(promptCriteria))
                 {
@@ -140,7 +140,7 @@ namespace ZalveZa.Controls
             System.Data.DataView returnDV = bizObj.GetPage(0, true, bizObj.IsEnableTSTableMapping, -1, -1, 0, true, false, "", "", promptCriteria, false, "", null, out effectRow, out errText, out primaryKeys, ref dbErrorCode, ref dbMethodError, ref dbErrText);
             // Runs right after the query, so any error code from GetPage is handled before the
             // view is returned.
-            EXEC_ORDB_RETURN(dbErrorCode, dbMethodError, dbErrText);
+            ParseDBReturn(dbErrorCode, dbMethodError, dbErrText);
 
             return returnDV;
         }
@@ -151,7 +151,7 @@ namespace ZalveZa.Controls
         {
             try
             {
-                System.Data.DataRow errInfo = (System.Data.DataRow)e.Error;
+                System.Data.DataRow errInfo = e.CurrentDataRow;
 
                 enDataProxyError errCode = (enDataProxyError)Convert.ToInt32(errInfo["_ErrorDataProxy"]);
                 int dbErrorCode = Convert.ToInt32(errInfo["_ErrorDataBase"]);
@@ -170,7 +170,7 @@ namespace ZalveZa.Controls
                     WinFunction.ParseDBReturn(dbErrorCode, errCode, dbErrText, errorRowIndex, ref errText, out returnErrCode);
 
                     e.ErrorMessage = errText;
-                    e.ShowErrorMessage = true;
+                    e.ExistsError = true;
                 }
 
                 //设置此属性为真,表示该错误已经处理，防止用户继续捕捉。
@@ -285,7 +285,7 @@ namespace ZalveZa.Controls
         {
             base.OnCurrentCellChanged(e);
 
-            idp = null;
+            promptText = null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -293,9 +293,9 @@ namespace ZalveZa.Controls
         {
             try
             {
-                if (Dt != null)
+                if (DataSource != null)
                 {
-                    if (Dt.Table != null)
+                    if (DataSource.Table != null)
                     {
                         TSDataGridViewTextBoxCell textCell;
 
@@ -375,18 +375,18 @@ namespace ZalveZa.Controls
             CellInfo = null;
 
             // Settings for a single cell take precedence over settings for its column.
-            if (ide.ContainsKey(textBox))
+            if (cellInfoExt.ContainsKey(textBox))
             {
-                CellInfo = ide[textBox];
+                CellInfo = cellInfoExt[textBox];
             }
-            else if (idd.ContainsKey(column))
+            else if (columnInfoExt.ContainsKey(column))
             {
-                CellInfo = idd[column];
+                CellInfo = columnInfoExt[column];
             }
 
             if (CellInfo != null)
             {
-                itemClassID = CellInfo.ItemClassID;
+                itemClassID = CellInfo.PromptBizObjID;
                 ncodeClassID = CellInfo.NCodeClassID;
             }
 
@@ -407,7 +407,7 @@ namespace ZalveZa.Controls
                 StringBuilder sb = new StringBuilder();
                 // Single quotes are doubled because the typed text is placed inside a quoted LIKE
                 // literal; with "O'Neil" the fragment becomes like '%O''Neil%'.
-                string promptText = ("" + e.InputPromptText).Replace("'", "''");
+                string promptText = ("" + e.InputText).Replace("'", "''");
 
                 if (ncodeClassID > 0)
                 {
@@ -428,25 +428,25 @@ namespace ZalveZa.Controls
                 // matches only the list text and list value columns.
                 if (WinFunction.TSPromptItemModel == true && ncodeClassID == WinFunction.etz)
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.ety), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.TextColumnName, textBox.CodeColumnName, promptText, WinFunction.ety), false, false);
                 }
                 else if (WinFunction.TSPromptCustomerShortName == true && ncodeClassID == WinFunction.eub)
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.eua), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.TextColumnName, textBox.CodeColumnName, promptText, WinFunction.eua), false, false);
                 }
                 else if (WinFunction.TSPromptSupplierShortName == true && ncodeClassID == WinFunction.euc)
                 {
                     // The supplier branch formats with basCustomerShortName as the extra searched
                     // column, the same name the customer branch uses.
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.eua), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.TextColumnName, textBox.CodeColumnName, promptText, WinFunction.eua), false, false);
                 }
                 else if (column.Name == "ItemMergerCode")
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.ety), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.TextColumnName, textBox.CodeColumnName, promptText, WinFunction.ety), false, false);
                 }
                 else
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%')", textBox.TextColumnName, textBox.CodeColumnName, promptText), false, false);
                 }
 
                 strSql = sb.ToString();
@@ -457,9 +457,9 @@ namespace ZalveZa.Controls
 
                 OnCellPromptBizObjCreated(evt);
 
-                s = (string)evt.ListCriteria;
-                bool handled = evt.Handled;
-                strSql = (string)evt.CellCriteria;
+                s = (string)evt.CriteriaCustomer;
+                bool handled = evt.UseCriteriaCustomerOnly;
+                strSql = (string)evt.CriteriaBase;
 
                 // A handler that sets Handled takes full control: its ListCriteria is sent as
                 // given and the cell criteria are dropped instead of being combined.
@@ -522,13 +522,13 @@ namespace ZalveZa.Controls
                 // matches for the typed text.
                 DataView dv = bizObj.GetPage(ncodeClassID, false, false, WinFunction.InputPromptPageSize, -1, 0, true, false, "", columns, s, false, "", null, out eRowCount, out dbErrText, out pKs, ref dbErrorCode, ref errCode, ref errMsg);
 
-                EXEC_ORDB_RETURN(dbErrorCode, errCode, errMsg);
+                ParseDBReturn(dbErrorCode, errCode, errMsg);
 
-                e.ItemsList = dv;
+                e.PromptData = dv;
 
                 // Records the text this list was fetched for; OnCurrentCellChanged clears it so
                 // that a different cell does not reuse it.
-                idp = (string)e.InputPromptText;
+                promptText = (string)e.InputText;
             }
             finally
             {

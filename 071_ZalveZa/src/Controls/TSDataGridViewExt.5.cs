@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Data;
 using ZalveZa.Constants;
 using ZalveZa.Util.MsgBox;
-using ZalveZa.Control;
 using ZalveZa.Util;
 using System.Drawing;
 using CYSAREX.Data.Contants;
@@ -27,11 +26,11 @@ namespace ZalveZa.Controls
         /// 输入方式为自动弹出列表框的单元格值改变时，处理逻辑
         /// </summary>
         /// <param name="e"></param>
-        protected override void OnInputPromptSetValue(TSEditorSetValueEventArgs e)
+        protected internal override void OnInputPromptSetValue(TSEditorSetValueEventArgs e)
         {
             base.OnInputPromptSetValue(e);
             // Blank or whitespace-only input triggers no server lookup.
-            if (e.Value == null || string.Empty == e.Value.ToString().Trim())
+            if (e.ToSetValue == null || string.Empty == e.ToSetValue.ToString().Trim())
             {
                 return;
             }
@@ -41,17 +40,17 @@ namespace ZalveZa.Controls
                 return;
             }
             TSDataGridViewColumnInfoExt info = null;
-            // Per-cell settings in ide take precedence over per-column settings in idd.
+            // Per-cell settings in cellInfoExt take precedence over per-column settings in columnInfoExt.
             TSDataGridViewTextBoxColumn tsDataGridColumn = (TSDataGridViewTextBoxColumn)cell.OwningColumn;
-            if (ide.ContainsKey(cell))
+            if (cellInfoExt.ContainsKey(cell))
             {
-                info = ide[cell];
+                info = cellInfoExt[cell];
             }
             else
             {
-                if (idd.ContainsKey(tsDataGridColumn))
+                if (columnInfoExt.ContainsKey(tsDataGridColumn))
                 {
-                    info = idd[tsDataGridColumn];
+                    info = columnInfoExt[tsDataGridColumn];
                 }
             }
 
@@ -59,8 +58,8 @@ namespace ZalveZa.Controls
             int nodeID = 0;
             if (info != null)
             {
-                iClassID = info.ClassID;
-                nodeID = info.NodeID;
+                iClassID = info.PromptBizObjID;
+                nodeID = info.NCodeClassID;
             }
             // Without a positive ClassID there is no business object to query, so typed text is
             // left unresolved.
@@ -85,7 +84,7 @@ namespace ZalveZa.Controls
                     BizObjHelper.AddServerCriteria(ref sbMemory, "", "NCodeIsLeaf<>0", false, false);
                 }
 
-                enTSTextBoxMemberType TSType = e.TSType;
+                enTSTextBoxMemberType TSType = e.SetByMember;
                 switch (TSType)
                 {
                     case enTSTextBoxMemberType.ID:
@@ -94,18 +93,18 @@ namespace ZalveZa.Controls
                             // Text that is not a valid long becomes -1, so the query still runs
                             // and can match no real ID instead of sending the raw text to the
                             // server.
-                            string strID = long.TryParse(e.Value.ToString(), out lID) ? lID.ToString() : "-1";
-                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.IDMember + "=", strID, false, false);
+                            string strID = long.TryParse(e.ToSetValue.ToString(), out lID) ? lID.ToString() : "-1";
+                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.IDColumnName + "=", strID, false, false);
                             break;
                         }
                     case enTSTextBoxMemberType.Code:
                         {
-                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.CodeMember + "=", e.Value.ToString(), true, false);
+                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.CodeColumnName + "=", e.ToSetValue.ToString(), true, false);
                             break;
                         }
-                    case enTSTextBoxMemberType.Name:
+                    case enTSTextBoxMemberType.Text:
                         {
-                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.NameMember + "=", e.Value.ToString(), true, false);
+                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.TextColumnName + "=", e.ToSetValue.ToString(), true, false);
                             break;
                         }
                 }
@@ -116,12 +115,12 @@ namespace ZalveZa.Controls
                 string strServerFilter = "";
                 // Handlers get the joined client filter and may replace it, supply a server
                 // filter, or set Handled to take over building the final filter string.
-                if (idg != null)
+                if (CellPromptBizObjCreated != null)
                 {
                     CellPromptBizObjCreatedArgs args = new CellPromptBizObjCreatedArgs(cell.ColumnIndex, cell.RowIndex, bo, enPromptBizObjCreatedAction.InputPromptValidating, strFilter);
                     this.OnCellPromptBizObjCreated(args);
-                    strServerFilter = args.ServerFilter;
-                    bHandled = args.Handled;
+                    strServerFilter = args.CriteriaCustomer;
+                    bHandled = args.UseCriteriaCustomerOnly;
                     strFilter = args.Filter;
                 }
                 // When unhandled, the server filter and the client filter are each put in
@@ -152,12 +151,12 @@ namespace ZalveZa.Controls
                 string dataProxyError = "";
                 DataView dv = bo.GetPage(nodeID, false, false, -1, -1, 0, true, false, "", "", strServerFilter, false, "", null, out dbError, out dbErrorMsg, out addtionalCols, ref proxyErrorCode, ref proxyErrorType, ref dataProxyError);
                 // Raises or reports any data proxy error before the result is read.
-                BizObjHelper.CheckDataProxyError(proxyErrorCode, proxyErrorType, dataProxyError);
+                ParseDBReturn(proxyErrorCode, proxyErrorType, dataProxyError);
 
                 // 唯一
                 if (dv.Count == 1)
                 {
-                    e.SelectedRow = dv[0].Row;
+                    e.ValueDataRow = dv[0].Row;
                     return;
                 }
                 // Several server rows match, so the index the user picked in the prompt list is
@@ -165,27 +164,27 @@ namespace ZalveZa.Controls
                 if (dv.Count > 1 && e.SelectedIndex >= 0)
                 {
                     int nEqualRowIndex = -1;
-                    DataView dvLocal = (DataView)cell.PromptDataSource;
+                    DataView dvLocal = (DataView)cell.DataSource;
                     if (dvLocal != null && dvLocal.Count > e.SelectedIndex)
                     {
                         string key = string.Empty;
-                        switch (e.TSType)
+                        switch (e.SetByMember)
                         {
                             case enTSTextBoxMemberType.ID:
-                                key = tsDataGridColumn.IDMember;
+                                key = tsDataGridColumn.IDColumnName;
                                 break;
                             case enTSTextBoxMemberType.Code:
-                                key = tsDataGridColumn.CodeMember;
+                                key = tsDataGridColumn.CodeColumnName;
                                 break;
-                            case enTSTextBoxMemberType.Name:
-                                key = tsDataGridColumn.NameMember;
+                            case enTSTextBoxMemberType.Text:
+                                key = tsDataGridColumn.TextColumnName;
                                 break;
                         }
 
                         //查找当前单元格精确匹配项
                         for (int k = 0; k <= e.SelectedIndex; k++)
                         {
-                            if (dvLocal[k][key].ToString().Trim().Equals(e.Value))
+                            if (dvLocal[k][key].ToString().Trim().Equals(e.ToSetValue))
                             {
                                 nEqualRowIndex++;
                             }
@@ -201,7 +200,7 @@ namespace ZalveZa.Controls
                     // bounds-checked before use. If it is out of range, SelectedRow is left unset.
                     if (nEqualRowIndex >= 0 && dv.Count > nEqualRowIndex)
                     {
-                        e.SelectedRow = dv[nEqualRowIndex].Row;
+                        e.ValueDataRow = dv[nEqualRowIndex].Row;
                     }
                 }
             }
@@ -386,11 +385,11 @@ namespace ZalveZa.Controls
         {
             add
             {
-                idq += value;
+                cellPromptHandler += value;
             }
             remove
             {
-                idq -= value;
+                cellPromptHandler -= value;
             }
         }
 
@@ -399,7 +398,7 @@ namespace ZalveZa.Controls
 			/// </summary>
         public Keys KeyData
         {
-            get { return idr; }
+            get { return promptKeys; }
         }
 
 			/// <summary>
@@ -407,7 +406,7 @@ namespace ZalveZa.Controls
 			/// </summary>
         public bool ProcessIsComplete
         {
-            set { ids = value; }
+            set { isPasting = value; }
         }
 
         /// <summary>
@@ -415,7 +414,7 @@ namespace ZalveZa.Controls
         /// </summary>
         public bool PasteExcelIgnoreUseAttrib
         {
-            set { idt = value; }
+            set { isImporting = value; }
         }
 
         protected override bool ProcessDialogKey(Keys keyData)
@@ -427,19 +426,19 @@ namespace ZalveZa.Controls
             {
                 // Stored for the KeyData property, so subscribers can read the last key code after
                 // the event.
-                this.idr = (keyData & Keys.KeyCode);
+                this.promptKeys = (keyData & Keys.KeyCode);
                 // Only the key code is kept, so the modifier test relies on ModifierKeys and
                 // requires Control alone. Ctrl+Shift+V does not open the paste dialog.
-                if (!ret1 && this.CurrentCell != null && ModifierKeys == Keys.Control && this.idr == Keys.V)
+                if (!ret1 && this.CurrentCell != null && ModifierKeys == Keys.Control && this.promptKeys == Keys.V)
                 {
                     // Inside an editing cell Ctrl+V stays a normal text paste. The grid-level
-                    // paste also needs the ido flag to be set.
+                    // paste also needs the canPaste flag to be set.
                     if (this.IsCurrentCellInEditMode || !this.ido)
                     {
                         return ret1;
                     }
 
-                    DataTable dtClipboard = this.GetClipboardTable();
+                    DataTable dtClipboard = this.GetClipBoardData();
                     int rowIndex = this.CurrentCell.RowIndex;
                     int colIndex = this.CurrentCell.ColumnIndex;
 
@@ -456,21 +455,21 @@ namespace ZalveZa.Controls
                         // The dialog is modal. GridParsePaste is called back to write the rows
                         // starting at the current cell, and the current column name is handed over
                         // as the paste target.
-                        frmGridParse frmGridParse1 = new frmGridParse(this, dtClipboard, colIndex, rowIndex, pasteString, new frmGridParse.PasteCallback(this.GridParsePaste));
+                        frmGridParse frmGridParse1 = new frmGridParse(this, dtClipboard, colIndex, rowIndex, pasteString, new frmGridParse.PasteCallback(this.BatchImportWithRowParse));
                         frmGridParse1.ShowDialog();
                         // Returning true marks the keystroke as consumed after the dialog closes,
                         // whatever the user chose in it.
                         ret1 = true;
                     }
                 }
-                else if (ModifierKeys == Keys.Control && this.idr == Keys.G)
+                else if (ModifierKeys == Keys.Control && this.promptKeys == Keys.G)
                 {
-                    this.ProcessCtrlG();
+                    this.ShowGridFind();
                 }
             }
             catch (Exception exception)
             {
-                this.OnGlobalExceptionInDataGridView(exception);
+                this.OnUIException(exception);
             }
             return ret1;
         }

@@ -28,7 +28,7 @@ namespace ZalveZa.Controls
             // with the same arguments and blocks until the marshalled call has finished.
             if (this.InvokeRequired)
             {
-                this.Invoke(new BatchImportWithRowParseDelegate(BatchImportWithRowParse), new object[] { data, startCol, startRow, AttribCol, gridParser });
+                this.Invoke(new ExcelImportWorkHandler(BatchImportWithRowParse), new object[] { data, startCol, startRow, AttribCol, gridParser });
                 return;
             }
 
@@ -99,12 +99,12 @@ namespace ZalveZa.Controls
 
                     // fresh at each loop end
                     this.Refresh();
-                    if (Event_RowBatchImportExt != null)
+                    if (ExcelAfterRowPaste != null)
                     {
                         // Reports the last grid column written in this row, or startCol when
                         // nothing was written.
                         DataGridViewCellEventArgs e = new DataGridViewCellEventArgs(tCol, startRow);
-                        this.Event_RowBatchImportExt(this, e);
+                        this.ExcelAfterRowPaste(this, e);
                     }
 
                     startRow++;
@@ -132,10 +132,10 @@ namespace ZalveZa.Controls
         private void SetCellValue(int rowIndex, int colIndex, object value, string cellAttribColName)
         {
             // Raised for every cell before any check, including cells that are later skipped.
-            if (this.Event_RowBatchImport != null)
+            if (this.BeforeRowBatchImport != null)
             {
                 DataGridViewCellEventArgs importArgs = new DataGridViewCellEventArgs(colIndex, rowIndex);
-                this.Event_RowBatchImport(this, importArgs);
+                this.BeforeRowBatchImport(this, importArgs);
             }
 
             if (rowIndex < 0 || colIndex < 0)
@@ -246,9 +246,9 @@ namespace ZalveZa.Controls
             TSDataGridViewColumnInfoExt columnInfo = null;
             bool usePrompt = false;
 
-            if (this.columnInfoes.ContainsKey(col))
+            if (this.columnInfoExt.ContainsKey(col))
             {
-                columnInfo = this.columnInfoes[col];
+                columnInfo = this.columnInfoExt[col];
                 enPromptButtonType promptType = col.PromptButtonType;
                 // Only the listed prompt types go through prompt lookup, and never the Description
                 // column. Columns without column info are always written as plain values.
@@ -262,13 +262,13 @@ namespace ZalveZa.Controls
 
             if (!usePrompt)
             {
-                // Handlers of CellCopyDataFromExcel may set Handled to take over the write; the
+                // Handlers of CellCopyDataFromExcel may set IsCancel to take over the write; the
                 // default write runs only when they leave it unset.
                 CellCopyDataFromExcelArgs cellCopyDataExcelArgs = new CellCopyDataFromExcelArgs(colIndex, rowIndex, null);
-                this.CellCopyDataFromExcel(cellCopyDataExcelArgs);
-                if (!cellCopyDataExcelArgs.Handled)
+                this.OnCellCopyDataFromExcel(cellCopyDataExcelArgs);
+                if (!cellCopyDataExcelArgs.IsCancel)
                 {
-                    this.SetCellValues(rowIndex, colIndex, value);
+                    this.SynchronizeToCurrentBo(rowIndex, colIndex, value);
                 }
                 this.EndEdit();
                 return;
@@ -276,7 +276,7 @@ namespace ZalveZa.Controls
 
             TSDataGridViewTextBoxCell cell = (TSDataGridViewTextBoxCell)this.Rows[rowIndex].Cells[colIndex];
             bool notMatched;
-            DataView dataView = this.GetPromptDataView(columnInfo.PromptSource, columnInfo.PromptFilter, cell, value.ToString(), out notMatched);
+            DataView dataView = this.QueryOnLinkage(columnInfo.PromptBizObjID, columnInfo.NCodeClassID, cell, value.ToString(), out notMatched);
 
             // Text with no prompt match is still written as typed, except into a read-only cell.
             if (notMatched)
@@ -284,10 +284,10 @@ namespace ZalveZa.Controls
                 if (!cell.ReadOnly)
                 {
                     CellCopyDataFromExcelArgs textCopyArgs = new CellCopyDataFromExcelArgs(colIndex, rowIndex, null);
-                    this.CellCopyDataFromExcel(textCopyArgs);
-                    if (!textCopyArgs.Handled)
+                    this.OnCellCopyDataFromExcel(textCopyArgs);
+                    if (!textCopyArgs.IsCancel)
                     {
-                        this.SetCellValues(rowIndex, colIndex, value);
+                        this.SynchronizeToCurrentBo(rowIndex, colIndex, value);
                     }
                 }
                 this.EndEdit();
@@ -304,8 +304,8 @@ namespace ZalveZa.Controls
             // Only the first matching prompt row is used when several match.
             DataRow srcRow = (DataRow)dataView[0].Row;
             CellCopyDataFromExcelArgs rowCopyArgs = new CellCopyDataFromExcelArgs(colIndex, rowIndex, srcRow);
-            this.CellCopyDataFromExcel(rowCopyArgs);
-            if (rowCopyArgs.Handled)
+            this.OnCellCopyDataFromExcel(rowCopyArgs);
+            if (rowCopyArgs.IsCancel)
             {
                 this.EndEdit();
                 return;
@@ -381,7 +381,7 @@ namespace ZalveZa.Controls
 
             if (valueColumn != "" && dataView.Table.Columns.Contains(valueColumn))
             {
-                this.SetCellValues(rowIndex, colIndex, srcRow[valueColumn]);
+                this.SynchronizeToCurrentBo(rowIndex, colIndex, srcRow[valueColumn]);
             }
 
             //获取表中DataPropertyName
@@ -405,7 +405,7 @@ namespace ZalveZa.Controls
             CellPromptReturnArgs returnArgs = new CellPromptReturnArgs(colIndex, rowIndex, srcRow, (DataTable)null);
             // Passes the matched row on so that other item information can be filled into the
             // selected row.
-            this.BroadItemInfoToSelectedRow(returnArgs);
+            this.OnCellPromptReturn(returnArgs);
 
             this.EndEdit();
         }

@@ -98,14 +98,14 @@ namespace ZalveZa.Controls
                         this.Rows[rowIndex].Cells[columnIndex].Value = dd;
                     }
                 }
-                else if (column.CellType == enTSTextBoxValueType.DecimalType)//编辑型的
+                else if (column.TSValueType == enTSTextBoxValueType.Number)//编辑型的
                 {
                     if (decimal.TryParse(theValue.ToString(), out dd))//万一不是decimal的类型
                     {
                         this.Rows[rowIndex].Cells[columnIndex].Value = dd;
                     }
                 }
-                else if (column.CellType == enTSTextBoxValueType.DateType)
+                else if (column.TSValueType == enTSTextBoxValueType.DateTime)
                 {
                     if (DateTime.TryParse(theValue.ToString(), out DT))
                     {
@@ -153,8 +153,8 @@ namespace ZalveZa.Controls
             // Doubling single quotes keeps the pasted code inside its SQL string literal; for
             // example O'Neil becomes O''Neil.
             string codeValue = MergerCodeName == null ? null : MergerCodeName.Replace("'", "''");
-            string codeField = cell.PromptCodeField;
-            string nameField = cell.PromptNameField;
+            string codeField = cell.CodeColumnName;
+            string nameField = cell.TextColumnName;
             List<string> lszy = cell.ListColumns;
             // An ItemMergerCode column filters on that field alone and ignores the prompt and list
             // fields.
@@ -241,7 +241,7 @@ namespace ZalveZa.Controls
             // The first call reads the business object's QuerySelectType; that number selects the
             // query that the second call runs with the built condition.
             DataView dv = WSSynCaller.GetOnePage(false, 19400, "QuerySelectType", "BizObjID=" + BizObjID, ref count, ref err, ref errMessage);
-            WinFunction.DealWithDataProxyError(count, err, errMessage);
+            ParseDBReturn(count, err, errMessage);
 
             // Without a row, or with a type of zero or less, the method returns null with RowErr
             // still true.
@@ -260,16 +260,16 @@ namespace ZalveZa.Controls
 
             RowErr = false;
             DataView result = WSSynCaller.GetOnePage(false, iselect, ConditionSql, ref count, ref err, ref errMessage);
-            WinFunction.DealWithDataProxyError(count, err, errMessage);
+            ParseDBReturn(count, err, errMessage);
             return result;
         }
         #endregion
 
         protected virtual void OnCellCopyDataFromExcel(CellCopyDataFromExcelArgs e)
         {
-            if (idj != null)
+            if (CellCopyDataFromExcel != null)
             {
-                idj(this, e);
+                CellCopyDataFromExcel(this, e);
             }
         }
     }

@@ -132,7 +132,7 @@ namespace ZalveZa.Controls
         /// </summary>
         internal static void CallProcessPromptReturn(object e, object m, System.Drawing.Point o)
         {
-            ((ZalveZa.UIControl.TSDataGridView)e).ProcessPromptReturn(((ZalveZa.UIControl.PromptReturnArgs)m), o);
+            ((TSDataGridViewExt)e).ProcessPromptReturn(((ZalveZa.UIControl.PromptReturnArgs)m), o);
         }
 
         /// <summary>

@@ -78,8 +78,8 @@ namespace ZalveZa.Controls
             this.ColumnHeadersHeight = 30;
             this.RowHeadersWidth = 40;
             this.RowHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
-            this.ParseError += new TSParseErrorEventHandler(this.TSDataGridViewExt_ParseError);
-            this.RowIndexColumnName = "_RowIndex";
+            this.TSParseReturnDataError += new TSParseErrorEventHandler(this.TSDataGridViewExt_TSParse);
+            this.RowIndexName = "_RowIndex";
             ToolStripButton toolStripButton = new ToolStripButton();
             toolStripButton.Name = "btnGridFind";
             toolStripButton.Text = "btnGridFind";
