@@ -133,5 +133,30 @@ namespace ZalveZa.BaseType
             }
 
         }
+
+        // 以上各值在调用处的其他名称
+        public int ErrorCode { get { return _DBError; } }
+        public int ReturnValue { get { return _DBError; } }
+        public CYSAREX.Data.Contants.enDataProxyError ErrorStatus { get { return _DPError; } }
+        public CYSAREX.Data.Contants.enDataProxyError ProxyError { get { return _DPError; } }
+        public CYSAREX.Data.Contants.enDataProxyError ErrorSource { get { return _DPError; } }
+        public string ErrorMessage { get { return _strErrorDesc; } }
+        public string Message { get { return _strErrorDesc; } }
+        public string ErrorLog { get { return _strErrorDesc; } }
+        public int ErrorDetail { get { return _iErrorRowIndex; } }
+        public DataSet OutputDataSet { get { return _dsResult; } }
+        public DataSet OutDataSet { get { return _dsResult; } }
+        public DataSet TransactResult { get { return _dsResult; } }
+        public DataView OutputView { get { return _dvOut; } }
+
+        /// <summary>
+        /// 保存后是否提示检查结果(OUT表中的检查信息)；由执行者设置
+        /// </summary>
+        public bool NeedPromptCheckResult { get; set; }
+        /// <summary>
+        /// 出错的方法名与异常；由执行者设置
+        /// </summary>
+        public string MethodName { get; set; }
+        public Exception Exception { get; set; }
     }
 }

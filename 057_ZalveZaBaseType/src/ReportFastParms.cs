@@ -58,6 +58,14 @@ namespace ZalveZa.BaseType
         }
 
         /// <summary>
+        /// 报表文档(即Report4PreviewContinuously)
+        /// </summary>
+        public object ReportFormDocument
+        {
+            get { return report; }
+        }
+
+        /// <summary>
         /// fast 报表参数列表
         /// </summary>
         public List<Parameter> ReportParameters

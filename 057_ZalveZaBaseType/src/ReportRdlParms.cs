@@ -68,6 +68,14 @@ namespace ZalveZa.BaseType
         }
 
         /// <summary>
+        /// 报表文档(即PrintDocument)
+        /// </summary>
+        public object ReportFormDocument
+        {
+            get { return printDocument; }
+        }
+
+        /// <summary>
         /// 子报表的处理句柄
         /// </summary>
         public SubreportProcessingEventHandler SubreportProcessingHandler

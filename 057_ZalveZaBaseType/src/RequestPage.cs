@@ -31,9 +31,17 @@ namespace ZalveZa.BaseType
         { 
             Normal = 0, //choose by user
             AllFields = 1, // for browse table
-            AlwaysFields = 2 // for select columns for print
+            AlwaysFields = 2, // for select columns for print
+            Disabled = 3, // no user field selection: the configured/default columns
+            ConfigFields = 4, // always select the configured fields
+            All = AllFields, AllColumns = AllFields, SysFieldSelected = AlwaysFields, Simple = Disabled, OnlyShow = Disabled
         }
         public static enSelectFieldsMode SelectFieldsMode = enSelectFieldsMode.Normal;
+
+        /// <summary>
+        /// 查询的最大行数(WinFunction.TSQueryMaxRows)
+        /// </summary>
+        public static int QueryMaxRows { get { return ZalveZa.Helper.WinFunction.TSQueryMaxRows; } }
 
         /// <summary>
         /// 存儲資料彈窗的類型

@@ -674,6 +674,26 @@ namespace ZalveZa.BaseType
                 this.showAmbassadorButton = value;
             }
         }
+
+        /// <summary>
+        /// 是否禁止打印(只允许预览)
+        /// </summary>
+        public bool ForbidPrint { get; set; }
+
+        // FaxInfo/AmbassadorInfo在调用处的其他名称
+        public FaxInfo Fax { get { return this.objFaxInfo; } }
+        public AmbassadorInfo Ambassador { get { return this.objAmbassadorInfo; } }
+
+        /// <summary>
+        /// 报表模板配置中的附加参数(如ReportTemplateNameExt)，没有时为空串
+        /// </summary>
+        public object GetAdditionalParameter(string name)
+        {
+            DataRow row = this.iReportTemplateConfigDataRow;
+            if (row == null || !row.Table.Columns.Contains(name) || row[name] == DBNull.Value)
+                return "";
+            return row[name];
+        }
     }
 
 }

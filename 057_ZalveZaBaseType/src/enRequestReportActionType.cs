@@ -40,6 +40,41 @@ namespace ZalveZa.BaseType
         /// <summary>
         /// 连续电子大使
         /// </summary>
-        AmbassadorContinuously
+        AmbassadorContinuously,
+        /// <summary>
+        /// 行情明细制表, Word模式的预览/打印/传真, 二代门窗大使, 打印首选值, 报表模板打印, 发邮件, 导出/设计报表,
+        /// 自定义配置(订单/查询), 打印日志
+        /// </summary>
+        BatchPriceDetail,
+        PreviewReportWordMode,
+        PrintReportWordMode,
+        FaxReportWordMode,
+        SendGatewayMessage2G,
+        NeedPrintPreferredValue,
+        PrintReportTemplate,
+        SendMail,
+        ExportReport,
+        DesignReport,
+        UserDefinedConfigForOrder,
+        UserDefinedConfigForQuery,
+        query2,
+        // 同一动作的其他名称
+        PrintPreview = Preview,
+        PreviewReport = Preview,
+        Config = Preview,
+        PrintReport = DirectPrint,
+        Print = DirectPrint,
+        FaxOut = DirectFax,
+        FaxReport = DirectFax,
+        SendGatewayMessage = Ambassador,
+        SendMqMsg = Ambassador,
+        Query = PreviewContinuously,
+        TinyPrint = DirectPrintContinuously,
+        BatchPrintReport = DirectPrintContinuously,
+        批量打印 = DirectPrintContinuously,
+        Fax = DirectFaxContinuously,
+        BatchFaxOut = DirectFaxContinuously,
+        批量传真 = DirectFaxContinuously,
+        Second = AmbassadorContinuously
     }  
 }

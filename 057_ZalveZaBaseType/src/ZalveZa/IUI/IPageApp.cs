@@ -40,6 +40,11 @@ namespace ZalveZa.IUI
 
         void Close();
 
+        /// <summary>
+        /// Shows the page (the control's own Show).
+        /// </summary>
+        void Show();
+
         void PreShowPage();
 
         void ShortcutProcess(KeyEventArgs e);
@@ -66,5 +71,16 @@ namespace ZalveZa.IUI
         event EventHandler PageDataDirty;
 
         #endregion
+    }
+
+    public static class PageAppExtensions
+    {
+        /// <summary>
+        /// Stores the grid cell (X column, Y row) the page's chosen value goes back to.
+        /// </summary>
+        public static void SetPoint(this IPageApp page, System.Drawing.Point cellAddress)
+        {
+            page.PromptCellAddress = cellAddress;
+        }
     }
 }
