@@ -49,5 +49,10 @@ namespace ZalveZa.Controls
             get { return isCancel; }
             set { isCancel = value; }
         }
+
+        /// <summary>
+        /// A handler sets this to have the pasted value go on into the next row as well.
+        /// </summary>
+        public bool ContinueOnNextRow { get; set; }
     }
 }

@@ -12,6 +12,17 @@ namespace ZalveZa.Controls
 	}
 
 	/// <summary>
+	/// Hands a report template its hosting presentation, as the presentations call it.
+	/// </summary>
+	public static class ReportTemplateConfigExtensions
+	{
+		public static void ReportTemplateConfig(this IReportTemplateConfig config, object presentation)
+		{
+			config.Presentation = presentation;
+		}
+	}
+
+	/// <summary>
 	/// 单元格引用常量数据事件处理者
 	/// </summary>
 	public delegate void CellPromptConstDataEventHandler(object sender, CellPromptConstDataArgs e);

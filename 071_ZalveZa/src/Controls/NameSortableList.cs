@@ -28,6 +28,13 @@ namespace ZalveZa.Controls
 				return this._rowIndex;
 			}
 		}
+		/// <summary>
+		/// The search text a handler adds to the prompt: the handler's criteria (CriteriaCustomer).
+		/// </summary>
+		public string DefaultSearchText {
+			get { return this.CriteriaCustomer; }
+			set { this.CriteriaCustomer = value; }
+		}
 	}
 
 	/// <summary>
@@ -86,6 +93,18 @@ namespace ZalveZa.Controls
 			get {
 				return this._rowIndex;
 			}
+		}
+		/// <summary>
+		/// The selected cell's row and column, and the prompt page's parameters, as handlers name them.
+		/// </summary>
+		public int SelectRowIndex {
+			get { return this._rowIndex; }
+		}
+		public int SelectColumnIndex {
+			get { return this._celIndex; }
+		}
+		public ZalveZa.BaseType.StringDict Parms {
+			get { return this.PageParms; }
 		}
 	}
 }

@@ -322,7 +322,7 @@ namespace ZalveZa.Controls
 
                             // Numeric cells default to 0 and string cells to an empty string;
                             // cells of any other type stay empty.
-                            if (textCell.IsNumeric)
+                            if (textCell.TSValueType == enTSTextBoxValueType.Number)
                             {
                                 textCell.Value = 0;
                             }

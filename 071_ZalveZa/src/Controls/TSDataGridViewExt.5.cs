@@ -433,7 +433,7 @@ namespace ZalveZa.Controls
                 {
                     // Inside an editing cell Ctrl+V stays a normal text paste. The grid-level
                     // paste also needs the canPaste flag to be set.
-                    if (this.IsCurrentCellInEditMode || !this.ido)
+                    if (this.IsCurrentCellInEditMode || !this.canPaste)
                     {
                         return ret1;
                     }
@@ -452,7 +452,7 @@ namespace ZalveZa.Controls
                     }
                     else
                     {
-                        // The dialog is modal. GridParsePaste is called back to write the rows
+                        // The dialog is modal. BatchImportWithRowParse is called back to write the rows
                         // starting at the current cell, and the current column name is handed over
                         // as the paste target.
                         frmGridParse frmGridParse1 = new frmGridParse(this, dtClipboard, colIndex, rowIndex, pasteString, new frmGridParse.PasteCallback(this.BatchImportWithRowParse));

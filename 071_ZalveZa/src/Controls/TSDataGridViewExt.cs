@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ZalveZa.UIControl;
 using System.Drawing.Drawing2D;
+using ZalveZa.StyleResource;
 
 namespace ZalveZa.Controls
 {

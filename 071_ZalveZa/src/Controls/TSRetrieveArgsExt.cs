@@ -224,6 +224,47 @@ namespace ZalveZa.Controls
 
 		#endregion
 
+		#region 调用方所用的名称
+		/// <summary>
+		/// The presentations read and write the values above under these names, placed where the
+		/// data layer's GetPage takes them: the select type, the grid criteria, whether to build the
+		/// field criteria, the field criteria, the ordering, the key/column list it returns, the
+		/// record count and the three error outputs.
+		/// </summary>
+		public int RetrieveArgs { get { return _iSelectType; } }
+		public int PromptCond { get { return _iSelectType; } }
+		public string QueryCondition { get { return _strGridCustomer; } }
+		public bool IsUseSP { get { return _bBuildFieldsCriteria; } }
+		public string SpName { get { return _strFieldsCriteria; } }
+		public string[] SpParam { get { return _strOrderBy; } }
+		public string NeedFields { get { return _strSelectFields; } }
+		public List<string> SumFields { get { return _lstNeedSumFields; } }
+		public string GridSelect { get { return _strPKey; } set { _strPKey = value; } }
+		public string ShowCols { get { return _strPKey; } set { _strPKey = value; } }
+		public int RecordCount { get { return _iTotalRecordCount; } set { _iTotalRecordCount = value; } }
+		public int TotalCount { get { return _iTotalRecordCount; } set { _iTotalRecordCount = value; } }
+		public int ReturnValue { get { return _iErrorDataBase; } set { _iErrorDataBase = value; } }
+		public int LocateRow { get { return _iErrorDataBase; } set { _iErrorDataBase = value; } }
+		public int TotalRows { get { return _iErrorDataBase; } set { _iErrorDataBase = value; } }
+		public enDataProxyError ProxyError { get { return _enErrorDataProxy; } set { _enErrorDataProxy = value; } }
+		public enDataProxyError ExecuteError { get { return _enErrorDataProxy; } set { _enErrorDataProxy = value; } }
+		public enDataProxyError ErrorResult { get { return _enErrorDataProxy; } set { _enErrorDataProxy = value; } }
+		public string Message { get { return _strErrorDescription; } set { _strErrorDescription = value; } }
+		public string ExecuteErrorMessage { get { return _strErrorDescription; } set { _strErrorDescription = value; } }
+		public string ErrorMessage { get { return _strErrorDescription; } set { _strErrorDescription = value; } }
+
+		/// <summary>
+		/// Flags and the report's field list that the presentations set or read; each starts false
+		/// or null until a caller sets it.
+		/// </summary>
+		public bool IsReportTemplate { get; set; }
+		public bool IsLimitReportFields { get; set; }
+		public bool IsPromptQuery { get; set; }
+		public bool IsUsingPlugInMode { get; set; }
+		public bool IsSumField { get; set; }
+		public string ReportFields { get; set; }
+		#endregion
+
 		#region 构造方法
 		/// <summary>
 		/// 检索的参数初始化

@@ -1,0 +1,31 @@
+// The client's grid styles, written from the grid's calls (TSDataGridViewExt): its background, read-only
+// column, alternating-row and header colours. The theme's own values are not in the repository; these use
+// the system colours.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZalveZa.StyleResource
+{
+    public static class StyleHelper
+    {
+        public static Color GetGridBackgroundColor() { return SystemColors.Window; }
+
+        public static Color GetReadOnlyColumnBackColor() { return SystemColors.Control; }
+
+        public static DataGridViewCellStyle GetAlternatingRowsCellStyle()
+        {
+            DataGridViewCellStyle style = new DataGridViewCellStyle();
+            style.BackColor = Color.FromArgb(245, 245, 245);
+            return style;
+        }
+
+        public static DataGridViewCellStyle GetHeaderCellStyle()
+        {
+            DataGridViewCellStyle style = new DataGridViewCellStyle();
+            style.BackColor = SystemColors.Control;
+            style.ForeColor = SystemColors.ControlText;
+            style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            return style;
+        }
+    }
+}
