@@ -6,7 +6,7 @@ using ZalveZa.UIControl;
 
 namespace ZalveZa.Controls
 {
-    internal class MandatoryEditor : TSEditor
+    internal partial class MandatoryEditor : TSEditor
     {
         private bool displayAsMandatory;
         private object components;

@@ -192,7 +192,7 @@ namespace ZalveZa.Controls
         {
             DataRow dr = null;
 
-            DataView dv = (DataView)BizPublicMethod.GetDataView(49804, "BOMDoorParmID=" + vBOMDoorParmID + " and BOMDoorHeaderID=" + vBOMDoorHeaderID);
+            DataView dv = (DataView)ClientFunction.GetDataView(49804, "BOMDoorParmID=" + vBOMDoorParmID + " and BOMDoorHeaderID=" + vBOMDoorHeaderID);
 
             while (true)
             {
@@ -282,7 +282,7 @@ namespace ZalveZa.Controls
         {
             string strWhere = "";
             strWhere = "FieldName='" + fieldName + "'";
-            return (DataView)BizPublicMethod.GetDataView(18700, strWhere);
+            return (DataView)ClientFunction.GetDataView(18700, strWhere);
         }
 
         //获取代码类别列表
@@ -290,7 +290,7 @@ namespace ZalveZa.Controls
         {
             string strWhere = "";
             strWhere = "Forbidden=0 and ShowType=90";
-            return (DataView)BizPublicMethod.GetDataView(34800, strWhere);
+            return (DataView)ClientFunction.GetDataView(34800, strWhere);
         }
 
         /// <summary>
@@ -370,9 +370,9 @@ namespace ZalveZa.Controls
                 return;
             }
 
-            for (int i = 0; i < editor.DataSource.Count; i++)
+            for (int i = 0; i < ((DataView)editor.DataSource).Count; i++)
             {
-                if (editor.DataSource[i][columnName].ToString().TrimEnd() == value)
+                if (((DataView)editor.DataSource)[i][columnName].ToString().TrimEnd() == value)
                 {
                     editor.SelectedIndex = i;
                     return;
@@ -416,7 +416,7 @@ namespace ZalveZa.Controls
                     continue;
                 }
 
-                isValid = ((TSEditor)control).Validation(ref message);
+                isValid = ((TSEditor)control).Validation(out message);
                 if (message != "")
                 {
                     WinFunction.ShowNormalMessage(message);
@@ -542,7 +542,7 @@ namespace ZalveZa.Controls
 
                 if (vEditStatus == EditStatus.Add)
                 {
-                    BizPublicMethod.SaveData(1001204, dtParam, out dvResult, out dsResult);
+                    ClientFunction.GetDataView(1001204, dtParam, out dvResult, out dsResult);
                     if (dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0
                         && dsResult.Tables[0].Rows[0]["@BOMDoorParmID"] != DBNull.Value)
                     {
@@ -559,10 +559,10 @@ namespace ZalveZa.Controls
                     {
                         return;
                     }
-                    BizPublicMethod.SaveData(1001201, dtParam, out dvResult, out dsResult);
+                    ClientFunction.GetDataView(1001201, dtParam, out dvResult, out dsResult);
                 }
 
-                dvParam = (DataView)BizPublicMethod.GetDataView(49804, "BOMDoorParmID=" + vBOMDoorParmID + " and BOMDoorHeaderID = " + vBOMDoorHeaderID);
+                dvParam = (DataView)ClientFunction.GetDataView(49804, "BOMDoorParmID=" + vBOMDoorParmID + " and BOMDoorHeaderID = " + vBOMDoorHeaderID);
                 if (dvParam.Count > 0)
                 {
                     DrParam = (DataRow)dvParam[0].Row;
@@ -612,7 +612,7 @@ namespace ZalveZa.Controls
             dtCheck.Rows.Add(drCheck);
             dtCheck.AcceptChanges();
 
-            BizPublicMethod.SaveData(34906, dtCheck, out dvResult, out dsResult);
+            ClientFunction.GetDataView(34906, dtCheck, out dvResult, out dsResult);
 
             if (dsResult.Tables.Count <= 0 || dsResult.Tables[0].Rows.Count <= 0)
             {

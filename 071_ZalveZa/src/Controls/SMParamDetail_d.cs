@@ -411,7 +411,7 @@ namespace ZalveZa.Controls
                     continue;
                 }
 
-                errMsg = ((TSEditor)ctl).Validation(ref s);
+                errMsg = ((TSEditor)ctl).Validation(out s);
                 if (s != "")
                 {
                     ZalveZa.Helper.WinFunction.ShowNormalMessage(s);

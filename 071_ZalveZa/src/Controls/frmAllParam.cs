@@ -84,7 +84,7 @@ namespace ZalveZa.Controls
             {
                 filter = " BOMDoorParmID not in (" + excludedParamIds + ")";
             }
-            DataView view = (DataView)ServiceProxy.Instance.GetInfoView(34902, filter);
+            DataView view = (DataView)ClientFunction.GetDataView(34902, filter);
             view.Table.Columns.Add("CanBeEmpty", typeof(bool));
             view.Table.Columns.Add("CaculateCanEdit", typeof(bool));
             return view;
@@ -135,7 +135,7 @@ namespace ZalveZa.Controls
 
         private DataView GetHeaderParamView(long headerId, string paramIds)
         {
-            return (DataView)ServiceProxy.Instance.GetInfoView(49804, "BOMDoorHeaderID=" + headerId + " and BOMDoorHeaderParmID in (" + paramIds + ")");
+            return (DataView)ClientFunction.GetDataView(49804, "BOMDoorHeaderID=" + headerId + " and BOMDoorHeaderParmID in (" + paramIds + ")");
         }
         #endregion
 
