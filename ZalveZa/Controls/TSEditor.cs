@@ -47,6 +47,8 @@ namespace ZalveZa.Controls
         [Browsable(true)]
         public override string Text { get { return m_Box.Text; } set { m_Box.Text = value; } }
         public object Value4DB { get { return m_Box.Value4DB; } set { m_Box.Value4DB = value; } }
+        public string FieldName { get { return m_Box.FieldName; } set { m_Box.FieldName = value; } }
+        public string JFieldName { get { return m_Box.JFieldName; } set { m_Box.JFieldName = value; } }
         public object SelectedID { get { return m_Box.SelectedID; } set { m_Box.Value4DB = value; } }
         public object SelectedCode { get { return m_Box.SelectedCode; } set { m_Box.SelectedCode = value; } }
         public string SelectedText { get { return m_Box.SelectedText; } set { m_Box.SelectedText = value; } }
@@ -129,6 +131,12 @@ namespace ZalveZa.Controls
             int i = m_Box.SelectedIndex;
             if (dv != null && i >= 0)
                 m_Box.FirePromptReturn(new PromptReturnArgs(dv[i].Row, dv.Table));
+        }
+
+        /// <summary>Reads the bound value again, so the editor shows what its data source now holds.</summary>
+        public void RefreshValue()
+        {
+            foreach (Binding b in DataBindings) b.ReadValue();
         }
 
         public void FirePromptClick()

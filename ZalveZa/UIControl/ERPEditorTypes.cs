@@ -20,6 +20,11 @@ namespace ZalveZa.UIControl
         SelectPrompt,
         Text,
         ctlCheckBox,
-        ctlComboBox
+        ctlComboBox,
+        // The names 071's criteria grid gives the configured ControlType.
+        文本编辑器,
+        下拉选择串,
+        弹出编辑器,
+        基础资料
     }
 }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace ZalveZa.UIControl
 {
-    public interface ITSEditor
+    public interface ITSEditor : ICreatePromptPageControl
     {
         string Name { get; set; }
         string Text { get; set; }
@@ -26,6 +26,13 @@ namespace ZalveZa.UIControl
         CharacterCasing CharacterCasing { get; set; }
         int SelectedIndex { get; set; }
         object Value4DB { get; set; }
+        string FieldName { get; }
+        string JFieldName { get; set; }
+        object SelectedID { get; }
+        object SelectedCode { get; }
+        string SelectedText { get; }
+        int PromptBizObjID { get; }
+        enPromptButtonType PromptButtonType { get; }
 
         bool Focus();
         int GetMinWidth();
@@ -36,6 +43,8 @@ namespace ZalveZa.UIControl
         void FirePromptReturn4NCodeOrList();
         void FirePromptClick();
         void FireValueChangedByEdit();
+        void SetReadMode(bool readOnly);
+        void RefreshValue();
 
         event EventHandler TextChanged;
         event EventHandler SelectedIndexChanged;

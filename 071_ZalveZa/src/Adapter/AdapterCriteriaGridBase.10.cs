@@ -135,7 +135,7 @@ namespace ZalveZa.Adapter
                 rowEditor["FieldLocation"] = 0;
                 rowEditor["FieldName"] = editor.FieldName;
                 // Value is turned into text with ToString, so a null Value throws here.
-                rowEditor["FieldValue"] = editor.Value.ToString();
+                rowEditor["FieldValue"] = editor.Value4DB.ToString();
                 if (iMenuType == 2)
                 {
                     rowEditor["MenuID"] = intMenu;

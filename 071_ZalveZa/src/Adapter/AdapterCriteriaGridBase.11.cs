@@ -72,7 +72,7 @@ namespace ZalveZa.Adapter
 
 				if (editor != null)
 				{
-					editor.SetValue(null);
+					editor.Value4DB = null;
 				}
 
 				string defaultValue = drCriteria["DefaultValue"].ToString().Trim();
@@ -81,12 +81,12 @@ namespace ZalveZa.Adapter
 				// above, so a visible field with a default or parameter needs an editor.
 				if (defaultValue.Trim() != "")
 				{
-					editor.SetValue(Common.AnsiTextToUniCode(defaultValue));
+					editor.Value4DB = Common.AnsiTextToUniCode(defaultValue);
 				}
 
 				if (!blnIsDefaultProjectCriteria && PageParms.ContainsKey(fieldName))
 				{
-					editor.SetValue(PageParms[fieldName]);
+					editor.Value4DB = PageParms[fieldName];
 				}
 			}
 
@@ -131,7 +131,7 @@ namespace ZalveZa.Adapter
 					}
 				}
 
-				etr.SetValue(fieldValue);
+				etr.Value4DB = fieldValue;
 			}
 
 			#endregion
@@ -156,7 +156,7 @@ namespace ZalveZa.Adapter
 
 					if (PageParms.ContainsKey(paramName))
 					{
-						paramEditor.SetValue(PageParms[paramName]);
+						paramEditor.Value4DB = PageParms[paramName];
 					}
 
 					if (!Convert.ToBoolean(drCriteria["RangeInput"]))
@@ -169,7 +169,7 @@ namespace ZalveZa.Adapter
 
 					if (paramEditorTo != null && PageParms.ContainsKey(paramNameTo))
 					{
-						paramEditorTo.SetValue(PageParms[paramNameTo]);
+						paramEditorTo.Value4DB = PageParms[paramNameTo];
 					}
 				}
 			}
@@ -196,7 +196,7 @@ namespace ZalveZa.Adapter
 						continue;
 					}
 
-					filterEditor.SetValue(drvQuickFilter["FieldValue"].ToString().Trim());
+					filterEditor.Value4DB = drvQuickFilter["FieldValue"].ToString().Trim();
 					filterEditor.ReadOnly = true;
 				}
 			}

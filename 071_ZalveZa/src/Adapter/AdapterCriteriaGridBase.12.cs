@@ -142,10 +142,10 @@ namespace ZalveZa.Adapter
             grdOrder.Columns.Add(col);
             col.HeaderText = "";
             col.DataPropertyName = col.Name = "FieldCaption";
-            col.ShowCheckBox = false;
-            col.TextBoxValueType = enTSTextBoxValueType.Text;
+            col.UseCheckBox = false;
+            col.TSValueType = enTSTextBoxValueType.String;
             col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            col.PromptButton = enPromptButtonType.None;
+            col.PromptButtonType = enPromptButtonType.None;
             col.ReadOnly = true;
             col.Width = 200;
 
@@ -153,10 +153,10 @@ namespace ZalveZa.Adapter
             grdOrder.Columns.Add(col);
             col.HeaderText = "";
             col.DataPropertyName = col.Name = "SortAsc";
-            col.ShowCheckBox = true;
-            col.TextBoxValueType = enTSTextBoxValueType.Boolean;
+            col.UseCheckBox = true;
+            col.TSValueType = enTSTextBoxValueType.Boolean;
             col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            col.PromptButton = enPromptButtonType.None;
+            col.PromptButtonType = enPromptButtonType.None;
             col.ReadOnly = false;
             col.Width = 50;
 
@@ -164,10 +164,10 @@ namespace ZalveZa.Adapter
             grdOrder.Columns.Add(col);
             col.HeaderText = "";
             col.DataPropertyName = col.Name = "SortDesc";
-            col.ShowCheckBox = true;
-            col.TextBoxValueType = enTSTextBoxValueType.Boolean;
+            col.UseCheckBox = true;
+            col.TSValueType = enTSTextBoxValueType.Boolean;
             col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            col.PromptButton = enPromptButtonType.None;
+            col.PromptButtonType = enPromptButtonType.None;
             col.ReadOnly = false;
             col.Width = 50;
 

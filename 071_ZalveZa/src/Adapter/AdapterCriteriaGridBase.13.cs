@@ -114,8 +114,8 @@ namespace ZalveZa.Adapter
             grdList.Columns.Add(TSDataGridViewTextBoxColumn1);
             TSDataGridViewTextBoxColumn1.HeaderText = "字段名称";
             TSDataGridViewTextBoxColumn1.Name = TSDataGridViewTextBoxColumn1.DataPropertyName = "FieldCaption";
-            TSDataGridViewTextBoxColumn1.IsCheckBox = false;
-            TSDataGridViewTextBoxColumn1.DataType = enTSTextBoxValueType.Char;
+            TSDataGridViewTextBoxColumn1.UseCheckBox = false;
+            TSDataGridViewTextBoxColumn1.TSValueType = enTSTextBoxValueType.String;
             TSDataGridViewTextBoxColumn1.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             TSDataGridViewTextBoxColumn1.PromptButtonType = enPromptButtonType.None;
             TSDataGridViewTextBoxColumn1.ReadOnly = true;
@@ -125,8 +125,8 @@ namespace ZalveZa.Adapter
             grdList.Columns.Add(TSDataGridViewTextBoxColumn2);
             TSDataGridViewTextBoxColumn2.HeaderText = "前置显示";
             TSDataGridViewTextBoxColumn2.Name = TSDataGridViewTextBoxColumn2.DataPropertyName = "Visible";
-            TSDataGridViewTextBoxColumn2.IsCheckBox = true;
-            TSDataGridViewTextBoxColumn2.DataType = enTSTextBoxValueType.Decimal;
+            TSDataGridViewTextBoxColumn2.UseCheckBox = true;
+            TSDataGridViewTextBoxColumn2.TSValueType = enTSTextBoxValueType.Number;
             TSDataGridViewTextBoxColumn2.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             TSDataGridViewTextBoxColumn2.PromptButtonType = enPromptButtonType.None;
             TSDataGridViewTextBoxColumn2.ReadOnly = false;
@@ -136,8 +136,8 @@ namespace ZalveZa.Adapter
             grdList.Columns.Add(TSDataGridViewTextBoxColumn3);
             TSDataGridViewTextBoxColumn3.HeaderText = "报表打印";
             TSDataGridViewTextBoxColumn3.Name = TSDataGridViewTextBoxColumn3.DataPropertyName = "PrintDisplay";
-            TSDataGridViewTextBoxColumn3.IsCheckBox = true;
-            TSDataGridViewTextBoxColumn3.DataType = enTSTextBoxValueType.Decimal;
+            TSDataGridViewTextBoxColumn3.UseCheckBox = true;
+            TSDataGridViewTextBoxColumn3.TSValueType = enTSTextBoxValueType.Number;
             TSDataGridViewTextBoxColumn3.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             TSDataGridViewTextBoxColumn3.PromptButtonType = enPromptButtonType.None;
             TSDataGridViewTextBoxColumn3.ReadOnly = false;
@@ -148,14 +148,14 @@ namespace ZalveZa.Adapter
             grdList.Columns.Add(TSDataGridViewTextBoxColumn4);
             TSDataGridViewTextBoxColumn4.HeaderText = "报表列宽";
             TSDataGridViewTextBoxColumn4.Name = TSDataGridViewTextBoxColumn4.DataPropertyName = "Width_rpt";
-            TSDataGridViewTextBoxColumn4.IsCheckBox = false;
-            TSDataGridViewTextBoxColumn4.DataType = enTSTextBoxValueType.Decimal;
+            TSDataGridViewTextBoxColumn4.UseCheckBox = false;
+            TSDataGridViewTextBoxColumn4.TSValueType = enTSTextBoxValueType.Number;
             TSDataGridViewTextBoxColumn4.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             TSDataGridViewTextBoxColumn4.PromptButtonType = enPromptButtonType.None;
             TSDataGridViewTextBoxColumn4.ReadOnly = false;
             TSDataGridViewTextBoxColumn4.Width = 80;
             TSDataGridViewTextBoxColumn4.Format = "f2";
-            TSDataGridViewTextBoxColumn4.AllowEmpty = false;
+            TSDataGridViewTextBoxColumn4.CanBeEmpty = false;
             TSDataGridViewTextBoxColumn4.AllowNegative = false;
             TSDataGridViewTextBoxColumn4.MaxValue = "300";
             TSDataGridViewTextBoxColumn4.MinValue = "0";
@@ -164,8 +164,8 @@ namespace ZalveZa.Adapter
             grdList.Columns.Add(TSDataGridViewTextBoxColumn5);
             TSDataGridViewTextBoxColumn5.HeaderText = "统计合计";
             TSDataGridViewTextBoxColumn5.Name = TSDataGridViewTextBoxColumn5.DataPropertyName = "ColumnNeedSum";
-            TSDataGridViewTextBoxColumn5.IsCheckBox = true;
-            TSDataGridViewTextBoxColumn5.DataType = enTSTextBoxValueType.Decimal;
+            TSDataGridViewTextBoxColumn5.UseCheckBox = true;
+            TSDataGridViewTextBoxColumn5.TSValueType = enTSTextBoxValueType.Number;
             TSDataGridViewTextBoxColumn5.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             TSDataGridViewTextBoxColumn5.PromptButtonType = enPromptButtonType.None;
             TSDataGridViewTextBoxColumn5.ReadOnly = false;
@@ -175,17 +175,17 @@ namespace ZalveZa.Adapter
             grdList.Columns.Add(TSDataGridViewTextBoxColumn6);
             TSDataGridViewTextBoxColumn6.HeaderText = "";
             TSDataGridViewTextBoxColumn6.Name = TSDataGridViewTextBoxColumn6.DataPropertyName = "Alignment";
-            TSDataGridViewTextBoxColumn6.IsCheckBox = false;
-            TSDataGridViewTextBoxColumn6.DataType = enTSTextBoxValueType.Decimal;
+            TSDataGridViewTextBoxColumn6.UseCheckBox = false;
+            TSDataGridViewTextBoxColumn6.TSValueType = enTSTextBoxValueType.Number;
             TSDataGridViewTextBoxColumn6.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             TSDataGridViewTextBoxColumn6.PromptButtonType = enPromptButtonType.DropDown;
             TSDataGridViewTextBoxColumn6.ReadOnly = false;
             TSDataGridViewTextBoxColumn6.Width = 80;
             TSDataGridViewTextBoxColumn6.ListColumns.Add("ConstText");
             TSDataGridViewTextBoxColumn6.ValueMember = "ConstValue";
-            TSDataGridViewTextBoxColumn6.DisplayMember = "ConstText";
-            TSDataGridViewTextBoxColumn6.DisplayMemberType = enTSTextBoxMemberType.List;
-            TSDataGridViewTextBoxColumn6.ValueMemberType = enTSTextBoxMemberType.List;
+            TSDataGridViewTextBoxColumn6.ConstDisplayMemberName = "ConstText";
+            TSDataGridViewTextBoxColumn6.LostFocusMember = enTSTextBoxMemberType.List;
+            TSDataGridViewTextBoxColumn6.ValueMember = enTSTextBoxMemberType.List;
             TSDataGridViewTextBoxColumn6.MemberType = enTSTextBoxMemberType.ReadOnlyText;
             #endregion
 

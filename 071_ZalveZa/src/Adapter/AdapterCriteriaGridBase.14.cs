@@ -293,9 +293,9 @@ namespace ZalveZa.Adapter
 
             try
             {
-                if (m.RowIndex < 0 || m.ColIndex < 0) return;
+                if (m.RowIndex < 0 || m.ColumnIndex < 0) return;
                 // Only prompts on the FieldValue column fill the row; other columns are ignored.
-                if (grdCriteria.Columns[m.ColIndex].Name != "FieldValue") return;
+                if (grdCriteria.Columns[m.ColumnIndex].Name != "FieldValue") return;
 
                 DataGridViewRow rowViewCurrentData =
                    grdCriteria.Rows[m.RowIndex];

@@ -92,10 +92,10 @@ namespace ZalveZa.Adapter
                 if (contentRow["ColumnWidth"] != DBNull.Value)
                     colspan = FieldUtil.GetInt32(contentRow["ColumnWidth"]) / 2;
 
-                if (width + colspan > pnlField.MaxColCount)
-                    pnlField.MaxColCount = width + colspan;
-                if (row + rowHeight > pnlField.MaxRowCount)
-                    pnlFields.MaxRowCount = row + rowHeight;
+                if (width + colspan > pnlField.ColumnCount)
+                    pnlField.ColumnCount = width + colspan;
+                if (row + rowHeight > pnlField.RowCount)
+                    pnlFields.RowCount = row + rowHeight;
 
                 #region 组织编辑框对象
                 fieldName = contentRow["FieldName"].ToString().TrimEnd();
@@ -177,7 +177,7 @@ namespace ZalveZa.Adapter
                         grdFrom.PromptStepAllowNotExists = FieldUtil.GetBoolean(contentRow["PromptStepAllowNotExists"]);
 
                     editorFrom.Visible = visible;
-                    editorFrom.DisplayText = "";
+                    editorFrom.Text = "";
                     editorFrom.Caption = editor.Caption + "至";
                     editorFrom.CanBeEmpty = editor.CanBeEmpty;
                     if (isDefine)
@@ -300,9 +300,9 @@ namespace ZalveZa.Adapter
                     if (!WinFunction.TryGetSystemValue(promptOrgField, out beginFieldValue))
                     {
                         editorBeginField = GetEditor(promptOrgField);
-                        if ((editorBeginField != null) && (editorBeginField.Value != null) && (editorBeginField.Value != DBNull.Value))
+                        if ((editorBeginField != null) && (editorBeginField.Value4DB != null) && (editorBeginField.Value4DB != DBNull.Value4DB))
                         {
-                            beginFieldValue = editorBeginField.Value.ToString().TrimEnd();
+                            beginFieldValue = editorBeginField.Value4DB.ToString().TrimEnd();
                         }
                         if (beginFieldValue == "" && this.PageParms.ContainsKey(promptOrgField))
                         {

@@ -48,7 +48,7 @@ namespace ZalveZa.Adapter
                     ITSEditor iTSBaseEditor = this.GetEditor(text);
                     if (iTSBaseEditor != null)
                     {
-                        object value = iTSBaseEditor.Value;
+                        object value = iTSBaseEditor.Value4DB;
                         if (value != null && value != DBNull.Value)
                         {
                             e.Criteria.Add(text3, value.ToString());
@@ -85,12 +85,12 @@ namespace ZalveZa.Adapter
             {
                 dataView.RowFilter = "FieldName='" + text + "' and PromptActionType = 0";
                 // With no chosen row nothing is copied and the linked editors keep their values.
-                if (e.ReturnRow == null)
+                if (e.SelectedDataRow == null)
                 {
                     return;
                 }
 
-                DataColumnCollection key = e.ReturnRow.Table.Columns;
+                DataColumnCollection key = e.SelectedDataRow.Table.Columns;
                 int num = dataView.Count;
                 for (int num2 = 0; num2 < num; num2++)
                 {
@@ -106,7 +106,7 @@ namespace ZalveZa.Adapter
                     }
                     else if (key.Contains(text2))
                     {
-                        value = e.ReturnRow[text2];
+                        value = e.SelectedDataRow[text2];
                     }
 
                     ITSEditor iTSBaseEditor = this.GetEditor(text3);
@@ -149,7 +149,7 @@ namespace ZalveZa.Adapter
             ITSEditor iTSBaseEditor = this.GetEditor(fieldName);
             if (iTSBaseEditor != null)
             {
-                iTSBaseEditor.Value = value;
+                iTSBaseEditor.Value4DB = value;
             }
         }
 
@@ -159,7 +159,7 @@ namespace ZalveZa.Adapter
             {
                 // A null Value throws here; the catch reports it through AppMessageHelper instead
                 // of letting it escape the event handler.
-                string text = ((ITSEditor)sender).Value.ToString();
+                string text = ((ITSEditor)sender).Value4DB.ToString();
                 HelpEditorValueChange(text);
             }
             catch (Exception exception)
@@ -172,7 +172,7 @@ namespace ZalveZa.Adapter
         {
             try
             {
-                string text = ((ITSEditor)sender).Value.ToString();
+                string text = ((ITSEditor)sender).Value4DB.ToString();
                 HelpEditorValueChange(text);
             }
             catch (Exception exception)
@@ -185,7 +185,7 @@ namespace ZalveZa.Adapter
         {
             try
             {
-                string text = ((ITSEditor)sender).Value.ToString();
+                string text = ((ITSEditor)sender).Value4DB.ToString();
                 HelpEditorValueChange(text);
             }
             catch (Exception exception)
@@ -280,7 +280,7 @@ namespace ZalveZa.Adapter
             if (this.jgt != null && queryTable != null)
             {
                 // An empty jgu clears the filter and shows every field.
-                this.jgt.DataView.RowFilter = this.jgu;
+                this.jgt.DataSource.RowFilter = this.jgu;
             }
         }
 

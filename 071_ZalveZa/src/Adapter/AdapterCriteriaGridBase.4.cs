@@ -115,7 +115,7 @@ namespace ZalveZa.Adapter
             }
             else
             {
-                eTextTSLostFocusMemberConfig = enTSTextBoxMemberConfigType.TS_Default_Setting;
+                eTextTSLostFocusMemberConfig = enTSTextBoxMemberConfigType.Default;
             }
 
             //get focus get data base on with value member.
@@ -126,7 +126,7 @@ namespace ZalveZa.Adapter
             }
             else
             {
-                eTSGetFocusMemberConfig = enTSTextBoxMemberConfigType.TS_Default_Setting;
+                eTSGetFocusMemberConfig = enTSTextBoxMemberConfigType.Default;
             }
 
             //the value member information
@@ -137,7 +137,7 @@ namespace ZalveZa.Adapter
             }
             else
             {
-                eTSValueMemberConfig = enTSTextBoxMemberConfigType.TS_Default_Setting;
+                eTSValueMemberConfig = enTSTextBoxMemberConfigType.Default;
             }
 
             //TSIDColumnName
@@ -306,7 +306,7 @@ namespace ZalveZa.Adapter
                         // the lost-focus and get-focus members and with TS_TSText for the value
                         // member. Any other configured value is cast across to
                         // enTSTextBoxMemberType.
-                        if (eTextTSLostFocusMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTextTSLostFocusMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.LostFocusMember = enTSTextBoxMemberType.TS_All;
                         }
@@ -314,7 +314,7 @@ namespace ZalveZa.Adapter
                         {
                             editor.LostFocusMember = (enTSTextBoxMemberType)eTextTSLostFocusMemberConfig;
                         }
-                        if (eTSGetFocusMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTSGetFocusMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.GetFocusMember = enTSTextBoxMemberType.TS_All;
                         }
@@ -322,7 +322,7 @@ namespace ZalveZa.Adapter
                         {
                             editor.GetFocusMember = (enTSTextBoxMemberType)eTSGetFocusMemberConfig;
                         }
-                        if (eTSValueMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTSValueMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.ValueMember = enTSTextBoxMemberType.Text;
                         }
@@ -375,7 +375,7 @@ namespace ZalveZa.Adapter
                         editor.CharacterCasing = CharacterCasing.Upper;
                         // Same defaults as the combo box, except that the get-focus member
                         // defaults to TS_Text, so only the text is shown while editing.
-                        if (eTextTSLostFocusMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTextTSLostFocusMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.LostFocusMember = enTSTextBoxMemberType.TS_All;
                         }
@@ -383,7 +383,7 @@ namespace ZalveZa.Adapter
                         {
                             editor.LostFocusMember = (enTSTextBoxMemberType)eTextTSLostFocusMemberConfig;
                         }
-                        if (eTSGetFocusMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTSGetFocusMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.GetFocusMember = enTSTextBoxMemberType.Text;
                         }
@@ -391,7 +391,7 @@ namespace ZalveZa.Adapter
                         {
                             editor.GetFocusMember = (enTSTextBoxMemberType)eTSGetFocusMemberConfig;
                         }
-                        if (eTSValueMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTSValueMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.ValueMember = enTSTextBoxMemberType.Text;
                         }

@@ -45,16 +45,16 @@ namespace ZalveZa.Adapter
             FieldLogic.HeaderText = "并或";
             FieldLogic.Name = FieldLogic.DataPropertyName = "FieldLogic";        //对应数据库表中的列名称
             FieldLogic.ConstData_ItemSelectionChanged = false;
-            FieldLogic.InputValueType = enTSTextBoxValueType.String;
+            FieldLogic.TSValueType = enTSTextBoxValueType.String;
             FieldLogic.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             FieldLogic.ConstValueMemberName = "ConstValue";
             FieldLogic.ClearPromptSetText = string.Empty;
             FieldLogic.ConstDisplayMemberName = "ConstText";
             FieldLogic.ListColumns.Add(FieldLogic.ConstDisplayMemberName);
-            FieldLogic.ValueMemberType = enTSTextBoxMemberType.ValueText;
-            FieldLogic.DisplayMemberType = enTSTextBoxMemberType.ValueText;
+            FieldLogic.ValueMember = enTSTextBoxMemberType.ValueText;
+            FieldLogic.LostFocusMember = enTSTextBoxMemberType.ValueText;
             FieldLogic.ReturnMemberType = enTSTextBoxMemberType.Text;
-            FieldLogic.InputPromptButtonType = enPromptButtonType.DropDown;
+            FieldLogic.PromptButtonType = enPromptButtonType.DropDown;
             FieldLogic.ReadOnly = true;
             FieldLogic.Width = 50;
             #endregion 自动生成1
@@ -65,16 +65,16 @@ namespace ZalveZa.Adapter
             FieldBracketLeft.HeaderText = "左括号";
             FieldBracketLeft.Name = FieldBracketLeft.DataPropertyName = "FieldBracketLeft";        //对应数据库表中的列名称
             FieldBracketLeft.ConstData_ItemSelectionChanged = false;
-            FieldBracketLeft.InputValueType = enTSTextBoxValueType.String;
+            FieldBracketLeft.TSValueType = enTSTextBoxValueType.String;
             FieldBracketLeft.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             FieldBracketLeft.ConstValueMemberName = "ConstValue";
             FieldBracketLeft.ClearPromptSetText = string.Empty;
             FieldBracketLeft.ConstDisplayMemberName = "ConstText";
             FieldBracketLeft.ListColumns.Add(FieldBracketLeft.ConstDisplayMemberName);
-            FieldBracketLeft.ValueMemberType = enTSTextBoxMemberType.ValueText;
-            FieldBracketLeft.DisplayMemberType = enTSTextBoxMemberType.ValueText;
+            FieldBracketLeft.ValueMember = enTSTextBoxMemberType.ValueText;
+            FieldBracketLeft.LostFocusMember = enTSTextBoxMemberType.ValueText;
             FieldBracketLeft.ReturnMemberType = enTSTextBoxMemberType.Text;
-            FieldBracketLeft.InputPromptButtonType = enPromptButtonType.DropDown;
+            FieldBracketLeft.PromptButtonType = enPromptButtonType.DropDown;
             FieldBracketLeft.ReadOnly = true;
             FieldBracketLeft.SaveTextFlag = true;
             FieldBracketLeft.ValueColumnName = "FieldBracketLeft";
@@ -90,22 +90,22 @@ namespace ZalveZa.Adapter
             FieldName.HeaderText = "项目名称";
             FieldName.Name = FieldName.DataPropertyName = "FieldName";        //对应数据库表中的列名称
             FieldName.ConstData_ItemSelectionChanged = false;
-            FieldName.InputValueType = enTSTextBoxValueType.String;
+            FieldName.TSValueType = enTSTextBoxValueType.String;
             FieldName.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             FieldName.ConstValueMemberName = "FieldName";
             FieldName.ClearPromptSetText = string.Empty;
             FieldName.ConstDisplayMemberName = "FieldCaption";
             FieldName.ListColumns.Add(FieldName.ConstDisplayMemberName);
-            FieldName.ValueMemberType = enTSTextBoxMemberType.ValueText;
-            FieldName.DisplayMemberType = enTSTextBoxMemberType.ValueText;
+            FieldName.ValueMember = enTSTextBoxMemberType.ValueText;
+            FieldName.LostFocusMember = enTSTextBoxMemberType.ValueText;
             FieldName.ReturnMemberType = enTSTextBoxMemberType.Text;
-            FieldName.InputPromptButtonType = enPromptButtonType.List;
+            FieldName.PromptButtonType = enPromptButtonType.List;
             FieldName.ReadOnly = false;
             FieldName.ValueColumnName = "FieldName";
             FieldName.MemoColumnName = string.Empty;
             FieldName.TextColumnName = "FieldCaption";
             FieldName.CustomGetDataMethodFlag = false;
-            FieldName.ConstData = this.dtCriteriaConfigFiltered.DefaultView;
+            FieldName.DataSource = this.dtCriteriaConfigFiltered.DefaultView;
             this.InitializeFieldNameList();
             FieldName.Width = 122;
             #endregion 自动生成3
@@ -116,16 +116,16 @@ namespace ZalveZa.Adapter
             CompareRunOp.HeaderText = "比较";
             CompareRunOp.Name = CompareRunOp.DataPropertyName = "FieldCompare";        //对应数据库表中的列名称
             CompareRunOp.ConstData_ItemSelectionChanged = false;
-            CompareRunOp.InputValueType = enTSTextBoxValueType.String;
+            CompareRunOp.TSValueType = enTSTextBoxValueType.String;
             CompareRunOp.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             CompareRunOp.ConstValueMemberName = "ConstValue";
             CompareRunOp.ClearPromptSetText = string.Empty;
             CompareRunOp.ConstDisplayMemberName = "ConstText";
             CompareRunOp.ListColumns.Add(CompareRunOp.ConstDisplayMemberName);
-            CompareRunOp.ValueMemberType = enTSTextBoxMemberType.ValueText;
-            CompareRunOp.DisplayMemberType = enTSTextBoxMemberType.ValueText;
+            CompareRunOp.ValueMember = enTSTextBoxMemberType.ValueText;
+            CompareRunOp.LostFocusMember = enTSTextBoxMemberType.ValueText;
             CompareRunOp.ReturnMemberType = enTSTextBoxMemberType.Text;
-            CompareRunOp.InputPromptButtonType = enPromptButtonType.DropDown;
+            CompareRunOp.PromptButtonType = enPromptButtonType.DropDown;
             CompareRunOp.ReadOnly = true;
             CompareRunOp.Width = 60;
             #endregion 自动生成4
@@ -138,16 +138,16 @@ namespace ZalveZa.Adapter
                 CriteriaRelation.HeaderText = "";
                 CriteriaRelation.Name = CriteriaRelation.DataPropertyName = "CriteriaRelation";        //对应数据库表中的列名称
                 CriteriaRelation.ConstData_ItemSelectionChanged = false;
-                CriteriaRelation.InputValueType = enTSTextBoxValueType.Integer;
+                CriteriaRelation.TSValueType = enTSTextBoxValueType.Int;
                 CriteriaRelation.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 CriteriaRelation.ConstValueMemberName = "ConstValue";
                 CriteriaRelation.ClearPromptSetText = string.Empty;
                 CriteriaRelation.ConstDisplayMemberName = "ConstText";
                 CriteriaRelation.ListColumns.Add(CriteriaRelation.ConstDisplayMemberName);
-                CriteriaRelation.ValueMemberType = enTSTextBoxMemberType.ValueText;
-                CriteriaRelation.DisplayMemberType = enTSTextBoxMemberType.ValueText;
+                CriteriaRelation.ValueMember = enTSTextBoxMemberType.ValueText;
+                CriteriaRelation.LostFocusMember = enTSTextBoxMemberType.ValueText;
                 CriteriaRelation.ReturnMemberType = enTSTextBoxMemberType.Text;
-                CriteriaRelation.InputPromptButtonType = enPromptButtonType.DropDown;
+                CriteriaRelation.PromptButtonType = enPromptButtonType.DropDown;
                 CriteriaRelation.ReadOnly = true;
                 CriteriaRelation.Width = 60;
             }
@@ -159,16 +159,16 @@ namespace ZalveZa.Adapter
             FieldValue.HeaderText = "值内容";
             FieldValue.Name = FieldValue.DataPropertyName = "FieldValue";        //对应数据库表中的列名称
             FieldValue.ConstData_ItemSelectionChanged = false;
-            FieldValue.InputValueType = enTSTextBoxValueType.String;
+            FieldValue.TSValueType = enTSTextBoxValueType.String;
             FieldValue.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             FieldValue.ConstValueMemberName = "ConstValue";
             FieldValue.ClearPromptSetText = string.Empty;
             FieldValue.ConstDisplayMemberName = "ConstText";
             FieldValue.ListColumns.Add(FieldValue.ConstDisplayMemberName);
-            FieldValue.ValueMemberType = enTSTextBoxMemberType.ValueText;
-            FieldValue.DisplayMemberType = enTSTextBoxMemberType.ValueText;
+            FieldValue.ValueMember = enTSTextBoxMemberType.ValueText;
+            FieldValue.LostFocusMember = enTSTextBoxMemberType.ValueText;
             FieldValue.ReturnMemberType = enTSTextBoxMemberType.Text;
-            FieldValue.InputPromptButtonType = enPromptButtonType.Blank;
+            FieldValue.PromptButtonType = enPromptButtonType.Blank;
             FieldValue.Width = 130;
             FieldValue.CustomGetDataMethodFlag = false;
             #endregion 自动生成6
@@ -179,16 +179,16 @@ namespace ZalveZa.Adapter
             FieldBracketRight.HeaderText = "右括号";
             FieldBracketRight.Name = FieldBracketRight.DataPropertyName = "FieldBracketRight";        //对应数据库表中的列名称
             FieldBracketRight.ConstData_ItemSelectionChanged = false;
-            FieldBracketRight.InputValueType = enTSTextBoxValueType.String;
+            FieldBracketRight.TSValueType = enTSTextBoxValueType.String;
             FieldBracketRight.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             FieldBracketRight.ConstValueMemberName = "ConstValue";
             FieldBracketRight.ClearPromptSetText = string.Empty;
             FieldBracketRight.ConstDisplayMemberName = "ConstText";
             FieldBracketRight.ListColumns.Add(FieldBracketRight.ConstDisplayMemberName);
-            FieldBracketRight.ValueMemberType = enTSTextBoxMemberType.ValueText;
-            FieldBracketRight.DisplayMemberType = enTSTextBoxMemberType.ValueText;
+            FieldBracketRight.ValueMember = enTSTextBoxMemberType.ValueText;
+            FieldBracketRight.LostFocusMember = enTSTextBoxMemberType.ValueText;
             FieldBracketRight.ReturnMemberType = enTSTextBoxMemberType.Text;
-            FieldBracketRight.InputPromptButtonType = enPromptButtonType.DropDown;
+            FieldBracketRight.PromptButtonType = enPromptButtonType.DropDown;
             FieldBracketRight.ReadOnly = true;
             FieldBracketRight.SaveTextFlag = true;
             FieldBracketRight.ValueColumnName = "FieldBracketRight";
@@ -208,16 +208,16 @@ namespace ZalveZa.Adapter
             FieldMultiLogic.HeaderText = "";
             FieldMultiLogic.Name = FieldMultiLogic.DataPropertyName = "FieldMultiLogic";        //对应数据库表中的列名称
             FieldMultiLogic.ConstData_ItemSelectionChanged = false;
-            FieldMultiLogic.InputValueType = enTSTextBoxValueType.Integer;
+            FieldMultiLogic.TSValueType = enTSTextBoxValueType.Int;
             FieldMultiLogic.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             FieldMultiLogic.ConstValueMemberName = "ConstValue";
             FieldMultiLogic.ClearPromptSetText = string.Empty;
             FieldMultiLogic.ConstDisplayMemberName = "ConstText";
             FieldMultiLogic.ListColumns.Add(FieldMultiLogic.ConstDisplayMemberName);
-            FieldMultiLogic.ValueMemberType = enTSTextBoxMemberType.ValueText;
-            FieldMultiLogic.DisplayMemberType = enTSTextBoxMemberType.ValueText;
+            FieldMultiLogic.ValueMember = enTSTextBoxMemberType.ValueText;
+            FieldMultiLogic.LostFocusMember = enTSTextBoxMemberType.ValueText;
             FieldMultiLogic.ReturnMemberType = enTSTextBoxMemberType.Text;
-            FieldMultiLogic.InputPromptButtonType = enPromptButtonType.DropDown;
+            FieldMultiLogic.PromptButtonType = enPromptButtonType.DropDown;
             FieldMultiLogic.ReadOnly = true;
             FieldMultiLogic.Width = 150;
             FieldMultiLogic.Visible = false;
@@ -230,12 +230,12 @@ namespace ZalveZa.Adapter
             FieldMultiValue.HeaderText = "多列值内容";
             FieldMultiValue.Name = FieldMultiValue.DataPropertyName = "FieldMultiValue";        //对应数据库表中的列名称
             FieldMultiValue.ConstData_ItemSelectionChanged = false;
-            FieldMultiValue.InputValueType = enTSTextBoxValueType.String;
+            FieldMultiValue.TSValueType = enTSTextBoxValueType.String;
             FieldMultiValue.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            FieldMultiValue.ValueMemberType = enTSTextBoxMemberType.ValueText;
-            FieldMultiValue.DisplayMemberType = enTSTextBoxMemberType.ValueText;
+            FieldMultiValue.ValueMember = enTSTextBoxMemberType.ValueText;
+            FieldMultiValue.LostFocusMember = enTSTextBoxMemberType.ValueText;
             FieldMultiValue.ReturnMemberType = enTSTextBoxMemberType.Text;
-            FieldMultiValue.InputPromptButtonType = enPromptButtonType.Blank;
+            FieldMultiValue.PromptButtonType = enPromptButtonType.Blank;
             FieldMultiValue.Width = 50;
             FieldMultiValue.CustomGetDataMethodFlag = false;
             FieldMultiValue.Visible = false;
@@ -248,11 +248,11 @@ namespace ZalveZa.Adapter
         {
             if (this.grdCriteria.Columns[e.ColumnIndex].DataPropertyName != "FieldName") { return; }
             TSDataGridViewTextBoxCell cell = (TSDataGridViewTextBoxCell)this.grdCriteria[e.ColumnIndex, e.RowIndex];
-            if (cell.ConstData == null)
+            if (cell.DataSource == null)
             {
                 DataView dv = new DataView(this.dtCriteriaConfigFiltered);
                 dv.Sort = "FieldCaption";
-                cell.ConstData = dv;
+                cell.DataSource = dv;
             }
         }
 
@@ -267,7 +267,7 @@ namespace ZalveZa.Adapter
                         && this.grdCriteria.Columns[this.jgz.X].DataPropertyName == "FieldName")
                     {
                         TSDataGridViewTextBoxCell headerCell = ((TSDataGridViewTextBoxCell)this.grdCriteria[this.jgz.X, this.jgz.Y]);
-                        headerCell.ConstData = null;
+                        headerCell.DataSource = null;
                     }
                     this.jgz = this.grdCriteria.CurrentCellAddress;
                 }

@@ -409,13 +409,13 @@ namespace ZalveZa.Adapter
         {
             try
             {
-                if (e.Row.Table.Columns.Contains(WinFunction.AggregateRowTypeFieldName))
+                if (e.CurrentDataRow.Table.Columns.Contains(WinFunction.AggregateRowTypeFieldName))
                 {
-                    if (e.Row[WinFunction.AggregateRowTypeFieldName] == DBNull.Value) return;
+                    if (e.CurrentDataRow[WinFunction.AggregateRowTypeFieldName] == DBNull.Value) return;
                     // Only rows with a positive aggregate level opt out of alternating colour, so
                     // their own back colour is not overwritten. Ordinary rows keep the default
                     // alternation.
-                    if (Convert.ToInt32(e.Row[WinFunction.AggregateRowTypeFieldName]) <= 0) return;
+                    if (Convert.ToInt32(e.CurrentDataRow[WinFunction.AggregateRowTypeFieldName]) <= 0) return;
                     e.IsAlternating = false;
                     e.Handled = true;
                 }

@@ -180,7 +180,7 @@ namespace ZalveZa.Adapter
 
                         // A multi-select return takes priority; a single-select return is applied
                         // only when type 0 rows exist for the column.
-                        if (e.ReturnPromptMultSelect != null)
+                        if (e.DTMultiSelect != null)
                         {
                             GridMultiSelectPromptReturn(e, dvPromptConfigType0, dvPromptConfigType1, new List<string>());
 
@@ -195,7 +195,7 @@ namespace ZalveZa.Adapter
 
                 // Without type 0 rows only a multi-select return is still applied, with no type 1
                 // view; a single-select return is ignored.
-                if (e.ReturnPromptMultSelect != null)
+                if (e.DTMultiSelect != null)
                 {
                     GridMultiSelectPromptReturn(e, dvPromptConfigType0, null, new List<string>());
                 }

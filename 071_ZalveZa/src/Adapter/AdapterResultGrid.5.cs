@@ -369,13 +369,13 @@ namespace ZalveZa.Adapter
                     TSDataGridViewTextBoxColumn objGridColumn = this.grdMain.Columns[objCell.ColumnIndex] as TSDataGridViewTextBoxColumn;
 
                     object objGroupFiled = null;
-                    if (objGridColumn.GroupFiled == "")
+                    if (objGridColumn.ColumnGroup == "")
                     {
                         objGroupFiled = "";
                     }
                     else
                     {
-                        objGroupFiled = objGridColumn.GroupFiled + "-";
+                        objGroupFiled = objGridColumn.ColumnGroup + "-";
                     }
 
                     strColumnName = objGroupFiled + objGridColumn.HeaderText.ToString();

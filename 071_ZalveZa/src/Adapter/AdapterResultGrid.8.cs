@@ -571,7 +571,7 @@ namespace ZalveZa.Adapter
                 return;
             }
 
-            if (string.IsNullOrEmpty(e.SortString))
+            if (string.IsNullOrEmpty(e.Sort))
             {
                 return;
             }
@@ -594,7 +594,7 @@ namespace ZalveZa.Adapter
             // row type and summary rows stay in place, with the user's sort applied inside each
             // group. This happens only for non-paged retrieval, when kne is set, and when the data
             // table has that column.
-            e.SortString = sValue + "," + e.SortString;
+            e.Sort = sValue + "," + e.Sort;
 
 
         }

@@ -48,7 +48,7 @@ namespace ZalveZa.Adapter
                     // knl stays true only for the duration of RefreshData; the finally block
                     // resets it even when the refresh throws.
                     knl = true;
-                    Presentation.RefreshData(e.NewFilter, e.NewSort);
+                    Presentation.RefreshData(e.RowFilter, e.NewSort);
                 }
                 finally
                 {
@@ -58,17 +58,17 @@ namespace ZalveZa.Adapter
             }
 
             // Without kne set or with no bound table, the filter is cleared and every row shows.
-            if (kne == false || grdMain.DataSource == null) { e.NewFilter = String.Empty; return; }
+            if (kne == false || grdMain.DataSource == null) { e.RowFilter = String.Empty; return; }
 
             if (((DataTable)grdMain.DataSource).Columns.Contains(WinFunction.AggregateRowTypeFieldName) == false)
             {
-                e.NewFilter = String.Empty;
+                e.RowFilter = String.Empty;
                 return;
             }
 
             // Hides rows whose AggregateRowTypeFieldName column holds a value, so a quick filter
             // never shows aggregate rows, whatever the user picked.
-            e.NewFilter = WinFunction.AggregateRowTypeFieldName + " is null";
+            e.RowFilter = WinFunction.AggregateRowTypeFieldName + " is null";
 
         }
 
@@ -113,9 +113,9 @@ namespace ZalveZa.Adapter
             Boolean isTervinalValue = false;
             // The list of values offered in the column's filter comes from Presentation,
             // restricted by the filter already set on that column.
-            DataTable dt = Presentation.GetColumnValuesFromGridProvider(e.ColumnFieldName, e.ColumnFilter, out isTervinalValue);
+            DataTable dt = Presentation.GetColumnValuesFromGridProvider(e.ColumnName, e.ColumnFilter, out isTervinalValue);
             e.IsTermianlValue = isTervinalValue;
-            e.ColumnValues = dt;
+            e.ColumnTable = dt;
         }
         #endregion
 

@@ -426,7 +426,7 @@ namespace ZalveZa.Adapter
         /// </summary>
         private void grdMain_TSPaging(object sender, TSNeedPagingEventArgs e)
         {
-            Presentation.GoToPage(e.PrePagingInfo);
+            Presentation.GoToPage(e.ToRowIndex);
         }
 
         /// <summary>
@@ -434,7 +434,7 @@ namespace ZalveZa.Adapter
         /// </summary>
         private void grdMain_TSGetPagingStatus(object sender, TSGetPagingStatusEventArgs e)
         {
-            e.Status = GetTSDataPageRetrievePageStatus();
+            e.PageStatus = GetTSDataPageRetrievePageStatus();
         }
 
         /// <summary>

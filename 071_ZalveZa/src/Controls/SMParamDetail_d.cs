@@ -605,7 +605,7 @@ namespace ZalveZa.Controls
             this.ctlControlType.Size = new System.Drawing.Size(217, 25);
             this.ctlControlType.TabIndex = 23;
             this.ctlControlType.Text = "";
-            this.ctlControlType.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.Integer;
+            this.ctlControlType.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.Int;
 
             // 
             // txtDoorParmDBType
@@ -622,7 +622,7 @@ namespace ZalveZa.Controls
             this.ctlDoorParmDBType.Size = new System.Drawing.Size(208, 25);
             this.ctlDoorParmDBType.TabIndex = 24;
             this.ctlDoorParmDBType.Text = "";
-            this.ctlDoorParmDBType.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.Integer;
+            this.ctlDoorParmDBType.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.Int;
 
             // 
             // txtFormatString

@@ -129,7 +129,7 @@ namespace ZalveZa.Controls
             // the next prompt click reloads it and can include the new record.
             if (cellInfo.PromptButtonType == enPromptButtonType.Add)
             {
-                cellInfo.PopupDS = null;
+                cellInfo.DataSource = null;
             }
         }
         protected override void OnCellPopupManageClicked(DataGridViewCellHandledEventArgs e)
@@ -199,7 +199,7 @@ namespace ZalveZa.Controls
             }
 
             IPageApp APPTemp=Comm.findEnvir().CreateDynamicPageApp(pp);
-            (APPTemp as ITSPromptForm).PromptReturnEvent += new PromptReturnEventHandler(PromptForm_PromptReturnEvent);
+            (APPTemp as ITSPromptForm).PromptReturn += new PromptReturnEventHandler(PromptForm_PromptReturnEvent);
 
             return APPTemp;
         }
@@ -211,7 +211,7 @@ namespace ZalveZa.Controls
         void PromptForm_PromptReturnEvent(object sender, PromptReturnArgs e)
         {
             ITSPromptForm fptInfo = (ITSPromptForm)sender;
-            System.Drawing.Point locationSonPoint = fptInfo.GetPoint();
+            System.Drawing.Point locationSonPoint = fptInfo.PromptCellAddress;
             this.OnCellPromptReturn(e, locationSonPoint);
         }
 
@@ -254,12 +254,12 @@ namespace ZalveZa.Controls
             // The list source is filled before the base handler runs so that handlers and the base
             // see a loaded PopupDS; the host gets the first chance to supply it through the
             // data-source event.
-            if (e.PromptButtonType == enPromptButtonClickType.Add)
+            if (e.PromptButtonClickType == enPromptButtonClickType.Add)
             {
                 OnCellPopupGetDataSource(new DataGridViewCellEventArgs(e.ColumnIndex, e.RowIndex));
                 // Only a cell that still has no source after the host event is loaded here: by
                 // dynamic SQL when a bizobj is known, otherwise by constant name.
-                if (cellInfo.PopupDS == null)
+                if (cellInfo.DataSource == null)
                 {
                     rtnDV = null;
                     if (BizObjID > 0)
@@ -273,13 +273,13 @@ namespace ZalveZa.Controls
 
                     // Rows that were not added share one source on the column when sharing is on;
                     // added rows or unshared columns keep their own.
-                    if (cellInfo.IsAdded == false && popupCol.PopupDSShared)
+                    if (cellInfo.IsAdded == false && popupCol.DataSourceUuniform)
                     {
-                        popupCol.PopupDS = rtnDV;
+                        popupCol.DataSource = rtnDV;
                     }
                     else
                     {
-                        cellInfo.PopupDS = rtnDV;
+                        cellInfo.DataSource = rtnDV;
                     }
                 }
             }
@@ -293,10 +293,10 @@ namespace ZalveZa.Controls
 
             // The manage page opens only for columns bound to a bizobj; it is handed back on the
             // event arguments so callers can reach it.
-            if (BizObjID > 0 && e.PromptButtonType == enPromptButtonClickType.Manage)
+            if (BizObjID > 0 && e.PromptButtonClickType == enPromptButtonClickType.Manage)
             {
                 fptInfo = UnCommon_ExpandMRightForm(e.ColumnIndex, e.RowIndex, BizObjID, NCodeClassID, true);
-                e.PromptPage = fptInfo;
+                e.PromptForm = fptInfo;
                 e.Handled = true;
                 fptInfo.Show();
             }

@@ -151,7 +151,7 @@ namespace ZalveZa.Controls
         {
             try
             {
-                System.Data.DataRow errInfo = (System.Data.DataRow)e.Error;
+                System.Data.DataRow errInfo = (System.Data.DataRow)e.CurrentDataRow;
 
                 enDataProxyError errCode = (enDataProxyError)Convert.ToInt32(errInfo["_ErrorDataProxy"]);
                 int dbErrorCode = Convert.ToInt32(errInfo["_ErrorDataBase"]);
@@ -170,7 +170,7 @@ namespace ZalveZa.Controls
                     WinFunction.ParseDBReturn(dbErrorCode, errCode, dbErrText, errorRowIndex, ref errText, out returnErrCode);
 
                     e.ErrorMessage = errText;
-                    e.ShowErrorMessage = true;
+                    e.ExistsError = true;
                 }
 
                 //设置此属性为真,表示该错误已经处理，防止用户继续捕捉。
@@ -407,7 +407,7 @@ namespace ZalveZa.Controls
                 StringBuilder sb = new StringBuilder();
                 // Single quotes are doubled because the typed text is placed inside a quoted LIKE
                 // literal; with "O'Neil" the fragment becomes like '%O''Neil%'.
-                string promptText = ("" + e.InputPromptText).Replace("'", "''");
+                string promptText = ("" + e.InputText).Replace("'", "''");
 
                 if (ncodeClassID > 0)
                 {
@@ -428,25 +428,25 @@ namespace ZalveZa.Controls
                 // matches only the list text and list value columns.
                 if (WinFunction.TSPromptItemModel == true && ncodeClassID == WinFunction.etz)
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.ety), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.TextColumnName, textBox.CodeColumnName, promptText, WinFunction.ety), false, false);
                 }
                 else if (WinFunction.TSPromptCustomerShortName == true && ncodeClassID == WinFunction.eub)
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.eua), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.TextColumnName, textBox.CodeColumnName, promptText, WinFunction.eua), false, false);
                 }
                 else if (WinFunction.TSPromptSupplierShortName == true && ncodeClassID == WinFunction.euc)
                 {
                     // The supplier branch formats with basCustomerShortName as the extra searched
                     // column, the same name the customer branch uses.
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.eua), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.TextColumnName, textBox.CodeColumnName, promptText, WinFunction.eua), false, false);
                 }
                 else if (column.Name == "ItemMergerCode")
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText, WinFunction.ety), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%' or {3} like '%{2}%')", textBox.TextColumnName, textBox.CodeColumnName, promptText, WinFunction.ety), false, false);
                 }
                 else
                 {
-                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%')", textBox.ColumnListText, textBox.ColumnListValue, promptText), false, false);
+                    BizObjHelper.AddServerCriteria(ref sb, "", string.Format("(cast({0} as nvarchar(100)) like '%{2}%' or cast({1} as nvarchar(100)) like '%{2}%')", textBox.TextColumnName, textBox.CodeColumnName, promptText), false, false);
                 }
 
                 strSql = sb.ToString();
@@ -524,11 +524,11 @@ namespace ZalveZa.Controls
 
                 EXEC_ORDB_RETURN(dbErrorCode, errCode, errMsg);
 
-                e.ItemsList = dv;
+                e.PromptData = dv;
 
                 // Records the text this list was fetched for; OnCurrentCellChanged clears it so
                 // that a different cell does not reuse it.
-                idp = (string)e.InputPromptText;
+                idp = (string)e.InputText;
             }
             finally
             {

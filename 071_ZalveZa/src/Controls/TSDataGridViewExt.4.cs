@@ -30,7 +30,7 @@ namespace ZalveZa.Controls
             TSDataGridViewTextBoxCell nCell;
 
             base.OnInputPromptValidating(e);
-            if (e.Cancel)
+            if (e.Handled)
             {
                 return;
             }
@@ -69,7 +69,7 @@ namespace ZalveZa.Controls
             ERPBizObjBase nBizObj = new ERPBizObjBase(nCodeClassID);
             try
             {
-                string nInputValue = Convert.ToString(e.Text).Replace("'", "''");
+                string nInputValue = Convert.ToString(e.InputText).Replace("'", "''");
 
                 #region 编辑框为档案类时，附加档案类以及是否叶子节点的条件
 
@@ -89,42 +89,42 @@ namespace ZalveZa.Controls
                 {
                     if (WinFunction.TSPromptItemModel && (nNCodeClassID == WinFunction.etz))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, nCell.IDFieldName, nNCodeClassID, WinFunction.ety }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeColumnName, nCell.TextColumnName, nInputValue, nCell.IDColumnName, nNCodeClassID, WinFunction.ety }), false, false);
                     }
                     else if (WinFunction.TSPromptCustomerShortName && (nNCodeClassID == WinFunction.eub))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, nCell.IDFieldName, nNCodeClassID, WinFunction.eua }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeColumnName, nCell.TextColumnName, nInputValue, nCell.IDColumnName, nNCodeClassID, WinFunction.eua }), false, false);
                     }
                     else if (WinFunction.TSPromptSupplierShortName && (nNCodeClassID == WinFunction.euc))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, nCell.IDFieldName, nNCodeClassID, WinFunction.eua }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}'  or {5} = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeColumnName, nCell.TextColumnName, nInputValue, nCell.IDColumnName, nNCodeClassID, WinFunction.eua }), false, false);
                     }
                     else
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, nCell.IDFieldName, nNCodeClassID }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3}=(select NCodeItemID from dbo.BDBarcode where NCodeClassID={4} and Barcode='{2}'))", new object[] { nCell.CodeColumnName, nCell.TextColumnName, nInputValue, nCell.IDColumnName, nNCodeClassID }), false, false);
                     }
                 }
                 else
                 {
                     if (WinFunction.TSPromptItemModel && (nNCodeClassID == WinFunction.etz))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.ety }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeColumnName, nCell.TextColumnName, nInputValue, WinFunction.ety }), false, false);
                     }
                     else if (WinFunction.TSPromptCustomerShortName && (nNCodeClassID == WinFunction.eub))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.eua }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeColumnName, nCell.TextColumnName, nInputValue, WinFunction.eua }), false, false);
                     }
                     else if (WinFunction.TSPromptSupplierShortName && (nNCodeClassID == WinFunction.euc))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.eua }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeColumnName, nCell.TextColumnName, nInputValue, WinFunction.eua }), false, false);
                     }
                     else if (nColumn.DataPropertyName.EndsWith("ItemMergerCode"))
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeFieldName, nCell.NameFieldName, nInputValue, WinFunction.ety }), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}' or {3} = '{2}')", new object[] { nCell.CodeColumnName, nCell.TextColumnName, nInputValue, WinFunction.ety }), false, false);
                     }
                     else
                     {
-                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}')", nCell.CodeFieldName, nCell.NameFieldName, nInputValue), false, false);
+                        BizObjHelper.AddServerCriteria(ref nFiltersBuilder, "", string.Format("(cast({0} as nvarchar(100)) = '{2}' or cast({1} as nvarchar(100)) = '{2}')", nCell.CodeColumnName, nCell.TextColumnName, nInputValue), false, false);
                     }
                 }
 
@@ -199,7 +199,7 @@ namespace ZalveZa.Controls
 
                 if ((nErrCode != 0) || (nFormErrCode != enDataProxyError.None))
                 {
-                    e.ResultView = null;
+                    e.PromptData = null;
                     e.SetError(true, nCaption);
                     return;
                 }
@@ -210,10 +210,10 @@ namespace ZalveZa.Controls
 
                 if (nView.Count > 1)
                 {
-                    nView.RowFilter = nCell.CodeFieldName + "='" + nInputValue + "'";
+                    nView.RowFilter = nCell.CodeColumnName + "='" + nInputValue + "'";
                     if (nView.Count == 0)
                     {
-                        nView.RowFilter = nCell.NameFieldName + "='" + nInputValue + "'";
+                        nView.RowFilter = nCell.TextColumnName + "='" + nInputValue + "'";
                         if (nView.Count == 0)
                         {
                             if (WinFunction.TSPromptItemModel && (nNCodeClassID == WinFunction.etz))
@@ -239,8 +239,8 @@ namespace ZalveZa.Controls
 
                 #endregion
 
-                e.ResultView = nView;
-                idp = e.Text;
+                e.PromptData = nView;
+                idp = e.InputText;
             }
             finally
             {

@@ -31,7 +31,7 @@ namespace ZalveZa.Controls
         {
             base.OnInputPromptSetValue(e);
             // Blank or whitespace-only input triggers no server lookup.
-            if (e.Value == null || string.Empty == e.Value.ToString().Trim())
+            if (e.ToSetValue == null || string.Empty == e.ToSetValue.ToString().Trim())
             {
                 return;
             }
@@ -85,7 +85,7 @@ namespace ZalveZa.Controls
                     BizObjHelper.AddServerCriteria(ref sbMemory, "", "NCodeIsLeaf<>0", false, false);
                 }
 
-                enTSTextBoxMemberType TSType = e.TSType;
+                enTSTextBoxMemberType TSType = e.SetByMember;
                 switch (TSType)
                 {
                     case enTSTextBoxMemberType.ID:
@@ -94,18 +94,18 @@ namespace ZalveZa.Controls
                             // Text that is not a valid long becomes -1, so the query still runs
                             // and can match no real ID instead of sending the raw text to the
                             // server.
-                            string strID = long.TryParse(e.Value.ToString(), out lID) ? lID.ToString() : "-1";
-                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.IDMember + "=", strID, false, false);
+                            string strID = long.TryParse(e.ToSetValue.ToString(), out lID) ? lID.ToString() : "-1";
+                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.IDColumnName + "=", strID, false, false);
                             break;
                         }
                     case enTSTextBoxMemberType.Code:
                         {
-                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.CodeMember + "=", e.Value.ToString(), true, false);
+                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.CodeColumnName + "=", e.ToSetValue.ToString(), true, false);
                             break;
                         }
-                    case enTSTextBoxMemberType.Name:
+                    case enTSTextBoxMemberType.Text:
                         {
-                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.NameMember + "=", e.Value.ToString(), true, false);
+                            BizObjHelper.AddServerCriteria(ref sbMemory, tsDataGridColumn.TextColumnName + "=", e.ToSetValue.ToString(), true, false);
                             break;
                         }
                 }
@@ -157,7 +157,7 @@ namespace ZalveZa.Controls
                 // 唯一
                 if (dv.Count == 1)
                 {
-                    e.SelectedRow = dv[0].Row;
+                    e.ValueDataRow = dv[0].Row;
                     return;
                 }
                 // Several server rows match, so the index the user picked in the prompt list is
@@ -165,27 +165,27 @@ namespace ZalveZa.Controls
                 if (dv.Count > 1 && e.SelectedIndex >= 0)
                 {
                     int nEqualRowIndex = -1;
-                    DataView dvLocal = (DataView)cell.PromptDataSource;
+                    DataView dvLocal = (DataView)cell.DataSource;
                     if (dvLocal != null && dvLocal.Count > e.SelectedIndex)
                     {
                         string key = string.Empty;
-                        switch (e.TSType)
+                        switch (e.SetByMember)
                         {
                             case enTSTextBoxMemberType.ID:
-                                key = tsDataGridColumn.IDMember;
+                                key = tsDataGridColumn.IDColumnName;
                                 break;
                             case enTSTextBoxMemberType.Code:
-                                key = tsDataGridColumn.CodeMember;
+                                key = tsDataGridColumn.CodeColumnName;
                                 break;
-                            case enTSTextBoxMemberType.Name:
-                                key = tsDataGridColumn.NameMember;
+                            case enTSTextBoxMemberType.Text:
+                                key = tsDataGridColumn.TextColumnName;
                                 break;
                         }
 
                         //查找当前单元格精确匹配项
                         for (int k = 0; k <= e.SelectedIndex; k++)
                         {
-                            if (dvLocal[k][key].ToString().Trim().Equals(e.Value))
+                            if (dvLocal[k][key].ToString().Trim().Equals(e.ToSetValue))
                             {
                                 nEqualRowIndex++;
                             }
@@ -201,7 +201,7 @@ namespace ZalveZa.Controls
                     // bounds-checked before use. If it is out of range, SelectedRow is left unset.
                     if (nEqualRowIndex >= 0 && dv.Count > nEqualRowIndex)
                     {
-                        e.SelectedRow = dv[nEqualRowIndex].Row;
+                        e.ValueDataRow = dv[nEqualRowIndex].Row;
                     }
                 }
             }

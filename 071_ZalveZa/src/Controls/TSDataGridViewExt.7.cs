@@ -98,14 +98,14 @@ namespace ZalveZa.Controls
                         this.Rows[rowIndex].Cells[columnIndex].Value = dd;
                     }
                 }
-                else if (column.CellType == enTSTextBoxValueType.DecimalType)//编辑型的
+                else if (column.CellType == enTSTextBoxValueType.Number)//编辑型的
                 {
                     if (decimal.TryParse(theValue.ToString(), out dd))//万一不是decimal的类型
                     {
                         this.Rows[rowIndex].Cells[columnIndex].Value = dd;
                     }
                 }
-                else if (column.CellType == enTSTextBoxValueType.DateType)
+                else if (column.CellType == enTSTextBoxValueType.DateTime)
                 {
                     if (DateTime.TryParse(theValue.ToString(), out DT))
                     {
@@ -153,8 +153,8 @@ namespace ZalveZa.Controls
             // Doubling single quotes keeps the pasted code inside its SQL string literal; for
             // example O'Neil becomes O''Neil.
             string codeValue = MergerCodeName == null ? null : MergerCodeName.Replace("'", "''");
-            string codeField = cell.PromptCodeField;
-            string nameField = cell.PromptNameField;
+            string codeField = cell.CodeColumnName;
+            string nameField = cell.TextColumnName;
             List<string> lszy = cell.ListColumns;
             // An ItemMergerCode column filters on that field alone and ignores the prompt and list
             // fields.

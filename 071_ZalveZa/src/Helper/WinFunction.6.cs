@@ -180,7 +180,7 @@ namespace ZalveZa.Helper
             {
                 case ERPEditorTypes.Text:
                     ctl.TextBoxReadOnly = false;
-                    if (iPromptBizObjID > 0  || enTSTextBoxValueType.Numeric == valueType)
+                    if (iPromptBizObjID > 0  || enTSTextBoxValueType.Number == valueType)
                     {
                         ctl.PromptButtonType = enPromptButtonType.PassiveSelection;
                         SetTSTextBoxConfig(ctl);

@@ -227,7 +227,7 @@ namespace ZalveZa.Presentation
                 cuy.Add(cvg, dvSourceFilters);
             }
 
-            UIRefPageReturnArgs pageReturnArgs = new UIRefPageReturnArgs(cvg, cvh, cvi, dvFilterTargets, dvSourceFilters, e.ReturnRow, e.ReturnTable);
+            UIRefPageReturnArgs pageReturnArgs = new UIRefPageReturnArgs(cvg, cvh, cvi, dvFilterTargets, dvSourceFilters, e.SelectedDataRow, e.DTMultiSelect);
             ProcessRefPageReturn(pageReturnArgs);
         }
 

@@ -146,7 +146,7 @@ namespace ZalveZa.Presentation
         {
             // IsFrist stays true only while this handler is running, and the finally block sets it
             // back to false on every path, including when the fetch throws.
-            e.IsFrist = true;
+            e.IsRunning = true;
 
             //引用字段值发生变化时清除已缓存的数据
             if (m_DicSecondCacheSESSIONID.ContainsKey(e.ColumnName) && m_DicSecondCacheSESSIONID[e.ColumnName] != e.ColumnCriteria)
@@ -166,7 +166,7 @@ namespace ZalveZa.Presentation
             if (m_SecondCacheResult.ContainsKey(e.ColumnName) && m_SecondCacheResult[e.ColumnName] != null)
             {
                 e.ColumnTable = m_SecondCacheResult[e.ColumnName];
-                e.IsFrist = false;
+                e.IsRunning = false;
                 return;
             }
 
@@ -204,7 +204,7 @@ namespace ZalveZa.Presentation
             }
             finally
             {
-                e.IsFrist = false;
+                e.IsRunning = false;
             }
         }
 
@@ -230,7 +230,7 @@ namespace ZalveZa.Presentation
             string[] arrNeedFields			 = null;
             string needFieldName			 = null;
 
-            tsRetrieveArgs = (TSRetrieveArgsExt)e.TsRetrieveArgs;
+            tsRetrieveArgs = (TSRetrieveArgsExt)e.Tag;
             if (tsRetrieveArgs == null)
             {
                 return;
@@ -474,7 +474,7 @@ namespace ZalveZa.Presentation
             string needSumFields				= null;
             DataView dv							= null;
 
-            tsRetrieveArgsExt = (TSRetrieveArgsExt)e.TsRetrieveArgs;
+            tsRetrieveArgsExt = (TSRetrieveArgsExt)e.Tag;
             totalRows = 0;
             errorResult = enDataProxyError.None;
             strErrorMsg = string.Empty;
@@ -526,11 +526,11 @@ namespace ZalveZa.Presentation
             {
                 if (dv.RowFilter == string.Empty)
                 {
-                    e.DataTable = dv.Table;
+                    e.PageTable = dv.Table;
                 }
                 else
                 {
-                    e.DataTable = dv.ToTable();
+                    e.PageTable = dv.ToTable();
                 }
             }
 

@@ -30,7 +30,7 @@ namespace ZalveZa.Presentation
                 // A failure here must not escape into the pager, so it is turned into a handled
                 // error on the shared retrieve args; the locate row resets to 0 so no stale row
                 // position is kept.
-                Controls.TSRetrieveArgsExt _rsArgs = (Controls.TSRetrieveArgsExt)e.RetrieveArgs;
+                Controls.TSRetrieveArgsExt _rsArgs = (Controls.TSRetrieveArgsExt)e.Tag;
                 _rsArgs.LocateRow = 0;
                 _rsArgs.ExecuteError = Data.Contants.enDataProxyError.HandledError;
                 // The stack trace is appended only when the DisplayMoreInfo setting is on;
@@ -59,7 +59,7 @@ namespace ZalveZa.Presentation
             string _selectFields;
             System.Data.DataView _viewData;
 
-            _rsArgs = (Controls.TSRetrieveArgsExt)e.RetrieveArgs;
+            _rsArgs = (Controls.TSRetrieveArgsExt)e.Tag;
             _locateRow = 0;
             _errType = enDataProxyError.None;
             _errMessage = "";
@@ -93,11 +93,11 @@ namespace ZalveZa.Presentation
                 // pager.
                 if (_viewData.RowFilter == "")
                 {
-                    e.GetData = _viewData.Table;
+                    e.ReturnTable = _viewData.Table;
                 }
                 else
                 {
-                    e.GetData = _viewData.ToTable();
+                    e.ReturnTable = _viewData.ToTable();
                 }
             }
 
@@ -125,7 +125,7 @@ namespace ZalveZa.Presentation
             }
             catch (System.Exception eb)
             {
-                Controls.TSRetrieveArgsExt _rsArgs = (Controls.TSRetrieveArgsExt)e.RetrieveArgs;
+                Controls.TSRetrieveArgsExt _rsArgs = (Controls.TSRetrieveArgsExt)e.Tag;
                 _rsArgs.LocateRow = 0;
                 _rsArgs.ExecuteError = Data.Contants.enDataProxyError.HandledError;
                 _rsArgs.ExecuteErrorMessage = eb.Message + (AppConfig.Settings.DisplayMoreInfo ? Environment.NewLine + eb.StackTrace : "");
@@ -150,7 +150,7 @@ namespace ZalveZa.Presentation
             System.Data.DataView _viewData = null;
             System.Collections.Generic.List<DataColumn> _tempDataColset = null;
 
-            _rsArgs = (Controls.TSRetrieveArgsExt)e.RetrieveArgs;
+            _rsArgs = (Controls.TSRetrieveArgsExt)e.Tag;
 
             _locateRow = 0;
             _errType = enDataProxyError.None;
@@ -173,11 +173,11 @@ namespace ZalveZa.Presentation
             {
                 if (_viewData.RowFilter == "")
                 {
-                    e.GetData = _viewData.Table;
+                    e.ReturnTable = _viewData.Table;
                 }
                 else
                 {
-                    e.GetData = _viewData.ToTable();
+                    e.ReturnTable = _viewData.ToTable();
                 }
             }
 
@@ -271,7 +271,7 @@ namespace ZalveZa.Presentation
             //增加通用性：赋值一页要获取的字段列表
             string _srtList = null;
 
-            _rsArgs = (Controls.TSRetrieveArgsExt)e.RetrieveArgs;
+            _rsArgs = (Controls.TSRetrieveArgsExt)e.Tag;
 
             _locateRow = 0;
             _errType = enDataProxyError.None;
@@ -309,11 +309,11 @@ namespace ZalveZa.Presentation
 
                 if (_viewData.RowFilter == "")
                 {
-                    e.GetData = _viewData.Table;
+                    e.ReturnTable = _viewData.Table;
                 }
                 else
                 {
-                    e.GetData = _viewData.ToTable();
+                    e.ReturnTable = _viewData.ToTable();
                 }
             }
 
@@ -335,7 +335,7 @@ namespace ZalveZa.Presentation
             System.Collections.Generic.List<DataColumn> _tempDataColset;
             System.Data.DataView _viewData;
 
-            _rsArgs = (Controls.TSRetrieveArgsExt)e.RetrieveArgs;
+            _rsArgs = (Controls.TSRetrieveArgsExt)e.Tag;
 
             // This load uses the caller's extra field list and current condition instead of the
             // args' select fields and condition.
@@ -347,7 +347,7 @@ namespace ZalveZa.Presentation
             //数据获取：从数据库中获取符合条件的数据列
             _viewData = _obj.GetPage(OperationBizObjID, OperationNCodeClassID, false,
                 _obj.IsSupportPrompt && IsPromptMode, _rsArgs.PromptCond, Settings.QueryPageSize, -1, 1, true, false, "", (string)e.MoreFields,
-                (string)e.CurrentCondition, _rsArgs.IsUseSP, (string)_rsArgs.SpName, (string[])_rsArgs.SpParam, out _outTotalCount, out _showCols, out _tempDataColset, ref _locateRow, ref _errType, ref _errMessage);
+                (string)e.PageCriteria, _rsArgs.IsUseSP, (string)_rsArgs.SpName, (string[])_rsArgs.SpParam, out _outTotalCount, out _showCols, out _tempDataColset, ref _locateRow, ref _errType, ref _errMessage);
 
             CheckRetrieveResult(_locateRow, _errType, _errMessage);
 
@@ -356,10 +356,10 @@ namespace ZalveZa.Presentation
             {
                 if (_viewData.RowFilter == "")
                 {
-                    e.GetData = _viewData.Table;
+                    e.ReturnTable = _viewData.Table;
                 }
                 else
-                    e.GetData = _viewData.ToTable();
+                    e.ReturnTable = _viewData.ToTable();
             }
         }
 

@@ -445,7 +445,7 @@ namespace ZalveZa.UIBase
                                             string strReturnColumn = ((TSDataGridViewTextBoxCell)selCell).PromptReturnField;
                                             
                                             string valueColumn = "";
-                                            if (tsEditor.Text != "" || tsEditor.SelectedValue != null)
+                                            if (tsEditor.Text != "" || tsEditor.SelectedID != null)
                                             {
                                                 if (editor.TextColumnName.Equals(strReturnColumn))
                                                 {

@@ -83,7 +83,7 @@ namespace ZalveZa.UIBase
             column.HeaderText = "字段名";
             column.Name = column.DataPropertyName = "FieldCaption";
             column.ConstPrompt = false;
-            column.ValueType = enTSTextBoxValueType.Char;
+            column.ValueType = enTSTextBoxValueType.String;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             column.PromptButtonType = enPromptButtonType.None;
             column.ReadOnly = true;
@@ -151,10 +151,10 @@ namespace ZalveZa.UIBase
             column.Width = 80;
             column.ListColumns.Add("ConstText");
             column.ValueMember = "ConstValue";
-            column.DisplayMember = "ConstText";
+            column.ConstDisplayMemberName = "ConstText";
             column.MemberType = enTSTextBoxMemberType.TSStruct;
-            column.ValueMemberType = enTSTextBoxMemberType.TSStruct;
-            column.DisplayMemberType = enTSTextBoxMemberType.String;
+            column.ValueMember = enTSTextBoxMemberType.TSStruct;
+            column.LostFocusMember = enTSTextBoxMemberType.Text;
 
             using (DataView dv = new DataView((DataTable)boz.ResultTable))
             {

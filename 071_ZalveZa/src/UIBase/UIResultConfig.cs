@@ -320,10 +320,10 @@ namespace ZalveZa.UIBase
             this.grdOrder.Columns.Add(column);
             column.HeaderText = "";
             column.Name = column.DataPropertyName = "FieldCaption";
-            column.ShowCheckBox = false;
-            column.TextBoxType = enTSTextBoxValueType.String;
+            column.UseCheckBox = false;
+            column.TSValueType = enTSTextBoxValueType.String;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            column.ButtonType = enPromptButtonType.None;
+            column.PromptButtonType = enPromptButtonType.None;
             column.ReadOnly = true;
             column.Width = 200;
 
@@ -331,10 +331,10 @@ namespace ZalveZa.UIBase
             this.grdOrder.Columns.Add(column);
             column.HeaderText = "";
             column.Name = column.DataPropertyName = "SortAsc";
-            column.ShowCheckBox = true;
-            column.TextBoxType = enTSTextBoxValueType.Numeric;
+            column.UseCheckBox = true;
+            column.TSValueType = enTSTextBoxValueType.Number;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            column.ButtonType = enPromptButtonType.None;
+            column.PromptButtonType = enPromptButtonType.None;
             column.ReadOnly = false;
             column.Width = 50;
 
@@ -342,10 +342,10 @@ namespace ZalveZa.UIBase
             this.grdOrder.Columns.Add(column);
             column.HeaderText = "";
             column.Name = column.DataPropertyName = "SortDesc";
-            column.ShowCheckBox = true;
-            column.TextBoxType = enTSTextBoxValueType.Numeric;
+            column.UseCheckBox = true;
+            column.TSValueType = enTSTextBoxValueType.Number;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            column.ButtonType = enPromptButtonType.None;
+            column.PromptButtonType = enPromptButtonType.None;
             column.ReadOnly = false;
             column.Width = 50;
 

@@ -26,6 +26,10 @@ namespace ZalveZa.UIControl
             get { return m_RowIndex; }
         }
 
+        // Values a prompt provides for other columns of the row, and the row holding them (071 AdapterCriteriaGridBase).
+        public System.Data.DataTable InputColumnsProvidedValue { get; set; }
+        public System.Data.DataRow InputProvidedRow { get; set; }
+
         
     }
 }

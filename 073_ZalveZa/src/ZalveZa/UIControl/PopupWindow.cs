@@ -82,6 +82,9 @@ namespace ZalveZa.UIControl
             _ActionType = actionType;
             _Handled = false;
         }
+
+        /// <summary>The sort the filter request carries; a filter request alone carries none.</summary>
+        public TSDataGridView.enQuickFilterSortActionType NewSort { get; set; } = TSDataGridView.enQuickFilterSortActionType.NoSort;
     }
 
 

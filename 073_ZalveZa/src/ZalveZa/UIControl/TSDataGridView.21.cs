@@ -27,7 +27,9 @@ namespace ZalveZa.UIControl
         {
             Apply,
             Reapply,
-            Clear
+            Clear,
+            // Named by the result grid's filter handler for a filter request that carries no sort.
+            NoSort
         }
         #endregion
     }

@@ -76,6 +76,11 @@ namespace ZalveZa.UIControl
             }
         }
 
+        /// <summary>
+        /// Starts true; a handler clears it so the row keeps its own back colour (071 AdapterResultGrid).
+        /// </summary>
+        public bool IsAlternating { get; set; } = true;
+
         #endregion
     }
 }

@@ -1428,5 +1428,18 @@ namespace ZalveZa.UIControl
 
 		/// <summary>Related-field value kept on the cell when rows are copied.</summary>
 		public object FixedRelationField { get; set; }
+
+		// State and settings the 071 grids (TSDataGridViewExt, AdapterResultGrid) read and set on a cell.
+		public bool IsAdded { get; set; }
+		public bool DirectInputEnabled { get; set; }
+		public string PromptValueField { get; set; }
+		public string DisplayColumn { get; set; } = "";
+		public string SourceColumn1 { get; set; } = "";
+		public string SourceColumn2 { get; set; } = "";
+		public string SourceColumn3 { get; set; } = "";
+		public string TargetColumn1 { get; set; } = "";
+		public string TargetColumn2 { get; set; } = "";
+		public string TargetColumn3 { get; set; } = "";
+		public bool IsNumeric { get { return this.TSValueType == enTSTextBoxValueType.Number || this.TSValueType == enTSTextBoxValueType.Int; } }
 	}
 }

@@ -1250,5 +1250,36 @@ namespace ZalveZa.UIControl
         public bool IsDefaultSumComputeType { get; set; }
         public bool MergeSameValue { get; set; }
         public bool ShowCheckBoxOfHear { get; set; }
+
+        // Settings the 071 criteria and result grids give the column (AdapterCriteriaGridBase, AdapterResultGrid,
+        // UIResultConfig, TSDataGridViewExt); they are kept on the column only.
+        public bool ConstPrompt { get; set; }
+        public bool ConstData_ItemSelectionChanged { get; set; }
+        public string ConstValueMemberName { get; set; } = "";
+        public string ConstDisplayMemberName { get; set; } = "";
+        public string ClearPromptSetText { get; set; } = "";
+        public bool CustomGetDataMethodFlag { get; set; }
+        public enTSTextBoxMemberType ReturnMemberType { get; set; } = enTSTextBoxMemberType.Text;
+        public enTSTextBoxMemberType MemberType { get; set; } = enTSTextBoxMemberType.Text;
+        public enTSTextBoxValueType DetailValueType { get; set; } = enTSTextBoxValueType.Default;
+        public bool SaveTextFlag { get; set; }
+        public bool SetConstValueAfterSelectFlag { get; set; }
+        public string ValueColumnName { get; set; } = "";
+        public string MemoColumnName { get; set; } = "";
+        public bool AllowNegative { get; set; } = true;
+        public bool Multiline { get; set; }
+        public bool Unalterable { get; set; }
+        public bool ShowPromptButtonAlways { get; set; }
+        public bool DefaultReadOnly { get; set; }
+        public string PluginNameOfLabelControl { get; set; } = "";
+        public string TSParentColumn { get; set; } = "";
+        public string TSChildColumn { get; set; } = "";
+        public string TSImageFileColumn { get; set; } = "";
+        public bool PopupAdd { get; set; }
+        public DataGridViewColumn PopupButton { get; set; } = new DataGridViewButtonColumn();
+
+        public event EventHandler PopupButtonPush;
+        public event EventHandler EditingControlShowing;
+        public event EventHandler FKEditingControlShowing;
     }
 }

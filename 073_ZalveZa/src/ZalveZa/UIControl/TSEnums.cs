@@ -9,6 +9,9 @@ namespace ZalveZa.UIControl
     {
         Prompt = 1,
         Popup = 2,
+        // The cell's add and manage buttons (TSDataGridViewExt).
+        Add = 3,
+        Manage = 4,
     }
 
     /// <summary>
@@ -30,6 +33,13 @@ namespace ZalveZa.UIControl
         ID = 1,
         Code = 2,
         Text = 3,
+        // Further members the 071 criteria/result grids and parameter editors set.
+        ValueText = 4,
+        NameDescription = 5,
+        TS_All = 6,
+        TSStruct = 7,
+        List = 8,
+        ReadOnlyText = 9,
     }
 
     /// <summary>
@@ -40,6 +50,9 @@ namespace ZalveZa.UIControl
         String = 0,
         DateTime = 1,
         Number = 2,
+        Int = 3,
+        Boolean = 4,
+        Default = 5,
     }
 
     public enum enTSUniformEditorType

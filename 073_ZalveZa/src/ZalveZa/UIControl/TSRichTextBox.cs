@@ -423,5 +423,20 @@ namespace ZalveZa.UIControl
         void ITSEditor.FireValueChangedByEdit()
         {
         }
+
+        // The field names the criteria panel gives the editor, and the members of ITSEditor a check box / text box
+        // without a look-up list answers with no selection.
+        public string FieldName { get; set; } = "";
+        public string JFieldName { get; set; } = "";
+        object ITSEditor.SelectedID { get { return null; } }
+        object ITSEditor.SelectedCode { get { return null; } }
+        string ITSEditor.SelectedText { get { return ""; } }
+        int ITSEditor.PromptBizObjID { get { return 0; } }
+        enPromptButtonType ITSEditor.PromptButtonType { get { return enPromptButtonType.None; } }
+        void ITSEditor.SetReadMode(bool readOnly) { this.ReadOnly = readOnly; }
+        void ITSEditor.RefreshValue()
+        {
+            foreach (Binding b in this.DataBindings) b.ReadValue();
+        }
     }
 }

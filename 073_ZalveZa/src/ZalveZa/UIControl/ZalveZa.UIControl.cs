@@ -42,6 +42,9 @@ namespace ZalveZa.UIControl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set { isRunning = value; }
 		}
+		// The column's filter already set and whether the values a handler supplies are final (071 AdapterResultGrid).
+		public string ColumnFilter { get; set; }
+		public bool IsTermianlValue { get; set; }
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public TSBeforeColumnHeaderFilterSortShowArgs(string strColumnName, bool bIsGetAdd)
 		{
