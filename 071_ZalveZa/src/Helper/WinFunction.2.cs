@@ -125,7 +125,7 @@ namespace ZalveZa.Helper
                 string calFieldName = exKeyArray[j];
                 string calExpression = AllNeedComputedValue[calFieldName];
 
-                calExpression = ((GetFieldExpressionHandler)getExpressionFunction).Invoke(calFieldName, (string)tag, rowIndex, sender, calExpression);
+                calExpression = ((GetFormulaHandler)getExpressionFunction).Invoke(calFieldName, (string)tag, rowIndex, sender, calExpression);
 
                 // Every key of AllNeedComputedValue must also exist here, or the indexer throws.
                 List<string> watchingFieldsCollection = WatchingFiledsCollectionByCalFieldName[calFieldName];
@@ -233,7 +233,7 @@ namespace ZalveZa.Helper
                                     }
 
                                     // expression figure out now
-                                    var currentCalFieldValue = ((GetFieldValueHandler)getOldValueFunction).Invoke(calFieldName, compareModeRight, rowIndex, sender);
+                                    var currentCalFieldValue = ((GetComputeValueHandler)getOldValueFunction).Invoke(calFieldName, compareModeRight, rowIndex, sender);
                                     // A field without a value neither matches nor fails an OR
                                     // list. In an AND list it stops the scan with the flag still
                                     // false.
@@ -403,8 +403,8 @@ namespace ZalveZa.Helper
                         {
                             // Inputs are read when the field is computed, so values set earlier in
                             // the same pass or in earlier passes are already visible.
-                            object entityParameterCurrentValue = ((GetFieldValueHandler)getOldValueFunction).Invoke(fKey, entityParameterName, rowIndex, sender);
-                            Type entityParameterType = ((GetFieldTypeHandler)getTypeFunction).Invoke(fKey, entityParameterName, rowIndex, sender);
+                            object entityParameterCurrentValue = ((GetComputeValueHandler)getOldValueFunction).Invoke(fKey, entityParameterName, rowIndex, sender);
+                            Type entityParameterType = ((GetComputeTypeHandler)getTypeFunction).Invoke(fKey, entityParameterName, rowIndex, sender);
 
                             ALL_Parameters.Add(entityParameterName, entityParameterCurrentValue);
                             ALL_Parameters_VariableType.Add(entityParameterName, entityParameterType);
@@ -412,7 +412,7 @@ namespace ZalveZa.Helper
 
                         object currentComputedResult = DBNull.Value;
                         {
-                            Type FieldType = ((GetFieldTypeHandler)getTypeFunction).Invoke(fKey, fKey, rowIndex, sender);
+                            Type FieldType = ((GetComputeTypeHandler)getTypeFunction).Invoke(fKey, fKey, rowIndex, sender);
                             try
                             {
                                 // The target field's own type is used as the result column type
@@ -427,7 +427,7 @@ namespace ZalveZa.Helper
                                 throw new Exception("字段[" + fKey + "]的表达式[" + thisLoopSovingExpressionString + "]有误：" + Environment.NewLine + e1.Message, e1);
                             }
                             //设置计算后的自动项值
-                            ((SetFieldValueHandler)setValueFunction).Invoke(fKey, currentComputedResult, rowIndex, sender);
+                            ((SetComputeValueHandler)setValueFunction).Invoke(fKey, currentComputedResult, rowIndex, sender);
                         }
                     }
                 }
@@ -560,7 +560,7 @@ namespace ZalveZa.Helper
                 , ref totalCount, ref enDPE, ref Message, ref returnValue);
             // Any failure reported by the server is handled by CheckDataProxyResult after the
             // call.
-            CheckDataProxyResult(totalCount, enDPE, Message, returnValue);
+            ParseDBReturn(totalCount, enDPE, Message, returnValue);
         }
 
         /// <summary>
@@ -681,7 +681,7 @@ namespace ZalveZa.Helper
             lstR = WSSynCaller.GetOnePage(false, 49802
                 , "AccessoryBillID= 0 and AccessoryBillType =" + useType + " and AccessoryFileName ='0' "
                 , ref theCount, ref enDPE, ref strMsg);
-            CheckDataProxyResult(theCount, enDPE, strMsg);
+            ParseDBReturn(theCount, enDPE, strMsg);
 
             string sqlFile = "";
             if (lstR == null || lstR.Table.Rows.Count == 0)

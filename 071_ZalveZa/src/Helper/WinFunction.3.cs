@@ -19,7 +19,7 @@ namespace ZalveZa.Helper
         {
             // The user ID is compared as text, so it must match the entries in the ID lists
             // exactly, with no padding or leading zeros.
-            string userID = ZalveZa.PERef.UserView.Instance.UserIDNo.ToString();
+            string userID = ZalveZa.AppConfig.Settings.LoginUserID.ToString();
             bool isAdminGroup;
             string userGroupIDs;
             // For an admin, userGroupIDs stays empty. CheckPermissionWithComma then returns false
@@ -224,7 +224,7 @@ namespace ZalveZa.Helper
                 + "from    dbo.SBUserGroup g \r\n"
                 + "    inner join dbo.SBUserRelation r \r\n"
                 + "        on r.UserGroupID = g.UserGroupID\r\n"
-                + "where   r.UserID = " + ZalveZa.PERef.UserView.Instance.UserIDNo.ToString();
+                + "where   r.UserID = " + ZalveZa.AppConfig.Settings.LoginUserID.ToString();
 
             DataView dataView = ZalveZa.Data.WSSynCaller.DirectQuery(query, "", ref outArraySize, ref er, ref errMsg, ref recordCount);
             if (dataView == null || dataView.Count <= 0)

@@ -207,16 +207,16 @@ namespace ZalveZa.Helper
                     if (tslostFocus == enTSTextBoxMemberConfigType.Default)
                         ctl.LostFocusMember = enTSTextBoxMemberType.Text;
                     else
-                        ctl.LostFocusMember = tslostFocus;
+                        ctl.LostFocusMember = (enTSTextBoxMemberType)tslostFocus;
                     if (tsGetFocus == enTSTextBoxMemberConfigType.Default)
                         ctl.GetFocusMember = enTSTextBoxMemberType.Text;
                     else
-                        ctl.GetFocusMember = tsGetFocus;
+                        ctl.GetFocusMember = (enTSTextBoxMemberType)tsGetFocus;
 
                     if(tsValueMember == enTSTextBoxMemberConfigType.Default)
                         ctl.ValueMember = enTSTextBoxMemberType.ID;
                     else
-                        ctl.ValueMember = tsValueMember;
+                        ctl.ValueMember = (enTSTextBoxMemberType)tsValueMember;
 
                     if (strListColumns == "")
                     {
@@ -249,15 +249,15 @@ namespace ZalveZa.Helper
                     if (tslostFocus == enTSTextBoxMemberConfigType.Default)
                         ctl.LostFocusMember = enTSTextBoxMemberType.Text;
                     else
-                        ctl.LostFocusMember = tslostFocus;
+                        ctl.LostFocusMember = (enTSTextBoxMemberType)tslostFocus;
                     if (tsGetFocus == enTSTextBoxMemberConfigType.Default)
                         ctl.GetFocusMember = enTSTextBoxMemberType.Code;
                     else
-                        ctl.GetFocusMember = tsGetFocus;
+                        ctl.GetFocusMember = (enTSTextBoxMemberType)tsGetFocus;
                     if (tsValueMember == enTSTextBoxMemberConfigType.Default)
                         ctl.ValueMember = enTSTextBoxMemberType.ID;
                     else
-                        ctl.ValueMember = tsValueMember;
+                        ctl.ValueMember = (enTSTextBoxMemberType)tsValueMember;
 
                     //strIDColumn是无法配置的，比如物料编码是( ItemID，ItemCode )，但该类型对应的列表为( ItemCode，ItemName ) 时，我们是无法知道ID在哪个字段上，无法匹配values的数据，
                     //逻辑上应该是按照id来匹配的，但由于静态业务对象的id配置原因无法实现，所以我们只能按照code是否存在来匹配values数据列，
@@ -545,15 +545,15 @@ namespace ZalveZa.Helper
                             if (tslostFocus == enTSTextBoxMemberConfigType.Default)
                                 tsEditor.LostFocusMember = enTSTextBoxMemberType.Text;
                             else
-                                tsEditor.LostFocusMember = tslostFocus;
+                                tsEditor.LostFocusMember = (enTSTextBoxMemberType)tslostFocus;
                             if (tsGetFocus == enTSTextBoxMemberConfigType.Default)
                                 tsEditor.GetFocusMember = enTSTextBoxMemberType.Text;
                             else
-                                tsEditor.GetFocusMember = tsGetFocus;
+                                tsEditor.GetFocusMember = (enTSTextBoxMemberType)tsGetFocus;
                             if (tsValueMember == enTSTextBoxMemberConfigType.Default)
                                 tsEditor.ValueMember = enTSTextBoxMemberType.ID;
                             else
-                                tsEditor.ValueMember = tsValueMember;
+                                tsEditor.ValueMember = (enTSTextBoxMemberType)tsValueMember;
 
                             if (strListColumns == "")
                             {
@@ -593,15 +593,15 @@ namespace ZalveZa.Helper
                             if (tslostFocus == enTSTextBoxMemberConfigType.Default)
                                 tsEditor.LostFocusMember = enTSTextBoxMemberType.Text;
                             else
-                                tsEditor.LostFocusMember = tslostFocus;
+                                tsEditor.LostFocusMember = (enTSTextBoxMemberType)tslostFocus;
                             if (tsGetFocus == enTSTextBoxMemberConfigType.Default)
                                 tsEditor.GetFocusMember = enTSTextBoxMemberType.Code;
                             else
-                                tsEditor.GetFocusMember = tsGetFocus;
+                                tsEditor.GetFocusMember = (enTSTextBoxMemberType)tsGetFocus;
                             if (tsValueMember == enTSTextBoxMemberConfigType.Default)
                                 tsEditor.ValueMember = enTSTextBoxMemberType.ID;
                             else
-                                tsEditor.ValueMember = tsValueMember; ;
+                                tsEditor.ValueMember = (enTSTextBoxMemberType)tsValueMember; ;
 
 
                             //strIDColumn是无法配置的，比如物料编码是( ItemID，ItemCode )，但该类型对应的列表为( ItemCode，ItemName ) 时，我们是无法知道ID在哪个字段上，无法匹配values的数据，
@@ -643,7 +643,7 @@ namespace ZalveZa.Helper
             string strSql = string.Format("exec ERP_FieldEntity_Get {0},'{1}','{2}'", WSHelper.CurrentToken.PowerData_ID_User,WSHelper.strConn, fieldNames == null ? null : fieldNames.Replace("'", "''"));
             DataView objDataView = WSSynCaller.DirectQuery(strSql, "", ref iSuccessRows, ref iError, ref strMsg, ref lErrorNo);
 
-            ErrorPrompt(iError, strMsg, lErrorNo);//报错
+            ParseDBReturn(lErrorNo, iError, strMsg);//报错
             return objDataView;
         }
         #region 多行输入框的数据存储表名称

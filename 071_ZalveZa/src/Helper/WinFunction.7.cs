@@ -39,7 +39,7 @@ namespace ZalveZa.Helper
             // With no subscribers, raising is a no-op.
             if (euh != null)
             {
-                euh(e);
+                euh((ParsePredefineDefaultValueEventArgs)e);
             }
         }
 
@@ -71,7 +71,7 @@ namespace ZalveZa.Helper
                     // eup may supply a fixed value for the source field; it wins over the selected
                     // record. With no selected record, the target gets DBNull, so clearing the
                     // prompt also clears every mapped field.
-                    if (eup(leftFieldName, out dstStaticValue))
+                    if (TryGetSysVarValue(leftFieldName, out dstStaticValue))
                     {
                         dstValue = dstStaticValue;
                     }
@@ -218,7 +218,7 @@ namespace ZalveZa.Helper
                         }
                         object dstValue = null;
                         string dstStaticValue;
-                        if (eup(leftFieldName, out dstStaticValue))
+                        if (TryGetSysVarValue(leftFieldName, out dstStaticValue))
                         {
                             dstValue = dstStaticValue;
                         }
