@@ -285,7 +285,7 @@ namespace ZalveZa.Controls
         {
             base.OnCurrentCellChanged(e);
 
-            promptText = null;
+            this.promptText = null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -528,7 +528,7 @@ namespace ZalveZa.Controls
 
                 // Records the text this list was fetched for; OnCurrentCellChanged clears it so
                 // that a different cell does not reuse it.
-                promptText = (string)e.InputText;
+                this.promptText = (string)e.InputText;
             }
             finally
             {

@@ -240,7 +240,7 @@ namespace ZalveZa.Controls
                 #endregion
 
                 e.PromptData = nView;
-                promptText = e.InputText;
+                this.promptText = e.InputText;
             }
             finally
             {
