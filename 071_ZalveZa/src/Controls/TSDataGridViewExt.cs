@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ZalveZa.UIControl;
 using System.Drawing.Drawing2D;
+using ZalveZa.StyleResource;
 
 namespace ZalveZa.Controls
 {
@@ -78,8 +79,8 @@ namespace ZalveZa.Controls
             this.ColumnHeadersHeight = 30;
             this.RowHeadersWidth = 40;
             this.RowHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
-            this.ParseError += new TSParseErrorEventHandler(this.TSDataGridViewExt_ParseError);
-            this.RowIndexColumnName = "_RowIndex";
+            this.TSParseReturnDataError += new TSParseErrorEventHandler(this.TSDataGridViewExt_TSParse);
+            this.RowIndexName = "_RowIndex";
             ToolStripButton toolStripButton = new ToolStripButton();
             toolStripButton.Name = "btnGridFind";
             toolStripButton.Text = "btnGridFind";
