@@ -608,7 +608,7 @@ namespace ZalveZa.Helper
                             }
                             catch (Exception ex)
                             {
-                                WinPrompt("加载插件失败：" + Environment.NewLine + fileName + Environment.NewLine + fileClassName + Environment.NewLine + ex.Message);
+                                ShowErrorMessage("加载插件失败：" + Environment.NewLine + fileName + Environment.NewLine + fileClassName + Environment.NewLine + ex.Message);
                             }
                         }
                     }
@@ -658,7 +658,7 @@ namespace ZalveZa.Helper
                         }
                         catch (Exception ex)
                         {
-                            WinPrompt("加载插件失败：" + Environment.NewLine + fileName + Environment.NewLine + fileClassName + Environment.NewLine + ex.Message);
+                            ShowErrorMessage("加载插件失败：" + Environment.NewLine + fileName + Environment.NewLine + fileClassName + Environment.NewLine + ex.Message);
                         }
                     }
                 }

@@ -36,6 +36,10 @@ namespace ZalveZa.Helper
             internal object LastGroupValue;
             internal object CurrentGroupValue;
             internal bool IsFirstGroup = true;
+            // 以上属性在配置(BizResult)中的名称
+            public string GroupFieldName { get { return FieldName; } set { FieldName = value; } }
+            public string AggregateFieldDefaultText { get { return AggregateGrpDefaultName; } set { AggregateGrpDefaultName = value; } }
+            public string AggregateTextDisplayInField { get { return TextDisplayInField; } set { TextDisplayInField = value; } }
             #endregion
             #region 方法
             

@@ -63,3 +63,14 @@ namespace ZalveZa.Helper
         public static int arrayIndexOf(List<string> list, string key) { return findIndex(list, key); }
     }
 }
+
+namespace ZalveZa.Helper
+{
+    public partial class WinFunction
+    {
+        /// <summary>Called after a grid column's prompt button type is set; the files show nothing more it does.</summary>
+        private static void SetTSTextBoxConfig<T>(T ctl) where T : ZalveZa.UIControl.ITSDataGridViewCellColumn
+        {
+        }
+    }
+}
