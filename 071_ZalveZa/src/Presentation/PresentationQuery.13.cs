@@ -324,7 +324,7 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
             string sRptUserGroups;
 
 
-            dr = GetReportTemplateConfig(iPreviewReportTemplateID);
+            dr = GetReportTemplateRow(iPreviewReportTemplateID);
             if (dr != null)
             {
                 // A DBNull permission flag is treated as 0, so Convert.ToBoolean yields false and
@@ -412,9 +412,9 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
         /// </summary>
         private void UDPPrintOrReviewRpt()
         {
-            DataRow dr = GetReportTemplateConfig(dob);
+            DataRow dr = GetReportTemplateRow(dob);
 
-            RequestReportEntry(enRequestReportActionType.PrintReportTemplate, dr);
+            RequestReport(enRequestReportActionType.PrintReportTemplate, dr);
         }
 
         /// <summary>
@@ -423,9 +423,9 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
         /// </summary>
         private void UDPSendMail()
         {
-            DataRow dr = GetReportTemplateConfig(doc);
+            DataRow dr = GetReportTemplateRow(doc);
 
-            RequestReportEntry(enRequestReportActionType.SendMail, dr);
+            RequestReport(enRequestReportActionType.SendMail, dr);
         }
 
         /// <summary>
@@ -434,9 +434,9 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
         /// </summary>
         private void UDPExportRpt()
         {
-            DataRow dr = GetReportTemplateConfig(dod);
+            DataRow dr = GetReportTemplateRow(dod);
 
-            RequestReportEntry(enRequestReportActionType.ExportReport, dr);
+            RequestReport(enRequestReportActionType.ExportReport, dr);
         }
 
         /// <summary>
@@ -445,9 +445,9 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
         /// </summary>
         private void UDPDesignRpt()
         {
-            DataRow dr = GetReportTemplateConfig(doe);
+            DataRow dr = GetReportTemplateRow(doe);
 
-            RequestReportEntry(enRequestReportActionType.DesignReport, dr);
+            RequestReport(enRequestReportActionType.DesignReport, dr);
         }
 
         /// <summary>

@@ -122,7 +122,7 @@ namespace ZalveZa.Presentation
 
         internal static void ShowRequestReport(RequestReportArgs args)
         {
-            RequestReport.ShowReport(args);
+            ZalveZa.BaseType.RequestReport.ShowReport(args);
         }
 
         internal static bool IsQueryAggregate(ERPBizObjBase bizObj)
@@ -504,7 +504,7 @@ namespace ZalveZa.Presentation
 
         internal static void RaiseGenReportTemplate(RequestReportArgs args)
         {
-            RequestReport.RaiseGenReportTemplateEvent(args);
+            ZalveZa.BaseType.RequestReport.RaiseGenReportTemplateEvent(args);
         }
     }
 }

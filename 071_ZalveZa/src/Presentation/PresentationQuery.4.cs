@@ -196,7 +196,7 @@ namespace ZalveZa.Presentation
         {
             if (this._Criteria != null)
             {
-                this._Criteria.SetCriteriaEnabled(enabled, fieldName);
+                this._Criteria.ShowCriteria(enabled, fieldName);
             }
         }
 
@@ -206,8 +206,8 @@ namespace ZalveZa.Presentation
         private void RaiseUIFilterReady(UIFilterReadyEventArgs e)
         {
             PlgUIFilterReadyEventArgs pluginArgs = new PlgUIFilterReadyEventArgs(
-                e.ShowFilterWindow,
-                (IPageCriteria)e.Page,
+                e.Display,
+                (IPageCriteria)e.CriteriaPage,
                 new PlgUIFilterReadyMethod(this.OnUIFilterReady));
 
             // The plugin gets the first chance to handle the filter event. It receives
@@ -224,7 +224,7 @@ namespace ZalveZa.Presentation
 
             // The cancel and handled flags from the plugin arguments are copied back so the caller
             // sees what the plugin or the default handler decided.
-            e.Cancel = pluginArgs.Cancel;
+            e.UICancel = pluginArgs.UICancel;
             e.Handled = pluginArgs.Handled;
         }
 
@@ -244,12 +244,12 @@ namespace ZalveZa.Presentation
                 return;
             }
 
-            if (!e.ShowFilterWindow)
+            if (!e.Display)
             {
                 return;
             }
 
-            if (e.Page == null)
+            if (e.CriteriaPage == null)
             {
                 return;
             }
@@ -278,7 +278,7 @@ namespace ZalveZa.Presentation
             // to date each time it is shown again.
             if (this.m_QueryHelper == null)
             {
-                this.m_QueryHelper = new c.u((IPageApp)e.Page);
+                this.m_QueryHelper = new c.u((IPageApp)e.CriteriaPage);
             }
 
             this.m_QueryHelper.RefreshCriteria();
@@ -294,7 +294,7 @@ namespace ZalveZa.Presentation
             if (this.m_QueryHelper.ShowDialog() != DialogResult.OK)
             {
                 this.CancelCriteria();
-                e.Cancel = true;
+                e.UICancel = true;
                 return;
             }
 
@@ -616,7 +616,7 @@ namespace ZalveZa.Presentation
             // PageStatus is set again after Initialize, so the adapter holds the same status that
             // was passed in its init arguments.
             this.dml.PageStatus = pageStatus;
-            this.dml.QueryButtonEvent += new EventHandler(this.dpe);
+            this.dml.QueryButtonEvent += new EventHandler(this.OnQueryButtonClick);
         }
 
         /// <summary>

@@ -168,11 +168,11 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             string strResultQueryRuleName = String.Empty; //查询结果的Adapter规则名
             string strCriteriaQueryRuleName = String.Empty;//查询条件的Adapter规则名
 
-            // Rule names come from drl when dsu(_obj) holds or there is no _Criteria; otherwise _Criteria
+            // Rule names come from GetCriteria when dsu(_obj) holds or there is no _Criteria; otherwise _Criteria
             // prepares them only under AutoQuery or doy().
             if (dsu(_obj) || _Criteria == null)
             {
-                drl(out strCriteriaQueryRuleName, out strResultQueryRuleName);
+                GetCriteria(out strCriteriaQueryRuleName, out strResultQueryRuleName);
             }
             else if (AutoQuery || doy())
             {

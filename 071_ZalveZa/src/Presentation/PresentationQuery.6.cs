@@ -23,7 +23,7 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnPerformQuery(PerformQueryEventArgs e)
         {
-            string strCriteria = e.Criteria;
+            string strCriteria = e.FieldsCriteria;
             string strGridCriteria = e.GridCriteria;
             int pageIndex = e.ToPageIndex;
             bool queryToFirstPage = e.ToFirstPage;
@@ -88,8 +88,8 @@ namespace ZalveZa.Presentation
             // A handler may override either index. A value of 0 or less falls back to the indexes
             // held by _obj.
             OnGetQuerySelectOrSPType(querySelectArgs);
-            spQueryIndex = querySelectArgs.SPQueryIndex;
-            queryIndex = querySelectArgs.QueryIndex;
+            spQueryIndex = querySelectArgs.SPType;
+            queryIndex = querySelectArgs.SelectType;
             DataTable dtQueryResultAll = null;
             bool queryOver = false;//是否查询结束
             bool partly = false;//是否需要分成多次查询
@@ -126,7 +126,7 @@ namespace ZalveZa.Presentation
             else
                 buildSelectFields = !_obj.SelectAllFields;
             if (buildSelectFields)
-                BuildSelectFields(ref strSelectFieldResult, dtUpdateFields, colsNeedSum);
+                BuildQuerySelectFields(ref strSelectFieldResult, dtUpdateFields, colsNeedSum);
             OnGetQuerySelectFields(ref strSelectFieldResult);
 
             int rowDataRecordCount = -1;//总记录数
@@ -146,7 +146,7 @@ namespace ZalveZa.Presentation
                     if (!partly)
                         queryOver = true;
 
-                    OnPerformQueryPartlyShowMsg(new UIQueryPartlyShowMsgEventArgs(queryPartlyMsg, false));
+                    OnUIQueryPartlyShowMsg(new UIQueryPartlyShowMsgEventArgs(queryPartlyMsg, false));
                     // Closing the progress message in finally depends on this flag. If a failure
                     // happens before the first pass, the message is never closed.
                     hasShowPartlyMsg = true;
@@ -313,7 +313,7 @@ namespace ZalveZa.Presentation
             {
                 if (hasShowPartlyMsg)
                 {
-                    OnPerformQueryPartlyShowMsg(new UIQueryPartlyShowMsgEventArgs("", true));
+                    OnUIQueryPartlyShowMsg(new UIQueryPartlyShowMsgEventArgs("", true));
                 }
                 // Logging runs on success and on failure. The duration keeps one decimal, so 2.34
                 // s is logged as "2.3" and 2.0 s as "2".

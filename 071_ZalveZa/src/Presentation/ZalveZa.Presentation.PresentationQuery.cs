@@ -271,7 +271,7 @@ namespace ZalveZa.Presentation
         iReportTemplateTypeID = int.Parse(drReportTemplateConfig["ReportTemplateTypeID"].ToString());
       }
 
-      ReportHelper.RequestReport(this.BuildReportArgs(actionType, iReportTemplateTypeID, drReportTemplateConfig));
+      ZalveZa.BaseType.RequestReport.ShowReport(this.BuildReportArgs(actionType, iReportTemplateTypeID, drReportTemplateConfig));
     }
 
     public RequestReportArgs BuildReportArgs(bool bDirectPrint, int iReportTemplateTypeID, DataRow drReportTemplateConfig)

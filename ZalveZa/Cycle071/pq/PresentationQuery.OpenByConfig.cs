@@ -77,7 +77,7 @@ namespace ZalveZa.Presentation
         private void dox() { PerformButtonQuery(); }
         private bool doy() { return ValidateCriteria(); }
         private static void eey(UICriteriaConfirmArgs e, bool pass) { e.ValidatePass = pass; }
-        private static bool efb() { return WinFunction.IsDevMenuEnabled; }
+        private static bool efb() { return WinFunction.IsDevMenuEnabled(); }
         private static object efc(IPageCriteria page) { return page.GetMakeDevConfigMenuControls(); }
         private static void dvg(IAdapterCriteria criteria, UICriteriaOnLoadArgs e) { criteria.OnUILoad(e); }
 

@@ -1,0 +1,127 @@
+// Members of PresentationQuery that the edit presentation, the adapters, the plug-in and the UI pages call and no
+// piece declares. Where the caller's name is another name for a member the pieces hold, it reads that member (the
+// obfuscated ones by the pieces' declaration order: doi the business object, dpg DoQuery, dpp/dpu the page-retrieve
+// calls of PresentationQuery.7/.8, drf BuildReportArgs, drm OnKeyDown, dro GridViewSort, drp/drq the column width and
+// visibility of PresentationQuery.13); the rest are written from their callers.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using ZalveZa.BaseType;
+using ZalveZa.BizObj;
+using ZalveZa.Helper;
+using ZalveZa.IAdapter;
+using ZalveZa.Plugin;
+using ZalveZa.UIControl;
+
+namespace ZalveZa.Presentation
+{
+    public partial class PresentationQuery
+    {
+        internal ERPBizObjBase doi() { return this._obj; }
+        internal void dpg(int pageIndex, bool toFirstPage, bool toLastPage) { DoQuery(pageIndex, toFirstPage, toLastPage); }
+        internal void dpp(int rowsOfPage, int pageSeq) { SetDataPageRowCount(rowsOfPage, pageSeq); }
+        internal void dpu() { RefreshSelectedData(); }
+        internal RequestReportArgs drf(enRequestReportActionType actionType, int reportTemplateTypeID) { return BuildReportArgs(actionType, reportTemplateTypeID, null); }
+        internal void drm(KeyEventArgs e) { OnKeyDown(e); }
+        internal void dro() { GridViewSort(); }
+        internal void drp(string mappingName, decimal width) { SetResultGridWidth(mappingName, width); }
+        internal void drq(string mappingName, int isShow) { SetResultGridIsShow(mappingName, isShow); }
+
+        /// <summary>The result adapter, under the names the edit presentation and the adapters read it by.</summary>
+        public IAdapterResult Adapter { get { return this._Result; } }
+        public IAdapterResult AdapterObj { get { return this._Result; } }
+        public IAdapterResult ControlLinkItem { get { return this._Result; } }
+        public IAdapterResult ResultAdapter { get { return this._Result; } }
+        public PluginQuery Plugin { get { return this._PluginQuery; } }
+        public PresentationEdit ParentPresentationBase { get { return this.ParentPresentation; } }
+        public PresentationEdit BillPresentation { get { return this.ParentPresentation; } }
+
+        /// <summary>The object id and the class name the bill export names its tables by.</summary>
+        public int DocClassPresentationID { get { return this.BizObjID; } }
+        public string PresentationName { get { return this.GetType().Name; } }
+
+        /// <summary>The configuration tables under the names the adapters read them by.</summary>
+        public DataTable GetConfigData() { return GetResultConfigData(); }
+        public DataTable GetResultConfigTable() { return GetResultConfigData(); }
+        public DataTable ControlContextConfigTable { get { return GetResultConfigData(); } }
+        public DataTable QueryFieldConfig { get { return GetCriteriaConfigData(); } }
+
+        /// <summary>Whether a query has run (dma is set by OnPerformQuery).</summary>
+        public bool IsRetrieved { get { return this.dma; } }
+        public TSDataPageRetrieve.enPageStatus DataPageRetrieve { get { return GetDataPageStatus(); } }
+        public TSDataPageRetrieve.enPageStatus GetPageStatus() { return GetDataPageStatus(); }
+
+        public object GetFieldValue(string fieldName) { return GetHeaderEditorValue(fieldName); }
+        public void ChangePageStatus(string pageStatusType) { ChangeStatusByParent(pageStatusType); }
+        public bool EdtContainsChanged() { return IsInputChanged(); }
+        public void TestValuesCanSave() { ValidateMultiInput(); }
+        public void UpdateMasterPKeyValue(string parentPKeyValue) { SetParentPKeyValue(parentPKeyValue); }
+        public void ShortcutProcess(KeyEventArgs e) { OnKeyDown(e); }
+        public void ShowUIMessage(UIPerformActionShowMsgEventArgs e) { OnUIPerformActionShowMsg(e); }
+        public void ChangeToCriteria() { OpenFilter(); }
+        public void Refresh() { PerformQuery4Refresh(); }
+        public void RefreshData() { PerformQuery4Refresh(); }
+
+        /// <summary>A child query of a bill reads its rows again for the parent's key.</summary>
+        public void RefreshBillByParentKey() { PerformQuery(); }
+
+        /// <summary>Runs the query again at the page the paging bar asks for.</summary>
+        public void QueryPage(int pageIndex, bool toFirstPage, bool toLastPage) { DoQuery(pageIndex, toFirstPage, toLastPage); }
+
+        /// <summary>Filters and sorts the rows already read (the grid's quick filter and sort).</summary>
+        public void RefreshData(string rowFilter, string sort)
+        {
+            DataView view = this._Result == null ? null : this._Result.ReadDataSource();
+            if (view == null)
+                return;
+            view.RowFilter = rowFilter;
+            view.Sort = sort;
+        }
+
+        /// <summary>Commits the cell being edited in the result grid.</summary>
+        public void EndEdit()
+        {
+            ZalveZa.Adapter.AdapterResultGrid grid = this._Result as ZalveZa.Adapter.AdapterResultGrid;
+            if (grid != null)
+                grid.grdMain.EndEdit();
+        }
+
+        public void EndCurrentEdit() { EndEdit(); }
+
+        /// <summary>Raises UIPromptReturn (the plug-in first) with the rows a prompt page returns.</summary>
+        protected virtual void OnUIPromptReturn(PromptReturnArgs e)
+        {
+            if (this._PluginQuery != null)
+                this._PluginQuery.OnPromptReturn(e);
+
+            if (this.UIPromptReturn != null)
+                this.UIPromptReturn(this, e);
+        }
+
+        /// <summary>Returns the current row to the page that opened this one as a prompt, then closes.</summary>
+        public void PickBackSingleRecord()
+        {
+            DataRow row = this._Result == null ? null : this._Result.CurrentRow;
+            if (row == null)
+                return;
+            DataTable rows = row.Table.Clone();
+            rows.ImportRow(row);
+            OnUIPromptReturn(new PromptReturnArgs(row, rows));
+            CloseUIPage();
+        }
+
+        /// <summary>Returns the selected rows to the page that opened this one as a prompt, then closes.</summary>
+        public void PickBackMultiRecord()
+        {
+            List<DataRow> selected = this._Result == null ? null : this._Result.ReadSelectedLine();
+            if (selected == null || selected.Count == 0)
+                return;
+            DataTable rows = selected[0].Table.Clone();
+            foreach (DataRow row in selected)
+                rows.ImportRow(row);
+            OnUIPromptReturn(new PromptReturnArgs(selected[0], rows));
+            CloseUIPage();
+        }
+    }
+}
