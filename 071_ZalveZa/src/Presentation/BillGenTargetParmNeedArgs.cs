@@ -98,5 +98,7 @@ namespace ZalveZa.Presentation
 				__pageParms = value;
 			}
 		}
+		// The names the other version of the framework (the adapters, the edit presentation) reads these by.
+		public StringDict Parms { get { return this.PageParms; } }
 	}
 }

@@ -75,5 +75,10 @@ namespace ZalveZa.Presentation
                 this._value = value;
             }
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public object Data2 { get { return this.RelateFieldName; } }
+        public object Data3 { get { return this.MethodParms; } }
+        public object Data4 { get { return this.TargetDataGridView; } }
+        public object CalculatedRelateValue { get { return this.Value; } set { this.Value = value; } }
     }
 }

@@ -84,5 +84,11 @@ namespace ZalveZa.Presentation
 			__targetDataGridView = objTargetDataGridView;
 			__methodParms = objMethodParms;
 		}
+		// The names the other version of the framework (the adapters, the edit presentation) reads these by.
+		public object Data { get { return this.ComputeFieldName; } }
+		public object Data2 { get { return this.RelateFieldName; } }
+		public object Data3 { get { return this.MethodParms; } }
+		public object Data4 { get { return this.TargetDataGridView; } }
+		public Type CalculatedValueType { get { return this.ValueType; } set { this.ValueType = value; } }
 	}
 }

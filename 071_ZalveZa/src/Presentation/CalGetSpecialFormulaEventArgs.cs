@@ -95,5 +95,8 @@ namespace ZalveZa.Presentation
 			__methodParms = objMethodParms;
 			__oldFormula = strFormula;
 		}
+		// The names the other version of the framework (the adapters, the edit presentation) reads these by.
+		public object Data5 { get { return this.OldFormula; } }
+		public string Formula { get { return this.ReturnFormula; } set { this.ReturnFormula = value; } }
 	}
 }

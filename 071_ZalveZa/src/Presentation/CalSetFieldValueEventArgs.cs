@@ -59,5 +59,10 @@ namespace ZalveZa.Presentation
                 return this._value;
             }
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public object Data { get { return this.ComputeFieldName; } }
+        public object Data2 { get { return this.MethodParms; } }
+        public object Data3 { get { return this.TargetDataGridView; } }
+        public object Data4 { get { return this.Value; } }
     }
 }

@@ -182,6 +182,10 @@ namespace ZalveZa.Presentation
             _lstNeedSumFields = lstNeedSumFields;
             _strOverviewFields = strOverviewFields;
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public DataTable DataTable { get { return this.SchemaDataTable; } }
+        public string NeedQueryFields { get { return this.OverviewFields; } set { this.OverviewFields = value; } }
+        public string SelectFields { get { return this.OverviewFields; } set { this.OverviewFields = value; } }
     }
 
     /// <summary>
@@ -615,6 +619,13 @@ namespace ZalveZa.Presentation
             _strDefaultOrderBy = strDefaultOrderBy;
             _enumDisplayEvent = displayEvent;
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public string CriteriaProjectName { get { return this.CriteriaProject; } }
+        public DataView CriteriaCases { get { return this.ProjectGridData; } }
+        public DataView CriteriaFields { get { return this.ProjectFieldData; } }
+        public DataView ResultFields { get { return this.CSTResultData; } }
+        public string OrderBy { get { return this.DefaultOrderBy; } }
+        public AdapterCriteriaProject.enDisplayCriteriaProjectEvent TypeOfEvent { get { return this.DisplayEvent; } }
     }
 
     /// <summary>The page's own handling that a plug-in may run or replace.</summary>
@@ -745,6 +756,14 @@ namespace ZalveZa.Presentation
             _dtCSTCriteriaLocal = dtCSTCriteriaLocal;
             _dtCSTResultLocal = dtCSTResultLocal;
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public string CriteriaProjectName { get { return this.CriteriaProject; } }
+        public DataTable ProjectData { get { return this.CSTProjectLocalData; } }
+        public DataTable CriteriaData { get { return this.CSTCriteriaLocalData; } }
+        public DataTable ColumnData { get { return this.CSTResultLocalData; } }
+        public DataTable ProjectInput { get { return this.ProjectClearSPINTable; } set { this.ProjectClearSPINTable = value; } }
+        public DataTable CriteriaInput { get { return this.ProjectCriteriaMultiInput; } set { this.ProjectCriteriaMultiInput = value; } }
+        public DataTable ColumnInput { get { return this.ProjectResultMultiInput; } set { this.ProjectResultMultiInput = value; } }
     }
 
     /// <summary>
@@ -870,5 +889,9 @@ namespace ZalveZa.Presentation
             _strDeleteTableName = strDeleteTableName;
             _iNCodeClassID = iNCodeClassID;
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public string InsertSP { get { return this.InsertTableName; } }
+        public string UpdateSP { get { return this.UpdateTableName; } }
+        public string DeleteSP { get { return this.DeleteTableName; } }
     }
 }

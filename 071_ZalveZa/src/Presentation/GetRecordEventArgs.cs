@@ -54,5 +54,9 @@ namespace ZalveZa.Presentation
                 this._dataRecord = value;
             }
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public DataRow RecordRow { get { return this.DataRecord; } set { this.DataRecord = value; } }
+        public long UserID { get { return this.LockerID; } set { this.LockerID = value; } }
+        public bool NeedLock { get { return this.IsWithLock; } }
     }
 }

@@ -49,5 +49,8 @@ namespace ZalveZa.Presentation
                 this._bCanceled = value;
             }
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public ZalveZa.BaseType.DBActionExecOutParms LpParms { get { return this.ExecOutParms; } }
+        public string LpActionID { get { return this.ButtonAction; } }
     }
 }

@@ -48,5 +48,7 @@ namespace ZalveZa.Presentation
                 return this._billRelationID;
             }
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public string ExWhere { get { return this.MoreCriteria; } }
     }
 }

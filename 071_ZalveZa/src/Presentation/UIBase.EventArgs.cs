@@ -198,6 +198,12 @@ namespace ZalveZa.Presentation
             _NotCopyFields = lstNotCopyFields;
             _ResultConfig = dtResultConfig;
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public TSDataGridViewExt DataGrid { get { return this.DataGridView; } }
+        public CellPromptReturnArgs PromptReturnArgs { get { return this.CellPromptReturnArgs; } }
+        public DataView PromptConfigType0 { get { return this.PromptFieldRelation; } }
+        public DataView PromptConfigType1 { get { return this.PromptDestination; } }
+        public DataTable ResultTable { get { return this.ResultConfig; } }
     }
 
     /// <summary>The page's own handling that a plug-in may run or replace.</summary>
@@ -241,6 +247,8 @@ namespace ZalveZa.Presentation
         {
             _ImportDataTable = dtImport;
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public DataTable ImportTable { get { return this.ImportDataTable; } }
     }
 
     /// <summary>The page's own handling that a plug-in may run or replace.</summary>
@@ -422,6 +430,10 @@ namespace ZalveZa.Presentation
         {
             _IsContinue = true;
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public int DataPermType { get { return this.PermissionType; } set { this.PermissionType = value; } }
+        public int INeedOpPermission { get { return this.PermissionType; } set { this.PermissionType = value; } }
+        public bool BeginPerformAction { get { return this.IsContinue; } set { this.IsContinue = value; } }
     }
 
     /// <summary>
@@ -561,6 +573,8 @@ namespace ZalveZa.Presentation
             }
             _BillTotalCount = billTotalCount; 
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public bool IsCancel { get { return this.Canceled; } set { this.Canceled = value; } }
     }
     /// <summary>
     /// ++SET_UITITLE 设置窗体标题

@@ -19,5 +19,7 @@ namespace ZalveZa.Presentation
             set
             {this.cancled = value;}
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public bool Cancel { get { return this.Cancled; } set { this.Cancled = value; } }
     }
 }
