@@ -708,7 +708,7 @@ namespace ZalveZa.Presentation
                                     isApprovePreview = false;
                                     isApprovePrint = false;
                                 }
-                                PerformContinuousReport(arPermission, idx, rptUsePermission, isSubmitPreview, isSubmitPrint, isApprovePreview, isApprovePrint);
+                                PrintContinuously(arPermission, idx, rptUsePermission, isSubmitPreview, isSubmitPrint, isApprovePreview, isApprovePrint);
                                 break;
                             }
                         case "DPV":

@@ -12,6 +12,7 @@ using ZalveZa.BizObj;
 using ZalveZa.Plugin;
 using ZalveZa.ReportPreview;
 using ZalveZa.UIBase;
+using ZalveZa.Helper;
 
 namespace ZalveZa.Presentation
 {
@@ -32,7 +33,7 @@ namespace ZalveZa.Presentation
             }
             catch (Exception ex)
             {
-                MessageEx.ShowException(ex);
+                WinFunction.DealWithError(ex);
             }
 
         }
@@ -101,7 +102,7 @@ namespace ZalveZa.Presentation
         /// <param name="localIsVerify">是否为本地审核权限</param>
         /// <param name="localIsSubmit">是否为本地提交权限</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void PrintContinuously(AdapterButtonBase.ar action, int iDelayTime, 
+        private void PrintContinuously(AdapterButtonBase.enContinuousType action, int iDelayTime, 
             bool bCheck, bool serverIsVerify, bool serverIsSubmit, 
             bool localIsVerify, bool localIsSubmit)
         {
@@ -121,21 +122,21 @@ namespace ZalveZa.Presentation
                 return;
             #endregion
             //
-            if (pkeys.Count == 1 && action == AdapterButtonBase.ar.Ambassador)
-                action = AdapterButtonBase.ar.Preview;
+            if (pkeys.Count == 1 && action == AdapterButtonBase.enContinuousType.Ambassador)
+                action = AdapterButtonBase.enContinuousType.Preview;
             //
             switch (action)
             {
-                case AdapterButtonBase.ar.Preview:
+                case AdapterButtonBase.enContinuousType.Preview:
                     requestReportActionType = enRequestReportActionType.Query;
                     break;
-                case AdapterButtonBase.ar.Print:
+                case AdapterButtonBase.enContinuousType.Print:
                     requestReportActionType = enRequestReportActionType.TinyPrint;
                     break;
-                case AdapterButtonBase.ar.Fax:
+                case AdapterButtonBase.enContinuousType.Fax:
                     requestReportActionType = enRequestReportActionType.Fax;
                     break;
-                case AdapterButtonBase.ar.Ambassador:
+                case AdapterButtonBase.enContinuousType.Ambassador:
                     requestReportActionType = enRequestReportActionType.Second;
                     break;
                 default:
@@ -181,13 +182,13 @@ namespace ZalveZa.Presentation
                 }
 
                 string sPKeyValue = pkeys[0];
-                UIBill UIBILL_fir = GetDisplayUIBill(sPKeyValue);
+                UIBill UIBILL_fir = GetBillPage(sPKeyValue);
                 //
                 ContinuouslyPrintMsgEventHandler(
                     printContinuouslyMsgEventArgs, 
                     UIPrintContinuouslyMsgEventArgs.enActionType.Process);
                 //
-                printContinuouslyMsgEventArgs.SetCurBillIndex(0);
+                printContinuouslyMsgEventArgs.CurrentBillIndex = 0;
                 //
                 OnUIPrintContinuouslyMsg(printContinuouslyMsgEventArgs);
                 //
@@ -257,7 +258,7 @@ namespace ZalveZa.Presentation
                             printContinuouslyMsgEventArgs, 
                             UIPrintContinuouslyMsgEventArgs.enActionType.Process);
                         //
-                        printContinuouslyMsgEventArgs.SetCurBillIndex(i);
+                        printContinuouslyMsgEventArgs.CurrentBillIndex = i;
                         //
                         OnUIPrintContinuouslyMsg(printContinuouslyMsgEventArgs);
                         //
@@ -365,7 +366,7 @@ namespace ZalveZa.Presentation
                         {
                             msg.AppendFormat("{0}", brn);
                         }
-                        MessageEx.Show(msg.ToString());
+                        WinFunction.ShowNormalMessage(msg.ToString());
                         //
                         if (FailedReportPermissionI == pkeys.Count)
                         {
@@ -464,7 +465,7 @@ namespace ZalveZa.Presentation
             }
             dBInstanceID = Convert.ToInt64(dr[PKey].ToString());
 
-            BizObjApplication.Settings.CopyKeyValues(string.Concat(new string[] {
+            ZalveZa.AppConfig.Settings.CopyKeyValues(string.Concat(new string[] {
                 1067.ToString(), "_BizObjID", "396", "AccessoryBillID", dBInstanceID.ToString(),
                 "AccessoryBillType", "1", "BDBillClassID", BDBillClassID.ToString() }));
         }
@@ -489,7 +490,7 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnErroToDo(string strMsg)
         {
-            if (MessageEx.Show(strMsg) == DialogResult.No)
+            if (WinFunction.ShowConfirmMessage(strMsg) == DialogResult.No)
             {
                 throw new Exception("");
             }
@@ -516,7 +517,7 @@ namespace ZalveZa.Presentation
                 {
                     if (strTransactResult != "")
                     {
-                        MessageEx.Show(strTransactResult);
+                        WinFunction.ShowNormalMessage(strTransactResult);
                     }
                     return;
                 }
@@ -540,15 +541,15 @@ namespace ZalveZa.Presentation
             {
                 OnPerformDBActionError(e);
             }
-            bCancel = e.Cancel;
+            bCancel = e.Canceled;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnPerformDBActionError(PerformDBActionErrorEventArgs args)
         {
-            DBActionExecOutParms pms = args.pmsOut;
-            args.Cancel = false;
-            ShowDBErrorMessageEx(pms.MethodName, pms.ErrorLog, pms.ErrorSource, pms.Exception);
+            DBActionExecOutParms pms = args.ExecOutParms;
+            args.Canceled = false;
+            ParseDBReturn(pms.ErrorDataBase, pms.ErrorDataProxy, pms.ErrorDescription);
         }
 
         /// <summary>
@@ -562,8 +563,8 @@ namespace ZalveZa.Presentation
             DBActionExecOutParms pmsOut;
             AfterPerformDBActionEventArgs ee;
             
-            strAction = args.MethodName;
-            pmsOut = args.pmsOut;
+            strAction = args.ButtonAction;
+            pmsOut = args.ExecOutParms;
             ee = new AfterPerformDBActionEventArgs(strAction, pmsOut);
 
             if (_PluginQuery != null)
@@ -648,7 +649,7 @@ namespace ZalveZa.Presentation
         {
             if (IsInputChanged())
             {
-                if (MessageEx.Show(@"当前数据已经改变，确实要放弃输入吗？",
+                if (WinFunction.ShowConfirmMessage(@"当前数据已经改变，确实要放弃输入吗？",
                     MessageBoxDefaultButton.Button2) == DialogResult.No)
                 {
                     throw new Exception("");

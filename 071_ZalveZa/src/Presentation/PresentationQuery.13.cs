@@ -121,7 +121,7 @@ namespace ZalveZa.Presentation
             // replace the views before they are read back below.
             if (this._PluginQuery != null)
             {
-                _PluginQuery(e);
+                _PluginQuery.OnGetCriteriaProjectData(e);
             }
 
             // These casts assume any handler left objects of these types; a handler that stores
@@ -180,7 +180,7 @@ namespace ZalveZa.Presentation
 
             if (this._PluginQuery != null)
             {
-                _PluginQuery(e);
+                _PluginQuery.OnGetSupplierCriteriaProjectData(e);
             }
 
             dvSupplierCriteria = (DataView)e.SupplierCriteria;
@@ -219,8 +219,8 @@ namespace ZalveZa.Presentation
                 TSContextMenuStrip menuStrip = ctrl.ContextMenuStrip as TSContextMenuStrip;
                 if (menuStrip == null)//控件还没有菜单时，使用请求得到的菜单
                     isNull = true;
-                Win.Helper.RequestDevMenuEventArgs arg = new RequestDevMenuEventArgs(menuStrip, this._obj);
-                this.OnRequestDevMenu(arg);
+                RequestDevMenuEventArgs arg = new RequestDevMenuEventArgs(menuStrip, this._obj);
+                RaiseRequestDevMenu(this, arg);
 
                 // A menu from the request is attached only when the control had none; an existing
                 // TSContextMenuStrip is passed in so the handler can add to it in place.

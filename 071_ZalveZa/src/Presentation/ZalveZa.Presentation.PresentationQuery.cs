@@ -22,7 +22,7 @@ namespace ZalveZa.Presentation
     #region Public Property...
     protected virtual void OnUIClose()
     {
-      BeforeUIClose();
+      DetectGUIStateToExit();
 
       if (this._PluginQuery != null)
       {
@@ -241,15 +241,15 @@ namespace ZalveZa.Presentation
 
       if (this.ResultGridHasError())
       {
-        MessageBoxEx.Show(string.Format("", sAction));
-        throw new Exception(STWinConst.CancelByUserErrConstant);
+        ZalveZa.Helper.WinFunction.ShowNormalMessage(string.Format("", sAction));
+        throw new Exception("");
       }
 
-      if (this.IsDataModified() && PresentationQuery._IsPromptSaveBeforePrint)//只查询了时，不进行这样的检查。
+      if (this.IsInputChanged() && PresentationQuery._IsPromptSaveBeforePrint)//只查询了时，不进行这样的检查。
       {
-        if (MessageBoxEx.ShowQuestion(string.Format("您输入的内容没有保存，如需要保存请点击【否】，再点【{0}】，如果直接点击【是】,您输入的内容将不会被保存并且也不会进入【{0}】！", sAction), MessageBoxDefaultButton.Button1) == DialogResult.Yes)
+        if (ZalveZa.Helper.WinFunction.ShowConfirmMessage(string.Format("您输入的内容没有保存，如需要保存请点击【否】，再点【{0}】，如果直接点击【是】,您输入的内容将不会被保存并且也不会进入【{0}】！", sAction), MessageBoxDefaultButton.Button1) == DialogResult.Yes)
         {
-          throw new Exception(STWinConst.CancelByUserErrConstant);
+          throw new Exception("");
         }
       }
     }
@@ -436,7 +436,7 @@ namespace ZalveZa.Presentation
 
       #region ResultConfigData
       dsResultConfigData = new DataSet();
-      dtResultConfig = (DataTable)GetResultConfigData().DataTable;
+      dtResultConfig = (DataTable)GetResultConfigData();
       dtResultConfig.TableName = dtReport.TableName;
       dsResultConfigData.Tables.Add(dtResultConfig);
       #endregion ResultConfigData
@@ -475,7 +475,7 @@ namespace ZalveZa.Presentation
       }
       args.ForbidPrint = !bAllowQueryPrint;
 
-      this.FillReportArgs(args);
+      this.OnRequestReportArgsReady(args);
 
       return args;
     }
@@ -507,7 +507,7 @@ namespace ZalveZa.Presentation
       }
       catch (Exception ex)
       {
-        ExceptionHandler.DealException(ex);
+        ZalveZa.Helper.WinFunction.DealWithError(ex);
       }
     }
 
