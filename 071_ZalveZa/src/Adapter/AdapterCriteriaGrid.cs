@@ -8,7 +8,7 @@ namespace ZalveZa.Adapter
     using ZalveZa.Helper;
     using ZalveZa.Presentation;
 
-    public class AdapterCriteriaGrid : AdapterCriteriaGridBase
+    public partial class AdapterCriteriaGrid : AdapterCriteriaGridBase
     {
         private string cstCriteriaProjectTextDefault;
         private DataTable dtAlarmCriteria;

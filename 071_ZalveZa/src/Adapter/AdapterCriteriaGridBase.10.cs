@@ -55,7 +55,7 @@ namespace ZalveZa.Adapter
             DataRow rowCriteriaProject;
             rowCriteriaProject = null;
             rowCriteriaProject = dtableCriteriaProject.NewRow();
-            rowCriteriaProject["BizObjID"] = criteriaInfo.BizObjID;
+            rowCriteriaProject["BizObjID"] = adapterCriteriaInitArgs.BizObjID;
             rowCriteriaProject["CriteriaProject"] = strCriteriaName;
             rowCriteriaProject["OrderBy"] = GetOrderByString();
             // MenuID is written only when MenuType is 2; for any other menu type the column is
@@ -83,7 +83,7 @@ namespace ZalveZa.Adapter
             // The criteria table is named after the batch insert input built for the business
             // object and CriteriaProjectInsertSPType, so that name must stay in step with what the
             // save routine expects.
-            DataTable dtableCriteriaItems = new DataTable(WinFunction.GetMultiInputName(criteriaInfo.BizObjID, CriteriaProjectInsertSPType, 0, "", WinFunction.enMultiInputType.Insert));
+            DataTable dtableCriteriaItems = new DataTable(WinFunction.GetMultiInputName(adapterCriteriaInitArgs.BizObjID, CriteriaProjectInsertSPType, 0, "", WinFunction.enMultiInputType.Insert));
             e.CriteriaInput = dtableCriteriaItems;
 
             dtableCriteriaItems.Columns.Add("BizObjID", typeof (Int32));
@@ -106,7 +106,7 @@ namespace ZalveZa.Adapter
 
             // The column table is named the same way, using the fixed type 18505 instead of the
             // criteria insert type.
-            DataTable dtableCriteriaColumns = new DataTable(WinFunction.GetMultiInputName(criteriaInfo.BizObjID, 18505, 0, "", WinFunction.enMultiInputType.Insert));
+            DataTable dtableCriteriaColumns = new DataTable(WinFunction.GetMultiInputName(adapterCriteriaInitArgs.BizObjID, 18505, 0, "", WinFunction.enMultiInputType.Insert));
             e.ColumnInput = dtableCriteriaColumns;
 
             dtableCriteriaColumns.Columns.Add("BizObjID", typeof (Int32));
@@ -146,9 +146,9 @@ namespace ZalveZa.Adapter
 
             // Rows from the criteria list are stored with FieldLocation 1. A row whose field name
             // is blank after trimming is skipped, so half-filled list lines are not saved.
-            for (int i = 0; i < dtCriteriaList.Rows.Count; i++)
+            for (int i = 0; i < jgo.Rows.Count; i++)
             {
-                DataRow rowSrc = dtCriteriaList.Rows[i];
+                DataRow rowSrc = jgo.Rows[i];
                 string strFieldName = rowSrc["FieldName"].ToString().Trim();
                 if (strFieldName == "") continue;
 
@@ -172,7 +172,7 @@ namespace ZalveZa.Adapter
                 rowCriteriaCol["DevMenuFlag"] = iDevMenuFlag;
                 // The relation and multi-value columns are copied only when criteria relations are
                 // enabled; otherwise they stay DBNull.
-                if (enableCriteriaRelation)
+                if (isCriteriaInitialized)
                 {
                     rowCriteriaCol["CriteriaRelation"] = rowSrc["CriteriaRelation"];
                     rowCriteriaCol["FieldMultiLogic"] = rowSrc["FieldMultiLogic"];
@@ -187,11 +187,11 @@ namespace ZalveZa.Adapter
             {
                 // The list column table is refreshed from the grid first so the saved widths,
                 // order and visibility match what is shown now.
-                RefreshListColumnTable();
+                ResetShowSeq();
 
-                for (int i = 0; i < dtListColumns.Rows.Count; i++)
+                for (int i = 0; i < listFieldTable.Rows.Count; i++)
                 {
-                    DataRow rowMap = dtListColumns.Rows[i];
+                    DataRow rowMap = listFieldTable.Rows[i];
                     // Deleted rows are skipped because reading their values would throw.
                     if (rowMap.RowState == DataRowState.Deleted) continue;
 
@@ -261,7 +261,7 @@ namespace ZalveZa.Adapter
             // with the field's display configuration from CriteriaConfig. The count is taken once
             // before the loop; this loop only adds to dtableCriteria, so the count does not
             // change.
-            using (DataView dvConfig = new DataView(criteriaInfo.CriteriaConfig))
+            using (DataView dvConfig = new DataView(adapterCriteriaInitArgs.CriteriaConfig))
             {
                 int intItemCount = dtableCriteriaItems.Rows.Count;
                 for (int i = 0; i < intItemCount; i++)
@@ -270,7 +270,7 @@ namespace ZalveZa.Adapter
                     DataRow rowCriteria = dtableCriteria.NewRow();
                     string strFieldName = rowItem["FieldName"].ToString().Trim();
 
-                    rowCriteria["BizObjID"] = criteriaInfo.BizObjID;
+                    rowCriteria["BizObjID"] = adapterCriteriaInitArgs.BizObjID;
                     rowCriteria["CriteriaProject"] = strCriteriaName;
                     rowCriteria["FieldLocation"] = rowItem["FieldLocation"];
                     rowCriteria["FieldLogic"] = rowItem["FieldLogic"];
@@ -287,7 +287,7 @@ namespace ZalveZa.Adapter
                         rowCriteria["MenuID"] = intMenu;
                     }
                     rowCriteria["DevMenuFlag"] = iDevMenuFlag;
-                    if (enableCriteriaRelation)
+                    if (isCriteriaInitialized)
                     {
                         rowCriteria["CriteriaRelation"] = rowItem["CriteriaRelation"];
                         rowCriteria["FieldMultiLogic"] = rowItem["FieldMultiLogic"];
@@ -331,7 +331,7 @@ namespace ZalveZa.Adapter
             {
                 DataRow rowCol = dtableCriteriaColumns.Rows[i];
                 DataRow rowTarget = dtableColumns.NewRow();
-                rowTarget["BizObjID"] = criteriaInfo.BizObjID;
+                rowTarget["BizObjID"] = adapterCriteriaInitArgs.BizObjID;
                 rowTarget["CriteriaProject"] = strCriteriaName;
                 rowTarget["MappingName"] = rowCol["MappingName"];
                 rowTarget["Visible"] = rowCol["Visible"];

@@ -35,15 +35,15 @@ namespace ZalveZa.Adapter
 
 			DataRow drCriteria;
 
-			projectRows = e.CriteriaProject;
-			criteriaCases = e.CriteriaCases;
-			criteriaFields = e.CriteriaFields;
-			resultFields = e.ResultFields;
-			orderby = e.OrderBy;
-			eType = e.TypeOfEvent;
+			projectRows = e.ProjectData;
+			criteriaCases = e.ProjectFieldData;
+			criteriaFields = e.ProjectGridData;
+			resultFields = e.CSTResultData;
+			orderby = e.DefaultOrderBy;
+			eType = e.DisplayEvent;
 
 			// (blnIsDefaultProjectCriteria = 是否是默认的工程查询条件)
-			blnIsDefaultProjectCriteria = e.CriteriaProjectName == MC_strDefaultCriteriaProjectName;
+			blnIsDefaultProjectCriteria = e.CriteriaProject == MC_strDefaultCriteriaProjectName;
 
 			// Quick filters apply only for the Normal client with a logged-in supplier, when jjs
 			// matches an entry of WinFunction.etx and jgy exists.
@@ -81,7 +81,7 @@ namespace ZalveZa.Adapter
 				// above, so a visible field with a default or parameter needs an editor.
 				if (defaultValue.Trim() != "")
 				{
-					editor.SetValue(Common.AnsiTextToUniCode(defaultValue));
+					editor.SetValue(WinFunction.ParseDefaultValue(defaultValue));
 				}
 
 				if (!blnIsDefaultProjectCriteria && PageParms.ContainsKey(fieldName))
@@ -235,10 +235,10 @@ namespace ZalveZa.Adapter
 
 			grdCriteria.DataSource = jgo.DefaultView;
 
-			// jhx runs on every display except a cancel.
+			// CreateCriteriaControls runs on every display except a cancel.
 			if (eType != enDisplayCriteriaProjectEvent.OnCancel)
 			{
-				jhx();
+				CreateCriteriaControls();
 			}
 
 			#endregion
@@ -274,7 +274,7 @@ namespace ZalveZa.Adapter
 					{
 						string[] orderItems = strOrderBy.Split(',');
 
-						using (DataView dvwFields = new DataView(adapterCriteriaInitArgs.FieldsConfig))
+						using (DataView dvwFields = new DataView(adapterCriteriaInitArgs.CriteriaConfig))
 						{
 							// The saved order string holds three comma-separated items per sort
 							// field: name, an unused middle item, then direction; a trailing
@@ -432,13 +432,13 @@ namespace ZalveZa.Adapter
 		}
 
 		/// <summary>
-		/// Starts a timer handled by jim and picks the active tab page from the load type; tpOrder
+		/// Starts a timer handled by FormAdapter_AfterFormBindControl and picks the active tab page from the load type; tpOrder
 		/// and any unknown type both select tabPageOrder.
 		/// </summary>
 		public virtual void OnUILoad(UICriteriaOnLoadArgs uitabPageType)
 		{
 			Timer t = new Timer();
-			t.Tick += new EventHandler(jim);
+			t.Tick += new EventHandler(FormAdapter_AfterFormBindControl);
 			t.Enabled = true;
 
 			UICriteriaOnLoadArgs.enTabPageType tabPageType = uitabPageType.TypeOfUILoad;

@@ -27,7 +27,7 @@ namespace ZalveZa.Adapter
             try
             {
                 ((Timer)sender).Enabled = false;
-                jhx();
+                CreateCriteriaControls();
 
                 if (grdOrder != null)
                 {
@@ -39,7 +39,7 @@ namespace ZalveZa.Adapter
                 {
                     grdList.ReadOnly = false;
                     grdList.Columns["FieldCaption"].ReadOnly = true;
-                    jje();
+                    SetListControlState();
                 }
 
                 #region "控制不支持快速过滤的操作"
@@ -106,7 +106,7 @@ namespace ZalveZa.Adapter
 
                 if (adapterCriteriaInitArgs.PluginQuery != null)
                 {
-                    adapterCriteriaInitArgs.PluginQuery(EventArgs.Empty);
+                    adapterCriteriaInitArgs.PluginQuery.OnCriteriaPageLoad(EventArgs.Empty);
                 }
             }
             catch (Exception ex)
@@ -125,7 +125,7 @@ namespace ZalveZa.Adapter
                 return;
             }
 
-            DataView dv = new DataView((DataTable)(adapterCriteriaInitArgs.Plugin));
+            DataView dv = new DataView(adapterCriteriaInitArgs.CriteriaConfig);
             dv.RowFilter = "( Visible<> 0 or Visibility<>0 ) and isnull(FieldCaption,'')<>''";
             dv.Sort = "Visible desc,FieldCaption";
 

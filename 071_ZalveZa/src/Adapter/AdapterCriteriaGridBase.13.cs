@@ -21,7 +21,7 @@ namespace ZalveZa.Adapter
         string GetOrderByString()
         {
             string strResult = "";
-            string[] strFields = jix();
+            string[] strFields = InitDefaultOrder();
             if (strFields != null)
             {
                 strResult = string.Join(",", strFields);
@@ -44,7 +44,7 @@ namespace ZalveZa.Adapter
         void IAdapterCriteria.GetResultConfig(out int iFrozenColCount, out string[] strOrderBy, out DataTable dtListCustomConfig)
         {
             iFrozenColCount = GetFrozenColCount();
-            strOrderBy = jix();
+            strOrderBy = InitDefaultOrder();
             dtListCustomConfig = GetListCustomConfig();
         }
         /// <summary>
@@ -190,7 +190,7 @@ namespace ZalveZa.Adapter
             #endregion
 
             #region 根据jgs构建grdList
-            using (DataView dv = new DataView((DataTable)adapterCriteriaInitArgs.DefaultConfigInfo))
+            using (DataView dv = new DataView(adapterCriteriaInitArgs.ResultConfig))
             {
                 dv.RowFilter = "isnull(FieldCaption,'')<>''";
                 dv.Sort = "Visible desc,ShowSeq";
@@ -246,7 +246,7 @@ namespace ZalveZa.Adapter
         {
             try
             {
-                using (System.Data.DataView dv = new DataView((DataTable)adapterCriteriaInitArgs.DefaultConfigInfo))
+                using (System.Data.DataView dv = new DataView(adapterCriteriaInitArgs.ResultConfig))
                 {
                     dv.RowFilter = "isnull(FieldCaption,'')<>''";
                     dv.Sort = "Visible desc,ShowSeq";

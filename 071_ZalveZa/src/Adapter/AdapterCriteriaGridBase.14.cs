@@ -87,7 +87,7 @@ namespace ZalveZa.Adapter
             dtbIn.Columns.Add("MenuID", typeof(int));
             dtbIn.Columns.Add("DevMenuFlag", typeof(int));
 
-            string strOrderBy = GetOrderBy();
+            string strOrderBy = GetOrderByString();
             DataRow rowIn = dtbIn.NewRow();
             rowIn["BizObjID"] = D_BizObjID;
             rowIn["OrderBy"] = strOrderBy;
@@ -124,7 +124,7 @@ namespace ZalveZa.Adapter
 
             // Pending cell edits in the layout grid are committed first; otherwise the value being
             // edited would not yet be in listFieldTable and would be left out of the saved defaults.
-            CommitGridEdit();
+            ResetShowSeq();
 
             DataRow rowDest;
             string strMappingName;
@@ -256,7 +256,7 @@ namespace ZalveZa.Adapter
             {
                 // Errors are queued to the message stack instead of being thrown, so a failed
                 // clear leaves the window usable.
-                StackMessageHelper.AddMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -278,7 +278,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                StackMessageHelper.AddMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -312,7 +312,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                StackMessageHelper.AddMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 

@@ -108,19 +108,19 @@ namespace ZalveZa.Adapter
                 else
                     promptKey = false;
 
-                editor = CreateEditor(contentRow, editorTypeValue, true, promptKey, out editorType);
+                editor = createEditor(contentRow, editorTypeValue, true, promptKey, out editorType);
                 editor.Visible = visible;
 
                 ctrl = (Control)editor;
                 pnlField.Controls.Add(ctrl);
-                AutoPanelUtil.SetUserControl(pnlField, ctrl, width, row, colspan, rowHeight);
+                pnlField.SetControlPosition(ctrl, width, row, colspan, rowHeight);
                 ctrl.Margin = new Padding(0);
                 ctrl.Height = 20;
 
                 editor.CanBeEmpty = FieldUtil.GetBoolean(contentRow["CanBeEmpty"]);
                 //是否只读
                 editor.SetReadMode(FieldUtil.GetBoolean(contentRow["ReadOnly"]));
-                editor.PromptReturn += new PromptReturnEventHandler(OnEditorPromptReturn);
+                editor.PromptReturn += new PromptReturnEventHandler(PromptReturnEvent);
                 if (isDefine)
                     editor.SetReadMode(true);
                 if (FieldUtil.GetBoolean(contentRow["MatchPattern"]))
@@ -141,13 +141,13 @@ namespace ZalveZa.Adapter
                     switch (editorType)
                     {
                         case ERPEditorTypes.ComboBox:
-                            editor.SelectedIndexChanged += new EventHandler(OnBillClassSelectedIndexChanged);
+                            editor.SelectedIndexChanged += new EventHandler(GridCodeQbeCurrentCellControlValueChanged);
                             break;
                         case ERPEditorTypes.CheckBox:
-                            editor.CheckedChanged += new EventHandler(OnBillClassCheckedChanged);
+                            editor.CheckedChanged += new EventHandler(GridCodeCurrentCellControlValueChanged);
                             break;
                         default:
-                            editor.TextChanged += new EventHandler(OnBillClassTextChanged);
+                            editor.TextChanged += new EventHandler(TextBoxCodeCurrentCellControlValueChanged);
                             break;
                     }
                 }
@@ -164,12 +164,12 @@ namespace ZalveZa.Adapter
                 {
                     width += colspan;
 
-                    editorFrom = CreateEditor(contentRow, editorTypeValue, true, promptKey, out editorType);
+                    editorFrom = createEditor(contentRow, editorTypeValue, true, promptKey, out editorType);
                     editorFrom.JFieldName = editorFrom.JFieldName + "TO";
 
                     ctrlFrom = (Control)editorFrom;
                     pnlField.Controls.Add(ctrlFrom);
-                    AutoPanelUtil.SetUserControl(pnlField, ctrlFrom, width, row, colspan, rowHeight);
+                    pnlField.SetControlPosition(ctrlFrom, width, row, colspan, rowHeight);
                     ctrlFrom.Height = 20;
 
                     grdFrom = ctrlFrom as ZalveZa.Controls.TSEditor;
@@ -348,7 +348,7 @@ namespace ZalveZa.Adapter
                 if (oldCriteria != "")
                     oldCriteria = "(" + oldCriteria + ") and ";
                 oldCriteria = oldCriteria + criteria;
-                e.Filter = oldCriteria;
+                e.UseCriteriaCustomerOnly = true; e.CriteriaCustomer = oldCriteria;
             }
         }
         #endregion

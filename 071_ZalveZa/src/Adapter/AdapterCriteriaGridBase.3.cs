@@ -36,7 +36,7 @@ namespace ZalveZa.Adapter
                     string value2;
                     // When eup resolves the source field, that value is used and neither the
                     // editor nor PageParms is consulted for it.
-                    if (Win.Helper.WinFunction.eup(text, out value2))
+                    if (ZalveZa.Helper.WinFunction.eup(text, out value2))
                     {
                         e.Criteria.Add(text3, value2);
                         continue;
@@ -100,7 +100,7 @@ namespace ZalveZa.Adapter
                     // leaves value null, so the target editor is cleared.
                     object value = null;
                     string text4;
-                    if (Win.Helper.WinFunction.eup(text2, out text4))
+                    if (ZalveZa.Helper.WinFunction.eup(text2, out text4))
                     {
                         value = text4;
                     }
@@ -157,14 +157,14 @@ namespace ZalveZa.Adapter
         {
             try
             {
-                // A null Value throws here; the catch reports it through AppMessageHelper instead
+                // A null Value throws here; the catch reports it through WinFunction.DealWithError instead
                 // of letting it escape the event handler.
                 string text = ((ITSEditor)sender).Value.ToString();
                 HelpEditorValueChange(text);
             }
             catch (Exception exception)
             {
-                ZalveZa.Helper.AppMessageHelper.ShowMessage(exception);
+                ZalveZa.Helper.WinFunction.DealWithError(exception);
             }
         }
 
@@ -177,7 +177,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception exception)
             {
-                ZalveZa.Helper.AppMessageHelper.ShowMessage(exception);
+                ZalveZa.Helper.WinFunction.DealWithError(exception);
             }
         }
 
@@ -190,7 +190,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception exception)
             {
-                ZalveZa.Helper.AppMessageHelper.ShowMessage(exception);
+                ZalveZa.Helper.WinFunction.DealWithError(exception);
             }
         }
 

@@ -243,11 +243,11 @@ namespace ZalveZa.Adapter
                 editor.IncludeNCodeForbidden = true;
                 editor.PromptBizObjID = nPromptBOID;
                 editor.PromptReturnField = dr["PromptReturnField"].ToString().TrimEnd();
-                editor.PromptParmsNeed += new PromptParmsNeedEventHandler(TSEditor_PromptParmsNeed);
+                editor.PromptParmsNeed += new PromptParmsNeedEventHandler(PromptParmsNeedEvent);
                 // Prompt and popup events are routed to this adapter's handlers, which supply
                 // parameters and data sources for each editor.
-                editor.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(TSEditor_PromptBizObjCreated);
-                editor.PopupGetDataSource += new EventHandler(TSEditor_PopupGetDataSource);
+                editor.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(OnPromptBizObjCreated);
+                editor.PopupGetDataSource += new EventHandler(OnPromptTextBoxEnter);
                 // The configured list columns are comma-separated and trimmed, e.g. "Code, Name"
                 // adds "Code" and "Name". The extra model or short-name column is added only when
                 // it is enabled, the code class matches, and the column is not already listed, so
@@ -471,15 +471,15 @@ namespace ZalveZa.Adapter
         {
             // Subscribers are told first. The optional plugin query hook then runs after them, or
             // is skipped when none was supplied.
-            if ((null != _editorCreated))
+            if ((null != EditorCreated))
             {
-                _editorCreated(this, EventArgs.Empty);
+                EditorCreated(this, EventArgs.Empty);
             }
-            if ((null == _initArgs.PluginQuery))
+            if ((null == adapterCriteriaInitArgs.PluginQuery))
             {
                 return;
             }
-            _initArgs.PluginQuery(EventArgs.Empty);
+            adapterCriteriaInitArgs.PluginQuery.OnCriteriaEditorCreated(EventArgs.Empty);
         }
 
         private void grdCriteria_UserDeletedRow(object sender, DataGridViewRowsRemovedEventArgs e)
@@ -556,11 +556,11 @@ namespace ZalveZa.Adapter
                     case "FieldName":
                     case "CriteriaRelation":
                         grdCriteria.Rows[e.RowIndex].Cells["FieldValue"].Value = DBNull.Value;
-                        if (EnableEditorUpperText)
+                        if (isCriteriaInitialized)
                         {
                             grdCriteria.Rows[e.RowIndex].Cells["FieldMultiValue"].Value = DBNull.Value;
                         }
-                        RefreshCriteriaRow(e.RowIndex);
+                        SetFieldValueCellControl(e.RowIndex);
                         break;
                     case "FieldCompare":
                         strFieldCompare = grdCriteria.Rows[e.RowIndex].Cells["FieldCompare"].Value.ToString();
@@ -570,7 +570,7 @@ namespace ZalveZa.Adapter
                         if ("Empty" == strFieldCompare || "NotEmpty" == strFieldCompare)
                         {
                             grdCriteria.Rows[e.RowIndex].Cells["FieldValue"].Value = DBNull.Value;
-                            if (EnableEditorUpperText)
+                            if (isCriteriaInitialized)
                             {
                                 grdCriteria.Rows[e.RowIndex].Cells["CriteriaRelation"].Value = 0;
                                 grdCriteria.Rows[e.RowIndex].Cells["FieldMultiValue"].Value = DBNull.Value;

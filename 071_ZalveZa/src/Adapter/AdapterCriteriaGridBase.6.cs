@@ -34,8 +34,8 @@ namespace ZalveZa.Adapter
             grd.FocusColumnName = "FieldName";
             grd.DefaultRowHeight = 22;
             grd.InputPromptFlag = true;
-            grd.CellEditorInputPromptGetData += new TSEditorInputPromptGetDataEventHandler(this.GrdCriteria_CellEditorInputPromptGetData);
-            grd.CellEditorInputPromptAfterGetData += new TSEditorInputPromptGetDataEventHandler(this.GrdCriteria_CellEditorInputPromptAfterGetData);
+            grd.CellEditorInputPromptGetData += new TSEditorInputPromptGetDataEventHandler(this.jid);
+            grd.CellEditorInputPromptAfterGetData += new TSEditorInputPromptGetDataEventHandler(this.jie);
             grd.CellEnter += new DataGridViewCellEventHandler(this.GrdCriteria_CellEnter);
             grd.CurrentCellChanged += new EventHandler(this.GrdCriteria_CurrentCellChanged);
 
@@ -106,7 +106,7 @@ namespace ZalveZa.Adapter
             FieldName.TextColumnName = "FieldCaption";
             FieldName.CustomGetDataMethodFlag = false;
             FieldName.ConstData = this.dtCriteriaConfigFiltered.DefaultView;
-            this.InitializeFieldNameList();
+            this.HelpDataTable();
             FieldName.Width = 122;
             #endregion 自动生成3
 

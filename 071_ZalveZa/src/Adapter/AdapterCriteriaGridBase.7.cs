@@ -206,7 +206,7 @@ namespace ZalveZa.Adapter
         public virtual void ValidateCriteria(out bool passValidation)
         {
             // && short-circuits, so jii runs only after the panel check in jih passes.
-            passValidation = this.jih() && this.jii();
+            passValidation = this.jih() && this.CheckButtons();
             if (passValidation && this.AutoSaveAndLoadDefaultCriteria)
             {
                 // Saving happens before the plugin sees the result. If the plugin then rejects,
@@ -309,7 +309,7 @@ namespace ZalveZa.Adapter
             // It has to run after the loop.
             this.MakeConfigCriteria(ref builder);
             strFieldsCriteria = builder.ToString();
-            strGridCriteria = (string)jtt(this);
+            strGridCriteria = this.MakeGridCriteria();
 
             if (this.adapterCriteriaInitArgs.PluginQuery != null)
             {
@@ -347,7 +347,7 @@ namespace ZalveZa.Adapter
         private bool jih()
         {
             string message = null;
-            bool valid = this.pnlFields.Validation(ref message);
+            bool valid = this.pnlFields.Validation(out message);
             if (!valid)
             {
                 // On failure the panel's message is passed to jtx before false is returned.

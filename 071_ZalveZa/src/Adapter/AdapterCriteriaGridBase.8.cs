@@ -131,7 +131,7 @@ namespace ZalveZa.Adapter
         /// <returns></returns>
         protected virtual string MakeGridCriteria()
         {
-            jil();
+            PrepareCriteriaSelect();
             return MakeGridCriteriaByTable(dtCriteriaConfigFiltered, jgo);
         }
 
@@ -222,7 +222,7 @@ namespace ZalveZa.Adapter
                     {
                         strFieldType = dataViewAttribute[0]["DataType"].ToString().Trim();
                         bool blnOther1, blnOther2;
-                        Win.Helper.WinFunction.ParseDataType(strFieldType, out blnIsText, out blnOther1, out blnOther2);
+                        ZalveZa.Helper.WinFunction.ParseDataType(strFieldType, out blnIsText, out blnOther1, out blnOther2);
                     }
                     blnIsNText = strFieldType == "t_nText";
 

@@ -234,21 +234,21 @@ namespace ZalveZa.Adapter
         {
             string strCurrentProjectName = default;
 
-            InitCriteriaPanels(false);
+            CreateCriteriaEditors(false);
 
             InitGridCriteriaField();
 
-            InitGridSortField();
+            MapControl();
 
             InitGridOrderField();
 
             if (adapterCriteriaInitArgs.IsUserDefineMenu)
             {
-                InitCriteriaPanels(true);
+                CreateCriteriaEditors(true);
 
                 ReloadGridCriteriaField();
 
-                InitUserDefineCriteria();
+                jif();
             }
 
             strCurrentProjectName = strAutoUsedProjectName;
@@ -259,7 +259,7 @@ namespace ZalveZa.Adapter
 
             DisplaySortField();
 
-            InitGridListField();
+            InitListGrid();
 
             if (bDisplay)
             {
@@ -299,17 +299,17 @@ namespace ZalveZa.Adapter
 
             PrepareGridCriteriaField(ref dtCriteriaConfigFiltered);
 
-            InitCriteriaGrid(false);
+            InitializeGridComponent(false);
 
-            criteriaProjectTableCopy = CriteriaProjectTable.DefaultView.ToTable();
+            criteriaProjectTableCopy = CriteriaProjectTable.ToTable();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ReloadGridCriteriaField()
         {
-            InitCriteriaGrid(true);
+            InitializeGridComponent(true);
 
-            criteriaProjectTableCopy = CriteriaProjectTable.DefaultView.ToTable();
+            criteriaProjectTableCopy = CriteriaProjectTable.ToTable();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -321,7 +321,7 @@ namespace ZalveZa.Adapter
 
             if ((adapterCriteriaInitArgs.PluginQuery != null))
             {
-                adapterCriteriaInitArgs.PluginQuery(ex);
+                adapterCriteriaInitArgs.PluginQuery.OnPrepareGridCriteriaField(ex);
             }
         }
         

@@ -75,7 +75,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                WinException.Show(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -93,7 +93,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                WinException.Show(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -565,7 +565,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception err)
             {
-                WinException.Show(err);
+                WinFunction.DealWithError(err);
             }
             finally
             {

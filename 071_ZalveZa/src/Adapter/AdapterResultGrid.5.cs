@@ -166,7 +166,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -209,7 +209,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -245,7 +245,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -302,7 +302,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -421,17 +421,17 @@ namespace ZalveZa.Adapter
                     {
                         strColumnGroup = strColumnGroup + "\r\n" + "(" + dicGroupColumnIndex[intColumnGoup] + ")合计:" + dicSumColumnIndex[intColumnGoup].ToString("###,###,###,##0.00########") + "\r\n";
                     }
-                    WindowHelper.ShowMessage("" + strColumnGroup);
+                    WinFunction.ShowNormalMessage("" + strColumnGroup);
 
                 }
                 else
                 {
-                    WindowHelper.ShowMessage("请选择数字类型的单元格！");
+                    WinFunction.ShowNormalMessage("请选择数字类型的单元格！");
                 }
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -465,7 +465,7 @@ namespace ZalveZa.Adapter
 
                     if (lstColumnCells.Count == 0)
                     {
-                        WindowHelper.ShowMessage("请选择可编辑的单元格！");
+                        WinFunction.ShowNormalMessage("请选择可编辑的单元格！");
                         return;
                     }
 
@@ -511,7 +511,7 @@ namespace ZalveZa.Adapter
 
                 if (aryColumnName1.Count == 0)
                 {
-                    WindowHelper.ShowMessage("请选择可编辑的单元格！");
+                    WinFunction.ShowNormalMessage("请选择可编辑的单元格！");
                     return;
                 }
 
@@ -521,7 +521,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
 
 

@@ -234,7 +234,7 @@ namespace ZalveZa.Adapter
             string strFName;
             try
             {
-                StartTrace("AdapterResultGrid_OnChangeStatusByParent");
+                TimeWatch.Start("AdapterResultGrid_OnChangeStatusByParent");
                 this.grdMain.EndEdit();
                 string strStatus = (string)(args.PageStatusType);
                 bool bAdd = false;
@@ -280,7 +280,7 @@ namespace ZalveZa.Adapter
                 }
                 this.grdMain.AllowUserToAddRows = bAdd;
                 this.grdMain.AllowUserToDeleteRows = bDel;
-                StartTrace("AdapterResultGrid_OnChangeStatusByParent_ReadOnly1");
+                TimeWatch.Start("AdapterResultGrid_OnChangeStatusByParent_ReadOnly1");
                 // The grid-level ReadOnly is touched only when it actually changes. This avoids
                 // resetting the selection mode and the per-column flags on every status change.
                 if (this.grdMain.ReadOnly != !bEdit)
@@ -302,9 +302,9 @@ namespace ZalveZa.Adapter
                         }
                     }
                 }
-                EndTrace("AdapterResultGrid_OnChangeStatusByParent_ReadOnly1");
+                TimeWatch.End("AdapterResultGrid_OnChangeStatusByParent_ReadOnly1");
                 //
-                StartTrace("AdapterResultGrid_OnChangeStatusByParent_ReadOnly2");
+                TimeWatch.Start("AdapterResultGrid_OnChangeStatusByParent_ReadOnly2");
                 // This per-field config is applied after the grid-level setting, so it wins for
                 // each configured column. Fields with no matching text column are skipped.
                 foreach (System.Data.DataRow row in ResultConfigTable.Rows)
@@ -324,14 +324,14 @@ namespace ZalveZa.Adapter
                     gridCol.ReadOnly = xbRowValue;
                 }
 
-                EndTrace("AdapterResultGrid_OnChangeStatusByParent_ReadOnly2");
+                TimeWatch.End("AdapterResultGrid_OnChangeStatusByParent_ReadOnly2");
                 // 新增狀態時,清掉複製過來資料的PKEY
                 if (strStatus == "_Add")
                 {
                     DataGridViewCopyToAdd();
                 }
 
-                EndTrace("AdapterResultGrid_OnChangeStatusByParent");
+                TimeWatch.End("AdapterResultGrid_OnChangeStatusByParent");
             }
             finally
             {
@@ -345,7 +345,7 @@ namespace ZalveZa.Adapter
             int i, iRowMax;
             DataGridViewRow grdRow;
             DataRowView drv;
-            StartTrace("AdapterResultGrid_DataGridViewCopyToAdd");
+            TimeWatch.Start("AdapterResultGrid_DataGridViewCopyToAdd");
             for (i = 0, iRowMax = grdMain.Rows.Count - 1; i <= iRowMax; i++)
             {
                 grdRow = this.grdMain.Rows[i];
@@ -376,7 +376,7 @@ namespace ZalveZa.Adapter
                 dr.AcceptChanges();
                 dr.SetAdded();
             }
-            EndTrace("AdapterResultGrid_DataGridViewCopyToAdd");
+            TimeWatch.End("AdapterResultGrid_DataGridViewCopyToAdd");
         }
 
         /// <summary>

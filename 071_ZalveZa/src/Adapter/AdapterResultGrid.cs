@@ -215,7 +215,7 @@ namespace ZalveZa.Adapter
         /// <param name="args"></param>
         public virtual void Init(IAdapterResultInitArgs args)
         {
-            TimeTrace.Begin("AdapterResultGrid_Init");
+            TimeWatch.Start("AdapterResultGrid_Init");
             #region 初始化设置的变量
             _args = args;
             // A bill-child grid starts with 20 default rows and any other grid with none.
@@ -263,14 +263,14 @@ namespace ZalveZa.Adapter
                 grdMain.DGRowSeqColumnName = args.DGRowSeqColumnName;
             }
 
-            TimeTrace.Begin("AdapterResultGrid_Init_ChangeStatusByParent");
+            TimeWatch.Start("AdapterResultGrid_Init_ChangeStatusByParent");
             // Page status is applied before the result config, so SetResultConfigToGrid runs
             // against the status the parent page passed in.
             ChangeStatusByParent(_args.PageStatus);
-            TimeTrace.End("AdapterResultGrid_Init_ChangeStatusByParent");
+            TimeWatch.End("AdapterResultGrid_Init_ChangeStatusByParent");
 
             SetResultConfigToGrid();
-            TimeTrace.End("AdapterResultGrid_Init");
+            TimeWatch.End("AdapterResultGrid_Init");
         }
 
         private void grdMain_SelectListWhenRowsChanged(object sender, EventArgs e)
