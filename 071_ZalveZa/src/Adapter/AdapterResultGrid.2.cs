@@ -233,9 +233,9 @@ namespace ZalveZa.Adapter
             DataGridViewColumn col;
             TSDataGridViewTextBoxColumn tempCol;
             DataRow[] drs;
-            this.knd = args.BindTable;
-            this.kne = args.IsAllColumnsBind;
-            SetAggregateColumns(args, args.ResultDataView, args.AggregateAddColumns, this.knd, args.AggregateFunctions);
+            this.knd = args.ListCustomConfig;
+            this.kne = args.DataGridSumByAddRow;
+            ChangeGrid(args, args.ResultDataView, args.AggregateAddColumns, this.knd, args.FrozenColCount);
             if (this.kne)
             {
                 FirstStringField = "";
@@ -264,7 +264,7 @@ namespace ZalveZa.Adapter
                 }
                 args.FirstStringField = FirstStringField;
             }
-            if (args.HasAggregate)
+            if (args.AggregateAddColumns != null && args.AggregateAddColumns.Count > 0)
             {
                 updateGridAggregateRowHight(grdMain, true);
             }

@@ -63,8 +63,8 @@ namespace ZalveZa.Adapter
                 // The width and display-index handlers are detached while the code sets widths and
                 // order, so those changes are not handled as user edits. The finally block always
                 // reattaches them, even if building fails.
-                grdMain.ColumnWidthChanged -= this.grd_ColumnWidthChanged;
-                grdMain.ColumnDisplayIndexChanged -= this.grd_ColumnDisplayIndexChanged;
+                grdMain.ColumnWidthChanged -= this.grdMain_ColumnWidthChanged;
+                grdMain.ColumnDisplayIndexChanged -= this.grdMain_ChangeGredMainColumnWidth;
 
                 string strFieldName = "";
                 string strDefaultValue = "";
@@ -199,7 +199,7 @@ namespace ZalveZa.Adapter
                                     frozenColCount++;
                                 }
 
-                                SetColumnFormat(ref col, dtResult.Columns.Contains(strFieldName) ? dtResult.Columns[strFieldName] : null, true, drConfig);
+                                BuildGridColumn(ref col, dtResult.Columns.Contains(strFieldName) ? dtResult.Columns[strFieldName] : null, true, drConfig);
 
                                 #endregion
                             }
@@ -342,7 +342,7 @@ namespace ZalveZa.Adapter
                                     // in place.
                                     grdMain.Columns.Add(col);
 
-                                    SetColumnFormat(ref col, dtResult.Columns.Contains(strFieldName) ? dtResult.Columns[strFieldName] : null, false, drConfig);
+                                    BuildGridColumn(ref col, dtResult.Columns.Contains(strFieldName) ? dtResult.Columns[strFieldName] : null, false, drConfig);
 
                                     #endregion
                                 }
@@ -381,7 +381,7 @@ namespace ZalveZa.Adapter
                                     }
 
                                     grdMain.Columns.Add(col);
-                                    SetColumnFormat(ref col, dtResult.Columns[strFieldName], false, drConfig);
+                                    BuildGridColumn(ref col, dtResult.Columns[strFieldName], false, drConfig);
                                 }
 
                                 #endregion
@@ -436,7 +436,7 @@ namespace ZalveZa.Adapter
                                     break;
                                 }
 
-                                SetColumnFormat(ref col, dc, false, null);
+                                BuildGridColumn(ref col, dc, false, null);
                             }
                             else if (grdMain.Columns[strCol] != null)
                             {
@@ -451,7 +451,7 @@ namespace ZalveZa.Adapter
                                 colIndex = colIndex < 0 ? 0 : colIndex;
                                 col.DisplayIndex = colIndex;
 
-                                SetColumnFormat(ref col, dc, true, null);
+                                BuildGridColumn(ref col, dc, true, null);
                             }
                         }
                     }
@@ -493,7 +493,7 @@ namespace ZalveZa.Adapter
                             col.DisplayIndex = colIndex;
 
                             grdMain.Columns.Add(col);
-                            SetColumnFormat(ref col, dc, false, null);
+                            BuildGridColumn(ref col, dc, false, null);
                         }
                     }
                 }
@@ -528,14 +528,14 @@ namespace ZalveZa.Adapter
 
                 if (_args.PluginQuery != null)
                 {
-                    _args.PluginQuery.OnGridColumnBuilt(e);
+                    _args.PluginQuery.OnGridColumnBuilt(EventArgs.Empty);
                 }
                 OnGridColumnBuilt();
             }
             finally
             {
-                grdMain.ColumnWidthChanged += this.grd_ColumnWidthChanged;
-                grdMain.ColumnDisplayIndexChanged += this.grd_ColumnDisplayIndexChanged;
+                grdMain.ColumnWidthChanged += this.grdMain_ColumnWidthChanged;
+                grdMain.ColumnDisplayIndexChanged += this.grdMain_ChangeGredMainColumnWidth;
             }
 
             if (bTooManyCols)

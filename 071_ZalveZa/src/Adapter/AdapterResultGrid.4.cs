@@ -559,7 +559,7 @@ namespace ZalveZa.Adapter
 
                     if (defaultValue != "")
                     {
-                        e.Row.Cells[i].Value = ConvertDefaultValue(defaultValue);
+                        e.Row.Cells[i].Value = WinFunction.ConvertStrObjToVarObj(defaultValue);
                     }
                 }
             }

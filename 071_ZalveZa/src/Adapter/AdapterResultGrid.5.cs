@@ -202,9 +202,9 @@ namespace ZalveZa.Adapter
                     return;
                 }
 
-                WinFunction.BeginTrace("grdMain_CellDoubleClick");
-                SelectedRowID();
-                WinFunction.EndTrace("grdMain_CellDoubleClick");
+                TimeWatch.Start("grdMain_CellDoubleClick");
+                MainPagePreInOperationPrompt();
+                TimeWatch.End("grdMain_CellDoubleClick");
 
             }
             catch (Exception ex)
@@ -239,7 +239,7 @@ namespace ZalveZa.Adapter
                     return;
                 }
 
-                SelectedRowID();
+                MainPagePreInOperationPrompt();
                 e.Handled = true;
 
             }
@@ -268,7 +268,7 @@ namespace ZalveZa.Adapter
                 int intRowIndex = info.RowIndex;
                 int intColIndex = info.ColumnIndex;
 
-                if (intRowIndex == -1 && intColIndex > -1 && !grdMain.ReadOnly && !args.CancelColumnBathModify)
+                if (intRowIndex == -1 && intColIndex > -1 && !grdMain.ReadOnly && !args.ColumnHandled)
                 {
                     if (!grdMain.ContextMenuStrip.Items.Contains(solreliaBatchUpdateItem))
                     {
@@ -277,7 +277,7 @@ namespace ZalveZa.Adapter
                     this.solreliaBatchUpdateItem.Text = "";
                     this.solreliaBatchUpdateItem.Tag = grdMain.Columns[intColIndex].Name;
                 }
-                else if (grdMain.SelectedCells.Count > 0 && !grdMain.ReadOnly && !args.CancelBathModify)
+                else if (grdMain.SelectedCells.Count > 0 && !grdMain.ReadOnly && !args.CellsHandled)
                 {
                     if (!grdMain.ContextMenuStrip.Items.Contains(solreliaBatchUpdateItem))
                     {

@@ -258,7 +258,7 @@ namespace ZalveZa.Adapter
         {
             if (this._args.PluginQuery != null)
             {
-                this._args.PluginQuery.ReadMultiInput(e);
+                this._args.PluginQuery.OnReadMultiInput(e);
             }
             if (e.Handled)
             {
@@ -491,7 +491,7 @@ namespace ZalveZa.Adapter
             ZalveZa.Plugin.ValidateMultiInputEventArgs e = new ZalveZa.Plugin.ValidateMultiInputEventArgs();
             if (this._args.PluginQuery != null)
             {
-                this._args.PluginQuery.ValidateMultiInput(e);
+                this._args.PluginQuery.OnValidateMultiInput(e);
             }
             if (e.Handled)
             {
@@ -500,7 +500,7 @@ namespace ZalveZa.Adapter
             }
 
             bool bResult;
-            if (this.grdMain.Validation(ref bInputNotEmpty))
+            if (this.grdMain.Validation(out bInputNotEmpty))
             {
                 bResult = e.IsValid;
             }

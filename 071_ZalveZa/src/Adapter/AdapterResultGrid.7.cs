@@ -146,7 +146,7 @@ namespace ZalveZa.Adapter
             if (_args.PluginQuery != null)
             {
                 /* 通知伺服端需要處理 */
-                _args.PluginQuery.TransactReturnData(eventArgs);
+                _args.PluginQuery.OnTransactReturnData(eventArgs);
             }
             bHasError = eventArgs.HasError;
             strErrorMsg = eventArgs.ErrorMsg;
@@ -391,7 +391,7 @@ namespace ZalveZa.Adapter
             if (_args.PluginQuery != null)
             {
                 /* 通知伺服端需要處理 */
-                this._args.PluginQuery.ImportMultiInputData(eventArgs);
+                this._args.PluginQuery.OnImportMultiInputData(eventArgs);
             }
             // Same rule as for status changes. The client import runs only when the plugin did not
             // handle it.
@@ -563,7 +563,7 @@ namespace ZalveZa.Adapter
 
                     // Expressions are evaluated for the changed field only, and only on the row
                     // that changed.
-                    EvaluateColumnExpressions(grdMain, strFieldname, e.RowIndex);
+                    grdMain_CellBeginEdit(grdMain, strFieldname, e.RowIndex);
                 }
                 finally
                 {
@@ -629,7 +629,7 @@ namespace ZalveZa.Adapter
             try
             {
                 ShowHourGlass();
-                this.EvaluateColumnExpressions(grdTarget, strCauseByColFieldName, iRowIndex);
+                this.grdMain_CellBeginEdit(grdTarget, strCauseByColFieldName, iRowIndex);
             }
             finally
             {

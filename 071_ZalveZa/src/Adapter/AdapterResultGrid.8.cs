@@ -561,7 +561,7 @@ namespace ZalveZa.Adapter
         {
             string sValue = "";
 
-            if (GetCurrentPageStatus() != TSDataPageRetrieve.enPageStatus.disPageRetrieve)
+            if (GetTSDataPageRetrievePageStatus() != TSDataPageRetrieve.enPageStatus.disPageRetrieve)
             {
                 return;
             }

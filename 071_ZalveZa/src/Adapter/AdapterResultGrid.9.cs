@@ -60,7 +60,7 @@ namespace ZalveZa.Adapter
             // Without kne set or with no bound table, the filter is cleared and every row shows.
             if (kne == false || grdMain.DataSource == null) { e.NewFilter = String.Empty; return; }
 
-            if (((DataTable)grdMain.DataSource).Columns.Contains(WinFunction.AggregateRowTypeFieldName) == false)
+            if (grdMain.DataSource.Table.Columns.Contains(WinFunction.AggregateRowTypeFieldName) == false)
             {
                 e.NewFilter = String.Empty;
                 return;
@@ -134,7 +134,7 @@ namespace ZalveZa.Adapter
 
             string sourceDetailIDValue = "";
 
-            DataTable dt = (DataTable)grdMain.DataSource;
+            DataTable dt = grdMain.DataSource.Table;
 
             if (dt == null) { return ""; }
             if (dt.Columns.Contains(SourceDetailColumnName) == false) { return ""; }

@@ -140,7 +140,7 @@ namespace ZalveZa.Adapter
             {
                 // A missing _ParentBizObjID page parameter means this table has no parent, and 0
                 // is returned.
-                return PageParms.ContainsKey("_ParentBizObjID") ? PageParms["_ParentBizObjID"].ToInt() : 0;
+                return PageParms.ContainsKey("_ParentBizObjID") ? Convert.ToInt32(PageParms["_ParentBizObjID"]) : 0;
             }
         }
 
@@ -182,29 +182,29 @@ namespace ZalveZa.Adapter
             // always set to false here.
             grdMain.AllowUserToAddRows = false;
 
-            this.grdMain.TSPagingEvent += new TSPagingEventHandler(grdMain_TSPagingEvent);
-            this.grdMain.UserAddedRow += new DataGridViewRowEventHandler(grdMain_UserAddedRow);
-            this.grdMain.CellPromptValueSelected += new CellPromptReturnEventHandler(grdMain_CellPromptValueSelected);
-            this.grdMain.CellPromptBizObjCreated += new CellPromptBizObjCreatedEventHandler(grdMain_CellPromptBizObjCreated);
-            this.grdMain.CellPromptParmsNeedEvent += new CellPromptParmsNeedEventHandler(grdMain_CellPromptParmsNeedEvent);
+            this.grdMain.TSPagingEvent += new TSPagingEventHandler(pagMain_Paging);
+            this.grdMain.UserAddedRow += new DataGridViewRowEventHandler(dataGridView_RowStateChanged);
+            this.grdMain.CellPromptValueSelected += new CellPromptReturnEventHandler(gridView_SingleSelectPromptReturn);
+            this.grdMain.CellPromptBizObjCreated += new CellPromptBizObjCreatedEventHandler(gridView_CellPromptBizObjCreated);
+            this.grdMain.CellPromptParmsNeedEvent += new CellPromptParmsNeedEventHandler(gridView_CellPromptParmsNeed);
             grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
-            this.grdMain.CellEnter += new DataGridViewCellEventHandler(grdMain_CellEnter);
+            this.grdMain.CellEnter += new DataGridViewCellEventHandler(gridView_CellEnter);
             this.grdMain.SelectionChanged += new EventHandler(grdMain_SelectionChanged);
-            grdMain.CellPainting += gridMain_CellPainting;
-            grdMain.AlternatingRowNeeded += new TSDataGridViewAlternatingEventHandler(grdMain_AlternatingRowNeeded);
+            grdMain.CellPainting += grdMain_DataCellPainting_AutoAddAggregateRow;
+            grdMain.AlternatingRowNeeded += new TSDataGridViewAlternatingEventHandler(grdMain_CellPainting_AutoColorShow);
             grdMain.KeyDown += new KeyEventHandler(grdMain_KeyDown);
 
-            InitializeContextMenu();
+            BuilderContextMenuStrip();
 
-            this.grdMain.CellValueChanged += gridMain_CellValueChanged;
+            this.grdMain.CellValueChanged += grdMain_CellValueChanged;
             this.grdMain.ColumnSort += new DataGridViewColumnEventHandler(grdMain_ColumnSort);
             this.grdMain.ColumnResetSize += TSDataGridView_ColumnResetSize;
             this.grdMain.MouseDown += new MouseEventHandler(grdMain_MouseDown);
-            grdMain.ApplyFilterEvent += new ApplyFilterEventHandler(grdMain_ApplyFilterEvent);
-            grdMain.ApplySortEvent += new ApplySortEventHandler(grdMain_ApplySortEvent);
+            grdMain.ApplyFilterEvent += new ApplyFilterEventHandler(ApplyFilter);
+            grdMain.ApplySortEvent += new ApplySortEventHandler(grdMain_ApplySort);
             this.grdMain.CellBeginEdit += new DataGridViewCellCancelEventHandler(grdMain_CellBeginEdit);
-            this.grdMain.CellLeave += new DataGridViewCellEventHandler(grdMain_CellLeave);
-            this.grdMain.CurrentCellChanged += GrdMain_CurrentCellChanged;
+            this.grdMain.CellLeave += new DataGridViewCellEventHandler(grdMain_CellEndEdit);
+            this.grdMain.CurrentCellChanged += grdMain_CurrentCellChanged;
 
             this.grdMain.CurrentRowIndexChanged += GrdMain_CurrentRowIndexChanged;
         }
@@ -238,7 +238,7 @@ namespace ZalveZa.Adapter
                 grdMain.BeforeColumnHeaderFilterSortShow += new TSBeforeColumnHeaderFilterSortShowEventHandler(grdMain_BeforeColumnHeaderFilterSortShow);
             }
 
-            SetColumnQuickFilterEnabled(_args.DGColumnQuickFilterEnabled);
+            UpdateQuickSort(_args.DGColumnQuickFilterEnabled);
 
             // The copy-to-new clear list is rebuilt on every Init, so it holds only the current
             // primary key and no key from an earlier Init remains.

@@ -145,7 +145,7 @@ namespace ZalveZa.Adapter
         private static string jtr(ITSEditor editor) { return editor.Text; }
         private static object jts(TSEditor editor) { return editor.SelectedCode; }
         private static string jpe(string text) { return text.Trim(); }
-        private static object jpg(string defaultValue) { return WinFunction.ParseDefaultValue(defaultValue); }
+        private static object jpg(string defaultValue) { return WinFunction.ConvertStrObjToVarObj(defaultValue); }
         private static void jtp(PluginQuery plugin, ValidateCriteriaEventArgs e) { plugin.OnValidateCriteria(e); }
         private static void jtu(PluginQuery plugin, PrepareCriteriaEventArgs e) { plugin.OnPrepareCriteria(e); }
         private static string jtv(PrepareCriteriaEventArgs e) { return e.GridCriteria; }

@@ -1,0 +1,88 @@
+// Members of AdapterResultGrid that its pieces use and no piece declares, written from their callers: the
+// grid handlers the constructor attaches that no piece holds, the message/cursor helpers (onto WinFunction),
+// the bill colours, the precision of a data type, the column widths written back through the presentation.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ZalveZa.Controls;
+using ZalveZa.Helper;
+using ZalveZa.UIControl;
+
+namespace ZalveZa.Adapter
+{
+    public partial class AdapterResultGrid
+    {
+        private static void HandleException(Exception ex) { WinFunction.DealWithError(ex); }
+        private static void ShowException(Exception ex) { WinFunction.DealWithError(ex); }
+        private static void ShowHourGlass() { Cursor.Current = Cursors.WaitCursor; }
+        private static void HideHourGlass() { Cursor.Current = Cursors.Default; }
+
+        /// <summary>Background of a red (reversing) bill's grid and of a blue (normal) one.</summary>
+        private static Color GetRedBillColor() { return Color.MistyRose; }
+        private static Color GetBlueBillColor() { return SystemColors.Window; }
+
+        private void BeginUpdate() { grdMain.SuspendLayout(); }
+        private void EndUpdate() { grdMain.ResumeLayout(); }
+
+        /// <summary>Rows grow to their content when the result has columns whose text is accumulated (aggregate add columns).</summary>
+        private static void updateGridAggregateRowHight(TSDataGridViewExt grid, bool hasAggregate)
+        {
+            grid.AutoSizeRowsMode = hasAggregate ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
+        }
+
+        /// <summary>
+        /// A configured default value written as a column expression (it names columns as [Field], like the
+        /// FieldExpression of the result config) becomes the data column's expression; any other default is a
+        /// constant and gives "".
+        /// </summary>
+        private static string GetDefaultValueExpression(string strDefaultValue)
+        {
+            return strDefaultValue.Contains("[") ? strDefaultValue : "";
+        }
+
+        /// <summary>Decimal places of a data type, read from the type's display format ("N2", "#,##0.000").</summary>
+        private static int GetFieldPrecision(string sType)
+        {
+            enTSTextBoxValueType valueType;
+            int maxLength;
+            string maxValue, minValue, format;
+            HorizontalAlignment align;
+            bool isCode, isNChar, isPercent;
+            WinFunction.GetDataTypeInfo4Edit(sType, out valueType, out maxLength, out maxValue, out minValue, out format, out align, out isCode, out isNChar, out isPercent);
+            int digits;
+            if (format.Length > 1 && "NnFfPp".IndexOf(format[0]) >= 0 && int.TryParse(format.Substring(1), out digits))
+                return digits;
+            int dot = format.IndexOf('.');
+            if (dot < 0) return 0;
+            int count = 0;
+            for (int i = dot + 1; i < format.Length && (format[i] == '0' || format[i] == '#'); i++) count++;
+            return count;
+        }
+
+        /// <summary>Writes every column's width back the way grdMain_ColumnWidthChanged writes one.</summary>
+        private void SetGridColumnWidthToDB()
+        {
+            if (this.Presentation == null) return;
+            foreach (DataGridViewColumn column in grdMain.Columns)
+            {
+                this.Presentation.SetColumnWidthToSystemCell(column.Name, Math.Round(column.Width / 3.12m, 2));
+            }
+        }
+
+        /// <summary>The page's grid settings that the grid itself carries: forbidden quick filter, sum line.</summary>
+        private void SetResultConfigToGrid()
+        {
+            grdMain.NotAllowFilter = _args.DGForbidQuickFilter != 0;
+            grdMain.ShowSumLine = _args.DGSumLineStyle != 0;
+        }
+
+        private void grdMain_SelectionChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                kmy = true;
+            }
+            catch (Exception ex) { HandleException(ex); }
+        }
+    }
+}
