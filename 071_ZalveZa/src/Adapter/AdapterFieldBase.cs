@@ -892,7 +892,7 @@ namespace ZalveZa.Adapter
                 if (!editor.Visible)
                     continue;
 
-                if (editor.Validation(ref sFieldValidationMsg))
+                if (editor.Validation(out sFieldValidationMsg))
                     continue;
 
                 sErrorMsg = sErrorMsg + (sErrorMsg == "" ? "" : Environment.NewLine) + sFieldValidationMsg;
@@ -1233,7 +1233,7 @@ namespace ZalveZa.Adapter
         private object CalGetRelateFieldValue(string relateFieldName, string relateFieldEditorType, object rowValue, object groupValue)
         {
             ZalveZa.Plugin.PlgCalGetRelateFieldValueEventArgs plgCalGetRelateFieldValueEventArgs = new ZalveZa.Plugin.PlgCalGetRelateFieldValueEventArgs(relateFieldName, relateFieldEditorType
-                , rowValue, groupValue, new ZalveZa.Plugin.CalGetRelateFieldValueMethod(this.OnCalGetRelateFieldValue));
+                , rowValue, groupValue, new ZalveZa.Presentation.CalGetRelateFieldValueMethod(this.OnCalGetRelateFieldValue));
 
             if (pluginEdit != null)
             {
@@ -1258,7 +1258,7 @@ namespace ZalveZa.Adapter
         private System.Type CalGetRelateFieldValueType(string relateFieldName, string relateFieldEditorType, object rowValue, object groupValue)
         {
             ZalveZa.Plugin.PlgCalGetRelateFieldValueTypeEventArgs plgCalGetRelateFieldValueTypeEventArgs = new ZalveZa.Plugin.PlgCalGetRelateFieldValueTypeEventArgs(relateFieldName, relateFieldEditorType
-                , rowValue, groupValue, new ZalveZa.Plugin.CalGetRelateFieldValueTypeMethod(this.OnCalGetRelateFieldValueType));
+                , rowValue, groupValue, new ZalveZa.Presentation.CalGetRelateFieldValueTypeMethod(this.OnCalGetRelateFieldValueType));
 
             if (pluginEdit != null)
             {
@@ -1312,7 +1312,7 @@ namespace ZalveZa.Adapter
 
         private void DoCalSetFieldValue(string sColName, object rowValue, object computedValue)
         {
-            ZalveZa.Plugin.PlgCalSetFieldValueEventArgs plgCalSetFieldValueEventArgs = new ZalveZa.Plugin.PlgCalSetFieldValueEventArgs(sColName, computedValue, null, rowValue, new ZalveZa.Plugin.CalSetFieldValueMethod(this.OnCalSetFieldValue));
+            ZalveZa.Plugin.PlgCalSetFieldValueEventArgs plgCalSetFieldValueEventArgs = new ZalveZa.Plugin.PlgCalSetFieldValueEventArgs(sColName, computedValue, null, rowValue, new ZalveZa.Presentation.CalSetFieldValueMethod(this.OnCalSetFieldValue));
 
             if (this.pluginEdit != null)
             {
@@ -1383,7 +1383,7 @@ namespace ZalveZa.Adapter
         /// <param name="oldFormula"></param>
         private string CalGetSpecialFormulaManually(string colName, string emphasisFlag, object rowValue, object groupValue, string oldFormula)
         {
-            ZalveZa.Plugin.PlgCalGetSpecialFormulaEventArgs plgCalGetSpecialFormulaEventArgs = new ZalveZa.Plugin.PlgCalGetSpecialFormulaEventArgs(colName, emphasisFlag, rowValue, groupValue, oldFormula, new ZalveZa.Plugin.CalGetSpecialFormulaMethod(this.OnCalGetSpecialFormula));
+            ZalveZa.Plugin.PlgCalGetSpecialFormulaEventArgs plgCalGetSpecialFormulaEventArgs = new ZalveZa.Plugin.PlgCalGetSpecialFormulaEventArgs(colName, emphasisFlag, rowValue, groupValue, oldFormula, new ZalveZa.Presentation.CalGetSpecialFormulaMethod(this.OnCalGetSpecialFormula));
 
             if (pluginEdit != null)
             {

@@ -9,7 +9,7 @@ namespace ZalveZa.Adapter
     using ZalveZa.Presentation;
     using ZalveZa.UIControl;
 
-    public class AdapterFieldPanel : AdapterFieldBase
+    public partial class AdapterFieldPanel : AdapterFieldBase
     {
         protected Panel pnlPage;
         protected TSAutoPanel pnlFields;
@@ -78,9 +78,9 @@ namespace ZalveZa.Adapter
             // plugin does it.
             PlgCreateGroupControlEventArgs e = new PlgCreateGroupControlEventArgs(groupName, groupIndex, column, row, columnSpan, rowSpan, new CreateGroupControlMethod(OnCreateGroupControl));
 
-            if (this.kde != null)
+            if (this.pluginEdit != null)
             {
-                this.kde.fya(e);
+                this.pluginEdit.OnCreateGroupControl(e);
             }
 
             if (!e.Handled)
@@ -147,9 +147,9 @@ namespace ZalveZa.Adapter
             // As with groups, a plugin that sets Handled replaces the default placement below.
             PlgPlaceControlEventArgs e = new PlgPlaceControlEventArgs(ctrl, fieldName, isToEditor, groupIndex, column, row, columnSpan, rowSpan, new PlaceControlMethod(OnPlaceControl));
 
-            if (this.kde != null)
+            if (this.pluginEdit != null)
             {
-                this.kde.fyb(e);
+                this.pluginEdit.OnPlaceControl(e);
             }
 
             if (!e.Handled)
@@ -284,9 +284,9 @@ namespace ZalveZa.Adapter
                 OnGroupClick(eArgs);
             }
 
-            if (this.kde != null)
+            if (this.pluginEdit != null)
             {
-                this.kde.fyc(EventArgs.Empty);
+                this.pluginEdit.OnResetEditorVisibleByGroup(EventArgs.Empty);
             }
         }
     }

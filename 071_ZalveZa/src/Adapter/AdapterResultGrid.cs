@@ -206,7 +206,7 @@ namespace ZalveZa.Adapter
             this.grdMain.CellLeave += new DataGridViewCellEventHandler(grdMain_CellEndEdit);
             this.grdMain.CurrentCellChanged += grdMain_CurrentCellChanged;
 
-            this.grdMain.CurrentRowIndexChanged += GrdMain_CurrentRowIndexChanged;
+            this.grdMain.CurrentRowIndexChanged += grdMain_CurrentCellChanged;
         }
 
         /// <summary>

@@ -76,6 +76,27 @@ namespace ZalveZa.Adapter
             grdMain.ShowSumLine = _args.DGSumLineStyle != 0;
         }
 
+        /// <summary>Reset column sizes are written back like a user's resize.</summary>
+        private void TSDataGridView_ColumnResetSize(object sender, EventArgs e)
+        {
+            try
+            {
+                SetGridColumnWidthToDB();
+            }
+            catch (Exception ex) { HandleException(ex); }
+        }
+
+        /// <summary>A sort or the grid's own default query can move the current row: reported as grdMain_CurrentCellChanged does.</summary>
+        private void grdMain_ColumnSort(object sender, DataGridViewColumnEventArgs e)
+        {
+            grdMain_CurrentCellChanged(sender, e);
+        }
+
+        private void grdMain_QueryDefaultFinish(object sender, EventArgs e)
+        {
+            grdMain_CurrentCellChanged(sender, e);
+        }
+
         private void grdMain_SelectionChanged(object sender, EventArgs e)
         {
             try

@@ -16,7 +16,7 @@ using ZalveZa.Adapter;
 namespace ZalveZa.UIBase.Adapters
 {
     //单据审批配置-只有单据审批步骤中才会配置同意,否决
-    internal class BillApproveFieldPanel : ZalveZa.Adapter.AdapterFieldPanel
+    internal partial class BillApproveFieldPanel : ZalveZa.Adapter.AdapterFieldPanel
     {
         private object approveStepEditorPrefix;
 

@@ -18,7 +18,7 @@ namespace ZalveZa.UIBase.Adapters
      /// Result grid where a double-click or Enter selects the current row, as the select button
      /// would.
      /// </summary>
-     internal class SelectResultGrid : ZalveZa.Adapter.AdapterResultGrid
+     internal partial class SelectResultGrid : ZalveZa.Adapter.AdapterResultGrid
     {
         /// <summary>
         /// Errors go to the shared handler instead of propagating out of the grid event.
