@@ -137,7 +137,7 @@ namespace ZalveZa.Controls
 
             // The result is returned without the bizObj being disposed, unlike
             // OnInputPromptGetData, which disposes its bizObj after querying.
-            System.Data.DataView returnDV = bizObj.GetPage(0, true, bizObj.IsEnableTSTableMapping, -1, -1, 0, true, false, "", "", promptCriteria, false, "", null, out effectRow, out errText, out primaryKeys, ref dbErrorCode, ref dbMethodError, ref dbErrText);
+            System.Data.DataView returnDV = bizObj.GetPage(0, true, bizObj.TryCache, -1, -1, 0, true, false, "", "", promptCriteria, false, "", null, out effectRow, out errText, out primaryKeys, ref dbErrorCode, ref dbMethodError, ref dbErrText);
             // Runs right after the query, so any error code from GetPage is handled before the
             // view is returned.
             ParseDBReturn(dbErrorCode, dbMethodError, dbErrText);

@@ -52,12 +52,12 @@ namespace ZalveZa.Controls
 
         private DataView GetDoorParmValue()
         {
-            return ZalveZa.PERef.CGMS4.COMMBiz.GetPIFSPACEBIZ().GetDoorParmValue("BOMDoorHeaderID =" + this.mlDOORHEADERID + " and BOMDoorParmID=" + this.mlBOMDoorParmID);
+            return ZalveZa.Helper.ClientFunction.GetDataView(1002500, "BOMDoorHeaderID =" + this.mlDOORHEADERID + " and BOMDoorParmID=" + this.mlBOMDoorParmID);
         }
 
         private DataView GetNCodeItemLeaf()
         {
-            return ZalveZa.PERef.CGMS4.COMMBiz.GetPIFSPACEBIZ().GetNCodeItemLeaf("NCodeClassID =" + this.lNCodeClassID + " and NCodeIsLeaf=1");
+            return ZalveZa.Helper.ClientFunction.GetDataView(30300, "NCodeClassID =" + this.lNCodeClassID + " and NCodeIsLeaf=1");
         }
 
         private void InitData()
