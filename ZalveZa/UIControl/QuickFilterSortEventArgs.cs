@@ -29,7 +29,7 @@ namespace ZalveZa.UIControl
         public List<TSColumnSortInfo> SortCustom { get; set; }
     }
 
-    public class TSDataPageRetrieve
+    public partial class TSDataPageRetrieve
     {
         public enum enPageStatus
         {

@@ -182,7 +182,7 @@ namespace ZalveZa.Adapter
             TSDataGridViewTextBoxColumn6.ReadOnly = false;
             TSDataGridViewTextBoxColumn6.Width = 80;
             TSDataGridViewTextBoxColumn6.ListColumns.Add("ConstText");
-            TSDataGridViewTextBoxColumn6.ValueMember = "ConstValue";
+            TSDataGridViewTextBoxColumn6.ConstValueMemberName = "ConstValue";
             TSDataGridViewTextBoxColumn6.ConstDisplayMemberName = "ConstText";
             TSDataGridViewTextBoxColumn6.LostFocusMember = enTSTextBoxMemberType.List;
             TSDataGridViewTextBoxColumn6.ValueMember = enTSTextBoxMemberType.List;

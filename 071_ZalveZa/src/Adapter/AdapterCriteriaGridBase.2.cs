@@ -300,7 +300,7 @@ namespace ZalveZa.Adapter
                     if (!WinFunction.TryGetSystemValue(promptOrgField, out beginFieldValue))
                     {
                         editorBeginField = GetEditor(promptOrgField);
-                        if ((editorBeginField != null) && (editorBeginField.Value4DB != null) && (editorBeginField.Value4DB != DBNull.Value4DB))
+                        if ((editorBeginField != null) && (editorBeginField.Value4DB != null) && (editorBeginField.Value4DB != DBNull.Value))
                         {
                             beginFieldValue = editorBeginField.Value4DB.ToString().TrimEnd();
                         }

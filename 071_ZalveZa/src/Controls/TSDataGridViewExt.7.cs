@@ -98,14 +98,14 @@ namespace ZalveZa.Controls
                         this.Rows[rowIndex].Cells[columnIndex].Value = dd;
                     }
                 }
-                else if (column.CellType == enTSTextBoxValueType.Number)//编辑型的
+                else if (column.TSValueType == enTSTextBoxValueType.Number)//编辑型的
                 {
                     if (decimal.TryParse(theValue.ToString(), out dd))//万一不是decimal的类型
                     {
                         this.Rows[rowIndex].Cells[columnIndex].Value = dd;
                     }
                 }
-                else if (column.CellType == enTSTextBoxValueType.DateTime)
+                else if (column.TSValueType == enTSTextBoxValueType.DateTime)
                 {
                     if (DateTime.TryParse(theValue.ToString(), out DT))
                     {

@@ -67,7 +67,7 @@ namespace ZalveZa.Presentation
             // Subclasses may rewrite the overview field list through OnGetOverviewFields; the
             // select list is read back from the args after the call, so any change made there is
             // what gets queried.
-            _fieldsArgs = new GetOverviewFieldsEventArgs((DataTable)e.OverviewFields, _rsArgs.NeedSumFields, "");
+            _fieldsArgs = new GetOverviewFieldsEventArgs((DataTable)e.SchemaDataTable, _rsArgs.NeedSumFields, "");
             OnGetOverviewFields(_fieldsArgs);
             _selectFields = (string)_fieldsArgs.SelectFields;
 

@@ -83,7 +83,7 @@ namespace ZalveZa.UIBase
             column.HeaderText = "字段名";
             column.Name = column.DataPropertyName = "FieldCaption";
             column.ConstPrompt = false;
-            column.ValueType = enTSTextBoxValueType.String;
+            column.TSValueType = enTSTextBoxValueType.String;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             column.PromptButtonType = enPromptButtonType.None;
             column.ReadOnly = true;
@@ -94,7 +94,7 @@ namespace ZalveZa.UIBase
             column.HeaderText = "显示";
             column.Name = column.DataPropertyName = "Visible";
             column.ConstPrompt = true;
-            column.ValueType = enTSTextBoxValueType.Int;
+            column.TSValueType = enTSTextBoxValueType.Int;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             column.PromptButtonType = enPromptButtonType.None;
             column.ReadOnly = false;
@@ -105,7 +105,7 @@ namespace ZalveZa.UIBase
             column.HeaderText = "打印输出";
             column.Name = column.DataPropertyName = "PrintDisplay";
             column.ConstPrompt = true;
-            column.ValueType = enTSTextBoxValueType.Int;
+            column.TSValueType = enTSTextBoxValueType.Int;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             column.PromptButtonType = enPromptButtonType.None;
             column.ReadOnly = false;
@@ -117,7 +117,7 @@ namespace ZalveZa.UIBase
             column.HeaderText = "宽度";
             column.Name = column.DataPropertyName = "Width_rpt";
             column.ConstPrompt = false;
-            column.ValueType = enTSTextBoxValueType.Int;
+            column.TSValueType = enTSTextBoxValueType.Int;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             column.PromptButtonType = enPromptButtonType.None;
             column.ReadOnly = false;
@@ -133,7 +133,7 @@ namespace ZalveZa.UIBase
             column.HeaderText = "合计";
             column.Name = column.DataPropertyName = "ColumnNeedSum";
             column.ConstPrompt = true;
-            column.ValueType = enTSTextBoxValueType.Int;
+            column.TSValueType = enTSTextBoxValueType.Int;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             column.PromptButtonType = enPromptButtonType.None;
             column.ReadOnly = false;
@@ -144,13 +144,13 @@ namespace ZalveZa.UIBase
             column.HeaderText = "对齐方式";
             column.Name = column.DataPropertyName = "Alignment";
             column.ConstPrompt = false;
-            column.ValueType = enTSTextBoxValueType.Int;
+            column.TSValueType = enTSTextBoxValueType.Int;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
             column.PromptButtonType = (enPromptButtonType.List);
             column.ReadOnly = false;
             column.Width = 80;
             column.ListColumns.Add("ConstText");
-            column.ValueMember = "ConstValue";
+            column.ConstValueMemberName = "ConstValue";
             column.ConstDisplayMemberName = "ConstText";
             column.MemberType = enTSTextBoxMemberType.TSStruct;
             column.ValueMember = enTSTextBoxMemberType.TSStruct;

@@ -8,7 +8,7 @@ namespace ZalveZa.UIControl
     public class TSGetOverviewDataEventArgs : TSGetDataEventArgs
     {
         private DataTable m_SchemaDataTable;
-        public DataTable SchemaDataTable { get { return m_SchemaDataTable; } }
+        public DataTable SchemaDataTable { get { return m_SchemaDataTable; } internal set { m_SchemaDataTable = value; } }
 
         public TSGetOverviewDataEventArgs(object tag)
             : base(tag)
