@@ -46,18 +46,18 @@ namespace ZalveZa.Controls
             nNCodeClassID = 0;
             nColumnInfoExt = null;
 
-            if (this.ide.ContainsKey(nCell))
+            if (this.cellInfoExt.ContainsKey(nCell))
             {
-                nColumnInfoExt = this.ide[nCell];
+                nColumnInfoExt = this.cellInfoExt[nCell];
             }
-            else if (this.idd.ContainsKey(nColumn))
+            else if (this.columnInfoExt.ContainsKey(nColumn))
             {
-                nColumnInfoExt = this.idd[nColumn];
+                nColumnInfoExt = this.columnInfoExt[nColumn];
             }
 
             if (nColumnInfoExt != null)
             {
-                nCodeClassID = nColumnInfoExt.CodeClassID;
+                nCodeClassID = nColumnInfoExt.PromptBizObjID;
                 nNCodeClassID = nColumnInfoExt.NCodeClassID;
             }
 
@@ -137,10 +137,10 @@ namespace ZalveZa.Controls
                 string nSQLCriteria = "";
                 CellPromptBizObjCreatedArgs nCreatedArgs = new CellPromptBizObjCreatedArgs(nCell.RowIndex, nCell.ColumnIndex, nBizObj, enPromptBizObjCreatedAction.InputPromptValidating, nFilterCriteria);
                 this.OnCellPromptBizObjCreated(nCreatedArgs);
-                nSQLCriteria = nCreatedArgs.CustomCriteria;
+                nSQLCriteria = nCreatedArgs.CriteriaCustomer;
 
-                bool nReplaceCriteria = nCreatedArgs.ReplaceCriteria;
-                nFilterCriteria = nCreatedArgs.DefaultCriteria;
+                bool nReplaceCriteria = nCreatedArgs.UseCriteriaCustomerOnly;
+                nFilterCriteria = nCreatedArgs.CriteriaBase;
                 if (!nReplaceCriteria)
                 {
                     if (!string.IsNullOrEmpty(nSQLCriteria))
@@ -240,13 +240,13 @@ namespace ZalveZa.Controls
                 #endregion
 
                 e.PromptData = nView;
-                idp = e.InputText;
+                this.promptText = e.InputText;
             }
             finally
             {
                 if (nBizObj != null)
                 {
-                    nBizObj.ReleaseContext();
+                    nBizObj.Dispose();
                 }
             }
         }

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Data;
 using ZalveZa.Constants;
 using ZalveZa.Util.MsgBox;
-using ZalveZa.Control;
 using ZalveZa.Util;
 using System.Drawing;
 using CYSAREX.Data.Contants;
@@ -27,7 +26,7 @@ namespace ZalveZa.Controls
         /// 输入方式为自动弹出列表框的单元格值改变时，处理逻辑
         /// </summary>
         /// <param name="e"></param>
-        protected override void OnInputPromptSetValue(TSEditorSetValueEventArgs e)
+        protected internal override void OnInputPromptSetValue(TSEditorSetValueEventArgs e)
         {
             base.OnInputPromptSetValue(e);
             // Blank or whitespace-only input triggers no server lookup.
@@ -41,17 +40,17 @@ namespace ZalveZa.Controls
                 return;
             }
             TSDataGridViewColumnInfoExt info = null;
-            // Per-cell settings in ide take precedence over per-column settings in idd.
+            // Per-cell settings in cellInfoExt take precedence over per-column settings in columnInfoExt.
             TSDataGridViewTextBoxColumn tsDataGridColumn = (TSDataGridViewTextBoxColumn)cell.OwningColumn;
-            if (ide.ContainsKey(cell))
+            if (cellInfoExt.ContainsKey(cell))
             {
-                info = ide[cell];
+                info = cellInfoExt[cell];
             }
             else
             {
-                if (idd.ContainsKey(tsDataGridColumn))
+                if (columnInfoExt.ContainsKey(tsDataGridColumn))
                 {
-                    info = idd[tsDataGridColumn];
+                    info = columnInfoExt[tsDataGridColumn];
                 }
             }
 
@@ -59,8 +58,8 @@ namespace ZalveZa.Controls
             int nodeID = 0;
             if (info != null)
             {
-                iClassID = info.ClassID;
-                nodeID = info.NodeID;
+                iClassID = info.PromptBizObjID;
+                nodeID = info.NCodeClassID;
             }
             // Without a positive ClassID there is no business object to query, so typed text is
             // left unresolved.
@@ -116,12 +115,12 @@ namespace ZalveZa.Controls
                 string strServerFilter = "";
                 // Handlers get the joined client filter and may replace it, supply a server
                 // filter, or set Handled to take over building the final filter string.
-                if (idg != null)
+                if (CellPromptBizObjCreated != null)
                 {
                     CellPromptBizObjCreatedArgs args = new CellPromptBizObjCreatedArgs(cell.ColumnIndex, cell.RowIndex, bo, enPromptBizObjCreatedAction.InputPromptValidating, strFilter);
                     this.OnCellPromptBizObjCreated(args);
-                    strServerFilter = args.ServerFilter;
-                    bHandled = args.Handled;
+                    strServerFilter = args.CriteriaCustomer;
+                    bHandled = args.UseCriteriaCustomerOnly;
                     strFilter = args.Filter;
                 }
                 // When unhandled, the server filter and the client filter are each put in
@@ -152,7 +151,7 @@ namespace ZalveZa.Controls
                 string dataProxyError = "";
                 DataView dv = bo.GetPage(nodeID, false, false, -1, -1, 0, true, false, "", "", strServerFilter, false, "", null, out dbError, out dbErrorMsg, out addtionalCols, ref proxyErrorCode, ref proxyErrorType, ref dataProxyError);
                 // Raises or reports any data proxy error before the result is read.
-                BizObjHelper.CheckDataProxyError(proxyErrorCode, proxyErrorType, dataProxyError);
+                ParseDBReturn(proxyErrorCode, proxyErrorType, dataProxyError);
 
                 // 唯一
                 if (dv.Count == 1)
@@ -386,11 +385,11 @@ namespace ZalveZa.Controls
         {
             add
             {
-                idq += value;
+                cellPromptHandler += value;
             }
             remove
             {
-                idq -= value;
+                cellPromptHandler -= value;
             }
         }
 
@@ -399,7 +398,7 @@ namespace ZalveZa.Controls
 			/// </summary>
         public Keys KeyData
         {
-            get { return idr; }
+            get { return promptKeys; }
         }
 
 			/// <summary>
@@ -407,7 +406,7 @@ namespace ZalveZa.Controls
 			/// </summary>
         public bool ProcessIsComplete
         {
-            set { ids = value; }
+            set { isPasting = value; }
         }
 
         /// <summary>
@@ -415,7 +414,7 @@ namespace ZalveZa.Controls
         /// </summary>
         public bool PasteExcelIgnoreUseAttrib
         {
-            set { idt = value; }
+            set { isImporting = value; }
         }
 
         protected override bool ProcessDialogKey(Keys keyData)
@@ -427,19 +426,19 @@ namespace ZalveZa.Controls
             {
                 // Stored for the KeyData property, so subscribers can read the last key code after
                 // the event.
-                this.idr = (keyData & Keys.KeyCode);
+                this.promptKeys = (keyData & Keys.KeyCode);
                 // Only the key code is kept, so the modifier test relies on ModifierKeys and
                 // requires Control alone. Ctrl+Shift+V does not open the paste dialog.
-                if (!ret1 && this.CurrentCell != null && ModifierKeys == Keys.Control && this.idr == Keys.V)
+                if (!ret1 && this.CurrentCell != null && ModifierKeys == Keys.Control && this.promptKeys == Keys.V)
                 {
                     // Inside an editing cell Ctrl+V stays a normal text paste. The grid-level
-                    // paste also needs the ido flag to be set.
-                    if (this.IsCurrentCellInEditMode || !this.ido)
+                    // paste also needs the canPaste flag to be set.
+                    if (this.IsCurrentCellInEditMode || !this.canPaste)
                     {
                         return ret1;
                     }
 
-                    DataTable dtClipboard = this.GetClipboardTable();
+                    DataTable dtClipboard = this.GetClipBoardData();
                     int rowIndex = this.CurrentCell.RowIndex;
                     int colIndex = this.CurrentCell.ColumnIndex;
 
@@ -453,24 +452,24 @@ namespace ZalveZa.Controls
                     }
                     else
                     {
-                        // The dialog is modal. GridParsePaste is called back to write the rows
+                        // The dialog is modal. BatchImportWithRowParse is called back to write the rows
                         // starting at the current cell, and the current column name is handed over
                         // as the paste target.
-                        frmGridParse frmGridParse1 = new frmGridParse(this, dtClipboard, colIndex, rowIndex, pasteString, new frmGridParse.PasteCallback(this.GridParsePaste));
+                        frmGridParse frmGridParse1 = new frmGridParse(this, dtClipboard, colIndex, rowIndex, pasteString, new frmGridParse.PasteCallback(this.BatchImportWithRowParse));
                         frmGridParse1.ShowDialog();
                         // Returning true marks the keystroke as consumed after the dialog closes,
                         // whatever the user chose in it.
                         ret1 = true;
                     }
                 }
-                else if (ModifierKeys == Keys.Control && this.idr == Keys.G)
+                else if (ModifierKeys == Keys.Control && this.promptKeys == Keys.G)
                 {
-                    this.ProcessCtrlG();
+                    this.ShowGridFind();
                 }
             }
             catch (Exception exception)
             {
-                this.OnGlobalExceptionInDataGridView(exception);
+                this.OnUIException(exception);
             }
             return ret1;
         }

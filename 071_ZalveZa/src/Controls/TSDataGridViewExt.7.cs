@@ -241,7 +241,7 @@ namespace ZalveZa.Controls
             // The first call reads the business object's QuerySelectType; that number selects the
             // query that the second call runs with the built condition.
             DataView dv = WSSynCaller.GetOnePage(false, 19400, "QuerySelectType", "BizObjID=" + BizObjID, ref count, ref err, ref errMessage);
-            WinFunction.DealWithDataProxyError(count, err, errMessage);
+            ParseDBReturn(count, err, errMessage);
 
             // Without a row, or with a type of zero or less, the method returns null with RowErr
             // still true.
@@ -260,16 +260,16 @@ namespace ZalveZa.Controls
 
             RowErr = false;
             DataView result = WSSynCaller.GetOnePage(false, iselect, ConditionSql, ref count, ref err, ref errMessage);
-            WinFunction.DealWithDataProxyError(count, err, errMessage);
+            ParseDBReturn(count, err, errMessage);
             return result;
         }
         #endregion
 
         protected virtual void OnCellCopyDataFromExcel(CellCopyDataFromExcelArgs e)
         {
-            if (idj != null)
+            if (CellCopyDataFromExcel != null)
             {
-                idj(this, e);
+                CellCopyDataFromExcel(this, e);
             }
         }
     }
