@@ -247,7 +247,7 @@ namespace ZalveZa.UIBase
                 DataRow dr_Cri = dtb_Rpt.NewRow();
                 dr_Cri["BizObjID"] = BizObjID;
                 dr_Cri["CriteriaProject"] = "";
-                dr_Cri["OrderBy"] = GetSortString();
+                dr_Cri["OrderBy"] = GetOrderByString();
                 dr_Cri["FrozenColCount"] = Convert.ToInt32(this.bpo.Value);
                 // Convert.ToByte on a bool gives 1 for checked and 0 for unchecked, which matches
                 // the byte columns.
@@ -274,7 +274,7 @@ namespace ZalveZa.UIBase
 
             // Called before the rows are read, so the values saved are the ones present after
             // EndConfigEdit runs.
-            this.EndConfigEdit();
+            this.EndGridEdit();
 
             string strMapingName = "";
             int iCnt = this.bpb.Rows.Count;

@@ -46,7 +46,7 @@ namespace ZalveZa.UIBase
             dt.Columns.Add("MenuType", typeof(int));
             dt.Columns.Add("DevMenuFlag", typeof(int));
 
-            sortExpr = GetSortExpression();
+            sortExpr = GetOrderByString();
             DataRow row = dt.NewRow();
             row["BizObjID"] = bizObjId;
             row["OrderBy"] = sortExpr;
@@ -143,7 +143,7 @@ namespace ZalveZa.UIBase
                 }
                 if (errorMessages != "")
                 {
-                    CommonCtrl.CommonHelper.MessageError(errorMessages);
+                    WinFunction.ShowErrorMessage(errorMessages);
                 }
             }
 
@@ -180,12 +180,12 @@ namespace ZalveZa.UIBase
                     WinFunction.ParseDBReturn(intLogin, enuDataBase, strMessage, rowIndex);
 
                     boz.ResultControl.ReloadConfig();
-                    CommonCtrl.CommonHelper.MessageInfo("排序及表格系统默认值已清空成功。");
+                    WinFunction.ShowNormalMessage("排序及表格系统默认值已清空成功。");
                 }
             }
             catch (Exception ex)
             {
-                CommonCtrl.CommonHelper.MessageException(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -197,7 +197,7 @@ namespace ZalveZa.UIBase
             }
             catch (Exception ex)
             {
-                CommonCtrl.CommonHelper.MessageException(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -209,7 +209,7 @@ namespace ZalveZa.UIBase
             }
             catch (Exception ex)
             {
-                CommonCtrl.CommonHelper.MessageException(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -224,7 +224,7 @@ namespace ZalveZa.UIBase
             }
             catch (Exception ex)
             {
-                CommonCtrl.CommonHelper.MessageException(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -274,7 +274,7 @@ namespace ZalveZa.UIBase
             }
             catch (Exception ex)
             {
-                CommonCtrl.CommonHelper.MessageException(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 

@@ -20,27 +20,27 @@ namespace ZalveZa.UIBase
         private IContainer components;
         private TabControl tabConfig;
         private TabPage tabOrder;
-        private CheckBox chkLock;
+        private CheckBox chkLock { get { return chkOrderUseDefault; } }
         private Button btnOrderAdd;
-        private Button btnOrderRemove;
+        private Button btnOrderRemove { get { return btnOrderDelete; } }
         private Button btnOrderUp;
         private Button btnOrderDown;
         protected TSDataGridViewExt grdOrder;
-        private ListBox lstField;
+        private ListBox lstField { get { return lstOrderFields; } }
         private TabPage tabList;
         private Button btnListUp;
-        private NumericUpDown nudFrozenCol;
+        private NumericUpDown nudFrozenCol { get { return txtFrozenColCount; } }
         private Button btnListDown;
         private Label lblFrozenCol;
-        private CheckBox chkNoFrozen;
+        private CheckBox chkNoFrozen { get { return chkListUseDefault; } }
         private Button btnListShow;
         private Button btnListHide;
         protected TSDataGridViewExt grdList;
         private Label lblFieldList;
         private Label lblOrderList;
         private Button btnReset;
-        private Button btnFind;
-        private TextBox txtFind;
+        private Button btnFind { get { return btnFindSort; } }
+        private TextBox txtFind { get { return txtOrderFindContent; } }
         private Label lblFind;
         private NumericUpDown nudColumnCount;
         private Label lblColumnCount;
@@ -272,12 +272,12 @@ namespace ZalveZa.UIBase
             }
         }
 
-        private void grdOrder_CellClick(object e, DataGridViewCellEventArgs m)
+        private void grdOrder_CellValueChanged(object e, DataGridViewCellEventArgs m)
         {
             string str;
             try
             {
-                this.grdOrder.CellClick -= new DataGridViewCellEventHandler(this.grdOrder_CellClick);
+                this.grdOrder.CellValueChanged -= new DataGridViewCellEventHandler(this.grdOrder_CellValueChanged);
                 if ((m.ColumnIndex >= 0) && (m.RowIndex >= 0))
                 {
                     DataGridViewRow row = (DataGridViewRow) this.grdOrder.Rows[m.RowIndex];
@@ -300,7 +300,7 @@ namespace ZalveZa.UIBase
             }
             finally
             {
-                this.grdOrder.CellClick += new DataGridViewCellEventHandler(this.grdOrder_CellClick);
+                this.grdOrder.CellValueChanged += new DataGridViewCellEventHandler(this.grdOrder_CellValueChanged);
             }
         }
 
