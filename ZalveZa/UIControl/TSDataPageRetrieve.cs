@@ -88,7 +88,7 @@ namespace ZalveZa.UIControl
         {
             while (m_SourceTable != null && m_PageStatus == enPageStatus.disPageRetrieve && m_PageSeq < pageSeq && GetPageData != null)
             {
-                TSGetPageDataEventArgs pageArgs = new TSGetPageDataEventArgs(GetColumnCriteria(), m_RowsPerPage, m_RetrieveArgs);
+                TSGetPageDataEventArgs pageArgs = new TSGetPageDataEventArgs("", m_RowsPerPage, m_RetrieveArgs);
                 pageArgs.PageIndex = m_PageSeq + 1;
                 GetPageData(this, pageArgs);
                 m_PageSeq++;

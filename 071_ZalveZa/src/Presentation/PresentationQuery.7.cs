@@ -498,7 +498,7 @@ namespace ZalveZa.Presentation
                 false,
                 string.Empty,
                 needFields,
-                e.DataPropName,
+                e.PageCriteria,
                 false,
                 string.Empty,
                 null,

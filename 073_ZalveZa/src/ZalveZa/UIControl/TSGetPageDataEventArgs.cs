@@ -17,9 +17,8 @@ namespace ZalveZa.UIControl
         public string PageCriteria { get { return m_PageCriteria; } }
         public int PageRowCount { get { return m_PageRowCount; } }
         public object Tag { get { return m_Tag; } }
-        // The page asked for and the column it is asked by (071 PresentationQuery's page callback).
+        // The page asked for (071 PresentationQuery's page callback).
         public int PageIndex { get; set; }
-        public string DataPropName { get; set; }
 
         /// <summary>
         /// Nothing is validated: null criteria or a zero or negative row count are stored
