@@ -280,7 +280,7 @@ namespace ZalveZa.Adapter
             if (this.jgt != null && queryTable != null)
             {
                 // An empty jgu clears the filter and shows every field.
-                this.jgt.DataSource.RowFilter = this.jgu;
+                this.jgt.ConstData.RowFilter = this.jgu;
             }
         }
 

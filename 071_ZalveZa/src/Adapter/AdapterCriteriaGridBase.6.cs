@@ -105,7 +105,7 @@ namespace ZalveZa.Adapter
             FieldName.MemoColumnName = string.Empty;
             FieldName.TextColumnName = "FieldCaption";
             FieldName.CustomGetDataMethodFlag = false;
-            FieldName.DataSource = this.dtCriteriaConfigFiltered.DefaultView;
+            FieldName.ConstData = this.dtCriteriaConfigFiltered.DefaultView;
             this.InitializeFieldNameList();
             FieldName.Width = 122;
             #endregion 自动生成3
@@ -248,11 +248,11 @@ namespace ZalveZa.Adapter
         {
             if (this.grdCriteria.Columns[e.ColumnIndex].DataPropertyName != "FieldName") { return; }
             TSDataGridViewTextBoxCell cell = (TSDataGridViewTextBoxCell)this.grdCriteria[e.ColumnIndex, e.RowIndex];
-            if (cell.DataSource == null)
+            if (cell.ConstData == null)
             {
                 DataView dv = new DataView(this.dtCriteriaConfigFiltered);
                 dv.Sort = "FieldCaption";
-                cell.DataSource = dv;
+                cell.ConstData = dv;
             }
         }
 
@@ -267,7 +267,7 @@ namespace ZalveZa.Adapter
                         && this.grdCriteria.Columns[this.jgz.X].DataPropertyName == "FieldName")
                     {
                         TSDataGridViewTextBoxCell headerCell = ((TSDataGridViewTextBoxCell)this.grdCriteria[this.jgz.X, this.jgz.Y]);
-                        headerCell.DataSource = null;
+                        headerCell.ConstData = null;
                     }
                     this.jgz = this.grdCriteria.CurrentCellAddress;
                 }

@@ -1430,6 +1430,7 @@ namespace ZalveZa.UIControl
 		public object FixedRelationField { get; set; }
 
 		// State and settings the 071 grids (TSDataGridViewExt, AdapterResultGrid) read and set on a cell.
+		public System.Data.DataView ConstData { get; set; }
 		public bool IsAdded { get; set; }
 		public bool DirectInputEnabled { get; set; }
 		public string PromptValueField { get; set; }

@@ -1254,6 +1254,7 @@ namespace ZalveZa.UIControl
         // Settings the 071 criteria and result grids give the column (AdapterCriteriaGridBase, AdapterResultGrid,
         // UIResultConfig, TSDataGridViewExt); they are kept on the column only.
         public bool ConstPrompt { get; set; }
+        public System.Data.DataView ConstData { get; set; }
         public bool ConstData_ItemSelectionChanged { get; set; }
         public string ConstValueMemberName { get; set; } = "";
         public string ConstDisplayMemberName { get; set; } = "";
