@@ -146,6 +146,14 @@ namespace ZalveZa.UIBase
         }
 
         /// <summary>
+        /// 以对话框方式显示界面(由主窗体的ShowDialogPage处理)
+        /// </summary>
+        public DialogResult ShowDialog()
+        {
+            return ZalveZa.BaseType.RequestPage.ShowDialogPage(this);
+        }
+
+        /// <summary>
         /// 关闭界面事件
         /// </summary>
         public event EventHandler SWClosePage;

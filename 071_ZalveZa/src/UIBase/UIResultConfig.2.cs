@@ -150,7 +150,7 @@ namespace ZalveZa.UIBase
             column.ReadOnly = false;
             column.Width = 80;
             column.ListColumns.Add("ConstText");
-            column.ValueMember = "ConstValue";
+            column.IDColumnName = "ConstValue";
             column.DisplayMember = "ConstText";
             column.MemberType = enTSTextBoxMemberType.TSStruct;
             column.ValueMemberType = enTSTextBoxMemberType.TSStruct;

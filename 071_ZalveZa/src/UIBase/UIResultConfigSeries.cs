@@ -14,7 +14,7 @@ namespace ZalveZa.UIBase
 	/// <summary>
 	/// 配置条件设置对话框
 	/// </summary>
-	public class UIResultConfigSeries : UIPageBase
+	public partial class UIResultConfigSeries : UIPageBase
 	{
 		private Dictionary<PresentationQuery, QueryResultInfo> m_dictCurrentSet;
 		private Dictionary<PresentationQuery, UIResultConfig> m_dictTCPages;
