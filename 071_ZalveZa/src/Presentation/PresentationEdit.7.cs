@@ -198,7 +198,7 @@ namespace ZalveZa.Presentation
         protected virtual void OnRefSourcePageParmsNeed(PromptParmsNeedArgs e)
         {
             if (_Plugin != null)
-                _Plugin.OnRefSourcePageParmsNeed(e);
+                _Plugin.OnPromptParmsNeed(e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -227,7 +227,7 @@ namespace ZalveZa.Presentation
                 cuy.Add(cvg, dvSourceFilters);
             }
 
-            UIRefPageReturnArgs pageReturnArgs = new UIRefPageReturnArgs(cvg, cvh, cvi, dvFilterTargets, dvSourceFilters, e.ReturnRow, e.ReturnTable);
+            UIRefPageReturnArgs pageReturnArgs = new UIRefPageReturnArgs(cvg, cvh, cvi, dvFilterTargets, dvSourceFilters, e.SelectedDataRow, e.DTMultiSelect);
             ProcessRefPageReturn(pageReturnArgs);
         }
 
