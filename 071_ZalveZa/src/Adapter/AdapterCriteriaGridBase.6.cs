@@ -77,7 +77,7 @@ namespace ZalveZa.Adapter
             FieldBracketLeft.PromptButtonType = enPromptButtonType.DropDown;
             FieldBracketLeft.ReadOnly = true;
             FieldBracketLeft.SaveTextFlag = true;
-            FieldBracketLeft.ValueColumnName = "FieldBracketLeft";
+            FieldBracketLeft.DataPropertyName = "FieldBracketLeft";
             FieldBracketLeft.MemoColumnName = string.Empty;
             FieldBracketLeft.TextColumnName = "FieldBracketLeftText";
             FieldBracketLeft.Width = 50;
@@ -101,7 +101,7 @@ namespace ZalveZa.Adapter
             FieldName.ReturnMemberType = enTSTextBoxMemberType.Text;
             FieldName.PromptButtonType = enPromptButtonType.List;
             FieldName.ReadOnly = false;
-            FieldName.ValueColumnName = "FieldName";
+            FieldName.DataPropertyName = "FieldName";
             FieldName.MemoColumnName = string.Empty;
             FieldName.TextColumnName = "FieldCaption";
             FieldName.CustomGetDataMethodFlag = false;
@@ -191,7 +191,7 @@ namespace ZalveZa.Adapter
             FieldBracketRight.PromptButtonType = enPromptButtonType.DropDown;
             FieldBracketRight.ReadOnly = true;
             FieldBracketRight.SaveTextFlag = true;
-            FieldBracketRight.ValueColumnName = "FieldBracketRight";
+            FieldBracketRight.DataPropertyName = "FieldBracketRight";
             FieldBracketRight.MemoColumnName = string.Empty;
             FieldBracketRight.TextColumnName = "FieldBracketRightText";
             FieldBracketRight.Width = 50;

@@ -1265,7 +1265,6 @@ namespace ZalveZa.UIControl
         public enTSTextBoxValueType DetailValueType { get; set; } = enTSTextBoxValueType.Default;
         public bool SaveTextFlag { get; set; }
         public bool SetConstValueAfterSelectFlag { get; set; }
-        public string ValueColumnName { get; set; } = "";
         public string MemoColumnName { get; set; } = "";
         public bool AllowNegative { get; set; } = true;
         public bool Multiline { get; set; }
