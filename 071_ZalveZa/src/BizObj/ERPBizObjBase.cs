@@ -10,7 +10,7 @@ namespace ZalveZa.BizObj
 	/// <summary>
 	/// 单个业务系统的数据请求、缓存、结果处理等
 	/// </summary>
-	public class ERPBizObjBase:IDisposable
+	public partial class ERPBizObjBase:IDisposable
 	{
 		/// <summary>
 		/// 此类中缓冲的配置数据
