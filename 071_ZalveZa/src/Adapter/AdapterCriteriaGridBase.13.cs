@@ -21,7 +21,7 @@ namespace ZalveZa.Adapter
         string GetOrderByString()
         {
             string strResult = "";
-            string[] strFields = jix();
+            string[] strFields = InitDefaultOrder();
             if (strFields != null)
             {
                 strResult = string.Join(",", strFields);
@@ -44,7 +44,7 @@ namespace ZalveZa.Adapter
         void IAdapterCriteria.GetResultConfig(out int iFrozenColCount, out string[] strOrderBy, out DataTable dtListCustomConfig)
         {
             iFrozenColCount = GetFrozenColCount();
-            strOrderBy = jix();
+            strOrderBy = InitDefaultOrder();
             dtListCustomConfig = GetListCustomConfig();
         }
         /// <summary>
@@ -182,7 +182,7 @@ namespace ZalveZa.Adapter
             TSDataGridViewTextBoxColumn6.ReadOnly = false;
             TSDataGridViewTextBoxColumn6.Width = 80;
             TSDataGridViewTextBoxColumn6.ListColumns.Add("ConstText");
-            TSDataGridViewTextBoxColumn6.ValueMember = "ConstValue";
+            TSDataGridViewTextBoxColumn6.ConstValueMemberName = "ConstValue";
             TSDataGridViewTextBoxColumn6.ConstDisplayMemberName = "ConstText";
             TSDataGridViewTextBoxColumn6.LostFocusMember = enTSTextBoxMemberType.List;
             TSDataGridViewTextBoxColumn6.ValueMember = enTSTextBoxMemberType.List;
@@ -190,7 +190,7 @@ namespace ZalveZa.Adapter
             #endregion
 
             #region 根据jgs构建grdList
-            using (DataView dv = new DataView((DataTable)adapterCriteriaInitArgs.DefaultConfigInfo))
+            using (DataView dv = new DataView(adapterCriteriaInitArgs.ResultConfig))
             {
                 dv.RowFilter = "isnull(FieldCaption,'')<>''";
                 dv.Sort = "Visible desc,ShowSeq";
@@ -246,7 +246,7 @@ namespace ZalveZa.Adapter
         {
             try
             {
-                using (System.Data.DataView dv = new DataView((DataTable)adapterCriteriaInitArgs.DefaultConfigInfo))
+                using (System.Data.DataView dv = new DataView(adapterCriteriaInitArgs.ResultConfig))
                 {
                     dv.RowFilter = "isnull(FieldCaption,'')<>''";
                     dv.Sort = "Visible desc,ShowSeq";

@@ -34,8 +34,8 @@ namespace ZalveZa.Adapter
             grd.FocusColumnName = "FieldName";
             grd.DefaultRowHeight = 22;
             grd.InputPromptFlag = true;
-            grd.CellEditorInputPromptGetData += new TSEditorInputPromptGetDataEventHandler(this.GrdCriteria_CellEditorInputPromptGetData);
-            grd.CellEditorInputPromptAfterGetData += new TSEditorInputPromptGetDataEventHandler(this.GrdCriteria_CellEditorInputPromptAfterGetData);
+            grd.CellEditorInputPromptGetData += new TSEditorInputPromptGetDataEventHandler(this.jid);
+            grd.CellEditorInputPromptAfterGetData += new TSEditorInputPromptGetDataEventHandler(this.jie);
             grd.CellEnter += new DataGridViewCellEventHandler(this.GrdCriteria_CellEnter);
             grd.CurrentCellChanged += new EventHandler(this.GrdCriteria_CurrentCellChanged);
 
@@ -77,7 +77,7 @@ namespace ZalveZa.Adapter
             FieldBracketLeft.PromptButtonType = enPromptButtonType.DropDown;
             FieldBracketLeft.ReadOnly = true;
             FieldBracketLeft.SaveTextFlag = true;
-            FieldBracketLeft.ValueColumnName = "FieldBracketLeft";
+            FieldBracketLeft.DataPropertyName = "FieldBracketLeft";
             FieldBracketLeft.MemoColumnName = string.Empty;
             FieldBracketLeft.TextColumnName = "FieldBracketLeftText";
             FieldBracketLeft.Width = 50;
@@ -101,12 +101,12 @@ namespace ZalveZa.Adapter
             FieldName.ReturnMemberType = enTSTextBoxMemberType.Text;
             FieldName.PromptButtonType = enPromptButtonType.List;
             FieldName.ReadOnly = false;
-            FieldName.ValueColumnName = "FieldName";
+            FieldName.DataPropertyName = "FieldName";
             FieldName.MemoColumnName = string.Empty;
             FieldName.TextColumnName = "FieldCaption";
             FieldName.CustomGetDataMethodFlag = false;
-            FieldName.DataSource = this.dtCriteriaConfigFiltered.DefaultView;
-            this.InitializeFieldNameList();
+            FieldName.ConstData = this.dtCriteriaConfigFiltered.DefaultView;
+            this.HelpDataTable();
             FieldName.Width = 122;
             #endregion 自动生成3
 
@@ -191,7 +191,7 @@ namespace ZalveZa.Adapter
             FieldBracketRight.PromptButtonType = enPromptButtonType.DropDown;
             FieldBracketRight.ReadOnly = true;
             FieldBracketRight.SaveTextFlag = true;
-            FieldBracketRight.ValueColumnName = "FieldBracketRight";
+            FieldBracketRight.DataPropertyName = "FieldBracketRight";
             FieldBracketRight.MemoColumnName = string.Empty;
             FieldBracketRight.TextColumnName = "FieldBracketRightText";
             FieldBracketRight.Width = 50;
@@ -248,11 +248,11 @@ namespace ZalveZa.Adapter
         {
             if (this.grdCriteria.Columns[e.ColumnIndex].DataPropertyName != "FieldName") { return; }
             TSDataGridViewTextBoxCell cell = (TSDataGridViewTextBoxCell)this.grdCriteria[e.ColumnIndex, e.RowIndex];
-            if (cell.DataSource == null)
+            if (cell.ConstData == null)
             {
                 DataView dv = new DataView(this.dtCriteriaConfigFiltered);
                 dv.Sort = "FieldCaption";
-                cell.DataSource = dv;
+                cell.ConstData = dv;
             }
         }
 
@@ -267,7 +267,7 @@ namespace ZalveZa.Adapter
                         && this.grdCriteria.Columns[this.jgz.X].DataPropertyName == "FieldName")
                     {
                         TSDataGridViewTextBoxCell headerCell = ((TSDataGridViewTextBoxCell)this.grdCriteria[this.jgz.X, this.jgz.Y]);
-                        headerCell.DataSource = null;
+                        headerCell.ConstData = null;
                     }
                     this.jgz = this.grdCriteria.CurrentCellAddress;
                 }

@@ -75,7 +75,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                WinException.Show(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -93,7 +93,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                WinException.Show(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -559,13 +559,13 @@ namespace ZalveZa.Adapter
 
                     if (defaultValue != "")
                     {
-                        e.Row.Cells[i].Value = ConvertDefaultValue(defaultValue);
+                        e.Row.Cells[i].Value = WinFunction.ConvertStrObjToVarObj(defaultValue);
                     }
                 }
             }
             catch (Exception err)
             {
-                WinException.Show(err);
+                WinFunction.DealWithError(err);
             }
             finally
             {

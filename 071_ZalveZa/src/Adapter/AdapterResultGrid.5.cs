@@ -166,7 +166,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -202,14 +202,14 @@ namespace ZalveZa.Adapter
                     return;
                 }
 
-                WinFunction.BeginTrace("grdMain_CellDoubleClick");
-                SelectedRowID();
-                WinFunction.EndTrace("grdMain_CellDoubleClick");
+                TimeWatch.Start("grdMain_CellDoubleClick");
+                MainPagePreInOperationPrompt();
+                TimeWatch.End("grdMain_CellDoubleClick");
 
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -239,13 +239,13 @@ namespace ZalveZa.Adapter
                     return;
                 }
 
-                SelectedRowID();
+                MainPagePreInOperationPrompt();
                 e.Handled = true;
 
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -268,7 +268,7 @@ namespace ZalveZa.Adapter
                 int intRowIndex = info.RowIndex;
                 int intColIndex = info.ColumnIndex;
 
-                if (intRowIndex == -1 && intColIndex > -1 && !grdMain.ReadOnly && !args.CancelColumnBathModify)
+                if (intRowIndex == -1 && intColIndex > -1 && !grdMain.ReadOnly && !args.ColumnHandled)
                 {
                     if (!grdMain.ContextMenuStrip.Items.Contains(solreliaBatchUpdateItem))
                     {
@@ -277,7 +277,7 @@ namespace ZalveZa.Adapter
                     this.solreliaBatchUpdateItem.Text = "";
                     this.solreliaBatchUpdateItem.Tag = grdMain.Columns[intColIndex].Name;
                 }
-                else if (grdMain.SelectedCells.Count > 0 && !grdMain.ReadOnly && !args.CancelBathModify)
+                else if (grdMain.SelectedCells.Count > 0 && !grdMain.ReadOnly && !args.CellsHandled)
                 {
                     if (!grdMain.ContextMenuStrip.Items.Contains(solreliaBatchUpdateItem))
                     {
@@ -302,7 +302,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -421,17 +421,17 @@ namespace ZalveZa.Adapter
                     {
                         strColumnGroup = strColumnGroup + "\r\n" + "(" + dicGroupColumnIndex[intColumnGoup] + ")合计:" + dicSumColumnIndex[intColumnGoup].ToString("###,###,###,##0.00########") + "\r\n";
                     }
-                    WindowHelper.ShowMessage("" + strColumnGroup);
+                    WinFunction.ShowNormalMessage("" + strColumnGroup);
 
                 }
                 else
                 {
-                    WindowHelper.ShowMessage("请选择数字类型的单元格！");
+                    WinFunction.ShowNormalMessage("请选择数字类型的单元格！");
                 }
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -465,7 +465,7 @@ namespace ZalveZa.Adapter
 
                     if (lstColumnCells.Count == 0)
                     {
-                        WindowHelper.ShowMessage("请选择可编辑的单元格！");
+                        WinFunction.ShowNormalMessage("请选择可编辑的单元格！");
                         return;
                     }
 
@@ -511,7 +511,7 @@ namespace ZalveZa.Adapter
 
                 if (aryColumnName1.Count == 0)
                 {
-                    WindowHelper.ShowMessage("请选择可编辑的单元格！");
+                    WinFunction.ShowNormalMessage("请选择可编辑的单元格！");
                     return;
                 }
 
@@ -521,7 +521,7 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                ExceptionHelper.ShowExceptionMessage(ex);
+                WinFunction.DealWithError(ex);
             }
 
 
