@@ -123,6 +123,14 @@ namespace ZalveZa.BaseType
             set { _MTRecordDR = value; }
         }
 
+        /// <summary>
+        /// 填入主表记录(MTRecordDR)
+        /// </summary>
+        public void FillMainTableData(DataRow drMainRecord)
+        {
+            _MTRecordDR = drMainRecord;
+        }
+
         public string DataBaseName
         {
             get { return _strDataBaseName; }

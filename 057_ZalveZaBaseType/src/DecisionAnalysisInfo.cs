@@ -49,6 +49,11 @@ namespace ZalveZa.BaseType
             // Criteria too, and passing null leaves Criteria null.
             this._dictCriteria = _dictCriteria;
         }
+
+        /// <summary>
+        /// 页面申请的ＤＡ(由页面设置)
+        /// </summary>
+        public static DecisionAnalysisInfo DecisionAnalysis_PageApply_Info;
     }
 
 }

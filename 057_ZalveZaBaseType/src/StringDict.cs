@@ -91,5 +91,13 @@ namespace ZalveZa.BaseType
         {
             
         }
+
+        /// <summary>
+        /// parmsAtFront followed by this dictionary's pairs, as one flat key/value array (ToPageParmsArray)
+        /// </summary>
+        public string[] Combine(params string[] parmsAtFront)
+        {
+            return ToPageParmsArray(this, parmsAtFront);
+        }
     }
 }

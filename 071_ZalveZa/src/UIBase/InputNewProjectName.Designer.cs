@@ -17,6 +17,19 @@ namespace ZalveZa.UIBase
         private Button btnCancel;
         private Button btnConfirm;
 
+        /// <summary>
+        /// 录入方案名：新方案(bIsNew)或以strCaption为原名
+        /// </summary>
+        public InputNewProjectName(bool bIsNew, string strCaption)
+        {
+            this.InitializeComponent();
+            this.txtNewName.Text = strCaption;
+            if (!bIsNew)
+            {
+                this.txtNewName.SelectAll();
+            }
+        }
+
         public List<string> ReturnData
         {
             get
