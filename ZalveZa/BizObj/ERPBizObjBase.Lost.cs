@@ -76,6 +76,25 @@ namespace ZalveZa.BizObj
 			return dt == null ? null : dt.DefaultView;
 		}
 
+		/// <summary>The object's code: its ID as text.</summary>
+		public string BizObjCode { get { return m_BizObjID.ToString(); } }
+
+		/// <summary>The report template filter of one record of a business object (by its code): the filter rows that
+		/// name the record's key field carry its value.</summary>
+		public static DataView GetBizReportTemplateFilterDataForCompact(string strPKeyField, string strPKeyValue, string strBizObjCode)
+		{
+			int iBizObjID;
+			if (!int.TryParse(strBizObjCode, out iBizObjID))
+				return null;
+			DataTable dt = ZalveZa.ConfigData.RequestBizObjData.Request(iBizObjID, "_BizReportTemplateFilter");
+			if (dt == null)
+				return null;
+			DataView dv = dt.DefaultView;
+			if (!string.IsNullOrEmpty(strPKeyField) && dt.Columns.Contains(strPKeyField))
+				dv.RowFilter = string.Format("{0} = '{1}'", strPKeyField, (strPKeyValue ?? "").Replace("'", "''"));
+			return dv;
+		}
+
 		/// <summary>The cover (title page) configuration of a business object.</summary>
 		public static DataTable GetBizCoverTable(int iBizObjID, bool bIsQueryPage)
 		{
@@ -165,7 +184,6 @@ namespace ZalveZa.BizObj
 		/// <summary>The bill number column of the non-standard clients.</summary>
 		public string BUSINESSNAME { get { return BizObjText("BUSINESSNAME"); } }
 		public string ActionRecordLogDescColumn { get { return BizObjText("ActionRecordLogDescColumn"); } }
-		public string BizObjCode { get { return BizObjText("BizObjCode"); } }
 		public string CollError { get { return BizObjText("CollError"); } }
 
 		#endregion
