@@ -216,8 +216,8 @@ namespace ZalveZa.Presentation
             {
                 DataRow dr = dt.Rows[i];
                 string strFieldName = dr["FieldName"].ToString().Trim();
-                bool bVisible = DataConvert.ToBoolean(dr["Visible"]);
-                bool bVisibility = DataConvert.ToBoolean(dr["Visibility"]);
+                bool bVisible = ToBoolean(dr["Visible"]);
+                bool bVisibility = ToBoolean(dr["Visibility"]);
 
                 // The parent key row is cleared because its filter comes from the parent criteria
                 // instead. Its data type also sets bQuote for that criteria. This is skipped when
@@ -398,9 +398,9 @@ namespace ZalveZa.Presentation
 				iFrozenColCount = DataConvert.ToInt32(drv["FrozenColCount"]);
 				// A DBNull flag keeps the default of true.
 				if (drv["ListUseDefault"] != DBNull.Value)
-					bListUseDefault = DataConvert.ToBoolean(drv["ListUseDefault"]);
+					bListUseDefault = ToBoolean(drv["ListUseDefault"]);
 				if (drv["OrderUseDefault"] != DBNull.Value)
-					bOrderUseDefault = DataConvert.ToBoolean(drv["OrderUseDefault"]);
+					bOrderUseDefault = ToBoolean(drv["OrderUseDefault"]);
 
 				// The default order is taken from the comma-separated strBasicTableAlias. A blank
 				// or empty-field alias leaves the order null.

@@ -16,7 +16,6 @@ using ZalveZa.MultiCropLib;
 using ZalveZa.RecordLog;
 using ZalveZa.SystemMgr;
 using ZalveZa.DWPanel;
-using ZalveZa.Constants.Microsoft;
 using ZalveZa.Constants.QuateVik;
 using ZalveZa.Constants.Business;
 using ZalveZa.UIGeneral;
@@ -139,14 +138,14 @@ namespace ZalveZa.Presentation
                 string[] keyFields = this._obj.PageKeyFields.Split(',');
                 this.dwpRD = new TSDataPageRetrieve(RowsPerPage, keyFields);
 
-                this.dwpRD.GetData = new TSGetDataEventHandler(this.dlz_GetData);
+                this.dwpRD.GetData = new TSGetDataEventHandler(this.DataPage_GetAllData);
                 this.dwpRD.GetByOverview = 
-                    new TSGetOverviewDataEventHandler(this.dlz_GetByOverview);
-                this.dwpRD.GetPageData = new TSGetPageDataEventHandler(this.dlz_GetPageData);
-                this.dwpRD.GetTotalData = new TSGetDataEventHandler(this.dlz_GetTotalData);
+                    new TSGetOverviewDataEventHandler(this.DataPage_GetOverviewData);
+                this.dwpRD.GetPageData = new TSGetPageDataEventHandler(this.RetrievePageDataCallbackHandler);
+                this.dwpRD.GetTotalData = new TSGetDataEventHandler(this.DataPage_GetSchemaData);
                 this.dwpRD.GetPageDataWithMoreFields = 
-                    new TSGetDataMoreFieldsEventHandler(this.dlz_GetPageDataWithMoreFields);
-                this.dwpRD.GetColumn = new TSGetColumnDataEventHandler(this.dlz_GetColumn);
+                    new TSGetDataMoreFieldsEventHandler(this.DataPage_GetMoreFieldsData);
+                this.dwpRD.GetColumn = new TSGetColumnDataEventHandler(this.RetrieveColumnDataCallbackHandler);
             }
 
             //==============================================================
@@ -409,9 +408,9 @@ namespace ZalveZa.Presentation
             {
                 if (this.PageParms.ContainsKey("_FromAlarm"))
                 {
-                    // The flag is stored as a number and converted by TransBizValueToBool; a
+                    // The flag is stored as a number and converted by Convert.ToBoolean (nonzero is true); a
                     // present but non-numeric value throws.
-                    return StaticMethod.TransBizValueToBool(
+                    return Convert.ToBoolean(
                            int.Parse(this.PageParms["_FromAlarm"]));
                 }
 
@@ -426,7 +425,7 @@ namespace ZalveZa.Presentation
                 bool resbool = false;
                 if (this.PageParms.ContainsKey("_FromOperate"))
                 {
-                    resbool = StaticMethod.TransBizValueToBool(
+                    resbool = Convert.ToBoolean(
                            int.Parse(this.PageParms["_FromOperate"]));
                 }
 
@@ -485,7 +484,7 @@ namespace ZalveZa.Presentation
             // The && short-circuits, so a missing "_PromptMode" returns false without parsing; a
             // present non-numeric value throws.
             get { return this.PageParms.ContainsKey("_PromptMode") &&
-                    StaticMethod.TransBizValueToBool(
+                    Convert.ToBoolean(
                     int.Parse(this.PageParms["_PromptMode"])); 
             }
         }
@@ -495,7 +494,7 @@ namespace ZalveZa.Presentation
             // The same rule applies to multi-prompt mode: absent means false, and a present value
             // must be numeric.
             get { return (this.PageParms.ContainsKey("_MultiPromptMode") && 
-                    StaticMethod.TransBizValueToBool(
+                    Convert.ToBoolean(
                      int.Parse(this.PageParms["_MultiPromptMode"]))); }
         }
 
@@ -558,7 +557,7 @@ namespace ZalveZa.Presentation
         {
             if (this._PluginQuery != null)
             {
-                // The adapter sees the filter request first and may fill args.Filter, in which
+                // The adapter sees the filter request first and may fill args.CriteriaAdapter, in which
                 // case OnUIOpenFilter does not raise the event.
                 this._PluginQuery.Adapter.OpenFilter(e);
             }
@@ -572,7 +571,7 @@ namespace ZalveZa.Presentation
         protected virtual void OnUIOpenFilter(UIOpenFilterEventArgs args)
         {
             // The open-filter event is raised only when nobody has supplied a filter yet.
-            if (args.Filter == null)
+            if (args.CriteriaAdapter == null)
             {
                 if (this.UIOpenFilter != null)
                 {
@@ -587,10 +586,8 @@ namespace ZalveZa.Presentation
         /// <returns></returns>
         protected internal virtual DataTable GetFieldControlData()
         {
-            // The configuration screen is always asked with the true flag and the table name
-            // chosen by DPCustomTableNameReal, so field and non-field layouts read different
-            // tables.
-            return this.GetFieldControlData(this.DPCustomTableNameReal, true);
+            // The configuration screen is always asked with the true (query page) flag.
+            return this._obj.GetFieldControlData(this.OperationNCodeClassID, true);
         }
     }
 }

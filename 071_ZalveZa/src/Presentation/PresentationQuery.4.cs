@@ -128,7 +128,7 @@ namespace ZalveZa.Presentation
                     this._PluginQuery.OnGetResultConfigData(args);
                 }
 
-                this.dlk = (DataTable)args.configData;
+                this.dlk = (DataTable)args.ResultConfigData;
             }
             return this.dlk;
         }
@@ -140,7 +140,7 @@ namespace ZalveZa.Presentation
         protected virtual void OnGetResultConfigData(GetResultConfigDataArgs args)
         {
             DataTable resultConfigTable = (DataTable)this._obj.ConfigCache["_BizResult"]; 
-            args.SetConfigData(resultConfigTable);
+            args.ResultConfigData = resultConfigTable;
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace ZalveZa.Presentation
                 this._PluginQuery.OnGetCriteriaConfigData(args);
             }
 
-            return (DataTable)args.configData;
+            return (DataTable)args.CriteriaConfigData;
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace ZalveZa.Presentation
         protected virtual void OnGetCriteriaConfigData(GetCriteriaConfigDataArgs args)
         {
             DataTable criteriaConfigTable = (DataTable)this._obj.ConfigCache["_BizCriteria"];
-            args.SetConfigData(criteriaConfigTable);
+            args.CriteriaConfigData = criteriaConfigTable;
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace ZalveZa.Presentation
                 // position is kept.
                 Controls.TSRetrieveArgsExt _rsArgs = (Controls.TSRetrieveArgsExt)e.Tag;
                 _rsArgs.LocateRow = 0;
-                _rsArgs.ExecuteError = Data.Contants.enDataProxyError.HandledError;
+                _rsArgs.ExecuteError = CYSAREX.Data.Contants.enDataProxyError.HandledError;
                 // The stack trace is appended only when the DisplayMoreInfo setting is on;
                 // otherwise the user sees the exception message alone.
                 string sErrMsg = eb.Message + (AppConfig.Settings.DisplayMoreInfo ? Environment.NewLine + eb.StackTrace : "");
@@ -127,7 +127,7 @@ namespace ZalveZa.Presentation
             {
                 Controls.TSRetrieveArgsExt _rsArgs = (Controls.TSRetrieveArgsExt)e.Tag;
                 _rsArgs.LocateRow = 0;
-                _rsArgs.ExecuteError = Data.Contants.enDataProxyError.HandledError;
+                _rsArgs.ExecuteError = CYSAREX.Data.Contants.enDataProxyError.HandledError;
                 _rsArgs.ExecuteErrorMessage = eb.Message + (AppConfig.Settings.DisplayMoreInfo ? Environment.NewLine + eb.StackTrace : "");
             }
         }

@@ -14,7 +14,6 @@ using ZalveZa.UIBase;
 using ZalveZa;
 using ZalveZa.Helper.UI;
 using ZalveZa.IClient;
-using ZalveZa.Helper.Data;
 using static ZalveZa.Helper.WinFunction;
 using ZalveZa.Report;
 using ZalveZa.UIControl;

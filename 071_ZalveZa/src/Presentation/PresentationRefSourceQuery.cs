@@ -12,6 +12,12 @@ namespace ZalveZa.Presentation
     public class PresentationRefSourceQuery : PresentationQuery
     {
         private DataView dvRelationSrcHeaderData = null;
+
+        public PresentationRefSourceQuery(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             String strFieldsCriteria = e.FieldsCriteria;

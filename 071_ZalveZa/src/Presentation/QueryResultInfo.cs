@@ -100,5 +100,18 @@ namespace ZalveZa.Presentation
 
 
 
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public DataView ListProject { get { return this.CSTProjectDataView; } }
+        public DataView ShowProject { get { return this.CSTResultDataView; } }
+        public string OrderBy { get { return this.DefaultOrderBy; } set { this.DefaultOrderBy = value; } }
+        public DataView DataView { get { return this.CSTProjectDataView; } }
+        public DataView BasicInfoDataView { get { return this.CSTResultDataView; } }
+        public string BasicTableAlias { get { return this.DefaultOrderBy; } }
+        public DataTable ResultTable { get { return this.ResultConfigData; } }
+        public DataView QueryFormSchema { get { return this.CSTProjectDataView; } }
+        public DataView ListSchema { get { return this.CSTResultDataView; } }
+        public int ReportID { get { return this.BizObjID; } }
+        public DataTable FieldTable { get { return this.CSTProjectDataView.Table; } }
+        public DataTable FieldsTable { get { return this.CSTProjectDataView.Table; } }
     }
 }

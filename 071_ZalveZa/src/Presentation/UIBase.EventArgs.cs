@@ -346,6 +346,8 @@ namespace ZalveZa.Presentation
 
             _TabPageType = selectTabPageType;
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public enTabPageType TypeOfUILoad { get { return this.TabPageType; } }
     }
 
     public class UINeedDataPermissionEventArgs
@@ -434,6 +436,9 @@ namespace ZalveZa.Presentation
         public int DataPermType { get { return this.PermissionType; } set { this.PermissionType = value; } }
         public int INeedOpPermission { get { return this.PermissionType; } set { this.PermissionType = value; } }
         public bool BeginPerformAction { get { return this.IsContinue; } set { this.IsContinue = value; } }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public bool IsCancel { get { return !this.IsContinue; } }
+        public void Init(bool bIsQueryPage) { this.IsQueryPage = bIsQueryPage; }
     }
 
     /// <summary>

@@ -54,6 +54,10 @@ namespace ZalveZa.Presentation
                 m_buttonAdapter = value;
             }
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public IAdapterButton Result { get { return this.ButtonAdapter; } }
+        public IAdapterButton AdapterButton { get { return this.ButtonAdapter; } }
+        public bool IsShowEditButton { get { return this.ShowCloseButton; } }
     }
 
 	/// <summary>
@@ -237,6 +241,9 @@ namespace ZalveZa.Presentation
                 m_fieldAdapter = value;
             }
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public IAdapterField Result { get { return this.FieldAdapter; } }
+        public IAdapterField AdapterField { get { return this.FieldAdapter; } }
     }
 
 	/// <summary>
@@ -418,5 +425,18 @@ namespace ZalveZa.Presentation
             m_headerReturn = drHeaderReturn;
             m_detailReturn = dtDetailReturn;
         }
+        // The names the other version of the framework (the adapters, the edit presentation) reads these by.
+        public int RelationID { get { return this.BillRelationID; } }
+        public int BDBillClassID { get { return this.SourceBDBillClassID; } }
+        public byte RedBillType { get { return this.SourceRedBillType; } }
+        public DataView TargetFilters { get { return this.RelationSrcHeader; } }
+        public DataView SourceFilters { get { return this.RelationSrcDetail; } }
+        public DataRow TargetRow { get { return this.HeaderReturn; } }
+        public DataTable TargetParm { get { return this.DetailReturn; } }
+        public DataView MainConfig { get { return this.RelationSrcHeader; } }
+        public DataView EntityConfig { get { return this.RelationSrcDetail; } }
+        public DataTable EntityRead { get { return this.DetailReturn; } }
+        public DataRow MainRow { get { return this.HeaderReturn; } }
+        public int DetailIndex { get { return this.ReturnChildIndex; } }
     }
 }

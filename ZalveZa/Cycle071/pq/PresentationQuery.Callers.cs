@@ -123,5 +123,10 @@ namespace ZalveZa.Presentation
             OnUIPromptReturn(new PromptReturnArgs(selected[0], rows));
             CloseUIPage();
         }
+
+        /// <summary>The custom table name DPCustomTableNameReal reads: this query's business object is its entity.</summary>
+        private bool IsFieldPresentation { get { return false; } }
+        protected string DPCustomTableName { get { return this._obj.DPCustomTableName; } }
+        protected ERPBizObjBase DBEntity { get { return this._obj; } }
     }
 }
