@@ -93,19 +93,19 @@ namespace ZalveZa.Presentation
                 criteriaProjectValues,
                 criteriaProjectName,
                 this.BizObjID,
-                (string)this._obj.CollError,
+                this.dls,
                 this.PageParms,
                 this.IsPromptMode,
-                this.doi().AllowQuery,
-                this.doi().AllowExport,
-                this.doi().AllowPrint,
+                this.doi().CriteriaPageHideGrid,
+                this.doi().CriteriaPageHideSort,
+                this.doi().CriteriaPageHideResult,
                 allowNull,
                 this._PluginQuery);
 
             initArgs.SupplierCriteria = supplierCriteria;
             initArgs.CriteriaPageHideAllQuery = this.dmf;
 
-            this._Criteria.Initialize(initArgs);
+            this._Criteria.Init(initArgs);
         }
 
         /// <summary>
@@ -272,7 +272,7 @@ namespace ZalveZa.Presentation
                 this.m_CriteriaOnLoadArgs = new UICriteriaOnLoadArgs(UICriteriaOnLoadArgs.enTabPageType.tpQuery);
             }
 
-            this.AdapterCriteria.LoadCriteria(this.m_CriteriaOnLoadArgs);
+            this.AdapterCriteria.OnUILoad(this.m_CriteriaOnLoadArgs);
 
             // The dialog is created on first use and kept. RefreshCriteria brings its contents up
             // to date each time it is shown again.
@@ -414,45 +414,45 @@ namespace ZalveZa.Presentation
             bool allowNull = this.AllowNullValue();
 
             this._Result = adapter;
-            this._Result.Initialize(
+            this._Result.Init(
                 new IAdapterResultInitArgs(
                     this,
                     this.PageParms,
                     this.IsPromptMode,
                     this.IsMultiPromptMode,
-                    !this._obj.IsBizList,
-                    !this._obj.IsBizSingle,
+                    !this._obj.HideViewImageColumn,
+                    !GetHideEditImageColumn(this._obj),
                     this.dls,
                     promptRelation,
-                    this.dlr,
-                    this._obj.DataCenter,
+                    this._obj.AggregateRowToColumn(),
+                    this.BizObjID,
                     pageStatus,
                     this.ParentPKeyField,
-                    this._obj.ExServiceDefine,
-                    this._obj.BizTableMap,
-                    this._obj.BizFilterKeyName,
-                    this._obj.BizFilterKeyValue,
-                    this._obj.IsInputBail,
-                    this._obj.IsQueryOnly,
-                    this._obj.MainBizObj,
-                    this._obj.InitializeData,
-                    this._obj.RelationFields,
-                    this._obj.RelationTables,
-                    this._obj.RelationJoins,
-                    this._obj.BizTableRelations,
-                    this._obj.BizArchiveTables,
-                    this._obj.CollTables,
-                    this._obj.BizSumFields,
-                    this._obj.BizErrorCauseParms,
-                    this._obj.ParentBizConfig,
-                    this._obj.BizFilterKeyType,
-                    this._obj.AdditionalSqlFilter,
-                    (string)this._obj.CustomSql,
-                    this._obj.BizArchiveMode,
-                    this._obj.IsJustAddMaster,
+                    GetMISPTypeInsert(this._obj),
+                    GetMISPTypeUpdate(this._obj),
+                    GetMISPTypeDelete(this._obj),
+                    GetDataGridAllowEmpty(this._obj),
+                    GetDataGridAllowAdd(this._obj),
+                    GetDataGridAllowDelete(this._obj),
+                    GetDataGridAllowUpdate(this._obj),
+                    GetDGAddVersionDone(this._obj),
+                    GetDGDeleteVersionDone(this._obj),
+                    GetDGUpdateVersionDone(this._obj),
+                    GetDGAddApproved(this._obj),
+                    GetDGDeleteApproved(this._obj),
+                    GetDGUpdateApproved(this._obj),
+                    GetDGAddCompleted(this._obj),
+                    GetDGDeleteCompleted(this._obj),
+                    GetDGUpdateCompleted(this._obj),
+                    GetDGAddCanceled(this._obj),
+                    GetDGDeleteCanceled(this._obj),
+                    GetDGUpdateCanceled(this._obj),
+                    (string)GetDGInputValidateField(this._obj),
+                    GetDGSumLineStyle(this._obj),
+                    GetDGForbidQuickFilter(this._obj),
                     allowNull,
-                    this._obj.SqlFilterParms,
-                    (string)this._obj.ExSqlFilterDefinition,
+                    this._obj.PageIndexMode,
+                    (string)GetDGRowSeqColumnName(this._obj),
                     this._PluginQuery));
         }
 
@@ -594,7 +594,7 @@ namespace ZalveZa.Presentation
             }
 
             this.dml = adapter;
-            this.dml.Initialize(
+            this.dml.Init(
                 new IAdapterButtonInitArgs(
                     this.BizObjID,
                     this,
@@ -613,10 +613,9 @@ namespace ZalveZa.Presentation
                     0, 
                     null));
 
-            // PageStatus is set again after Initialize, so the adapter holds the same status that
-            // was passed in its init arguments.
-            this.dml.PageStatus = pageStatus;
-            this.dml.QueryButtonEvent += new EventHandler(this.OnQueryButtonClick);
+            // The buttons are created for the same status that was passed in the init arguments.
+            this.dml.CreateButtonAuto(pageStatus);
+            this.dml.ButtonClick += new EventHandler(this.OnQueryButtonClick);
         }
 
         /// <summary>
