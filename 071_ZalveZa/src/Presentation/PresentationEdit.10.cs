@@ -305,9 +305,9 @@ namespace ZalveZa.Presentation
             }
             catch(Exception err)
             {
-                // Print errors are handed to HandlePrintException instead of propagating out of
+                // Print errors are handed to ReportError instead of propagating out of
                 // the print-end callback.
-                HandlePrintException(err);
+                ReportError(err);
             }
         }
 

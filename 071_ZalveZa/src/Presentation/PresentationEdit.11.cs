@@ -114,7 +114,7 @@ namespace ZalveZa.Presentation
                 dtListCustomConfig = ConvertSqlValue.ConvertToDataTable(showProject);
                 return;
             }
-            ZalveZa.Helper.WinFunction.GetDefaultResultConfig(GetProjectValue(query), ref dtListCustomConfig);
+            ZalveZa.Helper.WinFunction.GetDefaultResultConfig(query.GetConfigData(), ref dtListCustomConfig);
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace ZalveZa.Presentation
             // The edit only reaches the cache if ConvertToDataTable returns the table behind
             // ShowProject rather than a copy. The width is written only when exactly one column
             // matches, so zero matches or duplicate matches are ignored.
-            viws = new DataView(ConvertSqlValue.ConvertToDataTable(_QueryAllDataDict[query].ShowProject));
+            viws = new DataView(ConvertSqlValue.ConvertToDataTable((DataView)_QueryAllDataDict[query].ShowProject));
             try
             {
                 // The mapping name is placed inside quotes in the filter, so a name containing an
@@ -147,7 +147,7 @@ namespace ZalveZa.Presentation
             {
                 if (viws != null)
                 {
-                    WinForms.DisposeAndSetNull(viws);
+                    viws.Dispose();
                 }
             }
             if (_UIResultConfigSeries == null)
@@ -167,7 +167,7 @@ namespace ZalveZa.Presentation
             {
                 return;
             }
-            viws = new DataView(ConvertSqlValue.ConvertToDataTable(_QueryAllDataDict[query].ShowProject));
+            viws = new DataView(ConvertSqlValue.ConvertToDataTable((DataView)_QueryAllDataDict[query].ShowProject));
             try
             {
                 viws.RowFilter = "MappingName='" + strMappingName + "'";
@@ -182,7 +182,7 @@ namespace ZalveZa.Presentation
             {
                 if (viws != null)
                 {
-                    WinForms.DisposeAndSetNull(viws);
+                    viws.Dispose();
                 }
             }
             if (_UIResultConfigSeries == null)
@@ -198,8 +198,8 @@ namespace ZalveZa.Presentation
         /// <param name="controls">要创建按钮的控件</param>
         public void CreateDevConfigMenu(params Control[] controls)
         {
-            // Developer menus are built only when OP.dkv() allows it.
-            if (!OP.dkv())
+            // Developer menus are built only when IsDevConfigAllowed() allows it.
+            if (!IsDevConfigAllowed())
             {
                 return;
             }
@@ -214,7 +214,7 @@ namespace ZalveZa.Presentation
                     bNewMenu = true;
                 }
                 RequestDevMenuEventArgs args = new RequestDevMenuEventArgs(tSContextMenuStrip, _BizObject);
-                FireRequestDevMenu(args);
+                RaiseRequestDevMenu(this, args);
                 // A menu returned by a handler is attached only to controls that had no
                 // TSContextMenuStrip. An existing menu is passed to the handlers to be filled in
                 // place.
@@ -233,22 +233,22 @@ namespace ZalveZa.Presentation
         private void OpenReportTemplateConfig(int iSelectedTab)
         {
             ///打开自定义模板设置模板
-            OP.dla();
+            InvokeHelperRoutine();
 
             // 设置数据      
-            object reportArg = OP.dfn(new string[]
+            object reportArg = RequestPage.GetPageByURLParams(new string[]
                                                         { 1054.ToString(),
                                                            "BizObjID", _BizObject.BizObjectID.ToString(),  
                                                            "IsQueryPage", "0", "TabPageIndex", iSelectedTab.ToString()});
 
             // 设置完成时回调
-            OP.dlb(reportArg, new EventHandler(ReportTemplateConfigFinished));
+            AddClosePageHandler(reportArg, new EventHandler(ReportTemplateConfigFinished));
 
             // 设置报表配置对象
-            OP.dlc((IReportTemplateConfig)reportArg, this);
+            SetTemplateConfigPresentation((IReportTemplateConfig)reportArg, this);
 
             // 打开配置窗口
-            OP.dfo(reportArg);
+            OpenMainPage(reportArg);
         }
 
         /// <summary>
@@ -258,8 +258,8 @@ namespace ZalveZa.Presentation
         private void ReportTemplateConfigFinished(object s, EventArgs A_2)
         {
             // 发布消息 通知 界面 添加自定义报表模板菜单
-            DataTable listCustomTemplates = (DataTable)OP.dam(_BizObject.BizObjectID, false);
-            OP.dld((AdapterButtonBase)(object)AdapterButton, listCustomTemplates);
+            DataTable listCustomTemplates = ERPBizObjBase.GetBizCoverTable(_BizObject.BizObjID, false);
+            ApplyAdapterButtonTable((AdapterButtonBase)(object)AdapterButton, listCustomTemplates);
         }
 
         /// <summary>
@@ -282,7 +282,7 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
 
             listUserGroup = Data.WSSynCaller.DirectQuery(strSqlText, "", ref iResult, ref enError, ref strErrMessage, ref affectCount);
 
-            OP.dat(iResult, enError, strErrMessage);
+            WinFunction.ParseDBReturn(iResult, enError, strErrMessage);
 
             // An empty result is returned as null so callers can test for one case only.
             if (listUserGroup != null && listUserGroup.Count > 0)
@@ -311,7 +311,7 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
             if (listUserGroup.Count > 0)
                 return;
 
-            drCurrentTemplate = cwi(iPreviewReportTemplateID);
+            drCurrentTemplate = GetReportTemplateAllInfo(iPreviewReportTemplateID);
 
             if (drCurrentTemplate != null)
             {
@@ -373,10 +373,10 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
                 throw new Exception("当前用户对当前报表没有权限！");
 
             // Supplier-only clients get a second check after the user and group check: when the
-            // logged-in supplier user's report list matches cyo and cwj rejects this template,
+            // logged-in supplier user's report list holds this template and the supplier right check rejects it,
             // access is refused even though the earlier check passed.
             if (Settings.ClientSoftFlag == Settings.enClientSoftFlag.供应商专用 && WinFunction.LoginSupplierID.HasValue
-                && System.Array.Exists(WinFunction.SupplierRptIDs, new Predicate<int>(cyo)) && !cwj(iPreviewReportTemplateID))
+                && System.Array.Exists(WinFunction.SupplierRptIDs, new Predicate<int>(id => id == iPreviewReportTemplateID)) && !GetReportTemplateAllInfoForUserRight(iPreviewReportTemplateID))
                 throw new Exception("当前供应商用户对当前报表没有权限！");
         }
 
@@ -385,7 +385,7 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
         /// </summary>
         private void ProcessUserDefinedPreview()
         {
-            cxu(enRequestReportActionType.Config, cvn);
+            PreparePrintPreviewData(enRequestReportActionType.Config, cvn);
         }
 
         public RequestReportArgs ProcessReport(enRequestReportActionType action, int iReportTemplateID, bool bCanPrint)
@@ -404,7 +404,7 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
         /// <returns>报表构造参数</returns>
         public RequestReportArgs ProcessReport(enRequestReportActionType action, int iReportTemplateID, FastReport.Report fastReport, bool bCanPrint)
         {
-            return cxv(action, iReportTemplateID, fastReport, bCanPrint);
+            return PreparePrintPreviewData(action, iReportTemplateID, fastReport, bCanPrint);
         }
 
         /// <summary>
@@ -412,17 +412,17 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
         /// </summary>
         private void ProcessUserDefinedPrint()
         {
-            cxu(enRequestReportActionType.Print, cvo);
+            PreparePrintPreviewData(enRequestReportActionType.Print, cvo);
         }
 
         private void ProcessUserDefinedConfigForOrder()
         {
-            cxu(enRequestReportActionType.UserDefinedConfigForOrder, cvp);
+            PreparePrintPreviewData(enRequestReportActionType.UserDefinedConfigForOrder, cvp);
         }
 
         private void ProcessUserDefinedConfigForQuery()
         {
-            cxu(enRequestReportActionType.UserDefinedConfigForQuery, cvq);
+            PreparePrintPreviewData(enRequestReportActionType.UserDefinedConfigForQuery, cvq);
         }
 
         private void ShowUserDefinedReport(string strUserDefinedFlag)
@@ -454,13 +454,13 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
                 strUserDefinedFlagName = "All";
             }
 
-            strHasRightReportTemplateIDs = (string)OP.dle(OP.dkb(_AdapterButton), strUserDefinedFlagName);
-            object reportArg = OP.dfn(new string[] { 1181.ToString(), 
+            strHasRightReportTemplateIDs = (string)HasRightReportTemplates(ReadReportTemplate(_AdapterButton), strUserDefinedFlagName);
+            object reportArg = RequestPage.GetPageByURLParams(new string[] { 1181.ToString(), 
                                                             "_BizObjID", "6025","_PageTitle",strMenuText, "BizObjID", _BizObject.BizObjectID.ToString(),
                                                             "IsQueryPage", "0", "UserDefinedFlag", strUserDefinedFlag,
                                                             "HasRightReportTemplates",strHasRightReportTemplateIDs});
-            OP.dlc((IReportTemplateConfig)reportArg, this);
-            OP.dfo(reportArg);
+            SetTemplateConfigPresentation((IReportTemplateConfig)reportArg, this);
+            OpenMainPage(reportArg);
         }
 
         public void UserDefinedPreview(string[] arrReportTemplateID)
@@ -476,7 +476,7 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
                     // it. IDs that fail to parse are skipped, and cvn is set to 0 for them.
                     if (int.TryParse(arrReportTemplateID[iFor], out cvn))
                     {
-                        OP.ddn(this, cvn);
+                        CheckRptPermissionOne(cvn);
                         ProcessUserDefinedPreview();
                     }
                 }
@@ -495,7 +495,7 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
                     // ProcessUserDefinedPrint for each ID in turn.
                     if (int.TryParse(arrReportTemplateID[iFor], out cvo))
                     {
-                        OP.ddn(this, cvo);
+                        CheckRptPermissionOne(cvo);
                         ProcessUserDefinedPrint();
                     }
                 }
@@ -506,13 +506,13 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
         {
             ///预览默认报表
             // 获得报表配置静态信息
-            OP.dla();
+            InvokeHelperRoutine();
 
             // 定义 和  后台调用完全一致的参数
             RequestReportArgs eventArgs = BuildReportArgs(enRequestReportActionType.Preview, cvr, (DataRow)null);
 
             // 加载报表
-            OP.dlf(eventArgs);
+            OpenReport(eventArgs);
         }
     }
 }

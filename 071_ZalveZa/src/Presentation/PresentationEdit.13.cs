@@ -562,7 +562,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object QueryGetResultData(PresentationQuery query)
         {
-            return query.GetResultData();
+            return ((ERPBizObjBase)query.BizObj).QueryResult;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

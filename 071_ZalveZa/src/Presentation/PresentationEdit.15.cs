@@ -8,11 +8,8 @@ using ZalveZa.PERef;
 using ZalveZa.PERef.UIDefinition;
 using System.Data;
 using ZalveZa.PERef.BusiDefinition;
-using zalveZa.IUI;
 using T_Control = ZalveZa.Controls;
-using T_CIReport = ZalveZa.BaseType.ReportControls.ICIReport;
 using ZalveZa.Constants;
-using UIFrame.Framework.WinBase.ReportPreview;
 using System.Runtime.CompilerServices;
 namespace ZalveZa.Presentation
 {

@@ -137,7 +137,7 @@ namespace ZalveZa.Presentation
                 }
                 else
                 {
-                    mblnIsMode = rebBoolean.parse_Int(PageParms["_PromptMode"]);
+                    mblnIsMode = int.Parse(PageParms["_PromptMode"]) != 0;
                     return mblnIsMode;
                 }
             }
@@ -159,7 +159,7 @@ namespace ZalveZa.Presentation
                 }
                 else
                 {
-                    mblnIsMode = rebBoolean.parse_Int(PageParms["_MultiPromptMode"]);
+                    mblnIsMode = int.Parse(PageParms["_MultiPromptMode"]) != 0;
                     return mblnIsMode;
                 }
             }
@@ -359,7 +359,7 @@ namespace ZalveZa.Presentation
             DataView mBizRTFilterCompact = null;
             DataTable mBizCover = ERPBizObjBase.GetBizCoverTable(this._BizObject.BizObjID, false);
             this._AdapterButton = e;
-            this._AdapterButton.AdapterButtonInit(new IAdapterButtonInitArgs(this.BizObjID, this, /*主方法Button按钮数据源*/mBizMTGroup, /*主方法过滤设置按钮 数据源*/mBizRTFilter, mBizRTFilterCompact, false, this.HasChildBizObj, this.EditPageStatus, this.IsPromptMode, this.PageParms, mBizCover, UserCurrentApproveStep, UserCurrentUnApproveStep, this.BillStatus, BillApproveStepCount, this._BizObject.ListUserApproveStepSettiing));
+            this._AdapterButton.AdapterButtonInit(new IAdapterButtonInitArgs(this.BizObjID, this, /*主方法Button按钮数据源*/mBizMTGroup, /*主方法过滤设置按钮 数据源*/mBizRTFilter, mBizRTFilterCompact, false, this.HasChildBizObj, this.EditPageStatus, this.IsPromptMode, this.PageParms, mBizCover, UserCurrentApproveStep, UserCurrentUnApproveStep, this.BillApproveInUse, BillApproveStepCount, this._BizObject.ListUserApproveStepSettiing));
             this._AdapterButton.SetEditPageStatus(this.EditPageStatus);
             // ClickEvent routes to ButtonClick; AfterClickEvent then syncs the red or blue state
             // once the button's own action has run.
@@ -376,7 +376,7 @@ namespace ZalveZa.Presentation
 
             if (erpButton != null)
             {
-                ButtonClick(erpButton.Name, erpButton.Text);
+                UIPerformActionShow(erpButton.Name, erpButton.Text);
             }
         }
 
@@ -462,7 +462,7 @@ namespace ZalveZa.Presentation
 
             // The template ID is an int, so the formatted SQL can only hold a number here.
             mdtRtn = WSSynCaller.DirectQuery(string.Format("select * from BDReportTemplate where ReportTemplateID={0}", reportTemplateID), "", ref iRowsAffectedWJ, ref mintDataProxyReturnFlag, ref mstrErrInfo, ref mintReturn);
-            HandleErrMsg(iRowsAffectedWJ, mintDataProxyReturnFlag, mstrErrInfo);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(iRowsAffectedWJ, mintDataProxyReturnFlag, mstrErrInfo);
 
             // Null is returned both when no row exists and when the query yields no view, so
             // callers cannot tell these apart.
@@ -501,7 +501,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
           reportTemplateID,
           this.ERPBizObj.myoY.Context.User
             ), string.Empty, ref iRowsAffectedWJ, ref mintDataProxyReturnFlag, ref mstrErrInfo, ref mintReturn);
-            HandleErrMsg(iRowsAffectedWJ, mintDataProxyReturnFlag, mstrErrInfo);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(iRowsAffectedWJ, mintDataProxyReturnFlag, mstrErrInfo);
             /* 没记录 ，说明无用户权限过滤设置*/
             if (rtn != null && rtn.Count > 0)
             {
@@ -593,7 +593,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             CreateMainForm();
 
             this.InitPageControlExternData(EditPageStatus);
-            SetFormTitle("");
+            OnUISetPageTitle(PageTitle);
             // A new record has not been printed, so the displayed print count starts at 0.
             OnPrintTimes4DisplayChanged(new PrintTimes4DisplayChangedEventArgs(0));
         }
@@ -625,7 +625,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             else EditPageStatus = "_Edit";
 
             InitPageControlExternData(EditPageStatus);
-            LoadRecord(b4Navigate);
+            RefreshButtonsStatus(!b4Navigate);
 
             // Child screens are refreshed only after the main record is loaded, so they read it as
             // their parent.
@@ -645,7 +645,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void EditRecord(DataRow drRecord)
         {
-            this.EditRecordByRow(drRecord, false);
+            this.RefreshRecord(drRecord, false);
         }
         #endregion "界面事件函数"
         #endregion "主方法"

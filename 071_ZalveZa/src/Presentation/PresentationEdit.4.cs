@@ -90,7 +90,7 @@ namespace ZalveZa.Presentation
         {
             UpdatePKeyValue(strPKeyValue);
             EditPageStatus = "_View";
-            LoadRecord();
+            RefreshButtonsStatus(false);
             if (HasChildBizObj)
             {
                 // The enumerator is disposed in the finally block, as a foreach would do, even if
@@ -161,9 +161,9 @@ namespace ZalveZa.Presentation
             {
                 ctt = this.PageParms["_PKeyValue"].ToString().Trim();
             }
-            OpenDesc("PresentationEdit_OpenDetail");
+            StartTimeWatch("PresentationEdit_OpenDetail");
             OpenDetail(strPageStatus);
-            CloseDesc("PresentationEdit_OpenDetail");
+            EndTimeWatch("PresentationEdit_OpenDetail");
         }
 
         /// <summary>
@@ -256,42 +256,42 @@ namespace ZalveZa.Presentation
             int childBizObjlength;
             int queryTabPageType;
 
-            OpenDesc("PresentationEdit_OpenDetail_ReadRecord");
+            StartTimeWatch("PresentationEdit_OpenDetail_ReadRecord");
             // Children from an earlier open are dropped before new ones are attached.
             _Queries.Clear();
             this.EditPageStatus = strPageStatus;
             // Only add mode loads here. View and edit rely on the record that is already bound.
             if (string.Equals(strPageStatus, "_Add"))
             {
-                LoadRecord();
+                RefreshButtonsStatus(false);
             }
-            CloseDesc("PresentationEdit_OpenDetail_ReadRecord");
+            EndTimeWatch("PresentationEdit_OpenDetail_ReadRecord");
 
-            SetPageTitle(PageTitle);
+            OnUISetPageTitle(PageTitle);
 
-            OpenDesc("PresentationEdit_OpenDetail_InitEditField");
+            StartTimeWatch("PresentationEdit_OpenDetail_InitEditField");
             if (this.AdapterField == null)
             {
                 fieldArgs = new UIOpenFieldEventArgs(_BizObject.BizObjID, null);
-                OnUIOpenField(fieldArgs);
-                InitEditField((ZalveZa.IAdapter.IAdapterField)fieldArgs.AdapterField);
+                OnOpenField(fieldArgs);
+                AdapterFieldInit((ZalveZa.IAdapter.IAdapterField)fieldArgs.AdapterField);
             }
-            CloseDesc("PresentationEdit_OpenDetail_InitEditField");
+            EndTimeWatch("PresentationEdit_OpenDetail_InitEditField");
 
-            OpenDesc("PresentationEdit_OpenDetail_ShowEditButton");
+            StartTimeWatch("PresentationEdit_OpenDetail_ShowEditButton");
             if (this.AdapterButton == null)
             {
                 buttonArgs = new UIOpenButtonEventArgs(_BizObject.BizObjID, null);
-                OnUIOpenButton(buttonArgs);
-                LoadButtonBar((ZalveZa.IAdapter.IAdapterButton)buttonArgs.AdapterButton);
-                if (buttonArgs.IsShowEditButton)
+                OnOpenButton(buttonArgs);
+                AdapterButtonInit((ZalveZa.IAdapter.IAdapterButton)buttonArgs.AdapterButton);
+                if (buttonArgs.ShowCloseButton)
                 {
-                    ShowEditButton();
+                    ShowCloseButton();
                 }
             }
-            CloseDesc("PresentationEdit_OpenDetail_ShowEditButton");
+            EndTimeWatch("PresentationEdit_OpenDetail_ShowEditButton");
 
-            OpenDesc("PresentationEdit_OpenDetail_OnUIOpenChild");
+            StartTimeWatch("PresentationEdit_OpenDetail_OnUIOpenChild");
             if (this.HasChildBizObj)
             {
                 dtrBizObjRelation = (System.Data.DataTable)(this._BizObject.GetExtendInfo("_BizObjRelation"));
@@ -328,9 +328,9 @@ namespace ZalveZa.Presentation
                     CloseifQuerySingle();
                 }
             }
-            CloseDesc("PresentationEdit_OpenDetail_OnUIOpenChild");
+            EndTimeWatch("PresentationEdit_OpenDetail_OnUIOpenChild");
 
-            OpenDesc("PresentationEdit_OpenDetail_修改状态");
+            StartTimeWatch("PresentationEdit_OpenDetail_修改状态");
             if (this.EditPageStatus == "_View")
             {
                 _AdapterField.AdapterObject = this._BizObject.GetDataRow();
@@ -347,7 +347,7 @@ namespace ZalveZa.Presentation
                 _AdapterField.AdapterObject = this._BizObject.GetDataRow();
                 EnterEdit();
             }
-            CloseDesc("PresentationEdit_OpenDetail_修改状态");
+            EndTimeWatch("PresentationEdit_OpenDetail_修改状态");
 
             if (this.HasChildBizObj)
             {
@@ -358,10 +358,10 @@ namespace ZalveZa.Presentation
                 }
             }
 
-            OpenDesc("PresentationEdit_OpenDetail_OnUIReady");
+            StartTimeWatch("PresentationEdit_OpenDetail_OnUIReady");
             args = new ZalveZa.BaseType.UIReadyEventArgs();
             OnUIReady(args);
-            CloseDesc("PresentationEdit_OpenDetail_OnUIReady");
+            EndTimeWatch("PresentationEdit_OpenDetail_OnUIReady");
         }
 
         protected virtual void OnUIReady(ZalveZa.BaseType.UIReadyEventArgs args)
@@ -421,7 +421,7 @@ namespace ZalveZa.Presentation
 
         public void PerformAction(string strAction)
         {
-            PerformAction(strAction, "");
+            UIPerformActionShow(strAction, "");
         }
     }
 }

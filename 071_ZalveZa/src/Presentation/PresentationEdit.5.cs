@@ -65,82 +65,82 @@ namespace ZalveZa.Presentation
                         //多重数据来源登载按钮。
                         if (TermID.StartsWith("RefSource")) //下拉菜单中的选项
                         {
-                            cvg = MTRefSrcModel(TermID.Substring("RefSource".Length));
+                            cvg = ParseIntValue(TermID.Substring("RefSource".Length));
                             TermID = "RefSource";
                             ButtonCates = "OS";
                         }
                             //多重数据去向生成按钮。
                         else if (TermID.StartsWith("GenTarget")) //下拉菜单中的选项
                         {
-                            cvg = MTRefSrcModel(TermID.Substring("GenTarget".Length));
+                            cvg = ParseIntValue(TermID.Substring("GenTarget".Length));
                             TermID = "GenTarget";
                             ButtonCates = "OT";
                         }
                             //单据预览与打印按钮。
                         else if (TermID == "PreviewReport"
-                            && MTPreviewRptModel(AdapterButton) > 0)
+                            && ButtonGetPreviewReportTemplateID((AdapterButtonBase)AdapterButton) > 0)
                         {
-                            cvn = MTPreviewRptModel(AdapterButton);
+                            cvn = ButtonGetPreviewReportTemplateID((AdapterButtonBase)AdapterButton);
                             TermID = "PreviewReport";
                             ButtonCates = "PRT";
-                            BillPrintReport(cvn);
+                            CheckRptPermissionOne(cvn);
                         }
                         else if (TermID != "PreviewReport"
                             && TermID.StartsWith("PreviewReport")) //声明时传入报表主键
                         {
                             if (!int.TryParse(TermID.Substring("PreviewReport".Length), out cvn))
                             {
-                                ShowReportPreview("Preview");
+                                ShowUserDefinedReport("Preview");
                             }
                             else
                             {
                                 TermID = "PreviewReport";
                                 ButtonCates = "PRT";
-                                BillPrintReport(cvn);
+                                CheckRptPermissionOne(cvn);
                             }
                         }
                             //单据直接报表打印按钮。
                         else if (TermID == "DirectPrint"
-                            && MTDirectPrintModel(AdapterButton) > 0)
+                            && ButtonGetPrintReportTemplateID((AdapterButtonBase)AdapterButton) > 0)
                         {
-                            cvo = MTDirectPrintModel(AdapterButton);
+                            cvo = ButtonGetPrintReportTemplateID((AdapterButtonBase)AdapterButton);
                             TermID = "DirectPrint";
                             ButtonCates = "DP";
-                            BillPrintReport(cvo);
+                            CheckRptPermissionOne(cvo);
                         }
                         else if (TermID != "DirectPrint"
                             && TermID.StartsWith("DirectPrint")) //声明时传入报表主键
                         {
                             if (!int.TryParse(TermID.Substring("DirectPrint".Length), out cvo))
                             {
-                                ShowReportPreview("DirectPrint");//传入的模板参数错误。
+                                ShowUserDefinedReport("DirectPrint");//传入的模板参数错误。
                             }
                             else
                             {
                                 TermID = "DirectPrint";
                                 ButtonCates = "DP";
-                                BillPrintReport(cvo);
+                                CheckRptPermissionOne(cvo);
                             }
                         }
                             //单据直接传真按钮。
                         else if (TermID == "DirectFax"
-                            && MTDirectFaxModel(AdapterButton) > 0)
+                            && ButtonGetExportReportTemplateID((AdapterButtonBase)AdapterButton) > 0)
                         {
-                            cvp = MTDirectFaxModel(AdapterButton);
+                            cvp = ButtonGetExportReportTemplateID((AdapterButtonBase)AdapterButton);
                             TermID = "DirectFax";
                             ButtonCates = "DF";
                         }
                         else if (TermID != "DirectFax"
                             && TermID.StartsWith("DirectFax")) //声明时传入报表主键
                         {
-                            cvp = MTRefSrcModel(TermID.Substring("DirectFax".Length));
+                            cvp = ParseIntValue(TermID.Substring("DirectFax".Length));
                             TermID = "DirectFax";
                             ButtonCates = "DF";
                         }
                             //单据模板生成EXCEL按钮。
                         else if (TermID == "GenReportTemp")
                         {
-                            if (ERPBizObj.GetPickableReportTempModels(mtBOJsonParm, false).Count == 0)
+                            if (RequestReport.GetReportTempldateTypes(BizObjID, false).Count == 0)
                             {
                                 cvr = 0;
                                 TermID = "GenReportTemp";
@@ -149,7 +149,7 @@ namespace ZalveZa.Presentation
                         }
                         else if (TermID.StartsWith("GenReportTemp")) //声明时传入报表主键
                         {
-                            cvr = MTRefSrcModel(TermID.Substring("GenReportTemp".Length));
+                            cvr = ParseIntValue(TermID.Substring("GenReportTemp".Length));
                             TermID = "GenReportTemp";
                             ButtonCates = "GRT";
                         }
@@ -168,19 +168,19 @@ namespace ZalveZa.Presentation
 
                             try
                             {
-                                approveStepID = MTRefSrcModel(mai);
+                                approveStepID = ParseIntValue(mai);
                             }
                             catch
                             {
-                                MessageBoxExt.Show(MTException.GetShowString("Config error: The button<{0}> is a multiapprove button, but not specify the BDFlowStepID.", TermID));
+                                ShowDevErrorPrompt(string.Format("Config error: The button<{0}> is a multiapprove button, but not specify the BDFlowStepID.", TermID));
                             }
 
-                            if (BeforeBillMultiApprove(approveStepID, reApp, ButtonText))
+                            if (SetDataApproveParms(approveStepID, reApp, ButtonText))
                             {
                                 if (approveStepID == BillApproveStepCount) //全完成，修改状态为修改完成。
                                     PerformAction(((int)PAttachToBase.Appmultiapprove).ToString());
 
-                                UIReadDataToDataBindingExt();
+                                RefreshButtonsStatus(false);
                                 EnterEdit();
                             }
                             return;
@@ -197,11 +197,11 @@ namespace ZalveZa.Presentation
                             }
                             try
                             {
-                                approveStepID = MTRefSrcModel(mai);
+                                approveStepID = ParseIntValue(mai);
                             }
                             catch
                             {
-                                MessageBoxExt.Show(MTException.GetShowString("Config error: The button<{0}> is a multiapprove button, but not specify the BDFlowStepID.", TermID));
+                                ShowDevErrorPrompt(string.Format("Config error: The button<{0}> is a multiapprove button, but not specify the BDFlowStepID.", TermID));
                             }
                             DataTable dataTable = new DataTable("IN");
                             dataTable.Columns.Add("BillApproveStep", typeof(int));
@@ -214,10 +214,10 @@ namespace ZalveZa.Presentation
                             drBillMultiApprove["BillApproveStepCount"] = BillApproveStepCount;
                             drBillMultiApprove["BillPKey"] = cts;
                             drBillMultiApprove["BillPKeyValue"] = ctt;
-                            drBillMultiApprove["BillHeaderTableName"] = OperationTableName;
+                            drBillMultiApprove["BillHeaderTableName"] = _BizObject.BizTableName;
                             dataTable.Rows.Add(drBillMultiApprove);
                             DBActionExecOutParms outParms;
-                            PTFnDBAction().PerformDBAction(this.OperationNCodeClassID,
+                            _BizObject.PerformDBAction(this.OperationNCodeClassID,
                                 "",
                                 "",
                                 drBillMultiApprove,
@@ -231,7 +231,7 @@ namespace ZalveZa.Presentation
                             { return; }
                             if (approveStepID == BillApproveStepCount)
                                 PerformAction(((int)PAttachToBase.ContinueMultiApprove).ToString());
-                            UIReadDataToDataBindingExt();
+                            RefreshButtonsStatus(false);
                             EnterEdit();
                             return;
                         }
@@ -285,7 +285,7 @@ namespace ZalveZa.Presentation
                                 }
                                 catch
                                 {
-                                    MessageBoxExt.Show("Please specify the SPType.");
+                                    WinFunction.ShowNormalMessage("Please specify the SPType.");
                                 }
                             }
                             else if (cates.StartsWith("SMO") )
@@ -310,7 +310,7 @@ namespace ZalveZa.Presentation
                                     }
                                     catch
                                     {
-                                        MessageBoxExt.Show("Please specify the SPType.");
+                                        WinFunction.ShowNormalMessage("Please specify the SPType.");
                                     }
                                 }
                                 else if (cates.IndexOf('+') > 0)//特别设置方式扩充（目前主要有追溯读取，MI和MO中处理）
@@ -324,7 +324,7 @@ namespace ZalveZa.Presentation
                                     }
                                     catch
                                     {
-                                        MessageBoxExt.Show("Please specify the SPType.");
+                                        WinFunction.ShowNormalMessage("Please specify the SPType.");
                                     }
                                 }
                             }
@@ -340,7 +340,7 @@ namespace ZalveZa.Presentation
                                     }
                                     catch
                                     {
-                                        MessageBoxExt.Show("Please specify the PermType.");
+                                        WinFunction.ShowNormalMessage("Please specify the PermType.");
                                     }
                                 }
                             }
@@ -359,7 +359,7 @@ namespace ZalveZa.Presentation
                                 //校验新增--------
                                 case "VR":
                                 case "ER": //审核失败后学习客户取消审核状态而非继续完善单据。
-                                    UIReadDataToDataBindingExt();
+                                    RefreshButtonsStatus(false);
                                     break;
                                 //修改相关-------- 
                                 case "EE":
@@ -378,27 +378,27 @@ namespace ZalveZa.Presentation
                                     break;
                                 //刷新
                                 case "RF":
-                                    DataRow dr = CurrentBillDR;
+                                    DataRow dr = MTRecordDR;
                                     _AdapterField.ReadFieldsValue(ref dr);
-                                    if (CurrentBillDR != dr)
+                                    if (MTRecordDR != dr)
                                     {
-                                        InitializeCurrentBillDR(dr);
+                                        ReadRecord(dr);
                                     }
                                     break;
                                 case "RCV":
-                                    InitializeCurrentBillDR(BillAdd_CurrentBillDRTemp);
+                                    foreach (PresentationQuery child in PresentationChildren) child.RefreshBillByParentKey();
                                     break;
                                 case "RCG":
-                                    BillAdd_CurrentBillDRRefreshConfig();
+                                    foreach (PresentationQuery child in PresentationChildren) child.RefreshData();
                                     break;
                                 case "LCG":
-                                    BillEdit_CurrentBillDRLoadRecordLogInfoConfig();
+                                    foreach (PresentationQuery child in PresentationChildren) child.PerformQuery();
                                     break;
                                 case "SF":
-                                    mainBinding.EndEdit();
+                                    _AdapterField.SetFieldsValue(MTRecordDR);
                                     break;
                                 case "CF":
-                                    mainBinding.CancelEdit();
+                                    _AdapterField.Clear();
                                     break;
                                 #endregion
                                 #region 单据性动作相关------------
@@ -407,7 +407,7 @@ namespace ZalveZa.Presentation
                                     {
                                         break;
                                     }
-                                    string onwardSP = OnPTPrepareOnwardMessage(iSPParmType);
+                                    string onwardSP = OnGetLogMoreInfo(iSPParmType);
                                     onwardSP = OnGetLogMoreInfo4MT(MTRecordDR, onwardSP, ButtonText);
                                     DBActionExecOutParms parmsSP;
                                     _BizObject.PerformDBAction(this.OperationNCodeClassID,
@@ -423,7 +423,7 @@ namespace ZalveZa.Presentation
                                     { return; }
                                     break;
                                 case "SMI":
-                                    string onwardSMI = OnPTPrepareOnwardMessage(iSPParmType);
+                                    string onwardSMI = OnGetLogMoreInfo(iSPParmType);
                                     onwardSMI = OnGetLogMoreInfo4MT(MTRecordDR, onwardSMI, ButtonText);
                                     DBActionExecOutParms parmsSMI;
                                     _BizObject.MultiInputSubmit(this.OperationNCodeClassID,
@@ -439,7 +439,7 @@ namespace ZalveZa.Presentation
                                     { return; }
                                     break;
                                 case "SMO":
-                                    string onwardSMO = OnPTPrepareOnwardMessage(iSPParmType);
+                                    string onwardSMO = OnGetLogMoreInfo(iSPParmType);
                                     onwardSMO = OnGetLogMoreInfo4MT(MTRecordDR, onwardSMO, ButtonText);
                                     DBActionExecOutParms parmsSMO;
                                     _BizObject.MultiInputTransaction(this.OperationNCodeClassID,
@@ -473,7 +473,7 @@ namespace ZalveZa.Presentation
                                     }
                                     argsDP.AllRights = false;
                                     argsDP.DataPermType = iSPPermType;
-                                    OnNeedDataPermission(argsDP);
+                                    OnUINeedDataPermission(argsDP);
                                     if (!argsDP.IsCancel)
                                     {
                                         break;
@@ -491,7 +491,7 @@ namespace ZalveZa.Presentation
                                         List<DataRow> selectRowsTemp = attachResult.ReadSelectedLine();
                                         if (selectRowsTemp == null || selectRowsTemp.Count == 0)
                                         {
-                                            MTException.ShowWarningMessage("请选择需要执行操作的数据行。");
+                                            WinFunction.ShowErrorMessage("请选择需要执行操作的数据行。");
                                             return;
                                         }
 
@@ -524,7 +524,7 @@ namespace ZalveZa.Presentation
                                                 recordLogKeyValuej = RecordLogKeyValue + "-明细-" + drj[keyColumns].ToString().TrimStart(new Char[0]).TrimEnd(new Char[0]);
                                             }
 
-                                            string onwardSA = OnPTPrepareOnwardMessage(iSPParmType);
+                                            string onwardSA = OnGetLogMoreInfo(iSPParmType);
                                             onwardSA = OnGetLogMoreInfo4MT(drj, onwardSA, ButtonText);
                                             DBActionExecOutParms parmSA ;
                                             if (Settings.ClientSoftFlag != Settings.enClientSoftFlag.WinFrameA)
@@ -567,7 +567,7 @@ namespace ZalveZa.Presentation
                                             //分析后返回需要更改当前界面的行数据
                                             if (cates == "SAO")
                                             {
-                                                DataTable dtBackDataToMasterData = parmSA["OUT"] as DataTable;
+                                                DataTable dtBackDataToMasterData = parmSA.OutputDataSet != null ? parmSA.OutputDataSet.Tables["OUT"] : null;
                                                 if (dtBackDataToMasterData != null && dtBackDataToMasterData.Rows.Count > 0)
                                                 {
                                                     //1——按当前行的数据分析后处理，
@@ -598,29 +598,29 @@ namespace ZalveZa.Presentation
                                     }
                                     break;
                                 case "SQL":
-                                    AnalyseSQL(sqlParm);
+                                    PrepareForOperateAttachDataRow_AcceptOrReject(sqlParm);
                                     break;
                                 case "VF":
-                                    ValidateFormSubmit();
+                                    ValidateRefSource();
                                     break;
                                 case "VCV":
                                     ValidateMultiInput();
                                     break;
                                 case "C1":
-                                    CloseOneUIPage(TermID);
+                                    CustomAction(TermID);
                                     break;
                                 case "C2":
                                 case "C3":
-                                    CloseBatchUIPage(TermID, cates);
+                                    CustomActionMore(TermID, cates);
                                     break;
                                 #endregion
                                 #region 报表处理
 
                                 case "PP":
-                                    PreviewRelatedReport(enRequestReportActionType.Preview, null);
+                                    PreparePrintPreviewData(enRequestReportActionType.Preview, (DataRow)null);
                                     break;
                                 case "PD":
-                                    PreviewRelatedReport(enRequestReportActionType.Print, null);
+                                    PreparePrintPreviewData(enRequestReportActionType.Print, (DataRow)null);
                                     break;
 
                                 #endregion
@@ -629,10 +629,10 @@ namespace ZalveZa.Presentation
                                     CloseUIPage();
                                     break;
                                 case "OS":
-                                    DataSourceRefOpt();
+                                    ShowRefSourcePage();
                                     break;
                                 case "OT":
-                                    DataTargetGenOpt();
+                                    RefWithOtherPage();
                                     break;
                                 case "PRT":
                                     {
@@ -650,39 +650,39 @@ namespace ZalveZa.Presentation
                                     };
                                     break;
                                 case "PI":
-                                    queryAdd();
+                                    ShowDefOptUndefCancelConfirmIfInputChanged();
                                     break;
                                 case "PA":
-                                    PopupAddNewRelatedData(ButtonText);
+                                    ShowDefOptUndefCancelConfirm(ButtonText);
                                     break;
                                 case "FR"://条件刷新
-                                    UIReadDataToDataBindingExt(true);
+                                    ShowQueryResultConfig();
                                     break;
                                 #endregion
                                 #region 特殊处理方式
                                 case "NF":
-                                    suitNextNewNewSubmit(BillNewToolBarPart.First);
+                                    NavigateRecord(RecordNavigation.First);
                                     break;
                                 case "NP":
-                                    suitNextNewNewSubmit(BillNewToolBarPart.Previous);
+                                    NavigateRecord(RecordNavigation.Previous);
                                     break;
                                 case "NN":
-                                    suitNextNewNewSubmit(BillNewToolBarPart.Next);
+                                    NavigateRecord(RecordNavigation.Next);
                                     break;
                                 case "NL":
-                                    suitNextNewNewSubmit(BillNewToolBarPart.Last);
+                                    NavigateRecord(RecordNavigation.Last);
                                     break;
                                 case "RTC":
-                                    ReportTempCatch();
+                                    OpenReportTemplateConfig();
                                     break;
                                 case "RTCE":
-                                    ReportTempCatchAndEdit(1);
+                                    OpenReportTemplateConfig(1);
                                     break;
                                 case "GRT":
                                     GenerateReportTemplate();
                                     break;
                                 case "OAS":
-                                    AnalyseSQL();
+                                    SetAccessoryParms();
                                     break;
                                 case "POP"://非模态窗体返回时执行
                                     PickBackFromPopupAdd();
@@ -692,13 +692,13 @@ namespace ZalveZa.Presentation
                                         string[] odataActionArr = odataActionInfo.Split(new Char[] { '-' });
                                         if (odataActionArr.Length < 1)
                                         {
-                                            MessageBoxExt.Show("按钮动作参数错误，操作失败！");
+                                            WinFunction.ShowNormalMessage("按钮动作参数错误，操作失败！");
                                             return;
                                         }
                                         string reportModel = odataActionArr[0];
-                                        if (IsOperationTableNameNull(reportModel))
+                                        if (string.IsNullOrEmpty(reportModel))
                                         {
-                                            MessageBoxExt.Show("参数[模板名称]为空，操作失败！");
+                                            WinFunction.ShowNormalMessage("参数[模板名称]为空，操作失败！");
                                             return;
                                         }
                                         string[] reportModelPermit = new string[odataActionArr.Length - 1];
@@ -707,7 +707,7 @@ namespace ZalveZa.Presentation
                                             Array.Copy(odataActionArr, 1, reportModelPermit,
                                             0, odataActionArr.Length - 1);
                                         }
-                                        ODataAction(reportModel, reportModelPermit);
+                                        DealDecisionAnalysisMenu(reportModel, reportModelPermit);
                                     };
                                     break;
                                 #endregion
@@ -715,7 +715,7 @@ namespace ZalveZa.Presentation
                         }
 
                         //执行成功后触发相关事件--------------------------------------------
-                        OnUIPerformActionSucceed(TermID);
+                        AfterPerformAction(TermID);
                     }
                     finally
                     {

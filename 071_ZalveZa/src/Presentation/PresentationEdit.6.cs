@@ -46,7 +46,7 @@ namespace ZalveZa.Presentation
             errMsg = "";
             iRecordCount = 0;
             WSSynCaller.ExecuteSQL(this.BizObjID, this.PKeyValue, true, pAcceptOrReject, ref lpTable, ref lpOutTable, ref iRet, ref proxyError, ref errMsg, ref iRecordCount);
-            Runtime.CheckDataProxyError(iRet, proxyError, errMsg);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(iRet, proxyError, errMsg);
             if (lpTable.Rows.Count > 0)
             {
                 this._AdapterField.UpdateMTRecordInfo(lpTable.Rows[0]);
@@ -57,7 +57,7 @@ namespace ZalveZa.Presentation
         {
             if ((this.PageParms.ContainsKey("_OpenFromEditorPopupAdd") && !string.IsNullOrEmpty(this.PageParms["_OpenFromEditorPopupAdd"])) && (this.PageParms["_OpenFromEditorPopupAdd"] == "1"))
             {
-                this.theOnFormReturnUserBack(new PromptReturnArgs(this.MTRecordDR, null));
+                this.OnUIPromptReturn(new PromptReturnArgs(this.MTRecordDR, null));
             }
         }
 
@@ -84,7 +84,7 @@ namespace ZalveZa.Presentation
             }
             if (lPKeyValue > 0L)
             {
-                Runtime.OpenToolForm(new OpenToolFormParms(new string[] { 
+                RequestPage.ShowDialogPage(RequestPage.GetPageByURLParams(new string[] { 
                     1067.ToString(), "_BizObjID", "396", "AccessoryBillID", lPKeyValue.ToString(), "AccessoryBillType", "1", "BDBillClassID", this.BDBillClassID.ToString()
                 }));
             }
@@ -101,15 +101,13 @@ namespace ZalveZa.Presentation
             dictPageLoadParms.Add("BillHeaderTableName", this._BizObject.BizTableName);
             dictPageLoadParms.Add("BillApproveStep", pApproveStep.ToString());
             dictPageLoadParms.Add("BillApproveStepCount", this.BillApproveStepCount.ToString());
-            OpenToolFormParms parms = new OpenToolFormParms(Runtime.GetBizObjectPageParms(0x74, dictPageLoadParms));
-            Runtime.OpenToolForm(parms);
-            return parms.Succeed;
+            return RequestPage.ShowDialogPage(RequestPage.GetPageByURLParams(RequestPage.ConvertDictToArray(0x74, dictPageLoadParms))) == DialogResult.OK;
         }
 
         public void ShowBillMultiApproveStep()
         {
             StringDict dictPageLoadParms;
-            if (!this.IsBillMultiApprove)
+            if (!this.BillApproveInUse)
             {
                 return;
             }
@@ -122,7 +120,7 @@ namespace ZalveZa.Presentation
             dictPageLoadParms.Add("BillHeaderTableName", this._BizObject.BizTableName);
             dictPageLoadParms.Add("BillApproveStep", this.UserCurrentApproveStep.ToString());
             dictPageLoadParms.Add("BillApproveStepCount", this.BillApproveStepCount.ToString());
-            Runtime.OpenToolForm(new OpenToolFormParms(Runtime.GetBizObjectPageParms(0x74, dictPageLoadParms)));
+            RequestPage.ShowDialogPage(RequestPage.GetPageByURLParams(RequestPage.ConvertDictToArray(0x74, dictPageLoadParms)));
         }
 
         private void ShowDefOptUndefCancelConfirm(string pConfirm)
@@ -208,20 +206,20 @@ namespace ZalveZa.Presentation
             this.OnDefaultAfterPerformDBAction(pCheckOrWriteDataType, pOP, ref pIsContinue);
             if (pIsContinue)
             {
-                if ((pOP.ErrorCode == 0) && (pOP.ErrorStatus == 0))
+                if ((pOP.ErrorDataBase == 0) && (pOP.ErrorDataProxy == 0))
                 {
                     this.FireFormPageDataChanged(EventArgs.Empty);
                 }
                 return;
             }
-            if (pEnableInputUnChangedReturn && ((pOP.ErrorCode != 0) || (pOP.ErrorStatus != 0)))
+            if (pEnableInputUnChangedReturn && ((pOP.ErrorDataBase != 0) || (pOP.ErrorDataProxy != 0)))
             {
                 pIsContinue = true;
                 return;
             }
-            if ((pOP.OutputDataSet != null) && pOP.OutputDataSet.Tables.Contains("OUT"))
+            if ((pOP.ResultDS != null) && pOP.ResultDS.Tables.Contains("OUT"))
             {
-                DbResultDataSet = pOP.OutputDataSet.Tables["OUT"];
+                DbResultDataSet = pOP.ResultDS.Tables["OUT"];
                 if (DbResultDataSet.Rows.Count > 0)
                 {
                     DBRsltMDataRow = DbResultDataSet.Rows[0];
@@ -234,7 +232,7 @@ namespace ZalveZa.Presentation
                     this._AdapterField.UpdateMTRecordInfo(DBRsltMDataRow);
                 }
             }
-            if ((pOP.ErrorCode == 0) && (pOP.ErrorStatus == 0))
+            if ((pOP.ErrorDataBase == 0) && (pOP.ErrorDataProxy == 0))
             {
                 this.FireFormPageDataChanged(EventArgs.Empty);
             }
@@ -244,9 +242,9 @@ namespace ZalveZa.Presentation
                 needPrompt = false;
                 if (pEnableInputUnChangedReturn)
                 {
-                    needPrompt = pOP.NeedPromptCheckResult;
+                    needPrompt = pOP.CommitError;
                 }
-                this.CheckDBResultDataSet(pOP.OutputDataSet, needPrompt, out isChecked, out strPromptString);
+                this.CheckDBResultDataSet(pOP.ResultDS, needPrompt, out isChecked, out strPromptString);
                 if (isChecked && (strPromptString != ""))
                 {
                     MessageBox.Show(strPromptString);
@@ -282,20 +280,20 @@ namespace ZalveZa.Presentation
             {
                 this.OnPerformDBActionError(e2);
             }
-            pSucceed = e2.Succeed;
+            pSucceed = !e2.Canceled;
         }
 
         protected virtual void OnPerformDBActionError(PerformDBActionErrorEventArgs e)
         {
-            DBActionExecOutParms e2 = (DBActionExecOutParms)e.LpParms;
-            e.Succeed = false;
-            Runtime.ShowDBActionError(e2.ErrorCode, e2.ErrorStatus, e2.ErrorMessage, e2.ErrorDetail);
+            DBActionExecOutParms e2 = (DBActionExecOutParms)e.ExecOutParms;
+            e.Canceled = true;
+            ZalveZa.Helper.WinFunction.ParseDBReturn(e2.ErrorDataBase, e2.ErrorDataProxy, e2.ErrorDescription, e2.ErrorRowIndex);
         }
 
         protected virtual void OnPerformDBActionCallback(PerformDBActionErrorEventArgs args)
         {
-            string defDBActionID = (string)args.LpActionID;
-            DBActionExecOutParms lpParms = (DBActionExecOutParms)args.LpParms;
+            string defDBActionID = (string)args.ButtonAction;
+            DBActionExecOutParms lpParms = (DBActionExecOutParms)args.ExecOutParms;
             if (this._Plugin != null)
             {
                 AfterPerformDBActionEventArgs e = new AfterPerformDBActionEventArgs(defDBActionID, lpParms);

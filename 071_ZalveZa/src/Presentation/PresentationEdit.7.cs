@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using ZalveZa.AppConfig;
 using ZalveZa.BaseType;
+using ZalveZa.BizObj;
 using ZalveZa.Plugin;
 using ZalveZa.Controls;
 using ZalveZa.Adapter;
@@ -97,10 +98,11 @@ namespace ZalveZa.Presentation
                     filterStr = string.Concat(filterStr, filterStr == "" ? "" : " and ", IsRedBill ? "IsRedBill<>0" : "IsRedBill=0");
                 }
 
-                bool hasNotSaveDetail = false;
-                bool keepOldDetail = false;
-                Settings.GetConfigValue("TSRefSourceHasNotSaveDetail", ref hasNotSaveDetail);
-                Settings.GetConfigValue("TSBillRefKeepOldDetail", ref keepOldDetail);
+                string hasNotSaveDetailValue = "", keepOldDetailValue = "";
+                Settings.GetConfigValue("TSRefSourceHasNotSaveDetail", ref hasNotSaveDetailValue);
+                Settings.GetConfigValue("TSBillRefKeepOldDetail", ref keepOldDetailValue);
+                bool hasNotSaveDetail = hasNotSaveDetailValue == "1" || hasNotSaveDetailValue.ToLower() == "true";
+                bool keepOldDetail = keepOldDetailValue == "1" || keepOldDetailValue.ToLower() == "true";
                 // Rows already on the grid are left out of the picker only when unsaved detail is
                 // not shown and the old detail is kept, so the same source row can't be brought in
                 // twice. The target key column supplies the excluded values for the source key.
@@ -126,7 +128,7 @@ namespace ZalveZa.Presentation
             if (cuz.ContainsKey(cvg)) {
                 dvRelas = cuz[cvg];
             } else {
-                dvRelas = GetRefRelationFields(cvg);
+                dvRelas = BizObjHelper.GetBillRelationSrcHeader(cvg);
                 cuz.Add(cvg, dvRelas);
             }
 
@@ -177,10 +179,10 @@ namespace ZalveZa.Presentation
                 OnRefSourcePageParmsNeed4MT(ref iSourcePageType, ref iSourceBizObjID, dictParms);
             }
 
-            UIQuery refPage = (UIQuery)CreateRefPage(GetRefPageInfo(iSourcePageType, dictParms));
+            UIQuery refPage = (UIQuery)RequestPage.GetPageByURLParams(RequestPage.ConvertDictToArray(iSourcePageType, dictParms));
             refPage.PromptReturn += new PromptReturnEventHandler(HandleSourceReturn);
-            ((PresentationRefSourceQuery)refPage.Presentation).SourceRelations = dvRelas;
-            refPage.ShowDialog();
+            ((PresentationRefSourceQuery)refPage.QueryPresentation).SourceRelations = dvRelas;
+            RequestPage.ShowDialogPage(refPage);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -215,7 +217,7 @@ namespace ZalveZa.Presentation
             if (cuz.ContainsKey(cvg)) {
                 dvFilterTargets = cuz[cvg];
             } else {
-                dvFilterTargets = GetRefRelationFields(cvg);
+                dvFilterTargets = BizObjHelper.GetBillRelationSrcHeader(cvg);
                 cuz.Add(cvg, dvFilterTargets);
             }
 
@@ -223,7 +225,7 @@ namespace ZalveZa.Presentation
             if (cuy.ContainsKey(cvg)) {
                 dvSourceFilters = cuy[cvg];
             } else {
-                dvSourceFilters = GetRefSourceFilters(cvg);
+                dvSourceFilters = BizObjHelper.GetBillRelationSrcDetail(cvg);
                 cuy.Add(cvg, dvSourceFilters);
             }
 

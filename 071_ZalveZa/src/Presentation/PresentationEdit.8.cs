@@ -117,10 +117,11 @@ namespace ZalveZa.Presentation
             if (iAdapterResult != null)
             {
                 //引用后保留原明细数据
-                bool bRefKeepOldDetail = false;
+                string strRefKeepOldDetail = "";
                 // The setting defaults to false when absent, so existing details are cleared
                 // before the import.
-                AppConfig.Settings.GetConfigValue("TSBillRefKeepOldDetail", ref bRefKeepOldDetail);
+                AppConfig.Settings.GetConfigValue("TSBillRefKeepOldDetail", ref strRefKeepOldDetail);
+                bool bRefKeepOldDetail = strRefKeepOldDetail == "1" || strRefKeepOldDetail.ToLower() == "true";
                 //如果不保留
                 if (!bRefKeepOldDetail)
                 {

@@ -37,7 +37,7 @@ namespace ZalveZa.Presentation
             }
             else
             {
-                ShowMessageBox("单据关联配置数据有误。");
+                WinFunction.ShowNormalMessage("单据关联配置数据有误。");
             }
 
             DataView dv_targetField = null;
@@ -47,7 +47,7 @@ namespace ZalveZa.Presentation
             }
             else
             {
-                dv_targetField = (DataView)PresentationLib.GetBillRelationTargetFields(cvg);
+                dv_targetField = ZalveZa.BizObj.BizObjHelper.GetBillRelationTrgHeader(cvg);
                 cuz.Add(cvg, dv_targetField);
             }
 
@@ -58,13 +58,13 @@ namespace ZalveZa.Presentation
             }
             else
             {
-                dv_sourceField = (DataView)PresentationLib.GetBillRelationDetailFields(cvg);
+                dv_sourceField = ZalveZa.BizObj.BizObjHelper.GetBillRelationTrgDetail(cvg);
                 cuy.Add(cvg, dv_sourceField);
             }
 
             UIRefPageReturnArgs args_on_ref = new UIRefPageReturnArgs(cvg, 0, (byte)0, iTargetBDBillClassID, (byte)iTargetRedBillType
                 , dv_targetField, dv_sourceField, (DataRow)null, (DataTable)null);
-            OnRefTargetPage(args_on_ref);
+            OnRefTargetPageConfig(args_on_ref);
 
             dv_targetField.RowFilter = "";
             StringDict pageParms = new StringDict();
@@ -118,7 +118,7 @@ namespace ZalveZa.Presentation
 
             if (PresentationChildren.Count > 0)
             {
-                DataTable sourceDataTable = (DataTable)PresentationChildren[0].PageAgent.CurrPage.DataSource;
+                DataTable sourceDataTable = ((DataView)PresentationChildren[0].AdapterResult.ReadDataSource()).Table;
                 if (sourceDataTable != null)
                 {
                     int rowCount = sourceDataTable.Rows.Count;
@@ -185,34 +185,34 @@ namespace ZalveZa.Presentation
 
             if (targetDataTable.Rows.Count == 0)
             {
-                GARSARIO_PA.MessageBoxEx.ShowInformation("没有需要生成目标单据的明细行！");
+                WinFunction.ShowNormalMessage("没有需要生成目标单据的明细行！");
                 return;
             }
 
             pageParms.Add("_PageStatus", "_Add");
             BillGenTargetParmNeedArgs billGenParm = new BillGenTargetParmNeedArgs(iTargetPageType
                 , iTargetBizObjID, pageParms, iTargetRedBillType, iTargetBDBillClassID);
-            OnBillGenTargetParmNeed(billGenParm);
+            OnRefTargetPageParmsNeed(billGenParm);
             pageParms = (StringDict)billGenParm.Parms;
             iTargetPageType = billGenParm.TargetPageType;
 
             if (iTargetPageType == 0 || iTargetBizObjID == 0)
             {
-                ShowMessageBox("单据关联配置数据有误。");
+                WinFunction.ShowNormalMessage("单据关联配置数据有误。");
                 return;
             }
 
-            IPageApp targetPage = (IPageApp)UIPageHelper.OpenPage(UIPageHelper.CreatePageArgs(iTargetPageType, pageParms));
-            targetPage.Show();
+            IPageApp targetPage = RequestPage.GetPageByURLParams(RequestPage.ConvertDictToArray(iTargetPageType, pageParms));
+            RequestPage.ShowMainPage(targetPage);
 
             if (iTargetRedBillType != 0)
             {
                 bool bRedBill = iTargetRedBillType == 2;
                 if (bRedBill)
-                    ((UIBill)targetPage).Presentation.PageAgent.SetPropertyValue("BillRed", bRedBill);
+                    ((UIBill)targetPage).EditPresentation.AdapterButton.SetButtonChecked("BillRed", bRedBill);
             }
 
-            IAdapterResult billTarget = (IAdapterResult)((PresentationEdit)((UIBill)targetPage).Presentation).PresentationChildren[0].PageAgent;
+            IAdapterResult billTarget = (IAdapterResult)((UIBill)targetPage).EditPresentation.PresentationChildren[0].AdapterResult;
             if (billTarget == null)
                 return;
 
@@ -233,7 +233,7 @@ namespace ZalveZa.Presentation
         {
             StringDict pageParms = new StringDict();
             pageParms.Add("_BizObjID", BizObjID.ToString());
-            UIPageHelper.ShowPage(UIPageHelper.OpenPage(UIPageHelper.CreatePageArgs(112, pageParms)));
+            RequestPage.ShowMainPage(RequestPage.GetPageByURLParams(RequestPage.ConvertDictToArray(112, pageParms)));
         }
 
         private void PrepareReportDataSource(enRequestReportActionType optAction)
@@ -277,20 +277,20 @@ namespace ZalveZa.Presentation
             }
             if (bEditing)
             {
-                GARSARIO_PA.MessageBoxEx.ShowWarning("" + sButtonName);
+                WinFunction.ShowErrorMessage("" + sButtonName);
                 throw new Exception("");
             }
 
-            if (!IsChange(this))
+            if (!IsInputChanged())
             {
-                RefreshReportData();
+                RefreshMTRecordIDDR();
                 return;
             }
 
             if (!_IsPromptSaveBeforePrint)
                 return;
 
-            DialogResult dialogResult = GARSARIO_PA.MessageBoxEx.ShowQuestion("" + sButtonName, MessageBoxDefaultButton.Button1);
+            DialogResult dialogResult = WinFunction.ShowConfirmMessage("" + sButtonName, MessageBoxDefaultButton.Button1);
             if (dialogResult == DialogResult.Yes)
             {
                 throw new Exception("");
@@ -317,7 +317,7 @@ namespace ZalveZa.Presentation
         private RequestReportArgs PreparePrintPreviewData(enRequestReportActionType optAction, Int32 billCode, FastReport.Report report, bool? hideEditButton)
         {
             PrepareReportDataSource(optAction);
-            DataRow drReportTempConfigRow = GetReportTemplateConfigForBizObj(billCode);
+            DataRow drReportTempConfigRow = GetReportTemplateAllInfo(billCode);
             Int32 reportTemplateTypeID = 0; //报表模板类型
             if (drReportTempConfigRow != null && drReportTempConfigRow["ReportTemplateTypeID"] != DBNull.Value)
             {

@@ -47,7 +47,7 @@ namespace ZalveZa.Presentation
             }
             if (e && (oldLockID > 0L))
             {
-                UnLockRecord(oldLockID);
+                CallWinFunctionWithID(oldLockID);
             }
             if ((this.HasChildBizObj && (this._BizObject.MTRecordDR != null)) && (this._BizObject.MTRecordDR.Table.Columns.Contains("BDBillNo") && (this._BizObject.MTRecordDR["BDBillNo"] != DBNull.Value)))
             {
@@ -68,7 +68,7 @@ namespace ZalveZa.Presentation
                 int printTimes = Convert.ToInt32(record["PrintTimes"]);
                 this.OnPrintTimes4DisplayChanged(new PrintTimes4DisplayChangedEventArgs(printTimes));
             }
-            if (!this.NeedApprove)
+            if (!this.BillApproveInUse)
             {
                 return;
             }
@@ -175,7 +175,7 @@ namespace ZalveZa.Presentation
             }
             if (returnCode == 60002)
             {
-                if (MessageBoxHelper.YesNo(string.Format(_LockErrorMsg, lockUserName)) == DialogResult.No)
+                if (WinFunction.ShowConfirmMessage(string.Format(_LockErrorMsg, lockUserName)) == DialogResult.No)
                 {
                     throw new Exception("");
                 }
@@ -185,8 +185,8 @@ namespace ZalveZa.Presentation
             {
                 throw new Exception(str2);
             }
-            e.RecordRow = record;
-            e.UserID = num;
+            e.DataRecord = record;
+            e.LockerID = num;
         }
 
         public DataRow MTRecordDR
@@ -342,7 +342,7 @@ namespace ZalveZa.Presentation
             {
                 editPageStatus = "_Edit";
             }
-            this.ShowBillStatus(str);
+            this.SetBillStatus4Display(str);
             if (this.EditPageStatus == "_View")
             {
                 return;
@@ -370,7 +370,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnUIClose()
         {
-            this.BeforeUIClose();
+            this.ShowDefOptUndefCancelConfirmIfInputChanged();
             if (this._Plugin != null)
             {
                 UIClosingEventArgs e = new UIClosingEventArgs();
@@ -382,7 +382,7 @@ namespace ZalveZa.Presentation
             }
             if (this.ctz > 0L)
             {
-                UnLockRecord(this.ctz);
+                CallWinFunctionWithID(this.ctz);
             }
             if (this.UIClose != null)
             {

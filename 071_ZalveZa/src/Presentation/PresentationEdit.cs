@@ -19,7 +19,6 @@ using ZalveZa.Plugin.Contract;
 using ZalveZa.PERef;
 using ZalveZa.PNComponent;
 using ZalveZa.ReportPreview;
-using ZalveZa.Security;
 using ZalveZa.UIBase;
 using ZalveZa.UIBase.Command;
 using ZalveZa.UIBase.DragServices;

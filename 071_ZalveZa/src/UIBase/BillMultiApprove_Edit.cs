@@ -5,7 +5,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.UIBase
 {
-	public class BillMultiApprove_Edit : PresentationEdit
+	public partial class BillMultiApprove_Edit : PresentationEdit
 	{
 		private string pkColumnName;
 

@@ -6,7 +6,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.UIBase
 {
-	public class BillMultiApprove_b : UIDefine
+	public partial class BillMultiApprove_b : UIDefine
 	{
 		private StringDict stringDict;
 
@@ -24,7 +24,7 @@ namespace ZalveZa.UIBase
 		{
 			get
 			{
-				return typeof(BillMultiApproveAdapterField);
+				return typeof(ZalveZa.UIBase.Adapters.BillApproveFieldPanel);
 			}
 		}
 

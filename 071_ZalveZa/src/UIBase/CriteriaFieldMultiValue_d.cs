@@ -12,7 +12,7 @@ using ZalveZa.BaseType;
 
 namespace ZalveZa.UIBase
 {
-    public class CriteriaFieldMultiValue_d : UIPageBase
+    public partial class CriteriaFieldMultiValue_d : UIPageBase
     {
         private StringDict ConstantFieldNameDesc;
 
@@ -258,10 +258,10 @@ namespace ZalveZa.UIBase
 
                 StringBuilder err = new StringBuilder();
 
-                if (!txtFieldCompare.Validation(ref sErrInfo))
+                if (!txtFieldCompare.Validation(out sErrInfo))
                     err.AppendLine(sErrInfo);
 
-                if (!txtFieldMultiLogic.Validation(ref sErrInfo))
+                if (!txtFieldMultiLogic.Validation(out sErrInfo))
                     err.AppendLine(sErrInfo);
 
                 if (err.Length > 0)

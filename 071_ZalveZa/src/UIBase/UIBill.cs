@@ -663,7 +663,7 @@ namespace ZalveZa.UIBase
 
             if (this.editPresentation != null)
             {
-                this.editPresentation.ShortcutProcess(e);
+                this.editPresentation.RaiseKeyDown(e);
             }
 
             if (e.Handled)

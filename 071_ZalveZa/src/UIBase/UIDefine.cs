@@ -292,7 +292,7 @@ namespace ZalveZa.UIBase
             }
             if (this.peOperate != null)
             {
-                this.peOperate.ShortcutProcess(e);
+                this.peOperate.RaiseKeyDown(e);
             }
 
 
