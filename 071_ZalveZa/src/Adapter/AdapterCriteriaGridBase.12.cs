@@ -27,7 +27,7 @@ namespace ZalveZa.Adapter
             try
             {
                 ((Timer)sender).Enabled = false;
-                jhx();
+                CreateCriteriaControls();
 
                 if (grdOrder != null)
                 {
@@ -39,7 +39,7 @@ namespace ZalveZa.Adapter
                 {
                     grdList.ReadOnly = false;
                     grdList.Columns["FieldCaption"].ReadOnly = true;
-                    jje();
+                    SetListControlState();
                 }
 
                 #region "控制不支持快速过滤的操作"
@@ -106,7 +106,7 @@ namespace ZalveZa.Adapter
 
                 if (adapterCriteriaInitArgs.PluginQuery != null)
                 {
-                    adapterCriteriaInitArgs.PluginQuery(EventArgs.Empty);
+                    adapterCriteriaInitArgs.PluginQuery.OnCriteriaPageLoad(EventArgs.Empty);
                 }
             }
             catch (Exception ex)
@@ -125,7 +125,7 @@ namespace ZalveZa.Adapter
                 return;
             }
 
-            DataView dv = new DataView((DataTable)(adapterCriteriaInitArgs.Plugin));
+            DataView dv = new DataView(adapterCriteriaInitArgs.CriteriaConfig);
             dv.RowFilter = "( Visible<> 0 or Visibility<>0 ) and isnull(FieldCaption,'')<>''";
             dv.Sort = "Visible desc,FieldCaption";
 
@@ -142,10 +142,10 @@ namespace ZalveZa.Adapter
             grdOrder.Columns.Add(col);
             col.HeaderText = "";
             col.DataPropertyName = col.Name = "FieldCaption";
-            col.ShowCheckBox = false;
-            col.TextBoxValueType = enTSTextBoxValueType.Text;
+            col.UseCheckBox = false;
+            col.TSValueType = enTSTextBoxValueType.String;
             col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            col.PromptButton = enPromptButtonType.None;
+            col.PromptButtonType = enPromptButtonType.None;
             col.ReadOnly = true;
             col.Width = 200;
 
@@ -153,10 +153,10 @@ namespace ZalveZa.Adapter
             grdOrder.Columns.Add(col);
             col.HeaderText = "";
             col.DataPropertyName = col.Name = "SortAsc";
-            col.ShowCheckBox = true;
-            col.TextBoxValueType = enTSTextBoxValueType.Boolean;
+            col.UseCheckBox = true;
+            col.TSValueType = enTSTextBoxValueType.Boolean;
             col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            col.PromptButton = enPromptButtonType.None;
+            col.PromptButtonType = enPromptButtonType.None;
             col.ReadOnly = false;
             col.Width = 50;
 
@@ -164,10 +164,10 @@ namespace ZalveZa.Adapter
             grdOrder.Columns.Add(col);
             col.HeaderText = "";
             col.DataPropertyName = col.Name = "SortDesc";
-            col.ShowCheckBox = true;
-            col.TextBoxValueType = enTSTextBoxValueType.Boolean;
+            col.UseCheckBox = true;
+            col.TSValueType = enTSTextBoxValueType.Boolean;
             col.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            col.PromptButton = enPromptButtonType.None;
+            col.PromptButtonType = enPromptButtonType.None;
             col.ReadOnly = false;
             col.Width = 50;
 

@@ -92,10 +92,10 @@ namespace ZalveZa.Adapter
                 if (contentRow["ColumnWidth"] != DBNull.Value)
                     colspan = FieldUtil.GetInt32(contentRow["ColumnWidth"]) / 2;
 
-                if (width + colspan > pnlField.MaxColCount)
-                    pnlField.MaxColCount = width + colspan;
-                if (row + rowHeight > pnlField.MaxRowCount)
-                    pnlFields.MaxRowCount = row + rowHeight;
+                if (width + colspan > pnlField.ColumnCount)
+                    pnlField.ColumnCount = width + colspan;
+                if (row + rowHeight > pnlField.RowCount)
+                    pnlFields.RowCount = row + rowHeight;
 
                 #region 组织编辑框对象
                 fieldName = contentRow["FieldName"].ToString().TrimEnd();
@@ -108,19 +108,19 @@ namespace ZalveZa.Adapter
                 else
                     promptKey = false;
 
-                editor = CreateEditor(contentRow, editorTypeValue, true, promptKey, out editorType);
+                editor = createEditor(contentRow, editorTypeValue, true, promptKey, out editorType);
                 editor.Visible = visible;
 
                 ctrl = (Control)editor;
                 pnlField.Controls.Add(ctrl);
-                AutoPanelUtil.SetUserControl(pnlField, ctrl, width, row, colspan, rowHeight);
+                pnlField.SetControlPosition(ctrl, width, row, colspan, rowHeight);
                 ctrl.Margin = new Padding(0);
                 ctrl.Height = 20;
 
                 editor.CanBeEmpty = FieldUtil.GetBoolean(contentRow["CanBeEmpty"]);
                 //是否只读
                 editor.SetReadMode(FieldUtil.GetBoolean(contentRow["ReadOnly"]));
-                editor.PromptReturn += new PromptReturnEventHandler(OnEditorPromptReturn);
+                editor.PromptReturn += new PromptReturnEventHandler(PromptReturnEvent);
                 if (isDefine)
                     editor.SetReadMode(true);
                 if (FieldUtil.GetBoolean(contentRow["MatchPattern"]))
@@ -141,13 +141,13 @@ namespace ZalveZa.Adapter
                     switch (editorType)
                     {
                         case ERPEditorTypes.ComboBox:
-                            editor.SelectedIndexChanged += new EventHandler(OnBillClassSelectedIndexChanged);
+                            editor.SelectedIndexChanged += new EventHandler(GridCodeQbeCurrentCellControlValueChanged);
                             break;
                         case ERPEditorTypes.CheckBox:
-                            editor.CheckedChanged += new EventHandler(OnBillClassCheckedChanged);
+                            editor.CheckedChanged += new EventHandler(GridCodeCurrentCellControlValueChanged);
                             break;
                         default:
-                            editor.TextChanged += new EventHandler(OnBillClassTextChanged);
+                            editor.TextChanged += new EventHandler(TextBoxCodeCurrentCellControlValueChanged);
                             break;
                     }
                 }
@@ -164,12 +164,12 @@ namespace ZalveZa.Adapter
                 {
                     width += colspan;
 
-                    editorFrom = CreateEditor(contentRow, editorTypeValue, true, promptKey, out editorType);
+                    editorFrom = createEditor(contentRow, editorTypeValue, true, promptKey, out editorType);
                     editorFrom.JFieldName = editorFrom.JFieldName + "TO";
 
                     ctrlFrom = (Control)editorFrom;
                     pnlField.Controls.Add(ctrlFrom);
-                    AutoPanelUtil.SetUserControl(pnlField, ctrlFrom, width, row, colspan, rowHeight);
+                    pnlField.SetControlPosition(ctrlFrom, width, row, colspan, rowHeight);
                     ctrlFrom.Height = 20;
 
                     grdFrom = ctrlFrom as ZalveZa.Controls.TSEditor;
@@ -177,7 +177,7 @@ namespace ZalveZa.Adapter
                         grdFrom.PromptStepAllowNotExists = FieldUtil.GetBoolean(contentRow["PromptStepAllowNotExists"]);
 
                     editorFrom.Visible = visible;
-                    editorFrom.DisplayText = "";
+                    editorFrom.Text = "";
                     editorFrom.Caption = editor.Caption + "至";
                     editorFrom.CanBeEmpty = editor.CanBeEmpty;
                     if (isDefine)
@@ -300,9 +300,9 @@ namespace ZalveZa.Adapter
                     if (!WinFunction.TryGetSystemValue(promptOrgField, out beginFieldValue))
                     {
                         editorBeginField = GetEditor(promptOrgField);
-                        if ((editorBeginField != null) && (editorBeginField.Value != null) && (editorBeginField.Value != DBNull.Value))
+                        if ((editorBeginField != null) && (editorBeginField.Value4DB != null) && (editorBeginField.Value4DB != DBNull.Value))
                         {
-                            beginFieldValue = editorBeginField.Value.ToString().TrimEnd();
+                            beginFieldValue = editorBeginField.Value4DB.ToString().TrimEnd();
                         }
                         if (beginFieldValue == "" && this.PageParms.ContainsKey(promptOrgField))
                         {
@@ -348,7 +348,7 @@ namespace ZalveZa.Adapter
                 if (oldCriteria != "")
                     oldCriteria = "(" + oldCriteria + ") and ";
                 oldCriteria = oldCriteria + criteria;
-                e.Filter = oldCriteria;
+                e.UseCriteriaCustomerOnly = true; e.CriteriaCustomer = oldCriteria;
             }
         }
         #endregion

@@ -115,7 +115,7 @@ namespace ZalveZa.Adapter
             }
             else
             {
-                eTextTSLostFocusMemberConfig = enTSTextBoxMemberConfigType.TS_Default_Setting;
+                eTextTSLostFocusMemberConfig = enTSTextBoxMemberConfigType.Default;
             }
 
             //get focus get data base on with value member.
@@ -126,7 +126,7 @@ namespace ZalveZa.Adapter
             }
             else
             {
-                eTSGetFocusMemberConfig = enTSTextBoxMemberConfigType.TS_Default_Setting;
+                eTSGetFocusMemberConfig = enTSTextBoxMemberConfigType.Default;
             }
 
             //the value member information
@@ -137,7 +137,7 @@ namespace ZalveZa.Adapter
             }
             else
             {
-                eTSValueMemberConfig = enTSTextBoxMemberConfigType.TS_Default_Setting;
+                eTSValueMemberConfig = enTSTextBoxMemberConfigType.Default;
             }
 
             //TSIDColumnName
@@ -243,11 +243,11 @@ namespace ZalveZa.Adapter
                 editor.IncludeNCodeForbidden = true;
                 editor.PromptBizObjID = nPromptBOID;
                 editor.PromptReturnField = dr["PromptReturnField"].ToString().TrimEnd();
-                editor.PromptParmsNeed += new PromptParmsNeedEventHandler(TSEditor_PromptParmsNeed);
+                editor.PromptParmsNeed += new PromptParmsNeedEventHandler(PromptParmsNeedEvent);
                 // Prompt and popup events are routed to this adapter's handlers, which supply
                 // parameters and data sources for each editor.
-                editor.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(TSEditor_PromptBizObjCreated);
-                editor.PopupGetDataSource += new EventHandler(TSEditor_PopupGetDataSource);
+                editor.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(OnPromptBizObjCreated);
+                editor.PopupGetDataSource += new EventHandler(OnPromptTextBoxEnter);
                 // The configured list columns are comma-separated and trimmed, e.g. "Code, Name"
                 // adds "Code" and "Name". The extra model or short-name column is added only when
                 // it is enabled, the code class matches, and the column is not already listed, so
@@ -306,7 +306,7 @@ namespace ZalveZa.Adapter
                         // the lost-focus and get-focus members and with TS_TSText for the value
                         // member. Any other configured value is cast across to
                         // enTSTextBoxMemberType.
-                        if (eTextTSLostFocusMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTextTSLostFocusMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.LostFocusMember = enTSTextBoxMemberType.TS_All;
                         }
@@ -314,7 +314,7 @@ namespace ZalveZa.Adapter
                         {
                             editor.LostFocusMember = (enTSTextBoxMemberType)eTextTSLostFocusMemberConfig;
                         }
-                        if (eTSGetFocusMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTSGetFocusMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.GetFocusMember = enTSTextBoxMemberType.TS_All;
                         }
@@ -322,7 +322,7 @@ namespace ZalveZa.Adapter
                         {
                             editor.GetFocusMember = (enTSTextBoxMemberType)eTSGetFocusMemberConfig;
                         }
-                        if (eTSValueMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTSValueMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.ValueMember = enTSTextBoxMemberType.Text;
                         }
@@ -375,7 +375,7 @@ namespace ZalveZa.Adapter
                         editor.CharacterCasing = CharacterCasing.Upper;
                         // Same defaults as the combo box, except that the get-focus member
                         // defaults to TS_Text, so only the text is shown while editing.
-                        if (eTextTSLostFocusMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTextTSLostFocusMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.LostFocusMember = enTSTextBoxMemberType.TS_All;
                         }
@@ -383,7 +383,7 @@ namespace ZalveZa.Adapter
                         {
                             editor.LostFocusMember = (enTSTextBoxMemberType)eTextTSLostFocusMemberConfig;
                         }
-                        if (eTSGetFocusMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTSGetFocusMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.GetFocusMember = enTSTextBoxMemberType.Text;
                         }
@@ -391,7 +391,7 @@ namespace ZalveZa.Adapter
                         {
                             editor.GetFocusMember = (enTSTextBoxMemberType)eTSGetFocusMemberConfig;
                         }
-                        if (eTSValueMemberConfig == enTSTextBoxMemberConfigType.TS_Default_Setting)
+                        if (eTSValueMemberConfig == enTSTextBoxMemberConfigType.Default)
                         {
                             editor.ValueMember = enTSTextBoxMemberType.Text;
                         }
@@ -471,15 +471,15 @@ namespace ZalveZa.Adapter
         {
             // Subscribers are told first. The optional plugin query hook then runs after them, or
             // is skipped when none was supplied.
-            if ((null != _editorCreated))
+            if ((null != EditorCreated))
             {
-                _editorCreated(this, EventArgs.Empty);
+                EditorCreated(this, EventArgs.Empty);
             }
-            if ((null == _initArgs.PluginQuery))
+            if ((null == adapterCriteriaInitArgs.PluginQuery))
             {
                 return;
             }
-            _initArgs.PluginQuery(EventArgs.Empty);
+            adapterCriteriaInitArgs.PluginQuery.OnCriteriaEditorCreated(EventArgs.Empty);
         }
 
         private void grdCriteria_UserDeletedRow(object sender, DataGridViewRowsRemovedEventArgs e)
@@ -556,11 +556,11 @@ namespace ZalveZa.Adapter
                     case "FieldName":
                     case "CriteriaRelation":
                         grdCriteria.Rows[e.RowIndex].Cells["FieldValue"].Value = DBNull.Value;
-                        if (EnableEditorUpperText)
+                        if (isCriteriaInitialized)
                         {
                             grdCriteria.Rows[e.RowIndex].Cells["FieldMultiValue"].Value = DBNull.Value;
                         }
-                        RefreshCriteriaRow(e.RowIndex);
+                        SetFieldValueCellControl(e.RowIndex);
                         break;
                     case "FieldCompare":
                         strFieldCompare = grdCriteria.Rows[e.RowIndex].Cells["FieldCompare"].Value.ToString();
@@ -570,7 +570,7 @@ namespace ZalveZa.Adapter
                         if ("Empty" == strFieldCompare || "NotEmpty" == strFieldCompare)
                         {
                             grdCriteria.Rows[e.RowIndex].Cells["FieldValue"].Value = DBNull.Value;
-                            if (EnableEditorUpperText)
+                            if (isCriteriaInitialized)
                             {
                                 grdCriteria.Rows[e.RowIndex].Cells["CriteriaRelation"].Value = 0;
                                 grdCriteria.Rows[e.RowIndex].Cells["FieldMultiValue"].Value = DBNull.Value;

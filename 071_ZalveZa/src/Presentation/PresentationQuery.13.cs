@@ -121,7 +121,7 @@ namespace ZalveZa.Presentation
             // replace the views before they are read back below.
             if (this._PluginQuery != null)
             {
-                _PluginQuery(e);
+                _PluginQuery.OnGetCriteriaProjectData(e);
             }
 
             // These casts assume any handler left objects of these types; a handler that stores
@@ -180,7 +180,7 @@ namespace ZalveZa.Presentation
 
             if (this._PluginQuery != null)
             {
-                _PluginQuery(e);
+                _PluginQuery.OnGetSupplierCriteriaProjectData(e);
             }
 
             dvSupplierCriteria = (DataView)e.SupplierCriteria;
@@ -219,8 +219,8 @@ namespace ZalveZa.Presentation
                 TSContextMenuStrip menuStrip = ctrl.ContextMenuStrip as TSContextMenuStrip;
                 if (menuStrip == null)//控件还没有菜单时，使用请求得到的菜单
                     isNull = true;
-                Win.Helper.RequestDevMenuEventArgs arg = new RequestDevMenuEventArgs(menuStrip, this._obj);
-                this.OnRequestDevMenu(arg);
+                RequestDevMenuEventArgs arg = new RequestDevMenuEventArgs(menuStrip, this._obj);
+                RaiseRequestDevMenu(this, arg);
 
                 // A menu from the request is attached only when the control had none; an existing
                 // TSContextMenuStrip is passed in so the handler can add to it in place.
@@ -324,7 +324,7 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
             string sRptUserGroups;
 
 
-            dr = GetReportTemplateConfig(iPreviewReportTemplateID);
+            dr = GetReportTemplateRow(iPreviewReportTemplateID);
             if (dr != null)
             {
                 // A DBNull permission flag is treated as 0, so Convert.ToBoolean yields false and
@@ -412,9 +412,9 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
         /// </summary>
         private void UDPPrintOrReviewRpt()
         {
-            DataRow dr = GetReportTemplateConfig(dob);
+            DataRow dr = GetReportTemplateRow(dob);
 
-            RequestReportEntry(enRequestReportActionType.PrintReportTemplate, dr);
+            RequestReport(enRequestReportActionType.PrintReportTemplate, dr);
         }
 
         /// <summary>
@@ -423,9 +423,9 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
         /// </summary>
         private void UDPSendMail()
         {
-            DataRow dr = GetReportTemplateConfig(doc);
+            DataRow dr = GetReportTemplateRow(doc);
 
-            RequestReportEntry(enRequestReportActionType.SendMail, dr);
+            RequestReport(enRequestReportActionType.SendMail, dr);
         }
 
         /// <summary>
@@ -434,9 +434,9 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
         /// </summary>
         private void UDPExportRpt()
         {
-            DataRow dr = GetReportTemplateConfig(dod);
+            DataRow dr = GetReportTemplateRow(dod);
 
-            RequestReportEntry(enRequestReportActionType.ExportReport, dr);
+            RequestReport(enRequestReportActionType.ExportReport, dr);
         }
 
         /// <summary>
@@ -445,9 +445,9 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
         /// </summary>
         private void UDPDesignRpt()
         {
-            DataRow dr = GetReportTemplateConfig(doe);
+            DataRow dr = GetReportTemplateRow(doe);
 
-            RequestReportEntry(enRequestReportActionType.DesignReport, dr);
+            RequestReport(enRequestReportActionType.DesignReport, dr);
         }
 
         /// <summary>

@@ -17,6 +17,8 @@ namespace ZalveZa.UIControl
         public string PageCriteria { get { return m_PageCriteria; } }
         public int PageRowCount { get { return m_PageRowCount; } }
         public object Tag { get { return m_Tag; } }
+        // The page asked for (071 PresentationQuery's page callback).
+        public int PageIndex { get; set; }
 
         /// <summary>
         /// Nothing is validated: null criteria or a zero or negative row count are stored
