@@ -4,7 +4,6 @@ using ZalveZa.ClientWorkFlow;
 using ZalveZa.Controls;
 using ZalveZa.Presentation;
 using System.Data;
-using ZalveZa.Print;
 using ZalveZa.UIControl;
 
 namespace ZalveZa.Plugin
@@ -152,7 +151,7 @@ namespace ZalveZa.Plugin
             {
                 // Taken fresh from the edit form on each access rather than cached at
                 // construction.
-                return presentationEdit.BizObject;
+                return presentationEdit.ERPBizObj;
             }
         }
 

@@ -1,6 +1,5 @@
 using ZalveZa.Controls;
 using ZalveZa.Presentation;
-using ZalveZa.Print;
 using System.Windows.Forms;
 
 namespace ZalveZa.Plugin

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ZalveZa.Controls;
 using ZalveZa.Presentation;
-using ZalveZa.Print;
+using ZalveZa.UIControl;
 using System.Windows.Forms;
 using System.Data;
 

@@ -1,3 +1,4 @@
+using ZalveZa.Adapter;
 using ZalveZa.Presentation;
 
 namespace ZalveZa.Plugin

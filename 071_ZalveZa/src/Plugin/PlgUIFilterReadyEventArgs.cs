@@ -1,3 +1,4 @@
+using ZalveZa.IUI;
 using ZalveZa.Presentation;
 
 namespace ZalveZa.Plugin

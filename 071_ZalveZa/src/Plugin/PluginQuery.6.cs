@@ -500,7 +500,7 @@ namespace ZalveZa.Plugin{
 					throw new Exception("过滤界面未创建，不能访问。");
 				AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 				if(fAdapterCriteriaProject!=null)
-					fAdapterCriteriaProject.CriteriaProjectClearSPType = (AdapterCriteriaProject.enCriteriaProjectClearSPType)value;
+					fAdapterCriteriaProject.CriteriaProjectClearSPType = value;
 				else
 					throw new Exception("AdapterCriteria 的类型不正确，无法调用 CriteriaProjectClearSPType.");
 			}
@@ -527,7 +527,7 @@ namespace ZalveZa.Plugin{
 					throw new Exception("过滤界面未创建，不能访问。");
 				AdapterCriteriaProject fAdapterCriteriaProject = query.AdapterCriteria as AdapterCriteriaProject;
 				if(fAdapterCriteriaProject!=null)
-					fAdapterCriteriaProject.CriteriaProjectInsertSPType = (AdapterCriteriaProject.enCriteriaProjectInsertSPType)value;
+					fAdapterCriteriaProject.CriteriaProjectInsertSPType = value;
 				else
 					throw new Exception("AdapterCriteria 的类型不正确，无法调用 CriteriaProjectInsertSPType.");
 			}

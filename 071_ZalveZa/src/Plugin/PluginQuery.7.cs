@@ -577,7 +577,7 @@ namespace ZalveZa.Plugin
 				// The cast assumes the parent presentation's plug-in is a PluginEdit; any other
 				// plug-in type throws InvalidCastException, and a null ParentPresentationBase
 				// throws NullReferenceException.
-				return (PluginEdit)this.query.ParentPresentationBase.Plugin;
+				return (PluginEdit)this.query.ParentPresentationBase.PluginEdit;
 			}
 		}
 		#endregion

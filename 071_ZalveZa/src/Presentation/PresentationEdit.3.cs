@@ -225,7 +225,7 @@ namespace ZalveZa.Presentation
             {
                 // True only when an adapter button is set and it reports the record as red through
                 // the "BillRed" button; with no adapter button this is false.
-                return (this.AdapterButton) != null && this.AdapterButton.IsRedBill("BillRed");
+                return (this.AdapterButton) != null && this.AdapterButton.GetButtonChecked("BillRed");
             }
         }
 
@@ -277,8 +277,8 @@ namespace ZalveZa.Presentation
             //业务对象回调焦点域Edit模式
             DataTable mPromptFieldRelation = (DataTable)this._BizObject.GetBizMTDataSource("_PromptFieldRelation4Edit");
             this._AdapterField = e;
-            this._AdapterField.AdapterFieldInit(new IAdapterFieldInitArgs(this, mBizMTGroup, mBizMaintenance, mPromptFieldRelation, this.cts, EditPageStatus, PageParms, this._Plugin));
-            this._AdapterField.AdapterFieldLoad();
+            this._AdapterField.Init(new IAdapterFieldInitArgs(this, mBizMTGroup, mBizMaintenance, mPromptFieldRelation, this.cts, EditPageStatus, PageParms, this._Plugin));
+            this._AdapterField.CreateEditorAuto();
         }
 
         /// <summary>
@@ -359,12 +359,12 @@ namespace ZalveZa.Presentation
             DataView mBizRTFilterCompact = null;
             DataTable mBizCover = ERPBizObjBase.GetBizCoverTable(this._BizObject.BizObjID, false);
             this._AdapterButton = e;
-            this._AdapterButton.AdapterButtonInit(new IAdapterButtonInitArgs(this.BizObjID, this, /*主方法Button按钮数据源*/mBizMTGroup, /*主方法过滤设置按钮 数据源*/mBizRTFilter, mBizRTFilterCompact, false, this.HasChildBizObj, this.EditPageStatus, this.IsPromptMode, this.PageParms, mBizCover, UserCurrentApproveStep, UserCurrentUnApproveStep, this.BillApproveInUse, BillApproveStepCount, this._BizObject.ListUserApproveStepSettiing));
-            this._AdapterButton.SetEditPageStatus(this.EditPageStatus);
-            // ClickEvent routes to ButtonClick; AfterClickEvent then syncs the red or blue state
-            // once the button's own action has run.
-            this._AdapterButton.ClickEvent += new System.EventHandler(AdapterButtonClick);
-            this._AdapterButton.AfterClickEvent += new System.EventHandler(AdapterButtonClickRedAndBlue);
+            this._AdapterButton.Init(new IAdapterButtonInitArgs(this.BizObjID, this, /*主方法Button按钮数据源*/mBizMTGroup, /*主方法过滤设置按钮 数据源*/mBizRTFilter, mBizRTFilterCompact, false, this.HasChildBizObj, this.EditPageStatus, this.IsPromptMode, this.PageParms, mBizCover, UserCurrentApproveStep, UserCurrentUnApproveStep, this.BillApproveInUse, BillApproveStepCount, this._BizObject.ListUserApproveStepSettiing));
+            this._AdapterButton.CreateButtonAuto(this.EditPageStatus);
+            // ButtonClick routes to the action dispatcher; CheckedChanged syncs the red or blue
+            // state when a bill colour button is checked.
+            this._AdapterButton.ButtonClick += new System.EventHandler(AdapterButtonClick);
+            this._AdapterButton.CheckedChanged += new System.EventHandler(AdapterButtonClickRedAndBlue);
         }
 
         /// <summary>
@@ -416,7 +416,7 @@ namespace ZalveZa.Presentation
                 IAdapterResult r = this._Queries[m].AdapterResult;
                 if (r != null)
                 {
-                    r.OrmSetRopBillIsRed(isredbill);
+                    r.ChangeBlueRedStyle(isredbill);
                     // In add mode the child rows are refreshed so they show the new red or blue
                     // state; in edit and view only the flag is set.
                     if (EditPageStatus == "_Add")
@@ -446,7 +446,7 @@ namespace ZalveZa.Presentation
                     ++m;
                     continue;
                 }
-                r.OrmSetRopBillIsRed(isRed);
+                r.ChangeBlueRedStyle(isRed);
                 ++m;
             }
         }
@@ -535,8 +535,8 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void HiddenCloseButton()
         {
-            // Passing false hides the close button; ShowCloseButton passes true to show it.
-            this._AdapterButton.HiddenCloseButton(false);
+            // False hides the close button; ShowCloseButton sets true to show it.
+            this._AdapterButton.CloseButtonVisible = false;
         }
 
         /// <summary>
@@ -545,7 +545,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void ShowCloseButton()
         {
-            this._AdapterButton.HiddenCloseButton(true);
+            this._AdapterButton.CloseButtonVisible = true;
         }
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace ZalveZa.Presentation
             }
             if (_AdapterField != null)
             {
-                this._AdapterField.AdapterObject = this._BizObject.GetDataRow();
+                this._AdapterField.SetFieldsValue(this._BizObject.GetDataRow());
             }
             if (HasChildBizObj)
             {
@@ -120,11 +120,11 @@ namespace ZalveZa.Presentation
         {
             if (_AdapterButton != null)
             {
-                _AdapterButton.SetPageStatus(strPageStatusType);
+                _AdapterButton.ChangeButtonStatus(strPageStatusType);
             }
             if (_AdapterField != null)
             {
-                _AdapterField.SetPageStatus(strPageStatusType);
+                _AdapterField.ChangeFieldsStatus(strPageStatusType);
             }
             if (_Queries != null)
             {
@@ -333,28 +333,28 @@ namespace ZalveZa.Presentation
             StartTimeWatch("PresentationEdit_OpenDetail_修改状态");
             if (this.EditPageStatus == "_View")
             {
-                _AdapterField.AdapterObject = this._BizObject.GetDataRow();
+                _AdapterField.SetFieldsValue(this._BizObject.GetDataRow());
                 EnterView();
             }
             else if (this.EditPageStatus == "_Add")
             {
                 // Add mode clears the fields rather than binding the current row.
-                _AdapterField.Clear();
+                _AdapterField.ClearFieldsValue4Copy();
                 this.EnterAdd();
             }
             else
             {
-                _AdapterField.AdapterObject = this._BizObject.GetDataRow();
+                _AdapterField.SetFieldsValue(this._BizObject.GetDataRow());
                 EnterEdit();
             }
             EndTimeWatch("PresentationEdit_OpenDetail_修改状态");
 
             if (this.HasChildBizObj)
             {
-                // Pages are numbered from 1 through PageCount inclusive.
-                for (int page = 1; page <= _AdapterField.PageCount; page++)
+                // Groups are numbered from 1 through the group count inclusive.
+                for (int page = 1; page <= _AdapterField.GetGroupCount(); page++)
                 {
-                    _AdapterField.LoadPage(page);
+                    _AdapterField.CollapseGroup(page);
                 }
             }
 

@@ -45,7 +45,7 @@ namespace ZalveZa.Presentation
                     string ButtonCates = "";
                     if (ButtonText == "" && _AdapterButton != null)
                     {
-                        IERPButton button = _AdapterButton.GetButton(TermID);
+                        IERPButton button = _AdapterButton.GetButtonInAll(TermID);
                         if (button != null)
                         {
                             ButtonCates = button.ButtonCall;
@@ -398,7 +398,7 @@ namespace ZalveZa.Presentation
                                     _AdapterField.SetFieldsValue(MTRecordDR);
                                     break;
                                 case "CF":
-                                    _AdapterField.Clear();
+                                    _AdapterField.ClearFieldsValue4Copy();
                                     break;
                                 #endregion
                                 #region 单据性动作相关------------

@@ -49,7 +49,7 @@ namespace ZalveZa.Presentation
             ZalveZa.Helper.WinFunction.ParseDBReturn(iRet, proxyError, errMsg);
             if (lpTable.Rows.Count > 0)
             {
-                this._AdapterField.UpdateMTRecordInfo(lpTable.Rows[0]);
+                this._AdapterField.SetFieldsValueBySpOut(lpTable.Rows[0]);
             }
         }
 
@@ -144,7 +144,7 @@ namespace ZalveZa.Presentation
             bool changed = false;
             if (this._AdapterField != null)
             {
-                changed = this._AdapterField.EdtContainsChanged();
+                changed = this._AdapterField.IsInputChanged();
             }
             if (changed)
             {
@@ -229,7 +229,7 @@ namespace ZalveZa.Presentation
                         this.ctt = DBRsltMDataRow[extCheckFieldName].ToString().TrimEnd(new char[0]);
                         this.UpdateAttachRecordDataRow();
                     }
-                    this._AdapterField.UpdateMTRecordInfo(DBRsltMDataRow);
+                    this._AdapterField.SetFieldsValueBySpOut(DBRsltMDataRow);
                 }
             }
             if ((pOP.ErrorDataBase == 0) && (pOP.ErrorDataProxy == 0))

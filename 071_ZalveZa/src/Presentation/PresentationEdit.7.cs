@@ -66,7 +66,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ValidateRefSource()
         {
-            if (!_AdapterField.Validate()) throw new Exception("");
+            if (!_AdapterField.ValidateFields()) throw new Exception("");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -162,7 +162,7 @@ namespace ZalveZa.Presentation
             for (int j = 0; j < nCount; j++) {
                 DataRow relaRow = dvRelas[j].Row;
                 string targetFieldName = relaRow["TargetFieldName"].ToString().Trim();
-                object fieldValue = _AdapterField.GetFieldValue(targetFieldName);
+                object fieldValue = _AdapterField.GetEditorValue(targetFieldName);
                 filtSourceFields = string.Concat(filtSourceFields, filtSourceFields == "" ? "" : ",", targetFieldName);
                 // Two relation rows with the same source field name give a duplicate key. A field
                 // value that is null fails here.

@@ -126,7 +126,7 @@ namespace ZalveZa.Presentation
                 if (!bRefKeepOldDetail)
                 {
                     //将原明细数据先清除
-                    iAdapterResult.ClearData();
+                    iAdapterResult.DeleteAllRows();
                 }
                 iAdapterResult.ImportMultiInputData(dtRefSet);
             }
@@ -136,8 +136,8 @@ namespace ZalveZa.Presentation
             {
                 // Header values go straight into the form fields; the editor, if there is one, is
                 // refreshed so the control shows the new value.
-                _AdapterField.SetFieldValue(dc.ColumnName, e.MainRow[dc]);
-                iTSEditor = (ITSEditor)_AdapterField.GetFieldEditor(dc.ColumnName);
+                _AdapterField.SetEditorValue(dc.ColumnName, e.MainRow[dc]);
+                iTSEditor = (ITSEditor)_AdapterField.GetEditor(dc.ColumnName);
                 if (iTSEditor != null)
                 {
                     iTSEditor.RefreshValue();
@@ -150,7 +150,7 @@ namespace ZalveZa.Presentation
             for (i = 0; i < iTargetCount; i++)
             {
                 strTargetFieldName = dvMainSet[i]["TargetFieldName"].ToString().Trim();
-                _AdapterField.SetFieldReadOnly(strTargetFieldName, true);
+                _AdapterField.SetEditorReadOnly(strTargetFieldName, true);
             }
 
             // Formulas can only run on a detail adapter, so the method ends here once the header
@@ -171,7 +171,7 @@ namespace ZalveZa.Presentation
                 // happens after the import so the formulas see the new rows.
                 if (Convert.ToBoolean(drv["FireExpressionCopmute"]))
                 {
-                    iAdapterResult.FireExpressionCompute(strTargetFieldName);
+                    iAdapterResult.CalColumnExpressionAllRows(strTargetFieldName);
                 }
             }
         }

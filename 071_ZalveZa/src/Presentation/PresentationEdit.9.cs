@@ -101,7 +101,7 @@ namespace ZalveZa.Presentation
                 }
                 else
                 {
-                    fieldValue = _AdapterField.GetFieldValue(sourceFieldName);
+                    fieldValue = _AdapterField.GetEditorValue(sourceFieldName);
                 }
                 pageParms.Add(targetFieldName, fieldValue.ToString().Trim());
             }
@@ -224,7 +224,7 @@ namespace ZalveZa.Presentation
                 string targetFieldName = drvSourceField["TargetFieldName"].ToString().Trim();
                 if (Convert.ToBoolean(drvSourceField["FireExpressionCopmute"]))
                 {
-                    billTarget.FireExpressionCompute(targetFieldName);
+                    billTarget.CalColumnExpressionAllRows(targetFieldName);
                 }
             }
         }

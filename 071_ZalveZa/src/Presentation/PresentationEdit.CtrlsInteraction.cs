@@ -40,7 +40,7 @@ namespace ZalveZa.Presentation
             {
                 if (this._AdapterField != null)
                 {
-                    this._AdapterField.ClearFields();
+                    this._AdapterField.ClearFieldsValue4Copy();
                 }
                 this.ClearEditFields();
                 throw new Exception("记录不存在。");
@@ -55,7 +55,7 @@ namespace ZalveZa.Presentation
             }
             if (this._AdapterField != null)
             {
-                this._AdapterField.RunRefreshButtonsStatus(this._BizObject.MTRecordDR);
+                this._AdapterField.SetFieldsValue(this._BizObject.MTRecordDR);
             }
             if (e)
             {

@@ -17,7 +17,7 @@ using ZalveZa.StyleResource;
 
 namespace ZalveZa.UIBase
 {
-    public class UICriteria : UIPageBase, IPageCriteria, IPageApp, ITSPromptForm
+    public partial class UICriteria : UIPageBase, IPageCriteria, IPageApp, ITSPromptForm
     {
 
         #region 事件

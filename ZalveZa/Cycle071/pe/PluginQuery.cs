@@ -112,6 +112,30 @@ namespace ZalveZa.Plugin
                 this.BeforePrintReport(this, e);
         }
 
+        internal void OnUIReady(EventArgs e)
+        {
+            if (this.gec != null)
+                this.gec(this, e);
+        }
+
+        internal void OnCriteriaPageLoad(EventArgs e)
+        {
+            if (this.gdd != null)
+                this.gdd(this, e);
+        }
+
+        internal void OnCriteriaEditorCreated(EventArgs e)
+        {
+            if (this.gdj != null)
+                this.gdj(this, e);
+        }
+
+        internal void OnCriteriaPageConfirm(EventArgs e)
+        {
+            if (this.CriteriaPageConfirmEvent != null)
+                this.CriteriaPageConfirmEvent(this, e);
+        }
+
         internal void OnBeginPrint(EventArgs e)
         {
             if (this.BeginPrint != null)

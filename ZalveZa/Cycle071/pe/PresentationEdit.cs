@@ -54,7 +54,7 @@ namespace ZalveZa.Presentation
         private void CreateMainForm()
         {
             if (this._AdapterField != null)
-                this._AdapterField.Clear();
+                this._AdapterField.ClearFieldsValue4Copy();
         }
 
         /// <summary>With a single child query the child's own close button is hidden: the page's closes it.</summary>
@@ -181,6 +181,56 @@ namespace ZalveZa.Presentation
         private string UnformatValue(string value)
         {
             return value == null ? "" : value.Replace(",", "").Trim();
+        }
+    
+        /// <summary>The query presentation's names for members of this class (PresentationQuery.3/.11/.13/.16).</summary>
+        public int QueryBDBillClassID
+        {
+            get { return this.BDBillClassID; }
+        }
+
+        internal void SetQueryPresentation(PresentationQuery childQuery)
+        {
+            AddChildPresentation(childQuery);
+        }
+
+        internal void SetResultGridWidth(PresentationQuery query, string strMappingName, decimal decWidth)
+        {
+            FreshResultConfig(query, strMappingName, decWidth);
+        }
+
+        internal void SetResultGridIsShow(PresentationQuery query, string strMappingName, int iIsShow)
+        {
+            FreshResultConfigOrder(query, strMappingName, iIsShow);
+        }
+
+        /// <summary>A column width or order changed on a child grid reaches the result configuration being edited.</summary>
+        internal void UpdateColWidth(PresentationQuery query, string columnName, decimal decWidth_rpt)
+        {
+            if (this._UIResultConfigSeries != null)
+                CallCSTUpdateColWidth(this._UIResultConfigSeries, query, columnName, decWidth_rpt);
+        }
+
+        internal void UpdateColShowSeq(PresentationQuery query, string columnName, int iShowSeq)
+        {
+            if (this._UIResultConfigSeries != null)
+                CallCSTUpdateColShowSeq(this._UIResultConfigSeries, query, columnName, iShowSeq);
+        }
+
+        /// <summary>Continuous printing shows each bill in turn and asks for its report arguments.</summary>
+        public void DisplayBill(string strPKeyValue)
+        {
+            ViewRecord(strPKeyValue);
+        }
+
+        public RequestReportArgs GetPreparedRequestReportArgs(enRequestReportActionType action, int iReportTemplateID, bool bCanPrint)
+        {
+            return ProcessReport(action, iReportTemplateID, bCanPrint);
+        }
+
+        public RequestReportArgs GetPreparedRequestReportForFRX(enRequestReportActionType action, int iReportTemplateID, FastReport.Report fastReport, bool bCanPrint)
+        {
+            return ProcessReport(action, iReportTemplateID, fastReport, bCanPrint);
         }
     }
 }
