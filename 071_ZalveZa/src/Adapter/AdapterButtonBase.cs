@@ -22,7 +22,7 @@ namespace ZalveZa.Adapter
         /// <summary>
         /// 连续打印类按钮的类型
         /// </summary>
-        private enum ContinuouslyButtonType
+        internal enum ContinuouslyButtonType
         {
             Preview = 0,
             Print = 1,

@@ -48,7 +48,7 @@ namespace ZalveZa.Adapter
                     // knl stays true only for the duration of RefreshData; the finally block
                     // resets it even when the refresh throws.
                     knl = true;
-                    Presentation.RefreshData(e.RowFilter, e.NewSort);
+                    Presentation.RefreshData(e.RowFilter, "");
                 }
                 finally
                 {

@@ -8,7 +8,7 @@ namespace ZalveZa.IAdapter
 	/// <summary>
 	/// Criteria panel contract, covering the filter inputs and the saved criteria projects.
 	/// </summary>
-	public interface IAdapterCriteria
+	public partial interface IAdapterCriteria
 	{
 		void Init(IAdapterCriteriaInitArgs args);
 		void ShowCriteria(bool bDisplay);

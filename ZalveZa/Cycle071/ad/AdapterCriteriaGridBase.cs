@@ -113,6 +113,28 @@ namespace ZalveZa.Adapter
             return lvProject != null && lvProject.SelectedItems.Count > 0;
         }
 
+        public void SetCriteriaEnabled(bool enabled, string fieldName)
+        {
+            ITSEditor editor = GetEditor(fieldName);
+            if (editor != null) editor.Enabled = enabled;
+        }
+
+        /// <summary>The criteria page (its tabs) as a whole.</summary>
+        public void DisableCriteria() { if (tabCriteria != null) tabCriteria.Enabled = false; }
+        public void EnableCriteria() { if (tabCriteria != null) tabCriteria.Enabled = true; }
+
+        /// <summary>The criteria page's query button: UICriteria's btnQuery, named "btnConfirm" among its controls.</summary>
+        private Button FindQueryButton()
+        {
+            if (criteriaControls == null) return null;
+            Control[] found = criteriaControls.Find("btnConfirm", true);
+            return found.Length > 0 ? found[0] as Button : null;
+        }
+
+        public void DisableQueryButton() { Button button = FindQueryButton(); if (button != null) button.Enabled = false; }
+        public void EnableQueryButton() { Button button = FindQueryButton(); if (button != null) button.Enabled = true; }
+        public void PerformButtonQuery() { Button button = FindQueryButton(); if (button != null) button.PerformClick(); }
+
         private int TranStrToInt(string value)
         {
             int result;

@@ -1,0 +1,15 @@
+// Members of the criteria contract that PresentationQuery calls (its SetCriteriaEnabled, Disable/EnableCriteria,
+// Disable/EnableQueryButton and PerformButtonQuery wrappers) and the contract did not declare; AdapterCriteriaGridBase
+// implements them.
+namespace ZalveZa.IAdapter
+{
+    public partial interface IAdapterCriteria
+    {
+        void SetCriteriaEnabled(bool enabled, string fieldName);
+        void DisableCriteria();
+        void EnableCriteria();
+        void DisableQueryButton();
+        void EnableQueryButton();
+        void PerformButtonQuery();
+    }
+}
