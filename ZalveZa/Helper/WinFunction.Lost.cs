@@ -168,6 +168,7 @@ namespace ZalveZa.Helper
         }
         public static bool TryGetSystemParmValue(string name, out string value) { return TryGetSysVarValue(name, out value); }
         public static bool TryGetSystemValue(string name, out string value) { return TryGetSysVarValue(name, out value); }
+        internal static bool eup(string name, out string value) { return TryGetSysVarValue(name, out value); }
 
         public static bool ToBoolean(object value)
         {
