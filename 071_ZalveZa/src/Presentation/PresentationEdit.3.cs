@@ -137,7 +137,7 @@ namespace ZalveZa.Presentation
                 }
                 else
                 {
-                    mblnIsMode = rebBoolean.parse_Int(PageParms["_PromptMode"]);
+                    mblnIsMode = int.Parse(PageParms["_PromptMode"]) != 0;
                     return mblnIsMode;
                 }
             }
@@ -159,7 +159,7 @@ namespace ZalveZa.Presentation
                 }
                 else
                 {
-                    mblnIsMode = rebBoolean.parse_Int(PageParms["_MultiPromptMode"]);
+                    mblnIsMode = int.Parse(PageParms["_MultiPromptMode"]) != 0;
                     return mblnIsMode;
                 }
             }
@@ -225,7 +225,7 @@ namespace ZalveZa.Presentation
             {
                 // True only when an adapter button is set and it reports the record as red through
                 // the "BillRed" button; with no adapter button this is false.
-                return (this.AdapterButton) != null && this.AdapterButton.IsRedBill("BillRed");
+                return (this.AdapterButton) != null && this.AdapterButton.GetButtonChecked("BillRed");
             }
         }
 
@@ -277,8 +277,8 @@ namespace ZalveZa.Presentation
             //业务对象回调焦点域Edit模式
             DataTable mPromptFieldRelation = (DataTable)this._BizObject.GetBizMTDataSource("_PromptFieldRelation4Edit");
             this._AdapterField = e;
-            this._AdapterField.AdapterFieldInit(new IAdapterFieldInitArgs(this, mBizMTGroup, mBizMaintenance, mPromptFieldRelation, this.cts, EditPageStatus, PageParms, this._Plugin));
-            this._AdapterField.AdapterFieldLoad();
+            this._AdapterField.Init(new IAdapterFieldInitArgs(this, mBizMTGroup, mBizMaintenance, mPromptFieldRelation, this.cts, EditPageStatus, PageParms, this._Plugin));
+            this._AdapterField.CreateEditorAuto();
         }
 
         /// <summary>
@@ -359,12 +359,12 @@ namespace ZalveZa.Presentation
             DataView mBizRTFilterCompact = null;
             DataTable mBizCover = ERPBizObjBase.GetBizCoverTable(this._BizObject.BizObjID, false);
             this._AdapterButton = e;
-            this._AdapterButton.AdapterButtonInit(new IAdapterButtonInitArgs(this.BizObjID, this, /*主方法Button按钮数据源*/mBizMTGroup, /*主方法过滤设置按钮 数据源*/mBizRTFilter, mBizRTFilterCompact, false, this.HasChildBizObj, this.EditPageStatus, this.IsPromptMode, this.PageParms, mBizCover, UserCurrentApproveStep, UserCurrentUnApproveStep, this.BillStatus, BillApproveStepCount, this._BizObject.ListUserApproveStepSettiing));
-            this._AdapterButton.SetEditPageStatus(this.EditPageStatus);
-            // ClickEvent routes to ButtonClick; AfterClickEvent then syncs the red or blue state
-            // once the button's own action has run.
-            this._AdapterButton.ClickEvent += new System.EventHandler(AdapterButtonClick);
-            this._AdapterButton.AfterClickEvent += new System.EventHandler(AdapterButtonClickRedAndBlue);
+            this._AdapterButton.Init(new IAdapterButtonInitArgs(this.BizObjID, this, /*主方法Button按钮数据源*/mBizMTGroup, /*主方法过滤设置按钮 数据源*/mBizRTFilter, mBizRTFilterCompact, false, this.HasChildBizObj, this.EditPageStatus, this.IsPromptMode, this.PageParms, mBizCover, UserCurrentApproveStep, UserCurrentUnApproveStep, this.BillApproveInUse, BillApproveStepCount, this._BizObject.ListUserApproveStepSettiing));
+            this._AdapterButton.CreateButtonAuto(this.EditPageStatus);
+            // ButtonClick routes to the action dispatcher; CheckedChanged syncs the red or blue
+            // state when a bill colour button is checked.
+            this._AdapterButton.ButtonClick += new System.EventHandler(AdapterButtonClick);
+            this._AdapterButton.CheckedChanged += new System.EventHandler(AdapterButtonClickRedAndBlue);
         }
 
         /// <summary>
@@ -376,7 +376,7 @@ namespace ZalveZa.Presentation
 
             if (erpButton != null)
             {
-                ButtonClick(erpButton.Name, erpButton.Text);
+                UIPerformActionShow(erpButton.Name, erpButton.Text);
             }
         }
 
@@ -416,7 +416,7 @@ namespace ZalveZa.Presentation
                 IAdapterResult r = this._Queries[m].AdapterResult;
                 if (r != null)
                 {
-                    r.OrmSetRopBillIsRed(isredbill);
+                    r.ChangeBlueRedStyle(isredbill);
                     // In add mode the child rows are refreshed so they show the new red or blue
                     // state; in edit and view only the flag is set.
                     if (EditPageStatus == "_Add")
@@ -446,7 +446,7 @@ namespace ZalveZa.Presentation
                     ++m;
                     continue;
                 }
-                r.OrmSetRopBillIsRed(isRed);
+                r.ChangeBlueRedStyle(isRed);
                 ++m;
             }
         }
@@ -462,7 +462,7 @@ namespace ZalveZa.Presentation
 
             // The template ID is an int, so the formatted SQL can only hold a number here.
             mdtRtn = WSSynCaller.DirectQuery(string.Format("select * from BDReportTemplate where ReportTemplateID={0}", reportTemplateID), "", ref iRowsAffectedWJ, ref mintDataProxyReturnFlag, ref mstrErrInfo, ref mintReturn);
-            HandleErrMsg(iRowsAffectedWJ, mintDataProxyReturnFlag, mstrErrInfo);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(iRowsAffectedWJ, mintDataProxyReturnFlag, mstrErrInfo);
 
             // Null is returned both when no row exists and when the query yields no view, so
             // callers cannot tell these apart.
@@ -501,7 +501,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
           reportTemplateID,
           this.ERPBizObj.myoY.Context.User
             ), string.Empty, ref iRowsAffectedWJ, ref mintDataProxyReturnFlag, ref mstrErrInfo, ref mintReturn);
-            HandleErrMsg(iRowsAffectedWJ, mintDataProxyReturnFlag, mstrErrInfo);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(iRowsAffectedWJ, mintDataProxyReturnFlag, mstrErrInfo);
             /* 没记录 ，说明无用户权限过滤设置*/
             if (rtn != null && rtn.Count > 0)
             {
@@ -535,8 +535,8 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void HiddenCloseButton()
         {
-            // Passing false hides the close button; ShowCloseButton passes true to show it.
-            this._AdapterButton.HiddenCloseButton(false);
+            // False hides the close button; ShowCloseButton sets true to show it.
+            this._AdapterButton.CloseButtonVisible = false;
         }
 
         /// <summary>
@@ -545,7 +545,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void ShowCloseButton()
         {
-            this._AdapterButton.HiddenCloseButton(true);
+            this._AdapterButton.CloseButtonVisible = true;
         }
 
         /// <summary>
@@ -593,7 +593,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             CreateMainForm();
 
             this.InitPageControlExternData(EditPageStatus);
-            SetFormTitle("");
+            OnUISetPageTitle(PageTitle);
             // A new record has not been printed, so the displayed print count starts at 0.
             OnPrintTimes4DisplayChanged(new PrintTimes4DisplayChangedEventArgs(0));
         }
@@ -625,7 +625,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
             else EditPageStatus = "_Edit";
 
             InitPageControlExternData(EditPageStatus);
-            LoadRecord(b4Navigate);
+            RefreshButtonsStatus(!b4Navigate);
 
             // Child screens are refreshed only after the main record is loaded, so they read it as
             // their parent.
@@ -645,7 +645,7 @@ where   u.UserID = {1} and u.SupplierNCodeID is not null
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void EditRecord(DataRow drRecord)
         {
-            this.EditRecordByRow(drRecord, false);
+            this.RefreshRecord(drRecord, false);
         }
         #endregion "界面事件函数"
         #endregion "主方法"

@@ -117,15 +117,16 @@ namespace ZalveZa.Presentation
             if (iAdapterResult != null)
             {
                 //引用后保留原明细数据
-                bool bRefKeepOldDetail = false;
+                string strRefKeepOldDetail = "";
                 // The setting defaults to false when absent, so existing details are cleared
                 // before the import.
-                AppConfig.Settings.GetConfigValue("TSBillRefKeepOldDetail", ref bRefKeepOldDetail);
+                AppConfig.Settings.GetConfigValue("TSBillRefKeepOldDetail", ref strRefKeepOldDetail);
+                bool bRefKeepOldDetail = strRefKeepOldDetail == "1" || strRefKeepOldDetail.ToLower() == "true";
                 //如果不保留
                 if (!bRefKeepOldDetail)
                 {
                     //将原明细数据先清除
-                    iAdapterResult.ClearData();
+                    iAdapterResult.DeleteAllRows();
                 }
                 iAdapterResult.ImportMultiInputData(dtRefSet);
             }
@@ -135,8 +136,8 @@ namespace ZalveZa.Presentation
             {
                 // Header values go straight into the form fields; the editor, if there is one, is
                 // refreshed so the control shows the new value.
-                _AdapterField.SetFieldValue(dc.ColumnName, e.MainRow[dc]);
-                iTSEditor = (ITSEditor)_AdapterField.GetFieldEditor(dc.ColumnName);
+                _AdapterField.SetEditorValue(dc.ColumnName, e.MainRow[dc]);
+                iTSEditor = (ITSEditor)_AdapterField.GetEditor(dc.ColumnName);
                 if (iTSEditor != null)
                 {
                     iTSEditor.RefreshValue();
@@ -149,7 +150,7 @@ namespace ZalveZa.Presentation
             for (i = 0; i < iTargetCount; i++)
             {
                 strTargetFieldName = dvMainSet[i]["TargetFieldName"].ToString().Trim();
-                _AdapterField.SetFieldReadOnly(strTargetFieldName, true);
+                _AdapterField.SetEditorReadOnly(strTargetFieldName, true);
             }
 
             // Formulas can only run on a detail adapter, so the method ends here once the header
@@ -170,7 +171,7 @@ namespace ZalveZa.Presentation
                 // happens after the import so the formulas see the new rows.
                 if (Convert.ToBoolean(drv["FireExpressionCopmute"]))
                 {
-                    iAdapterResult.FireExpressionCompute(strTargetFieldName);
+                    iAdapterResult.CalColumnExpressionAllRows(strTargetFieldName);
                 }
             }
         }
