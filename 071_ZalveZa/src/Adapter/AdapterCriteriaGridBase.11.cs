@@ -441,7 +441,7 @@ namespace ZalveZa.Adapter
 			t.Tick += new EventHandler(FormAdapter_AfterFormBindControl);
 			t.Enabled = true;
 
-			UICriteriaOnLoadArgs.enTabPageType tabPageType = uitabPageType.TypeOfUILoad;
+			UICriteriaOnLoadArgs.enTabPageType tabPageType = uitabPageType.TabPageType;
 			switch (tabPageType)
 			{
 				case UICriteriaOnLoadArgs.enTabPageType.tpQuery:

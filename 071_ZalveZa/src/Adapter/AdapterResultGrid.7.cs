@@ -162,13 +162,13 @@ namespace ZalveZa.Adapter
         {
 
             DataSet dsReturn = args.ReturnDataSet;
-            string strTableName = args.TableName;
-            string strOriginalPKey = args.OriginalPKey;
+            string strTableName = args.InsertTableName;
+            string strOriginalPKey = args.UpdateTableName;
             bool bNotAcceptChanges = args.NotAcceptChanges;
 
             string strErrorMsg;
             bool bHasError;
-            string strUniqueTableName = args.UniqueTable;
+            string strUniqueTableName = args.DeleteTableName;
             grdMain.TransactReturnData(dsReturn, strTableName, strOriginalPKey,
               strUniqueTableName,
               bNotAcceptChanges, out bHasError, out strErrorMsg);

@@ -97,6 +97,23 @@ namespace ZalveZa.Adapter
             grdMain_CurrentCellChanged(sender, e);
         }
 
+        /// <summary>
+        /// The column's values over the grid's rows, comma-separated, for a "not in ( ... )" filter
+        /// (PresentationEdit excludes the source rows already brought in); "" when none.
+        /// </summary>
+        public string GetColumnValues(string columnName)
+        {
+            System.Collections.Generic.List<string> values = new System.Collections.Generic.List<string>();
+            foreach (DataGridViewRow row in grdMain.Rows)
+            {
+                System.Data.DataRowView view = row.DataBoundItem as System.Data.DataRowView;
+                if (view == null || !view.Row.Table.Columns.Contains(columnName)) continue;
+                object value = view[columnName];
+                if (value != null && value != DBNull.Value) values.Add(value.ToString().Trim());
+            }
+            return string.Join(",", values.ToArray());
+        }
+
         private void grdMain_SelectionChanged(object sender, EventArgs e)
         {
             try
