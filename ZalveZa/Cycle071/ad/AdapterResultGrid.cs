@@ -69,10 +69,10 @@ namespace ZalveZa.Adapter
             }
         }
 
-        /// <summary>The page's grid settings that the grid itself carries: forbidden quick filter, sum line.</summary>
+        /// <summary>The page's grid settings that the grid itself carries: quick filter unless forbidden, sum line.</summary>
         private void SetResultConfigToGrid()
         {
-            grdMain.NotAllowFilter = _args.DGForbidQuickFilter != 0;
+            SetQuickFilter(_args.DGForbidQuickFilter == 0);
             grdMain.ShowSumLine = _args.DGSumLineStyle != 0;
         }
 
