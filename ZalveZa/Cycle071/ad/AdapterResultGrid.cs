@@ -69,10 +69,10 @@ namespace ZalveZa.Adapter
             }
         }
 
-        /// <summary>The page's grid settings that the grid itself carries: forbidden quick filter, sum line.</summary>
+        /// <summary>The page's grid settings that the grid itself carries: quick filter unless forbidden, sum line.</summary>
         private void SetResultConfigToGrid()
         {
-            grdMain.NotAllowFilter = _args.DGForbidQuickFilter != 0;
+            SetQuickFilter(_args.DGForbidQuickFilter == 0);
             grdMain.ShowSumLine = _args.DGSumLineStyle != 0;
         }
 
@@ -95,6 +95,23 @@ namespace ZalveZa.Adapter
         private void grdMain_QueryDefaultFinish(object sender, EventArgs e)
         {
             grdMain_CurrentCellChanged(sender, e);
+        }
+
+        /// <summary>
+        /// The column's values over the grid's rows, comma-separated, for a "not in ( ... )" filter
+        /// (PresentationEdit excludes the source rows already brought in); "" when none.
+        /// </summary>
+        public string GetColumnValues(string columnName)
+        {
+            System.Collections.Generic.List<string> values = new System.Collections.Generic.List<string>();
+            foreach (DataGridViewRow row in grdMain.Rows)
+            {
+                System.Data.DataRowView view = row.DataBoundItem as System.Data.DataRowView;
+                if (view == null || !view.Row.Table.Columns.Contains(columnName)) continue;
+                object value = view[columnName];
+                if (value != null && value != DBNull.Value) values.Add(value.ToString().Trim());
+            }
+            return string.Join(",", values.ToArray());
         }
 
         private void grdMain_SelectionChanged(object sender, EventArgs e)
