@@ -395,7 +395,7 @@ namespace ZalveZa.Presentation
 			if (dv != null && dv.Count > 0)
 			{
 				DataRowView drv = dv[0];
-				iFrozenColCount = DataConvert.ToInt32(drv["FrozenColCount"]);
+				iFrozenColCount = Convert.ToInt32(drv["FrozenColCount"]);
 				// A DBNull flag keeps the default of true.
 				if (drv["ListUseDefault"] != DBNull.Value)
 					bListUseDefault = ToBoolean(drv["ListUseDefault"]);

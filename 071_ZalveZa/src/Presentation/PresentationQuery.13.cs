@@ -69,15 +69,15 @@ namespace ZalveZa.Presentation
 
             // Only one target is notified: the parent page comes first, then mUIResultConfigSeries, then _Criteria.
             if (ParentPresentation != null)
-                ParentPresentation.SetResultGridWidth(this, strMappingName, decWidth);
+                EditUpdateColWidth(ParentPresentation, this, strMappingName, decWidth);
             else if (mUIResultConfigSeries != null)
             {
                 // 宽度单位毫米
-                mUIResultConfigSeries.SetResultGridWidth(this, strMappingName, decWidth);
+                SeriesUpdateColWidth(mUIResultConfigSeries, this, strMappingName, decWidth);
             }
             else if (_Criteria != null)
             {
-                _Criteria.SetResultGridWidth(strMappingName, decWidth);
+                CriteriaUpdateColWidth(_Criteria, strMappingName, decWidth);
             }
         }
 
@@ -97,11 +97,11 @@ namespace ZalveZa.Presentation
             }
 
             if (ParentPresentation != null)
-                ParentPresentation.SetResultGridIsShow(this, strMappingName, iIsShow);
+                EditUpdateColShowSeq(ParentPresentation, this, strMappingName, iIsShow);
             else if (mUIResultConfigSeries != null)
-                mUIResultConfigSeries.SetResultGridIsShow(this, strMappingName, iIsShow);
+                SeriesUpdateColShowSeq(mUIResultConfigSeries, this, strMappingName, iIsShow);
             else if (_Criteria != null)
-                _Criteria.SetResultGridIsShow(strMappingName, iIsShow);
+                CriteriaUpdateColShowSeq(_Criteria, strMappingName, iIsShow);
         }
 
         /// <summary>

@@ -158,7 +158,7 @@ namespace ZalveZa.Presentation
                         // A negative value means no paging. It later makes pageCount -1 before
                         // display.
                         PageIndexModeRowsPerPage = -1;
-                        DataTable spResultParam = this.RetrieveInOut;
+                        DataTable spResultParam = this.MakeListPageBySPParmTable();
                         if (spQueryIndex <= 0)
                             spQueryIndex = _obj.SPQueryIndex;
                         QueryMethodParms parms = new QueryMethodParms(enQueryMode.StoreProcedure, OperationNCodeClassID, spQueryIndex, spResultParam);
@@ -221,7 +221,7 @@ namespace ZalveZa.Presentation
                     }
                     #endregion
 
-                    CheckQueryResult(returnValue, proxyError, resultMsg);
+                    ParseDBReturn(returnValue, proxyError, resultMsg);
                     dataViewResult = _obj.QueryResult;
                     // PageIndexCountByRows and CreateResultColumns both receive this list, so it
                     // must not be null even when the query returns no aggregate columns.
@@ -270,7 +270,7 @@ namespace ZalveZa.Presentation
                     pageCount = -1;
 
                 _Result.ShowResultData(dataViewResult, pageIndex, pageCount, dataColumnsAggr);
-                OnQueryCompleted(EventArgs.Empty);
+                OnUIResultBinded(EventArgs.Empty);
                 DateTime endTime = DateTime.Now;
                 //查询时间过长
                 bool queryTooLong = false;

@@ -72,7 +72,7 @@ namespace ZalveZa.Presentation
                     groupFieldSeq = 0;
                     if (cofigRowView["GroupFieldSeq"] != DBNull.Value)
                     {
-                        groupFieldSeq = GenericHelper.ObjectToInt32(cofigRowView["GroupFieldSeq"]);
+                        groupFieldSeq = Convert.ToInt32(cofigRowView["GroupFieldSeq"]);
                     }
                     strAggregateText		 = cofigRowView["AggregateText"].ToString().Trim();
                     strAggregateTextField	 = cofigRowView["AggregateTextField"].ToString().Trim();
@@ -302,7 +302,7 @@ namespace ZalveZa.Presentation
                     out tblRows, out needSumFields, out summaryColumns,
                     ref totalRows, ref errorResult, ref strErrorMsg);
 
-                CheckDataProxyError(totalRows, errorResult, strErrorMsg);
+                ParseDBReturn(totalRows, errorResult, strErrorMsg);
 
                 tsRetrieveArgs.NeedSumFields = needSumFields;
                 tsRetrieveArgs.AggregateAddColumns = summaryColumns;
@@ -310,7 +310,7 @@ namespace ZalveZa.Presentation
                 tsRetrieveArgs.ErrorResult = errorResult;
                 tsRetrieveArgs.ErrorMessage = strErrorMsg;
 
-                CheckDataProxyError(totalRows, errorResult, strErrorMsg);
+                ParseDBReturn(totalRows, errorResult, strErrorMsg);
 
                 if (dataView != null)
                 {
@@ -509,7 +509,7 @@ namespace ZalveZa.Presentation
                 ref errorResult,
                 ref strErrorMsg);
 
-            CheckDataProxyError(totalRows, errorResult, strErrorMsg);
+            ParseDBReturn(totalRows, errorResult, strErrorMsg);
 
             // The sum fields, extra aggregate columns, row count and error are copied back to the
             // retrieve arguments so that callers reading them after the page loads see the results
@@ -520,7 +520,7 @@ namespace ZalveZa.Presentation
             tsRetrieveArgsExt.ErrorResult = errorResult;
             tsRetrieveArgsExt.ErrorMessage = strErrorMsg;
 
-            CheckDataProxyError(totalRows, errorResult, strErrorMsg);
+            ParseDBReturn(totalRows, errorResult, strErrorMsg);
 
             if (dv != null)
             {
@@ -608,7 +608,7 @@ namespace ZalveZa.Presentation
                 // _PluginQuery receives a new argument object built from the finished field list rather
                 // than the caller's own one.
                 overviewArgs = new GetOverviewFieldsEventArgs(dataTable, allSumFields, e.NeedQueryFields);
-                this._PluginQuery.GetOverviewFields(overviewArgs);
+                this._PluginQuery.OnGetOverviewFields(overviewArgs);
             }
         }
         #endregion

@@ -249,7 +249,7 @@ namespace ZalveZa.Presentation
         private void DataPage_GetAllData(object sender, TSGetDataEventArgs e)
         {
             // Unlike the overview and schema loads, this handler has no try/catch, so an exception
-            // from the load or from CheckRetrieveResult reaches the caller.
+            // from the load or from ParseDBReturn reaches the caller.
             OnRetrieveAllDataEvent(e);
         }
 
@@ -289,7 +289,7 @@ namespace ZalveZa.Presentation
 
             // The result is checked before it is copied to the retrieve args, so an exception
             // thrown by the check leaves the args unchanged.
-            CheckRetrieveResult(_locateRow, _errType, _errMessage);
+            ParseDBReturn(_locateRow, _errType, _errMessage);
 
             _rsArgs.ShowCols = _showCols;
             _rsArgs.AggregateAddColumns = _tempDataColset;
@@ -349,7 +349,7 @@ namespace ZalveZa.Presentation
                 _obj.IsSupportPrompt && IsPromptMode, _rsArgs.PromptCond, Settings.QueryPageSize, -1, 1, true, false, "", (string)e.MoreFields,
                 (string)e.PageCriteria, _rsArgs.IsUseSP, (string)_rsArgs.SpName, (string[])_rsArgs.SpParam, out _outTotalCount, out _showCols, out _tempDataColset, ref _locateRow, ref _errType, ref _errMessage);
 
-            CheckRetrieveResult(_locateRow, _errType, _errMessage);
+            ParseDBReturn(_locateRow, _errType, _errMessage);
 
             // The retrieve args are not updated here; only GetData receives the result.
             if (_viewData != null)
@@ -395,7 +395,7 @@ namespace ZalveZa.Presentation
                 {
                     // The check ignores case, so a field already present in any casing is not
                     // added again. Example: "a,B" plus extra fields ["b","c"] gives "a,B,c".
-                    if (_srcSet.FindCaseInsensitiveIndex(_fld) < 0)
+                    if (_srcSet.FindIndex(f => string.Equals(f, _fld, StringComparison.OrdinalIgnoreCase)) < 0)
                     {
                         // A comma is added only when the list is not empty, so an empty start
                         // gives "c" and not ",c".

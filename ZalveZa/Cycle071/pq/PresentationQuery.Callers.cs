@@ -128,5 +128,28 @@ namespace ZalveZa.Presentation
         private bool IsFieldPresentation { get { return false; } }
         protected string DPCustomTableName { get { return this._obj.DPCustomTableName; } }
         protected ERPBizObjBase DBEntity { get { return this._obj; } }
+        /// <summary>The result grid's column width and show order written back to the configuration (drp/drq).</summary>
+        public void SetColumnWidthToSystemCell(string mappingName, decimal width) { SetResultGridWidth(mappingName, width); }
+        public void SetColumnShowSeqToSystemCell(string mappingName, int showSeq) { SetResultGridIsShow(mappingName, showSeq); }
+
+        /// <summary>Set while the page is designed: the filter form or the result table is being laid out.</summary>
+        public bool DesignFilterFormMode { get; set; }
+        public bool DesignResultTableMode { get; set; }
+
+        /// <summary>Whether the quick filter's lock criteria join the grid criteria of the next query (OnPerformQuery).</summary>
+        protected virtual bool NeedAppendLockCriteria() { return true; }
+
+        /// <summary>Keeps only the columns the report template needs (all of them when it names none).</summary>
+        private void FilterReportFields(DataTable table, bool onlyShowSpecialFields, List<string> reportNeedFields)
+        {
+            if (table == null || reportNeedFields == null || reportNeedFields.Count == 0)
+                return;
+            for (int i = table.Columns.Count - 1; i >= 0; i--)
+            {
+                string name = table.Columns[i].ColumnName;
+                if (!reportNeedFields.Exists(f => string.Equals(f, name, StringComparison.OrdinalIgnoreCase)))
+                    table.Columns.RemoveAt(i);
+            }
+        }
     }
 }
