@@ -117,7 +117,7 @@ namespace ZalveZa.Presentation
                 if (int.TryParse(pageParms["_MenuID"], out menuID))
                 {
                     this.dmi = menuID;
-                    this.dmk = GetMenuRow(menuID);
+                    this.dmk = ZalveZa.Helper.WinFunction.GetMenuFromMenuID(menuID);
                 }
             }
 

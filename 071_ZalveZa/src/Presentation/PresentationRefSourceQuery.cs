@@ -13,6 +13,13 @@ namespace ZalveZa.Presentation
     {
         private DataView dvRelationSrcHeaderData = null;
 
+        /// <summary>The bill relation's source fields (SourceFieldName, SourceFieldCaption, IsExclusive) the caller sets.</summary>
+        public DataView SourceRelations
+        {
+            get { return dvRelationSrcHeaderData; }
+            set { dvRelationSrcHeaderData = value; }
+        }
+
         public PresentationRefSourceQuery(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
         {

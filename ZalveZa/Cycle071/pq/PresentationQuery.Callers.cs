@@ -151,5 +151,10 @@ namespace ZalveZa.Presentation
                     table.Columns.RemoveAt(i);
             }
         }
+        /// <summary>After the result configuration dialog: the result grid takes the new column setup (as dro).</summary>
+        public void SetPresentDataSet() { GridViewSort(); }
+
+        /// <summary>Whether the result holds input not yet saved.</summary>
+        public bool IsEditing { get { return IsInputChanged(); } }
     }
 }
