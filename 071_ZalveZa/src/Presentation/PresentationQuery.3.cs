@@ -138,11 +138,11 @@ namespace ZalveZa.Presentation
                 string[] keyFields = this._obj.PageKeyFields.Split(',');
                 this.dwpRD = new TSDataPageRetrieve(RowsPerPage, keyFields);
 
-                this.dwpRD.GetData = new TSGetDataEventHandler(this.DataPage_GetAllData);
+                this.dwpRD.GetData = new TSGetDataEventHandler(this.DataPage_GetSchemaData);
                 this.dwpRD.GetByOverview = 
                     new TSGetOverviewDataEventHandler(this.DataPage_GetOverviewData);
                 this.dwpRD.GetPageData = new TSGetPageDataEventHandler(this.RetrievePageDataCallbackHandler);
-                this.dwpRD.GetTotalData = new TSGetDataEventHandler(this.DataPage_GetSchemaData);
+                this.dwpRD.GetTotalData = new TSGetDataEventHandler(this.DataPage_GetAllData);
                 this.dwpRD.GetPageDataWithMoreFields = 
                     new TSGetDataMoreFieldsEventHandler(this.DataPage_GetMoreFieldsData);
                 this.dwpRD.GetColumn = new TSGetColumnDataEventHandler(this.RetrieveColumnDataCallbackHandler);

@@ -156,5 +156,18 @@ namespace ZalveZa.Presentation
 
         /// <summary>Whether the result holds input not yet saved.</summary>
         public bool IsEditing { get { return IsInputChanged(); } }
+        /// <summary>
+        /// Scroll paging: loads the pages up to the one holding the row (the grid scrolled, paged or refocused to it;
+        /// LineMapping for the last row shown).
+        /// </summary>
+        public void LoadPageToRow(int rowIndex)
+        {
+            if (this.dlx > 0)
+                SetDataPageSeq(rowIndex / this.dlx + 1);
+        }
+
+        public void GoToPage(int rowIndex) { LoadPageToRow(rowIndex); }
+        public void CurrentControlPageRowIndex(int rowIndex) { LoadPageToRow(rowIndex); }
+        public void LineMapping(int firstRow, int rowCount) { LoadPageToRow(firstRow + rowCount - 1); }
     }
 }
