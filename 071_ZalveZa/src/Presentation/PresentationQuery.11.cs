@@ -444,9 +444,9 @@ namespace ZalveZa.Presentation
             System.Data.DataRow dr;
             int BDBillClassID = 0;
             //
-            if (AdapterResult == null || AdapterResult.DataRow == null)
+            if (AdapterResult == null || AdapterResult.CurrentRow == null)
                 return;
-            dr = AdapterResult.DataRow;
+            dr = AdapterResult.CurrentRow;
             if (IsBillChild)
                 return;
             if (!dr.Table.Columns.Contains(PKey))
@@ -665,7 +665,7 @@ namespace ZalveZa.Presentation
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual bool IsInputChanged()
         {
-            if (_Result != null && _Result.HasChanged())
+            if (_Result != null && ResultInputChanged(_Result))
                 return true;
             return false;
         }

@@ -143,5 +143,23 @@ namespace ZalveZa.Presentation
         {
             return packageID == this._obj.BizObjPackageID;
         }
+        /// <summary>A prompt page returns its current row (RTC) or its selected rows (RTCE) to the caller.</summary>
+        private void ReturnToCaller() { PickBackSingleRecord(); }
+        private void ReturnToCallerEx(int mode) { PickBackMultiRecord(); }
+
+        /// <summary>The report template of the continuous-print button's entry idx (the button bar's templates).</summary>
+        private DataRow GetContinuousReportRow(int idx)
+        {
+            DataTable templates = this.dml == null ? null : this.dml.GetReportTemplate();
+            if (templates == null || idx < 0 || idx >= templates.Rows.Count)
+                return null;
+            return templates.Rows[idx];
+        }
+
+        /// <summary>A bill may be previewed or printed when the server does not require the step, or the user holds it.</summary>
+        private static bool CheckBillPermissions(int bdBillClassID, bool serverRequires, bool localHolds)
+        {
+            return !serverRequires || localHolds;
+        }
     }
 }

@@ -169,5 +169,7 @@ namespace ZalveZa.Presentation
         public void GoToPage(int rowIndex) { LoadPageToRow(rowIndex); }
         public void CurrentControlPageRowIndex(int rowIndex) { LoadPageToRow(rowIndex); }
         public void LineMapping(int firstRow, int rowCount) { LoadPageToRow(firstRow + rowCount - 1); }
+        /// <summary>The operation's NCode class the multi-input table names are made with.</summary>
+        public int FrmPR { get { return this.OperationNCodeClassID; } }
     }
 }
