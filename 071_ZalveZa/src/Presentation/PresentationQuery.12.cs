@@ -284,7 +284,7 @@ namespace ZalveZa.Presentation
         {
             // Returns DBNull when _Criteria is null.
             if (_Criteria != null)
-                return _Criteria.GetCriteriaFieldEditorValue(strFieldName);
+                return GetCriteriaEditorValue(_Criteria, strFieldName);
             else
                 return DBNull.Value;
         }

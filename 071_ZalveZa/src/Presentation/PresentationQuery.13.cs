@@ -43,7 +43,7 @@ namespace ZalveZa.Presentation
             else
                 GetResultConfig(out iBizObjPackageID, out arrTitles, out dtCSTResult);
 
-            this._Result.LoadResultGridResultConfig(iBizObjPackageID, dtCSTResult);
+            ChangeGridByUserConfig(this._Result, iBizObjPackageID, dtCSTResult);
         }
 
         /// <summary>

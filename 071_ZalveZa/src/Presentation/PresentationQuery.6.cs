@@ -231,7 +231,7 @@ namespace ZalveZa.Presentation
                     }
                     PageIndexCountByRows(ref dataViewResult, ref dtvSPOut, ref pageIndex, ref pageCount, dataColumnsAggr);
                     IAdapterResultCreateColumnArgs datasetArgs = new IAdapterResultCreateColumnArgs(dataColumnsAggr, dataViewResult, resultConfigID, dtUpdateFields, colsNeedSum, sumByDataRow, sumByFooter);
-                    _Result.CreateResultColumns(datasetArgs);
+                    CreateGridColumn(_Result, datasetArgs);
                     if (sumByDataRow)
                     {
                         string sumStyle;

@@ -102,14 +102,14 @@ namespace ZalveZa.Presentation
     {
       if(this.AdapterResult != null )
       {
-        if (!this.AdapterResult.HasError())
+        if (!this.AdapterResult.GridHasError())
         {
-          this._Result.RefreshAndRestoreRows();
+          this._Result.BeforeRefreshResult();
 
           //执行查询。
           this.PerformQuery();
 
-          this._Result.PrepareToRestore();
+          this._Result.AfterRefreshResult();
         }
       }
     }
@@ -119,7 +119,7 @@ namespace ZalveZa.Presentation
     /// </summary>
     public bool ResultGridHasError()
     {
-      return this.AdapterResult != null &&  this.AdapterResult.HasError();
+      return this.AdapterResult != null &&  this.AdapterResult.GridHasError();
     }
     #endregion Public Method...
 
@@ -175,7 +175,7 @@ namespace ZalveZa.Presentation
 
         if (this.AdapterResult != null)
         {
-          dataViewByGridSortOrMultiSelectCriteria = (DataView)this.AdapterResult.DataView;
+          dataViewByGridSortOrMultiSelectCriteria = (DataView)this.AdapterResult.ReadDataSource();
           if (dataViewByGridSortOrMultiSelectCriteria != null)
           {
             dtSource = (DataTable)dataViewByGridSortOrMultiSelectCriteria.ToTable();
@@ -374,12 +374,12 @@ namespace ZalveZa.Presentation
           }
           else
           {
-            dtResult = (DataTable)((DataView)this.AdapterResult.DataView).ToTable();
+            dtResult = (DataTable)((DataView)this.AdapterResult.ReadDataSource()).ToTable();
           }
         }
         else
         {
-          dtResult = (DataTable)((DataView)this.AdapterResult.DataView).ToTable();
+          dtResult = (DataTable)((DataView)this.AdapterResult.ReadDataSource()).ToTable();
         }
       }
       finally
