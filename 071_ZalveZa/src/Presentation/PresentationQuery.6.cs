@@ -236,7 +236,7 @@ namespace ZalveZa.Presentation
                     {
                         string sumStyle;
                         Dictionary<ZalveZa.Helper.WinFunction.GroupFieldType, int> groupFieldStyle;
-                        FillDGHGStyle(out sumStyle, out groupFieldStyle);
+                        LoadAggregateFields(out sumStyle, out groupFieldStyle);
                         AdapJustDGSum(ref dataViewResult, alternatingField, ignoreRepeatFields, colsNeedSum, groupFieldStyle, sumStyle, datasetArgs.FirstStringField);
                         if (dwpRD != null)
                         {

@@ -171,5 +171,17 @@ namespace ZalveZa.Presentation
         public void LineMapping(int firstRow, int rowCount) { LoadPageToRow(firstRow + rowCount - 1); }
         /// <summary>The operation's NCode class the multi-input table names are made with.</summary>
         public int FrmPR { get { return this.OperationNCodeClassID; } }
+        /// <summary>Query options of the page: the result grid shows row headers when positive (none by default).</summary>
+        public int QueryOption { get; set; }
+
+        /// <summary>The result is a table (a grid), so the grid's paging and header filter/sort hooks are wired.</summary>
+        public bool IsTable { get { return true; } }
+
+        /// <summary>Reads the page's configuration again from the server (the criteria page saved new settings).</summary>
+        public void SynParameters() { ResetResultConfigData(); }
+
+        /// <summary>The field dictionary (FieldName, FieldCaption ...) of the page's fields.</summary>
+        public DataTable DictFieldTable { get { return GetFieldControlData(); } }
+        public DataTable DICAttachProperty { get { return GetFieldControlData(); } }
     }
 }
