@@ -146,8 +146,8 @@ namespace ZalveZa.Plugin
         {
             // The toolbar adapter may not exist yet, for example before UIReady; calling any
             // button member then throws instead of returning null.
-            if (this.query.PluginUI.Adapter == null) throw new Exception("按钮工具栏未创建，不能访问按钮。"); 
-            return this.query.PluginUI.Adapter.Buttons.GetButton(name);
+            if (this.query.AdapterButton == null) throw new Exception("按钮工具栏未创建，不能访问按钮。"); 
+            return this.query.AdapterButton.GetButtonInAll(name);
         }
         /// <summary>
         /// Fails with the same exception as GetButtonInAll when the toolbar adapter has not been
@@ -155,8 +155,8 @@ namespace ZalveZa.Plugin
         /// </summary>
         public IERPButton AddButton(IAdapterButtonCreateArgs args)
         {
-            if (this.query.PluginUI.Adapter == null) throw new Exception("按钮工具栏未创建，不能添加按钮。"); 
-            return this.query.PluginUI.Adapter.Buttons.AddButton(args); 
+            if (this.query.AdapterButton == null) throw new Exception("按钮工具栏未创建，不能添加按钮。"); 
+            return this.query.AdapterButton.AddButton(args); 
         }
         /// <summary>
         /// The position comes from the toolbar's own button collection and needs the adapter to
@@ -164,8 +164,8 @@ namespace ZalveZa.Plugin
         /// </summary>
         public int IndexOf(IERPButton button)
         {
-            if (this.query.PluginUI.Adapter == null) throw new Exception("按钮工具栏未创建，不能访问按钮。"); 
-            return this.query.PluginUI.Adapter.Buttons.IndexOf(button);
+            if (this.query.AdapterButton == null) throw new Exception("按钮工具栏未创建，不能访问按钮。"); 
+            return this.query.AdapterButton.IndexOf(button);
         }
 
     }

@@ -180,7 +180,7 @@ namespace ZalveZa.Presentation
             needPopPage = true;
             if (_AdapterButton != null)
             {
-                dtConfig = (DataTable)_AdapterButton.GetConfigTable();
+                dtConfig = _AdapterButton.GetReportTemplate();
                 if (dtConfig != null)
                 {
                     fieldStatus = string.Empty;

@@ -48,7 +48,7 @@ namespace ZalveZa.Presentation
                         IERPButton button = _AdapterButton.GetButtonInAll(TermID);
                         if (button != null)
                         {
-                            ButtonCates = button.ButtonCall;
+                            ButtonText = button.Text;
                         }
                     }
 
@@ -241,7 +241,7 @@ namespace ZalveZa.Presentation
                         }
                         else
                         {
-                            DataView dv = new DataView(AdapterButton.SingleButtonsData);
+                            DataView dv = new DataView(((AdapterButtonBase)AdapterButton).ButtonConfigTable);
                             dv.RowFilter = "MTButtonAction='" + TermID.Replace("'", "''") + "'";
                             if (dv.Count == 1)
                             {

@@ -181,7 +181,7 @@ namespace ZalveZa.Presentation
 
             UIQuery refPage = (UIQuery)RequestPage.GetPageByURLParams(RequestPage.ConvertDictToArray(iSourcePageType, dictParms));
             refPage.PromptReturn += new PromptReturnEventHandler(HandleSourceReturn);
-            ((PresentationRefSourceQuery)refPage.QueryPresentation).SourceRelations = dvRelas;
+            ((PresentationRefSourceQuery)refPage.QueryPresentation).SetRelationSrcHeaderData(dvRelas);
             RequestPage.ShowDialogPage(refPage);
         }
 
