@@ -567,7 +567,7 @@ namespace ZalveZa.Presentation
                                             //分析后返回需要更改当前界面的行数据
                                             if (cates == "SAO")
                                             {
-                                                DataTable dtBackDataToMasterData = parmSA.OutputDataSet != null ? parmSA.OutputDataSet.Tables["OUT"] : null;
+                                                DataTable dtBackDataToMasterData = parmSA.ResultDS != null ? parmSA.ResultDS.Tables["OUT"] : null;
                                                 if (dtBackDataToMasterData != null && dtBackDataToMasterData.Rows.Count > 0)
                                                 {
                                                     //1——按当前行的数据分析后处理，
