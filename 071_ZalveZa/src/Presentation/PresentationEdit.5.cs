@@ -153,12 +153,12 @@ namespace ZalveZa.Presentation
                             TermID = "GenReportTemp";
                             ButtonCates = "GRT";
                         }
-                        else if (TermID.StartsWith("_" + ((int)PAttachToBase.Appmultiapprove).ToString()))
+                        else if (TermID.StartsWith("_" + ApproveActionText))
                         {
                             //审核编码流模状态修改模式下，选择相应按钮后，正常修改状态然后再在此基础上发起。
                             int approveStepID = 0;
                             bool reApp = false;
-                            string mai = TermID.Substring(("_" + ((int)PAttachToBase.Appmultiapprove).ToString()).Length);
+                            string mai = TermID.Substring(("_" + ApproveActionText).Length);
 
                             if (mai.StartsWith("_"))
                             {
@@ -178,18 +178,18 @@ namespace ZalveZa.Presentation
                             if (SetDataApproveParms(approveStepID, reApp, ButtonText))
                             {
                                 if (approveStepID == BillApproveStepCount) //全完成，修改状态为修改完成。
-                                    PerformAction(((int)PAttachToBase.Appmultiapprove).ToString());
+                                    PerformAction(ApproveActionText);
 
                                 RefreshButtonsStatus(false);
                                 EnterEdit();
                             }
                             return;
                         }
-                        else if (TermID.StartsWith("_" + ((int)PAttachToBase.ContinueMultiApprove).ToString()))
+                        else if (TermID.StartsWith("_" + UnApproveActionText))
                         {
                             //审核编码流模状态修改模式下，选择相应按钮后，正常修改状态然后再在此基础上发起。
                             int approveStepID = 0;
-                            string mai = TermID.Substring(("_" + ((int)PAttachToBase.ContinueMultiApprove).ToString()).Length);
+                            string mai = TermID.Substring(("_" + UnApproveActionText).Length);
 
                             if (mai.StartsWith("_"))
                             {
@@ -230,7 +230,7 @@ namespace ZalveZa.Presentation
                             if (IsError)
                             { return; }
                             if (approveStepID == BillApproveStepCount)
-                                PerformAction(((int)PAttachToBase.ContinueMultiApprove).ToString());
+                                PerformAction(UnApproveActionText);
                             RefreshButtonsStatus(false);
                             EnterEdit();
                             return;

@@ -13,14 +13,10 @@ namespace ZalveZa.Presentation
 {
     public partial class PresentationEdit
     {
-        /// <summary>The configured multi-approve button actions (PresentationEdit.5: "_" + code + "_" + step).</summary>
-        private enum PAttachToBase
-        {
-            Appmultiapprove,
-            ContinueMultiApprove
-        }
-
-        /// <summary>The SP type of the continue-multi-approve action.</summary>
+        /// <summary>
+        /// The SP type the unapprove-step action ("_UnApprove_n") passes with its IN row; the files name it only, so
+        /// its code is not known here.
+        /// </summary>
         private enum PAType
         {
             DBSpecial
