@@ -1,6 +1,6 @@
 // Members of PresentationEdit that its pieces call and no piece declares, written from their callers and from the
 // helpers of PresentationEdit.13/.14 that hold the single steps of them (ButtonChangeStatus, FieldChangeStatus,
-// QueryChangeStatusByParent, SetCloseButtonVisible, ResultDeleteAllRows, IsBillPrintForbidden ...).
+// QueryChangeStatusByParent, SetCloseButtonVisible, ResultDeleteAllRows, CallCSTUpdateColWidth ...).
 using System;
 using System.Data;
 using System.IO;
