@@ -12,7 +12,7 @@ namespace ZalveZa.Adapter
     {
         /// <summary>Set while the grid refreshes through the presentation (RefreshData).</summary>
         private bool knl;
-        /// <summary>The table the result is bound with (args.BindTable, or the custom list configuration) and whether all columns bind.</summary>
+        /// <summary>The custom list configuration the columns are built with, and whether sums are added as rows (args.DataGridSumByAddRow).</summary>
         private DataTable knd;
         private bool kne;
         /// <summary>First displayed row and current cell kept to restore the position after a refresh.</summary>
