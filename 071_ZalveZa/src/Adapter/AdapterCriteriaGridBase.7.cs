@@ -205,7 +205,7 @@ namespace ZalveZa.Adapter
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void ValidateCriteria(out bool passValidation)
         {
-            // && short-circuits, so jii runs only after the panel check in jih passes.
+            // && short-circuits, so CheckButtons runs only after the panel check in jih passes.
             passValidation = this.jih() && this.CheckButtons();
             if (passValidation && this.AutoSaveAndLoadDefaultCriteria)
             {
