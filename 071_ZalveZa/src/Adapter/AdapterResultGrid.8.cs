@@ -514,7 +514,7 @@ namespace ZalveZa.Adapter
                     {
                         // Saved with the same 3.12 divisor but without the extra division by 10,
                         // e.g. 312 px is stored as 100.
-                        this.Presentation.SetColumnWidthToSystemCell(e.Column.Name.ToString(), Math.Round(e.Column.Width / 3.12m, 2));
+                        this.Presentation.SetResultGridWidth(e.Column.Name.ToString(), Math.Round(e.Column.Width / 3.12m, 2));
                     }
                 }
             }
@@ -542,7 +542,7 @@ namespace ZalveZa.Adapter
 
                     if (this.Presentation != null)
                     {
-                        this.Presentation.SetColumnShowSeqToSystemCell(e.Column.Name.ToString(), e.Column.DisplayIndex);
+                        this.Presentation.SetResultGridIsShow(e.Column.Name.ToString(), e.Column.DisplayIndex);
 
                     }
                 }

@@ -426,7 +426,7 @@ namespace ZalveZa.Adapter
         /// </summary>
         private void grdMain_TSPaging(object sender, TSNeedPagingEventArgs e)
         {
-            Presentation.GoToPage(e.ToRowIndex);
+            Presentation.LoadPageToRow(e.ToRowIndex);
         }
 
         /// <summary>

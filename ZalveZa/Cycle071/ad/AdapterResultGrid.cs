@@ -65,7 +65,7 @@ namespace ZalveZa.Adapter
             if (this.Presentation == null) return;
             foreach (DataGridViewColumn column in grdMain.Columns)
             {
-                this.Presentation.SetColumnWidthToSystemCell(column.Name, Math.Round(column.Width / 3.12m, 2));
+                this.Presentation.SetResultGridWidth(column.Name, Math.Round(column.Width / 3.12m, 2));
             }
         }
 
