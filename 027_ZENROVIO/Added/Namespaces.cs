@@ -2,3 +2,5 @@
 // using directives resolve.
 namespace CYSAREX.DWPUB.CONTANTS { }
 namespace TS.RMT.Base.util { }
+namespace ZENROVIO.BLLSBBase.Session { }
+namespace CYSAREX.DWPUB.BLL.Criteria { }

@@ -57,3 +57,14 @@ namespace CYSAREX.DWPUB.Contants
         Deleted = 2,
     }
 }
+
+namespace CYSAREX.DWPUB.BLL
+{
+    /// <summary>The user-group requests' codes (SB's AssemblyStart registers 1005000-1005002 for BLLSBUserGroup, in this order).</summary>
+    public enum DBOpeartionTypes
+    {
+        New = 1005000,
+        Modify = 1005001,
+        Delete = 1005002,
+    }
+}

@@ -464,7 +464,7 @@ end
                 string sLoginName = (LoginNameCurr.Value ?? "").Replace("'", "''");
                 string sPassword = (UserPassword.Value ?? "").Replace("'", "''");
                 DataSet ds; string msg;
-				DBHelper.ExecuteSql(TSDAL.CreateConnection(Convert.ToInt32(drDBName["DBAccountID"])), string.Format(sql, sLoginName, sPassword), out ds, out msg);
+				DALFactorySBBase.DataOpeartion.CreateGeneral().GetDataSet(DALFactorySBBase.DataOpeartion.FindAccountID(Convert.ToInt32(drDBName["DBAccountID"])), string.Format(sql, sLoginName, sPassword), out ds, out msg);
 			}
         }
     }

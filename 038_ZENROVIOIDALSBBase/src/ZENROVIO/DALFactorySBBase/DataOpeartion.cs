@@ -10,7 +10,7 @@ namespace ZENROVIO.DALFactorySBBase
     /// back its objects through the contracts in IDALSBBase, so callers never reference the
     /// concrete assembly.
     /// </summary>
-    public sealed class DataOpeartion
+    public sealed partial class DataOpeartion
     {
         /// <summary>
         /// Only a prefix; every factory method appends "SBBase", so the assembly actually loaded is
