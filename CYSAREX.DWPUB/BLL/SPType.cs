@@ -368,5 +368,7 @@ namespace CYSAREX.DWPUB.BLL
         SPT_HistoryPriceGet = 1006201,
         SPT_HistoryPriceSubmit = 1006202,
         SPT_HistoryPriceDelete = 1006203,
+        AutoFlesh_Insert_LoginDBName = 1010050,
+        AutoFlesh_Q_ReloadBillInfo = 1010051,
     }
 }

@@ -33,11 +33,11 @@ namespace ZENROVIO.BLLSBBase
             // Unknown SP groups map to an empty method name.
             string strMethodName = "";
 
-            if (iSPType == (int)SPGroups.AutoFlesh_Insert_LoginDBName)
+            if (iSPType == (int)SPType.AutoFlesh_Insert_LoginDBName)
             {
                 strMethodName = "InsertLoginDBName";
             }
-            else if (iSPType == (int)SPGroups.AutoFlesh_Q_ReloadBillInfo)
+            else if (iSPType == (int)SPType.AutoFlesh_Q_ReloadBillInfo)
             {   //重新加载单据信息
                 strMethodName = "ReloadBillInfo";
             }
@@ -69,7 +69,7 @@ namespace ZENROVIO.BLLSBBase
 
             // A database with no cached version is left alone, and the outputs stay at "no
             // reload".
-            if (BillInfoCache.LastMDbVersion.ContainsKey(args.DBName) == false)
+            if (BillCache.IdCache.ContainsKey(args.DBName) == false)
             {
                 return;
             }
@@ -77,7 +77,7 @@ namespace ZENROVIO.BLLSBBase
             // A caller with no version always reloads. A caller already holding the cached version
             // gets IsReload = 0 and no tables.
             if (ReloadVersion.Value.HasValue == true 
-                && ReloadVersion.Value.Value == BillInfoCache.LastMDbVersion[args.DBName])
+                && ReloadVersion.Value.Value == BillCache.IdCache[args.DBName])
             {
                 return;
             }
@@ -86,14 +86,14 @@ namespace ZENROVIO.BLLSBBase
             // caller gets IsReload = 1 with DictBillInfo left at its default.
             IsReload.Value = (byte)1;
 
-            lockDataSet = BillInfoCache.GetBillInfo();
+            lockDataSet = BillCache.BillInfoCache;
 
             lock (lockDataSet)
             {
-                dictDataSet = BillInfoCache.GetBillInfo();
+                dictDataSet = BillCache.BillInfoCache;
                 // The version is read again under the lock, so the caller receives the version
                 // that matches the tables copied below.
-                ReloadVersion.Value = BillInfoCache.LastMDbVersion[args.DBName];
+                ReloadVersion.Value = BillCache.IdCache[args.DBName];
 
                 if (dictDataSet.ContainsKey(args.DBName))
                 {   //重新加载

@@ -242,7 +242,7 @@ namespace ZENROVIO.BLLSBBase
                     rowDBInfo = dtDBAvailable.Rows[0];
                     // Query errors come back through strErrorText rather than as exceptions, so
                     // the null and row checks below are what detect a failure.
-                    CYSAREX.Data.Common.Helper.TSHelperSQL.ExecuteDataTable(CYSAREX.Data.Common.Helper.TSHelperSQL.GetConnectionString(Convert.ToInt32(rowDBInfo["DBAccountID"])), "select top 1 NCodeItemID from dbo.BDNCode", out dsDBOpen, out strErrorText);
+                    ZENROVIO.DALFactorySBBase.DataOpeartion.CreateGeneral().GetDataSet(ZENROVIO.DALFactorySBBase.DataOpeartion.FindAccountID(Convert.ToInt32(rowDBInfo["DBAccountID"])), "select top 1 NCodeItemID from dbo.BDNCode", out dsDBOpen, out strErrorText);
                     if (dsDBOpen != null && dsDBOpen.Tables.Count > 0 && dsDBOpen.Tables[0].Rows.Count > 0)
                     {
                         IsConnected.Value = 1;

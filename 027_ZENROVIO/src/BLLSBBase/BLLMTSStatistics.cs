@@ -8,6 +8,8 @@ using ZENROVIO.DALProfile;
 using ZENROVIO.DALFactorySBBase;
 using ZENROVIO.Setting;
 using ZENROVIO.BLLSBBase.AutoUpdate;
+using CYSAREX.DWPUB.BLL;
+using DWPUB = CYSAREX.DWPUB;
 
 namespace ZENROVIO.BLLSBBase
 {
@@ -100,7 +102,7 @@ namespace ZENROVIO.BLLSBBase
                     }
                 }
 
-                IniClass ini = new IniClass(Application.StartupPath + "\\UpdateServer.ini");
+                AutoUpdate.IniClass ini = new AutoUpdate.IniClass(Application.StartupPath + "\\UpdateServer.ini");
                 string drugstoreCode = "";
                 bool drugstorecodeIsTry = true;
                 SettingHelper.GetSerial(out drugstoreCode, out drugstorecodeIsTry);

@@ -219,7 +219,7 @@ namespace ZENROVIO.BLLSBBase.AutoUpdate
                                     where SettingFieldName='DBUpdateVersion'";
             foreach (DataRow dr in dtDBInfo.Rows)
             {
-                ZENROVIO.BLLSBBase.Alarm.DBInfo dbInfo = Factory.BaseComm.cDBInfo(Convert.ToInt32(dr["DBAccountID"]));
+                ZENROVIO.BLLSBBase.Alarm.DBInfo dbInfo = DBAccount.GetDBInfo(Convert.ToInt32(dr["DBAccountID"]));
                 DataTable dtTemp = ZENROVIO.BLLSBBase.AutoUpdate.TSAutoUpdate.QueryDB(dbInfo, sql);
 
                 string strVersion = "";

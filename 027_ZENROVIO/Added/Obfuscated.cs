@@ -1,0 +1,37 @@
+// Members with obfuscated names that this part's files call and no file declares, declared from their use
+// with no behaviour the files do not show.
+namespace q
+{
+    internal static class ap
+    {
+        /// <summary>The runtime hook the classes call first in their constructors.</summary>
+        internal static void cnl() { }
+    }
+}
+
+namespace ZENROVIO.BLLSBBase.Alarm
+{
+    public partial class DBInfo
+    {
+        private static void cjv(object instance) { }
+    }
+
+    /// <summary>The work-log call of TSAutoUpdate (ef.dFile(message)).</summary>
+    internal static class ef
+    {
+        internal static void dFile(string message) { }
+    }
+}
+
+namespace ZENROVIO.BLLSBBase
+{
+    internal partial class DBAccount
+    {
+        private static void cjo(object instance) { }
+    }
+
+    internal partial class BillCache
+    {
+        private static void ced(object instance) { }
+    }
+}
