@@ -170,11 +170,46 @@ create table dbo.ERP_BizObj (
 )
 go
 
+-- The main menus and the rights that decide who sees them (the login's spMainMenuVerify: BLLSBPermission
+-- and DALSBPermission): a menu is offered to an administrator group's member, or where its operation
+-- "M<MenuID>.M" is not checked (SBOperation.OperationNotCheck) or is granted (SBPermission, PermissionType 1)
+-- to the user or one of the user's groups; a user barred from logging in sees none.
+create table dbo.SBMenu (
+	MenuID			t_ID primary key,
+	ParentMenuID		t_ID null,
+	MenuName		t_nDesc not null,
+	PageURL			t_Desc null,
+	ShowInDialog		t_Bool null,
+	Forbidden		t_Bool not null default 0
+)
+
+create table dbo.SBOperation (
+	OperationID		t_ID identity(1, 1) primary key,
+	ButtonOperationCode	t_Desc not null,
+	OperationName		t_nDesc null,
+	OperationNotCheck	t_Bool null
+)
+
+create table dbo.SBPermission (
+	PermissionID		t_ID identity(1, 1) primary key,
+	UserGroupID		t_ID null,
+	UserID			t_ID null,
+	OperationCode		t_Desc not null,
+	PermissionType		t_Status not null
+)
+go
+
 -- The first administrator: admin, empty password (stored as the client hashes it: MD5, upper-case hex).
 insert dbo.SBUserGroup ( UserGroup, IsAdminGroup ) values ( N'系统管理员', 1 )
 insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, ChangedBy, ChangeTime )
 values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'admin', getdate() )
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
+-- The administrator's main menus: pages of the SB module (067's PageFactory: 210 users, 211 user groups,
+-- 218 rights, 232 the password change in a dialog).
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限设置', '218', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4, N'修改密码', '232', 1 )
 go
 
 -- The SQL texts a business object keeps by name (a record's Accept/Reject action).
