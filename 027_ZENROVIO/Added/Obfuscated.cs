@@ -35,3 +35,20 @@ namespace ZENROVIO.BLLSBBase
         private static void ced(object instance) { }
     }
 }
+
+namespace ZENROVIO.BLLSBBase
+{
+    internal partial class BillInfoLoader
+    {
+        private static void chp(object instance) { }
+    }
+}
+
+namespace i
+{
+    internal static class ag
+    {
+        /// <summary>The flag BillInfoLoader.Run checks first (it loads nothing while the flag is off); nothing in the files sets it.</summary>
+        internal static bool cag;
+    }
+}

@@ -4,8 +4,8 @@ using System.Data;
 using System.IO;//读取文件
 using System.Reflection;
 using System.Text;  //字符串相关的类库
-using TS.Data.Contants;
-using TS.Data.Proxy;
+using CYSAREX.Data.Contants;
+using CYSAREX.Data.Proxy;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.Setting;
 
@@ -61,9 +61,9 @@ namespace ZENROVIO.BLLSBBase
             tmpResultTable.Columns.Add("BillTable", typeof(DataTable));
 
             // The permission check narrows the Calculate filter by rewriting one exact substring;
-            // if AlertFilter.CalculateBillFilter is worded differently, the Replace leaves it
+            // if BillCache.FilterAwaitingPlanning is worded differently, the Replace leaves it
             // unchanged.
-            tmpCalculateFilter = (string)AlertFilter.CalculateBillFilter;
+            tmpCalculateFilter = (string)BillCache.FilterAwaitingPlanning;
             if (PermissionControl.App_PMCManager)
             {
                 tmpCalculateFilter = tmpCalculateFilter.Replace("IsAllowProduce = 1", "IsAllowProduce = 1  and IsAllowProduce2=1 ");
@@ -80,7 +80,7 @@ namespace ZENROVIO.BLLSBBase
             {
                 // The query loads the union of all five category filters; each category's rows are
                 // split out again by AddBillRow's RowFilter and by the in-code conditions below.
-                SqlWhere = "(" + tmpCalculateFilter + ") or (" + (string)AlertFilter.InStockBillFilter + ") or (" + (string)AlertFilter.PMCBillFilter + ") or (" + (string)AlertFilter.OutStockBillFilter + ") or (" + (string)AlertFilter.ProductProcessBillFilter + ")";
+                SqlWhere = "(" + tmpCalculateFilter + ") or (" + (string)BillCache.FilterAwaitingInStockInvoiced + ") or (" + (string)BillCache.FilterAwaitingProductionRelease + ") or (" + (string)BillCache.FilterAwaitingOutStock + ") or (" + (string)BillCache.FilterAwaitingInStock + ")";
                 sql = @"select InvoiceDetailID,IsAllowProduce,h.CustomerNCodeID,n.NCode as CustomerNCode, n.NCodeName as CustomerNCodeName,
                                     IsPlanned ,InStockStatus, IsClosed,IsAllowOutStock,OutStockStatus, h.DepartmentNCodeID,h.BillVersionDone,h.ApproveStatus,
                                     d.IsAllowProduce2,IsCompleted,ProduceMode,InvoiceQty,
@@ -302,7 +302,7 @@ namespace ZENROVIO.BLLSBBase
             //==========PMC审批==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 30, TimePoint1);
-            AddBillRow(tmpResultTable, tmpDetailBillTable, (string)AlertFilter.PMCBillFilter, "PMCBill", tmpPMCBillIDs.ToString(), tmpPMCCount, tmpPMCCustomerIDs.ToString(), ReturnCustomerBillCount(tmpPMCCustomers, 1).ToString());
+            AddBillRow(tmpResultTable, tmpDetailBillTable, (string)BillCache.FilterAwaitingProductionRelease, "PMCBill", tmpPMCBillIDs.ToString(), tmpPMCCount, tmpPMCCustomerIDs.ToString(), ReturnCustomerBillCount(tmpPMCCustomers, 1).ToString());
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -324,7 +324,7 @@ namespace ZENROVIO.BLLSBBase
             //==========入库==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 32, TimePoint1);
-            AddBillRow(tmpResultTable, tmpDetailBillTable, (string)AlertFilter.InStockBillFilter, "InStockBill", tmpInStockBillIDs.ToString(), tmpInStockCount, tmpInStockCustomerIDs.ToString(), ReturnCustomerBillCount(tmpInStockCustomers, 3).ToString());
+            AddBillRow(tmpResultTable, tmpDetailBillTable, (string)BillCache.FilterAwaitingInStockInvoiced, "InStockBill", tmpInStockBillIDs.ToString(), tmpInStockCount, tmpInStockCustomerIDs.ToString(), ReturnCustomerBillCount(tmpInStockCustomers, 3).ToString());
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -335,7 +335,7 @@ namespace ZENROVIO.BLLSBBase
             //==========加工==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 33, TimePoint1);
-            AddBillRow(tmpResultTable, tmpDetailBillTable, (string)AlertFilter.ProductProcessBillFilter, "ProductProcessBill", tmpProductProcessBillIDs.ToString(), tmpProductProcessCount, tmpProductProcessCustomerIDs.ToString(), ReturnCustomerBillCount(tmpProductProcessCustomers, 4).ToString());
+            AddBillRow(tmpResultTable, tmpDetailBillTable, (string)BillCache.FilterAwaitingInStock, "ProductProcessBill", tmpProductProcessBillIDs.ToString(), tmpProductProcessCount, tmpProductProcessCustomerIDs.ToString(), ReturnCustomerBillCount(tmpProductProcessCustomers, 4).ToString());
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -346,7 +346,7 @@ namespace ZENROVIO.BLLSBBase
             //==========出库==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 34, TimePoint1);
-            AddBillRow(tmpResultTable, tmpDetailBillTable, (string)AlertFilter.OutStockBillFilter, "OutStockBill", tmpOutStockBillIDs.ToString(), tmpOutStockCount, tmpOutStockCustomerIDs.ToString(), ReturnCustomerBillCount(tmpOutStockCustomers, 5).ToString());
+            AddBillRow(tmpResultTable, tmpDetailBillTable, (string)BillCache.FilterAwaitingOutStock, "OutStockBill", tmpOutStockBillIDs.ToString(), tmpOutStockCount, tmpOutStockCustomerIDs.ToString(), ReturnCustomerBillCount(tmpOutStockCustomers, 5).ToString());
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -398,7 +398,7 @@ namespace ZENROVIO.BLLSBBase
             // this branch.
             if (isReload || tmpHeaderBillTable == null || ListInvoiceNo.Count > 0)
             {
-                SqlWhere = "(" + (string)AlertFilter.CreateBillFilter + ") or (" + (string)AlertFilter.ReturnBillFilter + ") or (" + (string)AlertFilter.ReceiveBillFilter + ") or (" + (string)AlertFilter.GatheringBillFilter + ") or (" + (string)AlertFilter.ManagerApproveFilter + ") or (" + (string)AlertFilter.PriceApproveFilter + ")";
+                SqlWhere = "(" + (string)BillCache.FilterNotDone + ") or (" + (string)BillCache.FilterPendingApproval + ") or (" + (string)BillCache.FilterApprovedNotReleased + ") or (" + (string)BillCache.FilterProducingNotGathered + ") or (" + (string)BillCache.FilterFirstRevisionDone + ") or (" + (string)BillCache.FilterSecondRevisionDone + ")";
                 sql = @"select h.InvoiceNo, h.BillVersionDone, h.IsCanceled, h.ApproveStatus, h.IsAllowProduce, h.GatheringStatus, h.IsAllowOutStock,
                                 h.CustomerNCodeID, n.NCode as CustomerNCode, n.NCodeName as CustomerNCodeName,  h.DepartmentNCodeID, 
                                 h.BillVersionDone1, h.BillVersionDone2, h.IsCompleted, h.ProduceMode, h.IsAllAllowProduce2,
@@ -628,7 +628,7 @@ namespace ZENROVIO.BLLSBBase
             //==========开单==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 40, TimePoint1);
-            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)AlertFilter.CreateBillFilter, "CreateBill", tmpCreateBillIDs.ToString(), tmpCreateCount, tmpCreateCustomerIDs.ToString(), ReturnCustomerBillCount(tmpCreateCustomers, 6).ToString());
+            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)BillCache.FilterNotDone, "CreateBill", tmpCreateBillIDs.ToString(), tmpCreateCount, tmpCreateCustomerIDs.ToString(), ReturnCustomerBillCount(tmpCreateCustomers, 6).ToString());
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -639,7 +639,7 @@ namespace ZENROVIO.BLLSBBase
             //==========退回==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 21, TimePoint1);
-            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)AlertFilter.ReturnBillFilter, "ReturnBill", tmpReturnBillIDs.ToString(), tmpReturnCount, tmpReturnCustomerIDs.ToString(), ReturnCustomerBillCount(tmpReturnCustomers, 7).ToString());
+            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)BillCache.FilterPendingApproval, "ReturnBill", tmpReturnBillIDs.ToString(), tmpReturnCount, tmpReturnCustomerIDs.ToString(), ReturnCustomerBillCount(tmpReturnCustomers, 7).ToString());
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -650,7 +650,7 @@ namespace ZENROVIO.BLLSBBase
             //==========收款==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 22, TimePoint1);
-            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)AlertFilter.GatheringBillFilter, "GatheringBill", tmpGatheringBillIDs.ToString(), tmpGatheringCount, tmpGatheringCustomerIDs.ToString(), ReturnCustomerBillCount(tmpGatheringCustomers, 8).ToString());
+            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)BillCache.FilterProducingNotGathered, "GatheringBill", tmpGatheringBillIDs.ToString(), tmpGatheringCount, tmpGatheringCustomerIDs.ToString(), ReturnCustomerBillCount(tmpGatheringCustomers, 8).ToString());
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -661,7 +661,7 @@ namespace ZENROVIO.BLLSBBase
             //==========接单==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 23, TimePoint1);
-            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)AlertFilter.ReceiveBillFilter, "ReceiveBill", tmpReceiveBillIDs.ToString(), tmpReceiveCount, tmpReceiveCustomerIDs.ToString(), ReturnCustomerBillCount(tmpReceiveCustomers, 9).ToString());
+            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)BillCache.FilterApprovedNotReleased, "ReceiveBill", tmpReceiveBillIDs.ToString(), tmpReceiveCount, tmpReceiveCustomerIDs.ToString(), ReturnCustomerBillCount(tmpReceiveCustomers, 9).ToString());
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -672,7 +672,7 @@ namespace ZENROVIO.BLLSBBase
             //==========经理审批==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 24, TimePoint1);
-            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)AlertFilter.ManagerApproveFilter, "ManagerApprove", tmpManagerApproveBillIDs.ToString(), tmpManagerApproveCount, tmpManagerApproveCustomerIDs.ToString(), ReturnCustomerBillCount(tmpManagerApproveCustomers, 10).ToString());
+            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)BillCache.FilterFirstRevisionDone, "ManagerApprove", tmpManagerApproveBillIDs.ToString(), tmpManagerApproveCount, tmpManagerApproveCustomerIDs.ToString(), ReturnCustomerBillCount(tmpManagerApproveCustomers, 10).ToString());
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -683,7 +683,7 @@ namespace ZENROVIO.BLLSBBase
             //==========定价审批==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 25, TimePoint1);
-            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)AlertFilter.PriceApproveFilter, "PriceApprove", tmpPriceApproveBillIDs.ToString(), tmpPriceApproveCount, tmpPriceApproveCustomerIDs.ToString(), ReturnCustomerBillCount(tmpPriceApproveCustomers, 11).ToString());
+            AddBillRow(tmpResultTable, tmpHeaderBillTable, (string)BillCache.FilterSecondRevisionDone, "PriceApprove", tmpPriceApproveBillIDs.ToString(), tmpPriceApproveCount, tmpPriceApproveCustomerIDs.ToString(), ReturnCustomerBillCount(tmpPriceApproveCustomers, 11).ToString());
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -736,7 +736,7 @@ namespace ZENROVIO.BLLSBBase
             // ReturnHeaderBillTable, so whichever runs first clears them for the other.
             if (isReload || tmpMaterialBillTable == null || ListInvoiceNo.Count > 0)
             {
-                SqlWhere = "(" + (string)AlertFilter.CreateBillFilter + ") or (" + (string)AlertFilter.ReturnBillFilter + ")  or  (" + (string)AlertFilter.MaterialGatheringBillFilter + ") ";
+                SqlWhere = "(" + (string)BillCache.FilterNotDone + ") or (" + (string)BillCache.FilterPendingApproval + ")  or  (" + (string)BillCache.FilterAwaitingGathering + ") ";
                 sql = @"select h.InvoiceNo, h.BillVersionDone, h.IsCanceled, h.ApproveStatus, h.IsAllowProduce, h.GatheringStatus, h.IsAllowOutStock,
                                 h.CustomerNCodeID, n.NCode as CustomerNCode, n.NCodeName as CustomerNCodeName,  h.DepartmentNCodeID, 
                                 h.BillVersionDone1, h.BillVersionDone2, h.IsCompleted, h.ProduceMode, h.IsAllAllowProduce2,
@@ -892,7 +892,7 @@ namespace ZENROVIO.BLLSBBase
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 40, TimePoint1);
             // The material summary passes empty customer strings, and the per-customer
             // dictionaries are never filled, so the logged row counts below are always 0.
-            AddBillRow(tmpResultTable, tmpMaterialBillTable, (string)AlertFilter.CreateBillFilter, "AddBill", tmpAddBillIDs.ToString(), tmpAddCount, "", "");
+            AddBillRow(tmpResultTable, tmpMaterialBillTable, (string)BillCache.FilterNotDone, "AddBill", tmpAddBillIDs.ToString(), tmpAddCount, "", "");
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -903,7 +903,7 @@ namespace ZENROVIO.BLLSBBase
             //==========已提交未审核==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 21, TimePoint1);
-            AddBillRow(tmpResultTable, tmpMaterialBillTable, (string)AlertFilter.ReturnBillFilter, "BillVersionDoneBill", tmpBillVersionDoneBillIDs.ToString(), tmpBillVersionDoneCount, "", "");
+            AddBillRow(tmpResultTable, tmpMaterialBillTable, (string)BillCache.FilterPendingApproval, "BillVersionDoneBill", tmpBillVersionDoneBillIDs.ToString(), tmpBillVersionDoneCount, "", "");
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -914,7 +914,7 @@ namespace ZENROVIO.BLLSBBase
             //==========收款==========
             TimePoint1 = DateTime.Now;
             DWLog.LogAutoProcessStart(Factory.AssemblyStart.InvokeID, 22, TimePoint1);
-            AddBillRow(tmpResultTable, tmpMaterialBillTable, (string)AlertFilter.MaterialGatheringBillFilter, "GatheringBill", tmpGatheringBillIDs.ToString(), tmpGatheringCount, "", "");
+            AddBillRow(tmpResultTable, tmpMaterialBillTable, (string)BillCache.FilterAwaitingGathering, "GatheringBill", tmpGatheringBillIDs.ToString(), tmpGatheringCount, "", "");
             TimePoint2 = DateTime.Now;
             ps = TimePoint2.Subtract(TimePoint1);
             UsedTotalTime = (int)ps.TotalMilliseconds;
@@ -924,7 +924,7 @@ namespace ZENROVIO.BLLSBBase
 
             //==========计划出库明细==========
             DataTable tmpPlanOutStockTable = null;
-            SqlWhere = "(" + (string)AlertFilter.PlanOutStockBillWhere + ")";
+            SqlWhere = "(" + (string)BillCache.FilterAwaitingDispatch + ")";
             sql = @"
 select InvoiceDetailID,IsAllowProduce,h.CustomerNCodeID,n.NCode as CustomerNCode, n.NCodeName as CustomerNCodeName,
     IsPlanned ,InStockStatus, IsClosed,IsAllowOutStock,OutStockStatus, h.DepartmentNCodeID,h.BillVersionDone,h.ApproveStatus,
@@ -964,7 +964,7 @@ order by h.InvoiceNo asc";
 
             //==========出库单==========
             DataTable tmpOutStockTable = null;
-            SqlWhere = "(" + (string)AlertFilter.OutStockBillWhere + ")";
+            SqlWhere = "(" + (string)BillCache.FilterHeaderUnapproved + ")";
             // The detail join can return one header several times, once per matching detail, so
             // BillCount and BillIDString may repeat the same StockBillNo.
             sql = @"

@@ -125,14 +125,14 @@ namespace ZENROVIO.BLLSBBase
             List<long> taskList;
             bool getLock; 
 
-            if (FleshDBRegistry.FleshDBNames.ContainsKey(args.DBName) == false)
+            if (BillInfoLoader.ReloadFlags.ContainsKey(args.DBName) == false)
             {
                 return;
             }
 
             // Only databases already in the registry are flagged as having pending re-sync work,
             // and the key is never added here.
-            FleshDBRegistry.FleshDBNames[args.DBName] = true;
+            BillInfoLoader.ReloadFlags[args.DBName] = true;
 
             // Only types 0 (comma-separated string) and 1 (id list) queue anything. A null type or
             // any other value queues nothing.
@@ -143,7 +143,7 @@ namespace ZENROVIO.BLLSBBase
             {
                 if (fleshtype == 0)
                 {
-                    billNo = FleshTaskQueue.FleshHeaderBill;
+                    billNo = Alert.InvoiceNoString;
 
                     getLock = false;    //默认未取得锁
                     try
@@ -154,12 +154,12 @@ namespace ZENROVIO.BLLSBBase
 
                         // Ids build a comma-separated list with no leading comma. From an empty
                         // string, adding 5 and then 7 gives "5" and then "5,7".
-                        if (FleshTaskQueue.FleshHeaderBill != String.Empty)
+                        if (Alert.InvoiceNoString != String.Empty)
                         {
-                            FleshTaskQueue.FleshHeaderBill += ",";
+                            Alert.InvoiceNoString += ",";
                         }
 
-                        FleshTaskQueue.FleshHeaderBill += InvoiceNo.Value;
+                        Alert.InvoiceNoString += InvoiceNo.Value;
                     }
                     finally
                     {
@@ -171,14 +171,14 @@ namespace ZENROVIO.BLLSBBase
                 }
                 else if (fleshtype == 1)
                 {
-                    taskList = FleshTaskQueue.HeaderBillTaskNo;
+                    taskList = Alert.ListInvoiceNo;
 
                     getLock = false;
                     try
                     {
                         System.Threading.Monitor.Enter(taskList, ref getLock);
                         // Ids are appended as given, and duplicates are not filtered.
-                        FleshTaskQueue.HeaderBillTaskNo.Add(InvoiceNo.Value.Value);
+                        Alert.ListInvoiceNo.Add(InvoiceNo.Value.Value);
                     }
                     finally
                     {
@@ -200,7 +200,7 @@ namespace ZENROVIO.BLLSBBase
 
             if (fleshtype == 0)
             {
-                billNo = FleshTaskQueue.FleshDetailBill;
+                billNo = Alert.DetailBillInvoiceDetailIDString;
 
                 getLock = false;    //默认未取得锁
                 try
@@ -208,12 +208,12 @@ namespace ZENROVIO.BLLSBBase
                     System.Threading.Monitor.Enter(billNo, ref getLock);
 
                     // Same comma-separated rule as for header bills, applied to bill-line ids.
-                    if (FleshTaskQueue.FleshDetailBill != String.Empty)
+                    if (Alert.DetailBillInvoiceDetailIDString != String.Empty)
                     {
-                        FleshTaskQueue.FleshDetailBill += ",";
+                        Alert.DetailBillInvoiceDetailIDString += ",";
                     }
 
-                    FleshTaskQueue.FleshDetailBill += InvoiceDetailID.Value;
+                    Alert.DetailBillInvoiceDetailIDString += InvoiceDetailID.Value;
                 }
                 finally
                 {
@@ -225,13 +225,13 @@ namespace ZENROVIO.BLLSBBase
             }
             else if (fleshtype == 1)
             {
-                taskList = FleshTaskQueue.DetailBillTaskNo;
+                taskList = Alert.ListInvoiceDetailID;
 
                 getLock = false;
                 try
                 {
                     System.Threading.Monitor.Enter(taskList, ref getLock);
-                    FleshTaskQueue.DetailBillTaskNo.Add(InvoiceDetailID.Value.Value);
+                    Alert.ListInvoiceDetailID.Add(InvoiceDetailID.Value.Value);
                 }
                 finally
                 {

@@ -75,13 +75,13 @@ namespace ZENROVIO.BLLSBBase
 				
 				// Adds or replaces the stamp for this database name so a later reload overwrites
 				// the previous entry.
-				if (global::j.ah.cdc.ContainsKey((global::System.String)GetDBName(info)))
+				if (BillCache.IdCache.ContainsKey((global::System.String)GetDBName(info)))
 				{
-					global::j.ah.cdc[(global::System.String)GetDBName(info)] = GetStamp(GetDBName(info));
+					BillCache.IdCache[(global::System.String)GetDBName(info)] = GetStamp(GetDBName(info));
 				}
 				else
 				{
-					global::j.ah.cdc.Add((global::System.String)GetDBName(info), GetStamp(GetDBName(info)));
+					BillCache.IdCache.Add((global::System.String)GetDBName(info), GetStamp(GetDBName(info)));
 				}
 			}
 			catch (global::System.Exception)
@@ -120,19 +120,19 @@ namespace ZENROVIO.BLLSBBase
 		[global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static global::System.Object LoadFirstTable(global::System.Object info, global::System.Boolean force)
 		{
-			return global::k.ai.cen(info, force);
+			return Alert.ReturnDetailBillTable((Alarm.DBInfo)info, force);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static global::System.Object LoadSecondTable(global::System.Object info, global::System.Boolean force)
 		{
-			return global::k.ai.ceo(info, force);
+			return Alert.ReturnHeaderBillTable((Alarm.DBInfo)info, force);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static global::System.Object LoadThirdTable(global::System.Object info, global::System.Boolean force)
 		{
-			return global::k.ai.cep(info, force);
+			return Alert.ReturnMaterialSellBillTable((Alarm.DBInfo)info, force);
 		}
 
 		/// <summary>
@@ -142,13 +142,13 @@ namespace ZENROVIO.BLLSBBase
 		[global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void ReloadBillInfo(global::System.Object dbName, global::System.Object first, global::System.Object second, global::System.Object third)
 		{
-			global::j.ah.ReloadBillInfo((global::System.String)dbName, (global::System.Data.DataTable)first, (global::System.Data.DataTable)second, (global::System.Data.DataTable)third);
+			BillCache.ReloadBillInfo((global::System.String)dbName, (global::System.Data.DataTable)first, (global::System.Data.DataTable)second, (global::System.Data.DataTable)third);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static global::System.Int64 GetStamp(global::System.Object dbName)
 		{
-			return global::j.ah.cdr(dbName);
+			return BillCache.NewBillId(dbName);
 		}
 	}
 }
