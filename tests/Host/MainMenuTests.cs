@@ -1,4 +1,5 @@
-// The login's main menus (SP code spMainMenuVerify, 1003701) through the server host: SB's AssemblyStart
+// The login's main menus (SP code spMainMenuVerify, 1003701) through the server host, as the client's login
+// page (FMLogin) asks for them: SB's AssemblyStart
 // registers BLLSBPermission for the code, whose PermissionMainMenuVerify offers each top-level menu of SBMenu
 // that the user's rights allow (DALSBPermission), as FMLogin asks for them after the login.
 using System;
@@ -9,6 +10,8 @@ using CYSAREX.Data.Contants;
 using CYSAREX.DWPUB.BLL;
 using Xunit;
 using ZalveZa.Client;
+using ZalveZa.Data;
+using ZalveZa.SBBase;
 using WS = CYSAREX.DWPUB.ServiceBase.WSParam.WSType;
 
 namespace Tests.Host
@@ -56,17 +59,20 @@ namespace Tests.Host
         }
 
         [Fact]
-        public void TheAdministratorGetsTheSeededMainMenus()
+        public void TheAdministratorsLoginBringsTheSeededMainMenus()
         {
-            long session = AdminSession();
-            DataTable dtIN = new DataTable("IN");
-            dtIN.Columns.Add("LoginName", typeof(string));
-            dtIN.Rows.Add("admin");
-            enDataProxyError proxy;
-            string message;
-            DataSet ds = Call(session, WS.WS_Execute, dtIN, out proxy, out message, "SPType", (int)SPType.spMainMenuVerify, "LogMoreInfo", "");
-            Assert.True(proxy == enDataProxyError.None, message);
-            DataRow[] rows = ds.Tables["Result"].Rows.Cast<DataRow>().OrderBy(r => Convert.ToInt32(r["MenuID"])).ToArray();
+            // The client's login page over the client's data calls, joined to the server as the client program joins them.
+            ZalveZa.MainForm.Program.Start();
+            try
+            {
+                using (FMLogin login = new FMLogin(null))
+                    Assert.True(login.Login("admin", ""), login.LoginMessage);
+            }
+            finally
+            {
+                WSSynCaller.Transport = null;
+            }
+            DataRow[] rows = FMLogin.PermissionMenu.Table.Rows.Cast<DataRow>().OrderBy(r => Convert.ToInt32(r["MenuID"])).ToArray();
             Assert.Equal(new[] { "210", "211", "218", "232" }, rows.Select(r => r["PageURL"].ToString().Trim()));
             Assert.Equal("用户管理", rows[0]["MenuName"].ToString().TrimEnd());
             Assert.True(Convert.ToBoolean(rows[3]["ShowInDialog"]));
