@@ -1,6 +1,6 @@
 // Members of PresentationEdit that its pieces call and no piece declares, written from their callers and from the
 // helpers of PresentationEdit.13/.14 that hold the single steps of them (ButtonChangeStatus, FieldChangeStatus,
-// QueryChangeStatusByParent, SetCloseButtonVisible, ResultDeleteAllRows, IsBillPrintForbidden ...).
+// QueryChangeStatusByParent, SetCloseButtonVisible, ResultDeleteAllRows, CallCSTUpdateColWidth ...).
 using System;
 using System.Data;
 using System.IO;
@@ -13,14 +13,10 @@ namespace ZalveZa.Presentation
 {
     public partial class PresentationEdit
     {
-        /// <summary>The configured multi-approve button actions (PresentationEdit.5: "_" + code + "_" + step).</summary>
-        private enum PAttachToBase
-        {
-            Appmultiapprove,
-            ContinueMultiApprove
-        }
-
-        /// <summary>The SP type of the continue-multi-approve action.</summary>
+        /// <summary>
+        /// The SP type the unapprove-step action ("_UnApprove_n") passes with its IN row; the files name it only, so
+        /// its code is not known here.
+        /// </summary>
         private enum PAType
         {
             DBSpecial
