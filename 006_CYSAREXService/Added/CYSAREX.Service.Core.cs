@@ -47,3 +47,48 @@ namespace CYSAREX.Service.Core
         Import,
     }
 }
+namespace CYSAREX.Service.Core
+{
+    /// <summary>What the decrease-database processors are given: the device, its local folder, the
+    /// application context that hands out the managers, and which database.</summary>
+    public class ProcessorBaseParam
+    {
+        public string DeviceId { get; set; }
+        public string FolderPath { get; set; }
+        public ApplicationContext AppContext { get; set; }
+        public global::CYSAREX.Foundation.Data.DecreaseSqlite.enumDecreaseType DecreasedDbType { get; set; }
+    }
+
+    /// <summary>Base of the decrease-database processors: holds the parameter, the context's managers and
+    /// bus, and passes the message handler's progress on to the progressor of the running Process.</summary>
+    public abstract class ProcessorBase : IProcessor, IProgressor
+    {
+        protected ProcessorBaseParam _processorParam;
+        protected ApplicationContext _applicationContext;
+        protected global::CYSAREX.Foundation.IEventAggregator _eventAggregator;
+        private readonly global::CYSAREX.Service.Data.ProcessorType _type;
+
+        protected ProcessorBase(ProcessorBaseParam param, global::CYSAREX.Service.Data.ProcessorType type)
+        {
+            _processorParam = param;
+            _type = type;
+            _applicationContext = param?.AppContext;
+            _eventAggregator = _applicationContext?.GetEventAggregator();
+        }
+
+        protected IProgressor Progressor { get; set; }
+        protected bool Interrupted { get; set; }
+
+        public global::CYSAREX.Service.Data.ProcessorType Type() { return _type; }
+        public virtual ulong Weight() { return 0; }
+        public abstract int Process(IProgressor progressor);
+        public virtual void Stop() { Interrupted = true; }
+
+        public virtual void OnProgressStarted(object obj) { Progressor?.OnProgressStarted(obj); }
+        public virtual void OnProgressCompleted(object obj) { Progressor?.OnProgressCompleted(obj); }
+        public virtual void OnProgressUpdated(double dblProgress, ProgressMsgArgs args) { Progressor?.OnProgressUpdated(dblProgress, args); }
+        public virtual void OnProgressFailured(int iError, object obj) { Progressor?.OnProgressFailured(iError, obj); }
+        public virtual void OnProgressSucceed(object obj) { Progressor?.OnProgressSucceed(obj); }
+        public virtual bool OnProgressCancelled() { return Interrupted || (Progressor?.OnProgressCancelled() ?? false); }
+    }
+}

@@ -96,12 +96,6 @@ namespace CYSAREX.Foundation.Data.DecreaseSqlite
             writer.WriteEndObject();
         }
     }
-    public class ProcessorBase
-    {
-    }
-    public class ProcessorBaseParam
-    {
-    }
     public class PullDbFileBeginMessage
     {
     }

@@ -13,31 +13,33 @@ namespace CYSAREX.Foundation.Data.Photo
     public class PhotoAlbum
     {
         public string AlbumName { get; set; }
-        public object AlbumType { get; set; }
+        public PhotoAlbumType AlbumType { get; set; }
         public string AlbumUUID { get; set; }
-        public object Photos { get; set; }
+        public List<PhotoInfo> Photos { get; set; }
     }
     public class PhotoInfo
     {
-        public object Adjustments { get; set; }
+        public int Adjustments { get; set; }
         public string AdjustPath { get; set; }
-        public object Albums { get; set; }
-        public object AlbumType { get; set; }
+        public List<PhotoAlbum> Albums { get; set; }
+        public PhotoAlbumType AlbumType { get; set; }
         public global::System.DateTime DateTimeCreated { get; set; }
-        public event System.Action<object> ImageSize;
+        public ulong ImageSize { get; set; }
         public string LocalPath { get; set; }
         public string Path { get; set; }
         public string PhotoID { get; set; }
-        public object PhotoSite { get; set; }
+        public PhotoSite PhotoSite { get; set; }
         public string ThumbPath { get; set; }
         public long ThumbSize { get; set; }
         public string Title { get; set; }
-        public object UniformType { get; set; }
+        public UniformType UniformType { get; set; }
     }
-    public class SimilarPhotoProgressInfo
+    public class SimilarPhotoProgressInfo : SimilarPhotoProgressInfoBase
     {
     }
     public class SimilarPhotoProgressInfoBase
     {
     }
+    /// <summary>How the similar-photos analyzer reports: the kind of callback and what it carries.</summary>
+    public delegate void SimilarPhotosAnalyzeCallBack(global::CYSAREX.Foundation.Enums.EnumSimilarPhotosCallbackType type, SimilarPhotoProgressInfoBase info);
 }

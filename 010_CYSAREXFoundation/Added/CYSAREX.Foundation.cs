@@ -327,7 +327,7 @@ namespace CYSAREX.Foundation
     public interface ISimilarPhotosAnalyzer
     {
         void Init(int arg0, int arg1);
-        int StartAnalyze(string[] lstPaths, int nCount, object similarPhotosAnalyzeCallBackHandler);
+        int StartAnalyze(string[] lstPaths, int nCount, global::CYSAREX.Foundation.Data.Photo.SimilarPhotosAnalyzeCallBack similarPhotosAnalyzeCallBackHandler);
         void Stop();
     }
     public interface ISimilarPhotosContext

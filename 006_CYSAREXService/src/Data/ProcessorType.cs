@@ -127,5 +127,9 @@ namespace CYSAREX.Service.Data
         LocalMediaRestorer,
         LocalWhatsAppRestorer,
         SourceWhatsAppTransfer,
+        // Kinds named by the decrease-database, app, album and restore processors.
+        DbDecrease, PullDbOfDecrease, PushDbOfDecrease,
+        DeviceAppSearch, DeviceAppDownlaod, DeviceAppRenewQuery, DeviceAppPurchased, DeviceAlbumOperator,
+        LocalAppRestorer, LocalBooksRestorer, LocalPodcastRestorer,
     }
 }

@@ -190,6 +190,10 @@ namespace CYSAREX.Foundation.Enums
 		kProgressBestAdding,           //特优图片添加回调
 		kProgressBestEnd,              //特优图片扫描结束
 		kProgressFailed                //失败回调
+		, // The names 006's similar-photo service reads for the same callbacks, then those only it names.
+		AnalysisStrat = kProgressStart, AnalysisFinish = kProgressEnd, AnalyzeInterrupt = kProgressStop, AnalysisError = kProgressFailed,
+		CompareProgress = kProgressSimilarRuning, KPhotoGroup = kProgressSimilarAdding,
+		CalculateFeatureProgress = 10, ScanDirectoryProgress, CalculateFeatureFileFinish, CompareProcessFinish, KPhotoInfo,
 	};
 
     public enum EnumOperatePhotoType
@@ -205,6 +209,11 @@ namespace CYSAREX.Foundation.Enums
         DELETECAMERAROLLPHOTOTORECENTLYDELETED,
         DELETEPHOTOFROMRECENTLYDELETED,
         RESTOREPHOTOSDB
+        , // The names 006's album operations use for the same operations, then those only they name.
+        AddToAlbum = PHOTOSALBUMOPERATE, EnumOperateAlbumPhoto = PHOTOSALBUMOPERATE, AddToAlbumByFavroteORHidden = PHOTOSTOFORH,
+        EnumOperateAlbumSysPhoto = PHOTOSTOFORH, CreateAlbum = ADDPHOTOLIBRARYALBUM, ReNameCustomizAlbum = RENAMECUSTOMIZALBUM,
+        ClearAlbums = DELETECUSTOMIZALBUM, DeleteFromApp = DELETECAMERAROLLPHOTOTORECENTLYDELETED, DeleteFromAppRD = DELETEPHOTOFROMRECENTLYDELETED,
+        RestoreFromExAlbum = RESTOREPHOTOSDB, EnumOperateCloseSharedAlbum = 8, EnumOpertePersonalAlbumAllPhotos,
     }
 
     public enum EnumOperateType

@@ -14,6 +14,7 @@ namespace CYSAREX.Foundation.Data.Device
         /// so stored or exchanged values keep their meaning.
         /// </summary>
         DEVICE_RESTORE_SELECTIVE,
+        Normal = DEVICE_RESTORE_DEFAULT, // the name 006's app-data restore uses
     }
 
     /// <summary>
@@ -31,6 +32,9 @@ namespace CYSAREX.Foundation.Data.Device
         BACKUP_FILE_TYPE_SYS_DIRECTORY = 2,
         BACKUP_FILE_TYPE_SMS_DIRECTORY = 3,
         BACKUP_FILE_TYPE_SMS_DATABASE = 4,
+        // The names 006's app-data restore uses: an encrypted file is the messages database.
+        Normal = BACKUP_FILE_TYPE_NORMAL, Directory = BACKUP_FILE_TYPE_NORMAL_DIRECTORY, SolidFile = BACKUP_FILE_TYPE_SYS_DIRECTORY,
+        EncryptedFile = BACKUP_FILE_TYPE_SMS_DATABASE,
     }
 
     /// <summary>

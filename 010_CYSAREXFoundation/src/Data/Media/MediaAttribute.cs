@@ -36,6 +36,8 @@ namespace CYSAREX.Foundation.Data.Media
         /// and here.
         /// </summary>
         kMediaAll          = 0x3F003F,//所有文件
+        // The names 006's podcast restore uses for the same kinds.
+        Podcast = kAudioPodcast, PodcastVideo = kVideoPodcast,
     };
 
     /// <summary>
@@ -95,6 +97,8 @@ namespace CYSAREX.Foundation.Data.Media
         kMediaAll           = 0x3F003F, //所有文件
         // The names 006's media processors use for the same kinds.
         Music = kAudioMusic, AudioLesson = kAudioiTunesU, Video = kVideoHome, VideoLesson = kVideoiTunesU, MEDIA_TYPE_ALL = kMediaAll,
+        // ANY: the plain kind (music, home video); ALL: every kind of the group.
+        MUSIC_ANY = kAudioMusic, MUSIC_ALL = kAudioAll, VIDEO_ANY = kVideoHome, VIDEO_ALL = kVideoAll,
     };
 
     /// <summary>
@@ -125,6 +129,9 @@ namespace CYSAREX.Foundation.Data.Media
         /// it reads as -1.
         /// </summary>
         TS_IPT_User = 0xffffffff,
+        // The names 006's library service uses for the same playlists.
+        Video = TS_IPT_HomeVideos, Music = TS_IPT_Music, Movie = TS_IPT_Movies, MusicVideo = TS_IPT_MusicVideos, TVShow = TS_IPT_TVShows,
+        VideoCast = TS_IPT_Podcasts, AudioCast = 15,
     };
 
     /// <summary>
@@ -148,5 +155,8 @@ namespace CYSAREX.Foundation.Data.Media
         TS_IMT_HomeVideo       = 9,   //家庭视频
         TS_IMT_MusicVideo      = 10,  //音乐视频
         TS_IMT_PodcastShow     = 11,  //播客节目
+        // The names 006's library service uses for the same kinds.
+        Default = TS_IMT_Unknown, Video = TS_IMT_HomeVideo, Music = TS_IMT_Music, Movie = TS_IMT_Movies, MusicVideo = TS_IMT_MusicVideo,
+        TVShow = TS_IMT_TVShows, Podcast = TS_IMT_Podcasts, Audiocast = 12,
     };
 }

@@ -10,6 +10,8 @@ namespace CYSAREX.Foundation.Data.Message
         Sended,
         SendFailed,
         Draft,
+        // The names 006's message export reads for the same states.
+        Unknow = Recved, Incoming = RecvFailed, Outgoing = Sended, Failed = SendFailed,
     }
 
     public enum MessageContentType
@@ -28,5 +30,6 @@ namespace CYSAREX.Foundation.Data.Message
         PPT,
         Excel,
         Others,
+        Mixed,
     }
 }

@@ -10,5 +10,6 @@ namespace CYSAREX.Foundation.Data.Note
         Video,
         Form,
         Other
+        , Audio, Mixed, Pdf
     }
 }

@@ -11,6 +11,8 @@ namespace CYSAREX.Foundation.Data.Photo
         kUnKnownPhoto = 0x00, //未知
         kLocalPhoto = 0x01, //本地
         kiCloudPhoto = 0x02, //云端
+        // The names 006's photo processors use: ClosedArea a photo outside the readable areas.
+        ICLOUDPHOTO = kiCloudPhoto, PhotoSite_Slim = kiCloudPhoto, ClosedArea = 0x04,
     }
 
     public enum PhotoAlbumType
@@ -45,6 +47,9 @@ namespace CYSAREX.Foundation.Data.Photo
         kRAWDomain                    = 0x400000,  //Albums：RAW, MediaType: iPhone
         kProResDomain                 = 0x800000,  //Albums：ProRes, MediaType: iPhone
         kDuplicatesDomain             = 0x1000000, //Albums：Duplicates, MediaType: iPhone
+        // The names 006's photo processors use for the same kinds, and two kinds only they name.
+        ALBUM_TYPE_NORMAL = kCustomizAlbum, UserAlbum = kCustomizAlbum, ALBUM_TYPE_TIMELINE = kCameraRollDomain, ALBUM_TYPE_SENDTODEVICE = kPhotoLibrary,
+        Burst = kBurstsDomain, IMBTGroup = 0x2000000, QUICKIMPORT = 0x4000000,
     };
 
 
@@ -64,6 +69,11 @@ namespace CYSAREX.Foundation.Data.Photo
         CancelPhotoDelete = 0x07,
         CancelPhotoDeleteByModifyDB = 0x08,
         CancelDecreaseGetSqlite = 0x09,
+        // The names 006's processors pass to CancelOperation for the same operations, then those
+        // only they name.
+        TRAVERSE = CancelPhotoQuery, GET_PHOTO_INFO = CancelPhotoQuery, ImportPhoto = CancelPhotoImport, ExportPhoto = CancelPhotoExport,
+        ExportPhotos = CancelPhotoExport, EXPORT_ORIGINAL = CancelPhotoExport, DeletePhotos = CancelPhotoDelete, PullDecreaseSqlite = CancelDecreaseGetSqlite,
+        BACKUP = 0x0A, GetPhotoData = 0x0B, AlbumOperator = 0x0C, PhotoOperationTypeCheckApp = 0x0D,
     };
 
     public enum UniformType
@@ -92,6 +102,9 @@ namespace CYSAREX.Foundation.Data.Photo
         /// 0x10000000 is bit 28. This leaves bits 14 to 27 free for new formats below OTHER.
         /// </summary>
         UNIFORM_TYPE_OTHER = 0x10000000
+        , // The names 006's photo export uses; a live photo's video is its own bit.
+        ImgTypeGif = UNIFORM_TYPE_GIF, ImgTypeLive = UNIFORM_TYPE_LIVE, ImgTypeVideo = UNIFORM_TYPE_MP4 | UNIFORM_TYPE_MOV | UNIFORM_TYPE_M4V | UNIFORM_TYPE_3GP,
+        ImgTypeVideo_Live = 0x4000,
     };
 
 

@@ -13,6 +13,8 @@ namespace CYSAREX.Foundation.Data.Restore
         ANDROID_TO_IOS,     //android到ios
         ANDROID_TO_ANDROID, //android到android
         ICLOUD_TO_IOS       //icloud到ios
+        , // The names 006's app-data restores use.
+        WhatsApp = IOS_TO_IOS, RESTORE_ANDROID = IOS_TO_ANDROID,
     };
 
     /// <summary>
@@ -49,6 +51,8 @@ namespace CYSAREX.Foundation.Data.Restore
         Viber = 0x200000,
         ViberAttachments = 0x400000,
         Tango = 0x800000,
+        // The names 006's option export uses for the same options.
+        Musics = Music, Voicememos = VoiceMemos,
     }
 
     /// <summary>
@@ -156,5 +160,7 @@ namespace CYSAREX.Foundation.Data.Restore
         /// </summary>
         RESTORE_FOLDER = 0,
         RESTORE_FILE = 1,
+        // The kinds of restored file 006's app-data restore writes back.
+        DataBase = 2, Attachment = 3,
     };
 }

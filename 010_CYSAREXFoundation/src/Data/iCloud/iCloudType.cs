@@ -7,5 +7,6 @@ namespace CYSAREX.Foundation.Data.iCloud
         Bookmarks,
         Calendars,
         FindMyIphone
+        , Passcode
     }
 }

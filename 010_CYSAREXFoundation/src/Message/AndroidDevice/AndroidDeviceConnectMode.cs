@@ -39,5 +39,8 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
         ///     授权连接(非Mtp)，可以正常访问手机
         /// </summary>
         AuthoredConnect
+        , // The names 006's Android device service reads for the same modes, then those only it names.
+        ModeUnauthorizedConnect = UnauthoredConnect, AuthorizedConnect = AuthoredConnect,
+        ModeOpenDebug, ModeCloseDebug, OfflineDisConnect, Online
     }
 }
