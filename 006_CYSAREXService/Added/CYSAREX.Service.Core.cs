@@ -22,10 +22,6 @@ namespace CYSAREX.Service.Core
     public interface IRestoreProgressObserver
     {
     }
-    public interface IRestoreProgressSource
-    {
-        event System.Action<object> RestoreProgressUpdated;
-    }
     public enum RestoreErrorCode
     {
         ERROR_PROCESSOR_COUNT_ERROR,
@@ -90,5 +86,16 @@ namespace CYSAREX.Service.Core
         public virtual void OnProgressFailured(int iError, object obj) { Progressor?.OnProgressFailured(iError, obj); }
         public virtual void OnProgressSucceed(object obj) { Progressor?.OnProgressSucceed(obj); }
         public virtual bool OnProgressCancelled() { return Interrupted || (Progressor?.OnProgressCancelled() ?? false); }
+    }
+}
+namespace CYSAREX.Service.Core
+{
+    public static class ProgressorFailuringExtensions
+    {
+        /// <summary>The failing-step hook the restore processors pass on: a progressor of this
+        /// interface has none, so the call reaches nothing and obj stays as it was.</summary>
+        public static void OnProgressFailuring(this IProgressor progressor, int iError, ref object obj)
+        {
+        }
     }
 }

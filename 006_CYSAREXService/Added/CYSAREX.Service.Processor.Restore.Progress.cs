@@ -8,4 +8,8 @@ namespace CYSAREX.Service.Processor.Restore.Progress
     public interface IRestoreProgressContextSource
     {
     }
+    public interface IRestoreProgressSource
+    {
+        event Action<RestoreProgressSnapshot> RestoreProgressUpdated;
+    }
 }

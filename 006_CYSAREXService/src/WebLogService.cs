@@ -86,6 +86,17 @@ namespace CYSAREX.Service
         {
             CWebLogWrapper.GetInstance().GAReport(FollowId,ProductName,Version, Enum.GetName(typeof(GA.Category), category),Enum.GetName(typeof(GA.Action),action), result_lable, Dimension);
         }
+        /// <summary>The form the album operations call: category and action by name.</summary>
+        public void GAReport(string category, string action, string result_lable, bool flag = false)
+        {
+            CWebLogWrapper.GetInstance().GAReport(FollowId, ProductName, Version, category, action, result_lable, Dimension);
+        }
+        /// <summary>Several labels of one event, sent as one label "key=value;..." off the caller's thread.</summary>
+        public void MultiLabelGAReportAsyn(string category, string action, System.Collections.Generic.Dictionary<string, string> labels, bool flag = false)
+        {
+            string label = string.Join(";", System.Linq.Enumerable.Select(labels, l => l.Key + "=" + l.Value));
+            System.Threading.Tasks.Task.Run(() => GAReport(category, action, label, flag));
+        }
         /// <summary>
         /// Disposes whatever CWebLogWrapper.GetInstance returns, not state held by this object.
         /// </summary>

@@ -9,9 +9,10 @@ namespace CYSAREX.Foundation.Data.DataTransfer
     {
         SUCCEED,
     }
-    public enum RestorePhotoType
+    /// <summary>The format flags the local photo export tests on a photo's UniformType.</summary>
+    public static class RestorePhotoType
     {
-        HEIC,
-        Video,
+        public const global::CYSAREX.Foundation.Data.Photo.UniformType HEIC = global::CYSAREX.Foundation.Data.Photo.UniformType.UNIFORM_TYPE_HEIC;
+        public const global::CYSAREX.Foundation.Data.Photo.UniformType Video = global::CYSAREX.Foundation.Data.Photo.UniformType.ImgTypeVideo;
     }
 }

@@ -8,14 +8,14 @@ namespace CYSAREX.Foundation.Data.Message
     public class MessageContentWrapper
     {
         public string Content { get; set; }
-        public object ContentTypeFlag { get; set; }
-        public string Date { get; set; }
+        public MessageContentType ContentTypeFlag { get; set; }
+        public DateTime Date { get; set; }
         public string Title { get; set; }
-        public object Type { get; set; }
+        public MessageType Type { get; set; }
     }
     public class MessageInfoWrapper
     {
-        public object Contents { get; set; }
+        public List<MessageContentWrapper> Contents { get; set; }
         public string Email { get; set; }
         public string Name { get; set; }
         public string Phone { get; set; }

@@ -9,12 +9,12 @@ namespace CYSAREX.Foundation.Data.Note
     {
         public string Content { get; set; }
         public string Title { get; set; }
-        public object Type { get; set; }
+        public NoteContentType Type { get; set; }
     }
     public class NoteInfoWrapper
     {
-        public object Contents { get; set; }
-        public object DateCreated { get; set; }
+        public List<NoteContentInfo> Contents { get; set; }
+        public DateTime DateCreated { get; set; }
         public string Title { get; set; }
     }
 }

@@ -27,7 +27,7 @@ namespace CYSAREX.Foundation.Data.Photo
         public ulong ImageSize { get; set; }
         public string LocalPath { get; set; }
         public string Path { get; set; }
-        public string PhotoID { get; set; }
+        public ulong PhotoID { get; set; }
         public PhotoSite PhotoSite { get; set; }
         public string ThumbPath { get; set; }
         public long ThumbSize { get; set; }

@@ -307,8 +307,10 @@ namespace CYSAREX.Foundation
         int GetAllPhotoInfo();
         int GetPhotoData(string strDeviceId, string thumbPath, ref byte[] thumbData, ref long thumbDataSize);
         int GetPhotoInfo(global::CYSAREX.Foundation.Data.Photo.PhotoAlbumType albumType);
+        int GetPhotoInfo();
         int ImportPhotos(string deviceID, string[] photoPath, int count, string albumUUID);
         int ImportPhotosByApp(string deviceID, string[] photosPath, int count);
+        int ImportPhotosToAlbumByApp(string deviceID, string[] photosPath, int count, string albumUUID);
         bool IsAppInstalled(string deviceID);
         int IsAppOpened(string deviceID);
         int PhotoMessageQueue(global::CYSAREX.Foundation.Enums.EnumOperatePhotoType operatePhotoType, string[] photosId, string[] videosId, string[] albumId, uint albumIdCount, uint iForH, bool isAPTA, string albumName);

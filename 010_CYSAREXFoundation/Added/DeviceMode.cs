@@ -14,5 +14,6 @@ namespace CYSAREX.Service.Device
         ExitRecovering,
         Disconnect,
         Checking,
+        DATA_SYNC_MODE = Normal, // the name 006's photo query reads for a device that syncs data
     }
 }

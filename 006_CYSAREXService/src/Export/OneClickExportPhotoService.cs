@@ -81,6 +81,16 @@ namespace CYSAREX.Service.Export
             }
         }
 
+        public long GetDataSize()
+        {
+            long size = 0;
+            foreach (PhotoAlbum album in albumList)
+                if (album.Photos != null)
+                    foreach (PhotoInfo photo in album.Photos)
+                        size += (long)photo.ImageSize;
+            return size;
+        }
+
         public IDataSource ToDataSource()
         {
             return this;

@@ -209,6 +209,8 @@ namespace CYSAREX.Service.ManagerEncaps
             return _iDeviceMediaManager.iTunesSyncing(deviceId,"https://media-sync.example/sync");
         }
 
+        public int iTunesSyncing(string deviceId, string url) { return _iDeviceMediaManager.iTunesSyncing(deviceId, url); }
+
         /// <summary>
         /// 取消某些操作
         /// </summary>

@@ -114,10 +114,16 @@ namespace CYSAREX.Service.ManagerEncaps
             return IPhotoManager.IsAppInstalled(deviceID);
         }
 
-        public int ImportPhotosByApp(string deviceID,string[] photosPath, int count,string albumUUID)
+        public int ImportPhotosToAlbumByApp(string deviceID,string[] photosPath, int count,string albumUUID)
         {
-            return IPhotoManager.ImportPhotosByApp(deviceID, photosPath, count, albumUUID);
+            return IPhotoManager.ImportPhotosToAlbumByApp(deviceID, photosPath, count, albumUUID);
         }
+
+        public int ImportPhotosByApp(string deviceID, string[] photosPath, int count) { return IPhotoManager.ImportPhotosByApp(deviceID, photosPath, count); }
+        public int CreateAlbumByApp(string deviceID, string albumName) { return IPhotoManager.CreateAlbumByApp(deviceID, albumName); }
+        public int DeleteAlbumByApp(string deviceID, string[] albumsUuid, int albumCount) { return IPhotoManager.DeleteAlbumByApp(deviceID, albumsUuid, albumCount); }
+        public int AddPhotosToAlbumByApp(string deviceID, string albumsId, string[] photosUuid, int photoCount) { return IPhotoManager.AddPhotosToAlbumByApp(deviceID, albumsId, photosUuid, photoCount); }
+        public int RemovePhotosFormAlbumByApp(string deviceID, string albumsId, string[] photosUuid, int photoCount) { return IPhotoManager.RemovePhotosFormAlbumByApp(deviceID, albumsId, photosUuid, photoCount); }
 
         public int ImportPhotos(string deviceID, string[] photoPath, int count , string albumUUID)
         {

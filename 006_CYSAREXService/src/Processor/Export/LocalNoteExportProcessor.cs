@@ -18,7 +18,6 @@ using CYSAREX.Service.Core;
 using CYSAREX.Service.Data;
 using CYSAREX.Foundation;
 using CYSAREX.Foundation.Data;
-using CYSAREX.Foundation.Data.RawDB;
 using CYSAREX.Foundation.Data.Restore;
 using CYSAREX.Foundation.Data.Note;
 using CYSAREX.Common.Helper;

@@ -1,9 +1,5 @@
-using CYSAREX.Service.Common;
-using static CYSAREX.Service.Processor.Photo.ProcessorDeleted;
 using CYSAREX.Foundation;
-using CYSAREX.Common.Extractor;
 using CYSAREX.Common;
-using TSExtractor;
 
 namespace CYSAREX.Service.Processor.Photo
 {

@@ -573,7 +573,7 @@ namespace CYSAREX.Service.Processor.Photo
             {
                 byte[] thumbBytes = null;
                 long readLength = 0;
-                int thumbRet = _PhotoManager.GetPhotoData(deviceId, item.ThumbPath, 0, (int)item.ThumbSize, ref thumbBytes, ref readLength);
+                int thumbRet = _PhotoManager.GetPhotoData(deviceId, item.ThumbPath, ref thumbBytes, ref readLength);
                 if ((thumbRet == 0) && (thumbBytes != null) && (thumbBytes.Length > 0))
                 {
                     // CreateNew throws if the file already exists; that exception is logged and

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using CYSAREX.Foundation;
+using CYSAREX.Foundation.Data.Photo;
 using CYSAREX.Service.Core;
 using CYSAREX.Service.Data;
 using CYSAREX.Service.Device;
@@ -162,7 +163,7 @@ namespace CYSAREX.Service.Processor.Photo
             {
                 // IsNeedApp picks the app-based route; the album UUID is passed unchanged either
                 // way.
-                iResult = this._PhotoManager.ImportPhotosByApp(strDeviceID, Photos, Photos.Length, AlbumUUID);
+                iResult = this._PhotoManager.ImportPhotosToAlbumByApp(strDeviceID, Photos, Photos.Length, AlbumUUID);
             }
             else
             {
