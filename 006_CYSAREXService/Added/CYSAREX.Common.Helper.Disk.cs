@@ -22,5 +22,27 @@ namespace CYSAREX.Common.Helper
                 .OrderByDescending(d => d.Name.Length).FirstOrDefault() ?? new DriveInfo(root);
             return drive.AvailableFreeSpace;
         }
+
+        /// <summary>Removes the file if it is there; a file that cannot be removed is left, and false returned.</summary>
+        public static bool DeleteFile(string path)
+        {
+            try
+            {
+                if (File.Exists(path)) File.Delete(path);
+                return true;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>The root of the ready fixed drive with the most free space (the app-data restores put their work folders there).</summary>
+        public static string GetHardDiskLargestFreeSpace()
+        {
+            var drive = DriveInfo.GetDrives().Where(d => d.IsReady && d.DriveType == DriveType.Fixed)
+                .OrderByDescending(d => d.AvailableFreeSpace).FirstOrDefault();
+            return drive != null ? drive.Name : Path.GetPathRoot(Path.GetTempPath());
+        }
     }
 }

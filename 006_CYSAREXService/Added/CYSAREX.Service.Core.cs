@@ -11,13 +11,13 @@ namespace CYSAREX.Service.Core
         ERROR_PROCESSOR_IS_NULL,
         SUCCESS,
     }
-    public interface IAppProcessor
+    /// <summary>An app processor is a processor the app manager disposes when done.</summary>
+    public interface IAppProcessor : IProcessor, IDisposable
     {
         long GetTrackId();
-        event System.Action<object> ProcessorCompletedEvent;
-        event System.Action<object> ProcessorFailedEvent;
-        event System.Action<object> ProcessorSuccessedEvent;
-        global::CYSAREX.Service.Data.ProcessorType Type();
+        event global::CYSAREX.Service.Processor.Apps.ProcessorCompletedHandler ProcessorCompletedEvent;
+        event global::CYSAREX.Service.Processor.Apps.ProcessorFailedHandler ProcessorFailedEvent;
+        event global::CYSAREX.Service.Processor.Apps.ProcessorSuccessedHandler ProcessorSuccessedEvent;
     }
     public interface IRestoreProgressObserver
     {
@@ -98,4 +98,13 @@ namespace CYSAREX.Service.Core
         {
         }
     }
+}
+namespace CYSAREX.Service.Processor.Apps
+{
+    // The events of the app processors, with the arguments AppUninstallProcessorEx.cs declares.
+    public delegate void ProcessorStartedHandler(ProcessorStartedEventArgs args);
+    public delegate void ProcessorSuccessedHandler(ProcessorEventArgs args);
+    public delegate void ProcessorFailedHandler(ProcessorEventArgs args);
+    public delegate void ProcessorProgressHandler(ProcessorProgressEventArgs args);
+    public delegate void ProcessorCompletedHandler(ProcessorEventArgs args);
 }

@@ -13,15 +13,14 @@ namespace CYSAREX.Foundation.Data.App
         public string BundleIdentifier { get; set; }
         public byte[] Icon { get; set; }
     }
-    public class AppProcessorInfo
+    public class AppProcessorInfo : AppProcessorInfoBase
     {
         public string Identifier { get; set; }
         public string TargetPath { get; set; }
-        public long TrackId { get; set; }
     }
     public class AppProcessorInfoBase
     {
-        public object TrackId { get; set; }
+        public long TrackId { get; set; }
     }
     public enum CommCmd
     {
@@ -100,6 +99,7 @@ namespace CYSAREX.Foundation.Data.App
     public delegate void ProgressEventHandler(object sender, EventArgs args);
     public class RootAppInfoFromStore
     {
+        public List<AppInfoFromStore> results { get; set; }
     }
     public class SoftWarePlatform
     {

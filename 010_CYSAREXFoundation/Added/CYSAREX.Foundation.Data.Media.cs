@@ -14,7 +14,7 @@ namespace CYSAREX.Foundation.Data.Media
         public long FileSize { get; set; }
         public string FileType { get; set; }
         public long Id { get; set; }
-        public object MediaType { get; set; }
+        public DeviceMediaType MediaType { get; set; }
         public List<DeviceMediaPlaylist> Playlists { get; set; }
         public long TimeLen { get; set; }
         public string Title { get; set; }

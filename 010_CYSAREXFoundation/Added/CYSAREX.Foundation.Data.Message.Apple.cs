@@ -7,6 +7,6 @@ namespace CYSAREX.Foundation.Data.Message.Apple
 {
     public enum AudioType
     {
-        Audiobooks,
+        Audiobooks = global::CYSAREX.Foundation.Data.Media.DeviceMediaType.kAudiobook, // the device's audiobook kind
     }
 }

@@ -8,7 +8,7 @@ namespace CYSAREX.Service.Processor.Apps
     /// <summary>
     /// Class AppInstallProcessorEx.
     /// </summary>
-    public class AppInstallProcessorEx : IAppProcessor
+    public class AppInstallProcessorEx : IAppProcessor, IProgressor
     {
         #region Private Fields
         /// <summary>
@@ -175,6 +175,8 @@ namespace CYSAREX.Service.Processor.Apps
             LoggerHelper.Info("AppInstallProcessorEx.Process, Leave.");
             return resultStatus;
         }
+
+        public ulong Weight() { return 0; } // an install is not weighed by size
 
         /// <summary>
         /// 停止。

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Concurrent;
 using System.Windows;
 using CYSAREX.Foundation.Data.App;
-using CYSAREX.Common.Data.Register;
 
 using CYSAREX.Foundation;
 using CYSAREX.Service.Device;
@@ -14,11 +13,8 @@ using CYSAREX.Foundation.Helper;
 using System.Net.Http;
 using System.IO.Compression;
 using CYSAREX.Service.MessageHandler.Apps;
-using CYSAREX.Foundation.Events;
-using CYSAREX.Service.Events;
 using CYSAREX.Service.Event;
 using Newtonsoft.Json.Linq;
-using CYSAREX.Service.Common.Helper;
 
 namespace CYSAREX.Service.Processor.Apps
 {
@@ -167,6 +163,10 @@ namespace CYSAREX.Service.Processor.Apps
         {
             return ProcessorType.DeviceAppSearch;
         }
+
+        public ulong Weight() { return 0; } // a search is not weighed by size
+
+        public void Stop() { } // a search runs to its end
 
         public long GetTrackId()
         {

@@ -1,6 +1,5 @@
 using System;
 using CYSAREX.Foundation.Data.App;
-using CYSAREX.Common.Data.Register;
 
 using CYSAREX.Foundation;
 using CYSAREX.Service.Device;
@@ -8,8 +7,6 @@ using CYSAREX.Service.Core;
 using CYSAREX.Service.Data;
 using CYSAREX.Foundation.Data.ProfilesTrust;
 using CYSAREX.Service.MessageHandler.Apps;
-using CYSAREX.Foundation.Events;
-using CYSAREX.Service.Common.Helper;
 
 namespace CYSAREX.Service.Processor.Apps
 {
@@ -107,6 +104,8 @@ namespace CYSAREX.Service.Processor.Apps
         {
            
         }
+
+        public ulong Weight() { return 0; } // an uninstall is not weighed by size
 
        
         public ProcessorType Type()

@@ -6,13 +6,9 @@ using System.Linq;
 using CYSAREX.Common.Helper;
 using CYSAREX.Foundation;
 using CYSAREX.Foundation.Data.Book;
-using CYSAREX.Foundation.Data.Downloader;
 using CYSAREX.Foundation.Data.Message.Apple;
 using CYSAREX.Foundation.Data.Media;
 using CYSAREX.Foundation.Helper;
-using CYSAREX.Foundation.Message.Apple;
-using CYSAREX.Foundation.Plugins.iTunes;
-using CYSAREX.Foundation.Resource;
 using CYSAREX.Service.Core;
 using CYSAREX.Service.Data;
 using CYSAREX.Service.Device;
@@ -308,7 +304,7 @@ namespace CYSAREX.Service.Processor.Book
                     string.Join("|", _audioBooks.ConvertAll(item => item.Title)),
                     string.Join("|", audioFiles));
 
-                var result = _mediaManager.AddMediaItem(deviceId, AudioType.Audiobooks, 0, audioFiles);
+                var result = _mediaManager.AddMediaItem(deviceId, (int)AudioType.Audiobooks, 0, audioFiles);
                 OnProgressUpdated(Convert.ToDouble(BooksProcessed) / Convert.ToDouble(TotalCount), new ProgressMsgArgs { Obj = this });
                 if (result != 0)
                 {
@@ -445,7 +441,7 @@ namespace CYSAREX.Service.Processor.Book
         /// </summary>
         private void ZipFile(string source, string targetFile)
         {
-            var zipProcess = new Process();
+            var zipProcess = new System.Diagnostics.Process();
             zipProcess.StartInfo.Arguments = $@" a -tzip ""{targetFile}"" ""{source}\*""";
             zipProcess.StartInfo.CreateNoWindow = true;
             zipProcess.StartInfo.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"7z", "7z.exe");

@@ -165,7 +165,7 @@ namespace CYSAREX.Service.Processor.Restore
                 // The handler subscribes for the duration of the audio import only and is
                 // unsubscribed straight after. The video import runs without it.
                 var importHandler = new MediaImportMsgHandler(_eventAggregator, this);
-                var ret = _mediaManager.AddMediaItem(currentDeviceID, DeviceMediaType.Podcast, 0, AudioPodcastFilePath);
+                var ret = _mediaManager.AddMediaItem(currentDeviceID, (int)DeviceMediaType.Podcast, 0, AudioPodcastFilePath);
                 importHandler.Unsubscribe();
                 // A failed batch reports failure but does not stop the video batch.
                 if (ret != 0)
@@ -201,7 +201,7 @@ namespace CYSAREX.Service.Processor.Restore
 
                 LoggerHelper.Info("PodcastRestoreProcessor VideoPodcastImportStart DeviceId={0} InputCount={1} Ids={2} Titles={3} Paths={4}", currentDeviceID, VideoPodcastFilePath.Length, string.Join("|", videoPodcasts.ConvertAll(item => item.Id.ToString()).ToArray()), string.Join("|", videoPodcasts.ConvertAll(item => item.Title ?? string.Empty).ToArray()), string.Join("|", VideoPodcastFilePath));
 
-                ret = _mediaManager.AddMediaItem(currentDeviceID, DeviceMediaType.PodcastVideo, 0, VideoPodcastFilePath);
+                ret = _mediaManager.AddMediaItem(currentDeviceID, (int)DeviceMediaType.PodcastVideo, 0, VideoPodcastFilePath);
                 // The only progress update in Process. It is sent once, after both batches, with
                 // the ratio processed/total. For example, 3 audio and 2 video items out of 5 give
                 // 5/5 = 1.0.

@@ -316,7 +316,7 @@ namespace CYSAREX.Service.Processor.Restore.Progress
             ulong processed,
             ulong totalSize,
             bool isStepCompleted,
-            string fallbackReason)
+            string fallbackReason = null)
         {
             OperationId = operationId;
             StageId = stageId;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using CYSAREX.Foundation.Data.App;
-using CYSAREX.Foundation.Data.Entity;
 using CYSAREX.Foundation.Helper;
 using CYSAREX.Service.Core;
 using CYSAREX.Service.Data;
