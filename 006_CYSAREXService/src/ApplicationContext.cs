@@ -48,6 +48,8 @@ namespace CYSAREX.Service
         private IAppDataRestoreService _AppDataRestoreService;
         private IAppDataRestore _AppDataRestore;
         private IWhatsAppSerializerToJson _WhatsAppSerializer;
+        private CYSAREX.Service.Service.AndroidDevice.IAndroidDeviceService _AndroidDeviceService;
+        private CYSAREX.Service.Service.Backup.IAndroidBackupAndRestoreService _AndroidBackupAndRestoreService;
         private bool _iTunesContextInitialized;
         /// <summary>
         /// Subscribes itself to the aggregator and takes the system context singleton for that
@@ -382,6 +384,41 @@ namespace CYSAREX.Service
         /// The backup construct, analysis, database, export and WhatsApp getters do not depend on
         /// iTunes initialization and always return an instance.
         /// </summary>
+        /// <summary>The toolkit's app-data merge engine; like the other iTunes-dependent getters, null until the
+        /// iTunes context is initialised.</summary>
+        public IAppDataRestore GetAppDataRestore()
+        {
+            if (this._iTunesContextInitialized && null == this._AppDataRestore)
+            {
+                lock (_DeviceServiceLock)
+                {
+                    if (this._AppDataRestore == null)
+                        this._AppDataRestore = this._SystemContext.GetAppDataRestore();
+                }
+            }
+            return this._AppDataRestore;
+        }
+
+        public CYSAREX.Service.Service.AndroidDevice.IAndroidDeviceService GetAndroidDeviceService()
+        {
+            lock (_DeviceServiceLock)
+            {
+                if (this._AndroidDeviceService == null)
+                    this._AndroidDeviceService = new CYSAREX.Service.Service.AndroidDevice.AndroidDeviceService(this);
+            }
+            return this._AndroidDeviceService;
+        }
+
+        public CYSAREX.Service.Service.Backup.IAndroidBackupAndRestoreService GetAndroidBackupAndRestoreService()
+        {
+            lock (_DeviceServiceLock)
+            {
+                if (this._AndroidBackupAndRestoreService == null)
+                    this._AndroidBackupAndRestoreService = new CYSAREX.Service.Service.Backup.AndroidBackupAndRestoreService(this);
+            }
+            return this._AndroidBackupAndRestoreService;
+        }
+
         public IBackupConstructService GetBackupConstructService()
         {
             if (this._BackupConstructService == null)

@@ -9,32 +9,11 @@ namespace CYSAREX.Foundation.Data.AndroidBackup
     {
         WhatsApp,
     }
-    public interface IDisposer
-    {
-    }
-    public interface IInitializer
-    {
-    }
     public class OperatorTypeAfterFail
     {
     }
-    public class RestoreAppDataParams
-    {
-        public string adb_folder { get; set; }
-        public string dest_dev_serial_num { get; set; }
-        public string in_folder { get; set; }
-        public string out_folder { get; set; }
-        public string resource_folder { get; set; }
-        public object RestoreType { get; set; }
-        public string temp_folder { get; set; }
-    }
-    public class RestoreProgressChangedEvent
-    {
-    }
-    public class RestoreProgressEndEvent
-    {
-    }
-    public class RestoreProgressStartEvent
-    {
-    }
+    // How the app-data merge reports its start, progress and end.
+    public delegate void RestoreProgressChangedEvent(object sender, global::CYSAREX.Foundation.Data.Restore.RestoreProgressMessageEventArgs e);
+    public delegate void RestoreProgressEndEvent(object sender, global::CYSAREX.Foundation.Data.Restore.RestoreProgressMessageEventArgs e);
+    public delegate void RestoreProgressStartEvent(object sender, global::CYSAREX.Foundation.Data.Restore.RestoreProgressMessageEventArgs e);
 }

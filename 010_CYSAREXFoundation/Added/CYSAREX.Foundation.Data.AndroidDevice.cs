@@ -20,7 +20,7 @@ namespace CYSAREX.Foundation.Data.AndroidDevice
     {
         public string SerialKey { get; set; }
     }
-    public class AndroidDeviceManufacture
+    public enum AndroidDeviceManufacture
     {
     }
     public class AndroidDeviceOfflineConnectChangedMessage
@@ -41,7 +41,7 @@ namespace CYSAREX.Foundation.Data.AndroidDevice
     {
         int AdbKillOtherADB();
         int AndroidDeviceShowAuthenticate(string serialNumber);
-        event System.Action<object> AndroidDeviceStateChangedEvent;
+        event global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceStateChangedBaseHandler AndroidDeviceStateChangedEvent;
         bool CheckPackageExistOnAndroidDevice(string serialNum, string appName);
         ulong GetDeviceFreeStorage(string serialNumber);
         int InstallAndroidDeviceDriver();

@@ -19,22 +19,22 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
     public class AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceBuackupCancelMessage
+    public class AndroidDeviceBuackupCancelMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceBuackupConfirmMessage
+    public class AndroidDeviceBuackupConfirmMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceBuackupEndMessage
+    public class AndroidDeviceBuackupEndMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceBuackupInputWrongPasswordMessage
+    public class AndroidDeviceBuackupInputWrongPasswordMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceBuackupNeedPasswordMessage
+    public class AndroidDeviceBuackupNeedPasswordMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceBuackupUnlockAndConfirmMessage
+    public class AndroidDeviceBuackupUnlockAndConfirmMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
     public class AndroidDeviceConnectCompleteMessage
@@ -67,22 +67,22 @@ namespace CYSAREX.Foundation.Message.AndroidDevice
         public string SerialKey { get; set; }
         public string SerialNumber { get; set; }
     }
-    public class AndroidDeviceProcessingWaitedForReconnectMessage
+    public class AndroidDeviceProcessingWaitedForReconnectMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceRebootNeedWaitMessage
+    public class AndroidDeviceRebootNeedWaitMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceRestoreCancelMessage
+    public class AndroidDeviceRestoreCancelMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceRestoreConfirmMessage
+    public class AndroidDeviceRestoreConfirmMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceRestoreEndMessage
+    public class AndroidDeviceRestoreEndMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
-    public class AndroidDeviceRestoreUnlockAndConfirmMessage
+    public class AndroidDeviceRestoreUnlockAndConfirmMessage : AndroidDeviceBackupAndRestoreBaseMessage
     {
     }
     public class AndroidDeviceStateChangedBaseMessage

@@ -10,7 +10,7 @@ namespace CYSAREX.Foundation
     }
     public interface IAndroidBackupAndRestoreManager
     {
-        event System.Action<object> AndroidDeviceBackupAndRestoreBaseEvent;
+        event global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceBackupAndRestoreBaseEventHandler AndroidDeviceBackupAndRestoreBaseEvent;
         int BackupAndroidApp(string serialNum, string localPath, string tempPath, string apkPath, string apkVersion, object whatsApp, bool installOrgApk);
         void CancelOperation(string serialNum);
         void DeviceRestartCompleteNotification(string serialNum);
@@ -28,11 +28,21 @@ namespace CYSAREX.Foundation
     }
     public interface IAppDataRestore
     {
-        event System.Action<object> RestoreProgressEvent_Changed;
-        event System.Action<object> RestoreProgressEvent_End;
-        event System.Action<object> RestoreProgressEvent_Start;
+        event global::CYSAREX.Foundation.Data.AndroidBackup.RestoreProgressChangedEvent RestoreProgressEvent_Changed;
+        event global::CYSAREX.Foundation.Data.AndroidBackup.RestoreProgressEndEvent RestoreProgressEvent_End;
+        event global::CYSAREX.Foundation.Data.AndroidBackup.RestoreProgressStartEvent RestoreProgressEvent_Start;
         global::CYSAREX.Foundation.Data.Restore.RestoredFilesInfo RestoreWhatsApp();
-        void SetRestoreParams(global::CYSAREX.Foundation.Data.AndroidBackup.RestoreAppDataParams args);
+        void SetRestoreParams(global::CYSAREX.Foundation.Data.Restore.RestoreAppDataParams args);
+        void Stop();
+        void CloseDBFiles();
+    }
+    public interface IDisposer
+    {
+        bool Dispose();
+    }
+    public interface IInitializer
+    {
+        int Init();
     }
     public interface IAppManager
     {
@@ -339,6 +349,7 @@ namespace CYSAREX.Foundation
     public interface ISystemContext
     {
         void Dispose();
+        global::CYSAREX.Foundation.IAppDataRestore GetAppDataRestore();
         global::CYSAREX.Foundation.IAppManager GetAppManager();
         global::CYSAREX.Foundation.iTunesBackupDecrypter GetBackupDecrypter();
         global::CYSAREX.Foundation.IBackupEditor GetBackupEditor();

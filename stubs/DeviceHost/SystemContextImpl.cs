@@ -85,5 +85,6 @@ namespace CYSAREX.Implement
         public IMediaConverter GetMediaConverter() => null;
         public IPackageManager GetPackageManager() => null;
         public IPhotoManager GetPhotoManager() => null;
+        public IAppDataRestore GetAppDataRestore() => null; // no app-data (WhatsApp) merge engine stands in here
     }
 }

@@ -390,7 +390,7 @@ namespace CYSAREX.Service.Processor.Restore
       return rt;
     }
 
-    private int AddSmsSqlite(System.Data.SQLite.SQLiteConnection sqliteCon, string text, string handle_id_str, DateTime date, bool fromMe)
+    private int AddSmsSqlite(SQLiteConnection sqliteCon, string text, string handle_id_str, DateTime date, bool fromMe)
     {
       return 0;
     }

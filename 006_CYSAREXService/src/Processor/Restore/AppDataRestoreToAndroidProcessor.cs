@@ -276,6 +276,9 @@ namespace CYSAREX.Service.Processor.Restore
         /// backup or restore the service is stopped and the original app version is reinstalled.
         /// During the merge the merge engine is told to stop.
         /// </summary>
+        public Data.ProcessorType Type() { return Data.ProcessorType.LocalWhatsAppRestorer; } // as the iOS app-data restore
+        public ulong Weight() { return 0; } // the merge reports its own progress ratio
+
         public void Stop()
         {
             this.Interrupted = true;

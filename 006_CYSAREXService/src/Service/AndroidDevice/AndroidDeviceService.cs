@@ -5,10 +5,7 @@ using System.Timers;
 using CYSAREX.Foundation.Message.AndroidDevice;
 using CYSAREX.Foundation.Data.AndroidDevice;
 using CYSAREX.Foundation;
-using CYSAREX.Foundation.Data.DeviceToolkit;
 using Common_Peldabex;
-using CYSAREX.Foundation.Utilities.WebLog;
-using CYSAREX.Framework.Core;
 
 namespace CYSAREX.Service.Service.AndroidDevice
 {

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using AppDataRestore;
 using CYSAREX.Device;
 using CYSAREX.Foundation.Data.AndroidBackup;
 using CYSAREX.Foundation.Message.AndroidDevice;
 using System.Diagnostics;
-using CYSAREX.Foundation.Data.Platform;
 
 namespace CYSAREX.Service.Service.Backup
 {
@@ -15,7 +13,7 @@ namespace CYSAREX.Service.Service.Backup
 
         private ApplicationContext _ApplicationContext;
 
-        private CYSAREX.Framework.Core.IEventAggregator _EventAggregator;
+        private CYSAREX.Foundation.IEventAggregator _EventAggregator;
 
         private CYSAREX.Foundation.IAndroidBackupAndRestoreManager _AndroidBackupAndRestoreManager;
         #endregion Private Fields

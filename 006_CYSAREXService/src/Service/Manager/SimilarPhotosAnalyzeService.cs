@@ -1,12 +1,6 @@
 using System;
 using System.Linq;
 
-using RegisterAndLog;
-using CYSAREX.Foundation.Data.BaseDataService;
-using BackupAnalysis;
-using Comment.Foundation;
-using CYSAREX.Backup;
-using CYSAREX.Backup.Backup.Analysis;
 using CYSAREX.Foundation;
 using CYSAREX.Foundation.Data.Photo;
 using CYSAREX.Foundation.Enums;
