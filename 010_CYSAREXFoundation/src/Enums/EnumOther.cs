@@ -178,7 +178,7 @@ namespace CYSAREX.Foundation.Enums
     public enum EnumSimilarPhotosCallbackType
 	{
 		/// <summary>
-		/// Implicit values 0 to 9, in declared order.
+		/// Values 0 to 14, in declared order.
 		/// </summary>
 		kProgressStart = 0,            //扫描开始
 		kProgressSimilarRuning,        //正在扫描相似图片
@@ -199,7 +199,7 @@ namespace CYSAREX.Foundation.Enums
     public enum EnumOperatePhotoType
     {
         /// <summary>
-        /// Implicit values 0 to 7.
+        /// Values 0 to 9.
         /// </summary>
         PHOTOSALBUMOPERATE = 0,
         PHOTOSTOFORH,

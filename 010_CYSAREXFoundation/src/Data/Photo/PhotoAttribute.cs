@@ -6,7 +6,7 @@ namespace CYSAREX.Foundation.Data.Photo
     public enum PhotoSite
     {
         /// <summary>
-        /// Values are 0, 1 and 2. A combined 0x03 is not a defined member.
+        /// Values are 0, 1, 2 and 4. A combined 0x03 is not a defined member.
         /// </summary>
         kUnKnownPhoto = 0x00, //未知
         kLocalPhoto = 0x01, //本地
@@ -18,7 +18,7 @@ namespace CYSAREX.Foundation.Data.Photo
     public enum PhotoAlbumType
     {
         /// <summary>
-        /// Each album kind is a single bit up to 0x1000000 (bit 24), so a set of album kinds fits
+        /// Each album kind is a single bit up to 0x4000000 (bit 26), so a set of album kinds fits
         /// in one int mask. kUnKnown (0) matches no bit.
         /// </summary>
         kUnKnown                      = 0x00,      //未知
@@ -56,7 +56,7 @@ namespace CYSAREX.Foundation.Data.Photo
     public enum PhotoOperationType
     {
         /// <summary>
-        /// These are sequential codes from 1 to 9, not bit flags, so they must not be OR-ed. No
+        /// These are sequential codes from 1 to 13, not bit flags, so they must not be OR-ed. No
         /// member has value 0.
         /// </summary>
         CancelAlbumQuery = 0x01,
