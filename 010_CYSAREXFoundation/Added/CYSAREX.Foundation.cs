@@ -10,7 +10,7 @@ namespace CYSAREX.Foundation
     }
     public interface IAndroidBackupAndRestoreManager
     {
-        event System.Action<object> AndroidDeviceBackupAndRestoreBaseEvent;
+        event global::CYSAREX.Foundation.Message.AndroidDevice.AndroidDeviceBackupAndRestoreBaseEventHandler AndroidDeviceBackupAndRestoreBaseEvent;
         int BackupAndroidApp(string serialNum, string localPath, string tempPath, string apkPath, string apkVersion, object whatsApp, bool installOrgApk);
         void CancelOperation(string serialNum);
         void DeviceRestartCompleteNotification(string serialNum);
@@ -28,11 +28,21 @@ namespace CYSAREX.Foundation
     }
     public interface IAppDataRestore
     {
-        event System.Action<object> RestoreProgressEvent_Changed;
-        event System.Action<object> RestoreProgressEvent_End;
-        event System.Action<object> RestoreProgressEvent_Start;
+        event global::CYSAREX.Foundation.Data.AndroidBackup.RestoreProgressChangedEvent RestoreProgressEvent_Changed;
+        event global::CYSAREX.Foundation.Data.AndroidBackup.RestoreProgressEndEvent RestoreProgressEvent_End;
+        event global::CYSAREX.Foundation.Data.AndroidBackup.RestoreProgressStartEvent RestoreProgressEvent_Start;
         global::CYSAREX.Foundation.Data.Restore.RestoredFilesInfo RestoreWhatsApp();
-        void SetRestoreParams(global::CYSAREX.Foundation.Data.AndroidBackup.RestoreAppDataParams args);
+        void SetRestoreParams(global::CYSAREX.Foundation.Data.Restore.RestoreAppDataParams args);
+        void Stop();
+        void CloseDBFiles();
+    }
+    public interface IDisposer
+    {
+        bool Dispose();
+    }
+    public interface IInitializer
+    {
+        int Init();
     }
     public interface IAppManager
     {
@@ -307,8 +317,10 @@ namespace CYSAREX.Foundation
         int GetAllPhotoInfo();
         int GetPhotoData(string strDeviceId, string thumbPath, ref byte[] thumbData, ref long thumbDataSize);
         int GetPhotoInfo(global::CYSAREX.Foundation.Data.Photo.PhotoAlbumType albumType);
+        int GetPhotoInfo();
         int ImportPhotos(string deviceID, string[] photoPath, int count, string albumUUID);
         int ImportPhotosByApp(string deviceID, string[] photosPath, int count);
+        int ImportPhotosToAlbumByApp(string deviceID, string[] photosPath, int count, string albumUUID);
         bool IsAppInstalled(string deviceID);
         int IsAppOpened(string deviceID);
         int PhotoMessageQueue(global::CYSAREX.Foundation.Enums.EnumOperatePhotoType operatePhotoType, string[] photosId, string[] videosId, string[] albumId, uint albumIdCount, uint iForH, bool isAPTA, string albumName);
@@ -327,7 +339,7 @@ namespace CYSAREX.Foundation
     public interface ISimilarPhotosAnalyzer
     {
         void Init(int arg0, int arg1);
-        int StartAnalyze(string[] lstPaths, int nCount, object similarPhotosAnalyzeCallBackHandler);
+        int StartAnalyze(string[] lstPaths, int nCount, global::CYSAREX.Foundation.Data.Photo.SimilarPhotosAnalyzeCallBack similarPhotosAnalyzeCallBackHandler);
         void Stop();
     }
     public interface ISimilarPhotosContext
@@ -337,6 +349,7 @@ namespace CYSAREX.Foundation
     public interface ISystemContext
     {
         void Dispose();
+        global::CYSAREX.Foundation.IAppDataRestore GetAppDataRestore();
         global::CYSAREX.Foundation.IAppManager GetAppManager();
         global::CYSAREX.Foundation.iTunesBackupDecrypter GetBackupDecrypter();
         global::CYSAREX.Foundation.IBackupEditor GetBackupEditor();
