@@ -51,7 +51,7 @@ namespace ZalveZa.Presentation
             string strMType = "";
             string strShowMessage = "";
             int idx = -1;
-            AdapterButtonBase.enContinuousType arPermission = AdapterButtonBase.enContinuousType.Preview;
+            AdapterButtonBase.ContinuouslyButtonType arPermission = AdapterButtonBase.ContinuouslyButtonType.Preview;
 
             if (strAction == "PreviewReport" && GetPreviewReportID((AdapterButtonBase)AdapterButton) > 0)
             {
@@ -104,7 +104,7 @@ namespace ZalveZa.Presentation
             }
             else if (strAction.StartsWith("PreviewContinuously"))
             {
-                arPermission = AdapterButtonBase.enContinuousType.Preview;
+                arPermission = AdapterButtonBase.ContinuouslyButtonType.Preview;
                 idx = Convert.ToInt32(strAction.Substring("PreviewContinuously".Length));
                 strAction = "PreviewContinuously";
                 strMType = "BPP";
@@ -112,7 +112,7 @@ namespace ZalveZa.Presentation
             }
             else if (strAction.StartsWith("PrintContinuously"))
             {
-                arPermission = AdapterButtonBase.enContinuousType.Print;
+                arPermission = AdapterButtonBase.ContinuouslyButtonType.Print;
                 idx = Convert.ToInt32(strAction.Substring("PrintContinuously".Length));
                 strAction = "PrintContinuously";
                 strMType = "BDP";
@@ -120,14 +120,14 @@ namespace ZalveZa.Presentation
             }
             else if (strAction.StartsWith("FaxContinuously"))
             {
-                arPermission = AdapterButtonBase.enContinuousType.Fax;
+                arPermission = AdapterButtonBase.ContinuouslyButtonType.Fax;
                 idx = Convert.ToInt32(strAction.Substring("FaxContinuously".Length));
                 strAction = "FaxContinuously";
                 strMType = "BDF";
             }
             else if (strAction.StartsWith("AmbassadorContinuously"))
             {
-                arPermission = AdapterButtonBase.enContinuousType.Ambassador;
+                arPermission = AdapterButtonBase.ContinuouslyButtonType.Ambassador;
                 idx = Convert.ToInt32(strAction.Substring("AmbassadorContinuously".Length));
                 strAction = "AmbassadorContinuously";
                 strMType = "BDA";

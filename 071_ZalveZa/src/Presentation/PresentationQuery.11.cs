@@ -102,7 +102,7 @@ namespace ZalveZa.Presentation
         /// <param name="localIsVerify">是否为本地审核权限</param>
         /// <param name="localIsSubmit">是否为本地提交权限</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void PrintContinuously(AdapterButtonBase.enContinuousType action, int iDelayTime, 
+        private void PrintContinuously(AdapterButtonBase.ContinuouslyButtonType action, int iDelayTime, 
             bool bCheck, bool serverIsVerify, bool serverIsSubmit, 
             bool localIsVerify, bool localIsSubmit)
         {
@@ -122,21 +122,21 @@ namespace ZalveZa.Presentation
                 return;
             #endregion
             //
-            if (pkeys.Count == 1 && action == AdapterButtonBase.enContinuousType.Ambassador)
-                action = AdapterButtonBase.enContinuousType.Preview;
+            if (pkeys.Count == 1 && action == AdapterButtonBase.ContinuouslyButtonType.Ambassador)
+                action = AdapterButtonBase.ContinuouslyButtonType.Preview;
             //
             switch (action)
             {
-                case AdapterButtonBase.enContinuousType.Preview:
+                case AdapterButtonBase.ContinuouslyButtonType.Preview:
                     requestReportActionType = enRequestReportActionType.Query;
                     break;
-                case AdapterButtonBase.enContinuousType.Print:
+                case AdapterButtonBase.ContinuouslyButtonType.Print:
                     requestReportActionType = enRequestReportActionType.TinyPrint;
                     break;
-                case AdapterButtonBase.enContinuousType.Fax:
+                case AdapterButtonBase.ContinuouslyButtonType.Fax:
                     requestReportActionType = enRequestReportActionType.Fax;
                     break;
-                case AdapterButtonBase.enContinuousType.Ambassador:
+                case AdapterButtonBase.ContinuouslyButtonType.Ambassador:
                     requestReportActionType = enRequestReportActionType.Second;
                     break;
                 default:

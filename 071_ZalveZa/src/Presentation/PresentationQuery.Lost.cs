@@ -44,8 +44,9 @@ namespace ZalveZa.Presentation
         private string dln;
         private string dlo;
         private bool dlp;
-        private bool dmt;
-        private bool dmu;
+        /// <summary>The criteria page's "clear the quick filter" and "no quick filter" switches (AdapterCriteriaGridBase sets them).</summary>
+        internal bool dmt;
+        internal bool dmu;
         private bool dmz;
         /// <summary>Sum style and first string field of the last aggregated result.</summary>
         private string dnv;
