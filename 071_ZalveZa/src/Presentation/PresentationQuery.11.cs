@@ -378,25 +378,25 @@ namespace ZalveZa.Presentation
                     {
                         if (isFastReport)
                         {
-                            PreviewContinuouslyPage(
+                            ZalveZa.BaseType.RequestReport.PreviewContinuously(
                                 new GetPreviewContinuouslyPageEventArgs(
                                 FRX, lstFaxInfo, lstAmbassadorInfo));
                         }
                         else
                         {
-                            PreviewContinuouslyPage(
+                            ZalveZa.BaseType.RequestReport.PreviewContinuously(
                                 new GetPreviewContinuouslyPageEventArgs(
                                 eMFPrintDocuments, lstFaxInfo, lstAmbassadorInfo));
                         }
                     }
                     else if (requestReportActionType == enRequestReportActionType.Fax)
                     {
-                        Fax(lstFaxInfo);
+                        ZalveZa.BaseType.RequestReport.RaiseReportFaxContinuouslyEvent(lstFaxInfo);
                     }
                     else if (requestReportActionType
                         == enRequestReportActionType.Second)
                     {
-                        GoAmbassador(lstAmbassadorInfo);
+                        ZalveZa.BaseType.RequestReport.RaiseReportAmbassadorContinuouslyEvent(lstAmbassadorInfo);
                     }
                 }
             }

@@ -14,15 +14,15 @@ namespace ZalveZa.Presentation
     {
         /// <summary>
         /// Name of the unapprove button; falls back to "btnUnApprove" when AdapterButton is null,
-        /// is not an AdapterButtonBase, or leaves unapprovebtn null or empty.
+        /// is not an AdapterButtonBase, or leaves MC_strButtonUnApprove4Query null or empty.
         /// </summary>
         private string unapprovebtn
         {
             get
             {
-                if (AdapterButton != null && AdapterButton is ZalveZa.Adapter.AdapterButtonBase && !string.IsNullOrEmpty((AdapterButton as ZalveZa.Adapter.AdapterButtonBase).unapprovebtn))
+                if (AdapterButton != null && AdapterButton is ZalveZa.Adapter.AdapterButtonBase && !string.IsNullOrEmpty((AdapterButton as ZalveZa.Adapter.AdapterButtonBase).MC_strButtonUnApprove4Query))
                 {
-                    return (AdapterButton as ZalveZa.Adapter.AdapterButtonBase).unapprovebtn;
+                    return (AdapterButton as ZalveZa.Adapter.AdapterButtonBase).MC_strButtonUnApprove4Query;
                 }
                 else
                 {
@@ -32,15 +32,15 @@ namespace ZalveZa.Presentation
         }
         /// <summary>
         /// Name of the approve button; falls back to "btnApprove" when AdapterButton is null, is
-        /// not an AdapterButtonBase, or leaves approvebtn null or empty.
+        /// not an AdapterButtonBase, or leaves MC_strButtonApprove4Query null or empty.
         /// </summary>
         private string approvebtn
         {
             get
             {
-                if (AdapterButton != null && AdapterButton is ZalveZa.Adapter.AdapterButtonBase && !string.IsNullOrEmpty((AdapterButton as ZalveZa.Adapter.AdapterButtonBase).approvebtn))
+                if (AdapterButton != null && AdapterButton is ZalveZa.Adapter.AdapterButtonBase && !string.IsNullOrEmpty((AdapterButton as ZalveZa.Adapter.AdapterButtonBase).MC_strButtonApprove4Query))
                 {
-                    return (AdapterButton as ZalveZa.Adapter.AdapterButtonBase).approvebtn;
+                    return (AdapterButton as ZalveZa.Adapter.AdapterButtonBase).MC_strButtonApprove4Query;
                 }
                 else
                 {
