@@ -438,6 +438,8 @@ namespace ZalveZa.Presentation
         public bool BeginPerformAction { get { return this.IsContinue; } set { this.IsContinue = value; } }
         // The names the other version of the framework (the adapters, the edit presentation) reads these by.
         public bool IsCancel { get { return !this.IsContinue; } }
+        /// <summary>Set by the page before asking: whether every right is granted without a check.</summary>
+        public bool AllRights { get; set; }
         public void Init(bool bIsQueryPage) { this.IsQueryPage = bIsQueryPage; }
     }
 

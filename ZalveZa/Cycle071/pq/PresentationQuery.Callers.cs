@@ -183,5 +183,50 @@ namespace ZalveZa.Presentation
         /// <summary>The field dictionary (FieldName, FieldCaption ...) of the page's fields.</summary>
         public DataTable DictFieldTable { get { return GetFieldControlData(); } }
         public DataTable DICAttachProperty { get { return GetFieldControlData(); } }
+        /// <summary>The custom data settings the result adapter reads: the business object's real custom table and its
+        /// record-log key fields.</summary>
+        public sealed class QueryCustomDP
+        {
+            private readonly ERPBizObjBase bizObj;
+
+            internal QueryCustomDP(ERPBizObjBase bizObj) { this.bizObj = bizObj; }
+
+            public string CustomTableNameReal { get { return this.bizObj.DPCustomTableNameReal; } }
+            public string LogKeyFields { get { return this.bizObj.RecordLogKeyFieldName; } }
+        }
+
+        public QueryCustomDP CustomDP { get { return this._obj == null ? null : new QueryCustomDP(this._obj); } }
+
+        /// <summary>The header (master) values of the bill this query is a detail of, by field name ("h.Qty" reads Qty).</summary>
+        public sealed class MasterFieldValues
+        {
+            private readonly PresentationQuery query;
+
+            internal MasterFieldValues(PresentationQuery query) { this.query = query; }
+
+            public object this[string fieldName]
+            {
+                get
+                {
+                    if (this.query.ParentPresentation == null)
+                        return null;
+                    IAdapterField field = GetAdapterField(this.query.ParentPresentation) as IAdapterField;
+                    return field == null ? null : GetFieldEditorValue(field, fieldName);
+                }
+            }
+        }
+
+        public MasterFieldValues MasterValue { get { return new MasterFieldValues(this); } }
+
+        /// <summary>The edit column of a result row opens the row for editing.</summary>
+        public void ShowItemInOperationPrompt() { OpenDetailToEdit(); }
+
+        /// <summary>A multi-select prompt shows the button bar's pick-back button (PerformAction handles "_PickBack").</summary>
+        public void SetPickBackButton(string action)
+        {
+            IERPButton button = this.dml == null ? null : this.dml.GetButtonInAll(action);
+            if (button != null)
+                button.Visible = true;
+        }
     }
 }
