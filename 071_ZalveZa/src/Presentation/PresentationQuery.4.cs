@@ -179,13 +179,13 @@ namespace ZalveZa.Presentation
         public void ResetResultConfigData()
         {
             // Clearing the page's config cache alone is not enough when page config caching is
-            // enabled. The shared cached copy of "_BizResult" for this business object must be
-            // reset too.
+            // enabled. The shared kept configuration tables (among them this object's "_BizResult")
+            // must be dropped too.
             this._obj.ClearConfigCache();
 
             if (ZalveZa.AppConfig.Settings.PageConfigCache)
             {
-                PageCacheItem.ResetConfigData(this.BizObjID, "_BizResult");
+                ZalveZa.ConfigData.RequestBizObjData.ClearCache();
             }
         }
 

@@ -304,7 +304,7 @@ namespace ZalveZa.Presentation
 
                 ParseDBReturn(totalRows, errorResult, strErrorMsg);
 
-                tsRetrieveArgs.NeedSumFields = needSumFields;
+                tsRetrieveArgs.ShowCols = needSumFields;
                 tsRetrieveArgs.AggregateAddColumns = summaryColumns;
                 tsRetrieveArgs.TotalRows = totalRows;
                 tsRetrieveArgs.ErrorResult = errorResult;
@@ -514,7 +514,7 @@ namespace ZalveZa.Presentation
             // The sum fields, extra aggregate columns, row count and error are copied back to the
             // retrieve arguments so that callers reading them after the page loads see the results
             // of this request.
-            tsRetrieveArgsExt.NeedSumFields = needSumFields;
+            tsRetrieveArgsExt.ShowCols = needSumFields;
             tsRetrieveArgsExt.AggregateAddColumns = sumAddColumns;
             tsRetrieveArgsExt.TotalRows = totalRows;
             tsRetrieveArgsExt.ErrorResult = errorResult;

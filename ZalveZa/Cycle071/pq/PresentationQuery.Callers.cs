@@ -228,5 +228,28 @@ namespace ZalveZa.Presentation
             if (button != null)
                 button.Visible = true;
         }
+        /// <summary>The field control data (field rights RightFieldQuery ...) the criteria grid reads.</summary>
+        public DataTable CriteriaFields { get { return GetFieldControlData(); } }
+
+        /// <summary>The fields one page request reads: the grid's fields, the sum fields when sums are shown and the
+        /// fields a report needs, each once (case ignored).</summary>
+        private string GetPageNeedFields(string needFields, bool isSumField, List<string> sumFields, List<string> reportNeedFields)
+        {
+            List<string> fields = new List<string>();
+            List<string> all = new List<string>();
+            if (!string.IsNullOrEmpty(needFields))
+                all.AddRange(needFields.Split(','));
+            if (isSumField && sumFields != null)
+                all.AddRange(sumFields);
+            if (reportNeedFields != null)
+                all.AddRange(reportNeedFields);
+            foreach (string field in all)
+            {
+                string name = field.Trim();
+                if (name != "" && !fields.Exists(f => string.Equals(f, name, StringComparison.OrdinalIgnoreCase)))
+                    fields.Add(name);
+            }
+            return string.Join(",", fields.ToArray());
+        }
     }
 }
