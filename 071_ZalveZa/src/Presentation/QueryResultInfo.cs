@@ -113,5 +113,9 @@ namespace ZalveZa.Presentation
         public int ReportID { get { return this.BizObjID; } }
         public DataTable FieldTable { get { return this.CSTProjectDataView.Table; } }
         public DataTable FieldsTable { get { return this.CSTProjectDataView.Table; } }
+        /// <summary>The query whose result grid the configuration dialog changes.</summary>
+        public PresentationQuery ResultControl { get { return this.query; } }
+        /// <summary>After the configuration was saved the query's result grid takes it again.</summary>
+        public void ResetResultView() { this.query.ReloadConfig(); }
     }
 }

@@ -251,5 +251,29 @@ namespace ZalveZa.Presentation
             }
             return string.Join(",", fields.ToArray());
         }
+        /// <summary>The result grid takes the saved result configuration again (after the defaults were cleared).</summary>
+        public void ReloadConfig()
+        {
+            ResetResultConfigData();
+            GridViewSort();
+        }
+
+        /// <summary>
+        /// The values a column's header filter offers: the column's data from the scroll retriever; they are final
+        /// unless the retriever is still fetching them (then the grid asks again).
+        /// </summary>
+        public DataTable GetColumnValuesFromGridProvider(string columnName, string columnFilter, out bool isTerminalValue)
+        {
+            bool needRefresh;
+            DataTable values = GetDataTable(columnName, false, out needRefresh);
+            isTerminalValue = !needRefresh;
+            return values;
+        }
+
+        /// <summary>Records the query's business statistics (records with distinct keys, seconds taken) in the trace log.</summary>
+        private void OperationLogMethod(string keyCount, string seconds)
+        {
+            System.Diagnostics.Trace.WriteLine(string.Format("{0} [{1}]: {2} records, {3} s", this.PageTitle, this.BizObjID, keyCount, seconds));
+        }
     }
 }
