@@ -275,5 +275,23 @@ namespace ZalveZa.Presentation
         {
             System.Diagnostics.Trace.WriteLine(string.Format("{0} [{1}]: {2} records, {3} s", this.PageTitle, this.BizObjID, keyCount, seconds));
         }
+        /// <summary>The header record's table of the bill this query is a detail of (its columns are the header fields).</summary>
+        public DataTable HeadConfigTable
+        {
+            get
+            {
+                DataRow record = this.ParentPresentation == null ? null : this.ParentPresentation.MTRecordDR;
+                return record == null ? null : record.Table;
+            }
+        }
+
+        /// <summary>How the result adapter logs the multi-input's record keys; none unless the page sets one.</summary>
+        public sealed class QueryLogSetting
+        {
+            /// <summary>The text put before each record key in the log.</summary>
+            public string KeyValuePrefix { get; set; }
+        }
+
+        public QueryLogSetting LogSetting { get; set; }
     }
 }
