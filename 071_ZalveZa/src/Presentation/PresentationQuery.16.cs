@@ -494,7 +494,7 @@ namespace ZalveZa.Presentation
 
         internal static void SetButtonReportTemplates(AdapterButtonBase button, DataTable templates)
         {
-            button.SetReportTemplates(templates);
+            button.RebuildReportButtons(templates);
         }
 
         internal static object GetRightReportTemplates(DataTable templates, string key)

@@ -467,7 +467,7 @@ namespace ZalveZa.Presentation
       bAllowQueryPrint = true;
       if (this.dml != null)
       {
-        DataTable dtButtonConfig = (DataTable)this.dml.ButtonDataTable;
+        DataTable dtButtonConfig = (DataTable)this.GetBizMTButton();
         if (dtButtonConfig != null)
         {
           bAllowQueryPrint = BizObjHelper.GetButtonConfigValue(dtButtonConfig, currentReportTemplateID, "IsQueryPrint");

@@ -161,5 +161,13 @@ namespace ZalveZa.Presentation
         {
             return !serverRequires || localHolds;
         }
+        /// <summary>The bill class's name (BDBillClassName) for the message about bills the user may not print.</summary>
+        private static object GetBillTitle(int bdBillClassID, string pkeyField)
+        {
+            DataView info = ZalveZa.BizObj.BizObjHelper.GetBillClassInfo(bdBillClassID);
+            if (info == null || info.Count == 0 || !info.Table.Columns.Contains("BDBillClassName"))
+                return bdBillClassID.ToString();
+            return info[0]["BDBillClassName"].ToString().Trim();
+        }
     }
 }
