@@ -332,8 +332,8 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
                 object objUsePermission = dr["RptUsePermission"] == DBNull.Value ? (object)0 : dr["RptUsePermission"];
                 if (Convert.ToBoolean(objUsePermission))
                 {
-                    sRptUserIDs = (string)Fun.GetRealValueType(dr["RptUserIDs"].ToString());
-                    sRptUserGroups = (string)Fun.GetRealValueType(dr["RptUserGroupIDs"].ToString());
+                    sRptUserIDs = dr["RptUserIDs"].ToString().Trim();
+                    sRptUserGroups = dr["RptUserGroupIDs"].ToString().Trim();
 
                     // Both lists empty means permission is switched on but nobody is named, and
                     // the code treats that as open to all.
