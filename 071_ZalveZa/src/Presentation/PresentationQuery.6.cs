@@ -223,13 +223,13 @@ namespace ZalveZa.Presentation
 
                     ParseDBReturn(returnValue, proxyError, resultMsg);
                     dataViewResult = _obj.QueryResult;
-                    // PageIndexCountByRows and CreateResultColumns both receive this list, so it
+                    // RaiseHandleQueryResult and CreateGridColumn both receive this list, so it
                     // must not be null even when the query returns no aggregate columns.
                     if (dataColumnsAggr == null)
                     {
                         dataColumnsAggr = new List<DataColumn>();
                     }
-                    PageIndexCountByRows(ref dataViewResult, ref dtvSPOut, ref pageIndex, ref pageCount, dataColumnsAggr);
+                    RaiseHandleQueryResult(ref dataViewResult, ref dtvSPOut, ref pageIndex, ref pageCount, dataColumnsAggr);
                     IAdapterResultCreateColumnArgs datasetArgs = new IAdapterResultCreateColumnArgs(dataColumnsAggr, dataViewResult, resultConfigID, dtUpdateFields, colsNeedSum, sumByDataRow, sumByFooter);
                     CreateGridColumn(_Result, datasetArgs);
                     if (sumByDataRow)
@@ -237,7 +237,7 @@ namespace ZalveZa.Presentation
                         string sumStyle;
                         Dictionary<ZalveZa.Helper.WinFunction.GroupFieldType, int> groupFieldStyle;
                         LoadAggregateFields(out sumStyle, out groupFieldStyle);
-                        AdapJustDGSum(ref dataViewResult, alternatingField, ignoreRepeatFields, colsNeedSum, groupFieldStyle, sumStyle, datasetArgs.FirstStringField);
+                        AggregateQueryResult(ref dataViewResult, alternatingField, ignoreRepeatFields, colsNeedSum, groupFieldStyle, sumStyle, datasetArgs.FirstStringField);
                         if (dwpRD != null)
                         {
                             if (dataViewResult.RowFilter == "")
