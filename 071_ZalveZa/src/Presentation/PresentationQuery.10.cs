@@ -672,7 +672,7 @@ namespace ZalveZa.Presentation
                             GenReportTemplate();
                             break;
                         case "OAS":
-                            OpenAssociatedSheet();
+                            CopyKeyValuesFromAdapterToBTA();
                             break;
                         case "BPP":
                         case "BDP":

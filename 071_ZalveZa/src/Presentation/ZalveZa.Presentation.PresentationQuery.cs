@@ -210,7 +210,7 @@ namespace ZalveZa.Presentation
       if (enReportActionType == enRequestReportActionType.BatchPriceDetail
         && RequestPage.SelectFieldsMode != RequestPage.enSelectFieldsMode.All) //2.如果制表行情信息
       {
-        ReadBatchPriceDetailData(ref dtSource);
+        AddPageColumns(ref dtSource);
       }
 
       return dtSource;
@@ -406,7 +406,7 @@ namespace ZalveZa.Presentation
       if (actionType == enRequestReportActionType.BatchPriceDetail && !this._obj.IsReportByTemplateConfig
         && RequestPage.SelectFieldsMode != RequestPage.enSelectFieldsMode.All)
       {
-        ReadBatchPriceDetailData(ref dtResult);
+        AddPageColumns(ref dtResult);
       }
 
       dvResult = dtResult.DefaultView;
