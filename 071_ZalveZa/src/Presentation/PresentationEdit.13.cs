@@ -395,7 +395,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ButtonGetPreviewReportTemplateID(AdapterButtonBase button)
         {
-            return button.GetPreviewReportTemplateID();
+            return button.CurrentReportTemplateID;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -407,7 +407,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ButtonGetPrintReportTemplateID(AdapterButtonBase button)
         {
-            return button.GetPrintReportTemplateID();
+            return button.CurrentDirectPrintTemplateID;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -79,7 +79,7 @@ namespace ZalveZa.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplyAdapterButtonTable(object button, object table)
         {
-            ((ZalveZa.Adapter.AdapterButtonBase)button).ixr((DataTable)table);
+            ((ZalveZa.Adapter.AdapterButtonBase)button).RebuildReportButtons((DataTable)table);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
