@@ -448,7 +448,7 @@ namespace ZalveZa.Presentation
       reportSignature = AppConfig.Settings.UserSignature;
       if (!string.IsNullOrEmpty(reportSignature))
       {
-        reportSignature = reportSignature.ConvertEnter();
+        reportSignature = reportSignature.Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
       }
 
       #region QueryCriteriaConfigData
