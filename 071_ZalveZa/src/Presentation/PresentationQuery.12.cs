@@ -296,10 +296,10 @@ namespace ZalveZa.Presentation
         /// <returns></returns>
         public object GetHeaderEditorValue(string strFieldName)
         {
-            // Without a parent or its header page, DBNull is returned.
-            if (ParentPresentation != null && ParentPresentation.HeaderCardRequestPage != null)
+            // Without a parent or its header field adapter, DBNull is returned.
+            if (ParentPresentation != null && GetAdapterField(ParentPresentation) != null)
             {
-                return ParentPresentation.HeaderCardRequestPage.GetCriteriaEditorValue(strFieldName);
+                return GetFieldEditorValue((ZalveZa.IAdapter.IAdapterField)GetAdapterField(ParentPresentation), strFieldName);
             }
             return DBNull.Value;
         }

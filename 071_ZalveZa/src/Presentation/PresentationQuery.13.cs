@@ -265,7 +265,7 @@ namespace ZalveZa.Presentation
         private void ResourcesRequestData(object sender, EventArgs e)
         {
             DataTable BizObjTemplate = (DataTable)WinFunction.GetReportTemplates(this._obj.BizObjPackageID, true);
-            ((AdapterButtonBase)(object)this.AdapterButton).OnReportTemplateConfig(BizObjTemplate);
+            ((AdapterButtonBase)(object)this.AdapterButton).RebuildReportButtons(BizObjTemplate);
         }
 
         /// <summary>
