@@ -218,16 +218,13 @@ namespace ZalveZa.Presentation
 
         public MasterFieldValues MasterValue { get { return new MasterFieldValues(this); } }
 
-        /// <summary>The edit column of a result row opens the row for editing.</summary>
+        /// <summary>A row double-clicked outside a prompt (with the edit column shown) opens for editing.</summary>
         public void ShowItemInOperationPrompt() { OpenDetailToEdit(); }
 
-        /// <summary>A multi-select prompt shows the button bar's pick-back button (PerformAction handles "_PickBack").</summary>
-        public void SetPickBackButton(string action)
-        {
-            IERPButton button = this.dml == null ? null : this.dml.GetButtonInAll(action);
-            if (button != null)
-                button.Visible = true;
-        }
+        /// <summary>A row double-clicked in a prompt page is returned to the caller: the selected rows through the
+        /// pick-back action in a multi-select prompt (PerformAction "_PickBack"), the row itself in a single one.</summary>
+        public void SetPickBackButton(string action) { PerformAction(action); }
+        public void SetAsyncPickBackColumn() { PickBackSingleRecord(); }
         /// <summary>The field control data (field rights RightFieldQuery ...) the criteria grid reads.</summary>
         public DataTable CriteriaFields { get { return GetFieldControlData(); } }
 
