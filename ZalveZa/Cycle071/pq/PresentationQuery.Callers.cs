@@ -225,6 +225,7 @@ namespace ZalveZa.Presentation
         /// pick-back action in a multi-select prompt (PerformAction "_PickBack"), the row itself in a single one.</summary>
         public void SetPickBackButton(string action) { PerformAction(action); }
         public void SetAsyncPickBackColumn() { PickBackSingleRecord(); }
+
         /// <summary>The field control data (field rights RightFieldQuery ...) the criteria grid reads.</summary>
         public DataTable CriteriaFields { get { return GetFieldControlData(); } }
 
