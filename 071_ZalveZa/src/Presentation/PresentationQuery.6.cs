@@ -274,7 +274,7 @@ namespace ZalveZa.Presentation
                 DateTime endTime = DateTime.Now;
                 //查询时间过长
                 bool queryTooLong = false;
-                bool jumpDirectly = _Criteria != null ? _Criteria.IsJumpDirectlyMatchQuery : false;
+                bool jumpDirectly = _Criteria != null ? GetIsAutoUsed(_Criteria) : false;
                 // Duration is only checked when _Criteria reports jump-directly. With dlh at 30, a
                 // 31-second query counts as too long.
                 if (jumpDirectly && startTime.AddSeconds(dlh) < endTime)
@@ -296,9 +296,9 @@ namespace ZalveZa.Presentation
                     // A long query cancels jump-directly. Otherwise the current setting is passed
                     // back unchanged.
                     if (queryTooLong)
-                        _Criteria.DontJumpDirectlyMatchQuery();
+                        CancelIsAutoUsed(_Criteria);
                     else
-                        _Criteria.JumpDirectlyMatchQuery(jumpDirectly);
+                        SaveIsAutoUsed(_Criteria, jumpDirectly);
                 }
             }
             catch (Exception)
@@ -306,7 +306,7 @@ namespace ZalveZa.Presentation
                 // Any failure cancels jump-directly. The bare throw then rethrows with the
                 // original stack.
                 if (_Criteria != null)
-                    _Criteria.DontJumpDirectlyMatchQuery();
+                    CancelIsAutoUsed(_Criteria);
                 throw;
             }
             finally
