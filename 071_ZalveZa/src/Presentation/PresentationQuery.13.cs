@@ -248,16 +248,17 @@ namespace ZalveZa.Presentation
             // Pending UI messages are handled before the modal dialog opens.
             Application.DoEvents();
 
-            PresentationEdit uiresources = PresentationWin.Create(
+            ZalveZa.IUI.IPageApp uiresources = RequestPage.GetPageByURLParams(
                 "1054",
                 "BizObjID", this._obj.BizObjPackageID.ToString(),
                 "IsQueryPage", "1",
                 "TabPageIndex", tabPageIndex.ToString().Trim());
 
-            uiresources.CpmRequestData += new EventHandler(ResourcesRequestData);
+            // The report buttons are rebuilt when the configuration page closes.
+            SubscribeClosePage(uiresources, new EventHandler(ResourcesRequestData));
 
-            ((IReportTemplateConfig)uiresources).ReportTemplateConfig(this);
-            uiresources.ShowDialog();
+            SetTemplatePresentation((IReportTemplateConfig)uiresources, this);
+            RequestPage.ShowDialogPage(uiresources);
 
 
         }
@@ -265,7 +266,7 @@ namespace ZalveZa.Presentation
         private void ResourcesRequestData(object sender, EventArgs e)
         {
             DataTable BizObjTemplate = (DataTable)WinFunction.GetReportTemplates(this._obj.BizObjPackageID, true);
-            ((AdapterButtonBase)(object)this.AdapterButton).RebuildReportButtons(BizObjTemplate);
+            SetButtonReportTemplates((AdapterButtonBase)(object)this.AdapterButton, BizObjTemplate);
         }
 
         /// <summary>
@@ -466,10 +467,10 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
                 sPageTitle = "自定义打印";
                 sRightTemplateName = "IsQueryPrint";
             }
-            // The flag name selected above is replaced by its value from CommandOption, and that
-            // value is what goes to the dialog as HasRightReportTemplates.
-            sRightTemplateName = dml.CommandOption[sRightTemplateName];
-            PresentationEdit uiPresRpt = PresentationWin.Create(
+            // The flag name selected above is replaced by the button bar's templates that have that
+            // right, and that value is what goes to the dialog as HasRightReportTemplates.
+            sRightTemplateName = (string)GetRightReportTemplates((DataTable)GetButtonReportTemplate(dml), sRightTemplateName);
+            ZalveZa.IUI.IPageApp uiPresRpt = RequestPage.GetPageByURLParams(
                 "1181",
                 "_BizObjID", "6025",
                 "_PageTitle", sPageTitle,
@@ -479,8 +480,8 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
                 "UserDefinedFlag", sUserDefinedFlag,
                 "HasRightReportTemplates", sRightTemplateName);
 
-            ((IReportTemplateConfig)uiPresRpt).ReportTemplateConfig(this);
-            uiPresRpt.ShowDialog();
+            SetTemplatePresentation((IReportTemplateConfig)uiPresRpt, this);
+            RequestPage.ShowDialogPage(uiPresRpt);
         }
 
         /// <summary>
