@@ -17,7 +17,7 @@ namespace ZalveZa.Adapter
     /// <summary>
     /// Adapter按钮基类
     /// </summary>
-    public abstract class AdapterButtonBase : ZalveZa.IAdapter.IAdapterButton
+    public abstract partial class AdapterButtonBase : ZalveZa.IAdapter.IAdapterButton
     {
         /// <summary>
         /// 连续打印类按钮的类型

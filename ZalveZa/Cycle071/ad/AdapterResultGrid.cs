@@ -114,6 +114,10 @@ namespace ZalveZa.Adapter
             return string.Join(",", values.ToArray());
         }
 
+        /// <summary>PluginQuery's names for SuspendGridCellValueChangedCal/ResumeGridCellValueChangedCal.</summary>
+        public void SuspendCellValueChangedCal() { SuspendGridCellValueChangedCal(); }
+        public void ResumeCellValueChangedCal() { ResumeGridCellValueChangedCal(); }
+
         private void grdMain_SelectionChanged(object sender, EventArgs e)
         {
             try
