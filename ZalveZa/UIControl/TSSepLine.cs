@@ -22,7 +22,8 @@ namespace ZalveZa.UIControl
         /// <summary>Controls of the group the heading folds.</summary>
         public List<Control> GroupControls { get { return groupControls; } }
 
-        public bool IsExpanded { get { return isExpanded; } }
+        /// <summary>Set by the panel's expand/collapse, which then shows or hides the group itself.</summary>
+        public bool IsExpanded { get { return isExpanded; } set { isExpanded = value; Invalidate(); } }
 
         public void PerformClick()
         {
