@@ -219,6 +219,9 @@ namespace ZENROVIO.BLLCommon
         protected void ec(object instance) { }
         protected void dl(object instance) { }
         protected void du(object instance) { }
+        // The same hook under the names MM's BLLMMBOMDoorSNFormula/BLLMMBOMDoorParmGoupHeader and BLLMMBOMDoorFormulaDetail call.
+        protected void OnLogSQLHandle(object instance) { }
+        protected void InitBLLInstance(object instance) { }
 
         /// <summary>The initialisation the SB and BD constructors run first; nothing in the files shows more.</summary>
         public virtual void Init() { }

@@ -16,6 +16,8 @@ namespace ZENROVIO.BLLCommon
         public static bool DisplaySMBZ { get; private set; }
         public static bool DisplaySMSL { get; private set; }
         public static bool DisplaySOLRELIA { get; private set; }
+        /// <summary>The web-order module (BLLMMItemBase checks item codes for it).</summary>
+        public static bool App_WebOrder { get; private set; }
         public static int CustomerType { get; private set; }
     }
 }

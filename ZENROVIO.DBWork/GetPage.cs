@@ -63,5 +63,11 @@ namespace ZENROVIO.DBWork
                 return null;
             }
         }
+
+        /// <summary>Drops what is kept of a view's select info after its columns change; Work keeps nothing
+        /// between calls, so there is nothing to drop.</summary>
+        public static void RemoveSelectInfoCache(string name)
+        {
+        }
     }
 }

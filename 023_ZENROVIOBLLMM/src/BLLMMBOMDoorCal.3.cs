@@ -11,7 +11,7 @@ using System.Runtime.CompilerServices;
 
 namespace ZENROVIO.BLLMM
 {
-    public partial class BLLMMBOMDoorCal : DW.BLLCommon.BLLObjectBase, IBLLMM.IBLLMMBOMDoorCal
+    public partial class BLLMMBOMDoorCal : ZENROVIO.BLLCommon.BLLObjectBase, IBLLMM.IBLLMMBOMDoorCal
     {
         /// <summary>
         /// Parses the formula of each key in dictCodeFormulaPieces. The dictionary itself is never

@@ -38,14 +38,14 @@ namespace ZENROVIO.BLLMM
             : base()
         {
             //构造通用类
-            this.mMMBOMDoorCal = (IDALMMBOMDoorCal)this.DALFactory(InterfaceKeyDALMM.IDALMMBOMDoorCalKey);
-            this.mMMBOMDoorSNFormula = (IDALMMBOMDoorSNFormula)this.DALFactory(InterfaceKeyDALMM.IDALMMBOMDoorSNFormulaKey);
-            this.mMMBOMDoorParm = (IDALMMBOMDoorParm)this.DALFactory(InterfaceKeyDALMM.IDALMMBOMDoorParmKey);
-            this.mIBLLMMBOMDoorDetailImage = (IBLLMMBOMDoorDetailImage)this.BLLFactory(BDBllClassDef.IBLLMMBOMDoorDetailImageKey);
-            this.mMMChildBOMDoorDetail = (IDALMMChildBOMDoorDetail)this.DALFactory(InterfaceKeyDALMM.IDALMMChildBOMDoorDetailKey);
-            this.mMMBOMDoorHeaderAndPram = (IDALMMBOMDoorHeaderAndPram)this.DALFactory(InterfaceKeyDALMM.IDALMMBOMDoorHeaderAndPramKey);
+            this.mMMBOMDoorCal = ZENROVIO.DALFactoryMM.DataOpeartion.CreateMMBOMDoorCal();
+            this.mMMBOMDoorSNFormula = ZENROVIO.DALFactoryMM.DataOpeartion.CreateMMBOMDoorSNFormula();
+            this.mMMBOMDoorParm = ZENROVIO.DALFactoryMM.DataOpeartion.CreateMMBOMDoorParm();
+            this.mIBLLMMBOMDoorDetailImage = (IBLLMMBOMDoorDetailImage)this.GetBLL(BDBllClassDef.IBLLMMBOMDoorDetailImageKey);
+            this.mMMChildBOMDoorDetail = ZENROVIO.DALFactoryMM.DataOpeartion.CreateDALMMChildBOMDoorDetail();
+            this.mMMBOMDoorHeaderAndPram = ZENROVIO.DALFactoryMM.DataOpeartion.CreateMMBOMDoorHeaderAndPram();
             this.Messages = new List<string>();
-            this.WpFormula = (IBLLWPFormula)this.BLLFactory(BDBllClassDef.IBLLWPFormula);
+            this.WpFormula = (IBLLWPFormula)this.GetBLL(BDBllClassDef.IBLLWPFormula);
             this.IndexStack = new Stack<int>();
             this.Exceptions = new List<Exception>();
         }
@@ -100,7 +100,7 @@ namespace ZENROVIO.BLLMM
             //用来生成所需要的参数列表
             List<string> nameList = new List<string>();
             //得到所有木门表基础参数，预先定义的参数，得不到的参数给个默认值
-            using (DataTable bomDoorParmTable = mMMBOMDoorParm.GetItemOfMMBOMModelDoorParm(args))
+            using (DataTable bomDoorParmTable = mMMBOMDoorParm.GetAllParm(args))
             {
                 // Builds the fixed door parameters first, so the generated per-line parameters are
                 // added after them and the defaults below are placed between the two.
@@ -134,7 +134,7 @@ namespace ZENROVIO.BLLMM
             #endregion
             //该对象根据组合主键得到一个子木门BOM的数据
             //生成动态公式和参数
-            using (DataTable doorChildBOMDetail = mMMBOMDoorCal.GetMMChildBOMDoorDetailSchema(args, ChildBOMDoorHeaderID))
+            using (DataTable doorChildBOMDetail = mMMBOMDoorCal.GetChildBOMDoorDetail(args, ChildBOMDoorHeaderID))
             {
                 foreach (DataRow row in doorChildBOMDetail.Rows)
                 {
@@ -221,7 +221,7 @@ namespace ZENROVIO.BLLMM
                     // Each line's parsed formulas are written back one row at a time inside the
                     // loop, so these writes are already done through args by the time evaluation
                     // runs or fails.
-                    mMMChildBOMDoorDetail.UpdateFormulaResultTomMMChildBOMDoorDetail(args, new t_BigID(tempID)
+                    mMMChildBOMDoorDetail.UpdateFormulaGen(args, new t_BigID(tempID)
                         , new t_Formula(longFormulaSP)
                         , new t_Formula(widthFormulaSP)
                         , new t_Formula(colorFormulaSP)

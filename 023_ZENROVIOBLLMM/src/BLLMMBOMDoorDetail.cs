@@ -114,7 +114,7 @@ namespace ZENROVIO.BLLMM
             // The delegate captures BOMDoorStructID, so a code created inside it replaces the
             // caller's value for the row insert that follows; the replacement is not passed back
             // to the caller because the parameter is not out.
-            DW.DALProfile.DBHelper.ExecInTransDelegate d = delegate(ZENROVIO.DALProfile.DALExecuteArgs dA)
+            ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate d = delegate(ZENROVIO.DALProfile.DALExecuteArgs dA)
                 {
                     long? iMaxCode = new long?();
                     // A structure ID with no value means the door structure has no code yet; one
@@ -131,7 +131,7 @@ namespace ZENROVIO.BLLMM
                         byte bIsCrossUpdate = 1;
                         // 增加一条新编号。
                         this.mBLLBDNCode.Insert(dA, out BOMDoorStructID, new CYSAREX.DWPUB.BLL.t_ID(1025),
-                            out sNCode, new CYSAREX.DWPUB.BLL.t_nDesc(BOMDoorStructNCodeName.Value), new CYSAREX.DWPUB.BLL.t_nDesc(""), new CYSAREX.DWPUB.BLL.t_BigID(), new CYSAREX.DWPUB.BLL.t_Bool(bUseStat), new CYSAREX.DWPUB.BLL.t_Bool(bIsCrossUpdate));
+                            ref sNCode, new CYSAREX.DWPUB.BLL.t_nDesc(BOMDoorStructNCodeName.Value), new CYSAREX.DWPUB.BLL.t_nDesc(""), new CYSAREX.DWPUB.BLL.t_BigID(), new CYSAREX.DWPUB.BLL.t_Bool(bUseStat), new CYSAREX.DWPUB.BLL.t_Bool(bIsCrossUpdate));
 
                     }
                     // 向数据库提交数据。
@@ -201,7 +201,7 @@ namespace ZENROVIO.BLLMM
             this.mMMBOMDoorDetail.VerifyStatus(args, BOMDoorHeaderID);
 
             // 执行更新数据库
-            DW.DALProfile.DBHelper.ExecInTransDelegate d = delegate(ZENROVIO.DALProfile.DALExecuteArgs dA)
+            ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate d = delegate(ZENROVIO.DALProfile.DALExecuteArgs dA)
             {
                 // Same rule as in Insert: a structure ID with no value triggers creation of a new
                 // code inside the same transaction, so a failed row update also rolls back the new
@@ -217,7 +217,7 @@ namespace ZENROVIO.BLLMM
                     byte bIsCrossUpdate = 1;
                     // 增加一条新编号。
                     this.mBLLBDNCode.Insert(dA, out BOMDoorStructID, new CYSAREX.DWPUB.BLL.t_ID(1025),
-                        out sNCode, new CYSAREX.DWPUB.BLL.t_nDesc(BOMDoorStructNCodeName.Value), new CYSAREX.DWPUB.BLL.t_nDesc(""), new CYSAREX.DWPUB.BLL.t_BigID(), new CYSAREX.DWPUB.BLL.t_Bool(bUseStat), new CYSAREX.DWPUB.BLL.t_Bool(bIsCrossUpdate));
+                        ref sNCode, new CYSAREX.DWPUB.BLL.t_nDesc(BOMDoorStructNCodeName.Value), new CYSAREX.DWPUB.BLL.t_nDesc(""), new CYSAREX.DWPUB.BLL.t_BigID(), new CYSAREX.DWPUB.BLL.t_Bool(bUseStat), new CYSAREX.DWPUB.BLL.t_Bool(bIsCrossUpdate));
                 }
                 // 向数据库提交数据。
                 this.mMMBOMDoorDetail.Update(dA, BOMDetailID, ChildItemNCodeID, MeterialSeriesNCodeID, BOMDoorStructID, BOMDoorStructNCodeName, ItemAttrib1Formula, ItemAttrib2Formula, ItemAttrib3Formula, ItemAttrib4Formula, ItemAttrib5Formula, ItemAttrib6Formula, ItemAttrib7Formula, ItemAttrib8Formula, ChildItemQty, Description, ItemAttrib1Value, ItemAttrib2Value, ItemAttrib3Value, ItemAttrib4Value, ItemAttrib5Value, ItemAttrib6Value, ItemAttrib7Value, ItemAttrib8Value, UOM, DoorIncisionQty, GTStyleFormula, GTStyleValue, GTFittingFormula, GTFittingValue, GTModelFormula, GTModelValue, DetailIndex, IsForbidLabel, ChildItemValueMode, InStallDirection, DoorFanNameType, FittingInstallType, LeafUnitType, IsLockFitting);

@@ -45,13 +45,13 @@ namespace ZENROVIO.BLLMM
 
             switch (iSPType)
             {
-                case (int)Constant.StoreProcedureType.Update:
+                case (int)SPType.MMBOMDoorDetailCustomer_Update:
                     s = "Update";
                     break;
-                case (int)Constant.StoreProcedureType.Insert:
+                case (int)SPType.MMBOMDoorDetailCustomer_Insert:
                     s = "Insert";
                     break;
-                case (int)Constant.StoreProcedureType.Delete:
+                case (int)SPType.MMBOMDoorDetailCustomer_Delete:
                     s = "Delete";
                     break;
                 default:

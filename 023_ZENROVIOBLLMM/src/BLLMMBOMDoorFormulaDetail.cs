@@ -34,21 +34,21 @@ namespace ZENROVIO.BLLMM
             string sRet = "";
             switch (iSPType)
             {
-                case (int)ZENROVIO.Common.GlobalEnums.enumStoreProcedureType.ADD:
+                case (int)SPType.MMBOMDoorFormulaDetail_ADD:
                     sRet = "Insert";
                     break;
-                case (int)ZENROVIO.Common.GlobalEnums.enumStoreProcedureType.EDIT:
+                case (int)SPType.MMBOMDoorFormulaDetail_EDIT:
                     sRet = "Update";
                     break;
-                case (int)ZENROVIO.Common.GlobalEnums.enumStoreProcedureType.DELETE:
+                case (int)SPType.MMBOMDoorFormulaDetail_DELETE:
                     sRet = "Delete";
                     break;
-                case (int)ZENROVIO.Common.GlobalEnums.enumStoreProcedureType.GETLIST:
+                case (int)SPType.MMBOMDoorFormulaDetail_GETLIST:
                     sRet = "GetList";
                     break;
                 // Code x1 maps to DeleteBOMDoorFormulaDetailID, the only operation here whose name
                 // does not follow the standard add, edit, delete and list set.
-                case (int)ZENROVIO.Common.GlobalEnums.enumStoreProcedureType.x1:
+                case (int)SPType.MMBOMDoorFormulaDetail_x1:
                     sRet = "DeleteBOMDoorFormulaDetailID";
                     break;
                 // Any code not listed yields an empty string rather than an error, so the caller

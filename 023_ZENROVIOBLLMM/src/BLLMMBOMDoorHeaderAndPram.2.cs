@@ -26,6 +26,8 @@ namespace ZENROVIO.BLLMM
                 , t_Qty LimitTime, t_BigID BOMDoorStructHeaderID, t_BigID ProjectID, t_Status BOMDoorHeaderType, t_Image WPPutModeSerialize, t_BigID BOMDoorWPPictureID, t_ID ItemType, t_BigID SNProgramSQLID)
         {
             t_BigID ExistRouteNCodeID = new t_BigID();
+            t_ID UOMID = new t_ID();
+            t_ID SndUOMID = new t_ID();
 
             Description.IsNullToEmpty();
             DoorComputePriceMethod.IsNullToZero();
@@ -33,7 +35,7 @@ namespace ZENROVIO.BLLMM
             BOMDoorParmIsVerifyStr.IsNullToEmpty();
             DoorPriceQtyFormula.IsNullToEmpty();
 
-            using (DataTable isExisData = (DataTable)mMMBOMDoorHeaderAndPram.GetIsExistData(args, ItemNCodeID))
+            using (DataTable isExisData = (DataTable)mMMBOMDoorHeaderAndPram.GetItemInfo(args, ItemNCodeID))
             {
                 if (isExisData.Rows.Count > 0)
                 {
@@ -45,6 +47,8 @@ namespace ZENROVIO.BLLMM
                         { DoorComputePriceMethod.Value = Convert.ToByte(row["DoorComputePriceMethod"]); }
                     }
                     ExistRouteNCodeID.Value = row["RouteNCodeID"] == DBNull.Value ? 0L : Convert.ToInt64(row["RouteNCodeID"]);
+                    UOMID.SetValueWithObject(row["UOMID"]);
+                    SndUOMID.SetValueWithObject(row["SndUOMID"]);
                 }
             }
 
@@ -54,10 +58,18 @@ namespace ZENROVIO.BLLMM
             // 开启事务
             DBHelper.ExecInTransDelegate ed = delegate
             {
-                mMMBOMDoorHeaderAndPram.Update(args, SessionID, LoginName, LockerID, ItemNCodeID, ItemNCodeName, ItemPropertyNCodeID01
-                , DoorComputePriceMinArea, DoorComputePriceMethod, UOM, Description, BOMParmCode, BOMDoorParmValue, BOMDoorHeaderID
-                , out DoorComputePriceQtyCalValue, BOMDoorParmIsVerifyStr, DoorPriceQtyFormula, ApproveAutoCalculate, DefaultDoorPricePolicy, MeterialSeriesNCodeID, DoorFanQty, DoorWaistQty
-                , DefaultSNQty, UnNeedArrangeFlow, ExistRouteNCodeID, CanningTypeNCodeID, LimitTime, BOMDoorStructHeaderID, ProjectID, BOMDoorHeaderType, WPPutModeSerialize, BOMDoorWPPictureID, ItemType, SNProgramSQLID);
+                BOMDoorHeaderUpdateValues values = new BOMDoorHeaderUpdateValues
+                {
+                    Owner = this, ItemBaseId = ItemNCodeID, FormulaName = ItemNCodeName, Quantity = DoorComputePriceMinArea, Status = DoorComputePriceMethod,
+                    Description = UOM, ParentId = ItemPropertyNCodeID01, Price = DefaultDoorPricePolicy, ReferenceId = MeterialSeriesNCodeID,
+                    PrimaryQuantity = DoorFanQty, SecondaryQuantity = DoorWaistQty, TertiaryQuantity = DefaultSNQty, IsEnabled = UnNeedArrangeFlow,
+                    Remark = Description, GroupId = CanningTypeNCodeID, ItemTypeId = ItemType, BomHeaderId = SessionID, UpdateUser = LoginName,
+                    DoorHeaderId = BOMDoorHeaderID, DoorTypeId = UOMID, ParmId = SndUOMID, LongDescription = DoorPriceQtyFormula,
+                    IsDefault = ApproveAutoCalculate, TargetHeaderId = ExistRouteNCodeID, TotalQuantity = LimitTime, LinkedId = ProjectID,
+                    DisplayStatus = BOMDoorHeaderType, Picture = WPPutModeSerialize, OwnerId = BOMDoorWPPictureID, ProductId = SNProgramSQLID,
+                    StructHeaderId = BOMDoorStructHeaderID, ParmNameText = BOMParmCode, ParmValueText = BOMDoorParmValue, ParmDigitsText = BOMDoorParmIsVerifyStr
+                };
+                values.ExecuteDoorParmUpdate(args);
             };
 
             ExecInTrans(args, ed);
@@ -71,8 +83,8 @@ namespace ZENROVIO.BLLMM
         public void Delete(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID LockerID, t_BigID BOMDoorHeaderID)
         {
             t_Status ApproveStatus = new t_Status();
-            DataTable ihead = (DataTable)mMMBOMDoorHeaderAndPram.GetData(args, BOMDoorHeaderID);
-            DataTable idef = (DataTable)mMMBOMDoorHeaderAndPram.GetDataDWDef(args, BOMDoorHeaderID);
+            DataTable ihead = (DataTable)mMMBOMDoorHeaderAndPram.GetBOMDoorHeader(args, BOMDoorHeaderID);
+            DataTable idef = (DataTable)mMMBOMDoorHeaderAndPram.GetInvoiceDetailByBOMDoorHeaderID(args, BOMDoorHeaderID);
 
             //是否已审核，审核后就不能删除
             if (ihead.Rows.Count > 0)
@@ -95,7 +107,9 @@ namespace ZENROVIO.BLLMM
 
             DBHelper.ExecInTransDelegate ed = delegate
             {
-                mMMBOMDoorHeaderAndPram.Delete(args, BOMDoorHeaderID);
+                BOMDoorHeaderDeleteValues values = new BOMDoorHeaderDeleteValues { Owner = this, HeaderId = SessionID, DeleteUser = LoginName,
+                    ItemId = BOMDoorHeaderID, ItemBaseId = new t_BigID(ihead.Rows[0]["ItemNCodeID"]), ParmTable = ihead };
+                values.ExecuteDoorParmDelete(args);
             };
             ExecInTrans(args, ed);
         }
@@ -113,7 +127,7 @@ namespace ZENROVIO.BLLMM
             if (IsExis.Value.ToString() == "1")
                 throw new Exception("该物料名称[" + NewItemNCodeName.Value.ToString().TrimEnd() + "]已存在，复制失败！");
 
-            DataTable copy = (DataTable)mMMBOMDoorHeaderAndPram.Check(args, OldItemNCodeID);
+            DataTable copy = (DataTable)mMMBOMDoorHeaderAndPram.GetItemInfo(args, OldItemNCodeID);
             if (copy.Rows.Count > 0)
             {
                 DataRow dr = copy.Rows[0];
@@ -121,13 +135,18 @@ namespace ZENROVIO.BLLMM
                 t_BigID OldBOMDoorHeaderID = new t_BigID(dr["BOMDoorHeaderID"]);
                 t_BigID NewBOMDoorHeaderID = new t_BigID();
                 DataTable formulaTable = (DataTable)mMMBOMDoorHeaderAndPram.GetWPFormulaTableInfo(args, OldBOMDoorHeaderID);
-                DataTable parmTable = (DataTable)mMMBOMDoorHeaderAndPram.GetWPFormulaVariableHeaderInfo(args, OldBOMDoorHeaderID);
+                DataTable parmTable = (DataTable)mMMBOMDoorHeaderAndPram.GetWPFormulaMoreVariableHeaderTableInfo(args, OldBOMDoorHeaderID);
 
                 DBHelper.ExecInTransDelegate ed = delegate
                 {
-                    mMMBOMDoorHeaderAndPram.Copy(args, OldItemNCodeID, NewItemNCodeName
-                    , out NewItemID, out NewBOMDoorHeaderID, NewItemPropertyNCodeID01
-                    , OldBOMDoorHeaderID, formulaTable, parmTable);
+                    BOMDoorHeaderCopyTarget target = new BOMDoorHeaderCopyTarget
+                    {
+                        Constants = new BOMDoorHeaderCopyValues { Owner = this, HeaderId = OldItemNCodeID, NameText = NewItemNCodeName, ParentId = NewItemPropertyNCodeID01 },
+                        SourceId = OldBOMDoorHeaderID, FormulaTable = formulaTable, ParmTable = parmTable
+                    };
+                    target.CopyParmsAndFormulas(args);
+                    NewItemID = target.Constants.ItemId;
+                    NewBOMDoorHeaderID = target.TargetId;
                 };
 
                 ExecInTrans(args, ed);

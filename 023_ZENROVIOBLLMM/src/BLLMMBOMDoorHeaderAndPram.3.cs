@@ -58,7 +58,7 @@ namespace ZENROVIO.BLLMM
                 }
             }
 
-            using (DataTable dtHeaderParm = (DataTable)mMMBOMDoorHeaderAndPram.GetBomDoorFormula(args, BOMDoorHeaderID))
+            using (DataTable dtHeaderParm = (DataTable)mMMBOMDoorHeaderAndPram.GetBOMDoorFormula(args, BOMDoorHeaderID))
             {
                 foreach (DataRow drHeader in dtHeaderParm.Rows)
                 {
@@ -149,7 +149,7 @@ namespace ZENROVIO.BLLMM
             dFormulaPram.Clear();
             dtRelateFormulaPram.Clear();
             //获取门图示集合
-            using (DataTable dtDoorImage = (DataTable)mMMBOMDoorHeaderAndPram.GetDoorImage(args, BOMDoorHeaderID))
+            using (DataTable dtDoorImage = (DataTable)mMMBOMDoorHeaderAndPram.GetMMBOMDoorImage(args, BOMDoorHeaderID))
             {
                 for (int k = 0, m = dtDoorImage.Rows.Count; k < m; k++)
                 {
@@ -163,7 +163,7 @@ namespace ZENROVIO.BLLMM
                     dtRelateFormulaPram.Clear();
 
                     //获取图示的长度公式集合
-                    using (DataTable dtImageFormula = (DataTable)mMMBOMDoorHeaderAndPram.GetHeaderImageFormula(args, tImageID))
+                    using (DataTable dtImageFormula = (DataTable)mMMBOMDoorHeaderAndPram.GetMMBOMDoorHeaderImageFormula(args, tImageID))
                     {
                         for (int i = 0, j = dtImageFormula.Rows.Count; i < j; i++)
                         {
@@ -255,7 +255,7 @@ namespace ZENROVIO.BLLMM
             #endregion
 
             #region 门下料明细的属性公式
-            using (DataTable dtHeaderParm = (DataTable)mMMBOMDoorHeaderAndPram.GetDoorDetail(args, BOMDoorHeaderID))
+            using (DataTable dtHeaderParm = (DataTable)mMMBOMDoorHeaderAndPram.GetBOMDoorDetail(args, BOMDoorHeaderID))
             {
                 foreach (DataRow drHeader in dtHeaderParm.Rows)
                 {
@@ -438,7 +438,7 @@ namespace ZENROVIO.BLLMM
                     }
                     #endregion
 
-                    mMMBOMDoorHeaderAndPram.UpdateDetailFormula(args, tDetailID, tAttrib1Formula, tAttrib2Formula, tAttrib3Formula, tAttrib4Formula, tAttrib5Formula,
+                    mMMBOMDoorHeaderAndPram.UpdateDetialFormu(args, tDetailID, tAttrib1Formula, tAttrib2Formula, tAttrib3Formula, tAttrib4Formula, tAttrib5Formula,
                         tAttrib6Formula, tChildItemQtyFormula, tInitHeightFormula, tOrginNumFormula, tChildItemQtySortID, tAttrib1SortID, tAttrib2SortID,
                         tAttrib3SortID, tAttrib4SortID);
                     #endregion

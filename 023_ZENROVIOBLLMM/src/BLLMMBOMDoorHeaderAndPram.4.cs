@@ -287,7 +287,7 @@ namespace ZENROVIO.BLLMM
 
             // Only the first BOM header row is used. With no row, DeleteId and SeriesId stay unset
             // when the delete runs.
-            using (DataTable tblBom = (DataTable)mMMBOMDoorHeaderAndPram.GetBomModelHeaderInfo(deleteContext.LoginArgs,ItemNCodeID)) //这是用以判断明细系列是否存在BOM表身的情况
+            using (DataTable tblBom = (DataTable)mMMBOMDoorHeaderAndPram.GetItemInfo(deleteContext.LoginArgs,ItemNCodeID)) //这是用以判断明细系列是否存在BOM表身的情况
             {
                 if (tblBom.Rows.Count > 0)   //明细产品系列存在BOM表身的情况下需对数据进行完全的删除
                 {
@@ -313,7 +313,7 @@ namespace ZENROVIO.BLLMM
 
             // With no BOM header row, FactorySeriesID stays unset and is passed to the update that
             // way.
-            using (DataTable tblBom = (DataTable)mMMBOMDoorHeaderAndPram.GetBomModelHeaderInfo(args,ItemNCodeID)) //这是用以判断明细系列是否存在BOM表身的情况
+            using (DataTable tblBom = (DataTable)mMMBOMDoorHeaderAndPram.GetItemInfo(args,ItemNCodeID)) //这是用以判断明细系列是否存在BOM表身的情况
             {
                 if (tblBom.Rows.Count > 0)   //明细产品系列存在BOM表身的情况下需改变产品系列和门窗明细系列名称
                 {
@@ -323,13 +323,13 @@ namespace ZENROVIO.BLLMM
             }
 
             // The update is made only when the duplicate-name check does not find the name.
-            if (mMMBOMDoorHeaderAndPram.ChackSingleSeriesName(args, ItemNCodeID, ItemNCodeName))
+            if (mMMBOMDoorHeaderAndPram.VerifyFactoryName(args, ItemNCodeID, ItemNCodeName))
             {
                 throw new Exception("该系列名称已存在！");
             }
             else
             {
-                mMMBOMDoorHeaderAndPram.UpdateBomModelData(args, ItemNCodeID, FactorySeriesID, ItemNCodeName);
+                mMMBOMDoorHeaderAndPram.UpdateFactoryName(args, ItemNCodeID, FactorySeriesID, ItemNCodeName);
             }
 
         }
@@ -369,7 +369,7 @@ namespace ZENROVIO.BLLMM
 
             // HeaderRefId takes NCodeItemID from the first series row for this level and structure
             // series. It stays unset when no row is found.
-            using (DataTable tblSeries = (DataTable)mMMBOMDoorHeaderAndPram.GetAreaSeriesDataWithLevel(args, seriesContext.GroupId, seriesContext.ParentId))
+            using (DataTable tblSeries = (DataTable)mMMBOMDoorHeaderAndPram.DALMMBOMDoorHeaderAndPram_GetNCodeItemID4WindowLevel(args, seriesContext.GroupId, seriesContext.ParentId))
             {
                 if (tblSeries.Rows.Count > 0)
                 {

@@ -7,6 +7,7 @@ using CYSAREX.DWPUB.Contants;
 using ZENROVIO.IBLLMM;
 using ZENROVIO.IDALMM;
 using ZENROVIO.IBLLBD;
+using ZENROVIO.BLLSBBase;
 
 namespace ZENROVIO.BLLMM
 {

@@ -21,10 +21,10 @@ namespace ZENROVIO.BLLMM
 
         public BLLMMBOMHeaderAndPram()
         {
-            this.mMMBOMHeaderAndPram = (IDALMM.IDALMMBOMHeaderAndPram)DALFactoryMM.CreateMMBOMHeaderAndPram();
-            this.mMMBOMHeaderCal = (IDALMM.IDALMMBOMHeaderCal)DALFactoryMM.CreateMMBOMHeaderCal();
+            this.mMMBOMHeaderAndPram = (IDALMM.IDALMMBOMHeaderAndPram)DALFactoryMM.DataOpeartion.CreateMMBOMHeaderAndPram();
+            this.mMMBOMHeaderCal = (IDALMM.IDALMMBOMHeaderCal)DALFactoryMM.DataOpeartion.CreateMMBOMHeaderCal();
             this.mIBLLMakeDoorParmFormula = (IBLLMM.IBLLMakeDoorParmFormula)BLLHelperDW.RaiseGetBLLObjectEvent(1001802);
-            this.mIDALMakeDoorParmFormula = (IDALMM.IDALMakeDoorParmFormula)DALFactoryMM.CreateMakeDoorParmFormula();
+            this.mIDALMakeDoorParmFormula = (IDALMM.IDALMakeDoorParmFormula)DALFactoryMM.DataOpeartion.CreateMakeDoorParmFormula();
         }
         protected override string OnGetSPTypeMethod(int iSPType)
         {

@@ -276,12 +276,12 @@ namespace ZENROVIO.BLLMM
                 return;
             if (itemCode.Value == null)
                 return;
-            if (!bpx(itemCode.Value, "A"))
+            if (!StringContains(itemCode.Value, "A"))
                 return;
-            if (!bpx(itemCode.Value, "B"))
+            if (!StringContains(itemCode.Value, "B"))
                 return;
 
-            DataTable itemTable = (DataTable)bte(mMMItemBase, args, itemID);
+            DataTable itemTable = (DataTable)InvokeGetItemBase(mMMItemBase, args, itemID);
             // An item that is not found, or one with either linked id missing, leaves all four
             // outputs empty.
             if (itemTable.Rows.Count <= 0)
@@ -302,22 +302,22 @@ namespace ZENROVIO.BLLMM
             msItemID.Value = msID.Value;
             mbItemID.Value = mbID.Value;
 
-            int indexB = btf(itemCode.Value, "B");
+            int indexB = StringIndexOf(itemCode.Value, "B");
             // The B position is tried first. The A position is used only when the B position is 1
             // or less.
             if (indexB > 1)
             {
-                codeBefore.Value = (string)btg(itemCode.Value, 1, indexB - 1);
-                codeAfter.Value = (string)btg(itemCode.Value, indexB + 1, bth(itemCode.Value) - indexB - 1);
+                codeBefore.Value = (string)SubstringRange(itemCode.Value, 1, indexB - 1);
+                codeAfter.Value = (string)SubstringRange(itemCode.Value, indexB + 1, StringLength(itemCode.Value) - indexB - 1);
                 return;
             }
 
-            int indexA = btf(itemCode.Value, "A");
+            int indexA = StringIndexOf(itemCode.Value, "A");
             // A position of 1 or less leaves the code segments empty while the two ids stay set.
             if (indexA <= 1)
                 return;
-            codeBefore.Value = (string)btg(itemCode.Value, 1, indexA - 1);
-            codeAfter.Value = (string)btg(itemCode.Value, indexA + 1, bth(itemCode.Value) - indexA - 1);
+            codeBefore.Value = (string)SubstringRange(itemCode.Value, 1, indexA - 1);
+            codeAfter.Value = (string)SubstringRange(itemCode.Value, indexA + 1, StringLength(itemCode.Value) - indexA - 1);
         }
 
         public void GetPriceParm4Cal(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID InvoiceDetailID,

@@ -84,13 +84,13 @@ namespace ZENROVIO.BLLMM
             snTable = new DataTable();
             keyList = new List<string>();
             valueByKey = new Dictionary<int, string>();
-            snTable = (DataTable)InvokeGetParmCodeTable(mMMBOMDoorParm, o);
+            snTable = (DataTable)InvokeGetAllParm(mMMBOMDoorParm, o);
             foreach (DataRow parmCodeRow in snTable.Rows)
             {
                 // keyList keeps every code, including duplicates. valueByKey keeps only the first
                 // code for each positive content id, and an empty content counts as 0 and is
                 // skipped.
-                keyList.Add((string)NormalizeCode(parmCodeRow["BOMParmCode"].ToString().TrimEnd(new char[0])));
+                keyList.Add((string)ToUpperText(parmCodeRow["BOMParmCode"].ToString().TrimEnd(new char[0])));
                 int codeContent = parmCodeRow["ParmCodeContent"].ToString() == "" ? 0 : Convert.ToInt32(parmCodeRow["ParmCodeContent"]);
                 if (codeContent <= 0 || valueByKey.ContainsKey(codeContent))
                 {
@@ -109,7 +109,7 @@ namespace ZENROVIO.BLLMM
             // values win.
             if (BOMHeaderID.Value.HasValue && BOMHeaderID.Value != 0L)
             {
-                using (DataTable specialTable = (DataTable)InvokeGetSpecialHeader(mMMBOMHeaderCal, o, BOMHeaderID))
+                using (DataTable specialTable = (DataTable)InvokeGetBOMHeaderFew(mMMBOMHeaderCal, o, BOMHeaderID))
                 {
                     DataRow specialRow = specialTable.Rows[0];
                     SpecialHeaderID = new t_BigID(specialRow["BOMDoorHeaderID"]);
@@ -227,18 +227,18 @@ namespace ZENROVIO.BLLMM
             ((IBLLInvoiceSN)GetBllObject(1013302)).VierfyIfCreateSN(o, invoiceDetailID, out isReCal);
 
             #region 获取算料表参数
-            using (DataTable parmTable = (DataTable)InvokeGetBomDoorParms(mMMBOMHeaderCal, o, BOMHeaderID))
+            using (DataTable parmTable = (DataTable)InvokeGetBOMParmValue(mMMBOMHeaderCal, o, BOMHeaderID))
             {
                 int count = parmTable.Rows.Count;
                 for (int i = 0; i < count; i++)
                 {
                     DataRow parmRow = parmTable.Rows[i];
-                    string parmCode = (string)NormalizeCode(parmRow["BOMParmCode"].ToString().TrimEnd(new char[0]));
-                    int dbType = ToNumberValue(parmRow["DoorParmDBType"]);
+                    string parmCode = (string)ToUpperText(parmRow["BOMParmCode"].ToString().TrimEnd(new char[0]));
+                    int dbType = ToInt16(parmRow["DoorParmDBType"]);
                     string parmValue = parmRow["BOMDoorParmValue"].ToString().TrimEnd(new char[0]);
                     int content = parmRow["ParmCodeContent"] == DBNull.Value ? 0 : Convert.ToInt32(parmRow["ParmCodeContent"]);
                     int classID = parmRow["NCodeClassID"] == DBNull.Value ? 0 : Convert.ToInt32(parmRow["NCodeClassID"]);
-                    codeList.Add((string)NormalizeCode(parmCode));
+                    codeList.Add((string)ToUpperText(parmCode));
                     nameList.Add(parmValue.TrimEnd(new char[0]));
                     partIds.Add(dbType);
                     // ParmCodeContent routes each parameter row. 155 supplies the main door code
@@ -273,7 +273,7 @@ namespace ZENROVIO.BLLMM
 
             // AddBomHeaderColumns must run before any door calculation or style select, because
             // those steps rely on the columns it adds.
-            doorParmTable = (DataTable)InvokeGetDoorParmTable(mMMBOMHeaderCal, o, invoiceDetailID);
+            doorParmTable = (DataTable)InvokePTProductionProcessGetFew(mMMBOMHeaderCal, o, invoiceDetailID);
             AddBomHeaderColumns();
 
             #region 门算料
@@ -286,7 +286,7 @@ namespace ZENROVIO.BLLMM
             doorPartIds.AddRange(partIds);
             doorCodes.AddRange(codeList);
             doorValues.AddRange(nameList);
-            using (DataTable doorHeaderTable = (DataTable)InvokeGetDoorHeader(mMMBOMHeaderCal, o, SpecialHeaderID))
+            using (DataTable doorHeaderTable = (DataTable)InvokeGetBOMDoorHeader(mMMBOMHeaderCal, o, SpecialHeaderID))
             {
                 if (doorHeaderTable.Rows.Count > 0)
                 {
@@ -319,7 +319,7 @@ namespace ZENROVIO.BLLMM
             foreach (long detailKey in textByLongId.Keys)
             {
                 string detailCode = textByLongId[detailKey];
-                DataTable codeTable = (DataTable)InvokeGetDoorHeaderByCode(mMMBOMHeaderCal, o, new t_nDesc(detailCode));
+                DataTable codeTable = (DataTable)InvokeGetBOMDoorHeaderByItem(mMMBOMHeaderCal, o, new t_nDesc(detailCode));
                 if (codeTable.Rows.Count <= 0)
                 {
                     continue;
@@ -380,7 +380,7 @@ namespace ZENROVIO.BLLMM
             // is skipped without an error.
             if (subDoorCode.Value != "")
             {
-                DataTable subTable = (DataTable)InvokeGetDoorHeaderByCode(mMMBOMHeaderCal, o, subDoorCode);
+                DataTable subTable = (DataTable)InvokeGetBOMDoorHeaderByItem(mMMBOMHeaderCal, o, subDoorCode);
                 if (subTable.Rows.Count > 0)
                 {
                     t_BigID subHeaderID = default(t_BigID);
@@ -400,7 +400,7 @@ namespace ZENROVIO.BLLMM
 
             if (mainDoorCode.Value != "")
             {
-                DataTable mainTable = (DataTable)InvokeGetDoorHeaderByCode(mMMBOMHeaderCal, o, mainDoorCode);
+                DataTable mainTable = (DataTable)InvokeGetBOMDoorHeaderByItem(mMMBOMHeaderCal, o, mainDoorCode);
                 if (mainTable.Rows.Count > 0)
                 {
                     t_BigID mainHeaderID = default(t_BigID);
@@ -436,7 +436,7 @@ namespace ZENROVIO.BLLMM
                     {
                         continue;
                     }
-                    object contentCode = doorParmRow["ParmCodeContent"] == DBNull.Value ? "0" : GetContentCode(doorParmRow["ParmCodeContent"].ToString());
+                    object contentCode = doorParmRow["ParmCodeContent"] == DBNull.Value ? "0" : TrimString(doorParmRow["ParmCodeContent"].ToString());
                     // For content 78, the TSFittingPackageCalType setting decides what happens.
                     // When it equals 1 and a process table was supplied, the door is skipped. A
                     // null setting counts as 0.
@@ -452,7 +452,7 @@ namespace ZENROVIO.BLLMM
                         }
                     }
                     string doorCode = doorParmRow["BOMDoorParmValue"].ToString().TrimEnd(new char[0]);
-                    DataTable doorTable = (DataTable)InvokeGetDoorHeaderByCode(mMMBOMHeaderCal, o, new t_nDesc(doorCode));
+                    DataTable doorTable = (DataTable)InvokeGetBOMDoorHeaderByItem(mMMBOMHeaderCal, o, new t_nDesc(doorCode));
                     if (doorTable.Rows.Count <= 0)
                     {
                         continue;
@@ -483,7 +483,7 @@ namespace ZENROVIO.BLLMM
                 {
                     DataRow styleRow = styleRows[i];
                     string styleCode = styleRow["GTStyleValue"].ToString().TrimEnd(new char[0]);
-                    DataTable styleTable = (DataTable)InvokeGetDoorHeaderByCode(mMMBOMHeaderCal, o, new t_nDesc(styleCode));
+                    DataTable styleTable = (DataTable)InvokeGetBOMDoorHeaderByItem(mMMBOMHeaderCal, o, new t_nDesc(styleCode));
                     if (styleTable.Rows.Count <= 0)
                     {
                         continue;
@@ -511,7 +511,7 @@ namespace ZENROVIO.BLLMM
             #endregion
 
             #region 按公式类型生成明细
-            DataView detailView = (DataView)CreateDataView(InvokeGetBomDetailTable(mMMBOMHeaderCal, o, BOMHeaderID));
+            DataView detailView = (DataView)GetDefaultView(InvokeMMBOMHeaderParmValueListGet(mMMBOMHeaderCal, o, BOMHeaderID));
             foreach (DataRow formulaRow in formulaRows)
             {
                 string content = formulaRow["ParmCodeContent"].ToString().TrimEnd(new char[0]);
@@ -624,7 +624,7 @@ namespace ZENROVIO.BLLMM
             }
 
             #region 保存算料结果
-            InvokeGetSnIds(mBLLSMInvoiceDetailSN, o, state.ItemId, invoiceDetailID, factorySeriesId, bomHeaderId, bomDoorId, sessionId, detailId, parentId, lineId,
+            InvokeModifyDefaultSN(mBLLSMInvoiceDetailSN, o, state.ItemId, invoiceDetailID, factorySeriesId, bomHeaderId, bomDoorId, sessionId, detailId, parentId, lineId,
                 factorySeriesId, bomHeaderId, bomDoorId, sessionId, detailId, parentId, lineId);
             state.RecordId = new t_BigID(BOMHeaderID.Value);
             state.ParentId = new t_BigID(invoiceDetailID.Value);
@@ -655,7 +655,7 @@ namespace ZENROVIO.BLLMM
             // so both take effect together or neither does. Everything ExecuteSave reads from
             // state must be filled in before this point.
             ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate method = new ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate(state.ExecuteSave);
-            ExecInTransaction(o, method);
+            InvokeExecInTrans(o, method);
             #endregion
         }
     }

@@ -155,11 +155,11 @@ namespace ZENROVIO.BLLMM
             }
 
             //把MMBOMDoorFormula分配好
-            using (DataTable vDoorFormula = mMMBOMHeaderCal.GetBOMDoorFormula(pArgs, pBOMDoorHeaderID))
+            using (DataTable vDoorFormulaSrc = mMMBOMHeaderCal.GetBOMDoorFormula(pArgs, pBOMDoorHeaderID))
             {
-                for (int i = 0, j = vDoorFormula.Rows.Count; i < j; i++)
+                for (int i = 0, j = vDoorFormulaSrc.Rows.Count; i < j; i++)
                 {
-                    DataRow vDR = vDoorFormula.Rows[i];
+                    DataRow vDR = vDoorFormulaSrc.Rows[i];
 
                     string vFormulaCode = vDR["FormulaCode"].ToString().TrimEnd().ToUpper();
                     string vFormulaValue = vDR["ParmFormula"].ToString().TrimEnd();

@@ -65,7 +65,7 @@ namespace ZENROVIO.BLLMM
                 DataTable dtParmValue = DTParmValue.Value;
 
                 //取产品参数
-                DataTable dtProductFormula = mMMBOMHeaderCal.GetProductFormula(args, ProjectID);
+                DataTable dtProductFormula = mMMBOMHeaderCal.MMAdjustPriceProject_Get(args, ProjectID);
 
                 #region===================替换公式中的参数,得到公式值===================                
                 if (dtProductFormula.Rows.Count > 0)
@@ -134,7 +134,7 @@ namespace ZENROVIO.BLLMM
                 #endregion
 
                 #region 添加参数
-                using (DataTable dtDoorParm = mMMBOMDoorParm.GetDoorParm(args))
+                using (DataTable dtDoorParm = mMMBOMDoorParm.GetAllParm(args))
                 {
                     foreach (DataRow ParmRow in dtDoorParm.Rows)
                     {
@@ -163,7 +163,7 @@ namespace ZENROVIO.BLLMM
                 #endregion
 
                 #region 添加产品公式
-                DataTable DTFormula = mMMBOMHeaderCal.GetProductFormulaList(args, ProjectID);
+                DataTable DTFormula = mMMBOMHeaderCal.MMAdjustPriceBOMDoorFormula_Get(args, ProjectID);
 
                 List<string> ValueFormulaCodeList = new List<string>();
                 using (DataTable dtBOMDoorFormula = mMMBOMHeaderCal.GetBOMDoorFormula(args, ProjectID))
@@ -193,7 +193,7 @@ namespace ZENROVIO.BLLMM
                 #endregion
 
                 #region 添加附加价公式
-                DataTable DTAddPricecheme = mMMBOMHeaderCal.GetAddPricescheme(args, ProjectID);                
+                DataTable DTAddPricecheme = mMMBOMHeaderCal.MMAdjustPriceItem_Get(args, ProjectID);                
 
                 foreach (DataRow DRAddPricecheme in DTAddPricecheme.Rows)
                 {

@@ -263,19 +263,19 @@ namespace ZENROVIO.BLLMM
             // names must be changed together when either is renamed.
             switch (iSPType)
             {
-                case (int)BLLSPTypeHeaderCal.MainSP:
+                case (int)SPType.MMBOMHeaderCal_MainSP:
                     strReturnSP = "CalBySalesOrder";
                     break;
-                case (int)BLLSPTypeHeaderCal.SnSP:
+                case (int)SPType.MMBOMHeaderCal_SnSP:
                     strReturnSP = "ReCalBySalesOrder";
                     break;
-                case (int)BLLSPTypeHeaderCal.ReCalMaterialOne:
+                case (int)SPType.MMBOMHeaderCal_ReCalMaterialOne:
                     strReturnSP = "CalRouteSNQty";
                     break;
-                case (int)BLLSPTypeHeaderCal.SalesOrderSamePatternCulPrice:
+                case (int)SPType.MMBOMHeaderCal_SalesOrderSamePatternCulPrice:
                     strReturnSP = "CalculateAddPrice";
                     break;
-                case (int)BLLSPTypeHeaderCal.CalBySNFormula:
+                case (int)SPType.MMBOMHeaderCal_CalBySNFormula:
                     strReturnSP = "CalBySNFormula";
                     break;
                 default:

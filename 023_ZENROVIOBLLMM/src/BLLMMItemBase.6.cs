@@ -41,7 +41,7 @@ namespace ZENROVIO.BLLMM
             t_Formula Formula = new t_Formula();
 
             //计价模式：采用面积或数量
-            DataTable dt = mMMItemBase.GetPurchaseComputePriceModeByNCodeItemID(args, NCodeItemID);
+            DataTable dt = mMMItemBase.BLLMMItemBase_GetPurchaseComputePriceMode(args, NCodeItemID);
             // The finally block releases the lookup table even if reading the row or column
             // throws.
             try
@@ -73,7 +73,7 @@ namespace ZENROVIO.BLLMM
                 return;
             }
 
-            DataTable dt1 = mMMItemBase.GetComputePriceAreaByRules(args, AreaQty, Formula);
+            DataTable dt1 = mMMItemBase.BLLMMItemBase_GetMinComputePriceArea(args, AreaQty, Formula);
 
             //如果计价公式计算为零。计算最小面积出错
             if (dt1.Rows.Count <= 0)
@@ -183,12 +183,12 @@ namespace ZENROVIO.BLLMM
             {
                 // Forbidden IDs are written first and re-enabled IDs second. An ID in both lists
                 // therefore ends up enabled.
-                mMMItemBase.UpdateForbiddenToNetOrder(args, ForbidNCodeItemIDs, new t_Bool(1));////不可编辑
+                mMMItemBase.DALMMItemBase_UpdateForbiddenToNetOrder(args, ForbidNCodeItemIDs, new t_Bool(1));////不可编辑
             }
 
             if (UnForbidNCodeItemIDs.Value != "")
             {
-                mMMItemBase.UpdateForbiddenToNetOrder(args, UnForbidNCodeItemIDs, new t_Bool(0));////可编辑
+                mMMItemBase.DALMMItemBase_UpdateForbiddenToNetOrder(args, UnForbidNCodeItemIDs, new t_Bool(0));////可编辑
             }
         }
 
@@ -212,7 +212,7 @@ namespace ZENROVIO.BLLMM
 
             // DisconnectItemID is still a fresh empty value here, so the check runs with no record
             // to exclude and only ItemNCodeID decides whether the material already has a setting.
-            if (!mMMItemBase.CheckIsExists(args, DisconnectItemID, ItemNCodeID))
+            if (!mMMItemBase.CheckDisconnectItemExists(args, DisconnectItemID, ItemNCodeID))
             {
                 #region 执行SQL命令
 
@@ -259,7 +259,7 @@ namespace ZENROVIO.BLLMM
         {
             // Passes the record's own DisconnectItemID, so a clash is judged against other records
             // for the same material. A true result blocks the update.
-            if (!mMMItemBase.CheckIsExists(args, DisconnectItemID, ItemNCodeID))
+            if (!mMMItemBase.CheckDisconnectItemExists(args, DisconnectItemID, ItemNCodeID))
             {
                 #region 执行SQL命令
                 // Unlike insert, update does not check that the A and B faces differ.
@@ -297,14 +297,13 @@ namespace ZENROVIO.BLLMM
         {
             #region 执行SQL命令
 
-            // Only DisconnectItemID and ItemNCodeID reach the data layer. The remaining parameters
-            // keep the signature the same as insert and update.
+            // Only DisconnectItemID reaches the data layer. The remaining parameters keep the
+            // signature the same as insert and update.
             DBHelper.ExecInTransDelegate dele = delegate (DALExecuteArgs execArgs)
             {
                 this.mMMItemBase.WPDisconnectItem_Delete(
                        execArgs,
-                       DisconnectItemID,
-                       ItemNCodeID
+                       DisconnectItemID
                        );
             };
 

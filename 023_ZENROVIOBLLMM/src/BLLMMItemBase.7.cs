@@ -26,7 +26,7 @@ namespace ZENROVIO.BLLMM
                     else
                     {
                         t_NumCode seriesNumCode = default(t_NumCode);
-                        Owner.mIBLLBDNCode.Insert(o, ref seriesID, new t_ID(new int?(2061)), ref seriesNumCode, new t_nDesc(seriesName), new t_nDesc(""), default(t_BigID), new t_Bool(new byte?(1)), new t_Bool(new byte?(0)));
+                        Owner.mIBLLBDNCode.Insert(o, out seriesID, new t_ID(new int?(2061)), ref seriesNumCode, new t_nDesc(seriesName), new t_nDesc(""), default(t_BigID), new t_Bool(new byte?(1)), new t_Bool(new byte?(0)));
                         ItemIdMap[seriesName] = seriesID.Value.Value;
                     }
                 }
@@ -162,7 +162,7 @@ namespace ZENROVIO.BLLMM
                             if (!ExistsCodeForName(Owner.mMMItemBase, o, color))
                             {
                                 t_NumCode colorNumCode = default(t_NumCode);
-                                Owner.mIBLLBDNCode.Insert(o, ref colorCodeID, new t_ID(new int?(1008)), ref colorNumCode, color, default(t_nDesc), default(t_BigID), new t_Bool(new byte?(1)), new t_Bool(new byte?(0)));
+                                Owner.mIBLLBDNCode.Insert(o, out colorCodeID, new t_ID(new int?(1008)), ref colorNumCode, color, default(t_nDesc), default(t_BigID), new t_Bool(new byte?(1)), new t_Bool(new byte?(0)));
                             }
                         }
                         catch (Exception ex)
@@ -243,7 +243,7 @@ namespace ZENROVIO.BLLMM
                     else
                     {
                         t_NumCode categoryNumCode = default(t_NumCode);
-                        Owner.mIBLLBDNCode.Insert(o, ref glassCategoryID, new t_ID(new int?(2068)), ref categoryNumCode, new t_nDesc(categoryName), new t_nDesc(""), default(t_BigID), new t_Bool(new byte?(1)), new t_Bool(new byte?(0)));
+                        Owner.mIBLLBDNCode.Insert(o, out glassCategoryID, new t_ID(new int?(2068)), ref categoryNumCode, new t_nDesc(categoryName), new t_nDesc(""), default(t_BigID), new t_Bool(new byte?(1)), new t_Bool(new byte?(0)));
                         CodeIdMap[categoryName] = glassCategoryID.Value.Value;
                     }
                 }
@@ -380,7 +380,7 @@ namespace ZENROVIO.BLLMM
                     else
                     {
                         t_NumCode categoryNumCode = default(t_NumCode);
-                        Owner.mIBLLBDNCode.Insert(o, ref accessoryCategoryID, new t_ID(new int?(2067)), ref categoryNumCode, new t_nDesc(categoryName), new t_nDesc(""), default(t_BigID), new t_Bool(new byte?(1)), new t_Bool(new byte?(0)));
+                        Owner.mIBLLBDNCode.Insert(o, out accessoryCategoryID, new t_ID(new int?(2067)), ref categoryNumCode, new t_nDesc(categoryName), new t_nDesc(""), default(t_BigID), new t_Bool(new byte?(1)), new t_Bool(new byte?(0)));
                         StatusIdMap[categoryName] = accessoryCategoryID.Value.Value;
                     }
                 }
@@ -475,7 +475,7 @@ namespace ZENROVIO.BLLMM
                                     {
                                         t_BigID newUnitID = default(t_BigID);
                                         t_BigID newGroupID = default(t_BigID);
-                                        Owner.mMMUOM.InsertUOMGroupAndUOM(ExecuteArgs, ref newUnitID, ref newGroupID, new t_nDesc(unitName), new t_nDesc(""));
+                                        Owner.mMMUOM.InsertUOMGroupAndUOM(ExecuteArgs, out newUnitID, out newGroupID, new t_nDesc(unitName), new t_nDesc(""));
                                         stockUnitID.Value = new int?((int)newUnitID.Value.Value);
                                         unitGroupID.Value = new int?((int)newGroupID.Value.Value);
                                         stockUOMID = ToInt(newUnitID.Value);
@@ -486,7 +486,7 @@ namespace ZENROVIO.BLLMM
                             {
                                 t_BigID newUnitID = default(t_BigID);
                                 t_BigID newGroupID = default(t_BigID);
-                                Owner.mMMUOM.InsertUOMGroupAndUOM(ExecuteArgs, ref newUnitID, ref newGroupID, new t_nDesc(unitName), new t_nDesc(""));
+                                Owner.mMMUOM.InsertUOMGroupAndUOM(ExecuteArgs, out newUnitID, out newGroupID, new t_nDesc(unitName), new t_nDesc(""));
                                 stockUnitID.Value = new int?((int)newUnitID.Value.Value);
                                 unitGroupID.Value = new int?((int)newGroupID.Value.Value);
                                 stockUOMID = ToInt(newUnitID.Value);

@@ -35,9 +35,9 @@ namespace ZENROVIO.BLLMM
             : base()
         {
 
-            mMMItemBase = (IDALMMItemBase)DALObject(1016100);
-            mBDNCode=(IDALBD.IDALBDNCode)DALObject(1001800);
-            mMMUOM = (IDALMMUOM)DALObject(1002000);
+            mMMItemBase = ZENROVIO.DALFactoryMM.DataOpeartion.CreateDALMMItemBase();
+            mBDNCode=ZENROVIO.DALFactoryBD.DataOpeartion.CreateBDNCode();
+            mMMUOM = ZENROVIO.DALFactoryMM.DataOpeartion.CreateDALMMUOM();
         }
 
         #endregion

@@ -34,19 +34,19 @@ namespace ZENROVIO.BLLMM
             string sSpName = "";
             switch (iSPType)
 	        {
-		        case (int)SP_Type.MMBOMDoorHeaderParmValueLimit_Insert:
+		        case (int)SPType.MMBOMDoorHeaderParmValueLimit_Insert:
                     sSpName = "Insert";
                     break;
-                case (int)SP_Type.MMBOMDoorHeaderParmValueLimit_Update:
+                case (int)SPType.MMBOMDoorHeaderParmValueLimit_Update:
                     sSpName = "Update";
                     break;
-                case (int)SP_Type.MMBOMDoorHeaderParmValueLimit_Delete:
+                case (int)SPType.MMBOMDoorHeaderParmValueLimit_Delete:
                     sSpName = "Delete";
                     break;
-                case (int)SP_Type.MMBOMDoorHeaderParmValueLimit_CopyInsert:
+                case (int)SPType.MMBOMDoorHeaderParmValueLimit_CopyInsert:
                     sSpName = "CopyInsert";
                     break;
-                case (int)SP_Type.MMBOMDoorHeaderParmValueLimit_VerifyBillParmValue:
+                case (int)SPType.MMBOMDoorHeaderParmValueLimit_VerifyBillParmValue:
                     sSpName = "VerifyBillParmValue";
                     break;
                 default:

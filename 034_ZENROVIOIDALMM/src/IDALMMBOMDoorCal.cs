@@ -13,6 +13,9 @@ namespace ZENROVIO.IDALMM
     {
         DataTable GetFixationParm(DALExecuteArgs args, t_BigID BOMDoorHeaderID);
 
+        /// <summary>The parameters of an item's door header with their values and whether each must be filled in (CaculateCanEdit).</summary>
+        DataTable GetBOMDoorAttrParmsMust(DALExecuteArgs args, t_BigID ItemNCodeID);
+
         DataTable GetDoorFormula(DALExecuteArgs args, t_BigID BOMDoorHeaderID);
 
         DataTable GetMMBOMDoorImage(DALExecuteArgs args, t_BigID BOMDoorHeaderID);

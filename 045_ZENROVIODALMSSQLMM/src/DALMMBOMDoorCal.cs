@@ -10,7 +10,7 @@ using System.Diagnostics;
 
 namespace ZENROVIO.DALMSSQLMM
 {
-    public class DALMMBOMDoorCal : IDALMMBOMDoorCal
+    public partial class DALMMBOMDoorCal : IDALMMBOMDoorCal
     {
         //计算方式为0四舍五入，1向下取整，2向上取整
         int nDigitFormulaType = -1;

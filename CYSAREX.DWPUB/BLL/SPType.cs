@@ -370,5 +370,26 @@ namespace CYSAREX.DWPUB.BLL
         SPT_HistoryPriceDelete = 1006203,
         AutoFlesh_Insert_LoginDBName = 1010050,
         AutoFlesh_Q_ReloadBillInfo = 1010051,
+        // MM (023): the codes its AssemblyStart registers, paired with each class's cases in their order.
+        MMBOMDoorHeaderParmValueLimit_Insert = 1022900,
+        MMBOMDoorHeaderParmValueLimit_Update = 1022901,
+        MMBOMDoorHeaderParmValueLimit_Delete = 1022902,
+        MMBOMDoorHeaderParmValueLimit_CopyInsert = 1022903,
+        MMBOMDoorHeaderParmValueLimit_VerifyBillParmValue = 1022904,
+        MMBOMDoorDetailCustomer_Update = 55300,
+        MMBOMDoorDetailCustomer_Insert = 55301,
+        MMBOMDoorDetailCustomer_Delete = 55302,
+        MMBOMDoorFormulaDetail_ADD = 1105700,
+        MMBOMDoorFormulaDetail_EDIT = 1105701,
+        MMBOMDoorFormulaDetail_DELETE = 1105702,
+        MMBOMDoorFormulaDetail_GETLIST = 1105704,
+        MMBOMDoorFormulaDetail_x1 = 1105705,
+        // BLLMMBOMHeaderCal: as the client calls them (271505 order save, 271506 calculation result,
+        // 271509 picture, 271510 add-price, 271511 route label count).
+        MMBOMHeaderCal_MainSP = 271505,
+        MMBOMHeaderCal_SnSP = 271506,
+        MMBOMHeaderCal_CalBySNFormula = 271509,
+        MMBOMHeaderCal_SalesOrderSamePatternCulPrice = 271510,
+        MMBOMHeaderCal_ReCalMaterialOne = 271511,
     }
 }

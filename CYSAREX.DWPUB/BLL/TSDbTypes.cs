@@ -571,6 +571,7 @@ namespace CYSAREX.DWPUB.BLL
     public partial struct t_Image : ITSDbType
     {
         public t_Image(byte[] value) : this() { Value = value; }
+        public t_Image(object value) : this() { SetValueWithObject(value); }
 
         public byte[] Value { get; set; }
         public object DbValue { get { return Value != null ? (object)Value : DBNull.Value; } }

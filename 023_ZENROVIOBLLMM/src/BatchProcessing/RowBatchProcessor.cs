@@ -49,6 +49,7 @@ namespace BatchProcessing
         readonly t_ID _zxServerId;
         readonly t_ID _zxProId;
         readonly t_ID _zxProItemId;
+        readonly t_ID _zxProAttachId;
         System.Collections.Generic.List<Exception> _exceptionList;
         public System.Collections.Generic.List<Exception> GetErrors()
         {
@@ -61,7 +62,7 @@ namespace BatchProcessing
             System.Collections.Generic.List<string> mGdepId, System.Collections.Generic.List<int> mGZxPro,
             t_BigID labId, t_ID jobId, t_ID eqpId,
             t_ID invId, t_ID staId, t_ID zxServerId,
-            t_ID zxProId, t_ID zxProItemId,
+            t_ID zxProId, t_ID zxProItemId, t_ID zxProAttachId,
             System.Collections.Generic.List<Exception> exceptionList,
             CompletionCallback particularOper)
         {
@@ -86,6 +87,7 @@ namespace BatchProcessing
             _zxServerId = zxServerId;
             _zxProId = zxProId;
             _zxProItemId = zxProItemId;
+            _zxProAttachId = zxProAttachId;
             _exceptionList = exceptionList;
             // Rows are pushed onto a stack, so they are handled in reverse order of the input
             // collection.
@@ -126,7 +128,7 @@ namespace BatchProcessing
                     {
                         new BomDoorStructCalculator(dr, _exceptionList,
                            _argsData, _bigId, _User, _mGCus, _mGPt, _mGdepId,
-                           _mGZxPro, _labId, _jobId, _eqpId, _invId, _staId, _zxServerId, _zxProId, _zxProItemId, _lockControlD,
+                           _mGZxPro, _labId, _jobId, _eqpId, _invId, _staId, _zxServerId, _zxProId, _zxProItemId, _zxProAttachId, _lockControlD,
                            new BomDoorStructCalculator.PathCallback(ShowWaiting)).RunInBackground();
                     }
                     catch (Exception)
