@@ -36,7 +36,7 @@ namespace ZENROVIO.BLLMM
             }
             else if (iSPType == 1000102)
             {
-                Result = "Update";
+                Result = "Upate";
             }
             else if (iSPType == 1000120)
             {
