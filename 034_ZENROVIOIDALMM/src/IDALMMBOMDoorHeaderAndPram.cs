@@ -46,6 +46,8 @@ namespace ZENROVIO.IDALMM
             ,t_Image WPPutModeSerialize,t_BigID BOMDoorWPPictureID
             ,t_BigID SNProgramSQLID);
         void MMBOMDoorHeader_Delete(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_BigID BOMDoorHeaderID);
+        /// <summary>Deletes the door headers of an item, as MMBOMDoorHeader_Delete deletes one.</summary>
+        void DeleteBOMDoorHeader(DALExecuteArgs args, t_BigID ItemNCodeID);
         /// <summary>
         /// DoorComputePriceQtyCal is an out parameter carrying the quantity worked out for the
         /// given price method. Header rows are keyed here by BOMHeaderID.

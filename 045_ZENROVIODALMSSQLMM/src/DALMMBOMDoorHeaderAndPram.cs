@@ -9,7 +9,7 @@ namespace ZENROVIO.DALMSSQLMM
 	/// <summary>
  	/// DALMMBOMDoorHeaderAndPram
  	/// </summary>
-	public class DALMMBOMDoorHeaderAndPram : ZENROVIO.IDALMM.IDALMMBOMDoorHeaderAndPram
+	public partial class DALMMBOMDoorHeaderAndPram : ZENROVIO.IDALMM.IDALMMBOMDoorHeaderAndPram
 	{
         public DataTable GetItemBase(DALExecuteArgs args, t_BigID ItemNCodeID) 
         {
