@@ -2,9 +2,9 @@ using System .Collections .Generic;
 using System .Linq;
 using System .Text;
 using System .Threading .Tasks;
-using CYSAREX .DW .IDALBD;
-using CYSAREX .DW .DALFactoryBD;
-using CYSAREX .DW .DALProfile;
+using ZENROVIO.IDALBD;
+using ZENROVIO.DALFactoryBD;
+using ZENROVIO.DALProfile;
 using CYSAREX .DWPUB .BLL;
 
 namespace CYSAREX .DW .BLLBD
@@ -14,7 +14,7 @@ namespace CYSAREX .DW .BLLBD
     /// --系统自动生成类
     /// --创建时间：2017-08-08 12:29:41
     /// </summary>
-    public class BLLSBSetting : CYSAREX .DW .BLLCommon .BLLObjectBase
+    public class BLLSBSetting : ZENROVIO.BLLCommon.BLLObjectBase
     {
         public IDALSBSetting mSBSetting;
 

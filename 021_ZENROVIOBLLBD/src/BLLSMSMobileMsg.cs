@@ -3,9 +3,9 @@ using System .Collections .Generic;
 using System .Linq;
 using System .Text;
 using System .Threading .Tasks;
-using CYSAREX .DW .IDALBD;
-using CYSAREX .DW .DALFactoryBD;
-using CYSAREX .DW .DALProfile;
+using ZENROVIO.IDALBD;
+using ZENROVIO.DALFactoryBD;
+using ZENROVIO.DALProfile;
 using CYSAREX .DWPUB .BLL;
 
 namespace CYSAREX .DW .BLLBD
@@ -15,7 +15,7 @@ namespace CYSAREX .DW .BLLBD
     /// --系统自动生成类
     /// --创建时间：2017-08-03 13:12:07
     /// </summary>
-    public class BLLSMSMobileMsg : CYSAREX .DW .BLLCommon .BLLObjectBase
+    public class BLLSMSMobileMsg : ZENROVIO.BLLCommon.BLLObjectBase
     {
         public IDALSMSMobileMsg mSMSMobileMsg;
 

@@ -2,9 +2,9 @@ using System .Collections .Generic;
 using System .Linq;
 using System .Text;
 using System .Threading .Tasks;
-using CYSAREX .DW .IDALBD;
-using CYSAREX .DW .DALFactoryBD;
-using CYSAREX .DW .DALProfile;
+using ZENROVIO.IDALBD;
+using ZENROVIO.DALFactoryBD;
+using ZENROVIO.DALProfile;
 using CYSAREX .DWPUB .BLL;
 
 namespace CYSAREX .DW .BLLBD
@@ -14,7 +14,7 @@ namespace CYSAREX .DW .BLLBD
     /// --系统自动生成类
     /// --创建时间：2017-08-19 11:05:47
     /// </summary>
-    public class BLLSMSSetting : CYSAREX .DW .BLLCommon .BLLObjectBase
+    public class BLLSMSSetting : ZENROVIO.BLLCommon.BLLObjectBase
     {
         public IDALSMSSetting mSMSSetting;
 

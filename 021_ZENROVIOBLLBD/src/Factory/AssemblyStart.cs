@@ -1,5 +1,6 @@
 namespace ZENROVIO.BLLBD.Factory {
 	using ZENROVIO.BLLCommon;
+	using CYSAREX.DW.BLLBD;
 	
 	public class AssemblyStart
 	{
