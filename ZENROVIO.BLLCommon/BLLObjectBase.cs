@@ -229,5 +229,11 @@ namespace ZENROVIO.BLLCommon
 
         /// <summary>The base initialisation of the BD/SB objects.</summary>
         protected void InitBLLSB() { }
+
+        /// <summary>The configuration hook RP's constructors run first; nothing in the files shows more.</summary>
+        protected void AddConfigProvider() { }
+
+        /// <summary>The prefix of the method names a class maps its codes to, as RP's constructors set it.</summary>
+        protected string SPTypeNamePrefix { get; set; }
     }
 }

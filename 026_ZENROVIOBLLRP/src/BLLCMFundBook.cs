@@ -2,6 +2,7 @@ using ZENROVIO.BLLCommon;
 using ZENROVIO.IDALRP;
 using ZENROVIO.DALFactoryRP;
 using CYSAREX.DWPUB;
+using CYSAREX.DWPUB.BLL;
 
 namespace ZENROVIO.BLLRP
 {
@@ -41,13 +42,13 @@ namespace ZENROVIO.BLLRP
             string strName;
             switch (iSPType)
             {
-                case ((int)PubConstant.SPType.Insert):
+                case ((int)SPType.Insert):
                     strName = "BLLCMFundBook_Insert";
                     break;
-                case ((int)PubConstant.SPType.Update):
+                case ((int)SPType.Update):
                     strName = "BLLCMFundBook_Update";
                     break;
-                case ((int)PubConstant.SPType.Delete):
+                case ((int)SPType.Delete):
                     strName = "BLLCMFundBook_Delete";
                     break;
                 default:
