@@ -1,3 +1,7 @@
 // Namespaces that files of this part import without using any of their types; declared so that those
 // using directives resolve (their types, if any, are in no file and not called).
 namespace ZENROVIO.IBLLStruct { }
+namespace ZENROVIO.IBLLCommon { }
+namespace ZENROVIO.IBLLRP { }
+namespace ZENROVIO.DALCommon { }
+namespace CYSAREX.DWPUB.DOModel { }

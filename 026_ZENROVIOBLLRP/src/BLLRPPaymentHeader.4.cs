@@ -69,8 +69,8 @@ namespace ZENROVIO.BLLRP
                 finally { if (oDataTable != null) oDataTable.Dispose(); }
             }
 
-            mBDBill.CheckApproveAbility(args, SessionID, userID, billClassID, isVersionDone, approveStatus, isCompleted, isCanceled);
-            // The version flag is forced to 1 after CheckApproveAbility, so VerifyBillApprove
+            mBDBill.Bill_SubmitVerify(args, SessionID, userID, billClassID, isVersionDone, approveStatus, isCompleted, isCanceled);
+            // The version flag is forced to 1 after Bill_SubmitVerify, so VerifyBillApprove
             // always sees a completed bill version whatever the row held.
             isVersionDone.SetValueWithObject(1);
             VerifyBillApprove(mBDBill, args, SessionID, userID, billClassID, isVersionDone, approveStatus, isCompleted, isCanceled, billDate);
@@ -149,11 +149,11 @@ namespace ZENROVIO.BLLRP
                 finally { if (oDataTable != null) oDataTable.Dispose(); }
             }
             // The approval is withdrawn first, with the payment number passed as its text
-            // description; the status is then set to 0 so CheckUnApprove tests the bill as
+            // description; the status is then set to 0 so Bill_UnSubmitVerify tests the bill as
             // unapproved.
-            mBDBill.unApprove(args, SessionID, userID, billClassID, isVersionDone, approveStatus, isCompleted, isCanceled, billDate, new BLL.t_Desc(PaymentNo.Value.ToString()));
+            mBDBill.Bill_UnApproveVerify(args, SessionID, userID, billClassID, isVersionDone, approveStatus, isCompleted, isCanceled, billDate, new BLL.t_Desc(PaymentNo.Value.ToString()));
             approveStatus.SetValueWithObject(0);
-            mBDBill.CheckUnApprove(args, SessionID, userID, billClassID, isVersionDone, approveStatus, isCompleted, isCanceled);
+            mBDBill.Bill_UnSubmitVerify(args, SessionID, userID, billClassID, isVersionDone, approveStatus, isCompleted, isCanceled);
 
             BLL.t_SmallID SysCategoryWarnID;
             // The switch value is kept on the context so RevertPayment can see it inside the
@@ -218,7 +218,7 @@ namespace ZENROVIO.BLLRP
 
             // Completion is checked against the stored flags and then written by a single call,
             // with no transaction wrapper here.
-            mBDBill.CheckComplete(args, SessionID, userID, billClassID, isVersionDone, approveStatus, isCompleted, isCanceled);
+            mBDBill.Bill_CompleteVerify(args, SessionID, userID, billClassID, isVersionDone, approveStatus, isCompleted, isCanceled);
             mRPPaymentHeader.PaymentHeader_SC_Com_001(args, PaymentNo);
         }
     }
