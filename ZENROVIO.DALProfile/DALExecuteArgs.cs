@@ -20,6 +20,12 @@ namespace ZENROVIO.DALProfile
 
         public DataTable SelectResult { get; set; }
 
+        /// <summary>The user of the request, as IM's stock bill asks for it.</summary>
+        public object GetUser() { return LoginName; }
+
+        /// <summary>A result of several tables (headers with their lines) that a method leaves, as IM's query sets it.</summary>
+        public DataSet DataTable { get; set; }
+
         /// <summary>A further value the caller hands the DAL method beside its parameters.</summary>
         public object ExtraParameter { get; set; }
 

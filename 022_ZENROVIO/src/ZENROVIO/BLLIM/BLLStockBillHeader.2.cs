@@ -259,12 +259,12 @@ namespace ZENROVIO.BLLIM
                 long? billClassID = context.TypeId.Value;
                 // The generated number comes back through ref into context.Reference. IsBillBook
                 // is filled by the rule but not read here.
-                this.mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID(billClassID), context.BillId, table, rowTable, FDesc, ref context.Reference, new t_Bool((byte)0), ref IsBillBook);
+                this.mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID(billClassID), context.BillId, table, rowTable, FDesc, ref context.Reference, new t_Bool((byte)0), out IsBillBook);
                 // If the coding rule produced nothing, Verify_New is tried as a fallback. It uses
                 // the bill class and bill date.
                 if (context.Reference.Value.ToString() == "")
                 {
-                    mBDBillCoding.Verify_New(args, context.TypeId, context.BillDate, table, ref context.Reference, ref billCodingId);
+                    mBDBillCoding.Verify_New(args, context.TypeId, context.BillDate, table, ref context.Reference, out billCodingId);
                 }
             }
 

@@ -124,7 +124,7 @@ namespace ZENROVIO.BLLIM
             DBHelper.ExecInTrans(args,
                 delegate(DALExecuteArgs transArgs)
                 {
-                    mStockBillDetail.DeleteBy(transArgs, StockBillNo);
+                    mStockBillDetail.DeleteByHeader(transArgs, StockBillNo);
                 });
         }
 

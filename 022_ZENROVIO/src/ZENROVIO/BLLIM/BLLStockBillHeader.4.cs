@@ -167,7 +167,7 @@ namespace ZENROVIO.BLLIM
 
             mIDALFDFiscalPeriod.ValidateStatus(args, lFiscalVersionID, lBillYear,
                                                lBillPeriod, out lIsV3FiscalPeriodDone,
-                                               ref lFiscalPeriodStatus, ref lV3FiscalPeriodStatus);
+                                               out lFiscalPeriodStatus, out lV3FiscalPeriodStatus);
 
             #region 检查是否已结账
 

@@ -19,7 +19,7 @@ namespace ZENROVIO.BLLIM
             CYSAREX.DWPUB.BLL.t_BigID warehouseNCodeID = default(CYSAREX.DWPUB.BLL.t_BigID);
             CYSAREX.DWPUB.BLL.t_BigID customerNCodeID = default(CYSAREX.DWPUB.BLL.t_BigID);
             CYSAREX.DWPUB.BLL.t_Status isRedBill = default(CYSAREX.DWPUB.BLL.t_Status);
-            invoker.StatusValue = default(CYSAREX.DWPUB.BLL.Id);
+            invoker.StatusValue = default(CYSAREX.DWPUB.BLL.t_ID);
             CYSAREX.DWPUB.BLL.t_DTSmall BillDate = default(CYSAREX.DWPUB.BLL.t_DTSmall);
             CYSAREX.DWPUB.BLL.t_Bool isBalanced = new CYSAREX.DWPUB.BLL.t_Bool(new byte?(0));
             CYSAREX.DWPUB.BLL.t_Status balanceStatus = new CYSAREX.DWPUB.BLL.t_Status(new byte?(0));
@@ -140,7 +140,7 @@ namespace ZENROVIO.BLLIM
                 throw new Exception("该销售出库单已挂账，无法执行反审核操作！请删除挂账单据再执行此操作");
             }
 
-            CYSAREX.DWPUB.BLL.Id nYear = default(CYSAREX.DWPUB.BLL.Id);
+            CYSAREX.DWPUB.BLL.t_ID nYear = default(CYSAREX.DWPUB.BLL.t_ID);
             CYSAREX.DWPUB.BLL.t_Status nPeriod = default(CYSAREX.DWPUB.BLL.t_Status);
             CYSAREX.DWPUB.BLL.t_Bool flag3 = default(CYSAREX.DWPUB.BLL.t_Bool);
             CYSAREX.DWPUB.BLL.t_Status periodStatus = default(CYSAREX.DWPUB.BLL.t_Status);
@@ -149,7 +149,7 @@ namespace ZENROVIO.BLLIM
             // month 7 is checked against period 7 of its year.
             nYear.Value = BillDate.Value.Value.Year;
             nPeriod.Value = Convert.ToByte(BillDate.Value.Value.Month);
-            this.mIDALFDFiscalPeriod.ValidateStatus(args, default(CYSAREX.DWPUB.BLL.t_BigID), nYear, nPeriod, ref flag3, ref periodStatus, ref status2);
+            this.mIDALFDFiscalPeriod.ValidateStatus(args, default(CYSAREX.DWPUB.BLL.t_BigID), nYear, nPeriod, out flag3, out periodStatus, out status2);
             // Only period status 2 blocks the reversal here.
             if (periodStatus.Value == 2)
             {

@@ -119,7 +119,7 @@ namespace ZENROVIO.BLLIM
                 // The shared verification service checks class, version, approval, completion and
                 // cancel state, and throws if the bill cannot be completed. It runs before the
                 // header update, so a refusal leaves the bill unchanged.
-                this.mBDBill.HandleBill(args, SessionID, aOperator, aBDBillClassID,
+                this.mBDBill.Bill_CompleteVerify(args, SessionID, aOperator, aBDBillClassID,
                     aBillVersionDone, aApproveStatus,
                     aIsCompleted, aIsCanceled);
                 // Runs only after HandleBill returns without throwing.
@@ -184,7 +184,7 @@ namespace ZENROVIO.BLLIM
                 t_nUser aOperator = new t_nUser((string)args.GetUser());
                 // The same state values as in Complete go to the reverse check, so reopening
                 // follows the same rules for reading nulls.
-                this.mBDBill.DisableHandleBill(args, SessionID, aOperator, aBDBillClassID,
+                this.mBDBill.Bill_UnCompleteVerify(args, SessionID, aOperator, aBDBillClassID,
                     aBillVersionDone, aApproveStatus, aIsCompleted, aIsCanceled);
                 // Runs only after DisableHandleBill returns without throwing.
                 this.mIMStockBillHeader.UnComplete(args, StockBillNo);
@@ -241,7 +241,7 @@ namespace ZENROVIO.BLLIM
                 }
                 // Order matters here. The verification service must accept the cancel first, then
                 // the header is marked void, and only then are references to this bill released.
-                this.mBDBill.CancelBill(args, SessionID, aOperator, aBDBillClassID,
+                this.mBDBill.Bill_CancelVerify(args, SessionID, aOperator, aBDBillClassID,
                     aBillVersionDone, aApproveStatus, aIsCompleted, aIsCanceled);
                 this.mIMStockBillHeader.Cancel(args, StockBillNo);
                 // This needs the bill class that was read above, so it must run before the header
@@ -296,7 +296,7 @@ namespace ZENROVIO.BLLIM
                 }
                 // Only the completed and canceled flags take part in the check for restoring a
                 // bill. The class, version and approval values read above are not passed to it.
-                this.mBDBill.DisableCancelBill(args, SessionID, aOperator, aIsCompleted, aIsCanceled);
+                this.mBDBill.Bill_UnCancelVerify(args, SessionID, aOperator, aIsCompleted, aIsCanceled);
                 // The header is restored before its references, which mirrors the order used in
                 // Cancel.
                 this.mIMStockBillHeader.UnCancel(args, StockBillNo);

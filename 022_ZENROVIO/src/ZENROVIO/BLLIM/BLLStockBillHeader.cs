@@ -26,7 +26,7 @@ namespace ZENROVIO.BLLIM
         #region ====构造函数====
         public IDALStockBillHeader mIMStockBillHeader;
         public IDALStockBillDetail mStockBillDetail;
-        public IBill mBDBill;
+        public IBLLBDBill mBDBill;
         public IBLLBDBillCodingRule mBDBillCodingRule;
         public IBLLBDBillCoding mBDBillCoding;
         public IDALFDFiscalPeriod mIDALFDFiscalPeriod;
@@ -49,7 +49,7 @@ namespace ZENROVIO.BLLIM
             // InvalidCastException here at construction.
             mIMStockBillHeader = (IDALStockBillHeader)CreateInstanceBySPType(TSSPType.IDALIMStockBillHeader);
             mStockBillDetail = (IDALStockBillDetail)CreateInstanceBySPType(TSSPType.IDALIMStockBillDetail);
-            mBDBill = (IBill)CreateInstanceBySPType(TSSPType.IBLLBDBill);
+            mBDBill = (IBLLBDBill)CreateInstanceBySPType(TSSPType.IBLLBDBill);
             mBDBillCodingRule = (IBLLBDBillCodingRule)CreateInstanceBySPType(TSSPType.IBLLBDBillCodingRule);
             mBDBillCoding = (IBLLBDBillCoding)CreateInstanceBySPType(TSSPType.IBLLBDBillCoding);
             mIDALFDFiscalPeriod = (IDALFDFiscalPeriod)CreateInstanceBySPType(TSSPType.IDALIMFDFiscalPeriod);

@@ -36,7 +36,7 @@ using ZENROVIO.DALFactorySM;
         public IBLLStockBillDetail mIBLLStockBillDetail;
         public IDALStockCheckHeader mIDALStockCheckHeader;
         public IDALStockBillHeader mIDALStockBillHeader;
-        public IBill mBDBill;
+        public ZENROVIO.IBLLBD.IBLLBDBill mBDBill;
         public IDALFDFiscalPeriod mIDALFDFiscalPeriod;
         private BLLStockBillHeader mBLLStockBillHeader;
         public IDALSMInvoiceHeader mSMInvoiceHeader;
@@ -52,7 +52,7 @@ using ZENROVIO.DALFactorySM;
             this.mBLLStockBillHeader = new BLLStockBillHeader();
             this.mIDALStockCheckHeader = (IDALStockCheckHeader)
                 ZENROVIO.DALFactoryIM.DataOpeartion.CreateStockCheckHeader();
-            this.mBDBill = (IBill)BLLHelper.RaiseGetBLLObjectEvent(1009900);
+            this.mBDBill = (ZENROVIO.IBLLBD.IBLLBDBill)BLLHelper.RaiseGetBLLObjectEvent(1009900);
             this.mIBLLStockBillDetail = (IBLLStockBillDetail)
                 BLLHelper.RaiseGetBLLObjectEvent(1014400);
             this.mIDALStockBillHeader = (IDALStockBillHeader)
@@ -156,7 +156,7 @@ using ZENROVIO.DALFactorySM;
             yearID.Value = new int?(EndDate.Value.Value.Year);
             periodID.Value = new byte?(Convert.ToByte(EndDate.Value.Value.Month));
             this.mIDALFDFiscalPeriod.ValidateStatus(args, default(t_BigID), yearID, periodID, out isOpened, 
-                                                     ref fiscalPeriodState, ref ARFiscalPeriodState);
+                                                     out fiscalPeriodState, out ARFiscalPeriodState);
             // Counts cannot be created in a closed period. The period comes from EndDate, which
             // has already defaulted to today when it was missing.
             if (fiscalPeriodState.Value == 2)
@@ -201,7 +201,7 @@ using ZENROVIO.DALFactorySM;
             t_BigID WarehouseNCodeID, t_BigID DepartmentNCodeID, t_nDesc Description,
             t_nUser Operator, t_BigID OperatorNCodeID, t_DTSmall EndDate, t_Status StockCheckType)
         {
-            var bllbd = (IBill)BLLHelper.RaiseGetBLLObjectEvent(1009900);
+            var bllbd = (ZENROVIO.IBLLBD.IBLLBDBill)BLLHelper.RaiseGetBLLObjectEvent(1009900);
             t_BigID newStockCheckNo = default(t_BigID);
             t_nDesc StockCheckName2 = default(t_nDesc);
             StockCheckNo = default(t_BigID);

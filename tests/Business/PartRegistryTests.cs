@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Reflection;
+using ZENROVIO.BLLCommon;
+using Xunit;
+
+namespace Tests.Business
+{
+    // The AssemblyStart of RP and IM, created as the server host creates every built part's (its
+    // ZENROVIO.BLL*.dll beside the program, by reflection), hands out for the part's codes the object that
+    // serves them, and that object names the method for the code.
+    public class PartRegistryTests
+    {
+        private static readonly object started = Start("ZENROVIO.BLLRP", "ZENROVIO.BLLIM");
+
+        private static object Start(params string[] parts)
+        {
+            foreach (string part in parts)
+            {
+                Assembly a = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, part + ".dll"));
+                Activator.CreateInstance(a.GetType(part + ".Factory.AssemblyStart"));
+            }
+            return new object();
+        }
+
+        [Theory]
+        [InlineData(1020200, "ZENROVIO.BLLRP.BLLRPPaymentHeader", "Insert")]
+        [InlineData(1020209, "ZENROVIO.BLLRP.BLLRPPaymentHeader", "Cancel")]
+        [InlineData(1020300, "ZENROVIO.BLLRP.BLLRPPaymentDetail", null)]
+        [InlineData(1109700, "ZENROVIO.BLLRP.BLLRPOtherPaymentHeader", null)]
+        [InlineData(1014300, "ZENROVIO.BLLIM.BLLStockBillHeader", "IMStockBillHeader_Insert")]
+        [InlineData(1014304, "ZENROVIO.BLLIM.BLLStockBillHeader", "IMStockBillHeader_UnApprove")]
+        [InlineData(42406, "ZENROVIO.BLLIM.BLLStockCheckHeader", "UnApprove")]
+        [InlineData(1014400, "ZENROVIO.BLLIM.BLLStockBillDetail", null)]
+        [InlineData(1020800, "ZENROVIO.BLLIM.BLLPurchaseMeterialControl", null)]
+        public void PartCodesGetTheirObjects(int spType, string expected, string method)
+        {
+            Assert.NotNull(started);
+            BLLObjectBase bll = (BLLObjectBase)BLLHelper.RaiseGetBLLObjectEvent(spType);
+            Assert.Equal(expected, bll.GetType().FullName);
+            string named = bll.GetSPTypeMethod(spType);
+            if (method != null) Assert.Equal(method, named);
+            else Assert.False(string.IsNullOrEmpty(named));
+        }
+    }
+}
