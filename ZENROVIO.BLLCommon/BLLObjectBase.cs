@@ -230,6 +230,15 @@ namespace ZENROVIO.BLLCommon
         /// <summary>The base initialisation of the BD/SB objects.</summary>
         protected void InitBLLSB() { }
 
+        /// <summary>Whether the object runs in the client; the BLL objects run in the server host.</summary>
+        protected bool IsClient { get { return false; } }
+
+        /// <summary>The DAL object of the named object ("BLLBDNCode" or "DALBDNCode": DALBDNCode) as BD's formula
+        /// import asks for it: the MM and NCode objects it names are BD's DAL classes, the WP ones WP's.</summary>
+        protected object CreateMMDAL(string name) { return GetDAL("ZENROVIO.DALMSSQLBD.DAL" + name.Substring(3)); }
+        protected object CreateNDAL(string name) { return GetDAL("ZENROVIO.DALMSSQLBD.DAL" + name.Substring(3)); }
+        protected object CreateWPDAL(string name) { return GetDAL("ZENROVIO.DALMSSQLWP.DAL" + name.Substring(3)); }
+
         /// <summary>The configuration hook RP's constructors run first; nothing in the files shows more.</summary>
         protected void AddConfigProvider() { }
 

@@ -25,8 +25,8 @@ namespace ZENROVIO.BLLBD
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BLLBDUpdateFormulaFromServer()
         {
-            dalUpdateFormulaFromServer = (IDALBD.IDALBDUpdateFormulaFromServer)DALFactory.DALFactoryBD.FactoryBD.CreateObject("ZENROVIO.DALBD.DALBDUpdateFormulaFromServer, ZENROVIO.DALBD");
-            dalFormulaImport = (IDALBD.IDALBDFormulaImport)DALFactory.DALFactoryBD.FactoryBD.CreateObject("ZENROVIO.DALBD.DALBDFormulaImport, ZENROVIO.DALBD");
+            dalUpdateFormulaFromServer = DALFactoryBD.DataOpeartion.CreateUpdateFormulaFromServer();
+            dalFormulaImport = DALFactoryBD.DataOpeartion.CreateBDFormulaImport();
         }
         #endregion
 
@@ -43,7 +43,7 @@ namespace ZENROVIO.BLLBD
             string strSPName = "";
             switch (iSPType)
             {
-                case (int)GetSPTypeEnum.SPType_UpdateFormulaFromServer_WP:
+                case (int)SPType.SPType_UpdateFormulaFromServer_WP:
                     {
                         // Fresh maps for each call, so IDs mapped in an earlier run cannot leak
                         // into this one.
@@ -52,7 +52,7 @@ namespace ZENROVIO.BLLBD
                         strSPName = "BLLBDUpdateFormulaFromServer_WP";
                         break;
                     }
-                case (int)GetSPTypeEnum.SPType_UpdateFormulaFromServer_BOMDoor:
+                case (int)SPType.SPType_UpdateFormulaFromServer_BOMDoor:
                     {
                         this.dicSeriesLevelID = new Dictionary<long, long>();//层级
                         this.dicNCodeItemID = new Dictionary<long, long>();
@@ -742,7 +742,7 @@ namespace ZENROVIO.BLLBD
                 if (BDAccessory4NCode != null)
                 {
                     //如果是从工厂同步的，那么同步到工厂的子件表
-                    if (bFromFactory.Value) dalUpdateFormulaFromServer.BLLBDUpdateFormulaFromServer_BD_BDAccessory4NCode(args, (DataTable)BDAccessory4NCode.Value, UpdateTime);
+                    if (bFromFactory.Value == 1) dalUpdateFormulaFromServer.BLLBDUpdateFormulaFromServer_BD_BDAccessory4NCode(args, (DataTable)BDAccessory4NCode.Value, UpdateTime);
                 }
 
                 /* 30.BDAccessory8NCodeParam：NCodeParam*/

@@ -370,5 +370,8 @@ namespace CYSAREX.DWPUB.BLL
         SPT_HistoryPriceDelete = 1006203,
         AutoFlesh_Insert_LoginDBName = 1010050,
         AutoFlesh_Q_ReloadBillInfo = 1010051,
+        // BD's update from the server (BLLBDUpdateFormulaFromServer), as BD's AssemblyStart registers it.
+        SPType_UpdateFormulaFromServer_WP = 1113201,
+        SPType_UpdateFormulaFromServer_BOMDoor = 1113202,
     }
 }

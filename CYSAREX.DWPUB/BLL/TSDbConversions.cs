@@ -8,6 +8,8 @@ namespace CYSAREX.DWPUB.BLL
     public partial struct t_BigID
     {
         public static implicit operator t_BigID(long? value) { return new t_BigID(value); }
+        /// <summary>The id itself, as BD's formula update casts it (throws when it has no value).</summary>
+        public static explicit operator long(t_BigID id) { return id.Value.Value; }
         /// <summary>An id is empty when it has no value.</summary>
         public bool IsNullOrEmptyOrWhiteSpace() { return Value == null; }
         public static bool operator ==(t_BigID a, t_BigID b) { return a.Value == b.Value; }

@@ -6,12 +6,12 @@ using Xunit;
 
 namespace Tests.Business
 {
-    // The AssemblyStart of RP and IM, created as the server host creates every built part's (its
+    // The AssemblyStart of BD, RP and IM, created as the server host creates every built part's (its
     // ZENROVIO.BLL*.dll beside the program, by reflection), hands out for the part's codes the object that
     // serves them, and that object names the method for the code.
     public class PartRegistryTests
     {
-        private static readonly object started = Start("ZENROVIO.BLLRP", "ZENROVIO.BLLIM");
+        private static readonly object started = Start("ZENROVIO.BLLBD", "ZENROVIO.BLLRP", "ZENROVIO.BLLIM");
 
         private static object Start(params string[] parts)
         {
@@ -24,6 +24,10 @@ namespace Tests.Business
         }
 
         [Theory]
+        [InlineData(39610, "ZENROVIO.BLLBD.BLLBDAccessoryOnly", null)]
+        [InlineData(1001100, "ZENROVIO.BLLBD.BLLBDEmployee", null)]
+        [InlineData(1009700, "CYSAREX.DW.BLLBD.BLLSBSetting", "Update")]
+        [InlineData(1113201, "ZENROVIO.BLLBD.BLLBDUpdateFormulaFromServer", "BLLBDUpdateFormulaFromServer_WP")]
         [InlineData(1020200, "ZENROVIO.BLLRP.BLLRPPaymentHeader", "Insert")]
         [InlineData(1020209, "ZENROVIO.BLLRP.BLLRPPaymentHeader", "Cancel")]
         [InlineData(1020300, "ZENROVIO.BLLRP.BLLRPPaymentDetail", null)]
