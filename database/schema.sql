@@ -299,3 +299,16 @@ create table dbo.PTOuterOrdeInStockDetail (
 	PTVerifiedStatus	t_Status null
 )
 go
+
+-- BD's short messages to send (BLLSMSMobileMsg, one row a mobile number)
+create table dbo.MCMobileMsg (
+	MobileMsgID		t_BigID identity(1, 1) primary key,
+	MsgReceiverType		t_Status null,
+	MsgReceiverName		t_nDesc null,
+	MobilePhoneNo		t_nDesc null,
+	MobileMsgContent	t_nLongDesc null,
+	MsgSentBy		t_nUser null,
+	MsgSubmitTime		datetime null,
+	MsgBookTime		t_DTSmall null
+)
+go
