@@ -213,3 +213,19 @@ namespace ZENROVIO.BLLIM
         }
     }
 }
+
+namespace ZENROVIO.BLLIM
+{
+    /// <summary>
+    /// The ERP data source BLLStockBillHeader submits its price, outer-order and scanner stock bills to by
+    /// command name, with the command's values as an object's properties. The commands are in no file (no
+    /// DAL, procedure or stored SQL names them): every submit refuses, and its transaction rolls back.
+    /// </summary>
+    internal static class CallERPDataSource
+    {
+        internal static void Submit(string command, object values, ZENROVIO.DALProfile.DALExecuteArgs args)
+        {
+            throw new System.NotSupportedException("The ERP data source command " + command + " is in no file.");
+        }
+    }
+}

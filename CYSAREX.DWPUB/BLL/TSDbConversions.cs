@@ -146,6 +146,8 @@ namespace CYSAREX.DWPUB.BLL
         public static bool operator !=(t_Table a, t_Table b) { return !(a == b); }
         public override bool Equals(object obj) { return obj is t_Table && this == (t_Table)obj; }
         public override int GetHashCode() { return Value == null ? 0 : Value.GetHashCode(); }
+        /// <summary>The table's first row; null when it has none.</summary>
+        public DataRow FirstDataRow { get { return Value != null && Value.Rows.Count > 0 ? Value.Rows[0] : null; } }
     }
 
     public partial struct t_Image

@@ -87,8 +87,8 @@ namespace ZENROVIO.BLLIM
                     CostPrice.Value = RestAmount.Value / RestQty.Value;
                 }
 
-	            DBHelper.ExecInTransDelegate ED = delegate(DALExecuteArgs o) { return CallERPDataSource.Submit("PGStockBillDetailPermStock",
-	                 new { BillHeaderNo = StockBillNo, BillDetailID = StockBillDetailID, Price = CostPrice, SessionID }, o).ReturnValue; };
+	            DBHelper.ExecInTransDelegate ED = delegate(DALExecuteArgs o) { CallERPDataSource.Submit("PGStockBillDetailPermStock",
+	                 new { BillHeaderNo = StockBillNo, BillDetailID = StockBillDetailID, Price = CostPrice, SessionID }, o); };
 
 	            // Each detail line is saved in its own transaction. If a later line fails, the
 	            // lines already saved stay committed.
@@ -121,8 +121,8 @@ namespace ZENROVIO.BLLIM
             // state updates the price directly.
             if (tempApproveStatus.IsNotNull && tempApproveStatus.Value == 2)
             {
-                DBHelper.ExecInTransDelegate ED = delegate(DALExecuteArgs o) { return CallERPDataSource.Submit("PGStockBillDetailPermStock",
-                   new { BillHeaderNo = StockBillNo, BillDetailID = StockBillDetailID, Price = CostPrice, SessionID }, o).ReturnValue; };
+                DBHelper.ExecInTransDelegate ED = delegate(DALExecuteArgs o) { CallERPDataSource.Submit("PGStockBillDetailPermStock",
+                   new { BillHeaderNo = StockBillNo, BillDetailID = StockBillDetailID, Price = CostPrice, SessionID }, o); };
 
                 DBHelper.ExecInTrans(args, ED);
             }
@@ -164,9 +164,9 @@ namespace ZENROVIO.BLLIM
             }
             string ReceiveStockBillName = "";
 
-            ED = delegate(DALExecuteArgs o) {  return CallERPDataSource.Submit("AlterIMStockBillHeaderDetail", 
+            ED = delegate(DALExecuteArgs o) {  CallERPDataSource.Submit("AlterIMStockBillHeaderDetail", 
                 new { DetailList = dtDataSource, OutSource = false, InSource = true, CheckLogin = true, CreateOutSourceMaterialStockBill = false, OutSourceStockClass = false, ReceiveStockBillName,
-                                SupplierNCodeID, SessionID, WarehouseNCodeID, DepartmentNCodeID, NeedApprove = needApprove }, o).ReturnValue; };
+                                SupplierNCodeID, SessionID, WarehouseNCodeID, DepartmentNCodeID, NeedApprove = needApprove }, o); };
             // The header and all detail rows from dtDataSource are submitted in one transaction.
             DBHelper.ExecInTrans(args, ED);
 
@@ -197,7 +197,7 @@ namespace ZENROVIO.BLLIM
 
             // Only the first row of dtDetail is passed along with the header fields.
             DBHelper.ExecInTransDelegate ED = delegate(DALExecuteArgs o) {
-                return CallERPDataSource.Submit("WifiIMStockBillHeaderDetail2",
+                CallERPDataSource.Submit("WifiIMStockBillHeaderDetail2",
                new
                {
                    StockBillNo = billNo,
@@ -231,7 +231,7 @@ namespace ZENROVIO.BLLIM
                    OffersType,
                    FirstDetailRow = dtDetail.FirstDataRow
 
-               }, o).ReturnValue;
+               }, o);
             };
              // The out values are set only after the transaction call returns. If it throws,
              // StockBillNo and StockBillName keep their defaults.
