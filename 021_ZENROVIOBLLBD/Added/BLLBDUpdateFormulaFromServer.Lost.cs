@@ -2,8 +2,10 @@
 // file): the data-access steps its WP and BOMDoor syncs call on IDALBDUpdateFormulaFromServer and
 // IDALBDFormulaImport, which neither the interfaces nor DALBDUpdateFormulaFromServer/DALBDFormulaImport
 // hold, and the helpers it calls that no file holds. Their SQL and bodies are in no file: each refuses,
-// so a sync ends in its transaction's rollback with that message. The row insert/update it calls as
-// InsertDataRow/UpdateDataRow stand in BLLBDUpdateFormulaFromServer.3.cs (still pending) as aqg/aqh.
+// so a sync ends in its transaction's rollback with that message. Beside them, the members the pieces
+// .2-.4 use under obfuscated or other names: the row insert/update that .3 holds as aqg/aqh (called
+// InsertDataRow/AddData/AddTrimRowNewID and UpdateDataRow/UpdateData/UpdateTrimRowByID), the DAL
+// objects (apr, aps), the UOM and UOM-group id maps (apt, apu), the code-item import of .4 (aqi).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -23,8 +25,20 @@ namespace ZENROVIO.BLLBD
         private object BLLBDUpdateFormulaFromServer_WP_WPFactorySeries(DALExecuteArgs args, DataRow drFactorySeries, t_BigID CurrentItemNCodeID, t_BigID CurrentFactorySeriesID, t_nDesc CurrentFactorySeriesName, DataRow[] ItemRows, t_DTSmall UpdateTime) { throw Lost("the series step (WP_WPFactorySeries)"); }
         private static object ConvertByStringMaxTime(object value) { throw Lost("ConvertByStringMaxTime"); }
         private static void MapColumnValue(string targetColumn, string sourceColumn, DataTable table) { throw Lost("MapColumnValue"); }
-        private void InsertDataRow(DALExecuteArgs e, DataRow row, string strTableName, bool identityInsert, string varFitIDColumn, out long varFitIDValue) { throw Lost("InsertDataRow"); }
-        private void UpdateDataRow(DALExecuteArgs e, DataRow row, string strTableName, string varFitIDDescription, long varFitIDColumn) { throw Lost("UpdateDataRow"); }
+        private void InsertDataRow(DALExecuteArgs e, DataRow row, string strTableName, bool identityInsert, string varFitIDColumn, out long varFitIDValue) { aqg(e, row, strTableName, identityInsert, varFitIDColumn, out varFitIDValue); }
+        private void AddData(DALExecuteArgs e, DataRow row, string strTableName, bool identityInsert, string varFitIDColumn, out long varFitIDValue) { aqg(e, row, strTableName, identityInsert, varFitIDColumn, out varFitIDValue); }
+        private void AddTrimRowNewID(DALExecuteArgs e, DataRow row, string strTableName, bool identityInsert, string varFitIDColumn, out long varFitIDValue) { aqg(e, row, strTableName, identityInsert, varFitIDColumn, out varFitIDValue); }
+        private void UpdateDataRow(DALExecuteArgs e, DataRow row, string strTableName, string varFitIDDescription, long varFitIDColumn) { aqh(e, row, strTableName, varFitIDDescription, varFitIDColumn); }
+        private void UpdateData(DALExecuteArgs e, DataRow row, string strTableName, string varFitIDDescription, long varFitIDColumn) { aqh(e, row, strTableName, varFitIDDescription, varFitIDColumn); }
+        private void UpdateTrimRowByID(DALExecuteArgs e, DataRow row, string strTableName, string varFitIDDescription, long varFitIDColumn) { aqh(e, row, strTableName, varFitIDDescription, varFitIDColumn); }
+
+        private IDALBDUpdateFormulaFromServer apr { get { return dalUpdateFormulaFromServer; } }
+        private IDALBDFormulaImport aps { get { return dalFormulaImport; } }
+        private readonly Dictionary<long, long> apt = new Dictionary<long, long>();
+        private readonly Dictionary<long, long> apu = new Dictionary<long, long>();
+        private long aqi(DALExecuteArgs e, DataTable lv_dtBDNCode, long OrgNCodeItemID) { return AddNCodeItemRecursive(e, lv_dtBDNCode, OrgNCodeItemID); }
+        private static object aqu(DataTable table) { return table; }
+        private static object ara(IDALBDUpdateFormulaFromServer dal, DALExecuteArgs e, t_nDesc TableName, t_nDesc Filter) { return dal.ExistsData(e, TableName, Filter); }
 
         private static class DataTableHelper
         {
@@ -42,6 +56,11 @@ namespace ZENROVIO.BLLBD
     internal static class UpdateFormulaFromServerDALSteps
     {
         private static Exception Lost(string name) { return BLLBDUpdateFormulaFromServer.Lost("the DAL step " + name); }
+
+        // The DAL's queries under the names .2 and .3 call them.
+        internal static DataRow SearchData(this IDALBDUpdateFormulaFromServer dal, DALExecuteArgs args, t_nDesc TableName, t_nDesc Filter) { return dal.ExistsData(args, TableName, Filter); }
+        internal static bool ExistsNCode(this IDALBDUpdateFormulaFromServer dal, DALExecuteArgs args, t_nDesc NCode, t_nDesc NCodeName) { return dal.VerifyExistsNCode(args, NCode, NCodeName); }
+        internal static DataTable GetIDParam(this IDALBDUpdateFormulaFromServer dal, DALExecuteArgs args, t_nDesc TableName) { return dal.GetSysobjects(args, TableName); }
 
         internal static void BLLBDUpdateToBDClient_BDNCodeClass(this IDALBDFormulaImport dal, DALExecuteArgs args, long FactorySeriesID, DataTable BDNCodeClass) { throw Lost("BLLBDUpdateToBDClient_BDNCodeClass"); }
 

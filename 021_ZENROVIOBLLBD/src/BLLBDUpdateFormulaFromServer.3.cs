@@ -7,6 +7,7 @@ using ZENROVIO.BLLCommon;
 
 using CYSAREX.DWPUB;
 using CYSAREX.DWPUB.BLL;
+using DW = ZENROVIO;
 
 namespace ZENROVIO.BLLBD
 {
@@ -260,7 +261,7 @@ namespace ZENROVIO.BLLBD
 
             if (varFitIDColumn != "")
             {
-                apr.TableCommonInsert(e, new t_BigDesc(sb.ToString()), ref o_ID);
+                apr.TableCommonInsert(e, new t_BigDesc(sb.ToString()), out o_ID);
                 if (o_ID.Value != null)
                     varFitIDValue = (Int64)o_ID.Value;
             }
@@ -338,7 +339,7 @@ namespace ZENROVIO.BLLBD
             {
                 builderTwo.Append("update " + strTableName + " set " + builder.ToString());
                 builderTwo.Append(" where " + varFitIDDescription + "=" + varFitIDColumn.ToString());
-                apr.TableCommonInsert(e, new t_BigDesc(builderTwo.ToString()), ref o_ID);
+                apr.TableCommonInsert(e, new t_BigDesc(builderTwo.ToString()), out o_ID);
             }
         }
         #endregion

@@ -159,7 +159,7 @@ namespace ZENROVIO.BLLBD
                         if (lv_drowMMUOM["IsBaseUOM"].ToString().Trim() == "1")
                         {
                             var lv_strSql = string.Format(@"update MMUOMGroup set UOMGroupBaseUOMID = {0} where UOMGroupID={1}", NewUOMIDTemp, NewUOMGroupID);
-                            apr.TableCommonInsert(e, new t_BigDesc(lv_strSql), ref lv_NewID);
+                            apr.TableCommonInsert(e, new t_BigDesc(lv_strSql), out lv_NewID);
                         }
                         if (apt.ContainsKey(OrgUOMID))
                         {
