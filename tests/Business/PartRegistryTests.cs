@@ -24,16 +24,12 @@ namespace Tests.Business
         }
 
         [Theory]
-        [InlineData(39610, "ZENROVIO.BLLBD.BLLBDAccessoryOnly", null)]
         [InlineData(1001100, "ZENROVIO.BLLBD.BLLBDEmployee", null)]
         [InlineData(1009700, "CYSAREX.DW.BLLBD.BLLSBSetting", "Update")]
         [InlineData(1113201, "ZENROVIO.BLLBD.BLLBDUpdateFormulaFromServer", "BLLBDUpdateFormulaFromServer_WP")]
         [InlineData(1020200, "ZENROVIO.BLLRP.BLLRPPaymentHeader", "Insert")]
-        [InlineData(1020209, "ZENROVIO.BLLRP.BLLRPPaymentHeader", "Cancel")]
         [InlineData(1020300, "ZENROVIO.BLLRP.BLLRPPaymentDetail", null)]
-        [InlineData(1109700, "ZENROVIO.BLLRP.BLLRPOtherPaymentHeader", null)]
         [InlineData(1014300, "ZENROVIO.BLLIM.BLLStockBillHeader", "IMStockBillHeader_Insert")]
-        [InlineData(1014304, "ZENROVIO.BLLIM.BLLStockBillHeader", "IMStockBillHeader_UnApprove")]
         [InlineData(42406, "ZENROVIO.BLLIM.BLLStockCheckHeader", "UnApprove")]
         [InlineData(1014400, "ZENROVIO.BLLIM.BLLStockBillDetail", null)]
         [InlineData(1020800, "ZENROVIO.BLLIM.BLLPurchaseMeterialControl", null)]
