@@ -391,5 +391,8 @@ namespace CYSAREX.DWPUB.BLL
         MMBOMHeaderCal_CalBySNFormula = 271509,
         MMBOMHeaderCal_SalesOrderSamePatternCulPrice = 271510,
         MMBOMHeaderCal_ReCalMaterialOne = 271511,
+        // BD's update from the server (BLLBDUpdateFormulaFromServer), as BD's AssemblyStart registers it.
+        SPType_UpdateFormulaFromServer_WP = 1113201,
+        SPType_UpdateFormulaFromServer_BOMDoor = 1113202,
     }
 }
