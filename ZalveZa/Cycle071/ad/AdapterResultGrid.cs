@@ -118,6 +118,26 @@ namespace ZalveZa.Adapter
         public void SuspendCellValueChangedCal() { SuspendGridCellValueChangedCal(); }
         public void ResumeCellValueChangedCal() { ResumeGridCellValueChangedCal(); }
 
+        // BindGridDataSource's handling of the grid's column filters (the quick filter/sort each column header holds)
+        // around a new data source, on the grid's own operations: in the page's design modes the column filters are
+        // reset (applied to the view unless scroll paging holds only a page); otherwise filters the columns still hold
+        // are applied again to the new rows.
+        private void BindFilterColumnEditor(bool needApply)
+        {
+            grdMain.ClearFilterSort(needApply);
+        }
+
+        /// <summary>Whether the columns hold quick filters to carry over to the rows just bound.</summary>
+        private bool BindTheRecord(bool keepColumnFilters)
+        {
+            return keepColumnFilters && grdMain.ExistsQuickFilter();
+        }
+
+        private void TryRefreshFilterColumnsEditor()
+        {
+            grdMain.ReApplyFilterSort();
+        }
+
         private void grdMain_SelectionChanged(object sender, EventArgs e)
         {
             try
