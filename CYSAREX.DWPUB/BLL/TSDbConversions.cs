@@ -8,6 +8,8 @@ namespace CYSAREX.DWPUB.BLL
     public partial struct t_BigID
     {
         public static implicit operator t_BigID(long? value) { return new t_BigID(value); }
+        /// <summary>The id itself, as BD's formula update casts it (throws when it has no value).</summary>
+        public static explicit operator long(t_BigID id) { return id.Value.Value; }
         /// <summary>An id is empty when it has no value.</summary>
         public bool IsNullOrEmptyOrWhiteSpace() { return Value == null; }
         public static bool operator ==(t_BigID a, t_BigID b) { return a.Value == b.Value; }
@@ -144,6 +146,8 @@ namespace CYSAREX.DWPUB.BLL
         public static bool operator !=(t_Table a, t_Table b) { return !(a == b); }
         public override bool Equals(object obj) { return obj is t_Table && this == (t_Table)obj; }
         public override int GetHashCode() { return Value == null ? 0 : Value.GetHashCode(); }
+        /// <summary>The table's first row; null when it has none.</summary>
+        public DataRow FirstDataRow { get { return Value != null && Value.Rows.Count > 0 ? Value.Rows[0] : null; } }
     }
 
     public partial struct t_Image
