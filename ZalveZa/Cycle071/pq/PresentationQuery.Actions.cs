@@ -169,5 +169,33 @@ namespace ZalveZa.Presentation
                 return bdBillClassID.ToString();
             return info[0]["BDBillClassName"].ToString().Trim();
         }
+
+        /// <summary>"PA": asks the user to confirm the button's action by its text; "No" cancels the action, as the
+        /// edit presentation's "PA" does.</summary>
+        private void PerformAudit(string pConfirm)
+        {
+            if (System.Windows.Forms.MessageBox.Show(string.Concat("", pConfirm), "", System.Windows.Forms.MessageBoxButtons.YesNo,
+                System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
+                throw new Exception("");
+        }
+
+        /// <summary>"FR" (ButtonAction.ConfigResult): the result configuration of this query, as the edit presentation
+        /// shows it for its queries; confirmed, the query's data set is applied again.</summary>
+        private void OpenFastReport()
+        {
+            DataView keys, unused, config;
+            string criteria;
+            GetCriteriaProjectData(out keys, out unused, out config, out criteria);
+            Dictionary<PresentationQuery, QueryResultInfo> info = new Dictionary<PresentationQuery, QueryResultInfo>();
+            info.Add(this, new QueryResultInfo(this, keys, config, criteria));
+            if (new ZalveZa.UIBase.UIResultConfigSeries(info).ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                SetPresentDataSet();
+        }
+
+        // The print log's steps (WritePrinLogByOperationLog, which nothing calls) and the adapter-control relation
+        // (PresentationEdit.SetAdapterAdapterAndControlRelations, which nothing calls): no file shows their work.
+        private void UpdateCurshowInfo() { }
+        private void RecordObjPrint(RequestReportArgs args) { }
+        internal void SetAdapterAdapterAndControlRelation() { }
     }
 }
