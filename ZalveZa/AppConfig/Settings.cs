@@ -41,6 +41,24 @@ namespace ZalveZa.AppConfig
             return true;
         }
 
+        /// <summary>Reads a yes/no configuration value (true/false or a number, non-zero is yes); false when it is not set
+        /// or is not such a value, the value then unchanged.</summary>
+        public static bool GetConfigValue(string name, ref bool value)
+        {
+            string text = null;
+            if (!GetConfigValue(name, ref text))
+                return false;
+            bool flag;
+            int number;
+            if (bool.TryParse(text.Trim(), out flag))
+                value = flag;
+            else if (int.TryParse(text.Trim(), out number))
+                value = number != 0;
+            else
+                return false;
+            return true;
+        }
+
         public static void SetConfigValue(string name, string value)
         {
             s_Config[name] = value ?? "";
