@@ -138,6 +138,12 @@ namespace ZalveZa.Adapter
             grdMain.ReApplyFilterSort();
         }
 
+        /// <summary>Redraws the rows (after ChangeBlueRedStyle switched the bill's colours).</summary>
+        public void RefreshBillRows()
+        {
+            grdMain.Refresh();
+        }
+
         private void grdMain_SelectionChanged(object sender, EventArgs e)
         {
             try
