@@ -1,8 +1,6 @@
-// Members of AdapterButtonBase that PresentationQuery/PresentationEdit call and the class did not declare, written
-// from their callers: the direct-fax ("export") template, the report-template rebuild under the query page's name,
-// and the adapter name/tag PresentationEdit reads for the approve action text (set by no file here).
-using System.Data;
-
+// Members of AdapterButtonBase that PresentationEdit calls and the class did not declare, written from their callers:
+// the direct-fax ("export") template, and the adapter name/tag it reads for the approve action text (set by no file
+// here).
 namespace ZalveZa.Adapter
 {
     public abstract partial class AdapterButtonBase
@@ -15,12 +13,6 @@ namespace ZalveZa.Adapter
         internal int GetExportReportTemplateID()
         {
             return defaultDirectFaxTemplateID;
-        }
-
-        /// <summary>The report templates the query page's template dialog returns rebuild the report buttons.</summary>
-        internal void OnReportTemplateConfig(DataTable dtReportTemplate)
-        {
-            RebuildReportButtons(dtReportTemplate);
         }
     }
 }

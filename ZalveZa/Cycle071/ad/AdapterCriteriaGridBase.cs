@@ -135,9 +135,6 @@ namespace ZalveZa.Adapter
         public void EnableQueryButton() { Button button = FindQueryButton(); if (button != null) button.Enabled = true; }
         public void PerformButtonQuery() { Button button = FindQueryButton(); if (button != null) button.PerformClick(); }
 
-        public bool IsJumpDirectlyMatchQuery { get { return IsAutoUsed; } }
-        public void DontJumpDirectlyMatchQuery() { CanCelIsAutoUsed(); }
-        public void JumpDirectlyMatchQuery(bool jumpDirectly) { SaveIsAutoUsed(jumpDirectly); }
         public object GetCriteriaEditorValue(string strFieldName) { return GetEditorValue(strFieldName); }
 
         private int TranStrToInt(string value)

@@ -12,11 +12,7 @@ namespace ZalveZa.IAdapter
         void EnableQueryButton();
         void PerformButtonQuery();
 
-        // Names PresentationQuery/PluginQuery call for members the contract declares under others (see CALLERS.md):
-        // the "open directly with this project next time" flag (IsAutoUsed) and the editor value (GetEditorValue).
-        bool IsJumpDirectlyMatchQuery { get; }
-        void DontJumpDirectlyMatchQuery();
-        void JumpDirectlyMatchQuery(bool jumpDirectly);
+        // The name PluginQuery and PresentationQuery call for GetEditorValue (see CALLERS.md).
         object GetCriteriaEditorValue(string strFieldName);
     }
 }
