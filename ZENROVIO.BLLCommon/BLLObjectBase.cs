@@ -232,5 +232,36 @@ namespace ZENROVIO.BLLCommon
 
         /// <summary>The base initialisation of the BD/SB objects.</summary>
         protected void InitBLLSB() { }
+
+        // The same construction hook under the names the WP classes call it (InitializeSP, ReflectionObject, Init(this),
+        // InitializationWhenIsInFramework, SetServiceNameValue, Configure, the obfuscated dpl/dpu); nothing in the files shows more.
+        protected void InitializeSP(object instance) { }
+        protected void ReflectionObject(object instance) { }
+        protected void Init(object instance) { }
+        protected void InitializationWhenIsInFramework() { }
+        protected void SetServiceNameValue(object instance) { }
+        public static void Configure(object instance) { }
+        protected void dpl(object instance) { }
+        protected void dpu(object instance) { }
+
+        /// <summary>Whether the object works on the database (WP's lattice classes create their DAL only then): the
+        /// server's BLL objects always do.</summary>
+        protected bool IsUseDB() { return true; }
+
+        /// <summary>The user's right check WP's program classes run when built outside the server; what it checks is
+        /// in no file.</summary>
+        protected void CheckRight()
+        {
+            throw new NotSupportedException("The user right check of this object is not available.");
+        }
+
+        /// <summary>Set when a caller's transaction is in use; WP's door-struct classes then open none of their own.</summary>
+        protected bool bIsOuterTransaction;
+        /// <summary>The object's own transaction (set, never read, by the WP door-struct classes).</summary>
+        protected object iDalTransaction;
+        /// <summary>The statements run in the caller's transaction (DBHelper.ExecInTrans): no separate transaction object.</summary>
+        protected object CreateDalTransaction() { return null; }
+        /// <summary>The object's cache context (WP's BLLWPItemWindowSetting sets it when its cache flag is on).</summary>
+        protected object mCacheContext;
     }
 }

@@ -21,7 +21,7 @@ namespace ZENROVIO.BLLWP
 	    public IDALMMItemDXF mMMItemDXF; 
 		public BLLMMItemDXF()
 		{
-		    this.mMMItemDXF = (IDALMMItemDXF)DataOpeartion.CreateMMItemDXF();
+		    this.mMMItemDXF = (IDALMMItemDXF)DALFactoryWP.DataOpeartion.CreateMMItemDXF();
 		}
 		
 		

@@ -21,7 +21,7 @@ namespace ZENROVIO.BLLWP
 	    public IDALSMInvoiceDetailWindResult mSMInvoiceDetailWindResult; 
 		public BLLSMInvoiceDetailWindResult()
 		{
-		    this.mSMInvoiceDetailWindResult = (IDALSMInvoiceDetailWindResult)DataOpeartion.CreateSMInvoiceDetailWindResult();
+		    this.mSMInvoiceDetailWindResult = (IDALSMInvoiceDetailWindResult)DALFactoryWP.DataOpeartion.CreateSMInvoiceDetailWindResult();
 		}
 		
 		

@@ -14,7 +14,7 @@ namespace ZENROVIO.BLLWP
 
         public BLLWPDoorStructSeriesRefUnit()
         {
-            DataOpeartion.AssemblyUI(this);
+            DALFactoryWP.DataOpeartion.AssemblyUI(this);
             m_DL_WPDoorStructSeriesRefUnit = (IDALWP.IDALWPDoorStructSeriesRefUnit)DALFactoryWP.DataOpeartion.CreateWPDoorStructSeriesRefUnit();
         }
         /// <summary>

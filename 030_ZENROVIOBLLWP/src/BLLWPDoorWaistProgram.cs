@@ -15,7 +15,7 @@ namespace ZENROVIO.BLLWP
 
         public BLLWPDoorWaistProgram()
         {
-            DataOpeartion.AssemblyUI(this);
+            DALFactoryWP.DataOpeartion.AssemblyUI(this);
             // The factory's result is cast to the interface this class calls, so a factory
             // returning another type fails here with InvalidCastException at construction.
             m_DL_WPDoorWaistProgram = (IDALWP.IDALWPDoorWaistProgram)DALFactoryWP.DataOpeartion.CreateWPDoorWaistProgram();

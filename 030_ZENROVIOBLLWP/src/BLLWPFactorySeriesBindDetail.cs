@@ -34,7 +34,7 @@ namespace ZENROVIO.BLLWP
         {
             string MethodStr = "";
 
-            switch (iSPType)
+            switch ((SPType)iSPType)
             {
                 #region
                 case SPType.WPFactorySeriesBindDetail_Edit://(1233001)

@@ -27,7 +27,7 @@ namespace ZENROVIO.BLLWP
             this.mWPFactorySeriesConnectInfo = (IDALWPFactorySeriesConnectInfo)DataOpeartion.CreateWPFactorySeriesConnectInfo();
             // The produce-code business object is obtained through the helper's event by its enum
             // key, not created directly.
-            this.mWPFactorySeriesProduceCode = (IBLLWPFactorySeriesProduceCode)BLLHelper.RaiseGetBLLObjectEvent((int)BLLObject.BLL_WPFactorySeriesProduceCode);
+            this.mWPFactorySeriesProduceCode = (IBLLWPFactorySeriesProduceCode)BLLHelper.RaiseGetBLLObjectEvent((int)SPType.BLL_WPFactorySeriesProduceCode);
         }
 
         /// <summary>

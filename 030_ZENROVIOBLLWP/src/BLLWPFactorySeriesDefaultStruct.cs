@@ -38,15 +38,15 @@ namespace ZENROVIO.BLLWP
         protected override string OnGetSPTypeMethod(int iSPType)
         {
             string sResult = "";
-            switch ((BLLSPTypeEx.WPFactorySeriesDefaultStruct)iSPType)
+            switch ((SPType)iSPType)
             {
-                case BLLSPTypeEx.WPFactorySeriesDefaultStruct.Save: { sResult = "WPFactorySeriesDefaultStruct_Save"; break; };
-                case BLLSPTypeEx.WPFactorySeriesDefaultStruct.Delete: { sResult = "WPFactorySeriesDefaultStruct_Delete"; break; };
+                case SPType.WPFactorySeriesDefaultStruct_Save: { sResult = "WPFactorySeriesDefaultStruct_Save"; break; };
+                case SPType.WPFactorySeriesDefaultStruct_Delete: { sResult = "WPFactorySeriesDefaultStruct_Delete"; break; };
 
                 // The door-leaf material set codes live in this class's enum but map to
                 // WPDoorFanMaterialSet procedures.
-                case BLLSPTypeEx.WPFactorySeriesDefaultStruct.SaveDoorFanMaterialSet: { sResult = "WPDoorFanMaterialSet_Save"; break; };
-                case BLLSPTypeEx.WPFactorySeriesDefaultStruct.DeleteDoorFanMaterialSet: { sResult = "WPDoorFanMaterialSet_Delete"; break; };
+                case SPType.WPFactorySeriesDefaultStruct_SaveDoorFanMaterialSet: { sResult = "WPDoorFanMaterialSet_Save"; break; };
+                case SPType.WPFactorySeriesDefaultStruct_DeleteDoorFanMaterialSet: { sResult = "WPDoorFanMaterialSet_Delete"; break; };
                 default: { break; };
             }
             return sResult;

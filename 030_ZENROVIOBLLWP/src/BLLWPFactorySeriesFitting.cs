@@ -45,40 +45,40 @@ namespace ZENROVIO.BLLWP
 
             switch (iSPType)
             {
-                case (int)ProcedureConst.SPWPFactorySeriesFitting_Insert:
+                case (int)SPType.SPWPFactorySeriesFitting_Insert:
                     strSPType = "WPFactorySeriesFitting_Insert";
                     break;
-                case (int)ProcedureConst.SPWPFactorySeriesFitting_Update:
+                case (int)SPType.SPWPFactorySeriesFitting_Update:
                     strSPType = "WPFactorySeriesFitting_Update";
                     break;
-                case (int)ProcedureConst.SPWPFactorySeriesFitting_Delete:
+                case (int)SPType.SPWPFactorySeriesFitting_Delete:
                     strSPType = "WPFactorySeriesFitting_Delete";
                     break;
-                case (int)ProcedureConst.SPWPFactorySeriesFitting_Get:
+                case (int)SPType.SPWPFactorySeriesFitting_Get:
                     strSPType = "WPFactorySeriesFitting_Get";
                     break;
-                case (int)ProcedureConst.SPWPProduceFitting_Query:
+                case (int)SPType.SPWPProduceFitting_Query:
                     strSPType = "WPProduceFitting_Query";
                     break;
-                case (int)ProcedureConst.SPWPProduceFitting_Insert:
+                case (int)SPType.SPWPProduceFitting_Insert:
                     strSPType = "WPProduceFitting_Insert";
                     break;
-                case (int)ProcedureConst.SPWPProduceFitting_Update:
+                case (int)SPType.SPWPProduceFitting_Update:
                     strSPType = "WPProduceFitting_Update";
                     break;
-                case (int)ProcedureConst.SPWPProduceFitting_Delete:
+                case (int)SPType.SPWPProduceFitting_Delete:
                     strSPType = "WPProduceFitting_Delete";
                     break;
-                case (int)ProcedureConst.SPWPProduceFittingGCode_Insert:
+                case (int)SPType.SPWPProduceFittingGCode_Insert:
                     strSPType = "WPProduceFittingGCode_Insert";
                     break;
-                case (int)ProcedureConst.SPWPProduceFittingGCode_Update:
+                case (int)SPType.SPWPProduceFittingGCode_Update:
                     strSPType = "WPProduceFittingGCode_Update";
                     break;
-                case (int)ProcedureConst.SPWPProduceFittingGCode_Delete:
+                case (int)SPType.SPWPProduceFittingGCode_Delete:
                     strSPType = "WPProduceFittingGCode_Delete";
                     break;
-                case (int)ProcedureConst.SPWPProduceFittingGCode_Query:
+                case (int)SPType.SPWPProduceFittingGCode_Query:
                     strSPType = "WPProduceFittingGCode_Query";
                     break;
                 default:

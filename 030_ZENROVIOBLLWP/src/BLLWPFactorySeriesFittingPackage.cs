@@ -31,7 +31,7 @@ namespace ZENROVIO.BLLWP
         {
             // The factory result is cast to the interface, so a factory returning another type
             // fails here with an invalid cast rather than later.
-            mWPFactorySeriesFittingPackage =(IDALWPFactorySeriesFittingPackage) DataOpeartion.CreateWPFactorySeriesFittingPackage();
+            mWPFactorySeriesFittingPackage =(IDALWPFactorySeriesFittingPackage) DALFactoryWP.DataOpeartion.CreateWPFactorySeriesFittingPackage();
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace ZENROVIO.BLLWP
         public BLLWPFormulaMoreCondition()
         {
             //根据数据库类型创建操作需要的所有对象实例
-            mWPFormulaMoreCondition = (IDALWPFormulaMoreCondition)DataOpeartion.CreateWPFormulaMoreCondition();            
+            mWPFormulaMoreCondition = (IDALWPFormulaMoreCondition)DALFactoryWP.DataOpeartion.CreateWPFormulaMoreCondition();            
 
             mWPFormula = new BLLWPFormula();
         }

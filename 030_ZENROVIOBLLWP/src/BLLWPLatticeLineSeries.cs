@@ -41,13 +41,13 @@ namespace ZENROVIO.BLLWP
             string d = "";
             switch(iSPType)
             {
-                case (int)ZENROVIO.Base.BLLBase.BLLActionType.atInsert:
+                case (int)SPType.WPLatticeLineSeries_Insert:
                     d = "WPLatticeLineSeries_Insert";
                     break;
-                case (int)ZENROVIO.Base.BLLBase.BLLActionType.atUpdate:
+                case (int)SPType.WPLatticeLineSeries_Update:
                     d = "WPLatticeLineSeries_Update";
                     break;
-                case (int)ZENROVIO.Base.BLLBase.BLLActionType.atDelete:
+                case (int)SPType.WPLatticeLineSeries_Delete:
                     d = "WPLatticeLineSeries_Delete";
                     break;
             }

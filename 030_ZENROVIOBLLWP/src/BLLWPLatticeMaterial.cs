@@ -43,13 +43,13 @@ namespace ZENROVIO.BLLWP
             switch (iSPType)
             {
                 //新增
-                case (int)DALFactoryConstant.SPType.BLLWPLatticeMaterial_Insert:
+                case (int)SPType.BLLWPLatticeMaterial_Insert:
                     return "BLLWPLatticeMaterial_Insert";
                 //修改
-                case (int)DALFactoryConstant.SPType.BLLWPLatticeMaterial_Update:
+                case (int)SPType.BLLWPLatticeMaterial_Update:
                     return "BLLWPLatticeMaterial_Update";
                 //刪除
-                case (int)DALFactoryConstant.SPType.BLLWPLatticeMaterial_Delete:
+                case (int)SPType.BLLWPLatticeMaterial_Delete:
                     return "BLLWPLatticeMaterial_Delete";
 
                 // Any operation not handled by this class resolves to an empty name.

@@ -42,13 +42,13 @@ namespace ZENROVIO.BLLWP
             switch (iSPType)
             {
                 //新增
-                case (int)DALFactoryConstant.SPType.BLLWPLatticeMaterialBind_Insert:
+                case (int)SPType.BLLWPLatticeMaterialBind_Insert:
                     return "BLLWPLatticeMaterialBind_Insert";
                 //修改
-                case (int)DALFactoryConstant.SPType.BLLWPLatticeMaterialBind_Update:
+                case (int)SPType.BLLWPLatticeMaterialBind_Update:
                     return "BLLWPLatticeMaterialBind_Update";
                 //刪除
-                case (int)DALFactoryConstant.SPType.BLLWPLatticeMaterialBind_Delete:
+                case (int)SPType.BLLWPLatticeMaterialBind_Delete:
                     return "BLLWPLatticeMaterialBind_Delete";
 
                 // Codes outside the three binding operations resolve to an empty name.

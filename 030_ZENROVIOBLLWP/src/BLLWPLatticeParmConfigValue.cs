@@ -41,7 +41,7 @@ namespace ZENROVIO.BLLWP
             switch (iSPType)
             {
                 //保存
-                case (int)DALFactoryConstant.SPType.BLLWPLatticeParmConfigValue_Save:
+                case (int)SPType.BLLWPLatticeParmConfigValue_Save:
                     return "BLLWPLatticeParmConfigValue_Save";
 
                 default:

@@ -40,8 +40,8 @@ namespace ZENROVIO.BLLWP
         {
             // Both data-access objects are created here because insert writes to the level table
             // and the lattice style table in one transaction.
-            mWPLatticeStyleLevel = (IDALWPLatticeStyleLevel)DataOpeartion.CreateWPLatticeStyleLevel();
-            mWPLatticeStyle = (IDALWPLatticeStyle)DataOpeartion.CreateWPLatticeStyle();
+            mWPLatticeStyleLevel = (IDALWPLatticeStyleLevel)DALFactoryWP.DataOpeartion.CreateWPLatticeStyleLevel();
+            mWPLatticeStyle = (IDALWPLatticeStyle)DALFactoryWP.DataOpeartion.CreateWPLatticeStyle();
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace ZENROVIO.BLLWP
 
             String spName;
 
-            if (iSPType == (int)LocalSPType.WPMaterialMoreSetting_Get)
+            if (iSPType == (int)SPType.WPMaterialMoreSetting_Get)
 
             {
 
@@ -51,7 +51,7 @@ namespace ZENROVIO.BLLWP
 
             }
 
-            else if (iSPType == (int)LocalSPType.WPMaterialMoreSetting_Update)
+            else if (iSPType == (int)SPType.WPMaterialMoreSetting_Update)
 
             {
 

@@ -49,32 +49,32 @@ namespace ZENROVIO.BLLWP
             // empty string instead of throwing. Callers that look up a procedure name should be
             // prepared for that empty result.
             string strMethod = "";
-            // Each returned name is spelled the same as its SPTypeFlag member. A code added to
-            // SPTypeFlag needs its own case here, or it falls through to the empty result.
+            // Each returned name is spelled the same as its SPType member. A code added to
+            // SPType needs its own case here, or it falls through to the empty result.
             switch (iSPType)
             {
                 #region 生产铰链                
                 // The codes for the hinge rules map to procedure names of the same spelling.
-                case (int)SPTypeFlag.WPProduceHinge_Insert:
+                case (int)SPType.WPProduceHinge_Insert:
                     strMethod = "WPProduceHinge_Insert";
                     break;
-                case (int)SPTypeFlag.WPProduceHinge_Update:
+                case (int)SPType.WPProduceHinge_Update:
                     strMethod = "WPProduceHinge_Update";
                     break;
-                case (int)SPTypeFlag.WPProduceHinge_Delete:
+                case (int)SPType.WPProduceHinge_Delete:
                     strMethod = "WPProduceHinge_Delete";
                     break;
                 #endregion
                 #region 生产铰链─配置
                 // The codes for the per-point settings follow the same naming pattern as the hinge
                 // rules above.
-                case (int)SPTypeFlag.WPProduceHingeSetting_Insert:
+                case (int)SPType.WPProduceHingeSetting_Insert:
                     strMethod = "WPProduceHingeSetting_Insert";
                     break;
-                case (int)SPTypeFlag.WPProduceHingeSetting_Update:
+                case (int)SPType.WPProduceHingeSetting_Update:
                     strMethod = "WPProduceHingeSetting_Update";
                     break;
-                case (int)SPTypeFlag.WPProduceHingeSetting_Delete:
+                case (int)SPType.WPProduceHingeSetting_Delete:
                     strMethod = "WPProduceHingeSetting_Delete";
                     break;
 
@@ -83,7 +83,7 @@ namespace ZENROVIO.BLLWP
                 // Only a single save code is mapped for the defaults. WPProduceHingeDefault_Save
                 // picks between the data layer insert and update calls itself, so no separate
                 // insert or update code appears in this list.
-                case (int)SPTypeFlag.WPProduceHingeDefault_Save:
+                case (int)SPType.WPProduceHingeDefault_Save:
                     strMethod = "WPProduceHingeDefault_Save";
                     break;
                 #endregion

@@ -38,7 +38,7 @@ namespace ZENROVIO.BLLWP
         protected override string OnGetSPTypeMethod(int iSPType)
         {
             string strResult;
-            switch (iSPType)
+            switch ((SPType)iSPType)
             {
                 case SPType.WPProgramFormula_INSERT:
                     strResult = "Insert";

@@ -103,8 +103,8 @@ namespace ZENROVIO.BLLWP
 
             // Format and reserved-word checks run before the database uniqueness check, so a badly
             // formed code never costs a query. ParmCode.Value must not be null, or ToString fails.
-            ParmCodeChecker.CheckCodeFormat(ParmCode.Value.ToString());
-            ParmCodeChecker.CheckCodeWord(ParmCode.Value.ToString());
+            CodeChecker.CheckCodeFormat(ParmCode.Value.ToString());
+            CodeChecker.CheckCodeWord(ParmCode.Value.ToString());
 
             // ID 0 stands for a record that does not exist yet, so the uniqueness check within the
             // program compares against every existing parameter.
@@ -147,8 +147,8 @@ namespace ZENROVIO.BLLWP
                 }
             }
 
-            ParmCodeChecker.CheckCodeFormat(ParmCode.Value.ToString());
-            ParmCodeChecker.CheckCodeWord(ParmCode.Value.ToString());
+            CodeChecker.CheckCodeFormat(ParmCode.Value.ToString());
+            CodeChecker.CheckCodeWord(ParmCode.Value.ToString());
 
             // The current parameter's own id is passed so that keeping an unchanged code does not
             // count as a duplicate of itself.

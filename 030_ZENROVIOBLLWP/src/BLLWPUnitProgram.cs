@@ -40,15 +40,15 @@ namespace ZENROVIO.BLLWP
             string cstrRtn = "";
             switch (iSPType)
             {
-                case (int)DoorSPType.WPUnitProgram.Insert:
+                case (int)SPType.WPUnitProgram_Insert:
                     cstrRtn = "WPUnitProgram_Insert"; break;
-                case (int)DoorSPType.WPUnitProgram.Update:
+                case (int)SPType.WPUnitProgram_Update:
                     cstrRtn = "WPUnitProgram_Update"; break;
-                case (int)DoorSPType.WPUnitProgram.Delete:
+                case (int)SPType.WPUnitProgram_Delete:
                     cstrRtn = "WPUnitProgram_Delete"; break;
-                case (int)DoorSPType.WPUnitProgram.SaveFormula:
+                case (int)SPType.WPUnitProgram_SaveFormula:
                     cstrRtn = "WPUnitProgram_SaveFormula"; break;
-                case (int)DoorSPType.WPUnitProgram.GetRefUnit:
+                case (int)SPType.WPUnitProgram_GetRefUnit:
                     cstrRtn = "WPUniProgram_GetRefUnit"; break;
                 default:
                     break;

@@ -38,7 +38,7 @@ namespace ZENROVIO.BLLWP
 			#region Constructor
 			public BLLWPUnitProgramCustomCategory()		 
 			{
-				this.DALObj = DataOpeartion.CreateWPUnitProgramCustomCategory();
+				this.DALObj = DALFactoryWP.DataOpeartion.CreateWPUnitProgramCustomCategory();
 			}
 			#endregion
 		
@@ -51,7 +51,7 @@ namespace ZENROVIO.BLLWP
 			{
 				string strRes;
 				SPType enumSPType = (SPType)iSPType;
-				switch (SPType)
+				switch (enumSPType)
 				{
 					case SPType.WPUnitProgramCustomCategory_Insert:
 						strRes = "WPUnitProgramCustomCategory_Insert";

@@ -21,7 +21,7 @@ namespace ZENROVIO.BLLWP
         {
             // The data-access object is created once per instance, and every operation in this
             // class goes through it.
-            mWPUnitProgramCustomDetail = (IDALWPUnitProgramCustomDetail)DataOpeartion.CreateWPUnitProgramCustomDetail();
+            mWPUnitProgramCustomDetail = (IDALWPUnitProgramCustomDetail)DALFactoryWP.DataOpeartion.CreateWPUnitProgramCustomDetail();
         }
 
         /// <summary>

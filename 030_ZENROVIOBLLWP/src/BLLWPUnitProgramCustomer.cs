@@ -23,7 +23,7 @@ namespace ZENROVIO.BLLWP
 		public ZENROVIO.IDALWP.IDALWPUnitProgramCustomer mWPUnitProgramCustomer;
 		public BLLWPUnitProgramCustomer()
 		{
-			mWPUnitProgramCustomer = (ZENROVIO.IDALWP.IDALWPUnitProgramCustomer)DataOpeartion.CreateWPUnitProgramCustomer();
+			mWPUnitProgramCustomer = (ZENROVIO.IDALWP.IDALWPUnitProgramCustomer)DALFactoryWP.DataOpeartion.CreateWPUnitProgramCustomer();
 		}
 		/// <summary>
 		/// Maps a numeric procedure code to an operation name; only 1230504 is known, and any other

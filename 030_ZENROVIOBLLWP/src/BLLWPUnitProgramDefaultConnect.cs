@@ -25,7 +25,7 @@ namespace ZENROVIO.BLLWP
         public BLLWPUnitProgramDefaultConnect()
             : base()
         {
-            mWPUnitProgramDefaultConnect =(IDALWPUnitProgramDefaultConnect) DataOpeartion.CreateWPUnitProgramDefaultConnect();
+            mWPUnitProgramDefaultConnect =(IDALWPUnitProgramDefaultConnect) DALFactoryWP.DataOpeartion.CreateWPUnitProgramDefaultConnect();
         }
 
         /// <summary>

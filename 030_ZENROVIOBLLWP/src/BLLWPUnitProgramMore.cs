@@ -28,7 +28,7 @@ namespace ZENROVIO.BLLWP
 		private object mWPUnitProgramMore;
 		public BLLWPUnitProgramMore()
 		{
-			mWPUnitProgramMore = DataOpeartion.CreateWPUnitProgramMore();
+			mWPUnitProgramMore = DALFactoryWP.DataOpeartion.CreateWPUnitProgramMore();
 		}
 		/// <summary>
 		/// Codes 1240900, 1240901 and 1240902 map to Insert, Update and Delete; any other code

@@ -39,7 +39,7 @@ namespace ZENROVIO.BLLWP
 			{
 			    // The cast fails at construction if the factory returns an object that does not
 			    // implement IDALWPVerticalViewLockSettingProgram.
-			    this.mWPVerticalViewLockSettingProgram = (IDALWPVerticalViewLockSettingProgram)DataOpeartion.CreateWPVerticalViewLockSettingProgram();
+			    this.mWPVerticalViewLockSettingProgram = (IDALWPVerticalViewLockSettingProgram)DALFactoryWP.DataOpeartion.CreateWPVerticalViewLockSettingProgram();
 			}
 		    #endregion
 
@@ -52,7 +52,7 @@ namespace ZENROVIO.BLLWP
 	        {
 	            string strRes;
 	            SPType enumSPType = (SPType)iSPType;
-	            switch (SPType)
+	            switch (enumSPType)
 	            {
 	                case SPType.WPVerticalViewLockSettingProgram_Insert:
 	                    strRes = "WPVerticalViewLockSettingProgram_Insert";

@@ -384,7 +384,7 @@ namespace ZENROVIO.BLLWP
         {
             if (this._daoWPWindowHeader == null)
             {
-                this._daoWPWindowHeader = DataOpeartion.CreateWPWindowHeader();
+                this._daoWPWindowHeader = DALFactoryWP.DataOpeartion.CreateWPWindowHeader();
             }
         }
         #region 中空变性三维处理
@@ -423,7 +423,7 @@ namespace ZENROVIO.BLLWP
         private IDALWPMaterialParm _materialParm;
         public BLLWPMaterialParm()
         {
-            this._materialParm = (IDALWPMaterialParm)DataOpeartion.CreateWPMaterialParm();
+            this._materialParm = (IDALWPMaterialParm)DALFactoryWP.DataOpeartion.CreateWPMaterialParm();
         }
 
         /// <summary>
@@ -472,7 +472,7 @@ namespace ZENROVIO.BLLWP
         private IDALWPWindowSuiteColor _WPWindowSuiteColor;
         public BLLWPWindowSuiteColor()
         {
-            this._WPWindowSuiteColor = (IDALWPWindowSuiteColor)DataOpeartion.CreateWPWindowSuiteColor();
+            this._WPWindowSuiteColor = (IDALWPWindowSuiteColor)DALFactoryWP.DataOpeartion.CreateWPWindowSuiteColor();
         }
         /// <summary>
         /// Only code 1231289 maps to a method; any other code gives "".

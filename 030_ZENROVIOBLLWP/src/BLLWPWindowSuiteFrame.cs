@@ -39,7 +39,7 @@ namespace ZENROVIO.BLLWP
 			{
 			    // The cast fails at construction if the factory does not return an
 			    // IDALWPWindowSuiteFrame.
-			    this.mWPWindowSuiteFrame = (IDALWPWindowSuiteFrame)DataOpeartion.CreateWPWindowSuiteFrame();
+			    this.mWPWindowSuiteFrame = (IDALWPWindowSuiteFrame)DALFactoryWP.DataOpeartion.CreateWPWindowSuiteFrame();
 			}
 		    #endregion
 
@@ -52,7 +52,7 @@ namespace ZENROVIO.BLLWP
 	        {
 	            string strRes;
 	            SPType enumSPType = (SPType)iSPType;
-	            switch (SPType)
+	            switch (enumSPType)
 	            {
 	                case SPType.WPWindowSuiteFrame_Insert:
 	                    strRes = "WPWindowSuiteFrame_Insert";

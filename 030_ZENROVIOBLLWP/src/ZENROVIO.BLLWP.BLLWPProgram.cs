@@ -50,7 +50,7 @@ namespace ZENROVIO.BLLWP
         {
             // An SP type not listed here maps to an empty method name.
             string methodName = "";
-            switch (iSPType)
+            switch ((SPType)iSPType)
             {
                 case SPType.SP_INSERT:
                     methodName = "Insert";

@@ -18,6 +18,8 @@ namespace ZENROVIO.DALFactoryWP
         /// runs.
         /// </summary>
         private static readonly string path;
+        /// <summary>The construction hook the door-waist and ref-unit BLL classes call; nothing in the files shows more.</summary>
+        public static void AssemblyUI(object instance) { }
         /// <summary>
         /// All members are static. An instance of this class carries no state, and creating one
         /// changes nothing about how the factory methods behave.
