@@ -23,6 +23,18 @@ namespace i
     }
 }
 
+namespace f
+{
+    /// <summary>The obfuscated formula-code checks BLLWPDoorStructSeriesFormula runs before a save (f.bs.cvr/cvt/cvs);
+    /// nothing in the files shows what they check.</summary>
+    internal static class bs
+    {
+        public static void cvr(string code) { }
+        public static void cvs(string code) { }
+        public static void cvt(string code) { }
+    }
+}
+
 namespace ZENROVIO.BLLWP
 {
     /// <summary>Where a WP object is built: false here, so the program classes create their DAL (the server-side
@@ -124,6 +136,66 @@ namespace ZENROVIO.BLLWP
         public static void cMy_AddComputeParmValue(string code, string value, int dbType, ref string computeParm)
         {
             throw new NotSupportedException("The formula parameter helper is not available.");
+        }
+    }
+
+    /// <summary>The glass-set reader and change log BLLWPFactoryGlassFormula calls; in no file.</summary>
+    internal static class Common
+    {
+        public static string WPFactorySeries_GetGlassSetJSON(DALExecuteArgs args, params object[] values)
+        {
+            throw new NotSupportedException("The glass-set change log is not available.");
+        }
+        public static void WPS_RecordLogInfo(DALExecuteArgs args, params object[] values)
+        {
+            throw new NotSupportedException("The glass-set change log is not available.");
+        }
+    }
+
+    /// <summary>The work-flow data-state check BLLWPFactorySeriesParmValue runs around its save; in no file.</summary>
+    internal static class DBPageingSearch
+    {
+        internal static class T4CommonBLL
+        {
+            public static readonly WorkFlowDataValidator mWorkFlowDataValidator = new WorkFlowDataValidator();
+        }
+    }
+
+    internal class WorkFlowDataValidator
+    {
+        public string ValidateDataState(DALExecuteArgs args, object SessionID, out bool bHasError, params object[] values)
+        {
+            throw new NotSupportedException("The work-flow data-state check is not available.");
+        }
+    }
+
+    /// <summary>The data-state reports BLLWPFactorySeriesParmValue makes after its save; in no file.</summary>
+    internal static class Tools
+    {
+        public static void ReportDataStateError(DALExecuteArgs args, params object[] values)
+        {
+            throw new NotSupportedException("The data-state report is not available.");
+        }
+        public static void ExistConstraint(DALExecuteArgs args, params object[] values)
+        {
+            throw new NotSupportedException("The data-state report is not available.");
+        }
+    }
+
+    /// <summary>The business objects AssemblyStart registers for 1240900-1240902 and 1992001-1992003: no file holds them.</summary>
+    public class BLLWPExtendConfig : BLLObjectBase
+    {
+        public BLLWPExtendConfig()
+        {
+            throw new NotSupportedException("BLLWPExtendConfig is not available.");
+        }
+    }
+
+    public class BLLWPExtendSetting : BLLObjectBase
+    {
+        public BLLWPExtendSetting()
+        {
+            throw new NotSupportedException("BLLWPExtendSetting is not available.");
         }
     }
 }

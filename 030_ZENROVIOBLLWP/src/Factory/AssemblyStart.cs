@@ -541,9 +541,7 @@ namespace ZENROVIO.BLLWP.Factory
                 case 1241600:
                 case 1241601:
                 case 1241602:
-                    // This is the only case that returns a type from another namespace,
-                    // ZENROVIO.BLLMM, so this assembly depends on that one as well.
-                    e.BLLObject = new ZENROVIO.BLLMM.BLLMMItemDXF();
+                    e.BLLObject = new BLLMMItemDXF();
                     break;
                 case 1241700:
                 case 1241701:
@@ -736,14 +734,10 @@ namespace ZENROVIO.BLLWP.Factory
             // This uses the location of this assembly, not the host's working directory, so the
             // settings folder sits beside this DLL wherever it is loaded from.
             string fileproject = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            // This cuts the path at the last backslash, leaving the folder that holds this
-            // assembly. The path must contain a backslash, or LastIndexOf returns -1 and Substring
-            // throws.
-            fileproject = fileproject.Substring(0, fileproject.LastIndexOf("\\"));
-            // The EndsWith guard keeps a single separator when the trimmed folder already ends in
-            // a backslash, as a drive root would not after the cut. The result always ends in
-            // "\\", so the file name can be appended directly.
-            fileproject += (fileproject.EndsWith("\\") ? "" : "\\") + "ServerPlg\\";
+            // The folder that holds this assembly, then its ServerPlg folder; the result ends in a
+            // separator, so the file name can be appended directly.
+            fileproject = Path.GetDirectoryName(fileproject);
+            fileproject = Path.Combine(fileproject, "ServerPlg") + Path.DirectorySeparatorChar;
             // The ServerPlg folder is created even though nothing is written to it here. When it
             // did not exist, the settings file cannot exist either, so the method returns at the
             // file check.
