@@ -234,8 +234,9 @@ namespace ZENROVIO.BLLCommon
         protected void InitBLLSB() { }
 
         // The same construction hook under the names the WP classes call it (InitializeSP, ReflectionObject, Init(this),
-        // InitializationWhenIsInFramework, SetServiceNameValue, Configure, the obfuscated dpl/dpu); nothing in the files shows more.
+        // InitializationWhenIsInFramework, SetServiceNameValue, Configure, SCInit, the obfuscated dpl/dpu); nothing in the files shows more.
         protected void InitializeSP(object instance) { }
+        protected void SCInit() { }
         protected void ReflectionObject(object instance) { }
         protected void Init(object instance) { }
         protected void InitializationWhenIsInFramework() { }
