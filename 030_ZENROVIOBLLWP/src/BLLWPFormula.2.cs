@@ -46,7 +46,7 @@ namespace ZENROVIO.BLLWP
                 FormulaID = new t_BigID(Convert.ToInt64(firstIDs[0]));
             }
             //根据条件搜索配方单头
-            DataTable dt = (DataTable)blx.WPFormula_Query(args, FormulaID);
+            DataTable dt = (DataTable)idal.WPFormula_Query(args, FormulaID);
             if (dt == null || dt.Rows.Count == 0)
             {
                 return;
@@ -97,7 +97,7 @@ namespace ZENROVIO.BLLWP
             if (formulaType == 0)
             {
                 //单一条件
-                DataTable detailTable = (DataTable)bly.WPFormulaSingleCondition_QueryByFormulaID(args, FormulaID);
+                DataTable detailTable = (DataTable)idalSingle.WPFormulaSingleCondition_QueryByFormulaID(args, FormulaID);
                 // With no detail rows, the stored SQL is just the else value, which may be empty.
                 if (detailTable != null && detailTable.Rows.Count != 0)
                 {
@@ -123,12 +123,12 @@ namespace ZENROVIO.BLLWP
                     sbSQL.Append(sElse);
                 }
                 //将配方修改为审批
-                blx.WPFormula_ApproveUpdate(args, FormulaID, new t_nText(sbSQL.ToString()));
+                idal.WPFormula_ApproveUpdate(args, FormulaID, new t_nText(sbSQL.ToString()));
             }
             else if (formulaType == 1)
             {
                 //水平、垂直方向条件
-                DataTable dtMoreCondition = (DataTable)blz.WPFormulaMoreCondition_QueryByFormulaID(args, FormulaID);
+                DataTable dtMoreCondition = (DataTable)idalMore.WPFormulaMoreCondition_QueryByFormulaID(args, FormulaID);
                 // At least one vertical row is needed to build any WHEN branch. Without one, only
                 // the else value is stored, even if a horizontal row exists.
                 if (dtMoreCondition == null || dtMoreCondition.Rows.Count == 0 || dtMoreCondition.Select("RowIsHorConditon = 0").Length == 0)
@@ -206,7 +206,7 @@ namespace ZENROVIO.BLLWP
                     }
                 }
                 //将配方修改为审批
-                blx.WPFormula_ApproveUpdate(args, FormulaID, new t_nText(sbSQL.ToString()));
+                idal.WPFormula_ApproveUpdate(args, FormulaID, new t_nText(sbSQL.ToString()));
             }
             else if (formulaType == 2)
             {
@@ -226,7 +226,7 @@ namespace ZENROVIO.BLLWP
                     // Each formula in the list gets a fresh builder, so SQL from one ID cannot
                     // leak into the next.
                     sbSQL = new StringBuilder();
-                    dt = (DataTable)blx.WPFormula_Query(args, new t_BigID(formulaID));
+                    dt = (DataTable)idal.WPFormula_Query(args, new t_BigID(formulaID));
                     // The else value is read from each formula's own header, not from the header
                     // loaded first. A missing header gives an empty else.
                     if (dt != null && dt.Rows.Count > 0)
@@ -237,7 +237,7 @@ namespace ZENROVIO.BLLWP
                     {
                         sElse = string.Empty;
                     }
-                    DataTable dtMoreCondition = (DataTable)blx.WPFormula_QueryMoreVariableByFormulaID(args, new t_BigID(formulaID));
+                    DataTable dtMoreCondition = (DataTable)idal.WPFormula_QueryMoreVariableByFormulaID(args, new t_BigID(formulaID));
                     if (dtMoreCondition != null && dtMoreCondition.Rows.Count > 0)
                     {
                         long variableHeaderID = Convert.ToInt64(dtMoreCondition.Rows[0]["FormulaMoreVariableHeaderID"]);
@@ -260,7 +260,7 @@ namespace ZENROVIO.BLLWP
                             {
                                 conditionColumnCount = 10;
                             }
-                            DataTable dtMoreVariableDetail = (DataTable)blx.WPFormula_QueryMoreVariableDetailByHeaderIDPlus(args, new t_BigID(variableHeaderID));
+                            DataTable dtMoreVariableDetail = (DataTable)idal.WPFormula_QueryMoreVariableDetailByHeaderIDPlus(args, new t_BigID(variableHeaderID));
                             if (dtMoreVariableDetail != null && dtMoreVariableDetail.Rows.Count > 0)
                             {
                                 // FormulaIDType picks the value column. For example, 2 reads
@@ -336,14 +336,14 @@ namespace ZENROVIO.BLLWP
                 {
                     foreach (KeyValuePair<long, string> item in multiVariableDict)
                     {
-                        blx.WPFormula_ApproveUpdate(transArgs, new t_BigID(item.Key), new t_nText(item.Value));
+                        idal.WPFormula_ApproveUpdate(transArgs, new t_BigID(item.Key), new t_nText(item.Value));
                     }
                 });
             }
             else if (formulaType == 3)
             {
                 //BOM参数
-                DataTable dtBOMParm = (DataTable)bly.WPFormulaSingleCondition_QueryBOMParmByFormulaID(args, FormulaID);
+                DataTable dtBOMParm = (DataTable)idalSingle.WPFormulaSingleCondition_QueryBOMParmByFormulaID(args, FormulaID);
                 if (dtBOMParm != null && dtBOMParm.Rows.Count != 0)
                 {
                     // The BOM builder returns a new builder that replaces the empty one.
@@ -354,7 +354,7 @@ namespace ZENROVIO.BLLWP
                     sbSQL.Append(sElse);
                 }
                 //将配方修改为审批
-                blx.WPFormula_ApproveUpdate(args, FormulaID, new t_nText(sbSQL.ToString()));
+                idal.WPFormula_ApproveUpdate(args, FormulaID, new t_nText(sbSQL.ToString()));
             }
         }
         #endregion
@@ -367,7 +367,7 @@ namespace ZENROVIO.BLLWP
         public void WPFormula_UnApprove(DALExecuteArgs args, t_BigID FormulaID, t_BigDesc FormulaIDStr)
         {
             //根据条件搜索配方单头
-            DataTable dt = (DataTable)blx.WPFormula_Query(args, FormulaID);
+            DataTable dt = (DataTable)idal.WPFormula_Query(args, FormulaID);
             if (dt != null && dt.Rows.Count != 0)
             {
                 int formulaType = Convert.ToInt32(dt.Rows[0]["FormulaOperateType"]);
@@ -377,7 +377,7 @@ namespace ZENROVIO.BLLWP
                 if (formulaType == 0 || formulaType == 1 || formulaType == 3)
                 {
                     //将配方修改为反审批
-                    blx.WPFormula_UnApproveUpdate(args, FormulaID);
+                    idal.WPFormula_UnApproveUpdate(args, FormulaID);
                     return;
                 }
                 string formulaIDStr = FormulaIDStr.Value;
@@ -394,9 +394,9 @@ namespace ZENROVIO.BLLWP
                     // unapproved, all in one transaction, so a partial clear is rolled back.
                     foreach (string formulaIDItem in formulaIDs)
                     {
-                        blx.WPFormula_UpdateGenFormula(transArgs, new t_BigID(Convert.ToInt64(formulaIDItem)), new t_nText(""));
+                        idal.WPFormula_UpdateGenFormula(transArgs, new t_BigID(Convert.ToInt64(formulaIDItem)), new t_nText(""));
                     }
-                    blx.WPFormula_UnApproveUpdate(transArgs, FormulaID);
+                    idal.WPFormula_UnApproveUpdate(transArgs, FormulaID);
                 });
             }
         }
@@ -411,7 +411,7 @@ namespace ZENROVIO.BLLWP
         public void WPFormula_OutPutSQL(DALExecuteArgs args, t_BigDesc FormulaIDStr, out t_nText GenSQL)
         {
             // This only delegates, and the generated SQL is assembled by the data layer.
-            blx.WPFormula_OutPutSQL(args, FormulaIDStr, out GenSQL);
+            idal.WPFormula_OutPutSQL(args, FormulaIDStr, out GenSQL);
         }
         #endregion
     }

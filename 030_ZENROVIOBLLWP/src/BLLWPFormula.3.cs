@@ -29,7 +29,7 @@ namespace ZENROVIO.BLLWP
                 result.Columns.Add("ProgramID", typeof(long));
                 result.Columns.Add("ParmCodeNames", typeof(string));
                 result.Columns.Add("ProgramName", typeof(string));
-                using (DataTable searchNowTable = blx.GetNowUsedByBosBBomUsed(args, FormulaIDs, FormulaParmType))
+                using (DataTable searchNowTable = idal.GetNowUsedByBosBBomUsed(args, FormulaIDs, FormulaParmType))
                 {
                     // A null or empty lookup still returns the table with its columns and no rows.
                     if (searchNowTable != null && searchNowTable.Rows.Count > 0)
@@ -67,7 +67,7 @@ namespace ZENROVIO.BLLWP
                 result.Columns.Add("ParmCodeNames", typeof(string));
                 result.Columns.Add("NCode", typeof(string));
                 result.Columns.Add("NCodeName", typeof(string));
-                using (DataTable searchNowTable1 = blx.GetNowUsedByBosBBomUsed(args, FormulaIDs, FormulaParmType))
+                using (DataTable searchNowTable1 = idal.GetNowUsedByBosBBomUsed(args, FormulaIDs, FormulaParmType))
                 {
                     if (searchNowTable1 != null && searchNowTable1.Rows.Count > 0)
                     {
@@ -114,7 +114,7 @@ namespace ZENROVIO.BLLWP
             CYSAREX.DWPUB.BLL.t_nDesc name = new CYSAREX.DWPUB.BLL.t_nDesc(formulaRow["FormulaName"].ToString().Trim());
             int initType = formulaRow["FormulaParmInitType"].ToInt();
             CYSAREX.DWPUB.BLL.t_Status parmType = new CYSAREX.DWPUB.BLL.t_Status(formulaRow["FormulaParmType"].ToString().Trim());
-            DataTable headerTable = (DataTable)blx.GetReferenceFormulaHeader(args, code, planHeaderID, programID, bomHeaderID, parmType);
+            DataTable headerTable = (DataTable)idal.GetReferenceFormulaHeader(args, code, planHeaderID, programID, bomHeaderID, parmType);
             // Both out values are reset before the lookup. If no existing header is found, the
             // caller gets -1 and a default ID, which signals a new block.
             operateType = -1;
@@ -160,11 +160,11 @@ namespace ZENROVIO.BLLWP
             {
                 // The code is checked before the name, so a block that clashes on both reports
                 // only the code.
-                if (blx.IsFormulaCodeUsed_Old(args, code, planHeaderID))
+                if (idal.IsFormulaCodeUsed_Old(args, code, planHeaderID))
                 {
                     throw new Exception(string.Format("已存在相同编码[{0}]的旧公式块", code.Value.Trim()));
                 }
-                else if (blx.IsFormulaNameUsed_Old(args, name, planHeaderID))
+                else if (idal.IsFormulaNameUsed_Old(args, name, planHeaderID))
                 {
                     throw new Exception(string.Format("已存在相同名称[{0}]的旧公式块", name.Value.Trim()));
                 }

@@ -41,13 +41,13 @@ namespace ZENROVIO.BLLWP
             keydata.NewFormulaParmTypeRefID = NewFormulaParmTypeRefID;
             keydata.FormulaID = FormulaID;
             #endregion
-            DataTable dtFormulaDetail = blx.WPFormula_GetList(args, keydata.FormulaID);
+            DataTable dtFormulaDetail = idal.WPFormula_Get(args, keydata.FormulaID);
             bool isApprove = false;
             #region 在复制之前先检查新单据是否可修改
             if (keydata.NewBOMDoorHeaderID.Value.HasValue)
             {
                 #region 检查新的门体结构是否还未审核
-                isApprove = blx.WPBOMDoorHeader_IsApproved(args, keydata.NewBOMDoorHeaderID);
+                isApprove = idal.MMBOMDoorHeader_HasApproved(args, keydata.NewBOMDoorHeaderID);
                 if (isApprove == true)
                 {
                     throw new Exception("公式BOM已审核，不能复制新公式块");
@@ -118,13 +118,13 @@ namespace ZENROVIO.BLLWP
                     DBHelper.ExecInTransDelegate fnExecInTrans_FormulaSet
                         = new DBHelper.ExecInTransDelegate(formulaCopy.CopyForOperateType0);
                     //执行
-                    DALExecInTrans(args, fnExecInTrans_FormulaSet);
+                    ExecInTrans(args, fnExecInTrans_FormulaSet);
                 }
                 else if (formulaCopy.Detail.FormulaOperateType == 1)
                 {
                     DBHelper.ExecInTransDelegate fnExecInTrans_FormulaValue
                         = new DBHelper.ExecInTransDelegate(formulaCopy.CopyForOperateType1);
-                    DALExecInTrans(args, fnExecInTrans_FormulaValue);
+                    ExecInTrans(args, fnExecInTrans_FormulaValue);
                 }
                 #endregion
             }
@@ -133,7 +133,7 @@ namespace ZENROVIO.BLLWP
                 #region 多条件多变量公式块复制
                 WPFormulaCopy_MoreValueSet_Base moreValueCopy = new WPFormulaCopy_MoreValueSet_Base();
                 moreValueCopy.Detail = keydata;
-                DataTable dtMoreVariable = blx.WPFormulaMoreVariableHeader_GetByFormulaID(args, moreValueCopy.Detail.FormulaID);
+                DataTable dtMoreVariable = idal.WPFormulaMoreVariableHeader_Get(args, moreValueCopy.Detail.FormulaID);
                 if (dtMoreVariable == null || dtMoreVariable.Rows.Count == 0)
                 {
                     return;
@@ -159,7 +159,7 @@ namespace ZENROVIO.BLLWP
                     {
                         continue;
                     }
-                    DataTable dtVariableFormula = blx.WPFormula_GetList(args, variableFormulaID);
+                    DataTable dtVariableFormula = idal.WPFormula_Get(args, variableFormulaID);
                     if (dtVariableFormula == null || dtVariableFormula.Rows.Count == 0)
                     {
                         continue;
@@ -179,7 +179,7 @@ namespace ZENROVIO.BLLWP
                     if (newFormulaID.Value.HasValue)
                     {
                         //找到对应的多条件多变量公式块设定
-                        DataTable dtNewHeader = blx.WPFormulaMoreVariableHeader_GetByFormulaID(args, newFormulaID);
+                        DataTable dtNewHeader = idal.WPFormulaMoreVariableHeader_Get(args, newFormulaID);
                         if (dtNewHeader == null || dtNewHeader.Rows.Count == 0)
                         {
                             throw new Exception(string.Format("编码[{0}]:找不到对应的公式块设置", formulaCode.Value));
@@ -256,7 +256,7 @@ namespace ZENROVIO.BLLWP
                     moreValueCopy.NewFormulaIDs.Clear();
                     DBHelper.ExecInTransDelegate fnExecInTrans_FormulaSet
                         = new DBHelper.ExecInTransDelegate(moreValueCopy.CopyWithoutHeader);
-                    DALExecInTrans(args, fnExecInTrans_FormulaSet);
+                    ExecInTrans(args, fnExecInTrans_FormulaSet);
                     return;
                 }
                 //多条件多变量公式块
@@ -266,7 +266,7 @@ namespace ZENROVIO.BLLWP
                 DBHelper.ExecInTransDelegate fnExecInTrans_MoreValueMoreVariableFormula
                     = new DBHelper.ExecInTransDelegate(headerCopy.CopyWithHeader);
                 //执行更新多条件多变量公式块
-                DALExecInTrans(args, fnExecInTrans_MoreValueMoreVariableFormula);
+                ExecInTrans(args, fnExecInTrans_MoreValueMoreVariableFormula);
                 #endregion
             }
             else if (keydata.FormulaOperateType == 3)
@@ -283,7 +283,7 @@ namespace ZENROVIO.BLLWP
                     , ref otherCopy.NewFormulaID);
                 DBHelper.ExecInTransDelegate fnExecInTrans_OtherSet
                     = new DBHelper.ExecInTransDelegate(otherCopy.Copy);
-                DALExecInTrans(args, fnExecInTrans_OtherSet);
+                ExecInTrans(args, fnExecInTrans_OtherSet);
             }
             #endregion
             #endregion
@@ -298,7 +298,7 @@ namespace ZENROVIO.BLLWP
         private List<string> GetWPFormulaMoreVariableCode(DALExecuteArgs args, t_BigID formulaMoreVariableHeaderID)
         {
             List<string> codes = new List<string>(0);
-            DataTable dtCodes = blx.WPFormulaMoreVariableHeader_GetCodes(args, formulaMoreVariableHeaderID);
+            DataTable dtCodes = idal.WPFormulaMoreVariableHeader_GetCodes(args, formulaMoreVariableHeaderID);
             if (dtCodes != null && dtCodes.Rows.Count > 0)
             {
                 DataRow drCodes = dtCodes.Rows[0];

@@ -3,7 +3,6 @@ using System.Data;
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Text;
-using f = ZENROVIO.Base.Common.Help.StringHelp;
 using CYSAREX.DWPUB.DAL;
 using ZENROVIO.DALProfile;
 using ZENROVIO.IDALWP;
@@ -55,7 +54,7 @@ namespace ZENROVIO.BLLWP
                     {
                         lisRelParm.Add(strParmCodeVS[index]);
                         lisRelValue.Add(strParmCodeVA[index]);
-                        lisDbType.Add(f.obj2int(strParmCodeDT[index]));
+                        lisDbType.Add(ZENROVIO.Base.stringHelper.getInteger(strParmCodeDT[index]));
                     }
                 }
                 foreach (DataRow drParm in Formula.Value.Rows)
@@ -118,7 +117,7 @@ namespace ZENROVIO.BLLWP
             bool isParmValue = listFixationParmCode == null || listFixationParmCode.Count == 0;
             if (FormulaID.Value != null)
             {
-                DataTable dtFormula = blx.WPFormula_GetFew(args, FormulaID);
+                DataTable dtFormula = idal.WPFormula_GetFew(args, FormulaID);
                 if (dtFormula != null && dtFormula.Rows.Count > 0)
                 {
                     DataRow row = dtFormula.Rows[0];
@@ -171,7 +170,7 @@ namespace ZENROVIO.BLLWP
                     int FormulaOperateType = Convert.ToInt32(dtFormula.Rows[0]["FormulaOperateType"]);
                     if (FormulaOperateType == 0)
                     {
-                        DataTable dtSingleCondition = bly.WPFormulaSingleCondition_Get(args, FormulaID);
+                        DataTable dtSingleCondition = idalSingle.WPFormulaSingleCondition_Get(args, FormulaID);
                         if (dtSingleCondition == null || dtSingleCondition.Rows.Count == 0)
                         {
                             if (isParmValue)
@@ -218,7 +217,7 @@ namespace ZENROVIO.BLLWP
                     }
                     else if (FormulaOperateType == 1)        //大表头
                     {
-                        DataTable dtMoreCondition = blz.WPFormulaMoreCondition_Get(args, FormulaID);
+                        DataTable dtMoreCondition = idalMore.WPFormulaMoreCondition_Get(args, FormulaID);
                         // With no rows, or no row having RowIsHorConditon = 0, there are no
                         // vertical conditions to build from. The result is then just the else
                         // formula, which may be empty.
@@ -382,7 +381,7 @@ namespace ZENROVIO.BLLWP
                     }
                     else if (FormulaOperateType == 2)        //大变量
                     {
-                        DataTable dtMoreVariableHeader = blx.WPFormulaMoreVariableHeader_Get(args, FormulaID);
+                        DataTable dtMoreVariableHeader = idal.WPFormulaMoreVariableHeader_Get(args, FormulaID);
                         if (dtMoreVariableHeader != null && dtMoreVariableHeader.Rows.Count > 0)
                         {
                             Int64 FormulaMoreVariableHeaderID = Convert.ToInt64(dtMoreVariableHeader.Rows[0]["FormulaMoreVariableHeaderID"]);
@@ -393,7 +392,7 @@ namespace ZENROVIO.BLLWP
                                 // At most 10 condition columns (HorCondition1..HorCondition10) are
                                 // combined per detail row.
                                 if (ConditionColumnCount > 10) { ConditionColumnCount = 10; }
-                                DataTable dtMoreVariableDetail = blx.WPFormulaMoreVariableDetail_Get(args, new t_BigID(FormulaMoreVariableHeaderID));
+                                DataTable dtMoreVariableDetail = idal.WPFormulaMoreVariableDetail_Get(args, new t_BigID(FormulaMoreVariableHeaderID));
                                 if (dtMoreVariableDetail != null && dtMoreVariableDetail.Rows.Count > 0)
                                 {
                                     // The value column is picked by FormulaIDType. For example,
@@ -490,7 +489,7 @@ namespace ZENROVIO.BLLWP
                     }
                     else if (FormulaOperateType == 3)        //参数条件
                     {
-                        DataTable dtParmConditon = bly.WPFormulaParmConditon_Get(args, FormulaID);
+                        DataTable dtParmConditon = idalSingle.WPFormulaParmConditon_Get(args, FormulaID);
                         if (dtParmConditon == null || dtParmConditon.Rows.Count == 0)
                         {
                             if (isParmValue)
@@ -578,7 +577,7 @@ namespace ZENROVIO.BLLWP
                 // The ID list is cleared first, so it stays null when the big-variable header has
                 // no argument row.
                 FormulaIDStr.SetValueWithObject(null);
-                DataTable dtCal = blx.WPFormulaMoreVariableArgs_Get(args, FormulaMoreVariableHeaderID);
+                DataTable dtCal = idal.WPFormulaMoreVariableArgs_Get(args, FormulaMoreVariableHeaderID);
                 try
                 {
                     if (dtCal != null && dtCal.Rows.Count > 0)

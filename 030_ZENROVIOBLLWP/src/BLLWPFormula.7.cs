@@ -160,7 +160,7 @@ namespace ZENROVIO.BLLWP
         /// <param name="GenerateSQL">生成的SQL</param>
         public void WPFormula_ApproveOnly(DALProfile.DALExecuteArgs args, Pub.t_BigID FormulaID, Pub.t_nText GenerateSQL)
         {
-            blx.WPFormula_ApproveOnly(args, FormulaID, GenerateSQL);
+            idal.WPFormula_Approve(args, FormulaID, GenerateSQL);
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace ZENROVIO.BLLWP
         /// <param name="FormulaID">对象主键</param>
         public void WPFormula_UnApproveOnly(DALProfile.DALExecuteArgs args, Pub.t_BigID FormulaID)
         {
-            blx.WPFormula_UnApproveOnly(args, FormulaID);
+            idal.WPFormula_UnApprove(args, FormulaID);
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace ZENROVIO.BLLWP
         {
             DataTable dt = null;
             StringBuilder rst = new StringBuilder();
-            dt = blx.WPFormula_GetByBOMDoorHeaderID(args, BOMDoorHeaderID);
+            dt = idal.WPFormula_GetByBOMDoorHeaderID(args, BOMDoorHeaderID);
 
             if (dt != null)
             {
@@ -225,7 +225,7 @@ namespace ZENROVIO.BLLWP
         public DataTable WPFormula_GetAllByBOMDoorHeaderID(DALProfile.DALExecuteArgs args, Pub.t_BigID BOMDoorHeaderID)
         {
             DataTable r1 = null;
-            r1 = blx.WPFormula_GetByBOMDoorHeaderID(args, BOMDoorHeaderID);
+            r1 = idal.WPFormula_GetByBOMDoorHeaderID(args, BOMDoorHeaderID);
 
             DataView dv = r1.DefaultView;
             // Only rows with init type 0 or 1 and parameter type 0 are kept. ToTable then builds a
@@ -236,7 +236,7 @@ namespace ZENROVIO.BLLWP
 
             // Common formulas are added only when their FormulaID is not already in the table, so
             // a BOM row wins over a common one with the same ID.
-            foreach (DataRow item in blx.WPFormula_GetCommonProgramMode(args).Rows)
+            foreach (DataRow item in idal.WPFormula_GetBOMCommonFormula(args).Rows)
             {
                 string strFilter = null;
                 strFilter = item["FormulaID"].ToString();
@@ -262,7 +262,7 @@ namespace ZENROVIO.BLLWP
         public DataTable WPFormula_GetAllByProgramID(DALProfile.DALExecuteArgs args, Pub.t_BigID ProgramID, Pub.t_Status ProgramType)
         {
             DataTable Table = null;
-            Table = blx.WPFormula_GetAllByProgramID(args, ProgramID);
+            Table = idal.WPFormula_GetByProgramID(args, ProgramID);
 
             DataView dv = Table.DefaultView;
             // Unlike the BOM variant, this filter does not restrict by parameter type.
@@ -275,7 +275,7 @@ namespace ZENROVIO.BLLWP
             if (ProgramType.Value == 0)
             {
                 //---查找通用公式块
-                DataTable dtbCommon = blx.WPFormula_GetByProgramHeader(args);
+                DataTable dtbCommon = idal.WPFormula_GetPriceCommonFormula(args);
                 foreach (DataRow row in dtbCommon.Rows)
                 {
                     string strFilter = null;
@@ -300,7 +300,7 @@ namespace ZENROVIO.BLLWP
         public DataTable WPFormula_GetAllByParmTypeRefID(DALProfile.DALExecuteArgs args, Pub.t_BigID FormulaParmTypeRefID, Pub.t_Status FormulaParmType)
         {
             DataTable Table = null;
-            Table = blx.WPFormula_GetAllByParmTypeRefID(args, FormulaParmTypeRefID, FormulaParmType);
+            Table = idal.WPFormula_GetByFormulaParmTypeRefID(args, FormulaParmTypeRefID, FormulaParmType);
 
             {
                 DataView dv = Table.DefaultView;
@@ -311,7 +311,7 @@ namespace ZENROVIO.BLLWP
 
             // Here common blocks are always merged, whatever FormulaParmType is, and rows already
             // present by FormulaID are kept.
-            foreach (DataRow item in blx.WPFormula_GetByProgramHeader(args).Rows)
+            foreach (DataRow item in idal.WPFormula_GetPriceCommonFormula(args).Rows)
             {
                 string strFilter = null;
                 strFilter = item["FormulaID"].ToString();
@@ -334,7 +334,7 @@ namespace ZENROVIO.BLLWP
         {
             // The flag starts at 0, so it stays false unless the DAL sets it.
             Pub.t_Bool haveBomCommProgram = new Pub.t_Bool((byte)0);
-            blx.WPFormula_ExistsBOMCommonFormulaCode(args, Code, ref haveBomCommProgram);
+            idal.WPFormula_ExistsBOMCommonFormulaCode(args, Code, ref haveBomCommProgram);
             // A null flag counts as not existing.
             return haveBomCommProgram.Value.GetValueOrDefault() == 1;
         }
@@ -350,7 +350,7 @@ namespace ZENROVIO.BLLWP
         private void CheckCopy(DALProfile.DALExecuteArgs args, Pub.t_Code Code, Pub.t_nDesc Name, Pub.t_Status Status, Pub.t_BigID HeaderID, Pub.t_BigID FormulaCode, Pub.t_BigID FormulaID)
         {
             bool isExist = false;
-            DataTable dtInit = blx.WPFormula_ExistsFormula(args, Code, HeaderID, FormulaCode, FormulaID, Status);
+            DataTable dtInit = idal.WPFormula_ExistsFormula(args, Code, HeaderID, FormulaCode, FormulaID, Status);
             // Any existing row blocks the copy. Init type 1 means the block is already a common
             // block. Init type 0 means it is in use, and Status picks the message. Other init
             // types fall through to the code and name checks.
@@ -377,11 +377,11 @@ namespace ZENROVIO.BLLWP
             {
                 // The code is checked before the name, so when both clash only the code error is
                 // reported.
-                if (blx.WPFormula_ExistsBOMFormulaCode(args, Code, HeaderID))
+                if (idal.BOMDoorFormulaExists_FormulaCode(args, Code, HeaderID))
                 {
                     throw new Exception(@"已存在相同编码[{0}]的旧公式块".FormatWith(Code.Value.StringTrim()));
                 }
-                if (blx.WPFormula_ExistsBOMFormulaName(args, Name, HeaderID))
+                if (idal.BOMDoorFormulaExists_FormulaName(args, Name, HeaderID))
                 {
                     throw new Exception(@"已存在相同名称[{0}]的旧公式块".FormatWith(Name.Value.StringTrim()));
                 }

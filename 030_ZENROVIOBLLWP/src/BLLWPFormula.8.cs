@@ -48,18 +48,18 @@ namespace ZENROVIO.BLLWP
             // The formula is read before the approval checks, but a missing formula is handled
             // only after them. An approved bill of materials or program therefore throws even when
             // the formula does not exist.
-            DataTable df = (DataTable)blx.WPFormula_GetFew(args, FormulaID);
+            DataTable df = (DataTable)idal.WPFormula_GetFew(args, FormulaID);
 
             // When a bill of materials header is given, only its approval is checked. The program
             // approval is checked only when no header ID is present.
             if (BOMDoorHeaderID.Value.HasValue)
             {
-                if (blx.BOMDoor_IsApproved(args, BOMDoorHeaderID))
+                if (idal.BOMDoor_IsApproved(args, BOMDoorHeaderID))
                 {
                     throw new Exception("公式BOM已审核，不能复制新公式块");
                 }
             }
-            else if (blx.WPProgram_IsApproved(args, ProgramID))
+            else if (idal.WPProgram_IsApproved(args, ProgramID))
             {
                 throw new System.Exception("复制的新公式块已审核，不能复制");
             }
@@ -105,7 +105,7 @@ namespace ZENROVIO.BLLWP
             }
             else if (FormulaOperateType == 2)
             {
-                DataTable dh = (DataTable)blx.WPFormula_GetMoreVariableHeader(args, FormulaID);
+                DataTable dh = (DataTable)idal.WPFormula_GetMoreVariableHeader(args, FormulaID);
                 if (dh == null || dh.Rows.Count == 0)
                 {
                     return;
@@ -137,7 +137,7 @@ namespace ZENROVIO.BLLWP
                         continue;
                     }
 
-                    DataTable dl = (DataTable)blx.WPFormula_GetFew(args, dj);
+                    DataTable dl = (DataTable)idal.WPFormula_GetFew(args, dj);
                     // An empty slot or a missing variable formula is skipped without using up a
                     // code. Variables beyond the number of supplied codes are skipped silently.
                     if (dl == null || dl.Rows.Count == 0 || fc1farr.Length <= di)
@@ -189,12 +189,12 @@ namespace ZENROVIO.BLLWP
             long? jpk = FormulaPositionID.Value;
             if (jpk.HasValue)
             {
-                blx.WPFormulaPosition_Update(args, FormulaPositionID, ProgramID, FormulaID,
+                idal.WPFormulaPosition_Update(args, FormulaPositionID, ProgramID, FormulaID,
                     FormulaMoreVariableHeaderID, FormulaOperateType, Width, Height, PositionX, PositionY);
             }
             else
             {
-                blx.WPFormulaPosition_Insert(args, ref FormulaPositionID, ProgramID, FormulaID, FormulaMoreVariableHeaderID, 
+                idal.WPFormulaPosition_Insert(args, ref FormulaPositionID, ProgramID, FormulaID, FormulaMoreVariableHeaderID, 
                     FormulaOperateType, Width, Height, PositionX, PositionY);
             }
         }

@@ -30,14 +30,12 @@ namespace ZENROVIO.BLLWP
         /// </summary>
         public BLLWPFormula()
         {
-            // All three data objects are loaded by name from the same data assembly. The class
-            // name is the assembly name plus the suffix, so renaming a class on the data side
-            // breaks construction at run time, not at compile time.
-            idal     = (IDALWPFormula)DALFactory.CreateObject(DALFactory.AssemblyName8.TSDWPWorkPreparationDALSQL, DALFactory.AssemblyName8.TSDWPWorkPreparationDALSQL + ".BLLWPFormula");
+            // All three data objects come from the WP data-access factory.
+            idal     = (IDALWPFormula)DALFactoryWP.DataOpeartion.CreateWPFormula();
             // The cast throws InvalidCastException if the created object does not implement the
             // single condition interface.
-            idalSingle   = (IDALWPFormulaSingleCondition)DALFactory.CreateObject(DALFactory.AssemblyName8.TSDWPWorkPreparationDALSQL, DALFactory.AssemblyName8.TSDWPWorkPreparationDALSQL + ".BLLWPFormulaSingleConditionDAL"); //单参数类型
-            idalMore     = (IDALWPFormulaMoreCondition)DALFactory.CreateObject(DALFactory.AssemblyName8.TSDWPWorkPreparationDALSQL, DALFactory.AssemblyName8.TSDWPWorkPreparationDALSQL + ".BLLWPFormulaMoreConditionDAL"); //多参数类型
+            idalSingle   = (IDALWPFormulaSingleCondition)DALFactoryWP.DataOpeartion.CreateWPFormulaSingleCondition(); //单参数类型
+            idalMore     = (IDALWPFormulaMoreCondition)DALFactoryWP.DataOpeartion.CreateWPFormulaMoreCondition(); //多参数类型
         }
 
         /// <summary>

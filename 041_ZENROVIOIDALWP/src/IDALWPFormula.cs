@@ -275,5 +275,11 @@ namespace ZENROVIO.IDALWP
         /// The full record, unlike WPFormula_GetFew.
         /// </summary>
         DataTable WPFormula_Get(DALExecuteArgs args, t_BigID FormulaID);
+
+        /// <summary>The rows that keep a formula block from being copied (BLLWPFormula.CheckCopy): code, header, block code, formula, kind.</summary>
+        DataTable WPFormula_ExistsFormula(DALExecuteArgs args, t_Code Code, t_BigID HeaderID, t_BigID FormulaCode, t_BigID FormulaID, t_Status Status);
+
+        /// <summary>The variables of a many-condition header that WPFormula_CalTempByChangeCondition calculates with.</summary>
+        DataTable WPFormulaMoreVariableArgs_Get(DALExecuteArgs args, t_BigID FormulaMoreVariableHeaderID);
     }
 }
