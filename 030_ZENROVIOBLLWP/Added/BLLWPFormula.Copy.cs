@@ -119,3 +119,15 @@ namespace ZENROVIO.DALFactoryMM
         }
     }
 }
+
+namespace ZENROVIO.BLLWP
+{
+    /// <summary>A cell or nullable value read as a number under the names BLLWPFormula.3 calls (DBNull, null and blank
+    /// read as 0, as stringHelper reads them).</summary>
+    internal static class WPConvertExtensions
+    {
+        public static int ToInt(this object value) { return ZENROVIO.Base.stringHelper.getInteger(value); }
+        public static int ToInt32(this object value) { return ZENROVIO.Base.stringHelper.getInteger(value); }
+        public static long ToLong(this object value) { return ZENROVIO.Base.stringHelper.getLong(value); }
+    }
+}

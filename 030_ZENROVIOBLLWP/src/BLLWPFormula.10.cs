@@ -37,9 +37,9 @@ namespace ZENROVIO.BLLWP
                 DataRow formulaElseValue = Scope.FormulaRow;
                 if (RowIndex == -1)
                 {
-                    t_BigID lNewFormulaID;
-                    t_BigID lNewSubFormulaID;
-                    Scope.Owner.DALWPFormula.WPFormula_InsertFew(e, out lNewFormulaID, out lNewSubFormulaID,
+                    t_BigID lNewFormulaID = new t_BigID();
+                    t_BigID lNewSubFormulaID = new t_BigID();
+                    Scope.Owner.idal.WPFormula_InsertFew(e, ref lNewFormulaID, ref lNewSubFormulaID,
                         new t_Code(formulaElseValue["FormulaCode"]),
                         new t_nDesc(formulaElseValue["FormulaName"]),
                         new t_Status(formulaElseValue["DoorParmDBType"]),
@@ -57,7 +57,7 @@ namespace ZENROVIO.BLLWP
                 }
                 else
                 {
-                    Scope.Owner.DALWPFormula.WPFormula_UpdateFew(e, FormulaID,
+                    Scope.Owner.idal.WPFormula_UpdateFew(e, FormulaID,
                         new t_Code(formulaElseValue["FormulaCode"]),
                         new t_nDesc(formulaElseValue["FormulaName"]),
                         new t_Status(formulaElseValue["DoorParmDBType"]),
@@ -66,13 +66,13 @@ namespace ZENROVIO.BLLWP
                 }
                 // The column count and the else formula are written in both the insert and the
                 // update paths.
-                Scope.Owner.DALWPFormula.WPFormula_UpdateMoreConditionColumnCount(e, FormulaID, new t_ID(formulaElseValue["MoreConditionColumnCount"]));
+                Scope.Owner.idal.WPFormula_UpdateMoreConditionColumnCount(e, FormulaID, new t_ID(formulaElseValue["MoreConditionColumnCount"]));
                 //更新Else公式
-                Scope.Owner.DALWPFormula.WPFormula_UpdateElseValueFormula(e, FormulaID, new t_Formula(formulaElseValue["ElseValueFormula"]));
+                Scope.Owner.idal.WPFormula_UpdateElseValueFormula(e, FormulaID, new t_Formula(formulaElseValue["ElseValueFormula"]));
                 //删除掉公式的多条件
-                Scope.Owner.DALWPFormulaMoreCondition.WPFormulaMoreCondition_DeleteOnly(e, FormulaID);
+                Scope.Owner.idalMore.WPFormulaMoreCondition_DeleteOnly(e, FormulaID);
                 // The source formula's conditions are copied onto the saved formula.
-                Scope.Owner.DALWPFormulaMoreCondition.WPFormulaMoreCondition_Copy(e, Scope.SourceFormulaID, FormulaID);
+                Scope.Owner.idalMore.WPFormulaMoreCondition_Copy(e, Scope.SourceFormulaID, FormulaID);
             }
         }
 
@@ -94,13 +94,13 @@ namespace ZENROVIO.BLLWP
                 foreach (int lk in ExpreRows.Keys)
                 {
                     DataRow lExpreRow = ExpreRows[lk];
-                    t_BigID lExpreFormulaID;
+                    t_BigID lExpreFormulaID = new t_BigID();
                     // The first expression is created with InsertFew, and its second output
                     // becomes the shared parent ID. Every later expression passes that ID to
                     // InsertVariable, so this branch has to run first.
                     if (i == 1)
                     {
-                        Scope.Owner.DALWPFormula.WPFormula_InsertFew(e, out lExpreFormulaID, out lSingleFormulaID,
+                        Scope.Owner.idal.WPFormula_InsertFew(e, ref lExpreFormulaID, ref lSingleFormulaID,
                             new t_Code(lExpreRow["FormulaCode"]),
                             new t_nDesc(lExpreRow["FormulaName"]),
                             new t_Status(lExpreRow["DoorParmDBType"]),
@@ -115,7 +115,7 @@ namespace ZENROVIO.BLLWP
                     }
                     else
                     {
-                        Scope.Owner.DALWPFormula.WPFormula_InsertVariable(e, out lExpreFormulaID,
+                        Scope.Owner.idal.WPFormula_InsertVariable(e, ref lExpreFormulaID,
                             new t_Code(lExpreRow["FormulaCode"]),
                             new t_nDesc(lExpreRow["FormulaName"]),
                             new t_Status(lExpreRow["DoorParmDBType"]),
@@ -131,7 +131,7 @@ namespace ZENROVIO.BLLWP
                     }
                     // Each expression's default formula is written right after its row is
                     // inserted, so the ID used is the one just returned and never a stale one.
-                    Scope.Owner.DALWPFormula.WPFormula_UpdateElseValueFormula(e, lExpreFormulaID, new t_Formula(lExpreRow["ElseValueFormula"]));
+                    Scope.Owner.idal.WPFormula_UpdateElseValueFormula(e, lExpreFormulaID, new t_Formula(lExpreRow["ElseValueFormula"]));
                     // Keys are 1-based save positions. A key that is already present throws, so
                     // these dictionaries must start empty for each run.
                     ExpreFormulaIDs.Add(i, lExpreFormulaID);
@@ -142,9 +142,9 @@ namespace ZENROVIO.BLLWP
                 }
                 // The column count is the number of expression rows. With no rows the loop never
                 // runs, and the header update gets the default parent ID.
-                Scope.Owner.DALWPFormula.WPFormulaMoreVariableHeader_UpdateColumnCount(e, lSingleFormulaID, HeaderColumnID, new t_ID(ExpreRows.Count));
+                Scope.Owner.idal.WPFormulaMoreVariableHeader_UpdateColumnCount(e, lSingleFormulaID, HeaderColumnID, new t_ID(ExpreRows.Count));
                 //复制公式变量
-                Scope.Owner.DALWPFormula.WPFormulaMoreVariableDetail_Copy(e, SourceFormulaID, lSingleFormulaID, IndexMap);
+                Scope.Owner.idal.WPFormulaMoreVariableDetail_Copy(e, SourceFormulaID, lSingleFormulaID, IndexMap);
             }
         }
 
@@ -158,7 +158,7 @@ namespace ZENROVIO.BLLWP
                 FormulaSaveScope scope = Variables.Scope;
                 // The header's formula links are cleared first. Only expressions still present get
                 // linked again below, so removed ones stay detached.
-                scope.Owner.DALWPFormula.WPFormulaMoreVariableHeader_ClearFormulaID(e, FormulaID);
+                scope.Owner.idal.WPFormulaMoreVariableHeader_ClearFormulaID(e, FormulaID);
                 int j = 1;
                 foreach (int lk in Variables.ExpreRows.Keys)
                 {
@@ -171,18 +171,18 @@ namespace ZENROVIO.BLLWP
                     long? lExistingID = mFormulaID.Value;
                     if (lExistingID.HasValue)
                     {
-                        scope.Owner.DALWPFormula.WPFormula_UpdateFew(e, mFormulaID,
+                        scope.Owner.idal.WPFormula_UpdateFew(e, mFormulaID,
                             new t_Code(lModeExpreRow["FormulaCode"]),
                             new t_nDesc(lModeExpreRow["FormulaName"]),
                             new t_Status(lModeExpreRow["DoorParmDBType"]),
                             new t_nDesc(scope.FormulaRow["Description"]),
                             new t_ID(scope.FormulaRow["BOMDoorParmID"]));
                         //关联MoreHeader
-                        scope.Owner.DALWPFormula.WPFormulaMoreVariableHeader_UpdateFormulaID(e, FormulaID, mFormulaID, j);
+                        scope.Owner.idal.WPFormulaMoreVariableHeader_UpdateFormulaID(e, FormulaID, mFormulaID, j);
                     }
                     else
                     {
-                        scope.Owner.DALWPFormula.WPFormula_InsertVariable(e, out mFormulaID,
+                        scope.Owner.idal.WPFormula_InsertVariable(e, ref mFormulaID,
                             new t_Code(lModeExpreRow["FormulaCode"]),
                             new t_nDesc(lModeExpreRow["FormulaName"]),
                             new t_Status(lModeExpreRow["DoorParmDBType"]),
@@ -199,14 +199,14 @@ namespace ZENROVIO.BLLWP
                         // the record that was just created.
                         Variables.ExpreFormulaIDs[lk] = mFormulaID;
                     }
-                    scope.Owner.DALWPFormula.WPFormula_UpdateElseValueFormula(e, mFormulaID, new t_Formula(lModeExpreRow["ElseValueFormula"]));
+                    scope.Owner.idal.WPFormula_UpdateElseValueFormula(e, mFormulaID, new t_Formula(lModeExpreRow["ElseValueFormula"]));
                     // IndexMap is appended to, not rebuilt, so it must not already hold positions
                     // from an earlier Execute.
                     Variables.IndexMap.Add(j, lk);
                     j++;
                 }
-                scope.Owner.DALWPFormula.WPFormulaMoreVariableHeader_UpdateColumnCount(e, FormulaID, Variables.HeaderColumnID, new t_ID(Variables.ExpreRows.Count));
-                scope.Owner.DALWPFormula.WPFormulaMoreVariableDetail_Copy(e, Variables.SourceFormulaID, FormulaID, Variables.IndexMap);
+                scope.Owner.idal.WPFormulaMoreVariableHeader_UpdateColumnCount(e, FormulaID, Variables.HeaderColumnID, new t_ID(Variables.ExpreRows.Count));
+                scope.Owner.idal.WPFormulaMoreVariableDetail_Copy(e, Variables.SourceFormulaID, FormulaID, Variables.IndexMap);
             }
         }
 
@@ -221,9 +221,9 @@ namespace ZENROVIO.BLLWP
                 DataRow formulaElseValue = Scope.FormulaRow;
                 if (RowIndex == -1)
                 {
-                    t_BigID lSingleExpreFormulaID;
-                    t_BigID lSingleFormulaID;
-                    Scope.Owner.DALWPFormula.WPFormula_InsertFew(e, out lSingleExpreFormulaID, out lSingleFormulaID,
+                    t_BigID lSingleExpreFormulaID = new t_BigID();
+                    t_BigID lSingleFormulaID = new t_BigID();
+                    Scope.Owner.idal.WPFormula_InsertFew(e, ref lSingleExpreFormulaID, ref lSingleFormulaID,
                         new t_Code(formulaElseValue["FormulaCode"]),
                         new t_nDesc(formulaElseValue["FormulaName"]),
                         new t_Status(formulaElseValue["DoorParmDBType"]),
@@ -241,7 +241,7 @@ namespace ZENROVIO.BLLWP
                 }
                 else
                 {
-                    Scope.Owner.DALWPFormula.WPFormula_UpdateFew(e, FormulaID,
+                    Scope.Owner.idal.WPFormula_UpdateFew(e, FormulaID,
                         new t_Code(formulaElseValue["FormulaCode"]),
                         new t_nDesc(formulaElseValue["FormulaName"]),
                         new t_Status(formulaElseValue["DoorParmDBType"]),
@@ -249,11 +249,11 @@ namespace ZENROVIO.BLLWP
                         new t_ID(formulaElseValue["BOMDoorParmID"]));
                 }
                 //更新Else公式
-                Scope.Owner.DALWPFormula.WPFormula_UpdateElseValueFormula(e, FormulaID, new t_Formula(formulaElseValue["ElseValueFormula"]));
+                Scope.Owner.idal.WPFormula_UpdateElseValueFormula(e, FormulaID, new t_Formula(formulaElseValue["ElseValueFormula"]));
                 // As with multi-condition saves, old single conditions are cleared before the copy
                 // from the source, so the copy fully replaces them.
-                Scope.Owner.DALWPFormulaSingleCondition.WPFormulaParmConditon_DeleteOnly(e, FormulaID);
-                Scope.Owner.DALWPFormulaSingleCondition.WPFormulaSingleCondition_Copy(e, Scope.SourceFormulaID, FormulaID);
+                Scope.Owner.idalSingle.WPFormulaParmConditon_DeleteOnly(e, FormulaID);
+                Scope.Owner.idalSingle.WPFormulaSingleCondition_Copy(e, Scope.SourceFormulaID, FormulaID);
             }
         }
     }

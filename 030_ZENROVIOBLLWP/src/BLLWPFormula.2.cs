@@ -46,7 +46,7 @@ namespace ZENROVIO.BLLWP
                 FormulaID = new t_BigID(Convert.ToInt64(firstIDs[0]));
             }
             //根据条件搜索配方单头
-            DataTable dt = (DataTable)idal.WPFormula_Query(args, FormulaID);
+            DataTable dt = (DataTable)idal.WPFormula_Get(args, FormulaID);
             if (dt == null || dt.Rows.Count == 0)
             {
                 return;
@@ -63,7 +63,7 @@ namespace ZENROVIO.BLLWP
             {
                 // The else expression is translated once here and reused by all single-table
                 // types. Type 2 overrides it for each formula.
-                sElse = TransFormula(formulaCode, "不满足所有条件时", sElse);
+                sElse = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwb(formulaCode, "不满足所有条件时", sElse);
             }
             int horColumnCount;
             if (headerRow["MoreConditionColumnCount"] == DBNull.Value)
@@ -97,7 +97,7 @@ namespace ZENROVIO.BLLWP
             if (formulaType == 0)
             {
                 //单一条件
-                DataTable detailTable = (DataTable)idalSingle.WPFormulaSingleCondition_QueryByFormulaID(args, FormulaID);
+                DataTable detailTable = (DataTable)idalSingle.WPFormulaSingleCondition_Get(args, FormulaID);
                 // With no detail rows, the stored SQL is just the else value, which may be empty.
                 if (detailTable != null && detailTable.Rows.Count != 0)
                 {
@@ -106,8 +106,8 @@ namespace ZENROVIO.BLLWP
                     {
                         string condition = detailRow["SingleCondition"].ToString();
                         string result = detailRow["FormulaValue"].ToString();
-                        condition = TransFormula(formulaCode, "条件", condition);
-                        result = TransFormula(formulaCode, "值", result);
+                        condition = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwb(formulaCode, "条件", condition);
+                        result = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwb(formulaCode, "值", result);
                         sbSQL.AppendFormat(" when {0} then {1} ", condition, result);
                     }
                     // Without an else value the CASE has no ELSE branch, so unmatched rows yield
@@ -123,12 +123,12 @@ namespace ZENROVIO.BLLWP
                     sbSQL.Append(sElse);
                 }
                 //将配方修改为审批
-                idal.WPFormula_ApproveUpdate(args, FormulaID, new t_nText(sbSQL.ToString()));
+                idal.WPFormula_Approve(args, FormulaID, new t_nText(sbSQL.ToString()));
             }
             else if (formulaType == 1)
             {
                 //水平、垂直方向条件
-                DataTable dtMoreCondition = (DataTable)idalMore.WPFormulaMoreCondition_QueryByFormulaID(args, FormulaID);
+                DataTable dtMoreCondition = (DataTable)idalMore.WPFormulaMoreCondition_Get(args, FormulaID);
                 // At least one vertical row is needed to build any WHEN branch. Without one, only
                 // the else value is stored, even if a horizontal row exists.
                 if (dtMoreCondition == null || dtMoreCondition.Rows.Count == 0 || dtMoreCondition.Select("RowIsHorConditon = 0").Length == 0)
@@ -147,7 +147,7 @@ namespace ZENROVIO.BLLWP
                         for (int i = 0; i < horColumnCount; i++)
                         {
                             string horCondition = horRows[0]["HorCondition" + (i + 1)].ToString();
-                            horConditions[i] = TransFormula(formulaCode, "水平方向条件", horCondition);
+                            horConditions[i] = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwb(formulaCode, "水平方向条件", horCondition);
                         }
                     }
                     DataRow[] verRows = dtMoreCondition.Select("RowIsHorConditon = 0");
@@ -157,7 +157,7 @@ namespace ZENROVIO.BLLWP
                         string verCondition = verRow["VerCondition"].ToString();
                         if (!string.IsNullOrEmpty(verCondition))
                         {
-                            verCondition = TransFormula(formulaCode, "垂直方向条件", verCondition);
+                            verCondition = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwb(formulaCode, "垂直方向条件", verCondition);
                         }
                         for (int j = 0; j < horConditions.Length; j++)
                         {
@@ -168,7 +168,7 @@ namespace ZENROVIO.BLLWP
                             {
                                 continue;
                             }
-                            result = TransFormula(formulaCode, "值", result);
+                            result = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwb(formulaCode, "值", result);
                             string horCondition = horConditions[j];
                             if (!string.IsNullOrEmpty(verCondition) && !string.IsNullOrEmpty(horCondition))
                             {
@@ -206,7 +206,7 @@ namespace ZENROVIO.BLLWP
                     }
                 }
                 //将配方修改为审批
-                idal.WPFormula_ApproveUpdate(args, FormulaID, new t_nText(sbSQL.ToString()));
+                idal.WPFormula_Approve(args, FormulaID, new t_nText(sbSQL.ToString()));
             }
             else if (formulaType == 2)
             {
@@ -226,7 +226,7 @@ namespace ZENROVIO.BLLWP
                     // Each formula in the list gets a fresh builder, so SQL from one ID cannot
                     // leak into the next.
                     sbSQL = new StringBuilder();
-                    dt = (DataTable)idal.WPFormula_Query(args, new t_BigID(formulaID));
+                    dt = (DataTable)idal.WPFormula_Get(args, new t_BigID(formulaID));
                     // The else value is read from each formula's own header, not from the header
                     // loaded first. A missing header gives an empty else.
                     if (dt != null && dt.Rows.Count > 0)
@@ -237,7 +237,7 @@ namespace ZENROVIO.BLLWP
                     {
                         sElse = string.Empty;
                     }
-                    DataTable dtMoreCondition = (DataTable)idal.WPFormula_QueryMoreVariableByFormulaID(args, new t_BigID(formulaID));
+                    DataTable dtMoreCondition = (DataTable)idal.WPFormulaMoreVariableHeader_Get(args, new t_BigID(formulaID));
                     if (dtMoreCondition != null && dtMoreCondition.Rows.Count > 0)
                     {
                         long variableHeaderID = Convert.ToInt64(dtMoreCondition.Rows[0]["FormulaMoreVariableHeaderID"]);
@@ -260,7 +260,7 @@ namespace ZENROVIO.BLLWP
                             {
                                 conditionColumnCount = 10;
                             }
-                            DataTable dtMoreVariableDetail = (DataTable)idal.WPFormula_QueryMoreVariableDetailByHeaderIDPlus(args, new t_BigID(variableHeaderID));
+                            DataTable dtMoreVariableDetail = (DataTable)idal.WPFormulaMoreVariableDetail_Get(args, new t_BigID(variableHeaderID));
                             if (dtMoreVariableDetail != null && dtMoreVariableDetail.Rows.Count > 0)
                             {
                                 // FormulaIDType picks the value column. For example, 2 reads
@@ -276,7 +276,7 @@ namespace ZENROVIO.BLLWP
                                     }
                                     // The formula code passed to TransFormula is also that
                                     // formula's own code.
-                                    result = TransFormula(dt.Rows[0]["FormulaCode"].ToString().Trim(), "值", result);
+                                    result = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwb(dt.Rows[0]["FormulaCode"].ToString().Trim(), "值", result);
                                     List<string> conditions = new List<string>(0);
                                     for (int k = 0; k < conditionColumnCount; k++)
                                     {
@@ -285,7 +285,7 @@ namespace ZENROVIO.BLLWP
                                         {
                                             continue;
                                         }
-                                        condition = TransFormula(dt.Rows[0]["FormulaCode"].ToString().Trim(), "条件", condition);
+                                        condition = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwb(dt.Rows[0]["FormulaCode"].ToString().Trim(), "条件", condition);
                                         conditions.Add("(" + condition + ")");
                                     }
                                     // A row whose condition cells are all empty is skipped, so
@@ -336,25 +336,25 @@ namespace ZENROVIO.BLLWP
                 {
                     foreach (KeyValuePair<long, string> item in multiVariableDict)
                     {
-                        idal.WPFormula_ApproveUpdate(transArgs, new t_BigID(item.Key), new t_nText(item.Value));
+                        idal.WPFormula_Approve(transArgs, new t_BigID(item.Key), new t_nText(item.Value));
                     }
                 });
             }
             else if (formulaType == 3)
             {
                 //BOM参数
-                DataTable dtBOMParm = (DataTable)idalSingle.WPFormulaSingleCondition_QueryBOMParmByFormulaID(args, FormulaID);
+                DataTable dtBOMParm = (DataTable)idalSingle.WPFormulaParmConditon_Get(args, FormulaID);
                 if (dtBOMParm != null && dtBOMParm.Rows.Count != 0)
                 {
                     // The BOM builder returns a new builder that replaces the empty one.
-                    sbSQL = BuildBOMParmSQL(dtBOMParm, bomParmCode, doorParmDBType, sElse);
+                    sbSQL = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwf(dtBOMParm, bomParmCode, doorParmDBType, sElse);
                 }
                 else
                 {
                     sbSQL.Append(sElse);
                 }
                 //将配方修改为审批
-                idal.WPFormula_ApproveUpdate(args, FormulaID, new t_nText(sbSQL.ToString()));
+                idal.WPFormula_Approve(args, FormulaID, new t_nText(sbSQL.ToString()));
             }
         }
         #endregion
@@ -367,7 +367,7 @@ namespace ZENROVIO.BLLWP
         public void WPFormula_UnApprove(DALExecuteArgs args, t_BigID FormulaID, t_BigDesc FormulaIDStr)
         {
             //根据条件搜索配方单头
-            DataTable dt = (DataTable)idal.WPFormula_Query(args, FormulaID);
+            DataTable dt = (DataTable)idal.WPFormula_Get(args, FormulaID);
             if (dt != null && dt.Rows.Count != 0)
             {
                 int formulaType = Convert.ToInt32(dt.Rows[0]["FormulaOperateType"]);
@@ -377,7 +377,7 @@ namespace ZENROVIO.BLLWP
                 if (formulaType == 0 || formulaType == 1 || formulaType == 3)
                 {
                     //将配方修改为反审批
-                    idal.WPFormula_UnApproveUpdate(args, FormulaID);
+                    idal.WPFormula_UnApprove(args, FormulaID);
                     return;
                 }
                 string formulaIDStr = FormulaIDStr.Value;
@@ -396,7 +396,7 @@ namespace ZENROVIO.BLLWP
                     {
                         idal.WPFormula_UpdateGenFormula(transArgs, new t_BigID(Convert.ToInt64(formulaIDItem)), new t_nText(""));
                     }
-                    idal.WPFormula_UnApproveUpdate(transArgs, FormulaID);
+                    idal.WPFormula_UnApprove(transArgs, FormulaID);
                 });
             }
         }

@@ -100,7 +100,7 @@ namespace ZENROVIO.BLLWP
             }
             // Marks every added row as Unchanged, so consumers do not see them as pending inserts.
             result.AcceptChanges();
-            args.AddResultTable(result);
+            SetSelectResult(args, result);
         }
 
         /// <summary>

@@ -54,12 +54,12 @@ namespace ZENROVIO.BLLWP
             // approval is checked only when no header ID is present.
             if (BOMDoorHeaderID.Value.HasValue)
             {
-                if (idal.BOMDoor_IsApproved(args, BOMDoorHeaderID))
+                if (idal.MMBOMDoorHeader_HasApproved(args, BOMDoorHeaderID))
                 {
                     throw new Exception("公式BOM已审核，不能复制新公式块");
                 }
             }
-            else if (idal.WPProgram_IsApproved(args, ProgramID))
+            else if (idal.WPProgram_HasApproved(args, ProgramID))
             {
                 throw new System.Exception("复制的新公式块已审核，不能复制");
             }
@@ -85,19 +85,19 @@ namespace ZENROVIO.BLLWP
             {
                 t_Code fecd = new t_Code(fc1farr[0]);
                 t_nDesc fecn = new t_nDesc(fc1sarr[0]);
-                WPFormula_CheckCodeAndName(args, fecd, fecn, new t_Status((object)FormulaParmType),
-                    BOMDoorHeaderID, ProgramID, FormulaParmTypeRefID);
+                WPFormula_CheckExists(args, new t_BigID(), fecd, fecn,
+                    BOMDoorHeaderID, ProgramID, FormulaParmTypeRefID, new t_Status((object)FormulaParmType), new t_Status());
 
                 if (FormulaOperateType == 0)
                 {
-                    ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate dit = delegate()
+                    ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate dit = delegate
                     {
                     };
                     DBHelper.ExecInTransaction(args, dit);
                 }
                 else
                 {
-                    ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate dit_me = delegate()
+                    ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate dit_me = delegate
                     {
                     };
                     DBHelper.ExecInTransaction(args, dit_me);
@@ -105,7 +105,7 @@ namespace ZENROVIO.BLLWP
             }
             else if (FormulaOperateType == 2)
             {
-                DataTable dh = (DataTable)idal.WPFormula_GetMoreVariableHeader(args, FormulaID);
+                DataTable dh = (DataTable)idal.WPFormulaMoreVariableHeader_Get(args, FormulaID);
                 if (dh == null || dh.Rows.Count == 0)
                 {
                     return;
@@ -150,8 +150,8 @@ namespace ZENROVIO.BLLWP
                     t_nDesc fecn = new t_nDesc(fc1sarr[di]);
                     // The check runs before di is advanced, so a rejected code or name throws
                     // before anything is recorded for that slot.
-                    WPFormula_CheckCodeAndName(args, fecd, fecn, new t_Status((object)FormulaParmType),
-                        BOMDoorHeaderID, ProgramID, FormulaParmTypeRefID);
+                    WPFormula_CheckExists(args, new t_BigID(), fecd, fecn,
+                        BOMDoorHeaderID, ProgramID, FormulaParmTypeRefID, new t_Status((object)FormulaParmType), new t_Status());
 
                     ++di;
                     de.Add(di, fedu);
@@ -160,7 +160,7 @@ namespace ZENROVIO.BLLWP
                     dg.Add(di, i);
                 }
 
-                ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate dit_ti = delegate()
+                ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate dit_ti = delegate
                 {
                 };
                 DBHelper.ExecInTransaction(args, dit_ti);
@@ -170,10 +170,10 @@ namespace ZENROVIO.BLLWP
                 // Operate type 3, like types 0 and 1, uses only the first code and name.
                 t_Code je = new t_Code(fc1farr[0]);
                 t_nDesc jf = new t_nDesc(fc1sarr[0]);
-                WPFormula_CheckCodeAndName(args, je, jf, new t_Status((object)FormulaParmType),
-                    BOMDoorHeaderID, ProgramID, FormulaParmTypeRefID);
+                WPFormula_CheckExists(args, new t_BigID(), je, jf,
+                    BOMDoorHeaderID, ProgramID, FormulaParmTypeRefID, new t_Status((object)FormulaParmType), new t_Status());
 
-                ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate dit_fm = delegate()
+                ZENROVIO.DALProfile.DBHelper.ExecInTransDelegate dit_fm = delegate
                 {
                 };
                 DBHelper.ExecInTransaction(args, dit_fm);

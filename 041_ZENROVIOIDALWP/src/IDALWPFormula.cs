@@ -281,5 +281,18 @@ namespace ZENROVIO.IDALWP
 
         /// <summary>The variables of a many-condition header that WPFormula_CalTempByChangeCondition calculates with.</summary>
         DataTable WPFormulaMoreVariableArgs_Get(DALExecuteArgs args, t_BigID FormulaMoreVariableHeaderID);
+
+        /// <summary>The pricing programs (FormulaParmType not 0) or formula BOM headers that use the given formulas (BLLWPFormula.WPFormula_GetHasParmBOM).</summary>
+        DataTable GetNowUsedByBosBBomUsed(DALExecuteArgs args, t_BigDesc FormulaIDs, t_Status FormulaParmType);
+
+        /// <summary>The formula header a block with this code already has under the plan, program or BOM header (BLLWPFormula's import).</summary>
+        DataTable GetReferenceFormulaHeader(DALExecuteArgs args, t_Code FormulaCode, t_BigID PlanHeaderID, t_BigID ProgramID, t_BigID BOMDoorHeaderID, t_Status FormulaParmType);
+
+        /// <summary>Whether an old formula block under the plan header has this code / this name.</summary>
+        bool IsFormulaCodeUsed_Old(DALExecuteArgs args, t_Code FormulaCode, t_BigID PlanHeaderID);
+        bool IsFormulaNameUsed_Old(DALExecuteArgs args, t_nDesc FormulaName, t_BigID PlanHeaderID);
+
+        /// <summary>Sets a formula's generated SQL text (BLLWPFormula clears it with "" when its parameters change).</summary>
+        void WPFormula_UpdateGenFormula(DALExecuteArgs args, t_BigID FormulaID, t_nText GenFormula);
     }
 }
