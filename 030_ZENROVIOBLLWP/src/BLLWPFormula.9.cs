@@ -30,7 +30,7 @@ namespace ZENROVIO.BLLWP
             t_Float StatisticsII_Area
             )
         {
-            IDALWPFormula idalWPFormula = dalObj as IDALWPFormula;
+            IDALWPFormula idalWPFormula = idal as IDALWPFormula;
             idalWPFormula.WPFormulaPosition_Update(
             dalArg,
             WPFormulaPositionID,
@@ -48,7 +48,7 @@ namespace ZENROVIO.BLLWP
             DALExecuteArgs dalArg,
             t_BigID WPFormulaPositionID)
         {
-            IDALWPFormula idalWPFormula = dalObj as IDALWPFormula;
+            IDALWPFormula idalWPFormula = idal as IDALWPFormula;
             idalWPFormula.WPFormulaPosition_Delete(
             dalArg,
             WPFormulaPositionID);
@@ -57,7 +57,7 @@ namespace ZENROVIO.BLLWP
             DALExecuteArgs dalArg,
             t_BigID WPFormulaID)
         {
-            IDALWPFormula idalWPFormula = dalObj as IDALWPFormula;
+            IDALWPFormula idalWPFormula = idal as IDALWPFormula;
             DataTable table = idalWPFormula.WPFormulaPosition_Query(
             dalArg,
             WPFormulaID);
@@ -69,7 +69,7 @@ namespace ZENROVIO.BLLWP
         /// <param name="FormulaID">公式ID</param>
         public DataTable WPFormula_Get(DALExecuteArgs dalArg, t_BigID FormulaID)
         {
-            IDALWPFormula idalWPFormula = dalObj as IDALWPFormula;
+            IDALWPFormula idalWPFormula = idal as IDALWPFormula;
             DataTable table = idalWPFormula.WPFormula_Get(
                 dalArg,
                 FormulaID
@@ -82,7 +82,7 @@ namespace ZENROVIO.BLLWP
         /// </summary>
         public DataTable WPFormula_GetBOMCommonFormula(DALExecuteArgs dalArg)
         {
-            IDALWPFormula idalWPFormula = dalObj as IDALWPFormula;
+            IDALWPFormula idalWPFormula = idal as IDALWPFormula;
             DataTable table = idalWPFormula.WPFormula_GetBOMCommonFormula(
                 dalArg
                 );
@@ -93,7 +93,7 @@ namespace ZENROVIO.BLLWP
         /// </summary>
         public DataTable WPFormula_GetPriceCommonFormula(DALExecuteArgs dalArg)
         {
-            IDALWPFormula idalWPFormula = dalObj as IDALWPFormula;
+            IDALWPFormula idalWPFormula = idal as IDALWPFormula;
             DataTable table = idalWPFormula.WPFormula_GetPriceCommonFormula(
                 dalArg
                 );
@@ -104,7 +104,7 @@ namespace ZENROVIO.BLLWP
         /// </summary>
         public DataTable WPFormula_GetByProgramID(DALExecuteArgs dalArg, t_BigID ProgramID)
         {
-            IDALWPFormula idalWPFormula = dalObj as IDALWPFormula;
+            IDALWPFormula idalWPFormula = idal as IDALWPFormula;
             DataTable table = idalWPFormula.WPFormula_GetByProgramID(
                 dalArg,
                 ProgramID
@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLWP
         /// </summary>
         public DataTable WPFormula_GetByBOMDoorHeaderID(DALExecuteArgs dalArg, t_BigID BOMDoorHeaderID)
         {
-            IDALWPFormula idalWPFormula = dalObj as IDALWPFormula;
+            IDALWPFormula idalWPFormula = idal as IDALWPFormula;
             DataTable table = idalWPFormula.WPFormula_GetByBOMDoorHeaderID(
                 dalArg,
                 BOMDoorHeaderID
@@ -131,7 +131,7 @@ namespace ZENROVIO.BLLWP
         /// </summary>
         public DataTable WPFormula_GetByFormulaParmTypeRefID(DALExecuteArgs dalArg, t_BigID FormulaParmTypeRefID, t_Status status)
         {
-            IDALWPFormula idalWPFormula = dalObj as IDALWPFormula;
+            IDALWPFormula idalWPFormula = idal as IDALWPFormula;
             DataTable table = idalWPFormula.WPFormula_GetByFormulaParmTypeRefID(
                 dalArg,
                 FormulaParmTypeRefID,
@@ -152,7 +152,7 @@ namespace ZENROVIO.BLLWP
             DataTable htable = ds.Tables[IDALWPFormulaSingleCondition.DataSet_MMBOMDoorHeader];
             DALExecuteArgs dal = new DALExecuteArgs();
 
-            IDALWPFormula obj = dalObj as IDALWPFormula;
+            IDALWPFormula obj = idal as IDALWPFormula;
             DataTable wpformtable = obj.WPFormula_GetBOMCommonFormula(dal);
             if (wpformtable != null)
             {
@@ -313,7 +313,7 @@ namespace ZENROVIO.BLLWP
             {
                 foreach (string s in ids)
                 {
-                    t = ((IDALWP.IDALWPFormula)dalObj).GetFormulaParmAndRelateNCodeByIDs(dalArg, new t_BigDesc(tabletitle), new t_Status(Convert.ToInt16(s)));
+                    t = ((IDALWP.IDALWPFormula)idal).GetFormulaParmAndRelateNCodeByIDs(dalArg, new t_BigDesc(tabletitle), new t_Status(Convert.ToInt16(s)));
 
                     int tmpCodeCount = 0;
                     List<string> calMode = null;
@@ -343,7 +343,7 @@ namespace ZENROVIO.BLLWP
                             tmpCode = ZENROVIO.DALFactoryWP.DataOpeartion.CreateFormulaHelper().AutoChangeFormulaCode(tmpCode, ZENROVIO.IBLLWP.IBLLWPType.PriceCalType);
                             calMode = new List<string>();
                             calMode.Add(tmpCode);
-                            DataTable dtbr = ((IDALWP.IDALWPFormula)dalObj).GetRelateDoorParm(dalArg, new t_BigDesc(tmpCode), new t_BigID(Convert.ToInt64(t.Rows[0]["ProgramID"])));
+                            DataTable dtbr = ((IDALWP.IDALWPFormula)idal).GetRelateDoorParm(dalArg, new t_BigDesc(tmpCode), new t_BigID(Convert.ToInt64(t.Rows[0]["ProgramID"])));
                             foreach (DataRow dr in dtbr.Rows)
                             {
                                 querytable.ImportRow(dr);
@@ -368,7 +368,7 @@ namespace ZENROVIO.BLLWP
                             tmpCode = ZENROVIO.DALFactoryWP.DataOpeartion.CreateFormulaHelper().AutoChangeFormulaCode(tmpCode, ZENROVIO.IBLLWP.IBLLWPType.BOMCalType);
                             calMode = new List<string>();
                             calMode.Add(tmpCode);
-                            DataTable dtbr = ((IDALWP.IDALWPFormula)dalObj).GetRelateProgramParm(dalArg, new t_BigDesc(tmpCode), new t_BigID(Convert.ToInt64(t.Rows[0]["ProgramID"])));
+                            DataTable dtbr = ((IDALWP.IDALWPFormula)idal).GetRelateProgramParm(dalArg, new t_BigDesc(tmpCode), new t_BigID(Convert.ToInt64(t.Rows[0]["ProgramID"])));
                             foreach (DataRow dr in dtbr.Rows)
                             {
                                 querytable.ImportRow(dr);
@@ -667,12 +667,12 @@ namespace ZENROVIO.BLLWP
             // detail table replaces it and is what the code-name lookups below use.
             if (FormulaMoore == null)
             {
-                FormulaMoore = ((IDALWP.IDALWPFormula)dalObj).WPFormulaMoreVariableHeader_Get(dalArg, new t_BigID(-1));
+                FormulaMoore = ((IDALWP.IDALWPFormula)idal).WPFormulaMoreVariableHeader_Get(dalArg, new t_BigID(-1));
                 if (FormulaMoore == null)
                 {
                     return false;
                 }
-                FormulaMoore = ((IDALWP.IDALWPFormula)dalObj).WPFormulaMoreVariableDetail_Get(dalArg, new t_BigID(-1));
+                FormulaMoore = ((IDALWP.IDALWPFormula)idal).WPFormulaMoreVariableDetail_Get(dalArg, new t_BigID(-1));
 
             }
 
@@ -689,7 +689,7 @@ namespace ZENROVIO.BLLWP
                      {
                          string movor = quota.Replace("[", "").Replace("]", "");
                          quotas.Add(movor);
-                         ((IDALWP.IDALWPFormulaMoreVariable)dalObj).WPFormulaMoreVariable_Insert(
+                         ((IDALWP.IDALWPFormulaMoreVariable)idal).WPFormulaMoreVariable_Insert(
                                              dalArg, ref wpFormulaPositionID,
                                     new t_nDesc(movor),
                                     new t_nText(""),
@@ -702,7 +702,7 @@ namespace ZENROVIO.BLLWP
                          {
                              if (Convert.ToString(dr["CodeName"]).Equals(movor))
                              {
-                                 ((IDALWP.IDALWPFormulaMoreVariable)dalObj).WPFormulaMoreVariable_Approve(
+                                 ((IDALWP.IDALWPFormulaMoreVariable)idal).WPFormulaMoreVariable_Approve(
                                          dalArg, ref wpFormulaPositionID,
                                 new t_ID(dr["WPFormulaMoreVariableID"])
                                  );
@@ -820,13 +820,13 @@ namespace ZENROVIO.BLLWP
                     {
                         if (FormulaMoore == null)
                         {
-                            FormulaMoore = ((IDALWP.IDALWPFormula)dalObj).WPFormulaMoreVariableHeader_Get(dal, new t_BigID(-1));
+                            FormulaMoore = ((IDALWP.IDALWPFormula)idal).WPFormulaMoreVariableHeader_Get(dal, new t_BigID(-1));
                             if (FormulaMoore == null)
                             {
                                 throw new Exception("公式書寫錯誤,公式變量初始化出錯。無法獲取公式變量");
 
                             }
-                            FormulaMoore = ((IDALWP.IDALWPFormula)dalObj).WPFormulaMoreVariableDetail_Get(dal, new t_BigID(-1));
+                            FormulaMoore = ((IDALWP.IDALWPFormula)idal).WPFormulaMoreVariableDetail_Get(dal, new t_BigID(-1));
                         }
                         FormulaMoore.AcceptChanges();
                         // Each [CodeName] of this position is replaced with its detail formula in
