@@ -17,6 +17,12 @@ namespace ZalveZa.Adapter
     {
         public ERPToolStrip tsCommand;
 
+        /// <summary>The page's command toolbar, as the query and bill pages create the adapter.</summary>
+        public AdapterButtonToolStrip(ERPToolStrip tsCommand)
+        {
+            this.tsCommand = tsCommand;
+        }
+
         /// <summary>
         /// Shortcut table shared by every instance; it is loaded on first use and never reloaded.
         /// </summary>
