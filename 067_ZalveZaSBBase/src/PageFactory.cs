@@ -14,6 +14,7 @@ namespace ZalveZa.SBBase
             }
             switch (pageType)
             {
+#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 210:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserManageNew((StringDict)GetPageParams(e)));
                     return;
@@ -29,12 +30,14 @@ namespace ZalveZa.SBBase
                 case 217:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupDefine((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 218:
                     SetPageResult(e, new global::ZalveZa.SBBase.Permission((StringDict)GetPageParams(e)));
                     return;
                 case 219:
                     SetPageResult(e, new global::ZalveZa.SBBase.Operation((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 220:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionList((StringDict)GetPageParams(e)));
                     return;
@@ -113,6 +116,7 @@ namespace ZalveZa.SBBase
                 case 246:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBOperation_q((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 801:
                     SetPageResult(e, new global::ZalveZa.SBBase.FMLogin((StringDict)GetPageParams(e)));
                     return;

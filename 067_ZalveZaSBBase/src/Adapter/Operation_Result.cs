@@ -16,6 +16,13 @@ namespace ZalveZa.SBBase.Adapter
     public class Operation_Result : AdapterResultGrid
     {
         private Operation_Query operationQuery;
+        private DataView dvSeachSource;
+
+        public Operation_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+            dataGrid.CellValueChanged += new DataGridViewCellEventHandler(GrditemGrid_CellValueChanged);
+        }
 
         /// <summary>
         /// Keeps the unfiltered view for searching, then reapplies the presentation's current row

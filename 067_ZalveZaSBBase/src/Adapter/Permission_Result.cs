@@ -17,6 +17,7 @@ namespace ZalveZa.SBBase.Adapter
     public partial class Permission_Result : IAdapterResult
     {
         private StringDict funcParms;
+        private object pg;
 
         private DataTable dt;
         public List<TreeNode> lstNodeIndex;
@@ -45,6 +46,13 @@ namespace ZalveZa.SBBase.Adapter
             initGroup();
         }
 
+
+        // The result's filter as page 219's "DataFilter" parameter carries it; no page reads that parameter
+        // and no file shows a filter the tree holds, so it is carried empty.
+        internal string ToStringStyle4RequestTransit()
+        {
+            return string.Empty;
+        }
 
         internal string FunName
         {
@@ -221,7 +229,7 @@ namespace ZalveZa.SBBase.Adapter
             TreeNode tempNode;
 
             lstNodeIndex = new List<TreeNode>();
-            childMenuByType = DWPubHelper.DVPermissionMenu.Table;
+            childMenuByType = FMLogin.PermissionMenu.Table;
 
             #region 筛选用户所能看到的一级菜单
             DataRow[] rows = childMenuByType.Select("ParentMenuID is null");

@@ -17,6 +17,11 @@ namespace ZalveZa.SBBase.Presentation
 		public event UISetPermissionButtonStatusEventHandler UISetPermissionButtonStatus = null;
 		private string rowFilter;//行过滤条件
 		private System.Data.DataTable dtGroup;//当前登录用户所属的有效权限分配组,如不进行权限控制 dtGroup为null;
+
+		public Operation_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
 		/// <summary>
 		/// 过滤器
 		/// </summary>

@@ -25,6 +25,11 @@ namespace ZalveZa.SBBase.Presentation
         /// </summary>
         private Permission_Result permissionResult;
 
+        public Permission_Query(StringDict pageParms, Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         #endregion
 
         #region 成员方法
