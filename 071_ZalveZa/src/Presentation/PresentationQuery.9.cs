@@ -70,8 +70,8 @@ namespace ZalveZa.Presentation
             if (eea(openResult) != null)
             {
                 // Plugins are told about the result grid before it is attached by doz, so they can
-                // adjust grdMain first; a result that is not an AdapterResultGrid passes null.
-                if (_PluginQuery != null)
+                // adjust grdMain first; a result that is not an AdapterResultGrid (a tree) has no grid to tell of.
+                if (_PluginQuery != null && eea(openResult) is AdapterResultGrid)
                 {
                     ResultGrid = eea(openResult) as AdapterResultGrid;
                     resultCreatedArgs = new Plugin.AdapterResultCreatedEventArgs((ResultGrid == null) ? null : ResultGrid.grdMain);
