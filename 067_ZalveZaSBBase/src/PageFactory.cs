@@ -71,9 +71,11 @@ namespace ZalveZa.SBBase
                 case 231:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPOSUpdatableSettlement((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 232:
                     SetPageResult(e, new global::ZalveZa.SBBase.LoginPwdChange((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 233:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigMeterial_q((StringDict)GetPageParams(e)));
                     return;

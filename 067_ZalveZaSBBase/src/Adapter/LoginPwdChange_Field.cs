@@ -13,6 +13,11 @@ namespace ZalveZa.SBBase.Adapter
         private ITSEditor txtUserPassword;
         private ITSEditor txtUserPasswordSnd;
 
+        public LoginPwdChange_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         protected override void OnEditorCreated()
         {
             base.OnEditorCreated();
