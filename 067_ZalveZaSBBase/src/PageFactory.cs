@@ -18,9 +18,11 @@ namespace ZalveZa.SBBase
                 case 210:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserManageNew((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 211:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupQuery((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 212:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserQuery((StringDict)GetPageParams(e)));
                     return;

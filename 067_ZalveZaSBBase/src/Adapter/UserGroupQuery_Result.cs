@@ -10,6 +10,21 @@ namespace ZalveZa.SBBase.Adapter
     {
         #region
         public event UIGetSelectedObjectEventHandler UIGetSelectedObject;
+
+        public UserGroupQuery_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+            dataGrid.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(UserGroupQuery_Result_L_DataBindingComplete);
+            dataGrid.CellDoubleClick += new DataGridViewCellEventHandler(UserGroupQuery_Result_L_CellDoubleClick);
+            dataGrid.CellEnter += new DataGridViewCellEventHandler(UserGroupQuery_Result_L_CellEnter);
+        }
+
+        /// <summary>Scrolls the grid to its current row (the presentation's RefreshDataGridViewRow).</summary>
+        internal void DisplayCurrentRow()
+        {
+            if (this.grdMain.CurrentRow != null)
+                this.grdMain.FirstDisplayedScrollingRowIndex = this.grdMain.CurrentRow.Index;
+        }
         
         private void UserGroupQuery_Result_L_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
         {

@@ -17,6 +17,11 @@ namespace ZalveZa.SBBase.Presentation
     {
         UserGroupQuery_Result theUGQueryResult = null;
 
+        public UserGroupQuery_Presentation(StringDict pageParms, Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
 
         /// <summary>
         /// Resolves the query result lazily on first use and caches it; does nothing if the result
