@@ -22,10 +22,10 @@ namespace ZalveZa.SBBase
                 case 211:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupQuery((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
                 case 212:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserQuery((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 216:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserDefine((StringDict)GetPageParams(e)));
                     return;

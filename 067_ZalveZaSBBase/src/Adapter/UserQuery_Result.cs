@@ -12,6 +12,20 @@ namespace ZalveZa.SBBase.Adapter
     {
         public event UIGetSelectedObjectEventHandler UIGetSelectedObject;
 
+        public UserQuery_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+            dataGrid.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(grdMain_DataBindingComplete);
+            dataGrid.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
+            dataGrid.CellEnter += new DataGridViewCellEventHandler(grdMain_CellEnter);
+        }
+
+        /// <summary>Empties the grid before the presentation's next query.</summary>
+        internal void ClearAll()
+        {
+            this.grdMain.DataSource = null;
+        }
+
         private void grdMain_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
         {
             CurrentPageChangeSelection();

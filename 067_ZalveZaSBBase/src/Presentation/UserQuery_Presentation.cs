@@ -18,6 +18,11 @@ namespace ZalveZa.SBBase.Presentation
         private bool m_IsQueryByUserGroup;
         private string m_strUserGroup;
 
+        public UserQuery_Presentation(ZalveZa.BaseType.StringDict pageParms, Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         public bool IsQueryByUserGroup
         {
             get { return m_IsQueryByUserGroup; }
