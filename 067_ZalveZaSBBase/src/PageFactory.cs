@@ -61,12 +61,14 @@ namespace ZalveZa.SBBase
                 case 226:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionData((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 228:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPeriod_d((StringDict)GetPageParams(e)));
                     return;
                 case 229:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPeriodCM_d((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 230:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPOSManagerSettlement((StringDict)GetPageParams(e)));
                     return;
