@@ -14,27 +14,32 @@ namespace ZalveZa.SBBase
             }
             switch (pageType)
             {
+#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 210:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserManageNew((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 211:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupQuery((StringDict)GetPageParams(e)));
                     return;
                 case 212:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserQuery((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 216:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserDefine((StringDict)GetPageParams(e)));
                     return;
                 case 217:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupDefine((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 218:
                     SetPageResult(e, new global::ZalveZa.SBBase.Permission((StringDict)GetPageParams(e)));
                     return;
                 case 219:
                     SetPageResult(e, new global::ZalveZa.SBBase.Operation((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 220:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionList((StringDict)GetPageParams(e)));
                     return;
@@ -56,21 +61,25 @@ namespace ZalveZa.SBBase
                 case 226:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionData((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 228:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPeriod_d((StringDict)GetPageParams(e)));
                     return;
                 case 229:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPeriodCM_d((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 230:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPOSManagerSettlement((StringDict)GetPageParams(e)));
                     return;
                 case 231:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPOSUpdatableSettlement((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 232:
                     SetPageResult(e, new global::ZalveZa.SBBase.LoginPwdChange((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 233:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigMeterial_q((StringDict)GetPageParams(e)));
                     return;
@@ -113,6 +122,7 @@ namespace ZalveZa.SBBase
                 case 246:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBOperation_q((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 801:
                     SetPageResult(e, new global::ZalveZa.SBBase.FMLogin((StringDict)GetPageParams(e)));
                     return;
