@@ -17,6 +17,10 @@ namespace ZalveZa.Adapter
     {
         public ERPToolStrip tsCommand;
 
+        public AdapterButtonToolStrip()
+        {
+        }
+
         /// <summary>The page's command toolbar, as the query and bill pages create the adapter.</summary>
         public AdapterButtonToolStrip(ERPToolStrip tsCommand)
         {
