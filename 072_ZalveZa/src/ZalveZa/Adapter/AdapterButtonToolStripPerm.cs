@@ -13,6 +13,7 @@ using ZalveZa.Controls;
 using ZalveZa.Helper;
 using ZalveZa.Presentation;
 using FastReport.DevComponents.DotNetBar;
+using PopupFilters;
 
 namespace ZalveZa.Adapter
 {

@@ -133,7 +133,7 @@ namespace ZalveZa.UIBase_Perm
 
 
                 //全部查找
-                if (e.EMSearchType == SearchType.ALL)
+                if (e.EMSearchType == SearchType.SearchAll)
                 {
                     int intCount = 0;
                     foreach (DataGridViewColumn gridColumn in e.GrdMain.Columns)
