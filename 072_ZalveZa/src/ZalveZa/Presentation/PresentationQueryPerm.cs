@@ -12,6 +12,7 @@ using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.PageCommon.Presentation;
 using ZalveZa.UIBase_Perm;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.Presentation
 {

@@ -5,6 +5,7 @@ using System.Data;
 
 
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 using ZalveZa.Helper;
 using ZalveZa.AppConfig;
 
