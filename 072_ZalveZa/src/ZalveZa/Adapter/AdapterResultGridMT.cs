@@ -15,6 +15,8 @@ namespace ZalveZa.Adapter
     /// </summary>
     public class AdapterResultGridMT : AdapterResultGrid
     {
+        public AdapterResultGridMT(ZalveZa.Controls.TSDataGridViewExt dataGrid) : base(dataGrid) { }
+
         public int ValidateFieldBizObjID
         {
             get

@@ -21,6 +21,8 @@ namespace ZalveZa.Adapter
 
     public class UIQueryPromptReturn_Result : AdapterResultGrid
     {
+        public UIQueryPromptReturn_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid) : base(dataGrid) { }
+
         private System.Windows.Forms.PictureBox picFilter;
 
         /// <summary>
