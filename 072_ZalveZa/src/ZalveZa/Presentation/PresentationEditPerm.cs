@@ -15,6 +15,7 @@ using ZalveZa.IAdapter;
 using ZalveZa.AppConfig;
 using ZalveZa.Helper;
 using ZalveZa.IEventArgs;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.Presentation
 {
