@@ -9,6 +9,17 @@ namespace ZalveZa.Adapter
     // The files show no values for the spacing widths; they start at 0.
     public partial class AdapterButtonToolStripPerm
     {
+        // The two constructors of AdapterButtonToolStrip: the query and define pages create their
+        // toolbar adapter with the page's command toolbar (UIQuery/UIDefine.AdapterButtonType).
+        public AdapterButtonToolStripPerm()
+        {
+        }
+
+        public AdapterButtonToolStripPerm(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         private IAdapterButtonInitArgs m_btnArgs;
         private RibbonPanel m_pnl;
         private List<RibbonBar> m_memoryGroupRibbon;
