@@ -261,6 +261,19 @@ namespace ZalveZa.Data
             return Table(ds, "Result");
         }
 
+        /// <summary>Reads a business object's record by its key, showing a failed call's error.</summary>
+        public static DataView GetBillByID(int iBizObjID, string strPKeyValue)
+        {
+            long lLockerID;
+            string strLoginName, errorDescription;
+            int errorDataBase;
+            enDataProxyError errorDataProxy;
+            DataView dv = GetRecord(iBizObjID, 0, "", 0, strPKeyValue, false, "", out lLockerID, out strLoginName,
+                out errorDataBase, out errorDataProxy, out errorDescription);
+            ShowProxyError(errorDataBase, errorDataProxy, errorDescription);
+            return dv;
+        }
+
         /// <summary>Grouped totals of a query (group fields with their actions, aggregate fields with their types).</summary>
         public static DataView Aggregate(int iSelectType, DataSet dsListPage, string strCriteria, DataTable dtCriteria, ref string[] orderBy,
             string strProgramName, string[] strGroupFields, byte[] bytGroupActions, string[] strAggregateFields, string[] strAggregateTypes,
