@@ -143,11 +143,8 @@ namespace ZalveZa.SBBase
                 menu = empty.DefaultView;
             }
             PermissionMenu = menu;
-            // 063's CommonHelper holds it for the module menus; it is set where its piece with DVPermissionMenu is built.
-            Type commonHelper = typeof(RequestPage).Assembly.GetType("ZalveZa.PageCommon.CommonHelper");
-            System.Reflection.PropertyInfo dvPermissionMenu = commonHelper == null ? null : commonHelper.GetProperty("DVPermissionMenu");
-            if (dvPermissionMenu != null)
-                dvPermissionMenu.SetValue(null, menu, null);
+            // 063's CommonHelper holds it for the module menus.
+            ZalveZa.PageCommon.CommonHelper.DVPermissionMenu = menu;
             lblMessage.Text = "";
             CloseWith(DialogResult.OK);
             return true;
