@@ -13,6 +13,7 @@ namespace ZalveZa.Styles
         public static Icon AppIcon { get { return SystemIcons.Application; } }
         public static Color ColorGridTotal = Color.FromArgb(255, 255, 192);
         public static Color ColorGridSubTotal = Color.FromArgb(255, 255, 224);
+        public static System.Windows.Forms.ToolStripRenderMode TSToolStripRenderMode = System.Windows.Forms.ToolStripRenderMode.ManagerRenderMode;
 
         public static class Images
         {

@@ -70,6 +70,16 @@ namespace ZalveZa.UIControl
                 Image = new Bitmap(Image.FromStream(ms));
         }
 
+        /// <summary>Whether the left button selects on the picture (the pages set it; the viewer keeps it).</summary>
+        public bool LeftButton4Select { get; set; }
+
+        /// <summary>The zoom in percent of the picture's own size.</summary>
+        public int ZoomPercent
+        {
+            get { return (int)Math.Round(zoom * 100); }
+            set { fit = false; zoom = value / 100f; Arrange(); }
+        }
+
         public void ZoomOriginal() { fit = false; zoom = 1f; Arrange(); }
 
         public void ZoomFit() { fit = true; Arrange(); }
