@@ -135,7 +135,7 @@ namespace ZalveZa.PageCommon
             if (string.IsNullOrEmpty(strImageContent))
                 return null;
             else
-                return UIControl.CommonFuntion.GetImageFromValue4DB(strImageContent);
+                return ImageToByte(UIControl.CommonFuntion.GetImageFromValue4DB(strImageContent));
         }
 
         /// <summary>
@@ -207,9 +207,9 @@ namespace ZalveZa.PageCommon
 
             dt.Rows.Add(dr);
 
-            string l_strMessage;
-            DataView l_dvExResult;
-            DataSet l_dsResult;
+            string l_strMessage = "";
+            DataView l_dvExResult = null;
+            DataSet l_dsResult = null;
 
 
             // The result and message are not checked, so a logging failure is never reported to
@@ -221,9 +221,9 @@ namespace ZalveZa.PageCommon
                 false, 
                 6000, 
                 dt, 
-                out l_dvExResult, 
-                out l_dsResult, 
-                out l_strMessage
+                ref l_dvExResult, 
+                ref l_dsResult, 
+                ref l_strMessage
             );
         }
 

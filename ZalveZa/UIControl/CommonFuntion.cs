@@ -94,6 +94,14 @@ namespace ZalveZa.UIControl
             }
         }
 
+        /// <summary>The picture of a database value (Base64 image bytes); null for an empty value.</summary>
+        public static System.Drawing.Image GetImageFromValue4DB(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+                return null;
+            return System.Drawing.Image.FromStream(new MemoryStream(Convert.FromBase64String(value)));
+        }
+
         public static string UnZip(string text)
         {
             if (string.IsNullOrEmpty(text))
