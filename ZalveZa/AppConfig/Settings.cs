@@ -59,6 +59,17 @@ namespace ZalveZa.AppConfig
             return true;
         }
 
+        /// <summary>Reads a whole-number configuration value; false when it is not set or not a number, the value then unchanged.</summary>
+        public static bool GetConfigValue(string name, ref long value)
+        {
+            string text = null;
+            long number;
+            if (!GetConfigValue(name, ref text) || !long.TryParse(text.Trim(), out number))
+                return false;
+            value = number;
+            return true;
+        }
+
         public static void SetConfigValue(string name, string value)
         {
             s_Config[name] = value ?? "";
