@@ -23,6 +23,7 @@ namespace PageRouting
                 return;
             switch (pageType)
             {                
+#if PM_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 39001: // 39001, 采购订单头
                     {
                         ((GetPageEventArgs)e).PageResult = new PurchaseOrderHeader_q((StringDict)(((GetPageEventArgs)e).PageParams));
@@ -73,6 +74,7 @@ namespace PageRouting
                         ((GetPageEventArgs)e).PageResult = new PurchaseOrderList_q((StringDict)(((GetPageEventArgs)e).PageParams));
                         break;
                     }
+#endif
             }
         }
     }

@@ -23,6 +23,7 @@ namespace PageRouting
             {
                 switch (args.PageType)
                 {
+#if RP_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                     case 41005:
                         // Each screen receives PageParams cast to StringDict; a non-null value of
                         // another type throws InvalidCastException.
@@ -65,6 +66,7 @@ namespace PageRouting
                     case 41012:
                         args.PageResult = new FundBookEdit_d((StringDict)args.PageParams);
                         break;
+#endif
                 }
             }
         }
