@@ -69,12 +69,12 @@ namespace PageRouting
                         ((GetPageEventArgs)e).PageResult = new PurchaseOrderDetailGlass_b((StringDict)(((GetPageEventArgs)e).PageParams));
                         break;
                     }
+#endif
                 case 39007: // 39007, 采购订单列表
                     {
                         ((GetPageEventArgs)e).PageResult = new PurchaseOrderList_q((StringDict)(((GetPageEventArgs)e).PageParams));
                         break;
                     }
-#endif
             }
         }
     }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
+using ZalveZa.BaseType;
 using ZalveZa.Presentation;
 
 namespace ZalveZa.PM.Presentation
@@ -10,6 +12,11 @@ namespace ZalveZa.PM.Presentation
     /// </summary>
     public class PurchaseOrderList_Query : PresentationQuery
     {
+        public PurchaseOrderList_Query(StringDict pageParms, Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             var filter = (string)e.GridCriteria;

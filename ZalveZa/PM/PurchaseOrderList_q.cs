@@ -1,0 +1,24 @@
+// Page 39007 (purchase order list), which IM's stock bill manager opens by its URL with _BizObjID, _ModuleLog and
+// NCodeItemIDstr: a query page of PurchaseOrderList_Query, built as the other query pages are. Its result adapter
+// PurchaseOrderList_Result rests on 063's ItemAttribQueryPage_Result, not built yet: until it is, the page keeps
+// the framework's result grid.
+using System;
+using ZalveZa.BaseType;
+using ZalveZa.PM.Presentation;
+using ZalveZa.UIBase;
+
+namespace ZalveZa.PM
+{
+    public class PurchaseOrderList_q : UIQuery
+    {
+        public PurchaseOrderList_q(StringDict pageParms)
+            : base(pageParms)
+        {
+        }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(PurchaseOrderList_Query); }
+        }
+    }
+}

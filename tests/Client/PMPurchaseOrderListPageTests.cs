@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using CYSAREX.Data.Contants;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.Data;
+using ZalveZa.IUI;
+using ZalveZa.PM;
+using WS = CYSAREX.DWPUB.ServiceBase.WSParam.WSType;
+
+namespace Tests.Client
+{
+    /// <summary>
+    /// PM's purchase order list (page 39007) opened by its URL as IM's stock bill manager opens it, through 064's
+    /// PageRouter as the module loader joins it (PM's AssemblyStart). The server is a fake behind WSSynCaller's
+    /// Transport seam: the page builds from its business object's configuration.
+    /// </summary>
+    public class PMPurchaseOrderListPageTests : System.IDisposable
+    {
+        private readonly List<int> wsTypes = new List<int>();
+
+        public PMPurchaseOrderListPageTests()
+        {
+            WSSynCaller.Transport = Serve;
+        }
+
+        public void Dispose()
+        {
+            WSSynCaller.Transport = null;
+        }
+
+        private byte[] Serve(string sessionID, int wsType, byte[] command, out enDataProxyError errorDataProxy,
+            out int errorDataBase, out string errorDescription, out int errorRowIndex)
+        {
+            wsTypes.Add(wsType);
+            errorDataProxy = enDataProxyError.None;
+            errorDataBase = 0;
+            errorDescription = "";
+            errorRowIndex = 0;
+            DataSet answer = new DataSet("OUT");
+            answer.Tables.Add("Result");
+            return WSSynCaller.PackDataSet(answer);
+        }
+
+        [Fact]
+        public void PageUrl39007BuildsThePurchaseOrderList()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            IPageApp page = RequestPage.GetPageByURL("39007?_BizObjID=10170&_ModuleLog=IM&NCodeItemIDstr=5,7");
+            using ((Control)page)
+            {
+                Assert.IsType<PurchaseOrderList_q>(page);
+                Assert.Contains(WS.WS_BizObjConfig, wsTypes);
+            }
+        }
+    }
+}
