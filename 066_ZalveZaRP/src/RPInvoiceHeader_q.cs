@@ -30,6 +30,11 @@ namespace ZalveZa.RP
         private ListView resultListView;
         private bool canQuery = true;
 
+        public RPInvoiceHeader_q(StringDict pageParms)
+            : base(pageParms)
+        {
+        }
+
         public ListView FilterListView
         {
             set { resultListView = value; }

@@ -5,6 +5,7 @@ namespace ZalveZa.Enums
     {
         CaculateCanEdit,
         DefaultStyle,
-        ParmTypeError
+        ParmTypeError,
+        Normal
     }
 }

@@ -15,3 +15,11 @@ namespace PageRouting
         private static void InitializeInstance(object instance) { }
     }
 }
+
+namespace ZalveZa.RP.Controls
+{
+    public partial class RPPaymentManagerFilter
+    {
+        private static void PrepareControl(object control) { }
+    }
+}

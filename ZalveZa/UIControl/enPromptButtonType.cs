@@ -41,6 +41,7 @@ namespace ZalveZa.UIControl
         TS_PopupLayout,
         TS_PromptButton,
         TimeValue,
-        TreeAutoHeadCode
+        TreeAutoHeadCode,
+        Attach
     }
 }

@@ -14,7 +14,7 @@ namespace Tests.Client
     /// <summary>
     /// PM's purchase order list (page 39007) opened by its URL as IM's stock bill manager opens it, through 064's
     /// PageRouter as the module loader joins it (PM's AssemblyStart). The server is a fake behind WSSynCaller's
-    /// Transport seam: the page builds from its business object's configuration.
+    /// Transport seam: the page builds from its business object's configuration. RP's first built page likewise.
     /// </summary>
     public class PMPurchaseOrderListPageTests : System.IDisposable
     {
@@ -52,6 +52,20 @@ namespace Tests.Client
             using ((Control)page)
             {
                 Assert.IsType<PurchaseOrderList_q>(page);
+                Assert.Contains(WS.WS_BizObjConfig, wsTypes);
+            }
+        }
+
+        /// <summary>RP's invoice query (page 41005) through 066's PageRequestRouter, joined by RP's AssemblyStart.</summary>
+        [Fact]
+        public void PageUrl41005BuildsTheInvoiceQuery()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            IPageApp page = RequestPage.GetPageByURL("41005?_BizObjID=10150");
+            using ((Control)page)
+            {
+                Assert.IsType<ZalveZa.RP.RPInvoiceHeader_q>(page);
                 Assert.Contains(WS.WS_BizObjConfig, wsTypes);
             }
         }

@@ -6,6 +6,11 @@ namespace ZalveZa.RP.Adapter
 {
     public class RPInvoiceHeader_Result : AdapterResultGrid
     {
+        public RPInvoiceHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
         }

@@ -21,6 +21,11 @@ namespace ZalveZa.RP.Adapter
         private ZalveZa.BaseType.IERPButton btnOpenAdd;
         private RPInvoiceHeader_Result interResult;
 
+        public RPInvoiceHeader_Button(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         /// <summary>
         /// 按钮对象创建后调用。
         /// </summary>
@@ -52,7 +57,7 @@ namespace ZalveZa.RP.Adapter
             }
             if (this.interResult == null)
             {
-                this.interResult = this.Presentation.AdapterResult as RPInvoiceHeader_Result;
+                this.interResult = ((PresentationQuery)this.Presentation).AdapterResult as RPInvoiceHeader_Result;
             }
             bool blnSameTrader = true;
             this.interResult.CheckGridSelections(ref blnSameTrader);

@@ -23,6 +23,11 @@ namespace ZalveZa.RP.Adapter
         private ZalveZa.UIControl.ITSEditor CustomerRegionNCodeID;
         private RPInvoiceHeader_Query RPInvoiceQuery;
 
+        public RPInvoiceHeader_Criteria(AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         /// <summary>
         /// 窗口创建成功后触发,该方法会在Load之后立即触发
         /// </summary>

@@ -23,12 +23,12 @@ namespace PageRouting
             {
                 switch (args.PageType)
                 {
-#if RP_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                     case 41005:
                         // Each screen receives PageParams cast to StringDict; a non-null value of
                         // another type throws InvalidCastException.
                         args.PageResult = new RPInvoiceHeader_q((StringDict)args.PageParams);
                         break;
+#if RP_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                     case 41006:
                         args.PageResult = new RPOtherReceiveHeader_b((StringDict)args.PageParams);
                         break;

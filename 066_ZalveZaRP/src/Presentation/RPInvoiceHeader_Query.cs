@@ -23,6 +23,11 @@ namespace ZalveZa.RP.Presentation
         /// </summary>
         public RPPaymentManagerFilter PaymentManagerFilter { set; private get; }
 
+        public RPInvoiceHeader_Query(StringDict pageParms, Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         internal StringDict GetPageParmsDict()
         {
             return (StringDict)base.PageParms;

@@ -531,6 +531,17 @@ namespace ZalveZa.Presentation
         /// 用户也可以重载该方法进行扩展控制
         /// </summary>
         /// <param name="args"></param>
+        /// <summary>
+        /// 编辑界面显示前的事件（用户可重载）：UIShowEdit 的订阅者先得到，再是插件
+        /// </summary>
+        protected virtual void OnUIShowEdit(UIShowEditEventArgs args)
+        {
+            if (UIShowEdit != null)
+                UIShowEdit(this, args);
+            if (_PluginQuery != null)
+                _PluginQuery.OnUIShowEdit(args);
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected virtual void OnUICreateEdit(UICreateEditEventArgs args)
         {

@@ -40,6 +40,7 @@ namespace ZalveZa.UIControl
         TSStruct = 7,
         List = 8,
         ReadOnlyText = 9,
+        Value = 10,
     }
 
     /// <summary>

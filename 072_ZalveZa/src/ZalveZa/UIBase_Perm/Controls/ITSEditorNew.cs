@@ -39,6 +39,9 @@ namespace ZalveZa.UIBase_Perm.Controls
         }
 
         
+        /// <summary>Whether the prompt's manage button shows (RP's payment filter sets it); the files show no more of it.</summary>
+        public bool PopupManageButtonVisible { get; set; }
+
         private bool _CaculateCanEdit = false;
         public bool CaculateCanEdit
         {
