@@ -6,6 +6,7 @@ namespace ZalveZa.Enums
         CaculateCanEdit,
         DefaultStyle,
         ParmTypeError,
-        Normal
+        Normal,
+        TypeIn
     }
 }

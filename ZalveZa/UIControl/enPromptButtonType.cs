@@ -42,6 +42,7 @@ namespace ZalveZa.UIControl
         TS_PromptButton,
         TimeValue,
         TreeAutoHeadCode,
-        Attach
+        Attach,
+        Manage
     }
 }

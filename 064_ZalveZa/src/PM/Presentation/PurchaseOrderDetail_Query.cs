@@ -14,6 +14,11 @@ namespace ZalveZa.PM.Presentation
     /// </summary>
     public class PurchaseOrderDetail_Query : PresentationQuery
     {
+        public PurchaseOrderDetail_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnGetResultConfigData(GetResultConfigDataArgs args)
         {
             base.OnGetResultConfigData(args);

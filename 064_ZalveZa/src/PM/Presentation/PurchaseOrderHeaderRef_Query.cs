@@ -9,6 +9,11 @@ namespace ZalveZa.PM.Presentation
     /// </summary>
     public class PurchaseOrderHeaderRef_Query : PresentationRefSourceQuery
     {
+        public PurchaseOrderHeaderRef_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fieldsCriteria = (string)e.FieldsCriteria;

@@ -54,6 +54,7 @@ namespace ZalveZa.UIControl
         Int = 3,
         Boolean = 4,
         Default = 5,
+        Date = 6,
     }
 
     public enum enTSUniformEditorType
