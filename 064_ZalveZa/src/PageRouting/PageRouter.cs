@@ -34,11 +34,13 @@ namespace PageRouting
                         ((GetPageEventArgs)e).PageResult = new PMApplicationHeader_q((StringDict)(((GetPageEventArgs)e).PageParams));
                         break;
                     }
+#endif
                 case 39006: // 39006 采购删加备注表（采购等于订单）
                     {
                         ((GetPageEventArgs)e).PageResult = new PurchaseOrderHeaderRef_q((StringDict)(((GetPageEventArgs)e).PageParams));
                         break;
                     }
+#if PM_PAGES_PENDING
                 case 39008: // 39008 MTS采购订单浏览
                     {
                         ((GetPageEventArgs)e).PageResult = new PMPurchaseOrderHeader4SOLRELIA_q((StringDict)(((GetPageEventArgs)e).PageParams));
