@@ -10,6 +10,11 @@ namespace ZalveZa.RP.Adapter
 {
     public partial class FundBook_Criteria: AdapterCriteriaGrid
     {
+        public FundBook_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         // Lost editor fields, declared from their use (filled from GetEditor below).
         private ITSEditor FiscalYearEditor, FiscalYearToEditor, FiscalPeriodEditor, FiscalPeriodToEditor, AccountNCodeIDEditor,
             BookDateEditor;

@@ -12,6 +12,11 @@ namespace ZalveZa.RP.Adapter
 {
     public class FundBook_Result: AdapterResultGrid
     {
+        public FundBook_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             decimal pDecBalanceAmount = 0;

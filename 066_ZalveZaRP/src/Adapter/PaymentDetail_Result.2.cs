@@ -21,6 +21,11 @@ namespace ZalveZa.RP.Adapter
     /// </summary>    
     public partial class PaymentDetail_Result : AdapterResultGrid
     {
+        public PaymentDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private long supplierNCodeId;
         private string currentInvoiceName;
         private string currentColumnName;

@@ -20,6 +20,11 @@ namespace ZalveZa.RP.Adapter
     /// </summary>
     public class RPOtherPaymentHeader_Result : AdapterResultGrid
     {
+        public RPOtherPaymentHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// Sets the lookup filter as a criteria string; other columns keep their default criteria.
         /// </summary>

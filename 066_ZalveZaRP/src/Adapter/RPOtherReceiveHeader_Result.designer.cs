@@ -10,6 +10,11 @@ namespace ZalveZa.RP.Adapter
 {
 	public class RPOtherReceiveHeader_Result : ZalveZa.Adapter.AdapterResultGrid
 	{
+		public RPOtherReceiveHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+			: base(dataGrid)
+		{
+		}
+
 		private void grdMain_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
 		{
 			try

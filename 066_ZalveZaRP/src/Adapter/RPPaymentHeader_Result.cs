@@ -12,6 +12,11 @@ namespace ZalveZa.RP.Adapter
 {
     public class RPPaymentHeader_Result :AdapterResultGrid
     {
+        public RPPaymentHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// Opens the editor that matches the row's payment type, then re-runs the list query so any
         /// edits show.

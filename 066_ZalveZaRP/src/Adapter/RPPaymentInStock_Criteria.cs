@@ -7,5 +7,10 @@ namespace ZalveZa.RP.Adapter
     /// </summary>
     public class RPPaymentInStock_Criteria : AdapterCriteriaGrid
     {
+        public RPPaymentInStock_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
     }
 }
