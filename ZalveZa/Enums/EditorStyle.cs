@@ -5,6 +5,8 @@ namespace ZalveZa.Enums
     {
         CaculateCanEdit,
         DefaultStyle,
-        ParmTypeError
+        ParmTypeError,
+        Normal,
+        TypeIn
     }
 }

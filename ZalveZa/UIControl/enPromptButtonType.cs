@@ -41,6 +41,8 @@ namespace ZalveZa.UIControl
         TS_PopupLayout,
         TS_PromptButton,
         TimeValue,
-        TreeAutoHeadCode
+        TreeAutoHeadCode,
+        Attach,
+        Manage
     }
 }

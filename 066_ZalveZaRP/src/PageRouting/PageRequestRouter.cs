@@ -28,6 +28,7 @@ namespace PageRouting
                         // another type throws InvalidCastException.
                         args.PageResult = new RPInvoiceHeader_q((StringDict)args.PageParams);
                         break;
+#if RP_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                     case 41006:
                         args.PageResult = new RPOtherReceiveHeader_b((StringDict)args.PageParams);
                         break;
@@ -65,6 +66,7 @@ namespace PageRouting
                     case 41012:
                         args.PageResult = new FundBookEdit_d((StringDict)args.PageParams);
                         break;
+#endif
                 }
             }
         }

@@ -40,6 +40,7 @@ namespace ZalveZa.UIControl
         TSStruct = 7,
         List = 8,
         ReadOnlyText = 9,
+        Value = 10,
     }
 
     /// <summary>
@@ -53,6 +54,7 @@ namespace ZalveZa.UIControl
         Int = 3,
         Boolean = 4,
         Default = 5,
+        Date = 6,
     }
 
     public enum enTSUniformEditorType
