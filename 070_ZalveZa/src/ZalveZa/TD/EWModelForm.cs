@@ -105,7 +105,7 @@ namespace ZalveZa.TD
             Rectangle bounds = Screen.GetBounds(this);
             Width = bounds.Width / 2;
             Height = bounds.Height / 2;
-            Location = new Point(bounds.Width / 2, bounds.Height / 2);
+            Location = new System.Drawing.Point(bounds.Width / 2, bounds.Height / 2);
             m_Plane = new Plane();
         }
 
