@@ -23,7 +23,7 @@ namespace devDept.Eyeshot.Entities
     public class Dimension : Entity
     {
         public Dimension() { }
-        public enum elementPositionType { Inside, Outside, DimensionLineAboveOnTheLeft, DimensionLineAboveOnTheRight, DimensionLineCenter }
+        public enum elementPositionType { Inside, Outside, DimensionLineAboveOnTheLeft, DimensionLineAboveOnTheRight, DimensionLineCenter, Above, Below }
         public Plane Plane { get; set; }
         public Point3D InsertionPoint { get; set; }
         public double TextHeight { get; set; }

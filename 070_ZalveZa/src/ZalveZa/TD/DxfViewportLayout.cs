@@ -60,6 +60,8 @@ namespace ZalveZa.TD
       {
         return bodyLine;
       }
+
+      internal Line Value => bodyLine;
     }
 
     #region [ Measure ]
@@ -95,6 +97,8 @@ namespace ZalveZa.TD
       {
         return measureLine;
       }
+
+      internal Line line => measureLine;
     }
     #endregion
 
