@@ -10,7 +10,7 @@ namespace ItemInOutMonth
     /// <summary>
     /// ResultGrid的界面控制
     /// </summary>
-    internal class ItemInOutMonthGrid : AdapterResultGrid
+    internal partial class ItemInOutMonthGrid : AdapterResultGrid
     {
         #region 界面控制
 

@@ -5,7 +5,7 @@ using ZalveZa.AM.Adapter;
 
 namespace ItemStatisticsView
 {
-    internal class ItemStatisticsResultGrid : AdapterResultGrid
+    internal partial class ItemStatisticsResultGrid : AdapterResultGrid
     {
         #region 重载
 

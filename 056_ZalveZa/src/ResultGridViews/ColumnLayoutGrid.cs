@@ -8,7 +8,7 @@ using ZalveZa.Adapter;
 
 namespace ResultGridViews
 {
-    class ColumnLayoutGrid : AdapterResultGrid
+    partial class ColumnLayoutGrid : AdapterResultGrid
     {
 
 

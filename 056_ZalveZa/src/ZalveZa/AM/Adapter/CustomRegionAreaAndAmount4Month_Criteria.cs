@@ -8,7 +8,7 @@ using ZalveZa.UIControl;
 
 namespace ZalveZa.AM.Adapter
 {
-    public class CustomRegionAreaAndAmount4Month_Criteria : AdapterCriteriaGrid
+    public partial class CustomRegionAreaAndAmount4Month_Criteria : AdapterCriteriaGrid
     {
         private ITSEditor billDateEditor;
         private ITSEditor billDateToEditor;

@@ -6,7 +6,7 @@ using ZalveZa.Adapter;
 
 namespace ZalveZa.AM.Adapter
 {
-    public class CustomRegionAreaAndAmount4Month_Result : AdapterResultGrid
+    public partial class CustomRegionAreaAndAmount4Month_Result : AdapterResultGrid
     {
         private string currentFieldName;
 

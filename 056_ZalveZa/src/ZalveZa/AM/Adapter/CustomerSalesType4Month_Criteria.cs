@@ -8,7 +8,7 @@ using PE = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.AM.Adapter
 {
-    public class CustomerSalesType4Month_Criteria : AdapterCriteriaGrid
+    public partial class CustomerSalesType4Month_Criteria : AdapterCriteriaGrid
     {
         private ITSEditor tsStatisticsDateBy;
         private ITSEditor tsMarkUserNCodeID;

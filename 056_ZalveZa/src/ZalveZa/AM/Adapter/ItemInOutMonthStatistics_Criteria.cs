@@ -5,7 +5,7 @@ using ZalveZa.UIControl;
 
 namespace ZalveZa.AM.Adapter
 {
-    public class ItemInOutMonthStatistics_Criteria : AdapterCriteriaGrid
+    public partial class ItemInOutMonthStatistics_Criteria : AdapterCriteriaGrid
     {
         private ITSEditor llsItemProperty;
         private ITSEditor llsItemCategory;

@@ -8,7 +8,7 @@ using ZalveZa.UIControl;
 
 namespace ZalveZa.AM.Adapter
 {
-    public class ItemStatistics_Criteria : AdapterCriteriaGrid
+    public partial class ItemStatistics_Criteria : AdapterCriteriaGrid
     {
         #region 字段
 

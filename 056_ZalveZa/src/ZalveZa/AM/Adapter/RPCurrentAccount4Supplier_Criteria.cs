@@ -10,7 +10,7 @@ namespace ZalveZa.AM.Adapter
     /// <summary>
     /// Criteria panel that shows only the date range matching the chosen date basis.
     /// </summary>
-    public class RPCurrentAccount4Supplier_Criteria : AdapterCriteriaGrid
+    public partial class RPCurrentAccount4Supplier_Criteria : AdapterCriteriaGrid
     { 
         private ITSEditor StatisticsDateBy, BillDate, BillDateTo, ApproveTime, ApproveTimeTo;
 

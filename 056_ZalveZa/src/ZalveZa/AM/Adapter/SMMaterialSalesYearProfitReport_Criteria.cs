@@ -7,7 +7,7 @@ namespace ZalveZa.AM.Adapter
     /// 日期:2017-10-23
     /// 功能:物料销售利润月份分析准则类
     /// </summary>
-    public class SMMaterialSalesYearProfitReport_Criteria : AdapterCriteriaGrid
+    public partial class SMMaterialSalesYearProfitReport_Criteria : AdapterCriteriaGrid
     {
         public override void PrepareCriteria(out string strFieldsCriteria, out string strGridCriteria)
         {

@@ -8,7 +8,7 @@ namespace ZalveZa.AM.Adapter
     /// <summary>
     /// 功能:物料销售利润月份分析结果集
     /// </summary>
-    public class SMMaterialSalesYearProfitReport_Result : AdapterResultGrid
+    public partial class SMMaterialSalesYearProfitReport_Result : AdapterResultGrid
     {
         private bool monthFieldsAdded;
 

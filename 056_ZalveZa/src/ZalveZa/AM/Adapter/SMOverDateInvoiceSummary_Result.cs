@@ -13,7 +13,7 @@ namespace ZalveZa.AM.Adapter
     /// 功能：未开发票预收统计表结果集
     /// 开发时间：2019-7-16
     /// </summary>
-    public class SMOverDateInvoiceSummary_Result : AdapterResultGrid
+    public partial class SMOverDateInvoiceSummary_Result : AdapterResultGrid
     {
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {

@@ -2,7 +2,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.AM.Presentation
 {
-	public class CustomRegionAreaAndAmount4Month_Query : PresentationQuery
+	public partial class CustomRegionAreaAndAmount4Month_Query : PresentationQuery
 	{
 		/// <summary>
 		/// Rebuilds the query arguments from the same criteria and paging values before passing

@@ -2,7 +2,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.AM.Presentation
 {
-	public class MarkUserSalesAmountStatistics_Query : PresentationQuery
+	public partial class MarkUserSalesAmountStatistics_Query : PresentationQuery
 	{
 		/// <summary>
 		/// Rebuilds the query arguments from the same criteria and paging values before passing

@@ -5,7 +5,7 @@ namespace ZalveZa.AM.Presentation
     /// <summary>
     /// Class of MonthArea4ItemProperty_Query.
     /// </summary>
-    public class MonthArea4ItemProperty_Query : PresentationQuery
+    public partial class MonthArea4ItemProperty_Query : PresentationQuery
     {
         #region Methods
 

@@ -6,7 +6,7 @@ namespace ZalveZa.AM.Presentation
     /// <summary>
     /// Class of RPCurrentAccount4Supplier_Query.
     /// </summary>
-    public class RPCurrentAccount4Supplier_Query : PresentationQuery
+    public partial class RPCurrentAccount4Supplier_Query : PresentationQuery
     {
     }
 }

@@ -14,7 +14,7 @@ namespace ZalveZa.AM.Presentation
     /// <summary>
     /// 【当前结余报表】报表查询
     /// </summary>
-    public class RPCurrentAccount_Query : PresentationQuery
+    public partial class RPCurrentAccount_Query : PresentationQuery
     {
         /// <summary>
         /// 1 after the btnPreViewAccount action, 0 after the Preview action; any other action

@@ -24,7 +24,7 @@ namespace ZalveZa.AM.Presentation
     /// 当列表显示结果时调用该类中的HandleQueryResult函数，进行自定义的客户化工作。
     /// 在这个类中也可以进行列表配置项的客户化操作。
     /// </summary>
-    public class RPCustomerReceiveSummary_Query : PresentationQuery
+    public partial class RPCustomerReceiveSummary_Query : PresentationQuery
     {
         #region 字段
         //预览标志
