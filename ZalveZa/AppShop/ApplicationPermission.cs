@@ -9,12 +9,14 @@ namespace ZalveZa.AppShop
     {
         public static bool App_CustomerDataPermission { get; private set; }
         public static bool App_AdvanceGathering { get; private set; }
+        public static bool App_PMCManager { get; private set; }
 
         /// <summary>Takes the rights the server answers: a row a bought module, its code in "AppCode".</summary>
         public static void LoadRights(DataTable rights)
         {
             App_CustomerDataPermission = Has(rights, "App_CustomerDataPermission");
             App_AdvanceGathering = Has(rights, "App_AdvanceGathering");
+            App_PMCManager = Has(rights, "App_PMCManager");
         }
 
         private static bool Has(DataTable rights, string code)
