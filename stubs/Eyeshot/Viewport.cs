@@ -235,7 +235,7 @@ namespace devDept.Eyeshot
     public class ViewportLayout : Control
     {
         public EntityList Entities { get; } = new EntityList();
-        public LayerList Layers { get; set; } = new LayerList { new Layer("Default") };   // a model starts with its default layer 0
+        public LayerList Layers { get; set; } = new LayerList { new Layer("Layer0") };   // a model starts with its default layer 0 (enTDLayerIndex.Layer0; TDLayerIndex finds it by name)
         public MaterialDictionary Materials { get; set; } = new MaterialDictionary();
         public BlockDictionary Blocks { get; } = new BlockDictionary();
         public List<devDept.Eyeshot.Labels.Label> Labels { get; } = new List<devDept.Eyeshot.Labels.Label>();
