@@ -219,6 +219,8 @@ namespace ZENROVIO.BLLCommon
         protected void ec(object instance) { }
         protected void dl(object instance) { }
         protected void du(object instance) { }
+        // The same hook under the name SM's BLLSMReceiveAmountDetailSourceDetail calls (abm(this)).
+        protected void abm(object instance) { }
         // The same hook under the names MM's BLLMMBOMDoorSNFormula/BLLMMBOMDoorParmGoupHeader and BLLMMBOMDoorFormulaDetail call.
         protected void OnLogSQLHandle(object instance) { }
         protected void InitBLLInstance(object instance) { }

@@ -7,6 +7,7 @@ namespace ZENROVIO.IBLLSL
     public interface IBLLSLBOMDoorStructHeader
     {
         void GetFactorySeriesFormulaGen(DALExecuteArgs args, t_BigID ProductID, t_BigID FactoryID, t_BigID SeriesID, ref t_Table FormulaTable);
+        void Delete(DALExecuteArgs args, t_BigID BOMDoorStructHeaderID);
     }
 
     /// <summary>The factory series as the MM door configuration inserts, copies and deletes it.</summary>

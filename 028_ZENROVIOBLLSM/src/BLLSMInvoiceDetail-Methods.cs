@@ -4,7 +4,6 @@ using System.Data;
 using ZENROVIO.DALProfile; //进行数据库访问时所要引用的命名空间
 using CYSAREX.DWPUB.BLL; //声明用到的类型的命名空间
 using ZENROVIO.BLLCommon;
-using CYSAREX.DWPUB.Contants.BLL;
 
 namespace ZENROVIO.BLLSM
 {

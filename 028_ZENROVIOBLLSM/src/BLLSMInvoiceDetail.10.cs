@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 
-using ZENROVIO.Common.ObjMapping;
 using CYSAREX.DWPUB.BLL;
 using CYSAREX.DWPUB.Contants;
-using ZENROVIO.MODSM;
 
 using ZENROVIO.DALProfile;
-using CYSAREX.DWPUB.EntLib;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IDALSM;
@@ -18,8 +15,6 @@ using ZENROVIO.IDALBD;
 using ZENROVIO.IBLLMM;
 using ZENROVIO.IDALMM;
 using ZENROVIO.IDALPT;
-using ZENROVIO.IDALBL;
-using ZENROVIO.IBLLBL;
 using ZENROVIO.IBLLSBBase;
 
 namespace ZENROVIO.BLLSM

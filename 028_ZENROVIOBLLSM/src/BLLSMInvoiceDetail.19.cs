@@ -17,7 +17,6 @@ using ZENROVIO.DALFactoryIM;
 using ZENROVIO.IBLLSL;
 using ZENROVIO.DALFactoryMM;
 using ZENROVIO.IBLLMM;
-using ZENROVIO.IBLLBL;
 
 namespace ZENROVIO.BLLSM
 {

@@ -7,35 +7,23 @@ using ZENROVIO.BLLMM;
 using ZENROVIO.BLLPM;
 using ZENROVIO.BLLIM;
 using ZENROVIO.BLLPT;
-using ZENROVIO.BLLProfile;
-using ZENROVIO.DALFactoryBaseCheckAction;
 using ZENROVIO.DALFactoryBD;
-using ZENROVIO.DALFactoryInterface;
 using ZENROVIO.DALFactoryIM;
 using ZENROVIO.DALFactoryMM;
 using ZENROVIO.DALFactoryPM;
 using ZENROVIO.DALFactorySM;
 using ZENROVIO.DALFactoryPT;
-using ZENROVIO.DALPUB;
-using ZENROVIO.DALPUB.Public;
 using ZENROVIO.DALProfile;
 using ZENROVIO.IBLLBD;
 using ZENROVIO.IBLLIM;
 using ZENROVIO.IBLLMM;
-using ZENROVIO.IBLLPM;
 using ZENROVIO.IBLLPT;
 using ZENROVIO.IBLLSBBase;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IDALBD;
 using ZENROVIO.IDALSM;
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.BLL.Enum;
-using CYSAREX.DWPUB.BLL.Enum.BLLServiceEnum;
 using CYSAREX.DWPUB.Contants;
-using CYSAREX.DWPUB.MenuAttribute;
-using CYSAREX.DWPUB.MenuAttribute.BLL;
-using CYSAREX.DWPUB.ObjectExtend;
-using CYSAREX.DWPUB.ResourceInterface.ResourceCommon;
 
 namespace ZENROVIO.BLLSM
 {

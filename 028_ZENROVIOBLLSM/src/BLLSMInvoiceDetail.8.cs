@@ -4,7 +4,6 @@ using ZENROVIO.IBLLSM;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.BLL.SM;
 namespace ZENROVIO.BLLSM
 {
 	/// <summary>

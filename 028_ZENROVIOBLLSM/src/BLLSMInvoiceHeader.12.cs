@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Collections;
 using CYSAREX.DWPUB.Contants;
-using CYSAREX.DWPUB.Contants.Entity;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.DALProfile;

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using ZENROVIO.BLLCommon;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.BLLSM.RegisterControl;
-using ZENROVIO.DALFactory;
 using ZENROVIO.DALProfile;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IBLLMM;

@@ -3,17 +3,12 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
 using System.Collections.Generic;
-using ZENROVIO.Common.AppConfig;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.Contants;
 using ZENROVIO.DALFactorySM;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IDALSM;
-using ZENROVIO.DALVO;
-using CYSAREX.DWPUB.DALVO;
-using ZENROVIO.DALVO.SM;
-using CYSAREX.DWPUB.DALVO.SM;
 using ZENROVIO.IBLLBD;
 using ZENROVIO.DALFactoryBD;
 

@@ -7,14 +7,12 @@ using System.Resources;
 using ZENROVIO.BLLCommon;
 
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.COMModel;
 using CYSAREX.DWPUB.Contants;
 
 using ZENROVIO.DALProfile;
 
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IBLLBD;
-using ZENROVIO.IBLLBL;
 using ZENROVIO.IBLLMM;
 using ZENROVIO.IBLLPT;
 using ZENROVIO.IBLLSL;

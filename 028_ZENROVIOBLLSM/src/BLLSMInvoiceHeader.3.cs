@@ -8,7 +8,6 @@ using ZENROVIO.IBLLBD;
 using ZENROVIO.IBLLMM;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IBLLPT;
-using ZENROVIO.IBLLBL;
 using ZENROVIO.IBLLSL;
 using ZENROVIO.IBLLSN;
 using System.Runtime.CompilerServices;

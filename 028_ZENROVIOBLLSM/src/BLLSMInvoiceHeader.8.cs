@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using ZENROVIO.DALProfile;
 using ZENROVIO.BLLCommon;
-using ZENROVIO.IDALFactory.FactorySM;
-using ZENROVIO.IDALFactory.FactoryIM;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IDALSM;
 using System.Runtime.CompilerServices;

@@ -1,10 +1,8 @@
 using ZENROVIO.BLLCommon;
 using ZENROVIO.BLLPT;
-using ZENROVIO.DALFactory;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IDALSM;
 using CYSAREX.DWPUB.Contants;
-using ZENROVIO.BLLCommon.Helper;
 using ZENROVIO.IDALBD;
 using ZENROVIO.IBLLMM;
 using ZENROVIO.IBLLPT;

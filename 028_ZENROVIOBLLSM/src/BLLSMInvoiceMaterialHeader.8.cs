@@ -4,7 +4,6 @@ using ZENROVIO.IDALSM;
 using ZENROVIO.DALProfile;
 
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.Global;
 using CYSAREX.DWPUB.Contants;
 using System.Data;
 

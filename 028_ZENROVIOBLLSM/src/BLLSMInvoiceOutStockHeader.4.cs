@@ -8,14 +8,7 @@ using CYSAREX.DWPUB;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IDALSM;
-using DALProf = ZENROVIO.DALProfile.Profile;
 using DALEArgs = ZENROVIO.DALProfile.DALExecuteArgs;
-using BLLFactSM = ZENROVIO.DALFactorySM.BLLFactory;
-using BLLFactIM = ZENROVIO.DALFactoryIM.BLLFactory;
-using BLLFactMM = ZENROVIO.DALFactoryMM.BLLFactory;
-using BLLFactBD = ZENROVIO.DALFactoryBD.BLLFactory;
-using BLLFactPM = ZENROVIO.DALFactoryPM.BLLFactory;
-using BLLFactPT = ZENROVIO.DALFactoryPT.BLLFactory;
 
 namespace ZENROVIO.BLLSM
 {

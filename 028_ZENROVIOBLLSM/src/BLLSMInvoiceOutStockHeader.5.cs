@@ -12,7 +12,6 @@ using ZENROVIO.DALFactorySM;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.IBLLSM;
 using CYSAREX.DWPUB.Contants;
-using ZENROVIO.IBLLBL;
 
 namespace ZENROVIO.BLLSM
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.DALProfile;
-using ZENROVIO.DALFactory;
 using ZENROVIO.IDALSM;
 using ZENROVIO.BLLCommon;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using CYSAREX.CM.SBBASEINFO;
 
 using ZENROVIO.DALProfile;
 using ZENROVIO.DALFactorySM;

@@ -6,7 +6,6 @@ using ZENROVIO.DALProfile;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.DALFactorySM;
 using CYSAREX.DWPUB.BLL;
-using ZENROVIO.DALProfile.DALSQL;
 using CYSAREX.DWPUB.Contants;
 using ZENROVIO.IDALSM;
 

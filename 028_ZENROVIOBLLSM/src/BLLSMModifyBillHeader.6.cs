@@ -15,7 +15,6 @@ using ZENROVIO.DALFactoryPM;
 using ZENROVIO.IBLLMM;
 using ZENROVIO.DALFactoryPT;
 using ZENROVIO.IBLLPT;
-using ZENROVIO.IBLLBL;
 
 namespace ZENROVIO.BLLSM
 {

@@ -3,11 +3,8 @@ using System.Data;
 using System.Xml.Serialization;
 
 using ZENROVIO.IBLLSBBase;
-using ZENROVIO.DALFactory;
-using CYSAREX.DWPUB.BLLEX;
 using ZENROVIO.DALProfile;
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.DALEX;
 using ZENROVIO.IDALSM;
 using ZENROVIO.DALFactorySM;
 using ZENROVIO.BLLCommon;

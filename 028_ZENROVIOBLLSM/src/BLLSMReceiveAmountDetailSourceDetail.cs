@@ -8,7 +8,6 @@ using ZENROVIO.IBLLSM;
 using ZENROVIO.IBLLBD;              //加载相关的实体BLL层接口 
 using ZENROVIO.IBLLSL;
 using ZENROVIO.IBLLPT;
-using ZENROVIO.IBLLBL;
 
 using ZENROVIO.BLLCommon;            //加载通用函式库
 using ZENROVIO.DALFactorySM;        //加载相关的实体工厂 
@@ -325,12 +324,12 @@ namespace ZENROVIO.BLLSM
 
         internal static object CreateDetailSourceDetailDal()
         {
-            return DataOpeartion.CreateSMReceiveAmountDetailSourceDetail();
+            return ZENROVIO.DALFactorySM.DataOpeartion.CreateSMReceiveAmountDetailSourceDetail();
         }
 
         internal static object CreateReceiveAmountDal()
         {
-            return DataOpeartion.CreateSMReceiveAmount();
+            return ZENROVIO.DALFactorySM.DataOpeartion.CreateSMReceiveAmount();
         }
 
         internal static object GetBllObject(int bllId)

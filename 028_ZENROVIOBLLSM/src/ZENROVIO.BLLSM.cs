@@ -10,10 +10,8 @@ using ZENROVIO.IDALIM;
 using ZENROVIO.IDALMM;
 using ZENROVIO.IDALPM;
 using ZENROVIO.IDALPT;
-using ZENROVIO.IDALSL;
 using ZENROVIO.IDALSM;
 using ZENROVIO.IDALSN;
-using ZENROVIO.DALFactory;
 namespace ZENROVIO.BLLSM
 {
 public partial class BLLSMInvoiceMaterialHeader :BLLObjectBase
