@@ -61,7 +61,7 @@ namespace ZENROVIO.BLLSM
                     throw new TSDbException(90014, errorString);
                 }
             }
-            mIBLLSMModifyBillHeader.CheckPermit_RunState(args, InvoiceDetailID);
+            mIBLLSMModifyBillHeader.VerifyBillIsModify(args, InvoiceDetailID);
             //检查结案
             VerifyBillIsClosed(args, InvoiceDetailID);
 

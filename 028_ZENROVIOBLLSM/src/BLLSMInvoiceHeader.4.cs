@@ -214,7 +214,7 @@ namespace ZENROVIO.BLLSM
             // method reads them through those names.
             context.InvoiceNo = SessionID;
             context.HeaderId = InvoiceNo;
-            ((IBLLSMModifyBillHeader)GetBLLObject(1009901)).VerifyDetailModifying(args, context.HeaderId);
+            ((IBLLSMModifyBillHeader)GetBLLObject(1009901)).VerifyIfExistsDetailModifing(args, context.HeaderId);
             context.Amount = new t_Amount(0);
             context.CreditId = new t_BigID();
             context.Status = new t_Status();

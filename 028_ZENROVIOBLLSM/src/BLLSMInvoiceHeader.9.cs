@@ -206,7 +206,7 @@ namespace ZENROVIO.BLLSM
 			// Re-approval is refused while a detail modification is in progress, because
 			// VerifyDetailModifying runs before the status change. UnReApproved has no such check.
 			IBLLSMModifyBillHeader _bllModifyBillHeader = (IBLLSMModifyBillHeader)GetBLLObject(1009901);
-			_bllModifyBillHeader.VerifyDetailModifying(args, InvoiceNo);
+			_bllModifyBillHeader.VerifyIfExistsDetailModifing(args, InvoiceNo);
 
 			this.mSMInvoiceHeader.ReApproved(args, InvoiceNo);
 

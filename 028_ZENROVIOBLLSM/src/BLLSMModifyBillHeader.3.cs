@@ -286,7 +286,7 @@ namespace ZENROVIO.BLLSM
         {
             // If the detail is not found, there are no rows, and the check passes without an
             // error.
-            DataTable dt = ((IDALSMInvoiceDetail)CreateDALInstanceByID()).GetInvoiceDetailInfoByInvoiceDetailID(args, InvoiceDetailID);
+            DataTable dt = ((IDALSMInvoiceDetail)CreateDALInstanceByID()).GetSMInvoiceDetailByInvoiceDetailIDFew(args, new t_BigID(), InvoiceDetailID);
             if (dt.Rows.Count > 0)
             {
                 DataRow dr = dt.Rows[0];

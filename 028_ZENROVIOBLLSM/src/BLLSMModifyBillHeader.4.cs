@@ -25,7 +25,7 @@ namespace ZENROVIO.BLLSM
         public void VerifyIfExistsDetailModifing(DALExecuteArgs args, t_BigID InvoiceNo)
         {
             // An empty result has no rows, so the order passes without error.
-            DataTable dtDetails = CreateInvoiceDetailDal().GetInvoiceDetailByInvoiceNoFew(args, default(t_BigID), InvoiceNo);
+            DataTable dtDetails = CreateInvoiceDetailDal().GetSMInvoiceDetailByInvoiceNoFew(args, default(t_BigID), InvoiceNo);
 
             // Values 1, 2 and 3 of DetailModifyStatus mean a line is under change. Null or any
             // other value lets the order pass.
@@ -91,7 +91,7 @@ namespace ZENROVIO.BLLSM
         /// <param name="ModifyBillHeaderID">编辑：改单申请ID。</param>
         public void Delete(DALExecuteArgs args, t_BigID ModifyBillHeaderID)
         {
-            DataTable dt = mSMModifyBillHeader.GetModelList(args, ModifyBillHeaderID);
+            DataTable dt = mSMModifyBillHeader.GetHeader(args, ModifyBillHeaderID);
 
             if (dt.Rows.Count > 0)
             {
@@ -108,7 +108,7 @@ namespace ZENROVIO.BLLSM
                     throw new Exception("该单据已提交改单申请，无法取消改单！");
                 }
 
-                mSMModifyBillHeader.Delete(args, ModifyBillHeaderID);
+                mSMModifyBillHeader.DeleteHeader(args, ModifyBillHeaderID);
             }
         }
         /// <summary>
@@ -158,7 +158,7 @@ namespace ZENROVIO.BLLSM
             ApprovalContext context = new ApprovalContext();
             context.Owner = this;
             context.HeaderId = ModifyBillHeaderID;
-            context.UserId = UserID;
+            context.SourceBillId = UserID;
             context.ParmCode = ApproveExplain;
             context.ParmContent = ApproveDescription1;
             context.ColumnName = ApproveDescription2;
@@ -167,7 +167,7 @@ namespace ZENROVIO.BLLSM
             context.ApproveStatus = ApproverOjbect;
 
             // The header row is read once, and every check below uses this snapshot.
-            context.RowsTable = mSMModifyBillHeader.GetModelList(args, context.HeaderId);
+            context.RowsTable = mSMModifyBillHeader.GetHeader(args, context.HeaderId);
 
             int billModifyStatus;
             bool hasApproveRight;
@@ -331,7 +331,7 @@ namespace ZENROVIO.BLLSM
             // the context, so a failure leaves the request unchanged.
             DBHelper.ExecInTransDelegate delegateApprove = new DBHelper.ExecInTransDelegate(context.RunApprove);
 
-            args.Database.ExecInTransDelegate(delegateApprove);
+            ExecuteInTransaction(args, delegateApprove);
         }
         /// <summary>
         /// 方法:SetModifyInformReaded。
@@ -353,7 +353,7 @@ namespace ZENROVIO.BLLSM
             t_BigID modifyBillHeaderID;
 
             // A user with no matching headers has nothing marked and gets no error.
-            foreach (DataRow dr in mSMModifyBillHeader.GetModelListByUser(args, UserID).Rows)
+            foreach (DataRow dr in mSMModifyBillHeader.GetModifyInformByUser(args, UserID).Rows)
             {
                 modifyBillHeaderID = new t_BigID(dr["ModifyBillHeaderID"]);
 

@@ -98,8 +98,8 @@ namespace ZENROVIO.BLLSM
             // type; the role is carried only by the list type name.
             t_Status m_ApproveStatus = new t_Status((byte)2);
             t_Bool NeedUsePassword;
-            t_Bool NeedRecheck;
-            t_Bool NeedPrint;
+            t_nDesc NeedRecheck;
+            t_nDesc NeedPrint;
             t_Bool m_Check = new t_Bool();
             #endregion
 

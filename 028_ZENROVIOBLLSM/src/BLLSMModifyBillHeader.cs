@@ -18,7 +18,7 @@ namespace ZENROVIO.BLLSM
         /// <summary>
         /// 唯一一个单据表头的DAL对象
         /// </summary>
-        public DW.IDALSM.IDALSMModifyBillHeader mSMModifyBillHeader;
+        public IDALSM.IDALSMModifyBillHeader mSMModifyBillHeader;
         /// <summary>
         /// 权限检测ENTITY
         /// </summary>
@@ -29,7 +29,7 @@ namespace ZENROVIO.BLLSM
         /// </summary>
         public BLLSMModifyBillHeader()
         {
-            this.mSMModifyBillHeader = (DW.IDALSM.IDALSMModifyBillHeader)CreateModifyBillHeaderDal();
+            this.mSMModifyBillHeader = (IDALSM.IDALSMModifyBillHeader)CreateModifyBillHeaderDal();
             // Permission checks go through the BLL object fetched by code 1003701.
             this.mBLLSBPermission = (IBLLSBPermission)RaiseGetBllObject(1003701);
         }
@@ -150,7 +150,7 @@ namespace ZENROVIO.BLLSM
                 objModify.DetailKeyValue = Convert.ToInt64(drDetail["BOMHeaderID"]);
                 // An empty door-info ID is stored as 0 rather than passed to Convert.ToInt64,
                 // which would throw on an empty string.
-                objModify.DoorInfoKeyValue = drDetail["InvoiceDetailWPDoorInfoID"].ToString().TrimEnd() != ""
+                objModify.DoorKeyValue = drDetail["InvoiceDetailWPDoorInfoID"].ToString().TrimEnd() != ""
                     ? Convert.ToInt64(drDetail["InvoiceDetailWPDoorInfoID"]) : 0L;
                 //需要修改的门类型
                 object objNewBOMHeaderID = GetHistoryValue(objModify.Context.DetailSerialTable, "BOMHeaderID");
@@ -272,7 +272,7 @@ namespace ZENROVIO.BLLSM
                 throw new Exception("该修改申请已提交，无法重复提交修改申请！");
             }
 
-            DW.DALProfile.DBHelper.ExecInTransDelegate objExecTest = new DW.DALProfile.DBHelper.ExecInTransDelegate(objApply.RunApply);
+            DBHelper.ExecInTransDelegate objExecTest = new DBHelper.ExecInTransDelegate(objApply.RunApply);
             ExecuteInTransaction(objApply.Context.ExecuteArgs, objExecTest);
 
         }
