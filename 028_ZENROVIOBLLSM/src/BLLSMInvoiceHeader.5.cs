@@ -166,7 +166,7 @@ namespace ZENROVIO.BLLSM
             mBDBill.SubmitVerify(args, SessionID, UpdateUserID, BillCodingId, BillVersionDone2, ApproveStatus2, IsCompleted2, IsCanceled2);
 
             //数据操作
-            DBHelper.ExecInTransDelegate execmethod = delegate()
+            DBHelper.ExecInTransDelegate execmethod = delegate(DALExecuteArgs transArgs)
             {
                 //判断金额是否超信用额度
                 mSMInvoiceHeader.CheckCreditLine(args, SubmitVersionId, TotalAmount);
@@ -288,7 +288,7 @@ namespace ZENROVIO.BLLSM
             mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("TSApproveOption"), ref ApprovalState);
 
             //数据操作
-            DBHelper.ExecInTransDelegate execmethod = delegate()
+            DBHelper.ExecInTransDelegate execmethod = delegate(DALExecuteArgs transArgs)
             {
             };
             //准备事务
@@ -320,7 +320,7 @@ namespace ZENROVIO.BLLSM
         public void AllowProduce(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo,t_DTSmall AllowProduceTime)
         {
             //数据操作
-            DBHelper.ExecInTransDelegate execmethod = delegate()
+            DBHelper.ExecInTransDelegate execmethod = delegate(DALExecuteArgs transArgs)
             {
                 // Marking the order and stamping the bill time share one transaction, so neither
                 // is saved without the other.

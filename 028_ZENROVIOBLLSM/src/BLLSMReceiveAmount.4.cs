@@ -121,15 +121,15 @@ namespace ZENROVIO.BLLSM
             // The data-layer write goes through ExecuteInTransaction. When called from
             // BLLSMReceiveAmount_AutoFlow, this whole method already runs inside that method's
             // transaction delegate.
-            DBHelper.ExecInTransDelegate Method_1 = delegate()
+            DBHelper.ExecInTransDelegate Method_1 = delegate(DALExecuteArgs transArgs)
             {
-                mSMReceiveAmount.Update(args, SessionID, "", args.UserName(), ReceiveNo, ReceiveName,
+                mSMReceiveAmount.UpdateHeader(args, SessionID, LoginName, ReceiveNo, ReceiveName,
                                         CustomerNCodeID, DepartmentNCodeID, OriginalReceiveAmount,
                                         OriginalDiscountAmount, DiscountRate, AccountNCodeID,
                                         Description, MarkUserNCodeID, BillDate, SettlementNCodeID,
                                         CustomDescription, ReceiveType, OriginalShouldReceiveAmount,
                                         OriginalRefundAmount, CurrentAdvanceAmount, CurrentShouldReceiveAmount,
-                                        IsIngoreModify, BeforeReceiveAmount, AfterReceiveAmount);
+                                        BeforeReceiveAmount, AfterReceiveAmount);
             };
             ExecuteInTransaction(args, Method_1);
             #endregion
@@ -344,7 +344,7 @@ namespace ZENROVIO.BLLSM
                 // Update as the receipt name.
                 billCoding.Verify_New(args, new CYSAREX.DWPUB.BLL.t_ID(8), BillDate, Form, ref mReceiveName, out mCodingID);
 
-                DBHelper.ExecInTransDelegate Method_1 = delegate()
+                DBHelper.ExecInTransDelegate Method_1 = delegate(DALExecuteArgs transArgs)
                 {
                     Update(args,
                         SessionID,
@@ -384,7 +384,7 @@ namespace ZENROVIO.BLLSM
                     else
                     {
                         //保证金开票客户预收更新
-                        SaveInvoiceHeader(args, (t_BigID)InvoiceNoStr);
+                        SaveInvoiceHeader(args, new t_BigID(InvoiceNoStr.Value));
                         // The invoice header is saved before the advance is deducted. Both steps
                         // sit in the same delegate, so they run within the one
                         // ExecuteInTransaction call together with the receipt write.

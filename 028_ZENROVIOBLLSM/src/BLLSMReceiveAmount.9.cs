@@ -25,11 +25,11 @@ namespace ZENROVIO.BLLSM
             {
                 // Must run first: the insert fills Context.HeaderId by ref, and both the invoice
                 // links and the approval below use that value.
-                Context.Owner.mSMReceiveAmount.InsertHeader(o, Context.ReceiveId, Context.UserId, ref Context.HeaderId, Context.Remark,
+                Context.Owner.mSMReceiveAmount.InsertHeader(o, Context.ReceiveId, Context.UserId, out Context.HeaderId, Context.Remark,
                     Context.SourceId, Context.TargetId, Context.Amount, Context.OriginalAmount, Context.Rate, Context.RefId,
                     Context.RefDescription, Context.DetailId, Context.DateSmall, Context.ChildId, Context.ChildDescription,
                     Context.Status, Context.FirstAmount, Context.SecondAmount, HeaderId, Context.ThirdAmount,
-                    Context.FourthAmount, Context.day, Context.SixthAmount);
+                    Context.FourthAmount, Context.FifthAmount, Context.SixthAmount);
 
                 //X3 update source no
                 if (Context.Description.Value != null)

@@ -196,7 +196,7 @@ namespace ZENROVIO.BLLSM
             m.UserId = LoginName;
             m.CustomerId = CustomerNCodeID;
             m.CompanyId = DepartmentNCodeID;
-            m.ReceiveAmount = OriginalReceiveAmount;
+            m.Amount = OriginalReceiveAmount;
             m.PaidAmount = OriginalDiscountAmount;
             m.ExchangeRate = DiscountRate;
             m.BankId = AccountNCodeID;
@@ -231,7 +231,7 @@ namespace ZENROVIO.BLLSM
             ReceiveNo = default(t_BigID);
             ReceiveName = default(t_nDesc);
             m.ReceiveNo = default(t_BigID);
-            m.ReceiveName = default(t_nDesc);
+            m.Note = default(t_nDesc);
             // The ref amounts are copied into the context so the insert can work on the copies.
             // Types 1 and 2 later write them back to the caller.
             m.DiscountAmount = new t_Amount(OriginalShouldReceiveAmount.Value);
@@ -272,7 +272,7 @@ namespace ZENROVIO.BLLSM
                 CodingID = default(t_ID);
                 CancelVerificationNCodeID = default(t_ID);
                 //取得单据编码
-                billCoding.Verify_New(args, DW_ST_SM_SKDJ_P, m.DateValue, ReceiveOrderTable, ref m.ReceiveName, ref CodingID);
+                billCoding.Verify_New(args, DW_ST_SM_SKDJ_P, m.DateValue, ReceiveOrderTable, ref m.Note, out CodingID);
                 // The coding id returned with the receipt name is stored in the header as
                 // CancelVerificationNCodeID.
                 CancelVerificationNCodeID.Value = CodingID.Value;
@@ -283,8 +283,8 @@ namespace ZENROVIO.BLLSM
                 // The amount due is recalculated as the total received minus the advance used,
                 // replacing the CurrentShouldReceiveAmount passed in. For example, 1000 received
                 // with 300 taken from the advance stores 700.
-                m.FeeAmount.Value = m.ReceiveAmount.Value - m.ChargeAmount.Value;
-                mSMReceiveAmount.InsertHeader(args, m.ReceiveId, m.UserId, ref m.ReceiveNo, m.ReceiveName, m.CustomerId, m.CompanyId, m.ReceiveAmount, m.PaidAmount, m.ExchangeRate, m.BankId, m.BankDesc, m.AccountId, m.DateValue, m.ReferenceId, m.Memo, m.StatusValue, m.DiscountAmount, m.TaxAmount, CancelVerificationNCodeID, m.ChargeAmount, m.FeeAmount, m.BalanceAmount, m.RoundingAmount);
+                m.FeeAmount.Value = m.Amount.Value - m.ChargeAmount.Value;
+                mSMReceiveAmount.InsertHeader(args, m.ReceiveId, m.UserId, out m.ReceiveNo, m.Note, m.CustomerId, m.CompanyId, m.Amount, m.PaidAmount, m.ExchangeRate, m.BankId, m.BankDesc, m.AccountId, m.DateValue, m.ReferenceId, m.Memo, m.StatusValue, m.DiscountAmount, m.TaxAmount, CancelVerificationNCodeID, m.ChargeAmount, m.FeeAmount, m.BalanceAmount, m.RoundingAmount);
                 OriginalShouldReceiveAmount.SetValueWithObject(m.DiscountAmount.Value);
                 OriginalRefundAmount.SetValueWithObject(m.TaxAmount.Value);
             }
@@ -295,7 +295,7 @@ namespace ZENROVIO.BLLSM
                 CodingID = default(t_ID);
                 receive.HeaderId = default(t_ID);
                 //取得单据编码
-                billCoding.Verify_New(args, DW_ST_SM_SKDJ_P, receive.Parameters.DateValue, ReceiveOrderTable, ref receive.Parameters.ReceiveName, ref CodingID);
+                billCoding.Verify_New(args, DW_ST_SM_SKDJ_P, receive.Parameters.DateValue, ReceiveOrderTable, ref receive.Parameters.Note, out CodingID);
                 // The coding id from the bill-numbering call becomes the header id used in the
                 // transactional save.
                 receive.HeaderId.Value = CodingID.Value;
@@ -312,24 +312,24 @@ namespace ZENROVIO.BLLSM
                 CodingID = default(t_ID);
                 CancelVerificationNCodeID = default(t_ID);
                 //取得单据编码
-                billCoding.Verify_New(args, DW_ST_SM_SKDJ_P, m.DateValue, ReceiveOrderTable, ref m.ReceiveName, ref CodingID);
+                billCoding.Verify_New(args, DW_ST_SM_SKDJ_P, m.DateValue, ReceiveOrderTable, ref m.Note, out CodingID);
                 CancelVerificationNCodeID.Value = CodingID.Value;
 
                 // Refunds are stored as negative amounts. A positive amount is negated. An amount
                 // that is already negative or zero is saved unchanged, so passing -50 or 50 both
                 // store -50.
-                if (m.ReceiveAmount.Value > 0)
-                    m.ReceiveAmount = new t_Amount(-Convert.ToDecimal(m.ReceiveAmount.Value));
+                if (m.Amount.Value > 0)
+                    m.Amount = new t_Amount(-Convert.ToDecimal(m.Amount.Value));
                 // This branch passes the caller's ref amounts directly instead of the context
                 // copies. The caller's values are not overwritten afterwards as they are in the
                 // other two branches.
-                mSMReceiveAmount.InsertHeader(args, m.ReceiveId, m.UserId, ref m.ReceiveNo, m.ReceiveName, m.CustomerId, m.CompanyId, m.ReceiveAmount, m.PaidAmount, m.ExchangeRate, m.BankId, m.BankDesc, m.AccountId, m.DateValue, m.ReferenceId, m.Memo, m.StatusValue, OriginalShouldReceiveAmount, OriginalRefundAmount, CancelVerificationNCodeID, m.ChargeAmount, m.FeeAmount, m.BalanceAmount, m.RoundingAmount);
+                mSMReceiveAmount.InsertHeader(args, m.ReceiveId, m.UserId, out m.ReceiveNo, m.Note, m.CustomerId, m.CompanyId, m.Amount, m.PaidAmount, m.ExchangeRate, m.BankId, m.BankDesc, m.AccountId, m.DateValue, m.ReferenceId, m.Memo, m.StatusValue, OriginalShouldReceiveAmount, OriginalRefundAmount, CancelVerificationNCodeID, m.ChargeAmount, m.FeeAmount, m.BalanceAmount, m.RoundingAmount);
             }
 
             // Results are copied out only at the end. For a receipt type other than 1, 2 or 9,
             // nothing is saved and both outputs keep their default values.
             ReceiveNo.SetValueWithObject(m.ReceiveNo.Value);
-            ReceiveName.SetValueWithObject(m.ReceiveName.Value);
+            ReceiveName.SetValueWithObject(m.Note.Value);
         }
 
         #endregion
