@@ -241,7 +241,7 @@ namespace ZENROVIO.BLLSM
          CurOutStockedQty = new t_Qty(0);
         
      }
-     mSMInvoiceDetail.UnOutStockFact(executeArgs, InvoiceNo, InvoiceDetailID, InStockStatus, InStockedQty, CurOutStockStatus, CurOutStockedQty);
+     mSMInvoiceDetail.OutStock(executeArgs, InvoiceNo, InvoiceDetailID, InStockStatus, InStockedQty, CurOutStockStatus, CurOutStockedQty);
 
      #region 成品条码绑定
      decimal FinishProductActualOutStockedQty;

@@ -46,7 +46,7 @@ namespace ZENROVIO.BLLSM
                 // filled by that insert.
                 Owner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID(222), HeaderId, CurrentTable, PreviousTable,
                     new t_Desc("OutStockHeaderNo")
-                        , ref BillCoding, new t_Bool((byte)0), ref isUse);
+                        , ref BillCoding, new t_Bool((byte)0), out isUse);
                 Owner.mBDBill.UpdateBillCoding_New(o, new t_nDesc(BillCoding.Value), new t_Desc("OutStockHeaderNo"), HeaderId, new t_nDesc("SMInvoiceOutStockHeader"), new t_Desc(""));
 
                 string strSNCodeStr = "";            //临时条码字符串
@@ -192,7 +192,7 @@ namespace ZENROVIO.BLLSM
                     return;
                 }
 
-                CallApprove(Owner.mSMInvoiceOutStockHeader, o, HeaderId, new t_nUser((string)GetLoginName(o)), BillId);
+                CallApprove(Owner.mSMInvoiceOutStockHeader, o, HeaderId, new t_nUser((string)Owner.GetLoginName(o)), BillId);
 
                 // Approval is called before details are read, so an empty detail result throws
                 // after approval within the same execution context.

@@ -44,5 +44,7 @@ namespace ZENROVIO.IDALSM
         DataTable GetOutStockMinVersionDoneTime(DALExecuteArgs args, String InvoiceDetailIDStr, t_BigID OutStockHeaderNo);
         void DALSMInvoiceOutStockHeader_UpdateSNCodeOutStockStatus(DALExecuteArgs args, t_nDesc SNCode, t_Status SNOuStockStatus);
         DataTable DALSMInvoiceOutStockHeader_GetOutStock4SNCodeInfo(DALExecuteArgs args, t_BigID OutStockHeaderNo);
+        // Called by BLLSMInvoiceOutStockHeader; no SQL for it exists (the DAL refuses).
+        DataTable DALSMInvoiceOutStockHeader_GetPrintDetail(DALExecuteArgs args, t_BigID OutStockHeaderNo);
     }
 }

@@ -11,7 +11,7 @@ using CYSAREX.DWPUB.BLL;
 //********************************************
 namespace ZENROVIO.DALMSSQLSM
 {
-    public class DALSMInvoiceOutStockHeader  : IDALSMInvoiceOutStockHeader
+    public partial class DALSMInvoiceOutStockHeader  : IDALSMInvoiceOutStockHeader
     {
         #region ==========  入库出库主子表增删改
 
