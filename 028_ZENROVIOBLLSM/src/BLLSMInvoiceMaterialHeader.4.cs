@@ -9,7 +9,7 @@ namespace ZENROVIO.BLLSM
     /// <summary>
     /// 开票通知单表头表的业务处理类
     /// </summary>
-    public partial class BLLSMInvoiceMaterialHeader:DW.BLLCommon.BLLObjectBase
+    public partial class BLLSMInvoiceMaterialHeader:ZENROVIO.BLLCommon.BLLObjectBase
     {
        
         #region#SMInvoiceMaterialHeader_Approve(审核,生产订单出库审核，开票通知单)
