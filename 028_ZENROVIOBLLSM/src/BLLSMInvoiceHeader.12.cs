@@ -271,7 +271,7 @@ namespace ZENROVIO.BLLSM
                 // Insert is given status 0 and default app IDs. The app link is set separately at
                 // the end, and only when the caller supplied one.
                 Owner.mSMInvoiceHeader.Insert(o,
-                    HeaderId, ref InvoiceNo, BillCoding, BillType, HeaderStatus, CustomerId, OrderId, OperatorUser, WarehouseId, InvoiceDate, Remark, Reference, ProjectId, ShipTo, Contact, Address, DueDate, Notes, Terms, PaymentStatus, Currency, ReceiptId, Carrier, ApprovalStatus, ShippingStatus, ValidDate, SequenceNo, new t_Status((byte?)0), default(t_BigID), default(t_BigID));
+                    HeaderId, out InvoiceNo, BillCoding, BillType, HeaderStatus, CustomerId, OrderId, OperatorUser, WarehouseId, InvoiceDate, Remark, Reference, ProjectId, ShipTo, Contact, Address, DueDate, Notes, Terms, PaymentStatus, Currency, ReceiptId, Carrier, ApprovalStatus, ShippingStatus, ValidDate, SequenceNo, new t_Status((byte?)0), default(t_BigID), default(t_BigID));
 
                 // Only one numbering path runs. HasCoding takes precedence over IsPosted, and
                 // Verify_New runs only when neither is set and no bill number was given.
@@ -286,7 +286,7 @@ namespace ZENROVIO.BLLSM
 
                     // Builds the bill number from the rule named "SBC_InvoiceHeader_Insert" and
                     // returns it through desc.
-                    Owner.mBDBillCodingRule.BuildSpecRule(o, new t_Desc("SBC_InvoiceHeader_Insert"), new t_Object((object)billDataParams), ref desc);
+                    Owner.mBDBillCodingRule.BuildSpecRule(o, new t_Desc("SBC_InvoiceHeader_Insert"), new t_Object((object)billDataParams), out desc);
                     // A null or blank result leaves the caller's BillCoding unchanged. Trailing
                     // spaces are trimmed before the check, so "  " counts as blank.
                     if (desc.Value != null && desc.Value.TrimEnd() != "")
@@ -303,13 +303,13 @@ namespace ZENROVIO.BLLSM
                     {
                         // SequenceNo is widened to t_BigID for this call. BillCoding and Conn come
                         // back by ref.
-                        Owner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID((long?)SequenceNo.Value), InvoiceNo, SourceTable, TargetTable, CodingName, ref BillCoding, new t_Bool((byte?)0), ref Conn);
+                        Owner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID((long?)SequenceNo.Value), InvoiceNo, SourceTable, TargetTable, CodingName, ref BillCoding, new t_Bool((byte?)0), out Conn);
                     }
                 }
                 else if (BillCoding.Value == null || BillCoding.Value.ToString() == "")
                 {
                     //数据验证
-                    Owner.mBDBillCoding.Verify_New(o, SequenceNo, ValidDate, SourceTable, ref BillCoding, ref SelectCount);
+                    Owner.mBDBillCoding.Verify_New(o, SequenceNo, ValidDate, SourceTable, ref BillCoding, out SelectCount);
                 }
 
                 // 更新单据号

@@ -79,7 +79,7 @@ namespace ZENROVIO.BLLSM
                 // The coding step reads the header row that was loaded just before, so it must
                 // follow the reload. NoteDesc and CodingFlag come back by ref, and NoteDesc is
                 // written to the bill on the next update.
-                Owner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID((long?)BillCodingId.Value), InvoiceId, CodingTable, ResultTable, BillName, ref NoteDesc, new t_Bool((byte?)0), ref CodingFlag);
+                Owner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID((long?)BillCodingId.Value), InvoiceId, CodingTable, ResultTable, BillName, ref NoteDesc, new t_Bool((byte?)0), out CodingFlag);
 
                 // A SubmitVersionId of 0 means no version is attached, so the versioned submit is
                 // skipped.

@@ -20,7 +20,7 @@ namespace ZENROVIO.BLLSM
             /// </summary>
             internal void InsertInvoiceDetails(DALExecuteArgs o)
             {
-                this.Owner.owner.Insert(o, new t_BigID(), out this.Owner.invoiceNo, ref bar,
+                this.Owner.owner.Insert(o, new t_BigID(), out this.Owner.invoiceNo, ref InvoiceDesc,
                     HeaderStatus, HeaderDate, ApprovalStatus, CustomerId, SalesRepId, OperatorUser, ContractId,
                     CreatedDate, Remarks, ReferenceNo, ProjectId, ShipToName, BillToName, ContactName,
                     ModifiedDate, FooterText, AddressLine, StateStatus, new t_nDesc(), new t_BigID(),

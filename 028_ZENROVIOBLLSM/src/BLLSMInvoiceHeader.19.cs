@@ -325,7 +325,7 @@ namespace ZENROVIO.BLLSM
                     }
                 }
 
-                ((IBLLInvoiceSN)BLLHelper.RaiseGetBLLObjectEvent(BLLObjectEventType.InvoiceSN)).DeleteSNCodeByInvoiceNo(args, InvoiceId);
+                ((IBLLInvoiceSN)BLLHelper.RaiseGetBLLObjectEvent((int)BLLObjectEventType.InvoiceSN)).DeleteSNCodeByInvoiceNo(args, InvoiceId);
 
                 // The header is deleted last, after all of its lines and its serial codes are
                 // gone.

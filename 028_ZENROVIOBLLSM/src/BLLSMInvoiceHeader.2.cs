@@ -48,7 +48,7 @@ namespace ZENROVIO.BLLSM
             _f.Reference = ContractNumber;
             _f.ProjectId = SalesTypeNCodeID;
             _f.ShipTo = CustomConsigneeBy;
-            _f.DispatchAddress = DispatchAddress;
+            _f.Contact = DispatchAddress;
             _f.Address = OrderCustomerAddress;
             _f.DueDate = CustomerRequireDate;
             _f.Notes = DescriptionLong;
@@ -59,7 +59,7 @@ namespace ZENROVIO.BLLSM
             _f.Carrier = EngineeringAddress;
             _f.ApprovalStatus = ProduceMode;
             _f.ShippingStatus = IsRedBill;
-            _f.BillDate = BillDate;
+            _f.ValidDate = BillDate;
             _f.AppOrderId = AppOrderHeaderID;
             _f.AppHeaderId = AppOrderHeaderTempID;
 
@@ -158,8 +158,8 @@ namespace ZENROVIO.BLLSM
                 // Only values that are present are written; absent ones stay DBNull in the row.
                 if (_f.ShippingStatus.Value.HasValue)
                     dataRow["IsRedBill"] = _f.ShippingStatus.Value;
-                if (_f.BillDate.Value.HasValue)
-                    dataRow["BillDate"] = _f.BillDate.Value;
+                if (_f.ValidDate.Value.HasValue)
+                    dataRow["BillDate"] = _f.ValidDate.Value;
                 if (_f.HeaderStatus.Value.HasValue)
                     dataRow["SalesMode"] = _f.HeaderStatus.Value;
                 if (_f.CustomerId.Value.HasValue)
@@ -180,8 +180,8 @@ namespace ZENROVIO.BLLSM
                     dataRow["SalesTypeNCodeID"] = _f.ProjectId.Value;
                 if (_f.ShipTo.Value != null)
                     dataRow["CustomConsigneeBy"] = _f.ShipTo.Value;
-                if (_f.DispatchAddress.Value != null)
-                    dataRow["DispatchAddress"] = _f.DispatchAddress.Value;
+                if (_f.Contact.Value != null)
+                    dataRow["DispatchAddress"] = _f.Contact.Value;
                 if (_f.Address.Value != null)
                     dataRow["OrderCustomerAddress"] = _f.Address.Value;
                 if (_f.DueDate.Value.HasValue)

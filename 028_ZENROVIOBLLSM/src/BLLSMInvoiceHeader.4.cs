@@ -49,7 +49,7 @@ namespace ZENROVIO.BLLSM
                     approveContext.Context = context;
                     // Checks the user's right on the order's customer with level 4 before any
                     // state is read or changed.
-                    this.mSBPermissionCustomerData.GetCustomerNCodeIDShouldPermit(args, new t_nUser(args.UserIdentify), new t_BigID(SMInvoice_dataTable.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
+                    this.mSBPermissionCustomerData.GetCustomerNCodeIDShouldPermit(args, new t_nUser(args.LoginName), new t_BigID(SMInvoice_dataTable.Rows[0]["CustomerNCodeID"]), new t_Status((byte)4));
                     if (SMInvoice_dataTable.Rows[0]["OriginalInvoiceAmount"] != System.DBNull.Value && !"".Equals(SMInvoice_dataTable.Rows[0]["OriginalInvoiceAmount"].ToString().Trim()))
                     {
                         // Credit amount stays 0 when OriginalInvoiceAmount is null or blank;
@@ -110,7 +110,7 @@ namespace ZENROVIO.BLLSM
                     {
                         BillDate.SetValueWithObject(SMInvoice_dataTable.Rows[0]["BillDate"]);
                     }
-                    t_nUser ApprovedNCodeID = new t_nUser(args.UserIdentify);
+                    t_nUser ApprovedNCodeID = new t_nUser(args.LoginName);
 
                     // Bill-level checks get the raw header values; columns that are null stay as
                     // unset typed values rather than zero.
@@ -129,7 +129,7 @@ namespace ZENROVIO.BLLSM
                     columnValueDic.Add("BillCoding", approveContext.BillCodeValue);
                     t_Desc RuleFormat = new t_Desc();
                     this.mBDBillCodingRule.BuildSpecRule(args, new t_Desc("SBC_InvoiceHeader_Approve"),
-                         new t_Object(columnValueDic), ref RuleFormat);
+                         new t_Object(columnValueDic), out RuleFormat);
                     // A non-empty result from the approval rule replaces the stored BillCoding; an
                     // empty or blank result keeps the code read from the header.
                     if (!string.Empty.Equals(RuleFormat.Value.Trim()))
@@ -179,7 +179,7 @@ namespace ZENROVIO.BLLSM
                         Screen_table.SetValueWithObject(CodeRule_dataTable);
                         t_Bool IsCodingCreated = new t_Bool();
                         mBDBillCodingRule.CreateBillCoding_New(args, new t_BigID(BDBillClassID.Value), InvoiceNo,
-                            Coding_table, Screen_table, approveContext.CodingRule, ref approveContext.BillCodeValue, new t_Bool((byte)0), ref IsCodingCreated);
+                            Coding_table, Screen_table, approveContext.CodingRule, ref approveContext.BillCodeValue, new t_Bool((byte)0), out IsCodingCreated);
 
                     }
 
@@ -227,7 +227,7 @@ namespace ZENROVIO.BLLSM
                     DataRow SMInvoice_dataRow = SMInvoice_dataTable.Rows[0];
 
                     //获取相关权限客户
-                    this.mSBPermissionCustomerData.GetCustomerNCodeIDShouldPermit(args, new t_nUser(args.UserIdentify), new t_BigID(SMInvoice_dataRow["CustomerNCodeID"]), new t_Status((byte)4));
+                    this.mSBPermissionCustomerData.GetCustomerNCodeIDShouldPermit(args, new t_nUser(args.LoginName), new t_BigID(SMInvoice_dataRow["CustomerNCodeID"]), new t_Status((byte)4));
 
                     t_Status ProduceMode = new t_Status(SMInvoice_dataRow["ProduceMode"]);
                     // Detail rows are reversed in their own transaction only for ProduceMode 1,
@@ -282,7 +282,7 @@ namespace ZENROVIO.BLLSM
                     t_Bool IsCompleted = new t_Bool();
                     t_Bool IsCanceled = new t_Bool();
                     t_DTSmall BillDate = new t_DTSmall();
-                    t_nUser ApprovedNCodeID = new t_nUser(args.UserIdentify);
+                    t_nUser ApprovedNCodeID = new t_nUser(args.LoginName);
 
                     if (SMInvoice_dataRow["BDBillClassID"] != DBNull.Value)
                     {

@@ -36,7 +36,7 @@ namespace ZENROVIO.BLLSM
             t_nDesc ApprovalStateText = new t_nDesc();
 
             //获取允许生产配置信息
-            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("OneKeyAllowProduce"), ref ApprovalStateText);
+            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("OneKeyAllowProduce"), out ApprovalStateText);
             //配置信息值
             strOneKeyAllowProduce = ApprovalStateText.Value.ToString();
 
@@ -172,7 +172,7 @@ namespace ZENROVIO.BLLSM
                 mSMInvoiceHeader.CheckCreditLine(args, SubmitVersionId, TotalAmount);
                 // The credit check and the approval log share one transaction, so a credit failure
                 // leaves no approval record.
-                mSMInvoiceHeader.WriteLX(args, args.DBOUserID, t_ModifyAction.Approved, "SMInvoiceHeader", InvoiceNo.Value);
+                mSMInvoiceHeader.WriteLX(args, args.LoginName, t_ModifyAction.Approved, "SMInvoiceHeader", InvoiceNo.Value);
             };
 
             //准备事务
@@ -285,7 +285,7 @@ namespace ZENROVIO.BLLSM
 
             t_nDesc ApprovalState = new t_nDesc();
             // The configuration value is read but not used afterwards in this method.
-            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("TSApproveOption"), ref ApprovalState);
+            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("TSApproveOption"), out ApprovalState);
 
             //数据操作
             DBHelper.ExecInTransDelegate execmethod = delegate(DALExecuteArgs transArgs)
@@ -324,7 +324,7 @@ namespace ZENROVIO.BLLSM
             {
                 // Marking the order and stamping the bill time share one transaction, so neither
                 // is saved without the other.
-                mSMInvoiceHeader.AllowProduce(args, SessionID, InvoiceNo);//允许生产
+                mSMInvoiceHeader.AllowProduce(args, SessionID, InvoiceNo, AllowProduceTime);//允许生产
                 mBDBill.UpdateBDBill(args, AllowProduceTime, InvoiceNo);    //更新依序处理单据表时间
             };
 

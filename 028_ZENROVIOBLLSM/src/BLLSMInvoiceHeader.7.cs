@@ -75,7 +75,7 @@ namespace ZENROVIO.BLLSM
             state.ClosingStatus = new t_Status(rowData["ProduceMode"]);
             // Left empty here. It is read back after the transaction, so the insert callback is
             // expected to fill it.
-            state.InvoiceName = default(t_nDesc);
+            state.InvoiceDesc = default(t_nDesc);
 
             #endregion
 
@@ -94,7 +94,7 @@ namespace ZENROVIO.BLLSM
             // the transaction callback wrote it there through state.Owner.
             InvoiceNo.Value = callbackArgs.invoiceNo.Value;
 
-            InvoiceName.Value = state.InvoiceName.Value;
+            InvoiceName.Value = state.InvoiceDesc.Value;
 
             // The refresh uses status 0, the same as UnCancel and UnCompleted. Only Cancel passes
             // 1.

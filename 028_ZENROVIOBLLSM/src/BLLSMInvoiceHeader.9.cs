@@ -240,7 +240,7 @@ namespace ZENROVIO.BLLSM
 		public void Approve4CM(DALExecuteArgs args, t_BigID InvoiceNo)
 		{
 
-			DBHelper.ExecInTransDelegate _for_Variable3 = new DBHelper.ExecInTransDelegate(new Approve4CMContext { Owner = this, InvoiceId = InvoiceNo, Description = new t_Desc("InvoiceNo"), TableName = new t_nDesc("SMInvoiceHeader") }.ApproveBills);
+			DBHelper.ExecInTransDelegate _for_Variable3 = new DBHelper.ExecInTransDelegate(new Approve4CMContext { Owner = this, InvoiceId = InvoiceNo, Description = new t_Desc("InvoiceNo"), Note = new t_nDesc("SMInvoiceHeader") }.ApproveBills);
 			ExecuteInTransaction(args, _for_Variable3);
 
 		}

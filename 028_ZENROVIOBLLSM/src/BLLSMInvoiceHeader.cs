@@ -57,24 +57,19 @@ namespace ZENROVIO.BLLSM
             // Every dependency is built here, so each new instance gets its own set of objects.
             // The explicit casts throw InvalidCastException if a factory returns an object that
             // does not implement the expected interface.
-            mSMInvoiceHeader = (IDALSMInvoiceHeader)DataAccess.CreateObject(ClassNames.DALSMInvoiceHeader);
-            mSMInvoiceDetail = (IDALSMInvoiceDetail)DataAccess.CreateObject(ClassNames.DALSMInvoiceDetail);
-            // The bill object is keyed by the sales invoice bill type rather than by a class name,
-            // so it follows whatever that bill type is registered to.
-            mBDBill = (IBLLBDBill)BLLFactory<IBLLBDBill>.Instance.Create(ConstObject.TheBillTypes.Sale.SMInvoice);
-            mBDBillCoding = (IBLLBDBillCoding)BLLFactory<IBLLBDBillCoding>.Instance.Create("BLLBDBillCoding");
-            mSBConfig = (IBLLSBConfig)BLLFactory<IBLLSBConfig>.Instance.Create("BLLSBConfig");
-            mIBLLSMInvoiceDetail = (IBLLSMInvoiceDetail)BLLFactory<IBLLSMInvoiceDetail>.Instance.Create("BLLSMInvoiceDetail");
-            mIBLLBDNCode = (IBLLBDNCode)BLLFactory<IBLLBDNCode>.Instance.Create("BLLBDNCode");
-            mSBPermissionCustomerData = (IBLLSBPermissionCustomerData)BLLFactory<IBLLSBPermissionCustomerData>.Instance.Create("BLLSBPermissionCustomerData");
-            mBLLAutoFlesh = (IBLLAutoFlesh)BLLFactory<IBLLAutoFlesh>.Instance.Create("BLLAutoFlesh");
-            mBDBillCodingRule = (IBLLBDBillCodingRule)BLLFactory<IBLLBDBillCodingRule>.Instance.Create("BLLBDBillCodingRule");
-            // These three data-access objects are looked up by full type-name strings rather than
-            // by ClassNames constants. Renaming or moving those types needs a matching change to
-            // these strings.
-            mSMInvoiceDetailSN = (IDALSMInvoiceDetailSN)DataAccess.CreateObject("Pelvonix.DBAccess.SM.DALSMInvoiceDetailSN");
-            mSMInvoiceDetailEX = (IDALSMInvoiceDetailEX)DataAccess.CreateObject("Pelvonix.DBAccess.SM.DALSMInvoiceDetailEX");
-            mdalBillCodingRule = (IDALBDBillCodingRule)DataAccess.CreateObject("Pelvonix.DBAccess.BD.DALBDBillCodingRule");
+            mSMInvoiceHeader = (IDALSMInvoiceHeader)ZENROVIO.DALFactorySM.DataOpeartion.CreateSMInvoiceHeader();
+            mSMInvoiceDetail = (IDALSMInvoiceDetail)ZENROVIO.DALFactorySM.DataOpeartion.CreateSMInvoiceDetail();
+            mBDBill = (IBLLBDBill)RaiseGetBllObject(1009900);
+            mBDBillCoding = (IBLLBDBillCoding)RaiseGetBllObject(39401);
+            mSBConfig = (IBLLSBConfig)RaiseGetBllObject(1009802);
+            mIBLLSMInvoiceDetail = (IBLLSMInvoiceDetail)RaiseGetBllObject(1000104);
+            mIBLLBDNCode = (IBLLBDNCode)RaiseGetBllObject(1001700);
+            mSBPermissionCustomerData = (IBLLSBPermissionCustomerData)RaiseGetBllObject(1010700);
+            mBLLAutoFlesh = (IBLLAutoFlesh)RaiseGetBllObject(1010050);
+            mBDBillCodingRule = (IBLLBDBillCodingRule)RaiseGetBllObject(39500);
+            mSMInvoiceDetailSN = (IDALSMInvoiceDetailSN)ZENROVIO.DALFactorySM.DataOpeartion.CreateSMInvoiceDetailSN();
+            mSMInvoiceDetailEX = (IDALSMInvoiceDetailEX)ZENROVIO.DALFactorySM.DataOpeartion.CreateSMInvoiceDetailEX();
+            mdalBillCodingRule = (IDALBDBillCodingRule)ZENROVIO.DALFactoryBD.DataOpeartion.CreateBDBillCodingRule();
         }
         #endregion
 
