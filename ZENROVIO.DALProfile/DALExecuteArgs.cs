@@ -31,5 +31,12 @@ namespace ZENROVIO.DALProfile
 
         internal DbConnection Connection;
         internal DbTransaction Transaction;
+
+        /// <summary>Runs the method in one transaction on this request's database (DBHelper.ExecInTrans), the form SM's
+        /// detail pieces call.</summary>
+        public void ExecuteInTrans(DBHelper.ExecInTransDelegate method)
+        {
+            DBHelper.ExecInTrans(this, method);
+        }
     }
 }

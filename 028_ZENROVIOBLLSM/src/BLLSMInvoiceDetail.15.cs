@@ -132,7 +132,7 @@ namespace ZENROVIO.BLLSM
                     unitProgramMoreID = new t_BigID(dr["UnitProgramMoreID"]);
                 t_Table DTFitting = new t_Table();
                 if (dr.Table.Columns.Contains("DTFitting"))
-                    DTFitting = new t_Table(dr["DTFitting"]);
+                    DTFitting = new t_Table((DataTable)dr["DTFitting"]);
                 t_Image WPPutModeImg = new t_Image();
                 if (dr.Table.Columns.Contains("WPPutModeImg"))
                     WPPutModeImg = new t_Image(dr["WPPutModeImg"]);
@@ -155,7 +155,7 @@ namespace ZENROVIO.BLLSM
                 }
                 t_Table DTFan = new t_Table();
                 if (dr.Table.Columns.Contains("DTFan"))
-                    DTFan = new t_Table(dr["DTFan"]);
+                    DTFan = new t_Table((DataTable)dr["DTFan"]);
 
                 t_BigID DoorFanMaterialSetID = new t_BigID();
                 if (dr.Table.Columns.Contains("DoorFanMaterialSetID"))

@@ -40,7 +40,7 @@ namespace ZENROVIO.BLLSM
                 DataRow invoiceDetailRow = invoiceDetailData.Rows[0];
 
                 //检查客户权限
-                mSBPermissionCustomerData.IsValid(args, new t_nUser(args.OpUser), new t_BigID(invoiceDetailRow["CustomerNCodeID"]), new t_Status((byte)e_Status.Normal));
+                mSBPermissionCustomerData.IsValid(args, new t_nUser(args.LoginName), new t_BigID(invoiceDetailRow["CustomerNCodeID"]), new t_Status((byte)e_Status.Normal));
 
                 // The bill number stored on the context comes from the detail row, not from the
                 // caller's arguments.
@@ -110,7 +110,7 @@ namespace ZENROVIO.BLLSM
             {
                 DataRow dr = invoiceHeader.Rows[0];
                 //检查客户权限
-                mSBPermissionCustomerData.IsValid(args, new t_nUser(args.OpUser), new t_BigID(dr["CustomerNCodeID"]), new t_Status((byte)e_Status.Normal));
+                mSBPermissionCustomerData.IsValid(args, new t_nUser(args.LoginName), new t_BigID(dr["CustomerNCodeID"]), new t_Status((byte)e_Status.Normal));
             }
 
             context.DetailTable = mSMInvoiceDetail.GetInvoiceDetailByInvoiceNo(args, SessionID, InvoiceNo);//明细
@@ -253,7 +253,7 @@ namespace ZENROVIO.BLLSM
             context.Owner = this;
             context.TaskId = InvoiceDetailID;
 
-            DataTable dt = mSMInvoiceDetail.PTProductionTask_UnPlanned(args, InvoiceDetailID);
+            DataTable dt = mSMInvoiceDetail.SelectProductionTask(args, InvoiceDetailID);
             
             // This starts as an empty list and is built up in the loop below.
             context.TaskCode = "";

@@ -288,7 +288,7 @@ namespace ZENROVIO.BLLSM
                     {
                         // Only the route on the first row is used to schedule work procedures.
                         BigId11.SetValueWithObject(DataTable1.Rows[0]["RouteNCodeID"]);
-                        IBLLPTProductionProcess productionProcess = (IBLLPTProductionProcess)RaiseGetBLLObjectEvent(1012300);
+                        IBLLPTProductionProcess productionProcess = (IBLLPTProductionProcess)ZENROVIO.BLLCommon.BLLHelper.RaiseGetBLLObjectEvent(1012300);
                         t_Table workProcedures = default(t_Table);
                         productionProcess.GetWorkProcedure(o, BigId11, out workProcedures);
                         // Procedures get sequence numbers 0, 1, 2 and so on, in the order the rows
@@ -299,7 +299,7 @@ namespace ZENROVIO.BLLSM
                             t_BigID processID = default(t_BigID);
                             t_Status procedureType = new t_Status(row["WorkProcedureType"]);
                             t_BigID workTeamID = new t_BigID(row["WorkTeamNCodeID"]);
-                            productionProcess.Insert(o, ref processID, BigId8, new t_BigID(row["WorkProcedureNCodeID"]), default(t_BigID),
+                            productionProcess.Insert(o, out processID, BigId8, new t_BigID(row["WorkProcedureNCodeID"]), default(t_BigID),
                                 default(t_DTSmall), default(t_DTSmall), default(t_DTSmall), new t_ID(0), new t_Bool((byte)0), new t_nDesc(""),
                                 new t_Status((byte)0), new t_ID(0), new t_nDesc(""), new t_Status((byte)0), new t_ID(sequence), new t_ID(0),
                                 default(t_DTSmall), new t_ID(DecimalToInt(Qty7.Value.Value)), new t_ID(Qty7.Value * 1m),
@@ -308,7 +308,7 @@ namespace ZENROVIO.BLLSM
                         }
                     }
 
-                    Owner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID(220L), BigId8, Table2, Table3, Desc9, ref Desc7, new t_Bool((byte)0), ref codingFlag);
+                    Owner.mBDBillCodingRule.CreateBillCoding_New(o, new t_BigID(220L), BigId8, Table2, Table3, Desc9, ref Desc7, new t_Bool((byte)0), out codingFlag);
                     // If no bill code came from either rule, a fallback is made from Desc10 plus a
                     // running index. The loop bumps Id2 until the code is unused on other details.
                     // For example, Id2 4 gives "X_05" and Id2 12 gives "X_12".

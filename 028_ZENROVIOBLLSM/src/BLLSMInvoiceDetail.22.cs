@@ -55,7 +55,7 @@ namespace ZENROVIO.BLLSM
         {
             IDALSMInvoiceDetail DALSMInvoiceDetail = DALFactorySMServer.GetDALSMInvoiceDetail();
 
-            return DALSMInvoiceDetail.VerfiyDetailCodingIsExists(args, InvoiceID, Coding);
+            return new t_Bool(DALSMInvoiceDetail.VerfiyDetailCodingIsExists(args, InvoiceID, Coding) ? (byte)1 : (byte)0);
         }
 
         #endregion

@@ -45,7 +45,7 @@ namespace ZENROVIO.BLLSM
                         // The delete runs after the insert and is keyed by WorkOrderId, while the
                         // insert returns a new OrderId by ref, so the old BOM is removed without
                         // touching the one just created.
-                        DeleteBomHeader(Owner.mMMBOMHeader, o, ParentId, UserId, WorkOrderId);
+                        DeleteHelper.DeleteBomHeader(Owner.mMMBOMHeader, o, ParentId, UserId, WorkOrderId);
 
                         IBLLPTProductionProcess mProductionProcess = (IBLLPTProductionProcess)RaiseGetBllObject(1012300);
                         DeleteAllProductionByInvoiceDetail(mProductionProcess, o, RepairId);
@@ -71,7 +71,7 @@ namespace ZENROVIO.BLLSM
 
                                 // Each step takes ScrapQty truncated to an int as its quantity, so
                                 // a fractional quantity such as 2.7 is stored as 2.
-                                mProductionProcess.Insert(o, ref nUid, RepairId, new t_BigID(d["WorkProcedureNCodeID"]),
+                                mProductionProcess.Insert(o, out nUid, RepairId, new t_BigID(d["WorkProcedureNCodeID"]),
                                     default(t_BigID), default(t_DTSmall), default(t_DTSmall), default(t_DTSmall),
                                     new t_ID(0), new t_Bool((byte)0), new t_nDesc(""), new t_Status((byte)0),
                                     new t_ID(0), new t_nDesc(""), new t_Status((byte)0), new t_ID(maxDetail),

@@ -118,7 +118,7 @@ namespace ZENROVIO.BLLSM
                 }
                 // The result of this call is not used here. It can only stop the cancellation by
                 // throwing, and it runs before the dispatch status is looked at.
-                mSBPermissionCustomerData.IsInPermissionCustomerDataOfUser(args, new t_nUser(args.UserNCode), new t_BigID(dtDispatch.Rows[0]["CustomerNCodeID"]), new t_Status((byte)EnumStatus.ValidData));
+                mSBPermissionCustomerData.IsInPermissionCustomerDataOfUser(args, new t_nUser(args.LoginName), new t_BigID(dtDispatch.Rows[0]["CustomerNCodeID"]), new t_Status((byte)EnumStatus.ValidData));
                 // A null or blank status counts as 0, meaning not shipped. The value is trimmed
                 // first, so a stored "2 " reads as 2. A non-numeric status makes Convert.ToInt32
                 // throw a FormatException rather than this message.

@@ -41,27 +41,27 @@ namespace ZENROVIO.BLLSM
         {
             InitializeDataLayer();
             RegisterBllObject(this);
-            mSMInvoiceDetail = (IDALSMInvoiceDetail)GetDAL((int)DALType.DALType_SMInvoiceDetail);
-            mSMInvoiceHeader = (IDALSMInvoiceHeader)this.GetDAL((int)DALType.DALType_SMInvoiceHeader);
-            mSMInvoiceDetailEX = (IDALSMInvoiceDetailEX)this.GetDAL((int)DALType.DALType_SMInvoiceDetailEX);
-            mSMInvoiceAdjustPriceItem = (IDALSMInvoiceAdjustPriceItem)this.GetDAL((int)DALType.DALType_SMInvoiceAdjustPriceItem);
-            mSMInvoiceFromFinishProduct = (IDALSMInvoiceFromFinishProduct)this.GetDAL((int)DALType.DALType_SMInvoiceFromFinishProduct);
-            mMMBOMHeader = (IBLLMMBOMHeaderAndPram)this.GetBLL((int)ZalveZa.BLLType_MMBOMHeader);
-            mBDBill = (IBLLBDBill)GetBLL((int)ZalveZa.BLLType_BDBill);
-            mSBConfig = (IBLLSBConfig)GetBLL((int)ZalveZa.BLLType_SBConfig);
-            mInvoiceHistoryPrice = (IBLLInvoiceHistoryPrice)GetBLL((int)ZalveZa.BLLType_InvoiceHistoryPrice);
-            mIBLLBDNCode = (IBLLBDNCode)GetBLL((int)ZalveZa.BLLType_BDNCode);
-            mIBLLSMModifyBillHeader = (IBLLSMModifyBillHeader)GetBLL((int)ZalveZa.BLLType_SMModifyBillHeader);
-            mIBLLSMInvoiceDetailHistory = (IBLLSMInvoiceDetailHistory)GetBLL((int)ZalveZa.BLLType_SMInvoiceDetailHistory);
-            mSMInvoiceDetailHistory = (IDALSMInvoiceDetailHistory)GetDAL((int)DALType.DALType_SMInvoiceDetailHistory);
-            mSBPermissionCustomerData = (IBLLSBPermissionCustomerData)GetBLL((int)ZalveZa.BLLType_SBPermissionCustomerData);
-            mBDBillCodingRule = (IBLLBDBillCodingRule)GetBLL((int)ZalveZa.BLLType_BDBillCodingRule);
-            mBLLAutoFlesh = (IBLLAutoFlesh)GetBLL((int)ZalveZa.BLLType_AutoFlesh);
-            mSMInvoiceDetailSN = (IDALSMInvoiceDetailSN)GetDAL((int)DALType.DALType_SMInvoiceDetailSN);
-            wpDistrictFittingItemDal = (IDALSMInvoiceDetailWPDistrictFittingItem)GetDAL((int)DALType.DALType_SMInvoiceDetailWPDistrictFittingItem);
-            mBDBillCoding = (IBLLBDBillCoding)GetBLL((int)ZalveZa.BLLType_BDBillCoding);
-            mDALPTProductionProcess = (IDALPTProductionProcess)GetDAL((int)DALType.DALType_PTProductionProcess);
-            mSMInvoiceOutStockDetail = (IDALSMInvoiceOutStockDetail)this.GetDAL((int)DALType.DALType_SMInvoiceOutStockDetail);
+            mSMInvoiceDetail = (IDALSMInvoiceDetail)CreateInvoiceDetailDal();
+            mSMInvoiceHeader = (IDALSMInvoiceHeader)CreateInvoiceHeaderDal();
+            mSMInvoiceDetailEX = (IDALSMInvoiceDetailEX)CreateInvoiceDetailExDal();
+            mSMInvoiceAdjustPriceItem = (IDALSMInvoiceAdjustPriceItem)CreateInvoiceAdjustPriceItemDal();
+            mSMInvoiceFromFinishProduct = (IDALSMInvoiceFromFinishProduct)CreateInvoiceFromFinishProductDal();
+            mMMBOMHeader = (IBLLMMBOMHeaderAndPram)this.GetBLL(1000101);
+            mBDBill = (IBLLBDBill)GetBLL(1009900);
+            mSBConfig = (IBLLSBConfig)GetBLL(1009802);
+            mInvoiceHistoryPrice = (IBLLInvoiceHistoryPrice)GetBLL(1006200);
+            mIBLLBDNCode = (IBLLBDNCode)GetBLL(1001700);
+            mIBLLSMModifyBillHeader = (IBLLSMModifyBillHeader)GetBLL(1009901);
+            mIBLLSMInvoiceDetailHistory = (IBLLSMInvoiceDetailHistory)GetBLL(1009910);
+            mSMInvoiceDetailHistory = (IDALSMInvoiceDetailHistory)CreateInvoiceDetailHistoryDal();
+            mSBPermissionCustomerData = (IBLLSBPermissionCustomerData)GetBLL(1010700);
+            mBDBillCodingRule = (IBLLBDBillCodingRule)GetBLL(39500);
+            mBLLAutoFlesh = (IBLLAutoFlesh)GetBLL(1010050);
+            mSMInvoiceDetailSN = (IDALSMInvoiceDetailSN)CreateInvoiceDetailSnDal();
+            wpDistrictFittingItemDal = (IDALSMInvoiceDetailWPDistrictFittingItem)CreateInvoiceDetailDistrictFittingDal();
+            mBDBillCoding = (IBLLBDBillCoding)GetBLL(39401);
+            mDALPTProductionProcess = (IDALPTProductionProcess)CreatePtProductionProcessDal();
+            mSMInvoiceOutStockDetail = (IDALSMInvoiceOutStockDetail)CreateInvoiceOutStockDetailDal();
         }
         /// <summary>
         /// Maps an operation type to the stored-procedure suffix this service runs for it. Any type
@@ -327,7 +327,7 @@ namespace ZENROVIO.BLLSM
                 // A null InvoiceQty is stored as 0 rather than left unset.
                 aInvoiceQty.SetValueWithObject(aDataRow["InvoiceQty"] == DBNull.Value ? 0 : Convert.ToInt32(aDataRow["InvoiceQty"]));
                 //判断此认领部门是否允许用户操作单据
-                mSBPermissionCustomerData.Verify(args, new t_nUser(args.DBUser), new t_BigID(aDataRow["CustomerNCodeID"]), new t_Status((byte)CYSAREX.DWPUB.BLL.Specifications.CommonSpecification.PermissionOperateOption.ModifyPermission));
+                mSBPermissionCustomerData.Verify(args, new t_nUser(args.LoginName), new t_BigID(aDataRow["CustomerNCodeID"]), new t_Status((byte)CYSAREX.DWPUB.BLL.Specifications.CommonSpecification.PermissionOperateOption.ModifyPermission));
             }
             // Production is refused only when a header row exists and its IsAllowProduce is 0. A
             // null flag is read as 0, so it is refused too. If no header row is found, this check
@@ -393,7 +393,7 @@ namespace ZENROVIO.BLLSM
             {
                 DataRow aDataRow = (DataRow)aDataTable.Rows[0];
                 //判断此认领部门是否允许用户操作单据
-                mSBPermissionCustomerData.Verify(args, new t_nUser(args.DBUser), new t_BigID(aDataRow["CustomerNCodeID"]), new t_Status((byte)CYSAREX.DWPUB.BLL.Specifications.CommonSpecification.PermissionOperateOption.ModifyPermission));
+                mSBPermissionCustomerData.Verify(args, new t_nUser(args.LoginName), new t_BigID(aDataRow["CustomerNCodeID"]), new t_Status((byte)CYSAREX.DWPUB.BLL.Specifications.CommonSpecification.PermissionOperateOption.ModifyPermission));
             }
             // The checks run in a fixed order: permission first, then pending modification, then
             // closed. The first that fails decides the error the user sees.
