@@ -24,7 +24,7 @@ namespace Tests.Business
         [InlineData(1000137, typeof(ZENROVIO.BLLSM.BLLSMInvoiceDetail), "EXInvoiceDetailModify")]
         [InlineData(1000143, typeof(ZENROVIO.BLLSM.BLLSMInvoiceDetail), "BuildCustomBrand")]
         [InlineData(1009901, typeof(ZENROVIO.BLLSM.BLLSMModifyBillHeader), "Insert")]
-        [InlineData(1022201, typeof(ZENROVIO.BLLSM.BLLSMInvoiceOutStockHeader), "BLLSMInvoiceOutStockHeader_Update")]
+        [InlineData(1022205, typeof(ZENROVIO.BLLSM.BLLSMInvoiceOutStockHeader), "BLLSMInvoiceOutStockHeader_Approve")]
         public void CodeReachesItsClassAndMethod(int spType, Type expected, string method)
         {
             Assert.NotNull(started);
