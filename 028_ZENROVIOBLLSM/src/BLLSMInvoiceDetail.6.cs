@@ -7,35 +7,23 @@ using ZENROVIO.BLLMM;
 using ZENROVIO.BLLPM;
 using ZENROVIO.BLLIM;
 using ZENROVIO.BLLPT;
-using ZENROVIO.BLLProfile;
-using ZENROVIO.DALFactoryBaseCheckAction;
 using ZENROVIO.DALFactoryBD;
-using ZENROVIO.DALFactoryInterface;
 using ZENROVIO.DALFactoryIM;
 using ZENROVIO.DALFactoryMM;
 using ZENROVIO.DALFactoryPM;
 using ZENROVIO.DALFactorySM;
 using ZENROVIO.DALFactoryPT;
-using ZENROVIO.DALPUB;
-using ZENROVIO.DALPUB.Public;
 using ZENROVIO.DALProfile;
 using ZENROVIO.IBLLBD;
 using ZENROVIO.IBLLIM;
 using ZENROVIO.IBLLMM;
-using ZENROVIO.IBLLPM;
 using ZENROVIO.IBLLPT;
 using ZENROVIO.IBLLSBBase;
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IDALBD;
 using ZENROVIO.IDALSM;
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.BLL.Enum;
-using CYSAREX.DWPUB.BLL.Enum.BLLServiceEnum;
 using CYSAREX.DWPUB.Contants;
-using CYSAREX.DWPUB.MenuAttribute;
-using CYSAREX.DWPUB.MenuAttribute.BLL;
-using CYSAREX.DWPUB.ObjectExtend;
-using CYSAREX.DWPUB.ResourceInterface.ResourceCommon;
 
 namespace ZENROVIO.BLLSM
 {
@@ -130,7 +118,7 @@ namespace ZENROVIO.BLLSM
                 }
                 // The result of this call is not used here. It can only stop the cancellation by
                 // throwing, and it runs before the dispatch status is looked at.
-                mSBPermissionCustomerData.IsInPermissionCustomerDataOfUser(args, new t_nUser(args.UserNCode), new t_BigID(dtDispatch.Rows[0]["CustomerNCodeID"]), new t_Status((byte)EnumStatus.ValidData));
+                mSBPermissionCustomerData.IsInPermissionCustomerDataOfUser(args, new t_nUser(args.LoginName), new t_BigID(dtDispatch.Rows[0]["CustomerNCodeID"]), new t_Status((byte)EnumStatus.ValidData));
                 // A null or blank status counts as 0, meaning not shipped. The value is trimmed
                 // first, so a stored "2 " reads as 2. A non-numeric status makes Convert.ToInt32
                 // throw a FormatException rather than this message.

@@ -7,14 +7,12 @@ using System.Resources;
 using ZENROVIO.BLLCommon;
 
 using CYSAREX.DWPUB.BLL;
-using CYSAREX.DWPUB.COMModel;
 using CYSAREX.DWPUB.Contants;
 
 using ZENROVIO.DALProfile;
 
 using ZENROVIO.IBLLSM;
 using ZENROVIO.IBLLBD;
-using ZENROVIO.IBLLBL;
 using ZENROVIO.IBLLMM;
 using ZENROVIO.IBLLPT;
 using ZENROVIO.IBLLSL;
@@ -327,7 +325,7 @@ namespace ZENROVIO.BLLSM
                     }
                 }
 
-                ((IBLLInvoiceSN)BLLHelper.RaiseGetBLLObjectEvent(BLLObjectEventType.InvoiceSN)).DeleteSNCodeByInvoiceNo(args, InvoiceId);
+                ((IBLLInvoiceSN)BLLHelper.RaiseGetBLLObjectEvent((int)BLLObjectEventType.InvoiceSN)).DeleteSNCodeByInvoiceNo(args, InvoiceId);
 
                 // The header is deleted last, after all of its lines and its serial codes are
                 // gone.

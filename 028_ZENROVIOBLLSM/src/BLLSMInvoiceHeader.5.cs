@@ -2,17 +2,14 @@ using System;
 using System.Data;
 using System.Linq;
 using ZENROVIO.DALProfile;
-using ZENROVIO.DALFactorySM.DAL;
 using ZENROVIO.IDALSM;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.IBLLSM;
-using ZENROVIO.IBLLBL;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.IBLLSBBase;
 using ZENROVIO.IBLLBD;
 using ZENROVIO.DALFactoryIM;
 using CYSAREX.DWPUB.Contants;
-using ZENROVIO.DALFactoryMM.DAL;
 using ZENROVIO.IDALPM;
 using ZENROVIO.DALFactoryPM;
 using ZENROVIO.IBLLSL;
@@ -39,7 +36,7 @@ namespace ZENROVIO.BLLSM
             t_nDesc ApprovalStateText = new t_nDesc();
 
             //获取允许生产配置信息
-            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("OneKeyAllowProduce"), ref ApprovalStateText);
+            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("OneKeyAllowProduce"), out ApprovalStateText);
             //配置信息值
             strOneKeyAllowProduce = ApprovalStateText.Value.ToString();
 
@@ -169,13 +166,13 @@ namespace ZENROVIO.BLLSM
             mBDBill.SubmitVerify(args, SessionID, UpdateUserID, BillCodingId, BillVersionDone2, ApproveStatus2, IsCompleted2, IsCanceled2);
 
             //数据操作
-            DBHelper.ExecInTransDelegate execmethod = delegate()
+            DBHelper.ExecInTransDelegate execmethod = delegate(DALExecuteArgs transArgs)
             {
                 //判断金额是否超信用额度
                 mSMInvoiceHeader.CheckCreditLine(args, SubmitVersionId, TotalAmount);
                 // The credit check and the approval log share one transaction, so a credit failure
                 // leaves no approval record.
-                mSMInvoiceHeader.WriteLX(args, args.DBOUserID, t_ModifyAction.Approved, "SMInvoiceHeader", InvoiceNo.Value);
+                mSMInvoiceHeader.WriteLX(args, args.LoginName, t_ModifyAction.Approved, "SMInvoiceHeader", InvoiceNo.Value);
             };
 
             //准备事务
@@ -288,10 +285,10 @@ namespace ZENROVIO.BLLSM
 
             t_nDesc ApprovalState = new t_nDesc();
             // The configuration value is read but not used afterwards in this method.
-            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("TSApproveOption"), ref ApprovalState);
+            mSMInvoiceHeader.GetSBConfigValue(args, new t_nDesc("TSApproveOption"), out ApprovalState);
 
             //数据操作
-            DBHelper.ExecInTransDelegate execmethod = delegate()
+            DBHelper.ExecInTransDelegate execmethod = delegate(DALExecuteArgs transArgs)
             {
             };
             //准备事务
@@ -323,11 +320,11 @@ namespace ZENROVIO.BLLSM
         public void AllowProduce(DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo,t_DTSmall AllowProduceTime)
         {
             //数据操作
-            DBHelper.ExecInTransDelegate execmethod = delegate()
+            DBHelper.ExecInTransDelegate execmethod = delegate(DALExecuteArgs transArgs)
             {
                 // Marking the order and stamping the bill time share one transaction, so neither
                 // is saved without the other.
-                mSMInvoiceHeader.AllowProduce(args, SessionID, InvoiceNo);//允许生产
+                mSMInvoiceHeader.AllowProduce(args, SessionID, InvoiceNo, AllowProduceTime);//允许生产
                 mBDBill.UpdateBDBill(args, AllowProduceTime, InvoiceNo);    //更新依序处理单据表时间
             };
 

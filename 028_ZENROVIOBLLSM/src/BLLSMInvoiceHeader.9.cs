@@ -206,7 +206,7 @@ namespace ZENROVIO.BLLSM
 			// Re-approval is refused while a detail modification is in progress, because
 			// VerifyDetailModifying runs before the status change. UnReApproved has no such check.
 			IBLLSMModifyBillHeader _bllModifyBillHeader = (IBLLSMModifyBillHeader)GetBLLObject(1009901);
-			_bllModifyBillHeader.VerifyDetailModifying(args, InvoiceNo);
+			_bllModifyBillHeader.VerifyIfExistsDetailModifing(args, InvoiceNo);
 
 			this.mSMInvoiceHeader.ReApproved(args, InvoiceNo);
 
@@ -240,7 +240,7 @@ namespace ZENROVIO.BLLSM
 		public void Approve4CM(DALExecuteArgs args, t_BigID InvoiceNo)
 		{
 
-			DBHelper.ExecInTransDelegate _for_Variable3 = new DBHelper.ExecInTransDelegate(new Approve4CMContext { Owner = this, InvoiceId = InvoiceNo, Description = new t_Desc("InvoiceNo"), TableName = new t_nDesc("SMInvoiceHeader") }.ApproveBills);
+			DBHelper.ExecInTransDelegate _for_Variable3 = new DBHelper.ExecInTransDelegate(new Approve4CMContext { Owner = this, InvoiceId = InvoiceNo, Description = new t_Desc("InvoiceNo"), Note = new t_nDesc("SMInvoiceHeader") }.ApproveBills);
 			ExecuteInTransaction(args, _for_Variable3);
 
 		}

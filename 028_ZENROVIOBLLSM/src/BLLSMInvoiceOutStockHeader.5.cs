@@ -12,7 +12,6 @@ using ZENROVIO.DALFactorySM;
 using CYSAREX.DWPUB.BLL;
 using ZENROVIO.IBLLSM;
 using CYSAREX.DWPUB.Contants;
-using ZENROVIO.IBLLBL;
 
 namespace ZENROVIO.BLLSM
 {
@@ -242,7 +241,7 @@ namespace ZENROVIO.BLLSM
          CurOutStockedQty = new t_Qty(0);
         
      }
-     mSMInvoiceDetail.UnOutStockFact(executeArgs, InvoiceNo, InvoiceDetailID, InStockStatus, InStockedQty, CurOutStockStatus, CurOutStockedQty);
+     mSMInvoiceDetail.OutStock(executeArgs, InvoiceNo, InvoiceDetailID, InStockStatus, InStockedQty, CurOutStockStatus, CurOutStockedQty);
 
      #region 成品条码绑定
      decimal FinishProductActualOutStockedQty;
