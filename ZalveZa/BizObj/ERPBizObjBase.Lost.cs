@@ -113,12 +113,6 @@ namespace ZalveZa.BizObj
 			return rows;
 		}
 
-		/// <summary>The templates a bill's Excel generation can pick from (the edit page's report templates).</summary>
-		public List<DataRow> GetPickableReportTempModels(object parms, bool bIsQueryPage)
-		{
-			return GetTemplates(bIsQueryPage);
-		}
-
 		/// <summary>A blank alias or field list (spaces and commas only) names no field.</summary>
 		public static bool IsEmptyField(string strFields)
 		{

@@ -128,10 +128,6 @@ namespace ZalveZa.Presentation
         private bool IsFieldPresentation { get { return false; } }
         protected string DPCustomTableName { get { return this._obj.DPCustomTableName; } }
         protected ERPBizObjBase DBEntity { get { return this._obj; } }
-        /// <summary>The result grid's column width and show order written back to the configuration (drp/drq).</summary>
-        public void SetColumnWidthToSystemCell(string mappingName, decimal width) { SetResultGridWidth(mappingName, width); }
-        public void SetColumnShowSeqToSystemCell(string mappingName, int showSeq) { SetResultGridIsShow(mappingName, showSeq); }
-
         /// <summary>Set while the page is designed: the filter form or the result table is being laid out.</summary>
         public bool DesignFilterFormMode { get; set; }
         public bool DesignResultTableMode { get; set; }
@@ -166,7 +162,6 @@ namespace ZalveZa.Presentation
                 SetDataPageSeq(rowIndex / this.dlx + 1);
         }
 
-        public void GoToPage(int rowIndex) { LoadPageToRow(rowIndex); }
         public void CurrentControlPageRowIndex(int rowIndex) { LoadPageToRow(rowIndex); }
         public void LineMapping(int firstRow, int rowCount) { LoadPageToRow(firstRow + rowCount - 1); }
         /// <summary>The operation's NCode class the multi-input table names are made with.</summary>
