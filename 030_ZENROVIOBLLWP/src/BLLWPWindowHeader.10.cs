@@ -219,12 +219,12 @@ namespace ZENROVIO.BLLWP
 				// text.
 				if (( itemTags.Value.Contains("WindowBent")))
 				{
-					isWindowBent.Value = ToByteValue(1);
+					isWindowBent.Value = ObjToByte(1);
 					itemTags.Value = itemTags.Value.Replace("_WindowBent", "");
 				}
 				else
 				{
-					isWindowBent.Value = ToByteValue(0);
+					isWindowBent.Value = ObjToByte(0);
 				}
 			}
 			// These values get defaults only after all sources have been read, so a null from any
@@ -273,7 +273,7 @@ namespace ZENROVIO.BLLWP
 			}
 			// Only items with a positive structure flag are expanded into structure child items.
 			// Which branch runs also decides how the colour formula is built.
-			if (( ToInt32Value(structFlagFormula.Value) > 0))
+			if (( ObjToInt(structFlagFormula.Value) > 0))
 			{
 				var materialDetailCount = 0;
 				var isRemoveSelf = false;
@@ -290,10 +290,10 @@ namespace ZENROVIO.BLLWP
 							if (( structTable.Rows.Count > 0))
 							{
 								var structRow = structTable.Rows[0];
-								factorySeriesStructID = new t_BigID(ToInt64Value(structRow["FactorySeriesStructID"]));
+								factorySeriesStructID = new t_BigID(ObjToLong(structRow["FactorySeriesStructID"]));
 								// The converted value is not used.
-								ToInt32Value(structRow["MaterialTypeID"]);
-								var colorType = ToInt32Value(structRow["MaterialColorType"]);
+								ObjToInt(structRow["MaterialTypeID"]);
+								var colorType = ObjToInt(structRow["MaterialColorType"]);
 								materialDetailCount = Convert.ToInt32(structRow["MaterialDetailCount"]);
 								isRemoveSelf = Convert.ToBoolean(structRow["IsRemoveSelf"]);
 								var colorValue = "";
@@ -444,11 +444,11 @@ namespace ZENROVIO.BLLWP
 						if (( childStructTable.Rows.Count > 0))
 						{
 							var childStructRow = childStructTable.Rows[0];
-							factorySeriesStructID = new t_BigID(ToInt64Value(childStructRow["FactorySeriesStructID"]));
+							factorySeriesStructID = new t_BigID(ObjToLong(childStructRow["FactorySeriesStructID"]));
 							// The structure row's child item code replaces the caller's value, and
 							// the change reaches the caller through ref. The colour helpers below
 							// use this new code.
-							childItemNCodeID.Value = ToInt64Value(childStructRow["ChildItemNCodeID"]);
+							childItemNCodeID.Value = ObjToLong(childStructRow["ChildItemNCodeID"]);
 							isRemoveSelf = Convert.ToBoolean(childStructRow["IsRemoveSelf"]);
 							materialDetailCount = Convert.ToInt32(childStructRow["MaterialDetailCount"]);
 							var childDeviationQty = Convert.ToDecimal(childStructRow["DeviationQty"]);
@@ -460,9 +460,9 @@ namespace ZENROVIO.BLLWP
 							var colorText = "";
 							if (( seriesMaterialRow != null))
 							{
-								var pressInstallType = ToInt32Value(seriesMaterialRow["PressInstallType"]);
-								var materialTypeID = ToInt32Value(seriesMaterialRow["MaterialTypeID"]);
-								var bomDoorStructType = ToInt32Value(seriesMaterialRow["BOMDoorStructType"]);
+								var pressInstallType = ObjToInt(seriesMaterialRow["PressInstallType"]);
+								var materialTypeID = ObjToInt(seriesMaterialRow["MaterialTypeID"]);
+								var bomDoorStructType = ObjToInt(seriesMaterialRow["BOMDoorStructType"]);
 								var innerDescText = "";
 								var outerDescText = "";
 								var innerValueNumber = 0.0f;

@@ -62,7 +62,7 @@ namespace ZENROVIO.BLLWP
                 cpp(cjw, cqg("isnull(BOMDoorStructType,0)=", mLongBOMDoorStructType));
                 if (cpq(cjw) > 0)
                 {
-                    long mLongItemNCodeID = cmt(cps(cpr(cjw, 0), "ItemNCodeID"));
+                    long mLongItemNCodeID = ObjToLong(cps(cpr(cjw, 0), "ItemNCodeID"));
                     if (mLongItemNCodeID <= 0)
                     {
                         return;
@@ -77,7 +77,7 @@ namespace ZENROVIO.BLLWP
             // This check must stay after the cjj fallback above. Otherwise a part that has only a
             // struct type, and no struct code id, would always be dropped here. A part is also
             // dropped when cmr turns its effect formula into 0.
-            if (cmr(xEffectFormula.Value) == 0 || !xBOMDoorStructNCodeID.Value.HasValue)
+            if (ObjToInt(xEffectFormula.Value) == 0 || !xBOMDoorStructNCodeID.Value.HasValue)
             {
                 return;
             }
@@ -129,7 +129,7 @@ namespace ZENROVIO.BLLWP
                     }
                     // The cjo value is used only when it passes cqt against ""; in every other
                     // case clm is the install type.
-                    int mIntGlassInstallType = cqt(struinfo, "") ? cmr(struinfo) : clm;
+                    int mIntGlassInstallType = cqt(struinfo, "") ? ObjToInt(struinfo) : clm;
                     xGlassInstallType.SetValueWithObject(mIntGlassInstallType);
                 }
             }
@@ -148,14 +148,14 @@ namespace ZENROVIO.BLLWP
                 decimal xMaterialBendLength;
                 decimal xMaterialAngleLength;
                 decimal mDecFormula;
-                cng("MaterialBendLength", out xMaterialBendLength);
-                cng("MaterialAngleLength", out xMaterialAngleLength);
+                GetProductSettingDecimal("MaterialBendLength", out xMaterialBendLength);
+                GetProductSettingDecimal("MaterialAngleLength", out xMaterialAngleLength);
                 if (xSpecialType.Value == 1)
                 {
                     // mFlexibleCount is a field, so it adds up across every row built, not just
                     // this call. The quantity formula value is rounded to a whole number before it
                     // is added.
-                    mFlexibleCount += cmr(cms(xNeedQtyFormula.Value).ToString("0"));
+                    mFlexibleCount += ObjToInt(ObjToDecimal(xNeedQtyFormula.Value).ToString("0"));
                     if (decimal.TryParse(xItemAttrib1Formula.Value, out mDecFormula))
                     {
                         // If the first size is a plain number, it is combined with the bend length

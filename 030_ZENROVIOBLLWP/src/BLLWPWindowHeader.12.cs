@@ -96,7 +96,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
             innerColorParam = string.Format("'{0}'", clk ? clf : cle);
             outerColorParam = string.Format("'{0}'", clk ? clg : cle);
 
-            paramInfo = new IDALWP.ParamCodeInfo("PH", IDALWP.enDoorParmDBType.eDecimal,
+            paramInfo = new IDALWP.ParamCodeInfo("PH", IDALWP.enDoorParmDBType.Decimal,
             "PH", heightFormula.Value.ToString(), heightFormula.Value.ToString(), true);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("PH"))
@@ -104,7 +104,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 paramCodes.Add("PH", paramInfo);
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("PW", IDALWP.enDoorParmDBType.eDecimal,
+            paramInfo = new IDALWP.ParamCodeInfo("PW", IDALWP.enDoorParmDBType.Decimal,
             "PW", widthFormula.Value.ToString(), widthFormula.Value.ToString(), true);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("PW"))
@@ -112,7 +112,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 paramCodes.Add("PW", paramInfo);
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("YS", IDALWP.enDoorParmDBType.eString,
+            paramInfo = new IDALWP.ParamCodeInfo("YS", IDALWP.enDoorParmDBType.String,
             "YS", colorParam, colorParam, true);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("YS"))
@@ -120,7 +120,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 paramCodes.Add("YS", paramInfo);
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("NYS", IDALWP.enDoorParmDBType.eString,
+            paramInfo = new IDALWP.ParamCodeInfo("NYS", IDALWP.enDoorParmDBType.String,
             "NYS", innerColorParam, innerColorParam, true);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("NYS"))
@@ -128,7 +128,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 paramCodes.Add("NYS", paramInfo);
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("WYS", IDALWP.enDoorParmDBType.eString,
+            paramInfo = new IDALWP.ParamCodeInfo("WYS", IDALWP.enDoorParmDBType.String,
             "WYS", outerColorParam, outerColorParam, true);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("WYS"))
@@ -136,7 +136,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 paramCodes.Add("WYS", paramInfo);
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("WPQG", IDALWP.enDoorParmDBType.eString,
+            paramInfo = new IDALWP.ParamCodeInfo("WPQG", IDALWP.enDoorParmDBType.String,
             "WPQG", incisionFormula.Value.ToString(), incisionFormula.Value.ToString(), true);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("WPQG"))
@@ -144,7 +144,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 paramCodes.Add("WPQG", paramInfo);
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("WPGD", IDALWP.enDoorParmDBType.eString,
+            paramInfo = new IDALWP.ParamCodeInfo("WPGD", IDALWP.enDoorParmDBType.String,
             "WPGD", glassDepth.Value.ToString(), glassDepth.Value.ToString(), true);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("WPGD"))
@@ -158,7 +158,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
             if (windowKey != null && cjo.ContainsKey(windowKey))
             {
                 windowRow = cjo[windowKey];
-                bool isDoubleGlass = windowRow["IsWPDoubleGlass"] != DBNull.Value && crd(windowRow["IsWPDoubleGlass"]);
+                bool isDoubleGlass = windowRow["IsWPDoubleGlass"] != DBNull.Value && ObjToBool(windowRow["IsWPDoubleGlass"]);
                 if (isDoubleGlass)
                 {
                     if (windowRow.Table.Columns.Contains("WPDoubleGlassNCodeName"))
@@ -167,7 +167,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                     }
                     if (glassText == "")
                     {
-                        long doubleGlassId = windowRow["WPDoubleGlassNCodeID"] != DBNull.Value ? cqe(windowRow["WPDoubleGlassNCodeID"]) : 0L;
+                        long doubleGlassId = windowRow["WPDoubleGlassNCodeID"] != DBNull.Value ? ObjToLong(windowRow["WPDoubleGlassNCodeID"]) : 0L;
                         if (doubleGlassId > 0L && ckq.ContainsKey(doubleGlassId))
                         {
                             glassText = ckq[doubleGlassId];
@@ -183,7 +183,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                     }
                     if (innerGlass == "")
                     {
-                        long innerGlassId = windowRow["WPInnerGlassNCodeID"] != DBNull.Value ? cqe(windowRow["WPInnerGlassNCodeID"]) : 0L;
+                        long innerGlassId = windowRow["WPInnerGlassNCodeID"] != DBNull.Value ? ObjToLong(windowRow["WPInnerGlassNCodeID"]) : 0L;
                         if (innerGlassId > 0L && ckq.ContainsKey(innerGlassId))
                         {
                             innerGlass = ckq[innerGlassId];
@@ -197,20 +197,20 @@ using IBLLWP = ZENROVIO.IBLLWP;
                     }
                     if (outerGlass == "")
                     {
-                        long outerGlassId = windowRow["WPOuterGlassNCodeID"] != DBNull.Value ? cqe(windowRow["WPOuterGlassNCodeID"]) : 0L;
+                        long outerGlassId = windowRow["WPOuterGlassNCodeID"] != DBNull.Value ? ObjToLong(windowRow["WPOuterGlassNCodeID"]) : 0L;
                         if (outerGlassId > 0L && ckq.ContainsKey(outerGlassId))
                         {
                             outerGlass = ckq[outerGlassId];
                         }
                     }
 
-                    string spaceText = cre(cms(windowRow["GlassSpaceWidth"]), decimal.Zero) ? "0" : cqj(windowRow["GlassSpaceWidth"]).ToString("0");
+                    string spaceText = cre(ObjToDecimal(windowRow["GlassSpaceWidth"]), decimal.Zero) ? "0" : ObjToDecimal(windowRow["GlassSpaceWidth"]).ToString("0");
                     glassText = outerGlass + "+" + spaceText + "A+" + innerGlass;
                 }
                 glassParam = "'" + glassText + "'";
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("BL", IDALWP.enDoorParmDBType.eString,
+            paramInfo = new IDALWP.ParamCodeInfo("BL", IDALWP.enDoorParmDBType.String,
             "BL", glassParam, glassParam, true);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("BL"))
@@ -218,7 +218,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 paramCodes.Add("BL", paramInfo);
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("BLDC", IDALWP.enDoorParmDBType.eString,
+            paramInfo = new IDALWP.ParamCodeInfo("BLDC", IDALWP.enDoorParmDBType.String,
             "BLDC", cln, cln, false);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("BLDC"))
@@ -226,7 +226,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 paramCodes.Add("BLDC", paramInfo);
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("BFWZ", IDALWP.enDoorParmDBType.eString,
+            paramInfo = new IDALWP.ParamCodeInfo("BFWZ", IDALWP.enDoorParmDBType.String,
             "BFWZ", position.Value.ToString(), position.Value.ToString(), false);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("BFWZ"))
@@ -234,7 +234,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 paramCodes.Add("BFWZ", paramInfo);
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("ZHGS", IDALWP.enDoorParmDBType.eString,
+            paramInfo = new IDALWP.ParamCodeInfo("ZHGS", IDALWP.enDoorParmDBType.String,
             "ZHGS", combineCount.ToString(), combineCount.ToString(), false);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("ZHGS"))
@@ -242,7 +242,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 paramCodes.Add("ZHGS", paramInfo);
             }
 
-            paramInfo = new IDALWP.ParamCodeInfo("BFFS", IDALWP.enDoorParmDBType.eString,
+            paramInfo = new IDALWP.ParamCodeInfo("BFFS", IDALWP.enDoorParmDBType.String,
             "BFFS", fillMethod.Value, fillMethod.Value, false);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("BFFS"))
@@ -255,7 +255,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
             {
                 gapStatus = new PStatus((byte?)1);
             }
-            paramInfo = new IDALWP.ParamCodeInfo("SFLW", IDALWP.enDoorParmDBType.eInt,
+            paramInfo = new IDALWP.ParamCodeInfo("SFLW", IDALWP.enDoorParmDBType.Long,
             "SFLW", gapStatus.Value.ToString(), gapStatus.Value.ToString(), false);
             BuildParameters(e, paramInfo, paramCodes, ref parms, ref formulaLog);
             if (!paramCodes.ContainsKey("SFLW"))
@@ -269,7 +269,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
             foreach (DataRow paramRow in paramTable.Rows)
             {
                 string paramCode = (string)cpw(paramRow["BOMParmCode"].ToString().TrimEnd());
-                int paramDbType = cmr(paramRow["DoorParmDBType"]);
+                int paramDbType = ObjToInt(paramRow["DoorParmDBType"]);
                 string paramValue = paramRow["BOMParmValue"].ToString().TrimEnd();
                 if (paramCodes.ContainsKey(paramCode))
                 {
@@ -295,7 +295,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
             foreach (DataRow detailRow in detailTable.Rows)
             {
                 string rowLog = "";
-                PBigID detailId = new PBigID((long?)cmt(detailRow["FactorySeriesStructDetailID"]));
+                PBigID detailId = new PBigID((long?)ObjToLong(detailRow["FactorySeriesStructDetailID"]));
                 PNDesc structName = new PNDesc(detailRow["BOMDoorStructNCodeName"]);
                 PFormula attrib1 = new PFormula(detailRow["ItemAttrib1Formula"]);
                 PFormula attrib2 = new PFormula(detailRow["ItemAttrib2Formula"]);
@@ -305,7 +305,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 PFormula attrib6 = new PFormula(detailRow["ItemAttrib6Formula"]);
                 PFormula qtyFormula = new PFormula(detailRow["ChildItemQtyFormula"]);
                 PFormula sndQtyFormula = new PFormula(detailRow["ChildItemSndQtyFormula"]);
-                PID formulaType = new PID((int?)cmr(detailRow["BOMDoorFormulaType"]));
+                PID formulaType = new PID((int?)ObjToInt(detailRow["BOMDoorFormulaType"]));
                 PStatus colorType = new PStatus(detailRow["DetailColorType"]);
                 PFormula doorIncision = new PFormula(detailRow["DoorIncisionFormula"]);
 
@@ -349,7 +349,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 if (!cqq(attrib1.Value))
                 {
                     key = "IC1_" + detailId.Value;
-                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.eDecimal, key, "", attrib1.Value, true);
+                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.Decimal, key, "", attrib1.Value, true);
                     formulaLabel = structLog + "【" + ckg["ItemAttrib1"] + "公式】";
                     BuildParameters_TryCatch(e, info, paramCodes, formulaLabel, ref parms, ref rowLog);
                     if (!paramCodes.ContainsKey(key))
@@ -360,7 +360,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 if (!cqq(attrib2.Value))
                 {
                     key = "IC2_" + detailId.Value;
-                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.eDecimal, key, "", attrib2.Value, true);
+                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.Decimal, key, "", attrib2.Value, true);
                     formulaLabel = structLog + "【" + ckg["ItemAttrib2"] + "公式】";
                     BuildParameters_TryCatch(e, info, paramCodes, formulaLabel, ref parms, ref rowLog);
                     if (!paramCodes.ContainsKey(key))
@@ -371,7 +371,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 if (!cqq(attrib3.Value))
                 {
                     key = "IC3_" + detailId.Value;
-                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.eDecimal, key, "", attrib3.Value, true);
+                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.Decimal, key, "", attrib3.Value, true);
                     formulaLabel = structLog + "【" + ckg["ItemAttrib3"] + "公式】";
                     BuildParameters_TryCatch(e, info, paramCodes, formulaLabel, ref parms, ref rowLog);
                     if (!paramCodes.ContainsKey(key))
@@ -382,7 +382,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 if (!cqq(attrib4.Value))
                 {
                     key = "IC4_" + detailId.Value;
-                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.eString, key, "", attrib4.Value, true);
+                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.String, key, "", attrib4.Value, true);
                     formulaLabel = structLog + "【" + ckg["ItemAttrib4"] + "公式】";
                     BuildParameters_TryCatch(e, info, paramCodes, formulaLabel, ref parms, ref rowLog);
                     if (!paramCodes.ContainsKey(key))
@@ -393,7 +393,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 if (!cqq(attrib5.Value))
                 {
                     key = "IC5_" + detailId.Value;
-                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.eString, key, "", attrib5.Value, true);
+                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.String, key, "", attrib5.Value, true);
                     formulaLabel = structLog + "【" + ckg["ItemAttrib5"] + "公式】";
                     BuildParameters_TryCatch(e, info, paramCodes, formulaLabel, ref parms, ref rowLog);
                     if (!paramCodes.ContainsKey(key))
@@ -404,7 +404,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 if (!cqq(attrib6.Value))
                 {
                     key = "IC6_" + detailId.Value;
-                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.eString, key, "", attrib6.Value, true);
+                    info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.String, key, "", attrib6.Value, true);
                     formulaLabel = structLog + "【" + ckg["ItemAttrib6"] + "公式】";
                     BuildParameters_TryCatch(e, info, paramCodes, formulaLabel, ref parms, ref rowLog);
                     if (!paramCodes.ContainsKey(key))
@@ -414,7 +414,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 }
 
                 key = "CQ_" + detailId.Value;
-                info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.eDecimal, key, "", qtyFormula.Value, true);
+                info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.Decimal, key, "", qtyFormula.Value, true);
                 formulaLabel = structLog;
                 BuildParameters_TryCatch(e, info, paramCodes, formulaLabel, ref parms, ref rowLog);
                 if (!paramCodes.ContainsKey(key))
@@ -423,7 +423,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 }
 
                 key = "SQ_" + detailId.Value;
-                info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.eDecimal, key, "", sndQtyFormula.Value, true);
+                info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.Decimal, key, "", sndQtyFormula.Value, true);
                 formulaLabel = structLog;
                 BuildParameters_TryCatch(e, info, paramCodes, formulaLabel, ref parms, ref rowLog);
                 if (!paramCodes.ContainsKey(key))
@@ -432,7 +432,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 }
 
                 key = "QG_" + detailId.Value;
-                info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.eString, key, "", doorIncision.Value, true);
+                info = new IDALWP.ParamCodeInfo(key, IDALWP.enDoorParmDBType.String, key, "", doorIncision.Value, true);
                 formulaLabel = structLog;
                 BuildParameters_TryCatch(e, info, paramCodes, formulaLabel, ref parms, ref rowLog);
                 if (!paramCodes.ContainsKey(key))
@@ -445,15 +445,15 @@ using IBLLWP = ZENROVIO.IBLLWP;
 
             if (formulaLog != "")
             {
-                cnd(e, parms, formulaLog, logText, ref paramCodes);
+                ExecuteParametersFormula(e, parms, formulaLog, logText, ref paramCodes);
             }
 
             detailColumns = detailTable.Columns;
             foreach (DataRow row in detailTable.Rows)
             {
-                PBigID detailId = new PBigID((long?)cmt(row["FactorySeriesStructDetailID"]));
-                PBigID structId = new PBigID((long?)cmt(row["BOMDoorStructNCodeID"]));
-                PBigID childItemId = new PBigID((long?)cmt(row["ChildItemNCodeID"]));
+                PBigID detailId = new PBigID((long?)ObjToLong(row["FactorySeriesStructDetailID"]));
+                PBigID structId = new PBigID((long?)ObjToLong(row["BOMDoorStructNCodeID"]));
+                PBigID childItemId = new PBigID((long?)ObjToLong(row["ChildItemNCodeID"]));
                 PFormula attrib1 = new PFormula(row["ItemAttrib1Formula"]);
                 PFormula attrib2 = new PFormula(row["ItemAttrib2Formula"]);
                 PFormula attrib3 = new PFormula(row["ItemAttrib3Formula"]);
@@ -461,14 +461,14 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 PFormula attrib5 = new PFormula(row["ItemAttrib5Formula"]);
                 PFormula attrib6 = new PFormula(row["ItemAttrib6Formula"]);
                 PFormula childQty = new PFormula(row["ChildItemQtyFormula"]);
-                PID formulaType = new PID((int?)cmr(row["BOMDoorFormulaType"]));
+                PID formulaType = new PID((int?)ObjToInt(row["BOMDoorFormulaType"]));
 
                 PFormula cutFormula = default(PFormula);
                 if (formulaType.Value == 0)
                 {
                     cutFormula.SetValueWithObject(row["DoorIncisionFormula"].ToString().TrimEnd() == "" ? incisionFormula.Value : row["DoorIncisionFormula"].ToString().TrimEnd());
                 }
-                PID detailIndex = new PID((int?)cmr(row["DetailIndex"]));
+                PID detailIndex = new PID((int?)ObjToInt(row["DetailIndex"]));
                 PStatus direction = new PStatus((object)(crh(row["InStallDirection"].ToString(), "竖") ? 1 : 0));
                 PNDesc description = new PNDesc(row["Description"]);
                 PStatus detailColorType = new PStatus(row["DetailColorType"]);
@@ -513,7 +513,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 notMerge.SetValueWithObject(row["NotMerge"]);
                 if (row.Table.Columns.Contains("UseQtyFormulaType"))
                 {
-                    useQtyFormulaType = new PStatus((object)cmr(row["UseQtyFormulaType"]));
+                    useQtyFormulaType = new PStatus((object)ObjToInt(row["UseQtyFormulaType"]));
                 }
                 detailColorType.IsNullToZero();
 

@@ -367,7 +367,7 @@ namespace ZENROVIO.BLLWP
                 // A value that is not a decimal throws here and stops the rest of the list. A good
                 // value is stored to one decimal place, for example "12" becomes "12.0".
                 decimal v_cValue = Convert.ToDecimal(vParts[1]);
-                IDALWP.ParamCodeInfo v_Info = new ParamCodeInfo(v_c, IDALWP.enDoorParmDBType.STRING, v_c, v_cValue.ToString("0.0"), v_cValue.ToString("0.0"), false);
+                IDALWP.ParamCodeInfo v_Info = new ParamCodeInfo(v_c, IDALWP.enDoorParmDBType.String, v_c, v_cValue.ToString("0.0"), v_cValue.ToString("0.0"), false);
                 ckl.Add(v_c, v_Info);
 
                 if (ckp.Contains(v_c) == true)
@@ -396,7 +396,7 @@ namespace ZENROVIO.BLLWP
 
                 // Constant codes are stored upper-cased, and their values are kept as the raw
                 // trimmed text with no number formatting.
-                ParamCodeInfo v_Info = new ParamCodeInfo(v_c.ToUpper(), IDALWP.enDoorParmDBType.STRING, v_c.ToUpper(), v_cValue, v_cValue, false);
+                ParamCodeInfo v_Info = new ParamCodeInfo(v_c.ToUpper(), IDALWP.enDoorParmDBType.String, v_c.ToUpper(), v_cValue, v_cValue, false);
                 ckl.Add(v_c.ToUpper(), v_Info);
 
                 if (ckp.Contains(v_c.ToUpper()) == true)

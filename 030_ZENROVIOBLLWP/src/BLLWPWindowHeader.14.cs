@@ -126,7 +126,7 @@ namespace ZENROVIO.BLLWP
                 int ceType = Converter.ToInt32(dr["DoorParmDBType"]);
                 // Boolean settings are reduced to "1" for "True" or "1" and to "0" for anything
                 // else, including an empty value.
-                if (ceType == (Int32)enDoorParmDBType.Bool)
+                if (ceType == (Int32)enDoorParmDBType.Boolean)
                 {
                     if (value.Equals("True") || value.Equals("1"))
                         value = "1";

@@ -28,25 +28,25 @@ namespace ZENROVIO.BLLWP
             int cellConvertType = 0;
             if (cqa(cpz(cpy(structRow)), "CellConvertType"))
             {
-                cellConvertType = cmr(cph(structRow, "CellConvertType"));
+                cellConvertType = ObjToInt(cph(structRow, "CellConvertType"));
             }
 
             bool isContainScreen = false;
             if (cqa(cpz(cpy(structRow)), "IsContainScreen"))
             {
-                isContainScreen = cmv(cph(structRow, "IsContainScreen"));
+                isContainScreen = ObjToBool(cph(structRow, "IsContainScreen"));
             }
 
             bool isContainLayer = false;
             if (cqa(cpz(cpy(structRow)), "IsContainLayer"))
             {
-                isContainLayer = cmv(cph(structRow, "IsContainLayer"));
+                isContainLayer = ObjToBool(cph(structRow, "IsContainLayer"));
             }
 
             bool isContainAgainstLine = false;
             if (cqa(cpz(cpy(structRow)), "IsContainAgainstLine"))
             {
-                isContainAgainstLine = cmv(cph(structRow, "IsContainAgainstLine"));
+                isContainAgainstLine = ObjToBool(cph(structRow, "IsContainAgainstLine"));
                 // When the row's table holds any row with StructType 238, the against-line flag is
                 // forced off regardless of the stored value.
                 if (((IEnumerable<DataRow>)crv(cpy(structRow), "StructType = 238")).Count() > 0)
@@ -58,7 +58,7 @@ namespace ZENROVIO.BLLWP
             int screenWaistType = 0;
             if (cqa(cpz(cpy(structRow)), "ScreenWaistType"))
             {
-                screenWaistType = cmr(cph(structRow, "ScreenWaistType"));
+                screenWaistType = ObjToInt(cph(structRow, "ScreenWaistType"));
             }
 
             string specialGauge = "";
@@ -76,13 +76,13 @@ namespace ZENROVIO.BLLWP
             int structItem = 0;
             if (cqa(cpz(cpy(structRow)), "StructItem"))
             {
-                structItem = cmr(cph(structRow, "StructItem"));
+                structItem = ObjToInt(cph(structRow, "StructItem"));
             }
 
             int filterInstallLocation = 0;
             if (cqa(cpz(cpy(structRow)), "FilterInstallLocation"))
             {
-                filterInstallLocation = cmr(cph(structRow, "FilterInstallLocation"));
+                filterInstallLocation = ObjToInt(cph(structRow, "FilterInstallLocation"));
             }
 
             // Unlike the structure fields, SpecialGauge on the source row is read without a column
@@ -155,8 +155,8 @@ namespace ZENROVIO.BLLWP
 
             // JW and JH come from the structure's SizeW and SizeH and are added before the
             // formulas, so formulas that reference JW or JH can resolve them.
-            ParamCodeInfo widthParam = new ParamCodeInfo("JW", enDoorParmDBType.dptDecimal, "JW", "", (string)cpv(cph(structRow, "SizeW").ToString(), new char[0]), true);
-            ParamCodeInfo heightParam = new ParamCodeInfo("JH", enDoorParmDBType.dptDecimal, "JH", "", (string)cpv(cph(structRow, "SizeH").ToString(), new char[0]), true);
+            ParamCodeInfo widthParam = new ParamCodeInfo("JW", enDoorParmDBType.Decimal, "JW", "", (string)cpv(cph(structRow, "SizeW").ToString(), new char[0]), true);
+            ParamCodeInfo heightParam = new ParamCodeInfo("JH", enDoorParmDBType.Decimal, "JH", "", (string)cpv(cph(structRow, "SizeH").ToString(), new char[0]), true);
             BuildParameters(e, widthParam, paramCodes, ref parameters, ref message);
             BuildParameters(e, heightParam, paramCodes, ref parameters, ref message);
             if (!paramCodes.ContainsKey("JW"))
@@ -178,7 +178,7 @@ namespace ZENROVIO.BLLWP
                     {
                         DataRow row = (DataRow)cpu(formulaRows);
                         string formulaCode = (string)cpv(cph(row, "FormulaCode").ToString(), new char[0]);
-                        int dbType = cqd(cph(row, "DoorParmDBType"));
+                        int dbType = ObjToInt(cph(row, "DoorParmDBType"));
                         string formulaSql = (string)cpv(cph(row, "FormulaSQL").ToString(), new char[0]);
                         // Every formula code is recorded in ckp, including codes that are skipped
                         // below because they are already defined.
@@ -226,8 +226,8 @@ namespace ZENROVIO.BLLWP
                 {
                     string widthFormula = cph(cpg(cpe(unitTable), 0), "WidthFormula").ToString();
                     string heightFormula = cph(cpg(cpe(unitTable), 0), "HeightFormula").ToString();
-                    ParamCodeInfo doorWidthParam = new ParamCodeInfo("DW", enDoorParmDBType.dptDecimal, "DW", "", widthFormula, true);
-                    ParamCodeInfo doorHeightParam = new ParamCodeInfo("DH", enDoorParmDBType.dptDecimal, "DH", "", heightFormula, true);
+                    ParamCodeInfo doorWidthParam = new ParamCodeInfo("DW", enDoorParmDBType.Decimal, "DW", "", widthFormula, true);
+                    ParamCodeInfo doorHeightParam = new ParamCodeInfo("DH", enDoorParmDBType.Decimal, "DH", "", heightFormula, true);
                     BuildParameters(e, doorWidthParam, paramCodes, ref parameters, ref message);
                     if (!paramCodes.ContainsKey("DW"))
                     {
@@ -255,7 +255,7 @@ namespace ZENROVIO.BLLWP
                 {
                     DataRow row = (DataRow)cpu(bomRows);
                     string bomParmCode = (string)cpw(cpv(cph(row, "BOMParmCode").ToString(), new char[0]));
-                    int dbType = cmr(cph(row, "DoorParmDBType"));
+                    int dbType = ObjToInt(cph(row, "DoorParmDBType"));
                     string bomParmValue = (string)cpv(cph(row, "BOMParmValue").ToString(), new char[0]);
                     // Stored BOM values have the lowest precedence and are used only for codes
                     // that no earlier source defined.

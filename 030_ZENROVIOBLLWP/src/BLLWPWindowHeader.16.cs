@@ -74,7 +74,7 @@ namespace ZENROVIO.BLLWP
                 // Every formula variable is registered as a numeric parameter. The same decimal
                 // goes into both the value and the formula text, so the parameter stays a plain
                 // constant.
-                ParamCodeInfo @parmInfo = new ParamCodeInfo(GetStdParmCode(@strCode), enDoorParmDBType.值型, @strCode, @decValue.ToString(), @decValue.ToString(), false);
+                ParamCodeInfo @parmInfo = new ParamCodeInfo(GetStdParmCode(@strCode), enDoorParmDBType.Decimal, @strCode, @decValue.ToString(), @decValue.ToString(), false);
                 // An entry already in dictParmCode is kept as it is. The new ParamCodeInfo is used
                 // only when the code is absent.
                 if (!dictParmCode.ContainsKey(@strCode))
@@ -113,7 +113,7 @@ namespace ZENROVIO.BLLWP
                         {
                             // Text values are inserted as quoted SQL literals with their single
                             // quotes doubled. An empty text value becomes ''.
-                            if (dictFirst[kvpRelate.Key].DoorParmDBType == enDoorParmDBType.文本)
+                            if (dictFirst[kvpRelate.Key].DoorParmDBType == enDoorParmDBType.String)
                             {
                                 {
                                     if (dictFirst[kvpRelate.Key].ParmValue == "")
@@ -141,7 +141,7 @@ namespace ZENROVIO.BLLWP
                             if (dictSecond.ContainsKey(kvpRelate.Key) == true)
                             {
                                 {
-                                    if (dictSecond[kvpRelate.Key].DoorParmDBType == enDoorParmDBType.文本)
+                                    if (dictSecond[kvpRelate.Key].DoorParmDBType == enDoorParmDBType.String)
                                     {
                                         {
                                             if (dictSecond[kvpRelate.Key].ParmValue == "")
@@ -166,7 +166,7 @@ namespace ZENROVIO.BLLWP
                                     if (dictThird.ContainsKey(kvpRelate.Key) == true)
                                     {
                                         {
-                                            if (dictThird[kvpRelate.Key].DoorParmDBType == enDoorParmDBType.文本)
+                                            if (dictThird[kvpRelate.Key].DoorParmDBType == enDoorParmDBType.String)
                                             {
                                                 {
                                                     if (dictThird[kvpRelate.Key].ParmValue == "")
@@ -191,7 +191,7 @@ namespace ZENROVIO.BLLWP
                                             if (dictFourth.ContainsKey(kvpRelate.Key) == true)
                                             {
                                                 {
-                                                    if (dictFourth[kvpRelate.Key].DoorParmDBType == enDoorParmDBType.文本)
+                                                    if (dictFourth[kvpRelate.Key].DoorParmDBType == enDoorParmDBType.String)
                                                     {
                                                         {
                                                             if (dictFourth[kvpRelate.Key].ParmValue == "")

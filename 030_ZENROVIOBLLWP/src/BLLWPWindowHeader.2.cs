@@ -81,7 +81,7 @@ namespace ZENROVIO.BLLWP
                     string sizeW = frameRow["SizeW"].ToString();
                     string sizeH = frameRow["SizeH"].ToString();
                     string sizeWKey = "SIZEW_" + unitIndex;
-                    ParamCodeInfo sizeWParam = new ParamCodeInfo(sizeWKey, enDoorParmDBType.@decimal, sizeWKey, "", sizeW, true);
+                    ParamCodeInfo sizeWParam = new ParamCodeInfo(sizeWKey, enDoorParmDBType.Decimal, sizeWKey, "", sizeW, true);
                     BuildParameters(args, sizeWParam, paramCodes, ref parameters, ref paramSql);
                     if (!paramCodes.ContainsKey(sizeWKey))
                     {
@@ -89,7 +89,7 @@ namespace ZENROVIO.BLLWP
                     }
 
                     string sizeHKey = "SIZEH_" + unitIndex;
-                    ParamCodeInfo sizeHParam = new ParamCodeInfo(sizeHKey, enDoorParmDBType.@decimal, sizeHKey, "", sizeH, true);
+                    ParamCodeInfo sizeHParam = new ParamCodeInfo(sizeHKey, enDoorParmDBType.Decimal, sizeHKey, "", sizeH, true);
                     BuildParameters(args, sizeHParam, paramCodes, ref parameters, ref paramSql);
                     if (!paramCodes.ContainsKey(sizeHKey))
                     {
@@ -103,27 +103,27 @@ namespace ZENROVIO.BLLWP
             // All collected parameters are evaluated in one call, and ParmValue is updated in
             // paramCodes; this must run after every size is registered and before any row reads
             // its size.
-            cnd(args, parameters, paramSql, "框料单元", ref paramCodes);
+            ExecuteParametersFormula(args, parameters, paramSql, "框料单元", ref paramCodes);
             {
                 foreach (DataRow frameRow in frameTable.Rows)
                 {
                     // The stored FrameUnitIndex, not a fresh counter, ties this row to its
                     // evaluated size keys, so both loops stay matched even if the rows are
                     // reordered.
-                    int frameIndex = cmr(frameRow["FrameUnitIndex"]);
-                    long materialId = cmt(frameRow["StructMaterialID"]);
-                    int structType = cmr(frameRow["StructType"]);
-                    int directionType = cmr(frameRow["DirectionType"]);
-                    int leftStruct = cmr(frameRow["LeftStruct"]);
-                    int rightStruct = cmr(frameRow["RightStruct"]);
-                    int topStruct = cmr(frameRow["TopStruct"]);
-                    int bottomStruct = cmr(frameRow["BottomStruct"]);
+                    int frameIndex = ObjToInt(frameRow["FrameUnitIndex"]);
+                    long materialId = ObjToLong(frameRow["StructMaterialID"]);
+                    int structType = ObjToInt(frameRow["StructType"]);
+                    int directionType = ObjToInt(frameRow["DirectionType"]);
+                    int leftStruct = ObjToInt(frameRow["LeftStruct"]);
+                    int rightStruct = ObjToInt(frameRow["RightStruct"]);
+                    int topStruct = ObjToInt(frameRow["TopStruct"]);
+                    int bottomStruct = ObjToInt(frameRow["BottomStruct"]);
                     // The angle is wrapped in single quotes so the formula treats it as a string
                     // literal; e.g. 45 becomes '45'.
                     string angle = "'" + frameRow["Angle"].ToString() + "'";
-                    int quantity = cmr(frameRow["Quantity"]);
-                    cmr(frameRow["DoorUnitID"]);
-                    int abnormalType = cmr(frameRow["AbnormalType"]);
+                    int quantity = ObjToInt(frameRow["Quantity"]);
+                    ObjToInt(frameRow["DoorUnitID"]);
+                    int abnormalType = ObjToInt(frameRow["AbnormalType"]);
                     string structFormula = cmq(args, structType);
                     string produceInfo = "";
                     // MaterialProduceInfo, Location and WaistNum are optional columns; when one is
@@ -144,7 +144,7 @@ namespace ZENROVIO.BLLWP
                     int waistNum = 0;
                     if (frameRow.Table.Columns.Contains("WaistNum"))
                     {
-                        waistNum = cmr(frameRow["WaistNum"]);
+                        waistNum = ObjToInt(frameRow["WaistNum"]);
                     }
 
                     string width = "";
@@ -255,7 +255,7 @@ namespace ZENROVIO.BLLWP
                 foreach (DataRow stickRow in stickTable.Rows)
                 {
                     string size = "";
-                    int directionType = cmr(stickRow["DirectionType"]);
+                    int directionType = ObjToInt(stickRow["DirectionType"]);
                     stickRow["StickIndex"] = stickIndex;
                     // Only direction 0 or 1 sets a size; any other value leaves LEN_n empty, and
                     // the resulting length is empty.
@@ -271,7 +271,7 @@ namespace ZENROVIO.BLLWP
                     }
 
                     string lengthKey = "LEN_" + stickIndex;
-                    ParamCodeInfo lengthParam = new ParamCodeInfo(lengthKey, enDoorParmDBType.@decimal, lengthKey, "", size, true);
+                    ParamCodeInfo lengthParam = new ParamCodeInfo(lengthKey, enDoorParmDBType.Decimal, lengthKey, "", size, true);
                     BuildParameters(args, lengthParam, paramCodes, ref parameters, ref paramSql);
                     if (!paramCodes.ContainsKey(lengthKey))
                     {
@@ -286,33 +286,33 @@ namespace ZENROVIO.BLLWP
             // unevaluated values, and a length is read as it was registered.
             if (paramSql != "")
             {
-                cnd(args, parameters, paramSql, "梃料单元", ref paramCodes);
+                ExecuteParametersFormula(args, parameters, paramSql, "梃料单元", ref paramCodes);
             }
 
             {
                 foreach (DataRow stickRow in stickTable.Rows)
                 {
                     // StickIndex, written in the first loop, matches this row to its LEN_n key.
-                    int rowIndex = cmr(stickRow["StickIndex"]);
-                    int directionType = cmr(stickRow["DirectionType"]);
+                    int rowIndex = ObjToInt(stickRow["StickIndex"]);
+                    int directionType = ObjToInt(stickRow["DirectionType"]);
                     int structType = 0;
-                    structType = cmr(stickRow["StructType"]);
+                    structType = ObjToInt(stickRow["StructType"]);
                     string angle = "'" + stickRow["Angle"].ToString() + "'";
                     string structFormula = cmq(args, structType);
                     t_nDesc structCodeKey = new t_nDesc(stickRow["StructCodeKey"]);
-                    long materialId = cmt(stickRow["StructMaterialID"]);
-                    int leftStruct = cmr(stickRow["LeftStruct"]);
-                    int rightStruct = cmr(stickRow["RightStruct"]);
-                    int topStruct = cmr(stickRow["TopStruct"]);
-                    int bottomStruct = cmr(stickRow["BottomStruct"]);
+                    long materialId = ObjToLong(stickRow["StructMaterialID"]);
+                    int leftStruct = ObjToInt(stickRow["LeftStruct"]);
+                    int rightStruct = ObjToInt(stickRow["RightStruct"]);
+                    int topStruct = ObjToInt(stickRow["TopStruct"]);
+                    int bottomStruct = ObjToInt(stickRow["BottomStruct"]);
                     // The results of these reads are discarded; they only run the conversion on
                     // the columns, so a missing column still throws here.
-                    cmr(stickRow["StructItem"]);
-                    cmt(stickRow["LeftMaterialID"]);
-                    cmt(stickRow["RightMaterialID"]);
-                    cmt(stickRow["TopMaterialID"]);
-                    cmt(stickRow["BottomMaterialID"]);
-                    int abnormalType = cmr(stickRow["AbnormalType"]);
+                    ObjToInt(stickRow["StructItem"]);
+                    ObjToLong(stickRow["LeftMaterialID"]);
+                    ObjToLong(stickRow["RightMaterialID"]);
+                    ObjToLong(stickRow["TopMaterialID"]);
+                    ObjToLong(stickRow["BottomMaterialID"]);
+                    int abnormalType = ObjToInt(stickRow["AbnormalType"]);
                     string produceInfo = "";
                     if (stickTable.Columns.Contains("MaterialProduceInfo"))
                     {
@@ -336,7 +336,7 @@ namespace ZENROVIO.BLLWP
                     int waistNum = 0;
                     if (stickRow.Table.Columns.Contains("WaistNum"))
                     {
-                        waistNum = cmr(stickRow["WaistNum"]);
+                        waistNum = ObjToInt(stickRow["WaistNum"]);
                     }
 
                     DataRow newRow;
@@ -356,7 +356,7 @@ namespace ZENROVIO.BLLWP
         private void clv(DALExecuteArgs args, t_BigID orderId, t_BigID headerId, DataView paramView, DataRow leafRow, DataTable detailTable, Dictionary<string, string> valueMap, DataTable sourceTable, ref DataTable resultTable)
         {
             string leafName = leafRow["LeafName"].ToString().TrimEnd();
-            int convertType = cmr(leafRow["CellConvertType"]);
+            int convertType = ObjToInt(leafRow["CellConvertType"]);
             if (!ckj.ContainsKey(leafName))
             {
                 ckj.Add(leafName, convertType);
@@ -378,7 +378,7 @@ namespace ZENROVIO.BLLWP
         private void clx(DALExecuteArgs args, t_BigID orderId, t_BigID headerId, DataView paramView, DataRow leafRow, DataTable detailTable, Dictionary<string, string> valueMap, DataTable sourceTable, ref DataTable resultTable)
         {
             string leafName = leafRow["LeafName"].ToString().TrimEnd();
-            int convertType = cmr(leafRow["CellConvertType"]);
+            int convertType = ObjToInt(leafRow["CellConvertType"]);
             if (!ckj.ContainsKey(leafName))
             {
                 ckj.Add(leafName, convertType);
@@ -434,7 +434,7 @@ namespace ZENROVIO.BLLWP
                 foreach (DataRow specialRow in specialTable.Rows)
                 {
                     string size = "";
-                    int directionType = cmr(specialRow["DirectionType"]);
+                    int directionType = ObjToInt(specialRow["DirectionType"]);
                     specialRow["SpecialIndex"] = specialIndex;
                     switch (directionType)
                     {
@@ -448,7 +448,7 @@ namespace ZENROVIO.BLLWP
                     }
 
                     string lengthKey = "LEN_" + specialIndex;
-                    ParamCodeInfo lengthParam = new ParamCodeInfo(lengthKey, enDoorParmDBType.@decimal, lengthKey, "", size, true);
+                    ParamCodeInfo lengthParam = new ParamCodeInfo(lengthKey, enDoorParmDBType.Decimal, lengthKey, "", size, true);
                     BuildParameters(args, lengthParam, paramCodes, ref parameters, ref paramSql);
                     if (!paramCodes.ContainsKey(lengthKey))
                     {
@@ -460,24 +460,24 @@ namespace ZENROVIO.BLLWP
             }
 
             // Unlike the stick path, this runs even when paramSql is empty.
-            cnd(args, parameters, paramSql, "连接件/转角料", ref paramCodes);
+            ExecuteParametersFormula(args, parameters, paramSql, "连接件/转角料", ref paramCodes);
             {
                 foreach (DataRow specialRow in specialTable.Rows)
                 {
-                    int rowIndex = cmr(specialRow["SpecialIndex"]);
-                    int directionType = cmr(specialRow["DirectionType"]);
+                    int rowIndex = ObjToInt(specialRow["SpecialIndex"]);
+                    int directionType = ObjToInt(specialRow["DirectionType"]);
                     string angle = "'" + specialRow["Angle"].ToString() + "'";
                     // Every special row gets the same formula from cmp, whatever its StructType.
                     string structFormula = cmp(args);
                     // The material id is read with cmr and widened to long, unlike the frame and
                     // stick paths, which read it with cmt.
-                    long materialId = cmr(specialRow["StructMaterialID"]);
-                    int leftStruct = cmr(specialRow["LeftStruct"]);
-                    int rightStruct = cmr(specialRow["RightStruct"]);
-                    int topStruct = cmr(specialRow["TopStruct"]);
-                    int bottomStruct = cmr(specialRow["BottomStruct"]);
-                    cmr(specialRow["StructItem"]);
-                    int structType = cmr(specialRow["StructType"]);
+                    long materialId = ObjToInt(specialRow["StructMaterialID"]);
+                    int leftStruct = ObjToInt(specialRow["LeftStruct"]);
+                    int rightStruct = ObjToInt(specialRow["RightStruct"]);
+                    int topStruct = ObjToInt(specialRow["TopStruct"]);
+                    int bottomStruct = ObjToInt(specialRow["BottomStruct"]);
+                    ObjToInt(specialRow["StructItem"]);
+                    int structType = ObjToInt(specialRow["StructType"]);
                     string leafName = specialRow["LeafName"].ToString().TrimEnd();
                     // An empty leaf name falls back to FrameComboName, and a DBNull one becomes an
                     // empty string.
@@ -486,10 +486,10 @@ namespace ZENROVIO.BLLWP
                         leafName = specialRow["FrameComboName"] == DBNull.Value ? "" : specialRow["FrameComboName"].ToString();
                     }
 
-                    cmt(specialRow["LeftMaterialID"]);
-                    cmt(specialRow["RightMaterialID"]);
-                    cmt(specialRow["TopMaterialID"]);
-                    cmt(specialRow["BottomMaterialID"]);
+                    ObjToLong(specialRow["LeftMaterialID"]);
+                    ObjToLong(specialRow["RightMaterialID"]);
+                    ObjToLong(specialRow["TopMaterialID"]);
+                    ObjToLong(specialRow["BottomMaterialID"]);
                     t_nDesc structCodeKey = new t_nDesc(specialRow["StructCodeKey"]);
                     string length = "";
                     string lengthKey = "LEN_" + rowIndex;
@@ -506,7 +506,7 @@ namespace ZENROVIO.BLLWP
                     {
                         if (seriesStruct.Rows.Count > 0)
                         {
-                            childItemId = cmt(seriesStruct.Rows[0]["ChildItemNCodeID"]);
+                            childItemId = ObjToLong(seriesStruct.Rows[0]["ChildItemNCodeID"]);
                         }
                     }
 
@@ -520,7 +520,7 @@ namespace ZENROVIO.BLLWP
                     if (specialRow.Table.Columns.Contains("WaistNum"))
                     {
                         // Here DBNull is checked before cmr, so a null WaistNum gives 0.
-                        waistNum = specialRow["WaistNum"] == DBNull.Value ? 0 : cmr(specialRow["WaistNum"]);
+                        waistNum = specialRow["WaistNum"] == DBNull.Value ? 0 : ObjToInt(specialRow["WaistNum"]);
                     }
 
                     DataRow newRow;

@@ -137,9 +137,9 @@ namespace ZENROVIO.BLLWP
 			}
 
 			ZENROVIO.DALProfile.TSDbParameterCollection tSDbParameterCollection = new ZENROVIO.DALProfile.TSDbParameterCollection();
-			ParamCodeInfo paramCodeInfo = new ParamCodeInfo("TempCode", enDoorParmDBType.mtString, "TempCode", strCode, strCode, true);
+			ParamCodeInfo paramCodeInfo = new ParamCodeInfo("TempCode", enDoorParmDBType.String, "TempCode", strCode, strCode, true);
 			string strFormula = "";
-			System.Collections.Generic.Dictionary<string, ParamCodeInfo> strs1 = GetDictionaryFromWPFinanceCode(strCode, cko, out strFormula);
+			System.Collections.Generic.Dictionary<string, ParamCodeInfo> strs1 = RebuildFormulaByDictionary(strCode, cko, out strFormula);
 			string str1 = "";
 			foreach (KeyValuePair<string, ParamCodeInfo> key in strs1)
 			{
@@ -157,7 +157,7 @@ namespace ZENROVIO.BLLWP
 			{
 				strs1.Add("TempCode", paramCodeInfo);
 			}
-			CountParamCodeValue(v_dalArgs, tSDbParameterCollection, str1, "计算下层玻璃", ref strs1);
+			ExecuteParametersFormula(v_dalArgs, tSDbParameterCollection, str1, "计算下层玻璃", ref strs1);
 			return strs1["TempCode"].ParmValue;
 		}
 	}

@@ -67,7 +67,7 @@ namespace ZENROVIO.BLLWP
             foreach (KeyValuePair<string, DataRow> entry in cjo)
             {
                 // 是否查过 双夹玻璃
-                doubleGlassId = cmt(cph(entry.Value, "WPDoubleGlassNCodeID"));
+                doubleGlassId = ObjToLong(cph(entry.Value, "WPDoubleGlassNCodeID"));
 
                 if (doubleGlassId > 0)
                 {
@@ -78,7 +78,7 @@ namespace ZENROVIO.BLLWP
                     }
                 }
 
-                innerGlassId = cmt(cph(entry.Value, "WPInnerGlassNCodeID"));
+                innerGlassId = ObjToLong(cph(entry.Value, "WPInnerGlassNCodeID"));
 
                 if (innerGlassId > 0)
                 {
@@ -89,7 +89,7 @@ namespace ZENROVIO.BLLWP
                     }
                 }
 
-                outerGlassId = cmt(cph(entry.Value, "WPOuterGlassNCodeID"));
+                outerGlassId = ObjToLong(cph(entry.Value, "WPOuterGlassNCodeID"));
 
                 if (outerGlassId > 0)
                 {
@@ -117,16 +117,16 @@ namespace ZENROVIO.BLLWP
 
             foreach (DataRow row in cpe(structTable))
             {
-                int structType = cmr(cph(row, "BOMDoorStructType"));
+                int structType = ObjToInt(cph(row, "BOMDoorStructType"));
                 string heightFormula = cph(row, "HeightFormula").ToString();
                 string widthFormula = cph(row, "WidthFormula").ToString();
                 string needQtyFormula = cph(row, "NeedQtyFormula").ToString();
-                decimal glassSpaceWidth = cms(cph(row, "GlassSpaceWidth"));
+                decimal glassSpaceWidth = ObjToDecimal(cph(row, "GlassSpaceWidth"));
                 string leafName = cph(row, "LeafName").ToString();
-                int installType = cmr(cph(row, "InstallType"));
+                int installType = ObjToInt(cph(row, "InstallType"));
                 string structCodeKey = cph(row, "StructCodeKey").ToString();
-                long unitProgramId = cmt(cph(row, "UnitProgramID"));
-                int glassInstallType = cmr(cph(row, "GlassInstallType"));
+                long unitProgramId = ObjToLong(cph(row, "UnitProgramID"));
+                int glassInstallType = ObjToInt(cph(row, "GlassInstallType"));
                 t_nDesc glassDescription = new t_nDesc(cph(row, "GlassDescription"));
                 string formulaW = cph(row, "FormulaW").ToString();
                 string formulaWText = cph(row, "FormulaWText").ToString();
@@ -138,7 +138,7 @@ namespace ZENROVIO.BLLWP
                 string formulaHValue = cph(row, "FormulaHValue").ToString();
                 // A DBNull custom program ID becomes 0 and a DBNull name becomes an empty string,
                 // so cnv always receives non-null values.
-                int customId = (cph(row, "UnitProgramCustomID") == DBNull.Value) ? 0 : cqx(cph(row, "UnitProgramCustomID"));
+                int customId = (cph(row, "UnitProgramCustomID") == DBNull.Value) ? 0 : ObjToInt(cph(row, "UnitProgramCustomID"));
                 string customName = (cph(row, "UnitProgramCustomName") == DBNull.Value) ? "" : cph(row, "UnitProgramCustomName").ToString();
 
                 // Each struct type maps to one calculation mode passed to cnv; unlisted types are

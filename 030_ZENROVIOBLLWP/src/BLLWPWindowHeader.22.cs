@@ -40,7 +40,7 @@ namespace ZENROVIO.BLLWP {
                 // Codes are upper-cased and right-trimmed so that they match the upper-case keys
                 // used below.
                 string parmCode = bomRow["BOMParmCode"].ToString().TrimEnd().ToUpper();
-                int dbType = cmr(bomRow["DoorParmDBType"]);
+                int dbType = ObjToInt(bomRow["DoorParmDBType"]);
                 string parmValue = bomRow["BOMParmValue"].ToString().TrimEnd();    // 模型中的参数值，后面将被更新值
                 // A BOM parameter whose code also appears in ckl is skipped here. The ckl entry is
                 // applied in the next loop instead.
@@ -69,7 +69,7 @@ namespace ZENROVIO.BLLWP {
             }
             //再添加特殊参数
             //宽度
-            ParamCodeInfo widthParam = new ParamCodeInfo("BLW", enDoorParmDBType.ZFHZ,
+            ParamCodeInfo widthParam = new ParamCodeInfo("BLW", enDoorParmDBType.Decimal,
                 "BLW", width, "", false);
             string buildText = "";
             this.BuildParameters(e, widthParam, paramCodes, ref parameters, ref buildText);
@@ -78,7 +78,7 @@ namespace ZENROVIO.BLLWP {
             else
                 paramCodes["BLW"] = widthParam;
             //高度
-            ParamCodeInfo heightParam = new ParamCodeInfo("BLH", enDoorParmDBType.ZFHZ,
+            ParamCodeInfo heightParam = new ParamCodeInfo("BLH", enDoorParmDBType.Decimal,
                 "BLH", height, "", false);
             this.BuildParameters(e, heightParam, paramCodes, ref parameters, ref buildText);  //添加参数
             if (!paramCodes.ContainsKey("BLH"))
@@ -87,7 +87,7 @@ namespace ZENROVIO.BLLWP {
                 paramCodes["BLH"] = heightParam;
             //除以系数
             string cutFactorName = "ZKJ";
-            enDoorParmDBType cutFactorType = enDoorParmDBType.ZDLB;
+            enDoorParmDBType cutFactorType = enDoorParmDBType.String;
             string cutFactorCode = "ZKJ";
             // The section quantity is passed on as text.
             ParamCodeInfo cutFactorParam = new ParamCodeInfo(cutFactorName, cutFactorType, cutFactorCode, qty.Value.ToString(), "", false);
@@ -101,7 +101,7 @@ namespace ZENROVIO.BLLWP {
             // Item types 74, 85 and 86 get 0. Every other type gets 1.
             if (itemRegular.Value != 74 && itemRegular.Value != 85 && itemRegular.Value != 86)
                 fabricThick = 1;
-            ParamCodeInfo fabricThickParam = new ParamCodeInfo("WPBLT", enDoorParmDBType.ZSLX,
+            ParamCodeInfo fabricThickParam = new ParamCodeInfo("WPBLT", enDoorParmDBType.Long,
                 "WPBLT", fabricThick.ToString(), "", false);
             this.BuildParameters(e, fabricThickParam, paramCodes, ref parameters, ref buildText);
             if (!paramCodes.ContainsKey("WPBLT"))
@@ -112,10 +112,10 @@ namespace ZENROVIO.BLLWP {
             int containLayer = 0;
             // containLayer stays 0 when the district has no row in cjo.
             if (this.cjo.ContainsKey(district.Value)) {
-                containLayer = cmr(this.cjo[district.Value]["IsContainLayer"]);
+                containLayer = ObjToInt(this.cjo[district.Value]["IsContainLayer"]);
             }
             ParamCodeInfo containLayerParam = new ParamCodeInfo("PICL",
-                enDoorParmDBType.ZSLX,
+                enDoorParmDBType.Long,
                 "PICL", containLayer.ToString(), "", false);
             this.BuildParameters(e, containLayerParam, paramCodes, ref parameters, ref buildText);
             if (!paramCodes.ContainsKey("PICL"))
@@ -137,8 +137,8 @@ namespace ZENROVIO.BLLWP {
                 if (!Convert.ToBoolean(districtRow["IsWPDoubleGlass"] == DBNull.Value ? false : districtRow["IsWPDoubleGlass"])) {
                     // A null glass id falls back to cli, clj or clh respectively. An id missing
                     // from glassInfos leaves the name and model empty.
-                    long innerGlassId = districtRow["WPInnerGlassNCodeID"] == DBNull.Value ? this.cli : cmt(districtRow["WPInnerGlassNCodeID"]);
-                    long outerGlassId = districtRow["WPOuterGlassNCodeID"] == DBNull.Value ? this.clj : cmt(districtRow["WPOuterGlassNCodeID"]);
+                    long innerGlassId = districtRow["WPInnerGlassNCodeID"] == DBNull.Value ? this.cli : ObjToLong(districtRow["WPInnerGlassNCodeID"]);
+                    long outerGlassId = districtRow["WPOuterGlassNCodeID"] == DBNull.Value ? this.clj : ObjToLong(districtRow["WPOuterGlassNCodeID"]);
                     if (glassInfos.ContainsKey(innerGlassId)) {
                         innerGlassName = glassInfos[innerGlassId].GlassFullName;
                         innerGlassModel = glassInfos[innerGlassId].GlassItemModel;
@@ -148,14 +148,14 @@ namespace ZENROVIO.BLLWP {
                         outerGlassModel = glassInfos[outerGlassId].GlassItemModel;
                     }
                 } else {
-                    long doubleGlassId = districtRow["WPDoubleGlassNCodeID"] == DBNull.Value ? this.clh : cmt(districtRow["WPDoubleGlassNCodeID"]);
+                    long doubleGlassId = districtRow["WPDoubleGlassNCodeID"] == DBNull.Value ? this.clh : ObjToLong(districtRow["WPDoubleGlassNCodeID"]);
                     if (glassInfos.ContainsKey(doubleGlassId))
                         doubleGlassName = glassInfos[doubleGlassId].GlassFullName;
                 }
             }
             //外片玻璃名称
             ParamCodeInfo outerNameParam = new ParamCodeInfo("MBM",
-                enDoorParmDBType.ZDLB,
+                enDoorParmDBType.String,
                 "MBM", outerGlassName, "", false);
             this.BuildParameters(e, outerNameParam, paramCodes, ref parameters, ref buildText);
             if (!paramCodes.ContainsKey("MBM"))
@@ -164,7 +164,7 @@ namespace ZENROVIO.BLLWP {
                 paramCodes["MBM"] = outerNameParam;
             //外片玻璃型号
             ParamCodeInfo outerModelParam = new ParamCodeInfo("MBJ",
-                enDoorParmDBType.ZDLB,
+                enDoorParmDBType.String,
                 "MBJ", outerGlassModel, "", false);
             this.BuildParameters(e, outerModelParam, paramCodes, ref parameters, ref buildText);
             if (!paramCodes.ContainsKey("MBJ"))
@@ -173,7 +173,7 @@ namespace ZENROVIO.BLLWP {
                 paramCodes["MBJ"] = outerModelParam;
             //内片玻璃名称
             ParamCodeInfo innerNameParam = new ParamCodeInfo("DBM",
-                enDoorParmDBType.ZDLB,
+                enDoorParmDBType.String,
                 "DBM", innerGlassName, "", false);
             this.BuildParameters(e, innerNameParam, paramCodes, ref parameters, ref buildText);
             if (!paramCodes.ContainsKey("DBM"))
@@ -182,7 +182,7 @@ namespace ZENROVIO.BLLWP {
                 paramCodes["DBM"] = innerNameParam;
             //内片玻璃型号
             ParamCodeInfo innerModelParam = new ParamCodeInfo("DBJ",
-                enDoorParmDBType.ZDLB,
+                enDoorParmDBType.String,
                 "DBJ", innerGlassModel, "", false);
             this.BuildParameters(e, innerModelParam, paramCodes, ref parameters, ref buildText);
             if (!paramCodes.ContainsKey("DBJ"))
@@ -191,7 +191,7 @@ namespace ZENROVIO.BLLWP {
                 paramCodes["DBJ"] = innerModelParam;
             //双层玻璃
             ParamCodeInfo doubleGlassParam = new ParamCodeInfo("SBM",
-                enDoorParmDBType.ZDLB,
+                enDoorParmDBType.String,
                 "SBM", doubleGlassName, "", false);
             this.BuildParameters(e, doubleGlassParam, paramCodes, ref parameters, ref buildText);
             if (!paramCodes.ContainsKey("SBM"))
@@ -296,13 +296,13 @@ namespace ZENROVIO.BLLWP {
                 foreach (DataRow formulaRow in formulaRows) {
                     // Keys combine a slot prefix with the formula id. If two rows share an id, the
                     // first registration of each key is kept.
-                    long formulaId = cmt(formulaRow["FactoryGlassFormulaID"]);
+                    long formulaId = ObjToLong(formulaRow["FactoryGlassFormulaID"]);
                     string attrib1Formula = formulaRow["ItemAttrib1Formula"].ToString();
                     if (attrib1Formula != "") {
                         string attrib1Key = "A1_" + formulaId;
                         // A1 to A3 and A7 are registered as ZFHZ. A4 to A6, A8 and A9 are
                         // registered as ZDLB.
-                        ParamCodeInfo attrib1Param = new ParamCodeInfo(attrib1Key, enDoorParmDBType.ZFHZ,
+                        ParamCodeInfo attrib1Param = new ParamCodeInfo(attrib1Key, enDoorParmDBType.Decimal,
                             attrib1Key, "", attrib1Formula, true);
                         this.BuildParameters(e, attrib1Param, paramCodes, ref parameters, ref formulaText);
                         if (!paramCodes.ContainsKey(attrib1Key))
@@ -311,7 +311,7 @@ namespace ZENROVIO.BLLWP {
                     string attrib2Formula = formulaRow["ItemAttrib2Formula"].ToString();
                     if (attrib2Formula != "") {
                         string attrib2Key = "A2_" + formulaId;
-                        ParamCodeInfo attrib2Param = new ParamCodeInfo(attrib2Key, enDoorParmDBType.ZFHZ,
+                        ParamCodeInfo attrib2Param = new ParamCodeInfo(attrib2Key, enDoorParmDBType.Decimal,
                             attrib2Key, "", attrib2Formula, true);
                         this.BuildParameters(e, attrib2Param, paramCodes, ref parameters, ref formulaText);
                         if (!paramCodes.ContainsKey(attrib2Key))
@@ -320,7 +320,7 @@ namespace ZENROVIO.BLLWP {
                     string attrib3Formula = formulaRow["ItemAttrib3Formula"].ToString();
                     if (attrib3Formula != "") {
                         string attrib3Key = "A3_" + formulaId;
-                        ParamCodeInfo attrib3Param = new ParamCodeInfo(attrib3Key, enDoorParmDBType.ZFHZ,
+                        ParamCodeInfo attrib3Param = new ParamCodeInfo(attrib3Key, enDoorParmDBType.Decimal,
                             attrib3Key, "", attrib3Formula, true);
                         this.BuildParameters(e, attrib3Param, paramCodes, ref parameters, ref formulaText);
                         if (!paramCodes.ContainsKey(attrib3Key))
@@ -329,7 +329,7 @@ namespace ZENROVIO.BLLWP {
                     string attrib4Formula = formulaRow["ItemAttrib4Formula"].ToString();
                     if (attrib4Formula != "") {
                         string attrib4Key = "A4_" + formulaId;
-                        ParamCodeInfo attrib4Param = new ParamCodeInfo(attrib4Key, enDoorParmDBType.ZDLB,
+                        ParamCodeInfo attrib4Param = new ParamCodeInfo(attrib4Key, enDoorParmDBType.String,
                             attrib4Key, "", attrib4Formula, true);
                         this.BuildParameters(e, attrib4Param, paramCodes, ref parameters, ref formulaText);
                         if (!paramCodes.ContainsKey(attrib4Key))
@@ -338,7 +338,7 @@ namespace ZENROVIO.BLLWP {
                     string attrib5Formula = formulaRow["ItemAttrib5Formula"].ToString();
                     if (attrib5Formula != "") {
                         string attrib5Key = "A5_" + formulaId;
-                        ParamCodeInfo attrib5Param = new ParamCodeInfo(attrib5Key, enDoorParmDBType.ZDLB,
+                        ParamCodeInfo attrib5Param = new ParamCodeInfo(attrib5Key, enDoorParmDBType.String,
                             attrib5Key, "", attrib5Formula, true);
                         this.BuildParameters(e, attrib5Param, paramCodes, ref parameters, ref formulaText);
                         if (!paramCodes.ContainsKey(attrib5Key))
@@ -347,7 +347,7 @@ namespace ZENROVIO.BLLWP {
                     string attrib6Formula = formulaRow["ItemAttrib6Formula"].ToString();
                     if (attrib6Formula != "") {
                         string attrib6Key = "A6_" + formulaId;
-                        ParamCodeInfo attrib6Param = new ParamCodeInfo(attrib6Key, enDoorParmDBType.ZDLB,
+                        ParamCodeInfo attrib6Param = new ParamCodeInfo(attrib6Key, enDoorParmDBType.String,
                             attrib6Key, "", attrib6Formula, true);
                         this.BuildParameters(e, attrib6Param, paramCodes, ref parameters, ref formulaText);
                         if (!paramCodes.ContainsKey(attrib6Key))
@@ -356,7 +356,7 @@ namespace ZENROVIO.BLLWP {
                     string sndQtyFormula = formulaRow["ChildItemSndQtyFormula"].ToString();
                     if (sndQtyFormula != "") {
                         string sndQtyKey = "A7_" + formulaId;
-                        ParamCodeInfo sndQtyParam = new ParamCodeInfo(sndQtyKey, enDoorParmDBType.ZFHZ,
+                        ParamCodeInfo sndQtyParam = new ParamCodeInfo(sndQtyKey, enDoorParmDBType.Decimal,
                             sndQtyKey, "", sndQtyFormula, true);
                         this.BuildParameters(e, sndQtyParam, paramCodes, ref parameters, ref formulaText);
                         if (!paramCodes.ContainsKey(sndQtyKey))
@@ -365,7 +365,7 @@ namespace ZENROVIO.BLLWP {
                     string incisionFormula = formulaRow["DoorIncisionFormula"].ToString();
                     if (incisionFormula != "") {
                         string incisionKey = "A8_" + formulaId;
-                        ParamCodeInfo incisionParam = new ParamCodeInfo(incisionKey, enDoorParmDBType.ZDLB,
+                        ParamCodeInfo incisionParam = new ParamCodeInfo(incisionKey, enDoorParmDBType.String,
                             incisionKey, "", incisionFormula, true);
                         this.BuildParameters(e, incisionParam, paramCodes, ref parameters, ref formulaText);
                         if (!paramCodes.ContainsKey(incisionKey))
@@ -378,7 +378,7 @@ namespace ZENROVIO.BLLWP {
                     // PurchaseWorkProcedureFormula.
                     if (!string.IsNullOrWhiteSpace(procedureFormula)) {
                         string procedureKey = "A9_" + formulaId;
-                        ParamCodeInfo procedureParam = new ParamCodeInfo(procedureKey, enDoorParmDBType.ZDLB,
+                        ParamCodeInfo procedureParam = new ParamCodeInfo(procedureKey, enDoorParmDBType.String,
                             procedureKey, "", procedureFormula, true);
                         this.BuildParameters(e, procedureParam, paramCodes, ref parameters, ref formulaText);
                         if (!paramCodes.ContainsKey(procedureKey))
@@ -389,21 +389,21 @@ namespace ZENROVIO.BLLWP {
                 // registered. Results are read back from paramCodes by their A1_ to A9_ keys in
                 // the loop below. Only formulaText reaches cnd, not buildText.
                 if (formulaText != "")
-                    this.cnd(e, parameters, formulaText, "计算下层玻璃", ref paramCodes);
+                    this.ExecuteParametersFormula(e, parameters, formulaText, "计算下层玻璃", ref paramCodes);
                 foreach (DataRow sourceRow in formulaRows) {
                     // Clone gives an empty table with the same schema, so newRow is detached and
                     // never added to formulaTable. Edits to newRow's child item and procedure
                     // leave sourceRow untouched.
                     DataRow newRow = formulaTable.Clone().NewRow();
                     newRow.ItemArray = sourceRow.ItemArray;
-                    long rowFormulaId = cmt(newRow["FactoryGlassFormulaID"]);
+                    long rowFormulaId = ObjToLong(newRow["FactoryGlassFormulaID"]);
                     t_BigID doorStructId = default(t_BigID);
-                    long doorStructNCodeId = cmt(sourceRow["BOMDoorStructNCodeID"]);
+                    long doorStructNCodeId = ObjToLong(sourceRow["BOMDoorStructNCodeID"]);
                     // doorStructId stays default unless cks is set and the row carries a positive
                     // BOMDoorStructNCodeID.
                     if (this.cks && doorStructNCodeId > 0)
                         doorStructId = new t_BigID(Convert.ToInt64(doorStructNCodeId));
-                    t_BigID childItemId = new t_BigID(Convert.ToInt64(cmt(newRow["ChildItemNCodeID"])));
+                    t_BigID childItemId = new t_BigID(Convert.ToInt64(ObjToLong(newRow["ChildItemNCodeID"])));
                     string attrib1 = newRow["ItemAttrib1Formula"].ToString();
                     string attrib2 = newRow["ItemAttrib2Formula"].ToString();
                     string attrib3 = newRow["ItemAttrib3Formula"].ToString();
@@ -413,7 +413,7 @@ namespace ZENROVIO.BLLWP {
                     string sndQty = newRow["ChildItemSndQtyFormula"].ToString();
                     string incision = newRow["DoorIncisionFormula"].ToString();
                     string procedure = newRow["PurchaseWorkProcedureFormula"].ToString();
-                    int formulaType = cmr(newRow["ChildItemFormulaType"]);
+                    int formulaType = ObjToInt(newRow["ChildItemFormulaType"]);
                     // The child item is replaced only when ChildItemFormulaType is set and the
                     // code content and the matching item id from coe agree. Clearing
                     // ChildItemFormulaType afterwards stops the row from being treated as
@@ -473,7 +473,7 @@ namespace ZENROVIO.BLLWP {
                     if (paramCodes.ContainsKey(attrib6Key))
                         attrib6 = paramCodes[attrib6Key].ParmValue;
                     if (paramCodes.ContainsKey(sndQtyKey))
-                        sndQty = (cms(paramCodes[sndQtyKey].ParmValue) * qtyMultiplier).ToString();
+                        sndQty = (ObjToDecimal(paramCodes[sndQtyKey].ParmValue) * qtyMultiplier).ToString();
                     if (paramCodes.ContainsKey(incisionKey))
                         incision = paramCodes[incisionKey].ParmValue;
                     if (paramCodes.ContainsKey(procedureKey))

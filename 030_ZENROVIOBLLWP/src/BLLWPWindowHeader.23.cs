@@ -268,81 +268,81 @@ namespace ZENROVIO.BLLWP
             // Each fixed code is built with an empty formula and then written into dicOutParam by
             // assignment, which replaces any entry left by the basic or base loops. Their order
             // matters wherever a later formula refers to an earlier code.
-            p = new ParamCodeInfo("B05", enDoorParmDBType.IntegerType, "B05", iB05.ToString(), "", false);
+            p = new ParamCodeInfo("B05", enDoorParmDBType.Long, "B05", iB05.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B05"] = p;
 
-            p = new ParamCodeInfo("B04", enDoorParmDBType.IntegerType, "B04", iB04.ToString(), "", false);
+            p = new ParamCodeInfo("B04", enDoorParmDBType.Long, "B04", iB04.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B04"] = p;
 
-            p = new ParamCodeInfo("B11", enDoorParmDBType.IntegerType, "B11", iB11.ToString(), "", false);
+            p = new ParamCodeInfo("B11", enDoorParmDBType.Long, "B11", iB11.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B11"] = p;
 
-            p = new ParamCodeInfo("B12", enDoorParmDBType.IntegerType, "B12", iB12.ToString(), "", false);
+            p = new ParamCodeInfo("B12", enDoorParmDBType.Long, "B12", iB12.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B12"] = p;
 
-            p = new ParamCodeInfo("B13", enDoorParmDBType.IntegerType, "B13", iB13.ToString(), "", false);
+            p = new ParamCodeInfo("B13", enDoorParmDBType.Long, "B13", iB13.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B13"] = p;
 
-            p = new ParamCodeInfo("B07", enDoorParmDBType.DouleType, "B07", tB07.ToString(), "", false);
+            p = new ParamCodeInfo("B07", enDoorParmDBType.Decimal, "B07", tB07.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B07"] = p;
 
-            p = new ParamCodeInfo("B06", enDoorParmDBType.DouleType, "B06", tB06.ToString(), "", false);
+            p = new ParamCodeInfo("B06", enDoorParmDBType.Decimal, "B06", tB06.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B06"] = p;
 
             // B18 never comes from the rows; it is 1 or 0 according to m_bB18Flag.
             iB18 = m_bB18Flag ? 1 : 0;
-            p = new ParamCodeInfo("B18", enDoorParmDBType.IntegerType, "B18", iB18.ToString(), "", false);
+            p = new ParamCodeInfo("B18", enDoorParmDBType.Long, "B18", iB18.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B18"] = p;
 
             // B19 through B29 are passed as DouleType even though they were read as ints; their
             // text form is an integer such as "4".
-            p = new ParamCodeInfo("B19", enDoorParmDBType.DouleType, "B19", iB19.ToString(), "", false);
+            p = new ParamCodeInfo("B19", enDoorParmDBType.Decimal, "B19", iB19.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B19"] = p;
 
-            p = new ParamCodeInfo("B20", enDoorParmDBType.DouleType, "B20", iB20.ToString(), "", false);
+            p = new ParamCodeInfo("B20", enDoorParmDBType.Decimal, "B20", iB20.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B20"] = p;
 
-            p = new ParamCodeInfo("B21", enDoorParmDBType.DouleType, "B21", iB21.ToString(), "", false);
+            p = new ParamCodeInfo("B21", enDoorParmDBType.Decimal, "B21", iB21.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B21"] = p;
 
-            p = new ParamCodeInfo("B24", enDoorParmDBType.DouleType, "B24", iB24.ToString(), "", false);
+            p = new ParamCodeInfo("B24", enDoorParmDBType.Decimal, "B24", iB24.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B24"] = p;
 
-            p = new ParamCodeInfo("B25", enDoorParmDBType.DouleType, "B25", iB25.ToString(), "", false);
+            p = new ParamCodeInfo("B25", enDoorParmDBType.Decimal, "B25", iB25.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B25"] = p;
 
-            p = new ParamCodeInfo("B28", enDoorParmDBType.DouleType, "B28", iB28.ToString(), "", false);
+            p = new ParamCodeInfo("B28", enDoorParmDBType.Decimal, "B28", iB28.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B28"] = p;
 
-            p = new ParamCodeInfo("B26", enDoorParmDBType.DouleType, "B26", iB26.ToString(), "", false);
+            p = new ParamCodeInfo("B26", enDoorParmDBType.Decimal, "B26", iB26.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B26"] = p;
 
-            p = new ParamCodeInfo("B27", enDoorParmDBType.DouleType, "B27", iB27.ToString(), "", false);
+            p = new ParamCodeInfo("B27", enDoorParmDBType.Decimal, "B27", iB27.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B27"] = p;
 
-            p = new ParamCodeInfo("B29", enDoorParmDBType.DouleType, "B29", iB29.ToString(), "", false);
+            p = new ParamCodeInfo("B29", enDoorParmDBType.Decimal, "B29", iB29.ToString(), "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B29"] = p;
 
             // B30 is the only string-typed code and gets the "C"-prefixed text, or an empty string
             // when no positive B30 was read.
-            p = new ParamCodeInfo("B30", enDoorParmDBType.StringType, "B30", sB30, "", false);
+            p = new ParamCodeInfo("B30", enDoorParmDBType.String, "B30", sB30, "", false);
             BuildParameters(e, p, dicOutParam, ref outParamCollection, ref strSNFomulaTag);
             dicOutParam["B30"] = p;
 
@@ -371,7 +371,7 @@ namespace ZENROVIO.BLLWP
                         // Each SN count is built with an empty value and its formula, with the
                         // last argument true; the label in brackets identifies the part to
                         // BuildParameters_TryCatch.
-                        p = new ParamCodeInfo(sName, enDoorParmDBType.IntegerType, sName, "", sFormula, true);
+                        p = new ParamCodeInfo(sName, enDoorParmDBType.Long, sName, "", sFormula, true);
                         sLabel = "【框】";
                         BuildParameters_TryCatch(e, p, dicOutParam, sLabel, ref outParamCollection, ref strSNCalcTag);
                         if (!dicOutParam.ContainsKey(sName))
@@ -381,7 +381,7 @@ namespace ZENROVIO.BLLWP
 
                         sFormula = drSN["DoorFanCountFormula"].ToString().Trim();
                         sName = "DoorFanCount";
-                        p = new ParamCodeInfo(sName, enDoorParmDBType.IntegerType, sName, "", sFormula, true);
+                        p = new ParamCodeInfo(sName, enDoorParmDBType.Long, sName, "", sFormula, true);
                         sLabel = "【扇】";
                         BuildParameters_TryCatch(e, p, dicOutParam, sLabel, ref outParamCollection, ref strSNCalcTag);
                         if (!dicOutParam.ContainsKey(sName))
@@ -391,7 +391,7 @@ namespace ZENROVIO.BLLWP
 
                         sFormula = drSN["DoorWaistFormula"].ToString().Trim();
                         sName = "DoorWaist";
-                        p = new ParamCodeInfo(sName, enDoorParmDBType.IntegerType, sName, "", sFormula, true);
+                        p = new ParamCodeInfo(sName, enDoorParmDBType.Long, sName, "", sFormula, true);
                         sLabel = "【腰头】";
                         BuildParameters_TryCatch(e, p, dicOutParam, sLabel, ref outParamCollection, ref strSNCalcTag);
                         if (!dicOutParam.ContainsKey(sName))
@@ -401,7 +401,7 @@ namespace ZENROVIO.BLLWP
 
                         sFormula = drSN["DoorFittingFormula"].ToString().Trim();
                         sName = "DoorFitting";
-                        p = new ParamCodeInfo(sName, enDoorParmDBType.IntegerType, sName, "", sFormula, true);
+                        p = new ParamCodeInfo(sName, enDoorParmDBType.Long, sName, "", sFormula, true);
                         // DoorFitting reuses the same label as DoorWaist, so the two parts share
                         // that label text.
                         sLabel = "【腰头】";
@@ -413,7 +413,7 @@ namespace ZENROVIO.BLLWP
 
                         sFormula = drSN["DoorGlassFormula"].ToString().Trim();
                         sName = "DoorGlass";
-                        p = new ParamCodeInfo(sName, enDoorParmDBType.IntegerType, sName, "", sFormula, true);
+                        p = new ParamCodeInfo(sName, enDoorParmDBType.Long, sName, "", sFormula, true);
                         sLabel = "【玻璃】";
                         BuildParameters_TryCatch(e, p, dicOutParam, sLabel, ref outParamCollection, ref strSNCalcTag);
                         if (!dicOutParam.ContainsKey(sName))
@@ -423,7 +423,7 @@ namespace ZENROVIO.BLLWP
 
                         sFormula = drSN["DoorBoardFormula"].ToString().Trim();
                         sName = "DoorBoard";
-                        p = new ParamCodeInfo(sName, enDoorParmDBType.IntegerType, sName, "", sFormula, true);
+                        p = new ParamCodeInfo(sName, enDoorParmDBType.Long, sName, "", sFormula, true);
                         sLabel = "【板材】";
                         BuildParameters_TryCatch(e, p, dicOutParam, sLabel, ref outParamCollection, ref strSNCalcTag);
                         if (!dicOutParam.ContainsKey(sName))
@@ -433,7 +433,7 @@ namespace ZENROVIO.BLLWP
 
                         sFormula = drSN["DoorOtherFormula"].ToString().Trim();
                         sName = "DoorOther";
-                        p = new ParamCodeInfo(sName, enDoorParmDBType.IntegerType, sName, "", sFormula, true);
+                        p = new ParamCodeInfo(sName, enDoorParmDBType.Long, sName, "", sFormula, true);
                         sLabel = "【其他】";
                         BuildParameters_TryCatch(e, p, dicOutParam, sLabel, ref outParamCollection, ref strSNCalcTag);
                         if (!dicOutParam.ContainsKey(sName))

@@ -52,7 +52,7 @@ namespace ZENROVIO.BLLWP
             foreach (DataRow row in specialTable.Rows)
             {
                 string length = "";
-                int directionType = this.cmr(row["DirectionType"]);
+                int directionType = this.ObjToInt(row["DirectionType"]);
                 row["SpecialIndex"] = index;
                 string formulaH = "";
                 string formulaW = "";
@@ -85,7 +85,7 @@ namespace ZENROVIO.BLLWP
                 string paramName = "LEN_" + index;
                 // Registered as an Int32 parameter whose value is the size or formula text chosen
                 // above.
-                ParamCodeInfo paramCodeInfo = new ParamCodeInfo(paramName, enDoorParmDBType.Int32, paramName, "", length, true);
+                ParamCodeInfo paramCodeInfo = new ParamCodeInfo(paramName, enDoorParmDBType.Long, paramName, "", length, true);
                 base.BuildParameters(e, paramCodeInfo, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(paramName))
                 {
@@ -96,11 +96,11 @@ namespace ZENROVIO.BLLWP
             // All LEN_n parameters must be registered before this call so they are evaluated
             // together; the second loop reads each row's evaluated value back from paramInfos by
             // the same LEN_n key.
-            this.cnd(e, parameters, paramText, "特殊料(异形压线/转换料/盖板)", ref paramInfos);
+            this.ExecuteParametersFormula(e, parameters, paramText, "特殊料(异形压线/转换料/盖板)", ref paramInfos);
             foreach (DataRow row in specialTable.Rows)
             {
-                int specialIndex = this.cmr(row["SpecialIndex"]);
-                int directionType = this.cmr(row["DirectionType"]);
+                int specialIndex = this.ObjToInt(row["SpecialIndex"]);
+                int directionType = this.ObjToInt(row["DirectionType"]);
                 int structType = 0;
                 int parsedType = 0;
                 // An empty or non-numeric StructType leaves structType at 0, which the 50-55 cases
@@ -113,14 +113,14 @@ namespace ZENROVIO.BLLWP
                 // formula.
                 string angle = "'" + row["Angle"].ToString() + "'";
                 string colorFormula = this.cmq(e, structType);
-                long structMaterialId = this.cmt(row["StructMaterialID"]);
-                int leftStruct = this.cmr(row["LeftStruct"]);
-                int rightStruct = this.cmr(row["RightStruct"]);
-                int topStruct = this.cmr(row["TopStruct"]);
-                int bottomStruct = this.cmr(row["BottomStruct"]);
-                int structItem = this.cmr(row["StructItem"]);
+                long structMaterialId = this.ObjToLong(row["StructMaterialID"]);
+                int leftStruct = this.ObjToInt(row["LeftStruct"]);
+                int rightStruct = this.ObjToInt(row["RightStruct"]);
+                int topStruct = this.ObjToInt(row["TopStruct"]);
+                int bottomStruct = this.ObjToInt(row["BottomStruct"]);
+                int structItem = this.ObjToInt(row["StructItem"]);
                 string leafName = row["LeafName"].ToString().TrimEnd(new char[0]);
-                int abnormalType = this.cmr(row["AbnormalType"]);
+                int abnormalType = this.ObjToInt(row["AbnormalType"]);
                 t_nDesc structCodeKey = new t_nDesc(row["StructCodeKey"]);
                 t_Status pressInstallType = new t_Status(0);
                 // PressInstallType and SlidingTrack are optional columns; when they are absent the
@@ -248,10 +248,10 @@ namespace ZENROVIO.BLLWP
                         structType = 316;
                         break;
                 }
-                long leftMaterialId = this.cmt(row["LeftMaterialID"]);
-                long rightMaterialId = this.cmt(row["RightMaterialID"]);
-                long topMaterialId = this.cmt(row["TopMaterialID"]);
-                long bottomMaterialId = this.cmt(row["BottomMaterialID"]);
+                long leftMaterialId = this.ObjToLong(row["LeftMaterialID"]);
+                long rightMaterialId = this.ObjToLong(row["RightMaterialID"]);
+                long topMaterialId = this.ObjToLong(row["TopMaterialID"]);
+                long bottomMaterialId = this.ObjToLong(row["BottomMaterialID"]);
                 string produceInfo = row["MaterialProduceInfo"].ToString();
                 string produceData = "";
                 // Looks up the value evaluated for this row's LEN_n; if the key is missing the
@@ -270,7 +270,7 @@ namespace ZENROVIO.BLLWP
                 int waistNum = 0;
                 if (row.Table.Columns.Contains("WaistNum"))
                 {
-                    waistNum = ((row["WaistNum"] == DBNull.Value) ? 0 : this.cmr(row["WaistNum"]));
+                    waistNum = ((row["WaistNum"] == DBNull.Value) ? 0 : this.ObjToInt(row["WaistNum"]));
                 }
                 t_BigID resultId = default(t_BigID);
                 // Only produceData is passed as the length; the second size formula is empty, and
@@ -308,18 +308,18 @@ namespace ZENROVIO.BLLWP
             }
             foreach (DataRow row in lineTable.Rows)
             {
-                int directionType = this.cmr(row["DirectionType"]);
+                int directionType = this.ObjToInt(row["DirectionType"]);
                 int structType = 0;
                 string angle = "'" + row["Angle"].ToString() + "'";
                 string colorFormula = this.cmp(e);
-                long structMaterialId = this.cmt(row["StructMaterialID"]);
-                int leftStruct = this.cmr(row["LeftStruct"]);
-                int rightStruct = this.cmr(row["RightStruct"]);
-                int topStruct = this.cmr(row["TopStruct"]);
-                int bottomStruct = this.cmr(row["BottomStruct"]);
-                int structItem = this.cmr(row["StructItem"]);
+                long structMaterialId = this.ObjToLong(row["StructMaterialID"]);
+                int leftStruct = this.ObjToInt(row["LeftStruct"]);
+                int rightStruct = this.ObjToInt(row["RightStruct"]);
+                int topStruct = this.ObjToInt(row["TopStruct"]);
+                int bottomStruct = this.ObjToInt(row["BottomStruct"]);
+                int structItem = this.ObjToInt(row["StructItem"]);
                 string leafName = row["LeafName"].ToString().TrimEnd(new char[0]);
-                int abnormalType = this.cmr(row["AbnormalType"]);
+                int abnormalType = this.ObjToInt(row["AbnormalType"]);
                 t_nDesc structCodeKey = new t_nDesc(row["StructCodeKey"]);
                 t_Status pressInstallType = new t_Status(0);
                 int parsedType = 0;
@@ -420,10 +420,10 @@ namespace ZENROVIO.BLLWP
                 }
                 string sizeH = (row["SizeH"] == DBNull.Value) ? "" : row["SizeH"].ToString();
                 string sizeW = (row["SizeW"] == DBNull.Value) ? "" : row["SizeW"].ToString();
-                long leftMaterialId = this.cmt(row["LeftMaterialID"]);
-                long rightMaterialId = this.cmt(row["RightMaterialID"]);
-                long topMaterialId = this.cmt(row["TopMaterialID"]);
-                long bottomMaterialId = this.cmt(row["BottomMaterialID"]);
+                long leftMaterialId = this.ObjToLong(row["LeftMaterialID"]);
+                long rightMaterialId = this.ObjToLong(row["RightMaterialID"]);
+                long topMaterialId = this.ObjToLong(row["TopMaterialID"]);
+                long bottomMaterialId = this.ObjToLong(row["BottomMaterialID"]);
                 int spIndex = 0;
                 // The display sequence comes from the first material-sequence row for this series;
                 // with no rows it stays 0.
@@ -444,7 +444,7 @@ namespace ZENROVIO.BLLWP
                 int waistNum = 0;
                 if (row.Table.Columns.Contains("WaistNum"))
                 {
-                    waistNum = ((row["WaistNum"] == DBNull.Value) ? 0 : this.cmr(row["WaistNum"]));
+                    waistNum = ((row["WaistNum"] == DBNull.Value) ? 0 : this.ObjToInt(row["WaistNum"]));
                 }
                 DataRow resultRow;
                 // Width and height are passed as separate formulas. Unlike the special-profile

@@ -34,49 +34,49 @@ namespace ZENROVIO.BLLWP
 			int StructItem = 0;
 			if (dr.Table.Columns.Contains("StructItem"))
 			{
-				StructItem = ConvertToInt(dr["StructItem"]);
+				StructItem = ObjToInt(dr["StructItem"]);
 			}
 			int WPUnitType = 0;
 			if (dr.Table.Columns.Contains("DoorUnitID"))
 			{
-				WPUnitType = ConvertToInt(dr["DoorUnitID"]);
+				WPUnitType = ObjToInt(dr["DoorUnitID"]);
 			}
 			int LockItem = 0;
 			if (dr.Table.Columns.Contains("LeftStruct"))
 			{
-				LockItem = ConvertToInt(dr["LeftStruct"]);
+				LockItem = ObjToInt(dr["LeftStruct"]);
 			}
 			int SkylightItem = 0;
 			if (dr.Table.Columns.Contains("RightStruct"))
 			{
-				SkylightItem = ConvertToInt(dr["RightStruct"]);
+				SkylightItem = ObjToInt(dr["RightStruct"]);
 			}
 			int AtticItem = 0;
 			if (dr.Table.Columns.Contains("TopStruct"))
 			{
-				AtticItem = ConvertToInt(dr["TopStruct"]);
+				AtticItem = ObjToInt(dr["TopStruct"]);
 			}
 			int TopFanItem = 0;
 			if (dr.Table.Columns.Contains("BottomStruct"))
 			{
-				TopFanItem = ConvertToInt(dr["BottomStruct"]);
+				TopFanItem = ObjToInt(dr["BottomStruct"]);
 			}
 			long FactorySeriesMaterialID = 0;
 			if (dr.Table.Columns.Contains("FactorySeriesMaterialID"))
 			{
-				FactorySeriesMaterialID = ConvertToInt(dr["FactorySeriesMaterialID"]);
+				FactorySeriesMaterialID = ObjToInt(dr["FactorySeriesMaterialID"]);
 			}
 			int headerAbnormalType = 0;
 			if (dr.Table.Columns.Contains("AbnormalType"))
 			{
-				headerAbnormalType = ConvertToInt(dr["AbnormalType"]);
+				headerAbnormalType = ObjToInt(dr["AbnormalType"]);
 			}
 			// A missing, zero or non-numeric Quantity counts as 1. The need-quantity formula is
 			// multiplied by this value later, so a zero here would zero every quantity.
 			int Quntity = 1;
 			if (dr.Table.Columns.Contains("Quantity"))
 			{
-				Quntity = ConvertToInt(dr["Quantity"].ToString());
+				Quntity = ObjToInt(dr["Quantity"].ToString());
 				Quntity = ((Quntity == 0) ? 1 : Quntity);
 			}
 			// This filter stays on the shared view after the method returns. Every caller that
@@ -101,10 +101,10 @@ namespace ZENROVIO.BLLWP
 				DataRow drWPLeaf2 = dicWPLeafRow[leafName];
 				if (drWPLeaf2.Table.Columns.Contains("IsWPDoubleGlass"))
 				{
-					bool IsWPDoubleGlass = ConvertToBool(drWPLeaf2["IsWPDoubleGlass"]);
-					long WPInnerGlassNCodeID = ConvertToLong(drWPLeaf2["WPInnerGlassNCodeID"]);
-					long WPOuterGlassNCodeID = ConvertToLong(drWPLeaf2["WPOuterGlassNCodeID"]);
-					long WPDoubleGlassNCodeID = ConvertToLong(drWPLeaf2["WPDoubleGlassNCodeID"]);
+					bool IsWPDoubleGlass = ObjToBool(drWPLeaf2["IsWPDoubleGlass"]);
+					long WPInnerGlassNCodeID = ObjToLong(drWPLeaf2["WPInnerGlassNCodeID"]);
+					long WPOuterGlassNCodeID = ObjToLong(drWPLeaf2["WPOuterGlassNCodeID"]);
+					long WPDoubleGlassNCodeID = ObjToLong(drWPLeaf2["WPDoubleGlassNCodeID"]);
 					// WPG_IDIFF is set to "1" only for double glass that has its own code. It is
 					// set to "0" only when separate inner and outer glass codes both exist.
 					// Otherwise the value from the initialisation above is kept.
@@ -124,7 +124,7 @@ namespace ZENROVIO.BLLWP
 				}
 			}
 			DateTime tnow4 = DateTime.Now;
-			RecordTimeSpan(string.Concat("Span_1_Unit_", StructItem), time3, tnow4);
+			WriteTimeSpan(string.Concat("Span_1_Unit_", StructItem), time3, tnow4);
 			// The cache keeps a private copy, and each call works on a further copy. The columns
 			// and fitting rows added below therefore never reach the cached table.
 			DataTable FormulaTable = new DataTable();
@@ -171,7 +171,7 @@ namespace ZENROVIO.BLLWP
 			for (int i = 0; i < FormulaTable.Rows.Count; i++)
 			{
 				DataRow dataRow = FormulaTable.Rows[i];
-				long UnitFormulaID = ConvertToLong(dataRow["UnitFormulaID"]);
+				long UnitFormulaID = ObjToLong(dataRow["UnitFormulaID"]);
 				string HeithtParam = dataRow["HeightFormula"].ToString();
 				string WidthParam = dataRow["WidthFormula"].ToString();
 				string ColorParam = dataRow["ColorFormula"].ToString();
@@ -182,7 +182,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(HeithtParam))
 				{
 					string Hcodekey = "HF_" + UnitFormulaID;
-					ParamCodeInfo parmH = new ParamCodeInfo(Hcodekey, enDoorParmDBType.enint, Hcodekey, "", HeithtParam, blFormula: true);
+					ParamCodeInfo parmH = new ParamCodeInfo(Hcodekey, enDoorParmDBType.Long, Hcodekey, "", HeithtParam, blFormula: true);
 					BuildParameters(e, parmH, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					// When a UnitFormulaID repeats, the first ParamCodeInfo stays in the table.
 					// BuildParameters still runs again for the later row.
@@ -194,7 +194,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(WidthParam))
 				{
 					string Wcodekey = "WF_" + UnitFormulaID;
-					ParamCodeInfo parmW = new ParamCodeInfo(Wcodekey, enDoorParmDBType.enint, Wcodekey, "", WidthParam, blFormula: true);
+					ParamCodeInfo parmW = new ParamCodeInfo(Wcodekey, enDoorParmDBType.Long, Wcodekey, "", WidthParam, blFormula: true);
 					BuildParameters(e, parmW, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					if (!paramCodeTable.ContainsKey(Wcodekey))
 					{
@@ -204,7 +204,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(ColorParam))
 				{
 					string CRcodekey = "CF_" + UnitFormulaID;
-					ParamCodeInfo parmCR = new ParamCodeInfo(CRcodekey, enDoorParmDBType.enfloat, CRcodekey, "", ColorParam, blFormula: true);
+					ParamCodeInfo parmCR = new ParamCodeInfo(CRcodekey, enDoorParmDBType.Decimal, CRcodekey, "", ColorParam, blFormula: true);
 					BuildParameters(e, parmCR, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					if (!paramCodeTable.ContainsKey(CRcodekey))
 					{
@@ -212,7 +212,7 @@ namespace ZENROVIO.BLLWP
 					}
 				}
 				string Ncodekey = "NF_" + UnitFormulaID;
-				ParamCodeInfo parmN = new ParamCodeInfo(Ncodekey, enDoorParmDBType.enint, Ncodekey, "", NeedQtyParam, blFormula: true);
+				ParamCodeInfo parmN = new ParamCodeInfo(Ncodekey, enDoorParmDBType.Long, Ncodekey, "", NeedQtyParam, blFormula: true);
 				BuildParameters(e, parmN, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 				if (!paramCodeTable.ContainsKey(Ncodekey))
 				{
@@ -221,7 +221,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(AngleParam))
 				{
 					string Acodekey = "AF_" + UnitFormulaID;
-					ParamCodeInfo parmA = new ParamCodeInfo(Acodekey, enDoorParmDBType.enfloat, Acodekey, "", AngleParam, blFormula: true);
+					ParamCodeInfo parmA = new ParamCodeInfo(Acodekey, enDoorParmDBType.Decimal, Acodekey, "", AngleParam, blFormula: true);
 					BuildParameters(e, parmA, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					if (!paramCodeTable.ContainsKey(Acodekey))
 					{
@@ -229,7 +229,7 @@ namespace ZENROVIO.BLLWP
 					}
 				}
 				string Ecodekey = "EF_" + UnitFormulaID;
-				ParamCodeInfo parmE = new ParamCodeInfo(Ecodekey, enDoorParmDBType.enstring, Ecodekey, "", EffectlParam, blFormula: true);
+				ParamCodeInfo parmE = new ParamCodeInfo(Ecodekey, enDoorParmDBType.String, Ecodekey, "", EffectlParam, blFormula: true);
 				BuildParameters(e, parmE, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 				if (!paramCodeTable.ContainsKey(Ecodekey))
 				{
@@ -289,7 +289,7 @@ namespace ZENROVIO.BLLWP
 			for (int j = 0; j < FormulaTable.Rows.Count; j++)
 			{
 				DataRow row4 = FormulaTable.Rows[j];
-				long UnitFormulaID2 = ConvertToLong(row4["UnitFormulaID"]);
+				long UnitFormulaID2 = ObjToLong(row4["UnitFormulaID"]);
 				int installType = ((row4["InstallType"] != DBNull.Value) ? Convert.ToInt16(row4["InstallType"]) : 0);
 				string HeithtToCalc = "";
 				string WidthToCalc = "";
@@ -310,16 +310,16 @@ namespace ZENROVIO.BLLWP
 				{
 					sCodeKey = new t_nDesc(dr["StructCodeKey"].ToString() + "_" + UnitFormulaID2);
 				}
-				int fanStructType = ConvertToInt(row4["BOMDoorStructType"]);
+				int fanStructType = ObjToInt(row4["BOMDoorStructType"]);
 				// The value is reset from dr on every row. An override taken from StructMaterialID
 				// for one row therefore never carries over to the next row.
 				if (dr.Table.Columns.Contains("FactorySeriesMaterialID"))
 				{
-					FactorySeriesMaterialID = ConvertToInt(dr["FactorySeriesMaterialID"]);
+					FactorySeriesMaterialID = ObjToInt(dr["FactorySeriesMaterialID"]);
 				}
 				if (RequiredReCalFittingTypeList.Contains(fanStructType))
 				{
-					FactorySeriesMaterialID = ConvertToLong(row4["StructMaterialID"]);
+					FactorySeriesMaterialID = ObjToLong(row4["StructMaterialID"]);
 				}
 				// For StructItem 35, struct type 75 is replaced by the row's own StructType when
 				// that value is positive.
@@ -344,10 +344,10 @@ namespace ZENROVIO.BLLWP
 				int fanWaist = 0;
 				if (FormulaTable.Columns.Contains("WaistNum"))
 				{
-					fanWaist = ((row4["WaistNum"] == DBNull.Value) ? 0 : ConvertToInt(row4["WaistNum"]));
+					fanWaist = ((row4["WaistNum"] == DBNull.Value) ? 0 : ObjToInt(row4["WaistNum"]));
 				}
-				int installmentType = ConvertToInt(row4["HorizontalType"]);
-				int UnitFormulaType = ConvertToInt(row4["UnitFormulaType"]);
+				int installmentType = ObjToInt(row4["HorizontalType"]);
+				int UnitFormulaType = ObjToInt(row4["UnitFormulaType"]);
 				if (row4.Table.Columns.Contains("MaterialProduceInfo"))
 				{
 					materialProduceInfo = row4["MaterialProduceInfo"].ToString().TrimEnd();
@@ -404,12 +404,12 @@ namespace ZENROVIO.BLLWP
 					effectlToCalc = paramCodeTable[Ecodekey2].ParmValue;
 				}
 				DateTime time8 = DateTime.Now;
-				RecordTimeSpan(string.Concat("Span_2_Unit_", StructItem), time7, time8);
+				WriteTimeSpan(string.Concat("Span_2_Unit_", StructItem), time7, time8);
 				// A numeric effect value is used as it is. Any other value is evaluated once more
 				// as a formula.
 				if (!int.TryParse(effectlToCalc, out var effectCountToCalc))
 				{
-					ParamCodeInfo parmEffectFormula = new ParamCodeInfo("Effect", enDoorParmDBType.enstring, "Effect", "", effectlToCalc, blFormula: true);
+					ParamCodeInfo parmEffectFormula = new ParamCodeInfo("Effect", enDoorParmDBType.String, "Effect", "", effectlToCalc, blFormula: true);
 					wpCalculateDal.CalculateFormula(e, ref parmEffectFormula);
 					effectlToCalc = parmEffectFormula.ParmValue;
 				}
@@ -438,7 +438,7 @@ namespace ZENROVIO.BLLWP
 				// Glass rows go to the merged glass table only when merging is enabled, the struct
 				// type is in this list and the effect value is 1. All other rows are drawn one at
 				// a time.
-				if (isMergeGlassStruct && UnitFormulaType == 1 && (fanStructType == 73 || fanStructType == 74 || fanStructType == 233 || fanStructType == 90 || fanStructType == 91 || fanStructType == 92 || fanStructType == 83 || fanStructType == 85 || fanStructType == 94 || fanStructType == 96 || fanStructType == 98 || fanStructType == 84 || fanStructType == 86 || fanStructType == 95 || fanStructType == 97 || fanStructType == 99) && ConvertToInt(effectlToCalc) == 1)
+				if (isMergeGlassStruct && UnitFormulaType == 1 && (fanStructType == 73 || fanStructType == 74 || fanStructType == 233 || fanStructType == 90 || fanStructType == 91 || fanStructType == 92 || fanStructType == 83 || fanStructType == 85 || fanStructType == 94 || fanStructType == 96 || fanStructType == 98 || fanStructType == 84 || fanStructType == 86 || fanStructType == 95 || fanStructType == 97 || fanStructType == 99) && ObjToInt(effectlToCalc) == 1)
 				{
 					DataRow newW2 = fWWPDoorUnitFormulaNoGlassTable.NewRow();
 					// ItemArray copies by position. This works because the merge table was cloned
@@ -549,7 +549,7 @@ namespace ZENROVIO.BLLWP
 							string SlidingModelText = slidingModelView[0]["ConstText"].ToString().TrimEnd();
 							// This overwrites UnitProgramID. Nothing that runs later in this
 							// method reads it.
-							UnitProgramID = ConvertToLong(slidingModelView[0]["UnitProgramID"]);
+							UnitProgramID = ObjToLong(slidingModelView[0]["UnitProgramID"]);
 							paraText2 = SlidingModelText + "_" + doorFanSlidingType;
 						}
 						HWDoorStructParaText2 = new t_nDesc("B22=" + paraText2 + ";");
@@ -557,9 +557,9 @@ namespace ZENROVIO.BLLWP
 					// The lock-to-bottom text is appended to the glass description. When the
 					// description was never set, the text stands alone.
 					iGlassDescription.Value += descLockToFanBottom;
-					ReCreateWPUnitDrawStruct(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(UnitFormulaType), new t_BigID(ConvertToLong(row4["UnitProgramID"])), new t_ID(WPUnitType), iCustomerID, new t_ID(fanStructType), ref iStructRecordID, default(t_BigID), new t_Formula(HeithtToCalc), new t_Formula(WidthToCalc), default(t_Formula), new t_Formula(colorSpace), new t_Formula(DRGlassBOMInfo), default(t_Formula), new t_Formula(needQtyToCalc), new t_Status((object)installmentType), new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), new t_Formula(angleToCalc), new t_Formula(effectlToCalc), new t_ID(0), new t_BigID(FactorySeriesMaterialID), iChildItemNCodeID, iGlassDescription, new t_Status((object)headerAbnormalType), new t_Status((object)installType), iGlassSpaceWidth, sCodeKey, tSDbParameterCollection, new t_Status(2), new t_nText(materialProduceInfo), HWDoorStructParaText2, paramCodeTable, SMInvoiceWPDistrictList, cloneRow3, out var resultDataRow, ref hwDrawTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(fanSlidingTrack), new t_nDesc(fanLocation), fanWaist);
+					ReCreateWPUnitDrawStruct(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(UnitFormulaType), new t_BigID(ObjToLong(row4["UnitProgramID"])), new t_ID(WPUnitType), iCustomerID, new t_ID(fanStructType), ref iStructRecordID, default(t_BigID), new t_Formula(HeithtToCalc), new t_Formula(WidthToCalc), default(t_Formula), new t_Formula(colorSpace), new t_Formula(DRGlassBOMInfo), default(t_Formula), new t_Formula(needQtyToCalc), new t_Status((object)installmentType), new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), new t_Formula(angleToCalc), new t_Formula(effectlToCalc), new t_ID(0), new t_BigID(FactorySeriesMaterialID), iChildItemNCodeID, iGlassDescription, new t_Status((object)headerAbnormalType), new t_Status((object)installType), iGlassSpaceWidth, sCodeKey, tSDbParameterCollection, new t_Status(2), new t_nText(materialProduceInfo), HWDoorStructParaText2, paramCodeTable, SMInvoiceWPDistrictList, cloneRow3, out var resultDataRow, ref hwDrawTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(fanSlidingTrack), new t_nDesc(fanLocation), fanWaist);
 					DateTime time9 = DateTime.Now;
-					RecordTimeSpan(string.Concat("Span_3_Unit_", StructItem), time8, time9);
+					WriteTimeSpan(string.Concat("Span_3_Unit_", StructItem), time8, time9);
 				}
 			}
 			if (fWWPDoorUnitFormulaNoGlassTable.Rows.Count > 0)
@@ -577,18 +577,18 @@ namespace ZENROVIO.BLLWP
 					DateTime time10 = DateTime.Now;
 					ReCreateWPDrawStructDaopin(e, iCustomerID, iInvoiceDetailID, dr, SMInvoiceWPDistrictList, default(t_Status), ref hwDrawTable);
 					DateTime time11 = DateTime.Now;
-					RecordTimeSpan(string.Concat("Span_4_Unit_", StructItem), time10, time11);
+					WriteTimeSpan(string.Concat("Span_4_Unit_", StructItem), time10, time11);
 					break;
 			}
 			if ((StructItem == 4 || StructItem == 6) && dicWPLeafRow.ContainsKey(leafName))
 			{
 				DataRow drWPLeaf3 = dicWPLeafRow[leafName];
-				long FittingItemNCodeID = ConvertToLong(drWPLeaf3["FittingItemNCodeID"]);
-				int FittingStuffStyle = ConvertToInt(drWPLeaf3["FittingStuffStyle"]);
+				long FittingItemNCodeID = ObjToLong(drWPLeaf3["FittingItemNCodeID"]);
+				int FittingStuffStyle = ObjToInt(drWPLeaf3["FittingStuffStyle"]);
 				long SMInvoiceWPDistrictFittingID = 0L;
 				if (drWPLeaf3.Table.Columns.Contains("InvoiceDetailWPDistrictID"))
 				{
-					SMInvoiceWPDistrictFittingID = ConvertToLong(drWPLeaf3["InvoiceDetailWPDistrictID"]);
+					SMInvoiceWPDistrictFittingID = ObjToLong(drWPLeaf3["InvoiceDetailWPDistrictID"]);
 				}
 				// Fitting style 30 or 31 takes its fittings item by item from the invoice
 				// district. The method then returns, and the default fitting set below is skipped.
@@ -612,7 +612,7 @@ namespace ZENROVIO.BLLWP
 						{
 							continue;
 						}
-						decimal itemQty = ConvertToDecimal(fittingRow["ItemQty"]);
+						decimal itemQty = ObjToDecimal(fittingRow["ItemQty"]);
 						if (!(itemQty > decimal.Zero))
 						{
 							continue;
@@ -639,7 +639,7 @@ namespace ZENROVIO.BLLWP
 					if (slidingModelView.Count > 0)
 					{
 						SlidingModelText2 = slidingModelView[0]["ConstText"].ToString().TrimEnd();
-						UnitProgramID = ConvertToLong(slidingModelView[0]["UnitProgramID"]);
+						UnitProgramID = ObjToLong(slidingModelView[0]["UnitProgramID"]);
 						DoorFanSlidingModelText = SlidingModelText2 + "_" + doorFanSlidingType2;
 					}
 					string MaterialSetName7 = "";

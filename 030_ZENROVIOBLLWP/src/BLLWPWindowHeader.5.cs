@@ -31,13 +31,13 @@ namespace ZENROVIO.BLLWP
             if (cjo.ContainsKey(leafName))
             {
                 DataRow leafRow = cjo[leafName];
-                isDoubleGlass = cmv(leafRow["IsWPDoubleGlass"]);
-                innerGlassID = cmt(leafRow["WPInnerGlassNCodeID"]);
-                outerGlassID = cmt(leafRow["WPOuterGlassNCodeID"]);
-                doubleGlassID = cmt(leafRow["WPDoubleGlassNCodeID"]);
+                isDoubleGlass = ObjToBool(leafRow["IsWPDoubleGlass"]);
+                innerGlassID = ObjToLong(leafRow["WPInnerGlassNCodeID"]);
+                outerGlassID = ObjToLong(leafRow["WPOuterGlassNCodeID"]);
+                doubleGlassID = ObjToLong(leafRow["WPDoubleGlassNCodeID"]);
 
                 string glassInstallType = leafRow["GlassInstallType"].ToString();
-                decimal glassSpaceWidth = cms(leafRow["GlassSpaceWidth"]);
+                decimal glassSpaceWidth = ObjToDecimal(leafRow["GlassSpaceWidth"]);
                 glassDescription = leafRow["GlassDescription"].ToString().TrimEnd();
                 // Leaf glass counts as usable only if the ids for its kind are all set. A
                 // double-glass leaf needs doubleGlassID, and a single-glass leaf needs both inner
@@ -83,7 +83,7 @@ namespace ZENROVIO.BLLWP
                 if (!paramCodes.ContainsKey("WP_SizeW"))
                 {
                     ParamCodeInfo sizeWParam = new ParamCodeInfo("WP_SizeW",
-                        enDoorParmDBType.Number_Float, "WP_SizeW", sizeW, sizeW, true);
+                        enDoorParmDBType.Decimal, "WP_SizeW", sizeW, sizeW, true);
                     BuildParameters(e, sizeWParam, paramCodes, ref parameters, ref calcSql);
                     if (!paramCodes.ContainsKey("WP_SizeW"))
                     {
@@ -93,7 +93,7 @@ namespace ZENROVIO.BLLWP
                 if (!paramCodes.ContainsKey("WP_SizeH"))
                 {
                     ParamCodeInfo sizeHParam = new ParamCodeInfo("WP_SizeH",
-                                                   enDoorParmDBType.Number_Float, "WP_SizeH", sizeH, sizeH, true);
+                                                   enDoorParmDBType.Decimal, "WP_SizeH", sizeH, sizeH, true);
                     BuildParameters(e, sizeHParam, paramCodes, ref parameters, ref calcSql);
                     if (!paramCodes.ContainsKey("WP_SizeH"))
                     {
@@ -104,7 +104,7 @@ namespace ZENROVIO.BLLWP
                 // WPJKH codes are built. This lets those codes take the computed values rather
                 // than the raw SizeW and SizeH text. If ckl already defined WP_SizeW, its value is
                 // used instead.
-                cnd(e, parameters, calcSql, "计算特殊单元净空值", ref paramCodes);
+                ExecuteParametersFormula(e, parameters, calcSql, "计算特殊单元净空值", ref paramCodes);
                 if (paramCodes.ContainsKey("WP_SizeW"))
                 {
                     sizeW = paramCodes["WP_SizeW"].ParmValue;
@@ -127,52 +127,52 @@ namespace ZENROVIO.BLLWP
                 if (!paramCodes.ContainsKey(codeJkw))
                 {
                     ParamCodeInfo jkwParam = new ParamCodeInfo(codeJkw,
-                                  enDoorParmDBType.Number_Float, codeJkw, sizeW, sizeW, false);
+                                  enDoorParmDBType.Decimal, codeJkw, sizeW, sizeW, false);
                     BuildParameters(e, jkwParam, paramCodes, ref parameters, ref calcSql);
                     if (!paramCodes.ContainsKey(codeJkw))
                     {
                         paramCodes.Add(codeJkw, jkwParam);
                     }
-                    parmTypes.Add((int)enDoorParmDBType.Number_Float);
+                    parmTypes.Add((int)enDoorParmDBType.Decimal);
                     parmCodes.Add(codeJkw);
                     parmValues.Add(sizeW);
                 }
                 if (!paramCodes.ContainsKey(codeJkh))
                 {
                     ParamCodeInfo jkhParam = new ParamCodeInfo(codeJkh,
-                                    enDoorParmDBType.Number_Float, codeJkh, sizeH, sizeH, false);
+                                    enDoorParmDBType.Decimal, codeJkh, sizeH, sizeH, false);
                     BuildParameters(e, jkhParam, paramCodes, ref parameters, ref calcSql);
                     if (!paramCodes.ContainsKey(codeJkh))
                     {
                         paramCodes.Add(codeJkh, jkhParam);
                     }
-                    parmTypes.Add((int)enDoorParmDBType.Number_Float);
+                    parmTypes.Add((int)enDoorParmDBType.Decimal);
                     parmCodes.Add(codeJkh);
                     parmValues.Add(sizeH);
                 }
                 if (!paramCodes.ContainsKey(codeBlw))
                 {
                     ParamCodeInfo blwParam = new ParamCodeInfo(codeBlw,
-                                  enDoorParmDBType.Number_Float, codeBlw, gaugeW, gaugeW, false);
+                                  enDoorParmDBType.Decimal, codeBlw, gaugeW, gaugeW, false);
                     BuildParameters(e, blwParam, paramCodes, ref parameters, ref calcSql);
                     if (!paramCodes.ContainsKey(codeBlw))
                     {
                         paramCodes.Add(codeBlw, blwParam);
                     }
-                    parmTypes.Add((int)enDoorParmDBType.Number_Float);
+                    parmTypes.Add((int)enDoorParmDBType.Decimal);
                     parmCodes.Add(codeBlw);
                     parmValues.Add(gaugeW);
                 }
                 if (!paramCodes.ContainsKey(codeBlh))
                 {
                     ParamCodeInfo blhParam = new ParamCodeInfo(codeBlh,
-                                    enDoorParmDBType.Number_Float, codeBlh, gaugeH, gaugeH, false);
+                                    enDoorParmDBType.Decimal, codeBlh, gaugeH, gaugeH, false);
                     BuildParameters(e, blhParam, paramCodes, ref parameters, ref calcSql);
                     if (!paramCodes.ContainsKey(codeBlh))
                     {
                         paramCodes.Add(codeBlh, blhParam);
                     }
-                    parmTypes.Add((int)enDoorParmDBType.Number_Float);
+                    parmTypes.Add((int)enDoorParmDBType.Decimal);
                     parmCodes.Add(codeBlh);
                     parmValues.Add(gaugeH);
                 }
@@ -180,13 +180,13 @@ namespace ZENROVIO.BLLWP
                 if (!paramCodes.ContainsKey(codeXlmc))
                 {
                     ParamCodeInfo xlmcParam = new ParamCodeInfo(codeXlmc,
-                                    enDoorParmDBType.Text, codeXlmc, seriesName, seriesName, false);
+                                    enDoorParmDBType.String, codeXlmc, seriesName, seriesName, false);
                     BuildParameters(e, xlmcParam, paramCodes, ref parameters, ref calcSql);
                     if (!paramCodes.ContainsKey(codeXlmc))
                     {
                         paramCodes.Add(codeXlmc, xlmcParam);
                     }
-                    parmTypes.Add((int)enDoorParmDBType.Text);
+                    parmTypes.Add((int)enDoorParmDBType.String);
                     parmCodes.Add(codeXlmc);
                     parmValues.Add(seriesName);
                 }
@@ -198,22 +198,22 @@ namespace ZENROVIO.BLLWP
                 // same values are passed on to the fitting lines later.
                 if (unitRow.Table.Columns.Contains("LeftStruct"))
                 {
-                    leftStruct = cmr(unitRow["LeftStruct"]);
+                    leftStruct = ObjToInt(unitRow["LeftStruct"]);
                 }
                 int rightStruct = 0;
                 if (unitRow.Table.Columns.Contains("RightStruct"))
                 {
-                    rightStruct = cmr(unitRow["RightStruct"]);
+                    rightStruct = ObjToInt(unitRow["RightStruct"]);
                 }
                 int topStruct = 0;
                 if (unitRow.Table.Columns.Contains("TopStruct"))
                 {
-                    topStruct = cmr(unitRow["TopStruct"]);
+                    topStruct = ObjToInt(unitRow["TopStruct"]);
                 }
                 int bottomStruct = 0;
                 if (unitRow.Table.Columns.Contains("BottomStruct"))
                 {
-                    bottomStruct = cmr(unitRow["BottomStruct"]);
+                    bottomStruct = ObjToInt(unitRow["BottomStruct"]);
                 }
                 cob(e, new t_ID(leftStruct), new t_ID(rightStruct), new t_ID(topStruct), new t_ID(bottomStruct), ref parameters, ref paramCodes);
                 // BOM codes are upper-cased before lookup, so they must match existing codes in
@@ -223,7 +223,7 @@ namespace ZENROVIO.BLLWP
                 foreach (DataRow parmRow in bomParmTable.Rows)
                 {
                     string parmCode = parmRow["BOMParmCode"].ToString().TrimEnd().ToUpper();
-                    int parmType = cmr(parmRow["DoorParmDBType"]);
+                    int parmType = ObjToInt(parmRow["DoorParmDBType"]);
                     string parmValue = parmRow["BOMParmValue"].ToString().TrimEnd();
                     if (!paramCodes.ContainsKey(parmCode))
                     {
@@ -305,7 +305,7 @@ namespace ZENROVIO.BLLWP
                         t_Formula qtyFormula = new t_Formula(detailRow["ChildItemQtyFormula"]);
                         t_Formula sndQtyFormula = new t_Formula(detailRow["ChildItemSndQtyFormula"]);
                         t_Formula incisionFormula = new t_Formula(detailRow["DoorIncisionFormula"]);
-                        int formulaTypeValue = cmr(detailRow["BOMDoorFormulaType"]);
+                        int formulaTypeValue = ObjToInt(detailRow["BOMDoorFormulaType"]);
                         t_Status formulaType = new t_Status((object)formulaTypeValue);
                         // The Both formula type always copies the main quantity formula into the
                         // secondary one. For TzObligatory the copy happens whether or not a
@@ -340,7 +340,7 @@ namespace ZENROVIO.BLLWP
                         if (!string.IsNullOrEmpty(attrib1Formula.Value))
                         {
                             string attrib1Code = "IC1_" + detailID.Value;
-                            ParamCodeInfo attrib1Param = new ParamCodeInfo(attrib1Code, enDoorParmDBType.Number_Float, attrib1Code, "", attrib1Formula.Value, true);
+                            ParamCodeInfo attrib1Param = new ParamCodeInfo(attrib1Code, enDoorParmDBType.Decimal, attrib1Code, "", attrib1Formula.Value, true);
                             // errorTitle names the structure and the formula kind, so an
                             // evaluation error points at the detail that caused it.
                             errorTitle = structPrefix + "【" + ckg["ItemAttrib1"] + "公式】";
@@ -353,7 +353,7 @@ namespace ZENROVIO.BLLWP
                         if (!string.IsNullOrEmpty(attrib2Formula.Value))
                         {
                             string attrib2Code = "IC2_" + detailID.Value;
-                            ParamCodeInfo attrib2Param = new ParamCodeInfo(attrib2Code, enDoorParmDBType.Number_Float, attrib2Code, "", attrib2Formula.Value, true);
+                            ParamCodeInfo attrib2Param = new ParamCodeInfo(attrib2Code, enDoorParmDBType.Decimal, attrib2Code, "", attrib2Formula.Value, true);
                             errorTitle = structPrefix + "【" + ckg["ItemAttrib2"] + "公式】";
                             BuildParameters_TryCatch(e, attrib2Param, paramCodes, errorTitle, ref parameters, ref detailSql);
                             if (!paramCodes.ContainsKey(attrib2Code))
@@ -364,7 +364,7 @@ namespace ZENROVIO.BLLWP
                         if (!string.IsNullOrEmpty(attrib3Formula.Value))
                         {
                             string attrib3Code = "IC3_" + detailID.Value;
-                            ParamCodeInfo attrib3Param = new ParamCodeInfo(attrib3Code, enDoorParmDBType.Number_Float, attrib3Code, "", attrib3Formula.Value, true);
+                            ParamCodeInfo attrib3Param = new ParamCodeInfo(attrib3Code, enDoorParmDBType.Decimal, attrib3Code, "", attrib3Formula.Value, true);
                             errorTitle = structPrefix + "【" + ckg["ItemAttrib3"] + "公式】";
                             BuildParameters_TryCatch(e, attrib3Param, paramCodes, errorTitle, ref parameters, ref detailSql);
                             if (!paramCodes.ContainsKey(attrib3Code))
@@ -375,7 +375,7 @@ namespace ZENROVIO.BLLWP
                         if (!string.IsNullOrEmpty(attrib4Formula.Value))
                         {
                             string attrib4Code = "IC4_" + detailID.Value;
-                            ParamCodeInfo attrib4Param = new ParamCodeInfo(attrib4Code, enDoorParmDBType.Text, attrib4Code, "", attrib4Formula.Value, true);
+                            ParamCodeInfo attrib4Param = new ParamCodeInfo(attrib4Code, enDoorParmDBType.String, attrib4Code, "", attrib4Formula.Value, true);
                             errorTitle = structPrefix + "【" + ckg["ItemAttrib4"] + "公式】";
                             BuildParameters_TryCatch(e, attrib4Param, paramCodes, errorTitle, ref parameters, ref detailSql);
                             if (!paramCodes.ContainsKey(attrib4Code))
@@ -386,7 +386,7 @@ namespace ZENROVIO.BLLWP
                         if (!string.IsNullOrEmpty(attrib5Formula.Value))
                         {
                             string attrib5Code = "IC5_" + detailID.Value;
-                            ParamCodeInfo attrib5Param = new ParamCodeInfo(attrib5Code, enDoorParmDBType.Text, attrib5Code, "", attrib5Formula.Value, true);
+                            ParamCodeInfo attrib5Param = new ParamCodeInfo(attrib5Code, enDoorParmDBType.String, attrib5Code, "", attrib5Formula.Value, true);
                             errorTitle = structPrefix + "【" + ckg["ItemAttrib5"] + "公式】";
                             BuildParameters_TryCatch(e, attrib5Param, paramCodes, errorTitle, ref parameters, ref detailSql);
                             if (!paramCodes.ContainsKey(attrib5Code))
@@ -397,7 +397,7 @@ namespace ZENROVIO.BLLWP
                         if (!string.IsNullOrEmpty(attrib6Formula.Value))
                         {
                             string attrib6Code = "IC6_" + detailID.Value;
-                            ParamCodeInfo attrib6Param = new ParamCodeInfo(attrib6Code, enDoorParmDBType.Text, attrib6Code, "", attrib6Formula.Value, true);
+                            ParamCodeInfo attrib6Param = new ParamCodeInfo(attrib6Code, enDoorParmDBType.String, attrib6Code, "", attrib6Formula.Value, true);
                             errorTitle = structPrefix + "【" + ckg["ItemAttrib6"] + "公式】";
                             BuildParameters_TryCatch(e, attrib6Param, paramCodes, errorTitle, ref parameters, ref detailSql);
                             if (!paramCodes.ContainsKey(attrib6Code))
@@ -406,7 +406,7 @@ namespace ZENROVIO.BLLWP
                             }
                         }
                         string qtyCode = "CQ_" + detailID.Value;
-                        ParamCodeInfo qtyParam = new ParamCodeInfo(qtyCode, enDoorParmDBType.Number_Float,
+                        ParamCodeInfo qtyParam = new ParamCodeInfo(qtyCode, enDoorParmDBType.Decimal,
                                         qtyCode, "", qtyFormula.Value, true);
                         errorTitle = structPrefix + "【主数量公式】";
                         BuildParameters_TryCatch(e, qtyParam, paramCodes, errorTitle, ref parameters, ref detailSql);
@@ -415,7 +415,7 @@ namespace ZENROVIO.BLLWP
                             paramCodes.Add(qtyCode, qtyParam);
                         }
                         string sndQtyCode = "SQ_" + detailID.Value;
-                        ParamCodeInfo sndQtyParam = new ParamCodeInfo(sndQtyCode, enDoorParmDBType.Number_Float,
+                        ParamCodeInfo sndQtyParam = new ParamCodeInfo(sndQtyCode, enDoorParmDBType.Decimal,
                                         sndQtyCode, "", sndQtyFormula.Value, true);
                         errorTitle = structPrefix + "【辅助数量公式】";
                         BuildParameters_TryCatch(e, sndQtyParam, paramCodes, errorTitle, ref parameters, ref detailSql);
@@ -426,7 +426,7 @@ namespace ZENROVIO.BLLWP
                         if (!string.IsNullOrEmpty(incisionFormula.Value))
                         {
                             string incisionCode = "DF_" + detailID.Value;
-                            ParamCodeInfo incisionParam = new ParamCodeInfo(incisionCode, enDoorParmDBType.Text, incisionCode, "", incisionFormula.Value, true);
+                            ParamCodeInfo incisionParam = new ParamCodeInfo(incisionCode, enDoorParmDBType.String, incisionCode, "", incisionFormula.Value, true);
                             errorTitle = structPrefix + "【切角角度公式】";
                             BuildParameters_TryCatch(e, incisionParam, paramCodes, errorTitle, ref parameters, ref detailSql);
                             if (!paramCodes.ContainsKey(incisionCode))
@@ -440,14 +440,14 @@ namespace ZENROVIO.BLLWP
                     // back to an empty string.
                     if (formulaSql != "")
                     {
-                        cnd(e, parameters, formulaSql, "玻璃款式或者自定义单元公式", ref paramCodes);
+                        ExecuteParametersFormula(e, parameters, formulaSql, "玻璃款式或者自定义单元公式", ref paramCodes);
                     }
                     foreach (DataRow customRow in customDetails.Rows)
                     {
                         t_BigID customDetailID = new t_BigID(customRow["UnitProgramCustomDetailID"]);
-                        t_BigID structNCodeID = new t_BigID(cmt(customRow["BOMDoorStructNCodeID"]));
-                        t_BigID childItemID = new t_BigID(cmt(customRow["ChildItemNCodeID"]));
-                        t_Status doorFormulaType = new t_Status((object)cmr(customRow["BOMDoorFormulaType"]));
+                        t_BigID structNCodeID = new t_BigID(ObjToLong(customRow["BOMDoorStructNCodeID"]));
+                        t_BigID childItemID = new t_BigID(ObjToLong(customRow["ChildItemNCodeID"]));
+                        t_Status doorFormulaType = new t_Status((object)ObjToInt(customRow["BOMDoorFormulaType"]));
                         string description = customRow["Description"].ToString().TrimEnd();
                         // Glass lines do not keep the item stored on the detail row; the item is
                         // swapped for the leaf's glass or for the defaults held in cll, clh, clj
@@ -456,7 +456,7 @@ namespace ZENROVIO.BLLWP
                         // TempGlass, Outer or Indoor keeps its stored ChildItemNCodeID.
                         if (doorFormulaType.Value == (int)enDoorFormulaType.Glass)
                         {
-                            int glassFormulaType = cmr(customRow["GlassItemFormulaType"]);
+                            int glassFormulaType = ObjToInt(customRow["GlassItemFormulaType"]);
                             if (glassFormulaType == (int)enGlassItemFormulaType.TempGlass)
                             {
                                 // With leaf glass, the TempGlass slot takes the leaf's
@@ -543,7 +543,7 @@ namespace ZENROVIO.BLLWP
                             t_Formula itemSndQty = new t_Formula();
                             t_Formula itemIncision = new t_Formula();
                             t_nDesc itemDesc = new t_nDesc(description);
-                            t_Status notGenToChild = new t_Status((object)cmr(customRow["IsNotGenToChild"]));
+                            t_Status notGenToChild = new t_Status((object)ObjToInt(customRow["IsNotGenToChild"]));
                             // A value of 横 gives 0, and any other value, including empty, gives 1.
                             t_Status installDirection = new t_Status((object)(customRow["InStallDirection"].ToString().Equals("横") ? 0 : 1));
                             t_ID detailIndex = new t_ID(customRow["DetailIndex"]);
@@ -556,7 +556,7 @@ namespace ZENROVIO.BLLWP
                             t_Status useQtyFormulaType = new t_Status((byte)0);
                             if (customRow.Table.Columns.Contains("UseQtyFormulaType"))
                             {
-                                useQtyFormulaType = new t_Status((object)cmr(customRow["UseQtyFormulaType"]));
+                                useQtyFormulaType = new t_Status((object)ObjToInt(customRow["UseQtyFormulaType"]));
                             }
                             string attrib1Value = "";
                             string attrib2Value = "";
@@ -658,15 +658,15 @@ namespace ZENROVIO.BLLWP
                             int doorUnitID = 0;
                             if (unitRow.Table.Columns.Contains("DoorUnitID"))
                             {
-                                doorUnitID = cmr(unitRow["DoorUnitID"]);
+                                doorUnitID = ObjToInt(unitRow["DoorUnitID"]);
                             }
                             DataRow fittingRow = cjo[leafName];
-                            long fittingItemID = cmt(fittingRow["FittingItemNCodeID"]);
-                            int fittingStuffStyle = cmr(fittingRow["FittingStuffStyle"]);
+                            long fittingItemID = ObjToLong(fittingRow["FittingItemNCodeID"]);
+                            int fittingStuffStyle = ObjToInt(fittingRow["FittingStuffStyle"]);
                             long districtID = 0;
                             if (fittingRow.Table.Columns.Contains("InvoiceDetailWPDistrictID"))
                             {
-                                districtID = cmt(fittingRow["InvoiceDetailWPDistrictID"]);
+                                districtID = ObjToLong(fittingRow["InvoiceDetailWPDistrictID"]);
                             }
                             if (fittingStuffStyle == (int)enFittingStuffStyle.NilonSetWp || fittingStuffStyle == (int)enFittingStuffStyle.NilonSetWp_ZeroPrice)
                             {
@@ -685,7 +685,7 @@ namespace ZENROVIO.BLLWP
                                         // or less are skipped.
                                         if (fittingDetail["ItemNCodeID"] != DBNull.Value && needCalculate == 0)
                                         {
-                                            decimal itemQty = cms(fittingDetail["ItemQty"]);
+                                            decimal itemQty = ObjToDecimal(fittingDetail["ItemQty"]);
                                             if (itemQty > 0)
                                             {
                                                 t_BigID itemID = new t_BigID(fittingDetail["ItemNCodeID"]);

@@ -83,7 +83,7 @@ namespace ZENROVIO.BLLWP
             foreach (DataRow drMoreBind in dtMoreBind.Rows)
             {
                 string sParmCode = (string)cpw(drMoreBind["BOMParmCode"].ToString().Trim());
-                int iDoorParmDBType = cmr(drMoreBind["DoorParmDBType"]);
+                int iDoorParmDBType = ObjToInt(drMoreBind["DoorParmDBType"]);
                 string sValue = drMoreBind["BOMParmValue"].ToString().Trim();
 
                 // First occurrence wins: later rows with the same code are skipped, and codes
@@ -125,23 +125,23 @@ namespace ZENROVIO.BLLWP
             #region 脚本参数
             iCellConvertType = 0;
             if (drParam.Table.Columns.Contains("CellConvertType"))
-                iCellConvertType = cmr(drParam["CellConvertType"]);
+                iCellConvertType = ObjToInt(drParam["CellConvertType"]);
 
             bIsContainScreen = false;
             if (drParam.Table.Columns.Contains("IsContainScreen"))
-                bIsContainScreen = cmv(drParam["IsContainScreen"]);
+                bIsContainScreen = ObjToBool(drParam["IsContainScreen"]);
 
             bIsContainLayer = false;
             if (drParam.Table.Columns.Contains("IsContainLayer"))
-                bIsContainLayer = cmv(drParam["IsContainLayer"]);
+                bIsContainLayer = ObjToBool(drParam["IsContainLayer"]);
 
             bIsContainAgainstLine = false;
             if (drParam.Table.Columns.Contains("IsContainAgainstLine"))
-                bIsContainAgainstLine = cmv(drParam["IsContainAgainstLine"]);
+                bIsContainAgainstLine = ObjToBool(drParam["IsContainAgainstLine"]);
 
             iScreenWaistType = 0;
             if (drParam.Table.Columns.Contains("ScreenWaistType"))
-                iScreenWaistType = cmr(drParam["ScreenWaistType"]);
+                iScreenWaistType = ObjToInt(drParam["ScreenWaistType"]);
 
             foreach (KeyValuePair<string, IDALWP.ParamCodeInfo> o in ckn)
             {
@@ -207,7 +207,7 @@ namespace ZENROVIO.BLLWP
 
             iDoorUnitID = 0;
             if (drParam.Table.Columns.Contains("DoorUnitID"))
-                iDoorUnitID = cmr(drParam["DoorUnitID"]);
+                iDoorUnitID = ObjToInt(drParam["DoorUnitID"]);
 
             sLeafName = "";
             if (drParam.Table.Columns.Contains("LeafName"))
@@ -215,29 +215,29 @@ namespace ZENROVIO.BLLWP
 
             iStructItem = 0;
             if (drParam.Table.Columns.Contains("StructItem"))
-                iStructItem = cmr(drParam["StructItem"]);
+                iStructItem = ObjToInt(drParam["StructItem"]);
 
             iLeftStruct = 0;
             if (drParam.Table.Columns.Contains("LeftStruct"))
-                iLeftStruct = cmr(drParam["LeftStruct"]);
+                iLeftStruct = ObjToInt(drParam["LeftStruct"]);
 
             iRightStruct = 0;
             if (drParam.Table.Columns.Contains("RightStruct"))
-                iRightStruct = cmr(drParam["RightStruct"]);
+                iRightStruct = ObjToInt(drParam["RightStruct"]);
 
             iTopStruct = 0;
             if (drParam.Table.Columns.Contains("TopStruct"))
-                iTopStruct = cmr(drParam["TopStruct"]);
+                iTopStruct = ObjToInt(drParam["TopStruct"]);
 
             iBottomStruct = 0;
             if (drParam.Table.Columns.Contains("BottomStruct"))
-                iBottomStruct = cmr(drParam["BottomStruct"]);
+                iBottomStruct = ObjToInt(drParam["BottomStruct"]);
 
             if (drParam.Table.Columns.Contains("SmallFanWidth"))
-                dSmallFanWidth = cms(drParam["SmallFanWidth"]);
+                dSmallFanWidth = ObjToDecimal(drParam["SmallFanWidth"]);
 
             if (drParam.Table.Columns.Contains("BigFanWidth"))
-                dBigFanWidth = cms(drParam["BigFanWidth"]);
+                dBigFanWidth = ObjToDecimal(drParam["BigFanWidth"]);
             #endregion
 
             #region 扇信息
@@ -283,7 +283,7 @@ namespace ZENROVIO.BLLWP
             if (cjs.Count > 0)
             {
                 sUnitName = cjs[0]["ConstText"].ToString().Trim();
-                lUnitProgramID = cmt(cjs[0]["UnitProgramID"]);
+                lUnitProgramID = ObjToLong(cjs[0]["UnitProgramID"]);
                 sUnitSlidingMode = sUnitName + "_" + iSlidingPutModeIndex.ToString();
 
                 // Single quotes are doubled because the values are embedded in a DataView filter
@@ -312,7 +312,7 @@ namespace ZENROVIO.BLLWP
             iIsContainLayer = drParam["IsContainLayer"].ToString() == "True" ? 1 : 0;
             iIsContainScreen = drParam["IsContainScreen"].ToString() == "True" ? 1 : 0;
             iIsContainAgainstLine = drParam["IsContainAgainstLine"].ToString() == "True" ? 1 : 0;
-            iIsCellConvert = cmr(drParam["CellConvertType"]) > 0 ? 1 : 0;
+            iIsCellConvert = ObjToInt(drParam["CellConvertType"]) > 0 ? 1 : 0;
 
             sSlidingTrack = "";
             if (drParam.Table.Columns.Contains("SlidingTrack"))
@@ -345,7 +345,7 @@ namespace ZENROVIO.BLLWP
                 if (drParam["WaistNum"] == DBNull.Value)
                     iWaistNum = 0;
                 else
-                    iWaistNum = cmr(drParam["WaistNum"]);
+                    iWaistNum = ObjToInt(drParam["WaistNum"]);
             }
 
             // A status with a value overrides the structure-based choice above: 1 selects
@@ -377,7 +377,7 @@ namespace ZENROVIO.BLLWP
             foreach (DataRowView drvBind in cjv)
             {
                 string sBindParmCode = drvBind["BindParmCode"].ToString().Trim();
-                int iDoorParmDBType = cmr(drvBind["DoorParmDBType"]);
+                int iDoorParmDBType = ObjToInt(drvBind["DoorParmDBType"]);
                 string sValue = "";
 
                 switch (sBindParmCode)
@@ -476,8 +476,8 @@ namespace ZENROVIO.BLLWP
                 t_Formula eChildItemSndQtyFormula = new t_Formula(drvFormula["ChildItemSndQtyFormula"]);
                 t_Formula eEffectFormula = new t_Formula(drvFormula["EffectFormula"]);
                 t_Formula eDoorIncisionFormula = new t_Formula(drvFormula["DoorIncisionFormula"]);
-                int iSortID = cmr(drvFormula["DetailIndex"]);
-                int iBOMDoorFormulaType = cmr(drvFormula["BOMDoorFormulaType"]);
+                int iSortID = ObjToInt(drvFormula["DetailIndex"]);
+                int iBOMDoorFormulaType = ObjToInt(drvFormula["BOMDoorFormulaType"]);
 
                 if (iBOMDoorFormulaType == 0)
                 {
@@ -588,7 +588,7 @@ namespace ZENROVIO.BLLWP
                 if (eEffectFormula.Value != "")
                 {
                     sParmCode = "EC_" + iFactoryWDetailID.Value.ToString();
-                    cpiParam = new IDALWP.ParamCodeInfo(sParmCode, IDALWP.enDoorParmDBType.Bool, sParmCode, "", eEffectFormula.Value, true);
+                    cpiParam = new IDALWP.ParamCodeInfo(sParmCode, IDALWP.enDoorParmDBType.Boolean, sParmCode, "", eEffectFormula.Value, true);
                     BuildParameters_TryCatch(e, cpiParam, paramsDic, sItemDesc + "【生效】", ref prms, ref sError);
                     if (!paramsDic.ContainsKey(sParmCode))
                         paramsDic.Add(sParmCode, cpiParam);
@@ -602,7 +602,7 @@ namespace ZENROVIO.BLLWP
             // here with all parameters built so far.
             if (sResult != "")
             {
-                cnd(e, prms, sResult, "更多绑定(单元公式绑定)", ref paramsDic);
+                ExecuteParametersFormula(e, prms, sResult, "更多绑定(单元公式绑定)", ref paramsDic);
             }
             #endregion
 
@@ -631,10 +631,10 @@ namespace ZENROVIO.BLLWP
             foreach (DataRowView drvFormula in cju)
             {
                 t_BigID iFactoryWDetailID = new t_BigID(drvFormula["FactorySeriesBindDetailID"]);
-                t_BigID lItemSourceNCodeID = new t_BigID(new long?(cmt(drvFormula["BOMDoorStructNCodeID"])));
-                t_BigID iChildItemNCodeID = new t_BigID(new long?(cmt(drvFormula["ChildItemNCodeID"])));
+                t_BigID lItemSourceNCodeID = new t_BigID(new long?(ObjToLong(drvFormula["BOMDoorStructNCodeID"])));
+                t_BigID iChildItemNCodeID = new t_BigID(new long?(ObjToLong(drvFormula["ChildItemNCodeID"])));
                 t_Formula eItemAttrib5 = default(t_Formula);
-                t_Status eFormulaType = new t_Status(cmr(drvFormula["BOMDoorFormulaType"]) - 1);
+                t_Status eFormulaType = new t_Status(ObjToInt(drvFormula["BOMDoorFormulaType"]) - 1);
                 t_nDesc iDescription = new t_nDesc(drvFormula["Description"]);
                 t_ID iSortID = new t_ID(drvFormula["DetailIndex"]);
                 // Any installation direction other than the literal "横" maps to 1.
@@ -645,7 +645,7 @@ namespace ZENROVIO.BLLWP
 
                 t_Status eUseQtyFormulaType = new t_Status(new byte?(0));
                 if (drvFormula.Row.Table.Columns.Contains("UseQtyFormulaType"))
-                    eUseQtyFormulaType = new t_Status(cmr(drvFormula["UseQtyFormulaType"]));
+                    eUseQtyFormulaType = new t_Status(ObjToInt(drvFormula["UseQtyFormulaType"]));
 
                 t_Float iItemSndUOMRate = new t_Float(drvFormula["ItemSndUOMRate"]);
 
@@ -703,7 +703,7 @@ namespace ZENROVIO.BLLWP
                 // formula first.
                 if (!int.TryParse(sEffect, out iEffect))
                 {
-                    IDALWP.ParamCodeInfo cpiEffect = new IDALWP.ParamCodeInfo("Effect", IDALWP.enDoorParmDBType.Bool, "Effect", "", sEffect, true);
+                    IDALWP.ParamCodeInfo cpiEffect = new IDALWP.ParamCodeInfo("Effect", IDALWP.enDoorParmDBType.Boolean, "Effect", "", sEffect, true);
                     cis.CalculateFormula(e, ref cpiEffect);
                     sEffect = cpiEffect.ParmValue;
                 }

@@ -100,7 +100,7 @@ namespace ZENROVIO.BLLWP
 			foreach (DataRow parmRow in headers.Rows)
 			{
 				string parmCode = parmRow["BOMParmCode"].ToString().Trim().ToUpper();
-				int parmDBType = cmr(parmRow["DoorParmDBType"]);
+				int parmDBType = ObjToInt(parmRow["DoorParmDBType"]);
 				string parmValue = parmRow["BOMParmValue"].ToString().Trim();
 				// Header parameters keep their first occurrence. Codes held in ckl are skipped so
 				// that the ckl values below take their place.
@@ -140,7 +140,7 @@ namespace ZENROVIO.BLLWP
 			// rows are type 7, glassCodeKey takes the last one's StructCodeKey.
 			foreach (DataRowView row in rows)
 			{
-				int structItem = cmr(row["StructItem"]);
+				int structItem = ObjToInt(row["StructItem"]);
 				if (structItem == 1)
 				{
 					frameCount++;
@@ -181,7 +181,7 @@ namespace ZENROVIO.BLLWP
 			foreach (DataRowView bind in cjv)
 			{
 				string wppcode = bind["BindParmCode"].ToString().Trim();
-				int parmDBType = cmr(bind["DoorParmDBType"]);
+				int parmDBType = ObjToInt(bind["DoorParmDBType"]);
 				string fh = "";
 				switch (wppcode)
 				{
@@ -255,7 +255,7 @@ namespace ZENROVIO.BLLWP
 				t_Formula childSndQty = new t_Formula(bindDetail["ChildItemSndQtyFormula"]);
 				t_Formula effect = new t_Formula(bindDetail["EffectFormula"]);
 				t_Formula incision = new t_Formula(bindDetail["DoorIncisionFormula"]);
-				int formulaType = cmr(bindDetail["BOMDoorFormulaType"]);
+				int formulaType = ObjToInt(bindDetail["BOMDoorFormulaType"]);
 				// A formula type of 0 is treated as type 4. The value is also written back to the
 				// row, because the second loop reads BOMDoorFormulaType again and would otherwise
 				// get status -1.
@@ -265,7 +265,7 @@ namespace ZENROVIO.BLLWP
 					bindDetail["BOMDoorFormulaType"] = 4;
 				}
 				t_Status formulaStatus = new t_Status(formulaType - 1);
-				int detailIndex = cmr(bindDetail["DetailIndex"]);
+				int detailIndex = ObjToInt(bindDetail["DetailIndex"]);
 
 				// For statuses 2 and 3 the secondary quantity formula always copies the main
 				// quantity formula.
@@ -283,7 +283,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(attrib1.Value))
 				{
 					string key = "IC1_" + id;
-					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Number, key, "", attrib1.Value, true);
+					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Decimal, key, "", attrib1.Value, true);
 					BuildParameters_TryCatch(e, info, dictDoorParmCodeInfo, detailStruct + "【" + ckg["ItemAttrib1"] + "公式】", ref parameters, ref rowDetail);
 					if (!dictDoorParmCodeInfo.ContainsKey(key))
 					{
@@ -293,7 +293,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(attrib2.Value))
 				{
 					string key = "IC2_" + id;
-					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Number, key, "", attrib2.Value, true);
+					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Decimal, key, "", attrib2.Value, true);
 					BuildParameters_TryCatch(e, info, dictDoorParmCodeInfo, detailStruct + "【" + ckg["ItemAttrib2"] + "公式】", ref parameters, ref rowDetail);
 					if (!dictDoorParmCodeInfo.ContainsKey(key))
 					{
@@ -303,7 +303,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(attrib3.Value))
 				{
 					string key = "IC3_" + id;
-					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Number, key, "", attrib3.Value, true);
+					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Decimal, key, "", attrib3.Value, true);
 					BuildParameters_TryCatch(e, info, dictDoorParmCodeInfo, detailStruct + "【" + ckg["ItemAttrib3"] + "公式】", ref parameters, ref rowDetail);
 					if (!dictDoorParmCodeInfo.ContainsKey(key))
 					{
@@ -313,7 +313,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(attrib4.Value))
 				{
 					string key = "IC4_" + id;
-					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Text, key, "", attrib4.Value, true);
+					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.String, key, "", attrib4.Value, true);
 					BuildParameters_TryCatch(e, info, dictDoorParmCodeInfo, detailStruct + "【" + ckg["ItemAttrib4"] + "公式】", ref parameters, ref rowDetail);
 					if (!dictDoorParmCodeInfo.ContainsKey(key))
 					{
@@ -323,7 +323,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(attrib5.Value))
 				{
 					string key = "IC5_" + id;
-					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Text, key, "", attrib5.Value, true);
+					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.String, key, "", attrib5.Value, true);
 					BuildParameters_TryCatch(e, info, dictDoorParmCodeInfo, detailStruct + "【" + ckg["ItemAttrib5"] + "公式】", ref parameters, ref rowDetail);
 					if (!dictDoorParmCodeInfo.ContainsKey(key))
 					{
@@ -333,7 +333,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(attrib6.Value))
 				{
 					string key = "IC6_" + id;
-					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Text, key, "", attrib6.Value, true);
+					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.String, key, "", attrib6.Value, true);
 					BuildParameters_TryCatch(e, info, dictDoorParmCodeInfo, detailStruct + "【" + ckg["ItemAttrib6"] + "公式】", ref parameters, ref rowDetail);
 					if (!dictDoorParmCodeInfo.ContainsKey(key))
 					{
@@ -342,7 +342,7 @@ namespace ZENROVIO.BLLWP
 				}
 				{
 					string key = "CQ_" + id;
-					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Number, key, "", childQty.Value, true);
+					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Decimal, key, "", childQty.Value, true);
 					BuildParameters_TryCatch(e, info, dictDoorParmCodeInfo, detailStruct + "【主数量公式】", ref parameters, ref rowDetail);
 					if (!dictDoorParmCodeInfo.ContainsKey(key))
 					{
@@ -351,7 +351,7 @@ namespace ZENROVIO.BLLWP
 				}
 				{
 					string key = "SQ_" + id;
-					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Number, key, "", childSndQty.Value, true);
+					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Decimal, key, "", childSndQty.Value, true);
 					BuildParameters_TryCatch(e, info, dictDoorParmCodeInfo, detailStruct + "【辅助数量公式】", ref parameters, ref rowDetail);
 					if (!dictDoorParmCodeInfo.ContainsKey(key))
 					{
@@ -361,7 +361,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(incision.Value))
 				{
 					string key = "DF_" + id;
-					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Text, key, "", incision.Value, true);
+					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.String, key, "", incision.Value, true);
 					BuildParameters_TryCatch(e, info, dictDoorParmCodeInfo, detailStruct + "【切角角度公式】", ref parameters, ref rowDetail);
 					if (!dictDoorParmCodeInfo.ContainsKey(key))
 					{
@@ -370,7 +370,7 @@ namespace ZENROVIO.BLLWP
 				}
 				{
 					string key = "EC_" + id;
-					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Logic, key, "", effect.Value, true);
+					ParamCodeInfo info = new ParamCodeInfo(key, enDoorParmDBType.Boolean, key, "", effect.Value, true);
 					BuildParameters_TryCatch(e, info, dictDoorParmCodeInfo, detailStruct + "【生效公式】", ref parameters, ref rowDetail);
 					if (!dictDoorParmCodeInfo.ContainsKey(key))
 					{
@@ -385,7 +385,7 @@ namespace ZENROVIO.BLLWP
 
 			if (detailItem != "")
 			{
-				cnd(e, parameters, detailItem, "更多绑定(整窗绑定)", ref dictDoorParmCodeInfo);
+				ExecuteParametersFormula(e, parameters, detailItem, "更多绑定(整窗绑定)", ref dictDoorParmCodeInfo);
 			}
 
 			// This second pass reads the evaluated values back by the same prefixed keys. It has
@@ -393,9 +393,9 @@ namespace ZENROVIO.BLLWP
 			foreach (DataRowView bindDetail in cju)
 			{
 				t_BigID bindDetailID = new t_BigID(bindDetail["FactorySeriesBindDetailID"]);
-				t_BigID structNCodeID = new t_BigID(cmt(bindDetail["BOMDoorStructNCodeID"]));
-				t_BigID childItemNCodeID = new t_BigID(cmt(bindDetail["ChildItemNCodeID"]));
-				t_Status formulaStatus = new t_Status(cmr(bindDetail["BOMDoorFormulaType"]) - 1);
+				t_BigID structNCodeID = new t_BigID(ObjToLong(bindDetail["BOMDoorStructNCodeID"]));
+				t_BigID childItemNCodeID = new t_BigID(ObjToLong(bindDetail["ChildItemNCodeID"]));
+				t_Status formulaStatus = new t_Status(ObjToInt(bindDetail["BOMDoorFormulaType"]) - 1);
 				t_nDesc description = new t_nDesc(bindDetail["Description"]);
 				t_Status installDirection = new t_Status(string.Equals(bindDetail["InStallDirection"].ToString(), "横") ? 0 : 1);
 				t_ID detailIndex = new t_ID(bindDetail["DetailIndex"]);
@@ -465,7 +465,7 @@ namespace ZENROVIO.BLLWP
 				// formula before it is stored.
 				if (!int.TryParse(effectFormula, out effectValue))
 				{
-					ParamCodeInfo effectInfo = new ParamCodeInfo("Effect", enDoorParmDBType.Logic, "Effect", "", effectFormula, true);
+					ParamCodeInfo effectInfo = new ParamCodeInfo("Effect", enDoorParmDBType.Boolean, "Effect", "", effectFormula, true);
 					cis.CalculateFormula(e, ref effectInfo);
 					effectFormula = effectInfo.ParmValue;
 				}

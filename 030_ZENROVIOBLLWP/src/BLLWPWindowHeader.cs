@@ -10,6 +10,7 @@ using ZENROVIO.DALProfile;
 using ZENROVIO.DALFactoryWP;
 using ZENROVIO.IBLLMM;
 using ZENROVIO.IDALWP;
+using DataAccess = ZENROVIO.DALFactoryWP.DataOpeartion;
 using System.Runtime.CompilerServices;
 
 namespace ZENROVIO.BLLWP
