@@ -80,7 +80,7 @@ namespace ZENROVIO.BLLWP
                 string configCode = dr["ConfigParmName"].ToString().Trim();
                 string columnName = dr["ConfigParmColumnName"].ToString().Trim();
 
-                int dbType = Converter.ToInt32(dr["DoorParmDBType"]);
+                int dbType = Convert.ToInt32(dr["DoorParmDBType"]);
 
                 ParamCodeInfo defaultInfo=null;
 
@@ -123,7 +123,7 @@ namespace ZENROVIO.BLLWP
             {
                 string codeParm = dr["BillSettingCode"].ToString().Trim();
                 string value = dr["BillSettingValue"].ToString().Trim();
-                int ceType = Converter.ToInt32(dr["DoorParmDBType"]);
+                int ceType = Convert.ToInt32(dr["DoorParmDBType"]);
                 // Boolean settings are reduced to "1" for "True" or "1" and to "0" for anything
                 // else, including an empty value.
                 if (ceType == (Int32)enDoorParmDBType.Boolean)

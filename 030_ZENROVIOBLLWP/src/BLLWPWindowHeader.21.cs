@@ -37,7 +37,7 @@ namespace ZENROVIO.BLLWP
                     // glassInfo1 and glassInfo2 are reused for every lookup, so their values must
                     // be stored in a new GlassInfo right away, before the next call overwrites
                     // them.
-                    cis.GetGlassInfo(e, new t_BigID(clh), ref glassInfo1, ref glassInfo2);
+                    cis.GetGlassInfo(e, new t_BigID(clh), out glassInfo1, out glassInfo2);
                     glassInfos.Add(clh, new GlassInfo(glassInfo1.Value, glassInfo2.Value));
                 }
             }
@@ -47,7 +47,7 @@ namespace ZENROVIO.BLLWP
             {
                 if (!glassInfos.ContainsKey(cli))
                 {
-                    cis.GetGlassInfo(e, new t_BigID(cli), ref glassInfo1, ref glassInfo2);
+                    cis.GetGlassInfo(e, new t_BigID(cli), out glassInfo1, out glassInfo2);
                     glassInfos.Add(cli, new GlassInfo(glassInfo1.Value, glassInfo2.Value));
                 }
             }
@@ -57,7 +57,7 @@ namespace ZENROVIO.BLLWP
             {
                 if (!glassInfos.ContainsKey(clj))
                 {
-                    cis.GetGlassInfo(e, new t_BigID(clj), ref glassInfo1, ref glassInfo2);
+                    cis.GetGlassInfo(e, new t_BigID(clj), out glassInfo1, out glassInfo2);
                     glassInfos.Add(clj, new GlassInfo(glassInfo1.Value, glassInfo2.Value));
                 }
             }
@@ -73,7 +73,7 @@ namespace ZENROVIO.BLLWP
                 {
                     if (!glassInfos.ContainsKey(doubleGlassId))
                     {
-                        cis.GetGlassInfo(e, new t_BigID(doubleGlassId), ref glassInfo1, ref glassInfo2);
+                        cis.GetGlassInfo(e, new t_BigID(doubleGlassId), out glassInfo1, out glassInfo2);
                         glassInfos.Add(doubleGlassId, new GlassInfo(glassInfo1.Value, glassInfo2.Value));
                     }
                 }
@@ -84,7 +84,7 @@ namespace ZENROVIO.BLLWP
                 {
                     if (!glassInfos.ContainsKey(innerGlassId))
                     {
-                        cis.GetGlassInfo(e, new t_BigID(innerGlassId), ref glassInfo1, ref glassInfo2);
+                        cis.GetGlassInfo(e, new t_BigID(innerGlassId), out glassInfo1, out glassInfo2);
                         glassInfos.Add(innerGlassId, new GlassInfo(glassInfo1.Value, glassInfo2.Value));
                     }
                 }
@@ -95,7 +95,7 @@ namespace ZENROVIO.BLLWP
                 {
                     if (!glassInfos.ContainsKey(outerGlassId))
                     {
-                        cis.GetGlassInfo(e, new t_BigID(outerGlassId), ref glassInfo1, ref glassInfo2);
+                        cis.GetGlassInfo(e, new t_BigID(outerGlassId), out glassInfo1, out glassInfo2);
                         glassInfos.Add(outerGlassId, new GlassInfo(glassInfo1.Value, glassInfo2.Value));
                     }
                 }

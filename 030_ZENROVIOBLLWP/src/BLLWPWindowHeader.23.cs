@@ -445,7 +445,7 @@ namespace ZENROVIO.BLLWP
                         // strSNCalcTag, and it can update dicOutParam through the ref argument.
                         if (strSNCalcTag != "")
                         {
-                            BuildParameters(e, outParamCollection, strSNCalcTag, "计算下层玻璃", ref dicOutParam);
+                            ExecuteParametersFormula(e, outParamCollection, strSNCalcTag, "计算下层玻璃", ref dicOutParam);
                         }
 
                         DataRow tsni = tsn.NewRow();

@@ -30,7 +30,7 @@ namespace ZENROVIO.BLLWP
             // for a duplicate key the first registration wins.
             foreach (KeyValuePair<string, ParamCodeInfo> current in this.ckm)
             {
-                base.BuildParameters(e, current.Value, paramInfos, ref parameters, ref paramText);
+                this.BuildParameters(e, current.Value, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(current.Key))
                 {
                     paramInfos.Add(current.Key, current.Value.Copy());
@@ -38,7 +38,7 @@ namespace ZENROVIO.BLLWP
             }
             foreach (KeyValuePair<string, ParamCodeInfo> current2 in this.ckl)
             {
-                base.BuildParameters(e, current2.Value, paramInfos, ref parameters, ref paramText);
+                this.BuildParameters(e, current2.Value, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(current2.Key))
                 {
                     paramInfos.Add(current2.Key, current2.Value.Copy());
@@ -86,7 +86,7 @@ namespace ZENROVIO.BLLWP
                 // Registered as an Int32 parameter whose value is the size or formula text chosen
                 // above.
                 ParamCodeInfo paramCodeInfo = new ParamCodeInfo(paramName, enDoorParmDBType.Long, paramName, "", length, true);
-                base.BuildParameters(e, paramCodeInfo, paramInfos, ref parameters, ref paramText);
+                this.BuildParameters(e, paramCodeInfo, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(paramName))
                 {
                     paramInfos.Add(paramName, paramCodeInfo);
@@ -292,7 +292,7 @@ namespace ZENROVIO.BLLWP
             // are added, because sizes are passed directly as formulas.
             foreach (KeyValuePair<string, ParamCodeInfo> current in this.ckm)
             {
-                base.BuildParameters(e, current.Value, paramInfos, ref parameters, ref paramText);
+                this.BuildParameters(e, current.Value, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(current.Key))
                 {
                     paramInfos.Add(current.Key, current.Value.Copy());
@@ -300,7 +300,7 @@ namespace ZENROVIO.BLLWP
             }
             foreach (KeyValuePair<string, ParamCodeInfo> current2 in this.ckl)
             {
-                base.BuildParameters(e, current2.Value, paramInfos, ref parameters, ref paramText);
+                this.BuildParameters(e, current2.Value, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(current2.Key))
                 {
                     paramInfos.Add(current2.Key, current2.Value.Copy());

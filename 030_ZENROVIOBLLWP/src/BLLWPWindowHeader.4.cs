@@ -157,7 +157,7 @@ namespace ZENROVIO.BLLWP
 			}
 			// When the system parameter is on, TUFX takes TUEX's value and formula. This happens
 			// before the loop evaluates any formula that reads TUFX.
-			if (dicSystemParam.ContainsKey("SlidingGrooveIsSame") && DataConvert.ToInt(dicSystemParam["SlidingGrooveIsSame"]) == 1 && paramCodeTable.ContainsKey("TUFX") && paramCodeTable.ContainsKey("TUEX"))
+			if (dicSystemParam.ContainsKey("SlidingGrooveIsSame") && ObjToInt(dicSystemParam["SlidingGrooveIsSame"]) == 1 && paramCodeTable.ContainsKey("TUFX") && paramCodeTable.ContainsKey("TUEX"))
 			{
 				paramCodeTable["TUFX"].ParmValue = paramCodeTable["TUEX"].ParmValue;
 				paramCodeTable["TUFX"].ParmFormula = paramCodeTable["TUEX"].ParmFormula;
@@ -182,7 +182,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(HeithtParam))
 				{
 					string Hcodekey = "HF_" + UnitFormulaID;
-					ParamCodeInfo parmH = new ParamCodeInfo(Hcodekey, enDoorParmDBType.Long, Hcodekey, "", HeithtParam, blFormula: true);
+					ParamCodeInfo parmH = new ParamCodeInfo(Hcodekey, enDoorParmDBType.Long, Hcodekey, "", HeithtParam, NeedCalculate: true);
 					BuildParameters(e, parmH, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					// When a UnitFormulaID repeats, the first ParamCodeInfo stays in the table.
 					// BuildParameters still runs again for the later row.
@@ -194,7 +194,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(WidthParam))
 				{
 					string Wcodekey = "WF_" + UnitFormulaID;
-					ParamCodeInfo parmW = new ParamCodeInfo(Wcodekey, enDoorParmDBType.Long, Wcodekey, "", WidthParam, blFormula: true);
+					ParamCodeInfo parmW = new ParamCodeInfo(Wcodekey, enDoorParmDBType.Long, Wcodekey, "", WidthParam, NeedCalculate: true);
 					BuildParameters(e, parmW, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					if (!paramCodeTable.ContainsKey(Wcodekey))
 					{
@@ -204,7 +204,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(ColorParam))
 				{
 					string CRcodekey = "CF_" + UnitFormulaID;
-					ParamCodeInfo parmCR = new ParamCodeInfo(CRcodekey, enDoorParmDBType.Decimal, CRcodekey, "", ColorParam, blFormula: true);
+					ParamCodeInfo parmCR = new ParamCodeInfo(CRcodekey, enDoorParmDBType.Decimal, CRcodekey, "", ColorParam, NeedCalculate: true);
 					BuildParameters(e, parmCR, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					if (!paramCodeTable.ContainsKey(CRcodekey))
 					{
@@ -212,7 +212,7 @@ namespace ZENROVIO.BLLWP
 					}
 				}
 				string Ncodekey = "NF_" + UnitFormulaID;
-				ParamCodeInfo parmN = new ParamCodeInfo(Ncodekey, enDoorParmDBType.Long, Ncodekey, "", NeedQtyParam, blFormula: true);
+				ParamCodeInfo parmN = new ParamCodeInfo(Ncodekey, enDoorParmDBType.Long, Ncodekey, "", NeedQtyParam, NeedCalculate: true);
 				BuildParameters(e, parmN, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 				if (!paramCodeTable.ContainsKey(Ncodekey))
 				{
@@ -221,7 +221,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(AngleParam))
 				{
 					string Acodekey = "AF_" + UnitFormulaID;
-					ParamCodeInfo parmA = new ParamCodeInfo(Acodekey, enDoorParmDBType.Decimal, Acodekey, "", AngleParam, blFormula: true);
+					ParamCodeInfo parmA = new ParamCodeInfo(Acodekey, enDoorParmDBType.Decimal, Acodekey, "", AngleParam, NeedCalculate: true);
 					BuildParameters(e, parmA, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					if (!paramCodeTable.ContainsKey(Acodekey))
 					{
@@ -229,7 +229,7 @@ namespace ZENROVIO.BLLWP
 					}
 				}
 				string Ecodekey = "EF_" + UnitFormulaID;
-				ParamCodeInfo parmE = new ParamCodeInfo(Ecodekey, enDoorParmDBType.String, Ecodekey, "", EffectlParam, blFormula: true);
+				ParamCodeInfo parmE = new ParamCodeInfo(Ecodekey, enDoorParmDBType.String, Ecodekey, "", EffectlParam, NeedCalculate: true);
 				BuildParameters(e, parmE, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 				if (!paramCodeTable.ContainsKey(Ecodekey))
 				{
@@ -281,7 +281,7 @@ namespace ZENROVIO.BLLWP
 			List<int> RequiredReCalFittingTypeList = new List<int>();
 			foreach (DataRow item3 in reCalFittingTypeTable.Rows)
 			{
-				int structType = DataConvert.ToInt(item3["BOMDoorStructType"]);
+				int structType = ObjToInt(item3["BOMDoorStructType"]);
 				RequiredReCalFittingTypeList.Add(structType);
 			}
 			// Second pass: the values worked out in the first pass are read back by their keys and
@@ -325,7 +325,7 @@ namespace ZENROVIO.BLLWP
 				// that value is positive.
 				if (StructItem == 35 && fanStructType == 75)
 				{
-					int structType2 = DataConvert.ToInt(dr["StructType"]);
+					int structType2 = ObjToInt(dr["StructType"]);
 					if (structType2 > 0)
 					{
 						fanStructType = structType2;
@@ -409,7 +409,7 @@ namespace ZENROVIO.BLLWP
 				// as a formula.
 				if (!int.TryParse(effectlToCalc, out var effectCountToCalc))
 				{
-					ParamCodeInfo parmEffectFormula = new ParamCodeInfo("Effect", enDoorParmDBType.String, "Effect", "", effectlToCalc, blFormula: true);
+					ParamCodeInfo parmEffectFormula = new ParamCodeInfo("Effect", enDoorParmDBType.String, "Effect", "", effectlToCalc, NeedCalculate: true);
 					wpCalculateDal.CalculateFormula(e, ref parmEffectFormula);
 					effectlToCalc = parmEffectFormula.ParmValue;
 				}
@@ -599,12 +599,12 @@ namespace ZENROVIO.BLLWP
 					foreach (DataRow fittingRow in dt4FittingDetail.Rows)
 					{
 						int IsNeedCalculate = 0;
-						int DoorFanNameType = DataConvert.ToInt(fittingRow["DoorFanNameType"]);
-						int FittingInstallType = DataConvert.ToInt(fittingRow["FittingInstallType"]);
+						int DoorFanNameType = ObjToInt(fittingRow["DoorFanNameType"]);
+						int FittingInstallType = ObjToInt(fittingRow["FittingInstallType"]);
 						DataRow[] selectRows = dt4DoorFanNeedCalItem.Select(string.Format("DoorFanNameType={0} and FittingInstallType={1}", DoorFanNameType.ToString(), FittingInstallType.ToString()));
 						if (selectRows.Length != 0)
 						{
-							IsNeedCalculate = DataConvert.ToInt(selectRows[0]["IsNeedCalculate"]);
+							IsNeedCalculate = ObjToInt(selectRows[0]["IsNeedCalculate"]);
 						}
 						// A fitting is skipped when it has no item, when it is marked as needing
 						// calculation, or when its quantity is not positive.

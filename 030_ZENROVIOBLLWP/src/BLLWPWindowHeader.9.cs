@@ -14,6 +14,7 @@ using ZENROVIO.PubFun;
 using ZENROVIO.IDALSM;
 using ZENROVIO.BLLCommon;
 using CYSAREX.DWPUB.Contants;
+using ParamCodeInfo = ZENROVIO.IDALWP.ParamCodeInfo;
 namespace ZENROVIO.BLLWP
 {
     /// <summary>

@@ -101,7 +101,9 @@ namespace ZENROVIO.BLLWP
         private IDALWPFactorySeriesParmValue cix = (IDALWPFactorySeriesParmValue)DataAccess.CreateWPFactorySeriesParmValue();
         private IDALWPFactoryProductSetting ciz = (IDALWPFactoryProductSetting)DataAccess.CreateWPFactoryProductSetting();
         private IDALWPUnitFormula wpUnitFormulaDal = (IDALWPUnitFormula)DataAccess.CreateWPUnitFormula();
-        private IDALWPFactorySeriesStruct mFactorySeriesStruct = (IDALWPFactorySeriesStruct)DataAccess.CreateWPFactorySeriesStruct();
+        private IDALWPWindowHeader mFactorySeriesStruct = (IDALWPWindowHeader)DataAccess.CreateWPWindowHeader();
+        private IDALWPFactorySeries mSMInvoiceDetail = (IDALWPFactorySeries)DataAccess.CreateWPFactorySeries();
+        private IDALWPFactorySeries doorFanMaterialSetDal = (IDALWPFactorySeries)DataAccess.CreateWPFactorySeries();
 
         // framework calls the pieces make through short-named helpers
         private static object cph(DataRow row, string column) { return row[column]; }
@@ -116,7 +118,7 @@ namespace ZENROVIO.BLLWP
         private static int cpf(DataRowCollection rows) { return rows.Count; }
         private static DataRow cpg(DataRowCollection rows, int index) { return rows[index]; }
         private static void cpi(IDisposable item) { item.Dispose(); }
-        private static object cpv(string text, char[] chars) { return text.Trim(chars); }
+        private static string cpv(string text, char[] chars) { return text.Trim(chars); }
         private static object cpw(string text) { return text.ToUpper(); }
         private static bool cqb(string a, string b) { return a == b; }
         private static object cqc(ParamCodeInfo info) { return info.Copy(); }

@@ -230,7 +230,7 @@ namespace ZENROVIO.BLLWP
             mWPFactorySeriesStructDataView = new DataView();
             // The door-series business object comes from the factory by numeric code. It provides
             // UpdatePriceSerialize, which the write methods call after changing window types.
-            mBLLWPDoorStructSeries = (IBLLWPDoorStructSeries)BLLFactory.CreateBLLObject(1230607);
+            mBLLWPDoorStructSeries = (IBLLWPDoorStructSeries)BLLHelper.RaiseGetBLLObjectEvent(1230607);
             mDALWPDoorAgainstLineProgram = (IDALWPDoorAgainstLineProgram)DataAccess.CreateWPDoorAgainstLineProgram();
             mDALSMInvoiceDetailWPSubject = (IDALSMInvoiceDetailWPSubject)DataAccess.CreateSMInvoiceDetailWPSubject();
             mDALWPMaterialStruct = (IDALWPMaterialStruct)DataAccess.CreateWPMaterialStruct();
