@@ -331,10 +331,10 @@ namespace ZENROVIO.BLLWP
 								// material on that face: the inner material takes the inner colour
 								// and the outer material takes the outer colour. A face name from
 								// the disconnect item replaces the bare letter.
-								if (( mIsFaceColor))
+								if (( clk))
 								{
-									var innerSideColor = mInnerColor;
-									var outerSideColor = mOuterColor;
+									var innerSideColor = clf;
+									var outerSideColor = clg;
 									var innerMaterial = structRow["InnerMaterial"].ToString().TrimEnd();
 									var outerMaterial = structRow["OuterMaterial"].ToString().TrimEnd();
 									var faceAColor = "";
@@ -376,13 +376,13 @@ namespace ZENROVIO.BLLWP
 									{
 										if (( colorType == 2))
 										{
-											colorValue = "'" + mOuterColor + "'";
+											colorValue = "'" + clg + "'";
 										}
 										else
 										{
 											if (( colorType == 1))
 											{
-												colorValue = "'" + mInnerColor + "'";
+												colorValue = "'" + clf + "'";
 											}
 										}
 									}
@@ -393,8 +393,8 @@ namespace ZENROVIO.BLLWP
 									{
 										var reversedFaceAColor = "";
 										var reversedFaceBColor = "";
-										innerSideColor = mOuterColor;
-										outerSideColor = mInnerColor;
+										innerSideColor = clg;
+										outerSideColor = clf;
 										if (( disconnectItemTable.Rows.Count > 0))
 										{
 											if (( disconnectItemTable.Rows[0]["FaceAName"] != null && disconnectItemTable.Rows[0]["FaceAName"].ToString() != ""))
@@ -426,7 +426,7 @@ namespace ZENROVIO.BLLWP
 								// colour mode is on.
 								if (( colorType == 0))
 								{
-									colorValue = this.GetFixedColorFormula(e, structRow);
+									colorValue = this.GetFixedColorCode(e, structRow);
 								}
 								// An empty result keeps the caller's colour formula.
 								if (( colorValue != ""))
@@ -485,7 +485,7 @@ namespace ZENROVIO.BLLWP
 								}
 								if (( materialTypeID == 3 || materialTypeID == 35 || materialTypeID == 83 && ( bomDoorStructType == 115 || bomDoorStructType == 116) || materialTypeID == 87 || materialTypeID == 95 || materialTypeID == 100 || materialTypeID == 114 || materialTypeID == 117 || materialTypeID == 121))
 								{
-									colorText = GetSashColorFormula(e, childItemNCodeID, seriesMaterialRow, doorIndex.Value.Value, out innerDescText, out outerDescText, out innerValueNumber, out outerValueNumber);
+									colorText = calcArea(e, childItemNCodeID, seriesMaterialRow, doorIndex.Value.Value, out innerDescText, out outerDescText, out innerValueNumber, out outerValueNumber);
 									if (( colorText != ""))
 									{
 										colorFormula.Value = colorText;
@@ -515,7 +515,7 @@ namespace ZENROVIO.BLLWP
 								// same way.
 								if (( materialTypeID == 10 || materialTypeID == 83 && ( bomDoorStructType == 113 || bomDoorStructType == 114)))
 								{
-									var screenColorFormula = GetScreenColorFormula(e, childItemNCodeID, seriesMaterialRow, doorIndex.Value.Value);
+									var screenColorFormula = GetPPIDExpress_BackSTY_Face2(e, childItemNCodeID, seriesMaterialRow, doorIndex.Value.Value);
 									if (( screenColorFormula != ""))
 									{
 										colorFormula.Value = screenColorFormula;
@@ -568,7 +568,7 @@ namespace ZENROVIO.BLLWP
 								}
 								if (( materialTypeID == 6 || materialTypeID == 89 || materialTypeID == 116))
 								{
-									var doorColorFormula = GetDoorColorFormula(e, doorName.Value, seriesMaterialRow);
+									var doorColorFormula = GetPPIDExpress_BackSTY_Face1(e, doorName.Value, seriesMaterialRow);
 									if (( doorColorFormula != ""))
 									{
 										colorFormula.Value = doorColorFormula;
@@ -576,7 +576,7 @@ namespace ZENROVIO.BLLWP
 								}
 								if (( materialTypeID == 27 || materialTypeID == 72 || materialTypeID == 45))
 								{
-									var openColorFormula = GetOpenDirectionColorFormula(e, seriesMaterialRow, openDirection.Value.Value, childItemNCodeID);
+									var openColorFormula = GetFaceMaterialCode(e, seriesMaterialRow, openDirection.Value.Value, childItemNCodeID);
 									if (( openColorFormula != ""))
 									{
 										colorFormula.Value = openColorFormula;
@@ -584,7 +584,7 @@ namespace ZENROVIO.BLLWP
 								}
 								if (( materialTypeID == 18 || materialTypeID == 19 || materialTypeID == 20 || materialTypeID == 22 || materialTypeID == 28 || materialTypeID == 29 || materialTypeID == 48 || materialTypeID == 51 || materialTypeID == 65 || materialTypeID == 67 || materialTypeID == 68 || materialTypeID == 73 || materialTypeID == 74 || materialTypeID == 81 || materialTypeID == 123 || materialTypeID == 209))
 								{
-									var accessoryColorFormula = GetAccessoryColorFormula(e, childItemNCodeID, seriesMaterialRow, ref innerDescText, ref outerDescText);
+									var accessoryColorFormula = calcArea(e, childItemNCodeID, seriesMaterialRow, ref innerDescText, ref outerDescText);
 									innerDesc = new t_Desc(innerDescText);
 									outerDesc = new t_Desc(outerDescText);
 									if (( accessoryColorFormula != ""))
@@ -595,7 +595,7 @@ namespace ZENROVIO.BLLWP
 							}
 							// This runs even when seriesMaterialRow is null, and any non-empty
 							// result replaces the colour chosen above.
-							colorText = GetFixedColorFormula(e, seriesMaterialRow);
+							colorText = GetFixedColorCode(e, seriesMaterialRow);
 							if (( colorText != ""))
 							{
 								colorFormula.Value = colorText;
@@ -635,7 +635,7 @@ namespace ZENROVIO.BLLWP
 					{
 						structParamText = new t_nText(paramDictionary["B22"]);
 					}
-					this.AddStructChildItems(e, doorName , factorySeriesStructID , lengthFormula , widthFormula , colorFormula , qtyFormula , itemStatus , positionFormula , windowHeaderID , parentDetailID , doorIndex , sortIndex , displayIndexSeq , calcStatus , itemTags , detailTable , unitID , positionID , sectionID , groupID , materialClassType , installDescription , ref resultTable , isWindowBent , installPosition , level , structParamText );
+					this.cmn(e, doorName , factorySeriesStructID , lengthFormula , widthFormula , colorFormula , qtyFormula , itemStatus , positionFormula , windowHeaderID , parentDetailID , doorIndex , sortIndex , displayIndexSeq , calcStatus , itemTags , detailTable , unitID , positionID , sectionID , groupID , materialClassType , installDescription , ref resultTable , isWindowBent , installPosition , level , structParamText );
 				}
 			}
 			if (( generateSelf))
@@ -710,7 +710,7 @@ namespace ZENROVIO.BLLWP
 				}
 				// All fields gathered above are passed on in one call. The tags, formulas and door
 				// index may have been changed by the steps above.
-				this.AddChildItem(e, doorName , itemKind , parentDetailID , doorIndex , windowHeaderID , doorStructType , lengthFormula , widthFormula , heightFormula , colorFormula , areaFormula , weightFormula , qtyFormula , itemStatus , unitID , positionID , sectionID , groupID , positionFormula , structFlagFormula , displayIndexSeq , factorySeriesMaterialID , childItemNCodeID , sourceItemID , isManual , sortIndex , itemDescription , seriesMaterialName , calcStatus , quantity , itemTags , childItemFormulaType , scrapPercent , isBackFlush , workProcedureNCodeID , bomDoorUnitPrice , bomDoorAddPriceFormula , childItemEvaluatePrice , childItemEvaluateFormula , purchaseWorkProcedureNCodeID , doorExplainFormula , isRelateProductionTask , isNotGenToChild , purchaseWorkProcedureFormula , materialClassType , remarks , paramValues , sourceRow , ref resultTable , colorStatus , rate , produceRemarks , notMerge , isWindowBent , innerDesc , outerDesc , innerValue , outerValue );
+				this.FillBOMDoorMaterialRow(e, doorName , itemKind , parentDetailID , doorIndex , windowHeaderID , doorStructType , lengthFormula , widthFormula , heightFormula , colorFormula , areaFormula , weightFormula , qtyFormula , itemStatus , unitID , positionID , sectionID , groupID , positionFormula , structFlagFormula , displayIndexSeq , factorySeriesMaterialID , childItemNCodeID , sourceItemID , isManual , sortIndex , itemDescription , seriesMaterialName , calcStatus , quantity , itemTags , childItemFormulaType , scrapPercent , isBackFlush , workProcedureNCodeID , bomDoorUnitPrice , bomDoorAddPriceFormula , childItemEvaluatePrice , childItemEvaluateFormula , purchaseWorkProcedureNCodeID , doorExplainFormula , isRelateProductionTask , isNotGenToChild , purchaseWorkProcedureFormula , materialClassType , remarks , paramValues , sourceRow , ref resultTable , colorStatus , rate , produceRemarks , notMerge , isWindowBent , innerDesc , outerDesc , innerValue , outerValue );
 			}
 		}
     }

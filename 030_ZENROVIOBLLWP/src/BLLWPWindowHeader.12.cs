@@ -594,7 +594,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                     purchaseProcedureFormula.SetValueWithObject(row["PurchaseWorkProcedureFormula"]);
                 }
 
-                cmm(e, windowNo, new PID(formulaType.Value), ownerId, itemId, sourceId, default(PID),
+                FillBOMDoorMaterialRow(e, windowNo, new PID(formulaType.Value), ownerId, itemId, sourceId, default(PID),
                     attrib1, attrib2, attrib3, attrib4, attrib5, attrib6, childQty, direction,
                     default(PID), default(PID), default(PID), default(PID),
                     cutFormula, new PFormula("1"), detailIndex, default(PBigID), childItemId, structId,

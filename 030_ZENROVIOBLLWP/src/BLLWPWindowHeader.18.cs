@@ -89,12 +89,12 @@ namespace ZENROVIO.BLLWP
                 switch (MaterialColorType)
                 {
                     // Example: inner "A", outer "B", faceFlag 0 gives faceA = name +
-                    // _employeeCardID and faceB = name + _employeeName; faceFlag 1 swaps those two
+                    // clg and faceB = name + clf; faceFlag 1 swaps those two
                     // values.
                     case 3:
                         {
-                            string innerName = faceFlag == 0 ? _employeeCardID : _employeeName;
-                            string outerName = faceFlag == 0 ? _employeeName : _employeeCardID;
+                            string innerName = faceFlag == 0 ? clg : clf;
+                            string outerName = faceFlag == 0 ? clf : clg;
 
                             // A FaceAName that is DBNull gives "" from ToString(), so it takes the
                             // literal "A" branch, as an empty name does.
@@ -120,17 +120,17 @@ namespace ZENROVIO.BLLWP
                     // Colour types 1 and 2 ignore the faces and return one employee value for both
                     // out parameters.
                     case 2:
-                        LightGrillDirection = _employeeCardID;
-                        Distance = _employeeCardID;
+                        LightGrillDirection = clg;
+                        Distance = clg;
                         Width = 0f;
                         Height = 0f;
-                        return "'" + _employeeCardID + "'";
+                        return "'" + clg + "'";
                     case 1:
-                        LightGrillDirection = _employeeName;
-                        Distance = _employeeName;
+                        LightGrillDirection = clf;
+                        Distance = clf;
                         Width = 0f;
                         Height = 0f;
-                        return "'" + _employeeName + "'";
+                        return "'" + clf + "'";
                     // Only colour type 6 fills Width and Height, with DBNull lengths read as 0;
                     // faceA and faceB stay "" here, so the returned text is always "''".
                     case 6:
@@ -141,8 +141,8 @@ namespace ZENROVIO.BLLWP
                             // Face A is matched on the inner material first, face B on the outer
                             // first, so a part with both materials on one face gives different
                             // results for A and B.
-                            LightGrillDirection = innermaterial == "A" ? _employeeName : (outerMaterial == "A" ? _employeeCardID : "");
-                            Distance = outerMaterial == "B" ? _employeeCardID : (innermaterial == "B" ? _employeeName : "");
+                            LightGrillDirection = innermaterial == "A" ? clf : (outerMaterial == "A" ? clg : "");
+                            Distance = outerMaterial == "B" ? clg : (innermaterial == "B" ? clf : "");
                         }
                         else
                         {
@@ -162,7 +162,7 @@ namespace ZENROVIO.BLLWP
             Distance = "";
             Width = 0f;
             Height = 0f;
-            return GetDefaultText(e);
+            return GetDefaultString(e);
         }
 
         /// <summary>
@@ -218,17 +218,17 @@ namespace ZENROVIO.BLLWP
                 string faceA;
                 string faceB;
 
-                // Unlike the other overload, inner always pairs with _employeeName and outer with
-                // _employeeCardID; there is no grill-type swap.
+                // Unlike the other overload, inner always pairs with clf and outer with
+                // clg; there is no grill-type swap.
                 if (_dtEEE.Rows.Count > 0 && _dtEEE.Rows[0]["FaceAName"] != null && _dtEEE.Rows[0]["FaceAName"].ToString() != "")
-                    faceA = innermaterial == "A" ? _dtEEE.Rows[0]["FaceAName"] + _employeeName : (outerMaterial == "A" ? _dtEEE.Rows[0]["FaceAName"] + _employeeCardID : "");
+                    faceA = innermaterial == "A" ? _dtEEE.Rows[0]["FaceAName"] + clf : (outerMaterial == "A" ? _dtEEE.Rows[0]["FaceAName"] + clg : "");
                 else
-                    faceA = innermaterial == "A" ? "A" + _employeeName : (outerMaterial == "A" ? "A" + _employeeCardID : "");
+                    faceA = innermaterial == "A" ? "A" + clf : (outerMaterial == "A" ? "A" + clg : "");
 
                 if (_dtEEE.Rows.Count > 0 && _dtEEE.Rows[0]["FaceBName"] != null && _dtEEE.Rows[0]["FaceBName"].ToString() != "")
-                    faceB = innermaterial == "B" ? _dtEEE.Rows[0]["FaceBName"] + _employeeName : (outerMaterial == "B" ? _dtEEE.Rows[0]["FaceBName"] + _employeeCardID : "");
+                    faceB = innermaterial == "B" ? _dtEEE.Rows[0]["FaceBName"] + clf : (outerMaterial == "B" ? _dtEEE.Rows[0]["FaceBName"] + clg : "");
                 else
-                    faceB = innermaterial == "B" ? "B" + _employeeName : (outerMaterial == "B" ? "B" + _employeeCardID : "");
+                    faceB = innermaterial == "B" ? "B" + clf : (outerMaterial == "B" ? "B" + clg : "");
 
                 // Only colour type 6 writes the ref parameters; the other types leave them
                 // unchanged.
@@ -237,15 +237,15 @@ namespace ZENROVIO.BLLWP
                     case 3:
                         return ProductSort == 1 ? "'" + faceB + faceA + "'" : "'" + faceA + faceB + "'";
                     case 2:
-                        return "'" + _employeeCardID + "'";
+                        return "'" + clg + "'";
                     case 1:
-                        return "'" + _employeeName + "'";
+                        return "'" + clf + "'";
                     case 6:
                         {
                             string text = "'" + faceA + faceB + "'";
 
-                            LightGrillDirection = innermaterial == "A" ? _employeeName : (outerMaterial == "A" ? _employeeCardID : "");
-                            Distance = outerMaterial == "B" ? _employeeCardID : (innermaterial == "B" ? _employeeName : "");
+                            LightGrillDirection = innermaterial == "A" ? clf : (outerMaterial == "A" ? clg : "");
+                            Distance = outerMaterial == "B" ? clg : (innermaterial == "B" ? clf : "");
 
                             // When ProductSort is 1 the face text and the two ref values are
                             // swapped together, so the text order and the A/B outputs stay
@@ -265,7 +265,7 @@ namespace ZENROVIO.BLLWP
             }
 
             // Reached for unsupported input and for any colour type other than 1, 2, 3 or 6.
-            return GetDefaultText(e);
+            return GetDefaultString(e);
         }
     }
 }

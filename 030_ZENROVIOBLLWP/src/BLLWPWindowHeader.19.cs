@@ -109,7 +109,7 @@ namespace ZENROVIO.BLLWP
             }
             // This method passes the structure type to the fallback. The face-2 methods call the
             // overload without it.
-            return GetExpressionFromBasePPID(executeArgs, i_ThickType);
+            return cmq(executeArgs, i_ThickType);
         }
         /// <summary>
         /// 【非木皮表面A-背部方式】
@@ -148,9 +148,9 @@ namespace ZENROVIO.BLLWP
             // Only material 10, or material 83 with structure type 113 or 114, continues past this
             // point.
             if (i_MTYP != 10 && !(i_MTYP == 83 && (i_ThickType == 113 || i_ThickType == 114)))
-                return GetExpressionFromBasePPID(executeArgs);
+                return GetDefaultString(executeArgs);
             if (!clk)
-                return GetExpressionFromBasePPID(executeArgs);
+                return GetDefaultString(executeArgs);
 
             string sInner = drOrderInfo["InnerMaterial"].ToString().Trim();
             string sOuter = drOrderInfo["OuterMaterial"].ToString().Trim();
@@ -166,7 +166,7 @@ namespace ZENROVIO.BLLWP
                     return "'" + clg + "'";
                 if (i_COLR == 1)
                     return "'" + clf + "'";
-                return GetExpressionFromBasePPID(executeArgs);
+                return GetDefaultString(executeArgs);
             }
 
             // Side 1 puts clf on the inner face. Side 0 swaps the two.
@@ -257,7 +257,7 @@ namespace ZENROVIO.BLLWP
                         return "'" + clg + "'";
                 }
             }
-            return GetExpressionFromBasePPID(executeArgs);
+            return GetDefaultString(executeArgs);
         }
         #endregion
 
@@ -323,7 +323,7 @@ namespace ZENROVIO.BLLWP
                         return "'" + clg + "'";
                 }
             }
-            return GetExpressionFromBasePPID(executeArgs);
+            return GetDefaultString(executeArgs);
         }
         #endregion
     }

@@ -186,7 +186,7 @@ namespace ZENROVIO.BLLWP
                     t_BigID newId;
                     newId = new t_BigID();
                     // 注意输出参数为t_BigID类型
-                    cml(args, new t_BigID(), null, new t_Desc(), new t_ID(0), new t_BigID(), new t_ID(), headerId, new t_ID(structType), ref newId, new t_BigID(), new t_Formula(length), new t_Formula(""), new t_Formula(), new t_Formula(structFormula), new t_Formula(), new t_Formula(), new t_Formula(quantity.ToString()), new t_Status(directionType), new t_ID(leftStruct), new t_ID(rightStruct), new t_ID(topStruct), new t_ID(bottomStruct), new t_Formula(angle), new t_Formula("1"), new t_ID(0), new t_BigID(materialId), new t_ID(), new t_nDesc(), new t_Status(abnormalType), new t_Status(), new t_Qty(), structCodeKey, parameters, new t_Status(2), new t_nText(produceInfo), new t_nDesc(), paramCodes, sourceTable, frameRow, out newRow, ref resultTable, new t_Status(), new t_Float(), new t_Bool(), new t_nDesc(""), location, waistNum);
+                    GenerateSeriesMaterialItem(args, new t_BigID(), null, new t_Desc(), new t_ID(0), new t_BigID(), new t_ID(), headerId, new t_ID(structType), ref newId, new t_BigID(), new t_Formula(length), new t_Formula(""), new t_Formula(), new t_Formula(structFormula), new t_Formula(), new t_Formula(), new t_Formula(quantity.ToString()), new t_Status(directionType), new t_ID(leftStruct), new t_ID(rightStruct), new t_ID(topStruct), new t_ID(bottomStruct), new t_Formula(angle), new t_Formula("1"), new t_ID(0), new t_BigID(materialId), new t_ID(), new t_nDesc(), new t_Status(abnormalType), new t_Status(), new t_Qty(), structCodeKey, parameters, new t_Status(2), new t_nText(produceInfo), new t_nDesc(), paramCodes, sourceTable, frameRow, out newRow, ref resultTable, new t_Status(), new t_Float(), new t_Bool(), new t_nDesc(""), location, waistNum);
                 }
             }
         }
@@ -343,7 +343,7 @@ namespace ZENROVIO.BLLWP
                     t_BigID newId;
                     newId = new t_BigID();
                     // 注意输出参数为t_BigID类型
-                    cml(args, new t_BigID(), null, new t_Desc(), new t_ID(0), new t_BigID(), new t_ID(stickRow["DoorUnitID"]), headerId, new t_ID(structType), ref newId, new t_BigID(), new t_Formula(length), new t_Formula(""), new t_Formula(), new t_Formula(structFormula), new t_Formula(), new t_Formula(), new t_Formula(stickRow["Quantity"].ToString()), new t_Status(directionType), new t_ID(leftStruct), new t_ID(rightStruct), new t_ID(topStruct), new t_ID(bottomStruct), new t_Formula(angle), new t_Formula("1"), new t_ID(0), new t_BigID(materialId), new t_ID(), new t_nDesc(), new t_Status(abnormalType), new t_Status(), new t_Qty(), structCodeKey, parameters, new t_Status(2), new t_nText(produceInfo), new t_nDesc(), paramCodes, sourceTable, stickRow, out newRow, ref resultTable, new t_Status(), new t_Float(), new t_Bool(), new t_nDesc(""), location, waistNum);
+                    GenerateSeriesMaterialItem(args, new t_BigID(), null, new t_Desc(), new t_ID(0), new t_BigID(), new t_ID(stickRow["DoorUnitID"]), headerId, new t_ID(structType), ref newId, new t_BigID(), new t_Formula(length), new t_Formula(""), new t_Formula(), new t_Formula(structFormula), new t_Formula(), new t_Formula(), new t_Formula(stickRow["Quantity"].ToString()), new t_Status(directionType), new t_ID(leftStruct), new t_ID(rightStruct), new t_ID(topStruct), new t_ID(bottomStruct), new t_Formula(angle), new t_Formula("1"), new t_ID(0), new t_BigID(materialId), new t_ID(), new t_nDesc(), new t_Status(abnormalType), new t_Status(), new t_Qty(), structCodeKey, parameters, new t_Status(2), new t_nText(produceInfo), new t_nDesc(), paramCodes, sourceTable, stickRow, out newRow, ref resultTable, new t_Status(), new t_Float(), new t_Bool(), new t_nDesc(""), location, waistNum);
                 }
             }
         }
@@ -468,7 +468,7 @@ namespace ZENROVIO.BLLWP
                     int directionType = ObjToInt(specialRow["DirectionType"]);
                     string angle = "'" + specialRow["Angle"].ToString() + "'";
                     // Every special row gets the same formula from cmp, whatever its StructType.
-                    string structFormula = cmp(args);
+                    string structFormula = GetDefaultString(args);
                     // The material id is read with cmr and widened to long, unlike the frame and
                     // stick paths, which read it with cmt.
                     long materialId = ObjToInt(specialRow["StructMaterialID"]);
@@ -528,7 +528,7 @@ namespace ZENROVIO.BLLWP
                     // Special lines are passed with t_ID(999), an abnormal type of 0 and an empty
                     // produce info, unlike frame and stick lines, which pass 0, the row's
                     // AbnormalType and MaterialProduceInfo.
-                    cml(args, new t_BigID(), null, new t_Desc(leafName), new t_ID(0), new t_BigID(), new t_ID(specialRow["DoorUnitID"]), headerId, new t_ID(structType), ref newId, new t_BigID(), new t_Formula(length), new t_Formula(""), new t_Formula(), new t_Formula(structFormula), new t_Formula(), new t_Formula(), new t_Formula(specialRow["Quantity"].ToString()), new t_Status(directionType), new t_ID(leftStruct), new t_ID(rightStruct), new t_ID(topStruct), new t_ID(bottomStruct), new t_Formula(angle), new t_Formula("1"), new t_ID(999), new t_BigID(materialId), new t_ID(), new t_nDesc(), new t_Status(0), new t_Status(), new t_Qty(), structCodeKey, parameters, new t_Status(2), new t_nText(), new t_nDesc(), paramCodes, sourceTable, specialRow, out newRow, ref resultTable, new t_Status(), new t_Float(), new t_Bool(), new t_nDesc(""), new t_nDesc(location), waistNum);
+                    GenerateSeriesMaterialItem(args, new t_BigID(), null, new t_Desc(leafName), new t_ID(0), new t_BigID(), new t_ID(specialRow["DoorUnitID"]), headerId, new t_ID(structType), ref newId, new t_BigID(), new t_Formula(length), new t_Formula(""), new t_Formula(), new t_Formula(structFormula), new t_Formula(), new t_Formula(), new t_Formula(specialRow["Quantity"].ToString()), new t_Status(directionType), new t_ID(leftStruct), new t_ID(rightStruct), new t_ID(topStruct), new t_ID(bottomStruct), new t_Formula(angle), new t_Formula("1"), new t_ID(999), new t_BigID(materialId), new t_ID(), new t_nDesc(), new t_Status(0), new t_Status(), new t_Qty(), structCodeKey, parameters, new t_Status(2), new t_nText(), new t_nDesc(), paramCodes, sourceTable, specialRow, out newRow, ref resultTable, new t_Status(), new t_Float(), new t_Bool(), new t_nDesc(""), new t_nDesc(location), waistNum);
                 }
             }
         }

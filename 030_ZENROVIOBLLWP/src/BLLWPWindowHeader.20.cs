@@ -53,7 +53,7 @@ namespace ZENROVIO.BLLWP
 			// all other parts use the database part code.
 			if ((iMaterialTypeID != 27 && iMaterialTypeID != 45 && iMaterialTypeID != 72) || !clk)
 			{
-				return GetDBPartCode(v_dalArgs, iStructType);
+				return cmq(v_dalArgs, iStructType);
 			}
 
 			string strInner = v_drRow["InnerMaterial"].ToString().Trim();
@@ -92,7 +92,7 @@ namespace ZENROVIO.BLLWP
 				{
 					return string.Concat("'", strOuterCode, "'");
 				}
-				return GetDBPartCode(v_dalArgs, iStructType);
+				return cmq(v_dalArgs, iStructType);
 			}
 
 			if (iColorType == 3)
@@ -114,7 +114,7 @@ namespace ZENROVIO.BLLWP
 			{
 				return string.Concat("'", strInnerCode, "'");
 			}
-			return GetDBPartCode(v_dalArgs, iStructType);
+			return cmq(v_dalArgs, iStructType);
 		}
 
 		private string GetFixedColorCode(ZENROVIO.DALProfile.DALExecuteArgs v_dalArgs, System.Data.DataRow v_drRow)
@@ -132,7 +132,7 @@ namespace ZENROVIO.BLLWP
 			// replaced.
 			if (strCode.ToUpper().Contains("WPCOLOR"))
 			{
-				string strColor = this.CountFomular(v_dalArgs);
+				string strColor = this.GetDefaultString(v_dalArgs);
 				strCode = strCode.ToUpper().Replace("WPCOLOR", strColor);
 			}
 

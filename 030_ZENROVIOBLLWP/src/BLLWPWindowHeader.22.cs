@@ -497,7 +497,7 @@ namespace ZENROVIO.BLLWP {
                     // cml receives attrib2 in the slot before attrib1, followed by attrib3 to
                     // attrib6. Keep this argument order matched to cml's signature, because
                     // swapping the first two changes which attribute each value fills.
-                    this.cml(e, new t_BigID(), newRow, district, new t_ID(1), headerId, lineId, itemId,
+                    this.GenerateSeriesMaterialItem(e, new t_BigID(), newRow, district, new t_ID(1), headerId, lineId, itemId,
                         itemRegular, ref childItemId, doorStructId, new t_Formula(attrib2), new t_Formula(attrib1), new t_Formula(attrib3), new t_Formula(attrib4),
                         new t_Formula(attrib5), new t_Formula(attrib6), new t_Formula(sndQty), new t_Status(),
                         attribId1, attribId2, attribId3, attribId4, new t_Formula(incision), new t_Formula("1"), new t_ID(0), new t_BigID(), storeId, remark, new t_Status((byte)0),

@@ -275,7 +275,7 @@ namespace ZENROVIO.BLLWP
                 t_BigID resultId = default(t_BigID);
                 // Only produceData is passed as the length; the second size formula is empty, and
                 // the colour comes from cmq for this structType.
-                this.cml(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(new int?(0)), default(t_BigID), new t_ID(row["DoorUnitID"]), seriesId, new t_ID(new int?(structType)), ref resultId, default(t_BigID), new t_Formula(produceData), new t_Formula(""), default(t_Formula), new t_Formula(colorFormula), default(t_Formula), default(t_Formula), new t_Formula(row["Quantity"].ToString()), new t_Status(directionType), new t_ID(new int?(leftStruct)), new t_ID(new int?(rightStruct)), new t_ID(new int?(topStruct)), new t_ID(new int?(bottomStruct)), new t_Formula(angle), new t_Formula("1"), new t_ID(new int?(0)), new t_BigID(new long?(structMaterialId)), default(t_ID), default(t_nDesc), new t_Status(abnormalType), pressInstallType, default(t_Qty), structCodeKey, parameters, new t_Status(new byte?(2)), new t_nText(produceInfo), default(t_nDesc), paramInfos, ruleTable, row, out resultRow, ref resultTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(slidingTrack), new t_nDesc(location), waistNum);
+                this.GenerateSeriesMaterialItem(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(new int?(0)), default(t_BigID), new t_ID(row["DoorUnitID"]), seriesId, new t_ID(new int?(structType)), ref resultId, default(t_BigID), new t_Formula(produceData), new t_Formula(""), default(t_Formula), new t_Formula(colorFormula), default(t_Formula), default(t_Formula), new t_Formula(row["Quantity"].ToString()), new t_Status(directionType), new t_ID(new int?(leftStruct)), new t_ID(new int?(rightStruct)), new t_ID(new int?(topStruct)), new t_ID(new int?(bottomStruct)), new t_Formula(angle), new t_Formula("1"), new t_ID(new int?(0)), new t_BigID(new long?(structMaterialId)), default(t_ID), default(t_nDesc), new t_Status(abnormalType), pressInstallType, default(t_Qty), structCodeKey, parameters, new t_Status(new byte?(2)), new t_nText(produceInfo), default(t_nDesc), paramInfos, ruleTable, row, out resultRow, ref resultTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(slidingTrack), new t_nDesc(location), waistNum);
             }
         }
 
@@ -311,7 +311,7 @@ namespace ZENROVIO.BLLWP
                 int directionType = this.ObjToInt(row["DirectionType"]);
                 int structType = 0;
                 string angle = "'" + row["Angle"].ToString() + "'";
-                string colorFormula = this.cmp(e);
+                string colorFormula = this.GetDefaultString(e);
                 long structMaterialId = this.ObjToLong(row["StructMaterialID"]);
                 int leftStruct = this.ObjToInt(row["LeftStruct"]);
                 int rightStruct = this.ObjToInt(row["RightStruct"]);
@@ -415,7 +415,7 @@ namespace ZENROVIO.BLLWP
                         colorRow["MaterialColorType"] = colorTypeStatus.Value;
                         colorRow["FixedColor"] = fixedColor;
                         colorTable.Rows.Add(colorRow);
-                        colorFormula = this.cnt(e, colorRow);
+                        colorFormula = this.GetFixedColorCode(e, colorRow);
                     }
                 }
                 string sizeH = (row["SizeH"] == DBNull.Value) ? "" : row["SizeH"].ToString();
@@ -450,7 +450,7 @@ namespace ZENROVIO.BLLWP
                 // Width and height are passed as separate formulas. Unlike the special-profile
                 // path, the material ID goes by ref and the structure-material argument is left at
                 // its default.
-                this.cml(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(new int?(0)), default(t_BigID), new t_ID(row["DoorUnitID"]), seriesId, new t_ID(new int?(structType)), ref materialId, default(t_BigID), new t_Formula(sizeW), new t_Formula(sizeH), default(t_Formula), new t_Formula(colorFormula), default(t_Formula), default(t_Formula), new t_Formula(row["Quantity"].ToString()), new t_Status(directionType), new t_ID(new int?(leftStruct)), new t_ID(new int?(rightStruct)), new t_ID(new int?(topStruct)), new t_ID(new int?(bottomStruct)), new t_Formula(angle), new t_Formula("1"), new t_ID(new int?(spIndex)), default(t_BigID), default(t_ID), default(t_nDesc), new t_Status(abnormalType), pressInstallType, default(t_Qty), structCodeKey, parameters, new t_Status(new byte?(2)), default(t_nText), default(t_nDesc), paramInfos, ruleTable, row, out resultRow, ref resultTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(""), new t_nDesc(location), waistNum);
+                this.GenerateSeriesMaterialItem(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(new int?(0)), default(t_BigID), new t_ID(row["DoorUnitID"]), seriesId, new t_ID(new int?(structType)), ref materialId, default(t_BigID), new t_Formula(sizeW), new t_Formula(sizeH), default(t_Formula), new t_Formula(colorFormula), default(t_Formula), default(t_Formula), new t_Formula(row["Quantity"].ToString()), new t_Status(directionType), new t_ID(new int?(leftStruct)), new t_ID(new int?(rightStruct)), new t_ID(new int?(topStruct)), new t_ID(new int?(bottomStruct)), new t_Formula(angle), new t_Formula("1"), new t_ID(new int?(spIndex)), default(t_BigID), default(t_ID), default(t_nDesc), new t_Status(abnormalType), pressInstallType, default(t_Qty), structCodeKey, parameters, new t_Status(new byte?(2)), default(t_nText), default(t_nDesc), paramInfos, ruleTable, row, out resultRow, ref resultTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(""), new t_nDesc(location), waistNum);
             }
         }
     }

@@ -635,7 +635,7 @@ namespace ZENROVIO.BLLWP
                             // but not passed, while SQ goes in as the secondary quantity, and IC2
                             // and IC1 are passed in that order into the first two formula slots.
                             // customKey ties the row to its detail as Custom plus the detail id.
-                            cml(e, customDetailID, customRow, leafDesc, new t_ID((int?)doorFormulaType.Value), new t_BigID(), new t_ID(), headerID, new t_ID(0), ref childItemID, structNCodeID,
+                            GenerateSeriesMaterialItem(e, customDetailID, customRow, leafDesc, new t_ID((int?)doorFormulaType.Value), new t_BigID(), new t_ID(), headerID, new t_ID(0), ref childItemID, structNCodeID,
                                 new t_Formula(itemAttrib2.Value), new t_Formula(itemAttrib1.Value), new t_Formula(), new t_Formula(itemAttrib4.Value),
                                 new t_Formula(), new t_Formula(), new t_Formula(itemSndQty.Value), installDirection, new t_ID(), new t_ID(), new t_ID(), new t_ID(),
                                new t_Formula(itemIncision.Value), new t_Formula("1"), detailIndex, new t_BigID(), new t_ID(), itemDesc,
@@ -691,7 +691,7 @@ namespace ZENROVIO.BLLWP
                                                 t_BigID itemID = new t_BigID(fittingDetail["ItemNCodeID"]);
                                                 t_BigID structID = new t_BigID(fittingDetail["BOMDoorStructID"]);
                                                 DataRow fittingNewRow;
-                                                cml(e, new t_BigID(), null, new t_Desc(leafName), new t_ID((int)enFittingCalType.Doors),
+                                                GenerateSeriesMaterialItem(e, new t_BigID(), null, new t_Desc(leafName), new t_ID((int)enFittingCalType.Doors),
                                                     new t_BigID(), new t_ID(doorUnitID), headerID, new t_ID(), ref itemID, structID, new t_Formula(), new t_Formula(), new t_Formula(), new t_Formula(), new t_Formula(),
                                                     new t_Formula(), new t_Formula(itemQty.ToString()), new t_Status(), new t_ID(leftStruct),
                                                     new t_ID(rightStruct), new t_ID(topStruct), new t_ID(bottomStruct), new t_Formula(), new t_Formula("1"),
@@ -730,7 +730,7 @@ namespace ZENROVIO.BLLWP
                                 {
                                     guideRemark = new t_nDesc("B32=" + customUnitName + ";");
                                 }
-                                cml(e, new t_BigID(), null, new t_Desc(leafName), new t_ID((int)enFittingCalType.Guide),
+                                GenerateSeriesMaterialItem(e, new t_BigID(), null, new t_Desc(leafName), new t_ID((int)enFittingCalType.Guide),
                                     new t_BigID(), new t_ID(doorUnitID), headerID, new t_ID(234), ref guideItemID, new t_BigID(),
                                     new t_Formula(jwValue), new t_Formula(sizeH), new t_Formula(),
                                     new t_Formula("'" + cle + "'"), new t_Formula(), new t_Formula(), new t_Formula("1"),

@@ -449,8 +449,8 @@ namespace ZENROVIO.BLLWP
 
             // Evaluates the header's own parameters in two passes, status 3 then 5, after all
             // window-level values are present so they can refer to them.
-            cmf(e, iFactoryWHID, paramsDic, ref prms, ref sResult, new t_Status(new byte?(3)));
-            cmf(e, iFactoryWHID, paramsDic, ref prms, ref sResult, new t_Status(new byte?(5)));
+            pdpGetvarCommbindparmCalcFormulaSBPlanAttribute(e, iFactoryWHID, paramsDic, ref prms, ref sResult, new t_Status(new byte?(3)));
+            pdpGetvarCommbindparmCalcFormulaSBPlanAttribute(e, iFactoryWHID, paramsDic, ref prms, ref sResult, new t_Status(new byte?(5)));
             #endregion
 
             #region 单元公式参数
@@ -754,7 +754,7 @@ namespace ZENROVIO.BLLWP
                 DataRow drDetail;
                 // Attribute 2 and attribute 1 are passed in this order to match the slots of cml;
                 // the detail row is added to dtOut.
-                cml(e, iFactoryWDetailID, drvFormula.Row, new t_Desc(sLeafName), new t_ID((int?)eFormulaType.Value), new t_BigID(new long?(lUnitProgramID)), new t_ID(new int?(iDoorUnitID)), iFactoryWID, new t_ID(new int?(0)), ref iChildItemNCodeID, lItemSourceNCodeID, new t_Formula(sAttrib2), new t_Formula(sAttrib1), default(t_Formula), new t_Formula(sAttrib4), eItemAttrib5, default(t_Formula), new t_Formula(sSndQty), eInstallDirection, new t_ID(new int?(iLeftStruct)), new t_ID(new int?(iRightStruct)), new t_ID(new int?(iTopStruct)), new t_ID(new int?(iBottomStruct)), new t_Formula(sDoorIncision), new t_Formula(sEffect), iSortID, default(t_BigID), default(t_ID), iDescription, new t_Status(new byte?(0)), default(t_Status), default(t_Qty), default(t_nDesc), prms, new t_Status(new byte?(2)), default(t_nText), default(t_nDesc), paramsDic, dtMoreBind, drvFormula.Row, out drDetail, ref dtOut, eUseQtyFormulaType, iItemSndUOMRate, iItemIsLockRate, new t_nDesc(sSlidingTrack), new t_nDesc(sLocation), iWaistNum);
+                GenerateSeriesMaterialItem(e, iFactoryWDetailID, drvFormula.Row, new t_Desc(sLeafName), new t_ID((int?)eFormulaType.Value), new t_BigID(new long?(lUnitProgramID)), new t_ID(new int?(iDoorUnitID)), iFactoryWID, new t_ID(new int?(0)), ref iChildItemNCodeID, lItemSourceNCodeID, new t_Formula(sAttrib2), new t_Formula(sAttrib1), default(t_Formula), new t_Formula(sAttrib4), eItemAttrib5, default(t_Formula), new t_Formula(sSndQty), eInstallDirection, new t_ID(new int?(iLeftStruct)), new t_ID(new int?(iRightStruct)), new t_ID(new int?(iTopStruct)), new t_ID(new int?(iBottomStruct)), new t_Formula(sDoorIncision), new t_Formula(sEffect), iSortID, default(t_BigID), default(t_ID), iDescription, new t_Status(new byte?(0)), default(t_Status), default(t_Qty), default(t_nDesc), prms, new t_Status(new byte?(2)), default(t_nText), default(t_nDesc), paramsDic, dtMoreBind, drvFormula.Row, out drDetail, ref dtOut, eUseQtyFormulaType, iItemSndUOMRate, iItemIsLockRate, new t_nDesc(sSlidingTrack), new t_nDesc(sLocation), iWaistNum);
             }
             #endregion
         }

@@ -236,8 +236,8 @@ namespace ZENROVIO.BLLWP
 
 			// Status 4 and then status 6 are processed only after every header, ckl and bind
 			// parameter is in the dictionary, so their formulas can refer to those parameters.
-			cmf(e, createBOMKeyID, dictDoorParmCodeInfo, ref parameters, ref detailItem, new t_Status((byte)4));
-			cmf(e, createBOMKeyID, dictDoorParmCodeInfo, ref parameters, ref detailItem, new t_Status((byte)6));
+			pdpGetvarCommbindparmCalcFormulaSBPlanAttribute(e, createBOMKeyID, dictDoorParmCodeInfo, ref parameters, ref detailItem, new t_Status((byte)4));
+			pdpGetvarCommbindparmCalcFormulaSBPlanAttribute(e, createBOMKeyID, dictDoorParmCodeInfo, ref parameters, ref detailItem, new t_Status((byte)6));
 
 			foreach (DataRowView bindDetail in cju)
 			{
@@ -501,7 +501,7 @@ namespace ZENROVIO.BLLWP
 				DataRow childRow;
 				// The child row is added to items through cml; its name is glassCodeKey plus
 				// "_Bind" plus the detail ID.
-				cml(e, bindDetailID, bindDetail.Row, default(t_Desc), new t_ID((int?)formulaStatus.Value), default(t_BigID), default(t_ID), bomKeyID, new t_ID(new int?(0)), ref childItemNCodeID, structNCodeID,
+				GenerateSeriesMaterialItem(e, bindDetailID, bindDetail.Row, default(t_Desc), new t_ID((int?)formulaStatus.Value), default(t_BigID), default(t_ID), bomKeyID, new t_ID(new int?(0)), ref childItemNCodeID, structNCodeID,
 					new t_Formula(firstFormula), new t_Formula(secondFormula), default(t_Formula), new t_Formula(attribFormula), default(t_Formula), default(t_Formula), new t_Formula(sndQtyFormula),
 					installDirection, default(t_ID), default(t_ID), default(t_ID), default(t_ID), new t_Formula(incisionFormula), new t_Formula(effectFormula), detailIndex, default(t_BigID), default(t_ID),
 					description, new t_Status((byte)0), default(t_Status), default(t_Qty), bindName, parameters, new t_Status((byte)2), default(t_nText), default(t_nDesc),

@@ -78,10 +78,7 @@ namespace ZENROVIO.BLLWP
 
         // the current product's values
         private int mInvoiceDetailID;
-        private string mInnerColor = "";
-        private string mOuterColor = "";
         private bool mIsWPDoubleGlass;
-        private bool mIsFaceColor;
         private bool mIsFlexible;
         private bool m_bB18Flag;
         private bool isMergeGlassStruct;
@@ -90,8 +87,6 @@ namespace ZENROVIO.BLLWP
         private long mInnerGlassNCodeID;
         private long mOuterGlassNCodeID;
         private decimal mGlassSpaceWidth;
-        private string _employeeName = "";
-        private string _employeeCardID = "";
         private int ProductSort;
 
         // data-access objects under their short names
