@@ -322,8 +322,8 @@ namespace ZENROVIO.BLLWP
 								// IsGetFormulaValue column, or when that column is null.
 								if (( sourceRow.Table.Columns.Contains("IsGetFormulaValue") == false || ( sourceRow.Table.Columns.Contains("IsGetFormulaValue") && sourceRow["IsGetFormulaValue"] == System.DBNull.Value))) 
 								{
-									lengthFormula.Value = AddDeviationToFormula(lengthFormula.Value, deviationQty);
-									widthFormula.Value = AddDeviationToFormula(widthFormula.Value, deviationQty);
+									lengthFormula.Value = GetCalcFormula(lengthFormula.Value, deviationQty);
+									widthFormula.Value = GetCalcFormula(widthFormula.Value, deviationQty);
 								}
 								var disconnectItemTable = this.mWPDisconnectItem.GetWPDisconnectItem(e, childItemNCodeID);
 								// Face colours are built only in face colour mode. Each face
@@ -454,8 +454,8 @@ namespace ZENROVIO.BLLWP
 							var childDeviationQty = Convert.ToDecimal(childStructRow["DeviationQty"]);
 							if (( sourceRow.Table.Columns.Contains("IsGetFormulaValue") == false || ( sourceRow.Table.Columns.Contains("IsGetFormulaValue") && sourceRow["IsGetFormulaValue"] == System.DBNull.Value))) 
 							{
-								lengthFormula.Value = AddDeviationToFormula(lengthFormula.Value, childDeviationQty);
-								widthFormula.Value = AddDeviationToFormula(widthFormula.Value, childDeviationQty);
+								lengthFormula.Value = GetCalcFormula(lengthFormula.Value, childDeviationQty);
+								widthFormula.Value = GetCalcFormula(widthFormula.Value, childDeviationQty);
 							}
 							var colorText = "";
 							if (( seriesMaterialRow != null))
@@ -543,7 +543,7 @@ namespace ZENROVIO.BLLWP
 									{
 										doorIndex.Value = mDoorIndexes[doorName.Value];
 									}
-									var sashBeadColorFormula = GetSashBeadColorFormula(e, seriesMaterialRow, doorIndex.Value.Value, sashPressInstallType);
+									var sashBeadColorFormula = GetPPIDExpress_BackSTY_Face1_OTHER(e, seriesMaterialRow, doorIndex.Value.Value, sashPressInstallType);
 									if (( sashBeadColorFormula != ""))
 									{
 										colorFormula.Value = sashBeadColorFormula;
@@ -560,7 +560,7 @@ namespace ZENROVIO.BLLWP
 									{
 										doorIndex.Value = mDoorIndexes[doorName.Value];
 									}
-									var screenBeadColorFormula = GetScreenBeadColorFormula(e, seriesMaterialRow, doorIndex.Value.Value, screenPressInstallType);
+									var screenBeadColorFormula = GetPPIDExpress_BackNonSTY_Face2(e, seriesMaterialRow, doorIndex.Value.Value, screenPressInstallType);
 									if (( screenBeadColorFormula != ""))
 									{
 										colorFormula.Value = screenBeadColorFormula;

@@ -362,7 +362,7 @@ namespace ZENROVIO.BLLWP
                 ckj.Add(leafName, convertType);
             }
 
-            cmc(args, orderId, headerId, paramView, leafRow, detailTable, valueMap, sourceTable, ref resultTable);
+            CreateWPLeafDrawStruct(args, orderId, headerId, paramView, leafRow, detailTable, valueMap, sourceTable, ref resultTable);
         }
 
         /// <summary>
@@ -371,7 +371,7 @@ namespace ZENROVIO.BLLWP
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void clw(DALExecuteArgs args, t_BigID orderId, t_BigID headerId, DataView paramView, DataRow leafRow, DataTable detailTable, Dictionary<string, string> valueMap, DataTable sourceTable, ref DataTable resultTable)
         {
-            cmc(args, orderId, headerId, paramView, leafRow, detailTable, valueMap, sourceTable, ref resultTable);
+            CreateWPLeafDrawStruct(args, orderId, headerId, paramView, leafRow, detailTable, valueMap, sourceTable, ref resultTable);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -384,13 +384,13 @@ namespace ZENROVIO.BLLWP
                 ckj.Add(leafName, convertType);
             }
 
-            cmc(args, orderId, headerId, paramView, leafRow, detailTable, valueMap, sourceTable, ref resultTable);
+            CreateWPLeafDrawStruct(args, orderId, headerId, paramView, leafRow, detailTable, valueMap, sourceTable, ref resultTable);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cly(DALExecuteArgs args, t_BigID orderId, t_BigID headerId, DataView paramView, DataRow leafRow, DataTable detailTable, Dictionary<string, string> valueMap, DataTable sourceTable, ref DataTable resultTable)
         {
-            cmc(args, orderId, headerId, paramView, leafRow, detailTable, valueMap, sourceTable, ref resultTable);
+            CreateWPLeafDrawStruct(args, orderId, headerId, paramView, leafRow, detailTable, valueMap, sourceTable, ref resultTable);
         }
 
         /// <summary>

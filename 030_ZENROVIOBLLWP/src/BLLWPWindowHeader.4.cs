@@ -95,7 +95,7 @@ namespace ZENROVIO.BLLWP
 			DateTime time3 = DateTime.Now;
 			// This has to run before the formula loop. It fills tSDbParameterCollection and
 			// paramCodeTable with the leaf parameters that the formulas refer to.
-			InitWPUnitFormulaParametersFromLeaf(e, new t_BigID(UnitProgramID), WPUnitRow, iCustomerID, dr, SMInvoiceWPDistrictList, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey, ref paramCodeTable);
+			cna(e, new t_BigID(UnitProgramID), WPUnitRow, iCustomerID, dr, SMInvoiceWPDistrictList, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey, ref paramCodeTable);
 			if (dicWPLeafRow.ContainsKey(leafName))
 			{
 				DataRow drWPLeaf2 = dicWPLeafRow[leafName];
@@ -240,7 +240,7 @@ namespace ZENROVIO.BLLWP
 			// glass parameters are rewritten before any values are read back.
 			if (planningHasNoGlassStructCodeKey != "")
 			{
-				AlterGlassParmFormascripts(e, tSDbParameterCollection, planningHasNoGlassStructCodeKey, "活动扇/固定玻璃", ref paramCodeTable);
+				ExecuteParametersFormula(e, tSDbParameterCollection, planningHasNoGlassStructCodeKey, "活动扇/固定玻璃", ref paramCodeTable);
 			}
 			// Rows in this table are glass parts that are merged and drawn together by
 			// CreateWPDrawStructMainGlass after the loop, not one by one.
@@ -420,7 +420,7 @@ namespace ZENROVIO.BLLWP
 				string DRGlassBOMInfo = "";
 				if (UnitFormulaType == 1)
 				{
-					GlassRecordInfoToDataSource(row4, leafName, out var childItemNCodeID, out var glassInstallType, out var width, out var glassWidth, out DRGlassBOMInfo);
+					GetGlassSetting(row4, leafName, out var childItemNCodeID, out var glassInstallType, out var width, out var glassWidth, out DRGlassBOMInfo);
 					// The glass install type is passed through iChildItemNCodeID, and the child
 					// item code is passed through iStructRecordID. The merge branch below writes
 					// them back to the matching columns.
@@ -564,7 +564,7 @@ namespace ZENROVIO.BLLWP
 			}
 			if (fWWPDoorUnitFormulaNoGlassTable.Rows.Count > 0)
 			{
-				CreateWPDrawStructMainGlass(e, SMInvoiceWPDistrictList, new t_ID(WPUnitType), iCustomerID, new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), fWWPDoorUnitFormulaNoGlassTable, ref hwDrawTable);
+				cnu(e, SMInvoiceWPDistrictList, new t_ID(WPUnitType), iCustomerID, new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), fWWPDoorUnitFormulaNoGlassTable, ref hwDrawTable);
 			}
 			// The opening-part rows are added for StructItem 1, 4, 6 and 42, and only after all
 			// the formula rows.
@@ -575,7 +575,7 @@ namespace ZENROVIO.BLLWP
 				case 6:
 				case 42:
 					DateTime time10 = DateTime.Now;
-					ReCreateWPDrawStructDaopin(e, iCustomerID, iInvoiceDetailID, dr, SMInvoiceWPDistrictList, default(t_Status), ref hwDrawTable);
+					cme(e, iCustomerID, iInvoiceDetailID, dr, SMInvoiceWPDistrictList, default(t_Status), ref hwDrawTable);
 					DateTime time11 = DateTime.Now;
 					WriteTimeSpan(string.Concat("Span_4_Unit_", StructItem), time10, time11);
 					break;

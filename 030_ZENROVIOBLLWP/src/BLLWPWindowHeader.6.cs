@@ -369,7 +369,7 @@ namespace ZENROVIO.BLLWP
                 sColorDirection = "'外" + clg + "内" + clf + "'";
 
             cjv.RowFilter = "BindType=0";
-            dtMaterialSet = (DataTable)cqm(cis, e, new t_BigID(new long?(lDoorFanMaterialSetID)));
+            dtMaterialSet = (DataTable)cis.GetMaterialSet(e, new t_BigID(new long?(lDoorFanMaterialSetID)));
             if (dtMaterialSet != null && dtMaterialSet.Rows.Count > 0)
                 sDoorFanMaterialSetName = dtMaterialSet.Rows[0]["DoorFanMaterialSetName"].ToString();
 
