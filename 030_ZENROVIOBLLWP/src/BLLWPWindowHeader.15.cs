@@ -134,7 +134,7 @@ namespace ZENROVIO.BLLWP
             }
 
             Dictionary<string, ParamCodeInfo> gaugeParams = new Dictionary<string, ParamCodeInfo>();
-            cnb(sourceSpecialGauge, specialGauge, ref gaugeParams);
+            SplitFormulaVariables(sourceSpecialGauge, specialGauge, ref gaugeParams);
 
             // Sources are processed in this order; since only the first key is recorded, ckm
             // entries shadow later entries with the same code in ckl, structParams or gaugeParams.

@@ -255,7 +255,7 @@ namespace ZENROVIO.BLLWP {
                             paramName = paramCode = doorParamRow["ParmName"].ToString();
                         }
                         if (doorParams.Columns.Contains("ParmDataType")) {
-                            paramType = (enDoorParmDBType)f.bs.cwi(doorParamRow["ParmDataType"].ToString());
+                            paramType = (enDoorParmDBType)ObjToInt(doorParamRow["ParmDataType"].ToString());
                         }
                         if (doorParams.Columns.Contains("ParmValue")) {
                             paramValue = doorParamRow["ParmValue"].ToString();

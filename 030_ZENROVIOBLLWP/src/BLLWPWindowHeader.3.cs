@@ -336,14 +336,14 @@ namespace ZENROVIO.BLLWP
                 long programId = 0L;
                 if (keyParts.Count<string>() == 2)
                 {
-                    programId = keyParts[1].ToString().cwj();
+                    programId = ObjToLong(keyParts[1].ToString());
                 }
                 DataRow programRow = null;
                 // The scan does not stop at the first match, so when program IDs repeat the last
                 // matching row is used.
                 foreach (DataRow candidate in this.ckb.Rows)
                 {
-                    if (candidate["DoorAgainstLineProgramID"].cwj() == programId)
+                    if (ObjToLong(candidate["DoorAgainstLineProgramID"]) == programId)
                     {
                         programRow = candidate;
                     }

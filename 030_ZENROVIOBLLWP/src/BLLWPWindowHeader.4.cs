@@ -157,7 +157,7 @@ namespace ZENROVIO.BLLWP
 			}
 			// When the system parameter is on, TUFX takes TUEX's value and formula. This happens
 			// before the loop evaluates any formula that reads TUFX.
-			if (dicSystemParam.ContainsKey("SlidingGrooveIsSame") && ObjToInt(dicSystemParam["SlidingGrooveIsSame"]) == 1 && paramCodeTable.ContainsKey("TUFX") && paramCodeTable.ContainsKey("TUEX"))
+			if (ckr.ContainsKey("SlidingGrooveIsSame") && ObjToInt(ckr["SlidingGrooveIsSame"]) == 1 && paramCodeTable.ContainsKey("TUFX") && paramCodeTable.ContainsKey("TUEX"))
 			{
 				paramCodeTable["TUFX"].ParmValue = paramCodeTable["TUEX"].ParmValue;
 				paramCodeTable["TUFX"].ParmFormula = paramCodeTable["TUEX"].ParmFormula;
@@ -353,7 +353,7 @@ namespace ZENROVIO.BLLWP
 					materialProduceInfo = row4["MaterialProduceInfo"].ToString().TrimEnd();
 				}
 				int isDrawAbnormalFiller = 0;
-				GetSystemParamValue("IsDrawAbnormalFiller", out isDrawAbnormalFiller);
+				GetProductSettingInt("IsDrawAbnormalFiller", out isDrawAbnormalFiller);
 				// Rows are skipped for abnormal headers. When drawing abnormal fillers is off, a
 				// positive AbnormalType skips formula types 0 and 1. When it is on, AbnormalType
 				// skips type 0, and AbnormalType 4 skips everything except type 1.

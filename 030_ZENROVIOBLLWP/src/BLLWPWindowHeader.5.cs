@@ -53,7 +53,7 @@ namespace ZENROVIO.BLLWP
                 }
             }
             t_Desc leafDesc = new t_Desc(leafName);
-            int structItem = f.bs.cwi(unitRow["StructItem"]);
+            int structItem = ObjToInt(unitRow["StructItem"]);
             if (customUnitID > 0)
             {
                 TSDbParameterCollection parameters = new TSDbParameterCollection();
@@ -648,7 +648,7 @@ namespace ZENROVIO.BLLWP
                     // the custom unit to have a header row.
                     if (structItem == 45)
                     {
-                        int customUnitType = f.bs.cwi(customTable.Rows[0]["CustomUnitType"]);
+                        int customUnitType = ObjToInt(customTable.Rows[0]["CustomUnitType"]);
                         cme(e, headerID, parentID, unitRow, bomParmTable, new t_Status((object)customUnitType), ref resultTable);
                         string customUnitName = customTable.Rows[0]["UnitProgramCustomName"] == DBNull.Value ? "" : customTable.Rows[0]["UnitProgramCustomName"].ToString();
                         // Accessory and guide-rail fittings apply only for custom unit type 0 and
@@ -677,7 +677,7 @@ namespace ZENROVIO.BLLWP
                                         int needCalculate = 0;
                                         if (districtFittings.Columns.Contains("IsNeedCalculate") && fittingDetail["IsNeedCalculate"] != DBNull.Value && fittingDetail["IsNeedCalculate"] != null)
                                         {
-                                            needCalculate = f.bs.cwi(fittingDetail["IsNeedCalculate"]);
+                                            needCalculate = ObjToInt(fittingDetail["IsNeedCalculate"]);
                                         }
                                         // A district fitting is copied only when it has an item
                                         // and is not marked for calculation. Its fixed ItemQty is
