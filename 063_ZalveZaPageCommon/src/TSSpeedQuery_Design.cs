@@ -139,7 +139,7 @@ namespace ZalveZa.PageCommon
             this.txtSearchContent.Size = new System.Drawing.Size(343, 25);
             this.txtSearchContent.TabIndex = 35;
             this.txtSearchContent.Text = "";
-            this.txtSearchContent.TSValueType = enTSTextBoxValueType.Common;
+            this.txtSearchContent.TSValueType = enTSTextBoxValueType.String;
             this.txtRange.Caption = "";
             this.txtRange.CodeColumnName = "ConstText";
             this.txtRange.IDColumnName = "ConstValue";
@@ -148,14 +148,14 @@ namespace ZalveZa.PageCommon
             this.txtRange.Name = "txtRange";
             this.txtRange.NCodeClassID = 0;
             this.txtRange.PromptBizObjID = 0;
-            this.txtRange.PromptButtonType = enPromptButtonType.ComboArrow;
+            this.txtRange.PromptButtonType = enPromptButtonType.Combo;
             this.txtRange.ResetInputPromptDataNextTime = false;
             this.txtRange.SelectionStart = 0;
             this.txtRange.Size = new System.Drawing.Size(343, 25);
             this.txtRange.TabIndex = 36;
             this.txtRange.Text = "";
             this.txtRange.TextColumnName = "ConstText";
-            this.txtRange.ValueMember = enTSTextBoxMemberType.Member3;
+            this.txtRange.ValueMember = enTSTextBoxMemberType.Text;
             this.btnSearchAll.Location = new System.Drawing.Point(123, 80);
             this.btnSearchAll.Name = "btnSearchAll";
             this.btnSearchAll.Size = new System.Drawing.Size(75, 23);

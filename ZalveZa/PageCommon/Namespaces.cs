@@ -28,3 +28,4 @@ namespace ZalveZa.PageCommon.Controls.QueryItem.Helper { }
 namespace ZalveZa.PageParent.Pages.PBWindowsForm { }
 namespace ZalveZa.UIZone { }
 namespace TS.Utility { }
+namespace ZalveZa.StyleResource.Grid { }

@@ -8,7 +8,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.UIBase_Perm
 {
-    // The fields UIQueryPerm.cs uses and no file declares, typed from their use there.
+    // The fields and constructors UIQueryPerm.cs uses and no file declares, typed from their use there.
     // The files show no values for the spacing widths; they start at 0.
     public partial class UIQueryPerm
     {
@@ -24,5 +24,14 @@ namespace ZalveZa.UIBase_Perm
         private Dictionary<string, List<IERPButton>> printButtonMap = new Dictionary<string, List<IERPButton>>();
         private PresentationQuery presentationQuery;
         private IDisposable pendingDisposable;
+
+        public UIQueryPerm() : this((StringDict)null)
+        {
+        }
+
+        public UIQueryPerm(StringDict pageParms) : base(pageParms)
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -19,6 +19,11 @@ namespace ZalveZa.PageCommon.Adapter
     /// <summary> 项目属性查询Page的结果界面 </summary>
     public class ItemAttribQueryPage_Result : ZalveZa.Adapter.AdapterResultGrid
     {
+        public ItemAttribQueryPage_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary> 状态行消息 </summary>
         public event ShowStatusMessageHandler ShowStatusMessageEvent;
 
@@ -269,7 +274,7 @@ namespace ZalveZa.PageCommon.Adapter
                             statusMessage = statusMessage + "," + ItemAttrib3;
                         }
                     }
-                    RequestPage.ShowStatusMessage(statusMessage, StatusMessageType.Default);
+                    RequestPage.ShowStatusMessage(statusMessage, StatusMessageType.Normal);
                 }
             }
             catch (Exception ea)

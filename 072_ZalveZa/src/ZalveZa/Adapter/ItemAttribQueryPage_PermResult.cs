@@ -228,7 +228,7 @@ namespace ZalveZa.Adapter
 
             if (((ZalveZa.Presentation.PresentationQuery)this.Presentation).AdapterCriteria != null)
             {
-                ((ZalveZa.IAdapter.IAdapterCriteria)(((ZalveZa.Presentation.PresentationQuery)this.Presentation).AdapterCriteria)).PrepareCriteria(ref strCaption, ref strFieldName);
+                ((ZalveZa.IAdapter.IAdapterCriteria)(((ZalveZa.Presentation.PresentationQuery)this.Presentation).AdapterCriteria)).PrepareCriteria(out strCaption, out strFieldName);
                 // The icon is only shown when the criteria adapter reports a caption or field
                 // name, meaning a filter condition is active. Otherwise it is taken off the grid
                 // again after a refresh. Nothing changes when AdapterCriteria is null.

@@ -23,6 +23,11 @@ namespace ZalveZa.Adapter
     {
         public UIQueryPromptReturn_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid) : base(dataGrid) { }
 
+        public UIQueryPromptReturn_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid, TSDataGridView selectedGrid) : base(dataGrid)
+        {
+            this.tsDataGridView1 = selectedGrid;
+        }
+
         private System.Windows.Forms.PictureBox picFilter;
 
         /// <summary>

@@ -21,6 +21,14 @@ namespace ZalveZa.UIBase_Perm
     /// </summary>
     public class UIQueryFast : UIQuery
     {
+        public UIQueryFast() : this((StringDict)null)
+        {
+        }
+
+        public UIQueryFast(StringDict pageParms) : base(pageParms)
+        {
+            InitializeComponent();
+        }
 
         #region Component Designer generated code
 

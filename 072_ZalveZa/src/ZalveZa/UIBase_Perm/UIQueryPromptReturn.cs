@@ -101,7 +101,7 @@ namespace ZalveZa.UIBase_Perm
                     return;
                 }
 
-                if (e.EMSearchType == SearchType.单元格查找)
+                if (e.EMSearchType == SearchType.SearchAll)
                 {//单元格查找
                     int searchFountCnt = 0;
                     foreach (DataGridViewColumn dgvColumn in e.GrdMain.Columns)
