@@ -477,7 +477,7 @@ namespace ZalveZa.PageCommon.Adapter
             // Empty width, colour and glass values show as 无, but an empty length shows as blank.
             strVW_PureQtyBal_Display = strVW_PureQtyBal_Display + " 长：" + ItemAttrib1 + ",宽：" + (ItemAttrib2 == "" ? "无" : ItemAttrib2) + ",颜色：" + (ItemAttrib4 == "" ? "无" : ItemAttrib4) + ",玻璃款式：" + (ItemAttrib5 == "" ? "无" : ItemAttrib5) + ",玻璃材质：" + (ItemAttrib6 == "" ? "无" : ItemAttrib6) + ")";
             strVW_PureQtyBal_Display = strVW_PureQtyBal_Display + " 单位(" + (UOM.TrimEnd() != "" ? UOM.TrimEnd() : "无") + ")";
-            ZalveZa.BaseType.RequestPage.ShowStatusMessage(strVW_PureQtyBal_Display, ZalveZa.BaseType.StatusMessageType.Information);
+            ZalveZa.BaseType.RequestPage.ShowStatusMessage(strVW_PureQtyBal_Display, ZalveZa.BaseType.StatusMessageType.Normal);
 
             #endregion 最终显示的数量
         }
@@ -526,7 +526,7 @@ namespace ZalveZa.PageCommon.Adapter
             bool bRemindExistSameRows = false;
 
             result = base.ValidateMultiInput(out bInputNotEmpty);
-            AppConfig.Settings.GetConfigValue("RemindExistSameRows", out bRemindExistSameRows);
+            AppConfig.Settings.GetConfigValue("RemindExistSameRows", ref bRemindExistSameRows);
             // The duplicate check runs only when base validation passed and the
             // RemindExistSameRows setting is on; otherwise the base result is returned unchanged.
             if (!(result && bRemindExistSameRows))
@@ -1209,15 +1209,15 @@ namespace ZalveZa.PageCommon.Adapter
         /// </summary>
         private void AddPropertiesCheckBoxCell(DataGridViewRow RowView, decimal decPrice, int intPriceSourceType)
         {
-            bool bTaxRate;
+            bool bTaxRate = false;
             string strTaxRate;
-            bool bPMPriceIsContainTax;
+            bool bPMPriceIsContainTax = false;
 
             if (this.OriginalPriceColumnName != null && this.OriginalPriceColumnName != "")
             {
                 if (this.PriceType == 1)
                 {
-                    AppConfig.Settings.GetConfigValue("PMPriceIsContainTax", out bPMPriceIsContainTax);
+                    AppConfig.Settings.GetConfigValue("PMPriceIsContainTax", ref bPMPriceIsContainTax);
                     // A blank TaxRate cell counts as 0, so both price columns get the same value.
                     // A null cell value throws at ToString, and non-numeric text throws at
                     // Convert.ToDecimal further down.
@@ -1250,7 +1250,7 @@ namespace ZalveZa.PageCommon.Adapter
                 {
                     // Sales prices (type 2) use their own tax setting, separate from the purchase
                     // one used for type 1.
-                    AppConfig.Settings.GetConfigValue("PriceIsContainTax", out bTaxRate);
+                    AppConfig.Settings.GetConfigValue("PriceIsContainTax", ref bTaxRate);
                     strTaxRate = RowView.Cells["TaxRate"].Value.ToString().TrimEnd() == "" ? "0" : RowView.Cells["TaxRate"].Value.ToString().TrimEnd();
 
                     // 单价含税

@@ -10,6 +10,10 @@ namespace ZalveZa.Adapter
 {
     public class ItemWithAttributePage_PermResult : ItemWithAttributePage_Result
     {
+        public ItemWithAttributePage_PermResult(ZalveZa.Controls.TSDataGridViewExt dataGrid) : base(dataGrid)
+        {
+        }
+
         public override void CreateGridColumn(IAdapterResultCreateColumnArgs args)
         {
             if (!PerformVerifyPermission.HasPAPermisson)
