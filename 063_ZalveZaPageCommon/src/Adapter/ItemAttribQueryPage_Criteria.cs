@@ -17,6 +17,10 @@ namespace ZalveZa.PageCommon.Adapter
     /// <summary> 项目属性查询Page的查询界面 </summary>
     public class ItemAttribQueryPage_Criteria : ZalveZa.Adapter.AdapterCriteriaGrid
     {
+        public ItemAttribQueryPage_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
 
 
     }

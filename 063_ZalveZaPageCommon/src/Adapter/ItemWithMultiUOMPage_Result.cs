@@ -18,6 +18,10 @@ namespace ZalveZa.PageCommon.Adapter
     /// </summary>
     public class ItemWithMultiUOMPage_Result : ItemWithAttributePage_Result
     {
+        public ItemWithMultiUOMPage_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 属性
         /// <summary>
         /// 数量字段

@@ -341,7 +341,7 @@ namespace ZalveZa.PageCommon.Controls
             this.txtCustomer.CaculateCanEdit = false;
             this.txtCustomer.CanBeEmpty = true;
             this.txtCustomer.PopupManageButtonVisible = true;
-            this.txtCustomer.PromptButtonType = enPromptButtonType.TreeView;
+            this.txtCustomer.PromptButtonType = enPromptButtonType.RefTree;
             this.txtCustomer.ResetInputPromptDataNextTime = false;
             this.txtCustomer.ShowImageBox = false;
             this.txtCustomer.Text = "";
@@ -367,7 +367,7 @@ namespace ZalveZa.PageCommon.Controls
             this.txtRegion.PromptBizObjID = 10015;
             this.txtRegion.NCodeClassID = 0;
             this.txtRegion.fTVNCodeClassID = 1005;
-            this.txtRegion.PromptButtonType = enPromptButtonType.TreeView;
+            this.txtRegion.PromptButtonType = enPromptButtonType.RefTree;
             this.txtRegion.ListColumns.Clear();
             this.txtRegion.ListColumns.Add("NCode");
             this.txtRegion.ListColumns.Add("fTVItemName");
