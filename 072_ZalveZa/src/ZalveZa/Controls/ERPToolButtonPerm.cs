@@ -82,6 +82,9 @@ namespace ZalveZa.Controls
             components = new System.ComponentModel.Container();
         }
 
+        /// <summary>Alignment setting the tree control's designer clears (sets null); nothing reads it.</summary>
+        public object BtnAlignType { get; set; }
+
     }
     #endregion
 }

@@ -268,5 +268,10 @@ namespace ZalveZa.UIBase_Perm.Controls
 			this.PerformLayout();
 
 		}
+
+		/// <summary>Called by the code tree after the dialog closes; no file shows its work.</summary>
+		public void SetItemIndex()
+		{
+		}
 	}
 }

@@ -29,8 +29,8 @@ namespace ZalveZa.UIBase_Perm.Controls
             CYSAREX.Data.Contants.enDataProxyError error;
             string strError;
             int iRecordNumberAffect;
-            DataView dv;
-            DataSet dsOut;
+            DataView dv = null;
+            DataSet dsOut = null;
 
             dtIn.Columns.Add("SessionID", typeof(long));
             dtIn.Columns.Add("LoginName", typeof(string));
@@ -72,9 +72,9 @@ namespace ZalveZa.UIBase_Perm.Controls
             drParams["NCodeItemID"] = lngNCodeItemID;
             dtParams.Rows.Add(drParams);
             dtParams.AcceptChanges();
-            DataView dvUIAttachedInfo;
-            DataSet dsRetParams;
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP(iExecuteSPType, dtParams, out dvUIAttachedInfo, out dsRetParams);
+            DataView dvUIAttachedInfo = null;
+            DataSet dsRetParams = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(iExecuteSPType, dtParams, ref dvUIAttachedInfo, ref dsRetParams);
             if (dsRetParams != null)
             {
                 if (dsRetParams.Tables.Count > 0)
@@ -231,7 +231,7 @@ namespace ZalveZa.UIBase_Perm.Controls
                         this.TreeViewDataSource = this.GetNCodeTVDataBySP(1000300, lngThisID == 2082 ? 1009L : lngThisID);
                         this.ReBuldTreeView();
                     }
-                    this.SelectNodeByItemID(dlg.InsertItemID);
+                    this.SelectNodeByItemID(dlg.NCodeItemID);
                 }
                 else
                 {

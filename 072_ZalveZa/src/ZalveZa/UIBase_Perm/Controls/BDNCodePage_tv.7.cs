@@ -63,7 +63,7 @@ namespace ZalveZa.UIBase_Perm.Controls
         private void LoadCodeNodes(int NCodeID)
         {
             string strParamNames = "";
-            DataView dvRefer = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.GetDataView(34900, "NCodeClassID=" + NCodeID);
+            DataView dvRefer = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34900, "NCodeClassID=" + NCodeID);
             foreach (DataRowView rowRefer in dvRefer)
             {
                 if (strParamNames != "")
