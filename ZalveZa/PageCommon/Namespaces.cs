@@ -29,3 +29,6 @@ namespace ZalveZa.PageParent.Pages.PBWindowsForm { }
 namespace ZalveZa.UIZone { }
 namespace TS.Utility { }
 namespace ZalveZa.StyleResource.Grid { }
+namespace CYSAREX.Domain.Auth { }
+namespace CYSAREX.Domain.UnitCommon { }
+namespace CYSAREX.Domain.UnitCommon.Po { }

@@ -20,6 +20,10 @@ namespace ZalveZa.PageCommon.Adapter
     /// </summary>
     public class ItemWithBatch_Result : ItemWithMultiUOMPage_Result
     {
+        public ItemWithBatch_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         /// <summary>
         /// 清空货品批号
         /// </summary>

@@ -23,6 +23,10 @@ namespace ZalveZa.PageCommon.Adapter
     /// </summary>
     public class PeriodRangeQueryPage_Criteria : ItemAttribQueryPage_Criteria
     {
+        public PeriodRangeQueryPage_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
 
         // 财年起始
         private ITSEditor editFiscalYear = null;
