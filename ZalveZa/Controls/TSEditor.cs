@@ -170,5 +170,11 @@ namespace ZalveZa.Controls
         {
             PromptBizObjCreated?.Invoke(this, e);
         }
+    
+        /// <summary>Raised by the add button of the editor's drop-down list (063 BillCodingPage_Field subscribes).</summary>
+        public event System.ComponentModel.HandledEventHandler PopupAddClicked;
+
+        /// <summary>Raised by the manage button of the editor's drop-down list.</summary>
+        public event System.ComponentModel.HandledEventHandler PopupManageClicked;
     }
 }

@@ -135,7 +135,7 @@ namespace ZalveZa.PageCommon.Adapter
                             editor.Text = e.SelectedDataRow["NCodeName"].ToString().TrimEnd();
                             editor.SelectedID = e.SelectedDataRow["NCodeItemID"];
                             editor.SelectedCode = e.SelectedDataRow["NCode"];
-                            editor.SelectedText = e.SelectedDataRow["NCodeName"];
+                            editor.SelectedText = e.SelectedDataRow["NCodeName"].ToString();
                         }
                     }
                     catch (Exception ex)

@@ -10,7 +10,7 @@ using ZalveZa.UIBase;
 
 namespace ZalveZa.PageCommon.Adapter
 {
-    public class ItemWithAttributePage_Field : BillCodingPage_Field
+    public partial class ItemWithAttributePage_Field : BillCodingPage_Field
     {
         /// <summary>
         /// 当前页面状态
