@@ -30,7 +30,7 @@ namespace ZalveZa.PageCommon
                     }
                     catch (Exception ex)
                     {
-                        ex.DealWithError();
+                        WinFunction.DealWithError(ex);
                     }
                 }
                 else
@@ -46,7 +46,7 @@ namespace ZalveZa.PageCommon
                     }
                     catch (Exception ex)
                     {
-                        ex.DealWithError();
+                        WinFunction.DealWithError(ex);
                     }
                 }
                 else

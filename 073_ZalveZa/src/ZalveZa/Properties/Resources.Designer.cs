@@ -260,5 +260,18 @@ namespace ZalveZa.Properties {
             object obj = ResourceManager.GetObject("TreePartCheck", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
+        
+        // The switch control's images that 063 TSSwitch/TSPanelSwitch read (blank placeholders in the resx).
+        internal static System.Drawing.Bitmap tableft {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("tableft", resourceCulture))); }
+        }
+        
+        internal static System.Drawing.Bitmap bg {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("bg", resourceCulture))); }
+        }
+        
+        internal static System.Drawing.Bitmap bg1 {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("bg1", resourceCulture))); }
+        }
     }
 }
