@@ -176,5 +176,8 @@ namespace ZalveZa.Controls
 
         /// <summary>Raised by the manage button of the editor's drop-down list.</summary>
         public event System.ComponentModel.HandledEventHandler PopupManageClicked;
+    
+        /// <summary>The editor's look-up text box, as pages reach it with a (TSTextBox) cast (its ListColumns ...).</summary>
+        public static explicit operator TSTextBox(TSEditor editor) { return editor == null ? null : editor.m_Box; }
     }
 }
