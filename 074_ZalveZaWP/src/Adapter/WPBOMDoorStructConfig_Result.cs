@@ -8,7 +8,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     /// 拆单结果
     /// </summary>
-    public class WPBOMDoorStructConfig_Result : AdapterResultGrid
+    public partial class WPBOMDoorStructConfig_Result : AdapterResultGrid
     {
         private void MenuItem_Click(object sender, EventArgs e)
         {

@@ -6,7 +6,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     /// 工作底稿明细表结果 
     /// </summary>
-    public class WPBOMDoorStructRefNCode_Result : AdapterResultGrid
+    public partial class WPBOMDoorStructRefNCode_Result : AdapterResultGrid
     {
         /// <summary>
         /// Handles the grid's prompt-parameter request; it leaves the arguments unchanged.

@@ -11,7 +11,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     /// 公式配置
     /// </summary>
-    public class WPDoorStructSeriesFormulaCondition_Result : AdapterResultGrid
+    public partial class WPDoorStructSeriesFormulaCondition_Result : AdapterResultGrid
     {
         /// <summary>
         /// This override replaces the base data binding, so no rows, page index or aggregate

@@ -11,7 +11,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     /// 门窗系列
     /// </summary>
-    public class WPDoorStructSeriesFormula_Result : AdapterResultGrid
+    public partial class WPDoorStructSeriesFormula_Result : AdapterResultGrid
     {
         /// <summary>
         /// 配置的门窗系列

@@ -17,7 +17,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     /// 工厂系列型材，结果
     /// </summary>
-    public class WPFactorySeriesMaterial_Result : AdapterResultGrid
+    public partial class WPFactorySeriesMaterial_Result : AdapterResultGrid
     {
     }
 }

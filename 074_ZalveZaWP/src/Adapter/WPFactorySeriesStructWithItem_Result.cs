@@ -31,7 +31,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     /// 工艺系列
     /// </summary>
-    public class WPFactorySeriesStructWithItem_Result : AdapterResultGrid
+    public partial class WPFactorySeriesStructWithItem_Result : AdapterResultGrid
     {
         /// <summary>
         /// Empty handler. Changing the series code currently has no effect on the result grid.

@@ -8,7 +8,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     /// Result grid for fitting prompt returns; every handler and multi-input read is left empty.
     /// </summary>
-    internal class WPFittingPrompt_Result : AdapterResultGrid
+    internal partial class WPFittingPrompt_Result : AdapterResultGrid
     {
         private void grdMain_CellPromptReturn(object sender, CellPromptReturnArgs e)
         {

@@ -8,7 +8,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     /// Result grid for fitting placement modes; multi-input reading does nothing.
     /// </summary>
-    public class WPFittingPutModePlace_Result : AdapterResultGrid
+    public partial class WPFittingPutModePlace_Result : AdapterResultGrid
     {
         protected override void OnReadMultiInput(ReadMultiInputArgs args)
         {

@@ -32,7 +32,7 @@ namespace ZalveZa.WP.Adapter
     /// is overridden without calling base, so whatever the base class does when reading repeated
     /// user input does not run for this grid.
     /// </summary>
-    public class WPFittingRelateMaterail_Result : AdapterResultGrid
+    public partial class WPFittingRelateMaterail_Result : AdapterResultGrid
     {
         #region 重载方法
 

@@ -31,7 +31,7 @@ namespace ZalveZa.WP.Adapter
     /// Result grid for fitting unit placement modes. It adds no members, so all loading, binding
     /// and editing behaviour comes from AdapterResultGrid.
     /// </summary>
-    public class WPFittingUnitProgramPutMode_Result : AdapterResultGrid
+    public partial class WPFittingUnitProgramPutMode_Result : AdapterResultGrid
     {
     }
 }

@@ -32,7 +32,7 @@ namespace ZalveZa.WP.Adapter
     /// Result grid for material drawing files. On top of AdapterResultGrid it declares handlers for
     /// before and after data binding. Paging, loading and editing are inherited from the base grid.
     /// </summary>
-    public class WPMaterialDxfMaintenance_Result : AdapterResultGrid
+    public partial class WPMaterialDxfMaintenance_Result : AdapterResultGrid
     {
         #region 重载方法
 

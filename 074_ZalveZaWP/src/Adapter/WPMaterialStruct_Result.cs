@@ -31,7 +31,7 @@ namespace ZalveZa.WP.Adapter
     /// Result grid for material structures. It declares a handler for when a cell prompt's business
     /// object is created; everything else comes from AdapterResultGrid.
     /// </summary>
-    public class WPMaterialStruct_Result : AdapterResultGrid
+    public partial class WPMaterialStruct_Result : AdapterResultGrid
     {
         #region 重载方法
 

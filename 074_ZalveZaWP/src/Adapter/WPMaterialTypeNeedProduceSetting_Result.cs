@@ -31,7 +31,7 @@ namespace ZalveZa.WP.Adapter
     /// Result grid for material types that need production settings. It adds no members, so all
     /// behaviour is inherited from AdapterResultGrid.
     /// </summary>
-    public class WPMaterialTypeNeedProduceSetting_Result : AdapterResultGrid
+    public partial class WPMaterialTypeNeedProduceSetting_Result : AdapterResultGrid
     {
     }
 }

@@ -5,7 +5,7 @@ namespace ZalveZa.WP.Presentation
     /// <summary>
     /// FactorySeriesForbidden_Query 的查询器
     /// </summary>
-    public class FactorySeriesForbidden_Query : PresentationQuery
+    public partial class FactorySeriesForbidden_Query : PresentationQuery
     {
         /// <summary>
         /// This override does not call the base query, so nothing from the base runs when this

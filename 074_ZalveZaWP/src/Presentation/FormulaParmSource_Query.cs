@@ -7,7 +7,7 @@ namespace ZalveZa.WP.Presentation
     /// <summary>
     /// FormulaParmSource_Query 的查询器
     /// </summary>
-    public class FormulaParmSource_Query : PresentationQuery
+    public partial class FormulaParmSource_Query : PresentationQuery
     {
         /// <summary>
         /// 隐藏窗体

@@ -5,7 +5,7 @@ namespace ZalveZa.WP.Presentation
     /// <summary>
     /// InternalPage_Query 的查询器
     /// </summary>
-    internal class InternalPage_Query : PresentationQuery
+    internal partial class InternalPage_Query : PresentationQuery
     {
         /// <summary>
         /// Performing a query on this internal page runs no base logic, since the base is not

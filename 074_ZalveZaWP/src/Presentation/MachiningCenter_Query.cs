@@ -10,7 +10,7 @@ namespace ZalveZa.WP.Presentation
 	/// <summary>
 	/// MachiningCenter_Query 的查询器
 	/// </summary>
-    public class MachiningCenter_Query : PresentationQuery
+    public partial class MachiningCenter_Query : PresentationQuery
     {
         /// <summary>
         /// 打开子窗口事件

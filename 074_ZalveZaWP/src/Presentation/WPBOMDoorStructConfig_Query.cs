@@ -13,7 +13,7 @@ namespace ZalveZa.WP.Presentation
     /// <summary>
     /// WPBOMDoorStructConfig_Query 的查询器
     /// </summary>
-    public class WPBOMDoorStructConfig_Query : PresentationQuery
+    public partial class WPBOMDoorStructConfig_Query : PresentationQuery
     {
         /// <summary>
         /// The base is never called, so a query request on this screen does no base work.

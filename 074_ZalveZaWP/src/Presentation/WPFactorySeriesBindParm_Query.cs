@@ -3,7 +3,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.WP.Presentation
 {
-    public class WPFactorySeriesBindParm_Query : PresentationQuery
+    public partial class WPFactorySeriesBindParm_Query : PresentationQuery
     {
         #region 执行方法
 

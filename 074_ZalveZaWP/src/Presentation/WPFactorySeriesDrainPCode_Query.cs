@@ -6,7 +6,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.WP.Presentation
 {
-    public class WPFactorySeriesDrainPCode_Query : PresentationQuery
+    public partial class WPFactorySeriesDrainPCode_Query : PresentationQuery
     {
 
         protected override void OnPerformQuery(PerformQueryEventArgs e)

@@ -4,7 +4,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.WP.Presentation
 {
-    public class WPFactorySeriesFittingProject_Query : PresentationQuery
+    public partial class WPFactorySeriesFittingProject_Query : PresentationQuery
     {
         /// <summary>
         /// Runs with nothing to do, so performing the query changes no state here.

@@ -5,7 +5,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.WP.Presentation
 {
-    public class WPFactorySeriesFitting_Query : PresentationQuery
+    public partial class WPFactorySeriesFitting_Query : PresentationQuery
     {
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

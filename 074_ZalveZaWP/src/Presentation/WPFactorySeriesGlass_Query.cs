@@ -3,7 +3,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.WP.Presentation
 {
-    public class WPFactorySeriesGlass_Query : PresentationQuery
+    public partial class WPFactorySeriesGlass_Query : PresentationQuery
     {
         protected override void CustomAction(string strAction)
         {

@@ -4,7 +4,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.WP.Presentation
 {
-    public class WPFactorySeriesHingeFitting_Query : PresentationQuery
+    public partial class WPFactorySeriesHingeFitting_Query : PresentationQuery
     {
 
         /// <summary>

@@ -3,7 +3,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.WP.Presentation
 {
-    public class WPFactorySeriesLockConfig_Query : PresentationQuery
+    public partial class WPFactorySeriesLockConfig_Query : PresentationQuery
     {
         #region "变量申明"
         /// <summary>

@@ -3,7 +3,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.WP.Presentation
 {
-    public class WPFactorySeriesMaterial_Query : PresentationQuery
+    public partial class WPFactorySeriesMaterial_Query : PresentationQuery
     {
         /// <summary>
         /// Performing the query leaves all state unchanged.

@@ -3,7 +3,7 @@ namespace ZalveZa.WP.Presentation
     using ZalveZa.Presentation;
     using ZalveZa.UserService;
 
-    public class WPFittingPackageFixedItem_Query : PresentationQuery
+    public partial class WPFittingPackageFixedItem_Query : PresentationQuery
     {
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

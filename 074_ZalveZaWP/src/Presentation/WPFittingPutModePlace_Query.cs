@@ -3,7 +3,7 @@ namespace ZalveZa.WP.Presentation
 	using CYSAREX.DWPUB.Contants.Common;
 	using ZalveZa.Presentation;
 
-	public class WPFittingPutModePlace_Query : PresentationQuery
+	public partial class WPFittingPutModePlace_Query : PresentationQuery
 	{
 		protected override void OnPerformQuery(PerformQueryEventArgs e)
 		{

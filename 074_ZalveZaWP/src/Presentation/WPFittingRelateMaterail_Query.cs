@@ -8,7 +8,7 @@ namespace ZalveZa.WP.Presentation
     using ZalveZa.WPModel;
 
 
-    public class WPFittingRelateMaterail_Query : PresentationQuery
+    public partial class WPFittingRelateMaterail_Query : PresentationQuery
     {
         public long FittingTypeID { get; set; }
 

@@ -15,7 +15,7 @@ namespace ZalveZa.WP.Presentation
     /// <summary>
     /// Query class with no members of its own; all behaviour comes from PresentationQuery.
     /// </summary>
-    public class WPNotDisconnectColourLacquer_Query : PresentationQuery
+    public partial class WPNotDisconnectColourLacquer_Query : PresentationQuery
     {
         
     }

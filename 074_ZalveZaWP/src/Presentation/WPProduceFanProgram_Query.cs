@@ -6,7 +6,7 @@ namespace ZalveZa.WP.Presentation
     /// Holds the program type, fan type, factory series and unit program values for the fan program
     /// screen.
     /// </summary>
-    internal class WPProduceFanProgram_Query : PresentationQuery
+    internal partial class WPProduceFanProgram_Query : PresentationQuery
     {
         public int ProduceProgramType { get; set; }
         public int FanType { get; set; }

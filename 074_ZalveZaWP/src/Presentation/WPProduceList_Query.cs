@@ -5,7 +5,7 @@ namespace ZalveZa.WP.Presentation
     /// <summary>
     /// Query class with no members of its own.
     /// </summary>
-    internal class WPProduceList_Query : PresentationQuery
+    internal partial class WPProduceList_Query : PresentationQuery
     {
     }
 }

@@ -16,7 +16,7 @@ namespace ZalveZa.WP.Presentation
     /// <summary>
     /// Program query whose custom actions do nothing.
     /// </summary>
-    public class WPProgramNew_Query : PresentationQuery
+    public partial class WPProgramNew_Query : PresentationQuery
     {
         protected override void CustomAction(string strAction)
         {

@@ -11,7 +11,7 @@ namespace ZalveZa.WP.Presentation
     /// <summary>
     /// 单窗连接件约束表
     /// </summary>
-    public class WPSingleFrameConnecterConstraint_Query : PresentationQuery
+    public partial class WPSingleFrameConnecterConstraint_Query : PresentationQuery
     {
         #region 页面设置使用方法
         // 产品型号本体键

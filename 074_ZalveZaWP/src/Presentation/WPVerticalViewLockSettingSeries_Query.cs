@@ -15,7 +15,7 @@ using TD.BaseType.DTO;
 
 namespace ZalveZa.WP.Presentation
 {
-    public class WPVerticalViewLockSettingSeries_Query : ZalveZa.Presentation.PresentationQuery
+    public partial class WPVerticalViewLockSettingSeries_Query : ZalveZa.Presentation.PresentationQuery
     {
         #region 绑定方法
         /// <summary>

@@ -5,7 +5,7 @@ namespace ZalveZa.WP.Presentation
     /// <summary>
     /// WindowAnalogCalResult_Query 的查询器
     /// </summary>
-    public class WindowAnalogCalResult_Query : PresentationQuery
+    public partial class WindowAnalogCalResult_Query : PresentationQuery
     {
         /// <summary>
         /// The base query is never invoked here, so performing a query leaves the simulation

@@ -16,7 +16,7 @@ namespace ZalveZa.WP.Controls.WPFitting
     /// Query page opened from the code and memo labels of the package dialog; it defines no custom
     /// actions and returns no row.
     /// </summary>
-    public class WPFittingPutModePictureUnit_Query : PresentationQuery
+    public partial class WPFittingPutModePictureUnit_Query : PresentationQuery
     {
         public DataRow DrReturn
         {
