@@ -4,6 +4,22 @@
 
 namespace ZalveZa.WP.Adapter
 {
+    partial class WPFactorySeriesGlass_Result
+    {
+        public WPFactorySeriesGlass_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
+    partial class WPFactorySeriesHingeFitting_Result
+    {
+        public WPFactorySeriesHingeFitting_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
     partial class WPBOMDoorStructConfig_Result
     {
         public WPBOMDoorStructConfig_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)

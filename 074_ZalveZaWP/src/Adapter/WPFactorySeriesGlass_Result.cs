@@ -29,7 +29,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     /// 玻璃套件定义
     /// </summary>
-    public class WPFactorySeriesGlass_Result : AdapterResultGrid
+    public partial class WPFactorySeriesGlass_Result : AdapterResultGrid
     {
         #region Event Handler
 

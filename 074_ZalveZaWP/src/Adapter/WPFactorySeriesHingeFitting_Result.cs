@@ -22,7 +22,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     /// Result grid for the hinge fittings of a series, built on the shared paged AdapterResultGrid.
     /// </summary>
-    public class WPFactorySeriesHingeFitting_Result : AdapterResultGrid
+    public partial class WPFactorySeriesHingeFitting_Result : AdapterResultGrid
     {
         #region Event Handler
 
