@@ -470,5 +470,13 @@ namespace ZalveZa.UIControl
         /// </summary>
         event EventHandler ITSEditor.VisibleChanged { add { this.VisibleChanged += value; } remove { this.VisibleChanged -= value; } }
         #endregion
+        /// <summary>
+        /// The inner check box's visual-style background (designers set it on the editor).
+        /// </summary>
+        public bool UseVisualStyleBackColor
+        {
+            get { return this.chkValue4DB.UseVisualStyleBackColor; }
+            set { this.chkValue4DB.UseVisualStyleBackColor = value; }
+        }
     }
 }
