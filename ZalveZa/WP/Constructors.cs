@@ -4,6 +4,14 @@
 
 namespace ZalveZa.WP.Adapter
 {
+    partial class WPMaterialStructNeedProduce_Result
+    {
+        public WPMaterialStructNeedProduce_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
     partial class WPFactorySeriesGlass_Result
     {
         public WPFactorySeriesGlass_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
@@ -138,6 +146,14 @@ namespace ZalveZa.WP.Controls.WPFitting
 
 namespace ZalveZa.WP.Presentation
 {
+    partial class WPSeriesUnitFormula_Query
+    {
+        public WPSeriesUnitFormula_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+
     partial class FactorySeriesForbidden_Query
     {
         public FactorySeriesForbidden_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)

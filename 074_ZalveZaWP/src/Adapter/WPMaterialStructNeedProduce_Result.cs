@@ -32,7 +32,7 @@ namespace ZalveZa.WP.Adapter
     /// Result grid for material structures that need production. It validates cells after editing
     /// and skips empty values.
     /// </summary>
-    public class WPMaterialStructNeedProduce_Result : AdapterResultGrid
+    public partial class WPMaterialStructNeedProduce_Result : AdapterResultGrid
     {
         public long ItemNCodeID { get; set; }
         public string ItemNCodeName { get; set; }
@@ -70,7 +70,7 @@ namespace ZalveZa.WP.Adapter
 
 
             #region -- 该列为空值的时候不输入判断 --
-            var currentcell = this.Grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            var currentcell = this.grdMain.Rows[e.RowIndex].Cells[e.ColumnIndex];
             if (null == currentcell.Value)
             {
                 return;

@@ -1,4 +1,4 @@
-using TSMessageBox = ZALDEFEN.ErrorMessage.TSMessageBox;
+using TSMessageBox = ZalveZa.PageCommon.PageCommonHelper.TSMessageBox;
 using ZalveZa.Presentation;
 using ZalveZa.PageCommon;
 using ZalveZa.StyleResource;
@@ -16,7 +16,7 @@ namespace ZalveZa.WP.Presentation
     /// Query page for series unit formulas; OnPerformQuery does nothing, so a query on this page
     /// loads no data.
     /// </summary>
-    public class WPSeriesUnitFormula_Query : PresentationQuery
+    public partial class WPSeriesUnitFormula_Query : PresentationQuery
     {
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
