@@ -51,7 +51,7 @@ namespace ZalveZa.WP.Controls.DrawWindow
         {
             // Each tree selection overwrites the stored level, so the upload uses the last level
             // the user picked.
-            _DoorStructSeriesLevelID = e.SelectedDoorStructSeriesLevelID;
+            _DoorStructSeriesLevelID = e.DoorStructSeriesLevelID;
         }
 
         private void frmUpload_FormClosed(object sender, EventArgs e)
