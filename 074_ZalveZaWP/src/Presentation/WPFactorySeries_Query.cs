@@ -25,8 +25,8 @@ namespace ZalveZa.WP.Presentation
         /// <summary>
         /// The constructor only calls the base constructor.
         /// </summary>
-        public WPFactorySeries_Query()
-            : base()
+        public WPFactorySeries_Query(StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
         { }
 
         /// <summary>
