@@ -97,9 +97,9 @@ namespace ZalveZa.WP
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TSWPWindowSuiteLeaf));
-            this.erpToolStrip1 = new Win.Controls.ERPToolStrip();
-            this.SearchCode = new Win.Controls.ERPToolButton();
-            this.tb_RecordPrt = new Win.Controls.ERPToolButton();
+            this.erpToolStrip1 = new ZalveZa.Controls.ERPToolStrip();
+            this.SearchCode = new ZalveZa.Controls.ERPToolButton();
+            this.tb_RecordPrt = new ZalveZa.Controls.ERPToolButton();
             this.tsdwrIndex = new TSWPWindowSuiteLeafDrawing();
             this.erpToolStrip1.SuspendLayout();
             this.SuspendLayout();
