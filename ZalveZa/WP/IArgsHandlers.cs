@@ -21,4 +21,5 @@ namespace ZalveZa.WP.IArgs
     public delegate void TSDoorGlassInfoChangedHandler(object sender, TSDoorGlassInfoArgs e);
     public delegate void TSDoorDistrictInfoHandler(object sender, TSDoorDistrictInfoArgs e);
     public delegate void TSCustomerNCodeIDHandle(object sender, TSCustomerNCodeIDArgs e);
+    public delegate void FormulaCommonFunctionCloseHandle(object sender, FormulaCommonFunctionCloseArgs e);
 }
