@@ -4,6 +4,14 @@
 
 namespace ZalveZa.WP.Adapter
 {
+    partial class WPProgramSubject_Result
+    {
+        public WPProgramSubject_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
     partial class WPMaterialStructNeedProduce_Result
     {
         public WPMaterialStructNeedProduce_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)

@@ -3,7 +3,7 @@ namespace ZalveZa.WP.Adapter
     /// <summary>
     ///     WPProgramSubjectEdit表格显示适配器 
     /// </summary>
-    public class WPProgramSubject_Result : ZalveZa.Adapter.AdapterResultGrid
+    public partial class WPProgramSubject_Result : ZalveZa.Adapter.AdapterResultGrid
     {
         /// <summary>
         /// 节目id
