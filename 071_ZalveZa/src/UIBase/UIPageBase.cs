@@ -470,5 +470,14 @@ namespace ZalveZa.UIBase
 
         #endregion
 
+        /// <summary>
+        /// The constructor the WP pages opened with page parameters call; those pages read none of them back from
+        /// this base.
+        /// </summary>
+        public UIPageBase(ZalveZa.BaseType.StringDict pageParms)
+            : this()
+        {
+        }
+
     }
 }
