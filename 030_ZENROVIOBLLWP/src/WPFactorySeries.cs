@@ -867,7 +867,7 @@ where   FactorySeriesMaterialID = @FactorySeriesMaterialID
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static DataTable ExecuteQuery(DALExecuteArgs e, string sql, TSDbParameterCollection p)
         {
-            return DBHelper.ExecuteQuery(e, sql, p, DBHelper.enQueryTransType.NoLock);
+            return DBHelper.ExecuteQuery(e, sql, p, DBHelper.enQueryTransType.ReadUnCommitted);
         }
 
         /// <summary>
@@ -1612,7 +1612,7 @@ where   RelateType=0 and Code ='{0}'
             enDataProxyError proxyError;
             string message;
             string filter;
-            DataTable dtParm = null;
+            DataSet dtParm = null;
             DataTable dt;
             DataRow[] rows;
             if (newValue != null)
@@ -1628,7 +1628,7 @@ where   RelateType=0 and Code ='{0}'
             proxyError = default(enDataProxyError);
             message = "";
             filter = string.Format("NCodeItemID in ({0}, {1}) and NCodeClassID = {2}", newID, oldID, v_NCodeClassID);
-            dt = GetPage.Work(0, 0, true, e.DBName, 0L, e.LoginName, 30300, "NCodeItemID, NCode", dtParm, filter, 0, sortFields, 0, 0, true, false, ref recordCount, ref errorMsg, ref proxyError, ref pageCount, ref message);
+            dt = GetPage.Work(0, 0, true, e.DBName, 0L, e.LoginName, 30300, "NCodeItemID, NCode", dtParm, filter, 0, sortFields, 0, 0, true, false, out recordCount, out errorMsg, out proxyError, out pageCount, out message);
             if (dt == null)
             {
                 return;
