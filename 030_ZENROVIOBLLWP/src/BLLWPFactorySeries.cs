@@ -53,7 +53,7 @@ namespace ZENROVIO.BLLWP
 
         public BLLWPFactorySeries()
         {
-            DALWPFactorySeries = new DALFactoryWP().DALWPFactorySeries();
+            DALWPFactorySeries = DataOpeartion.CreateWPFactorySeries();
 
             bllWPFactorySeriesLevel = new BLLWPFactorySeriesLevel();
 
@@ -73,11 +73,11 @@ namespace ZENROVIO.BLLWP
 
             // The item-base business object is obtained from the shared factory by numeric code
             // and cast to its interface; the cast throws if the factory returns a different type.
-            mIBLLMMItemBase=(ZENROVIO.IBLLMM.IBLLMMItemBase)DALFactoryBLL.BLL(1001900);
+            mIBLLMMItemBase=(ZENROVIO.IBLLMM.IBLLMMItemBase)BLLHelper.RaiseGetBLLObjectEvent(1001900);
 
-            DALWPFormula = (IDALWPFormula)new DALFactoryWP().DALWPFormula();
-            DALWPFormulaSingleCondition = (IDALWPFormulaSingleCondition)new DALFactoryWP().DALWPFormulaSingleCondition();
-            DALWPFormulaMoreCondition = (IDALWPFormulaMoreCondition)new DALFactoryWP().DALWPFormulaMoreCondition();
+            DALWPFormula = (IDALWPFormula)DataOpeartion.CreateWPFormula();
+            DALWPFormulaSingleCondition = (IDALWPFormulaSingleCondition)DataOpeartion.CreateWPFormulaSingleCondition();
+            DALWPFormulaMoreCondition = (IDALWPFormulaMoreCondition)DataOpeartion.CreateWPFormulaMoreCondition();
         }
 
 
@@ -380,12 +380,12 @@ namespace ZENROVIO.BLLWP
                     // The level must belong to the same window-type category as the new series;
                     // otherwise the insert is aborted by throwing after the series row has already
                     // been written, so the caller's transaction in args must roll it back.
-                    if (DALWPFactorySeries.IsExitWPFactorySeriesLevel(args,FactorySeriesID,FactorySeriesLevelID)==false)
+                    if (DALWPFactorySeries.WPFactorySeries_CheckLevel(args,FactorySeriesID,FactorySeriesLevelID)==false)
                     {  
                         throw new Exception("分级和系统不属于同一个窗型类别！");
                     }
 
-                    DALWPFactorySeries.WPFactorySeriesLevel_Update(args, FactorySeriesID, FactorySeriesLevelID);
+                    DALWPFactorySeries.WPFactorySeries_UpdateLevel(args, FactorySeriesID, FactorySeriesLevelID);
                 }
             }
         }
