@@ -35,6 +35,7 @@ namespace ZalveZa.BD
             // already been created.
             switch (pageType)
             {
+#if BD_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 1022:
                     SetPageResult(e, new ZalveZa.BD.MMUOM_b(GetPageParams(e)));
                     return;
@@ -165,9 +166,11 @@ namespace ZalveZa.BD
                 case 31044:
                     SetPageResult(e, new ZalveZa.BD.BDFormulaIO());
                     return;
+#endif
                 case 31045:
                     SetPageResult(e, new ZalveZa.BD.SOLRELIAWeixinBuy.frmWeixin());
                     return;
+#if BD_PAGES_PENDING
                 case 31046:
                     SetPageResult(e, new ZalveZa.BD.Controls.TSFactorySeriesAndBOMSelect(GetPageParams(e)));
                     return;
@@ -210,6 +213,7 @@ namespace ZalveZa.BD
                 case 31061:
                     SetPageResult(e, new ZalveZa.BD.Alarm.BDAlarmConfig());
                     return;
+#endif
                 // Unknown numbers leave PageResult null, so another handler of the same event can
                 // still answer the request.
                 default:

@@ -64,3 +64,11 @@ namespace d
     }
 }
 
+
+namespace ZalveZa.BD
+{
+    partial class BDPageFactory
+    {
+        private static void nae(BDPageFactory target) { }
+    }
+}
