@@ -20,6 +20,11 @@ namespace ZalveZa.BD.Adapter
 {
     public abstract partial class SBConfig_ResultBase : ZalveZa.Adapter.AdapterResultGrid
     {
+        protected SBConfig_ResultBase(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         public override void Init(IAdapterResultInitArgs args)
         {
             base.Init(args);

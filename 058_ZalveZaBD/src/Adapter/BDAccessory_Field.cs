@@ -18,6 +18,11 @@ namespace ZalveZa.BD.Adapter {
     /// 附件表的业务适配器
     /// </summary>
     public class BDAccessory_Field : AdapterFieldPanel {
+        public BDAccessory_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
 
         #region Gets/Sets
         /// <summary>

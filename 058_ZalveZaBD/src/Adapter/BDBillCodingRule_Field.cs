@@ -18,6 +18,11 @@ namespace ZalveZa.BD.Adapter
     /// </summary>
     public class BDBillCodingRule_Field : AdapterFieldPanel
     {
+        public BDBillCodingRule_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         private TSEditor codingCreateTypeEditor;
         private TSEditor billNoAddTypeEditor;
 

@@ -11,6 +11,11 @@ namespace ZalveZa.BD.Adapter
 {
     public partial class BDBillCodingRule_Result : AdapterResultGrid
     {
+        public BDBillCodingRule_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private int miDataBindingCompleteCount = 0;
 
         public override bool IsInputChanged()

@@ -15,6 +15,11 @@ namespace ZalveZa.BD.Adapter
 {
     public partial class BDCustomer_Result : AdapterResultGrid
     {
+        public BDCustomer_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridColumnBuilt()
         {
             base.OnGridColumnBuilt();

@@ -15,6 +15,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class BDInvoiceHistoryPrice_Result : AdapterResultGrid
     {
+        public BDInvoiceHistoryPrice_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private BDInvoiceHistoryPrice_Query mQuery;
 
         private void grdMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)

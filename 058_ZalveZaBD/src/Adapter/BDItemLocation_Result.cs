@@ -15,6 +15,11 @@ namespace ZalveZa.BD.Adapter
     ///</summary>
     public partial class BDItemLocation_Result : AdapterResultGrid
     {
+        public BDItemLocation_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// 验证可编辑行
         /// </summary>

@@ -23,6 +23,11 @@ namespace ZalveZa.BD.Adapter
     /// </summary>
     public class BDMMItenBaseAllReturn_Criteria : AdapterCriteriaGrid
     {
+        public BDMMItenBaseAllReturn_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         protected override void OnEditorCreated()
         {
             base.OnEditorCreated();

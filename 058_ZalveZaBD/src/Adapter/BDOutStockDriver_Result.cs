@@ -16,6 +16,11 @@ namespace ZalveZa.BD.Adapter
 
     public partial class BDOutStockDriver_Result : AdapterResultGrid
     {
+        public BDOutStockDriver_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private void OnGridCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             // Editing is allowed only while vkh is true; otherwise every cell edit is cancelled

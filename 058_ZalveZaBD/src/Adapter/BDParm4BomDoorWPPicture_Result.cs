@@ -14,6 +14,11 @@ namespace ZalveZa.BD.Adapter
     /// </summary>
     public class BDParm4BomDoorWPPicture_Result : AdapterResultGrid
     {
+        public BDParm4BomDoorWPPicture_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             DataView dataView = this.QueryBomDoorParmID();

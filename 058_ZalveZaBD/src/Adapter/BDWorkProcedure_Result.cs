@@ -12,6 +12,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class BDWorkProcedure_Result : AdapterResultGrid
     {
+        public BDWorkProcedure_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         internal TSDataGridViewExt ResultGrid
         {
             get { return grdMain; }

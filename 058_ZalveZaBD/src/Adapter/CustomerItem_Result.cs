@@ -9,6 +9,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class CustomerItem_Result : AdapterResultGrid
     {
+        public CustomerItem_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private void grdMain_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             try

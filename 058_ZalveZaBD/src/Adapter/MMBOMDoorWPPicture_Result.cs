@@ -19,6 +19,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class MMBOMDoorWPPicture_Result : AdapterResultGrid
     {
+        public MMBOMDoorWPPicture_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         public override void CreateGridColumn(IAdapterResultCreateColumnArgs args)
         {
             base.CreateGridColumn(args);

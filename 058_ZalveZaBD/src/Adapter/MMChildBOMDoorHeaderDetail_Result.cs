@@ -20,6 +20,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class MMChildBOMDoorHeaderDetail_Result : AdapterResultGrid
     {
+        public MMChildBOMDoorHeaderDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnReadMultiInput(ReadMultiInputArgs args)
         {
             base.OnReadMultiInput(args);

@@ -10,6 +10,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class MMItemColorDoorNum_Result : AdapterResultGrid
     {
+        public MMItemColorDoorNum_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);

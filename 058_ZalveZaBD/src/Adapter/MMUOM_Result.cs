@@ -16,6 +16,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class MMUOM_Result : AdapterResultGrid
     {
+        public MMUOM_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private void grdMain_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             DataRow dr = null;

@@ -13,6 +13,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class MaterialManager_Result : AdapterResultGrid
     {
+        public MaterialManager_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         #region 用于BOM折弯表尺寸按钮相关的事件
 
         private void grdMain_TSGridCellButtonClick(object sender, DataGridViewCellEventArgs e)

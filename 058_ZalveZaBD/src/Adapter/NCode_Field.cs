@@ -18,6 +18,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class NCode_Field : AdapterFieldPanel
     {
+        public NCode_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
 
         /// <summary>
         /// Runs after the base validation and only adds checks when that one passed, so a failure

@@ -7,6 +7,11 @@ namespace ZalveZa.BD.Adapter
 {
     public partial class PTWorkProcedure_Result : AdapterResultGrid
     {
+        public PTWorkProcedure_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// Saves the edited row as soon as any cell value changes; the handler is detached while
         /// saving so the cell writes below cannot re-enter it.

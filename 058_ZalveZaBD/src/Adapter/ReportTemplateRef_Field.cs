@@ -22,6 +22,11 @@ namespace ZalveZa.BD.Adapter
 {
     public partial class ReportTemplateRef_Field : AdapterFieldPanel
     {
+        public ReportTemplateRef_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         #region ----适配器字段-----
 
         private ITSEditor _ReportTemplateIDEditor;

@@ -20,6 +20,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class ReportTemplateRef_Result : AdapterResultGrid
     {
+        public ReportTemplateRef_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridColumnBuilt()
         {
             // The base call must run first so grdMain already holds its built columns before

@@ -16,6 +16,11 @@ namespace ZalveZa.BD.Adapter
 {
 	public partial class ReportTemplate_Field : ZalveZa.Adapter.AdapterFieldPanel
 	{
+	    public ReportTemplate_Field(System.Windows.Forms.Panel panel)
+	        : base(panel)
+	    {
+	    }
+
 		#region 控件与字段名的Map
 		/// <summary>
 		/// 控件与字段名的Map

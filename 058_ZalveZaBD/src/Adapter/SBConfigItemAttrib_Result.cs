@@ -12,6 +12,11 @@ namespace ZalveZa.BD.Adapter
     /// </summary>
     public class SBConfigItemAttrib_Result : AdapterResultGrid
     {
+        public SBConfigItemAttrib_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridColumnBuilt()
         {
             base.OnGridColumnBuilt();

@@ -12,6 +12,11 @@ namespace ZalveZa.BD.Adapter
     /// </summary>
     public class TSSNFormula_Result : ZalveZa.Adapter.AdapterResultGrid
     {
+        public TSSNFormula_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private bool _IsApproved;
 
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)

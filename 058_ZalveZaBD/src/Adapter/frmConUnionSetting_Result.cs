@@ -12,6 +12,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class frmConUnionSetting_Result : AdapterResultGrid
     {
+        public frmConUnionSetting_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         #region 增删改查特殊处理
 
         /// <summary>

@@ -8,6 +8,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class BDAccessory_Edit : PresentationEdit
     {
+        public BDAccessory_Edit(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         #region 会影响表体操作
         /// <summary>
         /// 主要用于放一些按钮以及该按钮里的具体操作，为表体增删改等操作

@@ -13,6 +13,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class BDAccessory_Query : PresentationQuery
     {
+        public BDAccessory_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary> 主要修改Where条件,用于执行查询条件
         /// </summary>
         /// <param name="e"></param>

@@ -10,6 +10,11 @@ namespace ZalveZa.BD.Presentation
 {
     public partial class BDBOMDoorParm4BatchControl_Query:PresentationQuery
     {
+        public BDBOMDoorParm4BatchControl_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void CustomAction(string strAction)
         {
 

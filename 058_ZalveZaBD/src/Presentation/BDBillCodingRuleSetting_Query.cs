@@ -8,6 +8,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class BDBillCodingRuleSetting_Query : PresentationQuery
     {
+        public BDBillCodingRuleSetting_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strCriteria = (string)e.FieldsCriteria;

@@ -14,6 +14,11 @@ namespace ZalveZa.BD.Presentation
 {
     public partial class BDBillCodingRule_Bill : PresentationEdit
     {
+        public BDBillCodingRule_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         void pluginEdit_UIOpenButton(object sender, UIOpenButtonEventArgs e)
         {
             e.ShowCloseButton = false;

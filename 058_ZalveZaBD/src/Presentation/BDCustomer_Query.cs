@@ -14,6 +14,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class BDCustomer_Query : PresentationQuery
     {
+        public BDCustomer_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private string _FilterString;
         private BD.Adapter.BDCustomer_Result _customerResult;
 

@@ -11,6 +11,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class BDInvoiceHistoryPrice_Query : PresentationQuery
     {
+        public BDInvoiceHistoryPrice_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         ///   筛选条件
         /// </summary>

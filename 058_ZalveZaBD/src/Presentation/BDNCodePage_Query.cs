@@ -27,6 +27,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public partial class BDNCodePage_Query : PresentationQueryPerm
     {
+        public BDNCodePage_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         #region 变量定义
 
         private BDNCodePage_Result mResult;

@@ -4,6 +4,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class BDNCodeTreeReturn_Query : PresentationQuery
     {
+        public BDNCodeTreeReturn_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string where = e.GridCriteria;

@@ -19,6 +19,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class BDOutStockDriver_Query : PresentationQueryPerm
     {
+        public BDOutStockDriver_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void CustomAction(string strAction)
         {
             base.CustomAction(strAction);

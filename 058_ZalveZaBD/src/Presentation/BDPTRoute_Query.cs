@@ -12,6 +12,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class BDPTRoute_Query : PresentationQueryPerm
     {
+        public BDPTRoute_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 查询父表数据
         /// </summary>

@@ -22,6 +22,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     class BDUnForbid_Query : PresentationQueryPerm
     {
+        public BDUnForbid_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 执行查询
         /// </summary>

@@ -17,6 +17,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class BDWarehouseInfoReturn_Query : PresentationQuery
     {
+        public BDWarehouseInfoReturn_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 执行查询
         /// </summary>

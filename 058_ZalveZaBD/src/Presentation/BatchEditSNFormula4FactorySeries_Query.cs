@@ -10,6 +10,11 @@ namespace ZalveZa.BD.Presentation
 {
     public partial class BatchEditSNFormula4FactorySeries_Query : PresentationQuery
     {
+        public BatchEditSNFormula4FactorySeries_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private string factorySeriesIDs;
 
         public string FactorySeriesIDs

@@ -5,6 +5,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class CustomerItem_Query : PresentationQuery
     {
+        public CustomerItem_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string where = e.GridCriteria;

@@ -13,6 +13,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class MMBOMDoorWPPicture_Query : PresentationQueryPerm
     {
+        public MMBOMDoorWPPicture_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         public long BOMDoorWPPictureID { get; set; }
         protected override void OnRetrieveAllDataEvent(TSGetDataEventArgs e)
         {

@@ -10,6 +10,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class MMChildBOMDoorHeaderDetail_Query : PresentationQuery
     {
+        public MMChildBOMDoorHeaderDetail_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         public Int64 ChildBOMDoorHeaderID { get; set; }
 
         protected override void OnPerformQuery(PerformQueryEventArgs e)

@@ -11,6 +11,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class MMUOM_Bill : PresentationEdit
     {
+        public MMUOM_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnChangeBillStatus(ChangeBillStatusEventArgs e)
         {
             var dr = e.DataRecord;

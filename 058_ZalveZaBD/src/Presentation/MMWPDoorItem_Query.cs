@@ -8,6 +8,11 @@ namespace ZalveZa.BD.Presentation
 {
     internal class MMWPDoorItem_Query : PresentationQuery
     {
+        public MMWPDoorItem_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strCriteria;

@@ -9,6 +9,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class MaterialManager_Query : PresentationQuery
     {
+        public MaterialManager_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strCriteria;

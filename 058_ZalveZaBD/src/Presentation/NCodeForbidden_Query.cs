@@ -23,6 +23,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class NCodeForbidden_Query : PresentationQuery
     {
+        public NCodeForbidden_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fieldsCriteria = e.FieldsCriteria;

@@ -24,6 +24,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class NCodePageRight_Query : PresentationQuery
     {
+        public NCodePageRight_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string sFieldsCriteria = e.FieldsCriteria;

@@ -16,6 +16,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class NCodePage_Query : PresentationQuery
     {
+        public NCodePage_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 打开子页面事件
         /// </summary>

@@ -10,6 +10,11 @@ namespace ZalveZa.BD.Presentation
 {
     public partial class NCode_Edit : PresentationEditPerm
     {
+        public NCode_Edit(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void CustomAction(string strAction)
         {
             base.CustomAction(strAction);

@@ -14,6 +14,11 @@ using ZalveZa.BarcodeLib;
 
 namespace ZalveZa.BD.Presentation {
     public class PTWorkProcedure_Query : PresentationQueryPerm {
+        public PTWorkProcedure_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void CustomAction(string strAction) {
             base.CustomAction(strAction);
             List<DataRow> dataBInfo = AdapterResult.ReadSelectedLine();

@@ -14,6 +14,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class ReportInfo_Query : PresentationQuery
     {
+        public ReportInfo_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fieldsCriteria = e.FieldsCriteria;

@@ -11,6 +11,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class ReportTemplateRef_Edit : ZalveZa.Presentation.PresentationEdit
     {
+        public ReportTemplateRef_Edit(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void
         OnPerformDBActionCallback(ZalveZa.Presentation.PerformDBActionErrorEventArgs args)
         {

@@ -23,6 +23,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class ReportTemplateRef_Query : PresentationQuery
     {
+        public ReportTemplateRef_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strFieldsCriteria = (string)e.FieldsCriteria;

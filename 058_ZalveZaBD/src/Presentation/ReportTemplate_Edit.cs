@@ -11,6 +11,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class ReportTemplate_Edit : PresentationEdit
     {
+        public ReportTemplate_Edit(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         public int BizObjID
         {
             get { return int.Parse( PageParms["BizObjID"] ); }

@@ -10,6 +10,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class ReportTemplate_Query : PresentationQuery
     {
+        public ReportTemplate_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 当执行查询时，创建SPCriteria，SPInpData及SPOutData。重载此函数以定制屏幕。查询sp请参考存储过程设计文档
         /// </summary>

@@ -19,6 +19,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public partial class SBConfig_Query : PresentationQuery
     {
+        public SBConfig_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 设置查询条件
         /// </summary>

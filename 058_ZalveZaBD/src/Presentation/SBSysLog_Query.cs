@@ -14,6 +14,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class SBSysLog_Query : PresentationQuery
     {
+        public SBSysLog_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         #region 页面按钮事件
 
         protected override void CustomAction(string strAction)

@@ -8,6 +8,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class TSSNFormula_Query : ZalveZa.Presentation.PresentationQuery
     {
+        public TSSNFormula_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(ZalveZa.Presentation.PerformQueryEventArgs e)
         {
             string strFieldss = e.FieldsCriteria;

@@ -15,6 +15,11 @@ namespace ZalveZa.BD.Presentation
 {
     partial class ZB_BOMDoorParms_Query : PresentationQueryPerm
     {
+        public ZB_BOMDoorParms_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
 
         /// <summary>
         /// Every query is narrowed to rows with Forbidden = 0 and IsDisplay = 1 on top of the

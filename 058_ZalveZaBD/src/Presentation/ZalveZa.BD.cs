@@ -17,6 +17,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class BDItemLocation_Query : PresentationQueryPerm
     {
+        public BDItemLocation_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 批量删除方法
         /// </summary>
@@ -133,6 +138,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class BDMeterialSeriesReturn_Query : PresentationQuery
     {
+        public BDMeterialSeriesReturn_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 查询方法。
         /// </summary>
@@ -161,6 +171,11 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class BDMMItenBaseAllReturn_Query : PresentationQuery
     {
+        public BDMMItenBaseAllReturn_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 查询方法。
         /// </summary>
