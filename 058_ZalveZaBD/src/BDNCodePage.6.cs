@@ -288,8 +288,8 @@ namespace ZalveZa.BD
             // 
             // tsDoubleLineShape1
             // 
-            this.tsDoubleLineShape1.LineColor = System.Drawing.Color.White;
-            this.tsDoubleLineShape1.LineColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(159)))), ((int)(((byte)(189)))), ((int)(((byte)(213)))));
+            this.tsDoubleLineShape1.Line1Color = System.Drawing.Color.White;
+            this.tsDoubleLineShape1.Line2Color = System.Drawing.Color.FromArgb(((int)(((byte)(159)))), ((int)(((byte)(189)))), ((int)(((byte)(213)))));
             this.tsDoubleLineShape1.Location = new System.Drawing.Point(357, 6);
             this.tsDoubleLineShape1.Name = "tsDoubleLineShape1";
             this.tsDoubleLineShape1.Size = new System.Drawing.Size(2, 52);
@@ -546,8 +546,8 @@ namespace ZalveZa.BD
             // 
             // lineShape2
             // 
-            this.lineShape2.LineColor = System.Drawing.Color.White;
-            this.lineShape2.LineColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(159)))), ((int)(((byte)(189)))), ((int)(((byte)(213)))));
+            this.lineShape2.Line1Color = System.Drawing.Color.White;
+            this.lineShape2.Line2Color = System.Drawing.Color.FromArgb(((int)(((byte)(159)))), ((int)(((byte)(189)))), ((int)(((byte)(213)))));
             this.lineShape2.Location = new System.Drawing.Point(325, 5);
             this.lineShape2.Name = "lineShape2";
             this.lineShape2.Size = new System.Drawing.Size(2, 52);

@@ -107,9 +107,11 @@ namespace ZalveZa.BD
                 case 31024:
                     SetPageResult(e, new ZalveZa.BD.SessionActive_q(GetPageParams(e)));
                     return;
+#endif
                 case 31025:
                     SetPageResult(e, new ZalveZa.BD.BDNCodePageNew(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31026:
                     // No parameters are passed here, so any values in PageParams are ignored for
                     // this number.
