@@ -10,6 +10,8 @@ namespace ZalveZa.AppShop
         public static bool App_CustomerDataPermission { get; private set; }
         public static bool App_AdvanceGathering { get; private set; }
         public static bool App_PMCManager { get; private set; }
+        public static bool APP_PermissionDataSetting { get; private set; }
+        public static bool App_SimpleBill { get; private set; }
 
         /// <summary>Takes the rights the server answers: a row a bought module, its code in "AppCode".</summary>
         public static void LoadRights(DataTable rights)
@@ -17,6 +19,8 @@ namespace ZalveZa.AppShop
             App_CustomerDataPermission = Has(rights, "App_CustomerDataPermission");
             App_AdvanceGathering = Has(rights, "App_AdvanceGathering");
             App_PMCManager = Has(rights, "App_PMCManager");
+            APP_PermissionDataSetting = Has(rights, "APP_PermissionDataSetting");
+            App_SimpleBill = Has(rights, "App_SimpleBill");
         }
 
         private static bool Has(DataTable rights, string code)

@@ -4,6 +4,13 @@ namespace ZalveZa.UIBase_Perm
     public enum DataPermissionType
     {
         CustomerQuery,
-        RelBillQuery
+        RelBillQuery,
+        // Members the BD (058) pages set.
+        DataView,
+        CustomerNCodeID,
+        PagePara,
+        Query,
+        BD_NCode,
+        CDPT_HospitalClassCodeManager,
     }
 }

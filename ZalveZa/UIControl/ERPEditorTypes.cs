@@ -25,6 +25,12 @@ namespace ZalveZa.UIControl
         文本编辑器,
         下拉选择串,
         弹出编辑器,
-        基础资料
+        基础资料,
+        // Members the BD (058) pages set.
+        TextBox,
+        CheckEdit,
+        Normal,
+        Hidden,
+        EditBoxEx_txtCode,
     }
 }

@@ -43,6 +43,21 @@ namespace ZalveZa.UIControl
         TimeValue,
         TreeAutoHeadCode,
         Attach,
-        Manage
+        Manage,
+        // Members the BD (058) pages set.
+        Custom,
+        DropDownList,
+        CellButton,
+        Tree,
+        SimpleListPrompt,
+        Selected,
+        Select,
+        PromptDropDown,
+        FolderBrowseDialog,
+        Expression,
+        Ellipse,
+        Current,
+        Both,
+        BizObj,
     }
 }

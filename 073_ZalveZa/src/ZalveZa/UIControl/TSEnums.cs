@@ -41,6 +41,12 @@ namespace ZalveZa.UIControl
         List = 8,
         ReadOnlyText = 9,
         Value = 10,
+        // Members the BD (058) pages set.
+        ValueID = 11,
+        Name = 12,
+        TextMember = 13,
+        CodeMember = 14,
+        FiscalYear = 15,
     }
 
     /// <summary>
@@ -55,6 +61,17 @@ namespace ZalveZa.UIControl
         Boolean = 4,
         Default = 5,
         Date = 6,
+        // Members the BD (058) pages set.
+        Integer = Int,
+        Bool = Boolean,
+        dtDateTime = DateTime,
+        dbNumeric = Number,
+        Normal = 7,
+        AnyChar = 8,
+        strFree = 9,
+        List = 10,
+        KeyValue = 11,
+        CheckBox = 12,
     }
 
     public enum enTSUniformEditorType
