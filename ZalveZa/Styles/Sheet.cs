@@ -22,10 +22,6 @@ namespace ZalveZa.Styles
             public static Image CriteriaProject { get { return Blank(32, 32); } }
             public static Image CriteriaProjectSmall { get { return Blank(16, 16); } }
             // The code-tree node images the BD (058) trees show.
-            public static Image TVCodeTop { get { return Blank(16, 16); } }
-            public static Image TVCodeItem { get { return Blank(16, 16); } }
-            public static Image TVCodeChild { get { return Blank(16, 16); } }
-            public static Image TVCodeWarehouse { get { return Blank(16, 16); } }
             public static Image TVFiscalPeriodOpen { get { return Blank(16, 16); } }
         }
     }

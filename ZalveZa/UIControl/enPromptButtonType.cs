@@ -48,7 +48,6 @@ namespace ZalveZa.UIControl
         Custom,
         DropDownList,
         CellButton,
-        Tree,
         SimpleListPrompt,
         Selected,
         Select,

@@ -43,7 +43,6 @@ namespace ZalveZa.UIControl
         Value = 10,
         // Members the BD (058) pages set.
         ValueID = 11,
-        Name = 12,
         TextMember = 13,
         CodeMember = 14,
         FiscalYear = 15,
@@ -62,8 +61,6 @@ namespace ZalveZa.UIControl
         Default = 5,
         Date = 6,
         // Members the BD (058) pages set.
-        Integer = Int,
-        Bool = Boolean,
         dtDateTime = DateTime,
         dbNumeric = Number,
         Normal = 7,
