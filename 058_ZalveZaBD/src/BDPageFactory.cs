@@ -48,12 +48,14 @@ namespace ZalveZa.BD
                 case 1063:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplate_q(GetPageParams(e)));
                     return;
+#endif
                 case 1067:
                     SetPageResult(e, new ZalveZa.BD.BDAccessory_q(GetPageParams(e)));
                     return;
                 case 1068:
                     SetPageResult(e, new ZalveZa.BD.BDAccessory_d(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31001:
                     SetPageResult(e, new ZalveZa.BD.BDCustomer_q(GetPageParams(e)));
                     return;
@@ -69,9 +71,11 @@ namespace ZalveZa.BD
                 case 31007:
                     SetPageResult(e, new ZalveZa.BD.NCodeForbidden_q(GetPageParams(e)));
                     return;
+#endif
                 case 31010:
                     SetPageResult(e, new ZalveZa.BD.CustomerItem_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31011:
                     SetPageResult(e, new ZalveZa.BD.NCodePage(GetPageParams(e)));
                     return;
@@ -135,9 +139,11 @@ namespace ZalveZa.BD
                 case 31033:
                     SetPageResult(e, new ZalveZa.BD.BDOutStockDriver_q(GetPageParams(e)));
                     return;
+#endif
                 case 31034:
                     SetPageResult(e, new ZalveZa.BD.SBSysLog_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31035:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.PTWorkProcedure_q(GetPageParams(e)));
                     return;

@@ -1,25 +1,58 @@
+using System.Collections.Generic;
+using System.Data;
 using System.Windows.Forms;
+using CYSAREX.Data.Contants;
 using Xunit;
 using ZalveZa.BaseType;
+using ZalveZa.Data;
 using ZalveZa.IUI;
+using WS = CYSAREX.DWPUB.ServiceBase.WSParam.WSType;
 
 namespace Tests.Client
 {
     /// <summary>
-    /// BD's pages opened by their URL as BDMenu opens them, through 058's BDPageFactory as the module loader joins
-    /// it (BD's AssemblyStart subscribes BDPageFactory.GetPage).
+    /// BD's pages opened by their URL as BDMenu and the coding pages open them, through 058's BDPageFactory as the
+    /// module loader joins it (BD's AssemblyStart subscribes BDPageFactory.GetPage). The server is a fake behind
+    /// WSSynCaller's Transport seam.
     /// </summary>
-    public class BDPageFactoryTests
+    public class BDPageFactoryTests : System.IDisposable
     {
+        private readonly List<int> wsTypes = new List<int>();
+
+        public BDPageFactoryTests()
+        {
+            WSSynCaller.Transport = Serve;
+        }
+
+        public void Dispose()
+        {
+            WSSynCaller.Transport = null;
+        }
+
+        private byte[] Serve(string sessionID, int wsType, byte[] command, out enDataProxyError errorDataProxy,
+            out int errorDataBase, out string errorDescription, out int errorRowIndex)
+        {
+            wsTypes.Add(wsType);
+            errorDataProxy = enDataProxyError.None;
+            errorDataBase = 0;
+            errorDescription = "";
+            errorRowIndex = 0;
+            DataSet answer = new DataSet("OUT");
+            answer.Tables.Add("Result");
+            return WSSynCaller.PackDataSet(answer);
+        }
+
+        /// <summary>A bill's attachment list (page 1067), as the supplier and coding pages open it.</summary>
         [Fact]
-        public void PageUrl31025BuildsTheCodingTreePage()
+        public void PageUrl1067BuildsTheAttachmentList()
         {
             ZalveZa.MainForm.ModuleLoader.Load();
 
-            IPageApp page = RequestPage.GetPageByURL("31025?_BizObjID=31013");
+            IPageApp page = RequestPage.GetPageByURL("1067?_BizObjID=10160&AccessoryBillID=42&AccessorySourceType=1");
             using ((Control)page)
             {
-                Assert.IsType<ZalveZa.BD.BDNCodePageNew>(page);
+                Assert.IsType<ZalveZa.BD.BDAccessory_q>(page);
+                Assert.Contains(WS.WS_BizObjConfig, wsTypes);
             }
         }
     }

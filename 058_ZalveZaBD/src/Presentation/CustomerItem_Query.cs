@@ -23,7 +23,7 @@ namespace ZalveZa.BD.Presentation
             bool isNum = false;
             if (ZalveZa.AppShop.ApplicationPermission.APP_PermissionDataSetting)
             {
-                ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.CustomerNCodeID, ref NCodeItemIDs, ref isNum);
+                ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.CustomerNCodeID, out NCodeItemIDs, out isNum);
 
                 //客户明细列表信息专用查询条件，以NCodeItemID来获取
                 if (PageParms["_BizObjID"].Equals("10003") && !isNum && NCodeItemIDs != "")
