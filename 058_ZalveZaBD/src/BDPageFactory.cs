@@ -35,10 +35,10 @@ namespace ZalveZa.BD
             // already been created.
             switch (pageType)
             {
-#if BD_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 1022:
                     SetPageResult(e, new ZalveZa.BD.MMUOM_b(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 1054:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplateConfig(GetPageParams(e)));
                     return;
@@ -105,9 +105,11 @@ namespace ZalveZa.BD
                     // neither read nor cast for these numbers.
                     SetPageResult(e, new ZalveZa.BD.TeachVideo.BDTeachVideo());
                     return;
+#endif
                 case 31023:
                     SetPageResult(e, new ZalveZa.BD.Locker_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31024:
                     SetPageResult(e, new ZalveZa.BD.SessionActive_q(GetPageParams(e)));
                     return;

@@ -81,3 +81,4 @@ namespace ZalveZa.UIBase.CommandBtn { }
 namespace ZalveZa.UIBase.CommonPage { }
 namespace ZalveZa.UIBase_Perm.DALCLASS { }
 namespace ZalveZa.WP.GH { }
+namespace ZalveZa.BizObjExt { }

@@ -25,7 +25,7 @@ namespace ZalveZa.BD.Adapter
             // The lock button is the shared helper button 1503, added after the base buttons so it
             // comes last on the toolbar.
             ERPToolStripDropDownButton locker = (ERPToolStripDropDownButton)VideoHelper.GetHelperButton(1503);
-            this.ButtonOwner.Items.Add(locker);
+            this.tsCommand.Items.Add(locker);
         }
         
         #endregion

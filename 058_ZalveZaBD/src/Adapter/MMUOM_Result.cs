@@ -34,7 +34,7 @@ namespace ZalveZa.BD.Adapter
 
                 if (null != parentEditControl)
                 {
-                    parentEditControl.ReadFieldsValue(out dr);
+                    parentEditControl.ReadFieldsValue(ref dr);
                 }
                 if (null != dr)
                 {
@@ -63,7 +63,7 @@ namespace ZalveZa.BD.Adapter
             // locks the grid here.
             string parentPageStatus = (string)args.PageStatusType;
             parentStatus = parentPageStatus;
-            DataRow dr;
+            DataRow dr = null;
             if (null == parentEditControl)
             {
                 parentEditControl = Presentation.ParentPresentation.AdapterField as AdapterFieldPanel;
@@ -71,7 +71,7 @@ namespace ZalveZa.BD.Adapter
 
             if (null != parentEditControl)
             {
-                parentEditControl.ReadFieldsValue(out dr);
+                parentEditControl.ReadFieldsValue(ref dr);
             }
             else
             {

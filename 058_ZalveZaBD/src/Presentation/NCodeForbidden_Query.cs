@@ -73,7 +73,7 @@ namespace ZalveZa.BD.Presentation
             if (ApplicationPermission.APP_PermissionDataSetting)
             {
                 dt = "";
-                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.BD_NCode, ref dt, ref flag);
+                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.BD_NCode, out dt, out flag);
                 // The permission list is added only for business object "10003", only when flag
                 // comes back false, and only when the list is not empty; an empty list would make
                 // "in ()" invalid.
