@@ -13,6 +13,7 @@ using ZalveZa.IUI;
 using ZalveZa.PageCommon;
 using ZalveZa.Properties;
 using ZalveZa.UIBase;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD
 {

@@ -26,6 +26,7 @@ using ZalveZa.AppConfig;
 using ZalveZa.AppShop;
 using ZalveZa.Styles;
 using ZalveZa.TF.IArgs;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD
 {

@@ -14,6 +14,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.Helper;
 using ZalveZa.UIControl;
 using ZalveZa.BD.Args;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD
 {

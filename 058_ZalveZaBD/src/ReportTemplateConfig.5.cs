@@ -18,6 +18,7 @@ using ZalveZa.ReportExt;
 using ZalveZa.UIControl;
 using ZalveZa.UIBase_Perm;
 using System.IO;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD
 {

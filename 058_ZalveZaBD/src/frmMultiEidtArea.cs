@@ -6,6 +6,7 @@ using ZalveZa.BaseType;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.UIBase;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace ZalveZa.BD
 {
 	/// <summary>

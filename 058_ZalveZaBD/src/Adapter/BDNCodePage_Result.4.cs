@@ -18,6 +18,7 @@ using ZENROVIO.Base.UserDefine.Bill;
 
 
 using ZalveZa.Adapter.PageBase;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD.Adapter
 {

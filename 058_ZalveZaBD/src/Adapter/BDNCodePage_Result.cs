@@ -8,6 +8,7 @@ using ZalveZa.Presentation;
 using ZalveZa.Adapter;
 using ZalveZa.PageCommon;
 using ZalveZa.Controls;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 namespace ZalveZa.BD.Adapter

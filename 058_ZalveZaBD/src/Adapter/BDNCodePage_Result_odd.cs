@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using ZalveZa.PageCommon;
 using ZalveZa.UIBase_Perm.Controls;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD.Adapter
 {

@@ -7,6 +7,7 @@ using ZalveZa.PageCommon;
 using System.Data;
 using ZalveZa.Controls;
 using ZalveZa.Helper;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD.Adapter
 {

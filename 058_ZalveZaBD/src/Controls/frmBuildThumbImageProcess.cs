@@ -12,6 +12,7 @@ using CYSAREX.Data.Contants;
 using ZalveZa.Helper;
 using ZalveZa.UIControl;
 using ZalveZa.PageCommon.CustomControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD.Controls
 {

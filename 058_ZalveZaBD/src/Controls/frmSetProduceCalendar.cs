@@ -11,6 +11,7 @@ using System.Data.Common;
 using ZalveZa.BaseType;
 using ZalveZa.Helper;
 using System.Drawing;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD.Controls
 {

@@ -11,6 +11,7 @@ using ZalveZa.Presentation;
 using ZalveZa.Helper;
 using System.Collections.Generic;
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace ZalveZa.BD.PTRoute
 {
     public class BDRouteSNQtyFormulaSetting: ZalveZa.UIBase.UIPageBase

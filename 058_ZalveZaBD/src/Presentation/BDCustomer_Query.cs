@@ -63,8 +63,8 @@ namespace ZalveZa.BD.Presentation
 
                 ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(
                     ZalveZa.UIBase_Perm.DataPermissionType.Query,
-                    ref lstrDataPermission,
-                    ref lbIsAllData
+                    out lstrDataPermission,
+                    out lbIsAllData
                     );
 
                 if (this.PageParms["_BizObjID"].Equals("10003")

@@ -135,7 +135,7 @@ namespace ZalveZa.BD.Presentation
                 bool bAllExielPower = false;
 
                 CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.
-                    CDPT_HospitalClassCodeManager, ref strUserRange, ref  bAllExielPower);
+                    CDPT_HospitalClassCodeManager, out strUserRange, out  bAllExielPower);
 
                 // The item-range restriction applies only to class 3, and only when the user lacks
                 // full power and has a non-empty range; an empty range leaves the query

@@ -6,6 +6,7 @@ using ZalveZa.BaseType;
 using ZalveZa.UIBase;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD.SLDoorGlass
 {

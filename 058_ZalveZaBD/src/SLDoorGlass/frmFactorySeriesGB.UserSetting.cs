@@ -5,6 +5,7 @@ using ZalveZa.UIBase;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.BaseType;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace ZalveZa.BD.SLDoorGlass
 {
     public partial class frmFBSetting : UIPageBase

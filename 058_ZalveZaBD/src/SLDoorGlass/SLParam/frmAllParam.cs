@@ -11,6 +11,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.Styles;
 using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD.SLDoorGlass.SLParam
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ZalveZa.BD.SLDoorGlass.Args;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 namespace ZalveZa.BD.SLDoorGlass.SLParam
