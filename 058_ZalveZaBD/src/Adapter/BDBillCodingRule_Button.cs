@@ -5,6 +5,7 @@ namespace ZalveZa.BD.Adapter
     using ZalveZa.Adapter;
     using ZalveZa.Controls;
     using ZalveZa.PageCommon;
+    using HelperCenter = ZalveZa.PageCommon.HelperCenter;
 
     public class BDBillCodingRule_Button : AdapterButtonToolStripPerm
     {
@@ -17,7 +18,7 @@ namespace ZalveZa.BD.Adapter
             // The help button is looked up by this header version number, and the cast assumes the
             // helper returns a drop-down button.
             helpButton = (ERPToolStripDropDownButton) HelperCenter.VideoHelper.GetHelperButton(headerVersion);
-            ((ToolStrip) this.PageToolStrip).Items.Add(helpButton);
+            ((ToolStrip) this.tsCommand).Items.Add(helpButton);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace ZalveZa.BD.Adapter
             base.OnButtonCreated();
             // Adds the help video button after the standard permission-based buttons are created.
             ERPToolStripDropDownButton eRPToolStripDropDownButton = (ERPToolStripDropDownButton)VideoHelper.GetHelperButton(1401);
-            this.ToolStrip.Items.Add(eRPToolStripDropDownButton);
+            this.tsCommand.Items.Add(eRPToolStripDropDownButton);
         }
     }
 }
