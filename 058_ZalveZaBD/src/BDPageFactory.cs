@@ -220,10 +220,10 @@ namespace ZalveZa.BD
                 case 31060:
                     SetPageResult(e, new ZalveZa.BD.SMSSetting());
                     return;
+#endif
                 case 31061:
                     SetPageResult(e, new ZalveZa.BD.Alarm.BDAlarmConfig());
                     return;
-#endif
                 // Unknown numbers leave PageResult null, so another handler of the same event can
                 // still answer the request.
                 default:

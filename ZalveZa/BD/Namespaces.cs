@@ -82,3 +82,4 @@ namespace ZalveZa.UIBase.CommonPage { }
 namespace ZalveZa.UIBase_Perm.DALCLASS { }
 namespace ZalveZa.WP.GH { }
 namespace ZalveZa.BizObjExt { }
+namespace ZalveZa.Helper.ReportUtil { }

@@ -7,6 +7,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.Helper;
+using ZalveZa.Controls;
 using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD.Alarm

@@ -61,5 +61,11 @@ namespace ZalveZa.UIBase_Perm.MenuTab
         {
             owner.RemoveTabPageAt(index);
         }
+
+        /// <summary>Inserts a new page showing <paramref name="text"/>, as a tab control's page collection does (BD's alarm settings).</summary>
+        public void Insert(int index, string text)
+        {
+            owner.InsertTabPage(index, new TabPage(text));
+        }
     }
 }
