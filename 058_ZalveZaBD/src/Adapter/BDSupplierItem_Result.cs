@@ -11,6 +11,13 @@ namespace ZalveZa.BD.Adapter
 {
     public  class BDSupplierItem_Result : ItemAttribQueryPage_Result
     {
+        public BDSupplierItem_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
+        public long SupplierNCodeID { get; set; }
+
         #region Method
 
         

@@ -22,6 +22,8 @@ namespace ZalveZa.BD.Presentation
         {
         }
 
+        public long SupplierNCodeID { get; set; }
+
         /// <summary>
         /// 执行查询
         /// </summary>
