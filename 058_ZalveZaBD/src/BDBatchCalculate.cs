@@ -57,7 +57,7 @@ namespace ZalveZa.BD
 			ImageList ListImage = new ImageList();
 			ListImage.ImageSize = new Size(16, 16);
 			ListImage.Images.Add(Resources.Empty);
-			ListImage.Images.Add(Resources.SeparatorArrow);
+			ListImage.Images.Add(Resources.GetSeparatorArrow());
 			ListImage.Images.Add(Resources.btnEdit);
 			ListImage.Images.Add(Resources.Checked);
 			this.lstFiles.SmallImageList = ListImage;

@@ -203,7 +203,7 @@ namespace ZalveZa.BD
             // 
             // btnDetele
             // 
-            this.btnDetele.Image = ZalveZa.Properties.Resources.btnDelete;
+            this.btnDetele.Image = ZalveZa.Properties.Resources.GetBtnDelete();
             this.btnDetele.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btnDetele.Name = "btnDetele";
             this.btnDetele.Size = new System.Drawing.Size(33, 32);

@@ -260,5 +260,14 @@ namespace ZalveZa.Properties {
             object obj = ResourceManager.GetObject("TreePartCheck", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
+
+        // Images BD (058) reads from this class; the image files are lost: blank placeholders.
+        internal static System.Drawing.Bitmap Empty { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap btnEdit { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap Checked { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap btnEnterEdit { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap pnlButtonNewBackgroundImage { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap NotImage { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap login_bg { get { return new System.Drawing.Bitmap(16, 16); } }
     }
 }
