@@ -14,6 +14,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.Properties;
 using ZalveZa.UIBase;
 using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
+using HelperCenter = ZalveZa.PageCommon.HelperCenter;
 
 namespace ZalveZa.BD
 {
