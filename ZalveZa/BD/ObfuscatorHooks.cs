@@ -72,3 +72,11 @@ namespace ZalveZa.BD
         private static void nae(BDPageFactory target) { }
     }
 }
+
+namespace ZalveZa.BD.SLDoorGlass
+{
+    partial class frmWoodSetting
+    {
+        private static void PrepareForm(frmWoodSetting target) { }
+    }
+}

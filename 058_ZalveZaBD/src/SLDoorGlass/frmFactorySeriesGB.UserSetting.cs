@@ -76,7 +76,7 @@ namespace ZalveZa.BD.SLDoorGlass
                 where FactorySeriesID ={0}
                 ", _iFYID,cbLRContainFB.Checked?1:0,cbBUContainFB.Checked?1:0,cbHTContainFB.Checked?1:0,cbSTContainFB.Checked?1:0);
 
-                Win.Data.WSSynCaller.DirectCall(strSql, null, out resultCode, out errorLevel, out resultMessage, out resultInfo);
+                ZalveZa.Data.WSSynCaller.DirectCall(strSql, null, ref resultCode, ref errorLevel, ref resultMessage, ref resultInfo);
                 WinFunction.ParseDBReturn(resultCode, errorLevel, resultMessage, resultInfo);
                 this.Close();
 
