@@ -19,8 +19,8 @@ namespace ZalveZa.BD.Presentation
             string strCriteria;
             long factorySeriesID;
 
-            if (mPageParms.ContainsKey("FactorySeriesID") == true
-                && long.TryParse(mPageParms["FactorySeriesID"], out factorySeriesID))
+            if (PageParms.ContainsKey("FactorySeriesID") == true
+                && long.TryParse(PageParms["FactorySeriesID"], out factorySeriesID))
             {
                 strCriteria = "FactorySeriesID=" + factorySeriesID;
             }
