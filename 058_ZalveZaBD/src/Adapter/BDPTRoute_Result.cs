@@ -24,6 +24,11 @@ namespace ZalveZa.BD.Adapter
 {
     public partial class BDPTRoute_Result : ItemAttribQueryPage_Result
     {
+        public BDPTRoute_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         void BDPTRoute_Result_ClickButton(object sender, DataGridViewCellEventArgs e)
         {
             string sButton = "";

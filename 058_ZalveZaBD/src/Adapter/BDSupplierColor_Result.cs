@@ -12,6 +12,11 @@ namespace ZalveZa.BD.Adapter
 {
     public  class BDSupplierColor_Result : ItemAttribQueryPage_Result
     {
+        public BDSupplierColor_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         #region Method
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -11,6 +11,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class NCodeForbidden_Result : ItemAttribQueryPage_Result
     {
+        public NCodeForbidden_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);

@@ -15,6 +15,11 @@ namespace ZalveZa.BD.Adapter
     /// </summary>
     public class NCodePageRight_Criteria : ItemAttribQueryPage_Criteria
     {
+        public NCodePageRight_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         private ITSEditor leafEditor;
         private ITSEditor cnEditor;
 

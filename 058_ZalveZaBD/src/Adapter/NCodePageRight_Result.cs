@@ -21,6 +21,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class NCodePageRight_Result : ItemAttribQueryPage_PermResult
     {
+        public NCodePageRight_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         #region 重写方法
 
         /// <summary>
