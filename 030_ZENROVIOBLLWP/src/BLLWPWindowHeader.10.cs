@@ -219,12 +219,12 @@ namespace ZENROVIO.BLLWP
 				// text.
 				if (( itemTags.Value.Contains("WindowBent")))
 				{
-					isWindowBent.Value = ToByteValue(1);
+					isWindowBent.Value = ObjToByte(1);
 					itemTags.Value = itemTags.Value.Replace("_WindowBent", "");
 				}
 				else
 				{
-					isWindowBent.Value = ToByteValue(0);
+					isWindowBent.Value = ObjToByte(0);
 				}
 			}
 			// These values get defaults only after all sources have been read, so a null from any
@@ -273,7 +273,7 @@ namespace ZENROVIO.BLLWP
 			}
 			// Only items with a positive structure flag are expanded into structure child items.
 			// Which branch runs also decides how the colour formula is built.
-			if (( ToInt32Value(structFlagFormula.Value) > 0))
+			if (( ObjToInt(structFlagFormula.Value) > 0))
 			{
 				var materialDetailCount = 0;
 				var isRemoveSelf = false;
@@ -290,10 +290,10 @@ namespace ZENROVIO.BLLWP
 							if (( structTable.Rows.Count > 0))
 							{
 								var structRow = structTable.Rows[0];
-								factorySeriesStructID = new t_BigID(ToInt64Value(structRow["FactorySeriesStructID"]));
+								factorySeriesStructID = new t_BigID(ObjToLong(structRow["FactorySeriesStructID"]));
 								// The converted value is not used.
-								ToInt32Value(structRow["MaterialTypeID"]);
-								var colorType = ToInt32Value(structRow["MaterialColorType"]);
+								ObjToInt(structRow["MaterialTypeID"]);
+								var colorType = ObjToInt(structRow["MaterialColorType"]);
 								materialDetailCount = Convert.ToInt32(structRow["MaterialDetailCount"]);
 								isRemoveSelf = Convert.ToBoolean(structRow["IsRemoveSelf"]);
 								var colorValue = "";
@@ -322,8 +322,8 @@ namespace ZENROVIO.BLLWP
 								// IsGetFormulaValue column, or when that column is null.
 								if (( sourceRow.Table.Columns.Contains("IsGetFormulaValue") == false || ( sourceRow.Table.Columns.Contains("IsGetFormulaValue") && sourceRow["IsGetFormulaValue"] == System.DBNull.Value))) 
 								{
-									lengthFormula.Value = AddDeviationToFormula(lengthFormula.Value, deviationQty);
-									widthFormula.Value = AddDeviationToFormula(widthFormula.Value, deviationQty);
+									lengthFormula.Value = GetCalcFormula(lengthFormula.Value, deviationQty);
+									widthFormula.Value = GetCalcFormula(widthFormula.Value, deviationQty);
 								}
 								var disconnectItemTable = this.mWPDisconnectItem.GetWPDisconnectItem(e, childItemNCodeID);
 								// Face colours are built only in face colour mode. Each face
@@ -331,10 +331,10 @@ namespace ZENROVIO.BLLWP
 								// material on that face: the inner material takes the inner colour
 								// and the outer material takes the outer colour. A face name from
 								// the disconnect item replaces the bare letter.
-								if (( mIsFaceColor))
+								if (( clk))
 								{
-									var innerSideColor = mInnerColor;
-									var outerSideColor = mOuterColor;
+									var innerSideColor = clf;
+									var outerSideColor = clg;
 									var innerMaterial = structRow["InnerMaterial"].ToString().TrimEnd();
 									var outerMaterial = structRow["OuterMaterial"].ToString().TrimEnd();
 									var faceAColor = "";
@@ -376,13 +376,13 @@ namespace ZENROVIO.BLLWP
 									{
 										if (( colorType == 2))
 										{
-											colorValue = "'" + mOuterColor + "'";
+											colorValue = "'" + clg + "'";
 										}
 										else
 										{
 											if (( colorType == 1))
 											{
-												colorValue = "'" + mInnerColor + "'";
+												colorValue = "'" + clf + "'";
 											}
 										}
 									}
@@ -393,8 +393,8 @@ namespace ZENROVIO.BLLWP
 									{
 										var reversedFaceAColor = "";
 										var reversedFaceBColor = "";
-										innerSideColor = mOuterColor;
-										outerSideColor = mInnerColor;
+										innerSideColor = clg;
+										outerSideColor = clf;
 										if (( disconnectItemTable.Rows.Count > 0))
 										{
 											if (( disconnectItemTable.Rows[0]["FaceAName"] != null && disconnectItemTable.Rows[0]["FaceAName"].ToString() != ""))
@@ -426,7 +426,7 @@ namespace ZENROVIO.BLLWP
 								// colour mode is on.
 								if (( colorType == 0))
 								{
-									colorValue = this.GetFixedColorFormula(e, structRow);
+									colorValue = this.GetFixedColorCode(e, structRow);
 								}
 								// An empty result keeps the caller's colour formula.
 								if (( colorValue != ""))
@@ -444,25 +444,25 @@ namespace ZENROVIO.BLLWP
 						if (( childStructTable.Rows.Count > 0))
 						{
 							var childStructRow = childStructTable.Rows[0];
-							factorySeriesStructID = new t_BigID(ToInt64Value(childStructRow["FactorySeriesStructID"]));
+							factorySeriesStructID = new t_BigID(ObjToLong(childStructRow["FactorySeriesStructID"]));
 							// The structure row's child item code replaces the caller's value, and
 							// the change reaches the caller through ref. The colour helpers below
 							// use this new code.
-							childItemNCodeID.Value = ToInt64Value(childStructRow["ChildItemNCodeID"]);
+							childItemNCodeID.Value = ObjToLong(childStructRow["ChildItemNCodeID"]);
 							isRemoveSelf = Convert.ToBoolean(childStructRow["IsRemoveSelf"]);
 							materialDetailCount = Convert.ToInt32(childStructRow["MaterialDetailCount"]);
 							var childDeviationQty = Convert.ToDecimal(childStructRow["DeviationQty"]);
 							if (( sourceRow.Table.Columns.Contains("IsGetFormulaValue") == false || ( sourceRow.Table.Columns.Contains("IsGetFormulaValue") && sourceRow["IsGetFormulaValue"] == System.DBNull.Value))) 
 							{
-								lengthFormula.Value = AddDeviationToFormula(lengthFormula.Value, childDeviationQty);
-								widthFormula.Value = AddDeviationToFormula(widthFormula.Value, childDeviationQty);
+								lengthFormula.Value = GetCalcFormula(lengthFormula.Value, childDeviationQty);
+								widthFormula.Value = GetCalcFormula(widthFormula.Value, childDeviationQty);
 							}
 							var colorText = "";
 							if (( seriesMaterialRow != null))
 							{
-								var pressInstallType = ToInt32Value(seriesMaterialRow["PressInstallType"]);
-								var materialTypeID = ToInt32Value(seriesMaterialRow["MaterialTypeID"]);
-								var bomDoorStructType = ToInt32Value(seriesMaterialRow["BOMDoorStructType"]);
+								var pressInstallType = ObjToInt(seriesMaterialRow["PressInstallType"]);
+								var materialTypeID = ObjToInt(seriesMaterialRow["MaterialTypeID"]);
+								var bomDoorStructType = ObjToInt(seriesMaterialRow["BOMDoorStructType"]);
 								var innerDescText = "";
 								var outerDescText = "";
 								var innerValueNumber = 0.0f;
@@ -485,7 +485,7 @@ namespace ZENROVIO.BLLWP
 								}
 								if (( materialTypeID == 3 || materialTypeID == 35 || materialTypeID == 83 && ( bomDoorStructType == 115 || bomDoorStructType == 116) || materialTypeID == 87 || materialTypeID == 95 || materialTypeID == 100 || materialTypeID == 114 || materialTypeID == 117 || materialTypeID == 121))
 								{
-									colorText = GetSashColorFormula(e, childItemNCodeID, seriesMaterialRow, doorIndex.Value.Value, out innerDescText, out outerDescText, out innerValueNumber, out outerValueNumber);
+									colorText = calcArea(e, childItemNCodeID, seriesMaterialRow, doorIndex.Value.Value, out innerDescText, out outerDescText, out innerValueNumber, out outerValueNumber);
 									if (( colorText != ""))
 									{
 										colorFormula.Value = colorText;
@@ -515,7 +515,7 @@ namespace ZENROVIO.BLLWP
 								// same way.
 								if (( materialTypeID == 10 || materialTypeID == 83 && ( bomDoorStructType == 113 || bomDoorStructType == 114)))
 								{
-									var screenColorFormula = GetScreenColorFormula(e, childItemNCodeID, seriesMaterialRow, doorIndex.Value.Value);
+									var screenColorFormula = GetPPIDExpress_BackSTY_Face2(e, childItemNCodeID, seriesMaterialRow, doorIndex.Value.Value);
 									if (( screenColorFormula != ""))
 									{
 										colorFormula.Value = screenColorFormula;
@@ -543,7 +543,7 @@ namespace ZENROVIO.BLLWP
 									{
 										doorIndex.Value = mDoorIndexes[doorName.Value];
 									}
-									var sashBeadColorFormula = GetSashBeadColorFormula(e, seriesMaterialRow, doorIndex.Value.Value, sashPressInstallType);
+									var sashBeadColorFormula = GetPPIDExpress_BackSTY_Face1_OTHER(e, seriesMaterialRow, doorIndex.Value.Value, sashPressInstallType);
 									if (( sashBeadColorFormula != ""))
 									{
 										colorFormula.Value = sashBeadColorFormula;
@@ -560,7 +560,7 @@ namespace ZENROVIO.BLLWP
 									{
 										doorIndex.Value = mDoorIndexes[doorName.Value];
 									}
-									var screenBeadColorFormula = GetScreenBeadColorFormula(e, seriesMaterialRow, doorIndex.Value.Value, screenPressInstallType);
+									var screenBeadColorFormula = GetPPIDExpress_BackNonSTY_Face2(e, seriesMaterialRow, doorIndex.Value.Value, screenPressInstallType);
 									if (( screenBeadColorFormula != ""))
 									{
 										colorFormula.Value = screenBeadColorFormula;
@@ -568,7 +568,7 @@ namespace ZENROVIO.BLLWP
 								}
 								if (( materialTypeID == 6 || materialTypeID == 89 || materialTypeID == 116))
 								{
-									var doorColorFormula = GetDoorColorFormula(e, doorName.Value, seriesMaterialRow);
+									var doorColorFormula = GetPPIDExpress_BackSTY_Face1(e, doorName.Value, seriesMaterialRow);
 									if (( doorColorFormula != ""))
 									{
 										colorFormula.Value = doorColorFormula;
@@ -576,7 +576,7 @@ namespace ZENROVIO.BLLWP
 								}
 								if (( materialTypeID == 27 || materialTypeID == 72 || materialTypeID == 45))
 								{
-									var openColorFormula = GetOpenDirectionColorFormula(e, seriesMaterialRow, openDirection.Value.Value, childItemNCodeID);
+									var openColorFormula = GetFaceMaterialCode(e, seriesMaterialRow, openDirection.Value.Value, childItemNCodeID);
 									if (( openColorFormula != ""))
 									{
 										colorFormula.Value = openColorFormula;
@@ -584,7 +584,7 @@ namespace ZENROVIO.BLLWP
 								}
 								if (( materialTypeID == 18 || materialTypeID == 19 || materialTypeID == 20 || materialTypeID == 22 || materialTypeID == 28 || materialTypeID == 29 || materialTypeID == 48 || materialTypeID == 51 || materialTypeID == 65 || materialTypeID == 67 || materialTypeID == 68 || materialTypeID == 73 || materialTypeID == 74 || materialTypeID == 81 || materialTypeID == 123 || materialTypeID == 209))
 								{
-									var accessoryColorFormula = GetAccessoryColorFormula(e, childItemNCodeID, seriesMaterialRow, ref innerDescText, ref outerDescText);
+									var accessoryColorFormula = calcArea(e, childItemNCodeID, seriesMaterialRow, ref innerDescText, ref outerDescText);
 									innerDesc = new t_Desc(innerDescText);
 									outerDesc = new t_Desc(outerDescText);
 									if (( accessoryColorFormula != ""))
@@ -595,7 +595,7 @@ namespace ZENROVIO.BLLWP
 							}
 							// This runs even when seriesMaterialRow is null, and any non-empty
 							// result replaces the colour chosen above.
-							colorText = GetFixedColorFormula(e, seriesMaterialRow);
+							colorText = GetFixedColorCode(e, seriesMaterialRow);
 							if (( colorText != ""))
 							{
 								colorFormula.Value = colorText;
@@ -635,7 +635,7 @@ namespace ZENROVIO.BLLWP
 					{
 						structParamText = new t_nText(paramDictionary["B22"]);
 					}
-					this.AddStructChildItems(e, doorName , factorySeriesStructID , lengthFormula , widthFormula , colorFormula , qtyFormula , itemStatus , positionFormula , windowHeaderID , parentDetailID , doorIndex , sortIndex , displayIndexSeq , calcStatus , itemTags , detailTable , unitID , positionID , sectionID , groupID , materialClassType , installDescription , ref resultTable , isWindowBent , installPosition , level , structParamText );
+					this.cmn(e, doorName , factorySeriesStructID , lengthFormula , widthFormula , colorFormula , qtyFormula , itemStatus , positionFormula , windowHeaderID , parentDetailID , doorIndex , sortIndex , displayIndexSeq , calcStatus , itemTags , detailTable , unitID , positionID , sectionID , groupID , materialClassType , installDescription , ref resultTable , isWindowBent , installPosition , level , structParamText );
 				}
 			}
 			if (( generateSelf))
@@ -710,7 +710,7 @@ namespace ZENROVIO.BLLWP
 				}
 				// All fields gathered above are passed on in one call. The tags, formulas and door
 				// index may have been changed by the steps above.
-				this.AddChildItem(e, doorName , itemKind , parentDetailID , doorIndex , windowHeaderID , doorStructType , lengthFormula , widthFormula , heightFormula , colorFormula , areaFormula , weightFormula , qtyFormula , itemStatus , unitID , positionID , sectionID , groupID , positionFormula , structFlagFormula , displayIndexSeq , factorySeriesMaterialID , childItemNCodeID , sourceItemID , isManual , sortIndex , itemDescription , seriesMaterialName , calcStatus , quantity , itemTags , childItemFormulaType , scrapPercent , isBackFlush , workProcedureNCodeID , bomDoorUnitPrice , bomDoorAddPriceFormula , childItemEvaluatePrice , childItemEvaluateFormula , purchaseWorkProcedureNCodeID , doorExplainFormula , isRelateProductionTask , isNotGenToChild , purchaseWorkProcedureFormula , materialClassType , remarks , paramValues , sourceRow , ref resultTable , colorStatus , rate , produceRemarks , notMerge , isWindowBent , innerDesc , outerDesc , innerValue , outerValue );
+				this.FillBOMDoorMaterialRow(e, doorName , itemKind , parentDetailID , doorIndex , windowHeaderID , doorStructType , lengthFormula , widthFormula , heightFormula , colorFormula , areaFormula , weightFormula , qtyFormula , itemStatus , unitID , positionID , sectionID , groupID , positionFormula , structFlagFormula , displayIndexSeq , factorySeriesMaterialID , childItemNCodeID , sourceItemID , isManual , sortIndex , itemDescription , seriesMaterialName , calcStatus , quantity , itemTags , childItemFormulaType , scrapPercent , isBackFlush , workProcedureNCodeID , bomDoorUnitPrice , bomDoorAddPriceFormula , childItemEvaluatePrice , childItemEvaluateFormula , purchaseWorkProcedureNCodeID , doorExplainFormula , isRelateProductionTask , isNotGenToChild , purchaseWorkProcedureFormula , materialClassType , remarks , paramValues , sourceRow , ref resultTable , colorStatus , rate , produceRemarks , notMerge , isWindowBent , innerDesc , outerDesc , innerValue , outerValue );
 			}
 		}
     }

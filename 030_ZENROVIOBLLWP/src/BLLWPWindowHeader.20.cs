@@ -53,7 +53,7 @@ namespace ZENROVIO.BLLWP
 			// all other parts use the database part code.
 			if ((iMaterialTypeID != 27 && iMaterialTypeID != 45 && iMaterialTypeID != 72) || !clk)
 			{
-				return GetDBPartCode(v_dalArgs, iStructType);
+				return cmq(v_dalArgs, iStructType);
 			}
 
 			string strInner = v_drRow["InnerMaterial"].ToString().Trim();
@@ -92,7 +92,7 @@ namespace ZENROVIO.BLLWP
 				{
 					return string.Concat("'", strOuterCode, "'");
 				}
-				return GetDBPartCode(v_dalArgs, iStructType);
+				return cmq(v_dalArgs, iStructType);
 			}
 
 			if (iColorType == 3)
@@ -114,7 +114,7 @@ namespace ZENROVIO.BLLWP
 			{
 				return string.Concat("'", strInnerCode, "'");
 			}
-			return GetDBPartCode(v_dalArgs, iStructType);
+			return cmq(v_dalArgs, iStructType);
 		}
 
 		private string GetFixedColorCode(ZENROVIO.DALProfile.DALExecuteArgs v_dalArgs, System.Data.DataRow v_drRow)
@@ -132,14 +132,14 @@ namespace ZENROVIO.BLLWP
 			// replaced.
 			if (strCode.ToUpper().Contains("WPCOLOR"))
 			{
-				string strColor = this.CountFomular(v_dalArgs);
+				string strColor = this.GetDefaultString(v_dalArgs);
 				strCode = strCode.ToUpper().Replace("WPCOLOR", strColor);
 			}
 
 			ZENROVIO.DALProfile.TSDbParameterCollection tSDbParameterCollection = new ZENROVIO.DALProfile.TSDbParameterCollection();
-			ParamCodeInfo paramCodeInfo = new ParamCodeInfo("TempCode", enDoorParmDBType.mtString, "TempCode", strCode, strCode, true);
+			ParamCodeInfo paramCodeInfo = new ParamCodeInfo("TempCode", enDoorParmDBType.String, "TempCode", strCode, strCode, true);
 			string strFormula = "";
-			System.Collections.Generic.Dictionary<string, ParamCodeInfo> strs1 = GetDictionaryFromWPFinanceCode(strCode, cko, out strFormula);
+			System.Collections.Generic.Dictionary<string, ParamCodeInfo> strs1 = RebuildFormulaByDictionary(strCode, cko, out strFormula);
 			string str1 = "";
 			foreach (KeyValuePair<string, ParamCodeInfo> key in strs1)
 			{
@@ -157,7 +157,7 @@ namespace ZENROVIO.BLLWP
 			{
 				strs1.Add("TempCode", paramCodeInfo);
 			}
-			CountParamCodeValue(v_dalArgs, tSDbParameterCollection, str1, "计算下层玻璃", ref strs1);
+			ExecuteParametersFormula(v_dalArgs, tSDbParameterCollection, str1, "计算下层玻璃", ref strs1);
 			return strs1["TempCode"].ParmValue;
 		}
 	}

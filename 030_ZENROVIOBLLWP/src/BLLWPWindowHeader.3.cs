@@ -30,7 +30,7 @@ namespace ZENROVIO.BLLWP
             // for a duplicate key the first registration wins.
             foreach (KeyValuePair<string, ParamCodeInfo> current in this.ckm)
             {
-                base.BuildParameters(e, current.Value, paramInfos, ref parameters, ref paramText);
+                this.BuildParameters(e, current.Value, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(current.Key))
                 {
                     paramInfos.Add(current.Key, current.Value.Copy());
@@ -38,7 +38,7 @@ namespace ZENROVIO.BLLWP
             }
             foreach (KeyValuePair<string, ParamCodeInfo> current2 in this.ckl)
             {
-                base.BuildParameters(e, current2.Value, paramInfos, ref parameters, ref paramText);
+                this.BuildParameters(e, current2.Value, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(current2.Key))
                 {
                     paramInfos.Add(current2.Key, current2.Value.Copy());
@@ -52,7 +52,7 @@ namespace ZENROVIO.BLLWP
             foreach (DataRow row in specialTable.Rows)
             {
                 string length = "";
-                int directionType = this.cmr(row["DirectionType"]);
+                int directionType = this.ObjToInt(row["DirectionType"]);
                 row["SpecialIndex"] = index;
                 string formulaH = "";
                 string formulaW = "";
@@ -85,8 +85,8 @@ namespace ZENROVIO.BLLWP
                 string paramName = "LEN_" + index;
                 // Registered as an Int32 parameter whose value is the size or formula text chosen
                 // above.
-                ParamCodeInfo paramCodeInfo = new ParamCodeInfo(paramName, enDoorParmDBType.Int32, paramName, "", length, true);
-                base.BuildParameters(e, paramCodeInfo, paramInfos, ref parameters, ref paramText);
+                ParamCodeInfo paramCodeInfo = new ParamCodeInfo(paramName, enDoorParmDBType.Long, paramName, "", length, true);
+                this.BuildParameters(e, paramCodeInfo, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(paramName))
                 {
                     paramInfos.Add(paramName, paramCodeInfo);
@@ -96,11 +96,11 @@ namespace ZENROVIO.BLLWP
             // All LEN_n parameters must be registered before this call so they are evaluated
             // together; the second loop reads each row's evaluated value back from paramInfos by
             // the same LEN_n key.
-            this.cnd(e, parameters, paramText, "特殊料(异形压线/转换料/盖板)", ref paramInfos);
+            this.ExecuteParametersFormula(e, parameters, paramText, "特殊料(异形压线/转换料/盖板)", ref paramInfos);
             foreach (DataRow row in specialTable.Rows)
             {
-                int specialIndex = this.cmr(row["SpecialIndex"]);
-                int directionType = this.cmr(row["DirectionType"]);
+                int specialIndex = this.ObjToInt(row["SpecialIndex"]);
+                int directionType = this.ObjToInt(row["DirectionType"]);
                 int structType = 0;
                 int parsedType = 0;
                 // An empty or non-numeric StructType leaves structType at 0, which the 50-55 cases
@@ -113,14 +113,14 @@ namespace ZENROVIO.BLLWP
                 // formula.
                 string angle = "'" + row["Angle"].ToString() + "'";
                 string colorFormula = this.cmq(e, structType);
-                long structMaterialId = this.cmt(row["StructMaterialID"]);
-                int leftStruct = this.cmr(row["LeftStruct"]);
-                int rightStruct = this.cmr(row["RightStruct"]);
-                int topStruct = this.cmr(row["TopStruct"]);
-                int bottomStruct = this.cmr(row["BottomStruct"]);
-                int structItem = this.cmr(row["StructItem"]);
+                long structMaterialId = this.ObjToLong(row["StructMaterialID"]);
+                int leftStruct = this.ObjToInt(row["LeftStruct"]);
+                int rightStruct = this.ObjToInt(row["RightStruct"]);
+                int topStruct = this.ObjToInt(row["TopStruct"]);
+                int bottomStruct = this.ObjToInt(row["BottomStruct"]);
+                int structItem = this.ObjToInt(row["StructItem"]);
                 string leafName = row["LeafName"].ToString().TrimEnd(new char[0]);
-                int abnormalType = this.cmr(row["AbnormalType"]);
+                int abnormalType = this.ObjToInt(row["AbnormalType"]);
                 t_nDesc structCodeKey = new t_nDesc(row["StructCodeKey"]);
                 t_Status pressInstallType = new t_Status(0);
                 // PressInstallType and SlidingTrack are optional columns; when they are absent the
@@ -248,10 +248,10 @@ namespace ZENROVIO.BLLWP
                         structType = 316;
                         break;
                 }
-                long leftMaterialId = this.cmt(row["LeftMaterialID"]);
-                long rightMaterialId = this.cmt(row["RightMaterialID"]);
-                long topMaterialId = this.cmt(row["TopMaterialID"]);
-                long bottomMaterialId = this.cmt(row["BottomMaterialID"]);
+                long leftMaterialId = this.ObjToLong(row["LeftMaterialID"]);
+                long rightMaterialId = this.ObjToLong(row["RightMaterialID"]);
+                long topMaterialId = this.ObjToLong(row["TopMaterialID"]);
+                long bottomMaterialId = this.ObjToLong(row["BottomMaterialID"]);
                 string produceInfo = row["MaterialProduceInfo"].ToString();
                 string produceData = "";
                 // Looks up the value evaluated for this row's LEN_n; if the key is missing the
@@ -270,12 +270,12 @@ namespace ZENROVIO.BLLWP
                 int waistNum = 0;
                 if (row.Table.Columns.Contains("WaistNum"))
                 {
-                    waistNum = ((row["WaistNum"] == DBNull.Value) ? 0 : this.cmr(row["WaistNum"]));
+                    waistNum = ((row["WaistNum"] == DBNull.Value) ? 0 : this.ObjToInt(row["WaistNum"]));
                 }
                 t_BigID resultId = default(t_BigID);
                 // Only produceData is passed as the length; the second size formula is empty, and
                 // the colour comes from cmq for this structType.
-                this.cml(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(new int?(0)), default(t_BigID), new t_ID(row["DoorUnitID"]), seriesId, new t_ID(new int?(structType)), ref resultId, default(t_BigID), new t_Formula(produceData), new t_Formula(""), default(t_Formula), new t_Formula(colorFormula), default(t_Formula), default(t_Formula), new t_Formula(row["Quantity"].ToString()), new t_Status(directionType), new t_ID(new int?(leftStruct)), new t_ID(new int?(rightStruct)), new t_ID(new int?(topStruct)), new t_ID(new int?(bottomStruct)), new t_Formula(angle), new t_Formula("1"), new t_ID(new int?(0)), new t_BigID(new long?(structMaterialId)), default(t_ID), default(t_nDesc), new t_Status(abnormalType), pressInstallType, default(t_Qty), structCodeKey, parameters, new t_Status(new byte?(2)), new t_nText(produceInfo), default(t_nDesc), paramInfos, ruleTable, row, out resultRow, ref resultTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(slidingTrack), new t_nDesc(location), waistNum);
+                this.GenerateSeriesMaterialItem(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(new int?(0)), default(t_BigID), new t_ID(row["DoorUnitID"]), seriesId, new t_ID(new int?(structType)), ref resultId, default(t_BigID), new t_Formula(produceData), new t_Formula(""), default(t_Formula), new t_Formula(colorFormula), default(t_Formula), default(t_Formula), new t_Formula(row["Quantity"].ToString()), new t_Status(directionType), new t_ID(new int?(leftStruct)), new t_ID(new int?(rightStruct)), new t_ID(new int?(topStruct)), new t_ID(new int?(bottomStruct)), new t_Formula(angle), new t_Formula("1"), new t_ID(new int?(0)), new t_BigID(new long?(structMaterialId)), default(t_ID), default(t_nDesc), new t_Status(abnormalType), pressInstallType, default(t_Qty), structCodeKey, parameters, new t_Status(new byte?(2)), new t_nText(produceInfo), default(t_nDesc), paramInfos, ruleTable, row, out resultRow, ref resultTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(slidingTrack), new t_nDesc(location), waistNum);
             }
         }
 
@@ -292,7 +292,7 @@ namespace ZENROVIO.BLLWP
             // are added, because sizes are passed directly as formulas.
             foreach (KeyValuePair<string, ParamCodeInfo> current in this.ckm)
             {
-                base.BuildParameters(e, current.Value, paramInfos, ref parameters, ref paramText);
+                this.BuildParameters(e, current.Value, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(current.Key))
                 {
                     paramInfos.Add(current.Key, current.Value.Copy());
@@ -300,7 +300,7 @@ namespace ZENROVIO.BLLWP
             }
             foreach (KeyValuePair<string, ParamCodeInfo> current2 in this.ckl)
             {
-                base.BuildParameters(e, current2.Value, paramInfos, ref parameters, ref paramText);
+                this.BuildParameters(e, current2.Value, paramInfos, ref parameters, ref paramText);
                 if (!paramInfos.ContainsKey(current2.Key))
                 {
                     paramInfos.Add(current2.Key, current2.Value.Copy());
@@ -308,18 +308,18 @@ namespace ZENROVIO.BLLWP
             }
             foreach (DataRow row in lineTable.Rows)
             {
-                int directionType = this.cmr(row["DirectionType"]);
+                int directionType = this.ObjToInt(row["DirectionType"]);
                 int structType = 0;
                 string angle = "'" + row["Angle"].ToString() + "'";
-                string colorFormula = this.cmp(e);
-                long structMaterialId = this.cmt(row["StructMaterialID"]);
-                int leftStruct = this.cmr(row["LeftStruct"]);
-                int rightStruct = this.cmr(row["RightStruct"]);
-                int topStruct = this.cmr(row["TopStruct"]);
-                int bottomStruct = this.cmr(row["BottomStruct"]);
-                int structItem = this.cmr(row["StructItem"]);
+                string colorFormula = this.GetDefaultString(e);
+                long structMaterialId = this.ObjToLong(row["StructMaterialID"]);
+                int leftStruct = this.ObjToInt(row["LeftStruct"]);
+                int rightStruct = this.ObjToInt(row["RightStruct"]);
+                int topStruct = this.ObjToInt(row["TopStruct"]);
+                int bottomStruct = this.ObjToInt(row["BottomStruct"]);
+                int structItem = this.ObjToInt(row["StructItem"]);
                 string leafName = row["LeafName"].ToString().TrimEnd(new char[0]);
-                int abnormalType = this.cmr(row["AbnormalType"]);
+                int abnormalType = this.ObjToInt(row["AbnormalType"]);
                 t_nDesc structCodeKey = new t_nDesc(row["StructCodeKey"]);
                 t_Status pressInstallType = new t_Status(0);
                 int parsedType = 0;
@@ -336,14 +336,14 @@ namespace ZENROVIO.BLLWP
                 long programId = 0L;
                 if (keyParts.Count<string>() == 2)
                 {
-                    programId = keyParts[1].ToString().cwj();
+                    programId = ObjToLong(keyParts[1].ToString());
                 }
                 DataRow programRow = null;
                 // The scan does not stop at the first match, so when program IDs repeat the last
                 // matching row is used.
                 foreach (DataRow candidate in this.ckb.Rows)
                 {
-                    if (candidate["DoorAgainstLineProgramID"].cwj() == programId)
+                    if (ObjToLong(candidate["DoorAgainstLineProgramID"]) == programId)
                     {
                         programRow = candidate;
                     }
@@ -415,15 +415,15 @@ namespace ZENROVIO.BLLWP
                         colorRow["MaterialColorType"] = colorTypeStatus.Value;
                         colorRow["FixedColor"] = fixedColor;
                         colorTable.Rows.Add(colorRow);
-                        colorFormula = this.cnt(e, colorRow);
+                        colorFormula = this.GetFixedColorCode(e, colorRow);
                     }
                 }
                 string sizeH = (row["SizeH"] == DBNull.Value) ? "" : row["SizeH"].ToString();
                 string sizeW = (row["SizeW"] == DBNull.Value) ? "" : row["SizeW"].ToString();
-                long leftMaterialId = this.cmt(row["LeftMaterialID"]);
-                long rightMaterialId = this.cmt(row["RightMaterialID"]);
-                long topMaterialId = this.cmt(row["TopMaterialID"]);
-                long bottomMaterialId = this.cmt(row["BottomMaterialID"]);
+                long leftMaterialId = this.ObjToLong(row["LeftMaterialID"]);
+                long rightMaterialId = this.ObjToLong(row["RightMaterialID"]);
+                long topMaterialId = this.ObjToLong(row["TopMaterialID"]);
+                long bottomMaterialId = this.ObjToLong(row["BottomMaterialID"]);
                 int spIndex = 0;
                 // The display sequence comes from the first material-sequence row for this series;
                 // with no rows it stays 0.
@@ -444,13 +444,13 @@ namespace ZENROVIO.BLLWP
                 int waistNum = 0;
                 if (row.Table.Columns.Contains("WaistNum"))
                 {
-                    waistNum = ((row["WaistNum"] == DBNull.Value) ? 0 : this.cmr(row["WaistNum"]));
+                    waistNum = ((row["WaistNum"] == DBNull.Value) ? 0 : this.ObjToInt(row["WaistNum"]));
                 }
                 DataRow resultRow;
                 // Width and height are passed as separate formulas. Unlike the special-profile
                 // path, the material ID goes by ref and the structure-material argument is left at
                 // its default.
-                this.cml(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(new int?(0)), default(t_BigID), new t_ID(row["DoorUnitID"]), seriesId, new t_ID(new int?(structType)), ref materialId, default(t_BigID), new t_Formula(sizeW), new t_Formula(sizeH), default(t_Formula), new t_Formula(colorFormula), default(t_Formula), default(t_Formula), new t_Formula(row["Quantity"].ToString()), new t_Status(directionType), new t_ID(new int?(leftStruct)), new t_ID(new int?(rightStruct)), new t_ID(new int?(topStruct)), new t_ID(new int?(bottomStruct)), new t_Formula(angle), new t_Formula("1"), new t_ID(new int?(spIndex)), default(t_BigID), default(t_ID), default(t_nDesc), new t_Status(abnormalType), pressInstallType, default(t_Qty), structCodeKey, parameters, new t_Status(new byte?(2)), default(t_nText), default(t_nDesc), paramInfos, ruleTable, row, out resultRow, ref resultTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(""), new t_nDesc(location), waistNum);
+                this.GenerateSeriesMaterialItem(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(new int?(0)), default(t_BigID), new t_ID(row["DoorUnitID"]), seriesId, new t_ID(new int?(structType)), ref materialId, default(t_BigID), new t_Formula(sizeW), new t_Formula(sizeH), default(t_Formula), new t_Formula(colorFormula), default(t_Formula), default(t_Formula), new t_Formula(row["Quantity"].ToString()), new t_Status(directionType), new t_ID(new int?(leftStruct)), new t_ID(new int?(rightStruct)), new t_ID(new int?(topStruct)), new t_ID(new int?(bottomStruct)), new t_Formula(angle), new t_Formula("1"), new t_ID(new int?(spIndex)), default(t_BigID), default(t_ID), default(t_nDesc), new t_Status(abnormalType), pressInstallType, default(t_Qty), structCodeKey, parameters, new t_Status(new byte?(2)), default(t_nText), default(t_nDesc), paramInfos, ruleTable, row, out resultRow, ref resultTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(""), new t_nDesc(location), waistNum);
             }
         }
     }

@@ -34,49 +34,49 @@ namespace ZENROVIO.BLLWP
 			int StructItem = 0;
 			if (dr.Table.Columns.Contains("StructItem"))
 			{
-				StructItem = ConvertToInt(dr["StructItem"]);
+				StructItem = ObjToInt(dr["StructItem"]);
 			}
 			int WPUnitType = 0;
 			if (dr.Table.Columns.Contains("DoorUnitID"))
 			{
-				WPUnitType = ConvertToInt(dr["DoorUnitID"]);
+				WPUnitType = ObjToInt(dr["DoorUnitID"]);
 			}
 			int LockItem = 0;
 			if (dr.Table.Columns.Contains("LeftStruct"))
 			{
-				LockItem = ConvertToInt(dr["LeftStruct"]);
+				LockItem = ObjToInt(dr["LeftStruct"]);
 			}
 			int SkylightItem = 0;
 			if (dr.Table.Columns.Contains("RightStruct"))
 			{
-				SkylightItem = ConvertToInt(dr["RightStruct"]);
+				SkylightItem = ObjToInt(dr["RightStruct"]);
 			}
 			int AtticItem = 0;
 			if (dr.Table.Columns.Contains("TopStruct"))
 			{
-				AtticItem = ConvertToInt(dr["TopStruct"]);
+				AtticItem = ObjToInt(dr["TopStruct"]);
 			}
 			int TopFanItem = 0;
 			if (dr.Table.Columns.Contains("BottomStruct"))
 			{
-				TopFanItem = ConvertToInt(dr["BottomStruct"]);
+				TopFanItem = ObjToInt(dr["BottomStruct"]);
 			}
 			long FactorySeriesMaterialID = 0;
 			if (dr.Table.Columns.Contains("FactorySeriesMaterialID"))
 			{
-				FactorySeriesMaterialID = ConvertToInt(dr["FactorySeriesMaterialID"]);
+				FactorySeriesMaterialID = ObjToInt(dr["FactorySeriesMaterialID"]);
 			}
 			int headerAbnormalType = 0;
 			if (dr.Table.Columns.Contains("AbnormalType"))
 			{
-				headerAbnormalType = ConvertToInt(dr["AbnormalType"]);
+				headerAbnormalType = ObjToInt(dr["AbnormalType"]);
 			}
 			// A missing, zero or non-numeric Quantity counts as 1. The need-quantity formula is
 			// multiplied by this value later, so a zero here would zero every quantity.
 			int Quntity = 1;
 			if (dr.Table.Columns.Contains("Quantity"))
 			{
-				Quntity = ConvertToInt(dr["Quantity"].ToString());
+				Quntity = ObjToInt(dr["Quantity"].ToString());
 				Quntity = ((Quntity == 0) ? 1 : Quntity);
 			}
 			// This filter stays on the shared view after the method returns. Every caller that
@@ -95,16 +95,16 @@ namespace ZENROVIO.BLLWP
 			DateTime time3 = DateTime.Now;
 			// This has to run before the formula loop. It fills tSDbParameterCollection and
 			// paramCodeTable with the leaf parameters that the formulas refer to.
-			InitWPUnitFormulaParametersFromLeaf(e, new t_BigID(UnitProgramID), WPUnitRow, iCustomerID, dr, SMInvoiceWPDistrictList, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey, ref paramCodeTable);
+			cna(e, new t_BigID(UnitProgramID), WPUnitRow, iCustomerID, dr, SMInvoiceWPDistrictList, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey, ref paramCodeTable);
 			if (dicWPLeafRow.ContainsKey(leafName))
 			{
 				DataRow drWPLeaf2 = dicWPLeafRow[leafName];
 				if (drWPLeaf2.Table.Columns.Contains("IsWPDoubleGlass"))
 				{
-					bool IsWPDoubleGlass = ConvertToBool(drWPLeaf2["IsWPDoubleGlass"]);
-					long WPInnerGlassNCodeID = ConvertToLong(drWPLeaf2["WPInnerGlassNCodeID"]);
-					long WPOuterGlassNCodeID = ConvertToLong(drWPLeaf2["WPOuterGlassNCodeID"]);
-					long WPDoubleGlassNCodeID = ConvertToLong(drWPLeaf2["WPDoubleGlassNCodeID"]);
+					bool IsWPDoubleGlass = ObjToBool(drWPLeaf2["IsWPDoubleGlass"]);
+					long WPInnerGlassNCodeID = ObjToLong(drWPLeaf2["WPInnerGlassNCodeID"]);
+					long WPOuterGlassNCodeID = ObjToLong(drWPLeaf2["WPOuterGlassNCodeID"]);
+					long WPDoubleGlassNCodeID = ObjToLong(drWPLeaf2["WPDoubleGlassNCodeID"]);
 					// WPG_IDIFF is set to "1" only for double glass that has its own code. It is
 					// set to "0" only when separate inner and outer glass codes both exist.
 					// Otherwise the value from the initialisation above is kept.
@@ -124,7 +124,7 @@ namespace ZENROVIO.BLLWP
 				}
 			}
 			DateTime tnow4 = DateTime.Now;
-			RecordTimeSpan(string.Concat("Span_1_Unit_", StructItem), time3, tnow4);
+			WriteTimeSpan(string.Concat("Span_1_Unit_", StructItem), time3, tnow4);
 			// The cache keeps a private copy, and each call works on a further copy. The columns
 			// and fitting rows added below therefore never reach the cached table.
 			DataTable FormulaTable = new DataTable();
@@ -157,7 +157,7 @@ namespace ZENROVIO.BLLWP
 			}
 			// When the system parameter is on, TUFX takes TUEX's value and formula. This happens
 			// before the loop evaluates any formula that reads TUFX.
-			if (dicSystemParam.ContainsKey("SlidingGrooveIsSame") && DataConvert.ToInt(dicSystemParam["SlidingGrooveIsSame"]) == 1 && paramCodeTable.ContainsKey("TUFX") && paramCodeTable.ContainsKey("TUEX"))
+			if (ckr.ContainsKey("SlidingGrooveIsSame") && ObjToInt(ckr["SlidingGrooveIsSame"]) == 1 && paramCodeTable.ContainsKey("TUFX") && paramCodeTable.ContainsKey("TUEX"))
 			{
 				paramCodeTable["TUFX"].ParmValue = paramCodeTable["TUEX"].ParmValue;
 				paramCodeTable["TUFX"].ParmFormula = paramCodeTable["TUEX"].ParmFormula;
@@ -171,7 +171,7 @@ namespace ZENROVIO.BLLWP
 			for (int i = 0; i < FormulaTable.Rows.Count; i++)
 			{
 				DataRow dataRow = FormulaTable.Rows[i];
-				long UnitFormulaID = ConvertToLong(dataRow["UnitFormulaID"]);
+				long UnitFormulaID = ObjToLong(dataRow["UnitFormulaID"]);
 				string HeithtParam = dataRow["HeightFormula"].ToString();
 				string WidthParam = dataRow["WidthFormula"].ToString();
 				string ColorParam = dataRow["ColorFormula"].ToString();
@@ -182,7 +182,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(HeithtParam))
 				{
 					string Hcodekey = "HF_" + UnitFormulaID;
-					ParamCodeInfo parmH = new ParamCodeInfo(Hcodekey, enDoorParmDBType.enint, Hcodekey, "", HeithtParam, blFormula: true);
+					ParamCodeInfo parmH = new ParamCodeInfo(Hcodekey, enDoorParmDBType.Long, Hcodekey, "", HeithtParam, NeedCalculate: true);
 					BuildParameters(e, parmH, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					// When a UnitFormulaID repeats, the first ParamCodeInfo stays in the table.
 					// BuildParameters still runs again for the later row.
@@ -194,7 +194,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(WidthParam))
 				{
 					string Wcodekey = "WF_" + UnitFormulaID;
-					ParamCodeInfo parmW = new ParamCodeInfo(Wcodekey, enDoorParmDBType.enint, Wcodekey, "", WidthParam, blFormula: true);
+					ParamCodeInfo parmW = new ParamCodeInfo(Wcodekey, enDoorParmDBType.Long, Wcodekey, "", WidthParam, NeedCalculate: true);
 					BuildParameters(e, parmW, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					if (!paramCodeTable.ContainsKey(Wcodekey))
 					{
@@ -204,7 +204,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(ColorParam))
 				{
 					string CRcodekey = "CF_" + UnitFormulaID;
-					ParamCodeInfo parmCR = new ParamCodeInfo(CRcodekey, enDoorParmDBType.enfloat, CRcodekey, "", ColorParam, blFormula: true);
+					ParamCodeInfo parmCR = new ParamCodeInfo(CRcodekey, enDoorParmDBType.Decimal, CRcodekey, "", ColorParam, NeedCalculate: true);
 					BuildParameters(e, parmCR, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					if (!paramCodeTable.ContainsKey(CRcodekey))
 					{
@@ -212,7 +212,7 @@ namespace ZENROVIO.BLLWP
 					}
 				}
 				string Ncodekey = "NF_" + UnitFormulaID;
-				ParamCodeInfo parmN = new ParamCodeInfo(Ncodekey, enDoorParmDBType.enint, Ncodekey, "", NeedQtyParam, blFormula: true);
+				ParamCodeInfo parmN = new ParamCodeInfo(Ncodekey, enDoorParmDBType.Long, Ncodekey, "", NeedQtyParam, NeedCalculate: true);
 				BuildParameters(e, parmN, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 				if (!paramCodeTable.ContainsKey(Ncodekey))
 				{
@@ -221,7 +221,7 @@ namespace ZENROVIO.BLLWP
 				if (!string.IsNullOrEmpty(AngleParam))
 				{
 					string Acodekey = "AF_" + UnitFormulaID;
-					ParamCodeInfo parmA = new ParamCodeInfo(Acodekey, enDoorParmDBType.enfloat, Acodekey, "", AngleParam, blFormula: true);
+					ParamCodeInfo parmA = new ParamCodeInfo(Acodekey, enDoorParmDBType.Decimal, Acodekey, "", AngleParam, NeedCalculate: true);
 					BuildParameters(e, parmA, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 					if (!paramCodeTable.ContainsKey(Acodekey))
 					{
@@ -229,7 +229,7 @@ namespace ZENROVIO.BLLWP
 					}
 				}
 				string Ecodekey = "EF_" + UnitFormulaID;
-				ParamCodeInfo parmE = new ParamCodeInfo(Ecodekey, enDoorParmDBType.enstring, Ecodekey, "", EffectlParam, blFormula: true);
+				ParamCodeInfo parmE = new ParamCodeInfo(Ecodekey, enDoorParmDBType.String, Ecodekey, "", EffectlParam, NeedCalculate: true);
 				BuildParameters(e, parmE, paramCodeTable, ref tSDbParameterCollection, ref planningHasNoGlassStructCodeKey);
 				if (!paramCodeTable.ContainsKey(Ecodekey))
 				{
@@ -240,7 +240,7 @@ namespace ZENROVIO.BLLWP
 			// glass parameters are rewritten before any values are read back.
 			if (planningHasNoGlassStructCodeKey != "")
 			{
-				AlterGlassParmFormascripts(e, tSDbParameterCollection, planningHasNoGlassStructCodeKey, "活动扇/固定玻璃", ref paramCodeTable);
+				ExecuteParametersFormula(e, tSDbParameterCollection, planningHasNoGlassStructCodeKey, "活动扇/固定玻璃", ref paramCodeTable);
 			}
 			// Rows in this table are glass parts that are merged and drawn together by
 			// CreateWPDrawStructMainGlass after the loop, not one by one.
@@ -281,7 +281,7 @@ namespace ZENROVIO.BLLWP
 			List<int> RequiredReCalFittingTypeList = new List<int>();
 			foreach (DataRow item3 in reCalFittingTypeTable.Rows)
 			{
-				int structType = DataConvert.ToInt(item3["BOMDoorStructType"]);
+				int structType = ObjToInt(item3["BOMDoorStructType"]);
 				RequiredReCalFittingTypeList.Add(structType);
 			}
 			// Second pass: the values worked out in the first pass are read back by their keys and
@@ -289,7 +289,7 @@ namespace ZENROVIO.BLLWP
 			for (int j = 0; j < FormulaTable.Rows.Count; j++)
 			{
 				DataRow row4 = FormulaTable.Rows[j];
-				long UnitFormulaID2 = ConvertToLong(row4["UnitFormulaID"]);
+				long UnitFormulaID2 = ObjToLong(row4["UnitFormulaID"]);
 				int installType = ((row4["InstallType"] != DBNull.Value) ? Convert.ToInt16(row4["InstallType"]) : 0);
 				string HeithtToCalc = "";
 				string WidthToCalc = "";
@@ -310,22 +310,22 @@ namespace ZENROVIO.BLLWP
 				{
 					sCodeKey = new t_nDesc(dr["StructCodeKey"].ToString() + "_" + UnitFormulaID2);
 				}
-				int fanStructType = ConvertToInt(row4["BOMDoorStructType"]);
+				int fanStructType = ObjToInt(row4["BOMDoorStructType"]);
 				// The value is reset from dr on every row. An override taken from StructMaterialID
 				// for one row therefore never carries over to the next row.
 				if (dr.Table.Columns.Contains("FactorySeriesMaterialID"))
 				{
-					FactorySeriesMaterialID = ConvertToInt(dr["FactorySeriesMaterialID"]);
+					FactorySeriesMaterialID = ObjToInt(dr["FactorySeriesMaterialID"]);
 				}
 				if (RequiredReCalFittingTypeList.Contains(fanStructType))
 				{
-					FactorySeriesMaterialID = ConvertToLong(row4["StructMaterialID"]);
+					FactorySeriesMaterialID = ObjToLong(row4["StructMaterialID"]);
 				}
 				// For StructItem 35, struct type 75 is replaced by the row's own StructType when
 				// that value is positive.
 				if (StructItem == 35 && fanStructType == 75)
 				{
-					int structType2 = DataConvert.ToInt(dr["StructType"]);
+					int structType2 = ObjToInt(dr["StructType"]);
 					if (structType2 > 0)
 					{
 						fanStructType = structType2;
@@ -344,16 +344,16 @@ namespace ZENROVIO.BLLWP
 				int fanWaist = 0;
 				if (FormulaTable.Columns.Contains("WaistNum"))
 				{
-					fanWaist = ((row4["WaistNum"] == DBNull.Value) ? 0 : ConvertToInt(row4["WaistNum"]));
+					fanWaist = ((row4["WaistNum"] == DBNull.Value) ? 0 : ObjToInt(row4["WaistNum"]));
 				}
-				int installmentType = ConvertToInt(row4["HorizontalType"]);
-				int UnitFormulaType = ConvertToInt(row4["UnitFormulaType"]);
+				int installmentType = ObjToInt(row4["HorizontalType"]);
+				int UnitFormulaType = ObjToInt(row4["UnitFormulaType"]);
 				if (row4.Table.Columns.Contains("MaterialProduceInfo"))
 				{
 					materialProduceInfo = row4["MaterialProduceInfo"].ToString().TrimEnd();
 				}
 				int isDrawAbnormalFiller = 0;
-				GetSystemParamValue("IsDrawAbnormalFiller", out isDrawAbnormalFiller);
+				GetProductSettingInt("IsDrawAbnormalFiller", out isDrawAbnormalFiller);
 				// Rows are skipped for abnormal headers. When drawing abnormal fillers is off, a
 				// positive AbnormalType skips formula types 0 and 1. When it is on, AbnormalType
 				// skips type 0, and AbnormalType 4 skips everything except type 1.
@@ -404,12 +404,12 @@ namespace ZENROVIO.BLLWP
 					effectlToCalc = paramCodeTable[Ecodekey2].ParmValue;
 				}
 				DateTime time8 = DateTime.Now;
-				RecordTimeSpan(string.Concat("Span_2_Unit_", StructItem), time7, time8);
+				WriteTimeSpan(string.Concat("Span_2_Unit_", StructItem), time7, time8);
 				// A numeric effect value is used as it is. Any other value is evaluated once more
 				// as a formula.
 				if (!int.TryParse(effectlToCalc, out var effectCountToCalc))
 				{
-					ParamCodeInfo parmEffectFormula = new ParamCodeInfo("Effect", enDoorParmDBType.enstring, "Effect", "", effectlToCalc, blFormula: true);
+					ParamCodeInfo parmEffectFormula = new ParamCodeInfo("Effect", enDoorParmDBType.String, "Effect", "", effectlToCalc, NeedCalculate: true);
 					wpCalculateDal.CalculateFormula(e, ref parmEffectFormula);
 					effectlToCalc = parmEffectFormula.ParmValue;
 				}
@@ -420,7 +420,7 @@ namespace ZENROVIO.BLLWP
 				string DRGlassBOMInfo = "";
 				if (UnitFormulaType == 1)
 				{
-					GlassRecordInfoToDataSource(row4, leafName, out var childItemNCodeID, out var glassInstallType, out var width, out var glassWidth, out DRGlassBOMInfo);
+					GetGlassSetting(row4, leafName, out var childItemNCodeID, out var glassInstallType, out var width, out var glassWidth, out DRGlassBOMInfo);
 					// The glass install type is passed through iChildItemNCodeID, and the child
 					// item code is passed through iStructRecordID. The merge branch below writes
 					// them back to the matching columns.
@@ -438,7 +438,7 @@ namespace ZENROVIO.BLLWP
 				// Glass rows go to the merged glass table only when merging is enabled, the struct
 				// type is in this list and the effect value is 1. All other rows are drawn one at
 				// a time.
-				if (isMergeGlassStruct && UnitFormulaType == 1 && (fanStructType == 73 || fanStructType == 74 || fanStructType == 233 || fanStructType == 90 || fanStructType == 91 || fanStructType == 92 || fanStructType == 83 || fanStructType == 85 || fanStructType == 94 || fanStructType == 96 || fanStructType == 98 || fanStructType == 84 || fanStructType == 86 || fanStructType == 95 || fanStructType == 97 || fanStructType == 99) && ConvertToInt(effectlToCalc) == 1)
+				if (isMergeGlassStruct && UnitFormulaType == 1 && (fanStructType == 73 || fanStructType == 74 || fanStructType == 233 || fanStructType == 90 || fanStructType == 91 || fanStructType == 92 || fanStructType == 83 || fanStructType == 85 || fanStructType == 94 || fanStructType == 96 || fanStructType == 98 || fanStructType == 84 || fanStructType == 86 || fanStructType == 95 || fanStructType == 97 || fanStructType == 99) && ObjToInt(effectlToCalc) == 1)
 				{
 					DataRow newW2 = fWWPDoorUnitFormulaNoGlassTable.NewRow();
 					// ItemArray copies by position. This works because the merge table was cloned
@@ -549,7 +549,7 @@ namespace ZENROVIO.BLLWP
 							string SlidingModelText = slidingModelView[0]["ConstText"].ToString().TrimEnd();
 							// This overwrites UnitProgramID. Nothing that runs later in this
 							// method reads it.
-							UnitProgramID = ConvertToLong(slidingModelView[0]["UnitProgramID"]);
+							UnitProgramID = ObjToLong(slidingModelView[0]["UnitProgramID"]);
 							paraText2 = SlidingModelText + "_" + doorFanSlidingType;
 						}
 						HWDoorStructParaText2 = new t_nDesc("B22=" + paraText2 + ";");
@@ -557,14 +557,14 @@ namespace ZENROVIO.BLLWP
 					// The lock-to-bottom text is appended to the glass description. When the
 					// description was never set, the text stands alone.
 					iGlassDescription.Value += descLockToFanBottom;
-					ReCreateWPUnitDrawStruct(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(UnitFormulaType), new t_BigID(ConvertToLong(row4["UnitProgramID"])), new t_ID(WPUnitType), iCustomerID, new t_ID(fanStructType), ref iStructRecordID, default(t_BigID), new t_Formula(HeithtToCalc), new t_Formula(WidthToCalc), default(t_Formula), new t_Formula(colorSpace), new t_Formula(DRGlassBOMInfo), default(t_Formula), new t_Formula(needQtyToCalc), new t_Status((object)installmentType), new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), new t_Formula(angleToCalc), new t_Formula(effectlToCalc), new t_ID(0), new t_BigID(FactorySeriesMaterialID), iChildItemNCodeID, iGlassDescription, new t_Status((object)headerAbnormalType), new t_Status((object)installType), iGlassSpaceWidth, sCodeKey, tSDbParameterCollection, new t_Status(2), new t_nText(materialProduceInfo), HWDoorStructParaText2, paramCodeTable, SMInvoiceWPDistrictList, cloneRow3, out var resultDataRow, ref hwDrawTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(fanSlidingTrack), new t_nDesc(fanLocation), fanWaist);
+					GenerateSeriesMaterialItem(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(UnitFormulaType), new t_BigID(ObjToLong(row4["UnitProgramID"])), new t_ID(WPUnitType), iCustomerID, new t_ID(fanStructType), ref iStructRecordID, default(t_BigID), new t_Formula(HeithtToCalc), new t_Formula(WidthToCalc), default(t_Formula), new t_Formula(colorSpace), new t_Formula(DRGlassBOMInfo), default(t_Formula), new t_Formula(needQtyToCalc), new t_Status((object)installmentType), new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), new t_Formula(angleToCalc), new t_Formula(effectlToCalc), new t_ID(0), new t_BigID(FactorySeriesMaterialID), iChildItemNCodeID, iGlassDescription, new t_Status((object)headerAbnormalType), new t_Status((object)installType), iGlassSpaceWidth, sCodeKey, tSDbParameterCollection, new t_Status(2), new t_nText(materialProduceInfo), HWDoorStructParaText2, paramCodeTable, SMInvoiceWPDistrictList, cloneRow3, out var resultDataRow, ref hwDrawTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(fanSlidingTrack), new t_nDesc(fanLocation), fanWaist);
 					DateTime time9 = DateTime.Now;
-					RecordTimeSpan(string.Concat("Span_3_Unit_", StructItem), time8, time9);
+					WriteTimeSpan(string.Concat("Span_3_Unit_", StructItem), time8, time9);
 				}
 			}
 			if (fWWPDoorUnitFormulaNoGlassTable.Rows.Count > 0)
 			{
-				CreateWPDrawStructMainGlass(e, SMInvoiceWPDistrictList, new t_ID(WPUnitType), iCustomerID, new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), fWWPDoorUnitFormulaNoGlassTable, ref hwDrawTable);
+				cnu(e, SMInvoiceWPDistrictList, new t_ID(WPUnitType), iCustomerID, new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), fWWPDoorUnitFormulaNoGlassTable, ref hwDrawTable);
 			}
 			// The opening-part rows are added for StructItem 1, 4, 6 and 42, and only after all
 			// the formula rows.
@@ -575,20 +575,20 @@ namespace ZENROVIO.BLLWP
 				case 6:
 				case 42:
 					DateTime time10 = DateTime.Now;
-					ReCreateWPDrawStructDaopin(e, iCustomerID, iInvoiceDetailID, dr, SMInvoiceWPDistrictList, default(t_Status), ref hwDrawTable);
+					cme(e, iCustomerID, iInvoiceDetailID, dr, SMInvoiceWPDistrictList, default(t_Status), ref hwDrawTable);
 					DateTime time11 = DateTime.Now;
-					RecordTimeSpan(string.Concat("Span_4_Unit_", StructItem), time10, time11);
+					WriteTimeSpan(string.Concat("Span_4_Unit_", StructItem), time10, time11);
 					break;
 			}
 			if ((StructItem == 4 || StructItem == 6) && dicWPLeafRow.ContainsKey(leafName))
 			{
 				DataRow drWPLeaf3 = dicWPLeafRow[leafName];
-				long FittingItemNCodeID = ConvertToLong(drWPLeaf3["FittingItemNCodeID"]);
-				int FittingStuffStyle = ConvertToInt(drWPLeaf3["FittingStuffStyle"]);
+				long FittingItemNCodeID = ObjToLong(drWPLeaf3["FittingItemNCodeID"]);
+				int FittingStuffStyle = ObjToInt(drWPLeaf3["FittingStuffStyle"]);
 				long SMInvoiceWPDistrictFittingID = 0L;
 				if (drWPLeaf3.Table.Columns.Contains("InvoiceDetailWPDistrictID"))
 				{
-					SMInvoiceWPDistrictFittingID = ConvertToLong(drWPLeaf3["InvoiceDetailWPDistrictID"]);
+					SMInvoiceWPDistrictFittingID = ObjToLong(drWPLeaf3["InvoiceDetailWPDistrictID"]);
 				}
 				// Fitting style 30 or 31 takes its fittings item by item from the invoice
 				// district. The method then returns, and the default fitting set below is skipped.
@@ -599,12 +599,12 @@ namespace ZENROVIO.BLLWP
 					foreach (DataRow fittingRow in dt4FittingDetail.Rows)
 					{
 						int IsNeedCalculate = 0;
-						int DoorFanNameType = DataConvert.ToInt(fittingRow["DoorFanNameType"]);
-						int FittingInstallType = DataConvert.ToInt(fittingRow["FittingInstallType"]);
+						int DoorFanNameType = ObjToInt(fittingRow["DoorFanNameType"]);
+						int FittingInstallType = ObjToInt(fittingRow["FittingInstallType"]);
 						DataRow[] selectRows = dt4DoorFanNeedCalItem.Select(string.Format("DoorFanNameType={0} and FittingInstallType={1}", DoorFanNameType.ToString(), FittingInstallType.ToString()));
 						if (selectRows.Length != 0)
 						{
-							IsNeedCalculate = DataConvert.ToInt(selectRows[0]["IsNeedCalculate"]);
+							IsNeedCalculate = ObjToInt(selectRows[0]["IsNeedCalculate"]);
 						}
 						// A fitting is skipped when it has no item, when it is marked as needing
 						// calculation, or when its quantity is not positive.
@@ -612,14 +612,14 @@ namespace ZENROVIO.BLLWP
 						{
 							continue;
 						}
-						decimal itemQty = ConvertToDecimal(fittingRow["ItemQty"]);
+						decimal itemQty = ObjToDecimal(fittingRow["ItemQty"]);
 						if (!(itemQty > decimal.Zero))
 						{
 							continue;
 						}
 						t_BigID iDoorStuff2 = new t_BigID(fittingRow["ItemNCodeID"]);
 						t_BigID iFittingStructID = new t_BigID(fittingRow["BOMDoorStructID"]);
-						ReCreateWPUnitDrawStruct(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(2), default(t_BigID), new t_ID(WPUnitType), iCustomerID, default(t_ID), ref iDoorStuff2, iFittingStructID, default(t_Formula), default(t_Formula), default(t_Formula), default(t_Formula), default(t_Formula), default(t_Formula), new t_Formula(itemQty.ToString()), default(t_Status), new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), default(t_Formula), new t_Formula("1"), new t_ID(0), default(t_BigID), default(t_ID), default(t_nDesc), new t_Status(0), default(t_Status), default(t_Qty), default(t_nDesc), tSDbParameterCollection, new t_Status(2), default(t_nText), default(t_nDesc), paramCodeTable, SMInvoiceWPDistrictList, fittingRow, out var _, ref hwDrawTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(""), new t_nDesc(""), 0);
+						GenerateSeriesMaterialItem(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(2), default(t_BigID), new t_ID(WPUnitType), iCustomerID, default(t_ID), ref iDoorStuff2, iFittingStructID, default(t_Formula), default(t_Formula), default(t_Formula), default(t_Formula), default(t_Formula), default(t_Formula), new t_Formula(itemQty.ToString()), default(t_Status), new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), default(t_Formula), new t_Formula("1"), new t_ID(0), default(t_BigID), default(t_ID), default(t_nDesc), new t_Status(0), default(t_Status), default(t_Qty), default(t_nDesc), tSDbParameterCollection, new t_Status(2), default(t_nText), default(t_nDesc), paramCodeTable, SMInvoiceWPDistrictList, fittingRow, out var _, ref hwDrawTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(""), new t_nDesc(""), 0);
 					}
 					return;
 				}
@@ -639,7 +639,7 @@ namespace ZENROVIO.BLLWP
 					if (slidingModelView.Count > 0)
 					{
 						SlidingModelText2 = slidingModelView[0]["ConstText"].ToString().TrimEnd();
-						UnitProgramID = ConvertToLong(slidingModelView[0]["UnitProgramID"]);
+						UnitProgramID = ObjToLong(slidingModelView[0]["UnitProgramID"]);
 						DoorFanSlidingModelText = SlidingModelText2 + "_" + doorFanSlidingType2;
 					}
 					string MaterialSetName7 = "";
@@ -674,7 +674,7 @@ namespace ZENROVIO.BLLWP
 					// window flag, the model and the material set name, in the order B22, B23,
 					// B30, B31.
 					t_nDesc HWDoorStructParaText3 = new t_nDesc("B22=" + DoorFanSlidingModelText + ";B23=" + IsContainScreenWindow + ";B30=" + SlidingModelText2 + ";B31=" + MaterialSetName7);
-					ReCreateWPUnitDrawStruct(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(3), default(t_BigID), new t_ID(WPUnitType), iCustomerID, new t_ID(234), ref iFittingItemNCodeID, default(t_BigID), new t_Formula(WidthToCalc4), new t_Formula(HeightToCalc4), default(t_Formula), new t_Formula("'" + defaultFittingColor + "'"), default(t_Formula), default(t_Formula), new t_Formula("1"), default(t_Status), new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), default(t_Formula), new t_Formula("1"), new t_ID(0), default(t_BigID), default(t_ID), default(t_nDesc), new t_Status(0), default(t_Status), default(t_Qty), default(t_nDesc), tSDbParameterCollection, new t_Status(2), default(t_nText), HWDoorStructParaText3, paramCodeTable, SMInvoiceWPDistrictList, null, out var _, ref hwDrawTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(""), new t_nDesc(""), 0);
+					GenerateSeriesMaterialItem(e, default(t_BigID), null, new t_Desc(leafName), new t_ID(3), default(t_BigID), new t_ID(WPUnitType), iCustomerID, new t_ID(234), ref iFittingItemNCodeID, default(t_BigID), new t_Formula(WidthToCalc4), new t_Formula(HeightToCalc4), default(t_Formula), new t_Formula("'" + defaultFittingColor + "'"), default(t_Formula), default(t_Formula), new t_Formula("1"), default(t_Status), new t_ID(LockItem), new t_ID(SkylightItem), new t_ID(AtticItem), new t_ID(TopFanItem), default(t_Formula), new t_Formula("1"), new t_ID(0), default(t_BigID), default(t_ID), default(t_nDesc), new t_Status(0), default(t_Status), default(t_Qty), default(t_nDesc), tSDbParameterCollection, new t_Status(2), default(t_nText), HWDoorStructParaText3, paramCodeTable, SMInvoiceWPDistrictList, null, out var _, ref hwDrawTable, default(t_Status), default(t_Float), default(t_Bool), new t_nDesc(""), new t_nDesc(""), 0);
 				}
 			}
 		}

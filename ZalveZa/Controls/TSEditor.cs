@@ -170,5 +170,14 @@ namespace ZalveZa.Controls
         {
             PromptBizObjCreated?.Invoke(this, e);
         }
+    
+        /// <summary>Raised by the add button of the editor's drop-down list (063 BillCodingPage_Field subscribes).</summary>
+        public event System.ComponentModel.HandledEventHandler PopupAddClicked;
+
+        /// <summary>Raised by the manage button of the editor's drop-down list.</summary>
+        public event System.ComponentModel.HandledEventHandler PopupManageClicked;
+    
+        /// <summary>The editor's look-up text box, as pages reach it with a (TSTextBox) cast (its ListColumns ...).</summary>
+        public static explicit operator TSTextBox(TSEditor editor) { return editor == null ? null : editor.m_Box; }
     }
 }

@@ -23,6 +23,11 @@ namespace ZalveZa.Styles
             public static Image CriteriaProjectSmall { get { return Blank(16, 16); } }
             // The code-tree node images the BD (058) trees show.
             public static Image TVFiscalPeriodOpen { get { return Blank(16, 16); } }
+            // The code tree's node images (063 BuildTreeViewCommonHelper).
+            public static Image TVCodeTop { get { return Blank(16, 16); } }
+            public static Image TVCodeWarehouse { get { return Blank(16, 16); } }
+            public static Image TVCodeItem { get { return Blank(16, 16); } }
+            public static Image TVCodeChild { get { return Blank(16, 16); } }
         }
     }
 

@@ -269,5 +269,18 @@ namespace ZalveZa.Properties {
         internal static System.Drawing.Bitmap pnlButtonNewBackgroundImage { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap NotImage { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap login_bg { get { return new System.Drawing.Bitmap(16, 16); } }
+        
+        // The switch control's images that 063 TSSwitch/TSPanelSwitch read (blank placeholders in the resx).
+        internal static System.Drawing.Bitmap tableft {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("tableft", resourceCulture))); }
+        }
+        
+        internal static System.Drawing.Bitmap bg {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("bg", resourceCulture))); }
+        }
+        
+        internal static System.Drawing.Bitmap bg1 {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("bg1", resourceCulture))); }
+        }
     }
 }
