@@ -68,10 +68,10 @@ namespace ZalveZa.BD
                 case 31005:
                     SetPageResult(e, new ZalveZa.BD.ImageInPage_d(GetPageParams(e)));
                     return;
+#endif
                 case 31007:
                     SetPageResult(e, new ZalveZa.BD.NCodeForbidden_q(GetPageParams(e)));
                     return;
-#endif
                 case 31010:
                     SetPageResult(e, new ZalveZa.BD.CustomerItem_q(GetPageParams(e)));
                     return;
@@ -187,9 +187,11 @@ namespace ZalveZa.BD
                 case 31047:
                     SetPageResult(e, new ZalveZa.BD.WPFactorySeries.BatchControlFactorySeries_tv());
                     return;
+#endif
                 case 31048:
                     SetPageResult(e, new ZalveZa.BD.BDWebOrderForbidItem());
                     return;
+#if BD_PAGES_PENDING
                 case 31049:
                     SetPageResult(e, new ZalveZa.BD.BDMeterialSeriesReturn(GetPageParams(e)));
                     return;
