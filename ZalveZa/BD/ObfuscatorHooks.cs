@@ -80,3 +80,11 @@ namespace ZalveZa.BD.SLDoorGlass
         private static void PrepareForm(frmWoodSetting target) { }
     }
 }
+
+namespace ZalveZa.BD
+{
+    partial class BDNCodeTreeReturn
+    {
+        private static void InitializeBasePage(BDNCodeTreeReturn target) { }
+    }
+}
