@@ -184,10 +184,10 @@ namespace ZalveZa.BD
                 case 31045:
                     SetPageResult(e, new ZalveZa.BD.SOLRELIAWeixinBuy.frmWeixin());
                     return;
-#if BD_PAGES_PENDING
                 case 31046:
                     SetPageResult(e, new ZalveZa.BD.Controls.TSFactorySeriesAndBOMSelect(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31047:
                     SetPageResult(e, new ZalveZa.BD.WPFactorySeries.BatchControlFactorySeries_tv());
                     return;

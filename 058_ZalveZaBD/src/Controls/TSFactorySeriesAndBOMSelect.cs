@@ -195,7 +195,7 @@ namespace ZalveZa.BD.Controls
                  DataView dvSeries = null;
                  DataView dvSeriesLevel = null;
                  DataView dvBOMDoor = null;
-                 BuildTreeViewCommonHelper.getBOMDoorTree(ref dvSeries, ref dvSeriesLevel, ref dvBOMDoor);
+                 BuildTreeViewCommonHelper.getBOMDoorTree(out dvSeries, out dvSeriesLevel, out dvBOMDoor);
                  BuildTreeViewCommonHelper.BuildBOMTreeView(WPTreeView, dvSeries, dvSeriesLevel, dvBOMDoor);
              }
          }
