@@ -184,7 +184,7 @@ namespace ZalveZa.BD
                 return;
             }
 
-            string strFieldName = this.txtFieldName.DataSource[this.txtFieldName.SelectedIndex]["FieldName"].ToString();
+            string strFieldName = ((DataView)this.txtFieldName.DataSource)[this.txtFieldName.SelectedIndex]["FieldName"].ToString();
             DataView dvFields = this.GetFieldList();
 
             int re = 0;
@@ -286,7 +286,7 @@ namespace ZalveZa.BD
         {
             try
             {
-                DataTable DT = txtFieldName.DataSource.ToTable();
+                DataTable DT = ((DataView)txtFieldName.DataSource).ToTable();
                 try
                 {
                     DT.Columns.Add("TSListColumns", typeof(string));

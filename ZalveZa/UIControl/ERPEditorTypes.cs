@@ -32,5 +32,6 @@ namespace ZalveZa.UIControl
         Normal,
         Hidden,
         EditBoxEx_txtCode,
+        EditBoxEx,
     }
 }
