@@ -180,10 +180,10 @@ namespace ZalveZa.BD
                 case 31044:
                     SetPageResult(e, new ZalveZa.BD.BDFormulaIO());
                     return;
-#endif
                 case 31045:
                     SetPageResult(e, new ZalveZa.BD.SOLRELIAWeixinBuy.frmWeixin());
                     return;
+#endif
                 case 31046:
                     SetPageResult(e, new ZalveZa.BD.Controls.TSFactorySeriesAndBOMSelect(GetPageParams(e)));
                     return;
