@@ -165,9 +165,11 @@ namespace ZalveZa.BD
                 case 31039:
                     SetPageResult(e, new ZalveZa.BD.MMBOMDoorWPPicture(GetPageParams(e)));
                     return;
+#endif
                 case 31040:
                     SetPageResult(e, new ZalveZa.BD.BDParm4BomDoorWPPicture_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31041:
                     SetPageResult(e, new ZalveZa.BD.WPFactorySeries.FactorySeriesBatchControl(GetPageParams(e)));
                     return;
