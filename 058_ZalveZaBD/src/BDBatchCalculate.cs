@@ -13,6 +13,8 @@ using ZalveZa.IUI;
 using ZalveZa.PageCommon;
 using ZalveZa.Properties;
 using ZalveZa.UIBase;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
+using HelperCenter = ZalveZa.PageCommon.HelperCenter;
 
 namespace ZalveZa.BD
 {
@@ -56,7 +58,7 @@ namespace ZalveZa.BD
 			ImageList ListImage = new ImageList();
 			ListImage.ImageSize = new Size(16, 16);
 			ListImage.Images.Add(Resources.Empty);
-			ListImage.Images.Add(Resources.SeparatorArrow);
+			ListImage.Images.Add(Resources.GetSeparatorArrow());
 			ListImage.Images.Add(Resources.btnEdit);
 			ListImage.Images.Add(Resources.Checked);
 			this.lstFiles.SmallImageList = ListImage;

@@ -81,3 +81,5 @@ namespace ZalveZa.UIBase.CommandBtn { }
 namespace ZalveZa.UIBase.CommonPage { }
 namespace ZalveZa.UIBase_Perm.DALCLASS { }
 namespace ZalveZa.WP.GH { }
+namespace ZalveZa.BizObjExt { }
+namespace ZalveZa.Helper.ReportUtil { }

@@ -64,3 +64,27 @@ namespace d
     }
 }
 
+
+namespace ZalveZa.BD
+{
+    partial class BDPageFactory
+    {
+        private static void nae(BDPageFactory target) { }
+    }
+}
+
+namespace ZalveZa.BD.SLDoorGlass
+{
+    partial class frmWoodSetting
+    {
+        private static void PrepareForm(frmWoodSetting target) { }
+    }
+}
+
+namespace ZalveZa.BD
+{
+    partial class BDNCodeTreeReturn
+    {
+        private static void InitializeBasePage(BDNCodeTreeReturn target) { }
+    }
+}

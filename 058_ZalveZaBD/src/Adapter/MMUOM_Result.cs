@@ -16,6 +16,11 @@ namespace ZalveZa.BD.Adapter
 {
     public class MMUOM_Result : AdapterResultGrid
     {
+        public MMUOM_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private void grdMain_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             DataRow dr = null;
@@ -29,7 +34,7 @@ namespace ZalveZa.BD.Adapter
 
                 if (null != parentEditControl)
                 {
-                    parentEditControl.ReadFieldsValue(out dr);
+                    parentEditControl.ReadFieldsValue(ref dr);
                 }
                 if (null != dr)
                 {
@@ -58,7 +63,7 @@ namespace ZalveZa.BD.Adapter
             // locks the grid here.
             string parentPageStatus = (string)args.PageStatusType;
             parentStatus = parentPageStatus;
-            DataRow dr;
+            DataRow dr = null;
             if (null == parentEditControl)
             {
                 parentEditControl = Presentation.ParentPresentation.AdapterField as AdapterFieldPanel;
@@ -66,7 +71,7 @@ namespace ZalveZa.BD.Adapter
 
             if (null != parentEditControl)
             {
-                parentEditControl.ReadFieldsValue(out dr);
+                parentEditControl.ReadFieldsValue(ref dr);
             }
             else
             {

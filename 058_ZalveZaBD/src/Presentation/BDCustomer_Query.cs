@@ -14,6 +14,11 @@ namespace ZalveZa.BD.Presentation
 {
     public class BDCustomer_Query : PresentationQuery
     {
+        public BDCustomer_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private string _FilterString;
         private BD.Adapter.BDCustomer_Result _customerResult;
 
@@ -58,8 +63,8 @@ namespace ZalveZa.BD.Presentation
 
                 ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(
                     ZalveZa.UIBase_Perm.DataPermissionType.Query,
-                    ref lstrDataPermission,
-                    ref lbIsAllData
+                    out lstrDataPermission,
+                    out lbIsAllData
                     );
 
                 if (this.PageParms["_BizObjID"].Equals("10003")

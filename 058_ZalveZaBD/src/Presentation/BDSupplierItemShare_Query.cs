@@ -17,6 +17,13 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class BDSupplierItemShare_Query : PresentationQuery
     {
+        public BDSupplierItemShare_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
+        public long SupplierRegionNCodeID { get; set; }
+
         /// <summary>
         /// 执行查询
         /// </summary>

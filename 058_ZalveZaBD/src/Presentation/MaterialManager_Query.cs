@@ -9,13 +9,18 @@ namespace ZalveZa.BD.Presentation
 {
     public class MaterialManager_Query : PresentationQuery
     {
+        public MaterialManager_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strCriteria;
             long factorySeriesID;
 
-            if (mPageParms.ContainsKey("FactorySeriesID") == true
-                && long.TryParse(mPageParms["FactorySeriesID"], out factorySeriesID))
+            if (PageParms.ContainsKey("FactorySeriesID") == true
+                && long.TryParse(PageParms["FactorySeriesID"], out factorySeriesID))
             {
                 strCriteria = "FactorySeriesID=" + factorySeriesID;
             }
