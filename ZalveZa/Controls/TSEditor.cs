@@ -170,5 +170,8 @@ namespace ZalveZa.Controls
         {
             PromptBizObjCreated?.Invoke(this, e);
         }
+
+        /// <summary>Whether the look-up shows its button to maintain the codes (SM fields hide it).</summary>
+        public bool PopupManageButtonVisible { get; set; }
     }
 }

@@ -4,6 +4,7 @@ namespace ZalveZa.UIBase_Perm
     public enum DataPermissionType
     {
         CustomerQuery,
-        RelBillQuery
+        RelBillQuery,
+        公共客户
     }
 }

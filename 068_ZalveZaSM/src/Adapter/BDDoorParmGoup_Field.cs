@@ -17,6 +17,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class BDDoorParmGoup_Field : AdapterFieldPanel
     {
+        public BDDoorParmGoup_Field(global::System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
         private ITSEditor DoorParmGroupHeaderIDEditor;
         private ITSEditor DoorParmGroupHeaderCodeEditor;
 

@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Adapter
 
     public partial class BDParmGoupDetail_Result : AdapterResultGrid
     {
+        public BDParmGoupDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ctlParmLocation_TSDesignControlRemoved(object sender, TSDesignControlEventArgs e)
         {

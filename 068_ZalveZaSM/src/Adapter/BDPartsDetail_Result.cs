@@ -6,6 +6,10 @@ namespace ZalveZa.SM.Adapter
 {
 	public partial class BDPartsDetail_Result : AdapterResultGrid
 	{
+		public BDPartsDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+			: base(dataGrid)
+		{
+		}
         private void BDPartsDetail_Result_CellPromptBizObjCreated(object sender, ZalveZa.Controls.CellPromptBizObjCreatedArgs e)
         {
             try

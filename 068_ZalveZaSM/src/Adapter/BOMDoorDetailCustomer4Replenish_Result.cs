@@ -9,6 +9,10 @@ namespace ZalveZa.SM.Adapter
 {
 	public class BOMDoorDetailCustomer4Replenish_Result : AdapterResultGrid
 	{
+		public BOMDoorDetailCustomer4Replenish_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+			: base(dataGrid)
+		{
+		}
 		/// <summary>
 		/// Narrows the lookup rows shown by a cell prompt, only for data cells; header cells have
 		/// an index of -1.

@@ -7,6 +7,10 @@ namespace ZalveZa.SM.Adapter
 {    
 	public partial class FCSendFax_Result
 	{        
+		public FCSendFax_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+			: base(dataGrid)
+		{
+		}
         /// <summary>
         /// Wires the grid-selection and document-download events to the handlers in the result grid
         /// file.

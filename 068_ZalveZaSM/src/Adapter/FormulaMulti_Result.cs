@@ -21,6 +21,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class FormulaMulti_Result : AdapterResultGrid
     {
+        public FormulaMulti_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         /// <param name="sender"></param>
         /// <param name="args"></param>
         private void CellPromptReturnDoNotShow(object sender, CellPromptReturnArgs args)

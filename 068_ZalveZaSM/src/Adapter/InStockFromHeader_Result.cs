@@ -13,6 +13,10 @@ namespace ZalveZa.SM.Adapter {
     
     
     public class InStockFromHeader_Result : AdapterResultGrid {
+        public InStockFromHeader_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         
         /// <summary>
         /// Handles lookup-button clicks on the main grid. Only the View click type is marked

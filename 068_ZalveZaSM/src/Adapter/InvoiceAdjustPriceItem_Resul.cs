@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class InvoiceAdjustPriceItem_Resul : AdapterResultGrid
     {
+        public InvoiceAdjustPriceItem_Resul(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 属性
         
         private enItemType PADXMMLX;

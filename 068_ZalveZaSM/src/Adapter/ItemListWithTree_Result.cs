@@ -16,6 +16,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class ItemListWithTree_Result : AdapterResultGrid
     {
+        public ItemListWithTree_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 重写事件
         /// <summary>
         /// The category tree is built only on the first data bind. Later queries and page changes

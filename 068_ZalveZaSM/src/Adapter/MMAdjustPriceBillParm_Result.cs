@@ -16,6 +16,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class MMAdjustPriceBillParm_Result : AdapterResultGrid
     {
+        public MMAdjustPriceBillParm_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 单击 删除参数事件
         private void grdMain_TSGridCellButtonClick(object sender, DataGridViewCellEventArgs e)
         {

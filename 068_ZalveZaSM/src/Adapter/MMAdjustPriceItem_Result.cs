@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class MMAdjustPriceItem_Result : AdapterResultGrid
     {
+        public MMAdjustPriceItem_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         public long ProjectID { get; set; }
 
         /// <summary>

@@ -10,6 +10,10 @@ namespace ZalveZa.SM.Adapter {
     
     
     public class MMItemBaseColorPrice_Result : AdapterResultGrid {
+        public MMItemBaseColorPrice_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         
         /// <summary>
         /// Input that passes the base checks is accepted only if the user may set material cost. A

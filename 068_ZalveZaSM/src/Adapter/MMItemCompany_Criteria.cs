@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class MMItemCompany_Criteria : AdapterCriteriaGrid
     {
+        public MMItemCompany_Criteria(global::ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
         /// <summary>
         /// Hooks the company and location lookups once the editors exist, so that picker use can
         /// narrow their lists.

@@ -32,6 +32,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class ModifyApplyBill_Result : AdapterResultGrid
     {
+        public ModifyApplyBill_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 事件
         /// <summary>
         /// Opens the modification request dialog for the double-clicked row, then runs the query

@@ -17,6 +17,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMCommonFormula_Result : AdapterResultGrid
     {
+        public SMCommonFormula_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         protected override void AppearanceReady()
         {
             base.AppearanceReady();

@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceAdvanceReceive_Field : AdapterFieldPanel
     {
+        public SMInvoiceAdvanceReceive_Field(global::System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
         /// <summary>
         /// Looks up the editors by field name. Each one is wired only if it exists, so a layout
         /// without a field skips its setup.
@@ -174,11 +178,11 @@ namespace ZalveZa.SM.Adapter
                             string RegionID = "";
                             string customerID = null;
                             bool salesmanNotAllow = false; //业务员能否选择   
-                            CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.公共客户, ref customerID, ref salesmanNotAllow);
+                            CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.公共客户, out customerID, out salesmanNotAllow);
                             bool agentNotAllow = false; //经办人是否能选择      
-                            EmployeeDataPermission.CDP4EmployeeData_Get(ref agentId, ref agentNotAllow);
+                            EmployeeDataPermission.CDP4EmployeeData_Get(out agentId, out agentNotAllow);
                             bool chityNotAllow = false; //城市是否能选择    
-                            RegionDataPermission.CDP4RegionData_Get(ref RegionID, ref chityNotAllow);
+                            RegionDataPermission.CDP4RegionData_Get(out RegionID, out chityNotAllow);
                             // Each filter is added only when its permission call did not forbid
                             // choosing and returned a non-empty id list. The lists go straight
                             // into SQL "in (...)" clauses.

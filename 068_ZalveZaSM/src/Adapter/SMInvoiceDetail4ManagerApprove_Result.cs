@@ -10,6 +10,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceDetail4ManagerApprove_Result : AdapterResultGrid
     {
+        public SMInvoiceDetail4ManagerApprove_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         /// <summary>
         /// 为了规避包含附属表无数据时，单据类型的附属表清除的BUG
         /// </summary>

@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public partial class SMInvoiceDetailWPSubjectNew_Result : AdapterResultGrid
     {
+        public SMInvoiceDetailWPSubjectNew_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 事件
 
         /// <summary>

@@ -6,6 +6,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4Alarm_Criteria : AdapterCriteriaGrid
     {
+        public SMInvoiceHeader4Alarm_Criteria(global::ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
         /// <summary>
         /// Returns -1 when the editor was never looked up or holds no value, so callers can tell
         /// "not set" apart from a real status of 0.

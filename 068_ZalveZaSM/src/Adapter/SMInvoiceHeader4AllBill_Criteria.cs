@@ -8,6 +8,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceHeader4AllBill_Criteria : AdapterCriteriaGrid
     {
+        public SMInvoiceHeader4AllBill_Criteria(global::ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
         #region 覆盖属性/方法
 
         /// <summary>

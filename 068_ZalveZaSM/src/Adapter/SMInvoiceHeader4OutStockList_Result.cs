@@ -34,6 +34,10 @@ namespace ZalveZa.SM.Adapter
     public partial class SMInvoiceHeader4OutStockList_Result
         : AdapterResultGrid
     {
+        public SMInvoiceHeader4OutStockList_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region <<查询的条件>>
         /// <summary>
         /// 查询的条件

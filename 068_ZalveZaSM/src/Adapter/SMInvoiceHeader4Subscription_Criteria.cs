@@ -8,6 +8,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceHeader4Subscription_Criteria:AdapterCriteriaGrid
     {
+        public SMInvoiceHeader4Subscription_Criteria(global::ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
         #region 覆盖函数
         /// <summary>
         /// 准备好查询条件

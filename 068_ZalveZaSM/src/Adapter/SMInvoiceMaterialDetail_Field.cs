@@ -11,6 +11,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceMaterialDetail_Field : AdapterFieldPanel
     {
+        public SMInvoiceMaterialDetail_Field(global::System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
         private ZalveZa.UIControl.ITSEditor warehouseEditor;
         private ZalveZa.UIControl.ITSEditor fittingWarehouseEditor;
         private ZalveZa.UIControl.ITSEditor preferEditor;

@@ -14,6 +14,10 @@ namespace ZalveZa.SM.Adapter
 {
     public class SMInvoiceReceiveAdvance_Field : ZalveZa.Adapter.AdapterFieldPanel
     {
+        public SMInvoiceReceiveAdvance_Field(global::System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
         private ITSEditor txtCustomerNCodeID;
         private TSEditor txtMarkUserNCodeID;
         private TSEditor txtDepartmentNCodeID;

@@ -5,6 +5,10 @@ namespace ZalveZa.SM.Adapter
 {
     public class SMInvoiceReceiveAmountFast_Criteria : AdapterCriteriaGrid
     {
+        public SMInvoiceReceiveAmountFast_Criteria(global::ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
         public override void PrepareCriteria(out string strFieldsCriteria, out string strGridCriteria)
         {
             base.PrepareCriteria(out strFieldsCriteria, out strGridCriteria);

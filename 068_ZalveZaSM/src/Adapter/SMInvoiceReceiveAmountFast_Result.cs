@@ -9,6 +9,10 @@ namespace ZalveZa.SM.Adapter
 {
     internal partial class SMInvoiceReceiveAmountFast_Result : AdapterResultGrid
     {
+        public SMInvoiceReceiveAmountFast_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         protected override void OnGridSetDataSource(DataView dataView, int firstRowNb, int rowCount, List<DataColumn> colKeys)
         {
             base.OnGridSetDataSource(dataView, firstRowNb, rowCount, colKeys);

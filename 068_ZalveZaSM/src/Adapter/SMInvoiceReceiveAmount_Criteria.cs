@@ -10,6 +10,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceReceiveAmount_Criteria : AdapterCriteriaGrid
     {
+        public SMInvoiceReceiveAmount_Criteria(global::ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
         /// <summary>
         /// 覆蓋搜尋條件並自訂條件組合
         /// </summary>

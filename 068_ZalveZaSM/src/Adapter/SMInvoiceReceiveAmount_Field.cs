@@ -13,6 +13,10 @@ namespace ZalveZa.SM.Adapter
 {
     public class SMInvoiceReceiveAmount_Field : AdapterFieldPanel
     {
+        public SMInvoiceReceiveAmount_Field(global::System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
         private ITSEditor customerEditor;
         private TSEditor markUserEditor;
         private TSEditor departmentEditor;

@@ -14,6 +14,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceRefund_Field : AdapterFieldPanel
     {
+        public SMInvoiceRefund_Field(global::System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
         /// <summary>
         /// 客户编码编辑器
         /// </summary>

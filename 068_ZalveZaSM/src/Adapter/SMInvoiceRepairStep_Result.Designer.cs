@@ -7,6 +7,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceRepairStep_Result : AdapterResultGrid
     {
+        public SMInvoiceRepairStep_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void grdMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             if (e.ColumnIndex < 0 || e.RowIndex < 0)

@@ -18,6 +18,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMPieceFormulaConstant_Result : AdapterResultGrid
     {
+        public SMPieceFormulaConstant_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region GridEvents
 
         void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

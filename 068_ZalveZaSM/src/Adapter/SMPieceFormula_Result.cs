@@ -14,6 +14,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMPieceFormula_Result : ZalveZa.Adapter.AdapterResultGrid
     {
+        public SMPieceFormula_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region CellDoubleClick
         private void grdMainCellDblClick(object sender, DataGridViewCellEventArgs e)
         {

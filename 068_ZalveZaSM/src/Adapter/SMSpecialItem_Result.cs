@@ -20,6 +20,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMSpecialItem_Result : ZalveZa.Adapter.AdapterResultGrid
     {
+        public SMSpecialItem_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnGridSetDataSource(System.Data.DataView dvResult, int iToPageIndex, int iPageTotalCount, List<System.Data.DataColumn> lstAggregateAddColumns)
         {

@@ -25,6 +25,10 @@ namespace ZalveZa.SM.Adapter
 
     public class SetMobileNoAndSendSMS_Result : AdapterResultGrid
     {
+        public SetMobileNoAndSendSMS_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         /// <summary>
         /// Grid设置数据时，处理相应逻辑
         /// </summary>

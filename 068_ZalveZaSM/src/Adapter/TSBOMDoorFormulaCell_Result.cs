@@ -18,6 +18,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class TSBOMDoorFormulaCell_Result : AdapterResultGrid
     {
+        public TSBOMDoorFormulaCell_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         protected override void OnGridColumnBuilt()
         {
             if (this.PageParms.ContainsKey("FormulaType"))

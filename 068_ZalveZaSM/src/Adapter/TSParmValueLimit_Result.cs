@@ -11,6 +11,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class TSParmValueLimit_Result : AdapterResultGrid
     {
+        public TSParmValueLimit_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private long bomDoorHeaderID;
 
         public long BOMDoorHeaderID

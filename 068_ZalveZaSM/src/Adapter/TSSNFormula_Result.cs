@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Adapter
 {
     public class TSSNFormula_Result : AdapterResultGrid
     {
+        public TSSNFormula_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private bool isApproved;
 
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)

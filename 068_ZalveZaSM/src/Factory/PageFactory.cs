@@ -197,13 +197,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30025:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceAdvanceReceive_d((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30026:
 				{

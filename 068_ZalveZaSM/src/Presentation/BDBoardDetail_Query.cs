@@ -22,6 +22,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class BDBoardDetail_Query: PresentationQuery
     {
+        public BDBoardDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         
     }
 

@@ -7,6 +7,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class BDDoorParmGoup_Edit : PresentationEditPerm
     {
+        public BDDoorParmGoup_Edit(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformDBActionCallback(PerformDBActionErrorEventArgs args)
         {
             object buttonAction = args.ButtonAction;

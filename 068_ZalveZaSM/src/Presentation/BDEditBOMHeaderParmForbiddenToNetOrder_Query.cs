@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class BDEditBOMHeaderParmForbiddenToNetOrder_Query : PresentationQuery
     {
+        public BDEditBOMHeaderParmForbiddenToNetOrder_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 protected override  void  OnPerformQuery(PerformQueryEventArgs e)
 {

@@ -21,6 +21,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class BDGlassBOMDoorHeader_Query : PresentationQuery
     {
+        public BDGlassBOMDoorHeader_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 protected override  void  OnPerformQuery(PerformQueryEventArgs e)
 {

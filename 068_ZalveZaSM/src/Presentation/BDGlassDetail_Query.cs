@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class BDGlassDetail_Query : PresentationQuery
     {
+        public BDGlassDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         #region 字段
         private long mlngMeterialSeriesNCodeID;
         private string mstrObjectName;

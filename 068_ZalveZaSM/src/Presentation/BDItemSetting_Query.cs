@@ -11,6 +11,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class BDItemSetting_Query : PresentationQuery
     {
+        public BDItemSetting_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private string mstrCustomCriteria;
 
         /// <summary>

@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class BDMaterialDetail_Query : PresentationQuery
     {
+        public BDMaterialDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>物料的系列</summary>
         public long MeterialSeriesNCodeID { set; private get; }
 

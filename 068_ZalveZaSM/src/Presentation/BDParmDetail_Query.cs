@@ -11,6 +11,10 @@ namespace ZalveZa.SM.Presentation
 {
 	public class BDParmDetail_Query : ZalveZa.Presentation.PresentationQuery
 	{
+		public BDParmDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
         /// <summary>
         /// 自定义功能按钮
         /// </summary>

@@ -10,6 +10,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class BDParmGoupDetail_Query : ZalveZa.Presentation.PresentationQuery
     {
+        public BDParmGoupDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private BDParmGoupDetail_Result parmGroupDetailResult;
 
         internal long DoorParmGroupHeaderID

@@ -18,6 +18,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class BDParmGroup_Query : PresentationQuery
     {
+        public BDParmGroup_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private const Int32 DeleteParmGroupActionNo = 39703;
 
         DataRow DRReturn;

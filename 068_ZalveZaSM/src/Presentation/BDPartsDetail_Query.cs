@@ -24,6 +24,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class BDPartsDetail_Query : PresentationQuery
     {
+        public BDPartsDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private long mMeterialSeriesNCodeID;
 
         private string mLogModule;

@@ -16,6 +16,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class BOMDoorDetailCustomer4Replenish_Query : PresentationQueryPerm
     {
+        public BOMDoorDetailCustomer4Replenish_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// 订单料单ID
         /// </summary>

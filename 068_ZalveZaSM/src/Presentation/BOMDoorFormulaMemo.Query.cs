@@ -9,6 +9,10 @@ namespace ZalveZa.SM.Presentation
 {
     internal class BOMDoorFormulaMemo_Query :PresentationQuery
     {
+        public BOMDoorFormulaMemo_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private DataTable parmTable;
 
         public Int64 BOMDoorFormulaID { get; set; }

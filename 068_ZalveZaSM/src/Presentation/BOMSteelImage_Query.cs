@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class BOMSteelImage_Query : PresentationQueryPerm
     {
+        public BOMSteelImage_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private long m_BOMDoorDetailImageID;
 
         public long BOMDoorDetailImageID

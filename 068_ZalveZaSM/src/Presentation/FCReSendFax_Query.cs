@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class FCReSendFax_Query : ZalveZa.Presentation.PresentationQuery
     {
+        public FCReSendFax_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         public string SourceFCSendFaxTaskHeaderID {get; set; }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

@@ -16,6 +16,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class FCSendFax_Query : ZalveZa.Presentation.PresentationQuery
     {
+        public FCSendFax_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private bool _IsFirstQuery = true;
 
         //任务管理专用条件

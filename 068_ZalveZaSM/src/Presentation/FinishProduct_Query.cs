@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class FinishProduct_Query : PresentationQueryPerm
     {
+        public FinishProduct_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strSql = null;

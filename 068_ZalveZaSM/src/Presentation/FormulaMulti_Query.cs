@@ -13,6 +13,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class FormulaMulti_Query : PresentationQuery
     {
+        public FormulaMulti_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// 为用户界面准备配置数据
         /// </summary>

@@ -7,6 +7,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class GTFittingSetting_Query : PresentationQueryPerm
     {
+        public GTFittingSetting_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// 执行查询
         /// </summary>

@@ -14,6 +14,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class InStockFromHeader_Query : PresentationQuery
     {
+        public InStockFromHeader_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// 执行查询
         /// </summary>

@@ -9,6 +9,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class InvoiceAdjustPriceItem_Query : PresentationQuery
     {
+        public InvoiceAdjustPriceItem_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             try

@@ -11,6 +11,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class MMAdjustPriceBOMDoorFormula_Query :PresentationQuery
     {
+        public MMAdjustPriceBOMDoorFormula_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         public Int64 ProjectID { get; set; }
 
         protected override void OnPerformQuery(PerformQueryEventArgs e)

@@ -8,6 +8,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class MMBOMDoorHeader_Edit : PresentationEditPerm
     {
+        public MMBOMDoorHeader_Edit(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// 打印报表预处理事件
         /// </summary>

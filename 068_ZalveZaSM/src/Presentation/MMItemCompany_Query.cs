@@ -8,6 +8,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class MMItemCompany_Query : PresentationQuery
     {
+        public MMItemCompany_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private long meterialSeriesNCodeID;
         private string meterialSeriesNCodeIDs;
         private int itemType;

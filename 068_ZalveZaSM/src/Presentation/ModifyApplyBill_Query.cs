@@ -7,6 +7,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class ModifyApplyBill_Query : PresentationQuery
     {
+        public ModifyApplyBill_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         public string CriteriaFilter { set; private get; }
         
         protected override void OnPerformQuery(PerformQueryEventArgs e)

@@ -7,6 +7,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class ModifyBillCenter_Query : PresentationQuery
     {
+        public ModifyBillCenter_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
        protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string whereClause = "";  string gridCriteria = null;  int toPageIndex = 0; bool toFirstPage = false; bool toLastPage = false;

@@ -14,6 +14,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceReceiveAmount_Bill : ZalveZa.Presentation.PresentationEditPerm
     {
+        public SMInvoiceReceiveAmount_Bill(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// 窗体加载时设置相关属性
         /// </summary>

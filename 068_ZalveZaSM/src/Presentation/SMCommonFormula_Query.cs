@@ -8,6 +8,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMCommonFormula_Query : PresentationQuery
     {
+        public SMCommonFormula_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// Parses and reformats so only a plain integer reaches the SQL text; non-numeric or
         /// out-of-range input throws instead of being spliced in.

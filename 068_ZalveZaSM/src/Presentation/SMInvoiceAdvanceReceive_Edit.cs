@@ -11,5 +11,9 @@ namespace ZalveZa.SM.Presentation
 {
 	public class SMInvoiceAdvanceReceive_Edit : PresentationEditPerm
 	{
+		public SMInvoiceAdvanceReceive_Edit(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
 	}
 }

@@ -11,6 +11,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceDetail4ManagerApprove_Query : PresentationQuery
     {
+        public SMInvoiceDetail4ManagerApprove_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private Dictionary<long, System.Data.DataTable> _invoiceDetailsByTsOrder;
 
         #region 事件+

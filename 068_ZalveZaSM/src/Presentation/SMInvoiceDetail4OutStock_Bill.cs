@@ -20,6 +20,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public partial class SMInvoiceDetail4OutStock_Bill : ZalveZa.Presentation.PresentationEditPerm
     {
+        public SMInvoiceDetail4OutStock_Bill(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         #region 检查是否有修改
         /// <summary>
         /// 检查当前BLL是否有修改过

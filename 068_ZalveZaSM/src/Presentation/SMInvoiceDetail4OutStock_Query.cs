@@ -17,6 +17,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceDetail4OutStock_Query : PresentationQuery
     {
+        public SMInvoiceDetail4OutStock_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceDetail4OutStock_Result detailResult;
 
         /// <summary>

@@ -22,6 +22,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceDetailDoor_Bill : PresentationEditPerm
     {
+        public SMInvoiceDetailDoor_Bill(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// Dispatches a toolbar or page action by its name. Branches that finish their own work
         /// return early; the navigation, add and reset branches only write a log entry and then

@@ -14,6 +14,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceDetailDoor_Query : PresentationQuery
     {
+        public SMInvoiceDetailDoor_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             ActionTime.SMInvoiceDetailDoor("开始OnPerformQuery", enActionTime.Action);

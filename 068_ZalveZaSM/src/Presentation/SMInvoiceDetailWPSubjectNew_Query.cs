@@ -13,6 +13,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceDetailWPSubjectNew_Query : PresentationQuery
     {
+        public SMInvoiceDetailWPSubjectNew_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// 执行列表查询事件
         /// </summary>

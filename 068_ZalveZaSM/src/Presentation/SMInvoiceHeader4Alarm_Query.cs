@@ -13,6 +13,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceHeader4Alarm_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4Alarm_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4Alarm_Result adapterResult;
         private SMInvoiceHeader4Alarm_Criteria adapterCriteria;
         private DataTable invoiceHeader;

@@ -23,6 +23,10 @@ namespace ZalveZa.SM.Presentation
 {
 	public partial class SMInvoiceHeader4AllBill_Query : ZalveZa.Presentation.PresentationQueryPerm
 	{
+		public SMInvoiceHeader4AllBill_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
         public string CustomerCriterial
         {
             set { _CustomerCriterial = value; }

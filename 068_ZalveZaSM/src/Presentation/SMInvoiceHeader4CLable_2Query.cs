@@ -22,6 +22,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public partial class SMInvoiceHeader4CLable_2Query : PresentationQuery
     {
+        public SMInvoiceHeader4CLable_2Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4CLable_2Resul labelResult;
 
         /// <summary>

@@ -13,6 +13,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4CLable_2Resul : AdapterResultGrid
     {
+        public SMInvoiceHeader4CLable_2Resul(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         /// <summary>
         /// Tags every row of an imported batch with the page's InvoiceDetailID so the rows are
         /// saved against that detail.

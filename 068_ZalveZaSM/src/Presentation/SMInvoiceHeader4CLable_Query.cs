@@ -17,6 +17,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4CLable_Query : PresentationQuery
     {
+        public SMInvoiceHeader4CLable_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         SMInvoiceHeader4CLable_Resul mySqlResult;
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

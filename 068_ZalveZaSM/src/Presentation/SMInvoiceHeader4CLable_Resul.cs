@@ -20,6 +20,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4CLable_Resul : AdapterResultGrid
     {
+        public SMInvoiceHeader4CLable_Resul(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         protected override void OnReadMultiInput(ReadMultiInputArgs args)
         {
             // Base handling runs first, so the insert table it leaves in the data set is the one

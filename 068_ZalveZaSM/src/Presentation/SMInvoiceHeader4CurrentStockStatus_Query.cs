@@ -13,6 +13,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceHeader4CurrentStockStatus_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4CurrentStockStatus_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string sqlFieldsCriteria = e.FieldsCriteria;

@@ -9,6 +9,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceHeader4CurrentStock_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4CurrentStock_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         //库存中的SN
         private DataView _inStockSNView;
 

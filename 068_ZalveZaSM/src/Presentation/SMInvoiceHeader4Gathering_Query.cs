@@ -23,6 +23,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4Gathering_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4Gathering_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private string _customerCriterial;
         private SMInvoiceHeader4Gathering_Result _gatheringResult;
         private AdapterCriteriaGrid _criteriaGrid;

@@ -31,6 +31,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4InStock_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4InStock_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         #region 私有变量
 
         private SMInvoiceHeader4InStock_Result _adapterResult;

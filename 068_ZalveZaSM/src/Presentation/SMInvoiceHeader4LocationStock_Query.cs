@@ -8,6 +8,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceHeader4LocationStock_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4LocationStock_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// Adds a fixed stock filter to whatever the user entered, then rebuilds the query
         /// arguments so the paging flags pass through unchanged.

@@ -18,6 +18,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceHeader4ManagerApprove_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4ManagerApprove_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4ManagerApprove_Result _Result;
         private SMInvoiceHeader4ManagerApprove_Criteria _Criteria;
         private RequestReportArgs _ReportArgs;

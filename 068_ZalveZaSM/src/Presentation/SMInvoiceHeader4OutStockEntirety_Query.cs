@@ -21,6 +21,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceHeader4OutStockEntirety_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4OutStockEntirety_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

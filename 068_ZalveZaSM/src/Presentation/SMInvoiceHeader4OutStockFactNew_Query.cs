@@ -6,6 +6,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceHeader4OutStockFactNew_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4OutStockFactNew_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         // 提交Condition补充字段
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

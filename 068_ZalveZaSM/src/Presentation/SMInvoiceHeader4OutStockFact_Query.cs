@@ -23,6 +23,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4OutStockFact_Query : PresentationQueryPerm
     { 
+        public SMInvoiceHeader4OutStockFact_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4OutStockFact_Result AQueryFilter;
 
         private string CustomerListViewCriteria;

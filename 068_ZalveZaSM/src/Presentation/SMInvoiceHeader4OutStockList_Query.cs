@@ -38,6 +38,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4OutStockList_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4OutStockList_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4OutStockList_Result m_UIProxy;
 
         /// <summary>

@@ -14,6 +14,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4OutStockPlan_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4OutStockPlan_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4OutStockPlan_Result resultAdapter;
 
         private string customerCriterial;

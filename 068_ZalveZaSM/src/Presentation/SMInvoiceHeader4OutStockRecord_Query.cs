@@ -7,6 +7,10 @@ using ZalveZa.ConfigData;
 
 namespace ZalveZa.SM.Presentation {
     public class SMInvoiceHeader4OutStockRecord_Query : PresentationQueryPerm {
+        public SMInvoiceHeader4OutStockRecord_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e) {
             string fieldsCriteria = (string)e.FieldsCriteria;
 

@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceHeader4OutStock_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4OutStock_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// 逐行提交数据
         /// </summary>

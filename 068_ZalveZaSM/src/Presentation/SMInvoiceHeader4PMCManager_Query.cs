@@ -18,6 +18,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceHeader4PMCManager_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4PMCManager_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4PMCManager_Result resultAdapter;
         private AdapterCriteriaGrid criteriaGrid;
         private RequestReportArgs reportArgs;

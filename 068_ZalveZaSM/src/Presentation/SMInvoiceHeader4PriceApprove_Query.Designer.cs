@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Presentation {
     /// </summary>
     public partial class SMInvoiceHeader4PriceApprove_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
+        public SMInvoiceHeader4PriceApprove_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
 
         #region Properties
 

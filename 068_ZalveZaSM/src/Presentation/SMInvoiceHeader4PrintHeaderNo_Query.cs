@@ -8,6 +8,10 @@ namespace ZalveZa.SM.Presentation
 
     public partial class SMInvoiceHeader4PrintHeaderNo_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4PrintHeaderNo_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// Rebuilds the query arguments so the outbound stock document limit replaces whatever grid
         /// criteria came in, while the field criteria and paging pass through unchanged.

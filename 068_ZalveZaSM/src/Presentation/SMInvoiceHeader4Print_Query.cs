@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Presentation
 
     public class SMInvoiceHeader4Print_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4Print_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private string strCustomerCriterial;
         private SMInvoiceHeader4Print_Result adapterResult;
         private AdapterCriteriaGrid adapterCriteria;

@@ -9,5 +9,9 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4ProductStock_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4ProductStock_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
     }
 }

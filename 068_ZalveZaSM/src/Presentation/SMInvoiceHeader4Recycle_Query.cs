@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceHeader4Recycle_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
+        public SMInvoiceHeader4Recycle_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
 
 
         #region public propertys

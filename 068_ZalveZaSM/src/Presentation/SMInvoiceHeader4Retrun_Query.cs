@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceHeader4Retrun_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4Retrun_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4Retrun_Result resultAdapter;
         private AdapterCriteriaGrid criteriaAdapter;
         private string customerCriterial;

@@ -24,6 +24,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4Simple_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4Simple_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// Typed view of the base query result; filled on first use by OnPerformQuery, CustomAction
         /// or BeforePerformAction, since the base property is only available once the page is

@@ -21,6 +21,10 @@ namespace ZalveZa.SM.Presentation
 
     public class SMInvoiceHeader4Subscription_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4Subscription_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4Subscription_Result adapterResult;
         private AdapterCriteriaGrid adapterCriteria;
         private DataTable receiveDetailTable;

@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Presentation {
 	/// 网上订单处理> 网上订单处理
 	/// </summary>
 	public class SMInvoiceHeader4WebOrder_Query : PresentationQueryPerm {
+		public SMInvoiceHeader4WebOrder_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
 
         /// <summary>
         /// 查询结果

@@ -22,6 +22,10 @@ namespace ZalveZa.SM.Presentation
 
     public partial class SMInvoiceHeader4WorkProcess_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
+        public SMInvoiceHeader4WorkProcess_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private string strCustomerCriterial;
         private string strWP9Criterial = "";
         private string strCustomBrands;

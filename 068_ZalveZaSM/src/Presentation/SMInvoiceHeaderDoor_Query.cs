@@ -22,6 +22,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeaderDoor_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeaderDoor_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         #region Field
         private string customerCriterial;
         private SMInvoiceHeaderDoor_Result adapterResult;

@@ -23,6 +23,10 @@ namespace ZalveZa.SM.Presentation
 	/// </summary>
 	public class SMInvoiceMaterial4AllBill_Query : PresentationQueryPerm
 	{
+		public SMInvoiceMaterial4AllBill_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
 		private SMInvoiceMaterial4AllBill_Result resultAdapter;
 		private DataView dvInvoice4AD21;
 		private DataView dvInvoice4AD22;

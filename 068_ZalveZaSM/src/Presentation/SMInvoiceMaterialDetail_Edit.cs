@@ -21,6 +21,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceMaterialDetail_Edit : PresentationEditPerm
     {
+        public SMInvoiceMaterialDetail_Edit(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceMaterialDetail_Result FDetailResult;
         private SMInvoiceMaterialDetailFitting_Result FFittingResult;
         private bool FIsWeighConfirm;

@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceMaterialDetail_Query : PresentationQuery
     {
+        public SMInvoiceMaterialDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strOrderByFields = e.FieldsCriteria;

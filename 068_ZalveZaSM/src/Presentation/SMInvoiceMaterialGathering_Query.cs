@@ -21,6 +21,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceMaterialGathering_Query : PresentationQueryPerm
     {
+        public SMInvoiceMaterialGathering_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             #region

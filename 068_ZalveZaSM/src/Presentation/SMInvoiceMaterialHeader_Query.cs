@@ -21,6 +21,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceMaterialHeader_Query : PresentationQueryPerm
     {
+        public SMInvoiceMaterialHeader_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         //传给新增页面的参数
         private Dictionary<string, string> Panel_Property;
 

@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceMaterialInStock_Query : PresentationQueryPerm
     {
+        public SMInvoiceMaterialInStock_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceMaterialInStock_Result _smInvoiceMaterialInStockResult;
         private List<DataRow> _checkedlist;
 

@@ -20,6 +20,10 @@ namespace ZalveZa.SM.Presentation
     [ActivateChild(2002701, typeof(ZENROVIO.SM.UISMInvoiceMaterialPlanExported), "12.07.02", "发货计划管理", "材料发货计划", true)]
     public partial class SMInvoiceMaterialPlanOutStock_Query : PresentationQueryPerm
     {
+        public SMInvoiceMaterialPlanOutStock_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

@@ -26,6 +26,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceMeterialList_Query : PresentationQueryPerm
     {
+        public SMInvoiceMeterialList_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private bool _hasQueried;
 
         ///<summary>

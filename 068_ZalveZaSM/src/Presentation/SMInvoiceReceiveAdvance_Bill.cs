@@ -13,6 +13,10 @@ using ZalveZa.StyleResource;
 using System.Runtime.CompilerServices;
 namespace ZalveZa.SM.Presentation {
     public class SMInvoiceReceiveAdvance_Bill:PresentationEditPerm {
+        public SMInvoiceReceiveAdvance_Bill(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         static PictureBox picApprove;
         public static PictureBox GetPicApprove { [MethodImpl(MethodImplOptions.NoInlining)]get { return picApprove; } [MethodImpl(MethodImplOptions.NoInlining)]set { picApprove = value; } }
         static Panel panel;

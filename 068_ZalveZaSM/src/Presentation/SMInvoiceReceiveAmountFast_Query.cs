@@ -17,6 +17,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceReceiveAmountFast_Query : PresentationQueryPerm
     {
+        public SMInvoiceReceiveAmountFast_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// Expression appended to the grid criteria on every query; null or empty adds nothing.
         /// </summary>

@@ -10,6 +10,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceReceiveAmount_Query : PresentationQueryPerm
     {
+        public SMInvoiceReceiveAmount_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// 客户查询过滤条件
         /// </summary>

@@ -17,6 +17,10 @@ namespace ZalveZa.SM.Presentation
 	/// </summary>
 	public class SMInvoiceRefund_Bill : PresentationEditPerm
     {
+		public SMInvoiceRefund_Bill(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
         #region 私有字段
 
         /// <summary>

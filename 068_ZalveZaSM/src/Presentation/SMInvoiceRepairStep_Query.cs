@@ -17,6 +17,10 @@ namespace ZalveZa.SM.Presentation
 	/// </summary>
 	public class SMInvoiceRepairStep_Query : PresentationQueryPerm
     {
+		public SMInvoiceRepairStep_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
         /// <summary>
         /// Defaults to 0 until InvoiceNo is set, and the query then filters on InvoiceNo=0.
         /// </summary>

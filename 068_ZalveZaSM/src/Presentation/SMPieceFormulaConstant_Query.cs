@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMPieceFormulaConstant_Query : PresentationQuery
     {
+        public SMPieceFormulaConstant_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override DataTable MakeListPageBySPParmTable()
         {
             DataTable dt = base.MakeListPageBySPParmTable();

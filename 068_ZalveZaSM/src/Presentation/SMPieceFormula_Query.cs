@@ -10,6 +10,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMPieceFormula_Query : PresentationQuery
     {
+        public SMPieceFormula_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private static string ToSqlNumber(string value)
         {
             return long.Parse(value, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);

@@ -5,6 +5,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMProcessStatistics_Query : PresentationQueryPerm
     {
+        public SMProcessStatistics_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fc = "";

@@ -8,6 +8,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMSpecialItem_Query : ZalveZa.Presentation.PresentationQuery
     {
+        public SMSpecialItem_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strValue = "";

@@ -8,6 +8,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SNFormulaMulti_Query : PresentationQuery
     {
+        public SNFormulaMulti_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fc = "";

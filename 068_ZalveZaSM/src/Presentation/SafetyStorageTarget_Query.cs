@@ -18,6 +18,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     internal class SafetyStorageTarget_Query : PresentationQuery
     {
+        public SafetyStorageTarget_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void CustomAction(string functionCode)
         {
             base.CustomAction(functionCode);

@@ -17,6 +17,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SetMobileNoAndSendSMS_Query : PresentationQuery
     {
+        public SetMobileNoAndSendSMS_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SetMobileNoAndSendSMS_Result result;
 
         protected override void CustomAction(string strAction)

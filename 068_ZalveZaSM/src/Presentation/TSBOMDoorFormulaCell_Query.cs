@@ -6,6 +6,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class TSBOMDoorFormulaCell_Query : PresentationQuery
     {
+        public TSBOMDoorFormulaCell_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fc ="";

@@ -6,6 +6,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class TSImportMoreDescription_Query : PresentationQuery
     {
+        public TSImportMoreDescription_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             String fc = "";

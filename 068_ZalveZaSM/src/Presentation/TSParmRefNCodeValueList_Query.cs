@@ -8,6 +8,10 @@ namespace ZalveZa.SM.Presentation
 	/// </summary>
 	public class TSParmRefNCodeValueList_Query : ZalveZa.Presentation.PresentationQueryPerm
 	{
+		public TSParmRefNCodeValueList_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
 		/// <summary>
 		/// Defaults to zero until set, so a query run before assignment filters on NCodeClassID=0.
 		/// </summary>

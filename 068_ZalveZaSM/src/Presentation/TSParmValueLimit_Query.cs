@@ -9,6 +9,10 @@ namespace ZalveZa.SM.Presentation
 	/// </summary>
 	public class TSParmValueLimit_Query : ZalveZa.Presentation.PresentationQuery
 	{
+		public TSParmValueLimit_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
 		/// <summary>
 		/// Zero until assigned, so an early query asks for BOMDoorHeaderID=0.
 		/// </summary>

@@ -10,6 +10,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class TSSNFormula_Query : PresentationQuery
     {
+        public TSSNFormula_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fieldsCriteria = (string)e.FieldsCriteria;

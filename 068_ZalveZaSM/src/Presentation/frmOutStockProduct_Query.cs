@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class frmOutStockProduct_Query : PresentationQueryPerm
     {
+        public frmOutStockProduct_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strSql = null;
