@@ -71,7 +71,7 @@ namespace ZalveZa.SM
         private ZalveZa.Adapter.AdapterButtonToolStrip m_adapterButton = null;
         protected override ZalveZa.IAdapter.IAdapterButton OnGetAdapterButton(UIOpenButtonEventArgs e)
         {
-            m_adapterButton = base.OnGetAdapterButton(e) as Win.Adapter.AdapterButtonToolStrip;
+            m_adapterButton = base.OnGetAdapterButton(e) as ZalveZa.Adapter.AdapterButtonToolStrip;
             return m_adapterButton;
         }
         /// <summary>
@@ -695,7 +695,7 @@ namespace ZalveZa.SM
                     string filter2 = strFilter;
                     #region 启用
 
-                    DataPermissionType eCustomerDataPermissionType = Win.UIBase_Perm.DataPermissionType.ForSale;
+                    DataPermissionType eCustomerDataPermissionType = ZalveZa.UIBase_Perm.DataPermissionType.ForSale;
                     string strInStrNCodeItemID = string.Empty;
                     string strInEmpNCodeItemID = string.Empty;
                     string strInRegionNCodeItemID = string.Empty;

@@ -15,6 +15,10 @@ namespace ZalveZa.SM
     /// </summary>
     public partial class SMInvoiceReceive_Result : ItemWithAttributePage_PermResult
     {
+        public SMInvoiceReceive_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 接口方法
         //设置金额
         public void SetAmount(long lngInvoiceNo, long lngOtherReceiveNo, int ReceiveDetailType, decimal decAmount)

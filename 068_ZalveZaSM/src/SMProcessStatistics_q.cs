@@ -7,7 +7,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.SM
 {
-    public class SMProcessStatistics_q: UIQueryFast  
+    public partial class SMProcessStatistics_q: UIQueryFast  
     {
         protected override Type PresentationQueryType
         { 

@@ -119,6 +119,6 @@ namespace ZalveZa.SM
         private System.Windows.Forms.Label lblPresentment;
         private ZalveZa.UIControl.TSImageButton btnConfirm;
         private ZalveZa.UIControl.TSImageButton btnCancel;
-        public Win.Controls.TSEditor txtPlanStartWorkingDate;
+        public ZalveZa.Controls.TSEditor txtPlanStartWorkingDate;
     }
 }

@@ -28,5 +28,26 @@ namespace ZalveZa.AppShop
                     return true;
             return false;
         }
+
+        // Module flags the SM pages read; like the others, false (not bought) unless set.
+        public static bool App_AdjustPriceItem { get; private set; }
+        public static bool App_DrawShapeFormula { get; private set; }
+        public static bool App_GTCalculate { get; private set; }
+        public static bool App_GatheringBill { get; private set; }
+        public static bool App_ModifyBill { get; private set; }
+        public static bool App_MultiApprove { get; private set; }
+        public static bool App_PictureDefine { get; private set; }
+        public static bool App_PurchaseManager { get; private set; }
+        public static bool App_SNManager { get; private set; }
+        public static bool App_SOLRELIACostBudget { get; private set; }
+        public static bool App_SimpleBill { get; private set; }
+        public static bool App_StockBillManager { get; private set; }
+        public static bool App_WebOrder { get; private set; }
+        public static bool RENVATORGreen_AutoCalculate { get; private set; }
+        public static bool RENVATORGreen_AutoComputedPrice { get; private set; }
+        public static bool RENVATORGreen_PaymentManager { get; private set; }
+        public static bool RENVATORGreen_ProductWorkProcess { get; private set; }
+        public static bool RENVATORGreen_SNManager { get; private set; }
+        public static bool RENVATORGreen_StockBillManager { get; private set; }
     }
 }

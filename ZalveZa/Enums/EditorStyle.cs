@@ -7,6 +7,7 @@ namespace ZalveZa.Enums
         DefaultStyle,
         ParmTypeError,
         Normal,
-        TypeIn
+        TypeIn,
+        XP_Style
     }
 }

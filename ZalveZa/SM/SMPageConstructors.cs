@@ -1,6 +1,6 @@
 // The constructors of SM pages that the page factory calls (new X(StringDict)) and no piece declares, with
 // the designer container their InitializeComponent sets: the framework page's constructor, then the page's
-// designer code.
+// designer code. Blocks of pages still pending stay under SM_PAGES_PENDING until their page comes in.
 using System.ComponentModel;
 using ZalveZa.BaseType;
 
@@ -11,6 +11,88 @@ namespace ZalveZa.SM
         private IContainer components;
 
         public SMInvoiceAdvanceReceive_d(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+    }
+}
+
+#if SM_PAGES_PENDING
+namespace ZalveZa.SM.InStock
+{
+    public partial class InStockFromHeader
+    {
+        private IContainer components;
+
+        public InStockFromHeader(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+    }
+}
+#endif
+
+namespace ZalveZa.SM.ModifyBill
+{
+    public partial class ModifyBillCenter_q
+    {
+        private IContainer components;
+
+        public ModifyBillCenter_q(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+    }
+}
+
+#if SM_PAGES_PENDING
+namespace ZalveZa.SM
+{
+    public partial class SMProcessStatistics_q
+    {
+        public SMProcessStatistics_q(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+    }
+}
+#endif
+
+namespace ZalveZa.SM.MaterialConfig
+{
+    public partial class BDBoardDetail_q
+    {
+        public BDBoardDetail_q(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+    }
+}
+
+#if SM_PAGES_PENDING
+namespace ZalveZa.SM
+{
+    public partial class SMInvoiceMeterialListFast_q
+    {
+        public SMInvoiceMeterialListFast_q(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+    }
+}
+#endif
+
+namespace ZalveZa.SM
+{
+    public partial class SMInvoiceReceiveAmountNew_q
+    {
+        public SMInvoiceReceiveAmountNew_q(StringDict pageParms)
             : base(pageParms)
         {
             InitializeComponent();

@@ -43,6 +43,7 @@ namespace ZalveZa.UIControl
         TimeValue,
         TreeAutoHeadCode,
         Attach,
-        Manage
+        Manage,
+        XP_Choose
     }
 }

@@ -11,6 +11,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class BDBoardDetail_Result : ItemAttribQueryPage_Result
     {
+        public BDBoardDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         protected override void OnGridSetDataSource(System.Data.DataView dvResult, int iToPageIndex, int iPageTotalCount, System.Collections.Generic.List<System.Data.DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);

@@ -20,6 +20,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class BDGlassDetail_Result : ItemAttribQueryPage_Result
     {
+        public BDGlassDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void dgvData_CellPromptBizObjCreated(object sender, ZalveZa.Controls.CellPromptBizObjCreatedArgs e)
         {
             try

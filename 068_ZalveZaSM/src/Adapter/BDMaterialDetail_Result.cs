@@ -18,6 +18,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class BDMaterialDetail_Result : ZalveZa.PageCommon.Adapter.ItemAttribQueryPage_Result
     {
+        public BDMaterialDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         /// <summary>
         /// DataGridView单元格输入框创建事件处理
         /// e为创建的Biz对象，可在事件处理中进行设置。

@@ -14,6 +14,10 @@ namespace ZalveZa.SM.Adapter
 {
 	public partial class BDParmDetail_Result : ItemAttribQueryPage_Result
 	{
+		public BDParmDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+			: base(dataGrid)
+		{
+		}
 		private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
 			try

@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Adapter
 {
     public class IMSafeStockQtyGen_Result : ZalveZa.PageCommon.Adapter.ItemWithAttributePage_Result
     {
+        public IMSafeStockQtyGen_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 以下数据为生成器生成初始化代码，不允许编辑
         #endregion
 

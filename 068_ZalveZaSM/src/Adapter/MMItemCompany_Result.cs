@@ -16,6 +16,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class MMItemCompany_Result : ItemAttribQueryPage_Result
     {
+        public MMItemCompany_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
 
         void dgvMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {

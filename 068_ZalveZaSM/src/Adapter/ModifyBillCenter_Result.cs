@@ -23,6 +23,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class ModifyBillCenter_Result : ItemAttribQueryPage_PermResult
     {
+        public ModifyBillCenter_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             try
@@ -83,7 +87,7 @@ namespace ZalveZa.SM.Adapter
 
             catch (Exception e1)
             {
-                Win.Helper.WinFunction.DealWithError(e1);
+                ZalveZa.Helper.WinFunction.DealWithError(e1);
             }
 
         }

@@ -11,6 +11,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceDetail4OutStock_Result : ZalveZa.Adapter.ItemWithAttributePage_PermResult
     {
+        public SMInvoiceDetail4OutStock_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void grdMain_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             try

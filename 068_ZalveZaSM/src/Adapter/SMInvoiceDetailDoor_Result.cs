@@ -25,6 +25,10 @@ namespace ZalveZa.SM.Adapter
 
     public class SMInvoiceDetailDoor_Result : ItemWithAttributePage_PermResult
     {
+        public SMInvoiceDetailDoor_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
 
         private SMInvoiceDetailDoor_Bill BillPresentation;
         private SMInvoiceDetailDoor_Field FieldHelper;

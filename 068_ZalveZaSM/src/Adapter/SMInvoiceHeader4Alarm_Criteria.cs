@@ -33,7 +33,7 @@ namespace ZalveZa.SM.Adapter
         protected override void OnEditorCreated()
         {
             base.OnEditorCreated();
-            txtAlarmConfig = this.GetEditor("AlarmConfig") as Win.Controls.TSEditor;
+            txtAlarmConfig = this.GetEditor("AlarmConfig") as ZalveZa.Controls.TSEditor;
         }
 
         protected override void CreateCriteriaProject(System.Data.DataView dvCSTProject, System.Data.DataView dvCSTCriteria, System.Data.DataView dvCSTResult, ref string strDefaultProjectName)

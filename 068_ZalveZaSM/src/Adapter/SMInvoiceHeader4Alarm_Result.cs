@@ -11,6 +11,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4Alarm_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4Alarm_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         void grdMain_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             try

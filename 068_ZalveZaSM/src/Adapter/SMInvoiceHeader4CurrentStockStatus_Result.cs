@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4CurrentStockStatus_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4CurrentStockStatus_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
 
         #region "Events: Custom"
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<System.Data.DataColumn> lstAggregateAddColumns)

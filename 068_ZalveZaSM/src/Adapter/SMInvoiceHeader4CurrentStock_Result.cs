@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4CurrentStock_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4CurrentStock_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
 
 
         #region 页面初始加载

@@ -16,6 +16,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public partial class SMInvoiceHeader4InStock_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4InStock_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 下拉框数据
 
         CustomerListView customerListView = new CustomerListView();

@@ -16,6 +16,10 @@ namespace ZalveZa.SM.Adapter
     /// <summary>厂内入/出库单</summary>
     public class SMInvoiceHeader4LocationStock_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4LocationStock_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 变量
         /// <summary>表单扩展对象</summary>
         private SMInvoiceHeader4LocationStock_Query query;

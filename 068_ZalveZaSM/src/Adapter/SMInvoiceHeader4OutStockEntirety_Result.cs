@@ -18,6 +18,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceHeader4OutStockEntirety_Result : ZalveZa.Adapter.ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4OutStockEntirety_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void grdMain_CurrentCellChanged(object sender, EventArgs e)
         {
         }

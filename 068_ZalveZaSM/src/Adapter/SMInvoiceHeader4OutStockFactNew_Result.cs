@@ -20,6 +20,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public partial class SMInvoiceHeader4OutStockFactNew_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4OutStockFactNew_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         bool QUISNOutStockFacPrice = false;
         /// <summary>
         /// 特殊价格配置

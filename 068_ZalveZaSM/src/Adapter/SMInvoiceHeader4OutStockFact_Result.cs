@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4OutStockFact_Result : ZalveZa.Adapter.ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4OutStockFact_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 页面事件
 
         private void adapterResultGrid_CriteriaQuery(object sender, Controls.CustomerListViewModel.CirterialArgs e)

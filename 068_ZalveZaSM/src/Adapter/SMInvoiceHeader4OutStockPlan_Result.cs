@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4OutStockPlan_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4OutStockPlan_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         /// <summary>
         /// An empty stored criteria string falls back to the customer list's live filter, so
         /// assigning "" switches back to following the list.

@@ -10,6 +10,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4OutStockRecord_Result
     {
+        public SMInvoiceHeader4OutStockRecord_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region "事件处理"
         private void InitializeEventHandler()
         {

@@ -23,6 +23,10 @@ namespace ZalveZa.SM.Adapter
 {
     public class SMInvoiceHeader4OutStock_Result : ZalveZa.Adapter.ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4OutStock_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         /// <summary>
         /// 是否视图模式--发货
         /// </summary>

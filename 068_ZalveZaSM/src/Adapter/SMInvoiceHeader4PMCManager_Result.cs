@@ -28,6 +28,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4PMCManager_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4PMCManager_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private Boolean blOpenCloseList_CheckedChanged = false;
         internal Boolean BlOpenCloseList_CheckedChanged
         {

@@ -16,6 +16,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceHeader4PrintHeaderNo_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4PrintHeaderNo_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         #region 私有自定义的方法
 
         /// <summary>

@@ -23,6 +23,10 @@ namespace ZalveZa.SM.Adapter
 {
 	public partial class SMInvoiceHeader4Print_Result : ItemAttribQueryPage_PermResult
 	{
+		public SMInvoiceHeader4Print_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+			: base(dataGrid)
+		{
+		}
 		internal bool ListViewPanelHidden
 		{
 			get { return this.listViewPanelHidden; }

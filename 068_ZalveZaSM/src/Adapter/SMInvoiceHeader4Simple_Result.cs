@@ -25,6 +25,10 @@ namespace ZalveZa.SM.Adapter
 {
     public class SMInvoiceHeader4Simple_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4Simple_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private CustomerListView customerListView;
         private DataTable receiveDataTable;
         private bool isDataSourceRefreshed;

@@ -26,6 +26,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public partial class SMInvoiceHeader4Subscription_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4Subscription_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private bool m_IsSOControllInvoice = true;
 
         internal bool CustomerListViewEnabled

@@ -25,6 +25,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4WorkProcess_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4WorkProcess_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
 
         private bool hadUpdated
         {
@@ -794,7 +798,7 @@ namespace ZalveZa.SM.Adapter
                     strCanbeSelectCondition += " and ";
                 strCanbeSelectCondition += strExtraFilter;
             }
-            DataView dv = Win.Data.WSSynCaller.GetOnePage(false, 31100, strCanbeSelectCondition,
+            DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, strCanbeSelectCondition,
                                                                         out iMaxRow, out enDataProxyError, out strErrorInfo);
             // Raises or reports any error from the page query before the view is used.
             WinFunction.ParseDBReturn(iMaxRow, enDataProxyError, strErrorInfo);

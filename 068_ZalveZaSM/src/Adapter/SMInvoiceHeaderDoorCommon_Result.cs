@@ -13,6 +13,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceHeaderDoorCommon_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeaderDoorCommon_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void grdMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             try

@@ -13,6 +13,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceMaterial4AllBill_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceMaterial4AllBill_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void _dgvResult_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             try

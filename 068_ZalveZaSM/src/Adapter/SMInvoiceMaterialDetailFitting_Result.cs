@@ -14,6 +14,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceMaterialDetailFitting_Result : ItemWithAttributePage_PermResult
     {
+        public SMInvoiceMaterialDetailFitting_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         public override void CreateGridColumn(IAdapterResultCreateColumnArgs args)
         {
             base.CreateGridColumn(args);

@@ -20,6 +20,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceMaterialDetail_Result : ZalveZa.Adapter.ItemWithAttributePage_PermResult
     {
+        public SMInvoiceMaterialDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void grdMain_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             try

@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public partial class SMInvoiceMaterialGathering_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceMaterialGathering_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         /// <summary>
         /// Fires when the user applies criteria from ucl; the new filter string is stored before
         /// re-running the query so the query reads the updated value.

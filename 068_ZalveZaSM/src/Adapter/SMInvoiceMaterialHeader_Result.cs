@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public partial class SMInvoiceMaterialHeader_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceMaterialHeader_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void ucl_CirterialEvent(object sender, ZalveZa.PageCommon.Controls.CirterialArgs e)
         {
             try

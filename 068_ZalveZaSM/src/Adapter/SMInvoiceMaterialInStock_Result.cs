@@ -17,6 +17,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public partial class SMInvoiceMaterialInStock_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceMaterialInStock_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void ucl_CirterialEvent(object sender, ZalveZa.PageCommon.Controls.CirterialArgs e)
         {
             try

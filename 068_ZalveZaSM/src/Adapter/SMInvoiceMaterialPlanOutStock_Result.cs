@@ -10,6 +10,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceMaterialPlanOutStock_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceMaterialPlanOutStock_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
 
         internal void SetBackGroundColor()
         {
@@ -30,7 +34,7 @@ namespace ZalveZa.SM.Adapter
             }
         }
 
-        private void queryCriteria1_QueryFilterEvent(object sender, Win.PageCommon.Controls.CirterialArgs e)
+        private void queryCriteria1_QueryFilterEvent(object sender, ZalveZa.PageCommon.Controls.CirterialArgs e)
         {
             try
             {

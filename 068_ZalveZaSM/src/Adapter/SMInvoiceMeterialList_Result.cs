@@ -2,6 +2,14 @@ namespace ZalveZa.SM.Adapter
 {
 	public partial class SMInvoiceMeterialList_Result : ZalveZa.Adapter.ItemAttribQueryPage_PermResult
 	{
+		private System.Windows.Forms.TreeView treeview;
+
+		public SMInvoiceMeterialList_Result(System.Windows.Forms.TreeView tree, global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+			: base(dataGrid)
+		{
+			treeview = tree;
+			treeview.AfterCheck += new System.Windows.Forms.TreeViewEventHandler( treeview_AfterCheck ) ;
+		}
 		#region Treeview 操作
 
 		private void treeview_AfterCheck( object sender , System.Windows.Forms.TreeViewEventArgs e )

@@ -17,6 +17,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceReceiveAmountQuery_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceReceiveAmountQuery_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             try

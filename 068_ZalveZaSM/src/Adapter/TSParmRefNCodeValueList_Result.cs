@@ -13,6 +13,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class TSParmRefNCodeValueList_Result : ItemAttribQueryPage_PermResult
     {
+        public TSParmRefNCodeValueList_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void grdMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
 

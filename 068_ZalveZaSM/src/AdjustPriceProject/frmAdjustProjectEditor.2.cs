@@ -12,7 +12,7 @@ using ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.SM.AdjustPriceProject
 {
-	public class frmAdjustProjectEditor : Win.UIBase.UIPageBase
+	public class frmAdjustProjectEditor : ZalveZa.UIBase.UIPageBase
 	{
 		/// <summary>
 		/// Holds the scheme being renamed, or the source scheme for a copy; an add ignores it.
@@ -170,7 +170,7 @@ namespace ZalveZa.SM.AdjustPriceProject
 			base.PreShowPage();
 
 			//界面准备好之后触发事件
-			OnPageReady(new Win.BaseType.UIReadyEventArgs());
+			OnPageReady(new ZalveZa.BaseType.UIReadyEventArgs());
 		}
 
 		protected override void Dispose(bool disposing)

@@ -183,13 +183,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30023:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.ModifyBill.ModifyBillCenter_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30024:
 				{
@@ -253,13 +251,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30033:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.BDBoardDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30034:
 				{
@@ -351,13 +347,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30047:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.frmAddNewItemNCodeName((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30048:
 				{
@@ -458,13 +452,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30064:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceReceiveAmountNew_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30065:
 				{

@@ -14,7 +14,7 @@ namespace ZalveZa.SM.MaterialConfig
 	/// <summary>
 	/// 板材选择-板材选择-高级搜索选项
 	/// </summary>
-    public class BDBoardDetail_q : UIQueryPerm
+    public partial class BDBoardDetail_q : UIQueryPerm
 	{
 		#region 成员
 		private IContainer components = null;

@@ -83,7 +83,7 @@ namespace ZalveZa.SM.MaterialConfig
             get { return typeof(Adapter.BDPartsDetail_Result); }
         }
 
-        protected override ZalveZa.IAdapter.IAdapterResult OnGetAdapterResult(Win.Presentation.UIOpenResultEventArgs e)
+        protected override ZalveZa.IAdapter.IAdapterResult OnGetAdapterResult(ZalveZa.Presentation.UIOpenResultEventArgs e)
         {
             // TransferItemSeries reads the selected rows through this object, so it must be set
             // before a move is attempted.

@@ -48,7 +48,7 @@ namespace ZalveZa.SM.MaterialConfig
                 // If no entry parses, strParams stays empty and the filter becomes "in ()".
                 strWhere = "MeterialSeriesNCodeID in (" + strParams + ")";
 
-                DataView dv = Win.Data.WSSynCaller.GetOnePage(false, 30800, strWhere, ref ReturnValue, ref DataProxyError, ref DBReturnValue);
+                DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 30800, strWhere, ref ReturnValue, ref DataProxyError, ref DBReturnValue);
                 WinFunction.ParseDBReturn(ReturnValue, DataProxyError, DBReturnValue);
                 if (dv.Count > 0)
                 {

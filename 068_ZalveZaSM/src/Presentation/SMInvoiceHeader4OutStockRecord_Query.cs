@@ -49,14 +49,14 @@ namespace ZalveZa.SM.Presentation {
             base.OnUIShowEdit(args);
         }
 
-        protected override void OnGetResultConfigData(Win.Presentation.GetResultConfigDataArgs args) {
+        protected override void OnGetResultConfigData(ZalveZa.Presentation.GetResultConfigDataArgs args) {
             // Base config is built first so the door-parameter columns are appended to it rather
             // than being overwritten by it.
             base.OnGetResultConfigData(args);
             DoorParmColumnHelper.DoorParm4ResultConfigData(args, true);
         }
 
-        protected override void OnGetCriteriaConfigData(Win.Presentation.GetCriteriaConfigDataArgs args) {
+        protected override void OnGetCriteriaConfigData(ZalveZa.Presentation.GetCriteriaConfigDataArgs args) {
             // Same order as the result config: base criteria first, then door-parameter columns.
             base.OnGetCriteriaConfigData(args);
             DoorParmColumnHelper.DoorParm4CriteriaConfigData(args);

@@ -83,7 +83,7 @@ namespace ZalveZa.SM.Presentation
                 // door structure.
                 if (ZalveZa.AppConfig.Settings.ClientSoftFlag == ZalveZa.AppConfig.Settings.enClientSoftFlag.GREEN)
                 {
-                    ((SMInvoiceMeterialList_Result)AdapterResult).ReadItemTypeFilter(out sitype);
+                    ((SMInvoiceMeterialList_Result)AdapterResult).GetCheckedNodesSQLForSOLRELIA(out sitype);
                     if (!string.IsNullOrWhiteSpace(sitype))
                     {
                         if (GridCriteria != "")
@@ -95,7 +95,7 @@ namespace ZalveZa.SM.Presentation
                 }
                 else
                 {
-                    ((SMInvoiceMeterialList_Result)AdapterResult).ReadDoorStructFilter(out sitype);
+                    ((SMInvoiceMeterialList_Result)AdapterResult).GetCheckedNodesSQLForMT(out sitype);
                     // The values "-1", " -3" (with a leading space) and "全选" mean no
                     // door-structure restriction, so no BOMDoorStructID condition is added for
                     // them. A value is compared exactly as read, so " -3" and "-3" are not treated

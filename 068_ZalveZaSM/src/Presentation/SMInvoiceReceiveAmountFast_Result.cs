@@ -16,6 +16,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceReceiveAmountFast_Result : ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceReceiveAmountFast_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             string IngoreModify = "";

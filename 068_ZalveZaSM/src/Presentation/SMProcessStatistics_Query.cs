@@ -50,7 +50,7 @@ namespace ZalveZa.SM.Presentation
         /// Door-parameter columns are added after the base result config, so they come after the
         /// base columns.
         /// </summary>
-        protected override void OnGetResultConfigData(Win.Presentation.GetResultConfigDataArgs args)
+        protected override void OnGetResultConfigData(ZalveZa.Presentation.GetResultConfigDataArgs args)
         {
             base.OnGetResultConfigData(args);
 
@@ -68,7 +68,7 @@ namespace ZalveZa.SM.Presentation
                 DoorParm4CriteriaConfigData(args);
         }
 
-        protected override void OnGetCriteriaProjectData(Win.Plugin.GetCriteriaProjectDataEventArgs args)
+        protected override void OnGetCriteriaProjectData(ZalveZa.Plugin.GetCriteriaProjectDataEventArgs args)
         {
             base.OnGetCriteriaProjectData(args);
 

@@ -17,6 +17,10 @@ namespace ZalveZa
 {
     public partial class SMInvoiceReceiveDetailSourceDetail_Result : ItemWithAttributePage_PermResult
     {
+        public SMInvoiceReceiveDetailSourceDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         public void SetDTSource()
         {
             if (dtSource == null)

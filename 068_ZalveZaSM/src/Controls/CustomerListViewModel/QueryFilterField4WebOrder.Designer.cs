@@ -38,7 +38,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             }
         }
 
-        private void txtCustomer_PromptBizObjCreated(object sender, Win.Controls.PromptBizObjCreatedArgs e)
+        private void txtCustomer_PromptBizObjCreated(object sender, ZalveZa.Controls.PromptBizObjCreatedArgs e)
         {
             try
             {
@@ -77,7 +77,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             }
         }
 
-        private void txtCustomer_PromptParmsNeed(object sender, Win.Controls.PromptParmsNeedArgs e)
+        private void txtCustomer_PromptParmsNeed(object sender, ZalveZa.Controls.PromptParmsNeedArgs e)
         {
             try
             {
@@ -96,7 +96,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 
         }
 
-        private void txtRegion_PromptBizObjCreated(object sender, Win.Controls.PromptBizObjCreatedArgs e)
+        private void txtRegion_PromptBizObjCreated(object sender, ZalveZa.Controls.PromptBizObjCreatedArgs e)
         {
             try
             {

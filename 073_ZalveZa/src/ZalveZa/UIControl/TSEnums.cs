@@ -12,6 +12,7 @@ namespace ZalveZa.UIControl
         // The cell's add and manage buttons (TSDataGridViewExt).
         Add = 3,
         Manage = 4,
+        View = 5
     }
 
     /// <summary>
@@ -41,6 +42,7 @@ namespace ZalveZa.UIControl
         List = 8,
         ReadOnlyText = 9,
         Value = 10,
+        ItemNCodeID = 11
     }
 
     /// <summary>
@@ -55,6 +57,7 @@ namespace ZalveZa.UIControl
         Boolean = 4,
         Default = 5,
         Date = 6,
+        Time = 7
     }
 
     public enum enTSUniformEditorType
