@@ -656,9 +656,9 @@ namespace ZalveZa.SM
                 ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.Customer,
                     ref sCustomerNCodeID, ref blnPermitAllCustomerData);
                 //获取销售人员权限///
-                ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(ref sEmployeeNCodeID, ref blnPermitAllEmployeeData);
+                ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out sEmployeeNCodeID, out blnPermitAllEmployeeData);
                 //获取区域权限///
-                ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(ref sRegionNCodeID, ref blnPermitAllRegionData);
+                ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(out sRegionNCodeID, out blnPermitAllRegionData);
                 if (!blnPermitAllCustomerData && sCustomerNCodeID != "")
                 {
                     if (sPermissionFilter != "")

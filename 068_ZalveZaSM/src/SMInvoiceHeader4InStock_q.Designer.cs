@@ -580,8 +580,8 @@ namespace ZalveZa.SM
                 bool IsPerNull = false;
                 bool IsRegionNull = false;
                 ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.QU, ref customers, ref IsCustomerNull);
-                ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(ref emps, ref IsPerNull);
-                ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(ref regions, ref IsRegionNull);
+                ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out emps, out IsPerNull);
+                ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(out regions, out IsRegionNull);
 
                 if (!IsCustomerNull && customers != "")
                 {

@@ -209,9 +209,9 @@ namespace ZalveZa.SM
                 bool allRegions = false;
                 string permissionWhere = string.Empty;
 
-                CustomerDataPermission.CDP4CustomerData_Get(default(DataPermissionType), ref customerIDs, ref allCustomers);
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref employeeIDs, ref allEmployees);
-                RegionDataPermission.CDP4RegionData_Get(ref regionIDs, ref allRegions);
+                CustomerDataPermission.CDP4CustomerData_Get(default(DataPermissionType), out customerIDs, out allCustomers);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out employeeIDs, out allEmployees);
+                RegionDataPermission.CDP4RegionData_Get(out regionIDs, out allRegions);
 
                 if (!allCustomers && customerIDs != "")
                 {

@@ -42,9 +42,9 @@ namespace ZalveZa.SM
                 //客户类别
                 ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.CustomerType, ref strCustomerClass, ref blnCustomerClass);
                 //客户经理
-                ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(ref strEmployeeID, ref blnEmployeeID);
+                ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out strEmployeeID, out blnEmployeeID);
                 //客户区域
-                ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(ref strRegion, ref blnRegionID);
+                ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(out strRegion, out blnRegionID);
 
                 // 客户分类
                 if (!blnCustomerClass && strCustomerClass != "")

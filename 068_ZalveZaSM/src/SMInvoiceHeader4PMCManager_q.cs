@@ -702,10 +702,10 @@ namespace ZalveZa.SM
                     bool isAll4Customer = false;
                     bool isAll4Emp = false;
                     bool isAll4Region = false;
-                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(eCustomerDataPermissionType, ref strInStrNCodeItemID, ref isAll4Customer);
-                    ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(ref strInEmpNCodeItemID, ref isAll4Emp);
+                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(eCustomerDataPermissionType, out strInStrNCodeItemID, out isAll4Customer);
+                    ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out strInEmpNCodeItemID, out isAll4Emp);
                     //区域
-                    ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(ref strInRegionNCodeItemID, ref isAll4Region);
+                    ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(out strInRegionNCodeItemID, out isAll4Region);
 
                     if (!isAll4Customer && strInStrNCodeItemID != "")
                     {

@@ -120,8 +120,8 @@ namespace ZalveZa.SM
                 bool bAllEmp = false;
                 bool bAllRegion = false;
                 CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.CustomerNameByInvoice, ref strCustomer, ref bAllCustomer);
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref strEmpCondition, ref bAllEmp);
-                RegionDataPermission.CDP4RegionData_Get(ref strCustomerRegion, ref bAllRegion);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out strEmpCondition, out bAllEmp);
+                RegionDataPermission.CDP4RegionData_Get(out strCustomerRegion, out bAllRegion);
                 if (bAllCustomer == false && strCustomer != "")
                 {
                     if (strSqlCondition != "")

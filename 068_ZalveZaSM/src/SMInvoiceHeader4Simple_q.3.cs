@@ -270,7 +270,7 @@ namespace ZalveZa.SM
                 //客户销售员资料
                 string cdpEmpData = "";
                 bool cdpEmpData_Ignore = false;
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref cdpEmpData, ref cdpEmpData_Ignore);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out cdpEmpData, out cdpEmpData_Ignore);
                 //制单权限过滤
                 if (!cdpCustomerData_IgnoreAssignCDP && cdpCustomerData != "")
                 {

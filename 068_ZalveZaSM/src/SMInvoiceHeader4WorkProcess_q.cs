@@ -690,7 +690,7 @@ namespace ZalveZa.SM
                 bool isFullList = false;
                 bool isEmployeeFullList = false;
                 ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.V_BD4Customer, ref customerPermission, ref isFullList);
-                ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(ref employeePermission, ref isEmployeeFullList);
+                ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out employeePermission, out isEmployeeFullList);
                 if (isFullList == false && customerPermission != "")
                 {
                     if (tempCustCriterialFilterString != "")

@@ -1546,8 +1546,8 @@ namespace ZalveZa.SM
                 string cdpRegionCode = "";
                 bool cdpIsValidReg = false;
                 CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Source_DBPermit, ref cdpNeCodeItemID, ref cdpIsValid);
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref cdpEmpCode, ref cdpIsValidEmp);
-                RegionDataPermission.CDP4RegionData_Get(ref cdpRegionCode, ref cdpIsValidReg);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out cdpEmpCode, out cdpIsValidEmp);
+                RegionDataPermission.CDP4RegionData_Get(out cdpRegionCode, out cdpIsValidReg);
 
                 if (!cdpIsValid && cdpNeCodeItemID != "")
                 {
@@ -1673,5 +1673,53 @@ namespace ZalveZa.SM
 
         #endregion
 
+        // The declarations of the designer controls InitializeComponent creates (the designer piece that held them is lost).
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig1;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig2;
+        private System.Windows.Forms.ToolStripButton tsbtnGenReportTemp;
+        private ZalveZa.Controls.TSButtonPanel pnlHelper;
+        private ZalveZa.Controls.TSImageButtonNew btnHelperButton;
+        private ZalveZa.Controls.TSTurnButton btnTurnRight;
+        private ZalveZa.Controls.TSImageButtonNew btnCancelNew;
+        private ZalveZa.Controls.TSImageButtonNew btnUnCancelNew;
+        private ZalveZa.Controls.TSTurnButton btnTurnLeft;
+        private ZalveZa.Controls.TSButtonPanel pnlMore;
+        private ZalveZa.Controls.TSImageButtonNew btnMoreNew;
+        private ZalveZa.Controls.TSButtonPanel pnlBillFax;
+        private ZalveZa.Controls.TSImageButtonNew btnFaxLogNew;
+        private ZalveZa.Controls.TSImageButtonNew btnFaxContinuouslyNew;
+        private ZalveZa.Controls.TSImageButtonNew btnFaxNew;
+        private ZalveZa.Controls.TSButtonPanel pnlBillPrint;
+        private ZalveZa.Controls.TSImageButtonNew btnPreviewNew;
+        private ZalveZa.Controls.TSImageButtonNew btnPrintNew;
+        private ZalveZa.Controls.TSImageButtonNew btnReportConfigNew;
+        private ZalveZa.Controls.TSImageButtonNew btnPreviewContinuouslyNew;
+        private ZalveZa.Controls.TSImageButtonNew btnPrintContinuouslyNew;
+        private ZalveZa.Controls.TSButtonPanel pnlBillOperate;
+        private ZalveZa.Controls.TSImageButtonNew btnSearchBill;
+        private ZalveZa.Controls.TSImageButtonNew btnModifyBill;
+        private ZalveZa.Controls.TSImageButtonNew btnRepairBill;
+        private ZalveZa.Controls.TSImageButtonNew btnDeleteNew;
+        private ZalveZa.Controls.TSImageButtonNew btnApproveNew;
+        private ZalveZa.Controls.TSImageButtonNew btnOpenAddNew;
+        private ZalveZa.Controls.TSButtonPanel pnlQuery;
+        private ZalveZa.Controls.TSImageButtonNew btnFieldShow;
+        private ZalveZa.Controls.TSImageButtonNew btnBillTaxis;
+        private ZalveZa.Controls.TSImageButtonNew btnFilterNew;
+        private ZalveZa.Controls.TSImageButtonNew btnRefreshNew;
+        private System.Windows.Forms.Panel pnlButtonNew;
+
+        // The page's own fields that its methods use, typed from their use.
+        private System.ComponentModel.IContainer components;
+        private ZalveZa.SM.Presentation.SMInvoiceHeaderDoor_Query oPresentationQuery;
+        private ZalveZa.SM.Adapter.SMInvoiceHeaderDoor_Result oAdapterResult;
+        private ZalveZa.SM.Adapter.SMInvoiceHeaderDoor_Button oAdapterButton;
+        private CustomerListView oAdapterCriteria;
+        private IPageApp oPageJump;
+        private Dictionary<string, List<IERPButton>> dictRelationChildButtons = new Dictionary<string, List<IERPButton>>();
+        private int intButtonSpace;
+        private string strPrintContinuouslyName;
+        private string strPreviewContinuouslyName;
+        private string strFaxContinuouslyName;
     }
 }

@@ -101,8 +101,8 @@ namespace ZalveZa.SM
                                           strSummaryField,
                                           dt4Name,
                                           strMainID,
-                                          ref ds4Out,
-                                          ref dv4Confirm);
+                                          out ds4Out,
+                                          out dv4Confirm);
                 this.Close();
 
             }

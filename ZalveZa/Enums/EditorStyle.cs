@@ -8,6 +8,19 @@ namespace ZalveZa.Enums
         ParmTypeError,
         Normal,
         TypeIn,
-        XP_Style
+        XP_Style,
+        Office2007,
+        Prompt,
+        Aggregate,
+        DropDownList,
+        List,
+        Mix,
+        Vertical,
+        draw,
+        Both,
+        ByID,
+        Default3,
+        None,
+        Default = DefaultStyle
     }
 }

@@ -99,3 +99,17 @@ namespace ZalveZa.SM
         }
     }
 }
+
+#if SM_PAGES_PENDING
+namespace ZalveZa.SM
+{
+    public partial class SMInvoiceHeaderDoor_q
+    {
+        public SMInvoiceHeaderDoor_q(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+    }
+}
+#endif

@@ -367,8 +367,8 @@ namespace ZalveZa.SM.Adapter
                     bool employeeAll = false;
                     bool regionAll = false;
                     CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Customer, ref customerData, ref customerAll);
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref employeeData, ref employeeAll);
-                    RegionDataPermission.CDP4RegionData_Get(ref regionData, ref regionAll);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out employeeData, out employeeAll);
+                    RegionDataPermission.CDP4RegionData_Get(out regionData, out regionAll);
                     // customerData starts as null, so if the permission call leaves it null, "null
                     // != \"\"" is true and the clause would still be built from it.
                     if (!customerAll && customerData != "")
@@ -472,7 +472,7 @@ namespace ZalveZa.SM.Adapter
                 if (ApplicationPermission.App_CustomerDataPermission)
                 {
                     employeeData = "";
-                    DepartmentDataPermission.CDP4DepartmentData_Get(ref employeeData, ref apparr);
+                    DepartmentDataPermission.CDP4DepartmentData_Get(out employeeData, out apparr);
                     if (!apparr && !string.IsNullOrWhiteSpace(employeeData))
                     {
                         // The data-permission filter is added after the tree filter, so a
@@ -521,7 +521,7 @@ namespace ZalveZa.SM.Adapter
                 string factoryBanCriteria = "";
                 if (ApplicationPermission.App_CustomerDataPermission)
                 {
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref employeeData, ref hasAllEmployee);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out employeeData, out hasAllEmployee);
                     // factoryBanCriteria is non-empty here whenever the leaf clause above was
                     // appended, so the employee list is always joined with " and ".
                     if (!hasAllEmployee && employeeData != "")

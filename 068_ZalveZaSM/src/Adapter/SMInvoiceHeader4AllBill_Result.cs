@@ -505,7 +505,7 @@ namespace ZalveZa.SM.Adapter
                 string custAndEmpNCodeID = string.Empty;
 
                 CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.CustomerOrder, ref custNcodeIds, ref permission4AllCustomer);
-                ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(ref empNcodeIds, ref permission4AllEmployee);
+                ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out empNcodeIds, out permission4AllEmployee);
                 if (!permission4AllCustomer && custNcodeIds != "")
                 {
                     if (custAndEmpNCodeID != "")

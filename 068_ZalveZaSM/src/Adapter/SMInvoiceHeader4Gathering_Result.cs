@@ -457,7 +457,7 @@ namespace ZalveZa.SM.Adapter
                 // 客户控制权限
                 CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.TPLoc_SearchLightQuery, ref customerScopeIDs, ref bAlloyRedudant);
                 // 员工控制权限
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref employeeScopeIDs, ref employeeHasRedundant);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out employeeScopeIDs, out employeeHasRedundant);
                 
                 // Customer scope applies only when the permission is not flagged redundant and
                 // lists at least one ID.

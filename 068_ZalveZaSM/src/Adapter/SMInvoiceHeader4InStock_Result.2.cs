@@ -67,8 +67,8 @@ namespace ZalveZa.SM.Adapter
                 string sCustomerIDs = null;
                 bool bAllCustomer = false;
                 bool bAllEmployee = false;
-                CustomerDataPermission.CDP4CustomerData_Get(default(DataPermissionType), ref sCustomerIDs, ref bAllCustomer);
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref sEmployeeIDs, ref bAllEmployee);
+                CustomerDataPermission.CDP4CustomerData_Get(default(DataPermissionType), out sCustomerIDs, out bAllCustomer);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out sEmployeeIDs, out bAllEmployee);
                 // When the user may see all customers, or the ID list is empty, no customer
                 // restriction is added. The same holds for employees below.
                 if (!bAllCustomer && sCustomerIDs != "")

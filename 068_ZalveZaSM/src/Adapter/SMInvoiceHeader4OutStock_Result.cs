@@ -1283,8 +1283,8 @@ namespace ZalveZa.SM.Adapter
                 string strCustomerIDs = null;
                 bool IsAllCustomer = false;
                 bool IsAllEmployee = false;
-                CustomerDataPermission.CDP4CustomerData_Get(default(DataPermissionType), ref strCustomerIDs, ref IsAllCustomer);
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref strEmployeeIDs, ref IsAllEmployee);
+                CustomerDataPermission.CDP4CustomerData_Get(default(DataPermissionType), out strCustomerIDs, out IsAllCustomer);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out strEmployeeIDs, out IsAllEmployee);
                 // Empty id lists add no condition. The clauses are joined with "and", for example:
                 // NCodeForbidden = 0 and NCodeItemID in (1,2) and  CustomerEmpNCodeID in (7).
                 if (!IsAllCustomer && strCustomerIDs != "")

@@ -169,7 +169,7 @@ namespace ZalveZa.SM.Adapter
                 CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.IS_StatisticsInvoiceHeader, ref strNCodeIDs, ref allowAll);
                 string strEmpIds = "";
                 bool allowAllEmp = false;
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref strEmpIds, ref allowAllEmp);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out strEmpIds, out allowAllEmp);
 
                 // Each permission adds a clause only when access is not unrestricted and the ID
                 // list is non-empty; an empty list adds no clause at all.

@@ -233,7 +233,7 @@ namespace ZalveZa.SM.Adapter
                 CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Customer, ref CustomDP, ref IsAllCustomDP);
                 string EmpDP = "";
                 bool IsAllEmpDP = false;
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref EmpDP, ref IsAllEmpDP);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out EmpDP, out IsAllEmpDP);
                 string DataPermissionFilter = string.Empty;
                 // Customer ids and employee ids each add an "in" clause, joined with "and". For
                 // example, customer ids 1,2 and employee id 5 give "NCodeItemID in (1,2) and

@@ -41,7 +41,7 @@ namespace ZalveZa.SM.Adapter
                 string message = "";
                 // The cost price column stays hidden unless the user holds the 20022_ViewCostPrice
                 // permission.
-                PerformVerifyPermission.VerifyPermission("20022_ViewCostPrice", ref allow, ref message);
+                PerformVerifyPermission.VerifyPermission("20022_ViewCostPrice", out allow, out message);
                 this.grdMain.Columns["CostPrice"].Visible = allow;
             }
         }

@@ -273,7 +273,7 @@ namespace ZalveZa.SM.Adapter
                 bool blnIsHaveAuthority = false;
                 string strNonAuthorityColumns = "";
                 // CostPrice stays visible only when the user holds the cost price view permission.
-                PerformVerifyPermission.VerifyPermission(strModuleName, ref blnIsHaveAuthority, ref strNonAuthorityColumns);
+                PerformVerifyPermission.VerifyPermission(strModuleName, out blnIsHaveAuthority, out strNonAuthorityColumns);
                 this.grdMain.Columns["CostPrice"].Visible = blnIsHaveAuthority;
             }
         }

@@ -210,8 +210,8 @@ namespace ZalveZa.SM.Adapter
                 {
                     string employeeIds = "";
                     criteria = string.Empty;
-                    CustomerDataPermission.CDP4CustomerData_Get((DataPermissionType)0, ref customerIds, ref isAllCustomer);
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref employeeIds, ref isAllEmployee);
+                    CustomerDataPermission.CDP4CustomerData_Get((DataPermissionType)0, out customerIds, out isAllCustomer);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out employeeIds, out isAllEmployee);
                     // A filter is built only when the user is limited to some customers. If only
                     // the employee list is limited, no criteria are applied. Example: customerIds
                     // "3,7" and employeeIds "12" give "NCodeItemID in (3,7) and

@@ -714,7 +714,7 @@ namespace ZalveZa.SM.Controls
                 CustomerDataPermission.CDP4CustomerData_Get(UIBase_Perm.DataPermissionType.User,
                     ref ECustomerNCodeID, ref bolVisitAllCustomer);
 
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref EEmployeeNCodeID, ref bolVisitAllEmployee);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out EEmployeeNCodeID, out bolVisitAllEmployee);
 
                 // Each list is placed inside "in (...)" exactly as returned, so it must already be
                 // a comma-separated list of numeric keys.
@@ -1019,7 +1019,7 @@ namespace ZalveZa.SM.Controls
 
                 CustomerDataPermission.CDP4CustomerData_Get(UIBase_Perm.DataPermissionType.User,
                     ref ECustomerNCodeID, ref bolVisitAllCustomer);
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref EEmployeeNCodeID, ref bolVisitAllEmployee);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out EEmployeeNCodeID, out bolVisitAllEmployee);
 
                 if (!bolVisitAllCustomer && ECustomerNCodeID != "")
                 {

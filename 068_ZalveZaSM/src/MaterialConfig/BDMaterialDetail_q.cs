@@ -360,7 +360,7 @@ namespace ZalveZa.SM.MaterialConfig
             DataTable dtMeterialPriceUser = null;
             // Only the price is shown; the expiry date, user and user table it also returns are
             // ignored here.
-            CommonHelper.GetMeterialPrice(ref price, ref expireDateStr, ref User, ref dtMeterialPriceUser);
+            CommonHelper.GetMeterialPrice(out price, out expireDateStr, out User, out dtMeterialPriceUser);
             this.lblMeterialPrice.Text = price.ToString("0.00");
         }
         private void llMeterialPriceSetting_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

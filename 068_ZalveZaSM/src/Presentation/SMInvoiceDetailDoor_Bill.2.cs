@@ -463,7 +463,7 @@ namespace ZalveZa.SM.Presentation
                 }
                 if (importTable.Rows.Count > 0)
                 {
-                    ZalveZa.PageCommon.ExecuteProgress.Execute(1000031, importTable, "CustomBrand", "", ref resultSet, ref resultView);
+                    ZalveZa.PageCommon.ExecuteProgress.Execute(1000031, importTable, "CustomBrand", "", out resultSet, out resultView);
                     return;
                 }
                 MessageBox.Show("请选择有效的数据行！");

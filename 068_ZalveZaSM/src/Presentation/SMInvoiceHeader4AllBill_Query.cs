@@ -407,7 +407,7 @@ namespace ZalveZa.SM.Presentation
                     _RecordLogKeyFieldName = PageTitle + "_允许生产";
                     // The number passed to ExecuteNewLog selects which operation is run on the
                     // rows; each action uses its own number.
-                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000500, _TallowProduces, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref TargetBizObject, ref TargetProductCodes);
+                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000500, _TallowProduces, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out TargetBizObject, out TargetProductCodes);
                 }
                 else
                 {
@@ -429,7 +429,7 @@ namespace ZalveZa.SM.Presentation
                     }
 
                     _RecordLogKeyFieldName = PageTitle + "_取消允许生产";
-                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000007, _TcanProduce, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref TargetBizObject, ref TargetProductCodes);
+                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000007, _TcanProduce, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out TargetBizObject, out TargetProductCodes);
                 }
                 else
                 {
@@ -460,7 +460,7 @@ namespace ZalveZa.SM.Presentation
                     }
 
                     _RecordLogKeyFieldName = PageTitle + "_回传确认";
-                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000004, _TApproves, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref TargetBizObject, ref TargetProductCodes);
+                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000004, _TApproves, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out TargetBizObject, out TargetProductCodes);
                 }
                 else
                 {
@@ -488,7 +488,7 @@ namespace ZalveZa.SM.Presentation
                     }
 
                     _RecordLogKeyFieldName = PageTitle + "_取消回传确认";
-                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000006, _TunApprov, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref TargetBizObject, ref TargetProductCodes);
+                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000006, _TunApprov, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out TargetBizObject, out TargetProductCodes);
                 }
                 else
                 {
@@ -516,7 +516,7 @@ namespace ZalveZa.SM.Presentation
                     }
 
                     _RecordLogKeyFieldName = PageTitle + "_审核";
-                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000003, _TSubmits, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref TargetBizObject, ref TargetProductCodes);
+                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000003, _TSubmits, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out TargetBizObject, out TargetProductCodes);
                 }
                 else
                 {
@@ -544,7 +544,7 @@ namespace ZalveZa.SM.Presentation
                     }
 
                     _RecordLogKeyFieldName = PageTitle + "_取消审核";
-                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000005, _TUnSubmits, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref TargetBizObject, ref TargetProductCodes);
+                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000005, _TUnSubmits, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out TargetBizObject, out TargetProductCodes);
                 }
                 else
                 {
@@ -572,7 +572,7 @@ namespace ZalveZa.SM.Presentation
                     }
 
                     _RecordLogKeyFieldName = PageTitle + "_复核";
-                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000032, _TReApproved, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref TargetBizObject, ref TargetProductCodes);
+                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000032, _TReApproved, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out TargetBizObject, out TargetProductCodes);
                 }
                 else
                 {
@@ -600,7 +600,7 @@ namespace ZalveZa.SM.Presentation
                     }
 
                     _RecordLogKeyFieldName = PageTitle + "_反复核";
-                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000033, _TUnReApproved, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref TargetBizObject, ref TargetProductCodes);
+                    ExecuteProgress.ExecuteNewLog(BizObjID, 1000033, _TUnReApproved, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out TargetBizObject, out TargetProductCodes);
                 }
                 else
                 {
@@ -638,7 +638,7 @@ namespace ZalveZa.SM.Presentation
                             }
 
                             _RecordLogKeyFieldName = PageTitle + "_删除";
-                            ExecuteProgress.ExecuteNewLog(BizObjID, 1000002, delDtr, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref TargetBizObject, ref TargetProductCodes);
+                            ExecuteProgress.ExecuteNewLog(BizObjID, 1000002, delDtr, "", "", vModuleName, _RecordLogKeyFieldName, RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out TargetBizObject, out TargetProductCodes);
                         }
                     }
                     else

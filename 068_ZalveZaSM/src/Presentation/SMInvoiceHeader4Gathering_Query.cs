@@ -635,7 +635,7 @@ namespace ZalveZa.SM.Presentation
                         DataSet ds = null;
                         ExecuteProgress.ExecuteNewLog(BizObjID, 1000009, dtAllowOutStockDate, "", "",
                             _ModuleLog, strFunctionKey, (string)RecordLogKeyFieldName,
-                            (DataTable)GetResultConfigData(), (string)PKey, ref ds, ref dv);
+                            (DataTable)GetResultConfigData(), (string)PKey, out ds, out dv);
                         #endregion
                     }
                     break;

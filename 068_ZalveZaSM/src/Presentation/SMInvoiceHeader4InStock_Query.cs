@@ -464,7 +464,7 @@ namespace ZalveZa.SM.Presentation
                             }
 
                             ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(10006, 1000602, dtTaskParam, "", "", strModuleLog, strOperationLog,
-                                (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref dsReturn, ref dvReturn);
+                                (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out dsReturn, out dvReturn);
                             return;
                         }
 
@@ -519,7 +519,7 @@ namespace ZalveZa.SM.Presentation
 
                         strOperationLog = this.PageTitle + "_取消派单";
                         ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000107, dtParam, "", "", strModuleLog, strOperationLog,
-                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref dsReturn, ref dvReturn);
+                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out dsReturn, out dvReturn);
                         return;
 
                         #endregion
@@ -566,7 +566,7 @@ namespace ZalveZa.SM.Presentation
                         int nExecuteID = 1000149;
                         strOperationLog = this.PageTitle + "_修改入库时间";
                         ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, nExecuteID, dtParam, "", "", strModuleLog, strOperationLog,
-                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref dsReturn, ref dvReturn);
+                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out dsReturn, out dvReturn);
                         return;
 
                         #endregion
@@ -627,7 +627,7 @@ namespace ZalveZa.SM.Presentation
 
                         strOperationLog = this.PageTitle + "_整单入库";
                         ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, 1011806, dtParam, "", "", strModuleLog, strOperationLog,
-                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref dsReturn, ref dvReturn);
+                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out dsReturn, out dvReturn);
 
                         PerformQuery();
                         return;

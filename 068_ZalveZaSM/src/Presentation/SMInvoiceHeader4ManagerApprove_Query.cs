@@ -346,7 +346,7 @@ namespace ZalveZa.SM.Presentation
 
             DataSet tempDS = null;
             DataView dv = null;
-            ExecuteProgress.ExecuteNewLog(this.BizObjID, billCode, _ChangeData, "", "", logActionName, logDescription, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref tempDS, ref dv);
+            ExecuteProgress.ExecuteNewLog(this.BizObjID, billCode, _ChangeData, "", "", logActionName, logDescription, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out tempDS, out dv);
 
         }
 
@@ -414,7 +414,7 @@ namespace ZalveZa.SM.Presentation
 
             DataSet tempDS = null;
             DataView dv = null;
-            ExecuteProgress.ExecuteNewLog(this.BizObjID, billCode, _ChangeData, "", "", logActionName, logDescription, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref tempDS, ref dv);
+            ExecuteProgress.ExecuteNewLog(this.BizObjID, billCode, _ChangeData, "", "", logActionName, logDescription, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out tempDS, out dv);
         }
     }
 }

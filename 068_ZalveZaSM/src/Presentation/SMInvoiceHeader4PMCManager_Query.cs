@@ -225,7 +225,7 @@ namespace ZalveZa.SM.Presentation
                         {
                             dtPlanned.ImportRow(dr);
                         }
-                        ZalveZa.PageCommon.ExecuteProgress.Execute(1000600, dtPlanned, "CustomBrand", "", ref curDataSet, ref queryDataView);
+                        ZalveZa.PageCommon.ExecuteProgress.Execute(1000600, dtPlanned, "CustomBrand", "", out curDataSet, out queryDataView);
                         break;
                     }
 
@@ -707,7 +707,7 @@ namespace ZalveZa.SM.Presentation
                         }
                         logTitle = this.PageTitle + "_生成生产单号";
                         ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000141, dt, "", "", strModuleLog
-                            , logTitle, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref curDataSet, ref queryDataView);
+                            , logTitle, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out curDataSet, out queryDataView);
                         break;
                     }
 
@@ -754,13 +754,13 @@ namespace ZalveZa.SM.Presentation
                             {
                                 logTitle = this.PageTitle + "_生成生产单号";
                                 ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000143, dt, "", "", strModuleLog
-                                    , logTitle, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref curDataSet, ref queryDataView);
+                                    , logTitle, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out curDataSet, out queryDataView);
                                 isExecuted = true;
                             }
                         }
                         else if (uncodedCount > 0)
                         {
-                            ZalveZa.PageCommon.ExecuteProgress.Execute(1000143, dt, "InvoiceDetailID", "", ref curDataSet, ref queryDataView);
+                            ZalveZa.PageCommon.ExecuteProgress.Execute(1000143, dt, "InvoiceDetailID", "", out curDataSet, out queryDataView);
                             isExecuted = true;
                         }
 

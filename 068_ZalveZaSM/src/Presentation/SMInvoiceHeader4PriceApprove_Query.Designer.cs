@@ -277,7 +277,7 @@ namespace ZalveZa.SM.Presentation {
 
             DataSet dsResult = null;
             DataView dvResult = null;
-            ExecuteProgress.ExecuteNewLog(this.BizObjID, nActionID, dtUpdate, "", "", strModuleLog, strLogTitle, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dsResult, ref dvResult);
+            ExecuteProgress.ExecuteNewLog(this.BizObjID, nActionID, dtUpdate, "", "", strModuleLog, strLogTitle, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dsResult, out dvResult);
         }
 
         /// <summary>

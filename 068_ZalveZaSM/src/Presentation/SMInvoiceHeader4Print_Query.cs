@@ -1021,7 +1021,7 @@ namespace ZalveZa.SM.Presentation
             DataSet dsLog = null;
             DataView dvLog = null;
             ExecuteProgress.ExecuteNewLog(bizObjID, logTypeID, logData, "", "", moduleLog, operationLog, this.RecordLogKeyFieldName, this.GetResultConfigData(),
-                this.PKey, ref dsLog, ref dvLog);
+                this.PKey, out dsLog, out dvLog);
             return dsLog;
         }
 

@@ -211,7 +211,7 @@ namespace ZalveZa.SM.Presentation
                                 int _batch = 1000002;//批次删除的批次号
                                 string _invoiceName = "InvoiceName";//订单号字段
 
-                                ExecuteProgress.Execute(_batch, _deleteTable, _invoiceName, "", ref outDsResult, ref outDvResult);
+                                ExecuteProgress.Execute(_batch, _deleteTable, _invoiceName, "", out outDsResult, out outDvResult);
                             }
                             else
                             {

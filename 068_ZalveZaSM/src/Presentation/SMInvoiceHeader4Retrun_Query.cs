@@ -194,7 +194,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         strLog = this.PageTitle + "_取消审核订单";
-                        ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000005, dt, "", "", pageLogs, strLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref ds, ref dv);
+                        ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000005, dt, "", "", pageLogs, strLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out dv);
                         return;
                     }
 
@@ -267,7 +267,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         strLog = this.PageTitle + "_确认回传";
-                        ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000004, dtInvoiceHeader, "", "", pageLogs, strLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref ds, ref dv);
+                        ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000004, dtInvoiceHeader, "", "", pageLogs, strLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out dv);
 
                         int errorCode;
                         CYSAREX.Data.Contants.enDataProxyError sDBError;
@@ -532,7 +532,7 @@ namespace ZalveZa.SM.Presentation
             {
                 logname = "订单流程_订单回传";
             }
-            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, iFuncStatus, dt, "", "", logname, (string)(this.PageTitle + "_" + propertyname), this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref ds, ref dv);
+            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, iFuncStatus, dt, "", "", logname, (string)(this.PageTitle + "_" + propertyname), this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out dv);
         }
 
         protected override void OnGetResultConfigData(GetResultConfigDataArgs args)

@@ -241,7 +241,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_派单生产";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000600, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000600, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                         // ls is cleared and left empty, so nothing is re-selected after
                         // dispatching.
                         ls.Clear();
@@ -283,7 +283,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_取消派单";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000107, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000107, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnFaxList":
@@ -359,7 +359,7 @@ namespace ZalveZa.SM.Presentation
                             _snTable.AcceptChanges();
 
                             _OperationLog = PageTitle + "_整行出库";
-                            ExecuteProgress.ExecuteNewLog(BizObjID, 1013316, _snTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                            ExecuteProgress.ExecuteNewLog(BizObjID, 1013316, _snTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                             PerformQuery();
                         }
                         else
@@ -382,7 +382,7 @@ namespace ZalveZa.SM.Presentation
                                 _outTable.ImportRow(_tmpRow);
                             }
 
-                            ExecuteProgress.Execute(1000140, _outTable, "InvoiceDetailID", "", ref _outDs, ref _outDv);
+                            ExecuteProgress.Execute(1000140, _outTable, "InvoiceDetailID", "", out _outDs, out _outDv);
                         }
 
                         // Remembers the detail IDs of the handled rows so the next query
@@ -837,7 +837,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_确认";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000004, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000004, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnCanCelApprove":
@@ -862,7 +862,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_取消确认";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000006, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000006, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnCopyBill":
@@ -895,7 +895,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_订单复制";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000008, _copyTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000008, _copyTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnCanCelPro":
@@ -913,7 +913,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_取消生产";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000007, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000007, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnPlannedFinish":
@@ -931,7 +931,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_生产完工";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1012314, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1012314, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
 
                         ls.Clear();
                         foreach (DataRow _tmpRow in _myRows)
@@ -963,7 +963,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_整行入库";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1011806, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1011806, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
 
                         ls.Clear();
                         foreach (DataRow _tmpRow in _myRows)
@@ -1006,7 +1006,7 @@ namespace ZalveZa.SM.Presentation
                         _OperationLog = PageTitle + "_取消入库";
                         // Unlike the header-level operations, this one is keyed by
                         // InvoiceDetailID, so each selected line is handled separately.
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000108, _logTable, "InvoiceDetailID", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000108, _logTable, "InvoiceDetailID", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnUnOutStock":
@@ -1024,7 +1024,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_取消出库";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000109, _logTable, "InvoiceDetailID", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000109, _logTable, "InvoiceDetailID", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "AllowProduce":
@@ -1042,7 +1042,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_允许生产";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000500, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000500, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnSubmit":
@@ -1067,7 +1067,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_审核";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000003, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000003, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnUnSubmit":
@@ -1092,7 +1092,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_反审核";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000005, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000005, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnAdd":
@@ -1136,7 +1136,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_删除订单";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000002, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000002, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnCancel":
@@ -1161,7 +1161,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "_取消订单";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000012, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000012, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnRENVATORConfirm":
@@ -1189,7 +1189,7 @@ namespace ZalveZa.SM.Presentation
                             }
 
                             _OperationLog = PageTitle + "_确认";
-                            ExecuteProgress.ExecuteNewLog(BizObjID, 1000038, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                            ExecuteProgress.ExecuteNewLog(BizObjID, 1000038, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                         }
                     }
                     break;
@@ -1216,7 +1216,7 @@ namespace ZalveZa.SM.Presentation
                             }
 
                             _OperationLog = PageTitle + "_取消确认";
-                            ExecuteProgress.ExecuteNewLog(BizObjID, 1000039, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                            ExecuteProgress.ExecuteNewLog(BizObjID, 1000039, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                         }
                     }
                     break;
@@ -1283,7 +1283,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         _OperationLog = PageTitle + "更多_取消确认";
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000031, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1000031, _logTable, "", "", _ModuleLog, _OperationLog, RecordLogKeyFieldName, GetResultConfigData(), PKey, out _outDs, out _outDv);
                     }
                     break;
                 case "btnSNInStock":
@@ -1362,7 +1362,7 @@ namespace ZalveZa.SM.Presentation
                         _OperationLog = PageTitle + "_清除条码";
                         // CustomBrand is used as the log key in place of RecordLogKeyFieldName, so
                         // the log names the production orders.
-                        ExecuteProgress.ExecuteNewLog(BizObjID, 1013320, _clearTable, "InvoiceDetailID", "", _ModuleLog, _OperationLog, "CustomBrand", GetResultConfigData(), PKey, ref _outDs, ref _outDv);
+                        ExecuteProgress.ExecuteNewLog(BizObjID, 1013320, _clearTable, "InvoiceDetailID", "", _ModuleLog, _OperationLog, "CustomBrand", GetResultConfigData(), PKey, out _outDs, out _outDv);
                         PerformQuery4Refresh();
                     }
                     break;

@@ -271,7 +271,7 @@ namespace ZalveZa.SM.Presentation
                         }
                     }
                     str13 = this.PageTitle + "_允许生产";
-                    ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000500, table, "", "", str12, str13, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dataSet, ref dataView);
+                    ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000500, table, "", "", str12, str13, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dataSet, out dataView);
                     break;
                 }
                 case "btnReveiceAmount":
@@ -390,7 +390,7 @@ namespace ZalveZa.SM.Presentation
                         table.ImportRow(row);
                     }
                     str13 = this.PageTitle + "_取消回传确认";
-                    ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000006, table, "", "", str12, str13, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dataSet, ref dataView);
+                    ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000006, table, "", "", str12, str13, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dataSet, out dataView);
                     break;
                 }
                 case "OpenView":

@@ -131,7 +131,7 @@ namespace ZalveZa.SM.Presentation {
                         sModuleLog = "订单流程_网上订单";
                     }
                     sOperationLog = PageTitle + "_工厂确认";
-                    ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, 1007505, dtTemp, "", "", sModuleLog, sOperationLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dsResult, ref dvMain);
+                    ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, 1007505, dtTemp, "", "", sModuleLog, sOperationLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dsResult, out dvMain);
                 }
             }
             #endregion

@@ -127,7 +127,7 @@ namespace ZalveZa.SM.Presentation
                     }
                     logAdd = this.PageTitle + "_保存";
 
-                    ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(10123, 1012303, dtProcessValue, "", "", moduleLog, logAdd, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dsResult, ref dv);
+                    ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(10123, 1012303, dtProcessValue, "", "", moduleLog, logAdd, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dsResult, out dv);
 
                     if (lngPTSysWorkProcessType == 0 && strInvoiceDetailIDs != "")
                     {
@@ -183,7 +183,7 @@ namespace ZalveZa.SM.Presentation
                             {
                                 try
                                 {
-                                    ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(10123, 1011806, dtAutoInStock, "", "", moduleLog, logAdd, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dsResult, ref dv);
+                                    ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(10123, 1011806, dtAutoInStock, "", "", moduleLog, logAdd, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dsResult, out dv);
                                 }
                                 catch (Exception ex)
                                 {
@@ -234,7 +234,7 @@ namespace ZalveZa.SM.Presentation
                     ZalveZa.PageCommon.CommonHelper.SysLog("生产入库", "操作", "订单流程_生产入库_确认整单入库", string.Format("订单流程生产入库界面选中【生产单号】为{0}的确认整单入库操作", stbCustomBrands.ToString().TrimEnd(new char[] { '、' })));
 
                     DataView dvInStockAll = null;
-                    ZalveZa.PageCommon.ExecuteProgress.Execute(1011806, dtInStockAll, "CustomBrand", "", ref dsResult, ref dvInStockAll);
+                    ZalveZa.PageCommon.ExecuteProgress.Execute(1011806, dtInStockAll, "CustomBrand", "", out dsResult, out dvInStockAll);
                     this.PerformQuery4Refresh();
                     break;
 

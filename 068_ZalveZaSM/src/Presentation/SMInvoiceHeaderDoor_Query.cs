@@ -276,9 +276,9 @@ namespace ZalveZa.SM.Presentation
                         _logInfo = this.PageTitle + "_审核订单";
 
                         if (_isAllowProduceInvoice)
-                            ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000035, _approveData, "", "", _moduleLog, _logInfo, (string)this.RecordLogKeyFieldName, (DataTable)this.GetResultConfigData(), (string)this.PKey, ref _ds, ref _dv);
+                            ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000035, _approveData, "", "", _moduleLog, _logInfo, (string)this.RecordLogKeyFieldName, (DataTable)this.GetResultConfigData(), (string)this.PKey, out _ds, out _dv);
                         else
-                            ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000003, _approveData, "", "", _moduleLog, _logInfo, (string)this.RecordLogKeyFieldName, (DataTable)this.GetResultConfigData(), (string)this.PKey, ref _ds, ref _dv);
+                            ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000003, _approveData, "", "", _moduleLog, _logInfo, (string)this.RecordLogKeyFieldName, (DataTable)this.GetResultConfigData(), (string)this.PKey, out _ds, out _dv);
                     }
                     #endregion
                     break;
@@ -341,7 +341,7 @@ namespace ZalveZa.SM.Presentation
 
                             string _deleteInfo = this.PageTitle + "_删除订单";
 
-                            ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000002, _deleteData, "", "", _moduleLog, _deleteInfo, (string)this.RecordLogKeyFieldName, (DataTable)this.GetResultConfigData(), (string)this.PKey, ref _ds, ref _dv);
+                            ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000002, _deleteData, "", "", _moduleLog, _deleteInfo, (string)this.RecordLogKeyFieldName, (DataTable)this.GetResultConfigData(), (string)this.PKey, out _ds, out _dv);
                         }
                         else if (_deleteType == 1)
                         {
@@ -908,7 +908,7 @@ namespace ZalveZa.SM.Presentation
 
             string _logInfo = this.PageTitle + "_" + _approveName;
 
-            ExecuteProgress.ExecuteNewLog(this.BizObjID, _logID, _approveData, "", "", _moduleLog, _logInfo, (string)this.RecordLogKeyFieldName, (DataTable)this.GetResultConfigData(), (string)this.PKey, ref _ds, ref _dv);
+            ExecuteProgress.ExecuteNewLog(this.BizObjID, _logID, _approveData, "", "", _moduleLog, _logInfo, (string)this.RecordLogKeyFieldName, (DataTable)this.GetResultConfigData(), (string)this.PKey, out _ds, out _dv);
         }
         #endregion
 

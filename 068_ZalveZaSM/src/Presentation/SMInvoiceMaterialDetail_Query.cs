@@ -62,7 +62,7 @@ namespace ZalveZa.SM.Presentation
             bool bViewCostPrice = false;
             string strMessage = "";
             //访问权限判断
-            PerformVerifyPermission.VerifyPermission("20022_ViewCostPrice", ref bViewCostPrice, ref strMessage);
+            PerformVerifyPermission.VerifyPermission("20022_ViewCostPrice", out bViewCostPrice, out strMessage);
             if (!bViewCostPrice)
             {
                 DataRow[] drs = dtQueryResult.Select("FieldName='CostPrice'");

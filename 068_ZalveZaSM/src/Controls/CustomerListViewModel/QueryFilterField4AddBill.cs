@@ -74,7 +74,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 
                     CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.ViewPermission, ref sStrCd, ref fNull);
 
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref sStrFilterSM, ref fNullSM);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out sStrFilterSM, out fNullSM);
 
                     // fNull means the user has no customer restriction. An empty list also adds
                     // nothing.

@@ -548,7 +548,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     // These calls fill the ID lists and the "all" flags through ref. When a user
                     // has "all" access, that dimension adds no restriction.
                     CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.View, ref customerIDs, ref customerAll);
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref employeeIDs, ref employeeAll);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out employeeIDs, out employeeAll);
 
                     if (!customerAll && customerIDs != "")
                     {

@@ -68,7 +68,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.CustomerArchive, ref CDP_CustomerNCodeID, ref CDP_IncludeValue);
 
                     // 业务员对应的客户档案
-                    ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(ref CDP_EmployeeNCodeID, ref CDP_IncludeNullZero);
+                    ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out CDP_EmployeeNCodeID, out CDP_IncludeNullZero);
 
                     // A customer list restricts only when it does not already include every value
                     // and is not empty. The same rule applies to the employee list below.

@@ -275,7 +275,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     criterial = "";
 
                     ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Binded, ref strCriteria, ref bEmpAll);
-                    ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(ref nCodeItemIDList, ref bGetEmpDataPerm);
+                    ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out nCodeItemIDList, out bGetEmpDataPerm);
 
                     // Customer restriction applies only when the user does not see all customers
                     // and the permission list is non-empty.

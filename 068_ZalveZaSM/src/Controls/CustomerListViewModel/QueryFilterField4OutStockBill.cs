@@ -81,7 +81,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     string strCriteria = string.Empty;
 
                     CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Query, ref strCustomerIDs, ref blnAllCustomer);
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref strEmployeeIDs, ref blnAllEmployee);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out strEmployeeIDs, out blnAllEmployee);
 
                     // A restriction is added only when the user is not allowed everything and the
                     // ID list is non-empty. An empty list adds no condition at all, so it does not

@@ -66,7 +66,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     //区域 客户基地权限
                     CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.DP_202, ref strAuthorityRegionID, ref bolAuthorityRegionAll);
                     //客户 业务员权限
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref strCustomerRecUPByEmployeeID, ref bolAuthorityRegionNone);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out strCustomerRecUPByEmployeeID, out bolAuthorityRegionNone);
 
                     // When the user may see all regions, no region restriction is added. Otherwise
                     // the allowed region IDs limit NCodeItemID.

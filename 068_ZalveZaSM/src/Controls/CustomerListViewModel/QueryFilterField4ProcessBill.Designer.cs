@@ -58,7 +58,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 				{
 					string tempEmpCustomer = "";
 					CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.AbilityControl, ref result, ref appResult);
-					EmployeeDataPermission.CDP4EmployeeData_Get(ref tempEmpCustomer, ref empAppResult);
+					EmployeeDataPermission.CDP4EmployeeData_Get(out tempEmpCustomer, out empAppResult);
 					if (!appResult && result != "")
 					{
 						whereFilter = whereFilter + "NCodeItemID in (" + result + ")";

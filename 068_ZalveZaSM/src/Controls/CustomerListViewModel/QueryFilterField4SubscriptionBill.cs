@@ -44,7 +44,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     bool allEmployees = false;
 
                     CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Query, ref customerIDs, ref allCustomers);
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref employeeIDs, ref allEmployees);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out employeeIDs, out allEmployees);
 
                     // Each restriction is added only when the user lacks "all" access and the ID
                     // list is non-empty. An empty list adds no restriction.

@@ -51,7 +51,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     string strCriteria = string.Empty;
 
                     CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Maintain, ref strCustomerIDs, ref bAllCustomer);
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref strEmpIDs, ref bAllEmployee);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out strEmpIDs, out bAllEmployee);
 
                     if (!bAllCustomer && strCustomerIDs != "")
                     {
