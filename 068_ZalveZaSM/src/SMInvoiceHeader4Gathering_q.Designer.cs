@@ -539,5 +539,37 @@ namespace ZalveZa.SM
         }
 
         #endregion
+
+        // The declarations of the designer controls InitializeComponent creates (the designer piece that held them is lost).
+        private System.Windows.Forms.Panel pnlButtonNew;
+        private ZalveZa.Controls.TSButtonPanel pnlHelper;
+        private ZalveZa.Controls.TSImageButtonNew btnHelperButton;
+        private ZalveZa.Controls.TSButtonPanel pnlReveice;
+        private ZalveZa.Controls.TSImageButtonNew btnOtherReceiveAmountList;
+        private ZalveZa.Controls.TSImageButtonNew btnRefund;
+        private ZalveZa.Controls.TSImageButtonNew btnSendSMSNew;
+        private ZalveZa.Controls.TSImageButtonNew btnAdvanceGathering;
+        private ZalveZa.Controls.TSImageButtonNew btnShowReceiveNew;
+        private ZalveZa.Controls.TSImageButtonNew btnReveiceAmountNew;
+        private ZalveZa.Controls.TSTurnButton btnTurnRight;
+        private ZalveZa.Controls.TSTurnButton btnTurnLeft;
+        private ZalveZa.Controls.TSButtonPanel pnlMore;
+        private ZalveZa.Controls.TSImageButtonNew btnMoreNew;
+        private ZalveZa.Controls.TSButtonPanel pnlBillPrint;
+        private ZalveZa.Controls.TSImageButtonNew btnReportConfigNew;
+        private System.Windows.Forms.ToolStripButton tsbtnGenReportTemp;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig1;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig2;
+        private ZalveZa.Controls.TSImageButtonNew btnPreviewNew;
+        private ZalveZa.Controls.TSImageButtonNew btnPrintNew;
+        private ZalveZa.Controls.TSButtonPanel pnlBillOperate;
+        private ZalveZa.Controls.TSImageButtonNew btnAllowOutStockNew;
+        private ZalveZa.Controls.TSButtonPanel pnlQuery;
+        private ZalveZa.Controls.TSImageButtonNew btnFieldShow;
+        private ZalveZa.Controls.TSImageButtonNew btnBillTaxis;
+        private ZalveZa.Controls.TSDoubleLineShape lineShape1;
+        private ZalveZa.Controls.TSImageButtonNew btnFilterNew;
+        private ZalveZa.Controls.TSImageButtonNew btnRefreshNew;
+        private ZalveZa.Controls.TSImageButtonNew btnOtherReceiveAmount;
     }
 }

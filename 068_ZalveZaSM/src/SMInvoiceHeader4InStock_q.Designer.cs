@@ -1262,5 +1262,37 @@ namespace ZalveZa.SM
             this.ResumeLayout(false);
 
         }
+
+        // The declarations of the designer controls InitializeComponent creates (the designer piece that held them is lost).
+        private ZalveZa.Controls.TSAutoButtonPanel pnlButtonNew;
+        private ZalveZa.SM.Adapter.SMInvoiceHeader4InStock_Result adapterResult;
+        private ZalveZa.Controls.TSButtonPanel pnlHelper;
+        private ZalveZa.Controls.TSImageButtonNew btnHelperButton;
+        private ZalveZa.Controls.TSTurnButton btnTurnRight;
+        private ZalveZa.Controls.TSTurnButton btnTurnLeft;
+        private ZalveZa.Controls.TSButtonPanel pnlMore;
+        private ZalveZa.Controls.TSImageButtonNew btnWorkProcess;
+        private ZalveZa.Controls.TSImageButtonNew btnMoreNew;
+        private ZalveZa.Controls.TSButtonPanel pnlBillPrint;
+        private ZalveZa.Controls.TSImageButtonNew btnReportConfigNew;
+        private System.Windows.Forms.ToolStripButton tsbtnGenReportTemp;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig1;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig2;
+        private ZalveZa.Controls.TSImageButtonNew btnPreviewNew;
+        private ZalveZa.Controls.TSImageButtonNew btnPrintNew;
+        private ZalveZa.Controls.TSButtonPanel pnlBillOperate;
+        private ZalveZa.Controls.TSImageButtonNew btnInStockAll;
+        private ZalveZa.Controls.TSImageButtonNew btnHeaderInStock;
+        private ZalveZa.Controls.TSImageButtonNew btnInStock;
+        private ZalveZa.Controls.TSImageButtonNew btnCancelInStockNew;
+        private ZalveZa.Controls.TSImageButtonNew btnCancelPlanNew;
+        private ZalveZa.Controls.TSImageButtonNew btnSendSMSNew;
+        private ZalveZa.Controls.TSDoubleLineShape lineShape2;
+        private ZalveZa.Controls.TSButtonPanel pnlQuery;
+        private ZalveZa.Controls.TSImageButtonNew btnFieldShow;
+        private ZalveZa.Controls.TSImageButtonNew btnBillTaxis;
+        private ZalveZa.Controls.TSDoubleLineShape lineShape1;
+        private ZalveZa.Controls.TSImageButtonNew btnFilterNew;
+        private ZalveZa.Controls.TSImageButtonNew btnRefreshNew;
     }
 }

@@ -1264,5 +1264,33 @@ namespace ZalveZa.SM
             this.ResumeLayout(false);
         }
         #endregion
+
+        // The declarations of the designer controls InitializeComponent creates (the designer piece that held them is lost).
+        private ZalveZa.Controls.TSAutoButtonPanel pnlButtonNew;
+        private ZalveZa.Controls.TSTurnButton turnButton1;
+        private ZalveZa.Controls.TSButtonPanel pnlBillPrint;
+        private ZalveZa.Controls.TSImageButtonNew btnReportConfigNew;
+        private System.Windows.Forms.ToolStripButton tsbtnGenReportTemp;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig1;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig2;
+        private ZalveZa.Controls.TSImageButtonNew btnPreviewNew;
+        private ZalveZa.Controls.TSImageButtonNew btnPrintNew;
+        private ZalveZa.Controls.TSTurnButton turnButton;
+        private ZalveZa.Controls.TSButtonPanel pnlBillOperate;
+        private ZalveZa.Controls.TSImageButtonNew btnCombiaoqian;
+        private System.Windows.Forms.Panel pnlSN;
+        private ZalveZa.Controls.TSImageButtonNew btnReplenishSNCode;
+        private ZalveZa.Controls.TSImageButtonNew btnBuildSN;
+        private ZalveZa.Controls.TSImageButtonNew btnMeterialOptimize;
+        private ZalveZa.Controls.TSImageButtonNew btnMeterialNew;
+        private ZalveZa.Controls.TSImageButtonNew btnBuildCoding;
+        private ZalveZa.Controls.TSImageButtonNew btnAllowProduceNew;
+        private ZalveZa.Controls.TSImageButtonNew btnCalculateNew;
+        private ZalveZa.Controls.TSButtonPanel pnlQuery;
+        private ZalveZa.Controls.TSImageButtonNew btnFieldShow;
+        private ZalveZa.Controls.TSImageButtonNew btnBillTaxis;
+        private ZalveZa.Controls.TSDoubleLineShape lineShape1;
+        private ZalveZa.Controls.TSImageButtonNew btnFilterNew;
+        private ZalveZa.Controls.TSImageButtonNew btnRefreshNew;
     }
 }

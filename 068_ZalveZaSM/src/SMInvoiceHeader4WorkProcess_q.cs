@@ -1338,5 +1338,35 @@ namespace ZalveZa.SM
         }
         #endregion
 
+        // The declarations of the designer controls InitializeComponent creates (the designer piece that held them is lost).
+        private System.Windows.Forms.Panel pnlButtonNew;
+        private ZalveZa.Controls.TSButtonPanel pnlHelper;
+        private ZalveZa.Controls.TSImageButtonNew btnHelperButton;
+        private ZalveZa.Controls.TSTurnButton btnTurnRight;
+        private ZalveZa.Controls.TSTurnButton btnTurnLeft;
+        private ZalveZa.Controls.TSButtonPanel pnlBillFax;
+        private ZalveZa.Controls.TSImageButtonNew btnFaxLogNew;
+        private ZalveZa.Controls.TSImageButtonNew btnFaxContinuouslyNew;
+        private ZalveZa.Controls.TSImageButtonNew btnFaxNew;
+        private ZalveZa.Controls.TSButtonPanel pnlBillPrint;
+        private ZalveZa.Controls.TSImageButtonNew btnReportConfigNew;
+        private System.Windows.Forms.ToolStripButton tsbtnGenReportTemp;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig1;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig2;
+        private ZalveZa.Controls.TSImageButtonNew btnPreviewNew;
+        private ZalveZa.Controls.TSImageButtonNew btnPrintNew;
+        private ZalveZa.Controls.TSButtonPanel pnlBillOperate;
+        private ZalveZa.Controls.TSImageButtonNew btnInStock;
+        private ZalveZa.Controls.TSImageButtonNew btnInStockAll;
+        private ZalveZa.Controls.TSImageButtonNew btnSaveQuick;
+        private ZalveZa.Controls.TSImageButtonNew btnSaveProcess;
+        private ZalveZa.Controls.TSButtonPanel pnlQuery;
+        private ZalveZa.Controls.TSImageButtonNew btnParmSetting;
+        private ZalveZa.Controls.TSImageButtonNew btnFieldShow;
+        private ZalveZa.Controls.TSImageButtonNew btnBillTaxis;
+        private ZalveZa.Controls.TSDoubleLineShape lineShape1;
+        private ZalveZa.Controls.TSImageButtonNew btnFilterNew;
+        private ZalveZa.Controls.TSImageButtonNew btnRefreshNew;
+        private ZalveZa.Controls.TSImageButtonNew btnProcessStatistics;
     }
 }
