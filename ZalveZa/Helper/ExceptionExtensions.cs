@@ -1,5 +1,5 @@
-// The error handling that catch blocks of the SM and PageCommon files call on the exception itself
-// (ex.DealWithError()): the same shared handling as WinFunction.DealWithError(ex).
+// `ex.DealWithError()` as CM's (059) controls call it (using ZalveZa.Helper): the error goes where
+// WinFunction.DealWithError sends every other one.
 using System;
 
 namespace ZalveZa.Helper
