@@ -305,13 +305,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30041:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.GTCalculate.GTCalculateSetting_q();
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30042:
 				{
