@@ -281,7 +281,7 @@ namespace ZalveZa.SM
 
                 string idlist = CalSelectNode(trvStruct.Nodes[0]);
 
-                pqtFormulaMulti.mPageParms["BOMDoorStructIDList"] = idlist;
+                pqtFormulaMulti.PageParms["BOMDoorStructIDList"] = idlist;
 
                 pqtFormulaMulti.PerformQuery();
             }
@@ -353,9 +353,9 @@ namespace ZalveZa.SM
 
                 string structIdList = CalSelectNode(trvStruct.Nodes[0]);
 
-                pqtFormulaMulti.mPageParms["BOMDoorHeaderIDList"] = idlist;
-                pqtFormulaMulti.mPageParms["BOMDoorStructIDList"] = structIdList;
-                pqtSNFormulaMulti.mPageParms["BOMDoorHeaderIDList"] = idlist;
+                pqtFormulaMulti.PageParms["BOMDoorHeaderIDList"] = idlist;
+                pqtFormulaMulti.PageParms["BOMDoorStructIDList"] = structIdList;
+                pqtSNFormulaMulti.PageParms["BOMDoorHeaderIDList"] = idlist;
 
                 pqtFormulaMulti.PerformQuery();
                 pqtSNFormulaMulti.PerformQuery();
@@ -436,7 +436,7 @@ namespace ZalveZa.SM
 
             trvStruct.Nodes[0].Nodes.Add(tn);
 
-            pqtFormulaMulti.mPageParms["BOMDoorStructIDList"] = CalSelectNode(trvStruct.Nodes[0]);
+            pqtFormulaMulti.PageParms["BOMDoorStructIDList"] = CalSelectNode(trvStruct.Nodes[0]);
 
             this.pqtFormulaMulti.PerformQuery();
         }
@@ -486,7 +486,7 @@ namespace ZalveZa.SM
 
             pqtFormulaMulti.UIOpenResult += FormulaMulti_UIOpenResult;
 
-            if (Settings.AllowDevConfig)
+            if (ZalveZa.AppConfig.Settings.AllowDevConfig)
             {
                 this.pqtFormulaMulti.CreateDevConfigMenu(new Control[]
                 	{this.grdFormula});
@@ -509,7 +509,7 @@ namespace ZalveZa.SM
 
             pqtSNFormulaMulti.UIOpenResult += SNFormulaMulti_UIOpenResult;
 
-            if (Settings.AllowDevConfig)
+            if (ZalveZa.AppConfig.Settings.AllowDevConfig)
             {
                 this.pqtSNFormulaMulti.CreateDevConfigMenu(new Control[]
                 	{this.grdSNFormula});
