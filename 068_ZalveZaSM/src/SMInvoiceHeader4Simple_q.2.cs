@@ -522,17 +522,17 @@ namespace ZalveZa.SM
         #region 绑定查询可结束标志
         private void AddConstValues()
         {
-            ((ZalveZa.UIControl.TSTextBox)tsGatheringStatus).ListColumns.Clear();
-            ((ZalveZa.UIControl.TSTextBox)tsGatheringStatus).ListColumns.Add("ConstText");
+            tsGatheringStatus.TextBox.ListColumns.Clear();
+            tsGatheringStatus.TextBox.ListColumns.Add("ConstText");
             oyn(tsGatheringStatus, FixedSelectView("GatheringStatus"));
-            ((ZalveZa.UIControl.TSTextBox)tsInvoiceInStockStatus).ListColumns.Clear();
-            ((ZalveZa.UIControl.TSTextBox)tsInvoiceInStockStatus).ListColumns.Add("ConstText");
+            tsInvoiceInStockStatus.TextBox.ListColumns.Clear();
+            tsInvoiceInStockStatus.TextBox.ListColumns.Add("ConstText");
             oyn(tsInvoiceInStockStatus, FixedSelectView("InvoiceInStockStatus"));
-            ((ZalveZa.UIControl.TSTextBox)tsInvoiceDispatchStatus).ListColumns.Clear();
-            ((ZalveZa.UIControl.TSTextBox)tsInvoiceDispatchStatus).ListColumns.Add("ConstText");
+            tsInvoiceDispatchStatus.TextBox.ListColumns.Clear();
+            tsInvoiceDispatchStatus.TextBox.ListColumns.Add("ConstText");
             oyn(tsInvoiceDispatchStatus, FixedSelectView("InvoiceDispatchStatus"));
-            ((ZalveZa.UIControl.TSTextBox)tsBillType).ListColumns.Clear();
-            ((ZalveZa.UIControl.TSTextBox)tsBillType).ListColumns.Add("ConstText");
+            tsBillType.TextBox.ListColumns.Clear();
+            tsBillType.TextBox.ListColumns.Add("ConstText");
             DataView dv = FixedSelectView("PreferenceBill");
             dv.RowFilter = "ConstValue in (0,1,3)";
             oyn(tsBillType, dv);

@@ -215,16 +215,16 @@ namespace ZalveZa.SM {
             gdv("结束SMSalesOrderDetailGlassItemWP_b_04", enActionTime.Action);
 
             gev(mtstxtItem, false);
-            gew(((ZalveZa.UIControl.TSTextBox) mtstxtItem).ListColumns);
-            ((ZalveZa.UIControl.TSTextBox) mtstxtItem).ListColumns.Add("ItemNCodeName");
+            gew(mtstxtItem.TextBox.ListColumns);
+            mtstxtItem.TextBox.ListColumns.Add("ItemNCodeName");
             gex(mtstxtItem, new ZalveZa.UIControl.PromptReturnEventHandler(gbu));
 
             ZalveZa.AppConfig.Settings.GetConfigValue("TSFittingPackageCalType", ref mFittingPackageCalType);
             // A fitting-package calculation type of 0 turns the fitting selector off. Any other
             // value wires up its prompt columns and handlers.
             if (mFittingPackageCalType != 0L) {
-                gew(((ZalveZa.UIControl.TSTextBox) mtstxtFitting).ListColumns);
-                ((ZalveZa.UIControl.TSTextBox) mtstxtFitting).ListColumns.Add("ItemNCodeName");
+                gew(mtstxtFitting.TextBox.ListColumns);
+                mtstxtFitting.TextBox.ListColumns.Add("ItemNCodeName");
                 gez(mtstxtFitting, new ZalveZa.Controls.PromptParmsNeedEventHandler(gbq));
                 gfa(mtstxtFitting, new ZalveZa.Controls.PromptBizObjCreatedEventHandler(gbr));
             } else {

@@ -63,8 +63,8 @@ namespace ZalveZa.SM.Controls
                 // BeginTextChangeEventHandler(true) again is a no-op while they are registered.
                 BeginTextChangeEventHandler(true);
 
-                ((TSTextBox)this.txtRepairPrincipal).ListColumns.Clear();
-                ((TSTextBox)this.txtRepairPrincipal).ListColumns.Add("ConstText");
+                this.txtRepairPrincipal.TextBox.ListColumns.Clear();
+                this.txtRepairPrincipal.TextBox.ListColumns.Add("ConstText");
 
                 this.txtAreaPrice.DisplayHistoryPrice += new TSHistoryPriceEditor.DisplayHistoryPriceEventHandler(txtAreaPrice_DisplayHistoryPrice);
                 this.chkRoundAmount.TSTSRoundAmountCheckChanged += new EventHandler(chkRoundAmount_CheckChanged);

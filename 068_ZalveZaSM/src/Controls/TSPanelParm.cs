@@ -703,7 +703,7 @@ namespace ZalveZa.SM.Controls
                     continue;
 
                 // TSEditor is cast to TSTextBox, so every TSEditor here must derive from it.
-                fBlnResult = ((TSTextBox)ctrl).Validation(out strMsg);
+                fBlnResult = ctrl.TextBox.Validation(out strMsg);
                 if (fBlnResult == false)
                     return false;
             }

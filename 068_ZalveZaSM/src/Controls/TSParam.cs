@@ -190,8 +190,8 @@ namespace ZalveZa.SM.Controls
                     tsEditor.IDColumnName = "NCodeItemID";
                     tsEditor.CodeColumnName = "NCode";
                     tsEditor.TextColumnName = "NCodeName";
-                    ((TSTextBox)tsEditor).ListColumns.Add("NCode");
-                    ((TSTextBox)tsEditor).ListColumns.Add("NCodeName");
+                    tsEditor.TextBox.ListColumns.Add("NCode");
+                    tsEditor.TextBox.ListColumns.Add("NCodeName");
                     // Only refMember 1 stores and shows the code. Any other value uses the name.
                     // PromptReturnField below follows the same rule, so the returned field matches
                     // the value member.

@@ -304,9 +304,9 @@ namespace ZalveZa.SM.MaterialSell
             this.ctrlNCodeCustomer.TSEditorStyle = ZalveZa.Enums.EditorStyle.Both;
             this.ctrlNCodeCustomer.WordWrap = true;
 
-            ((TSTextBox)this.ctrlNCodeCustomer).ListColumns.Clear();
-            ((TSTextBox)this.ctrlNCodeCustomer).ListColumns.Add("NCode");
-            ((TSTextBox)this.ctrlNCodeCustomer).ListColumns.Add("NCodeName");
+            this.ctrlNCodeCustomer.TextBox.ListColumns.Clear();
+            this.ctrlNCodeCustomer.TextBox.ListColumns.Add("NCode");
+            this.ctrlNCodeCustomer.TextBox.ListColumns.Add("NCodeName");
 
             this.tsAutoPanel1.Controls.Add(this.ctrlNCodeCustomer);
             // Input rows span 2 columns, matching the two buttons that sit side by side at columns
@@ -333,9 +333,9 @@ namespace ZalveZa.SM.MaterialSell
             this.ctrlRegion.fTVNCodeClassID = 1005;
             this.ctrlRegion.PromptButtonType = enPromptButtonType.SecondSheet;
 
-            ((TSTextBox)this.ctrlRegion).ListColumns.Clear();
-            ((TSTextBox)this.ctrlRegion).ListColumns.Add("NCode");
-            ((TSTextBox)this.ctrlRegion).ListColumns.Add("fTVItemName");
+            this.ctrlRegion.TextBox.ListColumns.Clear();
+            this.ctrlRegion.TextBox.ListColumns.Add("NCode");
+            this.ctrlRegion.TextBox.ListColumns.Add("fTVItemName");
 
             this.ctrlRegion.CanBeEmpty = true;
             this.tsAutoPanel1.Controls.Add(this.ctrlRegion);

@@ -329,8 +329,8 @@ namespace ZalveZa.SM.ParmModule
                         ctlMynew.IDColumnName = "NCodeItemID";
                         ctlMynew.CodeColumnName = "NCode";
                         ctlMynew.TextColumnName = "NCodeName";
-                        ((TSTextBox)ctlMynew).ListColumns.Add("NCode");
-                        ((TSTextBox)ctlMynew).ListColumns.Add("NCodeName");
+                        ctlMynew.TextBox.ListColumns.Add("NCode");
+                        ctlMynew.TextBox.ListColumns.Add("NCodeName");
                         SetEditorMember(ctlMynew, NCodeRefMember);
                         break;
                     case 4:
@@ -339,8 +339,8 @@ namespace ZalveZa.SM.ParmModule
                         ctlMynew.IDColumnName = "NCodeItemID";
                         ctlMynew.CodeColumnName = "NCode";
                         ctlMynew.TextColumnName = "NCodeName";
-                        ((TSTextBox)ctlMynew).ListColumns.Add("NCode");
-                        ((TSTextBox)ctlMynew).ListColumns.Add("NCodeName");
+                        ctlMynew.TextBox.ListColumns.Add("NCode");
+                        ctlMynew.TextBox.ListColumns.Add("NCodeName");
                         SetEditorMember(ctlMynew, NCodeRefMember);
                         break;
                     default:
