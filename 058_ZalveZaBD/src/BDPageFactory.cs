@@ -38,6 +38,7 @@ namespace ZalveZa.BD
                 case 1022:
                     SetPageResult(e, new ZalveZa.BD.MMUOM_b(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 1054:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplateConfig(GetPageParams(e)));
                     return;
@@ -47,12 +48,14 @@ namespace ZalveZa.BD
                 case 1063:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplate_q(GetPageParams(e)));
                     return;
+#endif
                 case 1067:
                     SetPageResult(e, new ZalveZa.BD.BDAccessory_q(GetPageParams(e)));
                     return;
                 case 1068:
                     SetPageResult(e, new ZalveZa.BD.BDAccessory_d(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31001:
                     SetPageResult(e, new ZalveZa.BD.BDCustomer_q(GetPageParams(e)));
                     return;
@@ -68,9 +71,11 @@ namespace ZalveZa.BD
                 case 31007:
                     SetPageResult(e, new ZalveZa.BD.NCodeForbidden_q(GetPageParams(e)));
                     return;
+#endif
                 case 31010:
                     SetPageResult(e, new ZalveZa.BD.CustomerItem_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31011:
                     SetPageResult(e, new ZalveZa.BD.NCodePage(GetPageParams(e)));
                     return;
@@ -100,15 +105,19 @@ namespace ZalveZa.BD
                     // neither read nor cast for these numbers.
                     SetPageResult(e, new ZalveZa.BD.TeachVideo.BDTeachVideo());
                     return;
+#endif
                 case 31023:
                     SetPageResult(e, new ZalveZa.BD.Locker_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31024:
                     SetPageResult(e, new ZalveZa.BD.SessionActive_q(GetPageParams(e)));
                     return;
+#endif
                 case 31025:
                     SetPageResult(e, new ZalveZa.BD.BDNCodePageNew(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31026:
                     // No parameters are passed here, so any values in PageParams are ignored for
                     // this number.
@@ -132,9 +141,11 @@ namespace ZalveZa.BD
                 case 31033:
                     SetPageResult(e, new ZalveZa.BD.BDOutStockDriver_q(GetPageParams(e)));
                     return;
+#endif
                 case 31034:
                     SetPageResult(e, new ZalveZa.BD.SBSysLog_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31035:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.PTWorkProcedure_q(GetPageParams(e)));
                     return;
@@ -165,9 +176,11 @@ namespace ZalveZa.BD
                 case 31044:
                     SetPageResult(e, new ZalveZa.BD.BDFormulaIO());
                     return;
+#endif
                 case 31045:
                     SetPageResult(e, new ZalveZa.BD.SOLRELIAWeixinBuy.frmWeixin());
                     return;
+#if BD_PAGES_PENDING
                 case 31046:
                     SetPageResult(e, new ZalveZa.BD.Controls.TSFactorySeriesAndBOMSelect(GetPageParams(e)));
                     return;
@@ -207,6 +220,7 @@ namespace ZalveZa.BD
                 case 31060:
                     SetPageResult(e, new ZalveZa.BD.SMSSetting());
                     return;
+#endif
                 case 31061:
                     SetPageResult(e, new ZalveZa.BD.Alarm.BDAlarmConfig());
                     return;

@@ -5,9 +5,15 @@ namespace ZalveZa.UIBase_Perm
     {
         CustomerQuery,
         RelBillQuery,
+        // Members the BD (058) pages set.
+        DataView,
+        CustomerNCodeID,
+        PagePara,
+        Query,
+        BD_NCode,
+        CDPT_HospitalClassCodeManager,
         公共客户,
         Customer,
-        Query,
         CustomerData,
         User,
         AbilityControl,

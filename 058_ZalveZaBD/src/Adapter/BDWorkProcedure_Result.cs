@@ -7,11 +7,17 @@ using ZalveZa.PageCommon;
 using System.Data;
 using ZalveZa.Controls;
 using ZalveZa.Helper;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.BD.Adapter
 {
     public class BDWorkProcedure_Result : AdapterResultGrid
     {
+        public BDWorkProcedure_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         internal TSDataGridViewExt ResultGrid
         {
             get { return grdMain; }

@@ -17,6 +17,13 @@ namespace ZalveZa.BD.Presentation
     /// </summary>
     public class BDSupplierItem_Query : PresentationQuery
     {
+        public BDSupplierItem_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
+        public long SupplierNCodeID { get; set; }
+
         /// <summary>
         /// 执行查询
         /// </summary>
