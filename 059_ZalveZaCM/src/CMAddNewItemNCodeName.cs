@@ -10,6 +10,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.Controls;
 using ZalveZa.UIControl;
 using ZalveZa.CM.Args;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM
 {

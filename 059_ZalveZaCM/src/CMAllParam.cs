@@ -11,6 +11,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.Helper;
 using ZalveZa.Controls;
 using ZalveZa.BaseType;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM
 {

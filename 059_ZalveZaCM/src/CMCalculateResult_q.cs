@@ -6,6 +6,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.BaseType;
 using ZalveZa.CM.Controls;
 using ZalveZa.Helper;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM
 {

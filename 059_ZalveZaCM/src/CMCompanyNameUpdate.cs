@@ -7,6 +7,7 @@ using CYSAREX.Data.Contants;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.BaseType;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM
 {

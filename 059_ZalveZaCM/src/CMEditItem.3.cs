@@ -14,6 +14,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using ZalveZa.CM.ParmModule;
 using ZalveZa.CM.Controls;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM
 {

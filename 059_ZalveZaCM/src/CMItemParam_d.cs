@@ -16,6 +16,7 @@ using ZalveZa.Styles;
 using ZalveZa.Helper;
 using ZalveZa.WP;
 using ZalveZa.BaseType;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 #endregion
 

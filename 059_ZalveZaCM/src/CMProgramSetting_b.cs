@@ -12,6 +12,7 @@ using ZalveZa.CM.Presentation;
 using ZalveZa.Helper;
 using ZalveZa.AppShop;
 using ZalveZa.UIBase_Perm.Controls;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM
 {

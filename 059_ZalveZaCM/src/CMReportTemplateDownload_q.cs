@@ -9,6 +9,7 @@ using ZalveZa.CM.SeriesUpdate;
 using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
 using System.Data.SqlClient;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace ZalveZa.CM
 {
     public partial class CMReportTemplateDownload_q : ZalveZa.UIBase.UIPageBase

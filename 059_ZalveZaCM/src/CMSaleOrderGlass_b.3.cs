@@ -12,6 +12,7 @@ using System.Text.RegularExpressions;
 using System.Drawing;
 using ZalveZa.CM.Presentation;
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 #region 门型与玻璃组装UI
 

@@ -15,6 +15,7 @@ using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
 using ZalveZa.UIModel;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM
 {

@@ -16,6 +16,7 @@ using ZalveZa.BaseType;
 using System.ServiceModel;
 using CYSAREX.Data.Contants;
 using ZalveZa.Data;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM
 {

@@ -8,6 +8,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
 using ZalveZa.Helper;
 using CYSAREX.Data.Contants;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM
 {

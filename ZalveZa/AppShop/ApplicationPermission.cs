@@ -28,5 +28,18 @@ namespace ZalveZa.AppShop
                     return true;
             return false;
         }
+
+        // Flags CM (059) reads: not bought until something grants them, and nothing does.
+        public static bool App_AdjustPriceItem { get; private set; }
+        public static bool App_CMDoor { get; private set; }
+        public static bool App_CMGlass { get; private set; }
+        public static bool App_CustomType { get; private set; }
+        public static bool App_GTCalculate { get; private set; }
+        public static bool App_MaterialFactory { get; private set; }
+        public static bool App_MultiApprove { get; private set; }
+        public static bool App_PictureDefine { get; private set; }
+        public static bool App_SOLRELIACostBudget { get; private set; }
+        /// <summary>The edition bought; 0 while none is.</summary>
+        public static int App_VersionType { get; private set; }
     }
 }

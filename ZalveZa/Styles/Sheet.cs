@@ -21,6 +21,11 @@ namespace ZalveZa.Styles
             public static Image WinCloseAllHot { get { return Blank(16, 16); } }
             public static Image CriteriaProject { get { return Blank(32, 32); } }
             public static Image CriteriaProjectSmall { get { return Blank(16, 16); } }
+            // The coding trees' node images (059 CM).
+            public static Image TVCodeTop { get { return Blank(16, 16); } }
+            public static Image TVCodeItem { get { return Blank(16, 16); } }
+            public static Image TVCodeChild { get { return Blank(16, 16); } }
+            public static Image TVCodeWarehouse { get { return Blank(16, 16); } }
         }
     }
 

@@ -43,6 +43,21 @@ namespace ZalveZa.UIControl
         TimeValue,
         TreeAutoHeadCode,
         Attach,
-        Manage
+        Manage,
+        // Members 059 (CM) reads.
+        Normal,
+        Query,
+        DropDownButton,
+        btnTalbe,
+        DefEditor,
+        示例,
+        TwoButton,
+        Tree,
+        Refer,
+        NCode,
+        Lookup,
+        DropDownMulti,
+        Default,
+        Button,
     }
 }

@@ -12,6 +12,7 @@ using ZalveZa.PageCommon.ImportData;
 using ZalveZa.UIControl;
 using ZalveZa.AppShop;
 using ZalveZa.BaseType;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.Adapter
 {

@@ -8,7 +8,7 @@ namespace ZalveZa.CM.Adapter
     /// Field panel for product processing price settings. Every override only calls its base, so
     /// the layout and editor behaviour stay the standard ones.
     /// </summary>
-    public class CMProductionAddPriceConfig_Field : AdapterFieldPanel
+    public partial class CMProductionAddPriceConfig_Field : AdapterFieldPanel
     {
         protected override void OnEditorCreated()
         {

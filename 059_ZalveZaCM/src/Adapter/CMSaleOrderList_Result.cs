@@ -9,7 +9,7 @@ namespace ZalveZa.CM.Adapter
     /// <summary>
     /// 销售订单Grid的Adapter
     /// </summary>
-    public class CMSaleOrderList_Result : AdapterResultGrid
+    public partial class CMSaleOrderList_Result : AdapterResultGrid
     {
         #region 重构权限
         /// <summary>

@@ -14,6 +14,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.UIBase;
 
 using ZalveZa.Styles;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.Controls
 {

@@ -6,6 +6,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.Data;
 using ZalveZa.UIControl;
 using ZalveZa.Helper;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.Controls
 {

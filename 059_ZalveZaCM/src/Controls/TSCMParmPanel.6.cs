@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ZalveZa.UIControl;
 using ZalveZa.PageCommon;
 using ZalveZa.Controls;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.Controls
 {

@@ -7,6 +7,7 @@ using ZalveZa.CM.Args;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.Controls
 {

@@ -341,7 +341,7 @@ where ri.ReportInfoName = '{0}' and rt.ReportTypeName = '{1}'
             // pbReportImage
             // 
             this.pbReportImage.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.pbReportImage.Image = global::ZalveZa.Properties.Resources.ca;
+            this.pbReportImage.Image = global::ZalveZa.Properties.Resources.ca();
             this.pbReportImage.Location = new System.Drawing.Point(0, 0);
             this.pbReportImage.Name = "pbReportImage";
             this.pbReportImage.Size = new System.Drawing.Size(281, 307);

@@ -15,6 +15,7 @@ using ZalveZa;
 using ZalveZa.BaseType;
 using ZalveZa.AppConfig;
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 namespace ZalveZa.CM.Controls

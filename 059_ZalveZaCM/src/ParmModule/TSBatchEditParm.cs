@@ -10,6 +10,7 @@ using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.UIBase;
 using ZalveZa.Styles;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.ParmModule
 {

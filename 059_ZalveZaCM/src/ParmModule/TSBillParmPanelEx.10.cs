@@ -14,6 +14,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.ParmModule
 {

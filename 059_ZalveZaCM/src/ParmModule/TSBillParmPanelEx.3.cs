@@ -10,6 +10,7 @@ using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
 using ZalveZa.WP;
 using ZalveZa.WP.Class;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.ParmModule
 {

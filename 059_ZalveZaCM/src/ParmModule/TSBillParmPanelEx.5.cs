@@ -1,3 +1,4 @@
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace ZalveZa.CM.ParmModule
 {
     using System;

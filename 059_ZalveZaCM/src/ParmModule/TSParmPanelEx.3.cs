@@ -9,6 +9,7 @@ using ZalveZa.DoorDesign;
 using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
 using ZalveZa.UIBase_Perm.Controls;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.ParmModule
 {

@@ -19,6 +19,7 @@ using ZalveZa.Base.TSTools;
 using ZalveZa.CM.Args;
 using ZalveZa.CM.Controls;
 using ZalveZa.StyleResource;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.ParmModule
 {

@@ -10,7 +10,7 @@ using ZalveZa.CM.SeriesUpdate;
 
 namespace ZalveZa.CM.Presentation
 {
-    public class BDFactory_Query : PresentationQuery
+    public partial class BDFactory_Query : PresentationQuery
     {
         protected override void CustomAction(string strAction)
         {

@@ -8,10 +8,11 @@ using ZalveZa.IAdapter;
 using ZalveZa.Presentation;
 using ZalveZa.PageCommon;
 using ZalveZa.UIBase_Perm;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace  ZalveZa.CM.Presentation
 {
-    public  class BDParmDetail_Query : PresentationQuery
+    public  partial class BDParmDetail_Query : PresentationQuery
     {
 
         protected override void CustomAction(string strAction)

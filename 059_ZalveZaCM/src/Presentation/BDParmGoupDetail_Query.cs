@@ -6,7 +6,7 @@ using ZalveZa.BaseType;
 using CYSAREX.DWPUB.Contants.Sql;
 namespace ZalveZa.CM.Presentation
 {
-    public class BDParmGoupDetail_Query : PresentationQuery
+    public partial class BDParmGoupDetail_Query : PresentationQuery
     {
         internal long DoorParmGroupHeaderID { get; set; }
 

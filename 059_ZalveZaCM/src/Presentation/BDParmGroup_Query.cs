@@ -21,7 +21,7 @@ namespace ZalveZa.CM.Presentation
     /// <summary>
     /// 参数组查询界面
     /// </summary>
-    public class BDParmGroup_Query : PresentationQuery
+    public partial class BDParmGroup_Query : PresentationQuery
     {
         public event UIOpenChildEventHandler UIOpenChild;
 

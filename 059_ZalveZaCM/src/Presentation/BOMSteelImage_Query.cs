@@ -17,7 +17,7 @@ namespace ZalveZa.CM.Presentation
     /// Query page for steel image rows; every query is limited to the single BOMDoorDetailImageID
     /// set on the page, and 0 when none was set.
     /// </summary>
-    public class BOMSteelImage_Query : ZalveZa.Presentation.PresentationQueryPerm
+    public partial class BOMSteelImage_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
         #region protected override void OnPerformQuery(ZalveZa.Presentation.PerformQueryEventArgs e)
         protected override void OnPerformQuery(ZalveZa.Presentation.PerformQueryEventArgs e)

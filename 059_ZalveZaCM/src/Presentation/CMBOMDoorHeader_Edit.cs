@@ -15,7 +15,7 @@ namespace ZalveZa.CM.Presentation
     /// <summary>
     /// Edit page for door headers; report printing passes the arguments to the base page unchanged.
     /// </summary>
-    public class CMBOMDoorHeader_Edit : ZalveZa.Presentation.PresentationEditPerm
+    public partial class CMBOMDoorHeader_Edit : ZalveZa.Presentation.PresentationEditPerm
     {
         #region protected override void OnRequestReportArgsReady(RequestReportArgs args)
         /// <summary>

@@ -14,7 +14,7 @@ namespace ZalveZa.CM.Presentation
     /// Query page for formula lists; the filter key depends on which business object opened the
     /// page.
     /// </summary>
-    public class CMCommonFormula_Query : ZalveZa.Presentation.PresentationQuery
+    public partial class CMCommonFormula_Query : ZalveZa.Presentation.PresentationQuery
     {
         #region protected override void OnPerformQuery(ZalveZa.Presentation.PerformQueryEventArgs e)
         protected override void OnPerformQuery(ZalveZa.Presentation.PerformQueryEventArgs e)

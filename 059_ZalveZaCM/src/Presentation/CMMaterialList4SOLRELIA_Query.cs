@@ -18,7 +18,7 @@ namespace ZalveZa.CM.Presentation
     /// Material-list query page restricted by BOM headers, invoice details, the formula types
     /// chosen on the result page and the list kind.
     /// </summary>
-    public class CMMaterialList4SOLRELIA_Query : ZalveZa.Presentation.PresentationQueryPerm
+    public partial class CMMaterialList4SOLRELIA_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
         private bool bInitialized;
 

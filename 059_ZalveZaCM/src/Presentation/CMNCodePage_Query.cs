@@ -1,3 +1,4 @@
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace ZalveZa.CM.Presentation
 {
     using System;
@@ -23,7 +24,7 @@ namespace ZalveZa.CM.Presentation
 
     using ZalveZa.CM.Adapter;
 
-    public class CMNCodePage_Query : PresentationQueryPerm
+    public partial class CMNCodePage_Query : PresentationQueryPerm
     {
         private CMNCodePage_Result resultAdapter;
 

@@ -7,7 +7,7 @@ using ZalveZa.UIBase;
 
  namespace ZalveZa.CM.Presentation
 {
-    internal class CMPieceFormulaCondition_Query : PresentationQuery
+    internal partial class CMPieceFormulaCondition_Query : PresentationQuery
     {
         protected override DataTable MakeListPageBySPParmTable()
         {

@@ -6,7 +6,7 @@ using ZalveZa.UIBase;
 
 namespace ZalveZa.CM.Presentation
 {
-    public class CMPieceFormula_Query : PresentationQuery
+    public partial class CMPieceFormula_Query : PresentationQuery
     {
         /// <summary>
         /// This fills the list stored-procedure parameter with the current door BOM header ID, when

@@ -9,7 +9,7 @@ namespace ZalveZa.CM.Presentation
     /// <summary>
     /// 编辑页面接口。
     /// </summary>
-    public class CMProgramSetting_Edit : PresentationEdit
+    public partial class CMProgramSetting_Edit : PresentationEdit
     {
     }
 }

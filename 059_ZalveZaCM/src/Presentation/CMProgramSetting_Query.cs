@@ -8,13 +8,14 @@ using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
 using ZalveZa.CM.Adapter;
 using System.Windows.Forms;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.Presentation
 {
     /// <summary>
     /// 查询页面接口。
     /// </summary>
-    public class CMProgramSetting_Query : PresentationQuery
+    public partial class CMProgramSetting_Query : PresentationQuery
     {
         private CMProgramSetting_Result result;
         private string productionPriceID;

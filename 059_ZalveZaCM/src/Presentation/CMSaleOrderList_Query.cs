@@ -136,7 +136,7 @@ namespace ZalveZa.CM.Presentation
     }
 
 
-    public class CMSpecialItem_Query : PresentationQuery
+    public partial class CMSpecialItem_Query : PresentationQuery
     {
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

@@ -6,7 +6,7 @@ using ZalveZa.UIBase;
 
 namespace ZalveZa.CM.Presentation
 {
-    internal class ProductionPriceBarcode_Query : PresentationQuery
+    internal partial class ProductionPriceBarcode_Query : PresentationQuery
     {
 
 

@@ -15,7 +15,7 @@ namespace ZalveZa.CM.Presentation
     /// Query page that turns the single wide door-header row into one row per component group, each
     /// carrying that group's serial-number formula and value.
     /// </summary>
-    public class TSSNFormula_Query : PresentationQuery
+    public partial class TSSNFormula_Query : PresentationQuery
     {
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

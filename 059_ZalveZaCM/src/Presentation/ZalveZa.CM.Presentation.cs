@@ -3,7 +3,7 @@ namespace ZalveZa.CM.Presentation
     using System.Data;
     using ZalveZa.Presentation;
 
-    internal class BOM_DoorFormula_Query : PresentationQuery
+    internal partial class BOM_DoorFormula_Query : PresentationQuery
     {
         private long bomDoorFormulaID;
 

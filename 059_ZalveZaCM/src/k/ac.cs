@@ -7,7 +7,7 @@ using ZalveZa.Presentation;
 
 namespace k
 {
-    internal class ac : AdapterResultGrid
+    internal partial class ac : AdapterResultGrid
     {
         public int ProductionPriceID { get; set; }
 

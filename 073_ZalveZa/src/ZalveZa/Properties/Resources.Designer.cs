@@ -260,5 +260,22 @@ namespace ZalveZa.Properties {
             object obj = ResourceManager.GetObject("TreePartCheck", resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
+
+        // Images CM (059) reads from this class; the image files are lost: blank placeholders.
+        internal static System.Drawing.Bitmap btnClose { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap btnSave { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap btnDownload { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap btnForbid { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap btnUpload { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap btnOpenAdd { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap Download { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap DefaultImage { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap ProductDefaultImage { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap bp { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap bq { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap bv { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap ca() { return new System.Drawing.Bitmap(16, 16); }
+        internal static System.Drawing.Bitmap bt() { return new System.Drawing.Bitmap(16, 16); }
+        internal static System.Drawing.Bitmap bu() { return new System.Drawing.Bitmap(16, 16); }
     }
 }

@@ -41,6 +41,15 @@ namespace ZalveZa.UIControl
         List = 8,
         ReadOnlyText = 9,
         Value = 10,
+        // Members 059 (CM) reads.
+        StringReadOnly,
+        String,
+        Name,
+        True,
+        编号,
+        None,
+        DoubleReadonly,
+        Double,
     }
 
     /// <summary>
@@ -55,6 +64,19 @@ namespace ZalveZa.UIControl
         Boolean = 4,
         Default = 5,
         Date = 6,
+        // Members 059 (CM) reads.
+        Decimal,
+        EmptyUnllowed,
+        asString,
+        Integer,
+        Bool,
+        编号控件,
+        asInteger,
+        TypeString,
+        NCode,
+        Long,
+        Float,
+        Char,
     }
 
     public enum enTSUniformEditorType
