@@ -40,6 +40,7 @@ namespace ZalveZa.CM.Factory
             // Unlisted page types leave PageResult null for other handlers.
             switch (e.PageType)
             {
+#if CM_PAGES_PENDING // pages whose files are still in build/pending or are lost: each case comes back out with its page
                 // 获取皮肤页面
                 case (int)OpenPageTypeConstant.CMReportTemplate:
                     e.PageResult = new CMReportTemplateFactory_b(false);
@@ -91,11 +92,13 @@ namespace ZalveZa.CM.Factory
                     e.PageResult = new CMEditItem((StringDict)e.PageParams);
                     break;
 
+#endif
                 // 获取公司名称更换功能窗口
                 case (int)OpenPageTypeConstant.CMCompanyNameUpdate:
                     e.PageResult = new CMCompanyNameUpdate();
                     break;
 
+#if CM_PAGES_PENDING
                 // 获取批量更新功能窗口
                 case (int)OpenPageTypeConstant.BDFactory_q:
                     e.PageResult = new ZalveZa.CM.SeriesUpdate.BDFactory_q((StringDict)e.PageParams);
@@ -120,6 +123,7 @@ namespace ZalveZa.CM.Factory
                 case (int)OpenPageTypeConstant.CMWebBrowser:
                     e.PageResult = new CMWebBrowser((StringDict)e.PageParams);
                     break;
+#endif
             }
 
 
