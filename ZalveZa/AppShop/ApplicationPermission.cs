@@ -33,7 +33,8 @@ namespace ZalveZa.AppShop
         public static bool App_AdjustPriceItem { get; private set; }
         public static bool App_CMDoor { get; private set; }
         public static bool App_CMGlass { get; private set; }
-        public static bool App_CustomType { get; private set; }
+        /// <summary>The customer type code bought (4093, 4095 ...); 0 while none is.</summary>
+        public static int App_CustomType { get; private set; }
         public static bool App_GTCalculate { get; private set; }
         public static bool App_MaterialFactory { get; private set; }
         public static bool App_MultiApprove { get; private set; }

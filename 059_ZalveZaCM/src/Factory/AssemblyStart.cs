@@ -45,54 +45,70 @@ namespace ZalveZa.CM.Factory
                 case (int)OpenPageTypeConstant.CMReportTemplate:
                     e.PageResult = new CMReportTemplateFactory_b(false);
                     break;
+#endif
 
                 // 获取下载皮肤页面
                 case (int)OpenPageTypeConstant.CMReportTemplateDownload:
                     e.PageResult = new CMReportTemplateDownload_q();
                     break;
 
+#if CM_PAGES_PENDING
                 // 获取工程编号列表页面
                 case (int)OpenPageTypeConstant.CMSaleOrderList:
 					e.PageResult = new CMSaleOrderList_q();
 					break;
-                
+#endif
+
+#if CM_PAGES_PENDING
 				// 获取订单配置信息窗体
                 case (int)OpenPageTypeConstant.CMSaleOrder:
                     e.PageResult = new CMSaleOrder_b();
                     break;
+#endif
 
+#if CM_PAGES_PENDING
                 // 获取订单配置信息非玻璃部分窗体
                 case (int)OpenPageTypeConstant.CMSaleOrderWindow:
                     e.PageResult = new CMSaleOrderWindow_b();
                     break;
+#endif
 
+#if CM_PAGES_PENDING
                 // 获取订单配置信息页面
                 case (int)OpenPageTypeConstant.CMSaleOrderGlass:
                     e.PageResult = new CMSaleOrderGlass_b();
                     break;
+#endif
 
+#if CM_PAGES_PENDING
                 // 获取过程设置页面
                 case (int)OpenPageTypeConstant.CMProgramSetting:
                     // Null PageParams passes the cast and reaches the page constructor as null.
                     e.PageResult = new CMProgramSetting_b((StringDict)e.PageParams);
                     break;
+#endif
 
+#if CM_PAGES_PENDING
                 // 获取过程设置页面
                 case (int)OpenPageTypeConstant.CMProgramSetting_q:
                     e.PageResult = new CMProgramSetting_q((StringDict)e.PageParams);
                     break;
-				
+#endif
+
+#if CM_PAGES_PENDING
                 // 获取自定义设置页面
                 case (int)OpenPageTypeConstant.CMParmSetting:
                     e.PageResult = new CMParmSetting((StringDict)e.PageParams);
                     break;
+#endif
 
+#if CM_PAGES_PENDING
                 // 获取编码展开编辑框
                 case (int)OpenPageTypeConstant.CMEditItem:
                     e.PageResult = new CMEditItem((StringDict)e.PageParams);
                     break;
-
 #endif
+
                 // 获取公司名称更换功能窗口
                 case (int)OpenPageTypeConstant.CMCompanyNameUpdate:
                     e.PageResult = new CMCompanyNameUpdate();
@@ -103,22 +119,30 @@ namespace ZalveZa.CM.Factory
                 case (int)OpenPageTypeConstant.BDFactory_q:
                     e.PageResult = new ZalveZa.CM.SeriesUpdate.BDFactory_q((StringDict)e.PageParams);
                     break;
+#endif
 
+#if CM_PAGES_PENDING
                 // 获取编码表单页面
                 case (int)OpenPageTypeConstant.CMNCodePage:
                     e.PageResult = new CMNCodePage((StringDict)e.PageParams);
                     break;
+#endif
 
+#if CM_PAGES_PENDING
                 // 获取系统设置页面
                 case (int)OpenPageTypeConstant.CMSystemSetting:
                     e.PageResult = new CMSystemSetting();
                     break;
+#endif
 
+#if CM_PAGES_PENDING
                 // 获取选配列表页面
                 case (int)OpenPageTypeConstant.CMMaterialList4SOLRELIA_q:
                     e.PageResult = new CMMaterialList4SOLRELIA_q((StringDict)e.PageParams);
                     break;
+#endif
 
+#if CM_PAGES_PENDING
                 // 获取WebBrowser页面
                 case (int)OpenPageTypeConstant.CMWebBrowser:
                     e.PageResult = new CMWebBrowser((StringDict)e.PageParams);
