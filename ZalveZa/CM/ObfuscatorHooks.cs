@@ -43,3 +43,11 @@ namespace g
         private static void jcm(x target) { }
     }
 }
+
+namespace ZalveZa.CM.Controls
+{
+    partial class TSAddNCodeClassName_d
+    {
+        private static void lmk(TSAddNCodeClassName_d target) { }
+    }
+}

@@ -177,5 +177,47 @@ namespace ZalveZa.UIControl
             }
             return true;
         }
+
+        /// <summary>The database value of a picture: its bytes (PNG) as Base64, as GetImageFromValue4DB reads them; "" for none.</summary>
+        public static string GetValue4DBFromImage(System.Drawing.Image image)
+        {
+            if (image == null)
+                return "";
+            using (MemoryStream ms = new MemoryStream())
+            {
+                image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                return Convert.ToBase64String(ms.ToArray());
+            }
+        }
+
+        /// <summary>A picture's bytes (PNG) packed with GZip, as the item images are stored; null for none.</summary>
+        public static byte[] GetZippedBytesFromImage(System.Drawing.Image image)
+        {
+            if (image == null)
+                return null;
+            using (MemoryStream png = new MemoryStream())
+            {
+                image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                byte[] raw = png.ToArray();
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    using (GZipStream gz = new GZipStream(ms, CompressionMode.Compress, true))
+                        gz.Write(raw, 0, raw.Length);
+                    return ms.ToArray();
+                }
+            }
+        }
+
+        /// <summary>The picture of bytes GetZippedBytesFromImage packed; null for none.</summary>
+        public static System.Drawing.Image GetImageFromZippedBytes(byte[] bytes)
+        {
+            if (bytes == null || bytes.Length == 0)
+                return null;
+            MemoryStream raw = new MemoryStream();
+            using (GZipStream gz = new GZipStream(new MemoryStream(bytes), CompressionMode.Decompress))
+                gz.CopyTo(raw);
+            raw.Position = 0;
+            return System.Drawing.Image.FromStream(raw);
+        }
     }
 }

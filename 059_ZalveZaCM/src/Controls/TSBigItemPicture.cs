@@ -15,7 +15,7 @@ namespace ZalveZa.CM.Controls
             // Must run first; until it does, tsPictureZoomer1 and pBoxClose are null.
             InitializeComponent();
 
-            tsPictureZoomer1.Value4DBSet = strPictDB;
+            tsPictureZoomer1.Value4DBSet(strPictDB);
             pBoxClose.Cursor = Cursors.Hand;
             pBoxClose.MouseEnter += new EventHandler(pBoxClose_MouseEnter);
             pBoxClose.MouseLeave += new EventHandler(pBoxClose_MouseLeave);

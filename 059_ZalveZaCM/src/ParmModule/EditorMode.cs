@@ -12,6 +12,10 @@ namespace ZalveZa.CM.ParmModule
         /// <summary>
         /// 编辑模式
         /// </summary>
-        Edit = 1
+        Edit = 1,
+        /// <summary>
+        /// 只读模式 (TSParmEditor.ChangeEditorMode)
+        /// </summary>
+        ReadOnly = 2
     }
 }
