@@ -18,6 +18,9 @@ namespace ZalveZa.CM
 {
     public partial class CMEditItem : UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private TSTabFormula ahk;
+        private FormulaParm ahy;
         #region 事件区
         /// <summary>
         /// 显示页面之后

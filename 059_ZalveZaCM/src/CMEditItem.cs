@@ -26,6 +26,8 @@ namespace ZalveZa.CM
     /// </summary>
     public partial class CMEditItem : ZalveZa.UIBase.UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private ZalveZa.CM.Presentation.CMBOMDoorHeader_Edit mPresenter;
         public long mlItemNCodeID;
         private long mlBOMDoorHeaderID;
         private ZalveZa.CM.Controls.TSTabFormula mTabFormula;

@@ -19,6 +19,8 @@ namespace ZalveZa.CM
 {
     public partial class CMNCodePage : UIQueryPerm
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private CMNCodePage_Query m_CMNCodePage_Query;
         /// <summary>
         /// 外部使用
         /// </summary>

@@ -12,6 +12,12 @@ namespace ZalveZa.CM
 {
     public partial class CMSaleOrderGlass_b : UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private TSCMSaleOrderListQueryer gif;
+        private TSCMReportPrinter gig;
+        private List<byte[]> giu;
+        private List<byte[]> giv;
+        private List<byte[]> giw;
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetPrompt_NCodeClassID(object sender, PromptParmsNeedArgs e)
         {

@@ -20,6 +20,9 @@ namespace ZalveZa.CM
 {
     public partial class CMSaleOrderGlass_b : UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private frmDrawDoorStuctImage gid;
+        private CMSaleOrderGlassFrame_Query gih;
         /// <summary>
         /// 选择门型
         /// </summary>

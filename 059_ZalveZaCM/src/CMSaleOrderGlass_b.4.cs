@@ -13,6 +13,8 @@ namespace ZalveZa.CM
 {
     public partial class CMSaleOrderGlass_b : UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private ZalveZa.SLDBAction.CommonFunction gie;
         /// <summary>
         /// Builds a fresh two-column table (ParmCode, ParmValue) from the size grid on every read,
         /// so each access re-reads the current cell values.

@@ -10,6 +10,43 @@ namespace ZalveZa.CM
     /// </summary>
     public partial class CMSaleOrderGlass_b : UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private System.Windows.Forms.DataGridViewTextBoxColumn BaseSize;
+        private System.Windows.Forms.DataGridViewTextBoxColumn SubItemNo;
+        private ZalveZa.CM.Controls.TSCMButton btnAdd;
+        private System.Windows.Forms.ToolStripMenuItem btnClearImg;
+        private ZalveZa.CM.Controls.TSCMButton btnContinueAdd;
+        private ZalveZa.CM.Controls.TSCMButton btnDel;
+        private ZalveZa.CM.Controls.TSCMButton btnDrawCommonGass;
+        private ZalveZa.CM.Controls.TSCMBlueButton btnDrawGlass;
+        private ZalveZa.CM.Controls.TSCMButton btnMaterial;
+        private ZalveZa.CM.Controls.TSCMButton btnMeterial;
+        private ZalveZa.CM.Controls.TSCMBlueButton btnProductImg;
+        private ZalveZa.CM.Controls.TSCMButton btnSave;
+        private System.Windows.Forms.ToolStripMenuItem btnShowMax;
+        private ZalveZa.Controls.TSDataGridViewExt grdList;
+        private System.Windows.Forms.DataGridView grdSize;
+        private System.Windows.Forms.PictureBox pbProduct;
+        private System.Windows.Forms.Panel pnlAll;
+        private System.Windows.Forms.Panel pnlBaseInfo;
+        private System.Windows.Forms.Panel pnlInfo;
+        private System.Windows.Forms.Panel pnlList;
+        private System.Windows.Forms.Panel pnlMain;
+        private System.Windows.Forms.Panel pnlPicProduct;
+        private System.Windows.Forms.Panel pnlProductImg;
+        private System.Windows.Forms.Panel pnlProductImgTop;
+        private System.Windows.Forms.Panel pnlProductInfo;
+        private System.Windows.Forms.Panel pnlReport;
+        private System.Windows.Forms.Panel pnlTopButton;
+        private System.Windows.Forms.SplitContainer scLR;
+        private System.Windows.Forms.SplitContainer scUD;
+        private System.Windows.Forms.ContextMenuStrip tmTVProgram;
+        private ZalveZa.CM.Controls.TSCMParmPanel tscmParmPanel;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtBillDate;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtCustomer;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtInvoiceName;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtInvoiceQty;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtItemNCodeName;
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {

@@ -29,6 +29,9 @@ namespace ZalveZa.CM
     /// </summary>
     public partial class CMSaleOrder_b : UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private TSCMSaleOrderListQueryer ekb;
+        private TSCMReportPrinter ekc;
         #region Events
 
         /// <summary>

@@ -15,6 +15,9 @@ namespace ZalveZa.CM
     /// </summary>
     public partial class CMSaleOrder_b : UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private TSDrawWindowCal ejz;
+        private TSBillParmPanelEx eka;
         #region 页面事件重载
 
         /// <summary>

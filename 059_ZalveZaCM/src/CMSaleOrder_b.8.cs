@@ -22,6 +22,41 @@ namespace ZalveZa.CM
 {
     public partial class CMSaleOrder_b : UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private ZalveZa.CM.Controls.TSCMButton btnAdd;
+        private ZalveZa.CM.Controls.TSCMButton btnCalPrice;
+        private ZalveZa.CM.Controls.TSCMButton btnContinueAdd;
+        private ZalveZa.CM.Controls.TSCMButton btnCopy;
+        private ZalveZa.CM.Controls.TSCMButton btnDel;
+        private System.Windows.Forms.PictureBox btnEditProduct;
+        private ZalveZa.CM.Controls.TSCMButton btnMaterial;
+        private ZalveZa.CM.Controls.TSCMButton btnPrintRpt;
+        private ZalveZa.CM.Controls.TSCMBlueButton btnProductImg;
+        private ZalveZa.CM.Controls.TSCMButton btnSave;
+        private ZalveZa.CM.Controls.TSCMButton btnSaveAndCal;
+        private System.Windows.Forms.ToolStripMenuItem btnShowMax;
+        private System.Windows.Forms.PictureBox pbProduct;
+        private System.Windows.Forms.Panel pnlBaseInfo;
+        private ZalveZa.CM.Controls.AutoPanel pnlEditProduct;
+        private System.Windows.Forms.Panel pnlInfo;
+        private System.Windows.Forms.Panel pnlMain;
+        private System.Windows.Forms.Panel pnlPic;
+        private System.Windows.Forms.Panel pnlPicProduct;
+        private System.Windows.Forms.Panel pnlProductImg;
+        private System.Windows.Forms.Panel pnlProductImgTop;
+        private System.Windows.Forms.Panel pnlProductInfo;
+        private System.Windows.Forms.Panel pnlTopButton;
+        private System.Windows.Forms.ContextMenuStrip tmTVProgram;
+        private ZalveZa.CM.Controls.TSCMPicturePanel tscmPicturePanel;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtBillDate;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtCustomerPhoneNumber;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtDescriptionLong;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtInvoiceName;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtInvoiceQty;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtInvoiceQtyReal;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtItemNCodeName;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtSinglePrice;
+        private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtTotalPrice;
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();

@@ -8,6 +8,8 @@ namespace ZalveZa.CM.Controls
 {
     public partial class CMNCodePage_tv : UserControl
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private ContextMenuStrip kzc;
         #region NCode
 
         #region 事件

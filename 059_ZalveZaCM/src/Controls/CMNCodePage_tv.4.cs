@@ -12,6 +12,8 @@ using CYSAREX.PubLib.Log;
 namespace ZalveZa.CM.Controls{
     public partial class CMNCodePage_tv : UserControl
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private List<long> kzb;
         /// <summary>
         /// 数据视图中获取数据，加载第一层分类
         /// </summary>

@@ -20,6 +20,12 @@ namespace ZalveZa.CM.Controls
 {
     public partial class CMNCodePage_tv : UserControl
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private ZalveZa.Controls.ERPToolStrip kzj;
+        private ZalveZa.Controls.ERPToolButtonPerm kzk;
+        private ZalveZa.Controls.ERPToolButtonPerm kzl;
+        private System.Windows.Forms.ToolStripButton kzm;
+        private System.Windows.Forms.ToolStripButton kzn;
         private void Forbidden(int NCodeClassID)
         {
             string sBomParmName = "";

@@ -13,6 +13,9 @@ namespace ZalveZa.CM.Controls
 {
     public partial class CMNCodePage_tv : UserControl
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private DataTable DataSetTree;
+        private SetCMNCode _SetCMNCode;
         private void DGV_SelectionChanged(object sender, EventArgs e)
         {
             if (!init)

@@ -10,6 +10,8 @@ namespace ZalveZa.CM.Controls
 
     public partial class TSCMParmPanel : UserControl
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private Dictionary<string, Control> mdd;
         #region 事件声明
 
         protected virtual void OnParmValueChangedEvent(object sender, ParamValueEventArgs args)

@@ -13,6 +13,9 @@ namespace ZalveZa.CM.Controls
 {
      public partial class TSCMParmPanel : UserControl
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private System.Windows.Forms.GroupBox mdr;
+        private ZalveZa.UIControl.TSAutoPanel mds;
         /// <summary>
         /// Layout stays suspended until both fill-docked panels are set up, avoiding intermediate
         /// layout passes.

@@ -25,6 +25,9 @@ namespace ZalveZa.CM.Controls
     /// </summary>
     public partial class TSCMSaleOrderListQueryer : UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private CMSaleOrderList_Result mAdapterResult;
+        private CMSaleOrderList_Query mPresentationQuery;
         #region 字段
         private TSCMInvoiceHeaderDetailEventHandle mDoubleClickEnterEditSaleOrderHandle;
         private TSCMInvoiceHeaderDetailEventHandle mClickEnterEditSaleOrderHandle;

@@ -22,6 +22,8 @@ namespace ZalveZa.CM.Controls
 {
     public partial class TSParmRefNCodeValueList : UserControl
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private TSParmRefNCodeValueList_Query queryParmRefNCodeValue;
         public event ParmConfigEventHandler ParmConfigEvent;
 
         string strBOMParmName = "";

@@ -12,6 +12,9 @@ namespace ZalveZa.CM.Controls
 {
     public partial class TSSNFormula : UserControl
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private TSSNFormula_Query Presentation;
+        private TSSNFormula_Result resultPage;
         private long _LBOMDoorHeaderID;
 
         public TSSNFormula()

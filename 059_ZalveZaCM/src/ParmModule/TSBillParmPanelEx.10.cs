@@ -20,6 +20,8 @@ namespace ZalveZa.CM.ParmModule
 {
     public partial class TSBillParmPanelEx : TSAutoPanel
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private Dictionary<long, object> jjn;
         #region 功能区
         /// <summary>
         /// 计算门价格数量

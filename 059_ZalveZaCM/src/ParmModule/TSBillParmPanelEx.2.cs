@@ -28,6 +28,27 @@ namespace ZalveZa.CM.ParmModule
 {
     public partial class TSBillParmPanelEx : TSAutoPanel
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private List<Control> curControls;
+        private Dictionary<int, DataTable> dicPosTypeRelationGameCode;
+        private Dictionary<string, string> dicPropPosRelationOdd;
+        private Dictionary<string, ITSEditor> dictEditedEditors;
+        private Dictionary<string, ITSEditor> dictNewEditors;
+        private List<string> flux;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.LinkLabel lkBatchEditParmFormula;
+        private System.Windows.Forms.LinkLabel lkBatchEditParmPosition;
+        private System.Windows.Forms.LinkLabel lkBatchResetBillParm;
+        private System.Windows.Forms.LinkLabel lkCancelEdit;
+        private System.Windows.Forms.LinkLabel lkChangeToCommon;
+        private System.Windows.Forms.LinkLabel lkChangeToEdit;
+        private System.Windows.Forms.LinkLabel lkSaveEdit;
+        private System.Windows.Forms.LinkLabel lklParmValueLimit;
+        private System.Windows.Forms.Panel pnlBom;
+        private System.Windows.Forms.Panel pnlBottom;
+        private ZalveZa.UIControl.TSAutoPanel pnlMove;
+        private System.Windows.Forms.Timer timeFormulaLinkLabel;
+        private ZalveZa.CM.Controls.TSAutoParam tsAutoParam;
         #region 属性
         public Dictionary<string, ITSEditor> DictEditors
         {

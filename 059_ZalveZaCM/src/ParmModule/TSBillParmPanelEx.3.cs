@@ -16,6 +16,8 @@ namespace ZalveZa.CM.ParmModule
 {
   public partial class TSBillParmPanelEx : TSAutoPanel
   {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private Dictionary<string, ITSEditor> jjb;
     public void BeginInitEditor()
     {
       this.jjb = new Dictionary<string, ITSEditor>();

@@ -13,6 +13,8 @@ namespace ZalveZa.CM.ParmModule
 {
 	public partial class TSBillParmPanelEx : TSAutoPanel
 	{
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private Dictionary<string, Control> mParmEditSedDict;
 		#region  料单的参数窗口
 
 		/// <summary>

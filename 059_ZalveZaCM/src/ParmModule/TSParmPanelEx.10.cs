@@ -26,6 +26,9 @@ namespace ZalveZa.CM.ParmModule
     /// </summary>
     public partial class TSParmPanelEx : TSAutoPanel
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private System.ComponentModel.Container khj;
+        private System.ComponentModel.ComponentResourceManager khk;
         #region 门计算单价变更(包含价格变更)事件
 
         /// <summary>

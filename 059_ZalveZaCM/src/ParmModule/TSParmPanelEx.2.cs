@@ -14,6 +14,25 @@ namespace ZalveZa.CM.ParmModule
 {
     public partial class TSParmPanelEx : TSAutoPanel
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private Dictionary<string, ITSEditor> kgh;
+        private List<System.Windows.Forms.Control> kgj;
+        private List<string> kgp;
+        private Dictionary<string, ITSEditor> kgr;
+        private Dictionary<string, ITSEditor> kgs;
+        private System.Windows.Forms.Panel kgt;
+        private System.Windows.Forms.Timer kgu;
+        private System.Windows.Forms.GroupBox kgv;
+        private System.Windows.Forms.LinkLabel kgw;
+        private System.Windows.Forms.LinkLabel kgx;
+        private System.Windows.Forms.LinkLabel kgy;
+        private TSPanelMove kgz;
+        private System.Windows.Forms.LinkLabel kha;
+        private System.Windows.Forms.Panel khb;
+        private ZalveZa.CM.Controls.TSAutoParam khc;
+        private System.Windows.Forms.Label khd;
+        private System.Windows.Forms.LinkLabel khe;
+        private Dictionary<string, string> khh;
         /// <summary>
         /// 构造函数。
         /// </summary>

@@ -15,6 +15,8 @@ namespace ZalveZa.CM.ParmModule
 {
     public partial class TSParmPanelEx : TSAutoPanel
     {         
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private Dictionary<string, TSParmEditor> kgi;
             /// <summary>
             /// 设置Old Parameter控件值
             /// </summary>
