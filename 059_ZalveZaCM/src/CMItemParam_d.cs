@@ -267,11 +267,11 @@ namespace ZalveZa.CM
                 return;
             }
 
-            int nCount = editor.DataSource.Count;
+            int nCount = ((System.Data.DataView)editor.DataSource).Count;
 
             for (int i = 0; i < nCount; i++)
             {
-                if (editor.DataSource[i][strColumnName].ToString().TrimEnd() == strValue)
+                if (((System.Data.DataView)editor.DataSource)[i][strColumnName].ToString().TrimEnd() == strValue)
                 {
                     editor.SelectedIndex = i;
                     return;
@@ -365,23 +365,23 @@ namespace ZalveZa.CM
         /// </summary>
         private void GenerateDataSourceView()
         {
-            ((TSTextBox)this.txtControlType).ListColumns.Clear();
-            ((TSTextBox)this.txtControlType).ListColumns.Add("ConstText");
+            this.txtControlType.ListColumns.Clear();
+            this.txtControlType.ListColumns.Add("ConstText");
 
-            ((TSTextBox)this.txtDoorParmDBType).ListColumns.Clear();
-            ((TSTextBox)this.txtDoorParmDBType).ListColumns.Add("ConstText");
+            this.txtDoorParmDBType.ListColumns.Clear();
+            this.txtDoorParmDBType.ListColumns.Add("ConstText");
 
-            ((TSTextBox)this.txtFormatString).ListColumns.Clear();
-            ((TSTextBox)this.txtFormatString).ListColumns.Add("ConstText");
+            this.txtFormatString.ListColumns.Clear();
+            this.txtFormatString.ListColumns.Add("ConstText");
 
-            ((TSTextBox)this.txtDoorParmUseType).ListColumns.Clear();
-            ((TSTextBox)this.txtDoorParmUseType).ListColumns.Add("ConstText");
+            this.txtDoorParmUseType.ListColumns.Clear();
+            this.txtDoorParmUseType.ListColumns.Add("ConstText");
 
-            ((TSTextBox)this.txtNCodeRefMember).ListColumns.Clear();
-            ((TSTextBox)this.txtNCodeRefMember).ListColumns.Add("NCodeClassName");
+            this.txtNCodeRefMember.ListColumns.Clear();
+            this.txtNCodeRefMember.ListColumns.Add("NCodeClassName");
 
-            ((TSTextBox)this.txtParmCodeContent).ListColumns.Clear();
-            ((TSTextBox)this.txtParmCodeContent).ListColumns.Add("ConstText");
+            this.txtParmCodeContent.ListColumns.Clear();
+            this.txtParmCodeContent.ListColumns.Add("ConstText");
 
             DataView dvControlType = this.GetConstView("ControlType");
 

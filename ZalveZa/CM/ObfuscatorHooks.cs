@@ -51,3 +51,25 @@ namespace ZalveZa.CM.Controls
         private static void lmk(TSAddNCodeClassName_d target) { }
     }
 }
+
+namespace ZalveZa.CM.Controls
+{
+    partial class TSPanelParm
+    {
+        private static void InitializePanel(TSPanelParm target) { }
+    }
+}
+
+namespace b
+{
+    /// <summary>
+    /// Strings of the obfuscator's hidden string table that CM reads as b.t.x (a page-parameter key and its
+    /// values); the table is not decoded, so they hold nothing.
+    /// </summary>
+    internal static class t
+    {
+        internal static readonly object fnq;
+        internal static readonly object fnr;
+        internal static readonly object fns;
+    }
+}

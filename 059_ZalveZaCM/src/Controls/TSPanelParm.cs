@@ -80,7 +80,7 @@ namespace ZalveZa.CM.Controls
                 || strPageStatus == BillStatus.OutStock.ToString()
                 || strPageStatus == BillStatus.Planned.ToString())
             {
-                ((Dictionary<string, string>)mPageParam)[(string)t.fnq] = (string)t.fnr;
+                ((Dictionary<string, string>)mPageParam)[(string)b.t.fnq] = (string)b.t.fnr;
             }
         }
 
@@ -112,7 +112,7 @@ namespace ZalveZa.CM.Controls
             // When the page parameter holds this value, the panel is laid out for viewing only.
             // Drag handlers are detached, no edit or delete frame is added, and no add-parameter
             // control is added.
-            if (((Dictionary<string, string>)mPageParam)[(string)t.fnq] == (string)t.fnr)
+            if (((Dictionary<string, string>)mPageParam)[(string)b.t.fnq] == (string)b.t.fnr)
             {
                 this.dataView.Sort = "EditorSeq asc";
 
@@ -865,7 +865,7 @@ namespace ZalveZa.CM.Controls
 
                     // strMsg holds only the message from the first editor that fails. An earlier
                     // passing editor's empty message is overwritten.
-                    result = ((TSTextBox)(TSEditor)item).Validation(out strMsg);
+                    result = ((TSEditor)item).Validation(out strMsg);
 
                     if (result == false)
                     {
@@ -1449,7 +1449,7 @@ namespace ZalveZa.CM.Controls
             {
                 // Dragging starts only outside the view-only mode and only with the left button.
                 // DoDragDrop blocks until the drop ends.
-                if (((Dictionary<string, string>)mPageParam)[(string)t.fnq] != (string)t.fnr)
+                if (((Dictionary<string, string>)mPageParam)[(string)b.t.fnq] != (string)b.t.fnr)
                 {
                     if (e.Button != MouseButtons.Left)
                     {
@@ -1476,7 +1476,7 @@ namespace ZalveZa.CM.Controls
         {
             try
             {
-                if (((Dictionary<string, string>)mPageParam)[(string)t.fnq] == (string)t.fnr)
+                if (((Dictionary<string, string>)mPageParam)[(string)b.t.fnq] == (string)b.t.fnr)
                 {
                     this.Cursor = Cursors.Default;
                 }
@@ -1563,7 +1563,7 @@ namespace ZalveZa.CM.Controls
         {
             try
             {
-                if (((Dictionary<string, string>)mPageParam)[(string)t.fnq] == (string)t.fnr)
+                if (((Dictionary<string, string>)mPageParam)[(string)b.t.fnq] == (string)b.t.fnr)
                 {
                     this.Cursor = Cursors.Default;
                 }
