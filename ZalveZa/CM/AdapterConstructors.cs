@@ -29,7 +29,6 @@ namespace ZalveZa.CM.Presentation
 }
 #endif
 
-#if CM_PAGES_PENDING
 namespace ZalveZa.CM.Presentation
 {
     partial class BDParmGoupDetail_Query
@@ -40,7 +39,6 @@ namespace ZalveZa.CM.Presentation
         }
     }
 }
-#endif
 
 #if CM_PAGES_PENDING
 namespace ZalveZa.CM.Presentation
