@@ -18,6 +18,8 @@ namespace ZalveZa.CM.Adapter
 {
     public partial class BDParmGroup_Result : IAdapterResult
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private BDParmGroup_Query mPresentation;
         bool mIsPromptMode;
         protected TreeView tvData;
         private TreeNode mCurTreeNodeItem = null;

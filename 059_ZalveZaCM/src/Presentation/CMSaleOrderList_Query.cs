@@ -9,6 +9,8 @@ namespace ZalveZa.CM.Presentation
 
     public partial class CMSaleOrderList_Query : PresentationQuery
     {      
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private CMSaleOrderList_Result saleOrderListResult;
         /// <summary>
         /// Builds the list filter as menu-type condition, then the screen filter, each joined with
         /// "and", and passes a new argument object so the base query sees the combined criteria.
