@@ -41,15 +41,15 @@ namespace ZalveZa.UIControl
         List = 8,
         ReadOnlyText = 9,
         Value = 10,
-        // Members 059 (CM) reads.
-        StringReadOnly,
-        String,
-        Name,
-        True,
-        编号,
-        None,
-        DoubleReadonly,
-        Double,
+        // Members 059 (CM) reads (those SM reads too with SM's numbers).
+        Name = 14,
+        String = 19,
+        StringReadOnly = 101,
+        True = 102,
+        编号 = Code,
+        None = 103,
+        DoubleReadonly = 104,
+        Double = 105,
     }
 
     /// <summary>
@@ -64,19 +64,19 @@ namespace ZalveZa.UIControl
         Boolean = 4,
         Default = 5,
         Date = 6,
-        // Members 059 (CM) reads.
-        Decimal,
-        EmptyUnllowed,
-        asString,
-        Integer,
-        Bool,
-        编号控件,
-        asInteger,
-        TypeString,
-        NCode,
-        Long,
-        Float,
-        Char,
+        // Members 059 (CM) reads: other spellings of the types above (those SM reads too as SM has them).
+        Integer = Int,
+        Decimal = Number,
+        Float = Number,
+        Char = String,
+        NCode = 8,
+        asString = String,
+        TypeString = String,
+        Bool = Boolean,
+        asInteger = Int,
+        Long = Int,
+        编号控件 = NCode,
+        EmptyUnllowed = 101,
     }
 
     public enum enTSUniformEditorType
