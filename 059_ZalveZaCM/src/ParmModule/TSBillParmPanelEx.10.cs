@@ -114,9 +114,9 @@ namespace ZalveZa.CM.ParmModule
         /// <param name="args"></param>
         protected virtual void OnDoorPriceQtyChanged(DoorPriceEventArgs args)
         {
-            if (jit != null)
+            if (TSDoorPriceQtyChangedEvent != null)
             {
-                jit(this, args);
+                TSDoorPriceQtyChangedEvent(this, args);
             }
         }
 

@@ -135,10 +135,10 @@ namespace ZalveZa.CM.ParmModule
                         // contain upper-case codes.
                         if (this.jjj.Contains(caption.ToUpper()))
                         {
-                            if (this.jis != null)
+                            if (this.TSParmDataSourceEvent != null)
                             {
                                 TSParmDataSourceArgs args = new TSParmDataSourceArgs(dataTable);
-                                this.jis(this, args);
+                                this.TSParmDataSourceEvent(this, args);
                             }
                             DataTable table = new DataTable();
                             table.Columns.Add("DTParmValue", typeof(DataTable));
@@ -178,10 +178,10 @@ namespace ZalveZa.CM.ParmModule
                 // for any other value of jjk besides 0 and 1 it never runs.
                 if ((this.jjk == 0L) && this.jjj.Contains(caption.ToUpper()))
                 {
-                    if (this.jis != null)
+                    if (this.TSParmDataSourceEvent != null)
                     {
                         TSParmDataSourceArgs args2 = new TSParmDataSourceArgs(dataTable);
-                        this.jis(this, args2);
+                        this.TSParmDataSourceEvent(this, args2);
                     }
                     DataTable table = new DataTable();
                     table.Columns.Add("DTParmValue", typeof(DataTable));
@@ -282,10 +282,10 @@ namespace ZalveZa.CM.ParmModule
                 }
                 // Nothing is raised when no size parameter parsed or when a zero value cleared the
                 // dictionary.
-                if ((this.jiu != null) && (mCtlDict.Keys.Count > 0))
+                if ((this.TSSLDoorStructHeaderParamValueChanged != null) && (mCtlDict.Keys.Count > 0))
                 {
                     TSSLDoorStructHeaderParamValueArgs args3 = new TSSLDoorStructHeaderParamValueArgs(mCtlDict, caption, strContent3Value, strContent15Value);
-                    this.jiu(e, args3);
+                    this.TSSLDoorStructHeaderParamValueChanged(e, args3);
                 }
             }
             catch (Exception exception)

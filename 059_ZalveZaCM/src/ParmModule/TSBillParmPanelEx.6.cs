@@ -293,25 +293,25 @@ namespace ZalveZa.CM.ParmModule
         protected virtual void OnParmValueChangedEvent(object sender, ParamValueEventArgs args)
         {
             // These notifications are raised only when a handler is subscribed.
-            if (jip != null)
+            if (ParmValueChangedEvent != null)
             {
-                jip(sender, args);
+                ParmValueChangedEvent(sender, args);
             }
         }
 
         protected virtual void OnParmAddPriceValueChangedEvent(object sender, ParamAddPriceValueEventArgs args)
         {
-            if (jiq != null)
+            if (ParmAddPriceValueChangedEvent != null)
             {
-                jiq(sender, args);
+                ParmAddPriceValueChangedEvent(sender, args);
             }
         }
 
         protected virtual void OnTSParamValueChanged(ParamValueChangeEventArgs e)
         {
-            if (jir != null)
+            if (TSParmValueChangedEvent != null)
             {
-                jir(this, e);
+                TSParmValueChangedEvent(this, e);
             }
         }
 

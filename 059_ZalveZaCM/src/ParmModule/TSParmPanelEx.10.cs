@@ -39,9 +39,9 @@ namespace ZalveZa.CM.ParmModule
         {
             // With no handler attached, the computed price or quantity is dropped and nothing is
             // raised.
-            if (kga != null)
+            if (TSDoorPriceQtyChangedEvent != null)
             {
-                kga(this, args);
+                TSDoorPriceQtyChangedEvent(this, args);
             }
         }
 

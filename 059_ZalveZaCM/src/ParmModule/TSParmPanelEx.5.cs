@@ -232,11 +232,11 @@ namespace ZalveZa.CM.ParmModule
                     }
                 }
 
-                // With no kgc handler, the table is still scanned, but no arguments are built.
-                if (this.kgc != null)
+                // With no TSSelectedBOMParmCodeChanged handler, the table is still scanned, but no arguments are built.
+                if (this.TSSelectedBOMParmCodeChanged != null)
                 {
                     TSSLDoorStructHeaderParamValueArgs args = new TSSLDoorStructHeaderParamValueArgs(dictionary, structCode, content3Value, content15Value);
-                    this.kpd(this.kgc, e, args);
+                    this.kpd(this.TSSelectedBOMParmCodeChanged, e, args);
                 }
             }
             catch (Exception ex)

@@ -196,12 +196,12 @@ namespace ZalveZa.CM.ParmModule
                     //显示选中的公式参数
                     if (kgp.Contains(bomParmCode.Trim()))
                     {
-                        if (kfz != null)
+                        if (TSParmDataSourceEvent != null)
                         {
-                            // kfz receives the table after the formula clearing above, so
+                            // TSParmDataSourceEvent receives the table after the formula clearing above, so
                             // listeners see the blanked formulas.
                             TSParmDataSourceArgs args = new TSParmDataSourceArgs(dtParmValue);
-                            kfz(this, args);
+                            TSParmDataSourceEvent(this, args);
                         }
 
                         //获得该参数的类型；公式参数改变
@@ -274,7 +274,7 @@ namespace ZalveZa.CM.ParmModule
                         && decimal.TryParse(BOMParmValue, out parmValue))
                     {
                         // A single zero size makes the whole set invalid. The dictionary is
-                        // emptied and scanning stops, so no kgb event fires, and any type 3 or 15
+                        // emptied and scanning stops, so no TSSLDoorStructHeaderParamValueChanged event fires, and any type 3 or 15
                         // rows after this point are not read.
                         if (parmValue == decimal.Zero)
                         {
@@ -313,10 +313,10 @@ namespace ZalveZa.CM.ParmModule
                 }
                 // The event needs at least one nonzero numeric size. An empty dictionary means
                 // either no sizes or a zero size was found.
-                if (kgb != null && parmDict.Keys.Count > 0)
+                if (TSSLDoorStructHeaderParamValueChanged != null && parmDict.Keys.Count > 0)
                 {
                     TSSLDoorStructHeaderParamValueArgs args = new TSSLDoorStructHeaderParamValueArgs(parmDict, currentBOMParmCode, currentBOMParmValue, SLDoorStructSpecTypeID);
-                    kgb(sender, args);
+                    TSSLDoorStructHeaderParamValueChanged(sender, args);
                 }
                 #endregion
             }

@@ -14,38 +14,38 @@ namespace ZalveZa.CM.ParmModule
 	public partial class TSParmPanelEx : TSAutoPanel
 	{
 		/// <summary>
-		/// Raises the parameter-value event through the handler held in kfw; nothing happens when
+		/// Raises the parameter-value event through the handler held in ParmValueChangedEvent; nothing happens when
 		/// no handler is attached.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnParmValueChangedEvent(object sender, ParamValueEventArgs args)
 		{
-			if (this.kfw != null)
+			if (this.ParmValueChangedEvent != null)
 			{
-				this.kfw(sender, args);
+				this.ParmValueChangedEvent(sender, args);
 			}
 		}
 		/// <summary>
-		/// Raises the add-price value event through the handler held in kfx; nothing happens when
+		/// Raises the add-price value event through the handler held in ParmAddPriceValueChangedEvent; nothing happens when
 		/// no handler is attached.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnParmAddPriceValueChangedEvent(object sender, ParamAddPriceValueEventArgs args)
 		{
-			if (this.kfx != null)
+			if (this.ParmAddPriceValueChangedEvent != null)
 			{
-				this.kfx(sender, args);
+				this.ParmAddPriceValueChangedEvent(sender, args);
 			}
 		}
 		/// <summary>
-		/// Raises the change event with this panel as sender, through the handler held in kfy.
+		/// Raises the change event with this panel as sender, through the handler held in TSParmValueChangedEvent.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnTSParamValueChanged(ParamValueChangeEventArgs e)
 		{
-			if (this.kfy != null)
+			if (this.TSParmValueChangedEvent != null)
 			{
-				this.kfy(this, e);
+				this.TSParmValueChangedEvent(this, e);
 			}
 		}
 		/// <summary>

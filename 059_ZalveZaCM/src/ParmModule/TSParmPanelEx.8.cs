@@ -377,8 +377,8 @@ namespace ZalveZa.CM.ParmModule
         protected virtual void OnTSPanelParmHeightChanged(TSPanelParmHeightArgs e)
         {
             // The handler is read once per raise. When nobody is subscribed, no event is raised.
-            if (kfv != null)
-                kfv(this, e);
+            if (TSPanelParmHeightChanged != null)
+                TSPanelParmHeightChanged(this, e);
         }
         #endregion 
         #region 保存编辑事件

@@ -283,10 +283,10 @@ namespace ZalveZa.CM.ParmModule
 
                 // The size event is only raised when a listener is attached. Without one, the scan
                 // above still runs but has no effect.
-                if (jiv != null)
+                if (TSSelectedBOMParmCodeChanged != null)
                 {
                     ZalveZa.SLDBAction.IArgs.TSSLDoorStructHeaderParamValueArgs args = new ZalveZa.SLDBAction.IArgs.TSSLDoorStructHeaderParamValueArgs(dicParmAdd, sBomParmCodeTemp, sHeight, sWidth);
-                    jiv(sender, args);
+                    TSSelectedBOMParmCodeChanged(sender, args);
                 }
 
             }
