@@ -8,8 +8,6 @@ namespace ZalveZa.CM.Controls
 {
     public partial class CMNCodePage_tv : UserControl
     {
-        // Fields this class creates here, declared in no piece (lost with the designer piece).
-        private ContextMenuStrip kzc;
         #region NCode
 
         #region 事件
@@ -142,7 +140,7 @@ namespace ZalveZa.CM.Controls
                     if(tmpDataRow == null)
                         return;
 
-                    if(this.kyw == 1 || this.kyw == 2 || this.kyw == 5)
+                    if(this.TreeTypeNO == 1 || this.TreeTypeNO == 2 || this.TreeTypeNO == 5)
                     {
                         NCodeClassType = 1;
                         if(tmpDataRow.Table.Columns.Contains("ClassIsUserDefine"))
@@ -203,8 +201,8 @@ namespace ZalveZa.CM.Controls
                 NCodeClassForbList_q oNCodeClassForbList_q = new NCodeClassForbList_q();
                 oNCodeClassForbList_q.ShowDialog();
 
-                if(this.kyn != null)
-                    kyn(this, null);
+                if(this.ReGetDataSourceEventHandler != null)
+                    ReGetDataSourceEventHandler(this, null);
 
                 ReBuldTreeView();
 
@@ -248,12 +246,12 @@ namespace ZalveZa.CM.Controls
 
                     try
                     {
-                        if(NCodeClassType == 0 && (this.kyw == 1 || this.kyw == 2 || this.kyw == 5))
+                        if(NCodeClassType == 0 && (this.TreeTypeNO == 1 || this.TreeTypeNO == 2 || this.TreeTypeNO == 5))
                         {
                             RenameNCodeClass(iClassItem, name);
                         }
                         else
-                            RenameNCode(iTreeViewItemID, name, this.kyq);
+                            RenameNCode(iTreeViewItemID, name, this.miTVNCodeClassID);
                     }
                     catch(Exception oException)
                     {
@@ -283,7 +281,7 @@ namespace ZalveZa.CM.Controls
                     NewName = tmpDataRow["fTVItemName"].ToString().Trim();
                     OldName = tmpDataRow["fTVItemText"].ToString().Trim();
 
-                    if(this.kyw == 1 || this.kyw == 2 || this.kyw == 5)
+                    if(this.TreeTypeNO == 1 || this.TreeTypeNO == 2 || this.TreeTypeNO == 5)
                     {
                         e.Node.Text = OldName;
                     }
@@ -337,17 +335,17 @@ namespace ZalveZa.CM.Controls
                 if((e.Button & MouseButtons.Right) != MouseButtons.Right)
                     return;
 
-                this.kzc = new ContextMenuStrip();
+                this.cxmClick = new ContextMenuStrip();
 
                 if(IsLeaf)
                 {
-                    if(this.kyw == 1 || this.kyw == 2 || this.kyw == 5)
+                    if(this.TreeTypeNO == 1 || this.TreeTypeNO == 2 || this.TreeTypeNO == 5)
                     {
-                        this.kzc.Items.AddRange(new ToolStripItem[] { btnRename, btnRemove, btnAddChild, btnUnForbidden });
+                        this.cxmClick.Items.AddRange(new ToolStripItem[] { btnRename, btnRemove, btnAddChild, btnUnForbidden });
                     }
                     else
                     {
-                        this.kzc.Items.AddRange(new ToolStripItem[] { btnShowAllNode, btnShowThisAll, btnAddChild, btnNodeMove, btnRename, btnRemove });
+                        this.cxmClick.Items.AddRange(new ToolStripItem[] { btnShowAllNode, btnShowThisAll, btnAddChild, btnNodeMove, btnRename, btnRemove });
                     }
                 }
                 else
@@ -355,19 +353,19 @@ namespace ZalveZa.CM.Controls
                     switch(ShowType)
                     {
                         case 90:
-                            this.kzc.Items.AddRange(new ToolStripItem[] { btnRename, btnRemove });
+                            this.cxmClick.Items.AddRange(new ToolStripItem[] { btnRename, btnRemove });
                             if(iLevel == 0)
                             {
-                                this.kzc.Items.Add(btnForbidden);
+                                this.cxmClick.Items.Add(btnForbidden);
                             }
                             break;
 
                         case 91:
-                            this.kzc.Items.AddRange(new ToolStripItem[] { btnRename, btnRemove, btnAddChild });
+                            this.cxmClick.Items.AddRange(new ToolStripItem[] { btnRename, btnRemove, btnAddChild });
                             break;
 
                         default:
-                            this.kzc.Items.AddRange(new ToolStripItem[] { btnShowAllNode, btnShowThisAll, btnAddChild });
+                            this.cxmClick.Items.AddRange(new ToolStripItem[] { btnShowAllNode, btnShowThisAll, btnAddChild });
                             break;
                     }
                 }
@@ -387,8 +385,8 @@ namespace ZalveZa.CM.Controls
 
                 this.tvList.SelectedNode = e.Node;
                 this.mSelectedTreeNode = (TreeNode)e.Node;
-                e.Node.ContextMenuStrip = this.kzc;
-                this.kzc.Show();
+                e.Node.ContextMenuStrip = this.cxmClick;
+                this.cxmClick.Show();
             }
             catch(Exception oException)
             {

@@ -73,16 +73,16 @@ namespace ZalveZa.CM.Controls
                     return;
                 }
 
-                // kzb holds IDs whose children are already loaded, so a second expand does not
+                // mAry holds IDs whose children are already loaded, so a second expand does not
                 // clear and rebuild the branch. An ID is added only after a full pass, so a pass
                 // that throws is retried on the next expand.
-                if (kzb.Contains(selectedID))
+                if (mAry.Contains(selectedID))
                 {
                     return;
                 }
 
-                // The sort is applied to a copy, so kyr's own view order is left alone.
-                dvBase = kyr.ToTable().Copy().DefaultView;
+                // The sort is applied to a copy, so UpdateDataSource's own view order is left alone.
+                dvBase = UpdateDataSource.ToTable().Copy().DefaultView;
 
                 tvList.BeginUpdate();
                 tnSelect.Nodes.Clear();
@@ -135,18 +135,18 @@ namespace ZalveZa.CM.Controls
                         ChildCount = drv["RelateCount"].ToString().Trim();
                     }
 
-                    if (kyw == 0 || kyw == 3 || kyw == 4)
+                    if (TreeTypeNO == 0 || TreeTypeNO == 3 || TreeTypeNO == 4)
                     {
                         strText = strName;
                     }
-                    else if (kyw == 1 || kyw == 2 || kyw == 5)
+                    else if (TreeTypeNO == 1 || TreeTypeNO == 2 || TreeTypeNO == 5)
                     {
                         strText = strName;
                     }
 
                     if (dvBase.ToTable().Columns.Contains("RelateCount"))
                     {
-                        if (kyw == 0 || kyw == 3)
+                        if (TreeTypeNO == 0 || TreeTypeNO == 3)
                         {
                             // Only kinds 0 and 3 show the related count. An empty count shows as
                             // zero, e.g. "Steel(0)".
@@ -157,7 +157,7 @@ namespace ZalveZa.CM.Controls
                     tn = new TreeNode(strText);
                     tn.Tag = drv.Row;
 
-                    if (kyw == 0 || kyw == 3 || kyw == 4)
+                    if (TreeTypeNO == 0 || TreeTypeNO == 3 || TreeTypeNO == 4)
                     {
                         if (isLeaf)
                         {
@@ -170,7 +170,7 @@ namespace ZalveZa.CM.Controls
                             tn.SelectedImageIndex = 2;
                         }
                     }
-                    else if (kyw == 1 || kyw == 2 || kyw == 5)
+                    else if (TreeTypeNO == 1 || TreeTypeNO == 2 || TreeTypeNO == 5)
                     {
                         // For these kinds the icon alternates with depth. A parent with icon 2
                         // gives a child icon 3, and the reverse. A parent with any other icon
@@ -217,7 +217,7 @@ namespace ZalveZa.CM.Controls
                 }//for
 
                 tvList.EndUpdate();
-                kzb.Add(selectedID);
+                mAry.Add(selectedID);
             }
             catch(Exception ex)
             {
@@ -250,7 +250,7 @@ namespace ZalveZa.CM.Controls
             // parent is 0. ID records the distance from the item.
             for (iTemp = 0; iTemp < 10; iTemp++)
             {
-                dv = kyr.ToTable().Copy().DefaultView;
+                dv = UpdateDataSource.ToTable().Copy().DefaultView;
                 lParentItemID = 0;
                 dv.RowFilter = "fTVItemID=" + lCurItemID.ToString();
 
@@ -332,7 +332,7 @@ namespace ZalveZa.CM.Controls
 
             for (iLevel = 0; iLevel < 10; iLevel++)
             {
-                dv = kyr.ToTable().Copy().DefaultView;
+                dv = UpdateDataSource.ToTable().Copy().DefaultView;
                 lParentItemID = 0;
 
                 if (iType == 2)
@@ -420,8 +420,8 @@ namespace ZalveZa.CM.Controls
         /// </summary>
         public void ReBuldTreeView()
         {
-            // Rebuilds from a copy of kyr, so the build cannot change kyr's view.
-            BuildTreeViewTop2(kyr.ToTable().Copy().DefaultView);
+            // Rebuilds from a copy of UpdateDataSource, so the build cannot change UpdateDataSource's view.
+            BuildTreeViewTop2(UpdateDataSource.ToTable().Copy().DefaultView);
         }
         #endregion
     }

@@ -12,8 +12,6 @@ using CYSAREX.PubLib.Log;
 namespace ZalveZa.CM.Controls{
     public partial class CMNCodePage_tv : UserControl
     {
-        // Fields this class creates here, declared in no piece (lost with the designer piece).
-        private List<long> kzb;
         /// <summary>
         /// 数据视图中获取数据，加载第一层分类
         /// </summary>
@@ -41,7 +39,7 @@ namespace ZalveZa.CM.Controls{
             long ItemID;
             Boolean lIsLeaf;
 
-            kzj.Visible = mbShowToolStrip;
+            toolStripControl.Visible = mbShowToolStrip;
             dicTreeNode = new Dictionary<long, TreeNode>();
             dvData = new DataView(dvResult.ToTable());
 
@@ -49,13 +47,13 @@ namespace ZalveZa.CM.Controls{
             dvResult.RowFilter = "fTVParentItemID=0";
             dvResult.Sort = "ShowSeq";
 
-            kzb = new List<long>(50);//先初始化50个内存
+            mAry = new List<long>(50);//先初始化50个内存
 
             tvList.Nodes.Clear();
 
-            if (kyw == 0 || kyw == 3)
+            if (TreeTypeNO == 0 || TreeTypeNO == 3)
             {
-                dvResult.RowFilter = "fTVParentItemID = 0 and fTVNCodeClassID = " + kyq;
+                dvResult.RowFilter = "fTVParentItemID = 0 and fTVNCodeClassID = " + miTVNCodeClassID;
                 iTotalCount = 0;
                 index = 0;
                 iRowCount = dvResult.Count;
@@ -73,37 +71,37 @@ namespace ZalveZa.CM.Controls{
                     }
                     index++;
                 }
-                kyu = kyu + "(" + iTotalCount.ToString() + ")";
+                mRootName = mRootName + "(" + iTotalCount.ToString() + ")";
             }
-            else if (kyw == 4)
+            else if (TreeTypeNO == 4)
             {
-                dvResult.RowFilter = "fTVParentItemID = 0 and fTVNCodeClassID = " + kyq;
-                if (kyu != "")
-                    kyu = kyu + "";
+                dvResult.RowFilter = "fTVParentItemID = 0 and fTVNCodeClassID = " + miTVNCodeClassID;
+                if (mRootName != "")
+                    mRootName = mRootName + "";
             }
-            else if (kyw == 1 || kyw == 2 || kyw == 5)
+            else if (TreeTypeNO == 1 || TreeTypeNO == 2 || TreeTypeNO == 5)
             {
                 dvResult.RowFilter = "fTVParentItemID = 0 ";
             }
 
             if (dvResult.Count == 0)
             {
-                MessageBox.Show("该系统还没有" + kyu + "信息！");
+                MessageBox.Show("该系统还没有" + mRootName + "信息！");
                 return;
             }
 
-            tnParentNode = new TreeNode(kyu);
+            tnParentNode = new TreeNode(mRootName);
             tnParentNode.ImageIndex = 0;
             tnParentNode.SelectedImageIndex = 0;
 
-            if (kyw == 0 || kyw == 3)
+            if (TreeTypeNO == 0 || TreeTypeNO == 3)
             {
                 tnParentNode.Tag = dvResult[0].Row;
                 tvList.Nodes.Add(tnParentNode);
                 dicTreeNode[0] = tnParentNode;
 
                 dvNone = dvResult.ToTable().Copy().DefaultView;
-                dvNone.RowFilter = "fTVParentItemID = 0 and NCode like '%_无' and fTVNCodeClassID = " + kyq;
+                dvNone.RowFilter = "fTVParentItemID = 0 and NCode like '%_无' and fTVNCodeClassID = " + miTVNCodeClassID;
                 if (dvNone.Count > 0)
                 {
                     drvNone = dvNone[0];
@@ -142,32 +140,32 @@ namespace ZalveZa.CM.Controls{
                     lIsLeaf = System.Convert.ToBoolean(drvItem["fTVNCodeIsLeaf"]);
 
                     cText = "";
-                    if (kyw == 0 || kyw == 1 || kyw == 2 || kyw == 3 || kyw == 5)
+                    if (TreeTypeNO == 0 || TreeTypeNO == 1 || TreeTypeNO == 2 || TreeTypeNO == 3 || TreeTypeNO == 5)
                         cText = cItemName;
-                    else if (kyw == 4)
+                    else if (TreeTypeNO == 4)
                         cText = cItemText;
 
-                    if (dvResult.ToTable().Columns.Contains("RelateCount") && (kyw == 0 || kyw == 3))
+                    if (dvResult.ToTable().Columns.Contains("RelateCount") && (TreeTypeNO == 0 || TreeTypeNO == 3))
                         cText = cText + "(" + (cRelateCount.Equals("") ? "0" : cRelateCount) + ")";
 
                     tnChildNode = new TreeNode(cText);
                     tnChildNode.Tag = drvItem.Row;
                     tnChildNode.ForeColor = MC_clrClassFontColor;
 
-                    if (kyw == 0 || kyw == 3 || kyw == 4)
+                    if (TreeTypeNO == 0 || TreeTypeNO == 3 || TreeTypeNO == 4)
                     {
                         tnChildNode.ImageIndex = lIsLeaf ? 3 : 2;
                         tnChildNode.SelectedImageIndex = lIsLeaf ? 3 : 2;
                     }
-                    else if (kyw == 1 || kyw == 2 || kyw == 5)
+                    else if (TreeTypeNO == 1 || TreeTypeNO == 2 || TreeTypeNO == 5)
                     {
                         tnChildNode.ImageIndex = 2;
                         tnChildNode.SelectedImageIndex = 2;
                     }
 
-                    if (kyw == 0 || kyw == 2 || kyw == 3 || kyw == 4)
+                    if (TreeTypeNO == 0 || TreeTypeNO == 2 || TreeTypeNO == 3 || TreeTypeNO == 4)
                         tvList.Nodes.Add(tnChildNode);
-                    else if (kyw == 1 || kyw == 5)
+                    else if (TreeTypeNO == 1 || TreeTypeNO == 5)
                         tnParentNode.Nodes.Add(tnChildNode);
 
                     dicTreeNode[ItemID] = tnChildNode;
@@ -178,12 +176,12 @@ namespace ZalveZa.CM.Controls{
 
             }
 
-            if (kyw == 1 || kyw == 5)
+            if (TreeTypeNO == 1 || TreeTypeNO == 5)
                 tvList.Nodes.Add(tnParentNode);
             tvList.EndUpdate();
             tnParentNode.Expand();
 
-            if ((kyw == 0 || kyw == 4) && tvList.Nodes.Count > 0)
+            if ((TreeTypeNO == 0 || TreeTypeNO == 4) && tvList.Nodes.Count > 0)
                 tvList.Nodes[0].Expand();
 
             dvResult.RowFilter = "";
@@ -202,7 +200,7 @@ namespace ZalveZa.CM.Controls{
             string cNCode;
             string cNCodeClassID;
 
-            kzj.Visible = mbShowToolStrip;
+            toolStripControl.Visible = mbShowToolStrip;
             dicTreeNode = new Dictionary<long, TreeNode>();
 
             DataTable dt = new DataView(dvResult.ToTable()).ToTable();
@@ -211,11 +209,11 @@ namespace ZalveZa.CM.Controls{
             dvResult.RowFilter = "fTVParentItemID=0";
             dvResult.Sort = "ShowSeq";
 
-            kzb = new List<long>(50);//先初始化50个内存
+            mAry = new List<long>(50);//先初始化50个内存
 
             tvList.Nodes.Clear();
 
-            if (kyw == 3)
+            if (TreeTypeNO == 3)
             {
                 dvResult.RowFilter = "fTVItemName = '窗产品'";
                 if (dvResult.Count == 0 && ShowWindow)
@@ -238,12 +236,12 @@ namespace ZalveZa.CM.Controls{
                 }
             }
 
-            if (kyw == 1 || kyw == 5)
+            if (TreeTypeNO == 1 || TreeTypeNO == 5)
                 dvResult.RowFilter = "fTVParentItemID = 0 and IsTopNode=1";
             else
-                dvResult.RowFilter = "fTVParentItemID = 0 and fTVNCodeClassID = " + kyq + " and IsTopNode=1";
+                dvResult.RowFilter = "fTVParentItemID = 0 and fTVNCodeClassID = " + miTVNCodeClassID + " and IsTopNode=1";
 
-            tnParentNode = new TreeNode(kyu);
+            tnParentNode = new TreeNode(mRootName);
             tnParentNode.ImageIndex = 0;
             tnParentNode.SelectedImageIndex = 0;
 
@@ -300,7 +298,7 @@ namespace ZalveZa.CM.Controls{
                 TreeNode tnTmp = new TreeNode("Temp");
                 tnc.Add(tnTmp);
             }
-            dvResult.RowFilter = "fTVParentItemID = 0 and fTVNCodeClassID = " + kyq + " and IsTopNode=1";
+            dvResult.RowFilter = "fTVParentItemID = 0 and fTVNCodeClassID = " + miTVNCodeClassID + " and IsTopNode=1";
         }
 
     }

@@ -89,16 +89,16 @@ namespace ZalveZa.CM.Controls
             }
 
             // Every call, including each recursive one, ends by resetting the filter to top-level
-            // rows. With kyw equal to 1 that is all top nodes, otherwise only those of class kyq.
+            // rows. With TreeTypeNO equal to 1 that is all top nodes, otherwise only those of class miTVNCodeClassID.
             // Code that reads the view after BuildTree therefore sees top nodes, not the last
             // child filter.
-            if (kyw == 1)
+            if (TreeTypeNO == 1)
             {
                 tdataview.RowFilter = "fTVParentItemID = 0 and IsTopNode=1";
             }
             else
             {
-                tdataview.RowFilter = "fTVParentItemID = 0 and fTVNCodeClassID = " + kyq +
+                tdataview.RowFilter = "fTVParentItemID = 0 and fTVNCodeClassID = " + miTVNCodeClassID +
                     " and IsTopNode=1";
             }
 
@@ -151,12 +151,12 @@ namespace ZalveZa.CM.Controls
 
             // Clear the previous branch highlight before the new root takes the highlight colour,
             // so only one branch is coloured at a time.
-            if (kzd != null)
+            if (mCurrentTreeNode != null)
             {
-                kzd.BackColor = tvList.BackColor;
+                mCurrentTreeNode.BackColor = tvList.BackColor;
             }
-            kzd = GetRootNode(node);
-            kzd.BackColor = kyz;
+            mCurrentTreeNode = GetRootNode(node);
+            mCurrentTreeNode.BackColor = mcolLower;
 
             if (mSelectedTreeNode != null)
             {
@@ -164,51 +164,51 @@ namespace ZalveZa.CM.Controls
             }
             treeNodeLevel = 0;
             mSelectedTreeNode = node;
-            mSelectedTreeNode.ForeColor = kza;
+            mSelectedTreeNode.ForeColor = MC_clrItemFontColor;
 
-            if (kzd.Tag != null)
+            if (mCurrentTreeNode.Tag != null)
             {
-                kze = ((DataRow)kzd.Tag)["fTVItemID"].ToString().Trim();
+                ArrowIsLeft = ((DataRow)mCurrentTreeNode.Tag)["fTVItemID"].ToString().Trim();
             }
 
             // A node without a row, such as the header node, clears the path text and leaves the
             // other state untouched.
             if (node.Tag == null)
             {
-                if (kyt != null)
+                if (mSelectedItemName != null)
                 {
-                    kyt.Text = "";
+                    mSelectedItemName.Text = "";
                 }
-                kyy = (DataRow)node.Tag;
+                dr = (DataRow)node.Tag;
                 mbTreeViewBuilt = false;
                 return;
             }
 
             dr = (DataRow)node.Tag;
 
-            if (kyw == 1 || kyw == 2 || kyw == 5)
+            if (TreeTypeNO == 1 || TreeTypeNO == 2 || TreeTypeNO == 5)
             {
                 // The class id is refreshed only in modes 1, 2 and 5. A null or blank value
                 // becomes 0 so that int.Parse does not throw.
-                kyq = int.Parse(dr["fTVNCodeClassID"] == DBNull.Value || dr["fTVNCodeClassID"].ToString().Trim() == ""
+                miTVNCodeClassID = int.Parse(dr["fTVNCodeClassID"] == DBNull.Value || dr["fTVNCodeClassID"].ToString().Trim() == ""
                     ? "0"
                     : dr["fTVNCodeClassID"].ToString().Trim());
             }
 
-            // kys must be emptied here because getNcodefromTV only appends to it.
-            kys = "";
+            // mNCodeIDStr must be emptied here because getNcodefromTV only appends to it.
+            mNCodeIDStr = "";
 
             if (System.Convert.ToBoolean(dr["fTVNCodeIsLeaf"]))
             {
-                kzf = false;
+                edit = false;
             }
             else
             {
-                kzf = true;
+                edit = true;
             }
 
             // treeNodeLevel ends as 1 for a top node, 9 for a leaf item and 0 for any other item.
-            // A top node whose code ends in "_无" also sets kys to "无".
+            // A top node whose code ends in "_无" also sets mNCodeIDStr to "无".
             if (dr.Table.Columns.Contains("IsTopNode"))
             {
                 if (System.Convert.ToBoolean(dr["IsTopNode"]))
@@ -217,12 +217,12 @@ namespace ZalveZa.CM.Controls
                     {
                         if (dr["NCode"].ToString().Trim().EndsWith("_无"))
                         {
-                            kys = "无";
+                            mNCodeIDStr = "无";
                             treeNodeLevel = 1;
                         }
                         else
                         {
-                            kys = "";
+                            mNCodeIDStr = "";
                             treeNodeLevel = 1;
                         }
                     }
@@ -245,12 +245,12 @@ namespace ZalveZa.CM.Controls
             }
 
             // Build the path by prepending ancestor names, for example "A->B->C". It stops below
-            // the root, a node titled "编码项目", or a node titled kyu, and is capped at 100
+            // the root, a node titled "编码项目", or a node titled mRootName, and is capped at 100
             // ancestors.
             w = node;
             for (i = 0; i < 100; i++)
             {
-                if (w.Parent == null || w.Parent.Text == "编码项目" || w.Parent.Text == kyu)
+                if (w.Parent == null || w.Parent.Text == "编码项目" || w.Parent.Text == mRootName)
                 {
                     break;
                 }
@@ -258,12 +258,12 @@ namespace ZalveZa.CM.Controls
                 w = w.Parent;
             }
 
-            if (kyt != null)
+            if (mSelectedItemName != null)
             {
-                kyt.Text = kyv + nodeText;
+                mSelectedItemName.Text = mSelectedItemTitle + nodeText;
             }
 
-            kyy = (DataRow)node.Tag;
+            dr = (DataRow)node.Tag;
             mbTreeViewBuilt = false;
         }
 
@@ -286,9 +286,9 @@ namespace ZalveZa.CM.Controls
             long tvParentID;
             int tmpNCodeID;
             int tmpNCodeIsLeaf;
-            // Descendants are found by scanning every row of kyr for a matching parent id, not by
+            // Descendants are found by scanning every row of UpdateDataSource for a matching parent id, not by
             // walking the tree nodes, so each level costs a full pass.
-            DataView dvTreeNodes = kyr;
+            DataView dvTreeNodes = UpdateDataSource;
 
             for (i = 0; i < dvTreeNodes.Count; i++)
             {
@@ -323,11 +323,11 @@ namespace ZalveZa.CM.Controls
                     case 2068:
                     case 2070:
                     case 2071:
-                        if (kys != "")
+                        if (mNCodeIDStr != "")
                         {
-                            kys = kys + ",";
+                            mNCodeIDStr = mNCodeIDStr + ",";
                         }
-                        kys = kys + System.Convert.ToInt64(dvTreeNodes[i]["fTVItemID"]).ToString();
+                        mNCodeIDStr = mNCodeIDStr + System.Convert.ToInt64(dvTreeNodes[i]["fTVItemID"]).ToString();
                         getNcodefromTV(dvTreeNodes[i].Row);
                         break;
                 }
@@ -335,11 +335,11 @@ namespace ZalveZa.CM.Controls
 
             // For a selected non-leaf node the result is only the descendant ids, or "0" when none
             // qualify. For example, qualifying leaves 12 and 15 give "12,15".
-            if (kzf)
+            if (edit)
             {
-                if (kys == "")
+                if (mNCodeIDStr == "")
                 {
-                    kys = "0";
+                    mNCodeIDStr = "0";
                 }
                 return;
             }
@@ -361,11 +361,11 @@ namespace ZalveZa.CM.Controls
                 case 2068:
                 case 2070:
                 case 2071:
-                    if (kys != "")
+                    if (mNCodeIDStr != "")
                     {
-                        kys = kys + ",";
+                        mNCodeIDStr = mNCodeIDStr + ",";
                     }
-                    kys = kys + System.Convert.ToInt64(dr["fTVItemID"]).ToString();
+                    mNCodeIDStr = mNCodeIDStr + System.Convert.ToInt64(dr["fTVItemID"]).ToString();
                     return;
             }
         }

@@ -20,12 +20,6 @@ namespace ZalveZa.CM.Controls
 {
     public partial class CMNCodePage_tv : UserControl
     {
-        // Fields this class creates here, declared in no piece (lost with the designer piece).
-        private ZalveZa.Controls.ERPToolStrip kzj;
-        private ZalveZa.Controls.ERPToolButtonPerm kzk;
-        private ZalveZa.Controls.ERPToolButtonPerm kzl;
-        private System.Windows.Forms.ToolStripButton kzm;
-        private System.Windows.Forms.ToolStripButton kzn;
         private void Forbidden(int NCodeClassID)
         {
             string sBomParmName = "";
@@ -64,9 +58,9 @@ namespace ZalveZa.CM.Controls
 
             PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001720, dtonlyForbidden, ref dvResult, ref myds);
 
-            if (null != kyn)
+            if (null != ReGetDataSourceEventHandler)
             {
-                kyn(this, null);
+                ReGetDataSourceEventHandler(this, null);
             }
 
             ReBuldTreeView();
@@ -75,9 +69,9 @@ namespace ZalveZa.CM.Controls
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (kzi != null))
+            if (disposing && (components != null))
             {
-                kzi.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -86,12 +80,12 @@ namespace ZalveZa.CM.Controls
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CMNCodePage_tv));
             this.tvList = new System.Windows.Forms.TreeView();
-            this.kzj = new ZalveZa.Controls.ERPToolStrip();
-            this.kzk = new ZalveZa.Controls.ERPToolButtonPerm();
-            this.kzl = new ZalveZa.Controls.ERPToolButtonPerm();
-            this.kzm = new System.Windows.Forms.ToolStripButton();
-            this.kzn = new System.Windows.Forms.ToolStripButton();
-            this.kzj.SuspendLayout();
+            this.toolStripControl = new ZalveZa.Controls.ERPToolStrip();
+            this.btnAddNCode = new ZalveZa.Controls.ERPToolButtonPerm();
+            this.btnDeleteNCode = new ZalveZa.Controls.ERPToolButtonPerm();
+            this.btnExpandAll = new System.Windows.Forms.ToolStripButton();
+            this.btnCollapseAll = new System.Windows.Forms.ToolStripButton();
+            this.toolStripControl.SuspendLayout();
             this.SuspendLayout();
             // 
             // tvList
@@ -105,68 +99,68 @@ namespace ZalveZa.CM.Controls
             // 
             // eTSButton
             // 
-            this.kzj.ImageDockLeft = false;
-            this.kzj.RightRenderColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(249)))));
-            this.kzj.ItemSize = new System.Drawing.Size(33, 33);
-            this.kzj.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.kzk,
-            this.kzl,
-            this.kzm,
-            this.kzn});
-            this.kzj.Location = new System.Drawing.Point(0, 0);
-            this.kzj.Name = "eTSButton";
-            this.kzj.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-            this.kzj.Size = new System.Drawing.Size(273, 74);
-            this.kzj.TabIndex = 2;
+            this.toolStripControl.ImageDockLeft = false;
+            this.toolStripControl.RightRenderColor = System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(249)))));
+            this.toolStripControl.ItemSize = new System.Drawing.Size(33, 33);
+            this.toolStripControl.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.btnAddNCode,
+            this.btnDeleteNCode,
+            this.btnExpandAll,
+            this.btnCollapseAll});
+            this.toolStripControl.Location = new System.Drawing.Point(0, 0);
+            this.toolStripControl.Name = "eTSButton";
+            this.toolStripControl.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+            this.toolStripControl.Size = new System.Drawing.Size(273, 74);
+            this.toolStripControl.TabIndex = 2;
             // 
             // btnAddChildNode
             // 
-            this.kzk.PermControl = null;
-            this.kzk.Image = ((System.Drawing.Image)(resources.GetObject("btnAddChildNode.Image")));
-            this.kzk.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.kzk.Name = "btnAddChildNode";
-            this.kzk.Size = new System.Drawing.Size(57, 71);
-            this.kzk.Text = "";
-            this.kzk.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.btnAddNCode.PermControl = null;
+            this.btnAddNCode.Image = ((System.Drawing.Image)(resources.GetObject("btnAddChildNode.Image")));
+            this.btnAddNCode.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.btnAddNCode.Name = "btnAddChildNode";
+            this.btnAddNCode.Size = new System.Drawing.Size(57, 71);
+            this.btnAddNCode.Text = "";
+            this.btnAddNCode.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
             // 
             // btnDeleteNode
             // 
-            this.kzl.PermControl = null;
-            this.kzl.Image = ((System.Drawing.Image)(resources.GetObject("btnDeleteNode.Image")));
-            this.kzl.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.kzl.Name = "btnDeleteNode";
-            this.kzl.Size = new System.Drawing.Size(57, 71);
-            this.kzl.Text = "";
-            this.kzl.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.btnDeleteNCode.PermControl = null;
+            this.btnDeleteNCode.Image = ((System.Drawing.Image)(resources.GetObject("btnDeleteNode.Image")));
+            this.btnDeleteNCode.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.btnDeleteNCode.Name = "btnDeleteNode";
+            this.btnDeleteNCode.Size = new System.Drawing.Size(57, 71);
+            this.btnDeleteNCode.Text = "";
+            this.btnDeleteNCode.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
             // 
             // btnShowAll
             // 
-            this.kzm.Image = ((System.Drawing.Image)(resources.GetObject("btnShowAll.Image")));
-            this.kzm.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.kzm.Name = "btnShowAll";
-            this.kzm.Size = new System.Drawing.Size(57, 71);
-            this.kzm.Text = "";
-            this.kzm.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.btnExpandAll.Image = ((System.Drawing.Image)(resources.GetObject("btnShowAll.Image")));
+            this.btnExpandAll.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.btnExpandAll.Name = "btnShowAll";
+            this.btnExpandAll.Size = new System.Drawing.Size(57, 71);
+            this.btnExpandAll.Text = "";
+            this.btnExpandAll.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
             // 
             // btnHideAll
             // 
-            this.kzn.Image = ((System.Drawing.Image)(resources.GetObject("btnHideAll.Image")));
-            this.kzn.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.kzn.Name = "btnHideAll";
-            this.kzn.Size = new System.Drawing.Size(57, 71);
-            this.kzn.Text = "";
-            this.kzn.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.btnCollapseAll.Image = ((System.Drawing.Image)(resources.GetObject("btnHideAll.Image")));
+            this.btnCollapseAll.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.btnCollapseAll.Name = "btnHideAll";
+            this.btnCollapseAll.Size = new System.Drawing.Size(57, 71);
+            this.btnCollapseAll.Text = "";
+            this.btnCollapseAll.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
             // 
             // CMNCodePage_tv
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.kzj);
+            this.Controls.Add(this.toolStripControl);
             this.Controls.Add(this.tvList);
             this.Name = "CMNCodePage_tv";
             this.Size = new System.Drawing.Size(273, 494);
-            this.kzj.ResumeLayout(false);
-            this.kzj.PerformLayout();
+            this.toolStripControl.ResumeLayout(false);
+            this.toolStripControl.PerformLayout();
             this.ResumeLayout(false);
 
         }
