@@ -26,9 +26,6 @@ namespace ZalveZa.CM.ParmModule
     /// </summary>
     public partial class TSParmPanelEx : TSAutoPanel
     {
-        // Fields this class creates here, declared in no piece (lost with the designer piece).
-        private System.ComponentModel.Container khj;
-        private System.ComponentModel.ComponentResourceManager khk;
         #region 门计算单价变更(包含价格变更)事件
 
         /// <summary>
@@ -136,12 +133,12 @@ namespace ZalveZa.CM.ParmModule
         /// </summary> 
         public bool IsApproved
         {
-            get { return khi; }
+            get { return mSkipRefresh; }
             set
             {
-                khi = value;
-                // kgw is hidden while approved and shown again when approval is cleared.
-                kgw.Visible = !khi;
+                mSkipRefresh = value;
+                // linkLabel1 is hidden while approved and shown again when approval is cleared.
+                linkLabel1.Visible = !mSkipRefresh;
             }
         }
 
@@ -153,9 +150,9 @@ namespace ZalveZa.CM.ParmModule
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (khj != null))
+            if (disposing && (components != null))
             {
-                khj.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -168,8 +165,8 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         private void InitializeComponent()
         {
-            this.khj = new System.ComponentModel.Container();
-            this.khk = new System.ComponentModel.ComponentResourceManager(typeof(TSParmPanelEx));
+            this.components = new System.ComponentModel.Container();
+            this.mResources = new System.ComponentModel.ComponentResourceManager(typeof(TSParmPanelEx));
         }
 
         #endregion

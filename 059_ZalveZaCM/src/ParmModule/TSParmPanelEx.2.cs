@@ -14,25 +14,6 @@ namespace ZalveZa.CM.ParmModule
 {
     public partial class TSParmPanelEx : TSAutoPanel
     {
-        // Fields this class creates here, declared in no piece (lost with the designer piece).
-        private Dictionary<string, ITSEditor> kgh;
-        private List<System.Windows.Forms.Control> kgj;
-        private List<string> kgp;
-        private Dictionary<string, ITSEditor> kgr;
-        private Dictionary<string, ITSEditor> kgs;
-        private System.Windows.Forms.Panel kgt;
-        private System.Windows.Forms.Timer kgu;
-        private System.Windows.Forms.GroupBox kgv;
-        private System.Windows.Forms.LinkLabel kgw;
-        private System.Windows.Forms.LinkLabel kgx;
-        private System.Windows.Forms.LinkLabel kgy;
-        private TSPanelMove kgz;
-        private System.Windows.Forms.LinkLabel kha;
-        private System.Windows.Forms.Panel khb;
-        private ZalveZa.CM.Controls.TSAutoParam khc;
-        private System.Windows.Forms.Label khd;
-        private System.Windows.Forms.LinkLabel khe;
-        private Dictionary<string, string> khh;
         /// <summary>
         /// 构造函数。
         /// </summary>
@@ -40,223 +21,223 @@ namespace ZalveZa.CM.ParmModule
         public TSParmPanelEx(StringDict PageParam)
         {
             kjg();
-            kgm = 36;
-            kgp = new List<string>();
-            khf = "";
-            khh = new Dictionary<string, string>();
+            mShowCADBtnCount = 36;
+            m_IgnorSetTag = new List<string>();
+            mLastParmCode = "";
+            mParmValueCache = new Dictionary<string, string>();
             kjb();
             InitializeComponent();
 
             #region 系统定价计算方式
-            ZalveZa.AppConfig.Settings.GetConfigValue("SMWoodParmCalculate", ref kge);
+            ZalveZa.AppConfig.Settings.GetConfigValue("SMWoodParmCalculate", ref mLoading);
             #endregion
 
             #region 系统账套类型
-            ZalveZa.AppConfig.Settings.GetConfigValue("SysAccountType", ref kgq);
+            ZalveZa.AppConfig.Settings.GetConfigValue("SysAccountType", ref mAddPriceTotal);
             #endregion
 
-            kgo = ZalveZa.CM.ModifyBill.ModifyStatus.None;//不直接修改单据。
+            mModifyStatus = ZalveZa.CM.ModifyBill.ModifyStatus.None;//不直接修改单据。
             mPageParam = PageParam;
-            kgj = new List<System.Windows.Forms.Control>();
-            kgr = new Dictionary<string, ITSEditor>();
-            kgs = new Dictionary<string, ITSEditor>();
+            mCtrlList = new List<System.Windows.Forms.Control>();
+            dicParmDelLikeUnitPrice = new Dictionary<string, ITSEditor>();
+            dicParmDelLikePrice = new Dictionary<string, ITSEditor>();
 
             #region 单据状态的判断。
 
-            kgk = EditorMode.Common;//保存为“常规编辑”模式
+            mEditorMode = EditorMode.Common;//保存为“常规编辑”模式
 
-            kgf = BillStatus.CommonBill.ToString();
+            m_PageDumpName = BillStatus.CommonBill.ToString();
 
             if (((Dictionary<string, string>)mPageParam).ContainsKey("BillStatus"))
             {
-                kgf = ((Dictionary<string, string>)mPageParam)["BillStatus"];//单据的状态。
+                m_PageDumpName = ((Dictionary<string, string>)mPageParam)["BillStatus"];//单据的状态。
             }
 
-            if (kgf == BillStatus.Completed.ToString()//已完工
-                || kgf == BillStatus.InStock.ToString()//已出库
-                || kgf == BillStatus.OutStock.ToString()//已退货
-                || kgf == BillStatus.Planned.ToString())//已开工
+            if (m_PageDumpName == BillStatus.Completed.ToString()//已完工
+                || m_PageDumpName == BillStatus.InStock.ToString()//已出库
+                || m_PageDumpName == BillStatus.OutStock.ToString()//已退货
+                || m_PageDumpName == BillStatus.Planned.ToString())//已开工
             {
                 ((Dictionary<string, string>)mPageParam)[""] = "";
             }
 
             if (((Dictionary<string, string>)mPageParam).ContainsKey("BillModifyStatus"))
             {
-                kgo = BillModifyProvider.GetModifyStatus(((Dictionary<string, string>)mPageParam)["BillModifyStatus"]);
+                mModifyStatus = BillModifyProvider.GetModifyStatus(((Dictionary<string, string>)mPageParam)["BillModifyStatus"]);
             }
 
-            if (kgo != ZalveZa.CM.ModifyBill.ModifyStatus.None)
+            if (mModifyStatus != ZalveZa.CM.ModifyBill.ModifyStatus.None)
             {
                 CanChangeToEditMode = false;
             }
 
             #endregion
 
-            kgx.Click += new EventHandler(kih);
-            kgw.Click += new EventHandler(kig);
-            kha.LinkClicked += new LinkLabelLinkClickedEventHandler(kin);
-            kgy.LinkClicked += new LinkLabelLinkClickedEventHandler(kim);
-            khc.AddExistsParam += new TSAutoParam.AddExistsParamEventHandler(kiq);
-            khc.ReturnNewParamHeader += new TSAutoParam.ReturnNewParamHeaderEventHandler(kip);
-            kgz.RowCountChanged += new RowCountChangedHandle(kil);
-            kjp(kgz, new EventHandler(kio));
-            khe.Click += new EventHandler(kij);
+            linkLabel2.Click += new EventHandler(kih);
+            linkLabel1.Click += new EventHandler(kig);
+            linkLabel4.LinkClicked += new LinkLabelLinkClickedEventHandler(kin);
+            linkLabel3.LinkClicked += new LinkLabelLinkClickedEventHandler(kim);
+            autoParam1.AddExistsParam += new TSAutoParam.AddExistsParamEventHandler(kiq);
+            autoParam1.ReturnNewParamHeader += new TSAutoParam.ReturnNewParamHeaderEventHandler(kip);
+            panelMove1.RowCountChanged += new RowCountChangedHandle(kil);
+            kjp(panelMove1, new EventHandler(kio));
+            linkLabel5.Click += new EventHandler(kij);
 
-            kgx.Visible = false;
-            kgw.Visible = true;
-            kgy.Visible = false;
-            kha.Visible = false;
-            kjr(khb, 0);
+            linkLabel2.Visible = false;
+            linkLabel1.Visible = true;
+            linkLabel3.Visible = false;
+            linkLabel4.Visible = false;
+            kjr(panel2, 0);
         }
 
         private void InitializeComponent()
         {
-            this.kgu = new System.Windows.Forms.Timer(this.khj);
-            this.kgv = new System.Windows.Forms.GroupBox();
-            this.khb = new System.Windows.Forms.Panel();
-            this.khe = new System.Windows.Forms.LinkLabel();
-            this.kgy = new System.Windows.Forms.LinkLabel();
-            this.kgw = new System.Windows.Forms.LinkLabel();
-            this.kgx = new System.Windows.Forms.LinkLabel();
-            this.kgz = new TSPanelMove(this.khj);
-            this.kgt = new System.Windows.Forms.Panel();
-            this.khc = new ZalveZa.CM.Controls.TSAutoParam();
-            this.khd = new System.Windows.Forms.Label();
-            this.kha = new System.Windows.Forms.LinkLabel();
-            this.kgv.SuspendLayout();
-            this.khb.SuspendLayout();
-            this.kgz.SuspendLayout();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.linkLabel5 = new System.Windows.Forms.LinkLabel();
+            this.linkLabel3 = new System.Windows.Forms.LinkLabel();
+            this.linkLabel1 = new System.Windows.Forms.LinkLabel();
+            this.linkLabel2 = new System.Windows.Forms.LinkLabel();
+            this.panelMove1 = new TSPanelMove(this.components);
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.autoParam1 = new ZalveZa.CM.Controls.TSAutoParam();
+            this.label1 = new System.Windows.Forms.Label();
+            this.linkLabel4 = new System.Windows.Forms.LinkLabel();
+            this.groupBox1.SuspendLayout();
+            this.panel2.SuspendLayout();
+            this.panelMove1.SuspendLayout();
             this.SuspendLayout();
             // 
             // gbParam
             // 
-            this.kgv.Controls.Add(this.khb);
-            this.kgv.Controls.Add(this.kgz);
-            this.kgv.Controls.Add(this.kha);
-            this.kgv.Controls.Add(this.khd);
-            this.kgv.Controls.Add(this.khe);
-            this.kgv.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.kgv.Location = new System.Drawing.Point(0, 0);
-            this.kgv.Name = "groupBox1";
-            this.kgv.Size = new System.Drawing.Size(752, 365);
-            this.kgv.TabIndex = 2;
-            this.kgv.TabStop = false;
-            this.kgv.Text = "参数";
+            this.groupBox1.Controls.Add(this.panel2);
+            this.groupBox1.Controls.Add(this.panelMove1);
+            this.groupBox1.Controls.Add(this.linkLabel4);
+            this.groupBox1.Controls.Add(this.label1);
+            this.groupBox1.Controls.Add(this.linkLabel5);
+            this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBox1.Location = new System.Drawing.Point(0, 0);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new System.Drawing.Size(752, 365);
+            this.groupBox1.TabIndex = 2;
+            this.groupBox1.TabStop = false;
+            this.groupBox1.Text = "参数";
             // 
             // pnlBom
             // 
-            this.khb.Controls.Add(this.khc);
-            this.khb.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.khb.Location = new System.Drawing.Point(3, 326);
-            this.khb.Name = "pnlBom";
-            this.khb.Size = new System.Drawing.Size(746, 36);
-            this.khb.TabIndex = 4;
+            this.panel2.Controls.Add(this.autoParam1);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel2.Location = new System.Drawing.Point(3, 326);
+            this.panel2.Name = "pnlBom";
+            this.panel2.Size = new System.Drawing.Size(746, 36);
+            this.panel2.TabIndex = 4;
             // 
             // lklParmValueLimit
             // 
-            this.khe.AutoSize = true;
-            this.khe.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.khe.Location = new System.Drawing.Point(550, 0);
-            this.khe.Name = "lklParmValueLimit";
-            this.khe.Size = new System.Drawing.Size(100, 23);
-            this.khe.TabIndex = 0;
-            this.khe.TabStop = true;
-            this.khe.Visible = false;
-            this.khe.Text = "选项取值范围";
+            this.linkLabel5.AutoSize = true;
+            this.linkLabel5.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.linkLabel5.Location = new System.Drawing.Point(550, 0);
+            this.linkLabel5.Name = "lklParmValueLimit";
+            this.linkLabel5.Size = new System.Drawing.Size(100, 23);
+            this.linkLabel5.TabIndex = 0;
+            this.linkLabel5.TabStop = true;
+            this.linkLabel5.Visible = false;
+            this.linkLabel5.Text = "选项取值范围";
             // 
             // lkSaveEdit
             // 
-            this.kgy.AutoSize = true;
-            this.kgy.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.kgy.Location = new System.Drawing.Point(150, 0);
-            this.kgy.Name = "lkSaveEdit";
-            this.kgy.Size = new System.Drawing.Size(53, 12);
-            this.kgy.TabIndex = 2;
-            this.kgy.TabStop = true;
-            this.kgy.Text = "保存";
+            this.linkLabel3.AutoSize = true;
+            this.linkLabel3.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.linkLabel3.Location = new System.Drawing.Point(150, 0);
+            this.linkLabel3.Name = "lkSaveEdit";
+            this.linkLabel3.Size = new System.Drawing.Size(53, 12);
+            this.linkLabel3.TabIndex = 2;
+            this.linkLabel3.TabStop = true;
+            this.linkLabel3.Text = "保存";
             // 
             // lkChangeToEdit
             // 
-            this.kgw.AutoSize = true;
-            this.kgw.BackColor = System.Drawing.Color.Transparent;
-            this.kgw.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.kgw.Location = new System.Drawing.Point(50, 0);
-            this.kgw.Name = "lkChangeToEdit";
-            this.kgw.Size = new System.Drawing.Size(89, 12);
-            this.kgw.TabIndex = 0;
-            this.kgw.TabStop = true;
-            this.kgw.Text = "切换到工程编辑";
+            this.linkLabel1.AutoSize = true;
+            this.linkLabel1.BackColor = System.Drawing.Color.Transparent;
+            this.linkLabel1.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.linkLabel1.Location = new System.Drawing.Point(50, 0);
+            this.linkLabel1.Name = "lkChangeToEdit";
+            this.linkLabel1.Size = new System.Drawing.Size(89, 12);
+            this.linkLabel1.TabIndex = 0;
+            this.linkLabel1.TabStop = true;
+            this.linkLabel1.Text = "切换到工程编辑";
             // 
             // lkChangeToCommon
             // 
-            this.kgx.AutoSize = true;
-            this.kgx.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.kgx.Location = new System.Drawing.Point(50, 0);
-            this.kgx.Name = "lkChangeToCommon";
-            this.kgx.Size = new System.Drawing.Size(89, 12);
-            this.kgx.TabIndex = 1;
-            this.kgx.TabStop = true;
-            this.kgx.Text = "切换到常规编辑";
+            this.linkLabel2.AutoSize = true;
+            this.linkLabel2.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.linkLabel2.Location = new System.Drawing.Point(50, 0);
+            this.linkLabel2.Name = "lkChangeToCommon";
+            this.linkLabel2.Size = new System.Drawing.Size(89, 12);
+            this.linkLabel2.TabIndex = 1;
+            this.linkLabel2.TabStop = true;
+            this.linkLabel2.Text = "切换到常规编辑";
             // 
             // pnlMove
             // 
-            kkd(this.kgz, true);
-            this.kgz.Controls.Add(this.kgt);
-            this.kgz.Dock = System.Windows.Forms.DockStyle.Top;
-            this.kgz.Location = new System.Drawing.Point(3, 17);
-            kke(this.kgz, 4);
-            this.kgz.Name = "pnlMove";
-            this.kgz.Size = new System.Drawing.Size(746, 309);
-            this.kgz.TabIndex = 2;
+            kkd(this.panelMove1, true);
+            this.panelMove1.Controls.Add(this.panel1);
+            this.panelMove1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelMove1.Location = new System.Drawing.Point(3, 17);
+            kke(this.panelMove1, 4);
+            this.panelMove1.Name = "pnlMove";
+            this.panelMove1.Size = new System.Drawing.Size(746, 309);
+            this.panelMove1.TabIndex = 2;
             // 
             // pnlBottom
             // 
-            this.kgt.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.kgt.Location = new System.Drawing.Point(0, 308);
-            this.kgt.Name = "pnlBottom";
-            this.kgt.Size = new System.Drawing.Size(746, 1);
-            this.kgt.TabIndex = 1;
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel1.Location = new System.Drawing.Point(0, 308);
+            this.panel1.Name = "pnlBottom";
+            this.panel1.Size = new System.Drawing.Size(746, 1);
+            this.panel1.TabIndex = 1;
             // 
             // tsAutoParam
             // 
-            this.khc.Dock = System.Windows.Forms.DockStyle.Left;
-            this.khc.Location = new System.Drawing.Point(0, 0);
-            this.khc.Name = "tsAutoParam";
-            this.khc.Size = new System.Drawing.Size(100, 36);
-            this.khc.TabIndex = 0;
+            this.autoParam1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.autoParam1.Location = new System.Drawing.Point(0, 0);
+            this.autoParam1.Name = "tsAutoParam";
+            this.autoParam1.Size = new System.Drawing.Size(100, 36);
+            this.autoParam1.TabIndex = 0;
             // 
             // lklPrice
             // 
-            this.khd.AutoSize = true;
-            this.khd.Location = new System.Drawing.Point(680, 0);
-            this.khd.Name = "lklPrice";
-            this.khd.Size = new System.Drawing.Size(119, 12);
-            this.khd.TabIndex = 0;
-            this.khd.Text = "标准单价";
-            this.khd.Visible = false;
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(680, 0);
+            this.label1.Name = "lklPrice";
+            this.label1.Size = new System.Drawing.Size(119, 12);
+            this.label1.TabIndex = 0;
+            this.label1.Text = "标准单价";
+            this.label1.Visible = false;
             // 
             // lkCancelEdit
             // 
-            this.kha.AutoSize = true;
-            this.kha.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.kha.Location = new System.Drawing.Point(209, 0);
-            this.kha.Name = "lkCancelEdit";
-            this.kha.Size = new System.Drawing.Size(53, 12);
-            this.kha.TabIndex = 3;
-            this.kha.TabStop = true;
-            this.kha.Text = "取消";
+            this.linkLabel4.AutoSize = true;
+            this.linkLabel4.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.linkLabel4.Location = new System.Drawing.Point(209, 0);
+            this.linkLabel4.Name = "lkCancelEdit";
+            this.linkLabel4.Size = new System.Drawing.Size(53, 12);
+            this.linkLabel4.TabIndex = 3;
+            this.linkLabel4.TabStop = true;
+            this.linkLabel4.Text = "取消";
             // 
             // TSParmPanelEx
             // 
             this.ClientSize = new System.Drawing.Size(752, 365);
-            this.Controls.Add(this.kgx);
-            this.Controls.Add(this.kgw);
-            this.Controls.Add(this.kgy);
-            this.Controls.Add(this.kgv);
-            this.kgv.ResumeLayout(false);
-            this.kgv.PerformLayout();
-            this.khb.ResumeLayout(false);
-            this.kgz.ResumeLayout(false);
+            this.Controls.Add(this.linkLabel2);
+            this.Controls.Add(this.linkLabel1);
+            this.Controls.Add(this.linkLabel3);
+            this.Controls.Add(this.groupBox1);
+            this.groupBox1.ResumeLayout(false);
+            this.groupBox1.PerformLayout();
+            this.panel2.ResumeLayout(false);
+            this.panelMove1.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -268,7 +249,7 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         public void BeginInitEditor()
         {
-            kgh = new Dictionary<string, ITSEditor>();
+            mParmDict = new Dictionary<string, ITSEditor>();
 
             Int64 HeaderID = Convert.ToInt64(((Dictionary<string, string>)mPageParam)["BOMDoorHeaderID"]);
 
@@ -277,16 +258,16 @@ namespace ZalveZa.CM.ParmModule
                 return;
             }
 
-            kgg = khn(HeaderID);
+            mPageDataView = khn(HeaderID);
 
-            if (kgk == EditorMode.Edit)
+            if (mEditorMode == EditorMode.Edit)
             {
                 kii();
             }
 
             ClearAllControls();
 
-            khr(kgg);
+            khr(mPageDataView);
         }
 
         private void FL_CreateCode(object sender, EventArgs e)
@@ -298,12 +279,12 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         public void ClearAllControls()
         {
-            if (kgh != null)
+            if (mParmDict != null)
             {
-                kgh.Clear();
+                mParmDict.Clear();
             }
 
-            kks(kgz);
+            kks(panelMove1);
         }
 
         #region 公共的方法及属性。
@@ -315,11 +296,11 @@ namespace ZalveZa.CM.ParmModule
         {
             get
             {
-                return khf;
+                return mLastParmCode;
             }
             set
             {
-                khf = value;
+                mLastParmCode = value;
             }
         }
 
@@ -330,11 +311,11 @@ namespace ZalveZa.CM.ParmModule
         {
             get
             {
-                return khg;
+                return mLastParmIndex;
             }
             set
             {
-                khg = value;
+                mLastParmIndex = value;
             }
         }
 
@@ -347,7 +328,7 @@ namespace ZalveZa.CM.ParmModule
         {
             set
             {
-                kgd = value;
+                mInitialized = value;
             }
         }
 
@@ -358,7 +339,7 @@ namespace ZalveZa.CM.ParmModule
         {
             get
             {
-                return kgn;
+                return mIsShowManual;
             }
         }
         
@@ -369,7 +350,7 @@ namespace ZalveZa.CM.ParmModule
         {
             set
             {
-                kgl = value;
+                mEditorValuesChanged = value;
             }
         }
 
@@ -385,9 +366,9 @@ namespace ZalveZa.CM.ParmModule
         {
             set
             {
-                kgw.Enabled = value;
-                kgy.Enabled = value;
-                kgx.Enabled = value;
+                linkLabel1.Enabled = value;
+                linkLabel3.Enabled = value;
+                linkLabel2.Enabled = value;
             }
         }
 
@@ -400,19 +381,19 @@ namespace ZalveZa.CM.ParmModule
             {
                 if (value == "")
                 {
-                    kgv.Text = "";
+                    groupBox1.Text = "";
                 }
                 else
                 {
-                    kgv.Text = value;
+                    groupBox1.Text = value;
 
-                    kha.Location = new System.Drawing.Point(kha.Location.X + 400, kha.Location.Y);
+                    linkLabel4.Location = new System.Drawing.Point(linkLabel4.Location.X + 400, linkLabel4.Location.Y);
 
-                    kgx.Location = new System.Drawing.Point(kgx.Location.X + 400, kgx.Location.Y);
+                    linkLabel2.Location = new System.Drawing.Point(linkLabel2.Location.X + 400, linkLabel2.Location.Y);
                     
-                    kgw.Location = new System.Drawing.Point(kgw.Location.X + 400, kgw.Location.Y);
+                    linkLabel1.Location = new System.Drawing.Point(linkLabel1.Location.X + 400, linkLabel1.Location.Y);
                     
-                    kgy.Location = new System.Drawing.Point(kgy.Location.X + 400, kgy.Location.Y);
+                    linkLabel3.Location = new System.Drawing.Point(linkLabel3.Location.X + 400, linkLabel3.Location.Y);
                 }
             }
         }
@@ -424,7 +405,7 @@ namespace ZalveZa.CM.ParmModule
         {
             set
             {
-                kgw.Enabled = value;
+                linkLabel1.Enabled = value;
             }
         }
 

@@ -99,7 +99,7 @@ namespace ZalveZa.CM.ParmModule
             dtSave.Columns.Add("UseSpecialParmFormula", typeof(int));
 
             // 保存更改
-            foreach (KeyValuePair<Control, MyRectangle> item in kgz.DictControlRect)
+            foreach (KeyValuePair<Control, MyRectangle> item in panelMove1.DictControlRect)
             {
                 // Every control in the grid must be a TSParmEditor whose Editor.Tag holds a
                 // DataRow. Any other control would throw here.
@@ -126,13 +126,13 @@ namespace ZalveZa.CM.ParmModule
             dtBOM.AcceptChanges();
             PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001207, dtBOM, ref dv, ref dsNoUse);
 
-            // After saving the layout, editors recorded in kgr get their Tag replaced with fresh
+            // After saving the layout, editors recorded in dicParmDelLikeUnitPrice get their Tag replaced with fresh
             // header rows, so they show the values just saved.
-            if (kgr.Count > 0)
+            if (dicParmDelLikeUnitPrice.Count > 0)
             {
                 // 获取父页数据集
                 DataView dvDoorInfor = GetBOMHeaderParm(Convert.ToInt64(mPageParam["BOMDoorHeaderID"]));
-                foreach (KeyValuePair<string, ITSEditor> item in kgr)
+                foreach (KeyValuePair<string, ITSEditor> item in dicParmDelLikeUnitPrice)
                 {
                     // The dictionary keys are "ParmCode" plus the code. Stripping the prefix gives
                     // back the BOMParmCode used in the row filter.
@@ -144,21 +144,21 @@ namespace ZalveZa.CM.ParmModule
                     {
                         continue;
                     }
-                    if (kgi == null)
+                    if (ParmEditors == null)
                     {
                         continue;
                     }
-                    if (!kgi.ContainsKey(strParmCode))
+                    if (!ParmEditors.ContainsKey(strParmCode))
                     {
                         continue;
                     }
-                    kgi[strParmCode].Editor.Tag = dvDoorInfor[0].Row;
+                    ParmEditors[strParmCode].Editor.Tag = dvDoorInfor[0].Row;
                 }
             }
             // Both change records are cleared only after the save and the refresh. An exception
             // above leaves them in place.
-            kgs.Clear();
-            kgr.Clear();
+            dicParmDelLikePrice.Clear();
+            dicParmDelLikeUnitPrice.Clear();
         }
 
         #endregion
@@ -178,23 +178,23 @@ namespace ZalveZa.CM.ParmModule
             {
                 // Layout is suspended while the control is moved, and the finally block always
                 // resumes it, so a failed move never leaves the grid frozen.
-                kgz.SuspendLayout();
+                panelMove1.SuspendLayout();
                 TOLeftOrRight eLeftOrRight = e.eTOLeftOrRight;
                 MoveForward eMoveForward = eLeftOrRight == TOLeftOrRight.Left ? MoveForward.Left : MoveForward.Right;
                 Control ctlFrom = e.CTL_From;
                 Control ctlTo = e.CTL_To;
                 // A drop onto a control that is not in the grid moves nothing, but the save
                 // buttons are still shown and the changed flag is still set.
-                if (kgz.DictControlRect.ContainsKey(ctlTo))
+                if (panelMove1.DictControlRect.ContainsKey(ctlTo))
                 {
-                    MyRectangle rect = kgz.DictControlRect[ctlTo];
-                    kgz.ChangeControlLocate(ctlFrom, rect.Row, rect.Column, eMoveForward);
+                    MyRectangle rect = panelMove1.DictControlRect[ctlTo];
+                    panelMove1.ChangeControlLocate(ctlFrom, rect.Row, rect.Column, eMoveForward);
                 }
                 // Shows the controls for saving or cancelling the new layout and marks the layout
                 // as changed.
-                kha.Visible = true;
-                kgy.Visible = true;
-                kgn = true;
+                linkLabel4.Visible = true;
+                linkLabel3.Visible = true;
+                mIsShowManual = true;
             }
             catch (Exception ex)
             {
@@ -202,8 +202,8 @@ namespace ZalveZa.CM.ParmModule
             }
             finally
             {
-                kgz.ResumeLayout(false);
-                kgz.PerformLayout();
+                panelMove1.ResumeLayout(false);
+                panelMove1.PerformLayout();
             }
         }
 
@@ -233,7 +233,7 @@ namespace ZalveZa.CM.ParmModule
                     if (itseParam != null)
                     {
                         TSParmEditor mdbTemp = data as TSParmEditor;
-                        if (kgz.DictControlRect.ContainsKey(mdbTemp))
+                        if (panelMove1.DictControlRect.ContainsKey(mdbTemp))
                         {
                             if (itseParam is ITSEditorNew)
                             {
@@ -299,10 +299,10 @@ namespace ZalveZa.CM.ParmModule
             TSParmEditor parmEditor = null;
             try
             {
-                kgz.SuspendLayout();
+                panelMove1.SuspendLayout();
                 // The editor lookup is rebuilt from scratch each time, so editors from an earlier
                 // load never remain.
-                kgh.Clear();
+                mParmDict.Clear();
                 // Sorting by row and then column makes the last entry the bottom row, which sizes
                 // the grid. It also adds editors in reading order.
                 dvEditor.Sort = "EditorRow ASC,EditorColumn ASC";
@@ -328,8 +328,8 @@ namespace ZalveZa.CM.ParmModule
                 // Each grid row is 36 pixels high. An empty view gives zero rows and a height of
                 // zero.
                 this.Height = iTotalRows * 36;
-                kgz.Controls.Clear();
-                kgz.RowCount = iTotalRows;
+                panelMove1.Controls.Clear();
+                panelMove1.RowCount = iTotalRows;
 
                 foreach (DataRowView drvData in dvEditor)
                 {
@@ -343,12 +343,12 @@ namespace ZalveZa.CM.ParmModule
                     intEditorWidth = Convert.ToInt32(drvData["EditorWidth"]);
                     // A parameter code that appears more than once keeps only its first editor.
                     // Later duplicates are skipped, so they are never placed in the grid.
-                    if (kgh.ContainsKey(strKey))
+                    if (mParmDict.ContainsKey(strKey))
                     {
                         continue;
                     }
                     itseParam = CreateControl(drvData.Row);
-                    kgh.Add(strKey, itseParam);
+                    mParmDict.Add(strKey, itseParam);
                     parmEditor = null;
                     if (itseParam is ITSEditorNew)
                     {
@@ -364,7 +364,7 @@ namespace ZalveZa.CM.ParmModule
                         parmEditor = new TSParmEditor((TSCheckBox)itseParam, EditorMode.Edit);
                     }
                     // Only editors of type ITSEditorNew, TSTextBox or TSCheckBox are wrapped. Any
-                    // other kind is registered in kgh but never added to the grid.
+                    // other kind is registered in mParmDict but never added to the grid.
                     if (parmEditor == null)
                     {
                         continue;
@@ -375,18 +375,18 @@ namespace ZalveZa.CM.ParmModule
                     parmEditor.Click += new EventHandler(ParmEditor_Click);
                     parmEditor.EditParamEvent += new TSParmEditor.EditParamEventHandler(ParmControl_BtnClicked);
                     parmEditor.EditLimitEvent += new TSParmEditor.EditParamEventHandler(Editor_EditParamEventHandle);
-                    kgz.AddControl(parmEditor, intEditorRow, intEditorColumn, intEditorWidth);
+                    panelMove1.AddControl(parmEditor, intEditorRow, intEditorColumn, intEditorWidth);
                 }
 
-                if (kge)
+                if (mLoading)
                 {
                     ShowSizeGrip();
                 }
                 RefreshEditors();
                 // Makes the grid height match the row count, so every row is visible without
                 // scrolling.
-                kgz.Height = kgm * iTotalRows;
-                kgz.Refresh();
+                panelMove1.Height = mShowCADBtnCount * iTotalRows;
+                panelMove1.Refresh();
                 // The editors are built in Edit mode so that they can be wired up. The panel then
                 // switches them to Common mode for normal display.
                 ChangeEditorMode(EditorMode.Common);
@@ -397,8 +397,8 @@ namespace ZalveZa.CM.ParmModule
             }
             finally
             {
-                kgz.ResumeLayout(false);
-                kgz.PerformLayout();
+                panelMove1.ResumeLayout(false);
+                panelMove1.PerformLayout();
             }
         }
 

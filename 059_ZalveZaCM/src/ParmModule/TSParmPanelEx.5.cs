@@ -39,7 +39,7 @@ namespace ZalveZa.CM.ParmModule
                     // Every editor on the panel is scanned, not only the one that changed. If two
                     // editors share a code content, the one visited later overwrites the earlier
                     // name and value.
-                    foreach (Control key in this.kgz.DictControlRect.Keys)
+                    foreach (Control key in this.panelMove1.DictControlRect.Keys)
                     {
                         Control editor = (Control)this.klk(key as TSParmEditor);
                         if (editor == null)

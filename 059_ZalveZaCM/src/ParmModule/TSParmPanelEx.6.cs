@@ -40,7 +40,7 @@ namespace ZalveZa.CM.ParmModule
             ParamValueEventArgs _event = null;
             // Every editor is scanned, and a later one with the same ParmCodeContent overwrites an
             // earlier one, so the last match in key order wins.
-            foreach (Control control in kgz.DictControlRect.Keys)
+            foreach (Control control in panelMove1.DictControlRect.Keys)
             {
                 Control control1 = (Control)(control as TSParmEditor).EditControl;
                 if (control1 == null) continue;
@@ -96,8 +96,8 @@ namespace ZalveZa.CM.ParmModule
                 string widthValue = "";
                 string bomParmCode = row["BOMParmCode"].ToString().TrimEnd();
                 // One pass collects the width and height values and the three group checkboxes
-                // (132, 131, 137) that gate the kgq == 1 refresh below.
-                foreach (Control key in kgz.DictControlRect.Keys)
+                // (132, 131, 137) that gate the mAddPriceTotal == 1 refresh below.
+                foreach (Control key in panelMove1.DictControlRect.Keys)
                 {
                     Control control1 = (Control)(key as TSParmEditor).EditControl;
                     if (control1 == null) continue;
@@ -141,7 +141,7 @@ namespace ZalveZa.CM.ParmModule
                             boolXM = ((TSCheckBox)control1).Checked;
                     }
                 }
-                // The width/height event fires on every edit, before and independent of the kgq
+                // The width/height event fires on every edit, before and independent of the mAddPriceTotal
                 // gate.
                 ParamValueEventArgs valueArgs = new ParamValueEventArgs(flag, widthValue);
                 mFireParamValueChange(sender, valueArgs);
@@ -149,18 +149,18 @@ namespace ZalveZa.CM.ParmModule
                 GetParmValueTable(out dtParmValue);
                 int parmCodeContent = row["ParmCodeContent"] != DBNull.Value ? int.Parse(row["ParmCodeContent"].ToString().TrimEnd()) : 0;
 
-                // With kgq == 0 the refresh always runs. With kgq == 1, an edit to codes 135/136,
+                // With mAddPriceTotal == 0 the refresh always runs. With mAddPriceTotal == 1, an edit to codes 135/136,
                 // 1/2 or 133/134 only proceeds when that pair's checkbox (132, 131, 137 in turn)
                 // is checked. Codes outside those six always proceed.
-                if ((kgq == 1 && ((boolYM1 && (parmCodeContent == 135 || parmCodeContent == 136)) ||
+                if ((mAddPriceTotal == 1 && ((boolYM1 && (parmCodeContent == 135 || parmCodeContent == 136)) ||
                     (boolYM2 && (parmCodeContent == 1 || parmCodeContent == 2)) ||
                     (boolXM && (parmCodeContent == 133 || parmCodeContent == 134)) ||
                     (parmCodeContent != 135 && parmCodeContent != 136 && parmCodeContent != 1 && parmCodeContent != 2 && parmCodeContent != 133 && parmCodeContent != 134)))
-                    || kgq == 0)
+                    || mAddPriceTotal == 0)
                 {
                     // The else-if chain clears only one group. If several checkboxes are on,
                     // 135/136 takes precedence over 1/2, which takes precedence over 133/134.
-                    if (kgq == 1)
+                    if (mAddPriceTotal == 1)
                     {
                         //需要更新的公式置为空
                         if (boolYM1)
@@ -194,7 +194,7 @@ namespace ZalveZa.CM.ParmModule
                         }
                     }
                     //显示选中的公式参数
-                    if (kgp.Contains(bomParmCode.Trim()))
+                    if (m_IgnorSetTag.Contains(bomParmCode.Trim()))
                     {
                         if (TSParmDataSourceEvent != null)
                         {
@@ -212,28 +212,28 @@ namespace ZalveZa.CM.ParmModule
                         IndexSheetTable.Columns.Add("CurrentBOMParmCode", typeof(string));
                         IndexSheetTable.Columns.Add("IsWoodCalculate", typeof(bool));//本身木作计算
                         // The procedure takes a single-row table that carries the whole parameter
-                        // table, the header and current parameter IDs, and the kge flag.
+                        // table, the header and current parameter IDs, and the mLoading flag.
                         DataRow dr1 = IndexSheetTable.NewRow();
                         dr1["DTParmValue"] = dtParmValue;
                         dr1["BOMDoorHeaderID"] = mPageParam["BOMDoorHeaderID"];
                         dr1["CurrentBOMDoorParmID"] = row["BOMDoorParmID"];
                         dr1["CurrentBOMParmCode"] = bomParmCode;
-                        dr1["IsWoodCalculate"] = kge;
+                        dr1["IsWoodCalculate"] = mLoading;
                         IndexSheetTable.Rows.Add(dr1);
                         DataView dv = null;
                         DataSet ds = null;
                         PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001806, IndexSheetTable, ref dv, ref ds);
                         // Only the first result row is used. Each result column whose name is a
-                        // key in kgi is written into that editor's value, and other columns are
+                        // key in ParmEditors is written into that editor's value, and other columns are
                         // ignored.
                         if (dv != null && dv.Count > 0)
                         {
                             foreach (DataColumn column in dv.Table.Columns)
                             {
                                 string colName = column.ColumnName;
-                                if (kgi.ContainsKey(colName)) //在此类不显示的参数
+                                if (ParmEditors.ContainsKey(colName)) //在此类不显示的参数
                                 {
-                                    ((TSEditor)kgi[colName].EditControl).Value = dv[0][colName];
+                                    ((TSEditor)ParmEditors[colName].EditControl).Value = dv[0][colName];
                                 }
                             }
                         }

@@ -56,7 +56,7 @@ namespace ZalveZa.CM.ParmModule
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ClearParamValue()
 		{
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
 				if (parmEditor.GetParmEditor() is TSEditor)
@@ -117,7 +117,7 @@ namespace ZalveZa.CM.ParmModule
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetDefaultCustomSellBrand()
 		{
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
 				if (!(parmEditor.GetParmEditor() is TSEditor))
@@ -179,7 +179,7 @@ namespace ZalveZa.CM.ParmModule
 			}
 			// The id is rebuilt from the parsed long, so only digits reach the filter text.
 			dataView = (DataView)DBAccess.GetData(55201, "BOMHeaderID=" + bomHeaderID.ToString());
-			foreach (Control key in this.kgz.DictControlRect.Keys)
+			foreach (Control key in this.panelMove1.DictControlRect.Keys)
 			{
 				Control control = (Control)(key as TSParmEditor).GetParmEditor();
 				DataRow dataRow = control.Tag as DataRow;
@@ -255,7 +255,7 @@ namespace ZalveZa.CM.ParmModule
 				return;
 			}
 			dataView = (DataView)DBAccess.GetData(34901, "BOMDoorHeaderID=" + bomDoorHeaderID.ToString());
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				Control control2 = (Control)(control as TSParmEditor).GetParmEditor();
 				DataRow dataRow = control2.Tag as DataRow;
@@ -304,7 +304,7 @@ namespace ZalveZa.CM.ParmModule
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetParmEditorReadOnly(bool bolReadOnly)
 		{
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
 				if (!(parmEditor.GetParmEditor() is TSEditor))
@@ -328,7 +328,7 @@ namespace ZalveZa.CM.ParmModule
 			strCodes = "";
 			strValues = "";
 			strBOMDoorParmIsVerifyStr = "";
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
 				DataRow dataRow = ((Control)parmEditor.GetParmEditor()).Tag as DataRow;
@@ -385,7 +385,7 @@ namespace ZalveZa.CM.ParmModule
 		public void GetParmValuesDict(out Dictionary<string, string> dictValue)
 		{
 			dictValue = new Dictionary<string, string>();
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
 				DataRow dataRow = ((Control)parmEditor.GetParmEditor()).Tag as DataRow;

@@ -15,14 +15,12 @@ namespace ZalveZa.CM.ParmModule
 {
     public partial class TSParmPanelEx : TSAutoPanel
     {         
-        // Fields this class creates here, declared in no piece (lost with the designer piece).
-        private Dictionary<string, TSParmEditor> kgi;
             /// <summary>
             /// 设置Old Parameter控件值
             /// </summary>
             public void SetOldParamEditorValue(Dictionary<string, string> dictValue)
             {
-                 foreach (Control ctl in kgz.DictControlRect.Keys)
+                 foreach (Control ctl in panelMove1.DictControlRect.Keys)
                  {
                      Control editor = (ctl as TSParmEditor).TSParmIEditor;
                      DataRow dr;
@@ -65,7 +63,7 @@ namespace ZalveZa.CM.ParmModule
             {
                 // The map is rebuilt from scratch on every call, so it only ever holds the editors
                 // that are currently on the panel.
-                kgi = new Dictionary<string, TSParmEditor>();
+                ParmEditors = new Dictionary<string, TSParmEditor>();
 
                 //定义参数调整表的结构
                 #region 定义参数值结构
@@ -81,13 +79,13 @@ namespace ZalveZa.CM.ParmModule
                 dtParmValue.Columns.Add("UseSpecialParmFormula", typeof(bool));
                 #endregion
                 #region 参数值表格式化函数
-                foreach (Control ctl in kgz.DictControlRect.Keys)
+                foreach (Control ctl in panelMove1.DictControlRect.Keys)
                 {
                     TSParmEditor parmEctl = ctl as TSParmEditor;
                     DataRow dr = parmEctl.TSParmIEditor.Tag as DataRow;
                     // Codes are trimmed before use as keys, so codes that differ only by trailing
                     // spaces collide, and Add throws on the second one.
-                    kgi.Add(dr["BOMParmCode"].ToString().TrimEnd(), parmEctl);
+                    ParmEditors.Add(dr["BOMParmCode"].ToString().TrimEnd(), parmEctl);
                     DataRow newRow = dtParmValue.NewRow();
                     newRow["BOMDoorParmID"] = dr["BOMDoorParmID"];
                     newRow["BOMParmCode"] = dr["BOMParmCode"];
@@ -131,11 +129,11 @@ namespace ZalveZa.CM.ParmModule
                 strMsg = "";
                 bool bFlag = true;
                 // A null or empty layout counts as valid and leaves strMsg empty.
-                if (kgz.DictControlRect != null)
+                if (panelMove1.DictControlRect != null)
                 {
-                    if (kgz.DictControlRect.Keys.Count > 0)
+                    if (panelMove1.DictControlRect.Keys.Count > 0)
                     {
-                        foreach (Control ctl in kgz.DictControlRect.Keys)
+                        foreach (Control ctl in panelMove1.DictControlRect.Keys)
                         {
                             TSParmEditor pEctl = ctl as TSParmEditor;
                             if (pEctl.TSParmIEditor is TSEditor)
@@ -190,10 +188,10 @@ namespace ZalveZa.CM.ParmModule
         {
            try
             {
-                kjs(kgz);
-                kpx(kgz);
-                kgx.Visible = true;
-                kgw.Visible = false;
+                kjs(panelMove1);
+                kpx(panelMove1);
+                linkLabel2.Visible = true;
+                linkLabel1.Visible = false;
                 ChangeEditorMode(EditorMode.Edit);
             }
             catch (Exception ex)
@@ -203,8 +201,8 @@ namespace ZalveZa.CM.ParmModule
            finally
            {
                //重新布局
-               kkm(kgz, false);
-               kkn(kgz);
+               kkm(panelMove1, false);
+               kkn(panelMove1);
 
            }
         }
@@ -229,8 +227,8 @@ namespace ZalveZa.CM.ParmModule
             finally
             {
                 //重新布局
-                kkm(kgz, false);
-                kkn(kgz);
+                kkm(panelMove1, false);
+                kkn(panelMove1);
 
             }
         }
@@ -242,22 +240,22 @@ namespace ZalveZa.CM.ParmModule
         {
             try
             {
-                kjs(kgz);
+                kjs(panelMove1);
                 // Layout changes are discarded without asking only when the save link is hidden.
                 // Otherwise they are discarded only if the user answers Yes.
-                if (!kha.Visible || kpz("当前参数控件设置未保存，是否继续取消修改？") == DialogResult.Yes)
+                if (!linkLabel4.Visible || kpz("当前参数控件设置未保存，是否继续取消修改？") == DialogResult.Yes)
                 {
-                    kqa(kgz);
-                    kgn = false;
+                    kqa(panelMove1);
+                    mIsShowManual = false;
                 }
                 //设置取消按钮可见性为False
-                kgx.Visible = false;
-                kgw.Visible = true;
-                kha.Visible = false;
-                kgy.Visible = false;
+                linkLabel2.Visible = false;
+                linkLabel1.Visible = true;
+                linkLabel4.Visible = false;
+                linkLabel3.Visible = false;
 
-                kkr(kgs);
-                kkr(kgr);
+                kkr(dicParmDelLikePrice);
+                kkr(dicParmDelLikeUnitPrice);
 
                 //设置编辑模式
                 ChangeEditorMode(EditorMode.Common);
@@ -271,8 +269,8 @@ namespace ZalveZa.CM.ParmModule
             finally
             {
                 //设置布局
-                kkm(kgz, false);
-                kkn(kgz);
+                kkm(panelMove1, false);
+                kkn(panelMove1);
             }
 
         }
@@ -283,17 +281,17 @@ namespace ZalveZa.CM.ParmModule
         /// <param name="eEditorMode">编辑模式</param>
         public void ChangeEditorMode(EditorMode eEditorMode)
         {
-            kgk = eEditorMode;
+            mEditorMode = eEditorMode;
             switch (eEditorMode)
             {
                 case EditorMode.Common:
                     //当为普通模式时隐藏保存取消控件
                     this.Height -= 35;
-                    khb.Height = 0;
-                    khb.Visible = false;
+                    panel2.Height = 0;
+                    panel2.Visible = false;
                     // The reported height adds 10 in view mode and 40 in edit mode. The extra 30
                     // roughly covers the 35-pixel strip.
-                    TSPanelParmHeightArgs hArgs = new TSPanelParmHeightArgs(kqc(kgz) + 10);
+                    TSPanelParmHeightArgs hArgs = new TSPanelParmHeightArgs(kqc(panelMove1) + 10);
                     OnTSPanelParmHeightChanged(hArgs);
                     break;
                 case EditorMode.Edit:
@@ -301,14 +299,14 @@ namespace ZalveZa.CM.ParmModule
                 default:
                     //当为编辑模式时显示保存取消控件
                     this.Height += 35;
-                    khb.Height = 35;
-                    khb.Visible = true;
-                    TSPanelParmHeightArgs heightArgs = new TSPanelParmHeightArgs(kqc(kgz) + 40);
+                    panel2.Height = 35;
+                    panel2.Visible = true;
+                    TSPanelParmHeightArgs heightArgs = new TSPanelParmHeightArgs(kqc(panelMove1) + 40);
                     OnTSPanelParmHeightChanged(heightArgs);
                     break;
             }
             // The mode is passed on to the editors only after the panel height has changed.
-            kqe(kgz, eEditorMode);
+            kqe(panelMove1, eEditorMode);
         }
         #endregion 
         #region 获取已保存参数事件
@@ -356,9 +354,9 @@ namespace ZalveZa.CM.ParmModule
             try
             {
                 //设置参数高度
-                kgz.Height = (e.RowCount) * kgm;
+                panelMove1.Height = (e.RowCount) * mShowCADBtnCount;
                 // The extra 40 matches the edit-mode allowance used in ChangeEditorMode.
-                int nPanelHeight = kqc(kgz) + 40;
+                int nPanelHeight = kqc(panelMove1) + 40;
                 TSPanelParmHeightArgs args = new TSPanelParmHeightArgs(nPanelHeight);
                 OnTSPanelParmHeightChanged(args);
             }
@@ -405,12 +403,12 @@ namespace ZalveZa.CM.ParmModule
         {
             //保存参数
             khq();
-            kkr(kgs);
-            kkr(kgr);
-            kha.Visible = false;
-            kgy.Visible = false;
-            kgn = false;
-            kpx(kgz);
+            kkr(dicParmDelLikePrice);
+            kkr(dicParmDelLikeUnitPrice);
+            linkLabel4.Visible = false;
+            linkLabel3.Visible = false;
+            mIsShowManual = false;
+            kpx(panelMove1);
         }
 
         #endregion 
@@ -424,17 +422,17 @@ namespace ZalveZa.CM.ParmModule
         {
             try
             {
-                kjs(kgz);
+                kjs(panelMove1);
                 // Unlike DisableEditMode, this always asks before discarding, and on No it keeps
                 // the edit state and visible links.
                 if (kpz("当前参数控件设置未保存，是否继续取消修改？") == DialogResult.Yes)
                 {
-                    kqa(kgz);
-                    kkr(kgs);
-                    kkr(kgr);
-                    kha.Visible = false;
-                    kgy.Visible = false;
-                    kgn = false;
+                    kqa(panelMove1);
+                    kkr(dicParmDelLikePrice);
+                    kkr(dicParmDelLikeUnitPrice);
+                    linkLabel4.Visible = false;
+                    linkLabel3.Visible = false;
+                    mIsShowManual = false;
                 }                
             }
             catch (Exception ex)
@@ -444,8 +442,8 @@ namespace ZalveZa.CM.ParmModule
             finally 
             {
                 //重新布局
-                kkm(kgz, false);
-                kkn(kgz);
+                kkm(panelMove1, false);
+                kkn(panelMove1);
 
             }
         }
@@ -462,10 +460,10 @@ namespace ZalveZa.CM.ParmModule
             {                
                 // Marking the panel as modified shows the save and cancel links, so the next
                 // cancel will ask for confirmation.
-                kgn = true;
+                mIsShowManual = true;
                 //设置保存取消参数编辑可见性为True
-                kha.Visible = true;
-                kgy.Visible = true;
+                linkLabel4.Visible = true;
+                linkLabel3.Visible = true;
             }
             catch (Exception ex)
             {
@@ -526,7 +524,7 @@ namespace ZalveZa.CM.ParmModule
         private string GetAlreadySelectedParmValueIDList()
         {
             string strIDList = "";
-            foreach (KeyValuePair<Control, MyRectangle> kvp in kgz.DictControlRect)
+            foreach (KeyValuePair<Control, MyRectangle> kvp in panelMove1.DictControlRect)
             {
                 DataRow dr = (kvp.Key as TSParmEditor).TSParmIEditor.Tag as DataRow;
                 // Parameters without a saved ID are left out of the list. For IDs 5 and 9 the
@@ -552,12 +550,12 @@ namespace ZalveZa.CM.ParmModule
                 string strMatchKey = "ParmCode" + strNowParmCode;
                 // The key is the trimmed code prefixed with "ParmCode", so a parameter already on
                 // the panel is not added again.
-                if (!kgr.ContainsKey(strMatchKey))
+                if (!dicParmDelLikeUnitPrice.ContainsKey(strMatchKey))
                 {
                     ITSEditor itsEditor = khv(newDr);
                     // The editor is registered before its wrapper is built. An editor of an
                     // unhandled type stays in the dictionary but never appears on the panel.
-                    kgr.Add(strMatchKey, itsEditor);
+                    dicParmDelLikeUnitPrice.Add(strMatchKey, itsEditor);
 
                     TSParmEditor tsParmEditor = null;
                     // Editors that can be calculated get a blue caption.
@@ -589,14 +587,14 @@ namespace ZalveZa.CM.ParmModule
                         tsParmEditor.EditParamClick += new TSParmEditor.EditParamEventHandler(khs);
                         tsParmEditor.EditParamLimitClick += new TSParmEditor.EditParamEventHandler(khu);
                         // New editors are inserted at position 2 and not appended at the end.
-                        kgz.InsertNewControl(tsParmEditor, 2);                        
+                        panelMove1.InsertNewControl(tsParmEditor, 2);                        
                     }
                 }
             }
             // The save and cancel links are shown even when every selected parameter was already
             // present.
-            kha.Visible = true;
-            kgy.Visible = true;
+            linkLabel4.Visible = true;
+            linkLabel3.Visible = true;
             kiu();
         }
         #endregion
@@ -610,41 +608,41 @@ namespace ZalveZa.CM.ParmModule
         {
             try
             {                
-                kjs(kgz);                
+                kjs(panelMove1);                
                 TSParmEditor rParm = (TSParmEditor)sender;
                 // Both branches remove the editor from the layout maps and mark the panel as
                 // modified. Only a non-null result also shifts the following controls to the
                 // right.
-                Control removedParm = kqi(kgz, rParm, true);
+                Control removedParm = kqi(panelMove1, rParm, true);
                 if (removedParm != null)
                 {
                     // Nothing happens if the editor is no longer in the layout, so a repeated
                     // remove event has no effect.
-                    if (kgz.DictControlRect.ContainsKey(rParm))
+                    if (panelMove1.DictControlRect.ContainsKey(rParm))
                     {
-                        MyRectangle mr = kgz.DictControlRect[rParm];
-                        kgz.DictControlRect.Remove(rParm);
-                        kqj(kju(kgz), rParm);
+                        MyRectangle mr = panelMove1.DictControlRect[rParm];
+                        panelMove1.DictControlRect.Remove(rParm);
+                        kqj(kju(panelMove1), rParm);
                         // The index entry is removed using the rectangle read before the editor's
                         // own entry was deleted.
-                        kgz.DictCtlIndex.Remove(mr.Index);
-                        kmv(kgz, removedParm, mr.Row, mr.Column, MoveForward.Right);
-                        kha.Visible = true;
-                        kgy.Visible = true;
-                        kgn = true;
+                        panelMove1.DictCtlIndex.Remove(mr.Index);
+                        kmv(panelMove1, removedParm, mr.Row, mr.Column, MoveForward.Right);
+                        linkLabel4.Visible = true;
+                        linkLabel3.Visible = true;
+                        mIsShowManual = true;
                     }
                 }
                 else
                 {
-                    if (kgz.DictControlRect.ContainsKey(rParm))
+                    if (panelMove1.DictControlRect.ContainsKey(rParm))
                     {
-                        MyRectangle mr = kgz.DictControlRect[rParm];
-                        kgz.DictControlRect.Remove(rParm);
-                        kqj(kju(kgz), rParm);
-                        kgz.DictCtlIndex.Remove(mr.Index);
-                        kha.Visible = true;
-                        kgy.Visible = true;
-                        kgn = true;
+                        MyRectangle mr = panelMove1.DictControlRect[rParm];
+                        panelMove1.DictControlRect.Remove(rParm);
+                        kqj(kju(panelMove1), rParm);
+                        panelMove1.DictCtlIndex.Remove(mr.Index);
+                        linkLabel4.Visible = true;
+                        linkLabel3.Visible = true;
+                        mIsShowManual = true;
                     }
                 }    
             }
@@ -654,8 +652,8 @@ namespace ZalveZa.CM.ParmModule
             }
             finally
             {
-                kkm(kgz, false);
-                kkn(kgz);
+                kkm(panelMove1, false);
+                kkn(panelMove1);
             }
         }
         #endregion

@@ -79,9 +79,9 @@ namespace ZalveZa.CM.ParmModule
                     }
                 }
             }
-            // kgp is replaced with a new list holding each referenced code once, lower-cased, in
+            // m_IgnorSetTag is replaced with a new list holding each referenced code once, lower-cased, in
             // first-seen order across all formulas.
-            kgp = list;
+            m_IgnorSetTag = list;
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         private void ChangeEditorEnable(int loadStep, bool enableIfSpecial)
         {
-            if (!kge)
+            if (!mLoading)
             {
                 return;
             }
@@ -126,7 +126,7 @@ namespace ZalveZa.CM.ParmModule
             bool checkOn132 = loadStep == 132 && enableIfSpecial;
             bool checkOn131 = loadStep == 131 && enableIfSpecial;
 
-            foreach (var pair in kgh)
+            foreach (var pair in mParmDict)
             {
                 DataRow row = null;
 
@@ -145,7 +145,7 @@ namespace ZalveZa.CM.ParmModule
                     row = ((TSCheckBox)editor).DataSource as DataRow;
                 }
 
-                // Assumes every editor in kgh is bound to a DataRow. An editor of some other type
+                // Assumes every editor in mParmDict is bound to a DataRow. An editor of some other type
                 // leaves row null.
                 int paramCode = row["ParmCodeContent"] != DBNull.Value ? GlobalUtils.Convert_To_Int(row["ParmCodeContent"].ToString().Trim()) : 0;
 
@@ -181,10 +181,10 @@ namespace ZalveZa.CM.ParmModule
         {
             Dictionary<int, ITSEditor> editorList = null;
 
-            if (kge)
+            if (mLoading)
             {
                 editorList = new Dictionary<int, ITSEditor>();
-                foreach (var pair in kgh)
+                foreach (var pair in mParmDict)
                 {
                     DataRow row = null;
                     ITSEditor editor = pair.Value;
@@ -238,15 +238,15 @@ namespace ZalveZa.CM.ParmModule
             // The cache key joins header ID and parameter ID, for example header 12 and parameter
             // 345 give "12,345".
             string cacheKey = doorHeaderId + "," + parmId;
-            // The lock serialises the remove-then-add on khh, so two callers cannot both add the
+            // The lock serialises the remove-then-add on mParmValueCache, so two callers cannot both add the
             // same key.
-            lock (khh)
+            lock (mParmValueCache)
             {
-                if (khh.ContainsKey(cacheKey))
+                if (mParmValueCache.ContainsKey(cacheKey))
                 {
-                    khh.Remove(cacheKey);
+                    mParmValueCache.Remove(cacheKey);
                 }
-                if (!khh.ContainsKey(cacheKey))
+                if (!mParmValueCache.ContainsKey(cacheKey))
                 {
                     DataView dvTemp = (DataView)FltParamTableView(TSApplicationDBCommon.TSBD.BOM_DPA_DAT_EaveParmVar, new StringBuilder()
                         .AppendFormat("BOMDoorParmID={0} and BOMDoorHeaderID={1}", parmId, doorHeaderId).ToString());
@@ -268,7 +268,7 @@ namespace ZalveZa.CM.ParmModule
                             }
                         }
 
-                        khh.Add(cacheKey, new StringBuilder()
+                        mParmValueCache.Add(cacheKey, new StringBuilder()
                             .AppendFormat("NCodeItemID in ({0})", temp).ToString());
 
                     }
@@ -289,14 +289,14 @@ namespace ZalveZa.CM.ParmModule
                         }
                         if (string.Empty != temp)
                         {
-                            khh.Add(cacheKey, new StringBuilder()
+                            mParmValueCache.Add(cacheKey, new StringBuilder()
                                 .AppendFormat("NCodeItemID in ({0})", temp).ToString());
                         }
                         else
                         {
                             // "0<>0" is a filter that is never true, so an empty source gives an
                             // empty selection instead of every item.
-                            khh.Add(cacheKey, "0<>0");
+                            mParmValueCache.Add(cacheKey, "0<>0");
                         }
                     }
                     else
@@ -320,12 +320,12 @@ namespace ZalveZa.CM.ParmModule
 
                         if (string.Empty != temp)
                         {
-                            khh.Add(cacheKey, new StringBuilder()
+                            mParmValueCache.Add(cacheKey, new StringBuilder()
                                 .AppendFormat("NCodeItemID in ({0})", temp).ToString());
                         }
                         else
                         {
-                            khh.Add(cacheKey, "0<>0");
+                            mParmValueCache.Add(cacheKey, "0<>0");
                         }
                     }
                 }
@@ -347,9 +347,9 @@ namespace ZalveZa.CM.ParmModule
 
             var key = doorHeaderId + "," + parmId;
 
-            if (khh.ContainsKey(key))
+            if (mParmValueCache.ContainsKey(key))
             {
-                return khh[key];
+                return mParmValueCache[key];
             }
             else
             {
