@@ -20,8 +20,6 @@ namespace ZalveZa.CM.ParmModule
 {
     public partial class TSBillParmPanelEx : TSAutoPanel
     {
-        // Fields this class creates here, declared in no piece (lost with the designer piece).
-        private Dictionary<long, object> jjn;
         #region 功能区
         /// <summary>
         /// 计算门价格数量
@@ -125,14 +123,14 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         private void SaveParmValues()
         {
-            jjn = new Dictionary<long, object>();
-            foreach (Control ctrl in jjx.Controls)
+            mdicNCodeID_Thickness = new Dictionary<long, object>();
+            foreach (Control ctrl in panelEx_ParmsTop.Controls)
             {
                 DataRow drParm = ctrl.Tag as DataRow;
                 long parmId = Convert.ToInt64(drParm["BOMDoorParmID"]);
                 // Several controls can share one parameter ID; only the first control's value is
                 // kept.
-                if (jjn.ContainsKey(parmId))
+                if (mdicNCodeID_Thickness.ContainsKey(parmId))
                 {
                     continue;
                 }
@@ -147,7 +145,7 @@ namespace ZalveZa.CM.ParmModule
                 {
                     value = ((TSCheckBox)ctrl).Checked ? "1" : "0";
                 }
-                jjn.Add(parmId, value);
+                mdicNCodeID_Thickness.Add(parmId, value);
             }
         }
 
@@ -156,16 +154,16 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         private void RestoreParmValues()
         {
-            foreach (Control ctrl in jjx.Controls)
+            foreach (Control ctrl in panelEx_ParmsTop.Controls)
             {
                 DataRow drParm = ctrl.Tag as DataRow;
                 long parmId = Convert.ToInt64(drParm["BOMDoorParmID"]);
                 // Controls with no saved value keep their current value.
-                if (!jjn.ContainsKey(parmId))
+                if (!mdicNCodeID_Thickness.ContainsKey(parmId))
                 {
                     continue;
                 }
-                object value = jjn[parmId];
+                object value = mdicNCodeID_Thickness[parmId];
                 if (ctrl is TSEditor)
                 {
                     ((TSEditor)ctrl).Value = value;
@@ -200,9 +198,9 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         public bool IsApproved
         {
-            get { return this.jkh; }
+            get { return this.DataBinded; }
             // The link is shown only while the order is not approved.
-            set { this.jkh = value; jjr.Visible = !this.jkh; }
+            set { this.DataBinded = value; llSaveAsTemplet.Visible = !this.DataBinded; }
         }
 
         /// <summary>
@@ -210,15 +208,15 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         public void HiddenParmSetting()
         {
-            jju.Visible = false;
-            jjv.Visible = false;
-            jjw.Visible = false;
-            jjy.Visible = false;
-            jjs.Visible = false;
-            jjr.Visible = false;
-            jkb.Visible = false;
-            jjt.Visible = false;
-            jka.Visible = false;
+            llCheckNone.Visible = false;
+            llRestoreParamDefault.Visible = false;
+            llClearParams.Visible = false;
+            llViewParmSQL.Visible = false;
+            llLoadTemplet.Visible = false;
+            llSaveAsTemplet.Visible = false;
+            llSelect.Visible = false;
+            llCheckAll.Visible = false;
+            billParamBase.Visible = false;
         }
         #endregion
 
@@ -234,11 +232,11 @@ namespace ZalveZa.CM.ParmModule
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
-            // jki is disposed only on explicit disposal, before the base class releases its own
+            // components is disposed only on explicit disposal, before the base class releases its own
             // resources.
-            if (disposing && jki != null)
+            if (disposing && components != null)
             {
-                jki.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -16,17 +16,15 @@ namespace ZalveZa.CM.ParmModule
 {
   public partial class TSBillParmPanelEx : TSAutoPanel
   {
-        // Fields this class creates here, declared in no piece (lost with the designer piece).
-        private Dictionary<string, ITSEditor> jjb;
     public void BeginInitEditor()
     {
-      this.jjb = new Dictionary<string, ITSEditor>();
+      this._dic_Param_Editor = new Dictionary<string, ITSEditor>();
       if (this.mPageParam.ContainsKey("BOMDoorHeaderID"))
       {
         long doorHeaderId = long.Parse(this.mPageParam["BOMDoorHeaderID"]);
         if (doorHeaderId == 0L)
           return;
-        this.jja = this.GetBillParmData(doorHeaderId);
+        this._dataViewBillParms = this.GetBillParmData(doorHeaderId);
       }
       else
       {
@@ -35,12 +33,12 @@ namespace ZalveZa.CM.ParmModule
         long groupHeaderId = long.Parse(this.mPageParam["DoorParmGroupHeaderID"]);
         if (groupHeaderId == 0L)
           return;
-        this.jja = this.GetBillParmDataByGroup(groupHeaderId);
+        this._dataViewBillParms = this.GetBillParmDataByGroup(groupHeaderId);
       }
-      if (this.jje == TSBillParmPanelEx.EditorMode.Edit)
+      if (this._Mode == TSBillParmPanelEx.EditorMode.Edit)
         this.PerformChangeToCommonClick();
       this.ClearAllControls();
-      this.DisPlayTSPanelEditor(this.jja);
+      this.DisPlayTSPanelEditor(this._dataViewBillParms);
     }
 
     private void PerformChangeToCommonClick(object sender, EventArgs e)
@@ -49,9 +47,9 @@ namespace ZalveZa.CM.ParmModule
 
     public void ClearAllControls()
     {
-      if (this.jjb != null)
-        this.jjb.Clear();
-      this.jjx.Controls.Clear();
+      if (this._dic_Param_Editor != null)
+        this._dic_Param_Editor.Clear();
+      this.panelEx_ParmsTop.Controls.Clear();
     }
 
     public List<ITSEditor> ParmEditorCollection
@@ -59,7 +57,7 @@ namespace ZalveZa.CM.ParmModule
       get
       {
         List<ITSEditor> list = new List<ITSEditor>();
-        foreach (KeyValuePair<string, ITSEditor> keyValuePair in this.jjb)
+        foreach (KeyValuePair<string, ITSEditor> keyValuePair in this._dic_Param_Editor)
           list.Add(keyValuePair.Value);
         return list;
       }
@@ -69,11 +67,11 @@ namespace ZalveZa.CM.ParmModule
     {
       get
       {
-        return this.jkc;
+        return this.mSavePath;
       }
       set
       {
-        this.jkc = value;
+        this.mSavePath = value;
       }
     }
 
@@ -81,11 +79,11 @@ namespace ZalveZa.CM.ParmModule
     {
       get
       {
-        return this.jkd;
+        return this.miGroupPanelCount;
       }
       set
       {
-        this.jkd = value;
+        this.miGroupPanelCount = value;
       }
     }
 
@@ -93,7 +91,7 @@ namespace ZalveZa.CM.ParmModule
     {
       set
       {
-        this.jix = value;
+        this._DisplayExpandGridPanel = value;
       }
     }
 
@@ -101,7 +99,7 @@ namespace ZalveZa.CM.ParmModule
     {
       get
       {
-        return this.jjh;
+        return this._ShowItemIndex;
       }
     }
 
@@ -109,7 +107,7 @@ namespace ZalveZa.CM.ParmModule
     {
       set
       {
-        this.jjf = value;
+        this._ScrollToTop = value;
       }
     }
 
@@ -117,9 +115,9 @@ namespace ZalveZa.CM.ParmModule
     {
       set
       {
-        this.jjr.Visible = value;
-        this.jjt.Visible = value;
-        this.jjs.Visible = value;
+        this.llSaveAsTemplet.Visible = value;
+        this.llCheckAll.Visible = value;
+        this.llLoadTemplet.Visible = value;
       }
     }
 
@@ -129,17 +127,17 @@ namespace ZalveZa.CM.ParmModule
       {
         if (value == "")
         {
-          this.jjq.Text = "";
+          this.gpOriClassParms.Text = "";
           return;
         }
-        this.jjq.Text = value;
-        this.jjy.Location = new Point(this.jjy.Location.X + 400, this.jjy.Location.Y);
-        this.jju.Location = new Point(this.jju.Location.X + 400, this.jju.Location.Y);
-        this.jjv.Location = new Point(this.jjv.Location.X + 400, this.jjv.Location.Y);
-        this.jjw.Location = new Point(this.jjw.Location.X + 400, this.jjw.Location.Y);
-        this.jjs.Location = new Point(this.jjs.Location.X + 400, this.jjs.Location.Y);
-        this.jjr.Location = new Point(this.jjr.Location.X + 400, this.jjr.Location.Y);
-        this.jjt.Location = new Point(this.jjt.Location.X + 400, this.jjt.Location.Y);
+        this.gpOriClassParms.Text = value;
+        this.llViewParmSQL.Location = new Point(this.llViewParmSQL.Location.X + 400, this.llViewParmSQL.Location.Y);
+        this.llCheckNone.Location = new Point(this.llCheckNone.Location.X + 400, this.llCheckNone.Location.Y);
+        this.llRestoreParamDefault.Location = new Point(this.llRestoreParamDefault.Location.X + 400, this.llRestoreParamDefault.Location.Y);
+        this.llClearParams.Location = new Point(this.llClearParams.Location.X + 400, this.llClearParams.Location.Y);
+        this.llLoadTemplet.Location = new Point(this.llLoadTemplet.Location.X + 400, this.llLoadTemplet.Location.Y);
+        this.llSaveAsTemplet.Location = new Point(this.llSaveAsTemplet.Location.X + 400, this.llSaveAsTemplet.Location.Y);
+        this.llCheckAll.Location = new Point(this.llCheckAll.Location.X + 400, this.llCheckAll.Location.Y);
       }
     }
 
@@ -147,7 +145,7 @@ namespace ZalveZa.CM.ParmModule
     {
       set
       {
-        this.jjr.Visible = value;
+        this.llSaveAsTemplet.Visible = value;
       }
     }
 
@@ -155,7 +153,7 @@ namespace ZalveZa.CM.ParmModule
     {
       get
       {
-        return this.jke;
+        return this.mdic_NCodeGroup_Class_Dtable;
       }
     }
 
@@ -212,9 +210,9 @@ namespace ZalveZa.CM.ParmModule
       dtParm.Columns.Add("RowIndex", typeof (int));
       dtParm.Columns.Add("ColumnIndex", typeof (int));
       dtParm.Columns.Add("UseSpecialParmFormula", typeof (int));
-      foreach (Control control in this.jjx.Controls)
+      foreach (Control control in this.panelEx_ParmsTop.Controls)
       {
-        this.jjx.GetControlPosition(control, ref columnIndex, ref rowIndex, ref width, ref height);
+        this.panelEx_ParmsTop.GetControlPosition(control, ref columnIndex, ref rowIndex, ref width, ref height);
         DataRow drEditor = control.Controls[control.Controls.Count - 1].Tag as DataRow;
         DataRow drParm = dtParm.NewRow();
         drParm["BOMDoorParmID"] = drEditor["BOMDoorParmID"];
@@ -235,8 +233,8 @@ namespace ZalveZa.CM.ParmModule
       dataTable.Rows.Add(dataRow);
       dataTable.AcceptChanges();
       PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001207, dataTable, ref data1, ref data2);
-      this.jjm.Clear();
-      this.jjl.Clear();
+      this.mdicNCStructParam_Editor.Clear();
+      this.mdicSLParam_Editor.Clear();
     }
 
     private void DisPlayTSPanelEditor(DataView dvParmEditor)
@@ -247,7 +245,7 @@ namespace ZalveZa.CM.ParmModule
       Control control;
       try
       {
-        this.jjb.Clear();
+        this._dic_Param_Editor.Clear();
         dvParmEditor.Sort = "EditorRow ASC,EditorColumn ASC";
         int num1 = 0;
         int num2 = 0;
@@ -262,9 +260,9 @@ namespace ZalveZa.CM.ParmModule
             num5 = 1;
         }
         this.Height = num5 * 36;
-        this.jjx.Controls.Clear();
-        this.jjx.BeginRefresh(false);
-        this.jjx.BeginInit();
+        this.panelEx_ParmsTop.Controls.Clear();
+        this.panelEx_ParmsTop.BeginRefresh(false);
+        this.panelEx_ParmsTop.BeginInit();
         foreach (DataRowView view1 in dvParmEditor)
         {
           parmCode = view1["BOMParmCode"].ToString().TrimEnd();
@@ -273,10 +271,10 @@ namespace ZalveZa.CM.ParmModule
           num2 = int.Parse(view1["EditorColumn"].ToString());
           num3 = int.Parse(view1["EditorWidth"].ToString());
           num4 = int.Parse(view1["EditorHeight"].ToString());
-          if (this.jjb.ContainsKey(key))
+          if (this._dic_Param_Editor.ContainsKey(key))
             continue;
           editor = this.CreateParmEditor(view1.Row);
-          this.jjb.Add(key, editor);
+          this._dic_Param_Editor.Add(key, editor);
           control = (Control) null;
           if (editor is ITSEditorNew)
           {
@@ -296,12 +294,12 @@ namespace ZalveZa.CM.ParmModule
           {
             control = (Control) (TSCheckBox) editor;
           }
-          this.jjx.Controls.Add(control);
+          this.panelEx_ParmsTop.Controls.Add(control);
           control.Margin = new Padding(0);
           control.Height = 20;
-          this.jjx.AddControlToGroupBox(control, num2, num1, num3, num4);
+          this.panelEx_ParmsTop.AddControlToGroupBox(control, num2, num1, num3, num4);
         }
-        if (this.jiy)
+        if (this._DisplayExpandPanelInvoker)
           this.ClearAllUseParmFormula();
         this.CaculateParmValue();
         this.ChangeEditorMode(TSBillParmPanelEx.EditorMode.Common);
@@ -311,8 +309,8 @@ namespace ZalveZa.CM.ParmModule
       }  
       finally
       {
-        this.jjx.EndInit();
-        this.jjx.EndRefresh();
+        this.panelEx_ParmsTop.EndInit();
+        this.panelEx_ParmsTop.EndRefresh();
       }
     }
 

@@ -30,7 +30,7 @@ namespace ZalveZa.CM.ParmModule
                 string strControlValue = "";
                 string strPartValue = "";
                 string caption = tag["BOMParmCode"].ToString().Trim();
-                foreach (Control ctlParent in this.jjx.Controls)
+                foreach (Control ctlParent in this.panelEx_ParmsTop.Controls)
                 {
                     if (ctlParent == null)
                     {
@@ -93,7 +93,7 @@ namespace ZalveZa.CM.ParmModule
                 DataTable dataTable;
                 this.GetParmValueTable(out dataTable);
                 int parmCodeContent = (tag["ParmCodeContent"] != DBNull.Value) ? Convert.ToInt32(tag["ParmCodeContent"].ToString().Trim()) : 0;
-                if (this.jjk == 1L)
+                if (this.mlSelectItemId == 1L)
                 {
                     // The stored-procedure refresh runs only when the edited parameter's content
                     // code is gated by its checkbox: 135/136 need the 132 box, 1/2 need the 131
@@ -131,9 +131,9 @@ namespace ZalveZa.CM.ParmModule
                                 row["BOMDoorParmFormula"] = "";
                             }
                         }
-                        // Codes are matched upper-cased, so the list held in jjj is expected to
+                        // Codes are matched upper-cased, so the list held in _liSLParamCode is expected to
                         // contain upper-case codes.
-                        if (this.jjj.Contains(caption.ToUpper()))
+                        if (this._liSLParamCode.Contains(caption.ToUpper()))
                         {
                             if (this.TSParmDataSourceEvent != null)
                             {
@@ -154,29 +154,29 @@ namespace ZalveZa.CM.ParmModule
                             row4["BOMDoorHeaderID"] = ((Dictionary<string, string>) this.mPageParam)["BOMDoorHeaderID"];
                             row4["CurrentBOMDoorParmID"] = tag["BOMDoorParmID"];
                             row4["CurrentBOMParmCode"] = caption;
-                            row4["IsWoodCalculate"] = this.jiy;
+                            row4["IsWoodCalculate"] = this._DisplayExpandPanelInvoker;
                             table.Rows.Add(row4);
                             DataView bindingSource = null;
                             DataSet data = null;
                             PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001806, table, ref bindingSource, ref data);
                             // Only the first returned row is applied, and only to columns that
-                            // name an editor in jjc; other columns are ignored.
+                            // name an editor in _dic_Param_ExpandControl; other columns are ignored.
                             if ((bindingSource != null) && (bindingSource.Count > 0))
                             {
                                 foreach (DataColumn column in bindingSource.Table.Columns)
                                 {
-                                    if (this.jjc.ContainsKey(column.ColumnName))
+                                    if (this._dic_Param_ExpandControl.ContainsKey(column.ColumnName))
                                     {
-                                        ((TSEditor) this.jjc[column.ColumnName]).EditValue = bindingSource[0][column.ColumnName];
+                                        ((TSEditor) this._dic_Param_ExpandControl[column.ColumnName]).EditValue = bindingSource[0][column.ColumnName];
                                     }
                                 }
                             }
                         }
                     }
                 }
-                // When jjk is 0 the refresh runs for every listed code without the checkbox gate;
-                // for any other value of jjk besides 0 and 1 it never runs.
-                if ((this.jjk == 0L) && this.jjj.Contains(caption.ToUpper()))
+                // When mlSelectItemId is 0 the refresh runs for every listed code without the checkbox gate;
+                // for any other value of mlSelectItemId besides 0 and 1 it never runs.
+                if ((this.mlSelectItemId == 0L) && this._liSLParamCode.Contains(caption.ToUpper()))
                 {
                     if (this.TSParmDataSourceEvent != null)
                     {
@@ -194,7 +194,7 @@ namespace ZalveZa.CM.ParmModule
                     row4["BOMDoorHeaderID"] = ((Dictionary<string, string>) this.mPageParam)["BOMDoorHeaderID"];
                     row4["CurrentBOMDoorParmID"] = tag["BOMDoorParmID"];
                     row4["CurrentBOMParmCode"] = caption;
-                    row4["IsWoodCalculate"] = this.jiy;
+                    row4["IsWoodCalculate"] = this._DisplayExpandPanelInvoker;
                     table.Rows.Add(row4);
                     DataView bindingSource = null;
                     DataSet data = null;
@@ -203,9 +203,9 @@ namespace ZalveZa.CM.ParmModule
                     {
                         foreach (DataColumn column in bindingSource.Table.Columns)
                         {
-                            if (this.jjc.ContainsKey(column.ColumnName))
+                            if (this._dic_Param_ExpandControl.ContainsKey(column.ColumnName))
                             {
-                                ((TSEditor) this.jjc[column.ColumnName]).EditValue = bindingSource[0][column.ColumnName];
+                                ((TSEditor) this._dic_Param_ExpandControl[column.ColumnName]).EditValue = bindingSource[0][column.ColumnName];
                             }
                         }
                     }
@@ -326,7 +326,7 @@ namespace ZalveZa.CM.ParmModule
             // checkboxes are skipped here because only TSEditor controls are read.
             string strWValue = "0";
             string strHValue = "0";
-            foreach (Control control in this.jjx.Controls)
+            foreach (Control control in this.panelEx_ParmsTop.Controls)
             {
                 TSEditor editor = control as TSEditor;
                 if (editor == null)

@@ -250,20 +250,20 @@ namespace ZalveZa.CM.ParmModule
                 string condition = "";
                 string is1 = dooritemhaderid + "," + dooritemid;
 
-                // The jkg cache is keyed by "headerId,parmId", e.g. header 12 with parameter 7
+                // The mCurrentParamList cache is keyed by "headerId,parmId", e.g. header 12 with parameter 7
                 // gives "12,7". InitQueryCondition runs only on a cache miss.
-                if (jkg.ContainsKey(is1))
+                if (mCurrentParamList.ContainsKey(is1))
                 {
-                    condition = jkg[is1];
+                    condition = mCurrentParamList[is1];
                 }
                 else
                 {
                     InitQueryCondition(sender);
                     // If InitQueryCondition adds no entry for this key, the condition stays empty.
                     // An empty RowFilter lets every row of the class view through.
-                    if (jkg.ContainsKey(is1))
+                    if (mCurrentParamList.ContainsKey(is1))
                     {
-                        condition = jkg[is1];
+                        condition = mCurrentParamList[is1];
                     }
                 }
 
@@ -320,7 +320,7 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         public void ClearParamValue()
         {
-            foreach (Control c in MSControlUtil.GetControls(jjx))
+            foreach (Control c in MSControlUtil.GetControls(panelEx_ParmsTop))
             {
                 TSEditor mse = null;
                 DataRow dr = null;
@@ -383,7 +383,7 @@ namespace ZalveZa.CM.ParmModule
         {
             // This sets the brand the same way as ClearParamValue but leaves every other editor
             // and check box untouched.
-            foreach (Control c in MSControlUtil.GetControls(jjx))
+            foreach (Control c in MSControlUtil.GetControls(panelEx_ParmsTop))
             {
                 if (c is TSEditor)
                 {
@@ -433,7 +433,7 @@ namespace ZalveZa.CM.ParmModule
                     // Only the first saved row is read. Each control's ColumnName selects its
                     // column from that row.
                     DataRow dr = v.Table.Rows[0];
-                    foreach (Control c in MSControlUtil.GetControls(jjx))
+                    foreach (Control c in MSControlUtil.GetControls(panelEx_ParmsTop))
                     {
                         DataRow drTemp = c.Tag as DataRow;
                         long doorParmId = Convert.ToInt64(drTemp["BOMDoorParmID"]);

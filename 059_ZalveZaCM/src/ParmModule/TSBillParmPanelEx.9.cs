@@ -62,7 +62,7 @@ namespace ZalveZa.CM.ParmModule
                     m = m.NextMatch();
                 }
             }
-            jjj = usedSrc;
+            _liSLParamCode = usedSrc;
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         private void SetLinkageChecked(int formID, bool isChecked)
         {
-            if (!jiy)
+            if (!_DisplayExpandPanelInvoker)
             {
                 return;
             }
@@ -108,7 +108,7 @@ namespace ZalveZa.CM.ParmModule
             bool doorChecked = formID == 132 && isChecked;
             bool lineChecked = formID == 131 && isChecked;
 
-            foreach (KeyValuePair<string, ITSEditor> editPair in jjb)
+            foreach (KeyValuePair<string, ITSEditor> editPair in _dic_Param_Editor)
             {
                 ITSEditor editor = editPair.Value;
                 DataRow dr = null;
@@ -156,12 +156,12 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         private void InitTagEditors()
         {
-            if (!jiy)
+            if (!_DisplayExpandPanelInvoker)
             {
                 return;
             }
             Dictionary<int, ITSEditor> tagEditors = new Dictionary<int, ITSEditor>();
-            foreach (KeyValuePair<string, ITSEditor> editPair in jjb)
+            foreach (KeyValuePair<string, ITSEditor> editPair in _dic_Param_Editor)
             {
                 ITSEditor editor = editPair.Value;
                 DataRow dr = null;
@@ -219,13 +219,13 @@ namespace ZalveZa.CM.ParmModule
             // The filter for this header and parameter is always rebuilt, so any earlier entry is
             // removed first and the branches below start with no key; the lock keeps that
             // remove-and-add sequence together.
-            lock (jkg)
+            lock (mCurrentParamList)
             {
-                if (jkg.ContainsKey(Key))
+                if (mCurrentParamList.ContainsKey(Key))
                 {
-                    jkg.Remove(Key);
+                    mCurrentParamList.Remove(Key);
                 }
-                if (!jkg.ContainsKey(Key))
+                if (!mCurrentParamList.ContainsKey(Key))
                 {
                     // Items configured for this parameter under this header take priority over the
                     // defaults by content code below.
@@ -242,7 +242,7 @@ namespace ZalveZa.CM.ParmModule
                             itemIDs += drv["NCodeItemID"].ToString();
                         }
                         // For example ids 3, 7 and 9 give "NCodeItemID in (3,7,9)".
-                        jkg.Add(Key, "NCodeItemID in (" + itemIDs + ")");
+                        mCurrentParamList.Add(Key, "NCodeItemID in (" + itemIDs + ")");
                     }
                     else if (parmCodeContent == "155")
                     {
@@ -257,13 +257,13 @@ namespace ZalveZa.CM.ParmModule
                         }
                         if (itemIDs != "")
                         {
-                            jkg.Add(Key, "NCodeItemID in (" + itemIDs + ")");
+                            mCurrentParamList.Add(Key, "NCodeItemID in (" + itemIDs + ")");
                         }
                         else
                         {
                             // When no item matches, "0<>0" is stored so the list is empty rather
                             // than unfiltered.
-                            jkg.Add(Key, "0<>0");
+                            mCurrentParamList.Add(Key, "0<>0");
                         }
                     }
                     else if (parmCodeContent == "160")
@@ -279,11 +279,11 @@ namespace ZalveZa.CM.ParmModule
                         }
                         if (itemIDs != "")
                         {
-                            jkg.Add(Key, "NCodeItemID in (" + itemIDs + ")");
+                            mCurrentParamList.Add(Key, "NCodeItemID in (" + itemIDs + ")");
                         }
                         else
                         {
-                            jkg.Add(Key, "0<>0");
+                            mCurrentParamList.Add(Key, "0<>0");
                         }
                     }
                     else
@@ -300,11 +300,11 @@ namespace ZalveZa.CM.ParmModule
                         }
                         if (itemIDs != "")
                         {
-                            jkg.Add(Key, "NCodeItemID in (" + itemIDs + ")");
+                            mCurrentParamList.Add(Key, "NCodeItemID in (" + itemIDs + ")");
                         }
                         else
                         {
-                            jkg.Add(Key, "0<>0");
+                            mCurrentParamList.Add(Key, "0<>0");
                         }
                     }
                 }
@@ -333,16 +333,16 @@ namespace ZalveZa.CM.ParmModule
                     // "NCodeItemID in (3,7) and ItemPropertyNCodeID01 in (41,42)"; when no item
                     // filter was stored it becomes the whole filter.
                     string filter = "ItemPropertyNCodeID01 in (" + classifyFilter + ")";
-                    if (jkg.ContainsKey(Key))
+                    if (mCurrentParamList.ContainsKey(Key))
                     {
-                        if (!jkg[Key].Equals(""))
+                        if (!mCurrentParamList[Key].Equals(""))
                         { 
-                            jkg[Key] += " and ";
+                            mCurrentParamList[Key] += " and ";
                         }
-                        jkg[Key] += filter;
+                        mCurrentParamList[Key] += filter;
                         return;
                     }
-                    jkg.Add(Key, filter);
+                    mCurrentParamList.Add(Key, filter);
                 }
             }
         }
@@ -383,9 +383,9 @@ namespace ZalveZa.CM.ParmModule
                     TagID);
             // Returns an empty string when Set_SelFormula has stored no filter for this header and
             // parameter.
-            if (jkg.ContainsKey(Key))
+            if (mCurrentParamList.ContainsKey(Key))
             {
-                return jkg[Key];
+                return mCurrentParamList[Key];
             }
             return "";
                      

@@ -31,10 +31,10 @@ namespace ZalveZa.CM.ParmModule
                     string sAddMinName4 = "";
                     string sAddMinName5 = "";
 
-                    // Every editor in jjx is scanned, not just the sender, so each event carries
+                    // Every editor in panelEx_ParmsTop is scanned, not just the sender, so each event carries
                     // the current text of all four items. A slot whose type is missing stays an
                     // empty string.
-                    foreach (Control ctrlItem in jjx.Controls)
+                    foreach (Control ctrlItem in panelEx_ParmsTop.Controls)
                     {
                         DataRow drItem;
                         if (ctrlItem is ZalveZa.Controls.TSEditor)
@@ -129,24 +129,24 @@ namespace ZalveZa.CM.ParmModule
             {
                 // The entry is removed and then added again, so a reselect replaces the stored
                 // table without a duplicate-key error.
-                if (jke.ContainsKey(e.miBOMDoorParmID))
+                if (mdic_NCodeGroup_Class_Dtable.ContainsKey(e.miBOMDoorParmID))
                 {
-                    jke.Remove(e.miBOMDoorParmID);
+                    mdic_NCodeGroup_Class_Dtable.Remove(e.miBOMDoorParmID);
                 }
-                jke.Add(e.miBOMDoorParmID, e.DTSelect);
+                mdic_NCodeGroup_Class_Dtable.Add(e.miBOMDoorParmID, e.DTSelect);
             }
             else if (e.bIsDelete)
             {
-                if (jke.ContainsKey(e.miBOMDoorParmID))
+                if (mdic_NCodeGroup_Class_Dtable.ContainsKey(e.miBOMDoorParmID))
                 {
-                    jke.Remove(e.miBOMDoorParmID);
+                    mdic_NCodeGroup_Class_Dtable.Remove(e.miBOMDoorParmID);
                 }
             }
             // The label text shows the selected row count, for example "已设置3行" for a table with 3
             // rows. It is empty when nothing is selected.
-            if (jjb.ContainsKey(ctrl.Tag.ToString()))
+            if (_dic_Param_Editor.ContainsKey(ctrl.Tag.ToString()))
             {
-                SetControlText(jjb[ctrl.Tag.ToString()], (e.DTSelect == null ? "" : ("已设置" + e.DTSelect.Rows.Count.ToString() + "行")));
+                SetControlText(_dic_Param_Editor[ctrl.Tag.ToString()], (e.DTSelect == null ? "" : ("已设置" + e.DTSelect.Rows.Count.ToString() + "行")));
             }
         }
 
