@@ -220,12 +220,6 @@ namespace ZalveZa.CM.ParmModule
         }
         #endregion
 
-        private void InitializeComponent()
-        {
-            this.SuspendLayout();
-            this.ResumeLayout(false);
-        }
-
         /// <summary>
         /// 释放代码
         /// </summary>

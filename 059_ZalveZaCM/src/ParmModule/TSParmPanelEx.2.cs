@@ -92,6 +92,9 @@ namespace ZalveZa.CM.ParmModule
 
         private void InitializeComponent()
         {
+            // The container and resources the other piece's copy of this method created (one method kept).
+            this.components = new System.ComponentModel.Container();
+            this.mResources = new System.ComponentModel.ComponentResourceManager(typeof(TSParmPanelEx));
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.panel2 = new System.Windows.Forms.Panel();
