@@ -103,7 +103,7 @@ namespace ZalveZa.CM.ParmModule
             {
                 // Every control in the grid must be a TSParmEditor whose Editor.Tag holds a
                 // DataRow. Any other control would throw here.
-                DataRow drEditorData = (item.Key as TSParmEditor).Editor.Tag as DataRow;
+                DataRow drEditorData = (item.Key as TSParmEditor).TSParmIEditor.Tag as DataRow;
                 DataRow dr = dtSave.NewRow();
                 dr["BOMDoorParmID"] = drEditorData["BOMDoorParmID"];
                 dr["Width"] = item.Value.Width;
@@ -152,7 +152,7 @@ namespace ZalveZa.CM.ParmModule
                     {
                         continue;
                     }
-                    ParmEditors[strParmCode].Editor.Tag = dvDoorInfor[0].Row;
+                    ParmEditors[strParmCode].TSParmIEditor.Tag = dvDoorInfor[0].Row;
                 }
             }
             // Both change records are cleared only after the save and the refresh. An exception
@@ -250,7 +250,7 @@ namespace ZalveZa.CM.ParmModule
                         }
                         // The newly built editor replaces the old one inside the same
                         // TSParmEditor, so the item keeps its grid position.
-                        mdbTemp.SetEditor((Control)itseParam);
+                        mdbTemp.TSParmIEditor = (Control)itseParam;
                     }
                 }
                 RefreshEditors();
@@ -371,10 +371,10 @@ namespace ZalveZa.CM.ParmModule
                     }
                     // Each wrapper raises its own drag, click, edit and value-limit events, and
                     // all of them are routed back to this panel.
-                    parmEditor.EndDragDrop += new EndDragDropHandle(EndDragDrop);
+                    parmEditor.EndDragDropEvent += new EndDragDropHandle(EndDragDrop);
                     parmEditor.Click += new EventHandler(ParmEditor_Click);
-                    parmEditor.EditParamEvent += new TSParmEditor.EditParamEventHandler(ParmControl_BtnClicked);
-                    parmEditor.EditLimitEvent += new TSParmEditor.EditParamEventHandler(Editor_EditParamEventHandle);
+                    parmEditor.EditParamClick += new TSParmEditor.EditParamEventHandler(ParmControl_BtnClicked);
+                    parmEditor.EditParamLimitClick += new TSParmEditor.EditParamEventHandler(Editor_EditParamEventHandle);
                     panelMove1.AddControl(parmEditor, intEditorRow, intEditorColumn, intEditorWidth);
                 }
 

@@ -42,7 +42,7 @@ namespace ZalveZa.CM.ParmModule
             // earlier one, so the last match in key order wins.
             foreach (Control control in panelMove1.DictControlRect.Keys)
             {
-                Control control1 = (Control)(control as TSParmEditor).EditControl;
+                Control control1 = (Control)(control as TSParmEditor).TSParmIEditor;
                 if (control1 == null) continue;
                 var currentRow = ((ITSEditorNew)control1).DataSource as DataRow;
                 // A null ParmCodeContent counts as 0, so that editor matches no branch. A
@@ -99,7 +99,7 @@ namespace ZalveZa.CM.ParmModule
                 // (132, 131, 137) that gate the mAddPriceTotal == 1 refresh below.
                 foreach (Control key in panelMove1.DictControlRect.Keys)
                 {
-                    Control control1 = (Control)(key as TSParmEditor).EditControl;
+                    Control control1 = (Control)(key as TSParmEditor).TSParmIEditor;
                     if (control1 == null) continue;
                     var currentRow = ((ITSEditorNew)control1).DataSource as DataRow;
                     int controlParmCodeContent = currentRow["ParmCodeContent"] != DBNull.Value ? int.Parse(currentRow["ParmCodeContent"].ToString().TrimEnd()) : 0;
@@ -233,7 +233,7 @@ namespace ZalveZa.CM.ParmModule
                                 string colName = column.ColumnName;
                                 if (ParmEditors.ContainsKey(colName)) //在此类不显示的参数
                                 {
-                                    ((TSEditor)ParmEditors[colName].EditControl).Value = dv[0][colName];
+                                    ((TSEditor)ParmEditors[colName].TSParmIEditor).Value = dv[0][colName];
                                 }
                             }
                         }

@@ -59,9 +59,9 @@ namespace ZalveZa.CM.ParmModule
 			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
-				if (parmEditor.GetParmEditor() is TSEditor)
+				if (parmEditor.TSParmIEditor is TSEditor)
 				{
-					TSEditor tSEditor = (TSEditor)parmEditor.GetParmEditor();
+					TSEditor tSEditor = (TSEditor)parmEditor.TSParmIEditor;
 					DataRow dataRow = tSEditor.Tag as DataRow;
 					// The default is written first, so a field keeps it whenever the brand lookup
 					// below finds nothing.
@@ -90,7 +90,7 @@ namespace ZalveZa.CM.ParmModule
 				}
 				else
 				{
-					TSCheckBox tSCheckBox = (TSCheckBox)parmEditor.GetParmEditor();
+					TSCheckBox tSCheckBox = (TSCheckBox)parmEditor.TSParmIEditor;
 					DataRow dataRow = tSCheckBox.Tag as DataRow;
 					bool isChecked = false;
 					string defaultValue;
@@ -120,11 +120,11 @@ namespace ZalveZa.CM.ParmModule
 			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
-				if (!(parmEditor.GetParmEditor() is TSEditor))
+				if (!(parmEditor.TSParmIEditor is TSEditor))
 				{
 					continue;
 				}
-				TSEditor tSEditor = (TSEditor)parmEditor.GetParmEditor();
+				TSEditor tSEditor = (TSEditor)parmEditor.TSParmIEditor;
 				DataRow dataRow = tSEditor.Tag as DataRow;
 				if (!this.mPageParam.ContainsKey("_PageStatus"))
 				{
@@ -181,7 +181,7 @@ namespace ZalveZa.CM.ParmModule
 			dataView = (DataView)DBAccess.GetData(55201, "BOMHeaderID=" + bomHeaderID.ToString());
 			foreach (Control key in this.panelMove1.DictControlRect.Keys)
 			{
-				Control control = (Control)(key as TSParmEditor).GetParmEditor();
+				Control control = (Control)(key as TSParmEditor).TSParmIEditor;
 				DataRow dataRow = control.Tag as DataRow;
 				long num = Convert.ToInt64(dataRow["BOMDoorParmID"]);
 				// The same view is refiltered for each editor; only the first matching row is
@@ -257,7 +257,7 @@ namespace ZalveZa.CM.ParmModule
 			dataView = (DataView)DBAccess.GetData(34901, "BOMDoorHeaderID=" + bomDoorHeaderID.ToString());
 			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
-				Control control2 = (Control)(control as TSParmEditor).GetParmEditor();
+				Control control2 = (Control)(control as TSParmEditor).TSParmIEditor;
 				DataRow dataRow = control2.Tag as DataRow;
 				long num = Convert.ToInt64(dataRow["BOMDoorParmID"]);
 				dataView.RowFilter = "BOMDoorParmID=" + num.ToString();
@@ -307,13 +307,13 @@ namespace ZalveZa.CM.ParmModule
 			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
-				if (!(parmEditor.GetParmEditor() is TSEditor))
+				if (!(parmEditor.TSParmIEditor is TSEditor))
 				{
-					TSCheckBox tSCheckBox = (TSCheckBox)parmEditor.GetParmEditor();
+					TSCheckBox tSCheckBox = (TSCheckBox)parmEditor.TSParmIEditor;
 					tSCheckBox.ReadOnly = bolReadOnly;
 					continue;
 				}
-				TSEditor tSEditor = (TSEditor)parmEditor.GetParmEditor();
+				TSEditor tSEditor = (TSEditor)parmEditor.TSParmIEditor;
 				tSEditor.ReadOnly = bolReadOnly;
 			}
 		}
@@ -331,7 +331,7 @@ namespace ZalveZa.CM.ParmModule
 			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
-				DataRow dataRow = ((Control)parmEditor.GetParmEditor()).Tag as DataRow;
+				DataRow dataRow = ((Control)parmEditor.TSParmIEditor).Tag as DataRow;
 				if (dataRow["BOMParmCode"].ToString() == "")
 				{
 					continue;
@@ -355,14 +355,14 @@ namespace ZalveZa.CM.ParmModule
 					strBOMDoorParmIsVerifyStr += "\r";
 				}
 				strCodes += dataRow["BOMParmCode"].ToString().Trim();
-				if (!(parmEditor.GetParmEditor() is TSEditor))
+				if (!(parmEditor.TSParmIEditor is TSEditor))
 				{
 					// Check boxes are written as 1 or 0 rather than true or false.
-					strValues += ((TSCheckBox)parmEditor.GetParmEditor()).Checked ? 1 : 0;
+					strValues += ((TSCheckBox)parmEditor.TSParmIEditor).Checked ? 1 : 0;
 				}
 				else
 				{
-					TSEditor tSEditor = (TSEditor)parmEditor.GetParmEditor();
+					TSEditor tSEditor = (TSEditor)parmEditor.TSParmIEditor;
 					// EditValue is used only when ParmCodeContent has a trimmed length of 100 to
 					// 109 and EditValue is not null; every other case uses the displayed Text.
 					if (num2 < 100 || num2 > 109 || tSEditor.EditValue == null)
@@ -388,7 +388,7 @@ namespace ZalveZa.CM.ParmModule
 			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
-				DataRow dataRow = ((Control)parmEditor.GetParmEditor()).Tag as DataRow;
+				DataRow dataRow = ((Control)parmEditor.TSParmIEditor).Tag as DataRow;
 				if (dataRow["BOMParmCode"].ToString() == "")
 				{
 					continue;
@@ -398,13 +398,13 @@ namespace ZalveZa.CM.ParmModule
 				{
 					continue;
 				}
-				if (!(parmEditor.GetParmEditor() is TSEditor))
+				if (!(parmEditor.TSParmIEditor is TSEditor))
 				{
-					dictValue.Add(text, (((TSCheckBox)parmEditor.GetParmEditor()).Checked ? 1 : 0).ToString());
+					dictValue.Add(text, (((TSCheckBox)parmEditor.TSParmIEditor).Checked ? 1 : 0).ToString());
 				}
 				else
 				{
-					dictValue.Add(text, ((TSEditor)parmEditor.GetParmEditor()).Text.Trim());
+					dictValue.Add(text, ((TSEditor)parmEditor.TSParmIEditor).Text.Trim());
 				}
 			}
 		}
