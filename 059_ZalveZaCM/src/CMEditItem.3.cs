@@ -141,7 +141,7 @@ namespace ZalveZa.CM
                 }
                 StringDict destParms = new StringDict();
                 destParms.Add("ItemNCodeID", mlItemNCodeID.ToString());
-                destParms.Add("ItemNCodeName", this.txtItemNCodeName.Value.ToString());
+                destParms.Add("ItemNCodeName", this.txtItemNCodeName.Value4DB.ToString());
                 CMAddNewItemNCodeName destForm = new CMAddNewItemNCodeName(destParms);
                 destForm.ShowDialog();
                 // A zero ItemNCodeID means the dialog was cancelled or nothing was created, so the
@@ -323,7 +323,7 @@ namespace ZalveZa.CM
             s.Columns.Add("BOMDoorHeaderType", typeof(int));
             s.Columns.Add("ItemType", typeof(int));
             I = s.NewRow();
-            I["ItemNCodeName"] = this.txtItemNCodeName.Value;
+            I["ItemNCodeName"] = this.txtItemNCodeName.Value4DB;
             // Zero IDs are left as DBNull in the row. This lets the insert procedure tell a new
             // product apart from an existing one.
             if (this.mlItemNCodeID != 0)
@@ -335,7 +335,7 @@ namespace ZalveZa.CM
                 I["BOMDoorHeaderID"] = this.mlBOMDoorHeaderID;
             }
             I["BOMDoorHeaderType"] = this.txtBOMDoorHeaderType.Text;
-            I["UOM"] = this.txtUOM.Value;
+            I["UOM"] = this.txtUOM.Value4DB;
             I["BOMParmCode"] = destExpress;
             I["BOMDoorParmValue"] = destParmValue;
             I["BOMDoorParmIsVerifyStr"] = destIsVerifyStr;
@@ -398,7 +398,7 @@ namespace ZalveZa.CM
                 PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001801, s, ref c, ref g);
                 this.mParms["BOMDoorHeaderID"] = mlBOMDoorHeaderID.ToString();
                 TSCMProductArgs destLogicArgs = new TSCMProductArgs(mlBOMDoorHeaderID, mlItemNCodeID);
-                destLogicArgs.ItemNCodeName = this.txtItemNCodeName.Value.ToString();
+                destLogicArgs.ItemNCodeName = this.txtItemNCodeName.Value4DB.ToString();
                 // PageSave is raised only for updates of an existing product, never for a first
                 // insert.
                 if (PageSave != null)

@@ -210,7 +210,7 @@ namespace ZalveZa.CM
         #region 事件处理
         private void TSEditorFormfactor_SuitCntIn_EditValueChanged(object sender, EventArgs e)
         {
-            this.ERPToolButton_EPSM_AddCabinetToOrder.Visible = (Convert.ToInt32(this.TSEditorFormfactor_SuitCntIn.EditValue) == 4);
+            this.ERPToolButton_EPSM_AddCabinetToOrder.Visible = (Convert.ToInt32(this.TSEditorFormfactor_SuitCntIn.Value4DB) == 4);
         }
 
         /// <summary>

@@ -147,19 +147,19 @@ namespace ZalveZa.CM.Controls
                         switch (ParmCodeContent)
                         {
                             case 138:
-                                ParmDoorPriceAddMinusValue1 = ((TSEditor)parmEditor).Value.ToString();
+                                ParmDoorPriceAddMinusValue1 = ((TSEditor)parmEditor).Value4DB.ToString();
                                 ParmDoorPriceAddMinusName1 = (rw.ItemArray[(rw.Table.Columns.IndexOf("BOMParmName"))].ToString()).Trim();
                                 break;
                             case 139:
-                                ParmDoorPriceAddMinusValue2 = ((TSEditor)parmEditor).Value.ToString();
+                                ParmDoorPriceAddMinusValue2 = ((TSEditor)parmEditor).Value4DB.ToString();
                                 ParmDoorPriceAddMinusName2 = (rw.ItemArray[(rw.Table.Columns.IndexOf("BOMParmName"))].ToString()).Trim();
                                 break;
                             case 140:
-                                ParmDoorPriceAddMinusValue3 = ((TSEditor)parmEditor).Value.ToString();
+                                ParmDoorPriceAddMinusValue3 = ((TSEditor)parmEditor).Value4DB.ToString();
                                 ParmDoorPriceAddMinusName3 = (rw.ItemArray[(rw.Table.Columns.IndexOf("BOMParmName"))].ToString()).Trim();
                                 break;
                             case 141:
-                                ParmDoorPriceAddMinusValue4 = ((TSEditor)parmEditor).Value.ToString();
+                                ParmDoorPriceAddMinusValue4 = ((TSEditor)parmEditor).Value4DB.ToString();
                                 ParmDoorPriceAddMinusName4 = (rw.ItemArray[(rw.Table.Columns.IndexOf("BOMParmName"))].ToString()).Trim();
                                 break;
                         }
@@ -239,7 +239,7 @@ namespace ZalveZa.CM.Controls
                 {
                     // Editors report their value as text; every other control is treated as a
                     // checkbox and stored as "1" or "0".
-                    addRow["BOMParmValue"] = ((TSEditor)ctl).Value.ToString();
+                    addRow["BOMParmValue"] = ((TSEditor)ctl).Value4DB.ToString();
                 }
                 else
                 {

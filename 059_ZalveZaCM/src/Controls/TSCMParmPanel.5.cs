@@ -71,7 +71,7 @@ namespace ZalveZa.CM.Controls
                         }
                         else
                         {
-                            boxModel = ((TSEditor)control).Value.ToString();
+                            boxModel = ((TSEditor)control).Value4DB.ToString();
                         }
                     }
                     else if (ParmCodeContent == 2)
@@ -82,7 +82,7 @@ namespace ZalveZa.CM.Controls
                         }
                         else
                         {
-                            plateThickness = ((TSEditor)control).Value.ToString();
+                            plateThickness = ((TSEditor)control).Value4DB.ToString();
                         }
                     }
                     else if (ParmCodeContent == 132)
@@ -198,7 +198,7 @@ namespace ZalveZa.CM.Controls
                                     string columnName = column.ColumnName;
                                     if (mdd.ContainsKey(columnName))
                                     {
-                                        ((TSEditor)mdd[columnName]).Value = formulaView[0][columnName];
+                                        ((TSEditor)mdd[columnName]).Value4DB = formulaView[0][columnName];
                                     }
                                 }
                             }
@@ -236,7 +236,7 @@ namespace ZalveZa.CM.Controls
                             string columnName = column.ColumnName;
                             if (mdd.ContainsKey(columnName))
                             {
-                                ((TSEditor)mdd[columnName]).Value = calcView[0][columnName];
+                                ((TSEditor)mdd[columnName]).Value4DB = calcView[0][columnName];
                             }
                         }
                     }

@@ -126,7 +126,7 @@ namespace ZalveZa.CM.Controls
                         dv.RowFilter = "BOMDoorParmID=" + bomParmID;
 
                         if (dv.Count > 0)
-                            txtControl.EditValue = dv[0]["BOMDoorParmValue"];
+                            txtControl.Value4DB = dv[0]["BOMDoorParmValue"];
                     }
                 }
             }
@@ -214,8 +214,8 @@ namespace ZalveZa.CM.Controls
 
                     // Editors whose ParmCodeContent is 100 to 109 report EditValue rather than the
                     // displayed Text. If EditValue is null, they fall back to Text.
-                    if (coverType >= 100 && coverType <= 109 && txtControl.EditValue != null)
-                        strValues = strValues + txtControl.EditValue.ToString().Trim();
+                    if (coverType >= 100 && coverType <= 109 && txtControl.Value4DB != null)
+                        strValues = strValues + txtControl.Value4DB.ToString().Trim();
                     else
                         strValues = strValues + txtControl.Text.Trim();
 

@@ -139,7 +139,7 @@ namespace ZalveZa.CM.ParmModule
                 {
                     // Editor values are stored as strings, and check boxes as "1" or "0", so both
                     // kinds restore from the same dictionary.
-                    value = ((TSEditor)ctrl).Value.ToString();
+                    value = ((TSEditor)ctrl).Value4DB.ToString();
                 }
                 else
                 {
@@ -166,7 +166,7 @@ namespace ZalveZa.CM.ParmModule
                 object value = mdicNCodeID_Thickness[parmId];
                 if (ctrl is TSEditor)
                 {
-                    ((TSEditor)ctrl).Value = value;
+                    ((TSEditor)ctrl).Value4DB = value;
                 }
                 else
                 {

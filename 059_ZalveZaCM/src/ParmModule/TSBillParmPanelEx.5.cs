@@ -50,7 +50,7 @@ namespace ZalveZa.CM.ParmModule
                         {
                             // Content code 1 is the width value and 2 the part value; a checkbox
                             // with either code sets strControlValue as "1" or "0".
-                            strControlValue = ((TSEditor) ctlParent).EditValue.ToString();
+                            strControlValue = ((TSEditor) ctlParent).Value4DB.ToString();
                         }
                     }
                     else if (nameValue == 2)
@@ -61,7 +61,7 @@ namespace ZalveZa.CM.ParmModule
                         }
                         else
                         {
-                            strPartValue = ((TSEditor) ctlParent).EditValue.ToString();
+                            strPartValue = ((TSEditor) ctlParent).Value4DB.ToString();
                         }
                     }
                     else if (nameValue == 132)
@@ -167,7 +167,7 @@ namespace ZalveZa.CM.ParmModule
                                 {
                                     if (this._dic_Param_ExpandControl.ContainsKey(column.ColumnName))
                                     {
-                                        ((TSEditor) this._dic_Param_ExpandControl[column.ColumnName]).EditValue = bindingSource[0][column.ColumnName];
+                                        ((TSEditor) this._dic_Param_ExpandControl[column.ColumnName]).Value4DB = bindingSource[0][column.ColumnName];
                                     }
                                 }
                             }
@@ -205,7 +205,7 @@ namespace ZalveZa.CM.ParmModule
                         {
                             if (this._dic_Param_ExpandControl.ContainsKey(column.ColumnName))
                             {
-                                ((TSEditor) this._dic_Param_ExpandControl[column.ColumnName]).EditValue = bindingSource[0][column.ColumnName];
+                                ((TSEditor) this._dic_Param_ExpandControl[column.ColumnName]).Value4DB = bindingSource[0][column.ColumnName];
                             }
                         }
                     }
@@ -337,11 +337,11 @@ namespace ZalveZa.CM.ParmModule
                 int nameValue = (dataRow["ParmCodeContent"] != DBNull.Value) ? Convert.ToInt32(dataRow["ParmCodeContent"].ToString().Trim()) : 0;
                 if (nameValue == 1)
                 {
-                    strWValue = editor.EditValue.ToString();
+                    strWValue = editor.Value4DB.ToString();
                 }
                 else if (nameValue == 2)
                 {
-                    strHValue = editor.EditValue.ToString();
+                    strHValue = editor.Value4DB.ToString();
                 }
             }
             ParamValueEventArgs args = new ParamValueEventArgs(strWValue, strHValue);

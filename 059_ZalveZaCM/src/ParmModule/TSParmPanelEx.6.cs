@@ -233,7 +233,7 @@ namespace ZalveZa.CM.ParmModule
                                 string colName = column.ColumnName;
                                 if (ParmEditors.ContainsKey(colName)) //在此类不显示的参数
                                 {
-                                    ((TSEditor)ParmEditors[colName].TSParmIEditor).Value = dv[0][colName];
+                                    ((TSEditor)ParmEditors[colName].TSParmIEditor).Value4DB = dv[0][colName];
                                 }
                             }
                         }

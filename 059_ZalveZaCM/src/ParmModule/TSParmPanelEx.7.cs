@@ -65,7 +65,7 @@ namespace ZalveZa.CM.ParmModule
 					DataRow dataRow = tSEditor.Tag as DataRow;
 					// The default is written first, so a field keeps it whenever the brand lookup
 					// below finds nothing.
-					tSEditor.EditValue = dataRow["DefaultValue"];
+					tSEditor.Value4DB = dataRow["DefaultValue"];
 					if (!this.mPageParam.ContainsKey("_PageStatus"))
 					{
 						continue;
@@ -84,7 +84,7 @@ namespace ZalveZa.CM.ParmModule
 						{
 							continue;
 						}
-						tSEditor.EditValue = customSellBrand;
+						tSEditor.Value4DB = customSellBrand;
 						tSEditor.Text = customSellBrand;
 					}
 				}
@@ -152,7 +152,7 @@ namespace ZalveZa.CM.ParmModule
 				{
 					continue;
 				}
-				tSEditor.EditValue = customSellBrand;
+				tSEditor.Value4DB = customSellBrand;
 				tSEditor.Text = customSellBrand;
 			}
 		}
@@ -193,7 +193,7 @@ namespace ZalveZa.CM.ParmModule
 					// do not remain.
 					if (control is TSEditor)
 					{
-						((TSEditor)control).EditValue = DBNull.Value;
+						((TSEditor)control).Value4DB = DBNull.Value;
 					}
 					else
 					{
@@ -204,7 +204,7 @@ namespace ZalveZa.CM.ParmModule
 				bool isDBTypeDiff = Convert.ToBoolean(dataView[0]["IsDBTypeDiff"]);
 				if (control is TSEditor)
 				{
-					((TSEditor)control).EditValue = dataView[0]["BOMDoorParmValue"];
+					((TSEditor)control).Value4DB = dataView[0]["BOMDoorParmValue"];
 					// Red marks a value whose stored data type differs. The colour is only ever
 					// set here, never reset, so it stays after a later load.
 					if (isDBTypeDiff)
@@ -265,7 +265,7 @@ namespace ZalveZa.CM.ParmModule
 				{
 					if (control2 is TSEditor)
 					{
-						((TSEditor)control2).EditValue = DBNull.Value;
+						((TSEditor)control2).Value4DB = DBNull.Value;
 					}
 					else
 					{
@@ -276,7 +276,7 @@ namespace ZalveZa.CM.ParmModule
 				bool isDBTypeDiff = Convert.ToBoolean(dataView[0]["IsDBTypeDiff"]);
 				if (control2 is TSEditor)
 				{
-					((TSEditor)control2).EditValue = dataView[0]["BOMDoorParmValue"];
+					((TSEditor)control2).Value4DB = dataView[0]["BOMDoorParmValue"];
 					if (isDBTypeDiff)
 					{
 						((TSEditor)control2).ForeColor = Color.Red;
@@ -365,13 +365,13 @@ namespace ZalveZa.CM.ParmModule
 					TSEditor tSEditor = (TSEditor)parmEditor.TSParmIEditor;
 					// EditValue is used only when ParmCodeContent has a trimmed length of 100 to
 					// 109 and EditValue is not null; every other case uses the displayed Text.
-					if (num2 < 100 || num2 > 109 || tSEditor.EditValue == null)
+					if (num2 < 100 || num2 > 109 || tSEditor.Value4DB == null)
 					{
 						strValues += tSEditor.Text.Trim();
 					}
 					else
 					{
-						strValues += tSEditor.EditValue.ToString().Trim();
+						strValues += tSEditor.Value4DB.ToString().Trim();
 					}
 				}
 				strBOMDoorParmIsVerifyStr += "0";
