@@ -442,49 +442,49 @@ namespace ZalveZa.CM
             this.pnlTopButton.Size = new System.Drawing.Size(800, 33);
             this.pnlTopButton.TabIndex = 0;
 
-            this.btnContinueAdd.Caption = "";
+            this.btnContinueAdd.ButtonText = "";
             this.btnContinueAdd.Location = new System.Drawing.Point(85, 4);
             this.btnContinueAdd.Name = "btnContinueAdd";
             this.btnContinueAdd.Size = new System.Drawing.Size(70, 26);
             this.btnContinueAdd.TabIndex = 9;
 
-            this.btnDrawCommonGass.Caption = "";
+            this.btnDrawCommonGass.ButtonText = "";
             this.btnDrawCommonGass.Location = new System.Drawing.Point(621, 4);
             this.btnDrawCommonGass.Name = "btnDrawCommonGass";
             this.btnDrawCommonGass.Size = new System.Drawing.Size(91, 26);
             this.btnDrawCommonGass.TabIndex = 8;
 
-            this.btnMeterial.Caption = "";
+            this.btnMeterial.ButtonText = "";
             this.btnMeterial.Location = new System.Drawing.Point(499, 4);
             this.btnMeterial.Name = "btnMeterial";
             this.btnMeterial.Size = new System.Drawing.Size(116, 26);
             this.btnMeterial.TabIndex = 7;
 
-            this.btnAdd.Caption = "";
+            this.btnAdd.ButtonText = "";
             this.btnAdd.Location = new System.Drawing.Point(9, 4);
             this.btnAdd.Name = "btnAdd";
             this.btnAdd.Size = new System.Drawing.Size(70, 26);
             this.btnAdd.TabIndex = 6;
 
-            this.btnMaterial.Caption = "";
+            this.btnMaterial.ButtonText = "";
             this.btnMaterial.Location = new System.Drawing.Point(402, 4);
             this.btnMaterial.Name = "btnMaterial";
             this.btnMaterial.Size = new System.Drawing.Size(91, 26);
             this.btnMaterial.TabIndex = 5;
 
-            this.btnCopy.Caption = "";
+            this.btnCopy.ButtonText = "";
             this.btnCopy.Location = new System.Drawing.Point(326, 4);
             this.btnCopy.Name = "btnCopy";
             this.btnCopy.Size = new System.Drawing.Size(70, 26);
             this.btnCopy.TabIndex = 2;
 
-            this.btnDel.Caption = "";
+            this.btnDel.ButtonText = "";
             this.btnDel.Location = new System.Drawing.Point(250, 4);
             this.btnDel.Name = "btnDel";
             this.btnDel.Size = new System.Drawing.Size(70, 26);
             this.btnDel.TabIndex = 1;
 
-            this.btnSave.Caption = "";
+            this.btnSave.ButtonText = "";
             this.btnSave.Location = new System.Drawing.Point(161, 4);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(83, 26);
