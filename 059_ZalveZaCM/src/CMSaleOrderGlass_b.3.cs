@@ -12,6 +12,7 @@ using System.Text.RegularExpressions;
 using System.Drawing;
 using ZalveZa.CM.Presentation;
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 #region 门型与玻璃组装UI
 
@@ -19,6 +20,9 @@ namespace ZalveZa.CM
 {
     public partial class CMSaleOrderGlass_b : UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private frmDrawDoorStuctImage gid;
+        private CMSaleOrderGlassFrame_Query gih;
         /// <summary>
         /// 选择门型
         /// </summary>

@@ -33,17 +33,25 @@ namespace ZalveZa.AppShop
             return false;
         }
 
-        // Module flags the SM pages read; like the others, false (not bought) unless set.
+        // Flags CM (059) reads: not bought until something grants them, and nothing does.
         public static bool App_AdjustPriceItem { get; private set; }
-        public static bool App_DrawShapeFormula { get; private set; }
+        public static bool App_CMDoor { get; private set; }
+        public static bool App_CMGlass { get; private set; }
+        /// <summary>The customer type code bought (4093, 4095 ...); 0 while none is.</summary>
+        public static int App_CustomType { get; private set; }
         public static bool App_GTCalculate { get; private set; }
-        public static bool App_GatheringBill { get; private set; }
-        public static bool App_ModifyBill { get; private set; }
+        public static bool App_MaterialFactory { get; private set; }
         public static bool App_MultiApprove { get; private set; }
         public static bool App_PictureDefine { get; private set; }
+        public static bool App_SOLRELIACostBudget { get; private set; }
+        /// <summary>The edition bought; 0 while none is.</summary>
+        public static int App_VersionType { get; private set; }
+        // Module flags the SM pages read; like the others, false (not bought) unless set.
+        public static bool App_DrawShapeFormula { get; private set; }
+        public static bool App_GatheringBill { get; private set; }
+        public static bool App_ModifyBill { get; private set; }
         public static bool App_PurchaseManager { get; private set; }
         public static bool App_SNManager { get; private set; }
-        public static bool App_SOLRELIACostBudget { get; private set; }
         public static bool App_StockBillManager { get; private set; }
         public static bool App_WebOrder { get; private set; }
         public static bool RENVATORGreen_AutoCalculate { get; private set; }

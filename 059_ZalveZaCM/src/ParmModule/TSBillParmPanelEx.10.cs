@@ -14,6 +14,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.ParmModule
 {
@@ -111,9 +112,9 @@ namespace ZalveZa.CM.ParmModule
         /// <param name="args"></param>
         protected virtual void OnDoorPriceQtyChanged(DoorPriceEventArgs args)
         {
-            if (jit != null)
+            if (TSDoorPriceQtyChangedEvent != null)
             {
-                jit(this, args);
+                TSDoorPriceQtyChangedEvent(this, args);
             }
         }
 
@@ -122,14 +123,14 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         private void SaveParmValues()
         {
-            jjn = new Dictionary<long, object>();
-            foreach (Control ctrl in jjx.Controls)
+            mdicNCodeID_Thickness = new Dictionary<long, object>();
+            foreach (Control ctrl in panelEx_ParmsTop.Controls)
             {
                 DataRow drParm = ctrl.Tag as DataRow;
                 long parmId = Convert.ToInt64(drParm["BOMDoorParmID"]);
                 // Several controls can share one parameter ID; only the first control's value is
                 // kept.
-                if (jjn.ContainsKey(parmId))
+                if (mdicNCodeID_Thickness.ContainsKey(parmId))
                 {
                     continue;
                 }
@@ -138,13 +139,13 @@ namespace ZalveZa.CM.ParmModule
                 {
                     // Editor values are stored as strings, and check boxes as "1" or "0", so both
                     // kinds restore from the same dictionary.
-                    value = ((TSEditor)ctrl).Value.ToString();
+                    value = ((TSEditor)ctrl).Value4DB.ToString();
                 }
                 else
                 {
                     value = ((TSCheckBox)ctrl).Checked ? "1" : "0";
                 }
-                jjn.Add(parmId, value);
+                mdicNCodeID_Thickness.Add(parmId, value);
             }
         }
 
@@ -153,19 +154,19 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         private void RestoreParmValues()
         {
-            foreach (Control ctrl in jjx.Controls)
+            foreach (Control ctrl in panelEx_ParmsTop.Controls)
             {
                 DataRow drParm = ctrl.Tag as DataRow;
                 long parmId = Convert.ToInt64(drParm["BOMDoorParmID"]);
                 // Controls with no saved value keep their current value.
-                if (!jjn.ContainsKey(parmId))
+                if (!mdicNCodeID_Thickness.ContainsKey(parmId))
                 {
                     continue;
                 }
-                object value = jjn[parmId];
+                object value = mdicNCodeID_Thickness[parmId];
                 if (ctrl is TSEditor)
                 {
-                    ((TSEditor)ctrl).Value = value;
+                    ((TSEditor)ctrl).Value4DB = value;
                 }
                 else
                 {
@@ -197,9 +198,9 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         public bool IsApproved
         {
-            get { return this.jkh; }
+            get { return this.DataBinded; }
             // The link is shown only while the order is not approved.
-            set { this.jkh = value; jjr.Visible = !this.jkh; }
+            set { this.DataBinded = value; llSaveAsTemplet.Visible = !this.DataBinded; }
         }
 
         /// <summary>
@@ -207,23 +208,17 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         public void HiddenParmSetting()
         {
-            jju.Visible = false;
-            jjv.Visible = false;
-            jjw.Visible = false;
-            jjy.Visible = false;
-            jjs.Visible = false;
-            jjr.Visible = false;
-            jkb.Visible = false;
-            jjt.Visible = false;
-            jka.Visible = false;
+            llCheckNone.Visible = false;
+            llRestoreParamDefault.Visible = false;
+            llClearParams.Visible = false;
+            llViewParmSQL.Visible = false;
+            llLoadTemplet.Visible = false;
+            llSaveAsTemplet.Visible = false;
+            llSelect.Visible = false;
+            llCheckAll.Visible = false;
+            billParamBase.Visible = false;
         }
         #endregion
-
-        private void InitializeComponent()
-        {
-            this.SuspendLayout();
-            this.ResumeLayout(false);
-        }
 
         /// <summary>
         /// 释放代码
@@ -231,11 +226,11 @@ namespace ZalveZa.CM.ParmModule
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
-            // jki is disposed only on explicit disposal, before the base class releases its own
+            // components is disposed only on explicit disposal, before the base class releases its own
             // resources.
-            if (disposing && jki != null)
+            if (disposing && components != null)
             {
-                jki.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -14,38 +14,38 @@ namespace ZalveZa.CM.ParmModule
 	public partial class TSParmPanelEx : TSAutoPanel
 	{
 		/// <summary>
-		/// Raises the parameter-value event through the handler held in kfw; nothing happens when
+		/// Raises the parameter-value event through the handler held in ParmValueChangedEvent; nothing happens when
 		/// no handler is attached.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnParmValueChangedEvent(object sender, ParamValueEventArgs args)
 		{
-			if (this.kfw != null)
+			if (this.ParmValueChangedEvent != null)
 			{
-				this.kfw(sender, args);
+				this.ParmValueChangedEvent(sender, args);
 			}
 		}
 		/// <summary>
-		/// Raises the add-price value event through the handler held in kfx; nothing happens when
+		/// Raises the add-price value event through the handler held in ParmAddPriceValueChangedEvent; nothing happens when
 		/// no handler is attached.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnParmAddPriceValueChangedEvent(object sender, ParamAddPriceValueEventArgs args)
 		{
-			if (this.kfx != null)
+			if (this.ParmAddPriceValueChangedEvent != null)
 			{
-				this.kfx(sender, args);
+				this.ParmAddPriceValueChangedEvent(sender, args);
 			}
 		}
 		/// <summary>
-		/// Raises the change event with this panel as sender, through the handler held in kfy.
+		/// Raises the change event with this panel as sender, through the handler held in TSParmValueChangedEvent.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnTSParamValueChanged(ParamValueChangeEventArgs e)
 		{
-			if (this.kfy != null)
+			if (this.TSParmValueChangedEvent != null)
 			{
-				this.kfy(this, e);
+				this.TSParmValueChangedEvent(this, e);
 			}
 		}
 		/// <summary>
@@ -56,16 +56,16 @@ namespace ZalveZa.CM.ParmModule
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ClearParamValue()
 		{
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
-				if (parmEditor.GetParmEditor() is TSEditor)
+				if (parmEditor.TSParmIEditor is TSEditor)
 				{
-					TSEditor tSEditor = (TSEditor)parmEditor.GetParmEditor();
+					TSEditor tSEditor = (TSEditor)parmEditor.TSParmIEditor;
 					DataRow dataRow = tSEditor.Tag as DataRow;
 					// The default is written first, so a field keeps it whenever the brand lookup
 					// below finds nothing.
-					tSEditor.EditValue = dataRow["DefaultValue"];
+					tSEditor.Value4DB = dataRow["DefaultValue"];
 					if (!this.mPageParam.ContainsKey("_PageStatus"))
 					{
 						continue;
@@ -84,13 +84,13 @@ namespace ZalveZa.CM.ParmModule
 						{
 							continue;
 						}
-						tSEditor.EditValue = customSellBrand;
+						tSEditor.Value4DB = customSellBrand;
 						tSEditor.Text = customSellBrand;
 					}
 				}
 				else
 				{
-					TSCheckBox tSCheckBox = (TSCheckBox)parmEditor.GetParmEditor();
+					TSCheckBox tSCheckBox = (TSCheckBox)parmEditor.TSParmIEditor;
 					DataRow dataRow = tSCheckBox.Tag as DataRow;
 					bool isChecked = false;
 					string defaultValue;
@@ -117,14 +117,14 @@ namespace ZalveZa.CM.ParmModule
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetDefaultCustomSellBrand()
 		{
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
-				if (!(parmEditor.GetParmEditor() is TSEditor))
+				if (!(parmEditor.TSParmIEditor is TSEditor))
 				{
 					continue;
 				}
-				TSEditor tSEditor = (TSEditor)parmEditor.GetParmEditor();
+				TSEditor tSEditor = (TSEditor)parmEditor.TSParmIEditor;
 				DataRow dataRow = tSEditor.Tag as DataRow;
 				if (!this.mPageParam.ContainsKey("_PageStatus"))
 				{
@@ -152,7 +152,7 @@ namespace ZalveZa.CM.ParmModule
 				{
 					continue;
 				}
-				tSEditor.EditValue = customSellBrand;
+				tSEditor.Value4DB = customSellBrand;
 				tSEditor.Text = customSellBrand;
 			}
 		}
@@ -179,9 +179,9 @@ namespace ZalveZa.CM.ParmModule
 			}
 			// The id is rebuilt from the parsed long, so only digits reach the filter text.
 			dataView = (DataView)DBAccess.GetData(55201, "BOMHeaderID=" + bomHeaderID.ToString());
-			foreach (Control key in this.kgz.DictControlRect.Keys)
+			foreach (Control key in this.panelMove1.DictControlRect.Keys)
 			{
-				Control control = (Control)(key as TSParmEditor).GetParmEditor();
+				Control control = (Control)(key as TSParmEditor).TSParmIEditor;
 				DataRow dataRow = control.Tag as DataRow;
 				long num = Convert.ToInt64(dataRow["BOMDoorParmID"]);
 				// The same view is refiltered for each editor; only the first matching row is
@@ -193,7 +193,7 @@ namespace ZalveZa.CM.ParmModule
 					// do not remain.
 					if (control is TSEditor)
 					{
-						((TSEditor)control).EditValue = DBNull.Value;
+						((TSEditor)control).Value4DB = DBNull.Value;
 					}
 					else
 					{
@@ -204,7 +204,7 @@ namespace ZalveZa.CM.ParmModule
 				bool isDBTypeDiff = Convert.ToBoolean(dataView[0]["IsDBTypeDiff"]);
 				if (control is TSEditor)
 				{
-					((TSEditor)control).EditValue = dataView[0]["BOMDoorParmValue"];
+					((TSEditor)control).Value4DB = dataView[0]["BOMDoorParmValue"];
 					// Red marks a value whose stored data type differs. The colour is only ever
 					// set here, never reset, so it stays after a later load.
 					if (isDBTypeDiff)
@@ -255,9 +255,9 @@ namespace ZalveZa.CM.ParmModule
 				return;
 			}
 			dataView = (DataView)DBAccess.GetData(34901, "BOMDoorHeaderID=" + bomDoorHeaderID.ToString());
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
-				Control control2 = (Control)(control as TSParmEditor).GetParmEditor();
+				Control control2 = (Control)(control as TSParmEditor).TSParmIEditor;
 				DataRow dataRow = control2.Tag as DataRow;
 				long num = Convert.ToInt64(dataRow["BOMDoorParmID"]);
 				dataView.RowFilter = "BOMDoorParmID=" + num.ToString();
@@ -265,7 +265,7 @@ namespace ZalveZa.CM.ParmModule
 				{
 					if (control2 is TSEditor)
 					{
-						((TSEditor)control2).EditValue = DBNull.Value;
+						((TSEditor)control2).Value4DB = DBNull.Value;
 					}
 					else
 					{
@@ -276,7 +276,7 @@ namespace ZalveZa.CM.ParmModule
 				bool isDBTypeDiff = Convert.ToBoolean(dataView[0]["IsDBTypeDiff"]);
 				if (control2 is TSEditor)
 				{
-					((TSEditor)control2).EditValue = dataView[0]["BOMDoorParmValue"];
+					((TSEditor)control2).Value4DB = dataView[0]["BOMDoorParmValue"];
 					if (isDBTypeDiff)
 					{
 						((TSEditor)control2).ForeColor = Color.Red;
@@ -304,16 +304,16 @@ namespace ZalveZa.CM.ParmModule
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetParmEditorReadOnly(bool bolReadOnly)
 		{
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
-				if (!(parmEditor.GetParmEditor() is TSEditor))
+				if (!(parmEditor.TSParmIEditor is TSEditor))
 				{
-					TSCheckBox tSCheckBox = (TSCheckBox)parmEditor.GetParmEditor();
+					TSCheckBox tSCheckBox = (TSCheckBox)parmEditor.TSParmIEditor;
 					tSCheckBox.ReadOnly = bolReadOnly;
 					continue;
 				}
-				TSEditor tSEditor = (TSEditor)parmEditor.GetParmEditor();
+				TSEditor tSEditor = (TSEditor)parmEditor.TSParmIEditor;
 				tSEditor.ReadOnly = bolReadOnly;
 			}
 		}
@@ -328,10 +328,10 @@ namespace ZalveZa.CM.ParmModule
 			strCodes = "";
 			strValues = "";
 			strBOMDoorParmIsVerifyStr = "";
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
-				DataRow dataRow = ((Control)parmEditor.GetParmEditor()).Tag as DataRow;
+				DataRow dataRow = ((Control)parmEditor.TSParmIEditor).Tag as DataRow;
 				if (dataRow["BOMParmCode"].ToString() == "")
 				{
 					continue;
@@ -355,23 +355,23 @@ namespace ZalveZa.CM.ParmModule
 					strBOMDoorParmIsVerifyStr += "\r";
 				}
 				strCodes += dataRow["BOMParmCode"].ToString().Trim();
-				if (!(parmEditor.GetParmEditor() is TSEditor))
+				if (!(parmEditor.TSParmIEditor is TSEditor))
 				{
 					// Check boxes are written as 1 or 0 rather than true or false.
-					strValues += ((TSCheckBox)parmEditor.GetParmEditor()).Checked ? 1 : 0;
+					strValues += ((TSCheckBox)parmEditor.TSParmIEditor).Checked ? 1 : 0;
 				}
 				else
 				{
-					TSEditor tSEditor = (TSEditor)parmEditor.GetParmEditor();
+					TSEditor tSEditor = (TSEditor)parmEditor.TSParmIEditor;
 					// EditValue is used only when ParmCodeContent has a trimmed length of 100 to
 					// 109 and EditValue is not null; every other case uses the displayed Text.
-					if (num2 < 100 || num2 > 109 || tSEditor.EditValue == null)
+					if (num2 < 100 || num2 > 109 || tSEditor.Value4DB == null)
 					{
 						strValues += tSEditor.Text.Trim();
 					}
 					else
 					{
-						strValues += tSEditor.EditValue.ToString().Trim();
+						strValues += tSEditor.Value4DB.ToString().Trim();
 					}
 				}
 				strBOMDoorParmIsVerifyStr += "0";
@@ -385,10 +385,10 @@ namespace ZalveZa.CM.ParmModule
 		public void GetParmValuesDict(out Dictionary<string, string> dictValue)
 		{
 			dictValue = new Dictionary<string, string>();
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
-				DataRow dataRow = ((Control)parmEditor.GetParmEditor()).Tag as DataRow;
+				DataRow dataRow = ((Control)parmEditor.TSParmIEditor).Tag as DataRow;
 				if (dataRow["BOMParmCode"].ToString() == "")
 				{
 					continue;
@@ -398,13 +398,13 @@ namespace ZalveZa.CM.ParmModule
 				{
 					continue;
 				}
-				if (!(parmEditor.GetParmEditor() is TSEditor))
+				if (!(parmEditor.TSParmIEditor is TSEditor))
 				{
-					dictValue.Add(text, (((TSCheckBox)parmEditor.GetParmEditor()).Checked ? 1 : 0).ToString());
+					dictValue.Add(text, (((TSCheckBox)parmEditor.TSParmIEditor).Checked ? 1 : 0).ToString());
 				}
 				else
 				{
-					dictValue.Add(text, ((TSEditor)parmEditor.GetParmEditor()).Text.Trim());
+					dictValue.Add(text, ((TSEditor)parmEditor.TSParmIEditor).Text.Trim());
 				}
 			}
 		}
