@@ -26,6 +26,8 @@ namespace ZalveZa.CM
     /// </summary>
     public partial class CMEditItem : ZalveZa.UIBase.UIPageBase
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private ZalveZa.CM.Presentation.CMBOMDoorHeader_Edit mPresenter;
         public long mlItemNCodeID;
         private long mlBOMDoorHeaderID;
         private ZalveZa.CM.Controls.TSTabFormula mTabFormula;
@@ -208,7 +210,7 @@ namespace ZalveZa.CM
         #region 事件处理
         private void TSEditorFormfactor_SuitCntIn_EditValueChanged(object sender, EventArgs e)
         {
-            this.ERPToolButton_EPSM_AddCabinetToOrder.Visible = (Convert.ToInt32(this.TSEditorFormfactor_SuitCntIn.EditValue) == 4);
+            this.ERPToolButton_EPSM_AddCabinetToOrder.Visible = (Convert.ToInt32(this.TSEditorFormfactor_SuitCntIn.Value4DB) == 4);
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace ZalveZa.SM
         private ZalveZa.Adapter.AdapterButtonToolStrip m_adapterButton = null;
         protected override ZalveZa.IAdapter.IAdapterButton OnGetAdapterButton(UIOpenButtonEventArgs e)
         {
-            m_adapterButton = base.OnGetAdapterButton(e) as Win.Adapter.AdapterButtonToolStrip;
+            m_adapterButton = base.OnGetAdapterButton(e) as ZalveZa.Adapter.AdapterButtonToolStrip;
             return m_adapterButton;
         }
         /// <summary>
@@ -695,17 +695,17 @@ namespace ZalveZa.SM
                     string filter2 = strFilter;
                     #region 启用
 
-                    DataPermissionType eCustomerDataPermissionType = Win.UIBase_Perm.DataPermissionType.ForSale;
+                    DataPermissionType eCustomerDataPermissionType = ZalveZa.UIBase_Perm.DataPermissionType.ForSale;
                     string strInStrNCodeItemID = string.Empty;
                     string strInEmpNCodeItemID = string.Empty;
                     string strInRegionNCodeItemID = string.Empty;
                     bool isAll4Customer = false;
                     bool isAll4Emp = false;
                     bool isAll4Region = false;
-                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(eCustomerDataPermissionType, ref strInStrNCodeItemID, ref isAll4Customer);
-                    ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(ref strInEmpNCodeItemID, ref isAll4Emp);
+                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(eCustomerDataPermissionType, out strInStrNCodeItemID, out isAll4Customer);
+                    ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out strInEmpNCodeItemID, out isAll4Emp);
                     //区域
-                    ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(ref strInRegionNCodeItemID, ref isAll4Region);
+                    ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(out strInRegionNCodeItemID, out isAll4Region);
 
                     if (!isAll4Customer && strInStrNCodeItemID != "")
                     {
@@ -1264,5 +1264,33 @@ namespace ZalveZa.SM
             this.ResumeLayout(false);
         }
         #endregion
+
+        // The declarations of the designer controls InitializeComponent creates (the designer piece that held them is lost).
+        private ZalveZa.Controls.TSAutoButtonPanel pnlButtonNew;
+        private ZalveZa.Controls.TSTurnButton turnButton1;
+        private ZalveZa.Controls.TSButtonPanel pnlBillPrint;
+        private ZalveZa.Controls.TSImageButtonNew btnReportConfigNew;
+        private System.Windows.Forms.ToolStripButton tsbtnGenReportTemp;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig1;
+        private System.Windows.Forms.ToolStripButton tsbtnReportTemplateConfig2;
+        private ZalveZa.Controls.TSImageButtonNew btnPreviewNew;
+        private ZalveZa.Controls.TSImageButtonNew btnPrintNew;
+        private ZalveZa.Controls.TSTurnButton turnButton;
+        private ZalveZa.Controls.TSButtonPanel pnlBillOperate;
+        private ZalveZa.Controls.TSImageButtonNew btnCombiaoqian;
+        private System.Windows.Forms.Panel pnlSN;
+        private ZalveZa.Controls.TSImageButtonNew btnReplenishSNCode;
+        private ZalveZa.Controls.TSImageButtonNew btnBuildSN;
+        private ZalveZa.Controls.TSImageButtonNew btnMeterialOptimize;
+        private ZalveZa.Controls.TSImageButtonNew btnMeterialNew;
+        private ZalveZa.Controls.TSImageButtonNew btnBuildCoding;
+        private ZalveZa.Controls.TSImageButtonNew btnAllowProduceNew;
+        private ZalveZa.Controls.TSImageButtonNew btnCalculateNew;
+        private ZalveZa.Controls.TSButtonPanel pnlQuery;
+        private ZalveZa.Controls.TSImageButtonNew btnFieldShow;
+        private ZalveZa.Controls.TSImageButtonNew btnBillTaxis;
+        private ZalveZa.Controls.TSDoubleLineShape lineShape1;
+        private ZalveZa.Controls.TSImageButtonNew btnFilterNew;
+        private ZalveZa.Controls.TSImageButtonNew btnRefreshNew;
     }
 }

@@ -179,5 +179,8 @@ namespace ZalveZa.Controls
     
         /// <summary>The editor's look-up text box, as pages reach it with a (TSTextBox) cast (its ListColumns ...).</summary>
         public static explicit operator TSTextBox(TSEditor editor) { return editor == null ? null : editor.m_Box; }
+
+        /// <summary>Whether the look-up shows its button to maintain the codes (SM fields hide it).</summary>
+        public bool PopupManageButtonVisible { get; set; }
     }
 }

@@ -7,6 +7,20 @@ namespace ZalveZa.Enums
         DefaultStyle,
         ParmTypeError,
         Normal,
-        TypeIn
+        TypeIn,
+        XP_Style,
+        Office2007,
+        Prompt,
+        Aggregate,
+        DropDownList,
+        List,
+        Mix,
+        Vertical,
+        draw,
+        Both,
+        ByID,
+        Default3,
+        None,
+        Default = DefaultStyle
     }
 }

@@ -15,12 +15,15 @@ using ZalveZa;
 using ZalveZa.BaseType;
 using ZalveZa.AppConfig;
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 namespace ZalveZa.CM.Controls
 {
     public partial class TSParmRefNCodeValueList : UserControl
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private TSParmRefNCodeValueList_Query queryParmRefNCodeValue;
         public event ParmConfigEventHandler ParmConfigEvent;
 
         string strBOMParmName = "";

@@ -1,3 +1,4 @@
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace ZalveZa.CM.ParmModule
 {
     using System;
@@ -29,7 +30,7 @@ namespace ZalveZa.CM.ParmModule
                 string strControlValue = "";
                 string strPartValue = "";
                 string caption = tag["BOMParmCode"].ToString().Trim();
-                foreach (Control ctlParent in this.jjx.Controls)
+                foreach (Control ctlParent in this.panelEx_ParmsTop.Controls)
                 {
                     if (ctlParent == null)
                     {
@@ -49,7 +50,7 @@ namespace ZalveZa.CM.ParmModule
                         {
                             // Content code 1 is the width value and 2 the part value; a checkbox
                             // with either code sets strControlValue as "1" or "0".
-                            strControlValue = ((TSEditor) ctlParent).EditValue.ToString();
+                            strControlValue = ((TSEditor) ctlParent).Value4DB.ToString();
                         }
                     }
                     else if (nameValue == 2)
@@ -60,7 +61,7 @@ namespace ZalveZa.CM.ParmModule
                         }
                         else
                         {
-                            strPartValue = ((TSEditor) ctlParent).EditValue.ToString();
+                            strPartValue = ((TSEditor) ctlParent).Value4DB.ToString();
                         }
                     }
                     else if (nameValue == 132)
@@ -92,7 +93,7 @@ namespace ZalveZa.CM.ParmModule
                 DataTable dataTable;
                 this.GetParmValueTable(out dataTable);
                 int parmCodeContent = (tag["ParmCodeContent"] != DBNull.Value) ? Convert.ToInt32(tag["ParmCodeContent"].ToString().Trim()) : 0;
-                if (this.jjk == 1L)
+                if (this.mlSelectItemId == 1L)
                 {
                     // The stored-procedure refresh runs only when the edited parameter's content
                     // code is gated by its checkbox: 135/136 need the 132 box, 1/2 need the 131
@@ -130,14 +131,14 @@ namespace ZalveZa.CM.ParmModule
                                 row["BOMDoorParmFormula"] = "";
                             }
                         }
-                        // Codes are matched upper-cased, so the list held in jjj is expected to
+                        // Codes are matched upper-cased, so the list held in _liSLParamCode is expected to
                         // contain upper-case codes.
-                        if (this.jjj.Contains(caption.ToUpper()))
+                        if (this._liSLParamCode.Contains(caption.ToUpper()))
                         {
-                            if (this.jis != null)
+                            if (this.TSParmDataSourceEvent != null)
                             {
                                 TSParmDataSourceArgs args = new TSParmDataSourceArgs(dataTable);
-                                this.jis(this, args);
+                                this.TSParmDataSourceEvent(this, args);
                             }
                             DataTable table = new DataTable();
                             table.Columns.Add("DTParmValue", typeof(DataTable));
@@ -153,34 +154,34 @@ namespace ZalveZa.CM.ParmModule
                             row4["BOMDoorHeaderID"] = ((Dictionary<string, string>) this.mPageParam)["BOMDoorHeaderID"];
                             row4["CurrentBOMDoorParmID"] = tag["BOMDoorParmID"];
                             row4["CurrentBOMParmCode"] = caption;
-                            row4["IsWoodCalculate"] = this.jiy;
+                            row4["IsWoodCalculate"] = this._DisplayExpandPanelInvoker;
                             table.Rows.Add(row4);
                             DataView bindingSource = null;
                             DataSet data = null;
                             PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001806, table, ref bindingSource, ref data);
                             // Only the first returned row is applied, and only to columns that
-                            // name an editor in jjc; other columns are ignored.
+                            // name an editor in _dic_Param_ExpandControl; other columns are ignored.
                             if ((bindingSource != null) && (bindingSource.Count > 0))
                             {
                                 foreach (DataColumn column in bindingSource.Table.Columns)
                                 {
-                                    if (this.jjc.ContainsKey(column.ColumnName))
+                                    if (this._dic_Param_ExpandControl.ContainsKey(column.ColumnName))
                                     {
-                                        ((TSEditor) this.jjc[column.ColumnName]).EditValue = bindingSource[0][column.ColumnName];
+                                        ((TSEditor) this._dic_Param_ExpandControl[column.ColumnName]).Value4DB = bindingSource[0][column.ColumnName];
                                     }
                                 }
                             }
                         }
                     }
                 }
-                // When jjk is 0 the refresh runs for every listed code without the checkbox gate;
-                // for any other value of jjk besides 0 and 1 it never runs.
-                if ((this.jjk == 0L) && this.jjj.Contains(caption.ToUpper()))
+                // When mlSelectItemId is 0 the refresh runs for every listed code without the checkbox gate;
+                // for any other value of mlSelectItemId besides 0 and 1 it never runs.
+                if ((this.mlSelectItemId == 0L) && this._liSLParamCode.Contains(caption.ToUpper()))
                 {
-                    if (this.jis != null)
+                    if (this.TSParmDataSourceEvent != null)
                     {
                         TSParmDataSourceArgs args2 = new TSParmDataSourceArgs(dataTable);
-                        this.jis(this, args2);
+                        this.TSParmDataSourceEvent(this, args2);
                     }
                     DataTable table = new DataTable();
                     table.Columns.Add("DTParmValue", typeof(DataTable));
@@ -193,7 +194,7 @@ namespace ZalveZa.CM.ParmModule
                     row4["BOMDoorHeaderID"] = ((Dictionary<string, string>) this.mPageParam)["BOMDoorHeaderID"];
                     row4["CurrentBOMDoorParmID"] = tag["BOMDoorParmID"];
                     row4["CurrentBOMParmCode"] = caption;
-                    row4["IsWoodCalculate"] = this.jiy;
+                    row4["IsWoodCalculate"] = this._DisplayExpandPanelInvoker;
                     table.Rows.Add(row4);
                     DataView bindingSource = null;
                     DataSet data = null;
@@ -202,9 +203,9 @@ namespace ZalveZa.CM.ParmModule
                     {
                         foreach (DataColumn column in bindingSource.Table.Columns)
                         {
-                            if (this.jjc.ContainsKey(column.ColumnName))
+                            if (this._dic_Param_ExpandControl.ContainsKey(column.ColumnName))
                             {
-                                ((TSEditor) this.jjc[column.ColumnName]).EditValue = bindingSource[0][column.ColumnName];
+                                ((TSEditor) this._dic_Param_ExpandControl[column.ColumnName]).Value4DB = bindingSource[0][column.ColumnName];
                             }
                         }
                     }
@@ -281,10 +282,10 @@ namespace ZalveZa.CM.ParmModule
                 }
                 // Nothing is raised when no size parameter parsed or when a zero value cleared the
                 // dictionary.
-                if ((this.jiu != null) && (mCtlDict.Keys.Count > 0))
+                if ((this.TSSLDoorStructHeaderParamValueChanged != null) && (mCtlDict.Keys.Count > 0))
                 {
                     TSSLDoorStructHeaderParamValueArgs args3 = new TSSLDoorStructHeaderParamValueArgs(mCtlDict, caption, strContent3Value, strContent15Value);
-                    this.jiu(e, args3);
+                    this.TSSLDoorStructHeaderParamValueChanged(e, args3);
                 }
             }
             catch (Exception exception)
@@ -325,7 +326,7 @@ namespace ZalveZa.CM.ParmModule
             // checkboxes are skipped here because only TSEditor controls are read.
             string strWValue = "0";
             string strHValue = "0";
-            foreach (Control control in this.jjx.Controls)
+            foreach (Control control in this.panelEx_ParmsTop.Controls)
             {
                 TSEditor editor = control as TSEditor;
                 if (editor == null)
@@ -336,11 +337,11 @@ namespace ZalveZa.CM.ParmModule
                 int nameValue = (dataRow["ParmCodeContent"] != DBNull.Value) ? Convert.ToInt32(dataRow["ParmCodeContent"].ToString().Trim()) : 0;
                 if (nameValue == 1)
                 {
-                    strWValue = editor.EditValue.ToString();
+                    strWValue = editor.Value4DB.ToString();
                 }
                 else if (nameValue == 2)
                 {
-                    strHValue = editor.EditValue.ToString();
+                    strHValue = editor.Value4DB.ToString();
                 }
             }
             ParamValueEventArgs args = new ParamValueEventArgs(strWValue, strHValue);

@@ -6,6 +6,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceHeader4Alarm_Criteria : AdapterCriteriaGrid
     {
+        public SMInvoiceHeader4Alarm_Criteria(global::ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
         /// <summary>
         /// Returns -1 when the editor was never looked up or holds no value, so callers can tell
         /// "not set" apart from a real status of 0.
@@ -29,7 +33,7 @@ namespace ZalveZa.SM.Adapter
         protected override void OnEditorCreated()
         {
             base.OnEditorCreated();
-            txtAlarmConfig = this.GetEditor("AlarmConfig") as Win.Controls.TSEditor;
+            txtAlarmConfig = this.GetEditor("AlarmConfig") as ZalveZa.Controls.TSEditor;
         }
 
         protected override void CreateCriteriaProject(System.Data.DataView dvCSTProject, System.Data.DataView dvCSTCriteria, System.Data.DataView dvCSTResult, ref string strDefaultProjectName)

@@ -23,6 +23,10 @@ namespace ZalveZa.SM.Adapter
 {
     public class SMInvoiceHeader4OutStock_Result : ZalveZa.Adapter.ItemAttribQueryPage_PermResult
     {
+        public SMInvoiceHeader4OutStock_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         /// <summary>
         /// 是否视图模式--发货
         /// </summary>
@@ -1279,8 +1283,8 @@ namespace ZalveZa.SM.Adapter
                 string strCustomerIDs = null;
                 bool IsAllCustomer = false;
                 bool IsAllEmployee = false;
-                CustomerDataPermission.CDP4CustomerData_Get(default(DataPermissionType), ref strCustomerIDs, ref IsAllCustomer);
-                EmployeeDataPermission.CDP4EmployeeData_Get(ref strEmployeeIDs, ref IsAllEmployee);
+                CustomerDataPermission.CDP4CustomerData_Get(default(DataPermissionType), out strCustomerIDs, out IsAllCustomer);
+                EmployeeDataPermission.CDP4EmployeeData_Get(out strEmployeeIDs, out IsAllEmployee);
                 // Empty id lists add no condition. The clauses are joined with "and", for example:
                 // NCodeForbidden = 0 and NCodeItemID in (1,2) and  CustomerEmpNCodeID in (7).
                 if (!IsAllCustomer && strCustomerIDs != "")

@@ -14,6 +14,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceMaterialDetailFitting_Result : ItemWithAttributePage_PermResult
     {
+        public SMInvoiceMaterialDetailFitting_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         public override void CreateGridColumn(IAdapterResultCreateColumnArgs args)
         {
             base.CreateGridColumn(args);
@@ -37,7 +41,7 @@ namespace ZalveZa.SM.Adapter
                 string message = "";
                 // The cost price column stays hidden unless the user holds the 20022_ViewCostPrice
                 // permission.
-                PerformVerifyPermission.VerifyPermission("20022_ViewCostPrice", ref allow, ref message);
+                PerformVerifyPermission.VerifyPermission("20022_ViewCostPrice", out allow, out message);
                 this.grdMain.Columns["CostPrice"].Visible = allow;
             }
         }

@@ -20,6 +20,10 @@ namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceMaterialDetail_Result : ZalveZa.Adapter.ItemWithAttributePage_PermResult
     {
+        public SMInvoiceMaterialDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
         private void grdMain_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             try
@@ -269,7 +273,7 @@ namespace ZalveZa.SM.Adapter
                 bool blnIsHaveAuthority = false;
                 string strNonAuthorityColumns = "";
                 // CostPrice stays visible only when the user holds the cost price view permission.
-                PerformVerifyPermission.VerifyPermission(strModuleName, ref blnIsHaveAuthority, ref strNonAuthorityColumns);
+                PerformVerifyPermission.VerifyPermission(strModuleName, out blnIsHaveAuthority, out strNonAuthorityColumns);
                 this.grdMain.Columns["CostPrice"].Visible = blnIsHaveAuthority;
             }
         }

@@ -22,6 +22,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceDetailDoor_Bill : PresentationEditPerm
     {
+        public SMInvoiceDetailDoor_Bill(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         /// <summary>
         /// Dispatches a toolbar or page action by its name. Branches that finish their own work
         /// return early; the navigation, add and reset branches only write a log entry and then
@@ -459,7 +463,7 @@ namespace ZalveZa.SM.Presentation
                 }
                 if (importTable.Rows.Count > 0)
                 {
-                    ZalveZa.PageCommon.ExecuteProgress.Execute(1000031, importTable, "CustomBrand", "", ref resultSet, ref resultView);
+                    ZalveZa.PageCommon.ExecuteProgress.Execute(1000031, importTable, "CustomBrand", "", out resultSet, out resultView);
                     return;
                 }
                 MessageBox.Show("请选择有效的数据行！");

@@ -23,6 +23,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4Gathering_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4Gathering_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private string _customerCriterial;
         private SMInvoiceHeader4Gathering_Result _gatheringResult;
         private AdapterCriteriaGrid _criteriaGrid;
@@ -631,7 +635,7 @@ namespace ZalveZa.SM.Presentation
                         DataSet ds = null;
                         ExecuteProgress.ExecuteNewLog(BizObjID, 1000009, dtAllowOutStockDate, "", "",
                             _ModuleLog, strFunctionKey, (string)RecordLogKeyFieldName,
-                            (DataTable)GetResultConfigData(), (string)PKey, ref ds, ref dv);
+                            (DataTable)GetResultConfigData(), (string)PKey, out ds, out dv);
                         #endregion
                     }
                     break;

@@ -31,6 +31,10 @@ namespace ZalveZa.SM.Presentation
     /// </summary>
     public class SMInvoiceHeader4InStock_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4InStock_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         #region 私有变量
 
         private SMInvoiceHeader4InStock_Result _adapterResult;
@@ -460,7 +464,7 @@ namespace ZalveZa.SM.Presentation
                             }
 
                             ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(10006, 1000602, dtTaskParam, "", "", strModuleLog, strOperationLog,
-                                (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref dsReturn, ref dvReturn);
+                                (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out dsReturn, out dvReturn);
                             return;
                         }
 
@@ -515,7 +519,7 @@ namespace ZalveZa.SM.Presentation
 
                         strOperationLog = this.PageTitle + "_取消派单";
                         ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000107, dtParam, "", "", strModuleLog, strOperationLog,
-                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref dsReturn, ref dvReturn);
+                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out dsReturn, out dvReturn);
                         return;
 
                         #endregion
@@ -562,7 +566,7 @@ namespace ZalveZa.SM.Presentation
                         int nExecuteID = 1000149;
                         strOperationLog = this.PageTitle + "_修改入库时间";
                         ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, nExecuteID, dtParam, "", "", strModuleLog, strOperationLog,
-                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref dsReturn, ref dvReturn);
+                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out dsReturn, out dvReturn);
                         return;
 
                         #endregion
@@ -623,7 +627,7 @@ namespace ZalveZa.SM.Presentation
 
                         strOperationLog = this.PageTitle + "_整单入库";
                         ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, 1011806, dtParam, "", "", strModuleLog, strOperationLog,
-                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, ref dsReturn, ref dvReturn);
+                            (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out dsReturn, out dvReturn);
 
                         PerformQuery();
                         return;

@@ -18,6 +18,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceHeader4ManagerApprove_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4ManagerApprove_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4ManagerApprove_Result _Result;
         private SMInvoiceHeader4ManagerApprove_Criteria _Criteria;
         private RequestReportArgs _ReportArgs;
@@ -342,7 +346,7 @@ namespace ZalveZa.SM.Presentation
 
             DataSet tempDS = null;
             DataView dv = null;
-            ExecuteProgress.ExecuteNewLog(this.BizObjID, billCode, _ChangeData, "", "", logActionName, logDescription, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref tempDS, ref dv);
+            ExecuteProgress.ExecuteNewLog(this.BizObjID, billCode, _ChangeData, "", "", logActionName, logDescription, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out tempDS, out dv);
 
         }
 
@@ -410,7 +414,7 @@ namespace ZalveZa.SM.Presentation
 
             DataSet tempDS = null;
             DataView dv = null;
-            ExecuteProgress.ExecuteNewLog(this.BizObjID, billCode, _ChangeData, "", "", logActionName, logDescription, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref tempDS, ref dv);
+            ExecuteProgress.ExecuteNewLog(this.BizObjID, billCode, _ChangeData, "", "", logActionName, logDescription, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out tempDS, out dv);
         }
     }
 }

@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Presentation {
     /// </summary>
     public partial class SMInvoiceHeader4PriceApprove_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
+        public SMInvoiceHeader4PriceApprove_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
 
         #region Properties
 
@@ -273,7 +277,7 @@ namespace ZalveZa.SM.Presentation {
 
             DataSet dsResult = null;
             DataView dvResult = null;
-            ExecuteProgress.ExecuteNewLog(this.BizObjID, nActionID, dtUpdate, "", "", strModuleLog, strLogTitle, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dsResult, ref dvResult);
+            ExecuteProgress.ExecuteNewLog(this.BizObjID, nActionID, dtUpdate, "", "", strModuleLog, strLogTitle, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dsResult, out dvResult);
         }
 
         /// <summary>

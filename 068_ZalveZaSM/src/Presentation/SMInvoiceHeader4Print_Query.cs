@@ -19,6 +19,10 @@ namespace ZalveZa.SM.Presentation
 
     public class SMInvoiceHeader4Print_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4Print_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private string strCustomerCriterial;
         private SMInvoiceHeader4Print_Result adapterResult;
         private AdapterCriteriaGrid adapterCriteria;
@@ -1017,7 +1021,7 @@ namespace ZalveZa.SM.Presentation
             DataSet dsLog = null;
             DataView dvLog = null;
             ExecuteProgress.ExecuteNewLog(bizObjID, logTypeID, logData, "", "", moduleLog, operationLog, this.RecordLogKeyFieldName, this.GetResultConfigData(),
-                this.PKey, ref dsLog, ref dvLog);
+                this.PKey, out dsLog, out dvLog);
             return dsLog;
         }
 

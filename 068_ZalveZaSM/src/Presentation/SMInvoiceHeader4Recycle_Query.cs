@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceHeader4Recycle_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
+        public SMInvoiceHeader4Recycle_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
 
 
         #region public propertys
@@ -207,7 +211,7 @@ namespace ZalveZa.SM.Presentation
                                 int _batch = 1000002;//批次删除的批次号
                                 string _invoiceName = "InvoiceName";//订单号字段
 
-                                ExecuteProgress.Execute(_batch, _deleteTable, _invoiceName, "", ref outDsResult, ref outDvResult);
+                                ExecuteProgress.Execute(_batch, _deleteTable, _invoiceName, "", out outDsResult, out outDvResult);
                             }
                             else
                             {

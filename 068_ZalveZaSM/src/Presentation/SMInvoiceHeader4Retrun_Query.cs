@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Presentation
 {
     public class SMInvoiceHeader4Retrun_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4Retrun_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4Retrun_Result resultAdapter;
         private AdapterCriteriaGrid criteriaAdapter;
         private string customerCriterial;
@@ -190,7 +194,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         strLog = this.PageTitle + "_取消审核订单";
-                        ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000005, dt, "", "", pageLogs, strLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref ds, ref dv);
+                        ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000005, dt, "", "", pageLogs, strLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out dv);
                         return;
                     }
 
@@ -263,7 +267,7 @@ namespace ZalveZa.SM.Presentation
                         }
 
                         strLog = this.PageTitle + "_确认回传";
-                        ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000004, dtInvoiceHeader, "", "", pageLogs, strLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref ds, ref dv);
+                        ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000004, dtInvoiceHeader, "", "", pageLogs, strLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out dv);
 
                         int errorCode;
                         CYSAREX.Data.Contants.enDataProxyError sDBError;
@@ -528,7 +532,7 @@ namespace ZalveZa.SM.Presentation
             {
                 logname = "订单流程_订单回传";
             }
-            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, iFuncStatus, dt, "", "", logname, (string)(this.PageTitle + "_" + propertyname), this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref ds, ref dv);
+            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, iFuncStatus, dt, "", "", logname, (string)(this.PageTitle + "_" + propertyname), this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out dv);
         }
 
         protected override void OnGetResultConfigData(GetResultConfigDataArgs args)

@@ -21,6 +21,10 @@ namespace ZalveZa.SM.Presentation
 
     public class SMInvoiceHeader4Subscription_Query : PresentationQueryPerm
     {
+        public SMInvoiceHeader4Subscription_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         private SMInvoiceHeader4Subscription_Result adapterResult;
         private AdapterCriteriaGrid adapterCriteria;
         private DataTable receiveDetailTable;
@@ -267,7 +271,7 @@ namespace ZalveZa.SM.Presentation
                         }
                     }
                     str13 = this.PageTitle + "_允许生产";
-                    ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000500, table, "", "", str12, str13, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dataSet, ref dataView);
+                    ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000500, table, "", "", str12, str13, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dataSet, out dataView);
                     break;
                 }
                 case "btnReveiceAmount":
@@ -386,7 +390,7 @@ namespace ZalveZa.SM.Presentation
                         table.ImportRow(row);
                     }
                     str13 = this.PageTitle + "_取消回传确认";
-                    ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000006, table, "", "", str12, str13, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dataSet, ref dataView);
+                    ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000006, table, "", "", str12, str13, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dataSet, out dataView);
                     break;
                 }
                 case "OpenView":

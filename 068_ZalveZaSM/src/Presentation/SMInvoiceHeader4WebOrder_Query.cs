@@ -15,6 +15,10 @@ namespace ZalveZa.SM.Presentation {
 	/// 网上订单处理> 网上订单处理
 	/// </summary>
 	public class SMInvoiceHeader4WebOrder_Query : PresentationQueryPerm {
+		public SMInvoiceHeader4WebOrder_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+			: base(pageParms, controls)
+		{
+		}
 
         /// <summary>
         /// 查询结果
@@ -127,7 +131,7 @@ namespace ZalveZa.SM.Presentation {
                         sModuleLog = "订单流程_网上订单";
                     }
                     sOperationLog = PageTitle + "_工厂确认";
-                    ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, 1007505, dtTemp, "", "", sModuleLog, sOperationLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dsResult, ref dvMain);
+                    ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(this.BizObjID, 1007505, dtTemp, "", "", sModuleLog, sOperationLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dsResult, out dvMain);
                 }
             }
             #endregion

@@ -12,6 +12,10 @@ namespace ZalveZa.SM.Presentation
 {
     public partial class SMInvoiceMaterialDetail_Query : PresentationQuery
     {
+        public SMInvoiceMaterialDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strOrderByFields = e.FieldsCriteria;
@@ -58,7 +62,7 @@ namespace ZalveZa.SM.Presentation
             bool bViewCostPrice = false;
             string strMessage = "";
             //访问权限判断
-            PerformVerifyPermission.VerifyPermission("20022_ViewCostPrice", ref bViewCostPrice, ref strMessage);
+            PerformVerifyPermission.VerifyPermission("20022_ViewCostPrice", out bViewCostPrice, out strMessage);
             if (!bViewCostPrice)
             {
                 DataRow[] drs = dtQueryResult.Select("FieldName='CostPrice'");

@@ -38,7 +38,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             }
         }
 
-        private void txtCustomer_PromptBizObjCreated(object sender, Win.Controls.PromptBizObjCreatedArgs e)
+        private void txtCustomer_PromptBizObjCreated(object sender, ZalveZa.Controls.PromptBizObjCreatedArgs e)
         {
             try
             {
@@ -51,7 +51,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     string strCriteria = string.Empty;
 
                     CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Maintain, ref strCustomerIDs, ref bAllCustomer);
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref strEmpIDs, ref bAllEmployee);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out strEmpIDs, out bAllEmployee);
 
                     if (!bAllCustomer && strCustomerIDs != "")
                     {
@@ -77,7 +77,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             }
         }
 
-        private void txtCustomer_PromptParmsNeed(object sender, Win.Controls.PromptParmsNeedArgs e)
+        private void txtCustomer_PromptParmsNeed(object sender, ZalveZa.Controls.PromptParmsNeedArgs e)
         {
             try
             {
@@ -96,7 +96,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 
         }
 
-        private void txtRegion_PromptBizObjCreated(object sender, Win.Controls.PromptBizObjCreatedArgs e)
+        private void txtRegion_PromptBizObjCreated(object sender, ZalveZa.Controls.PromptBizObjCreatedArgs e)
         {
             try
             {

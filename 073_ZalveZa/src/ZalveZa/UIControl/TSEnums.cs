@@ -12,6 +12,7 @@ namespace ZalveZa.UIControl
         // The cell's add and manage buttons (TSDataGridViewExt).
         Add = 3,
         Manage = 4,
+        View = 5
     }
 
     /// <summary>
@@ -41,11 +42,39 @@ namespace ZalveZa.UIControl
         List = 8,
         ReadOnlyText = 9,
         Value = 10,
+        // Members 059 (CM) reads (those SM reads too with SM's numbers).
+        Name = 14,
+        String = 19,
+        StringReadOnly = 101,
+        True = 102,
+        编号 = Code,
+        None = 103,
+        DoubleReadonly = 104,
+        Double = 105,
         // Members the BD (058) pages set.
         ValueID = 11,
         TextMember = 13,
         CodeMember = 14,
         FiscalYear = 15,
+        ItemNCodeID = 30,
+        NCodeID = ID,
+        CodeOnly = Code,
+        Value4DB = Value,
+        DBValue = Value,
+        BoxValue = Value,
+        Normal = 31,
+        TextBox = 32,
+        PromptBoxValue = 34,
+        CodeName = 35,
+        Caption = 36,
+        Decimal = 37,
+        CodeAndName = 39,
+        FDB = 40,
+        NCodeCombination = 41,
+        Combo = 42,
+        Display = 43,
+        MemberEditorValue = 44,
+        NCode = 45
     }
 
     /// <summary>
@@ -60,6 +89,19 @@ namespace ZalveZa.UIControl
         Boolean = 4,
         Default = 5,
         Date = 6,
+        // Members 059 (CM) reads: other spellings of the types above (those SM reads too as SM has them).
+        Integer = Int,
+        Decimal = Number,
+        Float = Number,
+        Char = String,
+        NCode = 8,
+        asString = String,
+        TypeString = String,
+        Bool = Boolean,
+        asInteger = Int,
+        Long = Int,
+        编号控件 = NCode,
+        EmptyUnllowed = 101,
         // Members the BD (058) pages set.
         dtDateTime = DateTime,
         dbNumeric = Number,
@@ -69,6 +111,31 @@ namespace ZalveZa.UIControl
         List = 10,
         KeyValue = 11,
         CheckBox = 12,
+        Time = 30,
+        INT = Int,
+        IntType = Int,
+        IntID = Int,
+        DateTimeType = DateTime,
+        NullableDateTime = DateTime,
+        DateType = Date,
+        DATE = Date,
+        ShortDate = Date,
+        DecType = Number,
+        Double = Number,
+        DoubleType = Number,
+        InputNumeric = Number,
+        StringType = String,
+        InputString = String,
+        CString = String,
+        Text = String,
+        Code = 32,
+        ComboBox = 33,
+        ObjByEditor = 34,
+        OutPromptOnly = 35,
+        Prompt = 36,
+        StringArray = 37,
+        ValueForCode = 38,
+        AreaPrice = 39
     }
 
     public enum enTSUniformEditorType
