@@ -1,7 +1,6 @@
 // Page 211 (user groups), which the user pages (UserManage) hold beside the users' page UserQuery: a query page
-// of UserGroupQuery_Presentation over the UserGroupQuery_Result grid, built as UserQuery is. Its button adapter
-// UserGroupQuery_Button rests on 072's AdapterButtonToolStripPerm, not built yet: until it is, the page keeps
-// the framework's tool strip.
+// of UserGroupQuery_Presentation over the UserGroupQuery_Result grid with the UserGroupQuery_Button tool strip,
+// built as UserQuery is.
 using System;
 using ZalveZa.BaseType;
 using ZalveZa.SBBase.Adapter;
@@ -15,6 +14,11 @@ namespace ZalveZa.SBBase
         public UserGroupQuery(StringDict pageParms)
             : base(pageParms)
         {
+        }
+
+        protected override Type AdapterButtonType
+        {
+            get { return typeof(UserGroupQuery_Button); }
         }
 
         protected override Type AdapterResultType

@@ -3,7 +3,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.SBBase.Adapter
 {
-    public class UserGroupQuery_Button : AdapterButtonToolStripPerm
+    public partial class UserGroupQuery_Button : AdapterButtonToolStripPerm
     {
         protected override void OnButtonCreated()
         {

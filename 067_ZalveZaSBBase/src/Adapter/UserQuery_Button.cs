@@ -7,7 +7,7 @@ namespace ZalveZa.SBBase.Adapter
     /// <summary>
     /// Query toolbar that keeps the base buttons but hides the command button.
     /// </summary>
-    public class UserQuery_Button : AdapterButtonToolStrip
+    public partial class UserQuery_Button : AdapterButtonToolStrip
     {
         #region handler
 
