@@ -13,7 +13,7 @@ using ZalveZa.UIBase;
 
 namespace ZalveZa.SBBase
 {
-    internal class T6UserEdit : AdapterFieldPanel
+    internal partial class T6UserEdit : AdapterFieldPanel
     {
         protected override void OnEditorCreated()
         {

@@ -6,7 +6,7 @@ namespace ZalveZa.SBBase.Adapter
     /// <summary>
     /// Result grid with no behaviour beyond its base.
     /// </summary>
-    public class CustomerPermission_Result : ZalveZa.Adapter.AdapterResultGrid
+    public partial class CustomerPermission_Result : ZalveZa.Adapter.AdapterResultGrid
     {
     }
 }

@@ -11,7 +11,7 @@
           /// Adds nothing to the base result page; reading multiple input rows is left to
           /// ItemAttribQueryPage_PermResult.
           /// </summary>
-          public class ERP_BizMTButton_Result : ItemAttribQueryPage_PermResult
+          public partial class ERP_BizMTButton_Result : ItemAttribQueryPage_PermResult
           {
               protected override void OnReadMultiInput(ReadMultiInputArgs args)
               {

@@ -7,7 +7,7 @@ namespace ZalveZa.SBBase.Adapter
     /// <summary>
     /// 选择字段Adapter
     /// </summary>
-    public class FieldControl_Result : AdapterResultGrid
+    public partial class FieldControl_Result : AdapterResultGrid
     {
     }
 }

@@ -4,7 +4,7 @@ using System;
 
   namespace ZalveZa.SBBase.Adapter
   {
-          public class OperationHeader_Result : AdapterResultGrid
+          public partial class OperationHeader_Result : AdapterResultGrid
           {
               /// <summary>
               /// Opens the operation editor for the double-clicked row and then refreshes the

@@ -8,7 +8,7 @@ namespace ZalveZa.SBBase.Adapter
     /// <summary>
     /// Adds nothing; keeps the base criteria-grid behaviour for permission control.
     /// </summary>
-    public class PermissionControl_Criteria : AdapterCriteriaGrid
+    public partial class PermissionControl_Criteria : AdapterCriteriaGrid
     {
     }
 }

@@ -9,7 +9,7 @@
           /// <summary>
           /// Uses the base result grid behaviour without any changes.
           /// </summary>
-          public class PermissionCustomerRight_Result : AdapterResultGrid
+          public partial class PermissionCustomerRight_Result : AdapterResultGrid
           {
           }
   }

@@ -11,7 +11,7 @@ namespace ZalveZa.SBBase.Adapter
     /// Result grid for the permission list; which columns show depends on the owning query screen's
     /// BrowseMode.
     /// </summary>
-    public class PermissionList_Result : AdapterResultGrid
+    public partial class PermissionList_Result : AdapterResultGrid
     {
         private PermissionList_Query PList;
 

@@ -12,7 +12,7 @@ namespace ZalveZa.SBBase.Adapter
 	/// values when the code-list flag or data type changes, and cancels edits to cells that do not
 	/// apply to the row.
 	/// </summary>
-	public class SBConfigItemAttrib_Result : AdapterResultGrid
+	public partial class SBConfigItemAttrib_Result : AdapterResultGrid
 	{
 
 		protected override void OnGridColumnBuilt()

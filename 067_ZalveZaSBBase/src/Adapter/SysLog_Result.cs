@@ -3,7 +3,7 @@ using ZalveZa.Controls;
 
 namespace ZalveZa.SBBase.Adapter
 {
-    public class SysLog_Result : AdapterResultGrid
+    public partial class SysLog_Result : AdapterResultGrid
     {
 
         /// <summary>

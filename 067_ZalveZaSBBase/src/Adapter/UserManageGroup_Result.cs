@@ -7,7 +7,7 @@ using ZalveZa.SBBase.Presentation;
 
 namespace ZalveZa.SBBase.Adapter
 {
-    public class UserManageGroup_Result : AdapterResultGrid
+    public partial class UserManageGroup_Result : AdapterResultGrid
     {
         public event UIGetSelectedObjectEventHandler UIGetSelectedObject;
         private void grdMain_CellClick(object sender, DataGridViewCellEventArgs e)

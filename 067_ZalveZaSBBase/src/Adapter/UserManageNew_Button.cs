@@ -10,7 +10,7 @@ namespace ZalveZa.SBBase.Adapter
     /// <summary>
     /// 一级页面：用户管理（新）
     /// </summary>
-    public class UserManageNew_Button : AdapterButtonToolStripPerm
+    public partial class UserManageNew_Button : AdapterButtonToolStripPerm
     {
         protected override void OnButtonCreated()
         {
@@ -28,7 +28,7 @@ namespace ZalveZa.SBBase.Adapter
 
             ERPToolStripDropDownButton homepage = (ERPToolStripDropDownButton)ZalveZa.PageCommon.HelperCenter.VideoHelper.GetHelperButton(140000);
             // Added after the base buttons are created, so the help-video button sits after them.
-            this.ContentStrip.Items.Add(homepage);
+            this.tsCommand.Items.Add(homepage);
         }
 
         public override void ChangeButtonStatus(string strPageStatus)

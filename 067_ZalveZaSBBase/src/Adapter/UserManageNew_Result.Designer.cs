@@ -163,11 +163,11 @@ namespace ZalveZa.SBBase.Adapter
                 strSelectedObjectName = grdUser["UserGroup", e.RowIndex].Value.ToString();
 
                 // 处理权限数据
-                UserQuery.mstrSelectedObject = "UserGroup";
+                UserQuery.SelectedObject = "UserGroup";
 
-                UserQuery.mintSelectedObjectID = nSelectedObjectID;
+                UserQuery.SelectedObjectID = nSelectedObjectID;
 
-                UserQuery.mstrSelectedObjectName = strSelectedObjectName;
+                UserQuery.SelectedObjectName = strSelectedObjectName;
 
                 // 用户权限管理界面
                 UserQuery.OpenUserPermission();
@@ -206,11 +206,11 @@ namespace ZalveZa.SBBase.Adapter
                 strSelectedObjectName = grdMain["LoginNameCurr", e.RowIndex].Value.ToString();
 
                 // 处理权限数据
-                UserQuery.mstrSelectedObject = "User";
+                UserQuery.SelectedObject = "User";
 
-                UserQuery.mintSelectedObjectID = nSelectedObjectID;
+                UserQuery.SelectedObjectID = nSelectedObjectID;
 
-                UserQuery.mstrSelectedObjectName = strSelectedObjectName;
+                UserQuery.SelectedObjectName = strSelectedObjectName;
 
                 // 用户权限管理界面
                 UserQuery.OpenUserPermission();

@@ -15,7 +15,7 @@ namespace ZalveZa.SBBase.Adapter
    /// Result grid that shades each permission row by the module it belongs to; the module-to-colour
    /// map is static, so every instance shares it.
    /// </summary>
-   public class UserPermission4Menu_Result : AdapterResultGrid
+   public partial class UserPermission4Menu_Result : AdapterResultGrid
     {
         #region method
 
@@ -51,7 +51,7 @@ namespace ZalveZa.SBBase.Adapter
             {
                 // Any failure while formatting a cell is passed to the shared error handler rather
                 // than breaking the paint.
-                Win.Helper.WinFunction.DealWithError(ex);
+                ZalveZa.Helper.WinFunction.DealWithError(ex);
             }
         }
 

@@ -5,7 +5,7 @@ using ZalveZa.UIControl;
 
 namespace ZalveZa.SBBase.Internal
 {
-    internal class AppUserResultGrid : AdapterResultGrid
+    internal partial class AppUserResultGrid : AdapterResultGrid
     {
         private void GrdMain_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {

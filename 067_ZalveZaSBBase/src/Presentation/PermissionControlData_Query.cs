@@ -13,7 +13,7 @@ namespace ZalveZa.SBBase.Presentation
 	/// <summary>
 	/// PermissionControlData_Query 权限控制明细数据岗位类
 	/// </summary>
-	public class PermissionControlData_Query : PresentationQuery//基表数据基类
+	public partial class PermissionControlData_Query : PresentationQuery//基表数据基类
 	{
 		//自定义事件
 		public event UIOpenChildEventHandler UIOpenChild = null;

@@ -10,7 +10,7 @@ namespace ZalveZa.SBBase.Presentation
     /// <summary>
     /// Edit screen for a user group; all behaviour comes from PresentationEdit.
     /// </summary>
-    public class UserGroup_Edit : PresentationEdit
+    public partial class UserGroup_Edit : PresentationEdit
     {
     }
 }

@@ -13,7 +13,7 @@ using ZalveZa.BaseType;
 using ZalveZa.UIBaseCommon;
 namespace ZalveZa.SBBase.Presentation
 {
-    public class UserGroup_Query : PresentationQuery
+    public partial class UserGroup_Query : PresentationQuery
     {
         public event EventHandler SaveClick;
         string _Presentation_PKValue

@@ -17,7 +17,7 @@ namespace ZalveZa.SBBase.Presentation
     /// <summary>
     /// Management-group query screen; all behaviour comes from PresentationQuery.
     /// </summary>
-    public class UserManageGroup_Query : PresentationQuery
+    public partial class UserManageGroup_Query : PresentationQuery
     {
     }
 }

@@ -14,7 +14,7 @@ using ZalveZa.Data;
 
 namespace ZalveZa.SBBase.Presentation
 {
-    public class UserManageNew_Query : PresentationQuery
+    public partial class UserManageNew_Query : PresentationQuery
     {
 		private string mstrSelectedObject;
 

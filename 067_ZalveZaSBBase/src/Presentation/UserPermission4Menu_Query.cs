@@ -11,7 +11,7 @@ using ZalveZa.PageCommon;
 
 namespace ZalveZa.SBBase.Presentation
 {
-    public class UserPermission4Menu_Query : PresentationQuery
+    public partial class UserPermission4Menu_Query : PresentationQuery
     {
         /// <summary>
         ///     数据请求委托处理程序方法

@@ -8,7 +8,7 @@ namespace ZalveZa.SBBase.Presentation
     /// <summary>
     /// 用户权限配置查询(权限配置管理界面用)
     /// </summary>
-    public class UserPermission4PermQ_Query : PresentationQuery
+    public partial class UserPermission4PermQ_Query : PresentationQuery
     {
         private DataView m_dvResult;
 

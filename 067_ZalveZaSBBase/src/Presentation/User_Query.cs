@@ -7,7 +7,7 @@ namespace ZalveZa.SBBase.Presentation
 	/// <summary>
 	/// Operator query page; adds no actions of its own.
 	/// </summary>
-	public class User_Query : ZalveZa.Presentation.PresentationQuery
+	public partial class User_Query : ZalveZa.Presentation.PresentationQuery
 	{
 		/// <summary>
 		/// 自定义按钮的动作
