@@ -21,7 +21,7 @@ namespace ZalveZa.PT.Adapter
     /// keyed by NCodeItemID, a series tree that filters the grid, and a read-only flag that blocks
     /// editing Visible and saving.
     /// </summary>
-    public class PTOuterOrderSplitColorConfig_Result : AdapterResultGrid
+    public partial class PTOuterOrderSplitColorConfig_Result : AdapterResultGrid
     {
         #region 内部变量
         // 忽略模式下由服务器传递需要变色的颜色值，i代表NCodeItemID,不放点在解决次数过大问题

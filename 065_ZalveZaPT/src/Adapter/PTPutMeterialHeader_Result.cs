@@ -6,7 +6,7 @@ using ZalveZa.Data;
 using ZalveZa.Helper;
 namespace ZalveZa.PT.Adapter
 {
-    public class PTPutMeterialHeader_Result : AdapterResultGrid
+    public partial class PTPutMeterialHeader_Result : AdapterResultGrid
     {
         private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {

@@ -10,7 +10,7 @@ namespace CriteriaGrid
     /// <summary>
     /// Adds nothing of its own and behaves exactly like AdapterCriteriaGrid.
     /// </summary>
-    internal class CriteriaGridExtensions : AdapterCriteriaGrid
+    internal partial class CriteriaGridExtensions : AdapterCriteriaGrid
     {
         
     }

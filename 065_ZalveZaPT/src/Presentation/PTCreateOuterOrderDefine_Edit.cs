@@ -10,7 +10,7 @@ using ZalveZa.BaseType;
 
 namespace ZalveZa.PT.Presentation
 {
-    public class PTCreateOuterOrderDefine_Edit : PresentationEdit
+    public partial class PTCreateOuterOrderDefine_Edit : PresentationEdit
     {
         private PTCreateOuterOrderDefine_Field outerOrderField;
 

@@ -6,7 +6,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.PT.Presentation
 {
-    public class PTOuterOrderDetail4CombinationAddDetail_Query : PresentationQuery
+    public partial class PTOuterOrderDetail4CombinationAddDetail_Query : PresentationQuery
     {
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

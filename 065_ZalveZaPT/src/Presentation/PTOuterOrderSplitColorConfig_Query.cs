@@ -15,7 +15,7 @@ using ZalveZa.PT.Adapter;
 
 namespace ZalveZa.PT.Presentation
 {
-    public class PTOuterOrderSplitColorConfig_Query : ZalveZa.Presentation.PresentationQuery
+    public partial class PTOuterOrderSplitColorConfig_Query : ZalveZa.Presentation.PresentationQuery
     {
         public override bool IsInputChanged()
         {

@@ -19,7 +19,7 @@ namespace ZalveZa.PT.Presentation
     /// <summary>
     /// 物料-规格库 列表查询分发器
     /// </summary>
-    public class PTPutMeterialHeader_Query : PresentationQueryPerm
+    public partial class PTPutMeterialHeader_Query : PresentationQueryPerm
     {
         private PTPutMeterialHeader_Result headerResult;
 

@@ -10,7 +10,7 @@ namespace ZalveZa.PT.Presentation
     /// <summary>
     /// 查询描述:制单工序（查询,编辑）
     /// </summary>
-    public class SMInvoiceHeader4ProcessList_Query : PresentationQueryPerm
+    public partial class SMInvoiceHeader4ProcessList_Query : PresentationQueryPerm
     {
         private ZalveZa.PT.Adapter.PTInvoiceHeader4ProcessList_Result resultAdapter;
         private System.Data.DataView dispOperCache;
