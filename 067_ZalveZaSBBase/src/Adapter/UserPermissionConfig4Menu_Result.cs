@@ -14,7 +14,7 @@ namespace ZalveZa.SBBase.Adapter
     /// Config variant of the menu grid, using the same module colouring with its own separate
     /// static colour tables.
     /// </summary>
-    public class UserPermissionConfig4Menu_Result : AdapterResultGrid
+    public partial class UserPermissionConfig4Menu_Result : AdapterResultGrid
     {
         #region method
 
@@ -46,7 +46,7 @@ namespace ZalveZa.SBBase.Adapter
             }
             catch (Exception ex)
             {
-                Win.Helper.WinFunction.DealWithError(ex);
+                ZalveZa.Helper.WinFunction.DealWithError(ex);
             }
         }
 

@@ -16,7 +16,7 @@ namespace ZalveZa.SBBase.Presentation
     /// <summary>
     /// Query screen for the system log; adds a clear action on top of the base query actions.
     /// </summary>
-    public class SysLog_Query : PresentationQuery
+    public partial class SysLog_Query : PresentationQuery
     {
         public override void PerformAction(string strAction)
         {
@@ -27,7 +27,7 @@ namespace ZalveZa.SBBase.Presentation
                 {
                     // The dialog gets the result grid so it can act on the listed log rows;
                     // ShowDialog blocks until the user closes it.
-                    frmSysLogDeleteProcess frm = new frmSysLogDeleteProcess((AdapterResult as SysLog_Result).LogResultsDataGridViewExt);
+                    frmSysLogDeleteProcess frm = new frmSysLogDeleteProcess((AdapterResult as SysLog_Result).PresentationGrid);
                     frm.ShowDialog();
 
                 }
