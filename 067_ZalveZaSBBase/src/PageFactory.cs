@@ -116,13 +116,13 @@ namespace ZalveZa.SBBase
                 case 244:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserCopy((StringDict)GetPageParams(e)));
                     return;
-                case 245:
-                    SetPageResult(e, new global::ZalveZa.SBBase.UserGroupCopy((StringDict)GetPageParams(e)));
-                    return;
                 case 246:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBOperation_q((StringDict)GetPageParams(e)));
                     return;
 #endif
+                case 245:
+                    SetPageResult(e, new global::ZalveZa.SBBase.UserGroupCopy((StringDict)GetPageParams(e)));
+                    return;
                 case 801:
                     SetPageResult(e, new global::ZalveZa.SBBase.FMLogin((StringDict)GetPageParams(e)));
                     return;

@@ -186,7 +186,7 @@ namespace ZalveZa.SBBase.Adapter
         public override void ExpandGroup(int iGroupSeq)
         { }
 
-        protected override void PageResumeLayout(bool performLayout)
+        protected internal override void PageResumeLayout(bool performLayout)
         {
             // Resume must pair with PageSuspendLayout on the same three groups; the options panel
             // is never suspended here.
@@ -195,7 +195,7 @@ namespace ZalveZa.SBBase.Adapter
             this.m_groupEmployee.ResumeLayout(performLayout);
         }
 
-        protected override void PageSuspendLayout()
+        protected internal override void PageSuspendLayout()
         {
             this.m_groupUser.SuspendLayout();
             this.m_groupPassword.SuspendLayout();

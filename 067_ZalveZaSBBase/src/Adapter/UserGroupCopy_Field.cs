@@ -130,11 +130,11 @@ namespace ZalveZa.SBBase.Adapter
             object dataRecord = e.DataRecord;
         }
 
-        protected override void PageResumeLayout(bool performLayout)
+        protected internal override void PageResumeLayout(bool performLayout)
         {
         }
 
-        protected override void PageSuspendLayout()
+        protected internal override void PageSuspendLayout()
         {
         }
     }

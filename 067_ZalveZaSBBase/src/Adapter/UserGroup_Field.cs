@@ -39,12 +39,12 @@ namespace ZalveZa.SBBase.Adapter
         /// <summary>
         /// Layout is suspended and resumed on the group box only, not on the panel.
         /// </summary>
-        protected override void PageResumeLayout(bool performLayout)
+        protected internal override void PageResumeLayout(bool performLayout)
         {
             groupUser.ResumeLayout(performLayout);
         }
 
-        protected override void PageSuspendLayout()
+        protected internal override void PageSuspendLayout()
         {
             groupUser.SuspendLayout();
         }

@@ -466,7 +466,7 @@ namespace ZalveZa.SBBase.Adapter
         /// <summary>
         /// 恢复容器布局
         /// </summary>
-        protected override void PageResumeLayout(bool performLayout)
+        protected internal override void PageResumeLayout(bool performLayout)
         {
             gUser.ResumeLayout(performLayout);
             gPassword.ResumeLayout(performLayout);
@@ -477,7 +477,7 @@ namespace ZalveZa.SBBase.Adapter
         /// <summary>
         /// 挂起容器布局
         /// </summary>
-        protected override void PageSuspendLayout()
+        protected internal override void PageSuspendLayout()
         {
             gUser.SuspendLayout();
             gPassword.SuspendLayout();
