@@ -10,6 +10,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
 using System.Drawing;
 using System.Windows.Forms;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Adapter
 {

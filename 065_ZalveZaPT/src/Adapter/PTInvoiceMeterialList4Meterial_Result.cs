@@ -11,7 +11,7 @@ namespace ZalveZa.PT.Adapter
     /// <summary>
     /// PTInvoiceMeterialList_Result 剪料单
     /// </summary>
-    public class PTInvoiceMeterialList4Meterial_Result : ItemAttribQueryPage_PermResult
+    public partial class PTInvoiceMeterialList4Meterial_Result : ItemAttribQueryPage_PermResult
     {
     }
     #endregion

@@ -12,7 +12,7 @@ namespace ZalveZa.PT.Adapter
     /// <summary>
     /// PTInvoiceMeterialStock_Result 剪料单
     /// </summary>
-    public class PTInvoiceMeterialStock_Result : ItemAttribQueryPage_PermResult
+    public partial class PTInvoiceMeterialStock_Result : ItemAttribQueryPage_PermResult
     {
 
         /// <summary>

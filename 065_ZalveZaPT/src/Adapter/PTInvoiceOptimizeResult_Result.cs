@@ -9,6 +9,7 @@ using CYSAREX.DWPUB.Contants;
 using ZalveZa.Controls;
 using ZalveZa.PageCommon.PageCommonHelper;
 using ZalveZa.BaseType;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Adapter
 {
@@ -16,7 +17,7 @@ namespace ZalveZa.PT.Adapter
     /// <summary>
     /// PTInvoiceOptimizeResult_Result 剪料单
     /// </summary>
-    public class PTInvoiceOptimizeResult_Result : ItemAttribQueryPage_PermResult
+    public partial class PTInvoiceOptimizeResult_Result : ItemAttribQueryPage_PermResult
     {
 
         /// <summary>

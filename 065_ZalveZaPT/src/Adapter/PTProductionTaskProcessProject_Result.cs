@@ -13,6 +13,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.PageCommon.PageCommonHelper;
 using ZalveZa.PERef;
 using ZalveZa.PageCommon.Controls;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Adapter
 {

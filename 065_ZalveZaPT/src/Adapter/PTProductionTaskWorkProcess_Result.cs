@@ -12,6 +12,7 @@ using System.Data;
 using ZalveZa.PageCommon.Controls;
 using ZalveZa.PT.Presentation;
 using System.Drawing;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Adapter
 {

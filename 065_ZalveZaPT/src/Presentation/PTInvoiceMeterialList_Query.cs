@@ -20,6 +20,7 @@ using ZalveZa.PT.Adapter;
 using ZalveZa.Presentation;
 using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Presentation
 {

@@ -12,6 +12,7 @@ using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using System.Data;
 using ZalveZa.UIBase_Perm;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 namespace ZalveZa.PT.Presentation

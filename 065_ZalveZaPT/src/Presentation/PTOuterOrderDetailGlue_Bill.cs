@@ -5,6 +5,7 @@ using ZalveZa.Presentation;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.PT.OuterOrder;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Presentation
 {

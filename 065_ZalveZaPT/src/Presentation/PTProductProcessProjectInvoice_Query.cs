@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using ZalveZa.PageCommon;
 using System.Data;
 using System.Collections.Generic;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 public partial class PTProductProcessProjectInvoice_Query : PresentationQueryPerm
     {

@@ -9,6 +9,7 @@ using ZalveZa.Presentation;
 using System.Windows.Forms;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace ZalveZa.PT.Presentation
 {
     public class PTProductProcessProjectNew_Query : PresentationQueryPerm

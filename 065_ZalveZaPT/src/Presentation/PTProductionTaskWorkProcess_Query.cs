@@ -8,6 +8,7 @@ using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
 using ZalveZa.Plugin;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Presentation
 {

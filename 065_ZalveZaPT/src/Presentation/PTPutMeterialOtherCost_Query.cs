@@ -5,6 +5,7 @@ using System.Data;
 using ZalveZa.Presentation;
 using ZalveZa.PageCommon;
 using ZalveZa.PT.Adapter;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Presentation
 {

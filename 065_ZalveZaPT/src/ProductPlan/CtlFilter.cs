@@ -14,6 +14,7 @@ using ZalveZa.UIControl;
 using ZalveZa.Controls;
 using ZalveZa.PageCommon;
 using ZalveZa.SubForm;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 namespace ZalveZa.PT.ProductPlan

@@ -6,6 +6,7 @@ using ZalveZa.Helper;
 using ZalveZa.Controls;
 using ZalveZa.Styles;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.ProductPlan
 {

@@ -13,7 +13,7 @@ namespace QueryPermission
     /// <summary>
     /// Adds nothing of its own, so all behaviour comes from ItemAttribQueryPage_PermResult.
     /// </summary>
-    internal class QueryPagePermission : ItemAttribQueryPage_PermResult
+    internal partial class QueryPagePermission : ItemAttribQueryPage_PermResult
     {
 
         
