@@ -14,11 +14,14 @@ using ZalveZa.PageCommon;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.ParmModule
 {
     public partial class TSBillParmPanelEx : TSAutoPanel
     {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private Dictionary<long, object> jjn;
         #region 功能区
         /// <summary>
         /// 计算门价格数量
@@ -111,9 +114,9 @@ namespace ZalveZa.CM.ParmModule
         /// <param name="args"></param>
         protected virtual void OnDoorPriceQtyChanged(DoorPriceEventArgs args)
         {
-            if (jit != null)
+            if (TSDoorPriceQtyChangedEvent != null)
             {
-                jit(this, args);
+                TSDoorPriceQtyChangedEvent(this, args);
             }
         }
 

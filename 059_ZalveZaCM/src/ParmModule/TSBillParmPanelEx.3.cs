@@ -10,11 +10,14 @@ using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIControl;
 using ZalveZa.WP;
 using ZalveZa.WP.Class;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.CM.ParmModule
 {
   public partial class TSBillParmPanelEx : TSAutoPanel
   {
+        // Fields this class creates here, declared in no piece (lost with the designer piece).
+        private Dictionary<string, ITSEditor> jjb;
     public void BeginInitEditor()
     {
       this.jjb = new Dictionary<string, ITSEditor>();

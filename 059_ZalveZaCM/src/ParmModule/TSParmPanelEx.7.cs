@@ -14,38 +14,38 @@ namespace ZalveZa.CM.ParmModule
 	public partial class TSParmPanelEx : TSAutoPanel
 	{
 		/// <summary>
-		/// Raises the parameter-value event through the handler held in kfw; nothing happens when
+		/// Raises the parameter-value event through the handler held in ParmValueChangedEvent; nothing happens when
 		/// no handler is attached.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnParmValueChangedEvent(object sender, ParamValueEventArgs args)
 		{
-			if (this.kfw != null)
+			if (this.ParmValueChangedEvent != null)
 			{
-				this.kfw(sender, args);
+				this.ParmValueChangedEvent(sender, args);
 			}
 		}
 		/// <summary>
-		/// Raises the add-price value event through the handler held in kfx; nothing happens when
+		/// Raises the add-price value event through the handler held in ParmAddPriceValueChangedEvent; nothing happens when
 		/// no handler is attached.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnParmAddPriceValueChangedEvent(object sender, ParamAddPriceValueEventArgs args)
 		{
-			if (this.kfx != null)
+			if (this.ParmAddPriceValueChangedEvent != null)
 			{
-				this.kfx(sender, args);
+				this.ParmAddPriceValueChangedEvent(sender, args);
 			}
 		}
 		/// <summary>
-		/// Raises the change event with this panel as sender, through the handler held in kfy.
+		/// Raises the change event with this panel as sender, through the handler held in TSParmValueChangedEvent.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void OnTSParamValueChanged(ParamValueChangeEventArgs e)
 		{
-			if (this.kfy != null)
+			if (this.TSParmValueChangedEvent != null)
 			{
-				this.kfy(this, e);
+				this.TSParmValueChangedEvent(this, e);
 			}
 		}
 		/// <summary>
@@ -56,7 +56,7 @@ namespace ZalveZa.CM.ParmModule
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ClearParamValue()
 		{
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
 				if (parmEditor.GetParmEditor() is TSEditor)
@@ -117,7 +117,7 @@ namespace ZalveZa.CM.ParmModule
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetDefaultCustomSellBrand()
 		{
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
 				if (!(parmEditor.GetParmEditor() is TSEditor))
@@ -179,7 +179,7 @@ namespace ZalveZa.CM.ParmModule
 			}
 			// The id is rebuilt from the parsed long, so only digits reach the filter text.
 			dataView = (DataView)DBAccess.GetData(55201, "BOMHeaderID=" + bomHeaderID.ToString());
-			foreach (Control key in this.kgz.DictControlRect.Keys)
+			foreach (Control key in this.panelMove1.DictControlRect.Keys)
 			{
 				Control control = (Control)(key as TSParmEditor).GetParmEditor();
 				DataRow dataRow = control.Tag as DataRow;
@@ -255,7 +255,7 @@ namespace ZalveZa.CM.ParmModule
 				return;
 			}
 			dataView = (DataView)DBAccess.GetData(34901, "BOMDoorHeaderID=" + bomDoorHeaderID.ToString());
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				Control control2 = (Control)(control as TSParmEditor).GetParmEditor();
 				DataRow dataRow = control2.Tag as DataRow;
@@ -304,7 +304,7 @@ namespace ZalveZa.CM.ParmModule
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetParmEditorReadOnly(bool bolReadOnly)
 		{
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
 				if (!(parmEditor.GetParmEditor() is TSEditor))
@@ -328,7 +328,7 @@ namespace ZalveZa.CM.ParmModule
 			strCodes = "";
 			strValues = "";
 			strBOMDoorParmIsVerifyStr = "";
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
 				DataRow dataRow = ((Control)parmEditor.GetParmEditor()).Tag as DataRow;
@@ -385,7 +385,7 @@ namespace ZalveZa.CM.ParmModule
 		public void GetParmValuesDict(out Dictionary<string, string> dictValue)
 		{
 			dictValue = new Dictionary<string, string>();
-			foreach (Control control in this.kgz.DictControlRect.Keys)
+			foreach (Control control in this.panelMove1.DictControlRect.Keys)
 			{
 				TSParmEditor parmEditor = control as TSParmEditor;
 				DataRow dataRow = ((Control)parmEditor.GetParmEditor()).Tag as DataRow;
