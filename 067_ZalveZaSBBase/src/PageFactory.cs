@@ -14,18 +14,16 @@ namespace ZalveZa.SBBase
             }
             switch (pageType)
             {
-#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 210:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserManageNew((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 211:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupQuery((StringDict)GetPageParams(e)));
                     return;
                 case 212:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserQuery((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
+#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 216:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserDefine((StringDict)GetPageParams(e)));
                     return;

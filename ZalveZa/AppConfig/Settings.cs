@@ -15,6 +15,8 @@ namespace ZalveZa.AppConfig
             Standard, Default,Desktop,ERP,HeadBillManage_CS,Internal,Intranet,JC,MainDetailBillManage_CS,Normal,SupplierSoft,WinCE,WinClient,WinFrameA,供应商专用
             // Editions CM (059) compares with.
             , Door, Shop, Steel, Closet, KitChenCabinet, Server, 连接查看版
+            // Editions SB (067) compares with.
+            , Producing, QSoft, Retail
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

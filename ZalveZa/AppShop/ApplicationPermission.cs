@@ -42,5 +42,18 @@ namespace ZalveZa.AppShop
         public static bool App_SOLRELIACostBudget { get; private set; }
         /// <summary>The edition bought; 0 while none is.</summary>
         public static int App_VersionType { get; private set; }
+
+        // Flags SB (067) reads: not bought until something grants them, and nothing does.
+        public static bool App_DepartmentDataPermission { get; private set; }
+        public static bool APP_PermissionDataSetting { get; private set; }
+        public static bool App_ModifyBill { get; private set; }
+        public static bool App_PaymentManager { get; private set; }
+        public static bool App_ProductProcessProject { get; private set; }
+        public static bool App_ProductWorkProcess { get; private set; }
+        public static bool App_PurchaseManager { get; private set; }
+        public static bool App_PurchaseMeterialManager { get; private set; }
+        public static bool App_SimpleBill { get; private set; }
+        public static bool App_StockBillManager { get; private set; }
+        public static bool App_WebOrder { get; private set; }
     }
 }

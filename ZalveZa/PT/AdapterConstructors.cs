@@ -4,6 +4,30 @@
 
 namespace ZalveZa.PT.Adapter
 {
+    partial class PTInvoiceMeterialList4Meterial_Result
+    {
+        public PTInvoiceMeterialList4Meterial_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
+    partial class PTInvoiceMeterialStock_Result
+    {
+        public PTInvoiceMeterialStock_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
+    partial class PTInvoiceOptimizeResult_Result
+    {
+        public PTInvoiceOptimizeResult_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
     public partial class PTOuterOrderSplitColorConfig_Result
     {
         public PTOuterOrderSplitColorConfig_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
@@ -54,6 +78,17 @@ namespace ZalveZa.PT.Presentation
     {
         public PTPutMeterialHeader_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
+        {
+        }
+    }
+}
+
+namespace QueryPermission
+{
+    partial class QueryPagePermission
+    {
+        public QueryPagePermission(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
         {
         }
     }

@@ -98,7 +98,6 @@ namespace ZalveZa.SBBase.Internal
 
 namespace ZalveZa.SBBase.Presentation
 {
-
     public partial class UserGroup_Edit
     {
         public UserGroup_Edit(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
