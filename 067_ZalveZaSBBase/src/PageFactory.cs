@@ -66,10 +66,10 @@ namespace ZalveZa.SBBase
                 case 229:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPeriodCM_d((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
                 case 230:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPOSManagerSettlement((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 231:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPOSUpdatableSettlement((StringDict)GetPageParams(e)));
                     return;

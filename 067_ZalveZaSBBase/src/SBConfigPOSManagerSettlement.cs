@@ -6,7 +6,7 @@ using TSDWP;
 
 namespace ZalveZa.SBBase
 {
-    public class SBConfigPOSManagerSettlement : ZalveZa.UIBase.UIQuery
+    public partial class SBConfigPOSManagerSettlement : ZalveZa.UIBase.UIQuery
     {
         private System.ComponentModel.IContainer components = null;
 

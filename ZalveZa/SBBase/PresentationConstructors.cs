@@ -3,6 +3,22 @@
 
 namespace ZalveZa.SBBase.Presentation
 {
+    partial class SBConfigPOSManagerSettlement_Query
+    {
+        public SBConfigPOSManagerSettlement_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+
+    partial class SBConfigPOSUpdatableSettlement_Query
+    {
+        public SBConfigPOSUpdatableSettlement_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+
     partial class EmployeePermission_Query
     {
         public EmployeePermission_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
@@ -60,6 +76,19 @@ namespace ZalveZa.SBBase.Adapter
         public UserPermissionConfig4Menu_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+        }
+    }
+}
+
+namespace ZalveZa.SBBase
+{
+    partial class SBConfigPOSManagerSettlement
+    {
+        /// <summary>Page 230: the query page laid out by its own layout method.</summary>
+        public SBConfigPOSManagerSettlement(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            WindowsFormsApplication1_Form1_New();
         }
     }
 }

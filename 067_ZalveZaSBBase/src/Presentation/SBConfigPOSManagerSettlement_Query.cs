@@ -20,7 +20,7 @@ namespace ZalveZa.SBBase.Presentation
     /// Query screen that saves the ticked settlement methods as the POSManagerSettlement setting
     /// and then closes.
     /// </summary>
-    public class SBConfigPOSManagerSettlement_Query : PresentationQuery
+    public partial class SBConfigPOSManagerSettlement_Query : PresentationQuery
     {
         public override void PerformAction(string strAction)
         {
@@ -82,7 +82,7 @@ namespace ZalveZa.SBBase.Presentation
                         DataSet ds = null;
                         int intAfNum = 0;
 
-                        WSSynCaller.Execute(108, dt, "", out result, out ds, out intReturn, out enError, out strMessage, out intAfNum);
+                        WSSynCaller.Execute(108, dt, "", ref result, ref ds, ref intReturn, ref enError, ref strMessage, ref intAfNum);
 
                         // Turns a failed return into an exception, which skips the close below and
                         // ends in DealWithError.

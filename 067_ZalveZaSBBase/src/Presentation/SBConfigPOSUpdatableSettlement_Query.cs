@@ -20,7 +20,7 @@ namespace ZalveZa.SBBase.Presentation
     /// Query screen that saves the ticked settlement methods as the POSUpdatableSettlement setting
     /// and then closes.
     /// </summary>
-    public class SBConfigPOSUpdatableSettlement_Query : PresentationQuery
+    public partial class SBConfigPOSUpdatableSettlement_Query : PresentationQuery
     {
         public override void PerformAction(string strAction)
         {
@@ -76,7 +76,7 @@ namespace ZalveZa.SBBase.Presentation
                     DataView result = null;
                     DataSet ds = null;
                     int intAfNum = 0;
-                    WSSynCaller.Execute(108, dt, "", out result, out ds, out intReturn, out enError, out strMessage, out intAfNum);
+                    WSSynCaller.Execute(108, dt, "", ref result, ref ds, ref intReturn, ref enError, ref strMessage, ref intAfNum);
 
                     // A failed return throws here, so the screen stays open and the error goes to
                     // DealWithError.
