@@ -697,8 +697,8 @@ where d.ItemNCodeID in( {2} )
                 dtIN.Rows.Add(new object[] { bomHeaderID });
                 dtIN.AcceptChanges();
 
-                DataView dataView; DataSet dataSet; string message;
-                ClientExcuteSQL.ExecuteSP(40609, dtIN, out dataView, out dataSet, out message);
+                DataView dataView = null; DataSet dataSet = null; string message = "";
+                ClientExcuteSQL.ExecuteSP(40609, dtIN, ref dataView, ref dataSet, ref message);
 
                 // The CommonQty case in SQL multiplies for direct 0 and divides for direct 1 with
                 // a nonzero rate; every other combination gives 0.
@@ -886,7 +886,7 @@ order   by RouteDetailPieceID
 
             decimal? returnResult = null;
 
-            DataView dataView; DataSet dataSet;
+            DataView dataView = null; DataSet dataSet = null;
 
             DataTable dtIN = new DataTable("IN");
             dtIN.Columns.Add("ItemNCodeID", typeof(Int64));
@@ -910,7 +910,7 @@ order   by RouteDetailPieceID
 
             dtIN.AcceptChanges();
 
-            ClientExcuteSQL.ExecuteSP(100111, dtIN, out dataView, out dataSet);
+            ClientExcuteSQL.ExecuteSP(100111, dtIN, ref dataView, ref dataSet);
 
             if (dataSet != null && dataSet.Tables.Count > 0)
             {
