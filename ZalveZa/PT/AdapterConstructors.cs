@@ -4,6 +4,22 @@
 
 namespace ZalveZa.PT.Adapter
 {
+    partial class PTOuterCollectInDetail_Result
+    {
+        public PTOuterCollectInDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
+    partial class PTOuterOrderDetail4CombinationAddDetail_Result
+    {
+        public PTOuterOrderDetail4CombinationAddDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
     partial class PTInvoiceMeterialList4Meterial_Result
     {
         public PTInvoiceMeterialList4Meterial_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)

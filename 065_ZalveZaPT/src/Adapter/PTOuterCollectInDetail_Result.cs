@@ -17,7 +17,7 @@ namespace ZalveZa.PT.Adapter
     /// <summary>
     /// PTOuterCollectInDetail_Result 委外领料入库单
     /// </summary>
-    public class PTOuterCollectInDetail_Result : ItemWithBatch_Result
+    public partial class PTOuterCollectInDetail_Result : ItemWithBatch_Result
     {
         private void grdMain_CellPromptBizObjCreated(object sender, CellPromptBizObjCreatedArgs e)
         {

@@ -13,7 +13,7 @@ using ZalveZa.UIControl;
 
 namespace ZalveZa.PT.Adapter
 {
-    public class PTOuterOrderDetail4CombinationAddDetail_Result : ItemWithBatch_Result
+    public partial class PTOuterOrderDetail4CombinationAddDetail_Result : ItemWithBatch_Result
     {
         /// <summary>
         /// The ItemNCode lookup list shows the code, its name and the two item attributes; the list

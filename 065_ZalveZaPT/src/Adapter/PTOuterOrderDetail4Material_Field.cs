@@ -11,7 +11,7 @@ using Grids.OuterOrderDetail;
 
 namespace ZalveZa.PT.Adapter
 {
-	public class PTOuterOrderDetail4Material_Field :  ZalveZa.PageCommon.Adapter.BillCodingPage_Field
+	public partial class PTOuterOrderDetail4Material_Field :  ZalveZa.PageCommon.Adapter.BillCodingPage_Field
 	{
         ITSEditor edtOuterOrderProType;
         TSEditor edtSupplierNCodeID;

@@ -9,7 +9,7 @@ using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Presentation
 {
-    public class PTOuterOrderDetailGlue_Bill : PresentationEditPerm
+    public partial class PTOuterOrderDetailGlue_Bill : PresentationEditPerm
     {
         #region private field
         
