@@ -41,9 +41,6 @@ namespace ZalveZa.SBBase
                 case 220:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionList((StringDict)GetPageParams(e)));
                     return;
-                case 221:
-                    SetPageResult(e, new global::ZalveZa.SBBase.PermissionControl((StringDict)GetPageParams(e)));
-                    return;
                 case 222:
                     SetPageResult(e, new global::ZalveZa.SBBase.FieldControl((StringDict)GetPageParams(e)));
                     return;
@@ -60,6 +57,9 @@ namespace ZalveZa.SBBase
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionData((StringDict)GetPageParams(e)));
                     return;
 #endif
+                case 221:
+                    SetPageResult(e, new global::ZalveZa.SBBase.PermissionControl((StringDict)GetPageParams(e)));
+                    return;
                 case 228:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPeriod_d((StringDict)GetPageParams(e)));
                     return;

@@ -31,3 +31,17 @@ namespace ZalveZa.SBBase.Presentation
         private DataView mdvOperationGroup;
     }
 }
+
+namespace ZalveZa.SBBase.Presentation
+{
+    public partial class PermissionControl_Query
+    {
+        /// <summary>The operation groups' tree of the result, kept after each query.</summary>
+        private System.Windows.Forms.TreeView tvData;
+
+        public PermissionControl_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+}

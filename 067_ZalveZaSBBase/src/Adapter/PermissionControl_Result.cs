@@ -334,7 +334,7 @@ namespace ZalveZa.SBBase.Adapter
                 // OperationBizObjID means selecting the node does nothing beyond selecting it.
                 if (((DataRowView)e.Node.Tag)["OperationBizObjID"].ToString().TrimEnd() != "")
                 {
-                    m_Presentation.btnPermissionInput_Click(strOperationGroupCode, strOperationGroupName);
+                    m_Presentation.UIOpenPageOperationGroup(strOperationGroupCode, strOperationGroupName);
                 }
             }
             catch (System.Exception ex)
