@@ -14,18 +14,16 @@ namespace ZalveZa.SBBase
             }
             switch (pageType)
             {
-#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 210:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserManageNew((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 211:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupQuery((StringDict)GetPageParams(e)));
                     return;
                 case 212:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserQuery((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
+#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 216:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserDefine((StringDict)GetPageParams(e)));
                     return;
@@ -43,9 +41,6 @@ namespace ZalveZa.SBBase
                 case 220:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionList((StringDict)GetPageParams(e)));
                     return;
-                case 221:
-                    SetPageResult(e, new global::ZalveZa.SBBase.PermissionControl((StringDict)GetPageParams(e)));
-                    return;
                 case 222:
                     SetPageResult(e, new global::ZalveZa.SBBase.FieldControl((StringDict)GetPageParams(e)));
                     return;
@@ -62,16 +57,19 @@ namespace ZalveZa.SBBase
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionData((StringDict)GetPageParams(e)));
                     return;
 #endif
+                case 221:
+                    SetPageResult(e, new global::ZalveZa.SBBase.PermissionControl((StringDict)GetPageParams(e)));
+                    return;
                 case 228:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPeriod_d((StringDict)GetPageParams(e)));
                     return;
                 case 229:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPeriodCM_d((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
                 case 230:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPOSManagerSettlement((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 231:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPOSUpdatableSettlement((StringDict)GetPageParams(e)));
                     return;
@@ -116,13 +114,13 @@ namespace ZalveZa.SBBase
                 case 244:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserCopy((StringDict)GetPageParams(e)));
                     return;
-                case 245:
-                    SetPageResult(e, new global::ZalveZa.SBBase.UserGroupCopy((StringDict)GetPageParams(e)));
-                    return;
                 case 246:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBOperation_q((StringDict)GetPageParams(e)));
                     return;
 #endif
+                case 245:
+                    SetPageResult(e, new global::ZalveZa.SBBase.UserGroupCopy((StringDict)GetPageParams(e)));
+                    return;
                 case 801:
                     SetPageResult(e, new global::ZalveZa.SBBase.FMLogin((StringDict)GetPageParams(e)));
                     return;

@@ -60,5 +60,12 @@ namespace ZalveZa.AppShop
         public static bool RENVATORGreen_ProductWorkProcess { get; private set; }
         public static bool RENVATORGreen_SNManager { get; private set; }
         public static bool RENVATORGreen_StockBillManager { get; private set; }
+
+        // Flags SB (067) reads: not bought until something grants them, and nothing does.
+        public static bool App_DepartmentDataPermission { get; private set; }
+        public static bool App_PaymentManager { get; private set; }
+        public static bool App_ProductProcessProject { get; private set; }
+        public static bool App_ProductWorkProcess { get; private set; }
+        public static bool App_PurchaseMeterialManager { get; private set; }
     }
 }

@@ -5,10 +5,11 @@ using ZalveZa.Presentation;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.PT.OuterOrder;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Presentation
 {
-    public class PTOuterOrderDetailGlue_Bill : PresentationEditPerm
+    public partial class PTOuterOrderDetailGlue_Bill : PresentationEditPerm
     {
         #region private field
         
