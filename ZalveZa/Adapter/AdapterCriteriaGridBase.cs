@@ -102,10 +102,10 @@ namespace ZalveZa.Adapter
             LoadCriteriaValues();
         }
 
-        /// <summary>The list page's controls follow "use default list".</summary>
+        /// <summary>The order page shows the project's sort fields under "use default order".</summary>
         private void DisplaySortField()
         {
-            if (grdList != null) SetListControlState();
+            if (lstOrderFields != null) chkDefaultOrder_CheckedChanged(chkOrderUseDefault, EventArgs.Empty);
         }
 
         private bool HasSelectedCriteriaProject()

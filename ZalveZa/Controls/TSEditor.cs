@@ -48,7 +48,7 @@ namespace ZalveZa.Controls
         public override string Text { get { return m_Box.Text; } set { m_Box.Text = value; } }
         public object Value4DB { get { return m_Box.Value4DB; } set { m_Box.Value4DB = value; } }
         public string FieldName { get { return m_Box.FieldName; } set { m_Box.FieldName = value; } }
-        public string JFieldName { get { return m_Box.JFieldName; } set { m_Box.JFieldName = value; } }
+        public string JFieldName { get { return Name; } set { Name = value; } }
         public object SelectedID { get { return m_Box.SelectedID; } set { m_Box.Value4DB = value; } }
         public object SelectedCode { get { return m_Box.SelectedCode; } set { m_Box.SelectedCode = value; } }
         public string SelectedText { get { return m_Box.SelectedText; } set { m_Box.SelectedText = value; } }

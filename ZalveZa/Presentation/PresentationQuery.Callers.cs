@@ -43,7 +43,7 @@ namespace ZalveZa.Presentation
 
         /// <summary>The configuration tables under the names the adapters read them by.</summary>
         public DataTable GetConfigData() { return GetResultConfigData(); }
-        public DataTable GetResultConfigTable() { return GetResultConfigData(); }
+        public DataTable GetResultConfigTable() { return GetFieldControlData(); } // the field rights the result grid applies
         public DataTable ControlContextConfigTable { get { return GetResultConfigData(); } }
         public DataTable QueryFieldConfig { get { return GetCriteriaConfigData(); } }
 

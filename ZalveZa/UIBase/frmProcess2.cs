@@ -1,9 +1,9 @@
-// The progress window UIQuery shows while a query runs in a worker thread (presenter_QueryInThreadEvent): it runs
-// the query method with its parameters off the window's thread, collects what the query throws for the caller to
-// rethrow, and closes itself when the query ends.
+// The progress window UIQuery shows while a query runs (presenter_QueryInThreadEvent): once shown it runs the query
+// method with its parameters (on the window's own thread: the query's events reach the page's controls, which
+// Mono's WinForms does not allow from another thread), collects what the query throws for the caller to rethrow,
+// and closes itself when the query ends.
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using System.Windows.Forms;
 using ZalveZa.Presentation;
 
@@ -24,9 +24,7 @@ namespace ZalveZa.UIBase
 
         private void frmProcess2_Shown(object sender, EventArgs e)
         {
-            Thread worker = new Thread(new ThreadStart(this.RunQuery));
-            worker.IsBackground = true;
-            worker.Start();
+            this.BeginInvoke(new MethodInvoker(this.RunQuery));
         }
 
         private void RunQuery()

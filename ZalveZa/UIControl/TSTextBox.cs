@@ -48,7 +48,7 @@ namespace ZalveZa.UIControl
 
         [DefaultValue("")]
         public string Caption { get; set; } = "";
-        public string JFieldName { get; set; } = "";
+        public string JFieldName { get { return Name; } set { Name = value; } }
         public string FieldName { get; set; } = "";
         public List<string> ListColumns { get { return m_ListColumns; } }
         public string IDColumnName { get; set; } = "";

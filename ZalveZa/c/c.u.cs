@@ -1,6 +1,7 @@
 // The dialog PresentationQuery.OnUIFilterReady shows the criteria page in (an obfuscated name, declared from that
 // use): made once for the page, brought up to date by RefreshCriteria before each ShowDialog; OK runs the query.
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using ZalveZa.IUI;
 
@@ -29,6 +30,25 @@ namespace c
             this.Controls.Add(buttons);
             this.AcceptButton = ok;
             this.CancelButton = cancel;
+        }
+
+        /// <summary>
+        /// The project list reports its selected project once the dialog is shown (Windows raises ItemSelectionChanged for
+        /// items selected before the list's handle exists; Mono does not), so the criteria adapter displays that project.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            foreach (Control found in this.Controls.Find("lvProject", true))
+            {
+                ListView list = found as ListView;
+                if (list == null) continue;
+                foreach (ListViewItem item in list.SelectedItems.Cast<ListViewItem>().ToList())
+                {
+                    item.Selected = false;
+                    item.Selected = true;
+                }
+            }
         }
 
         /// <summary>Lets the page lay its criteria out again before it is shown.</summary>

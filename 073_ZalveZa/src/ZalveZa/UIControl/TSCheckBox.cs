@@ -283,7 +283,7 @@ namespace ZalveZa.UIControl
         // The field names the criteria panel gives the editor, and the members of ITSEditor a check box / text box
         // without a look-up list answers with no selection.
         public string FieldName { get; set; } = "";
-        public string JFieldName { get; set; } = "";
+        public string JFieldName { get { return Name; } set { Name = value; } }
         object ITSEditor.SelectedID { get { return null; } }
         object ITSEditor.SelectedCode { get { return null; } }
         string ITSEditor.SelectedText { get { return ""; } }

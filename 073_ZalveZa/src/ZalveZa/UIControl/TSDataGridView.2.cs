@@ -93,7 +93,7 @@ namespace ZalveZa.UIControl
             HorizontalScrollBar.Scroll += new ScrollEventHandler(HandleScroll);
             // Adding and deleting rows through the grid itself is off; new rows come in through
             // the add-row count and the copied-row list instead.
-            AllowUserToAddRows = false;
+            base.AllowUserToAddRows = false;
             this.AutoGenerateColumns = false;
             AllowUserToDeleteRows = false;
             // The grid starts read-only. EditOnEnter only takes effect for cells or columns that
