@@ -105,7 +105,9 @@ namespace ZENROVIO.BLLWP.Factory
                 case 1221007:
                     // This group spans two neighbouring blocks, 12209xx and 12210xx, that both map
                     // to the same handler.
+#if WP_BLL_PENDING // BLLSMInvoiceDetailWPSubject is not built yet (build/pending/ZENROVIO.BLLWP.txt)
                     e.BLLObject = new BLLSMInvoiceDetailWPSubject();
+#endif
                     break;
                 case 1221501:
                 case 1221502:
@@ -267,7 +269,9 @@ namespace ZENROVIO.BLLWP.Factory
                     // 1231209 and 1231254 go to BLLWPFactorySeriesLevel, and 1231280 to 1231289 go
                     // to the window suite handlers, so only the codes listed here reach
                     // BLLWPFactorySeries.
+#if WP_BLL_PENDING // BLLWPFactorySeries is not built yet (build/pending/ZENROVIO.BLLWP.txt)
                     e.BLLObject = new BLLWPFactorySeries();
+#endif
                     break;
                 case 1231207:
                 case 1231208:
@@ -283,7 +287,9 @@ namespace ZENROVIO.BLLWP.Factory
                     e.BLLObject = new BLLWPWindowSuiteLeaf();
                     break;
                 case 1231289:
+#if WP_BLL_PENDING // BLLWPWindowSuiteColor is not built yet (build/pending/ZENROVIO.BLLWP.txt)
                     e.BLLObject = new BLLWPWindowSuiteColor();
+#endif
                     break;
                 case 1231300:
                 case 1231301:
@@ -323,7 +329,9 @@ namespace ZENROVIO.BLLWP.Factory
                 case 1231611:
                 case 1231612:
                 case 1231613:
+#if WP_BLL_PENDING // BLLWPWindowHeader is not built yet (build/pending/ZENROVIO.BLLWP.txt)
                     e.BLLObject = new BLLWPWindowHeader();
+#endif
                     break;
                 case 1231700:
                 case 1231701:
@@ -343,7 +351,9 @@ namespace ZENROVIO.BLLWP.Factory
                 case 1231900:
                 case 1231901:
                 case 1231902:
+#if WP_BLL_PENDING // BLLWPMaterialParm is not built yet (build/pending/ZENROVIO.BLLWP.txt)
                     e.BLLObject = new BLLWPMaterialParm();
+#endif
                     break;
                 case 1232000:
                 case 1232001:

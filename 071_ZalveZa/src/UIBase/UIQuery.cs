@@ -501,7 +501,9 @@ namespace ZalveZa.UIBase
         {
             try
             {
-                if (_fmTSProcess != null)
+                // Only while the progress window's thread still runs: an Invoke into a thread that has ended waits for ever
+                // under Mono (Windows throws, which the catch below takes).
+                if (_fmTSProcess != null && _threadTSProcess != null && _threadTSProcess.IsAlive)
                 {
                     this._fmTSProcess.Invoke(new MyInvokeEx(CloseProcessForm));
                 }
