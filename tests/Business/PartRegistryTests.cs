@@ -6,12 +6,12 @@ using Xunit;
 
 namespace Tests.Business
 {
-    // The AssemblyStart of BD, RP, IM and WP, created as the server host creates every built part's (its
+    // The AssemblyStart of BD, RP, IM, PM and WP, created as the server host creates every built part's (its
     // ZENROVIO.BLL*.dll beside the program, by reflection), hands out for the part's codes the object that
     // serves them, and that object names the method for the code.
     public class PartRegistryTests
     {
-        private static readonly object started = Start("ZENROVIO.BLLBD", "ZENROVIO.BLLRP", "ZENROVIO.BLLIM", "ZENROVIO.BLLWP");
+        private static readonly object started = Start("ZENROVIO.BLLBD", "ZENROVIO.BLLRP", "ZENROVIO.BLLIM", "ZENROVIO.BLLPM", "ZENROVIO.BLLWP");
 
         private static object Start(params string[] parts)
         {
@@ -33,6 +33,7 @@ namespace Tests.Business
         [InlineData(42406, "ZENROVIO.BLLIM.BLLStockCheckHeader", "UnApprove")]
         [InlineData(1014400, "ZENROVIO.BLLIM.BLLStockBillDetail", null)]
         [InlineData(1020800, "ZENROVIO.BLLIM.BLLPurchaseMeterialControl", null)]
+        [InlineData(1016805, "ZENROVIO.BLLPM.BLLPurchaseOrderHeader", null)]
         [InlineData(1220300, "ZENROVIO.BLLWP.BLLWPProgram", null)]
         public void PartCodesGetTheirObjects(int spType, string expected, string method)
         {

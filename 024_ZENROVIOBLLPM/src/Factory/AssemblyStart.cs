@@ -1,0 +1,27 @@
+// PM's registry (no file held it): the SP codes the two purchase-order classes name in OnGetSPTypeMethod, handed to
+// them as the other parts' AssemblyStart classes hand out theirs; the server host creates it like the others.
+using ZENROVIO.BLLCommon;
+using CYSAREX.DWPUB.BLL;
+
+namespace ZENROVIO.BLLPM.Factory
+{
+    public class AssemblyStart
+    {
+        public AssemblyStart()
+        {
+            BLLHelper.GetBLLObjectEvent += new GetBLLObjectEventHandler(BLLHelper_GetBLLObjectEvent);
+        }
+
+        private void BLLHelper_GetBLLObjectEvent(GetBLLObjectEventArgs e)
+        {
+            int spType = e.SPType;
+            if (spType == 0 || e.BLLObject != null)
+            {
+                return;
+            }
+
+            if (spType >= 1016800 && spType <= 1016809) e.BLLObject = new BLLPurchaseOrderHeader();
+            else if (spType >= 1016900 && spType <= 1016903) e.BLLObject = new BLLPurchaseOrderDetail();
+        }
+    }
+}
