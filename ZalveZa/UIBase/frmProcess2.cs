@@ -1,7 +1,8 @@
-// The progress window UIQuery shows while a query runs (presenter_QueryInThreadEvent): once shown it runs the query
+// The progress window UIQuery shows while a query runs (presenter_QueryInThreadEvent): as it loads it runs the query
 // method with its parameters (on the window's own thread: the query's events reach the page's controls, which
 // Mono's WinForms does not allow from another thread), collects what the query throws for the caller to rethrow,
-// and closes itself when the query ends.
+// and ends its dialog when the query ends (before its modal loop waits on messages that the query's own progress
+// window, shown from another thread, can hold back under Mono).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -19,12 +20,12 @@ namespace ZalveZa.UIBase
         {
             this.m_Query = e;
             this.m_Exceptions = exceptions;
-            this.Shown += new EventHandler(this.frmProcess2_Shown);
         }
 
-        private void frmProcess2_Shown(object sender, EventArgs e)
+        protected override void OnLoad(EventArgs e)
         {
-            this.BeginInvoke(new MethodInvoker(this.RunQuery));
+            base.OnLoad(e);
+            this.RunQuery();
         }
 
         private void RunQuery()
@@ -42,7 +43,7 @@ namespace ZalveZa.UIBase
             }
             finally
             {
-                this.BeginInvoke(new MethodInvoker(this.Close));
+                this.DialogResult = DialogResult.OK;
             }
         }
     }

@@ -167,8 +167,11 @@ namespace Tests.Client
                     Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Controls.OfType<UICriteria>().Any());
                     if (dialog == null) return;
                     user.Stop();
-                    FindEditor(dialog, "ItemCode").Text = "A-100";
-                    ((Button)dialog.AcceptButton).PerformClick();
+                    dialog.BeginInvoke(new MethodInvoker(() => // after the dialog's Shown
+                    {
+                        FindEditor(dialog, "ItemCode").Text = "A-100";
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    }));
                 };
                 user.Start();
                 RequestPage.ShowMainPage(RequestPage.GetPageByURL("100?_BizObjID=3100"), false); // as a menu item opens it

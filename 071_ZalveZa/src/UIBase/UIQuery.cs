@@ -478,7 +478,10 @@ namespace ZalveZa.UIBase
                     }
                     try
                     {
-                        this._threadTSProcess.Abort();
+                        // The closed window's thread is let end by itself first: aborting it while it takes its window
+                        // down corrupts Mono's WinForms state.
+                        if (!this._threadTSProcess.Join(1000))
+                            this._threadTSProcess.Abort();
                     }
                     catch { }
                 }
