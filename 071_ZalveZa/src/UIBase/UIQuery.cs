@@ -494,8 +494,10 @@ namespace ZalveZa.UIBase
 
             _isPerformClose = false;
 
-            this._threadTSProcess = new Thread(MyThFun);//创建线程
-            this._threadTSProcess.Start(e.QueryPartlyMsg);
+            // Shown on the page's own thread, not modal: Mono's WinForms corrupts its state when a second thread runs a
+            // window beside the page's (MyThFun showed it modal on its own thread).
+            this._fmTSProcess = new frmProcess(e.QueryPartlyMsg.ToString());
+            this._fmTSProcess.Show();
 
         }
         private delegate void MyInvokeEx();
