@@ -105,7 +105,7 @@ namespace ZalveZa.PageCommon
             {
                 // Any failure, including a non-byte[] oData failing the cast, is shown to the user
                 // rather than rethrown.
-                ZalveZa.MessageBox.ShowError(aa.ToString());
+                ZalveZa.Helper.WinFunction.ShowErrorMessage(aa.ToString());
             }
             return;
         }
@@ -187,7 +187,7 @@ namespace ZalveZa.PageCommon
             }
             catch (Exception aa)
             {
-                ZalveZa.MessageBox.ShowError(aa.ToString());
+                ZalveZa.Helper.WinFunction.ShowErrorMessage(aa.ToString());
             }
             return;
         }
@@ -243,9 +243,9 @@ namespace ZalveZa.PageCommon
             int iSize = 0;
             CYSAREX.Data.Contants.enDataProxyError oErrorType = 0;
             string strMsg = "";
-            string sImagePath;
+            string sImagePath = "";
             // The configured image path is passed to ReadItemImage together with the item code.
-            ZalveZa.AppConfig.Settings.GetConfigValue("TSItemImagePath", out sImagePath);
+            ZalveZa.AppConfig.Settings.GetConfigValue("TSItemImagePath", ref sImagePath);
 
             bData = ZalveZa.Data.WSSynCaller.ReadItemImage(strItemNCode, sImagePath, out iSize, out oErrorType, out strMsg);
 
@@ -351,7 +351,7 @@ namespace ZalveZa.PageCommon
             }
             catch (Exception aa)
             {
-                ZalveZa.MessageBox.ShowError(aa.ToString());
+                ZalveZa.Helper.WinFunction.ShowErrorMessage(aa.ToString());
             }
         }
         /// <summary>

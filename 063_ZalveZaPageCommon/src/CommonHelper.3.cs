@@ -208,15 +208,15 @@ namespace ZalveZa.PageCommon
                     int iChanceCheck = 0;
 
                     DataTable dtIN = new DataTable("IN");
-                    ColumnOp.dp.Add(dtIN, "SessionID", typeof(long));
-                    ColumnOp.dp.Add(dtIN, "AccessoryID", typeof(long));
-                    ColumnOp.dp.Add(dtIN, "AccessoryBillID", typeof(long));
-                    ColumnOp.dp.Add(dtIN, "AccessoryBillType", typeof(int)).AllowNull = true;
-                    ColumnOp.dp.Add(dtIN, "AccessoryFileName", typeof(string)).AllowNull = true;
-                    ColumnOp.dp.Add(dtIN, "AccessoryFileSize", typeof(long)).AllowNull = true;
-                    ColumnOp.dp.Add(dtIN, "AccessoryDesc", typeof(string)).AllowNull = true;
-                    ColumnOp.dp.Add(dtIN, "AccessoryData", typeof(System.Byte[])).AllowNull = true;
-                    ColumnOp.dp.Add(dtIN, "LoginName", typeof(string)).AllowNull = true;
+                    CYSAREX.ColumnOp.dp.Add(dtIN, "SessionID", typeof(long));
+                    CYSAREX.ColumnOp.dp.Add(dtIN, "AccessoryID", typeof(long));
+                    CYSAREX.ColumnOp.dp.Add(dtIN, "AccessoryBillID", typeof(long));
+                    CYSAREX.ColumnOp.dp.Add(dtIN, "AccessoryBillType", typeof(int)).AllowNull = true;
+                    CYSAREX.ColumnOp.dp.Add(dtIN, "AccessoryFileName", typeof(string)).AllowNull = true;
+                    CYSAREX.ColumnOp.dp.Add(dtIN, "AccessoryFileSize", typeof(long)).AllowNull = true;
+                    CYSAREX.ColumnOp.dp.Add(dtIN, "AccessoryDesc", typeof(string)).AllowNull = true;
+                    CYSAREX.ColumnOp.dp.Add(dtIN, "AccessoryData", typeof(System.Byte[])).AllowNull = true;
+                    CYSAREX.ColumnOp.dp.Add(dtIN, "LoginName", typeof(string)).AllowNull = true;
 
                     DataRow myRow = dtIN.NewRow();
                     myRow["AccessoryBillID"] = lNCodeItemID;

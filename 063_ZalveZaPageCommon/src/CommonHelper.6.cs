@@ -175,7 +175,7 @@ namespace ZalveZa.PageCommon
             #endregion 构造会计年及会计期间表
 
             // The current period is chosen only once. Any nonzero stored ID stops this part.
-            ZalveZa.AppConfig.Settings.GetConfigValue("FiscalPeriodID", out nFiscalPeriodID);
+            ZalveZa.AppConfig.Settings.GetConfigValue("FiscalPeriodID", ref nFiscalPeriodID);
             if (nFiscalPeriodID != 0)
                 return;
 

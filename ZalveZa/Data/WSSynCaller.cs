@@ -348,5 +348,51 @@ namespace ZalveZa.Data
             MessageBox.Show(errorDescription, errorDataProxy.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             return false;
         }
+
+        // 063 CommonHelper.2/.6: calls by a data-provider name (CYSAREX.WebService.enDataProviderID), the
+        // result check, and an item's picture read from the configured image folder.
+        public static object GetData(CYSAREX.WebService.enDataProviderID eProvider, string strFilter)
+        {
+            int db = 0;
+            enDataProxyError proxy = enDataProxyError.None;
+            string msg = "";
+            DataView dv = GetOnePage(false, (int)eProvider, strFilter, ref db, ref proxy, ref msg);
+            ShowProxyError(db, proxy, msg);
+            return dv;
+        }
+
+        public static DataView GetOnePage(bool bTryCache, CYSAREX.WebService.enDataProviderID eProvider, string strFilter,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription)
+        {
+            return GetOnePage(bTryCache, (int)eProvider, strFilter, ref errorDataBase, ref errorDataProxy, ref errorDescription);
+        }
+
+        public static DataView Execute(CYSAREX.WebService.enDataProviderID eProvider, DataTable dtIN, string strLogMoreInfo, ref DataView dvOutParm, ref DataSet dsResult,
+            ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription, ref int errorRowIndex)
+        {
+            return Execute((int)eProvider, dtIN, strLogMoreInfo, ref dvOutParm, ref dsResult, ref errorDataBase, ref errorDataProxy, ref errorDescription, ref errorRowIndex);
+        }
+
+        /// <summary>Shows a failed call's error; returns true when the call succeeded.</summary>
+        public static bool CheckResult(int errorDataBase, enDataProxyError errorDataProxy, string errorDescription)
+        {
+            return ShowProxyError(errorDataBase, errorDataProxy, errorDescription);
+        }
+
+        /// <summary>The bytes of the item's picture: the first file in strImagePath named after the item code; null when none.</summary>
+        public static byte[] ReadItemImage(string strItemNCode, string strImagePath, out int iSize, out enDataProxyError errorDataProxy, out string errorDescription)
+        {
+            iSize = 0;
+            errorDataProxy = enDataProxyError.None;
+            errorDescription = "";
+            if (string.IsNullOrEmpty(strItemNCode) || string.IsNullOrEmpty(strImagePath) || !Directory.Exists(strImagePath))
+                return null;
+            string[] files = Directory.GetFiles(strImagePath, strItemNCode + ".*");
+            if (files.Length == 0)
+                return null;
+            byte[] bytes = File.ReadAllBytes(files[0]);
+            iSize = bytes.Length;
+            return bytes;
+        }
     }
 }
