@@ -85,5 +85,8 @@ namespace ZalveZa.AppConfig
             if (!string.IsNullOrEmpty(text))
                 Clipboard.SetText(text);
         }
+
+        /// <summary>Whether this install is registered over the web (063 RENVATORGreenHelper, 068): nothing sets it here.</summary>
+        public static bool NeedWebRegister;
     }
 }

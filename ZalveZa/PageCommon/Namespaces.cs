@@ -32,3 +32,9 @@ namespace ZalveZa.StyleResource.Grid { }
 namespace CYSAREX.Domain.Auth { }
 namespace CYSAREX.Domain.UnitCommon { }
 namespace CYSAREX.Domain.UnitCommon.Po { }
+namespace ZalveZa.PageCommon.Company { }
+namespace ZalveZa.PageCommon.Login { }
+namespace ZalveZa.UIControl.Prompt { }
+namespace ZalveZa.PageCommon.Utility { }
+namespace ZalveZa.BaseType.Model.Views { }
+namespace ZalveZa.Base.Control { }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Helper;
 using ZalveZa.PageCommon.HelperCenter;
 using ZalveZa.BaseQuery;
 using ZalveZa;

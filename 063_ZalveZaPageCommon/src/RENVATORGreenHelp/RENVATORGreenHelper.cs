@@ -8,7 +8,6 @@ using ZalveZa.UIBase;
 using ZalveZa.BaseQuery;
 using ZalveZa.PERef;
 using System.Windows.Forms;
-using Helper;
 using ZalveZa.StyleResource;
 using ZalveZa.Constants;
 using ZalveZa.Framework;
