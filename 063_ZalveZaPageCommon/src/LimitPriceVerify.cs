@@ -83,15 +83,15 @@ namespace ZalveZa.PageCommon
             DataTable dtIn = new DataTable("IN");
             DataRow drIn;
             DataView dv = null;
-            Int64 lngSMEffectMode;
-            Int64 lngPMEffectMode;
+            Int64 lngSMEffectMode = 0;
+            Int64 lngPMEffectMode = 0;
             int i, j;
 
             bIsHasLimitPrice = false;
 
             if(intSPType == 53000)
             {
-                Settings.GetConfigValue("SMLimitPriceEffectMode", out lngSMEffectMode);
+                Settings.GetConfigValue("SMLimitPriceEffectMode", ref lngSMEffectMode);
                 if (lngSMEffectMode == 0)
                 {
                     return;
@@ -99,7 +99,7 @@ namespace ZalveZa.PageCommon
             }
             else if(intSPType == 62200)
             {
-                Settings.GetConfigValue("PMLimitPriceEffectMode", out lngPMEffectMode);
+                Settings.GetConfigValue("PMLimitPriceEffectMode", ref lngPMEffectMode);
                 if (lngPMEffectMode == 0)
                 {
                     return;

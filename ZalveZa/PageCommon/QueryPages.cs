@@ -5,7 +5,7 @@ using ZalveZa.UIBase;
 
 namespace ZalveZa.PageCommon
 {
-    public class LimitPrice_q : UIQuery
+    public partial class LimitPrice_q : UIQuery
     {
         public LimitPrice_q(StringDict pageParms) : base(pageParms) { }
     }

@@ -65,5 +65,13 @@ namespace ZalveZa.Presentation
         private bool dme;
         private bool dmf;
         private int dmg;
+    
+        /// <summary>A view handed to the page to show in place of a query (063 LimitPriceVerify); read by the presentations that show it.</summary>
+        protected DataView RegisteredPresentationData;
+
+        public void RegisterPresentationData(DataView dvData)
+        {
+            RegisteredPresentationData = dvData;
+        }
     }
 }
