@@ -31,13 +31,17 @@ namespace Tests.Client
         private byte[] Serve(string sessionID, int wsType, byte[] command, out enDataProxyError errorDataProxy,
             out int errorDataBase, out string errorDescription, out int errorRowIndex)
         {
-            requests.Add(WSSynCaller.UnpackDataSet(command));
+            DataSet request = WSSynCaller.UnpackDataSet(command);
+            requests.Add(request);
             errorDataProxy = enDataProxyError.None;
             errorDataBase = 0;
             errorDescription = "";
             errorRowIndex = 0;
             DataSet answer = new DataSet("OUT");
             DataTable result = answer.Tables.Add("Result");
+            DataTable parms = request.Tables["Parms"];
+            if (parms == null || !parms.Columns.Contains("ViewType") || System.Convert.ToInt32(parms.Rows[0]["ViewType"]) != 49802)
+                return WSSynCaller.PackDataSet(answer);
             result.Columns.Add("AccessoryContent", typeof(string));
             result.Rows.Add("  logo.png ");
             return WSSynCaller.PackDataSet(answer);
