@@ -13,6 +13,8 @@ using ZalveZa.Helper;
 using ZalveZa.AppShop;
 using ZalveZa.UIBase_Perm.Controls;
 using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
+using CMProgramSettingPriceQuery = ZalveZa.CM.Presentation.ProductionPriceBarcode_Query;
+using CMProgramSettingPriceAdapter = k.ac;
 
 namespace ZalveZa.CM
 {

@@ -73,3 +73,11 @@ namespace b
         internal static readonly object fns;
     }
 }
+
+namespace ZalveZa.CM
+{
+    partial class CMProgramSetting_b
+    {
+        private static void InitializePage(CMProgramSetting_b target) { }
+    }
+}

@@ -80,13 +80,11 @@ namespace ZalveZa.CM.Factory
                     break;
 #endif
 
-#if CM_PAGES_PENDING
                 // 获取过程设置页面
                 case (int)OpenPageTypeConstant.CMProgramSetting:
                     // Null PageParams passes the cast and reaches the page constructor as null.
                     e.PageResult = new CMProgramSetting_b((StringDict)e.PageParams);
                     break;
-#endif
 
 #if CM_PAGES_PENDING
                 // 获取过程设置页面
