@@ -145,7 +145,6 @@ namespace ZalveZa.CM.Presentation
     }
 }
 
-#if CM_PAGES_PENDING
 namespace ZalveZa.CM.Presentation
 {
     partial class CMProgramSetting_Query
@@ -156,7 +155,6 @@ namespace ZalveZa.CM.Presentation
         }
     }
 }
-#endif
 
 namespace ZalveZa.CM.Presentation
 {
@@ -271,6 +269,17 @@ namespace ZalveZa.CM.Adapter
     {
         public CMProductionAddPriceConfig_Field(System.Windows.Forms.Panel panel)
             : base(panel)
+        {
+        }
+    }
+}
+
+namespace ZalveZa.CM.Adapter
+{
+    partial class CMProgramSetting_Result
+    {
+        public CMProgramSetting_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
         {
         }
     }

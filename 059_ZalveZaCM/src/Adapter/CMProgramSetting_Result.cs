@@ -7,7 +7,7 @@ using ZalveZa.PageCommon.Adapter;
 
 namespace ZalveZa.CM.Adapter
 {
-    public class CMProgramSetting_Result : ItemAttribQueryPage_Result
+    public partial class CMProgramSetting_Result : ItemAttribQueryPage_Result
     {
         private CMProgramSetting_Query qPresentationQuery;
 

@@ -31,7 +31,7 @@ namespace ZalveZa.CM.Presentation
                 ((AdapterResultGrid)result).ReadSelectedLine();
                 frmProgramSetting frmEdit = new frmProgramSetting();
                 frmEdit.GetItemNCodeID = Convert.ToInt64(itemNCodeID);//传入产品ID
-                frmEdit.ShowDialogPage();
+                frmEdit.ShowDialog();
                 this.PerformQuery();
             }
             else if (strAction == "btnEdit")
@@ -82,7 +82,7 @@ namespace ZalveZa.CM.Presentation
                     frmEdit.BIsEdit = true;
                     frmEdit.DTProgram = dt;
                     frmEdit.SetFieldValue();//为界面赋值
-                    frmEdit.ShowDialogPage();
+                    frmEdit.ShowDialog();
                     // This runs after the modal dialog closes, and the list then reloads to show
                     // the saved changes.
                     frmEdit.BIsEdit = false;
