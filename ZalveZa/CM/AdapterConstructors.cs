@@ -86,7 +86,6 @@ namespace ZalveZa.CM.Presentation
     }
 }
 
-#if CM_PAGES_PENDING
 namespace ZalveZa.CM.Presentation
 {
     partial class CMMaterialList4SOLRELIA_Query
@@ -97,7 +96,6 @@ namespace ZalveZa.CM.Presentation
         }
     }
 }
-#endif
 
 #if CM_PAGES_PENDING
 namespace ZalveZa.CM.Presentation
@@ -282,5 +280,27 @@ namespace ZalveZa.CM.Adapter
             : base(dataGrid)
         {
         }
+    }
+}
+
+namespace ZalveZa.CM.Adapter
+{
+    // Its tree of material types (BuildTree4SOLRELIA fills it; the checked types filter the query) is the
+    // page's, handed in with the grid as the other module's material-list result takes it.
+    partial class CMMaterialList4SOLRELIA_Result
+    {
+        private System.Windows.Forms.TreeView treeview;
+
+        public CMMaterialList4SOLRELIA_Result(System.Windows.Forms.TreeView tree, ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+            treeview = tree;
+            treeview.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(BaseItemPropertiesQueryPage_Result_TreeViewAfterCheck);
+        }
+    }
+
+    partial class CMMaterialList4SOLRELIA_Button
+    {
+        private FastReport.DevComponents.DotNetBar.ButtonItem btnPageConfig;
     }
 }

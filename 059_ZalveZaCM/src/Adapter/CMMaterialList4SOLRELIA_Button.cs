@@ -11,7 +11,7 @@ namespace ZalveZa.CM.Adapter
     /// Toolbar for the material list page; it only adds a lookup of the page configuration button
     /// to the base toolbar.
     /// </summary>
-    public class CMMaterialList4SOLRELIA_Button : AdapterButtonToolStripPerm
+    public partial class CMMaterialList4SOLRELIA_Button : AdapterButtonToolStripPerm
     {
         protected override void OnButtonCreated()
         {

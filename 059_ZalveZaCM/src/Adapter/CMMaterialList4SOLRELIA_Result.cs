@@ -13,7 +13,7 @@ using ZalveZa.PageCommon.Adapter;
 
 namespace ZalveZa.CM.Adapter
 {
-    public class CMMaterialList4SOLRELIA_Result : ItemAttribQueryPage_Result
+    public partial class CMMaterialList4SOLRELIA_Result : ItemAttribQueryPage_Result
     {
         #region --自定义变量
         bool IsTheeViewBuild = false;

@@ -67,7 +67,7 @@ namespace ZalveZa.CM.Presentation
             }
             else
             {
-                ((CMMaterialList4SOLRELIA_Result)this.AdapterResult).qaq(out strFormulaTypes);
+                ((CMMaterialList4SOLRELIA_Result)this.AdapterResult).GetTreeValue(out strFormulaTypes);
 
                 // No formula types chosen means no rows, so the always-false 1>2 is added instead
                 // of an empty in list.
