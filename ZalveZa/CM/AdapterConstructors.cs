@@ -86,7 +86,6 @@ namespace ZalveZa.CM.Presentation
     }
 }
 
-#if CM_PAGES_PENDING
 namespace ZalveZa.CM.Presentation
 {
     partial class CMMaterialList4SOLRELIA_Query
@@ -97,7 +96,6 @@ namespace ZalveZa.CM.Presentation
         }
     }
 }
-#endif
 
 #if CM_PAGES_PENDING
 namespace ZalveZa.CM.Presentation
@@ -145,7 +143,6 @@ namespace ZalveZa.CM.Presentation
     }
 }
 
-#if CM_PAGES_PENDING
 namespace ZalveZa.CM.Presentation
 {
     partial class CMProgramSetting_Query
@@ -156,7 +153,6 @@ namespace ZalveZa.CM.Presentation
         }
     }
 }
-#endif
 
 namespace ZalveZa.CM.Presentation
 {
@@ -273,5 +269,38 @@ namespace ZalveZa.CM.Adapter
             : base(panel)
         {
         }
+    }
+}
+
+namespace ZalveZa.CM.Adapter
+{
+    partial class CMProgramSetting_Result
+    {
+        public CMProgramSetting_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}
+
+namespace ZalveZa.CM.Adapter
+{
+    // Its tree of material types (BuildTree4SOLRELIA fills it; the checked types filter the query) is the
+    // page's, handed in with the grid as the other module's material-list result takes it.
+    partial class CMMaterialList4SOLRELIA_Result
+    {
+        private System.Windows.Forms.TreeView treeview;
+
+        public CMMaterialList4SOLRELIA_Result(System.Windows.Forms.TreeView tree, ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+            treeview = tree;
+            treeview.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(BaseItemPropertiesQueryPage_Result_TreeViewAfterCheck);
+        }
+    }
+
+    partial class CMMaterialList4SOLRELIA_Button
+    {
+        private FastReport.DevComponents.DotNetBar.ButtonItem btnPageConfig;
     }
 }
