@@ -48,7 +48,6 @@ namespace ZalveZa.SM.ModifyBill
     }
 }
 
-#if SM_PAGES_PENDING
 namespace ZalveZa.SM
 {
     public partial class SMProcessStatistics_q
@@ -60,7 +59,6 @@ namespace ZalveZa.SM
         }
     }
 }
-#endif
 
 namespace ZalveZa.SM.MaterialConfig
 {

@@ -629,13 +629,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30101:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMProcessStatistics_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30102:
 				{
