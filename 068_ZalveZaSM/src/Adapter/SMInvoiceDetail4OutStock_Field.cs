@@ -13,5 +13,9 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceDetail4OutStock_Field : BillCodingPage_Field
     {
+        public SMInvoiceDetail4OutStock_Field(global::System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
     }
 }

@@ -277,13 +277,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30037:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceDetail4OutStock_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30038:
 				{

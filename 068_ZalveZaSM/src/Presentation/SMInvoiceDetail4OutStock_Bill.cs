@@ -294,9 +294,9 @@ namespace ZalveZa.SM.Presentation
         private void OnChangeBillStatus_CancelApprove(object sender, string arg)
         {
             string strBizObjID = "";
-            if (((Dictionary<string, string>)m_InitParms).ContainsKey("_BizObjID"))
+            if (((Dictionary<string, string>)PageParms).ContainsKey("_BizObjID"))
             {
-                strBizObjID = ((Dictionary<string, string>)m_InitParms)["_BizObjID"].ToString();
+                strBizObjID = ((Dictionary<string, string>)PageParms)["_BizObjID"].ToString();
             }
             if (strBizObjID == "10224")
             {

@@ -25,9 +25,9 @@ namespace ZalveZa.SM.SNForm
             dtp.Rows.Add(drp);
             dtp.AcceptChanges();
 
-            DataView dvp;
-            DataSet dsp;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1013302, dtp, out dvp, out dsp);
+            DataView dvp = null;
+            DataSet dsp = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1013302, dtp, ref dvp, ref dsp);
             // An empty or missing result set means no serial numbers are created.
             if (dsp.Tables.Count > 0 && dsp.Tables[0].Rows.Count > 0)
             {
