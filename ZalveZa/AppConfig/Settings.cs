@@ -85,5 +85,8 @@ namespace ZalveZa.AppConfig
             if (!string.IsNullOrEmpty(text))
                 Clipboard.SetText(text);
         }
+
+        /// <summary>The logged-in employee's name, printed on reports (069 and 058 read it).</summary>
+        public static string LoginEmployeeName = "";
     }
 }

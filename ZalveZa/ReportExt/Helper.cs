@@ -25,5 +25,41 @@ namespace ZalveZa.ReportExt
             using (FileStream file = File.Create(fileName))
                 zip.CopyTo(file);
         }
+    
+        /// <summary>
+        /// Pre-matches the request's own values as report parameters before a template's preparation adds its data:
+        /// the company name and logo, the page title, and each criteria row [Column,Type,Value] under its column name.
+        /// </summary>
+        public static void BuildParametersByReportArgs(this ZalveZa.BaseType.RequestReportArgs args)
+        {
+            ZalveZa.BaseType.IReportParms parms = args.ReportParms;
+            if (parms == null)
+                return;
+            parms.AddParameter("CompanyName", "公司名称", typeof(string), args.CompanyName);
+            parms.AddParameter("CompanyLogo", "公司Logo", typeof(string), args.CompanyLogo);
+            parms.AddParameter("PageTitle", "页面标题", typeof(string), args.PageTitle);
+            if (args.DTCriteria != null && args.DTCriteria.Columns.Count >= 3)
+                foreach (System.Data.DataRow row in args.DTCriteria.Rows)
+                    parms.AddParameter(System.Convert.ToString(row[0]), null, typeof(string), System.Convert.ToString(row[2]));
+            ZalveZa.BaseType.ReportFastParms fast = parms as ZalveZa.BaseType.ReportFastParms;
+            if (fast != null)
+                fast.HasInvokeBuildParametersAuto = true;
+        }
+
+        /// <summary>
+        /// Binds every table of the request's data source to the report under its table name, in order, so that
+        /// GetDataName(i) names the i-th table and a preparation can replace it by that name.
+        /// </summary>
+        public static void BuildDataSourceByReportArgs(this ZalveZa.BaseType.RequestReportArgs args)
+        {
+            ZalveZa.BaseType.IReportParms parms = args.ReportParms;
+            if (parms == null || args.DataSource == null)
+                return;
+            foreach (System.Data.DataTable table in args.DataSource.Tables)
+                parms.AddDataSource(table.TableName, null, table, null);
+            ZalveZa.BaseType.ReportFastParms fast = parms as ZalveZa.BaseType.ReportFastParms;
+            if (fast != null)
+                fast.HasInvokeBuildDataSourcesAuto = true;
+        }
     }
 }

@@ -5,11 +5,14 @@ using System.Windows.Forms;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
 using ZalveZa.Report;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace BarcodeReport
 {
     internal partial class SnReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void AttachHandlers(object instance) { }
         public SnReportBuilder()
         {
             InitializeEnvironment();

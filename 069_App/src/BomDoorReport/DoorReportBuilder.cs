@@ -17,6 +17,8 @@ namespace BomDoorReport
 {
     internal partial class DoorReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void erb(object instance) { }
         public DoorReportBuilder()
         {
             InitializeBase();
@@ -116,7 +118,7 @@ namespace BomDoorReport
                 dbReturn = default(enDataProxyError);
                 message = "";
                 WSSynCaller.Execute(1001712, requestTable, "", ref resultView, ref resultSet, ref count, ref dbReturn, ref message, ref outRows);
-                WinFunction.ParseDBReturn(count, dbReturn, message, outRows, ref parseMessage, ref parseRows);
+                WinFunction.ParseDBReturn(count, dbReturn, message, outRows, ref parseMessage, out parseRows);
 
                 if (count == 0 && dbReturn == default(enDataProxyError) && message == ""
                     && resultSet != null && resultSet.Tables.Count > 0 && resultSet.Tables[0].Rows.Count > 0)

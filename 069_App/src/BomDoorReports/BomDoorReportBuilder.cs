@@ -308,7 +308,7 @@ namespace BomDoorReports
             ZalveZa.Data.WSSynCaller.Execute(i1012502, IN, "", ref OUT, ref ds, ref iRecordWillRetrun, ref enDataProxyError1, ref returnMsg1, ref ioutStartIndex1);
             string return_message1 = "";
             int return_count1 = 0;
-            ZalveZa.Helper.WinFunction.ParseDBReturn(iRecordWillRetrun, enDataProxyError1, returnMsg1, ioutStartIndex1, ref return_message1, ref return_count1);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(iRecordWillRetrun, enDataProxyError1, returnMsg1, ioutStartIndex1, ref return_message1, out return_count1);
             // Any of the three error indicators raises an exception with the parsed message, so
             // callers never see a partial result.
             if (iRecordWillRetrun != 0 || enDataProxyError1 != 0 || returnMsg1 != "")

@@ -14,6 +14,7 @@ using ZalveZa.Report;
 using ZalveZa.ReportExt;
 using ZalveZa.SM_Rpt;
 using ZalveZa.SM_Rpt.Function;
+using CYSAREX.Data.Contants;
 
 namespace BomDoorReports2
 {

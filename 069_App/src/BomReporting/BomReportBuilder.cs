@@ -8,11 +8,14 @@ using ZalveZa.BaseType;
 using ZalveZa.Data;
 using ZalveZa.Helper;
 using ZalveZa.ReportExt;
+using CYSAREX.Data.Contants;
 
 namespace BomReporting
 {
     internal partial class BomReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void Init_Event(object instance) { }
         public BomReportBuilder()
         {
             Init_Event(this);

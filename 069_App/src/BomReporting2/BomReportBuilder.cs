@@ -178,12 +178,12 @@ namespace BomReporting2 {
                 long sew = 0; string gry = null; long rejlen = 0; long regular = 0;
                 bool ConsiderLenStep = false;
                 bool ConsiderStock = false;
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSCuttingSew", ref sew);
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSOptimizeRange", ref gry);
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSRejectLenght", ref rejlen);
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSRegularRuler", ref regular);
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSConsiderLenStep", ref ConsiderLenStep);
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSConsiderStock", ref ConsiderStock);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSCuttingSew", out sew);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSOptimizeRange", out gry);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSRejectLenght", out rejlen);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSRegularRuler", out regular);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSConsiderLenStep", out ConsiderLenStep);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSConsiderStock", out ConsiderStock);
                 OptimizeSet optimizeset = new OptimizeSet();
                 optimizeset.CuttingSew = (int)sew;
                 optimizeset.ConsiderLenStep = ConsiderLenStep;
@@ -223,7 +223,7 @@ namespace BomReporting2 {
                     r["ItemQty"] = 1;
                     dataTable.Rows.Add(r);
                 }
-                PerformOptimize.TSPerformOptimize(optimizeset, dataTable.DefaultView, SplitInfo, ref partList, ref partListWithInvoice, ref partListWithCutting, "CustomBrand");
+                PerformOptimize.TSPerformOptimize(optimizeset, dataTable.DefaultView, SplitInfo, out partList, out partListWithInvoice, out partListWithCutting, "CustomBrand");
                 // Only partListWithInvoice and the source table are emptied here; partList and
                 // partListWithCutting keep whatever the optimizer produced from the placeholder
                 // row.

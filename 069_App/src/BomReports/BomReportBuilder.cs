@@ -2,6 +2,8 @@ namespace BomReports
 {
     internal partial class BomReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void dkb(object instance) { }
         /// <summary>
         /// Entry point for the report request. It marks the request as handled and then builds
         /// every table the report needs: the chosen order lines, their bill-of-materials rows
@@ -450,12 +452,12 @@ namespace BomReports
             {
                 // The optimiser settings are read from system values and then saved back. The long
                 // values are cast to int, and the flags are stored as 1 or 0.
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSCuttingSew", ref cuttingSew);
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSOptimizeRange", ref optimizeRange);
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSRejectLenght", ref rejectLength);
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSRegularRuler", ref regularRuler);
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSConsiderLenStep", ref considerLenStep);
-                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSConsiderStock", ref considerStock);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSCuttingSew", out cuttingSew);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSOptimizeRange", out optimizeRange);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSRejectLenght", out rejectLength);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSRegularRuler", out regularRuler);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSConsiderLenStep", out considerLenStep);
+                ZalveZa.PageCommon.PageCommonHelper.SBSystemValue.SBSystemValue_Get("TSConsiderStock", out considerStock);
                 ZalveZa.PageCommon.MTOptimize.OptimizeSet optimizeSet = new ZalveZa.PageCommon.MTOptimize.OptimizeSet();
                 optimizeSet.CuttingSew = (int)cuttingSew;
                 optimizeSet.ConsiderLenStep = considerLenStep;
@@ -493,7 +495,7 @@ namespace BomReports
                     SetRowValue(placeholderRow, "ItemQty", (object)1);
                     AddDataRow(GetRows(sourceTable), placeholderRow);
                 }
-                ZalveZa.PageCommon.MTOptimize.PerformOptimize.TSPerformOptimize(optimizeSet, (System.Data.DataView)GetDefaultView(sourceTable), emptyView, ref materialTable, ref materialWithOrderTable, ref otherTable, "CustomBrand");
+                ZalveZa.PageCommon.MTOptimize.PerformOptimize.TSPerformOptimize(optimizeSet, (System.Data.DataView)GetDefaultView(sourceTable), emptyView, out materialTable, out materialWithOrderTable, out otherTable, "CustomBrand");
                 if (placeholderAdded)
                 {
                     // Only the per-order table and the input are cleared. materialTable may still

@@ -123,11 +123,11 @@ namespace BomReports2
                 string errorInfo = "";
                 int pageCount = 0;
                 DataView resultView = null;
-                DataSet resultSet;
-                string message;
+                DataSet resultSet = default(DataSet);
+                string message = default(string);
                 int messageType;
-                WSSynCaller.Execute(1001712, dtParmInfo, "", out resultView, out resultSet, out totalCount, out error, out errorInfo, out pageCount);
-                WinFunction.ParseDBReturn(totalCount, error, errorInfo, pageCount, out message, out messageType);
+                WSSynCaller.Execute(1001712, dtParmInfo, "", ref resultView, ref resultSet, ref totalCount, ref error, ref errorInfo, ref pageCount);
+                WinFunction.ParseDBReturn(totalCount, error, errorInfo, pageCount, ref message, out messageType);
 
                 if (totalCount == 0 && error == default(CYSAREX.Data.Contants.enDataProxyError) && errorInfo == ""
                     && resultSet != null && resultSet.Tables.Count > 0 && resultSet.Tables[0].Rows.Count > 0)
@@ -382,7 +382,7 @@ namespace BomReports2
             CYSAREX.Data.Contants.enDataProxyError error = 0;
             string errorInfo = "";
             #endregion
-            DataView view = WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + strID + ")", out totalCount, out error, out errorInfo);
+            DataView view = WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + strID + ")", ref totalCount, ref error, ref errorInfo);
             WinFunction.ParseDBReturn(totalCount, error, errorInfo);
             return view;
         }
@@ -398,7 +398,7 @@ namespace BomReports2
             CYSAREX.Data.Contants.enDataProxyError error = 0;
             string errorInfo = "";
             #endregion
-            DataView view = WSSynCaller.GetOnePage(false, 30300, "NCodeClassID = 1025", out totalCount, out error, out errorInfo);
+            DataView view = WSSynCaller.GetOnePage(false, 30300, "NCodeClassID = 1025", ref totalCount, ref error, ref errorInfo);
             WinFunction.ParseDBReturn(totalCount, error, errorInfo);
             return view;
         }
@@ -411,7 +411,7 @@ namespace BomReports2
             CYSAREX.Data.Contants.enDataProxyError error = 0;
             string errorInfo = "";
             #endregion
-            DataView view = WSSynCaller.GetOnePage(false, 19600, "" + strWhere, out totalCount, out error, out errorInfo);
+            DataView view = WSSynCaller.GetOnePage(false, 19600, "" + strWhere, ref totalCount, ref error, ref errorInfo);
             WinFunction.ParseDBReturn(totalCount, error, errorInfo);
             return view;
         }
@@ -451,7 +451,7 @@ namespace BomReports2
             #endregion
             #region 获取附件
 
-            DataView imageDataView = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + accessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'", out totalCount, out error, out errorInfo);
+            DataView imageDataView = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + accessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'", ref totalCount, ref error, ref errorInfo);
             WinFunction.ParseDBReturn(totalCount, error, errorInfo);
             if (imageDataView.Count == 0)
             {
@@ -469,7 +469,7 @@ namespace BomReports2
                 int totalCount = 0;
                 CYSAREX.Data.Contants.enDataProxyError error = 0;
                 string errorInfo = "";
-                DataView RequeryView = WSSynCaller.GetOnePage(false, 30300, "NCodeClassID = 2017", out totalCount, out error, out errorInfo);
+                DataView RequeryView = WSSynCaller.GetOnePage(false, 30300, "NCodeClassID = 2017", ref totalCount, ref error, ref errorInfo);
                 WinFunction.ParseDBReturn(totalCount, error, errorInfo);
 
                 foreach (DataRowView cv in RequeryView)

@@ -248,7 +248,7 @@ namespace BomReports4
 			string errorText = "";
 			int errorCode = 0;
 			WSSynCaller.Execute(1000113, inTable, "", ref outView, ref outSet, ref result, ref error, ref message, ref returnValue);
-			ZalveZa.Helper.WinFunction.ParseDBReturn(result, error, message, returnValue, ref errorText, ref errorCode);
+			ZalveZa.Helper.WinFunction.ParseDBReturn(result, error, message, returnValue, ref errorText, out errorCode);
 			if (result != 0 || error != default(enDataProxyError) || message != "")
 			{
 				throw new Exception(errorText);

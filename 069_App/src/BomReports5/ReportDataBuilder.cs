@@ -100,11 +100,11 @@ namespace BomReports5
                 string strErrorMes = "";
                 int nRecordCount = 0;
                 DataView viewReturn = null;
-                DataSet dsReturn;
+                DataSet dsReturn = default(DataSet);
                 string filterString = "";
                 int pageRowsCount;
-                ZalveZa.Data.WSSynCaller.Execute(1001712, dtParm, "", out viewReturn, out dsReturn, out nCount, out enError, out strErrorMes, out nRecordCount);
-                ZalveZa.Helper.WinFunction.ParseDBReturn(nCount, enError, strErrorMes, nRecordCount, out filterString, out pageRowsCount);
+                ZalveZa.Data.WSSynCaller.Execute(1001712, dtParm, "", ref viewReturn, ref dsReturn, ref nCount, ref enError, ref strErrorMes, ref nRecordCount);
+                ZalveZa.Helper.WinFunction.ParseDBReturn(nCount, enError, strErrorMes, nRecordCount, ref filterString, out pageRowsCount);
 
                 if (nCount == 0 && enError == 0 && strErrorMes == "" && dsReturn != null
                     && dsReturn.Tables.Count > 0 && dsReturn.Tables[0].Rows.Count > 0)
@@ -350,7 +350,7 @@ namespace BomReports5
             int nCount = 0;
             enDataProxyError enError = 0;
             string strErrorMes = "";
-            DataView dataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + strBOMHeaderIDs + ")", out nCount, out enError, out strErrorMes);
+            DataView dataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + strBOMHeaderIDs + ")", ref nCount, ref enError, ref strErrorMes);
             ZalveZa.Helper.WinFunction.ParseDBReturn(nCount, enError, strErrorMes);
             return dataView;
         }
@@ -360,7 +360,7 @@ namespace BomReports5
             int nCount = 0;
             enDataProxyError enError = 0;
             string strErrorMes = "";
-            DataView dataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 30300, "NCodeClassID = 1025", out nCount, out enError, out strErrorMes);
+            DataView dataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 30300, "NCodeClassID = 1025", ref nCount, ref enError, ref strErrorMes);
             ZalveZa.Helper.WinFunction.ParseDBReturn(nCount, enError, strErrorMes);
             return dataView;
         }
@@ -370,7 +370,7 @@ namespace BomReports5
             int nCount = 0;
             enDataProxyError enError = 0;
             string strErrorMes = "";
-            DataView dataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 19600, "" + strFilter, out nCount, out enError, out strErrorMes);
+            DataView dataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 19600, "" + strFilter, ref nCount, ref enError, ref strErrorMes);
             ZalveZa.Helper.WinFunction.ParseDBReturn(nCount, enError, strErrorMes);
             return dataView;
         }
@@ -411,7 +411,7 @@ namespace BomReports5
 
             string whereSql = "AccessoryBillID= " + nAccessoryBillID + " and AccessoryBillType =" + iFileTypeSign + " and AccessoryFileName = '" + Convert.ToString(strFileName).Replace("'", "''") + "'";
 
-            System.Data.DataView myDataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802, whereSql, out nCount2, out enError2, out strErrorMessage2);
+            System.Data.DataView myDataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802, whereSql, ref nCount2, ref enError2, ref strErrorMessage2);
 
             ZalveZa.Helper.WinFunction.ParseDBReturn(nCount2, enError2, strErrorMessage2);
 
@@ -431,7 +431,7 @@ namespace BomReports5
                 CYSAREX.Data.Contants.enDataProxyError enError = 0;
                 string strError = "";
 
-                DataView dataViewData = ZalveZa.Data.WSSynCaller.GetOnePage(false, 30300, "NCodeClassID = 2017", out nCount, out enError, out strError);
+                DataView dataViewData = ZalveZa.Data.WSSynCaller.GetOnePage(false, 30300, "NCodeClassID = 2017", ref nCount, ref enError, ref strError);
                 ZalveZa.Helper.WinFunction.ParseDBReturn(nCount, enError, strError);
 
                 foreach (DataRowView rowData in dataViewData)

@@ -249,7 +249,7 @@ namespace BomReports7
             ReportRdlParms Rdlparams = ev.ReportParms;
             ZalveZa.ReportExt.Helper.BuildDataSourceByReportArgs(ev);
             ((IReportParms)ev.ReportParms).AddDataSource(((IReportParms)ev.ReportParms).GetDataName(0), null, DTBOMInvoiceDetail, null);
-            Bindings.TableBizObjMapper.EnsureTableBizObj(ev, DTBOMInvoiceDetail);
+            App.TableMapping.TableBizObjMapper.EnsureTableBizObj(ev, DTBOMInvoiceDetail);
             // The first dataset type is read, updated with display names for the detail columns,
             // and written back because Type is passed by reference.
             if (Rdlparams.ReportDataSources.Count > 0)
@@ -349,7 +349,7 @@ namespace BomReports7
             string strMessage = "";
             int iMessageCode = 0;
             WSSynCaller.Execute(1000113, DTIn, "", ref dvOut, ref dsOut, ref iReturn, ref eError, ref strError, ref iErrorCode);
-            WinFunction.ParseDBReturn(iReturn, eError, strError, iErrorCode, ref strMessage, ref iMessageCode);
+            WinFunction.ParseDBReturn(iReturn, eError, strError, iErrorCode, ref strMessage, out iMessageCode);
             // Any nonzero return, proxy error or error text aborts the load with the parsed
             // message.
             if (iReturn != 0 || eError != default(enDataProxyError) || strError != "")

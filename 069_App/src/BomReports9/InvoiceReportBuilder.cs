@@ -15,6 +15,8 @@ namespace BomReports9
 {
     internal partial class InvoiceReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void InitializeInstance(object instance) { }
         public InvoiceReportBuilder()
         {
             InitializeInstance(this);
@@ -204,7 +206,7 @@ namespace BomReports9
                 int resultCode = 0;
 
                 ZalveZa.Data.WSSynCaller.Execute(1001712, dtIn, "", ref dvOut, ref dsOut, ref errorCode, ref dataError, ref errorMessage, ref rowCount);
-                ZalveZa.Helper.WinFunction.ParseDBReturn(errorCode, dataError, errorMessage, rowCount, ref resultMessage, ref resultCode);
+                ZalveZa.Helper.WinFunction.ParseDBReturn(errorCode, dataError, errorMessage, rowCount, ref resultMessage, out resultCode);
 
                 if (errorCode == 0 && dataError == default(enDataProxyError) && errorMessage == ""
                     && dsOut != null && dsOut.Tables.Count > 0 && dsOut.Tables[0].Rows.Count > 0)
@@ -552,7 +554,7 @@ namespace BomReports9
             int resultCode = 0;
 
             ZalveZa.Data.WSSynCaller.Execute(1000113, dtIn, "", ref dvOut, ref dsOut, ref errorCode, ref dataError, ref errorMessage, ref rowCount);
-            ZalveZa.Helper.WinFunction.ParseDBReturn(errorCode, dataError, errorMessage, rowCount, ref resultMessage, ref resultCode);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(errorCode, dataError, errorMessage, rowCount, ref resultMessage, out resultCode);
             if (errorCode != 0 || dataError != default(enDataProxyError) || errorMessage != "")
             {
                 throw new Exception(resultMessage);

@@ -9,6 +9,7 @@ using ZalveZa.Data;
 using ZalveZa.IUI;
 using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace CuttingReports
 {

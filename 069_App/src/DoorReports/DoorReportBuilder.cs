@@ -115,7 +115,7 @@ where NCodeClassID = 1025
             string strErrorText = "";
             int iDBSegCode = 0;
             DataView dvStruct = WSSynCaller.DirectQuery(strSql, null,
-out iDBRefCode, out enDataPorxyError, out strErrorText, out iDBSegCode);
+ref iDBRefCode, ref enDataPorxyError, ref strErrorText, ref iDBSegCode);
             // Adds five columns per door structure name (length, width, colour, glass material,
             // quantity). Existing columns are kept, so running this twice on one table is
             // harmless; quantity is the only integer column.
@@ -311,8 +311,8 @@ out iDBRefCode, out enDataPorxyError, out strErrorText, out iDBSegCode);
             // also be positive; other formula types are never returned.
             DataView dv = WSSynCaller.GetOnePage(
                 false, 55300, "BOMHeaderID in( " + strHeaderIDs + ") and \r\n((BOMDoorFormulaType=0 and isnull(ItemAttrib1Value,0)>0 and isnull(ChildItemQty,0)>0) or\r\n(BOMDoorFormulaType=1 and isnull(ChildItemQty,0)>0) or\r\n(BOMDoorFormulaType=2 and isnull(ChildItemQty,0)>0))", 
-                out iDBRefCode,
-                out enDataPorxyError, out strErrorText);
+                ref iDBRefCode,
+                ref enDataPorxyError, ref strErrorText);
             WinFunction.ParseDBReturn(iDBRefCode, enDataPorxyError, strErrorText);
             return dv;
         }
@@ -326,8 +326,8 @@ out iDBRefCode, out enDataPorxyError, out strErrorText, out iDBSegCode);
             // A value that fails to parse leaves the id at 0, so the query asks for BizObjID = 0.
             long.TryParse(Convert.ToString(BOMHeaderId), out lBOMHeaderId);
             DataView dv = WSSynCaller.GetOnePage(
-                false, 19600, "BizObjID =" + lBOMHeaderId, out iDBRefCode,
-                out enDataPorxyError, out strErrorText);
+                false, 19600, "BizObjID =" + lBOMHeaderId, ref iDBRefCode,
+                ref enDataPorxyError, ref strErrorText);
             WinFunction.ParseDBReturn(iDBRefCode, enDataPorxyError, strErrorText);
             return dv;
         }
@@ -344,7 +344,7 @@ out iDBRefCode, out enDataPorxyError, out strErrorText, out iDBSegCode);
             byte aByte = 0;
             // Attachment type is fixed at 0, and single quotes in the file name are doubled so the
             // name stays one SQL string literal.
-            DataView dv = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + bizObjID + " and AccessoryBillType =" + aByte + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'", out iDBRefCode, out enDataPorxyError, out strErrorText);
+            DataView dv = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + bizObjID + " and AccessoryBillType =" + aByte + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'", ref iDBRefCode, ref enDataPorxyError, ref strErrorText);
             #region 处理返回值，非法操作引起的错误
             WinFunction.ParseDBReturn(iDBRefCode, enDataPorxyError, strErrorText);
             #endregion

@@ -15,6 +15,8 @@ namespace DoorWindowReports
 {
     internal partial class ReportDataBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void RegisterReport(object instance) { }
         public ReportDataBuilder()
         {
             Startup.ReportInitializer.Initialize();
@@ -133,10 +135,10 @@ namespace DoorWindowReports
 
             TSCommonData.SetSteelImage(dtReport);
 
-            int iReturn;
-            CYSAREX.Data.Contants.enDataProxyError iDBReturn;
-            string sDBErrMessage;
-            int iPageTotalCounts;
+            int iReturn = default(int);
+            CYSAREX.Data.Contants.enDataProxyError iDBReturn = default(CYSAREX.Data.Contants.enDataProxyError);
+            string sDBErrMessage = default(string);
+            int iPageTotalCounts = default(int);
 
             string sInvoiceDetailIDs = "";
             Dictionary<long, string> dicWindowParm = new Dictionary<long, string>();
@@ -170,7 +172,7 @@ namespace DoorWindowReports
                 sInvoiceDetailIDs += lInvoiceDetailID;
 
                 string sDoorInfoSql = "\r\nselect sdw.GlassDescription, sdw.GlassInstallType, sdw.GlassSpaceWidth, sdw.InvoiceDetailWPDoorInfoID, sdw.WindowParmInfo,\r\n(select b.NCodeName from MMItemBase b where b.NCodeitemID=sdw.WPOuterGlassNCodeID) as WPOuterGlassNCodeName,\r\n(select b.NCodeName from MMItemBase b where b.NCodeitemID=sdw.WPinnerGlassNCodeID) as WPInnerGlassNCodeName\r\n from SMInvoiceDetailWPDoorInfo sdw\r\ninner join SMInvoiceDetail sd on \r\n    sdw.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID\r\nwhere sd.InvoiceDetailID=\r\n" + lInvoiceDetailID;
-                DataView dvDoorInfo = ZalveZa.Data.WSSynCaller.DirectQuery(sDoorInfoSql, null, out iReturn, out iDBReturn, out sDBErrMessage, out iPageTotalCounts);
+                DataView dvDoorInfo = ZalveZa.Data.WSSynCaller.DirectQuery(sDoorInfoSql, null, ref iReturn, ref iDBReturn, ref sDBErrMessage, ref iPageTotalCounts);
                 if (dvDoorInfo != null && dvDoorInfo.Count > 0)
                 {
                     dr["WPGlassDescription"] = dvDoorInfo[0]["GlassDescription"].ToString();
@@ -269,7 +271,7 @@ namespace DoorWindowReports
             DataView dvPrice = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1026200, "InvoiceDetailID in (" + sInvoiceDetailIDs + ")");
 
             string sGlassSql = "select d.InvoiceDetailWPDistrictID, d.InvoiceDetailWPDoorID, d.WPDistrictName, d.InvoiceDetailID,\r\n    d.DistrictLength, d.DistrictWidth, d.DistrictArea, d.DoorComputePriceQty, d.DoorComputePrice,\r\n    d.DoorComputeAmount, d.IsContainScreenWindow, d.CellConvertType, d.IsContainAgainstLine, \r\n    d.GlassInstallType, d.IsContainLayer, d.WPUnitType, d.FittingBOMDoorHeaderID, do.WPDoorName,\r\n    d.WPInnerGlassNCodeID, bdi.NCode as WPInnerGlassNCode, bdi.NCodeName as WPInnerGlassNCodeName,\r\n    d.WPOuterGlassNCodeID, bdo.NCode as WPOuterGlassNCode, bdo.NCodeName as WPOuterGlassNCodeName,\r\n    d.WPDoubleGlassNCodeID, bdd.NCode as WPDoubleGlassNCode, bdd.NCodeName as WPDoubleGlassNCodeName,\r\n    d.FittingPackageProjectID, d.FittingPutModeID, d.FittingPutModePictureID ,d.GlassDescription,\r\n    d.FittingPackageProjectIsChanged,d.GlassSpaceWidth, d.IsWPDoubleGlass,d.FittingItemNCodeID,\r\n    ni.NCode as FittingItemNCode, ni.NCodeName as FittingItemNCodeName,isnull(d.ActivityGlassCount,0) as ActivityGlassCount,\r\n    isnull(d.ActivityGauzeCount,0) as ActivityGauzeCount, ni.StuffStyle as FittingStuffStyle\r\nfrom dbo.SMInvoiceDetailWPDistrict d\r\nleft join dbo.SMInvoiceDetailWPDoor do on\r\n    d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID\r\nleft join MMItemBase bdi on\r\n\td.WPInnerGlassNCodeID = bdi.NCodeItemID\r\nleft join MMItemBase bdo on\r\n\td.WPOuterGlassNCodeID = bdo.NCodeItemID\r\nleft join MMItemBase bdd on\r\n\td.WPDoubleGlassNCodeID = bdd.NCodeItemID\r\nleft outer join MMItemBase ni on\r\n    ni.NCodeItemID = d.FittingItemNCodeID\r\nwhere\r\ndo.InvoiceDetailID in ({0})";
-            DataView dvGlass = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(sGlassSql, sInvoiceDetailIDs), null, out iReturn, out iDBReturn, out sDBErrMessage, out iPageTotalCounts);
+            DataView dvGlass = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(sGlassSql, sInvoiceDetailIDs), null, ref iReturn, ref iDBReturn, ref sDBErrMessage, ref iPageTotalCounts);
             ZalveZa.Helper.WinFunction.ParseDBReturn(iReturn, iDBReturn, sDBErrMessage);
             if (dvGlass != null)
             {
@@ -299,7 +301,7 @@ namespace DoorWindowReports
             string sMaterialSql = "\r\nselect  p.NCodeItemID, p.NCode, p.NCodeName, v.PureQty, v.Price, u.UOM, v.PureQty* v.Price as Amount,\r\n        v.Description, \r\n        v.ItemAttrib1, v.ItemAttrib2, v.ItemAttrib3, v.ItemAttrib4, v.ItemAttrib5, v.ItemAttrib6,\r\n        v.SndPureQty, u2.UOM as SndUOM,n.NCodeName as BOMDoorStructNCodeName,d.InvoiceDetailID\r\nfrom MMBOMHeaderParmValueList v\r\n    inner join dbo.SMInvoiceDetail d on\r\n        d.BOMHeaderID = v.BOMHeaderID\r\n    left outer join dbo.BDNCode p on\r\n\t\tp.NCodeItemID = v.NCodeItemID and\r\n        p.NCodeClassID = 3 and \r\n        p.NCodeIsLeaf = 1 and \r\n        p.NCodeForbidden= 0\r\n    left outer join dbo.MMItemBase i on\r\n        v.NCodeItemID = i.NCodeItemID\r\n\tleft outer join dbo.MMUOMGroup g on\r\n\t\ti.UOMGroupID = g.UOMGroupID\r\n    left outer join dbo.MMUOM u on\r\n        g.UOMGroupBaseUOMID = u.UOMID\r\n    left outer join dbo.MMUOM u2 on\r\n        i.SndUOMID = u2.UOMID\r\n    left outer join dbo.BDNCode n on\r\n        n.NCodeItemID = v.BOMDoorStructID\r\nwhere   d.InvoiceNo= N'{0}'\r\n";
             // Single quotes in the invoice number are doubled so it can sit inside the N'...'
             // literal.
-            DataView dvMaterial = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(sMaterialSql, drRecord["InvoiceNo"].ToString().Replace("'", "''")), null, out iReturn, out iDBReturn, out sDBErrMessage, out iPageTotalCounts);
+            DataView dvMaterial = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(sMaterialSql, drRecord["InvoiceNo"].ToString().Replace("'", "''")), null, ref iReturn, ref iDBReturn, ref sDBErrMessage, ref iPageTotalCounts);
 
             ZalveZa.ReportExt.Helper.BuildDataSourceByReportArgs(args);
             IReportParms reportParms = (IReportParms)args.ReportParms;
@@ -396,7 +398,7 @@ namespace DoorWindowReports
             DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802,
                 "AccessoryBillID= " + id + " and AccessoryBillType =" + iType +
                                      " and AccessoryFileName = '" + Convert.ToString(forType).Replace("'", "''") + "'",
-                out iReturn, out iDBReturn, out sDBErrMessage);
+                ref iReturn, ref iDBReturn, ref sDBErrMessage);
             ZalveZa.Helper.WinFunction.ParseDBReturn(iReturn, iDBReturn, sDBErrMessage);
             if (dv == null || dv.Count == 0)
                 return null;
@@ -454,8 +456,8 @@ namespace DoorWindowReports
                 iReturn = 0;
                 iDBReturn = CYSAREX.Data.Contants.enDataProxyError.None;
                 sDBErrMessage = "";
-                ZalveZa.Data.WSSynCaller.Execute(funcNum, dtIn, "", out dvPage, out dsReturned, out iReturn, out iDBReturn, out sDBErrMessage, out iPageTotalCounts);
-                ZalveZa.Helper.WinFunction.ParseDBReturn(iReturn, iDBReturn, sDBErrMessage, iPageTotalCounts, out s1, out iErrorCode);
+                ZalveZa.Data.WSSynCaller.Execute(funcNum, dtIn, "", ref dvPage, ref dsReturned, ref iReturn, ref iDBReturn, ref sDBErrMessage, ref iPageTotalCounts);
+                ZalveZa.Helper.WinFunction.ParseDBReturn(iReturn, iDBReturn, sDBErrMessage, iPageTotalCounts, ref s1, out iErrorCode);
                 // Any non-zero return, data proxy error or error text aborts with the parsed
                 // message.
                 if ((iReturn != 0 || iDBReturn != CYSAREX.Data.Contants.enDataProxyError.None || sDBErrMessage != ""))

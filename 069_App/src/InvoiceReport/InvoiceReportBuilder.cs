@@ -420,7 +420,7 @@ namespace InvoiceReport
                 "left outer join MMItemBase ni on\r\n" +
                 "    ni.NCodeItemID = d.FittingItemNCodeID\r\n" +
                 "where\r\n" +
-                "do.InvoiceDetailID in ({0})", InvoiceDetailIDstr), null, out intErrorData, out intErrorType, out strErrorMsg, out intDataProxyMsgCode);
+                "do.InvoiceDetailID in ({0})", InvoiceDetailIDstr), null, ref intErrorData, ref intErrorType, ref strErrorMsg, ref intDataProxyMsgCode);
             if (dvWPDistrict != null)
             {
                 foreach (DataRow dr in DT.Rows)
@@ -456,7 +456,7 @@ namespace InvoiceReport
                 "left join dbo.SMInvoiceDetailWPDoor do on\r\n" +
                 "  d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID\r\n" +
                 "where\r\n" +
-                "do.InvoiceDetailID in ({0})", InvoiceDetailIDstr), null, out intErrorData2, out intErrorType2, out strErrorMsg2, out intDataProxyMsgCode2);
+                "do.InvoiceDetailID in ({0})", InvoiceDetailIDstr), null, ref intErrorData2, ref intErrorType2, ref strErrorMsg2, ref intDataProxyMsgCode2);
             #endregion
 
             #region 获取自动计价项目表
@@ -484,7 +484,7 @@ namespace InvoiceReport
                 "\t\tsd.InvoiceDetailID = b.InvoiceDetailID\r\n" +
                 "    inner join dbo.BDNCode n on\r\n" +
                 "        n.NCodeItemID  = b.ItemNCodeID\r\n" +
-                "where sd.InvoiceNo=\r\n\r\n" + ToSqlString(rptDR["InvoiceNo"].ToString()), null, out intErrorData3, out intErrorType3, out strErrorMsg3, out intDataProxyMsgCode3);
+                "where sd.InvoiceNo=\r\n\r\n" + ToSqlString(rptDR["InvoiceNo"].ToString()), null, ref intErrorData3, ref intErrorType3, ref strErrorMsg3, ref intDataProxyMsgCode3);
             #endregion
 
             #region 获取多选材料清单
@@ -514,14 +514,14 @@ namespace InvoiceReport
                 "        i.SndUOMID = u2.UOMID\r\n" +
                 "    left outer join dbo.BDNCode n on\r\n" +
                 "        n.NCodeItemID = v.BOMDoorStructID\r\n" +
-                "where   d.InvoiceNo= {0}\r\n", ToSqlString(rptDR["InvoiceNo"].ToString())), null, out intErrorData3, out intErrorType3, out strErrorMsg3, out intDataProxyMsgCode3);
+                "where   d.InvoiceNo= {0}\r\n", ToSqlString(rptDR["InvoiceNo"].ToString())), null, ref intErrorData3, ref intErrorType3, ref strErrorMsg3, ref intDataProxyMsgCode3);
             #endregion
 
             #region 附加数据源
             ///附加数据源
             ZalveZa.ReportExt.Helper.BuildDataSourceByReportArgs(arg);
             ((IReportParms)arg.ReportParms).AddDataSource(((IReportParms)arg.ReportParms).GetDataName(0), null, DT, null);
-            Bindings.TableBizObjMapper.EnsureTableBizObj(arg, DT);
+            App.TableMapping.TableBizObjMapper.EnsureTableBizObj(arg, DT);
             if (dvWPPrice != null)
             {
                 ((IReportParms)arg.ReportParms).AddDataSource("窗型固定活动价格表", null, dvWPPrice.Table, null);
@@ -637,9 +637,9 @@ namespace InvoiceReport
             intErrorData = 0;
             intErrorType = enDataProxyError.None;
             strDescription = "";
-            WSSynCaller.Execute(intRequestType, saveData, "", out dvRslt, out dsRslt, out intErrorData, out intErrorType, out strDescription, out intDataProxyMsgCode);
+            WSSynCaller.Execute(intRequestType, saveData, "", ref dvRslt, ref dsRslt, ref intErrorData, ref intErrorType, ref strDescription, ref intDataProxyMsgCode);
 
-            WinFunction.ParseDBReturn(intErrorData, intErrorType, strDescription, intDataProxyMsgCode, out strErrorMsg, out intMsgCode);
+            WinFunction.ParseDBReturn(intErrorData, intErrorType, strDescription, intDataProxyMsgCode, ref strErrorMsg, out intMsgCode);
             // Any error code, error type or non-empty description aborts the process with the
             // parsed message, before the result is read.
             if (intErrorData != 0 || intErrorType != enDataProxyError.None || strDescription != "")

@@ -14,6 +14,7 @@ using ZalveZa.SM_Rpt;
 using ZalveZa.SM_Rpt.Function;
 using ZalveZa.UIControl;
 using Reporting2;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace InvoiceReportData
 {
@@ -171,16 +172,16 @@ namespace InvoiceReportData
                 dtParmRequest.TableName = "";
                 dtParmRequest.AcceptChanges();
 
-                DataView dvResult;
-                DataSet dsResult;
-                int err;
-                enDataProxyError rt;
-                string dsp;
-                int rc;
-                WSSynCaller.Execute(1001712, dtParmRequest, "", out dvResult, out dsResult, out err, out rt, out dsp, out rc);
-                string sMsg;
+                DataView dvResult = default(DataView);
+                DataSet dsResult = default(DataSet);
+                int err = default(int);
+                enDataProxyError rt = default(enDataProxyError);
+                string dsp = default(string);
+                int rc = default(int);
+                WSSynCaller.Execute(1001712, dtParmRequest, "", ref dvResult, ref dsResult, ref err, ref rt, ref dsp, ref rc);
+                string sMsg = default(string);
                 int iReturnValue;
-                WinFunction.ParseDBReturn(err, rt, dsp, rc, out sMsg, out iReturnValue);
+                WinFunction.ParseDBReturn(err, rt, dsp, rc, ref sMsg, out iReturnValue);
 
                 if (err == 0 && rt == default(enDataProxyError) && dsp == "" && dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[0].Rows.Count > 0)
                 {
@@ -227,10 +228,10 @@ namespace InvoiceReportData
             string sBOMHeaderIDs = "";
             string sInvoiceDetailIDs = "";
             Dictionary<long, string> dicDoorInfo = new Dictionary<long, string>();
-            int iErr;
-            enDataProxyError eRt;
-            string sDsp;
-            int iRc;
+            int iErr = default(int);
+            enDataProxyError eRt = default(enDataProxyError);
+            string sDsp = default(string);
+            int iRc = default(int);
             string sAccessoryContent;
             byte[] accessoryData;
             Image image;
@@ -383,7 +384,7 @@ namespace InvoiceReportData
                 }
 
                 //门窗玻璃信息
-                DataView dvDoorInfo = WSSynCaller.DirectQuery("\r\nselect sdw.*,(select b.NCodeName from BDNCode b where b.NCodeitemID=sdw.WPOuterGlassNCodeID) as WPOuterGlassNCodeName,\r\n(select b.NCodeName from BDNCode b where b.NCodeitemID=sdw.WPinnerGlassNCodeID) as WPInnerGlassNCodeName\r\n from SMInvoiceDetailWPDoorInfo sdw\r\ninner join SMInvoiceDetail sd on \r\nsdw.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID\r\nwhere sd.InvoiceDetailID=" + lInvoiceDetailID, null, out iErr, out eRt, out sDsp, out iRc);
+                DataView dvDoorInfo = WSSynCaller.DirectQuery("\r\nselect sdw.*,(select b.NCodeName from BDNCode b where b.NCodeitemID=sdw.WPOuterGlassNCodeID) as WPOuterGlassNCodeName,\r\n(select b.NCodeName from BDNCode b where b.NCodeitemID=sdw.WPinnerGlassNCodeID) as WPInnerGlassNCodeName\r\n from SMInvoiceDetailWPDoorInfo sdw\r\ninner join SMInvoiceDetail sd on \r\nsdw.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID\r\nwhere sd.InvoiceDetailID=" + lInvoiceDetailID, null, ref iErr, ref eRt, ref sDsp, ref iRc);
                 if (dvDoorInfo.Count > 0)
                 {
                     drWindow["WPGlassDescription"] = dvDoorInfo[0]["GlassDescription"].ToString();
@@ -523,10 +524,10 @@ namespace InvoiceReportData
                 sInvoiceDetailIDs = "0";
             }
             DataView dvPrice = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1026200, "InvoiceDetailID in (" + sInvoiceDetailIDs + ")");
-            DataView dvSubWindow = WSSynCaller.DirectQuery("\r\nselect wd.WPDoorName,wd.InvoiceDetailID,nc.NCodeName \r\nfrom SMInvoiceDetailWPDoor wd\r\n\tinner join BDNCode nc on\r\n\t\tnc.NCodeItemID=wd.ItemNCodeID\r\nwhere wd.InvoiceDetailID in (" + sInvoiceDetailIDs + ")", null, out iErr, out eRt, out sDsp, out iRc);
+            DataView dvSubWindow = WSSynCaller.DirectQuery("\r\nselect wd.WPDoorName,wd.InvoiceDetailID,nc.NCodeName \r\nfrom SMInvoiceDetailWPDoor wd\r\n\tinner join BDNCode nc on\r\n\t\tnc.NCodeItemID=wd.ItemNCodeID\r\nwhere wd.InvoiceDetailID in (" + sInvoiceDetailIDs + ")", null, ref iErr, ref eRt, ref sDsp, ref iRc);
 
             #region 玻璃设置及面积
-            DataView dvDistrict = WSSynCaller.DirectQuery(string.Format("select d.InvoiceDetailWPDistrictID, d.InvoiceDetailWPDoorID, d.WPDistrictName, d.InvoiceDetailID,\r\n    d.DistrictLength, d.DistrictWidth, d.DistrictArea, d.DoorComputePriceQty, d.DoorComputePrice,\r\n    d.DoorComputeAmount, d.IsContainScreenWindow, d.CellConvertType, d.IsContainAgainstLine, \r\n    d.GlassInstallType, d.IsContainLayer, d.WPUnitType, d.FittingBOMDoorHeaderID, do.WPDoorName,\r\n    d.WPInnerGlassNCodeID, bdi.NCode as WPInnerGlassNCode, bdi.NCodeName as WPInnerGlassNCodeName,\r\n    d.WPOuterGlassNCodeID, bdo.NCode as WPOuterGlassNCode, bdo.NCodeName as WPOuterGlassNCodeName,\r\n    d.WPDoubleGlassNCodeID, bdd.NCode as WPDoubleGlassNCode, bdd.NCodeName as WPDoubleGlassNCodeName,\r\n    d.FittingPackageProjectID, d.FittingPutModeID, d.FittingPutModePictureID ,d.GlassDescription,\r\n    d.FittingPackageProjectIsChanged,d.GlassSpaceWidth, d.IsWPDoubleGlass,d.FittingItemNCodeID,\r\n    ni.NCode as FittingItemNCode, ni.NCodeName as FittingItemNCodeName,isnull(d.ActivityGlassCount,0) as ActivityGlassCount,\r\n    isnull(d.ActivityGauzeCount,0) as ActivityGauzeCount, ni.StuffStyle as FittingStuffStyle\r\nfrom dbo.SMInvoiceDetailWPDistrict d\r\nleft join dbo.SMInvoiceDetailWPDoor do on\r\n    d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID\r\nleft join MMItemBase bdi on\r\n\td.WPInnerGlassNCodeID = bdi.NCodeItemID\r\nleft join MMItemBase bdo on\r\n\td.WPOuterGlassNCodeID = bdo.NCodeItemID\r\nleft join MMItemBase bdd on\r\n\td.WPDoubleGlassNCodeID = bdd.NCodeItemID\r\nleft outer join MMItemBase ni on\r\n    ni.NCodeItemID = d.FittingItemNCodeID\r\nwhere\r\ndo.InvoiceDetailID in ({0})", sInvoiceDetailIDs), null, out iErr, out eRt, out sDsp, out iRc);
+            DataView dvDistrict = WSSynCaller.DirectQuery(string.Format("select d.InvoiceDetailWPDistrictID, d.InvoiceDetailWPDoorID, d.WPDistrictName, d.InvoiceDetailID,\r\n    d.DistrictLength, d.DistrictWidth, d.DistrictArea, d.DoorComputePriceQty, d.DoorComputePrice,\r\n    d.DoorComputeAmount, d.IsContainScreenWindow, d.CellConvertType, d.IsContainAgainstLine, \r\n    d.GlassInstallType, d.IsContainLayer, d.WPUnitType, d.FittingBOMDoorHeaderID, do.WPDoorName,\r\n    d.WPInnerGlassNCodeID, bdi.NCode as WPInnerGlassNCode, bdi.NCodeName as WPInnerGlassNCodeName,\r\n    d.WPOuterGlassNCodeID, bdo.NCode as WPOuterGlassNCode, bdo.NCodeName as WPOuterGlassNCodeName,\r\n    d.WPDoubleGlassNCodeID, bdd.NCode as WPDoubleGlassNCode, bdd.NCodeName as WPDoubleGlassNCodeName,\r\n    d.FittingPackageProjectID, d.FittingPutModeID, d.FittingPutModePictureID ,d.GlassDescription,\r\n    d.FittingPackageProjectIsChanged,d.GlassSpaceWidth, d.IsWPDoubleGlass,d.FittingItemNCodeID,\r\n    ni.NCode as FittingItemNCode, ni.NCodeName as FittingItemNCodeName,isnull(d.ActivityGlassCount,0) as ActivityGlassCount,\r\n    isnull(d.ActivityGauzeCount,0) as ActivityGauzeCount, ni.StuffStyle as FittingStuffStyle\r\nfrom dbo.SMInvoiceDetailWPDistrict d\r\nleft join dbo.SMInvoiceDetailWPDoor do on\r\n    d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID\r\nleft join MMItemBase bdi on\r\n\td.WPInnerGlassNCodeID = bdi.NCodeItemID\r\nleft join MMItemBase bdo on\r\n\td.WPOuterGlassNCodeID = bdo.NCodeItemID\r\nleft join MMItemBase bdd on\r\n\td.WPDoubleGlassNCodeID = bdd.NCodeItemID\r\nleft outer join MMItemBase ni on\r\n    ni.NCodeItemID = d.FittingItemNCodeID\r\nwhere\r\ndo.InvoiceDetailID in ({0})", sInvoiceDetailIDs), null, ref iErr, ref eRt, ref sDsp, ref iRc);
             if (dvDistrict != null)
             {
                 foreach (DataRow drWindow in MainData.Rows)
@@ -546,7 +547,7 @@ namespace InvoiceReportData
             }
             #endregion
 
-            DataView dvFan = WSSynCaller.DirectQuery(string.Format("\r\nselect df.InvoiceDetailWPDistrictID,df.FanName,\r\ndf.FanType,df.FanWidth,df.FanHeight,df.FanLeafType,df.FanOpen\r\nfrom SMInvoiceDetailWPDistrictFan df\r\nleft join dbo.SMInvoiceDetailWPDistrict d on\r\n  d.InvoiceDetailWPDistrictID = df.InvoiceDetailWPDistrictID\r\nleft join dbo.SMInvoiceDetailWPDoor do on\r\n  d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID\r\nwhere\r\ndo.InvoiceDetailID in ({0})", sInvoiceDetailIDs), null, out iErr, out eRt, out sDsp, out iRc);
+            DataView dvFan = WSSynCaller.DirectQuery(string.Format("\r\nselect df.InvoiceDetailWPDistrictID,df.FanName,\r\ndf.FanType,df.FanWidth,df.FanHeight,df.FanLeafType,df.FanOpen\r\nfrom SMInvoiceDetailWPDistrictFan df\r\nleft join dbo.SMInvoiceDetailWPDistrict d on\r\n  d.InvoiceDetailWPDistrictID = df.InvoiceDetailWPDistrictID\r\nleft join dbo.SMInvoiceDetailWPDoor do on\r\n  d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID\r\nwhere\r\ndo.InvoiceDetailID in ({0})", sInvoiceDetailIDs), null, ref iErr, ref eRt, ref sDsp, ref iRc);
 
             ZalveZa.ReportExt.Helper.BuildDataSourceByReportArgs(args);
 
@@ -590,10 +591,10 @@ namespace InvoiceReportData
 
         private static DataView QueryBomParms(string sBOMHeaderIDs)
         {
-            int err;
-            enDataProxyError rt;
-            string dsp;
-            DataView dvBOMParm = WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + sBOMHeaderIDs + ")", out err, out rt, out dsp);
+            int err = default(int);
+            enDataProxyError rt = default(enDataProxyError);
+            string dsp = default(string);
+            DataView dvBOMParm = WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + sBOMHeaderIDs + ")", ref err, ref rt, ref dsp);
             WinFunction.ParseDBReturn(err, rt, dsp);
             return dvBOMParm;
         }
@@ -612,10 +613,10 @@ namespace InvoiceReportData
             accessoryData = null;
             accessoryContent = "";
             byte accessoryBillType = 0;
-            int err;
-            enDataProxyError rt;
-            string dsp;
-            DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + accessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'", out err, out rt, out dsp);
+            int err = default(int);
+            enDataProxyError rt = default(enDataProxyError);
+            string dsp = default(string);
+            DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + accessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'", ref err, ref rt, ref dsp);
             WinFunction.ParseDBReturn(err, rt, dsp);
             if (dvAccessory.Count <= 0)
             {
@@ -632,10 +633,10 @@ namespace InvoiceReportData
         public static string LoadAccessoryContent(long accessoryBillID, object accessoryFileName)
         {
             byte accessoryBillType = 0;
-            int err;
-            enDataProxyError rt;
-            string dsp;
-            DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + accessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'", out err, out rt, out dsp);
+            int err = default(int);
+            enDataProxyError rt = default(enDataProxyError);
+            string dsp = default(string);
+            DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + accessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'", ref err, ref rt, ref dsp);
             WinFunction.ParseDBReturn(err, rt, dsp);
             if (dvAccessory.Count == 0)
             {

@@ -221,7 +221,7 @@ namespace InvoiceReports
 
 			if (showImages)
 			{
-				SMCommonFunction.AddParmImgColumn(newtable, dvParmInfo, out listParmImg);
+				SMCommonFunction.AddParmImgColumn(newtable, dvParmInfo, ref listParmImg);
 			}
 
 			string imgPath = "";
@@ -430,14 +430,14 @@ namespace InvoiceReports
 "\t\tsd.InvoiceDetailID = b.InvoiceDetailID\r\n" +
 "    inner join dbo.BDNCode n on\r\n" +
 "        n.NCodeItemID  = b.ItemNCodeID\r\n" +
-"where sd.InvoiceDetailID in ( {0} )", invoiceDetailIDs), null, out totalRow, out exeResult, out exeMessage, out exeErrorGrade);
+"where sd.InvoiceDetailID in ( {0} )", invoiceDetailIDs), null, ref totalRow, ref exeResult, ref exeMessage, ref exeErrorGrade);
 
 			DataView dvPriceResult = null;
 			dvPriceResult = WSSynCaller.DirectQuery(string.Format(
 "\r\nselect h.InvoiceDetailID, d.* \r\nfrom CMProductionPriceResultHeader h\r\n" +
 "    inner join CMProductionPriceResultDetail d on\r\n" +
 "        d.ProductionPriceResultHeaderID = h.ProductionPriceResultHeaderID\r\n" +
-"where h.InvoiceDetailID in ( {0} )", invoiceDetailIDs), null, out totalRow, out exeResult, out exeMessage, out exeErrorGrade);
+"where h.InvoiceDetailID in ( {0} )", invoiceDetailIDs), null, ref totalRow, ref exeResult, ref exeMessage, ref exeErrorGrade);
 
 			ZalveZa.ReportExt.Helper.BuildDataSourceByReportArgs(args);
 
@@ -528,8 +528,9 @@ namespace InvoiceReports
             sExeError = "";
 
 
-            WSSynCaller.Execute(dealtype_ylevelinterpolation, tabIN, "", out _, out ds, out iExeResult, out iExeError, out sExeError, out iDealId);
-            WinFunction.ParseDBReturn(iExeResult, iExeError, sExeError, iDealId, out result, out iDealId);
+            DataView dvOut = null;
+            WSSynCaller.Execute(dealtype_ylevelinterpolation, tabIN, "", ref dvOut, ref ds, ref iExeResult, ref iExeError, ref sExeError, ref iDealId);
+            WinFunction.ParseDBReturn(iExeResult, iExeError, sExeError, iDealId, ref result, out iDealId);
 
             // Any non-zero result or error code, or any non-empty message, aborts the report with
             // the parsed text; a call that reports success but returns no rows leaves outDT empty,

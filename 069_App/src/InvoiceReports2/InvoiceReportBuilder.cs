@@ -15,6 +15,8 @@ namespace InvoiceReports2
 {
     internal partial class InvoiceReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void eyv(object instance) { }
         private const string MaterialListSql = @"
 select  p.NCodeItemID, p.NCode, p.NCodeName, v.PureQty, v.Price, u.UOM, v.PureQty* v.Price as Amount,
         v.Description, 
@@ -199,17 +201,17 @@ do.InvoiceDetailID in ({0})";
                 dtRequest.TableName = "IN";
                 dtRequest.AcceptChanges();
 
-                DataView dvResult;
-                DataSet dsResult;
-                int returnCount;
-                enDataProxyError dbReturnError;
-                string dbReturnMsg;
-                int dbReturnValue;
-                WSSynCaller.Execute(1001712, dtRequest, "", out dvResult, out dsResult, out returnCount, out dbReturnError, out dbReturnMsg, out dbReturnValue);
+                DataView dvResult = default(DataView);
+                DataSet dsResult = default(DataSet);
+                int returnCount = default(int);
+                enDataProxyError dbReturnError = default(enDataProxyError);
+                string dbReturnMsg = default(string);
+                int dbReturnValue = default(int);
+                WSSynCaller.Execute(1001712, dtRequest, "", ref dvResult, ref dsResult, ref returnCount, ref dbReturnError, ref dbReturnMsg, ref dbReturnValue);
 
-                string parseMsg;
+                string parseMsg = default(string);
                 int parseValue;
-                WinFunction.ParseDBReturn(returnCount, dbReturnError, dbReturnMsg, dbReturnValue, out parseMsg, out parseValue);
+                WinFunction.ParseDBReturn(returnCount, dbReturnError, dbReturnMsg, dbReturnValue, ref parseMsg, out parseValue);
 
                 // Pictures are attached only when the call reports no error, no message and at
                 // least one result row. Otherwise the picture columns stay empty.
@@ -429,22 +431,22 @@ do.InvoiceDetailID in ({0})";
             DataTable dtDoorInfo = (DataTable)ZalveZa.SM_Rpt.TSCommonData.GetWPDoorInfo(detailIDs);
             DataTable dtFanSize = (DataTable)ZalveZa.SM_Rpt.TSCommonData.GetWPFanSize(dtDoorInfo);
 
-            int materialReturnCount;
-            enDataProxyError materialReturnError;
-            string materialReturnMsg;
-            int materialReturnValue;
+            int materialReturnCount = default(int);
+            enDataProxyError materialReturnError = default(enDataProxyError);
+            string materialReturnMsg = default(string);
+            int materialReturnValue = default(int);
             // The material query ends with an open "in (" clause, so the id list and the closing
             // parenthesis are appended here. The id list holds only values that parsed as long, so
             // nothing else reaches this SQL.
             DataView dvMaterial = WSSynCaller.DirectQuery(MaterialListSql + idList + ")", null,
-                out materialReturnCount, out materialReturnError, out materialReturnMsg, out materialReturnValue);
+                ref materialReturnCount, ref materialReturnError, ref materialReturnMsg, ref materialReturnValue);
 
-            int districtReturnCount;
-            enDataProxyError districtReturnError;
-            string districtReturnMsg;
-            int districtReturnValue;
+            int districtReturnCount = default(int);
+            enDataProxyError districtReturnError = default(enDataProxyError);
+            string districtReturnMsg = default(string);
+            int districtReturnValue = default(int);
             DataView dvDistrict = WSSynCaller.DirectQuery(string.Format(DistrictSql, idList), null,
-                out districtReturnCount, out districtReturnError, out districtReturnMsg, out districtReturnValue);
+                ref districtReturnCount, ref districtReturnError, ref districtReturnMsg, ref districtReturnValue);
 
             if (dvDistrict != null)
             {
@@ -473,14 +475,14 @@ do.InvoiceDetailID in ({0})";
                 }
             }
 
-            int fanReturnCount;
-            enDataProxyError fanReturnError;
-            string fanReturnMsg;
-            int fanReturnValue;
+            int fanReturnCount = default(int);
+            enDataProxyError fanReturnError = default(enDataProxyError);
+            string fanReturnMsg = default(string);
+            int fanReturnValue = default(int);
             // The fan query result is not kept, so only the sash sizes from GetWPFanSize are
             // registered.
             WSSynCaller.DirectQuery(string.Format(FanSql, idList), null,
-                out fanReturnCount, out fanReturnError, out fanReturnMsg, out fanReturnValue);
+                ref fanReturnCount, ref fanReturnError, ref fanReturnMsg, ref fanReturnValue);
 
             // The main table is registered as the first data name and mapped to its business
             // object before the extra tables are added.
@@ -553,13 +555,13 @@ do.InvoiceDetailID in ({0})";
             // attachment. The file name is quoted with single quotes doubled inside the filter
             // text.
             byte AccessoryBillType = 0;
-            int returnCount;
-            enDataProxyError dbReturnError;
-            string dbReturnMsg;
+            int returnCount = default(int);
+            enDataProxyError dbReturnError = default(enDataProxyError);
+            string dbReturnMsg = default(string);
 
             DataView dvImageData = WSSynCaller.GetOnePage(false, 49802,
                 "AccessoryBillID= " + idDetailID + " and AccessoryBillType =" + AccessoryBillType + " and AccessoryFileName = '" + Convert.ToString(AccessoryFileName).Replace("'", "''") + "'",
-                out returnCount, out dbReturnError, out dbReturnMsg);
+                ref returnCount, ref dbReturnError, ref dbReturnMsg);
             WinFunction.ParseDBReturn(returnCount, dbReturnError, dbReturnMsg);
 
             // Returns null when no attachment matches. Otherwise only the first row's content is

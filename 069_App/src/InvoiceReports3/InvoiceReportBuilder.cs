@@ -213,7 +213,7 @@ namespace InvoiceReports3
                 string strMessage = "";
                 int iMessageResult = 0;
                 WSSynCaller.Execute(1001712, inTable, "", ref dvResult, ref ResultDs, ref iErrorCode, ref eError, ref strErrorMessage, ref iErrorLevel);
-                WinFunction.ParseDBReturn(iErrorCode, eError, strErrorMessage, iErrorLevel, ref strMessage, ref iMessageResult);
+                WinFunction.ParseDBReturn(iErrorCode, eError, strErrorMessage, iErrorLevel, ref strMessage, out iMessageResult);
 
                 // Images are filled in only when the call reports no error and returns at least
                 // one row. Otherwise the image columns stay empty and the report still prints.
@@ -545,7 +545,7 @@ namespace InvoiceReports3
             string strMessage = "";
             int iMessageResult = 0;
             WSSynCaller.Execute(1000113, inTable, "", ref dvResult, ref toReturnDS, ref iErrorCode, ref eError, ref strErrorMessage, ref iErrorLevel);
-            WinFunction.ParseDBReturn(iErrorCode, eError, strErrorMessage, iErrorLevel, ref strMessage, ref iMessageResult);
+            WinFunction.ParseDBReturn(iErrorCode, eError, strErrorMessage, iErrorLevel, ref strMessage, out iMessageResult);
             // Any reported error aborts with the parsed message rather than printing a report with
             // missing parameters.
             if (iErrorCode != 0 || eError != default(enDataProxyError) || strErrorMessage != "")

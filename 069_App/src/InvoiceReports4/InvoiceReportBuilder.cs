@@ -22,6 +22,8 @@ namespace InvoiceReports4
     /// </summary>
     internal partial class InvoiceReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void AttachInstance(object instance) { }
         public InvoiceReportBuilder()
         {
             Startup.ReportInitializer.Initialize();
@@ -218,7 +220,7 @@ namespace InvoiceReports4
 
                 WSSynCaller.Execute(1001712, requestTable, "",
                     ref resultView, ref resultSet, ref returnCode, ref errorCode, ref errorDescription, ref nextNo);
-                WinFunction.ParseDBReturn(returnCode, errorCode, errorDescription, nextNo, ref message, ref pageNo);
+                WinFunction.ParseDBReturn(returnCode, errorCode, errorDescription, nextNo, ref message, out pageNo);
 
                 if (returnCode == 0 && errorCode == default(enDataProxyError) && errorDescription == ""
                     && resultSet != null && resultSet.Tables.Count > 0 && resultSet.Tables[0].Rows.Count > 0)
@@ -596,7 +598,7 @@ namespace InvoiceReports4
             //调用网络方法获取DataSet
             WSSynCaller.Execute(1000113, dtIn, "",
                 ref dataV, ref ds_wrs, ref beginNo, ref DBErrorCode, ref DBDescription, ref nextNo);
-            WinFunction.ParseDBReturn(beginNo, DBErrorCode, DBDescription, nextNo, ref strMessage, ref pageNo);
+            WinFunction.ParseDBReturn(beginNo, DBErrorCode, DBDescription, nextNo, ref strMessage, out pageNo);
             if (beginNo != 0 || DBErrorCode != 0 || DBDescription != "")
             {
                 throw new Exception(strMessage);

@@ -107,7 +107,7 @@ namespace InvoiceReports5
             CYSAREX.Data.Contants.enDataProxyError de = 0;
             string strmessageError = "";
             int recordCount = 0;
-            DataView dvNCode = ZalveZa.Data.WSSynCaller.DirectQuery(sqlText, null, out pageCount, out de, out strmessageError, out recordCount);
+            DataView dvNCode = ZalveZa.Data.WSSynCaller.DirectQuery(sqlText, null, ref pageCount, ref de, ref strmessageError, ref recordCount);
             // Adds one set of five columns per structure code (length, width, colour, glass,
             // quantity). Column names must match the report layout exactly, including the trimmed
             // structure name.
@@ -248,7 +248,7 @@ namespace InvoiceReports5
                 "((BOMDoorFormulaType=0 and isnull(ItemAttrib1Value,0)>0 and isnull(ChildItemQty,0)>=0) or\r\n" +
                 "(BOMDoorFormulaType=1 and isnull(ChildItemQty,0)>=0) or\r\n" +
                 "(BOMDoorFormulaType=2 and isnull(ChildItemQty,0)>=0))"
-                , out pageCount, out de, out strmessageError);
+                , ref pageCount, ref de, ref strmessageError);
             // Raises or reports any data-proxy error before the view is used.
             ZalveZa.Helper.WinFunction.ParseDBReturn(pageCount, de, strmessageError);
             return Services;
@@ -267,7 +267,7 @@ namespace InvoiceReports5
 
             DataView Services =
                 ZalveZa.Data.WSSynCaller.GetOnePage(false, 19600,
-                "BizObjID =" + e, out pageCount, out de, out strmessageError);
+                "BizObjID =" + e, ref pageCount, ref de, ref strmessageError);
 
 
             ZalveZa.Helper.WinFunction.ParseDBReturn(pageCount, de, strmessageError);
@@ -332,7 +332,7 @@ namespace InvoiceReports5
             // The bill type is always 0 here.
             Services = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802,
                 "AccessoryBillID= " + AccessoryBillID + " and AccessoryBillType =" + AccessoryBillType + " and AccessoryFileName = '" + Convert.ToString(o).Replace("'", "''") + "'"
-                , out pageCount, out de, out strmessageError);
+                , ref pageCount, ref de, ref strmessageError);
             ZalveZa.Helper.WinFunction.ParseDBReturn(pageCount, de, strmessageError);
 
             // Returns null when no attachment matches. Otherwise the content of the first match is

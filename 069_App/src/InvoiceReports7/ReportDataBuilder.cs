@@ -115,7 +115,7 @@ namespace InvoiceReports7
 
                 ZalveZa.Data.WSSynCaller.Execute(1001712, dtParmInfo, "", ref oResultView, ref oResult,
                     ref nResult, ref oError, ref eErrInfo, ref nRecordCount);
-                WinFunction.ParseDBReturn(nResult, oError, eErrInfo, nRecordCount, ref sMessage, ref nMessageType);
+                WinFunction.ParseDBReturn(nResult, oError, eErrInfo, nRecordCount, ref sMessage, out nMessageType);
 
                 if (nResult == 0 && oError == enDataProxyError.None && eErrInfo == ""
                     && oResult != null && oResult.Tables.Count > 0 && oResult.Tables[0].Rows.Count > 0)
@@ -452,7 +452,7 @@ namespace InvoiceReports7
             DataView oInvoice = ZalveZa.Data.WSSynCaller.GetOnePage(false,
                 55300,
                 "BOMHeaderID in( " + BOMIND + ")",
-            out nRecordCount, out oError, out eErrInfo);
+            ref nRecordCount, ref oError, ref eErrInfo);
 
             WinFunction.ParseDBReturn(nRecordCount, oError, eErrInfo);
 
@@ -468,7 +468,7 @@ namespace InvoiceReports7
             DataView oColumns = ZalveZa.Data.WSSynCaller.GetOnePage(false,
                 19600,
                 "" + pageID,
-            out nRecordCount, out oError, out eErrInfo);
+            ref nRecordCount, ref oError, ref eErrInfo);
 
             WinFunction.ParseDBReturn(nRecordCount, oError, eErrInfo);
 
@@ -510,7 +510,7 @@ namespace InvoiceReports7
                 49802,
                 "AccessoryBillID= " + AccessoryBillID + " and AccessoryBillType =" +
                 AccessoryBillType + " and AccessoryFileName = '" + AccessoryFileName + "'",
-                out nRecordCount, out oError, out eErrInfo);
+                ref nRecordCount, ref oError, ref eErrInfo);
 
             WinFunction.ParseDBReturn(nRecordCount, oError, eErrInfo);
             if (oInvoice.Count == 0)

@@ -14,6 +14,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.SM_Rpt;
 using ZalveZa.SM_Rpt.Function;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace InvoiceReports8
 {
@@ -117,16 +118,16 @@ namespace InvoiceReports8
                 dt.TableName = "IN";
                 dt.AcceptChanges();
 
-                DataView dvOut;
-                DataSet dvini;
-                int iResult;
-                enDataProxyError ideno;
-                string sqlerrtest;
-                int affrowstest;
-                string strMessage;
+                DataView dvOut = default(DataView);
+                DataSet dvini = default(DataSet);
+                int iResult = default(int);
+                enDataProxyError ideno = default(enDataProxyError);
+                string sqlerrtest = default(string);
+                int affrowstest = default(int);
+                string strMessage = default(string);
                 int iMessage;
-                WSSynCaller.Execute(1001712, dt, "", out dvOut, out dvini, out iResult, out ideno, out sqlerrtest, out affrowstest);
-                WinFunction.ParseDBReturn(iResult, ideno, sqlerrtest, affrowstest, out strMessage, out iMessage);
+                WSSynCaller.Execute(1001712, dt, "", ref dvOut, ref dvini, ref iResult, ref ideno, ref sqlerrtest, ref affrowstest);
+                WinFunction.ParseDBReturn(iResult, ideno, sqlerrtest, affrowstest, ref strMessage, out iMessage);
 
                 // Pictures are applied only when the lookup call reports no error and returns at
                 // least one row; otherwise the "_图" columns stay empty.
@@ -320,7 +321,7 @@ namespace InvoiceReports8
                             // so the report still builds without that picture.
                             try
                             {
-                                byte[] byteImg = ImageToBytes(new Bitmap((Image)CommonHelper.GetImgFromAccessory(lAccesoryBillID, eAccessoryBillType.BOMHeadImageInfo, "")));
+                                byte[] byteImg = ImageToBytes(new Bitmap((Image)CommonHelper.GetImgFromAccessory(lAccesoryBillID, eAccessoryBillType.NCodeImg, "")));
                                 dr["ChildItemImage"] = byteImg;
                             }
                             catch (Exception)
@@ -344,7 +345,7 @@ namespace InvoiceReports8
 
             #region 玻璃属性表
             int iGlassResult = 0;
-            enDataProxyError iGlassError;
+            enDataProxyError iGlassError = default(enDataProxyError);
             string strGlassError = "";
             int iGlassRows = 0;
             DataView dvImageInvDetail = WSSynCaller.DirectQuery(String.Format(@"
@@ -368,12 +369,12 @@ left join MMItemBase bdd on
 left outer join MMItemBase ni on
     ni.NCodeItemID = d.FittingItemNCodeID
 where
-do.InvoiceDetailID in ({0})", strInvoiceDetailID), null, out iGlassResult, out iGlassError, out strGlassError, out iGlassRows);
+do.InvoiceDetailID in ({0})", strInvoiceDetailID), null, ref iGlassResult, ref iGlassError, ref strGlassError, ref iGlassRows);
             #endregion
 
             #region 扇信息
             int iFanResult = 0;
-            enDataProxyError iFanError;
+            enDataProxyError iFanError = default(enDataProxyError);
             string strFanError = "";
             int iFanRows = 0;
             DataView dvInVoiceDistrictFan = WSSynCaller.DirectQuery(String.Format(@"
@@ -385,7 +386,7 @@ left join dbo.SMInvoiceDetailWPDistrict d on
 left join dbo.SMInvoiceDetailWPDoor do on
   d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID
 where
-do.InvoiceDetailID in ({0})", strInvoiceDetailID), null, out iFanResult, out iFanError, out strFanError, out iFanRows);
+do.InvoiceDetailID in ({0})", strInvoiceDetailID), null, ref iFanResult, ref iFanError, ref strFanError, ref iFanRows);
             #endregion
 
             // The standard data sources are built first; the main table and the extra tables are
@@ -444,11 +445,11 @@ do.InvoiceDetailID in ({0})", strInvoiceDetailID), null, out iFanResult, out iFa
             // from the caller) picks which attachment of the record is read.
             byte accessoryBillType = 0;
             int iResult = 0;
-            enDataProxyError iDataProxyError;
+            enDataProxyError iDataProxyError = default(enDataProxyError);
             string strError = "";
 
             // Single quotes in the file name are doubled so the filter string stays valid.
-            DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lAccessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(fileName).Replace("'", "''") + "'", out iResult, out iDataProxyError, out strError);
+            DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lAccessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(fileName).Replace("'", "''") + "'", ref iResult, ref iDataProxyError, ref strError);
             WinFunction.ParseDBReturn(iResult, iDataProxyError, strError);
 
             if (dvAccessory.Count <= 0)
@@ -472,10 +473,10 @@ do.InvoiceDetailID in ({0})", strInvoiceDetailID), null, out iFanResult, out iFa
         {
             byte accessoryBillType = 0;
             int iResult = 0;
-            enDataProxyError iDataProxyError;
+            enDataProxyError iDataProxyError = default(enDataProxyError);
             string strError = "";
 
-            DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lAccessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(fileName).Replace("'", "''") + "'", out iResult, out iDataProxyError, out strError);
+            DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lAccessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(fileName).Replace("'", "''") + "'", ref iResult, ref iDataProxyError, ref strError);
             WinFunction.ParseDBReturn(iResult, iDataProxyError, strError);
 
             // Returns null, not an empty string, when no attachment exists, which the image
@@ -495,9 +496,9 @@ do.InvoiceDetailID in ({0})", strInvoiceDetailID), null, out iFanResult, out iFa
         private static DataView QueryBomParmsView(string strBOMHeaderID)
         {
             int tempt = 0;
-            enDataProxyError iDataProxyError;
+            enDataProxyError iDataProxyError = default(enDataProxyError);
             string strError = "";
-            DataView dvImageBOMHeader = WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + strBOMHeaderID + ")", out tempt, out iDataProxyError, out strError);
+            DataView dvImageBOMHeader = WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + strBOMHeaderID + ")", ref tempt, ref iDataProxyError, ref strError);
             WinFunction.ParseDBReturn(tempt, iDataProxyError, strError);
             return dvImageBOMHeader;
         }

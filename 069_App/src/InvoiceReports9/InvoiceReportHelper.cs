@@ -12,6 +12,8 @@ namespace InvoiceReports9
 {
     internal partial class InvoiceReportHelper
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void InitializeComponent(object instance) { }
         #region Internal Method 
         private static DataView GetDataSource(object dataSource)
         {

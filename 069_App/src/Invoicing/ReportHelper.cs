@@ -129,11 +129,11 @@ left outer join MMItemBase ni on
 where
 do.InvoiceDetailID in ({0})", detailID);
 
-            int recordCount;
-            enDataProxyError eProxyError;
-            string errorInfo;
-            int returnValue;
-            dv = WSSynCaller.DirectQuery(sql, null, out recordCount, out eProxyError, out errorInfo, out returnValue);
+            int recordCount = default(int);
+            enDataProxyError eProxyError = default(enDataProxyError);
+            string errorInfo = default(string);
+            int returnValue = default(int);
+            dv = WSSynCaller.DirectQuery(sql, null, ref recordCount, ref eProxyError, ref errorInfo, ref returnValue);
 
             // If the query returns no view, the three area columns stay null for every row.
             if (dv != null)
@@ -174,13 +174,13 @@ do.InvoiceDetailID in ({0})", detailID);
         /// <returns></returns>
         private static DataView GetBomImages(object headerIds)
         {
-            int recordCount;
+            int recordCount = default(int);
             enDataProxyError eProxyError = default(enDataProxyError);
             string errorInfo = "";
             // The filter is built by putting headerIds straight into the text. It must be a
             // comma-separated list of IDs.
             DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + headerIds + ")"
-        , out recordCount, out eProxyError, out errorInfo);
+        , ref recordCount, ref eProxyError, ref errorInfo);
             // ParseDBReturn checks the count and error outputs of the query before the view is
             // used.
             WinFunction.ParseDBReturn(recordCount, eProxyError, errorInfo);
@@ -198,7 +198,7 @@ do.InvoiceDetailID in ({0})", detailID);
             enDataProxyError eProxyError = default(enDataProxyError);
             string errorInfo = "";
             DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 19600, "BizObjID =" + bizObjId
-        , out recordCount, out eProxyError, out errorInfo);
+        , ref recordCount, ref eProxyError, ref errorInfo);
             WinFunction.ParseDBReturn(recordCount, eProxyError, errorInfo);
             return dv;
         }
@@ -244,13 +244,13 @@ do.InvoiceDetailID in ({0})", detailID);
         {
             // Only attachments with bill type 0 are searched.
             byte accessoryBillType = 0;
-            int iCount;
-            CYSAREX.Data.Contants.enDataProxyError eProxyErrorType;
-            string strErrorInfo;
+            int iCount = default(int);
+            CYSAREX.Data.Contants.enDataProxyError eProxyErrorType = default(CYSAREX.Data.Contants.enDataProxyError);
+            string strErrorInfo = default(string);
             // Single quotes in the file name are doubled so the name stays a single string literal
             // in the filter.
             DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + dataId + " and AccessoryBillType =" +
-                accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(fileName).Replace("'", "''") + "'", out iCount, out eProxyErrorType, out strErrorInfo);
+                accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(fileName).Replace("'", "''") + "'", ref iCount, ref eProxyErrorType, ref strErrorInfo);
             WinFunction.ParseDBReturn(iCount, eProxyErrorType, strErrorInfo);
             // Returns the content of the first match as text, or null when there is no match.
             if (dv.Count != 0)

@@ -153,7 +153,7 @@ namespace MaterialReports
             string strDescription = string.Empty;
             int iCount = 0;
 
-            DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format("\r\nselect sum(InvoiceQty) as InvoiceQty, sum(DoorComputePriceQty) as DoorComputePriceQty, sum(OriginalTotalAmount) as OriginalTotalAmount\r\nfrom SMInvoiceDetail\r\nwhere InvoiceDetailID in({0}) ", strInvoicedetailid), "", out iError, out enumError, out strDescription, out iCount);
+            DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format("\r\nselect sum(InvoiceQty) as InvoiceQty, sum(DoorComputePriceQty) as DoorComputePriceQty, sum(OriginalTotalAmount) as OriginalTotalAmount\r\nfrom SMInvoiceDetail\r\nwhere InvoiceDetailID in({0}) ", strInvoicedetailid), "", ref iError, ref enumError, ref strDescription, ref iCount);
             ZalveZa.Helper.WinFunction.ParseDBReturn(iError, enumError, strDescription);
             return dv.Table;
         }
@@ -167,7 +167,7 @@ namespace MaterialReports
             if (InvoiceId == "")
                 InvoiceId = "0";
 
-            DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 55300, "InvoiceDetailID in( " + InvoiceId + ")", out iError, out enumError, out strDescription);
+            DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 55300, "InvoiceDetailID in( " + InvoiceId + ")", ref iError, ref enumError, ref strDescription);
             ZalveZa.Helper.WinFunction.ParseDBReturn(iError, enumError, strDescription);
             return dv.Table;
         }
@@ -182,7 +182,7 @@ namespace MaterialReports
             string strDescription = string.Empty;
             int iCount = 0;
 
-            DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery("\r\nselect PutMeterialHeaderNo, CostText, CostQty, CostPrice, CostManagePercent, PutMeterialCostType, CostQty * CostPrice as CostAmount\r\nfrom PTPutMeterialOtherCost\r\nwhere PutMeterialHeaderNo = " + QuoteSqlValue(PutMeterialHeaderNo), "", out iError, out enumError, out strDescription, out iCount);
+            DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery("\r\nselect PutMeterialHeaderNo, CostText, CostQty, CostPrice, CostManagePercent, PutMeterialCostType, CostQty * CostPrice as CostAmount\r\nfrom PTPutMeterialOtherCost\r\nwhere PutMeterialHeaderNo = " + QuoteSqlValue(PutMeterialHeaderNo), "", ref iError, ref enumError, ref strDescription, ref iCount);
             ZalveZa.Helper.WinFunction.ParseDBReturn(iError, enumError, strDescription);
             return dv.Table;
         }

@@ -5,10 +5,13 @@ using ZalveZa.BaseType;
 using TS.Data.Contants;
 using ZalveZa.Data;
 using App.TableMapping;
+using CYSAREX.Data.Contants;
 namespace PriceReports
 {
     partial class AluminumPriceReport
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void RegisterInstance(object instance) { }
         public AluminumPriceReport()
         {
             Startup.ReportInitializer.gpj();

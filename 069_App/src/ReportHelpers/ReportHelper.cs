@@ -15,6 +15,8 @@ namespace ReportHelpers
 {
     internal partial class ReportHelper
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void InitializeInstance(object instance) { }
         #region 函数
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void PrepareReportData(object e)

@@ -17,6 +17,8 @@ namespace Reports
     /// </summary>
     internal partial class InvoiceReportBuilder
     {
+        // The constructor's designer hook: the files hold no designer part, so it sets nothing up.
+        private void InitializeComponent() { }
         /// <summary>
         /// 报表
         /// </summary>

@@ -179,24 +179,24 @@ namespace Reports2
         }
         private static DataView LoadTemperedGlassView(object id)
         {
-            int TotalCount;
-            enDataProxyError errorCode;
+            int TotalCount = default(int);
+            enDataProxyError errorCode = default(enDataProxyError);
             string requestFailedMsg = "";
             DataView dv;
             dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 
                 55300, "BOMHeaderID in( "
                 + id + ") and ItemAttrib6Value like '%强化%'", 
-                out TotalCount, out errorCode, out requestFailedMsg);
+                ref TotalCount, ref errorCode, ref requestFailedMsg);
             WinFunction.ParseDBReturn(TotalCount, errorCode, requestFailedMsg);
             return dv;
         }
         private static DataView GetBizObjView(object id)
         {
-            int TotalCount;
-            enDataProxyError errorCode;
+            int TotalCount = default(int);
+            enDataProxyError errorCode = default(enDataProxyError);
             string requestFailedMsg = "";
             DataView dv;
-            dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 19600, "BizObjID =" + id, out TotalCount, out errorCode, out requestFailedMsg);
+            dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 19600, "BizObjID =" + id, ref TotalCount, ref errorCode, ref requestFailedMsg);
             WinFunction.ParseDBReturn(TotalCount, errorCode, requestFailedMsg);
             return dv;
         }
@@ -223,13 +223,13 @@ namespace Reports2
         public static string GetAccessoryContent(long id, object fileName)
         {
             byte accessoryBillType = 0;
-            int TotalCount;
-            enDataProxyError errorCode;
+            int TotalCount = default(int);
+            enDataProxyError errorCode = default(enDataProxyError);
             string requestFailedMsg = "";
             DataView dvAtt = ZalveZa.Data.WSSynCaller.GetOnePage(
                 false, 49802
                 , "AccessoryBillID= " + id + " and AccessoryBillType =" + accessoryBillType +
-                " and AccessoryFileName = '" + Convert.ToString(fileName).Replace("'", "''") + "'", out TotalCount, out errorCode, out requestFailedMsg);
+                " and AccessoryFileName = '" + Convert.ToString(fileName).Replace("'", "''") + "'", ref TotalCount, ref errorCode, ref requestFailedMsg);
             WinFunction.ParseDBReturn(TotalCount, errorCode, requestFailedMsg);
             if (dvAtt.Count > 0)
             {

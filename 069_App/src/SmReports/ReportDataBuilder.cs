@@ -16,6 +16,8 @@ namespace SmReports
     ///</summary>
     internal partial class ReportDataBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void RegisterInstance(object instance) { }
         public static void BuildReport(object e)
         {
             SetHandled(e, true);

@@ -1,3 +1,4 @@
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace StockReports
 {
     using System;
@@ -10,6 +11,8 @@ namespace StockReports
 
     internal partial class StockReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void ewa(object instance) { }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void BuildStockReport(object e)
         {

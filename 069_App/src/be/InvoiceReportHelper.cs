@@ -214,8 +214,8 @@ namespace be {
                 DataSet dsResult = null;
                 string sParsedMessage = "";
                 int iParsedFlag = 0;
-                WSSynCaller.Execute(1001712, dtIn, "", out dvResult, out dsResult, out iErrLine, out enErrDBConn, out sDBMessage, out iReturnFlag);
-                WinFunction.ParseDBReturn(iErrLine, enErrDBConn, sDBMessage, iReturnFlag, out sParsedMessage, out iParsedFlag);
+                WSSynCaller.Execute(1001712, dtIn, "", ref dvResult, ref dsResult, ref iErrLine, ref enErrDBConn, ref sDBMessage, ref iReturnFlag);
+                WinFunction.ParseDBReturn(iErrLine, enErrDBConn, sDBMessage, iReturnFlag, ref sParsedMessage, out iParsedFlag);
 
                 // Pictures are applied only when all three error outputs are clear and a result
                 // row came back.
@@ -350,7 +350,7 @@ select sdw.*,(select b.NCodeName from MMItemBase b where b.NCodeitemID=sdw.WPOut
 inner join SMInvoiceDetail sd on 
 sdw.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID
 where sd.InvoiceDetailID=
-" + dr["InvoiceDetailID"].ToString(), null, out iErrLine, out enErrDBConn, out sDBMessage, out iReturnFlag);
+" + dr["InvoiceDetailID"].ToString(), null, ref iErrLine, ref enErrDBConn, ref sDBMessage, ref iReturnFlag);
                 // Only the first door info row is used.
                 if (dvDoorInfo.Count > 0)
                 {
@@ -493,7 +493,7 @@ left join MMItemBase bdd on
 left outer join MMItemBase ni on
     ni.NCodeItemID = d.FittingItemNCodeID
 where
-do.InvoiceDetailID in ({0})", strDoorParm), null, out iErrLine1, out enErrDBConn1, out sDBMessage1, out iReturnFlag1);
+do.InvoiceDetailID in ({0})", strDoorParm), null, ref iErrLine1, ref enErrDBConn1, ref sDBMessage1, ref iReturnFlag1);
 
             #region 面积汇总
             // Fixed areas are districts named with a leading "F" and opening areas those with "A".
@@ -539,7 +539,7 @@ from dbo.SMInvoiceDetailWPDoor b
         n.NCodeItemID  = b.ItemNCodeID
 where sd.InvoiceNo=
 
-" + QuoteSqlValue(drMaster["InvoiceNo"]), null, out iErrLine2, out enErrDBConn2, out sDBMessage2, out iReturnFlag2);
+" + QuoteSqlValue(drMaster["InvoiceNo"]), null, ref iErrLine2, ref enErrDBConn2, ref sDBMessage2, ref iReturnFlag2);
 
             // Amount is worked out in SQL as PureQty times Price. The 1、 2、 numbering is not
             // involved.
@@ -567,7 +567,7 @@ from MMBOMHeaderParmValueList v
     left outer join dbo.BDNCode n on
         n.NCodeItemID = v.BOMDoorStructID
 where   d.InvoiceNo= {0}
-", QuoteSqlValue(drMaster["InvoiceNo"])), null, out iErrLine2, out enErrDBConn2, out sDBMessage2, out iReturnFlag2);
+", QuoteSqlValue(drMaster["InvoiceNo"])), null, ref iErrLine2, ref enErrDBConn2, ref sDBMessage2, ref iReturnFlag2);
 
             int iErrLine3 = 0;
             enDataProxyError enErrDBConn3 = 0;
@@ -582,7 +582,7 @@ left join dbo.SMInvoiceDetailWPDistrict d on
 left join dbo.SMInvoiceDetailWPDoor do on
   d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID
 where
-do.InvoiceDetailID in ({0})", strDoorParm), null, out iErrLine3, out enErrDBConn3, out sDBMessage3, out iReturnFlag3);
+do.InvoiceDetailID in ({0})", strDoorParm), null, ref iErrLine3, ref enErrDBConn3, ref sDBMessage3, ref iReturnFlag3);
 
             // This runs before AddDataSource, so source 0's name is read from the parameters it
             // prepares. The filled reportTable is then registered under that name.
@@ -691,7 +691,7 @@ do.InvoiceDetailID in ({0})", strDoorParm), null, out iErrLine3, out enErrDBConn
             byte temptype = 0;
             // The file name is quoted by doubling any single quote. The bill ID is a long, so it
             // needs no quoting.
-            DataView dvTemp = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + billID + " and AccessoryBillType =" + temptype + " and AccessoryFileName = '" + Convert.ToString(fieldName).Replace("'", "''") + "'", out errLine_Dummy, out dpeError_Dummy, out resultMsg_Dummy);
+            DataView dvTemp = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + billID + " and AccessoryBillType =" + temptype + " and AccessoryFileName = '" + Convert.ToString(fieldName).Replace("'", "''") + "'", ref errLine_Dummy, ref dpeError_Dummy, ref resultMsg_Dummy);
             WinFunction.ParseDBReturn(errLine_Dummy, dpeError_Dummy, resultMsg_Dummy);
             if (dvTemp.Count == 0)
             {
@@ -711,7 +711,7 @@ do.InvoiceDetailID in ({0})", strDoorParm), null, out iErrLine3, out enErrDBConn
             int dummy = 0;
             enDataProxyError dummy1 = 0;
             String bResultMsg = "";
-            DataView dvTemp = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + sourceBillID + " and AccessoryBillType =" + temptype + " and AccessoryFileName = '" + Convert.ToString(fieldName).Replace("'", "''") + "'", out dummy, out dummy1, out bResultMsg);
+            DataView dvTemp = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + sourceBillID + " and AccessoryBillType =" + temptype + " and AccessoryFileName = '" + Convert.ToString(fieldName).Replace("'", "''") + "'", ref dummy, ref dummy1, ref bResultMsg);
             WinFunction.ParseDBReturn(dummy, dummy1, bResultMsg);
             if (dvTemp.Count > 0)
             {
@@ -761,8 +761,8 @@ do.InvoiceDetailID in ({0})", strDoorParm), null, out iErrLine3, out enErrDBConn
             DataSet dsResult = null;
             string sParsedMessage = "";
             int iParsedFlag = 0;
-            WSSynCaller.Execute(1000113, dtIn, "", out dvResult, out dsResult, out iErrLine, out enErrDBConn, out sDBMessage, out iReturnFlag);
-            WinFunction.ParseDBReturn(iErrLine, enErrDBConn, sDBMessage, iReturnFlag, out sParsedMessage, out iParsedFlag);
+            WSSynCaller.Execute(1000113, dtIn, "", ref dvResult, ref dsResult, ref iErrLine, ref enErrDBConn, ref sDBMessage, ref iReturnFlag);
+            WinFunction.ParseDBReturn(iErrLine, enErrDBConn, sDBMessage, iReturnFlag, ref sParsedMessage, out iParsedFlag);
             // Any error output aborts the load with the parsed message.
             if (iErrLine != 0 || enErrDBConn != 0 || sDBMessage != "")
             {

@@ -10,11 +10,14 @@ using ZalveZa.Data;
 using ZalveZa.Helper;
 using CYSAREX.Data.Contants;
 using App.TableMapping;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace App.LabelReport
 {
     internal partial class LabelReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void LoadForm(object instance) { }
         public static void BuildLabelReport(object e)
         {
             RequestReportArgs args = (RequestReportArgs)e;

@@ -9,6 +9,8 @@ namespace App.ReportGeneration
     using System.Collections;
     internal partial class ReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void bpi(object instance) { }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void BuildReport(object e)
         {

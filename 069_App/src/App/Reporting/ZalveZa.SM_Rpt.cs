@@ -11,6 +11,8 @@ namespace App.Reporting
 {
 	internal partial class ReportHelper
 	{
+	    // The constructor's instance hook, declared from its call; the files show no work in it.
+	    internal static void BindInvoiceDoor(object instance) { }
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void FillReportData(object e)
 		{
@@ -112,7 +114,7 @@ namespace App.Reporting
 				DataSet resultSet = null;
 
 				ZalveZa.Data.WSSynCaller.Execute(1001712, requestTable, "", ref resultView, ref resultSet, ref returnCode, ref proxyError, ref errorMessage, ref returnCount);
-				ZalveZa.Helper.WinFunction.ParseDBReturn(returnCode, proxyError, errorMessage, returnCount, ref parsedMessage, ref parsedValue);
+				ZalveZa.Helper.WinFunction.ParseDBReturn(returnCode, proxyError, errorMessage, returnCount, ref parsedMessage, out parsedValue);
 
 				if (returnCode == 0
 					&& proxyError == default(CYSAREX.Data.Contants.enDataProxyError)

@@ -12,6 +12,7 @@ using ZalveZa.BaseType;
 using ZalveZa.SM_Rpt;
 using App.TableMapping;
 using Reporting2;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace App.Reporting2
 {
@@ -273,7 +274,7 @@ namespace App.Reporting2
                         continue;
                     try
                     {
-                        byte[] imageBytes = ConvertImageToByte(new Bitmap(CommonHelper.GetImgFromAccessory(childID, eAccessoryBillType.Invoice, "")));
+                        byte[] imageBytes = ConvertImageToByte(new Bitmap(CommonHelper.GetImgFromAccessory(childID, eAccessoryBillType.NCodeImg, "")));
                         dr["ChildItemImage"] = imageBytes;
                     }
                     catch (Exception ex)

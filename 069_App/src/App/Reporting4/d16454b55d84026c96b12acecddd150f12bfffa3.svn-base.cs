@@ -14,11 +14,14 @@ using ZalveZa.Data;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.SM_Rpt;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace App.Reporting4
 {
     internal partial class ReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void InitializeInstance(object instance) { }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void BuildReport(object e)
         {
@@ -327,7 +330,7 @@ namespace App.Reporting4
                         {
                             try
                             {
-                                byte[] imageBytes = (byte[])ToImageBytes(new Bitmap((Image)GetAccessoryImage(itemId, eAccessoryBillType.BaseItem, "")));
+                                byte[] imageBytes = (byte[])ToImageBytes(new Bitmap((Image)GetAccessoryImage(itemId, eAccessoryBillType.NCodeImg, "")));
                                 SetRowValue(childRow, "ChildItemImage", imageBytes);
                             }
                             catch (Exception)

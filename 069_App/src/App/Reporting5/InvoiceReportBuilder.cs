@@ -19,6 +19,8 @@ namespace App.Reporting5
 {
 	internal partial class InvoiceReportBuilder
 	{
+	    // The constructor's designer hook: the files hold no designer part, so it sets nothing up.
+	    private void InitializeComponent() { }
 		public InvoiceReportBuilder()
 		{
 			InitializeComponent();
@@ -138,8 +140,8 @@ namespace App.Reporting5
                 dtParmRequest.AcceptChanges();
                 string strErrMsg = "";
                 int iErrValue = 0;
-                WSSynCaller.Execute(1001712, dtParmRequest, "", out dvReturn, out dsReturn, out iRetCode, out emErr, out strDBErrCode, out iRetValue);
-                WinFunction.ParseDBReturn(iRetCode, emErr, strDBErrCode, iRetValue, out strErrMsg, out iErrValue);
+                WSSynCaller.Execute(1001712, dtParmRequest, "", ref dvReturn, ref dsReturn, ref iRetCode, ref emErr, ref strDBErrCode, ref iRetValue);
+                WinFunction.ParseDBReturn(iRetCode, emErr, strDBErrCode, iRetValue, ref strErrMsg, out iErrValue);
                 if (iRetCode == 0 && emErr == 0 && strDBErrCode == "" && dsReturn != null && dsReturn.Tables.Count > 0 && dsReturn.Tables[0].Rows.Count > 0)
                 {
                     object objParmImages = dsReturn.Tables[0].Rows[0]["@ParmImageValue"];
@@ -340,7 +342,7 @@ namespace App.Reporting5
                     ni.NCodeItemID = d.FittingItemNCodeID
                 where
                 do.InvoiceDetailID in ({0})", strInvoiceDetailIDs)
-                        , null, out iRetRowCount, out dataProxyError, out strDBErrorCode, out iQueryRetValue);
+                        , null, ref iRetRowCount, ref dataProxyError, ref strDBErrorCode, ref iQueryRetValue);
 
             //计算大小 
             if (mdrInvDetailWPDistrict != null)
@@ -452,10 +454,10 @@ namespace App.Reporting5
         /// <returns></returns>
         private static DataView GetInvDetailWPDistrictView(Object InvoiceDetailIDStr)
         {
-            int iRetRowCount;
+            int iRetRowCount = default(int);
             string strDBErrCode = "";
             enDataProxyError emErr = 0;
-            DataView dvResult = WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + InvoiceDetailIDStr + ")", out iRetRowCount, out emErr, out strDBErrCode);
+            DataView dvResult = WSSynCaller.GetOnePage(false, 55300, "BOMHeaderID in( " + InvoiceDetailIDStr + ")", ref iRetRowCount, ref emErr, ref strDBErrCode);
             WinFunction.ParseDBReturn(iRetRowCount, emErr, strDBErrCode);
             return dvResult;
         }
@@ -466,10 +468,10 @@ namespace App.Reporting5
         /// <returns></returns>
         private static DataView GetItemCollocationView(Object ItemIDStr)
         {
-            int iRetRowCount;
+            int iRetRowCount = default(int);
             string strDBErrCode = "";
             enDataProxyError emErr = 0;
-            DataView dvResult = WSSynCaller.GetOnePage(false, 19600, "BizObjID =" + ItemIDStr, out iRetRowCount, out emErr, out strDBErrCode);
+            DataView dvResult = WSSynCaller.GetOnePage(false, 19600, "BizObjID =" + ItemIDStr, ref iRetRowCount, ref emErr, ref strDBErrCode);
             WinFunction.ParseDBReturn(iRetRowCount, emErr, strDBErrCode);
             return dvResult;
         }
@@ -512,7 +514,7 @@ namespace App.Reporting5
             int iRetRowCount = 0;
             enDataProxyError emErr = 0;
             string strDBErrCode = "";
-            DataView dvResult = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lBillID + " and AccessoryBillType =" + bBillType + " and AccessoryFileName = '" + string.Format("{0}", objFileName).Replace("'", "''") + "'", out iRetRowCount, out emErr, out strDBErrCode);
+            DataView dvResult = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lBillID + " and AccessoryBillType =" + bBillType + " and AccessoryFileName = '" + string.Format("{0}", objFileName).Replace("'", "''") + "'", ref iRetRowCount, ref emErr, ref strDBErrCode);
             WinFunction.ParseDBReturn(iRetRowCount, emErr, strDBErrCode);
             if (dvResult.Count == 0)
             {
@@ -536,7 +538,7 @@ namespace App.Reporting5
             int iRetRowCount = 0;
             enDataProxyError emErr = 0;
             string strDBErrCode = "";
-            DataView dvResult = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lBillID + " and AccessoryBillType =" + bBillType + " and AccessoryFileName = '" + string.Format("{0}", objFileName).Replace("'", "''") + "'", out iRetRowCount, out emErr, out strDBErrCode);
+            DataView dvResult = WSSynCaller.GetOnePage(false, 49802, "AccessoryBillID= " + lBillID + " and AccessoryBillType =" + bBillType + " and AccessoryFileName = '" + string.Format("{0}", objFileName).Replace("'", "''") + "'", ref iRetRowCount, ref emErr, ref strDBErrCode);
             WinFunction.ParseDBReturn(iRetRowCount, emErr, strDBErrCode);
             if (dvResult.Count <= 0)
             {

@@ -195,7 +195,7 @@ where sd.InvoiceDetailID=
             #endregion
 
             if (snTable.Rows.Count == 0 && args.ReportTemplateConfig == null && args.BizObjID == 99999)
-                Reporting2.SimulatedDataFiller.FillFromSimulation(3, ref snTable);
+                global::Reporting2.SimulatedDataFiller.FillFromSimulation(3, ref snTable);
 
             #region 合并打印数据
 
@@ -305,7 +305,7 @@ where sd.InvoiceDetailID=
             {
                 dtBOMItem = dvBOMItem.Table;
                 if (dtBOMItem.Rows.Count == 0 && args.ReportTemplateConfig == null && args.BizObjID == 99999)
-                    Reporting2.SimulatedDataFiller.FillFromSimulation(2, ref dtBOMItem);
+                    global::Reporting2.SimulatedDataFiller.FillFromSimulation(2, ref dtBOMItem);
 
                 foreach (DataColumn dc in dt.Columns)
                 {

@@ -18,6 +18,8 @@ namespace App.Reporting7
 {
     internal partial class InvoiceReportHelper
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void fbe(object instance) { }
         public InvoiceReportHelper()
         {
             // Report initialization runs before fbe is applied to the new instance.
@@ -392,7 +394,7 @@ namespace App.Reporting7
             string message = "";
             int messageCode = 0;
             WSSynCaller.Execute(procedureId, inTable, "", ref outView, ref outSet, ref returnValue, ref proxyError, ref errorMessage, ref extraCode);
-            WinFunction.ParseDBReturn(returnValue, proxyError, errorMessage, extraCode, ref message, ref messageCode);
+            WinFunction.ParseDBReturn(returnValue, proxyError, errorMessage, extraCode, ref message, out messageCode);
             // ParseDBReturn alone does not stop the flow here. Any nonzero return, proxy error or
             // error text raises an exception carrying the parsed message.
             if (returnValue != 0 || proxyError != default(enDataProxyError) || errorMessage != "")

@@ -21,6 +21,8 @@ namespace App.Reports
 {
     internal partial class ReportDataBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void InitEvent(object instance) { }
         #region 打印相关函数
         public static void PrepareReportSource(object sender)
         {

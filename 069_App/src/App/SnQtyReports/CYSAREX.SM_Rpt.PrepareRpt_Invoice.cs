@@ -11,6 +11,7 @@ using ZalveZa.ReportExt;
 using ZalveZa.GA;
 using ZalveZa.SM_Rpt.ReportPrepare;
 using App.TableMapping;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 namespace App.SnQtyReports

@@ -7,6 +7,8 @@ namespace App.TableMapping
 
     internal partial class TableBizObjMapper
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void bny(object instance) { }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void EnsureTableBizObj(object e, object table)
         {

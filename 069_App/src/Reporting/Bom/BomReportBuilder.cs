@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
-using Bindings;
+using App.TableMapping;
 using CYSAREX.Data.Contants;
 using ZalveZa.BaseType;
 using ZalveZa.Data;
@@ -209,8 +209,8 @@ namespace Reporting.Bom
                 string parsedError = "";
                 int parsedCount = 0;
 
-                WSSynCaller.Execute(1001712, inTable, "", out dvValue, out dsData, out iExecuteRow, out dpErrorCode, out strError, out columnsCount);
-                WinFunction.ParseDBReturn(iExecuteRow, dpErrorCode, strError, columnsCount, out parsedError, out parsedCount);
+                WSSynCaller.Execute(1001712, inTable, "", ref dvValue, ref dsData, ref iExecuteRow, ref dpErrorCode, ref strError, ref columnsCount);
+                WinFunction.ParseDBReturn(iExecuteRow, dpErrorCode, strError, columnsCount, ref parsedError, out parsedCount);
 
                 if (iExecuteRow == 0 && dpErrorCode == enDataProxyError.None && strError == ""
                     && dsData != null && dsData.Tables.Count > 0 && dsData.Tables[0].Rows.Count > 0)
@@ -463,7 +463,7 @@ namespace Reporting.Bom
             // Single quotes in the file name are doubled so the name stays one string literal in
             // the filter.
             string filter = "AccessoryBillID= " + accessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'";
-            DataView accessoryView = WSSynCaller.GetOnePage(false, 49802, filter, out iExecuteRow, out dpErrorCode, out strError);
+            DataView accessoryView = WSSynCaller.GetOnePage(false, 49802, filter, ref iExecuteRow, ref dpErrorCode, ref strError);
             WinFunction.ParseDBReturn(iExecuteRow, dpErrorCode, strError);
             if (accessoryView.Count == 0)
             {
@@ -515,8 +515,8 @@ namespace Reporting.Bom
             string parsedError = "";
             int parsedCount = 0;
 
-            WSSynCaller.Execute(1000113, inTable, "", out dvValue, out dsData, out iExecuteRow, out dpErrorCode, out strError, out columnsCount);
-            WinFunction.ParseDBReturn(iExecuteRow, dpErrorCode, strError, columnsCount, out parsedError, out parsedCount);
+            WSSynCaller.Execute(1000113, inTable, "", ref dvValue, ref dsData, ref iExecuteRow, ref dpErrorCode, ref strError, ref columnsCount);
+            WinFunction.ParseDBReturn(iExecuteRow, dpErrorCode, strError, columnsCount, ref parsedError, out parsedCount);
             if (iExecuteRow != 0 || dpErrorCode != enDataProxyError.None || strError != "")
             {
                 throw new Exception(parsedError);
@@ -583,7 +583,7 @@ namespace Reporting.Bom
             enDataProxyError dpErrorCode = enDataProxyError.None;
             string strError = "";
             string filter = "AccessoryBillID= " + accessoryBillID + " and AccessoryBillType =" + accessoryBillType + " and AccessoryFileName = '" + Convert.ToString(accessoryFileName).Replace("'", "''") + "'";
-            DataView accessoryView = WSSynCaller.GetOnePage(false, 49802, filter, out iExecuteRow, out dpErrorCode, out strError);
+            DataView accessoryView = WSSynCaller.GetOnePage(false, 49802, filter, ref iExecuteRow, ref dpErrorCode, ref strError);
             WinFunction.ParseDBReturn(iExecuteRow, dpErrorCode, strError);
             if (accessoryView.Count <= 0)
             {

@@ -246,7 +246,7 @@ namespace Reporting.Invoice
                 dtIn.AcceptChanges();
 
                 WSSynCaller.Execute(1001712, dtIn, "", ref dvOut, ref dsOut, ref iReturn, ref retrunCode, ref msgDB, ref MaxResultRecords);
-                WinFunction.ParseDBReturn(iReturn, retrunCode, msgDB, MaxResultRecords, ref strMessage, ref iMessage);
+                WinFunction.ParseDBReturn(iReturn, retrunCode, msgDB, MaxResultRecords, ref strMessage, out iMessage);
 
                 if (iReturn == 0 && retrunCode == default(enDataProxyError) && msgDB == ""
                     && dsOut != null && dsOut.Tables.Count > 0 && dsOut.Tables[0].Rows.Count > 0)
@@ -668,7 +668,7 @@ namespace Reporting.Invoice
                 dtIn.AcceptChanges();
 
                 WSSynCaller.Execute(1001712, dtIn, "", ref dvOut, ref dsOut, ref iReturn, ref retrunCode, ref msgDB, ref MaxResultRecords);
-                WinFunction.ParseDBReturn(iReturn, retrunCode, msgDB, MaxResultRecords, ref strMessage, ref iMessage);
+                WinFunction.ParseDBReturn(iReturn, retrunCode, msgDB, MaxResultRecords, ref strMessage, out iMessage);
 
                 if (iReturn == 0 && retrunCode == default(enDataProxyError) && msgDB == ""
                     && dsOut != null && dsOut.Tables.Count > 0 && dsOut.Tables[0].Rows.Count > 0)
@@ -869,7 +869,7 @@ namespace Reporting.Invoice
             int iMessage = 0;
 
             WSSynCaller.Execute(1000113, dtIn, "", ref dvOut, ref dsOut, ref iReturn, ref retrunCode, ref msgDB, ref MaxResultRecords);
-            WinFunction.ParseDBReturn(iReturn, retrunCode, msgDB, MaxResultRecords, ref strMessage, ref iMessage);
+            WinFunction.ParseDBReturn(iReturn, retrunCode, msgDB, MaxResultRecords, ref strMessage, out iMessage);
             // Any error from call 1000113 is raised with the parsed message instead of returning
             // partial data.
             if (iReturn != 0 || retrunCode != default(enDataProxyError) || msgDB != "")

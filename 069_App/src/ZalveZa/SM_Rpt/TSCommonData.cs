@@ -153,7 +153,7 @@ namespace ZalveZa.SM_Rpt
 			int num = 0;
 			DwpContants.enDataProxyError enDataProxyError = DwpContants.enDataProxyError.None;
 			string message = "";
-			DataView dataView = WSSynCaller.GetOnePage( false, 19600, "BizObjID =" + (string)e, out num, out enDataProxyError, out message );
+			DataView dataView = WSSynCaller.GetOnePage( false, 19600, "BizObjID =" + (string)e, ref num, ref enDataProxyError, ref message );
 			WinFunction.ParseDBReturn( num, enDataProxyError, message );
 			return dataView;
 		}
@@ -163,7 +163,7 @@ namespace ZalveZa.SM_Rpt
 			int num = 0;
 			DwpContants.enDataProxyError enDataProxyError = DwpContants.enDataProxyError.None;
 			string message = "";
-			DataView dataView = WSSynCaller.GetOnePage( false, 19000, (string)e, out num, out enDataProxyError, out message );
+			DataView dataView = WSSynCaller.GetOnePage( false, 19000, (string)e, ref num, ref enDataProxyError, ref message );
 			WinFunction.ParseDBReturn( num, enDataProxyError, message );
 			return dataView;
 		}
@@ -279,10 +279,10 @@ namespace ZalveZa.SM_Rpt
 			num = 0;
 			enDataProxyError = DwpContants.enDataProxyError.None;
 			message = "";
-			int num2;
-			DataSet dataSet;
-			WSSynCaller.Execute( iExecID, dataTable, "", out dataView, out dataSet, out num, out enDataProxyError, out message, out num2 );
-			WinFunction.ParseDBReturn( num, enDataProxyError, message, num2, out value, out num2 );
+			int num2 = default(int);
+			DataSet dataSet = default(DataSet);
+			WSSynCaller.Execute( iExecID, dataTable, "", ref dataView, ref dataSet, ref num, ref enDataProxyError, ref message, ref num2 );
+			WinFunction.ParseDBReturn( num, enDataProxyError, message, num2, ref value, out num2 );
 			if( num != 0 || enDataProxyError != DwpContants.enDataProxyError.None || message != "" )
 			{
 				throw new Exception( value );
@@ -359,7 +359,7 @@ namespace ZalveZa.SM_Rpt
 			if( "" == invoiceDetailIDs )
 				invoiceDetailIDs = "0";
 
-			DataView dataView = WSSynCaller.GetOnePage( false, 1221001, "InvoiceDetailID in ( " + GetSafeIDList( invoiceDetailIDs ) + " ) ", out num, out enDataProxyError, out message );
+			DataView dataView = WSSynCaller.GetOnePage( false, 1221001, "InvoiceDetailID in ( " + GetSafeIDList( invoiceDetailIDs ) + " ) ", ref num, ref enDataProxyError, ref message );
 
 			WinFunction.ParseDBReturn( num, enDataProxyError, message );
 
@@ -632,7 +632,7 @@ from dbo.SMInvoiceDetailWPDoor  as b
 	inner join dbo.SMInvoiceDetail sd on
 		sd.InvoiceDetailID = b.InvoiceDetailID
 	left join SMInvoiceDetailWPDoorInfo dfo on dfo.InvoiceDetailWPDoorInfoID=sd.InvoiceDetailWPDoorInfoID
-where sd.InvoiceDetailID in (" + ( "".Equals( strInvoiceDetailID ) ? "0" : GetSafeIDList( strInvoiceDetailID ) ) + ")", null, out Num, out dateError, out ErrorInfo, out TotalCount );
+where sd.InvoiceDetailID in (" + ( "".Equals( strInvoiceDetailID ) ? "0" : GetSafeIDList( strInvoiceDetailID ) ) + ")", null, ref Num, ref dateError, ref ErrorInfo, ref TotalCount );
 
 			if( dataView != null )
 			{
@@ -659,7 +659,7 @@ f.IsWPDoubleGlass, f.GlassInstallType,f.ActivityGlassCount,f.ActivityGauzeCount,
 from dbo.SMInvoiceDetailWPDoorInfo f
 	inner join dbo.SMInvoiceDetail d on
 		d.InvoiceDetailWPDoorInfoID = f.InvoiceDetailWPDoorInfoID
-where d.InvoiceDetailID in  ({0})", "".Equals( strInvoiceDetailID ) ? "0" : GetSafeIDList( strInvoiceDetailID ) ), null, out iAllCount, out dateError, out ErrorInfo, out TotalCount );
+where d.InvoiceDetailID in  ({0})", "".Equals( strInvoiceDetailID ) ? "0" : GetSafeIDList( strInvoiceDetailID ) ), null, ref iAllCount, ref dateError, ref ErrorInfo, ref TotalCount );
 
 
 			if( dataView != null )
@@ -809,7 +809,7 @@ left outer join MMItemBase ni on
 where
 do.InvoiceDetailID in ({0})", GetSafeIDList( InvoiceDetailIDStr ) );
 
-			DataView dataView = ZalveZa.Data.WSSynCaller.DirectQuery( SQL, null, out iAllCount, out dateError, out ErrorInfo, out TotalCount );
+			DataView dataView = ZalveZa.Data.WSSynCaller.DirectQuery( SQL, null, ref iAllCount, ref dateError, ref ErrorInfo, ref TotalCount );
 
 			WinFunction.ParseDBReturn( iAllCount, dateError, ErrorInfo );
 
@@ -841,7 +841,7 @@ left join SMInvoiceDetailWPDoor do on
 where do.InvoiceDetailID in ({0})
 ", GetSafeIDList( InvoiceDetailIDStr ) );
 
-			DataView dataView = ZalveZa.Data.WSSynCaller.DirectQuery( SQL, null, out iAllCount, out dateError, out ErrorInfo, out TotalCount );
+			DataView dataView = ZalveZa.Data.WSSynCaller.DirectQuery( SQL, null, ref iAllCount, ref dateError, ref ErrorInfo, ref TotalCount );
 
 			WinFunction.ParseDBReturn( iAllCount, dateError, ErrorInfo );
 
@@ -860,7 +860,7 @@ where do.InvoiceDetailID in ({0})
 			DwpContants.enDataProxyError dateError = DwpContants.enDataProxyError.None;
 			string ErrorInfo = "";
 
-			DataView dataView = WSSynCaller.GetOnePage( false, 55300, "BOMHeaderID in( " + GetSafeIDList( strBOMHeaderIDstr ) + ")", out iTotalRecord, out dateError, out ErrorInfo );
+			DataView dataView = WSSynCaller.GetOnePage( false, 55300, "BOMHeaderID in( " + GetSafeIDList( strBOMHeaderIDstr ) + ")", ref iTotalRecord, ref dateError, ref ErrorInfo );
 			WinFunction.ParseDBReturn( iTotalRecord, dateError, ErrorInfo );
 			return dataView;
 		}
@@ -939,7 +939,7 @@ where do.InvoiceDetailID in ({0})
 				"select AccessoryBillID, AccessoryFileName, AccessoryData, AccessoryContent " +
 				"from dbo.BDAccessory " + //附件表
 				 "  where AccessoryBillID in( " + GetSafeIDList( fileBillIDs ) + " ) and AccessoryBillType =" + 0 + " and AccessoryFileName in(" + AccessoryFileNames + ")",
-				null, out iAllCount, out er, out message, out TotalCount );
+				null, ref iAllCount, ref er, ref message, ref TotalCount );
 
 			WinFunction.ParseDBReturn( iAllCount, er, message );
 
@@ -1036,8 +1036,8 @@ where do.InvoiceDetailID in ({0})
 			ErrInfo = "";
 			int Num = 0;
 			DataSet dataSet = null;
-			WSSynCaller.Execute( 1001712, dtParms, "", out dataView, out dataSet, out AllCount, out DataProxyError, out ErrInfo, out Num );
-			WinFunction.ParseDBReturn( AllCount, DataProxyError, ErrInfo, Num, out outResult, out Num );
+			WSSynCaller.Execute( 1001712, dtParms, "", ref dataView, ref dataSet, ref AllCount, ref DataProxyError, ref ErrInfo, ref Num );
+			WinFunction.ParseDBReturn( AllCount, DataProxyError, ErrInfo, Num, ref outResult, out Num );
 			WinFunction.ParseDBReturn( AllCount, DataProxyError, ErrInfo );
 			if( dataSet != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0 )
 			{
@@ -1127,7 +1127,7 @@ left outer join BDNCode bln on
 where dsn.OutStockDetailID in ({0})
 ", GetSafeIDList( strOutStockDetailIDs ) );
 
-			DataView dataView = ZalveZa.Data.WSSynCaller.DirectQuery( SQL, null, out iAllCount, out dateError, out ErrorInfo, out TotalCount );
+			DataView dataView = ZalveZa.Data.WSSynCaller.DirectQuery( SQL, null, ref iAllCount, ref dateError, ref ErrorInfo, ref TotalCount );
 
 			WinFunction.ParseDBReturn( iAllCount, dateError, ErrorInfo );
 

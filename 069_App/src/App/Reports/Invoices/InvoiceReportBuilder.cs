@@ -7,6 +7,8 @@ namespace App.Reports.Invoices
 
     partial class InvoiceReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void cac(object instance) { }
         public static void PrepareInvoiceReport(object e)
         {
             ZalveZa.BaseType.RequestReportArgs args = (ZalveZa.BaseType.RequestReportArgs)e;
@@ -167,7 +169,7 @@ namespace App.Reports.Invoices
                 }
             }
             if (snTable.Rows.Count == 0 && args.ReportTemplateConfig == null && args.BizObjID == 99999)
-                Reporting2.SimulatedDataFiller.FillFromSimulation(3, ref snTable);
+                global::Reporting2.SimulatedDataFiller.FillFromSimulation(3, ref snTable);
 
             foreach (DataColumn column in snView.Table.Columns)
             {
@@ -249,7 +251,7 @@ namespace App.Reports.Invoices
             {
                 childItems = bomDoorView.Table;
                 if (childItems.Rows.Count == 0 && args.ReportTemplateConfig == null && args.BizObjID == 99999)
-                    Reporting2.SimulatedDataFiller.FillFromSimulation(2, ref childItems);
+                    global::Reporting2.SimulatedDataFiller.FillFromSimulation(2, ref childItems);
                 ZalveZa.SM_Rpt.TSCommonData.SetChildItemImage(bomDoorView.Table);
             }
 

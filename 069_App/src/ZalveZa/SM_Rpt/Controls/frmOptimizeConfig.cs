@@ -92,21 +92,21 @@ namespace ZalveZa.SM_Rpt.Controls
             bool IsContainItemConfig = false;
             bool IsDisCombine = false;
             bool IsUseCuttingMachine = false;
-            SBSystemValue.SBSystemValue_Get("TSCuttingSew", ref CuttingSew);
-            SBSystemValue.SBSystemValue_Get("TSRejectLenght", ref RejectLenght);
-            SBSystemValue.SBSystemValue_Get("TSShortLenght", ref ShortLenght);
-            SBSystemValue.SBSystemValue_Get("TSOptimizeType", ref OptimizeType);
-            SBSystemValue.SBSystemValue_Get("TSMaxShortCount", ref MaxShortCount);
-            SBSystemValue.SBSystemValue_Get("TSConsiderLenStep", ref IsConsiderLenStep);
-            SBSystemValue.SBSystemValue_Get("TSOptimizeRange", ref strRange);
-            SBSystemValue.SBSystemValue_Get("TSRegularRuler", ref RegularRuler);
-            SBSystemValue.SBSystemValue_Get("TSMaterialNum", ref lngMaterialNum);
-            SBSystemValue.SBSystemValue_Get("TSConsiderStock", ref IsConsiderStock);
-            SBSystemValue.SBSystemValue_Get("TSDisplayCustomBrand", ref IsDisplayCustomBrand);
-            SBSystemValue.SBSystemValue_Get("TSDisplayAngle", ref IsDisplayAngle);
-            SBSystemValue.SBSystemValue_Get("TSContainItemConfig", ref IsContainItemConfig);
-            SBSystemValue.SBSystemValue_Get("TSDisCombine", ref IsDisCombine);
-            SBSystemValue.SBSystemValue_Get("TSUseCuttingMachine", ref IsUseCuttingMachine);
+            SBSystemValue.SBSystemValue_Get("TSCuttingSew", out CuttingSew);
+            SBSystemValue.SBSystemValue_Get("TSRejectLenght", out RejectLenght);
+            SBSystemValue.SBSystemValue_Get("TSShortLenght", out ShortLenght);
+            SBSystemValue.SBSystemValue_Get("TSOptimizeType", out OptimizeType);
+            SBSystemValue.SBSystemValue_Get("TSMaxShortCount", out MaxShortCount);
+            SBSystemValue.SBSystemValue_Get("TSConsiderLenStep", out IsConsiderLenStep);
+            SBSystemValue.SBSystemValue_Get("TSOptimizeRange", out strRange);
+            SBSystemValue.SBSystemValue_Get("TSRegularRuler", out RegularRuler);
+            SBSystemValue.SBSystemValue_Get("TSMaterialNum", out lngMaterialNum);
+            SBSystemValue.SBSystemValue_Get("TSConsiderStock", out IsConsiderStock);
+            SBSystemValue.SBSystemValue_Get("TSDisplayCustomBrand", out IsDisplayCustomBrand);
+            SBSystemValue.SBSystemValue_Get("TSDisplayAngle", out IsDisplayAngle);
+            SBSystemValue.SBSystemValue_Get("TSContainItemConfig", out IsContainItemConfig);
+            SBSystemValue.SBSystemValue_Get("TSDisCombine", out IsDisCombine);
+            SBSystemValue.SBSystemValue_Get("TSUseCuttingMachine", out IsUseCuttingMachine);
             this.txtRegularRuler.Text = RegularRuler.ToString();
             this.txtRejectLenght.Text = RejectLenght.ToString();
             this.txtRange.Text = strRange;
@@ -444,7 +444,7 @@ namespace ZalveZa.SM_Rpt.Controls
             #endregion
             DataSet dsResult = null;
             DataView dvResult = null;
-            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20077, 2007700, DataTableResult, "", "", strReportName, strOperation, strKeyField, dtFieldDescription, strNoField, ref dsResult, ref dvResult);
+            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20077, 2007700, DataTableResult, "", "", strReportName, strOperation, strKeyField, dtFieldDescription, strNoField, out dsResult, out dvResult);
         }
 
         private Population GenPopulationConfig()

@@ -8,6 +8,7 @@ using ZalveZa.PageCommon.FastReportTool;
 using ZalveZa.PageCommon.FastReportTool.FRHelper;
 using ZalveZa.PageCommon;
 using ZalveZa.Report.ReportCommonTool;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.SM_Rpt.Factory
 {

@@ -8,6 +8,8 @@ namespace ZalveZa.SM_Rpt.Function
 {
     public partial class ParmDescFunction
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void RefreshTable(object instance) { }
         Dictionary<int, DataTable> dtDict;
 
         public string GetParmDescription(int iNCodeClassID, string strParmValue)
@@ -48,7 +50,7 @@ namespace ZalveZa.SM_Rpt.Function
             int iRetunCode = 0;
             enDataProxyError eDataProxyError = enDataProxyError.None;
             string strErrorMsg = "";
-            DataView dvAll = WSSynCaller.GetOnePage(false, DataBaseType.Blade_NCode, "NCodeClassID =" + iNCodeClassID.ToString(), ref iRetunCode, ref eDataProxyError, ref strErrorMsg);
+            DataView dvAll = WSSynCaller.GetOnePage(false, 30300, "NCodeClassID =" + iNCodeClassID.ToString(), ref iRetunCode, ref eDataProxyError, ref strErrorMsg);
             WinFunction.ParseDBReturn(iRetunCode, eDataProxyError, strErrorMsg);
             return dvAll;
         }

@@ -52,7 +52,7 @@ namespace ZalveZa.SM_Rpt.Function
 
             //调用存储过程，返回所有参数及参数值
             DataView dvOut = null;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(intSQLID, dtIn, out dvOut, out dsOutParmValue);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(intSQLID, dtIn, ref dvOut, ref dsOutParmValue);
 
             //获得值
             if (dsOutParmValue != null)
@@ -296,11 +296,11 @@ namespace ZalveZa.SM_Rpt.Function
         /// </summary>
         public static DataView BOMDoorParm()
         {
-            int intTotalRowsCount; //总记录数
-            enDataProxyError enError; //错误
-            string strErrorMsg; //错误信息
+            int intTotalRowsCount = default(int); //总记录数
+            enDataProxyError enError = default(enDataProxyError); //错误
+            string strErrorMsg = default(string); //错误信息
             //得到数据
-            DataView dvSource = ZalveZa.Data.WSSynCaller.GetOnePage(false, 34900, "", out intTotalRowsCount, out enError, out strErrorMsg);
+            DataView dvSource = ZalveZa.Data.WSSynCaller.GetOnePage(false, 34900, "", ref intTotalRowsCount, ref enError, ref strErrorMsg);
             //里面已经有相应的错误信息，所以里面就可以实现。
             ZalveZa.Helper.WinFunction.ParseDBReturn(intTotalRowsCount, enError, strErrorMsg);
             return dvSource;
@@ -311,11 +311,11 @@ namespace ZalveZa.SM_Rpt.Function
         /// </summary>
         public static DataView BOMDoorParm(string strWhere,string strFields)
         {
-            int intTotalRowsCount; //总记录数
-            enDataProxyError enError; //错误
-            string strErrorMsg; //错误信息
+            int intTotalRowsCount = default(int); //总记录数
+            enDataProxyError enError = default(enDataProxyError); //错误
+            string strErrorMsg = default(string); //错误信息
             //得到数据
-            DataView dvSource = ZalveZa.Data.WSSynCaller.GetOnePage(false, 34900, strFields, strWhere, out intTotalRowsCount, out enError, out strErrorMsg);
+            DataView dvSource = ZalveZa.Data.WSSynCaller.GetOnePage(false, 34900, strFields, strWhere, ref intTotalRowsCount, ref enError, ref strErrorMsg);
             //里面已经有相应的错误信息，所以里面就可以实现。
             ZalveZa.Helper.WinFunction.ParseDBReturn(intTotalRowsCount, enError, strErrorMsg);
             return dvSource;
@@ -338,7 +338,7 @@ namespace ZalveZa.SM_Rpt.Function
                 DataSet ds = null;
                 //查询SQL
                 ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34907,
-                                                                             dtb, out view, out ds);
+                                                                             dtb, ref view, ref ds);
                 usedBOMDoorParm = view;
             }
             return usedBOMDoorParm;
@@ -356,14 +356,14 @@ namespace ZalveZa.SM_Rpt.Function
         {
             if (displayParm == null)
             {
-                int intTotalRowsCount; //总记录数
-                enDataProxyError enError; //错误
-                string strErrorMsg; //错误信息 
+                int intTotalRowsCount = default(int); //总记录数
+                enDataProxyError enError = default(enDataProxyError); //错误
+                string strErrorMsg = default(string); //错误信息 
                 //得到数据
                 int intTimeOut = 0;
                 displayParm = ZalveZa.Data.WSSynCaller.DirectQuery(
                     "select * from dbo.MMBOMDoorParm"
-                    , null, out intTotalRowsCount, out enError, out strErrorMsg, out intTimeOut);
+                    , null, ref intTotalRowsCount, ref enError, ref strErrorMsg, ref intTimeOut);
                 //里面已经有相应的错误信息，所以里面就可以实现。
                 ZalveZa.Helper.WinFunction.ParseDBReturn(intTotalRowsCount, enError, strErrorMsg);
             }
@@ -380,14 +380,14 @@ namespace ZalveZa.SM_Rpt.Function
         {
             if (colorCodeName == null)
             {
-                int intTotalRowsCount; //总记录数
-                enDataProxyError enError; //错误
-                string strErrorMsg; //错误信息 
+                int intTotalRowsCount = default(int); //总记录数
+                enDataProxyError enError = default(enDataProxyError); //错误
+                string strErrorMsg = default(string); //错误信息 
                 //得到数据
                 int intTimeOut = 0;
                 colorCodeName = ZalveZa.Data.WSSynCaller.DirectQuery(
                     "select NCodeName, Description from dbo.BDNCode where NCodeClassID=2017"
-                    , null, out intTotalRowsCount, out enError, out strErrorMsg, out intTimeOut);
+                    , null, ref intTotalRowsCount, ref enError, ref strErrorMsg, ref intTimeOut);
                 //里面已经有相应的错误信息，所以里面就可以实现。
                 ZalveZa.Helper.WinFunction.ParseDBReturn(intTotalRowsCount, enError, strErrorMsg);
             }
@@ -419,9 +419,9 @@ namespace ZalveZa.SM_Rpt.Function
         public static DataTable GetInvoiceDetailWPDoorInfo(string InvoiceDetailIDStr)
         {
             #region 查询SQL语句
-            int intTotalRowsCount; //总记录数
-            enDataProxyError enError; //错误
-            string strErrorMsg; //错误信息 
+            int intTotalRowsCount = default(int); //总记录数
+            enDataProxyError enError = default(enDataProxyError); //错误
+            string strErrorMsg = default(string); //错误信息 
             int intTimeOut = 0;
             System.Data.DataView dv = ZalveZa.Data.WSSynCaller.DirectQuery(@"
 select sd.InvoiceDetailID, sdw.InvoiceDetailWPDoorInfoID, sdw.GlassDescription, sdw.GlassInstallType, sdw.GlassSpaceWidth, 
@@ -432,7 +432,7 @@ select sd.InvoiceDetailID, sdw.InvoiceDetailWPDoorInfoID, sdw.GlassDescription, 
 inner join SMInvoiceDetail sd on 
 		sdw.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID
 where sd.InvoiceDetailID in( "+FilterIDList(InvoiceDetailIDStr)+" )"
-                , null, out intTotalRowsCount, out enError, out strErrorMsg, out intTimeOut);
+                , null, ref intTotalRowsCount, ref enError, ref strErrorMsg, ref intTimeOut);
             ZalveZa.Helper.WinFunction.ParseDBReturn(intTotalRowsCount, enError, strErrorMsg);
             #endregion
 
@@ -481,9 +481,9 @@ where sd.InvoiceDetailID in( "+FilterIDList(InvoiceDetailIDStr)+" )"
         public static DataView GetWP(string InvoiceDetailIDStr)
         {
             #region 查询SQL语句
-            int intTotalRowsCount; //总记录数
-            enDataProxyError enError; //错误
-            string strErrorMsg; //错误信息 
+            int intTotalRowsCount = default(int); //总记录数
+            enDataProxyError enError = default(enDataProxyError); //错误
+            string strErrorMsg = default(string); //错误信息 
             int intTimeOut = 0;
             if (InvoiceDetailIDStr == "")
                 InvoiceDetailIDStr = "0";
@@ -497,7 +497,7 @@ from dbo.SMInvoiceDetailWPDoor b
 where sd.InvoiceDetailID in( {0} )
 
 ", FilterIDList(InvoiceDetailIDStr))
-                , null, out intTotalRowsCount, out enError, out strErrorMsg, out intTimeOut);
+                , null, ref intTotalRowsCount, ref enError, ref strErrorMsg, ref intTimeOut);
             ZalveZa.Helper.WinFunction.ParseDBReturn(intTotalRowsCount, enError, strErrorMsg);
             #endregion
             return dv;
