@@ -157,7 +157,7 @@ namespace BomDoorReports2
                 string parsedMessage = "";
                 int parsedCode = 0;
                 WSSynCaller.Execute(1001712, inTable, "", ref returnView, ref returnDs, ref returnValue, ref error, ref errorMessage, ref dbReturn);
-                WinFunction.ParseDBReturn(returnValue, error, errorMessage, dbReturn, ref parsedMessage, ref parsedCode);
+                WinFunction.ParseDBReturn(returnValue, error, errorMessage, dbReturn, ref parsedMessage, out parsedCode);
 
                 if (returnValue == 0 && error == enDataProxyError.None && errorMessage == ""
                     && returnDs != null && returnDs.Tables.Count > 0 && returnDs.Tables[0].Rows.Count > 0)
@@ -478,7 +478,7 @@ namespace BomDoorReports2
             string parsedMessage = "";
             int parsedCode = 0;
             WSSynCaller.Execute(messageID, inTable, "", ref returnView, ref returnDs, ref returnValue, ref error, ref errorMessage, ref dbReturn);
-            WinFunction.ParseDBReturn(returnValue, error, errorMessage, dbReturn, ref parsedMessage, ref parsedCode);
+            WinFunction.ParseDBReturn(returnValue, error, errorMessage, dbReturn, ref parsedMessage, out parsedCode);
             if (returnValue != 0 || error != enDataProxyError.None || errorMessage != "")
             {
                 throw new Exception(parsedMessage);

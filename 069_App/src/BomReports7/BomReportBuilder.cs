@@ -246,7 +246,7 @@ namespace BomReports7
                 }
             }
 
-            ReportRdlParms Rdlparams = ev.ReportParms;
+            ReportRdlParms Rdlparams = (ReportRdlParms)ev.ReportParms;
             ZalveZa.ReportExt.Helper.BuildDataSourceByReportArgs(ev);
             ((IReportParms)ev.ReportParms).AddDataSource(((IReportParms)ev.ReportParms).GetDataName(0), null, DTBOMInvoiceDetail, null);
             App.TableMapping.TableBizObjMapper.EnsureTableBizObj(ev, DTBOMInvoiceDetail);

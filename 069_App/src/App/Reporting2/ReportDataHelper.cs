@@ -290,18 +290,18 @@ namespace App.Reporting2
             reportDT = reportDT.DefaultView.ToTable();
 
             ZalveZa.ReportExt.Helper.BuildDataSourceByReportArgs(args);
-            args.ReportParms.AddDataSource(args.ReportParms.GetDataName(0), null, reportDT);
+            args.ReportParms.AddDataSource(args.ReportParms.GetDataName(0), null, reportDT, null);
             TableBizObjMapper.EnsureTableBizObj(args, reportDT);
 
             if (dvChilds != null)
             {
-                args.ReportParms.AddDataSource("DataSet_10027_销售订单子物料明细", null, rptChilds);
+                args.ReportParms.AddDataSource("DataSet_10027_销售订单子物料明细", null, rptChilds, null);
                 rptChilds.TableName = "";
                 ((DataSet)args.DataSource).Tables.Add(rptChilds.Copy());
             }
 
             if (fanSizeDT != null)
-                args.ReportParms.AddDataSource("窗扇尺寸", null, fanSizeDT);
+                args.ReportParms.AddDataSource("窗扇尺寸", null, fanSizeDT, null);
         }
 
         public static string GetAccessoryContent(long num, object filename)

@@ -225,7 +225,7 @@ namespace App.Reporting8
 
                 // First lookup fetches each optimised item to learn its inner (MS) and outer (MB)
                 // part IDs.
-                dvResultNCodeID = ZalveZa.Data.WSSynCaller.GetOnePage(false, WSSynAction.BasicSearchData__data_GetDataTable__Zero_MetaSearchCodeId, "NCodeItemID in( " + strItemNCodeID + ")", out iTotalRecordCount, out error, out parameterString);
+                dvResultNCodeID = ZalveZa.Data.WSSynCaller.GetOnePage(false, WSSynAction.BasicSearchData__data_GetDataTable__Zero_MetaSearchCodeId, "NCodeItemID in( " + strItemNCodeID + ")", ref iTotalRecordCount, ref error, ref parameterString);
                 WinFunction.ParseDBReturn(iTotalRecordCount, error, parameterString);
 
                 #region 取断桥铝材的大小面物料
@@ -261,7 +261,7 @@ namespace App.Reporting8
 
                 // Second lookup repeats the query with the inner and outer part IDs appended, so
                 // their codes and names can be copied onto split rows.
-                dvResultNCodeID = ZalveZa.Data.WSSynCaller.GetOnePage(false, WSSynAction.BasicSearchData__data_GetDataTable__Zero_MetaSearchCodeId, "NCodeItemID in( " + strItemNCodeID + ")", out iTotalRecordCount, out error, out parameterString);
+                dvResultNCodeID = ZalveZa.Data.WSSynCaller.GetOnePage(false, WSSynAction.BasicSearchData__data_GetDataTable__Zero_MetaSearchCodeId, "NCodeItemID in( " + strItemNCodeID + ")", ref iTotalRecordCount, ref error, ref parameterString);
                 WinFunction.ParseDBReturn(iTotalRecordCount, error, parameterString);
 
                 if (dvOrderDetailGlassStyle != null)
@@ -394,7 +394,7 @@ namespace App.Reporting8
 
             parameterString = string.Empty;
 
-            dvOrderDetailGlassStyle = ZalveZa.Data.WSSynCaller.GetOnePage(false, WSSynAction.InvApp_BizApp_ExecMtdFactory_From_BOM_Hand, "BOMHeaderID in( " + e + ")", out TotalRecordCount, out error, out parameterString);
+            dvOrderDetailGlassStyle = ZalveZa.Data.WSSynCaller.GetOnePage(false, WSSynAction.InvApp_BizApp_ExecMtdFactory_From_BOM_Hand, "BOMHeaderID in( " + e + ")", ref TotalRecordCount, ref error, ref parameterString);
             WinFunction.ParseDBReturn(TotalRecordCount, error, parameterString);
 
             return dvOrderDetailGlassStyle;
@@ -413,7 +413,7 @@ namespace App.Reporting8
 
             parameterString = string.Empty;
 
-            dvOrderBOMData = ZalveZa.Data.WSSynCaller.GetOnePage(false, WSSynAction.BasicSearchData__data_GetDataTable__Zero_MetaSearchCodeId_200700, "BizObjID =" + e, out TotalRecordCount, out error, out parameterString);
+            dvOrderBOMData = ZalveZa.Data.WSSynCaller.GetOnePage(false, WSSynAction.BasicSearchData__data_GetDataTable__Zero_MetaSearchCodeId_200700, "BizObjID =" + e, ref TotalRecordCount, ref error, ref parameterString);
             WinFunction.ParseDBReturn(TotalRecordCount, error, parameterString);
 
             return dvOrderBOMData;
@@ -433,7 +433,7 @@ namespace App.Reporting8
             int iTotalRecordCount = 0;
 
             DataView dvAccessoryContent;
-            dvAccessoryContent = ZalveZa.Data.WSSynCaller.GetOnePage(false, WSSynAction.MaterialsApp_MaterialDocumentBiz_Find_MaterialAccessory, "AccessoryBillID= " + e + " and AccessoryBillType =" + AccessoryType + " and AccessoryFileName = '" + Convert.ToString(o).Replace("'", "''") + "'", out iTotalRecordCount, out err, out strAccessory);
+            dvAccessoryContent = ZalveZa.Data.WSSynCaller.GetOnePage(false, WSSynAction.MaterialsApp_MaterialDocumentBiz_Find_MaterialAccessory, "AccessoryBillID= " + e + " and AccessoryBillType =" + AccessoryType + " and AccessoryFileName = '" + Convert.ToString(o).Replace("'", "''") + "'", ref iTotalRecordCount, ref err, ref strAccessory);
 
             WinFunction.ParseDBReturn(iTotalRecordCount, err, strAccessory);
 

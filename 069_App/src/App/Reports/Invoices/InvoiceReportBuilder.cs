@@ -84,7 +84,7 @@ namespace App.Reports.Invoices
             if (string.IsNullOrWhiteSpace(invoiceDetailIds))
                 invoiceDetailIds = "0";
 
-            string glassSql = "\r\nselect sd.InvoiceDetailID, GlassDescription,GlassInstallType,GlassSpaceWidth,\r\n\tob.NCodeName as WPOuterGlassNCodeName, ib.NCodeName  as WPInnerGlassNCodeName\r\nfrom SMInvoiceDetailWPDoorInfo sdw\r\n\tinner join SMInvoiceDetail sd on \r\n\t\zenrovio.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID \r\n\tleft join MMItemBase ob on\r\n\t\tob.NCodeitemID=sdw.WPOuterGlassNCodeID\r\n\tleft join MMItemBase ib on\r\n\t\tib.NCodeitemID=sdw.WPinnerGlassNCodeID\r\nwhere sd.InvoiceDetailID in (" + invoiceDetailIds + ")";
+            string glassSql = "\r\nselect sd.InvoiceDetailID, GlassDescription,GlassInstallType,GlassSpaceWidth,\r\n\tob.NCodeName as WPOuterGlassNCodeName, ib.NCodeName  as WPInnerGlassNCodeName\r\nfrom SMInvoiceDetailWPDoorInfo sdw\r\n\tinner join SMInvoiceDetail sd on \r\n\t\tsdw.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID \r\n\tleft join MMItemBase ob on\r\n\t\tob.NCodeitemID=sdw.WPOuterGlassNCodeID\r\n\tleft join MMItemBase ib on\r\n\t\tib.NCodeitemID=sdw.WPinnerGlassNCodeID\r\nwhere sd.InvoiceDetailID in (" + invoiceDetailIds + ")";
             int recordCount = 0;
             CYSAREX.Data.Contants.enDataProxyError proxyError = default(CYSAREX.Data.Contants.enDataProxyError);
             string errorMessage = "";

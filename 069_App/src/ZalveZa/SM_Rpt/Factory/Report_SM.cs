@@ -407,7 +407,7 @@ namespace ZalveZa.SM_Rpt.Factory
                     BomLabelReports.BomLabelReportBuilder.BuildReportData(e);
                     break;
                 case 300:
-                    Reports.InvoiceReportBuilder.PrepareReportData(e);
+                    global::Reports.InvoiceReportBuilder.PrepareReportData(e);
                     break;
                 case 301:
                     App.SnQtyReports.SnQtyReportBuilder.BuildSnQtyReport(e);
@@ -531,7 +531,7 @@ namespace ZalveZa.SM_Rpt.Factory
                     App.Reporting4.ReportBuilder.BuildReport(e);
                     break;
                 case 572:
-                    SnQtyReports2.SnReportBuilder.FillSnQuantityColumns(e);
+                    App.SnQtyReports.SnQtyReportBuilder.BuildSnQtyReport(e);
                     break;
                 case 573:
                     InvoiceReports2.InvoiceReportBuilder.PrepareInvoiceReport(e);
