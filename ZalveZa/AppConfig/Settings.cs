@@ -88,5 +88,7 @@ namespace ZalveZa.AppConfig
 
         /// <summary>Whether this install is registered over the web (063 RENVATORGreenHelper, 068): nothing sets it here.</summary>
         public static bool NeedWebRegister;
+        /// <summary>The logged-in employee's name, printed on reports (069 and 058 read it).</summary>
+        public static string LoginEmployeeName = "";
     }
 }

@@ -12,6 +12,7 @@ using ZalveZa.BaseType;
 using ZalveZa.SM_Rpt;
 using App.TableMapping;
 using Reporting2;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace App.Reporting2
 {
@@ -273,7 +274,7 @@ namespace App.Reporting2
                         continue;
                     try
                     {
-                        byte[] imageBytes = ConvertImageToByte(new Bitmap(CommonHelper.GetImgFromAccessory(childID, eAccessoryBillType.Invoice, "")));
+                        byte[] imageBytes = ConvertImageToByte(new Bitmap(CommonHelper.GetImgFromAccessory(childID, eAccessoryBillType.NCodeImg, "")));
                         dr["ChildItemImage"] = imageBytes;
                     }
                     catch (Exception ex)
@@ -289,18 +290,18 @@ namespace App.Reporting2
             reportDT = reportDT.DefaultView.ToTable();
 
             ZalveZa.ReportExt.Helper.BuildDataSourceByReportArgs(args);
-            args.ReportParms.AddDataSource(args.ReportParms.GetDataName(0), null, reportDT);
+            args.ReportParms.AddDataSource(args.ReportParms.GetDataName(0), null, reportDT, null);
             TableBizObjMapper.EnsureTableBizObj(args, reportDT);
 
             if (dvChilds != null)
             {
-                args.ReportParms.AddDataSource("DataSet_10027_销售订单子物料明细", null, rptChilds);
+                args.ReportParms.AddDataSource("DataSet_10027_销售订单子物料明细", null, rptChilds, null);
                 rptChilds.TableName = "";
                 ((DataSet)args.DataSource).Tables.Add(rptChilds.Copy());
             }
 
             if (fanSizeDT != null)
-                args.ReportParms.AddDataSource("窗扇尺寸", null, fanSizeDT);
+                args.ReportParms.AddDataSource("窗扇尺寸", null, fanSizeDT, null);
         }
 
         public static string GetAccessoryContent(long num, object filename)

@@ -7,6 +7,8 @@ namespace App.Reports.Invoices
 
     partial class InvoiceReportBuilder
     {
+        // The constructor's instance hook, declared from its call; the files show no work in it.
+        internal static void cac(object instance) { }
         public static void PrepareInvoiceReport(object e)
         {
             ZalveZa.BaseType.RequestReportArgs args = (ZalveZa.BaseType.RequestReportArgs)e;
@@ -82,7 +84,7 @@ namespace App.Reports.Invoices
             if (string.IsNullOrWhiteSpace(invoiceDetailIds))
                 invoiceDetailIds = "0";
 
-            string glassSql = "\r\nselect sd.InvoiceDetailID, GlassDescription,GlassInstallType,GlassSpaceWidth,\r\n\tob.NCodeName as WPOuterGlassNCodeName, ib.NCodeName  as WPInnerGlassNCodeName\r\nfrom SMInvoiceDetailWPDoorInfo sdw\r\n\tinner join SMInvoiceDetail sd on \r\n\t\zenrovio.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID \r\n\tleft join MMItemBase ob on\r\n\t\tob.NCodeitemID=sdw.WPOuterGlassNCodeID\r\n\tleft join MMItemBase ib on\r\n\t\tib.NCodeitemID=sdw.WPinnerGlassNCodeID\r\nwhere sd.InvoiceDetailID in (" + invoiceDetailIds + ")";
+            string glassSql = "\r\nselect sd.InvoiceDetailID, GlassDescription,GlassInstallType,GlassSpaceWidth,\r\n\tob.NCodeName as WPOuterGlassNCodeName, ib.NCodeName  as WPInnerGlassNCodeName\r\nfrom SMInvoiceDetailWPDoorInfo sdw\r\n\tinner join SMInvoiceDetail sd on \r\n\t\tsdw.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID \r\n\tleft join MMItemBase ob on\r\n\t\tob.NCodeitemID=sdw.WPOuterGlassNCodeID\r\n\tleft join MMItemBase ib on\r\n\t\tib.NCodeitemID=sdw.WPinnerGlassNCodeID\r\nwhere sd.InvoiceDetailID in (" + invoiceDetailIds + ")";
             int recordCount = 0;
             CYSAREX.Data.Contants.enDataProxyError proxyError = default(CYSAREX.Data.Contants.enDataProxyError);
             string errorMessage = "";
@@ -167,7 +169,7 @@ namespace App.Reports.Invoices
                 }
             }
             if (snTable.Rows.Count == 0 && args.ReportTemplateConfig == null && args.BizObjID == 99999)
-                Reporting2.SimulatedDataFiller.FillFromSimulation(3, ref snTable);
+                global::Reporting2.SimulatedDataFiller.FillFromSimulation(3, ref snTable);
 
             foreach (DataColumn column in snView.Table.Columns)
             {
@@ -249,7 +251,7 @@ namespace App.Reports.Invoices
             {
                 childItems = bomDoorView.Table;
                 if (childItems.Rows.Count == 0 && args.ReportTemplateConfig == null && args.BizObjID == 99999)
-                    Reporting2.SimulatedDataFiller.FillFromSimulation(2, ref childItems);
+                    global::Reporting2.SimulatedDataFiller.FillFromSimulation(2, ref childItems);
                 ZalveZa.SM_Rpt.TSCommonData.SetChildItemImage(bomDoorView.Table);
             }
 
