@@ -20,6 +20,12 @@ namespace ZalveZa.IM
     {
         private System.ComponentModel.IContainer components = null;
 
+        public PeriodCloseBillUnAprove_q(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         protected override System.Type PresentationQueryType
         {
             get

@@ -9,6 +9,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class PeriodCloseBillUnAprove_Criteria : ItemAttribQueryPage_Criteria
     {
+        public PeriodCloseBillUnAprove_Criteria(AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         public override void PrepareCriteria(out string strFieldsCriteria, out string strGridCriteria)
         {
             base.PrepareCriteria(out strFieldsCriteria, out strGridCriteria);

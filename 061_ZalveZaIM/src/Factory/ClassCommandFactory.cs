@@ -32,6 +32,7 @@ namespace ZalveZa.IM.Factory
             // fall to default and leave the result null.
             switch (page_type)
             {
+#if IM_PAGES_PENDING
                 case 38001:
                     // This screen and those for 38010 and 38016 are built without e.PageParams, so
                     // any parameters sent with these numbers are not passed on.
@@ -75,9 +76,11 @@ namespace ZalveZa.IM.Factory
                 case 38013:
                     e.PageResult = new ZalveZa.IM.StockCheckDetail_b(e.PageParams);
                     break;
+#endif
                 case 38014:
                     e.PageResult = new ZalveZa.IM.PeriodCloseBillUnAprove_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38015:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeaderNoPrice_q(e.PageParams);
                     break;
@@ -126,6 +129,7 @@ namespace ZalveZa.IM.Factory
                 case 38033:
                     e.PageResult = new ZalveZa.IM.IMLocationBalStock_q(e.PageParams);
                     break;
+#endif
                 default:
                     break;
             }

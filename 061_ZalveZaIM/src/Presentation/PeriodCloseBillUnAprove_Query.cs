@@ -6,6 +6,11 @@ namespace ZalveZa.IM.Presentation
 
     public class PeriodCloseBillUnAprove_Query : PresentationQuery
     {
+        public PeriodCloseBillUnAprove_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnUICreateEdit(UICreateEditEventArgs args)
         {
             string str = "";
