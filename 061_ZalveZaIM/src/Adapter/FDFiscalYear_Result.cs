@@ -18,6 +18,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class FDFiscalYear_Result : AdapterResultGrid
     {
+        public FDFiscalYear_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private Dictionary<long, bool> dicContainedPeriod;
 
     #region 事件方法

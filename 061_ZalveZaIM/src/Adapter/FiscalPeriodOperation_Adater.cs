@@ -10,5 +10,10 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class FiscalPeriodOperation_Adater : AdapterFieldPanel
     {
+        public FiscalPeriodOperation_Adater(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
     }
 }

@@ -10,6 +10,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class FiscalPeriodOperation_Result : AdapterResultGrid
     {
+        public FiscalPeriodOperation_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);

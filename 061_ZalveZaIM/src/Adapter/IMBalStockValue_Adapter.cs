@@ -16,6 +16,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMBalStockValue_Criteria : PageCommon.Adapter.ItemAttribQueryPage_Criteria
     {
+        public IMBalStockValue_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         private ITSEditor itemNCodeEditor;
 
         protected override void OnEditorCreated()
@@ -135,6 +140,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMBalStockValue_Result : PageCommon.Adapter.ItemAttribQueryPage_Result
     {
+        public IMBalStockValue_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private DataView resultConfigView;
 
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)

@@ -15,6 +15,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMLocationBalStock_Criteria:ItemAttribQueryPage_Criteria
     {
+        public IMLocationBalStock_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         private ITSEditor metrialseries;
         private ITSEditor warehouseitemtype;
         private ITSEditor metrialitem;

@@ -22,6 +22,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public partial class IMLocationBalStock_Result : ZalveZa.Adapter.ItemAttribQueryPage_PermResult
     {
+        public IMLocationBalStock_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// 创建界面项目具体项目对应的属性列
         /// </summary>

@@ -23,6 +23,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public partial class IMMaterialInStockBill_Result : ZalveZa.PageCommon.Adapter.ItemAttribQueryPage_Result
     {
+        public IMMaterialInStockBill_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
 
         /// <summary>
         /// Runs when the filter control raises its event: it stores the new filter string, then

@@ -2,6 +2,11 @@ namespace ZalveZa.IM.Adapter
 {
     partial class IMMaterialOutStockBill_Result
     {
+        public IMMaterialOutStockBill_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary> 
         /// 必需的设计器变量。
         /// </summary>

@@ -11,6 +11,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class IMMeterialStockCheckHeaderAdd_Field : ZalveZa.Adapter.AdapterFieldPanel
     {
+        public IMMeterialStockCheckHeaderAdd_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         protected override void OnEditorCreated()
         {
             base.OnEditorCreated();
@@ -257,6 +262,11 @@ namespace ZalveZa.IM.Adapter
 
     public class IMMeterialStockCheckHeaderAdd_Result : ZalveZa.Adapter.AdapterResultGrid
     {
+        public IMMeterialStockCheckHeaderAdd_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);

@@ -14,6 +14,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMMeterialStockCheckColorConfig_Result : ZalveZa.Adapter.AdapterResultGrid
     {
+        public IMMeterialStockCheckColorConfig_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private List<string> listCode = new List<string>();
         private List<string> listCodeAll = new List<string>();
 

@@ -9,6 +9,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class IMMeterialStockCheckDetail_Field : ZalveZa.Adapter.AdapterFieldPanel
     {
+        public IMMeterialStockCheckDetail_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         /// <summary>
         /// 仓库编辑器
         /// </summary>

@@ -19,6 +19,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public partial class IMMeterialStockCheckDetail_Result : ZalveZa.PageCommon.Adapter.ItemWithBatch_Result
     {
+        public IMMeterialStockCheckDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private void Presentation_Result_CellPopupGetDataSource(object sender, DataGridViewCellEventArgs e)
         {
             if (this.grdMain.Columns[e.ColumnIndex].DataPropertyName == "LocationNCodeID")

@@ -10,6 +10,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMOuterOrderInStock_Result : ItemAttribQueryPage_Result
     {
+        public IMOuterOrderInStock_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// Only passes through to the base data binding; the rows keep the order of the view they
         /// arrive in.

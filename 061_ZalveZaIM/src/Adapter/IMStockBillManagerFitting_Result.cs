@@ -12,6 +12,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMStockBillManagerFitting_Result : ItemWithBatch_Result
     {
+        public IMStockBillManagerFitting_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);

@@ -15,6 +15,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMStockBillManagerGlassTwain_Result : ItemWithBatch_Result
     {
+        public IMStockBillManagerGlassTwain_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// 当前显示的单位类型
         /// </summary>

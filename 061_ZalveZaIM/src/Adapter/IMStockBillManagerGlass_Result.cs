@@ -14,6 +14,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMStockBillManagerGlass_Result : ItemWithBatch_Result
     {
+        public IMStockBillManagerGlass_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount,List<DataColumn> lstAggregateAddColumns)
         {

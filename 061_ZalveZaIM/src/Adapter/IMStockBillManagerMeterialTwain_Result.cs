@@ -17,6 +17,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMStockBillManagerMeterialTwain_Result : ItemWithBatch_Result
     {
+        public IMStockBillManagerMeterialTwain_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// 当前显示类型
         /// </summary>

@@ -14,6 +14,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMStockBillManagerMeterial_Result : ItemWithBatch_Result
     {
+        public IMStockBillManagerMeterial_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
 
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {

@@ -13,6 +13,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class IMStockBillManagerNew_Criteria : ItemAttribQueryPage_Criteria
     {
+        public IMStockBillManagerNew_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         #region Field
 
         private ITSEditor MeterialSeriesNCodeIDEditor;

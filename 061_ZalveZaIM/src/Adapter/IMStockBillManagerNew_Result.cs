@@ -22,6 +22,11 @@ namespace ZalveZa.IM.Adapter
 {
     public partial class IMStockBillManagerNew_Result : ItemAttribQueryPage_Result
     {
+        public IMStockBillManagerNew_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         List<string> lstIMStockPropertyName = new List<string>();
         string m_CirterialFilterString;
         int m_iCurrentRowIndex;

@@ -5,5 +5,10 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     internal class ItemAttribQuery_Result : PageCommon.Adapter.ItemAttribQueryPage_Result
     {
+        public ItemAttribQuery_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
     }
 }

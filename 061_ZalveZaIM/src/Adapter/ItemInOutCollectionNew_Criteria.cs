@@ -13,6 +13,11 @@ namespace ZalveZa.IM.Adapter
     {
     public class ItemInOutCollectionNew_Criteria : ItemAttribQueryPage_Criteria
         {
+        public ItemInOutCollectionNew_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         #region 属性定义
         /// <summary>
         /// 商品科目级次

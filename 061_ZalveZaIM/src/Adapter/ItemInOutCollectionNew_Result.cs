@@ -16,6 +16,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class ItemInOutCollectionNew_Result : ItemWithBatch_Result
     {
+        public ItemInOutCollectionNew_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private ItemInOutCollectionNew_Criteria criteria;
 
         private DataView mResultConfigTable;

@@ -17,6 +17,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class ItemInOutDailyReport_Criteria : ItemAttribQueryPage_Criteria
     {
+        public ItemInOutDailyReport_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         #region 属性
         internal string ItemNCodeFrom
         {

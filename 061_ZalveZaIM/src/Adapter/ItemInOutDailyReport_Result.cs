@@ -16,6 +16,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class ItemInOutDailyReport_Result : AdapterResultGrid
     {
+        public ItemInOutDailyReport_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// Set on every data load and read by the double-click handler, so a click before the first
         /// load would find it null.

@@ -11,5 +11,10 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class PMCDataGridViewMain4Purchase_Result : AdapterResultGrid
     {
+        public PMCDataGridViewMain4Purchase_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
     }
 }

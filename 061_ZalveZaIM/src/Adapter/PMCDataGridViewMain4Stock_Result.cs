@@ -11,6 +11,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class PMCDataGridViewMain4Stock_Result : ItemAttribQueryPage_Result
     {
+        public PMCDataGridViewMain4Stock_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// Only passes through to the base column build.
         /// </summary>

@@ -21,6 +21,11 @@ namespace ZalveZa.IM.Adapter
     #endregion
     public class StockBillDetail_Field : BillCodingPage_Field
     {
+        public StockBillDetail_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         internal ITSEditor ReasonNCodeIDField;
         internal ITSEditor WarehouseNCodeIDField;
         internal ITSEditor WarehouseNCodeField;

@@ -15,6 +15,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public partial class StockBillDetail_Result : ItemWithBatch_Result
     {
+        public StockBillDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         #region 父对象状态联动相关方法
 
         /// <summary>

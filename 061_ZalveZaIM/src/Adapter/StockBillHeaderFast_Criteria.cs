@@ -6,6 +6,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class StockBillHeaderFast_Criteria : AdapterCriteriaGrid
     {
+        public StockBillHeaderFast_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         public override void PrepareCriteria(out string strFieldsCriteria, out string strGridCriteria)
         {
             base.PrepareCriteria(out strFieldsCriteria,out strGridCriteria);

@@ -15,6 +15,11 @@ namespace ZalveZa.IM.Adapter
 
     public partial class StockBillHeader_Criteria : ItemAttribQueryPage_Criteria
     {
+        public StockBillHeader_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         /// <summary>
         /// 条件值格子弹出框穿参
         /// </summary>

@@ -20,6 +20,11 @@ namespace ZalveZa.IM.Adapter
 	/// </summary>
 	 public partial class StockBillHeader_Result:ItemAttribQueryPage_Result
 		{
+	     public StockBillHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+	         : base(dataGrid)
+	     {
+	     }
+
             /// <summary>
             /// Handles a double-click on a result row by opening that stock document in an edit
             /// tab, with the ids of every listed document passed along so the tab can page through

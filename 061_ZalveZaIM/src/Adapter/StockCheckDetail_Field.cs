@@ -12,6 +12,11 @@ namespace ZalveZa.IM.Adapter
 {
     public partial class StockCheckDetail_Field : AdapterFieldPanel
     {
+        public StockCheckDetail_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         protected override void OnEditorCreated()
         {
             base.OnEditorCreated();

@@ -19,6 +19,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class StockCheckDetail_Result : ItemWithBatch_Result
     {
+        public StockCheckDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
 
 
         #region 前台使用的方法

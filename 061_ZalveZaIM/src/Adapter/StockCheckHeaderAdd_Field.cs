@@ -14,6 +14,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class StockCheckHeaderAdd_Field : AdapterFieldPanel
     {
+        public StockCheckHeaderAdd_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         private ITSEditor tSEditorWarehouseNCodeID;
         private ITSEditor tSEditorDepartmentNCodeID;
         private ITSEditor btn_Check;

@@ -17,6 +17,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public partial class StockCheckHeader_Result : AdapterResultGrid
     {
+        public StockCheckHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// Opens the stocktaking bill for the double-clicked row in edit mode, then refreshes this
         /// list when that bill reports changed data.

@@ -13,6 +13,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class StockDeskBookDaily_Result : ItemAttribQueryPage_Result
     {
+        public StockDeskBookDaily_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// Opens the inbound or outbound bill behind a ledger row as an approved, read-only-status
         /// dialog. The bill class chooses the bill kind and the stock bill type (1, 2 or 3, the

@@ -26,6 +26,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class StockDeskBook_Criteria : ItemAttribQueryPage_Criteria
     {
+        public StockDeskBook_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         /// <summary>
         /// 商品、批次、属性的浏览方式
         /// </summary>

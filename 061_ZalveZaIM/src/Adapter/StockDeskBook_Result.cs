@@ -19,6 +19,11 @@ namespace ZalveZa.IM.Adapter
 	/// </summary>
 	public partial class StockDeskBook_Result : ItemAttribQueryPage_Result
 	{
+	    public StockDeskBook_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+	        : base(dataGrid)
+	    {
+	    }
+
 		/// <summary>
 		/// 展开节点时延迟加载子节点的委托
 		/// </summary>

@@ -18,6 +18,11 @@ namespace ZalveZa.IM.Presentation
 	#region FDFiscalYear_Query
 	public class FDFiscalYear_Query : PresentationQuery
 	{
+	    public FDFiscalYear_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+	        : base(pageParms, controls)
+	    {
+	    }
+
 		private FDFiscalYear_Button _FDFiscalYear_Button;
 		private FDFiscalYear_Result _FDFiscalYear_Result;
 		private int _PeriodDateOption;

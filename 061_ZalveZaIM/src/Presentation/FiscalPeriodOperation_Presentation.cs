@@ -20,6 +20,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class FiscalPeriodOperation_Presentation : PresentationQuery
     {
+        public FiscalPeriodOperation_Presentation(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         #region 字段區域
 
         private int _LastRelationBill;

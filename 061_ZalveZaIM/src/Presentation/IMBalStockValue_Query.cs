@@ -18,6 +18,11 @@ namespace ZalveZa.IM.Presentation
     /// <summary>
     public partial class IMBalStockValue_Query: PresentationQuery
     {
+        public IMBalStockValue_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// Appends the nonzero-balance and item-type conditions to the fixed filter and re-issues
         /// the query with the same paging arguments. Any exception is routed to

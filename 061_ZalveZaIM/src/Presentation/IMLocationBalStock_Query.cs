@@ -18,5 +18,10 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class IMLocationBalStock_Query : ZalveZa.Presentation.PresentationQueryPerm      
 	{	
+        public IMLocationBalStock_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
 	}
 }

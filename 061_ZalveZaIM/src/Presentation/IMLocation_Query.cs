@@ -15,6 +15,11 @@ namespace ZalveZa.IM.Presentation
 {
     public class IMLocation_Query : ZalveZa.Presentation.PresentationQueryPerm      
 	{
+        public IMLocation_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
 			string strFieldsCriteria = (string)e.FieldsCriteria;

@@ -15,6 +15,11 @@ namespace ZalveZa.IM.Presentation
     /// <summary>
     public partial class IMMaterialInStockBill_Query : PresentationQueryPerm
     {
+        public IMMaterialInStockBill_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// Merges the result adapter's fixed filter into the grid criteria before querying.
         /// Window-field criteria and paging pass through unchanged.

@@ -14,6 +14,11 @@ namespace ZalveZa.IM.Presentation
 	/// </summary>
 	public class IMMaterialOutStockBill_Query : PresentationQueryPerm
 	{
+	    public IMMaterialOutStockBill_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+	        : base(pageParms, controls)
+	    {
+	    }
+
 		private IMMaterialOutStockBill_Result result;
 
 		protected override void OnPerformQuery(PerformQueryEventArgs e)

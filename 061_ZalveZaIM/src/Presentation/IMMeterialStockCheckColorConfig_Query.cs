@@ -15,6 +15,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class IMMeterialStockCheckColorConfig_Query : ZalveZa.Presentation.PresentationQuery
     {
+        public IMMeterialStockCheckColorConfig_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private IMMeterialStockCheckColorConfig_Result dmain;
 
         /// <summary>

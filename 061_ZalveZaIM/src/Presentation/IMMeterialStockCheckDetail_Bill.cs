@@ -18,6 +18,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class IMMeterialStockCheckDetail_Bill : PresentationEdit
     {
+        public IMMeterialStockCheckDetail_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private IMMeterialStockCheckDetail_Result detailResult;
 
         private IMMeterialStockCheckDetail_Field detailField;

@@ -24,6 +24,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class IMMeterialStockCheckDetail_Query : PresentationQuery
     {
+        public IMMeterialStockCheckDetail_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
 
 
         protected override void OnHandleQueryResult(HandleQueryResultEventArgs args)

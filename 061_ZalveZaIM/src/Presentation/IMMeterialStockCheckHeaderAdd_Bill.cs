@@ -21,6 +21,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class IMMeterialStockCheckHeaderAdd_Bill : PresentationEdit
     {
+        public IMMeterialStockCheckHeaderAdd_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void CustomAction(string strAction)
         {
             base.CustomAction(strAction);

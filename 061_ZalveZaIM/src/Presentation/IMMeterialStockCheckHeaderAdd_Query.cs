@@ -13,6 +13,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class IMMeterialStockCheckHeaderAdd_Query : PresentationQuery
     {
+        public IMMeterialStockCheckHeaderAdd_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fieldsCriteriaValue = (string)e.FieldsCriteria;

@@ -4,6 +4,11 @@ namespace ZalveZa.IM.Presentation
 
     public class IMOuterOrderInStock_Query : PresentationQueryPerm
     {
+        public IMOuterOrderInStock_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fieldsCriteria = (string) e.FieldsCriteria;

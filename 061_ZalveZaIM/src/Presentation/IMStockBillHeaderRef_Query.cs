@@ -11,6 +11,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class IMStockBillHeaderRef_Query : PresentationRefSourceQuery
     {
+        public IMStockBillHeaderRef_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fieldsCriteriaValue = (string)e.FieldsCriteria;

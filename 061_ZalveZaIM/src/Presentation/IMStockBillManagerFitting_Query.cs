@@ -14,6 +14,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class IMStockBillManagerFitting_Query : TMP
     {
+        public IMStockBillManagerFitting_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private bool displayZeroStock;
 
         /// <summary>

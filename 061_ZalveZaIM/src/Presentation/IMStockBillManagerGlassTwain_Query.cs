@@ -11,6 +11,11 @@ namespace ZalveZa.IM.Presentation
 	/// </summary>
 	public class IMStockBillManagerGlassTwain_Query : ZalveZa.Presentation.PresentationQueryPerm
 	{
+	    public IMStockBillManagerGlassTwain_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+	        : base(pageParms, controls)
+	    {
+	    }
+
         private DataView dvDataSource = null;
         private bool displayZeroStock = false;
 

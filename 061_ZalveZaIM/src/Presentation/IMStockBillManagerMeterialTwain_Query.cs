@@ -9,6 +9,11 @@ namespace ZalveZa.IM.Presentation
 {
     public partial class IMStockBillManagerMeterialTwain_Query : PresentationQueryPerm
     {
+        public IMStockBillManagerMeterialTwain_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private DataView dvPDtSNCode;
         private DataView dvDataSource;
         private bool displayZeroStock;

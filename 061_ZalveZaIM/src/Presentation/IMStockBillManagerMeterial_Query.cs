@@ -9,6 +9,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public partial class IMStockBillManagerMeterial_Query : PresentationQueryPerm
     {
+        public IMStockBillManagerMeterial_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 获取数据源引用
         /// </summary>

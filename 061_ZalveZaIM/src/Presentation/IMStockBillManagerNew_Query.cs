@@ -34,6 +34,11 @@ namespace ZalveZa.IM.Presentation
 {
     public partial class IMStockBillManagerNew_Query : PresentationQueryPerm
     {
+        public IMStockBillManagerNew_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             StockCriteria = AdapterCriteria as IMStockBillManagerNew_Criteria;

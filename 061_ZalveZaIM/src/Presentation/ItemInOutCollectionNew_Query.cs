@@ -14,6 +14,11 @@ namespace ZalveZa.IM.Presentation
 {
     public partial class ItemInOutCollectionNew_Query : PresentationQuery
     {
+        public ItemInOutCollectionNew_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         #region [PerformQuery]
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

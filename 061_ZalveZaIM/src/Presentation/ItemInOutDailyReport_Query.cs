@@ -20,6 +20,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary> 
     public class ItemInOutDailyReport_Query : PresentationQuery
     {
+        public ItemInOutDailyReport_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// Zero means not yet read; ItemType is parsed lazily from the page parameters, and a
         /// missing or unparsable value stays 0.

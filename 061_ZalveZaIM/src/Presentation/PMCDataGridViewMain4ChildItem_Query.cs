@@ -4,6 +4,11 @@ namespace ZalveZa.IM.Presentation
 
     public class PMCDataGridViewMain4ChildItem_Query : PresentationQueryPerm
     {
+        public PMCDataGridViewMain4ChildItem_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             bool flag = e.ToLastPage;

@@ -4,6 +4,11 @@ namespace ZalveZa.IM.Presentation
 
     public class PMCDataGridViewMain4Stock_Query : PresentationQueryPerm
     {
+        public PMCDataGridViewMain4Stock_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// This only defers to the base; no extra result handling is done here.
         /// </summary>

@@ -12,6 +12,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class StockBillDetailFitting_Query : PresentationQuery
     {
+        public StockBillDetailFitting_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             base.OnPerformQuery(e);

@@ -12,6 +12,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class StockBillDetailGlass_Query : PresentationQuery
     {
+        public StockBillDetailGlass_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             base.OnPerformQuery(e);

@@ -11,6 +11,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class StockBillDetailMeterial_Query : PresentationQuery
     {
+        public StockBillDetailMeterial_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             base.OnPerformQuery(e);

@@ -2,6 +2,11 @@ namespace ZalveZa.IM.Presentation
 {//Beg_Presentation
 	public partial class StockBillDetail_Bill : ZalveZa.Presentation.PresentationEditPerm
 	{
+	    public StockBillDetail_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+	        : base(pageParms, controls)
+	    {
+	    }
+
 		public int SourceBDBillClassID
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

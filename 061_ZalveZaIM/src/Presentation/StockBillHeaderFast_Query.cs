@@ -16,5 +16,10 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class StockBillHeaderFast_Query : PresentationQueryPerm      
 	{		
+        public StockBillHeaderFast_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
 	}
 }

@@ -25,6 +25,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class StockBillHeader_Query : PresentationQuery
     {
+        public StockBillHeader_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         //单据结果适配器
         private StockBillHeader_Result stockBillResult;
         //自定义操作的附加值

@@ -17,6 +17,11 @@ namespace ZalveZa.IM.Presentation
 {
     public class StockCheckDetail_Bill : PresentationEdit
     {
+        public StockCheckDetail_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private StockCheckDetail_Result m_Result;
         private StockCheckDetail_Field m_Field;
         private string m_LogModule;

@@ -10,6 +10,11 @@ namespace ZalveZa.IM.Presentation
 {
     public partial class StockDeskBookDaily_Query : PresentationQuery
     {
+        public StockDeskBookDaily_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string strItemNCode = this.ItemNCode == null ? null : this.ItemNCode.Replace("'", "''");

@@ -16,6 +16,11 @@ namespace ZalveZa.IM.Presentation
 {
     public class StockDeskBook_Query : PresentationQuery
     {
+        public StockDeskBook_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string FieldsCriteria = e.FieldsCriteria;

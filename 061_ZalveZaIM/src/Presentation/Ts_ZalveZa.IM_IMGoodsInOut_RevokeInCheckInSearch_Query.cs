@@ -10,6 +10,11 @@ namespace ZalveZa.IM.Presentation
 {
 	public class IMStockBillManagerGlass_Query : PresentationQueryPerm
 	{
+	    public IMStockBillManagerGlass_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+	        : base(pageParms, controls)
+	    {
+	    }
+
 		private DataView dvOriginality;
 		private bool IsDisplayZeroStockRecord;
 

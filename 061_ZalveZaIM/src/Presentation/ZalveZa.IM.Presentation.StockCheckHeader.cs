@@ -11,6 +11,11 @@ namespace ZalveZa.IM.Presentation
 {
     public class StockCheckHeader_Query : PresentationQuery
     {
+        public StockCheckHeader_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 打开编辑
         /// </summary>

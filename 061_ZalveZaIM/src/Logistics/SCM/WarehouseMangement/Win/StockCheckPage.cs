@@ -23,6 +23,11 @@ namespace Logistics.SCM.WarehouseMangement.Win
 	internal class StockCheckPage : PresentationEdit
 
 	{
+	    public StockCheckPage(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+	        : base(pageParms, controls)
+	    {
+	    }
+
 
         protected override void CustomAction(string aActionType)
 

@@ -9,6 +9,11 @@ namespace ZalveZa.Proc.Server.DataAccessKit
 {
     internal partial class IMBalStockValue_Query : PresentationQueryPerm
     {
+        public IMBalStockValue_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// Drops rows where both the primary and secondary pure quantity balances are zero.
         /// </summary>
