@@ -70,9 +70,11 @@ namespace ZalveZa.IM.Factory
                 case 38011:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_add(e.PageParams);
                     break;
+#endif
                 case 38012:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38013:
                     e.PageResult = new ZalveZa.IM.StockCheckDetail_b(e.PageParams);
                     break;
@@ -90,9 +92,11 @@ namespace ZalveZa.IM.Factory
                 case 38017:
                     e.PageResult = new ZalveZa.IM.ItemInOutDailyReport_q(e.PageParams);
                     break;
+#endif
                 case 38018:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeaderRef_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38019:
                     e.PageResult = new ZalveZa.IM.StockDeskBookDaily_q(e.PageParams);
                     break;
@@ -111,21 +115,25 @@ namespace ZalveZa.IM.Factory
                 case 38025:
                     e.PageResult = new ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q(e.PageParams);
                     break;
+#endif
                 case 38028:
                     e.PageResult = new ZalveZa.IM.OuterOrder.IMOuterOrderInStock_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38029:
                     e.PageResult = new ZalveZa.IM.IMStockBillManagerNew_q(e.PageParams);
                     break;
                 case 38030:
                     e.PageResult = new ZalveZa.IM.IMMaterialInStockBill_q(e.PageParams);
                     break;
+#endif
                 case 38031:
                     e.PageResult = new ZalveZa.IM.StockBillHeaderFast_q(e.PageParams);
                     break;
                 case 38032:
                     e.PageResult = new ZalveZa.IM.IMLocation_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38033:
                     e.PageResult = new ZalveZa.IM.IMLocationBalStock_q(e.PageParams);
                     break;

@@ -29,6 +29,13 @@ namespace ZalveZa.IM.OuterOrder
 
         #region Constructors
 
+        public IMOuterOrderInStock_q(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
+
         #region Dispose
 
         protected override void Dispose(bool disposing)

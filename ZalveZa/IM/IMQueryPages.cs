@@ -1,0 +1,58 @@
+// IM's query pages whose files are lost and that its page factory (Factory/ClassCommandFactory) creates from the
+// page parameters: the framework's query pages over the presentations (and criteria) that 061 holds for them.
+using System;
+using ZalveZa.BaseType;
+using ZalveZa.UIBase;
+using ZalveZa.UIBase_Perm;
+
+namespace ZalveZa.IM
+{
+    /// <summary>Page 38012: stock-check bills.</summary>
+    public class StockCheckHeader_q : UIQuery
+    {
+        public StockCheckHeader_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.StockCheckHeader_Query); }
+        }
+    }
+
+    /// <summary>Page 38018: stock bills a bill refers to as its source.</summary>
+    public class IMStockBillHeaderRef_q : UIQuery
+    {
+        public IMStockBillHeaderRef_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMStockBillHeaderRef_Query); }
+        }
+    }
+
+    /// <summary>Page 38031: stock bills of an outer flow (opened by PT's outer-flow page).</summary>
+    public class StockBillHeaderFast_q : UIQueryFast
+    {
+        public StockBillHeaderFast_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.StockBillHeaderFast_Query); }
+        }
+
+        protected override Type AdapterCriteriaType
+        {
+            get { return typeof(ZalveZa.IM.Adapter.StockBillHeaderFast_Criteria); }
+        }
+    }
+
+    /// <summary>Page 38032: warehouse locations.</summary>
+    public class IMLocation_q : UIQueryPerm
+    {
+        public IMLocation_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMLocation_Query); }
+        }
+    }
+}
