@@ -7,6 +7,7 @@ using CYSAREX.DWPUB.Contants;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace ZalveZa.IM
 {
     public partial class FDFiscalYear_q : UIQuery

@@ -13,6 +13,7 @@ using System.Globalization;
 using System.Data;
 using ZalveZa.PageCommon;
 using CYSAREX.Data.Contants;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Adapter
 {

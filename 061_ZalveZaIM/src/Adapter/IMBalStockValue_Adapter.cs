@@ -7,6 +7,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.Helper;
 using ZalveZa.Controls;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Adapter
 {

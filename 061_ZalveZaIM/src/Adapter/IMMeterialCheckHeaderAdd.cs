@@ -6,6 +6,7 @@ using ZalveZa.Controls;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Adapter
 {

@@ -17,6 +17,7 @@ using ZalveZa.AppConfig;
 using ZalveZa.IM.IEventArgs;
 using CYSAREX.Data.Contants;
 using ZalveZa.Data;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Adapter
 {

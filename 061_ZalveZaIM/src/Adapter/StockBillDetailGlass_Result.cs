@@ -15,6 +15,7 @@ using ZalveZa.IM.IEventArgs;
 using ZalveZa.UIControl;
 using ZalveZa.Presentation;
 using ZalveZa.Controls;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Adapter
 {

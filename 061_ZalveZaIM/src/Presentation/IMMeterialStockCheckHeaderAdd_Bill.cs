@@ -12,6 +12,7 @@ using ZalveZa.IUI;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
 using ZalveZa.PageCommon.PageCommonHelper.PageListenerWork;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 namespace ZalveZa.IM.Presentation

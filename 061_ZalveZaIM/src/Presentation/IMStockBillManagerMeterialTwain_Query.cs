@@ -4,6 +4,7 @@ using System.Linq;
 using System.Data;
 using ZalveZa.Presentation;
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Presentation
 {

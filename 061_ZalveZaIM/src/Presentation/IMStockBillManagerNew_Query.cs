@@ -29,6 +29,7 @@ using ZalveZa.TypeDefine;
 using ZalveZa.IM.Adapter;
 using ZalveZa.Adapter;
 using CYSAREX.Data.Contants;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Presentation
 {

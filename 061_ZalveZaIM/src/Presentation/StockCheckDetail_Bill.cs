@@ -12,6 +12,7 @@ using ZalveZa.AppConfig;
 using System.Windows.Forms;
 using ZalveZa.IM.Adapter;
 using ZalveZa.IM.ExcelImportStock;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Presentation
 {

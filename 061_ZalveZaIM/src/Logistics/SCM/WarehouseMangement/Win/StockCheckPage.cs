@@ -13,6 +13,7 @@ using ZalveZa.Presentation;
 using ZalveZa.PageCommon;
 
 using ZalveZa.Helper;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 
