@@ -13,11 +13,17 @@ using System.Globalization;
 using System.Data;
 using ZalveZa.PageCommon;
 using CYSAREX.Data.Contants;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Adapter
 {
     public class FDFiscalYear_Result : AdapterResultGrid
     {
+        public FDFiscalYear_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private Dictionary<long, bool> dicContainedPeriod;
 
     #region 事件方法

@@ -7,6 +7,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.Helper;
 using ZalveZa.Controls;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Adapter
 {
@@ -16,6 +17,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMBalStockValue_Criteria : PageCommon.Adapter.ItemAttribQueryPage_Criteria
     {
+        public IMBalStockValue_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         private ITSEditor itemNCodeEditor;
 
         protected override void OnEditorCreated()
@@ -135,6 +141,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMBalStockValue_Result : PageCommon.Adapter.ItemAttribQueryPage_Result
     {
+        public IMBalStockValue_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private DataView resultConfigView;
 
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)

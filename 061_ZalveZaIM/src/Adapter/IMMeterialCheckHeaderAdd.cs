@@ -6,11 +6,17 @@ using ZalveZa.Controls;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Adapter
 {
     public class IMMeterialStockCheckHeaderAdd_Field : ZalveZa.Adapter.AdapterFieldPanel
     {
+        public IMMeterialStockCheckHeaderAdd_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         protected override void OnEditorCreated()
         {
             base.OnEditorCreated();
@@ -257,6 +263,11 @@ namespace ZalveZa.IM.Adapter
 
     public class IMMeterialStockCheckHeaderAdd_Result : ZalveZa.Adapter.AdapterResultGrid
     {
+        public IMMeterialStockCheckHeaderAdd_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);

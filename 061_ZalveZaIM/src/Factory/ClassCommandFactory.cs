@@ -32,6 +32,7 @@ namespace ZalveZa.IM.Factory
             // fall to default and leave the result null.
             switch (page_type)
             {
+#if IM_PAGES_PENDING
                 case 38001:
                     // This screen and those for 38010 and 38016 are built without e.PageParams, so
                     // any parameters sent with these numbers are not passed on.
@@ -69,15 +70,19 @@ namespace ZalveZa.IM.Factory
                 case 38011:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_add(e.PageParams);
                     break;
+#endif
                 case 38012:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38013:
                     e.PageResult = new ZalveZa.IM.StockCheckDetail_b(e.PageParams);
                     break;
+#endif
                 case 38014:
                     e.PageResult = new ZalveZa.IM.PeriodCloseBillUnAprove_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38015:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeaderNoPrice_q(e.PageParams);
                     break;
@@ -87,9 +92,11 @@ namespace ZalveZa.IM.Factory
                 case 38017:
                     e.PageResult = new ZalveZa.IM.ItemInOutDailyReport_q(e.PageParams);
                     break;
+#endif
                 case 38018:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeaderRef_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38019:
                     e.PageResult = new ZalveZa.IM.StockDeskBookDaily_q(e.PageParams);
                     break;
@@ -108,24 +115,29 @@ namespace ZalveZa.IM.Factory
                 case 38025:
                     e.PageResult = new ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q(e.PageParams);
                     break;
+#endif
                 case 38028:
                     e.PageResult = new ZalveZa.IM.OuterOrder.IMOuterOrderInStock_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38029:
                     e.PageResult = new ZalveZa.IM.IMStockBillManagerNew_q(e.PageParams);
                     break;
                 case 38030:
                     e.PageResult = new ZalveZa.IM.IMMaterialInStockBill_q(e.PageParams);
                     break;
+#endif
                 case 38031:
                     e.PageResult = new ZalveZa.IM.StockBillHeaderFast_q(e.PageParams);
                     break;
                 case 38032:
                     e.PageResult = new ZalveZa.IM.IMLocation_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38033:
                     e.PageResult = new ZalveZa.IM.IMLocationBalStock_q(e.PageParams);
                     break;
+#endif
                 default:
                     break;
             }

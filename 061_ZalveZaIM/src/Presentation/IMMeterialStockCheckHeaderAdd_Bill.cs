@@ -12,6 +12,7 @@ using ZalveZa.IUI;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
 using ZalveZa.PageCommon.PageCommonHelper.PageListenerWork;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 namespace ZalveZa.IM.Presentation
@@ -21,6 +22,11 @@ namespace ZalveZa.IM.Presentation
     /// </summary>
     public class IMMeterialStockCheckHeaderAdd_Bill : PresentationEdit
     {
+        public IMMeterialStockCheckHeaderAdd_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void CustomAction(string strAction)
         {
             base.CustomAction(strAction);

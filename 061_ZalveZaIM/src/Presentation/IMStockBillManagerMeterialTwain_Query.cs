@@ -4,11 +4,17 @@ using System.Linq;
 using System.Data;
 using ZalveZa.Presentation;
 using ZalveZa.PageCommon;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Presentation
 {
     public partial class IMStockBillManagerMeterialTwain_Query : PresentationQueryPerm
     {
+        public IMStockBillManagerMeterialTwain_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private DataView dvPDtSNCode;
         private DataView dvDataSource;
         private bool displayZeroStock;

@@ -12,11 +12,17 @@ using ZalveZa.AppConfig;
 using System.Windows.Forms;
 using ZalveZa.IM.Adapter;
 using ZalveZa.IM.ExcelImportStock;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Presentation
 {
     public class StockCheckDetail_Bill : PresentationEdit
     {
+        public StockCheckDetail_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private StockCheckDetail_Result m_Result;
         private StockCheckDetail_Field m_Field;
         private string m_LogModule;

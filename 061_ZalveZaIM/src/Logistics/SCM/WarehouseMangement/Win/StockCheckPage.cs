@@ -13,6 +13,7 @@ using ZalveZa.Presentation;
 using ZalveZa.PageCommon;
 
 using ZalveZa.Helper;
+using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
 
@@ -23,6 +24,11 @@ namespace Logistics.SCM.WarehouseMangement.Win
 	internal class StockCheckPage : PresentationEdit
 
 	{
+	    public StockCheckPage(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+	        : base(pageParms, controls)
+	    {
+	    }
+
 
         protected override void CustomAction(string aActionType)
 
