@@ -104,7 +104,7 @@ namespace ZalveZa.PT
                 dtParam.Rows.Add(drParam);
                 dtParam.AcceptChanges();
                 
-                ZalveZa.Data.WSSynCaller.Execute(_BillTypeId, dtParam, "", out resultDV, out resultDS, out iCode, out em, out sErrMsg, out vIgnoreErrorCount);
+                ZalveZa.Data.WSSynCaller.Execute(_BillTypeId, dtParam, "", ref resultDV, ref resultDS, ref iCode, ref em, ref sErrMsg, ref vIgnoreErrorCount);
                 WinFunction.ParseDBReturn(iCode, em, sErrMsg);
                 if (iCode != 0
                     || em != enDataProxyError.None

@@ -111,9 +111,11 @@ namespace ZalveZa.SBBase
                 case 243:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBWebOrderUser_d((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 244:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserCopy((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 246:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBOperation_q((StringDict)GetPageParams(e)));
                     return;

@@ -14,7 +14,7 @@ using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Adapter
 {
-    public class PTInvoiceHeader4ProcessList_Result : AdapterResultGrid
+    public partial class PTInvoiceHeader4ProcessList_Result : AdapterResultGrid
     {
         #region 适配器编辑事件
 

@@ -14,7 +14,7 @@ namespace ZalveZa.PT.Adapter
     /// Result adapter that adds a checkable tree of product structure descriptions, built once from
     /// the first result set; check changes re-run the query.
     /// </summary>
-    public class PTInvoiceMeterialList_Result : ItemAttribQueryPage_PermResult
+    public partial class PTInvoiceMeterialList_Result : ItemAttribQueryPage_PermResult
     {
         private bool mbTreeBuilt = false;
 

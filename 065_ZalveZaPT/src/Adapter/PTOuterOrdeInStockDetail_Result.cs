@@ -14,7 +14,7 @@ using ZalveZa.PT.Presentation;
 
 namespace ZalveZa.PT.Adapter
 {
-    public class PTOuterOrdeInStockDetail_Result : ItemWithBatch_Result
+    public partial class PTOuterOrdeInStockDetail_Result : ItemWithBatch_Result
     {
         private bool isHandlingDelete;
 
@@ -217,7 +217,7 @@ namespace ZalveZa.PT.Adapter
     /// <summary>
     /// 出库明细表前台适配器
     /// </summary>
-    public class PTOuterOrdeOutStockDetail_Result : ItemWithBatch_Result
+    public partial class PTOuterOrdeOutStockDetail_Result : ItemWithBatch_Result
     {
         #region 出入库明细表关联协同
 

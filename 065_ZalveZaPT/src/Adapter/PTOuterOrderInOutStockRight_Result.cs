@@ -308,7 +308,7 @@ namespace ZalveZa.PT.Adapter
             strinfo = "";
 
             Win.Data.WSSynCaller.Execute_ByUIBase(0, 0, "", false, bizobjid, dt, 0, "", out dv, out ds, out resultcode, out returncode, out returndescribe, out returnrowaffected);
-            ZalveZa.Helper.WinFunction.ParseDBReturn(resultcode, returncode, returndescribe, returnrowaffected, out strinfo, out count);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(resultcode, returncode, returndescribe, returnrowaffected, ref strinfo, ref count);
             // Any transport or business failure, or any non-empty description, yields a price of
             // 0.
             if (resultcode != 0)

@@ -14,7 +14,7 @@ using ZalveZa.PageCommon.Adapter;
 
 namespace ZalveZa.PT.Adapter
 {
-    public class PTOuterOrderInOutStock_Criteria : ItemAttribQueryPage_Criteria
+    public partial class PTOuterOrderInOutStock_Criteria : ItemAttribQueryPage_Criteria
     {
         /*
         ** Private Data Member

@@ -17,7 +17,7 @@ using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.PT.Adapter
 {
-    public class PTProductionTaskProcessProject_Result : ItemAttribQueryPage_PermResult
+    public partial class PTProductionTaskProcessProject_Result : ItemAttribQueryPage_PermResult
     {
         internal void CommitPendingEdit()
         {

@@ -13,7 +13,7 @@ using ZalveZa.UIControl;
 //派载清单明细产品结果页
 namespace ZalveZa.PT.Adapter
 {
-    public class PTPutMeterialOptimizeDetail_Result : ItemWithBatch_Result
+    public partial class PTPutMeterialOptimizeDetail_Result : ItemWithBatch_Result
     {
         private DataTable m_dtResult;
 
@@ -181,7 +181,7 @@ namespace ZalveZa.PT.Adapter
             
         }
     }
-    public class PTPutMeterialOptimizeInvoice_Result : AdapterResultGrid
+    public partial class PTPutMeterialOptimizeInvoice_Result : AdapterResultGrid
     {
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {

@@ -6,7 +6,7 @@ using ZalveZa.Adapter;
 
 namespace ZalveZa.PT.Adapter
 {
-    public class PTPutMeterialOtherCost_Result : AdapterResultGrid
+    public partial class PTPutMeterialOtherCost_Result : AdapterResultGrid
     {
         private PTPutMeterialOtherCost_Query presentation;
 

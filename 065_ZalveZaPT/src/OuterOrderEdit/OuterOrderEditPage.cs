@@ -19,7 +19,7 @@ using ZalveZa.IUI;
 
 namespace OuterOrderEdit
 {
-    internal class OuterOrderEditPage : PresentationEditPerm
+    internal partial class OuterOrderEditPage : PresentationEditPerm
     {
         private string editPageStatus;
         private PTOuterOrderDetail4Material_Field materialField;
@@ -141,7 +141,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
                 enDataProxyError rt;
                 DataView dvReturn_null;
                 DataSet dsReturn;
-                WSSynCaller.Execute_ByUIBase(0, 0, "", false, 2003300, parmTable_OP, 0, "", out dvReturn_null, out dsReturn, out nSPID, out rt, out sErrstr, out nRows);
+                WSSynCaller.Execute_ByUIBase(0, 0, "", false, 2003300, parmTable_OP, 0, "", ref dvReturn_null, ref dsReturn, ref nSPID, ref rt, ref sErrstr, ref nRows);
                 WinFunction.ParseDBReturn(nSPID, rt, sErrstr);
                 return;
             }
@@ -312,9 +312,9 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
             DataView dvReturn_null;
             DataSet dsReturn;
 
-            WSSynCaller.Execute_ByUIBase(0, 0, "", false, nCommandID, parmTable_OP, 0, "", out dvReturn_null, out dsReturn, out nSPID, out rt, out sErrstr, out nRows);
+            WSSynCaller.Execute_ByUIBase(0, 0, "", false, nCommandID, parmTable_OP, 0, "", ref dvReturn_null, ref dsReturn, ref nSPID, ref rt, ref sErrstr, ref nRows);
 
-            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, out sRetErrInfo, out nRes);
+            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, ref sRetErrInfo, ref nRes);
 
             if (nSPID != 0 || rt != enDataProxyError.None || sErrstr != "")
             {
@@ -359,9 +359,9 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
             DataView dvReturn_null;
             DataSet dsReturn;
 
-            WSSynCaller.Execute_ByUIBase(0, 0, "", false, nCommandID, parmTable_OP, 0, "", out dvReturn_null, out dsReturn, out nSPID, out rt, out sErrstr, out nRows);
+            WSSynCaller.Execute_ByUIBase(0, 0, "", false, nCommandID, parmTable_OP, 0, "", ref dvReturn_null, ref dsReturn, ref nSPID, ref rt, ref sErrstr, ref nRows);
 
-            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, out sRetErrInfo, out nRes);
+            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, ref sRetErrInfo, ref nRes);
 
             if (nSPID != 0 || rt != enDataProxyError.None || sErrstr != "")
             {
@@ -388,7 +388,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
                 sFilter = "ReOuterOrdeOutStockDetailID in (" + sDetailIDs + ")";
             }
 
-            DataView vResult = WSSynCaller.GetOnePage(false, 2003600, sFilter, out nRec, out iret, out sErrInfo);
+            DataView vResult = WSSynCaller.GetOnePage(false, 2003600, sFilter, ref nRec, ref iret, ref sErrInfo);
             WinFunction.ParseDBReturn(nRec, iret, sErrInfo);
             return vResult;
         }
@@ -409,7 +409,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
                 sFilter = "ReOuterOrdeOutStockDetailID in (" + sDetailIDs + ") and isnull(ItemAttrib4,'') in (" + sColorNames + ")";
             }
 
-            DataView vResult = WSSynCaller.GetOnePage(false, 2003600, sFilter, out nRec, out iret, out sErrInfo);
+            DataView vResult = WSSynCaller.GetOnePage(false, 2003600, sFilter, ref nRec, ref iret, ref sErrInfo);
             WinFunction.ParseDBReturn(nRec, iret, sErrInfo);
             return vResult;
         }
@@ -430,7 +430,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
                 sFilter = "NCodeItemID = " + sNCodeItemID;
             }
 
-            DataView vResult = WSSynCaller.GetOnePage(false, 30800, sFilter, out nRec, out iret, out sErrInfo);
+            DataView vResult = WSSynCaller.GetOnePage(false, 30800, sFilter, ref nRec, ref iret, ref sErrInfo);
             WinFunction.ParseDBReturn(nRec, iret, sErrInfo);
             return vResult;
         }
@@ -451,7 +451,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
                 sFilter = "OuterOrdeOutStockDetailID in (" + sDetailIDs + ")";
             }
 
-            DataView vResult = WSSynCaller.GetOnePage(false, 40200, sFilter, out nRec, out iret, out sErrInfo);
+            DataView vResult = WSSynCaller.GetOnePage(false, 40200, sFilter, ref nRec, ref iret, ref sErrInfo);
             WinFunction.ParseDBReturn(nRec, iret, sErrInfo);
             return vResult;
         }
@@ -467,9 +467,9 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
             DataView dvReturn_null;
             DataSet dsReturn;
 
-            WSSynCaller.Execute_ByUIBase(0, 0, "", false, nCommandID, parmTable, 0, "", out dvReturn_null, out dsReturn, out nSPID, out rt, out sErrstr, out nRows);
+            WSSynCaller.Execute_ByUIBase(0, 0, "", false, nCommandID, parmTable, 0, "", ref dvReturn_null, ref dsReturn, ref nSPID, ref rt, ref sErrstr, ref nRows);
 
-            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, out sRetErrInfo, out nRes);
+            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, ref sRetErrInfo, ref nRes);
 
             if (nSPID != 0 || rt != enDataProxyError.None || sErrstr != "")
             {
@@ -529,7 +529,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 select	ItemAttrib4
 from	dbo.PMApplicationDetial 
 where	ApplicationDetialID in( {0} )
-", vDetialID), "", out erecords, out iret, out errDetail, out nRows);
+", vDetialID), "", ref erecords, ref iret, ref errDetail, ref nRows);
 
             string vColorNames = "";
 
@@ -556,7 +556,7 @@ where	ApplicationDetialID in( {0} )
 select	NCodeItemID, NCodeName
 from	dbo.BDNCode 
 where	NCodeClassID = 1008 and  NCodeName in( {0} )
-", vColorNames), "", out erecords, out iret, out errDetail, out nRows);
+", vColorNames), "", ref erecords, ref iret, ref errDetail, ref nRows);
             WinFunction.ParseDBReturn(erecords, iret, errDetail);
 
             nCodeNames.Clear();

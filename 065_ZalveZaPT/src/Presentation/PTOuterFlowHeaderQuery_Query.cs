@@ -20,7 +20,7 @@ namespace ZalveZa.PT.Presentation
     /// <summary>
     /// 功能描述：穿条序时簿查询框架
     /// </summary>
-    public class PTOuterFlowHeaderQuery_Query : PresentationQueryPerm
+    public partial class PTOuterFlowHeaderQuery_Query : PresentationQueryPerm
     {
         /// <summary>
         /// This holds material prices keyed by material code and attributes, filled by

@@ -4,7 +4,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.PT.Presentation
 {
-    public class PTOuterOrderHeader4Material_Query : PresentationQueryPerm
+    public partial class PTOuterOrderHeader4Material_Query : PresentationQueryPerm
     {
         protected override void OnUICreateEdit(UICreateEditEventArgs args)
         {

@@ -7,7 +7,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.PT.Presentation
 {
-    public class PTOuterOrderHeaderGlue_Query : ZalveZa.Presentation.PresentationQuery
+    public partial class PTOuterOrderHeaderGlue_Query : ZalveZa.Presentation.PresentationQuery
     {
         protected override void OnUIShowEdit(UIShowEditEventArgs args)
         {

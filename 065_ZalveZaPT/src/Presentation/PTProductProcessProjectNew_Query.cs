@@ -12,7 +12,7 @@ using ZalveZa.PageCommon;
 using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 namespace ZalveZa.PT.Presentation
 {
-    public class PTProductProcessProjectNew_Query : PresentationQueryPerm
+    public partial class PTProductProcessProjectNew_Query : PresentationQueryPerm
     {
         /// <summary>
         /// Appended to every query, so only lines allowed to produce, with InStockStatus other than

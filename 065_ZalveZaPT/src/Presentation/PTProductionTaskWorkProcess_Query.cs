@@ -15,7 +15,7 @@ namespace ZalveZa.PT.Presentation
     /// <summary>
     ///Description:生产链_任务单生产跟踪。
     ///</summary>
-    public class PTProductionTaskWorkProcess_Query : PresentationQueryPerm
+    public partial class PTProductionTaskWorkProcess_Query : PresentationQueryPerm
     {
         private DataView workProcedureView;
         private PTProductionTaskWorkProcess_Result adapterResult;

@@ -16,7 +16,7 @@ namespace ZalveZa.SBBase.Adapter
     /// <summary>
     /// 征管单：征管业务人员授权
     /// </summary>
-    public class SBOperationDetail_Result : ItemAttribQueryPage_PermResult
+    public partial class SBOperationDetail_Result : ItemAttribQueryPage_PermResult
     {
         protected override void OnReadMultiInput(ReadMultiInputArgs args)
         {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Application = ZalveZa.AppShop.ERPBaseApp;
 using CYSAREX.Data.Contants;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.Adapter;
@@ -163,17 +162,17 @@ namespace ZalveZa.SBBase.Adapter
         /// <param name="aRow"></param>
         private void BindUserGroup(DataRow aRow)
         {
-            int intcount;
-            enDataProxyError aErrorCode;
-            string aResMsg;
+            int intcount = 0;
+            enDataProxyError aErrorCode = enDataProxyError.None;
+            string aResMsg = "";
             int userID = 0;
 
             if (aRow != null)
             {
                 userID = Convert.ToInt32(aRow["UserID"]);
             }
-            DataView dataview = WSSynCaller.GetOnePage(false, 1200, "", out intcount, out aErrorCode, out aResMsg);
-            DataView Grpdataview = WSSynCaller.GetOnePage(false, 1300, "UserID = " + userID, out intcount, out aErrorCode, out aResMsg);
+            DataView dataview = WSSynCaller.GetOnePage(false, 1200, "", ref intcount, ref aErrorCode, ref aResMsg);
+            DataView Grpdataview = WSSynCaller.GetOnePage(false, 1300, "UserID = " + userID, ref intcount, ref aErrorCode, ref aResMsg);
             WinFunction.ParseDBReturn(intcount, aErrorCode, aResMsg);
 
             string strCriteria = "";

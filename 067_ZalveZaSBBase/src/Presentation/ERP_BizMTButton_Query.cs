@@ -10,7 +10,7 @@ using System.Data.SqlClient;
 
 namespace ZalveZa.SBBase.Presentation
 {
-    public class ERP_BizMTButton_Query : ZalveZa.Presentation.PresentationQueryPerm
+    public partial class ERP_BizMTButton_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
         protected override void OnPerformQuery(ZalveZa.Presentation.PerformQueryEventArgs e)
         {

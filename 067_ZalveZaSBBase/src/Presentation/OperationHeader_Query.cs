@@ -12,7 +12,7 @@ using ZalveZa.Presentation;
 
 namespace ZalveZa.SBBase.Presentation
 {
-	public class OperationHeader_Query : PresentationQueryPerm
+	public partial class OperationHeader_Query : PresentationQueryPerm
 	{
 		/// <summary>
 		/// 自定义操作

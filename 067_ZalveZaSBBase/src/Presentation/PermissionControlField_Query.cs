@@ -6,7 +6,7 @@ namespace ZalveZa.SBBase.Presentation
      /// <summary>
      /// presentation类的Query代码文件
      /// </summary>
-    public class PermissionControlField_Query : ZalveZa.Presentation.PresentationQuery
+    public partial class PermissionControlField_Query : ZalveZa.Presentation.PresentationQuery
     {
 
         private ZalveZa.SBBase.Adapter.PermissionControlField_Result fieldResult;

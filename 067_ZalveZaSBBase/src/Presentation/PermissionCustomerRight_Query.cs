@@ -14,7 +14,7 @@ namespace ZalveZa.SBBase.Presentation
     /// Query for a region's item permissions: the saved rows are shown together with every item of
     /// the region that has none yet.
     /// </summary>
-    public class PermissionCustomerRight_Query : PresentationQuery
+    public partial class PermissionCustomerRight_Query : PresentationQuery
     {
         private long mlRegionNCodeID;
         private string mstrObjCode;

@@ -25,7 +25,7 @@ namespace ZalveZa.SBBase.Presentation
     /// 
     /// 刷新表格显示内容
     /// </summary>
-    public class PermissionQuery_Query : PresentationQuery
+    public partial class PermissionQuery_Query : PresentationQuery
     {
         private PermissionQuery_Result permOperateRst;
         private PermissionQuery_Button adapterButton;

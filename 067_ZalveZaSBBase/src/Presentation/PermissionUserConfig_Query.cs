@@ -11,7 +11,7 @@ namespace ZalveZa.SBBase.Presentation
     /// <summary>
     /// Adds the object code filter to the user's field criteria for the settings search.
     /// </summary>
-    public class PermissionUserConfig_Query : PresentationQuery
+    public partial class PermissionUserConfig_Query : PresentationQuery
     {
         private string mstrObjCode;
 

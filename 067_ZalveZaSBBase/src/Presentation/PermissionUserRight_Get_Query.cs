@@ -6,7 +6,7 @@ namespace ZalveZa.SBBase.Presentation
     /// <summary>
     /// Limits the user rights search to one user.
     /// </summary>
-    class PermissionUserRight_Get_Query : PresentationQuery
+    partial class PermissionUserRight_Get_Query : PresentationQuery
     {
         private string mstrUserID;
 

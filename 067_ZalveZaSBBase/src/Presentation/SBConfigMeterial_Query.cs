@@ -12,7 +12,7 @@ namespace ZalveZa.SBBase.Presentation
     /// <summary>
     /// 单板配置耗材权限表
     /// </summary>
-    public class SBConfigMeterial_Query : PresentationQuery
+    public partial class SBConfigMeterial_Query : PresentationQuery
     {
         #region 成员变量
 

@@ -12,7 +12,7 @@ namespace ZalveZa.SBBase.Presentation
     /// <summary>
     /// Operation detail search that shows nothing until a criteria string has been supplied.
     /// </summary>
-    public class SBOperationDetail_Query : PresentationQueryPerm
+    public partial class SBOperationDetail_Query : PresentationQueryPerm
     {
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {

@@ -13,7 +13,7 @@ using ZalveZa.IUI;
 namespace ZalveZa.SBBase.Presentation
 {
 	//用户管理查询界面
-	public class UserManage_Query : PresentationQuery
+	public partial class UserManage_Query : PresentationQuery
 	{
 		#region  ------------删除用户或用户组 打开用户编辑页面 打开用户组编辑页面事件------------
 
@@ -153,7 +153,7 @@ namespace ZalveZa.SBBase.Presentation
 
 				case "btnFieldAndData":
 					//验证当前用户是否有用户管理的权限
-					dvTable = WSSynCaller.DirectQuery("select\tu.UserID from dbo.SBUser u left outer join dbo.SBUserRelation ur on\tu.UserID = ur.UserID left outer join dbo.SBUserGroup ug on ur.UserGroupID = ug.UserGroupID where LoginName = '" + (Settings.LoginName ?? "").Replace("'", "''") + "' and ( ug.IsAdminGroup <> 0\tor u.HaveUserManagePermission <> 0 )", "", out intSessionID, out enErrReturn, out strMessage, out intRows);
+					dvTable = WSSynCaller.DirectQuery("select\tu.UserID from dbo.SBUser u left outer join dbo.SBUserRelation ur on\tu.UserID = ur.UserID left outer join dbo.SBUserGroup ug on ur.UserGroupID = ug.UserGroupID where LoginName = '" + (Settings.LoginName ?? "").Replace("'", "''") + "' and ( ug.IsAdminGroup <> 0\tor u.HaveUserManagePermission <> 0 )", "", ref intSessionID, ref enErrReturn, ref strMessage, ref intRows);
 
 					WinFunction.ParseDBReturn(intSessionID, enErrReturn, strMessage, intRows);
 
@@ -182,7 +182,7 @@ namespace ZalveZa.SBBase.Presentation
 					//选择用户组或当前用户时,验证当前用户是否有浏览其他用户权限的权限
 					if (this.SelectedObject == "UserGroup" || this.SelectedObjectName == Settings.LoginName)
 					{
-						dvTable = WSSynCaller.DirectQuery("select\tu.UserID from dbo.SBUser u left outer join dbo.SBUserRelation ur on\tu.UserID = ur.UserID left outer join dbo.SBUserGroup ug on ur.UserGroupID = ug.UserGroupID where LoginName = '" + (Settings.LoginName ?? "").Replace("'", "''") + "' and ( ug.IsAdminGroup <> 0\tor u.BrowseOtherUserPermission <> 0 )", "", out intSessionID, out enErrReturn, out strMessage, out intRows);
+						dvTable = WSSynCaller.DirectQuery("select\tu.UserID from dbo.SBUser u left outer join dbo.SBUserRelation ur on\tu.UserID = ur.UserID left outer join dbo.SBUserGroup ug on ur.UserGroupID = ug.UserGroupID where LoginName = '" + (Settings.LoginName ?? "").Replace("'", "''") + "' and ( ug.IsAdminGroup <> 0\tor u.BrowseOtherUserPermission <> 0 )", "", ref intSessionID, ref enErrReturn, ref strMessage, ref intRows);
 
 						WinFunction.ParseDBReturn(intSessionID, enErrReturn, strMessage, intRows);
 
@@ -193,7 +193,7 @@ namespace ZalveZa.SBBase.Presentation
 					if (this.SelectedObject == "User")
 					{
 						//验证是否为系统管理员组用户
-						dvTable = WSSynCaller.DirectQuery("select UserRelationID from dbo.SBUserRelation r inner join dbo.SBUserGroup g on r.UserGroupID = g.UserGroupID where r.UserID = " + this.SelectedObjectID + " and g.IsAdminGroup <> 0", "", out intSessionID, out enErrReturn, out strMessage, out intRows);
+						dvTable = WSSynCaller.DirectQuery("select UserRelationID from dbo.SBUserRelation r inner join dbo.SBUserGroup g on r.UserGroupID = g.UserGroupID where r.UserID = " + this.SelectedObjectID + " and g.IsAdminGroup <> 0", "", ref intSessionID, ref enErrReturn, ref strMessage, ref intRows);
 
 						WinFunction.ParseDBReturn(intSessionID, enErrReturn, strMessage, intRows);
 
@@ -205,7 +205,7 @@ namespace ZalveZa.SBBase.Presentation
 					else if (this.SelectedObject == "UserGroup")
 					{
 						//验证是否为系统预设管理员权限组
-						dvTable = WSSynCaller.DirectQuery("select UserGroupID from dbo.SBUserGroup where UserGroupID = " + this.SelectedObjectID + " and IsAdminGroup <> 0", "", out intSessionID, out enErrReturn, out strMessage, out intRows);
+						dvTable = WSSynCaller.DirectQuery("select UserGroupID from dbo.SBUserGroup where UserGroupID = " + this.SelectedObjectID + " and IsAdminGroup <> 0", "", ref intSessionID, ref enErrReturn, ref strMessage, ref intRows);
 
 						WinFunction.ParseDBReturn(intSessionID, enErrReturn, strMessage, intRows);
 
@@ -404,7 +404,7 @@ namespace ZalveZa.SBBase.Presentation
 					intActionID = 1002;
 				}
 
-				WSSynCaller.Execute(intActionID, dt, "", out dvOut, out dsRet, out intSessonID, out enErr, out strMsg, out intRows);
+				WSSynCaller.Execute(intActionID, dt, "", ref dvOut, ref dsRet, ref intSessonID, ref enErr, ref strMsg, ref intRows);
 
 				// The return status is checked after the call, and any failure surfaces through
 				// the catch below.

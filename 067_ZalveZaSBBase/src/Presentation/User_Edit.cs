@@ -8,7 +8,7 @@ namespace ZalveZa.SBBase.Presentation
 	/// Operator edit page; lazily binds its field adapter and handles the password change, copy and
 	/// staff-record link actions.
 	/// </summary>
-	public class User_Edit : ZalveZa.Presentation.PresentationEdit
+	public partial class User_Edit : ZalveZa.Presentation.PresentationEdit
 	{
 		
 		ZalveZa.SBBase.Adapter.User_Field User_Field1;
@@ -30,9 +30,9 @@ namespace ZalveZa.SBBase.Presentation
 		protected override void CustomAction(string strAction)
 		{// 调用自定义方法
 			
-			int intErrMsgID;
-			CYSAREX.Data.Contants.enDataProxyError enErrProxy;
-			string strErrMsg;
+			int intErrMsgID = 0;
+			CYSAREX.Data.Contants.enDataProxyError enErrProxy = CYSAREX.Data.Contants.enDataProxyError.None;
+			string strErrMsg = "";
 			
 			// AdapterField is cast once on the first action; a non-User_Field adapter leaves this
 			// null.
@@ -70,7 +70,7 @@ namespace ZalveZa.SBBase.Presentation
 				}
 				
 				dvEmployee = ZalveZa.Data.WSSynCaller.GetOnePage(false, 32500, 
-					strFilter, out intErrMsgID, out enErrProxy, out strErrMsg);
+					strFilter, ref intErrMsgID, ref enErrProxy, ref strErrMsg);
 				ZalveZa.Helper.WinFunction.ParseDBReturn(intErrMsgID, enErrProxy, strErrMsg);
 				
 				// Without a matching staff row there is nothing to open, so the base action is
@@ -103,12 +103,12 @@ namespace ZalveZa.SBBase.Presentation
 					
 					int intErrorMsgID = 1101;
 					int nDialogResult = 0;
-					System.Data.DataView dvDataSave;
-					System.Data.DataSet dsSave;
+					System.Data.DataView dvDataSave = null;
+					System.Data.DataSet dsSave = null;
 					
 					ZalveZa.Data.WSSynCaller.Execute(intErrorMsgID, dtIn, "",
-						out dvDataSave, out dsSave, out intErrMsgID,
-						out enErrProxy, out strErrMsg, out nDialogResult);
+						ref dvDataSave, ref dsSave, ref intErrMsgID,
+						ref enErrProxy, ref strErrMsg, ref nDialogResult);
 					ZalveZa.Helper.WinFunction.ParseDBReturn(intErrMsgID, enErrProxy, strErrMsg);
 					
 					// The returned id replaces the field only when nonzero, so a failed save keeps

@@ -20,7 +20,7 @@ namespace Grids.OuterOrderDetail
     /// 外发订单出库查询
     /// 按有色坯料出库创建外发成品出库明细
     /// </summary>
-    internal class OuterOrderDetailGrid : ZalveZa.Adapter.AdapterResultGrid
+    internal partial class OuterOrderDetailGrid : ZalveZa.Adapter.AdapterResultGrid
     {
         #region - Extensions 公共扩展方法区 -
         private Dictionary<long, string> CustomColorNCodeNames = new Dictionary<long, string>();

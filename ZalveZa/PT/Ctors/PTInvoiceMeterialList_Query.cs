@@ -1,0 +1,11 @@
+// PTInvoiceMeterialList_Query's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Presentation
+{
+    partial class PTInvoiceMeterialList_Query
+    {
+        public PTInvoiceMeterialList_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// PTInvoiceMeterialList_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTInvoiceMeterialList_Result
+    {
+        public PTInvoiceMeterialList_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

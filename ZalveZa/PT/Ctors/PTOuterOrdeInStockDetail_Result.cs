@@ -1,0 +1,11 @@
+// PTOuterOrdeInStockDetail_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTOuterOrdeInStockDetail_Result
+    {
+        public PTOuterOrdeInStockDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

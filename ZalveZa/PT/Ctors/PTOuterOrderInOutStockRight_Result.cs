@@ -1,0 +1,11 @@
+// PTOuterOrderInOutStockRight_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTOuterOrderInOutStockRight_Result
+    {
+        public PTOuterOrderInOutStockRight_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// PTOuterOrderInOutStock_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTOuterOrderInOutStock_Result
+    {
+        public PTOuterOrderInOutStock_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// PTProductProcessProjectNew_Criteria's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTProductProcessProjectNew_Criteria
+    {
+        public PTProductProcessProjectNew_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// PTProductProcessProjectNew_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTProductProcessProjectNew_Result
+    {
+        public PTProductProcessProjectNew_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

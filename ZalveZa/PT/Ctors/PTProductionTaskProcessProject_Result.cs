@@ -1,0 +1,11 @@
+// PTProductionTaskProcessProject_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTProductionTaskProcessProject_Result
+    {
+        public PTProductionTaskProcessProject_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// PTProductionTaskWorkProcess_Criteria's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTProductionTaskWorkProcess_Criteria
+    {
+        public PTProductionTaskWorkProcess_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+    }
+}

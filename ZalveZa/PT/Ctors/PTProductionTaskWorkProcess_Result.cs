@@ -1,0 +1,11 @@
+// PTProductionTaskWorkProcess_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTProductionTaskWorkProcess_Result
+    {
+        public PTProductionTaskWorkProcess_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

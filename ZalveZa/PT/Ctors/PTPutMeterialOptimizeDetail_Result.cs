@@ -1,0 +1,11 @@
+// PTPutMeterialOptimizeDetail_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTPutMeterialOptimizeDetail_Result
+    {
+        public PTPutMeterialOptimizeDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

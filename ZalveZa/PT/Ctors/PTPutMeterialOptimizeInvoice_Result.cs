@@ -1,0 +1,11 @@
+// PTPutMeterialOptimizeInvoice_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTPutMeterialOptimizeInvoice_Result
+    {
+        public PTPutMeterialOptimizeInvoice_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

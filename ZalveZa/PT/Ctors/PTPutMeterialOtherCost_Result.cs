@@ -1,0 +1,11 @@
+// PTPutMeterialOtherCost_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Adapter
+{
+    partial class PTPutMeterialOtherCost_Result
+    {
+        public PTPutMeterialOtherCost_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

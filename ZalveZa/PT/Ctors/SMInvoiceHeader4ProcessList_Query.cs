@@ -1,0 +1,11 @@
+// SMInvoiceHeader4ProcessList_Query's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.PT.Presentation
+{
+    partial class SMInvoiceHeader4ProcessList_Query
+    {
+        public SMInvoiceHeader4ProcessList_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// CustomerAllPermission_Query's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.SBBase.Presentation
+{
+    partial class CustomerAllPermission_Query
+    {
+        public CustomerAllPermission_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+}

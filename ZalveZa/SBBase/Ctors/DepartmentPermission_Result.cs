@@ -1,0 +1,11 @@
+// DepartmentPermission_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.SBBase.Adapter
+{
+    partial class DepartmentPermission_Result
+    {
+        public DepartmentPermission_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// PermissionData_Query's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.SBBase.Presentation
+{
+    partial class PermissionData_Query
+    {
+        public PermissionData_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+}

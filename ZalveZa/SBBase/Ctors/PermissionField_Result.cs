@@ -1,0 +1,11 @@
+// PermissionField_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.SBBase.Adapter
+{
+    partial class PermissionField_Result
+    {
+        public PermissionField_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

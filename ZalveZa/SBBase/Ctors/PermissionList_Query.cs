@@ -1,0 +1,11 @@
+// PermissionList_Query's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.SBBase.Presentation
+{
+    partial class PermissionList_Query
+    {
+        public PermissionList_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// PermissionList_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.SBBase.Adapter
+{
+    partial class PermissionList_Result
+    {
+        public PermissionList_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

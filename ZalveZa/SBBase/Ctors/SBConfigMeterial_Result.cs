@@ -1,0 +1,11 @@
+// SBConfigMeterial_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.SBBase.Adapter
+{
+    partial class SBConfigMeterial_Result
+    {
+        public SBConfigMeterial_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

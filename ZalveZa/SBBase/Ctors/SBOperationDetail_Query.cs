@@ -1,0 +1,11 @@
+// SBOperationDetail_Query's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.SBBase.Presentation
+{
+    partial class SBOperationDetail_Query
+    {
+        public SBOperationDetail_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// SBOperationDetail_Result's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.SBBase.Adapter
+{
+    partial class SBOperationDetail_Result
+    {
+        public SBOperationDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

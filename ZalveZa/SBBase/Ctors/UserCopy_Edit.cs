@@ -1,0 +1,11 @@
+// UserCopy_Edit's constructor, lost with its designer piece: the form the framework creates it in.
+namespace ZalveZa.SBBase.Presentation
+{
+    partial class UserCopy_Edit
+    {
+        public UserCopy_Edit(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+}
