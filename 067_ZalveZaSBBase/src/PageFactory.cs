@@ -47,9 +47,11 @@ namespace ZalveZa.SBBase
                 case 223:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionControlField((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 224:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionField((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 225:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionControlData((StringDict)GetPageParams(e)));
                     return;

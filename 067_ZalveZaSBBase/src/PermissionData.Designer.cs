@@ -76,7 +76,7 @@ namespace ZalveZa.SBBase
         [System.Diagnostics.DebuggerStepThrough]
         private PermissionData_Query GetCustomQuery()
         {
-            return Activator.CreateInstance(this.PresentationQueryType, new object[] { this.pageContext, this.Controls }) as PermissionData_Query;
+            return Activator.CreateInstance(this.PresentationQueryType, new object[] { this.PageParms, this.Controls }) as PermissionData_Query;
         }
 
         protected override System.Type AdapterResultType

@@ -7,11 +7,8 @@ using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.SBBase.Presentation;
 using ZalveZa.Presentation;
-using ZalveZa.App;
 using ZalveZa.BaseType;
-using ZalveZa.Message;
 using ZalveZa.PageCommon;
-using ZalveZa.PageCommon.Message;
 using CYSAREX.SBBase.Contants;
 using ZalveZa.SBBase.Adapter;
 
@@ -47,7 +44,7 @@ namespace ZalveZa.SBBase
         [System.Diagnostics.DebuggerStepThrough]
         private PermissionField_Query GetCustomQuery()
         {
-            return Activator.CreateInstance(this.PresentationQueryType, new object[] { this.pageContext, this.Controls }) as PermissionField_Query;
+            return Activator.CreateInstance(this.PresentationQueryType, new object[] { this.PageParms, this.Controls }) as PermissionField_Query;
         }
 
         protected override System.Type AdapterResultType

@@ -7,11 +7,8 @@ using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.SBBase.Presentation;
 using ZalveZa.Presentation;
-using ZalveZa.App;
 using ZalveZa.BaseType;
-using ZalveZa.Message;
 using ZalveZa.PageCommon;
-using ZalveZa.PageCommon.Message;
 using CYSAREX.SBBase.Contants;
 using ZalveZa.SBBase.Adapter;
 namespace ZalveZa.SBBase

@@ -11,10 +11,8 @@ namespace ZalveZa.SBBase.Presentation
 
         private ZalveZa.SBBase.Adapter.PermissionControlField_Result fieldResult;
         private Int32 userGroupID;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal Int32 UserGroupID { get => userGroupID; set => userGroupID = System.Convert.ToInt32(value); }
         private Int32 userID;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal Int32 UserID { get => userID; set => userID = System.Convert.ToInt32(value); }
 
 
