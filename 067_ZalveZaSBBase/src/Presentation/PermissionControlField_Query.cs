@@ -6,15 +6,13 @@ namespace ZalveZa.SBBase.Presentation
      /// <summary>
      /// presentation类的Query代码文件
      /// </summary>
-    public class PermissionControlField_Query : ZalveZa.Presentation.PresentationQuery
+    public partial class PermissionControlField_Query : ZalveZa.Presentation.PresentationQuery
     {
 
         private ZalveZa.SBBase.Adapter.PermissionControlField_Result fieldResult;
         private Int32 userGroupID;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal Int32 UserGroupID { get => userGroupID; set => userGroupID = System.Convert.ToInt32(value); }
         private Int32 userID;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal Int32 UserID { get => userID; set => userID = System.Convert.ToInt32(value); }
 
 
