@@ -133,26 +133,28 @@ namespace ZalveZa.BD
                 case 31028:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.BDPTRoute_q(GetPageParams(e)));
                     return;
+#endif
                 case 31029:
                     SetPageResult(e, new ZalveZa.BD.BDItemLocation_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31030:
                     SetPageResult(e, new ZalveZa.BD.BDReportType_d());
                     return;
                 case 31032:
                     SetPageResult(e, new ZalveZa.BD.SLDoorGlass.DoorGlassMainForm(GetPageParams(e)));
                     return;
+#endif
                 case 31033:
                     SetPageResult(e, new ZalveZa.BD.BDOutStockDriver_q(GetPageParams(e)));
                     return;
-#endif
                 case 31034:
                     SetPageResult(e, new ZalveZa.BD.SBSysLog_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31035:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.PTWorkProcedure_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31036:
                     SetPageResult(e, new ZalveZa.BD.MMItemColorDoorNum_q(GetPageParams(e)));
                     return;

@@ -10,7 +10,7 @@ using AdapterType = ZalveZa.BD.Adapter.PTWorkProcedure_Result;
 
 namespace ZalveZa.BD.PTRoute
 {
-    public class PTWorkProcedure_q : UIQueryPerm
+    public partial class PTWorkProcedure_q : UIQueryPerm
     {
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.GroupBox groupBox2;
