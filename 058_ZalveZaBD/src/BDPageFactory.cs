@@ -199,19 +199,21 @@ namespace ZalveZa.BD
                 case 31048:
                     SetPageResult(e, new ZalveZa.BD.BDWebOrderForbidItem());
                     return;
-#if BD_PAGES_PENDING
                 case 31049:
                     SetPageResult(e, new ZalveZa.BD.BDMeterialSeriesReturn(GetPageParams(e)));
                     return;
                 case 31050:
                     SetPageResult(e, new ZalveZa.BD.BDMMItenBaseAllReturn(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31051:
                     SetPageResult(e, new ZalveZa.BD.SOLRELIAWeixinBuy.WeixinBuyRegist(GetPageParams(e)));
                     return;
+#endif
                 case 31052:
                     SetPageResult(e, new ZalveZa.BD.BDWarehouseInfoReturn(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31053:
                     SetPageResult(e, new ZalveZa.BD.SOLRELIAWeixinBuy.WeixinTryFunction(GetPageParams(e)));
                     return;

@@ -59,7 +59,7 @@ namespace ZalveZa.BD.Adapter
                 {
                     whereCauseOpenDirectByIn = "NCodeClassID in (2061,2067,2068)";
                 }
-                (sender as TSEditor).DataSource.RowFilter = whereCauseOpenDirectByIn;
+                ((System.Data.DataView)(sender as TSEditor).DataSource).RowFilter = whereCauseOpenDirectByIn;
             }
             catch (Exception e2)
             {
@@ -92,7 +92,7 @@ namespace ZalveZa.BD.Adapter
                 {
                     whereCauseItemType = "ItemType in (1,2,3)";
                 }
-                (sender as TSEditor).DataSource.RowFilter = whereCauseItemType;
+                ((System.Data.DataView)(sender as TSEditor).DataSource).RowFilter = whereCauseItemType;
             }
             catch (Exception e2)
             {
