@@ -154,10 +154,10 @@ namespace ZalveZa.BD
                 case 31035:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.PTWorkProcedure_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31036:
                     SetPageResult(e, new ZalveZa.BD.MMItemColorDoorNum_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31037:
                     SetPageResult(e, new ZalveZa.BD.MMItemMaterialIn_q(GetPageParams(e)));
                     return;

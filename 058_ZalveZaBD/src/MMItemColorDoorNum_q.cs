@@ -32,12 +32,12 @@ namespace ZalveZa.BD
         {
             base.OnLoad(e);
 
-            this.Controls.Add(((ZalveZa.UIBase.UIQuery)this).pnlButton);
+            this.Controls.Add(this.pnlButton);
             this.Controls.Add(this.panel1);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel1.BringToFront();
 
-            ((ZalveZa.UIBase.UIQuery)this).grdMain.BringToFront();
+            this.grdMain.BringToFront();
         }
 
         protected override void Dispose(bool disposing)
@@ -55,7 +55,7 @@ namespace ZalveZa.BD
 
         private void ValueChangedByEdit_txtNCode(object sender, EventArgs e)
         {
-            object o = ((ZalveZa.UIBase.UIQuery)this).grdMain.DataSource;
+            object o = this.grdMain.DataSource;
             string strMN = EscapeLikeValue(txtNCode.Value4DB.ToString());
             string strItemNCode = EscapeLikeValue(txtItemNCode.Value4DB.ToString());
 
@@ -64,7 +64,7 @@ namespace ZalveZa.BD
 
         private void txtItemNCode_ValueChangedByEdit(object sender, EventArgs e)
         {
-            object o = ((ZalveZa.UIBase.UIQuery)this).grdMain.DataSource;
+            object o = this.grdMain.DataSource;
             string strMN = EscapeLikeValue(txtNCode.Value4DB.ToString());
             string strItemNCode = EscapeLikeValue(txtItemNCode.Value4DB.ToString());
 
@@ -110,7 +110,7 @@ namespace ZalveZa.BD
             // 
             // pnlButton
             // 
-            ((ZalveZa.UIBase.UIQuery)this).pnlButton.Size = new System.Drawing.Size(385, 40);
+            this.pnlButton.Size = new System.Drawing.Size(385, 40);
             // 
             // panel1
             // 

@@ -21,6 +21,7 @@ namespace ZalveZa.Enums
         ByID,
         Default3,
         None,
-        Default = DefaultStyle
+        Default = DefaultStyle,
+        Code = None + 1
     }
 }
