@@ -7,7 +7,7 @@ namespace ZalveZa.BD
     /// <summary>
     /// 产品配色门幅表-查询UI
     /// </summary>
-    public class MMItemColorDoorNum_q : ZalveZa.UIBase_Perm.UIQueryPerm
+    public partial class MMItemColorDoorNum_q : ZalveZa.UIBase_Perm.UIQueryPerm
     {
         private System.ComponentModel.IContainer components = null;
 
