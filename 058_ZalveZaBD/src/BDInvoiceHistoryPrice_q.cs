@@ -8,7 +8,7 @@ using ZalveZa.Helper;
 
 namespace ZalveZa.BD
 {
-    public class BDInvoiceHistoryPrice_q : ZalveZa.UIBase_Perm.UIQueryPerm
+    public partial class BDInvoiceHistoryPrice_q : ZalveZa.UIBase_Perm.UIQueryPerm
     {
         #region 行列数据定义
         private System.ComponentModel.IContainer components = null;

@@ -101,9 +101,11 @@ namespace ZalveZa.BD
                 case 31020:
                     SetPageResult(e, new ZalveZa.BD.SMSSend(GetPageParams(e)));
                     return;
+#endif
                 case 31021:
                     SetPageResult(e, new ZalveZa.BD.BDInvoiceHistoryPrice_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31022:
                     // This page and a few others below take no parameters, so PageParams is
                     // neither read nor cast for these numbers.

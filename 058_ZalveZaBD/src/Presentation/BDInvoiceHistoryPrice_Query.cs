@@ -29,7 +29,7 @@ namespace ZalveZa.BD.Presentation
         /// <summary>
         ///   参数ID与参数名称
         /// </summary>
-        private Dictionary<long, string> mdictParmName;
+        internal Dictionary<long, string> mdictParmName;
 
         /// <summary>
         ///   需要查看的参数
@@ -39,7 +39,7 @@ namespace ZalveZa.BD.Presentation
         /// <summary>
         ///   参数ID与参数信息
         /// </summary>
-        private Dictionary<long, DataRow> mdictParmInfo = new Dictionary<long, DataRow>();
+        internal Dictionary<long, DataRow> mdictParmInfo = new Dictionary<long, DataRow>();
 
         /// <summary>
         ///   执行查询前事件
