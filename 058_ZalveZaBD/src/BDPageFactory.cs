@@ -101,9 +101,11 @@ namespace ZalveZa.BD
                 case 31020:
                     SetPageResult(e, new ZalveZa.BD.SMSSend(GetPageParams(e)));
                     return;
+#endif
                 case 31021:
                     SetPageResult(e, new ZalveZa.BD.BDInvoiceHistoryPrice_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31022:
                     // This page and a few others below take no parameters, so PageParams is
                     // neither read nor cast for these numbers.
@@ -133,29 +135,31 @@ namespace ZalveZa.BD
                 case 31028:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.BDPTRoute_q(GetPageParams(e)));
                     return;
+#endif
                 case 31029:
                     SetPageResult(e, new ZalveZa.BD.BDItemLocation_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31030:
                     SetPageResult(e, new ZalveZa.BD.BDReportType_d());
                     return;
                 case 31032:
                     SetPageResult(e, new ZalveZa.BD.SLDoorGlass.DoorGlassMainForm(GetPageParams(e)));
                     return;
+#endif
                 case 31033:
                     SetPageResult(e, new ZalveZa.BD.BDOutStockDriver_q(GetPageParams(e)));
                     return;
-#endif
                 case 31034:
                     SetPageResult(e, new ZalveZa.BD.SBSysLog_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31035:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.PTWorkProcedure_q(GetPageParams(e)));
                     return;
                 case 31036:
                     SetPageResult(e, new ZalveZa.BD.MMItemColorDoorNum_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31037:
                     SetPageResult(e, new ZalveZa.BD.MMItemMaterialIn_q(GetPageParams(e)));
                     return;
@@ -197,19 +201,21 @@ namespace ZalveZa.BD
                 case 31048:
                     SetPageResult(e, new ZalveZa.BD.BDWebOrderForbidItem());
                     return;
-#if BD_PAGES_PENDING
                 case 31049:
                     SetPageResult(e, new ZalveZa.BD.BDMeterialSeriesReturn(GetPageParams(e)));
                     return;
                 case 31050:
                     SetPageResult(e, new ZalveZa.BD.BDMMItenBaseAllReturn(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31051:
                     SetPageResult(e, new ZalveZa.BD.SOLRELIAWeixinBuy.WeixinBuyRegist(GetPageParams(e)));
                     return;
+#endif
                 case 31052:
                     SetPageResult(e, new ZalveZa.BD.BDWarehouseInfoReturn(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31053:
                     SetPageResult(e, new ZalveZa.BD.SOLRELIAWeixinBuy.WeixinTryFunction(GetPageParams(e)));
                     return;

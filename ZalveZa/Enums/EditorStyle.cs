@@ -22,6 +22,7 @@ namespace ZalveZa.Enums
         Default3,
         None,
         Default = DefaultStyle,
-        ejFind = None + 1
+        ejFind = None + 1,
+        Code = None + 2
     }
 }
