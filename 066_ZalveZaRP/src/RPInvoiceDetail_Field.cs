@@ -14,6 +14,11 @@ namespace ZalveZa.RP
 
         public class RPInvoiceDetail_Field : ZalveZa.PageCommon.Adapter.BillCodingPage_Field
         {
+            public RPInvoiceDetail_Field(System.Windows.Forms.Panel panel)
+                : base(panel)
+            {
+            }
+
             #region 属性
 
             /// <summary>

@@ -18,6 +18,11 @@ namespace ItemPropertyColor
     /// </summary>
     internal class ItemPropertyColorGrid : AdapterResultGrid
     {
+        public ItemPropertyColorGrid(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         #region 界面控制
 
         protected override void OnGridColumnBuilt()

@@ -17,6 +17,11 @@ using ZalveZa.Data;
 
 internal partial class ChartResultGrid : AdapterResultGrid
 {
+    public ChartResultGrid(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+        : base(dataGrid)
+    {
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void OnChangeStatusByParent(ChangeStatusByParentEventArgs e)
     {

@@ -22,6 +22,11 @@ namespace SalesGridPages
 {
     partial class SalesAmountGridPage : ZalveZa.PageCommon.Adapter.ItemWithAttributePage_Result
     {
+        public SalesAmountGridPage(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         #region 界面事件
         protected override void OnChangeStatusByParent(ChangeStatusByParentEventArgs e)
         {

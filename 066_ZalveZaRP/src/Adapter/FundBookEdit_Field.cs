@@ -17,6 +17,11 @@ namespace ZalveZa.RP.Adapter
     /// </summary>
     public partial class FundBookEdit_Field : AdapterFieldPanel
     {
+        public FundBookEdit_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         // Lost editor fields, declared from their use (OnEditorCreated fills them from GetEditor).
         private TSEditor FiscalYearID, FiscalPeriodID, BookDate, DigestContent, DebitAmount, CreditAmount, BalanceAmount,
             txtBaseDebitAmount, BaseCreditAmount, BaseBalanceAmount;

@@ -16,6 +16,11 @@ namespace ZalveZa.RP.Adapter
     /// </summary>
     public partial class PaymentDetail_Field : BillCodingPage_Field
     {
+        public PaymentDetail_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         // Lost editor fields, declared from their use (OnEditorCreated below fills them from GetEditor).
         private ITSEditor txtPaymentNo, txtPaymentType,
             txtPaymentAmount, txtSupplierNCodeID, txtCurrencyID, txtExchangeRate, txtConvertMode, txtIsNatural,

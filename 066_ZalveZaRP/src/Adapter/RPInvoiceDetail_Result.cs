@@ -16,6 +16,11 @@ namespace ZalveZa.RP.Adapter
     /// </summary>
     public partial class RPInvoiceDetail_Result:ZalveZa.PageCommon.Adapter.ItemAttribQueryPage_Result
     {
+        public RPInvoiceDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridSetDataSource(System.Data.DataView dvResult, int iToPageIndex, int iPageTotalCount, System.Collections.Generic.List<System.Data.DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);

@@ -22,6 +22,11 @@ namespace ZalveZa.RP.Adapter
     /// </summary>
     public class RPOtherReceiveHeader_Field : BillCodingPage_Field
     {
+        public RPOtherReceiveHeader_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         private ITSEditor refStockBillNo;
         private ITSEditor customerNcodeID;
         private ITSEditor refStockBillType;

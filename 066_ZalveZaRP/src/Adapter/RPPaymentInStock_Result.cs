@@ -12,6 +12,11 @@ namespace ZalveZa.RP.Adapter
 
     public class RPPaymentInStock_Result : AdapterResultGrid
     {
+        public RPPaymentInStock_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         public event AfterDataGridViewCellsSelectionHandler AfterDataGridViewCellsSelection;
 
         public bool CanOperate { get; set; }

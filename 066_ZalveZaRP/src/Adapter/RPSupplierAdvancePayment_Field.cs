@@ -11,6 +11,11 @@ namespace ZalveZa.RP.Adapter
 {
     public class RPSupplierAdvancePayment_Field : AdapterFieldPanel
     {
+        public RPSupplierAdvancePayment_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         private TSEditor accountEditor;
 
         protected override void OnReadFieldsValue(ReadFieldsValueEventArgs e)

@@ -11,6 +11,11 @@ namespace Editors
 {
     internal partial class OtherPaymentEdit : PresentationEdit
     {
+        public OtherPaymentEdit(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnChangeBillStatus(ChangeBillStatusEventArgs e)
         {
             base.OnChangeBillStatus(e);

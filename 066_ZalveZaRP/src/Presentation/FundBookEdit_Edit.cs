@@ -13,6 +13,11 @@ namespace ZalveZa.RP.Presentation
 {
     public class FundBookEdit_Edit : PresentationEditPerm
     {
+        public FundBookEdit_Edit(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// Picks the edit page status from the record's ApproveStatus column; a null record leaves
         /// the status unchanged.

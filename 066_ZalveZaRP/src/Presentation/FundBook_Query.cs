@@ -13,6 +13,11 @@ namespace ZalveZa.RP.Presentation
 {
     public class FundBook_Query : PresentationQueryPerm
     {
+        public FundBook_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         
         /// <summary>
         /// Fills the page parameters for a new fund book entry before the base class creates the

@@ -16,6 +16,11 @@ namespace ZalveZa.RP.Presentation
 {
     public class PaymentDetail_Bill : PresentationEditPerm
     {
+        public PaymentDetail_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private ZalveZa.RP.Adapter.PaymentDetail_Field paymentField;
         private ZalveZa.RP.Adapter.PaymentDetail_Result paymentResult;
         private DataView dwAPPBills;

@@ -8,6 +8,11 @@ namespace ZalveZa.RP.Presentation
 {
     public class RPInvoiceDetail_Bill : ZalveZa.Presentation.PresentationEdit
     {
+        public RPInvoiceDetail_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 设置页面标题时触发
         /// </summary>

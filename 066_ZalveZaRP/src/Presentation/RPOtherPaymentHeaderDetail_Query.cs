@@ -17,6 +17,11 @@ namespace ZalveZa.RP.Presentation
     /// </summary>
     public class RPOtherPaymentHeaderDetail_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
+        public RPOtherPaymentHeaderDetail_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private ResultGridHelper adapter;
 
         protected override void CustomAction(string strAction)

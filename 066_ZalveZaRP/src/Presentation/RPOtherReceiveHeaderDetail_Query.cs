@@ -16,6 +16,11 @@ namespace ZalveZa.RP.Presentation
     /// </summary>
     public class RPOtherReceiveHeaderDetail_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
+        public RPOtherReceiveHeaderDetail_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void CustomAction(string strAction)
         {
             base.CustomAction(strAction);

@@ -19,6 +19,11 @@ namespace ZalveZa.RP.Presentation
 {
     public class RPOtherReceiveHeader_Bill : PresentationEdit
     {
+        public RPOtherReceiveHeader_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private RPOtherReceiveHeader_Field receiveHeaderField;
 
         private DataTable detailTable;

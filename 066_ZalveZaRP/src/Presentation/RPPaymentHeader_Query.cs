@@ -4,6 +4,11 @@ namespace ZalveZa.RP.Presentation
 {
     public class RPPaymentHeader_Query:ZalveZa.Presentation.PresentationQueryPerm
     {
+        public RPPaymentHeader_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         #region PresentationQueryPerm 成员
 
         protected override void OnPerformQuery(ZalveZa.Presentation.PerformQueryEventArgs e)

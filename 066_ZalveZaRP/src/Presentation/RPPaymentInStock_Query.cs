@@ -19,6 +19,11 @@ namespace ZalveZa.RP.Presentation
     /// </summary>
     public class RPPaymentInStock_Query : ZalveZa.Presentation.PresentationQueryPerm
     {
+        public RPPaymentInStock_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         #region 字段
 
         private string customCriteria;//自定义查询条件

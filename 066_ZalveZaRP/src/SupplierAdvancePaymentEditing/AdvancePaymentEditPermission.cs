@@ -13,6 +13,11 @@ namespace SupplierAdvancePaymentEditing
     /// </summary>
     internal class AdvancePaymentEditPermission : ZalveZa.Presentation.PresentationEditPerm
     {
+        public AdvancePaymentEditPermission(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private RPSupplierAdvancePayment_Field advancePaymentField;
 
         protected override void OnChangeBillStatus(ChangeBillStatusEventArgs e)

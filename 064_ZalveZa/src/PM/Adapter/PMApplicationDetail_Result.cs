@@ -13,6 +13,11 @@ namespace ZalveZa.PM.Adapter
 {
     public class PMApplicationDetail_Result : ItemWithBatch_Result
     {
+        public PMApplicationDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private void grdMain_CellPromptBizObjCreated(object sender, ZalveZa.Controls.CellPromptBizObjCreatedArgs e)
         {
             try

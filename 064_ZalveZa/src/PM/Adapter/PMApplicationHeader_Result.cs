@@ -14,6 +14,11 @@ namespace ZalveZa.PM.Adapter
 {
     public partial class PMApplicationHeader_Result : ItemAttribQueryPage_PermResult
     {
+        public PMApplicationHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         // Lost field, declared from its use in CreateGridColumn (the columns it fills on first use).
         private System.Collections.Generic.List<string> lstHeaderQuery = new System.Collections.Generic.List<string>();
 

@@ -9,6 +9,11 @@ namespace ZalveZa.PM.Adapter
 {
     public class PurchaseOrderDetail_Field : BillCodingPage_Field
     {
+        public PurchaseOrderDetail_Field(System.Windows.Forms.Panel panel)
+            : base(panel)
+        {
+        }
+
         TSEditor SupplierNCodeIDEditor;
         ITSEditor CurrencyIDEditor;
         ITSEditor ExchangeRateEditor;

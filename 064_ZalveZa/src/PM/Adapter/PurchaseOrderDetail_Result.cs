@@ -24,6 +24,11 @@ namespace ZalveZa.PM.Adapter
 {
     public class PurchaseOrderDetail_Result : ItemWithMultiUOMPage_Result
     {
+        public PurchaseOrderDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         private PurchaseOrderDetail_Field field;
 
         public TSDataGridViewExt GrdMain

@@ -12,6 +12,11 @@ namespace ZalveZa.PM.Adapter
     /// </summary>
     public class PurchaseOrderHeader_Criteria : ItemAttribQueryPage_Criteria
     {
+        public PurchaseOrderHeader_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         /// <summary>
         /// 构造查询条件
         /// </summary>

@@ -14,6 +14,11 @@ namespace ZalveZa.PM.Adapter
     /// </summary>
     public class PurchaseOrderHeader_Result : ItemAttribQueryPage_Result
     {
+        public PurchaseOrderHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// 双击打开实例
         /// </summary>

@@ -16,6 +16,11 @@ namespace ZalveZa.PM.Adapter
     /// </summary>
     public class PurchaseOrderList_Result : ItemAttribQueryPage_Result
     {
+        public PurchaseOrderList_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// 双击打开实例
         /// </summary>

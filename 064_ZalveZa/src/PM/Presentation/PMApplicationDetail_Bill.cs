@@ -20,6 +20,11 @@ namespace ZalveZa.PM.Presentation
     /// </summary>
     public partial class PMApplicationDetail_Bill : PresentationEditPerm
     {
+        public PMApplicationDetail_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         // Lost short-named fields, declared from their use below.
         private PMApplicationDetail_Result tm;
         private string tn, to, tp, tq, tr;

@@ -16,6 +16,11 @@ namespace ZalveZa.PM.Presentation
 {
 	public class PMApplicationHeader_Query : PresentationQueryPerm
 	{
+	    public PMApplicationHeader_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+	        : base(pageParms, controls)
+	    {
+	    }
+
         private ZalveZa.PM.Adapter.PMApplicationHeader_Result ad4PMApplicationHeader_Result;
 
         /// <summary>

@@ -18,6 +18,11 @@ namespace ZalveZa.PM.Presentation
 
     public partial class PurchaseOrderDetail_Bill : PresentationEditPerm
     {
+        public PurchaseOrderDetail_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         // Lost fields, declared from their use below.
         private string limitPriceCaption, limitPriceTitle, limitPriceNote;
         private string purchaseOrderCoding, itemNCodes, bizObjIDText;

@@ -22,6 +22,11 @@ namespace ZalveZa.PM.Presentation
     /// </summary>
     public class PurchaseOrderHeader_Query : PresentationQuery
     {
+        public PurchaseOrderHeader_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         #region 变量
         /// <summary>
         /// Resolved lazily on the first query from AdapterCriteria. It stays null if that adapter

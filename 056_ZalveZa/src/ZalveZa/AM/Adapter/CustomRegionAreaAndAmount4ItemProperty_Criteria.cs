@@ -17,6 +17,11 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public class CustomRegionAreaAndAmount4ItemProperty_Criteria : AdapterCriteriaGrid
     {
+        public CustomRegionAreaAndAmount4ItemProperty_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         #region 字段
 
         private ITSEditor customerEditor;

@@ -11,6 +11,11 @@ namespace ZalveZa.AM.Adapter
 {
     public class CustomRegionAreaAndAmount4ItemProperty_Result : AdapterResultGrid
     {
+        public CustomRegionAreaAndAmount4ItemProperty_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnChangeStatusByParent(ChangeStatusByParentEventArgs args)
         {
             base.OnChangeStatusByParent(args);

@@ -16,6 +16,11 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public class CustomerSalesAmount4Month_Criteria : ZalveZa.Adapter.AdapterCriteriaGrid
     {
+        public CustomerSalesAmount4Month_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         private DataView criteriaView;
         private ITSEditor salesMonthCollectionGist;
         private ITSEditor statisticsDateBy;

@@ -13,6 +13,11 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public class CustomerSalesType4Month_Result : AdapterResultGrid
     {
+        public CustomerSalesType4Month_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnGridColumnBuilt()
         {
             base.OnGridColumnBuilt();

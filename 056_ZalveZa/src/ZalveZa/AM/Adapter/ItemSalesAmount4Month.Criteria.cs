@@ -16,6 +16,11 @@ namespace ZalveZa.AM.Adapter
      */
     public partial class ItemSalesAmount4Month_Criteria : AdapterCriteriaGrid
     {
+        public ItemSalesAmount4Month_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         #region Editors
 
         internal int ReadItemMonthGistValue() {

@@ -9,6 +9,11 @@ namespace ZalveZa.AM.Adapter
 {
     public partial class MarkUserSalesAmountStatistics_Criteria : AdapterCriteriaGrid
     {
+        public MarkUserSalesAmountStatistics_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         #region 重载
 
         protected override void OnEditorCreated()

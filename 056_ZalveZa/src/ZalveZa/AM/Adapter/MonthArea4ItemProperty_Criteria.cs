@@ -15,6 +15,11 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public partial class MonthArea4ItemProperty_Criteria : AdapterCriteriaGrid
     {
+        public MonthArea4ItemProperty_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         protected override void OnEditorCreated()
         {
             base.OnEditorCreated();

@@ -14,6 +14,11 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public partial class MonthArea4ItemProperty_Result : AdapterResultGrid
     {
+        public MonthArea4ItemProperty_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         protected override void OnChangeStatusByParent(ChangeStatusByParentEventArgs args)
         {
             base.OnChangeStatusByParent(args);

@@ -12,6 +12,11 @@ namespace ZalveZa.AM.Adapter
 {
     public class RPCurrentAccount4Supplier_Result : AdapterResultGrid
     {
+        public RPCurrentAccount4Supplier_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// Colours each row by its bill type; types not listed keep the grid's default colour.
         /// </summary>

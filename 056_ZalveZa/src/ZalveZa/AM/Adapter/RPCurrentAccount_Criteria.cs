@@ -10,6 +10,11 @@ namespace ZalveZa.AM.Adapter
 {
 	public class RPCurrentAccount_Criteria : AdapterCriteriaGrid
 	{
+	    public RPCurrentAccount_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+	        : base(e)
+	    {
+	    }
+
         #region Fields
 
         private ITSEditor SalesMonthCollectionGist;

@@ -14,6 +14,11 @@ namespace ZalveZa.AM.Adapter
 {
     public partial class RPCurrentAccount_Result : AdapterResultGrid
     {
+        public RPCurrentAccount_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
 
         internal DataTable ConfigDataTable
         {

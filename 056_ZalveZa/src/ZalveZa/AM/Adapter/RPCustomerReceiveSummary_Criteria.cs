@@ -13,6 +13,11 @@ namespace ZalveZa.AM.Adapter
     /// </summary>  
     public class RPCustomerReceiveSummary_Criteria : AdapterCriteriaGrid
     {
+        public RPCustomerReceiveSummary_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         #region Fields
         private ITSEditor salesMonthCollectionGistEditor;
         private ITSEditor statisticsDateByEditor;

@@ -19,6 +19,11 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public class RPCustomerReceiveSummary_Result : AdapterResultGrid
     {
+        public RPCustomerReceiveSummary_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         #region [- overrides -]
 
         /// <summary>

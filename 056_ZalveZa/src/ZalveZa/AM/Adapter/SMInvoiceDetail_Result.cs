@@ -11,6 +11,11 @@ namespace ZalveZa.AM.Adapter
 {
     public partial class SMInvoiceDetail_Result : AdapterResultGrid 
     {
+        public SMInvoiceDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// With no rows nothing can be selected, so the selection handler will not refresh the side
         /// list. It is cleared here, before the base binds the empty view.

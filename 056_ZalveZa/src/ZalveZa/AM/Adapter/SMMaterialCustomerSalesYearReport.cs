@@ -12,6 +12,11 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public class SMMaterialCustomerSalesYearReport_Criteria : AdapterCriteriaGrid
     {
+        public SMMaterialCustomerSalesYearReport_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         #region [- overrides -]
 
         /// <summary>
@@ -33,6 +38,11 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public class SMMaterialCustomerSalesYearReport_Result : AdapterResultGrid
     {
+        public SMMaterialCustomerSalesYearReport_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         /// <summary>
         /// 列是否已调整
         /// </summary>

@@ -12,6 +12,11 @@ namespace ZalveZa.AM.Adapter
 {
     public class SMMaterialSalesCustomCurrent_Criteria : AdapterCriteriaGrid
     {
+        public SMMaterialSalesCustomCurrent_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         protected override void OnEditorCreated()
         {
             base.OnEditorCreated();

@@ -13,6 +13,11 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public class SMMaterialSalesCustomerTotalSales_Criteria : AdapterCriteriaGrid
     {
+        public SMMaterialSalesCustomerTotalSales_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+        }
+
         private ITSEditor itemTypeEditor;
         private ITSEditor billDateEditor;
         private ITSEditor billDateToEditor;

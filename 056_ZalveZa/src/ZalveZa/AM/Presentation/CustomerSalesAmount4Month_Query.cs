@@ -19,6 +19,11 @@ namespace ZalveZa.AM.Presentation
     /// </summary>
     public class CustomerSalesAmount4Month_Query : PresentationQuery
     {
+        public CustomerSalesAmount4Month_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             // The criteria is cast once and reused by the query and the result handler.

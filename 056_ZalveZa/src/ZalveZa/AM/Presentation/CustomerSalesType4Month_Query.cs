@@ -7,6 +7,11 @@ namespace ZalveZa.AM.Presentation
 {
 	public partial class CustomerSalesType4Month_Query : PresentationQueryPerm
 	{
+	    public CustomerSalesType4Month_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+	        : base(pageParms, controls)
+	    {
+	    }
+
 		/// <summary>
 		/// After the base handler runs, the result grid's columns are configured from the returned
 		/// view.

@@ -6,6 +6,11 @@ namespace ZalveZa.AM.Presentation
 {
 	public partial class ItemPropertyColorHor_Query : PresentationQuery
 	{
+	    public ItemPropertyColorHor_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+	        : base(pageParms, controls)
+	    {
+	    }
+
 		protected override void OnHandleQueryResult(HandleQueryResultEventArgs args)
 		{
 			base.OnHandleQueryResult(args);

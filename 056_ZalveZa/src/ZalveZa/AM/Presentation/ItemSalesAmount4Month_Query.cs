@@ -10,6 +10,11 @@ namespace ZalveZa.AM.Presentation
     /// </summary>
     public class ItemSalesAmount4Month_Query : PresentationQuery
     {
+        public ItemSalesAmount4Month_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private ItemSalesAmount4Month_Criteria criteria;
 
         #region  function

@@ -9,6 +9,11 @@ namespace ZalveZa.AM.Presentation
     
     public partial class SMInvoiceDetail_Query : PresentationQuery
     {
+        public SMInvoiceDetail_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// Exposes the tables filled by the last parameter lookup, keyed by long; it is replaced on
         /// each non-empty result page.

@@ -9,6 +9,11 @@ namespace ZalveZa.AM.Presentation
     /// </summary>
     public class SMOverDateInvoiceSummary_Query : PresentationQuery
     {
+        public SMOverDateInvoiceSummary_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             string fieldsStatement;
