@@ -20,7 +20,7 @@ namespace ZalveZa.UIBase_Perm
         private int buttonSpacing;
         private int horizontalSpacing;
         private int verticalSpacing;
-        private AdapterButtonToolStrip mButton;
+        protected AdapterButtonToolStrip mButton;
         private Dictionary<string, List<IERPButton>> printButtonMap = new Dictionary<string, List<IERPButton>>();
         private PresentationQuery presentationQuery;
         private IDisposable pendingDisposable;

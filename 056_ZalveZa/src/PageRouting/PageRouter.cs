@@ -7,7 +7,9 @@ namespace PageRouting
 
     internal partial class PageRouter
     {
+#if AM_PAGES_PENDING
         private static frmAMInvoiceWorkProcess4QuickQuery quickQueryForm;
+#endif
 
         public static void HandleGetPage(object o)
         {
@@ -23,6 +25,7 @@ namespace PageRouting
             }
             switch (pageType)
             {
+#if AM_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 32001:
                     args.PageResult = (IPageApp)new CustomerSalesAmount4Month_q((StringDict)args.PageParams);
                     break;
@@ -67,9 +70,11 @@ namespace PageRouting
                 case 32013:
                     args.PageResult = (IPageApp)new MonthArea4ItemProperty_q((StringDict)args.PageParams);
                     break;
+#endif
                 case 32014:
                     args.PageResult = (IPageApp)new ItemStatistics_q((StringDict)args.PageParams);
                     break;
+#if AM_PAGES_PENDING
                 case 32015:
                     args.PageResult = (IPageApp)new ItemInOutMonthStatistics_q((StringDict)args.PageParams);
                     break;
@@ -91,6 +96,7 @@ namespace PageRouting
                 case 32021:
                     args.PageResult = (IPageApp)new SMMaterialCustomerSalesYearReport((StringDict)args.PageParams);
                     break;
+#endif
                 default:
                     break;
             }

@@ -11,6 +11,12 @@ namespace ZalveZa.AM
 
     public class ItemStatistics_q : UIQueryPerm
     {
+        public ItemStatistics_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         #region 控件
         private System.ComponentModel.IContainer components = null;
         private Panel pnlButtonNew;

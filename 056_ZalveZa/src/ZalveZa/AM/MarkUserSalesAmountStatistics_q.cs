@@ -19,6 +19,12 @@ namespace ZalveZa.AM
 {
     public class MarkUserSalesAmountStatistics_q : UIQueryPerm
     {
+        public MarkUserSalesAmountStatistics_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         private System.ComponentModel.IContainer components = null;
         private PresentationQuery mPresentationQuery;
         private System.Windows.Forms.Panel pnlButtonNew;

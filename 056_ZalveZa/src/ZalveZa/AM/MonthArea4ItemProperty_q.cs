@@ -17,6 +17,12 @@ namespace ZalveZa.AM
 {
     public class MonthArea4ItemProperty_q : UIQueryPerm
     {
+        public MonthArea4ItemProperty_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         private PresentationQuery presentationQuery;
 
         #region event
