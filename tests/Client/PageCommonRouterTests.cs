@@ -23,6 +23,7 @@ namespace Tests.Client
         public PageCommonRouterTests()
         {
             WSSynCaller.Transport = Serve;
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
         }
 
         public void Dispose()
