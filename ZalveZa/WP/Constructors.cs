@@ -378,3 +378,49 @@ namespace ZalveZa.WP.Presentation
         }
     }
 }
+
+namespace ZalveZa.WP.Adapter
+{
+    partial class CtlWPFactoryProduceCode_Result
+    {
+        public CtlWPFactoryProduceCode_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
+    partial class ProduceConnectCode_Result
+    {
+        public ProduceConnectCode_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
+    partial class ProduceLockCode_Result
+    {
+        public ProduceLockCode_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
+    partial class frmLatticeSetting_Result
+    {
+        public frmLatticeSetting_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}
+
+namespace ZalveZa.BD.Adapter
+{
+    partial class WPBOMFittingConfig_Result
+    {
+        public WPBOMFittingConfig_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

@@ -18,7 +18,7 @@ namespace ZalveZa.WP.Adapter
     /// Adds nothing to ItemAttribQueryPage_Result, so this page gets the base query grid behaviour
     /// unchanged.
     /// </summary>
-    public class CtlWPFactoryProduceCode_Result : ItemAttribQueryPage_Result
+    public partial class CtlWPFactoryProduceCode_Result : ItemAttribQueryPage_Result
     {
     }
 }

@@ -14,7 +14,7 @@ using ZalveZa.UIControl.Combo;
 
 namespace ZalveZa.WP.Adapter
 {
-    public class ProduceLockCode_Result : ItemAttribQueryPage_Result
+    public partial class ProduceLockCode_Result : ItemAttribQueryPage_Result
     {
         #region ReadMultiInput
         /// <summary>

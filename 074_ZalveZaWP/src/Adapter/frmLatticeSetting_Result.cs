@@ -18,7 +18,7 @@ namespace ZalveZa.WP.Adapter
     /// Adds no behaviour to ItemAttribQueryPage_Result. The mouse-up handler below has an empty
     /// body.
     /// </summary>
-    public class frmLatticeSetting_Result : ItemAttribQueryPage_Result
+    public partial class frmLatticeSetting_Result : ItemAttribQueryPage_Result
     {
         private void DataGridView1_CellMouseUp(object sender, DataGridViewCellEventArgs e)
         {

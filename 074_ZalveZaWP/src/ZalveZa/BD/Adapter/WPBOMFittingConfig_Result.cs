@@ -5,7 +5,7 @@ namespace ZalveZa.BD.Adapter
     /// <summary>
     /// Adds no members; it exists as its own type deriving from ItemAttribQueryPage_Result.
     /// </summary>
-    public class WPBOMFittingConfig_Result : ItemAttribQueryPage_Result
+    public partial class WPBOMFittingConfig_Result : ItemAttribQueryPage_Result
     {
     }
 }
