@@ -80,7 +80,7 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
             tsbtn.BackColor = System.Drawing.Color.Red;
             // Tag must hold a value Convert.ToInt32 accepts; a null Tag yields 0.
             if (this.TSSelectedUnitProgramEvent != null)
-                this.TSSelectedUnitProgramEvent(Convert.ToInt32(tsbtn.Tag));
+                this.TSSelectedUnitProgramEvent(this, new TSSelectedUnitProgramArgs(null, Convert.ToInt32(tsbtn.Tag)));
         }
 
 

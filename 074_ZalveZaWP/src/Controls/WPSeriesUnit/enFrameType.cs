@@ -10,6 +10,8 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
         Filter,
         Connect,
         Wall,
-        Fan
+        Fan,
+        enNormal,
+        enMoldBath
     }
 }
