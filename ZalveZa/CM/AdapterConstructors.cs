@@ -304,3 +304,14 @@ namespace ZalveZa.CM.Adapter
         private FastReport.DevComponents.DotNetBar.ButtonItem btnPageConfig;
     }
 }
+
+namespace ZalveZa.CM.Adapter
+{
+    partial class CMMaterialList4SOLRELIA_Button
+    {
+        public CMMaterialList4SOLRELIA_Button(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+    }
+}

@@ -86,12 +86,10 @@ namespace ZalveZa.CM.Factory
                     e.PageResult = new CMProgramSetting_b((StringDict)e.PageParams);
                     break;
 
-#if CM_PAGES_PENDING
                 // 获取过程设置页面
                 case (int)OpenPageTypeConstant.CMProgramSetting_q:
                     e.PageResult = new CMProgramSetting_q((StringDict)e.PageParams);
                     break;
-#endif
 
 #if CM_PAGES_PENDING
                 // 获取自定义设置页面
@@ -133,12 +131,10 @@ namespace ZalveZa.CM.Factory
                     break;
 #endif
 
-#if CM_PAGES_PENDING
                 // 获取选配列表页面
                 case (int)OpenPageTypeConstant.CMMaterialList4SOLRELIA_q:
                     e.PageResult = new CMMaterialList4SOLRELIA_q((StringDict)e.PageParams);
                     break;
-#endif
 
 #if CM_PAGES_PENDING
                 // 获取WebBrowser页面
