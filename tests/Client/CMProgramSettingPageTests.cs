@@ -21,6 +21,7 @@ namespace Tests.Client
 
         public CMProgramSettingPageTests()
         {
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
             WSSynCaller.Transport = Serve;
         }
 
