@@ -315,3 +315,14 @@ namespace ZalveZa.CM.Adapter
         }
     }
 }
+
+namespace ZalveZa.SM.Adapter
+{
+    partial class CMSaleOrderGlassFrame_Result
+    {
+        public CMSaleOrderGlassFrame_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}

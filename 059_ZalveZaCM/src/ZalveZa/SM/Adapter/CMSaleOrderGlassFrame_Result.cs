@@ -14,7 +14,7 @@ namespace ZalveZa.SM.Adapter
     /// <summary>
     /// CMSaleOrderGlassFrame_Result
     /// </summary>
-    public class CMSaleOrderGlassFrame_Result : ItemWithMultiUOMPage_Result
+    public partial class CMSaleOrderGlassFrame_Result : ItemWithMultiUOMPage_Result
     {
         /// <summary>
         /// Passes every argument straight to the base page result, so grid binding and paging
