@@ -151,7 +151,7 @@ namespace ZalveZa.CM
             base.TSStyleChanged();
 
             //设置页面背景色
-            this.BackColor = Win.Styles.CustomStyle.ColorAppBack;
+            this.BackColor = ZalveZa.Styles.CustomStyle.ColorAppBack;
             this.toolStrip1.BackColor = this.BackColor;
         }
 
@@ -194,10 +194,10 @@ namespace ZalveZa.CM
                 dt.Rows.Add(row);
                 dt.AcceptChanges();
 
-                DataView dv;
-                DataSet ds;
+                DataView dv = null;
+                DataSet ds = null;
 
-                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001805, dt, out dv, out ds);
+                PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001805, dt, ref dv, ref ds);
 
                 if (ds == null || ds.Tables.Count <= 0)
                 {
