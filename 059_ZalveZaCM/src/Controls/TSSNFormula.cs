@@ -7,6 +7,7 @@ using ZalveZa.Controls;
 using ZalveZa.Helper;
 using ZalveZa.CM.Adapter;
 using ZalveZa.AppConfig;
+using TSSNFormula_Result = ZalveZa.BD.Adapter.TSSNFormula_Result; // the result grid of the serial-number formulas, kept in BD
 
 namespace ZalveZa.CM.Controls
 {
