@@ -16,7 +16,6 @@ namespace ZalveZa.CM.Presentation
 }
 #endif
 
-#if CM_PAGES_PENDING
 namespace ZalveZa.CM.Presentation
 {
     partial class BDParmDetail_Query
@@ -27,7 +26,6 @@ namespace ZalveZa.CM.Presentation
         }
     }
 }
-#endif
 
 namespace ZalveZa.CM.Presentation
 {
@@ -321,6 +319,21 @@ namespace ZalveZa.SM.Adapter
     partial class CMSaleOrderGlassFrame_Result
     {
         public CMSaleOrderGlassFrame_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}
+
+namespace ZalveZa.CM.Adapter
+{
+    partial class BDParmDetail_Result
+    {
+        // The parameters whose formula or use type were edited (grid CellValueChanged adds their BOMDoorParmID;
+        // ValidateMultiInput asks to regenerate formulas while any stand, and clears them on Yes).
+        private System.Collections.Generic.List<long> pqu = new System.Collections.Generic.List<long>();
+
+        public BDParmDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
         }

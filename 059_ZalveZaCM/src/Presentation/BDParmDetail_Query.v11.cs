@@ -69,7 +69,7 @@ namespace  ZalveZa.CM.Presentation
                     break;
 
                 case "btnParmTemplate":  //参数模板生成按钮
-                    RequestPage.ShowDialogPage(new ZalveZa.CM.Presentation.BDParmTemplateConfig_d());
+                    RequestPage.ShowDialogPage(new ZalveZa.SM.BDParmTemplateConfig_d());
                     break;
 
                 case "btnNCodeMag":
@@ -133,7 +133,7 @@ namespace  ZalveZa.CM.Presentation
                     break;
 
                 case "UnForbidden":  //取消禁用按钮
-                    RequestPage.ShowDialogPage(new ZalveZa.CM.Presentation.BDParmDetailForbidden_q());
+                    RequestPage.ShowDialogPage(new ZalveZa.CM.BDParmDetailForbidden_q());
                     break;
 
                 case "btnDelete":    //删除选择的参数行
