@@ -16,7 +16,6 @@ namespace ZalveZa.CM.Presentation
 }
 #endif
 
-#if CM_PAGES_PENDING
 namespace ZalveZa.CM.Presentation
 {
     partial class BDParmDetail_Query
@@ -27,7 +26,6 @@ namespace ZalveZa.CM.Presentation
         }
     }
 }
-#endif
 
 namespace ZalveZa.CM.Presentation
 {
@@ -302,5 +300,42 @@ namespace ZalveZa.CM.Adapter
     partial class CMMaterialList4SOLRELIA_Button
     {
         private FastReport.DevComponents.DotNetBar.ButtonItem btnPageConfig;
+    }
+}
+
+namespace ZalveZa.CM.Adapter
+{
+    partial class CMMaterialList4SOLRELIA_Button
+    {
+        public CMMaterialList4SOLRELIA_Button(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+    }
+}
+
+namespace ZalveZa.SM.Adapter
+{
+    partial class CMSaleOrderGlassFrame_Result
+    {
+        public CMSaleOrderGlassFrame_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}
+
+namespace ZalveZa.CM.Adapter
+{
+    partial class BDParmDetail_Result
+    {
+        // The parameters whose formula or use type were edited (grid CellValueChanged adds their BOMDoorParmID;
+        // ValidateMultiInput asks to regenerate formulas while any stand, and clears them on Yes).
+        private System.Collections.Generic.List<long> pqu = new System.Collections.Generic.List<long>();
+
+        public BDParmDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
     }
 }
