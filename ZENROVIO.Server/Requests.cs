@@ -54,6 +54,8 @@ namespace ZENROVIO.Server
                 case WS.WS_Execute:
                 case WS.WS_ExecuteByUIBase:
                 {
+                    if (Int("SPType") == CriteriaProjectsSPType)
+                        return Answer(CriteriaProjects("CST_Project", Convert.ToInt32(tables[0].Rows[0]["BizObjID"])), OutParm("@DefaultOrderBy", ""));
                     DataSet outSet = null;
                     DBHelper.ExecInTrans(args, a => outSet = Run(Int("SPType"), tables.FirstOrDefault()));
                     return Answer(args.SelectResult, outSet.Tables[BLLObjectBase.OutputTableName]);
@@ -72,7 +74,10 @@ namespace ZENROVIO.Server
                 case WS.WS_DirectQuery:
                 case WS.WS_DirectCall:
                 {
-                    DataTable result = Query(Str("SQL"));
+                    Match get = CriteriaProjectsGet.Match(Str("SQL"));
+                    DataTable result = get.Success
+                        ? CriteriaProjects(get.Groups[1].Value.ToLowerInvariant() == "cst_result_get" ? "CST_Result" : "CST_Criteria", int.Parse(get.Groups[2].Value))
+                        : Query(Str("SQL"));
                     rows = result.Rows.Count;
                     return Answer(result, null);
                 }
@@ -81,6 +86,9 @@ namespace ZENROVIO.Server
                 case WS.WS_BizObjConfig:
                     return Answer(Query("select * from dbo." + Checked("ERP" + Str("TableName")) + " where BizObjID = @BizObjID",
                         "BizObjID", Int("BizObjID")), null);
+                case WS.WS_FieldControl:
+                    return Answer(Query("select FieldName, RightFieldQuery, RightFieldEdit from dbo.ERP_FieldRight where BizObjID = @BizObjID and LoginName = @LoginName",
+                        "BizObjID", Int("BizObjID"), "LoginName", args.LoginName), null);
             }
             throw new RequestRefusedException(enDataProxyError.UnKnownError, "The server does not serve requests of kind " + wsType + ".");
         }
@@ -338,6 +346,26 @@ set	@SessionID = scope_identity()", ps);
             DBHelper.ExecInTrans(args, a => result = Query(sql, values.ToArray()));
             rows = result.Rows.Count;
             return Answer(result, null);
+        }
+
+        // ---- the saved criteria projects
+
+        /// <summary>
+        /// A user's saved criteria projects of a business object, as 071's ERPBizObjBase.GetCriteriaProject asks for
+        /// them: the projects by code 18517 (with the output @DefaultOrderBy), their criteria and result columns by the
+        /// SQL texts "exec CST_CriteriaProject_Get / CST_Result_Get SessionID,'LoginName',BizObjID,MenuID,DevMenuFlag".
+        /// No procedure or business object for them is in any file: the session user's rows of CST_Project,
+        /// CST_Criteria and CST_Result answer them.
+        /// </summary>
+        private const int CriteriaProjectsSPType = 18517;
+        private static readonly Regex CriteriaProjectsGet = new Regex(
+            @"^\s*exec\s+(?:dbo\.)?(CST_CriteriaProject_Get|CST_Result_Get)\s+-?\d+\s*,\s*'(?:[^']|'')*'\s*,\s*(\d+)\s*,\s*-?\d+\s*,\s*-?\d+\s*$",
+            RegexOptions.IgnoreCase);
+
+        private DataTable CriteriaProjects(string table, int bizObjID)
+        {
+            return Query("select * from dbo." + table + " where BizObjID = @BizObjID and LoginName = @LoginName order by CSTCriteriaProjectID",
+                "BizObjID", bizObjID, "LoginName", args.LoginName);
         }
 
         // ---- helpers

@@ -165,8 +165,64 @@ create table dbo.ERP_SPType (
 create table dbo.ERP_BizObj (
 	BizObjID		t_ID primary key,
 	BizObjTitle		t_nDesc null,
-	PKey			t_Desc null,
-	QuerySelectType		t_ID null
+	PKey		t_Desc null,
+	QuerySelectType		t_ID null,
+	BDBillClassID		t_ID null,
+	EditPageType		t_ID null,
+	QueryTabPageType		t_ID null,
+	MTSPType		t_ID null,
+	MTSelectType		t_ID null,
+	QuerySPType		t_ID null,
+	MISPType_Insert		t_ID null,
+	MISPType_Update		t_ID null,
+	MISPType_Delete		t_ID null,
+	DGSumLineStyle		t_ID not null default 0,
+	BizObjTitle4QueryPage		t_Desc null,
+	RecordLogKeyFieldName		t_Desc null,
+	DGInputValidateField		t_Desc null,
+	DGRowSeqColumnName		t_Desc null,
+	DPCustomTableName		t_Desc null,
+	DPSaveAddButtonName		t_Desc null,
+	DPSaveEditButtonName		t_Desc null,
+	ScrollPagingModeKeyFields		t_Desc null,
+	AutoQuery		t_Bool not null default 0,
+	CriteriaPageHideGrid		t_Bool not null default 0,
+	CriteriaPageHideResult		t_Bool not null default 0,
+	CriteriaPageHideSort		t_Bool not null default 0,
+	DGAdd_Approved		t_Bool not null default 0,
+	DGAdd_Canceled		t_Bool not null default 0,
+	DGAdd_Completed		t_Bool not null default 0,
+	DGAdd_VersionDone		t_Bool not null default 0,
+	DGDelete_Approved		t_Bool not null default 0,
+	DGDelete_Canceled		t_Bool not null default 0,
+	DGDelete_Completed		t_Bool not null default 0,
+	DGDelete_VersionDone		t_Bool not null default 0,
+	DGUpdate_Approved		t_Bool not null default 0,
+	DGUpdate_Canceled		t_Bool not null default 0,
+	DGUpdate_Completed		t_Bool not null default 0,
+	DGUpdate_VersionDone		t_Bool not null default 0,
+	DGForbidQuickFilter		t_Bool not null default 0,
+	DataGridAllowAdd		t_Bool not null default 0,
+	DataGridAllowDelete		t_Bool not null default 0,
+	DataGridAllowEmpty		t_Bool not null default 0,
+	DataGridAllowUpdate		t_Bool not null default 0,
+	HasChildBizObj		t_Bool not null default 0,
+	HasRedBill		t_Bool not null default 0,
+	HideAddButton		t_Bool not null default 0,
+	HideCriteriaPage		t_Bool not null default 0,
+	HideEditCloseButton		t_Bool not null default 0,
+	HideEditImageColumn		t_Bool not null default 0,
+	HidePreviewButton		t_Bool not null default 0,
+	HideQueryButton		t_Bool not null default 0,
+	HideQueryTabCloseButton		t_Bool not null default 0,
+	HideViewImageColumn		t_Bool not null default 0,
+	IsChildBizObj		t_Bool not null default 0,
+	IsSelectAllFields		t_Bool not null default 0,
+	PageNeedShowStatus		t_Bool not null default 0,
+	PrintControl		t_Bool not null default 0,
+	QueryFromLastPage		t_Bool not null default 0,
+	QueryNeedPaging		t_Bool not null default 0,
+	TryCache		t_Bool not null default 0
 )
 go
 
@@ -206,8 +262,8 @@ values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 -- The administrator's main menus: pages of the SB module (067's PageFactory: 210 users, 211 user groups,
 -- 218 rights, 232 the password change in a dialog).
-insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210', 0 )
-insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210?_BizObjID=13', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211?_BizObjID=15', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限设置', '218', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4, N'修改密码', '232', 1 )
 go
@@ -311,4 +367,217 @@ create table dbo.MCMobileMsg (
 	MsgSubmitTime		datetime null,
 	MsgBookTime		t_DTSmall null
 )
+go
+
+-- The configuration of the generic pages (071's ERPBizObjBase.GetConfigTable, answered by the host's WSType 12 as
+-- "select * from dbo.ERP<TableName> where BizObjID = @BizObjID"): an object's criteria, result columns, query
+-- toolbar buttons and the buttons' shortcut keys (BizObjID 0); ERP_FieldRight the users' field rights (WSType 13).
+create table dbo.ERP_BizCriteria (
+	BizObjID		t_ID not null,
+	FieldName		t_nDesc null,
+	FieldCaption		t_nDesc null,
+	DataType		t_nDesc null,
+	DefaultValue		t_nDesc null,
+	PromptReturnField		t_nDesc null,
+	AggregateComputeDftType		t_nDesc null,
+	ToQueryFieldName		t_nDesc null,
+	DefaultValueTo		t_nDesc null,
+	MaxValue		t_nDesc null,
+	MinValue		t_nDesc null,
+	FormatString		t_nDesc null,
+	TSIDColumnName		t_nDesc null,
+	TSCodeColumnName		t_nDesc null,
+	TSTextColumnName		t_nDesc null,
+	TSListColumns		t_nDesc null,
+	ControlType		t_ID null,
+	Visible		t_ID null,
+	Visibility		t_ID null,
+	Forbidden		t_ID null,
+	ShowSeq		t_ID null,
+	RangeInput		t_ID null,
+	HasPrompt		t_ID null,
+	PromptBizObjID		t_ID null,
+	NCodeClassID		t_ID null,
+	AggregateGroupDftSeq		t_ID null,
+	MatchPattern		t_ID null,
+	AggregateRowToColumn		t_ID null,
+	EditorType		t_ID null,
+	EditorRow		t_ID null,
+	EditorColumn		t_ID null,
+	ColumnWidth		t_ID null,
+	RowHeight		t_ID null,
+	CanBeEmpty		t_ID null,
+	ReadOnly		t_ID null,
+	PromptStepAllowNotExists		t_ID null,
+	MaxLength		t_ID null,
+	TextAlign		t_ID null,
+	TSValueMember		t_ID null,
+	TSGetFocusMember		t_ID null,
+	TSLostFocusMember		t_ID null
+)
+create table dbo.ERP_BizResult (
+	BizObjID		t_ID not null,
+	FieldName		t_nDesc null,
+	FieldCaption		t_nDesc null,
+	MappingName		t_nDesc null,
+	UpperHeaderText		t_nDesc null,
+	DefaultValue		t_nDesc null,
+	FieldExpression		t_nDesc null,
+	ExpRelateFields		t_nDesc null,
+	DataType		t_nDesc null,
+	FormatString		t_nDesc null,
+	MaxValue		t_nDesc null,
+	MinValue		t_nDesc null,
+	PromptReturnField		t_nDesc null,
+	TSCodeColumnName		t_nDesc null,
+	TSIDColumnName		t_nDesc null,
+	TSListColumns		t_nDesc null,
+	TSTextColumnName		t_nDesc null,
+	ShowSeq		t_ID null,
+	Width		t_ID null,
+	Visible		t_ID null,
+	Visibility		t_ID null,
+	Frozen		t_ID null,
+	TextAlign		t_ID null,
+	EditorType		t_ID null,
+	ColumnNeedSum		t_ID null,
+	PrintDisplay		t_ID null,
+	Alignment		t_ID null,
+	IsAlternatingColumn		t_ID null,
+	AlternatingSameHide		t_ID null,
+	TextBoxReadOnly		t_ID null,
+	CanBeEmpty		t_ID null,
+	TSInitIDColumn		t_ID null,
+	TSInitCodeColumn		t_ID null,
+	TSInitTextColumn		t_ID null,
+	AlwaysSelected		t_ID null,
+	ControlType		t_ID null,
+	HasPrompt		t_ID null,
+	MaxLength		t_ID null,
+	NCodeClassID		t_ID null,
+	PromptBizObjID		t_ID null,
+	TSGetFocusMember		t_ID null,
+	TSLostFocusMember		t_ID null,
+	TSValueMember		t_ID null,
+	ReadOnly		t_ID null,
+	Width_rpt		t_Float null
+)
+create table dbo.ERP_BizQueryHeaderButton (
+	BizObjID		t_ID not null,
+	MTButtonAction		t_nDesc null,
+	MTButtonText		t_nDesc null,
+	ButtonCall		t_nDesc null,
+	MTButtonSeq		t_ID null,
+	Visible		t_ID null,
+	Visibility		t_ID null
+)
+create table dbo.ERP_Shortcut (
+	BizObjID		t_ID not null,
+	MTButtonAction		t_nDesc null,
+	KeyOther		t_nDesc null,
+	KeyAccess		t_nDesc null,
+	KeyAlt		t_Bool not null default 0,
+	KeyControl		t_Bool not null default 0,
+	KeyShift		t_Bool not null default 0
+)
+create table dbo.ERP_FieldRight (
+	BizObjID		t_ID not null,
+	LoginName		t_nUser not null,
+	FieldName		t_Desc not null,
+	RightFieldQuery		t_Bool not null default 1,
+	RightFieldEdit		t_Bool not null default 1
+)
+
+-- A user's saved criteria projects of a business object, their criteria and result columns (071's ERPBizObjBase;
+-- the host answers code 18517 and CST_CriteriaProject_Get / CST_Result_Get from them).
+create table dbo.CST_Project (
+	CSTCriteriaProjectID	t_ID identity(1, 1) primary key,
+	BizObjID		t_ID not null,
+	LoginName		t_nUser not null,
+	CriteriaProject		t_nDesc not null,
+	OrderBy		t_nDesc null,
+	IsAutoUsed		t_ID null,
+	FrozenColCount		t_ID null,
+	ListUseDefault		t_ID null,
+	OrderUseDefault		t_ID null,
+	AutoClearQuickFilter		t_ID null,
+	DisableQuickFilter		t_ID null,
+	MenuID		t_ID null,
+	DevMenuFlag		t_ID null,
+	CriteriaRelation		t_ID null
+)
+create table dbo.CST_Criteria (
+	CSTCriteriaProjectID	t_ID not null,
+	BizObjID		t_ID not null,
+	LoginName		t_nUser not null,
+	CriteriaProject		t_nDesc not null,
+	FieldName		t_nDesc null,
+	FieldLogic		t_nDesc null,
+	FieldLogicText		t_nDesc null,
+	FieldBracketLeft		t_nDesc null,
+	FieldBracketLeftText		t_nDesc null,
+	FieldCompare		t_nDesc null,
+	FieldValue		t_nDesc null,
+	FieldBracketRight		t_nDesc null,
+	FieldBracketRightText		t_nDesc null,
+	FieldMultiValue		t_nDesc null,
+	FieldCaption		t_nDesc null,
+	DataType		t_nDesc null,
+	FormatString		t_nDesc null,
+	MaxValue		t_nDesc null,
+	MinValue		t_nDesc null,
+	TSCodeColumnName		t_nDesc null,
+	TSIDColumnName		t_nDesc null,
+	TSListColumns		t_nDesc null,
+	TSTextColumnName		t_nDesc null,
+	ShowSeq		t_ID null,
+	FieldMultiLogic		t_ID null,
+	ControlType		t_ID null,
+	HasPrompt		t_ID null,
+	MaxLength		t_ID null,
+	NCodeClassID		t_ID null,
+	PromptBizObjID		t_ID null,
+	TSGetFocusMember		t_ID null,
+	TSLostFocusMember		t_ID null,
+	TSValueMember		t_ID null,
+	TextAlign		t_ID null
+)
+create table dbo.CST_Result (
+	CSTCriteriaProjectID	t_ID not null,
+	BizObjID		t_ID not null,
+	LoginName		t_nUser not null,
+	CriteriaProject		t_nDesc not null,
+	FieldName		t_nDesc null,
+	MappingName		t_nDesc null,
+	FieldCaption		t_nDesc null,
+	FieldLocation		t_ID null,
+	ShowSeq		t_ID null,
+	Visible		t_ID null,
+	Alignment		t_ID null,
+	ColumnNeedSum		t_ID null,
+	PrintDisplay		t_ID null,
+	Width_rpt		t_Float null
+)
+go
+
+-- The business objects of the seeded menus: 13 the users (page 210), 15 the user groups (page 211), each read
+-- from its table (select types 1301, 1501).
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1301, 'SBUser', 'UserID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1501, 'SBUserGroup', 'UserGroupID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 13, N'用户', 'UserID', 'UserID', 1301, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 15, N'用户组', 'UserGroupID', 'UserGroupID', 1501, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 13, 1, 'UserID', 'UserID', N'用户ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 13, 2, 'LoginName', 'LoginName', N'用户名', 't_nUser', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 13, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 15, 1, 'UserGroupID', 'UserGroupID', N'用户组ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 15, 2, 'UserGroup', 'UserGroup', N'用户组', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 15, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go

@@ -15,6 +15,7 @@ using ZalveZa.BaseType;
 using ZalveZa.Data;
 using ZalveZa.MainForm;
 using ZalveZa.SBBase;
+using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIBase_Perm.MenuTab;
 
@@ -116,6 +117,43 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(0, main.TabApp.TabCount);
                 Assert.Null(RequestPage.AppMainForm);
+            }
+        }
+        /// <summary>Fails the test on any message box the pages show (a server error, a page fault) and closes it.</summary>
+        private Timer FailOnMessageBox()
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                if (box == null) return;
+                failure = failure ?? new Exception("message box: " + string.Join(" ", box.GetType()
+                    .GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
+                box.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void AMenuItemOpensItsQueryPageInATabWithTheRowsOfTheDatabase()
+        {
+            Program.Start();
+            using (FrmMain main = new FrmMain())
+            using (FailOnMessageBox())
+            {
+                WhenDialogShows<FMLogin>(login => Assert.True(login.Login("admin", "")));
+                Assert.True(main.LogIn());
+                Check();
+                main.Show();
+
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("211?_BizObjID=15"), false); } catch (Exception ex) { throw new Exception(ex.InnerException?.ToString() ?? ex.ToString()); } //DEBUG
+                main.MenuMain.Items.Cast<ToolStripItem>().Single(i => i.Text == "用户组").PerformClick();
+                Check();
+                UIQuery page = Assert.IsAssignableFrom<UIQuery>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
+                DataGridView grid = page.Controls.Find("grdMain", true).OfType<DataGridView>().Single();
+                Assert.Equal(new[] { "系统管理员" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["UserGroup"].Value).TrimEnd()).ToArray());
             }
         }
     }

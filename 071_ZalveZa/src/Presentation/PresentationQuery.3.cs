@@ -93,9 +93,9 @@ namespace ZalveZa.Presentation
 
             this.dls = this._obj.PKeyField;
             this.dlt = this._obj.RecordLogKeyFieldName;
-            this.dmb = this._obj.IsBillObject;
-            this.dmc = this._obj.IsChildBizObj;
-            this.dmd = this._obj.ParentBizObjID;
+            this.dmb = this._obj.AutoQuery; // dmb, dmc, dmd back AutoQuery, HideCriteriaPage, HideQueryTabCloseButton
+            this.dmc = this._obj.HideCriteriaPage;
+            this.dmd = this._obj.HideQueryTabCloseButton;
 
             if (pageParms.ContainsKey("_MenuType"))
             {
