@@ -148,7 +148,6 @@ namespace Tests.Client
                 Check();
                 main.Show();
 
-                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("211?_BizObjID=15"), false); } catch (Exception ex) { throw new Exception(ex.InnerException?.ToString() ?? ex.ToString()); } //DEBUG
                 main.MenuMain.Items.Cast<ToolStripItem>().Single(i => i.Text == "用户组").PerformClick();
                 Check();
                 UIQuery page = Assert.IsAssignableFrom<UIQuery>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);

@@ -16,7 +16,8 @@ namespace ZalveZa.SBBase.Adapter
         {
             dataGrid.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(UserGroupQuery_Result_L_DataBindingComplete);
             dataGrid.CellDoubleClick += new DataGridViewCellEventHandler(UserGroupQuery_Result_L_CellDoubleClick);
-            dataGrid.CellEnter += new DataGridViewCellEventHandler(UserGroupQuery_Result_L_CellEnter);
+            // CellEnter (a refresh of the query) is not joined here: on page 211 the query is this grid's own, and
+            // re-querying it while the binding enters its first cell rebinds the grid inside its own cell change.
         }
 
         /// <summary>Scrolls the grid to its current row (the presentation's RefreshDataGridViewRow).</summary>
