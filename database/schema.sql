@@ -560,6 +560,95 @@ create table dbo.CST_Result (
 	PrintDisplay		t_ID null,
 	Width_rpt		t_Float null
 )
+
+-- The edit page's fields (_BizMaintenance) in their groups (_BizMTGroup) and toolbar buttons (_BizMTButton: ButtonCall is the button's action
+-- chain, "SP-<code>" runs an SP code over the record).
+create table dbo.ERP_BizMaintenance (
+	BizObjID		t_ID not null,
+	FieldName		t_nDesc null,
+	FieldCaption		t_nDesc null,
+	DataType		t_nDesc null,
+	DefaultValue		t_nDesc null,
+	FieldExpression		t_nDesc null,
+	ExpRelateFields		t_nDesc null,
+	FormatString		t_nDesc null,
+	MaxValue		t_nDesc null,
+	MinValue		t_nDesc null,
+	PromptReturnField		t_nDesc null,
+	TSIDColumnName		t_nDesc null,
+	TSCodeColumnName		t_nDesc null,
+	TSTextColumnName		t_nDesc null,
+	TSListColumns		t_nDesc null,
+	ShowSeq		t_ID not null default 0,
+	ControlType		t_ID not null default 0,
+	EditorType		t_ID null,
+	EditorRow		t_ID not null default 0,
+	EditorColumn		t_ID not null default 0,
+	ColumnWidth		t_ID not null default 0,
+	RowHeight		t_ID not null default 0,
+	Visible		t_ID not null default 0,
+	Visibility		t_ID not null default 0,
+	ReadOnly		t_ID not null default 0,
+	ReadOnly_Add		t_ID not null default 0,
+	ReadOnly_Edit		t_ID not null default 0,
+	TextBoxReadOnly		t_ID not null default 0,
+	CanBeEmpty		t_ID not null default 0,
+	NeedClear		t_ID not null default 0,
+	GroupSeq		t_ID not null default 0,
+	IsRedBill		t_ID not null default 0,
+	ShowEditorTo		t_ID not null default 0,
+	MaxLength		t_ID not null default 0,
+	HasPrompt		t_ID not null default 0,
+	PromptBizObjID		t_ID not null default 0,
+	NCodeClassID		t_ID not null default 0,
+	PromptStepAllowNotExists		t_ID not null default 0,
+	TextAlign		t_ID not null default 0,
+	TSValueMember		t_ID not null default 0,
+	TSGetFocusMember		t_ID not null default 0,
+	TSLostFocusMember		t_ID not null default 0,
+	TSInitIDColumn		t_ID not null default 0,
+	TSInitCodeColumn		t_ID not null default 0,
+	Visible_Add		t_ID not null default 0,
+	Visible_Edit		t_ID not null default 0,
+	Visible_View		t_ID not null default 0,
+	TSInitTextColumn		t_ID not null default 0
+)
+create table dbo.ERP_BizMTGroup (
+	BizObjID		t_ID not null,
+	GroupSeq		t_ID not null default 0,
+	GroupName		t_nDesc null
+)
+create table dbo.ERP_BizMTButton (
+	BizObjID		t_ID not null,
+	MTButtonAction		t_nDesc null,
+	MTButtonText		t_nDesc null,
+	ImageResName		t_nDesc null,
+	MTButtonParent		t_nDesc null,
+	ButtonCall		t_nDesc null,
+	KeyOther		t_nDesc null,
+	KeyAccess		t_nDesc null,
+	MTButtonSeq		t_ID not null default 0,
+	MTButtonType		t_ID not null default 0,
+	Visible		t_ID not null default 0,
+	Visibility		t_ID not null default 0,
+	KeyAlt		t_ID not null default 0,
+	KeyControl		t_ID not null default 0,
+	KeyShift		t_ID not null default 0,
+	Visible_Add		t_ID not null default 0,
+	Enabled_Add		t_ID not null default 0,
+	Visible_Edit		t_ID not null default 0,
+	Enabled_Edit		t_ID not null default 0,
+	Visible_View		t_ID not null default 0,
+	Enabled_View		t_ID not null default 0,
+	Visible_Approved		t_ID not null default 0,
+	Enabled_Approved		t_ID not null default 0,
+	Visible_Canceled		t_ID not null default 0,
+	Enabled_Canceled		t_ID not null default 0,
+	Visible_Completed		t_ID not null default 0,
+	Enabled_Completed		t_ID not null default 0,
+	Visible_VersionDone		t_ID not null default 0,
+	Enabled_VersionDone		t_ID not null default 0
+)
 go
 
 -- The business objects of the seeded menus: 13 the users (page 210), 15 the user groups (page 211), each read
@@ -582,4 +671,21 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 15, 2, 'UserGroup', 'UserGroup', N'用户组', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 15, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+
+-- The user group's edit page (101?_BizObjID=15): its name and description; saving a new group runs SB's
+-- 1005000 (BLLSBUserGroup.Insert), an existing one 1005001 (Update). ControlType 7: the editor by the data type
+-- (ZalveZa.UIControl.ERPEditorTypes.Editor_Default).
+update dbo.ERP_BizObj set MTSelectType = 1501 where BizObjID = 15
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 15, 1, 'UserGroupID', N'用户组ID', 't_ID', 7, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 15, 2, 'UserGroup', N'用户组', 't_nDesc', 7, 1, 1, 1, 1, 1, 0, 0, 0, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 15, 3, 'Description', N'说明', 't_nDesc', 7, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 15, 0, N'用户组' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 15, 1, 'btnSaveAdd', N'保存', 'SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 15, 2, 'btnSaveEdit', N'保存', 'SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
 go

@@ -153,7 +153,32 @@ namespace Tests.Client
                 UIQuery page = Assert.IsAssignableFrom<UIQuery>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
                 DataGridView grid = page.Controls.Find("grdMain", true).OfType<DataGridView>().Single();
                 Assert.Equal(new[] { "系统管理员" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["UserGroup"].Value).TrimEnd()).ToArray());
+
+                // A bill: a new group saved from the object's edit page (the generic UIDefine, 101), reopened by its key.
+                UIDefine bill = Assert.IsAssignableFrom<UIDefine>(RequestPage.GetPageByURL("101?_BizObjID=15&_PageStatus=_Add"));
+                RequestPage.ShowMainPage(bill, true);
+                FindEditor(bill, "UserGroup").Text = "质检组";
+                FindButton(bill, "btnSaveAdd").PerformClick();
+                Check();
+                page.QueryPresentation.PerformQuery4Refresh();
+                DataGridViewRow saved = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["UserGroup"].Value).TrimEnd() == "质检组");
+                UIDefine reopened = Assert.IsAssignableFrom<UIDefine>(RequestPage.GetPageByURL("101?_BizObjID=15&_PageStatus=_View&_PKeyValue=" + saved.Cells["UserGroupID"].Value));
+                RequestPage.ShowMainPage(reopened, true);
+                Check();
+                Assert.Equal("质检组", FindEditor(reopened, "UserGroup").Text.TrimEnd());
             }
+        }
+
+        private static ZalveZa.UIControl.ITSEditor FindEditor(Control parent, string fieldName)
+        {
+            return parent.Controls.OfType<ZalveZa.UIControl.ITSEditor>().FirstOrDefault(e => e.JFieldName == fieldName)
+                ?? parent.Controls.Cast<Control>().Select(c => FindEditor(c, fieldName)).FirstOrDefault(e => e != null);
+        }
+
+        private static ToolStripItem FindButton(Control parent, string name)
+        {
+            return parent.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).FirstOrDefault(i => i.Name == name)
+                ?? parent.Controls.Cast<Control>().Select(c => FindButton(c, name)).FirstOrDefault(b => b != null);
         }
     }
 

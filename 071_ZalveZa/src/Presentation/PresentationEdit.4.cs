@@ -260,8 +260,8 @@ namespace ZalveZa.Presentation
             // Children from an earlier open are dropped before new ones are attached.
             _Queries.Clear();
             this.EditPageStatus = strPageStatus;
-            // Only add mode loads here. View and edit rely on the record that is already bound.
-            if (string.Equals(strPageStatus, "_Add"))
+            // View and edit read the record of the page's key here; add mode starts from empty fields.
+            if (!string.Equals(strPageStatus, "_Add"))
             {
                 RefreshButtonsStatus(false);
             }
