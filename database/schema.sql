@@ -106,7 +106,9 @@ create table dbo.SBUserGroup (
 	UserGroupID		t_ID identity(1, 1) primary key,
 	UserGroup		t_nDesc not null,
 	IsAdminGroup		t_Bool not null default 0,
-	Description		t_nDesc null
+	Description		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
 )
 
 create table dbo.SBUser (
@@ -562,7 +564,7 @@ create table dbo.CST_Result (
 )
 
 -- The edit page's fields (_BizMaintenance) in their groups (_BizMTGroup) and toolbar buttons (_BizMTButton: ButtonCall is the button's action
--- chain, "SP-<code>" runs an SP code over the record).
+-- chain: RF reads the fields into the record, "SP-<code>" runs an SP code over it, EV enters view).
 create table dbo.ERP_BizMaintenance (
 	BizObjID		t_ID not null,
 	FieldName		t_nDesc null,
@@ -627,6 +629,7 @@ create table dbo.ERP_BizMTButton (
 	ButtonCall		t_nDesc null,
 	KeyOther		t_nDesc null,
 	KeyAccess		t_nDesc null,
+	HasChildButton		t_ID not null default 0,
 	MTButtonSeq		t_ID not null default 0,
 	MTButtonType		t_ID not null default 0,
 	Visible		t_ID not null default 0,
@@ -683,9 +686,11 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 15, 2, 'UserGroup', N'用户组', 't_nDesc', 7, 1, 1, 1, 1, 1, 0, 0, 0, 50, 1, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 15, 3, 'Description', N'说明', 't_nDesc', 7, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, DefaultValue )
+values ( 15, 4, 'IsAdminGroup', N'管理员组', 't_Status', 7, 0, 1, 0, 0, 0, 1, 1, 1, '0' )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 15, 0, N'用户组' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 15, 1, 'btnSaveAdd', N'保存', 'SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
+values ( 15, 1, 'btnSaveAdd', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 15, 2, 'btnSaveEdit', N'保存', 'SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
+values ( 15, 2, 'btnSaveEdit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
 go
