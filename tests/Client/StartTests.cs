@@ -15,6 +15,7 @@ using ZalveZa.BaseType;
 using ZalveZa.Data;
 using ZalveZa.MainForm;
 using ZalveZa.SBBase;
+using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.UIBase_Perm.MenuTab;
 
@@ -117,6 +118,67 @@ namespace Tests.Client
                 Assert.Equal(0, main.TabApp.TabCount);
                 Assert.Null(RequestPage.AppMainForm);
             }
+        }
+        /// <summary>Fails the test on any message box the pages show (a server error, a page fault) and closes it.</summary>
+        private Timer FailOnMessageBox()
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                if (box == null) return;
+                failure = failure ?? new Exception("message box: " + string.Join(" ", box.GetType()
+                    .GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
+                box.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void AMenuItemOpensItsQueryPageInATabWithTheRowsOfTheDatabase()
+        {
+            Program.Start();
+            using (FrmMain main = new FrmMain())
+            using (FailOnMessageBox())
+            {
+                WhenDialogShows<FMLogin>(login => Assert.True(login.Login("admin", "")));
+                Assert.True(main.LogIn());
+                Check();
+                main.Show();
+
+                main.MenuMain.Items.Cast<ToolStripItem>().Single(i => i.Text == "用户组").PerformClick();
+                Check();
+                UIQuery page = Assert.IsAssignableFrom<UIQuery>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
+                DataGridView grid = page.Controls.Find("grdMain", true).OfType<DataGridView>().Single();
+                Assert.Equal(new[] { "系统管理员" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["UserGroup"].Value).TrimEnd()).ToArray());
+
+                // A bill: a new group saved from the object's edit page (the generic UIDefine, 101), reopened by its key.
+                UIDefine bill = Assert.IsAssignableFrom<UIDefine>(RequestPage.GetPageByURL("101?_BizObjID=15&_PageStatus=_Add"));
+                RequestPage.ShowMainPage(bill, true);
+                FindEditor(bill, "UserGroup").Text = "质检组";
+                FindButton(bill, "btnSaveAdd").PerformClick();
+                Check();
+                page.QueryPresentation.PerformQuery4Refresh();
+                DataGridViewRow saved = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["UserGroup"].Value).TrimEnd() == "质检组");
+                UIDefine reopened = Assert.IsAssignableFrom<UIDefine>(RequestPage.GetPageByURL("101?_BizObjID=15&_PageStatus=_View&_PKeyValue=" + saved.Cells["UserGroupID"].Value));
+                RequestPage.ShowMainPage(reopened, true);
+                Check();
+                Assert.Equal("质检组", FindEditor(reopened, "UserGroup").Text.TrimEnd());
+            }
+        }
+
+        private static ZalveZa.UIControl.ITSEditor FindEditor(Control parent, string fieldName)
+        {
+            return parent.Controls.OfType<ZalveZa.UIControl.ITSEditor>().FirstOrDefault(e => e.JFieldName == fieldName)
+                ?? parent.Controls.Cast<Control>().Select(c => FindEditor(c, fieldName)).FirstOrDefault(e => e != null);
+        }
+
+        private static ToolStripItem FindButton(Control parent, string name)
+        {
+            return parent.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).FirstOrDefault(i => i.Name == name)
+                ?? parent.Controls.Cast<Control>().Select(c => FindButton(c, name)).FirstOrDefault(b => b != null);
         }
     }
 
