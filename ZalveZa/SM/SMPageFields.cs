@@ -7,3 +7,13 @@ namespace ZalveZa.SM.ModifyBill
         private int gridSelectedIndex = -1;
     }
 }
+
+namespace ZalveZa.SM.Presentation
+{
+    public partial class SMInvoiceHeader4PrintHeaderNo_Query
+    {
+        /// <summary>The stock-out document numbers (a list for an IN clause) the query is limited to; nothing in
+        /// the files fills it, so the query applies no limit.</summary>
+        private string outStockHeaderNos = "";
+    }
+}

@@ -155,13 +155,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30019:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SetMobileNoAndSendSMS_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30020:
 				{
@@ -214,13 +212,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30028:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				// This screen and the ones for 30041, 30054 and 30063 are built without arguments,
 				// so PageParams is ignored for those codes and never cast.
 #if SM_PAGES_PENDING
@@ -282,13 +278,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceDetail4OutStock_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30038:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4PrintHeaderNo_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30039:
 				{
@@ -296,13 +290,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30040:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4OutStockEntirety_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30041:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.GTCalculate.GTCalculateSetting_q();
@@ -336,13 +328,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30046:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.MMItemBaseColorPrice_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30047:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.frmAddNewItemNCodeName((StringDict)((GetPageEventArgs)e).PageParams);
@@ -460,13 +450,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30066:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDGlassBOMDoorHeader_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30067:
 				{
@@ -632,20 +620,16 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMProcessStatistics_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30102:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceReceiveAmountFast_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
-#if SM_PAGES_PENDING
 				case 30103:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4ProductStock_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				// Codes not listed here also leave PageResult null, so a request for an unknown
 				// code yields no page from this module rather than an error.
 				default:
