@@ -17,3 +17,22 @@ namespace ZalveZa.SM.Presentation
         private string outStockHeaderNos = "";
     }
 }
+
+namespace ZalveZa.SM.Presentation
+{
+    public partial class BDEditBOMHeaderParmForbiddenToNetOrder_Query
+    {
+        /// <summary>The BOM door header whose parameters the page lists: the BOMDoorHeaderID its opener
+        /// (TSBillParmPanelEx, page 30067) passes.</summary>
+        private long HeaderID
+        {
+            get { return PageParms.ContainsKey("BOMDoorHeaderID") ? System.Convert.ToInt64(PageParms["BOMDoorHeaderID"]) : 0; }
+        }
+
+        /// <summary>1 when the page was opened from WP, as its opener passes IsFromWP.</summary>
+        private int IsFromWP
+        {
+            get { return PageParms.ContainsKey("IsFromWP") ? System.Convert.ToInt32(PageParms["IsFromWP"]) : 0; }
+        }
+    }
+}

@@ -128,3 +128,36 @@ namespace ZalveZa.SM
         }
     }
 }
+
+namespace ZalveZa.SM
+{
+    /// <summary>Stock-out records of sales orders (page 30039).</summary>
+    public class SMInvoiceHeader4OutStockRecord_q : UIQueryPerm
+    {
+        public SMInvoiceHeader4OutStockRecord_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(Presentation.SMInvoiceHeader4OutStockRecord_Query); }
+        }
+
+        protected override Type AdapterResultType
+        {
+            get { return typeof(Adapter.SMInvoiceHeader4OutStockRecord_Result); }
+        }
+    }
+}
+
+namespace ZalveZa.SM
+{
+    /// <summary>A BOM door header's parameters barred from web orders (page 30067).</summary>
+    public class BDEditBOMHeaderParmForbiddenToNetOrder_q : UIQuery
+    {
+        public BDEditBOMHeaderParmForbiddenToNetOrder_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(Presentation.BDEditBOMHeaderParmForbiddenToNetOrder_Query); }
+        }
+    }
+}

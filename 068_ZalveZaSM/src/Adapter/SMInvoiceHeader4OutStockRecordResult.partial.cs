@@ -2,7 +2,6 @@ using ZalveZa.IAdapter;
 using ZalveZa.Adapter;
 using ZalveZa.IPresentation;
 using ZalveZa.Presentation;
-using CYSAREX.API;
 using System.Windows.Forms;
 using ZalveZa.Helper;
 
@@ -13,6 +12,7 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeader4OutStockRecord_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            InitializeEventHandler();
         }
         #region "事件处理"
         private void InitializeEventHandler()

@@ -10,7 +10,6 @@ using ZalveZa.BaseType;
 using ZalveZa.Controls;
 using ZalveZa.Helper;
 using ZalveZa.IUI;
-using CYSAREX.API;
 
 namespace ZalveZa.SM.Adapter
 {

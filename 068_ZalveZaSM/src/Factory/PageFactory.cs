@@ -283,13 +283,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4PrintHeaderNo_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30039:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4OutStockRecord_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30040:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4OutStockEntirety_q((StringDict)((GetPageEventArgs)e).PageParams);
@@ -455,13 +453,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDGlassBOMDoorHeader_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30067:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDEditBOMHeaderParmForbiddenToNetOrder_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30068:
 				{
