@@ -654,7 +654,7 @@ namespace ZalveZa.SM
                 sRegionNCodeID = "";
                 //获取客户权限设置///
                 ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.Customer,
-                    ref sCustomerNCodeID, ref blnPermitAllCustomerData);
+                    out sCustomerNCodeID, out blnPermitAllCustomerData);
                 //获取销售人员权限///
                 ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out sEmployeeNCodeID, out blnPermitAllEmployeeData);
                 //获取区域权限///

@@ -579,7 +579,7 @@ namespace ZalveZa.SM
                 bool IsCustomerNull = false;
                 bool IsPerNull = false;
                 bool IsRegionNull = false;
-                ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.QU, ref customers, ref IsCustomerNull);
+                ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.QU, out customers, out IsCustomerNull);
                 ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out emps, out IsPerNull);
                 ZalveZa.UIBase_Perm.RegionDataPermission.CDP4RegionData_Get(out regions, out IsRegionNull);
 

@@ -40,7 +40,7 @@ namespace ZalveZa.SM
                 bool blnRegionID = false;               //客户区域
 
                 //客户类别
-                ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.CustomerType, ref strCustomerClass, ref blnCustomerClass);
+                ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.CustomerType, out strCustomerClass, out blnCustomerClass);
                 //客户经理
                 ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out strEmployeeID, out blnEmployeeID);
                 //客户区域

@@ -119,7 +119,7 @@ namespace ZalveZa.SM
                 bool bAllCustomer = false;
                 bool bAllEmp = false;
                 bool bAllRegion = false;
-                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.CustomerNameByInvoice, ref strCustomer, ref bAllCustomer);
+                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.CustomerNameByInvoice, out strCustomer, out bAllCustomer);
                 EmployeeDataPermission.CDP4EmployeeData_Get(out strEmpCondition, out bAllEmp);
                 RegionDataPermission.CDP4RegionData_Get(out strCustomerRegion, out bAllRegion);
                 if (bAllCustomer == false && strCustomer != "")

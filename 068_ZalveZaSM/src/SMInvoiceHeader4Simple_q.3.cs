@@ -266,7 +266,7 @@ namespace ZalveZa.SM
                 //数据制单权限
                 string cdpCustomerData = null;
                 bool cdpCustomerData_IgnoreAssignCDP = false;
-                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.ByEmployee, ref cdpCustomerData, ref cdpCustomerData_IgnoreAssignCDP);
+                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.ByEmployee, out cdpCustomerData, out cdpCustomerData_IgnoreAssignCDP);
                 //客户销售员资料
                 string cdpEmpData = "";
                 bool cdpEmpData_Ignore = false;

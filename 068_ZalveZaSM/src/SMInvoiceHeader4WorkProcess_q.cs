@@ -689,7 +689,7 @@ namespace ZalveZa.SM
                 string employeePermission = string.Empty;
                 bool isFullList = false;
                 bool isEmployeeFullList = false;
-                ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.V_BD4Customer, ref customerPermission, ref isFullList);
+                ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.V_BD4Customer, out customerPermission, out isFullList);
                 ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out employeePermission, out isEmployeeFullList);
                 if (isFullList == false && customerPermission != "")
                 {

@@ -1545,7 +1545,7 @@ namespace ZalveZa.SM
                 String strDataFilter = string.Empty;
                 string cdpRegionCode = "";
                 bool cdpIsValidReg = false;
-                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Source_DBPermit, ref cdpNeCodeItemID, ref cdpIsValid);
+                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Source_DBPermit, out cdpNeCodeItemID, out cdpIsValid);
                 EmployeeDataPermission.CDP4EmployeeData_Get(out cdpEmpCode, out cdpIsValidEmp);
                 RegionDataPermission.CDP4RegionData_Get(out cdpRegionCode, out cdpIsValidReg);
 

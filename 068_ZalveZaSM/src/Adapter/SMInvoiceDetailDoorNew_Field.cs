@@ -366,7 +366,7 @@ namespace ZalveZa.SM.Adapter
                     bool customerAll = false;
                     bool employeeAll = false;
                     bool regionAll = false;
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Customer, ref customerData, ref customerAll);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Customer, out customerData, out customerAll);
                     EmployeeDataPermission.CDP4EmployeeData_Get(out employeeData, out employeeAll);
                     RegionDataPermission.CDP4RegionData_Get(out regionData, out regionAll);
                     // customerData starts as null, so if the permission call leaves it null, "null

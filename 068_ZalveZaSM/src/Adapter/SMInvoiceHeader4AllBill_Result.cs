@@ -504,7 +504,7 @@ namespace ZalveZa.SM.Adapter
 
                 string custAndEmpNCodeID = string.Empty;
 
-                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.CustomerOrder, ref custNcodeIds, ref permission4AllCustomer);
+                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.CustomerOrder, out custNcodeIds, out permission4AllCustomer);
                 ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out empNcodeIds, out permission4AllEmployee);
                 if (!permission4AllCustomer && custNcodeIds != "")
                 {

@@ -455,7 +455,7 @@ namespace ZalveZa.SM.Adapter
                 bool employeeHasRedundant = false;
 
                 // 客户控制权限
-                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.TPLoc_SearchLightQuery, ref customerScopeIDs, ref bAlloyRedudant);
+                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.TPLoc_SearchLightQuery, out customerScopeIDs, out bAlloyRedudant);
                 // 员工控制权限
                 EmployeeDataPermission.CDP4EmployeeData_Get(out employeeScopeIDs, out employeeHasRedundant);
                 

@@ -166,7 +166,7 @@ namespace ZalveZa.SM.Adapter
                 string strOlnyNCodeIDs = string.Empty;
                 string strNCodeIDs = null;
                 bool allowAll = false;
-                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.IS_StatisticsInvoiceHeader, ref strNCodeIDs, ref allowAll);
+                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.IS_StatisticsInvoiceHeader, out strNCodeIDs, out allowAll);
                 string strEmpIds = "";
                 bool allowAllEmp = false;
                 EmployeeDataPermission.CDP4EmployeeData_Get(out strEmpIds, out allowAllEmp);

@@ -230,7 +230,7 @@ namespace ZalveZa.SM.Adapter
             {
                 string CustomDP = null;
                 bool IsAllCustomDP = false;
-                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Customer, ref CustomDP, ref IsAllCustomDP);
+                CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Customer, out CustomDP, out IsAllCustomDP);
                 string EmpDP = "";
                 bool IsAllEmpDP = false;
                 EmployeeDataPermission.CDP4EmployeeData_Get(out EmpDP, out IsAllEmpDP);

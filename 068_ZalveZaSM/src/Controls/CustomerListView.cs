@@ -712,7 +712,7 @@ namespace ZalveZa.SM.Controls
                 string sqlWhere = string.Empty;
 
                 CustomerDataPermission.CDP4CustomerData_Get(UIBase_Perm.DataPermissionType.User,
-                    ref ECustomerNCodeID, ref bolVisitAllCustomer);
+                    out ECustomerNCodeID, out bolVisitAllCustomer);
 
                 EmployeeDataPermission.CDP4EmployeeData_Get(out EEmployeeNCodeID, out bolVisitAllEmployee);
 
@@ -777,13 +777,13 @@ namespace ZalveZa.SM.Controls
             objListViewColumns = new ListViewColumns("RegionNCodeName");
             objListViewColumns.ColumnName = "客户区域";
             objListViewColumns.Width = 75;
-            objListViewColumns.ColumnTextAlign = HorizontalAlignment.Left;
+            objListViewColumns.Alignment = HorizontalAlignment.Left;
             list.Add(objListViewColumns);
 
             objListViewColumns = new ListViewColumns("NCodeName");
             objListViewColumns.ColumnName = "客户";
             objListViewColumns.Width = 100;
-            objListViewColumns.ColumnTextAlign = HorizontalAlignment.Left;
+            objListViewColumns.Alignment = HorizontalAlignment.Left;
             list.Add(objListViewColumns);
 
             return list;
@@ -1018,7 +1018,7 @@ namespace ZalveZa.SM.Controls
                 string sqlWhere = string.Empty;
 
                 CustomerDataPermission.CDP4CustomerData_Get(UIBase_Perm.DataPermissionType.User,
-                    ref ECustomerNCodeID, ref bolVisitAllCustomer);
+                    out ECustomerNCodeID, out bolVisitAllCustomer);
                 EmployeeDataPermission.CDP4EmployeeData_Get(out EEmployeeNCodeID, out bolVisitAllEmployee);
 
                 if (!bolVisitAllCustomer && ECustomerNCodeID != "")

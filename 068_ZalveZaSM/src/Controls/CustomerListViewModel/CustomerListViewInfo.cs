@@ -46,7 +46,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     return GetCustomer(_dictBillInfo["HeaderBill"].Copy(), "ManagerApprove", true);
                 case CustomerListViewType.Bill4PriceApprove:
                     return GetCustomer(_dictBillInfo["HeaderBill"].Copy(), "PriceApprove", true);
-                case CustomerListViewType.Bill4CreatWait:
+                case CustomerListViewType.AddBill:
                     return GetCustomer(_dictBillInfo["HeaderBill"].Copy(), "CreateBill", true);
                 case CustomerListViewType.Gathering:
                     return GetCustomer(_dictBillInfo["HeaderBill"].Copy(), "GatheringBill", false);

@@ -72,7 +72,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     string sStrFilterSM = "";
                     bool fNullSM = false;
 
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.ViewPermission, ref sStrCd, ref fNull);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.ViewPermission, out sStrCd, out fNull);
 
                     EmployeeDataPermission.CDP4EmployeeData_Get(out sStrFilterSM, out fNullSM);
 

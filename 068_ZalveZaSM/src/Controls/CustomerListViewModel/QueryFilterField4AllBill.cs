@@ -86,7 +86,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     string strCustomerEmpNCodeIDs = "";
                     bool IsAllDa = false;
                     filterstring = string.Empty;
-                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.Default, ref CustomerID, ref IsAllData);
+                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.Default, out CustomerID, out IsAllData);
                     ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out strCustomerEmpNCodeIDs, out IsAllDa);
                     // The customer restriction is added only when the user is not allowed all data
                     // and the list of IDs is not empty, so an empty list leaves the lookup open

@@ -547,7 +547,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 
                     // These calls fill the ID lists and the "all" flags through ref. When a user
                     // has "all" access, that dimension adds no restriction.
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.View, ref customerIDs, ref customerAll);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.View, out customerIDs, out customerAll);
                     EmployeeDataPermission.CDP4EmployeeData_Get(out employeeIDs, out employeeAll);
 
                     if (!customerAll && customerIDs != "")

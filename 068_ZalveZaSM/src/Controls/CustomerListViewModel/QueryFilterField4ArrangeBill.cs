@@ -65,7 +65,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     string CDP_EmployeeNCodeID = "";
                     whereitem = "";
 
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.CustomerArchive, ref CDP_CustomerNCodeID, ref CDP_IncludeValue);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.CustomerArchive, out CDP_CustomerNCodeID, out CDP_IncludeValue);
 
                     // 业务员对应的客户档案
                     ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out CDP_EmployeeNCodeID, out CDP_IncludeNullZero);

@@ -71,7 +71,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     string criteria = string.Empty;
                     // The customer and employee lists come back through ref parameters. An "all"
                     // flag, or an empty list, adds no restriction for that side.
-                    UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(UIBase_Perm.DataPermissionType.Query, ref customerIDs, ref isAllCustomer);
+                    UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(UIBase_Perm.DataPermissionType.Query, out customerIDs, out isAllCustomer);
                     UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out employeeIDs, out isAllEmployee);
                     // Both restrictions are joined with "and" so the prompt shows only customers
                     // permitted by both the customer list and the employee list.

@@ -274,7 +274,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     string nCodeItemIDList = "";
                     criterial = "";
 
-                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Binded, ref strCriteria, ref bEmpAll);
+                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Binded, out strCriteria, out bEmpAll);
                     ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out nCodeItemIDList, out bGetEmpDataPerm);
 
                     // Customer restriction applies only when the user does not see all customers

@@ -61,7 +61,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     string strCriteriaEmployee = "";
                     strCriteria = string.Empty;
                     //获取客户
-                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Customer, ref strCriteriaCustomer, ref bGetAllCustomerData);
+                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Customer, out strCriteriaCustomer, out bGetAllCustomerData);
                     ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out strCriteriaEmployee, out bCurEmployeeCustomerDataOnly);
 
                     // The customer list narrows the lookup only when the user is not granted all

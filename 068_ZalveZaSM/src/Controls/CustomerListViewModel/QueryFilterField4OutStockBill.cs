@@ -80,7 +80,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     bool blnAllCustomer = false, blnAllEmployee = false;
                     string strCriteria = string.Empty;
 
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Query, ref strCustomerIDs, ref blnAllCustomer);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Query, out strCustomerIDs, out blnAllCustomer);
                     EmployeeDataPermission.CDP4EmployeeData_Get(out strEmployeeIDs, out blnAllEmployee);
 
                     // A restriction is added only when the user is not allowed everything and the

@@ -52,7 +52,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 				{
 					string EmpStr = "";
 					CriteriaString = string.Empty;
-					ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.CustomerData, ref CustomerInfo, ref DoesIncludeNoAuth);
+					ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(ZalveZa.UIBase_Perm.DataPermissionType.CustomerData, out CustomerInfo, out DoesIncludeNoAuth);
 					ZalveZa.UIBase_Perm.EmployeeDataPermission.CDP4EmployeeData_Get(out EmpStr, out bHasEmpRight);
 
 					if (DoesIncludeNoAuth == false)

@@ -78,7 +78,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                 {
                     string customerEmpNCodeID = "";
                     string cdp = string.Empty;
-                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.GetByOPCustomer, ref empNCodeID6, ref limtDataByCustomer);
+                    ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.GetByOPCustomer, out empNCodeID6, out limtDataByCustomer);
                     EmployeeDataPermission.CDP4EmployeeData_Get(out customerEmpNCodeID, out limtDataByEmp);
                     // The "(...) and " wrapping can only run if cdp already holds text, which it
                     // never does at this point. The customer list therefore always forms the first

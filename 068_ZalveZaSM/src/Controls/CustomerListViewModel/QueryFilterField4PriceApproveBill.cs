@@ -64,7 +64,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     strAuthorityRegionName = string.Empty;
 
                     //区域 客户基地权限
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.DP_202, ref strAuthorityRegionID, ref bolAuthorityRegionAll);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.DP_202, out strAuthorityRegionID, out bolAuthorityRegionAll);
                     //客户 业务员权限
                     EmployeeDataPermission.CDP4EmployeeData_Get(out strCustomerRecUPByEmployeeID, out bolAuthorityRegionNone);
 

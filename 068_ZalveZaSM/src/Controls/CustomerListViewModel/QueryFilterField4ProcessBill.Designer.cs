@@ -57,7 +57,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 				if (ApplicationPermission.App_CustomerDataPermission)
 				{
 					string tempEmpCustomer = "";
-					CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.AbilityControl, ref result, ref appResult);
+					CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.AbilityControl, out result, out appResult);
 					EmployeeDataPermission.CDP4EmployeeData_Get(out tempEmpCustomer, out empAppResult);
 					if (!appResult && result != "")
 					{

@@ -43,7 +43,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     bool allCustomers = false;
                     bool allEmployees = false;
 
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Query, ref customerIDs, ref allCustomers);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Query, out customerIDs, out allCustomers);
                     EmployeeDataPermission.CDP4EmployeeData_Get(out employeeIDs, out allEmployees);
 
                     // Each restriction is added only when the user lacks "all" access and the ID

@@ -50,7 +50,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     bool bAllEmployee = false;
                     string strCriteria = string.Empty;
 
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Maintain, ref strCustomerIDs, ref bAllCustomer);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Maintain, out strCustomerIDs, out bAllCustomer);
                     EmployeeDataPermission.CDP4EmployeeData_Get(out strEmpIDs, out bAllEmployee);
 
                     if (!bAllCustomer && strCustomerIDs != "")
