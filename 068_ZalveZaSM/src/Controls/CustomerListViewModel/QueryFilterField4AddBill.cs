@@ -44,7 +44,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                WinFunction.OnAddClick(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 // Marking the event handled stops the editor's own add action from running as
                 // well.
                 e.Handled = true;

@@ -63,7 +63,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             {
                 // Marking the event handled after the add-popup opens stops the default popup
                 // behaviour from running as well.
-                base.DoPopupAddClick((ZalveZa.UIControl.TSTextBox)sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 e.Handled = true;
             }
             catch (Exception ex)

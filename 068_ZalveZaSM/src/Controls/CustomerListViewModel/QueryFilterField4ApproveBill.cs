@@ -522,7 +522,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                PopupClickHelper.DoPopupClick(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 // Marking the event handled tells the editor that the add action has already been
                 // dealt with here.
                 e.Handled = true;

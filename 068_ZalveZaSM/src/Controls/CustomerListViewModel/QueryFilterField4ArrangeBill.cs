@@ -39,7 +39,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                InvokeButtonClick(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 e.Handled = true;
             }
             catch (Exception exp)

@@ -248,7 +248,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             {
                 // Raises the popup event as an add-click so the owning list reruns its query with
                 // the current condition.
-                this.OnPopupClicked(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
 
                 // Marked handled so the click is not processed again after the popup event fires.
                 e.Handled = true;

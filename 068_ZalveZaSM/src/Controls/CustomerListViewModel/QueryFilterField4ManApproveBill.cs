@@ -34,7 +34,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             {
                 // Setting Handled after the helper runs stops the control's default add action. It
                 // stays unset if the helper throws.
-                PopupClickHelper.DoPopupClickForCreateOrder(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
 
                 e.Handled = true;
             }

@@ -56,7 +56,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                PromptPopupHelper.DoPopupClick(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 // Marked handled so the editor does not also run its own add action after the
                 // popup helper has run.
                 e.Handled = true;

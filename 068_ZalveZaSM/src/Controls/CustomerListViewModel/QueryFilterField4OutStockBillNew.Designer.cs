@@ -32,7 +32,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 		{
 			try
 			{
-				ZalveZa.Helper.WinFunction.PopupClick(sender, ZalveZa.UIBase_Perm.PopupClickType.AddClick);
+				CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
 				e.Handled = true;
 			}
 			catch (Exception ex)

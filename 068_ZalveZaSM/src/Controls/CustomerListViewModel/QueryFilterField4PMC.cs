@@ -51,7 +51,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                NCodeFormHelper.IsOpenNCodeFormWithEditMode(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 e.Handled = true;
             }
             catch (Exception exp)

@@ -38,7 +38,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                PopupClicked(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 // Marking the event as handled stops the editor from running its own add action
                 // after PopupClicked.
                 e.Handled = true;

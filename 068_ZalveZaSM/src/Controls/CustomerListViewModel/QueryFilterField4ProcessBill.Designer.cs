@@ -35,7 +35,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 		{
 			try
 			{
-				this.OnFilterButtonClicked(sender,PopupClickType.AddClick);
+				CustomerPopupHelper.DealPopupClick(sender,PopupClickType.AddClick);
 				e.Handled = true;
 			}
 			catch (Exception ex)
@@ -343,7 +343,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 			this.txtBillDateFrom = new ZalveZa.Controls.TSEditor();
 			this.txtInvoiceName = new ZalveZa.Controls.TSEditor();
 			this.txtDetailCoding = new ZalveZa.Controls.TSEditor();
-			this.iextenderControl1 = new ZalveZa.PageCommon.Controls.IExtenderControl(this.components);
+			this.iextenderControl1 = new IExtenderControl(this.components);
 			this.tableLayoutPanel1.SuspendLayout();
 			this.SuspendLayout();
 			//

@@ -34,7 +34,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             this.txtRegion = new ZalveZa.UIBase_Perm.Controls.ITSEditorNew();
             this.txtBillDateFrom = new ZalveZa.Controls.TSEditor();
             this.txtBillDateTo = new ZalveZa.Controls.TSEditor();
-            this.iEContainer = new ZalveZa.UIControl.IExtenderControl(this.components);
+            this.iEContainer = new IExtenderControl(this.components);
             this.txtDetailCoding = new ZalveZa.Controls.TSEditor();
             this.txtInvoiceName = new ZalveZa.Controls.TSEditor();
             this.tableLayoutPanel1.SuspendLayout();
@@ -299,7 +299,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 
         #endregion
         private System.ComponentModel.IContainer components;
-        private ZalveZa.UIControl.IExtenderControl iEContainer;
+        private IExtenderControl iEContainer;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtCustomer;
         private ZalveZa.UIBase_Perm.Controls.ITSEditorNew txtRegion;

@@ -20,7 +20,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                PopupClickHelper.PopupClick(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 // Handled is set only after the popup call returns. On an exception the error is
                 // reported and the event is left unhandled.
                 e.Handled = true;

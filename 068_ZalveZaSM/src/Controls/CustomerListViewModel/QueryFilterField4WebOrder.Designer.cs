@@ -29,7 +29,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                PopupClick(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 e.Handled = true;
             }
             catch (Exception ex)
