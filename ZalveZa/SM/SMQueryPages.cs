@@ -161,3 +161,23 @@ namespace ZalveZa.SM
         }
     }
 }
+
+namespace ZalveZa.SM
+{
+    /// <summary>A door parameter group's header (page 30013): the module keeps its edit presentation and field
+    /// panel, the pattern of SMInvoiceAdvanceReceive_d.</summary>
+    public class BDDoorParmGoup_b : UIDefine
+    {
+        public BDDoorParmGoup_b(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationEditType
+        {
+            get { return typeof(Presentation.BDDoorParmGoup_Edit); }
+        }
+
+        protected override Type AdapterFieldType
+        {
+            get { return typeof(Adapter.BDDoorParmGoup_Field); }
+        }
+    }
+}

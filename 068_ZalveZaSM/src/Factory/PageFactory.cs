@@ -113,13 +113,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30013:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDDoorParmGoup_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30014:
 				{
