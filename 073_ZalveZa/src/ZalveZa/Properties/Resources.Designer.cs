@@ -298,5 +298,8 @@ namespace ZalveZa.Properties {
         internal static System.Drawing.Bitmap bg1 {
             get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("bg1", resourceCulture))); }
         }
+
+        // The help icon SM (068) TSRoundAmountHelper shows; the image file is lost: a blank placeholder.
+        internal static System.Drawing.Bitmap help { get { return new System.Drawing.Bitmap(16, 16); } }
     }
 }
