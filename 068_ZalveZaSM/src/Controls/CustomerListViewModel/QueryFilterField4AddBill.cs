@@ -44,7 +44,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                WinFunction.OnAddClick(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 // Marking the event handled stops the editor's own add action from running as
                 // well.
                 e.Handled = true;
@@ -72,7 +72,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     string sStrFilterSM = "";
                     bool fNullSM = false;
 
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.ViewPermission, ref sStrCd, ref fNull);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.ViewPermission, out sStrCd, out fNull);
 
                     EmployeeDataPermission.CDP4EmployeeData_Get(out sStrFilterSM, out fNullSM);
 

@@ -38,7 +38,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                PopupClicked(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 // Marking the event as handled stops the editor from running its own add action
                 // after PopupClicked.
                 e.Handled = true;
@@ -64,7 +64,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     strAuthorityRegionName = string.Empty;
 
                     //区域 客户基地权限
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.DP_202, ref strAuthorityRegionID, ref bolAuthorityRegionAll);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.DP_202, out strAuthorityRegionID, out bolAuthorityRegionAll);
                     //客户 业务员权限
                     EmployeeDataPermission.CDP4EmployeeData_Get(out strCustomerRecUPByEmployeeID, out bolAuthorityRegionNone);
 

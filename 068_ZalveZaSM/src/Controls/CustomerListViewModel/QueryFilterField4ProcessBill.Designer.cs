@@ -35,7 +35,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 		{
 			try
 			{
-				this.OnFilterButtonClicked(sender,PopupClickType.AddClick);
+				CustomerPopupHelper.DealPopupClick(sender,PopupClickType.AddClick);
 				e.Handled = true;
 			}
 			catch (Exception ex)
@@ -57,7 +57,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 				if (ApplicationPermission.App_CustomerDataPermission)
 				{
 					string tempEmpCustomer = "";
-					CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.AbilityControl, ref result, ref appResult);
+					CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.AbilityControl, out result, out appResult);
 					EmployeeDataPermission.CDP4EmployeeData_Get(out tempEmpCustomer, out empAppResult);
 					if (!appResult && result != "")
 					{
@@ -343,7 +343,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 			this.txtBillDateFrom = new ZalveZa.Controls.TSEditor();
 			this.txtInvoiceName = new ZalveZa.Controls.TSEditor();
 			this.txtDetailCoding = new ZalveZa.Controls.TSEditor();
-			this.iextenderControl1 = new ZalveZa.PageCommon.Controls.IExtenderControl(this.components);
+			this.iextenderControl1 = new IExtenderControl(this.components);
 			this.tableLayoutPanel1.SuspendLayout();
 			this.SuspendLayout();
 			//

@@ -20,7 +20,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         {
             try
             {
-                PopupClickHelper.PopupClick(sender, PopupClickType.AddClick);
+                CustomerPopupHelper.DealPopupClick(sender, PopupClickType.AddClick);
                 // Handled is set only after the popup call returns. On an exception the error is
                 // reported and the event is left unhandled.
                 e.Handled = true;
@@ -43,7 +43,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     bool allCustomers = false;
                     bool allEmployees = false;
 
-                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Query, ref customerIDs, ref allCustomers);
+                    CustomerDataPermission.CDP4CustomerData_Get(DataPermissionType.Query, out customerIDs, out allCustomers);
                     EmployeeDataPermission.CDP4EmployeeData_Get(out employeeIDs, out allEmployees);
 
                     // Each restriction is added only when the user lacks "all" access and the ID
