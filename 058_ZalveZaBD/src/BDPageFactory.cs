@@ -62,13 +62,13 @@ namespace ZalveZa.BD
                 case 31002:
                     SetPageResult(e, new ZalveZa.BD.NCode_d(GetPageParams(e)));
                     return;
+#endif
                 case 31004:
                     SetPageResult(e, new ZalveZa.BD.ImageOutPage_d(GetPageParams(e)));
                     return;
                 case 31005:
                     SetPageResult(e, new ZalveZa.BD.ImageInPage_d(GetPageParams(e)));
                     return;
-#endif
                 case 31007:
                     SetPageResult(e, new ZalveZa.BD.NCodeForbidden_q(GetPageParams(e)));
                     return;
@@ -97,11 +97,9 @@ namespace ZalveZa.BD
                 case 31016:
                     SetPageResult(e, new ZalveZa.BD.BDNCodeTreeReturn4Transfer(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31020:
                     SetPageResult(e, new ZalveZa.BD.SMSSend(GetPageParams(e)));
                     return;
-#endif
                 case 31021:
                     SetPageResult(e, new ZalveZa.BD.BDInvoiceHistoryPrice_q(GetPageParams(e)));
                     return;
@@ -228,9 +226,11 @@ namespace ZalveZa.BD
                 case 31056:
                     SetPageResult(e, new ZalveZa.BD.IMWarehouse_q(GetPageParams(e)));
                     return;
+#endif
                 case 31057:
                     SetPageResult(e, new ZalveZa.BD.IMNCodePage());
                     return;
+#if BD_PAGES_PENDING
                 case 31060:
                     SetPageResult(e, new ZalveZa.BD.SMSSetting());
                     return;

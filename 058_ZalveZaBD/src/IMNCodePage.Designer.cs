@@ -67,7 +67,7 @@ namespace ZalveZa.BD
             // 
             this.btnCloseMT.BackColor = System.Drawing.Color.Transparent;
             this.btnCloseMT.ButtomText = "";
-            this.btnCloseMT.ButtonStyle = ZalveZa.Controls.ToolStripButtonStyle.传统按钮;
+            this.btnCloseMT.ButtonStyle = 0;
             this.btnCloseMT.DefaultBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(218)))), ((int)(((byte)(233)))), ((int)(((byte)(250)))));
             this.btnCloseMT.DropDown = false;
             this.btnCloseMT.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(21)))), ((int)(((byte)(66)))), ((int)(((byte)(139)))));

@@ -107,8 +107,8 @@ namespace ZalveZa.BD
                 System.Windows.Forms.FolderBrowserDialog fdlg = new System.Windows.Forms.FolderBrowserDialog();
                 fdlg.ShowDialog();
                 string strDir = fdlg.SelectedPath;
-                _StrImageStat = baseInfo.grdResult.SelectedRows.Count + "条";
-                this.lblMsg.Text = "共选择了" + baseInfo.grdResult.SelectedRows.Count + "个物料要导出图片!";
+                _StrImageStat = baseInfo.grdMain.SelectedRows.Count + "条";
+                this.lblMsg.Text = "共选择了" + baseInfo.grdMain.SelectedRows.Count + "个物料要导出图片!";
                 this.tsImageFile.Text = strDir;
             }
             catch (Exception se)
@@ -124,7 +124,7 @@ namespace ZalveZa.BD
             string strExtendName = "";
             try
             {
-                this.pbImage.Maximum = baseInfo.grdResult.SelectedRows.Count;
+                this.pbImage.Maximum = baseInfo.grdMain.SelectedRows.Count;
                 this.txtMsg.Text = "";
                 string strReplay = "";
                 this.lblMsg.Text = "";
@@ -136,7 +136,7 @@ namespace ZalveZa.BD
 
                 string strNameType = this.tsImageName.SelectedText.ToString();
 
-                foreach (System.Windows.Forms.DataGridViewRow dataRow in baseInfo.grdResult.SelectedRows)
+                foreach (System.Windows.Forms.DataGridViewRow dataRow in baseInfo.grdMain.SelectedRows)
                 {
                     luItemID = Convert.ToInt64(dataRow.Cells["NCodeItemID"].Value.ToString());
                     strFileName = dataRow.Cells["NCodeName"].Value.ToString().TrimEnd(new char[] { });

@@ -219,5 +219,32 @@ namespace ZalveZa.UIControl
             raw.Position = 0;
             return System.Drawing.Image.FromStream(raw);
         }
+
+        /// <summary>The database value of a picture file (as GetValue4DBFromImage writes it); a missing file throws.</summary>
+        public static string GetValue4DBFromFile(string fullFileName)
+        {
+            if (!File.Exists(fullFileName))
+                throw new FileNotFoundException(null, fullFileName);
+            using (System.Drawing.Image image = System.Drawing.Image.FromFile(fullFileName))
+                return GetValue4DBFromImage(image);
+        }
+
+        /// <summary>Saves the picture of a database value as path\file (its extension after the picture's format); nothing for an empty value.</summary>
+        public static void SaveFileFromValue4DB(string value4DB, string path, string file)
+        {
+            using (System.Drawing.Image image = GetImageFromValue4DB(value4DB))
+            {
+                if (image == null)
+                    return;
+                System.Drawing.Imaging.ImageFormat format = image.RawFormat;
+                if (format.Equals(System.Drawing.Imaging.ImageFormat.Bmp)) file += ".bmp";
+                else if (format.Equals(System.Drawing.Imaging.ImageFormat.Jpeg)) file += ".jpg";
+                else if (format.Equals(System.Drawing.Imaging.ImageFormat.Gif)) file += ".gif";
+                else if (format.Equals(System.Drawing.Imaging.ImageFormat.Tiff)) file += ".tif";
+                else if (format.Equals(System.Drawing.Imaging.ImageFormat.Png)) file += ".png";
+                using (System.Drawing.Image copy = new System.Drawing.Bitmap(image))
+                    copy.Save(Path.Combine(path, file), format);
+            }
+        }
     }
 }
