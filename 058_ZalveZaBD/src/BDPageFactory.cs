@@ -171,7 +171,6 @@ namespace ZalveZa.BD
                 case 31040:
                     SetPageResult(e, new ZalveZa.BD.BDParm4BomDoorWPPicture_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31041:
                     SetPageResult(e, new ZalveZa.BD.WPFactorySeries.FactorySeriesBatchControl(GetPageParams(e)));
                     return;
@@ -181,6 +180,7 @@ namespace ZalveZa.BD
                 case 31043:
                     SetPageResult(e, new ZalveZa.BD.WPFactorySeries.BatchEditSNFormula4FactorySeries_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31044:
                     SetPageResult(e, new ZalveZa.BD.BDFormulaIO());
                     return;

@@ -17,6 +17,8 @@ namespace ZalveZa.AppConfig
             , Door, Shop, Steel, Closet, KitChenCabinet, Server, 连接查看版
             // Editions SB (067) compares with.
             , Producing, QSoft, Retail
+            // Editions BD (058) compares with.
+            , 客户端, 工控机
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

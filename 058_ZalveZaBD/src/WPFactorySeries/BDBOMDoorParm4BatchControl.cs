@@ -16,7 +16,7 @@ namespace ZalveZa.BD.WPFactorySeries
 	/// <summary>
 	/// Summary description for BDBOMDoorParm4BatchControl.
 	/// </summary>
-	public class BDBOMDoorParm4BatchControl : UIQueryPerm
+	public partial class BDBOMDoorParm4BatchControl : UIQueryPerm
 	{
         /// <summary> 
         /// 必须的设计器变量。

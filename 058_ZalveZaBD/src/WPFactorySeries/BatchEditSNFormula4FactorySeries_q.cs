@@ -16,7 +16,7 @@ namespace ZalveZa.BD.WPFactorySeries
 	/// <summary>
 	/// Summary description for BatchEditSNFormula4FactorySeries_q.
 	/// </summary>
-	public class BatchEditSNFormula4FactorySeries_q : UIQueryPerm
+	public partial class BatchEditSNFormula4FactorySeries_q : UIQueryPerm
 	{
         private BatchEditSNFormula4FactorySeries_Query m_Presentation = null;
 
