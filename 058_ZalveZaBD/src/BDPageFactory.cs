@@ -55,10 +55,10 @@ namespace ZalveZa.BD
                 case 1068:
                     SetPageResult(e, new ZalveZa.BD.BDAccessory_d(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31001:
                     SetPageResult(e, new ZalveZa.BD.BDCustomer_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31002:
                     SetPageResult(e, new ZalveZa.BD.NCode_d(GetPageParams(e)));
                     return;

@@ -19,7 +19,7 @@ namespace ZalveZa.BD.Presentation
         {
         }
 
-        private string _FilterString;
+        private string _FilterString = "";
         private BD.Adapter.BDCustomer_Result _customerResult;
 
         /// <summary>
