@@ -79,9 +79,11 @@ namespace ZalveZa.BD
                 case 31011:
                     SetPageResult(e, new ZalveZa.BD.NCodePage(GetPageParams(e)));
                     return;
+#endif
                 case 31012:
                     SetPageResult(e, new ZalveZa.BD.NCodePageRight_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31013:
                     SetPageResult(e, new ZalveZa.BD.BDNCodePage(GetPageParams(e)));
                     return;

@@ -96,7 +96,7 @@ namespace ZalveZa.BD.Presentation
             // criteria can use it.
             this.PageParms["fTVParentItemID"] = strfTVParentItemID;
 
-            ((NCodePageRight_Criteria)this.AdapterCriteria).OnGetCriteria();
+            ((NCodePageRight_Criteria)this.AdapterCriteria).CreateFastCriteriaProject();
         }
 
         protected override void OnUICreateEdit(UICreateEditEventArgs args)

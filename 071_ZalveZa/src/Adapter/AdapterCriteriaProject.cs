@@ -1274,6 +1274,8 @@ namespace ZalveZa.Adapter
             OnLoad = 0,
             SelectionChanged = 1,
             OnCancel = 2,
+            // shown again after a criteria editor's value changed (BD's coding tree re-filters its item list)
+            EditorValueChangedEvent = 3,
         }
     }
 }
