@@ -232,11 +232,9 @@ namespace ZalveZa.BD
                 case 31057:
                     SetPageResult(e, new ZalveZa.BD.IMNCodePage());
                     return;
-#if BD_PAGES_PENDING
                 case 31060:
                     SetPageResult(e, new ZalveZa.BD.SMSSetting());
                     return;
-#endif
                 case 31061:
                     SetPageResult(e, new ZalveZa.BD.Alarm.BDAlarmConfig());
                     return;

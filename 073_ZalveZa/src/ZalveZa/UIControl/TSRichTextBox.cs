@@ -438,5 +438,27 @@ namespace ZalveZa.UIControl
         {
             foreach (Binding b in this.DataBindings) b.ReadValue();
         }
+
+        // The text without its formatting (the SMS templates are kept as plain text), and the editing toolbar's
+        // settings that the designers of BD's SMS pages write: this editor shows no toolbar, so they are kept only.
+        public string PlainText { get { return this.Text; } }
+        public System.Windows.Forms.AutoValidate AutoValidate { get; set; }
+        public bool ToolbarVisible { get; set; }
+        public bool ShowBold { get; set; }
+        public bool ShowCaption { get; set; }
+        public bool ShowCenterJustify { get; set; }
+        public bool ShowColors { get; set; }
+        public bool ShowCopy { get; set; }
+        public bool ShowCut { get; set; }
+        public bool ShowFont { get; set; }
+        public bool ShowFontSize { get; set; }
+        public bool ShowItalic { get; set; }
+        public bool ShowLeftJustify { get; set; }
+        public bool ShowPaste { get; set; }
+        public bool ShowRedo { get; set; }
+        public bool ShowRightJustify { get; set; }
+        public bool ShowStrikeout { get; set; }
+        public bool ShowUnderline { get; set; }
+        public bool ShowUndo { get; set; }
     }
 }
