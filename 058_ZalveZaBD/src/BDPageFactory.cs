@@ -58,11 +58,9 @@ namespace ZalveZa.BD
                 case 31001:
                     SetPageResult(e, new ZalveZa.BD.BDCustomer_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31002:
                     SetPageResult(e, new ZalveZa.BD.NCode_d(GetPageParams(e)));
                     return;
-#endif
                 case 31004:
                     SetPageResult(e, new ZalveZa.BD.ImageOutPage_d(GetPageParams(e)));
                     return;

@@ -5,6 +5,7 @@ using ZalveZa.Helper;
 using ZalveZa.IUI;
 using ZalveZa.UIControl;
 using CYSAREX.DWPUB.Contants;
+using ZalveZa.SM;
 
 namespace ZalveZa.BD
 {
@@ -23,7 +24,7 @@ namespace ZalveZa.BD
             // fill; a later popup click replaces it.
             _currentEditor = sender;
 
-            if (clickType == PopupClickType.AddNew) //对于新增的处理
+            if (clickType == PopupClickType.AddClick) //对于新增的处理
             {
                 IPageApp _popPage = RequestPage.GetPageByURL(@"31002?_BizObjID=10011&NCodeClassID=9&_PageStatus=_Add&_ShowSeq=0&_OpenFromEditorPopupAdd=1&_InputedText="
                                     + (sender.Text)) as IPageApp;
@@ -55,7 +56,7 @@ namespace ZalveZa.BD
                         _currentEditor.Text = ((o as PromptReturnArgs).SelectedDataRow["NCodeName"]).ToString().TrimEnd();
                         _currentEditor.SelectedID = (o as PromptReturnArgs).SelectedDataRow["NCodeItemID"];
                         _currentEditor.SelectedCode = (o as PromptReturnArgs).SelectedDataRow["NCode"];
-                        _currentEditor.SelectedText = (o as PromptReturnArgs).SelectedDataRow["NCodeName"];
+                        _currentEditor.SelectedText = Convert.ToString((o as PromptReturnArgs).SelectedDataRow["NCodeName"]);
                     }
                 }
             }

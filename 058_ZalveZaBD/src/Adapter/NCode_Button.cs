@@ -5,7 +5,7 @@ using ZalveZa.BD.Presentation;
 
 namespace ZalveZa.BD.Adapter
 {
-    public class NCode_Button : AdapterButtonToolStripPerm
+    public partial class NCode_Button : AdapterButtonToolStripPerm
     {
         private IERPButton btnApprove;
         private IERPButton btnUnApprove;

@@ -14,6 +14,8 @@ using System.ComponentModel;
 using ZalveZa.Controls;
 using ZalveZa.UIControl;
 
+using ZalveZa.SM;
+
 namespace ZalveZa.BD.Adapter
 {
     public class NCode_Field : AdapterFieldPanel
@@ -605,7 +607,7 @@ namespace ZalveZa.BD.Adapter
                 string strDepartmentCondition = "";
 
                 bDepartmentPermi = false;
-                DepartmentDataPermission.CDP4DepartmentData_Get(ref strDepartmentCondition, ref bDepartmentPermi);
+                DepartmentDataPermission.CDP4DepartmentData_Get(out strDepartmentCondition, out bDepartmentPermi);
 
                 // An empty condition adds no limit, which avoids writing an empty "in ()" list.
                 if (bDepartmentPermi == false && !string.IsNullOrWhiteSpace(strDepartmentCondition))
@@ -646,7 +648,7 @@ namespace ZalveZa.BD.Adapter
                     String strRegionCondition = "";
 
                     bool bRegionPermi = false;
-                    RegionDataPermission.CDP4RegionData_Get(ref strRegionCondition, ref bRegionPermi);
+                    RegionDataPermission.CDP4RegionData_Get(out strRegionCondition, out bRegionPermi);
 
                     if (bRegionPermi == false && strRegionCondition != "")
                     {
@@ -716,10 +718,10 @@ namespace ZalveZa.BD.Adapter
                     string strWhere = string.Empty;
 
                     bool bEmployeePermi = false;
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref strEmployeeCondition, ref bEmployeePermi);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out strEmployeeCondition, out bEmployeePermi);
 
                     bool bDepartmentPermi = false;
-                    DepartmentDataPermission.CDP4DepartmentData_Get(ref strDepartmentCondition, ref bDepartmentPermi);
+                    DepartmentDataPermission.CDP4DepartmentData_Get(out strDepartmentCondition, out bDepartmentPermi);
 
                     if (bEmployeePermi == false && strEmployeeCondition != "")
                     {
@@ -849,10 +851,10 @@ namespace ZalveZa.BD.Adapter
                     string strWhere = string.Empty;
 
                     bool bEmployeePermi = false;
-                    EmployeeDataPermission.CDP4EmployeeData_Get(ref strEmployeeCondition, ref bEmployeePermi);
+                    EmployeeDataPermission.CDP4EmployeeData_Get(out strEmployeeCondition, out bEmployeePermi);
 
                     bool bDepartmentPermi = false;
-                    DepartmentDataPermission.CDP4DepartmentData_Get(ref strDepartmentCondition, ref bDepartmentPermi);
+                    DepartmentDataPermission.CDP4DepartmentData_Get(out strDepartmentCondition, out bDepartmentPermi);
 
                     if (bEmployeePermi == false && strEmployeeCondition != "")
                     {

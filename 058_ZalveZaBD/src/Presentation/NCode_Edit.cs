@@ -28,7 +28,7 @@ namespace ZalveZa.BD.Presentation
                 NCode_Field actionNCode = AdapterField as NCode_Field;
                 string ncodeName = actionNCode.GetEditorValue("NCodeName").ToString();
                 bool addInput = true;
-                long ProductNCodeID = actionNCode.yps();
+                long ProductNCodeID = actionNCode.NCodeItemID_Actor;
                 if (ProductNCodeID == 0)
                 {
                     WinFunction.ShowNormalMessage("请先保存单头!");
@@ -101,13 +101,13 @@ namespace ZalveZa.BD.Presentation
                 }
 
                 NCode_Field actionNCode = AdapterField as NCode_Field;
-                long ActionNCodeItemID = actionNCode.yps();
+                long ActionNCodeItemID = actionNCode.NCodeItemID_Actor;
                 if (ActionNCodeItemID == 0)
                 {
                     ActionNCodeItemID = Convert.ToInt64((string)PKeyValue);
                 }
-                string nCode = (string)actionNCode.ypu();
-                string nCodeName = (string)actionNCode.ypt();
+                string nCode = (string)actionNCode.NCode_Actor;
+                string nCodeName = (string)actionNCode.NCodeName_Actor;
 
                 IPageApp copyApp =
                     RequestPage.GetPageByURLParams(new string[] { 
@@ -127,14 +127,14 @@ namespace ZalveZa.BD.Presentation
             {
                 long itemID = 0;
                 NCode_Field msg = AdapterField as NCode_Field;
-                itemID = msg.yps();
+                itemID = msg.NCodeItemID_Actor;
                 if (itemID <= 0)
                 {
                     newApp = RequestPage.GetPageByURLParams(new string[] {
                         Convert.ToString(31010),
                         "_BizObjID", Convert.ToString(2226),
                         "CustomerNCodeID", itemID.ToString(),
-                        "CustomerNCode", (string)msg.ypu(),
+                        "CustomerNCode", (string)msg.NCode_Actor,
                         "CustomerNCodeName", "null"
                     });
                 }
@@ -144,8 +144,8 @@ namespace ZalveZa.BD.Presentation
                         Convert.ToString(31010),
                         "_BizObjID", Convert.ToString(2226),
                         "CustomerNCodeID", itemID.ToString(),
-                        "CustomerNCode", (string)msg.ypu(),
-                        "CustomerNCodeName", (string)msg.ypt()
+                        "CustomerNCode", (string)msg.NCode_Actor,
+                        "CustomerNCodeName", (string)msg.NCodeName_Actor
                     });
                 }
                 RequestPage.ShowDialogPage(newApp);
@@ -167,7 +167,7 @@ namespace ZalveZa.BD.Presentation
 
             if (strAction == "btnWorkDaysConfig")
             {
-                long workDaysConfigID = (AdapterField as NCode_Field).yps();
+                long workDaysConfigID = (AdapterField as NCode_Field).NCodeItemID_Actor;
                 if (workDaysConfigID == 0)
                 {
                     workDaysConfigID = Convert.ToInt64((string)PKeyValue);
@@ -185,7 +185,7 @@ namespace ZalveZa.BD.Presentation
 
             if (strAction.ToLower() == "openbarcode")
             {
-                long ProductNCodeID = ((NCode_Field)AdapterField).yps();
+                long ProductNCodeID = ((NCode_Field)AdapterField).NCodeItemID_Actor;
                 string operationNCodeClassID = PageParms["NCodeClassID"];
 
                 newApp = RequestPage.GetPageByURLParams(new string[] {
@@ -219,7 +219,7 @@ namespace ZalveZa.BD.Presentation
                 string ncodeName = actionNCode.GetEditorValue("NCodeName").ToString().Trim();
                 CommonHelper.SysLog("客户", "操作", "系统管理_基础资料_客户_客户明细_查看预收单", string.Format("", ncodeName));
 
-                long NCodeITemID = ((NCode_Field)AdapterField).yps();
+                long NCodeITemID = ((NCode_Field)AdapterField).NCodeItemID_Actor;
                 string customCriteria = "ReceiveType = 2 and CustomerNCodeID=" + NCodeITemID;
 
                 IPageApp advRecv = RequestPage.GetPageByURLParams(new string[] {
