@@ -55,7 +55,6 @@ namespace ZalveZa.BD
                 case 1068:
                     SetPageResult(e, new ZalveZa.BD.BDAccessory_d(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31001:
                     SetPageResult(e, new ZalveZa.BD.BDCustomer_q(GetPageParams(e)));
                     return;
@@ -68,7 +67,6 @@ namespace ZalveZa.BD
                 case 31005:
                     SetPageResult(e, new ZalveZa.BD.ImageInPage_d(GetPageParams(e)));
                     return;
-#endif
                 case 31007:
                     SetPageResult(e, new ZalveZa.BD.NCodeForbidden_q(GetPageParams(e)));
                     return;
@@ -79,9 +77,11 @@ namespace ZalveZa.BD
                 case 31011:
                     SetPageResult(e, new ZalveZa.BD.NCodePage(GetPageParams(e)));
                     return;
+#endif
                 case 31012:
                     SetPageResult(e, new ZalveZa.BD.NCodePageRight_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31013:
                     SetPageResult(e, new ZalveZa.BD.BDNCodePage(GetPageParams(e)));
                     return;
@@ -97,11 +97,9 @@ namespace ZalveZa.BD
                 case 31016:
                     SetPageResult(e, new ZalveZa.BD.BDNCodeTreeReturn4Transfer(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31020:
                     SetPageResult(e, new ZalveZa.BD.SMSSend(GetPageParams(e)));
                     return;
-#endif
                 case 31021:
                     SetPageResult(e, new ZalveZa.BD.BDInvoiceHistoryPrice_q(GetPageParams(e)));
                     return;
@@ -173,7 +171,6 @@ namespace ZalveZa.BD
                 case 31040:
                     SetPageResult(e, new ZalveZa.BD.BDParm4BomDoorWPPicture_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31041:
                     SetPageResult(e, new ZalveZa.BD.WPFactorySeries.FactorySeriesBatchControl(GetPageParams(e)));
                     return;
@@ -183,6 +180,7 @@ namespace ZalveZa.BD
                 case 31043:
                     SetPageResult(e, new ZalveZa.BD.WPFactorySeries.BatchEditSNFormula4FactorySeries_q(GetPageParams(e)));
                     return;
+#if BD_PAGES_PENDING
                 case 31044:
                     SetPageResult(e, new ZalveZa.BD.BDFormulaIO());
                     return;
@@ -228,13 +226,13 @@ namespace ZalveZa.BD
                 case 31056:
                     SetPageResult(e, new ZalveZa.BD.IMWarehouse_q(GetPageParams(e)));
                     return;
+#endif
                 case 31057:
                     SetPageResult(e, new ZalveZa.BD.IMNCodePage());
                     return;
                 case 31060:
                     SetPageResult(e, new ZalveZa.BD.SMSSetting());
                     return;
-#endif
                 case 31061:
                     SetPageResult(e, new ZalveZa.BD.Alarm.BDAlarmConfig());
                     return;
