@@ -22,6 +22,14 @@ namespace ZalveZa.IM
             LoadFiscalYear();
             cbFiscalYear.SelectedIndexChanged += new EventHandler(cbFiscalYear_SelectedIndexChanged);
         }
+
+        public FDFiscalYear_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+            LoadFiscalYear();
+            cbFiscalYear.SelectedIndexChanged += new EventHandler(cbFiscalYear_SelectedIndexChanged);
+        }
         #endregion
 
         protected override void OnLoad(EventArgs e)
@@ -71,7 +79,7 @@ namespace ZalveZa.IM
 
         private ZalveZa.IM.Presentation.FDFiscalYear_Query CreateFiscalYearQuery()
         {
-            return Activator.CreateInstance(PresentationQueryType, new object[] { base.Parameters, this.Controls })
+            return Activator.CreateInstance(PresentationQueryType, new object[] { base.PageParms, this.Controls })
                 as ZalveZa.IM.Presentation.FDFiscalYear_Query;
         }
 
@@ -96,11 +104,11 @@ namespace ZalveZa.IM
                 fiscalYearQuery = this.QueryPresentation as ZalveZa.IM.Presentation.FDFiscalYear_Query;
             }
 
-            if (!(((Dictionary<string, string>)base.Parameters).ContainsKey("FiscalPeriodOperation")
-                && Convert.ToBoolean(((Dictionary<string, string>)base.Parameters)["FiscalPeriodOperation"])))
+            if (!(((Dictionary<string, string>)base.PageParms).ContainsKey("FiscalPeriodOperation")
+                && Convert.ToBoolean(((Dictionary<string, string>)base.PageParms)["FiscalPeriodOperation"])))
             {
-                if (!(((Dictionary<string, string>)base.Parameters).ContainsKey("STPeriodClose")
-                    && Convert.ToBoolean(((Dictionary<string, string>)base.Parameters)["STPeriodClose"])))
+                if (!(((Dictionary<string, string>)base.PageParms).ContainsKey("STPeriodClose")
+                    && Convert.ToBoolean(((Dictionary<string, string>)base.PageParms)["STPeriodClose"])))
                 {
                     pnlControls.Visible = true;
                 }
@@ -117,12 +125,12 @@ namespace ZalveZa.IM
                 radTwelvePeriod.Checked = true;
                 radThirteenPeriod.Checked = false;
             }
-            else if (fiscalYearQuery.PeriodCount == 12)
+            else if (fiscalYearQuery.FiscalPeriodCount == 12)
             {
                 radTwelvePeriod.Checked = true;
                 radThirteenPeriod.Checked = false;
             }
-            else if (fiscalYearQuery.PeriodCount == 13)
+            else if (fiscalYearQuery.FiscalPeriodCount == 13)
             {
                 radTwelvePeriod.Checked = false;
                 radThirteenPeriod.Checked = true;

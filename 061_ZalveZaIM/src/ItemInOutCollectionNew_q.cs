@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ZalveZa.UIBase;
 using ZalveZa.Presentation;
-using ZalveZa.Utility;
+//using ZalveZa.Utility; // unused; a ZalveZa.Utility namespace would hide the geometry Utility class from ZalveZa.* code
 using ZalveZa.IAdapter;
 using ZENROVIOPub.Contants;
 using ZalveZa.PageCommon;
@@ -15,6 +15,11 @@ namespace ZalveZa.IM
     /// </summary>
     public partial class ItemInOutCollectionNew_q : ZalveZa.UIBase.UIQuery
     {
+        public ItemInOutCollectionNew_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
 
         #region Implement interface
         /// <summary>下层业务实现切换（返回下层业务实现类的全称,含命名空间）

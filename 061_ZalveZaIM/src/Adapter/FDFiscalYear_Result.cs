@@ -17,7 +17,7 @@ using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 namespace ZalveZa.IM.Adapter
 {
-    public class FDFiscalYear_Result : AdapterResultGrid
+    public partial class FDFiscalYear_Result : AdapterResultGrid
     {
         public FDFiscalYear_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)

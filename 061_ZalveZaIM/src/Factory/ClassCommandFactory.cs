@@ -58,12 +58,14 @@ namespace ZalveZa.IM.Factory
                 case 38007:
                     e.PageResult = new ZalveZa.IM.FiscalPeriodOperation(e.PageParams);
                     break;
+#endif
                 case 38008:
                     e.PageResult = new ZalveZa.IM.FDFiscalYear_q(e.PageParams);
                     break;
                 case 38009:
                     e.PageResult = new ZalveZa.IM.ItemInOutCollectionNew_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38010:
                     e.PageResult = new ZalveZa.IM.PMC.PurchaseMeterialControl_q();
                     break;

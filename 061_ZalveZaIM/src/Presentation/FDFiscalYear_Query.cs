@@ -9,14 +9,15 @@ using ZalveZa.PageCommon;
 using ZalveZa.Presentation;
 using ZalveZa.IM.Adapter;
 
-using SQL_DataTypes = CYSAREX.DWPUB.Contants.SQL_DataTypes;
-using Fields_SQLSetParms = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.Fields_SQLSetParms.Fields_SQLSetParms;
+// unused aliases: no SQL_DataTypes type exists, and a type nested in a type of its own name cannot be declared
+//using SQL_DataTypes = CYSAREX.DWPUB.Contants.SQL_DataTypes;
+//using Fields_SQLSetParms = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.Fields_SQLSetParms.Fields_SQLSetParms;
 #endregion
 
 namespace ZalveZa.IM.Presentation
 {
 	#region FDFiscalYear_Query
-	public class FDFiscalYear_Query : PresentationQuery
+	public partial class FDFiscalYear_Query : PresentationQuery
 	{
 	    public FDFiscalYear_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
 	        : base(pageParms, controls)

@@ -12,7 +12,7 @@ using ZalveZa.Framework;
 using ZalveZa.Config;
 using ZalveZa.IAdapter;
 using ZalveZa.Helper;
-using ZalveZa.Utility;
+//using ZalveZa.Utility; // unused; a ZalveZa.Utility namespace would hide the geometry Utility class from ZalveZa.* code
 using ZalveZa.UIBase;
 using ZalveZa.Adapter;
 using ZalveZa.Grid.Enum;
