@@ -100,7 +100,7 @@ namespace ZalveZa.IM
             this.btnTurnRight.Name = "btnTurnRight";
             this.btnTurnRight.Size = new System.Drawing.Size(12, 87);
             this.btnTurnRight.TabIndex = 12;
-            this.btnTurnRight.TurnDirection = ZalveZa.Controls.TurnDirection.RightTurn;
+            this.btnTurnRight.TurnDirection = ZalveZa.Controls.TurnDirection.Right;
             this.btnTurnRight.UseVisualStyleBackColor = true;
             // 
             // pnlStockCheckBillOperate
@@ -398,7 +398,7 @@ namespace ZalveZa.IM
             this.btnTurnLeft.Size = new System.Drawing.Size(12, 87);
             this.btnTurnLeft.TabIndex = 6;
             this.btnTurnLeft.Text = "tsTurnButton1";
-            this.btnTurnLeft.TurnDirection = ZalveZa.Controls.TurnDirection.LeftTurn;
+            this.btnTurnLeft.TurnDirection = ZalveZa.Controls.TurnDirection.Left;
             this.btnTurnLeft.UseVisualStyleBackColor = true;
             // 
             // pnlBillPrint

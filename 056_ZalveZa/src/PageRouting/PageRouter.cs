@@ -56,9 +56,11 @@ namespace PageRouting
                 case 32008:
                     args.PageResult = (IPageApp)new SMOverDateInvoiceSummary_q((StringDict)args.PageParams);
                     break;
+#endif
                 case 32009:
                     args.PageResult = (IPageApp)new MarkUserSalesAmountStatistics_q((StringDict)args.PageParams);
                     break;
+#if AM_PAGES_PENDING
                 case 32010:
                     break;
                 case 32011:
@@ -67,10 +69,10 @@ namespace PageRouting
                 case 32012:
                     args.PageResult = (IPageApp)new CustomRegionAreaAndAmount4ItemProperty_q((StringDict)args.PageParams);
                     break;
+#endif
                 case 32013:
                     args.PageResult = (IPageApp)new MonthArea4ItemProperty_q((StringDict)args.PageParams);
                     break;
-#endif
                 case 32014:
                     args.PageResult = (IPageApp)new ItemStatistics_q((StringDict)args.PageParams);
                     break;
@@ -78,12 +80,14 @@ namespace PageRouting
                 case 32015:
                     args.PageResult = (IPageApp)new ItemInOutMonthStatistics_q((StringDict)args.PageParams);
                     break;
+#endif
                 case 32016:
                     args.PageResult = (IPageApp)new ItemPropertyColorHor_q((StringDict)args.PageParams);
                     break;
                 case 32017:
                     args.PageResult = (IPageApp)new CustomerSalesType4Month_q((StringDict)args.PageParams);
                     break;
+#if AM_PAGES_PENDING
                 case 32018:
                     args.PageResult = (IPageApp)new SMMaterialSalesCustomCurrent((StringDict)args.PageParams);
                     break;

@@ -201,7 +201,7 @@ namespace ZalveZa.AM
             this.btnTurnRight.Name = "btnTurnRight";
             this.btnTurnRight.Size = new System.Drawing.Size(12, 87);
             this.btnTurnRight.TabIndex = 7;
-            this.btnTurnRight.TurnDirection = TurnDirection.TurnToRight;
+            this.btnTurnRight.TurnDirection = TurnDirection.Right;
             this.btnTurnRight.UseVisualStyleBackColor = true;
 
             #endregion
@@ -213,7 +213,7 @@ namespace ZalveZa.AM
             this.btnTurnLeft.Size = new System.Drawing.Size(12, 87);
             this.btnTurnLeft.TabIndex = 6;
             this.btnTurnLeft.Text = "tsTurnButton1";
-            this.btnTurnLeft.TurnDirection = TurnDirection.TurnToLeft;
+            this.btnTurnLeft.TurnDirection = TurnDirection.Left;
             this.btnTurnLeft.UseVisualStyleBackColor = true;
 
             #endregion

@@ -12,6 +12,12 @@ namespace ZalveZa.AM
 {
     public partial class ItemPropertyColorHor_q : UIQueryPerm
     {
+        public ItemPropertyColorHor_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
 		protected override ZalveZa.IAdapter.IAdapterButton OnGetAdapterButton(UIOpenButtonEventArgs e)
 		{
 			mButton = base.OnGetAdapterButton(e) as ZalveZa.Adapter.AdapterButtonToolStrip;

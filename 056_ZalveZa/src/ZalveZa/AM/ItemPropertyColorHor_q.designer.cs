@@ -73,7 +73,7 @@ namespace ZalveZa.AM
             this.btnTurnRight.Name = "btnTurnRight";
             this.btnTurnRight.Size = new System.Drawing.Size(12, 87);
             this.btnTurnRight.TabIndex = 7;
-            this.btnTurnRight.TurnDirection = ZalveZa.Controls.TurnDirection.right;
+            this.btnTurnRight.TurnDirection = ZalveZa.Controls.TurnDirection.Right;
             this.btnTurnRight.UseVisualStyleBackColor = true;
             // 
             // btnTurnLeft
@@ -83,7 +83,7 @@ namespace ZalveZa.AM
             this.btnTurnLeft.Size = new System.Drawing.Size(12, 87);
             this.btnTurnLeft.TabIndex = 6;
             this.btnTurnLeft.Text = "tsTurnButton1";
-            this.btnTurnLeft.TurnDirection = ZalveZa.Controls.TurnDirection.left;
+            this.btnTurnLeft.TurnDirection = ZalveZa.Controls.TurnDirection.Left;
             this.btnTurnLeft.UseVisualStyleBackColor = true;
             // 
             // pnlMore

@@ -540,7 +540,7 @@ namespace ZalveZa.AM
             this.ucTurnButton2.Name = "btnTurnRight";
             this.ucTurnButton2.Size = new System.Drawing.Size(12, 87);
             this.ucTurnButton2.TabIndex = 7;
-            this.ucTurnButton2.TurnDirection = ZalveZa.Controls.TurnDirection.DirectRight;
+            this.ucTurnButton2.TurnDirection = ZalveZa.Controls.TurnDirection.Right;
             this.ucTurnButton2.UseVisualStyleBackColor = true;
             // 
             // ucTurnButton1
@@ -550,7 +550,7 @@ namespace ZalveZa.AM
             this.ucTurnButton1.Size = new System.Drawing.Size(12, 87);
             this.ucTurnButton1.TabIndex = 6;
             this.ucTurnButton1.Text = "tsTurnButton1";
-            this.ucTurnButton1.TurnDirection = ZalveZa.Controls.TurnDirection.DirectLeft;
+            this.ucTurnButton1.TurnDirection = ZalveZa.Controls.TurnDirection.Left;
             this.ucTurnButton1.UseVisualStyleBackColor = true;
             // 
             // pnlMore

@@ -29,7 +29,7 @@ namespace ZalveZa.AM.Adapter
             //销售类型
             Dictionary<string, string> NCodeList = new Dictionary<string, string>();
             DataRowCollection rows;
-            rows = PE.ClientExcuteSQL.ExecuteViewQuery(30300, "NCodeItemID, NCodeName", "NCodeClassID = 1007 ").ToTable().Rows;
+            rows = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30300, "NCodeItemID, NCodeName", "NCodeClassID = 1007 ").ToTable().Rows;
             foreach (DataRow row in rows)
             {
                 //获得销售类型编号与销售名称

@@ -1,0 +1,49 @@
+// Members of 056's presentations and adapters that their files use and no piece declares (lost with their
+// designer/second pieces), written from their callers.
+using System.Collections.Generic;
+using System.Data;
+using ZalveZa.UIControl;
+
+namespace ZalveZa.AM.Presentation
+{
+    partial class ItemPropertyColorHor_Query
+    {
+        /// <summary>The "Color_" columns of the last result, which the result grid shows.</summary>
+        internal List<string> mListColorColumn;
+    }
+
+    partial class CustomerSalesType4Month_Query
+    {
+        private ZalveZa.AM.Adapter.CustomerSalesType4Month_Result mResult;
+    }
+}
+
+namespace ZalveZa.AM.Adapter
+{
+    partial class MarkUserSalesAmountStatistics_Criteria
+    {
+        private ITSEditor StatisticsByEditor;
+        private ITSEditor BillDateEditor;
+        private ITSEditor BillDateToEditor;
+    }
+
+    partial class MonthArea4ItemProperty_Criteria
+    {
+        private ITSEditor CustomerNCodeID;
+        private ITSEditor MakeBillEmpNCodeID;
+        private ITSEditor FiscalYear;
+        private ITSEditor RegionNCodeID;
+        private ITSEditor DepartmentNCodeID;
+        private ITSEditor MarkUserNCodeID;
+        private ITSEditor StatisticsDateBy;
+    }
+
+    partial class MonthArea4ItemProperty_Result
+    {
+        /// <summary>The summed field whose per-property columns the grid shows (set by the criteria).</summary>
+        internal string mstrField4StatisticsSum;
+
+        /// <summary>The item properties used in the year asked for (set by the criteria).</summary>
+        internal DataTable mdtAllUsedItemProperty;
+    }
+}
