@@ -26,6 +26,12 @@ namespace ZalveZa.IM
 
         #region Constructors
 
+        public IMStockBillHeaderNoPrice_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         #region Dispose
 
         protected override void Dispose(bool disposing)

@@ -12,6 +12,12 @@ namespace ZalveZa.IM
     /// </summary>
     public class IMStockBillHeader_q : UIQuery
     {
+        public IMStockBillHeader_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         private void btnCancel_Click(object sender, EventArgs e)
         {
         }

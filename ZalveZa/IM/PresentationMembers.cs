@@ -8,6 +8,15 @@ namespace ZalveZa.IM.Presentation
         private string strCurrentAction;
     }
 
+    partial class StockBillHeader_Query
+    {
+        /// <summary>The toolbar action being performed, as BeforePerformAction/CustomAction record it.</summary>
+        internal string ToolstripEventToken
+        {
+            get { return strActionItem; }
+        }
+    }
+
     partial class FDFiscalYear_Query
     {
         /// <summary>The fiscal-year page's "12 periods" choice, as the page hands it over.</summary>
@@ -36,5 +45,34 @@ namespace ZalveZa.IM.Adapter
                 }
             }
         }
+    }
+}
+
+namespace ZalveZa.IM.Adapter
+{
+    partial class StockBillHeader_Criteria
+    {
+        /// <summary>The page's stock in/out mode ("1" in, "2" out), from its StockInOutMode parameter.</summary>
+        private string StockInOutMode;
+
+        private ZalveZa.UIControl.ITSEditor ctlBDBillClassID;
+        private ZalveZa.UIControl.ITSEditor ctlZ_TimeCriteria;
+        private ZalveZa.UIControl.ITSEditor ctlWarehouseNCodeID;
+        private ZalveZa.UIControl.ITSEditor ctlApproveStatus;
+        private ZalveZa.UIControl.ITSEditor ctlBillVersionDone;
+        private ZalveZa.UIControl.ITSEditor ctlIsCanceled;
+        private ZalveZa.UIControl.ITSEditor ctlSTDivideDepartment;
+        private ZalveZa.UIControl.ITSEditor ctlFiscalYear;
+        private ZalveZa.UIControl.ITSEditor ctlFiscalYearTo;
+        private ZalveZa.UIControl.ITSEditor ctlFiscalPeriod;
+        private ZalveZa.UIControl.ITSEditor ctlFiscalPeriodTo;
+        private ZalveZa.UIControl.ITSEditor ctlItemNCode;
+        private ZalveZa.UIControl.ITSEditor ctlItemNCodeTo;
+        private ZalveZa.UIControl.ITSEditor ctrlMeterialSeriesNCodeID;
+    }
+
+    partial class StockBillHeader_Result
+    {
+        private ZalveZa.IM.Presentation.StockBillHeader_Query _Query;
     }
 }

@@ -22,6 +22,11 @@ namespace ZalveZa.IM.Adapter
     /// </summary>
     public class IMStockBillHeaderNoPrice_Result : StockBillHeader_Result
     {
+        public IMStockBillHeaderNoPrice_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+
         #region SubEntry
 
         [MethodImpl(MethodImplOptions.NoInlining)]

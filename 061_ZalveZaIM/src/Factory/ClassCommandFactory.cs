@@ -46,9 +46,11 @@ namespace ZalveZa.IM.Factory
                 case 38003:
                     e.PageResult = new ZalveZa.IM.StockBillDetailGlass_b(e.PageParams);
                     break;
+#endif
                 case 38004:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeader_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38005:
                     e.PageResult = new ZalveZa.IM.StockBillDetailFitting_b(e.PageParams);
                     break;
@@ -84,10 +86,10 @@ namespace ZalveZa.IM.Factory
                 case 38014:
                     e.PageResult = new ZalveZa.IM.PeriodCloseBillUnAprove_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38015:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeaderNoPrice_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38016:
                     e.PageResult = new ZalveZa.IM.IMBalStockValue_q();
                     break;

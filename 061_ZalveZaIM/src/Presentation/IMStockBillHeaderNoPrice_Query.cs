@@ -16,6 +16,11 @@ namespace ZalveZa.IM.Presentation
 {
     public class IMStockBillHeaderNoPrice_Query:StockBillHeader_Query
     {
+        public IMStockBillHeaderNoPrice_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         private IMStockBillHeaderNoPrice_Result noPriceResult;
         private string strcode;
 

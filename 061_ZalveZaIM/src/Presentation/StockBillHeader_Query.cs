@@ -9,13 +9,13 @@ using ZalveZa.Data;
 using ZalveZa.UIControls;
 using ZalveZa.IM.Adapter;
 using ZalveZa.Framework;
-using ZalveZa.Config;
+//using ZalveZa.Config; // unused, and no such namespace
 using ZalveZa.IAdapter;
 using ZalveZa.Helper;
 //using ZalveZa.Utility; // unused; a ZalveZa.Utility namespace would hide the geometry Utility class from ZalveZa.* code
 using ZalveZa.UIBase;
 using ZalveZa.Adapter;
-using ZalveZa.Grid.Enum;
+//using ZalveZa.Grid.Enum; // unused, and no such namespace
 using ZalveZa.IM.Presentation.Common;
 
 namespace ZalveZa.IM.Presentation
@@ -23,7 +23,7 @@ namespace ZalveZa.IM.Presentation
     /// <summary>
     /// 单据通用表示器
     /// </summary>
-    public class StockBillHeader_Query : PresentationQuery
+    public partial class StockBillHeader_Query : PresentationQuery
     {
         public StockBillHeader_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
@@ -383,7 +383,7 @@ namespace ZalveZa.IM.Presentation
                 outParms.ErrorDataBase,
                 outParms.ErrorDataProxy, (string)outParms.ErrorDescription,
                 outParms.ErrorRowIndex,
-                ref strReturnMessage, ref intReturnValue);
+                ref strReturnMessage, out intReturnValue);
 
             #region 提交操作
             if (btnAction == "btnSubmit" && outParms.ErrorDataBase == 80002
