@@ -55,4 +55,51 @@ namespace ZalveZa.IM
             get { return typeof(ZalveZa.IM.Presentation.IMLocation_Query); }
         }
     }
+
+    /// <summary>Page 38033: stock balances by warehouse location.</summary>
+    public class IMLocationBalStock_q : UIQueryPerm
+    {
+        public IMLocationBalStock_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMLocationBalStock_Query); }
+        }
+
+        protected override Type AdapterCriteriaType
+        {
+            get { return typeof(ZalveZa.IM.Adapter.IMLocationBalStock_Criteria); }
+        }
+
+        protected override Type AdapterResultType
+        {
+            get { return typeof(ZalveZa.IM.Adapter.IMLocationBalStock_Result); }
+        }
+    }
+
+    /// <summary>Page 38023: a new material stock-check bill (its header fields and the stock rows it counts).</summary>
+    public class IMMeterialStockCheckHeaderAdd_b : UIBill
+    {
+        public IMMeterialStockCheckHeaderAdd_b(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationEditType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMMeterialStockCheckHeaderAdd_Bill); }
+        }
+
+        protected override Type AdapterFieldType
+        {
+            get { return typeof(ZalveZa.IM.Adapter.IMMeterialStockCheckHeaderAdd_Field); }
+        }
+
+        protected override Type PresentationChildType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMMeterialStockCheckHeaderAdd_Query); }
+        }
+
+        protected override Type OnGetChildAdapterResultType(ZalveZa.Presentation.UIOpenResultEventArgs e)
+        {
+            return typeof(ZalveZa.IM.Adapter.IMMeterialStockCheckHeaderAdd_Result);
+        }
+    }
 }

@@ -1,5 +1,10 @@
 // Namespaces that 061 (IM) files import without using any of their types; declared so that those
 // using directives resolve (their types, if any, are not in the repo and not called).
+namespace CYSAREX.API { }
+namespace CYSAREX.API.AppShop { }
+namespace CYSAREX.API.Entity { }
+namespace CYSAREX.API.Entity.Im { }
+namespace CYSAREX.API.Im { }
 namespace CYSAREX.ClientServiceProxy { }
 namespace CYSAREX.DWH.Contants { }
 namespace CYSAREX.DWPUB.LODOP { }
@@ -7,6 +12,7 @@ namespace CYSAREX.Enterprise.PC { }
 namespace CYSAREX.ToolLibrary { }
 namespace ZENROVIOPub.Component { }
 namespace ZENROVIOPub.Contants { }
+namespace ZalveZa.AppShop.Presentation { }
 namespace ZalveZa.AppStyle.DataGridView.StyleStyle { }
 namespace ZalveZa.AppStyleResource { }
 namespace ZalveZa.AppUtils { }

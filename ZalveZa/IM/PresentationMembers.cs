@@ -75,4 +75,10 @@ namespace ZalveZa.IM.Adapter
     {
         private ZalveZa.IM.Presentation.StockBillHeader_Query _Query;
     }
+
+    partial class IMLocationBalStock_Result
+    {
+        /// <summary>The columns whose display follows the warehouse's item type.</summary>
+        private System.Collections.Generic.List<string> lstGridColumn = new System.Collections.Generic.List<string>();
+    }
 }

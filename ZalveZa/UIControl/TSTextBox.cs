@@ -228,5 +228,8 @@ namespace ZalveZa.UIControl
             }
             return true;
         }
+
+        /// <summary>Whether the look-up shows its button to maintain the codes (IM criteria hide it).</summary>
+        public bool PopupManageButtonVisible { get; set; }
     }
 }

@@ -113,9 +113,11 @@ namespace ZalveZa.IM.Factory
                 case 38022:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckDetail_b(e.PageParams);
                     break;
+#endif
                 case 38023:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckHeaderAdd_b(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38025:
                     e.PageResult = new ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q(e.PageParams);
                     break;
@@ -137,11 +139,9 @@ namespace ZalveZa.IM.Factory
                 case 38032:
                     e.PageResult = new ZalveZa.IM.IMLocation_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38033:
                     e.PageResult = new ZalveZa.IM.IMLocationBalStock_q(e.PageParams);
                     break;
-#endif
                 default:
                     break;
             }
