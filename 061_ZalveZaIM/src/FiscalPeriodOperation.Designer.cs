@@ -14,7 +14,7 @@ using ZalveZa.IM.Presentation;
 
 namespace ZalveZa.IM
 {
-    public class FiscalPeriodOperation : ZalveZa.UIBase.UIPageBase
+    public partial class FiscalPeriodOperation : ZalveZa.UIBase.UIPageBase
     {
         private StringDict pageParms;
         private FiscalPeriodOperation_Presentation presentation;

@@ -90,5 +90,11 @@ namespace ZalveZa.AppConfig
         public static bool NeedWebRegister;
         /// <summary>The logged-in employee's name, printed on reports (069 and 058 read it).</summary>
         public static string LoginEmployeeName = "";
+
+        /// <summary>Sets a configuration value the client keeps (061's period close sets the current fiscal period).</summary>
+        public static void RefreshConfigValue(string name, object value)
+        {
+            SetConfigValue(name, Convert.ToString(value));
+        }
     }
 }

@@ -37,3 +37,24 @@ namespace ZalveZa.IM
         private static void ApplyStyle(System.Windows.Forms.Form form) { }
     }
 }
+
+namespace ZalveZa.IM
+{
+    partial class FiscalPeriodOperation
+    {
+        private static void OnCreateUIStyle(System.Windows.Forms.Control page) { }
+    }
+}
+
+namespace ZalveZa.IM.Presentation
+{
+    /// <summary>
+    /// The procedure codes FiscalPeriodOperation_Presentation calls by their procedure names: the server's
+    /// fiscal-period codes whose inputs and outputs they match (current period 32101, period of a date 32104).
+    /// </summary>
+    internal static class enProc
+    {
+        internal const int usp_TSSYCommon_IM_FiscalPeriod_Query = 32101;
+        internal const int usp_TSSYCommon_IM_LastFiscalPeriod_Query = 32104;
+    }
+}

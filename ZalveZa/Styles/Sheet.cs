@@ -28,6 +28,9 @@ namespace ZalveZa.Styles
             public static Image TVCodeWarehouse { get { return Blank(16, 16); } }
             // The code-tree node images the BD (058) trees show.
             public static Image TVFiscalPeriodOpen { get { return Blank(16, 16); } }
+            // The approve/unapprove button images (061's period close).
+            public static Image btnApprove { get { return Blank(16, 16); } }
+            public static Image btnUnApprove { get { return Blank(16, 16); } }
         }
     }
 

@@ -7,6 +7,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class StockBillHeader_Button : AdapterButtonToolStrip
     {
+        public StockBillHeader_Button(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         private IERPButton m_btn;
 
         protected override void OnButtonCreated()

@@ -6,6 +6,11 @@ namespace ZalveZa.IM.Adapter
 {
     public class StockDeskBook_Button : AdapterButtonToolStrip
     {
+        public StockDeskBook_Button(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         protected override void OnButtonCreated()
         {
             // Base creates the buttons, so it must run before btnFilter can be looked up and

@@ -57,10 +57,10 @@ namespace ZalveZa.IM.Factory
                 case 38006:
                     e.PageResult = new ZalveZa.IM.StockDeskBook_q(e.PageParams);
                     break;
+#endif
                 case 38007:
                     e.PageResult = new ZalveZa.IM.FiscalPeriodOperation(e.PageParams);
                     break;
-#endif
                 case 38008:
                     e.PageResult = new ZalveZa.IM.FDFiscalYear_q(e.PageParams);
                     break;
