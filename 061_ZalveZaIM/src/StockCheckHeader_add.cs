@@ -12,6 +12,12 @@ namespace ZalveZa.IM
     /// </summary>
     public class StockCheckHeader_add : UIDefine
     {
+        public StockCheckHeader_add(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         #region IAdapter Members
 
         protected override Type AdapterFieldType

@@ -71,10 +71,10 @@ namespace ZalveZa.IM.Factory
                 case 38010:
                     e.PageResult = new ZalveZa.IM.PMC.PurchaseMeterialControl_q();
                     break;
+#endif
                 case 38011:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_add(e.PageParams);
                     break;
-#endif
                 case 38012:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_q(e.PageParams);
                     break;
