@@ -25,3 +25,6 @@ namespace ZalveZa.AM.FollowBill
         private static void InitializeInstance(object instance) { }
     }
 }
+
+// A namespace 056's current-account button adapters import without using any of its types.
+namespace CYSAREX.Framework.Adapter.PublicDefine { }

@@ -46,4 +46,27 @@ namespace ZalveZa.AM.Adapter
         /// <summary>The item properties used in the year asked for (set by the criteria).</summary>
         internal DataTable mdtAllUsedItemProperty;
     }
+
+    partial class RPCurrentAccount_Result
+    {
+        /// <summary>Whether the bill detail columns show (from the criteria at each data binding).</summary>
+        private bool IncludeDetail;
+
+        /// <summary>Whether the door-parameter column shows (from the criteria at each data binding).</summary>
+        private bool IncludeBOMDoorParm;
+
+        /// <summary>The product parameter view (34900), read once.</summary>
+        private System.Data.DataView dvXRefProduct;
+    }
+}
+
+namespace ZalveZa.AM
+{
+    partial class RPCurrentAccount4AM_q
+    {
+        // The button layout spacings the page reads; the files show no values (as UIQueryPerm's own start at 0).
+        private int buttonSpacing;
+        private int buttonLineSpacing;
+        private int panelSpacing;
+    }
 }

@@ -182,5 +182,8 @@ namespace ZalveZa.Controls
 
         /// <summary>Whether the look-up shows its button to maintain the codes (SM fields hide it).</summary>
         public bool PopupManageButtonVisible { get; set; }
+
+        /// <summary>Asks for the filter of the editor's constant list (AM criteria limit their choices by it).</summary>
+        public event PromptConstDataEventHandler PromptConstData;
     }
 }

@@ -29,9 +29,11 @@ namespace PageRouting
                 case 32001:
                     args.PageResult = (IPageApp)new CustomerSalesAmount4Month_q((StringDict)args.PageParams);
                     break;
+#endif
                 case 32002:
                     args.PageResult = (IPageApp)new RPCurrentAccount4AM_q((StringDict)args.PageParams);
                     break;
+#if AM_PAGES_PENDING
                 case 32003:
                     args.PageResult = (IPageApp)new ItemSalesAmount4Month_q((StringDict)args.PageParams);
                     break;

@@ -22,6 +22,12 @@ namespace ZalveZa.AM
     /// </summary>
     public partial class RPCurrentAccount4AM_q : UIQueryPerm
     {
+        public RPCurrentAccount4AM_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            Init();
+        }
+
         /// <summary>
         /// 列固定
         /// </summary>
