@@ -46,15 +46,18 @@ namespace ZalveZa.IM.Factory
                 case 38003:
                     e.PageResult = new ZalveZa.IM.StockBillDetailGlass_b(e.PageParams);
                     break;
+#endif
                 case 38004:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeader_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38005:
                     e.PageResult = new ZalveZa.IM.StockBillDetailFitting_b(e.PageParams);
                     break;
                 case 38006:
                     e.PageResult = new ZalveZa.IM.StockDeskBook_q(e.PageParams);
                     break;
+#endif
                 case 38007:
                     e.PageResult = new ZalveZa.IM.FiscalPeriodOperation(e.PageParams);
                     break;
@@ -64,13 +67,14 @@ namespace ZalveZa.IM.Factory
                 case 38009:
                     e.PageResult = new ZalveZa.IM.ItemInOutCollectionNew_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38010:
                     e.PageResult = new ZalveZa.IM.PMC.PurchaseMeterialControl_q();
                     break;
+#endif
                 case 38011:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_add(e.PageParams);
                     break;
-#endif
                 case 38012:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_q(e.PageParams);
                     break;
@@ -82,10 +86,10 @@ namespace ZalveZa.IM.Factory
                 case 38014:
                     e.PageResult = new ZalveZa.IM.PeriodCloseBillUnAprove_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38015:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeaderNoPrice_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38016:
                     e.PageResult = new ZalveZa.IM.IMBalStockValue_q();
                     break;
@@ -109,9 +113,11 @@ namespace ZalveZa.IM.Factory
                 case 38022:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckDetail_b(e.PageParams);
                     break;
+#endif
                 case 38023:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckHeaderAdd_b(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38025:
                     e.PageResult = new ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q(e.PageParams);
                     break;
@@ -133,11 +139,9 @@ namespace ZalveZa.IM.Factory
                 case 38032:
                     e.PageResult = new ZalveZa.IM.IMLocation_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38033:
                     e.PageResult = new ZalveZa.IM.IMLocationBalStock_q(e.PageParams);
                     break;
-#endif
                 default:
                     break;
             }
