@@ -23,31 +23,29 @@ namespace ZalveZa.SBBase
                 case 212:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserQuery((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 216:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserDefine((StringDict)GetPageParams(e)));
                     return;
                 case 217:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupDefine((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 218:
                     SetPageResult(e, new global::ZalveZa.SBBase.Permission((StringDict)GetPageParams(e)));
                     return;
                 case 219:
                     SetPageResult(e, new global::ZalveZa.SBBase.Operation((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
+#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 220:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionList((StringDict)GetPageParams(e)));
                     return;
                 case 222:
                     SetPageResult(e, new global::ZalveZa.SBBase.FieldControl((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 223:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionControlField((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 224:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionField((StringDict)GetPageParams(e)));
                     return;

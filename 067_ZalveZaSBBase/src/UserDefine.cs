@@ -197,7 +197,7 @@ namespace ZalveZa.SBBase
         {
             try
             {
-                (this.editPresentation.AdapterField as Adapter.User_Field).AddFunRight();
+                (this.editPresentation.AdapterField as Adapter.User_Field).btnRMove_Click();
             }
             catch ( Exception err )
             {
@@ -209,7 +209,7 @@ namespace ZalveZa.SBBase
         {
             try
             {
-                (this.editPresentation.AdapterField as Adapter.User_Field).RemoveFunRight();
+                (this.editPresentation.AdapterField as Adapter.User_Field).btnLMove_Click();
             }
             catch ( Exception err )
             {
@@ -246,7 +246,7 @@ namespace ZalveZa.SBBase
             if ( (string)tmpVal != "" )
             {
                 //设置位置
-                (this.editPresentation.AdapterField as Adapter.User_Field).Locat_Right_Selected_FunName( tmpVal );
+                (this.editPresentation.AdapterField as Adapter.User_Field).GotoRightSelectedUserGroup( tmpVal );
                 e.Handled = true;
             }
         }

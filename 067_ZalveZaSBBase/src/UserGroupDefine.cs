@@ -226,7 +226,7 @@ namespace ZalveZa.SBBase
             // WinFunction.DealWithError rather than allowed to escape the click handler.
             try
             {
-                ( (UserGroup_Field)_perEdit.AdapterField ).GotoLeft();
+                ( (UserGroup_Field)_perEdit.AdapterField ).DobtnRemove();
             }
             catch ( Exception exc )
             {
@@ -244,7 +244,7 @@ namespace ZalveZa.SBBase
         {
             try
             {
-                ( (UserGroup_Field)_perEdit.AdapterField ).GotoRight();
+                ( (UserGroup_Field)_perEdit.AdapterField ).DobtnAdd();
             }
             catch ( Exception exc )
             {

@@ -363,7 +363,7 @@ namespace ZalveZa.SBBase.Adapter
                     OperationGroupCode = drv["OperationGroupCode"].ToString().TrimEnd(new char[0]);
                     OperationGroup = drv["OperationGroup"].ToString().TrimEnd(new char[0]);
                     NodeKey = FieldCaption + "(" + FieldName + ")";
-                    mPage.ShowSelectedRow(FieldName, FieldCaption, ParentOperationGroupCode, ParentOperationGroup, OperationGroupCode, OperationGroup, "", "", NodeKey);
+                    mPage.UIOpenPageField(FieldName, FieldCaption, ParentOperationGroupCode, ParentOperationGroup, OperationGroupCode, OperationGroup, "", "", NodeKey);
                     return;
                 }
 
@@ -388,7 +388,7 @@ namespace ZalveZa.SBBase.Adapter
                     FieldName = NodeKey.Substring(NodeKey.LastIndexOf("(") + 1, NodeKey.LastIndexOf(")") - NodeKey.LastIndexOf("(") - 1);
                     ParentOperationGroupCode = NodeName.Substring(NodeName.IndexOf("(") + 1, NodeName.IndexOf(")") - NodeName.IndexOf("(") - 1);
                 }
-                mPage.ShowSelectedRow(FieldName, "", ParentOperationGroupCode, "", "", "", OperationGroupCodes.ToString(), OperationGroupSqls.ToString(), NodeKey);
+                mPage.UIOpenPageField(FieldName, "", ParentOperationGroupCode, "", "", "", OperationGroupCodes.ToString(), OperationGroupSqls.ToString(), NodeKey);
             }
             catch (Exception ex)
             {

@@ -479,5 +479,14 @@ namespace ZalveZa.UIBase
         {
         }
 
+        /// <summary>
+        /// The constructor SBBase's user group page (UserGroupDefine) calls with a flag; the files show nothing
+        /// read from it.
+        /// </summary>
+        public UIPageBase(bool flag)
+            : this()
+        {
+        }
+
     }
 }
