@@ -49,14 +49,12 @@ namespace ZalveZa.SBBase
                 case 224:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionField((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
                 case 225:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionControlData((StringDict)GetPageParams(e)));
                     return;
                 case 226:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionData((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 221:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionControl((StringDict)GetPageParams(e)));
                     return;

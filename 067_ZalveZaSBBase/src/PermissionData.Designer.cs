@@ -7,11 +7,8 @@ using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.SBBase.Presentation;
 using ZalveZa.Presentation;
-using ZalveZa.App;
 using ZalveZa.BaseType;
-using ZalveZa.Message;
 using ZalveZa.PageCommon;
-using ZalveZa.PageCommon.Message;
 using CYSAREX.SBBase.Contants;
 using ZalveZa.SBBase.Adapter;
 
@@ -29,7 +26,7 @@ namespace ZalveZa.SBBase
         {
             bool isChecked = this.chkRightByParent.Checked;
             bool cancel = false;
-            this.customQuery.OnRightByParentChanged(isChecked, ref cancel, this.customQuery.CanEditPermission());
+            this.customQuery.ChangeRightByParent(isChecked, ref cancel, this.customQuery.CanEditPermission());
             if (cancel)
             {
                 this.chkRightByParent.Checked = false;
@@ -45,7 +42,7 @@ namespace ZalveZa.SBBase
         {
             bool isChecked = this.chkHasAllDataPermission.Checked;
             bool cancel = false;
-            this.customQuery.OnHasAllDataPermissionChanged(isChecked, ref cancel, this.customQuery.CanEditPermission());
+            this.customQuery.ChangeHasAllDataPermission(isChecked, ref cancel, this.customQuery.CanEditPermission());
         }
 
         #region 设计器生成的代码

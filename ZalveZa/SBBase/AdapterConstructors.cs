@@ -133,3 +133,38 @@ namespace ZalveZa.SBBase
         }
     }
 }
+
+namespace ZalveZa.SBBase.Adapter
+{
+    public partial class PermissionControl_tvButton
+    {
+        public PermissionControl_tvButton(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+    }
+
+    public partial class PermissionControlField_tvButton
+    {
+        public PermissionControlField_tvButton(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+    }
+
+    public partial class PermissionControlData_tvButton
+    {
+        public PermissionControlData_tvButton(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+    }
+
+    public partial class PermissionData_Button
+    {
+        public PermissionData_Button(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+    }
+}

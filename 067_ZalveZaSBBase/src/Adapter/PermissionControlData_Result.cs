@@ -287,7 +287,7 @@ namespace ZalveZa.SBBase.Adapter
                     OperationGroupCode = item["OperationGroupCode"].ToString().TrimEnd();
                     OperationGroup = item["OperationGroup"].ToString().TrimEnd();
                     NodeTag = FieldCaption + "(" + FieldName + ")";
-                    p.emp(AuthorizationObjectDataRightTypeCode, AuthorizeType, FieldName, FieldCaption, ParentOperationGroupCode, ParentOperationGroup, OperationGroupCode, OperationGroup, "", "", NodeTag);
+                    p.OpenChild(AuthorizationObjectDataRightTypeCode, AuthorizeType, FieldName, FieldCaption, ParentOperationGroupCode, ParentOperationGroup, OperationGroupCode, OperationGroup, "", "", NodeTag);
                 }
                 else
                 {
@@ -316,7 +316,7 @@ namespace ZalveZa.SBBase.Adapter
                         ParentOperationGroupCode = NodeName.Substring(NodeName.IndexOf("(") + 1, NodeName.IndexOf(")") - NodeName.IndexOf("(") - 1);
                         ParentOperationGroup = NodeName.Substring(0, NodeName.IndexOf("("));
                     }
-                    p.emp(AuthorizationObjectDataRightTypeCode, AuthorizeType, FieldName, "", ParentOperationGroupCode, ParentOperationGroup, OperationGroupCode, "", FieldNames.ToString(), OperationGroupCodes.ToString(), NodeTag);
+                    p.OpenChild(AuthorizationObjectDataRightTypeCode, AuthorizeType, FieldName, "", ParentOperationGroupCode, ParentOperationGroup, OperationGroupCode, "", FieldNames.ToString(), OperationGroupCodes.ToString(), NodeTag);
                 }
             }
             catch (System.Exception ex)

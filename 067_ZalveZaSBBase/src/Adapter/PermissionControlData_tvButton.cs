@@ -6,7 +6,7 @@ using ZalveZa.BaseType;
 
 namespace ZalveZa.SBBase.Adapter
 {
-    public class PermissionControlData_tvButton : AdapterButtonToolStrip
+    public partial class PermissionControlData_tvButton : AdapterButtonToolStrip
     {
         protected override void OnButtonCreated()
         {

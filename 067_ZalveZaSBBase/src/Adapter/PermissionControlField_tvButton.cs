@@ -4,7 +4,7 @@ using ZalveZa.PageCommon;
 
 namespace ZalveZa.SBBase.Adapter
 {
-    public class PermissionControlField_tvButton: AdapterButtonToolStrip
+    public partial class PermissionControlField_tvButton: AdapterButtonToolStrip
     {
         protected override void OnButtonCreated()
         {

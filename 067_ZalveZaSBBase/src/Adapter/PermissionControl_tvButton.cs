@@ -4,7 +4,7 @@ using ZalveZa.PageCommon;
 
 namespace ZalveZa.SBBase.Adapter
 {
-    public class PermissionControl_tvButton : AdapterButtonToolStrip
+    public partial class PermissionControl_tvButton : AdapterButtonToolStrip
     {
         protected override void OnButtonCreated()
         {

@@ -8,7 +8,7 @@ namespace ZalveZa.SBBase.Adapter
     /// <summary>
     /// 权限数据file中Button控制
     /// </summary>
-    public class PermissionData_Button : AdapterButtonToolStripPerm
+    public partial class PermissionData_Button : AdapterButtonToolStripPerm
     {
         protected override void OnButtonCreated()
         {

@@ -331,7 +331,7 @@ namespace ZalveZa.SBBase.Presentation
 			// The current Enabled state is passed on, so the result rows follow the same lock as
 			// the all-data checkbox. That is false after inheriting and true after switching it
 			// off.
-			m_adrData.SetRightByParentForCurrentRow(value,chkHasAllDataPermission.Enabled);
+			m_adrData.SetUserDetailCellColor(value,chkHasAllDataPermission.Enabled);
 		}//End Function ChangeRightByParent
 		
 		internal void ChangeHasAllDataPermission(bool value,ref bool inrefdataloaded,bool controlEnable)
@@ -356,7 +356,7 @@ namespace ZalveZa.SBBase.Presentation
 					}//End If User Confirm don't want discard the change.
 				}//End IF
 			}
-			m_adrData.SetHasAllDataPermissionForCurrentRow(value);
+			m_adrData.CheckParentState(value);
 		}//End Function ChangeHasAllDataPermission
 
 		/// <summary>
