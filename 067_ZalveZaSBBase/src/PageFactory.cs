@@ -35,10 +35,10 @@ namespace ZalveZa.SBBase
                 case 219:
                     SetPageResult(e, new global::ZalveZa.SBBase.Operation((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 220:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionList((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 222:
                     SetPageResult(e, new global::ZalveZa.SBBase.FieldControl((StringDict)GetPageParams(e)));
                     return;
