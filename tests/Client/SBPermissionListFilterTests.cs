@@ -17,6 +17,7 @@ namespace Tests.Client
     {
         public SBPermissionListFilterTests()
         {
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
             WSSynCaller.Transport = Serve;
         }
 

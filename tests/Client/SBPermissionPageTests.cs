@@ -26,6 +26,7 @@ namespace Tests.Client
 
         public SBPermissionPageTests()
         {
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
             WSSynCaller.Transport = Serve;
         }
 

@@ -25,6 +25,7 @@ namespace Tests.Client
 
         public SBUserPagesTests()
         {
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
             WSSynCaller.Transport = Serve;
         }
 
