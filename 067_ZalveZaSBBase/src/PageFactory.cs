@@ -75,15 +75,15 @@ namespace ZalveZa.SBBase
                 case 232:
                     SetPageResult(e, new global::ZalveZa.SBBase.LoginPwdChange((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
-                case 233:
-                    SetPageResult(e, new global::ZalveZa.SBBase.SBConfigMeterial_q((StringDict)GetPageParams(e)));
-                    return;
                 case 234:
                     SetPageResult(e, new global::ZalveZa.SBBase.PurchasePriceConfigPassword((StringDict)GetPageParams(e)));
                     return;
                 case 235:
                     SetPageResult(e, new global::ZalveZa.SBBase.PurchasePriceConfig((StringDict)GetPageParams(e)));
+                    return;
+#if SBBASE_PAGES_PENDING
+                case 233:
+                    SetPageResult(e, new global::ZalveZa.SBBase.SBConfigMeterial_q((StringDict)GetPageParams(e)));
                     return;
                 case 236:
                     SetPageResult(e, new global::ZalveZa.SBBase.SysLog_q((StringDict)GetPageParams(e)));

@@ -202,7 +202,7 @@ namespace ZalveZa.SBBase
                         tempValueCell = grdLimit["ConfigValue", index] as UIControl.TSDataGridViewTextBoxCell;
                         if (tempValueCell != null)
                         {
-                            WinFunction.SetCellProperties(tempValueCell, "ConfigValue", (DataRow)tempRowView.Row, null, ref newCellInfo);
+                            WinFunction.SetCellProperties(tempValueCell, "ConfigValue", (DataRow)tempRowView.Row, null, out newCellInfo);
                             if (newCellInfo != null)
                             {
                                 if (grdLimit.CellInfoExt.ContainsKey(tempValueCell))

@@ -111,6 +111,8 @@ namespace ZalveZa.UIControl
         Single,
         SingleSelect,
         TreeView,
-        search
+        search,
+        // Member 067 (SB) sets: no prompt button.
+        BtnNone = None
     }
 }

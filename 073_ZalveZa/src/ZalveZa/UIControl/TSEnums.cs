@@ -135,7 +135,10 @@ namespace ZalveZa.UIControl
         Prompt = 36,
         StringArray = 37,
         ValueForCode = 38,
-        AreaPrice = 39
+        AreaPrice = 39,
+        // Members 067 (SB) sets on its settings grids.
+        TSText = String,
+        TSNumeric = Number
     }
 
     public enum enTSUniformEditorType
