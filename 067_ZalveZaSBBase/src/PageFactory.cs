@@ -23,42 +23,38 @@ namespace ZalveZa.SBBase
                 case 212:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserQuery((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 216:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserDefine((StringDict)GetPageParams(e)));
                     return;
                 case 217:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupDefine((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 218:
                     SetPageResult(e, new global::ZalveZa.SBBase.Permission((StringDict)GetPageParams(e)));
                     return;
                 case 219:
                     SetPageResult(e, new global::ZalveZa.SBBase.Operation((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
                 case 220:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionList((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 222:
                     SetPageResult(e, new global::ZalveZa.SBBase.FieldControl((StringDict)GetPageParams(e)));
                     return;
+#endif
                 case 223:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionControlField((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 224:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionField((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
                 case 225:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionControlData((StringDict)GetPageParams(e)));
                     return;
                 case 226:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionData((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 221:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionControl((StringDict)GetPageParams(e)));
                     return;
@@ -79,15 +75,15 @@ namespace ZalveZa.SBBase
                 case 232:
                     SetPageResult(e, new global::ZalveZa.SBBase.LoginPwdChange((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
-                case 233:
-                    SetPageResult(e, new global::ZalveZa.SBBase.SBConfigMeterial_q((StringDict)GetPageParams(e)));
-                    return;
                 case 234:
                     SetPageResult(e, new global::ZalveZa.SBBase.PurchasePriceConfigPassword((StringDict)GetPageParams(e)));
                     return;
                 case 235:
                     SetPageResult(e, new global::ZalveZa.SBBase.PurchasePriceConfig((StringDict)GetPageParams(e)));
+                    return;
+#if SBBASE_PAGES_PENDING
+                case 233:
+                    SetPageResult(e, new global::ZalveZa.SBBase.SBConfigMeterial_q((StringDict)GetPageParams(e)));
                     return;
                 case 236:
                     SetPageResult(e, new global::ZalveZa.SBBase.SysLog_q((StringDict)GetPageParams(e)));
