@@ -56,6 +56,23 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>PM's purchase order headers (page 39001): its designer page with the grid hosted in its dock container.</summary>
+        [Fact]
+        public void PageUrl39001BuildsThePurchaseOrderHeaders()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            IPageApp page = RequestPage.GetPageByURL("39001?_BizObjID=10170");
+            using (Form host = new Form())
+            {
+                host.Controls.Add((Control)page);
+                host.Show();
+                Assert.IsType<PurchaseOrderHeader_q>(page);
+                Control grid = ((Control)page).Controls.Find("grdMain", true)[0];
+                Assert.IsType<ZalveZa.Jalnelia.Public.Docking.DockContainer>(grid.Parent.Parent);
+            }
+        }
+
         /// <summary>RP's invoice query (page 41005) through 066's PageRequestRouter, joined by RP's AssemblyStart.</summary>
         [Fact]
         public void PageUrl41005BuildsTheInvoiceQuery()

@@ -23,12 +23,12 @@ namespace PageRouting
                 return;
             switch (pageType)
             {                
-#if PM_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 39001: // 39001, 采购订单头
                     {
                         ((GetPageEventArgs)e).PageResult = new PurchaseOrderHeader_q((StringDict)(((GetPageEventArgs)e).PageParams));
                         break;
                     }
+#if PM_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 39009: // 39009 采购订单申请
                     {
                         ((GetPageEventArgs)e).PageResult = new PMApplicationHeader_q((StringDict)(((GetPageEventArgs)e).PageParams));

@@ -165,5 +165,10 @@ namespace ZalveZa.Controls
         {
             base.OnMouseMove(e);
         }
+    
+        /// <summary>
+        /// The gap between neighbouring button tiles of a page's toolbar (the designers lay the tiles 3 pixels apart).
+        /// </summary>
+        public const int ButtonDistance = 3;
     }
 }
