@@ -23,6 +23,7 @@ namespace Tests.Client
         public PMPurchaseOrderListPageTests()
         {
             WSSynCaller.Transport = Serve;
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
         }
 
         public void Dispose()
@@ -84,6 +85,24 @@ namespace Tests.Client
             {
                 Assert.IsType<ZalveZa.RP.RPInvoiceHeader_q>(page);
                 Assert.Contains(WS.WS_BizObjConfig, wsTypes);
+            }
+        }
+    
+        /// <summary>RP's payment (41001) and invoice (41004) pages with their lines, from the same router.</summary>
+        [Fact]
+        public void PageUrls41001And41004BuildThePaymentAndInvoiceBills()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            IPageApp payment = RequestPage.GetPageByURL("41001?_BizObjID=10151");
+            using ((Control)payment)
+            {
+                Assert.IsType<ZalveZa.RP.PaymentDetail_b>(payment);
+            }
+            IPageApp invoice = RequestPage.GetPageByURL("41004?_BizObjID=10150");
+            using ((Control)invoice)
+            {
+                Assert.IsType<ZalveZa.RP.RPInvoiceDetail_b>(invoice);
             }
         }
     }

@@ -28,15 +28,15 @@ namespace PageRouting
                         // another type throws InvalidCastException.
                         args.PageResult = new RPInvoiceHeader_q((StringDict)args.PageParams);
                         break;
-#if RP_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
-                    case 41006:
-                        args.PageResult = new RPOtherReceiveHeader_b((StringDict)args.PageParams);
-                        break;
                     case 41001:
                         args.PageResult = new PaymentDetail_b((StringDict)args.PageParams);
                         break;
                     case 41004:
                         args.PageResult = new RPInvoiceDetail_b((StringDict)args.PageParams);
+                        break;
+#if RP_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
+                    case 41006:
+                        args.PageResult = new RPOtherReceiveHeader_b((StringDict)args.PageParams);
                         break;
                     case 41003:
                         args.PageResult = new RPPaymentHeader_q((StringDict)args.PageParams);
