@@ -88,21 +88,32 @@ namespace Tests.Client
             }
         }
     
-        /// <summary>RP's payment (41001) and invoice (41004) pages with their lines, from the same router.</summary>
+        /// <summary>RP's other pages, from the same router: each code opens its own page class.</summary>
         [Fact]
-        public void PageUrls41001And41004BuildThePaymentAndInvoiceBills()
+        public void RPPageUrlsBuildTheirPages()
         {
             ZalveZa.MainForm.ModuleLoader.Load();
 
-            IPageApp payment = RequestPage.GetPageByURL("41001?_BizObjID=10151");
-            using ((Control)payment)
+            var pages = new Dictionary<string, System.Type>
             {
-                Assert.IsType<ZalveZa.RP.PaymentDetail_b>(payment);
-            }
-            IPageApp invoice = RequestPage.GetPageByURL("41004?_BizObjID=10150");
-            using ((Control)invoice)
+                { "41001?_BizObjID=10151", typeof(ZalveZa.RP.PaymentDetail_b) },
+                { "41003?_BizObjID=10151", typeof(ZalveZa.RP.RPPaymentHeader_q) },
+                { "41004?_BizObjID=10150", typeof(ZalveZa.RP.RPInvoiceDetail_b) },
+                { "41006?_BizObjID=11096", typeof(ZalveZa.RP.RPOtherReceiveHeader_b) },
+                { "41007?_BizObjID=11096", typeof(ZalveZa.RP.RPOtherReceiveHeaderDetail_q) },
+                { "41008?_BizObjID=11097", typeof(ZalveZa.RP.RPOtherPaymentHeader_b) },
+                { "41009?_BizObjID=11097", typeof(ZalveZa.RP.RPOtherPaymentHeaderDetail_q) },
+                { "41010?_BizObjID=11098", typeof(ZalveZa.RP.RPSupplierAdvancePayment_d) },
+                { "41011?_BizObjID=11099", typeof(ZalveZa.RP.FundBook_q) },
+                { "41012?_BizObjID=11099", typeof(ZalveZa.RP.FundBookEdit_d) },
+            };
+            foreach (var entry in pages)
             {
-                Assert.IsType<ZalveZa.RP.RPInvoiceDetail_b>(invoice);
+                IPageApp page = RequestPage.GetPageByURL(entry.Key);
+                using ((Control)page)
+                {
+                    Assert.IsType(entry.Value, page);
+                }
             }
         }
     }

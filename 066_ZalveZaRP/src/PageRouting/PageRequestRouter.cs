@@ -34,7 +34,15 @@ namespace PageRouting
                     case 41004:
                         args.PageResult = new RPInvoiceDetail_b((StringDict)args.PageParams);
                         break;
-#if RP_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
+                    case 41010:
+                        args.PageResult = new RPSupplierAdvancePayment_d((StringDict)args.PageParams);
+                        break;
+                    case 41007:
+                        args.PageResult = new RPOtherReceiveHeaderDetail_q((StringDict)args.PageParams);
+                        break;
+                    case 41009:
+                        args.PageResult = new RPOtherPaymentHeaderDetail_q((StringDict)args.PageParams);
+                        break;
                     case 41006:
                         args.PageResult = new RPOtherReceiveHeader_b((StringDict)args.PageParams);
                         break;
@@ -44,28 +52,20 @@ namespace PageRouting
                     case 41008:
                         args.PageResult = new RPOtherPaymentHeader_b((StringDict)args.PageParams);
                         break;
-                    case 41002:
-                        // This screen is built without the request parameters, so any passed
-                        // PageParams are ignored.
-                        args.PageResult = new RPPaymentManagerHeader();
-                        break;
-                    case 41010:
-                        args.PageResult = new RPSupplierAdvancePayment_d((StringDict)args.PageParams);
-                        break;
-
-                    case 41007:
-                        args.PageResult = new RPOtherReceiveHeaderDetail_q((StringDict)args.PageParams);
-                        break;
-                    case 41009:
-                        args.PageResult = new RPOtherPaymentHeaderDetail_q((StringDict)args.PageParams);
-                        break;
-
                     case 41011:
                         args.PageResult = new FundBook_q((StringDict)args.PageParams);
                         break;
                     case 41012:
                         args.PageResult = new FundBookEdit_d((StringDict)args.PageParams);
                         break;
+#if RP_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
+                    case 41002:
+                        // This screen is built without the request parameters, so any passed
+                        // PageParams are ignored.
+                        args.PageResult = new RPPaymentManagerHeader();
+                        break;
+
+
 #endif
                 }
             }

@@ -235,5 +235,13 @@ namespace ZalveZa.Presentation
         public event UISetPageCountEventHandler UISetPageCount;
         #endregion
         #endregion
+    
+        /// <summary>
+        /// Called by a page that disposes its query presentation itself (RP's other-payment list); the
+        /// presentation holds nothing that needs releasing.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 }
