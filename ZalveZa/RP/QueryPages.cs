@@ -157,3 +157,34 @@ namespace ZalveZa.RP
         }
     }
 }
+
+namespace ZalveZa.RP
+{
+    // Page 41002 (payment manager) creates the payables-by-stock list with its supplier filter panel, which the
+    // list hands to its result adapter: the adapter reads the filter's "paid bills" box on each load.
+    public partial class RPPaymentInStock_q
+    {
+        private ZalveZa.RP.Controls.RPPaymentManagerFilter adapterParameter;
+
+        public RPPaymentInStock_q(StringDict pageParms, ZalveZa.RP.Controls.RPPaymentManagerFilter filter)
+            : base(pageParms)
+        {
+            adapterParameter = filter;
+            InitializeComponent();
+        }
+    }
+}
+
+namespace ZalveZa.RP.Adapter
+{
+    public partial class RPPaymentInStock_Result
+    {
+        private ZalveZa.RP.Controls.RPPaymentManagerFilter _Adapter;
+
+        public RPPaymentInStock_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid, ZalveZa.RP.Controls.RPPaymentManagerFilter filter)
+            : this(dataGrid)
+        {
+            _Adapter = filter;
+        }
+    }
+}

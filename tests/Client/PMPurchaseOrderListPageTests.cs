@@ -97,6 +97,7 @@ namespace Tests.Client
             var pages = new Dictionary<string, System.Type>
             {
                 { "41001?_BizObjID=10151", typeof(ZalveZa.RP.PaymentDetail_b) },
+                { "41002", typeof(ZalveZa.RP.RPPaymentManagerHeader) },
                 { "41003?_BizObjID=10151", typeof(ZalveZa.RP.RPPaymentHeader_q) },
                 { "41004?_BizObjID=10150", typeof(ZalveZa.RP.RPInvoiceDetail_b) },
                 { "41006?_BizObjID=11096", typeof(ZalveZa.RP.RPOtherReceiveHeader_b) },

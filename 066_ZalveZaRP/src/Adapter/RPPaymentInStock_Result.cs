@@ -10,7 +10,7 @@ namespace ZalveZa.RP.Adapter
     using ZalveZa.Helper;
     using ZalveZa.RP.Args;
 
-    public class RPPaymentInStock_Result : AdapterResultGrid
+    public partial class RPPaymentInStock_Result : AdapterResultGrid
     {
         public RPPaymentInStock_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
@@ -26,7 +26,7 @@ namespace ZalveZa.RP.Adapter
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
             // Recomputed on every data load, so the lock follows the checkbox state at load time;
             // while it is ticked, all cell formatting treats the rows as not operable.
-            this.CanOperate = !base._Adapter.cbPayedmentBill.Checked;
+            this.CanOperate = !this._Adapter.cbPayedmentBill.Checked;
         }
 
         protected override void OnGridColumnBuilt()

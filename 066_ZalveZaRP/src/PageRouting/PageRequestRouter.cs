@@ -58,15 +58,11 @@ namespace PageRouting
                     case 41012:
                         args.PageResult = new FundBookEdit_d((StringDict)args.PageParams);
                         break;
-#if RP_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                     case 41002:
                         // This screen is built without the request parameters, so any passed
                         // PageParams are ignored.
                         args.PageResult = new RPPaymentManagerHeader();
                         break;
-
-
-#endif
                 }
             }
         }

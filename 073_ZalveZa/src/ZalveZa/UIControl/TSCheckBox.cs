@@ -478,5 +478,23 @@ namespace ZalveZa.UIControl
             get { return this.chkValue4DB.UseVisualStyleBackColor; }
             set { this.chkValue4DB.UseVisualStyleBackColor = value; }
         }
+    
+        /// <summary>
+        /// The editor with its inner check box (lost with the control's designer piece, which every page
+        /// creating one relies on): the caption control hosts the box, whose handlers above take its events.
+        /// </summary>
+        public TSCheckBox()
+            : this(new System.Windows.Forms.CheckBox())
+        {
+        }
+
+        private TSCheckBox(System.Windows.Forms.CheckBox box)
+            : base(box)
+        {
+            this.chkValue4DB = box;
+            box.CheckedChanged += new System.EventHandler(this.chkValue4DB_Value4DBChanged);
+            box.KeyDown += new KeyEventHandler(this.chkValue4DB_KeyDown);
+            box.EnabledChanged += new System.EventHandler(this.chkValue4DB_EnabledChanged);
+        }
     }
 }
