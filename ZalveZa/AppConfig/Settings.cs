@@ -17,6 +17,8 @@ namespace ZalveZa.AppConfig
             , Door, Shop, Steel, Closet, KitChenCabinet, Server, 连接查看版
             // Editions SB (067) compares with.
             , Producing, QSoft, Retail
+            // The edition PM (064) compares with.
+            , Subscription
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

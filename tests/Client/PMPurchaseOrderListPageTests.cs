@@ -88,6 +88,31 @@ namespace Tests.Client
             }
         }
     
+        /// <summary>PM's bill pages (the purchase order by item kind, the purchase application) from its router.</summary>
+        [Fact]
+        public void PMPageUrlsBuildTheirPages()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            var pages = new Dictionary<string, System.Type>
+            {
+                { "39002?_BizObjID=10170", typeof(PurchaseOrderDetail_b) },
+                { "39003?_BizObjID=10171", typeof(PurchaseOrderDetailMeterial_b) },
+                { "39004?_BizObjID=10172", typeof(PurchaseOrderDetailGlass_b) },
+                { "39005?_BizObjID=10173", typeof(PurchaseOrderDetailFitting_b) },
+                { "39008?_BizObjID=10170", typeof(PMPurchaseOrderHeader4SOLRELIA_q) },
+                { "39010?_BizObjID=10174", typeof(PMApplicationDetail_b) },
+            };
+            foreach (var entry in pages)
+            {
+                IPageApp page = RequestPage.GetPageByURL(entry.Key);
+                using ((Control)page)
+                {
+                    Assert.IsType(entry.Value, page);
+                }
+            }
+        }
+
         /// <summary>RP's other pages, from the same router: each code opens its own page class.</summary>
         [Fact]
         public void RPPageUrlsBuildTheirPages()

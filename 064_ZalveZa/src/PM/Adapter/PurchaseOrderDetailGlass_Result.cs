@@ -521,7 +521,7 @@ namespace ZalveZa.PM.Adapter
             inTable.AcceptChanges();
             DataView outView = null;
             DataSet ds = null;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001911, inTable, out outView, out ds);
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001911, inTable, ref outView, ref ds);
             if (ds != null)
             {
                 if (ds.Tables.Count > 0)

@@ -20,7 +20,7 @@ namespace ZalveZa.PM.Adapter
     /// <summary>
     /// 物料明细Adapter
     /// </summary>
-    public class PurchaseOrderDetailMeterial_Result : PurchaseOrderDetail_Result
+    public partial class PurchaseOrderDetailMeterial_Result : PurchaseOrderDetail_Result
     {
 
         /// <summary>

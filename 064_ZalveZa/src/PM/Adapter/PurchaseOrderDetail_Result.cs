@@ -394,9 +394,9 @@ namespace ZalveZa.PM.Adapter
             base.OnReadMultiInput(args);
             PurchaseOrderDetail_Bill PrdBill = null;
             PrdBill = ((this.Presentation as PresentationQuery).ParentPresentation as PurchaseOrderDetail_Bill);
-            PrdBill.LimitPriceCaption(args.InsertTableName);
-            PrdBill.LimitPriceTitle(args.UpdateTableName);
-            PrdBill.LimitPriceNote(args.DeleteTableName);
+            PrdBill.LimitPriceCaption = args.InsertTableName;
+            PrdBill.LimitPriceTitle = args.UpdateTableName;
+            PrdBill.LimitPriceNote = args.DeleteTableName;
         }
 
         internal void SetSupplierNCode(long e)
