@@ -116,3 +116,25 @@ namespace ZalveZa.PM
         }
     }
 }
+
+namespace ZalveZa.PM
+{
+    /// <summary>39009: the purchase applications, as PM's other query pages over its presentation and result grid.</summary>
+    public class PMApplicationHeader_q : UIQuery
+    {
+        public PMApplicationHeader_q(StringDict pageParms)
+            : base(pageParms)
+        {
+        }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(ZalveZa.PM.Presentation.PMApplicationHeader_Query); }
+        }
+
+        protected override Type AdapterResultType
+        {
+            get { return typeof(ZalveZa.PM.Adapter.PMApplicationHeader_Result); }
+        }
+    }
+}

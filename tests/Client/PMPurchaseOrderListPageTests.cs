@@ -101,7 +101,8 @@ namespace Tests.Client
                 { "39004?_BizObjID=10172", typeof(PurchaseOrderDetailGlass_b) },
                 { "39005?_BizObjID=10173", typeof(PurchaseOrderDetailFitting_b) },
                 { "39008?_BizObjID=10170", typeof(PMPurchaseOrderHeader4SOLRELIA_q) },
-                { "39010?_BizObjID=10174", typeof(PMApplicationDetail_b) },
+                { "39009?_BizObjID=20101", typeof(PMApplicationHeader_q) },
+                { "39010?_BizObjID=20102", typeof(PMApplicationDetail_b) },
             };
             foreach (var entry in pages)
             {

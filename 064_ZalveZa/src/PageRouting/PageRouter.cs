@@ -58,13 +58,11 @@ namespace PageRouting
                         ((GetPageEventArgs)e).PageResult = new PurchaseOrderDetailGlass_b((StringDict)(((GetPageEventArgs)e).PageParams));
                         break;
                     }
-#if PM_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 39009: // 39009 采购订单申请
                     {
                         ((GetPageEventArgs)e).PageResult = new PMApplicationHeader_q((StringDict)(((GetPageEventArgs)e).PageParams));
                         break;
                     }
-#endif
                 case 39006: // 39006 采购删加备注表（采购等于订单）
                     {
                         ((GetPageEventArgs)e).PageResult = new PurchaseOrderHeaderRef_q((StringDict)(((GetPageEventArgs)e).PageParams));

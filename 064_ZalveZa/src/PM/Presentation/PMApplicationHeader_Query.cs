@@ -143,7 +143,7 @@ namespace ZalveZa.PM.Presentation
                                 // delete, approve, unapprove, complete, uncomplete and cancel in
                                 // turn, and 2010208 and 2010209 are used by LineClose. The list is
                                 // re-queried afterwards so it reflects the new state.
-                                ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010202, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dSet, ref dView);
+                                ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010202, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dSet, out dView);
                                 PerformQuery();
                         }
                         else
@@ -175,7 +175,7 @@ namespace ZalveZa.PM.Presentation
                                 dt.Rows.Add(row);
                             }
                             dt.AcceptChanges();
-                            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010203, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dSet, ref dView);
+                            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010203, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dSet, out dView);
                             PerformQuery();
                     }
                     else
@@ -206,7 +206,7 @@ namespace ZalveZa.PM.Presentation
                                 dt.Rows.Add(row);
                             }
                             dt.AcceptChanges();
-                            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010204, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dSet, ref dView);
+                            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010204, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dSet, out dView);
                             PerformQuery();
                     }
                     else
@@ -237,7 +237,7 @@ namespace ZalveZa.PM.Presentation
                                 dt.Rows.Add(row);
                             }
                             dt.AcceptChanges();
-                            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010205, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dSet, ref dView);
+                            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010205, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dSet, out dView);
                             PerformQuery();
                     }
                     else
@@ -268,7 +268,7 @@ namespace ZalveZa.PM.Presentation
                                 dt.Rows.Add(row);
                             }
                             dt.AcceptChanges();
-                            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010206, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dSet, ref dView);
+                            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010206, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dSet, out dView);
                             PerformQuery();
                     }
                     else
@@ -299,7 +299,7 @@ namespace ZalveZa.PM.Presentation
                                 dt.Rows.Add(row);
                             }
                             dt.AcceptChanges();
-                            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010207, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dSet, ref dView);
+                            ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, 2010207, dt, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dSet, out dView);
                             PerformQuery();
                     }
                     else
@@ -394,7 +394,7 @@ namespace ZalveZa.PM.Presentation
                         // The grouped table is passed with two columns, ApplicationNo and
                         // ApplicationDetailIDStr. The header actions in CustomAction pass only
                         // ApplicationNo.
-                        ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, ModuleStatusID, dts, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref dSet, ref dView);
+                        ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20102, ModuleStatusID, dts, "", "", ModuleLog,PKeyName,this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out dSet, out dView);
                         PerformQuery();                    
                     
                 }
