@@ -4,3 +4,12 @@ namespace ZalveZa.PageCommon.FastReportTool.FRHelper { }
 namespace ZalveZa.Report.ReportCommonTool { }
 namespace ZalveZa.ReportExt.ReportViewer { }
 namespace ZalveZa.ModelView { }
+
+namespace ZalveZa.SM_Rpt.Controls
+{
+    public partial class frmOptimizeConfig
+    {
+        // PreparePage(this) is the obfuscator runtime's start-up call (not part of the project: it does nothing here).
+        private static void PreparePage(frmOptimizeConfig target) { }
+    }
+}
