@@ -19,6 +19,8 @@ namespace ZalveZa.AppConfig
             , Producing, QSoft, Retail
             // Editions BD (058) compares with.
             , 客户端, 工控机
+            // The edition PM (064) compares with.
+            , Subscription
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

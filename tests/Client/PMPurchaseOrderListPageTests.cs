@@ -23,6 +23,7 @@ namespace Tests.Client
         public PMPurchaseOrderListPageTests()
         {
             WSSynCaller.Transport = Serve;
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
         }
 
         public void Dispose()
@@ -56,6 +57,23 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>PM's purchase order headers (page 39001): its designer page with the grid hosted in its dock container.</summary>
+        [Fact]
+        public void PageUrl39001BuildsThePurchaseOrderHeaders()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            IPageApp page = RequestPage.GetPageByURL("39001?_BizObjID=10170");
+            using (Form host = new Form())
+            {
+                host.Controls.Add((Control)page);
+                host.Show();
+                Assert.IsType<PurchaseOrderHeader_q>(page);
+                Control grid = ((Control)page).Controls.Find("grdMain", true)[0];
+                Assert.IsType<ZalveZa.Jalnelia.Public.Docking.DockContainer>(grid.Parent.Parent);
+            }
+        }
+
         /// <summary>RP's invoice query (page 41005) through 066's PageRequestRouter, joined by RP's AssemblyStart.</summary>
         [Fact]
         public void PageUrl41005BuildsTheInvoiceQuery()
@@ -67,6 +85,62 @@ namespace Tests.Client
             {
                 Assert.IsType<ZalveZa.RP.RPInvoiceHeader_q>(page);
                 Assert.Contains(WS.WS_BizObjConfig, wsTypes);
+            }
+        }
+    
+        /// <summary>PM's bill pages (the purchase order by item kind, the purchase application) from its router.</summary>
+        [Fact]
+        public void PMPageUrlsBuildTheirPages()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            var pages = new Dictionary<string, System.Type>
+            {
+                { "39002?_BizObjID=10170", typeof(PurchaseOrderDetail_b) },
+                { "39003?_BizObjID=10171", typeof(PurchaseOrderDetailMeterial_b) },
+                { "39004?_BizObjID=10172", typeof(PurchaseOrderDetailGlass_b) },
+                { "39005?_BizObjID=10173", typeof(PurchaseOrderDetailFitting_b) },
+                { "39008?_BizObjID=10170", typeof(PMPurchaseOrderHeader4SOLRELIA_q) },
+                { "39009?_BizObjID=20101", typeof(PMApplicationHeader_q) },
+                { "39010?_BizObjID=20102", typeof(PMApplicationDetail_b) },
+            };
+            foreach (var entry in pages)
+            {
+                IPageApp page = RequestPage.GetPageByURL(entry.Key);
+                using ((Control)page)
+                {
+                    Assert.IsType(entry.Value, page);
+                }
+            }
+        }
+
+        /// <summary>RP's other pages, from the same router: each code opens its own page class.</summary>
+        [Fact]
+        public void RPPageUrlsBuildTheirPages()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            var pages = new Dictionary<string, System.Type>
+            {
+                { "41001?_BizObjID=10151", typeof(ZalveZa.RP.PaymentDetail_b) },
+                { "41002", typeof(ZalveZa.RP.RPPaymentManagerHeader) },
+                { "41003?_BizObjID=10151", typeof(ZalveZa.RP.RPPaymentHeader_q) },
+                { "41004?_BizObjID=10150", typeof(ZalveZa.RP.RPInvoiceDetail_b) },
+                { "41006?_BizObjID=11096", typeof(ZalveZa.RP.RPOtherReceiveHeader_b) },
+                { "41007?_BizObjID=11096", typeof(ZalveZa.RP.RPOtherReceiveHeaderDetail_q) },
+                { "41008?_BizObjID=11097", typeof(ZalveZa.RP.RPOtherPaymentHeader_b) },
+                { "41009?_BizObjID=11097", typeof(ZalveZa.RP.RPOtherPaymentHeaderDetail_q) },
+                { "41010?_BizObjID=11098", typeof(ZalveZa.RP.RPSupplierAdvancePayment_d) },
+                { "41011?_BizObjID=11099", typeof(ZalveZa.RP.FundBook_q) },
+                { "41012?_BizObjID=11099", typeof(ZalveZa.RP.FundBookEdit_d) },
+            };
+            foreach (var entry in pages)
+            {
+                IPageApp page = RequestPage.GetPageByURL(entry.Key);
+                using ((Control)page)
+                {
+                    Assert.IsType(entry.Value, page);
+                }
             }
         }
     }
