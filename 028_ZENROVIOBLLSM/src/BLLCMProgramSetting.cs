@@ -80,7 +80,7 @@ namespace ZENROVIO.BLLSM
             DBHelper.ExecInTransDelegate createCases = delegate(DALExecuteArgs oArgs)
             {
                 //Delete Production Add Config
-                mDALCMProductionAddPriceConfig.Delete(args, ProductionPriceID);
+                mDALCMProductionAddPriceConfig.DeleteByProductionPriceID(args, ProductionPriceID);
                 mDALCMProgramSetting.Delete(args, ProductionPriceID);
             };
             DBHelper.ExecInTrans(args, createCases);
