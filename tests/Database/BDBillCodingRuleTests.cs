@@ -1,0 +1,72 @@
+// BD's bill-coding rule lines as the server keeps them: BD's AssemblyStart hands out BLLBDBillCodingRule for
+// 39500 (the coding-rule page's new line), through 043's DAL and DBHelper on the SQL Server stand-in of
+// App.config. The rule tables are made here with the columns the DAL reads and writes.
+using System;
+using System.Data;
+using System.Data.Common;
+using System.IO;
+using Xunit;
+using ZENROVIO.BLLCommon;
+using ZENROVIO.DALProfile;
+
+namespace Tests.Database
+{
+    public class BDBillCodingRuleTests : IDisposable
+    {
+        private static readonly object started = new ZENROVIO.BLLBD.Factory.AssemblyStart();
+        private readonly DALExecuteArgs args = new DALExecuteArgs { LoginName = "admin" };
+
+        public BDBillCodingRuleTests()
+        {
+            Assert.NotNull(started);
+            if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
+            Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null)");
+            Sql("create table dbo.BDBillCodingRule (BillCodingRuleID bigint identity(1, 1) primary key, BDBillClassID bigint null, CodingLevel int null, ItemSourceID bigint null, " +
+                "CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null, FillInSymbol nvarchar(10) null, ReplaceSymbol nvarchar(10) null, BillCodingRuleHeaderNo bigint null)");
+            Sql("insert dbo.BDBillCodingRuleHeader (BDBillClassID) values (3)");
+            Sql("insert dbo.BDBillCodingRuleHeader (BDBillClassID) values (220)");
+        }
+
+        public void Dispose()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            try { Directory.Delete("testdata", true); } catch (IOException) { }
+        }
+
+        private void Sql(string text)
+        {
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, text, new TSDbParameterCollection());
+        }
+
+        private long Line(string fill, string replace)
+        {
+            DataTable input = new DataTable("IN");
+            input.Columns.Add("BDBillClassID", typeof(long));
+            input.Columns.Add("CodingLevel", typeof(int));
+            input.Columns.Add("CodingFormat", typeof(string));
+            input.Columns.Add("CodingLength", typeof(decimal));
+            input.Columns.Add("FillInSymbol", typeof(string));
+            input.Columns.Add("ReplaceSymbol", typeof(string));
+            input.Rows.Add(220L, 1, "yyyyMM", 6m, fill, replace);
+            return Convert.ToInt64(((BLLObjectBase)BLLHelper.RaiseGetBLLObjectEvent(39500)).Execute(39500, args, input).Tables[0].Rows[0]["@BillCodingRuleID"]);
+        }
+
+        [Fact]
+        public void ALineJoinsItsClassRuleAndNoSymbolHoldsTheSeparator()
+        {
+            long id = Line("0", null);
+            DataRow saved = DBHelper.ExecuteQuery(args, "select BillCodingRuleID, BillCodingRuleHeaderNo, ReplaceSymbol from dbo.BDBillCodingRule").Rows[0];
+            Assert.Equal(id, Convert.ToInt64(saved["BillCodingRuleID"]));
+            Assert.Equal(2L, Convert.ToInt64(saved["BillCodingRuleHeaderNo"]));
+            Assert.Equal("", saved["ReplaceSymbol"]);
+
+            foreach (string[] symbols in new[] { new[] { "0#", "" }, new[] { "0", "#" } })
+            {
+                DbException refused = Assert.ThrowsAny<DbException>(() => Line(symbols[0], symbols[1]));
+                Assert.Equal(80000, ((global::SqlServerStandIn.SqlStandInException)refused).Number);
+            }
+            Assert.Equal(1, DBHelper.ExecuteQuery(args, "select * from dbo.BDBillCodingRule").Rows.Count);
+        }
+    }
+}
