@@ -1,0 +1,64 @@
+// PM's purchase-order checks as the server runs them: PM's AssemblyStart (created as the host creates every
+// part's) hands out BLLPurchaseOrderHeader for 1016800-1016809, which reads the order and its lines through
+// 046's DAL and DBHelper on the SQL Server stand-in of App.config. The order tables are made here with the
+// columns the reads use.
+using System;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using Xunit;
+using ZENROVIO.BLLCommon;
+using ZENROVIO.DALProfile;
+
+namespace Tests.Database
+{
+    public class PMPurchaseOrderTests : IDisposable
+    {
+        private static readonly object started = Activator.CreateInstance(Assembly.LoadFrom(
+            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZENROVIO.BLLPM.dll")).GetType("ZENROVIO.BLLPM.Factory.AssemblyStart"));
+
+        private readonly DALExecuteArgs args = new DALExecuteArgs { LoginName = "admin" };
+
+        public PMPurchaseOrderTests()
+        {
+            Assert.NotNull(started);
+            if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
+            Sql("create table dbo.FDCurrency (CurrencyID int primary key, Currency nvarchar(20) null)");
+            Sql("create table dbo.PMPurchaseOrderHeader (PurchaseOrderNo bigint primary key, CurrencyID int null, BDBillClassID int null, ApproveStatus int null, " +
+                "BillVersionDone bit null, IsCompleted bit null, IsCanceled bit null, BillDate datetime null)");
+            Sql("create table dbo.PMPurchaseOrderDetail (PurchaseOrderDetailID bigint identity(1, 1) primary key, PurchaseOrderNo bigint null)");
+            Sql("insert dbo.FDCurrency (CurrencyID, Currency) values (1, N'RMB')");
+            Sql("insert dbo.PMPurchaseOrderHeader (PurchaseOrderNo, CurrencyID, BDBillClassID) values (5, 1, 3)");
+            Sql("insert dbo.PMPurchaseOrderDetail (PurchaseOrderNo) values (6)");
+        }
+
+        public void Dispose()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            try { Directory.Delete("testdata", true); } catch (IOException) { }
+        }
+
+        private void Sql(string text)
+        {
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, text, new TSDbParameterCollection());
+        }
+
+        private string Refusal(int spType, long order)
+        {
+            DataTable input = new DataTable("IN");
+            input.Columns.Add("PurchaseOrderNo", typeof(long));
+            input.Rows.Add(order);
+            BLLObjectBase bll = (BLLObjectBase)BLLHelper.RaiseGetBLLObjectEvent(spType);
+            return Assert.ThrowsAny<Exception>(() => bll.Execute(spType, args, input)).Message;
+        }
+
+        [Fact]
+        public void AnOrderWithoutLinesIsNotApprovedAndAMissingOrderIsNotChanged()
+        {
+            Assert.Equal("该采购单没有明细行，不能审核！", Refusal(1016803, 5));
+            Assert.Equal("该单据不存在！", Refusal(1016803, 6));
+            Assert.Equal("该单据不存在！", Refusal(1016802, 7));
+        }
+    }
+}
