@@ -61,8 +61,8 @@ namespace ZalveZa.Presentation
         private bool dlr;
         /// <summary>The result configuration table.</summary>
         private DataTable dlk;
-        /// <summary>BuildConfigCriteria, HideAllQuery, OperationNCodeClassID.</summary>
-        private bool dme;
+        /// <summary>BuildConfigCriteria (on: the criteria go with the view query, as with the scroll-paging one), HideAllQuery, OperationNCodeClassID.</summary>
+        private bool dme = true;
         private bool dmf;
         private int dmg;
     
