@@ -111,3 +111,17 @@ namespace ZalveZa.SM
     }
 }
 #endif
+
+namespace ZalveZa.SM.Adapter
+{
+    public partial class IMSafeStockQtyGen_Criteria
+    {
+        /// <summary>The criteria adapter's constructor: the framework's, then the generated layout (the formula
+        /// pictures above the criteria fields) that its generated region holds and nothing else calls.</summary>
+        public IMSafeStockQtyGen_Criteria(global::ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
+            : base(e)
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -181,3 +181,23 @@ namespace ZalveZa.SM
         }
     }
 }
+
+namespace ZalveZa.SM.MaterialConfig
+{
+    /// <summary>Safe stock quantities generated from sales (page 30056, opened by IM's purchase material control
+    /// and the material configuration): the module keeps its criteria and result adapters.</summary>
+    public class IMSafeStockQtyGen_q : UIQuery
+    {
+        public IMSafeStockQtyGen_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type AdapterCriteriaType
+        {
+            get { return typeof(ZalveZa.SM.Adapter.IMSafeStockQtyGen_Criteria); }
+        }
+
+        protected override Type AdapterResultType
+        {
+            get { return typeof(ZalveZa.SM.Adapter.IMSafeStockQtyGen_Result); }
+        }
+    }
+}

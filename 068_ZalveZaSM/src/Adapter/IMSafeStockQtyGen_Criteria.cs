@@ -67,8 +67,8 @@ namespace ZalveZa.SM.Adapter
             this.DetailCalGroupBox.Dock = DockStyle.Top;
             this.DetailCalGroupBox.Height = 120;
             this.DetailCalGroupBox.Text = "详细计算公式";
-            this.FieldsPanel.Parent.Controls.Add(this.DetailCalGroupBox);
-            this.FieldsPanel.SendToBack();
+            this.pnlFields.Parent.Controls.Add(this.DetailCalGroupBox);
+            this.pnlFields.SendToBack();
 
 			#region 代码生成区域
 			// pictureBox

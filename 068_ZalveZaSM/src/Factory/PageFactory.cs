@@ -390,13 +390,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30056:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.IMSafeStockQtyGen_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30057:
 				{

@@ -301,5 +301,15 @@ namespace ZalveZa.Properties {
 
         // The help icon SM (068) TSRoundAmountHelper shows; the image file is lost: a blank placeholder.
         internal static System.Drawing.Bitmap help { get { return new System.Drawing.Bitmap(16, 16); } }
+
+        // The safe-stock formula pictures SM (068) IMSafeStockQtyGen_Criteria shows; the image files are lost: blank placeholders.
+        internal static System.Drawing.Bitmap _1 { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap _2 { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap _2_0 { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap _2_1 { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap _2_2 { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap _3_0 { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap _3_1 { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap _3_2 { get { return new System.Drawing.Bitmap(16, 16); } }
     }
 }
