@@ -121,12 +121,12 @@ namespace ZalveZa.BD
                 case 31025:
                     SetPageResult(e, new ZalveZa.BD.BDNCodePageNew(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31026:
                     // No parameters are passed here, so any values in PageParams are ignored for
                     // this number.
                     SetPageResult(e, new ZalveZa.BD.BDBillCodingRuleSetting_q());
                     return;
+#if BD_PAGES_PENDING
                 case 31027:
                     SetPageResult(e, new ZalveZa.BD.BDSteelImage_q(GetPageParams(e)));
                     return;

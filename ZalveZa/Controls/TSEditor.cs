@@ -182,5 +182,8 @@ namespace ZalveZa.Controls
 
         /// <summary>Whether the look-up shows its button to maintain the codes (SM fields hide it).</summary>
         public bool PopupManageButtonVisible { get; set; }
+
+        /// <summary>Raised for a look-up whose list is a set of constants (BD's bill coding fields fill theirs).</summary>
+        public event PromptConstDataEventHandler PromptConstData;
     }
 }

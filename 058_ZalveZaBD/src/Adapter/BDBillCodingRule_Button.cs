@@ -7,7 +7,7 @@ namespace ZalveZa.BD.Adapter
     using ZalveZa.PageCommon;
     using HelperCenter = ZalveZa.PageCommon.HelperCenter;
 
-    public class BDBillCodingRule_Button : AdapterButtonToolStripPerm
+    public partial class BDBillCodingRule_Button : AdapterButtonToolStripPerm
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnButtonCreated()
