@@ -119,6 +119,7 @@ namespace Tests.Client
                 Assert.Null(RequestPage.AppMainForm);
             }
         }
+
         /// <summary>Fails the test on any message box the pages show (a server error, a page fault) and closes it.</summary>
         private Timer FailOnMessageBox()
         {
@@ -137,7 +138,7 @@ namespace Tests.Client
         }
 
         [Fact]
-        public void AMenuItemOpensItsQueryPageInATabWithTheRowsOfTheDatabase()
+        public void AMenuItemOpensItsQueryPageOverTheDatabaseAndABillSavedFromItsEditPageIsReadBack()
         {
             Program.Start();
             using (FrmMain main = new FrmMain())
@@ -166,6 +167,7 @@ namespace Tests.Client
                 RequestPage.ShowMainPage(reopened, true);
                 Check();
                 Assert.Equal("质检组", FindEditor(reopened, "UserGroup").Text.TrimEnd());
+                main.Close();
             }
         }
 
