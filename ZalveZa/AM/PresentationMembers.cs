@@ -69,4 +69,21 @@ namespace ZalveZa.AM
         private int buttonLineSpacing;
         private int panelSpacing;
     }
+
+    partial class RPCustomerReceiveSummary_q
+    {
+        // The button layout spacings the page reads; the files show no values.
+        private int numInterval;
+        private int numButtonInterval;
+        private int numLineInterval;
+
+        private ZalveZa.AM.Presentation.RPCustomerReceiveSummary_Query query;
+        private ZalveZa.Adapter.AdapterButtonToolStripPerm AdapterButton;
+
+        /// <summary>The print/preview buttons' child buttons by action, whose clicks the page handles.</summary>
+        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>> cntEvents =
+            new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>>();
+
+        private System.ComponentModel.IContainer _components;
+    }
 }

@@ -52,9 +52,11 @@ namespace PageRouting
                 case 32006:
                     args.PageResult = (IPageApp)new RPCurrentAccount4Supplier_q((StringDict)args.PageParams);
                     break;
+#endif
                 case 32007:
                     args.PageResult = (IPageApp)new RPCustomerReceiveSummary_q((StringDict)args.PageParams);
                     break;
+#if AM_PAGES_PENDING
                 case 32008:
                     args.PageResult = (IPageApp)new SMOverDateInvoiceSummary_q((StringDict)args.PageParams);
                     break;

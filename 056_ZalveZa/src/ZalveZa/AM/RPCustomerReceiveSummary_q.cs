@@ -18,6 +18,12 @@ namespace ZalveZa.AM
 {
     public partial class RPCustomerReceiveSummary_q : UIQueryPerm
     {
+        public RPCustomerReceiveSummary_q(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         #region 布局
 
         private void RPCustomerReceiveSummary_q_SizeChanged(object e, EventArgs o)

@@ -1,0 +1,7 @@
+// Namespaces that 056 (AM) files import without using any of their types; declared so that those using
+// directives resolve (their types, if any, are not in the repo and not called).
+namespace CYSAREX.DWPUB.Contants.Permission { }
+namespace ZalveZa.AppBase.Report { }
+namespace ZalveZa.AppShop.Report { }
+namespace ZalveZa.PaPro { }
+namespace ZalveZa.RPPUB.CommonHelper { }
