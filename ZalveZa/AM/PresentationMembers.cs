@@ -86,4 +86,34 @@ namespace ZalveZa.AM
 
         private System.ComponentModel.IContainer _components;
     }
+
+    partial class SMOverDateInvoiceSummary_q
+    {
+        // The button layout spacings the page reads; the files show no values.
+        private int _ButtonSpace;
+        private int _ButtonMargin;
+        private int _ButtonGap;
+
+        private ZalveZa.AM.Presentation.SMOverDateInvoiceSummary_Query _Presentation;
+        private ZalveZa.Adapter.AdapterButtonToolStripPerm btnPerm;
+
+        /// <summary>The print/preview buttons' child buttons by action, whose clicks the page handles.</summary>
+        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>> _DictChildButtons =
+            new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>>();
+    }
+
+    partial class RPCurrentAccount4Supplier_q
+    {
+        // The button layout spacings the page reads; the files show no values.
+        private int shapewidth;
+        private int shapeheight;
+        private int SPACE;
+
+        private ZalveZa.AM.Presentation.RPCurrentAccount4Supplier_Query pq;
+        private ZalveZa.AM.Adapter.RPCurrentAccount4Supplier_Button adapterButton;
+
+        /// <summary>The print/preview buttons' child buttons by action, whose clicks the page handles.</summary>
+        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>> dictMTButtons =
+            new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>>();
+    }
 }

@@ -49,18 +49,16 @@ namespace PageRouting
                     quickQueryForm.Select();
                     args.NoPage = true;
                     break;
+#endif
                 case 32006:
                     args.PageResult = (IPageApp)new RPCurrentAccount4Supplier_q((StringDict)args.PageParams);
                     break;
-#endif
                 case 32007:
                     args.PageResult = (IPageApp)new RPCustomerReceiveSummary_q((StringDict)args.PageParams);
                     break;
-#if AM_PAGES_PENDING
                 case 32008:
                     args.PageResult = (IPageApp)new SMOverDateInvoiceSummary_q((StringDict)args.PageParams);
                     break;
-#endif
                 case 32009:
                     args.PageResult = (IPageApp)new MarkUserSalesAmountStatistics_q((StringDict)args.PageParams);
                     break;

@@ -23,6 +23,12 @@ namespace ZalveZa.AM
     ///</summary>
     public partial class RPCurrentAccount4Supplier_q : UIQueryPerm
     {
+        public RPCurrentAccount4Supplier_q(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         #region override
 
         protected override Type PresentationQueryType

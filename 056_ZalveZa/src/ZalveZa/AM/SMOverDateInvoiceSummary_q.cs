@@ -17,6 +17,12 @@ namespace ZalveZa.AM
 {
     public partial class SMOverDateInvoiceSummary_q : ZalveZa.UIBase_Perm.UIQueryPerm
     {
+        public SMOverDateInvoiceSummary_q(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         #region 刷新按钮面板上的按钮
         /// <summary>
         /// 刷新按钮面板
