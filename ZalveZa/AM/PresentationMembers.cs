@@ -116,4 +116,42 @@ namespace ZalveZa.AM
         private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>> dictMTButtons =
             new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>>();
     }
+
+    partial class AMInvoiceWorkProcess_b
+    {
+        /// <summary>The invoice lines' query (its detail grid), opened by config when the page is built.</summary>
+        private ZalveZa.AM.Presentation.SMInvoiceDetail_Query smPersenter;
+        private ZalveZa.AM.Adapter.SMInvoiceDetail_Result resultMessage;
+
+        private static void PrepareInstance(object instance) { }
+    }
+}
+
+namespace ZalveZa.AM.Presentation
+{
+    partial class SMInvoiceDetail_Query
+    {
+        /// <summary>The door-parameter tables of the last result page, by BOM header.</summary>
+        private System.Collections.Generic.Dictionary<long, DataTable> _dicResultDataTable;
+
+        /// <summary>The invoice lines to show, as a comma-separated ID list (the page sets it).</summary>
+        internal string InvoiceDetailIDs { get; set; }
+    }
+}
+
+namespace ZalveZa.AM.Adapter
+{
+    partial class SMInvoiceDetail_Result
+    {
+        private System.Windows.Forms.ListView lvCurrent;
+        private ZalveZa.AM.Presentation.SMInvoiceDetail_Query presenter;
+    }
+}
+
+namespace ZalveZa.AM
+{
+    partial class frmInvoiceWorkProcessFilter
+    {
+        private void InitPageResource() { }
+    }
 }

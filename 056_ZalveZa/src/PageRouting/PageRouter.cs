@@ -37,9 +37,11 @@ namespace PageRouting
                 case 32003:
                     args.PageResult = (IPageApp)new ItemSalesAmount4Month_q((StringDict)args.PageParams);
                     break;
+#endif
                 case 32004:
                     args.PageResult = (IPageApp)new AMInvoiceWorkProcess_b();
                     break;
+#if AM_PAGES_PENDING
                 case 32005:
                     if (quickQueryForm == null || quickQueryForm.IsDisposed)
                     {

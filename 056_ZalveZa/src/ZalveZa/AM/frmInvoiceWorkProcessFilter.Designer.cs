@@ -45,7 +45,7 @@ namespace ZalveZa.AM
             this.txtInvoiceName.CanBeEmpty = true;
             this.txtInvoiceName.Caption = "";
             this.txtInvoiceName.CodeColumnName = "InvoiceName";
-            this.txtInvoiceName.GetFocusMember = ZalveZa.UIControl.enTSTextBoxMemberType.IDMember;
+            this.txtInvoiceName.GetFocusMember = ZalveZa.UIControl.enTSTextBoxMemberType.ID;
             this.txtInvoiceName.IDColumnName = "InvoiceNo";
             this.txtInvoiceName.IncludeNCodeForbidden = false;
             this.txtInvoiceName.Location = new System.Drawing.Point(15, 29);
@@ -86,7 +86,7 @@ namespace ZalveZa.AM
             this.txtCustomBrand.CanBeEmpty = true;
             this.txtCustomBrand.Caption = "";
             this.txtCustomBrand.CodeColumnName = "CustomBrand";
-            this.txtCustomBrand.GetFocusMember = ZalveZa.UIControl.enTSTextBoxMemberType.IDMember;
+            this.txtCustomBrand.GetFocusMember = ZalveZa.UIControl.enTSTextBoxMemberType.ID;
             this.txtCustomBrand.IDColumnName = "InvoiceDetailID";
             this.txtCustomBrand.IncludeNCodeForbidden = false;
             this.txtCustomBrand.Location = new System.Drawing.Point(15, 73);

@@ -16,6 +16,14 @@ namespace ZalveZa.AM.Adapter
         {
         }
 
+        /// <summary>The detail grid with the list that shows the selected line's door parameters.</summary>
+        public SMInvoiceDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid, ListView listView)
+            : this(dataGrid)
+        {
+            lvCurrent = listView;
+            grdMain.SelectionChanged += AdapterResult_AdapterSelectionChanged;
+        }
+
         /// <summary>
         /// With no rows nothing can be selected, so the selection handler will not refresh the side
         /// list. It is cleared here, before the base binds the empty view.
@@ -42,7 +50,7 @@ namespace ZalveZa.AM.Adapter
                 }
 
                 lvCurrent .View = View.Details ;
-                Dictionary<Int64, DataTable> dicMPara = presenter.DetailTables();
+                Dictionary<Int64, DataTable> dicMPara = presenter.DetailTables;
 
                 if (grdMain.SelectedCells.Count > 0 && dicMPara != null)
                 {
