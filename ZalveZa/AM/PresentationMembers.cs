@@ -125,6 +125,13 @@ namespace ZalveZa.AM
 
         private static void PrepareInstance(object instance) { }
     }
+
+    partial class AMInvoiceWorkProcess4QuickQuery
+    {
+        /// <summary>The invoice lines' query (its detail grid) and its result adapter.</summary>
+        private ZalveZa.AM.Presentation.SMInvoiceDetail_Query iniWLTrack;
+        private ZalveZa.AM.Adapter.SMInvoiceDetail_Result rstWLTrack;
+    }
 }
 
 namespace ZalveZa.AM.Presentation

@@ -7,9 +7,7 @@ namespace PageRouting
 
     internal partial class PageRouter
     {
-#if AM_PAGES_PENDING
         private static frmAMInvoiceWorkProcess4QuickQuery quickQueryForm;
-#endif
 
         public static void HandleGetPage(object o)
         {
@@ -41,7 +39,6 @@ namespace PageRouting
                 case 32004:
                     args.PageResult = (IPageApp)new AMInvoiceWorkProcess_b();
                     break;
-#if AM_PAGES_PENDING
                 case 32005:
                     if (quickQueryForm == null || quickQueryForm.IsDisposed)
                     {
@@ -51,7 +48,6 @@ namespace PageRouting
                     quickQueryForm.Select();
                     args.NoPage = true;
                     break;
-#endif
                 case 32006:
                     args.PageResult = (IPageApp)new RPCurrentAccount4Supplier_q((StringDict)args.PageParams);
                     break;
