@@ -69,4 +69,96 @@ namespace ZalveZa.AM
         private int buttonLineSpacing;
         private int panelSpacing;
     }
+
+    partial class RPCustomerReceiveSummary_q
+    {
+        // The button layout spacings the page reads; the files show no values.
+        private int numInterval;
+        private int numButtonInterval;
+        private int numLineInterval;
+
+        private ZalveZa.AM.Presentation.RPCustomerReceiveSummary_Query query;
+        private ZalveZa.Adapter.AdapterButtonToolStripPerm AdapterButton;
+
+        /// <summary>The print/preview buttons' child buttons by action, whose clicks the page handles.</summary>
+        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>> cntEvents =
+            new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>>();
+
+        private System.ComponentModel.IContainer _components;
+    }
+
+    partial class SMOverDateInvoiceSummary_q
+    {
+        // The button layout spacings the page reads; the files show no values.
+        private int _ButtonSpace;
+        private int _ButtonMargin;
+        private int _ButtonGap;
+
+        private ZalveZa.AM.Presentation.SMOverDateInvoiceSummary_Query _Presentation;
+        private ZalveZa.Adapter.AdapterButtonToolStripPerm btnPerm;
+
+        /// <summary>The print/preview buttons' child buttons by action, whose clicks the page handles.</summary>
+        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>> _DictChildButtons =
+            new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>>();
+    }
+
+    partial class RPCurrentAccount4Supplier_q
+    {
+        // The button layout spacings the page reads; the files show no values.
+        private int shapewidth;
+        private int shapeheight;
+        private int SPACE;
+
+        private ZalveZa.AM.Presentation.RPCurrentAccount4Supplier_Query pq;
+        private ZalveZa.AM.Adapter.RPCurrentAccount4Supplier_Button adapterButton;
+
+        /// <summary>The print/preview buttons' child buttons by action, whose clicks the page handles.</summary>
+        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>> dictMTButtons =
+            new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ZalveZa.BaseType.IERPButton>>();
+    }
+
+    partial class AMInvoiceWorkProcess_b
+    {
+        /// <summary>The invoice lines' query (its detail grid), opened by config when the page is built.</summary>
+        private ZalveZa.AM.Presentation.SMInvoiceDetail_Query smPersenter;
+        private ZalveZa.AM.Adapter.SMInvoiceDetail_Result resultMessage;
+
+        private static void PrepareInstance(object instance) { }
+    }
+
+    partial class AMInvoiceWorkProcess4QuickQuery
+    {
+        /// <summary>The invoice lines' query (its detail grid) and its result adapter.</summary>
+        private ZalveZa.AM.Presentation.SMInvoiceDetail_Query iniWLTrack;
+        private ZalveZa.AM.Adapter.SMInvoiceDetail_Result rstWLTrack;
+    }
+}
+
+namespace ZalveZa.AM.Presentation
+{
+    partial class SMInvoiceDetail_Query
+    {
+        /// <summary>The door-parameter tables of the last result page, by BOM header.</summary>
+        private System.Collections.Generic.Dictionary<long, DataTable> _dicResultDataTable;
+
+        /// <summary>The invoice lines to show, as a comma-separated ID list (the page sets it).</summary>
+        internal string InvoiceDetailIDs { get; set; }
+    }
+}
+
+namespace ZalveZa.AM.Adapter
+{
+    partial class SMInvoiceDetail_Result
+    {
+        private System.Windows.Forms.ListView lvCurrent;
+        private ZalveZa.AM.Presentation.SMInvoiceDetail_Query presenter;
+    }
+}
+
+namespace ZalveZa.AM
+{
+    partial class frmInvoiceWorkProcessFilter
+    {
+        private void InitPageResource() { }
+    }
 }

@@ -7,9 +7,7 @@ namespace PageRouting
 
     internal partial class PageRouter
     {
-#if AM_PAGES_PENDING
         private static frmAMInvoiceWorkProcess4QuickQuery quickQueryForm;
-#endif
 
         public static void HandleGetPage(object o)
         {
@@ -37,6 +35,7 @@ namespace PageRouting
                 case 32003:
                     args.PageResult = (IPageApp)new ItemSalesAmount4Month_q((StringDict)args.PageParams);
                     break;
+#endif
                 case 32004:
                     args.PageResult = (IPageApp)new AMInvoiceWorkProcess_b();
                     break;
@@ -58,7 +57,6 @@ namespace PageRouting
                 case 32008:
                     args.PageResult = (IPageApp)new SMOverDateInvoiceSummary_q((StringDict)args.PageParams);
                     break;
-#endif
                 case 32009:
                     args.PageResult = (IPageApp)new MarkUserSalesAmountStatistics_q((StringDict)args.PageParams);
                     break;
