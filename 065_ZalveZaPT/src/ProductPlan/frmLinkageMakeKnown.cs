@@ -112,8 +112,8 @@ namespace ZalveZa.PT.ProductPlan
                     strDefaultOrderColName,
                     dtblFieldCaption,
                     sqlFieldName,
-                    ref dsAdd,
-                    ref dvOut);
+                    out dsAdd,
+                    out dvOut);
             }
             catch (Exception ex)
             {
