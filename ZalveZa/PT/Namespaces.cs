@@ -32,3 +32,4 @@ namespace ZalveZa.Function { }
 namespace ZalveZa.Function.Table { }
 namespace ZalveZa.IPage { }
 namespace ZalveZa.Property.UserControl { }
+namespace ZalveZa.GA.Common.ThreadSynchronization { }
