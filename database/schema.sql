@@ -39,7 +39,7 @@ create table dbo.MMUOMGroup (
 	Description		t_nDesc null,
 	ChangedBy		t_nUser null,
 	ChangeTime		datetime null,
-	ApproveStatus		t_Status null,
+	ApproveStatus		t_Status not null default 0,
 	ApproveBy		t_nUser null,
 	ApproveTime		datetime null,
 	IsSysConfig		t_Bool not null default 0
@@ -87,6 +87,13 @@ create table dbo.BDNCode (
 	ChangeTime		datetime null,
 	CreatedBy		t_nUser null,
 	CreateTime		datetime null
+)
+
+create table dbo.IMLocation (
+	NCodeItemID		t_BigID primary key,
+	WarehouseItemID		t_BigID not null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
 )
 
 create table dbo.WPDoorStructSeriesFormula (
