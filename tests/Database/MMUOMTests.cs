@@ -80,5 +80,13 @@ namespace Tests.Database
             Assert.Equal("当前计量单位已被物料使用，无法删除。", Assert.ThrowsAny<Exception>(() => Run(1017003, "UOMGroupID", length)).Message);
             Assert.Equal(3, DBHelper.ExecuteQuery(args, "select * from dbo.MMUOM").Rows.Count);
         }
+
+        [Fact]
+        public void AGroupMadeAloneStartsUnapprovedAndIsApproved()
+        {
+            long group = Convert.ToInt64(Run(1017001, "UOMGroup", "Area")["@UOMGroupID"]);
+            Run(1017004, "UOMGroupID", group);
+            Assert.Equal(2, Convert.ToInt32(DBHelper.ExecuteQuery(args, "select ApproveStatus from dbo.MMUOMGroup").Rows[0][0]));
+        }
     }
 }
