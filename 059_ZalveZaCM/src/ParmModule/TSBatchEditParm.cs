@@ -11,6 +11,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.UIBase;
 using ZalveZa.Styles;
 using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
+using imageList = ZalveZa.Styles.Sheet.Images;
 
 namespace ZalveZa.CM.ParmModule
 {
@@ -508,7 +509,7 @@ namespace ZalveZa.CM.ParmModule
         private void LoadTreeView()
         {
             // 加载图片
-            ZalveZa.Styles.ImagesClass imageList = ZalveZa.Styles.Sheet.Images;
+            // (the theme's image set, Sheet.Images, is static: imageList names it by alias at the file top)
             tvProduct.ImageList = new ImageList();
             tvProduct.ImageList.ImageSize = imageList.TVCodeTop.Size;
             tvProduct.ImageList.Images.Add(imageList.TVCodeWarehouse);
