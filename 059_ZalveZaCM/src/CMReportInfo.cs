@@ -20,7 +20,7 @@ using ClientExcuteSQL = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL;
 
 namespace ZalveZa.CM
 {
-    public class CMReportInfo : UIPageBase
+    public partial class CMReportInfo : UIPageBase
     {
         #region 事件
         /// <summary>

@@ -81,3 +81,12 @@ namespace ZalveZa.CM
         private static void InitializePage(CMProgramSetting_b target) { }
     }
 }
+
+namespace ZalveZa.CM
+{
+    partial class CMReportInfo
+    {
+        // Called first in its constructor, before the designer's layout; no file holds its body.
+        private void InitBaseSetting() { }
+    }
+}

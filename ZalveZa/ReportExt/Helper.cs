@@ -61,5 +61,27 @@ namespace ZalveZa.ReportExt
             if (fast != null)
                 fast.HasInvokeBuildDataSourcesAuto = true;
         }
+
+        /// <summary>
+        /// The folder report templates are picked from (058/059 template dialogs): the ReportPath setting, a relative
+        /// one taken from the program's folder, as the edit pages resolve it.
+        /// </summary>
+        public static string GetReportDirectory()
+        {
+            string reportPath = "";
+            ZalveZa.AppConfig.Settings.GetConfigValue("ReportPath", ref reportPath);
+            return Path.IsPathRooted(reportPath) ? reportPath : Path.Combine(System.Windows.Forms.Application.StartupPath, reportPath);
+        }
+
+        /// <summary>The system's report flag (SBConfig SysReportFlag), asked through RequestReport's event as GetReportTempldateTypes asks it.</summary>
+        public static string SysReportFlag
+        {
+            get
+            {
+                ZalveZa.BaseType.RequestSysReportFlagArgs args = new ZalveZa.BaseType.RequestSysReportFlagArgs();
+                ZalveZa.BaseType.RequestReport.RaiseSysReportFlagEvent(args);
+                return args.SysReportFlag;
+            }
+        }
     }
 }

@@ -43,7 +43,7 @@ namespace ZalveZa.UIControl
         public Image Image
         {
             get { return picture.Image; }
-            set { picture.Image = value; Arrange(); }
+            set { picture.Image = value; Arrange(); if (ImageChanged != null) ImageChanged(this, EventArgs.Empty); }
         }
 
         /// <summary>The picture as its database value: the image file bytes in Base64, "" when there is no picture.</summary>
@@ -137,6 +137,12 @@ namespace ZalveZa.UIControl
             picture.Dock = DockStyle.None;
             picture.Size = new Size((int)(picture.Image.Width * zoom), (int)(picture.Image.Height * zoom));
         }
+
+        /// <summary>Raised after the picture is set: loaded, cleared or set from its database value (059/058 code-image panels save it then).</summary>
+        public event EventHandler ImageChanged;
+
+        /// <summary>The size limit of a loaded file that the screens set (0 in every designer); nothing in the files reads it.</summary>
+        public int LoadFilePromptSize { get; set; }
     }
 
     /// <summary>A window showing a picture at the size of the screen area it gets (073 TSPicture's full view).</summary>
