@@ -676,6 +676,22 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 15, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
 
+-- The video tutorials that a page's help button lists (063 VideoHelper: select type 1012000 by
+-- TutorialsClassifyNo; 1012002 one tutorial by TutorialsInfoID). None are seeded: the button says "暂无教程".
+create table dbo.BTTutorialsInfo (
+	TutorialsInfoID		t_BigID identity(1, 1) primary key,
+	TutorialsClassifyNo	t_ID not null,
+	TutorialsRealName	t_nDesc null,
+	TutorialsName		t_nDesc null,
+	TutorialsExtension	t_Desc null,
+	TutorialsPath		t_nLongDesc null,
+	TutorialsSize		t_BigID null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012000, 'BTTutorialsInfo', 'TutorialsInfoID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012002, 'BTTutorialsInfo', 'TutorialsInfoID' )
+go
+
 -- The user group's edit page (101?_BizObjID=15): its name and description; saving a new group runs SB's
 -- 1005000 (BLLSBUserGroup.Insert), an existing one 1005001 (Update). ControlType 7: the editor by the data type
 -- (ZalveZa.UIControl.ERPEditorTypes.Editor_Default).
