@@ -654,20 +654,27 @@ create table dbo.ERP_BizMTButton (
 )
 go
 
--- The business objects of the seeded menus: 13 the users (page 210), 15 the user groups (page 211), each read
--- from its table (select types 1301, 1501).
-insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1301, 'SBUser', 'UserID' )
+-- The business objects of the seeded menus: 13 the users (page 210, select type 1000: the users' view as its
+-- callers read it, one row a user and group, the name as LoginNameCurr), 15 the user groups (page 211, 1501: its table).
+create view dbo.SBUserQuery as
+select u.UserID, u.LoginName as LoginNameCurr, u.Description, u.IsForbidLogin, u.EmployeeNCodeID, g.UserGroupID, g.UserGroup
+from dbo.SBUser u left join dbo.SBUserRelation r on r.UserID = u.UserID left join dbo.SBUserGroup g on g.UserGroupID = r.UserGroupID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1000, 'SBUserQuery', 'UserID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1501, 'SBUserGroup', 'UserGroupID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 13, N'用户', 'UserID', 'UserID', 1301, 1, 1, 0 )
+values ( 13, N'用户', 'UserID', 'UserID', 1000, 1, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 15, N'用户组', 'UserGroupID', 'UserGroupID', 1501, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 13, 1, 'UserID', 'UserID', N'用户ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 13, 2, 'LoginName', 'LoginName', N'用户名', 't_nUser', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 13, 2, 'LoginNameCurr', 'LoginNameCurr', N'用户名', 't_nUser', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 13, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- The permission button column that page 210's result fills with "设置权限" (UserManageNew_Result).
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 13, 4, 'TSButton', 'TSButton', N'权限', 't_nDesc', 100, 1, 1, 1, 1, 1, 0, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 15, 1, 'UserGroupID', 'UserGroupID', N'用户组ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )

@@ -169,6 +169,10 @@ namespace SqlServerStandIn
                         NonQuery("CREATE " + (b.StartsWith("#") ? "TEMP " : "") + "TABLE " + Tab(ct.SchemaObjectName) + " (" + TableDef(ct.Definition) + ")");
                         return Flow.Next;
                     }
+                case CreateViewStatement cv:
+                    binds = new Dictionary<string, object>();
+                    NonQuery("CREATE VIEW " + Tab(cv.SchemaObjectName) + " AS " + Q(cv.SelectStatement.QueryExpression));
+                    return Flow.Next;
                 case CreateIndexStatement ci:
                     NonQuery("CREATE " + (ci.Unique ? "UNIQUE " : "") + "INDEX [" + ci.Name.Value + "] ON " + Tab(ci.OnName) + " ("
                         + string.Join(", ", ci.Columns.Select(c => Col(c.Column) + (c.SortOrder == SortOrder.Descending ? " DESC" : ""))) + ")");

@@ -167,6 +167,13 @@ namespace Tests.Client
                 RequestPage.ShowMainPage(reopened, true);
                 Check();
                 Assert.Equal("质检组", FindEditor(reopened, "UserGroup").Text.TrimEnd());
+
+                // The users' menu item: page 210 lists the users the host read from the database.
+                main.MenuMain.Items.Cast<ToolStripItem>().Single(i => i.Text == "用户管理").PerformClick();
+                Check();
+                UIQuery users = Assert.IsAssignableFrom<UIQuery>(main.TabApp.SelectedTab.Controls[0]);
+                Assert.Equal(new[] { "admin" }, users.Controls.Find("grdMain", true).OfType<DataGridView>().First().Rows.Cast<DataGridViewRow>()
+                    .Select(r => Convert.ToString(r.Cells["LoginNameCurr"].Value).TrimEnd()).ToArray());
                 main.Close();
             }
         }
