@@ -21,7 +21,6 @@ namespace Tests.Database
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
             Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, IsSystemDefault bit null)");
-            Sql("create table dbo.IMLocation (NCodeItemID bigint primary key, WarehouseItemID bigint null)");
             Sql("create table dbo.IMBalWarehouse (BalStockWarehouseID bigint primary key, WarehouseNCodeID bigint null)");
             Sql("create table dbo.IMStockBillHeader (StockBillNo bigint primary key, WarehouseNCodeID bigint null, IsCanceled bit null)");
             Sql("create table dbo.IMStockBillDetail (StockBillDetailID bigint primary key, StockBillNo bigint null)");
