@@ -348,13 +348,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30050:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.MMItemCompany_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30051:
 				{
