@@ -5,5 +5,7 @@ namespace ZalveZa.Controls
     {
         Left,
         Right
+        // The names SM's (068) designers set: forward turns right, back turns left.
+        , Forward = Right, Back = Left
     }
 }

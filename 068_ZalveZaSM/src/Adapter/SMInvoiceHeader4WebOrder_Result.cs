@@ -123,7 +123,7 @@ namespace ZalveZa.SM.Adapter
                 // The new criteria must be stored before the query runs, so that the query reads
                 // it through this property.
                 CustomerListViewCriteria = e.CirterialFilterString;
-                ((SMInvoiceHeader4WebOrder_Query)(((AdapterResultGrid)this).Presentation)).PerformQuery();
+                ((SMInvoiceHeader4WebOrder_Query)(this.Presentation)).PerformQuery();
                 // After the query, the stored value is reset to the list view's filter string.
                 CustomerListViewCriteria = (string)customerListView.CriterialFilterString;
             }

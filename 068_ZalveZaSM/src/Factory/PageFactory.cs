@@ -435,13 +435,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceReceiveAmountNew_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30065:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4WebOrder_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30066:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDGlassBOMDoorHeader_q((StringDict)((GetPageEventArgs)e).PageParams);
