@@ -73,11 +73,9 @@ namespace ZalveZa.BD
                 case 31010:
                     SetPageResult(e, new ZalveZa.BD.CustomerItem_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31011:
                     SetPageResult(e, new ZalveZa.BD.NCodePage(GetPageParams(e)));
                     return;
-#endif
                 case 31012:
                     SetPageResult(e, new ZalveZa.BD.NCodePageRight_q(GetPageParams(e)));
                     return;

@@ -33,5 +33,11 @@ namespace ZalveZa.BD.Adapter
         {
             _btnManager.Enabled = brEnable;
         }
+
+        // Called by the tree result with the selected class's ClassIsUserDefine; which buttons it
+        // sets is in no file, so it leaves them as they are.
+        internal void SetEnableByNCodeIsUserDefine(bool bIsUserDefine)
+        {
+        }
     }
 }
