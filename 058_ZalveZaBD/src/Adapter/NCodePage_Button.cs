@@ -20,6 +20,12 @@ namespace ZalveZa.BD.Adapter
         private IERPButton _btnManager;
         private IERPButton _btnOpenAdd;
 
+        // The constructor the coding-tree page creates it with (over its toolbar), lost with its other piece.
+        public NCodePage_Button(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         protected override void OnButtonCreated()
         {
             base.OnButtonCreated();
