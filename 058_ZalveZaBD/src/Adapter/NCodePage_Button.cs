@@ -20,6 +20,12 @@ namespace ZalveZa.BD.Adapter
         private IERPButton _btnManager;
         private IERPButton _btnOpenAdd;
 
+        // The constructor the coding-tree page creates it with (over its toolbar), lost with its other piece.
+        public NCodePage_Button(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         protected override void OnButtonCreated()
         {
             base.OnButtonCreated();
@@ -32,6 +38,12 @@ namespace ZalveZa.BD.Adapter
         internal void EnabledBtnManager(bool brEnable)
         {
             _btnManager.Enabled = brEnable;
+        }
+
+        // Called by the tree result with the selected class's ClassIsUserDefine; which buttons it
+        // sets is in no file, so it leaves them as they are.
+        internal void SetEnableByNCodeIsUserDefine(bool bIsUserDefine)
+        {
         }
     }
 }
