@@ -100,5 +100,17 @@ namespace ZalveZa.AppConfig
         {
             SetConfigValue(name, Convert.ToString(value));
         }
+
+        /// <summary>The registered modules' row (columns "@ExpireDate", "@ExpireDate"+module, "@Display"+module) the
+        /// registration fills; nothing fills it here, so it is a row without columns: no module, no expiry date.</summary>
+        public static System.Data.DataRow ModuleDisplay;
+
+        /// <summary>The registered modules' row (063 frmBuyPrompt, 059, 068 read their expiry dates and display flags).</summary>
+        public static System.Data.DataRow GetModuleDisplay()
+        {
+            if (ModuleDisplay == null)
+                ModuleDisplay = new System.Data.DataTable("ModuleDisplay").NewRow();
+            return ModuleDisplay;
+        }
     }
 }

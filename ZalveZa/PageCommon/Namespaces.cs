@@ -38,3 +38,9 @@ namespace ZalveZa.UIControl.Prompt { }
 namespace ZalveZa.PageCommon.Utility { }
 namespace ZalveZa.BaseType.Model.Views { }
 namespace ZalveZa.Base.Control { }
+namespace CYSAREX.Framework.BizObjBase.Common { }
+namespace CYSAREX.Framework.BizObjBase.Constant { }
+namespace CYSAREX.Data.Helper { }
+namespace CYSAREX.DWPUB.Constant.NsComFuncs { }
+namespace CYSAREX.DWPUB.Constant.CommonMsg { }
+namespace ZalveZa.DataBind { }

@@ -113,6 +113,8 @@ namespace ZalveZa.UIControl
         TreeView,
         search,
         // Member 067 (SB) sets: no prompt button.
-        BtnNone = None
+        BtnNone = None,
+        // Member 063's MaterialSellFilter sets.
+        Details
     }
 }

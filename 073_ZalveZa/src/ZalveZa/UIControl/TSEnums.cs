@@ -138,7 +138,10 @@ namespace ZalveZa.UIControl
         AreaPrice = 39,
         // Members 067 (SB) sets on its settings grids.
         TSText = String,
-        TSNumeric = Number
+        TSNumeric = Number,
+        // Members 063's MaterialSellFilter sets on its editors.
+        ItemCode = 40,
+        ItemName = 41
     }
 
     public enum enTSUniformEditorType
