@@ -44,3 +44,4 @@ namespace CYSAREX.Data.Helper { }
 namespace CYSAREX.DWPUB.Constant.NsComFuncs { }
 namespace CYSAREX.DWPUB.Constant.CommonMsg { }
 namespace ZalveZa.DataBind { }
+namespace ZalveZa.Services.WebService { }
