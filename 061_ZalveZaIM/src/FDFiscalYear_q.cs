@@ -83,6 +83,12 @@ namespace ZalveZa.IM
                 as ZalveZa.IM.Presentation.FDFiscalYear_Query;
         }
 
+        protected override ZalveZa.Presentation.PresentationQuery OnGetPresentationQuery()
+        {
+            fiscalYearQuery = CreateFiscalYearQuery();
+            return fiscalYearQuery;
+        }
+
 
         protected override Type AdapterButtonType
         {
