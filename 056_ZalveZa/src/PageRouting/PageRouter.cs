@@ -60,11 +60,11 @@ namespace PageRouting
                 case 32009:
                     args.PageResult = (IPageApp)new MarkUserSalesAmountStatistics_q((StringDict)args.PageParams);
                     break;
-#if AM_PAGES_PENDING
-                case 32010:
-                    break;
                 case 32011:
                     args.PageResult = (IPageApp)new CustomRegionAreaAndAmount4Month_q((StringDict)args.PageParams);
+                    break;
+#if AM_PAGES_PENDING
+                case 32010:
                     break;
                 case 32012:
                     args.PageResult = (IPageApp)new CustomRegionAreaAndAmount4ItemProperty_q((StringDict)args.PageParams);

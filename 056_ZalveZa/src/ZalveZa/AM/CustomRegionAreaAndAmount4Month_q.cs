@@ -18,7 +18,7 @@ namespace ZalveZa.AM
     /// <summary>
     /// 客户区域月签单金额统计报表查询界面
     /// </summary>
-    public class CustomRegionAreaAndAmount4Month_q : UIQueryPerm
+    public partial class CustomRegionAreaAndAmount4Month_q : UIQueryPerm
     {
         /// <summary>
         /// 查询结果表现层
