@@ -269,7 +269,7 @@ namespace ZalveZa.IM.Adapter
             {
                 // Errors from reading cells or opening the page are routed to the shared handler,
                 // so they do not escape the grid event.
-                Win.Helper.WinFunction.DealWithError(ex);
+                ZalveZa.Helper.WinFunction.DealWithError(ex);
             }
 
         }
