@@ -246,9 +246,9 @@ namespace ZalveZa.IM.Adapter
             ItemTypeAdd();
         }
 
-        public override void ValidateCriteria(ref bool passValidation)
+        public override void ValidateCriteria(out bool passValidation)
         {
-            base.ValidateCriteria(ref passValidation);
+            base.ValidateCriteria(out passValidation);
 
             if (!passValidation)
             {
