@@ -294,10 +294,10 @@ namespace ZalveZa.IM
                 dt.Rows.Add(dr);
                 dt.AcceptChanges();
 
-                DataView dv;
-                DataSet dsForServerUpdate;
+                DataView dv = null;
+                DataSet dsForServerUpdate = null;
                 //a7300里只查 采购入库的
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1014305, dt, out dv, out dsForServerUpdate);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1014305, dt, ref dv, ref dsForServerUpdate);
                 this.dv = dv;
                 MethodInvoker mthSetList = new MethodInvoker(SetTreeListAndLabelStatus);
                 if (InvokeRequired)
