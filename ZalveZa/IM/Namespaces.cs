@@ -41,3 +41,4 @@ namespace ZalveZa.TypeDefine { }
 namespace ZalveZa.UIControls { }
 namespace ZalveZa.UIQueryLayout { }
 namespace ZalveZa.UserAttrib { }
+namespace ZalveZa.Attribute { }
