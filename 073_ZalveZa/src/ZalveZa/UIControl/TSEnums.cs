@@ -136,6 +136,8 @@ namespace ZalveZa.UIControl
         StringArray = 37,
         ValueForCode = 38,
         AreaPrice = 39,
+        // Member 061 (IM) sets on its date boxes (frmRightOutStock).
+        FormatText = 40,
         // Members 067 (SB) sets on its settings grids.
         TSText = String,
         TSNumeric = Number
