@@ -81,10 +81,10 @@ namespace ZalveZa.SBBase
                 case 235:
                     SetPageResult(e, new global::ZalveZa.SBBase.PurchasePriceConfig((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
                 case 233:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigMeterial_q((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 236:
                     SetPageResult(e, new global::ZalveZa.SBBase.SysLog_q((StringDict)GetPageParams(e)));
                     return;

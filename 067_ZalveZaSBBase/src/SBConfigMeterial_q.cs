@@ -7,7 +7,7 @@ using ZalveZa.Styles;
 
 namespace ZalveZa.SBBase
 {
-    public class SBConfigMeterial_q : ZalveZa.UIBase_Perm.UIQueryPerm
+    public partial class SBConfigMeterial_q : ZalveZa.UIBase_Perm.UIQueryPerm
     {
         private System.ComponentModel.IContainer components = null;
 

@@ -89,18 +89,18 @@ namespace ZalveZa.SBBase.Presentation
                 // Shown modally, so execution waits here until the dialog closes.
                 RequestPage.ShowDialogPage(uiSBConfigMBatchUpdate);
                 //检查是否已确认批量设置
-                if (!uiSBConfigMBatchUpdate.IsConfirmed)
+                if (!uiSBConfigMBatchUpdate.IsSubmit)
                 {
                     // Cancelling the dialog leaves every cell unchanged.
                     return;
                 }
 
-                // The dialog's material, user code and inventory status values are written in one
-                // pass; saving them is left to the save button.
+                // The dialog's length, range and gap values are written in one pass; saving them is
+                // left to the save button.
                 this.configMeterialResult.BatchRetSetCellsValue(
-                                                    uiSBConfigMBatchUpdate.NMeterialID,
-                                                    uiSBConfigMBatchUpdate.NUsrDefCode,
-                                                    uiSBConfigMBatchUpdate.NInvStatus);
+                                                    uiSBConfigMBatchUpdate.OutputLength,
+                                                    uiSBConfigMBatchUpdate.OutputRange,
+                                                    uiSBConfigMBatchUpdate.OutputLeave);
                 return;
             }
         }

@@ -74,7 +74,9 @@ namespace ZalveZa.UIControl
         Combo = 42,
         Display = 43,
         MemberEditorValue = 44,
-        NCode = 45
+        NCode = 45,
+        // The SB (067) batch dialog's editors take the focus on their text.
+        BoundText = Text
     }
 
     /// <summary>
