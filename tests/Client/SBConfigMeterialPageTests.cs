@@ -204,6 +204,7 @@ namespace Tests.Client
                     .Select(r => Convert.ToString(((DataRowView)r.DataBoundItem)["ItemNCode"])).ToArray();
                 Assert.Contains("010101", codes);
                 Assert.DoesNotContain("010201", codes);
+                main.Close();
             }
         }
     }
