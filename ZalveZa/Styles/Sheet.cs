@@ -48,5 +48,7 @@ namespace ZalveZa.Styles
         public static Color ColorTabUnSelectHotBackMiddle = SystemColors.ControlLight;
         public static Image BannerLeft { get { return Sheet.Blank(8, 32); } }
         public static Image BannerRight { get { return Sheet.Blank(64, 32); } }
+        // Called by SB (067) CompanyLogo before it lays itself out; obfuscated, its body not in the files.
+        public static void jtl() { }
     }
 }
