@@ -99,5 +99,15 @@ namespace ZalveZa.BaseType
         {
             return ToPageParmsArray(this, parmsAtFront);
         }
+
+        /// <summary>
+        /// A dictionary of the given key/value pairs (read as AddRange reads them).
+        /// </summary>
+        public static StringDict Create(params string[] keyValues)
+        {
+            StringDict dict = new StringDict();
+            dict.AddRange(keyValues);
+            return dict;
+        }
     }
 }

@@ -287,6 +287,8 @@ namespace devDept.Eyeshot
         }
         public void ZoomFit() { }
         public void ZoomFit(int margin) { }
+        /// <summary>Nothing is drawn: zooming to all entities leaves the camera as it is.</summary>
+        public void ZoomAll() { }
         public void SetView(viewType v) => ActiveViewport.SetView(v);
         public void SetView(viewType v, bool zoomFit, bool animate) => ActiveViewport.SetView(v);
         /// <summary>Looks along the given direction: the camera is kept, nothing is drawn.</summary>

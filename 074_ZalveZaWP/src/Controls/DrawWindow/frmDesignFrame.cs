@@ -12,6 +12,7 @@ using ZalveZa.WP.Model;
 using CYSAREX.DWPUB.Contants;
 using ZalveZa.UIControl;
 using System.Drawing;
+using System.Xml;
 
 namespace ZalveZa.WP.Controls.DrawWindow
 {
