@@ -232,7 +232,7 @@ namespace devDept.Eyeshot
     }
 
     /// <summary>The model control: holds entities, layers, materials, blocks and labels; draws nothing.</summary>
-    public class ViewportLayout : Control
+    public class ViewportLayout : Control, System.ComponentModel.ISupportInitialize
     {
         public EntityList Entities { get; } = new EntityList();
         public LayerList Layers { get; set; } = new LayerList { new Layer("Layer0") };   // a model starts with its default layer 0 (enTDLayerIndex.Layer0; TDLayerIndex finds it by name)
@@ -289,6 +289,9 @@ namespace devDept.Eyeshot
         public void ZoomFit(int margin) { }
         /// <summary>Nothing is drawn: zooming to all entities leaves the camera as it is.</summary>
         public void ZoomAll() { }
+        /// <summary>A designer's initialisation brackets: nothing to defer.</summary>
+        public void BeginInit() { }
+        public void EndInit() { }
         public void SetView(viewType v) => ActiveViewport.SetView(v);
         public void SetView(viewType v, bool zoomFit, bool animate) => ActiveViewport.SetView(v);
         /// <summary>Looks along the given direction: the camera is kept, nothing is drawn.</summary>
