@@ -1,6 +1,7 @@
 // The design frame's 3-D preview of a part (ZalveZa.WP.Controls.DrawData), written from its caller frmDesignFrame
 // (part 074): a TD model form (part 070) that loads the part's design element as a door page and builds its model
-// through TD's ModelProcess, as ModelProcess.CreateModelObj prepares a frame (profiles of the plain series).
+// through TD's ModelProcess, each frame prepared as ModelProcess.CreateModelObj prepares one without casement or
+// sliding leaves (the plain series' profiles, configuration "2-1" under ModelHelper.DxfFolderBase).
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
