@@ -40,19 +40,17 @@ namespace ZalveZa.CM.Factory
             // Unlisted page types leave PageResult null for other handlers.
             switch (e.PageType)
             {
-#if CM_PAGES_PENDING // pages whose files are still in build/pending or are lost: each case comes back out with its page
                 // 获取皮肤页面
                 case (int)OpenPageTypeConstant.CMReportTemplate:
                     e.PageResult = new CMReportTemplateFactory_b(false);
                     break;
-#endif
 
                 // 获取下载皮肤页面
                 case (int)OpenPageTypeConstant.CMReportTemplateDownload:
                     e.PageResult = new CMReportTemplateDownload_q();
                     break;
 
-#if CM_PAGES_PENDING
+#if CM_PAGES_PENDING // pages whose files are still in build/pending or are lost: each case comes back out with its page
                 // 获取工程编号列表页面
                 case (int)OpenPageTypeConstant.CMSaleOrderList:
 					e.PageResult = new CMSaleOrderList_q();
