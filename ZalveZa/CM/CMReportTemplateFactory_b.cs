@@ -1,11 +1,12 @@
 // The configurator's report-template page (46003). No file holds it; written from its callers and the built pieces
 // no other page uses: frmReport opens it by number from the sale order's printer and goes back on OnBackTOSaleOrder;
 // CMReportTemplateManager_b holds it twice, this database's templates (false, IsForNormalCustomer) and the
-// server's (true). One TSCMReportTypeButton a CM report type (ReportType 3, view 1022800 as CMReportInfo lists
-// them), one TSCMReportTemplateCell a report of the chosen type (view 1022802 as BD's BDReportType_d lists them);
-// types are added, renamed and deleted through CMReportTypeEdit, reports through CMReportInfo (right click on a
-// report). The server's types and reports come through SeriesUpdateHelper (8001010, 8001011, 8001012); the reports
-// chosen there are saved into this database as CMReportTemplateDownload_q saves them (1017708).
+// server's (true); the back button is there only for frmReport (the manager has no sale order to go back to).
+// One TSCMReportTypeButton a CM report type (ReportType 3, view 1022800 as CMReportInfo lists them), one
+// TSCMReportTemplateCell a report of the chosen type (view 1022802 as BD's BDReportType_d lists them); types are
+// added, renamed and deleted through CMReportTypeEdit, reports through CMReportInfo (right click on a report).
+// The server's types and reports come through SeriesUpdateHelper (8001010, 8001011, 8001012); the reports chosen
+// there are saved into this database as CMReportTemplateDownload_q saves them (1017708).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -53,6 +54,7 @@ namespace ZalveZa.CM
 
             btnAddType.Visible = btnEditType.Visible = btnDeleteType.Visible = btnAddReport.Visible = !bIsServer;
             btnDownload.Visible = bIsServer;
+            btnBack.Visible = !bIsServer;
 
             btnBack.Click += btnBack_Click;
             btnAddType.Click += (s, e) => EditReportType(0);
@@ -67,9 +69,14 @@ namespace ZalveZa.CM
         /// </summary>
         public bool IsForNormalCustomer
         {
-            get { return !btnBack.Visible; }
-            set { btnBack.Visible = !value; }
+            get { return mbIsForNormalCustomer; }
+            set
+            {
+                mbIsForNormalCustomer = value;
+                btnBack.Visible = !mbIsServer && !value;
+            }
         }
+        private bool mbIsForNormalCustomer;
 
         public override void PreShowPage()
         {
