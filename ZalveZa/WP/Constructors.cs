@@ -424,3 +424,17 @@ namespace ZalveZa.BD.Adapter
         }
     }
 }
+
+namespace ZalveZa.WP.Presentation
+{
+    partial class WPFactorySeriesStructDetail_Query
+    {
+        // The structure parameter grid setDataSource binds, lost with the designer piece.
+        private System.Windows.Forms.DataGridView dataGridView1;
+
+        public WPFactorySeriesStructDetail_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
+}

@@ -4,7 +4,7 @@ using ZENROVIO.Base;
 using ZalveZa.StyleResource;
 using ZalveZa.UIBase;
 using ZalveZa.BaseType;
-using TSMessageBox = ZALDEFEN.ErrorMessage.TSMessageBox;
+using TSMessageBox = ZalveZa.PageCommon.PageCommonHelper.TSMessageBox;
 using System.Data;
 using ZalveZa.TD.MO;
 using TD.BaseType.MO;
