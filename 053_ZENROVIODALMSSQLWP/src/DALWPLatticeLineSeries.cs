@@ -215,6 +215,7 @@ delete dbo.WPLatticeLineSeriesDetail
 where LatticeLineSeriesID = @LatticeLineSeriesID
 and LatticeLineSeriesDetailID NOT IN (
 " + LatticeLineSeriesDetailIDs + ")";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, Command, parameters, true);
         }
 
     }
