@@ -22,4 +22,6 @@ namespace ZalveZa.WP.IArgs
     public delegate void TSDoorDistrictInfoHandler(object sender, TSDoorDistrictInfoArgs e);
     public delegate void TSCustomerNCodeIDHandle(object sender, TSCustomerNCodeIDArgs e);
     public delegate void FormulaCommonFunctionCloseHandle(object sender, FormulaCommonFunctionCloseArgs e);
+    public delegate void TSFittingPutModePictureItemSelectedHandler(object sender, TSFittingPutModePictureItemArgs e);
+    public delegate void TSFittingPutModePictureItemPlaceChangeHander(object sender, TSFittingPutModePictureItemArgs e);
 }
