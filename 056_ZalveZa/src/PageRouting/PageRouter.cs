@@ -66,10 +66,10 @@ namespace PageRouting
 #if AM_PAGES_PENDING
                 case 32010:
                     break;
+#endif
                 case 32012:
                     args.PageResult = (IPageApp)new CustomRegionAreaAndAmount4ItemProperty_q((StringDict)args.PageParams);
                     break;
-#endif
                 case 32013:
                     args.PageResult = (IPageApp)new MonthArea4ItemProperty_q((StringDict)args.PageParams);
                     break;

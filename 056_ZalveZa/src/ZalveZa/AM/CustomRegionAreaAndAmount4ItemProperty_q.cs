@@ -395,7 +395,7 @@ namespace ZalveZa.AM {
 
         internal static void AttachPanelButton(object page, object panel)
         {
-            ((ZalveZa.UIBase_Perm.UIQueryPerm)page).pnlButtonNewAddEvent(((System.Windows.Forms.Panel)panel));
+            ((CustomRegionAreaAndAmount4ItemProperty_q)page).pnlButtonNewAddEvent(((System.Windows.Forms.Panel)panel));
         }
 
         internal static void BringControlToFront(object target)
@@ -415,22 +415,22 @@ namespace ZalveZa.AM {
 
         internal static void ApplyMoreButton(object page, object panel, object button)
         {
-            ((ZalveZa.UIBase_Perm.UIQueryPerm)page).SetMoreButton(((ZalveZa.Controls.TSButtonPanel)panel), ((ZalveZa.Controls.TSImageButtonNew)button));
+            ((CustomRegionAreaAndAmount4ItemProperty_q)page).SetMoreButton(((ZalveZa.Controls.TSButtonPanel)panel), ((ZalveZa.Controls.TSImageButtonNew)button));
         }
 
         internal static void ApplyPrintButton(object page, object printButton, object previewButton)
         {
-            ((ZalveZa.UIBase_Perm.UIQueryPerm)page).SetPrintButton(((ZalveZa.Controls.TSImageButtonNew)printButton), ((ZalveZa.Controls.TSImageButtonNew)previewButton));
+            ((CustomRegionAreaAndAmount4ItemProperty_q)page).SetPrintButton(((ZalveZa.Controls.TSImageButtonNew)printButton), ((ZalveZa.Controls.TSImageButtonNew)previewButton));
         }
 
         internal static void ApplyReportConfig(object page, object button)
         {
-            ((ZalveZa.UIBase_Perm.UIQueryPerm)page).SetReportConfig(((ZalveZa.Controls.TSImageButtonNew)button));
+            ((CustomRegionAreaAndAmount4ItemProperty_q)page).SetReportConfig(((ZalveZa.Controls.TSImageButtonNew)button));
         }
 
         internal static void ApplyTaxisAndField(object page, object taxisButton, object fieldButton, object filterButton, object queryPanel, object panel2, object printPanel, object morePanel, object panel5, object buttonPanel)
         {
-            ((ZalveZa.UIBase_Perm.UIQueryPerm)page).ShowTaxisAndField(((ZalveZa.Controls.TSImageButtonNew)taxisButton), ((ZalveZa.Controls.TSImageButtonNew)fieldButton), ((ZalveZa.Controls.TSImageButtonNew)filterButton), ((ZalveZa.Controls.TSButtonPanel)queryPanel), ((ZalveZa.Controls.TSButtonPanel)panel2), ((ZalveZa.Controls.TSButtonPanel)printPanel), ((ZalveZa.Controls.TSButtonPanel)morePanel), ((ZalveZa.Controls.TSButtonPanel)panel5), ((System.Windows.Forms.Panel)buttonPanel));
+            ((CustomRegionAreaAndAmount4ItemProperty_q)page).ShowTaxisAndField(((ZalveZa.Controls.TSImageButtonNew)taxisButton), ((ZalveZa.Controls.TSImageButtonNew)fieldButton), ((ZalveZa.Controls.TSImageButtonNew)filterButton), ((ZalveZa.Controls.TSButtonPanel)queryPanel), ((ZalveZa.Controls.TSButtonPanel)panel2), ((ZalveZa.Controls.TSButtonPanel)printPanel), ((ZalveZa.Controls.TSButtonPanel)morePanel), ((ZalveZa.Controls.TSButtonPanel)panel5), ((System.Windows.Forms.Panel)buttonPanel));
         }
 
         internal static void ReportError(object error)
@@ -470,7 +470,7 @@ namespace ZalveZa.AM {
 
         internal static void DisposeBase(object page, bool disposing)
         {
-            ((ZalveZa.UIBase_Perm.UIQueryPerm)page).Dispose(disposing);
+            ((CustomRegionAreaAndAmount4ItemProperty_q)page).Dispose(disposing);
         }
 
         internal static void SuspendControlLayout(object target)

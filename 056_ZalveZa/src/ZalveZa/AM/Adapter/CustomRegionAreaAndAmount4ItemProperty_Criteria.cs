@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ZalveZa.Adapter;
 using ZalveZa.UIControl;
 using TS.Data.Contants;
+using CYSAREX.Data.Contants;
 using System.Data;
 
 

@@ -9,7 +9,7 @@ using ZalveZa.UIControl;
 
 namespace ZalveZa.AM.Adapter
 {
-    public class CustomRegionAreaAndAmount4ItemProperty_Result : AdapterResultGrid
+    public partial class CustomRegionAreaAndAmount4ItemProperty_Result : AdapterResultGrid
     {
         public CustomRegionAreaAndAmount4ItemProperty_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
