@@ -76,11 +76,9 @@ namespace PageRouting
                 case 32014:
                     args.PageResult = (IPageApp)new ItemStatistics_q((StringDict)args.PageParams);
                     break;
-#if AM_PAGES_PENDING
                 case 32015:
                     args.PageResult = (IPageApp)new ItemInOutMonthStatistics_q((StringDict)args.PageParams);
                     break;
-#endif
                 case 32016:
                     args.PageResult = (IPageApp)new ItemPropertyColorHor_q((StringDict)args.PageParams);
                     break;
