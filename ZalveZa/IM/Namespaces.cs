@@ -42,3 +42,7 @@ namespace ZalveZa.UIControls { }
 namespace ZalveZa.UIQueryLayout { }
 namespace ZalveZa.UserAttrib { }
 namespace ZalveZa.Attribute { }
+// Imported by IM's stock-value presentation (IMBalStockValue_Query) without using any of their types.
+namespace CYSAREX.DWPUB.Common.Domain.DataEntity { }
+namespace ZalveZa.UIBase.UIPage.Base { }
+namespace ZalveZa.UIBase_Perm.Reports { }

@@ -15,7 +15,7 @@ namespace ZalveZa.IM.Adapter
     /// Criteria panel for the stock balance and value query, keeping item lookups limited to the
     /// page's item type.
     /// </summary>
-    public class IMBalStockValue_Criteria : PageCommon.Adapter.ItemAttribQueryPage_Criteria
+    public partial class IMBalStockValue_Criteria : PageCommon.Adapter.ItemAttribQueryPage_Criteria
     {
         public IMBalStockValue_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
             : base(e)
@@ -139,7 +139,7 @@ namespace ZalveZa.IM.Adapter
     /// Result grid that adds subtotal settings and shows stock value totals in units of ten
     /// thousand.
     /// </summary>
-    public class IMBalStockValue_Result : PageCommon.Adapter.ItemAttribQueryPage_Result
+    public partial class IMBalStockValue_Result : PageCommon.Adapter.ItemAttribQueryPage_Result
     {
         public IMBalStockValue_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)

@@ -89,10 +89,10 @@ namespace ZalveZa.IM.Factory
                 case 38015:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeaderNoPrice_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38016:
                     e.PageResult = new ZalveZa.IM.IMBalStockValue_q();
                     break;
+#if IM_PAGES_PENDING
                 case 38017:
                     e.PageResult = new ZalveZa.IM.ItemInOutDailyReport_q(e.PageParams);
                     break;
