@@ -46,3 +46,7 @@ namespace ZalveZa.Attribute { }
 namespace CYSAREX.DWPUB.Common.Domain.DataEntity { }
 namespace ZalveZa.UIBase.UIPage.Base { }
 namespace ZalveZa.UIBase_Perm.Reports { }
+// Imported by IM's daily report presentation (ItemInOutDailyReport_Query) without using any of their types.
+namespace CYSAREX.Data.Adapter { }
+namespace CYSAREX.Data.Provider { }
+namespace ZalveZa.UIBase.Basic { }

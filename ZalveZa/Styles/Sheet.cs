@@ -32,6 +32,10 @@ namespace ZalveZa.Styles
             public static Image btnApprove { get { return Blank(16, 16); } }
             public static Image btnUnApprove { get { return Blank(16, 16); } }
         }
+        // The grids' total-row and ordinary-row backgrounds (061 IM's daily report and stock book, 056 AM's
+        // sales grids): the theme set is lost, the total rows as ColorGridTotal, the others the window colour.
+        public static Color ColorGridBookPeriod = ColorGridTotal;
+        public static Color ColorGridBackground = SystemColors.Window;
     }
 
     public static class CustomStyle

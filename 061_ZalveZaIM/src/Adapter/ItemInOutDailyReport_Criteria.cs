@@ -15,7 +15,7 @@ using ZalveZa.PageCommon.Adapter;
 
 namespace ZalveZa.IM.Adapter
 {
-    public class ItemInOutDailyReport_Criteria : ItemAttribQueryPage_Criteria
+    public partial class ItemInOutDailyReport_Criteria : ItemAttribQueryPage_Criteria
     {
         public ItemInOutDailyReport_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
             : base(e)

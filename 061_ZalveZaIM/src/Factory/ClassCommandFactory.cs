@@ -92,11 +92,9 @@ namespace ZalveZa.IM.Factory
                 case 38016:
                     e.PageResult = new ZalveZa.IM.IMBalStockValue_q();
                     break;
-#if IM_PAGES_PENDING
                 case 38017:
                     e.PageResult = new ZalveZa.IM.ItemInOutDailyReport_q(e.PageParams);
                     break;
-#endif
                 case 38018:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeaderRef_q(e.PageParams);
                     break;
