@@ -63,10 +63,8 @@ namespace PageRouting
                 case 32011:
                     args.PageResult = (IPageApp)new CustomRegionAreaAndAmount4Month_q((StringDict)args.PageParams);
                     break;
-#if AM_PAGES_PENDING
                 case 32010:
                     break;
-#endif
                 case 32012:
                     args.PageResult = (IPageApp)new CustomRegionAreaAndAmount4ItemProperty_q((StringDict)args.PageParams);
                     break;
