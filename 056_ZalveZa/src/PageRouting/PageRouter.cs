@@ -63,24 +63,20 @@ namespace PageRouting
                 case 32011:
                     args.PageResult = (IPageApp)new CustomRegionAreaAndAmount4Month_q((StringDict)args.PageParams);
                     break;
-#if AM_PAGES_PENDING
                 case 32010:
                     break;
                 case 32012:
                     args.PageResult = (IPageApp)new CustomRegionAreaAndAmount4ItemProperty_q((StringDict)args.PageParams);
                     break;
-#endif
                 case 32013:
                     args.PageResult = (IPageApp)new MonthArea4ItemProperty_q((StringDict)args.PageParams);
                     break;
                 case 32014:
                     args.PageResult = (IPageApp)new ItemStatistics_q((StringDict)args.PageParams);
                     break;
-#if AM_PAGES_PENDING
                 case 32015:
                     args.PageResult = (IPageApp)new ItemInOutMonthStatistics_q((StringDict)args.PageParams);
                     break;
-#endif
                 case 32016:
                     args.PageResult = (IPageApp)new ItemPropertyColorHor_q((StringDict)args.PageParams);
                     break;

@@ -89,21 +89,19 @@ namespace ZalveZa.IM.Factory
                 case 38015:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeaderNoPrice_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38016:
                     e.PageResult = new ZalveZa.IM.IMBalStockValue_q();
                     break;
                 case 38017:
                     e.PageResult = new ZalveZa.IM.ItemInOutDailyReport_q(e.PageParams);
                     break;
-#endif
                 case 38018:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeaderRef_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38019:
                     e.PageResult = new ZalveZa.IM.StockDeskBookDaily_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38020:
                     e.PageResult = new ZalveZa.IM.HiddenList_q(e.PageParams);
                     break;
