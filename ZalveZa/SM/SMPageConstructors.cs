@@ -72,7 +72,6 @@ namespace ZalveZa.SM.MaterialConfig
     }
 }
 
-#if SM_PAGES_PENDING
 namespace ZalveZa.SM
 {
     public partial class SMInvoiceMeterialListFast_q
@@ -84,7 +83,6 @@ namespace ZalveZa.SM
         }
     }
 }
-#endif
 
 namespace ZalveZa.SM
 {

@@ -36,3 +36,12 @@ namespace ZalveZa.SM.Presentation
         }
     }
 }
+
+namespace ZalveZa.SM.Adapter
+{
+    public partial class SMInvoiceMeterialList_Result
+    {
+        /// <summary>Set once the first data bind has built the series tree; later binds keep the user's ticks.</summary>
+        private bool bFirstTime;
+    }
+}

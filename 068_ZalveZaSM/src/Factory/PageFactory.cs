@@ -146,13 +146,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30018:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceMeterialListFast_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30019:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SetMobileNoAndSendSMS_q((StringDict)((GetPageEventArgs)e).PageParams);
