@@ -4,6 +4,11 @@ namespace ZalveZa.SM.Adapter
 {
     public class BDMaterialDetail_Button : AdapterButtonToolStripPerm
     {
+        public BDMaterialDetail_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         protected override void OnButtonCreated()
         {
             base.OnButtonCreated();

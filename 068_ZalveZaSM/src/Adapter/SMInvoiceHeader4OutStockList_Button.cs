@@ -17,5 +17,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
 	public class SMInvoiceHeader4OutStockList_Button : AdapterButtonToolStripPerm
     {
+        public SMInvoiceHeader4OutStockList_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
     }
 }

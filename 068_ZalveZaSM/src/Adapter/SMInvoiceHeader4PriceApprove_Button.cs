@@ -12,6 +12,11 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceHeader4PriceApprove_Button : AdapterButtonToolStripPerm
     {
+        public SMInvoiceHeader4PriceApprove_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
 
         /// <summary>
         /// 取打印连续列表时的业务对象

@@ -7,6 +7,11 @@ namespace ZalveZa.SM.Adapter
 {
     public class SMInvoiceHeader4Retrun_Button : AdapterButtonToolStripPerm
     {
+        public SMInvoiceHeader4Retrun_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         #region 连续打印业务对象
         /// <summary>
         /// 连续打印使用的业务对象ID

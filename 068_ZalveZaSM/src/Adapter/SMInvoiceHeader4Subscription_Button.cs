@@ -10,6 +10,11 @@ namespace ZalveZa.SM.Adapter
 {
     public class SMInvoiceHeader4Subscription_Button : AdapterButtonToolStripPerm
     {
+        public SMInvoiceHeader4Subscription_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         private IERPButton btnAdvanceReceive;
 
         #region 自定义方法

@@ -6,6 +6,11 @@ namespace ZalveZa.SM.Adapter
 {
     public class SMInvoiceHeaderDoor_Button : AdapterButtonToolStripPerm
     {
+        public SMInvoiceHeaderDoor_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         private IERPButton btnModifyBill;
         private IERPButton btnAppApprove1;
         private IERPButton btnAppApprove2;

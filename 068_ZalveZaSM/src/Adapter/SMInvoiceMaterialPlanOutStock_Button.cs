@@ -11,5 +11,10 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceMaterialPlanOutStock_Button : AdapterButtonToolStripPerm
     {
+        public SMInvoiceMaterialPlanOutStock_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
     }
 }

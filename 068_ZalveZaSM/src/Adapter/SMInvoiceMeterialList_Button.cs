@@ -11,6 +11,11 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceMeterialList_Button : AdapterButtonToolStripPerm
     {
+        public SMInvoiceMeterialList_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         /// <summary>
         /// 按钮创建事件
         /// </summary>

@@ -20,6 +20,11 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceReceiveAmountQuery_Button : AdapterButtonToolStripPerm
     {
+        public SMInvoiceReceiveAmountQuery_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         private IERPButton btnAdvanceGathering;
 
         protected override void OnButtonCreated()
