@@ -34,7 +34,7 @@ namespace ZalveZa.SM.Adapter
         /// 委托事件设置
         /// </summary>
         /// <param name="control"></param>
-        public override void SetAdapterControl(IAdapterControl control)
+        public void SetAdapterControl(IAdapterControl control)
         {
             // Registers the handlers that keep each row's cells consistent with its
             // BOMDoorFormulaType. Everything reads formula type through grdMain, so the grid must

@@ -301,13 +301,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30043:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.frmFormulaMultiEdit((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30044:
 				{

@@ -19,17 +19,17 @@ namespace ZalveZa.SM.Presentation
             while (true)
             {
                 // With no list parameter the filter stays empty and every row is returned.
-                if (mPageParms.ContainsKey("BOMDoorHeaderIDList") == false)
+                if (PageParms.ContainsKey("BOMDoorHeaderIDList") == false)
                     break;
 
                 if (fc != "")
                     fc += " and ";
 
                 // An empty list gives "1!=1", so nothing matches instead of everything.
-                if (Convert.ToString(mPageParms["BOMDoorHeaderIDList"]) != "")
+                if (Convert.ToString(PageParms["BOMDoorHeaderIDList"]) != "")
                 {
                     fc += "BOMDoorHeaderID in (" +
-                        ToSqlIdList(mPageParms["BOMDoorHeaderIDList"]) + ")";
+                        ToSqlIdList(PageParms["BOMDoorHeaderIDList"]) + ")";
                 }
                 else
                 {
