@@ -125,13 +125,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30015:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceReceiveAmount_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30016:
 				{
