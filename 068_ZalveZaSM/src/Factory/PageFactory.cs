@@ -125,13 +125,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30015:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceReceiveAmount_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30016:
 				{
@@ -146,13 +144,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30018:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceMeterialListFast_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30019:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SetMobileNoAndSendSMS_q((StringDict)((GetPageEventArgs)e).PageParams);
@@ -303,13 +299,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30043:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.frmFormulaMultiEdit((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30044:
 				{
