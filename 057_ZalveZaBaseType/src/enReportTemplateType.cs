@@ -16,6 +16,10 @@ namespace ZalveZa.BaseType
         /// <summary>
         /// Rdlc报表
         /// </summary>
-        Rdlc = 2
+        Rdlc = 2,
+        /// <summary>
+        /// 单据报表：CM 报表打印控件以此名载入 .frx 模板并由 HelperFast 组装，即 Fast 报表
+        /// </summary>
+        Invoice = FastReport
     }
 }

@@ -75,6 +75,9 @@ namespace ZalveZa.BaseType
         Fax = DirectFaxContinuously,
         BatchFaxOut = DirectFaxContinuously,
         批量传真 = DirectFaxContinuously,
-        Second = AmbassadorContinuously
+        Second = AmbassadorContinuously,
+        // 报表模板页取数(BD 报表分类维护)、打印控件的普通预览(CM 报表打印控件)
+        GetReportData = query2 + 1,
+        Normal = query2 + 2
     }  
 }

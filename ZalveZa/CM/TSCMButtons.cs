@@ -27,6 +27,16 @@ namespace ZalveZa.CM.Controls
                 ClickPV(this, new TSCMReportTemplateArgs(mReportTemplateID));
             }
         }
+
+        /// <summary>
+        /// The printer marks the chosen template's button as TSCMReportTypeButton marks its type: selected shows the
+        /// pressed face (the blue button's plDown), unselected the normal one.
+        /// </summary>
+        public void SetSelectOrNot(bool bIsSelected)
+        {
+            this.Controls["plDown"].Visible = bIsSelected;
+            this.Controls["plNormal"].Visible = !bIsSelected;
+        }
     }
 
     public class TSCMQueryButton : TSCMSmallButton

@@ -43,7 +43,7 @@ namespace ZalveZa.CM.Controls
         /// <summary>
         /// 报表Report
         /// </summary>
-        private Report reportFR;
+        private FastReport.Report reportFR;
 
         /// <summary>
         /// 报表模板按钮
@@ -360,7 +360,7 @@ namespace ZalveZa.CM.Controls
         {
             string strReportTemplateName = "";
 
-            reportFR = new Report();
+            reportFR = new FastReport.Report();
             reportFR.Preview = previewControl;
             reportFR.ClearRegisterData();
             reportFR.Parameters.Clear();
