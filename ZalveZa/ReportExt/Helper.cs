@@ -73,6 +73,73 @@ namespace ZalveZa.ReportExt
             return Path.IsPathRooted(reportPath) ? reportPath : Path.Combine(System.Windows.Forms.Application.StartupPath, reportPath);
         }
 
+        /// <summary>
+        /// 更新报表参数（BDReportListCell 的更新参数）: the template's preparation is run on the request, then the
+        /// template file declares each data source it gives (named as HelperFast registers it, with its columns) and
+        /// each parameter it adds; sources and parameters the file already has keep their other settings.
+        /// </summary>
+        public static void UpdateReportParameterDataSet(string reportPath, ZalveZa.BaseType.RequestReportArgs args)
+        {
+            ZalveZa.BaseType.RequestReport.RaisePrepareReportEvent(args);
+            ZalveZa.BaseType.ReportFastParms parms = args.ReportParms as ZalveZa.BaseType.ReportFastParms;
+            if (parms == null)
+                return;
+            if (!parms.HasInvokeBuildParametersAuto)
+                args.BuildParametersByReportArgs();
+            if (!parms.HasInvokeBuildDataSourcesAuto)
+                args.BuildDataSourceByReportArgs();
+
+            System.Xml.Linq.XElement report = System.Xml.Linq.XElement.Load(reportPath);
+            System.Xml.Linq.XElement dictionary = report.Element("Dictionary");
+            if (dictionary == null)
+            {
+                dictionary = new System.Xml.Linq.XElement("Dictionary");
+                report.AddFirst(dictionary);
+            }
+            foreach (System.Collections.Generic.KeyValuePair<string, object> source in parms.ReportDataSources)
+            {
+                System.Data.DataView view = source.Value as System.Data.DataView;
+                System.Data.DataTable table = view != null ? view.Table : source.Value as System.Data.DataTable;
+                if (table == null)
+                    continue;
+                string name = HelperFast.DataName(source.Key);
+                System.Xml.Linq.XElement element = null;
+                foreach (System.Xml.Linq.XElement e in dictionary.Elements("TableDataSource"))
+                    if ((string)e.Attribute("Name") == name)
+                        element = e;
+                if (element == null)
+                {
+                    element = new System.Xml.Linq.XElement("TableDataSource", new System.Xml.Linq.XAttribute("Name", name),
+                        new System.Xml.Linq.XAttribute("ReferenceName", "Data." + name));
+                    dictionary.Add(element);
+                }
+                System.Xml.Linq.Extensions.Remove(element.Elements("Column"));
+                foreach (System.Data.DataColumn column in table.Columns)
+                    element.Add(new System.Xml.Linq.XElement("Column", new System.Xml.Linq.XAttribute("Name", column.ColumnName),
+                        new System.Xml.Linq.XAttribute("DataType", column.DataType.FullName)));
+            }
+            foreach (FastReport.Data.Parameter parameter in parms.ReportParameters)
+            {
+                bool declared = false;
+                foreach (System.Xml.Linq.XElement e in dictionary.Elements("Parameter"))
+                    declared |= (string)e.Attribute("Name") == parameter.Name;
+                if (!declared)
+                    dictionary.Add(new System.Xml.Linq.XElement("Parameter", new System.Xml.Linq.XAttribute("Name", parameter.Name),
+                        new System.Xml.Linq.XAttribute("DataType", (parameter.DataType ?? typeof(string)).FullName)));
+            }
+            report.Save(reportPath);
+        }
+
+        /// <summary>
+        /// 打开报表设计器 (BDReportListCell) on a template file. The designer is the report engine's own window, which
+        /// the FastReport stand-in does not have: the template is loaded (a file that is no template fails here) and
+        /// stays as it is.
+        /// </summary>
+        public static void OpenDesigner(string reportFile, int bizObjID, bool isQueryPage, int reportInfoID)
+        {
+            new FastReport.Report().Load(reportFile);
+        }
+
         /// <summary>The system's report flag (SBConfig SysReportFlag), asked through RequestReport's event as GetReportTempldateTypes asks it.</summary>
         public static string SysReportFlag
         {

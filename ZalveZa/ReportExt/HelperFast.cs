@@ -53,7 +53,7 @@ namespace ZalveZa.ReportExt
         }
 
         /// <summary>Templates name a table's source "T" + table name, as BDReportType_d registers them.</summary>
-        private static string DataName(string tableName)
+        internal static string DataName(string tableName)
         {
             return tableName.StartsWith("T") ? tableName : "T" + tableName;
         }
