@@ -20,6 +20,10 @@ namespace ZalveZa.BaseType
         /// <summary>
         /// 单据报表：CM 报表打印控件以此名载入 .frx 模板并由 HelperFast 组装，即 Fast 报表
         /// </summary>
-        Invoice = FastReport
+        Invoice = FastReport,
+        /// <summary>
+        /// 以扩展名 .frx 称 Fast 报表（BD 报表格子更新参数）
+        /// </summary>
+        frx = FastReport
     }
 }

@@ -78,6 +78,9 @@ namespace ZalveZa.BaseType
         Second = AmbassadorContinuously,
         // 报表模板页取数(BD 报表分类维护)、打印控件的普通预览(CM 报表打印控件)
         GetReportData = query2 + 1,
-        Normal = query2 + 2
+        Normal = query2 + 2,
+        // 报表信息页生成模板(BD BDReportInfo)即生成模板；报表格子更新模板参数(BD BDReportListCell)
+        GenReportTemplate = GenTemplate,
+        SetParameter = query2 + 3
     }  
 }
