@@ -5,6 +5,7 @@ using ZalveZa;
 using System.Windows.Forms;
 using System.Data;
 using CYSAREX.Data.Contants;
+using ZENROVIO.Setting;
 
 namespace Registration
 {

@@ -47,8 +47,7 @@ namespace ZalveZa
 
             // The Win32 call creates the file, section or key as needed; a null Key removes the
             // whole section and a null Value removes the key.
-            // Where the system has no profile API (kernel32; Mono off Windows) nothing is written.
-            try { WritePrivateProfileString(Section, Key, Value, this.iniPath); } catch (System.DllNotFoundException) { }
+            WritePrivateProfileString(Section, Key, Value, this.iniPath);
         }
         /// <summary>
         /// 读出初始化文件
@@ -61,8 +60,7 @@ namespace ZalveZa
 
             // The buffer holds 500 characters; longer values come back cut short, and a missing
             // key or section yields an empty string because the default passed is "".
-            // Without the profile API (kernel32; Mono off Windows) the read finds nothing, as for a missing file.
-            try { int i = GetPrivateProfileString(Section, Key, "", temp, 500, this.iniPath); } catch (System.DllNotFoundException) { }
+            int i = GetPrivateProfileString(Section, Key, "", temp, 500, this.iniPath);
 
             return temp.ToString();
         }

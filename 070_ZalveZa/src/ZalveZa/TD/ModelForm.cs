@@ -16,6 +16,7 @@ using ZalveZa.TD.DxfCommon;
 using ZalveZa.TDRef;
 using Point = System.Drawing.Point;
 using ZalveZa.TD.BuildDesigner.Utils;
+using ZENROVIO.Setting;
 
 namespace ZalveZa.TD
 {
