@@ -38,12 +38,12 @@ namespace ZalveZa.BD
                 case 1022:
                     SetPageResult(e, new ZalveZa.BD.MMUOM_b(GetPageParams(e)));
                     return;
+                case 1062:
+                    SetPageResult(e, new ZalveZa.BD.ReportTemplate_d(GetPageParams(e)));
+                    return;
 #if BD_PAGES_PENDING
                 case 1054:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplateConfig(GetPageParams(e)));
-                    return;
-                case 1062:
-                    SetPageResult(e, new ZalveZa.BD.ReportTemplate_d(GetPageParams(e)));
                     return;
                 case 1063:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplate_q(GetPageParams(e)));
