@@ -128,10 +128,10 @@ namespace ZalveZa.BD
                 case 31027:
                     SetPageResult(e, new ZalveZa.BD.BDSteelImage_q(GetPageParams(e)));
                     return;
+#endif
                 case 31028:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.BDPTRoute_q(GetPageParams(e)));
                     return;
-#endif
                 case 31029:
                     SetPageResult(e, new ZalveZa.BD.BDItemLocation_q(GetPageParams(e)));
                     return;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace ZalveZa.BD.Controls
 {
     /// <summary>
-    /// Tree view event arguments passed through unchanged, giving this module its own event type.
+    /// Tree view event arguments of this module: the selected node with the key value and tag of its row.
     /// </summary>
     public class TSTreeViewEventArgs : TreeViewEventArgs
     {
@@ -11,5 +11,16 @@ namespace ZalveZa.BD.Controls
             : base(node, action)
         {
         }
+
+        public TSTreeViewEventArgs(TreeNode node)
+            : base(node)
+        {
+        }
+
+        /// <summary>The key column's value of the selected node's row ("" when the node has none).</summary>
+        public string SelectionKeyValue { get; set; }
+
+        /// <summary>The selected node's tag (its DataRow).</summary>
+        public object SelectNodeTag { get; set; }
     }
 }

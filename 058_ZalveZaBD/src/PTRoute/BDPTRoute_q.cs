@@ -100,7 +100,7 @@ namespace ZalveZa.BD.PTRoute
                 #endregion
 
                 #region 获取工序列表中选中的行
-                TSDataGridViewExt grdWork = this.workProcedureResult.TSWorkProcedureList;
+                TSDataGridViewExt grdWork = this.workProcedureResult.ResultGrid;
                 string codeidurings = "";
                 if (grdWork.SelectedRows.Count > 0)
                 {
