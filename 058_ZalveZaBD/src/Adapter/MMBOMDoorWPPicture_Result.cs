@@ -4,6 +4,7 @@ using System.Data;
 using TSBizObjExt = ZalveZa.BizObjExt;
 using ZalveZa.Presentation;
 using ZalveZa.Adapter;
+using ZalveZa.IAdapter;
 using ZalveZa.Controls;
 using ZalveZa.Helper;
 using ZalveZa.UIControl;
