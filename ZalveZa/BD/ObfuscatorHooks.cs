@@ -88,3 +88,11 @@ namespace ZalveZa.BD
         private static void InitializeBasePage(BDNCodeTreeReturn target) { }
     }
 }
+
+namespace k
+{
+    partial class af
+    {
+        private static void gyi(af target) { }
+    }
+}
