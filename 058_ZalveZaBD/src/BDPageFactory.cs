@@ -221,10 +221,10 @@ namespace ZalveZa.BD
                 case 31055:
                     SetPageResult(e, new ZalveZa.BD.JointMaterialSale.BDPushOrder2MTV(GetPageParams(e)));
                     return;
+#endif
                 case 31056:
                     SetPageResult(e, new ZalveZa.BD.IMWarehouse_q(GetPageParams(e)));
                     return;
-#endif
                 case 31057:
                     SetPageResult(e, new ZalveZa.BD.IMNCodePage());
                     return;
