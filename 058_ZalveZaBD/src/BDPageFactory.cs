@@ -38,12 +38,12 @@ namespace ZalveZa.BD
                 case 1022:
                     SetPageResult(e, new ZalveZa.BD.MMUOM_b(GetPageParams(e)));
                     return;
+                case 1062:
+                    SetPageResult(e, new ZalveZa.BD.ReportTemplate_d(GetPageParams(e)));
+                    return;
 #if BD_PAGES_PENDING
                 case 1054:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplateConfig(GetPageParams(e)));
-                    return;
-                case 1062:
-                    SetPageResult(e, new ZalveZa.BD.ReportTemplate_d(GetPageParams(e)));
                     return;
                 case 1063:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplate_q(GetPageParams(e)));
@@ -128,10 +128,10 @@ namespace ZalveZa.BD
                 case 31027:
                     SetPageResult(e, new ZalveZa.BD.BDSteelImage_q(GetPageParams(e)));
                     return;
+#endif
                 case 31028:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.BDPTRoute_q(GetPageParams(e)));
                     return;
-#endif
                 case 31029:
                     SetPageResult(e, new ZalveZa.BD.BDItemLocation_q(GetPageParams(e)));
                     return;
@@ -221,10 +221,10 @@ namespace ZalveZa.BD
                 case 31055:
                     SetPageResult(e, new ZalveZa.BD.JointMaterialSale.BDPushOrder2MTV(GetPageParams(e)));
                     return;
+#endif
                 case 31056:
                     SetPageResult(e, new ZalveZa.BD.IMWarehouse_q(GetPageParams(e)));
                     return;
-#endif
                 case 31057:
                     SetPageResult(e, new ZalveZa.BD.IMNCodePage());
                     return;
