@@ -135,10 +135,10 @@ namespace ZalveZa.BD
                 case 31029:
                     SetPageResult(e, new ZalveZa.BD.BDItemLocation_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31030:
                     SetPageResult(e, new ZalveZa.BD.BDReportType_d());
                     return;
+#if BD_PAGES_PENDING
                 case 31032:
                     SetPageResult(e, new ZalveZa.BD.SLDoorGlass.DoorGlassMainForm(GetPageParams(e)));
                     return;
