@@ -84,6 +84,9 @@ namespace ZalveZa.SBBase
                 case 233:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigMeterial_q((StringDict)GetPageParams(e)));
                     return;
+                case 240:
+                    SetPageResult(e, new global::ZalveZa.SBBase.DepartmentDataPermission.DepartmentDataPermission_b());
+                    return;
 #if SBBASE_PAGES_PENDING
                 case 236:
                     SetPageResult(e, new global::ZalveZa.SBBase.SysLog_q((StringDict)GetPageParams(e)));
@@ -96,9 +99,6 @@ namespace ZalveZa.SBBase
                     return;
                 case 239:
                     SetPageResult(e, new global::ZalveZa.SBBase.CustomerDataPermission.CustomerDataPermission_b());
-                    return;
-                case 240:
-                    SetPageResult(e, new global::ZalveZa.SBBase.DepartmentDataPermission.DepartmentDataPermission_b());
                     return;
                 case 241:
                     SetPageResult(e, new global::ZalveZa.SBBase.CustomerDataPermission.PermissionDataSetting_b());

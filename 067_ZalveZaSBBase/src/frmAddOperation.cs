@@ -651,7 +651,7 @@ namespace ZalveZa.SBBase
 					DataSet dsOperationRights = null;
 
 					data.AcceptChanges();
-					WSSynCaller.ExecuteDataSet(2009205, data, out dvOperationRights, out dsOperationRights);
+					ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(2009205, data, ref dvOperationRights, ref dsOperationRights);
 					Close();
 				}
 				else
@@ -705,7 +705,7 @@ namespace ZalveZa.SBBase
 
 				DataView dvAdapteredTable = null;
 				DataSet dsAdapteredTable = null;
-				WSSynCaller.ExecuteDataSet(2009203, dt, out dvAdapteredTable, out dsAdapteredTable);
+				ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(2009203, dt, ref dvAdapteredTable, ref dsAdapteredTable);
 
 				if (this.tabControl1.SelectedTab != this.tabPage1){
 					this.buttonQuery.PerformAction("btnEditSubmit");
@@ -757,7 +757,7 @@ namespace ZalveZa.SBBase
 
 				DataView dvAdapteredTable = null;
 				DataSet dsAdapteredTable = null;
-				WSSynCaller.ExecuteDataSet(2009204, dt, out dvAdapteredTable, out dsAdapteredTable);
+				ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(2009204, dt, ref dvAdapteredTable, ref dsAdapteredTable);
 
 				if (this.tabControl1.SelectedTab != this.tabPage1){
 					this.buttonQuery.PerformAction("btnEditSubmit");

@@ -21,6 +21,8 @@ namespace ZalveZa.AppConfig
             , 客户端, 工控机
             // The edition PM (064) compares with.
             , Subscription
+            // The edition SB's operation list (067) compares with.
+            , OEM
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

@@ -25,3 +25,5 @@ namespace ZalveZa.Constant { }
 namespace ZalveZa.Event { }
 namespace ZalveZa.StyleResource { }
 namespace ZalveZa.UI { }
+namespace ZalveZa.PageCommon.UserConfig { }
+namespace ZalveZa.SBBase.CustomerDataPermission { }

@@ -115,6 +115,9 @@ namespace ZalveZa.UIControl
         // Member 067 (SB) sets: no prompt button.
         BtnNone = None,
         // Member 063's MaterialSellFilter sets.
-        Details
+        Details,
+        // Members 067 (SB) sets on its data-rights editors.
+        MutiFunctional,
+        PromptForBizObject
     }
 }

@@ -70,7 +70,7 @@ namespace ZalveZa.SBBase.Adapter
                     {
                         departmentid = System.Convert.ToInt64(e.Row.Cells["DepartmentNCodeID"].Value);
                         // The revoke table has the same shape as the grant table. Only the save
-                        // code passed to ControlSave differs.
+                        // code passed to ExecuteSP differs.
                         System.Data.DataTable dt = new System.Data.DataTable();
                         dt.Columns.Add("UserID", typeof(long));
                         dt.Columns.Add("HasAllDepartmentRight", typeof(bool));
@@ -81,11 +81,11 @@ namespace ZalveZa.SBBase.Adapter
                         _temprow["HasAllDepartmentRight"] = false;
                         _temprow["DepartmentNCodeID"] = departmentid;
                         dt.Rows.Add(_temprow);
-                        // The row is marked Unchanged before the table is handed to ControlSave.
+                        // The row is marked Unchanged before the table is handed to ExecuteSP.
                         dt.AcceptChanges();
-                        System.Data.DataView dataview;
-                        System.Data.DataSet dataset;
-                        ZalveZa.Helper.WinFunction.ControlSave(1021701, dt, out dataview, out dataset);
+                        System.Data.DataView dataview = null;
+                        System.Data.DataSet dataset = null;
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1021701, dt, ref dataview, ref dataset);
                         // Reassigning UserID updates the user shown on the permission page after
                         // the change.
                         _Department.UserID = System.Convert.ToInt64(_UserID);
@@ -153,9 +153,9 @@ namespace ZalveZa.SBBase.Adapter
                             dt.Rows.Add(_temprow);
                             dt.AcceptChanges();
                         }
-                        System.Data.DataView _dataview2;
-                        System.Data.DataSet _dataSet;
-                        ZalveZa.Helper.WinFunction.ControlSave(1021700, dt, out _dataview2, out _dataSet);
+                        System.Data.DataView _dataview2 = null;
+                        System.Data.DataSet _dataSet = null;
+                        ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1021700, dt, ref _dataview2, ref _dataSet);
                         _Department.UserID = System.Convert.ToInt64(_UserID);
                     }
                 }

@@ -158,7 +158,7 @@ namespace ZalveZa.SBBase.CustomerDataPermission
             this.txtEmpNCodeID.TabIndex = 13;
             this.txtEmpNCodeID.Text = "";
             this.txtEmpNCodeID.TextColumnName = "NCodeName";
-            this.txtEmpNCodeID.TSEditorStyle = PageCommon.EditorStyle.DefaultStyle;
+            this.txtEmpNCodeID.TSEditorStyle = ZalveZa.Enums.EditorStyle.DefaultStyle;
             this.txtEmpNCodeID.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.Integer;
             this.txtEmpNCodeID.WordWrap = true;
             // 
@@ -207,7 +207,7 @@ namespace ZalveZa.SBBase.CustomerDataPermission
             this.txtRegion.TabIndex = 10;
             this.txtRegion.Text = "";
             this.txtRegion.TextColumnName = "fTVItemName";
-            this.txtRegion.TSEditorStyle = PageCommon.EditorStyle.DefaultStyle;
+            this.txtRegion.TSEditorStyle = ZalveZa.Enums.EditorStyle.DefaultStyle;
             this.txtRegion.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.Integer;
             this.txtRegion.WordWrap = true;
             // 
@@ -236,7 +236,7 @@ namespace ZalveZa.SBBase.CustomerDataPermission
             this.txtCustomer.TabIndex = 9;
             this.txtCustomer.Text = "txtCustomer";
             this.txtCustomer.TextColumnName = "NCodeName";
-            this.txtCustomer.TSEditorStyle = PageCommon.EditorStyle.DefaultStyle;
+            this.txtCustomer.TSEditorStyle = ZalveZa.Enums.EditorStyle.DefaultStyle;
             this.txtCustomer.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.Integer;
             this.txtCustomer.WordWrap = true;
             // 

@@ -1,3 +1,4 @@
+using ZalveZa.Enums;
 namespace ZalveZa.SBBase.CustomerDataPermission
 {
     public class ITSEditorNew : ZalveZa.Controls.TSEditor

@@ -324,7 +324,7 @@ namespace ZalveZa.SBBase.DepartmentDataPermission
             this.txtEmpNCodeID.TabIndex = 13;
             this.txtEmpNCodeID.Text = "";
             this.txtEmpNCodeID.TextColumnName = "NCodeName";
-            this.txtEmpNCodeID.TSEditorStyle = ZalveZa.SBBase.CustomerDataPermission.EditorStyle.DefaultStyle;
+            this.txtEmpNCodeID.TSEditorStyle = ZalveZa.Enums.EditorStyle.DefaultStyle;
             this.txtEmpNCodeID.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.TextAndIDPairValue;
             this.txtEmpNCodeID.WordWrap = true;
             // 
@@ -353,7 +353,7 @@ namespace ZalveZa.SBBase.DepartmentDataPermission
             this.txtRegion.TabIndex = 10;
             this.txtRegion.Text = "";
             this.txtRegion.TextColumnName = "fTVItemName";
-            this.txtRegion.TSEditorStyle = ZalveZa.SBBase.CustomerDataPermission.EditorStyle.DefaultStyle;
+            this.txtRegion.TSEditorStyle = ZalveZa.Enums.EditorStyle.DefaultStyle;
             this.txtRegion.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.TextAndIDPairValue;
             this.txtRegion.WordWrap = true;
             // 
@@ -382,7 +382,7 @@ namespace ZalveZa.SBBase.DepartmentDataPermission
             this.txtCustomer.TabIndex = 9;
             this.txtCustomer.Text = "";
             this.txtCustomer.TextColumnName = "NCodeName";
-            this.txtCustomer.TSEditorStyle = ZalveZa.SBBase.CustomerDataPermission.EditorStyle.DefaultStyle;
+            this.txtCustomer.TSEditorStyle = ZalveZa.Enums.EditorStyle.DefaultStyle;
             this.txtCustomer.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.TextAndIDPairValue;
             this.txtCustomer.WordWrap = true;
             // 

@@ -70,9 +70,9 @@ namespace ZalveZa.SBBase.DepartmentDataPermission
                         dtTmp.Rows.Add(dr);
                         dtTmp.AcceptChanges();
 
-                        DataView dvTmp;
-                        DataSet dsTmp;
-                        PageCommon.PageCommonHelper.ClientExcuteSQL.SaveServerData(1021700, dtTmp, out dvTmp, out dsTmp);
+                        DataView dvTmp = null;
+                        DataSet dsTmp = null;
+                        PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1021700, dtTmp, ref dvTmp, ref dsTmp);
                         SearchDepartmentPermission(false);
                     }
                     else
@@ -100,9 +100,9 @@ namespace ZalveZa.SBBase.DepartmentDataPermission
                     dr["DepartmentNCodeID"] = 0;
                     dtTmp.Rows.Add(dr);
                     dtTmp.AcceptChanges();
-                    DataView dvTmp;
-                    DataSet dsTmp;
-                    PageCommon.PageCommonHelper.ClientExcuteSQL.SaveServerData(1021700, dtTmp, out dvTmp, out dsTmp);
+                    DataView dvTmp = null;
+                    DataSet dsTmp = null;
+                    PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1021700, dtTmp, ref dvTmp, ref dsTmp);
 
                     DataView dvTmpSelect = (DataView)PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1021700, "IsAutoAddDepartmentRight", " UserID =" + selectedUserID);
                     if (dvTmpSelect.Table.Rows.Count > 0 && string.IsNullOrEmpty(dvTmpSelect.Table.Rows[0][0].ToString()))
@@ -303,9 +303,9 @@ namespace ZalveZa.SBBase.DepartmentDataPermission
             dtTmp.Rows.Add(dr);
             dtTmp.AcceptChanges();
 
-            DataView dvTmp;
-            DataSet dsTmp;
-            PageCommon.PageCommonHelper.ClientExcuteSQL.SaveServerData(1021703, dtTmp, out dvTmp, out dsTmp);
+            DataView dvTmp = null;
+            DataSet dsTmp = null;
+            PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1021703, dtTmp, ref dvTmp, ref dsTmp);
 
         }
         #endregion

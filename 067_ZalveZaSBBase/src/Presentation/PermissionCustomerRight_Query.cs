@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Data.Common;
 
 using ZalveZa.Presentation;
-using ZalveZa.Support;
 using CYSAREX.DWPUB.Contants;
 using System.Drawing.Printing;
 namespace ZalveZa.SBBase.Presentation

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Data.Common;
 
 using ZalveZa.Presentation;
-using ZalveZa.Support;
 
 namespace ZalveZa.SBBase.Presentation
 {

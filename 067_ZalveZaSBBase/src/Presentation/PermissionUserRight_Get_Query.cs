@@ -1,5 +1,4 @@
 using ZalveZa.Presentation;
-using ZalveZa.Support;
 
 namespace ZalveZa.SBBase.Presentation
 {

@@ -7,5 +7,8 @@ namespace ZalveZa.SBBase.Presentation
             : base(pageParms, controls)
         {
         }
+
+        // The full operation-group result before the .A/.Q rows are folded (OnHandleQueryResult).
+        private System.Data.DataView mdvOperationGroup;
     }
 }

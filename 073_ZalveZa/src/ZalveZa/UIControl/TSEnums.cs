@@ -12,7 +12,9 @@ namespace ZalveZa.UIControl
         // The cell's add and manage buttons (TSDataGridViewExt).
         Add = 3,
         Manage = 4,
-        View = 5
+        View = 5,
+        // The cell's open button PT (065) tests for (PTInvoiceHeader4ProcessList_Result).
+        Open = 6
     }
 
     /// <summary>
@@ -145,7 +147,9 @@ namespace ZalveZa.UIControl
         TSNumeric = Number,
         // Members 063's MaterialSellFilter sets on its editors.
         ItemCode = 40,
-        ItemName = 41
+        ItemName = 41,
+        // Member 067 (SB) sets on its data-rights editors (code and name pairs).
+        TextAndIDPairValue = 42
     }
 
     public enum enTSUniformEditorType
