@@ -33,11 +33,11 @@ namespace ZalveZa.SBBase.Adapter
         {
             if (_permissionPresentation == null)
             {
-                // Resolved once and then reused. If Presentation is not a CustomerDataPermission,
+                // Resolved once and then reused. If Presentation is not a RegionRightQuery,
                 // the cast on the next line throws.
-                _permissionPresentation = Presentation as CustomerDataPermission;
+                _permissionPresentation = Presentation as CustomerDataPermission.RegionRightQuery;
             }
-            _uid = ((CustomerDataPermission)_permissionPresentation).UserID;
+            _uid = ((CustomerDataPermission.RegionRightQuery)_permissionPresentation).UserID;
             //设置数据源
             base.OnGridSetDataSource(dataSource, offset, maxCount, removedKeyColumn);
             //取数据

@@ -157,7 +157,7 @@ namespace ZalveZa.SBBase.CustomerDataPermission
                 dict["_BizObjID"] = "10290";
                 _automationQuery = new RegionRightQuery(dict, this.Controls);
                 _automationQuery.UserID = userID.ToString();
-                _automationQuery.UIOpenResult += new Presentation.UIOpenResultEventHandler(_automationQuery_UIOpenResult);
+                _automationQuery.UIOpenResult += new UIOpenResultEventHandler(_automationQuery_UIOpenResult);
 
                 //开发配置菜单
                 if (ZalveZa.AppConfig.Settings.AllowDevConfig)
@@ -192,9 +192,9 @@ namespace ZalveZa.SBBase.CustomerDataPermission
             _selectedNode.Name = nodeText;
         }
 
-        void _automationQuery_UIOpenResult(object sender, Presentation.UIOpenResultEventArgs e)
+        void _automationQuery_UIOpenResult(object sender, UIOpenResultEventArgs e)
         {
-            _UIOpenResultAdapter = new RegionRightResultAdapter(grdPermission, this);
+            _UIOpenResultAdapter = new ZalveZa.SBBase.Adapter.SBPermOperation_RegionManage_Result(grdPermission, this);
             e.ResultAdapter = _UIOpenResultAdapter;
         }
 
