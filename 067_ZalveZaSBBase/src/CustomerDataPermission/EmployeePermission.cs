@@ -276,7 +276,7 @@ namespace ZalveZa.SBBase.CustomerDataPermission
             {
                 if (this.ckbHasAllEmployeeRight.Checked)
                 {
-                    if (Win.Helper.WinFunction.ShowConfirmMessage("是否确认授权该用户拥有所有职员关联单据的操作权限？") == System.Windows.Forms.DialogResult.Yes)
+                    if (ZalveZa.Helper.WinFunction.ShowConfirmMessage("是否确认授权该用户拥有所有职员关联单据的操作权限？") == System.Windows.Forms.DialogResult.Yes)
                     {
                         DataTable tabPermissionDepartment = new DataTable();
                         tabPermissionDepartment.Columns.Add("UserID", typeof(Int64));
