@@ -87,6 +87,12 @@ namespace ZalveZa.SBBase
                 case 240:
                     SetPageResult(e, new global::ZalveZa.SBBase.DepartmentDataPermission.DepartmentDataPermission_b());
                     return;
+                case 239:
+                    SetPageResult(e, new global::ZalveZa.SBBase.CustomerDataPermission.CustomerDataPermission_b());
+                    return;
+                case 241:
+                    SetPageResult(e, new global::ZalveZa.SBBase.CustomerDataPermission.PermissionDataSetting_b());
+                    return;
 #if SBBASE_PAGES_PENDING
                 case 236:
                     SetPageResult(e, new global::ZalveZa.SBBase.SysLog_q((StringDict)GetPageParams(e)));
@@ -96,12 +102,6 @@ namespace ZalveZa.SBBase
                     return;
                 case 238:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery_q((StringDict)GetPageParams(e)));
-                    return;
-                case 239:
-                    SetPageResult(e, new global::ZalveZa.SBBase.CustomerDataPermission.CustomerDataPermission_b());
-                    return;
-                case 241:
-                    SetPageResult(e, new global::ZalveZa.SBBase.CustomerDataPermission.PermissionDataSetting_b());
                     return;
                 case 242:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBWebOrderUser_q((StringDict)GetPageParams(e)));

@@ -7,5 +7,13 @@ namespace ZalveZa.SBBase.Presentation
             : base(pageParms, controls)
         {
         }
+
+        // The values its write-only properties keep for the parameter row and the query.
+        private string customCriterial = "";
+        private long userID;
+        private long regionNCodeID;
+        private long customerNCodeID;
+        private long makeBillEmpNCodeID;
+        private bool displayUnPermission;
     }
 }
