@@ -98,10 +98,10 @@ namespace ZalveZa.SBBase.Presentation
 		/// <remarks></remarks>
 		protected override void CustomAction(string strAction)
 		{
-			int intSessionID;
-			enDataProxyError enErrReturn;
-			string strMessage;
-			int intRows;
+			int intSessionID = 0;
+			enDataProxyError enErrReturn = enDataProxyError.None;
+			string strMessage = "";
+			int intRows = 0;
 			DataView dvTable;
 
 			// The base handling runs first for every action, including ones this switch ignores.
@@ -350,12 +350,12 @@ namespace ZalveZa.SBBase.Presentation
 		{
 			DataRow dr;
 			int intActionID;
-			int intSessonID;
-			enDataProxyError enErr;
-			string strMsg;
-			int intRows;
-			DataView dvOut;
-			DataSet dsRet;
+			int intSessonID = 0;
+			enDataProxyError enErr = enDataProxyError.None;
+			string strMsg = "";
+			int intRows = 0;
+			DataView dvOut = null;
+			DataSet dsRet = null;
 
 			try
 			{
