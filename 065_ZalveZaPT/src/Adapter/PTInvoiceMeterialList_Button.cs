@@ -10,7 +10,7 @@ namespace ZalveZa.PT.Adapter
     /// <summary>
     /// PTInvoiceMeterialList_Button  剪料单
     /// </summary>
-    public class PTInvoiceMeterialList_Button : AdapterButtonToolStrip
+    public partial class PTInvoiceMeterialList_Button : AdapterButtonToolStrip
     {
         /// <summary>
         /// 创建操作按钮之后处理，相当于重新创建操作按扭

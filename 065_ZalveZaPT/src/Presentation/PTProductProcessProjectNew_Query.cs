@@ -137,7 +137,7 @@ namespace ZalveZa.PT.Presentation
                         return;
                     }
 
-                    ExecuteProgress.ExecuteNewLog(20082, 2008200, dt, "", "", ModuleName, ControlName, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref ds, ref dv);
+                    ExecuteProgress.ExecuteNewLog(20082, 2008200, dt, "", "", ModuleName, ControlName, RecordLogKeyFieldName, GetResultConfigData(), PKey, out ds, out dv);
                     // The dictionaries are cleared only after a successful call, so the next save
                     // does not send the same cells again.
                     mAdapterResult.DictCellsValue.Clear();
@@ -176,7 +176,7 @@ namespace ZalveZa.PT.Presentation
                         dts.AcceptChanges();
                     }
 
-                    ExecuteProgress.ExecuteNewLog(20082, 2008201, dts, "", "", ModuleName, ControlName, RecordLogKeyFieldName, GetResultConfigData(), PKey, ref ds, ref dv);
+                    ExecuteProgress.ExecuteNewLog(20082, 2008201, dts, "", "", ModuleName, ControlName, RecordLogKeyFieldName, GetResultConfigData(), PKey, out ds, out dv);
                     PerformQuery();
                     // This must run after PerformQuery, because the reload replaces the grid rows
                     // and drops the previous selection.

@@ -118,7 +118,7 @@ namespace ZalveZa.PT.Presentation
                                                 "",
                                                 ModuleLog, string.Empty, (string)this.RecordLogKeyFieldName,
                                                 (DataTable)this.GetResultConfigData(), (string)this.PKey,
-                                                ref DSExec, ref DVExec);
+                                                out DSExec, out DVExec);
                 // The change tracking is cleared only after the save call returns. If that call
                 // throws, the edits stay pending for another attempt.
                 adapterResult.DictCellsValue.Clear();
@@ -159,7 +159,7 @@ namespace ZalveZa.PT.Presentation
                                                 "",
                                                 ModuleLog, LogName, (string)this.RecordLogKeyFieldName,
                                                 (DataTable)this.GetResultConfigData(), (string)this.PKey,
-                                                ref DSExec, ref DVExec);
+                                                out DSExec, out DVExec);
                 PerformQuery();//刷新列表
             }
         }

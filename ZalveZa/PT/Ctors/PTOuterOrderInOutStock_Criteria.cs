@@ -7,5 +7,11 @@ namespace ZalveZa.PT.Adapter
             : base(e)
         {
         }
+
+        // The item attribute settings its criteria captions read (as the other attribute pages read them).
+        private System.Collections.Generic.Dictionary<string, ZalveZa.PageCommon.ItemAttribConfig> dDicAttribConfigList
+        {
+            get { return ZalveZa.PageCommon.CommonHelper.ReadItemAttribConfig(); }
+        }
     }
 }

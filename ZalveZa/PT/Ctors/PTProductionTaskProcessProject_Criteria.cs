@@ -7,5 +7,8 @@ namespace ZalveZa.PT.Adapter
             : base(e)
         {
         }
+
+        // The route editor OnEditorCreated looks up.
+        private ZalveZa.Controls.TSEditor RouteNCodeID;
     }
 }
