@@ -93,10 +93,10 @@ namespace ZalveZa.SBBase
                 case 241:
                     SetPageResult(e, new global::ZalveZa.SBBase.CustomerDataPermission.PermissionDataSetting_b());
                     return;
-#if SBBASE_PAGES_PENDING
                 case 236:
                     SetPageResult(e, new global::ZalveZa.SBBase.SysLog_q((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING
                 case 237:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery((StringDict)GetPageParams(e)));
                     return;
