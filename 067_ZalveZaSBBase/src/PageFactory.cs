@@ -96,12 +96,12 @@ namespace ZalveZa.SBBase
                 case 236:
                     SetPageResult(e, new global::ZalveZa.SBBase.SysLog_q((StringDict)GetPageParams(e)));
                     return;
+                case 238:
+                    SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery_q((StringDict)GetPageParams(e)));
+                    return;
 #if SBBASE_PAGES_PENDING
                 case 237:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery((StringDict)GetPageParams(e)));
-                    return;
-                case 238:
-                    SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery_q((StringDict)GetPageParams(e)));
                     return;
                 case 242:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBWebOrderUser_q((StringDict)GetPageParams(e)));

@@ -50,7 +50,7 @@ namespace ZalveZa.SBBase.Adapter
                     // 返回信息
                     String strReturnMessage = "";
                     int iExtraReturn = 0;
-                    DataTable tbOUT = null;
+                    DataView tbOUT = null;
                     //OUT表
                     DataSet dsOUT = null;
                     // IN表

@@ -7,5 +7,8 @@ namespace ZalveZa.SBBase.Presentation
             : base(pageParms, controls)
         {
         }
+
+        // The query's criteria as the rights query procedure takes them (CriteriaFilter).
+        private string mstrCriteriaFilter = "";
     }
 }

@@ -7,5 +7,8 @@ namespace ZalveZa.SBBase.Adapter
             : base(dataGrid)
         {
         }
+
+        // The toolbar's save (authorize) button its bulk and save handlers enable and disable.
+        private ZalveZa.BaseType.IERPButton btnAuthorize;
     }
 }
