@@ -232,9 +232,9 @@ namespace ZalveZa.SBBase
                     row["dtPermission"] = table;
                     table2.Rows.Add(row);
                     table2.AcceptChanges();
-                    DataView dvSelectedObject;
-                    DataSet dsOperation;
-                    WinFunction.ExecuteAppService(1003703, table2, out dvSelectedObject, out dsOperation);
+                    DataView dvSelectedObject = null;
+                    DataSet dsOperation = null;
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1003703, table2, ref dvSelectedObject, ref dsOperation);
                 }
             }
             catch (Exception exception)
@@ -279,8 +279,8 @@ namespace ZalveZa.SBBase
             row["SoftFlag"] = num;
             table.Rows.Add(row);
             table.AcceptChanges();
-            DataSet dsOperation;
-            WinFunction.ExecuteAppService(1003702, table, out view, out dsOperation);
+            DataSet dsOperation = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1003702, table, ref view, ref dsOperation);
             string str = "";
             for (int i = 0; i < this.grdPerm.Rows.Count; i++)
             {

@@ -23,6 +23,8 @@ namespace ZalveZa.AppConfig
             , Subscription
             // The edition SB's operation list (067) compares with.
             , OEM
+            // The edition SB's rights configuration (067) compares with.
+            , DW
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
