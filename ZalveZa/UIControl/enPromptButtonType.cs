@@ -118,6 +118,9 @@ namespace ZalveZa.UIControl
         Details,
         // Members 067 (SB) sets on its data-rights editors.
         MutiFunctional,
-        PromptForBizObject
+        PromptForBizObject,
+        // Members PT (065) sets on its date step columns.
+        DateTimePicker,
+        DateTime
     }
 }

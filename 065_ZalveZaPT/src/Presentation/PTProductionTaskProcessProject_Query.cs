@@ -89,7 +89,7 @@ namespace ZalveZa.PT.Presentation
                     tb.AcceptChanges();
                 }
                 // Action 2008000 receives each selected task with its planned start date.
-                ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20080, 2008000, tb, "", "", tbname, tbpkey, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref ds, ref view);
+                ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20080, 2008000, tb, "", "", tbname, tbpkey, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out view);
                 this.PerformQuery();
                 // Task numbers are collected before the requery so the same rows can be selected
                 // again once the grid reloads.
@@ -118,7 +118,7 @@ namespace ZalveZa.PT.Presentation
                     tb.AcceptChanges();
                 }
                 // Action 2008001 receives only the task numbers.
-                ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20080, 2008001, tb, "", "", tbname, tbpkey, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref ds, ref view);
+                ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20080, 2008001, tb, "", "", tbname, tbpkey, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out view);
                 this.PerformQuery();
             }
             else if (strAction == "btnConfirmMakeKnown")
@@ -146,7 +146,7 @@ namespace ZalveZa.PT.Presentation
                     tb.AcceptChanges();
                 }
                 // Action 2008002 receives the same task and start-date shape as 2008000.
-                ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20080, 2008002, tb, "", "", tbname, tbpkey, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref ds, ref view);
+                ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20080, 2008002, tb, "", "", tbname, tbpkey, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out view);
                 this.PerformQuery();
             }
             else if (strAction == "btnSaveProcessDate")
@@ -188,7 +188,7 @@ namespace ZalveZa.PT.Presentation
                     ZalveZa.Helper.WinFunction.ShowErrorMessage("未对工序时间进行修改！");
                     return;
                 }
-                ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20080, 2008003, tb, "", "", tbname, tbpkey, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, ref ds, ref view);
+                ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(20080, 2008003, tb, "", "", tbname, tbpkey, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out view);
                 // Both edit maps are cleared only after a successful send, so the next save does
                 // not resend the same cells.
                 this.processResult.DictCellsValue.Clear();

@@ -7,5 +7,14 @@ namespace ZalveZa.PT.Presentation
             : base(pageParms, controls)
         {
         }
+
+        // The route chosen in the criteria, read before each query for GetAllWorkProcedure.
+        private string mstrRouteNCodeID = "";
+
+        // The work procedures the result lays its step columns out by: those GetAllWorkProcedure reads.
+        public System.Data.DataView WorkProcedureCodes
+        {
+            get { return GetAllWorkProcedure(); }
+        }
     }
 }
