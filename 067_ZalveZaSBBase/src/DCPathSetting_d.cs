@@ -285,7 +285,7 @@ namespace ZalveZa.SBBase
         public override void PreShowPage()
         {
             base.PreShowPage();
-            Win.BaseType.UIReadyEventArgs ev = new Win.BaseType.UIReadyEventArgs();
+            ZalveZa.BaseType.UIReadyEventArgs ev = new ZalveZa.BaseType.UIReadyEventArgs();
             OnPageReady(ev);
         }
         #endregion
