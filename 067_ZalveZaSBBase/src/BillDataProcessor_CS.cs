@@ -41,7 +41,7 @@ namespace ZalveZa.SBBase
             // Cleared first so the out parameter has a value before the service call.
             dataSet = null;
             view = ZalveZa.Data.WSSynCaller.Execute(serviceId, (System.Data.DataTable)table, "", ref resultView, ref dataSet, ref returnCode, ref proxyError, ref message, ref affected);
-            ZalveZa.Helper.WinFunction.ParseDBReturn(returnCode, proxyError, message, affected, ref errorText, ref errorCode);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(returnCode, proxyError, message, affected, ref errorText, out errorCode);
             if (returnCode != 0)
                 throw new System.Exception(errorText);
             if (proxyError != 0)

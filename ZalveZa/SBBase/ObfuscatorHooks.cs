@@ -7,3 +7,20 @@ namespace ZalveZa.SBBase
         private static void PrepareForm(frmPermissionListFilter target) { }
     }
 }
+
+namespace ZalveZa.SBBase
+{
+    internal partial class BillDataProcessor
+    {
+        private static void at(BillDataProcessor target) { }
+    }
+}
+
+namespace k
+{
+    // The obfuscator runtime's start-up call BillDataProcessor.InitializeRuntime makes.
+    internal static class z
+    {
+        internal static void jtl() { }
+    }
+}
