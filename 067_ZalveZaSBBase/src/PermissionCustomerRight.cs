@@ -487,7 +487,7 @@ namespace ZalveZa.SBBase
             if (iUserID == 0 && iUserGroupID == 0)
             {
                 //未选择用户及用户组时，不查询数据
-                this.queryPermission.SetWhere("0=1");
+                this.queryPermission.Set_ObjCode("0=1");
                 this.queryPermission.RegionNCodeID = lNCodeNode;
                 this.queryPermission.PerformQuery();
                 this.EnabledProcess();
@@ -499,7 +499,7 @@ namespace ZalveZa.SBBase
                     strWhere += " and ";
                 }
                 strWhere = strWhere + "ParentRegionNCodeID=" + lNCodeNode;
-                this.queryPermission.SetWhere(strWhere);
+                this.queryPermission.Set_ObjCode(strWhere);
                 this.queryPermission.RegionNCodeID = lNCodeNode;
                 this.queryPermission.PerformQuery();
 
@@ -623,7 +623,7 @@ namespace ZalveZa.SBBase
             dictParam.Add("_BizObjID", "10107");
 
             this.queryPermission = new PermissionCustomerRight_Query(dictParam, this.Controls);
-            this.queryPermission.SetWhere("0=1");
+            this.queryPermission.Set_ObjCode("0=1");
             this.queryPermission.UIOpenResult += new UIOpenResultEventHandler(this.PermissionCustomerRight_Query_UIOpenResult);
             if (Settings.AllowDevConfig)
             {

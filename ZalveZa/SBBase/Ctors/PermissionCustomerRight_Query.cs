@@ -7,5 +7,19 @@ namespace ZalveZa.SBBase.Presentation
             : base(pageParms, controls)
         {
         }
+
+        // The region items' read it calls as DataAccess.DBInfo.GetDataSet: a view's rows under a filter, as a data set.
+        private static class DataAccess
+        {
+            public static class DBInfo
+            {
+                public static System.Data.DataSet GetDataSet(int viewType, string filter)
+                {
+                    System.Data.DataSet ds = new System.Data.DataSet();
+                    ds.Tables.Add(ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(viewType, filter).ToTable());
+                    return ds;
+                }
+            }
+        }
     }
 }
