@@ -32,7 +32,7 @@ namespace ZalveZa.SBBase
 
             this.Load += new EventHandler(PermissionCustomerData_Load);
         }
-        private Adapter.AdapterResultGrid _pradapterresult;
+        private ZalveZa.Adapter.AdapterResultGrid _pradapterresult;
         private int _selectedGridRowUID;
         private int _selectedUserGroupUID;
         void PermissionCustomerData_Load(object e, EventArgs o)
@@ -117,8 +117,8 @@ namespace ZalveZa.SBBase
                 int iGroupID = Convert.ToInt32(drv["ID"]);
                 if (_selectedUserGroupUID != iGroupID)
                 {
-                    this.pcRight.gbUserListTitleSet("[用户组] - [" + drv["Name"].ToString().TrimEnd() + "]");
-                    ((PermissionUserConfig_Query)ibqDGUser).QueryCondition = ("UserGroupID=" + iGroupID);
+                    this.pcRight.SettingObjectName = "[用户组] - [" + drv["Name"].ToString().TrimEnd() + "]";
+                    ((PermissionUserConfig_Query)ibqDGUser).Set_ObjCode(("UserGroupID=" + iGroupID));
                     ((PermissionUserConfig_Query)ibqDGUser).PerformQuery();
                     this.pcRight.StartLoadPermissionData(0, iGroupID);  //启动对用户组权限数据的读取
                     _selectedUserGroupUID = iGroupID;
@@ -175,14 +175,14 @@ namespace ZalveZa.SBBase
                         bool bRight = (dgvr.Cells["IsNotRightByGroup"].Value != DBNull.Value) && Convert.ToBoolean(dgvr.Cells["IsNotRightByGroup"].Value);
                         if (bRight == true && iUserID != _selectedGridRowUID)  //只有点击到具备权限的用户时才进行处理
                         {
-                            this.pcRight.gbUserListTitleSet("[用户] - [" + dgvr.Cells["LoginName"].Value.ToString().TrimEnd() + "]");
+                            this.pcRight.SettingObjectName = "[用户] - [" + dgvr.Cells["LoginName"].Value.ToString().TrimEnd() + "]";
                             this.pcRight.StartLoadPermissionData(iUserID, 0);  //启动对用户权限数据的读取
                             this.btnSave.Enabled = true;
                         }
                         _selectedGridRowUID = iUserID;
                         if (bRight == false)  //不具备权限，清空数据面板
                         {
-                            this.pcRight.gbUserListTitleSet("");
+                            this.pcRight.SettingObjectName = "";
                             this.pcRight.StartLoadPermissionData(0, 0);  //清空显示内容
                             this.pcRight.DTUserConfig = ((DataView)this.dgUser.DataSource).Table;
                             this.btnSave.Enabled = false;
@@ -218,8 +218,8 @@ namespace ZalveZa.SBBase
                     else if (strNodeKey.StartsWith("UserGroup_"))
                     {
                         INTUSERGROUPID = Convert.ToInt32(drv["ID"]);
-                        this.pcRight.gbUserListTitleSet("[用户组] - [" + drv["Name"].ToString().TrimEnd() + "]");  //标题显示当前选中的用户组
-                        ((PermissionUserConfig_Query)ibqDGUser).QueryCondition = ("UserGroupID=" + INTUSERGROUPID);
+                        this.pcRight.SettingObjectName = "[用户组] - [" + drv["Name"].ToString().TrimEnd() + "]";  //标题显示当前选中的用户组
+                        ((PermissionUserConfig_Query)ibqDGUser).Set_ObjCode(("UserGroupID=" + INTUSERGROUPID));
                         ((PermissionUserConfig_Query)ibqDGUser).PerformQuery();
                         foreach (DataGridViewCell dgvc in this.dgUser.SelectedCells)  //取消被选上的单元格
                         {
@@ -231,7 +231,7 @@ namespace ZalveZa.SBBase
                 }
                 else
                 {
-                    ((PermissionUserConfig_Query)ibqDGUser).QueryCondition = "isnull(UserGroupID,0)=0";
+                    ((PermissionUserConfig_Query)ibqDGUser).Set_ObjCode("isnull(UserGroupID,0)=0");
                     ((PermissionUserConfig_Query)ibqDGUser).PerformQuery();
                     foreach (DataGridViewCell dgvc in this.dgUser.SelectedCells)  //取消被选上的单元格
                     {
@@ -257,7 +257,7 @@ namespace ZalveZa.SBBase
             dict.Add("_BizObjID", "10108");
 
             this.ibqDGUser = new PermissionUserConfig_Query(dict, this.Controls);
-            ((PermissionUserConfig_Query)ibqDGUser).QueryCondition = "0=1";
+            ((PermissionUserConfig_Query)ibqDGUser).Set_ObjCode("0=1");
             this.ibqDGUser.UIOpenResult += new ZalveZa.Presentation.UIOpenResultEventHandler(Presentation_UIOpenResult);
 
             if (Settings.AllowDevConfig)   //允许开发员配置功能
@@ -288,7 +288,7 @@ namespace ZalveZa.SBBase
 
                 DataTable dtTemp;
                 DataTable dtTem2;
-                pcRight.GetPermissionDataTable(out dtTemp, out dtTem2);
+                pcRight.GetControlConfigInfo(out dtTemp, out dtTem2);
 
                 DataTable dtData = new DataTable();
                 dtData.Columns.Add("UserID", typeof(int));
@@ -310,7 +310,7 @@ namespace ZalveZa.SBBase
                 DataSet dsResult;
                 ModuleProvider.SaveData(1010700, dtData, out dvResult, out dsResult);
 
-                pcRight.HasEdited = false;   //新增时要通知权限配置页面数据已保存
+                pcRight.BDataEdit = false;   //新增时要通知权限配置页面数据已保存
 
                 MessageBox.Show("授权成功！");
             }
@@ -329,7 +329,7 @@ namespace ZalveZa.SBBase
 
                 DataTable dtTemp;
                 DataTable dtTem2;
-                pcRight.GetPermissionDataTable(out dtTemp, out dtTem2);
+                pcRight.GetControlConfigInfo(out dtTemp, out dtTem2);
 
                 DataTable dtData = new DataTable();
                 dtData.Columns.Add("UserID", typeof(int));
@@ -350,7 +350,7 @@ namespace ZalveZa.SBBase
                 DataView dvResult;
                 DataSet dsResult;
                 ModuleProvider.SaveData(1010700, dtData, out dvResult, out dsResult);
-                pcRight.HasEdited = false;   //新增时要通知权限配置页面数据已保存
+                pcRight.BDataEdit = false;   //新增时要通知权限配置页面数据已保存
 
                 MessageBox.Show("授权成功！");
             }
@@ -365,7 +365,7 @@ namespace ZalveZa.SBBase
         {
             try
             {
-                if (pcRight.HasEdited)
+                if (pcRight.BDataEdit)
                 {
                     if (WinFunction.ShowConfirmMessage("当前权限设置未保存！是否放弃保存？") != DialogResult.Yes)
                     {
@@ -399,14 +399,14 @@ namespace ZalveZa.SBBase
                             bool bRight = (dgvr.Cells["IsNotRightByGroup"].Value != DBNull.Value) && Convert.ToBoolean(dgvr.Cells["IsNotRightByGroup"].Value);
                             if (bRight == true)  //只有点击到具备权限的用户时才进行处理
                             {
-                                this.pcRight.gbUserListTitleSet("[用户] - [" + dgvr.Cells["LoginName"].Value.ToString().TrimEnd() + "]");
+                                this.pcRight.SettingObjectName = "[用户] - [" + dgvr.Cells["LoginName"].Value.ToString().TrimEnd() + "]";
                                 this.pcRight.StartLoadPermissionData(iUserID, 0);  //启动对用户权限数据的读取
                                 this.btnSave.Enabled = true;
                             }
                             _selectedGridRowUID = iUserID;
                             if (bRight == false)  //不具备权限，清空数据面板
                             {
-                                this.pcRight.gbUserListTitleSet("");
+                                this.pcRight.SettingObjectName = "";
                                 this.pcRight.StartLoadPermissionData(0, 0);  //清空显示内容
                                 this.pcRight.DTUserConfig = ((DataView)this.dgUser.DataSource).Table;
                                 this.btnSave.Enabled = false;
