@@ -307,8 +307,8 @@ namespace ZalveZa.PT.Adapter
             int count = 0;
             strinfo = "";
 
-            Win.Data.WSSynCaller.Execute_ByUIBase(0, 0, "", false, bizobjid, dt, 0, "", out dv, out ds, out resultcode, out returncode, out returndescribe, out returnrowaffected);
-            ZalveZa.Helper.WinFunction.ParseDBReturn(resultcode, returncode, returndescribe, returnrowaffected, ref strinfo, ref count);
+            ZalveZa.Data.WSSynCaller.Execute_ByUIBase(0, 0, "", false, bizobjid, dt, 0, "", ref dv, ref ds, ref resultcode, ref returncode, ref returndescribe, ref returnrowaffected);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(resultcode, returncode, returndescribe, returnrowaffected, ref strinfo, out count);
             // Any transport or business failure, or any non-empty description, yields a price of
             // 0.
             if (resultcode != 0)

@@ -7,5 +7,8 @@ namespace ZalveZa.PT.Adapter
             : base(dataGrid)
         {
         }
+
+        // The parent's callback DoSetChange hands a changed value of the chosen in-stock row to (none while unset).
+        internal System.Action<long, string, object, System.Data.DataRow> SetChangeMethod;
     }
 }
