@@ -113,11 +113,9 @@ namespace ZalveZa.SBBase
                 case 244:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserCopy((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
                 case 246:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBOperation_q((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 245:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupCopy((StringDict)GetPageParams(e)));
                     return;
