@@ -38,11 +38,9 @@ namespace ZalveZa.SBBase
                 case 220:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionList((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 222:
                     SetPageResult(e, new global::ZalveZa.SBBase.FieldControl((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 223:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionControlField((StringDict)GetPageParams(e)));
                     return;
@@ -97,7 +95,7 @@ namespace ZalveZa.SBBase
                 case 238:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery_q((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
+#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending or lost without siblings: each case comes back out with its page
                 case 237:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery((StringDict)GetPageParams(e)));
                     return;
