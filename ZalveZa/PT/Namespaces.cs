@@ -33,3 +33,5 @@ namespace ZalveZa.Function.Table { }
 namespace ZalveZa.IPage { }
 namespace ZalveZa.Property.UserControl { }
 namespace ZalveZa.GA.Common.ThreadSynchronization { }
+namespace ZalveZa.PageCommon.Editor { }
+namespace PageCommon.Editor { }

@@ -7,5 +7,8 @@ namespace ZalveZa.PT.Adapter
             : base(e)
         {
         }
+
+        // The route editor OnEditorCreated keeps for the page.
+        private ZalveZa.Controls.TSEditor m_workflow;
     }
 }
