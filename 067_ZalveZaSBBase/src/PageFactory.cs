@@ -38,11 +38,9 @@ namespace ZalveZa.SBBase
                 case 220:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionList((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 222:
                     SetPageResult(e, new global::ZalveZa.SBBase.FieldControl((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 223:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionControlField((StringDict)GetPageParams(e)));
                     return;
@@ -67,11 +65,9 @@ namespace ZalveZa.SBBase
                 case 230:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPOSManagerSettlement((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
                 case 231:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigPOSUpdatableSettlement((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 232:
                     SetPageResult(e, new global::ZalveZa.SBBase.LoginPwdChange((StringDict)GetPageParams(e)));
                     return;
@@ -84,24 +80,24 @@ namespace ZalveZa.SBBase
                 case 233:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBConfigMeterial_q((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
-                case 236:
-                    SetPageResult(e, new global::ZalveZa.SBBase.SysLog_q((StringDict)GetPageParams(e)));
-                    return;
-                case 237:
-                    SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery((StringDict)GetPageParams(e)));
-                    return;
-                case 238:
-                    SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery_q((StringDict)GetPageParams(e)));
+                case 240:
+                    SetPageResult(e, new global::ZalveZa.SBBase.DepartmentDataPermission.DepartmentDataPermission_b());
                     return;
                 case 239:
                     SetPageResult(e, new global::ZalveZa.SBBase.CustomerDataPermission.CustomerDataPermission_b());
                     return;
-                case 240:
-                    SetPageResult(e, new global::ZalveZa.SBBase.DepartmentDataPermission.DepartmentDataPermission_b());
-                    return;
                 case 241:
                     SetPageResult(e, new global::ZalveZa.SBBase.CustomerDataPermission.PermissionDataSetting_b());
+                    return;
+                case 236:
+                    SetPageResult(e, new global::ZalveZa.SBBase.SysLog_q((StringDict)GetPageParams(e)));
+                    return;
+                case 238:
+                    SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery_q((StringDict)GetPageParams(e)));
+                    return;
+#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending or lost without siblings: each case comes back out with its page
+                case 237:
+                    SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery((StringDict)GetPageParams(e)));
                     return;
                 case 242:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBWebOrderUser_q((StringDict)GetPageParams(e)));
@@ -113,11 +109,9 @@ namespace ZalveZa.SBBase
                 case 244:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserCopy((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING
                 case 246:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBOperation_q((StringDict)GetPageParams(e)));
                     return;
-#endif
                 case 245:
                     SetPageResult(e, new global::ZalveZa.SBBase.UserGroupCopy((StringDict)GetPageParams(e)));
                     return;
