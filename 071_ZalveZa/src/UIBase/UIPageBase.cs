@@ -154,6 +154,16 @@ namespace ZalveZa.UIBase
         }
 
         /// <summary>
+        /// 对话框结果: the result of the dialog form that hosts the page (setting it closes a modal dialog, as on a Form)
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public DialogResult DialogResult
+        {
+            get { Form frm = this.FindForm(); return frm == null ? DialogResult.None : frm.DialogResult; }
+            set { Form frm = this.FindForm(); if (frm != null) frm.DialogResult = value; }
+        }
+
+        /// <summary>
         /// 关闭界面事件
         /// </summary>
         public event EventHandler SWClosePage;
