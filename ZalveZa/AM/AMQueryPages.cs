@@ -26,4 +26,60 @@ namespace ZalveZa.AM
             get { return typeof(ZalveZa.AM.Adapter.CustomerSalesType4Month_Result); }
         }
     }
+    // Pages 32018-32021 (material sales reports): no presentation of their own stands in the files, so they
+    // run on the framework's query presentation, which UIQueryPerm gives by default, over their adapters.
+
+    /// <summary>Page 32018: customers' current material sales.</summary>
+    public class SMMaterialSalesCustomCurrent : UIQueryPerm
+    {
+        public SMMaterialSalesCustomCurrent(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type AdapterCriteriaType
+        {
+            get { return typeof(ZalveZa.AM.Adapter.SMMaterialSalesCustomCurrent_Criteria); }
+        }
+    }
+
+    /// <summary>Page 32019: material sales profit by year.</summary>
+    public class SMMaterialSalesYearProfitReport : UIQueryPerm
+    {
+        public SMMaterialSalesYearProfitReport(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type AdapterCriteriaType
+        {
+            get { return typeof(ZalveZa.AM.Adapter.SMMaterialSalesYearProfitReport_Criteria); }
+        }
+
+        protected override Type AdapterResultType
+        {
+            get { return typeof(ZalveZa.AM.Adapter.SMMaterialSalesYearProfitReport_Result); }
+        }
+    }
+
+    /// <summary>Page 32020: customers' total material sales.</summary>
+    public class SMMaterialSalesCustomerTotalSales : UIQueryPerm
+    {
+        public SMMaterialSalesCustomerTotalSales(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type AdapterCriteriaType
+        {
+            get { return typeof(ZalveZa.AM.Adapter.SMMaterialSalesCustomerTotalSales_Criteria); }
+        }
+    }
+
+    /// <summary>Page 32021: customers' material sales by year.</summary>
+    public class SMMaterialCustomerSalesYearReport : UIQueryPerm
+    {
+        public SMMaterialCustomerSalesYearReport(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type AdapterCriteriaType
+        {
+            get { return typeof(ZalveZa.AM.Adapter.SMMaterialCustomerSalesYearReport_Criteria); }
+        }
+
+        protected override Type AdapterResultType
+        {
+            get { return typeof(ZalveZa.AM.Adapter.SMMaterialCustomerSalesYearReport_Result); }
+        }
+    }
 }

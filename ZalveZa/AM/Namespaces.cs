@@ -5,3 +5,5 @@ namespace ZalveZa.AppBase.Report { }
 namespace ZalveZa.AppShop.Report { }
 namespace ZalveZa.PaPro { }
 namespace ZalveZa.RPPUB.CommonHelper { }
+namespace ZalveZa.PageCommon.TSFilter { }
+namespace ZalveZa.ERPUC { }

@@ -83,7 +83,6 @@ namespace PageRouting
                 case 32017:
                     args.PageResult = (IPageApp)new CustomerSalesType4Month_q((StringDict)args.PageParams);
                     break;
-#if AM_PAGES_PENDING
                 case 32018:
                     args.PageResult = (IPageApp)new SMMaterialSalesCustomCurrent((StringDict)args.PageParams);
                     break;
@@ -96,7 +95,6 @@ namespace PageRouting
                 case 32021:
                     args.PageResult = (IPageApp)new SMMaterialCustomerSalesYearReport((StringDict)args.PageParams);
                     break;
-#endif
                 default:
                     break;
             }
