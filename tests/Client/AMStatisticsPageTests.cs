@@ -1,7 +1,6 @@
-// AM's customers' sales by sales type and month (page 32017) opened by its URL as the menus open it, through 056's
-// PageRouter as the module loader joins it: its query runs, and each sales-type column of the result
-// (InvoiceAmount_<type>) gets a grid column captioned with the type's name (view 30300, code class 1007) beside
-// the configured amount column. The server is a fake behind WSSynCaller's Transport seam.
+// AM's statistics pages opened by their URLs as the menus open them, through 056's PageRouter as the module loader
+// joins it: their queries run and the result grids add the columns the configuration lacks (per sales type, per
+// month). The server is a fake behind WSSynCaller's Transport seam.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -16,11 +15,13 @@ using WS = CYSAREX.DWPUB.ServiceBase.WSParam.WSType;
 
 namespace Tests.Client
 {
-    public class AMSalesTypePageTests : IDisposable
+    public class AMStatisticsPageTests : IDisposable
     {
         private readonly List<string> views = new List<string>();
+        private string[] resultFields;
+        private DataTable queryRows;
 
-        public AMSalesTypePageTests()
+        public AMStatisticsPageTests()
         {
             ZalveZa.ConfigData.RequestBizObjData.ClearCache();
             WSSynCaller.Transport = Serve;
@@ -66,8 +67,8 @@ namespace Tests.Client
             }
             else if (configTable == "_BizResult")
             {
-                // the object's result columns: the customer and the amount, the template of the sales-type columns
-                Fill(result, new[] { "CustomerName", "InvoiceAmount" }, new object[,]
+                // the object's result columns
+                Fill(result, resultFields, new object[,]
                 {
                     { "FieldName", "" }, { "FieldCaption", "" }, { "ShowSeq", 1 }, { "MappingName", "" }, { "RealFieldName", "" }, { "UpperHeaderText", "" }, { "Width", 100 },
                     { "Visible", 1 }, { "Visibility", 1 }, { "Frozen", 0 }, { "TextAlign", 0 }, { "EditorType", 0 },
@@ -124,12 +125,9 @@ namespace Tests.Client
             }
             else if (wsType == WS.WS_GetPage)
             {
-                // the page's query: two customers' amounts, in all and by sales type (retail 3, none 0)
-                result.Columns.Add("CustomerName", typeof(string));
-                foreach (string column in new[] { "InvoiceAmount", "InvoiceAmount_3", "InvoiceAmount_0" })
-                    result.Columns.Add(column, typeof(decimal));
-                result.Rows.Add("Alpha", 150m, 100m, 50m);
-                result.Rows.Add("Beta", 80m, 80m, 0m);
+                // the page's query
+                answer.Tables.Remove(result);
+                answer.Tables.Add(queryRows.Copy());
                 DataTable outParm = answer.Tables.Add("OutParm");
                 outParm.Columns.Add("TotalRecordCount", typeof(int));
                 outParm.Rows.Add(2);
@@ -162,29 +160,22 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 32017 (customers' sales by sales type): each sales-type column (InvoiceAmount_type) is captioned
+        /// with the type's name (view 30300, code class 1007), modelled on the configured amount column.</summary>
         [Fact]
         public void PageUrl32017ShowsEachSalesTypeAsAnAmountColumn()
         {
-            ZalveZa.MainForm.ModuleLoader.Load();
-
+            resultFields = new[] { "CustomerName", "InvoiceAmount" };
+            queryRows = new DataTable("Result");
+            queryRows.Columns.Add("CustomerName", typeof(string));
+            foreach (string column in new[] { "InvoiceAmount", "InvoiceAmount_3", "InvoiceAmount_0" })
+                queryRows.Columns.Add(column, typeof(decimal));
+            queryRows.Rows.Add("Alpha", 150m, 100m, 50m);
+            queryRows.Rows.Add("Beta", 80m, 80m, 0m);
             using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
-            using (Timer user = new Timer { Interval = 200 })
             {
                 main.Show();
-                // a criteria dialog the page may open with: the user confirms it as it stands
-                user.Tick += (sender, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
-                    if (dialog == null || dialog.AcceptButton == null) return;
-                    dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
-                };
-                user.Start();
-                IPageApp page = RequestPage.GetPageByURL("32017?_BizObjID=10330");
-                Assert.IsType<ZalveZa.AM.CustomerSalesType4Month_q>(page);
-                RequestPage.ShowMainPage(page, false);
-                user.Stop();
-
-                DataGridView grid = ((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>().First();
+                DataGridView grid = Open("32017?_BizObjID=10330", typeof(ZalveZa.AM.CustomerSalesType4Month_q));
                 DataView rows = Assert.IsAssignableFrom<DataView>(grid.DataSource);
                 Assert.Equal(new[] { "Alpha", "Beta" }, rows.Cast<DataRowView>().Select(r => (string)r["CustomerName"]));
                 // the sales types asked for, and their columns captioned by name (no type: its own caption)
@@ -195,6 +186,56 @@ namespace Tests.Client
                 Assert.Equal(100m, grid.Rows[0].Cells["InvoiceAmount_3"].Value);
                 Assert.Equal("无销售类型", grid.Columns["InvoiceAmount_0"].HeaderText);
                 main.Close();
+            }
+        }
+
+        /// <summary>Page 32021 (customers' material sales by year): before the query the criteria add a column a
+        /// month (1InvoiceQty ... 12InvoiceQty, captioned 一月 ... 十二月) modelled on the quantity column, which moves last.</summary>
+        [Fact]
+        public void PageUrl32021ShowsAQuantityColumnAMonth()
+        {
+            resultFields = new[] { "CustomerName", "InvoiceQty" };
+            queryRows = new DataTable("Result");
+            queryRows.Columns.Add("CustomerName", typeof(string));
+            queryRows.Columns.Add("InvoiceQty", typeof(decimal));
+            for (int month = 1; month <= 12; month++)
+                queryRows.Columns.Add(month + "InvoiceQty", typeof(decimal));
+            DataRow alpha = queryRows.Rows.Add("Alpha", 7m);
+            alpha["3InvoiceQty"] = 4m;
+            alpha["12InvoiceQty"] = 3m;
+
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            {
+                main.Show();
+                DataGridView grid = Open("32021?_BizObjID=10331", typeof(ZalveZa.AM.SMMaterialCustomerSalesYearReport));
+                Assert.Equal("Alpha", grid.Rows[0].Cells["CustomerName"].Value);
+                Assert.Equal("三月", grid.Columns["3InvoiceQty"].HeaderText);
+                Assert.Equal(4m, grid.Rows[0].Cells["3InvoiceQty"].Value);
+                Assert.Equal("十二月", grid.Columns["12InvoiceQty"].HeaderText);
+                Assert.True(grid.Columns["InvoiceQty"].DisplayIndex > grid.Columns["12InvoiceQty"].DisplayIndex);
+                main.Close();
+            }
+        }
+
+        /// <summary>Opens the page of the URL in the main window, confirming a criteria dialog it may show, and
+        /// returns its result grid.</summary>
+        private static DataGridView Open(string url, Type pageType)
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog == null || dialog.AcceptButton == null) return;
+                    dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                };
+                user.Start();
+                IPageApp page = RequestPage.GetPageByURL(url);
+                Assert.IsType(pageType, page);
+                RequestPage.ShowMainPage(page, false);
+                user.Stop();
+                return ((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>().First();
             }
         }
     }
