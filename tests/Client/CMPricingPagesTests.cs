@@ -1,7 +1,8 @@
-// CM's price-item list (page 46010, as CMSystemSetting 148 opens it with _BizObjID=1261): CM's AssemblyStart (joined
-// by the module loader) builds it, it queries the products' pricing, and its edit action on the checked product
-// reads that product's pricing into the pricing dialog, whose save sends the changed plan and its add/minus items
-// back. The server is a fake behind WSSynCaller's Transport seam.
+// CM's pricing pages, built by CM's AssemblyStart (joined by the module loader) from their URLs: the price-item list
+// (page 46010, as CMSystemSetting 148 opens it with _BizObjID=1261) queries the products' pricing, and its edit
+// button on the checked product reads that product's plan into the pricing dialog, whose save sends the changed
+// plan and its add/minus items back; the pricing-plan page (46008) reads its plan and saves it changed. The server
+// is a fake behind WSSynCaller's Transport seam.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -15,12 +16,12 @@ using WS = CYSAREX.DWPUB.ServiceBase.WSParam.WSType;
 
 namespace Tests.Client
 {
-    public class CMPriceItemListPageTests : IDisposable
+    public class CMPricingPagesTests : IDisposable
     {
         private readonly List<string> viewFilters = new List<string>();
         private readonly Dictionary<int, DataTable> sps = new Dictionary<int, DataTable>();
 
-        public CMPriceItemListPageTests()
+        public CMPricingPagesTests()
         {
             ZalveZa.ConfigData.RequestBizObjData.ClearCache();
             WSSynCaller.Transport = Serve;
@@ -161,9 +162,9 @@ namespace Tests.Client
                 Columns(result, typeof(decimal), "ProductionAddPrice ProductionAddPriceQty ProductionAddAmount");
                 result.Rows.Add("Handle", 8m, 2m, 16m);
             }
-            else if (sp > 1000000)
+            else if (sp != 0 && sp != 18517)
                 sps[sp] = request.Tables["IN"];
-            else if (sql.Contains("exec CST_") || wsType == WS.WS_Execute)
+            else if (sql.Contains("exec CST_") || sp == 18517)
             {
                 Columns(result, typeof(string), "CriteriaProject FieldName OrderBy FieldLogic FieldLogicText FieldBracketLeft FieldBracketLeftText " +
                     "FieldCompare FieldValue FieldBracketRight FieldBracketRightText FieldMultiValue FieldCaption DataType FormatString MaxValue " +
@@ -251,6 +252,56 @@ namespace Tests.Client
                 Assert.Equal(9L, sps[1026609].Rows[0]["ProductionPriceID"]);
                 Assert.Equal(new[] { "Handle", "Lock" }, sps[1026606].Rows.Cast<DataRow>().Select(r => (string)r["ProductionAddPriceName"]).ToArray());
                 Assert.Equal(16m, sps[1026606].Rows[0]["ProductionAddAmount"]);
+                Assert.Contains("保存成功", message);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void PageUrl46008ReadsItsPricingPlanAndSavesItChanged()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            string message = null;
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                main.Show();
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                    if (dialog == null) return;
+                    if (dialog.GetType().Name.Contains("MessageBox"))
+                    {
+                        message = message ?? string.Join(" ", dialog.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(dialog)));
+                        dialog.Close();
+                    }
+                    else if (dialog.AcceptButton != null)
+                        dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                };
+                user.Start();
+
+                // plan 9 opened for editing, as the pricing list opens a plan
+                IPageApp page = ZalveZa.BaseType.RequestPage.GetPageByURL("46008?_BizObjID=2551&_PKeyValue=9&_PageStatus=_Edit");
+                Assert.IsType<ZalveZa.CM.CMProgramSetting_b>(page);
+                ZalveZa.BaseType.RequestPage.ShowMainPage(page, false);
+                Application.DoEvents();
+
+                Assert.Contains("ProductionPriceID = 9", viewFilters);
+                TextBox areaPrice = (TextBox)((Control)page).Controls.Find("txtAllPrice", true)[0];
+                Assert.Equal("120.50", areaPrice.Text);
+
+                // the user raises the area price and saves
+                areaPrice.Text = "150.00";
+                Controls((Control)page).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "btnSave").PerformClick();
+                user.Stop();
+
+                Assert.True(sps.ContainsKey(126101), message);
+                Assert.Equal(150m, sps[126101].Rows[0]["TotalAreaPrice"]);
+                Assert.Equal(9L, sps[126101].Rows[0]["ProductionPriceID"]);
+                Assert.Equal(5L, sps[126101].Rows[0]["ItemNCodeID"]);
+                Assert.Equal(1.5m, sps[126101].Rows[0]["MinTotalArea"]);
                 Assert.Contains("保存成功", message);
                 main.Close();
             }
