@@ -185,5 +185,35 @@ namespace ZalveZa.Controls
 
         /// <summary>Asks for the filter of the editor's constant list (AM criteria limit their choices by it).</summary>
         public event PromptConstDataEventHandler PromptConstData;
+
+        // Members 074's WPBillPutMode sets in its designer: the key prompt it starts with (none), how an error is
+        // marked (its image and whether it shows), whether text typed where data is required clears the data,
+        // the key-prompt state and the editor's index among its page's editors.
+        public object DbKeyPrompt { get; set; }
+        public ZalveZa.UIBase.enUIBorderImageType ErrorImageType { get; set; }
+        public bool ErrorVisible { get; set; }
+        public bool IsClearDataWhenWriteNotNullText { get; set; }
+        public bool isKeyPromptSelecting { get; set; }
+        public int nIndex { get; set; }
+
+        /// <summary>The editor's value, as Value4DB.</summary>
+        public object Value { get { return Value4DB; } set { Value4DB = value; } }
+
+        /// <summary>The value type, as TSValueType.</summary>
+        public enTSTextBoxValueType ValueType { get { return TSValueType; } set { TSValueType = value; } }
+
+        /// <summary>A choice returned from the look-up (by key or button): the prompt's return.</summary>
+        public event TSTextBoxPromptReturnHandler KeyPromptSelecting
+        {
+            add { PromptReturn += new PromptReturnEventHandler(value); }
+            remove { PromptReturn -= new PromptReturnEventHandler(value); }
+        }
+
+        /// <summary>The value changed by the user's edit.</summary>
+        public event EventHandler ValueChanged
+        {
+            add { ValueChangedByEdit += value; }
+            remove { ValueChangedByEdit -= value; }
+        }
     }
 }

@@ -6,5 +6,19 @@ namespace ZalveZa.DoorDesign
 {
     public class DoorDesigner : UserControl
     {
+        /// <summary>The page the designer shows (074's TSDrawWindowCal reads its calculation result).</summary>
+        public DoorPage DoorPage { get; set; }
+
+        /// <summary>The calculation result of the page shown: its bars' material rows (DoorPage.ComputeMeterial).</summary>
+        public System.Data.DataView GetCalResult()
+        {
+            return GetCalResult(DoorPage);
+        }
+
+        public System.Data.DataView GetCalResult(DoorPage page)
+        {
+            if (page == null) return null;
+            return ((DoorStructData)page.ComputeMeterial()).FrameUnitData.DefaultView;
+        }
     }
 }

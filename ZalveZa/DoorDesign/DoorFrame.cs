@@ -183,6 +183,13 @@ namespace ZalveZa.DoorDesign
             }
             LayoutSegments();
         }
+
+        /// <summary>The frame's lock type and its second lock type (NCode IDs), the series' frame-unit
+        /// UWF value, and whether the frame takes no user curve: read by 074's TSDrawWindowCal.</summary>
+        public long WPLockType { get; set; }
+        public long WPLockTypeEx { get; set; }
+        public object WPFactorySeriesUWF { get; set; }
+        public bool IsNotUserCurve { get; set; }
     }
 
     /// <summary>The parameters of a frame: glass spacings, overlaps, and the default bar materials by structure kind.</summary>

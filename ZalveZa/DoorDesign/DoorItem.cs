@@ -69,6 +69,19 @@ namespace ZalveZa.DoorDesign
                 child.CollectAllChildItems(ref items);
             }
         }
+
+        /// <summary>The item's children, as 074's TSDrawWindowCal names them.</summary>
+        public DoorItemCollection SubItems => ChildItems;
+
+        /// <summary>A value of the item's data row, by column (074's TSDrawWindowCal).</summary>
+        public object this[string column] => DataRow[column];
+
+        /// <summary>Sets a value of the item's data row (074's TSDrawWindowCal sets parameters with BridgerEQ.Equal,
+        /// the value taken as it is given).</summary>
+        public void ValueParm(string column, object value, BridgerEQ eq)
+        {
+            DataRow[column] = value ?? System.DBNull.Value;
+        }
     }
 
     /// <summary>The children of an item; adding sets the child's parent.</summary>
@@ -83,6 +96,9 @@ namespace ZalveZa.DoorDesign
             item.ParentItem = owner;
             base.Add(item);
         }
+
+        /// <summary>The number of children (074's TSDrawWindowCal reads it as Length).</summary>
+        public int Length => Count;
     }
 
     /// <summary>A bar of the drawing: its material and where it lies.</summary>

@@ -24,4 +24,5 @@ namespace ZalveZa.WP.IArgs
     public delegate void FormulaCommonFunctionCloseHandle(object sender, FormulaCommonFunctionCloseArgs e);
     public delegate void TSFittingPutModePictureItemSelectedHandler(object sender, TSFittingPutModePictureItemArgs e);
     public delegate void TSFittingPutModePictureItemPlaceChangeHander(object sender, TSFittingPutModePictureItemArgs e);
+    public delegate void ParmCriteriaInSettingHandler(object sender, ParmCriteriaInSettingArgs e);
 }

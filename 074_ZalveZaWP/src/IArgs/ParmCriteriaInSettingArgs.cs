@@ -32,6 +32,20 @@ namespace ZalveZa.WP.IArgs
             _DRDistrict = drDistrictRow;
         }
 
+        /// <summary>
+        /// The product's engineering settings a handler fills for the glass criteria (read by
+        /// TSDrawWindowCal.ApplyParmCriteria), and the order-detail template row of the property.
+        /// </summary>
+        public long PropertyOrderDetailTempID { get; set; }
+        public int EngineeringType { get; set; }
+        public long WindowTypeID { get; set; }
+        public string ProductSubNcodeName { get; set; }
+        public long ProductTypeID { get; set; }
+        public bool IsBalcony { get; set; }
+        public decimal WindPressCalResult { get; set; }
+        public bool IsTypholoonTest { get; set; }
+        public decimal WindSpeed { get; set; }
+
         public DataRow DistrictRow
         {
             get { return _DRDistrict; }

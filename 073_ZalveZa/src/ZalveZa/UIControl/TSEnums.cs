@@ -149,7 +149,9 @@ namespace ZalveZa.UIControl
         ItemCode = 40,
         ItemName = 41,
         // Member 067 (SB) sets on its data-rights editors (code and name pairs).
-        TextAndIDPairValue = 42
+        TextAndIDPairValue = 42,
+        // A plain text the editor does not leave empty (074's WPBillPutMode).
+        SimpleNoEmpty = EmptyUnllowed,
     }
 
     public enum enTSUniformEditorType

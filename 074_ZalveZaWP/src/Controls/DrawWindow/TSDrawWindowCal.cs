@@ -34,7 +34,6 @@ using ZalveZa.BaseType.Converter;
 
 using ZalveZa.DoorDesign.loadData;
 using ZalveZa.WP.DRW.Win2DArrtService;
-using ZalveZa.PageCommon.PageCommon;
 using ZalveZa.Common;
 
 namespace ZalveZa.WP.Controls.DrawWindow
