@@ -498,5 +498,20 @@ namespace ZalveZa.UIBase
         {
         }
 
+        /// <summary>
+        /// The host of the page as WP's frmLatticeStyleNameEditer reaches it to close itself (HostUIForm.Close(this)):
+        /// the page, whose Close(page) closes the page given as Close() does.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public UIPageBase HostUIForm
+        {
+            get { return this; }
+        }
+
+        public void Close(UIPageBase page)
+        {
+            page.Close();
+        }
+
     }
 }
