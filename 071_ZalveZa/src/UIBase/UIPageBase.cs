@@ -513,5 +513,12 @@ namespace ZalveZa.UIBase
             page.Close();
         }
 
+        /// <summary>
+        /// Whether closing the page reloads the other open pages (WP's frmDoubleColorSetting turns it off; the files
+        /// read it nowhere).
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool IsReloadOtherPage { get; set; }
+
     }
 }
