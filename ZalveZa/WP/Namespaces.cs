@@ -346,3 +346,4 @@ namespace ZalveZa.DoorDesign.Controls { }
 namespace ZalveZa.DoorDesign.Controls.RedefineListView { }
 namespace ZalveZa.DoorDesign.DataAccessLayer { }
 namespace ZalveZa.DoorDesign.DataAccessLayer.Services { }
+namespace ZalveZa.DoorDesign.Control { }
