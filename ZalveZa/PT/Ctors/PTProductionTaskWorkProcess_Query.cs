@@ -7,5 +7,11 @@ namespace ZalveZa.PT.Presentation
             : base(pageParms, controls)
         {
         }
+
+        // The work procedures the result lays its step columns out by: those GetAllWorkProcedure reads.
+        internal System.Data.DataView csi
+        {
+            get { return GetAllWorkProcedure(); }
+        }
     }
 }

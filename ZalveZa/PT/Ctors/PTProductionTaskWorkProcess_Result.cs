@@ -7,5 +7,8 @@ namespace ZalveZa.PT.Adapter
             : base(dataGrid)
         {
         }
+
+        // The production filter whose fixed filter and CanOperate the result reads (its page's filter panel).
+        private ZalveZa.PageCommon.Controls.CtlProductionTaskFilter filterControl = null;
     }
 }

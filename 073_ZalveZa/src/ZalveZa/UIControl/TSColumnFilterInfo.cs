@@ -251,7 +251,8 @@ namespace ZalveZa.UIControl
             Non = 0,
             Special = 1,
             List = 2,
-            ResetAll = 3
+            ResetAll = 3,
+            Normal = Non
         }
         //Text 的条件
         public enum enTextMode
