@@ -44,7 +44,7 @@ namespace ZalveZa.PT.OuterOrder
         {
             get
             {
-                return typeof(ItemAttribQueryPageAdapter);
+                return typeof(ZalveZa.Adapter.ItemAttribQueryPage_PermResult);
             }
         }
         #endregion
