@@ -7,5 +7,18 @@ namespace ZalveZa.PT.Presentation
             : base(pageParms, controls)
         {
         }
+
+        // The cutting order the material list page opens it with (PutMeterialHeaderNo), "" when none.
+        private string HeaderNo
+        {
+            get
+            {
+                string value;
+                return PageParms != null && PageParms.TryGetValue("PutMeterialHeaderNo", out value) && value != null ? value : "";
+            }
+        }
+
+        // The stock filter the material list query sets before it queries again (its materials and colours).
+        public string QueryFilter { get; set; } = "";
     }
 }
