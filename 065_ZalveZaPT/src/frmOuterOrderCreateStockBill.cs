@@ -117,7 +117,7 @@ namespace ZalveZa.PT
                 if (mDataView.Count > 0)
                 {
                     txtWarehouseNCodeID.Value4DB = mDataView[0]["NCodeItemID"];
-                    txtWarehouseNCodeID.SelectedText = mDataView[0]["NCodeName"];
+                    txtWarehouseNCodeID.SelectedText = Convert.ToString(mDataView[0]["NCodeName"]);
                     txtWarehouseNCodeID.SelectedCode = mDataView[0]["NCode"];
                     txtWarehouseNCodeID.SelectedID = mDataView[0]["NCodeItemID"];
                 

@@ -8,6 +8,11 @@ namespace ZalveZa.PT
         private static void PrepareForm(frmPTOuterOrderColorConfigProjectName target) { }
     }
 
+    public partial class frmOuterOrderCreateStockBill
+    {
+        private static void PrepareForm(frmOuterOrderCreateStockBill target) { }
+    }
+
     public partial class PTInvoiceMeterialCollect
     {
         private static void InitializePage(PTInvoiceMeterialCollect target) { }

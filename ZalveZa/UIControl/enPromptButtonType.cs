@@ -121,6 +121,9 @@ namespace ZalveZa.UIControl
         PromptForBizObject,
         // Members PT (065) sets on its date step columns.
         DateTimePicker,
-        DateTime
+        DateTime,
+        // Members PT (065) sets on its warehouse and department editors (frmOuterOrderCreateStockBill).
+        NeedPromptAndManageBtnVisable,
+        NeedPromptBtnVisable
     }
 }

@@ -149,7 +149,9 @@ namespace ZalveZa.UIControl
         ItemCode = 40,
         ItemName = 41,
         // Member 067 (SB) sets on its data-rights editors (code and name pairs).
-        TextAndIDPairValue = 42
+        TextAndIDPairValue = 42,
+        // Member PT (065) sets on its warehouse and department editors (frmOuterOrderCreateStockBill).
+        TS_ClientSQLValue = 43
     }
 
     public enum enTSUniformEditorType
