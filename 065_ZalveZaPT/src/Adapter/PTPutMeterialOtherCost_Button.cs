@@ -7,7 +7,6 @@ using ZalveZa.UIBase;
 using ZalveZa.Data;
 using ZalveZa.Helper;
 using ZalveZa.BaseType;
-using ZalveZa.Component;
 using ZalveZa.Presentation;
 using CYSAREX.Data.Contants;
 
@@ -18,7 +17,7 @@ namespace ZalveZa.PT.Adapter
     /// <summary>
     /// Shows save and close only when a header number is passed, and collect only when it is not.
     /// </summary>
-    public class PTPutMeterialOtherCost_Button : AdapterButtonToolStrip
+    public partial class PTPutMeterialOtherCost_Button : AdapterButtonToolStrip
     {
 
         protected override void OnButtonCreated()
