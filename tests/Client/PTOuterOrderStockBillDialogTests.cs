@@ -71,8 +71,19 @@ namespace Tests.Client
                     catch (Exception ex) { failure = ex; }
                     if (dialog.Visible) dialog.Close();
                 };
+                // An error box the dialog raises would keep its modal loop open: closed after a while, as a failure.
+                Timer watchdog = new Timer { Interval = 5000 };
+                watchdog.Tick += delegate
+                {
+                    watchdog.Dispose();
+                    failure = failure ?? new TimeoutException("the dialog did not close");
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                        open.Close();
+                };
                 timer.Start();
+                watchdog.Start();
                 dialog.ShowDialog();
+                watchdog.Dispose();
                 if (failure != null) throw failure;
 
                 Assert.Equal(new[] { "30400:NCode = 'XCC' and NCodeName = '型材仓'" }, queries);
