@@ -152,6 +152,8 @@ namespace ZalveZa.UIControl
         TextAndIDPairValue = 42,
         // A plain text the editor does not leave empty (074's WPBillPutMode).
         SimpleNoEmpty = EmptyUnllowed,
+        // Member PT (065) sets on its warehouse and department editors (frmOuterOrderCreateStockBill).
+        TS_ClientSQLValue = 43
     }
 
     public enum enTSUniformEditorType
