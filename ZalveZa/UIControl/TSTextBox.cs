@@ -151,8 +151,12 @@ namespace ZalveZa.UIControl
         {
             get
             {
+                DateTime date;
                 if (PromptButtonType == enPromptButtonType.None)
-                    return m_TextBox.Text.Length == 0 ? (object)DBNull.Value : m_TextBox.Text;
+                    return m_TextBox.Text.Length == 0 ? (object)DBNull.Value
+                        // A date editor's value is the date its text holds (its callers cast it to DateTime).
+                        : (TSValueType == enTSTextBoxValueType.Date || TSValueType == enTSTextBoxValueType.DateTime) && DateTime.TryParse(m_TextBox.Text, out date) ? (object)date
+                        : m_TextBox.Text;
                 switch (ValueMember)
                 {
                     case enTSTextBoxMemberType.ID: return m_SelectedID;
