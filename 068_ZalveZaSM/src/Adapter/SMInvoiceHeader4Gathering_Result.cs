@@ -413,9 +413,9 @@ namespace ZalveZa.SM.Adapter
 
             // The customer list is rebuilt from every result page, and its emptiness decides
             // whether grid cells stay editable.
-            customerListView.SetDataTable(dvResult.Table);
+            customerListView.CustomerInfo = dvResult.Table;
             customerListView.BuildListView();
-            this.AllowCustomerBrandSearchAttribute = !customerListView.IsEmptyList();
+            this.AllowCustomerBrandSearchAttribute = !customerListView.IsAllBill;
 
             this.resultInited = true;
             

@@ -11,11 +11,11 @@ namespace ZalveZa.SM.Adapter
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
 
-            this.customerListView.CommonListViewData = dvResult.Table;
+            this.customerListView.CustomerInfo = dvResult.Table;
             this.customerListView.BuildListView();
-            // A list view still in its initial mode marks this result as not a partial receipt
-            // result. All rows are then greyed and locked.
-            IsIFParInStockResult = !customerListView.Model_InitMode;
+            // A list view counting all bills marks this result as not a partial receipt result.
+            // All rows are then greyed and locked.
+            IsIFParInStockResult = !customerListView.IsAllBill;
 
             OnGridSetDataSourceForMe(ref dvResult);
 

@@ -163,11 +163,11 @@ namespace ZalveZa.SM.Adapter
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
             
             //设置查询条件
-            mCustomerListView.LoadSourceTable(dvResult.Table);
+            mCustomerListView.CustomerInfo = dvResult.Table;
             mCustomerListView.BuildListView();
 
             //设置是否允许修改
-            this.mCanUpdate = !mCustomerListView.IsViewOnly();
+            this.mCanUpdate = !mCustomerListView.IsAllBill;
 
             // This collects the trimmed, non-blank stock-out numbers of every row, joined by
             // commas, for example "1001,1002". Repeated numbers are kept as they are.

@@ -250,10 +250,10 @@ namespace ZalveZa.SM.Adapter
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
             // Rebuilds the customer list from each new result set, so its entries follow the
             // current query.
-            this.customerListView.InitDataList(dvResult.ToTable());
+            this.customerListView.CustomerInfo = dvResult.ToTable();
             this.customerListView.BuildListView();
-            // Cell locking in CellFormatting follows the inverse of the list view's IsLeaveTab.
-            this.IsLeaveTab = !this.customerListView.IsLeaveTab;
+            // Cell locking in CellFormatting follows the inverse of the list view's IsAllBill.
+            this.IsLeaveTab = !this.customerListView.IsAllBill;
         }
     }
 }

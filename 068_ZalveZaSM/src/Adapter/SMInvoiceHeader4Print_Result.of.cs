@@ -582,10 +582,10 @@ namespace ZalveZa.SM.Adapter
 		{
 			base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
 			//
-			this.customerListView.SetDataSource(dvResult.Table);
+			this.customerListView.CustomerInfo = dvResult.Table;
 			this.customerListView.BuildListView();
 			//
-			this.ListViewPanelHidden = !this.customerListView.IsShowLVPanel;
+			this.ListViewPanelHidden = !this.customerListView.IsAllBill;
 			//
 			this.ProcessResultData(ref dvResult);
 		}

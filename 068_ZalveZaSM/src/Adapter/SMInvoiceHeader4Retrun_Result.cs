@@ -290,12 +290,11 @@ namespace ZalveZa.SM.Adapter
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             // Base binding runs first. The customer list is then rebuilt from the same result
-            // table, and the lock state is derived from whether that list has results, so rows are
-            // locked once any result exists.
+            // table, and rows are locked while that list counts all bills.
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
-            this.cus.ResetTableSource(dvResult.Table);
+            this.cus.CustomerInfo = dvResult.Table;
             this.cus.BuildListView();
-            this.IsCreate = !(this.cus.IsHasResult());
+            this.IsCreate = !(this.cus.IsAllBill);
             // Tells the next CellFormatting pass to invalidate the grid once.
             _IsFinishSetDataSource = true;
             SetlistView(ref dvResult);

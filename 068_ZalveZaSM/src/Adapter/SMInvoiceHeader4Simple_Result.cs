@@ -149,7 +149,7 @@ namespace ZalveZa.SM.Adapter
         protected override void OnGridSetDataSource(System.Data.DataView dvResult, int iToPageIndex, int iPageTotalCount, System.Collections.Generic.List<System.Data.DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
-            customerListView.ajze(dvResult.Table);
+            customerListView.CustomerInfo = dvResult.Table;
             customerListView.BuildListView();
             isDataSourceRefreshed = true;
             LoadProcessValues();

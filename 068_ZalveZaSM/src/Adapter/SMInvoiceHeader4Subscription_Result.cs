@@ -474,12 +474,12 @@ namespace ZalveZa.SM.Adapter
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
 
-            customerListView.BindingDataSource(dvResult.Table);
+            customerListView.CustomerInfo = dvResult.Table;
 
             customerListView.BuildListView();
 
 
-            bool changeable = customerListView.IsContainerDataEmptyOrAll();
+            bool changeable = customerListView.IsAllBill;
             CustomerListViewEnabled = !changeable;
 
 

@@ -859,10 +859,9 @@ namespace ZalveZa.SM.Adapter
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
-            // Recorded before SetCustomerTable, so it reflects whether the customer list had data
-            // before this load.
-            this.hadUpdated = !this.CustomerListView.IsDataLoaded();
-            this.CustomerListView.SetCustomerTable(dvResult.Table);
+            // Rows stay editable unless the list view counts all bills.
+            this.hadUpdated = !this.CustomerListView.IsAllBill;
+            this.CustomerListView.CustomerInfo = dvResult.Table;
             this.CustomerListView.BuildListView();
             this.dict_CellRowChanged.Clear();
             this.dict_Cells.Clear();

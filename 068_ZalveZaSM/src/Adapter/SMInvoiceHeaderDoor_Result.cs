@@ -195,13 +195,13 @@ namespace ZalveZa.SM.Adapter
             {
                 // The panel is rebuilt from the full result table of each query, so its customer
                 // list follows the current result.
-                CustomerListView.DataSource = dvResult.Table;
+                CustomerListView.CustomerInfo = dvResult.Table;
                 //构建客户树形
                 CustomerListView.BuildListView();
 
                 // This must come after BuildListView so the selection state reflects the rebuilt
                 // list.
-                IsCustomerClosed = !CustomerListView.IsGCustomerSelected;
+                IsCustomerClosed = !CustomerListView.IsAllBill;
 
                 SetRequireProcessDataSource(ref dvResult);
             }
