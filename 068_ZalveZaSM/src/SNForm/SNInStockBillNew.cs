@@ -98,7 +98,7 @@ namespace ZalveZa.SM.SNForm
         /// </summary>
         private void FillsnInfo(Int64 InvoiceDetailID, List<string> snplan)
         {
-            DataView dvSNInfo = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(ZalveZa.PageCommon.PageIDEnum.IDUIPage1013300, "InvoiceDetailID=" + InvoiceDetailID);
+            DataView dvSNInfo = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1013300, "InvoiceDetailID=" + InvoiceDetailID);
             // Detached while filling so adding rows does not fire lvSN_ItemChecked and change the
             // plan list.
             lvSN.ItemChecked -= new ItemCheckedEventHandler(lvSN_ItemChecked);

@@ -89,7 +89,7 @@ namespace ZalveZa.SM.SNForm
                 if (strScanCode != "")
                 {
                     DataView dtView = (DataView)ClientExcuteSQL.ExecuteViewQuery(80400,
-                       Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill + " and CustomBrand='" + strScanCode.Replace("'", "''") + "'");
+                       global::ZalveZa.SM.Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill + " and CustomBrand='" + strScanCode.Replace("'", "''") + "'");
                     if (dtView.Count > 0)
                     {
                         System.Data.DataRowView objRow = (System.Data.DataRowView)dtView[0];
@@ -133,11 +133,11 @@ namespace ZalveZa.SM.SNForm
             {
                 if (e.PageParms.ContainsKey("CustomCriterial"))
                 {
-                    e.PageParms["CustomCriterial"] = Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill;
+                    e.PageParms["CustomCriterial"] = global::ZalveZa.SM.Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill;
                 }
                 else
                 {
-                    e.PageParms.Add("CustomCriterial", Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill);
+                    e.PageParms.Add("CustomCriterial", global::ZalveZa.SM.Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill);
                 }
             }
             catch (Exception ex)
@@ -150,7 +150,7 @@ namespace ZalveZa.SM.SNForm
         {
             try
             {
-                e.CriteriaCustomer = Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill;
+                e.CriteriaCustomer = global::ZalveZa.SM.Controls.CustomerListViewModel.QueryFilterString.Filter4InStockBill;
             }
             catch (Exception ex)
             {
