@@ -11,7 +11,7 @@ namespace ZalveZa.SM.Adapter
 	/// <summary>
 	/// SMInvoiceHeader4PriceApprove_Criteria Adapter class
 	/// </summary>
-	public class SMInvoiceHeader4PriceApprove_Criteria : ItemAttribQueryPage_Criteria
+	public partial class SMInvoiceHeader4PriceApprove_Criteria : ItemAttribQueryPage_Criteria
 	{
 		/// <summary>
 		/// 设置F4弹出窗口。本方法由程序自动调用，请在此方法体内编写具体的F4事件捕捉代码。

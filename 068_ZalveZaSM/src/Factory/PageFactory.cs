@@ -260,13 +260,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30036:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4PriceApprove_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30037:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceDetail4OutStock_b((StringDict)((GetPageEventArgs)e).PageParams);
