@@ -1614,13 +1614,13 @@ namespace ZalveZa.SM
             customerCols = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             customerCols.ColumnName = "客户区域";
             customerCols.Width = 75;
-            customerCols.SetTextAlign(System.Windows.Forms.HorizontalAlignment.Left);
+            customerCols.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
             result.Add(customerCols);
 
             customerCols = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             customerCols.ColumnName = "客户";
             customerCols.Width = 100;
-            customerCols.SetTextAlign(System.Windows.Forms.HorizontalAlignment.Left);
+            customerCols.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
             result.Add(customerCols);
 
             return result;

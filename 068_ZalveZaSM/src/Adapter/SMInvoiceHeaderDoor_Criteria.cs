@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using ZalveZa.Adapter;
 using ZalveZa.Controls;
-using ZalveZa.Extend;
 using ZalveZa.Helper;
 
 using ZalveZa.PageCommon.Adapter;
@@ -15,7 +14,7 @@ namespace ZalveZa.SM.Adapter
     /// Criteria page for door sales invoices; points both customer lookup editors at the customer
     /// category shown as a tree.
     /// </summary>
-    public class SMInvoiceHeaderDoor_Criteria : ItemAttribQueryPage_Criteria
+    public partial class SMInvoiceHeaderDoor_Criteria : ItemAttribQueryPage_Criteria
     {
         private TSEditor editorCustomerNCodeID;
         private TSEditor editorCustomerNCode;

@@ -20,7 +20,7 @@ namespace ZalveZa.SM.Presentation
     /// <summary>
     /// 订单界面
     /// </summary>
-    public class SMInvoiceHeaderDoor_Query : PresentationQueryPerm
+    public partial class SMInvoiceHeaderDoor_Query : PresentationQueryPerm
     {
         public SMInvoiceHeaderDoor_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
@@ -495,7 +495,7 @@ namespace ZalveZa.SM.Presentation
                         decimal _refundAmount;
                         long _customerNCodeID;
 
-                        List<DataRow> _lstReceiveRow = this.adapterResult.ReadReceiveRows(out _shouldReceiveAmount, out _refundAmount, out _customerNCodeID);
+                        List<DataRow> _lstReceiveRow = this.adapterResult.GetSelectedDataRows(out _shouldReceiveAmount, out _refundAmount, out _customerNCodeID);
 
                         // An empty receivable selection is raised as an exception rather than a
                         // message box.
@@ -535,7 +535,7 @@ namespace ZalveZa.SM.Presentation
                         decimal _shouldReceiveAmount = 0;
                         decimal _refundAmount = 0;
 
-                        List<DataRow> _lstReceiveRow = this.adapterResult.ReadReceiveRows(out _shouldReceiveAmount, out _refundAmount, out _customerNCodeID);
+                        List<DataRow> _lstReceiveRow = this.adapterResult.GetSelectedDataRows(out _shouldReceiveAmount, out _refundAmount, out _customerNCodeID);
 
                         if (_lstReceiveRow == null || _lstReceiveRow.Count == 0)
                         {
