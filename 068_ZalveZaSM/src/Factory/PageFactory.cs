@@ -373,13 +373,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30055:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceMeterialList4Replenish_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30056:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.IMSafeStockQtyGen_q((StringDict)((GetPageEventArgs)e).PageParams);

@@ -11,14 +11,14 @@ using ZalveZa.IUI;
 namespace Tests.Client
 {
     /// <summary>
-    /// SM 068's price approval (page 30036) opened by its URL as the menus open it, through SM's PageFactory as the
-    /// module loader joins it. The server is a fake behind WSSynCaller's Transport seam answering with no rows (the business object id is the test's own: the fake serves every id alike).
+    /// SM 068's query pages opened by their URLs as the menus open them, through SM's PageFactory as the module loader
+    /// joins it: price approval (30036) and the replenishment material list (30055). The server is a fake behind WSSynCaller's Transport seam answering with no rows (the business object id is the test's own: the fake serves every id alike).
     /// </summary>
-    public class SMPriceApprovePageTests : System.IDisposable
+    public class SMQueryPageUrlTests : System.IDisposable
     {
         private readonly List<int> wsTypes = new List<int>();
 
-        public SMPriceApprovePageTests()
+        public SMQueryPageUrlTests()
         {
             RequestBizObjData.ClearCache();
             WSSynCaller.Transport = Serve;
@@ -42,15 +42,17 @@ namespace Tests.Client
             return WSSynCaller.PackDataSet(answer);
         }
 
-        [Fact]
-        public void PageUrl30036BuildsThePriceApprovalQuery()
+        [Theory]
+        [InlineData("30036?_BizObjID=3100", typeof(ZalveZa.SM.SMInvoiceHeader4PriceApprove_q))]
+        [InlineData("30055?_BizObjID=3105", typeof(ZalveZa.SM.SMInvoiceMeterialList4Replenish_q))]
+        public void PageUrlBuildsItsQueryPage(string url, System.Type pageType)
         {
             ZalveZa.MainForm.ModuleLoader.Load();
 
-            IPageApp page = RequestPage.GetPageByURL("30036?_BizObjID=3100");
+            IPageApp page = RequestPage.GetPageByURL(url);
             using ((Control)page)
             {
-                Assert.IsType<ZalveZa.SM.SMInvoiceHeader4PriceApprove_q>(page);
+                Assert.IsType(pageType, page);
                 Assert.NotEmpty(wsTypes);
             }
         }
