@@ -461,14 +461,14 @@ namespace ZalveZa.SM
             Controls.CustomerListViewModel.ListViewColumns detailsTitle = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             detailsTitle.ColumnName = "客户区域";
             detailsTitle.Width = 75;
-            detailsTitle.SetTextAlign(System.Windows.Forms.HorizontalAlignment.Left);
+            detailsTitle.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
             detailListTitle.Add(detailsTitle);
 
             //客户
             detailsTitle = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             detailsTitle.ColumnName = "客户";
             detailsTitle.Width = 100;
-            detailsTitle.SetTextAlign(System.Windows.Forms.HorizontalAlignment.Left);
+            detailsTitle.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
             detailListTitle.Add(detailsTitle);
 
             return detailListTitle;

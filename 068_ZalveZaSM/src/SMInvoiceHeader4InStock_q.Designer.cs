@@ -663,12 +663,12 @@ namespace ZalveZa.SM
             ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns pLvColumn_1 = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             pLvColumn_1.ColumnName = "客户区域";
             pLvColumn_1.Width = 75;
-            pLvColumn_1.amvs(HorizontalAlignment.Left);
+            pLvColumn_1.Alignment = HorizontalAlignment.Left;
             pDispLbl.Add(pLvColumn_1);
             pLvColumn_1 = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             pLvColumn_1.ColumnName = "客户";
             pLvColumn_1.Width = 100;
-            pLvColumn_1.amvs(HorizontalAlignment.Left);
+            pLvColumn_1.Alignment = HorizontalAlignment.Left;
             pDispLbl.Add(pLvColumn_1);
             return pDispLbl;
         }

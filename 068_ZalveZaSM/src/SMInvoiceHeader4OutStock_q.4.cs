@@ -117,13 +117,13 @@ namespace ZalveZa.SM
                 new SM.Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             hc.ColumnName = "客户区域";
             hc.Width = 75;
-            hc.SetTextAlign(HorizontalAlignment.Left);
+            hc.Alignment = HorizontalAlignment.Left;
             vh_customer.Add(hc);
 
             hc = new SM.Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             hc.ColumnName = "客户";
             hc.Width = 100;
-            hc.SetTextAlign(HorizontalAlignment.Left);
+            hc.Alignment = HorizontalAlignment.Left;
             vh_customer.Add(hc);
             return vh_customer;
         }

@@ -197,14 +197,14 @@ namespace ZalveZa.SM
             Controls.CustomerListViewModel.ListViewColumns lvcRegion = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             lvcRegion.ColumnName = "客户区域";
             lvcRegion.Width = 75;
-            lvcRegion.ColumnTextAlign = HorizontalAlignment.Left;
+            lvcRegion.Alignment = HorizontalAlignment.Left;
             lstColumns.Add(lvcRegion);
 
             //客户
             Controls.CustomerListViewModel.ListViewColumns lvcCustomer = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             lvcCustomer.ColumnName = "客户";
             lvcCustomer.Width = 100;
-            lvcCustomer.ColumnTextAlign = HorizontalAlignment.Left;
+            lvcCustomer.Alignment = HorizontalAlignment.Left;
             lstColumns.Add(lvcCustomer);
             return lstColumns;
 

@@ -712,12 +712,12 @@ namespace ZalveZa.SM.Adapter
             Controls.CustomerListViewModel.ListViewColumns depArtCol = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             depArtCol.ColumnName = "客户区域";
             depArtCol.Width = 75;
-            depArtCol.SetTSTextAlign(HorizontalAlignment.Left);
+            depArtCol.Alignment = HorizontalAlignment.Left;
             lstCustomerListViewColumns.Add(depArtCol);
             depArtCol = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             depArtCol.ColumnName = "客户";
             depArtCol.Width = 100;
-            depArtCol.SetTSTextAlign(HorizontalAlignment.Left);
+            depArtCol.Alignment = HorizontalAlignment.Left;
             lstCustomerListViewColumns.Add(depArtCol);
 
             return lstCustomerListViewColumns;

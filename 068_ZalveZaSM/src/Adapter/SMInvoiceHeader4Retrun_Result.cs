@@ -396,12 +396,12 @@ namespace ZalveZa.SM.Adapter
             Controls.CustomerListViewModel.ListViewColumns create = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             create.ColumnName = "客户区域";
             create.Width = 75;
-            create.TextAlignment = HorizontalAlignment.Left;
+            create.Alignment = HorizontalAlignment.Left;
             lstAdd.Add(create);
             create = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             create.ColumnName = "客户";
             create.Width = 100;
-            create.TextAlignment = HorizontalAlignment.Left;
+            create.Alignment = HorizontalAlignment.Left;
             lstAdd.Add(create);
 
             return lstAdd;
