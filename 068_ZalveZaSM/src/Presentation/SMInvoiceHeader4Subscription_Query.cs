@@ -163,9 +163,9 @@ namespace ZalveZa.SM.Presentation
             {
                 case "btnShowReceive":
                 {
-                    // GetReceiveRows also returns the totals due, the refund and the customer.
+                    // GetSelectOrderAboutCustomerInfo also returns the totals due, the refund and the customer.
                     // These feed the receipt page.
-                    List<DataRow> receiveRows = this.adapterResult.GetReceiveRows(out shouldReceiveAmount, out refundAmount, out customerNCodeID);
+                    List<DataRow> receiveRows = this.adapterResult.GetSelectOrderAboutCustomerInfo(out shouldReceiveAmount, out refundAmount, out customerNCodeID);
                     if ((receiveRows == null) || (receiveRows.Count == 0))
                     {
                         // With nothing selected, the receipt list opens unfiltered instead of
@@ -276,7 +276,7 @@ namespace ZalveZa.SM.Presentation
                 }
                 case "btnReveiceAmount":
                 {
-                    List<DataRow> receiveRows = this.adapterResult.GetReceiveRows(out shouldReceiveAmount, out refundAmount, out customerNCodeID);
+                    List<DataRow> receiveRows = this.adapterResult.GetSelectOrderAboutCustomerInfo(out shouldReceiveAmount, out refundAmount, out customerNCodeID);
                     if ((receiveRows == null) || (receiveRows.Count == 0))
                     {
                         throw new Exception("请选择单据!");
