@@ -178,10 +178,10 @@ namespace ZalveZa.BD
                 case 31043:
                     SetPageResult(e, new ZalveZa.BD.WPFactorySeries.BatchEditSNFormula4FactorySeries_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31044:
                     SetPageResult(e, new ZalveZa.BD.BDFormulaIO());
                     return;
+#if BD_PAGES_PENDING
                 case 31045:
                     SetPageResult(e, new ZalveZa.BD.SOLRELIAWeixinBuy.frmWeixin());
                     return;

@@ -27,6 +27,8 @@ namespace ZalveZa.AppConfig
             , OEM
             // The edition SB's rights configuration (067) compares with.
             , DW
+            // The editions BD's formula library (058) compares with.
+            , DuoDuan, RALSATIADuoDuan
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

@@ -12,7 +12,6 @@ namespace CYSAREX.Robot { }
 namespace CYSAREX.SL.Adapter { }
 namespace CYSAREX.SL.BaseType { }
 namespace NetReusables { }
-namespace System.Data.SQLite { }
 namespace System.Web.Script.Serialization { }
 namespace ZENROVIO.BD { }
 namespace ZENROVIO.Base.BD { }
