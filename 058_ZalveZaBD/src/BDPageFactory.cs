@@ -45,10 +45,10 @@ namespace ZalveZa.BD
                 case 1054:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplateConfig(GetPageParams(e)));
                     return;
+#endif
                 case 1063:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplate_q(GetPageParams(e)));
                     return;
-#endif
                 case 1067:
                     SetPageResult(e, new ZalveZa.BD.BDAccessory_q(GetPageParams(e)));
                     return;

@@ -104,7 +104,7 @@ namespace ZalveZa.BD.Presentation
                     }
                     // One batched lookup for all templates on this page instead of one query per
                     // row.
-                    DataTable reportTemplates = ReportTemplateDA.Select(reportTemplateIDs);
+                    DataTable reportTemplates = global::BD.PrinterManager.Select(reportTemplateIDs);
 
                     DataView dv = new DataView(resultData.Table);
 

@@ -128,7 +128,7 @@ namespace ZalveZa.BD.Presentation
                         arrTemlateIDs.Add(ReportTemplateID);
                     }
 
-                    DataTable dt = TF.AnaServerIF.ReportTemplatePrinter.Select(arrTemlateIDs);
+                    DataTable dt = global::BD.PrinterManager.Select(arrTemlateIDs);
                     DataView dv_ptName = new DataView(dv.Table);
                     foreach (DataRow dr in dt.Rows)
                     {

@@ -83,7 +83,7 @@ namespace ZalveZa.BD.Presentation
                         mReportTemplateIds.Add( reportTemplateId );
                     }
 
-                    DataTable dataTable = BizObject.ReportTemplate.Select( mReportTemplateIds );
+                    DataTable dataTable = global::BD.PrinterManager.Select( mReportTemplateIds );
                     System.Data.DataView dvCache = new DataView( dvResult.Table );
                     foreach ( DataRow drRt in dataTable.Rows )
                     {
