@@ -101,7 +101,7 @@ namespace ZalveZa.BD.Adapter
             try
             {
                 DataTable dt;
-                if (PrintDocumentObject.GetReportPrinter(reportTemplateID, out dt) && dt != null && dt.Rows.Count > 0)
+                if (global::BD.PrinterManager.GetPrinter(reportTemplateID, out dt) && dt != null && dt.Rows.Count > 0)
                 {
                     DataRow tempDataRow = (DataRow)dt.Rows[0];
                     string printerName = tempDataRow["PrinterName"].ToString();
@@ -872,13 +872,13 @@ namespace ZalveZa.BD.Adapter
         protected override void ResetEditorVisibleByGroup()
         {
         }
-        protected override void PageResumeLayout(bool performLayout)
+        protected internal override void PageResumeLayout(bool performLayout)
         {
             this.m_panelInfo.ResumeLayout(performLayout);
             this.m_gbPrinter.ResumeLayout(performLayout);
         }
 
-        protected override void PageSuspendLayout()
+        protected internal override void PageSuspendLayout()
         {
             this.m_panelInfo.SuspendLayout();
             this.m_gbPrinter.SuspendLayout();
