@@ -124,11 +124,9 @@ namespace ZalveZa.BD
                     // this number.
                     SetPageResult(e, new ZalveZa.BD.BDBillCodingRuleSetting_q());
                     return;
-#if BD_PAGES_PENDING
                 case 31027:
                     SetPageResult(e, new ZalveZa.BD.BDSteelImage_q(GetPageParams(e)));
                     return;
-#endif
                 case 31028:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.BDPTRoute_q(GetPageParams(e)));
                     return;

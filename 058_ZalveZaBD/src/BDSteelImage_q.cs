@@ -102,7 +102,7 @@ namespace ZalveZa.BD
                 int myY = i * 50;
                 int myX = i * 50;
                 int myFactY = myFont.Height;
-                ZalveZa.PageCommon.TSPoint myPoint = new ZalveZa.PageCommon.TSPoint(myX, myY, 20, 10, "15");
+                ZalveZa.PageCommon.TSPoint myPoint = new ZalveZa.PageCommon.TSPoint(myX, myY) { Width = 20, Height = 10, Code = "15" };
                 myPoints.Add(myPoint);
             }
             this.m_ctlSketchSelected.Points.Clear();
