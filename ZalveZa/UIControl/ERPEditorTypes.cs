@@ -33,5 +33,7 @@ namespace ZalveZa.UIControl
         Hidden,
         EditBoxEx_txtCode,
         EditBoxEx,
+        // The member BD's report template criteria (058) compare with.
+        Combine,
     }
 }

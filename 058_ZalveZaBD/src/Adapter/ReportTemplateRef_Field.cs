@@ -351,7 +351,7 @@ namespace ZalveZa.BD.Adapter
             try
             {
                 string str;
-                if (ReportPrinterSettings.TryGetPrinterName(index, out str))
+                if (global::BD.PrinterManager.GetPrinter(index, out str))
                 {
                     dataRow["PrinterName"] = str;
                 }
@@ -862,7 +862,7 @@ namespace ZalveZa.BD.Adapter
                     }
                 }
 
-                WinFunction.SetCellProperties(cell, "FieldValue", r, null, ref c);
+                WinFunction.SetCellProperties(cell, "FieldValue", r, null, out c);
                 if (c != null)
                 {
                     if (!GridView.CellInfoExt.ContainsKey(cell))
