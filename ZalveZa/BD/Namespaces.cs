@@ -12,6 +12,7 @@ namespace CYSAREX.Robot { }
 namespace CYSAREX.SL.Adapter { }
 namespace CYSAREX.SL.BaseType { }
 namespace NetReusables { }
+namespace System.Data.SQLite { }
 namespace System.Web.Script.Serialization { }
 namespace ZENROVIO.BD { }
 namespace ZENROVIO.Base.BD { }
