@@ -45,10 +45,10 @@ namespace ZalveZa.BD
                 case 1054:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplateConfig(GetPageParams(e)));
                     return;
+#endif
                 case 1063:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplate_q(GetPageParams(e)));
                     return;
-#endif
                 case 1067:
                     SetPageResult(e, new ZalveZa.BD.BDAccessory_q(GetPageParams(e)));
                     return;
@@ -124,11 +124,9 @@ namespace ZalveZa.BD
                     // this number.
                     SetPageResult(e, new ZalveZa.BD.BDBillCodingRuleSetting_q());
                     return;
-#if BD_PAGES_PENDING
                 case 31027:
                     SetPageResult(e, new ZalveZa.BD.BDSteelImage_q(GetPageParams(e)));
                     return;
-#endif
                 case 31028:
                     SetPageResult(e, new ZalveZa.BD.PTRoute.BDPTRoute_q(GetPageParams(e)));
                     return;
@@ -178,10 +176,10 @@ namespace ZalveZa.BD
                 case 31043:
                     SetPageResult(e, new ZalveZa.BD.WPFactorySeries.BatchEditSNFormula4FactorySeries_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31044:
                     SetPageResult(e, new ZalveZa.BD.BDFormulaIO());
                     return;
+#if BD_PAGES_PENDING
                 case 31045:
                     SetPageResult(e, new ZalveZa.BD.SOLRELIAWeixinBuy.frmWeixin());
                     return;
