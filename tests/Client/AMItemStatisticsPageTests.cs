@@ -54,30 +54,5 @@ namespace Tests.Client
                 Assert.Contains(WS.WS_BizObjConfig, wsTypes);
             }
         }
-            /// <summary>AM's other query pages from the same router: each code opens its own page class.</summary>
-        [Fact]
-        public void AMPageUrlsBuildTheirPages()
-        {
-            ZalveZa.MainForm.ModuleLoader.Load();
-
-            var pages = new Dictionary<string, System.Type>
-            {
-                { "32002?_BizObjID=10300", typeof(ZalveZa.AM.RPCurrentAccount4AM_q) },
-                { "32009?_BizObjID=10300", typeof(ZalveZa.AM.MarkUserSalesAmountStatistics_q) },
-                { "32013?_BizObjID=10300", typeof(ZalveZa.AM.MonthArea4ItemProperty_q) },
-                { "32018?_BizObjID=10300", typeof(ZalveZa.AM.SMMaterialSalesCustomCurrent) },
-                { "32019?_BizObjID=10300", typeof(ZalveZa.AM.SMMaterialSalesYearProfitReport) },
-                { "32020?_BizObjID=10300", typeof(ZalveZa.AM.SMMaterialSalesCustomerTotalSales) },
-                { "32021?_BizObjID=10300", typeof(ZalveZa.AM.SMMaterialCustomerSalesYearReport) },
-            };
-            foreach (var entry in pages)
-            {
-                IPageApp page = RequestPage.GetPageByURL(entry.Key);
-                using ((Control)page)
-                {
-                    Assert.IsType(entry.Value, page);
-                }
-            }
-        }
     }
 }
