@@ -20,6 +20,14 @@ namespace ZalveZa.PageCommon.Controls
         GatheringList = 5,
         AllBill = 6,
         PlanInStock = 7,
-        InStock = 8
+        InStock = 8,
+        // The scenes SM's material-sale pages open the filter with (stock-out, sale, prefactory bills,
+        // reconciliation, invoice in-stock): the filter has no scene-specific row or criterion for them,
+        // only its common ones.
+        MaterialOut = 9,
+        MaterialSell = 10,
+        PrefactoryInvoice = 11,
+        Reconciliation = 12,
+        InvoiceMaterialInStock = 13
     }
 }
