@@ -115,11 +115,9 @@ namespace ZalveZa.IM.Factory
                 case 38023:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckHeaderAdd_b(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38025:
                     e.PageResult = new ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q(e.PageParams);
                     break;
-#endif
                 case 38028:
                     e.PageResult = new ZalveZa.IM.OuterOrder.IMOuterOrderInStock_q(e.PageParams);
                     break;

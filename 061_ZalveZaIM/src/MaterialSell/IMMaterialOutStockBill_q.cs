@@ -24,7 +24,7 @@ namespace ZalveZa.IM.MaterialSell
 	/// Query screen for material issues; the result is built straight from grdMain and a
 	/// MaterialSellFilter rather than by the base.
 	/// </summary>
-	public class IMMaterialOutStockBill_q : UIQueryFast
+	public partial class IMMaterialOutStockBill_q : UIQueryFast
 	{
         private MaterialSellFilter filter;
         private System.ComponentModel.IContainer components = null;
