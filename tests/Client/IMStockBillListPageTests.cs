@@ -1,7 +1,7 @@
 // IM's stock bill list (page 38004) as the period close opens it for a period's bills without amounts
 // (FDFiscalYear_Result's BtnNoAmount), through 061's ClassCommandFactory as the module loader joins it: the list
 // asks only for the bills having a line without an amount and shows them. The server is a fake behind
-// WSSynCaller's Transport seam.
+// WSSynCaller's Transport seam. The same fake serves the material stock-out bill list (page 38025).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -168,6 +168,54 @@ namespace Tests.Client
                 Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == 2);
                 main.Close();
             }
+        }
+        // IM's material stock-out bills (page 38025) by its URL: the page's stock-out filter, beside its grid,
+        // limits the list to unconfirmed stock-out bills and, once its confirmed box is ticked, to confirmed ones.
+        [Fact]
+        public void PageUrl38025ListsTheStockOutBillsTheFilterChooses()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            {
+                main.Show();
+                IPageApp page;
+                using (Timer user = new Timer { Interval = 200 })
+                {
+                    user.Tick += (sender, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                        if (dialog == null || dialog.AcceptButton == null) return;
+                        dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                    };
+                    user.Start();
+                    page = RequestPage.GetPageByURLParams(new string[] { "38025", "_BizObjID", "11122" });
+                    Assert.IsType<ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q>(page);
+                    RequestPage.ShowMainPage(page, false);
+                }
+                // the user opens the filter with the splitter's button beside the grid
+                var splitter = ((Control)page).Controls.Find("grdMain", true)[0].Parent.Controls.OfType<ZalveZa.PageCommon.Controls.TSSplitterExt>().Single();
+                var button = (System.Drawing.Rectangle)typeof(ZalveZa.PageCommon.Controls.TSSplitterExt)
+                    .GetField("rectButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(splitter);
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(splitter, new object[] { new MouseEventArgs(MouseButtons.Left, 1, button.X + 1, button.Y + 1, 0) });
+                Control filter = ((Control)page).Controls.Find("cbApproveStatus", true)[0].Parent;
+
+                ((Button)filter.Controls.Find("btnSelect", true)[0]).PerformClick();
+                Assert.Contains("BDBillClassID=122 and ApproveStatus=0", LastListCriteria());
+                ((ZalveZa.UIControl.TSCheckBox)filter.Controls.Find("cbApproveStatus", true)[0]).Checked = true;
+                ((Button)filter.Controls.Find("btnSelect", true)[0]).PerformClick();
+                Assert.Contains("BDBillClassID=122 and ApproveStatus=2", LastListCriteria());
+                Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == 2);
+                main.Close();
+            }
+        }
+
+        private string LastListCriteria()
+        {
+            DataTable parms = requests.FindLast(r => r.Key == WS.WS_GetPage).Value.Tables["Parms"];
+            return string.Join(" | ", parms.Columns.Cast<DataColumn>().Where(c => c.ColumnName.EndsWith("Criteria"))
+                .Select(c => Convert.ToString(parms.Rows[0][c])));
         }
     }
 }
