@@ -50,3 +50,8 @@ namespace ZalveZa.UIBase_Perm.Reports { }
 namespace CYSAREX.Data.Adapter { }
 namespace CYSAREX.Data.Provider { }
 namespace ZalveZa.UIBase.Basic { }
+// Imported by IM's material in-stock bill result (IMMaterialInStockBill_Result) without using any of their types.
+namespace CYSAREX.API.Entity.AppShop { }
+namespace CYSAREX.API.PE { }
+namespace CYSAREX.DWPUB.Contants.Im { }
+namespace ZalveZa.UIBase.BaseForm { }

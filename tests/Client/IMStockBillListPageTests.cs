@@ -1,7 +1,7 @@
 // IM's stock bill list (page 38004) as the period close opens it for a period's bills without amounts
 // (FDFiscalYear_Result's BtnNoAmount), through 061's ClassCommandFactory as the module loader joins it: the list
 // asks only for the bills having a line without an amount and shows them. The server is a fake behind
-// WSSynCaller's Transport seam. The same fake serves the material stock-out bill list (page 38025).
+// WSSynCaller's Transport seam. The same fake serves the material stock-out and in-stock bill lists (pages 38025, 38030).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -169,10 +169,13 @@ namespace Tests.Client
                 main.Close();
             }
         }
-        // IM's material stock-out bills (page 38025) by its URL: the page's stock-out filter, beside its grid,
-        // limits the list to unconfirmed stock-out bills and, once its confirmed box is ticked, to confirmed ones.
-        [Fact]
-        public void PageUrl38025ListsTheStockOutBillsTheFilterChooses()
+        // IM's material stock-out (38025) and in-stock (38030) bills by their URLs: the page's material-sale filter,
+        // beside its grid, limits the list to its bill class's unconfirmed bills and, once its confirmed box is
+        // ticked, to the confirmed ones.
+        [Theory]
+        [InlineData("38025", typeof(ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q), "BDBillClassID=122")]
+        [InlineData("38030", typeof(ZalveZa.IM.IMMaterialInStockBill_q), "BDBillClassID=101")]
+        public void MaterialBillListsShowTheBillsTheFilterChooses(string url, Type pageType, string billClass)
         {
             ZalveZa.MainForm.ModuleLoader.Load();
 
@@ -189,8 +192,8 @@ namespace Tests.Client
                         dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
                     };
                     user.Start();
-                    page = RequestPage.GetPageByURLParams(new string[] { "38025", "_BizObjID", "11122" });
-                    Assert.IsType<ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q>(page);
+                    page = RequestPage.GetPageByURLParams(new string[] { url, "_BizObjID", "11122" });
+                    Assert.IsType(pageType, page);
                     RequestPage.ShowMainPage(page, false);
                 }
                 // the user opens the filter with the splitter's button beside the grid
@@ -202,10 +205,10 @@ namespace Tests.Client
                 Control filter = ((Control)page).Controls.Find("cbApproveStatus", true)[0].Parent;
 
                 ((Button)filter.Controls.Find("btnSelect", true)[0]).PerformClick();
-                Assert.Contains("BDBillClassID=122 and ApproveStatus=0", LastListCriteria());
+                Assert.Contains(billClass + " and ApproveStatus=0", LastListCriteria());
                 ((ZalveZa.UIControl.TSCheckBox)filter.Controls.Find("cbApproveStatus", true)[0]).Checked = true;
                 ((Button)filter.Controls.Find("btnSelect", true)[0]).PerformClick();
-                Assert.Contains("BDBillClassID=122 and ApproveStatus=2", LastListCriteria());
+                Assert.Contains(billClass + " and ApproveStatus=2", LastListCriteria());
                 Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == 2);
                 main.Close();
             }

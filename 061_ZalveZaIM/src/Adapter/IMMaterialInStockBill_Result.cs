@@ -38,7 +38,7 @@ namespace ZalveZa.IM.Adapter
             try
             {
                 fixedFilter = args.CirterialFilterString;
-                ((IMMaterialInStockBill_Query)((AdapterResultGrid)this).Presentation).PerformQuery();
+                ((IMMaterialInStockBill_Query)this.Presentation).PerformQuery();
             }
             catch (Exception ex)
             {

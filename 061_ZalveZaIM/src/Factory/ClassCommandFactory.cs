@@ -125,10 +125,10 @@ namespace ZalveZa.IM.Factory
                 case 38029:
                     e.PageResult = new ZalveZa.IM.IMStockBillManagerNew_q(e.PageParams);
                     break;
+#endif
                 case 38030:
                     e.PageResult = new ZalveZa.IM.IMMaterialInStockBill_q(e.PageParams);
                     break;
-#endif
                 case 38031:
                     e.PageResult = new ZalveZa.IM.StockBillHeaderFast_q(e.PageParams);
                     break;
