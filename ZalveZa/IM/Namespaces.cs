@@ -55,3 +55,8 @@ namespace CYSAREX.API.Entity.AppShop { }
 namespace CYSAREX.API.PE { }
 namespace CYSAREX.DWPUB.Contants.Im { }
 namespace ZalveZa.UIBase.BaseForm { }
+// Imported by IM's new stock manager presentation and result (IMStockBillManagerNew_Query/_Result) without using any of their types.
+namespace ZalveZa.Session { }
+namespace ZalveZa.UIBase.DataGridViewWrapper { }
+namespace ZalveZa.UIControl.PopupGrid { }
+namespace CYSAREX.DWPUB.Contants.MTEMP { }

@@ -121,11 +121,9 @@ namespace ZalveZa.IM.Factory
                 case 38028:
                     e.PageResult = new ZalveZa.IM.OuterOrder.IMOuterOrderInStock_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38029:
                     e.PageResult = new ZalveZa.IM.IMStockBillManagerNew_q(e.PageParams);
                     break;
-#endif
                 case 38030:
                     e.PageResult = new ZalveZa.IM.IMMaterialInStockBill_q(e.PageParams);
                     break;

@@ -1208,7 +1208,7 @@ namespace ZalveZa.IM.Presentation
             row["FieldCaption"] = "物料编码";
             columnsMap.Rows.Add(row);
 
-            ExecuteProgress.ExecuteNewLog(20046, 1016003, dt, "", "", strModule, strIdentify, strKeyField, columnsMap, strMapKeyField, ref st, ref v);
+            ExecuteProgress.ExecuteNewLog(20046, 1016003, dt, "", "", strModule, strIdentify, strKeyField, columnsMap, strMapKeyField, out st, out v);
         }
 
         #region 自定义方法
