@@ -19,6 +19,7 @@ namespace Tests.Client
     public class IMStockBillListPageTests : IDisposable
     {
         private readonly List<KeyValuePair<int, DataSet>> requests = new List<KeyValuePair<int, DataSet>>();
+        private string[] resultColumns = new string[0];
 
         public IMStockBillListPageTests()
         {
@@ -77,6 +78,11 @@ namespace Tests.Client
                     { "TSCodeColumnName", "" }, { "TSGetFocusMember", 0 }, { "TSIDColumnName", "" }, { "TSListColumns", "" },
                     { "TSLostFocusMember", 0 }, { "TSTextColumnName", "" }, { "TSValueMember", 0 }, { "ReadOnly", 1 },
                 });
+                foreach (string column in resultColumns)
+                {
+                    DataRow more = result.Rows.Add(result.Rows[0].ItemArray);
+                    more["FieldName"] = more["MappingName"] = column;
+                }
             }
             else if (configTable == "_BizQueryHeaderButton")
             {
@@ -182,26 +188,7 @@ namespace Tests.Client
             using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
             {
                 main.Show();
-                IPageApp page;
-                using (Timer user = new Timer { Interval = 200 })
-                {
-                    user.Tick += (sender, e) =>
-                    {
-                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
-                        if (dialog == null || dialog.AcceptButton == null) return;
-                        dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
-                    };
-                    user.Start();
-                    page = RequestPage.GetPageByURLParams(new string[] { url, "_BizObjID", "11122" });
-                    Assert.IsType(pageType, page);
-                    RequestPage.ShowMainPage(page, false);
-                }
-                // the user opens the filter with the splitter's button beside the grid
-                var splitter = ((Control)page).Controls.Find("grdMain", true)[0].Parent.Controls.OfType<ZalveZa.PageCommon.Controls.TSSplitterExt>().Single();
-                var button = (System.Drawing.Rectangle)typeof(ZalveZa.PageCommon.Controls.TSSplitterExt)
-                    .GetField("rectButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(splitter);
-                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(splitter, new object[] { new MouseEventArgs(MouseButtons.Left, 1, button.X + 1, button.Y + 1, 0) });
+                IPageApp page = OpenListWithFilter(url, pageType);
                 Control filter = ((Control)page).Controls.Find("cbApproveStatus", true)[0].Parent;
 
                 ((Button)filter.Controls.Find("btnSelect", true)[0]).PerformClick();
@@ -210,6 +197,59 @@ namespace Tests.Client
                 ((Button)filter.Controls.Find("btnSelect", true)[0]).PerformClick();
                 Assert.Contains(billClass + " and ApproveStatus=2", LastListCriteria());
                 Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == 2);
+                main.Close();
+            }
+        }
+
+        // the user opens the page by its URL (confirming a criteria dialog as it stands), then its filter with the
+        // splitter's button beside the grid
+        private static IPageApp OpenListWithFilter(string url, Type pageType)
+        {
+            IPageApp page;
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog == null || dialog.AcceptButton == null) return;
+                    dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                };
+                user.Start();
+                page = RequestPage.GetPageByURLParams(new string[] { url, "_BizObjID", "11122" });
+                Assert.IsType(pageType, page);
+                RequestPage.ShowMainPage(page, false);
+            }
+            var splitter = ((Control)page).Controls.Find("grdMain", true)[0].Parent.Controls.OfType<ZalveZa.PageCommon.Controls.TSSplitterExt>().Single();
+            var button = (System.Drawing.Rectangle)typeof(ZalveZa.PageCommon.Controls.TSSplitterExt)
+                .GetField("rectButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(splitter);
+            typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(splitter, new object[] { new MouseEventArgs(MouseButtons.Left, 1, button.X + 1, button.Y + 1, 0) });
+            return page;
+        }
+
+        // IM's new stock manager (page 38029) by its URL: its stock filter's query lists the named items with stock,
+        // its query-all drops the name.
+        [Fact]
+        public void PageUrl38029ListsTheStockTheFilterChooses()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            {
+                main.Show();
+                // the stock columns the stock manager's result lays out
+                resultColumns = ("PureQtyBal SndPureQtyBal SaftyStorage SndSaftyStorage LowStorage SndLowStorage HightStorage SndHightStorage " +
+                    "ItemAttrib1 ItemAttrib2 ItemAttrib3 ItemAttrib4 ItemAttrib5 ItemAttrib6 WallThickness ItemModel SndUOMRate ItemSndUOMRate " +
+                    "UOM SndUOM OuterOrderIntransitQty SndOuterOrderIntransitQty PurchaseIntransitQty SndPurchaseIntransitQty").Split(' ');
+                IPageApp page = OpenListWithFilter("38029", typeof(ZalveZa.IM.IMStockBillManagerNew_q));
+                Control filter = ((Control)page).Controls.Find("StockBillManagerNewFilter", true)[0];
+
+                ((ZalveZa.UIBase_Perm.Controls.ITSEditorNew)filter.Controls.Find("txtNCodeName", true)[0]).Value4DB = "框料60";
+                ((Button)filter.Controls.Find("btnSelect", true)[0]).PerformClick();
+                Assert.Contains("MeterialItemNCodeName like '%框料60%'", LastListCriteria());
+                Assert.Contains("(PureQtyBal<>0 or SndPureQtyBal<>0)", LastListCriteria());
+                ((Button)filter.Controls.Find("btnSearchAll", true)[0]).PerformClick();
+                Assert.DoesNotContain("框料60", LastListCriteria());
                 main.Close();
             }
         }
