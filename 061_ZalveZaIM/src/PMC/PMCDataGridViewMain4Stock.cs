@@ -14,18 +14,18 @@ namespace ZalveZa.IM.PMC
     public partial class PMCDataGridViewMain4Stock : System.Windows.Forms.UserControl
     {
         ZalveZa.Adapter.AdapterResultGrid adpResultGrid4ItemBalMain;
-        Controls.TSDataGridViewExt dgvSMResult;
-        Controls.TSDataGridViewExt dgvItemBal;
+        ZalveZa.Controls.TSDataGridViewExt dgvSMResult;
+        ZalveZa.Controls.TSDataGridViewExt dgvItemBal;
         bool valSetConfig = false;
         public PMCDataGridViewMain4Stock()
         {
             #region 产品自定义代码
             InitializeComponent();
             gbSMBill.Visible = false;
-            dgvSMResult = new Controls.TSDataGridViewExt();
+            dgvSMResult = new ZalveZa.Controls.TSDataGridViewExt();
             gbItemBal.Controls.Add(dgvSMResult);
             dgvSMResult.Dock = DockStyle.Fill;
-            dgvItemBal = new Controls.TSDataGridViewExt();
+            dgvItemBal = new ZalveZa.Controls.TSDataGridViewExt();
             gbSMBill.Controls.Add(dgvItemBal);
             dgvItemBal.Dock = DockStyle.Fill;
             InitControls();
