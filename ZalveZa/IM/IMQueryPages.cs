@@ -18,6 +18,15 @@ namespace ZalveZa.IM
         }
     }
 
+    /// <summary>
+    /// Page 38020: the stock items the new stock manager hid (its hide list, opened with the list's object 20053);
+    /// no presentation of its own is in the files: the framework's query over the object's configuration.
+    /// </summary>
+    public class HiddenList_q : UIQuery
+    {
+        public HiddenList_q(StringDict pageParms) : base(pageParms) { }
+    }
+
     /// <summary>Page 38018: stock bills a bill refers to as its source.</summary>
     public class IMStockBillHeaderRef_q : UIQuery
     {

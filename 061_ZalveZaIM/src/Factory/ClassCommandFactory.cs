@@ -101,10 +101,10 @@ namespace ZalveZa.IM.Factory
                 case 38019:
                     e.PageResult = new ZalveZa.IM.StockDeskBookDaily_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38020:
                     e.PageResult = new ZalveZa.IM.HiddenList_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38021:
                     e.PageResult = new ZalveZa.IM.IMBalWarehouse_q(e.PageParams);
                     break;
