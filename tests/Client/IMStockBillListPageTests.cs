@@ -1,7 +1,7 @@
 // IM's stock bill list (page 38004) as the period close opens it for a period's bills without amounts
 // (FDFiscalYear_Result's BtnNoAmount), through 061's ClassCommandFactory as the module loader joins it: the list
 // asks only for the bills having a line without an amount and shows them. The server is a fake behind
-// WSSynCaller's Transport seam.
+// WSSynCaller's Transport seam. The same fake serves the material stock-out and in-stock bill lists (pages 38025, 38030).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -19,6 +19,7 @@ namespace Tests.Client
     public class IMStockBillListPageTests : IDisposable
     {
         private readonly List<KeyValuePair<int, DataSet>> requests = new List<KeyValuePair<int, DataSet>>();
+        private string[] resultColumns = new string[0];
 
         public IMStockBillListPageTests()
         {
@@ -77,6 +78,11 @@ namespace Tests.Client
                     { "TSCodeColumnName", "" }, { "TSGetFocusMember", 0 }, { "TSIDColumnName", "" }, { "TSListColumns", "" },
                     { "TSLostFocusMember", 0 }, { "TSTextColumnName", "" }, { "TSValueMember", 0 }, { "ReadOnly", 1 },
                 });
+                foreach (string column in resultColumns)
+                {
+                    DataRow more = result.Rows.Add(result.Rows[0].ItemArray);
+                    more["FieldName"] = more["MappingName"] = column;
+                }
             }
             else if (configTable == "_BizQueryHeaderButton")
             {
@@ -168,6 +174,120 @@ namespace Tests.Client
                 Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == 2);
                 main.Close();
             }
+        }
+        // IM's material stock-out (38025) and in-stock (38030) bills by their URLs: the page's material-sale filter,
+        // beside its grid, limits the list to its bill class's unconfirmed bills and, once its confirmed box is
+        // ticked, to the confirmed ones.
+        [Theory]
+        [InlineData("38025", typeof(ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q), "BDBillClassID=122")]
+        [InlineData("38030", typeof(ZalveZa.IM.IMMaterialInStockBill_q), "BDBillClassID=101")]
+        public void MaterialBillListsShowTheBillsTheFilterChooses(string url, Type pageType, string billClass)
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            {
+                main.Show();
+                IPageApp page = OpenListWithFilter(url, pageType);
+                Control filter = ((Control)page).Controls.Find("cbApproveStatus", true)[0].Parent;
+
+                ((Button)filter.Controls.Find("btnSelect", true)[0]).PerformClick();
+                Assert.Contains(billClass + " and ApproveStatus=0", LastListCriteria());
+                ((ZalveZa.UIControl.TSCheckBox)filter.Controls.Find("cbApproveStatus", true)[0]).Checked = true;
+                ((Button)filter.Controls.Find("btnSelect", true)[0]).PerformClick();
+                Assert.Contains(billClass + " and ApproveStatus=2", LastListCriteria());
+                Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == 2);
+                main.Close();
+            }
+        }
+
+        // IM's hide list (page 38020), opened by the new stock manager's hide-list button with the list's object:
+        // the framework's query lists the hidden items the server returns.
+        [Fact]
+        public void PageUrl38020ListsTheHiddenItems()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                main.Show();
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog == null || dialog.AcceptButton == null) return;
+                    dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                };
+                user.Start();
+                IPageApp page = RequestPage.GetPageByURLParams(new string[] { "38020", "_BizObjID", "20053", "_ModuleLog", "" });
+                Assert.IsType<ZalveZa.IM.HiddenList_q>(page);
+                RequestPage.ShowMainPage(page, false);
+                user.Stop();
+
+                Assert.Equal(20053, Convert.ToInt32(requests.FindLast(r => r.Key == WS.WS_GetPage).Value.Tables["Parms"].Rows[0]["BizObjID"]));
+                Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == 2);
+                main.Close();
+            }
+        }
+
+        // the user opens the page by its URL (confirming a criteria dialog as it stands), then its filter with the
+        // splitter's button beside the grid
+        private static IPageApp OpenListWithFilter(string url, Type pageType)
+        {
+            IPageApp page;
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog == null || dialog.AcceptButton == null) return;
+                    dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                };
+                user.Start();
+                page = RequestPage.GetPageByURLParams(new string[] { url, "_BizObjID", "11122" });
+                Assert.IsType(pageType, page);
+                RequestPage.ShowMainPage(page, false);
+            }
+            var splitter = ((Control)page).Controls.Find("grdMain", true)[0].Parent.Controls.OfType<ZalveZa.PageCommon.Controls.TSSplitterExt>().Single();
+            var button = (System.Drawing.Rectangle)typeof(ZalveZa.PageCommon.Controls.TSSplitterExt)
+                .GetField("rectButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(splitter);
+            typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(splitter, new object[] { new MouseEventArgs(MouseButtons.Left, 1, button.X + 1, button.Y + 1, 0) });
+            return page;
+        }
+
+        // IM's new stock manager (page 38029) by its URL: its stock filter's query lists the named items with stock,
+        // its query-all drops the name.
+        [Fact]
+        public void PageUrl38029ListsTheStockTheFilterChooses()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            {
+                main.Show();
+                // the stock columns the stock manager's result lays out
+                resultColumns = ("PureQtyBal SndPureQtyBal SaftyStorage SndSaftyStorage LowStorage SndLowStorage HightStorage SndHightStorage " +
+                    "ItemAttrib1 ItemAttrib2 ItemAttrib3 ItemAttrib4 ItemAttrib5 ItemAttrib6 WallThickness ItemModel SndUOMRate ItemSndUOMRate " +
+                    "UOM SndUOM OuterOrderIntransitQty SndOuterOrderIntransitQty PurchaseIntransitQty SndPurchaseIntransitQty").Split(' ');
+                IPageApp page = OpenListWithFilter("38029", typeof(ZalveZa.IM.IMStockBillManagerNew_q));
+                Control filter = ((Control)page).Controls.Find("StockBillManagerNewFilter", true)[0];
+
+                ((ZalveZa.UIBase_Perm.Controls.ITSEditorNew)filter.Controls.Find("txtNCodeName", true)[0]).Value4DB = "框料60";
+                ((Button)filter.Controls.Find("btnSelect", true)[0]).PerformClick();
+                Assert.Contains("MeterialItemNCodeName like '%框料60%'", LastListCriteria());
+                Assert.Contains("(PureQtyBal<>0 or SndPureQtyBal<>0)", LastListCriteria());
+                ((Button)filter.Controls.Find("btnSearchAll", true)[0]).PerformClick();
+                Assert.DoesNotContain("框料60", LastListCriteria());
+                main.Close();
+            }
+        }
+
+        private string LastListCriteria()
+        {
+            DataTable parms = requests.FindLast(r => r.Key == WS.WS_GetPage).Value.Tables["Parms"];
+            return string.Join(" | ", parms.Columns.Cast<DataColumn>().Where(c => c.ColumnName.EndsWith("Criteria"))
+                .Select(c => Convert.ToString(parms.Rows[0][c])));
         }
     }
 }

@@ -101,10 +101,10 @@ namespace ZalveZa.IM.Factory
                 case 38019:
                     e.PageResult = new ZalveZa.IM.StockDeskBookDaily_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38020:
                     e.PageResult = new ZalveZa.IM.HiddenList_q(e.PageParams);
                     break;
+#if IM_PAGES_PENDING
                 case 38021:
                     e.PageResult = new ZalveZa.IM.IMBalWarehouse_q(e.PageParams);
                     break;
@@ -115,22 +115,18 @@ namespace ZalveZa.IM.Factory
                 case 38023:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckHeaderAdd_b(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38025:
                     e.PageResult = new ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q(e.PageParams);
                     break;
-#endif
                 case 38028:
                     e.PageResult = new ZalveZa.IM.OuterOrder.IMOuterOrderInStock_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38029:
                     e.PageResult = new ZalveZa.IM.IMStockBillManagerNew_q(e.PageParams);
                     break;
                 case 38030:
                     e.PageResult = new ZalveZa.IM.IMMaterialInStockBill_q(e.PageParams);
                     break;
-#endif
                 case 38031:
                     e.PageResult = new ZalveZa.IM.StockBillHeaderFast_q(e.PageParams);
                     break;
