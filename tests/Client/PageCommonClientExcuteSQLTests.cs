@@ -37,14 +37,6 @@ namespace Tests.Client
             errorDataProxy = serverError == "" ? enDataProxyError.None : enDataProxyError.SQLError;
             DataSet answer = new DataSet("OUT");
             DataTable result = answer.Tables.Add("Result");
-            if (wsType == CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_DirectQuery)
-            {
-                // the server's SP-code table: one procedure name has a code
-                result.Columns.Add("SPType", typeof(int));
-                if (Convert.ToString(requests[requests.Count - 1].Value.Tables["Parms"].Rows[0]["SQL"]).Contains("'GetPMParmValue'"))
-                    result.Rows.Add(34950);
-                return WSSynCaller.PackDataSet(answer);
-            }
             result.Columns.Add("WarehouseName", typeof(string));
             result.Rows.Add("原料仓");
             result.Rows.Add("成品仓");
@@ -82,25 +74,6 @@ namespace Tests.Client
             serverError = "单据已审核，不能修改";
             Exception ex = Assert.Throws<Exception>(() => ClientExcuteSQL.ExecuteSP(38001, dtIN, ref dv, ref ds));
             Assert.Contains("单据已审核，不能修改", ex.Message);
-        }
-        [Fact]
-        public void ExecuteByNameRunsTheProceduresCodeAndRefusesUnknownNames()
-        {
-            DataTable dtIN = new DataTable();
-            dtIN.Columns.Add("BOMDoorHeaderID", typeof(long));
-            dtIN.Rows.Add(7L);
-            DataView dv = null;
-            DataSet ds = null;
-
-            ClientExcuteSQL.ExecuteSP("GetPMParmValue", dtIN, ref dv, ref ds);
-
-            Assert.Equal(CYSAREX.DWPUB.ServiceBase.WSParam.WSType.WS_Execute, requests[1].Key);
-            Assert.Equal(34950, Convert.ToInt32(requests[1].Value.Tables["Parms"].Rows[0]["SPType"]));
-            Assert.Equal(2, dv.Count);
-
-            Assert.Throws<Exception>(() => ClientExcuteSQL.ExecuteSP("SP_OrderInStockPlan_INT", dtIN));
-            Assert.Throws<ArgumentException>(() => ClientExcuteSQL.ExecuteSP("x' or '1'='1", dtIN));
-            Assert.Equal(3, requests.Count);
         }
     }
 }

@@ -83,33 +83,6 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             }
         }
         /// <summary>
-        /// 按存储过程名执行（有错误对话框，有错误时报错）: the name is looked up in the server's
-        /// SP-code table (ERP_SPType.SPName) and the input runs under that code.
-        /// </summary>
-        public static void ExecuteSP(string strSPName, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS)
-        {
-            ExecuteSP(SPTypeOfName(strSPName), dtSPIN, ref dvResult, ref ReturnDS);
-        }
-        /// <summary>
-        /// 按存储过程名执行，不取结果（有错误对话框，有错误时报错）
-        /// </summary>
-        public static void ExecuteSP(string strSPName, DataTable dtSPIN)
-        {
-            DataView dvResult = null;
-            DataSet ReturnDS = null;
-            ExecuteSP(strSPName, dtSPIN, ref dvResult, ref ReturnDS);
-        }
-        private static int SPTypeOfName(string strSPName)
-        {
-            // The name is the code's own procedure name, never user input; only a plain identifier is looked up.
-            if (strSPName == null || !System.Text.RegularExpressions.Regex.IsMatch(strSPName, "^[A-Za-z_][A-Za-z0-9_]*$"))
-                throw new ArgumentException("Not a procedure name: " + strSPName);
-            DataView dv = ExecuteDirectQuery("select SPType from dbo.ERP_SPType where SPName = '" + strSPName + "'");
-            if (dv == null || dv.Count == 0)
-                throw new Exception("No SP code serves procedure " + strSPName + ".");
-            return Convert.ToInt32(dv[0]["SPType"]);
-        }
-        /// <summary>
         /// 底层批量执行（无错误对话框,返回错误信息串）
         /// </summary>
         public static void ExecuteSP(int iSPType, DataTable dtSPIN, ref DataView dvResult, ref DataSet ReturnDS, ref string ErrorMessage)
