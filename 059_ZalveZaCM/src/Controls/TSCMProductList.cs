@@ -384,7 +384,7 @@ namespace ZalveZa.CM.Controls
         {
             long lAccessoryBillID = lItemNCodeID;
             string strFileName = "1";
-            byte AccessoryBillType = (byte)AccessoryTypeWithBILL.PRODUCT;
+            byte AccessoryBillType = (byte)eAccessoryBillType.NCodeImg;
 
             //先从附件表中获取门的图片信息
             DataView dv = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49802, "AccessoryData",
