@@ -60,3 +60,6 @@ namespace ZalveZa.Session { }
 namespace ZalveZa.UIBase.DataGridViewWrapper { }
 namespace ZalveZa.UIControl.PopupGrid { }
 namespace CYSAREX.DWPUB.Contants.MTEMP { }
+// Imported by IM's stock-check list result (StockCheckHeader_Result) without using any of their types.
+namespace ZalveZa.Presentation.QueryExpression { }
+namespace ZalveZa.Presentation.QueryExpression.CombineExp { }
