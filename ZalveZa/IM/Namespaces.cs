@@ -63,3 +63,5 @@ namespace CYSAREX.DWPUB.Contants.MTEMP { }
 // Imported by IM's stock-check list result (StockCheckHeader_Result) without using any of their types.
 namespace ZalveZa.Presentation.QueryExpression { }
 namespace ZalveZa.Presentation.QueryExpression.CombineExp { }
+// Imported by IM's fitting stock query (IMStockBillManagerFitting_Query) without using any of its types.
+namespace TS.BaseType { }

@@ -1,5 +1,5 @@
-// The lost pieces of IM's old stock manager's material queries (061 Presentation/IMStockBillManagerMeterial_Query,
-// IMStockBillManagerMeterialTwain_Query): the filters its main form (frmStockMain) sets before a query and the
+// The lost pieces of IM's old stock manager's material and fitting queries (061 Presentation/IMStockBillManagerMeterial_Query,
+// IMStockBillManagerMeterialTwain_Query, IMStockBillManagerFitting_Query): the filters its main form (frmStockMain) sets before a query and the
 // queries send as their procedure's parameters ("" = no filter), the colour list the two-unit query collects
 // for its result, and the material query's data and zero-stock fields its properties wrap.
 using System.Collections.Generic;
@@ -30,6 +30,20 @@ namespace ZalveZa.IM.Presentation
         private bool _displayZeroStock;
 
         public string WarehouseNCodeIDFilter = "";
+        public string ItemNCodeNameFilter = "";
+        public string ItemNCodeFilter = "";
+        public string ItemAttrib1Filter = "";
+        public string ItemAttrib2Filter = "";
+        public string ItemAttrib3Filter = "";
+        public string ItemAttrib4Filter = "";
+        public string ItemAttrib6Filter = "";
+        public string ItemModelFilter = "";
+        public string MeterialSeriesNCodeNameFilter = "";
+        public string StockStatusFilter = "";
+    }
+
+    partial class IMStockBillManagerFitting_Query
+    {
         public string ItemNCodeNameFilter = "";
         public string ItemNCodeFilter = "";
         public string ItemAttrib1Filter = "";

@@ -12,7 +12,7 @@ namespace ZalveZa.IM.Presentation
     /// <summary>
     /// 配件库存查询界面
     /// </summary>
-    public class IMStockBillManagerFitting_Query : TMP
+    public partial class IMStockBillManagerFitting_Query : TMP
     {
         public IMStockBillManagerFitting_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
