@@ -65,3 +65,7 @@ namespace ZalveZa.Presentation.QueryExpression { }
 namespace ZalveZa.Presentation.QueryExpression.CombineExp { }
 // Imported by IM's fitting stock query (IMStockBillManagerFitting_Query) without using any of its types.
 namespace TS.BaseType { }
+// Imported by IM's material stock-check detail query (IMMeterialStockCheckDetail_Query) without using any of their types.
+namespace ZalveZa.Presentation.Designer { }
+namespace ZalveZa.Menu { }
+namespace CYSAREX.SYS.Contants { }

@@ -82,3 +82,12 @@ namespace ZalveZa.IM.Adapter
         private System.Collections.Generic.List<string> lstGridColumn = new System.Collections.Generic.List<string>();
     }
 }
+
+namespace ZalveZa.IM.Presentation
+{
+    partial class IMMeterialStockCheckDetail_Query
+    {
+        /// <summary>The count's colour configuration (one colour column each), as OnHandleQueryResult reads it.</summary>
+        private System.Data.DataView dvStockColorConfig;
+    }
+}

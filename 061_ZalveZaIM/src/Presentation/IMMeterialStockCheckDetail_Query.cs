@@ -22,7 +22,7 @@ namespace ZalveZa.IM.Presentation
     /// <summary>
     /// 物料盘点明细查询
     /// </summary>
-    public class IMMeterialStockCheckDetail_Query : PresentationQuery
+    public partial class IMMeterialStockCheckDetail_Query : PresentationQuery
     {
         public IMMeterialStockCheckDetail_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
