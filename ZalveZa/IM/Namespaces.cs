@@ -60,3 +60,12 @@ namespace ZalveZa.Session { }
 namespace ZalveZa.UIBase.DataGridViewWrapper { }
 namespace ZalveZa.UIControl.PopupGrid { }
 namespace CYSAREX.DWPUB.Contants.MTEMP { }
+// Imported by IM's stock-check list result (StockCheckHeader_Result) without using any of their types.
+namespace ZalveZa.Presentation.QueryExpression { }
+namespace ZalveZa.Presentation.QueryExpression.CombineExp { }
+// Imported by IM's fitting stock query (IMStockBillManagerFitting_Query) without using any of its types.
+namespace TS.BaseType { }
+// Imported by IM's material stock-check detail query (IMMeterialStockCheckDetail_Query) without using any of their types.
+namespace ZalveZa.Presentation.Designer { }
+namespace ZalveZa.Menu { }
+namespace CYSAREX.SYS.Contants { }
