@@ -143,6 +143,13 @@ namespace ZalveZa.UIControl
 
         /// <summary>The size limit of a loaded file that the screens set (0 in every designer); nothing in the files reads it.</summary>
         public int LoadFilePromptSize { get; set; }
+
+        /// <summary>How the picture box shows its image (058's SLFactoryItem sets it: stretched in its designer, its own size when filled).</summary>
+        public PictureBoxSizeMode SizeMode
+        {
+            get { return picture.SizeMode; }
+            set { picture.SizeMode = value; }
+        }
     }
 
     /// <summary>A window showing a picture at the size of the screen area it gets (073 TSPicture's full view).</summary>
