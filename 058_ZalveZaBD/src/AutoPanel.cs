@@ -3,6 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ZalveZa.PageCommon;
 
 namespace ZalveZa.BD {
     internal partial class AutoPanel:Panel {
