@@ -483,13 +483,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30075:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceMaterialInStock_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30076:
 				{
 					return;
