@@ -311,5 +311,8 @@ namespace ZalveZa.Properties {
         internal static System.Drawing.Bitmap _3_0 { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap _3_1 { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap _3_2 { get { return new System.Drawing.Bitmap(16, 16); } }
+
+        // The save button image SM (068) BDParmDetailForbidden_q shows; the image file is lost: a blank placeholder.
+        internal static System.Drawing.Bitmap save { get { return new System.Drawing.Bitmap(16, 16); } }
     }
 }
