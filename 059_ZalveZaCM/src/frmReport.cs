@@ -31,19 +31,6 @@ namespace ZalveZa.CM
             tsceReports.OnEnterReportTemplateFactory += new System.EventHandler(tsceReports_OnEnterReportTemplateFactory);
         }
 
-        /// <summary>
-        /// 打印的单号（订单页打印时设置），交给报表打印控件
-        /// </summary>
-        public long InvoiceNo
-        {
-            get { return lInvoiceNo; }
-            set
-            {
-                lInvoiceNo = value;
-                tsceReports.SetCurrentInvoice(value);
-            }
-        }
-
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);

@@ -1,5 +1,5 @@
 // The door designer control (ZalveZa.DoorDesign), whose files are lost: declared from its callers in part 074
-// (TSDoorLabelToolStrip takes one); none of them calls a member of it yet.
+// (TSDoorLabelToolStrip takes one; TSDrawWindowCal reads its calculation result).
 using System.Windows.Forms;
 
 namespace ZalveZa.DoorDesign
@@ -20,18 +20,5 @@ namespace ZalveZa.DoorDesign
             if (page == null) return null;
             return ((DoorStructData)page.ComputeMeterial()).FrameUnitData.DefaultView;
         }
-
-        /// <summary>The view the designer draws (SM's glass item page sets it back to its default) and the size of
-        /// its panel after a change (the page takes it as the window's size).</summary>
-        public DoorDesignerView DrawWindow { get; } = new DoorDesignerView();
-
-        public System.Drawing.SizeF NewSizePanel { get; set; }
-    }
-
-    /// <summary>The side a designer draws its window from, and the side it starts from.</summary>
-    public class DoorDesignerView
-    {
-        public enDrawViewType ViewType { get; set; }
-        public enDrawViewType DefaultViewType { get; set; }
     }
 }

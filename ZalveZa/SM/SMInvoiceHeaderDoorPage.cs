@@ -30,22 +30,5 @@ namespace ZalveZa.SM.Adapter
             : base(dataGrid)
         {
         }
-
-        /// <summary>
-        /// False when any selected order is approved (BillVersionDone 1, the state the order's own bill shows as
-        /// approved); the page then refuses to delete or approve it again.
-        /// </summary>
-        internal bool IsSelectedNotApproved()
-        {
-            DataTable dt = base.ReadMultiSelect();
-            if (dt == null || !dt.Columns.Contains("BillVersionDone"))
-                return true;
-            foreach (DataRow dr in dt.Rows)
-            {
-                if (dr["BillVersionDone"] != DBNull.Value && Convert.ToInt32(dr["BillVersionDone"]) == 1)
-                    return false;
-            }
-            return true;
-        }
     }
 }

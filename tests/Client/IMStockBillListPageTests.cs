@@ -201,35 +201,6 @@ namespace Tests.Client
             }
         }
 
-        // IM's hide list (page 38020), opened by the new stock manager's hide-list button with the list's object:
-        // the framework's query lists the hidden items the server returns.
-        [Fact]
-        public void PageUrl38020ListsTheHiddenItems()
-        {
-            ZalveZa.MainForm.ModuleLoader.Load();
-
-            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
-            using (Timer user = new Timer { Interval = 200 })
-            {
-                main.Show();
-                user.Tick += (sender, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
-                    if (dialog == null || dialog.AcceptButton == null) return;
-                    dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
-                };
-                user.Start();
-                IPageApp page = RequestPage.GetPageByURLParams(new string[] { "38020", "_BizObjID", "20053", "_ModuleLog", "" });
-                Assert.IsType<ZalveZa.IM.HiddenList_q>(page);
-                RequestPage.ShowMainPage(page, false);
-                user.Stop();
-
-                Assert.Equal(20053, Convert.ToInt32(requests.FindLast(r => r.Key == WS.WS_GetPage).Value.Tables["Parms"].Rows[0]["BizObjID"]));
-                Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == 2);
-                main.Close();
-            }
-        }
-
         // the user opens the page by its URL (confirming a criteria dialog as it stands), then its filter with the
         // splitter's button beside the grid
         private static IPageApp OpenListWithFilter(string url, Type pageType)

@@ -240,47 +240,6 @@ namespace ZalveZa.CM.Controls
             _iInvoiceNo = lInvoiceNo;
         }
 
-        /// <summary>
-        /// 当前单号（同 SetCurrentInvoice）
-        /// </summary>
-        public long InvoiceNo
-        {
-            get { return _iInvoiceNo; }
-            set { _iInvoiceNo = value; }
-        }
-
-        /// <summary>
-        /// 按当前单号重新预览已选中的模板
-        /// </summary>
-        public void RefreshReport()
-        {
-            if (_lFactoryModeIsEnterReportTemplateID != 0L)
-                this.PreviewReport(_lFactoryModeIsEnterReportTemplateID);
-        }
-
-        /// <summary>
-        /// 重新加载模板
-        /// </summary>
-        public void ReLoad()
-        {
-            this.LoadReportTemplate();
-        }
-
-        /// <summary>
-        /// 按模板列表的宽度重新排列模板按钮（同 LoadReportTemplate 的排列）
-        /// </summary>
-        public void RefreshReportTemplateSize()
-        {
-            int iXCount = (this.pnlReportList.Width - 10 - 10 + 5) / (150 + 5);
-            iXCount = iXCount > 0 ? iXCount : 1;
-            int i = 0;
-            foreach (TSCMReportTemplateButton button in this.dicRptButton.Values)
-            {
-                button.Location = new Point((button.Width + 5) * (i % iXCount) + 10, (button.Height + 5) * (i / iXCount) + 10);
-                i++;
-            }
-        }
-
         #region 初始化控件...
 
         /// <summary>

@@ -21,13 +21,8 @@ namespace ZalveZa.PageCommon.Controls
         AllBill = 6,
         PlanInStock = 7,
         InStock = 8,
-        // The scenes SM's material-sale pages open the filter with (stock-out, sale, prefactory bills,
-        // reconciliation, invoice in-stock): the filter has no scene-specific row or criterion for them,
-        // only its common ones.
-        MaterialOut = 9,
-        MaterialSell = 10,
-        PrefactoryInvoice = 11,
-        Reconciliation = 12,
-        InvoiceMaterialInStock = 13
+        // The scene SM's invoice material stock-in page (30075) opens the filter with: the filter has no
+        // scene-specific row or criterion for it, only its common ones.
+        InvoiceMaterialInStock = 9
     }
 }
