@@ -1,0 +1,86 @@
+// WP's factory series level tree as the server runs it: WP's AssemblyStart hands out BLLWPFactorySeriesLevel
+// for 1231207-1231209 and 1231254, which adds, renames, moves and deletes levels through 053's DAL and
+// DBHelper on the SQL Server stand-in of App.config; a level with a child level or a series under it is refused.
+using System;
+using System.Data;
+using System.IO;
+using Xunit;
+using ZENROVIO.BLLCommon;
+using ZENROVIO.DALProfile;
+
+namespace Tests.Database
+{
+    public class WPFactorySeriesLevelTests : IDisposable
+    {
+        private static readonly object started = new ZENROVIO.BLLWP.Factory.AssemblyStart();
+        private readonly DALExecuteArgs args = new DALExecuteArgs { LoginName = "admin" };
+
+        public WPFactorySeriesLevelTests()
+        {
+            Assert.NotNull(started);
+            if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPFactorySeriesLevel (FactorySeriesLevelID bigint identity(1, 1) primary key, " +
+                "DoorStructSeriesID bigint null, FactorySeriesLevelName nvarchar(100) null, ParentLevelID bigint null, ChangedBy nvarchar(50) null, " +
+                "ChangeTime datetime null)", new TSDbParameterCollection());
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPFactorySeries (FactorySeriesID bigint identity(1, 1) primary key, " +
+                "FactorySeriesLevelID bigint null)", new TSDbParameterCollection());
+        }
+
+        public void Dispose()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            try { Directory.Delete("testdata", true); } catch (IOException) { }
+        }
+
+        private DataSet Run(int spType, params object[] columnsAndValues)
+        {
+            DataTable input = new DataTable("IN");
+            for (int i = 0; i < columnsAndValues.Length; i += 2)
+                input.Columns.Add((string)columnsAndValues[i], columnsAndValues[i + 1] == DBNull.Value ? typeof(long) : columnsAndValues[i + 1].GetType());
+            DataRow row = input.NewRow();
+            for (int i = 0; i < columnsAndValues.Length; i += 2) row[i / 2] = columnsAndValues[i + 1];
+            input.Rows.Add(row);
+            return ((BLLObjectBase)BLLHelper.RaiseGetBLLObjectEvent(spType)).Execute(spType, args, input);
+        }
+
+        private long Insert(string name, object parent)
+        {
+            DataSet result = Run(1231207, "DoorStructSeriesID", 3L, "FactorySeriesLevelName", name, "ParentLevelID", parent);
+            return Convert.ToInt64(result.Tables[0].Rows[0]["@FactorySeriesLevelID"]);
+        }
+
+        private DataRow Level(long id)
+        {
+            DataTable levels = DBHelper.ExecuteQuery(args, "select FactorySeriesLevelName, ParentLevelID, ChangedBy from dbo.WPFactorySeriesLevel where FactorySeriesLevelID = " + id);
+            return levels.Rows.Count == 0 ? null : levels.Rows[0];
+        }
+
+        [Fact]
+        public void LevelsAreAddedRenamedMovedAndOnlyEmptyOnesDeleted()
+        {
+            long root = Insert("断桥铝", DBNull.Value);
+            long child = Insert("60系列", root);
+            Assert.Equal(root, Convert.ToInt64(Level(child)["ParentLevelID"]));
+            Assert.Equal("admin", Level(child)["ChangedBy"]);
+
+            Run(1231208, "FactorySeriesLevelID", child, "FactorySeriesLevelName", "70系列");
+            Assert.Equal("70系列", Level(child)["FactorySeriesLevelName"]);
+
+            // the root holds a child level: refused, nothing deleted
+            Assert.ThrowsAny<Exception>(() => Run(1231209, "FactorySeriesLevelID", root));
+            Assert.NotNull(Level(root));
+
+            // moving the child to the top (parent 0 is stored as no parent) empties the root
+            Run(1231254, "FactorySeriesLevelIDs", child.ToString(), "ParentLevelID", 0L);
+            Assert.Equal(DBNull.Value, Level(child)["ParentLevelID"]);
+            Run(1231209, "FactorySeriesLevelID", root);
+            Assert.Null(Level(root));
+
+            // a level a factory series stands under is refused as well
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, "insert dbo.WPFactorySeries (FactorySeriesLevelID) values (" + child + ")", new TSDbParameterCollection());
+            Assert.ThrowsAny<Exception>(() => Run(1231209, "FactorySeriesLevelID", child));
+            Assert.NotNull(Level(child));
+        }
+    }
+}
