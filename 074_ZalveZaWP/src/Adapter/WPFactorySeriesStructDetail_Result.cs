@@ -22,7 +22,8 @@ namespace ZalveZa.WP.Adapter
     /// </summary>
     public partial class WPFactorySeriesStructDetail_Result : AdapterResultGrid
     {
-        public WPFactorySeriesStructDetail_Result()
+        public WPFactorySeriesStructDetail_Result(TSDataGridViewExt dataGrid)
+            : base(dataGrid)
         {
             InitializeComponent();
         }
