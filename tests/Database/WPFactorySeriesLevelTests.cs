@@ -68,7 +68,7 @@ namespace Tests.Database
             Assert.Equal("70系列", Level(child)["FactorySeriesLevelName"]);
 
             // the root holds a child level: refused, nothing deleted
-            Assert.ThrowsAny<Exception>(() => Run(1231209, "FactorySeriesLevelID", root));
+            Assert.Contains("子分级", Assert.ThrowsAny<Exception>(() => Run(1231209, "FactorySeriesLevelID", root)).Message);
             Assert.NotNull(Level(root));
 
             // moving the child to the top (parent 0 is stored as no parent) empties the root
@@ -79,7 +79,7 @@ namespace Tests.Database
 
             // a level a factory series stands under is refused as well
             DBHelper.ExecuteNonQuery(args, CommandType.Text, "insert dbo.WPFactorySeries (FactorySeriesLevelID) values (" + child + ")", new TSDbParameterCollection());
-            Assert.ThrowsAny<Exception>(() => Run(1231209, "FactorySeriesLevelID", child));
+            Assert.Contains("子分级", Assert.ThrowsAny<Exception>(() => Run(1231209, "FactorySeriesLevelID", child)).Message);
             Assert.NotNull(Level(child));
         }
     }
