@@ -18,6 +18,7 @@ using ZalveZa.UIControl;
 using ZalveZa.Helper;
 using CYSAREX.Data.Contants;
 using ZalveZa.AppShop.Topology_Common;
+using ZENROVIO.Setting;
 
 namespace ZalveZa.CM
 {

@@ -14,6 +14,7 @@ using ZalveZa.IUI;
 using ZalveZa.PageCommon;
 using ZalveZa.UIControl;
 using ZalveZa.UIBase_Perm.MenuTab;
+using StartServer = ZalveZa.PageCommon.StartServer;
 
 namespace ZalveZa.CM
 {

@@ -122,12 +122,10 @@ namespace ZalveZa.CM.Factory
                     break;
 #endif
 
-#if CM_PAGES_PENDING
                 // 获取系统设置页面
                 case (int)OpenPageTypeConstant.CMSystemSetting:
                     e.PageResult = new CMSystemSetting();
                     break;
-#endif
 
                 // 获取选配列表页面
                 case (int)OpenPageTypeConstant.CMMaterialList4SOLRELIA_q:
