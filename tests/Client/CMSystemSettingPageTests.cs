@@ -1,6 +1,6 @@
 // CM's settings hub (46012) opened by its number through CM's AssemblyStart as the module loader joins it: it lays
 // out its menu icons by the licence (no purchase flag is set here, so the flagged menus stay out) and opens the page
-// behind an icon as a dialog; the factory-series page it leads to sets the server's series beside this database's.
+// behind an icon as a dialog; the factory- and product-series pages it leads to set the server's series beside this database's.
 // The server is a fake behind WSSynCaller's Transport seam (the customer types allowed to download series, view
 // 18700: none listed); the dialogs are caught on RequestPage's dialog event.
 using System;
@@ -101,6 +101,43 @@ namespace Tests.Client
                 result.Columns.Add("@DTSeries", typeof(DataTable));
                 result.Rows.Add(series);
             }
+            else if (sp == 8001006)
+            {
+                // the server's product series tree
+                DataTable tree = new DataTable("DTResult");
+                tree.Columns.Add("fTVItemID", typeof(long));
+                tree.Columns.Add("fTVParentItemID", typeof(long));
+                tree.Columns.Add("fTVItemText", typeof(string));
+                tree.Columns.Add("fTVItemName", typeof(string));
+                tree.Columns.Add("fTVNCodeIsLeaf", typeof(bool));
+                tree.Columns.Add("ShowSeq", typeof(int));
+                tree.Columns.Add("fTVNCodeClassID", typeof(int));
+                tree.Rows.Add(31L, 0L, "S60", "断桥60系列", true, 1, 1009);
+                result.Columns.Add("@DTResult", typeof(DataTable));
+                result.Rows.Add(tree);
+            }
+            else if (sp == 8001007)
+            {
+                // the server's products of the chosen series
+                seriesAsked.Add(request.Tables["IN"].Rows[0]);
+                DataTable products = new DataTable("DTResult");
+                products.Columns.Add("NCodeItemID", typeof(long));
+                products.Columns.Add("ItemNCodeName", typeof(string));
+                products.Columns.Add("UpdateTime", typeof(DateTime));
+                products.Rows.Add(700L, "平开窗A", new DateTime(2026, 3, 4, 9, 0, 0));
+                products.Rows.Add(701L, "平开窗B", new DateTime(2026, 3, 5, 9, 0, 0));
+                result.Columns.Add("@DTResult", typeof(DataTable));
+                result.Rows.Add(products);
+            }
+            else if (sql.Contains("from dbo.MMBOMDoorHeader h"))
+            {
+                // this database's products
+                result.Columns.Add("NCodeItemID", typeof(long));
+                result.Columns.Add("NCode", typeof(string));
+                result.Columns.Add("ItemNCodeName", typeof(string));
+                result.Columns.Add("UpdateTime", typeof(DateTime));
+                result.Rows.Add(88L, "P001", "平开窗A", DBNull.Value);
+            }
             else
             {
                 // the customer types allowed to download (view 18700): none listed
@@ -181,6 +218,49 @@ namespace Tests.Client
                 Assert.Equal("2026-01-02 08:30:00", rows.Rows[0]["LocalUpdateTime"]);
                 Assert.Equal(0L, rows.Rows[1]["LocalFactorySeriesID"]);
                 Assert.Equal(DBNull.Value, rows.Rows[1]["LocalFactorySeriesName"]);
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void ProductSeriesPageMatchesTheServersProductsOfASeriesWithThoseOfThisDatabase()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+            using (Control hub = (Control)RequestPage.GetPageByURL("46012"))
+                Click(Icons(hub).Single(i => i.MenuID == 90).LabelText);
+            using (Control update = Assert.IsType<ZalveZa.CM.CMUpdateProduct>(Assert.Single(dialogs)))
+                Click(update.Controls.Find("btnBOMDoor", true)[0]);
+            ZalveZa.CM.CMProductSeries page = Assert.IsType<ZalveZa.CM.CMProductSeries>(dialogs[1]);
+            using (Form host = new Form())
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                List<string> boxes = new List<string>();
+                user.Tick += (sender, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (box == null) return;
+                    boxes.Add(box.Text + ":" + string.Join("|", box.Controls.Cast<Control>().Select(c => c.Text)));
+                    box.Close();
+                };
+                user.Start();
+                host.Controls.Add(page);
+                host.Show();
+
+                // the server's series under the tree's root
+                TreeView tree = page.mtvList.TVNCodeList;
+                TreeNode series = Assert.Single(tree.Nodes[0].Nodes.Cast<TreeNode>());
+                Assert.Equal("断桥60系列", series.Text);
+
+                tree.SelectedNode = series;
+                Assert.Empty(boxes);
+                Assert.Equal("31", Assert.Single(seriesAsked)["ItemPropertyNCodeID01"]);
+                DataTable rows = ((DataView)((DataGridView)page.Controls.Find("grdMain", true)[0]).DataSource).Table;
+                Assert.Equal(new object[] { "平开窗A", "平开窗B" }, rows.Rows.Cast<DataRow>().Select(r => r["ServerItemNCodeName"]));
+                // a server product named as one of this database's is that product; the other is new here
+                Assert.Equal("平开窗A", rows.Rows[0]["LocalItemNCodeName"]);
+                Assert.Equal(88L, rows.Rows[0]["LocalItemNCodeID"]);
+                Assert.Equal(700L, rows.Rows[0]["ItemNCodeID"]);
+                Assert.Equal(0L, rows.Rows[1]["LocalItemNCodeID"]);
                 host.Close();
             }
         }
