@@ -234,12 +234,13 @@ namespace Tests.Client
             using (Form host = new Form())
             using (Timer user = new Timer { Interval = 200 })
             {
+                // an error the page catches shows as a message box: closed and counted
                 List<string> boxes = new List<string>();
                 user.Tick += (sender, e) =>
                 {
                     Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
                     if (box == null) return;
-                    boxes.Add(box.Text + ":" + string.Join("|", box.Controls.Cast<Control>().Select(c => c.Text)));
+                    boxes.Add(box.Text);
                     box.Close();
                 };
                 user.Start();
