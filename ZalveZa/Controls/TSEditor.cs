@@ -215,5 +215,16 @@ namespace ZalveZa.Controls
             add { ValueChangedByEdit += value; }
             remove { ValueChangedByEdit -= value; }
         }
+
+        private ToolTip m_ToolTip;
+
+        // the editor's tip, shown over its caption and its box (058's door parameter panel shows the caption so)
+        public void SetToolTip(string text)
+        {
+            if (m_ToolTip == null)
+                m_ToolTip = new ToolTip();
+            m_ToolTip.SetToolTip(this, text);
+            m_ToolTip.SetToolTip(m_Box, text);
+        }
     }
 }

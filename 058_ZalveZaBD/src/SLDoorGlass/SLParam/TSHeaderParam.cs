@@ -162,7 +162,7 @@ namespace ZalveZa.BD.SLDoorGlass.SLParam
                 if (dr["FieldName"].ToString().TrimEnd() == "")
                     return;
                 ERPEditorTypes editorType = default(ERPEditorTypes);
-                ITSEditor item = WinFunction.CreateNewEditor(dr, null, false, false, ref editorType);
+                ITSEditor item = WinFunction.CreateNewEditor(dr, null, false, false, out editorType);
                 SetParmControl((Control) item, item.Name, false, 0, (dr["EditorColumn"] == DBNull.Value ? 0 : Convert.ToInt32(dr["EditorColumn"])), (dr["EditorRow"] == DBNull.Value ? 0 : Convert.ToInt32(dr["EditorRow"])), (dr["EditorWidth"] == DBNull.Value ? 1 : Convert.ToInt32(dr["EditorWidth"])), (dr["EditorHeight"] == DBNull.Value ? 1 : Convert.ToInt32(dr["EditorHeight"])));
             }
             else
