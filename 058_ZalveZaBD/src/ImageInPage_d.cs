@@ -224,7 +224,7 @@ namespace ZalveZa.BD
                             continue;
                         }
 
-                        pos = img_Path.LastIndexOf("\\");
+                        pos = img_Path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         pos2 = img_Path.LastIndexOf(".");
                         lastdataif = img_Path.Substring(pos2 + 1);
                         img_Name = img_Path.Substring(pos + 1, pos2 - pos - 1);
