@@ -15,6 +15,12 @@ namespace ZalveZa.IM
     /// </summary>
     public class StockCheckDetail_b : UIBill
     {
+        public StockCheckDetail_b(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         #region UIBill Members
 
         protected override Type PresentationEditType

@@ -112,3 +112,26 @@ namespace ZalveZa.IM
         }
     }
 }
+
+namespace ZalveZa.IM
+{
+    /// <summary>
+    /// The stock-count colour set (opened as a dialog by the stock-count bills' btnStockColorSetting with the
+    /// object 20002 and the count's number, warehouse, series, end date and read-only flag): its presentation
+    /// saves the chosen colours, its result ticks the saved ones.
+    /// </summary>
+    public class IMMeterialStockCheckColorConfig_q : UIQuery
+    {
+        public IMMeterialStockCheckColorConfig_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMMeterialStockCheckColorConfig_Query); }
+        }
+
+        protected override Type AdapterResultType
+        {
+            get { return typeof(ZalveZa.IM.Adapter.IMMeterialStockCheckColorConfig_Result); }
+        }
+    }
+}

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using ZalveZa.PageCommon.Adapter;
 using System.Threading;
 using ZalveZa.Presentation;
-using ZalveZa.UIBase.Presentation;
 using ZalveZa.Controls;
 using ZalveZa.UIControl;
 using ZalveZa.PageCommon.Common;
@@ -17,7 +16,7 @@ using ZalveZa.AppShop;
 
 namespace ZalveZa.IM.Adapter
 {
-    public class StockCheckDetail_Result : ItemWithBatch_Result
+    public partial class StockCheckDetail_Result : ItemWithBatch_Result
     {
         public StockCheckDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
@@ -200,7 +199,7 @@ namespace ZalveZa.IM.Adapter
         private void SetValueCompleted(object objInfo)
         {
             DataRow newRow;
-            DataView dv;
+            DataView dv = null;
             string ItemNCode;
             decimal ItemAttrib1;
             decimal ItemAttrib2;
@@ -213,7 +212,7 @@ namespace ZalveZa.IM.Adapter
             bool IMInstantStock;
             DateTime EndDate;
             DataTable param;
-            DataSet ds;
+            DataSet ds = null;
 
 
             // Bill type defaults to 0 when the page has no StockBillType parameter; with 0 none of
@@ -292,7 +291,7 @@ namespace ZalveZa.IM.Adapter
 
                 // Stored procedure 42513 takes the one-row parameter table and returns the book
                 // stock figures; only the first result row is used.
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(42513, param, out dv, out ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(42513, param, ref dv, ref ds);
                 if (dv.Count > 0)
                 {
                     theRow.Cells["StockBookPrice"].Value = dv[0].Row["StockBookPrice"];

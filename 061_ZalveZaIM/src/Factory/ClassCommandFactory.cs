@@ -78,11 +78,9 @@ namespace ZalveZa.IM.Factory
                 case 38012:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38013:
                     e.PageResult = new ZalveZa.IM.StockCheckDetail_b(e.PageParams);
                     break;
-#endif
                 case 38014:
                     e.PageResult = new ZalveZa.IM.PeriodCloseBillUnAprove_q(e.PageParams);
                     break;

@@ -48,7 +48,7 @@ namespace ZalveZa.IM.Presentation
             }
 
             //已经有颜色的数据
-            List<string> lstEstablishedColor = dmain.GetCheckColor();
+            List<string> lstEstablishedColor = dmain.ListCode;
 
             //要删除的颜色
             List<string> lstDelColor = new List<string>();
@@ -155,8 +155,8 @@ namespace ZalveZa.IM.Presentation
             ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(2000210, dt, ref dvOut, ref dsOut);
 
             // The chosen list becomes the saved set, so the next save compares against it.
-            dmain.SetCheckColor(lstAddedColor);
-            dmain.SetNewColor(lstAddedColor);
+            dmain.ListCode = lstAddedColor;
+            dmain.ListCodeAll = lstAddedColor;
             dmain.ResetInputUnChanged();
         }
     }

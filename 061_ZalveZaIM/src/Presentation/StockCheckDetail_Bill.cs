@@ -294,7 +294,7 @@ namespace ZalveZa.IM.Presentation
 
                                 }
                             }
-                            PresentationQuery frmIMStockCheck = new frmIMExcelDataSource(ds, ExcelImportType, Convert.ToInt32(PKeyValue));
+                            ZalveZa.IUI.IPageApp frmIMStockCheck = new frmIMExcelDataSource(ds, ExcelImportType, Convert.ToInt32(PKeyValue));
                             RequestPage.ShowDialogPage(frmIMStockCheck);
                             PresentationChildren[0].PerformQuery();
                         }
