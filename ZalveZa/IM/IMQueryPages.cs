@@ -135,3 +135,35 @@ namespace ZalveZa.IM
         }
     }
 }
+
+namespace ZalveZa.IM
+{
+    /// <summary>
+    /// Page 38022: a material stock count by colour (opened by the stock-count list for a material count by date,
+    /// object 11135): its header fields and the counted rows with a column per colour of the count's colour set.
+    /// </summary>
+    public class IMMeterialStockCheckDetail_b : UIBill
+    {
+        public IMMeterialStockCheckDetail_b(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationEditType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMMeterialStockCheckDetail_Bill); }
+        }
+
+        protected override Type AdapterFieldType
+        {
+            get { return typeof(ZalveZa.IM.Adapter.IMMeterialStockCheckDetail_Field); }
+        }
+
+        protected override Type PresentationChildType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMMeterialStockCheckDetail_Query); }
+        }
+
+        protected override Type OnGetChildAdapterResultType(ZalveZa.Presentation.UIOpenResultEventArgs e)
+        {
+            return typeof(ZalveZa.IM.Adapter.IMMeterialStockCheckDetail_Result);
+        }
+    }
+}

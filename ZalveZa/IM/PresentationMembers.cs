@@ -88,6 +88,6 @@ namespace ZalveZa.IM.Presentation
     partial class IMMeterialStockCheckDetail_Query
     {
         /// <summary>The count's colour configuration (one colour column each), as OnHandleQueryResult reads it.</summary>
-        private System.Data.DataView dvStockColorConfig;
+        internal System.Data.DataView dvStockColorConfig;
     }
 }

@@ -40,3 +40,36 @@ namespace ZalveZa.IM.Adapter
         internal string DetailTableName3 { get { return DeleteTableName; } }
     }
 }
+
+namespace ZalveZa.IM.Adapter
+{
+    // The material stock-count detail result's fields lost with a piece of it (page 38022): the header's field
+    // adapter and query it caches, the last warehouse its location list was read for, the last multi-input
+    // (read by the bill as ChangedDataSet/ChangedTableName1-3) and the page parameters holding the count's key.
+    public partial class IMMeterialStockCheckDetail_Result
+    {
+        private IMMeterialStockCheckDetail_Field adapterField;
+        private long lastWarehouseID;
+        private ZalveZa.IM.Presentation.IMMeterialStockCheckDetail_Query presentationQuery;
+        private bool isImporting;
+        private DataSet ds;
+        private string insertTableName;
+        private string updateTableName;
+        private string deleteTableName;
+
+        private object wherePKeyList
+        {
+            get { return this.PageParms; }
+        }
+
+        internal DataSet ChangedDataSet
+        {
+            get { return ds; }
+            set { ds = value; }
+        }
+
+        internal string ChangedTableName1 { get { return insertTableName; } }
+        internal string ChangedTableName2 { get { return updateTableName; } }
+        internal string ChangedTableName3 { get { return deleteTableName; } }
+    }
+}

@@ -106,10 +106,10 @@ namespace ZalveZa.IM.Factory
                 case 38021:
                     e.PageResult = new ZalveZa.IM.IMBalWarehouse_q(e.PageParams);
                     break;
+#endif
                 case 38022:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckDetail_b(e.PageParams);
                     break;
-#endif
                 case 38023:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckHeaderAdd_b(e.PageParams);
                     break;
