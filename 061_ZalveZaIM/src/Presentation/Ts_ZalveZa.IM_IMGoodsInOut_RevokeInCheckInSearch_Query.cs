@@ -8,7 +8,7 @@ using CYSAREX.DWPUB.Contants;
 
 namespace ZalveZa.IM.Presentation
 {
-	public class IMStockBillManagerGlass_Query : PresentationQueryPerm
+	public partial class IMStockBillManagerGlass_Query : PresentationQueryPerm
 	{
 	    public IMStockBillManagerGlass_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
 	        : base(pageParms, controls)
