@@ -285,18 +285,18 @@ namespace ZalveZa.IM
             // than 1, 2 or 3 are dropped silently and appear in no count, list or filter.
             if (itemType == 1)
             {
-                data.Type1Count = (Convert.ToInt32(data.Type1Count) + 1).ToString();
-                data.DataType1.Add(row);
+                data.JobLength = (Convert.ToInt32(data.JobLength) + 1).ToString();
+                data.LstData.Add(row);
             }
             else if (itemType == 2)
             {
-                data.Type2Count = (Convert.ToInt32(data.Type2Count) + 1).ToString();
-                data.DataType2.Add(row);
+                data.GlassLength = (Convert.ToInt32(data.GlassLength) + 1).ToString();
+                data.LstDataGlass.Add(row);
             }
             else if (itemType == 3)
             {
-                data.Type3Count = (Convert.ToInt32(data.Type3Count) + 1).ToString();
-                data.DataType3.Add(row);
+                data.FittingLength = (Convert.ToInt32(data.FittingLength) + 1).ToString();
+                data.LstDataAcc.Add(row);
             }
         }
 
@@ -309,15 +309,15 @@ namespace ZalveZa.IM
             // rows counted for that type.
             if (itemType == 1)
             {
-                data.Type1Filter = JoinFilter(data.Type1Filter, BuildFilter(row, itemType));
+                data.StockStatus = JoinFilter(data.StockStatus, BuildFilter(row, itemType));
             }
             else if (itemType == 2)
             {
-                data.Type2Filter = JoinFilter(data.Type2Filter, BuildFilter(row, itemType));
+                data.StockStatusGlass = JoinFilter(data.StockStatusGlass, BuildFilter(row, itemType));
             }
             else if (itemType == 3)
             {
-                data.Type3Filter = JoinFilter(data.Type3Filter, BuildFilter(row, itemType));
+                data.StockStatusAcc = JoinFilter(data.StockStatusAcc, BuildFilter(row, itemType));
             }
         }
 
