@@ -47,6 +47,8 @@ namespace ZalveZa.IM.ExcelImportStock
             grdData.DataSource = sheet.DefaultView;
             ToolStrip bar = new ToolStrip();
             bar.Items.AddRange(new ToolStripItem[] { btnImport, btnClose });
+            btnImport.Name = "btnImport";
+            btnClose.Name = "btnClose";
             btnImport.Click += delegate { try { Import(); } catch (Exception ex) { WinFunction.DealWithError(ex); } };
             btnClose.Click += delegate { this.Close(); };
             this.Controls.Add(grdData);
@@ -60,8 +62,8 @@ namespace ZalveZa.IM.ExcelImportStock
             this.OnPageReady(new ZalveZa.BaseType.UIReadyEventArgs());
         }
 
-        /// <summary>Sends every row; returns one result a row (its index, code, success and error).</summary>
-        internal List<ThreadResult> Import()
+        /// <summary>Sends every row, keeping one result a row (its index, code, success and error).</summary>
+        private void Import()
         {
             List<ThreadResult> results = new List<ThreadResult>();
             Dictionary<string, string> map = Columns[importType - 1];
@@ -106,7 +108,6 @@ namespace ZalveZa.IM.ExcelImportStock
             {
                 WinFunction.ShowNormalMessage("导入成功！");
             }
-            return results;
         }
 
         private static VerifyNCodeParam VerifyNCode(string ncode)
