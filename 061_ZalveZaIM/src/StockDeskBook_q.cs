@@ -12,12 +12,19 @@ using ZalveZa.Presentation;
 using ZalveZa.Styles;
 using ZalveZa.Helper;
 using ZalveZa.PageCommon;
+using Win = ZalveZa;
 
 
 namespace ZalveZa.IM
 {
     public class StockDeskBook_q : UIQuery
     {
+        public StockDeskBook_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            Initialize();
+        }
+
         #region ////////Dispose Methodss///////
 protected override void Dispose(bool disposing) {
             if (disposing) {
@@ -600,7 +607,7 @@ public override void TSStyleChanged()
         #endregion
 
         #region ////////Initialize///////
-        public override void Initialize()
+        public void Initialize()
         {
             // 设置
             this.InitializeComponent();

@@ -69,3 +69,4 @@ namespace TS.BaseType { }
 namespace ZalveZa.Presentation.Designer { }
 namespace ZalveZa.Menu { }
 namespace CYSAREX.SYS.Contants { }
+namespace ZalveZa.UIControl.ResultGridView { }

@@ -31,6 +31,11 @@ namespace ZalveZa.Styles
             // The approve/unapprove button images (061's period close).
             public static Image btnApprove { get { return Blank(16, 16); } }
             public static Image btnUnApprove { get { return Blank(16, 16); } }
+            // The navigation buttons' images (061's stock book).
+            public static Image NavFirst { get { return Blank(16, 16); } }
+            public static Image NavPrevious { get { return Blank(16, 16); } }
+            public static Image NavNext { get { return Blank(16, 16); } }
+            public static Image NavLast { get { return Blank(16, 16); } }
         }
         // The grids' total-row and ordinary-row backgrounds (061 IM's daily report and stock book, 056 AM's
         // sales grids): the theme set is lost, the total rows as ColorGridTotal, the others the window colour.

@@ -24,7 +24,7 @@ namespace ZalveZa.IM.Adapter
     /// <summary>
     /// 进销存账库存簿查询Criteria
     /// </summary>
-    public class StockDeskBook_Criteria : ItemAttribQueryPage_Criteria
+    public partial class StockDeskBook_Criteria : ItemAttribQueryPage_Criteria
     {
         public StockDeskBook_Criteria(ZalveZa.Adapter.AdapterCriteriaCreatorArgs e)
             : base(e)
@@ -1196,7 +1196,7 @@ namespace ZalveZa.IM.Adapter
             {
                 case NavigateType.ItemFirst:
                     this.m_ItemRow = 0;
-                    p_QueryResult.NavigateItem( this.m_ItemRow , "ItemFirst" );
+                    p_QueryResult.SelectTreeNode( this.m_ItemRow , "ItemFirst" );
                     return;
 
                 case NavigateType.ItemPrev:
@@ -1206,7 +1206,7 @@ namespace ZalveZa.IM.Adapter
                     }
 
                     this.m_ItemRow--;
-                    p_QueryResult.NavigateItem( this.m_ItemRow , "ItemPrev" );
+                    p_QueryResult.SelectTreeNode( this.m_ItemRow , "ItemPrev" );
                     return;
 
                 case NavigateType.ItemNext:
@@ -1216,17 +1216,17 @@ namespace ZalveZa.IM.Adapter
                     }
 
                     this.m_ItemRow++;
-                    p_QueryResult.NavigateItem( this.m_ItemRow , "ItemNext" );
+                    p_QueryResult.SelectTreeNode( this.m_ItemRow , "ItemNext" );
                     return;
 
                 case NavigateType.ItemLast:
                     this.m_ItemRow = this.m_ItemTable.Rows.Count - 1;
-                    p_QueryResult.NavigateItem( this.m_ItemRow , "ItemLast" );
+                    p_QueryResult.SelectTreeNode( this.m_ItemRow , "ItemLast" );
                     return;
 
                 case NavigateType.ItemSelect:
                     this.m_ItemRow = findRow;
-                    p_QueryResult.NavigateItem( this.m_ItemRow , "ItemSelect" );
+                    p_QueryResult.SelectTreeNode( this.m_ItemRow , "ItemSelect" );
                     return;
 
                 case NavigateType.BatchFirst:

@@ -392,7 +392,7 @@ namespace ZalveZa.IM.Adapter
 				}
 			}
 
-			((StockDeskBook_Criteria)pq.AdapterCriteria).SetTreeNodeFilter(iIndex, strSelectedItemRange);
+			((StockDeskBook_Criteria)pq.AdapterCriteria).SetItemAction(iIndex, strSelectedItemRange);
 			pq.PerformQuery();
 		}
 

@@ -54,10 +54,10 @@ namespace ZalveZa.IM.Factory
                 case 38005:
                     e.PageResult = new ZalveZa.IM.StockBillDetailFitting_b(e.PageParams);
                     break;
+#endif
                 case 38006:
                     e.PageResult = new ZalveZa.IM.StockDeskBook_q(e.PageParams);
                     break;
-#endif
                 case 38007:
                     e.PageResult = new ZalveZa.IM.FiscalPeriodOperation(e.PageParams);
                     break;
