@@ -42,8 +42,16 @@ namespace ZalveZa.IM.Adapter
         /// <summary>Shown then cleared by the page in place of AttributeText; nothing in the files sets it.</summary>
         internal string AttributeTempText = "";
 
-        /// <summary>The second-unit columns' visibility; nothing in the files sets it.</summary>
-        internal bool IsShowSecondUnit = true;
+        /// <summary>The second-unit columns' visibility: the criteria's DisplaySndQty box (that the in/out collection
+        /// sets when it opens an item's book); shown when the object has no such box.</summary>
+        internal bool IsShowSecondUnit
+        {
+            get
+            {
+                ZalveZa.UIControl.ITSEditor display = GetEditor("DisplaySndQty");
+                return display == null || display.Checked;
+            }
+        }
 
         internal void Change(NavigationKind kind, int position)
         {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using CYSAREX.Data.Contants;
 using Xunit;
@@ -52,6 +53,28 @@ namespace Tests.Client
             using ((Control)page)
             {
                 Assert.IsType<ZalveZa.IM.PeriodCloseBillUnAprove_q>(page);
+                Assert.Contains(WS.WS_BizObjConfig, wsTypes);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        [Fact]
+        public void PageUrl38006BuildsTheStockBookWithItsItemTreeAndNavigation()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            // as the new stock manager's stock book button opens it
+            IPageApp page = RequestPage.GetPageByURLParams("38006", "_BizObjID", "420", "_ModuleLog", "");
+            using ((Control)page)
+            {
+                Assert.IsType<ZalveZa.IM.StockDeskBook_q>(page);
+                // its item tree and its item navigation, laid out beside the grid
+                Assert.Single(All((Control)page).OfType<TreeView>(), t => t.Name == "tvItemBase");
+                Assert.Single(All((Control)page).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()), i => i.Name == "btnItemFirst");
                 Assert.Contains(WS.WS_BizObjConfig, wsTypes);
             }
         }
