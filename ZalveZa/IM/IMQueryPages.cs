@@ -112,3 +112,58 @@ namespace ZalveZa.IM
         }
     }
 }
+
+namespace ZalveZa.IM
+{
+    /// <summary>
+    /// The stock-count colour set (opened as a dialog by the stock-count bills' btnStockColorSetting with the
+    /// object 20002 and the count's number, warehouse, series, end date and read-only flag): its presentation
+    /// saves the chosen colours, its result ticks the saved ones.
+    /// </summary>
+    public class IMMeterialStockCheckColorConfig_q : UIQuery
+    {
+        public IMMeterialStockCheckColorConfig_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationQueryType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMMeterialStockCheckColorConfig_Query); }
+        }
+
+        protected override Type AdapterResultType
+        {
+            get { return typeof(ZalveZa.IM.Adapter.IMMeterialStockCheckColorConfig_Result); }
+        }
+    }
+}
+
+namespace ZalveZa.IM
+{
+    /// <summary>
+    /// Page 38022: a material stock count by colour (opened by the stock-count list for a material count by date,
+    /// object 11135): its header fields and the counted rows with a column per colour of the count's colour set.
+    /// </summary>
+    public class IMMeterialStockCheckDetail_b : UIBill
+    {
+        public IMMeterialStockCheckDetail_b(StringDict pageParms) : base(pageParms) { }
+
+        protected override Type PresentationEditType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMMeterialStockCheckDetail_Bill); }
+        }
+
+        protected override Type AdapterFieldType
+        {
+            get { return typeof(ZalveZa.IM.Adapter.IMMeterialStockCheckDetail_Field); }
+        }
+
+        protected override Type PresentationChildType
+        {
+            get { return typeof(ZalveZa.IM.Presentation.IMMeterialStockCheckDetail_Query); }
+        }
+
+        protected override Type OnGetChildAdapterResultType(ZalveZa.Presentation.UIOpenResultEventArgs e)
+        {
+            return typeof(ZalveZa.IM.Adapter.IMMeterialStockCheckDetail_Result);
+        }
+    }
+}

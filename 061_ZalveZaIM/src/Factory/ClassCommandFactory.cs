@@ -54,10 +54,10 @@ namespace ZalveZa.IM.Factory
                 case 38005:
                     e.PageResult = new ZalveZa.IM.StockBillDetailFitting_b(e.PageParams);
                     break;
+#endif
                 case 38006:
                     e.PageResult = new ZalveZa.IM.StockDeskBook_q(e.PageParams);
                     break;
-#endif
                 case 38007:
                     e.PageResult = new ZalveZa.IM.FiscalPeriodOperation(e.PageParams);
                     break;
@@ -78,11 +78,9 @@ namespace ZalveZa.IM.Factory
                 case 38012:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38013:
                     e.PageResult = new ZalveZa.IM.StockCheckDetail_b(e.PageParams);
                     break;
-#endif
                 case 38014:
                     e.PageResult = new ZalveZa.IM.PeriodCloseBillUnAprove_q(e.PageParams);
                     break;
@@ -108,10 +106,10 @@ namespace ZalveZa.IM.Factory
                 case 38021:
                     e.PageResult = new ZalveZa.IM.IMBalWarehouse_q(e.PageParams);
                     break;
+#endif
                 case 38022:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckDetail_b(e.PageParams);
                     break;
-#endif
                 case 38023:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckHeaderAdd_b(e.PageParams);
                     break;
