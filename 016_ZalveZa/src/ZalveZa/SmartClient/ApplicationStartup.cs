@@ -14,7 +14,7 @@ namespace ZalveZa.SmartClient
         {
             //Get the assembly's executing path
             string xmlFile = Assembly.GetExecutingAssembly().Location;
-            //Trim out the assembly name (through the last backslash).
+            //Trim out the assembly name (through the last directory separator).
             xmlFile = xmlFile.Substring( 0, xmlFile.LastIndexOf( Path.DirectorySeparatorChar ) );
             xmlFile = xmlFile + ( xmlFile.EndsWith( "\\" ) ? "" : "\\" ) + "AppList.Config";
 
