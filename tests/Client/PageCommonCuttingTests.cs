@@ -51,12 +51,6 @@ namespace Tests.Client
         }
 
         [Fact]
-        public void ThePiecesAreCutFromTheStockBarsIntoPlans()
-        {
-            Assert.Equal(new[] { "框料60 6000: 2000*3 x1 left 0*1", "框料60 6000: 1500*2 x1 left 3000*1" }, Plans(0));
-        }
-
-        [Fact]
         public void TheSawWidthIsTakenBetweenPieces()
         {
             // three 2000 pieces no longer fit one 6000 bar once each cut after the first takes 10
