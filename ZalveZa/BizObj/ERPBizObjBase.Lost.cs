@@ -169,16 +169,13 @@ namespace ZalveZa.BizObj
 		public bool IsNoFilter { get { return BizObjFlag("IsNoFilter"); } }
 		public bool IsMultiExecute { get { return BizObjFlag("IsMultiExecute"); } }
 		public bool IsReportByTemplateConfig { get { return BizObjFlag("IsReportByTemplateConfig"); } }
-		public bool IsEnableTSTableMapping { get { return BizObjFlag("IsEnableTSTableMapping"); } }
 		public bool IsReadOnlyMode { get { return BizObjFlag("IsReadOnlyMode"); } }
 		public bool ReadOnly { get { return IsReadOnlyMode; } }
-		public int ParentBizObjID { get { return BizObjNumber("ParentBizObjID"); } }
 		/// <summary>Fields every query of the object selects (comma separated).</summary>
 		public string OtherFieldsList { get { return BizObjText("OtherFieldsList"); } }
 		/// <summary>The bill number column of the non-standard clients.</summary>
 		public string BUSINESSNAME { get { return BizObjText("BUSINESSNAME"); } }
 		public string ActionRecordLogDescColumn { get { return BizObjText("ActionRecordLogDescColumn"); } }
-		public string CollError { get { return BizObjText("CollError"); } }
 
 		#endregion
 
@@ -198,8 +195,6 @@ namespace ZalveZa.BizObj
 			private readonly List<IPlugin> m_Plugins = new List<IPlugin>();
 
 			public IPlugin PluginQuery { get; private set; }
-
-			public List<IPlugin> Plugins { get { return m_Plugins; } }
 
 			public void Register(IPlugin plugin)
 			{

@@ -20,11 +20,5 @@ namespace Bootstrap
     internal static class BootstrapHelper
     {
         internal static void Initialize() { }
-        internal static void DoNothing() { }
-    }
-
-    internal static class Initializer
-    {
-        internal static void Warmup() { }
     }
 }

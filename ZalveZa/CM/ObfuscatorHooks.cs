@@ -70,7 +70,6 @@ namespace b
     {
         internal static readonly object fnq;
         internal static readonly object fnr;
-        internal static readonly object fns;
     }
 }
 

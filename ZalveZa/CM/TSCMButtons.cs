@@ -1,11 +1,9 @@
 using System;
 using ZalveZa.CM.Args;
 
-// Two of 059's buttons that no file declares, written on their siblings in Controls/:
+// One of 059's buttons that no file declares, written on its siblings in Controls/:
 // - TSCMReportTemplateButton: the report printer's button for one template (ButtonText, Width, Location as
 //   TSCMBlueButton has them); a click raises ClickPV with that template's id, which TSCMReportPrinter handles.
-// - TSCMQueryButton: the sale-order list's query button, an icon button like TSCMSmallButton whose Click the
-//   list subscribes.
 namespace ZalveZa.CM.Controls
 {
     public class TSCMReportTemplateButton : TSCMBlueButton
@@ -37,9 +35,5 @@ namespace ZalveZa.CM.Controls
             this.Controls["plDown"].Visible = bIsSelected;
             this.Controls["plNormal"].Visible = !bIsSelected;
         }
-    }
-
-    public class TSCMQueryButton : TSCMSmallButton
-    {
     }
 }

@@ -48,9 +48,6 @@ namespace ZalveZa.DoorDesign
         public RectangleF ArcRectangleInner
             => new RectangleF(ArcCircleCenter.X - RadiusInner, ArcCircleCenter.Y - RadiusInner, RadiusInner * 2, RadiusInner * 2);
 
-        public RectangleF ArcRectangle
-            => new RectangleF(ArcCircleCenter.X - Radius, ArcCircleCenter.Y - Radius, Radius * 2, Radius * 2);
-
         /// <summary>Sweep of the inner arc, in degrees.</summary>
         public float ArcAngleInner { get; set; }
 

@@ -118,18 +118,6 @@ namespace ZalveZa.Helper
         public static string ActionTrace = "";
         public static string gs_ActionLog { get { return ActionTrace; } set { ActionTrace = value; } }
 
-        public static void BeginTrace(string name)
-        {
-            if (ActionTrace != "")
-                ActionTrace += "[" + name;
-        }
-
-        public static void EndTrace(string name)
-        {
-            if (ActionTrace != "")
-                ActionTrace += "]";
-        }
-
         /// <summary>Back colours of the subtotal rows and of the grand-total row (level 9999) of an aggregated list.</summary>
         public static System.Drawing.Color AggregateRowBackColor = System.Drawing.Color.LightYellow;
         public static System.Drawing.Color AggregateTotalRowBackColor = System.Drawing.Color.Khaki;
@@ -178,7 +166,6 @@ namespace ZalveZa.Helper
         // A server call's outcome (database error, proxy error, message, row) reported as ParseDBReturn does.
         public static void CheckDBReturn(int errorDataBase, CYSAREX.Data.Contants.enDataProxyError errorDataProxy, string errorDescription, int errorRowIndex) { ParseDBReturn(errorDataBase, errorDataProxy, errorDescription, errorRowIndex); }
         public static void ShowInformation(int errorDataBase, CYSAREX.Data.Contants.enDataProxyError errorDataProxy, string errorDescription, int errorRowIndex) { ParseDBReturn(errorDataBase, errorDataProxy, errorDescription, errorRowIndex); }
-        public static void DealWithDataProxyError(int errorDataBase, CYSAREX.Data.Contants.enDataProxyError errorDataProxy, string errorDescription) { ParseDBReturn(errorDataBase, errorDataProxy, errorDescription); }
         public static void HandleException(Exception err) { DealWithError(err); }
         public static void ShowErrorInfoMessage(Exception err) { DealWithError(err); }
 

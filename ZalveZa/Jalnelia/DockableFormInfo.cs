@@ -11,6 +11,5 @@ namespace ZalveZa.Jalnelia.Public.Docking.Helpers
         public DockStyle Dock { get; set; }
         public zDockMode DockMode { get; set; }
         public bool IsSelected { get; set; }
-        public bool IsAutoHideMode { get; set; }
     }
 }

@@ -3,12 +3,7 @@
 namespace ZalveZa.WP.IArgs
 {
     public delegate void TSSelectedUnitProgramHandler(object sender, TSSelectedUnitProgramArgs e);
-    public delegate void TSSelectedCustomUnitProgramHandler(object sender, TSSelectedCustomUnitProgramArgs e);
-    public delegate void TSSelectedMaterialTypeHandler(object sender, TSSelectedMaterialTypeArgs e);
-    public delegate void TSBeforeSaveHandler(object sender, TSBeforeSaveArgs e);
-    public delegate void TSSelectedProduceTypeHandler(object sender, TSSelectedProduceTypeArgs e);
     public delegate void TSSelectedLatticeFittingHandler(object sender, TSSelectedLatticeFittingArgs e);
-    public delegate void TSSelectedFittingTypeHandler(object sender, TSSelectedFittingTypeArgs e);
     public delegate void TSSelectedDoorStructSeriesHandler(object sender, TSSelectedDoorStructSeriesArgs e);
     public delegate void TSSelectedWindowHeaderHandler(object sender, TSSelectedWindowHeaderArgs e);
     public delegate void TSSelectPutModeUnitHandler(object sender, TSSelectPutModeUnitArgs e);

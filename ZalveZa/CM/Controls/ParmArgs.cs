@@ -42,18 +42,8 @@ namespace ZalveZa.CM.Controls
         public int NCodeClassID;
     }
 
-    /// <summary>The five added-price values and their names the price parameters hold.</summary>
+    /// <summary>The added-price values the price parameters hold.</summary>
     public class ParamAddPriceValueEventArgs
     {
-        public string ParmDoorPriceAddMinusValue1;
-        public string ParmDoorPriceAddMinusValue2;
-        public string ParmDoorPriceAddMinusValue3;
-        public string ParmDoorPriceAddMinusValue4;
-        public string ParmDoorPriceAddMinusValue5;
-        public string ParmDoorPriceAddMinusName1;
-        public string ParmDoorPriceAddMinusName2;
-        public string ParmDoorPriceAddMinusName3;
-        public string ParmDoorPriceAddMinusName4;
-        public string ParmDoorPriceAddMinusName5;
     }
 }

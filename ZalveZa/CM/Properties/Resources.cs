@@ -1,7 +1,7 @@
 using System.Drawing;
 
-// CM's own images, which 059's screens read as ZalveZa.CM.Properties.Resources (global::ZalveZa.CM.Properties.
-// Resources.NoImage, .TC_改型, and Properties.Resources.X from code in namespace ZalveZa.CM / ZalveZa.CM.Controls).
+// CM's own images, which 059's screens read as ZalveZa.CM.Properties.Resources (Properties.Resources.X from code
+// in namespace ZalveZa.CM / ZalveZa.CM.Controls).
 // The image files are lost: each is a blank placeholder of the same size every time.
 namespace ZalveZa.CM.Properties
 {
@@ -11,10 +11,6 @@ namespace ZalveZa.CM.Properties
         {
             return new Bitmap(16, 16);
         }
-
-        internal static Bitmap NoImage { get { return Blank(); } }
-
-        internal static Bitmap TC_改型 { get { return Blank(); } }
 
         internal static Bitmap Download { get { return Blank(); } }
 

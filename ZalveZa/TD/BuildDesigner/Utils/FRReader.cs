@@ -64,7 +64,6 @@ namespace ZalveZa.TD.BuildDesigner.Utils
             finally { curItem = saved; }
         }
 
-        public bool HasProperty(string name) => curItem.HasProp(name);
         public string ReadStr(string name) => curItem.GetProp(name);
         public int ReadInt(string name) => int.TryParse(ReadStr(name), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : 0;
         public int? ReadInt2(string name) => int.TryParse(ReadStr(name), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : (int?)null;

@@ -44,8 +44,6 @@ namespace ZalveZa.TD.BuildDesigner.Utils
             return fromXml ? Unescape(m.Groups[2].Value) : m.Groups[2].Value;
         }
 
-        public bool HasProp(string name) => PropRx(name).IsMatch(Text);
-
         internal static string Unescape(string s)
             => s.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&quot;", "\"").Replace("&apos;", "'").Replace("&amp;", "&");
     }
