@@ -992,7 +992,7 @@ namespace ZalveZa.SM
         /// </summary>
         private void AddHelpButton()
         {
-            ERPToolStripDropDownButton helpButton = (ERPToolStripDropDownButton)HelperCenter.VideoHelper.GetHelperButton(130302);
+            ERPToolStripDropDownButton helpButton = (ERPToolStripDropDownButton)ZalveZa.PageCommon.HelperCenter.VideoHelper.GetHelperButton(130302);
             toolStrip1.Items.Add(helpButton);
         }
         #endregion

@@ -548,7 +548,7 @@ namespace ZalveZa.SM
                     this.drParam = (DataRow)dv_param[0].Row;
                 }
                 this._IsChangeParm = true;
-                frmSuccess fs = new frmSuccess(this.Parent);
+                ZalveZa.Controls.frmSuccess fs = new ZalveZa.Controls.frmSuccess(this.Parent);
                 fs.Show();
             }
             catch (Exception ex)

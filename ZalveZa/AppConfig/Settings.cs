@@ -29,6 +29,8 @@ namespace ZalveZa.AppConfig
             , DW
             // The editions BD's formula library (058) compares with.
             , DuoDuan, RALSATIADuoDuan
+            // The edition SM's material import (068) compares with.
+            , DTMater
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

@@ -18,7 +18,6 @@ namespace ZalveZa.SM
     }
 }
 
-#if SM_PAGES_PENDING
 namespace ZalveZa.SM.InStock
 {
     public partial class InStockFromHeader
@@ -32,7 +31,6 @@ namespace ZalveZa.SM.InStock
         }
     }
 }
-#endif
 
 namespace ZalveZa.SM.ModifyBill
 {

@@ -27,5 +27,9 @@ namespace ZalveZa.StyleResource
             style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             return style;
         }
+
+        // Called by SM (068) TSHistoryPriceEditor on itself before it lays out; the theme's own values are not in the
+        // repository, so the control keeps its system look.
+        public static void InitialForm(System.Windows.Forms.Control control) { }
     }
 }

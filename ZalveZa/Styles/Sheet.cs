@@ -54,5 +54,7 @@ namespace ZalveZa.Styles
         public static Image BannerRight { get { return Sheet.Blank(64, 32); } }
         // Called by SB (067) CompanyLogo before it lays itself out; obfuscated, its body not in the files.
         public static void jtl() { }
+        // The grid header background SM (068) SMInvoiceDetailDoorForEditor paints: the theme set is lost, the control colour.
+        public static Color ColorGridHeaderBack = SystemColors.Control;
     }
 }

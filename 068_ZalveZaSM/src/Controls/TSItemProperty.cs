@@ -400,7 +400,7 @@ namespace ZalveZa.SM.Controls
                     // no ItemValueChanged is raised.
                     mcoTSEditor4Item.SelectedID = drv["NCodeItemID"];
                     mcoTSEditor4Item.SelectedCode = drv["NCode"];
-                    mcoTSEditor4Item.SelectedText = drv["NCodeName"];
+                    mcoTSEditor4Item.SelectedText = Convert.ToString(drv["NCodeName"]);
                 }
                 else
                 {

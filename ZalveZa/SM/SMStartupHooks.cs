@@ -1,0 +1,78 @@
+// The obfuscator runtime's start-up calls that SM (068) classes make with the new instance (azim, atkc, azih,
+// PrepareBasePage, InitializePageBase, aj.cv.azil), and the designer containers and designer pieces that are
+// lost with their .Designer files. The runtime is not part of the project: the calls do nothing here.
+namespace RuntimeSupport.Startup
+{
+    partial class RuntimeStartup
+    {
+        private static void azim(RuntimeStartup target) { }
+    }
+}
+
+namespace RuntimeSupport.Holders
+{
+    partial class PlaceholderFields
+    {
+        private static void atkc(PlaceholderFields target) { }
+    }
+}
+
+namespace RuntimeSupport.Binding
+{
+    partial class DelegateFieldBinder
+    {
+        private static void azih(DelegateFieldBinder target) { }
+    }
+}
+
+/// <summary>The runtime's start-up entry that SM's obfuscated helper classes (q, r, t and the order pages) call first.</summary>
+internal static class aj
+{
+    internal static class cv
+    {
+        internal static void azil() { }
+    }
+}
+
+namespace n
+{
+    /// <summary>The argument of the runtime's internal event handler; nothing in the files reads it.</summary>
+    internal class ax { }
+}
+
+namespace ZalveZa.BaseType.Enums { }
+
+namespace ZalveZa.SM
+{
+    partial class frmParmValueLimit
+    {
+        private static void PrepareBasePage(frmParmValueLimit target) { }
+    }
+
+    partial class SMItemParam_d
+    {
+        private static void InitializePageBase(SMItemParam_d target) { }
+    }
+
+    partial class MMBOMDoorFormula_b
+    {
+        private System.ComponentModel.IContainer components;
+    }
+}
+
+namespace ZalveZa.SM.SNForm
+{
+    partial class SNCode_q
+    {
+        private System.ComponentModel.IContainer components;
+    }
+}
+
+namespace ZalveZa.SM.Controls
+{
+    partial class TSParamEditMode
+    {
+        /// <summary>The designer piece is lost; InitialUI builds the link panel and its two links.</summary>
+        private void InitializeComponent() { }
+    }
+}
