@@ -215,5 +215,10 @@ namespace ZalveZa.Controls
             add { ValueChangedByEdit += value; }
             remove { ValueChangedByEdit -= value; }
         }
+
+        // Set by SM's (068) bill designers: which sides of the editor's border are drawn and their colour; the
+        // editor keeps them.
+        public ZalveZa.UIControl.enBorderSides BorderSides { get; set; }
+        public Color BorderColor { get; set; }
     }
 }

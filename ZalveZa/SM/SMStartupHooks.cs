@@ -76,3 +76,24 @@ namespace ZalveZa.SM.Controls
         private void InitializeComponent() { }
     }
 }
+
+namespace ZalveZa.SM.Controls
+{
+    partial class TSImportMoreDescription
+    {
+        /// <summary>The description query (biz object 11086) the page opens on load.</summary>
+        private ZalveZa.SM.Presentation.TSImportMoreDescription_Query Query;
+    }
+}
+
+namespace ZalveZa.SM
+{
+    /// <summary>The system's document settings that SM's parameter-config arguments (IParmConfigArgs) start from: the
+    /// registered parameter control type and whether accessory parameters include the quality set. Nothing in the
+    /// files sets them, so they keep their defaults (control type 0, ordinary accessory parameters).</summary>
+    internal static class SystemDocConfig
+    {
+        internal static int RegParmControlType;
+        internal static bool ContainQualitySet;
+    }
+}

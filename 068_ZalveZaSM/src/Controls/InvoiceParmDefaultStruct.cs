@@ -81,7 +81,7 @@ namespace ZalveZa.SM.Controls
             DataView dvOut = null;
             DataSet ds = null;
             int serveResult = 0;
-            Contants.enDataProxyError enumDataProxyError = default(Contants.enDataProxyError);
+            CYSAREX.Data.Contants.enDataProxyError enumDataProxyError = default(CYSAREX.Data.Contants.enDataProxyError);
             string sErrMsg = "";
             int intTotalCount = 0;
 
@@ -230,7 +230,7 @@ namespace ZalveZa.SM.Controls
                 int intTotalCount = 0;
                 DataView dv = null;
                 DataSet ds = null;
-                Contants.enDataProxyError enumDataProxyError = default(Contants.enDataProxyError);
+                CYSAREX.Data.Contants.enDataProxyError enumDataProxyError = default(CYSAREX.Data.Contants.enDataProxyError);
                 // Save uses service 1009800, while the load in GetInvoiceParm uses 1009803. Both
                 // send the same ConfigKey for a given material type.
                 WSSynCaller.Execute(1009800, inDt, "", ref dv, ref ds, ref serveResult, ref enumDataProxyError, ref sErrMsg, ref intTotalCount);

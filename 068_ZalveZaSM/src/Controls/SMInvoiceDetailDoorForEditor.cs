@@ -258,7 +258,7 @@ namespace ZalveZa.SM.Controls
                     TSImportMoreDescription import = new TSImportMoreDescription();
                     import.OnGetMoreDescription +=
                         new Args.TSImportMoreDescriptionEventHandle(import_OnGetMoreDescription);
-                    import.ShowDialogPage();
+                    import.ShowDialog();
                 }
                 catch (Exception exc)
                 {
