@@ -226,7 +226,7 @@ namespace ZalveZa.SM
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void nno(object e, object o) {
-            ((ZalveZa.UIBase.UIPageBase)e).OnPageReady((ZalveZa.BaseType.UIReadyEventArgs)o);
+            ((SMSalesOrderDetailChildItem_b)e).OnPageReady((ZalveZa.BaseType.UIReadyEventArgs)o);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void nnp(object e, object o) {

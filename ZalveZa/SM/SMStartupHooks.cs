@@ -97,3 +97,22 @@ namespace ZalveZa.SM
         internal static bool ContainQualitySet;
     }
 }
+
+namespace r
+{
+    partial class BomPanelLayout
+    {
+        private static void ezs(BomPanelLayout target) { }
+    }
+}
+
+namespace ZalveZa.SM
+{
+    partial class SMSalesOrderDetailGlassItem_b
+    {
+        partial class TSBillStatus
+        {
+            private static void hkf(TSBillStatus target) { }
+        }
+    }
+}
