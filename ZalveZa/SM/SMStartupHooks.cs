@@ -108,11 +108,8 @@ namespace r
 
 namespace ZalveZa.SM
 {
-    partial class SMSalesOrderDetailGlassItem_b
+    partial class TSBillStatus
     {
-        partial class TSBillStatus
-        {
-            private static void hkf(TSBillStatus target) { }
-        }
+        private static void hkf(TSBillStatus target) { }
     }
 }
