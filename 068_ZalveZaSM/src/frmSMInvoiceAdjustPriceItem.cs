@@ -184,7 +184,7 @@ namespace ZalveZa.SM
             try
             {
                 m_objPresentationResult = new InvoiceAdjustPriceItem_Resul(grdAdjustPriceItem);
-                m_objPresentationResult.asqx(this.m_eItemType);
+                m_objPresentationResult.MMLX = this.m_eItemType;
 
                 e.ResultAdapter = m_objPresentationResult;
             }

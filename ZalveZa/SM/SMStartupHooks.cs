@@ -113,3 +113,13 @@ namespace ZalveZa.SM
         private static void hkf(TSBillStatus target) { }
     }
 }
+
+namespace ZalveZa.SM
+{
+    /// <summary>The system-log message formats SM's price-item form (frmSMInvoiceAdjustPriceItem) writes with: the
+    /// format's own wording is in no file, so the message is the summary it is given.</summary>
+    internal static class PropertyName
+    {
+        internal const string VT_SYSLOG_KEY_FOUR = "{0}";
+    }
+}
