@@ -31,8 +31,8 @@ namespace ZalveZa.AppConfig
             , DuoDuan, RALSATIADuoDuan
             // The edition SM's material import (068) compares with.
             , DTMater
-            // The editions SM's Excel material import and parameter settings (068) compare with.
-            , SingleUser, InModularContainer
+            // The edition SM's Excel material import (068) compares with.
+            , SingleUser
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

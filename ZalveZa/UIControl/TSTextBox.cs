@@ -236,13 +236,10 @@ namespace ZalveZa.UIControl
         /// <summary>Whether the look-up shows its button to maintain the codes (IM criteria hide it).</summary>
         public bool PopupManageButtonVisible { get; set; }
 
-        // Set by SM's (068) order lines and parameter panels on their look-up boxes: whether the box shows the
-        // chosen item's image, the image column of its look-up, the border and caption colours, and the hook run
-        // when the look-up picks an image; the box keeps them for its owner.
+        // Set by SM's (068) order lines and bill designers on their look-up boxes: whether the box shows the
+        // chosen item's image, and its border and caption colours; the box keeps them for its owner.
         public bool ShowImageBox { get; set; }
-        public string ImageColumnName { get; set; } = "";
         public System.Drawing.Color BorderColor { get; set; }
         public System.Drawing.Color CaptionForeColor { get; set; }
-        public event SetSelectedImageEventHandler SetSelectedImageByPrompt;
     }
 }

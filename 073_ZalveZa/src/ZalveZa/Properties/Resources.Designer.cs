@@ -316,15 +316,11 @@ namespace ZalveZa.Properties {
         internal static System.Drawing.Bitmap save { get { return new System.Drawing.Bitmap(16, 16); } }
 
         // Images SM (068) reads from this class (the price-history and big-picture close/return buttons, the batch
-        // parameter apply button, the glass order's drawing buttons, the batch calculation's state icons); the image
-        // files are lost: blank placeholders.
+        // parameter apply button, the glass order's drawing buttons); the image files are lost: blank placeholders.
         internal static System.Drawing.Bitmap Close { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap 关闭 { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap 返回 { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap azhd() { return new System.Drawing.Bitmap(16, 16); }
         internal static System.Drawing.Bitmap azhb() { return new System.Drawing.Bitmap(16, 16); }
-        internal static System.Drawing.Bitmap bltm { get { return new System.Drawing.Bitmap(16, 16); } }
-        internal static System.Drawing.Bitmap blth { get { return new System.Drawing.Bitmap(16, 16); } }
-        internal static System.Drawing.Bitmap bltf { get { return new System.Drawing.Bitmap(16, 16); } }
     }
 }
