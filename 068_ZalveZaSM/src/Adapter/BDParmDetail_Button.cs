@@ -11,12 +11,17 @@ namespace ZalveZa.SM.Adapter
 {
     public class BDParmDetail_Button : AdapterButtonToolStripPerm
     {
+        public BDParmDetail_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         protected override void OnButtonCreated()
         {
             // Base creation runs first so the button lookups below can find the buttons.
             base.OnButtonCreated();
-            ERPToolStripDropDownButton helperButton = (ERPToolStripDropDownButton)HelperCenter.VideoHelper.GetHelperButton(130300);
-            ToolStrip.Items.Add(helperButton);
+            ERPToolStripDropDownButton helperButton = (ERPToolStripDropDownButton)ZalveZa.PageCommon.HelperCenter.VideoHelper.GetHelperButton(130300);
+            tsCommand.Items.Add(helperButton);
             IERPButton btnRARUpload = (IERPButton)GetButtonInAll("btnRARUpload");
             IERPButton btnNormalUpload = (IERPButton)GetButtonInAll("btnNormalUpload");
             // Either upload button may be absent from the screen, so each is checked separately;

@@ -8,6 +8,11 @@ namespace ZalveZa.SM.Adapter
 {
     public class BDParmGoupDetail_Button : AdapterButtonToolStripPerm
     {
+        public BDParmGoupDetail_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         protected override void OnButtonCreated()
         {
             // Base call comes first so the standard toolbar buttons exist before the help-video
@@ -18,7 +23,7 @@ namespace ZalveZa.SM.Adapter
 
             // The "as" cast yields null if the helper returns another type.
             FuncButton = VideoHelper.GetHelperButton(130301) as ERPToolStripDropDownButton;
-            ToolStrip.Items.Add(FuncButton);
+            tsCommand.Items.Add(FuncButton);
         }
     }
 }

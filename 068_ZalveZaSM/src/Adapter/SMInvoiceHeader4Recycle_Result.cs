@@ -21,7 +21,7 @@ namespace ZalveZa.SM.Adapter
     /// Invoice-header result grid for returned goods, extending the shared door invoice result with
     /// force-pay locking, status colouring, a days-left column and multi-invoice collection.
     /// </summary>
-    public class SMInvoiceHeader4Recycle_Result : SMInvoiceHeaderDoorCommon_Result
+    public partial class SMInvoiceHeader4Recycle_Result : SMInvoiceHeaderDoorCommon_Result
     {
         /// <summary>
         /// Reads only the first entry of CurrentEntityData, so it throws if that collection is

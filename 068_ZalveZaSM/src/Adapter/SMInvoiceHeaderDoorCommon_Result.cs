@@ -11,7 +11,7 @@ namespace ZalveZa.SM.Adapter
     /// Invoice header list where only the first row of each invoice takes a Z_Select tick, which is
     /// then copied to that invoice's other rows.
     /// </summary>
-    public class SMInvoiceHeaderDoorCommon_Result : ItemAttribQueryPage_PermResult
+    public partial class SMInvoiceHeaderDoorCommon_Result : ItemAttribQueryPage_PermResult
     {
         public SMInvoiceHeaderDoorCommon_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)

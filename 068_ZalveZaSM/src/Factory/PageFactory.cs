@@ -352,13 +352,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30052:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4Recycle_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30053:
 				{
