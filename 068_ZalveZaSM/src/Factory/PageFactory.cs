@@ -168,13 +168,11 @@ namespace ZalveZa.SM.Factory
 				{
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30022:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.ItemListWithTree_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30023:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.ModifyBill.ModifyBillCenter_q((StringDict)((GetPageEventArgs)e).PageParams);
