@@ -1,0 +1,157 @@
+// SM 068's returned-goods sales orders (page 30052, SMInvoiceHeader4Recycle_q) as a menu opens it: the criteria
+// dialog's OK runs the page's query (SMInvoiceHeader4Recycle_Query.OnPerformQuery adds the customer and overdue
+// filters and queries through the framework) and the grid shows the orders read. Opening the items with the category
+// tree (page 30022) by its URL builds that page. The server is a fake behind WSSynCaller's Transport seam that answers
+// the object's configuration and one order.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using CYSAREX.Data.Contants;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.Data;
+using ZalveZa.IUI;
+using ZalveZa.MainForm;
+using ZalveZa.UIBase;
+using WS = CYSAREX.DWPUB.ServiceBase.WSParam.WSType;
+
+namespace Tests.Client
+{
+    public class SMRecyclePageTests : IDisposable
+    {
+        private readonly List<KeyValuePair<int, DataSet>> requests = new List<KeyValuePair<int, DataSet>>();
+
+        public SMRecyclePageTests()
+        {
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
+            WSSynCaller.Transport = Serve;
+        }
+
+        public void Dispose()
+        {
+            WSSynCaller.Transport = null;
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
+        }
+
+        private static void Columns(DataTable table, Type type, string names)
+        {
+            foreach (string name in names.Split(' '))
+                table.Columns.Add(name, type);
+        }
+
+        private byte[] Serve(string sessionID, int wsType, byte[] command, out enDataProxyError errorDataProxy,
+            out int errorDataBase, out string errorDescription, out int errorRowIndex)
+        {
+            DataSet request = WSSynCaller.UnpackDataSet(command);
+            requests.Add(new KeyValuePair<int, DataSet>(wsType, request));
+            errorDataProxy = enDataProxyError.None;
+            errorDataBase = 0;
+            errorDescription = "";
+            errorRowIndex = 0;
+            DataSet answer = new DataSet("OUT");
+            DataTable result = answer.Tables.Add("Result");
+            string sql = request.Tables["Parms"].Columns.Contains("SQL") ? Convert.ToString(request.Tables["Parms"].Rows[0]["SQL"]) : "";
+            string configTable = wsType == WS.WS_BizObjConfig ? Convert.ToString(request.Tables["Parms"].Rows[0]["TableName"]) : "";
+            if (configTable == "_BizCriteria" || configTable == "_BizResult")
+            {
+                // one field, the order number, as criterion and as result column
+                Columns(result, typeof(string), "FieldName FieldCaption DataType MappingName ToQueryFieldName DefaultValue FieldExpression " +
+                    "ExpRelateFields UpperHeaderText PromptReturnField DefaultValueTo FormatString TSIDColumnName TSCodeColumnName " +
+                    "TSTextColumnName TSListColumns");
+                Columns(result, typeof(int), "ControlType Visible Visibility Forbidden ShowSeq RangeInput HasPrompt PromptBizObjID " +
+                    "NCodeClassID MatchPattern AggregateRowToColumn EditorType EditorRow EditorColumn ColumnWidth RowHeight CanBeEmpty " +
+                    "ReadOnly PromptStepAllowNotExists MaxLength TextAlign TSValueMember TSGetFocusMember TSLostFocusMember Width Frozen " +
+                    "ColumnNeedSum PrintDisplay Alignment IsAlternatingColumn AlternatingSameHide TextBoxReadOnly TSInitIDColumn " +
+                    "TSInitCodeColumn TSInitTextColumn AlwaysSelected");
+                Columns(result, typeof(string), "AggregateComputeDftType MaxValue MinValue");
+                Columns(result, typeof(int), "AggregateGroupDftSeq");
+                result.Columns.Add("Width_rpt", typeof(float));
+                DataRow row = result.NewRow();
+                foreach (DataColumn column in result.Columns)
+                    if (column.DataType == typeof(string)) row[column] = "";
+                    else if (column.DataType == typeof(int)) row[column] = 0;
+                row["FieldName"] = row["MappingName"] = row["ToQueryFieldName"] = "InvoiceNo";
+                row["FieldCaption"] = "Order";
+                row["DataType"] = "t_Code";
+                row["Visible"] = row["Visibility"] = row["ShowSeq"] = row["CanBeEmpty"] = row["PrintDisplay"] = 1;
+                row["MaxLength"] = 20;
+                row["ColumnWidth"] = 2;
+                row["RowHeight"] = 1;
+                row["Width"] = 100;
+                row["Width_rpt"] = 25f;
+                row["AggregateComputeDftType"] = row["MaxValue"] = row["MinValue"] = row["AggregateGroupDftSeq"] = DBNull.Value;
+                result.Rows.Add(row);
+            }
+            else if (configTable == "_BizQueryHeaderButton")
+            {
+                Columns(result, typeof(string), "MTButtonAction MTButtonText ButtonCall MTButtonParent ButtonGroupText");
+                Columns(result, typeof(int), "MTButtonSeq Visible Visibility Enabled BizMTButtonID");
+            }
+            else if (configTable == "_Shortcut")
+            {
+                Columns(result, typeof(string), "MTButtonAction KeyOther KeyAccess");
+                Columns(result, typeof(bool), "KeyAlt KeyControl KeyShift");
+            }
+            else if (wsType == WS.WS_FieldControl)
+            {
+                result.Columns.Add("FieldName", typeof(string));
+                Columns(result, typeof(bool), "RightFieldQuery RightFieldEdit");
+            }
+            else if (sql.Contains("exec CST_") || wsType == WS.WS_Execute)
+            {
+                // the user's saved criteria projects: none
+                Columns(result, typeof(string), "CriteriaProject FieldName OrderBy FieldLogic FieldLogicText FieldBracketLeft " +
+                    "FieldBracketLeftText FieldCompare FieldValue FieldBracketRight FieldBracketRightText FieldMultiValue FieldCaption " +
+                    "DataType FormatString MaxValue MinValue TSCodeColumnName TSIDColumnName TSListColumns TSTextColumnName MappingName");
+                Columns(result, typeof(int), "BizObjID FieldLocation ShowSeq CSTCriteriaProjectID FrozenColCount ListUseDefault " +
+                    "OrderUseDefault AutoClearQuickFilter DisableQuickFilter MenuID DevMenuFlag CriteriaRelation FieldMultiLogic " +
+                    "ControlType HasPrompt MaxLength NCodeClassID PromptBizObjID TSGetFocusMember TSLostFocusMember TSValueMember " +
+                    "TextAlign Alignment ColumnNeedSum PrintDisplay Visible IsAutoUsed");
+                result.Columns.Add("Width_rpt", typeof(float));
+            }
+            else if (wsType == WS.WS_GetPage)
+            {
+                result.Columns.Add("InvoiceNo", typeof(string));
+                result.Rows.Add("RC-7");
+                answer.Tables.Add("OutParm").Columns.Add("TotalRecordCount", typeof(int));
+                answer.Tables["OutParm"].Rows.Add(1);
+            }
+            return WSSynCaller.PackDataSet(answer);
+        }
+
+        [Fact]
+        public void PageUrl30052ShowsTheReturnedOrders()
+        {
+            ModuleLoader.Load();
+            using (FrmMain main = new FrmMain())
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                main.Show();
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Controls.OfType<UICriteria>().Any());
+                    if (dialog == null) return;
+                    user.Stop();
+                    dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                };
+                user.Start();
+                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30052?_BizObjID=10010"), false);
+
+                ZalveZa.SM.SMInvoiceHeader4Recycle_q page = Assert.IsType<ZalveZa.SM.SMInvoiceHeader4Recycle_q>(
+                    Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
+                DataGridView grid = page.Controls.Find("grdMain", true).OfType<DataGridView>().Single();
+                Assert.Equal("RC-7", Convert.ToString(grid.Rows[0].Cells["InvoiceNo"].Value));
+                Assert.Single(requests, r => r.Key == WS.WS_GetPage);
+                main.Close();
+            }
+
+            IPageApp tree = RequestPage.GetPageByURL("30022?_BizObjID=10020");
+            using ((Control)tree)
+            {
+                Assert.Single(((Control)tree).Controls.Find("tvCode", true).OfType<TreeView>());
+            }
+        }
+    }
+}
