@@ -35,10 +35,10 @@ namespace ZalveZa.SM
 			
 			//任务栏改变的事件
 			
-            tabApp.ClosePressed += new EventHandler(tabApp_ClosePressed);
-            tabApp.CloseAllPressed += new EventHandler(tabApp_CloseAllPressed);
-            tabApp.ClosePageRequested += new TabPageIndexEventHandler(tabApp_ClosePageRequested);
-            tabApp.SelectionChanged += new EventHandler(tabApp_SelectionChanged);
+            tabApp.TabPageClose += new EventHandler(tabApp_ClosePressed);
+            tabApp.TabPageCloseAll += new EventHandler(tabApp_CloseAllPressed);
+            tabApp.TabPageClick += new AppTabEventHandler(tabApp_ClosePageRequested);
+            tabApp.TabPageIndexChanged += new EventHandler(tabApp_SelectionChanged);
 
             base.ResumeLayout(false);
             base.PerformLayout();
@@ -72,7 +72,7 @@ namespace ZalveZa.SM
 			}
 		}
 
-		private void tabApp_ClosePageRequested(object sender,TabPageIndexEventArgs e)
+		private void tabApp_ClosePageRequested(object sender,AppTabEventArgs e)
 		{
 			try
 			{

@@ -96,7 +96,6 @@ namespace ZalveZa.SM
     }
 }
 
-#if SM_PAGES_PENDING
 namespace ZalveZa.SM
 {
     public partial class SMInvoiceHeaderDoor_q
@@ -108,7 +107,6 @@ namespace ZalveZa.SM
         }
     }
 }
-#endif
 
 namespace ZalveZa.SM.Adapter
 {

@@ -29,13 +29,11 @@ namespace ZalveZa.SM.Factory
 			{
 				// Most branches pass PageParams through as a StringDict. A params object of any
 				// other non-null type makes the cast throw before the screen is built.
-#if SM_PAGES_PENDING // pages whose files are still in build/pending (or in no file): each case comes back out with its page
 				case 30001:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeaderDoor_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30002:
 				{

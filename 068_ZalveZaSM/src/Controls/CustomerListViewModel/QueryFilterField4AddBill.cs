@@ -468,6 +468,23 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         }
         #endregion
 
+        // The constructor (lost with its designer piece), as its sibling QueryFilterField4ApproveBill's: the layout, the
+        // handlers of this file wired to their controls, the search button, and the panel's height.
+        public QueryFilterField4AddBill()
+        {
+            InitializeComponent();
+
+            this.txtCustomer.PromptParmsNeed += new ZalveZa.Controls.PromptParmsNeedEventHandler(this.txtCustomer_PromptParmsNeed);
+            this.txtCustomer.PopupAddClicked += new System.ComponentModel.HandledEventHandler(this.txtCustomer_PopupAddClicked);
+            this.txtCustomer.PromptBizObjCreated += new ZalveZa.Controls.PromptBizObjCreatedEventHandler(this.txtCustomer_PromptBizObjCreated);
+            this.txtRegion.PromptBizObjCreated += new ZalveZa.Controls.PromptBizObjCreatedEventHandler(this.txtRegion_PromptBizObjCreated);
+            this.cbApproved.CheckedChanged += new System.EventHandler(this.cbApproved_CheckedChanged);
+            this.cbCanceled.CheckedChanged += new System.EventHandler(this.cbCanceled_CheckedChanged);
+
+            SetButton(btnSelect);
+            this.Height = this.tableLayoutPanel1.Height;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

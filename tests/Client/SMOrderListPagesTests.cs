@@ -1,8 +1,8 @@
-// SM 068's returned-goods sales orders (page 30052, SMInvoiceHeader4Recycle_q) as a menu opens it: the criteria
-// dialog's OK runs the page's query (SMInvoiceHeader4Recycle_Query.OnPerformQuery adds the customer and overdue
-// filters and queries through the framework) and the grid shows the orders read. Opening the items with the category
-// tree (page 30022) by its URL builds that page. The server is a fake behind WSSynCaller's Transport seam that answers
-// the object's configuration and one order.
+// SM 068's door sales orders (page 30001, SMInvoiceHeaderDoor_q) and returned-goods sales orders (page 30052,
+// SMInvoiceHeader4Recycle_q) as a menu opens them: the criteria dialog's OK runs the page's query (the door query
+// adds the customer list's filter, the returned-goods query the customer and overdue filters) and the grid shows the
+// orders read. Opening the items with the category tree (page 30022) by its URL builds that page. The server is a
+// fake behind WSSynCaller's Transport seam that answers the object's configuration and one order.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -19,11 +19,11 @@ using WS = CYSAREX.DWPUB.ServiceBase.WSParam.WSType;
 
 namespace Tests.Client
 {
-    public class SMRecyclePageTests : IDisposable
+    public class SMOrderListPagesTests : IDisposable
     {
         private readonly List<KeyValuePair<int, DataSet>> requests = new List<KeyValuePair<int, DataSet>>();
 
-        public SMRecyclePageTests()
+        public SMOrderListPagesTests()
         {
             ZalveZa.ConfigData.RequestBizObjData.ClearCache();
             WSSynCaller.Transport = Serve;
@@ -121,8 +121,9 @@ namespace Tests.Client
             return WSSynCaller.PackDataSet(answer);
         }
 
-        [Fact]
-        public void PageUrl30052ShowsTheReturnedOrders()
+        // Opens the page by its URL as a menu does, the user accepting the criteria dialog; checks the grid shows the
+        // order the server read.
+        private void QueryShowsTheOrder<TPage>(string url) where TPage : Control
         {
             ModuleLoader.Load();
             using (FrmMain main = new FrmMain())
@@ -137,15 +138,26 @@ namespace Tests.Client
                     dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
                 };
                 user.Start();
-                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30052?_BizObjID=10010"), false);
+                RequestPage.ShowMainPage(RequestPage.GetPageByURL(url), false);
 
-                ZalveZa.SM.SMInvoiceHeader4Recycle_q page = Assert.IsType<ZalveZa.SM.SMInvoiceHeader4Recycle_q>(
-                    Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
+                TPage page = Assert.IsType<TPage>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
                 DataGridView grid = page.Controls.Find("grdMain", true).OfType<DataGridView>().Single();
                 Assert.Equal("RC-7", Convert.ToString(grid.Rows[0].Cells["InvoiceNo"].Value));
                 Assert.Single(requests, r => r.Key == WS.WS_GetPage);
                 main.Close();
             }
+        }
+
+        [Fact]
+        public void PageUrl30001ShowsTheDoorOrders()
+        {
+            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeaderDoor_q>("30001?_BizObjID=10010");
+        }
+
+        [Fact]
+        public void PageUrl30052ShowsTheReturnedOrders()
+        {
+            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4Recycle_q>("30052?_BizObjID=10010");
 
             IPageApp tree = RequestPage.GetPageByURL("30022?_BizObjID=10020");
             using ((Control)tree)
