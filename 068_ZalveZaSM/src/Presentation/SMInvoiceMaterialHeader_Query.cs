@@ -86,7 +86,7 @@ namespace ZalveZa.SM.Presentation
                 Int64 customerNCodeID = 0;
 
                 //获取选中的发票数据 和 参数
-                List<DataRow> selectedRows = smInvoiceResult.GetRelatedOrder_outOriginalReceivedAmount_outOrginalGenReceivedAmount(
+                List<DataRow> selectedRows = smInvoiceResult.ReadMultiSelectInStock(
                     out originalReceivedAmount,
                     out orginalGenReceivedAmount,
                     out customerNCodeID);
