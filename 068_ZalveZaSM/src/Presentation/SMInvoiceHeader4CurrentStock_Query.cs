@@ -7,7 +7,7 @@ using System.Data;
 
 namespace ZalveZa.SM.Presentation
 {
-    public class SMInvoiceHeader4CurrentStock_Query : PresentationQueryPerm
+    public partial class SMInvoiceHeader4CurrentStock_Query : PresentationQueryPerm
     {
         public SMInvoiceHeader4CurrentStock_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
