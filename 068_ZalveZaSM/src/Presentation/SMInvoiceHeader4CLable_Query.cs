@@ -15,7 +15,7 @@ namespace ZalveZa.SM.Presentation
     /// <summary>
     /// SMInvoiceHeader4CLable_2的查询。
     /// </summary>
-    public class SMInvoiceHeader4CLable_Query : PresentationQuery
+    public partial class SMInvoiceHeader4CLable_Query : PresentationQuery
     {
         public SMInvoiceHeader4CLable_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
