@@ -109,7 +109,7 @@ namespace ZalveZa.SM.Presentation
             DataView dvSNUpdate = null;
             DataSet dsSNUpdate = null;
             int iAffected = 0;
-            Contants.enDataProxyError de = Contants.enDataProxyError.UnKnownError;
+            CYSAREX.Data.Contants.enDataProxyError de = CYSAREX.Data.Contants.enDataProxyError.UnKnownError;
             string strErrInfo = "";
             int iRowCount = 0;
 
