@@ -6,7 +6,7 @@ using ZalveZa.PageCommon.Adapter;
 namespace ZalveZa.SM.Adapter
 {
     //采购验收查询
-    public class SMInvoiceHeader4ManagerApprove_Criteria : ItemAttribQueryPage_Criteria
+    public partial class SMInvoiceHeader4ManagerApprove_Criteria : ItemAttribQueryPage_Criteria
     {
         #region 变量
         /// <summary>客户ID编辑控件</summary>

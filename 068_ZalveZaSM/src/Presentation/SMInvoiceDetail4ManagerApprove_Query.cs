@@ -9,7 +9,7 @@ using ZalveZa.SM.CommonFunction;
 
 namespace ZalveZa.SM.Presentation
 {
-    public class SMInvoiceDetail4ManagerApprove_Query : PresentationQuery
+    public partial class SMInvoiceDetail4ManagerApprove_Query : PresentationQuery
     {
         public SMInvoiceDetail4ManagerApprove_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
