@@ -96,7 +96,7 @@ namespace ZalveZa.SM.Presentation
                 decimal shouldReceiveAmount;
                 decimal refundAmount;
                 long customerNCodeID;
-                List<DataRow> receiveRows = this.adapterResult.GetReceiveRows(out shouldReceiveAmount, out refundAmount, out customerNCodeID);
+                List<DataRow> receiveRows = this.adapterResult.GetSelectRowsPlus(out shouldReceiveAmount, out refundAmount, out customerNCodeID);
                 if (receiveRows != null && receiveRows.Count > 0)
                 {
                     string invoiceNoStr = "";
@@ -131,7 +131,7 @@ namespace ZalveZa.SM.Presentation
                 decimal shouldReceiveAmount;
                 decimal refundAmount;
                 long customerNCodeID;
-                List<DataRow> receiveRows = this.adapterResult.GetReceiveRows(out shouldReceiveAmount, out refundAmount, out customerNCodeID);
+                List<DataRow> receiveRows = this.adapterResult.GetSelectRowsPlus(out shouldReceiveAmount, out refundAmount, out customerNCodeID);
                 if (receiveRows == null || receiveRows.Count == 0)
                 {
                     throw new Exception("请选择单据!");
