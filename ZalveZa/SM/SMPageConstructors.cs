@@ -94,7 +94,6 @@ namespace ZalveZa.SM
     }
 }
 
-#if SM_PAGES_PENDING
 namespace ZalveZa.SM
 {
     public partial class SMInvoiceHeaderDoor_q
@@ -106,7 +105,6 @@ namespace ZalveZa.SM
         }
     }
 }
-#endif
 
 namespace ZalveZa.SM.Adapter
 {
