@@ -31,3 +31,23 @@ namespace ZalveZa.SM.SteelImage
         private static void TSMessageBox_Initialize() { }
     }
 }
+
+namespace ZalveZa.SM.SNForm
+{
+    public partial class SMInvoiceHeader4CurrentStock_q
+    {
+        /// <summary>The obfuscator runtime's start-up call the constructor makes first; the runtime is not part of the
+        /// project, so it does nothing here.</summary>
+        private static void InitPageCommon() { }
+    }
+}
+
+namespace ZalveZa.SM.Adapter
+{
+    public partial class SMInvoiceHeader4CurrentStock_Result
+    {
+        /// <summary>The stock page's tooltip, handed over when the page opens the result (SMInvoiceHeader4CurrentStock_q);
+        /// nothing in the result's files reads it.</summary>
+        internal System.Windows.Forms.ToolTip mToolTipStock;
+    }
+}

@@ -322,5 +322,8 @@ namespace ZalveZa.Properties {
         internal static System.Drawing.Bitmap 返回 { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap azhd() { return new System.Drawing.Bitmap(16, 16); }
         internal static System.Drawing.Bitmap azhb() { return new System.Drawing.Bitmap(16, 16); }
+        // The label form's (SMInvoiceHeader4CLable) delete and merge buttons.
+        internal static System.Drawing.Bitmap Delete { get { return new System.Drawing.Bitmap(16, 16); } }
+        internal static System.Drawing.Bitmap Merge { get { return new System.Drawing.Bitmap(16, 16); } }
     }
 }
