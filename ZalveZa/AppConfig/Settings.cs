@@ -29,6 +29,10 @@ namespace ZalveZa.AppConfig
             , DW
             // The editions BD's formula library (058) compares with.
             , DuoDuan, RALSATIADuoDuan
+            // The edition SM's material import (068) compares with.
+            , DTMater
+            // The edition SM's Excel material import (068) compares with.
+            , SingleUser
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

@@ -226,5 +226,9 @@ namespace ZalveZa.Controls
             m_ToolTip.SetToolTip(this, text);
             m_ToolTip.SetToolTip(m_Box, text);
         }
+        // Set by SM's (068) bill designers: which sides of the editor's border are drawn and their colour; the
+        // editor keeps them.
+        public ZalveZa.UIControl.enBorderSides BorderSides { get; set; }
+        public Color BorderColor { get; set; }
     }
 }

@@ -18,7 +18,6 @@ namespace ZalveZa.SM
     }
 }
 
-#if SM_PAGES_PENDING
 namespace ZalveZa.SM.InStock
 {
     public partial class InStockFromHeader
@@ -32,7 +31,6 @@ namespace ZalveZa.SM.InStock
         }
     }
 }
-#endif
 
 namespace ZalveZa.SM.ModifyBill
 {
@@ -96,7 +94,6 @@ namespace ZalveZa.SM
     }
 }
 
-#if SM_PAGES_PENDING
 namespace ZalveZa.SM
 {
     public partial class SMInvoiceHeaderDoor_q
@@ -108,7 +105,6 @@ namespace ZalveZa.SM
         }
     }
 }
-#endif
 
 namespace ZalveZa.SM.Adapter
 {

@@ -235,5 +235,11 @@ namespace ZalveZa.UIControl
 
         /// <summary>Whether the look-up shows its button to maintain the codes (IM criteria hide it).</summary>
         public bool PopupManageButtonVisible { get; set; }
+
+        // Set by SM's (068) order lines and bill designers on their look-up boxes: whether the box shows the
+        // chosen item's image, and its border and caption colours; the box keeps them for its owner.
+        public bool ShowImageBox { get; set; }
+        public System.Drawing.Color BorderColor { get; set; }
+        public System.Drawing.Color CaptionForeColor { get; set; }
     }
 }
