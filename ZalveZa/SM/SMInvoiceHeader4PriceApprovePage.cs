@@ -1,7 +1,7 @@
 // Price approval (page 30036, SMInvoiceHeader4PriceApprove_q): the page's (StringDict) constructor, the constructors
 // its OnGetAdapterResult / OnGetPresentationQuery call (each also given the page, which the files never read), and the
 // lost fields of its query and result, typed from their use. The result's customer list view is held as its sibling
-// SMInvoiceHeader4InStock_Result holds it.
+// SMInvoiceHeader4InStock_Result holds it, its search area set up by the result.
 using ZalveZa.BaseType;
 using ZalveZa.SM.Controls;
 
@@ -52,6 +52,9 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeader4PriceApprove_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid, SMInvoiceHeader4PriceApprove_Criteria criteria, SMInvoiceHeader4PriceApprove_q page)
             : base(dataGrid)
         {
+            // The page's designer piece that set up its customer list is lost: the list gets the price-approval search
+            // area (Bill4PriceApprove), which its filter string is read from.
+            customerListView.BeginInitEditor(Controls.CustomerListViewModel.CustomerListViewType.Bill4PriceApprove);
         }
     }
 }

@@ -1,6 +1,7 @@
 // Web orders (page 30065, SMInvoiceHeader4WebOrder_q): the page's (StringDict) constructor and the lost fields of the
 // page and its result, typed from their use. The result's customer list view is held as its sibling
-// SMInvoiceHeader4InStock_Result holds it (a CustomerListView of its own, whose filter the query reads).
+// SMInvoiceHeader4InStock_Result holds it (a CustomerListView of its own, whose filter the query reads; its search
+// area set up by the result).
 using System;
 using ZalveZa.BaseType;
 using ZalveZa.SM.Controls;
@@ -44,6 +45,9 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeader4WebOrder_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid, Presentation.SMInvoiceHeader4WebOrder_Query query)
             : base(dataGrid)
         {
+            // The page's designer piece that set up its customer list is lost: the list gets the web-order search area
+            // (WebOrder), which its filter string is read from.
+            customerListView.BeginInitEditor(Controls.CustomerListViewModel.CustomerListViewType.WebOrder);
         }
     }
 }

@@ -1,8 +1,9 @@
-// SM 068's door sales orders (page 30001, SMInvoiceHeaderDoor_q) and returned-goods sales orders (page 30052,
-// SMInvoiceHeader4Recycle_q) as a menu opens them: the criteria dialog's OK runs the page's query (the door query
-// adds the customer list's filter, the returned-goods query the customer and overdue filters) and the grid shows the
-// orders read. Opening the items with the category tree (page 30022) by its URL builds that page. The server is a
-// fake behind WSSynCaller's Transport seam that answers the object's configuration and one order.
+// SM 068's order lists as a menu opens them: door sales orders (page 30001, SMInvoiceHeaderDoor_q), price approval
+// (30036), web orders (30065) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
+// runs the page's query (the door, price-approval and web-order queries add their customer list's filter, the
+// returned-goods query the customer and overdue filters) and the grid shows the orders read. Opening the items with
+// the category tree (page 30022) by its URL builds that page. The server is a fake behind WSSynCaller's Transport seam
+// that answers the object's configuration and one order.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -152,6 +153,18 @@ namespace Tests.Client
         public void PageUrl30001ShowsTheDoorOrders()
         {
             QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeaderDoor_q>("30001?_BizObjID=10010");
+        }
+
+        [Fact]
+        public void PageUrl30036ShowsTheOrdersToPriceApprove()
+        {
+            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4PriceApprove_q>("30036?_BizObjID=10010");
+        }
+
+        [Fact]
+        public void PageUrl30065ShowsTheWebOrders()
+        {
+            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4WebOrder_q>("30065?_BizObjID=10010");
         }
 
         [Fact]
