@@ -4,7 +4,7 @@ namespace ZalveZa.PT.Adapter
 {
     partial class PTProductionTaskProcessProject_Button
     {
-        private FastReport.DevComponents.DotNetBar.ButtonItem btnLinkageMakeKnown;
+        internal FastReport.DevComponents.DotNetBar.ButtonItem btnLinkageMakeKnown;
     }
 
     partial class PTInvoiceMeterialList_Button

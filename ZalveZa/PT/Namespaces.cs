@@ -35,3 +35,4 @@ namespace ZalveZa.Property.UserControl { }
 namespace ZalveZa.GA.Common.ThreadSynchronization { }
 namespace ZalveZa.PageCommon.Editor { }
 namespace PageCommon.Editor { }
+namespace ZalveZa.GA.BaseComponent { }

@@ -124,6 +124,8 @@ namespace ZalveZa.UIControl
         DateTime,
         // Members PT (065) sets on its warehouse and department editors (frmOuterOrderCreateStockBill).
         NeedPromptAndManageBtnVisable,
-        NeedPromptBtnVisable
+        NeedPromptBtnVisable,
+        // Member PT (065) sets on the process project's step date columns.
+        Calendar
     }
 }

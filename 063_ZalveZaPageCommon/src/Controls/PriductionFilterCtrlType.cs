@@ -21,5 +21,9 @@ namespace ZalveZa.PageCommon.Controls
         ProductionTask = 0,
         ProductionTaskWorkProcess = 1,
         InvoiceProductionProject = 2,
+        // The process-project pages' modes (PTProductionTaskProcessProject, PTProductProcessProjectNew):
+        // the filter has no mode-specific row or criterion for them, only its common ones.
+        None = 3,
+        MPS = 4,
     }
 }

@@ -7,5 +7,11 @@ namespace ZalveZa.PT.Presentation
             : base(pageParms, controls)
         {
         }
+
+        // The work procedures the result lays its step columns out by: those GetAllWorkProcedure reads.
+        public System.Data.DataView dvWorkProcedure
+        {
+            get { return GetAllWorkProcedure(); }
+        }
     }
 }

@@ -252,7 +252,9 @@ namespace ZalveZa.UIControl
             Special = 1,
             List = 2,
             ResetAll = 3,
-            Normal = Non
+            Normal = Non,
+            // The no-filter mode as the process project's result tests it.
+            None = Non
         }
         //Text 的条件
         public enum enTextMode
