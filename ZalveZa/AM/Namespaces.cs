@@ -7,3 +7,5 @@ namespace ZalveZa.PaPro { }
 namespace ZalveZa.RPPUB.CommonHelper { }
 namespace ZalveZa.PageCommon.TSFilter { }
 namespace ZalveZa.ERPUC { }
+namespace ZalveZa.AM.Report { }
+namespace ZalveZa.UIBase.HighSpeedProcessing { }

@@ -215,5 +215,9 @@ namespace ZalveZa.Controls
             add { ValueChangedByEdit += value; }
             remove { ValueChangedByEdit -= value; }
         }
+    
+
+        /// <summary>The chosen value of a list editor (AM's chart settings set and read it): its value for the database.</summary>
+        public object SelectedValue { get { return Value4DB; } set { Value4DB = value; } }
     }
 }

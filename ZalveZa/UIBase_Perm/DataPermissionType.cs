@@ -41,6 +41,8 @@ namespace ZalveZa.UIBase_Perm
         View,
         ViewPermission,
         客户基础资料,
-        阅读表权限
+        阅读表权限,
+        // Member AM (056) reads its customers' rights by (the monthly customer sales query).
+        BizOwnCO
     }
 }

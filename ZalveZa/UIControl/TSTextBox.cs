@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace ZalveZa.UIControl
 {
-    public class TSTextBox : UserControl
+    public class TSTextBox : UserControl, ITSEditor
     {
         /// <summary>Top offset of an editor caption and the spacing between caption and editor.</summary>
         internal static int hfv = 3;
@@ -235,5 +235,27 @@ namespace ZalveZa.UIControl
 
         /// <summary>Whether the look-up shows its button to maintain the codes (IM criteria hide it).</summary>
         public bool PopupManageButtonVisible { get; set; }
+    
+
+        // The ITSEditor members the box answers itself, as TSEditor does for its box (the first commit's own
+        // pages keep TSTextBox placeholders in ITSEditor fields): the caption colour an error sets, the check
+        // state read from its value, the list pick handed back as a prompt return.
+        public event EventHandler CheckedChanged;
+        public event PromptPageCreatedEventHandler PromptPageCreated;
+        public Color CaptionForeColor { get; set; } = SystemColors.ControlText;
+        public bool Checked { get { return Convert.ToString(Value4DB) == "1" || Convert.ToString(Value4DB).ToLower() == "true"; } set { Value4DB = value ? 1 : 0; CheckedChanged?.Invoke(this, EventArgs.Empty); } }
+        public bool InitByMethod { get { return false; } }
+        public int GetMinWidth() { return 40; }
+        public bool ValidationCode(out string strErrorMsg) { return Validation(out strErrorMsg); }
+        public void SetErrorMessage(string strErrorMsg) { CaptionForeColor = string.IsNullOrEmpty(strErrorMsg) ? SystemColors.ControlText : Color.Red; }
+        public void SetReadMode(bool readOnly) { ReadOnly = readOnly; }
+        public void RefreshValue() { foreach (Binding b in DataBindings) b.ReadValue(); }
+        public void OnPromptPageCreated(PromptPageCreatedArgs args) { PromptPageCreated?.Invoke(this, args); }
+        public void FirePromptReturn4NCodeOrList()
+        {
+            System.Data.DataView dv = DataSource as System.Data.DataView ?? (DataSource as System.Data.DataTable)?.DefaultView;
+            if (dv != null && SelectedIndex >= 0)
+                FirePromptReturn(new PromptReturnArgs(dv[SelectedIndex].Row, dv.Table));
+        }
     }
 }

@@ -53,7 +53,7 @@ namespace Tests.Client
                 // the object's criteria: none (the columns only), so the page queries without a criteria dialog
                 Fill(result, false, new object[,]
                 {
-                    { "FieldName", "" }, { "FieldCaption", "" }, { "DataType", "" }, { "ControlType", 0 },
+                    { "BizObjID", 0 }, { "FieldName", "" }, { "FieldCaption", "" }, { "DataType", "" }, { "ControlType", 0 },
                     { "Visible", 1 }, { "Visibility", 1 }, { "Forbidden", 0 }, { "ShowSeq", 1 }, { "DefaultValue", "" }, { "RangeInput", 0 },
                     { "HasPrompt", 0 }, { "PromptBizObjID", 0 }, { "NCodeClassID", 0 }, { "PromptReturnField", "" },
                     { "AggregateComputeDftType", "" }, { "AggregateGroupDftSeq", 0 }, { "ToQueryFieldName", "" },
@@ -114,6 +114,22 @@ namespace Tests.Client
                     "Visible IsAutoUsed").Split(' '))
                     result.Columns.Add(column, typeof(int));
                 result.Columns.Add("Width_rpt", typeof(float));
+            }
+            else if (viewType == 1009802)
+            {
+                // the user's chart settings for the object: none saved (the page draws with its defaults)
+                foreach (string column in new[] { "ChartType", "IsCollect", "CollectThreshold", "PieSignStyle", "ColumnNum", "ColumnWay", "BizObjID" })
+                    result.Columns.Add(column, typeof(int));
+                foreach (string column in new[] { "CollectName", "PieStyle", "ColumnStyle" })
+                    result.Columns.Add(column, typeof(string));
+            }
+            else if (viewType == 31101)
+            {
+                // the customers' mobile phones
+                result.Columns.Add("NCodeItemID", typeof(int));
+                result.Columns.Add("MobilePhoneNo", typeof(string));
+                result.Rows.Add(501, "13900000501");
+                result.Rows.Add(502, "13900000502");
             }
             else if (viewType == 30300)
             {
@@ -213,6 +229,56 @@ namespace Tests.Client
                 Assert.Equal(4m, grid.Rows[0].Cells["3InvoiceQty"].Value);
                 Assert.Equal("十二月", grid.Columns["12InvoiceQty"].HeaderText);
                 Assert.True(grid.Columns["InvoiceQty"].DisplayIndex > grid.Columns["12InvoiceQty"].DisplayIndex);
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 32001 (customers' monthly sales amounts): the query's rows show with a totals row (合计) summing
+        /// the amounts and each customer's mobile phone read from the customers (view 31101); then the result grid reads
+        /// the user's chart settings (view 1009802) to draw the charts beside the grid.</summary>
+        [Fact]
+        public void PageUrl32001ShowsTotalsAndPhonesOfTheCustomersMonthlyAmounts()
+        {
+            resultFields = new[] { "CustomerNCodeName", "OriginalInvoiceAmount" };
+            queryRows = new DataTable("Result");
+            queryRows.Columns.Add("CustomerNCodeID", typeof(int));
+            queryRows.Columns.Add("CustomerNCodeName", typeof(string));
+            queryRows.Columns.Add("OriginalInvoiceAmount", typeof(decimal));
+            queryRows.Rows.Add(501, "Alpha", 150m);
+            queryRows.Rows.Add(502, "Beta", 80m);
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            {
+                main.Show();
+                ZalveZa.MainForm.ModuleLoader.Load();
+                IPageApp page = RequestPage.GetPageByURL("32001?_BizObjID=10044");
+                Assert.IsType<ZalveZa.AM.CustomerSalesAmount4Month_q>(page);
+                using (Timer user = new Timer { Interval = 200 })
+                {
+                    user.Tick += (sender, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                        if (dialog == null || dialog.AcceptButton == null) return;
+                        dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                    };
+                    user.Start();
+                    try
+                    {
+                        RequestPage.ShowMainPage(page, false);
+                    }
+                    catch (NullReferenceException ex) when (Type.GetType("Mono.Runtime") != null && ex.StackTrace.Contains("ChartResultGrid.BuildChartLayout"))
+                    {
+                        // Mono's Chart leaves its border skin, 3D style and axes null, so drawing the charts stops
+                        // there (after the grid is bound).
+                    }
+                    user.Stop();
+                }
+                DataGridView grid = ((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>().First();
+                DataView rows = Assert.IsAssignableFrom<DataView>(grid.DataSource);
+                Assert.Equal(new[] { "Alpha", "Beta", "合计" }, rows.Cast<DataRowView>().Select(r => (string)r["CustomerNCodeName"]));
+                Assert.Equal(230m, rows[2]["OriginalInvoiceAmount"]);
+                Assert.Contains(views, v => v == "31101:NCodeItemID in (501,502)");
+                Assert.Equal("13900000501", rows[0]["MobilePhoneNo"]);
+                Assert.Contains(views, v => v.StartsWith("1009802:") && v.Contains("BizObjID = 10044"));
                 main.Close();
             }
         }

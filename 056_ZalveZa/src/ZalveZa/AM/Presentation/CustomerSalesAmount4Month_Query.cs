@@ -17,7 +17,7 @@ namespace ZalveZa.AM.Presentation
     /// <summary>
     /// 客户金额统计（月份）
     /// </summary>
-    public class CustomerSalesAmount4Month_Query : PresentationQuery
+    public partial class CustomerSalesAmount4Month_Query : PresentationQuery
     {
         public CustomerSalesAmount4Month_Query(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
