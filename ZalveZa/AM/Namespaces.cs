@@ -9,3 +9,6 @@ namespace ZalveZa.PageCommon.TSFilter { }
 namespace ZalveZa.ERPUC { }
 namespace ZalveZa.AM.Report { }
 namespace ZalveZa.UIBase.HighSpeedProcessing { }
+namespace ZalveZa.DataBase.KeyProvider { }
+namespace ZalveZa.AM.PageModel { }
+namespace ZalveZa.MoneyFormat { }

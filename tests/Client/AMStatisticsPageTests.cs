@@ -283,6 +283,30 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 32003 (items' monthly sales): the query's rows show with a totals row (合计, under the item name)
+        /// summing the quantities and amounts.</summary>
+        [Fact]
+        public void PageUrl32003ShowsTheItemsMonthlySalesWithTheirTotals()
+        {
+            resultFields = new[] { "ItemNCodeName", "InvoiceQty", "OriginalTotalAmount" };
+            queryRows = new DataTable("Result");
+            queryRows.Columns.Add("ItemNCodeName", typeof(string));
+            queryRows.Columns.Add("InvoiceQty", typeof(decimal));
+            queryRows.Columns.Add("OriginalTotalAmount", typeof(decimal));
+            queryRows.Rows.Add("Door A", 3m, 900m);
+            queryRows.Rows.Add("Window B", 2m, 400m);
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            {
+                main.Show();
+                DataGridView grid = Open("32003?_BizObjID=10051", typeof(ZalveZa.AM.ItemSalesAmount4Month_q));
+                DataView rows = Assert.IsAssignableFrom<DataView>(grid.DataSource);
+                Assert.Equal(new[] { "Door A", "Window B", "合计" }, rows.Cast<DataRowView>().Select(r => (string)r["ItemNCodeName"]));
+                Assert.Equal(5m, rows[2]["InvoiceQty"]);
+                Assert.Equal(1300m, rows[2]["OriginalTotalAmount"]);
+                main.Close();
+            }
+        }
+
         /// <summary>Opens the page of the URL in the main window, confirming a criteria dialog it may show, and
         /// returns its result grid.</summary>
         private static DataGridView Open(string url, Type pageType)

@@ -29,11 +29,9 @@ namespace PageRouting
                 case 32002:
                     args.PageResult = (IPageApp)new RPCurrentAccount4AM_q((StringDict)args.PageParams);
                     break;
-#if AM_PAGES_PENDING // pages whose files are still in build/pending: each case comes back out with its page
                 case 32003:
                     args.PageResult = (IPageApp)new ItemSalesAmount4Month_q((StringDict)args.PageParams);
                     break;
-#endif
                 case 32004:
                     args.PageResult = (IPageApp)new AMInvoiceWorkProcess_b();
                     break;

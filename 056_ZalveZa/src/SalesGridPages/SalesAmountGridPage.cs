@@ -12,7 +12,6 @@ using ZalveZa.PageCommon.Adapter;
 using ZalveZa.AM.PageModel;
 using ZalveZa.AM.Adapter;
 using ZalveZa.MoneyFormat;
-using ZalveZa.AM.Helper;
 using ZalveZa.Styles;
 using ZalveZa.Presentation;
 using ZalveZa.Helper;
