@@ -95,10 +95,10 @@ namespace ZalveZa.SBBase
                 case 238:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery_q((StringDict)GetPageParams(e)));
                     return;
-#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending or lost without siblings: each case comes back out with its page
                 case 237:
                     SetPageResult(e, new global::ZalveZa.SBBase.PermissionQuery((StringDict)GetPageParams(e)));
                     return;
+#if SBBASE_PAGES_PENDING // pages whose files are still in build/pending or lost without siblings: each case comes back out with its page
                 case 242:
                     SetPageResult(e, new global::ZalveZa.SBBase.SBWebOrderUser_q((StringDict)GetPageParams(e)));
                     return;
