@@ -1,6 +1,6 @@
-// PT's process project page (PTProductProcessProjectNew: the order lines allowed to produce, a date column pair
-// for each work procedure shown in the work process) as the program builds it, its query answered by a fake
-// server behind WSSynCaller's Transport seam. 065 has no page factory, so the page is created as a menu's
+// PT's process project pages (PTProductProcessProjectNew and the production tasks' PTProductionTaskProcessProject:
+// the lines, a date column pair for each work procedure shown in the work process) as the program builds them,
+// their queries answered by a fake server behind WSSynCaller's Transport seam. 065 has no page factory, so the pages are created as a menu's
 // (StringDict) page is.
 using System;
 using System.Collections.Generic;
@@ -161,11 +161,13 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>The lines allowed to produce show, with the begin/end date columns of each work procedure the work
+        /// <summary>The queried lines show, with the begin/end date columns of each work procedure the work
         /// process shows captioned 开始时间/结束时间 under the procedure's name, after the line's own columns in the
         /// procedures' order.</summary>
-        [Fact]
-        public void ShowsTheLinesWithADateColumnPairForEachWorkProcedure()
+        [Theory]
+        [InlineData(typeof(ZalveZa.PT.ProductPlan.PTProductProcessProjectNew))]
+        [InlineData(typeof(ZalveZa.PT.ProductPlan.PTProductionTaskProcessProject))]
+        public void ShowsTheLinesWithADateColumnPairForEachWorkProcedure(Type pageType)
         {
             resultFields = new[] { "InvoiceDetailID", "InvoiceNo", "ACTBegin_7", "ACTEnd_7", "ACTBegin_9", "ACTEnd_9" };
             queryRows = new DataTable("Result");
@@ -180,7 +182,7 @@ namespace Tests.Client
                 main.Show();
                 StringDict parms = new StringDict();
                 parms["_BizObjID"] = "20082";
-                IPageApp page = new ZalveZa.PT.ProductPlan.PTProductProcessProjectNew(parms);
+                IPageApp page = (IPageApp)Activator.CreateInstance(pageType, parms);
                 using (Timer user = new Timer { Interval = 200 })
                 {
                     // a criteria dialog the page opens with is confirmed as the user would
