@@ -1,7 +1,7 @@
 // PT's process project pages (PTProductProcessProjectNew and the production tasks' PTProductionTaskProcessProject:
 // the lines, a date column pair for each work procedure shown in the work process) as the program builds them,
-// their queries answered by a fake server behind WSSynCaller's Transport seam. 065 has no page factory, so the pages are created as a menu's
-// (StringDict) page is.
+// their queries answered by a fake server behind WSSynCaller's Transport seam. 065 has no page factory, so the
+// pages are created as a menu's (StringDict) page is.
 using System;
 using System.Collections.Generic;
 using System.Data;
