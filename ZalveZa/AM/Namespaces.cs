@@ -7,3 +7,8 @@ namespace ZalveZa.PaPro { }
 namespace ZalveZa.RPPUB.CommonHelper { }
 namespace ZalveZa.PageCommon.TSFilter { }
 namespace ZalveZa.ERPUC { }
+namespace ZalveZa.AM.Report { }
+namespace ZalveZa.UIBase.HighSpeedProcessing { }
+namespace ZalveZa.DataBase.KeyProvider { }
+namespace ZalveZa.AM.PageModel { }
+namespace ZalveZa.MoneyFormat { }

@@ -230,5 +230,9 @@ namespace ZalveZa.Controls
         // editor keeps them.
         public ZalveZa.UIControl.enBorderSides BorderSides { get; set; }
         public Color BorderColor { get; set; }
+    
+
+        /// <summary>The chosen value of a list editor (AM's chart settings set and read it): its value for the database.</summary>
+        public object SelectedValue { get { return Value4DB; } set { Value4DB = value; } }
     }
 }

@@ -126,6 +126,8 @@ namespace ZalveZa.UIControl
         NeedPromptAndManageBtnVisable,
         NeedPromptBtnVisable,
         // Member 061's stock-count filter editors set.
-        Clear
+        Clear,
+        // Member PT (065) sets on the process project's step date columns.
+        Calendar
     }
 }
