@@ -1,7 +1,7 @@
 // The client's main form: it is RequestPage.AppMainForm and hosts what RequestPage asks for: main pages in
 // tabs (072's MainTabPage), dialog pages in a dialog, status messages in the status bar; re-login, logout and
-// exit. After the login it has the modules' start classes created (ModuleLoader); its menu holds the main
-// menus the login read (CommonHelper.DVPermissionMenu); an item opens its PageURL through RequestPage.
+// exit; report pages (RequestReport's ShowReportEvent) in tabs. After the login it has the modules' start
+// classes created (ModuleLoader); its menu holds the main menus the login read (CommonHelper.DVPermissionMenu); an item opens its PageURL through RequestPage.
 using System;
 using System.Data;
 using System.Drawing;
@@ -43,6 +43,7 @@ namespace ZalveZa.MainForm
             RequestPage.AppReLogInEvent += ReLogIn;
             RequestPage.SystemLogoutEvent += Logout;
             RequestPage.SystemExitEvent += Close;
+            RequestReport.ShowReportEvent += ShowReportPage;
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
@@ -53,6 +54,7 @@ namespace ZalveZa.MainForm
             RequestPage.AppReLogInEvent -= ReLogIn;
             RequestPage.SystemLogoutEvent -= Logout;
             RequestPage.SystemExitEvent -= Close;
+            RequestReport.ShowReportEvent -= ShowReportPage;
             if (RequestPage.AppMainForm == this)
                 RequestPage.AppMainForm = null;
             base.OnFormClosed(e);
@@ -159,6 +161,12 @@ namespace ZalveZa.MainForm
             page.Disposed += delegate { ClosePage(tab); };
             tabApp.TabPages.Add(tab);
             tabApp.SelectedTab = tab;
+        }
+
+        /// <summary>A report page (RequestReport.ShowReport's preview) opens in a tab of its own.</summary>
+        private void ShowReportPage(IPageApp ipage)
+        {
+            ShowMainPage(ipage, true);
         }
 
         private void ClosePage(MainTabPage tab)
