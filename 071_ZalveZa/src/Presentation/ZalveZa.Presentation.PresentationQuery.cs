@@ -436,7 +436,7 @@ namespace ZalveZa.Presentation
 
       #region ResultConfigData
       dsResultConfigData = new DataSet();
-      dtResultConfig = (DataTable)GetResultConfigData();
+      dtResultConfig = (DataTable)GetResultConfigData().Copy();
       dtResultConfig.TableName = dtReport.TableName;
       dsResultConfigData.Tables.Add(dtResultConfig);
       #endregion ResultConfigData
