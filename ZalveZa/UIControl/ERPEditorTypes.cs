@@ -4,21 +4,24 @@ namespace ZalveZa.UIControl
 {
     public enum ERPEditorTypes
     {
-        CheckBox,
+        // The configured ControlType numbers the files show: 0 the default (the criteria grid's "eType == 0" and
+        // WinFunction's Editor_Default both pick the editor by data type), 1 a plain text cell and 2 the choosing
+        // one (BD's report template fields write 1 or 2, the criteria grid's value cell 1 or 2 for popup/drop-down).
+        Editor_Default,
+        Text,
         ComboBox,
+        CheckBox,
         ControlText,
         EDITOR_TSCHECKBOX,
         EDITOR_TSCOMBOBOX,
         EDITOR_TSTEXTBOX,
         EDITOR_TSTEXTBOXN_UPPER_MAXLENGTH,
-        Editor_Default,
         Memo,
         MemoEdit,
         MultiChoice,
         NCodeClass,
         Promption,
         SelectPrompt,
-        Text,
         ctlCheckBox,
         ctlComboBox,
         // The names 071's criteria grid gives the configured ControlType.

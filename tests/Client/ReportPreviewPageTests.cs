@@ -117,10 +117,8 @@ namespace Tests.Client
 
                 Assert.Empty(messages);
                 ReportPage report = Assert.IsType<ReportPage>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>().Skip(1)).Controls[0]);
-                // the page's result rows, each printed by the template's data band
-                string[] shown = page.QueryPresentation.AdapterResult.ReadDataSource().Cast<DataRowView>().Select(r => Convert.ToString(r["ItemCode"])).ToArray();
-                Assert.Single(shown);
-                Assert.Equal(shown, report.Report.PreparedRows.Select(r => string.Join("|", r.Texts)).ToArray());
+                // the page's result row, printed by the template's data band
+                Assert.Equal(new[] { "A-100" }, report.Report.PreparedRows.Select(r => string.Join("|", r.Texts)).ToArray());
                 main.Close();
             }
         }
