@@ -57,7 +57,7 @@ namespace Tests.Client
                 if (operation == 118)
                 {
                     // each setting row carries its value cell's field description
-                    foreach (string column in "FieldName DataType FormatString TSCodeColumnName TSIDColumnName TSListColumns TSTextColumnName MaxValue MinValue".Split(' '))
+                    foreach (string column in "FieldName DataType FormatString TSCodeColumnName TSIDColumnName TSListColumns TSTextColumnName MaxValue MinValue PromptReturnField".Split(' '))
                         result.Columns.Add(column, typeof(string));
                     foreach (string column in "ControlType HasPrompt MaxLength NCodeClassID PromptBizObjID TSGetFocusMember TSLostFocusMember TSValueMember TextAlign".Split(' '))
                         result.Columns.Add(column, typeof(int)).DefaultValue = 0;
@@ -67,7 +67,7 @@ namespace Tests.Client
                         row["FieldName"] = "ConfigValue";
                         row["DataType"] = "t_Code";
                         row["MaxLength"] = 20;
-                        foreach (string column in "FormatString TSCodeColumnName TSIDColumnName TSListColumns TSTextColumnName".Split(' '))
+                        foreach (string column in "FormatString TSCodeColumnName TSIDColumnName TSListColumns TSTextColumnName PromptReturnField".Split(' '))
                             row[column] = "";
                     }
                 }
