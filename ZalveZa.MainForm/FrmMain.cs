@@ -1,7 +1,8 @@
 // The client's main form: it is RequestPage.AppMainForm and hosts what RequestPage asks for: main pages in
 // tabs (072's MainTabPage), dialog pages in a dialog, status messages in the status bar; re-login, logout and
 // exit; report pages (RequestReport's ShowReportEvent) in tabs. After the login it has the modules' start
-// classes created (ModuleLoader); its menu holds the main menus the login read (CommonHelper.DVPermissionMenu); an item opens its PageURL through RequestPage.
+// classes created (ModuleLoader); its menu holds the main menus the login read (CommonHelper.DVPermissionMenu);
+// an item opens its PageURL through RequestPage.
 using System;
 using System.Data;
 using System.Drawing;
