@@ -707,17 +707,17 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012002, 'BTTutorialsInf
 go
 
 -- The user group's edit page (101?_BizObjID=15): its name and description; saving a new group runs SB's
--- 1005000 (BLLSBUserGroup.Insert), an existing one 1005001 (Update). ControlType 7: the editor by the data type
+-- 1005000 (BLLSBUserGroup.Insert), an existing one 1005001 (Update). ControlType 0: the editor by the data type
 -- (ZalveZa.UIControl.ERPEditorTypes.Editor_Default).
 update dbo.ERP_BizObj set MTSelectType = 1501 where BizObjID = 15
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 15, 1, 'UserGroupID', N'用户组ID', 't_ID', 7, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
+values ( 15, 1, 'UserGroupID', N'用户组ID', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 15, 2, 'UserGroup', N'用户组', 't_nDesc', 7, 1, 1, 1, 1, 1, 0, 0, 0, 50, 1, 0, 1, 1 )
+values ( 15, 2, 'UserGroup', N'用户组', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 50, 1, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 15, 3, 'Description', N'说明', 't_nDesc', 7, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+values ( 15, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, DefaultValue )
-values ( 15, 4, 'IsAdminGroup', N'管理员组', 't_Status', 7, 0, 1, 0, 0, 0, 1, 1, 1, '0' )
+values ( 15, 4, 'IsAdminGroup', N'管理员组', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, '0' )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 15, 0, N'用户组' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 15, 1, 'btnSaveAdd', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
