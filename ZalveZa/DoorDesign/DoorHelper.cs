@@ -14,9 +14,6 @@ namespace ZalveZa.DoorDesign
         /// <summary>Drawing switch: when set, fans are modelled without their locks.</summary>
         public static bool MC_Sun { get; set; }
 
-        /// <summary>Drawing switch: fill the door drawings with colour images (the client's TSWPDetailFillColor setting).</summary>
-        public static bool MC_DisplayColorImage { get; set; }
-
         /// <summary>The frames among the items, at any depth.</summary>
         public static void CollectAllFrame(DoorItemCollection items, List<DoorFrame> frames)
         {

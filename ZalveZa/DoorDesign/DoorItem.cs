@@ -190,7 +190,6 @@ namespace ZalveZa.DoorDesign
     /// <summary>A part of a frame between its bars.</summary>
     public class DoorLeaf : DoorItem
     {
-        public string LeafName { get; set; } = "";
     }
 
     /// <summary>A leaf with opening fans.</summary>
@@ -209,7 +208,6 @@ namespace ZalveZa.DoorDesign
     public class DoorSliding : DoorLeafActive
     {
         public int SlidingTrackCount { get; set; } = 1;
-        public int SlidingPutModeIndex { get; set; }
     }
 
     /// <summary>A fixed part of a frame; its neighbours are the bars around it.</summary>
@@ -258,8 +256,6 @@ namespace ZalveZa.DoorDesign
     {
         public DoorItem LeftItem { get; set; }
     }
-
-    public class DoorFanLock : DoorItem { }
 
     /// <summary>What fills a district or fan: glass, board or gauze.</summary>
     public class DoorFiller : DoorItem

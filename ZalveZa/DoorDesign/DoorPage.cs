@@ -25,11 +25,6 @@ namespace ZalveZa.DoorDesign
         public bool IsUseActualValue { get; set; }
         public GaugeHelper GaugeHelper { get; } = new GaugeHelper();
 
-        /// <summary>View side the material computation draws the door from (saved with the drawing).</summary>
-        public enDrawViewType DrawViewTypeCal { get; set; }
-
-        /// <summary>How bars without a material of their own are loaded.</summary>
-        public enLoadStructDefaultType LoadStructDefaultType { get; set; }
 
         /// <summary>Raised for each frame while loading: a handler that sets Handled gives the frame its bar materials
         /// (DoorParms.AddFrameStickData), which its bars then take.</summary>
@@ -103,45 +98,6 @@ namespace ZalveZa.DoorDesign
         public void ReapplyFrameParms(DoorFrame frame)
         {
             frame.ApplyStickData();
-        }
-
-        /// <summary>Reapplies the frame's parameters only when one of its bars has no material yet.</summary>
-        public void ReapplyFrameParmsIfNoMaterial(DoorFrame frame)
-        {
-            foreach (FrameSegment s in frame.Segments)
-            {
-                if (!s.IsFictitious && s.MaterialID == 0)
-                {
-                    ReapplyFrameParms(frame);
-                    return;
-                }
-            }
-        }
-
-        /// <summary>Size of the whole combination: the box around all the frames.</summary>
-        public SizeF GetComboSize()
-        {
-            var frames = new List<DoorFrame>();
-            CollectAllFrames(this, ref frames);
-            if (frames.Count == 0) return SizeF.Empty;
-            RectangleF box = frames[0].ActuallyBounds;
-            foreach (DoorFrame f in frames) box = RectangleF.Union(box, f.ActuallyBounds);
-            return box.Size;
-        }
-
-        /// <summary>The size of each frame, width*height, by its name.</summary>
-        public Dictionary<string, string> GetDoorGaugesSizeStr()
-        {
-            var sizes = new Dictionary<string, string>();
-            var frames = new List<DoorFrame>();
-            CollectAllFrames(this, ref frames);
-            foreach (DoorFrame f in frames)
-            {
-                string name = f.FrameComboName.TrimEnd();
-                if (!sizes.ContainsKey(name))
-                    sizes.Add(name, DoorHelper.Round2(f.Width).ToString(CultureInfo.InvariantCulture) + "*" + DoorHelper.Round2(f.Height).ToString(CultureInfo.InvariantCulture));
-            }
-            return sizes;
         }
 
         /// <summary>

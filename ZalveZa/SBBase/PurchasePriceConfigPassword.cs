@@ -1,6 +1,6 @@
 // Page 234: the limit-price approval password box the purchase price settings (PurchasePriceConfig) and the
 // system settings (SBConfig_Result) open in a dialog. The password typed twice alike goes into the caller's list
-// (ReturnValue / ListPassword: the list the caller reads the new setting value from), as the setting stores it
+// (ReturnValue: the list the caller reads the new setting value from), as the setting stores it
 // and the approval box (frmLimitPriceApprovePassword) compares it.
 using System;
 using System.Collections.Generic;
@@ -18,12 +18,6 @@ namespace ZalveZa.SBBase
 
         /// <summary>The caller's list; the confirmed password is added to it.</summary>
         public List<string> ReturnValue { get; set; }
-
-        public List<string> ListPassword
-        {
-            get { return ReturnValue; }
-            set { ReturnValue = value; }
-        }
 
         public PurchasePriceConfigPassword(StringDict pageParms)
         {
