@@ -298,15 +298,15 @@ namespace ZalveZa.PageCommon.HelperCenter
         public static string GetParentFullName(string strCurrentFullPath)
         {
             int a = strCurrentFullPath.Length;
-            int b = strCurrentFullPath.LastIndexOf(@"\");
-            // A trailing backslash is dropped first, so "C:\App\Bin\" and "C:\App\Bin" both give
+            int b = strCurrentFullPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+            // A trailing separator (a backslash on Windows) is dropped first, so "C:\App\Bin\" and "C:\App\Bin" both give
             // "C:\App".
             if (b == a - 1)
             {
                 strCurrentFullPath = strCurrentFullPath.Substring(0, a - 1);
             }
-            b = strCurrentFullPath.LastIndexOf(@"\");
-            // A path with no backslash gives -1 here, and Substring then throws.
+            b = strCurrentFullPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+            // A path with no separator gives -1 here, and Substring then throws.
             strCurrentFullPath = strCurrentFullPath.Substring(0, b);
             return strCurrentFullPath;
         }
