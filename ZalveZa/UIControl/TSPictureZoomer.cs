@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace ZalveZa.UIControl
 {
-    public class TSPictureZoomer : UserControl
+    public class TSPictureZoomer : UserControl, System.ComponentModel.ISupportInitialize
     {
         private const float ZoomStep = 1.25f;
         private readonly ToolStrip toolBar = new ToolStrip();
@@ -150,6 +150,11 @@ namespace ZalveZa.UIControl
             get { return picture.SizeMode; }
             set { picture.SizeMode = value; }
         }
+
+        /// <summary>The designer brackets the picture's initialisation (063 ImagePage_d); nothing is deferred.</summary>
+        public void BeginInit() { }
+
+        public void EndInit() { }
     }
 
     /// <summary>A window showing a picture at the size of the screen area it gets (073 TSPicture's full view).</summary>
