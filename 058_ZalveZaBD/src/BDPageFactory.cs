@@ -41,11 +41,9 @@ namespace ZalveZa.BD
                 case 1062:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplate_d(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 1054:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplateConfig(GetPageParams(e)));
                     return;
-#endif
                 case 1063:
                     SetPageResult(e, new ZalveZa.BD.ReportTemplate_q(GetPageParams(e)));
                     return;

@@ -24,8 +24,8 @@ namespace ZalveZa.BD
 		{
 			get
 			{
-				if (this.him.ContainsKey("IsQueryPage") &&
-					this.him["IsQueryPage"] == "1")
+				if (this.pageParams.ContainsKey("IsQueryPage") &&
+					this.pageParams["IsQueryPage"] == "1")
 					return true;
 				return false;
 			}
@@ -33,15 +33,15 @@ namespace ZalveZa.BD
 
 		public object Presentation
 		{
-			get { return hit; }
-			set { hit = value; }
+			get { return _presentation; }
+			set { _presentation = value; }
 		}
 
 		private void btnDel_Click(object sender, EventArgs e)
 		{
 			try
 			{
-				if (hiy.SelectedRows.Count == 0)
+				if (gridView1.SelectedRows.Count == 0)
 				{
 					this.ShowMessageError("请选择要删除的行！");
 					return;
@@ -51,7 +51,7 @@ namespace ZalveZa.BD
 				{
 					// Each selected row is deleted on its own with its own try/catch. One failure
 					// is shown and the loop goes on with the rest of the selection.
-					IEnumerator iEnumerator = hiy.SelectedRows.GetEnumerator();
+					IEnumerator iEnumerator = gridView1.SelectedRows.GetEnumerator();
 					while (iEnumerator.MoveNext())
 					{
 						DataRowView drv = ((DataGridViewRow)iEnumerator.Current).DataBoundItem as DataRowView;
@@ -60,7 +60,7 @@ namespace ZalveZa.BD
 							try
 							{
 								int iReportTemplateID = Convert.ToInt32(drv["ReportTemplateID"].ToString());
-								ExecuteDel(iReportTemplateID);
+								DeleteReportTemplate(iReportTemplateID);
 							}
 							catch (Exception ex)
 							{
@@ -72,7 +72,7 @@ namespace ZalveZa.BD
 				
 				// This refresh runs even when the user answers No, and also after partial
 				// failures, so the grid always shows the server state.
-				this.RefreshView(presentationT);
+				this.RefreshView(ucReportInfo);
 			}
 			catch (Exception ex)
 			{
@@ -84,7 +84,7 @@ namespace ZalveZa.BD
 		{
 			try
 			{
-				if (hjh.SelectedRows.Count == 0)
+				if (gridView2.SelectedRows.Count == 0)
 				{
 					this.ShowMessageError("请选择要删除的行！");
 					return;
@@ -92,7 +92,7 @@ namespace ZalveZa.BD
 
 				if (this.ShowMessageQuestion("确定要删除选中行吗？") == DialogResult.Yes)
 				{
-					IEnumerator iEnumerator = hjh.SelectedRows.GetEnumerator();
+					IEnumerator iEnumerator = gridView2.SelectedRows.GetEnumerator();
 					while (iEnumerator.MoveNext())
 					{
 						DataRowView drv = ((DataGridViewRow)iEnumerator.Current).DataBoundItem as DataRowView;
@@ -101,7 +101,7 @@ namespace ZalveZa.BD
 							try
 							{
 								int iReportTemplateID = Convert.ToInt32(drv["ReportTemplateID"].ToString());
-								ExecuteRemoveRef(iReportTemplateID);
+								DeleteReportTemplateRef(iReportTemplateID);
 							}
 							catch (Exception ex)
 							{
@@ -111,10 +111,10 @@ namespace ZalveZa.BD
 					}
 				}
 
-				// presentationA can be null when the attached tab has not been set up yet;
+				// refQuery can be null when the attached tab has not been set up yet;
 				// skipping the refresh then avoids a NullReferenceException.
-				if (presentationA != null)
-					this.RefreshView(presentationA);
+				if (refQuery != null)
+					this.RefreshView(refQuery);
 			}
 			catch (Exception ex)
 			{
@@ -133,15 +133,15 @@ namespace ZalveZa.BD
 				// The dialog gets the attached IDs as a comma list, which lets it recognise
 				// templates already attached.
 				pageParameters.Add("ReportTemplateIDs", GetReportTemplateIDs());
-				pageParameters.Add("BizObjID", this.him["BizObjID"]);
-                pageParameters.Add("IsQueryPage", this.him["IsQueryPage"]);
+				pageParameters.Add("BizObjID", this.pageParams["BizObjID"]);
+                pageParameters.Add("IsQueryPage", this.pageParams["IsQueryPage"]);
 
                 // The list refresh runs after ShowPage returns, so it picks up whatever the opened
                 // page added.
                 this.ShowPage(new ReportTemplateRefNew_d(pageParameters));
 
-				if (presentationA != null)
-					this.RefreshView(presentationA);
+				if (refQuery != null)
+					this.RefreshView(refQuery);
 
 			}
 			catch (Exception ex)
@@ -154,12 +154,12 @@ namespace ZalveZa.BD
 		{
 			try
 			{
-				if (hjh.CurrentRow == null) return;
+				if (gridView2.CurrentRow == null) return;
 
-				int rowIndex = hjh.CurrentRow.Index;
+				int rowIndex = gridView2.CurrentRow.Index;
 				// The row index is used against the DataView directly. That matches only as long
 				// as the grid is not sorted apart from its source.
-				object reportTemplateID = ((DataView)hjh.DataSource)[rowIndex]["ReportTemplateID"];
+				object reportTemplateID = ((DataView)gridView2.DataSource)[rowIndex]["ReportTemplateID"];
 				if (reportTemplateID == DBNull.Value)
 					return;
 
@@ -178,10 +178,10 @@ namespace ZalveZa.BD
 			{
 				// Index -1 is the header row, which has no data behind it.
 				if (e.RowIndex == -1) return;
-				if (((DataView)hjh.DataSource)[e.RowIndex]["ReportTemplateID"] == DBNull.Value)
+				if (((DataView)gridView2.DataSource)[e.RowIndex]["ReportTemplateID"] == DBNull.Value)
 					return;
 
-				int iReportTemplateID = Convert.ToInt32(((DataView)hjh.DataSource)[e.RowIndex]["ReportTemplateID"].ToString());
+				int iReportTemplateID = Convert.ToInt32(((DataView)gridView2.DataSource)[e.RowIndex]["ReportTemplateID"].ToString());
 				this.RefreshView(iReportTemplateID);
 
 			}
@@ -200,12 +200,12 @@ namespace ZalveZa.BD
 		{
 			string ReportTemplateIDs = "";
 
-			if (hjh.DataSource == null) return "";
-			if (((DataView)hjh.DataSource).Count == 0) return "";
+			if (gridView2.DataSource == null) return "";
+			if (((DataView)gridView2.DataSource).Count == 0) return "";
 
 			// This walks Table.Rows rather than the view, so rows hidden by the view's filter are
 			// included as well.
-			IEnumerator enu = ((DataView)hjh.DataSource).Table.Rows.GetEnumerator();
+			IEnumerator enu = ((DataView)gridView2.DataSource).Table.Rows.GetEnumerator();
 			while (enu.MoveNext())
 			{
 				System.Data.DataRow dr = (System.Data.DataRow)enu.Current;
@@ -233,26 +233,26 @@ namespace ZalveZa.BD
         {
             try
             {
-                hjh.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.EnableResizing;
-                hjh.ColumnHeadersVisible = true;
-                hjh.ColumnHeadersHeight = 30;
+                gridView2.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.EnableResizing;
+                gridView2.ColumnHeadersVisible = true;
+                gridView2.ColumnHeadersHeight = 30;
 
                 // Rows needing a select-field update are coloured green, which takes priority over
                 // yellow for rows that only need a choice. The NeedChooseSelectField column is
                 // only read inside this check.
-                if (hjh.Columns.Contains("NeedUpdateSelectField"))
+                if (gridView2.Columns.Contains("NeedUpdateSelectField"))
                 {
-                    foreach (DataGridViewRow dgRow in hjh.Rows)
+                    foreach (DataGridViewRow dgRow in gridView2.Rows)
                     {
                         if (dgRow.Cells["NeedUpdateSelectField"].Value != null &&
                             dgRow.Cells["NeedUpdateSelectField"].Value != DBNull.Value &&
-                            UIConvert.ToBool(dgRow.Cells["NeedUpdateSelectField"].Value) == true)
+                            Convert.ToBoolean(dgRow.Cells["NeedUpdateSelectField"].Value) == true)
                         {
                             dgRow.DefaultCellStyle.BackColor = Color.LightGreen;
                         }
                         else if (dgRow.Cells["NeedChooseSelectField"].Value != null &&
                             dgRow.Cells["NeedChooseSelectField"].Value != DBNull.Value &&
-                            UIConvert.ToBool(dgRow.Cells["NeedChooseSelectField"].Value) == true)
+                            Convert.ToBoolean(dgRow.Cells["NeedChooseSelectField"].Value) == true)
                         {
                             dgRow.DefaultCellStyle.BackColor = Color.LightYellow;
                         }
@@ -271,9 +271,9 @@ namespace ZalveZa.BD
         {
             try
             {
-                hiy.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.EnableResizing;
-                hiy.ColumnHeadersVisible = true;
-                hiy.ColumnHeadersHeight = 30;
+                gridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.EnableResizing;
+                gridView1.ColumnHeadersVisible = true;
+                gridView1.ColumnHeadersHeight = 30;
             }
             catch (Exception myException)
             {
@@ -291,14 +291,14 @@ namespace ZalveZa.BD
 		}
 		#region 显示模板Tab页
 		/// <summary>
-		/// Maps the selected tab control page to hix (tabT) or hiw (tabA). Any other page counts as
+		/// Maps the selected tab control page to tabPage1 (tabT) or tabPage2 (tabA). Any other page counts as
 		/// other.
 		/// </summary>
 		private enShowTab CheckTabPage()
 		{
-			if (this.hiv.SelectedTab == hix)
+			if (this.tabControl1.SelectedTab == tabPage1)
 				return enShowTab.tabT;
-			else if (this.hiv.SelectedTab == hiw)
+			else if (this.tabControl1.SelectedTab == tabPage2)
 				return enShowTab.tabA;
 
 			return enShowTab.other;
@@ -339,16 +339,16 @@ namespace ZalveZa.BD
 			switch (enCurType)
 			{
 				case enShowTab.tabA:
-					InitTabA();
-					this.RefreshView(presentationA);
+					InitReportTemplateRef();
+					this.RefreshView(refQuery);
 					break;
 				case enShowTab.tabT:
-					InitTabT();
-					this.RefreshView(presentationT);
+					InitReportTemplateCom();
+					this.RefreshView(ucReportInfo);
 					break;
 				case enShowTab.other:
-					InitTabOther();
-					this.RefreshView(presentationOther);
+					InitReportTemplateInfo();
+					this.RefreshView(uiRptTemplateQuery);
 					break;
 			}
 		}
@@ -389,11 +389,11 @@ namespace ZalveZa.BD
 			string reportTemplateNameExt = dr["ReportTemplateNameExt"].ToString().Trim();
 			// An empty BizObjID falls back to "99999" so that int.Parse below gets a number. Any
 			// other non-numeric value still throws.
-			string bizObjID = (this.him["BizObjID"] == "") ? "99999" : this.him["BizObjID"];
+			string bizObjID = (this.pageParams["BizObjID"] == "") ? "99999" : this.pageParams["BizObjID"];
 
 			// Here only "0" means not a query page, so a missing key is treated as a query page.
 			// IsQueryPage does the opposite and needs "1" to be true.
-			ReportTemplateHelper.ShowTemplate(ReportTemplateHelper.GetTemplateFile(ReportName, TemplateFileTime, templateBytes, reportTemplateNameExt), int.Parse(bizObjID), this.him["IsQueryPage"] != "0", ReportTemplateTypeID);
+			ReportExt.Helper.OpenDesigner(ReportExt.Helper.WriteReportWithCheck(ReportName, TemplateFileTime, templateBytes, reportTemplateNameExt), int.Parse(bizObjID), this.pageParams["IsQueryPage"] != "0", ReportTemplateTypeID);
 		}
 
 
@@ -401,10 +401,10 @@ namespace ZalveZa.BD
 		{
 			try
 			{
-				if (hjh.CurrentRow == null)
+				if (gridView2.CurrentRow == null)
 					return;
 
-				DataRow dr = ((DataRowView)hjh.CurrentRow.DataBoundItem).Row;
+				DataRow dr = ((DataRowView)gridView2.CurrentRow.DataBoundItem).Row;
 				int iReportTemplateID = Convert.ToInt32(dr["ReportTemplateID"].ToString());
 
 				ShowTemplateData(iReportTemplateID);
@@ -419,10 +419,10 @@ namespace ZalveZa.BD
 		{
 			try
 			{
-				if (hiy.CurrentRow == null)
+				if (gridView1.CurrentRow == null)
 					return;
 
-				DataRow dr = ((DataRowView)hiy.CurrentRow.DataBoundItem).Row;
+				DataRow dr = ((DataRowView)gridView1.CurrentRow.DataBoundItem).Row;
 				int iReportTemplateID = Convert.ToInt32(dr["ReportTemplateID"].ToString());
 
 				ShowTemplateData(iReportTemplateID);
@@ -440,10 +440,10 @@ namespace ZalveZa.BD
         {
             try
             {
-                if (hjh.CurrentRow == null)
+                if (gridView2.CurrentRow == null)
                     return;
 
-                DataRow dr = ((DataRowView)hjh.CurrentRow.DataBoundItem).Row;
+                DataRow dr = ((DataRowView)gridView2.CurrentRow.DataBoundItem).Row;
                 int iReportTemplateID = Convert.ToInt32(dr["ReportTemplateID"].ToString());
                 int ReportTemplateTypeID = 0;
                 if (dr["ReportTemplateTypeID"] != DBNull.Value)
@@ -457,7 +457,7 @@ namespace ZalveZa.BD
                 // rather than counting as false.
                 bool needUpdateSelectField = Convert.ToBoolean(Convert.ToInt32(dataTemplate["NeedUpdateSelectField"]));
 
-                string localFileName = Path.Combine(ReportTemplateHelper.LocalTemplatePath, ReportName + reportTemplateNameExt);
+                string localFileName = Path.Combine(ReportExt.Helper.LocalReportPath, ReportName + reportTemplateNameExt);
                 DateTime localFileTime = DateTime.MinValue;
                 if (File.Exists(localFileName))
                     localFileTime = File.GetLastWriteTime(localFileName);
@@ -477,28 +477,28 @@ namespace ZalveZa.BD
                 }
 
                 byte[] templateBytes = (byte[])dataTemplate["TemplateData"];
-                string templateFile = ReportTemplateHelper.SaveTemplateFile(ReportName, TemplateFileTime, templateBytes, reportTemplateNameExt);
+                string templateFile = ReportExt.Helper.WriteReport(ReportName, TemplateFileTime, templateBytes, reportTemplateNameExt);
 
                 RequestReportArgs requestArgs = null;
                 // The cast must match the page kind. A query page needs a PresentationQuery and
                 // any other page a PresentationEdit; a mismatch throws InvalidCastException and
                 // the catch below reports it.
                 if (this.IsQueryPage)
-                    requestArgs = ((PresentationQuery)this.Presentation).GetRequestReportArgs(enRequestReportActionType.UpdateParam, ReportTemplateTypeID, dataTemplate);
+                    requestArgs = ((PresentationQuery)this.Presentation).BuildReportArgs(enRequestReportActionType.SetParameter, ReportTemplateTypeID, dataTemplate);
                 else
-                    requestArgs = ((PresentationEdit)this.Presentation).GetRequestReportArgs(enRequestReportActionType.UpdateParam, ReportTemplateTypeID, dataTemplate);
+                    requestArgs = ((PresentationEdit)this.Presentation).BuildReportArgs(enRequestReportActionType.SetParameter, ReportTemplateTypeID, dataTemplate);
 
-                ReportTemplateHelper.UpdateTemplateParam(templateFile, requestArgs);
+                ReportExt.Helper.UpdateReportParameterDataSet(templateFile, requestArgs);
                 // UpdateTemplateParam changes the file on disk, so the bytes are read back from it
                 // here. Uploading the earlier templateBytes would send the template without the
                 // refreshed parameters.
                 templateBytes = File.ReadAllBytes(templateFile);
                 UploadtReportTemplateData(iReportTemplateID, templateBytes);
 
-                AfterTemplateParamUpdated(iReportTemplateID, templateFile, reportTemplateNameExt, needUpdateSelectField, requestArgs);
+                CreateNewTemplate(iReportTemplateID, templateFile, reportTemplateNameExt, needUpdateSelectField, requestArgs);
 
-                if (presentationA != null)
-                    this.RefreshView(presentationA);
+                if (refQuery != null)
+                    this.RefreshView(refQuery);
 
                 this.ShowMessageOk("参数更新完毕。");
 
@@ -545,7 +545,7 @@ namespace ZalveZa.BD
 			WSSynCaller.Execute(37806, dataTable, "", ref dv, ref ds, ref SessionID, ref error, ref errorString, ref MaxRows);
 			// CheckResult surfaces any server error from the upload. Callers rely on it throwing,
 			// so no success message is shown after a failed upload.
-			WSSynCaller.CheckResult(SessionID, error, errorString, MaxRows);
+			ParseDBReturnWithCount(SessionID, error, errorString, MaxRows);
 		}
 		#endregion
     }

@@ -19,17 +19,17 @@ namespace ZalveZa.BD
     public partial class ReportTemplateConfig : UIPageBase, IReportTemplateConfig
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void btnAdd_Click(object sender, EventArgs e)
+        private void btnEdit_Click(object sender, EventArgs e)
         {
             try
             {
-                if (this.hjn.CurrentRow == null)
+                if (this.gridView3.CurrentRow == null)
                 {
                     return;
                 }
-                int index = this.hjn.CurrentRow.Index;
-                object templateId = this.hmg(this.hjn)[index]["ReportTemplateID"];
-                object reportInfoId = this.hmg(this.hjn)[index]["ReportInfoID"];
+                int index = this.gridView3.CurrentRow.Index;
+                object templateId = ((DataView)GetGridDataSource(this.gridView3))[index]["ReportTemplateID"];
+                object reportInfoId = ((DataView)GetGridDataSource(this.gridView3))[index]["ReportInfoID"];
                 // Rows without a template ID cannot be opened; ReportInfoID is parsed only after
                 // this check.
                 if (templateId == DBNull.Value)
@@ -38,12 +38,12 @@ namespace ZalveZa.BD
                 }
                 int id = Convert.ToInt32(templateId.ToString());
                 long infoId = Convert.ToInt64(reportInfoId.ToString());
-                this.hkh(id, infoId);
-                this.hmr(this.hip);
+                RefreshReportTemplateRefNew(id, infoId);
+                RefreshView(this.uiRptTemplateQuery);
             }
             catch (Exception exception)
             {
-                this.hmn(exception);
+                HandleError(exception);
             }
         }
 
@@ -57,18 +57,18 @@ namespace ZalveZa.BD
                 {
                     return;
                 }
-                if (this.hmg(this.hjn)[e.RowIndex]["ReportTemplateID"] == DBNull.Value)
+                if (((DataView)GetGridDataSource(this.gridView3))[e.RowIndex]["ReportTemplateID"] == DBNull.Value)
                 {
                     return;
                 }
-                int id = Convert.ToInt32(this.hmg(this.hjn)[e.RowIndex]["ReportTemplateID"].ToString());
-                long infoId = Convert.ToInt64(this.hmg(this.hjn)[e.RowIndex]["ReportInfoID"].ToString());
-                this.hkh(id, infoId);
-                this.hmr(this.hip);
+                int id = Convert.ToInt32(((DataView)GetGridDataSource(this.gridView3))[e.RowIndex]["ReportTemplateID"].ToString());
+                long infoId = Convert.ToInt64(((DataView)GetGridDataSource(this.gridView3))[e.RowIndex]["ReportInfoID"].ToString());
+                RefreshReportTemplateRefNew(id, infoId);
+                RefreshView(this.uiRptTemplateQuery);
             }
             catch (Exception exception)
             {
-                this.hmn(exception);
+                HandleError(exception);
             }
         }
 
@@ -77,16 +77,16 @@ namespace ZalveZa.BD
         {
             try
             {
-                if (this.hjn.SelectedRows.Count == 0)
+                if (this.gridView3.SelectedRows.Count == 0)
                 {
-                    this.hni("请选择要删除的行！");
+                    ShowNormalMessage("请选择要删除的行！");
                     return;
                 }
-                if (this.hnj("确定要删除选中行吗？") == DialogResult.Yes)
+                if (ShowConfirmMessage("确定要删除选中行吗？") == DialogResult.Yes)
                 {
                     // Each row is deleted on its own, so one failure is reported while the other
                     // rows are still deleted.
-                    foreach (DataGridViewRow gridRow in this.hjn.SelectedRows)
+                    foreach (DataGridViewRow gridRow in this.gridView3.SelectedRows)
                     {
                         DataRowView view = gridRow.DataBoundItem as DataRowView;
                         // Rows without a template ID have nothing stored and are skipped.
@@ -95,22 +95,22 @@ namespace ZalveZa.BD
                             try
                             {
                                 int id = Convert.ToInt32(view["ReportTemplateID"].ToString());
-                                this.hkk(id);
+                                DeleteReportTemplateRef(id);
                             }
                             catch (Exception exception)
                             {
-                                this.hmn(exception);
+                                HandleError(exception);
                             }
                         }
                     }
                 }
                 // The grid is reloaded even when the user cancels, and also after a partial
                 // failure.
-                this.hmr(this.hip);
+                RefreshView(this.uiRptTemplateQuery);
             }
             catch (Exception exception)
             {
-                this.hmn(exception);
+                HandleError(exception);
             }
         }
 
@@ -119,21 +119,21 @@ namespace ZalveZa.BD
         {
             try
             {
-                if (this.hjn.CurrentRow == null)
+                if (this.gridView3.CurrentRow == null)
                 {
                     return;
                 }
                 // Opening the designer overwrites the local .frx file; changes reach the server
                 // only through the upload button.
-                if (this.hnj("打开报表设计后将覆盖本地报表文件，修改完成后请点击上传按钮以保存修改结果\n\n是否继续？") != DialogResult.Yes)
+                if (ShowConfirmMessage("打开报表设计后将覆盖本地报表文件，修改完成后请点击上传按钮以保存修改结果\n\n是否继续？") != DialogResult.Yes)
                 {
                     return;
                 }
-                long reportInfoId = Convert.ToInt64((this.hjn.CurrentRow.DataBoundItem as DataRowView).Row["ReportInfoID"].ToString());
-                DataView view = (DataView)this.hpj(1022802, "ReportInfoID = " + reportInfoId);
+                long reportInfoId = Convert.ToInt64((this.gridView3.CurrentRow.DataBoundItem as DataRowView).Row["ReportInfoID"].ToString());
+                DataView view = (DataView)ExecuteViewQuery(1022802, "ReportInfoID = " + reportInfoId);
                 if (view.Count == 0)
                 {
-                    this.hni("找不到对应报表信息");
+                    ShowNormalMessage("找不到对应报表信息");
                     return;
                 }
                 DataRow row = view[0].Row;
@@ -141,11 +141,11 @@ namespace ZalveZa.BD
                 byte[] templateData = (byte[])row["TemplateData"];
                 // When the page has no BizObjID, or it is empty, 99999 is used so int.Parse always
                 // receives a number.
-                this.hpl(this.hpk(reportName, templateData), -2, false, (int)reportInfoId, int.Parse(this.hlv(this.him["BizObjID"], "") ? "99999" : this.him["BizObjID"]));
+                OpenReportDesignerWithType(WriteReportData(reportName, templateData), -2, false, (int)reportInfoId, int.Parse(StringEquals(this.pageParams["BizObjID"], "") ? "99999" : this.pageParams["BizObjID"]));
             }
             catch (Exception exception)
             {
-                this.hmn(exception);
+                HandleError(exception);
             }
         }
 
@@ -154,13 +154,13 @@ namespace ZalveZa.BD
         {
             // Templates are kept under RDLC/FRFactory; the folder is created on first use, and a
             // file with the same report name is overwritten.
-            string directoryName = Path.Combine((string)hpm(), "RDLC" + Path.DirectorySeparatorChar.ToString() + "FRFactory");
+            string directoryName = Path.Combine((string)GetStartupPath(), "RDLC" + Path.DirectorySeparatorChar.ToString() + "FRFactory");
             if (!Directory.Exists(directoryName))
             {
                 Directory.CreateDirectory(directoryName);
             }
             string path = Path.Combine(directoryName, strReportTemplateName + ".frx");
-            hpp(reportTempleData, path);
+            UnZipReport(reportTempleData, path);
             return path;
         }
 
@@ -169,18 +169,18 @@ namespace ZalveZa.BD
         {
             try
             {
-                if (this.hjn.SelectedRows.Count == 0)
+                if (this.gridView3.SelectedRows.Count == 0)
                 {
-                    this.hni("请选择要更新参数的行！");
+                    ShowNormalMessage("请选择要更新参数的行！");
                     return;
                 }
                 // The selection check above counts SelectedRows, while the ID comes from
                 // CurrentRow, so the report refreshed is the one holding the cursor.
-                long reportInfoId = Convert.ToInt64((this.hjn.CurrentRow.DataBoundItem as DataRowView).Row["ReportInfoID"].ToString());
-                DataView view = (DataView)this.hpj(1022802, "ReportInfoID = " + reportInfoId);
+                long reportInfoId = Convert.ToInt64((this.gridView3.CurrentRow.DataBoundItem as DataRowView).Row["ReportInfoID"].ToString());
+                DataView view = (DataView)ExecuteViewQuery(1022802, "ReportInfoID = " + reportInfoId);
                 if (view.Count == 0)
                 {
-                    this.hni("找不到对应报表信息");
+                    ShowNormalMessage("找不到对应报表信息");
                     return;
                 }
                 DataRow row = view[0].Row;
@@ -190,27 +190,27 @@ namespace ZalveZa.BD
                 object typeId = row["ReportTemplateTypeID"] == DBNull.Value ? (object)0 : row["ReportTemplateTypeID"];
                 int templateTypeId = Convert.ToInt32(typeId);
 
-                object reportTempl = this.hpk(reportName, templateData);
+                object reportTempl = WriteReportData(reportName, templateData);
                 string companyName = null;
                 ZalveZa.AppConfig.Settings.GetConfigValue("CompanyName", ref companyName);
-                DataTable criteria = (DataTable)this.hpq(new ERPBizObjBase(99999), "_BizCriteria");
+                DataTable criteria = (DataTable)GetConfigTable(new ERPBizObjBase(99999), "_BizCriteria");
                 DataSet set = new DataSet();
                 // The filter "1!=1" matches no row, so this yields only the table's column layout;
                 // it is bound to BizObjID 99999 below so the template can be refreshed against
                 // that schema without any data.
-                DataTable dataTable = (DataTable)this.hpr(this.hpj(1000000, "1!=1"));
-                this.hps(dataTable, "99999");
+                DataTable dataTable = (DataTable)ViewToTable(ExecuteViewQuery(1000000, "1!=1"));
+                SetTableName(dataTable, "99999");
                 set.Tables.Add(dataTable);
                 RequestReportArgs args = new RequestReportArgs(enRequestReportActionType.PrintReport, companyName, 99999, false, reportName, (DataRow)null, set, criteria, new DataTable(), new DataSet(), (EventHandler)null, (EventHandler)null, templateTypeId, (DataRow)null, new Dictionary<string, string>());
-                this.hpv(args, enReportTemplateType.FastReport);
-                this.hpw(args);
+                AssignTemplateType(args, enReportTemplateType.FastReport);
+                InitArgsTableBizObj(args);
                 // The empty table is registered against 99999 after the request has been prepared,
                 // so the refresh step can map that table back to its BizObjID.
                 args.TableBizObj.Add(dataTable, 99999);
-                this.hpd(reportTempl, args);
+                UpdateReportParameterDataSet(reportTempl, args);
                 // The refreshed template is read back only after its data was regenerated, and
                 // these bytes replace the ones loaded from the server.
-                templateData = (byte[])this.hpe(reportTempl);
+                templateData = (byte[])ZipReport(reportTempl);
 
                 DataTable requestParms = new DataTable();
                 requestParms.Columns.Add("ReportInfoID", typeof(long));
@@ -224,11 +224,11 @@ namespace ZalveZa.BD
                 // The server call gets a single row holding the report ID and the new template
                 // bytes.
                 PageCommonHelper.ClientExcuteSQL.ExecuteSP(1017706, requestParms, ref resultView, ref resultSet);
-                this.hni("参数更新完毕");
+                ShowNormalMessage("参数更新完毕");
             }
             catch (Exception exception)
             {
-                this.hmn(exception);
+                HandleError(exception);
             }
         }
 
@@ -239,20 +239,20 @@ namespace ZalveZa.BD
             {
                 string name;
                 // Without a BizObjID on the page, the import runs with 0.
-                if (this.him.ContainsKey("BizObjID"))
+                if (this.pageParams.ContainsKey("BizObjID"))
                 {
-                    name = this.him["BizObjID"];
+                    name = this.pageParams["BizObjID"];
                 }
                 else
                 {
                     name = "0";
                 }
-                this.hmq(new frmImportReportFactory(int.Parse(name), 0, this.IsQueryPage));
-                this.hmr(this.hip);
+                ShowPageDialog(new frmImportReportFactory(int.Parse(name), 0, this.IsQueryPage));
+                RefreshView(this.uiRptTemplateQuery);
             }
             catch (Exception exception)
             {
-                this.hmn(exception);
+                HandleError(exception);
             }
         }
 
@@ -261,29 +261,29 @@ namespace ZalveZa.BD
         {
             try
             {
-                if (this.hjh.CurrentRow == null)
+                if (this.gridView2.CurrentRow == null)
                 {
-                    this.hni("请选择报表！");
+                    ShowNormalMessage("请选择报表！");
                     return;
                 }
-                object templateId = this.hjh.CurrentRow.Cells["ReportTemplateID"].Value;
+                object templateId = this.gridView2.CurrentRow.Cells["ReportTemplateID"].Value;
                 if (templateId != null && templateId != DBNull.Value)
                 {
                     StringDict args = new StringDict();
                     args.Add("ReportTemplateID", templateId.ToString());
-                    args.Add("BizObjID", this.him["BizObjID"]);
-                    args.Add("IsQueryPage", this.him["IsQueryPage"]);
+                    args.Add("BizObjID", this.pageParams["BizObjID"]);
+                    args.Add("IsQueryPage", this.pageParams["IsQueryPage"]);
                     // If reading the special fields fails, the message is shown and the form still
                     // opens, using an empty dictionary.
                     Dictionary<int, List<string>> special = new Dictionary<int, List<string>>(0);
                     bool cancel = false;
                     try
                     {
-                        special = this.hlm(out cancel);
+                        special = GetKeysForUpdatePrintDisplay(out cancel);
                     }
                     catch (Exception exception)
                     {
-                        this.hni(exception.Message);
+                        ShowNormalMessage(exception.Message);
                     }
                     // When hlm sets cancel, the field selection form is never opened.
                     if (!cancel)
@@ -291,14 +291,14 @@ namespace ZalveZa.BD
                         using (frmReportSelectFields form = new frmReportSelectFields(args))
                         {
                             form.DictSpecial = special;
-                            this.hpy(form);
+                            ShowFormDialog(form);
                         }
                     }
                 }
             }
             catch (Exception exception)
             {
-                this.hmn(exception);
+                HandleError(exception);
             }
         }
 
@@ -307,11 +307,11 @@ namespace ZalveZa.BD
         {
             // Without a data set there is nothing to record, so no field rows are written and no
             // server call is made.
-            if (this.hpz(args) == null)
+            if (GetReportArgsDataSource(args) == null)
             {
                 return;
             }
-            DataSet set = (DataSet)this.hpz(args);
+            DataSet set = (DataSet)GetReportArgsDataSource(args);
             Dictionary<DataTable, int> tableBizObj = args.TableBizObj;
             StringBuilder sb = new StringBuilder();
             // The list starts with "0" so each BizObjID can be appended with a leading comma; with
@@ -325,7 +325,7 @@ namespace ZalveZa.BD
             requestParms.Columns.Add("PrintDisplay", typeof(bool));
 
             string fileString = "";
-            using (StreamReader reader = new StreamReader(fileName, (Encoding)this.hqb()))
+            using (StreamReader reader = new StreamReader(fileName, (Encoding)GetDefaultEncoding()))
             {
                 fileString = reader.ReadToEnd();
                 reader.Close();
@@ -334,19 +334,19 @@ namespace ZalveZa.BD
             // Fields are read from the FastReport layout only for a non-empty .frx file when the
             // caller does not ask for the data set; every other case falls back to the columns of
             // the request's tables.
-            if (this.hqe(fileString, "") && !useDataSet && this.hqf(fileExtension, "frx", StringComparison.CurrentCultureIgnoreCase))
+            if (StringNotEquals(fileString, "") && !useDataSet && StringEndsWith(fileExtension, "frx", StringComparison.CurrentCultureIgnoreCase))
             {
-                using (FastReport.Report report = (FastReport.Report)this.hqg(fileString))
+                using (FastReport.Report report = (FastReport.Report)ReportFromString(fileString))
                 {
                     foreach (DataSourceBase source in report.Dictionary.DataSources)
                     {
-                        int bizObjId = this.hqk(source);
+                        int bizObjId = GetRelateBizObjID(source);
                         // Data sources whose BizObjID is zero or negative are left out, both from
                         // the field rows and from the ID list.
                         if (bizObjId > 0)
                         {
                             sb.AppendFormat(",{0}", bizObjId);
-                            string tableName = (string)this.hqm(source);
+                            string tableName = (string)GetDataComponentAlias(source);
                             List<string> printFields = HelperFast.Parse(fileString, tableName);
                             foreach (Column column in source.Columns)
                             {
@@ -354,10 +354,10 @@ namespace ZalveZa.BD
                                 // template and BizObjID, so a column seen in two data sources
                                 // yields one row; once any source prints the field, its
                                 // PrintDisplay becomes true and is never set back to false.
-                                DataRow[] existing = requestParms.Select(string.Format("ReportTemplateID = {0} and BizObjID = {1} and FieldName = '{2}'", reportTemplateId, bizObjId, this.hqo(column)));
+                                DataRow[] existing = requestParms.Select(string.Format("ReportTemplateID = {0} and BizObjID = {1} and FieldName = '{2}'", reportTemplateId, bizObjId, GetReportObjectName(column)));
                                 if (existing.Length != 0)
                                 {
-                                    if (printFields.Contains((string)this.hqo(column)))
+                                    if (printFields.Contains((string)GetReportObjectName(column)))
                                     {
                                         existing[0]["PrintDisplay"] = true;
                                     }
@@ -369,8 +369,8 @@ namespace ZalveZa.BD
                                 requestParms.Rows.Add(row);
                                 row["ReportTemplateID"] = reportTemplateId;
                                 row["BizObjID"] = bizObjId;
-                                row["FieldName"] = this.hqo(column);
-                                row["PrintDisplay"] = printFields.Contains((string)this.hqo(column));
+                                row["FieldName"] = GetReportObjectName(column);
+                                row["PrintDisplay"] = printFields.Contains((string)GetReportObjectName(column));
                             }
                         }
                     }
@@ -401,8 +401,8 @@ namespace ZalveZa.BD
             }
 
             string bizObjIds = sb.ToString();
-            this.hne(requestParms);
-            this.hqr(requestParms, reportTemplateId, bizObjIds);
+            AcceptTableChanges(requestParms);
+            SaveTemplateFields(requestParms, reportTemplateId, bizObjIds);
         }
     }
 }

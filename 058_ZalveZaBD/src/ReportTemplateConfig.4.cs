@@ -29,11 +29,11 @@ namespace ZalveZa.BD
         /// <param name="ReportTemplateNameExt">文件类型frx / rptx</param>
         private void CreateNewTemplate( int reportTemplateID, string fileLocation, string ReportTemplateNameExt, bool isfrx, RequestReportArgs reportArgs)
         {
-            if (reportArgs.ResponseData == null)
+            if (reportArgs.DataSource == null)
                 return;
 
             //报表主输入参数
-            DataSet uiIn = reportArgs.ResponseData;
+            DataSet uiIn = reportArgs.DataSource;
 
             Dictionary<DataTable, int> dicTables = reportArgs.TableBizObj;
 
@@ -212,7 +212,7 @@ namespace ZalveZa.BD
 
             WSSynCaller.Execute(37809, dtIn, "", ref dvOut, ref dsOut, ref result, ref proxyError, ref errorMessage, ref rowCount);
 
-            HelperBaseUI.CheckProxyResult(result, proxyError, errorMessage);
+            ParseDBReturn(result, proxyError, errorMessage);
         }
 
         private Dictionary<int, List<string>> GetKeysForUpdatePrintDisplay(out bool needUpdateSelectField)
@@ -221,12 +221,12 @@ namespace ZalveZa.BD
 
             Dictionary<int, List<string>> dicKeys = new Dictionary<int, List<string>>(0);
 
-            if (DgvMaster.CurrentRow == null)
+            if (gridView2.CurrentRow == null)
             {
                 return dicKeys;
             }
 
-            DataRow dr = (DgvMaster.CurrentRow.DataBoundItem as DataRowView).Row;
+            DataRow dr = (gridView2.CurrentRow.DataBoundItem as DataRowView).Row;
 
             int reportTemplateID = int.Parse(dr["ReportTemplateID"].ToString());
 
@@ -235,7 +235,7 @@ namespace ZalveZa.BD
                 int reportTypeID = int.Parse(dr["ReportTemplateTypeID"].ToString());
             }
 
-            DataRow drQuery = HelperBaseUI.GetReportDataRow(reportTemplateID);
+            DataRow drQuery = GetTemplateInfo(reportTemplateID);
 
             if (Convert.ToBoolean(Convert.ToInt32(drQuery["NeedUpdateSelectField"])))
             {
@@ -252,7 +252,7 @@ namespace ZalveZa.BD
             {
                 byte[] templateData = (byte[])drQuery["TemplateData"];
                 //写入文件
-                string newTemplateFileLocation = Helper.WriteReportWithCheck(templateName, templateFileTime, templateData, reportName);
+                string newTemplateFileLocation = ReportExt.Helper.WriteReportWithCheck(templateName, templateFileTime, templateData, reportName);
 
                 string fileData = "";
 
@@ -309,17 +309,17 @@ namespace ZalveZa.BD
         {
             try
             {
-                if (DgvMaster.SelectedRows.Count == 0)
+                if (gridView2.SelectedRows.Count == 0)
                 {
-                    MessageBoxExt.Show("请选中要更新参数的行！");
+                    ShowNormalMessage("请选中要更新参数的行！");
                     return;
                 }
 
-                DialogResult dr = MessageBoxExt.Show("此操作会取服务器模板来覆盖本地的模板\n如果本地模板是最新的，请先在报表设计器中上传\n确定要继续吗？", "", MessageBoxButtons.YesNo);
+                DialogResult dr = ShowConfirmMessage("此操作会取服务器模板来覆盖本地的模板\n如果本地模板是最新的，请先在报表设计器中上传\n确定要继续吗？");
                 if (dr != DialogResult.Yes)
                     return;
 
-                foreach (DataGridViewRow r in DgvMaster.SelectedRows)
+                foreach (DataGridViewRow r in gridView2.SelectedRows)
                 {
                     DataRowView drView = (r.DataBoundItem as DataRowView);
                     DataRow drSelected = drView.Row;
@@ -330,7 +330,7 @@ namespace ZalveZa.BD
                     {
                         reportTypeID = int.Parse(drSelected["ReportTemplateTypeID"].ToString());
                     }
-                    DataRow drRequest = HelperBaseUI.GetReportDataRow(reportTemplateID);
+                    DataRow drRequest = GetTemplateInfo(reportTemplateID);
 
                     DateTime templateFileTime = DateTime.Parse(drRequest["TemplateFileTime"].ToString());
                     string reportName = drRequest["ReportTemplateNameExt"].ToString().Trim();
@@ -338,39 +338,39 @@ namespace ZalveZa.BD
 
                     bool needUpdateSelectField = Convert.ToBoolean(Convert.ToInt32(drRequest["NeedUpdateSelectField"]));
 
-                    Helper.DeleteLocalReport(Helper.LocalReportPath, templateName + reportName);
+                    ReportExt.Helper.DeleteLocalReport(ReportExt.Helper.LocalReportPath, templateName + reportName);
 
                     byte[] templateData = (byte[])drRequest["TemplateData"];
                     //写入文件
-                    string newTemplateFileLocation = Helper.WriteReportWithCheck(templateName, templateFileTime, templateData, reportName);
+                    string newTemplateFileLocation = ReportExt.Helper.WriteReportWithCheck(templateName, templateFileTime, templateData, reportName);
 
                     RequestReportArgs reportArgs = null;
                     if (IsQueryPage)
                     {
-                        reportArgs = ((PresentationQuery)Presentation).ReqReportQ(enRequestReportActionType.Report, reportTypeID, drRequest);
+                        reportArgs = ((PresentationQuery)Presentation).BuildReportArgs(enRequestReportActionType.SetParameter, reportTypeID, drRequest);
                     }
                     else
                     {
-                        reportArgs = ((PresentationEdit)Presentation).ReqReportE(enRequestReportActionType.Report, reportTypeID, drRequest);
+                        reportArgs = ((PresentationEdit)Presentation).BuildReportArgs(enRequestReportActionType.SetParameter, reportTypeID, drRequest);
                     }
 
-                    Helper.UpdateReportParams(newTemplateFileLocation, reportArgs);
+                    ReportExt.Helper.UpdateReportParameterDataSet(newTemplateFileLocation, reportArgs);
 
                     //写回数据库中
                     byte[] bytes = File.ReadAllBytes(newTemplateFileLocation);
-                    SaveReportTempletInfoAndUpdateSelectField(reportTemplateID, bytes);
+                    UploadtReportTemplateData(reportTemplateID, bytes);
 
                     CreateNewTemplate(reportTemplateID, newTemplateFileLocation, reportName, needUpdateSelectField, reportArgs);
                 }
-                if (DgvMaster.CurrentRow != null)
-                    HelperBaseUI.OnXQChanged(this.DgvMaster);
+                if (gridView2.CurrentRow != null)
+                    RefreshView(refQuery);
 
                 
-                MessageBoxExt.Show("参数更新完毕。");
+                ShowNormalMessage("参数更新完毕。");
             }
             catch (Exception excp)
             {
-                MessageBoxExt.Show(excp.Message);
+                ShowNormalMessage(excp.Message);
             }
         }
 

@@ -163,7 +163,7 @@ namespace ZalveZa.BD
 
         internal static void CallOnPageReady(object page, object args)
         {
-            ((UIBase.UIPageBase)page).OnPageReady((UIReadyEventArgs)args);
+            ((ReportTemplateConfig)page).OnPageReady((UIReadyEventArgs)args);
         }
 
         internal static DialogResult ShowPageDialog(object page)

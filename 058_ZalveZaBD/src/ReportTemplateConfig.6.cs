@@ -104,7 +104,7 @@ namespace ZalveZa.BD
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DisposePage(object page, bool disposing)
         {
-            ((UIPageBase)page).Dispose(disposing);
+            ((ReportTemplateConfig)page).Dispose(disposing);
         }
 
         /// <summary>

@@ -10,10 +10,8 @@ using ZalveZa.BD.Presentation;
 using ZalveZa.Adapter;
 using ZalveZa.Presentation;
 using ZalveZa.PageCommon;
-using CYSAREX.CMBias;
 using ZalveZa.Controls;
 using CYSAREX.CM;
-using CYSAREX.CMBias.Proxy;
 using ZalveZa.TF.PageCommon.Presentation;
 
 namespace ZalveZa.BD
@@ -112,13 +110,13 @@ namespace ZalveZa.BD
 
             ucReportInfo = new ConfigReportTemplate_Query(dictParam, this.Controls);
 
-            ucReportInfo.AddUIOpenResultEventHandler(new UIOpenResultEventHandler(ucReportInfo_UIOpenResult));
+            ucReportInfo.UIOpenResult += (new UIOpenResultEventHandler(ucReportInfo_UIOpenResult));
 
-            ucReportInfo.NewQuery();
+            ucReportInfo.OpenByConfig();
 
             if (IsQueryPage)
             {
-                ucReportInfo.LoadLinkControlPermission(new System.Windows.Forms.Control[] { gridView1 });
+                ucReportInfo.CreateDevConfigMenu(new System.Windows.Forms.Control[] { gridView1 });
             }
 
             _firstLoad = true;
@@ -140,18 +138,18 @@ namespace ZalveZa.BD
 
             refQuery = new ReportTemplateRef_Query(dictParam, this.Controls);
 
-            refQuery.AddUIOpenResultEventHandler(new UIOpenResultEventHandler(refQuery_UIOpenResult));
+            refQuery.UIOpenResult += (new UIOpenResultEventHandler(refQuery_UIOpenResult));
 
-            refQuery.NewQuery();
+            refQuery.OpenByConfig();
 
             if (IsQueryPage)
             {
-                refQuery.LoadLinkControlPermission(new System.Windows.Forms.Control[] { gridView2 });
+                refQuery.CreateDevConfigMenu(new System.Windows.Forms.Control[] { gridView2 });
             }
 
             needLoad2 = true;
 
-            refQuery.DataBindingCompleted += new EventHandler(refQuery_DataBindingCompleted);
+            refQuery.UIResultBinded += new EventHandler(refQuery_DataBindingCompleted);
         }
     }
 
@@ -187,13 +185,13 @@ namespace ZalveZa.BD
 
             uiRptTemplateQuery = new ReportInfo_Query(dictParam, this.Controls);
 
-            uiRptTemplateQuery.AddUIOpenResultEventHandler(new UIOpenResultEventHandler(uiRptTemplateQuery_UIOpenResult));
+            uiRptTemplateQuery.UIOpenResult += (new UIOpenResultEventHandler(uiRptTemplateQuery_UIOpenResult));
 
-            uiRptTemplateQuery.NewQuery();
+            uiRptTemplateQuery.OpenByConfig();
 
             if (IsQueryPage)
             {
-                uiRptTemplateQuery.LoadLinkControlPermission(new System.Windows.Forms.Control[] { gridView3 });
+                uiRptTemplateQuery.CreateDevConfigMenu(new System.Windows.Forms.Control[] { gridView3 });
             }
 
             needLoad3 = true;
@@ -209,11 +207,11 @@ namespace ZalveZa.BD
     {
         try
         {
-            e.DataBinding(new AdapterResultGrid(gridView3));
+            e.ResultAdapter = new AdapterResultGrid(gridView3);
         }
         catch (Exception ex)
         {
-            UIExceptionManager.ShowException(ex);
+            ZalveZa.Helper.WinFunction.DealWithError(ex);
         }
     }
 
@@ -226,11 +224,11 @@ namespace ZalveZa.BD
     {
         try
         {
-            e.DataBinding(new AdapterResultGrid(gridView1));
+            e.ResultAdapter = new AdapterResultGrid(gridView1);
         }
         catch (Exception ex)
         {
-            UIExceptionManager.ShowException(ex);
+            ZalveZa.Helper.WinFunction.DealWithError(ex);
         }
     }
 
@@ -243,11 +241,11 @@ namespace ZalveZa.BD
     {
         try
         {
-            e.DataBinding(new ReportTemplateRef_Result(gridView2));
+            e.ResultAdapter = new ReportTemplateRef_Result(gridView2);
         }
         catch (Exception ex)
         {
-            UIExceptionManager.ShowException(ex);
+            ZalveZa.Helper.WinFunction.DealWithError(ex);
         }
     }
 
@@ -286,7 +284,7 @@ namespace ZalveZa.BD
         }
         catch (Exception ex)
         {
-            UIExceptionManager.ShowException(ex);
+            ZalveZa.Helper.WinFunction.DealWithError(ex);
         }
     }
 
@@ -314,7 +312,7 @@ namespace ZalveZa.BD
         }
         catch (Exception ex)
         {
-            UIExceptionManager.ShowException(ex);
+            ZalveZa.Helper.WinFunction.DealWithError(ex);
         }
     }
 
@@ -362,7 +360,7 @@ namespace ZalveZa.BD
         }
         catch (Exception ex)
         {
-            UIExceptionManager.ShowException(ex);
+            ZalveZa.Helper.WinFunction.DealWithError(ex);
         }
     }
     #endregion
@@ -424,13 +422,13 @@ namespace ZalveZa.BD
       DataRow newInParam = inParamdaTable.NewRow();
       newInParam["ReportTemplateID"] = id;
       inParamdaTable.Rows.Add(newInParam);
-      CYSAREX.CMBias.Proxy.FillParamHelper.fillDefaultValue(inParamdaTable);
+      ZalveZa.Helper.WinFunction.SetLoginInfo(inParamdaTable);
       affectCount = 0;
       result = 0;
        msgargs = "";
        nettimeout = 0;
       ZalveZa.Data.WSSynCaller.Execute(37900, inParamdaTable, "", ref qEasyDv, ref easyds, ref affectCount, ref result, ref msgargs, ref nettimeout);
-      MessageForm.ShowMessage(affectCount, result, msgargs);
+      ZalveZa.Helper.WinFunction.ParseDBReturn(affectCount, result, msgargs);
     }
 
     /// <summary>
@@ -452,13 +450,13 @@ namespace ZalveZa.BD
       DataRow newInParam = inParamdaTable.NewRow();
       newInParam["ReportTemplateID"] = id;
       inParamdaTable.Rows.Add(newInParam);
-      CYSAREX.CMBias.Proxy.FillParamHelper.fillDefaultValue(inParamdaTable);
+      ZalveZa.Helper.WinFunction.SetLoginInfo(inParamdaTable);
       affectCount = 0;
       result = 0;
        msgargs = "";
        nettimeout = 0;
       ZalveZa.Data.WSSynCaller.Execute(37800, inParamdaTable, "", ref qEasyDv, ref easyds, ref affectCount, ref result, ref msgargs, ref nettimeout);
-      MessageForm.ShowMessage(affectCount, result, msgargs);
+      ZalveZa.Helper.WinFunction.ParseDBReturn(affectCount, result, msgargs);
     }
     #endregion
   }

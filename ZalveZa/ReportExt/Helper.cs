@@ -150,5 +150,43 @@ namespace ZalveZa.ReportExt
                 return args.SysReportFlag;
             }
         }
+
+        /// <summary>The local template folder (the program's RDLC/FRFactory, where the report host unpacks a config row's template).</summary>
+        public static string LocalReportPath
+        {
+            get { return Path.Combine(System.Windows.Forms.Application.StartupPath, "RDLC" + Path.DirectorySeparatorChar + "FRFactory"); }
+        }
+
+        /// <summary>Unpacks a template's stored bytes to name+ext in the local template folder, stamped with its server time (ReportTemplateConfig).</summary>
+        public static string WriteReport(string templateName, System.DateTime templateFileTime, byte[] templateData, string nameExt)
+        {
+            Directory.CreateDirectory(LocalReportPath);
+            string file = Path.Combine(LocalReportPath, templateName + nameExt);
+            UnZip(templateData, file);
+            File.SetLastWriteTime(file, templateFileTime);
+            return file;
+        }
+
+        /// <summary>As WriteReport, but a local copy at least as new as the server's is kept.</summary>
+        public static string WriteReportWithCheck(string templateName, System.DateTime templateFileTime, byte[] templateData, string nameExt)
+        {
+            string file = Path.Combine(LocalReportPath, templateName + nameExt);
+            if (File.Exists(file) && File.GetLastWriteTime(file) >= templateFileTime)
+                return file;
+            return WriteReport(templateName, templateFileTime, templateData, nameExt);
+        }
+
+        public static void DeleteLocalReport(string reportPath, string fileName)
+        {
+            string file = Path.Combine(reportPath, fileName);
+            if (File.Exists(file))
+                File.Delete(file);
+        }
+
+        /// <summary>OpenDesigner with the template's type (ReportTemplateConfig): the stand-in loads the template as the four-argument form does.</summary>
+        public static void OpenDesigner(string reportFile, int bizObjID, bool isQueryPage, int reportInfoID, int reportTemplateTypeID)
+        {
+            OpenDesigner(reportFile, bizObjID, isQueryPage, reportInfoID);
+        }
     }
 }

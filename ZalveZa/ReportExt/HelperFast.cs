@@ -70,5 +70,23 @@ namespace ZalveZa.ReportExt
             }
             report.Parameters.Add(parameter);
         }
+
+        /// <summary>
+        /// The fields of a data source that a template prints (ReportTemplateConfig's select fields): each [source.Field]
+        /// the template text names, for the source's name or the other name given.
+        /// </summary>
+        public static List<string> Parse(string templateText, string dataSourceName, string otherName = null)
+        {
+            List<string> fields = new List<string>();
+            foreach (string name in new[] { dataSourceName, otherName })
+            {
+                if (string.IsNullOrEmpty(name))
+                    continue;
+                foreach (System.Text.RegularExpressions.Match match in System.Text.RegularExpressions.Regex.Matches(templateText, @"\[" + System.Text.RegularExpressions.Regex.Escape(name) + @"\.([^\]\[]+)\]"))
+                    if (!fields.Contains(match.Groups[1].Value))
+                        fields.Add(match.Groups[1].Value);
+            }
+            return fields;
+        }
     }
 }
