@@ -492,7 +492,7 @@ namespace ZalveZa.BD
                 // UpdateTemplateParam changes the file on disk, so the bytes are read back from it
                 // here. Uploading the earlier templateBytes would send the template without the
                 // refreshed parameters.
-                templateBytes = File.ReadAllBytes(templateFile);
+                templateBytes = ReportExt.Helper.Zip(templateFile);
                 UploadtReportTemplateData(iReportTemplateID, templateBytes);
 
                 CreateNewTemplate(iReportTemplateID, templateFile, reportTemplateNameExt, needUpdateSelectField, requestArgs);

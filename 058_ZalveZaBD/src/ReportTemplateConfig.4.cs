@@ -357,7 +357,7 @@ namespace ZalveZa.BD
                     ReportExt.Helper.UpdateReportParameterDataSet(newTemplateFileLocation, reportArgs);
 
                     //写回数据库中
-                    byte[] bytes = File.ReadAllBytes(newTemplateFileLocation);
+                    byte[] bytes = ReportExt.Helper.Zip(newTemplateFileLocation);
                     UploadtReportTemplateData(reportTemplateID, bytes);
 
                     CreateNewTemplate(reportTemplateID, newTemplateFileLocation, reportName, needUpdateSelectField, reportArgs);
