@@ -175,6 +175,45 @@ namespace Tests.Client
             Assert.Contains(Values(query), v => v.Contains("BizObjID = 10 and IsQueryPage=1 and ReportInfoID is NULL"));
         }
 
+        [Fact]
+        public void DeletingATemplateOnPage1054RemovesItOnTheServerAndRereadsTheList()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                main.Show();
+                // the delete's question is answered Yes; any other dialog is confirmed or closed
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog == null) return;
+                    Button yes = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Yes);
+                    dialog.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        if (yes != null) yes.PerformClick();
+                        else if (dialog.AcceptButton is Button) ((Button)dialog.AcceptButton).PerformClick(); else dialog.Close();
+                    }));
+                };
+                user.Start();
+                IPageApp page = RequestPage.GetPageByURL("1054?BizObjID=10&IsQueryPage=1");
+                RequestPage.ShowMainPage(page, false);
+                TabPage templates = ((Control)page).Controls.OfType<TabControl>().Single().TabPages[0];
+                DataGridView grid = templates.Controls.OfType<DataGridView>().Single();
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                int queries = requests.Count(r => r.Key == WS.WS_GetPage);
+
+                templates.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "删除").PerformClick();
+
+                DataSet delete = requests.Single(r => r.Key == WS.WS_Execute && Convert.ToInt32(r.Value.Tables["Parms"].Rows[0]["SPType"]) == 37900).Value;
+                DataTable input = delete.Tables.Cast<DataTable>().Single(t => t.Columns.Contains("ReportTemplateID"));
+                Assert.Equal(14, Convert.ToInt32(input.Rows[0]["ReportTemplateID"]));
+                Assert.Equal(queries + 1, requests.Count(r => r.Key == WS.WS_GetPage));
+                main.Close();
+            }
+        }
+
         private static IEnumerable<string> Values(DataSet request)
         {
             return request.Tables.Cast<DataTable>().SelectMany(t => t.Rows.Cast<DataRow>()).SelectMany(r => r.ItemArray).OfType<string>();
