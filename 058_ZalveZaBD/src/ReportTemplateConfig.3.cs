@@ -285,7 +285,7 @@ namespace ZalveZa.BD
                     {
                         ShowNormalMessage(exception.Message);
                     }
-                    // When hlm sets cancel, the field selection form is never opened.
+                    // When GetKeysForUpdatePrintDisplay sets cancel, the field selection form is never opened.
                     if (!cancel)
                     {
                         using (frmReportSelectFields form = new frmReportSelectFields(args))

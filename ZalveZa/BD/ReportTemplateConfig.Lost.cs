@@ -160,7 +160,7 @@ namespace ZalveZa.BD
             return ShowPageDialog(page);
         }
 
-        /// <summary>Sets item index of a list (ReportTemplateConfig.6's InvokeIndexed).</summary>
+        /// <summary>Sets the list item at index (ReportTemplateConfig.6 InvokeIndexed).</summary>
         private static void hll(object target, int index, object value)
         {
             ((System.Collections.IList)target)[index] = value;
