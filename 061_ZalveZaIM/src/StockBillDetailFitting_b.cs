@@ -16,6 +16,12 @@ namespace ZalveZa.IM
     {
         private System.ComponentModel.IContainer components = null;
 
+        public StockBillDetailFitting_b(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         protected override System.Type AdapterFieldType
         {
             get

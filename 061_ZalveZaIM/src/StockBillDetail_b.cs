@@ -11,6 +11,12 @@ namespace ZalveZa.IM
     /// </summary>
     public class StockBillDetail_b : UIBill
     {
+        public StockBillDetail_b(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         protected override Type AdapterFieldType
         {
             get { return typeof(ZalveZa.IM.Adapter.StockBillDetail_Field); }

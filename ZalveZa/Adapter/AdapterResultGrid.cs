@@ -152,5 +152,16 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex) { HandleException(ex); }
         }
+
+        // Renumbers a line-number column of the grid from a row on (061's stock bill detail result calls it).
+        protected void ResetLineNoCol(DataGridView grid, string columnName, int startIndex)
+        {
+            if (!grid.Columns.Contains(columnName)) return;
+            for (int i = startIndex; i < grid.Rows.Count; i++)
+            {
+                if (grid.Rows[i].IsNewRow) continue;
+                grid.Rows[i].Cells[columnName].Value = i + 1;
+            }
+        }
     }
 }

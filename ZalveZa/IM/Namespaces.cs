@@ -70,3 +70,20 @@ namespace ZalveZa.Presentation.Designer { }
 namespace ZalveZa.Menu { }
 namespace CYSAREX.SYS.Contants { }
 namespace ZalveZa.UIControl.ResultGridView { }
+// Imported by IM's stock bill detail result (StockBillDetail_Result and its pieces) without using any of their types.
+namespace CYSAREX.Common.Collections { }
+namespace CYSAREX.DWPUB.Language { }
+namespace CYSAREX.Data.Utility { }
+namespace CYSAREX.Public.BE { }
+namespace TS.Helper { }
+namespace ZalveZa.AppShop.Win.Forms { }
+namespace ZalveZa.BaseType.Common.Class { }
+namespace ZalveZa.BaseType.Common.Fun { }
+namespace ZalveZa.PageCommon.Page.Define { }
+namespace ZalveZa.UIBase.Adapter { }
+namespace ZalveZa.UIBase.Class { }
+namespace ZalveZa.UIBase.Common.Class { }
+namespace ZalveZa.UIBase.Common.Fun { }
+namespace ZalveZa.UIBase.Common.Report { }
+namespace ZalveZa.UIBase.Common.UIEnum { }
+namespace ZalveZa.UIBase.Common.Window { }

@@ -19,7 +19,7 @@ namespace ZalveZa.IM.Adapter
     using ZalveZa.PageCommon.PageCommonHelper;
     using ZalveZa.AppConfig;
     #endregion
-    public class StockBillDetail_Field : BillCodingPage_Field
+    public partial class StockBillDetail_Field : BillCodingPage_Field
     {
         public StockBillDetail_Field(System.Windows.Forms.Panel panel)
             : base(panel)

@@ -28,7 +28,7 @@ namespace ZalveZa.IM.Adapter
         /// <param name="args"></param>
         protected override void OnChangeStatusByParent(ChangeStatusByParentEventArgs args)
         {
-            string status = args.Status;
+            string status = args.PageStatusType;
             // Commit any pending cell edit before the column ReadOnly flags are changed below.
             grdMain.EndEdit();
             if (status != "_Approved")
@@ -39,7 +39,7 @@ namespace ZalveZa.IM.Adapter
 
             // The checked-in-page setting takes precedence over IsCanChangePrice and returns
             // early, so the two modes never combine.
-            if (this.DataDictionary.ContainsKey("IsInPageByChecked") && this.DataDictionary["IsInPageByChecked"] == "yes")
+            if (this.PageParms.ContainsKey("IsInPageByChecked") && this.PageParms["IsInPageByChecked"] == "yes")
             {
                 SetAllCheck(this, "_Edit");
                 // For bill flag 108 only the machining and material price and amount columns stay
@@ -80,11 +80,11 @@ namespace ZalveZa.IM.Adapter
                 return;
             }
 
-            if (this.DataDictionary.ContainsKey("IsCanChangePrice") && this.DataDictionary["IsCanChangePrice"] == "1")
+            if (this.PageParms.ContainsKey("IsCanChangePrice") && this.PageParms["IsCanChangePrice"] == "1")
             {
                 // When the presenter reports DeleteRequired, CostPrice and TotalAmount stay
                 // read-only as well. The cast assumes the presenter is a StockBillDetail_Bill.
-                bool isCanDelete = (this.RelativePresenter as StockBillDetail_Bill).DeleteRequired;
+                bool isCanDelete = (((PresentationQuery)this.Presentation).ParentPresentation as StockBillDetail_Bill).DeleteRequired;
                 SetAllCheck(this, "_Edit");
                 int columnCount = grdMain.ColumnCount;
                 for (int i = 0; i < columnCount; i++)
@@ -202,7 +202,7 @@ namespace ZalveZa.IM.Adapter
             catch (Exception ex)
             {
                 // Exceptions go to the common handler instead of escaping the grid event.
-                ExceptionUtils.ExceptionDeal(ex);
+                ZalveZa.Helper.WinFunction.DealWithError(ex);
             }
         }
         #endregion

@@ -120,7 +120,7 @@ namespace ZalveZa.IM.Adapter
             for (nMainIndex = 0; nMainIndex < nCountMain; nMainIndex++)
             {
                 // Rows with no item code are skipped, so blank lines receive no defaults.
-                if (this.grdMain.GetRowCellData(nMainIndex, "ItemNCodeID") == DBNull.Value)
+                if (this.grdMain.Rows[nMainIndex].Cells["ItemNCodeID"].Value == DBNull.Value)
                     continue;
 
                 // The count and error outputs are reset for each row so that one lookup's result
@@ -130,7 +130,7 @@ namespace ZalveZa.IM.Adapter
                 strError = "";
                 // The item's default batch data is looked up by NCodeItemID. Only the first
                 // returned row is applied, and a null view leaves the row unchanged.
-                dtView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 30800, "NCodeItemID=" + this.grdMain.GetRowCellData(nMainIndex, "ItemNCodeID"), ref nCount, ref error1, ref strError);
+                dtView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 30800, "NCodeItemID=" + this.grdMain.Rows[nMainIndex].Cells["ItemNCodeID"].Value, ref nCount, ref error1, ref strError);
 
                 if (dtView != null)
                 {
@@ -216,7 +216,7 @@ namespace ZalveZa.IM.Adapter
                     if (MessageBox.Show("全部或部分批号已存在，是否重新输入？" + Environment.NewLine + "是：返回明细页面检查修改物料批号等信息并重新进行保存。" + Environment.NewLine + "否：忽略物料批号已存在的警告并继续本次保存物料的操作。", "提示", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.No)
                     {
                         blnIgnoreBatchExist = true;
-                        ((ZalveZa.IM.Presentation.StockBillDetail_Bill)CurrentForm).EditSubmit();
+                        ((ZalveZa.IM.Presentation.StockBillDetail_Bill)CurrentForm).PerformAction("EditSubmit");
                     }
                 }
             }

@@ -165,7 +165,7 @@ namespace ZalveZa.IM.Adapter
             DataRow newRow = null;
             // The customer is taken from the form's bound data. An empty value is sent as customer
             // 0.
-            string strDefaultCustomerNCodeID = GetForm().ViewBag.BindingData.GetValue("CustomerNCodeID").ToString();
+            string strDefaultCustomerNCodeID = Convert.ToString(((ZalveZa.IAdapter.IAdapterField)((ZalveZa.Presentation.PresentationEdit)((ZalveZa.Presentation.PresentationQuery)this.Presentation).ParentPresentation).AdapterField).GetEditorValue("CustomerNCodeID"));
 
             farstIn.Columns.Add("SessionID", typeof(long));
             farstIn.Columns.Add("LoginName", typeof(string));
@@ -198,7 +198,7 @@ namespace ZalveZa.IM.Adapter
                 newRow["ItemNCodeID"] = 0;
 
             newRow["BillDate"] = BillDate;
-            newRow["LoginName"] = LoginInfo.LoginName;
+            newRow["LoginName"] = ZalveZa.AppConfig.Settings.LoginName;
 
             if (drv["PureQty"] != System.DBNull.Value)
                 newRow["Quantity"] = Convert.ToDecimal(drv["PureQty"]);
@@ -229,7 +229,7 @@ namespace ZalveZa.IM.Adapter
                 newRow["ItemNCode"] = drv["ItemNCode"].ToString().TrimEnd();
 
             if (strDefaultCustomerNCodeID != "")
-                newRow["CustomerNCodeID"] = GetIntValue(strDefaultCustomerNCodeID);
+                newRow["CustomerNCodeID"] = Convert.ToInt64(strDefaultCustomerNCodeID);
             else
                 newRow["CustomerNCodeID"] = 0;
 

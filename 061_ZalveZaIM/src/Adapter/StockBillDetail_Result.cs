@@ -132,7 +132,7 @@ namespace ZalveZa.IM.Adapter
             this.DialogResult = DialogResult.None;
 
             DataView dvResult = dtResult.DefaultView;
-            StockBillDetail_Bill oData = this.Data as StockBillDetail_Bill;
+            StockBillDetail_Bill oData = ((ZalveZa.Presentation.PresentationQuery)this.Presentation).ParentPresentation as StockBillDetail_Bill;
 
             //1.逐行把选择结果及已有SN组装到单身
             foreach (DataGridViewRow dgr in this.grdMain.Rows)

@@ -50,11 +50,9 @@ namespace ZalveZa.IM.Factory
                 case 38004:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeader_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38005:
                     e.PageResult = new ZalveZa.IM.StockBillDetailFitting_b(e.PageParams);
                     break;
-#endif
                 case 38006:
                     e.PageResult = new ZalveZa.IM.StockDeskBook_q(e.PageParams);
                     break;

@@ -134,7 +134,7 @@ namespace ZalveZa.IM.Presentation
 				}
 			}
 			strMessage = "";
-			ZalveZa.Helper.WinFunction.ParseDBReturn(dbreturn.ErrorDataBase, dbreturn.ErrorDataProxy, dbreturn.ErrorDescription, dbreturn.ErrorRowIndex, ref strMessage, ref intErrorCode);
+			ZalveZa.Helper.WinFunction.ParseDBReturn(dbreturn.ErrorDataBase, dbreturn.ErrorDataProxy, dbreturn.ErrorDescription, dbreturn.ErrorRowIndex, ref strMessage, out intErrorCode);
 			bool blnLimitError = (dbreturn.ErrorDataBase == 80002) || (dbreturn.ErrorDataBase == 80001);
 			if((strAction == "VersionDone") && blnLimitError && ((intErrorCode == 66128) || (intErrorCode == 66145)) && (intBDBillClassID == 122))
 			{

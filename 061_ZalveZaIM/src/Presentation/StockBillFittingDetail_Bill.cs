@@ -24,6 +24,11 @@ namespace ZalveZa.IM.Presentation
         private string strBillName;
         private string strActionType;
 
+        public StockBillFittingDetail_Bill(StringDict pageParms, Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         /// <summary>
         /// 上层传入查询字符串
         /// </summary>

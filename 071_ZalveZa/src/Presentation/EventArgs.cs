@@ -893,5 +893,14 @@ namespace ZalveZa.Presentation
         public string InsertSP { get { return this.InsertTableName; } }
         public string UpdateSP { get { return this.UpdateTableName; } }
         public string DeleteSP { get { return this.DeleteTableName; } }
+
+        // The parameters, table, view and match flag 061's stock bill detail result (StockBillDetail_Result)
+        // reads and sets while its multi-input is read.
+        public object Params;
+        public object Params1;
+        public object Params2;
+        public DataTable DataTable;
+        public DataView DataView;
+        public bool isMatch;
     }
 }

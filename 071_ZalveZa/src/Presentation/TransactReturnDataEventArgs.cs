@@ -98,5 +98,13 @@ namespace ZalveZa.Presentation
                 this._strErrorMsg = value;
             }
         }
+
+        // Other names 061's stock bill detail result (StockBillDetail_Result) reads and writes: the returned
+        // data, success (no error) and message; the two table names it sends (Params1/2) travel with the event.
+        public object ReturnData { get { return this.ReturnDataSet; } }
+        public bool SuccessFlag { get { return !this.HasError; } set { this.HasError = !value; } }
+        public object Message { get { return this.ErrorMsg; } set { this.ErrorMsg = (string)value; } }
+        public object Params1;
+        public object Params2;
     }
 }

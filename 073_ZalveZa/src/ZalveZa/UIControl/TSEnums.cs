@@ -153,7 +153,9 @@ namespace ZalveZa.UIControl
         // A plain text the editor does not leave empty (074's WPBillPutMode).
         SimpleNoEmpty = EmptyUnllowed,
         // Member PT (065) sets on its warehouse and department editors (frmOuterOrderCreateStockBill).
-        TS_ClientSQLValue = 43
+        TS_ClientSQLValue = 43,
+        // A quantity column 061's stock bill detail result adds (its split quantities).
+        UFTQty = Number
     }
 
     public enum enTSUniformEditorType

@@ -1,0 +1,189 @@
+// Members of the stock bill detail pages (38002/38003/38005) lost with pieces of their classes (the result's
+// pieces .3/.4/.8/.9/.StockBillVisit stay pending), declared as their callers use them.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using ZalveZa.BaseType;
+using ZalveZa.Controls;
+using ZalveZa.Presentation;
+using ZalveZa.UIBase_Perm;
+
+namespace ZalveZa.IM.Presentation
+{
+    public partial class StockBillDetail_Bill
+    {
+        // Obfuscated fields behind the bill's properties and handlers (the result and field adapters it
+        // caches, the batch-generated flag, the header's supplier/bill names, price approval, print type).
+        private ZalveZa.IM.Adapter.StockBillDetail_Result fiz;
+        private ZalveZa.IM.Adapter.StockBillDetail_Field fix;
+        private bool fir;
+        private string fis;
+        private string fit;
+        private string fiu;
+        private decimal fiv;
+        private bool fjd;
+        private int fje;
+        private int fjf;
+        private int fjg;
+        private bool fjh;
+
+        // The detail table, view and match flag of the last multi-input read, which the result hands over.
+        internal DataTable DetailTable;
+        internal DataView DetailView;
+        internal bool bisMatch;
+        // Read by the result's status handler and batch matching; nothing in the files sets them.
+        internal bool DeleteRequired;
+        internal int STBillTypeID;
+    }
+}
+
+namespace ZalveZa.IM.Adapter
+{
+    public partial class StockBillDetail_Result
+    {
+        // Cost balances already read, by item, attributes and batch (the cell-change handler's cache).
+        private Dictionary<string, DataRow> whsTempOption = new Dictionary<string, DataRow>();
+        private int IntBllFlag;
+        // Set when the user chooses to save over existing batch numbers (one submit only).
+        private bool blnIgnoreBatchExist;
+        private int nSplitColumnIndex;
+        internal bool mbolIsApprovePriceAction;
+        internal bool isShowPureQtyBal;
+        private readonly ParamSetter ParamHelper = new ParamSetter();
+
+        /// <summary>The bill this detail belongs to.</summary>
+        private PresentationEdit CurrentForm
+        {
+            get { return ((PresentationQuery)this.Presentation).ParentPresentation as PresentationEdit; }
+        }
+
+        /// <summary>Applies a page status to the grid's columns as the parent bill does.</summary>
+        private void SetAllCheck(StockBillDetail_Result result, string status)
+        {
+            base.OnChangeStatusByParent(new ChangeStatusByParentEventArgs(status));
+        }
+
+        // The cost-balance query the cell-change handler (Change, which nothing calls) reads is in no file.
+        private void GetCostPriceBalance(string itemNCode, string attrib1, string attrib2, string attrib3, string attrib4, string attrib5, string attrib6, string itemBatch, out DataRow dr)
+        {
+            throw new NotSupportedException("the cost-balance query is in no file");
+        }
+
+        private void TemporaryCostBalanceWithOutBatch(string itemNCode, string attrib1, string attrib2, string attrib3, string attrib4, string attrib5, string attrib6, string itemBatch, ref DataRow dr)
+        {
+            throw new NotSupportedException("the cost-balance query is in no file");
+        }
+
+        /// <summary>Fills the grid row's empty cells from the item's default batch row.</summary>
+        private void SetMainValue_ByDefaultValueView(DataRow drDefault, int rowIndex, bool isPerformAutoBatchGen)
+        {
+            DataGridViewRow row = this.grdMain.Rows[rowIndex];
+            foreach (DataColumn col in drDefault.Table.Columns)
+            {
+                if (!this.grdMain.Columns.Contains(col.ColumnName)) continue;
+                object v = row.Cells[col.ColumnName].Value;
+                if (v == null || v == DBNull.Value || v.ToString().Trim() == "")
+                    row.Cells[col.ColumnName].Value = drDefault[col];
+            }
+        }
+
+        // The detail setters the bill's averaging calls (bill_Average_*) pass on to; nothing calls those.
+        private void bill_SBSetDetail_WarehouseNCodeID(long warehouseNCodeID) { SetColumnValue("WarehouseNCodeID", warehouseNCodeID); }
+        private void bill_SBSetDetail_WarehouseDate(DateTime warehouseDate) { SetColumnValue("WarehouseDate", warehouseDate); }
+        private void bill_SBSetDetail_SourceNCodeID(long sourceNCodeID) { SetColumnValue("SourceNCodeID", sourceNCodeID); }
+
+        private void SetColumnValue(string column, object value)
+        {
+            DataView dv = (DataView)this.grdMain.DataSource;
+            if (dv == null || !dv.Table.Columns.Contains(column)) return;
+            for (int i = 0; i < dv.Count; i++) dv[i][column] = value;
+        }
+
+        /// <summary>A new warehouse clears the batch bill codes of the lines.</summary>
+        internal void ClearBatchBillNCodeID()
+        {
+            SetColumnValue("BatchBillNCodeID", DBNull.Value);
+        }
+
+        // Lost with a piece of the result; the files show no behaviour (as SetSupplierItemName has none).
+        internal void SetCustomerDefaultValue(long lngCustomerNCodeID) { }
+        internal void SetSupplierDefaultValue(long lngSupplierNCodeID) { }
+        internal void GetExchangeRate1(DateTime billDate) { }
+        // The share-weight dialog (frmShareWeight) it opens is in no file.
+        internal void jig() { }
+
+        /// <summary>Quantity columns take the quantity value type.</summary>
+        private void FillItemQtyDataGridViewColumn(ZalveZa.UIControl.TSDataGridViewTextBoxColumn column)
+        {
+            if (column != null) column.TSValueType = ZalveZa.UIControl.enTSTextBoxValueType.UFTQty;
+        }
+
+        private DataView GetResult(int bizObjID, string filter)
+        {
+            return (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(bizObjID, filter);
+        }
+
+        private static class UserOp
+        {
+            internal static bool QueryPermission(string permission)
+            {
+                bool allowed;
+                string message;
+                PerformVerifyPermission.VerifyPermission(permission, out allowed, out message);
+                return allowed;
+            }
+        }
+
+        /// <summary>Sets one procedure's parameter value in a parameter set (the ids are the procedures').</summary>
+        private class ParamSetter
+        {
+            internal object SetParam(int procedureID, object parms, string value)
+            {
+                StringDict dict = new StringDict();
+                StringDict given = parms as StringDict;
+                if (given != null) foreach (KeyValuePair<string, string> kv in given) dict[kv.Key] = kv.Value;
+                dict[procedureID.ToString()] = value;
+                return dict;
+            }
+        }
+    }
+
+    public partial class StockBillDetailFitting_Result
+    {
+        public StockBillDetailFitting_Result(TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
+    public partial class StockBillDetail_Field
+    {
+        internal TSEditor _tsWareHouse { get { return this.WarehouseNCodeIDField as TSEditor; } }
+        // Set around the price-approval button's action.
+        internal bool IsApprovePriceAction;
+
+        internal void ApprovePrice(bool approving)
+        {
+            this.IsApprovePriceAction = approving;
+        }
+    }
+}
+
+namespace ZalveZa.IM.Adapter
+{
+    public partial class StockBillDetail_Result
+    {
+        // Kept open while the lines are rebuilt (AutoMatchSN); this result is no dialog, so nothing reads it.
+        private DialogResult DialogResult;
+    }
+
+    /// <summary>
+    /// The manual-pricing rebate class the detail button's ApprovePriceInfo calls is in no file (and nothing
+    /// calls ApprovePriceInfo); declared from that call, with no behaviour the files show.
+    /// </summary>
+    internal static class BelraLinPublicClass
+    {
+        internal static void ApprovePriceInfo() { }
+    }
+}
