@@ -42,6 +42,11 @@ namespace ZalveZa.IM.Adapter
         private IERPButton btnUnApprovePrice;
         private IERPButton btnSavePrice;
 
+        public StockBillDetail_Button(ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         protected override IERPButton AddDropDownChildButton(IAdapterButtonCreateArgs args)
         {
             if (args.Text == "采购单")
