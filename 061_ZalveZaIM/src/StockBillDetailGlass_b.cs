@@ -14,6 +14,12 @@ namespace ZalveZa.IM
     {
         private System.ComponentModel.IContainer components = null;
 
+        public StockBillDetailGlass_b(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         protected override Type AdapterFieldType
         {
             get

@@ -157,9 +157,23 @@ namespace ZalveZa.IM.Adapter
         }
     }
 
+    public partial class StockBillDetailGlass_Result
+    {
+        // The dimension kind its EDimenType setter keeps (nothing reads it) and the balance-filter flag nothing sets.
+        private ZalveZa.IM.Enums.DimenType eDimenType;
+        internal bool bFilterSndPureQtyBal;
+
+        public StockBillDetailGlass_Result(TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
     public partial class StockBillDetail_Field
     {
+        // The header's warehouse editor, as the fitting and glass fields name it.
         internal TSEditor _tsWareHouse { get { return this.WarehouseNCodeIDField as TSEditor; } }
+        internal TSEditor txtWarehouse { get { return this.WarehouseNCodeIDField as TSEditor; } }
         // Set around the price-approval button's action.
         internal bool IsApprovePriceAction;
 

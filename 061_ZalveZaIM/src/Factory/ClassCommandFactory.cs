@@ -43,10 +43,10 @@ namespace ZalveZa.IM.Factory
                 case 38002:
                     e.PageResult = new ZalveZa.IM.StockBillDetailMeterial_b(e.PageParams);
                     break;
+#endif
                 case 38003:
                     e.PageResult = new ZalveZa.IM.StockBillDetailGlass_b(e.PageParams);
                     break;
-#endif
                 case 38004:
                     e.PageResult = new ZalveZa.IM.IMStockBillHeader_q(e.PageParams);
                     break;

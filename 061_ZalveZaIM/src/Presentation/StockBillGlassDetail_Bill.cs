@@ -20,6 +20,11 @@ namespace ZalveZa.IM.Presentation
         private StockBillDetailGlass_Field m_StockBillField = null;
         private string m_sBizObjID = null;
 
+        public StockBillGlassDetail_Bill(ZalveZa.BaseType.StringDict pageParms, System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         #region 源页面过滤显示参数
 
         protected override void OnRefSourcePageParmsNeed(PromptParmsNeedArgs e)
