@@ -14,6 +14,12 @@ namespace ZalveZa.IM
     /// </summary>
     public class StockBillDetailMeterial_b : StockBillDetail_b
     {
+        public StockBillDetailMeterial_b(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         protected override Type AdapterFieldType
         {
             get { return typeof(ZalveZa.IM.Adapter.StockBillDetailMeterial_Field); }

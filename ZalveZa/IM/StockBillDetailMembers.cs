@@ -36,6 +36,29 @@ namespace ZalveZa.IM.Presentation
         internal bool DeleteRequired;
         internal int STBillTypeID;
     }
+
+    public partial class StockBillMeterialDetail_Bill
+    {
+        // The detail result and field it caches, the bill name its logs carry and the log's parts.
+        private ZalveZa.IM.Adapter.StockBillDetailMeterial_Result _DetailResult;
+        private ZalveZa.IM.Adapter.StockBillDetail_Field _DetailField;
+        private string _StockBillName;
+        private string _LogModule;
+        private string _LogOperateType;
+        private string _LogTitle;
+        private string _LogContent;
+
+        /// <summary>The bill's object (the page's _BizObjID), which names its kind in the logs.</summary>
+        private string _BizObjIDText
+        {
+            get { return this.PageParms.ContainsKey("_BizObjID") ? this.PageParms["_BizObjID"] : ""; }
+        }
+
+        public StockBillMeterialDetail_Bill(StringDict pageParms, Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+    }
 }
 
 namespace ZalveZa.IM.Adapter
@@ -110,7 +133,7 @@ namespace ZalveZa.IM.Adapter
         internal void SetCustomerDefaultValue(long lngCustomerNCodeID) { }
         internal void SetSupplierDefaultValue(long lngSupplierNCodeID) { }
         internal void GetExchangeRate1(DateTime billDate) { }
-        // The share-weight dialog (frmShareWeight) it opens is in no file.
+        // The bill's share-weight button; the result's share-weight (AlRateShare) is in its piece .8, still pending.
         internal void jig() { }
 
         /// <summary>Quantity columns take the quantity value type.</summary>
@@ -169,11 +192,26 @@ namespace ZalveZa.IM.Adapter
         }
     }
 
+    public partial class StockBillDetailMeterial_Result
+    {
+        // The dimension kind its EDimenType setter keeps (nothing reads it), the new-transaction flag and the
+        // first-load flag (its data-source handler computes the second quantities while it is set) nothing sets.
+        private ZalveZa.IM.Enums.DimenType m_DimenType;
+        internal bool IsNewTran;
+        private bool isInitMeterialInfo;
+
+        public StockBillDetailMeterial_Result(TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
     public partial class StockBillDetail_Field
     {
         // The header's warehouse editor, as the fitting and glass fields name it.
         internal TSEditor _tsWareHouse { get { return this.WarehouseNCodeIDField as TSEditor; } }
         internal TSEditor txtWarehouse { get { return this.WarehouseNCodeIDField as TSEditor; } }
+        internal TSEditor ctlNCode { get { return this.WarehouseNCodeIDField as TSEditor; } }
         // Set around the price-approval button's action.
         internal bool IsApprovePriceAction;
 

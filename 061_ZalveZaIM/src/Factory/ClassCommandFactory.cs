@@ -40,10 +40,10 @@ namespace ZalveZa.IM.Factory
                     break;
                 // Meterial, Glass and Fitting detail screens get separate numbers (38002, 38003,
                 // 38005); a new detail kind needs its own number here.
+#endif
                 case 38002:
                     e.PageResult = new ZalveZa.IM.StockBillDetailMeterial_b(e.PageParams);
                     break;
-#endif
                 case 38003:
                     e.PageResult = new ZalveZa.IM.StockBillDetailGlass_b(e.PageParams);
                     break;
