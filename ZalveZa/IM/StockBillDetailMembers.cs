@@ -133,8 +133,18 @@ namespace ZalveZa.IM.Adapter
         internal void SetCustomerDefaultValue(long lngCustomerNCodeID) { }
         internal void SetSupplierDefaultValue(long lngSupplierNCodeID) { }
         internal void GetExchangeRate1(DateTime billDate) { }
-        // The bill's share-weight button; the result's share-weight (AlRateShare) is in its piece .8, still pending.
-        internal void jig() { }
+
+        /// <summary>The selected lines, as rows of the grid's table.</summary>
+        private DataTable GetSelectedData()
+        {
+            DataTable selected = this.ReadDataSource().Table.Clone();
+            foreach (DataGridViewRow row in this.grdMain.SelectedRows)
+            {
+                DataRowView drv = row.DataBoundItem as DataRowView;
+                if (drv != null) selected.ImportRow(drv.Row);
+            }
+            return selected;
+        }
 
         /// <summary>Quantity columns take the quantity value type.</summary>
         private void FillItemQtyDataGridViewColumn(ZalveZa.UIControl.TSDataGridViewTextBoxColumn column)
@@ -215,6 +225,17 @@ namespace ZalveZa.IM.Adapter
         // Set around the price-approval button's action.
         internal bool IsApprovePriceAction;
 
+        /// <summary>The number of the bill's detail records the filter selects, as the server counts them.</summary>
+        internal int ReadRecordCount(string filter)
+        {
+            int count = 0;
+            CYSAREX.Data.Contants.enDataProxyError error = CYSAREX.Data.Contants.enDataProxyError.None;
+            string message = "";
+            ZalveZa.Data.WSSynCaller.GetOnePage(false, ((PresentationEdit)this.Presentation).PresentationChildren[0].BizObjID, filter, ref count, ref error, ref message);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(0, error, message);
+            return count;
+        }
+
         internal void ApprovePrice(bool approving)
         {
             this.IsApprovePriceAction = approving;
@@ -237,5 +258,15 @@ namespace ZalveZa.IM.Adapter
     internal static class BelraLinPublicClass
     {
         internal static void ApprovePriceInfo() { }
+    }
+
+    /// <summary>Reads a grid or table value as a number (empty as 0).</summary>
+    internal static class AdapterUtil
+    {
+        internal static decimal GetData2Decimal(object value)
+        {
+            if (value == null || value == DBNull.Value || value.ToString().Trim() == "") return 0m;
+            return Convert.ToDecimal(value);
+        }
     }
 }

@@ -18,6 +18,7 @@ namespace ZalveZa.IM
 
         /// <summary>返回分摊的重量值</summary>
         public decimal ReturnWeight { get { return m_decReturnWeight; } }
+        public decimal NailWt { get { return m_decReturnWeight; } }
 
         /// <summary>确定后为真</summary>
         public bool IsConfirmed { get { return m_bConfirmed; } }

@@ -127,157 +127,157 @@ namespace ZalveZa.IM.Adapter
 
         internal static void SetHashCodeFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).QtyFieldName1 = (string)value;
+            ((StockBillDetail_Result)adapterResult).QtyFieldName1 = (string)value;
         }
 
         internal static void SetOldTotalAmountFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).OriginalBillPriceFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).OriginalBillPriceFieldName = (string)value;
         }
 
         internal static void SetNewTotalAmountFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).OriginalBillPrice4TaxFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).OriginalBillPrice4TaxFieldName = (string)value;
         }
 
         internal static void SetFileType3TotalAmountFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).DiscountRateFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).DiscountRateFieldName = (string)value;
         }
 
         internal static void SetSTConvertRateDirectFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).OriginalRealBillPrice4TaxFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).OriginalRealBillPrice4TaxFieldName = (string)value;
         }
 
         internal static void SetTotalPureWeightFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).OriginalTotalAmountFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).OriginalTotalAmountFieldName = (string)value;
         }
 
         internal static void SetTotalGrossWeightFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).TotalAmountFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).TotalAmountFieldName = (string)value;
         }
 
         internal static void SetSalesVolFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).OriginalDiscountAmountFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).OriginalDiscountAmountFieldName = (string)value;
         }
         
         internal static void SetSalesVol2FieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).DiscountAmountFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).DiscountAmountFieldName = (string)value;
         }
 
         internal static void SetICCHFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).TaxRateFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).TaxRateFieldName = (string)value;
         }
 
         internal static void SetBillNOFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).OriginalTaxAmountFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).OriginalTaxAmountFieldName = (string)value;
         }
 
         internal static void SetSortSNFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).TaxAmountFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).TaxAmountFieldName = (string)value;
         }
 
         internal static void SetItemAttrib5FieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).OriginalTotalAmount4TaxFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).OriginalTotalAmount4TaxFieldName = (string)value;
         }
 
         internal static void SetItemAttrib7FieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).TotalAmount4TaxFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).TotalAmount4TaxFieldName = (string)value;
         }
 
         internal static void SetItemAttrib6FieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).BillPriceFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).BillPriceFieldName = (string)value;
         }
 
         internal static void SetProductName2FieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).BillPrice4TaxFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).BillPrice4TaxFieldName = (string)value;
         }
 
         internal static void SetISSDSendFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).RealBillPrice4TaxFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).RealBillPrice4TaxFieldName = (string)value;
         }
 
         internal static void SetOtherIssueFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).QtyFieldName2 = (string)value;
+            ((StockBillDetail_Result)adapterResult).QtyFieldName2 = (string)value;
         }
 
         internal static void SetIMCHFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).QtyFieldName3 = (string)value;
+            ((StockBillDetail_Result)adapterResult).QtyFieldName3 = (string)value;
         }
 
         internal static void SetIPCHFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).QtyFieldName4 = (string)value;
+            ((StockBillDetail_Result)adapterResult).QtyFieldName4 = (string)value;
         }
 
         internal static void SetKindFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).MachiningPriceFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).MachiningPriceFieldName = (string)value;
         }
 
         internal static void SetItemInFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).MachiningAmountFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).MachiningAmountFieldName = (string)value;
         }
 
         internal static void SetIMNOFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).MateriaPriceFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).MateriaPriceFieldName = (string)value;
         }
 
         internal static void SetIMDTFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).MateriaAmountFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).MateriaAmountFieldName = (string)value;
         }
 
         internal static void SetSTSaleFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).SalePriceFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).SalePriceFieldName = (string)value;
         }
 
         internal static void SetSTSaleMoneyFieldName(object adapterResult, object value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).SaleAmountFieldName = (string)value;
+            ((StockBillDetail_Result)adapterResult).SaleAmountFieldName = (string)value;
         }
 
         internal static void SetIMPTNameFieldName(object adapterResult, object value)
         {
-            ((ItemWithAttributePage_Result)adapterResult).QuantityColumnName = (string)value;
+            ((StockBillDetail_Result)adapterResult).QuantityColumnName = (string)value;
         }
 
         internal static void SetMateriaBreakPriceFieldName(object adapterResult, object value)
         {
-            ((ItemWithAttributePage_Result)adapterResult).PriceColumnName = (string)value;
+            ((StockBillDetail_Result)adapterResult).PriceColumnName = (string)value;
         }
 
         internal static void SetMachiningBreakPriceFieldName(object adapterResult, object value)
         {
-            ((ItemWithAttributePage_Result)adapterResult).AmountColumnName = (string)value;
+            ((StockBillDetail_Result)adapterResult).AmountColumnName = (string)value;
         }
         
         internal static void SetCanClacPrice(object adapterResult, bool value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).ComputePriceAmount = value;
+            ((StockBillDetail_Result)adapterResult).ComputePriceAmount = value;
         }
 
         internal static void SetCanClacUOM(object adapterResult, bool value)
         {
-            ((ItemWithMultiUOMPage_Result)adapterResult).ComputeUOM = value;
+            ((StockBillDetail_Result)adapterResult).ComputeUOM = value;
         }
 
         internal static void Add_CellPromptBizObjCreated(object adapterResult, object value)
@@ -352,7 +352,7 @@ namespace ZalveZa.IM.Adapter
 
 		internal static object GetPresentation(object adapterResult)
 		{
-			return ((ZalveZa.Adapter.AdapterResultGrid)adapterResult).Presentation;
+			return ((StockBillDetail_Result)adapterResult).Presentation;
 		}
 
 		internal static object GetParentPresentation(object presentation)

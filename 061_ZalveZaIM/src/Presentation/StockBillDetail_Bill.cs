@@ -388,7 +388,7 @@ namespace ZalveZa.IM.Presentation
 					break;
 				}
 				case "btnShareWeight":
-					this.fiz.jig();
+					this.fiz.AlRateShare();
 					break;
 				case "btnGenAdvancePayment":
 				{
