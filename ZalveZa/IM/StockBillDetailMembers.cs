@@ -1,5 +1,5 @@
 // Members of the stock bill detail pages (38002/38003/38005) lost with pieces of their classes (the result's
-// pieces .3/.4/.8/.9/.StockBillVisit stay pending), declared as their callers use them.
+// pieces .3/.4/.9/.StockBillVisit stay pending), declared as their callers use them.
 using System;
 using System.Collections.Generic;
 using System.Data;
