@@ -1,5 +1,5 @@
 // Members of the stock bill detail pages (38002/38003/38005) lost with pieces of their classes (the result's
-// pieces .3/.4/.9/.StockBillVisit stay pending), declared as their callers use them.
+// pieces .3/.9/.StockBillVisit stay pending), declared as their callers use them.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -71,6 +71,9 @@ namespace ZalveZa.IM.Adapter
         // Set when the user chooses to save over existing batch numbers (one submit only).
         private bool blnIgnoreBatchExist;
         private int nSplitColumnIndex;
+        // The bill's field adapter and the batch-number rules the batch builder (CreateItemBatch) reads.
+        private StockBillDetail_Field mField;
+        private DataView mBatchRuleView;
         internal bool mbolIsApprovePriceAction;
         internal bool isShowPureQtyBal;
         private readonly ParamSetter ParamHelper = new ParamSetter();
@@ -96,19 +99,6 @@ namespace ZalveZa.IM.Adapter
         private void TemporaryCostBalanceWithOutBatch(string itemNCode, string attrib1, string attrib2, string attrib3, string attrib4, string attrib5, string attrib6, string itemBatch, ref DataRow dr)
         {
             throw new NotSupportedException("the cost-balance query is in no file");
-        }
-
-        /// <summary>Fills the grid row's empty cells from the item's default batch row.</summary>
-        private void SetMainValue_ByDefaultValueView(DataRow drDefault, int rowIndex, bool isPerformAutoBatchGen)
-        {
-            DataGridViewRow row = this.grdMain.Rows[rowIndex];
-            foreach (DataColumn col in drDefault.Table.Columns)
-            {
-                if (!this.grdMain.Columns.Contains(col.ColumnName)) continue;
-                object v = row.Cells[col.ColumnName].Value;
-                if (v == null || v == DBNull.Value || v.ToString().Trim() == "")
-                    row.Cells[col.ColumnName].Value = drDefault[col];
-            }
         }
 
         // The detail setters the bill's averaging calls (bill_Average_*) pass on to; nothing calls those.
@@ -234,6 +224,27 @@ namespace ZalveZa.IM.Adapter
             ZalveZa.Data.WSSynCaller.GetOnePage(false, ((PresentationEdit)this.Presentation).PresentationChildren[0].BizObjID, filter, ref count, ref error, ref message);
             ZalveZa.Helper.WinFunction.ParseDBReturn(0, error, message);
             return count;
+        }
+
+        // The header values the batch-number rules read (CreateItemBatch) that no property holds: the bill
+        // type's code and name, the employee's and the project's names, as its other editors are read.
+        internal string BillTypeNCode { get { return EditorCode("StockBillType"); } }
+        internal string BillTypeName { get { return EditorText("StockBillType"); } }
+        internal string EmployeeName { get { return EditorText("EmployeeNCodeID"); } }
+        internal string ProjectName { get { return EditorText("ProjectNCodeID"); } }
+
+        private string EditorCode(string name)
+        {
+            TSEditor editor = GetEditor(name) as TSEditor;
+            if (editor == null || editor.Value4DB == DBNull.Value || editor.Value4DB.ToString().TrimEnd() == "") return "";
+            return editor.SelectedCode.ToString();
+        }
+
+        private string EditorText(string name)
+        {
+            ZalveZa.UIControl.ITSEditor editor = GetEditor(name);
+            if (editor == null || editor.Value4DB == DBNull.Value || editor.Value4DB.ToString().TrimEnd() == "") return "";
+            return editor.Text;
         }
 
         internal void ApprovePrice(bool approving)

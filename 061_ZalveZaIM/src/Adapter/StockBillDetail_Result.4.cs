@@ -41,7 +41,7 @@ namespace ZalveZa.IM.Adapter
             // Operation 30803 receives a one-row table with the item id and the next maximum batch
             // number; any error is shown, not thrown.
             WSSynCaller.Execute(30803, Indt, "", ref OutView, ref tDataSet, ref Code, ref lError, ref Message, ref ExceptionType);
-            WSSynCaller.ShowError(Code, lError, Message);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(Code, lError, Message);
         }
 
         private void CreateItemBatch(DataRow row, int RowIndex, bool IsRefresh)
@@ -53,7 +53,7 @@ namespace ZalveZa.IM.Adapter
             enDataProxyError error = enDataProxyError.None;
             string mMessage = "";
 
-            type = OwnerPage.CurrentBill.OperateType;
+            type = ((ZalveZa.Presentation.PresentationEdit)((ZalveZa.Presentation.PresentationQuery)this.Presentation).ParentPresentation).BDBillClassID;
             // Batch numbers are built only for operate types 101, 102, 103, 107, 109 and 110;
             // every other type leaves the cell unchanged.
             switch (type)
@@ -72,7 +72,7 @@ namespace ZalveZa.IM.Adapter
             AfterStr = "";
             if (mField == null)
             {
-                mField = OwnerPage.CurrentBill.FieldData as StockBillDetail_Field;
+                mField = ((ZalveZa.Presentation.PresentationEdit)((ZalveZa.Presentation.PresentationQuery)this.Presentation).ParentPresentation).AdapterField as StockBillDetail_Field;
             }
             if (row == null)
             {
@@ -101,7 +101,7 @@ namespace ZalveZa.IM.Adapter
             // The rule list is fetched again for every row, and each rule appends one segment in
             // the order returned.
             mBatchRuleView = WSSynCaller.GetOnePage(false, 219900, "", ref ErrorCode, ref error, ref mMessage);
-            WSSynCaller.ShowError(ErrorCode, error, mMessage);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(ErrorCode, error, mMessage);
 
             foreach (DataRowView item in mBatchRuleView)
             {
@@ -131,11 +131,11 @@ namespace ZalveZa.IM.Adapter
                     case 2:
                         Kind = "ncode"; Att = mField.SupplierNCode; break;
                     case 3:
-                        Kind = "name"; Att = mField.SupplierName; break;
+                        Kind = "name"; Att = mField.SupplierNCodeName; break;
                     case 4:
                         Kind = "ncode"; Att = mField.CustomerNCode; break;
                     case 5:
-                        Kind = "name"; Att = mField.CustomerName; break;
+                        Kind = "name"; Att = mField.CustomerNCodeName; break;
                     case 6:
                         Kind = "date"; Att = mField.BillDate; break;
                     case 7:
@@ -143,13 +143,13 @@ namespace ZalveZa.IM.Adapter
                     case 8:
                         Kind = "name"; Att = row["NCodeName"].ToString().TrimEnd(); break;
                     case 9:
-                        Kind = "ncode"; Att = mField.StockNCode; break;
+                        Kind = "ncode"; Att = mField.WarehouseNCode; break;
                     case 10:
-                        Kind = "name"; Att = mField.StockName; break;
+                        Kind = "name"; Att = mField.WarehouseNCodeName; break;
                     case 11:
-                        Kind = "ncode"; Att = mField.DeptNCode; break;
+                        Kind = "ncode"; Att = mField.DepartmentNCode; break;
                     case 12:
-                        Kind = "name"; Att = mField.DeptName; break;
+                        Kind = "name"; Att = mField.DepartmentNCodeName; break;
                     case 13:
                         Kind = "name"; Att = mField.EmployeeName; break;
                     case 14:
@@ -165,7 +165,7 @@ namespace ZalveZa.IM.Adapter
                 // adds nothing.
                 if (Att != "")
                 {
-                    AfterStr += BuildBatchSegment(Kind, Att, Fx, LengthBatch, Fx1, Fx2, false);
+                    AfterStr += formatDate(Kind, Att, Fx, LengthBatch, Fx1, Fx2, false);
                 }
                 else if (Fx2 != "")
                 {

@@ -134,7 +134,7 @@ namespace ZalveZa.IM.Adapter
 
                 if (dtView != null)
                 {
-                    SetMainValue_ByDefaultValueView(dtView.Table.Rows[0], nMainIndex, IsPersormAutoBatchGen);
+                    CreateItemBatch(dtView.Table.Rows[0], nMainIndex, IsPersormAutoBatchGen);
                     continue;
                 }
             }
