@@ -700,7 +700,7 @@ namespace ZalveZa.SM
         /// <returns>返回值</returns>
         protected override ZalveZa.Presentation.PresentationQuery OnGetPresentationQuery()
         {
-            this.presentationQuery = new ZalveZa.SM.Presentation.SMInvoiceHeader4InStock_Query(this.PageParms, this.Controls, this);
+            this.presentationQuery = new ZalveZa.SM.Presentation.SMInvoiceHeader4InStock_Query(this.PageParms, this.Controls);
             return presentationQuery;
         }
 
