@@ -16,8 +16,21 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
     public class QueryFilterField4InStockBill : QueryFilterField
     {
         bool _HasLoad;
+        // The constructor ran nothing: as its siblings' (QueryFilterField4ApproveBill), the layout, the handlers of this
+        // file wired to their controls (btnSelect_Click is the customer editor's add-click handler), the search button,
+        // and the panel's height.
         public QueryFilterField4InStockBill()
         {
+            InitializeComponent();
+
+            this.txtCustomer.PromptParmsNeed += new ZalveZa.Controls.PromptParmsNeedEventHandler(this.txtCustomer_PromptParmsNeed);
+            this.txtCustomer.PopupAddClicked += new System.ComponentModel.HandledEventHandler(this.btnSelect_Click);
+            this.txtCustomer.PromptBizObjCreated += new ZalveZa.Controls.PromptBizObjCreatedEventHandler(this.txtCustomer_PromptBizObjCreated);
+            this.txtRegion.PromptBizObjCreated += new ZalveZa.Controls.PromptBizObjCreatedEventHandler(this.txtRegion_PromptBizObjCreated);
+            this.cbApproved.CheckedChanged += new System.EventHandler(this.cbApproved_CheckedChanged);
+
+            SetButton(btnSelect);
+            this.Height = this.tableLayoutPanel1.Height;
         }
 
         #region 重写基类的属性
