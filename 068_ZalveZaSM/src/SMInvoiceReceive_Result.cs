@@ -99,7 +99,7 @@ namespace ZalveZa.SM
                 mdetailResult = ((PresentationQuery)((PresentationEdit)((PresentationQuery)this.Presentation).ParentPresentation).PresentationChildren[1]).AdapterResult
                     as SMInvoiceReceiveDetailSourceDetail_Result;
 
-            mdetailResult.CheckSourceAmount(ref strMsg, mReceiveType);
+            mdetailResult.CheckRealAmount(ref strMsg, mReceiveType);
 
             if (!string.IsNullOrEmpty(strMsg))
             {
@@ -156,7 +156,7 @@ namespace ZalveZa.SM
 
                 iReceiveDetailType = Convert.ToInt32(row.Cells["ReceiveDetailType"].Value);
 
-                System.Nullable<decimal> decGetAmount = mdetailResult.GetSourceAmount(lngInvoiceNo, 
+                System.Nullable<decimal> decGetAmount = mdetailResult.GetAmount(lngInvoiceNo, 
                     lngOtherReceiveNo, iReceiveDetailType);
 
                 //原币实收金额

@@ -127,7 +127,7 @@ namespace ZalveZa
                 {
                     // The parent host is looked up once, on first use, from the first child page
                     // of the parent presentation, and cached afterwards.
-                    this.OperActionHost = ((PresentationEdit)this.Presentation.ParentPresentation).PresentationChildren[0].AdapterResult as SMInvoiceReceiveAdvance_Result;
+                    this.OperActionHost = ((PresentationEdit)this.Presentation.ParentPresentation).PresentationChildren[0].AdapterResult as SMInvoiceReceive_Result;
                 }
 
                 //更新主界面对应的明细记录（单据类型、ID、序列ID）金额
