@@ -38,6 +38,11 @@ namespace n
 {
     /// <summary>The argument of the runtime's internal event handler; nothing in the files reads it.</summary>
     internal class ax { }
+
+    partial class IntegerHolder
+    {
+        private static void aes(IntegerHolder target) { }
+    }
 }
 
 namespace ZalveZa.BaseType.Enums { }

@@ -30,7 +30,7 @@ namespace n
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void EnsureRuntime()
 		{
-			aj.cv.azil();
+			global::aj.cv.azil();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
