@@ -13,7 +13,7 @@ namespace ZalveZa.SM.Adapter
     /// <summary>
     /// Glass frame result grid; all behaviour comes from the multi-unit item page base.
     /// </summary>
-    public class SMGlassFrame_Result : ZalveZa.PageCommon.Adapter.ItemWithMultiUOMPage_Result
+    public partial class SMGlassFrame_Result : ZalveZa.PageCommon.Adapter.ItemWithMultiUOMPage_Result
     {
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {

@@ -3,7 +3,7 @@ using ZalveZa.SM.Adapter;
 
 namespace ZalveZa.SM.Presentation
 {
-    public class SMGlassFrame_Query : PresentationQuery
+    public partial class SMGlassFrame_Query : PresentationQuery
     {      
         public SMGlassFrame_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
