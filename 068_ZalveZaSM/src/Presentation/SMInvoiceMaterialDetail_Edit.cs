@@ -16,6 +16,7 @@ using CYSAREX.Data.Contants;
 using ZalveZa.IAdapter;
 using ZalveZa.AppShop;
 using ZalveZa.SM.Adapter;
+using ZalveZa.PM;
 
 namespace ZalveZa.SM.Presentation
 {
