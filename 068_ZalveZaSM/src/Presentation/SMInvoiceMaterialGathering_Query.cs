@@ -99,7 +99,7 @@ namespace ZalveZa.SM.Presentation
                     else
                         menuPageCode = "型材贸易_订单完款_已收款明细";
 
-                    dr = resultAdapter.GetSelectedReceiveRows(out original_InvoiceAmount, out original_RefundAmount, out customerId, out customerName);
+                    dr = resultAdapter.ReadMultiSelectInGathering(out original_InvoiceAmount, out original_RefundAmount, out customerId, out customerName);
 
                     // With nothing selected, the receipt list opens without the invoice or
                     // other-receive filters and without a _ModuleLog parameter.
@@ -237,7 +237,7 @@ namespace ZalveZa.SM.Presentation
                     else
                         menuPageCode = "型材贸易_订单完款_取消收款";
 
-                    dr = resultAdapter.GetSelectedRefundRows(out original_InvoiceAmount, out original_RefundAmount, out customerId, out customerName);
+                    dr = resultAdapter.ReadMultiSelectWithSellRedInGathering(out original_InvoiceAmount, out original_RefundAmount, out customerId, out customerName);
 
                     if (dr == null || dr.Count == 0)
                         throw new Exception("请选择单据!");
@@ -380,7 +380,7 @@ namespace ZalveZa.SM.Presentation
                         break;
                     }
 
-                    dr = resultAdapter.GetSelectedReceiveRows(out original_InvoiceAmount, out original_RefundAmount, out customerId, out customerName);
+                    dr = resultAdapter.ReadMultiSelectInGathering(out original_InvoiceAmount, out original_RefundAmount, out customerId, out customerName);
 
                     if (dr == null || dr.Count == 0)
                         throw new Exception("请选择单据!");
