@@ -55,7 +55,7 @@ namespace ZalveZa.SM.Adapter
                 // filter and cached. Later reads return the cached value until a filter event
                 // overwrites it.
                 if (string.IsNullOrWhiteSpace(_CustomerListViewCriteria))
-                    _CustomerListViewCriteria = (string)_CustomerListView.CriterialFilterString;
+                    _CustomerListViewCriteria = (string)_CustomerListView.FixedFilter;
                 return _CustomerListViewCriteria;
             }
         }
