@@ -615,21 +615,21 @@ namespace ZalveZa.SM.Adapter
 
         /// <summary>
         /// After the base class binds the page, the customer list is rebuilt from the whole result
-        /// table. Editing is then allowed only if that list has entries.
+        /// table. Editing is then allowed unless the list counts all bills.
         /// </summary>
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
-            listViewCustomer.FillList(dvResult.Table);
+            listViewCustomer.CustomerInfo = dvResult.Table;
             listViewCustomer.BuildListView();
             UpdateOutStockState(ref dvResult);
         }
 
         private void UpdateOutStockState(ref DataView dvResult)
         {
-            // IsOutStock is true only when the customer list is not empty. When it is false, the
+            // IsOutStock follows the inverse of the list view's IsAllBill. When it is false, the
             // formatting handler locks the grid.
-            IsOutStock = !listViewCustomer.IsEmpty();
+            IsOutStock = !listViewCustomer.IsAllBill;
         }
 
         private void grdMain_CellFormatting(object sender, DataGridViewCellFormattingEventArgs o)
