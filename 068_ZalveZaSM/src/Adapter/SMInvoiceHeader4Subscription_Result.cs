@@ -87,10 +87,10 @@ namespace ZalveZa.SM.Adapter
                 // Rows are accepted before the call so the table's rows carry the Unchanged state
                 // rather than Added.
                 dt.AcceptChanges();
-                DataView dv;
-                DataSet ds;
+                DataView dv = null;
+                DataSet ds = null;
 
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000020, dt, out dv, out ds);
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000020, dt, ref dv, ref ds);
             }
             catch (Exception er)
             {
