@@ -213,7 +213,7 @@ namespace ZalveZa.SM.Presentation
                             WinFunction.ShowErrorMessage("请选择有效的数据行！");
                             return;
                         }
-                        RequestPage reqLoadPopupPage;
+                        ZalveZa.IUI.IPageApp reqLoadPopupPage;
                         reqLoadPopupPage = RequestPage.GetPageByURL("30002?_BizObjID=10000&_PKeyValue=" + invoiceNoList + "&_PageStatus=_Edit");
                         RequestPage.ShowDialogPage(reqLoadPopupPage);
                         return;
@@ -269,9 +269,9 @@ namespace ZalveZa.SM.Presentation
                         strLog = this.PageTitle + "_确认回传";
                         ExecuteProgress.ExecuteNewLog(this.BizObjID, 1000004, dtInvoiceHeader, "", "", pageLogs, strLog, this.RecordLogKeyFieldName, this.GetResultConfigData(), this.PKey, out ds, out dv);
 
-                        int errorCode;
-                        CYSAREX.Data.Contants.enDataProxyError sDBError;
-                        String errorData;
+                        int errorCode = 0;
+                        CYSAREX.Data.Contants.enDataProxyError sDBError = CYSAREX.Data.Contants.enDataProxyError.None;
+                        String errorData = "";
                         // The SMS step after confirming runs only if the first settings row for
                         // OrderType 0 has a nonzero SMSAuto. With no settings row, nothing is
                         // sent.
@@ -297,7 +297,7 @@ namespace ZalveZa.SM.Presentation
                             Customers += dr["CustomerNCodeID"].ToString().TrimEnd(new char[] { });
                         }
                         ////订单回传（客户）
-                        RequestPage reqLoadPopupPage = RequestPage.GetPageByURL("30019?_BizObjID=10040&SendMsgType=ReceivePart&InvoiceNostr=" + invoiceNoList + "&CustomerNCodeIDStr=" + Customers);
+                        ZalveZa.IUI.IPageApp reqLoadPopupPage = RequestPage.GetPageByURL("30019?_BizObjID=10040&SendMsgType=ReceivePart&InvoiceNostr=" + invoiceNoList + "&CustomerNCodeIDStr=" + Customers);
                         RequestPage.ShowDialogPage(reqLoadPopupPage);
                         return;
                     }
