@@ -436,7 +436,7 @@ namespace ZalveZa.SM.Adapter
         protected override void OnGridSetDataSource(System.Data.DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
-            _ListView.QueryList = dvResult.Table;
+            _ListView.CustomerInfo = dvResult.Table;
             _ListView.BuildListView();
         }
 
@@ -449,7 +449,7 @@ namespace ZalveZa.SM.Adapter
         private DataTable AddBillNumColumn(DataTable result)
         {
             int iToPageIndex = 0;
-            Contants.enDataProxyError error = Contants.enDataProxyError.None;
+            CYSAREX.Data.Contants.enDataProxyError error = CYSAREX.Data.Contants.enDataProxyError.None;
             string strMessage = "";
             string strWhere = "";
             DataView dv = WSSynCaller.GetOnePage(false, 80300, strWhere, ref iToPageIndex, ref error, ref strMessage);
@@ -530,10 +530,10 @@ namespace ZalveZa.SM.Adapter
                 }
             }
             int iToPageIndex;
-            Contants.enDataProxyError error;
+            CYSAREX.Data.Contants.enDataProxyError error;
             string strMessage;
             iToPageIndex = 0;
-            error = Contants.enDataProxyError.None;
+            error = CYSAREX.Data.Contants.enDataProxyError.None;
             string sqlKey;
             sqlKey = "";
             // strMessage is used here as the where clause for GetOnePage, not as a message. sqlKey
@@ -557,13 +557,13 @@ namespace ZalveZa.SM.Adapter
             listItem = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             listItem.ColumnName = "客户区域";
             listItem.Width = 75;
-            listItem.Align = HorizontalAlignment.Left;
+            listItem.Alignment = HorizontalAlignment.Left;
             listViewInit.Add(listItem);
 
             listItem = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             listItem.ColumnName = "客户";
             listItem.Width = 100;
-            listItem.Align = HorizontalAlignment.Left;
+            listItem.Alignment = HorizontalAlignment.Left;
             listViewInit.Add(listItem);
 
             return listViewInit;
