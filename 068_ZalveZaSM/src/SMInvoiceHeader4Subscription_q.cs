@@ -85,7 +85,7 @@ namespace ZalveZa.SM
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override PresentationQuery OnGetPresentationQuery()
         {
-            this.queryPresentation = new SMInvoiceHeader4Subscription_Query((StringDict)this.PageParms, this.Controls, this);
+            this.queryPresentation = new SMInvoiceHeader4Subscription_Query((StringDict)this.PageParms, this.Controls);
             return this.queryPresentation;
         }
         #endregion

@@ -17,7 +17,7 @@ namespace ZalveZa.SM.MaterialSell
 	/// <summary>
 	/// 销售-财务-配发货管理-发货通知单-编辑页
 	/// </summary>
-	public class SMInvoiceMaterialDetail_b : UIBill
+	public partial class SMInvoiceMaterialDetail_b : UIBill
 	{
 		#region 成员
 		private IContainer components = null;

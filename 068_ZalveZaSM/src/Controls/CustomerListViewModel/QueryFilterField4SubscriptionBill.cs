@@ -14,6 +14,22 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 {
     public partial class QueryFilterField4SubscriptionBill : QueryFilterField
     {
+        // The constructor (lost), as its sibling QueryFilterField4ApproveBill's: the layout, the handlers of this file
+        // wired to their controls, the search button, and the panel's height.
+        public QueryFilterField4SubscriptionBill()
+        {
+            InitializeComponent();
+
+            this.txtCustomer.PromptParmsNeed += new ZalveZa.Controls.PromptParmsNeedEventHandler(this.txtCustomer_PromptParmsNeed);
+            this.txtCustomer.PopupAddClicked += new System.ComponentModel.HandledEventHandler(this.Editor_PopupAddClicked);
+            this.txtCustomer.PromptBizObjCreated += new ZalveZa.Controls.PromptBizObjCreatedEventHandler(this.txtCustomer_PromptBizObjCreated);
+            this.txtRegion.PromptBizObjCreated += new ZalveZa.Controls.PromptBizObjCreatedEventHandler(this.txtRegion_PromptBizObjCreated);
+            this.cbApproved.CheckedChanged += new System.EventHandler(this.cbApproved_CheckedChanged);
+
+            SetButton(btnSelect);
+            this.Height = this.tableLayoutPanel1.Height;
+        }
+
         #region Control Event
 
         private void Editor_PopupAddClicked(object sender, HandledEventArgs e)
