@@ -799,7 +799,7 @@ namespace ZalveZa.SM.Adapter
                 strCanbeSelectCondition += strExtraFilter;
             }
             DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, strCanbeSelectCondition,
-                                                                        out iMaxRow, out enDataProxyError, out strErrorInfo);
+                                                                        ref iMaxRow, ref enDataProxyError, ref strErrorInfo);
             // Raises or reports any error from the page query before the view is used.
             WinFunction.ParseDBReturn(iMaxRow, enDataProxyError, strErrorInfo);
             dtCustomer = dv.ToTable();
@@ -809,12 +809,12 @@ namespace ZalveZa.SM.Adapter
             Controls.CustomerListViewModel.ListViewColumns col = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             col.ColumnName = "客户区域";
             col.Width = 75;
-            col.Align = HorizontalAlignment.Left;
+            col.Alignment = HorizontalAlignment.Left;
             cols.Add(col);
             col = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             col.ColumnName = "客户";
             col.Width = 100;
-            col.Align = HorizontalAlignment.Left;
+            col.Alignment = HorizontalAlignment.Left;
             cols.Add(col);
             return cols;
         }
