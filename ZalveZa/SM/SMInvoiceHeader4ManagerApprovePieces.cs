@@ -20,3 +20,22 @@ namespace ZalveZa.SM.Presentation
         internal string InvoiceNo { get; set; }
     }
 }
+
+namespace ZalveZa.SM.Adapter
+{
+    // The order-line result's (grid, parameter list) constructor the page calls: the list shows the cabinet
+    // parameters of the selected line, refreshed as the line selection changes; and its line query, taken from
+    // Presentation on first use. Lost with their fields.
+    public partial class SMInvoiceDetail4ManagerApprove_Result
+    {
+        private System.Windows.Forms.ListView atdh;
+        private Presentation.SMInvoiceDetail4ManagerApprove_Query atdi;
+
+        public SMInvoiceDetail4ManagerApprove_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid, System.Windows.Forms.ListView parmList)
+            : base(dataGrid)
+        {
+            atdh = parmList;
+            grdMain.SelectionChanged += new System.EventHandler(grdMain_SelectionChanged);
+        }
+    }
+}

@@ -42,7 +42,7 @@ namespace ZalveZa.SM.Adapter
                 }
                 atdh.View = View.Details;
                 //获取当前的柜体参数集合
-                Dictionary<long, DataTable> parms = atdi.yuq();
+                Dictionary<long, DataTable> parms = atdi.invoiceDetailsByTsOrder;
                 if (grdMain.SelectedRows.Count > 0)
                 {
                     if (null != parms)
