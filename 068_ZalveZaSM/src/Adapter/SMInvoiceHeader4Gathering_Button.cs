@@ -13,7 +13,7 @@ namespace ZalveZa.SM.Adapter
     /// SM_InvoiceHeader出库             ---共享件 
     /// </summary>
 
-    public class SMInvoiceHeader4Gathering_Button : ZalveZa.Adapter.AdapterButtonToolStrip
+    public partial class SMInvoiceHeader4Gathering_Button : ZalveZa.Adapter.AdapterButtonToolStrip
     {
         /// <summary>
         /// Shows the allow and disallow issue buttons only when the stored setting equals 2; any
