@@ -503,7 +503,7 @@ namespace ZalveZa.SM.Adapter
             {
                 // Manage marks the click as handled, but Add does not, so the editor's own Add
                 // handling still runs after hkk.
-                t.bd.hkk(sender, PopupClickType.ManageClick);
+                ZalveZa.BD.CommonPopupManager.PopupMakeBillEmpNCodeIDClick(sender, PopupClickType.ManageClick);
                 e.Handled = true;
             }
             catch (Exception e_)
@@ -516,7 +516,7 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-                t.bd.hkk(sender, PopupClickType.AddClick);
+                ZalveZa.BD.CommonPopupManager.PopupMakeBillEmpNCodeIDClick(sender, PopupClickType.AddClick);
             }
             catch (Exception e_)
             {
@@ -679,7 +679,7 @@ namespace ZalveZa.SM.Adapter
         {
             DataView dv = null;
             CYSAREX.Data.Contants.enDataProxyError enError = enDataProxyError.None;
-            int ret;
+            int ret = 0;
             string SPName;
             SPName = "";
             // The lookup is by customer ID. Its result code is checked by ParseDBReturn before the

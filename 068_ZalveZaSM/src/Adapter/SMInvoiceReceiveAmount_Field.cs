@@ -250,7 +250,7 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-                t.bd.hkk(sender, PopupClickType.ManageClick);
+                ZalveZa.BD.CommonPopupManager.PopupMakeBillEmpNCodeIDClick(sender, PopupClickType.ManageClick);
                 // Marking the event handled stops the editor's default manage action. The add
                 // click is not marked, so its default action still runs.
                 e.Handled = true;
@@ -264,7 +264,7 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-                t.bd.hkk(sender, PopupClickType.AddClick);
+                ZalveZa.BD.CommonPopupManager.PopupMakeBillEmpNCodeIDClick(sender, PopupClickType.AddClick);
             }
             catch (Exception ex)
             {
