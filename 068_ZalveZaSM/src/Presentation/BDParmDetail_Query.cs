@@ -5,6 +5,7 @@ using System.Data;
 using ZalveZa.Helper;
 using ZalveZa.BaseType;
 using ZalveZa.PageCommon;
+using ZalveZa.CM;
 
 
 namespace ZalveZa.SM.Presentation
