@@ -1,5 +1,5 @@
 // SM 068's order lists as a menu opens them: door sales orders (page 30001, SMInvoiceHeaderDoor_q), price approval
-// (30036), web orders (30065) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
+// (30036), web orders (30065), reservation orders (30004), orders to stock in (30006) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
 // runs the page's query (the door, price-approval and web-order queries add their customer list's filter, the
 // returned-goods query the customer and overdue filters) and the grid shows the orders read. Opening the items with
 // the category tree (page 30022) by its URL builds that page. The server is a fake behind WSSynCaller's Transport seam
@@ -89,6 +89,14 @@ namespace Tests.Client
             {
                 Columns(result, typeof(string), "MTButtonAction MTButtonText ButtonCall MTButtonParent ButtonGroupText");
                 Columns(result, typeof(int), "MTButtonSeq Visible Visibility Enabled BizMTButtonID");
+                if (Convert.ToString(request.Tables["Parms"].Rows[0]["BizObjID"]) == "10005")
+                {
+                    // the reservation list (object 10005) hides its second allow-produce button after each query
+                    Columns(result, typeof(string), "ImageResName KeyOther KeyAccess");
+                    Columns(result, typeof(int), "MTButtonType Visible_Add Visible_Edit Enabled_Add Enabled_Edit");
+                    Columns(result, typeof(bool), "KeyAlt KeyShift KeyControl HasChildButton");
+                    result.Rows.Add("AllowProduce2", "Allow produce", "", "", "", 1, 1, 1, 1, 1, "", "", "", 0, 1, 1, 1, 1, false, false, false, false);
+                }
             }
             else if (configTable == "_Shortcut")
             {
@@ -165,6 +173,18 @@ namespace Tests.Client
         public void PageUrl30065ShowsTheWebOrders()
         {
             QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4WebOrder_q>("30065?_BizObjID=10010");
+        }
+
+        [Fact]
+        public void PageUrl30004ShowsTheReservationOrders()
+        {
+            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4Subscription_q>("30004?_BizObjID=10005");
+        }
+
+        [Fact]
+        public void PageUrl30006ShowsTheOrdersToStockIn()
+        {
+            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4InStock_q>("30006?_BizObjID=10010");
         }
 
         [Fact]

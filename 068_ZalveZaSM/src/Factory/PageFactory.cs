@@ -48,13 +48,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30004:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4Subscription_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30005:
 				{
@@ -62,13 +60,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30006:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4InStock_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30007:
 				{
@@ -463,13 +459,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30073:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialSell.SMInvoiceMaterialDetail_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30074:
 				{
