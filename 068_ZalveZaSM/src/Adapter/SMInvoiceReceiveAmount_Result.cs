@@ -13,7 +13,7 @@ using ZalveZa.UIControl;
 
 namespace ZalveZa.SM.Adapter
 {
-    public class SMInvoiceReceiveAmount_Result :SMInvoiceReceive_Result
+    public partial class SMInvoiceReceiveAmount_Result :SMInvoiceReceive_Result
     {
         private SMInvoiceReceiveAmount_Field mAmountField;
 
@@ -99,8 +99,8 @@ namespace ZalveZa.SM.Adapter
                     {
                         mdetailResult = ((PresentationEdit)this.Presentation.ParentPresentation).PresentationChildren[1].AdapterResult as SMInvoiceReceiveDetailSourceDetail_Result;
                     }
-                    mdetailResult.gy(InvoiceNo, OtherReceiveNo, 0);
-                    mdetailResult.ha(true, 0, 0, 0);
+                    mdetailResult.SynModifyRealAmount(InvoiceNo, OtherReceiveNo, 0);
+                    mdetailResult.AfterDeleteRow(true, 0, 0, 0);
                     return;
                 }
 
@@ -150,8 +150,8 @@ namespace ZalveZa.SM.Adapter
                 {
                     mdetailResult = ((PresentationEdit)this.Presentation.ParentPresentation).PresentationChildren[1].AdapterResult as SMInvoiceReceiveDetailSourceDetail_Result;
                 }
-                mdetailResult.gy(lInvoiceNo, lOtherReceiveNo, 0);
-                mdetailResult.ha(true, 0, 0, 0);
+                mdetailResult.SynModifyRealAmount(lInvoiceNo, lOtherReceiveNo, 0);
+                mdetailResult.AfterDeleteRow(true, 0, 0, 0);
             }
             catch (Exception ex)
             {
@@ -561,16 +561,16 @@ namespace ZalveZa.SM.Adapter
                 if (row.Cells["InvoiceNo"].Value != null && row.Cells["InvoiceNo"].Value != DBNull.Value)
                 {
                     decimal decRealReceiveAmountSource = row.Cells["OriginalRealReceiveAmount"].Value != DBNull.Value ? Convert.ToDecimal(row.Cells["OriginalRealReceiveAmount"].Value) : decimal.Zero;
-                    mdetailResult.hf(Convert.ToInt64(row.Cells["InvoiceNo"].Value), 0, 1, ref decRealReceiveAmountSource, ref decRealReceiveAmountSource);
+                    mdetailResult.JudgeRealAmount(Convert.ToInt64(row.Cells["InvoiceNo"].Value), 0, 1, ref decRealReceiveAmountSource, ref decRealReceiveAmountSource);
                 }
                 else if (row.Cells["OtherReceiveNo"].Value != null && row.Cells["OtherReceiveNo"].Value != DBNull.Value)
                 {
                     decimal decRealReceiveAmountSource = row.Cells["OriginalRealReceiveAmount"].Value != DBNull.Value ? Convert.ToDecimal(row.Cells["OriginalRealReceiveAmount"].Value) : decimal.Zero;
-                    mdetailResult.hf(0, Convert.ToInt64(row.Cells["OtherReceiveNo"].Value), 1, ref decRealReceiveAmountSource, ref decRealReceiveAmountSource);
+                    mdetailResult.JudgeRealAmount(0, Convert.ToInt64(row.Cells["OtherReceiveNo"].Value), 1, ref decRealReceiveAmountSource, ref decRealReceiveAmountSource);
                 }
             }
             // After all rows have been pushed, the detail view is refreshed once.
-            mdetailResult.ha(true, 0, 0, 1);
+            mdetailResult.AfterDeleteRow(true, 0, 0, 1);
         }
 
         private void grdMain_CurrentCellDirtyStateChanged(object e, EventArgs o)
@@ -583,7 +583,7 @@ namespace ZalveZa.SM.Adapter
             // With no valid current cell, the detail page is reset to show nothing in particular.
             if (dc == null || dc.ColumnIndex <= -1 || dc.RowIndex <= -1)
             {
-                mdetailResult.ha(true, 0, 0, 0);
+                mdetailResult.AfterDeleteRow(true, 0, 0, 0);
                 return;
             }
             DataGridViewRow Detail1row = grdMain.Rows[dc.RowIndex];
@@ -591,15 +591,15 @@ namespace ZalveZa.SM.Adapter
             {
                 // The document kind is passed as 0 for an invoice and 1 for an other receivable,
                 // together with the row's ReceiveDetailType.
-                mdetailResult.ha(false, Convert.ToInt64(Detail1row.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(Detail1row.Cells["ReceiveDetailType"].Value));
+                mdetailResult.AfterDeleteRow(false, Convert.ToInt64(Detail1row.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(Detail1row.Cells["ReceiveDetailType"].Value));
             }
             else if (Detail1row.Cells["OtherReceiveNo"].Value != DBNull.Value)
             {
-                mdetailResult.ha(false, Convert.ToInt64(Detail1row.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(Detail1row.Cells["ReceiveDetailType"].Value));
+                mdetailResult.AfterDeleteRow(false, Convert.ToInt64(Detail1row.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(Detail1row.Cells["ReceiveDetailType"].Value));
             }
             else
             {
-                mdetailResult.ha(true, 0, 0, 0);
+                mdetailResult.AfterDeleteRow(true, 0, 0, 0);
             }
         }
 
@@ -641,8 +641,8 @@ namespace ZalveZa.SM.Adapter
                 {
                     // The same variable is passed as both ref arguments. After the call it is
                     // checked as the amount still left unspread.
-                    mdetailResult.hf(Convert.ToInt64(drr.Cells["InvoiceNo"].Value), 0, 1, ref OriginalRealReceiveAmount, ref OriginalRealReceiveAmount);
-                    mdetailResult.ha(false, Convert.ToInt64(drr.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(drr.Cells["ReceiveDetailType"].Value));
+                    mdetailResult.JudgeRealAmount(Convert.ToInt64(drr.Cells["InvoiceNo"].Value), 0, 1, ref OriginalRealReceiveAmount, ref OriginalRealReceiveAmount);
+                    mdetailResult.AfterDeleteRow(false, Convert.ToInt64(drr.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(drr.Cells["ReceiveDetailType"].Value));
                     // For invoices, any non-zero leftover is reported. For other receivables
                     // below, only a positive leftover is reported.
                     if (OriginalRealReceiveAmount != 0)
@@ -652,8 +652,8 @@ namespace ZalveZa.SM.Adapter
                 }
                 else if (drr.Cells["OtherReceiveNo"].Value != DBNull.Value)
                 {
-                    mdetailResult.hf(0, Convert.ToInt64(drr.Cells["OtherReceiveNo"].Value), 1, ref OriginalRealReceiveAmount, ref OriginalRealReceiveAmount);
-                    mdetailResult.ha(false, Convert.ToInt64(drr.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(drr.Cells["ReceiveDetailType"].Value));
+                    mdetailResult.JudgeRealAmount(0, Convert.ToInt64(drr.Cells["OtherReceiveNo"].Value), 1, ref OriginalRealReceiveAmount, ref OriginalRealReceiveAmount);
+                    mdetailResult.AfterDeleteRow(false, Convert.ToInt64(drr.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(drr.Cells["ReceiveDetailType"].Value));
                     if (OriginalRealReceiveAmount > 0)
                     {
                         WinFunction.ShowNormalMessage("源单编号为 " + drr.Cells["InvoiceName"].Value + " 发票金额还余下" + OriginalRealReceiveAmount.ToString() + "未被分摊到明细，请调整发票实收金额!");

@@ -62,7 +62,7 @@ namespace ZalveZa.SM.Adapter
                     return;
                 }
                 // Detail rows are prepared before the base handler saves, so the save sees them.
-                this.detailResult.ha(true, 0L, 0, 0);
+                this.detailResult.AfterDeleteRow(true, 0L, 0, 0);
                 this.refundResult.ClearSelection();
             }
 
@@ -72,7 +72,7 @@ namespace ZalveZa.SM.Adapter
             {
                 // Runs only after the base handler returns, refreshing the detail rows once the
                 // submit has run.
-                this.detailResult.hg();
+                this.detailResult.UpdateOriAmount();
             }
         }
     }

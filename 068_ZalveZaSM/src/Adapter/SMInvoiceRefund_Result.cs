@@ -20,7 +20,7 @@ namespace ZalveZa.SM.Adapter
     /// keeps the linked detail pane (child presentation index 1) in step with grid edits, deletes
     /// and imports.
     /// </summary>
-    public class SMInvoiceRefund_Result : SMInvoiceReceive_Result
+    public partial class SMInvoiceRefund_Result : SMInvoiceReceive_Result
     {
         
         /// <summary>
@@ -253,7 +253,7 @@ namespace ZalveZa.SM.Adapter
                     decimal OriginalRealReceiveAmount = r.Cells["OriginalRealReceiveAmount"].Value != DBNull.Value
                         ? Convert.ToDecimal(r.Cells["OriginalRealReceiveAmount"].Value) : 0;
 
-                    this.mdetailResult.hf(objInvoiceNo != DBNull.Value ? Convert.ToInt64(objInvoiceNo) : 0
+                    this.mdetailResult.JudgeRealAmount(objInvoiceNo != DBNull.Value ? Convert.ToInt64(objInvoiceNo) : 0
                         , objOtherReceiveNo != DBNull.Value ? Convert.ToInt64(objOtherReceiveNo) : 0
                         , 9                           
                         ,ref OriginalRealReceiveAmount
@@ -263,7 +263,7 @@ namespace ZalveZa.SM.Adapter
 
             // After all imported rows are processed, the detail pane is refreshed once with no
             // current key.
-            this.mdetailResult.ha(true, 0, 0, 1);
+            this.mdetailResult.AfterDeleteRow(true, 0, 0, 1);
         }
 
         private void grdMain_CurrentRowIndexChanged(object sender, EventArgs e)
@@ -285,18 +285,18 @@ namespace ZalveZa.SM.Adapter
                 // for an invoice key and 1 for another-receive key.
                 if (r.Cells["InvoiceNo"].Value != DBNull.Value)
                 {
-                    mdetailResult.ha(false, Convert.ToInt64(r.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(r.Cells["ReceiveDetailType"].Value));
+                    mdetailResult.AfterDeleteRow(false, Convert.ToInt64(r.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(r.Cells["ReceiveDetailType"].Value));
                     return;
                 }
                 else if (r.Cells["OtherReceiveNo"].Value != DBNull.Value)
                 {
-                    mdetailResult.ha(false, Convert.ToInt64(r.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(r.Cells["ReceiveDetailType"].Value));
+                    mdetailResult.AfterDeleteRow(false, Convert.ToInt64(r.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(r.Cells["ReceiveDetailType"].Value));
                     return;
                 }
             }
 
             // Reached for unlinked rows or when there is no current cell.
-            mdetailResult.ha(true, 0, 0, 0);
+            mdetailResult.AfterDeleteRow(true, 0, 0, 0);
         }
 
         private void grdMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
@@ -343,13 +343,13 @@ namespace ZalveZa.SM.Adapter
                             return;
                         }
 
-                        mdetailResult.hf(0, Convert.ToInt64(r.Cells["OtherReceiveNo"].Value), 9,ref dcAmt,ref dcAmt);
-                        mdetailResult.ha(false, Convert.ToInt64(r.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(r.Cells["ReceiveDetailType"].Value));
+                        mdetailResult.JudgeRealAmount(0, Convert.ToInt64(r.Cells["OtherReceiveNo"].Value), 9,ref dcAmt,ref dcAmt);
+                        mdetailResult.AfterDeleteRow(false, Convert.ToInt64(r.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(r.Cells["ReceiveDetailType"].Value));
                     }
                     else
                     {
-                        mdetailResult.hf(Convert.ToInt64(r.Cells["InvoiceNo"].Value), 0, 9,ref dcAmt,ref dcAmt);
-                        mdetailResult.ha(false, Convert.ToInt64(r.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(r.Cells["ReceiveDetailType"].Value));
+                        mdetailResult.JudgeRealAmount(Convert.ToInt64(r.Cells["InvoiceNo"].Value), 0, 9,ref dcAmt,ref dcAmt);
+                        mdetailResult.AfterDeleteRow(false, Convert.ToInt64(r.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(r.Cells["ReceiveDetailType"].Value));
                     }
 
                     // dcAmt was passed by ref, so here it holds whatever remains after the call.
@@ -400,8 +400,8 @@ namespace ZalveZa.SM.Adapter
                 }
                 // The delete is not cancelled here. The detail pane is updated for the removed
                 // keys and then reset to show no current line.
-                mdetailResult.gy(lngInvoiceNo, lngOtherReceiveNo,0);
-                mdetailResult.ha(true, 0, 0, 0);
+                mdetailResult.SynModifyRealAmount(lngInvoiceNo, lngOtherReceiveNo,0);
+                mdetailResult.AfterDeleteRow(true, 0, 0, 0);
             }
             catch (Exception ex)
             {

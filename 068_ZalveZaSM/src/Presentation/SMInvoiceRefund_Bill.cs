@@ -74,7 +74,7 @@ namespace ZalveZa.SM.Presentation
                 decimal oldAmountSum = decimal.Zero;
                 // The detail total comes back through the ref argument; it must equal the header
                 // exactly, so 100.00 against 99.99 blocks the submit.
-                refundResult.InitGetTotalOriginalReceiveAmount(ref oldAmountSum);
+                refundResult.SetDefaultValue(ref oldAmountSum);
                 if (Convert.ToDecimal(strAmount) != oldAmountSum)
                 {
                     throw new Exception("明细行的合计值与单头的退款金额不一致!");
@@ -118,7 +118,7 @@ namespace ZalveZa.SM.Presentation
                 {
                     throw new Exception("请输入退款单的退款金额后再使用实收金额自动分摊功能!");
                 }
-                refundResult.ApportionAction(ref dt);
+                refundResult.CheckDefaultValue(ref dt);
                 // A positive remainder only warns; the part already spread across lines stays.
                 if (dt > decimal.Zero)
                 {

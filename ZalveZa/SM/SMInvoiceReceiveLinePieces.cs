@@ -1,0 +1,20 @@
+// The receipt and refund bills' line results (SMInvoiceReceiveAmount_Result, SMInvoiceRefund_Result, on
+// SMInvoiceReceive_Result): the (grid) constructor their pages call, as their base takes it.
+namespace ZalveZa.SM.Adapter
+{
+    public partial class SMInvoiceReceiveAmount_Result
+    {
+        public SMInvoiceReceiveAmount_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+
+    public partial class SMInvoiceRefund_Result
+    {
+        public SMInvoiceRefund_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
+        {
+        }
+    }
+}
