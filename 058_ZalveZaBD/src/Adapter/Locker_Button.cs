@@ -17,6 +17,7 @@ namespace ZalveZa.BD.Adapter
     /// </summary>
     public partial class Locker_Button:AdapterButtonToolStripPerm
     {
+        public Locker_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
         #region 基础方法
 
         protected override void OnButtonCreated()

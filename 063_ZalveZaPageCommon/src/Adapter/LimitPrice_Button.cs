@@ -14,6 +14,7 @@ namespace ZalveZa.PageCommon.Adapter
 {
     public class LimitPrice_Button : ZalveZa.Adapter.AdapterButtonToolStrip
     {
+        public LimitPrice_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
         private IERPButton btnQuery = null;
 
         protected override void OnButtonCreated()

@@ -8,6 +8,7 @@ namespace ZalveZa.SBBase.Adapter
     /// <summary>
     public class PermissionField_Button : AdapterButtonToolStrip
     {
+        public PermissionField_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
 
         /// <summary>
         /// Button创建完成执行的方法

@@ -7,6 +7,7 @@ namespace ZalveZa.PM.Adapter
 {
     public class PurchaseOrderDetail_Button : AdapterButtonToolStrip
     {
+        public PurchaseOrderDetail_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
         // Lost button fields, declared from their use (OnButtonCreated fills them from GetButton).
         private ZalveZa.BaseType.IERPButton _btnGridSelectSourceMT, btnCreateRefStockBill, btnDownRefStockBill, btnMoreNew,
             EnterAdd, Complete, UnComplete, LineClose, LineUnClose;

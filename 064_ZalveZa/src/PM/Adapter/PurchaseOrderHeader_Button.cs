@@ -11,6 +11,7 @@ namespace ZalveZa.PM.Adapter
     /// </summary>
     public class PurchaseOrderHeader_Button : AdapterButtonToolStripPerm
     {
+        public PurchaseOrderHeader_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
     }
 
 }

@@ -12,5 +12,6 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public class RPCurrentAccount4Supplier_Button : AdapterButtonToolStripPerm
     {
+        public RPCurrentAccount4Supplier_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
     }
 }

@@ -12,5 +12,6 @@ namespace ZalveZa.AM.Adapter
     /// </summary>
     public class RPCurrentAccount_Button : AdapterButtonToolStripPerm
     {
+        public RPCurrentAccount_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
     }
 }
