@@ -55,5 +55,19 @@ namespace Tests.Client
                 Assert.Contains(WS.WS_BizObjConfig, wsTypes);
             }
         }
+
+        /// <summary>The coding tree prompt pages (31014, 31016), as the coding editors open them: their designer reads its resources.</summary>
+        [Fact]
+        public void PageUrls31014And31016BuildTheCodingTreePrompts()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            IPageApp page = RequestPage.GetPageByURL("31014?_BizObjID=10015&_PromptMode=0&fTVNCodeClassID=1005");
+            using ((Control)page)
+                Assert.IsType<ZalveZa.BD.BDNCodeTreeReturn>(page);
+            page = RequestPage.GetPageByURL("31016?_BizObjID=10015&_PromptMode=0&fTVNCodeClassID=1005");
+            using ((Control)page)
+                Assert.IsType<ZalveZa.BD.BDNCodeTreeReturn4Transfer>(page);
+        }
     }
 }

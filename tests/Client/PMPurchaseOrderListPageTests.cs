@@ -40,7 +40,19 @@ namespace Tests.Client
             errorDescription = "";
             errorRowIndex = 0;
             DataSet answer = new DataSet("OUT");
-            answer.Tables.Add("Result");
+            DataTable result = answer.Tables.Add("Result");
+            DataTable parms = WSSynCaller.UnpackDataSet(command).Tables["Parms"];
+            string configTable = wsType == WS.WS_BizObjConfig ? System.Convert.ToString(parms.Rows[0]["TableName"]) : "";
+            if (configTable.Contains("Button") || configTable == "_Shortcut")
+            {
+                // the object's toolbar buttons and shortcuts: none configured
+                foreach (string column in "MTButtonAction MTButtonText ButtonCall MTButtonParent ButtonGroupText ImageResName KeyOther KeyAccess".Split(' '))
+                    result.Columns.Add(column, typeof(string));
+                foreach (string column in "MTButtonSeq Visible Visibility Enabled BizMTButtonID MTButtonType Visible_Edit Enabled_Edit".Split(' '))
+                    result.Columns.Add(column, typeof(int));
+                foreach (string column in "KeyAlt KeyControl KeyShift".Split(' '))
+                    result.Columns.Add(column, typeof(bool));
+            }
             return WSSynCaller.PackDataSet(answer);
         }
 
@@ -71,6 +83,22 @@ namespace Tests.Client
                 Assert.IsType<PurchaseOrderHeader_q>(page);
                 Control grid = ((Control)page).Controls.Find("grdMain", true)[0];
                 Assert.IsType<ZalveZa.Jalnelia.Public.Docking.DockContainer>(grid.Parent.Parent);
+            }
+        }
+
+        /// <summary>PM's purchase order bill (page 39002) shown: the page creates its toolbar adapter with its toolbar.</summary>
+        [Fact]
+        public void PageUrl39002ShownCreatesItsToolbarAdapter()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            IPageApp page = RequestPage.GetPageByURL("39002?_BizObjID=10170");
+            using (Form host = new Form())
+            {
+                host.Controls.Add((Control)page);
+                host.Show();
+                page.PreShowPage();
+                Assert.IsType<ZalveZa.PM.Adapter.PurchaseOrderDetail_Button>(((ZalveZa.UIBase.UIBill)page).EditPresentation.AdapterButton);
             }
         }
 

@@ -7,6 +7,7 @@ namespace ZalveZa.BD.Adapter
 {
     public class BDNCodePage_Button : AdapterButtonToolStripPerm
     {
+        public BDNCodePage_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
         private IERPButton viewTypeButton;
         private IERPButton detailTypeButton;
         private IERPButton imageTypeButton;

@@ -9,6 +9,7 @@ namespace ZalveZa.BD.Adapter
 {
    public class BDNCodeTreeReturn_Button : AdapterButtonToolStrip
    {
+       public BDNCodeTreeReturn_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
        private IERPButton TransferButton;
 
        protected override void OnButtonCreated()

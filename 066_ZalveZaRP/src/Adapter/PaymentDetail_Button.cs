@@ -13,6 +13,7 @@ namespace ZalveZa.RP.Adapter
 {
    public partial class PaymentDetail_Button: AdapterButtonToolStrip
    {
+       public PaymentDetail_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
        // Lost button fields, declared from their use (OnButtonCreated fills them from GetButton).
        private IERPButton AddUp, Apportion;
 
