@@ -12,7 +12,7 @@ using ZalveZa.AppConfig ;
 
 namespace ZalveZa.SM
 {
-    public class SMInvoiceRefund_b : UIBillPerm
+    public partial class SMInvoiceRefund_b : UIBillPerm
     {
         #region 生成的代码
         protected override System.Type AdapterFieldType { get  { return typeof(ZalveZa.SM.Adapter.SMInvoiceRefund_Field); } }

@@ -2,7 +2,7 @@
 // (30036), web orders (30065), reservation orders (30004), orders to stock in (30006) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
 // runs the page's query (the door, price-approval and web-order queries add their customer list's filter, the
 // returned-goods query the customer and overdue filters) and the grid shows the orders read. Opening the items with
-// the category tree (page 30022) by its URL builds that page. The server is a fake behind WSSynCaller's Transport seam
+// the category tree (page 30022) by its URL builds that page, and a refund bill (30044) opened by its number is read. The server is a fake behind WSSynCaller's Transport seam
 // that answers the object's configuration and one order.
 using System;
 using System.Collections.Generic;
@@ -85,7 +85,7 @@ namespace Tests.Client
                 row["AggregateComputeDftType"] = row["MaxValue"] = row["MinValue"] = row["AggregateGroupDftSeq"] = DBNull.Value;
                 result.Rows.Add(row);
             }
-            else if (configTable == "_BizQueryHeaderButton")
+            else if (configTable == "_BizQueryHeaderButton" || configTable == "_BizMTButton")
             {
                 Columns(result, typeof(string), "MTButtonAction MTButtonText ButtonCall MTButtonParent ButtonGroupText");
                 Columns(result, typeof(int), "MTButtonSeq Visible Visibility Enabled BizMTButtonID");
@@ -119,6 +119,11 @@ namespace Tests.Client
                     "ControlType HasPrompt MaxLength NCodeClassID PromptBizObjID TSGetFocusMember TSLostFocusMember TSValueMember " +
                     "TextAlign Alignment ColumnNeedSum PrintDisplay Visible IsAutoUsed");
                 result.Columns.Add("Width_rpt", typeof(float));
+            }
+            else if (wsType == WS.WS_GetRecord)
+            {
+                result.Columns.Add("InvoiceNo", typeof(string));
+                result.Rows.Add("RF-9");
             }
             else if (wsType == WS.WS_GetPage)
             {
@@ -196,6 +201,23 @@ namespace Tests.Client
             using ((Control)tree)
             {
                 Assert.Single(((Control)tree).Controls.Find("tvCode", true).OfType<TreeView>());
+            }
+        }
+
+        // A refund bill (page 30044) opened by its number, as the receipt list opens one: the bill is read and shown.
+        [Fact]
+        public void PageUrl30044ReadsTheRefundBill()
+        {
+            ModuleLoader.Load();
+            using (FrmMain main = new FrmMain())
+            {
+                main.Show();
+                RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30044", "_BizObjID", "10252", "_PageStatus", "_Approved", "_PKeyValue", "9"), false);
+
+                Assert.IsType<ZalveZa.SM.SMInvoiceRefund_b>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
+                DataSet read = Assert.Single(requests, r => r.Key == WS.WS_GetRecord).Value;
+                Assert.Equal("9", Convert.ToString(read.Tables["Parms"].Rows[0]["PKeyValue"]));
+                main.Close();
             }
         }
     }

@@ -12,6 +12,8 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceRefund_Button : AdapterButtonToolStripPerm
     {
+        public SMInvoiceRefund_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
+
         /// <summary>
         /// 退款主表结果
         /// </summary>

@@ -294,13 +294,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.frmFormulaMultiEdit((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30044:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceRefund_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30045:
 				{
