@@ -98,10 +98,10 @@ namespace ZalveZa.IM.Adapter
                 return;
             }
 
-            frmShareWeight frm = new frmShareWeight();
+            ZalveZa.PM.frmShareWeight frm = new ZalveZa.PM.frmShareWeight();
             frm.ShowDialog();
-            decimal nailwt = frm.NailWt;
-            if (!frm.IsConfirmed)
+            decimal nailwt = frm.ReturnWeight;
+            if (!frm.weightValid)
                 return;
 
             // 计算分摊值

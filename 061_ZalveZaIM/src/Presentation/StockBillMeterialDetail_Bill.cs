@@ -491,10 +491,10 @@ namespace ZalveZa.IM.Presentation
                     return;
                 }
 
-                frmShareWeight shareWeightForm = new frmShareWeight();
+                ZalveZa.PM.frmShareWeight shareWeightForm = new ZalveZa.PM.frmShareWeight();
                 RequestPage.ShowDialogPage(shareWeightForm);
                 decimal shareWeight = shareWeightForm.ReturnWeight;
-                if (!shareWeightForm.IsConfirmed)
+                if (!shareWeightForm.weightValid)
                 {
                     return;
                 }
