@@ -274,7 +274,7 @@ insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210?_BizObjID=13', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211?_BizObjID=15', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限设置', '218', 0 )
-insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4, N'修改密码', '232', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4, N'修改密码', '232?_BizObjID=10038', 1 )
 go
 
 -- The SQL texts a business object keeps by name (a record's Accept/Reject action).
@@ -723,4 +723,21 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 15, 1, 'btnSaveAdd', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 15, 2, 'btnSaveEdit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
+go
+
+-- The password change (page 232, business object 10038): the login's name shown, the old password, the new one
+-- and its repeat; its save runs SB's 1003603 (BLLSBUser.ChangePassword).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10038, N'修改密码', 'LoginNameCurr', 'LoginNameCurr', 0, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10038, 1, 'LoginNameCurr', N'用户名', 't_nUser', 0, 1, 1, 1, 1, 1, 1, 1, 0, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10038, 2, 'UserPasswordOld', N'旧密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10038, 3, 'UserPassword', N'新密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10038, 4, 'UserPasswordSnd', N'确认密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 3, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10038, 0, N'修改密码' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10038, 1, 'btnSaveAdd', N'保存', 'RF&SP-1003603', 1, 1, 1, 1, 0, 0 )
 go

@@ -375,7 +375,7 @@ namespace ZENROVIO.BLLSBBase
         /// <summary>
         /// 修改口令/密码
         /// </summary>
-        public void ChangePassword( DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_Desc UserPasswordOld, t_Desc UserPassword, t_Desc UserPasswordSnd) 
+        public void ChangePassword( DALExecuteArgs args, t_BigID SessionID, t_nUser LoginNameCurr, t_Desc UserPasswordOld, t_Desc UserPassword, t_Desc UserPasswordSnd) 
         {
             string strPassword;
             int iResult = 0;
@@ -384,7 +384,7 @@ namespace ZENROVIO.BLLSBBase
                 throw new Exception ("密码确认与密码不相符。" ) ;
 
             //以用户名为key 检索Sys_User
-			using( DataTable dtMd = mSBUser.GetSBUserByLoginName(args, SessionID, LoginName) )
+			using( DataTable dtMd = mSBUser.GetSBUserByLoginName(args, SessionID, LoginNameCurr) )
 			{
 				//如果不存在该用户，则提示用户名错误
 				if ( dtMd.Rows.Count > 0 )
