@@ -85,11 +85,9 @@ namespace ZalveZa.BD
                 case 31014:
                     SetPageResult(e, new ZalveZa.BD.BDNCodeTreeReturn(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31015:
                     SetPageResult(e, new ZalveZa.BD.SBConfig(GetPageParams(e)));
                     return;
-#endif
                 case 31016:
                     SetPageResult(e, new ZalveZa.BD.BDNCodeTreeReturn4Transfer(GetPageParams(e)));
                     return;

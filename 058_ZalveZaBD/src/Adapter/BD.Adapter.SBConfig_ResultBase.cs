@@ -167,7 +167,7 @@ namespace ZalveZa.BD.Adapter
             {
                 DataRowView drv = null;
                 TSDataGridViewTextBoxCell cell;
-                Controls.TSDataGridViewColumnInfoExt tsColumnInfoExt;
+                ZalveZa.Controls.TSDataGridViewColumnInfoExt tsColumnInfoExt;
                 string strConfigKey;
                 for (int i = 0; i < grdMain.RowCount; i++)
                 {
@@ -407,7 +407,7 @@ namespace ZalveZa.BD.Adapter
             string strErrorMessage = "";
             int intRecordCount = 0;
 
-            DataView dvResult; DataSet dsResult;
+            DataView dvResult = null; DataSet dsResult = null;
 
             WSSynCaller.Execute(
                 1009800,

@@ -6,6 +6,7 @@ namespace ZalveZa.BD.Adapter
 {
     public class SBConfig_Button : AdapterButtonToolStripPerm
     {
+        public SBConfig_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
         protected override void OnButtonCreated()
         {
             base.OnButtonCreated();

@@ -23,7 +23,7 @@ namespace ZalveZa.BD.Adapter
     /// <summary>
     /// 系统配置的结果Grid
     /// </summary>
-    public class SBConfig_Result : SBConfig_ResultType
+    public partial class SBConfig_Result : SBConfig_ResultType
     {
         private DataTable mdtBillType;
 
@@ -196,7 +196,7 @@ namespace ZalveZa.BD.Adapter
                         CompanyLogo frmCompanyLogo = new CompanyLogo(
                             ZalveZa.PageCommon.CommonHelper.GetImageByCompanyLogo());
                         RequestPage.ShowDialogPage(frmCompanyLogo);
-                        string strResult = frmCompanyLogo.gad();
+                        string strResult = frmCompanyLogo.ItemNCodeID;
                         if (string.Compare(strResult, "") != 0)
                         {
                             cell.CellButtonText = "";
@@ -221,7 +221,7 @@ namespace ZalveZa.BD.Adapter
                     TSDataGridViewTextBoxCell cell = (TSDataGridViewTextBoxCell)(this.grdMain["ConfigValue", e.RowIndex]);
                     SMSSetting sms = new SMSSetting();
                     RequestPage.ShowDialogPage(sms);
-                    int smsNum = sms.ilo();
+                    int smsNum = sms.SMSSettingState;
                     if (smsNum == 0)
                     {
                         cell.CellButtonText = "";

@@ -15,9 +15,9 @@ namespace ZalveZa.BD.Adapter
     /// Switches the configuration browser to the result grid whenever the selected tree node
     /// changes.
     /// </summary>
-    public class SBConfig_ResultType : SBConfig_ResultBase
+    public partial class SBConfig_ResultType : SBConfig_ResultBase
     {
-        private TreeView treeView;
+        private ZalveZa.Controls.TSDataGridViewExt treeView;
         private Control.ControlCollection _Controls;
 
         protected override void TreeNodeChange(TreeNode tnCur)
@@ -41,7 +41,7 @@ namespace ZalveZa.BD.Adapter
 
         internal void CheckCategory()
         {
-            if (CurrentConfigCategoryID == "BillType")
+            if (CurrentConfigCategoryID.ToString() == "BillType")
                     {
             }
         }
