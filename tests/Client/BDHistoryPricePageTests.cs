@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CYSAREX.Data.Contants;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.Data;
+using ZalveZa.IUI;
+using WS = CYSAREX.DWPUB.ServiceBase.WSParam.WSType;
+
+namespace Tests.Client
+{
+    /// <summary>
+    /// BD's customers' history prices (page 31021), opened by its URL through 058's BDPageFactory: the prices are
+    /// listed with a column for each door parameter whose history price is watched (view 34900), holding each price's
+    /// value of it (view 1006201). The server is a fake behind WSSynCaller's Transport seam.
+    /// </summary>
+    public class BDHistoryPricePageTests : IDisposable
+    {
+        private readonly List<KeyValuePair<int, DataSet>> requests = new List<KeyValuePair<int, DataSet>>();
+
+        public BDHistoryPricePageTests()
+        {
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
+            WSSynCaller.Transport = Serve;
+        }
+
+        public void Dispose()
+        {
+            WSSynCaller.Transport = null;
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
+        }
+
+        private byte[] Serve(string sessionID, int wsType, byte[] command, out enDataProxyError errorDataProxy,
+            out int errorDataBase, out string errorDescription, out int errorRowIndex)
+        {
+            DataSet request = WSSynCaller.UnpackDataSet(command);
+            requests.Add(new KeyValuePair<int, DataSet>(wsType, request));
+            errorDataProxy = enDataProxyError.None;
+            errorDataBase = 0;
+            errorDescription = "";
+            errorRowIndex = 0;
+            DataSet answer = new DataSet("OUT");
+            DataTable result = answer.Tables.Add("Result");
+            DataTable parms = request.Tables["Parms"];
+            string configTable = wsType == WS.WS_BizObjConfig ? Convert.ToString(parms.Rows[0]["TableName"]) : "";
+            string sql = parms.Columns.Contains("SQL") ? Convert.ToString(parms.Rows[0]["SQL"]) : "";
+            int spType = parms.Columns.Contains("SPType") ? Convert.ToInt32(parms.Rows[0]["SPType"]) : 0;
+            if (configTable == "_BizCriteria")
+            {
+                // the object's criteria: none (the columns only), so the page queries without a criteria dialog
+                Fill(result, false, new object[,]
+                {
+                    { "FieldName", "" }, { "FieldCaption", "" }, { "DataType", "" }, { "ControlType", 0 },
+                    { "Visible", 1 }, { "Visibility", 1 }, { "Forbidden", 0 }, { "ShowSeq", 1 }, { "DefaultValue", "" }, { "RangeInput", 0 },
+                    { "HasPrompt", 0 }, { "PromptBizObjID", 0 }, { "NCodeClassID", 0 }, { "PromptReturnField", "" },
+                    { "AggregateComputeDftType", "" }, { "AggregateGroupDftSeq", 0 }, { "ToQueryFieldName", "" },
+                    { "MatchPattern", 0 }, { "AggregateRowToColumn", 0 }, { "EditorType", 0 }, { "EditorRow", 0 },
+                    { "EditorColumn", 0 }, { "ColumnWidth", 2 }, { "RowHeight", 1 }, { "CanBeEmpty", 1 }, { "ReadOnly", 0 },
+                    { "PromptStepAllowNotExists", 0 }, { "DefaultValueTo", "" }, { "MaxLength", 20 }, { "MaxValue", "" },
+                    { "MinValue", "" }, { "FormatString", "" }, { "TextAlign", 0 }, { "TSValueMember", 0 }, { "TSGetFocusMember", 0 },
+                    { "TSLostFocusMember", 0 }, { "TSIDColumnName", "" }, { "TSCodeColumnName", "" }, { "TSTextColumnName", "" },
+                    { "TSListColumns", "" },
+                });
+            }
+            else if (configTable == "_BizResult")
+            {
+                // the object's result columns: the price record and its price
+                foreach (string name in new[] { "HistoryPriceID", "Price" })
+                    Fill(result, true, new object[,]
+                    {
+                        { "FieldName", name }, { "FieldCaption", name }, { "ShowSeq", 1 }, { "MappingName", name }, { "UpperHeaderText", "" }, { "Width", 100 },
+                        { "Visible", 1 }, { "Visibility", 1 }, { "Frozen", 0 }, { "TextAlign", 0 }, { "EditorType", 0 },
+                        { "DefaultValue", "" }, { "FieldExpression", "" }, { "ExpRelateFields", "" }, { "ColumnNeedSum", 0 },
+                        { "PrintDisplay", 1 }, { "Width_rpt", 25f }, { "Alignment", 0 }, { "IsAlternatingColumn", 0 }, { "AlternatingSameHide", 0 }, { "TextBoxReadOnly", 1 }, { "CanBeEmpty", 1 },
+                        { "TSInitIDColumn", 0 }, { "TSInitCodeColumn", 0 }, { "TSInitTextColumn", 0 }, { "AlwaysSelected", 0 },
+                        { "ControlType", 0 }, { "DataType", "t_Code" }, { "FormatString", "" }, { "HasPrompt", 0 }, { "MaxLength", 20 },
+                        { "MaxValue", "" }, { "MinValue", "" }, { "NCodeClassID", 0 }, { "PromptBizObjID", 0 }, { "PromptReturnField", "" },
+                        { "TSCodeColumnName", "" }, { "TSGetFocusMember", 0 }, { "TSIDColumnName", "" }, { "TSListColumns", "" },
+                        { "TSLostFocusMember", 0 }, { "TSTextColumnName", "" }, { "TSValueMember", 0 }, { "ReadOnly", 1 },
+                        { "ReadOnly_VersionDone", 1 }, { "ReadOnly_Approved", 1 }, { "ReadOnly_Completed", 1 }, { "ReadOnly_Canceled", 1 },
+                        { "IsTotalTextField", 0 }, { "IsGroupField", 0 },
+                    });
+            }
+            else if (configTable == "_BizQueryHeaderButton")
+            {
+                // the object's toolbar buttons: none configured
+                foreach (string column in new[] { "MTButtonAction", "MTButtonText", "ButtonCall", "MTButtonParent", "ButtonGroupText", "ImageResName", "KeyOther", "KeyAccess" })
+                    result.Columns.Add(column, typeof(string));
+                foreach (string column in new[] { "MTButtonSeq", "Visible", "Visibility", "Enabled", "BizMTButtonID", "MTButtonType", "Visible_Add", "Visible_Edit", "Enabled_Add", "Enabled_Edit" })
+                    result.Columns.Add(column, typeof(int));
+                foreach (string column in new[] { "KeyAlt", "KeyShift", "KeyControl", "HasChildButton" })
+                    result.Columns.Add(column, typeof(bool));
+            }
+            else if (configTable == "_Shortcut")
+            {
+                foreach (string column in new[] { "MTButtonAction", "KeyOther", "KeyAccess" })
+                    result.Columns.Add(column, typeof(string));
+                foreach (string column in new[] { "KeyAlt", "KeyControl", "KeyShift" })
+                    result.Columns.Add(column, typeof(bool));
+            }
+            else if (wsType == WS.WS_FieldControl)
+            {
+                // the user's field rights: no field restricted
+                result.Columns.Add("FieldName", typeof(string));
+                result.Columns.Add("RightFieldQuery", typeof(bool));
+                result.Columns.Add("RightFieldEdit", typeof(bool));
+            }
+            else if (sql.Contains("exec CST_") || (wsType == WS.WS_Execute && spType != 6004))
+            {
+                // the user's saved criteria projects: none saved
+                foreach (string column in ("CriteriaProject FieldName OrderBy FieldLogic FieldLogicText FieldBracketLeft FieldBracketLeftText " +
+                    "FieldCompare FieldValue FieldBracketRight FieldBracketRightText FieldMultiValue FieldCaption DataType FormatString MaxValue " +
+                    "MinValue TSCodeColumnName TSIDColumnName TSListColumns TSTextColumnName MappingName").Split(' '))
+                    result.Columns.Add(column, typeof(string));
+                foreach (string column in ("BizObjID FieldLocation ShowSeq CSTCriteriaProjectID FrozenColCount ListUseDefault OrderUseDefault " +
+                    "AutoClearQuickFilter DisableQuickFilter MenuID DevMenuFlag CriteriaRelation FieldMultiLogic ControlType HasPrompt MaxLength " +
+                    "NCodeClassID PromptBizObjID TSGetFocusMember TSLostFocusMember TSValueMember TextAlign Alignment ColumnNeedSum PrintDisplay " +
+                    "Visible IsAutoUsed").Split(' '))
+                    result.Columns.Add(column, typeof(int));
+                result.Columns.Add("Width_rpt", typeof(float));
+            }
+            else if (wsType == WS.WS_GetOnePage && Convert.ToInt32(parms.Rows[0]["ViewType"]) == 34900)
+            {
+                // the door parameters whose history price is watched: width (7) and colour (8)
+                result.Columns.Add("BOMDoorParmID", typeof(long));
+                result.Columns.Add("BOMParmName", typeof(string));
+                result.Columns.Add("ControlType", typeof(int));
+                result.Rows.Add(7L, "Width", 0);
+                result.Rows.Add(8L, "Colour", 0);
+            }
+            else if (wsType == WS.WS_GetOnePage && Convert.ToInt32(parms.Rows[0]["ViewType"]) == 1006201)
+            {
+                // the prices' parameter values; price 9 has no colour
+                result.Columns.Add("HistoryPriceID", typeof(long));
+                result.Columns.Add("BOMDoorParmID", typeof(long));
+                result.Columns.Add("DivParmValue", typeof(string));
+                result.Rows.Add(5L, 7L, "900");
+                result.Rows.Add(5L, 8L, "white");
+                result.Rows.Add(9L, 7L, "1200");
+            }
+            else if (wsType == WS.WS_GetPage)
+            {
+                // the prices 5 and 9
+                result.Columns.Add("HistoryPriceID", typeof(long));
+                result.Columns.Add("Price", typeof(decimal));
+                result.Rows.Add(5L, 120m);
+                result.Rows.Add(9L, 80m);
+                DataTable outParm = answer.Tables.Add("OutParm");
+                outParm.Columns.Add("TotalRecordCount", typeof(int));
+                outParm.Rows.Add(2);
+            }
+            return WSSynCaller.PackDataSet(answer);
+        }
+
+        private static void Fill(DataTable table, bool addRow, object[,] columns)
+        {
+            for (int i = 0; i < columns.GetLength(0); i++)
+                if (!table.Columns.Contains((string)columns[i, 0]))
+                    table.Columns.Add((string)columns[i, 0], columns[i, 1].GetType());
+            DataRow row = table.NewRow();
+            for (int i = 0; i < columns.GetLength(0); i++)
+                row[(string)columns[i, 0]] = columns[i, 1];
+            if (addRow) table.Rows.Add(row);
+        }
+
+        [Fact]
+        public void PageUrl31021ListsThePricesWithTheirWatchedParameterValues()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                main.Show();
+                // the criteria dialog the page opens with: the user confirms it as it stands; later messages are closed
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog == null) return;
+                    dialog.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        if (dialog.AcceptButton is Button) ((Button)dialog.AcceptButton).PerformClick(); else dialog.Close();
+                    }));
+                };
+                user.Start();
+                IPageApp page = RequestPage.GetPageByURL("31021?_BizObjID=10062");
+                Assert.IsType<ZalveZa.BD.BDInvoiceHistoryPrice_q>(page);
+                RequestPage.ShowMainPage(page, false);
+
+                DataGridView grid = ((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>().First(g => g.Rows.Count == 2);
+                DataView prices = (DataView)grid.DataSource;
+                Assert.Equal(new object[] { "900", "white" }, new[] { prices[0]["7_ID"], prices[0]["8_ID"] });
+                Assert.Equal(new object[] { "1200", DBNull.Value }, new[] { prices[1]["7_ID"], prices[1]["8_ID"] });
+                Assert.Contains(grid.Columns.Cast<DataGridViewColumn>(), c => c.DataPropertyName == "7_ID");
+                main.Close();
+            }
+        }
+    }
+}
