@@ -18,6 +18,7 @@ namespace Tests.Client
     public class CMCompanyNamePageTests : IDisposable
     {
         private readonly List<DataSet> requests = new List<DataSet>();
+        private string saved = "  明光门窗厂 ";
 
         public CMCompanyNamePageTests()
         {
@@ -37,10 +38,13 @@ namespace Tests.Client
             errorDataBase = 0;
             errorDescription = "";
             errorRowIndex = 0;
+            DataSet request = requests[requests.Count - 1];
+            if (Convert.ToInt32(request.Tables["Parms"].Rows[0]["SPType"]) == 1009800)
+                saved = Convert.ToString(request.Tables["IN"].Rows[0]["ConfigValue"]);
             DataSet answer = new DataSet("OUT");
             DataTable result = answer.Tables.Add("Result");
             result.Columns.Add("@ConfigValue", typeof(string));
-            result.Rows.Add("  明光门窗厂 ");
+            result.Rows.Add(saved);
             return WSSynCaller.PackDataSet(answer);
         }
 
@@ -59,6 +63,29 @@ namespace Tests.Client
                 Control name = ((Control)page).Controls.Find("txt_CompanyName", true)[0];
                 Assert.Equal("明光门窗厂", name.Text);
             }
+        }
+
+        [Fact]
+        public void SaveWritesTheTrimmedNameAndTheReopenedPageShowsIt()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            using (Control page = (Control)RequestPage.GetPageByURL("46015"))
+            {
+                page.Controls.Find("txt_CompanyName", true)[0].Text = "  华东幕墙公司  ";
+                // a click on save (the page is not shown, so Button.PerformClick would not reach it)
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(page.Controls.Find("btnsave", true)[0], new object[] { EventArgs.Empty });
+            }
+            DataSet sent = requests.Find(r => Convert.ToInt32(r.Tables["Parms"].Rows[0]["SPType"]) == 1009800);
+            Assert.NotNull(sent);
+            DataRow row = sent.Tables["IN"].Rows[0];
+            Assert.Equal("CompanyName", row["ConfigKey"]);
+            Assert.Equal("华东幕墙公司", row["ConfigValue"]);
+            Assert.Equal(0, Convert.ToInt32(row["ConfigSort"]));
+
+            using (Control page = (Control)RequestPage.GetPageByURL("46015"))
+                Assert.Equal("华东幕墙公司", page.Controls.Find("txt_CompanyName", true)[0].Text);
         }
     }
 }

@@ -21,6 +21,7 @@ namespace Tests.Client
     public class CMReportTemplatePageTests : IDisposable
     {
         private readonly List<string> filters = new List<string>();
+        private readonly List<DataRow> addedTypes = new List<DataRow>();
         private readonly byte[] picture;
 
         public CMReportTemplatePageTests()
@@ -43,7 +44,8 @@ namespace Tests.Client
         private byte[] Serve(string sessionID, int wsType, byte[] command, out enDataProxyError errorDataProxy,
             out int errorDataBase, out string errorDescription, out int errorRowIndex)
         {
-            DataRow parms = WSSynCaller.UnpackDataSet(command).Tables["Parms"].Rows[0];
+            DataSet request = WSSynCaller.UnpackDataSet(command);
+            DataRow parms = request.Tables["Parms"].Rows[0];
             errorDataProxy = enDataProxyError.None;
             errorDataBase = 0;
             errorDescription = "";
@@ -52,14 +54,24 @@ namespace Tests.Client
             DataTable result = answer.Tables.Add("Result");
             int view = wsType == WS.WS_GetOnePage ? Convert.ToInt32(parms["ViewType"]) : 0;
             string filter = view == 0 ? "" : Convert.ToString(parms["Filter"]);
+            int sp = parms.Table.Columns.Contains("SPType") ? Convert.ToInt32(parms["SPType"]) : 0;
             if (view == 1022800)
             {
-                // the report types: two of the configurator's
+                // the report types: two of the configurator's, and those added since
                 filters.Add(filter);
                 result.Columns.Add("ReportTypeID", typeof(long));
                 result.Columns.Add("ReportTypeName", typeof(string));
                 result.Rows.Add(5L, "Quotes");
                 result.Rows.Add(6L, "Labels");
+                foreach (DataRow added in addedTypes)
+                    result.Rows.Add(7L, added["ReportTypeName"]);
+            }
+            else if (sp == 1017700)
+            {
+                // a new report type: kept, its new ID answered
+                addedTypes.Add(request.Tables["IN"].Rows[0]);
+                result.Columns.Add("@ReportTypeID", typeof(long));
+                result.Rows.Add(7L);
             }
             else if (view == 1022802)
             {
@@ -115,6 +127,49 @@ namespace Tests.Client
                 Assert.True(types[1].plMouseDown.Visible);
                 Assert.False(types[0].plMouseDown.Visible);
                 host.Close();
+            }
+        }
+    
+        [Fact]
+        public void AReportTypeAddedThroughItsDialogIsSavedAndListedChosen()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+            ShowDialogPageEventHandle typeName = (sender, e) =>
+            {
+                // the type dialog as the user fills it in and confirms it
+                ZalveZa.CM.CMReportTypeEdit edit = Assert.IsType<ZalveZa.CM.CMReportTypeEdit>(e.IPage);
+                edit.Controls.Find("txtReportTypeName", true)[0].Text = "Invoices";
+                TSCMButton ok = (TSCMButton)edit.Controls.Find("btnOK", true)[0];
+                ok.plMouseMove_MouseUp(ok.plMouseMove, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                e.Handled = true;
+                e.DialogResult = DialogResult.OK;
+            };
+            RequestPage.ShowDialogPageEvent += typeName;
+            try
+            {
+                ZalveZa.CM.CMReportTemplateFactory_b factory = Assert.IsType<ZalveZa.CM.CMReportTemplateFactory_b>(RequestPage.GetPageByURL("46003"));
+                using (Form host = new Form())
+                {
+                    factory.Dock = DockStyle.Fill;
+                    host.Controls.Add(factory);
+                    host.Show();
+                    ((ToolStrip)factory.Controls.Find("tsMain", true)[0]).Items["btnAddType"].PerformClick();
+
+                    // saved as a new CM report type (no ID yet), then listed and chosen
+                    DataRow sent = Assert.Single(addedTypes);
+                    Assert.Equal(DBNull.Value, sent["ReportTypeID"]);
+                    Assert.Equal("Invoices", sent["ReportTypeName"]);
+                    Assert.Equal(3, Convert.ToInt32(sent["ReportType"]));
+                    List<TSCMReportTypeButton> types = factory.Controls.Find("pnlReportType", true)[0].Controls.OfType<TSCMReportTypeButton>().ToList();
+                    Assert.Equal(new[] { "Quotes", "Labels", "Invoices" }, types.Select(t => t.ButtonText));
+                    Assert.Equal(" ReportTypeID=7", filters.Last());
+                    Assert.Empty(Reports(factory));
+                    host.Close();
+                }
+            }
+            finally
+            {
+                RequestPage.ShowDialogPageEvent -= typeName;
             }
         }
     }
