@@ -297,7 +297,7 @@ namespace ZalveZa.CM
         {
             try
             {
-                RequestPage.ShowDialogPage(new CMNCodeAdd(this.iNCodeClassID, 0L));
+                RequestPage.ShowDialogPage(new ZalveZa.UIBase_Perm.Controls.BDAddNewNCode(this.iNCodeClassID, 0L, 0));
                 this.ShowImage();
             }
             catch (Exception exc)
