@@ -16,6 +16,8 @@ using ZalveZa.BaseType;
 using ZalveZa.AppConfig;
 using ZalveZa.PageCommon;
 using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
+using TSParmRefNCodeValueList_Query = ZalveZa.SM.Presentation.TSParmRefNCodeValueList_Query;
+using TSParmRefNCodeValueList_Result = ZalveZa.SM.Adapter.TSParmRefNCodeValueList_Result;
 
 
 namespace ZalveZa.CM.Controls
