@@ -108,3 +108,4 @@ namespace ZalveZa.WP.PublicWind { }
 namespace ZalveZa.WP.SliceAndShape { }
 namespace ZalveZa.WP.SpecialPlugIn { }
 namespace appfw.ui { }
+namespace ZalveZa.WP.WpCol { }
