@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -22,6 +23,9 @@ namespace Tests.Client
     {
         private readonly List<string> filters = new List<string>();
         private readonly List<IPageApp> dialogs = new List<IPageApp>();
+        private readonly List<DataRow> added = new List<DataRow>();
+        // a code the user adds in the picker before choosing it (none: the second listed is chosen)
+        private string addName;
 
         public CMPicturePanelTests()
         {
@@ -39,7 +43,8 @@ namespace Tests.Client
         private byte[] Serve(string sessionID, int wsType, byte[] command, out enDataProxyError errorDataProxy,
             out int errorDataBase, out string errorDescription, out int errorRowIndex)
         {
-            DataRow parms = WSSynCaller.UnpackDataSet(command).Tables["Parms"].Rows[0];
+            DataSet request = WSSynCaller.UnpackDataSet(command);
+            DataRow parms = request.Tables["Parms"].Rows[0];
             errorDataProxy = enDataProxyError.None;
             errorDataBase = 0;
             errorDescription = "";
@@ -55,6 +60,16 @@ namespace Tests.Client
                 result.Columns.Add("NCodeName", typeof(string));
                 result.Rows.Add(11L, "Clear  ");
                 result.Rows.Add(12L, "Frosted");
+                foreach (DataRow code in added)
+                    result.Rows.Add(13L, code["NCodeName"]);
+            }
+            else if (wsType == WS.WS_ExecuteByUIBase && Convert.ToInt32(parms["SPType"]) == 1000301)
+            {
+                // a new code: kept, its number and ID answered
+                added.Add(request.Tables["IN"].Rows[0]);
+                result.Columns.Add("@NCodeReturn", typeof(string));
+                result.Columns.Add("@NCodeItemID", typeof(long));
+                result.Rows.Add("GS013", 13L);
             }
             else if (view == 49802)
             {
@@ -68,22 +83,42 @@ namespace Tests.Client
         private void OnDialog(object sender, ShowDialogPageEventArgs e)
         {
             dialogs.Add(e.IPage);
+            e.Handled = true;
+            e.DialogResult = DialogResult.OK;
+            if (e.IPage is ZalveZa.UIBase_Perm.Controls.BDAddNewNCode)
+            {
+                // the add-code dialog, its name typed and confirmed
+                Control add = (Control)e.IPage;
+                add.Controls.Find("txtName", true)[0].Text = addName;
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(add.Controls.Find("btnOK", true)[0], new object[] { EventArgs.Empty });
+                return;
+            }
             Control picker = (Control)e.IPage;
             using (Form host = new Form())
             {
                 picker.Dock = DockStyle.Fill;
                 host.Controls.Add(picker);
                 host.Show();
-                foreach (Thread t in (List<Thread>)picker.GetType().GetField("lstThreads", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(picker))
-                    Assert.True(t.Join(5000));
+                WaitForPictures(picker);
                 ListView list = (ListView)picker.Controls.Find("listView1", true)[0];
-                Assert.Equal(new[] { "Clear", "Frosted" }, new[] { list.Items[0].Text, list.Items[1].Text });
-                list.Items[1].Selected = true;
-                ((ToolStrip)picker.Controls.Find("toolStrip1", true)[0]).Items["btnReturn"].PerformClick();
+                ToolStrip bar = (ToolStrip)picker.Controls.Find("toolStrip1", true)[0];
+                Assert.Equal(new[] { "Clear", "Frosted" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).Take(2));
+                if (addName != null)
+                {
+                    bar.Items["btnAddNew"].PerformClick();
+                    WaitForPictures(picker);
+                }
+                list.Items.Cast<ListViewItem>().Single(i => i.Text == (addName ?? "Frosted")).Selected = true;
+                bar.Items["btnReturn"].PerformClick();
                 host.Close();
             }
-            e.Handled = true;
-            e.DialogResult = DialogResult.OK;
+        }
+
+        private static void WaitForPictures(Control picker)
+        {
+            foreach (Thread t in (List<Thread>)picker.GetType().GetField("lstThreads", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(picker))
+                Assert.True(t.Join(5000));
         }
 
         [Fact]
@@ -105,6 +140,32 @@ namespace Tests.Client
                 Assert.Equal(12L, panel.GlassStyleID);
                 Assert.Equal("Frosted", panel.GlassStyleValue);
                 Assert.Equal("Frosted", panel.Controls.Find("lblGlassStyle", true)[0].Text);
+                host.Close();
+            }
+        }
+    
+        [Fact]
+        public void ACodeAddedInThePickerIsSavedInItsClassAndCanBeChosen()
+        {
+            addName = "Tinted";
+            using (Form host = new Form())
+            {
+                TSCMPicturePanel panel = new TSCMPicturePanel();
+                host.Controls.Add(panel);
+                host.Show();
+                Control button = panel.Controls.Find("btnGlassStyleImg", true)[0];
+                button.GetType().GetMethod("OnButtonUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(button, new object[] { button, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+
+                // saved as a leaf code of the glass-style class under no parent, listed again and chosen
+                Assert.IsType<ZalveZa.UIBase_Perm.Controls.BDAddNewNCode>(dialogs[1]);
+                DataRow code = Assert.Single(added);
+                Assert.Equal(2017, Convert.ToInt32(code["NCodeClassID"]));
+                Assert.Equal("Tinted", code["NCodeName"]);
+                Assert.Equal(1, Convert.ToInt32(code["NCodeIsLeaf"]));
+                Assert.Equal(DBNull.Value, code["ParentNCodeItemID"]);
+                Assert.Equal(13L, panel.GlassStyleID);
+                Assert.Equal("Tinted", panel.GlassStyleValue);
                 host.Close();
             }
         }
