@@ -27,6 +27,16 @@ namespace ZalveZa.IM
         public HiddenList_q(StringDict pageParms) : base(pageParms) { }
     }
 
+    /// <summary>
+    /// Page 38021: stock balances by warehouse, the picker a bill line's F12 opens (063's multi-unit result) over
+    /// the item kind's object (10145/10153/10163) in multi-prompt mode; no presentation of its own is in the files:
+    /// the framework's query over the object's configuration.
+    /// </summary>
+    public class IMBalWarehouse_q : UIQuery
+    {
+        public IMBalWarehouse_q(StringDict pageParms) : base(pageParms) { }
+    }
+
     /// <summary>Page 38018: stock bills a bill refers to as its source.</summary>
     public class IMStockBillHeaderRef_q : UIQuery
     {

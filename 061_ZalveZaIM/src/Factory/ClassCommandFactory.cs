@@ -65,11 +65,9 @@ namespace ZalveZa.IM.Factory
                 case 38009:
                     e.PageResult = new ZalveZa.IM.ItemInOutCollectionNew_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38010:
                     e.PageResult = new ZalveZa.IM.PMC.PurchaseMeterialControl_q();
                     break;
-#endif
                 case 38011:
                     e.PageResult = new ZalveZa.IM.StockCheckHeader_add(e.PageParams);
                     break;
@@ -100,11 +98,9 @@ namespace ZalveZa.IM.Factory
                 case 38020:
                     e.PageResult = new ZalveZa.IM.HiddenList_q(e.PageParams);
                     break;
-#if IM_PAGES_PENDING
                 case 38021:
                     e.PageResult = new ZalveZa.IM.IMBalWarehouse_q(e.PageParams);
                     break;
-#endif
                 case 38022:
                     e.PageResult = new ZalveZa.IM.IMMeterialStockCheckDetail_b(e.PageParams);
                     break;

@@ -54,9 +54,9 @@ namespace ZalveZa.IM.PMC
         {
             InitializeComponent();
             this.PageTitle = "";
-            PMCDataService.LastRefreshTicks3 = 0L;
-            PMCDataService.LastRefreshTicks2 = 0L;
-            PMCDataService.LastRefreshTicks1 = 0L;
+            ClientIMPMCRefresh.ClientPMCPurchaseVersion = 0L;
+            ClientIMPMCRefresh.ClientPMCSMBillVersion = 0L;
+            ClientIMPMCRefresh.ClientPMCStockVersion = 0L;
             this.GetType().GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, true, null);
 
             tmr = new System.Windows.Forms.Timer();
@@ -94,7 +94,7 @@ namespace ZalveZa.IM.PMC
                 List<DataRow> rows;
                 if (dgvMain4Purchase.Visible)
                 {
-                    rows = this.dgvMain4Purchase.GetSelectedDataRow();
+                    rows = this.dgvMain4Purchase.GetSelectedPrice();
                 }
                 else
                 {
@@ -180,7 +180,7 @@ namespace ZalveZa.IM.PMC
                 List<DataRow> rows;
                 if (dgvMain4Purchase.Visible)
                 {
-                    rows = this.dgvMain4Purchase.GetSelectedDataRow();
+                    rows = this.dgvMain4Purchase.GetSelectedPrice();
                 }
                 else
                 {
@@ -270,7 +270,7 @@ namespace ZalveZa.IM.PMC
                 List<DataRow> rows;
                 if (dgvMain4Purchase.Visible)
                 {
-                    rows = this.dgvMain4Purchase.GetSelectedDataRow();
+                    rows = this.dgvMain4Purchase.GetSelectedPrice();
                 }
                 else
                 {
@@ -393,7 +393,7 @@ namespace ZalveZa.IM.PMC
                  //显示库存列表。
                  this.dgvMain4Stock.Visible = true;
                  this.dgvMain4Purchase.Visible = false;
-                 if (e.ECoorStockStatus == CoorStockStatus.All)
+                 if (e.ECoorStockStatus == CoorStockStatus.OverFlow)
                  {
                      if (e.ECoorItemType == CoorItemType.Meterial)
                      {
@@ -407,11 +407,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -427,11 +427,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -447,11 +447,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -470,11 +470,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -490,11 +490,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -510,11 +510,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -533,11 +533,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -553,11 +553,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -573,11 +573,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -596,7 +596,7 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                          }
                      }
@@ -612,7 +612,7 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                          }
                      }
@@ -628,7 +628,7 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, e.ECoorItemType);
                              }
                          }
                      }
@@ -650,7 +650,7 @@ namespace ZalveZa.IM.PMC
                  //显示引入列表。
                  this.dgvMain4Stock.Visible = false;
                  this.dgvMain4Purchase.Visible = true;
-                 if (e.ECoorStockStatus == CoorStockStatus.All)
+                 if (e.ECoorStockStatus == CoorStockStatus.OverFlow)
                  {
                      if (e.ECoorItemType == CoorItemType.Meterial)
                      {
@@ -664,11 +664,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Purchase.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Purchase.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -684,11 +684,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Purchase.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Purchase.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -704,11 +704,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Purchase.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Purchase.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -727,11 +727,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Purchase.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Purchase.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -747,11 +747,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Purchase.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Purchase.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -767,11 +767,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Purchase.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Purchase.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -790,11 +790,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Purchase.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Purchase.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -810,11 +810,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Purchase.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Purchase.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -830,11 +830,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Purchase.RefleshData(dtSource.DefaultView, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(dtSource.DefaultView, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Purchase.RefleshData(null, e.ECoorItemType);
+                                 dgvMain4Purchase.BindDataGridView(null, e.ECoorItemType);
                              }
                          }
                      }
@@ -866,7 +866,7 @@ namespace ZalveZa.IM.PMC
                  {
                      fitProposalDetail = ((DataTable)this.coorCollection4Invoice.Tag).DefaultView;
                  }
-                 if (e.ECoorStockStatus == CoorStockStatus.All)
+                 if (e.ECoorStockStatus == CoorStockStatus.OverFlow)
                  {
                      if (e.ECoorItemType == CoorItemType.Meterial)
                      {
@@ -880,11 +880,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData9.StockStatus, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData9.StockStatus, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData9.StockStatus, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData9.StockStatus, e.ECoorItemType);
                              }
                          }
                      }
@@ -900,11 +900,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData9.StockStatusGlass, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData9.StockStatusGlass, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData9.StockStatusGlass, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData9.StockStatusGlass, e.ECoorItemType);
                              }
                          }
                      }
@@ -920,11 +920,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData9.StockStatusAcc, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData9.StockStatusAcc, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData9.StockStatusAcc, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData9.StockStatusAcc, e.ECoorItemType);
                              }
                          }
 
@@ -944,11 +944,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData10.StockStatus, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData10.StockStatus, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData10.StockStatus, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData10.StockStatus, e.ECoorItemType);
                              }
                          }
                      }
@@ -964,11 +964,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData10.StockStatusGlass, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData10.StockStatusGlass, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData10.StockStatusGlass, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData10.StockStatusGlass, e.ECoorItemType);
                              }
                          }
                      }
@@ -984,11 +984,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData10.StockStatusAcc, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData10.StockStatusAcc, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData10.StockStatusAcc, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData10.StockStatusAcc, e.ECoorItemType);
                              }
                          }
                      }
@@ -1007,11 +1007,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData11.StockStatus, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData11.StockStatus, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData11.StockStatus, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData11.StockStatus, e.ECoorItemType);
                              }
                          }
                      }
@@ -1027,11 +1027,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData11.StockStatusGlass, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData11.StockStatusGlass, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData11.StockStatusGlass, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData11.StockStatusGlass, e.ECoorItemType);
                              }
                          }
                      }
@@ -1047,11 +1047,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData11.StockStatusAcc, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData11.StockStatusAcc, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData11.StockStatusAcc, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData11.StockStatusAcc, e.ECoorItemType);
                              }
                          }
                      }
@@ -1070,11 +1070,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData8.StockStatus, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData8.StockStatus, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData8.StockStatus, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData8.StockStatus, e.ECoorItemType);
                              }
                          }
                      }
@@ -1090,11 +1090,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData8.StockStatusGlass, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData8.StockStatusGlass, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData8.StockStatusGlass, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData8.StockStatusGlass, e.ECoorItemType);
                              }
                          }
                      }
@@ -1110,11 +1110,11 @@ namespace ZalveZa.IM.PMC
                                  {
                                      dtSource.ImportRow(row);
                                  }
-                                 dgvMain4Stock.RefleshData(dtSource.DefaultView, fitProposalDetail, this.pmcData8.StockStatusAcc, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(dtSource.DefaultView, fitProposalDetail, this.pmcData8.StockStatusAcc, e.ECoorItemType);
                              }
                              else
                              {
-                                 dgvMain4Stock.RefleshData(null, fitProposalDetail, this.pmcData8.StockStatusAcc, e.ECoorItemType);
+                                 dgvMain4Stock.SetResultData(null, fitProposalDetail, this.pmcData8.StockStatusAcc, e.ECoorItemType);
                              }
                          }
                      }
@@ -1205,7 +1205,7 @@ namespace ZalveZa.IM.PMC
             PMCData purchaseEnough;
             PMCData purchaseSafe;
             DataTable invoiceDetail;
-            PMCDataService.LoadData(isManual, out stockAll, out stockEnough, out stockSafe, out stockLess,
+            ClientIMPMCRefresh.DealPMCData(isManual, out stockAll, out stockEnough, out stockSafe, out stockLess,
                 out invoiceAll, out invoiceEnough, out invoiceSafe, out invoiceLess,
                 out purchaseAll, out purchaseEnough, out purchaseSafe, out invoiceDetail);
 
