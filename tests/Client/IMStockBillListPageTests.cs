@@ -1,7 +1,8 @@
 // IM's stock bill list (page 38004) as the period close opens it for a period's bills without amounts
 // (FDFiscalYear_Result's BtnNoAmount), through 061's ClassCommandFactory as the module loader joins it: the list
 // asks only for the bills having a line without an amount and shows them. The server is a fake behind
-// WSSynCaller's Transport seam. The same fake serves the material stock-out and in-stock bill lists (pages 38025, 38030).
+// WSSynCaller's Transport seam. The same fake serves the material stock-out and in-stock bill lists (pages 38025, 38030),
+// the new stock manager (38029), the stock coordination (38010) and the bills' stock-balance picker (38021).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -250,6 +251,73 @@ namespace Tests.Client
                 Assert.Contains("(PureQtyBal<>0 or SndPureQtyBal<>0)", LastListCriteria());
                 ((Button)filter.Controls.Find("btnSearchAll", true)[0]).PerformClick();
                 Assert.DoesNotContain("框料60", LastListCriteria());
+                main.Close();
+            }
+        }
+
+        // IM's stock coordination (page 38010) by its URL: once shown, its refresh timer asks the server (1020800) for
+        // the stock, sales and purchase tables from the client's versions, which a new page starts again at 0.
+        [Fact]
+        public void PageUrl38010ShownAsksForTheCoordinationDataFromVersionZero()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+            // versions a page shown earlier left behind
+            Type versions = typeof(ZalveZa.IM.PMC.PurchaseMeterialControl_q).Assembly.GetType("ZalveZa.IM.ClientIMPMCRefresh");
+            foreach (string name in new[] { "ClientPMCStockVersion", "ClientPMCSMBillVersion", "ClientPMCPurchaseVersion" })
+                versions.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 7L);
+            Func<DataSet> coordination = () => requests.Select(r => r.Value).LastOrDefault(r => r.Tables.Contains("Parms")
+                && r.Tables["Parms"].Columns.Contains("SPType") && Convert.ToInt32(r.Tables["Parms"].Rows[0]["SPType"]) == 1020800);
+
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            {
+                main.Show();
+                IPageApp page = RequestPage.GetPageByURL("38010");
+                Assert.IsType<ZalveZa.IM.PMC.PurchaseMeterialControl_q>(page);
+                Timer refresh = (Timer)page.GetType().GetField("tmr", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
+                RequestPage.ShowMainPage(page, false);
+                for (DateTime until = DateTime.Now.AddSeconds(10); coordination() == null && DateTime.Now < until; )
+                    Application.DoEvents();
+                refresh.Enabled = false;
+
+                DataRow sent = coordination().Tables["IN"].Rows[0];
+                Assert.Equal(0L, Convert.ToInt64(sent["ClientPMCStockVersion"]));
+                Assert.Equal(0L, Convert.ToInt64(sent["ClientPMCPurchseVersion"]));
+                Assert.False(Convert.ToBoolean(sent["IsReflesh"]));
+                // the stock grid it shows a chosen status's items in
+                Assert.Single(((Control)page).Controls.OfType<ZalveZa.IM.PMC.PMCDataGridViewMain4Stock>());
+                main.Close();
+            }
+        }
+
+        // IM's stock balances by warehouse (page 38021) over the item kind's object as a bill line's F12 opens it (063's
+        // multi-unit result; its multi-select flag left out: there the framework's default-criteria save stops on a
+        // null): the picker lists the balances the server reads.
+        [Fact]
+        public void PageUrl38021ListsTheBalancesABillLinePicksFrom()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            {
+                main.Show();
+                IPageApp page = RequestPage.GetPageByURLParams(new string[] { "38021", "_BizObjID", "10145",
+                    "ItemNCode", "", "FromBillF12", "1", "ItemType", "1" });
+                Assert.IsType<ZalveZa.IM.IMBalWarehouse_q>(page);
+                using (Timer user = new Timer { Interval = 200 })
+                {
+                    // a criteria dialog the page may open with: the user confirms it as it stands
+                    user.Tick += (sender, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                        if (dialog == null || dialog.AcceptButton == null) return;
+                        dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                    };
+                    user.Start();
+                    RequestPage.ShowMainPage(page, false);
+                }
+
+                Assert.Equal(10145, Convert.ToInt32(requests.FindLast(r => r.Key == WS.WS_GetPage).Value.Tables["Parms"].Rows[0]["BizObjID"]));
+                Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == 2);
                 main.Close();
             }
         }
