@@ -268,7 +268,7 @@ namespace ZalveZa.IM
         {
             StringDict sDict;
             // 单向表格
-            if (null == this.grdMeterialSingle && this.EDimenType == DimenType.OneDimenType)
+            if (null == this.grdMeterialSingle && this.EDimenType == DimenType.SingleDimenType)
             {
                 this.grdMeterialSingle = new TSDataGridViewExt();
                 this.grdMeterialSingle.MouseUp += new MouseEventHandler(this.OnGrdSelectionChanged);
@@ -283,7 +283,7 @@ namespace ZalveZa.IM
             }
 
             sDict = new StringDict();
-            if (null == mMeterialQuery && this.EDimenType == DimenType.OneDimenType)
+            if (null == mMeterialQuery && this.EDimenType == DimenType.SingleDimenType)
             {
                 sDict.Add("_BizObjID", "10145");
                 sDict.Add("_PageStatus", "_Add");
@@ -613,7 +613,7 @@ namespace ZalveZa.IM
                 }
 
                 // 单向
-                if (this.EDimenType == DimenType.OneDimenType)
+                if (this.EDimenType == DimenType.SingleDimenType)
                 {
                     if (this.grdMeterialSingle != null)
                     {

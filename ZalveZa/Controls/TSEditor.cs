@@ -234,5 +234,8 @@ namespace ZalveZa.Controls
 
         /// <summary>The chosen value of a list editor (AM's chart settings set and read it): its value for the database.</summary>
         public object SelectedValue { get { return Value4DB; } set { Value4DB = value; } }
+
+        /// <summary>The editor's list was replaced (the old stock manager filters its warehouse list by item kind on it); nothing raises it yet.</summary>
+        public event EventHandler DataSourceChanged;
     }
 }
