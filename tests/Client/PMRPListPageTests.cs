@@ -1,4 +1,6 @@
-// RP's lists (payments 41003, other receipts 41007 and payments 41009) by their URLs, through 066's PageRequestRouter as the module loader joins it (RP's AssemblyStart): shown
+// PM's lists (purchase orders 39007, purchase applications 39009) and RP's (payments 41003, other receipts 41007
+// and payments 41009) by their URLs, through 064's PageRouter and 066's PageRequestRouter as the module loader
+// joins them (their AssemblyStarts): shown
 // (a criteria dialog confirmed as it stands), each queries its object and lists the rows the server reads. The
 // server is a fake behind WSSynCaller's Transport seam serving the object's configuration (one result column).
 using System;
@@ -15,12 +17,12 @@ using WS = CYSAREX.DWPUB.ServiceBase.WSParam.WSType;
 
 namespace Tests.Client
 {
-    public class RPListPageTests : IDisposable
+    public class PMRPListPageTests : IDisposable
     {
         private readonly List<KeyValuePair<int, DataSet>> requests = new List<KeyValuePair<int, DataSet>>();
         private string[] resultColumns = new string[0];
 
-        public RPListPageTests()
+        public PMRPListPageTests()
         {
             ZalveZa.ConfigData.RequestBizObjData.ClearCache();
             WSSynCaller.Transport = Serve;
@@ -144,6 +146,8 @@ namespace Tests.Client
         }
 
         [Theory]
+        [InlineData("39007", "10170", typeof(ZalveZa.PM.PurchaseOrderList_q))]
+        [InlineData("39009", "20101", typeof(ZalveZa.PM.PMApplicationHeader_q))]
         [InlineData("41003", "10151", typeof(ZalveZa.RP.RPPaymentHeader_q))]
         [InlineData("41007", "11096", typeof(ZalveZa.RP.RPOtherReceiveHeaderDetail_q))]
         [InlineData("41009", "11097", typeof(ZalveZa.RP.RPOtherPaymentHeaderDetail_q))]
