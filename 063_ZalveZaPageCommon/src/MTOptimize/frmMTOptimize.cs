@@ -103,7 +103,7 @@ namespace ZalveZa.PageCommon.MTOptimize
         /// <param name="dtDistributeRow">优化结果</param>
         private void CuttingOptimize(OptimizeItem distribute, out DataTable dtDistributeRow)
         {
-            dtDistributeRow = (DataTable)OptimizeInit.CreateResultTable();
+            dtDistributeRow = (DataTable)OptimizeInit.InitOptimizeResultTable();
             int maxLength = 0;
             int startLength = 0;
             int[] itemLengths = distribute.GetItemLengths();
