@@ -148,6 +148,8 @@ namespace ZalveZa.PageCommon.MTOptimize
             foreach (DataRow drResult in dtDistributeRow.Rows)
             {
                 rowIndex++;
+                if (rowIndex >= grdOptimizeResult.Rows.Count || grdOptimizeResult.Rows[rowIndex].IsNewRow) //没有空行时补一行
+                    ((DataView)grdOptimizeResult.DataSource).Table.Rows.Add(((DataView)grdOptimizeResult.DataSource).Table.NewRow());
                 DataGridViewRow optimizeResultRow = grdOptimizeResult.Rows[rowIndex];
 
                 optimizeResultRow.Cells["ItemNCodeID"].Value = singleDistribute.WidthNCodeID;
