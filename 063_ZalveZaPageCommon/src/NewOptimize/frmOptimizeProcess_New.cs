@@ -283,7 +283,7 @@ namespace ZalveZa.PageCommon.NewOptimize
             ZalveZa.GA.Population populationNew = new Population();
 
             #region 配置参数
-            BinConfigBlock binNew = populationNew.Config;
+            PopulationConfig binNew = populationNew.Config;
 
             binNew.PopulationSize = population.Config.PopulationSize;
             binNew.MaxGens = population.Config.MaxGens;
@@ -335,7 +335,7 @@ namespace ZalveZa.PageCommon.NewOptimize
 
             ZalveZa.GA.Population populationTemp = CopyPopulation(this.m_Population);
 
-            ZalveZa.GA.BinConfigBlock binBlock = populationTemp.Config;
+            ZalveZa.GA.PopulationConfig binBlock = populationTemp.Config;
             ZalveZa.GA.Item item;
             ZalveZa.GA.ItemCollection collRequireItems = binBlock.RequireItems;
             ZalveZa.GA.ItemCollection collStockItems = binBlock.BinItems;
@@ -397,7 +397,7 @@ namespace ZalveZa.PageCommon.NewOptimize
 
             ZalveZa.GA.Population populationTemp = CopyPopulation(this.m_Population);
 
-            ZalveZa.GA.BinConfigBlock binBlock = populationTemp.Config;
+            ZalveZa.GA.PopulationConfig binBlock = populationTemp.Config;
             ZalveZa.GA.Item item;
             ZalveZa.GA.ItemCollection collRequireItems = binBlock.RequireItems;
             ZalveZa.GA.ItemCollection collStockItems = binBlock.BinItems;
