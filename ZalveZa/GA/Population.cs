@@ -80,7 +80,7 @@ namespace ZalveZa.GA
             bool complete = true, overflow = false;
             foreach (Item piece in pieces)
             {
-                Bin target = bars.Find(delegate(Bin b) { return b.Fill + config.SawKerf * b.Items.Count + piece.Length <= b.Length - config.HeadLength; });
+                Bin target = bars.Find(delegate(Bin b) { return b.Fill + (b.Items.Count == 0 ? 0 : config.SawKerf) + piece.Length <= b.Length - config.HeadLength; });
                 if (target == null)
                 {
                     Item bar = stock.Find(delegate(Item s) { return s.Count != 0 && s.Length - config.HeadLength >= piece.Length; });
@@ -90,8 +90,8 @@ namespace ZalveZa.GA
                     target = new Bin { Length = bar.Length, Count = 1 };
                     bars.Add(target);
                 }
+                target.Fill += (target.Items.Count == 0 ? 0 : config.SawKerf) + piece.Length;
                 target.Items.Add(piece);
-                target.Fill += piece.Length;
             }
             if (complete)
             {
