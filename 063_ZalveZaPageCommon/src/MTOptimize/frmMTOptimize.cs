@@ -103,7 +103,7 @@ namespace ZalveZa.PageCommon.MTOptimize
         /// <param name="dtDistributeRow">优化结果</param>
         private void CuttingOptimize(OptimizeItem distribute, out DataTable dtDistributeRow)
         {
-            dtDistributeRow = (DataTable)OptimizeInit.CreateResultTable();
+            dtDistributeRow = (DataTable)OptimizeInit.InitOptimizeResultTable();
             int maxLength = 0;
             int startLength = 0;
             int[] itemLengths = distribute.GetItemLengths();
@@ -148,6 +148,8 @@ namespace ZalveZa.PageCommon.MTOptimize
             foreach (DataRow drResult in dtDistributeRow.Rows)
             {
                 rowIndex++;
+                if (rowIndex >= grdOptimizeResult.Rows.Count || grdOptimizeResult.Rows[rowIndex].IsNewRow) //没有空行时补一行
+                    ((DataView)grdOptimizeResult.DataSource).Table.Rows.Add(((DataView)grdOptimizeResult.DataSource).Table.NewRow());
                 DataGridViewRow optimizeResultRow = grdOptimizeResult.Rows[rowIndex];
 
                 optimizeResultRow.Cells["ItemNCodeID"].Value = singleDistribute.WidthNCodeID;
