@@ -148,6 +148,20 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 			}
 		}
 
+		// The constructor was lost: as its siblings' (QueryFilterField4InStockBill), the layout, this file's handlers wired
+		// to their controls, the search button and the panel's height.
+		public QueryFilterField4ProcessBill()
+		{
+			InitializeComponent();
+			this.txtCustomer.PromptParmsNeed += new ZalveZa.Controls.PromptParmsNeedEventHandler(this.txtCustomer_PromptParmsNeed);
+			this.txtCustomer.PopupAddClicked += new System.ComponentModel.HandledEventHandler(this.btnSelect_Click);
+			this.txtCustomer.PromptBizObjCreated += new ZalveZa.Controls.PromptBizObjCreatedEventHandler(this.txtCustomer_PromptBizObjCreated);
+			this.txtRegion.PromptBizObjCreated += new ZalveZa.Controls.PromptBizObjCreatedEventHandler(this.txtRegion_PromptBizObjCreated);
+			this.cbApproved.CheckedChanged += new System.EventHandler(this.cbApproved_CheckedChanged);
+			SetButton(btnSelect);
+			this.Height = this.tableLayoutPanel1.Height;
+		}
+
 		public void PerformFilterClick()
 		{
 			base.PerformButtonClick(this.btnSelect);
