@@ -191,13 +191,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30027:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4WorkProcess_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30028:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
