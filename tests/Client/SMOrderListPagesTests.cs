@@ -1,5 +1,5 @@
 // SM 068's order lists as a menu opens them: door sales orders (page 30001, SMInvoiceHeaderDoor_q), price approval
-// (30036), web orders (30065), reservation orders (30004), orders to stock in (30006) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
+// (30036), web orders (30065),  reservation orders (30004), orders to stock in (30006) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
 // runs the page's query (the door, price-approval and web-order queries add their customer list's filter, the
 // returned-goods query the customer and overdue filters) and the grid shows the orders read. Opening the items with
 // the category tree (page 30022) by its URL builds that page, and a refund bill (30044) opened by its number is read. The server is a fake behind WSSynCaller's Transport seam
@@ -190,6 +190,19 @@ namespace Tests.Client
         public void PageUrl30006ShowsTheOrdersToStockIn()
         {
             QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4InStock_q>("30006?_BizObjID=10010");
+        }
+
+        // Work-process progress (30027) lays its columns out by the work procedures it reads with the schema of a
+        // scroll-paged query, which the fake does not serve: opened by its URL, as the stock-in list opens it, the
+        // page is built with its toolbar.
+        [Fact]
+        public void PageUrl30027BuildsTheProductionProgressPage()
+        {
+            ModuleLoader.Load();
+            using (Control page = Assert.IsType<ZalveZa.SM.SMInvoiceHeader4WorkProcess_q>(RequestPage.GetPageByURL("30027?_BizObjID=10123")))
+            {
+                Assert.NotNull(page.Controls.Find("btnSaveProcess", true).SingleOrDefault());
+            }
         }
 
         [Fact]
