@@ -119,3 +119,17 @@ namespace ZalveZa.SM.Adapter
         }
     }
 }
+
+namespace ZalveZa.SM
+{
+    public partial class SMInvoiceReceiveAmount_b
+    {
+        private IContainer components;
+
+        public SMInvoiceReceiveAmount_b(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -2,7 +2,7 @@
 // (30036), web orders (30065), reservation orders (30004), orders to stock in (30006) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
 // runs the page's query (the door, price-approval and web-order queries add their customer list's filter, the
 // returned-goods query the customer and overdue filters) and the grid shows the orders read. Opening the items with
-// the category tree (page 30022) by its URL builds that page, and a refund bill (30044) opened by its number is read. The server is a fake behind WSSynCaller's Transport seam
+// the category tree (page 30022) by its URL builds that page, a refund bill (30044) opened by its number is read, and a receipt (30009) shows its approval stamp. The server is a fake behind WSSynCaller's Transport seam
 // that answers the object's configuration and one order.
 using System;
 using System.Collections.Generic;
@@ -123,7 +123,8 @@ namespace Tests.Client
             else if (wsType == WS.WS_GetRecord)
             {
                 result.Columns.Add("InvoiceNo", typeof(string));
-                result.Rows.Add("RF-9");
+                result.Columns.Add("ApproveStatus", typeof(int));
+                result.Rows.Add("RF-9", 2);
             }
             else if (wsType == WS.WS_GetPage)
             {
@@ -217,6 +218,26 @@ namespace Tests.Client
                 Assert.IsType<ZalveZa.SM.SMInvoiceRefund_b>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
                 DataSet read = Assert.Single(requests, r => r.Key == WS.WS_GetRecord).Value;
                 Assert.Equal("9", Convert.ToString(read.Tables["Parms"].Rows[0]["PKeyValue"]));
+                main.Close();
+            }
+        }
+
+        // A receipt (page 30009) opened by its number: the bill is read, and its approval status (2) shows the approved stamp.
+        [Fact]
+        public void PageUrl30009ShowsTheApprovedReceipt()
+        {
+            ModuleLoader.Load();
+            using (FrmMain main = new FrmMain())
+            {
+                main.Show();
+                RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30009", "_BizObjID", "10010", "_PageStatus", "_Approved", "_PKeyValue", "7"), false);
+
+                Control page = Assert.IsType<ZalveZa.SM.SMInvoiceReceiveAmount_b>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
+                DataSet read = Assert.Single(requests, r => r.Key == WS.WS_GetRecord).Value;
+                Assert.Equal("7", Convert.ToString(read.Tables["Parms"].Rows[0]["PKeyValue"]));
+                PictureBox stamp = page.Controls.Find("picStatus", true).OfType<PictureBox>().Single();
+                Assert.True(stamp.Visible);
+                Assert.NotNull(stamp.Image);
                 main.Close();
             }
         }

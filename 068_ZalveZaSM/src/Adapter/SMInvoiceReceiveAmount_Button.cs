@@ -17,6 +17,8 @@ namespace ZalveZa.SM.Adapter
     /// </summary>
     public class SMInvoiceReceiveAmount_Button : AdapterButtonToolStripPerm
     {
+        public SMInvoiceReceiveAmount_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
+
         private SMInvoiceReceiveAmount_Result rcvAmountResult;
         private SMInvoiceReceiveDetailSourceDetail_Result dtlResult;
 
@@ -25,7 +27,7 @@ namespace ZalveZa.SM.Adapter
             base.OnButtonCreated();
             ERPToolStripDropDownButton erpTsbtn;
             erpTsbtn = (ERPToolStripDropDownButton)VideoHelper.GetHelperButton(120201);
-            this.tsbMain.Items.Add(erpTsbtn);
+            this.tsCommand.Items.Add(erpTsbtn);
         }
 
         protected override void OnButtonClicked(object sender, EventArgs e)
@@ -58,7 +60,7 @@ namespace ZalveZa.SM.Adapter
                     return;
                 }
                 // Details are saved before the base submit so it works with saved detail rows.
-                dtlResult.Save(true, 0, 0, 0);
+                dtlResult.AfterDeleteRow(true, 0, 0, 0);
                 rcvAmountResult.ClearSelection();
             }
             base.OnButtonClicked(sender, e);
@@ -66,7 +68,7 @@ namespace ZalveZa.SM.Adapter
             // done.
             if (btn != null && (btn.Name == "AddSubmit" || btn.Name == "EditSubmit"))
             {
-                dtlResult.SetShowAdd();
+                dtlResult.UpdateOriAmount();
             }
         }
     }

@@ -12,7 +12,7 @@ namespace ZalveZa.SM.Presentation
     /// <summary>
     /// 收款单表头的表示逻辑
     /// </summary>
-    public class SMInvoiceReceiveAmount_Bill : ZalveZa.Presentation.PresentationEditPerm
+    public partial class SMInvoiceReceiveAmount_Bill : ZalveZa.Presentation.PresentationEditPerm
     {
         public SMInvoiceReceiveAmount_Bill(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
@@ -135,11 +135,11 @@ namespace ZalveZa.SM.Presentation
                         // is split on the whole receipt, not on what is left after the receive
                         // split.
                         decimal decApportionAmount = decremain;
-                        // ApportionReceiveAmount takes decremain by ref and leaves in it the part
+                        // AutoMakeOriginalReceivableAmount takes decremain by ref and leaves in it the part
                         // of the receipt that could not be spread over the rows; that remainder is
                         // reported below.
-                        this.sourceAdapterResult.ApportionReceiveAmount(ref decremain, decCurrencyReceiveAmount, decShouldReceiveAmount, decdrvrefund);
-                        this.sourceAdapterResult.ApportionDiscountAmount(decApportionAmount, deczktotaltrl);
+                        this.sourceAdapterResult.AutoMakeOriginalReceivableAmount(ref decremain, decCurrencyReceiveAmount, decShouldReceiveAmount, decdrvrefund);
+                        this.sourceAdapterResult.CalOriginalRealAmount(decApportionAmount, deczktotaltrl);
 
                         // Only a positive remainder is reported; the save checks later compare the
                         // header and row totals exactly.
@@ -184,7 +184,7 @@ namespace ZalveZa.SM.Presentation
                         // match the header in the check further down.
                         if (deczktotaltrl != 0)
                         {
-                            this.sourceAdapterResult.ApportionDiscountAmount(decdrvre, deczktotaltrl);
+                            this.sourceAdapterResult.CalOriginalRealAmount(decdrvre, deczktotaltrl);
                         }
 
                         if (str收款单总金额 == "" || Convert.ToDecimal(str收款单总金额) == 0)
@@ -198,7 +198,7 @@ namespace ZalveZa.SM.Presentation
                         else
                         {
                             decimal decTotalofReceive = 0;
-                            this.sourceAdapterResult.SumReceiveAmount(ref decTotalofReceive);
+                            this.sourceAdapterResult.CalceDiscountBeforAmount(ref decTotalofReceive);
                             // The header amount must equal the sum of the row amounts exactly. For
                             // example, a header of 1000 against rows of 600 and 399.99 blocks the
                             // save.
@@ -213,7 +213,7 @@ namespace ZalveZa.SM.Presentation
                         if (deczktotaltrl > 0)
                         {
                             decimal decTotalofDiscount = 0;
-                            this.sourceAdapterResult.SumDiscountAmount(ref decTotalofDiscount);
+                            this.sourceAdapterResult.CalceInDiscountBeforAmount(ref decTotalofDiscount);
                             if (deczktotaltrl != decTotalofDiscount)
                             {
                                 throw new Exception("明细行的折扣额合计值与单头的折扣金额不一致，请先执行【分摊】或者【合计】操作后再保存!");
@@ -281,7 +281,7 @@ namespace ZalveZa.SM.Presentation
 
                         // deczktotaltrl was read at the top of this method, so this split uses the
                         // discount amount as it was before the header fields above were rewritten.
-                        this.sourceAdapterResult.ApportionDiscountAmount(decTotalofReceive, deczktotaltrl);
+                        this.sourceAdapterResult.CalOriginalRealAmount(decTotalofReceive, deczktotaltrl);
                         isEnterAdd = false;
                     }
                     break;
