@@ -18,8 +18,8 @@ namespace ZalveZa.SM.Adapter
         {
             base.OnButtonCreated();
             ERPToolStripDropDownButton syscb = null;
-            syscb = (ERPToolStripDropDownButton)HelperCenter.VideoHelper.GetHelperButton(0);
-            this.ToolStrip.Items.Add(syscb);
+            syscb = (ERPToolStripDropDownButton)ZalveZa.PageCommon.HelperCenter.VideoHelper.GetHelperButton(0);
+            this.tsCommand.Items.Add(syscb);
         }
 
         /// <summary>
@@ -51,14 +51,14 @@ namespace ZalveZa.SM.Adapter
                     // without a message.
                     if (!string.IsNullOrEmpty(message))
                     {
-                        message.ShowNormalMessage();
+                        WinFunction.ShowNormalMessage(message);
                         return;
                     }
                     if (!checkAmount)
                     {
                         return;
                     }
-                    detailresult.ha(true, 0, 0, 0);
+                    detailresult.AfterDeleteRow(true, 0, 0, 0);
                     // Selection is cleared before the base save runs.
                     Result.ClearSelection();
                 }
@@ -70,7 +70,7 @@ namespace ZalveZa.SM.Adapter
                 {
                     // Runs only after the base handler, so it sees the state that save left
                     // behind.
-                    detailresult.hg();
+                    detailresult.UpdateOriAmount();
                 }
             }
         }

@@ -16,7 +16,7 @@ namespace ZalveZa.SM.Adapter
     {
         private SMInvoiceReceiveAdvance_Field mAdvanceField;
 
-        public SMInvoiceReceiveAdvance_Result()
+        public SMInvoiceReceiveAdvance_Result(TSDataGridViewExt dataGrid) : base(dataGrid)
         {
             // The delete handler also adjusts header amounts and the detail grid, so it must be
             // hooked here rather than left to the base grid.
@@ -136,10 +136,10 @@ namespace ZalveZa.SM.Adapter
                     // must match the order of the child pages.
                     this.mdetailResult = ((PresentationEdit)this.Presentation.ParentPresentation).PresentationChildren[1].AdapterResult as SMInvoiceReceiveDetailSourceDetail_Result;
                 }
-                this.mdetailResult.RemoveDetailForInvoice(invoiceNo, otherReceiveNo, 0);
+                this.mdetailResult.SynModifyRealAmount(invoiceNo, otherReceiveNo, 0);
                 // After removal the detail grid is reset to the unfiltered view, because the
                 // deleted row can no longer be the filter target.
-                this.mdetailResult.FilterDetailForInvoice(true, 0L, 0, 0);
+                this.mdetailResult.AfterDeleteRow(true, 0L, 0, 0);
             }
             catch (Exception exception)
             {
@@ -535,10 +535,10 @@ namespace ZalveZa.SM.Adapter
                 decimal amount = (gridRow.Cells["OriginalRealReceiveAmount"].Value != DBNull.Value) ? Convert.ToDecimal(gridRow.Cells["OriginalRealReceiveAmount"].Value) : decimal.Zero;
                 // The same variable is passed for both ref arguments, so it ends up with whatever
                 // value the detail side writes last.
-                this.mdetailResult.AssignWantDetailForInvoice4Edit((invoiceNo != DBNull.Value) ? Convert.ToInt64(invoiceNo) : 0L, (otherReceiveNo != DBNull.Value) ? Convert.ToInt64(otherReceiveNo) : 0L, 1, ref amount, ref amount);
+                this.mdetailResult.JudgeRealAmount((invoiceNo != DBNull.Value) ? Convert.ToInt64(invoiceNo) : 0L, (otherReceiveNo != DBNull.Value) ? Convert.ToInt64(otherReceiveNo) : 0L, 1, ref amount, ref amount);
             }
             // After import the detail grid is shown unfiltered rather than tied to one row.
-            this.mdetailResult.FilterDetailForInvoice(true, 0L, 0, 1);
+            this.mdetailResult.AfterDeleteRow(true, 0L, 0, 1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -556,18 +556,18 @@ namespace ZalveZa.SM.Adapter
                 // key type 0, and a row with only OtherReceiveNo uses key type 1.
                 if (curRow.Cells["InvoiceNo"].Value != DBNull.Value)
                 {
-                    this.mdetailResult.FilterDetailForInvoice(false, Convert.ToInt64(curRow.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(curRow.Cells["ReceiveDetailType"].Value));
+                    this.mdetailResult.AfterDeleteRow(false, Convert.ToInt64(curRow.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(curRow.Cells["ReceiveDetailType"].Value));
                     return;
                 }
                 if (curRow.Cells["OtherReceiveNo"].Value != DBNull.Value)
                 {
-                    this.mdetailResult.FilterDetailForInvoice(false, Convert.ToInt64(curRow.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(curRow.Cells["ReceiveDetailType"].Value));
+                    this.mdetailResult.AfterDeleteRow(false, Convert.ToInt64(curRow.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(curRow.Cells["ReceiveDetailType"].Value));
                     return;
                 }
             }
             // Without a valid current cell, or when the row has neither key, the detail grid is
             // shown unfiltered.
-            this.mdetailResult.FilterDetailForInvoice(true, 0L, 0, 0);
+            this.mdetailResult.AfterDeleteRow(true, 0L, 0, 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -601,13 +601,13 @@ namespace ZalveZa.SM.Adapter
                 {
                     // After this call, num holds the part of the row's amount that could not be
                     // placed on detail rows.
-                    this.mdetailResult.AssignWantDetailForInvoice4Edit(Convert.ToInt64(row.Cells["InvoiceNo"].Value), 0L, 1, ref num, ref num);
-                    this.mdetailResult.FilterDetailForInvoice(false, Convert.ToInt64(row.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(row.Cells["ReceiveDetailType"].Value));
+                    this.mdetailResult.JudgeRealAmount(Convert.ToInt64(row.Cells["InvoiceNo"].Value), 0L, 1, ref num, ref num);
+                    this.mdetailResult.AfterDeleteRow(false, Convert.ToInt64(row.Cells["InvoiceNo"].Value), 0, Convert.ToInt32(row.Cells["ReceiveDetailType"].Value));
                 }
                 else if (row.Cells["OtherReceiveNo"].Value != DBNull.Value)
                 {
-                    this.mdetailResult.AssignWantDetailForInvoice4Edit(0L, Convert.ToInt64(row.Cells["OtherReceiveNo"].Value), 1, ref num, ref num);
-                    this.mdetailResult.FilterDetailForInvoice(false, Convert.ToInt64(row.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(row.Cells["ReceiveDetailType"].Value));
+                    this.mdetailResult.JudgeRealAmount(0L, Convert.ToInt64(row.Cells["OtherReceiveNo"].Value), 1, ref num, ref num);
+                    this.mdetailResult.AfterDeleteRow(false, Convert.ToInt64(row.Cells["OtherReceiveNo"].Value), 1, Convert.ToInt32(row.Cells["ReceiveDetailType"].Value));
                 }
                 else
                 {

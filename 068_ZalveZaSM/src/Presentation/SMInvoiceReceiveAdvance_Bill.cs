@@ -146,11 +146,11 @@ namespace ZalveZa.SM.Presentation {
                             throw new Exception("收款金额的正负符号必须与本次应收金额相同!");
                         }
                         // receiveAmount keeps the entered total for the discount spread, because
-                        // ApportionReceiveAmount takes remainAmount by ref and may lower it.
+                        // DistributeRealReceiveAmount takes remainAmount by ref and may lower it.
                         decimal remainAmount = Convert.ToDecimal(strReceiveAmount);
                         decimal receiveAmount = remainAmount;
-                        _adapterResult.ApportionReceiveAmount(ref remainAmount, currencyReceiveAmount, shouldReceiveAmount, refundAmount);
-                        _adapterResult.ApportionDiscountAmount(receiveAmount, amount4Discount);
+                        _adapterResult.DistributeRealReceiveAmount(ref remainAmount, currencyReceiveAmount, shouldReceiveAmount, refundAmount);
+                        _adapterResult.DistributeDiscountAmount(receiveAmount, amount4Discount);
                         // Only a positive leftover triggers the warning. A negative remainder is
                         // not reported here.
                         if (remainAmount > 0) {
@@ -189,7 +189,7 @@ namespace ZalveZa.SM.Presentation {
                             throw new Exception("收款金额不能为空或者为零。");
                         }
                         decimal totalReceiveAmount = 0;
-                        _adapterResult.GetTotalReceiveAmount(ref totalReceiveAmount);
+                        _adapterResult.SumRealReceiveAmount(ref totalReceiveAmount);
                         // The header amount is compared to the detail total as text converted back
                         // to decimal. An empty string would fail to convert here rather than
                         // compare as zero.
@@ -197,7 +197,7 @@ namespace ZalveZa.SM.Presentation {
                             throw new Exception("明细行的合计值与单头的收款金额不一致，请先执行【分摊】或者【合计】操作后再保存!");
                         }
                         decimal totalDiscountAmount = 0;
-                        _adapterResult.GetTotalDiscountAmount(ref totalDiscountAmount);
+                        _adapterResult.SumDiscountAmount(ref totalDiscountAmount);
                         // The discount check is skipped when both sides are zero or below. Any
                         // positive value on either side requires an exact match.
                         if ((amount4Discount > 0 || totalDiscountAmount > 0) && amount4Discount != totalDiscountAmount) {
@@ -242,7 +242,7 @@ namespace ZalveZa.SM.Presentation {
         }
         #endregion
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void FSalesInvoice_Bill_UISetPageTitle(object sender, UISetPageTitleEventArgs e)
+        private void FSalesInvoice_Bill_UISetPageTitle(object sender, string strPageTitle)
         {
             this.PageTitle = "收款单";
         }
