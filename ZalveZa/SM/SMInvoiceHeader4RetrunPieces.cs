@@ -1,6 +1,6 @@
-// Returned orders (SMInvoiceHeader4Retrun_Result of page 30003, SMInvoiceHeader4Retrun_q, still pending): the
-// result's (grid, customer list) constructor the page calls with its customer list view, whose filter event
-// re-runs the query; and its lost fields typed from their use: the create switch, the customer filter set from
+// Returned orders (SMInvoiceHeader4Retrun_Result of page 30003, SMInvoiceHeader4Retrun_q): the
+// result's (grid, customer list) constructor the page calls with its customer list view, which it sets up for
+// returned orders (as its siblings' results set up theirs) and whose filter event re-runs the query; and its lost fields typed from their use: the create switch, the customer filter set from
 // the list's filter event ("" falls back to the list's filter), the repaint flag after binding, and the
 // result-criteria list (a ListView, as SMInvoiceHeader4InStock_Result declares its customer list).
 using System.Windows.Forms;
@@ -20,6 +20,7 @@ namespace ZalveZa.SM.Adapter
             : base(dataGrid)
         {
             cus = customerListView;
+            cus.BeginInitEditor(Controls.CustomerListViewModel.CustomerListViewType.Return);
             cus.QueryFilterEvent += new Controls.CustomerListViewModel.QueryFilterEventHandle(cus_QueryFilterEvent);
         }
     }
