@@ -1,5 +1,5 @@
 // SM 068's order lists as a menu opens them: door sales orders (page 30001, SMInvoiceHeaderDoor_q), price approval
-// (30036), web orders (30065),  reservation orders (30004), orders to stock in (30006) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
+// (30036), web orders (30065), orders to confirm back (30003, SMInvoiceHeader4Retrun_q),  reservation orders (30004), orders to stock in (30006) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
 // runs the page's query (the door, price-approval and web-order queries add their customer list's filter, the
 // returned-goods query the customer and overdue filters) and the grid shows the orders read. Opening the items with
 // the category tree (page 30022) by its URL builds that page, a refund bill (30044) opened by its number is read, and a receipt (30009) shows its approval stamp. The server is a fake behind WSSynCaller's Transport seam
@@ -204,6 +204,12 @@ namespace Tests.Client
             {
                 Assert.NotNull(page.Controls.Find("btnSaveProcess", true).SingleOrDefault());
             }
+        }
+
+        [Fact]
+        public void PageUrl30003ShowsTheOrdersToConfirmReturn()
+        {
+            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4Retrun_q>("30003?_BizObjID=10010");
         }
 
         [Fact]
