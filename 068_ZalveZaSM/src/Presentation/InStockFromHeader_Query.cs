@@ -44,7 +44,7 @@ namespace ZalveZa.SM.Presentation
             }
             else if (strAction == "btnSave")
             {
-                DataGridView dataView = ((InStockFromHeader_Result)AdapterResult).GridInfo;
+                DataGridView dataView = ((InStockFromHeader_Result)AdapterResult).__uiNamegrdMain;
 
                 //提交表格数据的活动编辑  能影响底层结果集
                 bool isSucess = dataView.EndEdit();

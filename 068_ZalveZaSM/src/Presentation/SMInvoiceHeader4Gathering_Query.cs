@@ -155,7 +155,7 @@ namespace ZalveZa.SM.Presentation
                         // Also returns the total receivable, the amount already received and the
                         // customer of the selection through out parameters. An empty result throws
                         // instead of showing a message.
-                        List<DataRow> rowlist = _gatheringResult.ReadSelectedLineWithAmount(
+                        List<DataRow> rowlist = _gatheringResult.ReadSelectedRowsUnreceived(
                                 out shouldRefundAmout, out RefundAmount, out _SelectedCustomerNCodeID);
                         if (rowlist == null || rowlist.Count == 0)
                             throw new Exception("请选择单据!");
@@ -217,7 +217,7 @@ namespace ZalveZa.SM.Presentation
                 case "btnRefund":
                     {
                         #region 订单退款
-                        List<DataRow> rowlist = _gatheringResult.ReadSelectedLineWithRefundAmount(
+                        List<DataRow> rowlist = _gatheringResult.ReadSelectedRowsReceived(
                                 out shouldRefundAmout, out RefundAmount, out _SelectedCustomerNCodeID);
                         if (rowlist == null || rowlist.Count == 0)
                             throw new Exception("请选择单据!");
@@ -281,7 +281,7 @@ namespace ZalveZa.SM.Presentation
                 case "btnShowReceive":
                     {
                         #region 已收款明细
-                        List<DataRow> rowlist = _gatheringResult.ReadSelectedLineWithAmount(
+                        List<DataRow> rowlist = _gatheringResult.ReadSelectedRowsUnreceived(
                                 out shouldRefundAmout, out RefundAmount, out _SelectedCustomerNCodeID);
                         // With nothing selected, the received-detail page opens unfiltered and the
                         // method returns.
