@@ -23,6 +23,11 @@ namespace ZalveZa.PageCommon.Controls
         InStock = 8,
         // The scene SM's invoice material stock-in page (30075) opens the filter with: the filter has no
         // scene-specific row or criterion for it, only its common ones.
-        InvoiceMaterialInStock = 9
+        InvoiceMaterialInStock = 9,
+        // The scenes SM's material-sale pages open the filter with: prefactory bills (30072) and reconciliation
+        // (30074); as for the stock-in scene, the filter has no scene-specific row or criterion for them, only its
+        // common ones.
+        PrefactoryInvoice = 10,
+        Reconciliation = 11
     }
 }

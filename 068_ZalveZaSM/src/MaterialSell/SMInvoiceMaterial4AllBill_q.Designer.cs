@@ -28,6 +28,15 @@ namespace ZalveZa.SM.MaterialSell
         {           
                 return new ZalveZa.SM.Adapter.SMInvoiceMaterial4AllBill_Result(this.grdMain,msfMaterialSellFilter);
         }
+        // The constructor was lost: as its sibling SMInvoiceMaterialInStock_q, the layout and the material-sale filter
+        // over the page's grid, which its result takes.
+        public SMInvoiceMaterial4AllBill_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+            SetMaterialSellFilter();
+        }
+
         #region 成员变量
         private MaterialSellFilter msfMaterialSellFilter=null;
         private System.ComponentModel.IContainer components = null;
@@ -36,7 +45,7 @@ namespace ZalveZa.SM.MaterialSell
 
         private void SetMaterialSellFilter()
         {            
-                msfMaterialSellFilter = new MaterialSellFilter(MaterialSellType.PrefactoryInvoice, this.grdMain, 1);
+                msfMaterialSellFilter = new MaterialSellFilter(ZalveZa.PageCommon.Controls.MaterialSellType.PrefactoryInvoice, this.grdMain, 1);
         }        
         #endregion
         #region Component Designer generated code

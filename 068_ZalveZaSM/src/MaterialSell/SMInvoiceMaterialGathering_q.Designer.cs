@@ -29,6 +29,15 @@ namespace ZalveZa.SM.MaterialSell
             return new ZalveZa.SM.Adapter.SMInvoiceMaterialGathering_Result(this.grdMain,msfMaterialSellFilter);
         }
 
+        // The constructor was lost: as its sibling SMInvoiceMaterialInStock_q, the layout and the material-sale filter
+        // over the page's grid, which its result takes.
+        public SMInvoiceMaterialGathering_q(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+            SetMaterialSellFilter();
+        }
+
         #region 成员变量
         private MaterialSellFilter msfMaterialSellFilter=null;
         private System.ComponentModel.IContainer components = null;
@@ -37,7 +46,7 @@ namespace ZalveZa.SM.MaterialSell
 
         private void SetMaterialSellFilter()
         {            
-            msfMaterialSellFilter = new MaterialSellFilter(MaterialSellType.Reconciliation, this.grdMain,7);
+            msfMaterialSellFilter = new MaterialSellFilter(ZalveZa.PageCommon.Controls.MaterialSellType.Reconciliation, this.grdMain,7);
                                     
         }        
         #endregion
