@@ -444,25 +444,21 @@ namespace ZalveZa.SM.Factory
 				{
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30072:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialSell.SMInvoiceMaterial4AllBill_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30073:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialSell.SMInvoiceMaterialDetail_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30074:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialSell.SMInvoiceMaterialGathering_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30075:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceMaterialInStock_q((StringDict)((GetPageEventArgs)e).PageParams);
