@@ -1,6 +1,7 @@
 // Material sale settlement (SMInvoiceMaterialGathering_q, MaterialSell): its result's lost filter fields and
 // (grid, filter) constructor, as its sibling SMInvoiceMaterialInStock_Result holds them (the filter's query event
-// re-runs the query with its condition; its fixed filter is the condition before any query); and its query's lost
+// re-runs the query with its condition; its fixed filter is the condition before any query), which also hooks the
+// result's payment-progress formatting to the grid (nothing else did); and its query's lost
 // fields: the result adapter taken from AdapterResult on first use, the receipt and payment tables its actions
 // fill, and the receive-without-selection switch (set by no file: off).
 using System.Data;
@@ -18,6 +19,7 @@ namespace ZalveZa.SM.Adapter
         {
             ucl = filter;
             ucl.QueryFilterEvent += new MaterialSellFilter.QueryFilterEventHandle(ucl_CirterialEvent);
+            grdMain.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(grdMain_CellFormatting);
         }
     }
 }
