@@ -1,6 +1,8 @@
 // SM 068's invoice material stock-in (page 30075, SMInvoiceMaterialInStock_q) as a menu opens it: the page builds the
 // material-sale filter beside its grid, the first query shows the bills, and the filter's "all" button re-runs the
 // query through the result's criteria handler (ucl_CirterialEvent -> SMInvoiceMaterialInStock_Query.PerformQuery).
+// Prefactory bills (30072) and reconciliation (30074) open the same way and show their bills beside the filter, the
+// reconciliation with each bill's payment progress drawn as a bar.
 // The server is a fake behind WSSynCaller's Transport seam that answers the object's configuration and one bill.
 using System;
 using System.Collections.Generic;
@@ -82,6 +84,15 @@ namespace Tests.Client
                 row["Width_rpt"] = 25f;
                 row["AggregateComputeDftType"] = row["MaxValue"] = row["MinValue"] = row["AggregateGroupDftSeq"] = DBNull.Value;
                 result.Rows.Add(row);
+                if (configTable == "_BizResult")
+                {
+                    // and the bill's payment progress, which the reconciliation result draws as a bar
+                    DataRow progress = result.NewRow();
+                    progress.ItemArray = row.ItemArray;
+                    progress["FieldName"] = progress["MappingName"] = progress["ToQueryFieldName"] = "GathingStatusProcess";
+                    progress["ShowSeq"] = 2;
+                    result.Rows.Add(progress);
+                }
             }
             else if (configTable == "_BizQueryHeaderButton")
             {
@@ -112,12 +123,57 @@ namespace Tests.Client
             }
             else if (wsType == WS.WS_GetPage)
             {
-                result.Columns.Add("InvoiceNo", typeof(string));
-                result.Rows.Add("MI-4");
+                Columns(result, typeof(string), "InvoiceNo GathingStatusProcess");
+                result.Rows.Add("MI-4", "50");
                 answer.Tables.Add("OutParm").Columns.Add("TotalRecordCount", typeof(int));
                 answer.Tables["OutParm"].Rows.Add(1);
             }
             return WSSynCaller.PackDataSet(answer);
+        }
+
+        // Opens the page by its URL as a menu does, the user accepting the criteria dialog; the grid shows the bill read
+        // and the material-sale filter stands beside it.
+        private void QueryShowsTheBill<TPage>(string url, Action<DataGridView> check = null) where TPage : Control
+        {
+            ModuleLoader.Load();
+            using (FrmMain main = new FrmMain())
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                main.Show();
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Controls.OfType<UICriteria>().Any());
+                    if (dialog == null) return;
+                    user.Stop();
+                    dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                };
+                user.Start();
+                RequestPage.ShowMainPage(RequestPage.GetPageByURL(url), false);
+
+                TPage page = Assert.IsType<TPage>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
+                DataGridView grid = page.Controls.Find("grdMain", true).OfType<DataGridView>().Single();
+                Assert.Equal("MI-4", Convert.ToString(grid.Rows[0].Cells["InvoiceNo"].Value));
+                Assert.Single(grid.Parent.Controls.OfType<MaterialSellFilter>());
+                check?.Invoke(grid);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void PageUrl30072ShowsThePrefactoryBills()
+        {
+            QueryShowsTheBill<ZalveZa.SM.MaterialSell.SMInvoiceMaterial4AllBill_q>("30072?_BizObjID=3130");
+        }
+
+        [Fact]
+        public void PageUrl30074ShowsTheBillsToReconcile_WithTheirPaymentProgress()
+        {
+            QueryShowsTheBill<ZalveZa.SM.MaterialSell.SMInvoiceMaterialGathering_q>("30074?_BizObjID=3130", grid =>
+            {
+                var progress = Assert.IsType<ZalveZa.Controls.TSDataGridViewProcessCell>(grid.Rows[0].Cells["GathingStatusProcess"]);
+                Assert.Equal("50", Convert.ToString(progress.FormattedValue));
+                Assert.True(progress.IsDisplayProcess);
+            });
         }
 
         [Fact]
