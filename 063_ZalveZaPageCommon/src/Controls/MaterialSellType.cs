@@ -28,6 +28,10 @@ namespace ZalveZa.PageCommon.Controls
         // (30074); as for the stock-in scene, the filter has no scene-specific row or criterion for them, only its
         // common ones.
         PrefactoryInvoice = 10,
-        Reconciliation = 11
+        Reconciliation = 11,
+        // The scenes SM's stock-out and sale order page (30068, SMInvoiceMaterialHeader_q) opens the filter with, by its
+        // menu scene; served with the common criteria as well.
+        MaterialOut = 12,
+        MaterialSell = 13
     }
 }

@@ -51,6 +51,15 @@ namespace ZalveZa.SM.MaterialSell
 		}
 		#endregion
 
+		// The constructor was lost: as its siblings' (SMInvoiceMaterialInStock_q), the layout and the material-sale filter
+		// over the page's grid, which its result takes.
+		public SMInvoiceMaterialHeader_q(StringDict pageParms)
+			: base(pageParms)
+		{
+			InitializeComponent();
+			InitializeFilter();
+		}
+
 		#region 逻辑方法
 		/// <summary>
 		/// 返回配发货管理结果集管理器
@@ -85,14 +94,14 @@ namespace ZalveZa.SM.MaterialSell
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeFilter()
         {
-            MaterialSellType mst = MaterialSellType.MaterialOut;
+            ZalveZa.PageCommon.Controls.MaterialSellType mst = ZalveZa.PageCommon.Controls.MaterialSellType.MaterialOut;
             // The indexer result is used directly, so a missing scene-by-menu entry that yields
             // null throws here; a string compare is needed because the value is text.
             if (this.PageParms[SysScreenVars.sySceneByMenu.ToString()].Equals("20024"))
             {
                 // Menu scene 20024 opens the sale view; every other scene, including unknown ones,
                 // falls back to stock-out.
-                mst = MaterialSellType.MaterialSell;
+                mst = ZalveZa.PageCommon.Controls.MaterialSellType.MaterialSell;
             }
             // The filter is bound to grdMain and must be created before OnGetAdapterResult passes
             // it on.
