@@ -422,13 +422,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDEditBOMHeaderParmForbiddenToNetOrder_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30068:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialSell.SMInvoiceMaterialHeader_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30069:
 				{
 					return;
