@@ -1,7 +1,7 @@
 // SM 068's invoice material stock-in (page 30075, SMInvoiceMaterialInStock_q) as a menu opens it: the page builds the
 // material-sale filter beside its grid, the first query shows the bills, and the filter's "all" button re-runs the
 // query through the result's criteria handler (ucl_CirterialEvent -> SMInvoiceMaterialInStock_Query.PerformQuery).
-// Prefactory bills (30072) and reconciliation (30074) open the same way and show their bills beside the filter, the
+// Stock-out/sale orders (30068, by the menu scene), prefactory bills (30072) and reconciliation (30074) open the same way and show their bills beside the filter, the
 // reconciliation with each bill's payment progress drawn as a bar.
 // The server is a fake behind WSSynCaller's Transport seam that answers the object's configuration and one bill.
 using System;
@@ -174,6 +174,12 @@ namespace Tests.Client
                 Assert.Equal("50", Convert.ToString(progress.FormattedValue));
                 Assert.True(progress.IsDisplayProcess);
             });
+        }
+
+        [Fact]
+        public void PageUrl30068UnderTheSaleSceneShowsTheSaleOrders()
+        {
+            QueryShowsTheBill<ZalveZa.SM.MaterialSell.SMInvoiceMaterialHeader_q>("30068?_BizObjID=3130&sySceneByMenu=20024");
         }
 
         [Fact]
