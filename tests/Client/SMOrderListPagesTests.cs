@@ -1,5 +1,5 @@
 // SM 068's order lists as a menu opens them: door sales orders (page 30001, SMInvoiceHeaderDoor_q), price approval
-// (30036), web orders (30065), orders to confirm back (30003, SMInvoiceHeader4Retrun_q),  reservation orders (30004), orders to stock in (30006) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
+// (30036), web orders (30065), orders to confirm back (30003, SMInvoiceHeader4Retrun_q),  reservation orders (30004), orders to stock in (30006), orders to collect payment for (30007) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
 // runs the page's query (the door, price-approval and web-order queries add their customer list's filter, the
 // returned-goods query the customer and overdue filters) and the grid shows the orders read. Opening the items with
 // the category tree (page 30022) by its URL builds that page, a refund bill (30044) opened by its number is read, and a receipt (30009) shows its approval stamp. The server is a fake behind WSSynCaller's Transport seam
@@ -84,6 +84,13 @@ namespace Tests.Client
                 row["Width_rpt"] = 25f;
                 row["AggregateComputeDftType"] = row["MaxValue"] = row["MinValue"] = row["AggregateGroupDftSeq"] = DBNull.Value;
                 result.Rows.Add(row);
+                if (configTable == "_BizResult" && Convert.ToString(request.Tables["Parms"].Rows[0]["BizObjID"]) == "10008")
+                {
+                    // the collection list shows each order's collection progress
+                    DataRow progress = result.Rows.Add(row.ItemArray);
+                    progress["FieldName"] = progress["MappingName"] = progress["ToQueryFieldName"] = "GathingStatusProcess";
+                    progress["DataType"] = "t_Float";
+                }
             }
             else if (configTable == "_BizQueryHeaderButton" || configTable == "_BizMTButton")
             {
@@ -96,6 +103,15 @@ namespace Tests.Client
                     Columns(result, typeof(int), "MTButtonType Visible_Add Visible_Edit Enabled_Add Enabled_Edit");
                     Columns(result, typeof(bool), "KeyAlt KeyShift KeyControl HasChildButton");
                     result.Rows.Add("AllowProduce2", "Allow produce", "", "", "", 1, 1, 1, 1, 1, "", "", "", 0, 1, 1, 1, 1, false, false, false, false);
+                }
+                else if (Convert.ToString(request.Tables["Parms"].Rows[0]["BizObjID"]) == "10008")
+                {
+                    // the collection list (object 10008) shows its allow/disallow stock-out buttons only under receipt setting 2
+                    Columns(result, typeof(string), "ImageResName KeyOther KeyAccess");
+                    Columns(result, typeof(int), "MTButtonType Visible_Add Visible_Edit Enabled_Add Enabled_Edit");
+                    Columns(result, typeof(bool), "KeyAlt KeyShift KeyControl HasChildButton");
+                    result.Rows.Add("btnAllowOutStock", "Allow stock-out", "", "", "", 1, 1, 1, 1, 1, "", "", "", 0, 1, 1, 1, 1, false, false, false, false);
+                    result.Rows.Add("btnUnAllowOutStock", "Disallow stock-out", "", "", "", 2, 1, 1, 1, 2, "", "", "", 0, 1, 1, 1, 1, false, false, false, false);
                 }
             }
             else if (configTable == "_Shortcut")
@@ -129,7 +145,8 @@ namespace Tests.Client
             else if (wsType == WS.WS_GetPage)
             {
                 result.Columns.Add("InvoiceNo", typeof(string));
-                result.Rows.Add("RC-7");
+                result.Columns.Add("GathingStatusProcess", typeof(double));
+                result.Rows.Add("RC-7", 0.5);
                 answer.Tables.Add("OutParm").Columns.Add("TotalRecordCount", typeof(int));
                 answer.Tables["OutParm"].Rows.Add(1);
             }
@@ -191,6 +208,12 @@ namespace Tests.Client
         public void PageUrl30006ShowsTheOrdersToStockIn()
         {
             QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4InStock_q>("30006?_BizObjID=10010");
+        }
+
+        [Fact]
+        public void PageUrl30007ShowsTheOrdersToCollect()
+        {
+            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4Gathering_q>("30007?_BizObjID=10008");
         }
 
         // Work-process progress (30027) lays its columns out by the work procedures it reads with the schema of a

@@ -15,6 +15,8 @@ namespace ZalveZa.SM.Adapter
 
     public partial class SMInvoiceHeader4Gathering_Button : ZalveZa.Adapter.AdapterButtonToolStrip
     {
+        public SMInvoiceHeader4Gathering_Button(ZalveZa.Controls.ERPToolStrip tsCommand) : base(tsCommand) { }
+
         /// <summary>
         /// Shows the allow and disallow issue buttons only when the stored setting equals 2; any
         /// other value, including a missing one, hides both.

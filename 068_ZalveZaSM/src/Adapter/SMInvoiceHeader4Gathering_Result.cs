@@ -35,8 +35,8 @@ namespace ZalveZa.SM.Adapter
 	    /// <summary>
         /// 构造函数：禁止修改这里的代码！！！
         /// </summary>
-        public SMInvoiceHeader4Gathering_Result()
-            : base()
+        public SMInvoiceHeader4Gathering_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
+            : base(dataGrid)
 		{
 		}
 

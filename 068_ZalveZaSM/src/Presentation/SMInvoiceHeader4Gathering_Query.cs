@@ -21,7 +21,7 @@ namespace ZalveZa.SM.Presentation
     /// <summary>
     /// 预收款/收款单 档头的查询逻辑类
     /// </summary>
-    public class SMInvoiceHeader4Gathering_Query : PresentationQueryPerm
+    public partial class SMInvoiceHeader4Gathering_Query : PresentationQueryPerm
     {
         public SMInvoiceHeader4Gathering_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
