@@ -34,8 +34,5 @@ namespace ZalveZa.AppShop
         public static bool App_ProductProcessProject { get; private set; }
         public static bool App_ProductWorkProcess { get; private set; }
         public static bool App_PurchaseMeterialManager { get; private set; }
-
-        // Flags SM's material pages read (068): not bought until something grants them, and nothing does.
-        public static bool App_SOLRELIACostBudget { get; private set; }
     }
 }
