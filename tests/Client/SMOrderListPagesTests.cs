@@ -1,8 +1,8 @@
 // SM 068's order lists as a menu opens them: door sales orders (page 30001, SMInvoiceHeaderDoor_q), price approval
-// (30036), web orders (30065), reservation orders (30004), orders to stock in (30006) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
+// (30036), web orders (30065), orders to confirm back (30003, SMInvoiceHeader4Retrun_q),  reservation orders (30004), orders to stock in (30006), orders to collect payment for (30007) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
 // runs the page's query (the door, price-approval and web-order queries add their customer list's filter, the
 // returned-goods query the customer and overdue filters) and the grid shows the orders read. Opening the items with
-// the category tree (page 30022) by its URL builds that page, and a refund bill (30044) opened by its number is read. The server is a fake behind WSSynCaller's Transport seam
+// the category tree (page 30022) by its URL builds that page, a refund bill (30044) opened by its number is read, and a receipt (30009) shows its approval stamp. The server is a fake behind WSSynCaller's Transport seam
 // that answers the object's configuration and one order.
 using System;
 using System.Collections.Generic;
@@ -84,6 +84,13 @@ namespace Tests.Client
                 row["Width_rpt"] = 25f;
                 row["AggregateComputeDftType"] = row["MaxValue"] = row["MinValue"] = row["AggregateGroupDftSeq"] = DBNull.Value;
                 result.Rows.Add(row);
+                if (configTable == "_BizResult" && Convert.ToString(request.Tables["Parms"].Rows[0]["BizObjID"]) == "10008")
+                {
+                    // the collection list shows each order's collection progress
+                    DataRow progress = result.Rows.Add(row.ItemArray);
+                    progress["FieldName"] = progress["MappingName"] = progress["ToQueryFieldName"] = "GathingStatusProcess";
+                    progress["DataType"] = "t_Float";
+                }
             }
             else if (configTable == "_BizQueryHeaderButton" || configTable == "_BizMTButton")
             {
@@ -96,6 +103,15 @@ namespace Tests.Client
                     Columns(result, typeof(int), "MTButtonType Visible_Add Visible_Edit Enabled_Add Enabled_Edit");
                     Columns(result, typeof(bool), "KeyAlt KeyShift KeyControl HasChildButton");
                     result.Rows.Add("AllowProduce2", "Allow produce", "", "", "", 1, 1, 1, 1, 1, "", "", "", 0, 1, 1, 1, 1, false, false, false, false);
+                }
+                else if (Convert.ToString(request.Tables["Parms"].Rows[0]["BizObjID"]) == "10008")
+                {
+                    // the collection list (object 10008) shows its allow/disallow stock-out buttons only under receipt setting 2
+                    Columns(result, typeof(string), "ImageResName KeyOther KeyAccess");
+                    Columns(result, typeof(int), "MTButtonType Visible_Add Visible_Edit Enabled_Add Enabled_Edit");
+                    Columns(result, typeof(bool), "KeyAlt KeyShift KeyControl HasChildButton");
+                    result.Rows.Add("btnAllowOutStock", "Allow stock-out", "", "", "", 1, 1, 1, 1, 1, "", "", "", 0, 1, 1, 1, 1, false, false, false, false);
+                    result.Rows.Add("btnUnAllowOutStock", "Disallow stock-out", "", "", "", 2, 1, 1, 1, 2, "", "", "", 0, 1, 1, 1, 1, false, false, false, false);
                 }
             }
             else if (configTable == "_Shortcut")
@@ -123,12 +139,14 @@ namespace Tests.Client
             else if (wsType == WS.WS_GetRecord)
             {
                 result.Columns.Add("InvoiceNo", typeof(string));
-                result.Rows.Add("RF-9");
+                result.Columns.Add("ApproveStatus", typeof(int));
+                result.Rows.Add("RF-9", 2);
             }
             else if (wsType == WS.WS_GetPage)
             {
                 result.Columns.Add("InvoiceNo", typeof(string));
-                result.Rows.Add("RC-7");
+                result.Columns.Add("GathingStatusProcess", typeof(double));
+                result.Rows.Add("RC-7", 0.5);
                 answer.Tables.Add("OutParm").Columns.Add("TotalRecordCount", typeof(int));
                 answer.Tables["OutParm"].Rows.Add(1);
             }
@@ -193,6 +211,31 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void PageUrl30007ShowsTheOrdersToCollect()
+        {
+            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4Gathering_q>("30007?_BizObjID=10008");
+        }
+
+        // Work-process progress (30027) lays its columns out by the work procedures it reads with the schema of a
+        // scroll-paged query, which the fake does not serve: opened by its URL, as the stock-in list opens it, the
+        // page is built with its toolbar.
+        [Fact]
+        public void PageUrl30027BuildsTheProductionProgressPage()
+        {
+            ModuleLoader.Load();
+            using (Control page = Assert.IsType<ZalveZa.SM.SMInvoiceHeader4WorkProcess_q>(RequestPage.GetPageByURL("30027?_BizObjID=10123")))
+            {
+                Assert.NotNull(page.Controls.Find("btnSaveProcess", true).SingleOrDefault());
+            }
+        }
+
+        [Fact]
+        public void PageUrl30003ShowsTheOrdersToConfirmReturn()
+        {
+            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4Retrun_q>("30003?_BizObjID=10010");
+        }
+
+        [Fact]
         public void PageUrl30052ShowsTheReturnedOrders()
         {
             QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4Recycle_q>("30052?_BizObjID=10010");
@@ -217,6 +260,26 @@ namespace Tests.Client
                 Assert.IsType<ZalveZa.SM.SMInvoiceRefund_b>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
                 DataSet read = Assert.Single(requests, r => r.Key == WS.WS_GetRecord).Value;
                 Assert.Equal("9", Convert.ToString(read.Tables["Parms"].Rows[0]["PKeyValue"]));
+                main.Close();
+            }
+        }
+
+        // A receipt (page 30009) opened by its number: the bill is read, and its approval status (2) shows the approved stamp.
+        [Fact]
+        public void PageUrl30009ShowsTheApprovedReceipt()
+        {
+            ModuleLoader.Load();
+            using (FrmMain main = new FrmMain())
+            {
+                main.Show();
+                RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30009", "_BizObjID", "10010", "_PageStatus", "_Approved", "_PKeyValue", "7"), false);
+
+                Control page = Assert.IsType<ZalveZa.SM.SMInvoiceReceiveAmount_b>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
+                DataSet read = Assert.Single(requests, r => r.Key == WS.WS_GetRecord).Value;
+                Assert.Equal("7", Convert.ToString(read.Tables["Parms"].Rows[0]["PKeyValue"]));
+                PictureBox stamp = page.Controls.Find("picStatus", true).OfType<PictureBox>().Single();
+                Assert.True(stamp.Visible);
+                Assert.NotNull(stamp.Image);
                 main.Close();
             }
         }

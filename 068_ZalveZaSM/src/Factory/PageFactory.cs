@@ -41,13 +41,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30003:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4Retrun_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30004:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4Subscription_q((StringDict)((GetPageEventArgs)e).PageParams);
@@ -65,13 +63,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4InStock_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30007:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4Gathering_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30008:
 				{
@@ -79,13 +75,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30009:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceReceiveAmount_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30010:
 				{
@@ -191,13 +185,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30027:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4WorkProcess_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30028:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
@@ -428,13 +420,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDEditBOMHeaderParmForbiddenToNetOrder_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30068:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialSell.SMInvoiceMaterialHeader_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30069:
 				{
 					return;
@@ -450,25 +440,21 @@ namespace ZalveZa.SM.Factory
 				{
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30072:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialSell.SMInvoiceMaterial4AllBill_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30073:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialSell.SMInvoiceMaterialDetail_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30074:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialSell.SMInvoiceMaterialGathering_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30075:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceMaterialInStock_q((StringDict)((GetPageEventArgs)e).PageParams);
