@@ -97,13 +97,11 @@ namespace ZalveZa.BD
                 case 31021:
                     SetPageResult(e, new ZalveZa.BD.BDInvoiceHistoryPrice_q(GetPageParams(e)));
                     return;
-#if BD_PAGES_PENDING
                 case 31022:
                     // This page and a few others below take no parameters, so PageParams is
                     // neither read nor cast for these numbers.
                     SetPageResult(e, new ZalveZa.BD.TeachVideo.BDTeachVideo());
                     return;
-#endif
                 case 31023:
                     SetPageResult(e, new ZalveZa.BD.Locker_q(GetPageParams(e)));
                     return;

@@ -96,3 +96,11 @@ namespace k
         private static void gyi(af target) { }
     }
 }
+
+namespace ZalveZa.BD.TeachVideo
+{
+    partial class BDTeachVideo
+    {
+        private static void khs(BDTeachVideo target) { }
+    }
+}

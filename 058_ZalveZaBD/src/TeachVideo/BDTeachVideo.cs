@@ -386,12 +386,12 @@ namespace ZalveZa.BD.TeachVideo
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetStyleImages()
         {
-            return ZalveZa.Styles.Sheet.Images;
+            return typeof(ZalveZa.Styles.Sheet.Images);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetCodeItemImage(object target)
         {
-            return ((ZalveZa.Styles.ImagesClass)target).TVCodeItem;
+            return ZalveZa.Styles.Sheet.Images.TVCodeItem;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddImage(object target, object value)
@@ -401,7 +401,7 @@ namespace ZalveZa.BD.TeachVideo
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetCodeChildImage(object target)
         {
-            return ((ZalveZa.Styles.ImagesClass)target).TVCodeChild;
+            return ZalveZa.Styles.Sheet.Images.TVCodeChild;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetImageList(object target, object value)
@@ -416,7 +416,7 @@ namespace ZalveZa.BD.TeachVideo
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetCodeTopImage(object target)
         {
-            return ((ZalveZa.Styles.ImagesClass)target).TVCodeTop;
+            return ZalveZa.Styles.Sheet.Images.TVCodeTop;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static System.Drawing.Size GetImageSize(object target)
@@ -456,7 +456,7 @@ namespace ZalveZa.BD.TeachVideo
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallOnPageReady(object target, object value)
         {
-            ((UIPageBase)target).OnPageReady((ZalveZa.BaseType.UIReadyEventArgs)value);
+            ((BDTeachVideo)target).OnPageReady((ZalveZa.BaseType.UIReadyEventArgs)value);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void HandleError(object target)
