@@ -25,6 +25,11 @@ namespace ZalveZa.SM.Adapter
         IERPButton btnCreatePurcharseFitting = null;
         IERPButton btnGetInQty = null;
 
+        public SMInvoiceMaterialDetail_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
+        }
+
         protected override void OnButtonCreated()
         {
             base.OnButtonCreated();
