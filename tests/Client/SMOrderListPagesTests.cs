@@ -2,7 +2,7 @@
 // (30036), web orders (30065), orders to confirm back (30003, SMInvoiceHeader4Retrun_q),  reservation orders (30004), orders to stock in (30006), orders to collect payment for (30007) and returned-goods orders (30052, SMInvoiceHeader4Recycle_q): the criteria dialog's OK
 // runs the page's query (the door, price-approval and web-order queries add their customer list's filter, the
 // returned-goods query the customer and overdue filters) and the grid shows the orders read. Opening the items with
-// the category tree (page 30022) by its URL builds that page, a refund bill (30044) opened by its number is read, and a receipt (30009) shows its approval stamp. The server is a fake behind WSSynCaller's Transport seam
+// the category tree (page 30022) by its URL builds that page, a refund bill (30044) opened by its number is read, a receipt (30009) shows its approval stamp, and a new material sale bill (30073) opens. The server is a fake behind WSSynCaller's Transport seam
 // that answers the object's configuration and one order.
 using System;
 using System.Collections.Generic;
@@ -104,9 +104,9 @@ namespace Tests.Client
                     Columns(result, typeof(bool), "KeyAlt KeyShift KeyControl HasChildButton");
                     result.Rows.Add("AllowProduce2", "Allow produce", "", "", "", 1, 1, 1, 1, 1, "", "", "", 0, 1, 1, 1, 1, false, false, false, false);
                 }
-                else if (Convert.ToString(request.Tables["Parms"].Rows[0]["BizObjID"]) == "10008")
+                else if (Convert.ToString(request.Tables["Parms"].Rows[0]["BizObjID"]) == "10008" || Convert.ToString(request.Tables["Parms"].Rows[0]["BizObjID"]) == "20022")
                 {
-                    // the collection list (object 10008) shows its allow/disallow stock-out buttons only under receipt setting 2
+                    // the collection list (object 10008) and the material sale bill (20022) show its allow/disallow stock-out buttons only under receipt setting 2
                     Columns(result, typeof(string), "ImageResName KeyOther KeyAccess");
                     Columns(result, typeof(int), "MTButtonType Visible_Add Visible_Edit Enabled_Add Enabled_Edit");
                     Columns(result, typeof(bool), "KeyAlt KeyShift KeyControl HasChildButton");
@@ -260,6 +260,24 @@ namespace Tests.Client
                 Assert.IsType<ZalveZa.SM.SMInvoiceRefund_b>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
                 DataSet read = Assert.Single(requests, r => r.Key == WS.WS_GetRecord).Value;
                 Assert.Equal("9", Convert.ToString(read.Tables["Parms"].Rows[0]["PKeyValue"]));
+                main.Close();
+            }
+        }
+
+        // A material sale bill (page 30073) opened as the all-bills material list opens a new one: the bill page is
+        // shown, its toolbar adapter built as UIBill builds adapters (from the tool strip).
+        [Fact]
+        public void PageUrl30073OpensTheMaterialSaleBill()
+        {
+            ModuleLoader.Load();
+            using (FrmMain main = new FrmMain())
+            {
+                main.Show();
+                RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30073", "_BizObjID", "20022", "_PageStatus", "_Add",
+                    "CustomerNCodeID", "5", "PreferenceBillMaterial", "21", "Description", "x"), false);
+
+                UIBill page = Assert.IsType<ZalveZa.SM.MaterialSell.SMInvoiceMaterialDetail_b>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
+                Assert.IsType<ZalveZa.SM.Adapter.SMInvoiceMaterialDetail_Button>(page.EditPresentation.AdapterButton);
                 main.Close();
             }
         }
