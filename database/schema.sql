@@ -741,3 +741,53 @@ insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10038, 0, N
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10038, 1, 'btnSaveAdd', N'保存', 'RF&SP-1003603', 1, 1, 1, 1, 0, 0 )
 go
+
+-- IM (061): the warehouse locations' page (38032, business object 305, as BD's stock coding page IMNCodePage opens it
+-- for code class 5): select type 30503 reads the locations' view (a location is a code row of class 5 with its
+-- dbo.IMLocation row naming the warehouse); the page's query leaves out forbidden codes (NCodeForbidden = 0) and, given
+-- a WarehouseItemID parameter, keeps that warehouse's. The object's edit page (101?_BizObjID=305) saves a new location
+-- by IM's 30500 (BLLIMLocation_Insert: the code row and the location row), an existing one by 30502 (its code row).
+-- No locations are seeded: the database tests start from an empty BDNCode and add classes 4 and 5 themselves.
+-- A permission query page (UIQueryPerm) first reads the user's department data rights (select type 1021700, SB's
+-- dbo.SBPermissionDepartment: one row a user; none, no department limit). Its ERP_SPType row is not seeded here:
+-- tests/Host/ServerHostTests.cs adds a 1021700 of its own.
+create table dbo.SBPermissionDepartment (
+	PermissionDepartmentID	t_BigID identity(1, 1) primary key,
+	UserID			t_BigID not null,
+	HasAllDepartmentRight	t_Bool not null default 0,
+	IsAutoAddDepartmentRight	t_Bool not null default 0
+)
+go
+create view dbo.IMLocationQuery as
+select c.NCodeItemID, c.NCodeClassID, c.NCode, c.NCodeName, c.Description, c.NCodeForbidden, l.WarehouseItemID, w.NCodeName as WarehouseName
+from dbo.IMLocation l inner join dbo.BDNCode c on c.NCodeItemID = l.NCodeItemID left join dbo.BDNCode w on w.NCodeItemID = l.WarehouseItemID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30503, 'IMLocationQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 305, N'仓位', 'NCodeItemID', 'NCodeItemID', 30503, 30503, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 305, 1, 'NCodeItemID', 'NCodeItemID', N'仓位ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 305, 2, 'NCode', 'NCode', N'仓位编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 305, 3, 'NCodeName', 'NCodeName', N'仓位名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 305, 4, 'WarehouseName', 'WarehouseName', N'仓库', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 305, 5, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 305, 1, 'NCodeItemID', N'仓位ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 305, 2, 'NCode', N'仓位编码', 't_NumCode', 0, 1, 1, 1, 1, 1, 0, 0, 1, 100, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 305, 3, 'NCodeName', N'仓位名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 305, 4, 'WarehouseItemID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 1, 0, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 305, 5, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 4, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 305, 0, N'仓位' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 305, 1, 'btnSaveAdd', N'保存', 'RF&SP-30500&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 305, 2, 'btnSaveEdit', N'保存', 'RF&SP-30502&EV', 1, 1, 0, 0, 1, 1 )
+go
