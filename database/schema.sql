@@ -741,3 +741,72 @@ insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10038, 0, N
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10038, 1, 'btnSaveAdd', N'保存', 'RF&SP-1003603', 1, 1, 1, 1, 0, 0 )
 go
+
+-- PM (064): the purchase order list (page 39007, business object 20055 as IM's stock bill manager opens it with
+-- NCodeItemIDstr): select type 1016810, one row an order line, the page itself keeping the lines of the given items
+-- still to be received (PurchaseStatus 1 or 2). The tables carry the columns PM's DAL and the list use.
+create table dbo.PMPurchaseOrderHeader (
+	PurchaseOrderNo		t_BigID identity(1, 1) primary key,
+	BillCoding		t_nDesc null,
+	SupplierNCodeID		t_BigID null,
+	PurchaseBillType	t_Status null,
+	DepartmentNCodeID	t_BigID null,
+	CurrencyID		t_ID null,
+	ExchangeRate		t_Float null,
+	MarkUser		t_nUser null,
+	MarkUserNCodeID		t_BigID null,
+	Description		t_nDesc null,
+	BillDate		t_DTSmall null,
+	PaymentCondition	t_nDesc null,
+	PurchaseTypeNCodeID	t_BigID null,
+	IsRedBill		t_Status null,
+	BDBillClassID		t_ID null,
+	ApproveStatus		t_Status not null default 0,
+	BillVersion		t_ID null,
+	IsInTransit		t_Bool not null default 0,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null
+)
+create table dbo.PMPurchaseOrderDetail (
+	PurchaseOrderDetailID	t_BigID identity(1, 1) primary key,
+	PurchaseOrderNo		t_BigID not null,
+	SupplierNCodeID		t_BigID null,
+	ItemNCodeID		t_BigID not null,
+	PurchaseQty		t_Qty null,
+	PurchaseStatus		t_Status not null default 1,
+	IsInTransit		t_Bool not null default 0,
+	Description		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.PMPurchaseOrderList as
+select d.PurchaseOrderDetailID, h.PurchaseOrderNo, h.BillCoding as PurchaseOrderCoding, h.PurchaseBillType, h.BillDate,
+	d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.PurchaseQty, d.PurchaseStatus
+from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h on h.PurchaseOrderNo = d.PurchaseOrderNo
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1016810, 'PMPurchaseOrderList', 'PurchaseOrderDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20055, N'采购订单列表', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016810, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20055, 1, 'PurchaseOrderNo', 'PurchaseOrderNo', N'采购单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20055, 2, 'PurchaseOrderCoding', 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20055, 3, 'PurchaseBillType', 'PurchaseBillType', N'采购单类型', 't_Status', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20055, 4, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20055, 5, 'PurchaseQty', 'PurchaseQty', N'采购数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- Three orders: lines of items 5 and 7 to be received, one of item 7 received in full (status 3), one of item 9.
+insert dbo.PMPurchaseOrderHeader ( BillCoding, PurchaseBillType, BillDate, ApproveStatus, BillVersion ) values ( N'PO-0001', 1, '2026-12-01', 2, 1 )
+insert dbo.PMPurchaseOrderHeader ( BillCoding, PurchaseBillType, BillDate, ApproveStatus, BillVersion ) values ( N'PO-0002', 2, '2026-12-02', 2, 1 )
+insert dbo.PMPurchaseOrderHeader ( BillCoding, PurchaseBillType, BillDate, ApproveStatus, BillVersion ) values ( N'PO-0003', 3, '2026-12-03', 2, 1 )
+insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) values ( 1, 5, 10, 1 )
+insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) values ( 1, 9, 4, 1 )
+insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) values ( 2, 7, 6, 2 )
+insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) values ( 3, 7, 8, 3 )
+go
