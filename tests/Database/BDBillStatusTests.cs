@@ -30,12 +30,6 @@ namespace Tests.Database
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
             Sql("create table dbo.FDCurrency (CurrencyID int primary key, Currency nvarchar(20) null)");
             Sql("insert dbo.FDCurrency (CurrencyID, Currency) values (1, N'RMB')");
-            Sql("create table dbo.PMPurchaseOrderHeader (PurchaseOrderNo bigint primary key, CurrencyID int null, BDBillClassID int null, ApproveStatus int null, " +
-                "BillVersionDone bit null, IsCompleted bit null, IsCanceled bit null, BillDate datetime null, VersionDoneBy nvarchar(50) null, " +
-                "VersionDoneTime datetime null, ApproveBy nvarchar(50) null, ApproveTime datetime null, ChangedBy nvarchar(50) null, ChangeTime datetime null, " +
-                "IsInTransit bit null, InTransitTime datetime null, ReceiveCompleted bit null, ReceiveCompletedTime datetime null)");
-            Sql("create table dbo.PMPurchaseOrderDetail (PurchaseOrderDetailID bigint identity(1, 1) primary key, PurchaseOrderNo bigint null, " +
-                "IsInTransit bit null, InTransitTime datetime null, ReceiveCompleted bit null, ReceiveCompletedTime datetime null)");
             // The multi-level approve setting that BLLBDBill reads before the approve check.
             Sql("create table dbo.SBConfig (ConfigKey varchar(255) primary key, DefaultValue nvarchar(255) null, DefaultConfigSort smallint null)");
             Sql("create table dbo.SBConfigValue (ConfigKey varchar(255) primary key, ConfigValue nvarchar(255) null, ConfigSort smallint null)");
@@ -68,7 +62,7 @@ namespace Tests.Database
         public void AnOrderPassesItsStatusCheckOnceAndAnApprovedOrderIsNotApprovedAgain()
         {
             Run(1016803, 5);
-            DataRow order = DBHelper.ExecuteQuery(args, "select ApproveStatus, BillVersionDone from dbo.PMPurchaseOrderHeader").Rows[0];
+            DataRow order = DBHelper.ExecuteQuery(args, "select ApproveStatus, BillVersionDone from dbo.PMPurchaseOrderHeader where PurchaseOrderNo = 5").Rows[0];
             Assert.Equal(2, Convert.ToInt32(order["ApproveStatus"]));
             Assert.True(Convert.ToBoolean(order["BillVersionDone"]));
             // 63039: the bill's state does not allow the change.

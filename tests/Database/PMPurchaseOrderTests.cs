@@ -24,9 +24,6 @@ namespace Tests.Database
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
             Sql("create table dbo.FDCurrency (CurrencyID int primary key, Currency nvarchar(20) null)");
-            Sql("create table dbo.PMPurchaseOrderHeader (PurchaseOrderNo bigint primary key, CurrencyID int null, BDBillClassID int null, ApproveStatus int null, " +
-                "BillVersionDone bit null, IsCompleted bit null, IsCanceled bit null, BillDate datetime null)");
-            Sql("create table dbo.PMPurchaseOrderDetail (PurchaseOrderDetailID bigint identity(1, 1) primary key, PurchaseOrderNo bigint null)");
             Sql("insert dbo.FDCurrency (CurrencyID, Currency) values (1, N'RMB')");
             Sql("insert dbo.PMPurchaseOrderHeader (PurchaseOrderNo, CurrencyID, BDBillClassID) values (5, 1, 3)");
             Sql("insert dbo.PMPurchaseOrderDetail (PurchaseOrderNo) values (6)");
