@@ -790,6 +790,7 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 305, 1, 'btnSaveAdd', N'保存', 'RF&SP-30500&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 305, 2, 'btnSaveEdit', N'保存', 'RF&SP-30502&EV', 1, 1, 0, 0, 1, 1 )
+go
 -- PM (064): the purchase order list (page 39007, business object 20055 as IM's stock bill manager opens it with
 -- NCodeItemIDstr): select type 1016810, one row an order line, the page itself keeping the lines of the given items
 -- still to be received (PurchaseStatus 1 or 2). The tables carry the columns PM's DAL and the list use.
