@@ -741,3 +741,40 @@ insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10038, 0, N
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10038, 1, 'btnSaveAdd', N'保存', 'RF&SP-1003603', 1, 1, 1, 1, 0, 0 )
 go
+
+-- SM 068, the sales orders to confirm back (page 30003, SMInvoiceHeader4Retrun_q, business object 10010): its query reads
+-- select type 10010, the order headers, filtered by the page to orders whose version is done, not yet approved, closed
+-- or completed (QueryFilterString.Filter4ReturnBill); one criterion and result column, the order number. The page adds
+-- a result column for each door parameter (DoorParmColumnHelper: select type 34900, MM's MMBOMDoorParm; none seeded).
+-- Its edit page (30002) is pending.
+create table dbo.SMInvoiceHeader (
+	InvoiceNo		t_Code primary key,
+	BillDate		t_DTSmall null,
+	CustomerNCodeID		t_BigID null,
+	Description		t_nDesc null,
+	BillVersionDone		t_Bool not null default 0,
+	ApproveStatus		t_Status not null default 0,
+	IsClosed		t_Bool not null default 0,
+	IsCompleted		t_Bool not null default 0
+)
+create table dbo.MMBOMDoorParm (
+	BOMDoorParmID		t_BigID identity(1, 1) primary key,
+	BOMParmCode		t_Code null,
+	BOMParmName		t_nDesc null,
+	DoorParmDBType		t_Status not null default 0,
+	FormatString		t_Desc null,
+	Forbidden		t_Bool not null default 0
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34900, 'MMBOMDoorParm', 'BOMDoorParmID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10010, N'销售订单', 'InvoiceNo', 'InvoiceNo', 10010, 0, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10010, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10010, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0001', '2026-12-01', N'待回签', 1, 0 )
+insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0002', '2026-12-02', N'已审核', 1, 2 )
+insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0003', '2026-12-03', N'未定版', 0, 0 )
+go
