@@ -744,9 +744,13 @@ go
 
 -- SM 068, the sales orders to confirm back (page 30003, SMInvoiceHeader4Retrun_q, business object 10010): its query reads
 -- select type 10010, the order headers, filtered by the page to orders whose version is done, not yet approved, closed
--- or completed (QueryFilterString.Filter4ReturnBill); one criterion and result column, the order number. The page adds
--- a result column for each door parameter (DoorParmColumnHelper: select type 34900, MM's MMBOMDoorParm; none seeded).
--- Its edit page (30002) is pending.
+-- or completed (QueryFilterString.Filter4ReturnBill); one criterion and result column, the order number. The object
+-- queries on opening (AutoQuery): a query from the criteria dialog first saves the user's default criteria project
+-- (codes 18501/18500/18505), which nothing on the server serves. The page adds a result column for each door parameter
+-- (DoorParmColumnHelper: select type 34900, MM's MMBOMDoorParm; none seeded), and its query (PresentationQueryPerm) reads
+-- the user's department rights (SB's SBPermissionDepartment, select type 1021700; no rows: no department limit; the
+-- select type row is not seeded, as tests/Host/ServerHostTests.cs puts its own view under that number). Its edit page
+-- (30002) is pending.
 create table dbo.SMInvoiceHeader (
 	InvoiceNo		t_Code primary key,
 	BillDate		t_DTSmall null,
@@ -765,11 +769,17 @@ create table dbo.MMBOMDoorParm (
 	FormatString		t_Desc null,
 	Forbidden		t_Bool not null default 0
 )
+create table dbo.SBPermissionDepartment (
+	PermissionDepartmentID	t_BigID identity(1, 1) primary key,
+	UserID		t_BigID not null,
+	HasAllDepartmentRight	t_Bool not null default 0,
+	IsAutoAddDepartmentRight	t_Bool not null default 0
+)
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34900, 'MMBOMDoorParm', 'BOMDoorParmID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 10010, N'销售订单', 'InvoiceNo', 'InvoiceNo', 10010, 0, 1, 0 )
+values ( 10010, N'销售订单', 'InvoiceNo', 'InvoiceNo', 10010, 1, 1, 0 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 10010, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 1, 1, 1, 20, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )

@@ -1,5 +1,5 @@
 // SM 068 against the server host process (ServerHostFixture): the orders to confirm back (page 30003) opened by its
-// URL as a menu opens it, the user accepting the criteria dialog, list the orders the host read from the database
+// URL as a menu opens it, its object querying on opening, list the orders the host read from the database
 // that the page's own filter keeps (version done, not yet approved).
 using System;
 using System.Linq;
@@ -68,20 +68,21 @@ namespace Tests.Client
             Program.Start();
             using (FrmMain main = new FrmMain())
             using (FailOnMessageBox())
-            using (Timer user = new Timer { Interval = 200 })
             {
                 WhenDialogShows<FMLogin>(login => Assert.True(login.Login("admin", "")));
                 Assert.True(main.LogIn());
                 main.Show();
-                user.Tick += (sender, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Controls.OfType<UICriteria>().Any());
-                    if (dialog == null) return;
-                    user.Stop();
-                    dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
-                };
-                user.Start();
-                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10010"), false);
+                // The department rights' select type (1021700, read by every PresentationQueryPerm query): the schema holds
+                // its table, but tests/Host/ServerHostTests.cs puts a view of its own under that number.
+                int db = 0, row = 0;
+                CYSAREX.Data.Contants.enDataProxyError proxy = 0;
+                string message = "";
+                WSSynCaller.DirectCall("insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021700, 'SBPermissionDepartment', 'UserID' )",
+                    "", ref db, ref proxy, ref message, ref row);
+                Assert.Equal(CYSAREX.Data.Contants.enDataProxyError.None, proxy);
+
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10010"), false); }
+                catch (Exception ex) { throw failure ?? ex; }
                 if (failure != null) throw failure;
 
                 Control page = Assert.IsType<ZalveZa.SM.SMInvoiceHeader4Retrun_q>(main.TabApp.SelectedTab.Controls[0]);
