@@ -872,3 +872,43 @@ insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, Pu
 insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) values ( 2, 7, 6, 2 )
 insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) values ( 3, 7, 8, 3 )
 go
+-- SM 068, the sales orders to confirm back (page 30003, SMInvoiceHeader4Retrun_q, business object 10010): its query reads
+-- select type 10010, the order headers, filtered by the page to orders whose version is done, not yet approved, closed
+-- or completed (QueryFilterString.Filter4ReturnBill); one criterion and result column, the order number. The object
+-- queries on opening (AutoQuery): a query from the criteria dialog first saves the user's default criteria project
+-- (codes 18501/18500/18505), which nothing on the server serves. The page adds a result column for each door parameter
+-- (DoorParmColumnHelper: select type 34900, MM's MMBOMDoorParm; none seeded), and its query (PresentationQueryPerm) reads
+-- the user's department rights (SB's SBPermissionDepartment, created in IM's section above; select type 1021700; no rows: no department limit; the
+-- select type row is not seeded, as tests/Host/ServerHostTests.cs puts its own view under that number). Its edit page
+-- (30002) is pending.
+create table dbo.SMInvoiceHeader (
+	InvoiceNo		t_Code primary key,
+	BillDate		t_DTSmall null,
+	CustomerNCodeID		t_BigID null,
+	Description		t_nDesc null,
+	BillVersionDone		t_Bool not null default 0,
+	ApproveStatus		t_Status not null default 0,
+	IsClosed		t_Bool not null default 0,
+	IsCompleted		t_Bool not null default 0
+)
+create table dbo.MMBOMDoorParm (
+	BOMDoorParmID		t_BigID identity(1, 1) primary key,
+	BOMParmCode		t_Code null,
+	BOMParmName		t_nDesc null,
+	DoorParmDBType		t_Status not null default 0,
+	FormatString		t_Desc null,
+	Forbidden		t_Bool not null default 0
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34900, 'MMBOMDoorParm', 'BOMDoorParmID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10010, N'销售订单', 'InvoiceNo', 'InvoiceNo', 10010, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10010, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10010, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0001', '2026-12-01', N'待回签', 1, 0 )
+insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0002', '2026-12-02', N'已审核', 1, 2 )
+insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0003', '2026-12-03', N'未定版', 0, 0 )
+go
