@@ -256,13 +256,13 @@ namespace ZalveZa.SM
             Controls.CustomerListViewModel.ListViewColumns lvcolItem = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             lvcolItem.ColumnName = "客户区域";
             lvcolItem.Width = 75;
-            lvcolItem.SetpropertiesValue(HorizontalAlignment.Left);
+            lvcolItem.Alignment = HorizontalAlignment.Left;
             lvcols.Add(lvcolItem);
 
             lvcolItem = new ZalveZa.SM.Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             lvcolItem.ColumnName = "客户";
             lvcolItem.Width = 100;
-            lvcolItem.SetpropertiesValue(HorizontalAlignment.Left);
+            lvcolItem.Alignment = HorizontalAlignment.Left;
             lvcols.Add(lvcolItem);
 
             return lvcols;

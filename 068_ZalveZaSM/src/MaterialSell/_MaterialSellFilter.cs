@@ -199,7 +199,7 @@ namespace ZalveZa.SM.MaterialSell
         /// <summary>
         /// Builds the query panel only once. tsAutoPanel1 is null only before the first build.
         /// </summary>
-        private void tSSplitterExt1_CtrlVisibleChangedEven(object sender, EventArgs e, bool Visible)
+        private void tSSplitterExt1_CtrlVisibleChangedEven()
         {
             try
             {
