@@ -157,6 +157,11 @@ namespace Tests.Client
         // order the server read.
         private void QueryShowsTheOrder<TPage>(string url) where TPage : Control
         {
+            QueryShowsTheOrder(typeof(TPage), url);
+        }
+
+        private void QueryShowsTheOrder(Type pageType, string url)
+        {
             ModuleLoader.Load();
             using (FrmMain main = new FrmMain())
             using (Timer user = new Timer { Interval = 200 })
@@ -172,7 +177,8 @@ namespace Tests.Client
                 user.Start();
                 RequestPage.ShowMainPage(RequestPage.GetPageByURL(url), false);
 
-                TPage page = Assert.IsType<TPage>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
+                Control page = Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0];
+                Assert.IsType(pageType, page);
                 DataGridView grid = page.Controls.Find("grdMain", true).OfType<DataGridView>().Single();
                 Assert.Equal("RC-7", Convert.ToString(grid.Rows[0].Cells["InvoiceNo"].Value));
                 Assert.Single(requests, r => r.Key == WS.WS_GetPage);
@@ -282,6 +288,22 @@ namespace Tests.Client
                 Assert.NotNull(stamp.Image);
                 main.Close();
             }
+        }
+    
+        // The receipt lists (30015, 30064, 30102), orders by print number (30038), stock-out records (30039), whole
+        // stock-outs (30040) and orders in product stock (30103): each page's query runs on the criteria's OK and its
+        // grid shows the order read.
+        [Theory]
+        [InlineData("30015?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceReceiveAmount_q))]
+        [InlineData("30064?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceReceiveAmountNew_q))]
+        [InlineData("30102?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceReceiveAmountFast_q))]
+        [InlineData("30038?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceHeader4PrintHeaderNo_q))]
+        [InlineData("30039?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceHeader4OutStockRecord_q))]
+        [InlineData("30040?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceHeader4OutStockEntirety_q))]
+        [InlineData("30103?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceHeader4ProductStock_q))]
+        public void PageUrlShowsTheListedOrders(string url, Type pageType)
+        {
+            QueryShowsTheOrder(pageType, url);
         }
     }
 }
