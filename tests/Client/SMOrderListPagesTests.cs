@@ -291,8 +291,10 @@ namespace Tests.Client
         }
     
         // The receipt lists (30015, 30064, 30102), orders by print number (30038), stock-out records (30039), whole
-        // stock-outs (30040) and orders in product stock (30103): each page's query runs on the criteria's OK and its
-        // grid shows the order read.
+        // stock-outs (30040), orders in product stock (30103), change requests (30023), the
+        // board, colour-price, item-company and safe-stock lists (30033, 30046, 30050, 30056), the glass door BOMs
+        // (30066) and the BOM parameters barred from web orders (30067): each page's query runs (on the criteria's OK
+        // where it asks) and its grid shows the row read.
         [Theory]
         [InlineData("30015?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceReceiveAmount_q))]
         [InlineData("30064?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceReceiveAmountNew_q))]
@@ -301,6 +303,13 @@ namespace Tests.Client
         [InlineData("30039?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceHeader4OutStockRecord_q))]
         [InlineData("30040?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceHeader4OutStockEntirety_q))]
         [InlineData("30103?_BizObjID=10010", typeof(ZalveZa.SM.SMInvoiceHeader4ProductStock_q))]
+        [InlineData("30023?_BizObjID=10010", typeof(ZalveZa.SM.ModifyBill.ModifyBillCenter_q))]
+        [InlineData("30033?_BizObjID=10010", typeof(ZalveZa.SM.MaterialConfig.BDBoardDetail_q))]
+        [InlineData("30046?_BizObjID=10010", typeof(ZalveZa.SM.MaterialConfig.MMItemBaseColorPrice_q))]
+        [InlineData("30050?_BizObjID=10010", typeof(ZalveZa.SM.MaterialConfig.MMItemCompany_q))]
+        [InlineData("30056?_BizObjID=10010", typeof(ZalveZa.SM.MaterialConfig.IMSafeStockQtyGen_q))]
+        [InlineData("30066?_BizObjID=10010", typeof(ZalveZa.SM.BDGlassBOMDoorHeader_q))]
+        [InlineData("30067?_BizObjID=10010", typeof(ZalveZa.SM.BDEditBOMHeaderParmForbiddenToNetOrder_q))]
         public void PageUrlShowsTheListedOrders(string url, Type pageType)
         {
             QueryShowsTheOrder(pageType, url);
