@@ -108,15 +108,9 @@ namespace ZalveZa.Adapter
             if (lstOrderFields != null) chkDefaultOrder_CheckedChanged(chkOrderUseDefault, EventArgs.Empty);
         }
 
-        /// <summary>Asks each item: before the list has a window (the page opened to pick straight away) SelectedItems counts none.</summary>
         private bool HasSelectedCriteriaProject()
         {
-            if (lvProject == null) return false;
-            foreach (ListViewItem item in lvProject.Items)
-            {
-                if (item.Selected) return true;
-            }
-            return false;
+            return lvProject != null && lvProject.SelectedItems.Count > 0;
         }
 
         public void SetCriteriaEnabled(bool enabled, string fieldName)
