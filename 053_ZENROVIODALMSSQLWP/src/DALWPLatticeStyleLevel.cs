@@ -117,8 +117,8 @@ where LatticeStyleLevelID = @LatticeStyleLevelID
 		#region DALWPLatticeStyleLevel_VerifyBeforeDelete
 
 		/// <summary>
-		/// Returns true when no level names this one as its parent, i.e. it is a leaf and may be
-		/// deleted; false when any child exists.
+		/// Returns true when any level names this one as its parent (the delete is refused); false
+		/// for a leaf, which may be deleted.
 		/// </summary>
 		public bool DALWPLatticeStyleLevel_VerifyBeforeDelete(DALExecuteArgs args, t_BigID LatticeStyleLevelID)
 		{
@@ -140,10 +140,10 @@ where LatticeStyleLevelParentID = @LatticeStyleLevelID
             DataTable dataTable = DBHelper.ExecuteQueryUnCommitted(args, SQL, parameterCollection);
             if ( dataTable.Rows.Count > 0 )
             {
-                return false;
+                return true;
             }
 			
-			return true;
+			return false;
 			
 		}
 		#endregion DALWPLatticeStyleLevel_VerifyBeforeDelete

@@ -72,7 +72,7 @@ namespace ZalveZa.Controls
         public string CodeColumnName { get { return m_Box.CodeColumnName; } set { m_Box.CodeColumnName = value; } }
         public string TextColumnName { get { return m_Box.TextColumnName; } set { m_Box.TextColumnName = value; } }
         public string PromptReturnField { get { return m_Box.PromptReturnField; } set { m_Box.PromptReturnField = value; } }
-        public object DataSource { get { return m_Box.DataSource; } set { m_Box.DataSource = value; } }
+        public object DataSource { get { return m_Box.DataSource; } set { m_Box.DataSource = value; DataSourceChanged?.Invoke(this, EventArgs.Empty); } }
         public int PromptBizObjID { get { return m_Box.PromptBizObjID; } set { m_Box.PromptBizObjID = value; } }
         public int NCodeClassID { get { return m_Box.NCodeClassID; } set { m_Box.NCodeClassID = value; } }
         public bool IncludeNCodeForbidden { get { return m_Box.IncludeNCodeForbidden; } set { m_Box.IncludeNCodeForbidden = value; } }
@@ -235,7 +235,7 @@ namespace ZalveZa.Controls
         /// <summary>The chosen value of a list editor (AM's chart settings set and read it): its value for the database.</summary>
         public object SelectedValue { get { return Value4DB; } set { Value4DB = value; } }
 
-        /// <summary>The editor's list was replaced (the old stock manager filters its warehouse list by item kind on it); nothing raises it yet.</summary>
+        /// <summary>The editor's list was replaced (the old stock manager filters its warehouse list by item kind on it).</summary>
         public event EventHandler DataSourceChanged;
     }
 }

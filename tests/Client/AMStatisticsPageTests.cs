@@ -19,6 +19,8 @@ namespace Tests.Client
     {
         private readonly List<string> views = new List<string>();
         private string[] resultFields;
+        // the criteria editors the object configures (none unless a test names them)
+        private string[] criteriaFields = new string[0];
         private DataTable queryRows;
 
         public AMStatisticsPageTests()
@@ -64,6 +66,18 @@ namespace Tests.Client
                     { "TSLostFocusMember", 0 }, { "TSIDColumnName", "" }, { "TSCodeColumnName", "" }, { "TSTextColumnName", "" },
                     { "TSListColumns", "" },
                 });
+                foreach (string field in criteriaFields)
+                {
+                    DataRow editor = result.NewRow();
+                    foreach (DataColumn column in result.Columns)
+                        if (!column.ColumnName.StartsWith("Aggregate")) editor[column] = column.DataType == typeof(string) ? (object)"" : 0;
+                    editor["FieldName"] = editor["FieldCaption"] = field;
+                    editor["DataType"] = "t_Code";
+                    editor["Visible"] = editor["Visibility"] = editor["CanBeEmpty"] = editor["ShowSeq"] = editor["RowHeight"] = 1;
+                    editor["ColumnWidth"] = 2;
+                    editor["MaxLength"] = 20;
+                    result.Rows.Add(editor);
+                }
             }
             else if (configTable == "_BizResult")
             {
@@ -240,6 +254,8 @@ namespace Tests.Client
         public void PageUrl32001ShowsTotalsAndPhonesOfTheCustomersMonthlyAmounts()
         {
             resultFields = new[] { "CustomerNCodeName", "OriginalInvoiceAmount" };
+            // the summary basis and statistics date the criteria adapter takes once its editors are created
+            criteriaFields = new[] { "SalesMonthCollectionGist", "StatisticsDateBy" };
             queryRows = new DataTable("Result");
             queryRows.Columns.Add("CustomerNCodeID", typeof(int));
             queryRows.Columns.Add("CustomerNCodeName", typeof(string));

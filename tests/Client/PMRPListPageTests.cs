@@ -21,6 +21,8 @@ namespace Tests.Client
     {
         private readonly List<KeyValuePair<int, DataSet>> requests = new List<KeyValuePair<int, DataSet>>();
         private string[] resultColumns = new string[0];
+        // criteria editors the object configures, with their default values (none unless a test sets them)
+        private readonly Dictionary<string, string> criteriaDefaults = new Dictionary<string, string>();
 
         public PMRPListPageTests()
         {
@@ -63,6 +65,19 @@ namespace Tests.Client
                     { "TSLostFocusMember", 0 }, { "TSIDColumnName", "" }, { "TSCodeColumnName", "" }, { "TSTextColumnName", "" },
                     { "TSListColumns", "" },
                 });
+                foreach (KeyValuePair<string, string> field in criteriaDefaults)
+                {
+                    DataRow editor = result.Rows.Add(result.NewRow().ItemArray);
+                    foreach (DataColumn column in result.Columns)
+                        if (!column.ColumnName.StartsWith("Aggregate")) editor[column] = column.DataType == typeof(string) ? (object)"" : 0;
+                    editor["FieldName"] = editor["FieldCaption"] = field.Key;
+                    editor["DefaultValue"] = field.Value;
+                    editor["DataType"] = "t_Code";
+                    editor["Visible"] = editor["Visibility"] = editor["CanBeEmpty"] = 1;
+                    editor["ColumnWidth"] = 2;
+                    editor["RowHeight"] = 1;
+                    editor["MaxLength"] = 20;
+                }
             }
             else if (configTable == "_BizResult")
             {
@@ -120,11 +135,14 @@ namespace Tests.Client
                     "Visible IsAutoUsed").Split(' '))
                     result.Columns.Add(column, typeof(int));
                 result.Columns.Add("Width_rpt", typeof(float));
+                answer.Tables.Add("OutParm");
             }
             else if (wsType == WS.WS_GetPage)
             {
                 // the list's rows
                 result.Columns.Add("ItemCode", typeof(string));
+                foreach (string column in resultColumns)
+                    result.Columns.Add(column, typeof(string));
                 result.Rows.Add("RP-0301");
                 result.Rows.Add("RP-0307");
                 DataTable outParm = answer.Tables.Add("OutParm");
@@ -156,7 +174,24 @@ namespace Tests.Client
             Show(url, bizObjID, pageType);
         }
 
-        private void Show(string url, string bizObjID, Type pageType)
+        // RP's fund book (41011): its criteria adapter takes its fiscal-year and period editors once they are
+        // created, and the query asks the server (32110) for the dates of the chosen fiscal range.
+        [Fact]
+        public void FundBookQueriesTheChosenFiscalRange()
+        {
+            criteriaDefaults["FiscalYear"] = "2026";
+            criteriaDefaults["FiscalYearTo"] = "2026";
+            criteriaDefaults["FiscalPeriod"] = "3";
+            criteriaDefaults["FiscalPeriodTo"] = "5";
+            resultColumns = new[] { "FiscalYearPeriod", "BalanceAmount", "BaseBalanceAmount" };
+            // the rows under the period's opening balance
+            Show("41011", "11099", typeof(ZalveZa.RP.FundBook_q), 3);
+            DataRow range = requests.Single(r => r.Key == WS.WS_Execute && Convert.ToInt32(r.Value.Tables["Parms"].Rows[0]["SPType"]) == 32110)
+                .Value.Tables["IN"].Rows[0];
+            Assert.Equal(new object[] { 2026, 3, 2026, 5 }, new[] { range["FiscalYearFrom"], range["FiscalPeriodFrom"], range["FiscalYearTo"], range["FiscalPeriodTo"] });
+        }
+
+        private void Show(string url, string bizObjID, Type pageType, int rows = 2)
         {
             ZalveZa.MainForm.ModuleLoader.Load();
 
@@ -178,7 +213,7 @@ namespace Tests.Client
                 user.Stop();
 
                 Assert.Equal(bizObjID, Convert.ToString(requests.FindLast(r => r.Key == WS.WS_GetPage).Value.Tables["Parms"].Rows[0]["BizObjID"]));
-                Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == 2);
+                Assert.Contains(((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>(), g => g.Rows.Count == rows);
                 main.Close();
             }
         }

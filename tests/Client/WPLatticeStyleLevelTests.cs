@@ -1,6 +1,6 @@
 // The server half of WP's lattice style levels (the level tree of the pending lattice style pages): WP's
 // AssemblyStart hands out BLLWPLatticeStyleLevel for 1990200-1990202; a new sublevel takes over the lattice
-// styles its parent level held, in the same transaction.
+// styles its parent level held, in the same transaction; only a level without sublevels deletes.
 using System;
 using System.Data;
 using System.IO;
@@ -44,6 +44,14 @@ namespace Tests.Client
             return Convert.ToInt64(result.Tables[0].Rows[0]["@LatticeStyleLevelID"]);
         }
 
+        private void DeleteLevel(long levelID)
+        {
+            DataTable input = new DataTable("IN");
+            input.Columns.Add("LatticeStyleLevelID", typeof(long));
+            input.Rows.Add(levelID);
+            ((BLLObjectBase)BLLHelper.RaiseGetBLLObjectEvent(1990202)).Execute(1990202, args, input);
+        }
+
         private long LevelOf(string style)
         {
             TSDbParameterCollection ps = new TSDbParameterCollection();
@@ -67,6 +75,20 @@ namespace Tests.Client
             DataTable level = DBHelper.ExecuteQuery(args, "select LatticeStyleLevelParentID, CreateBy from dbo.WPLatticeStyleLevel where LatticeStyleLevelID = " + sub);
             Assert.Equal(root, Convert.ToInt64(level.Rows[0][0]));
             Assert.Equal("admin", level.Rows[0][1]);
+        }
+
+        // A level that still has a sublevel is refused; a leaf level is deleted.
+        [Fact]
+        public void OnlyALevelWithoutSublevelsDeletes()
+        {
+            long root = AddLevel("推拉窗", 0);
+            long sub = AddLevel("两扇", root);
+            Exception refused = Record.Exception(() => DeleteLevel(root));
+            Assert.Contains("子分级", (refused.InnerException ?? refused).Message);
+            DeleteLevel(sub);
+            DataTable left = DBHelper.ExecuteQuery(args, "select LatticeStyleLevelID from dbo.WPLatticeStyleLevel");
+            Assert.Equal(root, Convert.ToInt64(left.Rows[0][0]));
+            Assert.Equal(1, left.Rows.Count);
         }
     }
 }

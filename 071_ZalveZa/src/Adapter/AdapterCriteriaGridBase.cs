@@ -251,6 +251,8 @@ namespace ZalveZa.Adapter
                 jif();
             }
 
+            OnEditorCreated();
+
             strCurrentProjectName = strAutoUsedProjectName;
 
             CreateCriteriaProject(ref strCurrentProjectName);
