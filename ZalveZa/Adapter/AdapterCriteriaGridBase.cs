@@ -108,9 +108,15 @@ namespace ZalveZa.Adapter
             if (lstOrderFields != null) chkDefaultOrder_CheckedChanged(chkOrderUseDefault, EventArgs.Empty);
         }
 
+        /// <summary>Asks each item: before the list has a window (the page opened to pick straight away) SelectedItems counts none.</summary>
         private bool HasSelectedCriteriaProject()
         {
-            return lvProject != null && lvProject.SelectedItems.Count > 0;
+            if (lvProject == null) return false;
+            foreach (ListViewItem item in lvProject.Items)
+            {
+                if (item.Selected) return true;
+            }
+            return false;
         }
 
         public void SetCriteriaEnabled(bool enabled, string fieldName)

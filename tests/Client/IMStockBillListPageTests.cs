@@ -290,8 +290,9 @@ namespace Tests.Client
         }
 
         // IM's stock balances by warehouse (page 38021) over the item kind's object as a bill line's F12 opens it (063's
-        // multi-unit result; its multi-select flag left out: there the framework's default-criteria save stops on a
-        // null): the picker lists the balances the server reads.
+        // multi-unit result, multi-select: it queries at once, its criteria shown from the selected default project
+        // before the list has a window, so the default-criteria save has the criteria rows): the picker lists the
+        // balances the server reads.
         [Fact]
         public void PageUrl38021ListsTheBalancesABillLinePicksFrom()
         {
@@ -300,7 +301,7 @@ namespace Tests.Client
             using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
             {
                 main.Show();
-                IPageApp page = RequestPage.GetPageByURLParams(new string[] { "38021", "_BizObjID", "10145",
+                IPageApp page = RequestPage.GetPageByURLParams(new string[] { "38021", "_BizObjID", "10145", "_MultiPromptMode", "1",
                     "ItemNCode", "", "FromBillF12", "1", "ItemType", "1" });
                 Assert.IsType<ZalveZa.IM.IMBalWarehouse_q>(page);
                 using (Timer user = new Timer { Interval = 200 })
