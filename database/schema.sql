@@ -522,6 +522,7 @@ create table dbo.CST_Criteria (
 	BizObjID		t_ID not null,
 	LoginName		t_nUser not null,
 	CriteriaProject		t_nDesc not null,
+	FieldLocation		t_ID null,
 	FieldName		t_nDesc null,
 	FieldLogic		t_nDesc null,
 	FieldLogicText		t_nDesc null,

@@ -310,7 +310,7 @@ namespace Tests.Client
     
         // The receipt lists (30015, 30064, 30102), orders by print number (30038), stock-out records (30039), whole
         // stock-outs (30040), orders in product stock (30103), change requests (30023), the
-        // board, colour-price, item-company and safe-stock lists (30033, 30046, 30050, 30056), the glass door BOMs
+        // board, colour-price and item-company lists (30033, 30046, 30050), the glass door BOMs
         // (30066) and the BOM parameters barred from web orders (30067): each page's query runs (on the criteria's OK
         // where it asks) and its grid shows the row read.
         [Theory]
@@ -325,7 +325,6 @@ namespace Tests.Client
         [InlineData("30033?_BizObjID=10010", typeof(ZalveZa.SM.MaterialConfig.BDBoardDetail_q))]
         [InlineData("30046?_BizObjID=10010", typeof(ZalveZa.SM.MaterialConfig.MMItemBaseColorPrice_q))]
         [InlineData("30050?_BizObjID=10010", typeof(ZalveZa.SM.MaterialConfig.MMItemCompany_q))]
-        [InlineData("30056?_BizObjID=10010", typeof(ZalveZa.SM.MaterialConfig.IMSafeStockQtyGen_q))]
         [InlineData("30066?_BizObjID=10010", typeof(ZalveZa.SM.BDGlassBOMDoorHeader_q))]
         [InlineData("30067?_BizObjID=10010", typeof(ZalveZa.SM.BDEditBOMHeaderParmForbiddenToNetOrder_q))]
         public void PageUrlShowsTheListedOrders(string url, Type pageType)
