@@ -477,10 +477,33 @@ create table dbo.ERP_BizQueryHeaderButton (
 	BizObjID		t_ID not null,
 	MTButtonAction		t_nDesc null,
 	MTButtonText		t_nDesc null,
+	ImageResName		t_nDesc null,
+	MTButtonParent		t_nDesc null,
 	ButtonCall		t_nDesc null,
+	KeyOther		t_nDesc null,
+	KeyAccess		t_nDesc null,
+	HasChildButton		t_ID not null default 0,
 	MTButtonSeq		t_ID not null default 0,
+	MTButtonType		t_ID not null default 0,
 	Visible		t_ID not null default 0,
-	Visibility		t_ID not null default 0
+	Visibility		t_ID not null default 0,
+	KeyAlt		t_ID not null default 0,
+	KeyControl		t_ID not null default 0,
+	KeyShift		t_ID not null default 0,
+	Visible_Add		t_ID not null default 0,
+	Enabled_Add		t_ID not null default 0,
+	Visible_Edit		t_ID not null default 0,
+	Enabled_Edit		t_ID not null default 0,
+	Visible_View		t_ID not null default 0,
+	Enabled_View		t_ID not null default 0,
+	Visible_Approved		t_ID not null default 0,
+	Enabled_Approved		t_ID not null default 0,
+	Visible_Canceled		t_ID not null default 0,
+	Enabled_Canceled		t_ID not null default 0,
+	Visible_Completed		t_ID not null default 0,
+	Enabled_Completed		t_ID not null default 0,
+	Visible_VersionDone		t_ID not null default 0,
+	Enabled_VersionDone		t_ID not null default 0
 )
 create table dbo.ERP_Shortcut (
 	BizObjID		t_ID not null,
@@ -740,4 +763,51 @@ values ( 10038, 4, 'UserPasswordSnd', N'确认密码', 't_Desc', 0, 1, 1, 1, 1, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10038, 0, N'修改密码' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10038, 1, 'btnSaveAdd', N'保存', 'RF&SP-1003603', 1, 1, 1, 1, 0, 0 )
+go
+
+-- BD: the work procedures (058's page 31035, PTWorkProcedure_q, over business object 10124 as SM's simple invoice
+-- list opens it: "31035?_BizObjID=10124"). Select type 1012405 lists the procedures' code items (BDNCode class 90,
+-- t_BDNCodeType.WorkProcedure) with their procedure rows; the page's button btnCreateSN (C1) gives the selected
+-- procedures that have no serial number one, by PT's 1012404 (BLLPTWorkProcedure.CreateWorkProcedureSNCode).
+-- The page is a UIQueryPerm: each query first reads the login's department rights (072's
+-- PresentationQueryPerm.GetOrgAdmins: select type 1021700 by UserID; a user without a row is not narrowed), SB's
+-- department permissions as 049's DALSBPermissionDepartmentData writes them.
+create table dbo.SBPermissionDepartment (
+	PermissionDepartmentID	t_BigID identity(1, 1) primary key,
+	UserID			t_BigID not null,
+	HasAllDepartmentRight	t_Bool not null default 0,
+	IsAutoAddDepartmentRight	t_Bool not null default 0
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021700, 'SBPermissionDepartment', 'PermissionDepartmentID' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 90, N'工序' )
+go
+create view dbo.PTWorkProcedureQuery as
+select b.NCodeItemID, b.NCode, b.NCodeName, b.Description, w.WorkProcedureType, w.WorkProcedureSN
+from dbo.BDNCode b inner join dbo.PTWorkProcedure w on w.WorkProcedureNCodeID = b.NCodeItemID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012405, 'PTWorkProcedureQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10124, N'工序', 'NCodeItemID', 'NCodeItemID', 1012405, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 1, 'NCodeItemID', 'NCodeItemID', N'工序ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 2, 'NCode', 'NCode', N'工序编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 3, 'NCodeName', 'NCodeName', N'工序名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 4, 'WorkProcedureType', 'WorkProcedureType', N'工序类型', 't_Status', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 5, 'WorkProcedureSN', 'WorkProcedureSN', N'工序流水码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
+-- Two procedures, the second without a serial number yet.
+insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, Description ) values ( 90, N'XL', N'下料', N'' )
+insert dbo.PTWorkProcedure ( WorkProcedureNCodeID, NCode, NCodeName, WorkProcedureType, WorkProcedureSN )
+select NCodeItemID, NCode, NCodeName, 1, N'1301015000016' from dbo.BDNCode where NCodeClassID = 90 and NCode = N'XL'
+insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, Description ) values ( 90, N'HJ', N'焊接', N'' )
+insert dbo.PTWorkProcedure ( WorkProcedureNCodeID, NCode, NCodeName, WorkProcedureType )
+select NCodeItemID, NCode, NCodeName, 2 from dbo.BDNCode where NCodeClassID = 90 and NCode = N'HJ'
 go

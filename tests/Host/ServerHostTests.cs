@@ -133,13 +133,13 @@ namespace Tests.Host
             int db;
             string message;
             long session = Login("D41D8CD98F00B204E9800998ECF8427E", out proxy);
-            Call(session, WS.WS_DirectCall, Pack(new object[] { "SQL", "insert dbo.ERP_SPType ( SPType, SPName ) values ( 1021700, 'SBUser' ) "
-                + "insert dbo.ERP_BizObj ( BizObjID, PKey, QuerySelectType ) values ( 7, 'UserID', 1021700 ) "
+            Call(session, WS.WS_DirectCall, Pack(new object[] { "SQL", "insert dbo.ERP_SPType ( SPType, SPName ) values ( 7000, 'SBUser' ) "
+                + "insert dbo.ERP_BizObj ( BizObjID, PKey, QuerySelectType ) values ( 7, 'UserID', 7000 ) "
                 + "insert dbo.SBUser ( LoginName ) values ( 'bob' ) insert dbo.SBUser ( LoginName ) values ( 'carl' )" }),
                 out proxy, out db, out message);
             Assert.Equal(enDataProxyError.None, proxy);
 
-            DataSet one = Call(session, WS.WS_GetOnePage, Pack(new object[] { "TryCache", false, "ViewType", 1021700,
+            DataSet one = Call(session, WS.WS_GetOnePage, Pack(new object[] { "TryCache", false, "ViewType", 7000,
                 "SelectFields", "UserID, LoginName", "Filter", "LoginName = 'admin'" }), out proxy, out db, out message);
             Assert.Equal(enDataProxyError.None, proxy);
             Assert.Equal(1, one.Tables["Result"].Rows.Count);
