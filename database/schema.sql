@@ -482,6 +482,7 @@ create table dbo.ERP_BizQueryHeaderButton (
 	ButtonCall		t_nDesc null,
 	KeyOther		t_nDesc null,
 	KeyAccess		t_nDesc null,
+	ButtonOperationCode		t_nDesc null,
 	HasChildButton		t_ID not null default 0,
 	MTButtonSeq		t_ID not null default 0,
 	MTButtonType		t_ID not null default 0,
