@@ -770,6 +770,7 @@ go
 -- list opens it: "31035?_BizObjID=10124"). Select type 1012405 lists the procedures' code items (BDNCode class 90,
 -- t_BDNCodeType.WorkProcedure) with their procedure rows; the page's button btnCreateSN (C1) gives the selected
 -- procedures that have no serial number one, by PT's 1012404 (BLLPTWorkProcedure.CreateWorkProcedureSNCode).
+-- No procedures are seeded (the BLL tests on this schema start from no code items): tests/Client/BDHostJobTests.cs adds them.
 -- The page is a UIQueryPerm: each query first reads the login's department rights (072's
 -- PresentationQueryPerm.GetOrgAdmins: select type 1021700 by UserID; a user without a row is not narrowed), SB's
 -- department permissions as 049's DALSBPermissionDepartmentData writes them.
@@ -781,7 +782,6 @@ create table dbo.SBPermissionDepartment (
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021700, 'SBPermissionDepartment', 'PermissionDepartmentID' )
-insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 90, N'工序' )
 go
 create view dbo.PTWorkProcedureQuery as
 select b.NCodeItemID, b.NCode, b.NCodeName, b.Description, w.WorkProcedureType, w.WorkProcedureSN
@@ -804,11 +804,4 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
--- Two procedures, the second without a serial number yet.
-insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, Description ) values ( 90, N'XL', N'下料', N'' )
-insert dbo.PTWorkProcedure ( WorkProcedureNCodeID, NCode, NCodeName, WorkProcedureType, WorkProcedureSN )
-select NCodeItemID, NCode, NCodeName, 1, N'1301015000016' from dbo.BDNCode where NCodeClassID = 90 and NCode = N'XL'
-insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, Description ) values ( 90, N'HJ', N'焊接', N'' )
-insert dbo.PTWorkProcedure ( WorkProcedureNCodeID, NCode, NCodeName, WorkProcedureType )
-select NCodeItemID, NCode, NCodeName, 2 from dbo.BDNCode where NCodeClassID = 90 and NCode = N'HJ'
 go

@@ -65,6 +65,17 @@ namespace Tests.Client
                 Check();
                 main.Show();
 
+                // two procedures in the database, the second without a serial number yet
+                int db = 0, row = 0;
+                CYSAREX.Data.Contants.enDataProxyError proxy = CYSAREX.Data.Contants.enDataProxyError.None;
+                string message = "";
+                WSSynCaller.DirectCall("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 90, N'XL', N'下料' ) "
+                    + "insert dbo.PTWorkProcedure ( WorkProcedureNCodeID, WorkProcedureType, WorkProcedureSN ) select NCodeItemID, 1, N'1301015000016' from dbo.BDNCode where NCode = N'XL' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 90, N'HJ', N'焊接' ) "
+                    + "insert dbo.PTWorkProcedure ( WorkProcedureNCodeID, WorkProcedureType ) select NCodeItemID, 2 from dbo.BDNCode where NCode = N'HJ'",
+                    "", ref db, ref proxy, ref message, ref row);
+                Assert.Equal(CYSAREX.Data.Contants.enDataProxyError.None, proxy);
+
                 UIQuery page = Assert.IsType<ZalveZa.BD.PTRoute.PTWorkProcedure_q>(RequestPage.GetPageByURL("31035?_BizObjID=10124"));
                 RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)page, true);
                 Check();
