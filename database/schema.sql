@@ -477,10 +477,34 @@ create table dbo.ERP_BizQueryHeaderButton (
 	BizObjID		t_ID not null,
 	MTButtonAction		t_nDesc null,
 	MTButtonText		t_nDesc null,
+	ImageResName		t_nDesc null,
+	MTButtonParent		t_nDesc null,
 	ButtonCall		t_nDesc null,
+	KeyOther		t_nDesc null,
+	KeyAccess		t_nDesc null,
+	ButtonOperationCode		t_nDesc null,
+	HasChildButton		t_ID not null default 0,
 	MTButtonSeq		t_ID not null default 0,
+	MTButtonType		t_ID not null default 0,
 	Visible		t_ID not null default 0,
-	Visibility		t_ID not null default 0
+	Visibility		t_ID not null default 0,
+	KeyAlt		t_ID not null default 0,
+	KeyControl		t_ID not null default 0,
+	KeyShift		t_ID not null default 0,
+	Visible_Add		t_ID not null default 0,
+	Enabled_Add		t_ID not null default 0,
+	Visible_Edit		t_ID not null default 0,
+	Enabled_Edit		t_ID not null default 0,
+	Visible_View		t_ID not null default 0,
+	Enabled_View		t_ID not null default 0,
+	Visible_Approved		t_ID not null default 0,
+	Enabled_Approved		t_ID not null default 0,
+	Visible_Canceled		t_ID not null default 0,
+	Enabled_Canceled		t_ID not null default 0,
+	Visible_Completed		t_ID not null default 0,
+	Enabled_Completed		t_ID not null default 0,
+	Visible_VersionDone		t_ID not null default 0,
+	Enabled_VersionDone		t_ID not null default 0
 )
 create table dbo.ERP_Shortcut (
 	BizObjID		t_ID not null,
@@ -750,8 +774,7 @@ go
 -- by IM's 30500 (BLLIMLocation_Insert: the code row and the location row), an existing one by 30502 (its code row).
 -- No locations are seeded: the database tests start from an empty BDNCode and add classes 4 and 5 themselves.
 -- A permission query page (UIQueryPerm) first reads the user's department data rights (select type 1021700, SB's
--- dbo.SBPermissionDepartment: one row a user; none, no department limit). Its ERP_SPType row is not seeded here:
--- tests/Host/ServerHostTests.cs adds a 1021700 of its own.
+-- dbo.SBPermissionDepartment: one row a user; none, no department limit). Its ERP_SPType row is in BD's section.
 create table dbo.SBPermissionDepartment (
 	PermissionDepartmentID	t_BigID identity(1, 1) primary key,
 	UserID			t_BigID not null,
@@ -879,9 +902,8 @@ go
 -- queries on opening (AutoQuery): a query from the criteria dialog first saves the user's default criteria project
 -- (codes 18501/18500/18505), which nothing on the server serves. The page adds a result column for each door parameter
 -- (DoorParmColumnHelper: select type 34900, MM's MMBOMDoorParm; none seeded), and its query (PresentationQueryPerm) reads
--- the user's department rights (SB's SBPermissionDepartment, created in IM's section above; select type 1021700; no rows: no department limit; the
--- select type row is not seeded, as tests/Host/ServerHostTests.cs puts its own view under that number). Its edit page
--- (30002) is pending.
+-- the user's department rights (SB's SBPermissionDepartment, made in IM's section, select type 1021700 in BD's; no
+-- rows: no department limit). Its edit page (30002) is pending.
 create table dbo.SMInvoiceHeader (
 	InvoiceNo		t_Code primary key,
 	BillDate		t_DTSmall null,
@@ -912,4 +934,36 @@ values ( 10010, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 1, 1, 
 insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0001', '2026-12-01', N'待回签', 1, 0 )
 insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0002', '2026-12-02', N'已审核', 1, 2 )
 insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0003', '2026-12-03', N'未定版', 0, 0 )
+go
+-- BD: the work procedures (058's page 31035, PTWorkProcedure_q, over business object 10124 as SM's simple invoice
+-- list opens it: "31035?_BizObjID=10124"). Select type 1012405 lists the procedures' code items (BDNCode class 90,
+-- t_BDNCodeType.WorkProcedure) with their procedure rows; the page's button btnCreateSN (C1) gives the selected
+-- procedures that have no serial number one, by PT's 1012404 (BLLPTWorkProcedure.CreateWorkProcedureSNCode).
+-- No procedures are seeded (the BLL tests on this schema start from no code items): tests/Client/BDHostJobTests.cs adds them.
+-- The page is a UIQueryPerm: each query first reads the login's department rights (072's
+-- PresentationQueryPerm.GetOrgAdmins: select type 1021700 by UserID; a user without a row is not narrowed), SB's
+-- department permissions as 049's DALSBPermissionDepartmentData writes them (the table is made in IM's section).
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021700, 'SBPermissionDepartment', 'PermissionDepartmentID' )
+go
+create view dbo.PTWorkProcedureQuery as
+select b.NCodeItemID, b.NCode, b.NCodeName, b.Description, w.WorkProcedureType, w.WorkProcedureSN
+from dbo.BDNCode b inner join dbo.PTWorkProcedure w on w.WorkProcedureNCodeID = b.NCodeItemID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012405, 'PTWorkProcedureQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10124, N'工序', 'NCodeItemID', 'NCodeItemID', 1012405, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 1, 'NCodeItemID', 'NCodeItemID', N'工序ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 2, 'NCode', 'NCode', N'工序编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 3, 'NCodeName', 'NCodeName', N'工序名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 4, 'WorkProcedureType', 'WorkProcedureType', N'工序类型', 't_Status', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 5, 'WorkProcedureSN', 'WorkProcedureSN', N'工序流水码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go

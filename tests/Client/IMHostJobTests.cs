@@ -96,7 +96,6 @@ namespace Tests.Client
                 Assert.True(main.LogIn());
                 Check();
                 main.Show();
-                Sql("insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021700, 'SBPermissionDepartment', 'PermissionDepartmentID' )");
                 Sql("insert dbo.BDNCodeClass (NCodeClassID, NCodeClassName) values (5, N'仓位')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'主仓')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (5, 'A1', N'一号架')");

@@ -72,14 +72,6 @@ namespace Tests.Client
                 WhenDialogShows<FMLogin>(login => Assert.True(login.Login("admin", "")));
                 Assert.True(main.LogIn());
                 main.Show();
-                // The department rights' select type (1021700, read by every PresentationQueryPerm query): the schema holds
-                // its table, but tests/Host/ServerHostTests.cs puts a view of its own under that number.
-                int db = 0, row = 0;
-                CYSAREX.Data.Contants.enDataProxyError proxy = 0;
-                string message = "";
-                WSSynCaller.DirectCall("insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021700, 'SBPermissionDepartment', 'UserID' )",
-                    "", ref db, ref proxy, ref message, ref row);
-                Assert.Equal(CYSAREX.Data.Contants.enDataProxyError.None, proxy);
 
                 try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10010"), false); }
                 catch (Exception ex) { throw failure ?? ex; }
