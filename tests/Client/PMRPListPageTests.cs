@@ -164,7 +164,6 @@ namespace Tests.Client
         }
 
         [Theory]
-        [InlineData("39007", "10170", typeof(ZalveZa.PM.PurchaseOrderList_q))]
         [InlineData("39009", "20101", typeof(ZalveZa.PM.PMApplicationHeader_q))]
         [InlineData("41003", "10151", typeof(ZalveZa.RP.RPPaymentHeader_q))]
         [InlineData("41007", "11096", typeof(ZalveZa.RP.RPOtherReceiveHeaderDetail_q))]

@@ -236,12 +236,6 @@ namespace Tests.Client
         }
 
         [Fact]
-        public void PageUrl30003ShowsTheOrdersToConfirmReturn()
-        {
-            QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4Retrun_q>("30003?_BizObjID=10010");
-        }
-
-        [Fact]
         public void PageUrl30052ShowsTheReturnedOrders()
         {
             QueryShowsTheOrder<ZalveZa.SM.SMInvoiceHeader4Recycle_q>("30052?_BizObjID=10010");

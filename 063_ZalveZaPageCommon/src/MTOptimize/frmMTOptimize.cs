@@ -148,7 +148,7 @@ namespace ZalveZa.PageCommon.MTOptimize
             foreach (DataRow drResult in dtDistributeRow.Rows)
             {
                 rowIndex++;
-                if (rowIndex >= grdOptimizeResult.Rows.Count || grdOptimizeResult.Rows[rowIndex].IsNewRow) //没有空行时补一行
+                if (rowIndex >= grdOptimizeResult.Rows.Count || grdOptimizeResult.Rows[rowIndex].IsNewRow) // added: this form is no bill child grid, so no blank row waits
                     ((DataView)grdOptimizeResult.DataSource).Table.Rows.Add(((DataView)grdOptimizeResult.DataSource).Table.NewRow());
                 DataGridViewRow optimizeResultRow = grdOptimizeResult.Rows[rowIndex];
 

@@ -9,7 +9,13 @@ namespace ZalveZa.UIBase
 	{
 		public static Image CreateImage(string text)
 		{
-			Font font = new Font("楷体", 17f, FontStyle.Bold, GraphicsUnit.Point);
+			return CreateImage(text, 17f);
+		}
+
+		/// <summary>The stamp in a given font size (bill pages draw their type stamps at 15 or 18 points).</summary>
+		public static Image CreateImage(string text, float fontSize)
+		{
+			Font font = new Font("楷体", fontSize, FontStyle.Bold, GraphicsUnit.Point);
 			Color color = Color.FromArgb(210, 8, 55);
 			Image image = new Bitmap(100, 32);
 			Graphics graphics = Graphics.FromImage(image);
@@ -70,28 +76,6 @@ namespace ZalveZa.UIBase
 			graphics.DrawEllipse(pen, rect);
 			graphics.DrawString(text, font, new SolidBrush(color), rect, format);
 			return bitmap;
-		}
-
-		/// <summary>The approval stamp in a given font size (bill pages draw their type and status stamps at 15 or 18 points).</summary>
-		public static Image CreateImage(string text, float fontSize)
-		{
-			Font font = new Font("楷体", fontSize, FontStyle.Bold, GraphicsUnit.Point);
-			Color color = Color.FromArgb(210, 8, 55);
-			SizeF sizeF = Graphics.FromImage(new Bitmap(100, 32)).MeasureString(text, font);
-			Image image = new Bitmap((int)sizeF.Width + 10, Math.Max(32, (int)sizeF.Height + 10));
-			Graphics graphics = Graphics.FromImage(image);
-			graphics.SmoothingMode = SmoothingMode.AntiAlias;
-			graphics.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
-			Rectangle r = new Rectangle(2, 2, image.Width - 5, image.Height - 4);
-			using (Pen pen = new Pen(color, 3f))
-			{
-				graphics.DrawRectangle(pen, r);
-			}
-			StringFormat format = new StringFormat();
-			format.Alignment = StringAlignment.Center;
-			format.LineAlignment = StringAlignment.Center;
-			graphics.DrawString(text, font, new SolidBrush(color), new Rectangle(r.X, r.Y + 3, r.Width, r.Height), format);
-			return image;
 		}
 	}
 }

@@ -74,7 +74,7 @@ namespace ZalveZa.BD.SysConfig
             Button btnOK = new Button { Text = "确定", Dock = DockStyle.Bottom };
             btnOK.Click += delegate
             {
-                mstrConfigValue = chkUse.Checked + "&" + txtFirst.Text.Replace("&", "") + "&" + txtSecond.Text.Replace("&", "");
+                mstrConfigValue = chkUse.Checked + "&" + txtFirst.Text + "&" + txtSecond.Text;
                 Close();
             };
             Controls.Add(txtSecond);
