@@ -18,84 +18,15 @@ using ZalveZa.UIBase_Perm.Controls;
 
 namespace Tests.Client
 {
-    public class IMHostJobTests : IClassFixture<ServerHostFixture>, IDisposable
+    public class IMHostJobTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
         public IMHostJobTests(ServerHostFixture fixture) { }
-
-        public void Dispose()
-        {
-            WSSynCaller.Transport = null;
-            Settings.SessionID = 0;
-        }
-
-        private Exception failure;
-
-        /// <summary>Runs <paramref name="act"/> on the page of the dialog that opens next (see StartTests).</summary>
-        private void WhenDialogShows<T>(Action<T> act) where T : Control
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T page = Application.OpenForms.Cast<Form>().Where(f => f.Modal)
-                    .SelectMany(f => f.Controls.OfType<T>()).FirstOrDefault();
-                if (page == null) return;
-                timer.Dispose();
-                Form dialog = page.FindForm();
-                try { act(page); }
-                catch (Exception ex) { failure = ex; }
-                if (dialog.DialogResult == DialogResult.None) dialog.Close();
-            };
-            timer.Start();
-        }
-
-        /// <summary>Fails the test on any message box the pages show and closes it (a timer of its own: see StartTests).</summary>
-        private Timer FailOnMessageBox()
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
-                if (box == null) return;
-                failure = failure ?? new Exception("message box: " + string.Join(" ", box.GetType()
-                    .GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
-                box.Close();
-            };
-            timer.Start();
-            return timer;
-        }
-
-        private void Check()
-        {
-            if (failure != null) throw failure;
-        }
-
-        /// <summary>Rows put in the host's database by SQL (the schema seeds no codes: see its IM section).</summary>
-        private static void Sql(string sql)
-        {
-            int errorDataBase = 0, rows = 0;
-            enDataProxyError errorDataProxy = enDataProxyError.None;
-            string errorDescription = "";
-            WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
-            Assert.Equal("", errorDescription);
-        }
-
-        private static string[] Names(DataGridView grid)
-        {
-            return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["NCodeName"].Value).TrimEnd()).ToArray();
-        }
 
         [Fact]
         public void Page38032ListsTheLocationsOfTheDatabaseAndALocationSavedFromItsEditPageIsReadBack()
         {
-            Program.Start();
-            using (FrmMain main = new FrmMain())
-            using (FailOnMessageBox())
+            using (FrmMain main = LogIn())
             {
-                WhenDialogShows<FMLogin>(login => Assert.True(login.Login("admin", "")));
-                Assert.True(main.LogIn());
-                Check();
-                main.Show();
                 Sql("insert dbo.BDNCodeClass (NCodeClassID, NCodeClassName) values (5, N'仓位')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'主仓')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (5, 'A1', N'一号架')");
@@ -107,9 +38,9 @@ namespace Tests.Client
                 Assert.IsType<ZalveZa.IM.IMLocation_q>(page);
                 RequestPage.ShowMainPage(page, true);
                 Check();
-                DataGridView grid = page.Controls.Find("grdMain", true).OfType<DataGridView>().Single();
+                DataGridView grid = Grid(page);
                 // the forbidden location is left out
-                Assert.Equal(new[] { "一号架" }, Names(grid));
+                Assert.Equal(new[] { "一号架" }, Column(grid, "NCodeName"));
                 Assert.Equal("主仓", Convert.ToString(grid.Rows[0].Cells["WarehouseName"].Value).TrimEnd());
 
                 UIDefine bill = Assert.IsAssignableFrom<UIDefine>(RequestPage.GetPageByURL("101?_BizObjID=305&_PageStatus=_Add"));
@@ -120,7 +51,7 @@ namespace Tests.Client
                 FindButton(bill, "btnSaveAdd").PerformClick();
                 Check();
                 page.QueryPresentation.PerformQuery4Refresh();
-                Assert.Equal(new[] { "一号架", "二号架" }, Names(grid).OrderBy(n => n).ToArray());
+                Assert.Equal(new[] { "一号架", "二号架" }, Column(grid, "NCodeName").OrderBy(n => n).ToArray());
                 DataGridViewRow saved = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["NCodeName"].Value).TrimEnd() == "二号架");
                 Assert.Equal("主仓", Convert.ToString(saved.Cells["WarehouseName"].Value).TrimEnd());
                 UIDefine reopened = Assert.IsAssignableFrom<UIDefine>(RequestPage.GetPageByURL("101?_BizObjID=305&_PageStatus=_View&_PKeyValue=" + saved.Cells["NCodeItemID"].Value));
@@ -130,18 +61,6 @@ namespace Tests.Client
                 Assert.Equal("二号架", FindEditor(reopened, "NCodeName").Text.TrimEnd());
                 main.Close();
             }
-        }
-
-        private static ZalveZa.UIControl.ITSEditor FindEditor(Control parent, string fieldName)
-        {
-            return parent.Controls.OfType<ZalveZa.UIControl.ITSEditor>().FirstOrDefault(e => e.JFieldName == fieldName)
-                ?? parent.Controls.Cast<Control>().Select(c => FindEditor(c, fieldName)).FirstOrDefault(e => e != null);
-        }
-
-        private static ToolStripItem FindButton(Control parent, string name)
-        {
-            return parent.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).FirstOrDefault(i => i.Name == name)
-                ?? parent.Controls.Cast<Control>().Select(c => FindButton(c, name)).FirstOrDefault(b => b != null);
         }
     }
 }

@@ -21,41 +21,9 @@ using ZalveZa.UIBase_Perm.MenuTab;
 
 namespace Tests.Client
 {
-    public class StartTests : IClassFixture<ServerHostFixture>, IDisposable
+    public class StartTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
         public StartTests(ServerHostFixture fixture) { }
-
-        public void Dispose()
-        {
-            WSSynCaller.Transport = null;
-            Settings.SessionID = 0;
-        }
-
-        private Exception failure;
-
-        /// <summary>Runs <paramref name="act"/> on the page of the dialog that opens next, from within its modal
-        /// loop; a dialog the action leaves open is closed (its failure is thrown by <see cref="Check"/>).</summary>
-        private void WhenDialogShows<T>(Action<T> act) where T : Control
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T page = Application.OpenForms.Cast<Form>().Where(f => f.Modal)
-                    .SelectMany(f => f.Controls.OfType<T>()).FirstOrDefault();
-                if (page == null) return;
-                timer.Dispose();
-                Form dialog = page.FindForm();
-                try { act(page); }
-                catch (Exception ex) { failure = ex; }
-                if (dialog.DialogResult == DialogResult.None) dialog.Close();
-            };
-            timer.Start();
-        }
-
-        private void Check()
-        {
-            if (failure != null) throw failure;
-        }
 
         [Fact]
         public void LoginFromTheFirstFormThenTheMainFormHostsPagesFromTheServer()
@@ -120,35 +88,11 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Fails the test on any message box the pages show (a server error, a page fault) and closes it.</summary>
-        private Timer FailOnMessageBox()
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
-                if (box == null) return;
-                failure = failure ?? new Exception("message box: " + string.Join(" ", box.GetType()
-                    .GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
-                box.Close();
-            };
-            timer.Start();
-            return timer;
-        }
-
         [Fact]
         public void AMenuItemOpensItsQueryPageOverTheDatabaseAndABillSavedFromItsEditPageIsReadBack()
         {
-            Program.Start();
-            using (FrmMain main = new FrmMain())
-            using (FailOnMessageBox())
+            using (FrmMain main = LogIn())
             {
-                WhenDialogShows<FMLogin>(login => Assert.True(login.Login("admin", "")));
-                Assert.True(main.LogIn());
-                Check();
-                main.Show();
-
                 main.MenuMain.Items.Cast<ToolStripItem>().Single(i => i.Text == "用户组").PerformClick();
                 Check();
                 UIQuery page = Assert.IsAssignableFrom<UIQuery>(Assert.Single(main.TabApp.TabPages.Cast<TabPage>()).Controls[0]);
@@ -176,18 +120,6 @@ namespace Tests.Client
                     .Select(r => Convert.ToString(r.Cells["LoginNameCurr"].Value).TrimEnd()).ToArray());
                 main.Close();
             }
-        }
-
-        private static ZalveZa.UIControl.ITSEditor FindEditor(Control parent, string fieldName)
-        {
-            return parent.Controls.OfType<ZalveZa.UIControl.ITSEditor>().FirstOrDefault(e => e.JFieldName == fieldName)
-                ?? parent.Controls.Cast<Control>().Select(c => FindEditor(c, fieldName)).FirstOrDefault(e => e != null);
-        }
-
-        private static ToolStripItem FindButton(Control parent, string name)
-        {
-            return parent.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).FirstOrDefault(i => i.Name == name)
-                ?? parent.Controls.Cast<Control>().Select(c => FindButton(c, name)).FirstOrDefault(b => b != null);
         }
     }
 

@@ -1,0 +1,112 @@
+// What the tests of a job against the server host process (ServerHostFixture) share: the client's start and login
+// as StartTests runs them, a message box failing the test instead of hanging it, SQL put to the host's database,
+// and finding a page's editors, buttons and grid rows.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using CYSAREX.Data.Contants;
+using Xunit;
+using ZalveZa.AppConfig;
+using ZalveZa.BaseType;
+using ZalveZa.Data;
+using ZalveZa.MainForm;
+using ZalveZa.SBBase;
+
+namespace Tests.Client
+{
+    public abstract class HostJobTest : IDisposable
+    {
+        protected Exception failure;
+        private Timer boxes;
+
+        public void Dispose()
+        {
+            if (boxes != null) boxes.Dispose();
+            WSSynCaller.Transport = null;
+            Settings.SessionID = 0;
+        }
+
+        /// <summary>Starts the client, logs in as admin through FMLogin and shows the main form; from then on a
+        /// message box (a server error, a page fault) is closed and fails the test at the next <see cref="Check"/>.</summary>
+        protected FrmMain LogIn()
+        {
+            Program.Start();
+            FrmMain main = new FrmMain();
+            // a timer of its own: a WinForms timer's tick doesn't come again while its own handler runs
+            boxes = new Timer { Interval = 100 };
+            boxes.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                if (box == null) return;
+                failure = failure ?? new Exception("message box: " + string.Join(" ", box.GetType()
+                    .GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
+                box.Close();
+            };
+            boxes.Start();
+            WhenDialogShows<FMLogin>(login => Assert.True(login.Login("admin", "")));
+            Assert.True(main.LogIn());
+            Check();
+            main.Show();
+            return main;
+        }
+
+        /// <summary>Runs <paramref name="act"/> on the page of the dialog that opens next, from within its modal
+        /// loop; a dialog the action leaves open is closed (its failure is thrown by <see cref="Check"/>).</summary>
+        protected void WhenDialogShows<T>(Action<T> act) where T : Control
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T page = Application.OpenForms.Cast<Form>().Where(f => f.Modal)
+                    .SelectMany(f => f.Controls.OfType<T>()).FirstOrDefault();
+                if (page == null) return;
+                timer.Dispose();
+                Form dialog = page.FindForm();
+                try { act(page); }
+                catch (Exception ex) { failure = failure ?? ex; }
+                if (dialog.DialogResult == DialogResult.None) dialog.Close();
+            };
+            timer.Start();
+        }
+
+        protected void Check()
+        {
+            if (failure != null) throw failure;
+        }
+
+        /// <summary>Rows put in the host's database by SQL (a module's section of the schema seeds no rows of its own).</summary>
+        protected static void Sql(string sql)
+        {
+            int errorDataBase = 0, rows = 0;
+            enDataProxyError errorDataProxy = enDataProxyError.None;
+            string errorDescription = "";
+            WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
+            Assert.Equal("", errorDescription);
+        }
+
+        /// <summary>The trimmed texts of a column of the grid's rows, in their order.</summary>
+        protected static string[] Column(DataGridView grid, string column)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => Convert.ToString(r.Cells[column].Value).TrimEnd()).ToArray();
+        }
+
+        protected static DataGridView Grid(Control page)
+        {
+            return page.Controls.Find("grdMain", true).OfType<DataGridView>().First();
+        }
+
+        protected static ZalveZa.UIControl.ITSEditor FindEditor(Control parent, string fieldName)
+        {
+            return parent.Controls.OfType<ZalveZa.UIControl.ITSEditor>().FirstOrDefault(e => e.JFieldName == fieldName)
+                ?? parent.Controls.Cast<Control>().Select(c => FindEditor(c, fieldName)).FirstOrDefault(e => e != null);
+        }
+
+        protected static ToolStripItem FindButton(Control parent, string name)
+        {
+            return parent.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).FirstOrDefault(i => i.Name == name)
+                ?? parent.Controls.Cast<Control>().Select(c => FindButton(c, name)).FirstOrDefault(b => b != null);
+        }
+    }
+}
