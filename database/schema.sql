@@ -967,3 +967,8 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- PT (065): the outer orders' stock bill dialog (frmOuterOrderCreateStockBill, shown by the outer order in/out stock
+-- query) reads the profile warehouse, a code row, by select type 30400 (ClientExcuteSQL.ExecuteViewQuery; IM's stock
+-- check and SM's material lines read warehouses by it too): the code rows themselves.
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30400, 'BDNCode', 'NCodeItemID' )
+go
