@@ -972,3 +972,19 @@ go
 -- check and SM's material lines read warehouses by it too): the code rows themselves.
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30400, 'BDNCode', 'NCodeItemID' )
 go
+-- The outer orders' colour schemes: the scheme name dialog (frmPTOuterOrderColorConfigProjectName, shown by the colour
+-- configuration result) saves a login's scheme and its items' colours in their order by PT's 2003301
+-- (BLLPTOuterOrderColorConfigProject: DALPTOuterOrderColorConfigProject / Taxis).
+create table dbo.PTOuterOrderColorConfigProject (
+	OOCCProjectID		t_BigID identity(1, 1) primary key,
+	LoginName		t_nUser null,
+	ColorProject		t_nDesc null
+)
+create table dbo.PTOuterOrderColorConfigTaxis (
+	OOCCTaxisID		t_BigID identity(1, 1) primary key,
+	OOCCProjectID		t_BigID not null,
+	NCodeItemID		t_BigID not null,
+	ColorName		t_nDesc null,
+	ShowSeq			t_ID null
+)
+go
