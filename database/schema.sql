@@ -967,3 +967,57 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- IM (061): stock bills and stock counts (tests/Client/IMHostJobs2Tests.cs). The stock bill list (38004, business
+-- object 11121 as the period close opens it for a period's bills without amounts) reads select type 1014320, the
+-- bill headers (dbo.IMStockBillHeader, one row a bill); the page keeps the bills of the period (BillDate) having a
+-- line (dbo.IMStockBillDetail, the columns 044's DALStockBillDetail writes that the pages read) without an amount.
+create table dbo.IMStockBillHeader (
+	StockBillNo		t_BigID identity(1, 1) primary key,
+	StockBillName		t_nDesc null,
+	BDBillClassID		t_ID null,
+	StockBillType		t_Status null,
+	IsRedBill		t_Status not null default 0,
+	WarehouseNCodeID	t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	SupplierNCodeID		t_BigID null,
+	CustomerNCodeID		t_BigID null,
+	Description		t_nDesc null,
+	BillDate		t_DTSmall null,
+	TotalAmount		t_Amount null,
+	ApproveStatus		t_Status not null default 0,
+	ApproveBy		t_nUser null,
+	ApproveTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.IMStockBillDetail (
+	StockBillDetailID	t_BigID identity(1, 1) primary key,
+	StockBillNo		t_BigID not null,
+	WarehouseNCodeID	t_BigID null,
+	LocationNCodeID		t_BigID null,
+	ItemNCodeID		t_BigID null,
+	PureQty			t_Qty null,
+	CostPrice		t_Price null,
+	TotalAmount		t_Amount null,
+	Description		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.IMStockBillHeaderQuery as
+select h.StockBillNo, h.StockBillName, h.BDBillClassID, h.StockBillType, h.IsRedBill, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
+	h.DepartmentNCodeID, h.SupplierNCodeID, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus
+from dbo.IMStockBillHeader h left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014320, 'IMStockBillHeaderQuery', 'StockBillNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11121, N'库存单据序时簿', 'StockBillNo', 'StockBillNo', 1014320, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11121, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11121, 2, 'StockBillName', 'StockBillName', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11121, 3, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11121, 4, 'WarehouseNCodeName', 'WarehouseNCodeName', N'仓库', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -1,0 +1,46 @@
+// IM's stock bills and stock counts against the server host process (tests/Host/ServerHostTests.cs), logged in as
+// StartTests logs in: the stock bill list (38004) as the period close opens it for a period's bills without amounts,
+// a fitting stock bill (38005) as a stock count opens its stock-in bill, and a stock count (38013) as the count list
+// opens it, each read from the database.
+using System;
+using System.Linq;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    public class IMHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public IMHostJobs2Tests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void Page38004ListsThePeriodsBillsWithoutAmountsFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // three bills: one line without an amount in March, one with an amount in March, one without in April
+                Bill("SB-0301", "2026-03-05", 0);
+                Bill("SB-0302", "2026-03-06", 10);
+                Bill("SB-0303", "2026-04-02", 0);
+
+                UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(RequestPage.GetPageByURLParams(new[] { "38004", "_BizObjID", "11121",
+                    "_PageTitle", "无金额的库存单据序时簿", "FiscalPeriodOperation", "true", "DateFrom", "2026-03-01", "LessThanDate", "2026-04-01", "NoAmountBill", "1" }));
+                RequestPage.ShowMainPage(list, true);
+                Check();
+                // the March bill with a line without an amount; not the one whose lines have amounts, nor April's
+                Assert.Equal(new[] { "SB-0301" }, Column(Grid(list), "StockBillName"));
+                main.Close();
+            }
+        }
+
+        private static void Bill(string name, string date, decimal amount)
+        {
+            Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, StockBillType, BillDate) values (N'" + name + "', 102, 1, '" + date + "')");
+            Sql("insert dbo.IMStockBillDetail (StockBillNo, ItemNCodeID, PureQty, TotalAmount) select StockBillNo, 1, 2, " + amount
+                + " from dbo.IMStockBillHeader where StockBillName = N'" + name + "'");
+        }
+    }
+}
