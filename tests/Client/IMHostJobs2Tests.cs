@@ -36,11 +36,42 @@ namespace Tests.Client
             }
         }
 
+        [Fact]
+        public void Page38005ReadsAFittingBillFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'F1', N'配件仓')");
+                Bill("SB-0501", "2026-05-02", 30);
+                Sql("update dbo.IMStockBillHeader set BDBillClassID = 103, StockBillType = 3, Description = N'盘盈入库',"
+                    + " WarehouseNCodeID = (select NCodeItemID from dbo.BDNCode where NCode = 'F1') where StockBillName = N'SB-0501'");
+                string no = Convert.ToString(Query("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'SB-0501'"));
+
+                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
+                    "38005", "_BizObjID", "10237", "_PageStatus", "_Approved", "_PKeyValue", no));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal("SB-0501", FindEditor(bill, "StockBillName").Text.TrimEnd());
+                Assert.Equal("盘盈入库", FindEditor(bill, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
         private static void Bill(string name, string date, decimal amount)
         {
             Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, StockBillType, BillDate) values (N'" + name + "', 102, 1, '" + date + "')");
             Sql("insert dbo.IMStockBillDetail (StockBillNo, ItemNCodeID, PureQty, TotalAmount) select StockBillNo, 1, 2, " + amount
                 + " from dbo.IMStockBillHeader where StockBillName = N'" + name + "'");
+        }
+
+        private static object Query(string sql)
+        {
+            int errorDataBase = 0, rows = 0;
+            CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
+            string errorDescription = "";
+            System.Data.DataView view = ZalveZa.Data.WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
+            Assert.Equal("", errorDescription);
+            return view[0][0];
         }
     }
 }
