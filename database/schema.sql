@@ -1053,3 +1053,37 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10237, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10237, 0, N'入库单' )
 go
+-- The stock count's detail page (38013) over business object 11040 as the count list opens a count: its record read
+-- by the count number from select type 42400 (the count headers, as the page's own GetOnePage reads a count); its
+-- header fields (the field panel adds the filter row over the counted items itself).
+create table dbo.IMStockCheckHeader (
+	StockCheckNo		t_BigID identity(1, 1) primary key,
+	StockCheckName		t_nDesc null,
+	StockCheckType		t_Status null,
+	WarehouseNCodeID	t_BigID null,
+	MeterialSeriesNCodeID	t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	BillDate		t_DTSmall null,
+	EndDate			t_DTSmall null,
+	Description		t_nDesc null,
+	Operator		t_nUser null,
+	ToPlusStockBillNo	t_BigID null,
+	ToMinusStockBillNo	t_BigID null,
+	ApproveStatus		t_Status not null default 0,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 42400, 'IMStockCheckHeader', 'StockCheckNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11040, N'库存盘点', 'StockCheckNo', 'StockCheckNo', 42400, 42400, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11040, 1, 'StockCheckNo', N'盘点单号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11040, 2, 'StockCheckName', N'盘点单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11040, 3, 'EndDate', N'截止日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11040, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11040, 0, N'库存盘点' )
+go

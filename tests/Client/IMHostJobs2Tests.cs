@@ -57,6 +57,26 @@ namespace Tests.Client
             }
         }
 
+        [Fact]
+        public void Page38013ReadsAStockCountFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'C1', N'盘点仓')");
+                Sql("insert dbo.IMStockCheckHeader (StockCheckName, StockCheckType, WarehouseNCodeID, EndDate, BillDate, Description)"
+                    + " select N'PD-0131', 1, NCodeItemID, '2026-01-31', '2026-01-31', N'一月盘点' from dbo.BDNCode where NCode = 'C1'");
+                string no = Convert.ToString(Query("select StockCheckNo from dbo.IMStockCheckHeader where StockCheckName = N'PD-0131'"));
+
+                UIBill count = Assert.IsType<ZalveZa.IM.StockCheckDetail_b>(RequestPage.GetPageByURLParams("38013", "_PageStatus", "_Edit",
+                    "_BizObjID", "11040", "_PKeyValue", no, "StockBillType", "1", "EndDate", "2026-01-31"));
+                RequestPage.ShowMainPage(count, true);
+                Check();
+                Assert.Equal("PD-0131", FindEditor(count, "StockCheckName").Text.TrimEnd());
+                Assert.Equal("一月盘点", FindEditor(count, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
         private static void Bill(string name, string date, decimal amount)
         {
             Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, StockBillType, BillDate) values (N'" + name + "', 102, 1, '" + date + "')");
