@@ -987,6 +987,7 @@ create table dbo.IMStockBillHeader (
 	ApproveStatus		t_Status not null default 0,
 	ApproveBy		t_nUser null,
 	ApproveTime		datetime null,
+	IsCanceled		t_Bool not null default 0,
 	ChangedBy		t_nUser null,
 	ChangeTime		datetime null
 )
@@ -1022,27 +1023,10 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11121, 4, 'WarehouseNCodeName', 'WarehouseNCodeName', N'仓库', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
 -- A fitting stock bill's detail page (38005) over business object 10237 (a stock count's stock-in bill of fittings,
--- StockCheckDetail_Bill): its record read by the bill number from the same select type; its header fields. An object
--- of a bill class reads the class's multi-step approval (071's BizObjHelper.GetBillMultiApproveConfig / ..User: the
--- bill classes and their approval steps; none in use, the bill approves in one step).
-create table dbo.BDBillClass (
-	BDBillClassID		t_ID primary key,
-	BDBillClassName		t_nDesc null,
-	BillHeaderTable		t_Desc null
-)
-create table dbo.BDBillMultiApproveConfig (
-	BDBillClassID		t_ID primary key,
-	BillApproveInUse	t_Bool not null default 0,
-	BillApproveStepCount	t_ID not null default 0
-)
-create table dbo.BDBillMultiApproveUserConfig (
-	BDBillClassID		t_ID not null,
-	BillApproveStep		t_ID not null,
-	BillApproveUserIDs	t_nLongDesc null
-)
-go
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 10237, N'配件盘盈入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 103, 0, 1, 0 )
+-- StockCheckDetail_Bill): its record read by the bill number from the same select type; its header fields. Its bill
+-- class (103) is left out: an object of a bill class first reads the class's approval steps (BDBillMultiApproveConfig).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10237, N'配件盘盈入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10237, 1, 'StockBillNo', N'单据号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
