@@ -1,9 +1,10 @@
 // IM's stock bills and stock counts against the server host process (tests/Host/ServerHostTests.cs), logged in as
 // StartTests logs in: the stock bill list (38004) as the period close opens it for a period's bills without amounts,
 // a fitting stock bill (38005) as a stock count opens its stock-in bill, and a stock count (38013) as the count list
-// opens it, each read from the database.
+// opens it, each read from the database. The bill's and the count's saves are not run: the server's BLLStockBillHeader,
+// BLLStockCheckHeader and BLLStockCheckDetail write through 044's DALStockBillHeader, DALStockCheckHeader and
+// DALStockCheckDetail, which 033's DALFactoryIM names and no file holds.
 using System;
-using System.Linq;
 using Tests.Host;
 using Xunit;
 using ZalveZa.BaseType;
@@ -41,10 +42,8 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'F1', N'配件仓')");
                 Bill("SB-0501", "2026-05-02", 30);
-                Sql("update dbo.IMStockBillHeader set BDBillClassID = 103, StockBillType = 3, Description = N'盘盈入库',"
-                    + " WarehouseNCodeID = (select NCodeItemID from dbo.BDNCode where NCode = 'F1') where StockBillName = N'SB-0501'");
+                Sql("update dbo.IMStockBillHeader set BDBillClassID = 103, StockBillType = 3, Description = N'盘盈入库' where StockBillName = N'SB-0501'");
                 string no = Convert.ToString(Query("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'SB-0501'"));
 
                 UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
@@ -62,9 +61,8 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'C1', N'盘点仓')");
-                Sql("insert dbo.IMStockCheckHeader (StockCheckName, StockCheckType, WarehouseNCodeID, EndDate, BillDate, Description)"
-                    + " select N'PD-0131', 1, NCodeItemID, '2026-01-31', '2026-01-31', N'一月盘点' from dbo.BDNCode where NCode = 'C1'");
+                Sql("insert dbo.IMStockCheckHeader (StockCheckName, StockCheckType, EndDate, BillDate, Description)"
+                    + " values (N'PD-0131', 1, '2026-01-31', '2026-01-31', N'一月盘点')");
                 string no = Convert.ToString(Query("select StockCheckNo from dbo.IMStockCheckHeader where StockCheckName = N'PD-0131'"));
 
                 UIBill count = Assert.IsType<ZalveZa.IM.StockCheckDetail_b>(RequestPage.GetPageByURLParams("38013", "_PageStatus", "_Edit",
