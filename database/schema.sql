@@ -967,10 +967,12 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- IM (061): stock bills and stock counts (tests/Client/IMHostJobs2Tests.cs). The stock bill list (38004, business
--- object 11121 as the period close opens it for a period's bills without amounts) reads select type 1014320, the
--- bill headers (dbo.IMStockBillHeader, one row a bill); the page keeps the bills of the period (BillDate) having a
--- line (dbo.IMStockBillDetail, the columns 044's DALStockBillDetail writes that the pages read) without an amount.
+-- IM (061): stock bills and stock counts, pages 38004, 38005 and 38013 (tests/Client/IMHostJobs2Tests.cs). The stock
+-- bill list (38004, business object 11121 as the period close opens it for a period's bills without amounts) reads
+-- select type 1014320, the bill headers (dbo.IMStockBillHeader, one row a bill); the page keeps the bills of the
+-- period (BillDate) having a line (dbo.IMStockBillDetail, the columns of 044's DALStockBillDetail that the pages and
+-- IM's warehouse check read) without an amount. No saves: 044's DALStockBillHeader, DALStockCheckHeader and
+-- DALStockCheckDetail, which the stock bill and stock count BLLs write through, are in no file.
 create table dbo.IMStockBillHeader (
 	StockBillNo		t_BigID identity(1, 1) primary key,
 	StockBillName		t_nDesc null,
