@@ -988,3 +988,109 @@ create table dbo.PTOuterOrderColorConfigTaxis (
 	ShowSeq			t_ID null
 )
 go
+-- IM (061): stock bills and stock counts, pages 38004, 38005 and 38013 (tests/Client/IMHostJobs2Tests.cs). The stock
+-- bill list (38004, business object 11121 as the period close opens it for a period's bills without amounts) reads
+-- select type 1014320, the bill headers (dbo.IMStockBillHeader, one row a bill); the page keeps the bills of the
+-- period (BillDate) having a line (dbo.IMStockBillDetail, the columns of 044's DALStockBillDetail that the pages and
+-- IM's warehouse check read) without an amount. No saves: 044's DALStockBillHeader, DALStockCheckHeader and
+-- DALStockCheckDetail, which the stock bill and stock count BLLs write through, are in no file.
+create table dbo.IMStockBillHeader (
+	StockBillNo		t_BigID identity(1, 1) primary key,
+	StockBillName		t_nDesc null,
+	BDBillClassID		t_ID null,
+	StockBillType		t_Status null,
+	IsRedBill		t_Status not null default 0,
+	WarehouseNCodeID	t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	SupplierNCodeID		t_BigID null,
+	CustomerNCodeID		t_BigID null,
+	Description		t_nDesc null,
+	BillDate		t_DTSmall null,
+	TotalAmount		t_Amount null,
+	ApproveStatus		t_Status not null default 0,
+	ApproveBy		t_nUser null,
+	ApproveTime		datetime null,
+	IsCanceled		t_Bool not null default 0,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.IMStockBillDetail (
+	StockBillDetailID	t_BigID identity(1, 1) primary key,
+	StockBillNo		t_BigID not null,
+	WarehouseNCodeID	t_BigID null,
+	LocationNCodeID		t_BigID null,
+	ItemNCodeID		t_BigID null,
+	PureQty			t_Qty null,
+	CostPrice		t_Price null,
+	TotalAmount		t_Amount null,
+	Description		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.IMStockBillHeaderQuery as
+select h.StockBillNo, h.StockBillName, h.BDBillClassID, h.StockBillType, h.IsRedBill, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
+	h.DepartmentNCodeID, h.SupplierNCodeID, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus
+from dbo.IMStockBillHeader h left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014320, 'IMStockBillHeaderQuery', 'StockBillNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11121, N'库存单据序时簿', 'StockBillNo', 'StockBillNo', 1014320, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11121, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11121, 2, 'StockBillName', 'StockBillName', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11121, 3, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11121, 4, 'WarehouseNCodeName', 'WarehouseNCodeName', N'仓库', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- A fitting stock bill's detail page (38005) over business object 10237 (a stock count's stock-in bill of fittings,
+-- StockCheckDetail_Bill): its record read by the bill number from the same select type; its header fields. Its bill
+-- class (103) is left out: an object of a bill class first reads the class's approval steps (BDBillMultiApproveConfig).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10237, N'配件盘盈入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10237, 1, 'StockBillNo', N'单据号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10237, 2, 'StockBillName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10237, 3, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10237, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10237, 0, N'入库单' )
+go
+-- The stock count's detail page (38013) over business object 11040 as the count list opens a count: its record read
+-- by the count number from select type 42400 (the count headers, as the page's own GetOnePage reads a count); its
+-- header fields (the field panel adds the filter row over the counted items itself).
+create table dbo.IMStockCheckHeader (
+	StockCheckNo		t_BigID identity(1, 1) primary key,
+	StockCheckName		t_nDesc null,
+	StockCheckType		t_Status null,
+	WarehouseNCodeID	t_BigID null,
+	MeterialSeriesNCodeID	t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	BillDate		t_DTSmall null,
+	EndDate			t_DTSmall null,
+	Description		t_nDesc null,
+	Operator		t_nUser null,
+	ToPlusStockBillNo	t_BigID null,
+	ToMinusStockBillNo	t_BigID null,
+	ApproveStatus		t_Status not null default 0,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 42400, 'IMStockCheckHeader', 'StockCheckNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11040, N'库存盘点', 'StockCheckNo', 'StockCheckNo', 42400, 42400, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11040, 1, 'StockCheckNo', N'盘点单号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11040, 2, 'StockCheckName', N'盘点单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11040, 3, 'EndDate', N'截止日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11040, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11040, 0, N'库存盘点' )
+go

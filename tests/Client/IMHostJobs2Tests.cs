@@ -1,0 +1,95 @@
+// IM's stock bills and stock counts against the server host process (tests/Host/ServerHostTests.cs), logged in as
+// StartTests logs in: the stock bill list (38004) as the period close opens it for a period's bills without amounts,
+// a fitting stock bill (38005) as a stock count opens its stock-in bill, and a stock count (38013) as the count list
+// opens it, each read from the database. The bill's and the count's saves are not run: the server's BLLStockBillHeader,
+// BLLStockCheckHeader and BLLStockCheckDetail write through 044's DALStockBillHeader, DALStockCheckHeader and
+// DALStockCheckDetail, which 033's DALFactoryIM names and no file holds.
+using System;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    public class IMHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public IMHostJobs2Tests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void Page38004ListsThePeriodsBillsWithoutAmountsFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // three bills: one line without an amount in March, one with an amount in March, one without in April
+                Bill("SB-0301", "2026-03-05", 0);
+                Bill("SB-0302", "2026-03-06", 10);
+                Bill("SB-0303", "2026-04-02", 0);
+
+                UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(RequestPage.GetPageByURLParams(new[] { "38004", "_BizObjID", "11121",
+                    "_PageTitle", "无金额的库存单据序时簿", "FiscalPeriodOperation", "true", "DateFrom", "2026-03-01", "LessThanDate", "2026-04-01", "NoAmountBill", "1" }));
+                RequestPage.ShowMainPage(list, true);
+                Check();
+                // the March bill with a line without an amount; not the one whose lines have amounts, nor April's
+                Assert.Equal(new[] { "SB-0301" }, Column(Grid(list), "StockBillName"));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Page38005ReadsAFittingBillFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Bill("SB-0501", "2026-05-02", 30);
+                Sql("update dbo.IMStockBillHeader set BDBillClassID = 103, StockBillType = 3, Description = N'盘盈入库' where StockBillName = N'SB-0501'");
+                string no = Convert.ToString(Query("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'SB-0501'"));
+
+                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
+                    "38005", "_BizObjID", "10237", "_PageStatus", "_Approved", "_PKeyValue", no));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal("SB-0501", FindEditor(bill, "StockBillName").Text.TrimEnd());
+                Assert.Equal("盘盈入库", FindEditor(bill, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Page38013ReadsAStockCountFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.IMStockCheckHeader (StockCheckName, StockCheckType, EndDate, BillDate, Description)"
+                    + " values (N'PD-0131', 1, '2026-01-31', '2026-01-31', N'一月盘点')");
+                string no = Convert.ToString(Query("select StockCheckNo from dbo.IMStockCheckHeader where StockCheckName = N'PD-0131'"));
+
+                UIBill count = Assert.IsType<ZalveZa.IM.StockCheckDetail_b>(RequestPage.GetPageByURLParams("38013", "_PageStatus", "_Edit",
+                    "_BizObjID", "11040", "_PKeyValue", no, "StockBillType", "1", "EndDate", "2026-01-31"));
+                RequestPage.ShowMainPage(count, true);
+                Check();
+                Assert.Equal("PD-0131", FindEditor(count, "StockCheckName").Text.TrimEnd());
+                Assert.Equal("一月盘点", FindEditor(count, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        private static void Bill(string name, string date, decimal amount)
+        {
+            Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, StockBillType, BillDate) values (N'" + name + "', 102, 1, '" + date + "')");
+            Sql("insert dbo.IMStockBillDetail (StockBillNo, ItemNCodeID, PureQty, TotalAmount) select StockBillNo, 1, 2, " + amount
+                + " from dbo.IMStockBillHeader where StockBillName = N'" + name + "'");
+        }
+
+        private static object Query(string sql)
+        {
+            int errorDataBase = 0, rows = 0;
+            CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
+            string errorDescription = "";
+            System.Data.DataView view = ZalveZa.Data.WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
+            Assert.Equal("", errorDescription);
+            return view[0][0];
+        }
+    }
+}
