@@ -967,3 +967,33 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- SB (067): the system log (page 236, SysLog_q, business object 2360): select type 2360 reads dbo.SBSysLog as 049's
+-- DALSBSysLog writes it (BLLSBSysLog, 6000), one row a log line; the object queries on opening.
+create table dbo.SBSysLog (
+	SysLogID		t_BigID identity(1, 1) primary key,
+	SessionID		t_BigID null,
+	LoginName		t_nUser null,
+	LogTime			t_DT null,
+	LogMachineName		t_Desc null,
+	LogMachineIP		t_Desc null,
+	LogModule		t_Desc null,
+	LogStatusName		t_Desc null,
+	LogDescription		t_nDesc null,
+	LogMoreInfo		t_nText null,
+	LogMoreInfoPlain	t_nDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2360, 'SBSysLog', 'SysLogID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 2360, N'系统日志', 'SysLogID', 'SysLogID', 2360, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2360, 1, 'SysLogID', 'SysLogID', N'日志ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2360, 2, 'LoginName', 'LoginName', N'用户', 't_nUser', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2360, 3, 'LogModule', 'LogModule', N'模块', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2360, 4, 'LogStatusName', 'LogStatusName', N'操作', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2360, 5, 'LogDescription', 'LogDescription', N'内容', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
