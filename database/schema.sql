@@ -997,3 +997,44 @@ values ( 2360, 4, 'LogStatusName', 'LogStatusName', N'操作', 't_Desc', 100, 1,
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 2360, 5, 'LogDescription', 'LogDescription', N'内容', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- SB (067): the department data rights (page 240, DepartmentDataPermission_b). Its users' tree counts each user's
+-- granted departments by select type 1021700, which now reads a view of BD's/IM's dbo.SBPermissionDepartment with
+-- that count (its flags as numbers, as the page and PresentationQueryPerm compare them); a user's groups by 1300
+-- (IsAdminGroup: the administrator, whose rights are not set). The chosen user's departments are business object
+-- 10218 (DepartmentPermission_Query, filtered by UserID) over select type 1021800, one row a granted department
+-- (049's dbo.SBPermissionDepartmentRight, by PermissionDepartmentID as PresentationQueryPerm reads it). The checkbox
+-- of all departments saves by 1021700 (BLLSBPermissionDepartmentData.InsertDepartmentRight), the automatic grant by
+-- 1021703, a grid row deleted by 1021701.
+create table dbo.SBPermissionDepartmentRight (
+	PermissionDepartmentRightID	t_BigID identity(1, 1) primary key,
+	PermissionDepartmentID	t_BigID not null,
+	DepartmentNCodeID	t_BigID not null
+)
+go
+create view dbo.SBPermissionDepartmentQuery as
+select d.PermissionDepartmentID, d.UserID, cast(d.HasAllDepartmentRight as int) as HasAllDepartmentRight,
+	cast(d.IsAutoAddDepartmentRight as int) as IsAutoAddDepartmentRight,
+	( select count(*) from dbo.SBPermissionDepartmentRight r where r.PermissionDepartmentID = d.PermissionDepartmentID ) as PermissionDepartmentCount
+from dbo.SBPermissionDepartment d
+go
+create view dbo.SBPermissionDepartmentRightQuery as
+select r.PermissionDepartmentRightID, r.PermissionDepartmentID, d.UserID, r.DepartmentNCodeID, c.NCode as DepartmentNCode, c.NCodeName as DepartmentNCodeName
+from dbo.SBPermissionDepartmentRight r inner join dbo.SBPermissionDepartment d on d.PermissionDepartmentID = r.PermissionDepartmentID
+	left join dbo.BDNCode c on c.NCodeItemID = r.DepartmentNCodeID
+go
+create view dbo.SBUserRelationQuery as
+select r.UserID, r.UserGroupID, g.UserGroup, cast(g.IsAdminGroup as int) as IsAdminGroup
+from dbo.SBUserRelation r inner join dbo.SBUserGroup g on g.UserGroupID = r.UserGroupID
+go
+update dbo.ERP_SPType set SPName = 'SBPermissionDepartmentQuery' where SPType = 1021700
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021800, 'SBPermissionDepartmentRightQuery', 'PermissionDepartmentRightID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1300, 'SBUserRelationQuery', 'UserID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowDelete )
+values ( 10218, N'部门权限', 'PermissionDepartmentRightID', 'PermissionDepartmentRightID', 1021800, 1, 1, 0, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10218, 1, 'DepartmentNCodeID', 'DepartmentNCodeID', N'部门ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10218, 2, 'DepartmentNCode', 'DepartmentNCode', N'部门编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10218, 3, 'DepartmentNCodeName', 'DepartmentNCodeName', N'部门', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
