@@ -967,7 +967,8 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- SB (067): the system log (page 236, SysLog_q, business object 2360): select type 2360 reads dbo.SBSysLog as 049's
+-- SB (067), the system log (236), the department data rights (240) and the data rights settings' customers (241).
+-- The system log (page 236, SysLog_q, business object 2360): select type 2360 reads dbo.SBSysLog as 049's
 -- DALSBSysLog writes it (BLLSBSysLog, 6000), one row a log line; the object queries on opening.
 create table dbo.SBSysLog (
 	SysLogID		t_BigID identity(1, 1) primary key,
@@ -997,7 +998,7 @@ values ( 2360, 4, 'LogStatusName', 'LogStatusName', N'操作', 't_Desc', 100, 1,
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 2360, 5, 'LogDescription', 'LogDescription', N'内容', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
--- SB (067): the department data rights (page 240, DepartmentDataPermission_b). Its users' tree counts each user's
+-- The department data rights (page 240, DepartmentDataPermission_b). Its users' tree counts each user's
 -- granted departments by select type 1021700, which now reads a view of BD's/IM's dbo.SBPermissionDepartment with
 -- that count (its flags as numbers, as the page and PresentationQueryPerm compare them); a user's groups by 1300
 -- (IsAdminGroup: the administrator, whose rights are not set). The chosen user's departments are business object
@@ -1037,4 +1038,70 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10218, 2, 'DepartmentNCode', 'DepartmentNCode', N'部门编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10218, 3, 'DepartmentNCodeName', 'DepartmentNCodeName', N'部门', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The customer data rights (page 241, PermissionDataSetting_b, its customers' tab): the users' tree counts
+-- each user's granted customers by select type 1012700 (049's dbo.SBPermissionCustomer and SBPermissionCustomerRight,
+-- flags as numbers); the chosen user's customers are business object 10128 (CustomerPermission_Query, filtered by
+-- UserID) over select type 1012800; the checkbox of all customers saves by 1010705 (BLLSBPermissionCustomerData.
+-- InsertCustomerRight), the automatic grant by 1010709.
+create table dbo.SBPermissionCustomer (
+	PermissionCustomerID	t_BigID identity(1, 1) primary key,
+	UserID			t_BigID not null,
+	HasAllCustomerRight	t_Bool not null default 0,
+	IsAutoAddCustomerRight	t_Bool null
+)
+create table dbo.SBPermissionCustomerRight (
+	PermissionCustomerRightID	t_BigID identity(1, 1) primary key,
+	PermissionCustomerID	t_BigID not null,
+	CustomerNCodeID		t_BigID not null
+)
+go
+create view dbo.SBPermissionCustomerQuery as
+select p.PermissionCustomerID, p.UserID, cast(p.HasAllCustomerRight as int) as HasAllCustomerRight,
+	cast(p.IsAutoAddCustomerRight as int) as IsAutoAddCustomerRight,
+	( select count(*) from dbo.SBPermissionCustomerRight r where r.PermissionCustomerID = p.PermissionCustomerID ) as PermissionCustomerCount
+from dbo.SBPermissionCustomer p
+go
+create view dbo.SBPermissionCustomerRightQuery as
+select r.PermissionCustomerRightID, r.PermissionCustomerID, p.UserID, r.CustomerNCodeID, c.NCode as CustomerNCode, c.NCodeName as CustomerNCodeName
+from dbo.SBPermissionCustomerRight r inner join dbo.SBPermissionCustomer p on p.PermissionCustomerID = r.PermissionCustomerID
+	left join dbo.BDNCode c on c.NCodeItemID = r.CustomerNCodeID
+go
+-- The customers not yet granted to the chosen user (business object 10129, CustomerAllPermission_Query) are read by
+-- 1010704 (BLLSBPermissionCustomerData.GetUnPermissionCustomer) from the customers and employees as 049's SQL joins them.
+create table dbo.BDCustomer (
+	NCodeItemID		t_BigID primary key,
+	NCode			t_NumCode null,
+	NCodeName		t_nDesc null,
+	CustomerTypeNCodeID	t_BigID null,
+	RegionNCodeID		t_BigID null,
+	CustomerEmpNCodeID	t_BigID null,
+	GatherCondNCodeID	t_BigID null,
+	MakeBillEmpNCodeID	t_BigID null
+)
+create table dbo.BDEmployee (
+	NCodeItemID		t_BigID primary key,
+	NCodeName		t_nDesc null,
+	DepartmentNCodeID	t_BigID null
+)
+create table dbo.EXCustomerExtend (
+	CustomerNCodeID		t_BigID primary key
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012700, 'SBPermissionCustomerQuery', 'PermissionCustomerID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012800, 'SBPermissionCustomerRightQuery', 'PermissionCustomerRightID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10128, N'客户权限', 'PermissionCustomerRightID', 'PermissionCustomerRightID', 1012800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10128, 1, 'CustomerNCode', 'CustomerNCode', N'客户编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10128, 2, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10129, N'未授权客户', 'CustomerNCodeID', 'CustomerNCodeID', 1010704, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10129, 1, 'CustomerNCode', 'CustomerNCode', N'客户编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10129, 2, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10129, 3, 'LoginName', 'LoginName', N'已授权用户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
