@@ -1094,3 +1094,141 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 11040, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11040, 0, N'库存盘点' )
 go
+-- SB (067), the system log (236), the department data rights (240) and the data rights settings' customers (241).
+-- The system log (page 236, SysLog_q, business object 2360): select type 2360 reads dbo.SBSysLog as 049's
+-- DALSBSysLog writes it (BLLSBSysLog, 6000), one row a log line; the object queries on opening.
+create table dbo.SBSysLog (
+	SysLogID		t_BigID identity(1, 1) primary key,
+	SessionID		t_BigID null,
+	LoginName		t_nUser null,
+	LogTime			t_DT null,
+	LogMachineName		t_Desc null,
+	LogMachineIP		t_Desc null,
+	LogModule		t_Desc null,
+	LogStatusName		t_Desc null,
+	LogDescription		t_nDesc null,
+	LogMoreInfo		t_nText null,
+	LogMoreInfoPlain	t_nDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2360, 'SBSysLog', 'SysLogID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 2360, N'系统日志', 'SysLogID', 'SysLogID', 2360, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2360, 1, 'SysLogID', 'SysLogID', N'日志ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2360, 2, 'LoginName', 'LoginName', N'用户', 't_nUser', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2360, 3, 'LogModule', 'LogModule', N'模块', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2360, 4, 'LogStatusName', 'LogStatusName', N'操作', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2360, 5, 'LogDescription', 'LogDescription', N'内容', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The department data rights (page 240, DepartmentDataPermission_b). Its users' tree counts each user's
+-- granted departments by select type 1021700, which now reads a view of BD's/IM's dbo.SBPermissionDepartment with
+-- that count (its flags as numbers, as the page and PresentationQueryPerm compare them); a user's groups by 1300
+-- (IsAdminGroup: the administrator, whose rights are not set). The chosen user's departments are business object
+-- 10218 (DepartmentPermission_Query, filtered by UserID) over select type 1021800, one row a granted department
+-- (049's dbo.SBPermissionDepartmentRight, by PermissionDepartmentID as PresentationQueryPerm reads it). The checkbox
+-- of all departments saves by 1021700 (BLLSBPermissionDepartmentData.InsertDepartmentRight), the automatic grant by
+-- 1021703, a grid row deleted by 1021701.
+create table dbo.SBPermissionDepartmentRight (
+	PermissionDepartmentRightID	t_BigID identity(1, 1) primary key,
+	PermissionDepartmentID	t_BigID not null,
+	DepartmentNCodeID	t_BigID not null
+)
+go
+create view dbo.SBPermissionDepartmentQuery as
+select d.PermissionDepartmentID, d.UserID, cast(d.HasAllDepartmentRight as int) as HasAllDepartmentRight,
+	cast(d.IsAutoAddDepartmentRight as int) as IsAutoAddDepartmentRight,
+	( select count(*) from dbo.SBPermissionDepartmentRight r where r.PermissionDepartmentID = d.PermissionDepartmentID ) as PermissionDepartmentCount
+from dbo.SBPermissionDepartment d
+go
+create view dbo.SBPermissionDepartmentRightQuery as
+select r.PermissionDepartmentRightID, r.PermissionDepartmentID, d.UserID, r.DepartmentNCodeID, c.NCode as DepartmentNCode, c.NCodeName as DepartmentNCodeName
+from dbo.SBPermissionDepartmentRight r inner join dbo.SBPermissionDepartment d on d.PermissionDepartmentID = r.PermissionDepartmentID
+	left join dbo.BDNCode c on c.NCodeItemID = r.DepartmentNCodeID
+go
+create view dbo.SBUserRelationQuery as
+select r.UserID, r.UserGroupID, g.UserGroup, cast(g.IsAdminGroup as int) as IsAdminGroup
+from dbo.SBUserRelation r inner join dbo.SBUserGroup g on g.UserGroupID = r.UserGroupID
+go
+update dbo.ERP_SPType set SPName = 'SBPermissionDepartmentQuery' where SPType = 1021700
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021800, 'SBPermissionDepartmentRightQuery', 'PermissionDepartmentRightID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1300, 'SBUserRelationQuery', 'UserID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowDelete )
+values ( 10218, N'部门权限', 'PermissionDepartmentRightID', 'PermissionDepartmentRightID', 1021800, 1, 1, 0, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10218, 1, 'DepartmentNCodeID', 'DepartmentNCodeID', N'部门ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10218, 2, 'DepartmentNCode', 'DepartmentNCode', N'部门编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10218, 3, 'DepartmentNCodeName', 'DepartmentNCodeName', N'部门', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The customer data rights (page 241, PermissionDataSetting_b, its customers' tab): the users' tree counts
+-- each user's granted customers by select type 1012700 (049's dbo.SBPermissionCustomer and SBPermissionCustomerRight,
+-- flags as numbers); the chosen user's customers are business object 10128 (CustomerPermission_Query, filtered by
+-- UserID) over select type 1012800; the checkbox of all customers saves by 1010705 (BLLSBPermissionCustomerData.
+-- InsertCustomerRight), the automatic grant by 1010709.
+create table dbo.SBPermissionCustomer (
+	PermissionCustomerID	t_BigID identity(1, 1) primary key,
+	UserID			t_BigID not null,
+	HasAllCustomerRight	t_Bool not null default 0,
+	IsAutoAddCustomerRight	t_Bool null
+)
+create table dbo.SBPermissionCustomerRight (
+	PermissionCustomerRightID	t_BigID identity(1, 1) primary key,
+	PermissionCustomerID	t_BigID not null,
+	CustomerNCodeID		t_BigID not null
+)
+go
+create view dbo.SBPermissionCustomerQuery as
+select p.PermissionCustomerID, p.UserID, cast(p.HasAllCustomerRight as int) as HasAllCustomerRight,
+	cast(p.IsAutoAddCustomerRight as int) as IsAutoAddCustomerRight,
+	( select count(*) from dbo.SBPermissionCustomerRight r where r.PermissionCustomerID = p.PermissionCustomerID ) as PermissionCustomerCount
+from dbo.SBPermissionCustomer p
+go
+create view dbo.SBPermissionCustomerRightQuery as
+select r.PermissionCustomerRightID, r.PermissionCustomerID, p.UserID, r.CustomerNCodeID, c.NCode as CustomerNCode, c.NCodeName as CustomerNCodeName
+from dbo.SBPermissionCustomerRight r inner join dbo.SBPermissionCustomer p on p.PermissionCustomerID = r.PermissionCustomerID
+	left join dbo.BDNCode c on c.NCodeItemID = r.CustomerNCodeID
+go
+-- The customers not yet granted to the chosen user (business object 10129, CustomerAllPermission_Query) are read by
+-- 1010704 (BLLSBPermissionCustomerData.GetUnPermissionCustomer) from the customers and employees as 049's SQL joins them.
+create table dbo.BDCustomer (
+	NCodeItemID		t_BigID primary key,
+	NCode			t_NumCode null,
+	NCodeName		t_nDesc null,
+	CustomerTypeNCodeID	t_BigID null,
+	RegionNCodeID		t_BigID null,
+	CustomerEmpNCodeID	t_BigID null,
+	GatherCondNCodeID	t_BigID null,
+	MakeBillEmpNCodeID	t_BigID null
+)
+create table dbo.BDEmployee (
+	NCodeItemID		t_BigID primary key,
+	NCodeName		t_nDesc null,
+	DepartmentNCodeID	t_BigID null
+)
+create table dbo.EXCustomerExtend (
+	CustomerNCodeID		t_BigID primary key
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012700, 'SBPermissionCustomerQuery', 'PermissionCustomerID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012800, 'SBPermissionCustomerRightQuery', 'PermissionCustomerRightID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10128, N'客户权限', 'PermissionCustomerRightID', 'PermissionCustomerRightID', 1012800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10128, 1, 'CustomerNCode', 'CustomerNCode', N'客户编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10128, 2, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10129, N'未授权客户', 'CustomerNCodeID', 'CustomerNCodeID', 1010704, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10129, 1, 'CustomerNCode', 'CustomerNCode', N'客户编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10129, 2, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10129, 3, 'LoginName', 'LoginName', N'已授权用户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
