@@ -967,3 +967,60 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- AM (056): the customers' monthly sales amounts (page 32001, CustomerSalesAmount4Month_q, business object 10044): select type
+-- 1004400 sums the sales order lines' amounts (SM's dbo.SMInvoiceDetail under the order headers of SM's section) a customer
+-- (OriginalInvoiceAmount); the page adds the totals row (合计) and each customer's mobile phone from the customers (select
+-- type 31101, dbo.BDCustomer), and its chart reads the user's chart settings (select type 1009802, dbo.BDMSChart, which the
+-- chart settings dialog ChartSetting saves by BD's 1009809 insert / 1009810 update). The criteria carry the two editors
+-- the criteria adapter takes (summary basis, statistics date), no aggregate columns: ERP_BizCriteria has none of the
+-- Aggregate* settings the adapter writes, so the object queries the view as it is. No rows are seeded: the tests add them.
+create table dbo.SMInvoiceDetail (
+	InvoiceDetailID		t_BigID identity(1, 1) primary key,
+	InvoiceNo		t_Code not null,
+	ItemNCodeID		t_BigID null,
+	InvoiceQty		t_Qty null,
+	OriginalTotalAmount	t_Amount null
+)
+create table dbo.BDCustomer (
+	NCodeItemID		t_BigID primary key,
+	RegionNCodeID		t_BigID null,
+	MobilePhoneNo		t_nDesc null
+)
+create table dbo.BDMSChart (
+	MSChartID		t_BigID identity(1, 1) primary key,
+	ChartType		t_ID not null default 0,
+	IsCollect		t_Status null,
+	CollectThreshold	t_Float null,
+	CollectName		t_nDesc null,
+	PieSignStyle		t_Status null,
+	PieStyle		t_Desc null,
+	ColumnNum		t_ID null,
+	ColumnWay		t_Status null,
+	ColumnStyle		t_Desc null,
+	BizObjID		t_ID not null,
+	SetChartFor		t_nUser not null
+)
+go
+create view dbo.AMCustomerSalesAmount as
+select h.CustomerNCodeID, c.NCode as CustomerNCode, c.NCodeName as CustomerNCodeName, cast(sum(d.OriginalTotalAmount) as decimal(18, 2)) as OriginalInvoiceAmount
+from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
+group by h.CustomerNCodeID, c.NCode, c.NCodeName
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1004400, 'AMCustomerSalesAmount', 'CustomerNCodeID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 31101, 'BDCustomer', 'NCodeItemID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1009802, 'BDMSChart', 'MSChartID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10044, N'客户月度销售额统计表', 'CustomerNCodeID', 'CustomerNCodeID', 1004400, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 1, 'SalesMonthCollectionGist', N'汇总依据', 't_Status', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 2, 'StatisticsDateBy', N'统计日期依据', 't_Status', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10044, 1, 'CustomerNCodeID', 'CustomerNCodeID', N'客户ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10044, 2, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10044, 3, 'OriginalInvoiceAmount', 'OriginalInvoiceAmount', N'销售额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10044, 4, 'MobilePhoneNo', 'MobilePhoneNo', N'手机', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -1,0 +1,59 @@
+// AM's statistics against the server host process (ServerHostFixture), logged in as StartTests logs in: the pages
+// opened by their URLs through 056's PageRouter show figures the host computed from the rows of the database.
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.IUI;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class AMHostJobTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public AMHostJobTests(ServerHostFixture fixture) { }
+
+        /// <summary>Page 32001 (business object 10044): each customer's sales amount summed from the order lines, the
+        /// totals row (合计) and the customer's mobile phone.</summary>
+        [Fact]
+        public void Page32001ShowsTheCustomersSalesAmountsSummedFromTheOrderLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-A', N'甲客户' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-B', N'乙客户' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID, MobilePhoneNo ) select NCodeItemID, N'139' + NCode from dbo.BDNCode where NCode like N'C-%' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'AM-' + NCode, '2026-11-05', NCodeItemID from dbo.BDNCode where NCode like N'C-%' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'AM2-' + NCode, '2026-12-05', NCodeItemID from dbo.BDNCode where NCode = N'C-A' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 'AM-C-A', 100 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 'AM-C-A', 50 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 'AM2-C-A', 30 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 'AM-C-B', 80 )");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.CustomerSalesAmount4Month_q>(RequestPage.GetPageByURL("32001?_BizObjID=10044"));
+                Show(page);
+                DataView rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
+                Assert.Equal(new[] { "乙客户 80.00 139C-B", "合计 260.00 ", "甲客户 180.00 139C-A" }, rows.Cast<DataRowView>()
+                    .Select(r => r["CustomerNCodeName"] + " " + Convert.ToDecimal(r["OriginalInvoiceAmount"]).ToString("0.00") + " " + r["MobilePhoneNo"]).OrderBy(s => s, StringComparer.Ordinal));
+                main.Close();
+            }
+        }
+
+        /// <summary>Shows the page in the main window; under Mono the chart beside the grid stops at its null border skin,
+        /// 3D style and axes after the grid is bound (as AMStatisticsPageTests meets it).</summary>
+        private void Show(IPageApp page)
+        {
+            try
+            {
+                RequestPage.ShowMainPage(page, true);
+            }
+            catch (NullReferenceException ex) when (Type.GetType("Mono.Runtime") != null && ex.StackTrace.Contains("ChartResultGrid.BuildChartLayout"))
+            {
+            }
+            Check();
+        }
+    }
+}
