@@ -971,7 +971,7 @@ go
 -- 1004400 sums the sales order lines' amounts (SM's dbo.SMInvoiceDetail under the order headers of SM's section) a customer
 -- (OriginalInvoiceAmount); the page adds the totals row (合计) and each customer's mobile phone from the customers (select
 -- type 31101, dbo.BDCustomer), and its chart reads the user's chart settings (select type 1009802, dbo.BDMSChart, which the
--- chart settings dialog ChartSetting saves by BD's 1009809 insert / 1009810 update). The criteria carry the two editors
+-- chart settings dialog ChartSetting, opened by the page's SetMSChart button, saves by BD's 1009809 insert / 1009810 update). The criteria carry the two editors
 -- the criteria adapter takes (summary basis, statistics date), no aggregate columns: ERP_BizCriteria has none of the
 -- Aggregate* settings the adapter writes, so the object queries the view as it is. No rows are seeded: the tests add them.
 create table dbo.SMInvoiceDetail (
@@ -1023,4 +1023,7 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10044, 3, 'OriginalInvoiceAmount', 'OriginalInvoiceAmount', N'销售额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10044, 4, 'MobilePhoneNo', 'MobilePhoneNo', N'手机', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- The page's chart button (btnSetMSChartNew) performs SetMSChart, a custom action (C1) that opens ChartSetting.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10044, 1, 'SetMSChart', N'图表设置', 'C1', 1, 1, 1, 1, 1, 1 )
 go

@@ -42,6 +42,51 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 32001's chart settings (its button btnSetMSChartNew performs SetMSChart, opening ChartSetting): a
+        /// pie chart that gathers small shares under "其余", saved by BD's 1009809 (dbo.BDMSChart, the user's row), is read
+        /// back when the dialog opens again.</summary>
+        [Fact]
+        public void ChartSettingsSavedFromPage32001AreReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                IPageApp page = RequestPage.GetPageByURL("32001?_BizObjID=10044");
+                Show(page);
+                Button chart = ((Control)page).Controls.Find("btnSetMSChartNew", true).OfType<Button>().Single();
+                WhenDialogShows<ZalveZa.AM.ChartSetting>(dialog =>
+                {
+                    Assert.False(Collect(dialog).Checked);
+                    Collect(dialog).Checked = true;
+                    dialog.Controls.Find("txtCollectName", true)[0].Text = "其余";
+                    FindButton(dialog, "btnSave").PerformClick();
+                });
+                chart.PerformClick();
+                // the dialog's "保存成功！" is the message box expected
+                Assert.Contains("保存成功", failure.Message);
+                failure = null;
+                bool collect = false;
+                string collectName = null;
+                WhenDialogShows<ZalveZa.AM.ChartSetting>(dialog =>
+                {
+                    collect = Collect(dialog).Checked;
+                    collectName = dialog.Controls.Find("txtCollectName", true)[0].Text;
+                });
+                chart.PerformClick();
+                // the page's requery after the dialog draws the chart, which stops under Mono as Show says
+                if (Type.GetType("Mono.Runtime") != null && failure != null && failure.Message.Contains("NullReferenceException")
+                    && failure.Message.Contains("tsIBtnMSChart_Click")) failure = null;
+                Check();
+                Assert.True(collect);
+                Assert.Equal("其余", collectName);
+                main.Close();
+            }
+        }
+
+        private static ZalveZa.UIControl.TSCheckBox Collect(Control dialog)
+        {
+            return (ZalveZa.UIControl.TSCheckBox)dialog.Controls.Find("cbCollect", true)[0];
+        }
+
         /// <summary>Shows the page in the main window; under Mono the chart beside the grid stops at its null border skin,
         /// 3D style and axes after the grid is bound (as AMStatisticsPageTests meets it).</summary>
         private void Show(IPageApp page)

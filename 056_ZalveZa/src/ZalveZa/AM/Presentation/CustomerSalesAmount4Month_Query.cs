@@ -168,8 +168,11 @@ namespace ZalveZa.AM.Presentation
                 // The phone numbers for all collected customers are fetched in one call rather
                 // than one call per row.
                 string sqlWhere = "NCodeItemID in (" + customerId + ")";//查询客户的条件
-                customer = WSSynCaller.GetOnePage(false, 31101, "NCodeItemID, MobilePhoneNo", sqlWhere, ref customLength, ref proxyError, ref InfoMsg).ToTable();
-                WinFunction.ParseDBReturn(customLength, proxyError, InfoMsg);
+                if (customerId != "")
+                {
+                    customer = WSSynCaller.GetOnePage(false, 31101, "NCodeItemID, MobilePhoneNo", sqlWhere, ref customLength, ref proxyError, ref InfoMsg).ToTable();
+                    WinFunction.ParseDBReturn(customLength, proxyError, InfoMsg);
+                }
             }
 
             // The totals row is built apart from the table and added only after the loop, so it is
