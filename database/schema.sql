@@ -967,3 +967,172 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- RP (066): the receivable invoices (page 41005 over business object 832, the customers' invoices: its criteria
+-- keep class 202), the payments (41003, object 10202 as the payables page opens it), the other receipts (41007,
+-- object 11095) and other payments (41009, object 11097): each a list over its select type's view, the headers
+-- with their customer's or supplier's name. The tables carry the columns RP's DAL and the pages use. PM (064): the
+-- purchase orders (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's view 1016810.
+create table dbo.RPInvoiceHeader (
+	InvoiceNo		t_BigID identity(1, 1) primary key,
+	BDBillNo		t_BigID null,
+	BDBillClassID		t_ID null,
+	SupplierNCodeID		t_BigID null,
+	CustomerNCodeID		t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	CurrencyID		t_ID null,
+	ExchangeRate		t_Float null,
+	SMInvoiceNo		t_BigID null,
+	StockBillNo		t_BigID null,
+	Description		t_nDesc null,
+	InvoiceAmount		t_Amount null,
+	OriginalInvoiceAmount	t_Amount null,
+	ReceivedAmount		t_Amount null,
+	IsRedBill		t_Status null,
+	BillVersionDone		t_Bool null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.RPPaymentHeader (
+	PaymentNo		t_BigID identity(1, 1) primary key,
+	PaymentType		t_Status null,
+	BillCoding		t_nDesc null,
+	SupplierNCodeID		t_BigID null,
+	InvoiceNo		t_BigID null,
+	StockBillNo		t_BigID null,
+	PaymentDate		t_DTSmall null,
+	CurrencyID		t_ID null,
+	ExchangeRate		t_Float null,
+	TotalAmount		t_Amount null,
+	PaidAmount		t_Amount null,
+	BalanceAmount		t_Amount null,
+	Remark			t_nDesc null,
+	ApproveStatus		t_Status null
+)
+create table dbo.RPOtherReceiveHeader (
+	OtherReceiveNo		t_BigID identity(1, 1) primary key,
+	BillCoding		t_nDesc null,
+	BillDate		t_DTSmall null,
+	CustomerNCodeID		t_BigID null,
+	SupplierNCodeID		t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	MarkUserNCodeID		t_BigID null,
+	Description		t_nDesc null,
+	OriginalInvoiceAmount	t_Amount null,
+	OriginalGenReceivedAmount	t_Amount null,
+	OriginalReceivedAmount	t_Amount null,
+	RefStockBillNo		t_BigID null,
+	RefStockBillType	t_Status null,
+	IsRedBill		t_Status null,
+	BDBillClassID		t_ID null,
+	RPOtherReceiveUseType	t_Status null,
+	BillVersion		t_ID null,
+	BillVersionDone		t_Bool null,
+	VersionDoneBy		t_nUser null,
+	VersionDoneTime		datetime null,
+	ApproveStatus		t_Status not null default 0,
+	ApproveBy		t_nUser null,
+	ApproveTime		datetime null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.RPOtherPaymentHeader (
+	OtherPaymentNo		t_BigID identity(1, 1) primary key,
+	BillCoding		t_nDesc null,
+	BillDate		t_DTSmall null,
+	SupplierNCodeID		t_BigID null,
+	CustomerNCodeID		t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	MarkUserNCodeID		t_BigID null,
+	MakeOutManNCodeID	t_BigID null,
+	PaymentDeadline		t_DTSmall null,
+	Description		t_nDesc null,
+	OriginalInvoiceAmount	t_Amount null,
+	OriginalGenPaymentAmount	t_Amount null,
+	OriginalPaymentAmount	t_Amount null,
+	IsRedBill		t_Status null,
+	BDBillClassID		t_ID null,
+	BillVersion		t_ID null,
+	BillVersionDone		t_Bool null,
+	ApproveStatus		t_Status not null default 0,
+	ApproveBy		t_nUser null,
+	ApproveTime		datetime null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.RPInvoiceHeaderQuery as
+select h.InvoiceNo, h.BDBillClassID, h.Description, h.InvoiceAmount, h.ReceivedAmount, h.IsRedBill,
+	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName
+from dbo.RPInvoiceHeader h left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
+go
+create view dbo.RPPaymentHeaderQuery as
+select h.PaymentNo, h.PaymentType, h.BillCoding, h.PaymentDate, h.TotalAmount, h.Remark, h.ApproveStatus,
+	h.SupplierNCodeID, s.NCodeName as SupplierNCodeName
+from dbo.RPPaymentHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
+go
+create view dbo.RPOtherReceiveHeaderQuery as
+select h.OtherReceiveNo, h.BillCoding as InvoiceName, h.BillDate, h.Description, h.OriginalInvoiceAmount, h.OriginalGenReceivedAmount,
+	h.OriginalInvoiceAmount - h.OriginalGenReceivedAmount as UnOriginalGenReceivedAmount, h.ApproveStatus,
+	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName
+from dbo.RPOtherReceiveHeader h left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
+go
+create view dbo.RPOtherPaymentHeaderQuery as
+select h.OtherPaymentNo, h.BillCoding as InvoiceName, h.BillDate, h.Description, h.OriginalInvoiceAmount, h.ApproveStatus,
+	h.SupplierNCodeID, s.NCodeName as SupplierNCodeName
+from dbo.RPOtherPaymentHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020600, 'RPInvoiceHeaderQuery', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020200, 'RPPaymentHeaderQuery', 'PaymentNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109501, 'RPOtherReceiveHeaderQuery', 'OtherReceiveNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109700, 'RPOtherPaymentHeaderQuery', 'OtherPaymentNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 832, N'应收发票', 'InvoiceNo', 'InvoiceNo', 1020600, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10202, N'付款单', 'PaymentNo', 'PaymentNo', 1020200, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11095, N'其他收款单', 'OtherReceiveNo', 'OtherReceiveNo', 1109501, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11097, N'其他付款单', 'OtherPaymentNo', 'OtherPaymentNo', 1109700, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10168, N'采购订单', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016810, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 832, 1, 'InvoiceNo', 'InvoiceNo', N'发票号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 832, 2, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 832, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10202, 1, 'PaymentNo', 'PaymentNo', N'付款单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10202, 2, 'PaymentType', 'PaymentType', N'付款类型', 't_Status', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10202, 3, 'BillCoding', 'BillCoding', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10202, 4, 'SupplierNCodeName', 'SupplierNCodeName', N'供应商', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10202, 5, 'TotalAmount', 'TotalAmount', N'付款金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11095, 1, 'OtherReceiveNo', 'OtherReceiveNo', N'其他收款单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11095, 2, 'InvoiceName', 'InvoiceName', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11095, 3, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11095, 4, 'UnOriginalGenReceivedAmount', 'UnOriginalGenReceivedAmount', N'未收金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11097, 1, 'OtherPaymentNo', 'OtherPaymentNo', N'其他付款单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11097, 2, 'InvoiceName', 'InvoiceName', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11097, 3, 'SupplierNCodeName', 'SupplierNCodeName', N'供应商', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10168, 1, 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', N'采购明细ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10168, 2, 'PurchaseOrderCoding', 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10168, 3, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
