@@ -971,7 +971,8 @@ go
 -- keep class 202), the payments (41003, object 10202 as the payables page opens it), the other receipts (41007,
 -- object 11095) and other payments (41009, object 11097): each a list over its select type's view, the headers
 -- with their customer's or supplier's name. The tables carry the columns RP's DAL and the pages use. PM (064): the
--- purchase orders (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's view 1016810.
+-- purchase orders (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's tables (select type
+-- 1016811), a line not marked in transit counting as not in transit (the page's criteria keep DetailIsInTransit = 0).
 create table dbo.RPInvoiceHeader (
 	InvoiceNo		t_BigID identity(1, 1) primary key,
 	BDBillNo		t_BigID null,
@@ -1085,6 +1086,13 @@ select h.OtherPaymentNo, h.BillCoding as InvoiceName, h.BillDate, h.Description,
 	h.SupplierNCodeID, s.NCodeName as SupplierNCodeName
 from dbo.RPOtherPaymentHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
 go
+create view dbo.PMPurchaseOrderQuery as
+select d.PurchaseOrderDetailID, h.PurchaseOrderNo, h.BillCoding as PurchaseOrderCoding, h.PurchaseBillType, h.BillDate, h.ApproveTime,
+	h.IsCompleted, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.PurchaseQty, d.PurchaseStatus, isnull(d.IsInTransit, 0) as DetailIsInTransit
+from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h on h.PurchaseOrderNo = d.PurchaseOrderNo
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1016811, 'PMPurchaseOrderQuery', 'PurchaseOrderDetailID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020600, 'RPInvoiceHeaderQuery', 'InvoiceNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020200, 'RPPaymentHeaderQuery', 'PaymentNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109501, 'RPOtherReceiveHeaderQuery', 'OtherReceiveNo' )
@@ -1098,7 +1106,7 @@ values ( 11095, N'其他收款单', 'OtherReceiveNo', 'OtherReceiveNo', 1109501,
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 11097, N'其他付款单', 'OtherPaymentNo', 'OtherPaymentNo', 1109700, 1, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 10168, N'采购订单', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016810, 1, 1, 0 )
+values ( 10168, N'采购订单', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016811, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 832, 1, 'InvoiceNo', 'InvoiceNo', N'发票号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )

@@ -18,6 +18,13 @@ namespace ZalveZa.Jalnelia.Public.Docking
         /// <summary>Raised when a docked form is asked to close; a handler may set Cancel.</summary>
         public event EventHandler<DockableFormClosingEventArgs> FormClosing;
 
+        // Never sized to nothing (a page squeezed by its tool bars): Mono maps a shown child form that grows back from
+        // zero size, and the form answers the mapping by setting its bounds again, without end.
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, Math.Max(width, 1), Math.Max(height, 1), specified);
+        }
+
         /// <summary>Takes a form into the container (not yet shown: DockForm places it).</summary>
         public DockableFormInfo Add(Form form, zAllowedDock allowedDock, Guid identifier)
         {

@@ -10,7 +10,8 @@ namespace Tests.Client
     /// <summary>
     /// PM's purchase order list (page 39007, business object 20055) opened as IM's stock bill manager opens it, with
     /// the chosen items (NCodeItemIDstr), against the server host: it lists the order lines of those items still to
-    /// be received, read from the database.
+    /// be received, read from the database. The purchase orders (page 39001, object 10168), as PM's menu tab opens them,
+    /// list the order lines of the database.
     /// </summary>
     public class PMHostJobTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
@@ -26,6 +27,19 @@ namespace Tests.Client
                 RequestPage.ShowMainPage(list, true);
                 Check();
                 Assert.Equal(new[] { "PO-0001", "PO-0002" }, Column(Grid(list), "PurchaseOrderCoding").OrderBy(c => c).ToArray());
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void PurchaseOrdersListTheOrderLinesOfTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(RequestPage.GetPageByURL("39001?_BizObjID=10168"));
+                RequestPage.ShowMainPage(list, true);
+                Check();
+                Assert.Equal(new[] { "PO-0001", "PO-0001", "PO-0002", "PO-0003" }, Column(Grid(list), "PurchaseOrderCoding").OrderBy(c => c).ToArray());
                 main.Close();
             }
         }
