@@ -970,7 +970,9 @@ go
 -- RP (066): the receivable invoices (page 41005 over business object 832, the customers' invoices: its criteria
 -- keep class 202), the payments (41003, object 10202 as the payables page opens it), the other receipts (41007,
 -- object 11095) and other payments (41009, object 11097): each a list over its select type's view, the headers
--- with their customer's or supplier's name. The tables carry the columns RP's DAL and the pages use. PM (064): the
+-- with their customer's or supplier's name. The tables carry the columns RP's DAL and the pages use. An other payment
+-- saved from its bill (41008, as 41009's add button opens it) runs RP's 1109700 (BLLRPOtherPaymentHeader.Insert), which
+-- reads its bill class (225) from BD's dbo.BDBillClass (no rows: a class without its coding rules). PM (064): the
 -- purchase orders (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's tables (select type
 -- 1016811), a line not marked in transit counting as not in transit (the page's criteria keep DetailIsInTransit = 0).
 create table dbo.RPInvoiceHeader (
@@ -1065,6 +1067,15 @@ create table dbo.RPOtherPaymentHeader (
 	ChangeTime		datetime null
 )
 go
+create table dbo.BDBillClass (
+	BDBillClassID		t_ID primary key,
+	BDBillClassName		t_nDesc null,
+	BillCodingName		t_Desc null,
+	BillHeaderTable		t_Desc null,
+	BillHeaderPKeyFieldName	t_Desc null,
+	SelectTarget		t_Desc null
+)
+go
 create view dbo.RPInvoiceHeaderQuery as
 select h.InvoiceNo, h.BDBillClassID, h.Description, h.InvoiceAmount, h.ReceivedAmount, h.IsRedBill,
 	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName
@@ -1143,4 +1154,13 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10168, 2, 'PurchaseOrderCoding', 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10168, 3, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11097, 1, 'InvoiceName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11097, 2, 'SupplierNCodeID', N'供应商ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11097, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11097, 0, N'其他付款单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11097, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109700&EV', 1, 1, 1, 1, 0, 0 )
 go

@@ -1,10 +1,15 @@
 // RP's lists against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in, each
 // opened by its URL as its callers open it and showing the rows the host reads from the database: the payments
-// (41003, object 10202), the other receipts (41007, 11095) and the other payments (41009, 11097).
+// (41003, object 10202), the other receipts (41007, 11095) and the other payments (41009, 11097), with an other
+// payment saved from its bill (41008) and read back.
+using System;
 using System.Linq;
+using System.Windows.Forms;
+using CYSAREX.Data.Contants;
 using Tests.Host;
 using Xunit;
 using ZalveZa.BaseType;
+using ZalveZa.Data;
 using ZalveZa.MainForm;
 using ZalveZa.UIBase;
 
@@ -50,14 +55,47 @@ namespace Tests.Client
             Assert.Equal(new[] { "QS-0001" }, ListShown(seed, "InvoiceName", "41007", "_BizObjID", "11095"));
         }
 
+        /// <summary>41009 lists the other payments of the database; one saved from the bill its add button opens (41008,
+        /// RP's 1109700) is listed by the requery and read back by its key.</summary>
         [Fact]
-        public void OtherPaymentsListThePaymentsOfTheDatabase()
+        public void OtherPaymentsListThePaymentsOfTheDatabaseAndAPaymentSavedFromItsBillIsReadBack()
         {
-            string[] seed =
+            using (FrmMain main = LogIn())
             {
-                "insert dbo.RPOtherPaymentHeader (BillCoding, OriginalInvoiceAmount) values (N'QF-0001', 70)",
-            };
-            Assert.Equal(new[] { "QF-0001" }, ListShown(seed, "InvoiceName", "41009", "_BizObjID", "11097", "_ModuleLog", ""));
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
+                Sql("insert dbo.RPOtherPaymentHeader (BillCoding, OriginalInvoiceAmount) values (N'QF-0001', 70)");
+                UIQuery list = Assert.IsAssignableFrom<UIQuery>(RequestPage.GetPageByURLParams(new[] { "41009", "_BizObjID", "11097", "_ModuleLog", "" }));
+                RequestPage.ShowMainPage(list, true);
+                Check();
+                DataGridView grid = Grid(list);
+                Assert.Equal(new[] { "QF-0001" }, Column(grid, "InvoiceName"));
+
+                UIBill bill = Assert.IsType<ZalveZa.RP.RPOtherPaymentHeader_b>(RequestPage.GetPageByURLParams(new[] { "41008", "_PageStatus", "_Add", "_BizObjID", "11097" }));
+                RequestPage.ShowMainPage(bill, true);
+                FindEditor(bill, "InvoiceName").Text = "QF-0002";
+                FindEditor(bill, "SupplierNCodeID").Text = Convert.ToString(SupplierID());
+                FindEditor(bill, "Description").Text = "运费";
+                FindButton(bill, "btnSaveAdd").PerformClick();
+                Check();
+                list.QueryPresentation.PerformQuery4Refresh();
+                Assert.Equal(new[] { "QF-0001", "QF-0002" }, Column(grid, "InvoiceName").OrderBy(c => c).ToArray());
+                DataGridViewRow saved = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["InvoiceName"].Value).TrimEnd() == "QF-0002");
+                Assert.Equal("供应商甲", Convert.ToString(saved.Cells["SupplierNCodeName"].Value).TrimEnd());
+                UIBill reopened = Assert.IsAssignableFrom<UIBill>(RequestPage.GetPageByURLParams(new[] { "41008", "_PageStatus", "_View", "_BizObjID", "11097", "_PKeyValue", Convert.ToString(saved.Cells["OtherPaymentNo"].Value) }));
+                RequestPage.ShowMainPage(reopened, true);
+                Check();
+                Assert.Equal("运费", FindEditor(reopened, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        private static long SupplierID()
+        {
+            int errorDataBase = 0, rows = 0;
+            enDataProxyError errorDataProxy = enDataProxyError.None;
+            string errorDescription = "";
+            System.Data.DataView found = WSSynCaller.DirectQuery("select NCodeItemID from dbo.BDNCode where NCode = 'S01'", "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
+            return Convert.ToInt64(found[0]["NCodeItemID"]);
         }
     }
 }
