@@ -967,34 +967,13 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- RP (066): the receivable invoices (page 41005 over business object 832, the customers' invoices: its criteria
--- keep class 202), the payments (41003, object 10202 as the payables page opens it), the other receipts (41007,
--- object 11095) and other payments (41009, object 11097): each a list over its select type's view, the headers
--- with their customer's or supplier's name. The tables carry the columns RP's DAL and the pages use. An other payment
--- saved from its bill (41008, as 41009's add button opens it) runs RP's 1109700 (BLLRPOtherPaymentHeader.Insert), which
--- reads its bill class (225) from BD's dbo.BDBillClass (no rows: a class without its coding rules). PM (064): the
--- purchase orders (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's tables (select type
--- 1016811), a line not marked in transit counting as not in transit (the page's criteria keep DetailIsInTransit = 0).
-create table dbo.RPInvoiceHeader (
-	InvoiceNo		t_BigID identity(1, 1) primary key,
-	BDBillNo		t_BigID null,
-	BDBillClassID		t_ID null,
-	SupplierNCodeID		t_BigID null,
-	CustomerNCodeID		t_BigID null,
-	DepartmentNCodeID	t_BigID null,
-	CurrencyID		t_ID null,
-	ExchangeRate		t_Float null,
-	SMInvoiceNo		t_BigID null,
-	StockBillNo		t_BigID null,
-	Description		t_nDesc null,
-	InvoiceAmount		t_Amount null,
-	OriginalInvoiceAmount	t_Amount null,
-	ReceivedAmount		t_Amount null,
-	IsRedBill		t_Status null,
-	BillVersionDone		t_Bool null,
-	ChangedBy		t_nUser null,
-	ChangeTime		datetime null
-)
+-- RP (066): the payments (page 41003, object 10202 as the payables page opens it), the other receipts (41007, object
+-- 11095) and other payments (41009, object 11097): each a list over its select type's view, the headers with their
+-- customer's or supplier's name. The tables carry the columns RP's DAL and the pages use. An other payment saved from
+-- its bill (41008, as 41009's add button opens it) runs RP's 1109700 (BLLRPOtherPaymentHeader.Insert), which reads its
+-- bill class (225) from BD's dbo.BDBillClass (no rows: a class without its coding rules). PM (064): the purchase orders
+-- (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's tables (select type 1016811), a line
+-- not marked in transit counting as not in transit (the page's criteria keep DetailIsInTransit = 0).
 create table dbo.RPPaymentHeader (
 	PaymentNo		t_BigID identity(1, 1) primary key,
 	PaymentType		t_Status null,
@@ -1076,11 +1055,6 @@ create table dbo.BDBillClass (
 	SelectTarget		t_Desc null
 )
 go
-create view dbo.RPInvoiceHeaderQuery as
-select h.InvoiceNo, h.BDBillClassID, h.Description, h.InvoiceAmount, h.ReceivedAmount, h.IsRedBill,
-	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName
-from dbo.RPInvoiceHeader h left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
-go
 create view dbo.RPPaymentHeaderQuery as
 select h.PaymentNo, h.PaymentType, h.BillCoding, h.PaymentDate, h.TotalAmount, h.Remark, h.ApproveStatus,
 	h.SupplierNCodeID, s.NCodeName as SupplierNCodeName
@@ -1104,12 +1078,9 @@ from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h on h.Pur
 	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1016811, 'PMPurchaseOrderQuery', 'PurchaseOrderDetailID' )
-insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020600, 'RPInvoiceHeaderQuery', 'InvoiceNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020200, 'RPPaymentHeaderQuery', 'PaymentNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109501, 'RPOtherReceiveHeaderQuery', 'OtherReceiveNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109700, 'RPOtherPaymentHeaderQuery', 'OtherPaymentNo' )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 832, N'应收发票', 'InvoiceNo', 'InvoiceNo', 1020600, 1, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10202, N'付款单', 'PaymentNo', 'PaymentNo', 1020200, 1, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -1118,12 +1089,6 @@ insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, Quer
 values ( 11097, N'其他付款单', 'OtherPaymentNo', 'OtherPaymentNo', 1109700, 1, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10168, N'采购订单', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016811, 1, 1, 0 )
-insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 832, 1, 'InvoiceNo', 'InvoiceNo', N'发票号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
-insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 832, 2, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
-insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 832, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10202, 1, 'PaymentNo', 'PaymentNo', N'付款单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )

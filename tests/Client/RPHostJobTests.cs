@@ -39,10 +39,13 @@ namespace Tests.Client
         {
             string[] seed =
             {
-                "insert dbo.RPPaymentHeader (PaymentType, BillCoding, TotalAmount) values (1, N'FK-0001', 300)",
-                "insert dbo.RPPaymentHeader (PaymentType, BillCoding, TotalAmount) values (2, N'FK-0002', 80)",
+                "insert dbo.RPPaymentHeader (PaymentType, BillCoding, SupplierNCodeID, TotalAmount) values (1, N'FK-0001', 3, 300)",
+                "insert dbo.RPPaymentHeader (PaymentType, BillCoding, SupplierNCodeID, TotalAmount) values (2, N'FK-0002', 4, 80)",
+                "insert dbo.RPPaymentHeader (PaymentType, BillCoding, TotalAmount) values (1, N'FK-0003', 20)",
             };
-            Assert.Equal(new[] { "FK-0001", "FK-0002" }, ListShown(seed, "BillCoding", "41003", "_BizObjID", "10202", "_ModuleLog", ""));
+            // as the payables list's button opens it: the payments of suppliers only
+            Assert.Equal(new[] { "FK-0001", "FK-0002" }, ListShown(seed, "BillCoding", "41003", "_BizObjID", "10202", "_ModuleLog", "",
+                "CustomCriteria", " SupplierNCodeID is not null "));
         }
 
         [Fact]

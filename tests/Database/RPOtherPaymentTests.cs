@@ -1,6 +1,6 @@
 // RP's other-payment bill as the server runs it: RP's AssemblyStart (created as the host creates every part's)
 // hands out BLLRPOtherPaymentHeader for 1109700-1109704; its checks read the bill through 048's DAL and
-// DBHelper on the SQL Server stand-in of App.config (tables made here with the columns the reads use).
+// DBHelper on the SQL Server stand-in of App.config (its tables as RP's section of the schema makes them).
 using System;
 using System.Data;
 using System.IO;
@@ -27,8 +27,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.BDBillClass (BDBillClassID int primary key, BDBillClassName nvarchar(50) null)", new TSDbParameterCollection());
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.RPOtherPaymentHeader (OtherPaymentNo bigint primary key, ApproveStatus int null)", new TSDbParameterCollection());
         }
 
         public void Dispose()
