@@ -252,7 +252,17 @@ create table dbo.SBOperation (
 	OperationID		t_ID identity(1, 1) primary key,
 	ButtonOperationCode	t_Desc not null,
 	OperationName		t_nDesc null,
-	OperationNotCheck	t_Bool null
+	OperationNotCheck	t_Bool null,
+	OperationGroupCode	t_Desc null,
+	OperationBizObjID	t_ID null,
+	NCodeClassID		t_ID null,
+	OperationType		t_Status null,
+	OperationContent	t_Desc null,
+	Description		t_nDesc null,
+	DisplayModel		t_ID null,
+	Forbidden2MT		t_Bool not null default 0,
+	Forbidden2RENVATOR	t_Bool not null default 0,
+	Forbidden2SOLRELIA	t_Bool not null default 0
 )
 
 create table dbo.SBPermission (
@@ -260,7 +270,10 @@ create table dbo.SBPermission (
 	UserGroupID		t_ID null,
 	UserID			t_ID null,
 	OperationCode		t_Desc not null,
-	PermissionType		t_Status not null
+	PermissionType		t_Status not null,
+	OperationBizObjID	t_ID null,
+	OperationType		t_Status null,
+	OperationContent	t_Desc null
 )
 go
 
@@ -271,7 +284,7 @@ values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 -- The administrator's main menus: pages of the SB module (067's PageFactory: 210 users, 211 user groups,
 -- 218 rights, 232 the password change in a dialog).
-insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210?_BizObjID=13', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210?_BizObjID=10036', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211?_BizObjID=15', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限设置', '218', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4, N'修改密码', '232?_BizObjID=10038', 1 )
@@ -686,8 +699,9 @@ create table dbo.ERP_BizMTButton (
 )
 go
 
--- The business objects of the seeded menus: 13 the users (page 210, select type 1000: the users' view as its
--- callers read it, one row a user and group, the name as LoginNameCurr), 15 the user groups (page 211, 1501: its table).
+-- The business objects of the seeded menus: 10036 the users (page 210, as CM's settings page opens it; select
+-- type 1000: the users' view as its callers read it, one row a user and group, the name as LoginNameCurr), 15 the
+-- user groups (page 211, 1501: its table).
 create view dbo.SBUserQuery as
 select u.UserID, u.LoginName as LoginNameCurr, u.Description, u.IsForbidLogin, u.EmployeeNCodeID, g.UserGroupID, g.UserGroup
 from dbo.SBUser u left join dbo.SBUserRelation r on r.UserID = u.UserID left join dbo.SBUserGroup g on g.UserGroupID = r.UserGroupID
@@ -695,18 +709,18 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1000, 'SBUserQuery', 'UserID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1501, 'SBUserGroup', 'UserGroupID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 13, N'用户', 'UserID', 'UserID', 1000, 1, 1, 0 )
+values ( 10036, N'用户', 'UserID', 'UserID', 1000, 1, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 15, N'用户组', 'UserGroupID', 'UserGroupID', 1501, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 13, 1, 'UserID', 'UserID', N'用户ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
+values ( 10036, 1, 'UserID', 'UserID', N'用户ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 13, 2, 'LoginNameCurr', 'LoginNameCurr', N'用户名', 't_nUser', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 10036, 2, 'LoginNameCurr', 'LoginNameCurr', N'用户名', 't_nUser', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 13, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 10036, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 -- The permission button column that page 210's result fills with "设置权限" (UserManageNew_Result).
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 13, 4, 'TSButton', 'TSButton', N'权限', 't_nDesc', 100, 1, 1, 1, 1, 1, 0, 25 )
+values ( 10036, 4, 'TSButton', 'TSButton', N'权限', 't_nDesc', 100, 1, 1, 1, 1, 1, 0, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 15, 1, 'UserGroupID', 'UserGroupID', N'用户组ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -1302,4 +1316,34 @@ values ( 10044, 4, 'MobilePhoneNo', 'MobilePhoneNo', N'手机', 't_nDesc', 100, 
 -- The page's chart button (btnSetMSChartNew) performs SetMSChart, a custom action (C1) that opens ChartSetting.
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10044, 1, 'SetMSChart', N'图表设置', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+
+-- SB (067): the rights page (218, Permission) and its operations page (219, Operation), as the users' page opens
+-- them ("_BizObjID", "13"). 218's tree is select type 2000 (the operation groups, each with its parent's name);
+-- 219 is business object 13 read by its SP (QuerySPType 1003702: BLLSBPermission.GetPermission, the operations
+-- of a group with the user's or group's PermissionType, the columns 218's save reads). 218's save sends SP 1301
+-- row by row: no server object serves 1301 in any file (1003703 SetPermission takes the rows as one table).
+create table dbo.SBOperationGroup (
+	OperationGroupCode	t_Desc primary key,
+	OperationGroup		t_nDesc null,
+	ParentOperationGroupCode	t_Desc null,
+	Description		t_nDesc null,
+	Forbidden2MT		t_Bool not null default 0,
+	Forbidden2RENVATOR	t_Bool not null default 0,
+	Forbidden2SOLRELIA	t_Bool not null default 0
+)
+go
+create view dbo.SBOperationGroupQuery as
+select g.OperationGroupCode, g.OperationGroup, g.ParentOperationGroupCode, p.OperationGroup as ParentOperationGroup
+from dbo.SBOperationGroup g left join dbo.SBOperationGroup p on p.OperationGroupCode = g.ParentOperationGroupCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2000, 'SBOperationGroupQuery', 'OperationGroupCode' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 13, N'权限', 'OperationID', 'OperationID', 0, 1003702, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 13, 1, 'OperationName', 'OperationName', N'操作', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 13, 2, 'OperationContent', 'OperationContent', N'内容', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 13, 3, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
 go

@@ -34,7 +34,7 @@ namespace ZalveZa.BizObj
 		/// <summary>The paging mode (1 scroll-bar paging by PageKeyFields, 2 page by page).</summary>
 		public int PageIndexMode { get { return m_QueryNeedPaging; } }
 		public string PageKeyFields { get { return m_ScrollPagingModeKeyFields; } }
-		public bool IsQueryBySP { get { return m_QueryBySP; } }
+		public bool IsQueryBySP { get { return QueryBySP; } }
 		public int QueryIndex { get { return m_QuerySelectType; } }
 		public int SPQueryIndex { get { return m_QuerySPType; } }
 		public bool SelectAllFields { get { return m_bIsSelectAllFields; } }

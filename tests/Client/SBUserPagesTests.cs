@@ -52,7 +52,7 @@ namespace Tests.Client
         {
             ZalveZa.MainForm.ModuleLoader.Load();
 
-            IPageApp page = RequestPage.GetPageByURL("210?_BizObjID=13");
+            IPageApp page = RequestPage.GetPageByURL("210?_BizObjID=10036");
             using ((Control)page)
             {
                 Assert.IsType<UserManageNew>(page);

@@ -73,7 +73,7 @@ namespace Tests.Host
                 WSSynCaller.Transport = null;
             }
             DataRow[] rows = FMLogin.PermissionMenu.Table.Rows.Cast<DataRow>().OrderBy(r => Convert.ToInt32(r["MenuID"])).ToArray();
-            Assert.Equal(new[] { "210?_BizObjID=13", "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, rows.Select(r => r["PageURL"].ToString().Trim()));
+            Assert.Equal(new[] { "210?_BizObjID=10036", "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, rows.Select(r => r["PageURL"].ToString().Trim()));
             Assert.Equal("用户管理", rows[0]["MenuName"].ToString().TrimEnd());
             Assert.True(Convert.ToBoolean(rows[3]["ShowInDialog"]));
         }
@@ -102,7 +102,7 @@ namespace Tests.Host
 
             Assert.Equal(new[] { "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, Menus(session, "dora"));
             Assert.Empty(Menus(session, "eve"));
-            Assert.Equal(new[] { "210?_BizObjID=13", "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, Menus(session, "admin"));
+            Assert.Equal(new[] { "210?_BizObjID=10036", "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, Menus(session, "admin"));
         }
     }
 }
