@@ -1321,7 +1321,8 @@ go
 -- SB (067): the rights page (218, Permission) and its operations page (219, Operation), as the users' page opens
 -- them ("_BizObjID", "13"). 218's tree is select type 2000 (the operation groups, each with its parent's name);
 -- 219 is business object 13 read by its SP (QuerySPType 1003702: BLLSBPermission.GetPermission, the operations
--- of a group with the user's or group's PermissionType, the columns 218's save reads). 218's save sends SP 1301
+-- of a group with the user's or group's PermissionType, the columns 218's save reads; it also filters by
+-- OperationType and SoftFlag, which 219's request does not carry, so it lists none). 218's save sends SP 1301
 -- row by row: no server object serves 1301 in any file (1003703 SetPermission takes the rows as one table).
 create table dbo.SBOperationGroup (
 	OperationGroupCode	t_Desc primary key,

@@ -1,6 +1,7 @@
 // SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the system log (236)
 // lists the log lines of the database; the department data rights (240) count each user's departments, list the
-// chosen user's and save the all-departments grant taken back; the data rights settings (241) do the same with customers.
+// chosen user's and save the all-departments grant taken back; the data rights settings (241) do the same with customers;
+// the rights page (218) opened as the users' page opens it builds its tree from the database and opens a user's operations (219).
 using System;
 using System.Linq;
 using System.Windows.Forms;
