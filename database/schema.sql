@@ -303,11 +303,43 @@ create table dbo.PTWorkProcedureRefDevice (
 )
 create table dbo.PTRouteDetail (
 	RouteDetailID		t_BigID identity(1, 1) primary key,
-	WorkProcedureNCodeID	t_BigID null
+	WorkProcedureNCodeID	t_BigID null,
+	RouteNCodeID		t_BigID null,
+	WorkTeamNCodeID		t_BigID null,
+	WorkDays		t_Qty null,
+	WarningDate		t_Qty null,
+	IsAutoInStock		t_Bool null,
+	WorkProcedureSeq	t_ID null,
+	Description		t_nDesc null
 )
 create table dbo.PTProductionProcess (
 	ProductionProcessID	t_BigID identity(1, 1) primary key,
-	WorkProcedureNCodeID	t_BigID null
+	WorkProcedureNCodeID	t_BigID null,
+	InvoiceDetailID		t_BigID null,
+	ProductionTaskNo	t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	WorkTeamNCodeID		t_BigID null,
+	WorkProcedureType	t_Status null,
+	PlanBeginDate		t_DT null,
+	PlanEndDate		t_DT null,
+	CurrentDate		t_DT null,
+	ActualBeginDate		t_DTSmall null,
+	ActualEndDate		t_DTSmall null,
+	ProcedureFinishQty	t_ID null,
+	ProcedureFinish		t_Bool null,
+	ProcedureProductionQty	t_Qty null,
+	WorkProcedureQty	t_Qty null,
+	ProductionQty		t_Qty null,
+	ActualCompleteQty	t_Qty null,
+	ProcedureCancelQty	t_Qty null,
+	CancelQty		t_Qty null,
+	Description		t_nDesc null,
+	DescriptionType		t_Status null,
+	ProductionProcessSN	t_nDesc null,
+	WorkProcedureCheckType	t_Status null,
+	DetailIndex		t_ID null,
+	PrintCount		t_ID null,
+	PrintTime		t_DT null
 )
 go
 create table dbo.BDAccessory (
@@ -483,6 +515,10 @@ create table dbo.ERP_BizQueryHeaderButton (
 	KeyOther		t_nDesc null,
 	KeyAccess		t_nDesc null,
 	ButtonOperationCode		t_nDesc null,
+	ButtonGroupText		t_nDesc null,
+	ButtonTeamSeq		t_nDesc null,
+	BizMTButtonID		t_ID null,
+	Enabled		t_ID not null default 0,
 	HasChildButton		t_ID not null default 0,
 	MTButtonSeq		t_ID not null default 0,
 	MTButtonType		t_ID not null default 0,

@@ -1,6 +1,6 @@
 // The client end of the client-server call. Each call packs a request DataSet: table "Parms" (one row,
 // a column a parameter) plus the caller's DataTable/DataSet tables; the request goes as bytes (the
-// DataSet's XML with schema, as 016's WSHelper sends DataSets as bytes) through Transport, and the answer
+// DataSet's binary remoting form, ParamHelper, as 016's WSHelper sends DataSets as bytes: values of any serializable type travel) through Transport, and the answer
 // (bytes of a DataSet) is unpacked; the kinds of request are the server's WSType numbers: table "Result" is the returned view, "OutParm" the output parameters.
 // Transport is the seam that 016's ZalveZa.Client.ClientHelper.RequestRemoteServer fills.
 using System;
@@ -24,19 +24,12 @@ namespace ZalveZa.Data
 
         public static byte[] PackDataSet(DataSet ds)
         {
-            using (MemoryStream ms = new MemoryStream())
-            {
-                ds.WriteXml(ms, XmlWriteMode.WriteSchema);
-                return ms.ToArray();
-            }
+            return ParamHelper.Serialize(ds);
         }
 
         public static DataSet UnpackDataSet(byte[] bytes)
         {
-            DataSet ds = new DataSet();
-            using (MemoryStream ms = new MemoryStream(bytes))
-                ds.ReadXml(ms, XmlReadMode.ReadSchema);
-            return ds;
+            return ParamHelper.Deserialize(bytes);
         }
 
         /// <summary>Builds a request: "Parms" holds the named values in one row; tables are copied in.</summary>
