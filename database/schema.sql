@@ -1024,3 +1024,87 @@ create table dbo.PTOuterOrderColorConfigTaxis (
 	ShowSeq			t_ID null
 )
 go
+-- PT (065): the process project pages. The production tasks' process project (PTProductionTaskProcessProject, business
+-- object 20080) lists the tasks by select type 2008010; the order lines' one (PTProductProcessProjectNew, object 20082,
+-- opened by the tasks' page as "36021?_BizObjID=20082") lists the order lines by select type 2008203. Both add a
+-- begin/end date column pair for each work procedure the work process shows (a direct query of PTWorkProcedure), filled
+-- from the process rows by PT's 2008004 (a task's, through its line's door BOM route) and 2008202 (a line's not yet in a
+-- task). The tasks' linkage scheduling dialog (frmLinkageMakeKnown, toolbar button btnLinkageMakeKnown) offers the work
+-- procedures by select type 35500 and reschedules the task's procedures from the chosen one by 2008008; the lines'
+-- save (btnSave) writes the edited procedure dates by 2008200. The tables carry the columns PT's DAL reads and writes
+-- (the order lines also the kinds' out-stock quantities SN's 051 counts).
+create table dbo.SMInvoiceDetail (
+	InvoiceDetailID		t_BigID identity(1, 1) primary key,
+	InvoiceNo		t_Code null,
+	ItemNCodeID		t_BigID null,
+	BOMDoorHeaderID		t_BigID null,
+	CustomBrand		t_nDesc null,
+	InvoiceQty		t_Qty null,
+	PlanStartWorkingDate	t_DTSmall null,
+	IsAllowProduce		t_Bool not null default 0,
+	InStockStatus		t_Status null,
+	FramOutStockPlanQty	t_ID null,
+	FramOutStockFactQty	t_ID null,
+	FanOutStockPlanQty	t_ID null,
+	FanOutStockFactQty	t_ID null,
+	GlassOutStockPlanQty	t_ID null,
+	GlassOutStockFactQty	t_ID null,
+	WaistOutStockPlanQty	t_ID null,
+	WaistOutStockFactQty	t_ID null,
+	BoardOutStockPlanQty	t_ID null,
+	BoardOutStockFactQty	t_ID null,
+	FittingOutStockPlanQty	t_ID null,
+	FittingOutStockFactQty	t_ID null,
+	OtherOutStockPlanQty	t_ID null,
+	OtherOutStockFactQty	t_ID null,
+	IsClosed		t_Bool not null default 0
+)
+create table dbo.MMBOMDoorHeader (
+	BOMDoorHeaderID		t_BigID identity(1, 1) primary key,
+	ItemNCodeID		t_BigID null,
+	RouteNCodeID		t_BigID null
+)
+create table dbo.PTProductionTask (
+	ProductionTaskNo	t_BigID identity(1, 1) primary key,
+	ProductionTaskName	t_nDesc null,
+	RouteNCodeID		t_BigID null,
+	PlanProductionQty	t_Qty null,
+	PlanStartWorkingDate	t_DTSmall null,
+	IsMakeKnown		t_Bool not null default 0,
+	MakeKnownedBy		t_nUser null,
+	MakeKnownTime		t_DT null,
+	FactCompleteDate	t_DT null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2008010, 'PTProductionTask', 'ProductionTaskNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2008203, 'SMInvoiceDetail', 'InvoiceDetailID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 35500, 'PTWorkProcedure', 'WorkProcedureNCodeID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, ScrollPagingModeKeyFields )
+values ( 20080, N'任务单生产计划', 'ProductionTaskNo', 'ProductionTaskNo', 2008010, 1, 1, 1, 'ProductionTaskNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, ScrollPagingModeKeyFields )
+values ( 20082, N'订单生产计划', 'InvoiceDetailID', 'InvoiceDetailID', 2008203, 1, 1, 1, 'InvoiceDetailID' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20080, 1, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20080, 2, 'ProductionTaskNo', 'ProductionTaskNo', N'任务单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20080, 3, 'ProductionTaskName', 'ProductionTaskName', N'任务单编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20080, 4, 'PlanStartWorkingDate', 'PlanStartWorkingDate', N'计划开工', 't_DTSmall', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20080, 5, 'IsMakeKnown', 'IsMakeKnown', N'已确认排产', 't_Bool', 60, 1, 1, 1, 1, 1, 1, 15 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20082, 1, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20082, 2, 'InvoiceDetailID', 'InvoiceDetailID', N'订单明细', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20082, 3, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20082, 4, 'CustomBrand', 'CustomBrand', N'款号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20082, 5, 'PlanStartWorkingDate', 'PlanStartWorkingDate', N'计划开工', 't_DTSmall', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled )
+values ( 20080, 1, 'btnLinkageMakeKnown', N'联动排产', '', N'排产', 2008008, 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled )
+values ( 20082, 1, 'btnSave', N'保存修改', '', N'排产', 2008200, 'C1', 1, 1, 1 )
+go

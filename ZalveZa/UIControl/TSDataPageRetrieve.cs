@@ -44,7 +44,7 @@ namespace ZalveZa.UIControl
         public bool ShowAggregateRow { get; set; }
 
         /// <summary>
-        /// Starts a new retrieve: the table's structure (GetData), then the first page (GetByOverview). Later pages
+        /// Starts a new retrieve: the table's structure (GetData), the first page's rows (GetByOverview) and their data (GetPageData). Later pages
         /// come through SetTimePageSeq. Returns the loaded rows, or null when the owner gave none.
         /// </summary>
         public DataTable Retrieve(object retrieveArgs)
@@ -68,6 +68,18 @@ namespace ZalveZa.UIControl
                 overviewArgs.SchemaDataTable = schema;
                 GetByOverview(this, overviewArgs);
                 first = overviewArgs.ReturnTable;
+            }
+            // The overview names the rows; the rows shown are read as a page (GetPageData, by their keys) into the
+            // structure's table, as every later page is, so the owner's page handler sees them too.
+            if (first != null && first.Rows.Count > 0 && schema != null && GetPageData != null)
+            {
+                TSGetPageDataEventArgs pageArgs = new TSGetPageDataEventArgs(KeyCriteria(new List<DataRow>(first.Select())), first.Rows.Count, retrieveArgs);
+                GetPageData(this, pageArgs);
+                if (pageArgs.PageTable != null)
+                {
+                    first = schema.Clone();
+                    first.Merge(pageArgs.PageTable, false, MissingSchemaAction.Ignore);
+                }
             }
             m_SourceTable = first ?? (schema == null ? null : schema.Clone());
             if (m_SourceTable != null)
