@@ -1104,7 +1104,7 @@ values ( 20082, 4, 'CustomBrand', 'CustomBrand', N'款号', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20082, 5, 'PlanStartWorkingDate', 'PlanStartWorkingDate', N'计划开工', 't_DTSmall', 100, 1, 1, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled )
-values ( 20080, 1, 'btnLinkageMakeKnown', N'联动排产', '', N'排产', 2008008, 'C1', 1, 1, 1 )
+values ( 20080, 1, 'btnLinkageMakeKnown', N'联动排产', '', N'排产', 1, 'C1', 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled )
-values ( 20082, 1, 'btnSave', N'保存修改', '', N'排产', 2008200, 'C1', 1, 1, 1 )
+values ( 20082, 1, 'btnSave', N'保存修改', '', N'排产', 2, 'C1', 1, 1, 1 )
 go

@@ -112,7 +112,9 @@ namespace Tests.Client
 
         /// <summary>The production tasks' process project (object 20080) lists the tasks read from the database with
         /// their procedures' dates (2008004); the linkage scheduling dialog (frmLinkageMakeKnown) reschedules the
-        /// selected task from the chosen procedure on (2008008), read back by the requery.</summary>
+        /// selected task from the chosen procedure on (2008008), read back by the requery. Its toolbar button is hidden
+        /// until the filter's make-known option is checked, which the page's filter (type None) does not offer: the
+        /// button's click is raised as it stands.</summary>
         [Fact]
         public void TasksShowTheirProcedureDatesAndTheLinkageDialogReschedulesFromTheChosenProcedure()
         {
@@ -163,7 +165,7 @@ namespace Tests.Client
         }
 
         /// <summary>Two work procedures shown in the work process, one route of both (下料 first, 2 days; 组装 next,
-        /// 3 days), an order line with its procedures unscheduled in a task and a confirmed task with its line's.</summary>
+        /// 3 days), an order line whose procedures are in no task and a confirmed task with its line's procedures.</summary>
         private static void Seed()
         {
             Sql("if not exists ( select 1 from dbo.PTProductionTask ) begin "
