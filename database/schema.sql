@@ -316,11 +316,43 @@ create table dbo.PTWorkProcedureRefDevice (
 )
 create table dbo.PTRouteDetail (
 	RouteDetailID		t_BigID identity(1, 1) primary key,
-	WorkProcedureNCodeID	t_BigID null
+	WorkProcedureNCodeID	t_BigID null,
+	RouteNCodeID		t_BigID null,
+	WorkTeamNCodeID		t_BigID null,
+	WorkDays		t_Qty null,
+	WarningDate		t_Qty null,
+	IsAutoInStock		t_Bool null,
+	WorkProcedureSeq	t_ID null,
+	Description		t_nDesc null
 )
 create table dbo.PTProductionProcess (
 	ProductionProcessID	t_BigID identity(1, 1) primary key,
-	WorkProcedureNCodeID	t_BigID null
+	WorkProcedureNCodeID	t_BigID null,
+	InvoiceDetailID		t_BigID null,
+	ProductionTaskNo	t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	WorkTeamNCodeID		t_BigID null,
+	WorkProcedureType	t_Status null,
+	PlanBeginDate		t_DT null,
+	PlanEndDate		t_DT null,
+	CurrentDate		t_DT null,
+	ActualBeginDate		t_DTSmall null,
+	ActualEndDate		t_DTSmall null,
+	ProcedureFinishQty	t_ID null,
+	ProcedureFinish		t_Bool null,
+	ProcedureProductionQty	t_Qty null,
+	WorkProcedureQty	t_Qty null,
+	ProductionQty		t_Qty null,
+	ActualCompleteQty	t_Qty null,
+	ProcedureCancelQty	t_Qty null,
+	CancelQty		t_Qty null,
+	Description		t_nDesc null,
+	DescriptionType		t_Status null,
+	ProductionProcessSN	t_nDesc null,
+	WorkProcedureCheckType	t_Status null,
+	DetailIndex		t_ID null,
+	PrintCount		t_ID null,
+	PrintTime		t_DT null
 )
 go
 create table dbo.BDAccessory (
@@ -496,6 +528,10 @@ create table dbo.ERP_BizQueryHeaderButton (
 	KeyOther		t_nDesc null,
 	KeyAccess		t_nDesc null,
 	ButtonOperationCode		t_nDesc null,
+	ButtonGroupText		t_nDesc null,
+	ButtonTeamSeq		t_nDesc null,
+	BizMTButtonID		t_ID null,
+	Enabled		t_ID not null default 0,
 	HasChildButton		t_ID not null default 0,
 	MTButtonSeq		t_ID not null default 0,
 	MTButtonType		t_ID not null default 0,
@@ -1257,9 +1293,15 @@ go
 -- The order lines also carry the kinds' planned and done out-stock quantities that SN's serial-number delete (051) updates.
 create table dbo.SMInvoiceDetail (
 	InvoiceDetailID		t_BigID identity(1, 1) primary key,
-	InvoiceNo		t_Code not null,
+	InvoiceNo		t_Code null,
 	ItemNCodeID		t_BigID null,
+	BOMDoorHeaderID		t_BigID null,
+	CustomBrand		t_nDesc null,
 	InvoiceQty		t_Qty null,
+	PlanStartWorkingDate	t_DTSmall null,
+	IsAllowProduce		t_Bool not null default 0,
+	InStockStatus		t_Status null,
+	IsClosed		t_Bool not null default 0,
 	FramOutStockPlanQty	t_Qty null,
 	FramOutStockFactQty	t_Qty null,
 	FanOutStockPlanQty	t_Qty null,
@@ -1509,4 +1551,62 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 13, 2, 'OperationContent', 'OperationContent', N'内容', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 13, 3, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+go
+-- PT (065): the process project pages. The production tasks' process project (PTProductionTaskProcessProject, business
+-- object 20080) lists the tasks by select type 2008010; the order lines' one (PTProductProcessProjectNew, object 20082,
+-- opened by the tasks' page as "36021?_BizObjID=20082") lists the order lines by select type 2008203. Both add a
+-- begin/end date column pair for each work procedure the work process shows (a direct query of PTWorkProcedure), filled
+-- from the process rows by PT's 2008004 (a task's, through its line's door BOM route) and 2008202 (a line's not yet in a
+-- task). The tasks' linkage scheduling dialog (frmLinkageMakeKnown, toolbar button btnLinkageMakeKnown) offers the work
+-- procedures by select type 35500 and reschedules the task's procedures from the chosen one by 2008008; the lines'
+-- save (btnSave) writes the edited procedure dates by 2008200. The tables carry the columns PT's DAL reads and writes
+-- (the order lines are AM's section's table, with the columns PT reads).
+create table dbo.MMBOMDoorHeader (
+	BOMDoorHeaderID		t_BigID identity(1, 1) primary key,
+	ItemNCodeID		t_BigID null,
+	RouteNCodeID		t_BigID null
+)
+create table dbo.PTProductionTask (
+	ProductionTaskNo	t_BigID identity(1, 1) primary key,
+	ProductionTaskName	t_nDesc null,
+	RouteNCodeID		t_BigID null,
+	PlanProductionQty	t_Qty null,
+	PlanStartWorkingDate	t_DTSmall null,
+	IsMakeKnown		t_Bool not null default 0,
+	MakeKnownedBy		t_nUser null,
+	MakeKnownTime		t_DT null,
+	FactCompleteDate	t_DT null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2008010, 'PTProductionTask', 'ProductionTaskNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2008203, 'SMInvoiceDetail', 'InvoiceDetailID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 35500, 'PTWorkProcedure', 'WorkProcedureNCodeID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, ScrollPagingModeKeyFields )
+values ( 20080, N'任务单生产计划', 'ProductionTaskNo', 'ProductionTaskNo', 2008010, 1, 1, 1, 'ProductionTaskNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, ScrollPagingModeKeyFields )
+values ( 20082, N'订单生产计划', 'InvoiceDetailID', 'InvoiceDetailID', 2008203, 1, 1, 1, 'InvoiceDetailID' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20080, 1, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20080, 2, 'ProductionTaskNo', 'ProductionTaskNo', N'任务单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20080, 3, 'ProductionTaskName', 'ProductionTaskName', N'任务单编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20080, 4, 'PlanStartWorkingDate', 'PlanStartWorkingDate', N'计划开工', 't_DTSmall', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20080, 5, 'IsMakeKnown', 'IsMakeKnown', N'已确认排产', 't_Bool', 60, 1, 1, 1, 1, 1, 1, 15 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20082, 1, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20082, 2, 'InvoiceDetailID', 'InvoiceDetailID', N'订单明细', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20082, 3, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20082, 4, 'CustomBrand', 'CustomBrand', N'款号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20082, 5, 'PlanStartWorkingDate', 'PlanStartWorkingDate', N'计划开工', 't_DTSmall', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled )
+values ( 20080, 1, 'btnLinkageMakeKnown', N'联动排产', '', N'排产', 1, 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled )
+values ( 20082, 1, 'btnSave', N'保存修改', '', N'排产', 2, 'C1', 1, 1, 1 )
 go

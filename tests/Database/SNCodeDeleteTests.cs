@@ -1,6 +1,6 @@
 // SN's serial codes as the server deletes them: SN's AssemblyStart hands out BLLInvoiceSN for 1013300, whose
-// DeleteSNCode runs 051's T-SQL through DBHelper on the SQL Server stand-in of App.config. The code, order-line
-// and count tables are made here with the columns the T-SQL reads and writes.
+// DeleteSNCode runs 051's T-SQL through DBHelper on the SQL Server stand-in of App.config. The code and count
+// tables are made here with the columns the T-SQL reads and writes (the order lines' table is the schema's).
 using System;
 using System.Data;
 using System.IO;
