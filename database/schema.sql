@@ -982,3 +982,25 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3101101, 'BDNCodeTreeQue
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 31011, N'编码分类', 'NCodeItemID', 'NCodeItemID', 3101101, 1, 1, 0 )
 go
+-- The SMS settings (page 31060, SMSSetting): a template a bill kind (OrderType), read by select type 1009801 and
+-- written by BLLSMSSetting (1009804 insert, 1009805 update: DALSMSSetting); the fields a template may name are the
+-- result columns of the bills' business objects (select type 19600 over ERP_BizResult: FieldName, HeaderText, FieldCaption).
+create table dbo.SMSSetting (
+	SMSSettingID		t_BigID identity(1, 1) primary key,
+	OrderType		t_Status not null,
+	SMSTempletName		t_nDesc null,
+	SMSStart		t_nDesc null,
+	SMSEnd			t_nDesc null,
+	SMSAuto			t_Bool not null default 0,
+	SMSFormulaText		t_nText null,
+	SMSFormulaField		t_nText null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.ERPBizObjFieldInfo as
+select BizObjID, FieldName, UpperHeaderText as HeaderText, FieldCaption from dbo.ERP_BizResult
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1009801, 'SMSSetting', 'SMSSettingID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 19600, 'ERPBizObjFieldInfo', 'FieldName' )
+go

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
@@ -71,6 +72,51 @@ namespace Tests.Client
                 Assert.Equal("FR(框料)", Assert.Single(profiles.Nodes.Cast<TreeNode>()).Text);
                 main.Close();
             }
+        }
+
+        [Fact]
+        public void SmsTemplateIsReadFromTheDatabaseAndItsSaveReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SMSSetting ( OrderType, SMSTempletName, SMSStart, SMSEnd, SMSAuto, SMSFormulaText, SMSFormulaField ) "
+                    + "values ( 1, N'催款', N'您好：', N'谢谢', 1, N'请付款[欠款]', N'请付款[OriginalUnReceivedAmount]' ) "
+                    + "insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption ) values ( 10007, 1, 'CustomerNCodeName', N'客户' ) "
+                    + "insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption ) values ( 10007, 2, 'OriginalUnReceivedAmount', N'欠款' )");
+
+                ZalveZa.BD.SMSSetting page = Assert.IsType<ZalveZa.BD.SMSSetting>(RequestPage.GetPageByURL("31060"));
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                TreeView templates = page.Controls.Find("tvSMSList", true).OfType<TreeView>().First();
+                templates.SelectedNode = templates.Nodes.Cast<TreeNode>().First(n => Convert.ToString(n.Tag) == "1");
+                Check();
+                Assert.Equal("催款", page.Controls.Find("txtSMSName", true).First().Text);
+
+                page.Controls.Find("txtSMSDetail", true).OfType<ZalveZa.UIControl.TSRichTextBox>().First().Text = "[客户]，请付款[欠款]";
+                Saved(() => page.Controls.Find("btnSave", true).OfType<Button>().First().PerformClick());
+                Assert.Equal("[客户]，请付款[欠款]|[CustomerNCodeName]，请付款[OriginalUnReceivedAmount]",
+                    Scalar("select SMSFormulaText + N'|' + SMSFormulaField from dbo.SMSSetting where OrderType = 1"));
+                main.Close();
+            }
+        }
+
+        /// <summary>Runs a page's save, whose success message (a message box) is closed instead of failing the test.</summary>
+        private void Saved(Action save)
+        {
+            save();
+            Assert.Contains("成功", failure == null ? "" : failure.Message);
+            failure = null;
+        }
+
+        private static string Scalar(string sql)
+        {
+            int errorDataBase = 0, rows = 0;
+            CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
+            string errorDescription = "";
+            DataView view = ZalveZa.Data.WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
+            Assert.Equal("", errorDescription);
+            return Convert.ToString(view[0][0]).TrimEnd();
         }
 
         private static string[] Rows(DataGridView grid)
