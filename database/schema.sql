@@ -1004,3 +1004,44 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1009801, 'SMSSetting', 'SMSSettingID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 19600, 'ERPBizObjFieldInfo', 'FieldName' )
 go
+-- The report templates (page 1063 over business object 379, select type 37901: BD's DALBDReportTemplate's table), each
+-- listed with the printer this machine chose for it (PrinterManager: select type 37802, DALBDPrinterConfig's table).
+create table dbo.BDReportTemplate (
+	ReportTemplateID	t_ID identity(1, 1) primary key,
+	BizObjID		t_ID null,
+	IsQueryPage		t_Bool not null default 0,
+	ReportTemplateName	t_nDesc null,
+	TemplateFileTime	datetime null,
+	IsApplied		t_Bool not null default 0,
+	TemplateSeq		t_ID not null default 0,
+	Description		t_nDesc null,
+	TemplateData		varbinary(max) null,
+	ReportTemplateNameExt	t_Code null,
+	ReportTemplateTypeID	t_ID null,
+	ReportInfoID		t_ID null
+)
+create table dbo.BDPrinterConfig (
+	ReportTemplateID	t_ID not null,
+	PrinterName		t_nDesc null,
+	MachineName		t_nDesc null,
+	IsManualPaperType	t_Bool not null default 0,
+	PaperType		t_nDesc null,
+	IsManualPaperSize	t_Bool not null default 0,
+	PaperSizeHeight		t_Float null,
+	PaperSizeWidth		t_Float null,
+	IsPaperTransverse	t_Bool not null default 0,
+	IsPrintDuplex		t_Bool not null default 0,
+	IsPrintDuplexVertical	t_Bool not null default 0,
+	PaperSourceKind		t_ID null,
+	PaperKind		t_ID null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37901, 'BDReportTemplate', 'ReportTemplateID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37802, 'BDPrinterConfig', 'ReportTemplateID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 379, N'报表模板', 'ReportTemplateID', 'ReportTemplateID', 37901, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 379, 1, 'ReportTemplateID', 'ReportTemplateID', N'模板ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 379, 2, 'ReportTemplateName', 'ReportTemplateName', N'模板名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -101,6 +101,30 @@ namespace Tests.Client
             }
         }
 
+        [Fact]
+        public void ReportTemplatesNotYetLinkedAreListedWithThisMachinesPrinter()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDReportTemplate ( BizObjID, IsQueryPage, ReportTemplateName ) values ( 10, 1, N'已关联' ) "
+                    + "insert dbo.BDReportTemplate ( BizObjID, IsQueryPage, ReportTemplateName ) values ( 10, 1, N'订单' ) "
+                    + "insert dbo.BDReportTemplate ( BizObjID, IsQueryPage, ReportTemplateName ) values ( 10, 1, N'送货单' ) "
+                    + "insert dbo.BDReportTemplate ( BizObjID, IsQueryPage, ReportTemplateName ) values ( 11, 1, N'他页' ) "
+                    + "insert dbo.BDPrinterConfig ( ReportTemplateID, PrinterName, MachineName ) values ( 2, N'Office-1', N'" + Environment.MachineName + "' )");
+
+                // as the report template manager prompts for the templates of page 10 other than template 1
+                UIQuery page = Assert.IsType<ZalveZa.BD.ReportTemplate_q>(RequestPage.GetPageByURLParams(new string[] { "1063", "_BizObjID", "379",
+                    "IsPrompt", "1", "BizObjID", "10", "IsQueryPage", "1", "ReportTemplateIDs", "1" }));
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "订单 Office-1", "送货单 " }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => Convert.ToString(r.Cells["ReportTemplateName"].Value).TrimEnd() + " " + Convert.ToString(((DataRowView)r.DataBoundItem)["PrinterName"]).TrimEnd()));
+                main.Close();
+            }
+        }
+
         /// <summary>Runs a page's save, whose success message (a message box) is closed instead of failing the test.</summary>
         private void Saved(Action save)
         {
