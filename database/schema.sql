@@ -1045,3 +1045,53 @@ values ( 379, 1, 'ReportTemplateID', 'ReportTemplateID', N'模板ID', 't_ID', 10
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 379, 2, 'ReportTemplateName', 'ReportTemplateName', N'模板名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- The attachments (page 1067, the list of a bill's attachments over business object 396, as BD's code, customer and
+-- supplier pages open it with AccessoryBillID and AccessorySourceType; page 1068, one attachment): DALBDAccessoryOnly's
+-- table, listed by select type 39600 (without the file's data); an attachment's edit is saved by BLLBDAccessoryOnly's
+-- 39609 (BDAccessoryOnly_Update: its description and file name).
+create table dbo.BDAccessoryOnly (
+	AccessoryID		t_BigID identity(1, 1) primary key,
+	AccessoryBillID		t_BigID null,
+	AccessorySourceType	t_Status not null default 0,
+	AccessoryDesc		t_Desc null,
+	AccessoryFileName	t_nLongDesc null,
+	AccessoryFileSize	t_ID null,
+	AccessoryData		varbinary(max) null,
+	AccessoryUploader	t_ID null,
+	AccessoryUploadTime	datetime null,
+	AccessorySuffixName	t_nDesc null,
+	AccessoryApprover	t_ID null,
+	AccessoryApproveTime	datetime null,
+	AccessoryAutoName	varchar(100) null
+)
+go
+create view dbo.BDAccessoryOnlyQuery as
+select AccessoryID, AccessoryBillID, AccessorySourceType, AccessoryDesc, AccessoryFileName, AccessoryFileSize, AccessoryUploader,
+	AccessoryUploadTime, AccessorySuffixName, AccessoryApprover, AccessoryApproveTime
+from dbo.BDAccessoryOnly
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39600, 'BDAccessoryOnlyQuery', 'AccessoryID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 396, N'附件', 'AccessoryID', 'AccessoryID', 39600, 39600, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 396, 1, 'AccessoryID', 'AccessoryID', N'附件ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 396, 2, 'AccessoryFileName', 'AccessoryFileName', N'文件名', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 396, 3, 'AccessoryFileSizeText', 'AccessoryFileSizeText', N'大小', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 396, 4, 'AccessoryDesc', 'AccessoryDesc', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 396, 1, 'AccessoryID', N'附件ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 396, 2, 'AccessoryFileName', N'文件名', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 396, 3, 'AccessoryFileSizeText', N'大小', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 396, 4, 'FilePrompt', N'选择文件', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 255, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 396, 5, 'AccessoryDesc', N'说明', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 4, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 396, 0, N'附件' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 396, 1, 'btnSaveEdit', N'保存', 'RF&SP-39609&EV', 1, 1, 0, 0, 1, 1 )
+go

@@ -952,6 +952,7 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                 case "YEAR": return Part("%Y", a(0));
                 case "MONTH": return Part("%m", a(0));
                 case "DAY": return Part("%d", a(0));
+                case "RAND": return "(random() / 18446744073709551616.0 + 0.5)"; // a seed given is not kept
                 case "NEWID":
                     return "lower(hex(randomblob(4)) || '-' || hex(randomblob(2)) || '-' || hex(randomblob(2)) || '-' || hex(randomblob(2)) || '-' || hex(randomblob(6)))";
                 case "QUOTENAME": return "('[' || replace(" + a(0) + ", ']', ']]') || ']')";
@@ -1008,6 +1009,7 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                             case "hour": return Part("%H", d);
                             case "minute": return Part("%M", d);
                             case "second": return Part("%S", d);
+                            case "millisecond": return "(CAST(round(strftime('%f', " + d + ") * 1000) AS INTEGER) % 1000)";
                             case "quarter": return "((" + Part("%m", d) + " + 2) / 3)";
                         }
                         throw Unsupported(f);

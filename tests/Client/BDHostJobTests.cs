@@ -125,6 +125,38 @@ namespace Tests.Client
             }
         }
 
+        [Fact]
+        public void BillAttachmentsAreListedFromTheDatabaseAndAnEditedOneSavedAndReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDAccessoryOnly ( AccessoryBillID, AccessorySourceType, AccessoryFileName, AccessoryFileSize, AccessorySuffixName, AccessoryDesc ) "
+                    + "values ( 9, 0, N'图纸', 1536, N'.dwg', 'old' ) "
+                    + "insert dbo.BDAccessoryOnly ( AccessoryBillID, AccessorySourceType, AccessoryFileName, AccessoryFileSize, AccessorySuffixName ) values ( 8, 0, N'他单', 10, N'.txt' )");
+
+                // as a code's attachment button opens the list of its attachments
+                UIQuery page = Assert.IsType<ZalveZa.BD.BDAccessory_q>(RequestPage.GetPageByURLParams(new string[] { "1067", "_BizObjID", "396",
+                    "AccessorySourceType", "0", "AccessoryBillID", "9" }));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "图纸" }, Column(grid, "AccessoryFileName"));
+                Assert.Equal(new[] { "1.50 KB" }, Column(grid, "AccessoryFileSizeText"));
+
+                UIDefine bill = Assert.IsType<ZalveZa.BD.BDAccessory_d>(RequestPage.GetPageByURL("1068?_BizObjID=396&_PageStatus=_Edit&_PKeyValue="
+                    + grid.Rows[0].Cells["AccessoryID"].Value + "&AccessoryBillID=9&AccessorySourceType=0"));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal("1.50 KB", FindEditor(bill, "AccessoryFileSizeText").Text.TrimEnd());
+                FindEditor(bill, "AccessoryDesc").Text = "new";
+                FindButton(bill, "btnSaveEdit").PerformClick();
+                Check();
+                page.QueryPresentation.PerformQuery4Refresh();
+                Assert.Equal(new[] { "new" }, Column(grid, "AccessoryDesc"));
+                main.Close();
+            }
+        }
+
         /// <summary>Runs a page's save, whose success message (a message box) is closed instead of failing the test.</summary>
         private void Saved(Action save)
         {
