@@ -1095,3 +1095,62 @@ insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 396, 0, N'�
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 396, 1, 'btnSaveEdit', N'保存', 'RF&SP-39609&EV', 1, 1, 0, 0, 1, 1 )
 go
+-- The bill coding rules (page 31026, BDBillCodingRuleSetting_q): the bill classes 11, 220 and 222 (business object
+-- 394, select type 39400 over BDBillClass), and beside them the selected class's rule (business object 384, select
+-- type 38400 over BDBillCodingRuleHeader by its number), whose page reads the class's current bill number by
+-- BLLBDBillCoding's 39401 (DALBDBillCoding.GetMaxIndex: the fiscal period, the rule's segments and item sources).
+-- The classes (BDBillClass), rule headers (BDBillCodingRuleHeader) and rule segments (BDBillCodingRule) are not made
+-- here: tests/Database (BDBillStatusTests, BDBillCodingRuleTests) make them on this schema with columns of their
+-- own, so tests/Client/BDHostJobTests.cs makes them in the host's database.
+create table dbo.BDCodingItemSource (
+	ItemSourceID		t_ID primary key,
+	ItemSourceName		t_nDesc null,
+	FieldNameType		t_Status null,
+	CodingLength		t_Qty null
+)
+create table dbo.BDBillCoding (
+	BillCodingID		t_BigID identity(1, 1) primary key,
+	BDBillClassID		t_ID not null,
+	BillDateYear		t_ID null,
+	BillDateMonth		t_ID null,
+	BillDateDay		t_ID null,
+	BillMaxID		t_ID null
+)
+create table dbo.FDFiscalYear (
+	FiscalYearID		t_ID identity(1, 1) primary key,
+	FiscalYear		t_ID not null
+)
+create table dbo.FDFiscalPeriod (
+	FiscalPeriodID		t_ID identity(1, 1) primary key,
+	FiscalYearID		t_ID not null,
+	FiscalPeriod		t_ID not null,
+	DateFrom		datetime null,
+	DateTo			datetime null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39400, 'BDBillClass', 'BDBillClassID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 38400, 'BDBillCodingRuleHeader', 'BillCodingRuleHeaderNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 394, N'单据类别', 'BDBillClassID', 'BDBillClassID', 39400, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 394, 1, 'BDBillClassID', 'BDBillClassID', N'单据类别ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 394, 2, 'BDBillClassName', 'BDBillClassName', N'单据', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 384, N'单据编码规则', 'BillCodingRuleHeaderNo', 'BillCodingRuleHeaderNo', 38400, 38400, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 1, 'BillCodingID', N'编码ID', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 2, 'UseBillCodingRule', N'启用编码规则', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 3, 'CodingCreateType', N'编码方式', 't_Status', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 4, 'BillNoAddType', N'流水号递增方式', 't_Status', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 5, 'CodingDescription', N'编码说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 6, 'BillMaxID', N'当前流水号', 't_ID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 10, 5, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 7, 'AllowRepeat', N'允许重复', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 6, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 384, 0, N'单据编码规则' )
+go

@@ -157,6 +157,39 @@ namespace Tests.Client
             }
         }
 
+        [Fact]
+        public void BillClassesAreListedAndAClasssCodingRuleReadFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the tables tests/Database makes on the same schema (see BD's section of database/schema.sql)
+                Sql("create table dbo.BDBillClass ( BDBillClassID int primary key, BDBillClassName nvarchar(255) null ) "
+                    + "create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID int not null, "
+                    + "AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
+                    + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
+                    + "create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, BillCodingRuleHeaderNo bigint null, "
+                    + "BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null )");
+                Sql("insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 11, N'销售订单' ) "
+                    + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 220, N'出入库单' ) "
+                    + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 30, N'其他' ) "
+                    + "insert dbo.BDBillCodingRuleHeader ( BDBillClassID, UseBillCodingRule, BillNoAddType, CodingDescription, CodingCreateType ) values ( 11, 1, 1, N'年月日+流水', 1 ) "
+                    + "insert dbo.BDBillCoding ( BDBillClassID, BillDateYear, BillDateMonth, BillDateDay, BillMaxID ) values ( 11, year(getdate()), month(getdate()), day(getdate()), 8 )");
+
+                Control page = (Control)RequestPage.GetPageByURL("31026");
+                Assert.IsType<ZalveZa.BD.BDBillCodingRuleSetting_q>(page);
+                RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)page, true);
+                Application.DoEvents();
+                Check();
+                DataGridView classes = page.Controls.Find("grdBillClass", true).OfType<DataGridView>().Single();
+                Assert.Equal(new[] { "销售订单", "出入库单" }, Column(classes, "BDBillClassName"));
+                // the sales orders' rule, opened to edit with the day's bill number
+                Control rule = page.Controls.Find("gbBillCoding", true).Single().Controls.OfType<ZalveZa.BD.BDBillCodingRule_b>().Single();
+                Assert.Equal("年月日+流水", FindEditor(rule, "CodingDescription").Text.TrimEnd());
+                Assert.Equal("8", FindEditor(rule, "BillMaxID").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
         /// <summary>Runs a page's save, whose success message (a message box) is closed instead of failing the test.</summary>
         private void Saved(Action save)
         {
