@@ -14,14 +14,17 @@ using ZalveZa.UIBase;
 namespace Tests.Client
 {
     /// <summary>
-    /// BD's work procedures (page 31035 over business object 10124, opened by its URL as SM's simple invoice list
-    /// opens it) against the server host: the procedures the host read from the database are listed, and the
-    /// page's btnCreateSN gives the one without a serial number its serial (PT's 1012404), read back by the requery.
+    /// BD's jobs against the server host, each page opened by its URL as its callers open it, showing rows the host
+    /// read from the database and, where the job saves, its save read back: the work procedures (31035), the coding
+    /// tree (31011), the SMS settings (31060), the report templates (1063), the attachments (1067/1068) and the bill
+    /// coding rules (31026).
     /// </summary>
     public class BDHostJobTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
         public BDHostJobTests(ServerHostFixture fixture) { }
 
+        /// <summary>The work procedures (page 31035 over business object 10124, as SM's simple invoice list opens it):
+        /// the page's btnCreateSN gives the one without a serial number its serial (PT's 1012404), read back by the requery.</summary>
         [Fact]
         public void WorkProceduresAreListedFromTheDatabaseAndAMissingSerialNumberIsSavedAndReadBack()
         {
