@@ -967,9 +967,9 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- BD (058), part two: the coding trees (page 31011, NCodePage over business object 31011), customers (31001),
--- bill coding rules (31026), report templates (1063/1062), production routes (31028), SMS settings (31060),
--- alarms (31061) and attachments (1067/1068), as tests/Client/BDHostJobTests.cs opens them against the host.
+-- BD (058), part two: the coding trees (page 31011, NCodePage over business object 31011), SMS settings (31060),
+-- report templates (1063), attachments (1067/1068) and bill coding rules (31026), as tests/Client/BDHostJobTests.cs
+-- opens them against the host.
 -- The coding tree (select type 3101101): every code item of BDNCode as a tree row (a code without a parent is
 -- a class's top node, fTVParentItemID 0); the page filters it by fTVNCodeClassID.
 create view dbo.BDNCodeTreeQuery as
