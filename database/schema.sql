@@ -1610,3 +1610,190 @@ values ( 20080, 1, 'btnLinkageMakeKnown', N'联动排产', '', N'排产', 1, 'C1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled )
 values ( 20082, 1, 'btnSave', N'保存修改', '', N'排产', 2, 'C1', 1, 1, 1 )
 go
+-- BD (058), part two: the coding trees (page 31011, NCodePage over business object 31011), SMS settings (31060),
+-- report templates (1063), attachments (1067/1068) and bill coding rules (31026), as tests/Client/BDHostJobTests.cs
+-- opens them against the host.
+-- The coding tree (select type 3101101): every code item of BDNCode as a tree row (a code without a parent is
+-- a class's top node, fTVParentItemID 0); the page filters it by fTVNCodeClassID.
+create view dbo.BDNCodeTreeQuery as
+select NCodeItemID, NCodeItemID as fTVItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID, NCode as fTVItemText,
+	NCodeName as fTVItemName, NCodeNameFull, Description, 31012 as BizObjID, NCodeClassID as fTVNCodeClassID,
+	NCodeIsLeaf as fTVNCodeIsLeaf, NCodeForbidden, NCodeItemID as ShowSeq, 0 as ShowType, 0 as ClassIsUserDefine, NCodeLevel
+from dbo.BDNCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3101101, 'BDNCodeTreeQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 31011, N'编码分类', 'NCodeItemID', 'NCodeItemID', 3101101, 1, 1, 0 )
+go
+-- The SMS settings (page 31060, SMSSetting): a template a bill kind (OrderType), read by select type 1009801 and
+-- written by BLLSMSSetting (1009804 insert, 1009805 update: DALSMSSetting); the fields a template may name are the
+-- result columns of the bills' business objects (select type 19600 over ERP_BizResult: FieldName, HeaderText, FieldCaption).
+create table dbo.SMSSetting (
+	SMSSettingID		t_BigID identity(1, 1) primary key,
+	OrderType		t_Status not null,
+	SMSTempletName		t_nDesc null,
+	SMSStart		t_nDesc null,
+	SMSEnd			t_nDesc null,
+	SMSAuto			t_Bool not null default 0,
+	SMSFormulaText		t_nText null,
+	SMSFormulaField		t_nText null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.ERPBizObjFieldInfo as
+select BizObjID, FieldName, UpperHeaderText as HeaderText, FieldCaption from dbo.ERP_BizResult
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1009801, 'SMSSetting', 'SMSSettingID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 19600, 'ERPBizObjFieldInfo', 'FieldName' )
+go
+-- The report templates (page 1063 over business object 379, select type 37901: BD's DALBDReportTemplate's table), each
+-- listed with the printer this machine chose for it (PrinterManager: select type 37802, DALBDPrinterConfig's table).
+create table dbo.BDReportTemplate (
+	ReportTemplateID	t_ID identity(1, 1) primary key,
+	BizObjID		t_ID null,
+	IsQueryPage		t_Bool not null default 0,
+	ReportTemplateName	t_nDesc null,
+	TemplateFileTime	datetime null,
+	IsApplied		t_Bool not null default 0,
+	TemplateSeq		t_ID not null default 0,
+	Description		t_nDesc null,
+	TemplateData		varbinary(max) null,
+	ReportTemplateNameExt	t_Code null,
+	ReportTemplateTypeID	t_ID null,
+	ReportInfoID		t_ID null
+)
+create table dbo.BDPrinterConfig (
+	ReportTemplateID	t_ID not null,
+	PrinterName		t_nDesc null,
+	MachineName		t_nDesc null,
+	IsManualPaperType	t_Bool not null default 0,
+	PaperType		t_nDesc null,
+	IsManualPaperSize	t_Bool not null default 0,
+	PaperSizeHeight		t_Float null,
+	PaperSizeWidth		t_Float null,
+	IsPaperTransverse	t_Bool not null default 0,
+	IsPrintDuplex		t_Bool not null default 0,
+	IsPrintDuplexVertical	t_Bool not null default 0,
+	PaperSourceKind		t_ID null,
+	PaperKind		t_ID null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37901, 'BDReportTemplate', 'ReportTemplateID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37802, 'BDPrinterConfig', 'ReportTemplateID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 379, N'报表模板', 'ReportTemplateID', 'ReportTemplateID', 37901, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 379, 1, 'ReportTemplateID', 'ReportTemplateID', N'模板ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 379, 2, 'ReportTemplateName', 'ReportTemplateName', N'模板名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The attachments (page 1067, the list of a bill's attachments over business object 396, as BD's code, customer and
+-- supplier pages open it with AccessoryBillID and AccessorySourceType; page 1068, one attachment): DALBDAccessoryOnly's
+-- table, listed by select type 39600 (without the file's data); an attachment's edit is saved by BLLBDAccessoryOnly's
+-- 39609 (BDAccessoryOnly_Update: its description and file name).
+create table dbo.BDAccessoryOnly (
+	AccessoryID		t_BigID identity(1, 1) primary key,
+	AccessoryBillID		t_BigID null,
+	AccessorySourceType	t_Status not null default 0,
+	AccessoryDesc		t_Desc null,
+	AccessoryFileName	t_nLongDesc null,
+	AccessoryFileSize	t_ID null,
+	AccessoryData		varbinary(max) null,
+	AccessoryUploader	t_ID null,
+	AccessoryUploadTime	datetime null,
+	AccessorySuffixName	t_nDesc null,
+	AccessoryApprover	t_ID null,
+	AccessoryApproveTime	datetime null,
+	AccessoryAutoName	varchar(100) null
+)
+go
+create view dbo.BDAccessoryOnlyQuery as
+select AccessoryID, AccessoryBillID, AccessorySourceType, AccessoryDesc, AccessoryFileName, AccessoryFileSize, AccessoryUploader,
+	AccessoryUploadTime, AccessorySuffixName, AccessoryApprover, AccessoryApproveTime
+from dbo.BDAccessoryOnly
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39600, 'BDAccessoryOnlyQuery', 'AccessoryID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 396, N'附件', 'AccessoryID', 'AccessoryID', 39600, 39600, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 396, 1, 'AccessoryID', 'AccessoryID', N'附件ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 396, 2, 'AccessoryFileName', 'AccessoryFileName', N'文件名', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 396, 3, 'AccessoryFileSizeText', 'AccessoryFileSizeText', N'大小', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 396, 4, 'AccessoryDesc', 'AccessoryDesc', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 396, 1, 'AccessoryID', N'附件ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 396, 2, 'AccessoryFileName', N'文件名', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 396, 3, 'AccessoryFileSizeText', N'大小', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 396, 4, 'FilePrompt', N'选择文件', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 255, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 396, 5, 'AccessoryDesc', N'说明', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 4, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 396, 0, N'附件' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 396, 1, 'btnSaveEdit', N'保存', 'RF&SP-39609&EV', 1, 1, 0, 0, 1, 1 )
+go
+-- The bill coding rules (page 31026, BDBillCodingRuleSetting_q): the bill classes 11, 220 and 222 (business object
+-- 394, select type 39400 over BDBillClass), and beside them the selected class's rule (business object 384, select
+-- type 38400 over BDBillCodingRuleHeader by its number), whose page reads the class's current bill number by
+-- BLLBDBillCoding's 39401 (DALBDBillCoding.GetMaxIndex: the fiscal period, the rule's segments and item sources).
+-- The classes (BDBillClass), rule headers (BDBillCodingRuleHeader) and rule segments (BDBillCodingRule) are not made
+-- here: tests/Database (BDBillStatusTests, BDBillCodingRuleTests) make them on this schema with columns of their
+-- own, so tests/Client/BDHostJobTests.cs makes them in the host's database.
+create table dbo.BDCodingItemSource (
+	ItemSourceID		t_ID primary key,
+	ItemSourceName		t_nDesc null,
+	FieldNameType		t_Status null,
+	CodingLength		t_Qty null
+)
+create table dbo.BDBillCoding (
+	BillCodingID		t_BigID identity(1, 1) primary key,
+	BDBillClassID		t_ID not null,
+	BillDateYear		t_ID null,
+	BillDateMonth		t_ID null,
+	BillDateDay		t_ID null,
+	BillMaxID		t_ID null
+)
+create table dbo.FDFiscalYear (
+	FiscalYearID		t_ID identity(1, 1) primary key,
+	FiscalYear		t_ID not null
+)
+create table dbo.FDFiscalPeriod (
+	FiscalPeriodID		t_ID identity(1, 1) primary key,
+	FiscalYearID		t_ID not null,
+	FiscalPeriod		t_ID not null,
+	DateFrom		datetime null,
+	DateTo			datetime null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39400, 'BDBillClass', 'BDBillClassID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 38400, 'BDBillCodingRuleHeader', 'BillCodingRuleHeaderNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 394, N'单据类别', 'BDBillClassID', 'BDBillClassID', 39400, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 394, 1, 'BDBillClassID', 'BDBillClassID', N'单据类别ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 394, 2, 'BDBillClassName', 'BDBillClassName', N'单据', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 384, N'单据编码规则', 'BillCodingRuleHeaderNo', 'BillCodingRuleHeaderNo', 38400, 38400, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 1, 'BillCodingID', N'编码ID', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 2, 'UseBillCodingRule', N'启用编码规则', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 3, 'CodingCreateType', N'编码方式', 't_Status', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 4, 'BillNoAddType', N'流水号递增方式', 't_Status', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 5, 'CodingDescription', N'编码说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 6, 'BillMaxID', N'当前流水号', 't_ID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 10, 5, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 7, 'AllowRepeat', N'允许重复', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 6, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 384, 0, N'单据编码规则' )
+go
