@@ -1742,9 +1742,9 @@ go
 -- 394, select type 39400 over BDBillClass), and beside them the selected class's rule (business object 384, select
 -- type 38400 over BDBillCodingRuleHeader by its number), whose page reads the class's current bill number by
 -- BLLBDBillCoding's 39401 (DALBDBillCoding.GetMaxIndex: the fiscal period, the rule's segments and item sources).
--- The classes (BDBillClass), rule headers (BDBillCodingRuleHeader) and rule segments (BDBillCodingRule) are not made
--- here: tests/Database (BDBillStatusTests, BDBillCodingRuleTests) make them on this schema with columns of their
--- own, so tests/Client/BDHostJobTests.cs makes them in the host's database.
+-- The classes are RP's section's dbo.BDBillClass. The rule headers (BDBillCodingRuleHeader) and rule segments
+-- (BDBillCodingRule) are not made here: tests/Database (BDBillCodingRuleTests) makes them on this schema with columns
+-- of its own, so tests/Client/BDHostJobTests.cs makes them in the host's database.
 create table dbo.BDCodingItemSource (
 	ItemSourceID		t_ID primary key,
 	ItemSourceName		t_nDesc null,

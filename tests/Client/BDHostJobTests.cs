@@ -165,9 +165,9 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the tables tests/Database makes on the same schema (see BD's section of database/schema.sql)
-                Sql("create table dbo.BDBillClass ( BDBillClassID int primary key, BDBillClassName nvarchar(255) null ) "
-                    + "create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID int not null, "
+                // the tables tests/Database makes on the same schema (see BD's section of database/schema.sql); the bill
+                // classes are the schema's (RP's section)
+                Sql("create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID int not null, "
                     + "AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
                     + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
                     + "create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, BillCodingRuleHeaderNo bigint null, "
