@@ -992,8 +992,10 @@ go
 -- bill list (38004, business object 11121 as the period close opens it for a period's bills without amounts) reads
 -- select type 1014320, the bill headers (dbo.IMStockBillHeader, one row a bill); the page keeps the bills of the
 -- period (BillDate) having a line (dbo.IMStockBillDetail, the columns of 044's DALStockBillDetail that the pages and
--- IM's warehouse check read) without an amount. No saves: 044's DALStockBillHeader, DALStockCheckHeader and
--- DALStockCheckDetail, which the stock bill and stock count BLLs write through, are in no file.
+-- IM's warehouse check read) without an amount. The stock bill and stock count BLLs write through 044's
+-- DALStockBillHeader, DALStockCheckHeader and DALStockCheckDetail over these tables (the headers carry the columns
+-- their inserts and updates write); a bill's insert first reads the fiscal period of its date (dbo.FDFiscalPeriod,
+-- PeriodStatusIM 2: closed) and its bill class (BD's dbo.BDBillClass, as 043's DALBDBillCoding reads it).
 create table dbo.IMStockBillHeader (
 	StockBillNo		t_BigID identity(1, 1) primary key,
 	StockBillName		t_nDesc null,
@@ -1011,8 +1013,39 @@ create table dbo.IMStockBillHeader (
 	ApproveBy		t_nUser null,
 	ApproveTime		datetime null,
 	IsCanceled		t_Bool not null default 0,
+	IsCompleted		t_Bool not null default 0,
+	BillVersionDone		t_ID null,
+	EmployeeNCodeID		t_BigID null,
+	StockOutMan		t_nUser null,
+	StockOutManNCodeID	t_BigID null,
+	StockInMan		t_nUser null,
+	StockInManNCodeID	t_BigID null,
+	MarkUser		t_nUser null,
+	MarkUserNCodeID		t_BigID null,
+	PurchaseMode		t_Status null,
+	SalesMode		t_Status null,
+	ContractNumber		t_nDesc null,
+	PurchaseTypeNCodeID	t_BigID null,
+	DispatchAddress		t_nDesc null,
+	OrderCustomerAddress	t_nDesc null,
+	DeliveryNo		t_nDesc null,
+	SupplyTypeID		t_BigID null,
+	ShareQty		t_Qty null,
+	OffersType		t_Status null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null,
 	ChangedBy		t_nUser null,
 	ChangeTime		datetime null
+)
+create table dbo.FDFiscalPeriod (
+	FiscalPeriodID		t_ID identity(1, 1) primary key,
+	DateFrom		t_DTSmall not null,
+	LessThanDate		t_DTSmall not null,
+	PeriodStatusIM		t_Status not null default 0
+)
+create table dbo.BDBillClass (
+	BDBillClassID		t_ID primary key,
+	BDBillClassName		t_nDesc null
 )
 create table dbo.IMStockBillDetail (
 	StockBillDetailID	t_BigID identity(1, 1) primary key,
@@ -1053,12 +1086,14 @@ values ( 10237, N'配件盘盈入库单', 'StockBillNo', 'StockBillNo', 1014320,
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10237, 1, 'StockBillNo', N'单据号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10237, 2, 'StockBillName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 1, 0, 1, 1 )
+values ( 10237, 2, 'StockBillName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 1, 50, 1, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10237, 3, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 1, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10237, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10237, 0, N'入库单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
 -- The stock count's detail page (38013) over business object 11040 as the count list opens a count: its record read
 -- by the count number from select type 42400 (the count headers, as the page's own GetOnePage reads a count); its
@@ -1077,6 +1112,45 @@ create table dbo.IMStockCheckHeader (
 	ToPlusStockBillNo	t_BigID null,
 	ToMinusStockBillNo	t_BigID null,
 	ApproveStatus		t_Status not null default 0,
+	StockCheckIndex		t_ID null,
+	OperatorNCodeID		t_BigID null,
+	IsGenStockBill		t_Bool not null default 0,
+	BillCoding		t_nDesc null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.IMStockCheckDetail (
+	StockCheckDetailID	t_BigID identity(1, 1) primary key,
+	StockCheckNo		t_BigID not null,
+	WarehouseNCodeID	t_BigID null,
+	LocationNCodeID		t_BigID null,
+	ItemNCodeID		t_BigID null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	UOMID			t_ID null,
+	StockBookQty		t_Qty null,
+	StockCheckQty		t_Qty null,
+	SndUOMID		t_ID null,
+	SndStockBookQty		t_Qty null,
+	SndStockCheckQty	t_Qty null,
+	Description		t_nDesc null,
+	IsLockRate		t_Bool not null default 0,
+	StockBillUOMID		t_ID null,
+	StockBookComQty		t_Qty null,
+	StockCheckComQty	t_Qty null,
+	StockDiffComQty		t_Qty null,
+	SndUOMRate		t_Float null,
+	StockBookPrice		t_Price null,
+	StockCheckPrice		t_Price null,
+	StockBookAmount		t_Amount null,
+	StockCheckAmount	t_Amount null,
+	StockDiffAmount		t_Amount null,
 	ChangedBy		t_nUser null,
 	ChangeTime		datetime null
 )
@@ -1093,6 +1167,8 @@ values ( 11040, 3, 'EndDate', N'截止日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 1,
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 11040, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11040, 0, N'库存盘点' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11040, 1, 'btnSaveEdit', N'保存', 'RF&SP-42403&EV', 1, 1, 0, 0, 1, 1 )
 go
 -- SB (067), the system log (236), the department data rights (240) and the data rights settings' customers (241).
 -- The system log (page 236, SysLog_q, business object 2360): select type 2360 reads dbo.SBSysLog as 049's

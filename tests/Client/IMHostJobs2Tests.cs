@@ -1,9 +1,8 @@
 // IM's stock bills and stock counts against the server host process (tests/Host/ServerHostTests.cs), logged in as
 // StartTests logs in: the stock bill list (38004) as the period close opens it for a period's bills without amounts,
 // a fitting stock bill (38005) as a stock count opens its stock-in bill, and a stock count (38013) as the count list
-// opens it, each read from the database. The bill's and the count's saves are not run: the server's BLLStockBillHeader,
-// BLLStockCheckHeader and BLLStockCheckDetail write through 044's DALStockBillHeader, DALStockCheckHeader and
-// DALStockCheckDetail, which 033's DALFactoryIM names and no file holds.
+// opens it, each read from the database; a fitting stock bill saved from 38005 (1014300) and a count's header saved
+// from 38013 (42403) are read back (044's DALStockBillHeader and DALStockCheckHeader).
 using System;
 using Tests.Host;
 using Xunit;
@@ -71,6 +70,34 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("PD-0131", FindEditor(count, "StockCheckName").Text.TrimEnd());
                 Assert.Equal("一月盘点", FindEditor(count, "Description").Text.TrimEnd());
+
+                // the description edited and saved (42403), then the count reopened
+                FindEditor(count, "Description").Text = "一月复盘";
+                FindButton(count, "btnSaveEdit").PerformClick();
+                Check();
+                UIBill reopened = Assert.IsType<ZalveZa.IM.StockCheckDetail_b>(RequestPage.GetPageByURLParams("38013", "_PageStatus", "_Edit",
+                    "_BizObjID", "11040", "_PKeyValue", no, "StockBillType", "1", "EndDate", "2026-01-31"));
+                RequestPage.ShowMainPage(reopened, true);
+                Check();
+                Assert.Equal("一月复盘", FindEditor(reopened, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void ABillSavedFromPage38005IsReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName) values (103, N'盘盈入库')");
+                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
+                    "38005", "_BizObjID", "10237", "_PageStatus", "_Add"));
+                RequestPage.ShowMainPage(bill, true);
+                FindEditor(bill, "StockBillName").Text = "SB-0601";
+                FindEditor(bill, "Description").Text = "盘盈入库";
+                FindButton(bill, "btnSaveAdd").PerformClick();
+                Check();
+                Assert.Equal("盘盈入库", Convert.ToString(Query("select Description from dbo.IMStockBillHeader where StockBillName = N'SB-0601'")));
                 main.Close();
             }
         }

@@ -1,0 +1,322 @@
+using System;
+using System.Data;
+using ZENROVIO.DALProfile;
+using ZENROVIO.IDALIM;
+using CYSAREX.DWPUB.BLL;
+namespace ZENROVIO.DALMSSQLIM
+{
+    /// <summary>
+    /// 库存单据表头: a stock bill is one dbo.IMStockBillHeader row, its lines dbo.IMStockBillDetail rows
+    /// (DALStockBillDetail). Posting to the stock book and costing, the default warehouses and the
+    /// purchase, sales, receivable and outer-order look-ups read tables and rules no file shows; those
+    /// members refuse.
+    /// </summary>
+    public class DALStockBillHeader : IDALStockBillHeader
+    {
+        public DataTable GetStockBillHeader(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            return DBHelper.ExecuteQueryUnCommitted(args, "select * from dbo.IMStockBillHeader where StockBillNo = @StockBillNo", BillNo(StockBillNo));
+        }
+
+        public DataTable GetHeaderForUpdate(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            return GetStockBillHeader(args, StockBillNo);
+        }
+
+        /// <summary>Inserts the header; the new bill number comes back.</summary>
+        public void IMStockBillHeader_Insert(DALExecuteArgs args, ref t_BigID StockBillNo, t_BigID WarehouseNCodeID, t_ID BDBillClassID,
+            t_BigID DepartmentNCodeID, t_BigID SupplierNCodeID, t_BigID CustomerNCodeID, t_nDesc Description, t_BigID EmployeeNCodeID,
+            t_nUser StockOutMan, t_BigID StockOutManNCodeID, t_nUser StockInMan, t_BigID StockInManNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID,
+            t_Status PurchaseMode, t_Status SalesMode, t_nDesc ContractNumber, t_BigID PurchaseTypeNCodeID, t_nDesc DispatchAddress,
+            t_nDesc OrderCustomerAddress, t_Status StockBillType, t_nDesc DeliveryNo, t_BigID SupplyTypeID, t_Status IsRedBill,
+            t_DTSmall BillDate, t_nDesc StockBillName, t_Qty ShareQty, t_Status OffersType)
+        {
+            TSDbParameterCollection parameters = Fields(StockBillName, BDBillClassID, WarehouseNCodeID, SupplierNCodeID, DepartmentNCodeID,
+                CustomerNCodeID, Description, BillDate, EmployeeNCodeID, StockOutMan, StockOutManNCodeID, StockInMan, StockInManNCodeID, MarkUser,
+                MarkUserNCodeID, PurchaseMode, SalesMode, ContractNumber, PurchaseTypeNCodeID, DispatchAddress, OrderCustomerAddress, StockBillType,
+                DeliveryNo, SupplyTypeID, ShareQty, OffersType);
+            parameters.Add(new TSDbParameter("StockBillNo", StockBillNo, true));
+            parameters.Add(new TSDbParameter("IsRedBill", IsRedBill));
+            parameters.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
+            string sql = @"
+insert dbo.IMStockBillHeader
+(	StockBillName, BDBillClassID, WarehouseNCodeID, SupplierNCodeID, DepartmentNCodeID, CustomerNCodeID, Description, BillDate,
+	EmployeeNCodeID, StockOutMan, StockOutManNCodeID, StockInMan, StockInManNCodeID, MarkUser, MarkUserNCodeID, PurchaseMode, SalesMode,
+	ContractNumber, PurchaseTypeNCodeID, DispatchAddress, OrderCustomerAddress, StockBillType, DeliveryNo, SupplyTypeID, ShareQty, OffersType,
+	IsRedBill, CreatedBy, CreateTime, ChangedBy, ChangeTime )
+values(	@StockBillName, @BDBillClassID, @WarehouseNCodeID, @SupplierNCodeID, @DepartmentNCodeID, @CustomerNCodeID, @Description, @BillDate,
+	@EmployeeNCodeID, @StockOutMan, @StockOutManNCodeID, @StockInMan, @StockInManNCodeID, @MarkUser, @MarkUserNCodeID, @PurchaseMode, @SalesMode,
+	@ContractNumber, @PurchaseTypeNCodeID, @DispatchAddress, @OrderCustomerAddress, @StockBillType, @DeliveryNo, @SupplyTypeID, @ShareQty, @OffersType,
+	isnull(@IsRedBill, 0), @LoginName, getdate(), @LoginName, getdate() )
+
+set	@StockBillNo = scope_identity()
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
+            StockBillNo.SetValueWithObject(parameters["StockBillNo"].Value);
+        }
+
+        /// <summary>Another bill of the class under that number.</summary>
+        public DataTable CheckBillCoding(DALExecuteArgs args, t_ID BDBillClassID, t_BigID StockBillNo, t_nDesc StockBillName)
+        {
+            TSDbParameterCollection parameters = BillNo(StockBillNo);
+            parameters.Add(new TSDbParameter("BDBillClassID", BDBillClassID));
+            parameters.Add(new TSDbParameter("StockBillName", StockBillName));
+            string sql = @"
+select StockBillNo
+from dbo.IMStockBillHeader
+where BDBillClassID = @BDBillClassID and rtrim(StockBillName) = rtrim(@StockBillName) and StockBillNo <> isnull(@StockBillNo, 0)
+";
+            return DBHelper.ExecuteQueryUnCommitted(args, sql, parameters);
+        }
+
+        /// <summary>Rewrites the header's fields; an approved bill is not changed.</summary>
+        public void Update(DALExecuteArgs args, t_BigID StockBillNo, t_nDesc StockBillName, t_ID BDBillClassID, t_BigID WarehouseNCodeID,
+            t_BigID SupplierNCodeID, t_BigID DepartmentNCodeID, t_BigID CustomerNCodeID, t_nDesc Description, t_DTSmall BillDate,
+            int BillVersionDone, t_BigID EmployeeNCodeID, t_nUser StockOutMan, t_BigID StockOutManNCodeID, t_nUser StockInMan,
+            t_BigID StockInManNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID, t_Status PurchaseMode, t_Status SalesMode,
+            t_nDesc ContractNumber, t_BigID PurchaseTypeNCodeID, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress,
+            t_Status StockBillType, t_nDesc DeliveryNo, t_BigID SupplyTypeID, t_Qty ShareQty, t_Status OffersType)
+        {
+            TSDbParameterCollection parameters = Fields(StockBillName, BDBillClassID, WarehouseNCodeID, SupplierNCodeID, DepartmentNCodeID,
+                CustomerNCodeID, Description, BillDate, EmployeeNCodeID, StockOutMan, StockOutManNCodeID, StockInMan, StockInManNCodeID, MarkUser,
+                MarkUserNCodeID, PurchaseMode, SalesMode, ContractNumber, PurchaseTypeNCodeID, DispatchAddress, OrderCustomerAddress, StockBillType,
+                DeliveryNo, SupplyTypeID, ShareQty, OffersType);
+            parameters.Add(new TSDbParameter("StockBillNo", StockBillNo));
+            parameters.Add(new TSDbParameter("BillVersionDone", new t_ID(BillVersionDone)));
+            parameters.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
+            parameters.Add(new TSDbParameter("Msg", new t_nDesc("该库存单已审核，无法修改。")));
+            string sql = @"
+if exists( select 1 from dbo.IMStockBillHeader where StockBillNo = @StockBillNo and ApproveStatus = 2 )
+begin
+	raiserror( 80001, 11, 1, 60004, @Msg ) with seterror
+	return
+end
+
+update dbo.IMStockBillHeader
+set StockBillName = @StockBillName, BDBillClassID = @BDBillClassID, WarehouseNCodeID = @WarehouseNCodeID, SupplierNCodeID = @SupplierNCodeID,
+	DepartmentNCodeID = @DepartmentNCodeID, CustomerNCodeID = @CustomerNCodeID, Description = @Description, BillDate = @BillDate,
+	BillVersionDone = @BillVersionDone, EmployeeNCodeID = @EmployeeNCodeID, StockOutMan = @StockOutMan, StockOutManNCodeID = @StockOutManNCodeID,
+	StockInMan = @StockInMan, StockInManNCodeID = @StockInManNCodeID, MarkUser = @MarkUser, MarkUserNCodeID = @MarkUserNCodeID,
+	PurchaseMode = @PurchaseMode, SalesMode = @SalesMode, ContractNumber = @ContractNumber, PurchaseTypeNCodeID = @PurchaseTypeNCodeID,
+	DispatchAddress = @DispatchAddress, OrderCustomerAddress = @OrderCustomerAddress, StockBillType = @StockBillType, DeliveryNo = @DeliveryNo,
+	SupplyTypeID = @SupplyTypeID, ShareQty = @ShareQty, OffersType = @OffersType, ChangedBy = @LoginName, ChangeTime = getdate()
+where StockBillNo = @StockBillNo
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
+        }
+
+        /// <summary>Deletes the bill's lines and its header.</summary>
+        public void Delete(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            string sql = @"
+delete dbo.IMStockBillDetail
+where StockBillNo = @StockBillNo
+
+delete dbo.IMStockBillHeader
+where StockBillNo = @StockBillNo
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, BillNo(StockBillNo), true);
+        }
+
+        /// <summary>The sum of the lines' amounts (0 for a bill without lines).</summary>
+        public void GetSUMHeaderAmount(DALExecuteArgs args, t_BigID StockBillNo, ref t_Amount SumAmount)
+        {
+            TSDbParameterCollection parameters = BillNo(StockBillNo);
+            parameters.Add(new TSDbParameter("SumAmount", SumAmount, true));
+            string sql = @"
+select @SumAmount = isnull(sum(TotalAmount), 0)
+from dbo.IMStockBillDetail
+where StockBillNo = @StockBillNo
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters);
+            SumAmount.SetValueWithObject(parameters["SumAmount"].Value);
+        }
+
+        public void UpdateHeaderAmount(DALExecuteArgs args, t_BigID StockBillNo, t_Amount TotalAmount)
+        {
+            TSDbParameterCollection parameters = BillNo(StockBillNo);
+            parameters.Add(new TSDbParameter("TotalAmount", TotalAmount));
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, "update dbo.IMStockBillHeader set TotalAmount = @TotalAmount where StockBillNo = @StockBillNo", parameters, true);
+        }
+
+        /// <summary>The fiscal period the day falls in (its PeriodStatusIM: 2 closed).</summary>
+        public DataTable GetFDFiscalPeriod(DALExecuteArgs args, t_DTSmall PeriodMonth)
+        {
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("PeriodMonth", PeriodMonth));
+            return DBHelper.ExecuteQueryUnCommitted(args, "select * from dbo.FDFiscalPeriod where DateFrom <= @PeriodMonth and LessThanDate > @PeriodMonth", parameters);
+        }
+
+        /// <summary>The bill's lines without a quantity.</summary>
+        public DataTable GetStockBillDetailQtyZero(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            return DBHelper.ExecuteQueryUnCommitted(args, "select * from dbo.IMStockBillDetail where StockBillNo = @StockBillNo and isnull(PureQty, 0) = 0", BillNo(StockBillNo));
+        }
+
+        /// <summary>Marks the bill approved (2) by the login user.</summary>
+        public void IMStockBillHeader_Approve(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            SetStatus(args, StockBillNo, "ApproveStatus = 2, ApproveBy = @LoginName, ApproveTime = getdate()");
+        }
+
+        public void IMStockBillHeader_UnApprove(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            SetStatus(args, StockBillNo, "ApproveStatus = 0, ApproveBy = null, ApproveTime = null");
+        }
+
+        public void Complete(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            SetStatus(args, StockBillNo, "IsCompleted = 1");
+        }
+
+        public void UnComplete(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            SetStatus(args, StockBillNo, "IsCompleted = 0");
+        }
+
+        public void Cancel(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            SetStatus(args, StockBillNo, "IsCanceled = 1");
+        }
+
+        public void UnCancel(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            SetStatus(args, StockBillNo, "IsCanceled = 0");
+        }
+
+        public DataTable GetDefaultWarehouse(DALExecuteArgs args, t_Status StockStatus)
+        {
+            throw new NotSupportedException("The default warehouses of a stock status are not available: no query for them exists.");
+        }
+
+        public DataSet GetHeaderDetailByCriterial(DALExecuteArgs args, t_nDesc Criterial)
+        {
+            throw new NotSupportedException("The bills of a criterion are not available: no query for them exists.");
+        }
+
+        public DataTable GetDetailBy4Purcharse(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            throw new NotSupportedException("The bill's purchase lines are not available: no query for them exists.");
+        }
+
+        public DataTable GetSmInvoiceHeaderInfo(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            throw new NotSupportedException("The bill's sales orders are not available: no query for them exists.");
+        }
+
+        public DataTable GetRpOtherReceiveHeaderByStockBillNo(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            throw new NotSupportedException("The bill's other receivables are not available: no query for them exists.");
+        }
+
+        public DataTable GetPTOuterOrderHeader_OrderInStockStatus(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            throw new NotSupportedException("The bill's outer orders are not available: no query for them exists.");
+        }
+
+        public void UpdatePurchaseInQty(DALExecuteArgs args, t_BigID PurchaseOrderDetailID, t_Qty PureQty, t_Qty SndPureQty)
+        {
+            throw new NotSupportedException("The purchase lines' stock-in quantities are not available: no statement for them exists.");
+        }
+
+        public void ApprovePrice(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            throw new NotSupportedException("Approving a bill's prices is not available: no statement for it exists.");
+        }
+
+        public void UnApprovePrice(DALExecuteArgs args, t_BigID StockBillNo)
+        {
+            throw new NotSupportedException("Taking back a bill's prices is not available: no statement for it exists.");
+        }
+
+        public void TakeEffect(DALExecuteArgs args, t_BigID StockBillNo, t_ID Mode, t_Bool IgnoreMinusBal)
+        {
+            throw new NotSupportedException("Posting a bill to the stock book is not available: the stock book's tables are in no file.");
+        }
+
+        public void ClearStockZero(DALExecuteArgs args, t_Status ItemType)
+        {
+            throw new NotSupportedException("Clearing the stock is not available: the stock book's tables are in no file.");
+        }
+
+        public void GetLastPeriodStatusIM(DALExecuteArgs args, ref t_DTSmall LastPeriod, out t_BigID StockBookNCodeID)
+        {
+            throw new NotSupportedException("The stock book's last period is not available: the stock book's tables are in no file.");
+        }
+
+        public DataTable GetOutStockBillDetail(DALExecuteArgs args, t_DTSmall LastPeriod, t_Status ItemType)
+        {
+            throw new NotSupportedException("The out-stock lines to cost are not available: no query for them exists.");
+        }
+
+        public DataTable GetInStockBillDetail(DALExecuteArgs args, t_DTSmall LastPeriod, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2,
+            t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6)
+        {
+            throw new NotSupportedException("The in-stock lines to cost are not available: no query for them exists.");
+        }
+
+        public void GetIMStockBookAmount(DALExecuteArgs args, t_BigID StockBookNCodeID, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2,
+            t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6, out t_Qty RestQty, out t_Qty SndRestQty,
+            out t_Price RestPrice, out t_Amount RestAmount)
+        {
+            throw new NotSupportedException("The stock book's balances are not available: the stock book's tables are in no file.");
+        }
+
+        public void UpdateOutStockBillPrice(DALExecuteArgs args, t_BigID StockBillDetailID, t_Price CostPrice)
+        {
+            throw new NotSupportedException("Costing an out-stock line is not available: no statement for it exists.");
+        }
+
+        private static void SetStatus(DALExecuteArgs args, t_BigID StockBillNo, string set)
+        {
+            TSDbParameterCollection parameters = BillNo(StockBillNo);
+            parameters.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
+            string sql = "update dbo.IMStockBillHeader set " + set + ", ChangedBy = @LoginName, ChangeTime = getdate() where StockBillNo = @StockBillNo";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
+        }
+
+        private static TSDbParameterCollection BillNo(t_BigID StockBillNo)
+        {
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("StockBillNo", StockBillNo));
+            return parameters;
+        }
+
+        private static TSDbParameterCollection Fields(t_nDesc StockBillName, t_ID BDBillClassID, t_BigID WarehouseNCodeID,
+            t_BigID SupplierNCodeID, t_BigID DepartmentNCodeID, t_BigID CustomerNCodeID, t_nDesc Description, t_DTSmall BillDate,
+            t_BigID EmployeeNCodeID, t_nUser StockOutMan, t_BigID StockOutManNCodeID, t_nUser StockInMan,
+            t_BigID StockInManNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID, t_Status PurchaseMode, t_Status SalesMode,
+            t_nDesc ContractNumber, t_BigID PurchaseTypeNCodeID, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress,
+            t_Status StockBillType, t_nDesc DeliveryNo, t_BigID SupplyTypeID, t_Qty ShareQty, t_Status OffersType)
+        {
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("StockBillName", StockBillName));
+            parameters.Add(new TSDbParameter("BDBillClassID", BDBillClassID));
+            parameters.Add(new TSDbParameter("WarehouseNCodeID", WarehouseNCodeID));
+            parameters.Add(new TSDbParameter("SupplierNCodeID", SupplierNCodeID));
+            parameters.Add(new TSDbParameter("DepartmentNCodeID", DepartmentNCodeID));
+            parameters.Add(new TSDbParameter("CustomerNCodeID", CustomerNCodeID));
+            parameters.Add(new TSDbParameter("Description", Description));
+            parameters.Add(new TSDbParameter("BillDate", BillDate));
+            parameters.Add(new TSDbParameter("EmployeeNCodeID", EmployeeNCodeID));
+            parameters.Add(new TSDbParameter("StockOutMan", StockOutMan));
+            parameters.Add(new TSDbParameter("StockOutManNCodeID", StockOutManNCodeID));
+            parameters.Add(new TSDbParameter("StockInMan", StockInMan));
+            parameters.Add(new TSDbParameter("StockInManNCodeID", StockInManNCodeID));
+            parameters.Add(new TSDbParameter("MarkUser", MarkUser));
+            parameters.Add(new TSDbParameter("MarkUserNCodeID", MarkUserNCodeID));
+            parameters.Add(new TSDbParameter("PurchaseMode", PurchaseMode));
+            parameters.Add(new TSDbParameter("SalesMode", SalesMode));
+            parameters.Add(new TSDbParameter("ContractNumber", ContractNumber));
+            parameters.Add(new TSDbParameter("PurchaseTypeNCodeID", PurchaseTypeNCodeID));
+            parameters.Add(new TSDbParameter("DispatchAddress", DispatchAddress));
+            parameters.Add(new TSDbParameter("OrderCustomerAddress", OrderCustomerAddress));
+            parameters.Add(new TSDbParameter("StockBillType", StockBillType));
+            parameters.Add(new TSDbParameter("DeliveryNo", DeliveryNo));
+            parameters.Add(new TSDbParameter("SupplyTypeID", SupplyTypeID));
+            parameters.Add(new TSDbParameter("ShareQty", ShareQty));
+            parameters.Add(new TSDbParameter("OffersType", OffersType));
+            return parameters;
+        }
+    }
+}
