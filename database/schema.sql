@@ -995,7 +995,11 @@ go
 -- IM's warehouse check read) without an amount. The stock bill and stock count BLLs write through 044's
 -- DALStockBillHeader, DALStockCheckHeader and DALStockCheckDetail over these tables (the headers carry the columns
 -- their inserts and updates write); a bill's insert first reads the fiscal period of its date (dbo.FDFiscalPeriod,
--- PeriodStatusIM 2: closed) and its bill class (BD's dbo.BDBillClass, as 043's DALBDBillCoding reads it).
+-- PeriodStatusIM 2: closed) and its number comes from BD's bill coding (021's BLLBDBillCoding.Verify_New over 043's
+-- DALBDBillCoding: the class's prefix (dbo.BDBillClass.BillCodingFont, default BILL), the bill date and the day's,
+-- month's or year's serial kept in dbo.BDBillCoding, unless a coding rule (dbo.BDBillCodingRuleHeader, its items
+-- dbo.BDBillCodingRule over dbo.BDCodingItemSource) says otherwise; a number is free when the class's BillHeaderTable
+-- (for a stock bill the view IMStockBillHeaderQuery, whose BillCoding is the bill's name) doesn't hold it).
 create table dbo.IMStockBillHeader (
 	StockBillNo		t_BigID identity(1, 1) primary key,
 	StockBillName		t_nDesc null,
@@ -1037,15 +1041,54 @@ create table dbo.IMStockBillHeader (
 	ChangedBy		t_nUser null,
 	ChangeTime		datetime null
 )
+create table dbo.FDFiscalYear (
+	FiscalYearID		t_ID identity(1, 1) primary key,
+	FiscalYear		t_ID not null
+)
 create table dbo.FDFiscalPeriod (
 	FiscalPeriodID		t_ID identity(1, 1) primary key,
+	FiscalYearID		t_ID null,
+	FiscalPeriod		t_ID null,
 	DateFrom		t_DTSmall not null,
+	DateTo			t_DTSmall null,
 	LessThanDate		t_DTSmall not null,
 	PeriodStatusIM		t_Status not null default 0
 )
 create table dbo.BDBillClass (
 	BDBillClassID		t_ID primary key,
-	BDBillClassName		t_nDesc null
+	BDBillClassName		t_nDesc null,
+	BillCodingFont		t_nDesc null,
+	BillHeaderTable		t_nDesc null,
+	BillHeaderPKeyFieldName	t_Desc null,
+	SelectTarget		t_Desc null
+)
+create table dbo.BDBillCodingRuleHeader (
+	BillCodingRuleHeaderNo	t_BigID identity(1, 1) primary key,
+	BDBillClassID		t_ID not null,
+	UseBillCodingRule	t_Bool not null default 0,
+	CodingCreateType	t_Status null,
+	AllowRepeat		t_Bool not null default 0,
+	AllowUserEditBillCoding	t_Bool not null default 0,
+	BillNoAddType		t_Status null
+)
+create table dbo.BDCodingItemSource (
+	ItemSourceID		t_ID primary key,
+	FieldNameType		t_Status null
+)
+create table dbo.BDBillCodingRule (
+	BillCodingRuleID	t_BigID identity(1, 1) primary key,
+	BDBillClassID		t_ID not null,
+	BillCodingRuleHeaderNo	t_BigID null,
+	ItemSourceID		t_ID null,
+	CodingLength		t_Qty null
+)
+create table dbo.BDBillCoding (
+	BillCodingID		t_BigID identity(1, 1) primary key,
+	BDBillClassID		t_BigID not null,
+	BillDateYear		t_ID null,
+	BillDateMonth		t_ID null,
+	BillDateDay		t_ID null,
+	BillMaxID		t_ID null
 )
 create table dbo.IMStockBillDetail (
 	StockBillDetailID	t_BigID identity(1, 1) primary key,
@@ -1062,7 +1105,7 @@ create table dbo.IMStockBillDetail (
 )
 go
 create view dbo.IMStockBillHeaderQuery as
-select h.StockBillNo, h.StockBillName, h.BDBillClassID, h.StockBillType, h.IsRedBill, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
+select h.StockBillNo, h.StockBillName, h.StockBillName as BillCoding, h.BDBillClassID, h.StockBillType, h.IsRedBill, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
 	h.DepartmentNCodeID, h.SupplierNCodeID, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus
 from dbo.IMStockBillHeader h left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
 go
@@ -1086,14 +1129,12 @@ values ( 10237, N'配件盘盈入库单', 'StockBillNo', 'StockBillNo', 1014320,
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10237, 1, 'StockBillNo', N'单据号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10237, 2, 'StockBillName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 1, 50, 1, 0, 1, 1 )
+values ( 10237, 2, 'StockBillName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 1, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10237, 3, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 1, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10237, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10237, 0, N'入库单' )
-insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
 -- The stock count's detail page (38013) over business object 11040 as the count list opens a count: its record read
 -- by the count number from select type 42400 (the count headers, as the page's own GetOnePage reads a count); its

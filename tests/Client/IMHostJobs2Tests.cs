@@ -37,19 +37,29 @@ namespace Tests.Client
         }
 
         [Fact]
-        public void Page38005ReadsAFittingBillFromTheDatabase()
+        public void Page38005ReadsAFittingBillSavedByItsInsertFromTheDatabase()
         {
             using (FrmMain main = LogIn())
             {
-                Bill("SB-0501", "2026-05-02", 30);
-                Sql("update dbo.IMStockBillHeader set BDBillClassID = 103, StockBillType = 3, Description = N'盘盈入库' where StockBillName = N'SB-0501'");
-                string no = Convert.ToString(Query("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'SB-0501'"));
+                // the bill saved as 1014300 (BLLStockBillHeader.IMStockBillHeader_Insert) takes it from the client
+                Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName, BillCodingFont, BillHeaderTable) values (103, N'盘盈入库', 'PY', 'IMStockBillHeaderQuery')");
+                System.Data.DataTable header = new System.Data.DataTable();
+                foreach (string column in new[] { "BDBillClassID", "StockBillType", "WarehouseNCodeID", "BillDate", "Description" })
+                    header.Columns.Add(column, typeof(object));
+                header.Rows.Add(103, 3, 1, new DateTime(2026, 5, 2), "盘盈入库");
+                System.Data.DataView result = null;
+                System.Data.DataSet saved = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1014300, header, ref result, ref saved);
+                // numbered by the class's prefix, the date and the month's first serial
+                Assert.Equal("PY260502_001", Convert.ToString(saved.Tables["OutParm"].Rows[0]["@StockBillName"]));
+                string no = Convert.ToString(saved.Tables["OutParm"].Rows[0]["@StockBillNo"]);
+                Assert.Equal(no, Convert.ToString(Query("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY260502_001' and WarehouseNCodeID = 1")));
 
                 UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
                     "38005", "_BizObjID", "10237", "_PageStatus", "_Approved", "_PKeyValue", no));
                 RequestPage.ShowMainPage(bill, true);
                 Check();
-                Assert.Equal("SB-0501", FindEditor(bill, "StockBillName").Text.TrimEnd());
+                Assert.Equal("PY260502_001", FindEditor(bill, "StockBillName").Text.TrimEnd());
                 Assert.Equal("盘盈入库", FindEditor(bill, "Description").Text.TrimEnd());
                 main.Close();
             }
@@ -80,24 +90,6 @@ namespace Tests.Client
                 RequestPage.ShowMainPage(reopened, true);
                 Check();
                 Assert.Equal("一月复盘", FindEditor(reopened, "Description").Text.TrimEnd());
-                main.Close();
-            }
-        }
-
-        [Fact]
-        public void ABillSavedFromPage38005IsReadBack()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName) values (103, N'盘盈入库')");
-                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
-                    "38005", "_BizObjID", "10237", "_PageStatus", "_Add"));
-                RequestPage.ShowMainPage(bill, true);
-                FindEditor(bill, "StockBillName").Text = "SB-0601";
-                FindEditor(bill, "Description").Text = "盘盈入库";
-                FindButton(bill, "btnSaveAdd").PerformClick();
-                Check();
-                Assert.Equal("盘盈入库", Convert.ToString(Query("select Description from dbo.IMStockBillHeader where StockBillName = N'SB-0601'")));
                 main.Close();
             }
         }
