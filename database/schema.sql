@@ -995,11 +995,10 @@ go
 -- IM's warehouse check read) without an amount. The stock bill and stock count BLLs write through 044's
 -- DALStockBillHeader, DALStockCheckHeader and DALStockCheckDetail over these tables (the headers carry the columns
 -- their inserts and updates write); a bill's insert first reads the fiscal period of its date (dbo.FDFiscalPeriod,
--- PeriodStatusIM 2: closed) and its number comes from BD's bill coding (021's BLLBDBillCoding.Verify_New over 043's
--- DALBDBillCoding: the class's prefix (dbo.BDBillClass.BillCodingFont, default BILL), the bill date and the day's,
--- month's or year's serial kept in dbo.BDBillCoding, unless a coding rule (dbo.BDBillCodingRuleHeader, its items
--- dbo.BDBillCodingRule over dbo.BDCodingItemSource) says otherwise; a number is free when the class's BillHeaderTable
--- (for a stock bill the view IMStockBillHeaderQuery, whose BillCoding is the bill's name) doesn't hold it).
+-- PeriodStatusIM 2: closed; the fiscal year and period BD's bill numbering dates a bill in) and its number comes from
+-- BD's bill coding (021's BLLBDBillCoding.Verify_New over 043's DALBDBillCoding, whose tables BD's database tests make
+-- themselves, as the bill test does); a number is free when the class's BillHeaderTable (for a stock bill the view
+-- IMStockBillHeaderQuery, whose BillCoding is the bill's name) doesn't hold it.
 create table dbo.IMStockBillHeader (
 	StockBillNo		t_BigID identity(1, 1) primary key,
 	StockBillName		t_nDesc null,
@@ -1053,42 +1052,6 @@ create table dbo.FDFiscalPeriod (
 	DateTo			t_DTSmall null,
 	LessThanDate		t_DTSmall not null,
 	PeriodStatusIM		t_Status not null default 0
-)
-create table dbo.BDBillClass (
-	BDBillClassID		t_ID primary key,
-	BDBillClassName		t_nDesc null,
-	BillCodingFont		t_nDesc null,
-	BillHeaderTable		t_nDesc null,
-	BillHeaderPKeyFieldName	t_Desc null,
-	SelectTarget		t_Desc null
-)
-create table dbo.BDBillCodingRuleHeader (
-	BillCodingRuleHeaderNo	t_BigID identity(1, 1) primary key,
-	BDBillClassID		t_ID not null,
-	UseBillCodingRule	t_Bool not null default 0,
-	CodingCreateType	t_Status null,
-	AllowRepeat		t_Bool not null default 0,
-	AllowUserEditBillCoding	t_Bool not null default 0,
-	BillNoAddType		t_Status null
-)
-create table dbo.BDCodingItemSource (
-	ItemSourceID		t_ID primary key,
-	FieldNameType		t_Status null
-)
-create table dbo.BDBillCodingRule (
-	BillCodingRuleID	t_BigID identity(1, 1) primary key,
-	BDBillClassID		t_ID not null,
-	BillCodingRuleHeaderNo	t_BigID null,
-	ItemSourceID		t_ID null,
-	CodingLength		t_Qty null
-)
-create table dbo.BDBillCoding (
-	BillCodingID		t_BigID identity(1, 1) primary key,
-	BDBillClassID		t_BigID not null,
-	BillDateYear		t_ID null,
-	BillDateMonth		t_ID null,
-	BillDateDay		t_ID null,
-	BillMaxID		t_ID null
 )
 create table dbo.IMStockBillDetail (
 	StockBillDetailID	t_BigID identity(1, 1) primary key,
