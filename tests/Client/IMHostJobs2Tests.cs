@@ -1,8 +1,10 @@
 // IM's stock bills and stock counts against the server host process (tests/Host/ServerHostTests.cs), logged in as
 // StartTests logs in: the stock bill list (38004) as the period close opens it for a period's bills without amounts,
 // a fitting stock bill (38005) as a stock count opens its stock-in bill, and a stock count (38013) as the count list
-// opens it, each read from the database; a fitting stock bill saved from 38005 (1014300) and a count's header saved
-// from 38013 (42403) are read back (044's DALStockBillHeader and DALStockCheckHeader).
+// opens it, each read from the database. A fitting stock bill inserted through the client's SP call (1014300: the page
+// itself saves only with its lines' child page, which the host can't open) is read back in 38005, and one dated in a
+// closed period is refused; a count's header saved from 38013 (42403) is read back (044's DALStockBillHeader and
+// DALStockCheckHeader).
 using System;
 using Tests.Host;
 using Xunit;
@@ -98,6 +100,25 @@ namespace Tests.Client
                 RequestPage.ShowMainPage(reopened, true);
                 Check();
                 Assert.Equal("一月复盘", FindEditor(reopened, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void ABillDatedInAClosedPeriodIsRefused()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.FDFiscalPeriod (DateFrom, LessThanDate, PeriodStatusIM) values ('2026-04-01', '2026-05-01', 2)");
+                System.Data.DataTable header = new System.Data.DataTable();
+                header.Columns.Add("BDBillClassID", typeof(int));
+                header.Columns.Add("BillDate", typeof(DateTime));
+                header.Rows.Add(103, new DateTime(2026, 4, 30));
+                System.Data.DataView result = null;
+                System.Data.DataSet saved = null;
+                Exception refused = Assert.ThrowsAny<Exception>(() => ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1014300, header, ref result, ref saved));
+                Assert.Contains("2026-04", refused.Message);
+                Assert.Equal("0", Convert.ToString(Query("select count(*) from dbo.IMStockBillHeader where BillDate = '2026-04-30'")));
                 main.Close();
             }
         }
