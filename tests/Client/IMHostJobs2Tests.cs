@@ -1,9 +1,10 @@
 // IM's stock bills and stock counts against the server host process (tests/Host/ServerHostTests.cs), logged in as
 // StartTests logs in: the stock bill list (38004) as the period close opens it for a period's bills without amounts,
 // a fitting stock bill (38005) as a stock count opens its stock-in bill, and a stock count (38013) as the count list
-// opens it, each read from the database. The bill's and the count's saves are not run: the server's BLLStockBillHeader,
-// BLLStockCheckHeader and BLLStockCheckDetail write through 044's DALStockBillHeader, DALStockCheckHeader and
-// DALStockCheckDetail, which 033's DALFactoryIM names and no file holds.
+// opens it, each read from the database. A fitting stock bill inserted through the client's SP call (1014300: the page
+// itself saves only with its lines' child page, which the host can't open) is read back in 38005, and one dated in a
+// closed period is refused; a count's header saved from 38013 (42403) is read back (044's DALStockBillHeader and
+// DALStockCheckHeader).
 using System;
 using Tests.Host;
 using Xunit;
@@ -38,19 +39,37 @@ namespace Tests.Client
         }
 
         [Fact]
-        public void Page38005ReadsAFittingBillFromTheDatabase()
+        public void Page38005ReadsAFittingBillSavedByItsInsertFromTheDatabase()
         {
             using (FrmMain main = LogIn())
             {
-                Bill("SB-0501", "2026-05-02", 30);
-                Sql("update dbo.IMStockBillHeader set BDBillClassID = 103, StockBillType = 3, Description = N'盘盈入库' where StockBillName = N'SB-0501'");
-                string no = Convert.ToString(Query("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'SB-0501'"));
+                // the bill saved as 1014300 (BLLStockBillHeader.IMStockBillHeader_Insert) takes it from the client; its
+                // number comes from BD's bill coding, whose tables are made here as BD's database tests make them
+                Sql("create table dbo.BDBillClass (BDBillClassID int primary key, BillCodingFont nvarchar(50) null, BillHeaderTable nvarchar(255) null)");
+                Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
+                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
+                Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                Sql("create table dbo.BDCodingItemSource (ItemSourceID bigint primary key, FieldNameType int null)");
+                Sql("create table dbo.BDBillCoding (BillCodingID bigint identity(1, 1) primary key, BDBillClassID bigint null, "
+                    + "BillDateYear int null, BillDateMonth int null, BillDateDay int null, BillMaxID int null)");
+                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (103, 'PY', 'IMStockBillHeaderQuery')");
+                System.Data.DataTable header = new System.Data.DataTable();
+                foreach (string column in new[] { "BDBillClassID", "StockBillType", "WarehouseNCodeID", "BillDate", "Description" })
+                    header.Columns.Add(column, typeof(object));
+                header.Rows.Add(103, 3, 1, new DateTime(2026, 5, 2), "盘盈入库");
+                System.Data.DataView result = null;
+                System.Data.DataSet saved = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1014300, header, ref result, ref saved);
+                // numbered by the class's prefix, the date and the month's first serial
+                Assert.Equal("PY260502_001", Convert.ToString(saved.Tables["OutParm"].Rows[0]["@StockBillName"]));
+                string no = Convert.ToString(saved.Tables["OutParm"].Rows[0]["@StockBillNo"]);
+                Assert.Equal(no, Convert.ToString(Query("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY260502_001' and WarehouseNCodeID = 1")));
 
                 UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
                     "38005", "_BizObjID", "10237", "_PageStatus", "_Approved", "_PKeyValue", no));
                 RequestPage.ShowMainPage(bill, true);
                 Check();
-                Assert.Equal("SB-0501", FindEditor(bill, "StockBillName").Text.TrimEnd());
+                Assert.Equal("PY260502_001", FindEditor(bill, "StockBillName").Text.TrimEnd());
                 Assert.Equal("盘盈入库", FindEditor(bill, "Description").Text.TrimEnd());
                 main.Close();
             }
@@ -71,6 +90,35 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("PD-0131", FindEditor(count, "StockCheckName").Text.TrimEnd());
                 Assert.Equal("一月盘点", FindEditor(count, "Description").Text.TrimEnd());
+
+                // the description edited and saved (42403), then the count reopened
+                FindEditor(count, "Description").Text = "一月复盘";
+                FindButton(count, "btnSaveEdit").PerformClick();
+                Check();
+                UIBill reopened = Assert.IsType<ZalveZa.IM.StockCheckDetail_b>(RequestPage.GetPageByURLParams("38013", "_PageStatus", "_Edit",
+                    "_BizObjID", "11040", "_PKeyValue", no, "StockBillType", "1", "EndDate", "2026-01-31"));
+                RequestPage.ShowMainPage(reopened, true);
+                Check();
+                Assert.Equal("一月复盘", FindEditor(reopened, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void ABillDatedInAClosedPeriodIsRefused()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.FDFiscalPeriod (DateFrom, LessThanDate, PeriodStatusIM) values ('2026-04-01', '2026-05-01', 2)");
+                System.Data.DataTable header = new System.Data.DataTable();
+                header.Columns.Add("BDBillClassID", typeof(int));
+                header.Columns.Add("BillDate", typeof(DateTime));
+                header.Rows.Add(103, new DateTime(2026, 4, 30));
+                System.Data.DataView result = null;
+                System.Data.DataSet saved = null;
+                Exception refused = Assert.ThrowsAny<Exception>(() => ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1014300, header, ref result, ref saved));
+                Assert.Contains("2026-04", refused.Message);
+                Assert.Equal("0", Convert.ToString(Query("select count(*) from dbo.IMStockBillHeader where BillDate = '2026-04-30'")));
                 main.Close();
             }
         }
