@@ -1522,6 +1522,7 @@ create table dbo.BDBillClass (
 	BDBillClassID		t_ID primary key,
 	BDBillClassName		t_nDesc null,
 	BillCodingName		t_Desc null,
+	BillCodingFont		t_Desc null,
 	BillHeaderTable		t_Desc null,
 	BillHeaderPKeyFieldName	t_Desc null,
 	SelectTarget		t_Desc null
@@ -1828,8 +1829,7 @@ go
 create table dbo.BDCodingItemSource (
 	ItemSourceID		t_ID primary key,
 	ItemSourceName		t_nDesc null,
-	FieldNameType		t_Status null,
-	CodingLength		t_Qty null
+	FieldNameType		t_Status null
 )
 create table dbo.BDBillCoding (
 	BillCodingID		t_BigID identity(1, 1) primary key,
@@ -1838,17 +1838,6 @@ create table dbo.BDBillCoding (
 	BillDateMonth		t_ID null,
 	BillDateDay		t_ID null,
 	BillMaxID		t_ID null
-)
-create table dbo.FDFiscalYear (
-	FiscalYearID		t_ID identity(1, 1) primary key,
-	FiscalYear		t_ID not null
-)
-create table dbo.FDFiscalPeriod (
-	FiscalPeriodID		t_ID identity(1, 1) primary key,
-	FiscalYearID		t_ID not null,
-	FiscalPeriod		t_ID not null,
-	DateFrom		datetime null,
-	DateTo			datetime null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39400, 'BDBillClass', 'BDBillClassID' )

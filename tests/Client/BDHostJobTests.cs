@@ -171,7 +171,7 @@ namespace Tests.Client
                     + "AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
                     + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
                     + "create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, BillCodingRuleHeaderNo bigint null, "
-                    + "BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null )");
+                    + "BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null )");
                 Sql("insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 11, N'销售订单' ) "
                     + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 220, N'出入库单' ) "
                     + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 30, N'其他' ) "

@@ -44,14 +44,10 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 // the bill saved as 1014300 (BLLStockBillHeader.IMStockBillHeader_Insert) takes it from the client; its
-                // number comes from BD's bill coding, whose tables are made here as BD's database tests make them
-                Sql("create table dbo.BDBillClass (BDBillClassID int primary key, BillCodingFont nvarchar(50) null, BillHeaderTable nvarchar(255) null)");
+                // number comes from BD's bill coding, whose rule tables are made here as BD's database tests make them
                 Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
                     + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
                 Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
-                Sql("create table dbo.BDCodingItemSource (ItemSourceID bigint primary key, FieldNameType int null)");
-                Sql("create table dbo.BDBillCoding (BillCodingID bigint identity(1, 1) primary key, BDBillClassID bigint null, "
-                    + "BillDateYear int null, BillDateMonth int null, BillDateDay int null, BillMaxID int null)");
                 Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (103, 'PY', 'IMStockBillHeaderQuery')");
                 System.Data.DataTable header = new System.Data.DataTable();
                 foreach (string column in new[] { "BDBillClassID", "StockBillType", "WarehouseNCodeID", "BillDate", "Description" })
