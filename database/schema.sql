@@ -967,3 +967,131 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- IM (061): stock value (page 38016), fiscal periods (page 38008 and the period close's bill list 38014).
+-- 38016 (IMBalStockValue_q) queries one business object a tab: 10257 profiles (ItemType 1), 10260 glass (2) and 10261
+-- fittings (3), each over select type 1025700, the items' balances (dbo.IMBalItem, one row an item) with their item
+-- type (dbo.MMItemBase) and value: StockAmount held, StockReferenceAmount at the item's evaluated price, DiffAmount the
+-- difference; each tab keeps the rows of its type with a balance (RealPureQtyBal <> 0), and the profile tab sums the
+-- type's amounts over the same select type. The tables the stock bills' section may also make are made here only if
+-- missing (MMItemBase, IMBalItem, IMStockBillHeader, IMStockBillDetail, RPPaymentHeader).
+-- 38008 (FDFiscalYear_q, business object 10201) lists the fiscal years (select type 32000, dbo.FDFiscalYear) in its
+-- year box and the periods (1020100, dbo.FDFiscalPeriodQuery: PeriodStatusIM / PeriodStatusST 0 open, 2 closed), of
+-- the chosen year once one is chosen; beside each period it counts the unapproved stock bills, the stock bills with a
+-- zero amount and the unapproved payments dated in it (its own SQL on the three tables below). 38014
+-- (PeriodCloseBillUnAprove_q, business object 899) lists the unapproved payments between two dates (select type 89900,
+-- dbo.RPPaymentHeader). No rows are seeded: tests/Client/IMHostJobs3Tests.cs adds them.
+if object_id('dbo.MMItemBase') is null
+create table dbo.MMItemBase (
+	NCodeItemID		t_BigID primary key,
+	ItemType		t_Status null,
+	PurchasePrice		t_Price null,
+	ItemEvaluatePrice	t_Price null
+)
+if object_id('dbo.IMBalItem') is null
+create table dbo.IMBalItem (
+	ItemNCodeID		t_BigID not null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	PureQtyBal		t_Qty null,
+	SndPureQtyBal		t_Qty null,
+	RealPureQtyBal		t_Qty null,
+	SndRealPureQtyBal	t_Qty null,
+	StockPrice		t_Price null,
+	StockAmount		t_Amount null
+)
+if object_id('dbo.IMStockBillHeader') is null
+create table dbo.IMStockBillHeader (
+	StockBillNo		t_BigID identity(1, 1) primary key,
+	BillDate		t_DTSmall null,
+	BDBillClassID		t_ID null,
+	ApproveStatus		t_Status not null default 0,
+	IsCanceled		t_Bool not null default 0
+)
+if object_id('dbo.IMStockBillDetail') is null
+create table dbo.IMStockBillDetail (
+	StockBillDetailID	t_BigID identity(1, 1) primary key,
+	StockBillNo		t_BigID not null,
+	ItemNCodeID		t_BigID null,
+	PureQty			t_Qty null,
+	TotalAmount		t_Amount null
+)
+if object_id('dbo.RPPaymentHeader') is null
+create table dbo.RPPaymentHeader (
+	PaymentNo		t_BigID identity(1, 1) primary key,
+	BillCoding		t_nDesc null,
+	BillDate		t_DTSmall null,
+	BDBillClassID		t_ID null,
+	ARPBillType		t_Status null,
+	ApproveStatus		t_Status not null default 0,
+	IsCanceled		t_Bool not null default 0
+)
+create table dbo.FDFiscalYear (
+	FiscalYearID		t_ID identity(1, 1) primary key,
+	FiscalYear		t_ID not null
+)
+create table dbo.FDFiscalPeriod (
+	FiscalPeriodID		t_ID identity(1, 1) primary key,
+	FiscalYearID		t_ID not null,
+	FiscalPeriod		t_Status not null,
+	DateFrom		t_DTSmall not null,
+	DateTo			t_DTSmall not null,
+	LessThanDate		t_DTSmall not null,
+	PeriodStatusIM		t_Status not null default 0,
+	PeriodStatusST		t_Status not null default 0
+)
+go
+create view dbo.IMBalStockValue as
+select b.ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType, b.RealPureQtyBal, b.StockPrice, b.StockAmount,
+	b.RealPureQtyBal * i.ItemEvaluatePrice as StockReferenceAmount, b.RealPureQtyBal * i.ItemEvaluatePrice - b.StockAmount as DiffAmount
+from dbo.IMBalItem b inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID inner join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+go
+create view dbo.FDFiscalPeriodQuery as
+select p.FiscalPeriodID, p.FiscalYearID, y.FiscalYear, p.FiscalPeriod, p.DateFrom, p.DateTo, p.LessThanDate, p.PeriodStatusIM, p.PeriodStatusST
+from dbo.FDFiscalPeriod p inner join dbo.FDFiscalYear y on y.FiscalYearID = p.FiscalYearID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1025700, 'IMBalStockValue', 'ItemNCodeID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32000, 'FDFiscalYear', 'FiscalYearID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020100, 'FDFiscalPeriodQuery', 'FiscalPeriodID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 89900, 'RPPaymentHeader', 'PaymentNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10257, N'型材库存价值', 'ItemNCodeID', 'ItemNCodeID', 1025700, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10260, N'玻璃库存价值', 'ItemNCodeID', 'ItemNCodeID', 1025700, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10261, N'配件库存价值', 'ItemNCodeID', 'ItemNCodeID', 1025700, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10201, N'会计期间', 'FiscalPeriodID', 'FiscalPeriodID', 1020100, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 899, N'期结前未审核单据', 'PaymentNo', 'PaymentNo', 89900, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from dbo.ERP_BizObj o cross join (
+	select 1 as ShowSeq, 'ItemNCode' as FieldName, N'物料编码' as FieldCaption, 't_NumCode' as DataType union all
+	select 2, 'ItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 3, 'RealPureQtyBal', N'库存数量', 't_Qty' union all
+	select 4, 'StockAmount', N'库存金额', 't_Amount' union all
+	select 5, 'StockReferenceAmount', N'参考金额', 't_Amount' ) f
+where o.BizObjID in ( 10257, 10260, 10261 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10201, 1, 'FiscalPeriodID', 'FiscalPeriodID', N'会计期间ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10201, 2, 'FiscalYear', 'FiscalYear', N'会计年', 't_ID', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10201, 3, 'FiscalPeriod', 'FiscalPeriod', N'会计期间', 't_Status', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10201, 4, 'DateFrom', 'DateFrom', N'开始日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10201, 5, 'DateTo', 'DateTo', N'结束日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10201, 6, 'PeriodStatusIM', 'PeriodStatusIM', N'库存结账状态', 't_Status', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 899, 1, 'PaymentNo', 'PaymentNo', N'付款单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 899, 2, 'BillCoding', 'BillCoding', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 899, 3, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
