@@ -1030,11 +1030,11 @@ create table dbo.RPPaymentHeader (
 	IsCanceled		t_Bool not null default 0
 )
 create table dbo.FDFiscalYear (
-	FiscalYearID		t_ID identity(1, 1) primary key,
+	FiscalYearID		t_ID primary key,
 	FiscalYear		t_ID not null
 )
 create table dbo.FDFiscalPeriod (
-	FiscalPeriodID		t_ID identity(1, 1) primary key,
+	FiscalPeriodID		t_ID primary key,
 	FiscalYearID		t_ID not null,
 	FiscalPeriod		t_Status not null,
 	DateFrom		t_DTSmall not null,

@@ -36,6 +36,7 @@ namespace ZalveZa.IM
         {
             base.OnLoad(e);
 
+            fiscalYearQuery.GetFiscalPeriod();
             cbFiscalYear.SelectedValue = fiscalYearQuery.FiscalYearID;
 
             fiscalYearQuery.PerformQuery();

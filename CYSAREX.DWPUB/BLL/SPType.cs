@@ -7,12 +7,14 @@ namespace CYSAREX.DWPUB.BLL
     /// </summary>
     public enum SPType
     {
-        FDFiscalPeriod_GetCurrent = 32101,
-        FDFiscalPeriod_GetByDate = 32104,
-        FDFiscalPeriod_Close = 32105,
-        FDFiscalPeriod_UnClose = 32110,
-        FDFiscalPeriod_GetDateRange = 32111,
-        FDFiscalPeriod_ValidateStatus = 32113,
+        // the fiscal-period codes as the client's pages send them: 32113 the current period (by Model), 32101 the
+        // period of a date, 32104 / 32105 the stock close / unclose, 32110 a range's dates, 32111 a period's status
+        FDFiscalPeriod_GetCurrent = 32113,
+        FDFiscalPeriod_GetByDate = 32101,
+        FDFiscalPeriod_Close = 32104,
+        FDFiscalPeriod_UnClose = 32105,
+        FDFiscalPeriod_GetDateRange = 32110,
+        FDFiscalPeriod_ValidateStatus = 32111,
         IMLocation_Insert = 30500,
         IMLocation_Delete = 30501,
         IMLocation_Update = 30502,

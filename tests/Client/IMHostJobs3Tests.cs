@@ -57,5 +57,50 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        [Fact]
+        public void Page38008ListsTheFiscalPeriodsOfTheDatabaseWithTheBillsLeftInEach()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // years 1 and 2 (2025, 2026); December 2025 closed, then January and February 2026
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, 2025)");
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (2, 2026)");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate, PeriodStatusIM, PeriodStatusST) "
+                    + "values (1, 1, 12, '2025-12-01 00:00:00.000', '2025-12-31 00:00:00.000', '2026-01-01 00:00:00.000', 2, 2)");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (2, 2, 1, '2026-01-01 00:00:00.000', '2026-01-31 00:00:00.000', '2026-02-01 00:00:00.000')");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (3, 2, 2, '2026-02-01 00:00:00.000', '2026-02-28 00:00:00.000', '2026-03-01 00:00:00.000')");
+                // in January: an unapproved receipt, an approved one with a line of no amount, a canceled one, an unapproved payment
+                Sql("insert dbo.IMStockBillHeader (BillDate, BDBillClassID, ApproveStatus) values ('2026-01-10 00:00:00.000', 101, 0)");
+                Sql("insert dbo.IMStockBillHeader (BillDate, BDBillClassID, ApproveStatus) values ('2026-01-20 00:00:00.000', 101, 2)");
+                Sql("insert dbo.IMStockBillHeader (BillDate, BDBillClassID, ApproveStatus, IsCanceled) values ('2026-01-21 00:00:00.000', 101, 0, 1)");
+                Sql("insert dbo.IMStockBillDetail (StockBillNo, TotalAmount) select StockBillNo, 0 from dbo.IMStockBillHeader where ApproveStatus = 2");
+                Sql("insert dbo.RPPaymentHeader (BillCoding, BillDate, ApproveStatus) values (N'FK-1', '2026-01-15 00:00:00.000', 0)");
+
+                // as the new stock manager's settle-account button opens it
+                IPageApp page = RequestPage.GetPageByURLParams("38008", "_BizObjID", "10201", "_ModuleLog", "", "FiscalPeriodOperation", "true");
+                Assert.IsType<ZalveZa.IM.FDFiscalYear_q>(page);
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                // the years, the current one chosen (January 2026, December 2025 being closed) and its periods, with the bills
+                // left unapproved, of no amount and the payments unapproved in each
+                ComboBox years = ((Control)page).Controls.Find("cbFiscalYear", true).OfType<ComboBox>().First();
+                Assert.Equal(new[] { "2025", "2026" }, years.Items.Cast<object>().Select(years.GetItemText).ToArray());
+                Assert.Equal("2026", years.Text);
+                DataGridView grid = Grid((Control)page);
+                Assert.Equal(new[] { "1", "2" }, Column(grid, "FiscalPeriod"));
+                System.Data.DataView rows = (System.Data.DataView)grid.DataSource;
+                Assert.Equal(new[] { 1, 0 }, rows.Cast<System.Data.DataRowView>().Select(r => (int)r["UnApproveBillCount"]));
+                Assert.Equal(new[] { 1, 0 }, rows.Cast<System.Data.DataRowView>().Select(r => (int)r["NoAmountBillCount"]));
+                Assert.Equal(new[] { 1, 0 }, rows.Cast<System.Data.DataRowView>().Select(r => (int)r["UnApprovePaymentCount"]));
+
+                // another year chosen: its closed period
+                years.SelectedIndex = 0;
+                Check();
+                Assert.Equal(new[] { "12" }, Column(grid, "FiscalPeriod"));
+                Assert.Equal(new[] { "2" }, Column(grid, "PeriodStatusIM"));
+                main.Close();
+            }
+        }
     }
 }
