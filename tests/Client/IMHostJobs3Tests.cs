@@ -102,5 +102,25 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        [Fact]
+        public void Page38014ListsThePaymentsLeftUnapprovedInAPeriodOfTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.RPPaymentHeader (BillCoding, BillDate, ApproveStatus) values (N'FK-31', '2026-03-05 00:00:00.000', 0)");
+                Sql("insert dbo.RPPaymentHeader (BillCoding, BillDate, ApproveStatus) values (N'FK-32', '2026-03-06 00:00:00.000', 2)");
+                Sql("insert dbo.RPPaymentHeader (BillCoding, BillDate, ApproveStatus) values (N'FK-33', '2026-04-01 00:00:00.000', 0)");
+
+                // as the fiscal periods' page opens it for March's unapproved payments
+                IPageApp page = RequestPage.GetPageByURLParams("38014", "_BizObjID", "899", "STPeriodClose", "true",
+                    "DateFrom", new DateTime(2026, 3, 1).ToString(), "LessThanDate", "2026-04-01", "ApproveStatus", "0", "BDBillClassID", "9");
+                Assert.IsType<ZalveZa.IM.PeriodCloseBillUnAprove_q>(page);
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                Assert.Equal(new[] { "FK-31" }, Column(Grid((Control)page), "BillCoding"));
+                main.Close();
+            }
+        }
     }
 }
