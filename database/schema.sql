@@ -973,7 +973,8 @@ go
 -- type (dbo.MMItemBase) and value: StockAmount held, StockReferenceAmount at the item's evaluated price, DiffAmount the
 -- difference; each tab keeps the rows of its type with a balance (RealPureQtyBal <> 0), and the profile tab sums the
 -- type's amounts over the same select type. The tables the stock bills' section may also make are made here only if
--- missing (MMItemBase, IMBalItem, IMStockBillHeader, IMStockBillDetail, RPPaymentHeader).
+-- missing (MMItemBase, IMBalItem, IMStockBillHeader, IMStockBillDetail, RPPaymentHeader), with the columns the DAL's
+-- SQL of other parts reads there (MM's units, IM's warehouse checks).
 -- 38008 (FDFiscalYear_q, business object 10201) lists the fiscal years (select type 32000, dbo.FDFiscalYear) in its
 -- year box and the periods (1020100, dbo.FDFiscalPeriodQuery: PeriodStatusIM / PeriodStatusST 0 open, 2 closed), of
 -- the chosen year once one is chosen; beside each period it counts the unapproved stock bills, the stock bills with a
@@ -984,6 +985,9 @@ if object_id('dbo.MMItemBase') is null
 create table dbo.MMItemBase (
 	NCodeItemID		t_BigID primary key,
 	ItemType		t_Status null,
+	UOMGroupID		t_ID null,
+	SndUOMID		t_ID null,
+	DefaultWarehouseNCodeID	t_BigID null,
 	PurchasePrice		t_Price null,
 	ItemEvaluatePrice	t_Price null
 )
@@ -1008,6 +1012,7 @@ create table dbo.IMStockBillHeader (
 	StockBillNo		t_BigID identity(1, 1) primary key,
 	BillDate		t_DTSmall null,
 	BDBillClassID		t_ID null,
+	WarehouseNCodeID	t_BigID null,
 	ApproveStatus		t_Status not null default 0,
 	IsCanceled		t_Bool not null default 0
 )

@@ -114,7 +114,7 @@ namespace Tests.Client
 
                 // as the fiscal periods' page opens it for March's unapproved payments
                 IPageApp page = RequestPage.GetPageByURLParams("38014", "_BizObjID", "899", "STPeriodClose", "true",
-                    "DateFrom", new DateTime(2026, 3, 1).ToString(), "LessThanDate", "2026-04-01", "ApproveStatus", "0", "BDBillClassID", "9");
+                    "DateFrom", "2026-03-01", "LessThanDate", "2026-04-01", "ApproveStatus", "0", "BDBillClassID", "9");
                 Assert.IsType<ZalveZa.IM.PeriodCloseBillUnAprove_q>(page);
                 RequestPage.ShowMainPage(page, true);
                 Check();

@@ -1,6 +1,6 @@
 // IM's warehouse deletion as the server runs it: IM's AssemblyStart hands out BLLIMWarehouse for 30400, which
 // refuses the system's default warehouse and runs 044's checks before deleting, through DBHelper on the SQL
-// Server stand-in of App.config. The tables the checks read are made here with the columns they use.
+// Server stand-in of App.config. The tables the checks read that the schema lacks are made here with the columns they use.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -22,9 +22,6 @@ namespace Tests.Database
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
             Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, IsSystemDefault bit null)");
             Sql("create table dbo.IMBalWarehouse (BalStockWarehouseID bigint primary key, WarehouseNCodeID bigint null)");
-            Sql("create table dbo.IMStockBillHeader (StockBillNo bigint primary key, WarehouseNCodeID bigint null, IsCanceled bit null)");
-            Sql("create table dbo.IMStockBillDetail (StockBillDetailID bigint primary key, StockBillNo bigint null)");
-            Sql("create table dbo.MMItemBase (NCodeItemID bigint primary key, DefaultWarehouseNCodeID bigint null)");
             Sql("create table dbo.MMItemCompany (ItemCompanyID bigint primary key, DefaultWarehouseNCodeID bigint null)");
             for (int id = 1; id <= 5; id++)
             {

@@ -1,6 +1,6 @@
 // MM's unit-of-measure job as the server runs it: MM's AssemblyStart hands out BLLMMUOM for 1017000-1017008,
 // which keeps unit groups and their units through 045's DALMMUOM and DBHelper on the SQL Server stand-in of
-// App.config. The items the checks read (MMItemBase) are made here with the columns they read.
+// App.config. The items the checks read (MMItemBase) are the schema's, with the columns they read.
 using System;
 using System.Data;
 using System.IO;
@@ -19,7 +19,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.MMItemBase (NCodeItemID bigint primary key, UOMGroupID int null, SndUOMID int null)", new TSDbParameterCollection());
         }
 
         public void Dispose()
