@@ -1,6 +1,9 @@
 // IM's stock value (38016) and fiscal periods (38008, 38014) against the server host process (started as
 // tests/Host/ServerHostTests.cs starts it), logged in as StartTests logs in; each page opened by the URL its caller
 // in the program uses, over the rows each test puts in the host's database.
+// Not here: the item's daily ledger (38019), whose opening balance (SP code 42300) needs 044's DALItemInOutDailyReport,
+// in no file; the stock close / unclose of a period (32104 / 32105), whose SQL runs procedures in no file
+// (IMPeriod_UpdateInOut, IMPeriod_InitNext, FDFiscalPeriod_GetByDate, SBConfig_Save) and whose grid buttons nothing wires.
 using System;
 using System.Linq;
 using System.Windows.Forms;
