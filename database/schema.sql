@@ -967,3 +967,70 @@ values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- CM (059): the company name (page 46015, CMCompanyNameUpdate: SB's settings 1009811 Get / 1009800 Save over
+-- SBConfig, the settings and their defaults, and SBConfigValue, the values saved, as 049's DALSBConfig reads them;
+-- the CompanyName setting, empty by default); the pricing plans (page 46008, CMProgramSetting_b, reads a plan by
+-- select type 126100 and saves it by SM's 126101, BLLCMProgramSetting over 050's DALCMProgramSetting: the table
+-- CMProductionPrice, the view giving the plan its product's code and name; its add/minus items are the query of
+-- business object 2552, select type 255200 over CMProductionAddPriceConfig, saved by 255200-255202, BLLCMProductionAddPriceConfig).
+create table dbo.SBConfig (
+	ConfigID		t_ID identity(1, 1) primary key,
+	ConfigCategoryID	t_ID null,
+	ConfigKey		t_Desc not null,
+	ConfigCaption		t_nDesc null,
+	DefaultValue		t_nDesc null,
+	DefaultConfigSort	t_SmallID null
+)
+create table dbo.SBConfigValue (
+	ConfigKey		t_Desc primary key,
+	ConfigValue		t_nDesc null,
+	ConfigSort		t_SmallID null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.CMProductionPrice (
+	ProductionPriceID	t_BigID identity(1, 1) primary key,
+	ItemNCodeID		t_BigID not null,
+	IsUseTotalAreaMLYAreaPrice	t_Bool not null default 0,
+	TotalAreaPrice		t_Price not null default 0,
+	MinTotalArea		t_Qty not null default 0,
+	IsUseActiveFanQtyMLYSingleFanPrice	t_Bool not null default 0,
+	SingleFanPrice		t_Price not null default 0,
+	IsUseActiveFanAreaMLYAreaPrice	t_Bool not null default 0,
+	SingleActiveFanAreaPrice	t_Price not null default 0,
+	MinSingleActiveFanArea	t_Qty not null default 0,
+	IsUseActiveAreaMLYAreaPrice	t_Bool not null default 0,
+	TotalActiveFanAreaPrice	t_Price not null default 0,
+	MinTotalActiveFanArea	t_Qty not null default 0,
+	IsUseFixedFanMLYFanPrice	t_Bool not null default 0,
+	SingleFixedFanPrice	t_Price not null default 0,
+	IsUseFixedFanAreaMLYAreaPrice	t_Bool not null default 0,
+	SingleFixedFanAreaPrice	t_Price not null default 0,
+	MinSingleFixedFanArea	t_Qty not null default 0,
+	IsUseFixedAreaMLYAreaPrice	t_Bool not null default 0,
+	TotalFixedFanAreaPrice	t_Price not null default 0,
+	MinTotalFixedFanArea	t_Qty not null default 0
+)
+create table dbo.CMProductionAddPriceConfig (
+	ProductionAddPriceID	t_BigID identity(1, 1) primary key,
+	ProductionPriceID	t_BigID not null,
+	ProductionAddPriceName	t_nDesc null,
+	ProductionAddPriceQty	t_Qty null,
+	ProductionAddPrice	t_Price null,
+	ProductionAddAmount	t_Amount null
+)
+go
+create view dbo.CMProductionPriceQuery as
+select c.*, b.NCode as ItemNCode, b.NCodeName as ItemNCodeName
+from dbo.CMProductionPrice c inner join dbo.BDNCode b on b.NCodeItemID = c.ItemNCodeID
+go
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'CompanyName', N'公司名称', N'', 0 )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 126100, 'CMProductionPriceQuery', 'ProductionPriceID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 255200, 'CMProductionAddPriceConfig', 'ProductionAddPriceID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, MISPType_Delete, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowAdd, DataGridAllowDelete, DataGridAllowUpdate, DataGridAllowEmpty )
+values ( 2552, N'调价项目', 'ProductionAddPriceID', 'ProductionAddPriceID', 255200, 255200, 255201, 255202, 1, 1, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2552, 1, 'ProductionAddPriceName', 'ProductionAddPriceName', N'调价项目', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2552, 2, 'ProductionAddAmount', 'ProductionAddAmount', N'金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
+go

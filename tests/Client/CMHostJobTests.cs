@@ -1,0 +1,86 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.IUI;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    /// <summary>
+    /// CM's pages against the server host, each opened by its number as CM's settings hub (CMSystemSetting) or
+    /// its callers open it, through CM's AssemblyStart as the module loader joins it: the rows shown are read from
+    /// the database and a save is read back.
+    /// </summary>
+    public class CMHostJobTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public CMHostJobTests(ServerHostFixture fixture) { }
+
+        /// <summary>The page's confirmation of a save (a message box, which the base class takes for a fault).</summary>
+        private void Confirmed(string text)
+        {
+            Assert.NotNull(failure);
+            Assert.Contains(text, failure.Message);
+            failure = null;
+        }
+
+        [Fact]
+        public void CompanyNameIsReadFromTheSettingsAndItsSaveIsReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBConfigValue ( ConfigKey, ConfigValue, ConfigSort ) values ( 'CompanyName', N'明光门窗厂', 0 )");
+                // as the settings hub's company name icon (1002) opens it
+                string shown = null;
+                WhenDialogShows<ZalveZa.CM.CMCompanyNameUpdate>(page =>
+                {
+                    Control name = page.Controls.Find("txt_CompanyName", true)[0];
+                    shown = name.Text;
+                    name.Text = "  华东幕墙公司 ";
+                    ((Button)page.Controls.Find("btnsave", true)[0]).PerformClick();
+                });
+                RequestPage.ShowDialogPage(RequestPage.GetPageByURL("46015"));
+                Check();
+                Assert.Equal("明光门窗厂", shown);
+
+                using (Control again = (Control)RequestPage.GetPageByURL("46015"))
+                    Assert.Equal("华东幕墙公司", again.Controls.Find("txt_CompanyName", true)[0].Text);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void PricingPlanIsReadFromTheDatabaseAndItsSaveIsReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-05', N'平开窗' ) "
+                    + "insert dbo.CMProductionPrice ( ItemNCodeID, IsUseTotalAreaMLYAreaPrice, TotalAreaPrice, MinTotalArea ) "
+                    + "select NCodeItemID, 1, 120.5, 1.5 from dbo.BDNCode where NCode = N'C-05'");
+                string url = "46008?_BizObjID=2551&_PKeyValue=1&_PageStatus=_Edit";
+                IPageApp page = RequestPage.GetPageByURL(url);
+                Assert.IsType<ZalveZa.CM.CMProgramSetting_b>(page);
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                TextBox areaPrice = (TextBox)((Control)page).Controls.Find("txtAllPrice", true)[0];
+                Assert.Equal("120.50", areaPrice.Text);
+
+                areaPrice.Text = "150.00";
+                FindButton((Control)page, "btnSave").PerformClick();
+                Confirmed("保存成功");
+                Check();
+
+                IPageApp again = RequestPage.GetPageByURL(url);
+                RequestPage.ShowMainPage(again, true);
+                Application.DoEvents();
+                Check();
+                Assert.Equal("150.00", ((Control)again).Controls.Find("txtAllPrice", true)[0].Text);
+                Assert.Equal("1.50", ((Control)again).Controls.Find("txtLowestPriceArea", true)[0].Text);
+                main.Close();
+            }
+        }
+    }
+}
