@@ -1034,3 +1034,38 @@ values ( 2552, 1, 'ProductionAddPriceName', 'ProductionAddPriceName', N'调价�
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 2552, 2, 'ProductionAddAmount', 'ProductionAddAmount', N'金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
 go
+-- CM's report templates (page 46003, CMReportTemplateFactory_b, as frmReport opens it): the CM report types (view
+-- 1022800, ReportType 3), the reports of a type (1022802) and the templates this database uses (37901, by
+-- ReportInfoID and BizObjID); a new type is saved by BD's 1017700 (BLLBDReportType over 043's DALBDReportType).
+-- The tables carry the columns BD's DAL writes.
+create table dbo.BDReportType (
+	ReportTypeID		t_BigID identity(1, 1) primary key,
+	ReportTypeName		t_nDesc null,
+	ReportType		t_BigID null
+)
+create table dbo.BDReportInfo (
+	ReportInfoID		t_BigID identity(1, 1) primary key,
+	ReportTypeID		t_BigID null,
+	ReportInfoName		t_nDesc null,
+	TemplateData		varbinary(max) null,
+	ReportTemplateTypeID	t_ID null,
+	TemplateDataImage	varbinary(max) null
+)
+create table dbo.BDReportTemplate (
+	ReportTemplateID	t_ID identity(1, 1) primary key,
+	BizObjID		t_ID null,
+	IsQueryPage		t_Bool null,
+	ReportTemplateName	t_nDesc null,
+	TemplateFileTime	datetime null,
+	IsApplied		t_Bool null,
+	Description		t_nDesc null,
+	ReportTemplateTypeID	t_ID null,
+	ReportTemplateNameExt	t_Desc null,
+	TemplateData		varbinary(max) null,
+	ReportInfoID		t_BigID null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022800, 'BDReportType', 'ReportTypeID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022802, 'BDReportInfo', 'ReportInfoID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37901, 'BDReportTemplate', 'ReportTemplateID' )
+go

@@ -82,5 +82,47 @@ namespace Tests.Client
                 main.Close();
             }
         }
+        [Fact]
+        public void ReportTypesAndReportsAreListedFromTheDatabaseAndANewTypeIsSavedAndListed()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDReportType ( ReportTypeName, ReportType ) values ( N'报价单', 3 ) "
+                    + "insert dbo.BDReportType ( ReportTypeName, ReportType ) values ( N'标签', 3 ) "
+                    + "insert dbo.BDReportType ( ReportTypeName, ReportType ) values ( N'入库单', 1 ) "
+                    + "insert dbo.BDReportInfo ( ReportTypeID, ReportInfoName ) select ReportTypeID, N'报价单A4' from dbo.BDReportType where ReportTypeName = N'报价单' "
+                    + "insert dbo.BDReportInfo ( ReportTypeID, ReportInfoName ) select ReportTypeID, N'小标签' from dbo.BDReportType where ReportTypeName = N'标签'");
+                // as frmReport opens it from the sale order's printer
+                IPageApp page = RequestPage.GetPageByURLParams(new string[] { 46003.ToString() });
+                Assert.IsType<ZalveZa.CM.CMReportTemplateFactory_b>(page);
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                Assert.Equal(new[] { "报价单", "标签" }, Types((Control)page));
+                Assert.Equal(new[] { "报价单A4" }, ((Control)page).Controls.Find("pnlReportList", true)[0].Controls
+                    .OfType<ZalveZa.CM.Controls.TSCMReportTemplateCell>().Select(c => c.Controls.Find("lblReportInfoName", true)[0].Text));
+
+                WhenDialogShows<ZalveZa.CM.CMReportTypeEdit>(edit =>
+                {
+                    edit.Controls.Find("txtReportTypeName", true)[0].Text = "发货单";
+                    ZalveZa.CM.Controls.TSCMButton ok = (ZalveZa.CM.Controls.TSCMButton)edit.Controls.Find("btnOK", true)[0];
+                    ok.plMouseMove_MouseUp(ok.plMouseMove, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                });
+                FindButton((Control)page, "btnAddType").PerformClick();
+                Check();
+                Assert.Equal(new[] { "报价单", "标签", "发货单" }, Types((Control)page));
+
+                IPageApp again = RequestPage.GetPageByURL("46003");
+                RequestPage.ShowMainPage(again, true);
+                Check();
+                Assert.Equal(new[] { "报价单", "标签", "发货单" }, Types((Control)again));
+                main.Close();
+            }
+        }
+
+        private static string[] Types(Control page)
+        {
+            return page.Controls.Find("pnlReportType", true)[0].Controls.OfType<ZalveZa.CM.Controls.TSCMReportTypeButton>()
+                .Select(t => t.ButtonText).ToArray();
+        }
     }
 }
