@@ -1069,3 +1069,16 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022800, 'BDReportType',
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022802, 'BDReportInfo', 'ReportInfoID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37901, 'BDReportTemplate', 'ReportTemplateID' )
 go
+-- CM's price-item list (page 46010, CMProgramSetting_q, as CMSystemSetting 148 opens it with _BizObjID=1261): the
+-- products' pricing plans, the object's query reading select type 126100 (the plans' view above).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 1261, N'计价设置', 'ProductionPriceID', 'ProductionPriceID', 126100, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 1261, 1, 'ProductionPriceID', 'ProductionPriceID', N'计价ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 1261, 2, 'ItemNCodeID', 'ItemNCodeID', N'产品ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 1261, 3, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 1261, 4, 'TotalAreaPrice', 'TotalAreaPrice', N'面积单价', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -119,6 +119,26 @@ namespace Tests.Client
             }
         }
 
+        [Fact]
+        public void PriceItemListShowsTheProductsPricingPlansFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'S-06', N'推拉窗' ) "
+                    + "insert dbo.CMProductionPrice ( ItemNCodeID, TotalAreaPrice ) select NCodeItemID, 88 from dbo.BDNCode where NCode = N'S-06'");
+                // as the settings hub's price-item icon (148) opens it
+                IPageApp page = RequestPage.GetPageByURL("46010?_BizObjID=1261");
+                Assert.IsType<ZalveZa.CM.CMProgramSetting_q>(page);
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridView grid = Grid((Control)page);
+                int row = Array.IndexOf(Column(grid, "ItemNCodeName"), "推拉窗");
+                Assert.True(row >= 0);
+                Assert.Equal(88m, decimal.Parse(Column(grid, "TotalAreaPrice")[row]));
+                main.Close();
+            }
+        }
+
         private static string[] Types(Control page)
         {
             return page.Controls.Find("pnlReportType", true)[0].Controls.OfType<ZalveZa.CM.Controls.TSCMReportTypeButton>()
