@@ -1082,3 +1082,13 @@ values ( 1261, 3, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 1261, 4, 'TotalAreaPrice', 'TotalAreaPrice', N'面积单价', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- CM's settings hub (page 46012, CMSystemSetting): the customer types allowed to download the vendor's series
+-- (SeriesUpdateHelper: view 18700, the constants of field SOLRELIACustomerTypeAllowDownload) decide its update icons.
+create table dbo.ERP_ConstConfig (
+	FieldName		t_Desc not null,
+	ConstValue		t_ID not null,
+	ConstText		t_nDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 18700, 'ERP_ConstConfig', 'FieldName' )
+go

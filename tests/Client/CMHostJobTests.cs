@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
@@ -27,12 +28,28 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void SettingsHubLeavesOutTheSeriesUpdateForACustomerTypeTheDatabaseListsAsAllowed()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // this installation's customer type (0: no licence names one) is listed as allowed to download
+                Sql("insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'SOLRELIACustomerTypeAllowDownload', 0, N'标准版' )");
+                Control hub = Hub();
+                int[] icons = Icons(hub).Select(i => i.MenuID).ToArray();
+                Assert.DoesNotContain(90, icons);
+                Assert.DoesNotContain(92, icons);
+                Assert.Contains(191, icons);
+                Assert.Contains(1002, icons);
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void CompanyNameIsReadFromTheSettingsAndItsSaveIsReadBack()
         {
             using (FrmMain main = LogIn())
             {
                 Sql("insert dbo.SBConfigValue ( ConfigKey, ConfigValue, ConfigSort ) values ( 'CompanyName', N'明光门窗厂', 0 )");
-                // as the settings hub's company name icon (1002) opens it
                 string shown = null;
                 WhenDialogShows<ZalveZa.CM.CMCompanyNameUpdate>(page =>
                 {
@@ -41,7 +58,8 @@ namespace Tests.Client
                     name.Text = "  华东幕墙公司 ";
                     ((Button)page.Controls.Find("btnsave", true)[0]).PerformClick();
                 });
-                RequestPage.ShowDialogPage(RequestPage.GetPageByURL("46015"));
+                // the hub's company name icon
+                Click(Icons(Hub()).Single(i => i.MenuID == 1002).LabelText);
                 Check();
                 Assert.Equal("明光门窗厂", shown);
 
@@ -49,6 +67,27 @@ namespace Tests.Client
                     Assert.Equal("华东幕墙公司", again.Controls.Find("txt_CompanyName", true)[0].Text);
                 main.Close();
             }
+        }
+
+        /// <summary>The settings hub shown as a main page; the customer types it keeps once read are read afresh.</summary>
+        private Control Hub()
+        {
+            typeof(ZalveZa.CM.SeriesUpdate.SeriesUpdateHelper).GetField("dvCustomType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            IPageApp hub = RequestPage.GetPageByURL("46012");
+            Assert.IsType<ZalveZa.CM.CMSystemSetting>(hub);
+            RequestPage.ShowMainPage(hub, true);
+            Check();
+            return (Control)hub;
+        }
+
+        private static System.Collections.Generic.IEnumerable<ZalveZa.CM.Controls.MenuFlowIcon> Icons(Control parent)
+        {
+            return parent.Controls.OfType<ZalveZa.CM.Controls.MenuFlowIcon>().Concat(parent.Controls.Cast<Control>().SelectMany(Icons));
+        }
+
+        private static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         [Fact]
