@@ -475,6 +475,9 @@ create table dbo.ERP_BizResult (
 )
 create table dbo.ERP_BizQueryHeaderButton (
 	BizObjID		t_ID not null,
+	BizMTButtonID		t_ID null,
+	ButtonGroupText		t_nDesc null,
+	Enabled		t_ID not null default 1,
 	MTButtonAction		t_nDesc null,
 	MTButtonText		t_nDesc null,
 	ImageResName		t_nDesc null,
@@ -1091,4 +1094,40 @@ create table dbo.ERP_ConstConfig (
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 18700, 'ERP_ConstConfig', 'FieldName' )
+go
+-- CM's material list (page 46013, CMMaterialList4SOLRELIA_q, as the sale-order list's queryer opens it with
+-- _BizObjID=20011 and the chosen orders' BOMHeaderIDStr / InvoiceDetailIDStr): the materials the configurator's
+-- calculation keeps for an order line's BOM (MM's MMBOMDoorDetailCustomer, by BOMHeaderID and BOMDoorFormulaType: 0
+-- profiles, 1 glass, 2 fittings), with the order line of that BOM (SMInvoiceDetail.BOMHeaderID, as 045's
+-- DALMMBOMHeaderAndPram joins them); select type 2001100 (no file names the object's select type).
+create table dbo.SMInvoiceDetail (
+	InvoiceDetailID		t_BigID identity(1, 1) primary key,
+	InvoiceNo		t_Code null,
+	BOMHeaderID		t_BigID null
+)
+create table dbo.MMBOMDoorDetailCustomer (
+	BOMCustomerAutoID	t_BigID identity(1, 1) primary key,
+	BOMHeaderID		t_BigID not null,
+	ChildItemNCodeID	t_BigID null,
+	ChildItemQty		t_Qty null,
+	BOMDoorFormulaType	t_Status null,
+	UOM			t_Desc null,
+	Description		t_nDesc null
+)
+go
+create view dbo.CMMaterialList as
+select c.BOMCustomerAutoID, c.BOMHeaderID, d.InvoiceDetailID, c.BOMDoorFormulaType, i.NCode as ItemCode, i.NCodeName as ItemName,
+	c.ChildItemQty, c.UOM
+from dbo.MMBOMDoorDetailCustomer c inner join dbo.SMInvoiceDetail d on d.BOMHeaderID = c.BOMHeaderID
+	left join dbo.BDNCode i on i.NCodeItemID = c.ChildItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2001100, 'CMMaterialList', 'BOMCustomerAutoID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20011, N'材料清单', 'BOMCustomerAutoID', 'BOMCustomerAutoID', 2001100, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20011, 1, 'ItemCode', 'ItemCode', N'物料编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20011, 2, 'ItemName', 'ItemName', N'物料名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20011, 3, 'ChildItemQty', 'ChildItemQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 go

@@ -69,6 +69,37 @@ namespace Tests.Client
             }
         }
 
+        [Fact]
+        public void MaterialListShowsTheChosenOrderLinesMaterialsAndItsTypeTreeNarrowsThem()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // two order lines' BOMs (7 and 8): line 1's profile and glass, line 2's fitting
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'P-60', N'框料60' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'G-5', N'白玻5mm' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'H-1', N'执手' ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, BOMHeaderID ) values ( 'SO-1', 7 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, BOMHeaderID ) values ( 'SO-1', 8 ) "
+                    + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) select 7, NCodeItemID, 2, 0 from dbo.BDNCode where NCode = N'P-60' "
+                    + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) select 7, NCodeItemID, 1, 1 from dbo.BDNCode where NCode = N'G-5' "
+                    + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) select 8, NCodeItemID, 1, 2 from dbo.BDNCode where NCode = N'H-1'");
+                // as the sale-order list's queryer opens it for the first line (its material button)
+                IPageApp page = RequestPage.GetPageByURLParams(new string[] { "46013", "_BizObjID", "20011", "BOMHeaderIDStr", "7", "InvoiceDetailIDStr", "1", "Action", "btnMeterial" });
+                Assert.IsType<ZalveZa.CM.CMMaterialList4SOLRELIA_q>(page);
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridView grid = Grid((Control)page);
+                Assert.Equal(new[] { "框料60", "白玻5mm" }, Column(grid, "ItemName"));
+
+                // unchecking glass queries the profiles only
+                TreeView types = (TreeView)((Control)page).Controls.Find("tvNCode", true)[0];
+                types.Nodes[0].Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == "1").Checked = false;
+                Check();
+                Assert.Equal(new[] { "框料60" }, Column(Grid((Control)page), "ItemName"));
+                main.Close();
+            }
+        }
+
         /// <summary>The settings hub shown as a main page; the customer types it keeps once read are read afresh.</summary>
         private Control Hub()
         {
