@@ -993,26 +993,26 @@ create table dbo.SBConfigValue (
 )
 create table dbo.CMProductionPrice (
 	ProductionPriceID	t_BigID identity(1, 1) primary key,
-	ItemNCodeID		t_BigID not null,
-	IsUseTotalAreaMLYAreaPrice	t_Bool not null default 0,
-	TotalAreaPrice		t_Price not null default 0,
-	MinTotalArea		t_Qty not null default 0,
-	IsUseActiveFanQtyMLYSingleFanPrice	t_Bool not null default 0,
-	SingleFanPrice		t_Price not null default 0,
-	IsUseActiveFanAreaMLYAreaPrice	t_Bool not null default 0,
-	SingleActiveFanAreaPrice	t_Price not null default 0,
-	MinSingleActiveFanArea	t_Qty not null default 0,
-	IsUseActiveAreaMLYAreaPrice	t_Bool not null default 0,
-	TotalActiveFanAreaPrice	t_Price not null default 0,
-	MinTotalActiveFanArea	t_Qty not null default 0,
-	IsUseFixedFanMLYFanPrice	t_Bool not null default 0,
-	SingleFixedFanPrice	t_Price not null default 0,
-	IsUseFixedFanAreaMLYAreaPrice	t_Bool not null default 0,
-	SingleFixedFanAreaPrice	t_Price not null default 0,
-	MinSingleFixedFanArea	t_Qty not null default 0,
-	IsUseFixedAreaMLYAreaPrice	t_Bool not null default 0,
-	TotalFixedFanAreaPrice	t_Price not null default 0,
-	MinTotalFixedFanArea	t_Qty not null default 0
+	ItemNCodeID		t_BigID null,
+	IsUseTotalAreaMLYAreaPrice	t_Bool null default 0,
+	TotalAreaPrice		t_Price null default 0,
+	MinTotalArea		t_Qty null default 0,
+	IsUseActiveFanQtyMLYSingleFanPrice	t_Bool null default 0,
+	SingleFanPrice		t_Price null default 0,
+	IsUseActiveFanAreaMLYAreaPrice	t_Bool null default 0,
+	SingleActiveFanAreaPrice	t_Price null default 0,
+	MinSingleActiveFanArea	t_Qty null default 0,
+	IsUseActiveAreaMLYAreaPrice	t_Bool null default 0,
+	TotalActiveFanAreaPrice	t_Price null default 0,
+	MinTotalActiveFanArea	t_Qty null default 0,
+	IsUseFixedFanMLYFanPrice	t_Bool null default 0,
+	SingleFixedFanPrice	t_Price null default 0,
+	IsUseFixedFanAreaMLYAreaPrice	t_Bool null default 0,
+	SingleFixedFanAreaPrice	t_Price null default 0,
+	MinSingleFixedFanArea	t_Qty null default 0,
+	IsUseFixedAreaMLYAreaPrice	t_Bool null default 0,
+	TotalFixedFanAreaPrice	t_Price null default 0,
+	MinTotalFixedFanArea	t_Qty null default 0
 )
 create table dbo.CMProductionAddPriceConfig (
 	ProductionAddPriceID	t_BigID identity(1, 1) primary key,
@@ -1099,11 +1099,26 @@ go
 -- _BizObjID=20011 and the chosen orders' BOMHeaderIDStr / InvoiceDetailIDStr): the materials the configurator's
 -- calculation keeps for an order line's BOM (MM's MMBOMDoorDetailCustomer, by BOMHeaderID and BOMDoorFormulaType: 0
 -- profiles, 1 glass, 2 fittings), with the order line of that BOM (SMInvoiceDetail.BOMHeaderID, as 045's
--- DALMMBOMHeaderAndPram joins them); select type 2001100 (no file names the object's select type).
+-- DALMMBOMHeaderAndPram joins them); select type 2001100 (no file names the object's select type). The order lines
+-- also carry the planned and done out-stock counts of each kind of serial code that SN's 051 DAL keeps.
 create table dbo.SMInvoiceDetail (
-	InvoiceDetailID		t_BigID identity(1, 1) primary key,
+	InvoiceDetailID		t_BigID primary key,
 	InvoiceNo		t_Code null,
-	BOMHeaderID		t_BigID null
+	BOMHeaderID		t_BigID null,
+	FramOutStockPlanQty	t_ID null,
+	FramOutStockFactQty	t_ID null,
+	FanOutStockPlanQty	t_ID null,
+	FanOutStockFactQty	t_ID null,
+	GlassOutStockPlanQty	t_ID null,
+	GlassOutStockFactQty	t_ID null,
+	WaistOutStockPlanQty	t_ID null,
+	WaistOutStockFactQty	t_ID null,
+	BoardOutStockPlanQty	t_ID null,
+	BoardOutStockFactQty	t_ID null,
+	FittingOutStockPlanQty	t_ID null,
+	FittingOutStockFactQty	t_ID null,
+	OtherOutStockPlanQty	t_ID null,
+	OtherOutStockFactQty	t_ID null
 )
 create table dbo.MMBOMDoorDetailCustomer (
 	BOMCustomerAutoID	t_BigID identity(1, 1) primary key,

@@ -31,8 +31,6 @@ namespace Tests.Database
             Sql("create table dbo.FDCurrency (CurrencyID int primary key, Currency nvarchar(20) null)");
             Sql("insert dbo.FDCurrency (CurrencyID, Currency) values (1, N'RMB')");
             // The multi-level approve setting that BLLBDBill reads before the approve check.
-            Sql("create table dbo.SBConfig (ConfigKey varchar(255) primary key, DefaultValue nvarchar(255) null, DefaultConfigSort smallint null)");
-            Sql("create table dbo.SBConfigValue (ConfigKey varchar(255) primary key, ConfigValue nvarchar(255) null, ConfigSort smallint null)");
             Sql("insert dbo.SBConfig (ConfigKey, DefaultValue, DefaultConfigSort) values ('TSBillUseApproveMulti', N'0', 0)");
             Sql("insert dbo.PMPurchaseOrderHeader (PurchaseOrderNo, CurrencyID, BDBillClassID) values (5, 1, 3)");
             Sql("insert dbo.PMPurchaseOrderDetail (PurchaseOrderNo) values (5)");

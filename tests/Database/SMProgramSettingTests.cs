@@ -25,8 +25,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            Sql("create table dbo.CMProductionPrice (ProductionPriceID bigint identity(1, 1) primary key, ItemNCodeID bigint null, " + string.Join(", ", Prices.Select(c => c + " decimal(18, 4) null")) + ")");
-            Sql("create table dbo.CMProductionAddPriceConfig (ProductionAddPriceID bigint identity(1, 1) primary key, ProductionPriceID bigint null, ProductionAddPriceName nvarchar(50) null)");
         }
 
         public void Dispose()
