@@ -128,7 +128,8 @@ namespace Tests.Client
             {
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-05', N'平开窗' ) "
                     + "insert dbo.CMProductionPrice ( ItemNCodeID, IsUseTotalAreaMLYAreaPrice, TotalAreaPrice, MinTotalArea ) "
-                    + "select NCodeItemID, 1, 120.5, 1.5 from dbo.BDNCode where NCode = N'C-05'");
+                    + "select NCodeItemID, 1, 120.5, 1.5 from dbo.BDNCode where NCode = N'C-05' "
+                    + "insert dbo.CMProductionAddPriceConfig ( ProductionPriceID, ProductionAddPriceName, ProductionAddPriceQty, ProductionAddPrice, ProductionAddAmount ) values ( 1, N'运费', 1, 30, 30 )");
                 string url = "46008?_BizObjID=2551&_PKeyValue=1&_PageStatus=_Edit";
                 IPageApp page = RequestPage.GetPageByURL(url);
                 Assert.IsType<ZalveZa.CM.CMProgramSetting_b>(page);
@@ -137,6 +138,9 @@ namespace Tests.Client
                 Check();
                 TextBox areaPrice = (TextBox)((Control)page).Controls.Find("txtAllPrice", true)[0];
                 Assert.Equal("120.50", areaPrice.Text);
+                // the plan's add/minus items (business object 2552), and the list's line for a new one
+                DataGridView items = Grid((Control)page);
+                Assert.Equal(new[] { "运费", "" }, Column(items, "ProductionAddPriceName"));
 
                 areaPrice.Text = "150.00";
                 FindButton((Control)page, "btnSave").PerformClick();
