@@ -531,7 +531,7 @@ create table dbo.ERP_BizQueryHeaderButton (
 	ButtonGroupText		t_nDesc null,
 	ButtonTeamSeq		t_nDesc null,
 	BizMTButtonID		t_ID null,
-	Enabled		t_ID not null default 0,
+	Enabled		t_ID not null default 1,
 	HasChildButton		t_ID not null default 0,
 	MTButtonSeq		t_ID not null default 0,
 	MTButtonType		t_ID not null default 0,
@@ -1377,6 +1377,7 @@ create table dbo.SMInvoiceDetail (
 	InvoiceNo		t_Code null,
 	ItemNCodeID		t_BigID null,
 	BOMDoorHeaderID		t_BigID null,
+	BOMHeaderID		t_BigID null,
 	CustomBrand		t_nDesc null,
 	InvoiceQty		t_Qty null,
 	PlanStartWorkingDate	t_DTSmall null,
@@ -1959,4 +1960,147 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 899, 2, 'BillCoding', 'BillCoding', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 899, 3, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- CM (059): the company name (page 46015, CMCompanyNameUpdate: SB's settings 1009811 Get / 1009800 Save over
+-- SBConfig, the settings and their defaults, and SBConfigValue, the values saved, as 049's DALSBConfig reads them;
+-- the CompanyName setting, empty by default); the pricing plans (page 46008, CMProgramSetting_b, reads a plan by
+-- select type 126100 and saves it by SM's 126101, BLLCMProgramSetting over 050's DALCMProgramSetting: the table
+-- CMProductionPrice, the view giving the plan its product's code and name; its add/minus items are the query of
+-- business object 2552, select type 255200 over CMProductionAddPriceConfig, saved by 255200-255202, BLLCMProductionAddPriceConfig).
+create table dbo.SBConfig (
+	ConfigID		t_ID identity(1, 1) primary key,
+	ConfigCategoryID	t_ID null,
+	ConfigKey		t_Desc not null,
+	ConfigCaption		t_nDesc null,
+	DefaultValue		t_nDesc null,
+	DefaultConfigSort	t_SmallID null
+)
+create table dbo.SBConfigValue (
+	ConfigKey		t_Desc primary key,
+	ConfigValue		t_nDesc null,
+	ConfigSort		t_SmallID null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.CMProductionPrice (
+	ProductionPriceID	t_BigID identity(1, 1) primary key,
+	ItemNCodeID		t_BigID null,
+	IsUseTotalAreaMLYAreaPrice	t_Bool null default 0,
+	TotalAreaPrice		t_Price null default 0,
+	MinTotalArea		t_Qty null default 0,
+	IsUseActiveFanQtyMLYSingleFanPrice	t_Bool null default 0,
+	SingleFanPrice		t_Price null default 0,
+	IsUseActiveFanAreaMLYAreaPrice	t_Bool null default 0,
+	SingleActiveFanAreaPrice	t_Price null default 0,
+	MinSingleActiveFanArea	t_Qty null default 0,
+	IsUseActiveAreaMLYAreaPrice	t_Bool null default 0,
+	TotalActiveFanAreaPrice	t_Price null default 0,
+	MinTotalActiveFanArea	t_Qty null default 0,
+	IsUseFixedFanMLYFanPrice	t_Bool null default 0,
+	SingleFixedFanPrice	t_Price null default 0,
+	IsUseFixedFanAreaMLYAreaPrice	t_Bool null default 0,
+	SingleFixedFanAreaPrice	t_Price null default 0,
+	MinSingleFixedFanArea	t_Qty null default 0,
+	IsUseFixedAreaMLYAreaPrice	t_Bool null default 0,
+	TotalFixedFanAreaPrice	t_Price null default 0,
+	MinTotalFixedFanArea	t_Qty null default 0
+)
+create table dbo.CMProductionAddPriceConfig (
+	ProductionAddPriceID	t_BigID identity(1, 1) primary key,
+	ProductionPriceID	t_BigID not null,
+	ProductionAddPriceName	t_nDesc null,
+	ProductionAddPriceQty	t_Qty null,
+	ProductionAddPrice	t_Price null,
+	ProductionAddAmount	t_Amount null
+)
+go
+create view dbo.CMProductionPriceQuery as
+select c.*, b.NCode as ItemNCode, b.NCodeName as ItemNCodeName
+from dbo.CMProductionPrice c inner join dbo.BDNCode b on b.NCodeItemID = c.ItemNCodeID
+go
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'CompanyName', N'公司名称', N'', 0 )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 126100, 'CMProductionPriceQuery', 'ProductionPriceID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 255200, 'CMProductionAddPriceConfig', 'ProductionAddPriceID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, MISPType_Delete, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowAdd, DataGridAllowDelete, DataGridAllowUpdate, DataGridAllowEmpty )
+values ( 2552, N'调价项目', 'ProductionAddPriceID', 'ProductionAddPriceID', 255200, 255200, 255201, 255202, 1, 1, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2552, 1, 'ProductionAddPriceName', 'ProductionAddPriceName', N'调价项目', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2552, 2, 'ProductionAddAmount', 'ProductionAddAmount', N'金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
+go
+-- CM's report templates (page 46003, CMReportTemplateFactory_b, as frmReport opens it): the CM report types (view
+-- 1022800, ReportType 3), the reports of a type (1022802) and the templates this database uses (37901, by
+-- ReportInfoID and BizObjID); a new type is saved by BD's 1017700 (BLLBDReportType over 043's DALBDReportType).
+-- The tables carry the columns BD's DAL writes.
+create table dbo.BDReportType (
+	ReportTypeID		t_BigID identity(1, 1) primary key,
+	ReportTypeName		t_nDesc null,
+	ReportType		t_BigID null
+)
+create table dbo.BDReportInfo (
+	ReportInfoID		t_BigID identity(1, 1) primary key,
+	ReportTypeID		t_BigID null,
+	ReportInfoName		t_nDesc null,
+	TemplateData		varbinary(max) null,
+	ReportTemplateTypeID	t_ID null,
+	TemplateDataImage	varbinary(max) null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022800, 'BDReportType', 'ReportTypeID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022802, 'BDReportInfo', 'ReportInfoID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37901, 'BDReportTemplate', 'ReportTemplateID' )
+go
+-- CM's price-item list (page 46010, CMProgramSetting_q, as CMSystemSetting 148 opens it with _BizObjID=1261): the
+-- products' pricing plans, the object's query reading select type 126100 (the plans' view above).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 1261, N'计价设置', 'ProductionPriceID', 'ProductionPriceID', 126100, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 1261, 1, 'ProductionPriceID', 'ProductionPriceID', N'计价ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 1261, 2, 'ItemNCodeID', 'ItemNCodeID', N'产品ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 1261, 3, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 1261, 4, 'TotalAreaPrice', 'TotalAreaPrice', N'面积单价', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- CM's settings hub (page 46012, CMSystemSetting): the customer types allowed to download the vendor's series
+-- (SeriesUpdateHelper: view 18700, the constants of field SOLRELIACustomerTypeAllowDownload) decide its update icons.
+create table dbo.ERP_ConstConfig (
+	FieldName		t_Desc not null,
+	ConstValue		t_ID not null,
+	ConstText		t_nDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 18700, 'ERP_ConstConfig', 'FieldName' )
+go
+-- CM's material list (page 46013, CMMaterialList4SOLRELIA_q, as the sale-order list's queryer opens it with
+-- _BizObjID=20011 and the chosen orders' BOMHeaderIDStr / InvoiceDetailIDStr): the materials the configurator's
+-- calculation keeps for an order line's BOM (MM's MMBOMDoorDetailCustomer, by BOMHeaderID and BOMDoorFormulaType: 0
+-- profiles, 1 glass, 2 fittings), with the order line of that BOM (SMInvoiceDetail.BOMHeaderID, as 045's
+-- DALMMBOMHeaderAndPram joins them, AM's section's table); select type 2001100 (no file names the object's select type).
+create table dbo.MMBOMDoorDetailCustomer (
+	BOMCustomerAutoID	t_BigID identity(1, 1) primary key,
+	BOMHeaderID		t_BigID not null,
+	ChildItemNCodeID	t_BigID null,
+	ChildItemQty		t_Qty null,
+	BOMDoorFormulaType	t_Status null,
+	UOM			t_Desc null,
+	Description		t_nDesc null
+)
+go
+create view dbo.CMMaterialList as
+select c.BOMCustomerAutoID, c.BOMHeaderID, d.InvoiceDetailID, c.BOMDoorFormulaType, i.NCode as ItemCode, i.NCodeName as ItemName,
+	c.ChildItemQty, c.UOM
+from dbo.MMBOMDoorDetailCustomer c inner join dbo.SMInvoiceDetail d on d.BOMHeaderID = c.BOMHeaderID
+	left join dbo.BDNCode i on i.NCodeItemID = c.ChildItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2001100, 'CMMaterialList', 'BOMCustomerAutoID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20011, N'材料清单', 'BOMCustomerAutoID', 'BOMCustomerAutoID', 2001100, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20011, 1, 'ItemCode', 'ItemCode', N'物料编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20011, 2, 'ItemName', 'ItemName', N'物料名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20011, 3, 'ChildItemQty', 'ChildItemQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
