@@ -2048,7 +2048,6 @@ create table dbo.BDReportInfo (
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022800, 'BDReportType', 'ReportTypeID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022802, 'BDReportInfo', 'ReportInfoID' )
-insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37901, 'BDReportTemplate', 'ReportTemplateID' )
 go
 -- CM's price-item list (page 46010, CMProgramSetting_q, as CMSystemSetting 148 opens it with _BizObjID=1261): the
 -- products' pricing plans, the object's query reading select type 126100 (the plans' view above).
