@@ -84,7 +84,9 @@ namespace ZENROVIO.Server
                 case WS.WS_ExecuteSQL:
                     return ExecuteSQL(out rows);
                 case WS.WS_BizObjConfig:
-                    return Answer(Query("select * from dbo." + Checked("ERP" + Str("TableName")) + " where BizObjID = @BizObjID",
+                    // a business object's relation rows are its children's: their own BizObjID is the child's
+                    return Answer(Query("select * from dbo." + Checked("ERP" + Str("TableName")) + " where "
+                        + (Str("TableName") == "_BizObjRelation" ? "ParentBizObjID" : "BizObjID") + " = @BizObjID",
                         "BizObjID", Int("BizObjID")), null);
                 case WS.WS_FieldControl:
                     return Answer(Query("select FieldName, RightFieldQuery, RightFieldEdit from dbo.ERP_FieldRight where BizObjID = @BizObjID and LoginName = @LoginName",

@@ -684,6 +684,13 @@ create table dbo.ERP_BizMTButton (
 	Visible_VersionDone		t_ID not null default 0,
 	Enabled_VersionDone		t_ID not null default 0
 )
+-- A business object's child objects (_BizObjRelation, read where HasChildBizObj): the parent in its own column, each
+-- row's BizObjID the child's, QueryTabPageType the page the child opens as.
+create table dbo.ERP_BizObjRelation (
+	ParentBizObjID		t_ID not null,
+	BizObjID		t_ID not null,
+	QueryTabPageType		t_ID null
+)
 go
 
 -- The business objects of the seeded menus: 13 the users (page 210, select type 1000: the users' view as its
@@ -1464,4 +1471,51 @@ values ( 11097, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11097, 0, N'其他付款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11097, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109700&EV', 1, 1, 1, 1, 0, 0 )
+go
+-- PM (064) and RP (066), bills with their lines (the parent's child objects in ERP_BizObjRelation): RP's other receipt
+-- (41006, object 11095 as the other receipts' add button opens it), its lines object 11096 (select type 1109600 over
+-- dbo.RPOtherReceiveDetail as 048's DALRPOtherReceiveDetail writes it); saved by RP's 1109500
+-- (BLLRPOtherReceiveHeader.Insert, bill class 224 from BD's dbo.BDBillClass: no rows).
+create table dbo.RPOtherReceiveDetail (
+	OtherReceiveDetailID	t_BigID identity(1, 1) primary key,
+	OtherReceiveNo		t_BigID not null,
+	NCodeItemID		t_BigID null,
+	UOM			t_nDesc null,
+	OtherReceiveQty		t_Qty null,
+	OtherReceivePrice	t_Price null,
+	OtherReceiveAmount	t_Amount null,
+	Description		t_nDesc null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	MeterLong		t_Qty null,
+	Weight			t_Qty null,
+	OtherReceiveSndQty	t_Qty null,
+	SndUOM			t_nDesc null,
+	OtherReceiveName	t_nDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109600, 'RPOtherReceiveDetail', 'OtherReceiveDetailID' )
+update dbo.ERP_BizObj set HasChildBizObj = 1 where BizObjID = 11095
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 11096, N'其他收款明细', 'OtherReceiveDetailID', 'OtherReceiveDetailID', 1109600, 'OtherReceiveName', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11095, 11096 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11096, 1, 'OtherReceiveNo', 'OtherReceiveNo', N'其他收款单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11096, 1, 'OtherReceiveName', 'OtherReceiveName', N'收款项目', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11096, 2, 'OtherReceiveAmount', 'OtherReceiveAmount', N'金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11095, 1, 'InvoiceName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11095, 2, 'CustomerNCodeID', N'客户ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11095, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11095, 0, N'其他收款单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11095, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109500&EV', 1, 1, 1, 1, 0, 0 )
 go

@@ -1,7 +1,9 @@
 // RP's lists against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in, each
 // opened by its URL as its callers open it and showing the rows the host reads from the database: the payments
 // (41003, object 10202), the other receipts (41007, 11095) and the other payments (41009, 11097), with an other
-// payment saved from its bill (41008) and read back.
+// payment saved from its bill (41008) and an other receipt from its bill with its lines (41006) read back. The payment's
+// save (41001) is not run: 026's BLLRPPaymentHeader writes through DALRPPaymentHeader, which 037's DALFactoryRP names
+// and no file holds.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -92,13 +94,46 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>An other receipt saved from its bill as the other receipts' add button opens it (41006, with its lines
+        /// object 11096 from the relation rows), by RP's 1109500, is read back by its key.</summary>
+        [Fact]
+        public void AnOtherReceiptSavedFromItsBillIsReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
+                UIBill bill = Assert.IsType<ZalveZa.RP.RPOtherReceiveHeader_b>(RequestPage.GetPageByURLParams(
+                    new[] { "41006", "_BizObjID", "11095", "_PageStatus", "_Add", "_ModuleLog", "" }));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                FindEditor(bill, "InvoiceName").Text = "QS-0002";
+                FindEditor(bill, "CustomerNCodeID").Text = Convert.ToString(SupplierID());
+                FindEditor(bill, "Description").Text = "押金";
+                FindButton(bill, "btnSaveAdd").PerformClick();
+                Check();
+                UIBill reopened = Assert.IsAssignableFrom<UIBill>(RequestPage.GetPageByURLParams(new[] { "41006", "_PageStatus", "_View", "_BizObjID", "11095",
+                    "_PKeyValue", Convert.ToString(Scalar("select OtherReceiveNo from dbo.RPOtherReceiveHeader where BillCoding = N'QS-0002'")) }));
+                RequestPage.ShowMainPage(reopened, true);
+                Check();
+                Assert.Equal("QS-0002", FindEditor(reopened, "InvoiceName").Text.TrimEnd());
+                Assert.Equal("押金", FindEditor(reopened, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
         private static long SupplierID()
+        {
+            return Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'S01'"));
+        }
+
+        private static object Scalar(string sql)
         {
             int errorDataBase = 0, rows = 0;
             enDataProxyError errorDataProxy = enDataProxyError.None;
             string errorDescription = "";
-            System.Data.DataView found = WSSynCaller.DirectQuery("select NCodeItemID from dbo.BDNCode where NCode = 'S01'", "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
-            return Convert.ToInt64(found[0]["NCodeItemID"]);
+            System.Data.DataView found = WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
+            Assert.Equal("", errorDescription);
+            return found[0][0];
         }
     }
 }

@@ -23,7 +23,7 @@ namespace ZalveZa.UIBase
     public partial class UIBill : UIPageBase
     {
         private PresentationEdit editPresentation;
-        private List<PresentationQuery> childList;
+        private List<PresentationQuery> childList = new List<PresentationQuery>();
         private StringDict pageDict;
         protected PictureBox picPrintTimes;
         private frmProcessButton processDialog;
