@@ -210,6 +210,12 @@ set	@SessionID = scope_identity()", ps);
                     args.SelectResult = null;
                     DataTable tOut = Run(MultiInputSPType(t), t).Tables[0].Copy();
                     tOut.TableName = t.TableName;
+                    // each row's answer carries its row's place in the table sent (_RowIndex), as the client pairs them back
+                    if (!tOut.Columns.Contains("_RowIndex") && tOut.Rows.Count == t.Select("", "", DataViewRowState.CurrentRows).Length)
+                    {
+                        tOut.Columns.Add("_RowIndex", typeof(int));
+                        for (int i = 0; i < tOut.Rows.Count; i++) tOut.Rows[i]["_RowIndex"] = i;
+                    }
                     answer.Tables.Add(tOut);
                 }
                 if (spTypeSnd > 0 && main != null)

@@ -659,6 +659,7 @@ create table dbo.ERP_BizMTButton (
 	ImageResName		t_nDesc null,
 	MTButtonParent		t_nDesc null,
 	ButtonCall		t_nDesc null,
+	ButtonOperationCode	t_Desc null,
 	KeyOther		t_nDesc null,
 	KeyAccess		t_nDesc null,
 	HasChildButton		t_ID not null default 0,
@@ -872,7 +873,22 @@ create table dbo.PMPurchaseOrderDetail (
 	ReceiveCompletedTime	datetime null,
 	Description		t_nDesc null,
 	ChangedBy		t_nUser null,
-	ChangeTime		datetime null
+	ChangeTime		datetime null,
+	ItemAttrib1 t_Qty null, ItemAttrib2 t_Qty null, ItemAttrib3 t_Qty null,
+	ItemAttrib4 t_nDesc null, ItemAttrib5 t_nDesc null, ItemAttrib6 t_nDesc null,
+	UOMID t_ID null, SndUOMID t_ID null, SndUOMRate t_Float null,
+	SndPurchaseQty t_Qty null, BillPrice t_Price null, OriginalBillPrice t_Price null,
+	BillPrice4Tax t_Price null, OriginalBillPrice4Tax t_Price null, RealBillPrice4Tax t_Price null,
+	OriginalRealBillPrice4Tax t_Price null, TaxRate t_Float null, TaxAmount t_Amount null,
+	OriginalTaxAmount t_Amount null, TotalAmount t_Amount null, OriginalTotalAmount t_Amount null,
+	DiscountRate t_Float null, DiscountAmount t_Amount null, OriginalDiscountAmount t_Amount null,
+	TotalAmount4Tax t_Amount null, OriginalTotalAmount4Tax t_Amount null, SourceApplicationNo t_BigID null,
+	SourceApplicationDetialID t_BigID null, PromiseDate t_DTSmall null, PurchaseLatestPrice t_Price null,
+	OriginalPurchaseLatestPrice t_Price null, IsLockRate t_Bool null, PurchaseUOMID t_ID null,
+	CommonQty t_Qty null, LatestSupplierNCodeID t_BigID null, SupplierColor t_nDesc null,
+	SupplierItemCode t_nDesc null, SupplierItemName t_nDesc null, SMDetailCustomBrand t_nDesc null,
+	BOMCustomerAutoID t_BigID null, MinComputePriceArea t_Qty null, InvoiceNo t_BigID null,
+	InvoiceDetailID t_BigID null, CustomerTare t_Qty null
 )
 go
 create view dbo.PMPurchaseOrderList as
@@ -1518,4 +1534,75 @@ values ( 11095, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11095, 0, N'其他收款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11095, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109500&EV', 1, 1, 1, 1, 0, 0 )
+go
+-- PM's purchase order of materials (39003, object 10168 as the purchase orders' new-order button opens it): its
+-- record read by the order number from select type 1016800 (the headers with the currency's ConvertMode, a flag not
+-- yet set counting as not set), its lines
+-- object 10169 (select type 1016900, the order lines with their items' codes); saved by PM's 1016800
+-- (BLLPurchaseOrderHeader.Insert, bill class 3; the default currency from dbo.FDCurrency) and its lines by 1016900.
+create table dbo.FDCurrency (
+	CurrencyID		t_ID primary key,
+	CurrencyName		t_nDesc null,
+	ExchangeRate		t_Float null,
+	ConvertMode		t_Status not null default 0,
+	IsNatural		t_Bool not null default 0
+)
+-- The items a line checks (MM's BLLMMUOM.Verify and BLLMMItemBase.VerifyItemAttrib over 045's DALMMUOM and DALMMItemBase).
+create table dbo.MMItemBase (
+	NCodeItemID		t_BigID primary key,
+	NCodeName		t_nDesc null,
+	ItemType		t_ID not null default 0,
+	UOMGroupID		t_ID null,
+	SndUOMID		t_ID null,
+	UseItemAttrib1		t_Bool null,
+	UseItemAttrib2		t_Bool null,
+	UseItemAttrib3		t_Bool null,
+	UseItemAttrib4		t_Bool null,
+	UseItemAttrib5		t_Bool null,
+	UseItemAttrib6		t_Bool null
+)
+create table dbo.BDItemAttribConfigUser (
+	ItemAttribFieldName	t_Desc not null,
+	ItemAttribCaption	t_nLongDesc null,
+	ItemAttribDBType	t_ID not null default 0,
+	ItemAttribNumScale	t_ID null
+)
+go
+create view dbo.PMPurchaseOrderHeaderQuery as
+select h.PurchaseOrderNo, h.BillCoding as PurchaseOrderCoding, h.SupplierNCodeID, h.PurchaseBillType, h.CurrencyID, h.ExchangeRate,
+	c.ConvertMode, h.Description, h.BillDate, isnull(h.ApproveStatus, 0) as ApproveStatus, isnull(h.BillVersionDone, 0) as BillVersionDone,
+	isnull(h.IsCompleted, 0) as IsCompleted, isnull(h.IsCanceled, 0) as IsCanceled
+from dbo.PMPurchaseOrderHeader h left join dbo.FDCurrency c on c.CurrencyID = h.CurrencyID
+go
+create view dbo.PMPurchaseOrderDetailQuery as
+select d.PurchaseOrderDetailID, d.PurchaseOrderNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.PurchaseQty
+from dbo.PMPurchaseOrderDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1016800, 'PMPurchaseOrderHeaderQuery', 'PurchaseOrderNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1016900, 'PMPurchaseOrderDetailQuery', 'PurchaseOrderDetailID' )
+update dbo.ERP_BizObj set PKey = 'PurchaseOrderNo', RecordLogKeyFieldName = 'PurchaseOrderNo', MTSelectType = 1016800, HasChildBizObj = 1 where BizObjID = 10168
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 10169, N'采购订单明细', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016900, 1016900, 'ItemNCodeID', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10168, 10169 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10169, 1, 'PurchaseOrderNo', 'PurchaseOrderNo', N'采购单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10169, 1, 'ItemNCodeID', 'ItemNCodeID', N'物料ID', 't_BigID', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10169, 2, 'ItemNCode', 'ItemNCode', N'物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10169, 3, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10169, 4, 'PurchaseQty', 'PurchaseQty', N'采购数量', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10168, 1, 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10168, 2, 'SupplierNCodeID', N'供应商ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10168, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10168, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10168, 0, N'采购订单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10168, 1, 'btnSaveAdd', N'保存', 'RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
 go

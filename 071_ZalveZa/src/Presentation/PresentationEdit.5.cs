@@ -426,6 +426,7 @@ namespace ZalveZa.Presentation
                                     string onwardSMI = OnGetLogMoreInfo(iSPParmType);
                                     onwardSMI = OnGetLogMoreInfo4MT(MTRecordDR, onwardSMI, ButtonText);
                                     DBActionExecOutParms parmsSMI;
+                                    SetBizObjMultiInputDS(_BizObject, GetMergeMultiInputsResults());
                                     _BizObject.MultiInputSubmit(this.OperationNCodeClassID,
                                         this.RecordLogKeyValue,
                                         onwardSMI,
@@ -442,6 +443,7 @@ namespace ZalveZa.Presentation
                                     string onwardSMO = OnGetLogMoreInfo(iSPParmType);
                                     onwardSMO = OnGetLogMoreInfo4MT(MTRecordDR, onwardSMO, ButtonText);
                                     DBActionExecOutParms parmsSMO;
+                                    SetBizObjMultiInputDS(_BizObject, GetMergeMultiInputsResults());
                                     _BizObject.MultiInputTransaction(this.OperationNCodeClassID,
                                         this.RecordLogKeyValue,
                                         onwardSMO,

@@ -161,7 +161,7 @@ namespace ZalveZa.Presentation
             {
                 MessageBox.Show("Please specify the PKeyValue while invoking GetRecord.");
             }
-            GetRecordSelectTypeEventArgs args = new GetRecordSelectTypeEventArgs(this._BizObject.SelectType);
+            GetRecordSelectTypeEventArgs args = new GetRecordSelectTypeEventArgs(GetBizObjSelectType4MT(this._BizObject));
             this.OnGetRecordSelectType(args);
             int selectType = args.SelectType;
             string lockUserName;
