@@ -1542,18 +1542,20 @@ go
 -- (BLLPurchaseOrderHeader.Insert, bill class 3; the default currency from dbo.FDCurrency) and its lines by 1016900.
 create table dbo.FDCurrency (
 	CurrencyID		t_ID primary key,
-	CurrencyName		t_nDesc null,
+	Currency		t_nDesc null,
 	ExchangeRate		t_Float null,
 	ConvertMode		t_Status not null default 0,
 	IsNatural		t_Bool not null default 0
 )
--- The items a line checks (MM's BLLMMUOM.Verify and BLLMMItemBase.VerifyItemAttrib over 045's DALMMUOM and DALMMItemBase).
+-- The items a line checks (MM's BLLMMUOM.Verify and BLLMMItemBase.VerifyItemAttrib over 045's DALMMUOM and DALMMItemBase),
+-- with the default warehouse IM's warehouse delete looks for (044's DALIMWarehouse).
 create table dbo.MMItemBase (
 	NCodeItemID		t_BigID primary key,
 	NCodeName		t_nDesc null,
 	ItemType		t_ID not null default 0,
 	UOMGroupID		t_ID null,
 	SndUOMID		t_ID null,
+	DefaultWarehouseNCodeID	t_BigID null,
 	UseItemAttrib1		t_Bool null,
 	UseItemAttrib2		t_Bool null,
 	UseItemAttrib3		t_Bool null,

@@ -28,7 +28,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            Sql("create table dbo.FDCurrency (CurrencyID int primary key, Currency nvarchar(20) null)");
             Sql("insert dbo.FDCurrency (CurrencyID, Currency) values (1, N'RMB')");
             // The multi-level approve setting that BLLBDBill reads before the approve check.
             Sql("create table dbo.SBConfig (ConfigKey varchar(255) primary key, DefaultValue nvarchar(255) null, DefaultConfigSort smallint null)");

@@ -19,7 +19,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.MMItemBase (NCodeItemID bigint primary key, UOMGroupID int null, SndUOMID int null)", new TSDbParameterCollection());
         }
 
         public void Dispose()
