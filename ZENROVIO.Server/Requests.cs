@@ -84,7 +84,9 @@ namespace ZENROVIO.Server
                 case WS.WS_ExecuteSQL:
                     return ExecuteSQL(out rows);
                 case WS.WS_BizObjConfig:
-                    return Answer(Query("select * from dbo." + Checked("ERP" + Str("TableName")) + " where BizObjID = @BizObjID",
+                    // a business object's relation rows are its children's: their own BizObjID is the child's
+                    return Answer(Query("select * from dbo." + Checked("ERP" + Str("TableName")) + " where "
+                        + (Str("TableName") == "_BizObjRelation" ? "ParentBizObjID" : "BizObjID") + " = @BizObjID",
                         "BizObjID", Int("BizObjID")), null);
                 case WS.WS_FieldControl:
                     return Answer(Query("select FieldName, RightFieldQuery, RightFieldEdit from dbo.ERP_FieldRight where BizObjID = @BizObjID and LoginName = @LoginName",
@@ -208,6 +210,12 @@ set	@SessionID = scope_identity()", ps);
                     args.SelectResult = null;
                     DataTable tOut = Run(MultiInputSPType(t), t).Tables[0].Copy();
                     tOut.TableName = t.TableName;
+                    // each row's answer carries its row's place in the table sent (_RowIndex), as the client pairs them back
+                    if (!tOut.Columns.Contains("_RowIndex") && tOut.Rows.Count == t.Select("", "", DataViewRowState.CurrentRows).Length)
+                    {
+                        tOut.Columns.Add("_RowIndex", typeof(int));
+                        for (int i = 0; i < tOut.Rows.Count; i++) tOut.Rows[i]["_RowIndex"] = i;
+                    }
                     answer.Tables.Add(tOut);
                 }
                 if (spTypeSnd > 0 && main != null)
