@@ -1303,3 +1303,47 @@ values ( 10044, 4, 'MobilePhoneNo', 'MobilePhoneNo', N'手机', 't_nDesc', 100, 
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10044, 1, 'SetMSChart', N'图表设置', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- AM (056): the customers' current account (page 32002, RPCurrentAccount4AM_q, business object 10048): SP code 1004800
+-- (BLLRPCurrent.AccountForCustomer over 042's DALRPCurrent) lists each customer's opening balance, sales orders (SM's
+-- order headers, their amounts summed from the order lines), receipts, totals and closing balance. The receipts stand in
+-- dbo.RPReceiveHeader (ReceiveType 9: a receipt of no order; an advance: AdvancedPaymentAmount with no order), the
+-- ledger's bill type names in dbo.ERP_ConstConfig (FieldName AccountBillType), as 049's DALERPConstConfig writes them.
+-- The suppliers' current account (page 32006, SP code 1110000) reads purchase and payment amounts the schema lacks.
+create table dbo.RPReceiveHeader (
+	ReceiveNo		t_BigID identity(1, 1) primary key,
+	ReceiveType		t_Status not null default 1,
+	BillDate		t_DTSmall null,
+	ApproveStatus		t_Status not null default 0,
+	CustomerNCodeID		t_BigID null,
+	InvoiceNo		t_Code null,
+	AccountNCodeID		t_BigID null,
+	OriginalRealReceiveAmount	t_Amount null,
+	OriginalDiscountAmount	t_Amount null,
+	AdvancedPaymentAmount	t_Amount null,
+	Description		t_nDesc null
+)
+create table dbo.ERP_ConstConfig (
+	ConstConfigID		t_ID identity(1, 1) primary key,
+	FieldName		t_Desc null,
+	VariableName		t_Desc null,
+	ConstValue		t_Desc null,
+	ConstText		t_nDesc null
+)
+go
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10048, N'客户往来对账单', 'BillNo', 'BillNo', 1004800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 2, 'BillDate', 'BillDate', N'日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 3, 'BillNo', 'BillNo', N'单号', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 4, 'ConstText', 'ConstText', N'单据类型', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 5, 'OriginalShouldReceiveBal', 'OriginalShouldReceiveBal', N'应收金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 6, 'OriginalActualReceivedAmount', 'OriginalActualReceivedAmount', N'实收金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 7, 'OriginalEndDateShouldReceiveBal', 'OriginalEndDateShouldReceiveBal', N'应收余额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -23,7 +23,9 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-A', N'甲客户' ) "
+                // the order lines the other tests add are taken out first
+                Sql("delete dbo.SMInvoiceDetail "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-A', N'甲客户' ) "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-B', N'乙客户' ) "
                     + "insert dbo.BDCustomer ( NCodeItemID, MobilePhoneNo ) select NCodeItemID, N'139' + NCode from dbo.BDNCode where NCode like N'C-%' "
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'AM-' + NCode, '2026-11-05', NCodeItemID from dbo.BDNCode where NCode like N'C-%' "
@@ -80,6 +82,41 @@ namespace Tests.Client
                 Assert.Equal("其余", collectName);
                 main.Close();
             }
+        }
+
+        /// <summary>Page 32002 (business object 10048, SP code 1004800): a customer's current account lists the opening
+        /// balance, the approved sales orders' amounts summed from their lines with what a receipt paid of them, the
+        /// totals and the closing balance.</summary>
+        [Fact]
+        public void Page32002ListsTheCustomersCurrentAccountFromTheOrdersAndReceipts()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the ledger keeps the orders' numbers as numbers (BLLRPCurrent's InvoiceNo column): the lettered orders of SM's
+                // demo rows and of the other tests go
+                Sql("delete dbo.SMInvoiceHeader where InvoiceNo like '%-%' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'RC-A', N'丙客户' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, ApproveStatus ) select '7001', '2026-11-05', NCodeItemID, 2 from dbo.BDNCode where NCode = N'RC-A' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, ApproveStatus ) select '7002', '2026-11-20', NCodeItemID, 0 from dbo.BDNCode where NCode = N'RC-A' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( '7001', 100 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( '7001', 50 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( '7002', 70 ) "
+                    + "insert dbo.RPReceiveHeader ( BillDate, ApproveStatus, CustomerNCodeID, InvoiceNo, OriginalRealReceiveAmount ) select '2026-11-08', 2, NCodeItemID, '7001', 40 from dbo.BDNCode where NCode = N'RC-A'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.RPCurrentAccount4AM_q>(RequestPage.GetPageByURL("32002?_BizObjID=10048"));
+                Show(page);
+                DataView rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
+                // the two advance rows before the opening balance show nothing here; the unapproved order 7002 is left out
+                Assert.Equal(new[] { "丙客户(期初)    0.00", "丙客户 7001 150.00 40.00 110.00", "丙客户(合计)  150.00 40.00 ", "丙客户(期末)    110.00" }, rows.Cast<DataRowView>()
+                    .Where(r => Convert.ToString(r["CustomerNCodeName"]).StartsWith("丙客户")).Skip(2)
+                    .Select(r => r["CustomerNCodeName"] + " " + r["BillNo"] + " " + Amount(r["OriginalShouldReceiveBal"]) + " " + Amount(r["OriginalActualReceivedAmount"]) + " " + Amount(r["OriginalEndDateShouldReceiveBal"])));
+                main.Close();
+            }
+        }
+
+        private static string Amount(object value)
+        {
+            return value == DBNull.Value ? "" : Convert.ToDecimal(value).ToString("0.00");
         }
 
         private static ZalveZa.UIControl.TSCheckBox Collect(Control dialog)
