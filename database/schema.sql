@@ -912,7 +912,9 @@ create table dbo.SMInvoiceHeader (
 	BillVersionDone		t_Bool not null default 0,
 	ApproveStatus		t_Status not null default 0,
 	IsClosed		t_Bool not null default 0,
-	IsCompleted		t_Bool not null default 0
+	IsCompleted		t_Bool not null default 0,
+	IsCanceled		t_Bool not null default 0,
+	CreatedBy		t_nUser null
 )
 create table dbo.MMBOMDoorParm (
 	BOMDoorParmID		t_BigID identity(1, 1) primary key,
@@ -920,7 +922,9 @@ create table dbo.MMBOMDoorParm (
 	BOMParmName		t_nDesc null,
 	DoorParmDBType		t_Status not null default 0,
 	FormatString		t_Desc null,
-	Forbidden		t_Bool not null default 0
+	Forbidden		t_Bool not null default 0,
+	ColumnName		t_Desc null,
+	ParmCodeContent		t_Code null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
@@ -1260,7 +1264,8 @@ create table dbo.SMInvoiceDetail (
 	FittingOutStockFactQty	t_Qty null,
 	OtherOutStockPlanQty	t_Qty null,
 	OtherOutStockFactQty	t_Qty null,
-	OriginalTotalAmount	t_Amount null
+	OriginalTotalAmount	t_Amount null,
+	BOMHeaderID		t_BigID null
 )
 create table dbo.BDMSChart (
 	MSChartID		t_BigID identity(1, 1) primary key,
@@ -1346,4 +1351,42 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10048, 6, 'OriginalActualReceivedAmount', 'OriginalActualReceivedAmount', N'实收金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10048, 7, 'OriginalEndDateShouldReceiveBal', 'OriginalEndDateShouldReceiveBal', N'应收余额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- AM (056): the item statistics (page 32014, ItemStatistics_q, business object 10320): SP code 2003700
+-- (BLLAMSMInvoiceHeaderAnalyse.SMInvoiceHeaderAnalyse_Item) sums the order lines of the orders not canceled in the bill date
+-- range by item (MMItemBase), region, item property or color; the colour, height and width columns of an order line's BOM
+-- parameter values (MMBOMHeaderParmColumnValue) are the ones MMBOMDoorParm names by ParmCodeContent 1-3, else DoorParm_C_1-3.
+-- The criteria open on today's orders grouped by item, with their quantities and amounts. Not yet shown against the host:
+-- the page's query stops in ItemStatistics_Criteria.GroupByItem, whose criteria cell hands the default "1" back as text.
+create table dbo.MMItemBase (
+	NCodeItemID		t_BigID primary key,
+	NCodeName		t_nDesc null,
+	ItemPropertyNCodeID01	t_BigID null,
+	WPFactorySeriesID	t_BigID null
+)
+create table dbo.MMBOMHeaderParmColumnValue (
+	BOMHeaderID		t_BigID primary key,
+	DoorParm_C_1		t_Float null,
+	DoorParm_C_2		t_Float null,
+	DoorParm_C_3		t_nDesc null
+)
+go
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10320, N'产品统计', 'ItemNCodeID', 'ItemNCodeID', 2003700, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 1, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 3, 'GroupByItem', N'按产品', 't_Bool', '1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 4, 'ShowItemQty', N'数量', 't_Bool', '1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 5, 'ShowItemAmount', N'金额', 't_Bool', '1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10320, 1, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10320, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10320, 3, 'TotalAmountReal', 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
