@@ -1312,7 +1312,8 @@ go
 -- (BLLRPCurrent.AccountForCustomer over 042's DALRPCurrent) lists each customer's opening balance, sales orders (SM's
 -- order headers, their amounts summed from the order lines), receipts, totals and closing balance. The receipts stand in
 -- dbo.RPReceiveHeader (ReceiveType 9: a receipt of no order; an advance: AdvancedPaymentAmount with no order), the
--- ledger's bill type names in dbo.ERP_ConstConfig (FieldName AccountBillType), as 049's DALERPConstConfig writes them.
+-- ledger's bill type names in dbo.ERP_ConstConfig (FieldName AccountBillType), as 049's DALERPConstConfig writes them:
+-- that table is not made here, as WP's database tests (WPMachiningDeviceTests) make it themselves.
 -- The suppliers' current account (page 32006, SP code 1110000) reads purchase and payment amounts the schema lacks.
 create table dbo.RPReceiveHeader (
 	ReceiveNo		t_BigID identity(1, 1) primary key,
@@ -1326,13 +1327,6 @@ create table dbo.RPReceiveHeader (
 	OriginalDiscountAmount	t_Amount null,
 	AdvancedPaymentAmount	t_Amount null,
 	Description		t_nDesc null
-)
-create table dbo.ERP_ConstConfig (
-	ConstConfigID		t_ID identity(1, 1) primary key,
-	FieldName		t_Desc null,
-	VariableName		t_Desc null,
-	ConstValue		t_Desc null,
-	ConstText		t_nDesc null
 )
 go
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -1354,16 +1348,10 @@ values ( 10048, 7, 'OriginalEndDateShouldReceiveBal', 'OriginalEndDateShouldRece
 go
 -- AM (056): the item statistics (page 32014, ItemStatistics_q, business object 10320): SP code 2003700
 -- (BLLAMSMInvoiceHeaderAnalyse.SMInvoiceHeaderAnalyse_Item) sums the order lines of the orders not canceled in the bill date
--- range by item (MMItemBase), region, item property or color; the colour, height and width columns of an order line's BOM
--- parameter values (MMBOMHeaderParmColumnValue) are the ones MMBOMDoorParm names by ParmCodeContent 1-3, else DoorParm_C_1-3.
--- The criteria open on today's orders grouped by item, with their quantities and amounts. Not yet shown against the host:
--- the page's query stops in ItemStatistics_Criteria.GroupByItem, whose criteria cell hands the default "1" back as text.
-create table dbo.MMItemBase (
-	NCodeItemID		t_BigID primary key,
-	NCodeName		t_nDesc null,
-	ItemPropertyNCodeID01	t_BigID null,
-	WPFactorySeriesID	t_BigID null
-)
+-- range by item (dbo.MMItemBase: not made here, as MM's and IM's database tests make it themselves), region, item property
+-- or color; the colour, height and width columns of an order line's BOM parameter values (MMBOMHeaderParmColumnValue) are
+-- the ones MMBOMDoorParm names by ParmCodeContent 1-3, else DoorParm_C_1-3. The criteria open on today's orders grouped by
+-- item (check boxes, EditorType 5), with their quantities and amounts.
 create table dbo.MMBOMHeaderParmColumnValue (
 	BOMHeaderID		t_BigID primary key,
 	DoorParm_C_1		t_Float null,
@@ -1377,12 +1365,12 @@ insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataTyp
 values ( 10320, 1, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 10320, 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 10320, 3, 'GroupByItem', N'按产品', 't_Bool', '1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 10320, 4, 'ShowItemQty', N'数量', 't_Bool', '1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 10320, 5, 'ShowItemAmount', N'金额', 't_Bool', '1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 3, 'GroupByItem', N'按产品', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 4, 'ShowItemQty', N'数量', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 5, 'ShowItemAmount', N'金额', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10320, 1, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )

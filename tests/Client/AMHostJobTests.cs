@@ -94,6 +94,8 @@ namespace Tests.Client
             {
                 // the ledger keeps the orders' numbers as numbers (BLLRPCurrent's InvoiceNo column): the lettered orders of SM's
                 // demo rows and of the other tests go
+                // the bill type names' table stands in no schema section yet (WP's database tests make it themselves)
+                Sql("create table dbo.ERP_ConstConfig ( FieldName nvarchar(50) null, ConstValue nvarchar(50) null, ConstText nvarchar(50) null )");
                 Sql("delete dbo.SMInvoiceHeader where InvoiceNo like '%-%' "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'RC-A', N'丙客户' ) "
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, ApproveStatus ) select '7001', '2026-11-05', NCodeItemID, 2 from dbo.BDNCode where NCode = N'RC-A' "
@@ -110,6 +112,40 @@ namespace Tests.Client
                 Assert.Equal(new[] { "丙客户(期初)    0.00", "丙客户 7001 150.00 40.00 110.00", "丙客户(合计)  150.00 40.00 ", "丙客户(期末)    110.00" }, rows.Cast<DataRowView>()
                     .Where(r => Convert.ToString(r["CustomerNCodeName"]).StartsWith("丙客户")).Skip(2)
                     .Select(r => r["CustomerNCodeName"] + " " + r["BillNo"] + " " + Amount(r["OriginalShouldReceiveBal"]) + " " + Amount(r["OriginalActualReceivedAmount"]) + " " + Amount(r["OriginalEndDateShouldReceiveBal"])));
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 32014 (business object 10320, SP code 2003700): today's order lines of the orders not canceled,
+        /// summed by item (quantity and amount), as the criteria open.</summary>
+        [Fact]
+        public void Page32014ShowsTodaysItemStatisticsFromTheOrderLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the order dates go in as datetimes: the SQL stand-in compares a date column as the text it was given
+                string today = DateTime.Today.ToString("yyyy-MM-dd");
+                // the items' table stands in no schema section yet (MM's and IM's database tests make it themselves)
+                Sql("create table dbo.MMItemBase ( NCodeItemID bigint primary key, NCodeName nvarchar(50) null, ItemPropertyNCodeID01 bigint null, WPFactorySeriesID bigint null )");
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'IS-C', N'丁客户' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'IS-W', N'推拉窗' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'IS-D', N'平开门' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID ) select NCodeItemID from dbo.BDNCode where NCode = N'IS-C' "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode in ( N'IS-W', N'IS-D' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'IS-1', cast('" + today + "' as datetime), NCodeItemID from dbo.BDNCode where NCode = N'IS-C' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, IsCanceled ) select 'IS-2', cast('" + today + "' as datetime), NCodeItemID, 1 from dbo.BDNCode where NCode = N'IS-C' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'IS-3', '2020-01-01', NCodeItemID from dbo.BDNCode where NCode = N'IS-C' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IS-1', NCodeItemID, 2, 300 from dbo.BDNCode where NCode = N'IS-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IS-1', NCodeItemID, 3, 150 from dbo.BDNCode where NCode = N'IS-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IS-1', NCodeItemID, 1, 900 from dbo.BDNCode where NCode = N'IS-D' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IS-2', NCodeItemID, 7, 700 from dbo.BDNCode where NCode = N'IS-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IS-3', NCodeItemID, 9, 800 from dbo.BDNCode where NCode = N'IS-W'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.ItemStatistics_q>(RequestPage.GetPageByURL("32014?_BizObjID=10320"));
+                Show(page);
+                DataGridView grid = Grid((Control)page);
+                Assert.Equal(new[] { "平开门 1 900.00", "推拉窗 5 450.00" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => r.Cells["ItemNCodeName"].Value + " " + Convert.ToDecimal(r.Cells["InvoiceQty"].Value).ToString("0") + " " + Amount(r.Cells["TotalAmountReal"].Value)));
                 main.Close();
             }
         }

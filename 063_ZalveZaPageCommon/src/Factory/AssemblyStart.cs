@@ -14,6 +14,7 @@ namespace ZalveZa.PageCommon.Factory
         public AssemblyStart()
         {
             RequestPage.GetPageEvent += new RequestPage.GetPageEventHandle(q.ao.hfo);
+            WinFunction.ParsePredefineDefaultValue += new ParsePredefineDefaultValueEventHandler(ParsePredefineDefaultValue.GetValue);
         }
     }
 }
