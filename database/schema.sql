@@ -1314,7 +1314,10 @@ go
 -- dbo.RPReceiveHeader (ReceiveType 9: a receipt of no order; an advance: AdvancedPaymentAmount with no order), the
 -- ledger's bill type names in dbo.ERP_ConstConfig (FieldName AccountBillType), as 049's DALERPConstConfig writes them:
 -- that table is not made here, as WP's database tests (WPMachiningDeviceTests) make it themselves.
--- The suppliers' current account (page 32006, SP code 1110000) reads purchase and payment amounts the schema lacks.
+-- The suppliers' current account (page 32006, RPCurrentAccount4Supplier_q, business object 11100: SP code 1110000,
+-- BLLRPCurrent.AccountForSupplier) lists each supplier's opening balance and advances, approved in-stock bills (IM's
+-- dbo.IMStockBillHeader with a supplier), payments and advance payments (dbo.RPPaymentHeader, IsAdvance), totals and
+-- closing balance.
 create table dbo.RPReceiveHeader (
 	ReceiveNo		t_BigID identity(1, 1) primary key,
 	ReceiveType		t_Status not null default 1,
@@ -1326,6 +1329,19 @@ create table dbo.RPReceiveHeader (
 	OriginalRealReceiveAmount	t_Amount null,
 	OriginalDiscountAmount	t_Amount null,
 	AdvancedPaymentAmount	t_Amount null,
+	Description		t_nDesc null
+)
+create table dbo.RPPaymentHeader (
+	PaymentNo		t_BigID identity(1, 1) primary key,
+	IsAdvance		t_Bool not null default 0,
+	BillDate		t_DTSmall null,
+	ApproveStatus		t_Status not null default 0,
+	ApproveTime		datetime null,
+	SupplierNCodeID		t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	OriginalPaymentAmount	t_Amount null,
+	CurrentAdvancePayment	t_Amount null,
+	OriginalAmount4Discount	t_Amount null,
 	Description		t_nDesc null
 )
 go
@@ -1345,6 +1361,22 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10048, 6, 'OriginalActualReceivedAmount', 'OriginalActualReceivedAmount', N'实收金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10048, 7, 'OriginalEndDateShouldReceiveBal', 'OriginalEndDateShouldReceiveBal', N'应收余额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11100, N'供应商往来对账单', 'BillNo', 'BillNo', 1110000, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 1, 'SupplierNCodeName', 'SupplierNCodeName', N'供应商', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 2, 'BillDate', 'BillDate', N'日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 3, 'BillName', 'BillName', N'单据', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 4, 'OriginalShouldPayment', 'OriginalShouldPayment', N'应付金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 5, 'OriginalRealPayment', 'OriginalRealPayment', N'实付金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 6, 'AdvancePayment', 'AdvancePayment', N'预付款', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 7, 'OriginalEndDateShouldPayment', 'OriginalEndDateShouldPayment', N'应付余额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
 -- AM (056): the item statistics (page 32014, ItemStatistics_q, business object 10320): SP code 2003700
 -- (BLLAMSMInvoiceHeaderAnalyse.SMInvoiceHeaderAnalyse_Item) sums the order lines of the orders not canceled in the bill date

@@ -13,8 +13,9 @@ namespace ZENROVIO.DALMSSQLAM
     /// amounts summed from dbo.SMInvoiceDetail) and the receipts (dbo.RPReceiveHeader: ReceiveType 9 a receipt of no order,
     /// an advance where AdvancedPaymentAmount is set and no order is named); the customers are the code items of dbo.BDNCode
     /// with dbo.BDCustomer's region. The order headers hold no department, salesman, approval or production time, so those
-    /// filters and columns stay empty and the dates are the bill dates. The supplier, fund book and purchase in-stock
-    /// ledgers read tables the schema does not hold: they are not served.
+    /// filters and columns stay empty and the dates are the bill dates. The suppliers' ledger reads the suppliers' in-stock
+    /// bills (dbo.IMStockBillHeader) and the payments (dbo.RPPaymentHeader, IsAdvance an advance payment). The fund book
+    /// and purchase in-stock ledgers read tables the schema does not hold: they are not served.
     /// </summary>
     public class DALRPCurrent : IDALRPCurrent
     {
@@ -200,24 +201,94 @@ select  ConstValue, ConstText from dbo.ERP_ConstConfig where FieldName = 'Accoun
             throw new NotSupportedException("DALRPCurrent.GetReceiveHeaderReceiveType1 is called by no ledger.");
         }
 
+        private const string SupplierColumns = @"
+    h.SupplierNCodeID, s.NCode as SupplierNCode, s.NCodeName as SupplierNCodeName,
+    cast(null as bigint) as SupplierRegionNCodeID, cast(null as nvarchar(50)) as SupplierRegionNCode, cast(null as nvarchar(50)) as SupplierRegionNCodeName,
+    h.DepartmentNCodeID, dp.NCode as DepartmentNCode, dp.NCodeName as DepartmentNCodeName,
+    cast(null as bigint) as MarkUserNCodeID, cast(null as nvarchar(50)) as MarkUserNCode, cast(null as nvarchar(50)) as MarkUserNCodeName ";
+
+        /// <summary>The approved supplier bills of one source in the date range: by the bill date when StatisticsDateBy is 1,
+        /// else by the approval time (the suppliers hold no region, the bills no salesman: those filters stay unused).</summary>
+        private static DataTable GetSupplierBills(DALExecuteArgs args, string strSelect, string strFrom, t_DTSmall BillDate, t_DTSmall BillDateTo, t_nDesc SupplierNCode, t_nDesc SupplierNCodeTo, t_nDesc SupplierNCodeName, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_BigID SupplierNCodeID, string strKindWhere = "1 = 1")
+        {
+            SupplierNCode.NullIfEmpty();
+            SupplierNCodeTo.NullIfEmpty();
+            SupplierNCodeName.NullIfEmpty();
+            DepartmentNCode.NullIfEmpty();
+            DepartmentNCodeTo.NullIfEmpty();
+            bool byBillDate = StatisticsDateBy.Value == 1;
+            TSDbParameterCollection paramList = new TSDbParameterCollection();
+            paramList.Add(new TSDbParameter("DateFrom", byBillDate ? BillDate : ApproveTime));
+            paramList.Add(new TSDbParameter("DateTo", byBillDate ? BillDateTo : ApproveTimeTo));
+            paramList.Add(new TSDbParameter("SupplierNCode", SupplierNCode));
+            paramList.Add(new TSDbParameter("SupplierNCodeTo", SupplierNCodeTo));
+            paramList.Add(new TSDbParameter("SupplierNCodeName", SupplierNCodeName));
+            paramList.Add(new TSDbParameter("DepartmentNCode", DepartmentNCode));
+            paramList.Add(new TSDbParameter("DepartmentNCodeTo", DepartmentNCodeTo));
+            paramList.Add(new TSDbParameter("SupplierNCodeID", SupplierNCodeID));
+            string strDate = byBillDate ? "h.BillDate" : "h.ApproveTime";
+            string strValue = @"
+select  " + strSelect + ", " + SupplierColumns + @"
+from    " + strFrom + @"
+    left outer join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
+    left outer join dbo.BDNCode dp on dp.NCodeItemID = h.DepartmentNCodeID
+where   h.ApproveStatus = 2 and h.SupplierNCodeID is not null and
+        ( @DateFrom is null or " + strDate + @" >= @DateFrom ) and ( @DateTo is null or " + strDate + @" < @DateTo ) and
+        ( @SupplierNCodeID is null or h.SupplierNCodeID = @SupplierNCodeID ) and
+        ( @SupplierNCode is null or s.NCode >= @SupplierNCode ) and ( @SupplierNCodeTo is null or s.NCode <= @SupplierNCodeTo ) and
+        ( @SupplierNCodeName is null or s.NCodeName like '%' + @SupplierNCodeName + '%' ) and
+        ( @DepartmentNCode is null or dp.NCode >= @DepartmentNCode ) and ( @DepartmentNCodeTo is null or dp.NCode <= @DepartmentNCodeTo ) and " + strKindWhere;
+            return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, strValue, paramList);
+        }
+
+        /// <summary>The suppliers' in-stock bills (dbo.IMStockBillHeader with a supplier), each owing its total.</summary>
         public DataTable GetStockBillHeader(DALExecuteArgs args, t_DTSmall BillDate, t_DTSmall BillDateTo, t_nDesc SupplierNCode, t_nDesc SupplierNCodeTo, t_nDesc SupplierNCodeName, t_nDesc SupplierRegionNCode, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_nDesc MarkUserNCode, t_nDesc MarkUserNCodeTo, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_BigID SupplierNCodeID)
         {
-            throw new NotSupportedException("The suppliers' ledger is not served: the schema holds no supplier amounts.");
+            return GetSupplierBills(args, @"h.StockBillNo, cast(null as bigint) as OtherPaymentNo, h.BillDate, h.ApproveTime, 10 as AccountBillType,
+    h.StockBillName as BillName, h.TotalAmount as HeaderTotalAmount, h.Description", "dbo.IMStockBillHeader h",
+                BillDate, BillDateTo, SupplierNCode, SupplierNCodeTo, SupplierNCodeName, DepartmentNCode, DepartmentNCodeTo, ApproveTime, ApproveTimeTo, StatisticsDateBy, SupplierNCodeID);
         }
 
+        /// <summary>The payments (dbo.RPPaymentHeader, not an advance): the amount paid, its advance part and the discount.</summary>
         public DataTable GetPaymentHeader(DALExecuteArgs args, t_DTSmall BillDate, t_DTSmall BillDateTo, t_nDesc SupplierNCode, t_nDesc SupplierNCodeTo, t_nDesc SupplierNCodeName, t_nDesc SupplierRegionNCode, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_nDesc MarkUserNCode, t_nDesc MarkUserNCodeTo, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_BigID SupplierNCodeID)
         {
-            throw new NotSupportedException("The suppliers' ledger is not served: the schema holds no payments.");
+            return GetSupplierBills(args, @"h.PaymentNo, h.BillDate, h.ApproveTime, 20 as AccountBillType, N'付款单' as BillName,
+    h.OriginalPaymentAmount, h.CurrentAdvancePayment, h.OriginalAmount4Discount, h.Description", "dbo.RPPaymentHeader h",
+                BillDate, BillDateTo, SupplierNCode, SupplierNCodeTo, SupplierNCodeName, DepartmentNCode, DepartmentNCodeTo, ApproveTime, ApproveTimeTo, StatisticsDateBy, SupplierNCodeID, "h.IsAdvance = 0");
         }
 
+        /// <summary>The advance payments (dbo.RPPaymentHeader with IsAdvance).</summary>
         public DataTable GetPaymentAdvanceHeader(DALExecuteArgs args, t_DTSmall BillDate, t_DTSmall BillDateTo, t_nDesc SupplierNCode, t_nDesc SupplierNCodeTo, t_nDesc SupplierNCodeName, t_nDesc SupplierRegionNCode, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_nDesc MarkUserNCode, t_nDesc MarkUserNCodeTo, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_BigID SupplierNCodeID)
         {
-            throw new NotSupportedException("The suppliers' ledger is not served: the schema holds no payments.");
+            return GetSupplierBills(args, @"h.PaymentNo, h.BillDate, h.ApproveTime, 21 as AccountBillType, N'预付款单' as BillName,
+    h.OriginalPaymentAmount, h.Description", "dbo.RPPaymentHeader h",
+                BillDate, BillDateTo, SupplierNCode, SupplierNCodeTo, SupplierNCodeName, DepartmentNCode, DepartmentNCodeTo, ApproveTime, ApproveTimeTo, StatisticsDateBy, SupplierNCodeID, "h.IsAdvance = 1");
         }
 
+        /// <summary>Each supplier's balance before the range: the bills owed, the payments made, the advances paid and
+        /// the advance parts of the payments (used advances, negative).</summary>
         public DataTable GetAccountForSupplierGetBalInit(DALExecuteArgs args, t_DTSmall BillDate, t_DTSmall BillDateTo, t_nDesc SupplierNCode, t_nDesc SupplierNCodeTo, t_nDesc SupplierNCodeName, t_nDesc SupplierRegionNCode, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_nDesc MarkUserNCode, t_nDesc MarkUserNCodeTo, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_BigID SupplierNCodeID)
         {
-            throw new NotSupportedException("The suppliers' ledger is not served: the schema holds no supplier amounts.");
+            bool byBillDate = StatisticsDateBy.Value == 1;
+            TSDbParameterCollection paramList = new TSDbParameterCollection();
+            paramList.Add(new TSDbParameter("DateFrom", byBillDate ? BillDate : ApproveTime));
+            paramList.Add(new TSDbParameter("SupplierNCodeID", SupplierNCodeID));
+            string strDate = byBillDate ? "BillDate" : "ApproveTime";
+            string strValue = @"
+select  h.SupplierNCodeID, s.NCode as SupplierNCode, s.NCodeName as SupplierNCodeName,
+    cast(null as bigint) as SupplierRegionNCodeID, cast(null as nvarchar(50)) as SupplierRegionNCode, cast(null as nvarchar(50)) as SupplierRegionNCodeName,
+    sum(h.ShouldPay) as OriginalShouldPaymentBal, sum(h.Paid) as OriginalActualPaymentBal, sum(h.Advance) as PaymentAdvance, sum(h.UsedAdvance) as UsedPaymentAdvance
+from (
+    select SupplierNCodeID, isnull(TotalAmount, 0) as ShouldPay, cast(0 as decimal(18, 2)) as Paid, cast(0 as decimal(18, 2)) as Advance, cast(0 as decimal(18, 2)) as UsedAdvance
+    from dbo.IMStockBillHeader where ApproveStatus = 2 and SupplierNCodeID is not null and " + strDate + @" < @DateFrom
+    union all
+    select SupplierNCodeID, 0, case when IsAdvance = 0 then isnull(OriginalPaymentAmount, 0) + isnull(OriginalAmount4Discount, 0) else 0 end,
+        case when IsAdvance = 1 then isnull(OriginalPaymentAmount, 0) else 0 end, - isnull(CurrentAdvancePayment, 0)
+    from dbo.RPPaymentHeader where ApproveStatus = 2 and " + strDate + @" < @DateFrom ) h
+    left outer join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
+where   @SupplierNCodeID is null or h.SupplierNCodeID = @SupplierNCodeID
+group by h.SupplierNCodeID, s.NCode, s.NCodeName";
+            return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, strValue, paramList);
         }
 
         public DataTable DALRPCurrent_AccountForCMFundBook(DALExecuteArgs args, t_DTSmall BookDate, t_DTSmall BookDateTo, t_BigID BankNCodeID, t_BigID AccountNCodeID, t_Bool IsForBidden)

@@ -116,6 +116,30 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 32006 (business object 11100, SP code 1110000): a supplier's current account lists the approved
+        /// in-stock bills it is owed for and the payments made, the totals and the closing balance.</summary>
+        [Fact]
+        public void Page32006ListsTheSuppliersCurrentAccountFromTheInStockBillsAndPayments()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 4, N'RS-A', N'戊供应商' ) "
+                    + "insert dbo.IMStockBillHeader ( StockBillName, SupplierNCodeID, BillDate, ApproveStatus, ApproveTime, TotalAmount ) select N'采购入库', NCodeItemID, '2026-11-03', 2, '2026-11-03', 500 from dbo.BDNCode where NCode = N'RS-A' "
+                    + "insert dbo.IMStockBillHeader ( StockBillName, SupplierNCodeID, BillDate, ApproveStatus, TotalAmount ) select N'采购入库', NCodeItemID, '2026-11-04', 0, 90 from dbo.BDNCode where NCode = N'RS-A' "
+                    + "insert dbo.RPPaymentHeader ( SupplierNCodeID, BillDate, ApproveStatus, ApproveTime, OriginalPaymentAmount ) select NCodeItemID, '2026-11-10', 2, '2026-11-10', 200 from dbo.BDNCode where NCode = N'RS-A'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.RPCurrentAccount4Supplier_q>(RequestPage.GetPageByURL("32006?_BizObjID=11100"));
+                Show(page);
+                DataView rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
+                // after the two advance rows (none paid): the opening balance, the bills (not the unapproved one), the totals and the
+                // closing balance (the page shows the last two under the bare name)
+                Assert.Equal(new[] { "戊供应商(期初)    0.00", "戊供应商 采购入库 500.00  500.00", "戊供应商 付款单  200.00 300.00", "戊供应商  500.00 200.00 ", "戊供应商    300.00" }, rows.Cast<DataRowView>()
+                    .Where(r => Convert.ToString(r["SupplierNCodeName"]).StartsWith("戊供应商")).Skip(2)
+                    .Select(r => r["SupplierNCodeName"] + " " + r["BillName"] + " " + Amount(r["OriginalShouldPayment"]) + " " + Amount(r["OriginalRealPayment"]) + " " + Amount(r["OriginalEndDateShouldPayment"])));
+                main.Close();
+            }
+        }
+
         /// <summary>Page 32014 (business object 10320, SP code 2003700): today's order lines of the orders not canceled,
         /// summed by item (quantity and amount), as the criteria open.</summary>
         [Fact]
