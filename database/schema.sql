@@ -422,7 +422,19 @@ create table dbo.ERP_BizCriteria (
 	TextAlign		t_ID not null default 0,
 	TSValueMember		t_ID not null default 0,
 	TSGetFocusMember		t_ID not null default 0,
-	TSLostFocusMember		t_ID not null default 0
+	TSLostFocusMember		t_ID not null default 0,
+	AggregateForGroup		t_ID not null default 0,
+	AggregateGroupAction		t_ID null,
+	AggregateNCodeFieldType		t_ID not null default 0,
+	AggregateNCodeLayer		t_nDesc null,
+	AggregateNCodeRemainCurrentGrp		t_ID null,
+	AggregateForCompute		t_ID not null default 0,
+	AggregateAddComputeColumn		t_nDesc null,
+	AggregateAddComputeColumnText		t_nDesc null,
+	AggregateText		t_nDesc null,
+	AggregateTextField		t_nDesc null,
+	AggregateFieldDefaultText		t_nDesc null,
+	AggregateTextDisplayInField		t_nDesc null
 )
 create table dbo.ERP_BizResult (
 	BizObjID		t_ID not null,
@@ -1242,8 +1254,9 @@ go
 -- (OriginalInvoiceAmount); the page adds the totals row (合计) and each customer's mobile phone from the customers (select
 -- type 31101, dbo.BDCustomer), and its chart reads the user's chart settings (select type 1009802, dbo.BDMSChart, which the
 -- chart settings dialog ChartSetting, opened by the page's SetMSChart button, saves by BD's 1009809 insert / 1009810 update). The criteria carry the two editors
--- the criteria adapter takes (summary basis, statistics date), no aggregate columns: ERP_BizCriteria has none of the
--- Aggregate* settings the adapter writes, so the object queries the view as it is. No rows are seeded: the tests add them.
+-- the criteria adapter takes (summary basis, statistics date) and, hidden, the view's columns whose aggregate settings
+-- (ERP_BizCriteria's Aggregate* columns) the adapter writes: grouped by customer, the amounts summed (with a 合计 column)
+-- and the bill months (BillDateMonth) turned into columns. No rows are seeded: the tests add them.
 -- The order lines also carry the kinds' planned and done out-stock quantities that SN's serial-number delete (051) updates.
 create table dbo.SMInvoiceDetail (
 	InvoiceDetailID		t_BigID identity(1, 1) primary key,
@@ -1283,9 +1296,10 @@ create table dbo.BDMSChart (
 )
 go
 create view dbo.AMCustomerSalesAmount as
-select h.CustomerNCodeID, c.NCode as CustomerNCode, c.NCodeName as CustomerNCodeName, cast(sum(d.OriginalTotalAmount) as decimal(18, 2)) as OriginalInvoiceAmount
+select h.CustomerNCodeID, c.NCode as CustomerNCode, c.NCodeName as CustomerNCodeName, convert(varchar(7), h.BillDate, 120) as BillDateMonth,
+	cast(sum(d.OriginalTotalAmount) as decimal(18, 2)) as OriginalInvoiceAmount
 from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
-group by h.CustomerNCodeID, c.NCode, c.NCodeName
+group by h.CustomerNCodeID, c.NCode, c.NCodeName, convert(varchar(7), h.BillDate, 120)
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1004400, 'AMCustomerSalesAmount', 'CustomerNCodeID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 31101, 'BDCustomer', 'NCodeItemID' )
@@ -1296,6 +1310,16 @@ insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataTyp
 values ( 10044, 1, 'SalesMonthCollectionGist', N'汇总依据', 't_Status', 1, 1, 1, 10, 2, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 10044, 2, 'StatisticsDateBy', N'统计日期依据', 't_Status', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 3, 'CustomerNCodeID', N'客户ID', 't_BigID', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 4, 'CustomerNCode', N'客户编码', 't_NumCode', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 5, 'CustomerNCodeName', N'客户', 't_nDesc', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 6, 'BillDateMonth', N'月份', 't_Desc', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 7, 'OriginalInvoiceAmount', N'销售额', 't_Amount', 0, 0, 1, 20, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10044, 1, 'CustomerNCodeID', 'CustomerNCodeID', N'客户ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )

@@ -16,8 +16,9 @@ namespace Tests.Client
     {
         public AMHostJobTests(ServerHostFixture fixture) { }
 
-        /// <summary>Page 32001 (business object 10044): each customer's sales amount summed from the order lines, the
-        /// totals row (合计) and the customer's mobile phone.</summary>
+        /// <summary>Page 32001 (business object 10044): each customer's sales amounts summed from the order lines a month
+        /// a column (the criteria's aggregate settings group by customer and turn the bill months into columns) with
+        /// their total, the totals row (合计) and the customer's mobile phone.</summary>
         [Fact]
         public void Page32001ShowsTheCustomersSalesAmountsSummedFromTheOrderLines()
         {
@@ -38,8 +39,8 @@ namespace Tests.Client
                 IPageApp page = Assert.IsType<ZalveZa.AM.CustomerSalesAmount4Month_q>(RequestPage.GetPageByURL("32001?_BizObjID=10044"));
                 Show(page);
                 DataView rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
-                Assert.Equal(new[] { "乙客户 80.00 139C-B", "合计 260.00 ", "甲客户 180.00 139C-A" }, rows.Cast<DataRowView>()
-                    .Select(r => r["CustomerNCodeName"] + " " + Convert.ToDecimal(r["OriginalInvoiceAmount"]).ToString("0.00") + " " + r["MobilePhoneNo"]).OrderBy(s => s, StringComparer.Ordinal));
+                Assert.Equal(new[] { "乙客户 80.00  80.00 139C-B", "合计 230.00 30.00 260.00 ", "甲客户 150.00 30.00 180.00 139C-A" }, rows.Cast<DataRowView>()
+                    .Select(r => r["CustomerNCodeName"] + " " + Amount(r["2026-11"]) + " " + Amount(r["2026-12"]) + " " + Amount(r["合计"]) + " " + r["MobilePhoneNo"]).OrderBy(s => s, StringComparer.Ordinal));
                 main.Close();
             }
         }
