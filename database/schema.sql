@@ -467,7 +467,19 @@ create table dbo.ERP_BizCriteria (
 	TextAlign		t_ID not null default 0,
 	TSValueMember		t_ID not null default 0,
 	TSGetFocusMember		t_ID not null default 0,
-	TSLostFocusMember		t_ID not null default 0
+	TSLostFocusMember		t_ID not null default 0,
+	AggregateForGroup		t_ID not null default 0,
+	AggregateGroupAction		t_ID null,
+	AggregateNCodeFieldType		t_ID not null default 0,
+	AggregateNCodeLayer		t_nDesc null,
+	AggregateNCodeRemainCurrentGrp		t_ID null,
+	AggregateForCompute		t_ID not null default 0,
+	AggregateAddComputeColumn		t_nDesc null,
+	AggregateAddComputeColumnText		t_nDesc null,
+	AggregateText		t_nDesc null,
+	AggregateTextField		t_nDesc null,
+	AggregateFieldDefaultText		t_nDesc null,
+	AggregateTextDisplayInField		t_nDesc null
 )
 create table dbo.ERP_BizResult (
 	BizObjID		t_ID not null,
@@ -985,7 +997,9 @@ create table dbo.SMInvoiceHeader (
 	BillVersionDone		t_Bool not null default 0,
 	ApproveStatus		t_Status not null default 0,
 	IsClosed		t_Bool not null default 0,
-	IsCompleted		t_Bool not null default 0
+	IsCompleted		t_Bool not null default 0,
+	IsCanceled		t_Bool not null default 0,
+	CreatedBy		t_nUser null
 )
 create table dbo.MMBOMDoorParm (
 	BOMDoorParmID		t_BigID identity(1, 1) primary key,
@@ -993,7 +1007,9 @@ create table dbo.MMBOMDoorParm (
 	BOMParmName		t_nDesc null,
 	DoorParmDBType		t_Status not null default 0,
 	FormatString		t_Desc null,
-	Forbidden		t_Bool not null default 0
+	Forbidden		t_Bool not null default 0,
+	ColumnName		t_Desc null,
+	ParmCodeContent		t_Code null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
@@ -1392,8 +1408,9 @@ go
 -- (OriginalInvoiceAmount); the page adds the totals row (合计) and each customer's mobile phone from the customers (select
 -- type 31101, dbo.BDCustomer), and its chart reads the user's chart settings (select type 1009802, dbo.BDMSChart, which the
 -- chart settings dialog ChartSetting, opened by the page's SetMSChart button, saves by BD's 1009809 insert / 1009810 update). The criteria carry the two editors
--- the criteria adapter takes (summary basis, statistics date), no aggregate columns: ERP_BizCriteria has none of the
--- Aggregate* settings the adapter writes, so the object queries the view as it is. No rows are seeded: the tests add them.
+-- the criteria adapter takes (summary basis, statistics date) and, hidden, the view's columns whose aggregate settings
+-- (ERP_BizCriteria's Aggregate* columns) the adapter writes: grouped by customer, the amounts summed (with a 合计 column)
+-- and the bill months (BillDateMonth) turned into columns. No rows are seeded: the tests add them.
 -- The order lines also carry the kinds' planned and done out-stock quantities that SN's serial-number delete (051) updates.
 create table dbo.SMInvoiceDetail (
 	InvoiceDetailID		t_BigID identity(1, 1) primary key,
@@ -1421,7 +1438,8 @@ create table dbo.SMInvoiceDetail (
 	FittingOutStockFactQty	t_Qty null,
 	OtherOutStockPlanQty	t_Qty null,
 	OtherOutStockFactQty	t_Qty null,
-	OriginalTotalAmount	t_Amount null
+	OriginalTotalAmount	t_Amount null,
+	BOMHeaderID		t_BigID null
 )
 create table dbo.BDMSChart (
 	MSChartID		t_BigID identity(1, 1) primary key,
@@ -1439,9 +1457,10 @@ create table dbo.BDMSChart (
 )
 go
 create view dbo.AMCustomerSalesAmount as
-select h.CustomerNCodeID, c.NCode as CustomerNCode, c.NCodeName as CustomerNCodeName, cast(sum(d.OriginalTotalAmount) as decimal(18, 2)) as OriginalInvoiceAmount
+select h.CustomerNCodeID, c.NCode as CustomerNCode, c.NCodeName as CustomerNCodeName, convert(varchar(7), h.BillDate, 120) as BillDateMonth,
+	cast(sum(d.OriginalTotalAmount) as decimal(18, 2)) as OriginalInvoiceAmount
 from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
-group by h.CustomerNCodeID, c.NCode, c.NCodeName
+group by h.CustomerNCodeID, c.NCode, c.NCodeName, convert(varchar(7), h.BillDate, 120)
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1004400, 'AMCustomerSalesAmount', 'CustomerNCodeID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 31101, 'BDCustomer', 'NCodeItemID' )
@@ -1452,6 +1471,16 @@ insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataTyp
 values ( 10044, 1, 'SalesMonthCollectionGist', N'汇总依据', 't_Status', 1, 1, 1, 10, 2, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 10044, 2, 'StatisticsDateBy', N'统计日期依据', 't_Status', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 3, 'CustomerNCodeID', N'客户ID', 't_BigID', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 4, 'CustomerNCode', N'客户编码', 't_NumCode', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 5, 'CustomerNCodeName', N'客户', 't_nDesc', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 6, 'BillDateMonth', N'月份', 't_Desc', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10044, 7, 'OriginalInvoiceAmount', N'销售额', 't_Amount', 0, 0, 1, 20, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10044, 1, 'CustomerNCodeID', 'CustomerNCodeID', N'客户ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -1489,7 +1518,14 @@ create table dbo.RPPaymentHeader (
 	BDBillClassID		t_ID null,
 	ARPBillType		t_Status null,
 	ApproveStatus		t_Status not null default 0,
-	IsCanceled		t_Bool not null default 0
+	IsCanceled		t_Bool not null default 0,
+	IsAdvance		t_Bool not null default 0,
+	ApproveTime		datetime null,
+	DepartmentNCodeID	t_BigID null,
+	OriginalPaymentAmount	t_Amount null,
+	CurrentAdvancePayment	t_Amount null,
+	OriginalAmount4Discount	t_Amount null,
+	Description		t_nDesc null
 )
 create table dbo.RPOtherReceiveHeader (
 	OtherReceiveNo		t_BigID identity(1, 1) primary key,
@@ -1922,7 +1958,9 @@ create table dbo.MMItemBase (
 	UseItemAttrib3		t_Bool null,
 	UseItemAttrib4		t_Bool null,
 	UseItemAttrib5		t_Bool null,
-	UseItemAttrib6		t_Bool null
+	UseItemAttrib6		t_Bool null,
+	ItemPropertyNCodeID01	t_BigID null,
+	WPFactorySeriesID	t_BigID null
 )
 create table dbo.IMBalItem (
 	ItemNCodeID		t_BigID not null,
@@ -2238,4 +2276,93 @@ values ( 10168, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10168, 0, N'采购订单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10168, 1, 'btnSaveAdd', N'保存', 'RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
+go
+-- AM (056): the customers' current account (page 32002, RPCurrentAccount4AM_q, business object 10048): SP code 1004800
+-- (BLLRPCurrent.AccountForCustomer over 042's DALRPCurrent) lists each customer's opening balance, sales orders (SM's
+-- order headers, their amounts summed from the order lines), receipts, totals and closing balance. The receipts stand in
+-- dbo.RPReceiveHeader (ReceiveType 9: a receipt of no order; an advance: AdvancedPaymentAmount with no order), the
+-- ledger's bill type names in dbo.ERP_ConstConfig (FieldName AccountBillType, CM's section's table), as 049's
+-- DALERPConstConfig writes them.
+-- The suppliers' current account (page 32006, RPCurrentAccount4Supplier_q, business object 11100: SP code 1110000,
+-- BLLRPCurrent.AccountForSupplier) lists each supplier's opening balance and advances, approved in-stock bills (IM's
+-- dbo.IMStockBillHeader with a supplier), payments and advance payments (RP's dbo.RPPaymentHeader, IsAdvance), totals and
+-- closing balance.
+create table dbo.RPReceiveHeader (
+	ReceiveNo		t_BigID identity(1, 1) primary key,
+	ReceiveType		t_Status not null default 1,
+	BillDate		t_DTSmall null,
+	ApproveStatus		t_Status not null default 0,
+	CustomerNCodeID		t_BigID null,
+	InvoiceNo		t_Code null,
+	AccountNCodeID		t_BigID null,
+	OriginalRealReceiveAmount	t_Amount null,
+	OriginalDiscountAmount	t_Amount null,
+	AdvancedPaymentAmount	t_Amount null,
+	Description		t_nDesc null
+)
+go
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10048, N'客户往来对账单', 'BillNo', 'BillNo', 1004800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 2, 'BillDate', 'BillDate', N'日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 3, 'BillNo', 'BillNo', N'单号', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 4, 'ConstText', 'ConstText', N'单据类型', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 5, 'OriginalShouldReceiveBal', 'OriginalShouldReceiveBal', N'应收金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 6, 'OriginalActualReceivedAmount', 'OriginalActualReceivedAmount', N'实收金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10048, 7, 'OriginalEndDateShouldReceiveBal', 'OriginalEndDateShouldReceiveBal', N'应收余额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11100, N'供应商往来对账单', 'BillNo', 'BillNo', 1110000, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 1, 'SupplierNCodeName', 'SupplierNCodeName', N'供应商', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 2, 'BillDate', 'BillDate', N'日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 3, 'BillName', 'BillName', N'单据', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 4, 'OriginalShouldPayment', 'OriginalShouldPayment', N'应付金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 5, 'OriginalRealPayment', 'OriginalRealPayment', N'实付金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 6, 'AdvancePayment', 'AdvancePayment', N'预付款', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11100, 7, 'OriginalEndDateShouldPayment', 'OriginalEndDateShouldPayment', N'应付余额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- AM (056): the item statistics (page 32014, ItemStatistics_q, business object 10320): SP code 2003700
+-- (BLLAMSMInvoiceHeaderAnalyse.SMInvoiceHeaderAnalyse_Item) sums the order lines of the orders not canceled in the bill date
+-- range by item (IM's section's dbo.MMItemBase), region, item property
+-- or color; the colour, height and width columns of an order line's BOM parameter values (MMBOMHeaderParmColumnValue) are
+-- the ones MMBOMDoorParm names by ParmCodeContent 1-3, else DoorParm_C_1-3. The criteria open on today's orders grouped by
+-- item (check boxes, EditorType 5), with their quantities and amounts.
+create table dbo.MMBOMHeaderParmColumnValue (
+	BOMHeaderID		t_BigID primary key,
+	DoorParm_C_1		t_Float null,
+	DoorParm_C_2		t_Float null,
+	DoorParm_C_3		t_nDesc null
+)
+go
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10320, N'产品统计', 'ItemNCodeID', 'ItemNCodeID', 2003700, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 1, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 3, 'GroupByItem', N'按产品', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 4, 'ShowItemQty', N'数量', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10320, 5, 'ShowItemAmount', N'金额', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10320, 1, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10320, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10320, 3, 'TotalAmountReal', 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
