@@ -1438,8 +1438,7 @@ create table dbo.SMInvoiceDetail (
 	FittingOutStockFactQty	t_Qty null,
 	OtherOutStockPlanQty	t_Qty null,
 	OtherOutStockFactQty	t_Qty null,
-	OriginalTotalAmount	t_Amount null,
-	BOMHeaderID		t_BigID null
+	OriginalTotalAmount	t_Amount null
 )
 create table dbo.BDMSChart (
 	MSChartID		t_BigID identity(1, 1) primary key,
