@@ -75,14 +75,21 @@ namespace Tests.Client
             if (failure != null) throw failure;
         }
 
-        /// <summary>Rows put in the host's database by SQL (a module's section of the schema seeds no rows of its own).</summary>
-        protected static void Sql(string sql)
+        /// <summary>SQL run on the host's database (a module's section of the schema seeds no rows of its own): its rows.</summary>
+        protected static System.Data.DataView Sql(string sql)
         {
             int errorDataBase = 0, rows = 0;
             enDataProxyError errorDataProxy = enDataProxyError.None;
             string errorDescription = "";
-            WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
+            System.Data.DataView found = WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
             Assert.Equal("", errorDescription);
+            return found;
+        }
+
+        /// <summary>The first value a query reads back from the host's database.</summary>
+        protected static object Scalar(string sql)
+        {
+            return Sql(sql)[0][0];
         }
 
         /// <summary>The trimmed texts of a column of the grid's rows, in their order.</summary>

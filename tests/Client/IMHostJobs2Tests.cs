@@ -59,7 +59,7 @@ namespace Tests.Client
                 // numbered by the class's prefix, the date and the month's first serial
                 Assert.Equal("PY260502_001", Convert.ToString(saved.Tables["OutParm"].Rows[0]["@StockBillName"]));
                 string no = Convert.ToString(saved.Tables["OutParm"].Rows[0]["@StockBillNo"]);
-                Assert.Equal(no, Convert.ToString(Query("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY260502_001' and WarehouseNCodeID = 1")));
+                Assert.Equal(no, Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY260502_001' and WarehouseNCodeID = 1")));
 
                 UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
                     "38005", "_BizObjID", "10237", "_PageStatus", "_Approved", "_PKeyValue", no));
@@ -78,7 +78,7 @@ namespace Tests.Client
             {
                 Sql("insert dbo.IMStockCheckHeader (StockCheckName, StockCheckType, EndDate, BillDate, Description)"
                     + " values (N'PD-0131', 1, '2026-01-31', '2026-01-31', N'一月盘点')");
-                string no = Convert.ToString(Query("select StockCheckNo from dbo.IMStockCheckHeader where StockCheckName = N'PD-0131'"));
+                string no = Convert.ToString(Scalar("select StockCheckNo from dbo.IMStockCheckHeader where StockCheckName = N'PD-0131'"));
 
                 UIBill count = Assert.IsType<ZalveZa.IM.StockCheckDetail_b>(RequestPage.GetPageByURLParams("38013", "_PageStatus", "_Edit",
                     "_BizObjID", "11040", "_PKeyValue", no, "StockBillType", "1", "EndDate", "2026-01-31"));
@@ -114,7 +114,7 @@ namespace Tests.Client
                 System.Data.DataSet saved = null;
                 Exception refused = Assert.ThrowsAny<Exception>(() => ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1014300, header, ref result, ref saved));
                 Assert.Contains("2026-04", refused.Message);
-                Assert.Equal("0", Convert.ToString(Query("select count(*) from dbo.IMStockBillHeader where BillDate = '2026-04-30'")));
+                Assert.Equal("0", Convert.ToString(Scalar("select count(*) from dbo.IMStockBillHeader where BillDate = '2026-04-30'")));
                 main.Close();
             }
         }
@@ -124,16 +124,6 @@ namespace Tests.Client
             Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, StockBillType, BillDate) values (N'" + name + "', 102, 1, '" + date + "')");
             Sql("insert dbo.IMStockBillDetail (StockBillNo, ItemNCodeID, PureQty, TotalAmount) select StockBillNo, 1, 2, " + amount
                 + " from dbo.IMStockBillHeader where StockBillName = N'" + name + "'");
-        }
-
-        private static object Query(string sql)
-        {
-            int errorDataBase = 0, rows = 0;
-            CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
-            string errorDescription = "";
-            System.Data.DataView view = ZalveZa.Data.WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
-            Assert.Equal("", errorDescription);
-            return view[0][0];
         }
     }
 }

@@ -91,15 +91,5 @@ namespace Tests.Client
         {
             return bill.Controls.Find("grdChild", true).OfType<System.Windows.Forms.DataGridView>().First();
         }
-
-        private static object Scalar(string sql)
-        {
-            int errorDataBase = 0, rows = 0;
-            CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
-            string errorDescription = "";
-            System.Data.DataView found = ZalveZa.Data.WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
-            Assert.Equal("", errorDescription);
-            return found[0][0];
-        }
     }
 }
