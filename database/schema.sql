@@ -2365,3 +2365,15 @@ values ( 10320, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1,
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10320, 3, 'TotalAmountReal', 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- BD (058), the customers (page 31001, BDCustomer_q over business object 10003): the customers of select type 31101
+-- (dbo.BDCustomer) beside the customer-region tree, read by 1000300 (BLLBDNCodeTreeView.GetNCodeRegionLevel:
+-- 043's DALBDNCodeTreeView over dbo.BDNCodeClass / dbo.BDNCode, the regions being codes of class 1005).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10003, N'客户', 'NCodeItemID', 'NCodeItemID', 31101, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10003, 1, 'NCode', 'NCode', N'客户编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10003, 2, 'NCodeName', 'NCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10003, 3, 'RegionNCodeID', 'RegionNCodeID', N'区域', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
