@@ -100,7 +100,7 @@ namespace Tests.Client
                 page.Controls.Find("txtSMSDetail", true).OfType<ZalveZa.UIControl.TSRichTextBox>().First().Text = "[客户]，请付款[欠款]";
                 Saved(() => page.Controls.Find("btnSave", true).OfType<Button>().First().PerformClick());
                 Assert.Equal("[客户]，请付款[欠款]|[CustomerNCodeName]，请付款[OriginalUnReceivedAmount]",
-                    Scalar("select SMSFormulaText + N'|' + SMSFormulaField from dbo.SMSSetting where OrderType = 1"));
+                    Convert.ToString(Scalar("select SMSFormulaText + N'|' + SMSFormulaField from dbo.SMSSetting where OrderType = 1")).TrimEnd());
                 main.Close();
             }
         }
@@ -226,16 +226,6 @@ namespace Tests.Client
             save();
             Assert.Contains("成功", failure == null ? "" : failure.Message);
             failure = null;
-        }
-
-        private static string Scalar(string sql)
-        {
-            int errorDataBase = 0, rows = 0;
-            CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
-            string errorDescription = "";
-            DataView view = ZalveZa.Data.WSSynCaller.DirectQuery(sql, "", ref errorDataBase, ref errorDataProxy, ref errorDescription, ref rows);
-            Assert.Equal("", errorDescription);
-            return Convert.ToString(view[0][0]).TrimEnd();
         }
 
         private static string[] Rows(DataGridView grid)
