@@ -1150,6 +1150,14 @@ create table dbo.IMStockBillDetail (
 	LocationNCodeID		t_BigID null,
 	ItemNCodeID		t_BigID null,
 	PureQty			t_Qty null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	ItemBatch		t_nDesc null,
+	SndPureQty		t_Qty null,
 	CostPrice		t_Price null,
 	TotalAmount		t_Amount null,
 	Description		t_nDesc null,
@@ -1585,6 +1593,7 @@ go
 create table dbo.BDBillClass (
 	BDBillClassID		t_ID primary key,
 	BDBillClassName		t_nDesc null,
+	StockInOutMode		t_Status null,
 	BillCodingName		t_Desc null,
 	BillCodingFont		t_Desc null,
 	BillHeaderTable		t_Desc null,
@@ -2364,4 +2373,25 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10320, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10320, 3, 'TotalAmountReal', 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- IM (061): the item's daily stock ledger (38019, object 10269 as the item in/out daily report opens it for one of its
+-- rows) lists the item's stock bill lines (select type 1014330) and starts from its balance before the first day
+-- (procedure 42300, 044's DALItemInOutDailyReport, over the same bills); a bill takes effect once approved.
+create view dbo.IMStockDeskBookDailyQuery as
+select h.StockBillNo, h.BillDate, h.BDBillClassID, t.BDBillClassName, t.StockInOutMode, i.NCode as ItemNCode, d.PureQty, d.SndPureQty,
+	d.CostPrice, d.TotalAmount, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.ItemBatch,
+	y.FiscalYear, p.FiscalPeriod, case when h.ApproveStatus = 2 then 1 else 0 end as IsTakeEffect
+from dbo.IMStockBillHeader h
+	inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo
+	inner join dbo.BDBillClass t on t.BDBillClassID = h.BDBillClassID
+	inner join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+	left join dbo.FDFiscalPeriod p on p.DateFrom <= h.BillDate and p.LessThanDate > h.BillDate
+	left join dbo.FDFiscalYear y on y.FiscalYearID = p.FiscalYearID
+where h.IsCanceled = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014330, 'IMStockDeskBookDailyQuery', 'StockBillNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10269, N'物品进销日报明细', 'StockBillNo', 'StockBillNo', 1014330, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10269, 1, 'ItemNCode', 'ItemNCode', N'物料编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
 go

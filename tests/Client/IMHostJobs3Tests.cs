@@ -1,8 +1,8 @@
-// IM's stock value (38016) and fiscal periods (38008, 38014) against the server host process (started as
+// IM's stock value (38016), fiscal periods (38008, 38014) and an item's daily ledger (38019) against the server host process (started as
 // tests/Host/ServerHostTests.cs starts it), logged in as StartTests logs in; each page opened by the URL its caller
 // in the program uses, over the rows each test puts in the host's database.
-// Not here: the item's daily ledger (38019), whose opening balance (SP code 42300) needs 044's DALItemInOutDailyReport,
-// in no file; the stock close / unclose of a period (32104 / 32105), whose SQL runs procedures in no file
+// The item's daily ledger (38019) over the stock bills put in the host's database, its opening balance by SP code 42300.
+// Not here: the stock close / unclose of a period (32104 / 32105), whose SQL runs procedures in no file
 // (IMPeriod_UpdateInOut, IMPeriod_InitNext, FDFiscalPeriod_GetByDate, SBConfig_Save) and whose grid buttons nothing wires.
 using System;
 using System.Linq;
@@ -124,6 +124,63 @@ namespace Tests.Client
                 Assert.Equal(new[] { "FK-31" }, Column(Grid((Control)page), "BillCoding"));
                 main.Close();
             }
+        }
+
+        [Fact]
+        public void Page38019RunsTheItemsBalanceOfTheDatabaseThroughItsMovements()
+        {
+            // the page puts its dates in its criteria as DateTime.ToString() writes them, which the SQL stand-in compares as
+            // text (SQL Server converts them): a culture writing them as the database holds them
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Globalization.CultureInfo iso = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+            iso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+            iso.DateTimeFormat.LongTimePattern = "HH:mm:ss";
+            using (FrmMain main = LogIn())
+            {
+                try
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = iso;
+                    // March 2030 (a year of its own, taken out again: 38008 lists the years); a receipt of 5 before it,
+                    // in it 10 received on the 3rd and 3 returned to the supplier on the 5th, an unapproved receipt left out
+                    Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (30, 2030)");
+                    Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (30, 30, 3, '2030-03-01 00:00:00.000', '2030-03-31 00:00:00.000', '2030-04-01 00:00:00.000')");
+                    Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName, StockInOutMode) values (101, N'采购入库', 1)");
+                    Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName, StockInOutMode) values (102, N'采购入库', 1)");
+                    Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'L-1', N'L-1')");
+                    Bill("2030-02-20", 101, 2, 5m);
+                    Bill("2030-03-03", 101, 2, 10m);
+                    Bill("2030-03-05", 102, 2, -3m);
+                    Bill("2030-03-06", 101, 0, 7m);
+
+                    // as the item in/out daily report opens it for one of its rows
+                    IPageApp page = RequestPage.GetPageByURLParams("38019", "_BizObjID", "10269", "ItemNCode", "L-1",
+                        "Attribute", "", "Batch", "", "IMBookDivideAttribute", "0", "IMBookDivideBatch", "0", "ContainUnApprove", "0",
+                        "ItemType", "1", "DateStart", "2030-03-01", "DateEnd", "2030-03-31");
+                    Assert.IsType<ZalveZa.IM.StockDeskBookDaily_q>(page);
+                    RequestPage.ShowMainPage(page, true);
+                    Check();
+                    System.Data.DataView rows = (System.Data.DataView)GridNamed((Control)page, "grdMain").DataSource;
+                    Assert.Equal(new[] { "上日结余", "采购入库", "采购退货", "今日结余" }, rows.Cast<System.Data.DataRowView>().Select(r => (string)r["TransactionType"]));
+                    Assert.Equal(new[] { 5m, 15m, 12m, 12m }, rows.Cast<System.Data.DataRowView>().Select(r => Convert.ToDecimal(r["BalPureQty"])));
+                    main.Close();
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                    Sql("delete dbo.FDFiscalPeriod where FiscalPeriodID = 30");
+                    Sql("delete dbo.FDFiscalYear where FiscalYearID = 30");
+                    Sql("delete dbo.BDBillClass where BDBillClassID in (101, 102)");
+                }
+            }
+        }
+
+        /// <summary>A stock bill of one line of item L-1.</summary>
+        private static void Bill(string date, int billClass, int approveStatus, decimal qty)
+        {
+            Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, ApproveStatus) values (N'L" + date + "', '" + date
+                + " 00:00:00.000', " + billClass + ", " + approveStatus + ")");
+            Sql("insert dbo.IMStockBillDetail (StockBillNo, ItemNCodeID, PureQty, SndPureQty) select h.StockBillNo, c.NCodeItemID, " + qty + ", 0"
+                + " from dbo.IMStockBillHeader h, dbo.BDNCode c where h.StockBillName = N'L" + date + "' and c.NCode = 'L-1'");
         }
     }
 }
