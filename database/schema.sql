@@ -1524,7 +1524,32 @@ create table dbo.RPPaymentHeader (
 	OriginalPaymentAmount	t_Amount null,
 	CurrentAdvancePayment	t_Amount null,
 	OriginalAmount4Discount	t_Amount null,
-	Description		t_nDesc null
+	Description		t_nDesc null,
+	AccountNCodeID		t_BigID null,
+	RPBalInitUnPaymentedAmount	t_Amount null,
+	PaymentAmount		t_Amount null,
+	OriginalDiscountAmount	t_Amount null,
+	DiscountAmount		t_Amount null,
+	DiscountRate		t_Float null,
+	DiscountSubjectID	t_ID null,
+	MarkUser		t_nUser null,
+	MarkUserNCodeID		t_BigID null,
+	PurchaseOrderNo		t_BigID null,
+	FundBookID		t_BigID null,
+	SettlementNCodeID	t_BigID null,
+	CustomDescription	t_nDesc null,
+	CurrentShouldPayAmount	t_Amount null,
+	CustomerNCodeID		t_BigID null,
+	IsCompleted		t_Bool not null default 0,
+	BillVersion		t_ID null,
+	BillVersionDone		t_Bool null,
+	VersionDoneBy		t_nUser null,
+	VersionDoneTime		datetime null,
+	ApproveBy		t_nUser null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
 )
 create table dbo.RPOtherReceiveHeader (
 	OtherReceiveNo		t_BigID identity(1, 1) primary key,
@@ -2364,4 +2389,43 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10320, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10320, 3, 'TotalAmountReal', 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+
+-- RP (066): the payment bill (page 41001, object 10202, as the payments list 41003 and its callers open it): its
+-- fields, its supplier's advance payment (select type 31200) and its save button, which runs RP's 1020200 (BLLRPPaymentHeader.Insert over 048's DALRPPaymentHeader).
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 1, 'SupplierNCodeID', N'供应商ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 2, 'OriginalPaymentAmount', N'应付款金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 200, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 4, 'PaymentType', N'单据类型', 't_Status', 0, 1, 1, 1, 1, 1, 0, 0, 1, 5, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 5, 'DiscountRate', N'折扣率', 't_Float', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 6, 'DiscountAmount', N'折扣金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 5, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 7, 'OriginalDiscountAmount', N'折前金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 6, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 8, 'SupplierAdvancePayment', N'供应商预付款', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 7, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 9, 'CurrentAdvancePayment', N'当前预付款', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 8, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 10, 'CurrentShouldPayAmount', N'当前应付款', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 9, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 11, 'PaymentAmount', N'付款金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 10, 0, 1, 1 )
+go
+-- The bill shows its supplier's advance payment left (select type 31200): the advances of its advance payment bills
+-- (type 1) less those its other bills drew, as 048's DALRPPaymentHeader.GetSupplierById reads them.
+create view dbo.RPSupplierAdvancePaymentQuery as
+select n.NCodeItemID,
+	isnull((select sum(a.CurrentAdvancePayment) from dbo.RPPaymentHeader a where a.SupplierNCodeID = n.NCodeItemID and a.PaymentType = 1), 0)
+	- isnull((select sum(r.CurrentAdvancePayment) from dbo.RPPaymentHeader r where r.SupplierNCodeID = n.NCodeItemID and r.PaymentType <> 1), 0) as SupplierLeaveAdvanceAmount
+from dbo.BDNCode n
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 31200, 'RPSupplierAdvancePaymentQuery', 'NCodeItemID' )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10202, 0, N'付款单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10202, 1, 'btnSaveAdd', N'保存', 'RF&SP-1020200&EV', 1, 1, 1, 1, 0, 0 )
 go

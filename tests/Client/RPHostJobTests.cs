@@ -1,9 +1,8 @@
 // RP's lists against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in, each
 // opened by its URL as its callers open it and showing the rows the host reads from the database: the payments
 // (41003, object 10202), the other receipts (41007, 11095) and the other payments (41009, 11097), with an other
-// payment saved from its bill (41008) and an other receipt from its bill with its lines (41006) read back. The payment's
-// save (41001) is not run: 026's BLLRPPaymentHeader writes through DALRPPaymentHeader, which 037's DALFactoryRP names
-// and no file holds.
+// payment saved from its bill (41008), an other receipt from its bill with its lines (41006) and a payment from its
+// bill (41001, through 048's DALRPPaymentHeader) read back.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -117,6 +116,40 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("QS-0002", FindEditor(reopened, "InvoiceName").Text.TrimEnd());
                 Assert.Equal("押金", FindEditor(reopened, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        /// <summary>A payment saved from its bill as the payments list's callers open it (41001, object 10202), by RP's
+        /// 1020200 (BLLRPPaymentHeader.Insert over DALRPPaymentHeader), is listed by the payments list (41003).</summary>
+        [Fact]
+        public void APaymentSavedFromItsBillIsReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
+                // the payment's bill class (9) without its coding rules, in the rules' tables as tests/Client/BDHostJobTests.cs makes them
+                Sql("create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID int not null, "
+                    + "AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
+                    + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
+                    + "create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, BillCodingRuleHeaderNo bigint null, "
+                    + "BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null )");
+                UIBill bill = Assert.IsType<ZalveZa.RP.PaymentDetail_b>(RequestPage.GetPageByURLParams(
+                    new[] { "41001", "_PageStatus", "_Add", "_BizObjID", "10202", "_ModuleLog", "" }));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                FindEditor(bill, "SupplierNCodeID").Text = Convert.ToString(SupplierID());
+                FindEditor(bill, "PaymentType").Text = "0";
+                FindEditor(bill, "OriginalPaymentAmount").Text = "120";
+                FindEditor(bill, "Description").Text = "货款";
+                FindButton(bill, "btnSaveAdd").PerformClick();
+                Check();
+                Assert.Equal(SupplierID(), Convert.ToInt64(Scalar("select SupplierNCodeID from dbo.RPPaymentHeader where Description = N'货款'")));
+                Assert.Equal(120m, Convert.ToDecimal(Scalar("select OriginalPaymentAmount from dbo.RPPaymentHeader where Description = N'货款'")));
+                UIQuery list = Assert.IsAssignableFrom<UIQuery>(RequestPage.GetPageByURLParams(new[] { "41003", "_BizObjID", "10202", "_ModuleLog", "" }));
+                RequestPage.ShowMainPage(list, true);
+                Check();
+                Assert.Contains("供应商甲", Column(Grid(list), "SupplierNCodeName"));
                 main.Close();
             }
         }
