@@ -2471,3 +2471,32 @@ insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10202, 0, N
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10202, 1, 'btnSaveAdd', N'保存', 'RF&SP-1020200&EV', 1, 1, 1, 1, 0, 0 )
 go
+-- BD (058), the bill coding rule's segments (page 31026's rule page BDBillCodingRule_b over business object 384): its
+-- child object 395, the rule's segment lines (select type 39500 over dbo.BDBillCodingRuleQuery, the segments with
+-- their item sources; saved by BD's 39500 insert / 39501 update / 39502 delete, BLLBDBillCodingRule over 043's
+-- DALBDBillCodingRule). The rule saves by 38400 (add) / 38401 (edit), BLLBDBillCodingRuleHeader. The segments'
+-- table dbo.BDBillCodingRule and so the view are made by tests/Client/BDHostJobTests.cs (see BD's section above).
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39500, 'BDBillCodingRuleQuery', 'BillCodingRuleID' )
+update dbo.ERP_BizObj set HasChildBizObj = 1 where BizObjID = 384
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, MISPType_Delete, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, DataGridAllowAdd, DataGridAllowDelete, DataGridAllowUpdate, DataGridAllowEmpty )
+values ( 395, N'单据编码规则明细', 'BillCodingRuleID', 'BillCodingRuleID', 39500, 39500, 39501, 39502, 'ItemSourceID', 1, 1, 0, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 384, 395 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 395, 1, 'BillCodingRuleHeaderNo', 'BillCodingRuleHeaderNo', N'编码规则号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 395, 1, 'CodingLevel', 'CodingLevel', N'层次', 't_ID', 60, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 395, 2, 'ItemSourceID', 'ItemSourceID', N'项目来源', 't_ID', 60, 0, 0, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 395, 3, 'ItemSourceName', 'ItemSourceName', N'项目', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 395, 4, 'FieldNameType', 'FieldNameType', N'项目类型', 't_Status', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 395, 5, 'CodingFormat', 'CodingFormat', N'格式', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 395, 6, 'CodingLength', 'CodingLength', N'长度', 't_Qty', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 384, 1, 'btnAddSave', N'保存', 'C1&RF&SMO-38400&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 384, 2, 'btnEditSave', N'保存', 'C1&RF&SMO-38401&EV', 1, 1, 0, 0, 1, 1 )
+go

@@ -172,12 +172,21 @@ namespace Tests.Client
                     + "AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
                     + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
                     + "create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, BillCodingRuleHeaderNo bigint null, "
-                    + "BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null )");
+                    + "BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null, "
+                    + "FillInSymbol nvarchar(50) null, ReplaceSymbol nvarchar(50) null )");
+                // the rule's segments with their item sources (select type 39500, the rule page's child object 395)
+                Sql("create view dbo.BDBillCodingRuleQuery as select r.BillCodingRuleID, r.BillCodingRuleHeaderNo, r.BDBillClassID, r.CodingLevel, "
+                    + "r.ItemSourceID, s.ItemSourceName, s.FieldNameType, r.CodingFormat, r.CodingLength, r.FillInSymbol, r.ReplaceSymbol "
+                    + "from dbo.BDBillCodingRule r left join dbo.BDCodingItemSource s on s.ItemSourceID = r.ItemSourceID");
                 Sql("insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 11, N'销售订单' ) "
                     + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 220, N'出入库单' ) "
                     + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 30, N'其他' ) "
                     + "insert dbo.BDBillCodingRuleHeader ( BDBillClassID, UseBillCodingRule, BillNoAddType, CodingDescription, CodingCreateType ) values ( 11, 1, 1, N'年月日+流水', 1 ) "
-                    + "insert dbo.BDBillCoding ( BDBillClassID, BillDateYear, BillDateMonth, BillDateDay, BillMaxID ) values ( 11, year(getdate()), month(getdate()), day(getdate()), 8 )");
+                    + "insert dbo.BDBillCoding ( BDBillClassID, BillDateYear, BillDateMonth, BillDateDay, BillMaxID ) values ( 11, year(getdate()), month(getdate()), day(getdate()), 8 ) "
+                    + "insert dbo.BDCodingItemSource ( ItemSourceID, ItemSourceName, FieldNameType ) values ( 1, N'日期', 0 ) "
+                    + "insert dbo.BDCodingItemSource ( ItemSourceID, ItemSourceName, FieldNameType ) values ( 2, N'流水号', 3 ) "
+                    + "insert dbo.BDBillCodingRule ( BillCodingRuleHeaderNo, BDBillClassID, CodingLevel, ItemSourceID, CodingFormat, CodingLength ) values ( 1, 11, 1, 1, N'yyyyMMdd', 8 ) "
+                    + "insert dbo.BDBillCodingRule ( BillCodingRuleHeaderNo, BDBillClassID, CodingLevel, ItemSourceID, CodingLength ) values ( 1, 11, 2, 2, 4 )");
 
                 Control page = (Control)RequestPage.GetPageByURL("31026");
                 Assert.IsType<ZalveZa.BD.BDBillCodingRuleSetting_q>(page);
@@ -190,6 +199,16 @@ namespace Tests.Client
                 Control rule = page.Controls.Find("gbBillCoding", true).Single().Controls.OfType<ZalveZa.BD.BDBillCodingRule_b>().Single();
                 Assert.Equal("年月日+流水", FindEditor(rule, "CodingDescription").Text.TrimEnd());
                 Assert.Equal("8", FindEditor(rule, "BillMaxID").Text.TrimEnd());
+                // its segments read from the database (child object 395); saved from the page, the description is made from them
+                DataGridView segments = rule.Controls.Find("grdChild", true).OfType<DataGridView>().Single();
+                Assert.Equal("yyyyMMdd", Column(segments, "CodingFormat").First());
+                FindButton(rule, "btnEditSave").PerformClick();
+                Application.DoEvents();
+                Check();
+                // (the page joins every grid row, the grid's blank input rows too)
+                string saved = Convert.ToString(Scalar("select CodingDescription from dbo.BDBillCodingRuleHeader where BDBillClassID = 11"));
+                Assert.StartsWith("yyyyMMdd+流水号", saved);
+                Assert.Equal(FindEditor(rule, "CodingDescription").Text.TrimEnd(), saved);
                 main.Close();
             }
         }
