@@ -2471,3 +2471,45 @@ insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10202, 0, N
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10202, 1, 'btnSaveAdd', N'保存', 'RF&SP-1020200&EV', 1, 1, 1, 1, 0, 0 )
 go
+-- IM (061): the fitting stock bill's detail page (38005, object 10237) saved from its own save button: its lines
+-- object 10238 (a child of 10237 in ERP_BizObjRelation, select type 1023800: IM's section's dbo.IMStockBillDetail with
+-- the items' codes, the ItemNCode column the fitting lines' grid lists), its bill class (103: the page sends the
+-- object's class with the record, and a class's object first reads its approval steps, dbo.BDBillMultiApproveConfig
+-- and its users, none in use), the type and warehouse fields, and the save button calling IM's 1014300
+-- (BLLStockBillHeader.IMStockBillHeader_Insert). A new bill first reads the fittings' warehouse (dbo.IMWarehouse): the
+-- test makes that table, as IM's warehouse database tests make it themselves.
+create table dbo.BDBillMultiApproveConfig (
+	BDBillClassID		t_ID not null,
+	BillApproveInUse	t_Bool not null default 0,
+	BillApproveStepCount	t_ID null
+)
+create table dbo.BDBillMultiApproveUserConfig (
+	BDBillClassID		t_ID not null,
+	BillApproveStep		t_ID null,
+	BillApproveUserIDs	t_nDesc null
+)
+go
+create view dbo.IMStockBillDetailQuery as
+select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, d.PureQty
+from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1023800, 'IMStockBillDetailQuery', 'StockBillDetailID' )
+update dbo.ERP_BizObj set HasChildBizObj = 1, BDBillClassID = 103 where BizObjID = 10237
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 10238, N'配件盘盈入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10237, 10238 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10238, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10238, 1, 'ItemNCodeID', 'ItemNCodeID', N'物料ID', 't_BigID', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10238, 2, 'ItemNCode', 'ItemNCode', N'配件编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10238, 3, 'PureQty', 'PureQty', N'数量', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10237, 5, 'StockBillType', N'单据类型', 't_Status', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10237, 6, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
+go

@@ -1,10 +1,9 @@
 // IM's stock bills and stock counts against the server host process (tests/Host/ServerHostTests.cs), logged in as
 // StartTests logs in: the stock bill list (38004) as the period close opens it for a period's bills without amounts,
 // a fitting stock bill (38005) as a stock count opens its stock-in bill, and a stock count (38013) as the count list
-// opens it, each read from the database. A fitting stock bill inserted through the client's SP call (1014300: the page
-// itself saves only with its lines' child page, which the host can't open) is read back in 38005, and one dated in a
-// closed period is refused; a count's header saved from 38013 (42403) is read back (044's DALStockBillHeader and
-// DALStockCheckHeader).
+// opens it, each read from the database. A fitting stock bill saved from 38005 as a new bill (its save button's
+// 1014300, with its lines' child page 10238) is read back in 38005, and one dated in a closed period is refused; a
+// count's header saved from 38013 (42403) is read back (044's DALStockBillHeader and DALStockCheckHeader).
 using System;
 using Tests.Host;
 using Xunit;
@@ -39,27 +38,34 @@ namespace Tests.Client
         }
 
         [Fact]
-        public void Page38005ReadsAFittingBillSavedByItsInsertFromTheDatabase()
+        public void Page38005SavesAFittingBillAndReadsItBack()
         {
             using (FrmMain main = LogIn())
             {
-                // the bill saved as 1014300 (BLLStockBillHeader.IMStockBillHeader_Insert) takes it from the client; its
-                // number comes from BD's bill coding, whose rule tables are made here as BD's database tests make them
+                // the bill saved by 1014300 (BLLStockBillHeader.IMStockBillHeader_Insert) from the page; its number comes
+                // from BD's bill coding, whose rule tables are made here as BD's database tests make them
                 Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
                     + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
                 Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
                 Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (103, 'PY', 'IMStockBillHeaderQuery')");
-                System.Data.DataTable header = new System.Data.DataTable();
-                foreach (string column in new[] { "BDBillClassID", "StockBillType", "WarehouseNCodeID", "BillDate", "Description" })
-                    header.Columns.Add(column, typeof(object));
-                header.Rows.Add(103, 3, 1, new DateTime(2026, 5, 2), "盘盈入库");
-                System.Data.DataView result = null;
-                System.Data.DataSet saved = null;
-                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1014300, header, ref result, ref saved);
+                // a new bill first reads the fittings' warehouse (WarehouseItemType 2, named 配件仓): the table as IM's
+                // warehouse database tests make it
+                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
+                    + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
+                // saved from the page as its caller opens a new bill (38005 in _Add, its lines object 10238 as its child)
+                UIBill added = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
+                    "38005", "_PageStatus", "_Add", "_BizObjID", "10237", "_ModuleLog", ""));
+                RequestPage.ShowMainPage(added, true);
+                Check();
+                FindEditor(added, "StockBillType").Text = "3";
+                FindEditor(added, "WarehouseNCodeID").Text = "1";
+                FindEditor(added, "BillDate").Text = "2026-05-02";
+                FindEditor(added, "Description").Text = "盘盈入库";
+                FindButton(added, "btnSaveAdd").PerformClick();
+                Check();
                 // numbered by the class's prefix, the date and the month's first serial
-                Assert.Equal("PY260502_001", Convert.ToString(saved.Tables["OutParm"].Rows[0]["@StockBillName"]));
-                string no = Convert.ToString(saved.Tables["OutParm"].Rows[0]["@StockBillNo"]);
-                Assert.Equal(no, Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY260502_001' and WarehouseNCodeID = 1")));
+                string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY260502_001' and WarehouseNCodeID = 1"));
+                Assert.NotEqual("", no);
 
                 UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
                     "38005", "_BizObjID", "10237", "_PageStatus", "_Approved", "_PKeyValue", no));
