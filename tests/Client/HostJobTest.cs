@@ -24,6 +24,8 @@ namespace Tests.Client
             if (boxes != null) boxes.Dispose();
             WSSynCaller.Transport = null;
             Settings.SessionID = 0;
+            // the host's object configuration is not left cached for the tests that run against a fake server
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
         }
 
         /// <summary>Starts the client, logs in as admin through FMLogin and shows the main form; from then on a
