@@ -29,6 +29,13 @@ namespace ZENROVIO.DALFactorySBBase
             string classType = typeAssembly.GetName().Name + ".DALGeneral";
             return (IDALGeneral)typeAssembly.CreateInstance(classType);
         }
+
+        public static ZENROVIO.IDALSBBase.IDALSBPermissionOperation CreateSBPermissionOperation()
+        {
+            Assembly typeAssembly = Assembly.Load(strAssembly + "SBBase");
+            string classType = typeAssembly.GetName().Name + ".DALSBPermissionOperation";
+            return (ZENROVIO.IDALSBBase.IDALSBPermissionOperation)typeAssembly.CreateInstance(classType);
+        }
     }
 }
 

@@ -44,6 +44,9 @@ namespace ZENROVIO.BLLSBBase
             case (int)SPType.spSetPermission:
               	_st = "SetPermission";
                 break;
+            case 1301:
+                _st = "SetOperationPermission";
+                break;
             default:
                 _st = "";
                 break;
