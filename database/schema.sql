@@ -2542,3 +2542,16 @@ values ( 10237, 6, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1,
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
+
+-- SB (067), part three: the rights by operation (page 219 inside 218), the purchase price settings (235) and the
+-- accessory materials (233); no table or row of its own. 219 (business object 13, QuerySPType 1003702) now lists
+-- every operation with the user's or group's rights: its request (UserGroupID, UserID) is served by the GetPermission
+-- of BLLSBPermission in that form (049's DALSBPermissionOperation over SBOperation, SBOperationGroup and SBPermission,
+-- without the operation type and product filters of DALSBPermission.GetPermission); 218's save, SP 1301 one
+-- operation a row, is BLLSBPermission.SetOperationPermission (DALSBPermission.SetPermission). 235's saves (108) are
+-- BLLSBConfig.Save over SBConfigValue, its other settings (4100, a category's) BLLSBConfig.GetList, which reads the
+-- settings' descriptions that SBConfig as made above does not carry (ConfigDBType, FieldName, ControlType, CanBeEmpty,
+-- HasPromptOverride, PromptBizObjID, PromptReturnField, ConfigReadOnlyType, Description), SBConfigCategory,
+-- ERP_FieldEntity and ERP_BizObj's TSTextColumnName / TSCodeColumnName / TSIDColumnName / TSListColumns; its limit
+-- price settings (118) have no server object in any file. 233's store of ticked material categories (view and SP
+-- 245400) and its materials' settings (PutMeterialConfigID) are in no file.

@@ -39,9 +39,11 @@ namespace ZENROVIO.BLLSBBase
 				result = "GetBigint";
 				break;
 			case 1009800:
+			case 108:
 				result = "Save";
 				break;
 			case 1009801:
+			case 4100:
 				result = "GetList";
 				break;
 			case 1009811:
