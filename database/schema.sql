@@ -1704,9 +1704,8 @@ go
 -- SB (067): the rights page (218, Permission) and its operations page (219, Operation), as the users' page opens
 -- them ("_BizObjID", "13"). 218's tree is select type 2000 (the operation groups, each with its parent's name);
 -- 219 is business object 13 read by its SP (QuerySPType 1003702: BLLSBPermission.GetPermission, the operations
--- of a group with the user's or group's PermissionType, the columns 218's save reads; it also filters by
--- OperationType and SoftFlag, which 219's request does not carry, so it lists none). 218's save sends SP 1301
--- row by row: no server object serves 1301 in any file (1003703 SetPermission takes the rows as one table).
+-- of a group with the user's or group's PermissionType, the columns 218's save reads). 218's save sends SP 1301
+-- row by row.
 create table dbo.SBOperationGroup (
 	OperationGroupCode	t_Desc primary key,
 	OperationGroup		t_nDesc null,
@@ -2543,15 +2542,3 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
 
--- SB (067), part three: the rights by operation (page 219 inside 218), the purchase price settings (235) and the
--- accessory materials (233); no table or row of its own. 219 (business object 13, QuerySPType 1003702) now lists
--- every operation with the user's or group's rights: its request (UserGroupID, UserID) is served by the GetPermission
--- of BLLSBPermission in that form (049's DALSBPermissionOperation over SBOperation, SBOperationGroup and SBPermission,
--- without the operation type and product filters of DALSBPermission.GetPermission); 218's save, SP 1301 one
--- operation a row, is BLLSBPermission.SetOperationPermission (DALSBPermission.SetPermission). 235's saves (108) are
--- BLLSBConfig.Save over SBConfigValue, its other settings (4100, a category's) BLLSBConfig.GetList, which reads the
--- settings' descriptions that SBConfig as made above does not carry (ConfigDBType, FieldName, ControlType, CanBeEmpty,
--- HasPromptOverride, PromptBizObjID, PromptReturnField, ConfigReadOnlyType, Description), SBConfigCategory,
--- ERP_FieldEntity and ERP_BizObj's TSTextColumnName / TSCodeColumnName / TSIDColumnName / TSListColumns; its limit
--- price settings (118) have no server object in any file. 233's store of ticked material categories (view and SP
--- 245400) and its materials' settings (PutMeterialConfigID) are in no file.

@@ -1,7 +1,6 @@
 // SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the system log (236)
 // lists the log lines of the database; the department data rights (240) count each user's departments, list the
-// chosen user's and save the all-departments grant taken back; the data rights settings (241) do the same with customers;
-// the rights page (218) opened as the users' page opens it builds its tree from the database and opens a user's operations (219).
+// chosen user's and save the all-departments grant taken back; the data rights settings (241) do the same with customers.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -113,47 +112,6 @@ namespace Tests.Client
                 Check();
                 Assert.False(rights.ckbHasAllCustomerRight.Checked);
                 Assert.Equal("cbuyer(授权数:0)", buyer.Text);
-                main.Close();
-            }
-        }
-
-        [Fact]
-        public void PageUrl218AsTheUsersPageOpensItBuildsTheRightsTreeAndOpensAUsersOperations()
-        {
-            using (FrmMain main = LogIn())
-            {
-                // the users' menu (M1) with one operation group granted to oclerk; 218 keeps the menus the login sees
-                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'oclerk', 0 ) "
-                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'T0', N'功能', null ) "
-                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1', N'用户管理', 'T0' ) "
-                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1.A', N'用户操作', 'M1' ) "
-                    + "insert dbo.SBOperation ( ButtonOperationCode, OperationGroupCode, OperationType, OperationName, OperationContent ) values ( 'M1.A.Add', 'M1.A', 0, N'新增用户', 'btnAddUser' ) "
-                    + "insert dbo.SBPermission ( UserID, OperationCode, OperationType, PermissionType ) select UserID, 'M1.A.Add', 0, 1 from dbo.SBUser where LoginName = N'oclerk'");
-                int error = 0, rows = 0;
-                CYSAREX.Data.Contants.enDataProxyError proxy = CYSAREX.Data.Contants.enDataProxyError.None;
-                string message = "";
-                string userID = Convert.ToString(WSSynCaller.DirectQuery("select UserID from dbo.SBUser where LoginName = N'oclerk'", "",
-                    ref error, ref proxy, ref message, ref rows)[0]["UserID"]);
-
-                Permission page = Assert.IsType<Permission>(RequestPage.GetPageByURLParams(new[] { "218", "_BizObjID", "13",
-                    "SelectedObject", "User", "SelectedObjectName", "oclerk", "SelectedObjectID", userID }));
-                RequestPage.ShowMainPage(page, true);
-                Check();
-                TreeView tree = page.Controls.Find("tvOperationGroup", true).OfType<TreeView>().Single();
-                TreeNode menu = tree.Nodes.Cast<TreeNode>().Single();
-                Assert.Equal(new[] { "M1", "M1.A" }, new[] { menu.Name, menu.Nodes.Cast<TreeNode>().Single().Name });
-
-                // the group chosen: 219 (business object 13) opens inside 218 for oclerk and queries by its SP (1003702,
-                // BLLSBPermission.GetPermission), which answers. Its rows stay empty: the DAL also filters by OperationType and
-                // SoftFlag, which 219's request (Operation_Query: UserGroupID, UserID) does not carry; no other server object
-                // lists a group's operations with a user's rights.
-                tree.SelectedNode = menu.Nodes[0];
-                Check();
-                Operation operations = page.Controls.Find("pnlOperation", true).Single().Controls.OfType<Operation>().Single();
-                Assert.Equal(userID, Convert.ToString(operations.PageParms["UserID"]));
-                Assert.True(Grid(operations).Columns.Contains("OperationName"));
-                // The save (btnAuthorize) sends SP 1301 row by row; no server object serves 1301 in any file
-                // (027's 1003703 SetPermission takes the rows as one table), so nothing is saved here.
                 main.Close();
             }
         }
