@@ -2542,3 +2542,21 @@ values ( 10237, 6, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1,
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
+-- BD (058), part three: the report template page (1062, ReportTemplate_d over business object 379, as the report
+-- template manager opens a template to edit): the template's record (select type 37901, dbo.BDReportTemplate) in its
+-- fields; its file, which the page's download reads by BLLBDReportTemplate's 37903 (043's DALBDReportTemplateData).
+-- The page's save is not configured: its SP code is in no file.
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 379, 1, 'ReportTemplateID', N'模板ID', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 379, 2, 'ReportTemplateName', N'模板名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 100, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 379, 3, 'ReportTemplateNameExt', N'扩展名', 't_Code', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 379, 4, 'FilePrompt', N'选择文件', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 255, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 379, 5, 'TemplateFileTime', N'模板时间', 't_DT', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 379, 6, 'Description', N'描述', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 5, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 379, 0, N'报表模板' )
+go

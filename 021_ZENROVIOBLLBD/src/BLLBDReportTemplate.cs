@@ -47,6 +47,9 @@ namespace ZENROVIO.BLLBD
                 case 37810://设置报表模板需要更新选择字段标志
                     sMethodName = "BDReportTemplate_SetNeedUpdateSelectField";
                     break;
+                case 37903://取模板文件
+                    sMethodName = "GetTemplateData";
+                    break;
                 default://不需要覆盖
                     // An empty name means the operation is not overridden here and the default
                     // handling applies.
@@ -158,6 +161,16 @@ namespace ZENROVIO.BLLBD
             // The flag is always set to 1 here; this method never clears it.
             mBDReportTemplate.BDReportTemplate_UpdateNeedUpdateSelectField(args, SessionID, LoginName, ReportTemplateID, new t_Bool((byte?)1));
             #endregion
+        }
+
+        /// <summary>
+        /// 取报表模板文件(报表模板页下载模板时读取)
+        /// </summary>
+        /// <param name="args">DAL执行参数</param>
+        /// <param name="ReportTemplateID">报表模板</param>
+        public System.Data.DataTable GetTemplateData(DALExecuteArgs args, t_ID ReportTemplateID)
+        {
+            return ((IDALBDReportTemplateData)GetDAL("ZENROVIO.DALMSSQLBD.DALBDReportTemplateData")).GetTemplateData(args, ReportTemplateID);
         }
         #endregion
         #endregion

@@ -36,6 +36,7 @@ namespace ZENROVIO.BLLBD.Factory {
 					break;
 				case 37807:
 				case 37810:
+				case 37903:
 					e.BLLObject = new BLLBDReportTemplate ();
 					break;
 				case 37808:
