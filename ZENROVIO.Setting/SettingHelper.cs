@@ -47,7 +47,11 @@ namespace ZENROVIO.Setting
         public enum enOldRegType
         {
             RegOnline,
-            RegPrivateCloud
+            RegPrivateCloud,
+            // the client's (063 WebServiceHelper) kinds of an old registration: trade-in, register by the old one, none
+            以旧换新,
+            以旧注册,
+            None
         }
 
         private static string StartupFile(string name)

@@ -254,7 +254,7 @@ namespace ZalveZa.PageCommon
             }
             else
             {
-                webserviceurl = "http://server.registration.example:8012/WebRegister.asmx";//默认路径
+                webserviceurl = global::ZalveZa.Properties.Settings.Default.ZalveZa_WebReference_WebRegister;//默认路径
             }
             return webserviceurl;
         }
@@ -582,7 +582,7 @@ namespace ZalveZa.PageCommon
         private static string GetSOLRELIAWebServiceUrl()
         {
             string webserviceurl;
-            webserviceurl = "http://server.registration.example:8012/WebReg_MT/SOLRELIAFormulaManage.asmx";//默认路径
+            webserviceurl = global::ZalveZa.Properties.Settings.Default.ZalveZa_WR_SOLRELIAFormulaManage_SOLRELIAFormulaManage;//默认路径
             IniClass IniClassLoadSoftType = new IniClass(System.Windows.Forms.Application.StartupPath + "\\TSTestURL.ini");//读取测试URL
             if (IniClassLoadSoftType.ExistIniFile())
             {

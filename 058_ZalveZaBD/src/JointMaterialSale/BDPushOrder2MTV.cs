@@ -144,7 +144,7 @@ namespace ZalveZa.BD.JointMaterialSale
                     return;
                 }
                 DataTable UomData = (DataTable)ClientExcuteSQL.ExecuteViewQuery(60200, "", string.Format("PurchaseOrderNo = {0}", purchaseOrderNo)).Table;
-                if (mshelper.IfNCodeExist(UomData, ref ErrorInfo, out ItemNCodeStr))
+                if (mshelper.IfNCodeExist(UomData, out ErrorInfo, out ItemNCodeStr))
                 {
                     if (mshelper.PushOrder2MTV(UomData, out ErrorInfo))
                     {

@@ -13,6 +13,10 @@ namespace ZalveZa.BD.WebReference {
     public class SaveTSFactoryOrderStatisticsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         
         private object[] results;
+
+        internal SaveTSFactoryOrderStatisticsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(exception, cancelled, userState) {
+            this.results = results;
+        }
         
         /// <remarks/>
         public bool Result {

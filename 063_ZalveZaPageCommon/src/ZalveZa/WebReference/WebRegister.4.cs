@@ -7,10 +7,6 @@ namespace ZalveZa.WebReference {
     using System.Xml.Serialization;
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.6.1055.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="WebRegisterSoap", Namespace="http://tempuri.org/")]
     public partial class WebRegister : System.Web.Services.Protocols.SoapHttpClientProtocol {
 
         /// <remarks/>

@@ -134,6 +134,7 @@ namespace ZalveZa.WebReference {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public WebRegister() {
+            this.Url = global::ZalveZa.Properties.Settings.Default.ZalveZa_WebReference_WebRegister;
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;

@@ -12,5 +12,42 @@ namespace ZalveZa.Properties {
                 return defaultInstance;
             }
         }
+
+        // The web services' addresses: this machine, where the refusing stand-in of stubs/RegisterService listens.
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8071/WebRegister.asmx")]
+        public string ZalveZa_WebReference_WebRegister {
+            get {
+                return ((string)(this["ZalveZa_WebReference_WebRegister"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8071/WebRegister.asmx")]
+        public string ZalveZa_BD_WebReference_WebRegister {
+            get {
+                return ((string)(this["ZalveZa_BD_WebReference_WebRegister"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8071/WebReg_MT/SOLRELIAFormulaManage.asmx")]
+        public string ZalveZa_WR_SOLRELIAFormulaManage_SOLRELIAFormulaManage {
+            get {
+                return ((string)(this["ZalveZa_WR_SOLRELIAFormulaManage_SOLRELIAFormulaManage"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8071/MaterialSale.asmx")]
+        public string ZalveZa_web_MaterialSale_MaterialSale {
+            get {
+                return ((string)(this["ZalveZa_web_MaterialSale_MaterialSale"]));
+            }
+        }
     }
 }
