@@ -210,10 +210,10 @@ namespace ZalveZa.BD
                 case 31054:
                     SetPageResult(e, new ZalveZa.BD.JointMaterialSale.BDConfig4MaterialSale());
                     return;
+#endif
                 case 31055:
                     SetPageResult(e, new ZalveZa.BD.JointMaterialSale.BDPushOrder2MTV(GetPageParams(e)));
                     return;
-#endif
                 case 31056:
                     SetPageResult(e, new ZalveZa.BD.IMWarehouse_q(GetPageParams(e)));
                     return;
