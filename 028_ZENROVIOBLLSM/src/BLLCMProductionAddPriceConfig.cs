@@ -14,7 +14,7 @@ namespace ZENROVIO.BLLSM
 	/// <summary>
 	/// BLLCMProductionAddPriceConfig(从工艺基材料价格明细)
 	/// </summary>
-	public class BLLCMProductionAddPriceConfig : BLLObjectBase
+	public partial class BLLCMProductionAddPriceConfig : BLLObjectBase
 	{
 		#region 构造函数
 		/// <summary>
@@ -59,6 +59,16 @@ namespace ZENROVIO.BLLSM
 					break;
 				case 255202:
                     str = "Delete";
+					break;
+				// the price-item dialog (frmProgramSetting): a plan's items added, read by its product, cleared
+				case 1026606:
+					str = "Insert";
+					break;
+				case 1026607:
+					str = "CMProgramAddOrMinus_GetInfo";
+					break;
+				case 1026609:
+					str = "DeleteByProductionPriceID";
 					break;
 			}
 			return str;

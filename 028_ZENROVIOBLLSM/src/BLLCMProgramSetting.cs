@@ -39,6 +39,16 @@ namespace ZENROVIO.BLLSM
                 case 126102:
                     strProcedureName = "CMProgramSetting_Delete";
                     break;
+                // the price-item dialog (frmProgramSetting): a plan added, edited, and read by its product
+                case 1026603:
+                    strProcedureName = "CMProgramSetting_Insert";
+                    break;
+                case 1026604:
+                    strProcedureName = "CMProgramSetting_Update";
+                    break;
+                case 1026608:
+                    strProcedureName = "CMProgramSetting_GetInfo";
+                    break;
                 default:
                     break;
             }

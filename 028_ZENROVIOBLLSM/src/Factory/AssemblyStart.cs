@@ -40,12 +40,18 @@ namespace ZENROVIO.BLLSM.Factory
 				case 126100:
 				case 126101:
 				case 126102:
+				case 1026603:
+				case 1026604:
+				case 1026608:
 					args.BLLObject= new BLLCMProgramSetting();//业务参数设置
 					break;
 
 				case 255200:
 				case 255201:
 				case 255202:
+				case 1026606:
+				case 1026607:
+				case 1026609:
 					args.BLLObject= new BLLCMProductionAddPriceConfig();//生产方式调价配置
 					break;
 
