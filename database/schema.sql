@@ -2559,3 +2559,8 @@ values ( 1261, 1, 'btnAdd', N'新增', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 1261, 2, 'btnEdit', N'修改', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- The pricing plan (page 46008, CMProgramSetting_b) saves its add/minus items (object 2552) by its query's action
+-- MultiSubmit, a multi-row submit (SMI) of the grid's rows by 2552's insert/update/delete codes.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 2552, 1, 'MultiSubmit', N'保存', 'SMI', 0, 0, 0, 1, 0, 1 )
+go

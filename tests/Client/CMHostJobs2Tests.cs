@@ -73,5 +73,40 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        [Fact]
+        public void PricingPlanSavesItsAddMinusItemsAndTheyAreReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'Z-08', N'折叠门' ) "
+                    + "insert dbo.CMProductionPrice ( ItemNCodeID, TotalAreaPrice ) select NCodeItemID, 200 from dbo.BDNCode where NCode = N'Z-08' "
+                    + "insert dbo.CMProductionAddPriceConfig ( ProductionPriceID, ProductionAddPriceName, ProductionAddPriceQty, ProductionAddPrice, ProductionAddAmount ) "
+                    + "select ProductionPriceID, N'运费', 1, 30, 30 from dbo.CMProductionPrice p inner join dbo.BDNCode b on b.NCodeItemID = p.ItemNCodeID where b.NCode = N'Z-08'");
+                string plan = Convert.ToString(Scalar("select p.ProductionPriceID from dbo.CMProductionPrice p inner join dbo.BDNCode b on b.NCodeItemID = p.ItemNCodeID where b.NCode = N'Z-08'"));
+                string url = "46008?_BizObjID=2551&_PKeyValue=" + plan + "&_PageStatus=_Edit";
+                IPageApp page = RequestPage.GetPageByURL(url);
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                // the loaded item's amount changed, and the list's new line named as a second item
+                DataView items = (DataView)Grid((Control)page).DataSource;
+                items[0]["ProductionAddAmount"] = 45;
+                items[1]["ProductionAddPriceName"] = "安装";
+                items[1]["ProductionAddAmount"] = 60;
+                FindButton((Control)page, "btnSave").PerformClick();
+                Confirmed("保存成功");
+                Check();
+
+                Assert.Equal(new[] { "运费|45", "安装|60" }, Sql("select ProductionAddPriceName, ProductionAddAmount from dbo.CMProductionAddPriceConfig where ProductionPriceID = " + plan + " order by ProductionAddPriceID")
+                    .Cast<DataRowView>().Select(r => r[0] + "|" + Convert.ToDecimal(r[1]).ToString("0.##")).ToArray());
+                IPageApp again = RequestPage.GetPageByURL(url);
+                RequestPage.ShowMainPage(again, true);
+                Application.DoEvents();
+                Check();
+                Assert.Equal(new[] { "运费", "安装", "" }, Column(Grid((Control)again), "ProductionAddPriceName"));
+                main.Close();
+            }
+        }
     }
 }

@@ -21,9 +21,9 @@ namespace ZalveZa.CM.Adapter
             string strResult = "";
             foreach (DataGridViewRow grdRow in grdMain.Rows)
             {
-                // A row counts as selected when its Z_Select cell is set (the grid's check column
-                // holds 0 or 1).
-                if (Convert.ToBoolean(grdRow.Cells["Z_Select"].Value))
+                // A row counts as selected when its Z_Select cell reads "True" or, as the grid's
+                // own check column holds it, "1", after trailing whitespace is trimmed.
+                if (grdRow.Cells["Z_Select"].Value.ToString().TrimEnd(new char[0]) == "True" || grdRow.Cells["Z_Select"].Value.ToString() == "1")
                 {
                     // Selected IDs are joined with commas in grid row order, for example rows 5
                     // and 9 give "5,9".
@@ -44,7 +44,7 @@ namespace ZalveZa.CM.Adapter
             string strResult = "";
             foreach (DataGridViewRow grdRow in grdMain.Rows)
             {
-                if (Convert.ToBoolean(grdRow.Cells["Z_Select"].Value))
+                if (grdRow.Cells["Z_Select"].Value.ToString().TrimEnd(new char[0]) == "True" || grdRow.Cells["Z_Select"].Value.ToString() == "1")
                 {
                     // This builds the same comma-joined list as GetProductionPriceID, but from
                     // ItemNCodeID.

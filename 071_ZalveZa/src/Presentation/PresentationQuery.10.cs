@@ -283,6 +283,7 @@ namespace ZalveZa.Presentation
                             {
                                 string logMoreInfo = OnGetLogMoreInfo4MT(null, "", strShowMessage);
                                 DBActionExecOutParms outParms;
+                                _obj.MultiInputDS = GetMultiInput();
                                 _obj.MultiInputSubmit(OperationNCodeClassID, "", logMoreInfo, strAction, spType, 0L, out outParms);
                                 bool outerIsFailture = false;
                                 ExecDBAction(strAction, true, outParms, out outerIsFailture);
