@@ -75,6 +75,45 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void PriceItemDialogAddsAPlanForAProductItListsAndTheListShowsIt()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'B-09', N'百叶窗' ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode = N'B-09'");
+                IPageApp page = RequestPage.GetPageByURL("46010?_BizObjID=1261");
+                RequestPage.ShowMainPage(page, true);
+                Check();
+
+                WhenDialogShows<ZalveZa.CM.frmProgramSetting>(dialog =>
+                {
+                    // the product picked from the items the product box lists
+                    ZalveZa.Controls.TSEditor product = (ZalveZa.Controls.TSEditor)dialog.Controls.Find("txtItemNCodeName", true)[0];
+                    product.Value4DB = ((DataView)product.DataSource).Cast<DataRowView>().Single(r => (string)r["ItemNCodeName"] == "百叶窗")["ItemNCodeID"];
+                    dialog.Controls.Find("txtAllPrice", true)[0].Text = "95.00";
+                    DataView items = (DataView)((DataGridView)dialog.Controls.Find("grdMain", true)[0]).DataSource;
+                    // the list's first line, and the new line after it, named as two items
+                    items[0]["ProductionAddPriceName"] = "纱窗";
+                    items[0]["ProductionAddAmount"] = 15;
+                    items[1]["ProductionAddPriceName"] = "安装";
+                    items[1]["ProductionAddPriceQty"] = items[1]["ProductionAddPrice"] = items[1]["ProductionAddAmount"] = 0;
+                    ((Button)dialog.Controls.Find("btnSave", true)[0]).PerformClick();
+                    Confirmed("保存成功");
+                });
+                FindButton((Control)page, "btnAdd").PerformClick();
+                Check();
+
+                DataGridView grid = Grid((Control)page);
+                int row = Array.IndexOf(Column(grid, "ItemNCodeName"), "百叶窗");
+                Assert.True(row >= 0);
+                Assert.Equal(95m, decimal.Parse(Column(grid, "TotalAreaPrice")[row]));
+                Assert.Equal(new[] { "纱窗", "安装" }, Sql("select a.ProductionAddPriceName from dbo.CMProductionAddPriceConfig a inner join dbo.CMProductionPrice p on p.ProductionPriceID = a.ProductionPriceID "
+                    + "inner join dbo.BDNCode b on b.NCodeItemID = p.ItemNCodeID where b.NCode = N'B-09' order by a.ProductionAddPriceID").Cast<DataRowView>().Select(r => (string)r[0]).ToArray());
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void PricingPlanSavesItsAddMinusItemsAndTheyAreReadBack()
         {
             using (FrmMain main = LogIn())
