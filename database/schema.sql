@@ -2542,9 +2542,9 @@ values ( 10237, 6, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1,
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
--- CM (059), part two: the price-item dialog (frmProgramSetting, opened by 46010's edit and add buttons, custom actions
--- of object 1261, on the row checked in the list's column Z_Select)
--- offers the items of view 1001600 (MM's items with their codes) and saves by SM's BLLCMProgramSetting
+-- CM (059), part two: the pricing pages' saves. The price-item dialog (frmProgramSetting, opened by 46010's edit
+-- and add buttons, custom actions of object 1261, on the row checked in the list's column Z_Select) offers the
+-- items of view 1001600 (MM's items with their codes) and saves by SM's BLLCMProgramSetting
 -- (1026603 insert, 1026604 update, 1026608 the plan of a product) and BLLCMProductionAddPriceConfig (1026606 an
 -- add/minus item, 1026607 a product's items, 1026609 a plan's items cleared), over CM's tables above.
 create view dbo.MMItemBaseQuery as
@@ -2558,7 +2558,6 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 1261, 1, 'btnAdd', N'新增', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 1261, 2, 'btnEdit', N'修改', 'C1', 1, 1, 1, 1, 1, 1 )
-go
 -- The pricing plan (page 46008, CMProgramSetting_b) saves its add/minus items (object 2552) by its query's action
 -- MultiSubmit, a multi-row submit (SMI) of the grid's rows by 2552's insert/update/delete codes.
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
