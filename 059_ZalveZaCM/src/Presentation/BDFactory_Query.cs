@@ -12,6 +12,11 @@ namespace ZalveZa.CM.Presentation
 {
     public partial class BDFactory_Query : PresentationQuery
     {
+        public BDFactory_Query(StringDict pageParms, Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
         protected override void CustomAction(string strAction)
         {
             base.CustomAction(strAction);

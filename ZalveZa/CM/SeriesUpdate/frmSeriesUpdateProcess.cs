@@ -1,8 +1,8 @@
 // A stand-in for the configurator's series-download dialog (CM's frmSeriesUpdateProcess, in no file; BD's
 // frmSeriesUpdateProcess is the formula import's and takes ten arguments). Its callers (CMFactorySeries true,
 // CMProductSeries false) hand it the series rows chosen from the vendor's series list; the download itself went to
-// the vendor's paid formula service (WebServiceHelper, the vendor's web service, stays pending). That service is not
-// rebuilt: this dialog downloads nothing and says so.
+// the vendor's paid formula service (WebServiceHelper, the vendor's web service). That service is not rebuilt: this
+// dialog downloads nothing and says so.
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
@@ -24,6 +24,9 @@ namespace ZalveZa.CM.SeriesUpdate
             this.PageTitle = "正在导入";
             this.DialogSizeAuto = true;
         }
+
+        /// <summary>Whether the download is to be logged (frmCMSeriesUpdate's check box).</summary>
+        public bool bMarkLog { get; set; }
 
         public override void PreShowPage()
         {
