@@ -2542,3 +2542,72 @@ values ( 10237, 6, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1,
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
+-- IM (061): the fitting stock bill's lines (page 38005, object 10237, its lines object 10238) saved and edited from
+-- the page (tests/Client/IMHostJobs4Tests.cs): 10238's lines are inserted by IM's 1014400 and updated by 1014401
+-- (BLLStockBillDetail over 044's DALStockBillDetail, registered for those codes in 022's AssemblyStart), sent with the
+-- bill by the save buttons as a multi-input submit (SMI: the record, then the lines, a new line's StockBillNo taken
+-- from the record's output); a bill is edited by 1014301 (BLLStockBillHeader.Update). DALStockBillDetail writes more columns of dbo.IMStockBillDetail than
+-- IM's earlier section made, and the SQL stand-in has no alter table: the table is made again here with the earlier
+-- columns and those its insert and update write (no row is seeded in the schema; the views over it read it by name).
+drop table dbo.IMStockBillDetail
+go
+create table dbo.IMStockBillDetail (
+	StockBillDetailID	t_BigID identity(1, 1) primary key,
+	StockBillNo		t_BigID not null,
+	WarehouseNCodeID	t_BigID null,
+	LocationNCodeID		t_BigID null,
+	ItemNCodeID		t_BigID null,
+	PureQty			t_Qty null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	ItemBatch		t_nDesc null,
+	SndPureQty		t_Qty null,
+	CostPrice		t_Price null,
+	TotalAmount		t_Amount null,
+	Description		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null,
+	UOMID			t_ID null,
+	SndUOMID		t_ID null,
+	SndUOMRate		t_Float null,
+	SalePriceType		t_Status null,
+	SalePrice		t_Price null,
+	BasePrice		t_Price null,
+	PurchasePrice		t_Price null,
+	PurchaseOrderNo		t_BigID null,
+	PurchaseOrderDetailID	t_BigID null,
+	IsLockRate		t_Bool null,
+	StockBillUOMID		t_ID null,
+	CommonQty		t_Qty null,
+	GenType			t_Status null,
+	PureQtyReal		t_Qty null,
+	SndPureQtyReal		t_Qty null,
+	MateriaPrice		t_Price null,
+	MateriaAmount		t_Amount null,
+	DetailIndex		t_ID null,
+	WallThickness		t_Qty null,
+	SaleAmount		t_Amount null,
+	MeterLong		t_Qty null,
+	Weight			t_Qty null,
+	SMDetailCustomBrand	t_nDesc null,
+	CustomerTare		t_Qty null,
+	MachiningPrice		t_Price null,
+	MachiningAmount		t_Amount null,
+	InvoiceDetailID		t_BigID null,
+	InvoiceNo		t_BigID null,
+	BOMCustomerAutoID	t_BigID null,
+	OuterOrderHeaderNo	t_BigID null,
+	OuterOrdeOutStockDetailID	t_BigID null,
+	OuterOrdeInStockDetailID	t_BigID null
+)
+go
+update dbo.ERP_BizObj set MISPType_Insert = 1014400, MISPType_Update = 1014401 where BizObjID = 10238
+update dbo.ERP_BizResult set Visible = 0, Visibility = 0 where BizObjID = 10238 and FieldName = 'ItemNCodeID'
+update dbo.ERP_BizMTButton set ButtonCall = 'RF&SMI-1014300&EV' where BizObjID = 10237 and MTButtonAction = 'btnSaveAdd'
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10237, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+go

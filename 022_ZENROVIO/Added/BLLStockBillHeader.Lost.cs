@@ -35,10 +35,14 @@ namespace ZENROVIO.BLLIM
 
     internal static class StockBillDetailDALCalls
     {
-        /// <summary>The detail counts Update stores with the header. No file shows the query (no DAL has it).</summary>
+        /// <summary>What Update writes back with the header: the bill's BillVersionDone as stored (0 when none), so an
+        /// edit leaves it as it was; and the count of the bill's lines (its one caller reads only BillVersionDone; no
+        /// file shows which lines count as replenishment).</summary>
         internal static void GetCountByStockBillNo(this IDALStockBillDetail dal, DALExecuteArgs args, t_BigID StockBillNo, out int BillVersionDone, out int ReplenishDetailCount)
         {
-            throw new NotSupportedException("The stock bill detail count query (GetCountByStockBillNo) is in no file.");
+            DataTable header = DALFactoryIM.DataOpeartion.CreateIMStockBillHeader().GetStockBillHeader(args, StockBillNo);
+            BillVersionDone = header.Rows.Count > 0 && header.Rows[0]["BillVersionDone"] != DBNull.Value ? Convert.ToInt32(header.Rows[0]["BillVersionDone"]) : 0;
+            ReplenishDetailCount = dal.GetStockBillDetailByHeader(args, StockBillNo).Rows.Count;
         }
     }
 

@@ -1,0 +1,86 @@
+// IM's fitting stock bill with its lines against the server host process (tests/Host/ServerHostTests.cs), logged in as
+// StartTests logs in: a bill saved from 38005 with a line (1014300, the line by 1014400) is read back with its line,
+// then edited there (1014301, the line by 1014401) and read back again.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    public class IMHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public IMHostJobs4Tests(ServerHostFixture fixture) { }
+
+        private static DataGridView Lines(UIBill bill)
+        {
+            return bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+        }
+
+        private UIBill Open(params string[] parms)
+        {
+            UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(parms));
+            RequestPage.ShowMainPage(bill, true);
+            Check();
+            return bill;
+        }
+
+        [Fact]
+        public void Page38005SavesABillWithALineAndEditsIt()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the bill's number from BD's bill coding and the fittings' warehouse, as IMHostJobs2Tests makes them
+                Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
+                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
+                Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (103, 'PY', 'IMStockBillHeaderQuery')");
+                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
+                    + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'配件仓')");
+                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1, 'W1', N'配件仓', 2, 7)");
+                // a fitting the line checks (MM's VerifyItemAttrib: no secondary unit, no attributes)
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-01', N'合页')");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-01'");
+                object item = Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-01'");
+
+                UIBill added = Open("38005", "_PageStatus", "_Add", "_BizObjID", "10237", "_ModuleLog", "");
+                FindEditor(added, "StockBillType").Text = "3";
+                FindEditor(added, "WarehouseNCodeID").Text = "1";
+                FindEditor(added, "BillDate").Text = "2026-05-02";
+                FindEditor(added, "Description").Text = "盘盈入库";
+                System.Data.DataTable line = new System.Data.DataTable();
+                line.Columns.Add("ItemNCodeID", typeof(long));
+                line.Columns.Add("PureQty", typeof(decimal));
+                line.Rows.Add(item, 4m);
+                added.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
+                Lines(added).CurrentCell = Lines(added).Rows[0].Cells["PureQty"];
+                FindButton(added, "btnSaveAdd").PerformClick();
+                Check();
+                string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY260502_001'"));
+                // the line in the warehouse's default location
+                Assert.Equal("7", Convert.ToString(Scalar("select LocationNCodeID from dbo.IMStockBillDetail where StockBillNo = " + no)));
+
+                UIBill bill = Open("38005", "_PageStatus", "_Edit", "_BizObjID", "10237", "_PKeyValue", no);
+                Assert.Equal("盘盈入库", FindEditor(bill, "Description").Text.TrimEnd());
+                Assert.Equal(new[] { "F-01" }, Column(Lines(bill), "ItemNCode").Where(c => c != "").ToArray());
+                Assert.Equal(4m, Convert.ToDecimal(Lines(bill).Rows[0].Cells["PureQty"].Value));
+                FindEditor(bill, "Description").Text = "盘盈复核";
+                Lines(bill).Rows[0].Cells["PureQty"].Value = 6m;
+                Lines(bill).CurrentCell = Lines(bill).Rows[0].Cells["ItemNCode"];
+                FindButton(bill, "btnSaveEdit").PerformClick();
+                Check();
+
+                UIBill reopened = Open("38005", "_PageStatus", "_Edit", "_BizObjID", "10237", "_PKeyValue", no);
+                Assert.Equal("盘盈复核", FindEditor(reopened, "Description").Text.TrimEnd());
+                Assert.Equal(new[] { "F-01" }, Column(Lines(reopened), "ItemNCode").Where(c => c != "").ToArray());
+                Assert.Equal(6m, Convert.ToDecimal(Lines(reopened).Rows[0].Cells["PureQty"].Value));
+                main.Close();
+            }
+        }
+    }
+}
