@@ -29,6 +29,20 @@ namespace Tests.Client
             return bill;
         }
 
+        private static bool warehouseMade;
+
+        /// <summary>The fittings' warehouse (code row 1, default location 7) in the table as IM's warehouse database tests
+        /// make it, made once for the class's host.</summary>
+        private static void Warehouse()
+        {
+            if (warehouseMade) return;
+            Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
+                + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
+            Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'配件仓')");
+            Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1, 'W1', N'配件仓', 2, 7)");
+            warehouseMade = true;
+        }
+
         [Fact]
         public void Page38005SavesABillWithALineAndEditsIt()
         {
@@ -39,10 +53,7 @@ namespace Tests.Client
                     + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
                 Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
                 Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (103, 'PY', 'IMStockBillHeaderQuery')");
-                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
-                    + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'配件仓')");
-                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1, 'W1', N'配件仓', 2, 7)");
+                Warehouse();
                 // a fitting the line checks (MM's VerifyItemAttrib: no secondary unit, no attributes)
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-01', N'合页')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-01'");
@@ -79,6 +90,45 @@ namespace Tests.Client
                 Assert.Equal("盘盈复核", FindEditor(reopened, "Description").Text.TrimEnd());
                 Assert.Equal(new[] { "F-01" }, Column(Lines(reopened), "ItemNCode").Where(c => c != "").ToArray());
                 Assert.Equal(6m, Convert.ToDecimal(Lines(reopened).Rows[0].Cells["PureQty"].Value));
+                main.Close();
+            }
+        }
+
+        /// <summary>A count's lines by the count lines' codes (42501 insert, 42502 update) as the program's client sends
+        /// them (ClientExcuteSQL.ExecuteSP, as the count page sends its other line codes): each line's item is checked by MM's
+        /// VerifyItemAttrib against its MMItemBase row, an item that uses attribute 1 refused without it.</summary>
+        [Fact]
+        public void AStockCountsLinesAreInsertedAndUpdatedOverTheirItems()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Warehouse();
+                Sql("insert dbo.IMStockCheckHeader (StockCheckName, StockCheckType, WarehouseNCodeID, EndDate) values (N'PD-0228', 3, 1, '2026-02-28')");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-11', N'拉手')");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-12', N'锁体')");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-11'");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType, UseItemAttrib1) select NCodeItemID, NCodeName, 3, 1 from dbo.BDNCode where NCode = 'F-12'");
+                object count = Scalar("select StockCheckNo from dbo.IMStockCheckHeader where StockCheckName = N'PD-0228'");
+                System.Data.DataTable line = new System.Data.DataTable();
+                line.Columns.Add("StockCheckNo", typeof(long));
+                line.Columns.Add("ItemNCodeID", typeof(long));
+                line.Columns.Add("StockCheckQty", typeof(decimal));
+                line.Rows.Add(count, Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-11'"), 5m);
+                System.Data.DataView result = null;
+                System.Data.DataSet answer = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(42501, line, ref result, ref answer);
+                object detail = Scalar("select StockCheckDetailID from dbo.IMStockCheckDetail where StockCheckNo = " + count);
+
+                line.Columns.Add("StockCheckDetailID", typeof(long));
+                line.Rows[0]["StockCheckDetailID"] = detail;
+                line.Rows[0]["StockCheckQty"] = 8m;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(42502, line, ref result, ref answer);
+                Assert.Equal(8m, Convert.ToDecimal(Scalar("select StockCheckQty from dbo.IMStockCheckDetail where StockCheckDetailID = " + detail)));
+
+                line.Rows[0]["ItemNCodeID"] = Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-12'");
+                Exception refused = Assert.ThrowsAny<Exception>(() => ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(42501, line, ref result, ref answer));
+                Assert.Contains("锁体", refused.Message);
+                Assert.Equal("1", Convert.ToString(Scalar("select count(*) from dbo.IMStockCheckDetail where StockCheckNo = " + count)));
                 main.Close();
             }
         }
