@@ -50,11 +50,11 @@ namespace ZalveZa.IM.Presentation
 {
     /// <summary>
     /// The procedure codes FiscalPeriodOperation_Presentation calls by their procedure names: the server's
-    /// fiscal-period codes whose inputs and outputs they match (current period 32101, period of a date 32104).
+    /// fiscal-period codes whose inputs and outputs they match (current period 32113, period of a date 32101).
     /// </summary>
     internal static class enProc
     {
-        internal const int usp_TSSYCommon_IM_FiscalPeriod_Query = 32101;
-        internal const int usp_TSSYCommon_IM_LastFiscalPeriod_Query = 32104;
+        internal const int usp_TSSYCommon_IM_FiscalPeriod_Query = 32113;
+        internal const int usp_TSSYCommon_IM_LastFiscalPeriod_Query = 32101;
     }
 }

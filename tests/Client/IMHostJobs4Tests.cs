@@ -132,5 +132,56 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>The stock close of a period (32104) and its unclose (32105), sent as the period close page's
+        /// button sends them (044's DALFDFiscalPeriodClose): the close refused while a stock bill of the period is
+        /// unapproved, then the period closed (PeriodStatusIM 2, which a bill's save in it is refused by) and the next
+        /// one made current; a closed period not closed twice; the unclose opens it again.</summary>
+        [Fact]
+        public void AFiscalPeriodIsClosedForStockAndOpenedAgain()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, 2025)");
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (2, 2026)");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate, PeriodStatusIM) "
+                    + "values (1, 1, 12, '2025-12-01 00:00:00.000', '2025-12-31 00:00:00.000', '2026-01-01 00:00:00.000', 2)");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (2, 2, 1, '2026-01-01 00:00:00.000', '2026-01-31 00:00:00.000', '2026-02-01 00:00:00.000')");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (3, 2, 2, '2026-02-01 00:00:00.000', '2026-02-28 00:00:00.000', '2026-03-01 00:00:00.000')");
+                Sql("insert dbo.BDBillClass (BDBillClassID, StockInOutMode) values (121, 1)");
+                Sql("insert dbo.IMStockBillHeader (BillDate, BDBillClassID, ApproveStatus) values ('2026-01-10 00:00:00.000', 121, 0)");
+
+                Assert.Contains("未审核", Assert.ThrowsAny<Exception>(() => Period(32104, 2)).Message);
+                Sql("update dbo.IMStockBillHeader set ApproveStatus = 2");
+                System.Data.DataView next = Period(32104, 2);
+                Assert.Equal("3", Convert.ToString(next[0]["@FiscalPeriodID_new"]));
+                Assert.Equal(new[] { "2", "2", "0" }, Column("select PeriodStatusIM from dbo.FDFiscalPeriod order by FiscalPeriodID"));
+                Assert.Equal("3", Convert.ToString(Scalar("select ConfigValue from dbo.SBConfigValue where ConfigKey = 'IMCurrentFiscalPeriodID'")).Trim());
+                Assert.ThrowsAny<Exception>(() => Period(32104, 2));
+
+                Period(32105, 2);
+                Assert.Equal(new[] { "2", "0", "0" }, Column("select PeriodStatusIM from dbo.FDFiscalPeriod order by FiscalPeriodID"));
+                Assert.Equal("2", Convert.ToString(Scalar("select ConfigValue from dbo.SBConfigValue where ConfigKey = 'IMCurrentFiscalPeriodID'")).Trim());
+                main.Close();
+            }
+        }
+
+        /// <summary>The period's close or unclose as FiscalPeriodOperation's button sends it: its output row.</summary>
+        private static System.Data.DataView Period(int spType, int fiscalPeriodID)
+        {
+            System.Data.DataTable table = new System.Data.DataTable("IN");
+            table.Columns.Add("FiscalPeriodID", typeof(int));
+            table.Rows.Add(fiscalPeriodID);
+            table.AcceptChanges();
+            System.Data.DataView result = null;
+            System.Data.DataSet answer = null;
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(spType, table, ref result, ref answer);
+            return answer.Tables["OutParm"].DefaultView;
+        }
+
+        private static string[] Column(string sql)
+        {
+            return Sql(sql).Cast<System.Data.DataRowView>().Select(r => Convert.ToString(r[0])).ToArray();
+        }
     }
 }

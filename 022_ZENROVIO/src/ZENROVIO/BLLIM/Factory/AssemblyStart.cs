@@ -43,9 +43,12 @@ namespace ZENROVIO.BLLIM.Factory
                     o.BLLObject = new BLLItemInOutDailyReport();
                     break;//统计
 
-                case 32101: case 32104: case 32105:
+                case 32101:
                 case 32110: case 32111: case 32113:
                     o.BLLObject = new BLLFDFiscalPeriod();
+                    break;
+                case 32104: case 32105:
+                    o.BLLObject = new BLLFDFiscalPeriodClose();
                     break;
                 case 1107000: case 1107001:
                     o.BLLObject = new BLLIMSafeStockQtyGen();

@@ -1,0 +1,185 @@
+using System.Data;
+using CYSAREX.DWPUB.BLL;
+using ZENROVIO.IDALIM;
+using ZENROVIO.DALProfile;
+
+namespace ZENROVIO.DALMSSQLIM
+{
+    /// <summary>
+    /// The stock close and unclose of a fiscal period (PeriodStatusIM: 2 closed, 0 open) as DALFDFiscalPeriod's own
+    /// statements run them, without the procedures they call that are in no file: the period of a date
+    /// (FDFiscalPeriod_GetByDate) is read as DALFDFiscalPeriod.GetByDate reads it, the current period saved as
+    /// 049's DALSBConfig.Save writes a setting (SBConfig_Save). The stock book's receipts, issues and opening
+    /// balances (IMPeriod_UpdateInOut, IMPeriod_InitNext and dbo.IMStockBook) are in no file and not written.
+    /// The other members are DALFDFiscalPeriod's.
+    /// </summary>
+    public class DALFDFiscalPeriodClose : DALFDFiscalPeriod, IDALFDFiscalPeriod
+    {
+        private const string SaveCurrent = @"
+update	dbo.SBConfigValue
+set	ConfigValue = cast( @FiscalPeriodID_new as nvarchar(100) ),
+	ChangedBy = @LoginName,
+	ChangeTime = getdate()
+where	ConfigKey = 'IMCurrentFiscalPeriodID'
+
+if	@@rowcount = 0
+begin
+	insert	dbo.SBConfigValue
+	(	ConfigKey, ConfigValue, ChangedBy, ChangeTime )
+	values(	'IMCurrentFiscalPeriodID', cast( @FiscalPeriodID_new as nvarchar(100) ), @LoginName, getdate() )
+end
+";
+
+        /// <summary>Closes the period: refused when it is closed already, when the period before it is open, or when
+        /// a stock bill dated in it is unapproved; the period that follows comes back.</summary>
+        public new void PeriodClose(DALExecuteArgs args, t_BigID SessionID, t_ID FiscalPeriodID,
+            out t_ID FiscalPeriodID_new, out t_Status FiscalPeriod_new, out t_ID FiscalYear_new)
+        {
+            TSDbParameterCollection dps = Parameters(args, FiscalPeriodID);
+            string sql = @"
+declare	@FiscalYearID		t_ID
+declare	@FiscalPeriod		t_Status
+declare	@PeriodStatusIM		t_Status
+declare	@LessThanDate		t_DTSmall
+declare	@DateFrom		t_DTSmall
+declare	@PeriodStatusIM_Last	t_Status
+declare	@FiscalYearID_Next	t_ID
+
+select	@FiscalYearID = FiscalYearID,
+	@FiscalPeriod = FiscalPeriod,
+	@PeriodStatusIM = PeriodStatusIM,
+	@LessThanDate = LessThanDate,
+	@DateFrom = DateFrom
+from	dbo.FDFiscalPeriod
+where	FiscalPeriodID = @FiscalPeriodID
+
+if	@PeriodStatusIM = 2
+begin
+	-- 期间库存已结账，不需要再进行库存结账。
+	raiserror( 80000, 11, 1, 68050 ) with seterror
+	return
+end
+
+select	top 1 @PeriodStatusIM_Last = PeriodStatusIM
+from	dbo.FDFiscalPeriod
+where	DateTo < @DateFrom
+order by DateFrom desc
+
+if	@PeriodStatusIM_Last not in ( 2, 9 )
+begin
+	-- 上一期间库存未结账，本期间不允许进行库存结账。
+	raiserror( 80000, 11, 1, 68055 ) with seterror
+	return
+end
+
+if exists(	select	h.StockBillNo
+		from	dbo.IMStockBillHeader h
+			inner join dbo.BDBillClass t on
+				h.BDBillClassID = t.BDBillClassID
+		where	h.ApproveStatus = 0		and
+			h.IsCanceled = 0		and
+			h.BillDate >= @DateFrom		and
+			h.BillDate < @LessThanDate	and
+			( t.StockInOutMode = 1		or
+			  t.StockInOutMode = 2	)
+	)
+begin
+	raiserror( '本期存在未审核的库存单据，库存结账不成功，需先审核所有的库存单据。', 11, 1, 68058 ) with seterror
+	return
+end
+
+update	dbo.FDFiscalPeriod
+set	PeriodStatusIM = 2
+where	FiscalYearID = @FiscalYearID	and
+	FiscalPeriod = @FiscalPeriod
+
+select	@FiscalPeriodID_new = FiscalPeriodID,
+	@FiscalYearID_Next = FiscalYearID,
+	@FiscalPeriod_new = FiscalPeriod
+from	dbo.FDFiscalPeriod
+where	DateFrom <= @LessThanDate	and
+	@LessThanDate < LessThanDate
+
+select	@FiscalYear_new = FiscalYear
+from	dbo.FDFiscalYear
+where	FiscalYearID = @FiscalYearID_Next
+" + SaveCurrent;
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, dps, false);
+            Read(dps, out FiscalPeriodID_new, out FiscalPeriod_new, out FiscalYear_new);
+        }
+
+        /// <summary>Opens the closed period again, and the period that follows it; the reopened period comes back.</summary>
+        public new void PeriodUnClose(DALExecuteArgs args, t_BigID SessionID, t_ID FiscalPeriodID,
+            out t_ID FiscalPeriodID_new, out t_Status FiscalPeriod_new, out t_ID FiscalYear_new)
+        {
+            TSDbParameterCollection dps = Parameters(args, FiscalPeriodID);
+            string sql = @"
+declare	@FiscalYearID		t_ID
+declare	@FiscalPeriod		t_Status
+declare	@PeriodStatusIM		t_Status
+declare	@LessThanDate		t_DTSmall
+declare	@FiscalYearID_Next	t_ID
+declare	@FiscalPeriod_Next	t_Status
+
+select	@FiscalYearID = FiscalYearID,
+	@FiscalPeriod = FiscalPeriod,
+	@PeriodStatusIM = PeriodStatusIM,
+	@LessThanDate = LessThanDate
+from	dbo.FDFiscalPeriod
+where	FiscalPeriodID = @FiscalPeriodID
+
+if	@PeriodStatusIM <> 2
+begin
+	-- 期间库存未结账，不需要进行库存反结账。
+	raiserror( 80000, 11, 1, 68051 ) with seterror
+	return
+end
+
+update	dbo.FDFiscalPeriod
+set	PeriodStatusIM = 0
+where	FiscalYearID = @FiscalYearID	and
+	FiscalPeriod = @FiscalPeriod
+
+set	@FiscalPeriodID_new = @FiscalPeriodID
+set	@FiscalPeriod_new = @FiscalPeriod
+select	@FiscalYear_new = FiscalYear
+from	dbo.FDFiscalYear
+where	FiscalYearID = @FiscalYearID
+
+select	@FiscalYearID_Next = FiscalYearID,
+	@FiscalPeriod_Next = FiscalPeriod
+from	dbo.FDFiscalPeriod
+where	DateFrom <= @LessThanDate	and
+	@LessThanDate < LessThanDate
+
+update	dbo.FDFiscalPeriod
+set	PeriodStatusIM = 0
+where	FiscalYearID = @FiscalYearID_Next	and
+	FiscalPeriod = @FiscalPeriod_Next
+" + SaveCurrent;
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, dps, false);
+            Read(dps, out FiscalPeriodID_new, out FiscalPeriod_new, out FiscalYear_new);
+        }
+
+        private static TSDbParameterCollection Parameters(DALExecuteArgs args, t_ID FiscalPeriodID)
+        {
+            TSDbParameterCollection dps = new TSDbParameterCollection();
+            dps.Add(new TSDbParameter("FiscalPeriodID", FiscalPeriodID));
+            dps.Add(new TSDbParameter("FiscalPeriodID_new", default(t_ID), true));
+            dps.Add(new TSDbParameter("FiscalPeriod_new", default(t_Status), true));
+            dps.Add(new TSDbParameter("FiscalYear_new", default(t_ID), true));
+            dps.Add(new TSDbParameter("LoginName", new t_nUser((string)args.LoginName)));
+            return dps;
+        }
+
+        private static void Read(TSDbParameterCollection dps, out t_ID FiscalPeriodID_new, out t_Status FiscalPeriod_new, out t_ID FiscalYear_new)
+        {
+            FiscalPeriodID_new = new t_ID();
+            FiscalPeriod_new = new t_Status();
+            FiscalYear_new = new t_ID();
+            FiscalPeriodID_new.SetValueWithObject(dps["FiscalPeriodID_new"].Value);
+            FiscalPeriod_new.SetValueWithObject(dps["FiscalPeriod_new"].Value);
+            FiscalYear_new.SetValueWithObject(dps["FiscalYear_new"].Value);
+        }
+    }
+}
