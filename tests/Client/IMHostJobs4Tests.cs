@@ -1,6 +1,7 @@
-// IM's fitting stock bill with its lines against the server host process (tests/Host/ServerHostTests.cs), logged in as
-// StartTests logs in: a bill saved from 38005 with a line (1014300, the line by 1014400) is read back with its line,
-// then edited there (1014301, the line by 1014401) and read back again.
+// IM against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in: a fitting stock
+// bill saved from 38005 with a line (1014300, the line by 1014400) is read back with its line, then edited there
+// (1014301, the line by 1014401) and read back again; a stock count's lines (42501 / 42502) over their items' MM data;
+// a period's stock close and unclose (32104 / 32105) as the period close page (38007) sends them.
 using System;
 using System.Linq;
 using System.Windows.Forms;
