@@ -1162,7 +1162,39 @@ create table dbo.IMStockBillDetail (
 	TotalAmount		t_Amount null,
 	Description		t_nDesc null,
 	ChangedBy		t_nUser null,
-	ChangeTime		datetime null
+	ChangeTime		datetime null,
+	UOMID			t_ID null,
+	SndUOMID		t_ID null,
+	SndUOMRate		t_Float null,
+	SalePriceType		t_Status null,
+	SalePrice		t_Price null,
+	BasePrice		t_Price null,
+	PurchasePrice		t_Price null,
+	PurchaseOrderNo		t_BigID null,
+	PurchaseOrderDetailID	t_BigID null,
+	IsLockRate		t_Bool null,
+	StockBillUOMID		t_ID null,
+	CommonQty		t_Qty null,
+	GenType			t_Status null,
+	PureQtyReal		t_Qty null,
+	SndPureQtyReal		t_Qty null,
+	MateriaPrice		t_Price null,
+	MateriaAmount		t_Amount null,
+	DetailIndex		t_ID null,
+	WallThickness		t_Qty null,
+	SaleAmount		t_Amount null,
+	MeterLong		t_Qty null,
+	Weight			t_Qty null,
+	SMDetailCustomBrand	t_nDesc null,
+	CustomerTare		t_Qty null,
+	MachiningPrice		t_Price null,
+	MachiningAmount		t_Amount null,
+	InvoiceDetailID		t_BigID null,
+	InvoiceNo		t_BigID null,
+	BOMCustomerAutoID	t_BigID null,
+	OuterOrderHeaderNo	t_BigID null,
+	OuterOrdeOutStockDetailID	t_BigID null,
+	OuterOrdeInStockDetailID	t_BigID null
 )
 go
 create view dbo.IMStockBillHeaderQuery as
@@ -2503,8 +2535,9 @@ go
 -- object 10238 (a child of 10237 in ERP_BizObjRelation, select type 1023800: IM's section's dbo.IMStockBillDetail with
 -- the items' codes, the ItemNCode column the fitting lines' grid lists), its bill class (103: the page sends the
 -- object's class with the record, and a class's object first reads its approval steps, dbo.BDBillMultiApproveConfig
--- and its users, none in use), the type and warehouse fields, and the save button calling IM's 1014300
--- (BLLStockBillHeader.IMStockBillHeader_Insert). A new bill first reads the fittings' warehouse (dbo.IMWarehouse): the
+-- and its users, none in use), the type and warehouse fields, and the save buttons sending the bill with its lines
+-- (SMI: IM's 1014300 BLLStockBillHeader.IMStockBillHeader_Insert, or 1014301 its Update, then 10238's lines by
+-- 1014400/1014401, BLLStockBillDetail over 044's DALStockBillDetail). A new bill first reads the fittings' warehouse (dbo.IMWarehouse): the
 -- test makes that table, as IM's warehouse database tests make it themselves.
 create table dbo.BDBillMultiApproveConfig (
 	BDBillClassID		t_ID not null,
@@ -2523,13 +2556,13 @@ from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNC
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1023800, 'IMStockBillDetailQuery', 'StockBillDetailID' )
 update dbo.ERP_BizObj set HasChildBizObj = 1, BDBillClassID = 103 where BizObjID = 10237
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
-values ( 10238, N'配件盘盈入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 10238, N'配件盘盈入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10237, 10238 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 10238, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 0, 0, 1, 20, 1, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 10238, 1, 'ItemNCodeID', 'ItemNCodeID', N'物料ID', 't_BigID', 100, 1, 1, 0, 0, 1, 1, 25 )
+values ( 10238, 1, 'ItemNCodeID', 'ItemNCodeID', N'物料ID', 't_BigID', 100, 0, 0, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10238, 2, 'ItemNCode', 'ItemNCode', N'配件编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -2539,7 +2572,9 @@ values ( 10237, 5, 'StockBillType', N'单据类型', 't_Status', 0, 1, 1, 1, 1, 
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10237, 6, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10237, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- BD (058), part three: the report template page (1062, ReportTemplate_d over business object 379, as the report
