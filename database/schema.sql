@@ -2542,3 +2542,74 @@ values ( 10237, 6, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1,
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
+
+-- RP (066), part three: the payment manager (page 41002, RPPaymentManagerHeader) and its other payables pane, the
+-- receivable invoices (41005's RPInvoiceHeader_q, object 10206 as 41002 makes it): the invoices of dbo.RPInvoiceHeader
+-- (the columns RP's DALRPInvoiceHeader writes and reads) over select type 1020600, each with its supplier's name and
+-- region (dbo.BDSupplier, as the DAL's supplier list reads it). The pane's supplier list (RP's 1020609) reads the pane's
+-- view, named by view type 19200 (each select type's view, SelectTarget).
+create table dbo.RPInvoiceHeader (
+	InvoiceNo		t_BigID identity(1, 1) primary key,
+	BDBillNo		t_BigID null,
+	BillCoding		t_nDesc null,
+	BillDate		t_DTSmall null,
+	SupplierNCodeID		t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	CurrencyID		t_ID null,
+	ExchangeRate		t_Float null,
+	PaymentDeadline		t_DTSmall null,
+	ReceiveDeadline		t_DTSmall null,
+	SMInvoiceNo		t_BigID null,
+	ReceiveNo		t_BigID null,
+	StockBillNo		t_BigID null,
+	BDBillClassID		t_ID null,
+	Description		t_nDesc null,
+	InvoiceAmount		t_Amount null,
+	InvoiceAmountReal	t_Amount null,
+	OriginalInvoiceAmount	t_Amount null,
+	OriginalInvoiceAmountReal	t_Amount null,
+	ReceivedAmount		t_Amount null,
+	MarkUser		t_nUser null,
+	MarkUserNCodeID		t_BigID null,
+	MakeOutMan		t_nUser null,
+	MakeOutManNCodeID	t_BigID null,
+	IsCanceled		t_Bool not null default 0,
+	IsCompleted		t_Bool not null default 0,
+	BillVersion		t_ID null,
+	BillVersionDone		t_Bool null,
+	VersionDoneBy		t_nUser null,
+	VersionDoneTime		datetime null,
+	ApproveStatus		t_Status not null default 0,
+	ApproveBy		t_nUser null,
+	ApproveTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.BDSupplier (
+	NCodeItemID		t_BigID primary key,
+	SupplierRegionNCodeID	t_BigID null
+)
+go
+create view dbo.RPInvoiceHeaderQuery as
+select h.InvoiceNo, h.BillCoding as InvoiceName, h.BillDate, h.BDBillClassID, h.Description, h.InvoiceAmount, h.ReceivedAmount,
+	h.ApproveStatus, h.ApproveTime, h.IsCanceled, h.IsCompleted, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName,
+	r.NCodeName as SupplierRegionNCodeName
+from dbo.RPInvoiceHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
+	left join dbo.BDSupplier bs on bs.NCodeItemID = h.SupplierNCodeID left join dbo.BDNCode r on r.NCodeItemID = bs.SupplierRegionNCodeID
+go
+create view dbo.ERP_SelectTypeTarget as
+select SPType as SelectType, SPName as SelectTarget from dbo.ERP_SPType
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 19200, 'ERP_SelectTypeTarget', 'SelectType' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020600, 'RPInvoiceHeaderQuery', 'InvoiceNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10206, N'其他费用单', 'InvoiceNo', 'InvoiceNo', 1020600, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10206, 1, 'InvoiceNo', 'InvoiceNo', N'发票号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10206, 2, 'InvoiceName', 'InvoiceName', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10206, 3, 'SupplierNCodeName', 'SupplierNCodeName', N'供应商', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10206, 4, 'InvoiceAmount', 'InvoiceAmount', N'发票金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

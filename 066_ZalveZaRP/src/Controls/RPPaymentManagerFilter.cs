@@ -297,7 +297,7 @@ namespace ZalveZa.RP.Controls
                 else
                     criteria = "(ApproveStatus <> 2 or (ApproveStatus = 2 and  (InvoiceAmount>ReceivedAmount or InvoiceAmount = 0)))";
 
-                if (txtSupplier.SelectedID != null)
+                if (txtSupplier.SelectedID != null && txtSupplier.SelectedID.ToString() != "")
                 {
                     if (criteria != "")
                         criteria += " and ";

@@ -17,7 +17,7 @@ namespace ZalveZa.RP.Presentation
         /// <summary>
         /// 用于其他页面查询时，不依赖于快捷过滤部分的明细查询条件
         /// </summary>
-        internal string CustomCriteria { set; private get; }
+        internal string CustomCriteria { set; private get; } = "";
         /// <summary>
         /// 快捷过滤用户控件，从页面上动态获取
         /// </summary>
@@ -178,7 +178,7 @@ namespace ZalveZa.RP.Presentation
             strQuickCriteria = PaymentManagerFilter.QuickCriteria;
             if (strQuickCriteria != "")
             {
-                strFieldsCriteria = strFieldsCriteria + " and (" + strQuickCriteria + ") ";
+                strFieldsCriteria = strFieldsCriteria + (strFieldsCriteria != "" ? " and" : "") + " (" + strQuickCriteria + ") ";
             }
             if (CustomCriteria != "")
             {

@@ -26,7 +26,7 @@ namespace ZalveZa.RP.Presentation
 
         #region 字段
 
-        private string customCriteria;//自定义查询条件
+        private string customCriteria = "";//自定义查询条件
         private ZalveZa.RP.Controls.RPPaymentManagerFilter paymentManagerFilter;//付款管理过滤
         private RPPaymentInStock_Result resultAdapter;//查询结果适配器
         internal bool generateDirectly;//直接生成预付款
