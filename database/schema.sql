@@ -2543,7 +2543,8 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
 
--- RP (066), part three: the payment manager (page 41002, RPPaymentManagerHeader) and its other payables pane, the
+-- RP (066), part three (tests/Client/RPHostJobs2Tests.cs): the payment manager (page 41002) and the fund book (41011).
+-- The payment manager (RPPaymentManagerHeader) and its other payables pane, the
 -- receivable invoices (41005's RPInvoiceHeader_q, object 10206 as 41002 makes it): the invoices of dbo.RPInvoiceHeader
 -- (the columns RP's DALRPInvoiceHeader writes and reads) over select type 1020600, each with its supplier's name and
 -- region (dbo.BDSupplier, as the DAL's supplier list reads it). The pane's supplier list (RP's 1020609) reads the pane's
@@ -2612,4 +2613,69 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10206, 3, 'SupplierNCodeName', 'SupplierNCodeName', N'供应商', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10206, 4, 'InvoiceAmount', 'InvoiceAmount', N'发票金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- RP's fund book (page 41011, FundBook_q over business object 11099): the entries of dbo.CMFundBook (the columns 048's
+-- DALCMFundBook writes) over select type 1109900, each with its fiscal year and period (FiscalYearPeriod); the page
+-- turns its fiscal range criteria (no query field of their own) into a book date range (32110) and asks RP's 120044
+-- (BLLCMFundBook over DALCMFundBook_GetPrePeriodAmount) for the balance before the range.
+create table dbo.CMFundBook (
+	FundBookID		t_BigID identity(1, 1) primary key,
+	FiscalPeriodID		t_ID null,
+	AccountNCodeID		t_BigID null,
+	CurrencyID		t_ID null,
+	BookDate		t_DTSmall null,
+	DateSeq			t_ID null,
+	PeriodDCSeq		t_ID null,
+	DebitAmount		t_Amount null,
+	CreditAmount		t_Amount null,
+	BalanceAmount		t_Amount null,
+	BaseDebitAmount		t_Amount null,
+	BaseCreditAmount	t_Amount null,
+	BaseBalanceAmount	t_Amount null,
+	SettlementNCodeID	t_BigID null,
+	SettleNumber		t_Desc null,
+	SettleDate		t_DTSmall null,
+	SupplierNCodeID		t_BigID null,
+	CustomerNCodeID		t_BigID null,
+	DigestContent		t_nDesc null,
+	Description		t_nDesc null,
+	BookCheckStatus		t_Bool not null default 0,
+	BookCheckDate		t_DTSmall null,
+	IsInitalLine		t_Bool not null default 0,
+	QueryOnly		t_Bool not null default 0,
+	AcceptAccountNCodeID	t_BigID null,
+	BelongFundBookID	t_BigID null,
+	ExchangeRate		t_Float null,
+	FundBookType		t_Status null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.CMFundBookQuery as
+select b.FundBookID, b.AccountNCodeID, b.BookDate, b.DateSeq, b.DigestContent, b.DebitAmount, b.CreditAmount, b.BalanceAmount,
+	b.BaseBalanceAmount, convert(nvarchar(10), y.FiscalYear) + N'-' + convert(nvarchar(10), p.FiscalPeriod) as FiscalYearPeriod
+from dbo.CMFundBook b left join dbo.FDFiscalPeriod p on p.FiscalPeriodID = b.FiscalPeriodID
+	left join dbo.FDFiscalYear y on y.FiscalYearID = p.FiscalYearID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109900, 'CMFundBookQuery', 'FundBookID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11099, N'资金账簿', 'FundBookID', 'FundBookID', 1109900, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11099, 1, 'FiscalYear', '', N'会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11099, 2, 'FiscalPeriod', '', N'会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11099, 3, 'FiscalYearTo', '', N'至会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11099, 4, 'FiscalPeriodTo', '', N'至会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11099, 1, 'FiscalYearPeriod', 'FiscalYearPeriod', N'会计期间', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11099, 2, 'DigestContent', 'DigestContent', N'摘要', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11099, 3, 'BalanceAmount', 'BalanceAmount', N'结余', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11099, 4, 'BaseBalanceAmount', 'BaseBalanceAmount', N'本位币结余', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go

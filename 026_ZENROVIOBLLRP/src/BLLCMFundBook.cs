@@ -9,7 +9,7 @@ namespace ZENROVIO.BLLRP
     /// <summary>
     /// 资金账簿业务操作对象
     /// </summary>
-    public class BLLCMFundBook : BLLObjectBase
+    public partial class BLLCMFundBook : BLLObjectBase
     {
         /// <summary>
         /// Data-access object for fund book records, created once in the constructor and held for
@@ -50,6 +50,9 @@ namespace ZENROVIO.BLLRP
                     break;
                 case ((int)SPType.Delete):
                     strName = "BLLCMFundBook_Delete";
+                    break;
+                case 120044:
+                    strName = "BLLCMFundBook_GetPrePeriodAmount";
                     break;
                 default:
                     // Any code other than insert, update or delete maps to an empty name, meaning

@@ -1,5 +1,6 @@
 // RP's payment manager (41002) against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests
-// logs in: its other payables pane, the receivable invoices (41005's RPInvoiceHeader_q, object 10206, as 41002 makes it).
+// logs in: its other payables pane, the receivable invoices (41005's RPInvoiceHeader_q, object 10206, as 41002 makes it);
+// and the fund book (41011, object 11099) with the balance before its fiscal range (RP's 120044).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,6 +41,46 @@ namespace Tests.Client
                 Assert.Equal(new[] { "FY-0001" }, Column(Grid(invoices), "InvoiceName"));
                 ListView suppliers = (ListView)manager.Controls.Find("lvList", true)[0];
                 Assert.Equal(new[] { "华东 供应商乙" }, suppliers.Items.Cast<ListViewItem>().Select(i => i.Text.TrimEnd() + " " + i.SubItems[1].Text.TrimEnd()));
+                main.Close();
+            }
+        }
+
+        /// <summary>41011 lists the fund book's entries of the fiscal range its criteria give (February 2026, by 32110's
+        /// dates), under the balance the entries before it leave (120044).</summary>
+        [Fact]
+        public void FundBookListsTheEntriesOfTheChosenPeriodsUnderTheBalanceBeforeThem()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (2, 2026)");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (2, 2, 1, '2026-01-01 00:00:00.000', '2026-01-31 00:00:00.000', '2026-02-01 00:00:00.000')");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (3, 2, 2, '2026-02-01 00:00:00.000', '2026-02-28 00:00:00.000', '2026-03-01 00:00:00.000')");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (4, 2, 3, '2026-03-01 00:00:00.000', '2026-03-31 00:00:00.000', '2026-04-01 00:00:00.000')");
+                // the book dates go in as datetimes, as the page's date range compares them
+                Sql("insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
+                    + "values (2, 1, cast('2026-01-10' as datetime), 1, N'期初存入', 100, 0, 100, 100, 0, 100) "
+                    + "insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
+                    + "values (3, 1, cast('2026-02-05' as datetime), 1, N'收款', 50, 0, 150, 50, 0, 150) "
+                    + "insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
+                    + "values (3, 1, cast('2026-02-20' as datetime), 1, N'付款', 0, 30, 120, 0, 30, 120) "
+                    + "insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
+                    + "values (4, 1, cast('2026-03-03' as datetime), 1, N'收款', 10, 0, 130, 10, 0, 130)");
+                // the range the page opens with (its criteria's default values): 2026's second period only
+                Sql("update dbo.ERP_BizCriteria set DefaultValue = '2026' where BizObjID = 11099 and FieldName like 'FiscalYear%' "
+                    + "update dbo.ERP_BizCriteria set DefaultValue = '2' where BizObjID = 11099 and FieldName like 'FiscalPeriod%'");
+                // the page puts the dates 32110 gives into its criteria as text: written as the SQL stand-in compares them
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Globalization.CultureInfo iso = (System.Globalization.CultureInfo)culture.Clone();
+                iso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+                iso.DateTimeFormat.LongTimePattern = "HH:mm:ss";
+                System.Threading.Thread.CurrentThread.CurrentCulture = iso;
+                ZalveZa.IUI.IPageApp book = Assert.IsType<ZalveZa.RP.FundBook_q>(RequestPage.GetPageByURLParams(new[] { "41011", "_BizObjID", "11099" }));
+                try { RequestPage.ShowMainPage(book, true); }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+                Check();
+                DataGridView grid = Grid((Control)book);
+                Assert.Equal(new[] { "期初余额 100.00", "2026-2 150.00", "2026-2 120.00" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => Convert.ToString(r.Cells["FiscalYearPeriod"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["BalanceAmount"].Value).ToString("0.00")));
                 main.Close();
             }
         }
