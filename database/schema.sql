@@ -2548,7 +2548,8 @@ go
 -- receivable invoices (41005's RPInvoiceHeader_q, object 10206 as 41002 makes it): the invoices of dbo.RPInvoiceHeader
 -- (the columns RP's DALRPInvoiceHeader writes and reads) over select type 1020600, each with its supplier's name and
 -- region (dbo.BDSupplier, as the DAL's supplier list reads it). The pane's supplier list (RP's 1020609) reads the pane's
--- view, named by view type 19200 (each select type's view, SelectTarget).
+-- view, named by view type 19200 (each select type's view, SelectTarget); the manager's approve button approves the
+-- pane's current invoice by RP's 1020603 (BLLRPInvoiceHeader_Approve).
 create table dbo.RPInvoiceHeader (
 	InvoiceNo		t_BigID identity(1, 1) primary key,
 	BDBillNo		t_BigID null,
@@ -2576,6 +2577,7 @@ create table dbo.RPInvoiceHeader (
 	MakeOutManNCodeID	t_BigID null,
 	IsCanceled		t_Bool not null default 0,
 	IsCompleted		t_Bool not null default 0,
+	IsRedBill		t_Bool not null default 0,
 	BillVersion		t_ID null,
 	BillVersionDone		t_Bool null,
 	VersionDoneBy		t_nUser null,
@@ -2613,6 +2615,8 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10206, 3, 'SupplierNCodeName', 'SupplierNCodeName', N'供应商', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10206, 4, 'InvoiceAmount', 'InvoiceAmount', N'发票金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10206, 1, 'btnApprove', N'审核', 'SA-1020603&RG', 1, 1, 1 )
 go
 -- RP's fund book (page 41011, FundBook_q over business object 11099): the entries of dbo.CMFundBook (the columns 048's
 -- DALCMFundBook writes) over select type 1109900, each with its fiscal year and period (FiscalYearPeriod); the page

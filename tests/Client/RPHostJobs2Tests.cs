@@ -17,7 +17,8 @@ namespace Tests.Client
         public RPHostJobs2Tests(ServerHostFixture fixture) { }
 
         /// <summary>41002's other payables button shows the invoices of the database (this week's, not fully received) in
-        /// the invoice pane, and their suppliers in the manager's supplier list (RP's 1020609 over the pane's view).</summary>
+        /// the invoice pane, and their suppliers in the manager's supplier list (RP's 1020609 over the pane's view); the
+        /// manager's approve button approves the one chosen (RP's 1020603).</summary>
         [Fact]
         public void PaymentManagersInvoicePaneListsTheInvoicesOfTheDatabase()
         {
@@ -26,8 +27,8 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'IV-S', N'供应商乙') "
                     + "insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (9, 'IV-R', N'华东') "
                     + "insert dbo.BDSupplier (NCodeItemID, SupplierRegionNCodeID) select s.NCodeItemID, r.NCodeItemID from dbo.BDNCode s, dbo.BDNCode r where s.NCode = 'IV-S' and r.NCode = 'IV-R' "
-                    + "insert dbo.RPInvoiceHeader (BillCoding, BillDate, ApproveTime, SupplierNCodeID, BDBillClassID, InvoiceAmount, ReceivedAmount, ApproveStatus) "
-                    + "select N'FY-0001', getdate(), getdate(), NCodeItemID, 201, 90, 0, 2 from dbo.BDNCode where NCode = 'IV-S' "
+                    + "insert dbo.RPInvoiceHeader (BillCoding, BillDate, ApproveTime, SupplierNCodeID, BDBillNo, BDBillClassID, InvoiceAmount, OriginalInvoiceAmount, ReceivedAmount) "
+                    + "select N'FY-0001', getdate(), getdate(), NCodeItemID, 1, 201, 90, 90, 0 from dbo.BDNCode where NCode = 'IV-S' "
                     + "insert dbo.RPInvoiceHeader (BillCoding, BillDate, ApproveTime, SupplierNCodeID, BDBillClassID, InvoiceAmount, ReceivedAmount, ApproveStatus) "
                     + "select N'FY-0002', getdate(), getdate(), NCodeItemID, 201, 40, 40, 2 from dbo.BDNCode where NCode = 'IV-S'");
                 Control manager = Assert.IsType<ZalveZa.RP.RPPaymentManagerHeader>(RequestPage.GetPageByURL("41002"));
@@ -41,6 +42,14 @@ namespace Tests.Client
                 Assert.Equal(new[] { "FY-0001" }, Column(Grid(invoices), "InvoiceName"));
                 ListView suppliers = (ListView)manager.Controls.Find("lvList", true)[0];
                 Assert.Equal(new[] { "华东 供应商乙" }, suppliers.Items.Cast<ListViewItem>().Select(i => i.Text.TrimEnd() + " " + i.SubItems[1].Text.TrimEnd()));
+
+                // the manager's approve button approves the pane's chosen invoice
+                DataGridView grid = Grid(invoices);
+                grid.Rows[0].Selected = true;
+                ((Button)manager.Controls.Find("btnRPInvoiceApprove", true)[0]).PerformClick();
+                Check();
+                Assert.Equal(2, Convert.ToInt32(Scalar("select ApproveStatus from dbo.RPInvoiceHeader where BillCoding = N'FY-0001'")));
+                Assert.Equal(new[] { "FY-0001" }, Column(grid, "InvoiceName"));
                 main.Close();
             }
         }
