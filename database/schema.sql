@@ -2548,7 +2548,8 @@ go
 -- receivable invoices (41005's RPInvoiceHeader_q, object 10206 as 41002 makes it): the invoices of dbo.RPInvoiceHeader
 -- (the columns RP's DALRPInvoiceHeader writes and reads) over select type 1020600, each with its supplier's name and
 -- region (dbo.BDSupplier, as the DAL's supplier list reads it). The pane's supplier list (RP's 1020609) reads the pane's
--- view, named by view type 19200 (each select type's view, SelectTarget); the manager's approve button approves the
+-- view, named by view type 19200 (each select type's view, SelectTarget, and the view template filter 071's UIBase
+-- reads from it, none); the manager's approve button approves the
 -- pane's current invoice by RP's 1020603 (BLLRPInvoiceHeader_Approve).
 create table dbo.RPInvoiceHeader (
 	InvoiceNo		t_BigID identity(1, 1) primary key,
@@ -2601,7 +2602,7 @@ from dbo.RPInvoiceHeader h left join dbo.BDNCode s on s.NCodeItemID = h.Supplier
 	left join dbo.BDSupplier bs on bs.NCodeItemID = h.SupplierNCodeID left join dbo.BDNCode r on r.NCodeItemID = bs.SupplierRegionNCodeID
 go
 create view dbo.ERP_SelectTypeTarget as
-select SPType as SelectType, SPName as SelectTarget from dbo.ERP_SPType
+select SPType as SelectType, SPName as SelectTarget, cast(null as nvarchar(255)) as SelectTplFilter from dbo.ERP_SPType
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 19200, 'ERP_SelectTypeTarget', 'SelectType' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020600, 'RPInvoiceHeaderQuery', 'InvoiceNo' )

@@ -15,7 +15,8 @@ namespace ZENROVIO.DALMSSQLAM
     /// with dbo.BDCustomer's region. The order headers hold no department, salesman, approval or production time, so those
     /// filters and columns stay empty and the dates are the bill dates. The suppliers' ledger reads the suppliers' in-stock
     /// bills (dbo.IMStockBillHeader) and the payments (dbo.RPPaymentHeader, IsAdvance an advance payment). The fund book
-    /// and purchase in-stock ledgers read tables the schema does not hold: they are not served.
+    /// and purchase in-stock ledgers (1110001-1110003) are not served: no page asks for them, and what they select (the
+    /// fund book's bank and forbidden-flag choice, the in-stock bills' purchase/payment/return/other amounts) is in no file.
     /// </summary>
     public class DALRPCurrent : IDALRPCurrent
     {
@@ -293,7 +294,7 @@ group by h.SupplierNCodeID, s.NCode, s.NCodeName";
 
         public DataTable DALRPCurrent_AccountForCMFundBook(DALExecuteArgs args, t_DTSmall BookDate, t_DTSmall BookDateTo, t_BigID BankNCodeID, t_BigID AccountNCodeID, t_Bool IsForBidden)
         {
-            throw new NotSupportedException("The fund book is not served: the schema holds no fund book.");
+            throw new NotSupportedException("The fund book ledger is not served: its bank and forbidden-flag selection is in no file.");
         }
 
         public DataTable DALRPCurrent_AccountForPurchaseInStock(DALExecuteArgs args, out t_Amount OldPaymentAmount, out t_Amount OldOriginalAmount4Discount, out t_Amount OldPurchaseAmount, t_DTSmall BillDate, t_DTSmall BillDateTo, t_BigID SupplierNCodeID)

@@ -20,7 +20,7 @@ namespace Tests.Client
         /// the invoice pane, and their suppliers in the manager's supplier list (RP's 1020609 over the pane's view); the
         /// manager's approve button approves the one chosen (RP's 1020603).</summary>
         [Fact]
-        public void PaymentManagersInvoicePaneListsTheInvoicesOfTheDatabase()
+        public void PaymentManagersInvoicePaneListsTheInvoicesOfTheDatabaseAndApprovesTheOneChosen()
         {
             using (FrmMain main = LogIn())
             {
