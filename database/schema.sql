@@ -2616,3 +2616,145 @@ values ( 1261, 2, 'btnEdit', N'修改', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 2552, 1, 'MultiSubmit', N'保存', 'SMI', 0, 0, 0, 1, 0, 1 )
 go
+
+-- RP (066), part three (tests/Client/RPHostJobs2Tests.cs): the payment manager (page 41002) and the fund book (41011).
+-- The payment manager (RPPaymentManagerHeader) and its other payables pane, the
+-- receivable invoices (41005's RPInvoiceHeader_q, object 10206 as 41002 makes it): the invoices of dbo.RPInvoiceHeader
+-- (the columns RP's DALRPInvoiceHeader writes and reads) over select type 1020600, each with its supplier's name and
+-- region (dbo.BDSupplier, as the DAL's supplier list reads it). The pane's supplier list (RP's 1020609) reads the pane's
+-- view, named by view type 19200 (each select type's view, SelectTarget, and the view template filter 071's UIBase
+-- reads from it, none); the manager's approve button approves the
+-- pane's current invoice by RP's 1020603 (BLLRPInvoiceHeader_Approve).
+create table dbo.RPInvoiceHeader (
+	InvoiceNo		t_BigID identity(1, 1) primary key,
+	BDBillNo		t_BigID null,
+	BillCoding		t_nDesc null,
+	BillDate		t_DTSmall null,
+	SupplierNCodeID		t_BigID null,
+	DepartmentNCodeID	t_BigID null,
+	CurrencyID		t_ID null,
+	ExchangeRate		t_Float null,
+	PaymentDeadline		t_DTSmall null,
+	ReceiveDeadline		t_DTSmall null,
+	SMInvoiceNo		t_BigID null,
+	ReceiveNo		t_BigID null,
+	StockBillNo		t_BigID null,
+	BDBillClassID		t_ID null,
+	Description		t_nDesc null,
+	InvoiceAmount		t_Amount null,
+	InvoiceAmountReal	t_Amount null,
+	OriginalInvoiceAmount	t_Amount null,
+	OriginalInvoiceAmountReal	t_Amount null,
+	ReceivedAmount		t_Amount null,
+	MarkUser		t_nUser null,
+	MarkUserNCodeID		t_BigID null,
+	MakeOutMan		t_nUser null,
+	MakeOutManNCodeID	t_BigID null,
+	IsCanceled		t_Bool not null default 0,
+	IsCompleted		t_Bool not null default 0,
+	IsRedBill		t_Bool not null default 0,
+	BillVersion		t_ID null,
+	BillVersionDone		t_Bool null,
+	VersionDoneBy		t_nUser null,
+	VersionDoneTime		datetime null,
+	ApproveStatus		t_Status not null default 0,
+	ApproveBy		t_nUser null,
+	ApproveTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.BDSupplier (
+	NCodeItemID		t_BigID primary key,
+	SupplierRegionNCodeID	t_BigID null
+)
+go
+create view dbo.RPInvoiceHeaderQuery as
+select h.InvoiceNo, h.BillCoding as InvoiceName, h.BillDate, h.BDBillClassID, h.Description, h.InvoiceAmount, h.ReceivedAmount,
+	h.ApproveStatus, h.ApproveTime, h.IsCanceled, h.IsCompleted, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName,
+	r.NCodeName as SupplierRegionNCodeName
+from dbo.RPInvoiceHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
+	left join dbo.BDSupplier bs on bs.NCodeItemID = h.SupplierNCodeID left join dbo.BDNCode r on r.NCodeItemID = bs.SupplierRegionNCodeID
+go
+create view dbo.ERP_SelectTypeTarget as
+select SPType as SelectType, SPName as SelectTarget, cast(null as nvarchar(255)) as SelectTplFilter from dbo.ERP_SPType
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 19200, 'ERP_SelectTypeTarget', 'SelectType' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020600, 'RPInvoiceHeaderQuery', 'InvoiceNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10206, N'其他费用单', 'InvoiceNo', 'InvoiceNo', 1020600, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10206, 1, 'InvoiceNo', 'InvoiceNo', N'发票号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10206, 2, 'InvoiceName', 'InvoiceName', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10206, 3, 'SupplierNCodeName', 'SupplierNCodeName', N'供应商', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10206, 4, 'InvoiceAmount', 'InvoiceAmount', N'发票金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10206, 1, 'btnApprove', N'审核', 'SA-1020603&RG', 1, 1, 1 )
+go
+-- RP's fund book (page 41011, FundBook_q over business object 11099): the entries of dbo.CMFundBook (the columns 048's
+-- DALCMFundBook writes) over select type 1109900, each with its fiscal year and period (FiscalYearPeriod); the page
+-- turns its fiscal range criteria (no query field of their own) into a book date range (32110) and asks RP's 120044
+-- (BLLCMFundBook over DALCMFundBook_GetPrePeriodAmount) for the balance before the range.
+create table dbo.CMFundBook (
+	FundBookID		t_BigID identity(1, 1) primary key,
+	FiscalPeriodID		t_ID null,
+	AccountNCodeID		t_BigID null,
+	CurrencyID		t_ID null,
+	BookDate		t_DTSmall null,
+	DateSeq			t_ID null,
+	PeriodDCSeq		t_ID null,
+	DebitAmount		t_Amount null,
+	CreditAmount		t_Amount null,
+	BalanceAmount		t_Amount null,
+	BaseDebitAmount		t_Amount null,
+	BaseCreditAmount	t_Amount null,
+	BaseBalanceAmount	t_Amount null,
+	SettlementNCodeID	t_BigID null,
+	SettleNumber		t_Desc null,
+	SettleDate		t_DTSmall null,
+	SupplierNCodeID		t_BigID null,
+	CustomerNCodeID		t_BigID null,
+	DigestContent		t_nDesc null,
+	Description		t_nDesc null,
+	BookCheckStatus		t_Bool not null default 0,
+	BookCheckDate		t_DTSmall null,
+	IsInitalLine		t_Bool not null default 0,
+	QueryOnly		t_Bool not null default 0,
+	AcceptAccountNCodeID	t_BigID null,
+	BelongFundBookID	t_BigID null,
+	ExchangeRate		t_Float null,
+	FundBookType		t_Status null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.CMFundBookQuery as
+select b.FundBookID, b.AccountNCodeID, b.BookDate, b.DateSeq, b.DigestContent, b.DebitAmount, b.CreditAmount, b.BalanceAmount,
+	b.BaseBalanceAmount, convert(nvarchar(10), y.FiscalYear) + N'-' + convert(nvarchar(10), p.FiscalPeriod) as FiscalYearPeriod
+from dbo.CMFundBook b left join dbo.FDFiscalPeriod p on p.FiscalPeriodID = b.FiscalPeriodID
+	left join dbo.FDFiscalYear y on y.FiscalYearID = p.FiscalYearID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109900, 'CMFundBookQuery', 'FundBookID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11099, N'资金账簿', 'FundBookID', 'FundBookID', 1109900, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11099, 1, 'FiscalYear', '', N'会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11099, 2, 'FiscalPeriod', '', N'会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11099, 3, 'FiscalYearTo', '', N'至会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11099, 4, 'FiscalPeriodTo', '', N'至会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11099, 1, 'FiscalYearPeriod', 'FiscalYearPeriod', N'会计期间', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11099, 2, 'DigestContent', 'DigestContent', N'摘要', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11099, 3, 'BalanceAmount', 'BalanceAmount', N'结余', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11099, 4, 'BaseBalanceAmount', 'BaseBalanceAmount', N'本位币结余', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
