@@ -10,7 +10,7 @@ namespace ZENROVIO.BLLRP
     {
         public void BLLCMFundBook_GetPrePeriodAmount(DALExecuteArgs args, out t_Amount PrePeriodAmount, out t_Amount BasePrePeriodAmount, t_ID FiscalYear, t_ID FiscalPeriod, t_BigID AccountNCodeID)
         {
-            DataTable amounts = (DataTable)((dynamic)objCMFundBook).DALCMFundBook_GetPrePeriodAmount(args, FiscalYear, FiscalPeriod, AccountNCodeID);
+            DataTable amounts = objCMFundBook.DALCMFundBook_GetPrePeriodAmount(args, FiscalYear, FiscalPeriod, AccountNCodeID);
             PrePeriodAmount = new t_Amount(amounts.Rows[0]["PrePeriodAmount"]);
             BasePrePeriodAmount = new t_Amount(amounts.Rows[0]["BasePrePeriodAmount"]);
         }

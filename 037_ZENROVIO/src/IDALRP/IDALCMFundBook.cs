@@ -23,6 +23,11 @@ namespace ZENROVIO.IDALRP {
  
         
         void DALCMFundBook_Delete(DALExecuteArgs args, t_BigID FundBookID);
+
+        /// <summary>
+        /// The opening balance of a fiscal period (PrePeriodAmount, BasePrePeriodAmount), one row.
+        /// </summary>
+        System.Data.DataTable DALCMFundBook_GetPrePeriodAmount(DALExecuteArgs args, t_ID FiscalYear, t_ID FiscalPeriod, t_BigID AccountNCodeID);
   
     }
 }
