@@ -118,7 +118,7 @@ namespace ZalveZa.SM
                         return;
                     }
                     mCurrentRowIndex = row.Index;
-                    Dictionary<long, DataTable> parmTables = billchild.GetBOMParmValues();
+                    Dictionary<long, DataTable> parmTables = billchild.DicResultUnitConverts4BOMDoorHeader;
                     lvParmValue.Items.Clear();
                     long bomHeaderId = row.Cells["BOMHeaderID"].Value == (object)DBNull.Value ? 0L : Convert.ToInt64(row.Cells["BOMHeaderID"].Value);
                     if (bomHeaderId > 0L && parmTables != null && parmTables.ContainsKey(bomHeaderId))

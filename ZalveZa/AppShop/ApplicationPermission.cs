@@ -34,5 +34,9 @@ namespace ZalveZa.AppShop
         public static bool App_ProductProcessProject { get; private set; }
         public static bool App_ProductWorkProcess { get; private set; }
         public static bool App_PurchaseMeterialManager { get; private set; }
+        // Flags SM's door sales order bill (068, page 30002) reads: not bought until something grants them, and nothing does.
+        public static bool App_GatheringBill { get; private set; }
+        public static bool App_DrawShapeFormula { get; private set; }
+        public static bool RENVATORGreen_AutoCalculate { get; private set; }
     }
 }

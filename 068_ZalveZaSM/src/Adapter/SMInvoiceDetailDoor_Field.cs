@@ -380,7 +380,7 @@ namespace ZalveZa.SM.Adapter
             }
             // The image is rebuilt on every call, even when the badge is hidden. This keeps
             // picBillType.Image in step with the current record.
-            picBillType.Image = ZalveZa.PageCommon.BillImage.CreateImage(strBillTypeName, 18f);
+            picBillType.Image = ZalveZa.UIBase.BillImage.CreateImage(strBillTypeName, 18f);
 
             // Convert.ToDecimal throws on DBNull, so this column must hold a value in every record
             // loaded here.
@@ -556,7 +556,7 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-                PopupClickHelper.CustomerPopupClicked(sender, ZalveZa.UIControl.PopupClickType.AddClick);
+                PopupClickHelper.CustomerPopupClicked(sender, ZalveZa.SM.PopupClickType.AddClick);
                 e.Handled = true;
             }
             catch (Exception ex)
@@ -569,7 +569,7 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-               PopupClickHelper.CustomerPopupClicked(sender, ZalveZa.UIControl.PopupClickType.ManageClick);
+               PopupClickHelper.CustomerPopupClicked(sender, ZalveZa.SM.PopupClickType.ManageClick);
                e.Handled = true;
             }
             catch (Exception ex)
@@ -582,7 +582,7 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-               PopupClickHelper.EmployeePopupClicked(sender, ZalveZa.UIControl.PopupClickType.ManageClick);
+               PopupClickHelper.EmployeePopupClicked(sender, ZalveZa.SM.PopupClickType.ManageClick);
                e.Handled = true;
             }
             catch (Exception ex)
@@ -595,7 +595,7 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-                PopupClickHelper.EmployeePopupClicked(sender, ZalveZa.UIControl.PopupClickType.AddClick);
+                PopupClickHelper.EmployeePopupClicked(sender, ZalveZa.SM.PopupClickType.AddClick);
             }
             catch (Exception ex)
             {
@@ -607,7 +607,7 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-                PopupClickHelper.SalesTypePopupClicked(sender, ZalveZa.UIControl.PopupClickType.ManageClick);
+                PopupClickHelper.SalesTypePopupClicked(sender, ZalveZa.SM.PopupClickType.ManageClick);
                 e.Handled = true;
             }
             catch (Exception ex)
@@ -620,7 +620,7 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-                PopupClickHelper.SalesTypePopupClicked(sender, ZalveZa.UIControl.PopupClickType.AddClick);
+                PopupClickHelper.SalesTypePopupClicked(sender, ZalveZa.SM.PopupClickType.AddClick);
                 e.Handled = true;
             }
             catch (Exception ex)
