@@ -5,6 +5,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
+using ZalveZa.Presentation;
 
 namespace ZalveZa.SM.Adapter
 {
@@ -88,6 +89,12 @@ namespace ZalveZa.SM.Adapter
     {
         /// <summary>The page-parameter key the bill reads its modify mode under (PageParms["ModifyMode"] in
         /// OnChangeFieldsStatus); the lines' double-click sends the row's status under it + "BillStatus".</summary>
+        /// <summary>A field's value as its editor holds it (the bill reads the order number, name and customer so).</summary>
+        internal object GetFieldValue(string fieldName)
+        {
+            return GetEditorValue(fieldName);
+        }
+
         internal string ModifyModeDictionaryKey
         {
             get { return "ModifyMode"; }
@@ -111,5 +118,177 @@ namespace ZalveZa.SM.Presentation
 
         /// <summary>The parameter columns whose ParmCodeContent is 1, 2 or 78 (rebuilt in OnGetResultConfigData).</summary>
         internal System.Collections.Generic.List<string> mlstColumnName = new System.Collections.Generic.List<string>();
+    }
+}
+
+namespace ZalveZa.SM.Presentation
+{
+    // The bill's presentation: its lost fields and the members its pieces (SMInvoiceDetailDoor_Bill.cs, .3, .4, .5) call
+    // under names no file declares, typed from their use; where one thing stands under two names (the master row, its
+    // invoice number, the button style) one field holds it. The constructor the page creates it with (as every edit
+    // presentation is created: page parameters, page controls) stands in SMInvoiceDetailDoor_Bill.2.cs, which is pending
+    // (it opens SMBatchCalculate, pending): it is declared here until that piece comes in, then this one goes.
+    public partial class SMInvoiceDetailDoor_Bill
+    {
+        public SMInvoiceDetailDoor_Bill(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
+            : base(pageParms, controls)
+        {
+        }
+
+        private ZalveZa.SM.Adapter.SMInvoiceDetailDoor_Field fieldPage;
+        private ZalveZa.SM.Adapter.SMInvoiceDetailDoor_Button buttonPage;
+        private MTPageStatus m_MTPageStatus;
+        private DataRow dr_Current;
+        private long invoiceNo;
+        private string previousPageStatusCode = "";
+        private bool isWebOrderCanceled;
+        private bool blnCheckProcess;
+        private bool PresentationIsInputChanged;
+        private DataTable strEncode;
+        private string sInvoiceName = "";
+        private string sCustomerNCodeName = "";
+        private string logDocName = "";
+        private string logOperation = "";
+        private string logModuleName = "";
+        private string logContent = "";
+
+        private MTPageStatus pageStatus { get { return m_MTPageStatus; } set { m_MTPageStatus = value; } }
+        private DataRow currentMasterRow { get { return dr_Current; } set { dr_Current = value; } }
+        private long currentInvoiceNo { get { return invoiceNo; } set { invoiceNo = value; } }
+
+        private ZalveZa.BaseType.StringDict Properties { get { return PageParms; } }
+        private ZalveZa.BaseType.StringDict Parameters { get { return PageParms; } }
+        private string PageStatusCode { get { return EditPageStatus; } }
+        private string PresentationMode { get { return EditPageStatus; } }
+        private int UIBase { get { return BizObjID; } }
+        private ZalveZa.SM.Adapter.SMInvoiceDetailDoor_Field CurrentInputAdapter { get { return AdapterField as ZalveZa.SM.Adapter.SMInvoiceDetailDoor_Field; } }
+        private ZalveZa.IAdapter.IAdapterButton CurrentButtonAdapter { get { return AdapterButton; } }
+
+        private DataRow GetMasterDataRow()
+        {
+            return MTRecordDR;
+        }
+
+        /// <summary>The bill's action log, as the page, its fields and lines write it.</summary>
+        private void WriteActionLog(string action, enActionTime type)
+        {
+            ActionTime.SMInvoiceDetailDoor(action, type);
+        }
+
+        private static readonly BillActionLog appDebug = new BillActionLog();
+
+        private sealed class BillActionLog
+        {
+            internal void Log(string action, enActionTime type)
+            {
+                ActionTime.SMInvoiceDetailDoor(action, type);
+            }
+        }
+
+        /// <summary>The status text the bill shows (the event's display name).</summary>
+        private void SetBillStatusUIValue(ZalveZa.Presentation.BillStatus4DisplayChangedEventArgs e, string statusName)
+        {
+            e.DisplayStatusName = statusName;
+        }
+
+        /// <summary>The operation log of the web-order withdrawal: where it is written is in no file.</summary>
+        private void SaveNewLogs(string docName, string operation, string moduleName, string content)
+        {
+        }
+
+        private void Close()
+        {
+            CloseUIPage();
+        }
+
+        private void ToClientErrProc(int count, CYSAREX.Data.Contants.enDataProxyError error, string message)
+        {
+            ZalveZa.Helper.WinFunction.ParseDBReturn(count, error, message);
+        }
+
+        private void NoNetShowError(int count, CYSAREX.Data.Contants.enDataProxyError error, string message)
+        {
+            ZalveZa.Helper.WinFunction.ParseDBReturn(count, error, message);
+        }
+
+        private void ExceptionSupport(Exception ex)
+        {
+            ZalveZa.Helper.WinFunction.DealWithError(ex);
+        }
+
+        private static class cDataProxy
+        {
+            internal static DataView QueryMasterListWithCacheBeforeFill(int viewType, string filter)
+            {
+                return (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(viewType, filter);
+            }
+        }
+
+        private static class Shell
+        {
+            /// <summary>The page action's log name: its mapping is in no file, so the name stands as given.</summary>
+            internal static string MapPageActionName(string actionName)
+            {
+                return actionName;
+            }
+        }
+
+        /// <summary>Whether an item is a process table, and its code type: in no file; no line is taken for one.</summary>
+        private bool IsProcessTable(string itemNCodeType)
+        {
+            return false;
+        }
+
+        private string GetItemNCodeType(string itemNCodeID)
+        {
+            return itemNCodeID;
+        }
+
+        /// <summary>Pushes the line through the lines' add or edit action.</summary>
+        private void PresentationChildrenSetAdd(PresentationQuery child, string action)
+        {
+            child.PerformAction(action);
+        }
+
+        /// <summary>The line's editing before its page opens: in no file.</summary>
+        private void EditItem(DataRow line)
+        {
+        }
+
+        /// <summary>The right to view a line's detail, as the lines' double-click checks it.</summary>
+        private void InitDetailView(int bizObjID, string action)
+        {
+            ZalveZa.UIBase_Perm.PerformVerifyPermission.VerifyPermissionDirect(bizObjID, action);
+        }
+
+        private BillStatus GetBillStatus(DataRow line)
+        {
+            return TSBillStatus.GetBillStatus(line);
+        }
+
+        private void SetBillChanged(bool changed)
+        {
+            IsDataDirty = changed;
+        }
+
+        /// <summary>The detail view's rebuilding and the navigator's refresh after printing: in no file.</summary>
+        private void OnShowPage(string view)
+        {
+        }
+
+        private void PageNavigatorRefresh()
+        {
+        }
+    }
+}
+
+namespace u
+{
+    /// <summary>The obfuscator's hidden strings the bill's line page reads (a parameter name and value): their values
+    /// are hidden, none is decoded.</summary>
+    internal static partial class bg
+    {
+        internal static object jbj;
+        internal static object jbk;
     }
 }

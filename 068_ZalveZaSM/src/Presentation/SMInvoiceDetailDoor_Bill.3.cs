@@ -204,7 +204,7 @@ namespace ZalveZa.SM.Presentation
 
         private void OnInvoicePriceGenerate(object sender, ZalveZa.BaseType.UIReadyEventArgs e)
         {
-            ((IAdapterResult)((ZalveZa.Presentation.PresentationEdit)sender).PresentationChildren[0].CurrentAdapter).ImportMultiInputData(strEncode);
+            ((IAdapterResult)((ZalveZa.Presentation.PresentationEdit)sender).PresentationChildren[0].AdapterResult).ImportMultiInputData(strEncode);
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace ZalveZa.SM.Presentation
                 }
             }
 
-            masterRow = e.MasterRow;
+            masterRow = e.DataRecord;
             currentMasterRow = masterRow;
             // Convert.ToInt64 throws if the master row has a DBNull InvoiceNo.
             currentInvoiceNo = Convert.ToInt64(masterRow["InvoiceNo"]);

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using CYSAREX.Data.Contants;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
@@ -23,7 +24,7 @@ namespace ZalveZa.SM.Presentation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnRequestReportArgsReady(RequestReportArgs args)
         {
-            DataSet reportSet = args.ReportDataSet;
+            DataSet reportSet = args.DataSource;
             if (reportSet != null)
             {
                 // The first table holds the invoice detail rows, one per report line.
@@ -67,7 +68,7 @@ namespace ZalveZa.SM.Presentation
                     tempTab.Columns.Add("isDisplayInReport", typeof(byte));
                 }
 
-                DataRow drTemplate = args.ReportTemplateRow;
+                DataRow drTemplate = args.ReportTemplateConfig;
                 if (drTemplate != null)
                 {
                     // Only .tsrpt templates use paged summaries. Any other template gets a single

@@ -35,7 +35,7 @@ namespace ZalveZa.SM.Presentation
                 fieldPage = this.AdapterField as SMInvoiceDetailDoor_Field;
 
             }
-            drInvoiceDetailInfo = (DataRow)PresentationChildren[0].AdapterResult.ReadDataSource();
+            drInvoiceDetailInfo = PresentationChildren[0].AdapterResult.CurrentRow;
             // Stop when the row has no item code or its item code is a process table; only
             // finished-product lines can be edited here.
             if (drInvoiceDetailInfo["ItemNCodeID"] == DBNull.Value || IsProcessTable(GetItemNCodeType(drInvoiceDetailInfo["ItemNCodeID"].ToString())))

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ZalveZa.Presentation;
 using ZalveZa.Data;
 using ZalveZa.Resource;
-using ZalveZa.Control;
 using CYSAREX.Data;
 using CYSAREX.Data.Contants;
 using ZalveZa.DoorDesign;
@@ -43,7 +42,7 @@ select  InvoiceNo, IsAllowProduce, ApproveStatus, BillVersionDone, InvoiceInStoc
 from    dbo.SMInvoiceHeader h
 where 
 InvoiceNo = " + invoiceKey.ToString();
-                    dt = (DataTable)WSSynCaller.DirectQuery(strSQL, "", ref recCount, ref error, ref warningInfo4Proxy, ref reCount);
+                    dt = WSSynCaller.DirectQuery(strSQL, "", ref recCount, ref error, ref warningInfo4Proxy, ref reCount).Table;
                 }
                 // When the query returns nothing or no header row matches, the status label is
                 // left as it was. Only the first row is read.
@@ -99,15 +98,15 @@ InvoiceNo = " + invoiceKey.ToString();
                 // With no "_PKeyValue" property there is no invoice to look up, so the label
                 // follows the status name carried by the event. Names not listed here leave it
                 // unchanged.
-                if (e._BillStatus == "_VersionDone")
+                if (e.BillStatus4Display == "_VersionDone")
                 {
                     SetBillStatusUIValue(e, "已审核");
                 }
-                else if (e._BillStatus == "_Approved")
+                else if (e.BillStatus4Display == "_Approved")
                 {
                     SetBillStatusUIValue(e, "已回传");
                 }
-                else if (e._BillStatus == "_Completed")
+                else if (e.BillStatus4Display == "_Completed")
                 {
                     SetBillStatusUIValue(e, "可生产");
                 }
