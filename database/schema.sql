@@ -2542,3 +2542,65 @@ values ( 10237, 6, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1,
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
+-- SM 068, the door sales order bill (page 30002, SMInvoiceDetailDoor_b, business object 10000) as the door order list
+-- (30001) opens an order ("30002?_BizObjID=10000&_PKeyValue=..&_PageStatus=_Edit..."): its record read by the order
+-- number from select type 80300 (the order headers: the select type the bill itself asks whether an order exists with),
+-- its lines (child object 10001) from select type 80400 (the order lines, as the bill asks for them). The order header
+-- table is SM's earlier section's (dbo.SMInvoiceHeader): the record's columns that table doesn't hold (the repair order
+-- of 050's EXSMInvoiceHeader aside: the order name, bill type, production, approval steps and web-order flags, the
+-- customer's discount, region and credit level) are read with no value set. The buttons the bill's toolbar adapter
+-- reads unguarded (cancel production, the two confirm buttons of the simple edition; hidden here). The lines list the
+-- door parameters (select type 1003301 over MM's dbo.MMBOMDoorParm, none shown).
+create table dbo.EXSMInvoiceHeader (
+	InvoiceNo		t_Code primary key,
+	RepairInvoiceName	t_nDesc null,
+	RepairInvoiceNo		t_BigID null,
+	EngineeringAddress	t_nDesc null
+)
+go
+create view dbo.SMInvoiceHeaderDoorBill as
+select h.InvoiceNo, h.InvoiceNo as InvoiceName, h.BillDate, h.CustomerNCodeID, h.Description, h.BillVersionDone,
+	h.ApproveStatus, h.IsClosed, h.IsCompleted, h.IsCanceled, h.CreatedBy, 0 as IsAllowProduce, 0 as PreferenceBill,
+	0 as BillVersionDone1, 0 as BillVersionDone2, 100 as MeterialDiscountRate, '' as RegioinNCodeNameFull,
+	'' as CreditLevelNCodeName, 0 as WebOrderStatus, x.RepairInvoiceName, x.RepairInvoiceNo, x.EngineeringAddress
+from dbo.SMInvoiceHeader h left join dbo.EXSMInvoiceHeader x on x.InvoiceNo = h.InvoiceNo
+go
+create view dbo.SMInvoiceDetailDoorBill as
+select d.InvoiceDetailID, d.InvoiceNo, d.ItemNCodeID, d.BOMDoorHeaderID, d.BOMHeaderID, d.CustomBrand, d.InvoiceQty
+from dbo.SMInvoiceDetail d
+go
+create view dbo.MMBOMDoorParmDisplay as
+select p.BOMDoorParmID, p.BOMParmCode, p.BOMParmName, p.DoorParmDBType, p.FormatString, p.ColumnName, p.ParmCodeContent,
+	0 as IsDisplay, 0 as ControlType, 0 as NCodeClassID, 0 as NCodeRefMember
+from dbo.MMBOMDoorParm p
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80300, 'SMInvoiceHeaderDoorBill', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80400, 'SMInvoiceDetailDoorBill', 'InvoiceDetailID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1003301, 'MMBOMDoorParmDisplay', 'BOMDoorParmID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10000, N'门类销售订单', 'InvoiceNo', 'InvoiceNo', 80300, 80300, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 10001, N'门类销售订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 80400, 'CustomBrand', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10000, 10001 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 1, 'InvoiceNo', N'订单号', 't_Code', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 2, 'InvoiceName', N'订单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 3, 'BillDate', N'订单日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 0, 2, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10000, 0, N'订单' )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10001, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10001, 1, 'CustomBrand', 'CustomBrand', N'品牌', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10001, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10000, 1, 'CancelAllowProduce', N'取消生产', null, 1, 1, 0, 0, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10000, 2, 'btnRENVATORConfirm', N'确认', null, 1, 1, 0, 0, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10000, 3, 'btnRENVATORUnConfirm', N'反确认', null, 1, 1, 0, 0, 0, 0 )
+go

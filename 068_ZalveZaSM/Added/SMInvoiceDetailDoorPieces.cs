@@ -7,6 +7,24 @@ using System.Data;
 using System.Windows.Forms;
 using ZalveZa.Presentation;
 
+namespace ZalveZa.SM
+{
+    /// <summary>The page's (StringDict) constructor the page factory calls, as SM's other bill pages have it; it hooks
+    /// the page's handlers that nothing else hooks to the controls and events their names give.</summary>
+    public partial class SMInvoiceDetailDoor_b
+    {
+        public SMInvoiceDetailDoor_b(ZalveZa.BaseType.StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+            PassValue = new System.Collections.Generic.Dictionary<string, object>();
+            grdChild.CurrentCellChanged += new EventHandler(grdChild_CurrentCellChanged);
+            pnlTitle.ClientSizeChanged += new EventHandler(pnlTitle_ClientSizeChanged);
+            lvParmValue.ClientSizeChanged += new EventHandler(lvParmValue_ClientSizeChanged);
+        }
+    }
+}
+
 namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceDetailDoor_Field
@@ -98,6 +116,16 @@ namespace ZalveZa.SM.Adapter
         internal string ModifyModeDictionaryKey
         {
             get { return "ModifyMode"; }
+        }
+    }
+
+    /// <summary>The toolbar's (ERPToolStrip) constructor the bill page creates its buttons with, as SM's other button
+    /// adapters have it.</summary>
+    public partial class SMInvoiceDetailDoor_Button
+    {
+        public SMInvoiceDetailDoor_Button(global::ZalveZa.Controls.ERPToolStrip tsCommand)
+            : base(tsCommand)
+        {
         }
     }
 

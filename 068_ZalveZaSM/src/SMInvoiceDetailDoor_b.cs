@@ -19,7 +19,7 @@ namespace ZalveZa.SM
     /// <summary>
     /// 门类销售单据明细
     /// </summary>
-    public class SMInvoiceDetailDoor_b : UIBill, IPlugin
+    public partial class SMInvoiceDetailDoor_b : UIBill, IPlugin
     {
         #region 变量
         private SMInvoiceDetailDoor_Query billchild;

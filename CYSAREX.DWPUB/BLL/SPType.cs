@@ -160,7 +160,7 @@ namespace CYSAREX.DWPUB.BLL
         SPType_AllowProduceBill = 1000141,
         SPType_UnAllowProduceBill = 1000142,
         SPType_SaveSN = -52,
-        SPType_MMBOMDoorParmGetTable = -53,
+        SPType_MMBOMDoorParmGetTable = 1000113,
         SPType_SNPrint = 1000135,
         SPType_DetailClose = 1000133,
         SPType_DetailUnClose = 1000134,

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 namespace ZalveZa.SM.Adapter
 {
     #region CP设计器生成,请不要随意修改名称和构造，否则可能导致设计器异常
-    public class SMInvoiceDetailDoor_Button : global::ZalveZa.Adapter.AdapterButtonToolStripPerm
+    public partial class SMInvoiceDetailDoor_Button : global::ZalveZa.Adapter.AdapterButtonToolStripPerm
     {
         private ZalveZa.SM.Presentation.SMInvoiceDetailDoor_Bill m_oPresentation;
         private bool m_bIsModifying;

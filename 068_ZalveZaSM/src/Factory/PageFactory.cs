@@ -34,13 +34,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeaderDoor_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30002:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceDetailDoor_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30003:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4Retrun_q((StringDict)((GetPageEventArgs)e).PageParams);
