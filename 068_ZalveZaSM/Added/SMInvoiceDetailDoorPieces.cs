@@ -1,7 +1,8 @@
-// The door sales order bill (page 30002, SMInvoiceDetailDoor_b): the lost members of its field adapter, typed from
-// their use in SMInvoiceDetailDoor_Field.cs. The constructor takes what the page hands it (the field panel, the
-// editor arguments with the more-info editor, the bill-type stamp, the repair-order link and its panel) and reads the
-// user's department scope before the editors are made (OnEditorCreated reads it, as the file's comment says).
+// The door sales order bill (page 30002, SMInvoiceDetailDoor_b) and its pieces: what they use and no file declares,
+// typed from their use. The page's and its toolbar's constructors; the field adapter's lost members (its constructor
+// takes what the page hands it: the field panel, the editor arguments with the more-info editor, the bill-type stamp,
+// the repair-order link and its panel, and reads the user's department scope before the editors are made, as
+// OnEditorCreated's comment says it must); the lines query's parameter lists; the bill presentation's lost members.
 using System;
 using System.Data;
 using System.Windows.Forms;
