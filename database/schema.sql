@@ -988,7 +988,7 @@ go
 -- (codes 18501/18500/18505), which nothing on the server serves. The page adds a result column for each door parameter
 -- (DoorParmColumnHelper: select type 34900, MM's MMBOMDoorParm; none seeded), and its query (PresentationQueryPerm) reads
 -- the user's department rights (SB's SBPermissionDepartment, made in IM's section, select type 1021700 in BD's; no
--- rows: no department limit). Its edit page (30002) is pending.
+-- rows: no department limit). Its edit page is 30002 (the door sales order bill, below).
 create table dbo.SMInvoiceHeader (
 	InvoiceNo		t_Code primary key,
 	BillDate		t_DTSmall null,
