@@ -2542,3 +2542,250 @@ values ( 10237, 6, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1,
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SP-1014300&EV', 1, 1, 1, 1, 0, 0 )
 go
+-- SM 068, manager approval of sales orders (page 30035, SMInvoiceHeader4ManagerApprove_q, opened as
+-- "30035?_BizObjID=10220", beside its order-lines object 10221): select type 1022000 lists the order headers with their
+-- customer's name and the lines' change status, which the page filters to orders past the first approval and not yet
+-- past the second (QueryFilterString.Filter4ManagerApprove: BillVersionDone1 = 1, BillVersionDone2 = 0); the lines
+-- panel (object 10221, SMInvoiceDetail4ManagerApprove_Query) reads 1022100, the lines of the current order. Its approve
+-- button sends 1000021 (BLLSMInvoiceHeader.MultiApprove: the second approval, 050's SuperBillVersionDone2, after reading
+-- the header (GetSMInvoiceHeaderFew: the fittings' warehouse table dbo.IMWarehouse, made by the tests as IM's are) and
+-- its lines with their items (GetSMInvoiceDetailByInvoiceNoFew)); the lines panel reads the door parameters of the lines'
+-- BOMs by 1000113 (BLLSMInvoiceDetail.MMBOMDoorParmGetTable: the parameters in use and the BOMs' values). The stand-in takes no ALTER TABLE: the order headers,
+-- lines, items, customers and door parameters are made again with the columns that SQL names, their rows kept.
+select * into dbo.SMInvoiceHeaderPrev from dbo.SMInvoiceHeader
+drop table dbo.SMInvoiceHeader
+create table dbo.SMInvoiceHeader (
+	InvoiceNo		t_Code primary key,
+	BillDate		t_DTSmall null,
+	CustomerNCodeID		t_BigID null,
+	Description		t_nDesc null,
+	BillVersionDone		t_Bool not null default 0,
+	ApproveStatus		t_Status not null default 0,
+	IsClosed		t_Bool not null default 0,
+	IsCompleted		t_Bool not null default 0,
+	IsCanceled		t_Bool not null default 0,
+	CreatedBy		t_nUser null,
+	InvoiceName		t_nDesc null,
+	DepartmentNCodeID	t_BigID null,
+	MarkUserNCodeID		t_BigID null,
+	PreferenceBill		t_Status null,
+	BDBillClassID		t_ID null,
+	BillVersionDone1	t_Bool null,
+	BillVersionDone2	t_Bool null,
+	VersionDoneBy2		t_nUser null,
+	VersionDoneTime2	t_DT null,
+	BillCoding		t_Code null,
+	OriginalInvoiceAmount	t_Amount null,
+	ReApproved		t_Bool null,
+	IsAllowProduce		t_Bool null,
+	ProduceMode		t_Status null,
+	OriginalGenReceivedAmount	t_Amount null,
+	IsAllowOutStock		t_Bool null,
+	GatheringStatus		t_Status null,
+	InvoiceInStockStatus	t_Status null,
+	InvoiceDispatchStatus	t_Status null,
+	OriginalReceivedAmount	t_Amount null,
+	InvoiceHeaderType	t_Status null,
+	WarehouseNCodeID	t_BigID null,
+	FittingWarehouseNCodeID	t_BigID null,
+	OriginalPaymentAmount	t_Amount null,
+	CustomerRequireDate	t_DTSmall null,
+	SalesTypeNCodeID	t_BigID null,
+	DispatchAddress		t_nDesc null,
+	OrderCustomerAddress	t_nDesc null,
+	MakeBillEmpNCodeName	t_nDesc null
+)
+insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, Description, BillVersionDone, ApproveStatus, IsClosed, IsCompleted, IsCanceled, CreatedBy )
+select InvoiceNo, BillDate, CustomerNCodeID, Description, BillVersionDone, ApproveStatus, IsClosed, IsCompleted, IsCanceled, CreatedBy from dbo.SMInvoiceHeaderPrev
+drop table dbo.SMInvoiceHeaderPrev
+select * into dbo.SMInvoiceDetailPrev from dbo.SMInvoiceDetail
+drop table dbo.SMInvoiceDetail
+create table dbo.SMInvoiceDetail (
+	InvoiceDetailID		t_BigID identity(1, 1) primary key,
+	InvoiceNo		t_Code null,
+	ItemNCodeID		t_BigID null,
+	BOMDoorHeaderID		t_BigID null,
+	BOMHeaderID		t_BigID null,
+	CustomBrand		t_nDesc null,
+	InvoiceQty		t_Qty null,
+	PlanStartWorkingDate	t_DTSmall null,
+	IsAllowProduce		t_Bool not null default 0,
+	InStockStatus		t_Status null,
+	IsClosed		t_Bool not null default 0,
+	FramOutStockPlanQty	t_Qty null,
+	FramOutStockFactQty	t_Qty null,
+	FanOutStockPlanQty	t_Qty null,
+	FanOutStockFactQty	t_Qty null,
+	GlassOutStockPlanQty	t_Qty null,
+	GlassOutStockFactQty	t_Qty null,
+	WaistOutStockPlanQty	t_Qty null,
+	WaistOutStockFactQty	t_Qty null,
+	BoardOutStockPlanQty	t_Qty null,
+	BoardOutStockFactQty	t_Qty null,
+	FittingOutStockPlanQty	t_Qty null,
+	FittingOutStockFactQty	t_Qty null,
+	OtherOutStockPlanQty	t_Qty null,
+	OtherOutStockFactQty	t_Qty null,
+	OriginalTotalAmount	t_Amount null,
+	SNQty			t_Qty null,
+	DetailModifyStatus	t_Status null,
+	IsPlanned		t_Bool null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	SndInvoiceQty		t_Qty null,
+	UOMID			t_ID null,
+	SndUOMID		t_ID null,
+	SndUOMRate		t_Float null,
+	OriginalBillPrice	t_Price null,
+	AllCube			t_Qty null
+)
+insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, BOMDoorHeaderID, BOMHeaderID, CustomBrand, InvoiceQty, PlanStartWorkingDate, IsAllowProduce, InStockStatus, IsClosed,
+	FramOutStockPlanQty, FramOutStockFactQty, FanOutStockPlanQty, FanOutStockFactQty, GlassOutStockPlanQty, GlassOutStockFactQty, WaistOutStockPlanQty, WaistOutStockFactQty,
+	BoardOutStockPlanQty, BoardOutStockFactQty, FittingOutStockPlanQty, FittingOutStockFactQty, OtherOutStockPlanQty, OtherOutStockFactQty, OriginalTotalAmount )
+select InvoiceNo, ItemNCodeID, BOMDoorHeaderID, BOMHeaderID, CustomBrand, InvoiceQty, PlanStartWorkingDate, IsAllowProduce, InStockStatus, IsClosed,
+	FramOutStockPlanQty, FramOutStockFactQty, FanOutStockPlanQty, FanOutStockFactQty, GlassOutStockPlanQty, GlassOutStockFactQty, WaistOutStockPlanQty, WaistOutStockFactQty,
+	BoardOutStockPlanQty, BoardOutStockFactQty, FittingOutStockPlanQty, FittingOutStockFactQty, OtherOutStockPlanQty, OtherOutStockFactQty, OriginalTotalAmount
+from dbo.SMInvoiceDetailPrev order by InvoiceDetailID
+drop table dbo.SMInvoiceDetailPrev
+select * into dbo.MMItemBasePrev from dbo.MMItemBase
+drop table dbo.MMItemBase
+create table dbo.MMItemBase (
+	NCodeItemID		t_BigID primary key,
+	NCodeName		t_nDesc null,
+	ItemType		t_Status not null default 0,
+	UOMGroupID		t_ID null,
+	SndUOMID		t_ID null,
+	DefaultWarehouseNCodeID	t_BigID null,
+	PurchasePrice		t_Price null,
+	ItemEvaluatePrice	t_Price null,
+	UseItemAttrib1		t_Bool null,
+	UseItemAttrib2		t_Bool null,
+	UseItemAttrib3		t_Bool null,
+	UseItemAttrib4		t_Bool null,
+	UseItemAttrib5		t_Bool null,
+	UseItemAttrib6		t_Bool null,
+	ItemPropertyNCodeID01	t_BigID null,
+	WPFactorySeriesID	t_BigID null,
+	UnNeedArrangeFlow	t_Bool null,
+	IsCutoffMeterial	t_Bool null,
+	WallThickness		t_Qty null
+)
+insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemType, UOMGroupID, SndUOMID, DefaultWarehouseNCodeID, PurchasePrice, ItemEvaluatePrice,
+	UseItemAttrib1, UseItemAttrib2, UseItemAttrib3, UseItemAttrib4, UseItemAttrib5, UseItemAttrib6, ItemPropertyNCodeID01, WPFactorySeriesID )
+select NCodeItemID, NCodeName, ItemType, UOMGroupID, SndUOMID, DefaultWarehouseNCodeID, PurchasePrice, ItemEvaluatePrice,
+	UseItemAttrib1, UseItemAttrib2, UseItemAttrib3, UseItemAttrib4, UseItemAttrib5, UseItemAttrib6, ItemPropertyNCodeID01, WPFactorySeriesID from dbo.MMItemBasePrev
+drop table dbo.MMItemBasePrev
+select * into dbo.BDCustomerPrev from dbo.BDCustomer
+drop table dbo.BDCustomer
+create table dbo.BDCustomer (
+	NCodeItemID		t_BigID primary key,
+	NCode			t_NumCode null,
+	NCodeName		t_nDesc null,
+	CustomerTypeNCodeID	t_BigID null,
+	RegionNCodeID		t_BigID null,
+	CustomerEmpNCodeID	t_BigID null,
+	GatherCondNCodeID	t_BigID null,
+	MakeBillEmpNCodeID	t_BigID null,
+	MobilePhoneNo		t_nDesc null,
+	IsNeedSubscription	t_Bool null
+)
+insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CustomerTypeNCodeID, RegionNCodeID, CustomerEmpNCodeID, GatherCondNCodeID, MakeBillEmpNCodeID, MobilePhoneNo )
+select NCodeItemID, NCode, NCodeName, CustomerTypeNCodeID, RegionNCodeID, CustomerEmpNCodeID, GatherCondNCodeID, MakeBillEmpNCodeID, MobilePhoneNo from dbo.BDCustomerPrev
+drop table dbo.BDCustomerPrev
+create table dbo.EXSMInvoiceHeader (
+	InvoiceNo		t_Code primary key,
+	ReceiveNo		t_BigID null,
+	EngineeringAddress	t_nDesc null
+)
+select * into dbo.MMBOMDoorParmPrev from dbo.MMBOMDoorParm
+drop table dbo.MMBOMDoorParm
+create table dbo.MMBOMDoorParm (
+	BOMDoorParmID		t_BigID identity(1, 1) primary key,
+	BOMParmCode		t_Code null,
+	BOMParmName		t_nDesc null,
+	DoorParmDBType		t_Status not null default 0,
+	FormatString		t_Desc null,
+	Forbidden		t_Bool not null default 0,
+	ColumnName		t_Desc null,
+	ParmCodeContent		t_Code null,
+	ParamType		t_Status not null default 0
+)
+insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, DoorParmDBType, FormatString, Forbidden, ColumnName, ParmCodeContent )
+select BOMParmCode, BOMParmName, DoorParmDBType, FormatString, Forbidden, ColumnName, ParmCodeContent from dbo.MMBOMDoorParmPrev order by BOMDoorParmID
+drop table dbo.MMBOMDoorParmPrev
+create table dbo.MMBOMHeader (
+	BOMHeaderID		t_BigID identity(1, 1) primary key,
+	BOMDoorHeaderID		t_BigID null
+)
+create table dbo.MMBOMDoorHeaderParm (
+	BOMDoorHeaderID		t_BigID not null,
+	BOMDoorParmID		t_BigID not null,
+	EditorRow		t_ID null,
+	EditorColumn		t_ID null
+)
+create table dbo.MMBOMHeaderParmValue (
+	BOMHeaderID		t_BigID not null,
+	BOMDoorParmID		t_BigID not null,
+	BOMDoorParmValue	t_nDesc null
+)
+create table dbo.EXSMInvoiceDetail (
+	InvoiceDetailID		t_BigID primary key,
+	IsNeedProduce		t_Bool null,
+	ChildAItemColor		t_nDesc null,
+	ChildBItemColor		t_nDesc null
+)
+go
+create view dbo.SMInvoiceHeader4ManagerApprove as
+select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.Description, h.PreferenceBill,
+	h.BillVersionDone, h.BillVersionDone1, h.BillVersionDone2, h.ApproveStatus, h.IsClosed, h.IsCompleted, h.IsCanceled,
+	(select max(d.DetailModifyStatus) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as DetailModifyStatus
+from dbo.SMInvoiceHeader h left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+go
+create view dbo.SMInvoiceHeaderInfo as
+select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerRequireDate, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.PreferenceBill,
+	st.NCodeName as SalesTypeNCodeName, dp.NCodeName as DepartmentNCodeName, mu.NCodeName as MarkUserNCodeName, h.OrderCustomerAddress,
+	h.DispatchAddress, rg.NCodeName as RegionNCodeName, cast(null as nvarchar(50)) as CustomerFaxNumber, c.MobilePhoneNo as CustomerPhoneNumber,
+	h.MakeBillEmpNCodeName, h.Description, eh.EngineeringAddress
+from dbo.SMInvoiceHeader h left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+	left join dbo.BDNCode st on st.NCodeItemID = h.SalesTypeNCodeID
+	left join dbo.BDNCode dp on dp.NCodeItemID = h.DepartmentNCodeID
+	left join dbo.BDNCode mu on mu.NCodeItemID = h.MarkUserNCodeID
+	left join dbo.BDNCode rg on rg.NCodeItemID = c.RegionNCodeID
+	left join dbo.EXSMInvoiceHeader eh on eh.InvoiceNo = h.InvoiceNo
+go
+create view dbo.SMInvoiceDetail4ManagerApprove as
+select d.InvoiceDetailID, d.InvoiceNo, d.BOMHeaderID, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.InvoiceQty
+from dbo.SMInvoiceDetail d left join dbo.MMItemBase i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80300, 'SMInvoiceHeaderInfo', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022000, 'SMInvoiceHeader4ManagerApprove', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022100, 'SMInvoiceDetail4ManagerApprove', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10220, N'销售订单主管审核', 'InvoiceNo', 'InvoiceNo', 1022000, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10221, N'销售订单主管审核明细', 'InvoiceDetailID', 'InvoiceDetailID', 1022100, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10220, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10221, 1, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10220, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10220, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10220, 2, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10220, 3, 'CustomerNCodeName', 'CustomerNCodeName', N'客户名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10220, 4, 'DetailModifyStatus', 'DetailModifyStatus', N'明细修改状态', 't_Status', 60, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10220, 5, 'IsClosed', 'IsClosed', N'关闭', 't_Bool', 60, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10221, 1, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10221, 2, 'BOMHeaderID', 'BOMHeaderID', N'产品ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+go

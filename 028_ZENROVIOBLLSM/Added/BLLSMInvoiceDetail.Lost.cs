@@ -180,6 +180,8 @@ namespace ZENROVIO.BLLSM
         internal static void UpdateHeaderAmount2(object dal, object args, t_BigID invoiceNo) { ((dynamic)dal).UpdateHeaderAmount((DALExecuteArgs)args, invoiceNo); }
         internal static void CopyMMBOMDoorDetailCustomer2(object dal, object args, t_BigID a, t_BigID b) { ((dynamic)dal).CopyMMBOMDoorDetailCustomer((DALExecuteArgs)args, a, b); }
         internal static void UpdateAppOrderDetail(object dal, object args, t_BigID a, t_BigID b, t_BigID c) { ((dynamic)dal).SMInvoiceDetail_UpdateAppOrderDetail((DALExecuteArgs)args, a, b, c); }
+        internal static object InvokeGetAllUsedParm(object dal, object args) { return ((dynamic)dal).GetAllUsedParm((DALExecuteArgs)args); }
+        internal static object InvokeGetMmBomHeaderParmValue(object dal, object args, t_nDesc bomHeaderIDs) { return ((dynamic)dal).GetMMBOMHeaderParmValueByBOM((DALExecuteArgs)args, bomHeaderIDs); }
 
         // Queries and updates no file holds.
         internal static object IfNewOriginalBillPrice(params object[] values) { return Refuse("Recording a line's original bill price"); }
@@ -196,8 +198,6 @@ namespace ZENROVIO.BLLSM
         internal static object InvokeCloseDetail(params object[] values) { return Refuse("Closing a sales order line"); }
         internal static object InvokeUnCloseDetail(params object[] values) { return Refuse("Re-opening a sales order line"); }
         internal static object InvokeModifyExInvoiceDetail(params object[] values) { return Refuse("Changing a line's extra field"); }
-        internal static object InvokeGetAllUsedParm(params object[] values) { return Refuse("The door parameters in use"); }
-        internal static object InvokeGetMmBomHeaderParmValue(params object[] values) { return Refuse("The BOM parameter values of several BOM headers"); }
         internal static object InvokeCancelAllOutStock(params object[] values) { return Refuse("Cancelling a line's out-stock"); }
         internal static object InvokePrintSn(params object[] values) { return Refuse("Printing a line's serial numbers"); }
     }

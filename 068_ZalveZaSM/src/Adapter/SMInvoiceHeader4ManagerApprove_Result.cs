@@ -38,7 +38,7 @@ namespace ZalveZa.SM.Adapter
             }
         }
 
-        protected override void OnAfterInit()
+        protected void OnAfterInit()
         {
             grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
             grdMain.CellFormatting += new DataGridViewCellFormattingEventHandler(grdMain_CellFormatting);
@@ -232,11 +232,11 @@ namespace ZalveZa.SM.Adapter
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
             // The customer side list is rebuilt from every result set the grid receives, so it
             // lists only customers present in the current result.
-            CustomerListView.Bind(dvResult.ToTable());
+            CustomerListView.CustomerInfo = dvResult.ToTable();
             CustomerListView.BuildListView();
             // NoFilter mirrors the side list. With no customer filter set, the read-only greying
             // in CellFormatting is off.
-            NoFilter = !CustomerListView.HasFilterString;    
+            NoFilter = !CustomerListView.IsAllBill;    
         }
 
 

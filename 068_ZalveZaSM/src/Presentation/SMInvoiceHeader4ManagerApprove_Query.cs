@@ -16,7 +16,7 @@ using ZalveZa.SM.Controls;
 
 namespace ZalveZa.SM.Presentation
 {
-    public class SMInvoiceHeader4ManagerApprove_Query : PresentationQueryPerm
+    public partial class SMInvoiceHeader4ManagerApprove_Query : PresentationQueryPerm
     {
         public SMInvoiceHeader4ManagerApprove_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
