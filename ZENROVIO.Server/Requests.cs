@@ -28,7 +28,7 @@ namespace ZENROVIO.Server
 
         public Requests(string dbID, long sessionID, DataSet request)
         {
-            args = new DALExecuteArgs { DBName = string.IsNullOrEmpty(dbID) ? null : dbID };
+            args = new DALExecuteArgs { DBName = string.IsNullOrEmpty(dbID) ? DBHelper.DefaultConnectionName : dbID };
             this.sessionID = sessionID;
             if (request == null) return;
             foreach (DataTable t in request.Tables)

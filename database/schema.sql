@@ -2547,11 +2547,12 @@ go
 -- customer's name and the lines' change status, which the page filters to orders past the first approval and not yet
 -- past the second (QueryFilterString.Filter4ManagerApprove: BillVersionDone1 = 1, BillVersionDone2 = 0); the lines
 -- panel (object 10221, SMInvoiceDetail4ManagerApprove_Query) reads 1022100, the lines of the current order. Its approve
--- button sends 1000021 (BLLSMInvoiceHeader.MultiApprove: the second approval, 050's SuperBillVersionDone2, after reading
+-- button (under approval option 3 the query's action btnAppApprove2, a C1 button of the object) sends 1000021 (BLLSMInvoiceHeader.MultiApprove: the second approval, 050's SuperBillVersionDone2, after reading
 -- the header (GetSMInvoiceHeaderFew: the fittings' warehouse table dbo.IMWarehouse, made by the tests as IM's are) and
 -- its lines with their items (GetSMInvoiceDetailByInvoiceNoFew)); the lines panel reads the door parameters of the lines'
 -- BOMs by 1000113 (BLLSMInvoiceDetail.MMBOMDoorParmGetTable: the parameters in use and the BOMs' values). The stand-in takes no ALTER TABLE: the order headers,
--- lines, items, customers and door parameters are made again with the columns that SQL names, their rows kept.
+-- lines, items, customers and door parameters are made again with the columns that SQL names, their rows kept (the
+-- version flags as numbers, as the server reads them).
 select * into dbo.SMInvoiceHeaderPrev from dbo.SMInvoiceHeader
 drop table dbo.SMInvoiceHeader
 create table dbo.SMInvoiceHeader (
@@ -2559,7 +2560,7 @@ create table dbo.SMInvoiceHeader (
 	BillDate		t_DTSmall null,
 	CustomerNCodeID		t_BigID null,
 	Description		t_nDesc null,
-	BillVersionDone		t_Bool not null default 0,
+	BillVersionDone		t_Status not null default 0,
 	ApproveStatus		t_Status not null default 0,
 	IsClosed		t_Bool not null default 0,
 	IsCompleted		t_Bool not null default 0,
@@ -2570,8 +2571,8 @@ create table dbo.SMInvoiceHeader (
 	MarkUserNCodeID		t_BigID null,
 	PreferenceBill		t_Status null,
 	BDBillClassID		t_ID null,
-	BillVersionDone1	t_Bool null,
-	BillVersionDone2	t_Bool null,
+	BillVersionDone1	t_Status null,
+	BillVersionDone2	t_Status null,
 	VersionDoneBy2		t_nUser null,
 	VersionDoneTime2	t_DT null,
 	BillCoding		t_Code null,
@@ -2788,4 +2789,6 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10221, 1, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10221, 2, 'BOMHeaderID', 'BOMHeaderID', N'产品ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10220, 1, 'btnAppApprove2', N'主管审核', 'C1', 1, 1, 1, 1, 1, 1 )
 go

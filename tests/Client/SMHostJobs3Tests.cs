@@ -3,6 +3,7 @@
 // second not), and approving the ticked order from its approve button (the second approval, 1000021), read back.
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Tests.Host;
@@ -36,7 +37,7 @@ namespace Tests.Client
                 try
                 {
                     try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30035?_BizObjID=10220"), false); }
-                    catch (Exception ex) { throw failure ?? new Exception(ex.ToString()); }
+                    catch (Exception ex) { throw failure ?? ex; }
                     Check();
 
                     var page = Assert.IsType<ZalveZa.SM.SMInvoiceHeader4ManagerApprove_q>(main.TabApp.SelectedTab.Controls[0]);
@@ -45,6 +46,7 @@ namespace Tests.Client
                     Assert.Equal(new[] { "华美门业" }, Column(grid, "CustomerNCodeName"));
 
                     ((DataView)grid.DataSource)[0]["Z_Select"] = 1;
+                    FailOnRefusedRows();
                     Button approve = (Button)page.Controls.Find("btnApproveNew", true)[0];
                     typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(approve, new object[] { EventArgs.Empty });
                     Check();
@@ -56,6 +58,24 @@ namespace Tests.Client
                 }
                 main.Close();
             }
+        }
+
+        /// <summary>The progress window of a batch action (063's frmExecuteProgress) stays open listing the rows the
+        /// server refused: it is closed and fails the test with them.</summary>
+        private void FailOnRefusedRows()
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                var progress = Application.OpenForms.OfType<ZalveZa.PageCommon.frmExecuteProgress>().FirstOrDefault();
+                ListView refused = progress == null ? null : progress.Controls.Find("lvErrorMsg", true).OfType<ListView>().FirstOrDefault();
+                if (refused == null || refused.Items.Count == 0) return;
+                timer.Dispose();
+                failure = failure ?? new Exception(string.Join(" ", refused.Items.Cast<ListViewItem>()
+                    .SelectMany(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>()).Select(i => i.Text)));
+                progress.Close();
+            };
+            timer.Start();
         }
     }
 }
