@@ -1,4 +1,4 @@
-// Manager approval of sales orders (page 30035, SMInvoiceHeader4ManagerApprove_q, still pending): its criteria's
+// Manager approval of sales orders (page 30035, SMInvoiceHeader4ManagerApprove_q): its criteria's
 // constructor, as the framework creates criteria adapters (AdapterCriteriaCreatorArgs), and the order number its
 // line query shows the lines of, which the header result sets when an order is picked (lost with its field; none
 // at first: the query then reads nothing, 1=2).

@@ -234,7 +234,7 @@ namespace ZalveZa.SM.Adapter
             // lists only customers present in the current result.
             CustomerListView.CustomerInfo = dvResult.ToTable();
             CustomerListView.BuildListView();
-            // NoFilter mirrors the side list. With no customer filter set, the read-only greying
+            // NoFilter mirrors the side list. Unless the list counts all bills, the read-only greying
             // in CellFormatting is off.
             NoFilter = !CustomerListView.IsAllBill;    
         }
