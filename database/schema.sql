@@ -994,12 +994,41 @@ create table dbo.SMInvoiceHeader (
 	BillDate		t_DTSmall null,
 	CustomerNCodeID		t_BigID null,
 	Description		t_nDesc null,
-	BillVersionDone		t_Bool not null default 0,
+	BillVersionDone		t_Status not null default 0,
 	ApproveStatus		t_Status not null default 0,
 	IsClosed		t_Bool not null default 0,
 	IsCompleted		t_Bool not null default 0,
 	IsCanceled		t_Bool not null default 0,
-	CreatedBy		t_nUser null
+	CreatedBy		t_nUser null,
+	InvoiceName		t_nDesc null,
+	DepartmentNCodeID	t_BigID null,
+	MarkUserNCodeID		t_BigID null,
+	PreferenceBill		t_Status null,
+	BDBillClassID		t_ID null,
+	BillVersionDone1	t_Status null,
+	BillVersionDone2	t_Status null,
+	VersionDoneBy2		t_nUser null,
+	VersionDoneTime2	t_DT null,
+	BillCoding		t_Code null,
+	OriginalInvoiceAmount	t_Amount null,
+	ReApproved		t_Bool null,
+	IsAllowProduce		t_Bool null,
+	ProduceMode		t_Status null,
+	OriginalGenReceivedAmount	t_Amount null,
+	IsAllowOutStock		t_Bool null,
+	GatheringStatus		t_Status null,
+	InvoiceInStockStatus	t_Status null,
+	InvoiceDispatchStatus	t_Status null,
+	OriginalReceivedAmount	t_Amount null,
+	InvoiceHeaderType	t_Status null,
+	WarehouseNCodeID	t_BigID null,
+	FittingWarehouseNCodeID	t_BigID null,
+	OriginalPaymentAmount	t_Amount null,
+	CustomerRequireDate	t_DTSmall null,
+	SalesTypeNCodeID	t_BigID null,
+	DispatchAddress		t_nDesc null,
+	OrderCustomerAddress	t_nDesc null,
+	MakeBillEmpNCodeName	t_nDesc null
 )
 create table dbo.MMBOMDoorParm (
 	BOMDoorParmID		t_BigID identity(1, 1) primary key,
@@ -1009,7 +1038,8 @@ create table dbo.MMBOMDoorParm (
 	FormatString		t_Desc null,
 	Forbidden		t_Bool not null default 0,
 	ColumnName		t_Desc null,
-	ParmCodeContent		t_Code null
+	ParmCodeContent		t_Code null,
+	ParamType		t_Status not null default 0
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
@@ -1415,7 +1445,8 @@ create table dbo.BDCustomer (
 	CustomerEmpNCodeID	t_BigID null,
 	GatherCondNCodeID	t_BigID null,
 	MakeBillEmpNCodeID	t_BigID null,
-	MobilePhoneNo		t_nDesc null
+	MobilePhoneNo		t_nDesc null,
+	IsNeedSubscription	t_Bool null
 )
 create table dbo.BDEmployee (
 	NCodeItemID		t_BigID primary key,
@@ -1478,7 +1509,22 @@ create table dbo.SMInvoiceDetail (
 	FittingOutStockFactQty	t_Qty null,
 	OtherOutStockPlanQty	t_Qty null,
 	OtherOutStockFactQty	t_Qty null,
-	OriginalTotalAmount	t_Amount null
+	OriginalTotalAmount	t_Amount null,
+	SNQty			t_Qty null,
+	DetailModifyStatus	t_Status null,
+	IsPlanned		t_Bool null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	SndInvoiceQty		t_Qty null,
+	UOMID			t_ID null,
+	SndUOMID		t_ID null,
+	SndUOMRate		t_Float null,
+	OriginalBillPrice	t_Price null,
+	AllCube			t_Qty null
 )
 create table dbo.BDMSChart (
 	MSChartID		t_BigID identity(1, 1) primary key,
@@ -2024,7 +2070,10 @@ create table dbo.MMItemBase (
 	UseItemAttrib5		t_Bool null,
 	UseItemAttrib6		t_Bool null,
 	ItemPropertyNCodeID01	t_BigID null,
-	WPFactorySeriesID	t_BigID null
+	WPFactorySeriesID	t_BigID null,
+	UnNeedArrangeFlow	t_Bool null,
+	IsCutoffMeterial	t_Bool null,
+	WallThickness		t_Qty null
 )
 create table dbo.IMBalItem (
 	ItemNCodeID		t_BigID not null,
@@ -2761,25 +2810,34 @@ go
 -- SM 068, the door sales order bill (page 30002, SMInvoiceDetailDoor_b, business object 10000) as the door order list
 -- (30001) opens an order ("30002?_BizObjID=10000&_PKeyValue=..&_PageStatus=_Edit..."): its record read by the order
 -- number from select type 80300 (the order headers: the select type the bill itself asks whether an order exists with),
--- its lines (child object 10001) from select type 80400 (the order lines, as the bill asks for them). The order header
--- table is SM's earlier section's (dbo.SMInvoiceHeader): the record's columns that table doesn't hold (the repair order
--- of 050's EXSMInvoiceHeader aside: the order name, bill type, production, approval steps and web-order flags, the
--- customer's discount, region and credit level) are read with no value set. The buttons the bill's toolbar adapter
+-- its lines (child object 10001) from select type 80400 (the order lines, as the bill asks for them). 80300 is also
+-- the order's header information that manager approval (30035, below) shows. The order header table is SM's earlier
+-- section's (dbo.SMInvoiceHeader) with 050's EXSMInvoiceHeader: the record's columns neither holds (the customer's
+-- discount, full region and credit level, the web-order flag) are read with no value set. The buttons the bill's toolbar adapter
 -- reads unguarded (cancel production, the two confirm buttons of the simple edition; hidden here). The lines list the
 -- door parameters (select type 1003301 over MM's dbo.MMBOMDoorParm, none shown).
 create table dbo.EXSMInvoiceHeader (
 	InvoiceNo		t_Code primary key,
+	ReceiveNo		t_BigID null,
 	RepairInvoiceName	t_nDesc null,
 	RepairInvoiceNo		t_BigID null,
 	EngineeringAddress	t_nDesc null
 )
 go
 create view dbo.SMInvoiceHeaderDoorBill as
-select h.InvoiceNo, h.InvoiceNo as InvoiceName, h.BillDate, h.CustomerNCodeID, h.Description, h.BillVersionDone,
-	h.ApproveStatus, h.IsClosed, h.IsCompleted, h.IsCanceled, h.CreatedBy, 0 as IsAllowProduce, 0 as PreferenceBill,
-	0 as BillVersionDone1, 0 as BillVersionDone2, 100 as MeterialDiscountRate, '' as RegioinNCodeNameFull,
-	'' as CreditLevelNCodeName, 0 as WebOrderStatus, x.RepairInvoiceName, x.RepairInvoiceNo, x.EngineeringAddress
+select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerRequireDate, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.Description,
+	h.BillVersionDone, h.ApproveStatus, h.IsClosed, h.IsCompleted, h.IsCanceled, h.CreatedBy, isnull(h.IsAllowProduce, 0) as IsAllowProduce,
+	isnull(h.PreferenceBill, 0) as PreferenceBill, isnull(h.BillVersionDone1, 0) as BillVersionDone1, isnull(h.BillVersionDone2, 0) as BillVersionDone2,
+	100 as MeterialDiscountRate, '' as RegioinNCodeNameFull, '' as CreditLevelNCodeName, 0 as WebOrderStatus,
+	st.NCodeName as SalesTypeNCodeName, dp.NCodeName as DepartmentNCodeName, mu.NCodeName as MarkUserNCodeName, h.OrderCustomerAddress,
+	h.DispatchAddress, rg.NCodeName as RegionNCodeName, cast(null as nvarchar(50)) as CustomerFaxNumber, c.MobilePhoneNo as CustomerPhoneNumber,
+	h.MakeBillEmpNCodeName, x.RepairInvoiceName, x.RepairInvoiceNo, x.EngineeringAddress
 from dbo.SMInvoiceHeader h left join dbo.EXSMInvoiceHeader x on x.InvoiceNo = h.InvoiceNo
+	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+	left join dbo.BDNCode st on st.NCodeItemID = h.SalesTypeNCodeID
+	left join dbo.BDNCode dp on dp.NCodeItemID = h.DepartmentNCodeID
+	left join dbo.BDNCode mu on mu.NCodeItemID = h.MarkUserNCodeID
+	left join dbo.BDNCode rg on rg.NCodeItemID = c.RegionNCodeID
 go
 create view dbo.SMInvoiceDetailDoorBill as
 select d.InvoiceDetailID, d.InvoiceNo, d.ItemNCodeID, d.BOMDoorHeaderID, d.BOMHeaderID, d.CustomBrand, d.InvoiceQty
@@ -2828,174 +2886,9 @@ go
 -- button (under approval option 3 the query's action btnAppApprove2, a C1 button of the object) sends 1000021 (BLLSMInvoiceHeader.MultiApprove: the second approval, 050's SuperBillVersionDone2, after reading
 -- the header (GetSMInvoiceHeaderFew: the fittings' warehouse table dbo.IMWarehouse, made by the tests as IM's are) and
 -- its lines with their items (GetSMInvoiceDetailByInvoiceNoFew)); the lines panel reads the door parameters of the lines'
--- BOMs by 1000113 (BLLSMInvoiceDetail.MMBOMDoorParmGetTable: the parameters in use and the BOMs' values). The stand-in takes no ALTER TABLE: the order headers,
--- lines, items, customers and door parameters are made again with the columns that SQL names, their rows kept (the
--- version flags as numbers, as the server reads them).
-select * into dbo.SMInvoiceHeaderPrev from dbo.SMInvoiceHeader
-drop table dbo.SMInvoiceHeader
-create table dbo.SMInvoiceHeader (
-	InvoiceNo		t_Code primary key,
-	BillDate		t_DTSmall null,
-	CustomerNCodeID		t_BigID null,
-	Description		t_nDesc null,
-	BillVersionDone		t_Status not null default 0,
-	ApproveStatus		t_Status not null default 0,
-	IsClosed		t_Bool not null default 0,
-	IsCompleted		t_Bool not null default 0,
-	IsCanceled		t_Bool not null default 0,
-	CreatedBy		t_nUser null,
-	InvoiceName		t_nDesc null,
-	DepartmentNCodeID	t_BigID null,
-	MarkUserNCodeID		t_BigID null,
-	PreferenceBill		t_Status null,
-	BDBillClassID		t_ID null,
-	BillVersionDone1	t_Status null,
-	BillVersionDone2	t_Status null,
-	VersionDoneBy2		t_nUser null,
-	VersionDoneTime2	t_DT null,
-	BillCoding		t_Code null,
-	OriginalInvoiceAmount	t_Amount null,
-	ReApproved		t_Bool null,
-	IsAllowProduce		t_Bool null,
-	ProduceMode		t_Status null,
-	OriginalGenReceivedAmount	t_Amount null,
-	IsAllowOutStock		t_Bool null,
-	GatheringStatus		t_Status null,
-	InvoiceInStockStatus	t_Status null,
-	InvoiceDispatchStatus	t_Status null,
-	OriginalReceivedAmount	t_Amount null,
-	InvoiceHeaderType	t_Status null,
-	WarehouseNCodeID	t_BigID null,
-	FittingWarehouseNCodeID	t_BigID null,
-	OriginalPaymentAmount	t_Amount null,
-	CustomerRequireDate	t_DTSmall null,
-	SalesTypeNCodeID	t_BigID null,
-	DispatchAddress		t_nDesc null,
-	OrderCustomerAddress	t_nDesc null,
-	MakeBillEmpNCodeName	t_nDesc null
-)
-insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, Description, BillVersionDone, ApproveStatus, IsClosed, IsCompleted, IsCanceled, CreatedBy )
-select InvoiceNo, BillDate, CustomerNCodeID, Description, BillVersionDone, ApproveStatus, IsClosed, IsCompleted, IsCanceled, CreatedBy from dbo.SMInvoiceHeaderPrev
-drop table dbo.SMInvoiceHeaderPrev
-select * into dbo.SMInvoiceDetailPrev from dbo.SMInvoiceDetail
-drop table dbo.SMInvoiceDetail
-create table dbo.SMInvoiceDetail (
-	InvoiceDetailID		t_BigID identity(1, 1) primary key,
-	InvoiceNo		t_Code null,
-	ItemNCodeID		t_BigID null,
-	BOMDoorHeaderID		t_BigID null,
-	BOMHeaderID		t_BigID null,
-	CustomBrand		t_nDesc null,
-	InvoiceQty		t_Qty null,
-	PlanStartWorkingDate	t_DTSmall null,
-	IsAllowProduce		t_Bool not null default 0,
-	InStockStatus		t_Status null,
-	IsClosed		t_Bool not null default 0,
-	FramOutStockPlanQty	t_Qty null,
-	FramOutStockFactQty	t_Qty null,
-	FanOutStockPlanQty	t_Qty null,
-	FanOutStockFactQty	t_Qty null,
-	GlassOutStockPlanQty	t_Qty null,
-	GlassOutStockFactQty	t_Qty null,
-	WaistOutStockPlanQty	t_Qty null,
-	WaistOutStockFactQty	t_Qty null,
-	BoardOutStockPlanQty	t_Qty null,
-	BoardOutStockFactQty	t_Qty null,
-	FittingOutStockPlanQty	t_Qty null,
-	FittingOutStockFactQty	t_Qty null,
-	OtherOutStockPlanQty	t_Qty null,
-	OtherOutStockFactQty	t_Qty null,
-	OriginalTotalAmount	t_Amount null,
-	SNQty			t_Qty null,
-	DetailModifyStatus	t_Status null,
-	IsPlanned		t_Bool null,
-	ItemAttrib1		t_Qty null,
-	ItemAttrib2		t_Qty null,
-	ItemAttrib3		t_Qty null,
-	ItemAttrib4		t_nDesc null,
-	ItemAttrib5		t_nDesc null,
-	ItemAttrib6		t_nDesc null,
-	SndInvoiceQty		t_Qty null,
-	UOMID			t_ID null,
-	SndUOMID		t_ID null,
-	SndUOMRate		t_Float null,
-	OriginalBillPrice	t_Price null,
-	AllCube			t_Qty null
-)
-insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, BOMDoorHeaderID, BOMHeaderID, CustomBrand, InvoiceQty, PlanStartWorkingDate, IsAllowProduce, InStockStatus, IsClosed,
-	FramOutStockPlanQty, FramOutStockFactQty, FanOutStockPlanQty, FanOutStockFactQty, GlassOutStockPlanQty, GlassOutStockFactQty, WaistOutStockPlanQty, WaistOutStockFactQty,
-	BoardOutStockPlanQty, BoardOutStockFactQty, FittingOutStockPlanQty, FittingOutStockFactQty, OtherOutStockPlanQty, OtherOutStockFactQty, OriginalTotalAmount )
-select InvoiceNo, ItemNCodeID, BOMDoorHeaderID, BOMHeaderID, CustomBrand, InvoiceQty, PlanStartWorkingDate, IsAllowProduce, InStockStatus, IsClosed,
-	FramOutStockPlanQty, FramOutStockFactQty, FanOutStockPlanQty, FanOutStockFactQty, GlassOutStockPlanQty, GlassOutStockFactQty, WaistOutStockPlanQty, WaistOutStockFactQty,
-	BoardOutStockPlanQty, BoardOutStockFactQty, FittingOutStockPlanQty, FittingOutStockFactQty, OtherOutStockPlanQty, OtherOutStockFactQty, OriginalTotalAmount
-from dbo.SMInvoiceDetailPrev order by InvoiceDetailID
-drop table dbo.SMInvoiceDetailPrev
-select * into dbo.MMItemBasePrev from dbo.MMItemBase
-drop table dbo.MMItemBase
-create table dbo.MMItemBase (
-	NCodeItemID		t_BigID primary key,
-	NCodeName		t_nDesc null,
-	ItemType		t_Status not null default 0,
-	UOMGroupID		t_ID null,
-	SndUOMID		t_ID null,
-	DefaultWarehouseNCodeID	t_BigID null,
-	PurchasePrice		t_Price null,
-	ItemEvaluatePrice	t_Price null,
-	UseItemAttrib1		t_Bool null,
-	UseItemAttrib2		t_Bool null,
-	UseItemAttrib3		t_Bool null,
-	UseItemAttrib4		t_Bool null,
-	UseItemAttrib5		t_Bool null,
-	UseItemAttrib6		t_Bool null,
-	ItemPropertyNCodeID01	t_BigID null,
-	WPFactorySeriesID	t_BigID null,
-	UnNeedArrangeFlow	t_Bool null,
-	IsCutoffMeterial	t_Bool null,
-	WallThickness		t_Qty null
-)
-insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemType, UOMGroupID, SndUOMID, DefaultWarehouseNCodeID, PurchasePrice, ItemEvaluatePrice,
-	UseItemAttrib1, UseItemAttrib2, UseItemAttrib3, UseItemAttrib4, UseItemAttrib5, UseItemAttrib6, ItemPropertyNCodeID01, WPFactorySeriesID )
-select NCodeItemID, NCodeName, ItemType, UOMGroupID, SndUOMID, DefaultWarehouseNCodeID, PurchasePrice, ItemEvaluatePrice,
-	UseItemAttrib1, UseItemAttrib2, UseItemAttrib3, UseItemAttrib4, UseItemAttrib5, UseItemAttrib6, ItemPropertyNCodeID01, WPFactorySeriesID from dbo.MMItemBasePrev
-drop table dbo.MMItemBasePrev
-select * into dbo.BDCustomerPrev from dbo.BDCustomer
-drop table dbo.BDCustomer
-create table dbo.BDCustomer (
-	NCodeItemID		t_BigID primary key,
-	NCode			t_NumCode null,
-	NCodeName		t_nDesc null,
-	CustomerTypeNCodeID	t_BigID null,
-	RegionNCodeID		t_BigID null,
-	CustomerEmpNCodeID	t_BigID null,
-	GatherCondNCodeID	t_BigID null,
-	MakeBillEmpNCodeID	t_BigID null,
-	MobilePhoneNo		t_nDesc null,
-	IsNeedSubscription	t_Bool null
-)
-insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CustomerTypeNCodeID, RegionNCodeID, CustomerEmpNCodeID, GatherCondNCodeID, MakeBillEmpNCodeID, MobilePhoneNo )
-select NCodeItemID, NCode, NCodeName, CustomerTypeNCodeID, RegionNCodeID, CustomerEmpNCodeID, GatherCondNCodeID, MakeBillEmpNCodeID, MobilePhoneNo from dbo.BDCustomerPrev
-drop table dbo.BDCustomerPrev
-create table dbo.EXSMInvoiceHeader (
-	InvoiceNo		t_Code primary key,
-	ReceiveNo		t_BigID null,
-	EngineeringAddress	t_nDesc null
-)
-select * into dbo.MMBOMDoorParmPrev from dbo.MMBOMDoorParm
-drop table dbo.MMBOMDoorParm
-create table dbo.MMBOMDoorParm (
-	BOMDoorParmID		t_BigID identity(1, 1) primary key,
-	BOMParmCode		t_Code null,
-	BOMParmName		t_nDesc null,
-	DoorParmDBType		t_Status not null default 0,
-	FormatString		t_Desc null,
-	Forbidden		t_Bool not null default 0,
-	ColumnName		t_Desc null,
-	ParmCodeContent		t_Code null,
-	ParamType		t_Status not null default 0
-)
-insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, DoorParmDBType, FormatString, Forbidden, ColumnName, ParmCodeContent )
-select BOMParmCode, BOMParmName, DoorParmDBType, FormatString, Forbidden, ColumnName, ParmCodeContent from dbo.MMBOMDoorParmPrev order by BOMDoorParmID
-drop table dbo.MMBOMDoorParmPrev
+-- BOMs by 1000113 (BLLSMInvoiceDetail.MMBOMDoorParmGetTable: the parameters in use and the BOMs' values). The order headers, lines, items,
+-- customers and door parameters (made in the sections above) carry the columns that SQL names (the version flags as
+-- numbers, as the server reads them).
 create table dbo.MMBOMHeader (
 	BOMHeaderID		t_BigID identity(1, 1) primary key,
 	BOMDoorHeaderID		t_BigID null
@@ -3024,23 +2917,10 @@ select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerNCodeID, c.NCodeName as
 	(select max(d.DetailModifyStatus) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as DetailModifyStatus
 from dbo.SMInvoiceHeader h left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
 go
-create view dbo.SMInvoiceHeaderInfo as
-select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerRequireDate, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.PreferenceBill,
-	st.NCodeName as SalesTypeNCodeName, dp.NCodeName as DepartmentNCodeName, mu.NCodeName as MarkUserNCodeName, h.OrderCustomerAddress,
-	h.DispatchAddress, rg.NCodeName as RegionNCodeName, cast(null as nvarchar(50)) as CustomerFaxNumber, c.MobilePhoneNo as CustomerPhoneNumber,
-	h.MakeBillEmpNCodeName, h.Description, eh.EngineeringAddress
-from dbo.SMInvoiceHeader h left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
-	left join dbo.BDNCode st on st.NCodeItemID = h.SalesTypeNCodeID
-	left join dbo.BDNCode dp on dp.NCodeItemID = h.DepartmentNCodeID
-	left join dbo.BDNCode mu on mu.NCodeItemID = h.MarkUserNCodeID
-	left join dbo.BDNCode rg on rg.NCodeItemID = c.RegionNCodeID
-	left join dbo.EXSMInvoiceHeader eh on eh.InvoiceNo = h.InvoiceNo
-go
 create view dbo.SMInvoiceDetail4ManagerApprove as
 select d.InvoiceDetailID, d.InvoiceNo, d.BOMHeaderID, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.InvoiceQty
 from dbo.SMInvoiceDetail d left join dbo.MMItemBase i on i.NCodeItemID = d.ItemNCodeID
 go
-insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80300, 'SMInvoiceHeaderInfo', 'InvoiceNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022000, 'SMInvoiceHeader4ManagerApprove', 'InvoiceNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1022100, 'SMInvoiceDetail4ManagerApprove', 'InvoiceDetailID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )

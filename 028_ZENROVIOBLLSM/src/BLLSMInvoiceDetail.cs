@@ -204,7 +204,6 @@ namespace ZENROVIO.BLLSM
                 case (int)SPType.SPType_SaveSN:
                     usp = "SaveSN";
                     break;
-                case 1000113:
                 case (int)SPType.SPType_MMBOMDoorParmGetTable:
                     usp = "MMBOMDoorParmGetTable";
                     break;

@@ -17,7 +17,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description ) values ( '7001', '2026-12-05', N'木门订单' )");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, Description ) values ( '7001', 'SO-7001', '2026-12-05', N'木门订单' )");
                 try
                 {
                     RequestPage.ShowMainPage(RequestPage.GetPageByURL("30002?_BizObjID=10000&_PKeyValue=7001&_PageStatus=_Edit"
@@ -28,7 +28,7 @@ namespace Tests.Client
 
                 var page = Assert.IsType<ZalveZa.SM.SMInvoiceDetailDoor_b>(main.TabApp.SelectedTab.Controls[0]);
                 Assert.Equal("木门订单", FindEditor(page, "Description").Text.TrimEnd());
-                Assert.Equal("7001", FindEditor(page, "InvoiceName").Text.TrimEnd());
+                Assert.Equal("SO-7001", FindEditor(page, "InvoiceName").Text.TrimEnd());
                 main.Close();
             }
         }
