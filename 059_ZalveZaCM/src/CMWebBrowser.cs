@@ -10,6 +10,7 @@ using ZalveZa.PageCommon.HelperCenter;
 using System.Diagnostics;
 using Microsoft.Win32;
 using System.IO;
+using IniClass = ZENROVIO.Setting.IniClass;
 
 namespace ZalveZa.CM
 {

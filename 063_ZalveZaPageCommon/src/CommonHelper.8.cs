@@ -19,6 +19,7 @@ using NPOI.HPSF;
 using NPOI.POIFS.FileSystem;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.Util;
+using IniClass = ZENROVIO.Setting.IniClass;
 
 namespace ZalveZa.PageCommon
 {

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using ZalveZa.PageCommon.HelperCenter;
 using System.Data;
 using ZalveZa.PageCommon.IniFileHelp;
+using IniClass = ZENROVIO.Setting.IniClass;
 namespace ZalveZa.PageCommon
 {
     public class WebServiceHelper
@@ -225,18 +226,18 @@ namespace ZalveZa.PageCommon
 
         #region 读取strSoftWareType.ini配置文件
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static HelperCenter.IniClass LoadSoftType()
+        private static IniClass LoadSoftType()
         {
-            HelperCenter.IniClass SoftWareType = new HelperCenter.IniClass(new DirectoryInfo(System.Windows.Forms.Application.StartupPath).Parent.FullName + "\\strSoftWareType.ini");//获取各系统的类型
+            IniClass SoftWareType = new IniClass(new DirectoryInfo(System.Windows.Forms.Application.StartupPath).Parent.FullName + "\\strSoftWareType.ini");//获取各系统的类型
             return SoftWareType;
         }
         #endregion
 
         #region 读取配置文件TSAgentSetting.ini)
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static HelperCenter.IniClass LoadTSAgentSetting()
+        private static IniClass LoadTSAgentSetting()
         {
-            HelperCenter.IniClass iniAgent = new HelperCenter.IniClass(System.Windows.Forms.Application.StartupPath + "\\TSAgentSetting.ini");
+            IniClass iniAgent = new IniClass(System.Windows.Forms.Application.StartupPath + "\\TSAgentSetting.ini");
             return iniAgent;
         }
         #endregion

@@ -62,9 +62,6 @@ namespace Tests.Client
                 SettingsBase settings = (SettingsBase)typeof(WebServiceHelper).Assembly
                     .GetType("ZalveZa.Properties.Settings").GetProperty("Default").GetValue(null);
                 settings["ZalveZa_WebReference_WebRegister"] = url;
-                // ErrorTxtFileLog reads its switch (TSTestURL.ini NeedLog) through HelperCenter.IniClass, which
-                // calls kernel32, not on Mono: here it is off, as with no TSTestURL.ini beside the program.
-                typeof(ErrorTxtFileLog).GetField("NeedPrintLog", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
                 return WebServiceHelper.GetAgentInformation(42).Rows.Count;
             }
         }

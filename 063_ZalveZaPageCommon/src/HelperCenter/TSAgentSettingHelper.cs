@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
+using IniClass = ZENROVIO.Setting.IniClass;
 
 namespace ZalveZa.PageCommon.HelperCenter
 {

@@ -9,6 +9,7 @@ using ZalveZa.PageCommon;
 using ZalveZa.GA.Login.BLL.AssemblyUtill;
 using ZalveZa.GA.Login.BLL.DataSource;
 using System.Data;
+using IniClass = ZENROVIO.Setting.IniClass;
 
 namespace ZalveZa.PageCommon.HelperCenter
 {

@@ -9,6 +9,7 @@ using ZalveZa.PageCommon.Company;
 using System.Windows.Forms;
 using ZalveZa.PageCommon.Login;
 using ZalveZa.PageCommon;
+using IniClass = ZENROVIO.Setting.IniClass;
 
 namespace ZalveZa.PageCommon.IniFileHelp
 {

@@ -7,6 +7,7 @@ using ZalveZa.BaseType.Model;
 using ZalveZa.Base.Control;
 
 using ZalveZa.BaseType.Model.Views;
+using IniClass = ZENROVIO.Setting.IniClass;
 
 namespace ZalveZa.PageCommon.IniFileHelp
 {

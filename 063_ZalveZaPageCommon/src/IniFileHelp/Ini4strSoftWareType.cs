@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using ZalveZa.PageCommon.Login;
 using ZalveZa.PageCommon;
 using ZalveZa.UIControl.Prompt;
+using IniClass = ZENROVIO.Setting.IniClass;
 
 namespace ZalveZa.PageCommon.IniFileHelp
 {
