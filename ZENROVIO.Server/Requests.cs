@@ -147,6 +147,8 @@ set	@SessionID = scope_identity()", ps);
         /// <summary>Runs the BLL object of the code over the input's rows; an error names its row.</summary>
         private DataSet Run(int spType, DataTable input)
         {
+            if (CriteriaProjectWrites.ContainsKey(spType))
+                return WriteCriteriaProject(CriteriaProjectWrites[spType], input);
             BLLObjectBase bll = BLLHelper.RaiseGetBLLObjectEvent(spType) as BLLObjectBase;
             if (bll == null)
                 throw new RequestRefusedException(enDataProxyError.HandledError, "No business object serves SP code " + spType + ".");
@@ -374,6 +376,69 @@ set	@SessionID = scope_identity()", ps);
         {
             return Query("select * from dbo." + table + " where BizObjID = @BizObjID and LoginName = @LoginName order by CSTCriteriaProjectID",
                 "BizObjID", bizObjID, "LoginName", args.LoginName);
+        }
+
+        /// <summary>
+        /// The writes of 071's AdapterCriteriaProject, each row of the request's table in turn: saving a project
+        /// (MultiSubmit of 18501 over its header row "IN", then its criteria rows by 18500 and result columns by 18505),
+        /// deleting (18504), renaming (18521) and copying it to other users (18522). No procedure or business object for
+        /// them is in any file: the SQL below writes the session user's rows; the row's columns are its parameters.
+        /// </summary>
+        private static readonly string[,] CriteriaProjectTables =
+        {
+            { "CST_Project", "OrderBy, FrozenColCount, ListUseDefault, OrderUseDefault, AutoClearQuickFilter, DisableQuickFilter" },
+            { "CST_Criteria", "FieldLocation, FieldLogic, FieldLogicText, FieldBracketLeft, FieldBracketLeftText, FieldName, FieldCompare, FieldValue, "
+                + "FieldBracketRight, FieldBracketRightText, CriteriaRelation, FieldMultiLogic, FieldMultiValue" },
+            { "CST_Result", "MappingName, Visible, PrintDisplay, ColumnNeedSum, Width_rpt, ShowSeq, Alignment" },
+        };
+        private static readonly Dictionary<int, string> CriteriaProjectWrites = new Dictionary<int, string>
+        {
+            { 18501, CriteriaProjectSQL(1, 2, t => "delete dbo." + t + " where " + ProjectRows("LoginName", "CriteriaProject"))
+                + "update dbo.CST_Project set " + Regex.Replace(CriteriaProjectTables[0, 1], @"(\w+)", "$1 = @$1") + " where " + ProjectRows("LoginName", "CriteriaProject")
+                + " if @@rowcount = 0 " + CriteriaProjectInsert(0) },
+            { 18500, CriteriaProjectInsert(1) },
+            { 18505, CriteriaProjectInsert(2) },
+            { 18504, CriteriaProjectSQL(0, 2, t => "delete dbo." + t + " where " + ProjectRows("LoginName", "CriteriaProject")) },
+            { 18521, CriteriaProjectSQL(0, 2, t => "update dbo." + t + " set CriteriaProject = @NewCriteriaProject where " + ProjectRows("LoginName", "OldCriteriaProject")) },
+            { 18522, CriteriaProjectSQL(0, 2, t => "delete dbo." + t + " where " + ProjectRows("NewLoginName", "CriteriaProject")
+                + " insert dbo." + t + " ( BizObjID, LoginName, CriteriaProject, MenuID, DevMenuFlag, " + CriteriaProjectColumns(t) + " ) select BizObjID, @NewLoginName, "
+                + "CriteriaProject, MenuID, DevMenuFlag, " + CriteriaProjectColumns(t) + " from dbo." + t + " where " + ProjectRows("LoginName", "CriteriaProject")) },
+        };
+
+        private static string ProjectRows(string loginName, string project)
+        {
+            return "BizObjID = @BizObjID and LoginName = @" + loginName + " and CriteriaProject = @" + project
+                + " and isnull(MenuID, 0) = isnull(@MenuID, 0) and isnull(DevMenuFlag, 0) = isnull(@DevMenuFlag, 0) ";
+        }
+
+        private static string CriteriaProjectColumns(string table)
+        {
+            for (int i = 0; ; i++)
+                if (CriteriaProjectTables[i, 0] == table) return CriteriaProjectTables[i, 1];
+        }
+
+        private static string CriteriaProjectSQL(int from, int to, Func<string, string> each)
+        {
+            string sql = "";
+            for (int i = from; i <= to; i++) sql += each(CriteriaProjectTables[i, 0]);
+            return sql;
+        }
+
+        private static string CriteriaProjectInsert(int table)
+        {
+            string columns = "BizObjID, LoginName, CriteriaProject, MenuID, DevMenuFlag, " + CriteriaProjectTables[table, 1];
+            return "insert dbo." + CriteriaProjectTables[table, 0] + " ( " + columns + " ) values ( " + Regex.Replace(columns, @"(\w+)", "@$1") + " )";
+        }
+
+        private DataSet WriteCriteriaProject(string sql, DataTable input)
+        {
+            string[] names = Regex.Matches(sql, @"(?<!@)@(\w+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct().ToArray();
+            foreach (DataRow r in input.Rows)
+                if (r.RowState != DataRowState.Deleted)
+                    Query(sql, names.SelectMany(n => new[] { n, n == "LoginName" ? args.LoginName : input.Columns.Contains(n) ? r[n] : DBNull.Value }).ToArray());
+            DataSet answer = new DataSet();
+            answer.Tables.Add(BLLObjectBase.OutputTableName);
+            return answer;
         }
 
         // ---- helpers

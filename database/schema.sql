@@ -585,7 +585,9 @@ create table dbo.ERP_FieldRight (
 )
 
 -- A user's saved criteria projects of a business object, their criteria and result columns (071's ERPBizObjBase;
--- the host answers code 18517 and CST_CriteriaProject_Get / CST_Result_Get from them).
+-- the host answers code 18517 and CST_CriteriaProject_Get / CST_Result_Get from them, and writes them for 071's
+-- AdapterCriteriaProject: 18501/18500/18505 save, 18504 delete, 18521 rename, 18522 copy). Criteria and result rows
+-- belong to their project by BizObjID, LoginName, CriteriaProject, MenuID and DevMenuFlag; their own ids keep their order.
 create table dbo.CST_Project (
 	CSTCriteriaProjectID	t_ID identity(1, 1) primary key,
 	BizObjID		t_ID not null,
@@ -603,7 +605,7 @@ create table dbo.CST_Project (
 	CriteriaRelation		t_ID null
 )
 create table dbo.CST_Criteria (
-	CSTCriteriaProjectID	t_ID not null,
+	CSTCriteriaProjectID	t_ID identity(1, 1) primary key,
 	BizObjID		t_ID not null,
 	LoginName		t_nUser not null,
 	CriteriaProject		t_nDesc not null,
@@ -637,10 +639,13 @@ create table dbo.CST_Criteria (
 	TSGetFocusMember		t_ID null,
 	TSLostFocusMember		t_ID null,
 	TSValueMember		t_ID null,
-	TextAlign		t_ID null
+	TextAlign		t_ID null,
+	CriteriaRelation		t_ID null,
+	MenuID		t_ID null,
+	DevMenuFlag		t_ID null
 )
 create table dbo.CST_Result (
-	CSTCriteriaProjectID	t_ID not null,
+	CSTCriteriaProjectID	t_ID identity(1, 1) primary key,
 	BizObjID		t_ID not null,
 	LoginName		t_nUser not null,
 	CriteriaProject		t_nDesc not null,
@@ -653,7 +658,9 @@ create table dbo.CST_Result (
 	Alignment		t_ID null,
 	ColumnNeedSum		t_ID null,
 	PrintDisplay		t_ID null,
-	Width_rpt		t_Float null
+	Width_rpt		t_Float null,
+	MenuID		t_ID null,
+	DevMenuFlag		t_ID null
 )
 
 -- The edit page's fields (_BizMaintenance) in their groups (_BizMTGroup) and toolbar buttons (_BizMTButton: ButtonCall is the button's action

@@ -133,7 +133,7 @@ namespace ZalveZa.Adapter
                 rowEditor["BizObjID"] = BizObjID;
                 rowEditor["CriteriaProject"] = strCriteriaName;
                 rowEditor["FieldLocation"] = 0;
-                rowEditor["FieldName"] = editor.FieldName;
+                rowEditor["FieldName"] = editor.JFieldName;
                 // Value is turned into text with ToString, so a null Value throws here.
                 rowEditor["FieldValue"] = editor.Value4DB.ToString();
                 if (iMenuType == 2)
