@@ -992,7 +992,7 @@ go
 -- select type 10010, the order headers, filtered by the page to orders whose version is done, not yet approved, closed
 -- or completed (QueryFilterString.Filter4ReturnBill); one criterion and result column, the order number. The object
 -- queries on opening (AutoQuery): a query from the criteria dialog first saves the user's default criteria project
--- (codes 18501/18500/18505), which nothing on the server serves. The page adds a result column for each door parameter
+-- (codes 18501/18500/18505, which the server host serves). The page adds a result column for each door parameter
 -- (DoorParmColumnHelper: select type 34900, MM's MMBOMDoorParm; none seeded), and its query (PresentationQueryPerm) reads
 -- the user's department rights (SB's SBPermissionDepartment, made in IM's section, select type 1021700 in BD's; no
 -- rows: no department limit). Its edit page is 30002 (the door sales order bill, below).
