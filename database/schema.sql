@@ -2775,6 +2775,7 @@ create table dbo.CMFundBook (
 	BelongFundBookID	t_BigID null,
 	ExchangeRate		t_Float null,
 	FundBookType		t_Status null,
+	VoucherGroupNameAndNumber	t_nDesc null,
 	CreatedBy		t_nUser null,
 	CreateTime		datetime null,
 	ChangedBy		t_nUser null,
@@ -2783,7 +2784,8 @@ create table dbo.CMFundBook (
 go
 create view dbo.CMFundBookQuery as
 select b.FundBookID, b.AccountNCodeID, b.BookDate, b.DateSeq, b.DigestContent, b.DebitAmount, b.CreditAmount, b.BalanceAmount,
-	b.BaseBalanceAmount, convert(nvarchar(10), y.FiscalYear) + N'-' + convert(nvarchar(10), p.FiscalPeriod) as FiscalYearPeriod
+	b.BaseBalanceAmount, b.FiscalPeriodID, p.FiscalYearID, b.CurrencyID, b.PeriodDCSeq, b.BaseDebitAmount, b.BaseCreditAmount, b.Description,
+	b.QueryOnly, convert(nvarchar(10), y.FiscalYear) + N'-' + convert(nvarchar(10), p.FiscalPeriod) as FiscalYearPeriod
 from dbo.CMFundBook b left join dbo.FDFiscalPeriod p on p.FiscalPeriodID = b.FiscalPeriodID
 	left join dbo.FDFiscalYear y on y.FiscalYearID = p.FiscalYearID
 go
@@ -2949,4 +2951,51 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10221, 2, 'BOMHeaderID', 'BOMHeaderID', N'产品ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10220, 1, 'btnAppApprove2', N'主管审核', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+-- RP (066), part four (tests/Client/RPHostJobs2Tests.cs): one fund book entry (page 41012, FundBookEdit_d over the fund
+-- book's object 11099, as the fund book 41011 opens it to add: "_BizObjID=11099" with the date's fiscal year and
+-- period). The entry is read by its key from the fund book's view (select type 1109900) and saved by RP's 1109900 /
+-- 1109901 (BLLCMFundBook_Insert / _Update over 048's DALCMFundBook): the insert reads the account's type and currency
+-- from dbo.FDAccount. The amount editors the page's field adapter hooks unguarded.
+create table dbo.FDAccount (
+	NCodeItemID		t_BigID primary key,
+	AccountType		t_Status null,
+	CurrencyID		t_ID null
+)
+go
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 1, 'FundBookID', N'出纳账簿ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 2, 'AccountNCodeID', N'帐户ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 3, 'FiscalYearID', N'会计年', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 4, 'FiscalPeriodID', N'会计期间', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 5, 'BookDate', N'记账日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 6, 'DateSeq', N'当天序号', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 7, 'PeriodDCSeq', N'期间序号', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 8, 'DigestContent', N'摘要', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 9, 'DebitAmount', N'借方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 10, 'CreditAmount', N'贷方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 11, 'BalanceAmount', N'结余', 't_Amount', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 3, 2, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 12, 'BaseDebitAmount', N'本位币借方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 13, 'BaseCreditAmount', N'本位币贷方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 14, 'BaseBalanceAmount', N'本位币结余', 't_Amount', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 4, 2, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 15, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 5, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11099, 0, N'资金账簿' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11099, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109900&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11099, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109901&EV', 1, 1, 0, 0, 1, 1 )
 go

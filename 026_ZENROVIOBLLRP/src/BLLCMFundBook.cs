@@ -40,15 +40,16 @@ namespace ZENROVIO.BLLRP
         protected override string OnGetSPTypeMethod(int iSPType)
         {
             string strName;
+            // the entry's own codes, 1109900-1109902 of its object 11099 (SPType's Insert/Update/Delete are other classes' codes)
             switch (iSPType)
             {
-                case ((int)SPType.Insert):
+                case 1109900:
                     strName = "BLLCMFundBook_Insert";
                     break;
-                case ((int)SPType.Update):
+                case 1109901:
                     strName = "BLLCMFundBook_Update";
                     break;
-                case ((int)SPType.Delete):
+                case 1109902:
                     strName = "BLLCMFundBook_Delete";
                     break;
                 case 120044:

@@ -77,6 +77,8 @@ namespace ZENROVIO.DALMSSQLRP
 			parameters.Add(new TSDbParameter("ExchangeRate", ExchangeRate));
 			parameters.Add(new TSDbParameter("FundBookType", FundBookType));
 			parameters.Add(new TSDbParameter("LoginName", new t_nUser((string)args.LoginName)));
+			// the batch writes the entry's voucher, which no caller gives: none
+			parameters.Add(new TSDbParameter("VoucherGroupNameAndNumber", new t_nDesc()));
 			// Everything this batch does runs as one SQL batch. Its order matters: the day
 			// sequence and period sequence of later rows are shifted up before the new row is
 			// inserted, the new row's balance is taken from the last earlier row, and only after

@@ -9,6 +9,7 @@ using Tests.Host;
 using Xunit;
 using ZalveZa.BaseType;
 using ZalveZa.MainForm;
+using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
@@ -90,6 +91,61 @@ namespace Tests.Client
                 DataGridView grid = Grid((Control)book);
                 Assert.Equal(new[] { "期初余额 100.00", "2026-2 150.00", "2026-2 120.00" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                     .Select(r => Convert.ToString(r.Cells["FiscalYearPeriod"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["BalanceAmount"].Value).ToString("0.00")));
+                main.Close();
+            }
+        }
+
+        /// <summary>A fund book entry added from its page (41012) as the fund book opens it to add (its date's fiscal year
+        /// and period), by RP's 1109900 (BLLCMFundBook_Insert over DALCMFundBook: its running balance after the entries
+        /// before it), is listed by the fund book (41011); edited from the page reopened by its key (1109901), it reads back.</summary>
+        [Fact]
+        public void AFundBookEntryAddedFromItsPageIsListedAndItsEditReadsBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (5, 2027)");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (6, 5, 2, '2027-02-01 00:00:00.000', '2027-02-28 00:00:00.000', '2027-03-01 00:00:00.000')");
+                Sql("insert dbo.FDAccount (NCodeItemID, AccountType, CurrencyID) values (2, 1, 1)");
+                Sql("insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, PeriodDCSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
+                    + "values (6, 2, cast('2027-02-05' as datetime), 1, 1, N'收款', 50, 0, 50, 50, 0, 50)");
+                UIDefine page = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(RequestPage.GetPageByURLParams(new[] { "41012", "_BizObjID", "11099", "_PageStatus", "_Add",
+                    "FiscalYearID", "5", "FiscalPeriodID", "6", "BookDate", new DateTime(2027, 2, 10).ToString(), "BankNCodeID", "2" }));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                FindEditor(page, "AccountNCodeID").Text = "2";
+                FindEditor(page, "FiscalPeriodID").Text = "6";
+                FindEditor(page, "BookDate").Value4DB = new DateTime(2027, 2, 10);
+                FindEditor(page, "DigestContent").Text = "付租金";
+                FindEditor(page, "CreditAmount").Text = "20";
+                FindEditor(page, "BaseCreditAmount").Text = "20";
+                FindButton(page, "btnSaveAdd").PerformClick();
+                Check();
+                object key = Scalar("select FundBookID from dbo.CMFundBook where DigestContent = N'付租金'");
+                Assert.Equal(30m, Convert.ToDecimal(Scalar("select BalanceAmount from dbo.CMFundBook where DigestContent = N'付租金'")));
+
+                Sql("update dbo.ERP_BizCriteria set DefaultValue = '2027' where BizObjID = 11099 and FieldName like 'FiscalYear%' "
+                    + "update dbo.ERP_BizCriteria set DefaultValue = '2' where BizObjID = 11099 and FieldName like 'FiscalPeriod%'");
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Globalization.CultureInfo iso = (System.Globalization.CultureInfo)culture.Clone();
+                iso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+                iso.DateTimeFormat.LongTimePattern = "HH:mm:ss";
+                System.Threading.Thread.CurrentThread.CurrentCulture = iso;
+                ZalveZa.IUI.IPageApp book = RequestPage.GetPageByURLParams(new[] { "41011", "_BizObjID", "11099" });
+                try { RequestPage.ShowMainPage(book, true); }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+                Check();
+                Assert.Equal(new[] { "", "收款", "付租金" }, Column(Grid((Control)book), "DigestContent"));
+
+                UIDefine reopened = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(RequestPage.GetPageByURLParams(new[] { "41012", "_BizObjID", "11099", "_PageStatus", "_Edit",
+                    "_PKeyValue", Convert.ToString(key) }));
+                RequestPage.ShowMainPage(reopened, true);
+                Check();
+                Assert.Equal("付租金", FindEditor(reopened, "DigestContent").Text.TrimEnd());
+                FindEditor(reopened, "DigestContent").Text = "付房租";
+                FindButton(reopened, "btnSaveEdit").PerformClick();
+                Check();
+                Assert.Equal("付房租", Convert.ToString(Scalar("select DigestContent from dbo.CMFundBook where FundBookID = " + key)));
+                Assert.Equal(20m, Convert.ToDecimal(Scalar("select CreditAmount from dbo.CMFundBook where FundBookID = " + key)));
                 main.Close();
             }
         }
