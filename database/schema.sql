@@ -2690,10 +2690,10 @@ create table dbo.RPInvoiceHeader (
 	StockBillNo		t_BigID null,
 	BDBillClassID		t_ID null,
 	Description		t_nDesc null,
-	InvoiceAmount		t_Amount null,
-	InvoiceAmountReal	t_Amount null,
-	OriginalInvoiceAmount	t_Amount null,
-	OriginalInvoiceAmountReal	t_Amount null,
+	InvoiceAmount		t_Amount not null default 0,
+	InvoiceAmountReal	t_Amount not null default 0,
+	OriginalInvoiceAmount	t_Amount not null default 0,
+	OriginalInvoiceAmountReal	t_Amount not null default 0,
 	ReceivedAmount		t_Amount null,
 	MarkUser		t_nUser null,
 	MarkUserNCodeID		t_BigID null,
@@ -2956,7 +2956,12 @@ go
 -- book's object 11099, as the fund book 41011 opens it to add: "_BizObjID=11099" with the date's fiscal year and
 -- period). The entry is read by its key from the fund book's view (select type 1109900) and saved by RP's 1109900 /
 -- 1109901 (BLLCMFundBook_Insert / _Update over 048's DALCMFundBook): the insert reads the account's type and currency
--- from dbo.FDAccount. The amount editors the page's field adapter hooks unguarded.
+-- from dbo.FDAccount. The amount editors the page's field adapter hooks unguarded. The receivable invoice (page 41004,
+-- RPInvoiceDetail_b over object 843, as AM's current account opens it with its bill class 202, which the page's field
+-- adapter writes into the record) with its lines (object 10207, select type 1020700): saved by RP's 1020600 / 1020601
+-- (BLLRPInvoiceHeader over 048's DALRPInvoiceHeader, the invoice's number from BD's bill coding over the bill class's
+-- header table; no bill record, dbo.BDBill, on this path) and its lines by 1020700 / 1020701 (BLLRPInvoiceDetail:
+-- dbo.RPInvoiceDetail, the header's amounts summed from them, RP's invoice header amounts starting at 0).
 create table dbo.FDAccount (
 	NCodeItemID		t_BigID primary key,
 	AccountType		t_Status null,
@@ -2998,4 +3003,61 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 11099, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109900&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11099, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109901&EV', 1, 1, 0, 0, 1, 1 )
+create table dbo.RPInvoiceDetail (
+	InvoiceDetailID		t_BigID identity(1, 1) primary key,
+	InvoiceNo		t_BigID null,
+	BDBillNo		t_BigID null,
+	ChargeNCodeID		t_BigID null,
+	ChargeName		t_nDesc null,
+	ChargeQty		t_Qty null,
+	BillPrice		t_Price null,
+	OriginalBillPrice	t_Price null,
+	TotalAmount		t_Amount null,
+	TotalAmountReal		t_Amount null,
+	OriginalTotalAmount	t_Amount null,
+	OriginalTotalAmountReal	t_Amount null,
+	DiscountRate		t_Float null,
+	DiscountAmount		t_Amount null,
+	OriginalDiscountAmount	t_Amount null,
+	Description		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.RPInvoiceDetailQuery as
+select d.InvoiceDetailID, d.InvoiceNo, d.ChargeNCodeID, d.ChargeName, d.ChargeQty, d.BillPrice, d.OriginalBillPrice, d.TotalAmount,
+	d.OriginalTotalAmount, d.DiscountRate, d.DiscountAmount, d.OriginalDiscountAmount, d.Description
+from dbo.RPInvoiceDetail d
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020700, 'RPInvoiceDetailQuery', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 843, N'应收费用发票', 'InvoiceNo', 'InvoiceNo', 1020600, 1020600, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 10207, N'费用发票明细', 'InvoiceDetailID', 'InvoiceDetailID', 1020700, 'ChargeName', 1, 1, 0, 1, 1020700, 1020701 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 843, 10207 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 843, 1, 'InvoiceNo', N'发票号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 843, 2, 'InvoiceName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 843, 3, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 843, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 843, 5, 'BDBillClassID', N'单据类别', 't_ID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 10, 1, 1, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 843, 0, N'应收费用发票' )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10207, 1, 'InvoiceNo', 'InvoiceNo', N'发票号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10207, 1, 'ChargeName', 'ChargeName', N'费用', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10207, 2, 'ChargeQty', 'ChargeQty', N'数量', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10207, 3, 'OriginalBillPrice', 'OriginalBillPrice', N'单价', 't_Price', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10207, 4, 'OriginalTotalAmount', 'OriginalTotalAmount', N'金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 843, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1020600&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 843, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1020601&EV', 1, 1, 0, 0, 1, 1 )
 go

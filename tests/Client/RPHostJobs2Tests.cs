@@ -1,6 +1,7 @@
 // RP's payment manager (41002) against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests
 // logs in: its other payables pane, the receivable invoices (41005's RPInvoiceHeader_q, object 10206, as 41002 makes it);
-// and the fund book (41011, object 11099) with the balance before its fiscal range (RP's 120044).
+// the fund book (41011, object 11099) with the balance before its fiscal range (RP's 120044); a fund book entry added
+// and edited from its page (41012); a receivable invoice saved with a line from its bill (41004, object 843).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -146,6 +147,52 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("付房租", Convert.ToString(Scalar("select DigestContent from dbo.CMFundBook where FundBookID = " + key)));
                 Assert.Equal(20m, Convert.ToDecimal(Scalar("select CreditAmount from dbo.CMFundBook where FundBookID = " + key)));
+                main.Close();
+            }
+        }
+
+        /// <summary>A receivable invoice saved from its bill (41004, object 843, bill class 202) with a line (RP's 1020600,
+        /// its number from BD's bill coding over the bill records, then the line by 1020700) reads back with its line and
+        /// the line's amount on the invoice as AM's current account opens it.</summary>
+        [Fact]
+        public void AReceivableInvoiceSavedWithALineReadsBackAsTheCurrentAccountOpensIt()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the bill's number from BD's bill coding (the rules' tables as tests/Client/IMHostJobs4Tests.cs makes them)
+                Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
+                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
+                Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (202, 'YS', 'RPInvoiceHeader')");
+                UIBill added = Assert.IsType<ZalveZa.RP.RPInvoiceDetail_b>(RequestPage.GetPageByURLParams(new[] { "41004", "_BizObjID", "843",
+                    "_PageStatus", "_Add", "BDBillClassID", "202", "IsRedBill", "0" }));
+                RequestPage.ShowMainPage(added, true);
+                Check();
+                FindEditor(added, "BillDate").Text = "2026-06-03";
+                FindEditor(added, "Description").Text = "安装费";
+                System.Data.DataTable line = new System.Data.DataTable();
+                line.Columns.Add("ChargeName", typeof(string));
+                line.Columns.Add("ChargeQty", typeof(decimal));
+                line.Columns.Add("OriginalBillPrice", typeof(decimal));
+                line.Columns.Add("OriginalTotalAmount", typeof(decimal));
+                line.Rows.Add("安装", 2m, 15m, 30m);
+                added.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
+                DataGridView lines = added.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                lines.CurrentCell = lines.Rows[0].Cells["ChargeQty"];
+                FindButton(added, "btnSaveAdd").PerformClick();
+                Check();
+                object no = Scalar("select InvoiceNo from dbo.RPInvoiceHeader where Description = N'安装费'");
+
+                UIBill bill = Assert.IsType<ZalveZa.RP.RPInvoiceDetail_b>(RequestPage.GetPageByURLParams(new[] { "41004", "_BizObjID", "843",
+                    "_PKeyValue", Convert.ToString(no), "_PageStatus", "_Edit", "BDBillClassID", "202", "IsRedBill", "0" }));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal("安装费", FindEditor(bill, "Description").Text.TrimEnd());
+                Assert.Equal(new[] { "安装" }, Column(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ChargeName").Where(c => c != "").ToArray());
+                Assert.Equal(30m, Convert.ToDecimal(Scalar("select OriginalInvoiceAmount from dbo.RPInvoiceHeader where InvoiceNo = " + no)));
+                Assert.StartsWith("YS", Convert.ToString(Scalar("select BillCoding from dbo.RPInvoiceHeader where InvoiceNo = " + no)));
+                // the class's host is shared: the invoice is not left for the payment manager's invoice pane
+                Sql("delete dbo.RPInvoiceDetail where InvoiceNo = " + no + " delete dbo.RPInvoiceHeader where InvoiceNo = " + no);
                 main.Close();
             }
         }
