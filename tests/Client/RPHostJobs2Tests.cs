@@ -1,6 +1,7 @@
 // RP's payment manager (41002) against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests
 // logs in: its other payables pane, the receivable invoices (41005's RPInvoiceHeader_q, object 10206, as 41002 makes it);
-// and the fund book (41011, object 11099) with the balance before its fiscal range (RP's 120044).
+// the fund book (41011, object 11099) with the balance before its fiscal range (RP's 120044); a fund book entry added
+// and edited from its page (41012); a receivable invoice saved with a line from its bill (41004, object 843).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +10,7 @@ using Tests.Host;
 using Xunit;
 using ZalveZa.BaseType;
 using ZalveZa.MainForm;
+using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
@@ -90,6 +92,107 @@ namespace Tests.Client
                 DataGridView grid = Grid((Control)book);
                 Assert.Equal(new[] { "期初余额 100.00", "2026-2 150.00", "2026-2 120.00" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                     .Select(r => Convert.ToString(r.Cells["FiscalYearPeriod"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["BalanceAmount"].Value).ToString("0.00")));
+                main.Close();
+            }
+        }
+
+        /// <summary>A fund book entry added from its page (41012) as the fund book opens it to add (its date's fiscal year
+        /// and period), by RP's 1109900 (BLLCMFundBook_Insert over DALCMFundBook: its running balance after the entries
+        /// before it), is listed by the fund book (41011); edited from the page reopened by its key (1109901), it reads back.</summary>
+        [Fact]
+        public void AFundBookEntryAddedFromItsPageIsListedAndItsEditReadsBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (5, 2027)");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (6, 5, 2, '2027-02-01 00:00:00.000', '2027-02-28 00:00:00.000', '2027-03-01 00:00:00.000')");
+                Sql("insert dbo.FDAccount (NCodeItemID, AccountType, CurrencyID) values (2, 1, 1)");
+                Sql("insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, PeriodDCSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
+                    + "values (6, 2, cast('2027-02-05' as datetime), 1, 1, N'收款', 50, 0, 50, 50, 0, 50)");
+                UIDefine page = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(RequestPage.GetPageByURLParams(new[] { "41012", "_BizObjID", "11099", "_PageStatus", "_Add",
+                    "FiscalYearID", "5", "FiscalPeriodID", "6", "BookDate", new DateTime(2027, 2, 10).ToString(), "BankNCodeID", "2" }));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                FindEditor(page, "AccountNCodeID").Text = "2";
+                FindEditor(page, "FiscalPeriodID").Text = "6";
+                FindEditor(page, "BookDate").Value4DB = new DateTime(2027, 2, 10);
+                FindEditor(page, "DigestContent").Text = "付租金";
+                FindEditor(page, "CreditAmount").Text = "20";
+                FindEditor(page, "BaseCreditAmount").Text = "20";
+                FindButton(page, "btnSaveAdd").PerformClick();
+                Check();
+                object key = Scalar("select FundBookID from dbo.CMFundBook where DigestContent = N'付租金'");
+                Assert.Equal(30m, Convert.ToDecimal(Scalar("select BalanceAmount from dbo.CMFundBook where DigestContent = N'付租金'")));
+
+                Sql("update dbo.ERP_BizCriteria set DefaultValue = '2027' where BizObjID = 11099 and FieldName like 'FiscalYear%' "
+                    + "update dbo.ERP_BizCriteria set DefaultValue = '2' where BizObjID = 11099 and FieldName like 'FiscalPeriod%'");
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Globalization.CultureInfo iso = (System.Globalization.CultureInfo)culture.Clone();
+                iso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+                iso.DateTimeFormat.LongTimePattern = "HH:mm:ss";
+                System.Threading.Thread.CurrentThread.CurrentCulture = iso;
+                ZalveZa.IUI.IPageApp book = RequestPage.GetPageByURLParams(new[] { "41011", "_BizObjID", "11099" });
+                try { RequestPage.ShowMainPage(book, true); }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+                Check();
+                Assert.Equal(new[] { "", "收款", "付租金" }, Column(Grid((Control)book), "DigestContent"));
+
+                UIDefine reopened = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(RequestPage.GetPageByURLParams(new[] { "41012", "_BizObjID", "11099", "_PageStatus", "_Edit",
+                    "_PKeyValue", Convert.ToString(key) }));
+                RequestPage.ShowMainPage(reopened, true);
+                Check();
+                Assert.Equal("付租金", FindEditor(reopened, "DigestContent").Text.TrimEnd());
+                FindEditor(reopened, "DigestContent").Text = "付房租";
+                FindButton(reopened, "btnSaveEdit").PerformClick();
+                Check();
+                Assert.Equal("付房租", Convert.ToString(Scalar("select DigestContent from dbo.CMFundBook where FundBookID = " + key)));
+                Assert.Equal(20m, Convert.ToDecimal(Scalar("select CreditAmount from dbo.CMFundBook where FundBookID = " + key)));
+                main.Close();
+            }
+        }
+
+        /// <summary>A receivable invoice saved from its bill (41004, object 843, bill class 202) with a line (RP's 1020600,
+        /// its number from BD's bill coding over the bill records, then the line by 1020700) reads back with its line and
+        /// the line's amount on the invoice as AM's current account opens it.</summary>
+        [Fact]
+        public void AReceivableInvoiceSavedWithALineReadsBackAsTheCurrentAccountOpensIt()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the bill's number from BD's bill coding (the rules' tables as tests/Client/IMHostJobs4Tests.cs makes them)
+                Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
+                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
+                Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (202, 'YS', 'RPInvoiceHeader')");
+                UIBill added = Assert.IsType<ZalveZa.RP.RPInvoiceDetail_b>(RequestPage.GetPageByURLParams(new[] { "41004", "_BizObjID", "843",
+                    "_PageStatus", "_Add", "BDBillClassID", "202", "IsRedBill", "0" }));
+                RequestPage.ShowMainPage(added, true);
+                Check();
+                FindEditor(added, "BillDate").Text = "2026-06-03";
+                FindEditor(added, "Description").Text = "安装费";
+                System.Data.DataTable line = new System.Data.DataTable();
+                line.Columns.Add("ChargeName", typeof(string));
+                line.Columns.Add("ChargeQty", typeof(decimal));
+                line.Columns.Add("OriginalBillPrice", typeof(decimal));
+                line.Columns.Add("OriginalTotalAmount", typeof(decimal));
+                line.Rows.Add("安装", 2m, 15m, 30m);
+                added.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
+                DataGridView lines = added.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                lines.CurrentCell = lines.Rows[0].Cells["ChargeQty"];
+                FindButton(added, "btnSaveAdd").PerformClick();
+                Check();
+                object no = Scalar("select InvoiceNo from dbo.RPInvoiceHeader where Description = N'安装费'");
+
+                UIBill bill = Assert.IsType<ZalveZa.RP.RPInvoiceDetail_b>(RequestPage.GetPageByURLParams(new[] { "41004", "_BizObjID", "843",
+                    "_PKeyValue", Convert.ToString(no), "_PageStatus", "_Edit", "BDBillClassID", "202", "IsRedBill", "0" }));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal("安装费", FindEditor(bill, "Description").Text.TrimEnd());
+                Assert.Equal(new[] { "安装" }, Column(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ChargeName").Where(c => c != "").ToArray());
+                Assert.Equal(30m, Convert.ToDecimal(Scalar("select OriginalInvoiceAmount from dbo.RPInvoiceHeader where InvoiceNo = " + no)));
+                Assert.StartsWith("YS", Convert.ToString(Scalar("select BillCoding from dbo.RPInvoiceHeader where InvoiceNo = " + no)));
+                // the class's host is shared: the invoice is not left for the payment manager's invoice pane
+                Sql("delete dbo.RPInvoiceDetail where InvoiceNo = " + no + " delete dbo.RPInvoiceHeader where InvoiceNo = " + no);
                 main.Close();
             }
         }
