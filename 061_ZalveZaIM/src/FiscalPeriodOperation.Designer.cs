@@ -253,6 +253,7 @@ namespace ZalveZa.IM
                     "FiscalYearID", this.Presentation.FiscalYearID,
                     "FiscalPeriodID", this.Presentation.FiscalPeriodID
                     });
+                this.Presentation.IPage1.PreShowPage();
                 this.Presentation.Page1 = this.Presentation.IPage1 as ZalveZa.UIBase.UIQuery;
                 this.Presentation.FiscalYear_PresentationQuery = this.Presentation.Page1.QueryPresentation;
                 this.Presentation.Ctrl1 = this.Presentation.IPage1 as Control;
@@ -260,7 +261,6 @@ namespace ZalveZa.IM
                 this.pnlOperationResult.Controls.Add(this.Presentation.Ctrl1);
                 this.Presentation.Ctrl1.BringToFront();
                 this.Presentation.Ctrl1.Visible = true;
-                this.Presentation.IPage1.PreShowPage();
                 this.Presentation.Page1.Height = this.pnlOperationResult.Height;
                 this.Presentation.Page1.Visible = true;
                 if (this.Presentation.Page0 != null)

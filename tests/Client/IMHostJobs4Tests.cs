@@ -1,13 +1,14 @@
 // IM against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in: a fitting stock
 // bill saved from 38005 with a line (1014300, the line by 1014400) is read back with its line, then edited there
 // (1014301, the line by 1014401) and read back again; a stock count's lines (42501 / 42502) over their items' MM data;
-// a period's stock close and unclose (32104 / 32105) as the period close page (38007) sends them.
+// a period's stock close and unclose (32104 / 32105) from the period close page (38007).
 using System;
 using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
 using ZalveZa.BaseType;
+using ZalveZa.IUI;
 using ZalveZa.MainForm;
 using ZalveZa.UIBase;
 
@@ -134,50 +135,81 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>The stock close of a period (32104) and its unclose (32105), sent as the period close page's
-        /// button sends them (044's DALFDFiscalPeriodClose): the close refused while a stock bill of the period is
-        /// unapproved, then the period closed (PeriodStatusIM 2, which a bill's save in it is refused by) and the next
-        /// one made current; a closed period not closed twice; the unclose opens it again.</summary>
+        /// <summary>The period close page (38007) as 061's factory opens it, over the periods (38008) it shows: its close
+        /// button refuses while a stock bill of the current period is unapproved (32104), then closes it (PeriodStatusIM 2),
+        /// the next one made current and the periods requeried; unclose chosen, the same button opens the period before
+        /// the current one again, and the one after it (32105).</summary>
         [Fact]
-        public void AFiscalPeriodIsClosedForStockAndOpenedAgain()
+        public void Page38007ClosesTheCurrentPeriodForStockAndOpensItAgain()
         {
             using (FrmMain main = LogIn())
             {
+                // December 2025 closed, then January and February 2026; January's row after February's (its ID the higher):
+                // the database stand-in's "select top 1 @v = ... order by" reads every row, the last one left (its TOP
+                // and ORDER BY are dropped), which here is the row a server's top 1 gives
                 Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, 2025)");
                 Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (2, 2026)");
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate, PeriodStatusIM) "
                     + "values (1, 1, 12, '2025-12-01 00:00:00.000', '2025-12-31 00:00:00.000', '2026-01-01 00:00:00.000', 2)");
-                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (2, 2, 1, '2026-01-01 00:00:00.000', '2026-01-31 00:00:00.000', '2026-02-01 00:00:00.000')");
-                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (3, 2, 2, '2026-02-01 00:00:00.000', '2026-02-28 00:00:00.000', '2026-03-01 00:00:00.000')");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (2, 2, 2, '2026-02-01 00:00:00.000', '2026-02-28 00:00:00.000', '2026-03-01 00:00:00.000')");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (3, 2, 1, '2026-01-01 00:00:00.000', '2026-01-31 00:00:00.000', '2026-02-01 00:00:00.000')");
                 Sql("insert dbo.BDBillClass (BDBillClassID, StockInOutMode) values (121, 1)");
                 Sql("insert dbo.IMStockBillHeader (BillDate, BDBillClassID, ApproveStatus) values ('2026-01-10 00:00:00.000', 121, 0)");
 
-                Assert.Contains("未审核", Assert.ThrowsAny<Exception>(() => Period(32104, 2)).Message);
-                Sql("update dbo.IMStockBillHeader set ApproveStatus = 2");
-                System.Data.DataView next = Period(32104, 2);
-                Assert.Equal("3", Convert.ToString(next[0]["@FiscalPeriodID_new"]));
-                Assert.Equal(new[] { "2", "2", "0" }, Column("select PeriodStatusIM from dbo.FDFiscalPeriod order by FiscalPeriodID"));
-                Assert.Equal("3", Convert.ToString(Scalar("select ConfigValue from dbo.SBConfigValue where ConfigKey = 'IMCurrentFiscalPeriodID'")).Trim());
-                Assert.ThrowsAny<Exception>(() => Period(32104, 2));
+                // as a menu opens it, over the periods' business object it shows (no caller in the files names another)
+                IPageApp page = RequestPage.GetPageByURLParams("38007", "_BizObjID", "10201", "_ModuleLog", "");
+                Assert.IsType<ZalveZa.IM.FiscalPeriodOperation>(page);
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridView periods = Grid((Control)page);
+                Assert.Equal(new[] { "1", "2" }, Column(periods, "FiscalPeriod").OrderBy(p => p).ToArray());
+                ToolStripItem operation = FindButton((Control)page, "btnOperation");
 
-                Period(32105, 2);
-                Assert.Equal(new[] { "2", "0", "0" }, Column("select PeriodStatusIM from dbo.FDFiscalPeriod order by FiscalPeriodID"));
+                Confirm(operation, "未审核");
+                Assert.Equal(new[] { "2", "0", "0" }, Column("select PeriodStatusIM from dbo.FDFiscalPeriod order by DateFrom"));
+                Sql("update dbo.IMStockBillHeader set ApproveStatus = 2");
+                Confirm(operation, "结账操作成功");
+                Assert.Equal(new[] { "2", "2", "0" }, Column("select PeriodStatusIM from dbo.FDFiscalPeriod order by DateFrom"));
                 Assert.Equal("2", Convert.ToString(Scalar("select ConfigValue from dbo.SBConfigValue where ConfigKey = 'IMCurrentFiscalPeriodID'")).Trim());
+                Assert.Equal(new[] { "1|2", "2|0" }, Statuses(periods));
+
+                ((Control)page).Controls.Find("radUnClose", true).OfType<RadioButton>().First().Checked = true;
+                Confirm(operation, "反结账操作成功");
+                Assert.Equal(new[] { "2", "0", "0" }, Column("select PeriodStatusIM from dbo.FDFiscalPeriod order by DateFrom"));
+                Assert.Equal("3", Convert.ToString(Scalar("select ConfigValue from dbo.SBConfigValue where ConfigKey = 'IMCurrentFiscalPeriodID'")).Trim());
+                Assert.Equal(new[] { "1|0", "2|0" }, Statuses(periods));
                 main.Close();
             }
         }
 
-        /// <summary>The period's close or unclose as FiscalPeriodOperation's button sends it: its output row.</summary>
-        private static System.Data.DataView Period(int spType, int fiscalPeriodID)
+        /// <summary>The grid's periods with their stock status, by period.</summary>
+        private static string[] Statuses(DataGridView periods)
         {
-            System.Data.DataTable table = new System.Data.DataTable("IN");
-            table.Columns.Add("FiscalPeriodID", typeof(int));
-            table.Rows.Add(fiscalPeriodID);
-            table.AcceptChanges();
-            System.Data.DataView result = null;
-            System.Data.DataSet answer = null;
-            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(spType, table, ref result, ref answer);
-            return answer.Tables["OutParm"].DefaultView;
+            return Column(periods, "FiscalPeriod").Zip(Column(periods, "PeriodStatusIM"), (p, s) => p + "|" + s).OrderBy(p => p).ToArray();
+        }
+
+        /// <summary>Clicks the button, answering Yes to the page's question, and takes the message it ends with (a message
+        /// box, which the base class takes for a fault).</summary>
+        private void Confirm(ToolStripItem button, string message)
+        {
+            // a timer quicker than the base class's, which would close the question unanswered; the base's ticks first
+            // (overdue after the page's work), so that its next comes after ours
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer yes = new Timer { Interval = 10 })
+            {
+                yes.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    Button answer = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                    if (answer != null) answer.PerformClick();
+                };
+                yes.Start();
+                button.PerformClick();
+            }
+            Assert.NotNull(failure);
+            Assert.Contains(message, failure.Message);
+            failure = null;
         }
 
         private static string[] Column(string sql)

@@ -30,7 +30,7 @@ namespace ZalveZa.IM.Presentation
         private int _LastRelationBill;
         private string _Operation;
         private bool _IsFiscalPeriodShow;
-        private string _FiscalPeriodID;
+        private string _FiscalPeriodID = "";
         private string _FiscalYearID;
         private int _FiscalYear;
         private int _FiscalPeriod;
