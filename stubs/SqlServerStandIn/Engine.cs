@@ -241,7 +241,10 @@ namespace SqlServerStandIn
                         || a.Expression.ScriptTokenStream.Skip(a.Expression.FirstTokenIndex).Take(a.Expression.LastTokenIndex - a.Expression.FirstTokenIndex + 1)
                             .Any(t => sets.Any(z => string.Equals(t.Text, z.Variable.Name, StringComparison.OrdinalIgnoreCase)))))
                     throw Unsupported(sel); // a row-by-row accumulation into a variable
-                string sql = "SELECT " + string.Join(", ", sets.Select(a => X(Compound(a.Variable, a.AssignmentKind, a.Expression)))) + Rest(qs);
+                if (qs.TopRowFilter != null && (qs.TopRowFilter.Percent || qs.TopRowFilter.WithTies)) throw Unsupported(qs.TopRowFilter);
+                string sql = "SELECT " + string.Join(", ", sets.Select(a => X(Compound(a.Variable, a.AssignmentKind, a.Expression)))) + Rest(qs)
+                    + (qs.OrderByClause == null ? "" : " ORDER BY " + string.Join(", ", qs.OrderByClause.OrderByElements.Select(o => X(o.Expression) + (o.SortOrder == SortOrder.Descending ? " DESC" : ""))))
+                    + (qs.TopRowFilter != null ? " LIMIT " + X(qs.TopRowFilter.Expression) : "");
                 var dt = Query(sql);
                 foreach (DataRow r in dt.Rows)
                     for (int i = 0; i < sets.Count; i++) { var v = Variable(sets[i].Variable.Name); v.Value = Coerce(v.Type, Sql(r[i])); }

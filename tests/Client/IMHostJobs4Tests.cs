@@ -145,8 +145,7 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 // December 2025 closed, then January and February 2026; January's row after February's (its ID the higher):
-                // the database stand-in's "select top 1 @v = ... order by" reads every row, the last one left (its TOP
-                // and ORDER BY are dropped), which here is the row a server's top 1 gives
+                // the current period is found by the lookup's order, not by the rows' place
                 Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, 2025)");
                 Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (2, 2026)");
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate, PeriodStatusIM) "
