@@ -46,10 +46,12 @@ namespace Tests.Client
                     Assert.Equal(new[] { "华美门业" }, Column(grid, "CustomerNCodeName"));
 
                     ((DataView)grid.DataSource)[0]["Z_Select"] = 1;
-                    FailOnRefusedRows();
-                    Button approve = (Button)page.Controls.Find("btnApproveNew", true)[0];
-                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(approve, new object[] { EventArgs.Empty });
-                    Check();
+                    using (FailOnRefusedRows())
+                    {
+                        Button approve = (Button)page.Controls.Find("btnApproveNew", true)[0];
+                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(approve, new object[] { EventArgs.Empty });
+                        Check();
+                    }
                     Assert.True(Convert.ToBoolean(Scalar("select BillVersionDone2 from dbo.SMInvoiceHeader where InvoiceNo = '7001'")));
                 }
                 finally
@@ -61,8 +63,8 @@ namespace Tests.Client
         }
 
         /// <summary>The progress window of a batch action (063's frmExecuteProgress) stays open listing the rows the
-        /// server refused: it is closed and fails the test with them.</summary>
-        private void FailOnRefusedRows()
+        /// server refused: it is closed and fails the test with them (until the timer returned is disposed).</summary>
+        private Timer FailOnRefusedRows()
         {
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += delegate
@@ -76,6 +78,7 @@ namespace Tests.Client
                 progress.Close();
             };
             timer.Start();
+            return timer;
         }
     }
 }
