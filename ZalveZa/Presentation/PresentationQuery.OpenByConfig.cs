@@ -101,7 +101,7 @@ namespace ZalveZa.Presentation
 
         /// <summary>
         /// Opens the object's edit page in the given status for the key values: OnUICreateEdit makes it (a handler
-        /// or the default URL page); it is shown unless the caller keeps it hidden (the bill page printing reuses).
+        /// or the default URL page, the object's EditPageType); it is shown unless the caller keeps it hidden (the bill page printing reuses).
         /// </summary>
         private IPageApp dqr(string pageStatus, string pkeyValues, bool keepHidden)
         {
@@ -109,7 +109,7 @@ namespace ZalveZa.Presentation
             parms["_BizObjID"] = this.BizObjID.ToString();
             parms["_PageStatus"] = pageStatus;
             parms["_PKeyValue"] = pkeyValues;
-            UICreateEditEventArgs args = new UICreateEditEventArgs(this.BizObjID, this.BizObjID, parms, pageStatus, null);
+            UICreateEditEventArgs args = new UICreateEditEventArgs(this.BizObjID, this._obj.EditPageType, parms, pageStatus, null);
             this.OnUICreateEdit(args);
             if (args.EditPage != null && !keepHidden)
                 RequestPage.ShowMainPage(args.EditPage);
