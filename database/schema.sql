@@ -2815,7 +2815,9 @@ go
 -- section's (dbo.SMInvoiceHeader) with 050's EXSMInvoiceHeader: the record's columns neither holds (the customer's
 -- discount, full region and credit level, the web-order flag) are read with no value set. The buttons the bill's toolbar adapter
 -- reads unguarded (cancel production, the two confirm buttons of the simple edition; hidden here). The lines list the
--- door parameters (select type 1003301 over MM's dbo.MMBOMDoorParm, none shown).
+-- door parameters (select type 1003301 over MM's dbo.MMBOMDoorParm, none shown); the lines' grid reads on its own thread
+-- which parameters each line's door BOM uses (select type 49804: MM's dbo.MMBOMDoorHeaderParm, made in manager approval's
+-- section below, with the parameters' columns) and the lines query the BOMs' values (1000113).
 create table dbo.EXSMInvoiceHeader (
 	InvoiceNo		t_Code primary key,
 	ReceiveNo		t_BigID null,
@@ -2848,7 +2850,12 @@ select p.BOMDoorParmID, p.BOMParmCode, p.BOMParmName, p.DoorParmDBType, p.Format
 	0 as IsDisplay, 0 as ControlType, 0 as NCodeClassID, 0 as NCodeRefMember
 from dbo.MMBOMDoorParm p
 go
+create view dbo.MMBOMDoorHeaderParmUsed as
+select hp.BOMDoorHeaderID, hp.BOMDoorParmID, p.ParmCodeContent, p.ColumnName
+from dbo.MMBOMDoorHeaderParm hp inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = hp.BOMDoorParmID
+go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80300, 'SMInvoiceHeaderDoorBill', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 49804, 'MMBOMDoorHeaderParmUsed', 'BOMDoorParmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80400, 'SMInvoiceDetailDoorBill', 'InvoiceDetailID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1003301, 'MMBOMDoorParmDisplay', 'BOMDoorParmID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )

@@ -1,6 +1,8 @@
 // SM 068 against the server host process (ServerHostFixture): the door sales order bill (page 30002) opened by the
 // URL the door order list (30001) opens an order with, its record read from the database.
 using System;
+using System.Linq;
+using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
 using ZalveZa.BaseType;
@@ -31,6 +33,52 @@ namespace Tests.Client
                 Assert.Equal("SO-7001", FindEditor(page, "InvoiceName").Text.TrimEnd());
                 main.Close();
             }
+        }
+
+        /// <summary>An order with a door line: the lines read from the database, and the line's door parameters (1000113 on
+        /// the lines query's own thread: the parameters in use and the BOM's values) listed when the line is the current one.</summary>
+        [Fact]
+        public void PageUrl30002ListsTheOrdersLinesWithTheirDoorParameters()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName ) values ( 'H', N'门高', 'DoorHeight' )");
+                object parm = Scalar("select BOMDoorParmID from dbo.MMBOMDoorParm where BOMParmCode = 'H'");
+                Sql("insert dbo.MMBOMHeader ( BOMDoorHeaderID ) values ( 31 )");
+                object bom = Scalar("select max(BOMHeaderID) from dbo.MMBOMHeader");
+                Sql("insert dbo.MMBOMDoorHeaderParm ( BOMDoorHeaderID, BOMDoorParmID, EditorRow, EditorColumn ) values ( 31, " + parm + ", 0, 0 ) "
+                    + "insert dbo.MMBOMHeaderParmValue ( BOMHeaderID, BOMDoorParmID, BOMDoorParmValue ) values ( " + bom + ", " + parm + ", '2100' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate ) values ( '7011', 'SO-7011', '2026-12-05' ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, BOMDoorHeaderID, BOMHeaderID, CustomBrand, InvoiceQty ) values ( '7011', 31, " + bom + ", N'A-1', 2 )");
+                var page = Open(main, "7011");
+                DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                Assert.Equal(new[] { "A-1" }, Column(lines, "CustomBrand").Where(c => c != "").ToArray());
+
+                // the parameters come on the query's thread (its dictionary stands empty until they are there): the line is
+                // made current once they are
+                var query = (ZalveZa.SM.Presentation.SMInvoiceDetailDoor_Query)page.EditPresentation.PresentationChildren[0];
+                var parmTables = typeof(ZalveZa.SM.Presentation.SMInvoiceDetailDoor_Query).GetProperty("DicResultUnitConverts4BOMDoorHeader",
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                Func<bool> arrived = () => { var found = (System.Collections.IDictionary)parmTables.GetValue(query); return found != null && found.Contains(Convert.ToInt64(bom)); };
+                for (int i = 0; i < 200 && !arrived(); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                lines.CurrentCell = lines.Rows[1].Cells["InvoiceQty"];
+                lines.CurrentCell = lines.Rows[0].Cells["InvoiceQty"];
+                ListView parms = (ListView)page.Controls.Find("lvParmValue", true)[0];
+                Assert.Equal(new[] { "门高 2100" }, parms.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text).ToArray());
+                main.Close();
+            }
+        }
+
+        private ZalveZa.SM.SMInvoiceDetailDoor_b Open(FrmMain main, string invoiceNo)
+        {
+            try
+            {
+                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30002?_BizObjID=10000&_PKeyValue=" + invoiceNo + "&_PageStatus=_Edit"
+                    + "&_MTPageStatus=_Edit&_PKeyValueSeq=" + invoiceNo + "&_PKeyValueSeqIndex=0&PreferenceBill=0&_ModuleLog=订单流程"), false);
+            }
+            catch (Exception ex) { throw failure ?? ex; }
+            Check();
+            return Assert.IsType<ZalveZa.SM.SMInvoiceDetailDoor_b>(main.TabApp.SelectedTab.Controls[0]);
         }
     }
 }
