@@ -1028,7 +1028,19 @@ create table dbo.SMInvoiceHeader (
 	SalesTypeNCodeID	t_BigID null,
 	DispatchAddress		t_nDesc null,
 	OrderCustomerAddress	t_nDesc null,
-	MakeBillEmpNCodeName	t_nDesc null
+	MakeBillEmpNCodeName	t_nDesc null,
+	SalesMode		t_Status null,
+	MarkUser		t_nUser null,
+	ReceiveDeadline		t_DTSmall null,
+	ContractNumber		t_nDesc null,
+	CustomConsigneeBy	t_nDesc null,
+	DescriptionLong		t_nText null,
+	ChangedBy		t_nUser null,
+	ChangeTime		t_DT null,
+	BillVersion		t_ID not null default 0,
+	OriginalInvoiceAmountReal	t_Amount null,
+	InvoiceAmount		t_Amount null,
+	InvoiceAmountReal	t_Amount null
 )
 create table dbo.MMBOMDoorParm (
 	BOMDoorParmID		t_BigID identity(1, 1) primary key,
@@ -2884,6 +2896,8 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10000, 2, 'btnRENVATORConfirm', N'确认', null, 1, 1, 0, 0, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10000, 3, 'btnRENVATORUnConfirm', N'反确认', null, 1, 1, 0, 0, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10000, 4, 'btnSaveEdit', N'保存', 'RF&SMI-1000001&EV', 1, 1, 0, 0, 1, 1 )
 go
 -- SM 068, manager approval of sales orders (page 30035, SMInvoiceHeader4ManagerApprove_q, opened as
 -- "30035?_BizObjID=10220", beside its order-lines object 10221): select type 1022000 lists the order headers with their

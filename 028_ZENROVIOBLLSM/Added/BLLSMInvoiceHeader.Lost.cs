@@ -205,11 +205,22 @@ namespace ZENROVIO.BLLSM
             return dal.GetSMInvoiceDetailByInvoiceNoFew(args, sessionID, invoiceNo);
         }
 
-        // BLLSMInvoiceHeader.Update passes its values in an order and set the DAL's Update does not take (that one
-        // also sets both warehouses, which this form does not carry), so it refuses rather than clear them.
+        // BLLSMInvoiceHeader.Update passes its values in another order than the DAL's Update takes them, and without the
+        // two warehouses that one also sets: they go to it by name, the warehouses as the order holds them (its stored row).
         public static void Update(this IDALSMInvoiceHeader dal, DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo, t_nDesc InvoiceName, t_BigID DepartmentNCodeID, t_DTSmall BillDate, t_Status SalesMode, t_BigID CustomerNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID, t_DTSmall CustomerRequireDate, t_DTSmall ReceiveDeadline, t_ID BDBillClassID, t_BigDesc Description, t_nDesc ContractNumber, t_BigID SalesTypeNCodeID, t_nDesc CustomConsigneeBy, t_nDesc DispatchAddress, t_nDesc OrderCustomerAddress, t_nText DescriptionLong, t_nDesc MakeBillEmpNCodeName, t_Status PreferenceBill, t_nDesc EngineeringAddress, t_Status ProduceMode)
         {
-            throw new NotSupportedException("Updating a sales order header without its warehouses is not available: no statement for it exists.");
+            t_BigID WarehouseNCodeID = default(t_BigID), FittingWarehouseNCodeID = default(t_BigID);
+            using (DataTable stored = dal.GetSMInvoiceHeader(args, InvoiceNo))
+            {
+                if (stored.Rows.Count > 0)
+                {
+                    WarehouseNCodeID.SetValueWithObject(stored.Rows[0]["WarehouseNCodeID"]);
+                    FittingWarehouseNCodeID.SetValueWithObject(stored.Rows[0]["FittingWarehouseNCodeID"]);
+                }
+            }
+            dal.Update(args, SessionID, InvoiceNo, InvoiceName, SalesMode, CustomerNCodeID, DepartmentNCodeID, MarkUser, MarkUserNCodeID, ReceiveDeadline, Description, ContractNumber,
+                SalesTypeNCodeID, CustomConsigneeBy, DispatchAddress, OrderCustomerAddress, CustomerRequireDate, DescriptionLong, MakeBillEmpNCodeName, PreferenceBill, EngineeringAddress,
+                ProduceMode, BillDate, BDBillClassID, WarehouseNCodeID, FittingWarehouseNCodeID);
         }
 
         public static DataTable GetCodeRuleData(this IDALSMInvoiceHeader dal, DALExecuteArgs args, t_BigID invoiceNo)

@@ -69,6 +69,30 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>An order with a line edited on the bill and saved from its own save button (1000001, BLLSMInvoiceHeader.Update),
+        /// read back from the database and on the reopened bill.</summary>
+        [Fact]
+        public void PageUrl30002SavesTheEditedOrderWithItsLine()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the fittings' warehouse table the header's read joins, as IM's tests make it
+                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'IMWarehouse'")) == 0)
+                    Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCodeName nvarchar(255) null, DefaultLocationNCodeID bigint null)");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, Description ) values ( '7021', 'SO-7021', '2026-12-05', N'木门订单' ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, CustomBrand, InvoiceQty ) values ( '7021', N'A-1', 2 )");
+                var page = Open(main, "7021");
+                FindEditor(page, "Description").Text = "木门订单加急";
+                FindButton(page, "btnSaveEdit").PerformClick();
+                Check();
+                Assert.Equal("木门订单加急", Convert.ToString(Scalar("select Description from dbo.SMInvoiceHeader where InvoiceNo = '7021'")).TrimEnd());
+
+                var reopened = Open(main, "7021");
+                Assert.Equal("木门订单加急", FindEditor(reopened, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
         private ZalveZa.SM.SMInvoiceDetailDoor_b Open(FrmMain main, string invoiceNo)
         {
             try
