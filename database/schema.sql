@@ -1040,7 +1040,10 @@ create table dbo.SMInvoiceHeader (
 	BillVersion		t_ID not null default 0,
 	OriginalInvoiceAmountReal	t_Amount null,
 	InvoiceAmount		t_Amount null,
-	InvoiceAmountReal	t_Amount null
+	InvoiceAmountReal	t_Amount null,
+	IsRedBill		t_Status null,
+	CompleteTime		t_DT null,
+	CompleteBy		t_nUser null
 )
 create table dbo.MMBOMDoorParm (
 	BOMDoorParmID		t_BigID identity(1, 1) primary key,
@@ -1051,7 +1054,8 @@ create table dbo.MMBOMDoorParm (
 	Forbidden		t_Bool not null default 0,
 	ColumnName		t_Desc null,
 	ParmCodeContent		t_Code null,
-	ParamType		t_Status not null default 0
+	ParamType		t_Status not null default 0,
+	IsConcernHistoryPrice	t_Bool null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
@@ -1536,7 +1540,52 @@ create table dbo.SMInvoiceDetail (
 	SndUOMID		t_ID null,
 	SndUOMRate		t_Float null,
 	OriginalBillPrice	t_Price null,
-	AllCube			t_Qty null
+	AllCube			t_Qty null,
+	InStockedQty		t_Qty null,
+	OutStockedQty		t_Qty null,
+	OutStockPlanQty		t_Qty null,
+	OutStockFactQty		t_Qty null,
+	OutStockStatus		t_Status null,
+	DoorComputePriceQty	t_Qty null,
+	DoorComputePriceQtyCal	t_Qty null,
+	InvoiceDetailWPDoorInfoID	t_BigID null,
+	CurrentModifyBillDetailID	t_BigID null,
+	BillPrice		t_Price null,
+	BillPrice4Tax		t_Price null,
+	OriginalBillPrice4Tax	t_Price null,
+	RealBillPrice4Tax	t_Price null,
+	OriginalRealBillPrice4Tax	t_Price null,
+	TaxRate			t_Float null,
+	TaxAmount		t_Amount null,
+	OriginalTaxAmount	t_Amount null,
+	TotalAmount		t_Amount null,
+	TotalAmountReal		t_Amount null,
+	OriginalTotalAmountReal	t_Amount null,
+	DiscountRate		t_Float null,
+	DiscountAmount		t_Amount null,
+	OriginalDiscountAmount	t_Amount null,
+	TotalAmount4Tax		t_Amount null,
+	TotalAmount4TaxReal	t_Amount null,
+	OriginalTotalAmount4Tax	t_Amount null,
+	OriginalTotalAmount4TaxReal	t_Amount null,
+	ChangedBy		t_nUser null,
+	ChangeTime		t_DT null,
+	DoorPricePolicy		t_Price null,
+	DoorPriceAddMinus	t_Price null,
+	DoorPriceAddMinusDesc	t_nDesc null,
+	Description		t_nDesc null,
+	IsSpecial		t_Bool null,
+	ParmDescription		t_nText null,
+	DoorPriceAdjust		t_Amount null,
+	FactDoorComputePriceQty	t_Qty null,
+	MeterialDiscountRate	t_Float null,
+	UOM			t_Desc null,
+	RoundAmount		t_Price null,
+	RoundPrice		t_Price null,
+	IsCustomDoor		t_Bool null,
+	DimensionType		t_Status null,
+	BOMDoorStructHeaderID	t_BigID null,
+	DetailIndex		t_ID null
 )
 create table dbo.BDMSChart (
 	MSChartID		t_BigID identity(1, 1) primary key,
@@ -2085,7 +2134,12 @@ create table dbo.MMItemBase (
 	WPFactorySeriesID	t_BigID null,
 	UnNeedArrangeFlow	t_Bool null,
 	IsCutoffMeterial	t_Bool null,
-	WallThickness		t_Qty null
+	WallThickness		t_Qty null,
+	DoorComputePriceMethod	t_Status null,
+	DoorComputePriceMode	t_Status null,
+	DoorComputePriceRadix	t_Qty null,
+	DoorComputePriceMinArea	t_Qty null,
+	DefaultSNQty		t_Qty null
 )
 create table dbo.IMBalItem (
 	ItemNCodeID		t_BigID not null,
@@ -2829,13 +2883,55 @@ go
 -- reads unguarded (cancel production, the two confirm buttons of the simple edition; hidden here). The lines list the
 -- door parameters (select type 1003301 over MM's dbo.MMBOMDoorParm, none shown); the lines' grid reads on its own thread
 -- which parameters each line's door BOM uses (select type 49804: MM's dbo.MMBOMDoorHeaderParm, made in manager approval's
--- section below, with the parameters' columns) and the lines query the BOMs' values (1000113).
+-- section below, with the parameters' columns) and the lines query the BOMs' values (1000113). The bill's save button
+-- (btnSaveEdit, RF&SMI-1000001&EV: BLLSMInvoiceHeader.Update, then the changed lines by 10001's 1000105,
+-- BLLSMInvoiceDetail.Update) writes the order, its lines, their BOM headers and the line's extension row; the line's
+-- serial counts (dbo.SMInvoiceDetailSN) and the customers' item history prices (dbo.SMInvoiceHistoryPrice with the
+-- parameter values that tell them apart) are read and written on the way, with the settings the line update reads
+-- (SBConfig: amounts' rounding, lines editable, original price recorded; all off).
 create table dbo.EXSMInvoiceHeader (
 	InvoiceNo		t_Code primary key,
 	ReceiveNo		t_BigID null,
 	RepairInvoiceName	t_nDesc null,
 	RepairInvoiceNo		t_BigID null,
 	EngineeringAddress	t_nDesc null
+)
+go
+create table dbo.SMInvoiceDetailSN (
+	InvoiceDetailID		t_BigID primary key,
+	FactFramSNQty		t_Qty null,
+	FactFanSNQty		t_Qty null,
+	FactGlassSNQty		t_Qty null,
+	FactBoardSNQty		t_Qty null,
+	FactWaistSNQty		t_Qty null,
+	FactFittingSNQty	t_Qty null,
+	FactOtherSNQty		t_Qty null
+)
+create table dbo.SMInvoiceHistoryPrice (
+	HistoryPriceID		t_BigID identity(1, 1) primary key,
+	CustomerNCodeID		t_BigID null,
+	ItemNCodeID		t_BigID null,
+	BasePrice		t_Price null,
+	HistoryPrice1		t_Price null,
+	HistoryInvoiceDetailID1	t_nDesc null,
+	HistoryDescription1	t_nDesc null,
+	HistoryPrice2		t_Price null,
+	HistoryInvoiceDetailID2	t_nDesc null,
+	HistoryDescription2	t_nDesc null,
+	HistoryPrice3		t_Price null,
+	HistoryInvoiceDetailID3	t_nDesc null,
+	HistoryDescription3	t_nDesc null,
+	HistoryPrice4		t_Price null,
+	HistoryInvoiceDetailID4	t_nDesc null,
+	HistoryDescription4	t_nDesc null,
+	HistoryPrice5		t_Price null,
+	HistoryInvoiceDetailID5	t_nDesc null,
+	HistoryDescription5	t_nDesc null
+)
+create table dbo.SMInvoiceHistoryDivParmValue (
+	HistoryPriceID		t_BigID not null,
+	BOMDoorParmID		t_BigID not null,
+	DivParmValue		t_nDesc null
 )
 go
 create view dbo.SMInvoiceHeaderDoorBill as
@@ -2868,12 +2964,15 @@ from dbo.MMBOMDoorHeaderParm hp inner join dbo.MMBOMDoorParm p on p.BOMDoorParmI
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80300, 'SMInvoiceHeaderDoorBill', 'InvoiceNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 49804, 'MMBOMDoorHeaderParmUsed', 'BOMDoorParmID' )
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'SMRoundConfig', N'金额取整', N'0', 0 )
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSBillDetailCanEdit', N'明细可修改', N'0', 0 )
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSSMInvoiceNewOriginalBillPrice', N'记录原单价', N'0', 0 )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80400, 'SMInvoiceDetailDoorBill', 'InvoiceDetailID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1003301, 'MMBOMDoorParmDisplay', 'BOMDoorParmID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10000, N'门类销售订单', 'InvoiceNo', 'InvoiceNo', 80300, 80300, 1, 0, 1, 0 )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
-values ( 10001, N'门类销售订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 80400, 'CustomBrand', 1, 1, 0, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Update )
+values ( 10001, N'门类销售订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 80400, 'CustomBrand', 1, 1, 0, 1, 1000105 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10000, 10001 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 1, 'InvoiceNo', N'订单号', 't_Code', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
@@ -2912,7 +3011,23 @@ go
 -- numbers, as the server reads them).
 create table dbo.MMBOMHeader (
 	BOMHeaderID		t_BigID identity(1, 1) primary key,
-	BOMDoorHeaderID		t_BigID null
+	BOMDoorHeaderID		t_BigID null,
+	ItemNCodeID		t_BigID null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	Description		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		t_DT null,
+	ApproveStatus		t_Status null,
+	ApproveBy		t_nUser null,
+	ApproveTime		t_DT null,
+	PostInuse		t_Bool null,
+	BOMItemQty		t_Qty null,
+	UOMID			t_ID null
 )
 create table dbo.MMBOMDoorHeaderParm (
 	BOMDoorHeaderID		t_BigID not null,
@@ -2929,7 +3044,11 @@ create table dbo.EXSMInvoiceDetail (
 	InvoiceDetailID		t_BigID primary key,
 	IsNeedProduce		t_Bool null,
 	ChildAItemColor		t_nDesc null,
-	ChildBItemColor		t_nDesc null
+	ChildBItemColor		t_nDesc null,
+	FinishProductInvoiceDetailID	t_BigID null,
+	RepairResion		t_nDesc null,
+	RepairPrincipal		t_Status null,
+	RepairPrice		t_Price null
 )
 go
 create view dbo.SMInvoiceHeader4ManagerApprove as

@@ -158,7 +158,14 @@ namespace ZENROVIO.BLLSM
             ((ZENROVIO.BLLBD.BLLBDBill)bill).Bill_VerifyUpdateStatus((DALExecuteArgs)args, sessionID, loginName, billVersionDone, approveStatus, isCompleted, isCanceled);
         }
         internal static void DeleteAllProductionByInvoiceDetail(object process, object args, t_BigID invoiceDetailID) { ((ZENROVIO.IBLLPT.IBLLPTProductionProcess)process).DeleteAllByInvoiceDetailID((DALExecuteArgs)args, invoiceDetailID); }
-        internal static void UpdateInvoiceDetail(object dal, object args, params object[] values) { Refuse("Updating a sales order line in this argument form"); }
+        /// <summary>IDALSMInvoiceDetail.Update: the detail update passes its 36 values in that method's order.</summary>
+        internal static void UpdateInvoiceDetail(object dal, object args, params object[] v)
+        {
+            ((IDALSMInvoiceDetail)dal).Update((DALExecuteArgs)args, (t_BigID)v[0], (t_nUser)v[1], (t_BigID)v[2], (t_BigID)v[3], (t_BigID)v[4], (t_BigID)v[5], (t_BigID)v[6],
+                (t_BigDesc)v[7], (t_BigDesc)v[8], (t_Qty)v[9], (t_Qty)v[10], (t_Qty)v[11], (t_nDesc)v[12], (t_nDesc)v[13], (t_nDesc)v[14], (t_Price)v[15], (t_Amount)v[16],
+                (t_Amount)v[17], (t_Float)v[18], (t_Qty)v[19], (t_Qty)v[20], (t_Price)v[21], (t_Price)v[22], (t_Bool)v[23], (t_nText)v[24], (t_Amount)v[25], (t_Qty)v[26],
+                (t_Float)v[27], (t_nDesc)v[28], (t_Desc)v[29], (t_Price)v[30], (t_Price)v[31], (t_Bool)v[32], (t_Status)v[33], (t_BigID)v[34], (t_ID)v[35]);
+        }
         internal static void UpdateWPDoorInfo(object dal, object args, t_BigID invoiceDetailID, t_BigID doorInfoID) { ((dynamic)dal).SMInvoiceDetail_UpdateWPDoorInfo((DALExecuteArgs)args, invoiceDetailID, doorInfoID); }
         internal static void UpdateWpDoorInfo(object dal, object args, t_BigID invoiceDetailID, t_BigID doorInfoID) { ((dynamic)dal).SMInvoiceDetail_UpdateWPDoorInfo((DALExecuteArgs)args, invoiceDetailID, doorInfoID); }
         internal static void UpdateWpDoorInfoDetail(object dal, object args, params object[] values) { Refuse("Updating a door's info details"); }

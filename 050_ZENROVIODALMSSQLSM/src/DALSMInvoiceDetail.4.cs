@@ -33,12 +33,10 @@ where	NCodeItemID = {0}
 
 			#region 执行 SQL
 
-			object obj = this.ExecuteScalar(args, strSQL);
+			object obj = this.ExecuteQuery(args, strSQL);
 
 			#endregion
 
-			// The result of ExecuteScalar is cast straight to DataTable. A result of another type
-			// throws InvalidCastException here.
 			return (DataTable) obj;
 		}
 		#endregion
@@ -67,7 +65,7 @@ where	BOMDoorHeaderID = {0}
 
 			#region 执行 SQL
 
-			object obj = this.ExecuteScalar(args, strSQL);
+			object obj = this.ExecuteQuery(args, strSQL);
 
 			#endregion
 
@@ -98,7 +96,7 @@ where	BOMDoorHeaderID = {0}
 
 			#region 执行 SQL
 
-			object obj = this.ExecuteScalar(args, strSQL);
+			object obj = this.ExecuteQuery(args, strSQL);
 
 			#endregion
 

@@ -1,5 +1,7 @@
 // SM 068 against the server host process (ServerHostFixture): the door sales order bill (page 30002) opened by the
-// URL the door order list (30001) opens an order with, its record read from the database.
+// URL the door order list (30001) opens an order with, its record read from the database; an order's lines with their
+// door parameters (1000113 and select type 49804 on the page's own threads); an edited order saved with its line from
+// the bill's save button (1000001, the line by 1000105) and read back.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -69,28 +71,50 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>An order with a line edited on the bill and saved from its own save button (1000001, BLLSMInvoiceHeader.Update),
-        /// read back from the database and on the reopened bill.</summary>
+        /// <summary>An order with a line edited on the bill and saved from its own save button (1000001, BLLSMInvoiceHeader.Update;
+        /// the line by 1000105, BLLSMInvoiceDetail.Update), read back from the database and on the reopened bill.</summary>
         [Fact]
         public void PageUrl30002SavesTheEditedOrderWithItsLine()
         {
             using (FrmMain main = LogIn())
             {
-                // the fittings' warehouse table the header's read joins, as IM's tests make it
-                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'IMWarehouse'")) == 0)
-                    Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCodeName nvarchar(255) null, DefaultLocationNCodeID bigint null)");
-                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, Description ) values ( '7021', 'SO-7021', '2026-12-05', N'木门订单' ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, CustomBrand, InvoiceQty ) values ( '7021', N'A-1', 2 )");
+                // the fittings' warehouse table the header's read joins and BD's bill coding rules the line's production
+                // number is checked by, as IM's tests make them
+                Make("IMWarehouse", "(NCodeItemID bigint primary key, NCodeName nvarchar(255) null, DefaultLocationNCodeID bigint null)");
+                Make("BDBillCodingRuleHeader", "(BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
+                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null)");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, Description, PreferenceBill ) values ( '7021', 'SO-7021', '2026-12-05', N'木门订单', 0 ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) values ( 621, N'木门' ) "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName ) values ( 'W', N'门宽', 'DoorWidth' ) "
+                    + "insert dbo.MMBOMHeader ( BOMDoorHeaderID ) values ( 32 )");
+                Sql("insert dbo.MMBOMDoorHeaderParm ( BOMDoorHeaderID, BOMDoorParmID ) select 32, BOMDoorParmID from dbo.MMBOMDoorParm where BOMParmCode = 'W'");
+                object bom = Scalar("select max(BOMHeaderID) from dbo.MMBOMHeader");
+                Sql("insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, BOMDoorHeaderID, BOMHeaderID, CustomBrand, InvoiceQty ) values ( '7021', 621, 32, " + bom + ", N'A-1', 2 )");
                 var page = Open(main, "7021");
+                // the parameters each line's door uses come on the lines grid's own thread: the save waits for them
+                var result = (ZalveZa.SM.Adapter.SMInvoiceDetailDoor_Result)page.EditPresentation.PresentationChildren[0].AdapterResult;
+                for (int i = 0; i < 200 && !result.DicItemUsedParmCode.ContainsKey(32); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
                 FindEditor(page, "Description").Text = "木门订单加急";
+                DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                lines.Rows[0].Cells["InvoiceQty"].Value = 3m;
+                lines.CurrentCell = lines.Rows[0].Cells["CustomBrand"];
                 FindButton(page, "btnSaveEdit").PerformClick();
                 Check();
                 Assert.Equal("木门订单加急", Convert.ToString(Scalar("select Description from dbo.SMInvoiceHeader where InvoiceNo = '7021'")).TrimEnd());
+                Assert.Equal(3m, Convert.ToDecimal(Scalar("select InvoiceQty from dbo.SMInvoiceDetail where InvoiceNo = '7021'")));
 
                 var reopened = Open(main, "7021");
                 Assert.Equal("木门订单加急", FindEditor(reopened, "Description").Text.TrimEnd());
+                Assert.Equal(3m, Convert.ToDecimal(reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows[0].Cells["InvoiceQty"].Value));
                 main.Close();
             }
+        }
+
+        /// <summary>A table the tests make (not the schema), made once for the class's host.</summary>
+        private static void Make(string table, string columns)
+        {
+            if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = '" + table + "'")) == 0)
+                Sql("create table dbo." + table + " " + columns);
         }
 
         private ZalveZa.SM.SMInvoiceDetailDoor_b Open(FrmMain main, string invoiceNo)
