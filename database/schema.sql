@@ -2885,9 +2885,10 @@ go
 -- which parameters each line's door BOM uses (select type 49804: MM's dbo.MMBOMDoorHeaderParm, made in manager approval's
 -- section below, with the parameters' columns) and the lines query the BOMs' values (1000113). The bill's save button
 -- (btnSaveEdit, RF&SMI-1000001&EV: BLLSMInvoiceHeader.Update, then the changed lines by 10001's 1000105,
--- BLLSMInvoiceDetail.Update) writes the order, its lines, their BOM headers and the line's extension row; the line's
--- serial counts (dbo.SMInvoiceDetailSN) and the customers' item history prices (dbo.SMInvoiceHistoryPrice with the
--- parameter values that tell them apart) are read and written on the way, with the settings the line update reads
+-- BLLSMInvoiceDetail.Update) writes the order, its lines, their BOM headers and the line's extension row; the
+-- customers' item history prices (dbo.SMInvoiceHistoryPrice with the parameter values that tell them apart) are read
+-- and written on the way (and the lines' serial counts, dbo.SMInvoiceDetailSN, that the tests make as SN's tests
+-- make it), with the settings the line update reads
 -- (SBConfig: amounts' rounding, lines editable, original price recorded; all off).
 create table dbo.EXSMInvoiceHeader (
 	InvoiceNo		t_Code primary key,
@@ -2897,16 +2898,6 @@ create table dbo.EXSMInvoiceHeader (
 	EngineeringAddress	t_nDesc null
 )
 go
-create table dbo.SMInvoiceDetailSN (
-	InvoiceDetailID		t_BigID primary key,
-	FactFramSNQty		t_Qty null,
-	FactFanSNQty		t_Qty null,
-	FactGlassSNQty		t_Qty null,
-	FactBoardSNQty		t_Qty null,
-	FactWaistSNQty		t_Qty null,
-	FactFittingSNQty	t_Qty null,
-	FactOtherSNQty		t_Qty null
-)
 create table dbo.SMInvoiceHistoryPrice (
 	HistoryPriceID		t_BigID identity(1, 1) primary key,
 	CustomerNCodeID		t_BigID null,

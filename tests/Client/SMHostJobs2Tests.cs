@@ -78,11 +78,13 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the fittings' warehouse table the header's read joins and BD's bill coding rules the line's production
-                // number is checked by, as IM's tests make them
+                // the fittings' warehouse table the header's read joins, BD's bill coding rules the line's production number
+                // is checked by and the lines' serial counts the line's read joins, as IM's and SN's tests make them
                 Make("IMWarehouse", "(NCodeItemID bigint primary key, NCodeName nvarchar(255) null, DefaultLocationNCodeID bigint null)");
                 Make("BDBillCodingRuleHeader", "(BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
                     + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null)");
+                Make("SMInvoiceDetailSN", "(InvoiceDetailID bigint primary key, FactFramSNQty int null, FactFanSNQty int null, FactGlassSNQty int null, "
+                    + "FactBoardSNQty int null, FactWaistSNQty int null, FactFittingSNQty int null, FactOtherSNQty int null)");
                 Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, Description, PreferenceBill ) values ( '7021', 'SO-7021', '2026-12-05', N'木门订单', 0 ) "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) values ( 621, N'木门' ) "
                     + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName ) values ( 'W', N'门宽', 'DoorWidth' ) "
