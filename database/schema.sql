@@ -2752,7 +2752,8 @@ go
 -- RP's fund book (page 41011, FundBook_q over business object 11099): the entries of dbo.CMFundBook (the columns 048's
 -- DALCMFundBook writes) over select type 1109900, each with its fiscal year and period (FiscalYearPeriod); the page
 -- turns its fiscal range criteria (no query field of their own) into a book date range (32110) and asks RP's 120044
--- (BLLCMFundBook over DALCMFundBook_GetPrePeriodAmount) for the balance before the range.
+-- (BLLCMFundBook over DALCMFundBook_GetPrePeriodAmount) for the balance before the range. Its add button (OA) opens the
+-- object's edit page type (41012, part four below) with the bank its criteria give (BankNCodeID, the view's account).
 create table dbo.CMFundBook (
 	FundBookID		t_BigID identity(1, 1) primary key,
 	FiscalPeriodID		t_ID null,
@@ -2797,8 +2798,8 @@ from dbo.CMFundBook b left join dbo.FDFiscalPeriod p on p.FiscalPeriodID = b.Fis
 	left join dbo.FDFiscalYear y on y.FiscalYearID = p.FiscalYearID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109900, 'CMFundBookQuery', 'FundBookID' )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 11099, N'资金账簿', 'FundBookID', 'FundBookID', 1109900, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11099, N'资金账簿', 'FundBookID', 'FundBookID', 1109900, 41012, 1, 1, 0 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 11099, 1, 'FiscalYear', '', N'会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
@@ -2807,6 +2808,8 @@ insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, Fie
 values ( 11099, 3, 'FiscalYearTo', '', N'至会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 11099, 4, 'FiscalPeriodTo', '', N'至会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11099, 5, 'BankNCodeID', 'AccountNCodeID', N'银行账户', 't_BigID', 1, 1, 1, 20, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 11099, 1, 'FiscalYearPeriod', 'FiscalYearPeriod', N'会计期间', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -2815,6 +2818,8 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11099, 3, 'BalanceAmount', 'BalanceAmount', N'结余', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 11099, 4, 'BaseBalanceAmount', 'BaseBalanceAmount', N'本位币结余', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11099, 1, 'btnOpenAdd', N'新增', 'OA', 1, 1, 1 )
 go
 -- SM 068, the door sales order bill (page 30002, SMInvoiceDetailDoor_b, business object 10000) as the door order list
 -- (30001) opens an order ("30002?_BizObjID=10000&_PKeyValue=..&_PageStatus=_Edit..."): its record read by the order

@@ -96,26 +96,42 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>A fund book entry added from its page (41012) as the fund book opens it to add (its date's fiscal year
-        /// and period), by RP's 1109900 (BLLCMFundBook_Insert over DALCMFundBook: its running balance after the entries
-        /// before it), is listed by the fund book (41011); edited from the page reopened by its key (1109901), it reads back.</summary>
+        /// <summary>A fund book entry added from its page (41012) as the fund book (41011) opens it from its add button
+        /// (its edit page type, today's fiscal year and period by 32101, the bank chosen in its criteria), by RP's 1109900
+        /// (BLLCMFundBook_Insert over DALCMFundBook: its running balance after the entries before it), is listed by the
+        /// fund book; edited from the page reopened by its key (1109901), it reads back.</summary>
         [Fact]
         public void AFundBookEntryAddedFromItsPageIsListedAndItsEditReadsBack()
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (5, 2027)");
-                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (6, 5, 2, '2027-02-01 00:00:00.000', '2027-02-28 00:00:00.000', '2027-03-01 00:00:00.000')");
+                // a fiscal period covering today: the add asks 32101 for today's
+                DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+                string year = month.Year.ToString(), period = month.Month.ToString(), day = "'" + DateTime.Today.ToString("yyyy-MM-dd") + "'";
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (5, " + year + ")");
+                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (6, 5, " + period + ", '"
+                    + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
                 Sql("insert dbo.FDAccount (NCodeItemID, AccountType, CurrencyID) values (2, 1, 1)");
                 Sql("insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, PeriodDCSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
-                    + "values (6, 2, cast('2027-02-05' as datetime), 1, 1, N'收款', 50, 0, 50, 50, 0, 50)");
-                UIDefine page = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(RequestPage.GetPageByURLParams(new[] { "41012", "_BizObjID", "11099", "_PageStatus", "_Add",
-                    "FiscalYearID", "5", "FiscalPeriodID", "6", "BookDate", new DateTime(2027, 2, 10).ToString(), "BankNCodeID", "2" }));
-                RequestPage.ShowMainPage(page, true);
+                    + "values (6, 2, cast(" + day + " as datetime), 1, 1, N'收款', 50, 0, 50, 50, 0, 50)");
+                Sql("update dbo.ERP_BizCriteria set DefaultValue = '" + year + "' where BizObjID = 11099 and FieldName like 'FiscalYear%' "
+                    + "update dbo.ERP_BizCriteria set DefaultValue = '" + period + "' where BizObjID = 11099 and FieldName like 'FiscalPeriod%'");
+                Control book = OpenFundBook();
+                // the bank chosen in the fund book's criteria (as its criteria button opens them), then its add button
+                WhenDialogShows<UICriteria>(criteria =>
+                {
+                    FindEditor(criteria, "BankNCodeID").Text = "2";
+                    ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick();
+                });
+                IsoDates(() => ((UIQuery)book).QueryPresentation.OpenFilter());
                 Check();
+                Assert.Equal(new[] { "", "收款" }, Column(Grid(book), "DigestContent"));
+                FindButton(book, "btnOpenAdd").PerformClick();
+                Check();
+                UIDefine page = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(main.TabApp.SelectedTab.Controls[0]);
+                Assert.Equal(DateTime.Today, Convert.ToDateTime(FindEditor(page, "BookDate").Value4DB).Date);
+                Assert.Equal("6", FindEditor(page, "FiscalPeriodID").Text.TrimEnd());
                 FindEditor(page, "AccountNCodeID").Text = "2";
-                FindEditor(page, "FiscalPeriodID").Text = "6";
-                FindEditor(page, "BookDate").Value4DB = new DateTime(2027, 2, 10);
                 FindEditor(page, "DigestContent").Text = "付租金";
                 FindEditor(page, "CreditAmount").Text = "20";
                 FindEditor(page, "BaseCreditAmount").Text = "20";
@@ -123,19 +139,7 @@ namespace Tests.Client
                 Check();
                 object key = Scalar("select FundBookID from dbo.CMFundBook where DigestContent = N'付租金'");
                 Assert.Equal(30m, Convert.ToDecimal(Scalar("select BalanceAmount from dbo.CMFundBook where DigestContent = N'付租金'")));
-
-                Sql("update dbo.ERP_BizCriteria set DefaultValue = '2027' where BizObjID = 11099 and FieldName like 'FiscalYear%' "
-                    + "update dbo.ERP_BizCriteria set DefaultValue = '2' where BizObjID = 11099 and FieldName like 'FiscalPeriod%'");
-                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-                System.Globalization.CultureInfo iso = (System.Globalization.CultureInfo)culture.Clone();
-                iso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
-                iso.DateTimeFormat.LongTimePattern = "HH:mm:ss";
-                System.Threading.Thread.CurrentThread.CurrentCulture = iso;
-                ZalveZa.IUI.IPageApp book = RequestPage.GetPageByURLParams(new[] { "41011", "_BizObjID", "11099" });
-                try { RequestPage.ShowMainPage(book, true); }
-                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
-                Check();
-                Assert.Equal(new[] { "", "收款", "付租金" }, Column(Grid((Control)book), "DigestContent"));
+                Assert.Equal(new[] { "", "收款", "付租金" }, Column(Grid(OpenFundBook()), "DigestContent"));
 
                 UIDefine reopened = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(RequestPage.GetPageByURLParams(new[] { "41012", "_BizObjID", "11099", "_PageStatus", "_Edit",
                     "_PKeyValue", Convert.ToString(key) }));
@@ -149,6 +153,26 @@ namespace Tests.Client
                 Assert.Equal(20m, Convert.ToDecimal(Scalar("select CreditAmount from dbo.CMFundBook where FundBookID = " + key)));
                 main.Close();
             }
+        }
+
+        /// <summary>41011 opened, its dates (32110) written as the SQL stand-in compares them.</summary>
+        private Control OpenFundBook()
+        {
+            ZalveZa.IUI.IPageApp book = Assert.IsType<ZalveZa.RP.FundBook_q>(RequestPage.GetPageByURLParams(new[] { "41011", "_BizObjID", "11099" }));
+            IsoDates(() => RequestPage.ShowMainPage(book, true));
+            Check();
+            return (Control)book;
+        }
+
+        private static void IsoDates(Action query)
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Globalization.CultureInfo iso = (System.Globalization.CultureInfo)culture.Clone();
+            iso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+            iso.DateTimeFormat.LongTimePattern = "HH:mm:ss";
+            System.Threading.Thread.CurrentThread.CurrentCulture = iso;
+            try { query(); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
 
         /// <summary>A receivable invoice saved from its bill (41004, object 843, bill class 202) with a line (RP's 1020600,
