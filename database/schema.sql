@@ -3204,3 +3204,41 @@ values ( 843, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1020600&EV', 1, 1, 1, 1, 0, 0 
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 843, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1020601&EV', 1, 1, 0, 0, 1, 1 )
 go
+
+-- BD: the alarm settings page (058 BDAlarmConfig, page 31061; BLLAlarm / DALAlarm). The alarms (select type 1010000),
+-- their settings entries (1010001, one row an alarm and entry name) and the users that receive them (32800, read as
+-- the page's receivers: AlarmID, AlarmReceiveUserID); the users' alarm messages the DAL clears on a save.
+create table dbo.ACAlarm (
+	AlarmID			t_BigID primary key,
+	AlermConfigName		t_nDesc null,
+	AlarmRateByDayType	t_Status null,
+	AlarmDayRate		t_Desc null,
+	AlarmTimePeriod		t_Desc null,
+	AlarmDayStartTime	t_Desc null,
+	AlarmDayEndTime		t_Desc null
+)
+create table dbo.ACAlarmObject (
+	AlarmID			t_BigID not null,
+	AlarmConfigName		t_nDesc not null,
+	AlarmStartUse		t_Bool null,
+	AlarmConfigValue	t_nDesc null
+)
+create table dbo.ACAlarmReceiveUser (
+	AlarmID			t_BigID not null,
+	AlarmReceiveUserID	t_ID not null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.ACAlermUserConfig (
+	AlarmID			t_BigID null,
+	AlermID			t_BigID null,
+	UserID			t_ID null,
+	AlarmPKeyValue		t_BigID null,
+	AlarmIsRead		t_Bool null,
+	AlarmTime		t_DTSmall null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010000, 'ACAlarm', 'AlarmID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject', 'AlarmID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
+go

@@ -1,15 +1,18 @@
+using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
 using ZalveZa.BaseType;
 using ZalveZa.MainForm;
+using ZalveZa.SBBase;
 using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
     /// <summary>
     /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the report
-    /// template page (1062).
+    /// template page (1062), the alarm settings page (31061).
     /// </summary>
     public class BDHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
     {
@@ -38,6 +41,44 @@ namespace Tests.Client
                 ZalveZa.BD.Adapter.ReportTemplate_Field field = (ZalveZa.BD.Adapter.ReportTemplate_Field)page.EditPresentation.AdapterField;
                 Assert.Equal(System.Text.Encoding.ASCII.GetBytes("<Report/>"), field.GetTemplateData());
                 Check();
+                main.Close();
+            }
+        }
+
+        /// <summary>The alarm settings page (31061, its tabs one per alarm menu the login reads) shows the order
+        /// confirmation alarm read from the database (its rate, entries and receivers), and its save (1010001,
+        /// BLLAlarm's UpdateAlarm) stores a changed entry.</summary>
+        [Fact]
+        public void AlarmSettingsAreReadFromTheDatabaseAndSaved()
+        {
+            // the page puts its tabs at the places of main menus 1-7: the menus the schema lacks are added before the login reads them
+            Program.Start();
+            Assert.True(new FMLogin(new StringDict()).Login("admin", ""));
+            Sql("insert dbo.SBMenu ( MenuID, MenuName ) values ( 5, N'入库' ) insert dbo.SBMenu ( MenuID, MenuName ) values ( 6, N'完款' ) "
+                + "insert dbo.SBMenu ( MenuID, MenuName ) values ( 7, N'发货' ) "
+                + "insert dbo.ACAlarm ( AlarmID, AlarmRateByDayType, AlarmDayRate, AlarmTimePeriod, AlarmDayStartTime, AlarmDayEndTime ) "
+                + "values ( 10, 1, '08:30', '02:00', '08:00', '18:00' ) "
+                + "insert dbo.ACAlarmObject ( AlarmID, AlarmConfigName, AlarmStartUse, AlarmConfigValue ) values ( 10, N'EnsureOrder', 1, N'3' ) "
+                + "insert dbo.ACAlarmObject ( AlarmID, AlarmConfigName, AlarmStartUse, AlarmConfigValue ) values ( 10, N'EnsrueOrder_Approce', 0, N'7' ) "
+                + "insert dbo.ACAlarmReceiveUser ( AlarmID, AlarmReceiveUserID ) values ( 10, 1 )");
+            using (FrmMain main = LogIn())
+            {
+                ZalveZa.IUI.IPageApp app = RequestPage.GetPageByURL("31061");
+                RequestPage.ShowMainPage(app, true);
+                Control page = (Control)app;
+                Application.DoEvents();
+                Check();
+                ZalveZa.BD.Alarm.AlarmPage4EnsureBill ensure = page.Controls.Find("pnlApp", false)[0].Controls.OfType<ZalveZa.BD.Alarm.AlarmPage4EnsureBill>().Single();
+                Assert.Equal(10L, ensure.AlarmID);
+                Assert.Equal(1, ensure.AlarmRateByDayType);
+                Assert.Equal(new object[] { "EnsureOrder", 1, "3" }, ensure.GetAlarmConfigValue().Rows[0].ItemArray);
+                Assert.Equal(1, ensure.GetReceiverConfig().Rows.Cast<DataRow>().Single()["UserID"]);
+
+                ensure.Controls.Find("txtDay1", true)[0].Text = "5";
+                ((Button)page.Controls.Find("btnSave", true)[0]).PerformClick();
+                Check();
+                Assert.Equal("5", Scalar("select AlarmConfigValue from dbo.ACAlarmObject where AlarmID = 10 and AlarmConfigName = N'EnsureOrder'").ToString().TrimEnd());
+                Assert.Equal(1, Sql("select * from dbo.ACAlarmReceiveUser where AlarmID = 10 and AlarmReceiveUserID = 1").Count);
                 main.Close();
             }
         }
