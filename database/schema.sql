@@ -231,7 +231,11 @@ create table dbo.ERP_BizObj (
 	PrintControl		t_Bool not null default 0,
 	QueryFromLastPage		t_Bool not null default 0,
 	QueryNeedPaging		t_Bool not null default 0,
-	TryCache		t_Bool not null default 0
+	TryCache		t_Bool not null default 0,
+	TSTextColumnName	t_Desc null,
+	TSCodeColumnName	t_Desc null,
+	TSIDColumnName		t_Desc null,
+	TSListColumns		t_Desc null
 )
 go
 
@@ -2227,7 +2231,16 @@ create table dbo.SBConfig (
 	ConfigKey		t_Desc not null,
 	ConfigCaption		t_nDesc null,
 	DefaultValue		t_nDesc null,
-	DefaultConfigSort	t_SmallID null
+	DefaultConfigSort	t_SmallID null,
+	ConfigDBType		t_Status null,
+	FieldName		t_Desc null,
+	ControlType		t_ID null,
+	CanBeEmpty		t_Bool not null default 1,
+	HasPromptOverride	t_Status null,
+	PromptBizObjID		t_ID null,
+	PromptReturnField	t_Desc null,
+	ConfigReadOnlyType	t_Status not null default 0,
+	Description		t_nDesc null
 )
 create table dbo.SBConfigValue (
 	ConfigKey		t_Desc primary key,
@@ -3241,4 +3254,35 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010000, 'ACAlarm', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
+go
+
+-- SB (067), part four (tests/Client/SBHostJobs3Tests.cs): the purchase price settings (page 235, PurchasePriceConfig).
+-- Its limit price list (SP 118) and its other settings (4100, category 2200) are read as 049's DALSBConfig.GetList
+-- reads a category's settings: dbo.SBConfig (widened in place with the settings' descriptions GetList names),
+-- dbo.SBConfigCategory (whether a category keeps its values' order), dbo.ERP_FieldEntity (the field description a
+-- setting's FieldName takes its editor from) and ERP_BizObj's TS columns (widened in place); saved by 108 into
+-- dbo.SBConfigValue.
+create table dbo.SBConfigCategory (
+	ConfigCategoryID	t_ID primary key,
+	ConfigCategory		t_nDesc null,
+	ConfigCategoryNeedSort	t_Bool not null default 0
+)
+create table dbo.ERP_FieldEntity (
+	FieldName		t_Desc primary key,
+	FieldCaption		t_nDesc null,
+	DataType		t_Desc null,
+	ControlType		t_ID null,
+	FormatString		t_Desc null,
+	HasPrompt		t_Status null,
+	PromptBizObjID		t_ID null,
+	PromptReturnField	t_Desc null,
+	MaxLength		t_ID null,
+	MaxValue		t_Desc null,
+	MinValue		t_Desc null,
+	TextAlign		t_ID null,
+	NCodeClassID		t_ID null,
+	TSLostFocusMember	t_ID null,
+	TSGetFocusMember	t_ID null,
+	TSValueMember		t_ID null
+)
 go

@@ -36,6 +36,13 @@ namespace ZENROVIO.DALFactorySBBase
             string classType = typeAssembly.GetName().Name + ".DALSBPermissionOperation";
             return (ZENROVIO.IDALSBBase.IDALSBPermissionOperation)typeAssembly.CreateInstance(classType);
         }
+
+        public static ZENROVIO.IDALSBBase.IDALSBConfigLimitPrice CreateSBConfigLimitPrice()
+        {
+            Assembly typeAssembly = Assembly.Load(strAssembly + "SBBase");
+            string classType = typeAssembly.GetName().Name + ".DALSBConfigLimitPrice";
+            return (ZENROVIO.IDALSBBase.IDALSBConfigLimitPrice)typeAssembly.CreateInstance(classType);
+        }
     }
 }
 

@@ -16,7 +16,7 @@ namespace ZENROVIO.BLLSBBase
 	/// Business layer over the settings store: each public method is a stored-procedure type routed
 	/// by number through OnGetSPTypeMethod.
 	/// </summary>
-	public class BLLSBConfig : BLLObjectBase, IBLLSBConfig
+	public partial class BLLSBConfig : BLLObjectBase, IBLLSBConfig
 	{
 		public IDALSBConfig mSBConfig;
 
@@ -54,6 +54,9 @@ namespace ZENROVIO.BLLSBBase
 				break;
 			case 1009812:
 				result = "BLLSBConfig_GetAppExpireDate";
+				break;
+			case 118:
+				result = "GetLimitPriceList";
 				break;
 			}
 			return result;

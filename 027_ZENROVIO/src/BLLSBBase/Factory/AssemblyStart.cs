@@ -78,7 +78,7 @@ namespace ZENROVIO.BLLSBBase.Factory
                     case 1006400:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBLocker();
                         return;
-                    case 1009800: case 1009801: case 1009802: case 1009803: case 1009811: case 1009812: case 108: case 4100:
+                    case 1009800: case 1009801: case 1009802: case 1009803: case 1009811: case 1009812: case 108: case 4100: case 118:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBConfig();
                         return;
                     case 1029100: case 1029101: case 1029102: case 1029103:
