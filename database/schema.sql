@@ -3286,3 +3286,43 @@ create table dbo.ERP_FieldEntity (
 	TSValueMember		t_ID null
 )
 go
+-- The accessory materials (page 233, SBConfigMeterial_q over business object 2454, as the system settings' material
+-- setting opens it): its tree is the non-leaf material codes (select type 30800, the codes of dbo.BDNCode with their
+-- parents as fTVParentItemID, a class's top code 0; the tree starts under code item 3, the materials' top code) with the categories ticked that dbo.SBPutMeterialConfig holds; the object lists the
+-- configured materials by the same select type 245400 (the page adds NCodeIsLeaf = 1; the cutting optimisation of
+-- 063 reads their head length and length range from it), the unconfigured materials of the ticked categories taken
+-- in after the rows with a code (DGInputValidateField); its save button (C1) sends the ticked categories by SP
+-- 245400 (027's BLLSBPutMeterialConfig).
+create table dbo.SBPutMeterialConfig (
+	PutMeterialConfigID	t_BigID identity(1, 1) primary key,
+	ItemNCodeID		t_BigID not null,
+	MeterialHeadLenght	t_ID null,
+	MeterialLenRange	t_Desc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.SBPutMeterialConfigQuery as
+select c.PutMeterialConfigID, c.ItemNCodeID, n.NCode as ItemNCode, n.NCodeName as ItemNCodeName, n.ParentNCodeItemID,
+	cast(n.NCodeIsLeaf as int) as NCodeIsLeaf, c.MeterialHeadLenght, c.MeterialLenRange
+from dbo.SBPutMeterialConfig c inner join dbo.BDNCode n on n.NCodeItemID = c.ItemNCodeID
+go
+create view dbo.BDNCodeItemQuery as
+select NCodeItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID, NCode, NCodeName, cast(NCodeIsLeaf as int) as NCodeIsLeaf, NCodeClassID
+from dbo.BDNCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 245400, 'SBPutMeterialConfigQuery', 'PutMeterialConfigID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30800, 'BDNCodeItemQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, DGInputValidateField, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 2454, N'型材配置', 'PutMeterialConfigID', 'PutMeterialConfigID', 'ItemNCode', 245400, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2454, 1, 'ItemNCode', 'ItemNCode', N'物料编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2454, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 120, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2454, 3, 'MeterialHeadLenght', 'MeterialHeadLenght', N'料头长度', 't_ID', 80, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2454, 4, 'MeterialLenRange', 'MeterialLenRange', N'长度范围', 't_Desc', 120, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 2454, 1, 'btnSave', N'保存', 'C1', 1, 1, 1 )
+go

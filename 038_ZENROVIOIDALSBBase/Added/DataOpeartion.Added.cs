@@ -43,6 +43,13 @@ namespace ZENROVIO.DALFactorySBBase
             string classType = typeAssembly.GetName().Name + ".DALSBConfigLimitPrice";
             return (ZENROVIO.IDALSBBase.IDALSBConfigLimitPrice)typeAssembly.CreateInstance(classType);
         }
+
+        public static ZENROVIO.IDALSBBase.IDALSBPutMeterialConfig CreateSBPutMeterialConfig()
+        {
+            Assembly typeAssembly = Assembly.Load(strAssembly + "SBBase");
+            string classType = typeAssembly.GetName().Name + ".DALSBPutMeterialConfig";
+            return (ZENROVIO.IDALSBBase.IDALSBPutMeterialConfig)typeAssembly.CreateInstance(classType);
+        }
     }
 }
 

@@ -1,6 +1,7 @@
 // SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the purchase price
 // settings (235) list the limit price settings (SP 118) and the purchase settings of category 2200 (4100) from the
-// database and save both from the confirm button (108), read back on reopening.
+// database and save both from the confirm button (108), read back on reopening; the accessory materials (233) tick
+// the material categories the database holds, list their configured and unconfigured materials and save the ticks.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -51,6 +52,59 @@ namespace Tests.Client
                 Assert.Equal(new[] { "1" }, Column(Find(page, "grdOther"), "ConfigValue"));
                 main.Close();
             }
+        }
+
+        [Fact]
+        public void PageUrl233TicksTheStoredMaterialCategoriesAndSavesTheTicksOfItsSaveButton()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the classes' top codes, the materials' the third (code item 3, the page's tree root); glass under it holds
+                // film and frame; film is ticked, its film A configured
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeIsLeaf ) values ( 1, 'C', N'客户', 0 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeIsLeaf ) values ( 2, 'S', N'供应商', 0 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeIsLeaf ) values ( 3, 'M', N'物料', 0 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, ParentNCodeItemID, NCodeIsLeaf ) select 3, '01', N'玻璃', NCodeItemID, 0 from dbo.BDNCode where NCode = 'M' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, ParentNCodeItemID, NCodeIsLeaf ) select 3, '0101', N'贴膜', NCodeItemID, 0 from dbo.BDNCode where NCode = '01' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, ParentNCodeItemID, NCodeIsLeaf ) select 3, '0102', N'框', NCodeItemID, 0 from dbo.BDNCode where NCode = '01' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, ParentNCodeItemID, NCodeIsLeaf ) select 3, '010101', N'膜A', NCodeItemID, 1 from dbo.BDNCode where NCode = '0101' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, ParentNCodeItemID, NCodeIsLeaf ) select 3, '010102', N'膜B', NCodeItemID, 1 from dbo.BDNCode where NCode = '0101' "
+                    + "insert dbo.SBPutMeterialConfig ( ItemNCodeID ) select NCodeItemID from dbo.BDNCode where NCode = '0101' "
+                    + "insert dbo.SBPutMeterialConfig ( ItemNCodeID, MeterialHeadLenght, MeterialLenRange ) select NCodeItemID, 50, '6000' from dbo.BDNCode where NCode = '010101'");
+
+                Assert.Equal(3L, Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'M'")));
+                SBConfigMeterial_q page = OpenMaterials();
+                TreeNode glass = GlassNode(page);
+                Assert.Equal("01(玻璃)", glass.Text);
+                Assert.Equal(new[] { "0101(贴膜)", "0102(框)" }, glass.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { true, false }, glass.Nodes.Cast<TreeNode>().Select(n => n.Checked));
+                // film A configured, film B taken in (the grid keeps a blank row for input)
+                Assert.Equal(new[] { "010101", "010102" }, Column(Grid(page), "ItemNCode").Where(c => c != ""));
+
+                // the frame ticked too and saved (245400): the store holds both categories, film A's settings kept
+                glass.Nodes[1].Checked = true;
+                Check();
+                FindButton(page, "btnSave").PerformClick();
+                Check();
+                Assert.Equal(new[] { "0101", "010101", "0102" }, Sql("select n.NCode from dbo.SBPutMeterialConfig c, dbo.BDNCode n "
+                    + "where n.NCodeItemID = c.ItemNCodeID order by n.NCode").Cast<System.Data.DataRowView>().Select(r => r["NCode"].ToString().TrimEnd()));
+                Assert.Equal(new[] { true, true }, GlassNode(OpenMaterials()).Nodes.Cast<TreeNode>().Select(n => n.Checked));
+                main.Close();
+            }
+        }
+
+        /// <summary>233 with the business object the system settings' material setting opens it with.</summary>
+        private SBConfigMeterial_q OpenMaterials()
+        {
+            SBConfigMeterial_q page = Assert.IsType<SBConfigMeterial_q>(RequestPage.GetPageByURL("233?_BizObjID=2454"));
+            RequestPage.ShowMainPage(page, true);
+            Check();
+            return page;
+        }
+
+        private static TreeNode GlassNode(Control page)
+        {
+            return page.Controls.Find("treeView1", true).OfType<TreeView>().Single().Nodes[0].Nodes.Cast<TreeNode>().Single();
         }
 
         private PurchasePriceConfig Open()

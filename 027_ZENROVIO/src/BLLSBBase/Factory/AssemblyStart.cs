@@ -88,6 +88,9 @@ namespace ZENROVIO.BLLSBBase.Factory
                     case 6000:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBSysLog();
                         return;
+                    case 245400:
+                        e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBPutMeterialConfig();
+                        return;
                     case 18700: case 18701: case 18702: case 18703:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLERPConstConfig();
                         return;
