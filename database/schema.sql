@@ -3256,7 +3256,9 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject'
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
 go
 
--- SB (067), part four (tests/Client/SBHostJobs3Tests.cs): the purchase price settings (page 235, PurchasePriceConfig).
+-- SB (067), part four (tests/Client/SBHostJobs3Tests.cs): the purchase price settings (page 235, PurchasePriceConfig)
+-- and the accessory materials (233); the field and data rights (223-226) have no section: their child pages' rights
+-- query and saves are in no file.
 -- Its limit price list (SP 118) and its other settings (4100, category 2200) are read as 049's DALSBConfig.GetList
 -- reads a category's settings: dbo.SBConfig (widened in place with the settings' descriptions GetList names),
 -- dbo.SBConfigCategory (whether a category keeps its values' order), dbo.ERP_FieldEntity (the field description a

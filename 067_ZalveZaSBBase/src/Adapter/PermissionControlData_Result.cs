@@ -135,7 +135,7 @@ namespace ZalveZa.SBBase.Adapter
                 {
                     if (_hashtable.Count > 0)
                     {
-                        AddParentOperationGroupNodes(treeView.Nodes["所有字段"].Nodes[FieldCaption + "(" + FieldName + ")"].Nodes, FieldCaption + "(" + FieldName + ")");
+                        AddParentOperationGroupNodes(treeView.Nodes[0].Nodes[FieldCaption + "(" + FieldName + ")"].Nodes, FieldCaption + "(" + FieldName + ")");
                     }
                     FieldName = itemname;
                     FieldCaption = itemcaption;
@@ -149,7 +149,7 @@ namespace ZalveZa.SBBase.Adapter
             }
             if (_hashtable.Count > 0)
             {
-                AddParentOperationGroupNodes(treeView.Nodes["所有字段"].Nodes[FieldCaption + "(" + FieldName + ")"].Nodes, FieldCaption + "(" + FieldName + ")");
+                AddParentOperationGroupNodes(treeView.Nodes[0].Nodes[FieldCaption + "(" + FieldName + ")"].Nodes, FieldCaption + "(" + FieldName + ")");
             }
             #endregion
 
@@ -183,7 +183,7 @@ namespace ZalveZa.SBBase.Adapter
                 {
                     if (_hashtable.Count > 0)
                     {
-                        AddOperationGroupNodes(treeView.Nodes["所有字段"].Nodes[FieldCaption + "(" + FieldName + ")"].Nodes[ParentOperationGroup + "(" + ParentOperationGroupCode + ")"].Nodes);
+                        AddOperationGroupNodes(treeView.Nodes[0].Nodes[FieldCaption + "(" + FieldName + ")"].Nodes[ParentOperationGroup + "(" + ParentOperationGroupCode + ")"].Nodes);
                     }
                     FieldName = itemname;
                     FieldCaption = itemcaption;
@@ -203,7 +203,7 @@ namespace ZalveZa.SBBase.Adapter
             }
             if (_hashtable.Count > 0)
             {
-                AddOperationGroupNodes(treeView.Nodes["所有字段"].Nodes[FieldCaption + "(" + FieldName + ")"].Nodes[ParentOperationGroup + "(" + ParentOperationGroupCode + ")"].Nodes);
+                AddOperationGroupNodes(treeView.Nodes[0].Nodes[FieldCaption + "(" + FieldName + ")"].Nodes[ParentOperationGroup + "(" + ParentOperationGroupCode + ")"].Nodes);
             }
             #endregion
 
@@ -298,9 +298,9 @@ namespace ZalveZa.SBBase.Adapter
                     if (NodeName == "")
                     {
                         //所有字段
-                        if (treeView.Nodes["所有字段"].Nodes.Count > 0)
+                        if (treeView.Nodes[0].Nodes.Count > 0)
                         {
-                            treeView.SelectedNode = treeView.Nodes["所有字段"].Nodes[0];
+                            treeView.SelectedNode = treeView.Nodes[0].Nodes[0];
                         }
                         return;
                     }
