@@ -231,7 +231,11 @@ create table dbo.ERP_BizObj (
 	PrintControl		t_Bool not null default 0,
 	QueryFromLastPage		t_Bool not null default 0,
 	QueryNeedPaging		t_Bool not null default 0,
-	TryCache		t_Bool not null default 0
+	TryCache		t_Bool not null default 0,
+	TSTextColumnName	t_Desc null,
+	TSCodeColumnName	t_Desc null,
+	TSIDColumnName		t_Desc null,
+	TSListColumns		t_Desc null
 )
 go
 
@@ -2227,7 +2231,16 @@ create table dbo.SBConfig (
 	ConfigKey		t_Desc not null,
 	ConfigCaption		t_nDesc null,
 	DefaultValue		t_nDesc null,
-	DefaultConfigSort	t_SmallID null
+	DefaultConfigSort	t_SmallID null,
+	ConfigDBType		t_Status null,
+	FieldName		t_Desc null,
+	ControlType		t_ID null,
+	CanBeEmpty		t_Bool not null default 1,
+	HasPromptOverride	t_Status null,
+	PromptBizObjID		t_ID null,
+	PromptReturnField	t_Desc null,
+	ConfigReadOnlyType	t_Status not null default 0,
+	Description		t_nDesc null
 )
 create table dbo.SBConfigValue (
 	ConfigKey		t_Desc primary key,
@@ -3241,4 +3254,77 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010000, 'ACAlarm', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
+go
+
+-- SB (067), part four (tests/Client/SBHostJobs3Tests.cs): the purchase price settings (page 235, PurchasePriceConfig)
+-- and the accessory materials (233); the field and data rights (223-226) have no section: their child pages' rights
+-- query and saves are in no file.
+-- Its limit price list (SP 118) and its other settings (4100, category 2200) are read as 049's DALSBConfig.GetList
+-- reads a category's settings: dbo.SBConfig (widened in place with the settings' descriptions GetList names),
+-- dbo.SBConfigCategory (whether a category keeps its values' order), dbo.ERP_FieldEntity (the field description a
+-- setting's FieldName takes its editor from) and ERP_BizObj's TS columns (widened in place); saved by 108 into
+-- dbo.SBConfigValue.
+create table dbo.SBConfigCategory (
+	ConfigCategoryID	t_ID primary key,
+	ConfigCategory		t_nDesc null,
+	ConfigCategoryNeedSort	t_Bool not null default 0
+)
+create table dbo.ERP_FieldEntity (
+	FieldName		t_Desc primary key,
+	FieldCaption		t_nDesc null,
+	DataType		t_Desc null,
+	ControlType		t_ID null,
+	FormatString		t_Desc null,
+	HasPrompt		t_Status null,
+	PromptBizObjID		t_ID null,
+	PromptReturnField	t_Desc null,
+	MaxLength		t_ID null,
+	MaxValue		t_Desc null,
+	MinValue		t_Desc null,
+	TextAlign		t_ID null,
+	NCodeClassID		t_ID null,
+	TSLostFocusMember	t_ID null,
+	TSGetFocusMember	t_ID null,
+	TSValueMember		t_ID null
+)
+go
+-- The accessory materials (page 233, SBConfigMeterial_q over business object 2454, as the system settings' material
+-- setting opens it): its tree is the non-leaf material codes (select type 30800, the codes of dbo.BDNCode with their
+-- parents as fTVParentItemID, a class's top code 0; the tree starts under code item 3, the materials' top code) with the categories ticked that dbo.SBPutMeterialConfig holds; the object lists the
+-- configured materials by the same select type 245400 (the page adds NCodeIsLeaf = 1; the cutting optimisation of
+-- 063 reads their head length and length range from it), the unconfigured materials of the ticked categories taken
+-- in after the rows with a code (DGInputValidateField); its save button (C1) sends the ticked categories by SP
+-- 245400 (027's BLLSBPutMeterialConfig).
+create table dbo.SBPutMeterialConfig (
+	PutMeterialConfigID	t_BigID identity(1, 1) primary key,
+	ItemNCodeID		t_BigID not null,
+	MeterialHeadLenght	t_ID null,
+	MeterialLenRange	t_Desc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+go
+create view dbo.SBPutMeterialConfigQuery as
+select c.PutMeterialConfigID, c.ItemNCodeID, n.NCode as ItemNCode, n.NCodeName as ItemNCodeName, n.ParentNCodeItemID,
+	cast(n.NCodeIsLeaf as int) as NCodeIsLeaf, c.MeterialHeadLenght, c.MeterialLenRange
+from dbo.SBPutMeterialConfig c inner join dbo.BDNCode n on n.NCodeItemID = c.ItemNCodeID
+go
+create view dbo.BDNCodeItemQuery as
+select NCodeItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID, NCode, NCodeName, cast(NCodeIsLeaf as int) as NCodeIsLeaf, NCodeClassID
+from dbo.BDNCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 245400, 'SBPutMeterialConfigQuery', 'PutMeterialConfigID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30800, 'BDNCodeItemQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, DGInputValidateField, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 2454, N'型材配置', 'PutMeterialConfigID', 'PutMeterialConfigID', 'ItemNCode', 245400, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2454, 1, 'ItemNCode', 'ItemNCode', N'物料编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2454, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 120, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2454, 3, 'MeterialHeadLenght', 'MeterialHeadLenght', N'料头长度', 't_ID', 80, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2454, 4, 'MeterialLenRange', 'MeterialLenRange', N'长度范围', 't_Desc', 120, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 2454, 1, 'btnSave', N'保存', 'C1', 1, 1, 1 )
 go

@@ -78,7 +78,7 @@ namespace ZENROVIO.BLLSBBase.Factory
                     case 1006400:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBLocker();
                         return;
-                    case 1009800: case 1009801: case 1009802: case 1009803: case 1009811: case 1009812: case 108: case 4100:
+                    case 1009800: case 1009801: case 1009802: case 1009803: case 1009811: case 1009812: case 108: case 4100: case 118:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBConfig();
                         return;
                     case 1029100: case 1029101: case 1029102: case 1029103:
@@ -87,6 +87,9 @@ namespace ZENROVIO.BLLSBBase.Factory
 
                     case 6000:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBSysLog();
+                        return;
+                    case 245400:
+                        e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBPutMeterialConfig();
                         return;
                     case 18700: case 18701: case 18702: case 18703:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLERPConstConfig();
