@@ -997,7 +997,7 @@ go
 -- the user's department rights (SB's SBPermissionDepartment, made in IM's section, select type 1021700 in BD's; no
 -- rows: no department limit). Its edit page is 30002 (the door sales order bill, below).
 create table dbo.SMInvoiceHeader (
-	InvoiceNo		t_Code primary key,
+	InvoiceNo		t_BigID identity(1, 1) primary key,
 	BillDate		t_DTSmall null,
 	CustomerNCodeID		t_BigID null,
 	Description		t_nDesc null,
@@ -1050,7 +1050,20 @@ create table dbo.SMInvoiceHeader (
 	InvoiceAmountReal	t_Amount null,
 	IsRedBill		t_Status null,
 	CompleteTime		t_DT null,
-	CompleteBy		t_nUser null
+	CompleteBy		t_nUser null,
+	InvoiceDailySeq		t_ID null,
+	SourceSalesOrderNo	t_BigID null,
+	SourceStockBillNo	t_BigID null,
+	CurrencyID		t_ID null,
+	ExchangeRate		t_Float null,
+	IsAutoGen		t_Bool null,
+	MakeOutMan		t_nUser null,
+	MakeOutManNCodeID	t_BigID null,
+	HookCheckMan		t_nUser null,
+	HookCheckFiscalPeriodID	t_ID null,
+	TransportMode		t_nDesc null,
+	SettlementNCodeID	t_BigID null,
+	CreateTime		t_DT null
 )
 create table dbo.MMBOMDoorParm (
 	BOMDoorParmID		t_BigID identity(1, 1) primary key,
@@ -1073,9 +1086,9 @@ insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, Fie
 values ( 10010, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 1, 1, 1, 20, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10010, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
-insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0001', '2026-12-01', N'待回签', 1, 0 )
-insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0002', '2026-12-02', N'已审核', 1, 2 )
-insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 'SO-0003', '2026-12-03', N'未定版', 0, 0 )
+insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 10001, '2026-12-01', N'待回签', 1, 0 )
+insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 10002, '2026-12-02', N'已审核', 1, 2 )
+insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 10003, '2026-12-03', N'未定版', 0, 0 )
 go
 -- BD: the work procedures (058's page 31035, PTWorkProcedure_q, over business object 10124 as SM's simple invoice
 -- list opens it: "31035?_BizObjID=10124"). Select type 1012405 lists the procedures' code items (BDNCode class 90,
@@ -1508,7 +1521,7 @@ go
 -- The order lines also carry the kinds' planned and done out-stock quantities that SN's serial-number delete (051) updates.
 create table dbo.SMInvoiceDetail (
 	InvoiceDetailID		t_BigID identity(1, 1) primary key,
-	InvoiceNo		t_Code null,
+	InvoiceNo		t_BigID null,
 	ItemNCodeID		t_BigID null,
 	BOMDoorHeaderID		t_BigID null,
 	BOMHeaderID		t_BigID null,
@@ -2905,7 +2918,7 @@ go
 -- make it), with the settings the line update reads
 -- (SBConfig: amounts' rounding, lines editable, original price recorded; all off).
 create table dbo.EXSMInvoiceHeader (
-	InvoiceNo		t_Code primary key,
+	InvoiceNo		t_BigID primary key,
 	ReceiveNo		t_BigID null,
 	RepairInvoiceName	t_nDesc null,
 	RepairInvoiceNo		t_BigID null,
@@ -2976,11 +2989,11 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80400, 'SMInvoiceDetailD
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1003301, 'MMBOMDoorParmDisplay', 'BOMDoorParmID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10000, N'门类销售订单', 'InvoiceNo', 'InvoiceNo', 80300, 80300, 1, 0, 1, 0 )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Update )
-values ( 10001, N'门类销售订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 80400, 'CustomBrand', 1, 1, 0, 1, 1000105 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 10001, N'门类销售订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 80400, 'CustomBrand', 1, 1, 0, 1, 1000104, 1000105 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10000, 10001 )
-insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 1, 'InvoiceNo', N'订单号', 't_Code', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 1, 'InvoiceNo', N'订单号', 't_BigID', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 2, 'InvoiceName', N'订单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 1, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -3242,3 +3255,58 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010000, 'ACAlarm', 'Ala
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
 go
+go
+-- SM 068, a new door sales order on the door sales order bill (page 30002, SMInvoiceDetailDoor_b, business object 10000)
+-- as the door order list (30001) opens it for a new order ("30002?_BizObjID=10000&_PageStatus=_Add&_ModuleLog=..."):
+-- its save button in the add status (btnSaveAdd, RF&SMI-1000000&EV: BLLSMInvoiceHeader.Insert, 050's insert taking the
+-- order number from the header's identity, the new lines by 10001's 1000104, BLLSMInvoiceDetail.Insert, given in the
+-- order lines' object above). A new order's record is made of the object's fields: the hidden fields the bill reads
+-- from every record it shows (the order's kind, the customer's discount, region and credit level, the repair order,
+-- the status flags, who made and approved it); those with a starting value as read-only editors of the add status
+-- only (an order read for editing keeps the values read).
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10000, 5, 'btnSaveAdd', N'保存', 'RF&SMI-1000000&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 10, 'PreferenceBill', 'PreferenceBill', 't_Status', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 11, 'MeterialDiscountRate', 'MeterialDiscountRate', 't_Amount', N'100', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 12, 'RepairInvoiceName', 'RepairInvoiceName', 't_nDesc', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 13, 'RepairInvoiceNo', 'RepairInvoiceNo', 't_BigID', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 14, 'RegioinNCodeNameFull', 'RegioinNCodeNameFull', 't_nDesc', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 15, 'CreditLevelNCodeName', 'CreditLevelNCodeName', 't_nDesc', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 16, 'IsCanceled', 'IsCanceled', 't_Bool', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 17, 'IsCompleted', 'IsCompleted', 't_Bool', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 18, 'IsAllowProduce', 'IsAllowProduce', 't_Bool', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 19, 'ApproveStatus', 'ApproveStatus', 't_Status', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 20, 'BillVersionDone', 'BillVersionDone', 't_Status', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 21, 'CreatedBy', 'CreatedBy', 't_nUser', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 22, 'ChangeTime', 'ChangeTime', 't_DT', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 23, 'ApproveBy', 'ApproveBy', 't_nUser', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 24, 'ApproveTime', 'ApproveTime', 't_DT', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 25, 'AllowProduceBy', 'AllowProduceBy', 't_nUser', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 26, 'VersionDoneBy', 'VersionDoneBy', 't_nUser', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 27, 'VersionDoneTime', 'VersionDoneTime', 't_DT', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 28, 'BillVersionDone1', 'BillVersionDone1', 't_Status', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 29, 'BillVersionDone2', 'BillVersionDone2', 't_Status', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 30, 'WebOrderStatus', 'WebOrderStatus', 't_Status', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 31, 'AppOrderHeaderID', 'AppOrderHeaderID', 't_BigID', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )

@@ -29,12 +29,13 @@ namespace Tests.Client
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-A', N'甲客户' ) "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-B', N'乙客户' ) "
                     + "insert dbo.BDCustomer ( NCodeItemID, MobilePhoneNo ) select NCodeItemID, N'139' + NCode from dbo.BDNCode where NCode like N'C-%' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'AM-' + NCode, '2026-11-05', NCodeItemID from dbo.BDNCode where NCode like N'C-%' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'AM2-' + NCode, '2026-12-05', NCodeItemID from dbo.BDNCode where NCode = N'C-A' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 'AM-C-A', 100 ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 'AM-C-A', 50 ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 'AM2-C-A', 30 ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 'AM-C-B', 80 )");
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 8101, '2026-11-05', NCodeItemID from dbo.BDNCode where NCode = N'C-A' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 8102, '2026-11-05', NCodeItemID from dbo.BDNCode where NCode = N'C-B' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 8103, '2026-12-05', NCodeItemID from dbo.BDNCode where NCode = N'C-A' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 8101, 100 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 8101, 50 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 8103, 30 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 8102, 80 )");
 
                 IPageApp page = Assert.IsType<ZalveZa.AM.CustomerSalesAmount4Month_q>(RequestPage.GetPageByURL("32001?_BizObjID=10044"));
                 Show(page);
@@ -153,14 +154,14 @@ namespace Tests.Client
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'IS-D', N'平开门' ) "
                     + "insert dbo.BDCustomer ( NCodeItemID ) select NCodeItemID from dbo.BDNCode where NCode = N'IS-C' "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode in ( N'IS-W', N'IS-D' ) "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'IS-1', cast('" + today + "' as datetime), NCodeItemID from dbo.BDNCode where NCode = N'IS-C' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, IsCanceled ) select 'IS-2', cast('" + today + "' as datetime), NCodeItemID, 1 from dbo.BDNCode where NCode = N'IS-C' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'IS-3', '2020-01-01', NCodeItemID from dbo.BDNCode where NCode = N'IS-C' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IS-1', NCodeItemID, 2, 300 from dbo.BDNCode where NCode = N'IS-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IS-1', NCodeItemID, 3, 150 from dbo.BDNCode where NCode = N'IS-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IS-1', NCodeItemID, 1, 900 from dbo.BDNCode where NCode = N'IS-D' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IS-2', NCodeItemID, 7, 700 from dbo.BDNCode where NCode = N'IS-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IS-3', NCodeItemID, 9, 800 from dbo.BDNCode where NCode = N'IS-W'");
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 8201, cast('" + today + "' as datetime), NCodeItemID from dbo.BDNCode where NCode = N'IS-C' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, IsCanceled ) select 8202, cast('" + today + "' as datetime), NCodeItemID, 1 from dbo.BDNCode where NCode = N'IS-C' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 8203, '2020-01-01', NCodeItemID from dbo.BDNCode where NCode = N'IS-C' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8201, NCodeItemID, 2, 300 from dbo.BDNCode where NCode = N'IS-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8201, NCodeItemID, 3, 150 from dbo.BDNCode where NCode = N'IS-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8201, NCodeItemID, 1, 900 from dbo.BDNCode where NCode = N'IS-D' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8202, NCodeItemID, 7, 700 from dbo.BDNCode where NCode = N'IS-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8203, NCodeItemID, 9, 800 from dbo.BDNCode where NCode = N'IS-W'");
 
                 IPageApp page = Assert.IsType<ZalveZa.AM.ItemStatistics_q>(RequestPage.GetPageByURL("32014?_BizObjID=10320"));
                 Show(page);

@@ -78,8 +78,8 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'P-60', N'框料60' ) "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'G-5', N'白玻5mm' ) "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'H-1', N'执手' ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceDetailID, InvoiceNo, BOMHeaderID ) values ( 1, 'SO-1', 7 ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceDetailID, InvoiceNo, BOMHeaderID ) values ( 2, 'SO-1', 8 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceDetailID, InvoiceNo, BOMHeaderID ) values ( 1, 8401, 7 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceDetailID, InvoiceNo, BOMHeaderID ) values ( 2, 8401, 8 ) "
                     + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) select 7, NCodeItemID, 2, 0 from dbo.BDNCode where NCode = N'P-60' "
                     + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) select 7, NCodeItemID, 1, 1 from dbo.BDNCode where NCode = N'G-5' "
                     + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) select 8, NCodeItemID, 1, 2 from dbo.BDNCode where NCode = N'H-1'");

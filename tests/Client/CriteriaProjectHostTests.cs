@@ -22,28 +22,28 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, BillVersionDone, ApproveStatus ) values ( 'SO-0004', '2026-12-04', 1, 0 )");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, BillVersionDone, ApproveStatus ) values ( 10004, '2026-12-04', 1, 0 )");
                 RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10010"), false);
                 Check();
                 UIQuery page = Assert.IsAssignableFrom<UIQuery>(main.TabApp.SelectedTab.Controls[0]);
-                Assert.Equal(new[] { "SO-0001", "SO-0004" }, Column(Grid(page), "InvoiceNo"));
+                Assert.Equal(new[] { "10001", "10004" }, Column(Grid(page), "InvoiceNo"));
 
                 WhenDialogShows<UICriteria>(criteria =>
                 {
-                    FindEditor(criteria, "InvoiceNo").Text = "SO-0004";
+                    FindEditor(criteria, "InvoiceNo").Text = "10004";
                     ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick();
                 });
                 page.QueryPresentation.OpenFilter(); // as the list's criteria button (ButtonCall OF) opens it
                 Check();
-                Assert.Equal(new[] { "SO-0004" }, Column(Grid(page), "InvoiceNo"));
-                Assert.Equal("SO-0004", Scalar("select c.FieldValue from dbo.CST_Criteria c inner join dbo.CST_Project p on p.BizObjID = c.BizObjID "
+                Assert.Equal(new[] { "10004" }, Column(Grid(page), "InvoiceNo"));
+                Assert.Equal("10004", Scalar("select c.FieldValue from dbo.CST_Criteria c inner join dbo.CST_Project p on p.BizObjID = c.BizObjID "
                     + "and p.LoginName = c.LoginName and p.CriteriaProject = c.CriteriaProject where c.BizObjID = 10010 and c.LoginName = 'admin' and c.FieldName = 'InvoiceNo'"));
                 Assert.Equal(new[] { "InvoiceNo" }, Sql("select MappingName from dbo.CST_Result where BizObjID = 10010").Cast<System.Data.DataRowView>().Select(r => (string)r[0]));
 
                 main.TabApp.TabPages.Remove(main.TabApp.SelectedTab);
                 RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10010"), false);
                 Check();
-                Assert.Equal(new[] { "SO-0004" }, Column(Grid((Control)main.TabApp.SelectedTab.Controls[0]), "InvoiceNo"));
+                Assert.Equal(new[] { "10004" }, Column(Grid((Control)main.TabApp.SelectedTab.Controls[0]), "InvoiceNo"));
                 main.Close();
             }
         }

@@ -97,7 +97,7 @@ namespace Tests.Client
                 string xl = Id("下料"), zz = Id("组装");
                 UIQuery page = Show(new PTProductProcessProjectNew(Parms("20082")));
                 DataGridView grid = Grid(page);
-                Assert.Equal(new[] { "SO-P1", "SO-T1" }, Column(grid, "InvoiceNo"));
+                Assert.Equal(new[] { "8301", "8302" }, Column(grid, "InvoiceNo"));
                 Assert.Equal("03-02 03-04", Dates(grid, xl)[0]);
                 Assert.Equal(" ", Dates(grid, zz)[0]);
 
@@ -176,16 +176,16 @@ namespace Tests.Client
                 + "insert dbo.PTRouteDetail ( RouteNCodeID, WorkProcedureNCodeID, WorkProcedureSeq, WorkDays, WarningDate ) "
                 + "select 500, NCodeItemID, NCodeItemID, case NCode when N'PXL' then 2 else 3 end, 1 from dbo.BDNCode where NCodeClassID = 90 "
                 + "insert dbo.MMBOMDoorHeader ( ItemNCodeID, RouteNCodeID ) values ( 900, 500 ) "
-                + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, CustomBrand, IsAllowProduce ) values ( 'SO-P1', 900, N'M1', 1 ) "
-                + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, CustomBrand, IsAllowProduce ) values ( 'SO-T1', 900, N'M2', 1 ) "
+                + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, CustomBrand, IsAllowProduce ) values ( 8301, 900, N'M1', 1 ) "
+                + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, CustomBrand, IsAllowProduce ) values ( 8302, 900, N'M2', 1 ) "
                 + "insert dbo.PTProductionTask ( ProductionTaskName, RouteNCodeID, PlanStartWorkingDate, IsMakeKnown ) values ( N'PT-001', 500, '2026-03-01', 1 ) "
                 + "insert dbo.PTProductionProcess ( InvoiceDetailID, WorkProcedureNCodeID, PlanBeginDate, PlanEndDate ) "
                 + "select d.InvoiceDetailID, b.NCodeItemID, case b.NCode when N'PXL' then '2026-03-02' end, case b.NCode when N'PXL' then '2026-03-04' end "
-                + "from dbo.SMInvoiceDetail d, dbo.BDNCode b where d.InvoiceNo = 'SO-P1' and b.NCodeClassID = 90 "
+                + "from dbo.SMInvoiceDetail d, dbo.BDNCode b where d.InvoiceNo = 8301 and b.NCodeClassID = 90 "
                 + "insert dbo.PTProductionProcess ( InvoiceDetailID, ProductionTaskNo, WorkProcedureNCodeID, PlanBeginDate, PlanEndDate ) "
                 + "select d.InvoiceDetailID, t.ProductionTaskNo, b.NCodeItemID, case b.NCode when N'PXL' then '2026-03-01' else '2026-03-03' end, "
                 + "case b.NCode when N'PXL' then '2026-03-03' else '2026-03-06' end "
-                + "from dbo.SMInvoiceDetail d, dbo.PTProductionTask t, dbo.BDNCode b where d.InvoiceNo = 'SO-T1' and b.NCodeClassID = 90 "
+                + "from dbo.SMInvoiceDetail d, dbo.PTProductionTask t, dbo.BDNCode b where d.InvoiceNo = 8302 and b.NCodeClassID = 90 "
                 + "end");
         }
 

@@ -24,7 +24,7 @@ namespace Tests.Client
                 Check();
 
                 var page = Assert.IsType<ZalveZa.SM.SMInvoiceHeader4Retrun_q>(main.TabApp.SelectedTab.Controls[0]);
-                Assert.Equal(new[] { "SO-0001" }, Column(Grid(page), "InvoiceNo"));
+                Assert.Equal(new[] { "10001" }, Column(Grid(page), "InvoiceNo"));
                 main.Close();
             }
         }

@@ -25,7 +25,7 @@ namespace Tests.Database
             Sql("create table dbo.SMInvoiceDetailSN (InvoiceDetailID bigint primary key, " + string.Join(", ", Kinds.Select(k => "Fact" + k + "SNQty int null")) + ", " +
                 string.Join(", ", Kinds.Select(k => "InStocked" + (k == "Other" ? "Ohter" : k) + "SNQty int null")) + ")");
             Sql("insert dbo.SMInvoiceDetailSN (InvoiceDetailID, FactFanSNQty, FactGlassSNQty, InStockedFanSNQty) values (10, 2, 0, 2)");
-            Sql("insert dbo.SMInvoiceDetail (InvoiceDetailID, InvoiceNo) values (10, 'SO-1')");
+            Sql("insert dbo.SMInvoiceDetail (InvoiceDetailID, InvoiceNo) values (10, 8501)");
             Sql("insert dbo.IMSN (SNID, InvoiceDetailID, SNCodeType, SNStatus, SNOuStockStatus) values (1, 10, 1, 1, 0), (2, 10, 2, 1, 0), (3, 10, 1, 3, 1), (4, 10, 1, 3, 2)");
         }
 
