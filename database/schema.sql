@@ -1605,7 +1605,11 @@ create table dbo.SMInvoiceDetail (
 	IsCustomDoor		t_Bool null,
 	DimensionType		t_Status null,
 	BOMDoorStructHeaderID	t_BigID null,
-	DetailIndex		t_ID null
+	DetailIndex		t_ID null,
+	CommonQty		t_Qty null,
+	InvoiceQtyReal		t_Qty null,
+	BasePrice		t_Price null,
+	InvoiceSNCode		t_nDesc null
 )
 create table dbo.BDMSChart (
 	MSChartID		t_BigID identity(1, 1) primary key,
@@ -2543,7 +2547,8 @@ create table dbo.MMBOMHeaderParmColumnValue (
 	BOMHeaderID		t_BigID primary key,
 	DoorParm_C_1		t_Float null,
 	DoorParm_C_2		t_Float null,
-	DoorParm_C_3		t_nDesc null
+	DoorParm_C_3		t_nDesc null,
+	InvoiceDetailID		t_BigID null
 )
 go
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -2993,7 +2998,7 @@ insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, Quer
 values ( 10001, N'门类销售订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 80400, 'CustomBrand', 1, 1, 0, 1, 1000104, 1000105 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10000, 10001 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 1, 'InvoiceNo', N'订单号', 't_BigID', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+values ( 10000, 1, 'InvoiceNo', N'订单号', 't_BigID', N'0', 0, 0, 0, 1, 1, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 2, 'InvoiceName', N'订单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 1, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -3045,7 +3050,8 @@ create table dbo.MMBOMHeader (
 	ApproveTime		t_DT null,
 	PostInuse		t_Bool null,
 	BOMItemQty		t_Qty null,
-	UOMID			t_ID null
+	UOMID			t_ID null,
+	IsDefaultDefine		t_Bool null
 )
 create table dbo.MMBOMDoorHeaderParm (
 	BOMDoorHeaderID		t_BigID not null,
@@ -3066,7 +3072,9 @@ create table dbo.EXSMInvoiceDetail (
 	FinishProductInvoiceDetailID	t_BigID null,
 	RepairResion		t_nDesc null,
 	RepairPrincipal		t_Status null,
-	RepairPrice		t_Price null
+	RepairPrice		t_Price null,
+	RepairInvoiceDetailID		t_BigID null,
+	RepairDetailCoding		t_nDesc null
 )
 go
 create view dbo.SMInvoiceHeader4ManagerApprove as
@@ -3263,7 +3271,9 @@ go
 -- order lines' object above). A new order's record is made of the object's fields: the hidden fields the bill reads
 -- from every record it shows (the order's kind, the customer's discount, region and credit level, the repair order,
 -- the status flags, who made and approved it); those with a starting value as read-only editors of the add status
--- only (an order read for editing keeps the values read).
+-- only (an order read for editing keeps the values read); the order number also an editor of the edit status, which
+-- a line added to the order takes its number from. A new line (050's line insert, its BOM header, serial code and
+-- extension row) writes the columns the tables above now carry, reading the door pricing quantity's rounding setting.
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10000, 5, 'btnSaveAdd', N'保存', 'RF&SMI-1000000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -3310,3 +3320,4 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10000, 30, 'WebOrderStatus', 'WebOrderStatus', 't_Status', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 31, 'AppOrderHeaderID', 'AppOrderHeaderID', 't_BigID', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'DoorComputePriceQtyRound', N'门计价数量取整', N'0', 0 )

@@ -183,6 +183,7 @@ namespace ZENROVIO.BLLSM
         internal static void ModifyHistoryPrice3(object bll, object args, t_BigID invoiceDetailID) { ((IBLLInvoiceHistoryPrice)bll).ModifyHistoryPrice((DALExecuteArgs)args, invoiceDetailID); }
         internal static bool VerifyDetailCodingExists(object dal, object args, t_BigID id, t_Desc coding) { return ((IDALSMInvoiceDetail)dal).VerfiyDetailCodingIsExists((DALExecuteArgs)args, id, coding); }
         internal static void UpdateDetailIndex2(object dal, object args, t_BigID invoiceNo, t_ID index) { ((dynamic)dal).UpdateDetailIndex((DALExecuteArgs)args, invoiceNo, index); }
+        internal static void InvokeUpdateInvoiceCode(object dal, object args, t_BigID id, t_nDesc code) { ((dynamic)dal).UpdateInvoiceCode((DALExecuteArgs)args, id, code); }
         internal static void UpdateDetailCoding2(object dal, object args, t_BigID id, t_Desc coding) { ((dynamic)dal).UpdateDetailCoding((DALExecuteArgs)args, id, coding); }
         internal static void UpdateHeaderAmount2(object dal, object args, t_BigID invoiceNo) { ((dynamic)dal).UpdateHeaderAmount((DALExecuteArgs)args, invoiceNo); }
         internal static void CopyMMBOMDoorDetailCustomer2(object dal, object args, t_BigID a, t_BigID b) { ((dynamic)dal).CopyMMBOMDoorDetailCustomer((DALExecuteArgs)args, a, b); }
@@ -200,7 +201,6 @@ namespace ZENROVIO.BLLSM
         internal static object InvokeUpdateInStockTime(params object[] values) { return Refuse("Updating a line's in-stock time"); }
         internal static object InvokeGetInvoiceDetailWpSubject(params object[] values) { return Refuse("A line's costing subjects"); }
         internal static object InvokeUpdateDoorPriceAddMinusDesc(params object[] values) { return Refuse("Updating a line's price adjustment text"); }
-        internal static object InvokeUpdateInvoiceCode(params object[] values) { return Refuse("Updating a line's code"); }
         internal static object InvokeGetBillNew(params object[] values) { return Refuse("The bill record of a sales order"); }
         internal static object InvokeCloseDetail(params object[] values) { return Refuse("Closing a sales order line"); }
         internal static object InvokeUnCloseDetail(params object[] values) { return Refuse("Re-opening a sales order line"); }

@@ -1,7 +1,7 @@
 // SM 068 against the server host process (ServerHostFixture): a new door sales order on the door sales order bill
 // (page 30002) opened as the door order list (30001) opens it for a new order, saved from the bill's own save button
 // (btnSaveAdd: BLLSMInvoiceHeader.Insert, 1000000, the order number the header's identity), read back from the
-// database and reopened by the new number.
+// database and reopened by the new number, where a door line is added and saved (BLLSMInvoiceDetail.Insert, 1000104).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -32,10 +32,9 @@ namespace Tests.Client
                 var page = Open(main, "30002?_BizObjID=10000&_PageStatus=_Add&_ModuleLog=订单流程_订单接单");
                 FindEditor(page, "BillDate").Text = "2026-12-07";
                 FindEditor(page, "Description").Text = "新木门订单";
-                DataGridView g = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                // the lines grid (read-only on a new order: lines come from the line dialog) has no cell to commit: Mono's grid
-                // would write its current blank cell back on the save's commit
-                g.CurrentCell = null;
+                // the lines grid (read-only: lines come from the line dialog) has no cell to commit: Mono's grid would write its
+                // current blank cell back on the save's commit
+                page.Controls.Find("grdChild", true).OfType<DataGridView>().First().CurrentCell = null;
                 FindButton(page, "btnSaveAdd").PerformClick();
                 Check();
 
@@ -43,12 +42,34 @@ namespace Tests.Client
                 // the order number is the header's identity, past the schema's orders
                 long invoiceNo = Convert.ToInt64(Scalar("select max(InvoiceNo) from dbo.SMInvoiceHeader"));
                 Assert.True(invoiceNo > 10003);
-                var saved = Sql("select Description, BillDate from dbo.SMInvoiceHeader where InvoiceNo = " + invoiceNo)[0];
-                Assert.Equal("新木门订单", Convert.ToString(saved["Description"]).TrimEnd());
-                Assert.Equal(new DateTime(2026, 12, 7), Convert.ToDateTime(saved["BillDate"]).Date);
+                var header = Sql("select Description, BillDate from dbo.SMInvoiceHeader where InvoiceNo = " + invoiceNo)[0];
+                Assert.Equal("新木门订单", Convert.ToString(header["Description"]).TrimEnd());
+                Assert.Equal(new DateTime(2026, 12, 7), Convert.ToDateTime(header["BillDate"]).Date);
 
+                // reopened as the order list opens an order (a page of its own), a door line added and saved from the bill's save
+                // button (BLLSMInvoiceDetail.Insert by 10001's 1000104, the line taking the order number from the bill's number)
                 var reopened = Open(main, "30002?_BizObjID=10000&_PKeyValue=" + invoiceNo + "&_PageStatus=_Edit&_ModuleLog=订单流程");
+                Assert.NotSame(page, reopened);
                 Assert.Equal("新木门订单", FindEditor(reopened, "Description").Text.TrimEnd());
+                Make("SMInvoiceDetailSN", "(InvoiceDetailID bigint primary key, FactFramSNQty int null, FactFanSNQty int null, FactGlassSNQty int null, "
+                    + "FactBoardSNQty int null, FactWaistSNQty int null, FactFittingSNQty int null, FactOtherSNQty int null)");
+                Sql("insert dbo.MMItemBase ( NCodeItemID, NCodeName ) values ( 631, N'木门' ) insert dbo.MMBOMHeader ( BOMDoorHeaderID ) values ( 33 )");
+                // the lines grid is read-only to the user (the program fills a line from its line dialog, 30026, not driven
+                // here): the door line's values go into the grid's first row as that dialog leaves them
+                DataGridView lines = reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                var line = (System.Data.DataRowView)lines.Rows[0].DataBoundItem;
+                line["ItemNCodeID"] = 631L;
+                line["BOMDoorHeaderID"] = 33L;
+                line["InvoiceQty"] = 2m;
+                line["CustomBrand"] = "A-1";
+                lines.CurrentCell = null;
+                FindButton(reopened, "btnSaveEdit").PerformClick();
+                Check();
+                var saved = Sql("select CustomBrand, InvoiceQty, ItemNCodeID from dbo.SMInvoiceDetail where InvoiceNo = " + invoiceNo);
+                Assert.Equal(1, saved.Count);
+                Assert.Equal("A-1", Convert.ToString(saved[0]["CustomBrand"]).TrimEnd());
+                Assert.Equal(2m, Convert.ToDecimal(saved[0]["InvoiceQty"]));
+                Assert.Equal(631L, Convert.ToInt64(saved[0]["ItemNCodeID"]));
                 main.Close();
             }
         }
@@ -62,7 +83,7 @@ namespace Tests.Client
 
         private ZalveZa.SM.SMInvoiceDetailDoor_b Open(FrmMain main, string url)
         {
-            try { RequestPage.ShowMainPage(RequestPage.GetPageByURL(url), false); }
+            try { RequestPage.ShowMainPage(RequestPage.GetPageByURL(url), true); }
             catch (Exception ex) { throw failure ?? ex; }
             Check();
             return Assert.IsType<ZalveZa.SM.SMInvoiceDetailDoor_b>(main.TabApp.SelectedTab.Controls[0]);
