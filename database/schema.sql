@@ -3268,7 +3268,8 @@ go
 -- as the door order list (30001) opens it for a new order ("30002?_BizObjID=10000&_PageStatus=_Add&_ModuleLog=..."):
 -- its save button in the add status (btnSaveAdd, RF&SMI-1000000&EV: BLLSMInvoiceHeader.Insert, 050's insert taking the
 -- order number from the header's identity, the new lines by 10001's 1000104, BLLSMInvoiceDetail.Insert, given in the
--- order lines' object above). A new order's record is made of the object's fields: the hidden fields the bill reads
+-- order lines' object above); the order's customer (CustomerNCodeID, the editor the bill's field adapter takes the customer
+-- from). A new order's record is made of the object's fields: the hidden fields the bill reads
 -- from every record it shows (the order's kind, the customer's discount, region and credit level, the repair order,
 -- the status flags, who made and approved it); those with a starting value as read-only editors of the add status
 -- only (an order read for editing keeps the values read); the order number also an editor of the edit status, which
@@ -3276,6 +3277,8 @@ go
 -- extension row) writes the columns the tables above now carry, reading the door pricing quantity's rounding setting.
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10000, 5, 'btnSaveAdd', N'保存', 'RF&SMI-1000000&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 6, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 2, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 10, 'PreferenceBill', 'PreferenceBill', 't_Status', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )

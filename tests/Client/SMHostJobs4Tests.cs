@@ -28,10 +28,15 @@ namespace Tests.Client
                     + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null)");
                 Make("BDBillCodingSpecRule", "(SpecRuleName varchar(255) null, SpecRuleSQL nvarchar(max) null)");
                 Make("BDBillCodingRule", "(BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                // a customer (BD's code items and customers, as AM's tests seed them)
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-N', N'新客户' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID ) select NCodeItemID from dbo.BDNCode where NCode = N'C-N'");
+                long customer = Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'C-N'"));
                 object before = Scalar("select count(*) from dbo.SMInvoiceHeader");
                 var page = Open(main, "30002?_BizObjID=10000&_PageStatus=_Add&_ModuleLog=订单流程_订单接单");
                 FindEditor(page, "BillDate").Text = "2026-12-07";
                 FindEditor(page, "Description").Text = "新木门订单";
+                FindEditor(page, "CustomerNCodeID").Value4DB = customer;
                 // the lines grid (read-only: lines come from the line dialog) has no cell to commit: Mono's grid would write its
                 // current blank cell back on the save's commit
                 page.Controls.Find("grdChild", true).OfType<DataGridView>().First().CurrentCell = null;
@@ -42,15 +47,17 @@ namespace Tests.Client
                 // the order number is the header's identity, past the schema's orders
                 long invoiceNo = Convert.ToInt64(Scalar("select max(InvoiceNo) from dbo.SMInvoiceHeader"));
                 Assert.True(invoiceNo > 10003);
-                var header = Sql("select Description, BillDate from dbo.SMInvoiceHeader where InvoiceNo = " + invoiceNo)[0];
+                var header = Sql("select Description, BillDate, CustomerNCodeID from dbo.SMInvoiceHeader where InvoiceNo = " + invoiceNo)[0];
                 Assert.Equal("新木门订单", Convert.ToString(header["Description"]).TrimEnd());
                 Assert.Equal(new DateTime(2026, 12, 7), Convert.ToDateTime(header["BillDate"]).Date);
+                Assert.Equal(customer, Convert.ToInt64(header["CustomerNCodeID"]));
 
                 // reopened as the order list opens an order (a page of its own), a door line added and saved from the bill's save
                 // button (BLLSMInvoiceDetail.Insert by 10001's 1000104, the line taking the order number from the bill's number)
                 var reopened = Open(main, "30002?_BizObjID=10000&_PKeyValue=" + invoiceNo + "&_PageStatus=_Edit&_ModuleLog=订单流程");
                 Assert.NotSame(page, reopened);
                 Assert.Equal("新木门订单", FindEditor(reopened, "Description").Text.TrimEnd());
+                Assert.Equal(customer, Convert.ToInt64(FindEditor(reopened, "CustomerNCodeID").Value4DB));
                 Make("SMInvoiceDetailSN", "(InvoiceDetailID bigint primary key, FactFramSNQty int null, FactFanSNQty int null, FactGlassSNQty int null, "
                     + "FactBoardSNQty int null, FactWaistSNQty int null, FactFittingSNQty int null, FactOtherSNQty int null)");
                 Sql("insert dbo.MMItemBase ( NCodeItemID, NCodeName ) values ( 631, N'木门' ) insert dbo.MMBOMHeader ( BOMDoorHeaderID ) values ( 33 )");
