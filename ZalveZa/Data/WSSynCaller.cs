@@ -1,7 +1,7 @@
 // The client end of the client-server call. Each call packs a request DataSet: table "Parms" (one row,
 // a column a parameter) plus the caller's DataTable/DataSet tables; the request goes as bytes (the
 // DataSet's binary remoting form, ParamHelper, as 016's WSHelper sends DataSets as bytes: values of any serializable type travel) through Transport, and the answer
-// (bytes of a DataSet) is unpacked; the kinds of request are the server's WSType numbers: table "Result" is the returned view, "OutParm" the output parameters.
+// (bytes of a DataSet) is unpacked; the kinds of request are the server's WSType numbers: table "Result" is the returned view, "OutParm" the output parameters (where the whole answer is handed on, renamed "OUT", the name the pages read).
 // Transport is the seam that 016's ZalveZa.Client.ClientHelper.RequestRemoteServer fills.
 using System;
 using System.Data;
@@ -82,6 +82,13 @@ namespace ZalveZa.Data
             return ds != null && ds.Tables.Contains(name) ? ds.Tables[name].DefaultView : null;
         }
 
+        /// <summary>An answer handed on whole (dsResult): the pages read its output values (a saved record's new key ...) from the table "OUT".</summary>
+        private static DataView OutTable(DataSet ds)
+        {
+            if (ds != null && ds.Tables.Contains("OutParm") && !ds.Tables.Contains("OUT")) ds.Tables["OutParm"].TableName = "OUT";
+            return Table(ds, "OUT");
+        }
+
         public static DataView GetOnePage(bool bTryCache, int iViewType, string strFilter,
             ref int errorDataBase, ref enDataProxyError errorDataProxy, ref string errorDescription)
         {
@@ -102,7 +109,7 @@ namespace ZalveZa.Data
         {
             DataSet ds = Call(WSType.WS_Execute, CreateRequest(new object[] { "SPType", iSPType, "LogMoreInfo", strLogMoreInfo ?? "" }, dtIN),
                 out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
-            dvOutParm = Table(ds, "OutParm");
+            dvOutParm = OutTable(ds);
             dsResult = ds;
             return Table(ds, "Result");
         }
@@ -163,7 +170,7 @@ namespace ZalveZa.Data
                 "RecordLogKey", strRecordLogKey ?? "", "LogMoreInfo", strLogMoreInfo ?? "", "NotCheck", bNotCheck, "SPType", iSPType,
                 "Flag", bFlag, "LockerID", lLockerID, "ProgramName", strProgramName ?? "", "SaveTableName", strSaveTableName ?? "" }, dtIN),
                 out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
-            dvOutParm = Table(ds, "OutParm");
+            dvOutParm = OutTable(ds);
             dsResult = ds;
             return Table(ds, "Result");
         }
@@ -213,7 +220,7 @@ namespace ZalveZa.Data
                 "RecordLogKey", strRecordLogKey ?? "", "LogMoreInfo", strLogMoreInfo ?? "", "NotCheck", bNotCheck, "SPType", iSPType,
                 "LockerID", lLockerID, "ProgramName", strProgramName ?? "", "SaveTableName", strSaveTableName ?? "" }, TablesOf(dsIN)),
                 out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
-            dvOutParm = Table(ds, "OutParm");
+            dvOutParm = OutTable(ds);
             dsResult = ds;
             return Table(ds, "Result");
         }
@@ -228,7 +235,7 @@ namespace ZalveZa.Data
                 "RecordLogKey", strRecordLogKey ?? "", "LogMoreInfo", strLogMoreInfo ?? "", "NotCheck", bNotCheck, "SPType", iSPType,
                 "SPTypeSnd", iSPTypeSnd, "LockerID", lLockerID, "ProgramName", strProgramName ?? "", "SaveTableName", strSaveTableName ?? "" },
                 TablesOf(dsIN)), out errorDataBase, out errorDataProxy, out errorDescription, out errorRowIndex);
-            DataView outParm = Table(ds, "OutParm");
+            DataView outParm = OutTable(ds);
             bFatalError = ds == null || (outParm != null && outParm.Count > 0 && outParm.Table.Columns.Contains("FatalError")
                 && Convert.ToBoolean(outParm[0]["FatalError"]));
             dvOutParm = outParm;

@@ -51,6 +51,8 @@ namespace Tests.Client
                 Assert.Equal("新木门订单", Convert.ToString(header["Description"]).TrimEnd());
                 Assert.Equal(new DateTime(2026, 12, 7), Convert.ToDateTime(header["BillDate"]).Date);
                 Assert.Equal(customer, Convert.ToInt64(header["CustomerNCodeID"]));
+                // the saved record's output ("OUT": @InvoiceNo) reaches the page's order number editor
+                Assert.Equal(invoiceNo, Convert.ToInt64(FindEditor(page, "InvoiceNo").Value4DB));
 
                 // reopened as the order list opens an order (a page of its own), a door line added and saved from the bill's save
                 // button (BLLSMInvoiceDetail.Insert by 10001's 1000104, the line taking the order number from the bill's number)
