@@ -3242,3 +3242,26 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010000, 'ACAlarm', 'Ala
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
 go
+
+-- IM (061) and RP (066), tests/Client/IMRPHostJobs5Tests.cs. IM: the period close page's (38007) step two, the stock
+-- bills left unapproved in the current period (38004, IMStockBillHeader_q over business object 430, the period's dates
+-- in its page parameters, as 38007 and the periods page 38008 open it): select type 43000, the bills not canceled and
+-- unapproved of the stock bill classes the periods page counts (FDFiscalYear_Result.getUnApproveBill).
+create view dbo.IMStockBillUnApproveQuery as
+select h.StockBillNo, h.StockBillName, h.StockBillName as BillCoding, h.BDBillClassID, h.StockBillType, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
+	h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus
+from dbo.IMStockBillHeader h left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
+where h.ApproveStatus = 0 and h.IsCanceled = 0 and h.BDBillClassID in ( 101, 102, 103, 104, 109, 121, 122, 123, 129, 223 )
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 43000, 'IMStockBillUnApproveQuery', 'StockBillNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 430, N'未审核库存单据序时簿', 'StockBillNo', 'StockBillNo', 43000, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 430, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 430, 2, 'StockBillName', 'StockBillName', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 430, 3, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 430, 4, 'WarehouseNCodeName', 'WarehouseNCodeName', N'仓库', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
