@@ -1177,6 +1177,10 @@ create table dbo.IMStockBillHeader (
 	SupplyTypeID		t_BigID null,
 	ShareQty		t_Qty null,
 	OffersType		t_Status null,
+	HeaderTotalAmount	t_Amount null,
+	GenPaymentTotalAmount	t_Amount null,
+	IsApprovePrice		t_Bool null,
+	AdvancePaymentNo	t_BigID null,
 	CreatedBy		t_nUser null,
 	CreateTime		datetime null,
 	ChangedBy		t_nUser null,
@@ -3264,4 +3268,42 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 430, 3, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 430, 4, 'WarehouseNCodeName', 'WarehouseNCodeName', N'仓库', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- RP: the payment manager's (41002) purchase pane (RPPaymentInStock_q over business object 10200, as the manager opens
+-- it; its criteria asked for first): select type 1020000, the purchase stock-in bills (the classes 102 and 108 the pane
+-- opens as stock bills) and the other payments, each with its supplier and the columns the pane and the manager's
+-- filter read (BillName, HeaderTotalAmount the amount payable, GenPaymentTotalAmount paid, IsApprovePrice,
+-- AdvancePaymentNo; dbo.IMStockBillHeader widened in place with them as 048's DALRPPaymentDetail writes them, an other
+-- payment's as dbo.RPOtherPaymentHeader holds them). Its supplier list is RP's 1020205 (BLLRPPaymentHeader
+-- .GetStockBillSupplier over 048's DALRPPaymentHeader, the view named by view type 19200, the regions of dbo.BDSupplier).
+create view dbo.RPPaymentInStockQuery as
+select h.StockBillNo, cast(null as bigint) as OtherPaymentNo, h.StockBillName as BillName, h.BDBillClassID, h.StockBillType, h.BillDate,
+	h.ApproveStatus, h.ApproveTime, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName, isnull(h.HeaderTotalAmount, 0) as HeaderTotalAmount,
+	isnull(h.GenPaymentTotalAmount, 0) as GenPaymentTotalAmount, isnull(h.IsApprovePrice, 0) as IsApprovePrice, h.AdvancePaymentNo
+from dbo.IMStockBillHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
+where h.BDBillClassID in ( 102, 108 ) and h.IsCanceled = 0
+union all
+select cast(null as bigint), o.OtherPaymentNo, o.BillCoding, o.BDBillClassID, cast(null as int), o.BillDate,
+	o.ApproveStatus, o.ApproveTime, o.SupplierNCodeID, s.NCodeName, isnull(o.OriginalInvoiceAmount, 0),
+	isnull(o.OriginalGenPaymentAmount, 0), 0, cast(null as bigint)
+from dbo.RPOtherPaymentHeader o left join dbo.BDNCode s on s.NCodeItemID = o.SupplierNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020000, 'RPPaymentInStockQuery', 'StockBillNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10200, N'物料采购应付', 'StockBillNo', 'StockBillNo', 1020000, 0, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10200, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Shown, f.Shown, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'StockBillNo' as FieldName, N'入库单号' as FieldCaption, 't_BigID' as DataType, 0 as Shown union all
+	select 2, 'OtherPaymentNo', N'其他付款单号', 't_BigID', 0 union all
+	select 3, 'BDBillClassID', N'单据类别', 't_ID', 0 union all
+	select 4, 'StockBillType', N'单据类型', 't_Status', 0 union all
+	select 5, 'SupplierNCodeID', N'供应商ID', 't_BigID', 0 union all
+	select 6, 'IsApprovePrice', N'确认单价', 't_Bool', 0 union all
+	select 7, 'AdvancePaymentNo', N'预付款单号', 't_BigID', 0 union all
+	select 8, 'ApproveStatus', N'审核状态', 't_Status', 0 union all
+	select 9, 'BillName', N'单据编号', 't_nDesc', 1 union all
+	select 10, 'BillDate', N'单据日期', 't_DTSmall', 1 union all
+	select 11, 'SupplierNCodeName', N'供应商', 't_nDesc', 1 union all
+	select 12, 'HeaderTotalAmount', N'应付金额', 't_Amount', 1 union all
+	select 13, 'GenPaymentTotalAmount', N'已付金额', 't_Amount', 1 ) f
 go

@@ -231,9 +231,46 @@ namespace ZENROVIO.DALMSSQLRP
 
         public DataTable GetStockBillByPaymentNo(DALExecuteArgs args, t_BigID PaymentNo) { throw NotWritten("GetStockBillByPaymentNo"); }
         public DataTable GetStockBillBySupplierNCodeId(DALExecuteArgs args, t_BigID SupplierNCodeID) { throw NotWritten("GetStockBillBySupplierNCodeId"); }
-        public DataTable GetStockBillSupplier(DALExecuteArgs args, t_Desc SelectTarget, t_BigDesc Criteria) { throw NotWritten("GetStockBillSupplier"); }
+        /// <summary>The suppliers of the payment manager's purchase pane: those of its view's rows (SelectTarget, the
+        /// pane's select type's view) that its criteria keep, as DALRPInvoiceHeader.GetRPInvoiceSupplier reads the invoice
+        /// pane's; their regions are filled in by the BLL from <see cref="GetDT_EXT"/>.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetStockBillSupplier(DALExecuteArgs args, t_Desc SelectTarget, t_BigDesc Criteria)
+        {
+            string selectTarget = SelectTarget.Value;
+            if (string.IsNullOrEmpty(selectTarget))
+                return Query(args, "select null as NCodeItemID, null as NCodeName, null as RegionNCodeName", new TSDbParameterCollection());
+            string criteria = string.IsNullOrEmpty(Criteria.Value) ? string.Empty : "where  " + Criteria.Value;
+            return Query(args, string.Format(@"
+select  distinct
+		SupplierNCodeID as NCodeItemID,
+		SupplierNCodeName as NCodeName,
+		cast( null as nvarchar(255) ) as RegionNCodeName
+from	dbo.{0}
+{1} ", "[" + selectTarget.Replace("]", "]]") + "]", criteria), new TSDbParameterCollection());
+        }
+
+        /// <summary>The regions of the suppliers whose IDs the BLL lists ("0,5,9"), as DALRPInvoiceHeader's supplier
+        /// list reads them (dbo.BDSupplier's region code's name).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetDT_EXT(DALExecuteArgs args, t_BigDesc SQLString)
+        {
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+            foreach (string id in (SQLString.Value ?? "").Split(','))
+            {
+                names.Add("@ID" + names.Count);
+                parameters.Add(new TSDbParameter(names[names.Count - 1].Substring(1), new t_BigID(Convert.ToInt64(id.Trim()))));
+            }
+            return Query(args, @"
+select  s.NCodeItemID, rn.NCodeName as RegionNCodeName
+from    dbo.BDSupplier s
+        left outer join dbo.BDNCode rn on
+            rn.NCodeItemID = s.SupplierRegionNCodeID
+where   s.NCodeItemID in ( " + string.Join(", ", names.ToArray()) + " )", parameters);
+        }
+
         public DataTable GetStockBillSupplier(DALExecuteArgs args) { throw NotWritten("GetStockBillSupplier"); }
-        public DataTable GetDT_EXT(DALExecuteArgs args, t_BigDesc SQLString) { throw NotWritten("GetDT_EXT"); }
         public DataTable GetStockRefPurchase(DALExecuteArgs args, t_nDesc StockBillNoStr) { throw NotWritten("GetStockRefPurchase"); }
         public DataTable GetStockRefPayment(DALExecuteArgs args, t_nDesc StockBillNoStr) { throw NotWritten("GetStockRefPayment"); }
         public void GetSUMAdvanceAmount(DALExecuteArgs args, t_BigID SupplierNCodeID, ref t_Amount SumAdvanceAmount) { throw NotWritten("GetSUMAdvanceAmount"); }

@@ -464,6 +464,7 @@ namespace ZalveZa.RP
         protected override PresentationQuery OnGetPresentationQuery()
         {
             this.paymentInStockAnalyze = base.OnGetPresentationQuery() as RPPaymentInStock_Query;
+            this.paymentInStockAnalyze.QueryInThreadEvent += new QueryInThreadEventHandler(paymentInStockAnalyze_QueryInThreadEvent);
             return this.paymentInStockAnalyze;
         }
 
