@@ -2128,7 +2128,9 @@ go
 -- dbo.RPPaymentHeader). No rows are seeded: tests/Client/IMHostJobs3Tests.cs adds them.
 create table dbo.MMItemBase (
 	NCodeItemID		t_BigID primary key,
+	NCode			t_NumCode null,
 	NCodeName		t_nDesc null,
+	ItemModel		t_nDesc null,
 	ItemType		t_Status not null default 0,
 	UOMGroupID		t_ID null,
 	SndUOMID		t_ID null,
@@ -3306,4 +3308,123 @@ from (	select 1 as ShowSeq, 'StockBillNo' as FieldName, N'入库单号' as Field
 	select 11, 'SupplierNCodeName', N'供应商', 't_nDesc', 1 union all
 	select 12, 'HeaderTotalAmount', N'应付金额', 't_Amount', 1 union all
 	select 13, 'GenPaymentTotalAmount', N'已付金额', 't_Amount', 1 ) f
+go
+-- IM: the stock book (page 38006, StockDeskBook_q over business object 420, as the stock manager opens it). The book's
+-- period totals, dbo.IMStockBook (one row a fiscal year and period, warehouse, location, item, attributes and batch:
+-- the columns DALFDFiscalPeriod's unclose clears and the page reads), are written by the stock close (044's Added
+-- DALFDFiscalPeriodClose): the period's in and out from the approved stock bills' lines (StockInOutMode 1, 4 in;
+-- 2, 5 out, as the page counts them), the closing at its average cost, and the next period's opening.
+-- dbo.IM_v_StockBook is the book with its codes (the page's opening and the year's earlier in/out); the page's lines
+-- are select type 42000, dbo.ST_v_StockTradeCollectionDetail (the approved bills' lines with their fiscal period and
+-- class); dbo.IM_v_BalStockInit the opening balances the item list also reads (the book's); the item tree select type
+-- 30803 (the items, each a leaf). The schema has no virtual warehouses: their types are 0. The page's item list reads
+-- the items' codes from dbo.MMItemBase and its lines their specification (widened in place with NCode, ItemModel).
+create table dbo.IMStockBook (
+	FiscalYear		t_ID not null,
+	FiscalPeriod		t_ID not null,
+	WarehouseNCodeID	t_BigID null,
+	LocationNCodeID		t_BigID null,
+	ItemNCodeID		t_BigID not null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	ItemBatch		t_nDesc null,
+	StartPureQty		t_Qty not null default 0,
+	StartSndPureQty		t_Qty not null default 0,
+	StartCostPrice		t_Price not null default 0,
+	StartTotalAmount	t_Amount not null default 0,
+	InPureQty		t_Qty not null default 0,
+	InSndPureQty		t_Qty not null default 0,
+	InCostPrice		t_Price not null default 0,
+	InTotalAmount		t_Amount not null default 0,
+	OutPureQty		t_Qty not null default 0,
+	OutSndPureQty		t_Qty not null default 0,
+	OutCostPrice		t_Price not null default 0,
+	OutTotalAmount		t_Amount not null default 0,
+	EndCostPrice		t_Price not null default 0
+)
+go
+create view dbo.IM_v_StockBook as
+select b.FiscalYear, b.FiscalPeriod, b.WarehouseNCodeID, w.NCode as WarehouseNCode, 0 as WarehouseType, b.LocationNCodeID, l.NCode as LocationNCode,
+	b.ItemNCodeID, i.NCode as ItemNCode, b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3, b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch,
+	b.StartPureQty, b.StartSndPureQty, b.StartCostPrice, b.StartTotalAmount, b.InPureQty, b.InSndPureQty, b.InCostPrice, b.InTotalAmount,
+	b.OutPureQty, b.OutSndPureQty, b.OutCostPrice, b.OutTotalAmount, b.EndCostPrice
+from dbo.IMStockBook b inner join dbo.BDNCode i on i.NCodeItemID = b.ItemNCodeID
+	left join dbo.BDNCode w on w.NCodeItemID = b.WarehouseNCodeID left join dbo.BDNCode l on l.NCodeItemID = b.LocationNCodeID
+go
+create view dbo.IM_v_BalStockInit as
+select b.ItemNCode, i.NCodeName as ItemNCodeName, b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3, b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch,
+	b.WarehouseNCode, b.LocationNCode, i.ItemType
+from dbo.IM_v_StockBook b inner join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+where b.StartPureQty <> 0 or b.StartTotalAmount <> 0
+go
+create view dbo.ST_v_StockTradeCollectionDetail as
+select d.StockBillDetailID, d.StockBillNo, h.StockBillName as BillCoding, h.BillDate, y.FiscalYear, p.FiscalPeriod, p.DateFrom, p.DateTo,
+	h.BDBillClassID, t.BDBillClassName, t.StockInOutMode, h.IsRedBill, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType, i.ItemModel,
+	d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.ItemBatch, d.PureQty, d.SndPureQty, d.CostPrice,
+	d.TotalAmount, u.UOM as SndUOM, w.NCode as WarehouseNCode, l.NCode as LocationNCode, 0 as StockWarehouseType
+from dbo.IMStockBillDetail d inner join dbo.IMStockBillHeader h on h.StockBillNo = d.StockBillNo
+	left join dbo.MMUOM u on u.UOMID = d.SndUOMID
+	inner join dbo.BDBillClass t on t.BDBillClassID = h.BDBillClassID
+	inner join dbo.FDFiscalPeriod p on h.BillDate >= p.DateFrom and h.BillDate < p.LessThanDate
+	inner join dbo.FDFiscalYear y on y.FiscalYearID = p.FiscalYearID
+	inner join dbo.BDNCode c on c.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase i on i.NCodeItemID = d.ItemNCodeID
+	left join dbo.BDNCode w on w.NCodeItemID = d.WarehouseNCodeID left join dbo.BDNCode l on l.NCodeItemID = d.LocationNCodeID
+where h.ApproveStatus = 2 and h.IsCanceled = 0
+go
+create view dbo.IMStockBookItemTree as
+select c.NCodeItemID, c.NCode, c.NCodeName as fTVItemName, c.NCodeItemID as fTVItemID, 1 as fTVNCodeIsLeaf, 0 as fTVParentItemID, i.ItemType
+from dbo.BDNCode c inner join dbo.MMItemBase i on i.NCodeItemID = c.NCodeItemID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 42000, 'ST_v_StockTradeCollectionDetail', 'StockBillDetailID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30803, 'IMStockBookItemTree', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 420, N'库存台账', 'StockBillDetailID', 'StockBillDetailID', 42000, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 420, 1, 'FiscalYear', '', N'会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 420, 2, 'FiscalPeriod', '', N'会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 420, 3, 'FiscalYearTo', '', N'至会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 420, 4, 'FiscalPeriodTo', '', N'至会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 420, 5, 'IMBookDivideAttribute', '', N'分属性', 't_Bool', '0', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 420, 6, 'DisplayItemAttrib', '', N'显示属性', 't_Bool', '0', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 420, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'FiscalPeriod' as FieldName, N'期间' as FieldCaption, 't_ID' as DataType union all
+	select 2, 'BillDate', N'日期', 't_DTSmall' union all
+	select 3, 'TransactionType', N'摘要', 't_nDesc' union all
+	select 4, 'InPureQty', N'收入数量', 't_Qty' union all
+	select 5, 'InTotalAmount', N'收入金额', 't_Amount' union all
+	select 6, 'OutPureQty', N'发出数量', 't_Qty' union all
+	select 7, 'OutTotalAmount', N'发出金额', 't_Amount' union all
+	select 8, 'BalPureQty', N'结存数量', 't_Qty' union all
+	select 9, 'BalCostPrice', N'结存单价', 't_Price' union all
+	select 10, 'BalTotalAmount', N'结存金额', 't_Amount' ) f
+go
+-- The items' attribute fields' configuration (select type 5900, as 063's CommonHelper.ReadItemAttribConfig reads it;
+-- no rows: no attribute in use).
+create table dbo.ERP_ItemDBType (
+	ItemAttribFieldName	t_Desc not null,
+	ItemAttribDspName	t_nDesc null,
+	ItemAttribCaption	t_nDesc null,
+	ItemAttribInUse		t_Bool null,
+	ItemAttribDBType	t_ID null,
+	ItemAttribNumScale	t_Status null,
+	NCodeClassID		t_ID null,
+	NCodeClassName		t_nDesc null,
+	BizObjID		t_ID null,
+	NCodeRefMember		t_Status null,
+	NCodeRefEditable	t_Bool null,
+	ItemAttribControlType	t_ID null,
+	ItemAttribIsNCode	t_Bool null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 5900, 'ERP_ItemDBType', 'ItemAttribFieldName' )
 go
