@@ -158,6 +158,7 @@ set	PeriodStatusIM = 0
 where	FiscalYearID = @FiscalYearID_Next	and
 	FiscalPeriod = @FiscalPeriod_Next
 
+-- the reopened period's in and out (its year and period are the outputs), then the next period's opening
 update	dbo.IMStockBook
 set	InPureQty = 0,
 	InSndPureQty = 0,

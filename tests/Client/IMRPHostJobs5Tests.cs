@@ -44,7 +44,6 @@ namespace Tests.Client
                 main.Close();
             }
         }
-    
 
         /// <summary>The periods of both IM tests (the class's host is shared; each starts from them): December 2025
         /// closed, then January (the current one) and February 2026; no stock bills, book rows or bill classes.</summary>
