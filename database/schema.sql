@@ -3242,3 +3242,48 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010000, 'ACAlarm', 'Ala
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
 go
+-- SM 068, part seven (tests/Client/SMHostJobs7Tests.cs): the order lists per stage as SM's tab (SMTab) opens them:
+-- the reservation orders (page 30004, SMInvoiceHeader4Subscription_q, "30004?_BizObjID=10005"), the orders to stock in
+-- (30006, SMInvoiceHeader4InStock_q, object 10007) and the orders to collect payment for (30007,
+-- SMInvoiceHeader4Gathering_q, object 10008). Each page adds its stage's filter (QueryFilterString.Filter4...) to the
+-- query of its object's select type (10005 / 10007 / 10008): the order headers with their customer's name and their
+-- lines' totals (the quantity, planned when every line is, the least stock-in status) and the share received, which
+-- the collection list shows as its progress column (GathingStatusProcess, a share of 1).
+create view dbo.SMInvoiceHeader4List as
+select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.Description, h.BDBillClassID,
+	h.BillVersionDone, h.ApproveStatus, h.IsClosed, h.IsCompleted, h.IsCanceled, h.IsAllowProduce, h.ProduceMode, h.IsAllowOutStock,
+	h.GatheringStatus, h.OriginalInvoiceAmount, h.OriginalReceivedAmount, h.OriginalGenReceivedAmount, h.CustomerRequireDate,
+	(select sum(d.InvoiceQty) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as InvoiceQty,
+	(select min(case when d.IsPlanned = 1 then 1 else 0 end) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as IsPlanned,
+	(select min(isnull(d.InStockStatus, 0)) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as InStockStatus,
+	case when isnull(h.OriginalInvoiceAmount, 0) = 0 then 0 else isnull(h.OriginalReceivedAmount, 0) / h.OriginalInvoiceAmount end as GathingStatusProcess
+from dbo.SMInvoiceHeader h left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10005, 'SMInvoiceHeader4List', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10007, 'SMInvoiceHeader4List', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10008, 'SMInvoiceHeader4List', 'InvoiceNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10005, N'订单收订', 'InvoiceNo', 'InvoiceNo', 10005, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10007, N'订单入库', 'InvoiceNo', 'InvoiceNo', 10007, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10008, N'订单收款', 'InvoiceNo', 'InvoiceNo', 10008, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select o.BizObjID, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 1, 1, 1, 20, 2, 1 from dbo.ERP_BizObj o where o.BizObjID in ( 10005, 10007, 10008 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 0, 0, 1, 1, 1, 1, 25 from dbo.ERP_BizObj o where o.BizObjID in ( 10005, 10007, 10008 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, 2, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 from dbo.ERP_BizObj o where o.BizObjID in ( 10005, 10007, 10008 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, 3, 'CustomerNCodeName', 'CustomerNCodeName', N'客户名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 from dbo.ERP_BizObj o where o.BizObjID in ( 10005, 10007, 10008 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10008, 4, 'GathingStatusProcess', 'GathingStatusProcess', N'收款进度', 't_Float', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- the buttons the pages' adapters take from the configuration: the reservation list's second allow-produce (hidden
+-- after each query), the collection list's allow / disallow stock-out (shown under receipt setting 2)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10005, 1, 'AllowProduce2', N'允许生产(二审)', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10008, 1, 'btnAllowOutStock', N'允许出库', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10008, 2, 'btnUnAllowOutStock', N'禁止出库', 'C1', 1, 1, 1, 1, 1, 1 )
+go

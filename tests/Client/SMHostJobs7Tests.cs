@@ -1,0 +1,60 @@
+// SM 068 against the server host process (ServerHostFixture), part seven: the order lists per stage as SM's tab opens
+// them (reservation 30004 / object 10005, stock-in 30006 / 10007, collection 30007 / 10008), each object querying on
+// opening and listing the orders the host read from the database that the page's own stage filter keeps.
+using System;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class SMHostJobs7Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SMHostJobs7Tests(ServerHostFixture fixture) { }
+
+        private Control Open(FrmMain main, string url)
+        {
+            try { RequestPage.ShowMainPage(RequestPage.GetPageByURL(url), false); }
+            catch (Exception ex) { throw failure ?? ex; }
+            Check();
+            return main.TabApp.SelectedTab.Controls[0];
+        }
+
+        /// <summary>Orders at each stage (numbers 71xx): a customer's orders, one approved and not yet let into
+        /// production (reservation), one let into production with its lines planned and not stocked in (stock-in, and
+        /// collection as it is not fully paid), one still waiting to be confirmed back.</summary>
+        private static void SeedStages()
+        {
+            if (Convert.ToInt32(Scalar("select count(*) from dbo.SMInvoiceHeader where InvoiceNo = '7101'")) > 0) return;
+            Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName ) values ( 711, N'C711', N'华美门业' ) "
+                + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, BillVersionDone, ApproveStatus, BDBillClassID, IsAllowProduce, OriginalInvoiceAmount, OriginalReceivedAmount ) "
+                + "values ( '7101', N'SO-R1', '2026-12-05', 711, 1, 2, 220, 0, 1000, 0 ) "
+                + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, BillVersionDone, ApproveStatus, BDBillClassID, IsAllowProduce, OriginalInvoiceAmount, OriginalReceivedAmount, GatheringStatus ) "
+                + "values ( '7102', N'SO-P1', '2026-12-06', 711, 1, 2, 220, 1, 1000, 300, 1 ) "
+                + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, BillVersionDone, ApproveStatus, BDBillClassID ) "
+                + "values ( '7103', N'SO-B1', '2026-12-07', 711, 1, 0, 220 ) "
+                + "insert dbo.SMInvoiceDetail ( InvoiceNo, InvoiceQty, IsPlanned, InStockStatus ) values ( '7102', 2, 1, 0 ) "
+                + "insert dbo.SMInvoiceDetail ( InvoiceNo, InvoiceQty, IsPlanned ) values ( '7101', 1, 0 )");
+        }
+
+        [Theory]
+        [InlineData("30004?_BizObjID=10005", typeof(ZalveZa.SM.SMInvoiceHeader4Subscription_q), "SO-R1")]
+        [InlineData("30006?_BizObjID=10007", typeof(ZalveZa.SM.SMInvoiceHeader4InStock_q), "SO-P1")]
+        [InlineData("30007?_BizObjID=10008", typeof(ZalveZa.SM.SMInvoiceHeader4Gathering_q), "SO-P1")]
+        public void StageListShowsTheOrdersItsFilterKeepsReadFromTheDatabase(string url, Type pageType, string kept)
+        {
+            using (FrmMain main = LogIn())
+            {
+                SeedStages();
+                Control page = Open(main, url);
+                Assert.IsType(pageType, page);
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { kept }, Column(grid, "InvoiceName"));
+                Assert.Equal(new[] { "华美门业" }, Column(grid, "CustomerNCodeName"));
+                main.Close();
+            }
+        }
+    }
+}
