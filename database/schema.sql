@@ -1469,7 +1469,8 @@ create table dbo.BDCustomer (
 	GatherCondNCodeID	t_BigID null,
 	MakeBillEmpNCodeID	t_BigID null,
 	MobilePhoneNo		t_nDesc null,
-	IsNeedSubscription	t_Bool null
+	IsNeedSubscription	t_Bool null,
+	CreditApproveAmount	t_Amount null
 )
 create table dbo.BDEmployee (
 	NCodeItemID		t_BigID primary key,
@@ -2484,7 +2485,22 @@ create table dbo.RPReceiveHeader (
 	OriginalRealReceiveAmount	t_Amount null,
 	OriginalDiscountAmount	t_Amount null,
 	AdvancedPaymentAmount	t_Amount null,
-	Description		t_nDesc null
+	Description		t_nDesc null,
+	ReceiveName		t_nDesc null,
+	BillCoding		t_nDesc null,
+	DepartmentNCodeID	t_BigID null,
+	OriginalReceiveAmount	t_Amount null,
+	DiscountRate		t_Float null,
+	SettlementNCodeID	t_BigID null,
+	CustomDescription	t_nDesc null,
+	MarkUserNCodeID		t_BigID null,
+	CurrentAdvanceAmount	t_Amount null,
+	CurrentShouldReceiveAmount	t_Amount null,
+	BeforeReceiveAmount	t_Amount null,
+	AfterReceiveAmount	t_Amount null,
+	BillVersion		t_ID not null default 0,
+	ChangedBy		t_nUser null,
+	ChangeTime		t_DT null
 )
 go
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -3286,4 +3302,45 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 10008, 1, 'btnAllowOutStock', N'允许出库', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10008, 2, 'btnUnAllowOutStock', N'禁止出库', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+-- SM 068, part seven: an advance receipt (page 30025, SMInvoiceAdvanceReceive_d over object 10104) opened by its number
+-- as the receipt list opens a receipt of type 2 ("_BizObjID=10104&_PKeyValue=..&_PageStatus=_Edit&IsIngoreModify=0"):
+-- read by select type 10104 from RP's receipt headers (dbo.RPReceiveHeader, widened in place to the columns 050's
+-- DALSMReceiveAmount writes), saved from its save button by SM's 1001003 (BLLSMReceiveAmount.Update: the receipt's
+-- lines checked for orders being changed (dbo.RPReceiveDetail), the shop-right switch read by SB's 1010900
+-- (dbo.SBApplicationShopRight; no row: no total check), the header updated and the customer's credit moved by the
+-- amount's change (BDCustomer.CreditApproveAmount)).
+create table dbo.RPReceiveDetail (
+	ReceiveDetailID		t_BigID identity(1, 1) primary key,
+	ReceiveNo		t_BigID null,
+	InvoiceNo		t_Code null,
+	ReceiveType		t_Status null,
+	OriginalRealReceiveAmount	t_Amount null,
+	OtherReceiveNo		t_BigID null
+)
+create table dbo.SBApplicationShopRight (
+	ApplicationShopName	t_Desc null,
+	IsRightForAppShop	t_Bool null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10104, 'RPReceiveHeader', 'ReceiveNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10104, N'预收款', 'ReceiveNo', 'ReceiveNo', 10104, 10104, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 1, 'ReceiveNo', N'收款单号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 2, 'ReceiveName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 3, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 1, 0, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 5, 'AccountNCodeID', N'收款账户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 6, 'OriginalReceiveAmount', N'预收金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 2, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 7, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 3, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10104, 0, N'预收款' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10104, 1, 'btnSaveEdit', N'保存', 'RF&SP-1001003&EV', 1, 1, 0, 0, 1, 1 )
 go

@@ -1,6 +1,7 @@
 // SM 068 against the server host process (ServerHostFixture), part seven: the order lists per stage as SM's tab opens
 // them (reservation 30004 / object 10005, stock-in 30006 / 10007, collection 30007 / 10008), each object querying on
-// opening and listing the orders the host read from the database that the page's own stage filter keeps.
+// opening and listing the orders the host read from the database that the page's own stage filter keeps; an advance
+// receipt (30025 / 10104) opened by its number as the receipt list opens one, edited, saved and read back.
 using System;
 using System.Windows.Forms;
 using Tests.Host;
@@ -55,6 +56,46 @@ namespace Tests.Client
                 Assert.Equal(new[] { "华美门业" }, Column(grid, "CustomerNCodeName"));
                 main.Close();
             }
+        }
+            /// <summary>An advance receipt (type 2) opened by its number as the receipt list opens one, read from the database,
+        /// edited and saved from its save button (1001003, BLLSMReceiveAmount.Update: the customer's credit moved by the
+        /// amount's change), read back on the reopened page.</summary>
+        [Fact]
+        public void PageUrl30025SavesTheEditedAdvanceReceipt()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount ) values ( 712, N'C712', N'金城门窗', 0 ) "
+                    + "insert dbo.RPReceiveHeader ( ReceiveType, ReceiveName, BillDate, CustomerNCodeID, OriginalReceiveAmount, Description ) "
+                    + "values ( 2, N'SK-0001', '2026-12-05', 712, 500, N'预收定金' )");
+                string receiveNo = Convert.ToString(Scalar("select max(ReceiveNo) from dbo.RPReceiveHeader where ReceiveName = N'SK-0001'"));
+                Control page = OpenAdvance(main, receiveNo);
+                Assert.Equal("预收定金", FindEditor(page, "Description").Text.TrimEnd());
+                Assert.Equal("SK-0001", FindEditor(page, "ReceiveName").Text.TrimEnd());
+
+                FindEditor(page, "Description").Text = "预收定金加收";
+                FindEditor(page, "OriginalReceiveAmount").Text = "800";
+                FindButton(page, "btnSaveEdit").PerformClick();
+                Check();
+                Assert.Equal("预收定金加收", Convert.ToString(Scalar("select Description from dbo.RPReceiveHeader where ReceiveNo = " + receiveNo)).TrimEnd());
+                Assert.Equal(800m, Convert.ToDecimal(Scalar("select OriginalReceiveAmount from dbo.RPReceiveHeader where ReceiveNo = " + receiveNo)));
+                Assert.Equal(-300m, Convert.ToDecimal(Scalar("select CreditApproveAmount from dbo.BDCustomer where NCodeItemID = 712")));
+
+                Assert.Equal("预收定金加收", FindEditor(OpenAdvance(main, receiveNo), "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        private Control OpenAdvance(FrmMain main, string receiveNo)
+        {
+            try
+            {
+                RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30025", "_BizObjID", "10104", "_PKeyValue", receiveNo, "_PageStatus", "_Edit",
+                    "FunctionKeyItem", "订单完款", "ReceiveNo", receiveNo, "IsIngoreModify", "0"), false);
+            }
+            catch (Exception ex) { throw failure ?? ex; }
+            Check();
+            return Assert.IsType<ZalveZa.SM.SMInvoiceAdvanceReceive_d>(main.TabApp.SelectedTab.Controls[0]);
         }
     }
 }
