@@ -3344,3 +3344,33 @@ insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10104, 0, N
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10104, 1, 'btnSaveEdit', N'保存', 'RF&SP-1001003&EV', 1, 1, 0, 0, 1, 1 )
 go
+-- SM 068, part seven: a refund (page 30044, SMInvoiceRefund_b over object 10252) opened by its number as the receipt
+-- list opens a receipt of type 9: its header read by select type 10104 (the receipt headers, above), its lines (child
+-- object 10253, select type 10253: dbo.RPReceiveDetail with the orders' names) listed on the bill.
+create view dbo.RPReceiveDetail4Refund as
+select d.ReceiveDetailID, d.ReceiveNo, d.InvoiceNo, h.InvoiceName, d.OtherReceiveNo, d.ReceiveType as ReceiveDetailType,
+	d.OriginalRealReceiveAmount, d.OriginalRealReceiveAmount as OriginalDetailReceivedAmount
+from dbo.RPReceiveDetail d left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10253, 'RPReceiveDetail4Refund', 'ReceiveDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10252, N'退款单', 'ReceiveNo', 'ReceiveNo', 10104, 10104, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 10253, N'退款单明细', 'ReceiveDetailID', 'ReceiveDetailID', 10253, 'OriginalRealReceiveAmount', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10252, 10253 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10252, 1, 'ReceiveName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10252, 2, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 1, 0, 20, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10252, 3, 'OriginalReceiveAmount', N'退款金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10252, 4, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 1, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10252, 0, N'退款单' )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10253, 1, 'ReceiveNo', 'ReceiveNo', N'收款单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10253, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10253, 2, 'OriginalRealReceiveAmount', 'OriginalRealReceiveAmount', N'退款金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
+go

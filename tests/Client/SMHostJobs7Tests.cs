@@ -3,6 +3,7 @@
 // opening and listing the orders the host read from the database that the page's own stage filter keeps; an advance
 // receipt (30025 / 10104) opened by its number as the receipt list opens one, edited, saved and read back.
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
@@ -82,6 +83,33 @@ namespace Tests.Client
                 Assert.Equal(-300m, Convert.ToDecimal(Scalar("select CreditApproveAmount from dbo.BDCustomer where NCodeItemID = 712")));
 
                 Assert.Equal("预收定金加收", FindEditor(OpenAdvance(main, receiveNo), "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        /// <summary>A refund (type 9) of an order opened by its number as the receipt list opens one: its header and its
+        /// line read from the database.</summary>
+        [Fact]
+        public void PageUrl30044ShowsTheRefundWithItsLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate ) values ( '7121', N'SO-T1', '2026-12-05' ) "
+                    + "insert dbo.RPReceiveHeader ( ReceiveType, ReceiveName, BillDate, OriginalReceiveAmount, Description ) values ( 9, N'TK-0001', '2026-12-06', -120, N'退货退款' )");
+                string receiveNo = Convert.ToString(Scalar("select max(ReceiveNo) from dbo.RPReceiveHeader where ReceiveName = N'TK-0001'"));
+                Sql("insert dbo.RPReceiveDetail ( ReceiveNo, InvoiceNo, ReceiveType, OriginalRealReceiveAmount ) values ( " + receiveNo + ", '7121', 9, -120 )");
+                try
+                {
+                    RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30044", "_BizObjID", "10252", "_PKeyValue", receiveNo, "_PageStatus", "_Edit",
+                        "FunctionKeyItem", "订单完款", "ReceiveNo", receiveNo, "IsIngoreModify", "0"), false);
+                }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+
+                var page = Assert.IsType<ZalveZa.SM.SMInvoiceRefund_b>(main.TabApp.SelectedTab.Controls[0]);
+                Assert.Equal("退货退款", FindEditor(page, "Description").Text.TrimEnd());
+                DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                Assert.Equal(new[] { "SO-T1" }, Column(lines, "InvoiceName").Where(c => c != "").ToArray());
                 main.Close();
             }
         }
