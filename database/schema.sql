@@ -2339,7 +2339,8 @@ create table dbo.MMBOMDoorDetailCustomer (
 	ChildItemQty		t_Qty null,
 	BOMDoorFormulaType	t_Status null,
 	UOM			t_Desc null,
-	Description		t_nDesc null
+	Description		t_nDesc null,
+	BOMDoorStructID		t_BigID null
 )
 go
 create view dbo.CMMaterialList as
@@ -3373,4 +3374,30 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10253, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10253, 2, 'OriginalRealReceiveAmount', 'OriginalRealReceiveAmount', N'退款金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
+go
+-- SM 068, part seven: the material list of the chosen orders (page 30018, SMInvoiceMeterialListFast_q over object 10039,
+-- as the order lists' material button opens it: "_BizObjID=10039" with the lines' BOMHeaderIDStr / InvoiceDetailIDStr and
+-- the Action btnMaterialList, profiles only: BOMDoorFormulaType 0): select type 10039 lists the materials the
+-- configurator's calculation keeps for each order line's BOM (MM's MMBOMDoorDetailCustomer, widened in place by its door
+-- structure, BOMDoorStructID, as 050's DALSMInvoiceDetailEX reads it) with the line's order; the result reads the
+-- structures it names from select type 30300 (BD's code items: the door structures are class 1025) into its tree.
+create view dbo.SMInvoiceMeterialList as
+select c.BOMCustomerAutoID, c.BOMHeaderID, d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, c.BOMDoorFormulaType, c.BOMDoorStructID,
+	i.NCode as ItemCode, i.NCodeName as ItemName, c.ChildItemQty, c.UOM
+from dbo.MMBOMDoorDetailCustomer c inner join dbo.SMInvoiceDetail d on d.BOMHeaderID = c.BOMHeaderID
+	left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDNCode i on i.NCodeItemID = c.ChildItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10039, 'SMInvoiceMeterialList', 'BOMCustomerAutoID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30300, 'BDNCode', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10039, N'订单材料清单', 'BOMCustomerAutoID', 'BOMCustomerAutoID', 10039, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10039, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10039, 2, 'ItemName', 'ItemName', N'物料名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10039, 3, 'ChildItemQty', 'ChildItemQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10039, 4, 'BOMDoorStructID', 'BOMDoorStructID', N'门结构', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
 go

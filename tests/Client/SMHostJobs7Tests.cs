@@ -114,6 +114,40 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>An order line's BOM with a profile on a door structure and a glass pane: the material list opened for
+        /// the line as the order lists' material button opens it lists the profile (the material list keeps formula type
+        /// 0) and the structure it names in its tree.</summary>
+        [Fact]
+        public void PageUrl30018ListsTheMaterialsOfTheChosenOrderLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1025, N'S-7141', N'门框' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1001, N'M-7141', N'门框型材' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1001, N'M-7142', N'钢化玻璃' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate ) values ( '7141', N'SO-M1', '2026-12-05' ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, BOMHeaderID, InvoiceQty ) values ( '7141', 97141, 1 )");
+                Sql("insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType, BOMDoorStructID ) "
+                    + "select 97141, m.NCodeItemID, 2, 0, s.NCodeItemID from dbo.BDNCode m, dbo.BDNCode s where m.NCode = N'M-7141' and s.NCode = N'S-7141' "
+                    + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) "
+                    + "select 97141, NCodeItemID, 1, 1 from dbo.BDNCode where NCode = N'M-7142'");
+                string detail = Convert.ToString(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = '7141'"));
+                try
+                {
+                    RequestPage.ShowMainPage(RequestPage.GetPageByURLParams(new[] { "30018", "_BizObjID", "10039", "_ModuleLog", "订单流程",
+                        "BOMHeaderIDStr", "97141", "InvoiceDetailIDStr", detail, "Action", "btnMaterialList" }), false);
+                }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+
+                var page = Assert.IsType<ZalveZa.SM.SMInvoiceMeterialListFast_q>(main.TabApp.SelectedTab.Controls[0]);
+                Assert.Equal(new[] { "门框型材" }, Column(Grid(page), "ItemName"));
+                TreeView tree = page.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
+                Assert.Equal(new[] { "门框" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                main.Close();
+            }
+        }
+
         private Control OpenAdvance(FrmMain main, string receiveNo)
         {
             try
