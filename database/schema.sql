@@ -3401,3 +3401,70 @@ values ( 10039, 3, 'ChildItemQty', 'ChildItemQty', N'数量', 't_Qty', 100, 1, 1
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10039, 4, 'BOMDoorStructID', 'BOMDoorStructID', N'门结构', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
 go
+-- SM 068, part seven: the stock-out records (page 30039, SMInvoiceHeader4OutStockRecord_q over object 10226, as the
+-- stock-out page opens it: "_BizObjID=10226"): select type 10226 lists the stock-out bills' lines (SM's out-stock header
+-- and lines as 050's DALSMInvoiceOutStockHeader / DALSMInvoiceOutStockDetail write them, bill class 222) with their
+-- orders and items.
+create table dbo.SMInvoiceOutStockHeader (
+	OutStockHeaderNo	t_BigID identity(1, 1) primary key,
+	BDBillClassID		t_ID null,
+	BillDate		t_DTSmall null,
+	BillCoding		t_nDesc null,
+	Description		t_nDesc null,
+	CreatedBy		t_nUser null,
+	CreateTime		t_DT null,
+	BillVersionDone		t_Status not null default 0,
+	ApproveStatus		t_Status not null default 0,
+	IsCompleted		t_Bool not null default 0,
+	IsCanceled		t_Bool not null default 0,
+	PrintForbid		t_Bool not null default 0,
+	IsRedBill		t_Status not null default 0
+)
+create table dbo.SMInvoiceOutStockDetail (
+	OutStockDetailID	t_BigID identity(1, 1) primary key,
+	OutStockHeaderNo	t_BigID not null,
+	InvoiceDetailID		t_BigID null,
+	InvoiceNo		t_Code null,
+	ItemNCodeID		t_BigID null,
+	UOMID			t_ID null,
+	SndUOMID		t_ID null,
+	Description		t_nDesc null,
+	OutStcokFrame		t_ID null,
+	OutStcokFan		t_ID null,
+	OutStcokGlass		t_ID null,
+	OutStcokWaist		t_ID null,
+	OutStcokBoard		t_ID null,
+	OutStcokFitting		t_ID null,
+	OutStcokOther		t_ID null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null
+)
+go
+create view dbo.SMInvoiceOutStockRecord as
+select d.OutStockDetailID, d.OutStockHeaderNo, o.BillCoding, o.BillDate, o.ApproveStatus, d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName,
+	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.OutStcokFrame, d.Description
+from dbo.SMInvoiceOutStockDetail d inner join dbo.SMInvoiceOutStockHeader o on o.OutStockHeaderNo = d.OutStockHeaderNo
+	left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10226, 'SMInvoiceOutStockRecord', 'OutStockDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10226, N'出库记录', 'OutStockDetailID', 'OutStockDetailID', 10226, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10226, 1, 'BillCoding', 'BillCoding', N'出库单号', 't_nDesc', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10226, 1, 'OutStockHeaderNo', 'OutStockHeaderNo', N'出库单ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10226, 2, 'BillCoding', 'BillCoding', N'出库单号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10226, 3, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10226, 4, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10226, 5, 'OutStcokFrame', 'OutStcokFrame', N'出库框数', 't_ID', 60, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -148,6 +148,29 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A stock-out bill with a line of an order: the stock-out records, opened as the stock-out page opens
+        /// them, list the line with its bill, order and item.</summary>
+        [Fact]
+        public void PageUrl30039ListsTheStockOutRecords()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1001, N'P-7151', N'实木门' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate ) values ( '7151', N'SO-O1', '2026-12-05' ) "
+                    + "insert dbo.SMInvoiceOutStockHeader ( BDBillClassID, BillDate, BillCoding ) values ( 222, '2026-12-08', N'CK-0001' )");
+                Sql("insert dbo.SMInvoiceOutStockDetail ( OutStockHeaderNo, InvoiceNo, ItemNCodeID, OutStcokFrame ) "
+                    + "select h.OutStockHeaderNo, '7151', i.NCodeItemID, 2 from dbo.SMInvoiceOutStockHeader h, dbo.BDNCode i where h.BillCoding = N'CK-0001' and i.NCode = N'P-7151'");
+                Control page = Open(main, "30039?_BizObjID=10226&_ModuleLog=订单流程_出库");
+
+                Assert.IsType<ZalveZa.SM.SMInvoiceHeader4OutStockRecord_q>(page);
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "CK-0001" }, Column(grid, "BillCoding"));
+                Assert.Equal(new[] { "SO-O1 实木门 2" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => r.Cells["InvoiceName"].Value + " " + r.Cells["ItemNCodeName"].Value + " " + r.Cells["OutStcokFrame"].Value).ToArray());
+                main.Close();
+            }
+        }
+
         private Control OpenAdvance(FrmMain main, string receiveNo)
         {
             try
