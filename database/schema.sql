@@ -3404,7 +3404,7 @@ go
 -- SM 068, part seven: the stock-out records (page 30039, SMInvoiceHeader4OutStockRecord_q over object 10226, as the
 -- stock-out page opens it: "_BizObjID=10226"): select type 10226 lists the stock-out bills' lines (SM's out-stock header
 -- and lines as 050's DALSMInvoiceOutStockHeader / DALSMInvoiceOutStockDetail write them, bill class 222) with their
--- orders and items.
+-- orders and items; the records' result opens a record's bill itself (below), so the object shows no edit column.
 create table dbo.SMInvoiceOutStockHeader (
 	OutStockHeaderNo	t_BigID identity(1, 1) primary key,
 	BDBillClassID		t_ID null,
@@ -3453,8 +3453,8 @@ from dbo.SMInvoiceOutStockDetail d inner join dbo.SMInvoiceOutStockHeader o on o
 	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10226, 'SMInvoiceOutStockRecord', 'OutStockDetailID' )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 10226, N'出库记录', 'OutStockDetailID', 'OutStockDetailID', 10226, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, HideEditImageColumn, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10226, N'出库记录', 'OutStockDetailID', 'OutStockDetailID', 10226, 1, 1, 1, 0 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 10226, 1, 'BillCoding', 'BillCoding', N'出库单号', 't_nDesc', 1, 1, 1, 20, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -3467,4 +3467,38 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10226, 4, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10226, 5, 'OutStcokFrame', 'OutStcokFrame', N'出库框数', 't_ID', 60, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- SM 068, part seven: the stock-out bill (page 30037, SMInvoiceDetail4OutStock_b over object 10222) opened by a
+-- double-click on the stock-out records as their result opens it ("_BizObjID=10222&_PKeyValue=..&_PageStatus=_Edit"):
+-- its header read by select type 10222 (dbo.SMInvoiceOutStockHeader), its lines by child object 10223 (select type
+-- 10226, the stock-out lines above), and each line's serial numbers (SM's SMInvoiceOutStockDetailSN as 050's
+-- DALSMInvoiceOutStockDetailSN writes it, over SN's labels dbo.IMSN) read by the lines' result.
+create table dbo.SMInvoiceOutStockDetailSN (
+	OutStockDetailID	t_BigID not null,
+	SNID			t_BigID not null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10222, 'SMInvoiceOutStockHeader', 'OutStockHeaderNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10222, N'出库单', 'OutStockHeaderNo', 'OutStockHeaderNo', 10222, 10222, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 10223, N'出库单明细', 'OutStockDetailID', 'OutStockDetailID', 10226, 'InvoiceNo', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10222, 10223 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10222, 1, 'BillCoding', N'出库单号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10222, 2, 'BillDate', N'出库日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10222, 3, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10222, 0, N'出库单' )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10223, 1, 'OutStockHeaderNo', 'OutStockHeaderNo', N'出库单ID', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10223, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10223, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10223, 3, 'OutStcokFrame', 'OutStcokFrame', N'出库框数', 't_ID', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10223, 4, 'OutStockDetailID', 'OutStockDetailID', N'出库明细ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
 go

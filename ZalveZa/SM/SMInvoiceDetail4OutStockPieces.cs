@@ -1,6 +1,7 @@
 // Members of the SM out-stock detail bill (page 30037) that its pieces use and no piece declares, typed from
 // their use: the page's constructor and designer container (as SMPageConstructors.cs does for other pages),
-// the bill presentation's input flag and header number, the result adapter's last quantity and SN view.
+// the bill presentation's input flag and header number, the result adapter's last quantity and SN view (its table's
+// columns as ReloadSNCode and the bill's save use them).
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Data;
@@ -42,7 +43,9 @@ namespace ZalveZa.SM.Adapter
         /// <summary>The quantity a cell held before its edit.</summary>
         private int iOldQty;
 
-        /// <summary>The selected SN codes by OutStockDetailID; no piece fills it.</summary>
-        private DataView dvSNSelect;
+        /// <summary>The selected SN codes by OutStockDetailID, one row a line as ReloadSNCode fills it and the bill's
+        /// save reads it: the count and the selected, added and deleted codes (lists of strings).</summary>
+        private DataView dvSNSelect = new DataView(new DataTable { Columns = { { "OutStockDetailID", typeof(long) },
+            { "SelectSNQty", typeof(int) }, { "lstSelect", typeof(object) }, { "lstAdd", typeof(object) }, { "lstDelete", typeof(object) } } });
     }
 }

@@ -148,18 +148,25 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>A stock-out bill with a line of an order: the stock-out records, opened as the stock-out page opens
-        /// them, list the line with its bill, order and item.</summary>
+        /// <summary>A stock-out bill with a line of an order and its serial number: the stock-out records, opened as the
+        /// stock-out page opens them, list the line with its bill, order and item; a double-click opens the bill (30037)
+        /// with its header, its line and the line's serial number read from the database.</summary>
         [Fact]
-        public void PageUrl30039ListsTheStockOutRecords()
+        public void PageUrl30039ListsTheStockOutRecordsAndOpensTheBill()
         {
             using (FrmMain main = LogIn())
             {
+                // SN's labels, as SN's tests make them
+                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'IMSN'")) == 0)
+                    Sql("create table dbo.IMSN (SNID bigint identity(1, 1) primary key, SNCode nvarchar(50) null)");
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1001, N'P-7151', N'实木门' ) "
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate ) values ( '7151', N'SO-O1', '2026-12-05' ) "
-                    + "insert dbo.SMInvoiceOutStockHeader ( BDBillClassID, BillDate, BillCoding ) values ( 222, '2026-12-08', N'CK-0001' )");
+                    + "insert dbo.SMInvoiceOutStockHeader ( BDBillClassID, BillDate, BillCoding, Description ) values ( 222, '2026-12-08', N'CK-0001', N'送货上门' ) "
+                    + "insert dbo.IMSN ( SNCode ) values ( N'SN-715101' )");
                 Sql("insert dbo.SMInvoiceOutStockDetail ( OutStockHeaderNo, InvoiceNo, ItemNCodeID, OutStcokFrame ) "
                     + "select h.OutStockHeaderNo, '7151', i.NCodeItemID, 2 from dbo.SMInvoiceOutStockHeader h, dbo.BDNCode i where h.BillCoding = N'CK-0001' and i.NCode = N'P-7151'");
+                Sql("insert dbo.SMInvoiceOutStockDetailSN ( OutStockDetailID, SNID ) select d.OutStockDetailID, s.SNID from dbo.SMInvoiceOutStockDetail d, dbo.IMSN s "
+                    + "where d.InvoiceNo = '7151' and s.SNCode = N'SN-715101'");
                 Control page = Open(main, "30039?_BizObjID=10226&_ModuleLog=订单流程_出库");
 
                 Assert.IsType<ZalveZa.SM.SMInvoiceHeader4OutStockRecord_q>(page);
@@ -167,6 +174,20 @@ namespace Tests.Client
                 Assert.Equal(new[] { "CK-0001" }, Column(grid, "BillCoding"));
                 Assert.Equal(new[] { "SO-O1 实木门 2" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                     .Select(r => r.Cells["InvoiceName"].Value + " " + r.Cells["ItemNCodeName"].Value + " " + r.Cells["OutStcokFrame"].Value).ToArray());
+
+                string[] bill = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetail4OutStock_b>(b =>
+                {
+                    DataGridView lines = b.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    var sn = ((ZalveZa.SM.Adapter.SMInvoiceDetail4OutStock_Result)b.EditPresentation.PresentationChildren[0].AdapterResult).DVSNSelect;
+                    bill = new[] { FindEditor(b, "BillCoding").Text.TrimEnd(), FindEditor(b, "Description").Text.TrimEnd(),
+                        string.Join(",", Column(lines, "ItemNCodeName").Where(c => c != "")),
+                        string.Join(",", ((System.Collections.Generic.List<string>)sn.Table.Rows[0]["lstSelect"])) };
+                });
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["BillCoding"].Index, 0) });
+                Check();
+                Assert.Equal(new[] { "CK-0001", "送货上门", "实木门", "SN-715101" }, bill);
                 main.Close();
             }
         }
