@@ -3502,3 +3502,25 @@ values ( 10223, 3, 'OutStcokFrame', 'OutStcokFrame', N'出库框数', 't_ID', 60
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10223, 4, 'OutStockDetailID', 'OutStockDetailID', N'出库明细ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
 go
+-- SM 068, part seven: the whole-order stock-outs (page 30040, SMInvoiceHeader4OutStockEntirety_q over object 10043, as
+-- the stock-out page opens it: "_BizObjID=10043"): select type 10043 lists the order lines with their orders and items,
+-- the page keeping the lines with a stock-out done (QueryFilterString.Filter4OutStockFinishBill).
+create view dbo.SMInvoiceDetail4OutStockEntirety as
+select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID,
+	i.NCodeName as ItemNCodeName, d.InvoiceQty, d.OutStockFactQty, d.OutStockedQty, d.OutStockStatus, d.IsClosed
+from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10043, 'SMInvoiceDetail4OutStockEntirety', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, HideEditImageColumn, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10043, N'整单出库', 'InvoiceDetailID', 'InvoiceDetailID', 10043, 1, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10043, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10043, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10043, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10043, 3, 'OutStockFactQty', 'OutStockFactQty', N'已出库数', 't_Qty', 60, 1, 1, 1, 1, 1, 1, 25 )
+go

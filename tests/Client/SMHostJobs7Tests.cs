@@ -192,6 +192,27 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Order lines with and without a stock-out done: the whole-order stock-outs, opened as the stock-out
+        /// page opens them, list the line its filter keeps (stocked out, status 1 or more, not closed).</summary>
+        [Fact]
+        public void PageUrl30040ListsTheStockedOutOrderLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1001, N'P-7161', N'套装门' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate ) values ( '7161', N'SO-E1', '2026-12-05' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate ) values ( '7162', N'SO-E2', '2026-12-05' )");
+                Sql("insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockFactQty, OutStockStatus ) select '7161', NCodeItemID, 3, 3, 2 from dbo.BDNCode where NCode = N'P-7161' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockFactQty, OutStockStatus ) select '7162', NCodeItemID, 3, 0, 0 from dbo.BDNCode where NCode = N'P-7161'");
+                Control page = Open(main, "30040?_BizObjID=10043&_ModuleLog=订单流程_出库");
+
+                Assert.IsType<ZalveZa.SM.SMInvoiceHeader4OutStockEntirety_q>(page);
+                Assert.Equal(new[] { "SO-E1" }, Column(Grid(page), "InvoiceName"));
+                Assert.Equal(new[] { "套装门" }, Column(Grid(page), "ItemNCodeName"));
+                main.Close();
+            }
+        }
+
         private Control OpenAdvance(FrmMain main, string receiveNo)
         {
             try
