@@ -2501,7 +2501,14 @@ create table dbo.RPReceiveHeader (
 	AfterReceiveAmount	t_Amount null,
 	BillVersion		t_ID not null default 0,
 	ChangedBy		t_nUser null,
-	ChangeTime		t_DT null
+	ChangeTime		t_DT null,
+	ReceiveDailySeq		t_ID null,
+	OriginalShouldReceiveAmount	t_Amount null,
+	OriginalRefundAmount	t_Amount null,
+	IsRedBill		t_Status null,
+	BDBillClassID		t_ID null,
+	CreatedBy		t_nUser null,
+	CreateTime		t_DT null
 )
 go
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -3310,7 +3317,9 @@ go
 -- DALSMReceiveAmount writes), saved from its save button by SM's 1001003 (BLLSMReceiveAmount.Update: the receipt's
 -- lines checked for orders being changed (dbo.RPReceiveDetail), the shop-right switch read by SB's 1010900
 -- (dbo.SBApplicationShopRight; no row: no total check), the header updated and the customer's credit moved by the
--- amount's change (BDCustomer.CreditApproveAmount)).
+-- amount's change (BDCustomer.CreditApproveAmount)). A new one, as the reservation list's advance button opens it
+-- ("_PageStatus=_Add"), is saved by 1001001 (BLLSMReceiveAmount.Insert, receipt type 2: its number from BD's bill coding
+-- of bill class 8, the header inserted and the customer's credit lowered by its amount).
 create table dbo.RPReceiveDetail (
 	ReceiveDetailID		t_BigID identity(1, 1) primary key,
 	ReceiveNo		t_BigID null,
@@ -3344,6 +3353,8 @@ values ( 10104, 7, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10104, 0, N'预收款' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10104, 1, 'btnSaveEdit', N'保存', 'RF&SP-1001003&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10104, 2, 'btnSaveAdd', N'保存', 'RF&SP-1001001&EV', 1, 1, 1, 1, 0, 0 )
 go
 -- SM 068, part seven: a refund (page 30044, SMInvoiceRefund_b over object 10252) opened by its number as the receipt
 -- list opens a receipt of type 9: its header read by select type 10104 (the receipt headers, above), its lines (child

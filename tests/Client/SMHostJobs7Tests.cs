@@ -213,6 +213,43 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A new advance receipt, opened as the reservation list's advance button opens it, filled and saved from
+        /// its save button (1001001, BLLSMReceiveAmount.Insert, receipt type 2): the receipt stands in the database with its
+        /// number, and the customer's credit is lowered by its amount.</summary>
+        [Fact]
+        public void PageUrl30025SavesANewAdvanceReceipt()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // BD's bill coding rules the receipt's number is taken by, as SM's order test makes them (none: no rule)
+                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'BDBillCodingRuleHeader'")) == 0)
+                    Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
+                        + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null)");
+                Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount ) values ( 713, N'C713', N'东方木业', 0 )");
+                try
+                {
+                    RequestPage.ShowMainPage(RequestPage.GetPageByURLParams(new[] { "30025", "_BizObjID", "10104", "_ModuleLog", "订单流程_订单收订",
+                        "FunctionKeyItem", "订单收订", "_PageStatus", "_Add" }), false);
+                }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                var page = Assert.IsType<ZalveZa.SM.SMInvoiceAdvanceReceive_d>(main.TabApp.SelectedTab.Controls[0]);
+                FindEditor(page, "CustomerNCodeID").Text = "713";
+                FindEditor(page, "BillDate").Text = "2026-12-09";
+                FindEditor(page, "OriginalReceiveAmount").Text = "600";
+                FindEditor(page, "Description").Text = "新单预收";
+                FindButton(page, "btnSaveAdd").PerformClick();
+                Check();
+
+                var saved = Sql("select ReceiveType, OriginalReceiveAmount, ReceiveName from dbo.RPReceiveHeader where CustomerNCodeID = 713");
+                Assert.Equal(1, saved.Count);
+                Assert.Equal(2, Convert.ToInt32(saved[0]["ReceiveType"]));
+                Assert.Equal(600m, Convert.ToDecimal(saved[0]["OriginalReceiveAmount"]));
+                Assert.Equal(-600m, Convert.ToDecimal(Scalar("select CreditApproveAmount from dbo.BDCustomer where NCodeItemID = 713")));
+                main.Close();
+            }
+        }
+
         private Control OpenAdvance(FrmMain main, string receiveNo)
         {
             try
