@@ -218,6 +218,20 @@ set	@SessionID = scope_identity()", ps);
                         tOut.Columns.Add("_RowIndex", typeof(int));
                         for (int i = 0; i < tOut.Rows.Count; i++) tOut.Rows[i]["_RowIndex"] = i;
                     }
+                    // and its error sign (none: a row that failed fails the whole submit), as the client's grid reads it
+                    if (!tOut.Columns.Contains("_ErrorDataProxy"))
+                    {
+                        tOut.Columns.Add("_ErrorDataProxy", typeof(int));
+                        tOut.Columns.Add("_ErrorDataBase", typeof(int));
+                        tOut.Columns.Add("_ErrorDescription", typeof(string));
+                        tOut.Columns.Add("_ErrorRowIndex", typeof(int));
+                        foreach (DataRow r in tOut.Rows)
+                        {
+                            r["_ErrorDataProxy"] = (int)enDataProxyError.None;
+                            r["_ErrorDataBase"] = r["_ErrorRowIndex"] = 0;
+                            r["_ErrorDescription"] = "";
+                        }
+                    }
                     answer.Tables.Add(tOut);
                 }
                 if (spTypeSnd > 0 && main != null)

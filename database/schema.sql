@@ -3535,3 +3535,33 @@ values ( 10043, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10043, 3, 'OutStockFactQty', 'OutStockFactQty', N'已出库数', 't_Qty', 60, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- SM 068, part seven: the colours' prices (page 30046, MMItemBaseColorPrice_q over object 10255, as the material
+-- configuration opens it: "30046?_BizObjID=10255"): select type 10255 lists the colours (BD's code items of class 1008)
+-- with their price (MM's dbo.MMItemBaseColorPrice as 045's DALMMItemBaseColorPrice writes it; 0 for a colour with no
+-- price yet); a price edited in the grid is saved by the page's save button through the object's multi-input code
+-- 1025500 (BLLMMItemBaseColorPrice.Update: a colour with no price row gets one).
+create table dbo.MMItemBaseColorPrice (
+	ColorPriceID		t_BigID identity(1, 1) primary key,
+	NCodeItemID		t_BigID null,
+	ColorPrice		t_Price null,
+	ChangeBy		t_nUser null,
+	ChangeTime		t_DTSmall null
+)
+go
+create view dbo.MMItemBaseColorPriceQuery as
+select c.NCodeItemID, c.NCode, c.NCodeName, isnull(p.ColorPriceID, 0) as ColorPriceID, p.ColorPrice
+from dbo.BDNCode c left join dbo.MMItemBaseColorPrice p on p.NCodeItemID = c.NCodeItemID
+where c.NCodeClassID = 1008
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10255, 'MMItemBaseColorPriceQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 10255, N'颜色价格', 'NCodeItemID', 'NCodeItemID', 10255, 1025500, 1025500, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10255, 1, 'NCodeName', 'NCodeName', N'颜色', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10255, 2, 'ColorPrice', 'ColorPrice', N'颜色价格', 't_Price', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10255, 3, 'ColorPriceID', 'ColorPriceID', N'价格ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10255, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1 )
+go

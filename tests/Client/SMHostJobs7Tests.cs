@@ -250,6 +250,32 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Two colours, one priced: the colours' prices, opened as the material configuration opens them, list
+        /// both read from the database; a price given to the other in the grid is saved from the page's save button
+        /// (1025500) and read back on the requery.</summary>
+        [Fact]
+        public void PageUrl30046SavesAColoursPrice()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1008, N'CL-01', N'胡桃色' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1008, N'CL-02', N'象牙白' )");
+                Sql("insert dbo.MMItemBaseColorPrice ( NCodeItemID, ColorPrice ) select NCodeItemID, 30 from dbo.BDNCode where NCode = N'CL-01'");
+                Control page = Open(main, "30046?_BizObjID=10255");
+                Assert.IsType<ZalveZa.SM.MaterialConfig.MMItemBaseColorPrice_q>(page);
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "胡桃色 30", "象牙白 " }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => r.Cells["NCodeName"].Value + " " + (r.Cells["ColorPrice"].Value == DBNull.Value ? "" : Convert.ToDecimal(r.Cells["ColorPrice"].Value).ToString("0"))).ToArray());
+
+                grid.Rows[1].Cells["ColorPrice"].Value = 45m;
+                FindButton(page, "btnSave").PerformClick();
+                Check();
+                Assert.Equal(45m, Convert.ToDecimal(Scalar("select p.ColorPrice from dbo.MMItemBaseColorPrice p inner join dbo.BDNCode c on c.NCodeItemID = p.NCodeItemID where c.NCode = N'CL-02'")));
+                Assert.Equal(new[] { "30", "45" }, Column(Grid(page), "ColorPrice").Select(v => Convert.ToDecimal(v).ToString("0")).ToArray());
+                main.Close();
+            }
+        }
+
         private Control OpenAdvance(FrmMain main, string receiveNo)
         {
             try
