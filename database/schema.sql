@@ -3266,7 +3266,10 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010000, 'ACAlarm', 'Ala
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
 go
--- SM 068, part seven (tests/Client/SMHostJobs7Tests.cs): the order lists per stage as SM's tab (SMTab) opens them:
+-- SM 068, part seven (tests/Client/SMHostJobs7Tests.cs): pages 30004, 30006, 30007 (order lists per stage), 30025 (advance
+-- receipt), 30044 (refund), 30018 (material list), 30039 / 30037 (stock-out records and bill), 30040 (whole-order
+-- stock-outs) and 30046 (colours' prices), each as the program opens it.
+-- The order lists per stage as SM's tab (SMTab) opens them:
 -- the reservation orders (page 30004, SMInvoiceHeader4Subscription_q, "30004?_BizObjID=10005"), the orders to stock in
 -- (30006, SMInvoiceHeader4InStock_q, object 10007) and the orders to collect payment for (30007,
 -- SMInvoiceHeader4Gathering_q, object 10008). Each page adds its stage's filter (QueryFilterString.Filter4...) to the
@@ -3311,7 +3314,7 @@ values ( 10008, 1, 'btnAllowOutStock', N'允许出库', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10008, 2, 'btnUnAllowOutStock', N'禁止出库', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- SM 068, part seven: an advance receipt (page 30025, SMInvoiceAdvanceReceive_d over object 10104) opened by its number
+-- An advance receipt (page 30025, SMInvoiceAdvanceReceive_d over object 10104) opened by its number
 -- as the receipt list opens a receipt of type 2 ("_BizObjID=10104&_PKeyValue=..&_PageStatus=_Edit&IsIngoreModify=0"):
 -- read by select type 10104 from RP's receipt headers (dbo.RPReceiveHeader, widened in place to the columns 050's
 -- DALSMReceiveAmount writes), saved from its save button by SM's 1001003 (BLLSMReceiveAmount.Update: the receipt's
@@ -3356,7 +3359,7 @@ values ( 10104, 1, 'btnSaveEdit', N'保存', 'RF&SP-1001003&EV', 1, 1, 0, 0, 1, 
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10104, 2, 'btnSaveAdd', N'保存', 'RF&SP-1001001&EV', 1, 1, 1, 1, 0, 0 )
 go
--- SM 068, part seven: a refund (page 30044, SMInvoiceRefund_b over object 10252) opened by its number as the receipt
+-- A refund (page 30044, SMInvoiceRefund_b over object 10252) opened by its number as the receipt
 -- list opens a receipt of type 9: its header read by select type 10104 (the receipt headers, above), its lines (child
 -- object 10253, select type 10253: dbo.RPReceiveDetail with the orders' names) listed on the bill.
 create view dbo.RPReceiveDetail4Refund as
@@ -3386,7 +3389,7 @@ values ( 10253, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10253, 2, 'OriginalRealReceiveAmount', 'OriginalRealReceiveAmount', N'退款金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
 go
--- SM 068, part seven: the material list of the chosen orders (page 30018, SMInvoiceMeterialListFast_q over object 10039,
+-- The material list of the chosen orders (page 30018, SMInvoiceMeterialListFast_q over object 10039,
 -- as the order lists' material button opens it: "_BizObjID=10039" with the lines' BOMHeaderIDStr / InvoiceDetailIDStr and
 -- the Action btnMaterialList, profiles only: BOMDoorFormulaType 0): select type 10039 lists the materials the
 -- configurator's calculation keeps for each order line's BOM (MM's MMBOMDoorDetailCustomer, widened in place by its door
@@ -3412,7 +3415,7 @@ values ( 10039, 3, 'ChildItemQty', 'ChildItemQty', N'数量', 't_Qty', 100, 1, 1
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10039, 4, 'BOMDoorStructID', 'BOMDoorStructID', N'门结构', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
 go
--- SM 068, part seven: the stock-out records (page 30039, SMInvoiceHeader4OutStockRecord_q over object 10226, as the
+-- The stock-out records (page 30039, SMInvoiceHeader4OutStockRecord_q over object 10226, as the
 -- stock-out page opens it: "_BizObjID=10226"): select type 10226 lists the stock-out bills' lines (SM's out-stock header
 -- and lines as 050's DALSMInvoiceOutStockHeader / DALSMInvoiceOutStockDetail write them, bill class 222) with their
 -- orders and items; the records' result opens a record's bill itself (below), so the object shows no edit column.
@@ -3479,7 +3482,7 @@ values ( 10226, 4, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10226, 5, 'OutStcokFrame', 'OutStcokFrame', N'出库框数', 't_ID', 60, 1, 1, 1, 1, 1, 1, 25 )
 go
--- SM 068, part seven: the stock-out bill (page 30037, SMInvoiceDetail4OutStock_b over object 10222) opened by a
+-- The stock-out bill (page 30037, SMInvoiceDetail4OutStock_b over object 10222) opened by a
 -- double-click on the stock-out records as their result opens it ("_BizObjID=10222&_PKeyValue=..&_PageStatus=_Edit"):
 -- its header read by select type 10222 (dbo.SMInvoiceOutStockHeader), its lines by child object 10223 (select type
 -- 10226, the stock-out lines above), and each line's serial numbers (SM's SMInvoiceOutStockDetailSN as 050's
@@ -3513,7 +3516,7 @@ values ( 10223, 3, 'OutStcokFrame', 'OutStcokFrame', N'出库框数', 't_ID', 60
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10223, 4, 'OutStockDetailID', 'OutStockDetailID', N'出库明细ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
 go
--- SM 068, part seven: the whole-order stock-outs (page 30040, SMInvoiceHeader4OutStockEntirety_q over object 10043, as
+-- The whole-order stock-outs (page 30040, SMInvoiceHeader4OutStockEntirety_q over object 10043, as
 -- the stock-out page opens it: "_BizObjID=10043"): select type 10043 lists the order lines with their orders and items,
 -- the page keeping the lines with a stock-out done (QueryFilterString.Filter4OutStockFinishBill).
 create view dbo.SMInvoiceDetail4OutStockEntirety as
@@ -3535,7 +3538,7 @@ values ( 10043, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10043, 3, 'OutStockFactQty', 'OutStockFactQty', N'已出库数', 't_Qty', 60, 1, 1, 1, 1, 1, 1, 25 )
 go
--- SM 068, part seven: the colours' prices (page 30046, MMItemBaseColorPrice_q over object 10255, as the material
+-- The colours' prices (page 30046, MMItemBaseColorPrice_q over object 10255, as the material
 -- configuration opens it: "30046?_BizObjID=10255"): select type 10255 lists the colours (BD's code items of class 1008)
 -- with their price (MM's dbo.MMItemBaseColorPrice as 045's DALMMItemBaseColorPrice writes it; 0 for a colour with no
 -- price yet); a price edited in the grid is saved by the page's save button through the object's multi-input code

@@ -1,7 +1,10 @@
-// SM 068 against the server host process (ServerHostFixture), part seven: the order lists per stage as SM's tab opens
-// them (reservation 30004 / object 10005, stock-in 30006 / 10007, collection 30007 / 10008), each object querying on
-// opening and listing the orders the host read from the database that the page's own stage filter keeps; an advance
-// receipt (30025 / 10104) opened by its number as the receipt list opens one, edited, saved and read back.
+// SM 068 against the server host process (ServerHostFixture), part seven, each page opened as the program opens it:
+// the order lists per stage as SM's tab opens them (reservation 30004 / object 10005, stock-in 30006 / 10007, collection
+// 30007 / 10008) listing the orders the host read that the page's own stage filter keeps; an advance receipt (30025 /
+// 10104) opened by its number and saved edited, and a new one saved; a refund (30044 / 10252) with its lines; the
+// material list of chosen order lines (30018 / 10039); the stock-out records (30039 / 10226) opening a stock-out bill
+// (30037 / 10222) with its lines' serial numbers; the whole-order stock-outs (30040 / 10043); the colours' prices (30046 /
+// 10255) with a price saved from the grid.
 using System;
 using System.Linq;
 using System.Windows.Forms;
