@@ -1490,7 +1490,8 @@ create table dbo.BDCustomer (
 	GatherCondNCodeID	t_BigID null,
 	MakeBillEmpNCodeID	t_BigID null,
 	MobilePhoneNo		t_nDesc null,
-	IsNeedSubscription	t_Bool null
+	IsNeedSubscription	t_Bool null,
+	CreditApproveAmount	t_Amount null
 )
 create table dbo.BDEmployee (
 	NCodeItemID		t_BigID primary key,
@@ -2374,7 +2375,8 @@ create table dbo.MMBOMDoorDetailCustomer (
 	ChildItemQty		t_Qty null,
 	BOMDoorFormulaType	t_Status null,
 	UOM			t_Desc null,
-	Description		t_nDesc null
+	Description		t_nDesc null,
+	BOMDoorStructID		t_BigID null
 )
 go
 create view dbo.CMMaterialList as
@@ -2520,7 +2522,29 @@ create table dbo.RPReceiveHeader (
 	OriginalRealReceiveAmount	t_Amount null,
 	OriginalDiscountAmount	t_Amount null,
 	AdvancedPaymentAmount	t_Amount null,
-	Description		t_nDesc null
+	Description		t_nDesc null,
+	ReceiveName		t_nDesc null,
+	BillCoding		t_nDesc null,
+	DepartmentNCodeID	t_BigID null,
+	OriginalReceiveAmount	t_Amount null,
+	DiscountRate		t_Float null,
+	SettlementNCodeID	t_BigID null,
+	CustomDescription	t_nDesc null,
+	MarkUserNCodeID		t_BigID null,
+	CurrentAdvanceAmount	t_Amount null,
+	CurrentShouldReceiveAmount	t_Amount null,
+	BeforeReceiveAmount	t_Amount null,
+	AfterReceiveAmount	t_Amount null,
+	BillVersion		t_ID not null default 0,
+	ChangedBy		t_nUser null,
+	ChangeTime		t_DT null,
+	ReceiveDailySeq		t_ID null,
+	OriginalShouldReceiveAmount	t_Amount null,
+	OriginalRefundAmount	t_Amount null,
+	IsRedBill		t_Status null,
+	BDBillClassID		t_ID null,
+	CreatedBy		t_nUser null,
+	CreateTime		t_DT null
 )
 go
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -3595,4 +3619,306 @@ create table dbo.ERP_ItemDBType (
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 5900, 'ERP_ItemDBType', 'ItemAttribFieldName' )
+go
+-- SM 068, part seven (tests/Client/SMHostJobs7Tests.cs): pages 30004, 30006, 30007 (order lists per stage), 30025 (advance
+-- receipt), 30044 (refund), 30018 (material list), 30039 / 30037 (stock-out records and bill), 30040 (whole-order
+-- stock-outs) and 30046 (colours' prices), each as the program opens it.
+-- The order lists per stage as SM's tab (SMTab) opens them:
+-- the reservation orders (page 30004, SMInvoiceHeader4Subscription_q, "30004?_BizObjID=10005"), the orders to stock in
+-- (30006, SMInvoiceHeader4InStock_q, object 10007) and the orders to collect payment for (30007,
+-- SMInvoiceHeader4Gathering_q, object 10008). Each page adds its stage's filter (QueryFilterString.Filter4...) to the
+-- query of its object's select type (10005 / 10007 / 10008): the order headers with their customer's name and their
+-- lines' totals (the quantity, planned when every line is, the least stock-in status) and the share received, which
+-- the collection list shows as its progress column (GathingStatusProcess, a share of 1).
+create view dbo.SMInvoiceHeader4List as
+select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.Description, h.BDBillClassID,
+	h.BillVersionDone, h.ApproveStatus, h.IsClosed, h.IsCompleted, h.IsCanceled, h.IsAllowProduce, h.ProduceMode, h.IsAllowOutStock,
+	h.GatheringStatus, h.OriginalInvoiceAmount, h.OriginalReceivedAmount, h.OriginalGenReceivedAmount, h.CustomerRequireDate,
+	(select sum(d.InvoiceQty) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as InvoiceQty,
+	(select min(case when d.IsPlanned = 1 then 1 else 0 end) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as IsPlanned,
+	(select min(isnull(d.InStockStatus, 0)) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as InStockStatus,
+	case when isnull(h.OriginalInvoiceAmount, 0) = 0 then 0 else isnull(h.OriginalReceivedAmount, 0) / h.OriginalInvoiceAmount end as GathingStatusProcess
+from dbo.SMInvoiceHeader h left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10005, 'SMInvoiceHeader4List', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10007, 'SMInvoiceHeader4List', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10008, 'SMInvoiceHeader4List', 'InvoiceNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10005, N'订单收订', 'InvoiceNo', 'InvoiceNo', 10005, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10007, N'订单入库', 'InvoiceNo', 'InvoiceNo', 10007, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10008, N'订单收款', 'InvoiceNo', 'InvoiceNo', 10008, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select o.BizObjID, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 1, 1, 1, 20, 2, 1 from dbo.ERP_BizObj o where o.BizObjID in ( 10005, 10007, 10008 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 0, 0, 1, 1, 1, 1, 25 from dbo.ERP_BizObj o where o.BizObjID in ( 10005, 10007, 10008 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, 2, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 from dbo.ERP_BizObj o where o.BizObjID in ( 10005, 10007, 10008 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, 3, 'CustomerNCodeName', 'CustomerNCodeName', N'客户名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 from dbo.ERP_BizObj o where o.BizObjID in ( 10005, 10007, 10008 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10008, 4, 'GathingStatusProcess', 'GathingStatusProcess', N'收款进度', 't_Float', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- the buttons the pages' adapters take from the configuration: the reservation list's second allow-produce (hidden
+-- after each query), the collection list's allow / disallow stock-out (shown under receipt setting 2)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10005, 1, 'AllowProduce2', N'允许生产(二审)', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10008, 1, 'btnAllowOutStock', N'允许出库', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10008, 2, 'btnUnAllowOutStock', N'禁止出库', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+-- An advance receipt (page 30025, SMInvoiceAdvanceReceive_d over object 10104) opened by its number
+-- as the receipt list opens a receipt of type 2 ("_BizObjID=10104&_PKeyValue=..&_PageStatus=_Edit&IsIngoreModify=0"):
+-- read by select type 10104 from RP's receipt headers (dbo.RPReceiveHeader, widened in place to the columns 050's
+-- DALSMReceiveAmount writes), saved from its save button by SM's 1001003 (BLLSMReceiveAmount.Update: the receipt's
+-- lines checked for orders being changed (dbo.RPReceiveDetail), the shop-right switch read by SB's 1010900
+-- (dbo.SBApplicationShopRight; no row: no total check), the header updated and the customer's credit moved by the
+-- amount's change (BDCustomer.CreditApproveAmount)). A new one, as the reservation list's advance button opens it
+-- ("_PageStatus=_Add"), is saved by 1001001 (BLLSMReceiveAmount.Insert, receipt type 2: its number from BD's bill coding
+-- of bill class 8, the header inserted and the customer's credit lowered by its amount).
+create table dbo.RPReceiveDetail (
+	ReceiveDetailID		t_BigID identity(1, 1) primary key,
+	ReceiveNo		t_BigID null,
+	InvoiceNo		t_Code null,
+	ReceiveType		t_Status null,
+	OriginalRealReceiveAmount	t_Amount null,
+	OtherReceiveNo		t_BigID null
+)
+create table dbo.SBApplicationShopRight (
+	ApplicationShopName	t_Desc null,
+	IsRightForAppShop	t_Bool null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10104, 'RPReceiveHeader', 'ReceiveNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10104, N'预收款', 'ReceiveNo', 'ReceiveNo', 10104, 10104, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 1, 'ReceiveNo', N'收款单号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 2, 'ReceiveName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 3, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 1, 0, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 5, 'AccountNCodeID', N'收款账户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 6, 'OriginalReceiveAmount', N'预收金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 2, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10104, 7, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 3, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10104, 0, N'预收款' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10104, 1, 'btnSaveEdit', N'保存', 'RF&SP-1001003&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10104, 2, 'btnSaveAdd', N'保存', 'RF&SP-1001001&EV', 1, 1, 1, 1, 0, 0 )
+go
+-- A refund (page 30044, SMInvoiceRefund_b over object 10252) opened by its number as the receipt
+-- list opens a receipt of type 9: its header read by select type 10104 (the receipt headers, above), its lines (child
+-- object 10253, select type 10253: dbo.RPReceiveDetail with the orders' names) listed on the bill.
+create view dbo.RPReceiveDetail4Refund as
+select d.ReceiveDetailID, d.ReceiveNo, d.InvoiceNo, h.InvoiceName, d.OtherReceiveNo, d.ReceiveType as ReceiveDetailType,
+	d.OriginalRealReceiveAmount, d.OriginalRealReceiveAmount as OriginalDetailReceivedAmount
+from dbo.RPReceiveDetail d left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10253, 'RPReceiveDetail4Refund', 'ReceiveDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10252, N'退款单', 'ReceiveNo', 'ReceiveNo', 10104, 10104, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 10253, N'退款单明细', 'ReceiveDetailID', 'ReceiveDetailID', 10253, 'OriginalRealReceiveAmount', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10252, 10253 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10252, 1, 'ReceiveName', N'单据编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10252, 2, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 1, 0, 20, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10252, 3, 'OriginalReceiveAmount', N'退款金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10252, 4, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 1, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10252, 0, N'退款单' )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10253, 1, 'ReceiveNo', 'ReceiveNo', N'收款单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10253, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10253, 2, 'OriginalRealReceiveAmount', 'OriginalRealReceiveAmount', N'退款金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
+go
+-- The material list of the chosen orders (page 30018, SMInvoiceMeterialListFast_q over object 10039,
+-- as the order lists' material button opens it: "_BizObjID=10039" with the lines' BOMHeaderIDStr / InvoiceDetailIDStr and
+-- the Action btnMaterialList, profiles only: BOMDoorFormulaType 0): select type 10039 lists the materials the
+-- configurator's calculation keeps for each order line's BOM (MM's MMBOMDoorDetailCustomer, widened in place by its door
+-- structure, BOMDoorStructID, as 050's DALSMInvoiceDetailEX reads it) with the line's order; the result reads the
+-- structures it names from select type 30300 (BD's code items: the door structures are class 1025) into its tree.
+create view dbo.SMInvoiceMeterialList as
+select c.BOMCustomerAutoID, c.BOMHeaderID, d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, c.BOMDoorFormulaType, c.BOMDoorStructID,
+	i.NCode as ItemCode, i.NCodeName as ItemName, c.ChildItemQty, c.UOM
+from dbo.MMBOMDoorDetailCustomer c inner join dbo.SMInvoiceDetail d on d.BOMHeaderID = c.BOMHeaderID
+	left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDNCode i on i.NCodeItemID = c.ChildItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10039, 'SMInvoiceMeterialList', 'BOMCustomerAutoID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30300, 'BDNCode', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10039, N'订单材料清单', 'BOMCustomerAutoID', 'BOMCustomerAutoID', 10039, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10039, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10039, 2, 'ItemName', 'ItemName', N'物料名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10039, 3, 'ChildItemQty', 'ChildItemQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10039, 4, 'BOMDoorStructID', 'BOMDoorStructID', N'门结构', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+go
+-- The stock-out records (page 30039, SMInvoiceHeader4OutStockRecord_q over object 10226, as the
+-- stock-out page opens it: "_BizObjID=10226"): select type 10226 lists the stock-out bills' lines (SM's out-stock header
+-- and lines as 050's DALSMInvoiceOutStockHeader / DALSMInvoiceOutStockDetail write them, bill class 222) with their
+-- orders and items; the records' result opens a record's bill itself (below), so the object shows no edit column.
+create table dbo.SMInvoiceOutStockHeader (
+	OutStockHeaderNo	t_BigID identity(1, 1) primary key,
+	BDBillClassID		t_ID null,
+	BillDate		t_DTSmall null,
+	BillCoding		t_nDesc null,
+	Description		t_nDesc null,
+	CreatedBy		t_nUser null,
+	CreateTime		t_DT null,
+	BillVersionDone		t_Status not null default 0,
+	ApproveStatus		t_Status not null default 0,
+	IsCompleted		t_Bool not null default 0,
+	IsCanceled		t_Bool not null default 0,
+	PrintForbid		t_Bool not null default 0,
+	IsRedBill		t_Status not null default 0
+)
+create table dbo.SMInvoiceOutStockDetail (
+	OutStockDetailID	t_BigID identity(1, 1) primary key,
+	OutStockHeaderNo	t_BigID not null,
+	InvoiceDetailID		t_BigID null,
+	InvoiceNo		t_Code null,
+	ItemNCodeID		t_BigID null,
+	UOMID			t_ID null,
+	SndUOMID		t_ID null,
+	Description		t_nDesc null,
+	OutStcokFrame		t_ID null,
+	OutStcokFan		t_ID null,
+	OutStcokGlass		t_ID null,
+	OutStcokWaist		t_ID null,
+	OutStcokBoard		t_ID null,
+	OutStcokFitting		t_ID null,
+	OutStcokOther		t_ID null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null
+)
+go
+create view dbo.SMInvoiceOutStockRecord as
+select d.OutStockDetailID, d.OutStockHeaderNo, o.BillCoding, o.BillDate, o.ApproveStatus, d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName,
+	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.OutStcokFrame, d.Description
+from dbo.SMInvoiceOutStockDetail d inner join dbo.SMInvoiceOutStockHeader o on o.OutStockHeaderNo = d.OutStockHeaderNo
+	left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10226, 'SMInvoiceOutStockRecord', 'OutStockDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, HideEditImageColumn, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10226, N'出库记录', 'OutStockDetailID', 'OutStockDetailID', 10226, 1, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10226, 1, 'BillCoding', 'BillCoding', N'出库单号', 't_nDesc', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10226, 1, 'OutStockHeaderNo', 'OutStockHeaderNo', N'出库单ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10226, 2, 'BillCoding', 'BillCoding', N'出库单号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10226, 3, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10226, 4, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10226, 5, 'OutStcokFrame', 'OutStcokFrame', N'出库框数', 't_ID', 60, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The stock-out bill (page 30037, SMInvoiceDetail4OutStock_b over object 10222) opened by a
+-- double-click on the stock-out records as their result opens it ("_BizObjID=10222&_PKeyValue=..&_PageStatus=_Edit"):
+-- its header read by select type 10222 (dbo.SMInvoiceOutStockHeader), its lines by child object 10223 (select type
+-- 10226, the stock-out lines above), and each line's serial numbers (SM's SMInvoiceOutStockDetailSN as 050's
+-- DALSMInvoiceOutStockDetailSN writes it, over SN's labels dbo.IMSN) read by the lines' result.
+create table dbo.SMInvoiceOutStockDetailSN (
+	OutStockDetailID	t_BigID not null,
+	SNID			t_BigID not null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10222, 'SMInvoiceOutStockHeader', 'OutStockHeaderNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10222, N'出库单', 'OutStockHeaderNo', 'OutStockHeaderNo', 10222, 10222, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 10223, N'出库单明细', 'OutStockDetailID', 'OutStockDetailID', 10226, 'InvoiceNo', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10222, 10223 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10222, 1, 'BillCoding', N'出库单号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10222, 2, 'BillDate', N'出库日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10222, 3, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10222, 0, N'出库单' )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10223, 1, 'OutStockHeaderNo', 'OutStockHeaderNo', N'出库单ID', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10223, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10223, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10223, 3, 'OutStcokFrame', 'OutStcokFrame', N'出库框数', 't_ID', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10223, 4, 'OutStockDetailID', 'OutStockDetailID', N'出库明细ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+go
+-- The whole-order stock-outs (page 30040, SMInvoiceHeader4OutStockEntirety_q over object 10043, as
+-- the stock-out page opens it: "_BizObjID=10043"): select type 10043 lists the order lines with their orders and items,
+-- the page keeping the lines with a stock-out done (QueryFilterString.Filter4OutStockFinishBill).
+create view dbo.SMInvoiceDetail4OutStockEntirety as
+select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID,
+	i.NCodeName as ItemNCodeName, d.InvoiceQty, d.OutStockFactQty, d.OutStockedQty, d.OutStockStatus, d.IsClosed
+from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10043, 'SMInvoiceDetail4OutStockEntirety', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, HideEditImageColumn, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10043, N'整单出库', 'InvoiceDetailID', 'InvoiceDetailID', 10043, 1, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10043, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10043, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10043, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10043, 3, 'OutStockFactQty', 'OutStockFactQty', N'已出库数', 't_Qty', 60, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The colours' prices (page 30046, MMItemBaseColorPrice_q over object 10255, as the material
+-- configuration opens it: "30046?_BizObjID=10255"): select type 10255 lists the colours (BD's code items of class 1008)
+-- with their price (MM's dbo.MMItemBaseColorPrice as 045's DALMMItemBaseColorPrice writes it; 0 for a colour with no
+-- price yet); a price edited in the grid is saved by the page's save button through the object's multi-input code
+-- 1025500 (BLLMMItemBaseColorPrice.Update: a colour with no price row gets one).
+create table dbo.MMItemBaseColorPrice (
+	ColorPriceID		t_BigID identity(1, 1) primary key,
+	NCodeItemID		t_BigID null,
+	ColorPrice		t_Price null,
+	ChangeBy		t_nUser null,
+	ChangeTime		t_DTSmall null
+)
+go
+create view dbo.MMItemBaseColorPriceQuery as
+select c.NCodeItemID, c.NCode, c.NCodeName, isnull(p.ColorPriceID, 0) as ColorPriceID, p.ColorPrice
+from dbo.BDNCode c left join dbo.MMItemBaseColorPrice p on p.NCodeItemID = c.NCodeItemID
+where c.NCodeClassID = 1008
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10255, 'MMItemBaseColorPriceQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 10255, N'颜色价格', 'NCodeItemID', 'NCodeItemID', 10255, 1025500, 1025500, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10255, 1, 'NCodeName', 'NCodeName', N'颜色', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10255, 2, 'ColorPrice', 'ColorPrice', N'颜色价格', 't_Price', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10255, 3, 'ColorPriceID', 'ColorPriceID', N'价格ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10255, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1 )
 go
