@@ -47,7 +47,8 @@ namespace ZalveZa.MainForm
             RequestReport.ShowReportEvent += ShowReportPage;
         }
 
-        protected override void OnFormClosed(FormClosedEventArgs e)
+        // a closed main form is disposed; one disposed unclosed leaves the static events too
+        protected override void Dispose(bool disposing)
         {
             RequestPage.ShowMainPageEvent -= ShowMainPage;
             RequestPage.ShowDialogPageEvent -= ShowDialogPage;
@@ -58,7 +59,7 @@ namespace ZalveZa.MainForm
             RequestReport.ShowReportEvent -= ShowReportPage;
             if (RequestPage.AppMainForm == this)
                 RequestPage.AppMainForm = null;
-            base.OnFormClosed(e);
+            base.Dispose(disposing);
         }
 
         /// <summary>The tabs of the open main pages.</summary>
