@@ -3242,3 +3242,33 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010000, 'ACAlarm', 'Ala
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
 go
+-- SM 068, the price-adjust project manager (page 30049, ZalveZa.SM.AdjustPriceProject.AdjustPriceProjectManager):
+-- its schemes (dbo.MMAdjustPriceProject as 045's DALMMAdjustPriceProject writes it) are read by select type 1105800,
+-- the same code under which the scheme editor's add (1105800), rename (1105801), delete (1105802), sample values
+-- (1105803) and copy (1105804) go to 023's BLLMMAdjustPriceProject.
+create table dbo.MMAdjustPriceProject (
+	ProjectID			t_BigID identity(1, 1) primary key,
+	ProjectName			t_nDesc null,
+	PriceFormula			t_Formula null,
+	PriceFormulaValue		t_Qty null,
+	ProductName			t_nDesc null,
+	PriceAreaQty			t_Qty null,
+	DoorFanQty			t_Qty null,
+	IsForbidEditPrice		t_Bool null,
+	CustomerName			t_nDesc null,
+	IsShowZeroAdjustPriceItem	t_Bool null,
+	CustomerRegionNCodeName		t_nDesc null,
+	ProductClassification		t_nDesc null,
+	CreditLevelNCodeID		t_BigID null,
+	MeterialDiscountFormula		t_Formula null,
+	MeterialDiscountFormulaValue	t_Qty null,
+	DiscountFormula			t_Formula null,
+	DiscountFormulaValue		t_Qty null,
+	CreateBy			t_nUser null,
+	CreateTime			datetime null,
+	ChangedBy			t_nUser null,
+	ChangeTime			datetime null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1105800, 'MMAdjustPriceProject', 'ProjectID' )
+go

@@ -311,13 +311,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30049:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.AdjustPriceProject.AdjustPriceProjectManager((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30050:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.MMItemCompany_q((StringDict)((GetPageEventArgs)e).PageParams);
