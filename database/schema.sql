@@ -528,7 +528,8 @@ create table dbo.ERP_BizResult (
 	ReadOnly		t_ID not null default 0,
 	FieldCaptionOriginal		t_nDesc null,
 	IsGroupField		t_ID not null default 0,
-	Width_rpt		t_Float null
+	Width_rpt		t_Float null,
+	RealFieldName		t_nDesc null
 )
 create table dbo.ERP_BizQueryHeaderButton (
 	BizObjID		t_ID not null,
@@ -3241,4 +3242,24 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010000, 'ACAlarm', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject', 'AlarmID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
+go
+-- AM (056) and PM (064), more pages against the host (AMPMHostJobs2Tests). AM's salesmen's monthly sales (page 32009,
+-- MarkUserSalesAmountStatistics_q, business object 20001): SP code 2000100 (BLLAMSMInvoiceHeaderAnalyse's MarkUserMonth
+-- over 042's DAL) sums the orders' amounts (SM's dbo.SMInvoiceHeader, by bill date with a receipt: StatisticsBy 1) a
+-- salesman (BD's dbo.BDEmployee) a month column (OriginalInvoiceAmount_yyyyMM, which the page's ColumnLayoutGrid adds
+-- from the criteria's dates, OriginalInvoiceAmount moving last as the total).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20001, N'业务员销售额统计', 'MarkUserNCodeID', 'MarkUserNCodeID', 2000100, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20001, 1, 'StatisticsBy', N'统计依据', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20001, 2, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20001, 3, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20001, 1, 'DepartmentNCodeName', 'DepartmentNCodeName', N'部门', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20001, 2, 'MarkUserNCodeName', 'MarkUserNCodeName', N'业务员', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20001, 3, 'OriginalInvoiceAmount', 'OriginalInvoiceAmount', N'销售额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go

@@ -1,0 +1,54 @@
+// More of AM's (056) and PM's (064) pages against the server host process (ServerHostFixture), opened by their URLs
+// through the modules' PageRouters as the program opens them: the rows they show are read from the database.
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.IUI;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class AMPMHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public AMPMHostJobs2Tests(ServerHostFixture fixture) { }
+
+        private static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
+
+        /// <summary>Page 32009 (business object 20001, SP code 2000100): this month's amounts of the orders with a receipt,
+        /// summed a salesman in the month's column (the criteria's dates), the total last; canceled orders left out.</summary>
+        [Fact]
+        public void Page32009SumsTheSalesmensOrderAmountsOfTheMonth()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2, N'MU-A', N'张业务' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2, N'MU-B', N'李业务' ) "
+                    + "insert dbo.BDEmployee ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode like N'MU-%' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-1', cast('" + Today + "' as datetime), NCodeItemID, 300, 10 from dbo.BDNCode where NCode = N'MU-A' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-2', cast('" + Today + "' as datetime), NCodeItemID, 200, 10 from dbo.BDNCode where NCode = N'MU-A' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount, IsCanceled ) select 'MU-3', cast('" + Today + "' as datetime), NCodeItemID, 900, 10, 1 from dbo.BDNCode where NCode = N'MU-A' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-4', cast('" + Today + "' as datetime), NCodeItemID, 70, 5 from dbo.BDNCode where NCode = N'MU-B'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.MarkUserSalesAmountStatistics_q>(RequestPage.GetPageByURL("32009?_BizObjID=20001"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                string month = "OriginalInvoiceAmount_" + DateTime.Today.ToString("yyyyMM");
+                DataGridView grid = Grid((Control)page);
+                Assert.Equal(DateTime.Today.ToString("yyyy-MM"), grid.Columns[month].HeaderText);
+                Assert.Equal(new[] { "张业务 500.00 500.00", "李业务 70.00 70.00" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Where(r => Convert.ToString(r.Cells["MarkUserNCodeName"].Value).EndsWith("业务"))
+                    .Select(r => r.Cells["MarkUserNCodeName"].Value + " " + Amount(r.Cells[month].Value) + " " + Amount(r.Cells["OriginalInvoiceAmount"].Value)).OrderBy(s => s, StringComparer.Ordinal));
+                main.Close();
+            }
+        }
+
+        private static string Amount(object value)
+        {
+            return value == null || value == DBNull.Value ? "" : Convert.ToDecimal(value).ToString("0.00");
+        }
+    }
+}
