@@ -1518,6 +1518,8 @@ create table dbo.SMInvoiceDetail (
 	PlanStartWorkingDate	t_DTSmall null,
 	IsAllowProduce		t_Bool not null default 0,
 	InStockStatus		t_Status null,
+	InStockTime		t_DT null,
+	OutStockPlanTime	t_DT null,
 	IsClosed		t_Bool not null default 0,
 	FramOutStockPlanQty	t_Qty null,
 	FramOutStockFactQty	t_Qty null,
@@ -3262,4 +3264,30 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20001, 2, 'MarkUserNCodeName', 'MarkUserNCodeName', N'业务员', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20001, 3, 'OriginalInvoiceAmount', 'OriginalInvoiceAmount', N'销售额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- AM's items in and out (page 32015, ItemInOutMonthStatistics_q, business object 20047): SP code 2004700
+-- (BLLAMSMInvoiceHeaderAnalyse's ItemInOutMonth) reads the order lines (SM's dbo.SMInvoiceDetail, their in-stock and
+-- planned out-stock times, widened in place) four times: in stock in the date range (In), planned out in it (Out), and
+-- the balance before it (Begin: in stock before less planned out before); End = Begin + In - Out. The criteria open on
+-- today, grouped by item, with the quantities (check boxes, EditorType 5).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20047, N'产品进出统计', 'ItemNCodeID', 'ItemNCodeID', 2004700, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20047, 1, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20047, 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20047, 3, 'GroupByItem', N'按产品', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20047, 4, 'ShowItemQty', N'数量', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20047, 1, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20047, 2, 'Begin_InvoiceQty', 'Begin_InvoiceQty', N'期初数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20047, 3, 'In_InvoiceQty', 'In_InvoiceQty', N'入库数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20047, 4, 'Out_InvoiceQty', 'Out_InvoiceQty', N'出库数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20047, 5, 'End_InvoiceQty', 'End_InvoiceQty', N'期末数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 go

@@ -46,6 +46,31 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 32015 (business object 20047, SP code 2004700): an item's order lines in stock today (In), planned
+        /// out today (Out), and before today (Begin: in stock less planned out), with the balance at the end.</summary>
+        [Fact]
+        public void Page32015ShowsTheItemsInOutAndBalanceFromTheOrderLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string old = "cast('2020-01-02' as datetime)", today = "cast('" + Today + "' as datetime)";
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'IO-W', N'进出窗' ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode = N'IO-W' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 'IO-1', " + today + " ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, InStockStatus, InStockTime ) select 'IO-1', NCodeItemID, 5, 2, " + today + " from dbo.BDNCode where NCode = N'IO-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, InStockStatus, InStockTime ) select 'IO-1', NCodeItemID, 4, 2, " + old + " from dbo.BDNCode where NCode = N'IO-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 'IO-1', NCodeItemID, 1, " + old + " from dbo.BDNCode where NCode = N'IO-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 'IO-1', NCodeItemID, 2, " + today + " from dbo.BDNCode where NCode = N'IO-W'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.ItemInOutMonthStatistics_q>(RequestPage.GetPageByURL("32015?_BizObjID=20047"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridViewRow row = Grid((Control)page).Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["ItemNCodeName"].Value) == "进出窗");
+                Assert.Equal("3.00 5.00 2.00 6.00", string.Join(" ", new[] { "Begin", "In", "Out", "End" }.Select(c => Amount(row.Cells[c + "_InvoiceQty"].Value))));
+                main.Close();
+            }
+        }
+
         private static string Amount(object value)
         {
             return value == null || value == DBNull.Value ? "" : Convert.ToDecimal(value).ToString("0.00");
