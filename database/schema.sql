@@ -1464,6 +1464,7 @@ create table dbo.BDCustomer (
 	NCodeItemID		t_BigID primary key,
 	NCode			t_NumCode null,
 	NCodeName		t_nDesc null,
+	NCodeNameFull		t_nDesc null,
 	CustomerTypeNCodeID	t_BigID null,
 	RegionNCodeID		t_BigID null,
 	CustomerEmpNCodeID	t_BigID null,
@@ -3290,4 +3291,24 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20047, 4, 'Out_InvoiceQty', 'Out_InvoiceQty', N'出库数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20047, 5, 'End_InvoiceQty', 'End_InvoiceQty', N'期末数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- AM's customers' monthly amounts by region (page 32011, CustomRegionAreaAndAmount4Month_q, business object 20018): SP
+-- code 2001800 (BLLAMSMInvoiceHeaderAnalyse's CustomerMonthRegion) sums the order lines (by bill date) a customer (BD's
+-- dbo.BDCustomer, its full name NCodeNameFull widened in place) a month column, with a subtotal row a region (小计); the
+-- criteria's Field4StatisticsSum 1 sums the amounts (TotalAmountReal), 0 the areas (DoorComputePriceQty), and the page's
+-- result grid adds the month columns from the criteria's dates.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20018, N'客户区域月度统计', 'CustomerNCodeID', 'CustomerNCodeID', 2001800, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20018, 1, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20018, 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20018, 3, 'Field4StatisticsSum', N'统计字段', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20018, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20018, 2, 'DoorComputePriceQty', 'DoorComputePriceQty', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20018, 3, 'TotalAmountReal', 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go

@@ -71,6 +71,37 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 32011 (business object 20018, SP code 2001800): this month's order line amounts summed a customer in
+        /// the month's column and the total, each region closed by its subtotal row (小计).</summary>
+        [Fact]
+        public void Page32011SumsTheCustomersAmountsOfTheMonthWithRegionSubtotals()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string today = "cast('" + Today + "' as datetime)";
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1005, N'CR-R', N'华东' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'CR-A', N'东客户' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'CR-B', N'西客户' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'CR-W', N'区域窗' ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode = N'CR-W' "
+                    + "insert dbo.BDCustomer ( NCodeItemID, NCodeName, NCodeNameFull, RegionNCodeID ) select c.NCodeItemID, c.NCodeName, c.NCodeName, r.NCodeItemID from dbo.BDNCode c, dbo.BDNCode r where c.NCode in ( N'CR-A', N'CR-B' ) and r.NCode = N'CR-R' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'CR-' + NCode, " + today + ", NCodeItemID from dbo.BDNCode where NCode in ( N'CR-A', N'CR-B' ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'CR-CR-A', NCodeItemID, 1, 120 from dbo.BDNCode where NCode = N'CR-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'CR-CR-A', NCodeItemID, 1, 30 from dbo.BDNCode where NCode = N'CR-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'CR-CR-B', NCodeItemID, 1, 50 from dbo.BDNCode where NCode = N'CR-W'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.CustomRegionAreaAndAmount4Month_q>(RequestPage.GetPageByURL("32011?_BizObjID=20018"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                string month = "TotalAmountReal_" + DateTime.Today.ToString("yyyyMM");
+                // the region's customers by customer descending, then its subtotal
+                Assert.Equal(new[] { "西客户 50.00 50.00", "东客户 150.00 150.00", "华东小计 200.00 200.00" }, Grid((Control)page).Rows.Cast<DataGridViewRow>()
+                    .Where(r => !r.IsNewRow && (Convert.ToString(r.Cells["CustomerNCodeName"].Value).Contains("客户") || Convert.ToString(r.Cells["CustomerNCodeName"].Value) == "华东小计"))
+                    .Select(r => r.Cells["CustomerNCodeName"].Value + " " + Amount(r.Cells[month].Value) + " " + Amount(r.Cells["TotalAmountReal"].Value)));
+                main.Close();
+            }
+        }
+
         private static string Amount(object value)
         {
             return value == null || value == DBNull.Value ? "" : Convert.ToDecimal(value).ToString("0.00");
