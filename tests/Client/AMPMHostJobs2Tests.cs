@@ -17,9 +17,11 @@ namespace Tests.Client
         public AMPMHostJobs2Tests(ServerHostFixture fixture) { }
 
         private static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
+        private static readonly DateTime LastMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
 
-        /// <summary>Page 32009 (business object 20001, SP code 2000100): this month's amounts of the orders with a receipt,
-        /// summed a salesman in the month's column (the criteria's dates), the total last; canceled orders left out.</summary>
+        /// <summary>Page 32009 (business object 20001, SP code 2000100): the amounts of the orders with a receipt, summed a
+        /// salesman in a column a month of the criteria's dates (last month and this one once the start date is moved back
+        /// and the page queries again), the total last; canceled orders left out.</summary>
         [Fact]
         public void Page32009SumsTheSalesmensOrderAmountsOfTheMonth()
         {
@@ -31,17 +33,22 @@ namespace Tests.Client
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-1', cast('" + Today + "' as datetime), NCodeItemID, 300, 10 from dbo.BDNCode where NCode = N'MU-A' "
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-2', cast('" + Today + "' as datetime), NCodeItemID, 200, 10 from dbo.BDNCode where NCode = N'MU-A' "
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount, IsCanceled ) select 'MU-3', cast('" + Today + "' as datetime), NCodeItemID, 900, 10, 1 from dbo.BDNCode where NCode = N'MU-A' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-4', cast('" + Today + "' as datetime), NCodeItemID, 70, 5 from dbo.BDNCode where NCode = N'MU-B'");
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-4', cast('" + Today + "' as datetime), NCodeItemID, 70, 5 from dbo.BDNCode where NCode = N'MU-B' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-5', cast('" + LastMonth.ToString("yyyy-MM-dd") + "' as datetime), NCodeItemID, 40, 1 from dbo.BDNCode where NCode = N'MU-A'");
 
                 IPageApp page = Assert.IsType<ZalveZa.AM.MarkUserSalesAmountStatistics_q>(RequestPage.GetPageByURL("32009?_BizObjID=20001"));
                 RequestPage.ShowMainPage(page, true);
                 Check();
-                string month = "OriginalInvoiceAmount_" + DateTime.Today.ToString("yyyyMM");
+                ZalveZa.Presentation.PresentationQuery query = ((ZalveZa.UIBase.UIQuery)page).QueryPresentation;
+                FindEditor(((ZalveZa.Adapter.AdapterCriteriaGrid)query.AdapterCriteria).Controls.Owner, "BillDate").Text = LastMonth.ToString("yyyy-MM-dd");
+                query.PerformQuery();
+                Check();
+                string month = "OriginalInvoiceAmount_" + DateTime.Today.ToString("yyyyMM"), last = "OriginalInvoiceAmount_" + LastMonth.ToString("yyyyMM");
                 DataGridView grid = Grid((Control)page);
-                Assert.Equal(DateTime.Today.ToString("yyyy-MM"), grid.Columns[month].HeaderText);
-                Assert.Equal(new[] { "张业务 500.00 500.00", "李业务 70.00 70.00" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                Assert.Equal(LastMonth.ToString("yyyy-MM") + " " + DateTime.Today.ToString("yyyy-MM"), grid.Columns[last].HeaderText + " " + grid.Columns[month].HeaderText);
+                Assert.Equal(new[] { "张业务 40.00 500.00 540.00", "李业务  70.00 70.00" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                     .Where(r => Convert.ToString(r.Cells["MarkUserNCodeName"].Value).EndsWith("业务"))
-                    .Select(r => r.Cells["MarkUserNCodeName"].Value + " " + Amount(r.Cells[month].Value) + " " + Amount(r.Cells["OriginalInvoiceAmount"].Value)).OrderBy(s => s, StringComparer.Ordinal));
+                    .Select(r => r.Cells["MarkUserNCodeName"].Value + " " + Amount(r.Cells[last].Value) + " " + Amount(r.Cells[month].Value) + " " + Amount(r.Cells["OriginalInvoiceAmount"].Value)).OrderBy(s => s, StringComparer.Ordinal));
                 main.Close();
             }
         }
@@ -96,8 +103,44 @@ namespace Tests.Client
                 string month = "TotalAmountReal_" + DateTime.Today.ToString("yyyyMM");
                 // the region's customers by customer descending, then its subtotal
                 Assert.Equal(new[] { "西客户 50.00 50.00", "东客户 150.00 150.00", "华东小计 200.00 200.00" }, Grid((Control)page).Rows.Cast<DataGridViewRow>()
-                    .Where(r => !r.IsNewRow && (Convert.ToString(r.Cells["CustomerNCodeName"].Value).Contains("客户") || Convert.ToString(r.Cells["CustomerNCodeName"].Value) == "华东小计"))
+                    .Where(r => !r.IsNewRow && new[] { "东客户", "西客户", "华东小计" }.Contains(Convert.ToString(r.Cells["CustomerNCodeName"].Value)))
                     .Select(r => r.Cells["CustomerNCodeName"].Value + " " + Amount(r.Cells[month].Value) + " " + Amount(r.Cells["TotalAmountReal"].Value)));
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 32012 (business object 20019, SP codes 2001901 and 2001900): today's order line amounts summed a
+        /// customer in a column an item property (captioned by the property's name) and the total, the region's subtotal
+        /// after its customers.</summary>
+        [Fact]
+        public void Page32012SumsTheCustomersAmountsByItemProperty()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string today = "cast('" + Today + "' as datetime)";
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1005, N'IP-R', N'华南' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'IP-C', N'南客户' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 9, N'IP-P1', N'铝合金' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 9, N'IP-P2', N'塑钢' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'IP-W1', N'铝窗' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'IP-W2', N'塑窗' ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemPropertyNCodeID01 ) select i.NCodeItemID, i.NCodeName, p.NCodeItemID from dbo.BDNCode i, dbo.BDNCode p where i.NCode = N'IP-W' + substring(p.NCode, 5, 1) and p.NCode like N'IP-P%' "
+                    + "insert dbo.BDCustomer ( NCodeItemID, NCodeName, NCodeNameFull, RegionNCodeID ) select c.NCodeItemID, c.NCodeName, c.NCodeName, r.NCodeItemID from dbo.BDNCode c, dbo.BDNCode r where c.NCode = N'IP-C' and r.NCode = N'IP-R' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'IP-1', " + today + ", NCodeItemID from dbo.BDNCode where NCode = N'IP-C' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IP-1', NCodeItemID, 1, 100 from dbo.BDNCode where NCode = N'IP-W1' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IP-1', NCodeItemID, 1, 60 from dbo.BDNCode where NCode = N'IP-W1' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IP-1', NCodeItemID, 1, 40 from dbo.BDNCode where NCode = N'IP-W2'");
+                string aluminium = "TotalAmountReal_" + Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'IP-P1'");
+                string plastic = "TotalAmountReal_" + Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'IP-P2'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.CustomRegionAreaAndAmount4ItemProperty_q>(RequestPage.GetPageByURL("32012?_BizObjID=20019"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridView grid = Grid((Control)page);
+                Assert.Equal("铝合金 塑钢", grid.Columns[aluminium].HeaderText + " " + grid.Columns[plastic].HeaderText);
+                Assert.Equal(new[] { "南客户 160.00 40.00 200.00", "华南小计 160.00 40.00 200.00" }, grid.Rows.Cast<DataGridViewRow>()
+                    .Where(r => !r.IsNewRow && new[] { "南客户", "华南小计" }.Contains(Convert.ToString(r.Cells["CustomerNCodeName"].Value)))
+                    .Select(r => r.Cells["CustomerNCodeName"].Value + " " + Amount(r.Cells[aluminium].Value) + " " + Amount(r.Cells[plastic].Value) + " " + Amount(r.Cells["TotalAmountReal"].Value)));
                 main.Close();
             }
         }
