@@ -3360,3 +3360,27 @@ values ( 20019, 2, 'DoorComputePriceQty', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20019, 3, 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- AM's item properties by colour (page 32016, ItemPropertyColorHor_q, business object 20049): SP code 2004900
+-- (BLLAMSMInvoiceHeaderAnalyse's ItemProperyColor) reads this period's order lines a property (MMItemBase) and colour
+-- (the BOM parameter value column MMBOMDoorParm names by ParmCodeContent 3, else DoorParm_C_3), counting the sashes
+-- (the columns named by ParmCodeContent 80 and 81) times the lines' quantities: one row a property, a Color_ column a
+-- colour, the amounts and quantities summed. Its criteria are ItemStatistics_Criteria's, as 32014's.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20049, N'产品属性颜色统计', 'ItemPropertyNCodeID01', 'ItemPropertyNCodeID01', 2004900, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20049, 1, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20049, 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20049, 3, 'GroupByProperty', N'按产品属性', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20049, 4, 'ShowItemQty', N'数量', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20049, 5, 'ShowItemAmount', N'金额', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20049, 1, 'ItemPropertyNCodeName', 'ItemPropertyNCodeName', N'产品属性', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20049, 2, 'InvoiceQty', 'InvoiceQty', N'扇数', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20049, 3, 'OriginalTotalAmount', 'OriginalTotalAmount', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -145,6 +145,35 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 32016 (business object 20049, SP code 2004900): today's order lines of an item property, their sashes
+        /// (the BOM parameter column named by ParmCodeContent 80) times their quantities a colour column (DoorParm_C_3), with
+        /// the property's sash count and amount.</summary>
+        [Fact]
+        public void Page32016CountsAPropertysSashesByColour()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, ParmCodeContent ) values ( 'FAN', N'玻璃扇数', 'DoorParm_C_1', '80' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'PC-C', N'色客户' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 9, N'PC-P', N'断桥铝' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'PC-W', N'断桥窗' ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemPropertyNCodeID01 ) select i.NCodeItemID, i.NCodeName, p.NCodeItemID from dbo.BDNCode i, dbo.BDNCode p where i.NCode = N'PC-W' and p.NCode = N'PC-P' "
+                    + "insert dbo.BDCustomer ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode = N'PC-C' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'PC-1', cast('" + Today + "' as datetime), NCodeItemID from dbo.BDNCode where NCode = N'PC-C' "
+                    + "insert dbo.MMBOMHeaderParmColumnValue ( BOMHeaderID, DoorParm_C_1, DoorParm_C_3 ) values ( 9101, 2, N'白色' ) "
+                    + "insert dbo.MMBOMHeaderParmColumnValue ( BOMHeaderID, DoorParm_C_1, DoorParm_C_3 ) values ( 9102, 1, N'灰色' ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, BOMHeaderID, InvoiceQty, OriginalTotalAmount ) select 'PC-1', NCodeItemID, 9101, 3, 300 from dbo.BDNCode where NCode = N'PC-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, BOMHeaderID, InvoiceQty, OriginalTotalAmount ) select 'PC-1', NCodeItemID, 9102, 1, 100 from dbo.BDNCode where NCode = N'PC-W'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.ItemPropertyColorHor_q>(RequestPage.GetPageByURL("32016?_BizObjID=20049"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataRowView row = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource).Cast<DataRowView>().Single(r => Convert.ToString(r["ItemPropertyNCodeName"]) == "断桥铝");
+                Assert.Equal("6 1 7 400.00", row["Color_白色"] + " " + row["Color_灰色"] + " " + row["InvoiceQty"] + " " + Amount(row["OriginalTotalAmount"]));
+                main.Close();
+            }
+        }
+
         private static string Amount(object value)
         {
             return value == null || value == DBNull.Value ? "" : Convert.ToDecimal(value).ToString("0.00");
