@@ -3384,3 +3384,18 @@ values ( 20049, 2, 'InvoiceQty', 'InvoiceQty', N'扇数', 't_Qty', 100, 1, 1, 1,
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20049, 3, 'OriginalTotalAmount', 'OriginalTotalAmount', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- PM's purchase orders as source bills (page 39006, PurchaseOrderHeaderRef_q, business object 20056), as IM's receipt
+-- bills' source prompt opens it (_SourceBillFilter: PurchaseBillType = 1, the material orders): the order lines of PM's
+-- list (select type 1016810, PM's section), the filter applied; its select button (btnSelect, a custom action C1)
+-- returns the chosen lines to the prompting bill (PromptReturn).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20056, N'采购订单来源', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016810, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20056, 1, 'PurchaseOrderCoding', 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20056, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20056, 3, 'PurchaseQty', 'PurchaseQty', N'采购数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20056, 1, 'btnSelect', N'选择', 'C1', 1, 1, 1, 1, 1, 1 )
+go

@@ -174,6 +174,41 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 39006 (business object 20056, select type 1016810) opened as IM's receipt bills' source prompt opens
+        /// it, with the material orders' filter (PurchaseBillType = 1): it lists those orders' lines of the database, and its
+        /// select button returns the chosen line to the prompting bill.</summary>
+        [Fact]
+        public void Page39006ListsTheMaterialOrderLinesAndReturnsTheChosenOne()
+        {
+            using (FrmMain main = LogIn())
+            {
+                ZalveZa.UIBase.UIQuery page = Assert.IsType<ZalveZa.PM.PurchaseOrderHeaderRef_q>(RequestPage.GetPageByURLParams(new[] { "39006",
+                    "_BizObjID", "20056", "_SourceBillFilter", "PurchaseBillType = 1", "_FiltSourceFields", "" }));
+                ZalveZa.UIControl.PromptReturnArgs returned = null;
+                page.PromptReturn += (sender, e) => returned = e;
+                // as the prompting bill hands over its relation's source fields: the chosen lines share their order, whose
+                // number goes back to the bill's header
+                DataTable relations = new DataTable();
+                foreach (string column in new[] { "SourceFieldName", "TargetFieldName", "SourceFieldCaption", "DataType" })
+                    relations.Columns.Add(column);
+                relations.Columns.Add("IsExclusive", typeof(int));
+                relations.Columns.Add("IsReturnToTarget", typeof(int));
+                relations.Rows.Add("PurchaseOrderNo", "SourceBillNo", "采购单", "t_BigID", 1, 1);
+                ((ZalveZa.Presentation.PresentationRefSourceQuery)page.QueryPresentation).SetRelationSrcHeaderData(relations.DefaultView);
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridView grid = Grid(page);
+                // the seeded order PO-0001 (material) has two lines; PO-0002 and PO-0003 are glass and fitting orders
+                Assert.Equal(new[] { "PO-0001", "PO-0001" }, Column(grid, "PurchaseOrderCoding"));
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToDecimal(r.Cells["PurchaseQty"].Value) == 4m).Cells["PurchaseOrderCoding"];
+                FindButton(page, "btnSelect").PerformClick();
+                Check();
+                Assert.Equal(4m, Convert.ToDecimal(Assert.Single(returned.DTMultiSelect.Rows.Cast<DataRow>())["PurchaseQty"]));
+                Assert.Equal(Scalar("select PurchaseOrderNo from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0001'").ToString(), returned.SelectedDataRow["SourceBillNo"].ToString());
+                main.Close();
+            }
+        }
+
         private static string Amount(object value)
         {
             return value == null || value == DBNull.Value ? "" : Convert.ToDecimal(value).ToString("0.00");
