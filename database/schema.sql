@@ -3399,3 +3399,20 @@ values ( 20056, 3, 'PurchaseQty', 'PurchaseQty', N'采购数量', 't_Qty', 100, 
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20056, 1, 'btnSelect', N'选择', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- AM's customers' receipts summary (page 32007, RPCustomerReceiveSummary_q, business object 10049): the customers'
+-- ledger of SP code 1004800 (BLLRPCurrent.AccountForCustomer, as 32002's object 10048 reads it), which the page folds
+-- into a row a customer: the opening balance (ledger rows of type 0), the period's receivable, advances and receipts
+-- (type 99), the discounts (30) and the closing balance (100).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10049, N'客户收款汇总表', 'CustomerNCodeID', 'CustomerNCodeID', 1004800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10049, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10049, 2, 'BalInitShouldReceiveRemainder', 'BalInitShouldReceiveRemainder', N'期初应收', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10049, 3, 'ShouldReceiveAmount', 'ShouldReceiveAmount', N'本期应收', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10049, 4, 'ReceiveAmount', 'ReceiveAmount', N'本期收款', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10049, 5, 'TerminalShouldReceiveRemainder', 'TerminalShouldReceiveRemainder', N'期末应收', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -209,6 +209,29 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 32007 (business object 10049, SP code 1004800): a customer's ledger folded into one row, the
+        /// approved order's amount receivable, the receipt and the closing balance.</summary>
+        [Fact]
+        public void Page32007SummarisesTheCustomersReceivablesAndReceipts()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the ledger keeps the orders' numbers as numbers: the lettered orders of the other tests go
+                Sql("delete dbo.SMInvoiceHeader where InvoiceNo like '%-%' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'RS-C', N'汇总客户' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, ApproveStatus ) select '7101', '2026-11-05', NCodeItemID, 2 from dbo.BDNCode where NCode = N'RS-C' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( '7101', 150 ) "
+                    + "insert dbo.RPReceiveHeader ( BillDate, ApproveStatus, CustomerNCodeID, InvoiceNo, OriginalRealReceiveAmount ) select '2026-11-08', 2, NCodeItemID, '7101', 40 from dbo.BDNCode where NCode = N'RS-C'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.RPCustomerReceiveSummary_q>(RequestPage.GetPageByURL("32007?_BizObjID=10049"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataRowView row = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource).Cast<DataRowView>().Single(r => Convert.ToString(r["CustomerNCodeName"]).TrimEnd() == "汇总客户");
+                Assert.Equal("0.00 150.00 40.00 110.00", string.Join(" ", new[] { "BalInitShouldReceiveRemainder", "ShouldReceiveAmount", "ReceiveAmount", "TerminalShouldReceiveRemainder" }.Select(c => Amount(row[c]))));
+                main.Close();
+            }
+        }
+
         private static string Amount(object value)
         {
             return value == null || value == DBNull.Value ? "" : Convert.ToDecimal(value).ToString("0.00");
