@@ -3416,3 +3416,40 @@ values ( 10049, 4, 'ReceiveAmount', 'ReceiveAmount', N'本期收款', 't_Amount'
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10049, 5, 'TerminalShouldReceiveRemainder', 'TerminalShouldReceiveRemainder', N'期末应收', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- AM's items' monthly sales (page 32003, ItemSalesAmount4Month_q, business object 10051): select type 1005100, the
+-- order lines of the orders not canceled with their items and bill months, which the criteria adapter aggregates as
+-- 32001's does (the hidden view columns' Aggregate* settings it writes: grouped by item, quantities and amounts summed,
+-- the bill months turned into columns); the page adds the totals row (合计, under the item name).
+create view dbo.AMItemSalesAmount as
+select d.InvoiceDetailID, d.ItemNCodeID, n.NCode as ItemNCode, n.NCodeName as ItemNCodeName, h.BillDate,
+	convert(varchar(7), h.BillDate, 120) as BillDateMonth, cast(d.InvoiceQty as decimal(18, 4)) as InvoiceQty,
+	cast(d.OriginalTotalAmount as decimal(18, 2)) as OriginalTotalAmount
+from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo left join dbo.BDNCode n on n.NCodeItemID = d.ItemNCodeID
+where h.IsCanceled = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1005100, 'AMItemSalesAmount', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10051, N'产品月度销售统计表', 'ItemNCodeID', 'ItemNCodeID', 1005100, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 1, 'ItemMonthCollectionGist', N'汇总依据', 't_Status', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 2, 'StatisticsDateBy', N'统计日期依据', 't_Status', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 3, 'ItemNCodeID', N'产品ID', 't_BigID', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 4, 'ItemNCode', N'产品编码', 't_NumCode', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 5, 'ItemNCodeName', N'产品', 't_nDesc', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 6, 'BillDateMonth', N'月份', 't_Desc', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 7, 'InvoiceQty', N'数量', 't_Qty', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 8, 'OriginalTotalAmount', N'金额', 't_Amount', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10051, 1, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10051, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10051, 3, 'OriginalTotalAmount', 'OriginalTotalAmount', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -232,6 +232,34 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 32003 (business object 10051, select type 1005100): the order lines' quantities and amounts summed
+        /// an item, a month a column, with the totals row (合计); canceled orders left out.</summary>
+        [Fact]
+        public void Page32003ShowsTheItemsMonthlySalesFromTheOrderLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the order lines the other tests add are taken out first
+                Sql("delete dbo.SMInvoiceDetail "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'MS-W', N'月销窗' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 'MS-1', '2026-11-05' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 'MS-2', '2026-12-05' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, IsCanceled ) values ( 'MS-3', '2026-12-06', 1 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'MS-1', NCodeItemID, 2, 200 from dbo.BDNCode where NCode = N'MS-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'MS-2', NCodeItemID, 1, 120 from dbo.BDNCode where NCode = N'MS-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'MS-3', NCodeItemID, 9, 900 from dbo.BDNCode where NCode = N'MS-W'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.ItemSalesAmount4Month_q>(RequestPage.GetPageByURL("32003?_BizObjID=10051"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataView rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
+                Assert.Equal(new[] { "月销窗 2 200.00 1 120.00 3 320.00", "合计 2 200.00 1 120.00 3 320.00" }, rows.Cast<DataRowView>()
+                    .Select(r => r["ItemNCodeName"] + " " + Convert.ToDecimal(r["2026-11数量"]).ToString("0") + " " + Amount(r["2026-11金额"]) + " "
+                        + Convert.ToDecimal(r["2026-12数量"]).ToString("0") + " " + Amount(r["2026-12金额"]) + " " + Convert.ToDecimal(r["合计数量"]).ToString("0") + " " + Amount(r["合计金额"])));
+                main.Close();
+            }
+        }
+
         private static string Amount(object value)
         {
             return value == null || value == DBNull.Value ? "" : Convert.ToDecimal(value).ToString("0.00");
