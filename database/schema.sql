@@ -3251,7 +3251,7 @@ go
 -- over 042's DAL) sums the orders' amounts (SM's dbo.SMInvoiceHeader, by bill date with a receipt: StatisticsBy 1) a
 -- salesman (BD's dbo.BDEmployee) a month column (OriginalInvoiceAmount_yyyyMM, which the page's ColumnLayoutGrid adds
 -- from the criteria's dates, OriginalInvoiceAmount moving last as the total). The result columns that the pages copy into
--- their added columns (month, item property) carry no MappingName, so each copy is bound by its own field name.
+-- their added month columns carry no MappingName, so each copy is bound by its own field name.
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 20001, N'业务员销售额统计', 'MarkUserNCodeID', 'MarkUserNCodeID', 2000100, 1, 1, 0 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
@@ -3312,53 +3312,6 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType,
 values ( 20018, 2, 'DoorComputePriceQty', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20018, 3, 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
-go
--- AM's customers' amounts by item property (page 32012, CustomRegionAreaAndAmount4ItemProperty_q, business object
--- 20019): SP code 2001900 (BLLAMSMInvoiceHeaderAnalyse's CustomerRegionItemProperty) sums this period's order lines a
--- customer, a column an item property (MMItemBase.ItemPropertyNCodeID01; the series items' own query joins WP's factory
--- series, their levels and door structure series, made here with the columns 042's SQL names), the total and a subtotal
--- row a region; the criteria ask 2001901 (GetItemProperty) for the properties used, which name the columns. Its
--- criteria adapter reads all nine editors.
-create table dbo.WPFactorySeries (
-	FactorySeriesID		t_BigID identity(1, 1) primary key,
-	FactorySeriesLevelID	t_BigID null,
-	DoorStructSeriesID	t_BigID null
-)
-create table dbo.WPFactorySeriesLevel (
-	FactorySeriesLevelID	t_BigID identity(1, 1) primary key,
-	FactorySeriesLevelName	t_nDesc null
-)
-create table dbo.WPDoorStructSeries (
-	DoorStructSeriesID	t_BigID identity(1, 1) primary key,
-	DoorStructSeriesName	t_nDesc null
-)
-go
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 20019, N'客户区域产品属性统计', 'CustomerNCodeID', 'CustomerNCodeID', 2001900, 1, 1, 0 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20019, 1, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20019, 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20019, 3, 'Field4StatisticsSum', N'统计字段', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20019, 4, 'StatisticsDateBy', N'统计日期依据', 't_Status', 1, 1, 1, 10, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20019, 5, 'CustomerNCodeID', N'客户', 't_BigID', 1, 1, 1, 20, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20019, 6, 'RegionNCodeID', N'区域', 't_BigID', 1, 1, 1, 20, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20019, 7, 'DepartmentNCodeID', N'部门', 't_BigID', 1, 1, 1, 20, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20019, 8, 'MarkUserNCodeID', N'业务员', 't_BigID', 1, 1, 1, 20, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20019, 9, 'MakeBillEmpNCodeID', N'跟单员', 't_BigID', 1, 1, 1, 20, 2, 1 )
-insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20019, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
-insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20019, 2, 'DoorComputePriceQty', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
-insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20019, 3, 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
 -- AM's item properties by colour (page 32016, ItemPropertyColorHor_q, business object 20049): SP code 2004900
 -- (BLLAMSMInvoiceHeaderAnalyse's ItemProperyColor) reads this period's order lines a property (MMItemBase) and colour

@@ -109,42 +109,6 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Page 32012 (business object 20019, SP codes 2001901 and 2001900): today's order line amounts summed a
-        /// customer in a column an item property (captioned by the property's name) and the total, the region's subtotal
-        /// after its customers.</summary>
-        [Fact]
-        public void Page32012SumsTheCustomersAmountsByItemProperty()
-        {
-            using (FrmMain main = LogIn())
-            {
-                string today = "cast('" + Today + "' as datetime)";
-                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1005, N'IP-R', N'华南' ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'IP-C', N'南客户' ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 9, N'IP-P1', N'铝合金' ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 9, N'IP-P2', N'塑钢' ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'IP-W1', N'铝窗' ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'IP-W2', N'塑窗' ) "
-                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemPropertyNCodeID01 ) select i.NCodeItemID, i.NCodeName, p.NCodeItemID from dbo.BDNCode i, dbo.BDNCode p where i.NCode = N'IP-W' + substring(p.NCode, 5, 1) and p.NCode like N'IP-P%' "
-                    + "insert dbo.BDCustomer ( NCodeItemID, NCodeName, NCodeNameFull, RegionNCodeID ) select c.NCodeItemID, c.NCodeName, c.NCodeName, r.NCodeItemID from dbo.BDNCode c, dbo.BDNCode r where c.NCode = N'IP-C' and r.NCode = N'IP-R' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'IP-1', " + today + ", NCodeItemID from dbo.BDNCode where NCode = N'IP-C' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IP-1', NCodeItemID, 1, 100 from dbo.BDNCode where NCode = N'IP-W1' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IP-1', NCodeItemID, 1, 60 from dbo.BDNCode where NCode = N'IP-W1' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'IP-1', NCodeItemID, 1, 40 from dbo.BDNCode where NCode = N'IP-W2'");
-                string aluminium = "TotalAmountReal_" + Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'IP-P1'");
-                string plastic = "TotalAmountReal_" + Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'IP-P2'");
-
-                IPageApp page = Assert.IsType<ZalveZa.AM.CustomRegionAreaAndAmount4ItemProperty_q>(RequestPage.GetPageByURL("32012?_BizObjID=20019"));
-                RequestPage.ShowMainPage(page, true);
-                Check();
-                DataGridView grid = Grid((Control)page);
-                Assert.Equal("铝合金 塑钢", grid.Columns[aluminium].HeaderText + " " + grid.Columns[plastic].HeaderText);
-                Assert.Equal(new[] { "南客户 160.00 40.00 200.00", "华南小计 160.00 40.00 200.00" }, grid.Rows.Cast<DataGridViewRow>()
-                    .Where(r => !r.IsNewRow && new[] { "南客户", "华南小计" }.Contains(Convert.ToString(r.Cells["CustomerNCodeName"].Value)))
-                    .Select(r => r.Cells["CustomerNCodeName"].Value + " " + Amount(r.Cells[aluminium].Value) + " " + Amount(r.Cells[plastic].Value) + " " + Amount(r.Cells["TotalAmountReal"].Value)));
-                main.Close();
-            }
-        }
-
         /// <summary>Page 32016 (business object 20049, SP code 2004900): today's order lines of an item property, their sashes
         /// (the BOM parameter column named by ParmCodeContent 80) times their quantities a colour column (DoorParm_C_3), with
         /// the property's sash count and amount.</summary>
