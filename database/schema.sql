@@ -532,7 +532,8 @@ create table dbo.ERP_BizResult (
 	ReadOnly		t_ID not null default 0,
 	FieldCaptionOriginal		t_nDesc null,
 	IsGroupField		t_ID not null default 0,
-	Width_rpt		t_Float null
+	Width_rpt		t_Float null,
+	RealFieldName		t_nDesc null
 )
 create table dbo.ERP_BizQueryHeaderButton (
 	BizObjID		t_ID not null,
@@ -1484,6 +1485,7 @@ create table dbo.BDCustomer (
 	NCodeItemID		t_BigID primary key,
 	NCode			t_NumCode null,
 	NCodeName		t_nDesc null,
+	NCodeNameFull		t_nDesc null,
 	CustomerTypeNCodeID	t_BigID null,
 	RegionNCodeID		t_BigID null,
 	CustomerEmpNCodeID	t_BigID null,
@@ -1539,6 +1541,8 @@ create table dbo.SMInvoiceDetail (
 	PlanStartWorkingDate	t_DTSmall null,
 	IsAllowProduce		t_Bool not null default 0,
 	InStockStatus		t_Status null,
+	InStockTime		t_DT null,
+	OutStockPlanTime	t_DT null,
 	IsClosed		t_Bool not null default 0,
 	FramOutStockPlanQty	t_Qty null,
 	FramOutStockFactQty	t_Qty null,
@@ -3951,4 +3955,164 @@ create table dbo.MMAdjustPriceProject (
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1105800, 'MMAdjustPriceProject', 'ProjectID' )
+go
+-- AM (056) and PM (064), more pages against the host (AMPMHostJobs2Tests). AM's salesmen's monthly sales (page 32009,
+-- MarkUserSalesAmountStatistics_q, business object 20001): SP code 2000100 (BLLAMSMInvoiceHeaderAnalyse's MarkUserMonth
+-- over 042's DAL) sums the orders' amounts (SM's dbo.SMInvoiceHeader, by bill date with a receipt: StatisticsBy 1) a
+-- salesman (BD's dbo.BDEmployee) a month column (OriginalInvoiceAmount_yyyyMM, which the page's ColumnLayoutGrid adds
+-- from the criteria's dates, OriginalInvoiceAmount moving last as the total). The result columns that the pages copy into
+-- their added month columns carry no MappingName, so each copy is bound by its own field name.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20001, N'业务员销售额统计', 'MarkUserNCodeID', 'MarkUserNCodeID', 2000100, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20001, 1, 'StatisticsBy', N'统计依据', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20001, 2, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20001, 3, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20001, 1, 'DepartmentNCodeName', 'DepartmentNCodeName', N'部门', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20001, 2, 'MarkUserNCodeName', 'MarkUserNCodeName', N'业务员', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20001, 3, 'OriginalInvoiceAmount', N'销售额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- AM's items in and out (page 32015, ItemInOutMonthStatistics_q, business object 20047): SP code 2004700
+-- (BLLAMSMInvoiceHeaderAnalyse's ItemInOutMonth) reads the order lines (SM's dbo.SMInvoiceDetail, their in-stock and
+-- planned out-stock times, widened in place) four times: in stock in the date range (In), planned out in it (Out), and
+-- the balance before it (Begin: in stock before less planned out before); End = Begin + In - Out. The criteria open on
+-- today, grouped by item, with the quantities (check boxes, EditorType 5).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20047, N'产品进出统计', 'ItemNCodeID', 'ItemNCodeID', 2004700, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20047, 1, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20047, 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20047, 3, 'GroupByItem', N'按产品', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20047, 4, 'ShowItemQty', N'数量', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20047, 1, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20047, 2, 'Begin_InvoiceQty', 'Begin_InvoiceQty', N'期初数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20047, 3, 'In_InvoiceQty', 'In_InvoiceQty', N'入库数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20047, 4, 'Out_InvoiceQty', 'Out_InvoiceQty', N'出库数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20047, 5, 'End_InvoiceQty', 'End_InvoiceQty', N'期末数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- AM's customers' monthly amounts by region (page 32011, CustomRegionAreaAndAmount4Month_q, business object 20018): SP
+-- code 2001800 (BLLAMSMInvoiceHeaderAnalyse's CustomerMonthRegion) sums the order lines (by bill date) a customer (BD's
+-- dbo.BDCustomer, its full name NCodeNameFull widened in place) a month column, with a subtotal row a region (小计); the
+-- criteria's Field4StatisticsSum 1 sums the amounts (TotalAmountReal), 0 the areas (DoorComputePriceQty), and the page's
+-- result grid adds the month columns from the criteria's dates.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20018, N'客户区域月度统计', 'CustomerNCodeID', 'CustomerNCodeID', 2001800, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20018, 1, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20018, 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20018, 3, 'Field4StatisticsSum', N'统计字段', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20018, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20018, 2, 'DoorComputePriceQty', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20018, 3, 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- AM's item properties by colour (page 32016, ItemPropertyColorHor_q, business object 20049): SP code 2004900
+-- (BLLAMSMInvoiceHeaderAnalyse's ItemProperyColor) reads this period's order lines a property (MMItemBase) and colour
+-- (the BOM parameter value column MMBOMDoorParm names by ParmCodeContent 3, else DoorParm_C_3), counting the sashes
+-- (the columns named by ParmCodeContent 80 and 81) times the lines' quantities: one row a property, a Color_ column a
+-- colour, the amounts and quantities summed. Its criteria are ItemStatistics_Criteria's, as 32014's.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20049, N'产品属性颜色统计', 'ItemPropertyNCodeID01', 'ItemPropertyNCodeID01', 2004900, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20049, 1, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20049, 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20049, 3, 'GroupByProperty', N'按产品属性', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20049, 4, 'ShowItemQty', N'数量', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20049, 5, 'ShowItemAmount', N'金额', 't_Bool', '1', 5, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20049, 1, 'ItemPropertyNCodeName', 'ItemPropertyNCodeName', N'产品属性', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20049, 2, 'InvoiceQty', 'InvoiceQty', N'扇数', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20049, 3, 'OriginalTotalAmount', 'OriginalTotalAmount', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- PM's purchase orders as source bills (page 39006, PurchaseOrderHeaderRef_q, business object 20056), as IM's receipt
+-- bills' source prompt opens it (_SourceBillFilter: PurchaseBillType = 1, the material orders): the order lines of PM's
+-- list (select type 1016810, PM's section), the filter applied; its select button (btnSelect, a custom action C1)
+-- returns the chosen lines to the prompting bill (PromptReturn).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20056, N'采购订单来源', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016810, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20056, 1, 'PurchaseOrderCoding', 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20056, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20056, 3, 'PurchaseQty', 'PurchaseQty', N'采购数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20056, 1, 'btnSelect', N'选择', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+-- AM's customers' receipts summary (page 32007, RPCustomerReceiveSummary_q, business object 10049): the customers'
+-- ledger of SP code 1004800 (BLLRPCurrent.AccountForCustomer, as 32002's object 10048 reads it), which the page folds
+-- into a row a customer: the opening balance (ledger rows of type 0), the period's receivable, advances and receipts
+-- (type 99), the discounts (30) and the closing balance (100).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10049, N'客户收款汇总表', 'CustomerNCodeID', 'CustomerNCodeID', 1004800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10049, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10049, 2, 'BalInitShouldReceiveRemainder', 'BalInitShouldReceiveRemainder', N'期初应收', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10049, 3, 'ShouldReceiveAmount', 'ShouldReceiveAmount', N'本期应收', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10049, 4, 'ReceiveAmount', 'ReceiveAmount', N'本期收款', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10049, 5, 'TerminalShouldReceiveRemainder', 'TerminalShouldReceiveRemainder', N'期末应收', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- AM's items' monthly sales (page 32003, ItemSalesAmount4Month_q, business object 10051): select type 1005100, the
+-- order lines of the orders not canceled with their items and bill months, which the criteria adapter aggregates as
+-- 32001's does (the hidden view columns' Aggregate* settings it writes: grouped by item, quantities and amounts summed,
+-- the bill months turned into columns); the page adds the totals row (合计, under the item name).
+create view dbo.AMItemSalesAmount as
+select d.InvoiceDetailID, d.ItemNCodeID, n.NCode as ItemNCode, n.NCodeName as ItemNCodeName, h.BillDate,
+	convert(varchar(7), h.BillDate, 120) as BillDateMonth, cast(d.InvoiceQty as decimal(18, 4)) as InvoiceQty,
+	cast(d.OriginalTotalAmount as decimal(18, 2)) as OriginalTotalAmount
+from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo left join dbo.BDNCode n on n.NCodeItemID = d.ItemNCodeID
+where h.IsCanceled = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1005100, 'AMItemSalesAmount', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10051, N'产品月度销售统计表', 'ItemNCodeID', 'ItemNCodeID', 1005100, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 1, 'ItemMonthCollectionGist', N'汇总依据', 't_Status', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 2, 'StatisticsDateBy', N'统计日期依据', 't_Status', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 3, 'ItemNCodeID', N'产品ID', 't_BigID', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 4, 'ItemNCode', N'产品编码', 't_NumCode', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 5, 'ItemNCodeName', N'产品', 't_nDesc', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 6, 'BillDateMonth', N'月份', 't_Desc', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 7, 'InvoiceQty', N'数量', 't_Qty', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10051, 8, 'OriginalTotalAmount', N'金额', 't_Amount', 0, 0, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10051, 1, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10051, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10051, 3, 'OriginalTotalAmount', 'OriginalTotalAmount', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
