@@ -3444,6 +3444,7 @@ values ( 10000, 30, 'WebOrderStatus', 'WebOrderStatus', 't_Status', null, 0, 0, 
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 31, 'AppOrderHeaderID', 'AppOrderHeaderID', 't_BigID', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'DoorComputePriceQtyRound', N'门计价数量取整', N'0', 0 )
+go
 
 -- IM (061) and RP (066), tests/Client/IMRPHostJobs5Tests.cs. IM: the period close page's (38007) step two, the stock
 -- bills left unapproved in the current period (38004, IMStockBillHeader_q over business object 430, the period's dates

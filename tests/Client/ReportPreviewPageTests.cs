@@ -91,6 +91,8 @@ namespace Tests.Client
         {
             ModuleLoader.Load();
             List<string> messages = new List<string>();
+            // a window an earlier test left (a save notice closes itself only when its timer runs) is not this page's message
+            foreach (Form left in Application.OpenForms.Cast<Form>().ToList()) left.Close();
             using (FrmMain main = new FrmMain())
             using (Timer user = new Timer { Interval = 200 })
             {
