@@ -10,5 +10,8 @@ namespace ZENROVIO.IDALBD
     public interface IDALBDReportTemplateData
     {
         DataTable GetTemplateData(DALExecuteArgs args, t_ID ReportTemplateID);
+
+        void Update(DALExecuteArgs args, t_ID ReportTemplateID, t_nDesc ReportTemplateName, t_DT TemplateFileTime, t_nDesc Description,
+            t_Image TemplateData, t_Code ReportTemplateNameExt, t_ID ReportTemplateTypeID, t_ID TemplateDataUpdateFlag);
     }
 }

@@ -39,6 +39,9 @@ namespace ZENROVIO.BLLBD.Factory {
 				case 37903:
 					e.BLLObject = new BLLBDReportTemplate ();
 					break;
+				case 37901:
+					e.BLLObject = new BLLBDReportTemplateSave ();
+					break;
 				case 37808:
 				case 37809:
 					e.BLLObject = new BLLBDReportTemplateField ();
