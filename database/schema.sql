@@ -3251,3 +3251,31 @@ go
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 379, 1, 'btnSaveEdit', N'保存', 'RF&SP-37901&EV', 1, 1, 0, 0, 1, 1 )
 go
+-- The item locations (page 31029, BDItemLocation_q over business object 10216, as SM's simple invoice list opens it:
+-- "31029?_BizObjID=10216"): each location a code of class 2063 (BDNCode, its name and description) with its serial
+-- code (dbo.BDItemLocation, as 043's DALBDItemLocation writes it), listed by select type 1021600 under the columns
+-- the page reads (ItemLocationID, LocationSNCode, ItemLocationNCodeName, Description); its toolbar's btnDelete (C1)
+-- deletes the selected locations by BLLBDItemLocation's 1021602 (the code and its location row).
+create table dbo.BDItemLocation (
+	ItemLocationID		t_BigID primary key,
+	LocationSNCode		t_Code null
+)
+go
+create view dbo.BDItemLocationQuery as
+select l.ItemLocationID, l.LocationSNCode, c.NCodeName as ItemLocationNCodeName, c.Description
+from dbo.BDItemLocation l inner join dbo.BDNCode c on c.NCodeItemID = l.ItemLocationID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021600, 'BDItemLocationQuery', 'ItemLocationID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10216, N'库位', 'ItemLocationID', 'ItemLocationID', 1021600, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10216, 1, 'ItemLocationID', 'ItemLocationID', N'库位ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10216, 2, 'LocationSNCode', 'LocationSNCode', N'库位码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10216, 3, 'ItemLocationNCodeName', 'ItemLocationNCodeName', N'库位名称', 't_nDesc', 100, 1, 1, 0, 0, 0, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10216, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10216, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
+go

@@ -1,16 +1,17 @@
 namespace CYSAREX.DWPUB.Contants
 {
-    /// <summary>The base-data codes the BD classes name: each the code BD's AssemblyStart registers for the class, in the class's case order.</summary>
+    /// <summary>The base-data codes the BD classes name: each the code BD's AssemblyStart registers for the class, in the class's case order
+    /// (the item locations' as the client sends them: 1021600 insert, 1021601 update, 1021602 delete; their query's code no file shows).</summary>
     public static class TSBD
     {
         public static class SP
         {
             public enum BD
             {
-                Location = 1021600,
-                InsertLocation = 1021601,
-                UpdateLocation = 1021602,
-                DeleteLocation = -1021603,
+                Location = -1021600,
+                InsertLocation = 1021600,
+                UpdateLocation = 1021601,
+                DeleteLocation = 1021602,
                 BDMSBossModuleSetting = 1017500,
                 InsertBDMSBossModuleSetting = 1017501,
                 UpdateBDMSBossModuleSetting = 1017502,

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
@@ -10,7 +11,7 @@ namespace Tests.Client
 {
     /// <summary>
     /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the report
-    /// template page's save (1062).
+    /// template page's save (1062), the item locations (31029).
     /// </summary>
     public class BDHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
     {
@@ -47,6 +48,38 @@ namespace Tests.Client
                 Assert.Equal("订单A4", FindEditor(again, "ReportTemplateName").Text.TrimEnd());
                 Assert.Equal("新", FindEditor(again, "Description").Text.TrimEnd());
                 Assert.Equal("<Report/>", System.Text.Encoding.ASCII.GetString((byte[])Scalar("select TemplateData from dbo.BDReportTemplate where ReportTemplateID = 1")));
+                main.Close();
+            }
+        }
+
+        /// <summary>The item locations (31029 over business object 10216, as SM's simple invoice list opens it): the
+        /// locations read from the database, and the selected one deleted by the toolbar's delete (1021602,
+        /// BLLBDItemLocation.Delete) is gone from the requery and the database.</summary>
+        [Fact]
+        public void ItemLocationsAreListedFromTheDatabaseAndTheSelectedOneDeleted()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, Description ) values ( 2063, N'L1', N'A-01', N'一楼' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2063, N'L2', N'A-02' ) "
+                    + "insert dbo.BDItemLocation ( ItemLocationID, LocationSNCode ) select NCodeItemID, N'110101300001' + NCode from dbo.BDNCode where NCodeClassID = 2063");
+
+                UIQuery page = Assert.IsType<ZalveZa.BD.BDItemLocation_q>(RequestPage.GetPageByURL("31029?_BizObjID=10216"));
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "A-01", "A-02" }, Column(grid, "ItemLocationNCodeName"));
+                Assert.Equal("一楼", Column(grid, "Description")[0]);
+
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                FindButton(page, "btnDelete").PerformClick();
+                Application.DoEvents();
+                Check();
+                Assert.Equal(new[] { "A-01" }, Column(grid, "ItemLocationNCodeName"));
+                Assert.Equal(1, Sql("select NCodeName from dbo.BDNCode where NCodeClassID = 2063").Count);
+                Assert.Equal(1, Sql("select LocationSNCode from dbo.BDItemLocation").Count);
                 main.Close();
             }
         }
