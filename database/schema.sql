@@ -3279,3 +3279,26 @@ values ( 10216, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10216, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- The forbidden codes of a coding class (page 31007, NCodeForbidden_q over business object 375, as the coding tree
+-- BDNCodePage_tv opens it: "_BizObjID=375&NCodeClassID=.."): the codes of BDNCode, filtered by the page to the class's
+-- forbidden ones (NCodeForbidden = 1 and NCodeClassID), listed by select type 37500; the toolbar's btnSelectAll and
+-- btnUnForbid (C1) check the rows and re-enable the checked codes by BLLBDNCode's 1001707 (UnForbidMulti). The
+-- object's other callers' criteria (fTVParentItemID, ItemType) are columns no file defines and are not given.
+create view dbo.BDNCodeForbiddenQuery as
+select NCodeItemID, NCodeClassID, NCode, NCodeName, NCodeForbidden, Description
+from dbo.BDNCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37500, 'BDNCodeForbiddenQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 375, N'禁用编码', 'NCodeItemID', 'NCodeItemID', 37500, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 375, 1, 'NCodeItemID', 'NCodeItemID', N'编码ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 375, 2, 'NCode', 'NCode', N'编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 375, 3, 'NCodeName', 'NCodeName', N'名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 375, 1, 'btnSelectAll', N'全选', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 375, 2, 'btnUnForbid', N'反禁用', 'C1', 1, 1, 1, 1, 1, 1 )
+go

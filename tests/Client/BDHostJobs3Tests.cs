@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
@@ -11,7 +12,7 @@ namespace Tests.Client
 {
     /// <summary>
     /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the report
-    /// template page's save (1062), the item locations (31029).
+    /// template page's save (1062), the item locations (31029), the forbidden codes (31007).
     /// </summary>
     public class BDHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
     {
@@ -80,6 +81,36 @@ namespace Tests.Client
                 Assert.Equal(new[] { "A-01" }, Column(grid, "ItemLocationNCodeName"));
                 Assert.Equal(1, Sql("select NCodeName from dbo.BDNCode where NCodeClassID = 2063").Count);
                 Assert.Equal(1, Sql("select LocationSNCode from dbo.BDItemLocation").Count);
+                main.Close();
+            }
+        }
+
+        /// <summary>The forbidden codes of a class (31007 over business object 375, as the coding tree opens it): the
+        /// class's forbidden codes read from the database; all checked and re-enabled by the toolbar (1001707,
+        /// BLLBDNCode.UnForbidMulti), they leave the requery and are enabled in the database.</summary>
+        [Fact]
+        public void ForbiddenCodesOfAClassAreListedAndReEnabled()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeForbidden ) values ( 6, N'C1', N'甲门窗', 1 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeForbidden ) values ( 6, N'C2', N'乙门窗', 0 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeForbidden ) values ( 6, N'C3', N'丙门窗', 1 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeForbidden ) values ( 9, N'E1', N'张三', 1 )");
+
+                UIQuery page = Assert.IsType<ZalveZa.BD.NCodeForbidden_q>(RequestPage.GetPageByURLParams(new string[] { "31007", "_BizObjID", "375", "NCodeClassID", "6" }));
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "甲门窗", "丙门窗" }, Column(grid, "NCodeName"));
+
+                FindButton(page, "btnSelectAll").PerformClick();
+                FindButton(page, "btnUnForbid").PerformClick();
+                Application.DoEvents();
+                Check();
+                Assert.Empty(Column(grid, "NCodeName"));
+                Assert.Equal("E1", Convert.ToString(Scalar("select NCode from dbo.BDNCode where NCodeForbidden = 1")).TrimEnd());
                 main.Close();
             }
         }
