@@ -3302,3 +3302,30 @@ values ( 375, 1, 'btnSelectAll', N'全选', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 375, 2, 'btnUnForbid', N'反禁用', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- The delivery drivers (page 31033, BDOutStockDriver_q over business object 11068, as SM's simple invoice list opens
+-- it: "31033?_BizObjID=11068"): each driver a code of class 2081 (BDNCode) with its serial code (dbo.BDOutStockDriver,
+-- as 043's DALBDOutStockDriver writes it), listed by select type 1106800 under the columns the page reads; its
+-- toolbar's btnDelete (C1) deletes the selected drivers by BLLBDOutStockDriver's 1106802.
+create table dbo.BDOutStockDriver (
+	OutStockDriverID	t_BigID primary key,
+	OutStockDriverSNCode	t_Code null
+)
+go
+create view dbo.BDOutStockDriverQuery as
+select d.OutStockDriverID, d.OutStockDriverSNCode, c.NCodeName as OutStockDriverNCodeName, c.Description
+from dbo.BDOutStockDriver d inner join dbo.BDNCode c on c.NCodeItemID = d.OutStockDriverID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1106800, 'BDOutStockDriverQuery', 'OutStockDriverID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11068, N'送货司机', 'OutStockDriverID', 'OutStockDriverID', 1106800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11068, 1, 'OutStockDriverID', 'OutStockDriverID', N'司机ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11068, 2, 'OutStockDriverSNCode', 'OutStockDriverSNCode', N'司机码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11068, 3, 'OutStockDriverNCodeName', 'OutStockDriverNCodeName', N'司机', 't_nDesc', 100, 1, 1, 0, 0, 0, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11068, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11068, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
+go

@@ -177,16 +177,16 @@ namespace ZENROVIO.BLLBD
         /// 经济运行司机的删除操作
         /// </summary>
         /// <param name="args"></param>
-        /// <param name="OutStockDrvierID">经济运行司机生成的ID</param>
+        /// <param name="OutStockDriverID">经济运行司机生成的ID</param>
         public void Delete(DALExecuteArgs args,
-            t_BigID OutStockDrvierID)
+            t_BigID OutStockDriverID)
         {
             // Removes the code master row and the driver row in one transaction, so neither is
             // left without the other.
             DBHelper.ExecInTransDelegate mDeleg = delegate(DALExecuteArgs e)
             {
-                this.mIBLLBDNCode.Delete(e, OutStockDrvierID);
-                this.mBDOutStockDriver.Delete(e, OutStockDrvierID);
+                this.mIBLLBDNCode.Delete(e, OutStockDriverID);
+                this.mBDOutStockDriver.Delete(e, OutStockDriverID);
 
             };
 

@@ -12,7 +12,7 @@ namespace Tests.Client
 {
     /// <summary>
     /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the report
-    /// template page's save (1062), the item locations (31029), the forbidden codes (31007).
+    /// template page's save (1062), the item locations (31029), the forbidden codes (31007), the delivery drivers (31033).
     /// </summary>
     public class BDHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
     {
@@ -111,6 +111,37 @@ namespace Tests.Client
                 Check();
                 Assert.Empty(Column(grid, "NCodeName"));
                 Assert.Equal("E1", Convert.ToString(Scalar("select NCode from dbo.BDNCode where NCodeForbidden = 1")).TrimEnd());
+                main.Close();
+            }
+        }
+
+        /// <summary>The delivery drivers (31033 over business object 11068, as SM's simple invoice list opens it): the
+        /// drivers read from the database, and the selected one deleted by the toolbar's delete (1106802,
+        /// BLLBDOutStockDriver.Delete) is gone from the requery and the database.</summary>
+        [Fact]
+        public void DeliveryDriversAreListedFromTheDatabaseAndTheSelectedOneDeleted()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2081, N'D1', N'王师傅' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2081, N'D2', N'李师傅' ) "
+                    + "insert dbo.BDOutStockDriver ( OutStockDriverID, OutStockDriverSNCode ) select NCodeItemID, N'120101400001' + NCode from dbo.BDNCode where NCodeClassID = 2081");
+
+                UIQuery page = Assert.IsType<ZalveZa.BD.BDOutStockDriver_q>(RequestPage.GetPageByURL("31033?_BizObjID=11068"));
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "王师傅", "李师傅" }, Column(grid, "OutStockDriverNCodeName"));
+
+                grid.ClearSelection();
+                grid.Rows[0].Selected = true;
+                FindButton(page, "btnDelete").PerformClick();
+                Application.DoEvents();
+                Check();
+                Assert.Equal(new[] { "李师傅" }, Column(grid, "OutStockDriverNCodeName"));
+                Assert.Equal("120101400001D2", Convert.ToString(Scalar("select OutStockDriverSNCode from dbo.BDOutStockDriver")).TrimEnd());
+                Assert.Equal(1, Sql("select NCode from dbo.BDNCode where NCodeClassID = 2081").Count);
                 main.Close();
             }
         }
