@@ -3243,11 +3243,13 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject'
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
 go
 
--- BD (058), part four (tests/Client/BDHostJobs3Tests.cs): the report template page's save (1062, ReportTemplate_d over
--- business object 379, opened to edit as in part three). Its save button's code is in no file: bound under 37901,
--- the object's update (BLLBDReportTemplateSave over 043's Added DALBDReportTemplateData: DALBDReportTemplate.Update's
--- statements without the lock and permission procedures that are in no file), with the record the page's field
--- adapter sends (TemplateDataUpdateFlag 0 while no new file is chosen).
+-- BD (058), part four (tests/Client/BDHostJobs3Tests.cs): the report template page's save (1062), the item locations
+-- (31029), the forbidden codes of a class (31007) and the delivery drivers (31033).
+-- The report template page's save (1062, ReportTemplate_d over business object 379, opened to edit as in part
+-- three). Its save button's code is in no file: bound under 37901, the object's update (BLLBDReportTemplateSave over
+-- 043's Added DALBDReportTemplateData: DALBDReportTemplate.Update's statements without the lock and permission
+-- procedures that are in no file), with the record the page's field adapter sends (TemplateDataUpdateFlag 0 while no
+-- new file is chosen).
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 379, 1, 'btnSaveEdit', N'保存', 'RF&SP-37901&EV', 1, 1, 0, 0, 1, 1 )
 go
