@@ -4117,3 +4117,92 @@ values ( 10051, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1,
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10051, 3, 'OriginalTotalAmount', 'OriginalTotalAmount', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+
+-- BD (058), part four (tests/Client/BDHostJobs3Tests.cs): the report template page's save (1062), the item locations
+-- (31029), the forbidden codes of a class (31007) and the delivery drivers (31033).
+-- The report template page's save (1062, ReportTemplate_d over business object 379, opened to edit as in part
+-- three). Its save button's code is in no file: bound under 37901, the object's update (BLLBDReportTemplateSave over
+-- 043's Added DALBDReportTemplateData: DALBDReportTemplate.Update's statements without the lock and permission
+-- procedures that are in no file), with the record the page's field adapter sends (TemplateDataUpdateFlag 0 while no
+-- new file is chosen).
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 379, 1, 'btnSaveEdit', N'保存', 'RF&SP-37901&EV', 1, 1, 0, 0, 1, 1 )
+go
+-- The item locations (page 31029, BDItemLocation_q over business object 10216, as SM's simple invoice list opens it:
+-- "31029?_BizObjID=10216"): each location a code of class 2063 (BDNCode, its name and description) with its serial
+-- code (dbo.BDItemLocation, as 043's DALBDItemLocation writes it), listed by select type 1021600 under the columns
+-- the page reads (ItemLocationID, LocationSNCode, ItemLocationNCodeName, Description); its toolbar's btnDelete (C1)
+-- deletes the selected locations by BLLBDItemLocation's 1021602 (the code and its location row).
+create table dbo.BDItemLocation (
+	ItemLocationID		t_BigID primary key,
+	LocationSNCode		t_Code null
+)
+go
+create view dbo.BDItemLocationQuery as
+select l.ItemLocationID, l.LocationSNCode, c.NCodeName as ItemLocationNCodeName, c.Description
+from dbo.BDItemLocation l inner join dbo.BDNCode c on c.NCodeItemID = l.ItemLocationID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021600, 'BDItemLocationQuery', 'ItemLocationID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10216, N'库位', 'ItemLocationID', 'ItemLocationID', 1021600, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10216, 1, 'ItemLocationID', 'ItemLocationID', N'库位ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10216, 2, 'LocationSNCode', 'LocationSNCode', N'库位码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10216, 3, 'ItemLocationNCodeName', 'ItemLocationNCodeName', N'库位名称', 't_nDesc', 100, 1, 1, 0, 0, 0, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10216, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10216, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+-- The forbidden codes of a coding class (page 31007, NCodeForbidden_q over business object 375, as the coding tree
+-- BDNCodePage_tv opens it: "_BizObjID=375&NCodeClassID=.."): the codes of BDNCode, filtered by the page to the class's
+-- forbidden ones (NCodeForbidden = 1 and NCodeClassID), listed by select type 37500; the toolbar's btnSelectAll and
+-- btnUnForbid (C1) check the rows and re-enable the checked codes by BLLBDNCode's 1001707 (UnForbidMulti). The
+-- object's other callers' criteria (fTVParentItemID, ItemType) are columns no file defines and are not given.
+create view dbo.BDNCodeForbiddenQuery as
+select NCodeItemID, NCodeClassID, NCode, NCodeName, NCodeForbidden, Description
+from dbo.BDNCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37500, 'BDNCodeForbiddenQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 375, N'禁用编码', 'NCodeItemID', 'NCodeItemID', 37500, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 375, 1, 'NCodeItemID', 'NCodeItemID', N'编码ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 375, 2, 'NCode', 'NCode', N'编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 375, 3, 'NCodeName', 'NCodeName', N'名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 375, 1, 'btnSelectAll', N'全选', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 375, 2, 'btnUnForbid', N'反禁用', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+-- The delivery drivers (page 31033, BDOutStockDriver_q over business object 11068, as SM's simple invoice list opens
+-- it: "31033?_BizObjID=11068"): each driver a code of class 2081 (BDNCode) with its serial code (dbo.BDOutStockDriver,
+-- as 043's DALBDOutStockDriver writes it), listed by select type 1106800 under the columns the page reads; its
+-- toolbar's btnDelete (C1) deletes the selected drivers by BLLBDOutStockDriver's 1106802.
+create table dbo.BDOutStockDriver (
+	OutStockDriverID	t_BigID primary key,
+	OutStockDriverSNCode	t_Code null
+)
+go
+create view dbo.BDOutStockDriverQuery as
+select d.OutStockDriverID, d.OutStockDriverSNCode, c.NCodeName as OutStockDriverNCodeName, c.Description
+from dbo.BDOutStockDriver d inner join dbo.BDNCode c on c.NCodeItemID = d.OutStockDriverID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1106800, 'BDOutStockDriverQuery', 'OutStockDriverID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11068, N'送货司机', 'OutStockDriverID', 'OutStockDriverID', 1106800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11068, 1, 'OutStockDriverID', 'OutStockDriverID', N'司机ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11068, 2, 'OutStockDriverSNCode', 'OutStockDriverSNCode', N'司机码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11068, 3, 'OutStockDriverNCodeName', 'OutStockDriverNCodeName', N'司机', 't_nDesc', 100, 1, 1, 0, 0, 0, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11068, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11068, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
+go
