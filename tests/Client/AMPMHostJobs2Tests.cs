@@ -30,11 +30,11 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2, N'MU-A', N'张业务' ) "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2, N'MU-B', N'李业务' ) "
                     + "insert dbo.BDEmployee ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode like N'MU-%' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-1', cast('" + Today + "' as datetime), NCodeItemID, 300, 10 from dbo.BDNCode where NCode = N'MU-A' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-2', cast('" + Today + "' as datetime), NCodeItemID, 200, 10 from dbo.BDNCode where NCode = N'MU-A' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount, IsCanceled ) select 'MU-3', cast('" + Today + "' as datetime), NCodeItemID, 900, 10, 1 from dbo.BDNCode where NCode = N'MU-A' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-4', cast('" + Today + "' as datetime), NCodeItemID, 70, 5 from dbo.BDNCode where NCode = N'MU-B' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 'MU-5', cast('" + LastMonth.ToString("yyyy-MM-dd") + "' as datetime), NCodeItemID, 40, 1 from dbo.BDNCode where NCode = N'MU-A'");
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 8601, cast('" + Today + "' as datetime), NCodeItemID, 300, 10 from dbo.BDNCode where NCode = N'MU-A' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 8602, cast('" + Today + "' as datetime), NCodeItemID, 200, 10 from dbo.BDNCode where NCode = N'MU-A' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount, IsCanceled ) select 8603, cast('" + Today + "' as datetime), NCodeItemID, 900, 10, 1 from dbo.BDNCode where NCode = N'MU-A' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 8604, cast('" + Today + "' as datetime), NCodeItemID, 70, 5 from dbo.BDNCode where NCode = N'MU-B' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 8605, cast('" + LastMonth.ToString("yyyy-MM-dd") + "' as datetime), NCodeItemID, 40, 1 from dbo.BDNCode where NCode = N'MU-A'");
 
                 IPageApp page = Assert.IsType<ZalveZa.AM.MarkUserSalesAmountStatistics_q>(RequestPage.GetPageByURL("32009?_BizObjID=20001"));
                 RequestPage.ShowMainPage(page, true);
@@ -63,11 +63,11 @@ namespace Tests.Client
                 string old = "cast('2020-01-02' as datetime)", today = "cast('" + Today + "' as datetime)";
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'IO-W', N'进出窗' ) "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode = N'IO-W' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 'IO-1', " + today + " ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, InStockStatus, InStockTime ) select 'IO-1', NCodeItemID, 5, 2, " + today + " from dbo.BDNCode where NCode = N'IO-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, InStockStatus, InStockTime ) select 'IO-1', NCodeItemID, 4, 2, " + old + " from dbo.BDNCode where NCode = N'IO-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 'IO-1', NCodeItemID, 1, " + old + " from dbo.BDNCode where NCode = N'IO-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 'IO-1', NCodeItemID, 2, " + today + " from dbo.BDNCode where NCode = N'IO-W'");
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 8611, " + today + " ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, InStockStatus, InStockTime ) select 8611, NCodeItemID, 5, 2, " + today + " from dbo.BDNCode where NCode = N'IO-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, InStockStatus, InStockTime ) select 8611, NCodeItemID, 4, 2, " + old + " from dbo.BDNCode where NCode = N'IO-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8611, NCodeItemID, 1, " + old + " from dbo.BDNCode where NCode = N'IO-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8611, NCodeItemID, 2, " + today + " from dbo.BDNCode where NCode = N'IO-W'");
 
                 IPageApp page = Assert.IsType<ZalveZa.AM.ItemInOutMonthStatistics_q>(RequestPage.GetPageByURL("32015?_BizObjID=20047"));
                 RequestPage.ShowMainPage(page, true);
@@ -92,10 +92,10 @@ namespace Tests.Client
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'CR-W', N'区域窗' ) "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode = N'CR-W' "
                     + "insert dbo.BDCustomer ( NCodeItemID, NCodeName, NCodeNameFull, RegionNCodeID ) select c.NCodeItemID, c.NCodeName, c.NCodeName, r.NCodeItemID from dbo.BDNCode c, dbo.BDNCode r where c.NCode in ( N'CR-A', N'CR-B' ) and r.NCode = N'CR-R' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'CR-' + NCode, " + today + ", NCodeItemID from dbo.BDNCode where NCode in ( N'CR-A', N'CR-B' ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'CR-CR-A', NCodeItemID, 1, 120 from dbo.BDNCode where NCode = N'CR-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'CR-CR-A', NCodeItemID, 1, 30 from dbo.BDNCode where NCode = N'CR-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'CR-CR-B', NCodeItemID, 1, 50 from dbo.BDNCode where NCode = N'CR-W'");
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select case NCode when N'CR-A' then 8621 else 8622 end, " + today + ", NCodeItemID from dbo.BDNCode where NCode in ( N'CR-A', N'CR-B' ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8621, NCodeItemID, 1, 120 from dbo.BDNCode where NCode = N'CR-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8621, NCodeItemID, 1, 30 from dbo.BDNCode where NCode = N'CR-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8622, NCodeItemID, 1, 50 from dbo.BDNCode where NCode = N'CR-W'");
 
                 IPageApp page = Assert.IsType<ZalveZa.AM.CustomRegionAreaAndAmount4Month_q>(RequestPage.GetPageByURL("32011?_BizObjID=20018"));
                 RequestPage.ShowMainPage(page, true);
@@ -123,11 +123,11 @@ namespace Tests.Client
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'PC-W', N'断桥窗' ) "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemPropertyNCodeID01 ) select i.NCodeItemID, i.NCodeName, p.NCodeItemID from dbo.BDNCode i, dbo.BDNCode p where i.NCode = N'PC-W' and p.NCode = N'PC-P' "
                     + "insert dbo.BDCustomer ( NCodeItemID, NCodeName ) select NCodeItemID, NCodeName from dbo.BDNCode where NCode = N'PC-C' "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 'PC-1', cast('" + Today + "' as datetime), NCodeItemID from dbo.BDNCode where NCode = N'PC-C' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID ) select 8631, cast('" + Today + "' as datetime), NCodeItemID from dbo.BDNCode where NCode = N'PC-C' "
                     + "insert dbo.MMBOMHeaderParmColumnValue ( BOMHeaderID, DoorParm_C_1, DoorParm_C_3 ) values ( 9101, 2, N'白色' ) "
                     + "insert dbo.MMBOMHeaderParmColumnValue ( BOMHeaderID, DoorParm_C_1, DoorParm_C_3 ) values ( 9102, 1, N'灰色' ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, BOMHeaderID, InvoiceQty, OriginalTotalAmount ) select 'PC-1', NCodeItemID, 9101, 3, 300 from dbo.BDNCode where NCode = N'PC-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, BOMHeaderID, InvoiceQty, OriginalTotalAmount ) select 'PC-1', NCodeItemID, 9102, 1, 100 from dbo.BDNCode where NCode = N'PC-W'");
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, BOMHeaderID, InvoiceQty, OriginalTotalAmount ) select 8631, NCodeItemID, 9101, 3, 300 from dbo.BDNCode where NCode = N'PC-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, BOMHeaderID, InvoiceQty, OriginalTotalAmount ) select 8631, NCodeItemID, 9102, 1, 100 from dbo.BDNCode where NCode = N'PC-W'");
 
                 IPageApp page = Assert.IsType<ZalveZa.AM.ItemPropertyColorHor_q>(RequestPage.GetPageByURL("32016?_BizObjID=20049"));
                 RequestPage.ShowMainPage(page, true);
@@ -180,8 +180,8 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the ledger keeps the orders' numbers as numbers: the lettered orders of the other tests go
-                Sql("delete dbo.SMInvoiceHeader where InvoiceNo like '%-%' "
+                // the ledger folds orders by customer: the other tests' orders without one go
+                Sql("delete dbo.SMInvoiceHeader where CustomerNCodeID is null "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'RS-C', N'汇总客户' ) "
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, ApproveStatus ) select '7101', '2026-11-05', NCodeItemID, 2 from dbo.BDNCode where NCode = N'RS-C' "
                     + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( '7101', 150 ) "
@@ -206,12 +206,12 @@ namespace Tests.Client
                 // the order lines the other tests add are taken out first
                 Sql("delete dbo.SMInvoiceDetail "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'MS-W', N'月销窗' ) "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 'MS-1', '2026-11-05' ) "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 'MS-2', '2026-12-05' ) "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, IsCanceled ) values ( 'MS-3', '2026-12-06', 1 ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'MS-1', NCodeItemID, 2, 200 from dbo.BDNCode where NCode = N'MS-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'MS-2', NCodeItemID, 1, 120 from dbo.BDNCode where NCode = N'MS-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 'MS-3', NCodeItemID, 9, 900 from dbo.BDNCode where NCode = N'MS-W'");
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 8641, '2026-11-05' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 8642, '2026-12-05' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, IsCanceled ) values ( 8643, '2026-12-06', 1 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8641, NCodeItemID, 2, 200 from dbo.BDNCode where NCode = N'MS-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8642, NCodeItemID, 1, 120 from dbo.BDNCode where NCode = N'MS-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OriginalTotalAmount ) select 8643, NCodeItemID, 9, 900 from dbo.BDNCode where NCode = N'MS-W'");
 
                 IPageApp page = Assert.IsType<ZalveZa.AM.ItemSalesAmount4Month_q>(RequestPage.GetPageByURL("32003?_BizObjID=10051"));
                 RequestPage.ShowMainPage(page, true);
