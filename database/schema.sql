@@ -4206,3 +4206,23 @@ values ( 11068, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11068, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- CM's report templates, part two (page 46003, CMReportTemplateFactory_b: its type dialog CMReportTypeEdit's
+-- delete, BD's 1017702): a type goes with its reports and their printer settings (043's
+-- DALBDPrinterConfig4ReportInfo's table, the columns its SQL writes).
+create table dbo.BDPrinterConfig4ReportInfo (
+	PrinterConfigID		t_BigID identity(1, 1) primary key,
+	ReportInfoID		t_BigID null,
+	PrinterName		t_nDesc null,
+	MachineName		t_nDesc null,
+	IsManualPaperType	t_Bool not null default 0,
+	PaperType		t_nDesc null,
+	IsManualPaperSize	t_Bool not null default 0,
+	PaperSizeHeight		t_Float null,
+	PaperSizeWidth		t_Float null,
+	IsPaperTransverse	t_Bool not null default 0,
+	IsPrintDuplex		t_Bool not null default 0,
+	IsPrintDuplexVertical	t_Bool not null default 0,
+	PaperSourceKind		t_ID null,
+	PaperKind		t_ID null
+)
+go
