@@ -993,7 +993,7 @@ insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, Pu
 insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) values ( 2, 7, 6, 2 )
 insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) values ( 3, 7, 8, 3 )
 go
--- SM 068, the sales orders to confirm back (page 30003, SMInvoiceHeader4Retrun_q, business object 10010): its query reads
+-- SM 068, the sales orders to confirm back (page 30003, SMInvoiceHeader4Retrun_q, business object 10004 as SM's tab opens it): its query reads
 -- select type 10010, the order headers, filtered by the page to orders whose version is done, not yet approved, closed
 -- or completed (QueryFilterString.Filter4ReturnBill); one criterion and result column, the order number. The object
 -- queries on opening (AutoQuery): a query from the criteria dialog first saves the user's default criteria project
@@ -1086,11 +1086,11 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34900, 'MMBOMDoorParm', 'BOMDoorParmID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 10010, N'销售订单', 'InvoiceNo', 'InvoiceNo', 10010, 1, 1, 0 )
+values ( 10004, N'销售订单', 'InvoiceNo', 'InvoiceNo', 10010, 1, 1, 0 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 10010, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 1, 1, 1, 20, 2, 1 )
+values ( 10004, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 1, 1, 1, 20, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 10010, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 10004, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 10001, '2026-12-01', N'待回签', 1, 0 )
 insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 10002, '2026-12-02', N'已审核', 1, 2 )
 insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 10003, '2026-12-03', N'未定版', 0, 0 )
@@ -4205,4 +4205,28 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11068, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11068, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+-- SM 068, the receipts (pages 30015 SMInvoiceReceiveAmount_q, 30064 SMInvoiceReceiveAmountNew_q, 30009
+-- SMInvoiceReceiveAmount_b), business object 10010 as every caller opens them ("30015?_BizObjID=10010"): the list
+-- queries on opening, select type 10104 (RP's receipt headers, dbo.RPReceiveHeader, above), a row opened by its
+-- ReceiveNo and ReceiveType (the result adapter's double click); the bill reads its header by the same select type.
+-- The list's advance button (btnAdvanceGathering, C1: the advance receipt 30025) from the configuration.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10010, N'收款单', 'ReceiveNo', 'ReceiveNo', 10104, 10104, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10010, 1, 'ReceiveName', 'ReceiveName', N'单据编号', 't_nDesc', 1, 1, 1, 50, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10010, 1, 'ReceiveNo', 'ReceiveNo', N'收款单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10010, 2, 'ReceiveType', 'ReceiveType', N'收款类型', 't_Status', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10010, 3, 'ReceiveName', 'ReceiveName', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10010, 4, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10010, 5, 'OriginalReceiveAmount', 'OriginalReceiveAmount', N'收款金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10010, 6, 'Description', 'Description', N'备注', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10010, 1, 'btnAdvanceGathering', N'预收款', 'C1', 1, 1, 1, 1, 1, 1 )
 go

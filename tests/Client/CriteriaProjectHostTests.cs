@@ -15,7 +15,7 @@ namespace Tests.Client
     {
         public CriteriaProjectHostTests(ServerHostFixture fixture) { }
 
-        /// <summary>The orders to confirm back (30003, object 10010): the criteria dialog's order number, confirmed,
+        /// <summary>The orders to confirm back (30003, object 10004): the criteria dialog's order number, confirmed,
         /// narrows the list, stands in CST_Criteria under the user's default project, and narrows the page reopened.</summary>
         [Fact]
         public void CriteriaDialogsOkSavesTheDefaultProjectThatTheListAndThePageReopenedUse()
@@ -23,7 +23,7 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, BillVersionDone, ApproveStatus ) values ( 10004, '2026-12-04', 1, 0 )");
-                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10010"), false);
+                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10004"), false);
                 Check();
                 UIQuery page = Assert.IsAssignableFrom<UIQuery>(main.TabApp.SelectedTab.Controls[0]);
                 Assert.Equal(new[] { "10001", "10004" }, Column(Grid(page), "InvoiceNo"));
@@ -37,11 +37,11 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(new[] { "10004" }, Column(Grid(page), "InvoiceNo"));
                 Assert.Equal("10004", Scalar("select c.FieldValue from dbo.CST_Criteria c inner join dbo.CST_Project p on p.BizObjID = c.BizObjID "
-                    + "and p.LoginName = c.LoginName and p.CriteriaProject = c.CriteriaProject where c.BizObjID = 10010 and c.LoginName = 'admin' and c.FieldName = 'InvoiceNo'"));
-                Assert.Equal(new[] { "InvoiceNo" }, Sql("select MappingName from dbo.CST_Result where BizObjID = 10010").Cast<System.Data.DataRowView>().Select(r => (string)r[0]));
+                    + "and p.LoginName = c.LoginName and p.CriteriaProject = c.CriteriaProject where c.BizObjID = 10004 and c.LoginName = 'admin' and c.FieldName = 'InvoiceNo'"));
+                Assert.Equal(new[] { "InvoiceNo" }, Sql("select MappingName from dbo.CST_Result where BizObjID = 10004").Cast<System.Data.DataRowView>().Select(r => (string)r[0]));
 
                 main.TabApp.TabPages.Remove(main.TabApp.SelectedTab);
-                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10010"), false);
+                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10004"), false);
                 Check();
                 Assert.Equal(new[] { "10004" }, Column(Grid((Control)main.TabApp.SelectedTab.Controls[0]), "InvoiceNo"));
                 main.Close();

@@ -19,7 +19,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10010"), false); }
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10004"), false); }
                 catch (Exception ex) { throw failure ?? ex; }
                 Check();
 
