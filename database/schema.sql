@@ -64,7 +64,8 @@ create table dbo.MMUOM (
 
 create table dbo.BDNCodeClass (
 	NCodeClassID		t_ID primary key,
-	NCodeClassName		t_nDesc null
+	NCodeClassName		t_nDesc null,
+	ShowType		t_ID null
 )
 
 create table dbo.BDNCode (
@@ -2170,6 +2171,7 @@ create table dbo.MMItemBase (
 	UseItemAttrib5		t_Bool null,
 	UseItemAttrib6		t_Bool null,
 	ItemPropertyNCodeID01	t_BigID null,
+	ItemPropertyNCodeID02	t_BigID null,
 	WPFactorySeriesID	t_BigID null,
 	UnNeedArrangeFlow	t_Bool null,
 	IsCutoffMeterial	t_Bool null,
@@ -2788,8 +2790,10 @@ go
 -- (1026603 insert, 1026604 update, 1026608 the plan of a product) and BLLCMProductionAddPriceConfig (1026606 an
 -- add/minus item, 1026607 a product's items, 1026609 a plan's items cleared), over CM's tables above.
 create view dbo.MMItemBaseQuery as
-select c.NCodeItemID as ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType
+select c.NCodeItemID as ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType,
+	i.ItemPropertyNCodeID01, i.ItemPropertyNCodeID02, b.BOMDoorHeaderID
 from dbo.MMItemBase i inner join dbo.BDNCode c on c.NCodeItemID = i.NCodeItemID
+	left join dbo.MMBOMDoorHeader b on b.ItemNCodeID = i.NCodeItemID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1001600, 'MMItemBaseQuery', 'ItemNCodeID' )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -4205,4 +4209,81 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11068, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11068, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+-- SM (068), BOM-door formulas and glass calculation: the batch formula edit (page 30043, frmFormulaMultiEdit, opened
+-- with its doors' BOMDoorHeaderIDList) ticks its doors in the product-type tree (select type 1002000: BD's product
+-- categories, code class 1009) under their category (view 1001600, MM's items widened in place by ItemPropertyNCodeID01
+-- and their door BOM's BOMDoorHeaderID), lists the doors' structures (30300) named by MM's formula lines
+-- (dbo.MMBOMDoorDetail, the columns 045's DALMMBOMDoorDetail writes that the page reads) and queries the formula lines
+-- (object 11046) and the doors' SN formulas (object 11091, dbo.MMBOMDoorSNFormula as 045's DALMMBOMDoorSNFormula writes
+-- it). The glass calculation's settings (page 30041, GTCalculateSetting_q) read the grille-style tree by select type
+-- 30100 (the code tree of BDNCodeTreeQuery's columns with its class's ShowType: BDNCodeClass widened in place) and the
+-- styles' items by 1001600's ItemPropertyNCodeID02 (MMItemBase widened in place).
+create table dbo.MMBOMDoorDetail (
+	BomDetailID		t_BigID identity(1, 1) primary key,
+	BOMDoorHeaderID		t_BigID null,
+	BOMDoorStructID		t_BigID null,
+	BOMDoorFormulaType	t_Status null,
+	DetailIndex		t_ID null,
+	ChildItemNCodeID	t_BigID null,
+	ChildItemValueMode	t_Status null,
+	ChildItemQty		t_Formula null,
+	ItemAttrib1Formula	t_Formula null,
+	ItemAttrib2Formula	t_Formula null,
+	Description		t_nDesc null
+)
+create table dbo.MMBOMDoorSNFormula (
+	BOMDoorHeaderID		t_BigID primary key,
+	ItemNCodeID		t_BigID null,
+	FramSNFormula		t_Formula null,
+	FanSNFormula		t_Formula null,
+	GlassSNFormula		t_Formula null,
+	BoardSNFormula		t_Formula null,
+	WaistSNFormula		t_Formula null,
+	FittingSNFormula	t_Formula null,
+	OtherSNFormula		t_Formula null
+)
+go
+create view dbo.BDProductTypeTree as
+select NCodeItemID, NCodeItemID as fTVItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID, NCodeName as fTVItemName,
+	NCode as fTVItemText, NCodeClassID
+from dbo.BDNCode where NCodeClassID = 1009
+go
+create view dbo.MMBOMDoorDetailQuery as
+select d.BomDetailID, d.BOMDoorHeaderID, d.BOMDoorStructID, d.BOMDoorFormulaType, d.DetailIndex, d.ChildItemNCodeID,
+	d.ChildItemValueMode, d.ChildItemQty, d.ItemAttrib1Formula, d.ItemAttrib2Formula, d.Description,
+	s.NCodeName as BOMDoorStructNCodeName, i.NCode as ChildItemNCode, i.NCodeName as ChildItemNCodeName
+from dbo.MMBOMDoorDetail d left join dbo.BDNCode s on s.NCodeItemID = d.BOMDoorStructID
+	left join dbo.BDNCode i on i.NCodeItemID = d.ChildItemNCodeID
+go
+create view dbo.MMBOMDoorSNFormulaQuery as
+select f.BOMDoorHeaderID, f.ItemNCodeID, c.NCodeName as ItemNCodeName, f.FramSNFormula, f.FanSNFormula, f.GlassSNFormula,
+	f.BoardSNFormula, f.WaistSNFormula, f.FittingSNFormula, f.OtherSNFormula
+from dbo.MMBOMDoorSNFormula f left join dbo.BDNCode c on c.NCodeItemID = f.ItemNCodeID
+go
+create view dbo.BDNCodeTreeShowQuery as
+select n.NCodeItemID, n.NCodeItemID as fTVItemID, isnull(n.ParentNCodeItemID, 0) as fTVParentItemID, n.NCode as fTVItemText,
+	n.NCodeName as fTVItemName, n.NCodeNameFull, n.Description, 31012 as BizObjID, n.NCodeClassID as fTVNCodeClassID,
+	n.NCodeIsLeaf as fTVNCodeIsLeaf, n.NCodeForbidden, n.NCodeItemID as ShowSeq, isnull(k.ShowType, 0) as ShowType,
+	0 as ClassIsUserDefine, n.NCodeLevel, 0 as RelateCount
+from dbo.BDNCode n left join dbo.BDNCodeClass k on k.NCodeClassID = n.NCodeClassID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1002000, 'BDProductTypeTree', 'NCodeItemID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 11046, 'MMBOMDoorDetailQuery', 'BomDetailID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 11091, 'MMBOMDoorSNFormulaQuery', 'BOMDoorHeaderID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30100, 'BDNCodeTreeShowQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11046, N'批量公式', 'BomDetailID', 'BomDetailID', 11046, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11091, N'批量SN公式', 'BOMDoorHeaderID', 'BOMDoorHeaderID', 11091, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11046, 1, 'BOMDoorStructNCodeName', 'BOMDoorStructNCodeName', N'结构', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11046, 2, 'ChildItemNCodeName', 'ChildItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11046, 3, 'ChildItemQty', 'ChildItemQty', N'数量公式', 't_Formula', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11091, 1, 'ItemNCodeName', 'ItemNCodeName', N'门型', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11091, 2, 'FramSNFormula', 'FramSNFormula', N'框SN公式', 't_Formula', 100, 1, 1, 0, 0, 1, 1, 25 )
 go
