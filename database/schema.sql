@@ -4241,7 +4241,14 @@ create table dbo.MMBOMDoorSNFormula (
 	BoardSNFormula		t_Formula null,
 	WaistSNFormula		t_Formula null,
 	FittingSNFormula	t_Formula null,
-	OtherSNFormula		t_Formula null
+	OtherSNFormula		t_Formula null,
+	FramSNMulValue		t_ID null,
+	FanSNMulValue		t_ID null,
+	GlassSNMulValue		t_ID null,
+	BoardSNMulValue		t_ID null,
+	WaistSNMulValue		t_ID null,
+	FittingSNMulValue	t_ID null,
+	OtherSNMulValue		t_ID null
 )
 go
 create view dbo.BDProductTypeTree as
@@ -4258,7 +4265,8 @@ from dbo.MMBOMDoorDetail d left join dbo.BDNCode s on s.NCodeItemID = d.BOMDoorS
 go
 create view dbo.MMBOMDoorSNFormulaQuery as
 select f.BOMDoorHeaderID, f.ItemNCodeID, c.NCodeName as ItemNCodeName, f.FramSNFormula, f.FanSNFormula, f.GlassSNFormula,
-	f.BoardSNFormula, f.WaistSNFormula, f.FittingSNFormula, f.OtherSNFormula
+	f.BoardSNFormula, f.WaistSNFormula, f.FittingSNFormula, f.OtherSNFormula, f.FramSNMulValue, f.FanSNMulValue,
+	f.GlassSNMulValue, f.BoardSNMulValue, f.WaistSNMulValue, f.FittingSNMulValue, f.OtherSNMulValue
 from dbo.MMBOMDoorSNFormula f left join dbo.BDNCode c on c.NCodeItemID = f.ItemNCodeID
 go
 create view dbo.BDNCodeTreeShowQuery as
@@ -4274,8 +4282,8 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 11091, 'MMBOMDoorSNFormu
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30100, 'BDNCodeTreeShowQuery', 'NCodeItemID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 11046, N'批量公式', 'BomDetailID', 'BomDetailID', 11046, 1, 1, 0 )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 11091, N'批量SN公式', 'BOMDoorHeaderID', 'BOMDoorHeaderID', 11091, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowAdd, DataGridAllowDelete, DataGridAllowUpdate, DataGridAllowEmpty )
+values ( 11091, N'批量SN公式', 'BOMDoorHeaderID', 'BOMDoorHeaderID', 11091, 1011600, 1011600, 1, 1, 0, 0, 0, 1, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 11046, 1, 'BOMDoorStructNCodeName', 'BOMDoorStructNCodeName', N'结构', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -4286,4 +4294,7 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11091, 1, 'ItemNCodeName', 'ItemNCodeName', N'门型', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 11091, 2, 'FramSNFormula', 'FramSNFormula', N'框SN公式', 't_Formula', 100, 1, 1, 0, 0, 1, 1, 25 )
+-- the page's save (btnSave) submits the edited SN formulas' rows (SMI) by MM's 1011600 (BLLMMBOMDoorSNFormula.Modify)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11091, 1, 'btnSave', N'保存', 'SMI', 0, 0, 0, 1, 0, 1 )
 go

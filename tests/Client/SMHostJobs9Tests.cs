@@ -1,7 +1,7 @@
 // SM 068 against the server host process (ServerHostFixture), part nine, each page opened as the program opens it:
 // the batch formula edit of BOM doors (30043, opened with the doors' BOMDoorHeaderIDList) with its product-type tree
 // (1002000 / 1001600), the doors' structures (30300) and their formula lines and SN formulas (objects 11046 / 11091)
-// read from the database; the glass calculation's settings (30041) with its grille-style tree (select type 30100).
+// read from the database, an SN formula saved; the glass calculation's settings (30041) with its grille-style tree (select type 30100).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -35,7 +35,7 @@ namespace Tests.Client
         }
 
         /// <summary>Two doors of one product type, one chosen: the chosen one ticked under its type, its structure listed,
-        /// its formula line and SN formula read from the database.</summary>
+        /// its formula line and SN formula read from the database; the SN formula edited and saved.</summary>
         [Fact]
         public void PageUrl30043ShowsTheChosenDoorsFormulasReadFromTheDatabase()
         {
@@ -68,6 +68,12 @@ namespace Tests.Client
                 Assert.Equal(new[] { "W*2+H*2" }, Column(formulas, "ChildItemQty"));
                 DataGridView snFormulas = page.Controls.Find("grdSNFormula", true).OfType<DataGridView>().Single();
                 Assert.Equal(new[] { "W/100" }, Column(snFormulas, "FramSNFormula"));
+
+                // the save (1011600, BLLMMBOMDoorSNFormula.Modify) writes the edited SN formula
+                snFormulas.Rows[0].Cells["FramSNFormula"].Value = "W/50";
+                FindButton(page, "btnSave").PerformClick();
+                Check();
+                Assert.Equal("W/50", Convert.ToString(Scalar("select FramSNFormula from dbo.MMBOMDoorSNFormula where BOMDoorHeaderID = " + header)));
                 main.Close();
             }
         }
