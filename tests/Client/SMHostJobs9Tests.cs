@@ -74,6 +74,8 @@ namespace Tests.Client
                 FindButton(page, "btnSave").PerformClick();
                 Check();
                 Assert.Equal("W/50", Convert.ToString(Scalar("select FramSNFormula from dbo.MMBOMDoorSNFormula where BOMDoorHeaderID = " + header)));
+                // the save's notice closes itself only when its timer runs: it is not left to the next test
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
                 main.Close();
             }
         }
