@@ -4220,3 +4220,29 @@ values ( 424, 3, 'EndDate', 'EndDate', N'截止日期', 't_DTSmall', 100, 1, 1, 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 424, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- The stock-in lines without a unit price (page 38015, IMStockBillHeaderNoPrice_q, business object 10256 as the stock
+-- value's btnNotPriceStockBill opens it with a date range): select type 1025600 reads the lines (dbo.IMStockBillDetail)
+-- of the stock-in bills (their class's StockInOutMode 1, dbo.BDBillClass) not canceled whose CostPrice is empty or 0,
+-- with their bill's number, name and date (the page filters BillDate) and the item's code; the object queries on opening.
+create view dbo.IMStockBillNoPriceQuery as
+select d.StockBillDetailID, h.StockBillNo, h.StockBillName, h.BDBillClassID, h.BillDate, h.ApproveStatus, d.ItemNCodeID, c.NCode as ItemNCode,
+	c.NCodeName as ItemNCodeName, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.PureQty, d.SndPureQty,
+	d.SndUOMRate, d.CostPrice, d.MateriaPrice, d.TotalAmount
+from dbo.IMStockBillDetail d inner join dbo.IMStockBillHeader h on h.StockBillNo = d.StockBillNo
+	inner join dbo.BDBillClass b on b.BDBillClassID = h.BDBillClassID left join dbo.BDNCode c on c.NCodeItemID = d.ItemNCodeID
+where b.StockInOutMode = 1 and h.IsCanceled = 0 and isnull(d.CostPrice, 0) = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1025600, 'IMStockBillNoPriceQuery', 'StockBillDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10256, N'无单价的入库单', 'StockBillDetailID', 'StockBillDetailID', 1025600, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10256, 1, 'StockBillName', 'StockBillName', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10256, 2, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10256, 3, 'ItemNCode', 'ItemNCode', N'物料编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10256, 4, 'PureQty', 'PureQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10256, 5, 'CostPrice', 'CostPrice', N'单价', 't_Price', 100, 1, 1, 0, 0, 1, 1, 25 )
+go
