@@ -39,6 +39,9 @@ namespace ZENROVIO.BLLSBBase
                 case 6000 :
                     strSPType = "Insert";
                     break;
+                case 6004 :
+                    strSPType = "Clear";
+                    break;
                 default :
                     strSPType = "";
                     break;
@@ -51,12 +54,12 @@ namespace ZENROVIO.BLLSBBase
         ///  清理日志
         /// </summary>
         /// <param name="args">数据库基础类</param>
-        /// <param name="lSysLogID">日志编号</param>
-        public void Clear(DALExecuteArgs args, long lSysLogID)
+        /// <param name="SysLogID">日志编号</param>
+        public void Clear(DALExecuteArgs args, long SysLogID)
         {
             // The raw long is wrapped in the ID type the data layer expects. The value is passed
             // through with no range check, so zero or negative numbers reach the store as given.
-            t_BigID relSysLogID = new t_BigID(lSysLogID);
+            t_BigID relSysLogID = new t_BigID(SysLogID);
 
             this.mSBSysLog.Clear(args, relSysLogID);
         }

@@ -85,7 +85,7 @@ namespace ZENROVIO.BLLSBBase.Factory
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLWEBOrderUser();
                         return;
 
-                    case 6000:
+                    case 6000: case 6004:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBSysLog();
                         return;
                     case 245400:
