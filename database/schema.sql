@@ -4206,7 +4206,9 @@ values ( 11068, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11068, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- BD (058), part five (tests/Client/BDHostJobs4Tests.cs): the system log (page 31034, SBSysLog_q over business object
+-- BD (058), part five (tests/Client/BDHostJobs4Tests.cs): the system log (31034) and the door numbers of item colours
+-- (31036).
+-- The system log (page 31034, SBSysLog_q over business object
 -- 6004, as BD's page tests open it: "31034?_BizObjID=6004"): SB's log (dbo.SBSysLog) listed by SB's select type 2360;
 -- its toolbar's btnClear (C1) clears the log up to the latest selected entry by 6004 (BLLSBSysLog.Clear).
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -4219,4 +4221,38 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 6004, 3, 'LogDescription', 'LogDescription', N'内容', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 6004, 1, 'btnClear', N'清空', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+-- The door numbers of item colours (page 31036, MMItemColorDoorNum_q over business object 11122, as BD's material
+-- configuration opens it editable: "31036?_BizObjID=11122&IsReadOnly=0"): dbo.MMItemColorDoorNum as MM's
+-- DALMMItemColorDoorNum writes it, listed by select type 1112200 with its material series' name (a code row); a
+-- quantity changed in the grid is saved by the toolbar's btnSave (SMI&RG) through MM's 1112201
+-- (BLLMMItemColorDoorNum.Update), a new row by 1112200, a deleted one by 1112202.
+create table dbo.MMItemColorDoorNum (
+	MMItemColorDoorNumID	t_BigID identity(1, 1) primary key,
+	MeterialSeriesNCodeID	t_BigID null,
+	ItemAttrib4		t_nDesc null,
+	DoorNumQty		t_Qty null,
+	ChangedBy		t_nUser null,
+	ChangeTime		t_DT null
+)
+go
+create view dbo.MMItemColorDoorNumQuery as
+select d.MMItemColorDoorNumID, d.MeterialSeriesNCodeID, s.NCodeName as MeterialSeriesNCodeName, d.ItemAttrib4, d.DoorNumQty
+from dbo.MMItemColorDoorNum d left join dbo.BDNCode s on s.NCodeItemID = d.MeterialSeriesNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1112200, 'MMItemColorDoorNumQuery', 'MMItemColorDoorNumID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, MISPType_Delete, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 11122, N'产品配色门幅', 'MMItemColorDoorNumID', 'MMItemColorDoorNumID', 1112200, 1112200, 1112201, 1112202, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11122, 1, 'MMItemColorDoorNumID', 'MMItemColorDoorNumID', N'ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11122, 2, 'MeterialSeriesNCodeID', 'MeterialSeriesNCodeID', N'系列ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11122, 3, 'MeterialSeriesNCodeName', 'MeterialSeriesNCodeName', N'材料系列', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11122, 4, 'ItemAttrib4', 'ItemAttrib4', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11122, 5, 'DoorNumQty', 'DoorNumQty', N'门数', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11122, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1 )
 go

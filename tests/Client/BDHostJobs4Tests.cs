@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
@@ -8,7 +10,8 @@ using ZalveZa.UIBase;
 namespace Tests.Client
 {
     /// <summary>
-    /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the system log (31034).
+    /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the system log (31034), the door numbers of item colours
+    /// (31036).
     /// </summary>
     public class BDHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
     {
@@ -41,6 +44,38 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(1, Sql("select SysLogID from dbo.SBSysLog").Count);
                 Assert.Equal("退出", (string)Scalar("select LogDescription from dbo.SBSysLog"));
+                main.Close();
+            }
+        }
+
+        /// <summary>The door numbers of item colours (31036 over business object 11122, as BD's material configuration
+        /// opens it editable): the rows read from the database with their series' names; a door quantity changed in the
+        /// grid and saved by the toolbar's save (1112201, BLLMMItemColorDoorNum.Update) is read back from the database
+        /// and the requery.</summary>
+        [Fact]
+        public void DoorNumbersOfItemColoursAreListedAndAChangedQuantitySaved()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2061, N'S60', N'AL-60' ) "
+                    + "insert dbo.MMItemColorDoorNum ( MeterialSeriesNCodeID, ItemAttrib4, DoorNumQty ) select NCodeItemID, N'D100', 2 from dbo.BDNCode where NCode = N'S60' "
+                    + "insert dbo.MMItemColorDoorNum ( MeterialSeriesNCodeID, ItemAttrib4, DoorNumQty ) select NCodeItemID, N'D200', 4 from dbo.BDNCode where NCode = N'S60'");
+
+                UIQuery page = Assert.IsType<ZalveZa.BD.MMItemColorDoorNum_q>(RequestPage.GetPageByURL("31036?_BizObjID=11122&IsReadOnly=0"));
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "AL-60 D100", "AL-60 D200" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => r.Cells["MeterialSeriesNCodeName"].Value + " " + r.Cells["ItemAttrib4"].Value).ToArray());
+
+                grid.Rows[1].Cells["DoorNumQty"].Value = 6m;
+                FindButton(page, "btnSave").PerformClick();
+                Application.DoEvents();
+                Check();
+                Assert.Equal(6m, Convert.ToDecimal(Scalar("select DoorNumQty from dbo.MMItemColorDoorNum where ItemAttrib4 = N'D200'")));
+                Assert.Equal("admin", Convert.ToString(Scalar("select ChangedBy from dbo.MMItemColorDoorNum where ItemAttrib4 = N'D200'")).TrimEnd());
+                Assert.Equal(new[] { "2", "6" }, Column(Grid(page), "DoorNumQty").Select(v => Convert.ToDecimal(v).ToString("0")).ToArray());
                 main.Close();
             }
         }
