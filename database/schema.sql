@@ -132,6 +132,7 @@ create table dbo.SBUser (
 	PermitUpdateRpt		t_Bool null,
 	PermitGridExport	t_Bool null,
 	PermitRptExport		t_Bool null,
+	IsSysDefine		t_Status null,
 	ChangedBy		t_nUser null,
 	ChangeTime		datetime null
 )
@@ -1436,8 +1437,8 @@ from dbo.SBPermissionDepartmentRight r inner join dbo.SBPermissionDepartment d o
 	left join dbo.BDNCode c on c.NCodeItemID = r.DepartmentNCodeID
 go
 create view dbo.SBUserRelationQuery as
-select r.UserID, r.UserGroupID, g.UserGroup, cast(g.IsAdminGroup as int) as IsAdminGroup
-from dbo.SBUserRelation r inner join dbo.SBUserGroup g on g.UserGroupID = r.UserGroupID
+select r.UserID, r.UserGroupID, g.UserGroup, cast(g.IsAdminGroup as int) as IsAdminGroup, u.LoginName as LoginNameCurr
+from dbo.SBUserRelation r inner join dbo.SBUserGroup g on g.UserGroupID = r.UserGroupID inner join dbo.SBUser u on u.UserID = r.UserID
 go
 update dbo.ERP_SPType set SPName = 'SBPermissionDepartmentQuery' where SPType = 1021700
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021800, 'SBPermissionDepartmentRightQuery', 'PermissionDepartmentRightID' )
@@ -4205,4 +4206,26 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11068, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11068, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+
+-- SB (067), part five (tests/Client/SBHostJobs4Tests.cs): the user group's own edit page (217, UserGroupDefine, as
+-- the users' page opens it: business object 12 in _Add): the group's name, description and admin flag, its members
+-- moved between the page's two lists (UserIDStr); the group's key is in the record the page's fields read (0 for a
+-- new group: the page lists the group's members by it before saving); its save (the page's AddSubmit/EditSubmit buttons) runs SB's
+-- 1005000 (BLLSBUserGroup.Insert, the members into dbo.SBUserRelation) and 1005001 (Update); read back by 1501.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 12, N'用户组', 'UserGroupID', 'UserGroupID', 1501, 1501, 1, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
+values ( 12, 1, 'UserGroupID', N'用户组ID', 't_ID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1, '0' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 12, 2, 'UserGroup', N'用户组', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 12, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, DefaultValue )
+values ( 12, 4, 'IsAdminGroup', N'管理员组', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, '0' )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 12, 0, N'用户组' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 12, 1, 'AddSubmit', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 12, 2, 'EditSubmit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
 go
