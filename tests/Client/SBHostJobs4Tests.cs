@@ -1,0 +1,94 @@
+// SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the customer data
+// rights (239) count each user's customers, tick the chosen user's automatic grant from the database and save it
+// taken back (1010709); the user group's own edit page (217) saves a new group with a member moved into it from its
+// save button (1005000) and lists the member again when reopened on the group.
+// Not against the host: the rights list (220) and the rights queries (237/238) query their objects by a stored
+// procedure (browse mode, user/group and operation-group collections) that no file holds; the user and group copies
+// (244/245) save a copy of another's rights that no server file does; 212 and 216 have no opener or object in any
+// file but the pending UserManage, nor 228-231 but the pending SBConfig_Result, nor 246 any.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+using ZalveZa.SBBase;
+using ZalveZa.SBBase.CustomerDataPermission;
+
+namespace Tests.Client
+{
+    public class SBHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SBHostJobs4Tests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void PageUrl239TicksAUsersAutomaticCustomerGrantAndSavesItTakenBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the seller is granted customers automatically, with one customer granted
+                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'aseller', 0 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, 'A1', N'金城门窗' ) "
+                    + "insert dbo.SBPermissionCustomer ( UserID, HasAllCustomerRight, IsAutoAddCustomerRight ) select UserID, 0, 1 from dbo.SBUser where LoginName = N'aseller' "
+                    + "insert dbo.SBPermissionCustomerRight ( PermissionCustomerID, CustomerNCodeID ) select p.PermissionCustomerID, c.NCodeItemID "
+                    + "from dbo.SBPermissionCustomer p, dbo.SBUser u, dbo.BDNCode c where u.UserID = p.UserID and u.LoginName = N'aseller' and c.NCode = 'A1'");
+
+                CustomerDataPermission_b page = Assert.IsType<CustomerDataPermission_b>(RequestPage.GetPageByURL("239"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                TreeView tree = page.Controls.Find("tvUserGroup", true).OfType<TreeView>().Single();
+                TreeNode seller = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("aseller("));
+                Assert.Equal("aseller(授权数:1)", seller.Text);
+
+                tree.SelectedNode = seller;
+                Check();
+                CustomerPermission rights = page.Controls.Find("pnlSetting", true).Single().Controls.OfType<CustomerPermission>().Single();
+                Assert.True(rights.ckbHasAutoAddCustomerRight.Checked);
+
+                // the automatic grant taken back: saved (1010709) and read back on the user's reselection
+                rights.ckbHasAutoAddCustomerRight.Checked = false;
+                Check();
+                Assert.False(Convert.ToBoolean(Scalar("select IsAutoAddCustomerRight from dbo.SBPermissionCustomer p, dbo.SBUser u where u.UserID = p.UserID and u.LoginName = N'aseller'")));
+                tree.SelectedNode = tree.Nodes[0];
+                tree.SelectedNode = seller;
+                Check();
+                Assert.False(rights.ckbHasAutoAddCustomerRight.Checked);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void PageUrl217SavesANewGroupWithTheMemberMovedIntoItAndListsItReopened()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'gmember', 0 )");
+                UserGroupDefine page = Open("_Add");
+                ListBox members = (ListBox)page.Controls.Find("lstLeft", true).Single(), others = (ListBox)page.Controls.Find("lstRight", true).Single();
+                Assert.Empty(members.Items);
+                others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == "gmember");
+                ((Button)page.Controls.Find("btnToLeft", true).Single()).PerformClick();
+                FindEditor(page, "UserGroup").Text = "仓管组";
+                ((Button)page.Controls.Find("AddSubmit", true).Single()).PerformClick();
+                Check();
+                object groupID = Scalar("select UserGroupID from dbo.SBUserGroup where UserGroup = N'仓管组'");
+                Assert.Equal("gmember", Convert.ToString(Scalar("select u.LoginName from dbo.SBUserRelation r, dbo.SBUser u where u.UserID = r.UserID and r.UserGroupID = " + groupID)).TrimEnd());
+
+                page = Open("_Edit", "_PKeyValue", Convert.ToString(groupID));
+                Assert.Equal("仓管组", FindEditor(page, "UserGroup").Text.TrimEnd());
+                Assert.Equal(new[] { "gmember" }, ((ListBox)page.Controls.Find("lstLeft", true).Single()).Items.Cast<System.Data.DataRowView>().Select(r => r["LoginNameCurr"].ToString().TrimEnd()));
+                main.Close();
+            }
+        }
+
+        /// <summary>217 as the users' page opens it (business object 12).</summary>
+        private UserGroupDefine Open(string status, params string[] more)
+        {
+            UserGroupDefine page = Assert.IsType<UserGroupDefine>(RequestPage.GetPageByURLParams(new[] { "217", "_BizObjID", "12", "_PageStatus", status }.Concat(more).ToArray()));
+            RequestPage.ShowMainPage(page, true);
+            Check();
+            return page;
+        }
+    }
+}
