@@ -91,8 +91,6 @@ namespace Tests.Client
         {
             ModuleLoader.Load();
             List<string> messages = new List<string>();
-            // a window an earlier test left (a save notice closes itself only when its timer runs) is not this page's message
-            foreach (Form left in Application.OpenForms.Cast<Form>().ToList()) left.Close();
             using (FrmMain main = new FrmMain())
             using (Timer user = new Timer { Interval = 200 })
             {
@@ -106,7 +104,9 @@ namespace Tests.Client
                             dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
                         else
                         {
-                            messages.Add(dialog.Text + ": " + string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
+                            // an earlier test's save notice (it closes itself only when its timer runs) is not this page's message
+                            if (!(dialog is ZalveZa.Controls.frmSuccess))
+                                messages.Add(dialog.Text + ": " + string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
                             dialog.Close();
                         }
                     }
