@@ -32,6 +32,9 @@ namespace Tests.Client
         /// message box (a server error, a page fault) is closed and fails the test at the next <see cref="Check"/>.</summary>
         protected FrmMain LogIn()
         {
+            // the host's object configuration, not one a fake-server test left cached (an object read as not
+            // querying by itself opens its page's criteria dialog, which no host test answers)
+            ZalveZa.ConfigData.RequestBizObjData.ClearCache();
             Program.Start();
             FrmMain main = new FrmMain();
             // a timer of its own: a WinForms timer's tick doesn't come again while its own handler runs
