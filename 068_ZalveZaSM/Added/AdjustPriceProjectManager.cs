@@ -179,9 +179,10 @@ namespace ZalveZa.SM.AdjustPriceProject
             return MessageBox.Show(message, "提示信息", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
         }
 
-        /// <summary>The operation log: its writer is in no file.</summary>
+        /// <summary>The operation log, written as the other pages write theirs (module, operation, item, memo).</summary>
         private void Log(string mainGroup, string operateName, string menuName, string memo)
         {
+            ZalveZa.PageCommon.CommonHelper.SysLog(mainGroup, operateName, menuName, memo);
         }
     }
 
