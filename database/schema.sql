@@ -1540,6 +1540,7 @@ create table dbo.SMInvoiceDetail (
 	BOMHeaderID		t_BigID null,
 	CustomBrand		t_nDesc null,
 	InvoiceQty		t_Qty null,
+	OptimizeToStockBillNo	t_BigID null,
 	PlanStartWorkingDate	t_DTSmall null,
 	IsAllowProduce		t_Bool not null default 0,
 	InStockStatus		t_Status null,

@@ -249,7 +249,7 @@ namespace ZalveZa.PT
                     {
                         if (str7 != "")
                         {
-                            str7 = str7 + "";
+                            str7 = str7 + "\r";
                         }
                         strArray = str8.Split(new char[] { ',' });
                         str7 = str7 + strArray[0] + "\t";
