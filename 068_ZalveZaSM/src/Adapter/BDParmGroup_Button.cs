@@ -20,7 +20,7 @@ namespace ZalveZa.SM.Adapter
         {
             if (isRelease())
             {
-                this.Visible = false;
+                this.tsCommand.Visible = false;
             }
         }
 
