@@ -4468,3 +4468,106 @@ values ( 12, 1, 'AddSubmit', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 12, 2, 'EditSubmit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
 go
+
+-- AM (056) and PM (064), part three (tests/Client/AMPMHostJobs3Tests.cs). AM's overdue orders summary (page 32008,
+-- SMOverDateInvoiceSummary_q, business object 10050): select type 3200800, the lines of the orders not canceled whose
+-- planned out-stock time has passed and that are not out of stock, with their items and quantities; the page's result
+-- adds the totals row (合计, under the item name).
+create view dbo.AMOverDateInvoiceSummary as
+select d.InvoiceDetailID, h.InvoiceNo, h.BillCoding, h.BillDate, c.NCodeName as CustomerNCodeName, d.ItemNCodeID,
+	n.NCodeName as ItemNCodeName, cast(d.InvoiceQty as decimal(18, 4)) as InvoiceQty, d.OutStockPlanTime
+from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDNCode n on n.NCodeItemID = d.ItemNCodeID left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
+where h.IsCanceled = 0 and d.OutStockPlanTime < getdate() and isnull(d.OutStockStatus, 0) = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3200800, 'AMOverDateInvoiceSummary', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10050, N'超期订单统计表', 'InvoiceDetailID', 'InvoiceDetailID', 3200800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10050, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10050, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10050, 3, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10050, 4, 'OutStockPlanTime', 'OutStockPlanTime', N'计划出库时间', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- PM's purchase applications (page 39009, PMApplicationHeader_q, business object 20101): select type 3900900, the
+-- applications' lines with their headers (ApplicationType 1 materials, 2 glass, 3 fittings: the criteria's
+-- ApplicationType shows the line columns of that kind), items and units (MM's dbo.MMUOM); a line's key is
+-- ApplicationDetialID, as PM's application bill names it.
+create table dbo.PMApplicationHeader (
+	ApplicationNo		t_BigID identity(1, 1) primary key,
+	BillCoding		t_Code null,
+	ApplicationType		t_Status not null default 1,
+	BillDate		t_DTSmall null,
+	Description		t_nDesc null,
+	ApproveStatus		t_Status not null default 0,
+	IsCompleted		t_Bool not null default 0,
+	IsCanceled		t_Bool not null default 0,
+	CreatedBy		t_nUser null
+)
+create table dbo.PMApplicationDetail (
+	ApplicationDetialID	t_BigID identity(1, 1) primary key,
+	ApplicationNo		t_BigID not null,
+	ItemNCodeID		t_BigID null,
+	ApplyQty		t_Qty null,
+	UOMID			t_ID null,
+	SndApplyQty		t_Qty null,
+	SndUOMID		t_ID null,
+	SndUOMRate		t_Float null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	IsLineClosed		t_Bool not null default 0,
+	LineClosedReason	t_nDesc null
+)
+go
+create view dbo.PMApplicationList as
+select d.ApplicationDetialID, h.ApplicationNo, h.BillCoding, h.ApplicationType, h.BillDate, h.Description, h.ApproveStatus,
+	h.IsCompleted, h.IsCanceled, d.ItemNCodeID, n.NCode as ItemNCode, n.NCodeName as ItemNCodeName, d.ApplyQty, u.UOM,
+	d.SndApplyQty, s.UOM as SndUOM, d.SndUOMRate, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5,
+	d.ItemAttrib6, d.IsLineClosed
+from dbo.PMApplicationDetail d inner join dbo.PMApplicationHeader h on h.ApplicationNo = d.ApplicationNo
+	left join dbo.BDNCode n on n.NCodeItemID = d.ItemNCodeID left join dbo.MMUOM u on u.UOMID = d.UOMID
+	left join dbo.MMUOM s on s.UOMID = d.SndUOMID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3900900, 'PMApplicationList', 'ApplicationDetialID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20101, N'采购申请单', 'ApplicationDetialID', 'ApplicationNo', 3900900, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20101, 1, 'ApplicationType', N'申请类型', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 1, 'BillCoding', 'BillCoding', N'申请单号', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 2, 'ApplicationType', 'ApplicationType', N'申请类型', 't_Status', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 3, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 4, 'ApplyQty', 'ApplyQty', N'申请数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 5, 'UOM', 'UOM', N'单位', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 6, 'ItemAttrib1', 'ItemAttrib1', N'长', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 7, 'ItemAttrib2', 'ItemAttrib2', N'宽', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 8, 'ItemAttrib3', 'ItemAttrib3', N'高', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 9, 'ItemAttrib4', 'ItemAttrib4', N'颜色', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 10, 'ItemAttrib5', 'ItemAttrib5', N'属性5', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 11, 'ItemAttrib6', 'ItemAttrib6', N'属性6', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 12, 'SndApplyQty', 'SndApplyQty', N'辅助数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 13, 'SndUOM', 'SndUOM', N'辅助单位', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 14, 'SndUOMRate', 'SndUOMRate', N'换算率', 't_Float', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 15, 'ApplicationNo', 'ApplicationNo', N'申请单ID', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -1,0 +1,70 @@
+// AM's (056) and PM's (064) pages against the server host process (ServerHostFixture), part three, opened by their URLs
+// through the modules' PageRouters as the program opens them: the rows they show are read from the database.
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.IUI;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class AMPMHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public AMPMHostJobs3Tests(ServerHostFixture fixture) { }
+
+        /// <summary>Page 32008 (business object 10050, select type 3200800): the order lines past their planned out-stock
+        /// time and not out of stock, with the totals row (合计); a line out of stock and a canceled order's left out.</summary>
+        [Fact]
+        public void Page32008ListsTheOverdueOrderLinesWithTheirTotal()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string old = "cast('2020-01-02' as datetime)";
+                Sql("delete dbo.SMInvoiceDetail "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'OD-W', N'超期窗' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 8701, " + old + " ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, IsCanceled ) values ( 8702, " + old + ", 1 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8701, NCodeItemID, 3, " + old + " from dbo.BDNCode where NCode = N'OD-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8701, NCodeItemID, 2, " + old + " from dbo.BDNCode where NCode = N'OD-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime, OutStockStatus ) select 8701, NCodeItemID, 7, " + old + ", 2 from dbo.BDNCode where NCode = N'OD-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8702, NCodeItemID, 9, " + old + " from dbo.BDNCode where NCode = N'OD-W'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.SMOverDateInvoiceSummary_q>(RequestPage.GetPageByURL("32008?_BizObjID=10050"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataView rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
+                Assert.Equal(new[] { "超期窗 3", "超期窗 2", "合计 5" }, rows.Cast<DataRowView>()
+                    .Select(r => r["ItemNCodeName"] + " " + Convert.ToDecimal(r["InvoiceQty"]).ToString("0")));
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 39009 (business object 20101, select type 3900900): the material applications' lines (the
+        /// criteria's ApplicationType 1), with their items and units; the glass application's line left out.</summary>
+        [Fact]
+        public void Page39009ListsTheMaterialApplicationsLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'AP-M', N'申请型材' ) "
+                    + "insert dbo.PMApplicationHeader ( BillCoding, ApplicationType ) values ( N'AP-0001', 1 ) "
+                    + "insert dbo.PMApplicationHeader ( BillCoding, ApplicationType ) values ( N'AP-0002', 2 ) "
+                    + "insert dbo.PMApplicationDetail ( ApplicationNo, ItemNCodeID, ApplyQty, ItemAttrib4 ) select h.ApplicationNo, n.NCodeItemID, 6, N'白色' from dbo.PMApplicationHeader h, dbo.BDNCode n where h.BillCoding = N'AP-0001' and n.NCode = N'AP-M' "
+                    + "insert dbo.PMApplicationDetail ( ApplicationNo, ItemNCodeID, ApplyQty ) select h.ApplicationNo, n.NCodeItemID, 4 from dbo.PMApplicationHeader h, dbo.BDNCode n where h.BillCoding = N'AP-0002' and n.NCode = N'AP-M'");
+
+                IPageApp page = Assert.IsType<ZalveZa.PM.PMApplicationHeader_q>(RequestPage.GetPageByURL("39009?_BizObjID=20101"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridView grid = Grid((Control)page);
+                Assert.Equal(new[] { "AP-0001 申请型材 6 白色" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => r.Cells["BillCoding"].Value + " " + r.Cells["ItemNCodeName"].Value + " " + Convert.ToDecimal(r.Cells["ApplyQty"].Value).ToString("0") + " " + r.Cells["ItemAttrib4"].Value));
+                Assert.False(grid.Columns["ItemAttrib2"].Visible);
+                main.Close();
+            }
+        }
+    }
+}
