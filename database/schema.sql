@@ -4571,3 +4571,79 @@ values ( 20101, 14, 'SndUOMRate', 'SndUOMRate', N'换算率', 't_Float', 100, 1,
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20101, 15, 'ApplicationNo', 'ApplicationNo', N'申请单ID', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- AM's customers' product sales ranking (page 32020, SMMaterialSalesCustomerTotalSales, business object 20098): SP code
+-- 2009800 (BLLAMSMMaterialHeaderAnalyse.SMMaterialHeaderAnalyse_CustomerTotalSales over 042's
+-- DALAMSMMaterialHeaderAnalyse, which alone reads these tables) sums the approved material orders' boards, quantities and
+-- areas an item of the kind asked (ItemType) in the date range, for a customer (or, customer 0, a region's customers) and
+-- a clerk (0: any). The material orders (dbo.SM2XMainHeader, their lines dbo.SM2XMainDetail by HeaderInterID), their
+-- customers (dbo.SysPlanCustomerList) and employees (dbo.SysEmployeeList) as that DAL reads them.
+create table dbo.SM2XMainHeader (
+	AutoID			t_BigID identity(1, 1) primary key,
+	BillNo			t_nDesc null,
+	BillDate		t_DTSmall null,
+	VersionDoneTime		t_DT null,
+	AllowProduceTime	t_DT null,
+	ApproveTime		t_DT null,
+	AllowOutStockTime	t_DT null,
+	InvoiceOutStockTime	t_DT null,
+	MeterialApprovedTime	t_DT null,
+	StatisticsDate		t_DTSmall null,
+	CustomerNCodeID		t_BigID null,
+	RegionNCodeID		t_BigID null,
+	OrderedByEmpNCodeID	t_BigID null,
+	MakeBillEmpNCodeID	t_BigID null,
+	OuterSheetID		t_nDesc null,
+	ApplyPlaceCode		t_nDesc null,
+	BoardSum		t_Qty null,
+	StatisticsLengths	t_Qty null,
+	StatisticsSQUARE	t_Qty null,
+	ApproveStatus		t_Status not null default 0,
+	BillVersionDone		t_Bool not null default 0,
+	IsAllowProduce		t_Bool not null default 0,
+	IsAllowOutStock		t_Bool not null default 0
+)
+create table dbo.SM2XMainDetail (
+	AutoID			t_BigID identity(1, 1) primary key,
+	HeaderInterID		t_BigID not null,
+	ItemType		t_Status null,
+	ItemNCode		t_nDesc null,
+	ItemNCodeName1		t_nDesc null,
+	Qty			t_Qty null
+)
+create table dbo.SysPlanCustomerList (
+	AutoID			t_BigID identity(1, 1) primary key,
+	CustomerNCode		t_nDesc null
+)
+create table dbo.SysEmployeeList (
+	AutoID			t_BigID identity(1, 1) primary key,
+	EmployeeNCode		t_nDesc null,
+	EmployeeName		t_nDesc null
+)
+go
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20098, N'客户产品销量排名', 'ItemNCode', 'ItemNCode', 2009800, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20098, 1, 'StatisticsDateBy4Material', N'统计日期依据', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20098, 2, 'BillDate', N'开始日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20098, 3, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20098, 4, 'ItemType', N'物料类型', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20098, 5, 'CustomerNCodeID', N'客户ID', 't_BigID', '0', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20098, 6, 'RegionNCodeID', N'区域ID', 't_BigID', '0', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20098, 7, 'MakeBillEmpNCodeID', N'制单人ID', 't_BigID', '0', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20098, 1, 'ItemNCode', 'ItemNCode', N'物料编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20098, 2, 'ItemNCodeName1', 'ItemNCodeName1', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20098, 3, 'QtyTotalSum', 'QtyTotalSum', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20098, 4, 'CustomTotalSum', 'CustomTotalSum', N'板数', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20098, 5, 'StatisticsSQUARETotalSum', 'StatisticsSQUARETotalSum', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -66,5 +66,37 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Page 32020 (business object 20098, SP code 2009800): a customer's approved material orders of the
+        /// kind asked (ItemType 1) in the date range, their quantities summed an item; another kind's line and an order
+        /// not approved left out.</summary>
+        [Fact]
+        public void Page32020SumsTheCustomersMaterialQuantitiesAnItem()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string today = "cast('" + DateTime.Today.ToString("yyyy-MM-dd") + "' as datetime)";
+                Sql("insert dbo.SysPlanCustomerList ( CustomerNCode ) values ( N'MC-1' ) "
+                    + "insert dbo.SM2XMainHeader ( BillNo, BillDate, CustomerNCodeID, ApproveStatus ) select N'MX-1', " + today + ", AutoID, 2 from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1' "
+                    + "insert dbo.SM2XMainHeader ( BillNo, BillDate, CustomerNCodeID, ApproveStatus ) select N'MX-2', " + today + ", AutoID, 0 from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1' "
+                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 3 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
+                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 2 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
+                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M2', N'钢板', 1 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
+                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 2, N'M3', N'玻璃', 4 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
+                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 9 from dbo.SM2XMainHeader where BillNo = N'MX-2'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.SMMaterialSalesCustomerTotalSales>(RequestPage.GetPageByURL("32020?_BizObjID=20098"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                ZalveZa.Presentation.PresentationQuery query = ((ZalveZa.UIBase.UIQuery)page).QueryPresentation;
+                FindEditor(((ZalveZa.Adapter.AdapterCriteriaGrid)query.AdapterCriteria).Controls.Owner, "CustomerNCodeID").Text
+                    = Scalar("select AutoID from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1'").ToString();
+                query.PerformQuery();
+                Check();
+                Assert.Equal(new[] { "M1 铝板 5", "M2 钢板 1" }, Grid((Control)page).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => r.Cells["ItemNCode"].Value + " " + r.Cells["ItemNCodeName1"].Value + " " + Convert.ToDecimal(r.Cells["QtyTotalSum"].Value).ToString("0")).OrderBy(x => x, StringComparer.Ordinal));
+                main.Close();
+            }
+        }
     }
 }
