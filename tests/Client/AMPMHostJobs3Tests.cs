@@ -98,5 +98,50 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Page 39004 (object 10171, its lines 10172) opened on a glass order to edit it as the purchase orders' list
+        /// opens it: its record and line read from the database; its description changed and saved (PM's 1016801) is read
+        /// back when the order is opened again.</summary>
+        [Fact]
+        public void Page39004SavesAGlassOrdersEditAndReadsItBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // a glass order as the program saves one: its supplier and currency, its line's item with its unit (the
+                // line is saved with the order, as PM's 1016901 checks it against them)
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'GS-1', N'玻璃供应商' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 20, N'GL-1', N'钢化玻璃' ) "
+                    + "insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, ConvertMode ) values ( 9, N'人民币', 1, 1 ) "
+                    + "insert dbo.MMUOMGroup ( UOMGroup ) values ( N'片' ) "
+                    + "insert dbo.MMUOM ( UOMGroupID, UOM, IsBaseUOM ) select UOMGroupID, N'片', 1 from dbo.MMUOMGroup where UOMGroup = N'片' "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, UOMGroupID ) select n.NCodeItemID, n.NCodeName, g.UOMGroupID from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = N'GL-1' and g.UOMGroup = N'片' "
+                    + "insert dbo.PMPurchaseOrderHeader ( BillCoding, PurchaseBillType, BillDate, ApproveStatus, Description, SupplierNCodeID, CurrencyID, ExchangeRate, BDBillClassID ) "
+                    + "select N'PO-0201', 2, '2026-12-05', 0, N'原说明', NCodeItemID, 9, 1, 3 from dbo.BDNCode where NCode = N'GS-1' "
+                    + "insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty ) select h.PurchaseOrderNo, n.NCodeItemID, 12 from dbo.PMPurchaseOrderHeader h, dbo.BDNCode n where h.BillCoding = N'PO-0201' and n.NCode = N'GL-1'");
+                string orderNo = Scalar("select PurchaseOrderNo from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0201'").ToString();
+
+                ZalveZa.UIBase.UIBill bill = Assert.IsType<ZalveZa.PM.PurchaseOrderDetailGlass_b>(RequestPage.GetPageByURLParams(new[] { "39004",
+                    "_PageStatus", "_Edit", "_BizObjID", "10171", "_ModuleLog", "", "_PKeyValue", orderNo, "PurchaseBillType", "2" }));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal(new[] { "钢化玻璃" }, Column(Lines(bill), "ItemNCodeName").Where(n => n != "").ToArray());
+                FindEditor(bill, "Description").Text = "改为中空";
+                Lines(bill).CurrentCell = Lines(bill).Rows[0].Cells["PurchaseQty"];
+                FindButton(bill, "btnSaveEdit").PerformClick();
+                Check();
+
+                ZalveZa.UIBase.UIBill reopened = Assert.IsType<ZalveZa.PM.PurchaseOrderDetailGlass_b>(RequestPage.GetPageByURLParams(new[] { "39004",
+                    "_PageStatus", "_View", "_BizObjID", "10171", "_PKeyValue", orderNo, "PurchaseBillType", "2" }));
+                RequestPage.ShowMainPage(reopened, true);
+                Check();
+                Assert.Equal("改为中空", FindEditor(reopened, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        private static DataGridView Lines(ZalveZa.UIBase.UIBill bill)
+        {
+            return bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+        }
     }
 }
