@@ -139,6 +139,23 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 39008 (business object 20087) opened as CM's system setting opens it: the purchase orders' headers
+        /// of the database (select type 1016800), one row an order.</summary>
+        [Fact]
+        public void Page39008ListsThePurchaseOrders()
+        {
+            using (FrmMain main = LogIn())
+            {
+                IPageApp page = Assert.IsType<ZalveZa.PM.PMPurchaseOrderHeader4SOLRELIA_q>(RequestPage.GetPageByURLParams(new[] { "39008", "_BizObjID", "20087" }));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                Assert.Equal(Sql("select BillCoding from dbo.PMPurchaseOrderHeader").Cast<DataRowView>().Select(r => r[0].ToString()).OrderBy(c => c, StringComparer.Ordinal),
+                    Column(Grid((Control)page), "PurchaseOrderCoding").OrderBy(c => c, StringComparer.Ordinal));
+                Assert.Contains("PO-0003", Column(Grid((Control)page), "PurchaseOrderCoding"));
+                main.Close();
+            }
+        }
+
         private static DataGridView Lines(ZalveZa.UIBase.UIBill bill)
         {
             return bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
