@@ -156,6 +156,40 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 39005 (object 10173, its lines 10174) opened as IM's material control opens a new fitting order
+        /// with the chosen item (ImportItemInfo): the item's line is filled from the database; saved (PM's 1016800 and the
+        /// line's 1016900), the order of fittings (kind 3) stands with its line.</summary>
+        [Fact]
+        public void Page39005SavesANewFittingOrderWithTheImportedItem()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'FS-1', N'配件供应商' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 20, N'FT-1', N'执手' ) "
+                    + "insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, ConvertMode, IsNatural ) values ( 8, N'人民币', 1, 1, 1 ) "
+                    + "insert dbo.MMUOMGroup ( UOMGroup ) values ( N'个' ) "
+                    + "insert dbo.MMUOM ( UOMGroupID, UOM, IsBaseUOM ) select UOMGroupID, N'个', 1 from dbo.MMUOMGroup where UOMGroup = N'个' "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, UOMGroupID ) select n.NCodeItemID, n.NCodeName, g.UOMGroupID from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = N'FT-1' and g.UOMGroup = N'个'");
+                string item = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'FT-1'").ToString();
+
+                ZalveZa.UIBase.UIBill bill = Assert.IsType<ZalveZa.PM.PurchaseOrderDetailFitting_b>(RequestPage.GetPageByURLParams(new[] { "39005",
+                    "_PageStatus", "_Add", "_BizObjID", "10173", "_ModuleLog", ">>配件", "ImportItemInfo", item + "\t\t\t\t\t\t\t5" }));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal(new[] { "执手" }, Column(Lines(bill), "ItemNCodeName").Where(n => n != "").ToArray());
+                FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0301";
+                FindEditor(bill, "SupplierNCodeID").Text = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'FS-1'").ToString();
+                FindEditor(bill, "BillDate").Text = "2026-12-10";
+                Lines(bill).CurrentCell = Lines(bill).Rows[0].Cells["PurchaseQty"];
+                FindButton(bill, "btnSaveAdd").PerformClick();
+                Check();
+                Assert.Equal("3 执手 5", string.Join(" ", Sql("select h.PurchaseBillType, n.NCodeName, d.PurchaseQty from dbo.PMPurchaseOrderHeader h "
+                    + "inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderNo = h.PurchaseOrderNo inner join dbo.BDNCode n on n.NCodeItemID = d.ItemNCodeID "
+                    + "where h.BillCoding = N'PO-0301'").Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + Convert.ToDecimal(r[2]).ToString("0"))));
+                main.Close();
+            }
+        }
+
         private static DataGridView Lines(ZalveZa.UIBase.UIBill bill)
         {
             return bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
