@@ -1,0 +1,198 @@
+// AM's (056) and PM's (064) pages against the server host process (ServerHostFixture), part three, opened by their URLs
+// through the modules' PageRouters as the program opens them: the rows they show are read from the database.
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.IUI;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class AMPMHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public AMPMHostJobs3Tests(ServerHostFixture fixture) { }
+
+        /// <summary>Page 32008 (business object 10050, select type 3200800): the order lines past their planned out-stock
+        /// time and not out of stock, with the totals row (合计); a line out of stock and a canceled order's left out.</summary>
+        [Fact]
+        public void Page32008ListsTheOverdueOrderLinesWithTheirTotal()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string old = "cast('2020-01-02' as datetime)";
+                Sql("delete dbo.SMInvoiceDetail "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'OD-W', N'超期窗' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 8701, " + old + " ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, IsCanceled ) values ( 8702, " + old + ", 1 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8701, NCodeItemID, 3, " + old + " from dbo.BDNCode where NCode = N'OD-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8701, NCodeItemID, 2, " + old + " from dbo.BDNCode where NCode = N'OD-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime, OutStockStatus ) select 8701, NCodeItemID, 7, " + old + ", 2 from dbo.BDNCode where NCode = N'OD-W' "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8702, NCodeItemID, 9, " + old + " from dbo.BDNCode where NCode = N'OD-W'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.SMOverDateInvoiceSummary_q>(RequestPage.GetPageByURL("32008?_BizObjID=10050"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataView rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
+                Assert.Equal(new[] { "超期窗 3", "超期窗 2", "合计 5" }, rows.Cast<DataRowView>()
+                    .Select(r => r["ItemNCodeName"] + " " + Convert.ToDecimal(r["InvoiceQty"]).ToString("0")));
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 39009 (business object 20101, select type 3900900): the material applications' lines (the
+        /// criteria's ApplicationType 1), with their items and units; the glass application's line left out.</summary>
+        [Fact]
+        public void Page39009ListsTheMaterialApplicationsLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'AP-M', N'申请型材' ) "
+                    + "insert dbo.PMApplicationHeader ( BillCoding, ApplicationType ) values ( N'AP-0001', 1 ) "
+                    + "insert dbo.PMApplicationHeader ( BillCoding, ApplicationType ) values ( N'AP-0002', 2 ) "
+                    + "insert dbo.PMApplicationDetail ( ApplicationNo, ItemNCodeID, ApplyQty, ItemAttrib4 ) select h.ApplicationNo, n.NCodeItemID, 6, N'白色' from dbo.PMApplicationHeader h, dbo.BDNCode n where h.BillCoding = N'AP-0001' and n.NCode = N'AP-M' "
+                    + "insert dbo.PMApplicationDetail ( ApplicationNo, ItemNCodeID, ApplyQty ) select h.ApplicationNo, n.NCodeItemID, 4 from dbo.PMApplicationHeader h, dbo.BDNCode n where h.BillCoding = N'AP-0002' and n.NCode = N'AP-M'");
+
+                IPageApp page = Assert.IsType<ZalveZa.PM.PMApplicationHeader_q>(RequestPage.GetPageByURL("39009?_BizObjID=20101"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridView grid = Grid((Control)page);
+                Assert.Equal(new[] { "AP-0001 申请型材 6 白色" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => r.Cells["BillCoding"].Value + " " + r.Cells["ItemNCodeName"].Value + " " + Convert.ToDecimal(r.Cells["ApplyQty"].Value).ToString("0") + " " + r.Cells["ItemAttrib4"].Value));
+                Assert.False(grid.Columns["ItemAttrib2"].Visible);
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 32020 (business object 20098, SP code 2009800): a customer's approved material orders of the
+        /// kind asked (ItemType 1) in the date range, their quantities summed an item; another kind's line and an order
+        /// not approved left out.</summary>
+        [Fact]
+        public void Page32020SumsTheCustomersMaterialQuantitiesAnItem()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string today = "cast('" + DateTime.Today.ToString("yyyy-MM-dd") + "' as datetime)";
+                Sql("insert dbo.SysPlanCustomerList ( CustomerNCode ) values ( N'MC-1' ) "
+                    + "insert dbo.SM2XMainHeader ( BillNo, BillDate, CustomerNCodeID, ApproveStatus ) select N'MX-1', " + today + ", AutoID, 2 from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1' "
+                    + "insert dbo.SM2XMainHeader ( BillNo, BillDate, CustomerNCodeID, ApproveStatus ) select N'MX-2', " + today + ", AutoID, 0 from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1' "
+                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 3 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
+                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 2 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
+                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M2', N'钢板', 1 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
+                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 2, N'M3', N'玻璃', 4 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
+                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 9 from dbo.SM2XMainHeader where BillNo = N'MX-2'");
+
+                IPageApp page = Assert.IsType<ZalveZa.AM.SMMaterialSalesCustomerTotalSales>(RequestPage.GetPageByURL("32020?_BizObjID=20098"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                ZalveZa.Presentation.PresentationQuery query = ((ZalveZa.UIBase.UIQuery)page).QueryPresentation;
+                FindEditor(((ZalveZa.Adapter.AdapterCriteriaGrid)query.AdapterCriteria).Controls.Owner, "CustomerNCodeID").Text
+                    = Scalar("select AutoID from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1'").ToString();
+                query.PerformQuery();
+                Check();
+                Assert.Equal(new[] { "M1 铝板 5", "M2 钢板 1" }, Grid((Control)page).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                    .Select(r => r.Cells["ItemNCode"].Value + " " + r.Cells["ItemNCodeName1"].Value + " " + Convert.ToDecimal(r.Cells["QtyTotalSum"].Value).ToString("0")).OrderBy(x => x, StringComparer.Ordinal));
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 39004 (object 10171, its lines 10172) opened on a glass order to edit it as the purchase orders' list
+        /// opens it: its record and line read from the database; its description changed and saved (PM's 1016801) is read
+        /// back when the order is opened again.</summary>
+        [Fact]
+        public void Page39004SavesAGlassOrdersEditAndReadsItBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // a glass order as the program saves one: its supplier and currency, its line's item with its unit (the
+                // line is saved with the order, as PM's 1016901 checks it against them)
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'GS-1', N'玻璃供应商' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 20, N'GL-1', N'钢化玻璃' ) "
+                    + "insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, ConvertMode ) values ( 9, N'人民币', 1, 1 ) "
+                    + "insert dbo.MMUOMGroup ( UOMGroup ) values ( N'片' ) "
+                    + "insert dbo.MMUOM ( UOMGroupID, UOM, IsBaseUOM ) select UOMGroupID, N'片', 1 from dbo.MMUOMGroup where UOMGroup = N'片' "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, UOMGroupID ) select n.NCodeItemID, n.NCodeName, g.UOMGroupID from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = N'GL-1' and g.UOMGroup = N'片' "
+                    + "insert dbo.PMPurchaseOrderHeader ( BillCoding, PurchaseBillType, BillDate, ApproveStatus, Description, SupplierNCodeID, CurrencyID, ExchangeRate, BDBillClassID ) "
+                    + "select N'PO-0201', 2, '2026-12-05', 0, N'原说明', NCodeItemID, 9, 1, 3 from dbo.BDNCode where NCode = N'GS-1' "
+                    + "insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty ) select h.PurchaseOrderNo, n.NCodeItemID, 12 from dbo.PMPurchaseOrderHeader h, dbo.BDNCode n where h.BillCoding = N'PO-0201' and n.NCode = N'GL-1'");
+                string orderNo = Scalar("select PurchaseOrderNo from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0201'").ToString();
+
+                ZalveZa.UIBase.UIBill bill = Assert.IsType<ZalveZa.PM.PurchaseOrderDetailGlass_b>(RequestPage.GetPageByURLParams(new[] { "39004",
+                    "_PageStatus", "_Edit", "_BizObjID", "10171", "_ModuleLog", "", "_PKeyValue", orderNo, "PurchaseBillType", "2" }));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal(new[] { "钢化玻璃" }, Column(Lines(bill), "ItemNCodeName").Where(n => n != "").ToArray());
+                FindEditor(bill, "Description").Text = "改为中空";
+                Lines(bill).CurrentCell = Lines(bill).Rows[0].Cells["PurchaseQty"];
+                FindButton(bill, "btnSaveEdit").PerformClick();
+                Check();
+
+                ZalveZa.UIBase.UIBill reopened = Assert.IsType<ZalveZa.PM.PurchaseOrderDetailGlass_b>(RequestPage.GetPageByURLParams(new[] { "39004",
+                    "_PageStatus", "_View", "_BizObjID", "10171", "_PKeyValue", orderNo, "PurchaseBillType", "2" }));
+                RequestPage.ShowMainPage(reopened, true);
+                Check();
+                Assert.Equal("改为中空", FindEditor(reopened, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 39008 (business object 20087) opened as CM's system setting opens it: the purchase orders' headers
+        /// of the database (select type 1016800), one row an order.</summary>
+        [Fact]
+        public void Page39008ListsThePurchaseOrders()
+        {
+            using (FrmMain main = LogIn())
+            {
+                IPageApp page = Assert.IsType<ZalveZa.PM.PMPurchaseOrderHeader4SOLRELIA_q>(RequestPage.GetPageByURLParams(new[] { "39008", "_BizObjID", "20087" }));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                Assert.Equal(Sql("select BillCoding from dbo.PMPurchaseOrderHeader").Cast<DataRowView>().Select(r => r[0].ToString()).OrderBy(c => c, StringComparer.Ordinal),
+                    Column(Grid((Control)page), "PurchaseOrderCoding").OrderBy(c => c, StringComparer.Ordinal));
+                Assert.Contains("PO-0003", Column(Grid((Control)page), "PurchaseOrderCoding"));
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 39005 (object 10173, its lines 10174) opened as IM's material control opens a new fitting order
+        /// with the chosen item (ImportItemInfo): the item's line is filled from the database; saved (PM's 1016800 and the
+        /// line's 1016900), the order of fittings (kind 3) stands with its line.</summary>
+        [Fact]
+        public void Page39005SavesANewFittingOrderWithTheImportedItem()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'FS-1', N'配件供应商' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 20, N'FT-1', N'执手' ) "
+                    + "insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, ConvertMode, IsNatural ) values ( 8, N'人民币', 1, 1, 1 ) "
+                    + "insert dbo.MMUOMGroup ( UOMGroup ) values ( N'个' ) "
+                    + "insert dbo.MMUOM ( UOMGroupID, UOM, IsBaseUOM ) select UOMGroupID, N'个', 1 from dbo.MMUOMGroup where UOMGroup = N'个' "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, UOMGroupID ) select n.NCodeItemID, n.NCodeName, g.UOMGroupID from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = N'FT-1' and g.UOMGroup = N'个'");
+                string item = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'FT-1'").ToString();
+
+                ZalveZa.UIBase.UIBill bill = Assert.IsType<ZalveZa.PM.PurchaseOrderDetailFitting_b>(RequestPage.GetPageByURLParams(new[] { "39005",
+                    "_PageStatus", "_Add", "_BizObjID", "10173", "_ModuleLog", ">>配件", "ImportItemInfo", item + "\t\t\t\t\t\t\t5" }));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal(new[] { "执手" }, Column(Lines(bill), "ItemNCodeName").Where(n => n != "").ToArray());
+                FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0301";
+                FindEditor(bill, "SupplierNCodeID").Text = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'FS-1'").ToString();
+                FindEditor(bill, "BillDate").Text = "2026-12-10";
+                Lines(bill).CurrentCell = Lines(bill).Rows[0].Cells["PurchaseQty"];
+                FindButton(bill, "btnSaveAdd").PerformClick();
+                Check();
+                Assert.Equal("3 执手 5", string.Join(" ", Sql("select h.PurchaseBillType, n.NCodeName, d.PurchaseQty from dbo.PMPurchaseOrderHeader h "
+                    + "inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderNo = h.PurchaseOrderNo inner join dbo.BDNCode n on n.NCodeItemID = d.ItemNCodeID "
+                    + "where h.BillCoding = N'PO-0301'").Cast<DataRowView>().Select(r => r[0] + " " + r[1] + " " + Convert.ToDecimal(r[2]).ToString("0"))));
+                main.Close();
+            }
+        }
+
+        private static DataGridView Lines(ZalveZa.UIBase.UIBill bill)
+        {
+            return bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+        }
+    }
+}
