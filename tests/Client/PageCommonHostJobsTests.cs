@@ -1,0 +1,70 @@
+// 063's query pages against the server host process (ServerHostFixture), opened by their URLs through PageCommon's
+// page factory as the program opens them: the rows they show are read from the database.
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class PageCommonHostJobsTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public PageCommonHostJobsTests(ServerHostFixture fixture) { }
+
+        /// <summary>Page 302 (ItemAttribRefSource_q) opened as a bill's source prompt opens its relation's page type (the
+        /// purchase order lines, object 20056, with the relation's filter): it lists the filtered lines of the database and
+        /// its select button returns the chosen one to the prompting bill.</summary>
+        [Fact]
+        public void Page302ListsTheSourceLinesAndReturnsTheChosenOne()
+        {
+            using (FrmMain main = LogIn())
+            {
+                ZalveZa.UIBase.UIQuery page = Assert.IsType<ZalveZa.PageCommon.ItemAttribRefSource_q>(RequestPage.GetPageByURLParams(new[] { "302",
+                    "_BizObjID", "20056", "_SourceBillFilter", "PurchaseBillType = 1", "_FiltSourceFields", "" }));
+                ZalveZa.UIControl.PromptReturnArgs returned = null;
+                page.PromptReturn += (sender, e) => returned = e;
+                DataTable relations = new DataTable();
+                foreach (string column in new[] { "SourceFieldName", "TargetFieldName", "SourceFieldCaption", "DataType" })
+                    relations.Columns.Add(column);
+                relations.Columns.Add("IsExclusive", typeof(int));
+                relations.Columns.Add("IsReturnToTarget", typeof(int));
+                relations.Rows.Add("PurchaseOrderNo", "SourceBillNo", "采购单", "t_BigID", 1, 1);
+                ((ZalveZa.Presentation.PresentationRefSourceQuery)page.QueryPresentation).SetRelationSrcHeaderData(relations.DefaultView);
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "PO-0001", "PO-0001" }, Column(grid, "PurchaseOrderCoding"));
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToDecimal(r.Cells["PurchaseQty"].Value) == 10m).Cells["PurchaseOrderCoding"];
+                FindButton(page, "btnSelect").PerformClick();
+                Check();
+                Assert.Equal(10m, Convert.ToDecimal(Assert.Single(returned.DTMultiSelect.Rows.Cast<DataRow>())["PurchaseQty"]));
+                Assert.Equal(Scalar("select PurchaseOrderNo from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0001'").ToString(), returned.SelectedDataRow["SourceBillNo"].ToString());
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 303 (ItemAttribQuery_q, through its ItemAttribQueryPage adapters) over the purchase order lines
+        /// (object 20055): it lists the lines of the database with their items.</summary>
+        [Fact]
+        public void Page303ListsTheLinesWithTheirItems()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1, N'IA-1', N'属性物料' ) "
+                    + "insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) select 2, NCodeItemID, 12, 1 from dbo.BDNCode where NCode = N'IA-1'");
+                Control page = Assert.IsType<ZalveZa.PageCommon.ItemAttribQuery_q>(RequestPage.GetPageByURL("303?_BizObjID=20055"));
+                RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)page, true);
+                Check();
+                Assert.IsType<ZalveZa.PageCommon.Adapter.ItemAttribQueryPage_Result>(((ZalveZa.UIBase.UIQuery)page).QueryPresentation.AdapterResult);
+                DataGridView grid = Grid(page);
+                int row = Array.IndexOf(Column(grid, "ItemNCodeName"), "属性物料");
+                Assert.Equal("PO-0002 12", Column(grid, "PurchaseOrderCoding")[row] + " " + Convert.ToDecimal(grid.Rows[row].Cells["PurchaseQty"].Value).ToString("0"));
+                main.Close();
+            }
+        }
+    }
+}
