@@ -39,8 +39,14 @@ namespace ZalveZa.PageCommon
         }
     }
 
+    /// <summary>The source prompt's default page type (PresentationEdit.ShowRefSourcePage), as ItemAttribRefSource_q.</summary>
     public class CommonRefSource_q : UIQuery
     {
         public CommonRefSource_q(StringDict pageParms) : base(pageParms) { }
+
+        protected override System.Type PresentationQueryType
+        {
+            get { return typeof(PresentationRefSourceQuery); }
+        }
     }
 }

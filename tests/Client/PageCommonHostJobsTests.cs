@@ -47,6 +47,23 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 305 (CommonRefSource_q), the page type a bill's source prompt opens when its relation names none:
+        /// it lists the source lines of the database that the relation's filter keeps.</summary>
+        [Fact]
+        public void Page305ListsTheFilteredSourceLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                ZalveZa.UIBase.UIQuery page = Assert.IsType<ZalveZa.PageCommon.CommonRefSource_q>(RequestPage.GetPageByURLParams(new[] { "305",
+                    "_BizObjID", "20056", "_SourceBillFilter", "PurchaseBillType = 3", "_FiltSourceFields", "" }));
+                ((ZalveZa.Presentation.PresentationRefSourceQuery)page.QueryPresentation).SetRelationSrcHeaderData(new DataView(new DataTable()));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                Assert.Equal(new[] { "PO-0003" }, Column(Grid(page), "PurchaseOrderCoding"));
+                main.Close();
+            }
+        }
+
         /// <summary>Page 303 (ItemAttribQuery_q, through its ItemAttribQueryPage adapters) over the purchase order lines
         /// (object 20055): it lists the lines of the database with their items.</summary>
         [Fact]
