@@ -365,7 +365,9 @@ create table dbo.BDAccessory (
 	AccessoryID		t_BigID identity(1, 1) primary key,
 	AccessoryBillID		t_BigID null,
 	AccessoryBillType	t_Status null,
-	AccessoryFileName	t_nDesc null
+	AccessoryFileName	t_nDesc null,
+	AccessoryDesc		t_Desc null,
+	AccessoryContent	t_nText null
 )
 go
 create table dbo.PTOuterFlowHeader (
@@ -4468,4 +4470,11 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 12, 1, 'AddSubmit', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 12, 2, 'EditSubmit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
+go
+
+-- 063 PageCommon: a bill's text attachments (dbo.BDAccessory above: a picture as Base64 text, the company logo's path),
+-- one a bill ID, type and file name, as the picture page (304, ImagePage_d) and CommonHelper's Get*/Save* helpers
+-- (the company logo of the settings page, the items' pictures) read them by select type 49802 and save them by 49904
+-- (BLLBDAccessory: the row of that key written in place or added; 49903 removes it).
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 49802, 'BDAccessory', 'AccessoryID' )
 go

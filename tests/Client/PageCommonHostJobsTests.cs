@@ -64,6 +64,37 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 304 (ImagePage_d) opened for editing as CommonHelper opens a direct material template's picture
+        /// (bill type 9, file "1"): the chosen picture is saved under the template (49904) into the database, and the page
+        /// opened again reads it back (49802).</summary>
+        [Fact]
+        public void Page304SavesThePictureUnderItsBillAndReadsItBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                WhenDialogShows<ZalveZa.PageCommon.ImagePage_d>(page =>
+                {
+                    Picture(page).Image = new System.Drawing.Bitmap(4, 7);
+                    page.Controls.Find("tsButton", true).OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "保存图片").PerformClick();
+                });
+                ZalveZa.PageCommon.CommonHelper.OpenImagePageByDirectTemplet(8801, "T-1", true);
+                Check();
+                Assert.Equal(1, Convert.ToInt32(Scalar("select count(*) from dbo.BDAccessory where AccessoryBillID = 8801 and AccessoryBillType = 9 and AccessoryFileName = N'1'")));
+
+                System.Drawing.Size shown = System.Drawing.Size.Empty;
+                WhenDialogShows<ZalveZa.PageCommon.ImagePage_d>(page => shown = Picture(page).Image.Size);
+                ZalveZa.PageCommon.CommonHelper.OpenImagePageByDirectTemplet(8801, "T-1", false);
+                Check();
+                Assert.Equal(new System.Drawing.Size(4, 7), shown);
+                main.Close();
+            }
+        }
+
+        private static ZalveZa.UIControl.TSPicture Picture(Control page)
+        {
+            return page.Controls.Find("picMain", true).OfType<ZalveZa.UIControl.TSPicture>().Single();
+        }
+
         /// <summary>Page 303 (ItemAttribQuery_q, through its ItemAttribQueryPage adapters) over the purchase order lines
         /// (object 20055): it lists the lines of the database with their items.</summary>
         [Fact]

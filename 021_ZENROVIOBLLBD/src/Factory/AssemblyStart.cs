@@ -39,6 +39,8 @@ namespace ZENROVIO.BLLBD.Factory {
 				case 37903:
 					e.BLLObject = new BLLBDReportTemplate ();
 					break;
+				case 49903: case 49904:
+					e.BLLObject = new BLLBDAccessory (); break;
 				case 37901:
 					e.BLLObject = new BLLBDReportTemplateSave ();
 					break;
