@@ -90,6 +90,38 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 306 (UIQueryFast), the quick query, over the purchase order lines (object 20055): it lists the
+        /// lines of the database.</summary>
+        [Fact]
+        public void Page306ListsTheLinesOfTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control page = Assert.IsType<ZalveZa.UIBase_Perm.UIQueryFast>(RequestPage.GetPageByURL("306?_BizObjID=20055"));
+                RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)page, true);
+                Check();
+                Assert.Contains("PO-0003", Column(Grid(page), "PurchaseOrderCoding"));
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 307 (UIQueryPromptReturn) opened as a bill's grid opens it to pick its source lines
+        /// (PresentationEditPerm.SelectSourceMT: the grid's validating object, here the purchase order lines, 20055):
+        /// it lists the lines of the database.</summary>
+        [Fact]
+        public void Page307ListsTheSourceLinesOfTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                ZalveZa.UIBase_Perm.UIQueryPromptReturn page = Assert.IsType<ZalveZa.UIBase_Perm.UIQueryPromptReturn>(RequestPage.GetPageByURLParams(new[] { "307",
+                    "_PageStatus", "_View", "_SelectMultiType", "_btnGridSelectSourceMT", "_BizObjID", "20055" }));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                Assert.Contains("PO-0003", Column(Grid(page), "PurchaseOrderCoding"));
+                main.Close();
+            }
+        }
+
         private static ZalveZa.UIControl.TSPicture Picture(Control page)
         {
             return page.Controls.Find("picMain", true).OfType<ZalveZa.UIControl.TSPicture>().Single();
