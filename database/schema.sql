@@ -4478,3 +4478,12 @@ go
 -- (BLLBDAccessory: the row of that key written in place or added; 49903 removes it).
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 49802, 'BDAccessory', 'AccessoryID' )
 go
+
+-- 063 PageCommon: the system values its SBSystemValue helper reads (SB's BLLSBSystemValue: 1025001 a flag, 1025002 a
+-- number, 1025003 a text) and saves (1025000) by key, as the cutting optimisation's settings form (069's
+-- frmOptimizeConfig, opened by the optimised BOM report) keeps its settings; DALSBSystemValue's table. None seeded.
+create table dbo.SBSystemValue (
+	SBSystemKey		t_Desc not null primary key,
+	SBSystemValue		t_nDesc null
+)
+go

@@ -122,6 +122,26 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>The cutting optimisation's settings form (069's frmOptimizeConfig, as the optimised BOM report creates it)
+        /// reads its settings through 063's SBSystemValue from the database's system values.</summary>
+        [Fact]
+        public void TheCuttingSettingsAreReadFromTheSystemValues()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBSystemValue ( SBSystemKey, SBSystemValue ) values ( 'TSCuttingSew', N'5' ) "
+                    + "insert dbo.SBSystemValue ( SBSystemKey, SBSystemValue ) values ( 'TSOptimizeRange', N'6000,6500' ) "
+                    + "insert dbo.SBSystemValue ( SBSystemKey, SBSystemValue ) values ( 'TSConsiderLenStep', N'1' )");
+                using (Control form = new ZalveZa.SM_Rpt.Controls.frmOptimizeConfig(new DataTable()))
+                {
+                    Assert.Equal("5 6000,6500 True", form.Controls.Find("txtCuttingSew", true)[0].Text + " " + form.Controls.Find("txtRange", true)[0].Text
+                        + " " + ((CheckBox)form.Controls.Find("cbConsiderLenStep", true)[0]).Checked);
+                }
+                Check();
+                main.Close();
+            }
+        }
+
         private static ZalveZa.UIControl.TSPicture Picture(Control page)
         {
             return page.Controls.Find("picMain", true).OfType<ZalveZa.UIControl.TSPicture>().Single();
