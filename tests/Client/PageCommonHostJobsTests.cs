@@ -1,5 +1,6 @@
-// 063's query pages against the server host process (ServerHostFixture), opened by their URLs through PageCommon's
-// page factory as the program opens them: the rows they show are read from the database.
+// 063's pages (302-307, opened by their URLs through PageCommon's page factory as the program opens them) and its
+// system-value helper against the server host process (ServerHostFixture): what they show is read from the database,
+// and the picture page's save is read back.
 using System;
 using System.Data;
 using System.Linq;
