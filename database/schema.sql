@@ -365,7 +365,9 @@ create table dbo.BDAccessory (
 	AccessoryID		t_BigID identity(1, 1) primary key,
 	AccessoryBillID		t_BigID null,
 	AccessoryBillType	t_Status null,
-	AccessoryFileName	t_nDesc null
+	AccessoryFileName	t_nDesc null,
+	AccessoryDesc		t_Desc null,
+	AccessoryContent	t_nText null
 )
 go
 create table dbo.PTOuterFlowHeader (
@@ -4734,4 +4736,19 @@ values ( 10173, 5, 'PurchaseBillType', N'采购单类型', 't_Status', 0, 0, 1, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10173, 0, N'配件采购订单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10173, 1, 'btnSaveAdd', N'保存', 'RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
+go
+-- 063 PageCommon: a bill's text attachments (dbo.BDAccessory above: a picture as Base64 text, the company logo's path),
+-- one a bill ID, type and file name, as the picture page (304, ImagePage_d) and CommonHelper's Get*/Save* helpers
+-- (the company logo of the settings page, the items' pictures) read them by select type 49802 and save them by 49904
+-- (BLLBDAccessory: the row of that key written in place or added; 49903 removes it).
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 49802, 'BDAccessory', 'AccessoryID' )
+go
+
+-- 063 PageCommon: the system values its SBSystemValue helper reads (SB's BLLSBSystemValue: 1025001 a flag, 1025002 a
+-- number, 1025003 a text) and saves (1025000) by key, as the cutting optimisation's settings form (069's
+-- frmOptimizeConfig, opened by the optimised BOM report) keeps its settings; DALSBSystemValue's table. None seeded.
+create table dbo.SBSystemValue (
+	SBSystemKey		t_Desc not null primary key,
+	SBSystemValue		t_nDesc null
+)
 go
