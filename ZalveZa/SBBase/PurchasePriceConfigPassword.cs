@@ -49,6 +49,13 @@ namespace ZalveZa.SBBase
             this.Controls.AddRange(new Control[] { lblPassword, txtPassword, lblConfirm, txtConfirm, btnConfirm, btnCancel });
         }
 
+        // shown as a dialog, the page is ready once prepared (RequestPage.ShowDialogPage waits for it)
+        public override void PreShowPage()
+        {
+            base.PreShowPage();
+            OnPageReady(new UIReadyEventArgs());
+        }
+
         private void btnConfirm_Click(object sender, EventArgs e)
         {
             if (txtPassword.Text != txtConfirm.Text)

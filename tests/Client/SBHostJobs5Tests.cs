@@ -1,0 +1,89 @@
+// SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the limit price
+// approval password box (234), opened by the purchase price settings' (235) password cell, puts the password typed
+// twice into the cell, which the settings' confirm button saves (108); the fiscal period setting (228), as BD's
+// system settings open it on its row, shows the setting's value and saves the one typed (1009800), read back reopened.
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.Controls;
+using ZalveZa.MainForm;
+using ZalveZa.SBBase;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    public class SBHostJobs5Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SBHostJobs5Tests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void PageUrl234TakesTheLimitPricePasswordTypedTwiceWhichTheSettingsSave()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2200, N'采购' ) "
+                    + "insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2201, N'限价' ) "
+                    + "insert dbo.ERP_FieldEntity ( FieldName, FieldCaption, DataType, ControlType, FormatString, HasPrompt, PromptBizObjID, PromptReturnField, "
+                    + "MaxLength, MaxValue, MinValue, TextAlign, NCodeClassID, TSLostFocusMember, TSGetFocusMember, TSValueMember ) "
+                    + "values ( 'PMLimitPriceValue', N'限价', 't_Code', 0, '', 0, 0, '', 20, '', '', 0, 0, 0, 0, 0 ) "
+                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPriceEffectMode', N'限价生效方式', '0', 1, 'PMLimitPriceValue' ) "
+                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPriceNotPass', N'超限处理', '0', 2, 'PMLimitPriceValue' ) "
+                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPricePassword', N'限价密码', '', 3, 'PMLimitPriceValue' ) "
+                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2200, 'PMPriceFromLast', N'取最近价格', '0', 1, 'PMLimitPriceValue' )");
+                PurchasePriceConfig page = Assert.IsType<PurchasePriceConfig>(RequestPage.GetPageByURL("235"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                TSDataGridViewExt limit = page.Controls.Find("grdLimit", true).OfType<TSDataGridViewExt>().Single();
+
+                // the password cell's button opens 234: the password typed twice alike comes back into the cell
+                WhenDialogShows<PurchasePriceConfigPassword>(box =>
+                {
+                    box.Controls.Find("txtPassword", true).Single().Text = "8866";
+                    box.Controls.Find("txtConfirm", true).Single().Text = "8866";
+                    ((Button)box.Controls.Find("btnConfirm", true).Single()).PerformClick();
+                });
+                typeof(ZalveZa.UIControl.TSDataGridView).GetMethod("OnTSGridCellButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(limit, new object[] { new DataGridViewCellEventArgs(limit.Columns["ConfigValue"].Index, 2) });
+                Check();
+                Assert.Equal("8866", Convert.ToString(limit.Rows[2].Cells["ConfigValue"].Value));
+
+                ((Button)page.Controls.Find("btnConfirm", true).Single()).PerformClick();
+                Check();
+                Assert.Equal("8866", Convert.ToString(Scalar("select ConfigValue from dbo.SBConfigValue where ConfigKey = 'PMLimitPricePassword'")).TrimEnd());
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void PageUrl228ShowsTheFiscalPeriodSettingAndSavesItReadBackReopened()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'FiscalPeriodID', N'当前会计期间', N'1', 0 )");
+                string configID = Convert.ToString(Scalar("select ConfigID from dbo.SBConfig where ConfigKey = 'FiscalPeriodID'"));
+                UIDefine page = OpenPeriod(configID);
+                Assert.Equal("1", FindEditor(page, "ConfigValue").Text.TrimEnd());
+
+                FindEditor(page, "ConfigValue").Text = "3";
+                FindButton(page, "btnSaveEdit").PerformClick();
+                Check();
+                Assert.Equal("3", Convert.ToString(Scalar("select ConfigValue from dbo.SBConfigValue where ConfigKey = 'FiscalPeriodID'")).TrimEnd());
+                Assert.Equal("3", FindEditor(OpenPeriod(configID), "ConfigValue").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        /// <summary>228 as BD's system settings (SBConfig_Result) open it on the FiscalPeriodID row.</summary>
+        private UIDefine OpenPeriod(string configID)
+        {
+            UIDefine page = Assert.IsType<SBConfigPeriod_d>(RequestPage.GetPageByURLParams(new[] { "228", "_BizObjID", "42", "_PKeyValue", configID, "_PageStatus", "_Edit" }));
+            RequestPage.ShowMainPage(page, true);
+            Check();
+            return page;
+        }
+    }
+}
