@@ -4468,3 +4468,30 @@ values ( 12, 1, 'AddSubmit', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 12, 2, 'EditSubmit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
 go
+-- SB (067), part six (tests/Client/SBHostJobs5Tests.cs): the fiscal period setting (page 228, SBConfigPeriod_d, an
+-- edit page of business object 42 as BD's system settings open it on the FiscalPeriodID row's button:
+-- "228?_BizObjID=42&_PKeyValue=<ConfigID>&_PageStatus=_Edit"): select type 4200 reads the setting with its value
+-- (SBConfigValue's, else SBConfig's default) by its ConfigID; its save runs SB's 1009800 (BLLSBConfig.Save: the key,
+-- the value and its sort).
+create view dbo.SBConfigEdit as
+select c.ConfigID, c.ConfigKey, c.ConfigCaption, isnull(v.ConfigValue, c.DefaultValue) as ConfigValue,
+	isnull(v.ConfigSort, c.DefaultConfigSort) as ConfigSort
+from dbo.SBConfig c left join dbo.SBConfigValue v on v.ConfigKey = c.ConfigKey
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 4200, 'SBConfigEdit', 'ConfigID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 42, N'会计期间设置', 'ConfigID', 'ConfigID', 4200, 4200, 1, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 42, 1, 'ConfigID', N'设置ID', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 42, 2, 'ConfigKey', N'设置项', 't_Desc', 0, 0, 0, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 42, 3, 'ConfigCaption', N'名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 42, 4, 'ConfigValue', N'会计期间', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 42, 5, 'ConfigSort', N'排序', 't_SmallID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 42, 0, N'会计期间设置' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 42, 1, 'btnSaveEdit', N'保存', 'RF&SP-1009800&EV', 1, 1, 0, 0, 1, 1 )
+go
