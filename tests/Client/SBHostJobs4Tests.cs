@@ -5,7 +5,7 @@
 // Not against the host: the rights list (220) and the rights queries (237/238) query their objects by a stored
 // procedure (browse mode, user/group and operation-group collections) that no file holds; the user and group copies
 // (244/245) save a copy of another's rights that no server file does; 212 and 216 have no opener or object in any
-// file but the pending UserManage, nor 228-231 but the pending SBConfig_Result, nor 246 any.
+// file but the pending UserManage, nor 229-231 but the pending SBConfig_Result, nor 246 any.
 using System;
 using System.Linq;
 using System.Windows.Forms;
