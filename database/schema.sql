@@ -4751,6 +4751,8 @@ create table dbo.SBSystemValue (
 	SBSystemKey		t_Desc not null primary key,
 	SBSystemValue		t_nDesc null
 )
+go
+
 -- SB (067), part six (tests/Client/SBHostJobs5Tests.cs): the fiscal period setting (page 228, SBConfigPeriod_d, an
 -- edit page of business object 42 as BD's system settings open it on the FiscalPeriodID row's button:
 -- "228?_BizObjID=42&_PKeyValue=<ConfigID>&_PageStatus=_Edit"): select type 4200 reads the setting with its value
