@@ -915,6 +915,8 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
         {
             if (f.CallTarget is MultiPartIdentifierCallTarget && f.FunctionName.Value.Equals("FN_BDNCode_PY", StringComparison.OrdinalIgnoreCase))
                 return "tsql_fn_bdncode_py(" + X(f.Parameters[0]) + ")";
+            if (f.CallTarget is MultiPartIdentifierCallTarget && f.FunctionName.Value.Equals("FN_DateFormat", StringComparison.OrdinalIgnoreCase))
+                return "tsql_fn_dateformat(" + X(f.Parameters[0]) + ", " + X(f.Parameters[1]) + ")";
             if (f.CallTarget != null || f.OverClause != null || f.WithinGroupClause != null) throw Unsupported(f);
             string n = f.FunctionName.Value.ToUpperInvariant();
             var p = f.Parameters;

@@ -1,5 +1,6 @@
 // A stand-in for SQL Server built-ins that SQLite lacks: T-SQL '+' (number or string by the operands'
 // types), POWER, ISNUMERIC, object names for OBJECT_ID, and datetime conversion; registered with SQLite.
+// Also the database's own functions the queries call (dbo.FN_BDNCode_PY, dbo.FN_DateFormat).
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -21,6 +22,7 @@ namespace SqlServerStandIn
             SqliteFunction.RegisterFunction(typeof(DateTimeFn));
             SqliteFunction.RegisterFunction(typeof(PatIndexFn));
             SqliteFunction.RegisterFunction(typeof(PinyinFn));
+            SqliteFunction.RegisterFunction(typeof(DateFormatFn));
         }
 
         internal static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -164,6 +166,20 @@ namespace SqlServerStandIn
                     sb.Append(i >= 0 && i < Letters.Length ? Letters[i] : c);
                 }
                 return sb.ToString();
+            }
+        }
+
+        // dbo.FN_DateFormat(date, pattern), the database's date formatting: the date written by the .NET-style
+        // pattern its callers give ('yyyy-MM': year and month); a null date gives null.
+        [SqliteFunction(Name = "tsql_fn_dateformat", Arguments = 2, FuncType = FunctionType.Scalar)]
+        sealed class DateFormatFn : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                object d;
+                try { d = ToDate(args[0]); } catch (FormatException e) { return e; }
+                if (d == null || args[1] == null || args[1] is DBNull) return null;
+                return DateTime.Parse((string)d, Inv).ToString(Convert.ToString(args[1], Inv), Inv);
             }
         }
     }
