@@ -2185,7 +2185,7 @@ create table dbo.MMItemBase (
 	DefaultSNQty		t_Qty null
 )
 create table dbo.IMBalItem (
-	ItemNCodeID		t_BigID not null,
+	ItemNCodeID		t_BigID null,
 	ItemAttrib1		t_Qty null,
 	ItemAttrib2		t_Qty null,
 	ItemAttrib3		t_Qty null,
@@ -2478,7 +2478,11 @@ select h.PurchaseOrderNo, h.BillCoding as PurchaseOrderCoding, h.SupplierNCodeID
 from dbo.PMPurchaseOrderHeader h left join dbo.FDCurrency c on c.CurrencyID = h.CurrencyID
 go
 create view dbo.PMPurchaseOrderDetailQuery as
-select d.PurchaseOrderDetailID, d.PurchaseOrderNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.PurchaseQty
+select d.PurchaseOrderDetailID, d.PurchaseOrderNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.PurchaseQty,
+	d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.SndPurchaseQty, d.CommonQty,
+	d.UOMID, d.SndUOMID, d.SndUOMRate, cast(null as decimal(18, 6)) as ItemSndUOMRate, d.IsLockRate, d.OriginalBillPrice,
+	d.OriginalTotalAmount, d.Description, cast(null as nvarchar(50)) as ItemBatch, d.SupplierColor,
+	cast(null as nvarchar(50)) as InvoiceName, d.SMDetailCustomBrand as CustomBrand
 from dbo.PMPurchaseOrderDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1016800, 'PMPurchaseOrderHeaderQuery', 'PurchaseOrderNo' )
@@ -3358,7 +3362,7 @@ go
 -- 245400 (027's BLLSBPutMeterialConfig).
 create table dbo.SBPutMeterialConfig (
 	PutMeterialConfigID	t_BigID identity(1, 1) primary key,
-	ItemNCodeID		t_BigID not null,
+	ItemNCodeID		t_BigID null,
 	MeterialHeadLenght	t_ID null,
 	MeterialLenRange	t_Desc null,
 	ChangedBy		t_nUser null,
@@ -3527,7 +3531,7 @@ create table dbo.IMStockBook (
 	FiscalPeriod		t_ID not null,
 	WarehouseNCodeID	t_BigID null,
 	LocationNCodeID		t_BigID null,
-	ItemNCodeID		t_BigID not null,
+	ItemNCodeID		t_BigID null,
 	ItemAttrib1		t_Qty null,
 	ItemAttrib2		t_Qty null,
 	ItemAttrib3		t_Qty null,
@@ -4755,4 +4759,28 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20071, 3, 'RegionNCodeName', 'RegionNCodeName', N'区域', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20071, 4, 'InvoiceAmount', 'InvoiceAmount', N'金额', 't_Amount', 80, 0, 1, 1, 1, 1, 1, 25 )
+go
+-- PM's purchase order of materials (39003, object 10168) as PT's material summary (PTInvoiceMeterialCollect) opens a new
+-- one with the chosen materials (ImportItemInfo: item, width ItemAttrib1, colour ItemAttrib4, second-unit quantity): its
+-- lines (10169, select type 1016900, PMPurchaseOrderDetailQuery, widened in place) take the columns the line grid fills
+-- from the imported items, and each line's rate is read from the item's preset of that width and colour (select type
+-- 40501: the items' presets dbo.MMItemCompany as MM's DALMMItemCompany writes them, with the default warehouse IM's
+-- DALIMWarehouse checks; an item's own second-unit rate, ItemSndUOMRate, is kept on no table here).
+create table dbo.MMItemCompany (
+	ItemCompanyID		t_BigID identity(1, 1) primary key,
+	ItemNCodeID		t_BigID null,
+	ItemAttrib1 t_Qty null, ItemAttrib2 t_Qty null, ItemAttrib3 t_Qty null,
+	ItemAttrib4 t_nDesc null, ItemAttrib5 t_nDesc null, ItemAttrib6 t_nDesc null,
+	LowStorage t_Qty null, HightStorage t_Qty null, SaftyStorage t_Qty null, SndUOMRate t_Float null, IsLockRate t_Bool null,
+	SndLowStorage t_Qty null, SndHightStorage t_Qty null, SndSaftyStorage t_Qty null, ChangedBy t_nUser null,
+	ChangeTime datetime null, ColorChargeAmount t_Amount null, SafetyFactor t_Qty null, CargoPosition t_Desc null,
+	PurchasePrice t_Price null, DefaultWarehouseNCodeID t_BigID null
+)
+go
+create view dbo.MMItemCompanyQuery as
+select c.ItemCompanyID, c.ItemNCodeID, c.ItemAttrib1, c.ItemAttrib2, c.ItemAttrib3, c.ItemAttrib4, c.ItemAttrib5, c.ItemAttrib6,
+	c.SndUOMRate, cast(null as decimal(18, 6)) as ItemSndUOMRate, c.IsLockRate, c.PurchasePrice
+from dbo.MMItemCompany c
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 40501, 'MMItemCompanyQuery', 'ItemCompanyID' )
 go
