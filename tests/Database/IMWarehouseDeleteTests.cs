@@ -22,7 +22,6 @@ namespace Tests.Database
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
             Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, IsSystemDefault bit null)");
             Sql("create table dbo.IMBalWarehouse (BalStockWarehouseID bigint primary key, WarehouseNCodeID bigint null)");
-            Sql("create table dbo.MMItemCompany (ItemCompanyID bigint primary key, DefaultWarehouseNCodeID bigint null)");
             for (int id = 1; id <= 5; id++)
             {
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W" + id + "', 'W" + id + "')");
