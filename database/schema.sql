@@ -4468,3 +4468,56 @@ values ( 12, 1, 'AddSubmit', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 12, 2, 'EditSubmit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
 go
+
+-- IM (061): stock balances by warehouse (page 38021, IMBalWarehouse_q, as a bill line's F12 opens it through 063's
+-- multi-unit result over the item kind's object: 10145 profiles, 10153 glass, 10163 fittings, multi-prompt): the
+-- framework's query over select type 1014520, the balances of dbo.IMBalWarehouse (one row an item, its attributes
+-- and batch in a warehouse; 044's warehouse delete and 045's item delete read the same table) with the item's code,
+-- name and type and the warehouse's code (BDNCode).
+create table dbo.IMBalWarehouse (
+	BalStockWarehouseID	t_BigID identity(1, 1) primary key,
+	WarehouseNCodeID	t_BigID null,
+	ItemNCodeID		t_BigID null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	ItemBatch		t_nDesc null,
+	PureQtyBal		t_Qty null,
+	SndPureQtyBal		t_Qty null,
+	RealPureQtyBal		t_Qty null,
+	SndRealPureQtyBal	t_Qty null,
+	StockPrice		t_Price null,
+	StockAmount		t_Amount null
+)
+go
+create view dbo.IMBalWarehouseQuery as
+select b.BalStockWarehouseID, b.WarehouseNCodeID, w.NCode as WarehouseNCode, w.NCodeName as WarehouseNCodeName, b.ItemNCodeID,
+	c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType, i.ItemModel, b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3,
+	b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch, b.PureQtyBal, b.SndPureQtyBal, b.RealPureQtyBal, b.SndRealPureQtyBal,
+	b.StockPrice, b.StockAmount
+from dbo.IMBalWarehouse b
+	inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID
+	left join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+	left join dbo.BDNCode w on w.NCodeItemID = b.WarehouseNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014520, 'IMBalWarehouseQuery', 'BalStockWarehouseID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10145, N'型材库存', 'BalStockWarehouseID', 'BalStockWarehouseID', 1014520, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10153, N'玻璃库存', 'BalStockWarehouseID', 'BalStockWarehouseID', 1014520, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10163, N'配件库存', 'BalStockWarehouseID', 'BalStockWarehouseID', 1014520, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from dbo.ERP_BizObj o cross join (
+	select 1 as ShowSeq, 'WarehouseNCodeName' as FieldName, N'仓库' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'ItemNCode', N'物料编码', 't_NumCode' union all
+	select 3, 'ItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 4, 'ItemAttrib1', N'长度', 't_Qty' union all
+	select 5, 'ItemAttrib4', N'颜色', 't_nDesc' union all
+	select 6, 'PureQtyBal', N'库存数量', 't_Qty' ) f
+where o.BizObjID in ( 10145, 10153, 10163 )
+go

@@ -21,7 +21,6 @@ namespace Tests.Database
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
             Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, IsSystemDefault bit null)");
-            Sql("create table dbo.IMBalWarehouse (BalStockWarehouseID bigint primary key, WarehouseNCodeID bigint null)");
             Sql("create table dbo.MMItemCompany (ItemCompanyID bigint primary key, DefaultWarehouseNCodeID bigint null)");
             for (int id = 1; id <= 5; id++)
             {

@@ -1,0 +1,43 @@
+// IM's pages against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in: the
+// stock balances by warehouse (38021) as a bill line's F12 opens it (063's multi-unit result, multi-prompt over the
+// profiles' object 10145), the balances the host reads from the database.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+using ZalveZa.IUI;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    public class IMHostJobs7Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public IMHostJobs7Tests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void Page38021ListsTheWarehouseBalancesOfTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-7', N'七号仓')");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-7', N'七号型材')");
+                Sql("insert dbo.IMBalWarehouse (WarehouseNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib4, PureQtyBal) select w.NCodeItemID, i.NCodeItemID, 6000, N'白', 12 "
+                    + "from dbo.BDNCode w, dbo.BDNCode i where w.NCode = 'CK-7' and i.NCode = 'XC-7'");
+
+                string[] shown = null;
+                IPageApp page = RequestPage.GetPageByURLParams(new[] { "38021", "_BizObjID", "10145", "_MultiPromptMode", "1", "ItemNCode", "",
+                    "ItemAttrib1", "", "ItemAttrib2", "", "ItemAttrib3", "", "ItemAttrib4", "", "ItemAttrib5", "", "ItemAttrib6", "",
+                    "ItemBatch", "", "ItemModel", "", "FromBillF12", "1", "ItemType", "1" });
+                Assert.IsType<ZalveZa.IM.IMBalWarehouse_q>(page);
+                WhenDialogShows<ZalveZa.IM.IMBalWarehouse_q>(list => shown = Column(Grid(list), "WarehouseNCodeName"));
+                RequestPage.ShowDialogPage(page);
+                Check();
+                Assert.Equal(new[] { "七号仓" }, shown);
+                main.Close();
+            }
+        }
+    }
+}
