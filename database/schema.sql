@@ -4521,3 +4521,57 @@ from dbo.ERP_BizObj o cross join (
 	select 6, 'PureQtyBal', N'库存数量', 't_Qty' ) f
 where o.BizObjID in ( 10145, 10153, 10163 )
 go
+
+-- IM (061): stock balances by warehouse location (page 38033, IMLocationBalStock_q, business object 306): the
+-- framework's query over select type 1025710, the balances of dbo.IMBalLocation (one row an item, its attributes and
+-- batch in a location of a warehouse; 045's item delete clears it) with the item's and the location's codes; its
+-- result (IMLocationBalStock_Result) sets the heads of the balance, attribute and unit columns it names.
+create table dbo.IMBalLocation (
+	BalStockLocationID	t_BigID identity(1, 1) primary key,
+	LocationNCodeID		t_BigID null,
+	WarehouseNCodeID	t_BigID null,
+	ItemNCodeID		t_BigID null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	ItemBatch		t_nDesc null,
+	PureQtyBal		t_Qty null,
+	SndPureQtyBal		t_Qty null
+)
+go
+create view dbo.IMBalLocationQuery as
+select b.BalStockLocationID, b.LocationNCodeID, l.NCode as LocationNCode, l.NCodeName as LocationNCodeName, b.WarehouseNCodeID,
+	b.ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType, i.ItemModel, i.WallThickness, b.ItemAttrib1,
+	b.ItemAttrib2, b.ItemAttrib3, b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch, b.PureQtyBal, b.SndPureQtyBal,
+	case when b.SndPureQtyBal <> 0 then b.PureQtyBal / b.SndPureQtyBal end as SndUOMRate, null as ItemSndUOMRate, null as UOM, null as SndUOM
+from dbo.IMBalLocation b
+	inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID
+	left join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+	left join dbo.BDNCode l on l.NCodeItemID = b.LocationNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1025710, 'IMBalLocationQuery', 'BalStockLocationID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 306, N'货位库存', 'BalStockLocationID', 'BalStockLocationID', 1025710, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 306, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'LocationNCodeName' as FieldName, N'货位' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'ItemNCode', N'物料编码', 't_NumCode' union all
+	select 3, 'ItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 4, 'ItemAttrib1', N'长度', 't_Qty' union all
+	select 5, 'ItemAttrib2', N'宽度', 't_Qty' union all
+	select 6, 'ItemAttrib3', N'高度', 't_Qty' union all
+	select 7, 'ItemAttrib4', N'颜色', 't_nDesc' union all
+	select 8, 'ItemAttrib5', N'属性五', 't_nDesc' union all
+	select 9, 'ItemAttrib6', N'属性六', 't_nDesc' union all
+	select 10, 'WallThickness', N'壁厚', 't_Qty' union all
+	select 11, 'ItemModel', N'规格型号', 't_nDesc' union all
+	select 12, 'PureQtyBal', N'库存数量', 't_Qty' union all
+	select 13, 'SndPureQtyBal', N'库存辅助数量', 't_Qty' union all
+	select 14, 'SndUOMRate', N'换算率', 't_Qty' union all
+	select 15, 'ItemSndUOMRate', N'物料换算率', 't_Qty' union all
+	select 16, 'UOM', N'主单位', 't_nDesc' union all
+	select 17, 'SndUOM', N'辅助单位', 't_nDesc' ) f
+go

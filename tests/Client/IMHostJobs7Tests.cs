@@ -1,6 +1,6 @@
 // IM's pages against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in: the
 // stock balances by warehouse (38021) as a bill line's F12 opens it (063's multi-unit result, multi-prompt over the
-// profiles' object 10145), the balances the host reads from the database.
+// profiles' object 10145), the balances the host reads from the database; the balances by location (38033, object 306).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -36,6 +36,25 @@ namespace Tests.Client
                 RequestPage.ShowDialogPage(page);
                 Check();
                 Assert.Equal(new[] { "七号仓" }, shown);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Page38033ListsTheLocationBalancesOfTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (5, 'HW-7', N'七号货位')");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-73', N'型材73')");
+                Sql("insert dbo.IMBalLocation (LocationNCodeID, ItemNCodeID, ItemAttrib4, PureQtyBal, SndPureQtyBal) select l.NCodeItemID, i.NCodeItemID, N'银', 30, 5 "
+                    + "from dbo.BDNCode l, dbo.BDNCode i where l.NCode = 'HW-7' and i.NCode = 'XC-73'");
+
+                UIQuery list = Assert.IsType<ZalveZa.IM.IMLocationBalStock_q>(RequestPage.GetPageByURLParams("38033", "_BizObjID", "306", "_ModuleLog", ""));
+                RequestPage.ShowMainPage(list, true);
+                Check();
+                Assert.Equal(new[] { "七号货位" }, Column(Grid(list), "LocationNCodeName"));
+                Assert.Equal("重量", Grid(list).Columns["PureQtyBal"].HeaderText);
                 main.Close();
             }
         }
