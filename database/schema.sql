@@ -4575,3 +4575,29 @@ from (	select 1 as ShowSeq, 'LocationNCodeName' as FieldName, N'货位' as Field
 	select 16, 'UOM', N'主单位', 't_nDesc' union all
 	select 17, 'SndUOM', N'辅助单位', 't_nDesc' ) f
 go
+
+-- IM (061): the stock bills of an outer flow (page 38031, StockBillHeaderFast_q, as PT's outer-flow page opens it in a
+-- dialog: object 447 the outer processing's stock-in bills, 446 its stock-out bills, with the bill class and the
+-- warehouses' item type its criteria add): the framework's query over select type 1014321, the stock bill headers
+-- with their warehouse's item type (dbo.IMWarehouse, which IM's tests make as IM's warehouse database tests do).
+create view dbo.IMStockBillHeaderFastQuery as
+select h.StockBillNo, h.StockBillName, h.BDBillClassID, h.StockBillType, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
+	iw.WarehouseItemType, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus
+from dbo.IMStockBillHeader h
+	left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
+	left join dbo.IMWarehouse iw on iw.NCodeItemID = h.WarehouseNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014321, 'IMStockBillHeaderFastQuery', 'StockBillNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 446, N'委外加工出库序时簿', 'StockBillNo', 'StockBillNo', 1014321, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 447, N'委外加工入库序时簿', 'StockBillNo', 'StockBillNo', 1014321, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from dbo.ERP_BizObj o cross join (
+	select 1 as ShowSeq, 'StockBillName' as FieldName, N'单据编号' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'BillDate', N'单据日期', 't_DTSmall' union all
+	select 3, 'WarehouseNCodeName', N'仓库', 't_nDesc' union all
+	select 4, 'Description', N'说明', 't_nDesc' ) f
+where o.BizObjID in ( 446, 447 )
+go

@@ -1,6 +1,7 @@
 // IM's pages against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in: the
 // stock balances by warehouse (38021) as a bill line's F12 opens it (063's multi-unit result, multi-prompt over the
-// profiles' object 10145), the balances the host reads from the database; the balances by location (38033, object 306).
+// profiles' object 10145), the balances the host reads from the database; the balances by location (38033, object 306);
+// an outer flow's stock-in bills (38031, object 447) as PT's outer-flow page opens them.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -55,6 +56,30 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(new[] { "七号货位" }, Column(Grid(list), "LocationNCodeName"));
                 Assert.Equal("重量", Grid(list).Columns["PureQtyBal"].HeaderText);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Page38031ListsTheOuterFlowsStockInBillsOfTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, WarehouseItemType int null)");
+                Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType) values (71, 0)");
+                Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType) values (72, 2)");
+                // a profile bill of the class, a fittings' one and one of another class
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, WarehouseNCodeID) values (N'WW-7101', '2026-05-01 00:00:00.000', 108, 71)");
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, WarehouseNCodeID) values (N'WW-7102', '2026-05-01 00:00:00.000', 108, 72)");
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, WarehouseNCodeID) values (N'WW-7103', '2026-05-01 00:00:00.000', 128, 71)");
+
+                string[] shown = null;
+                IPageApp page = RequestPage.GetPageByURLParams("38031", "_BizObjID", "447", "WarehouseItemType", "0", "BDBillClassID", "108", "_ModuleLog", "");
+                Assert.IsType<ZalveZa.IM.StockBillHeaderFast_q>(page);
+                WhenDialogShows<ZalveZa.IM.StockBillHeaderFast_q>(list => shown = Column(Grid(list), "StockBillName"));
+                RequestPage.ShowDialogPage(page);
+                Check();
+                Assert.Equal(new[] { "WW-7101" }, shown);
                 main.Close();
             }
         }
