@@ -1,7 +1,8 @@
 // IM's pages against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in: the
 // stock balances by warehouse (38021) as a bill line's F12 opens it (063's multi-unit result, multi-prompt over the
 // profiles' object 10145), the balances the host reads from the database; the balances by location (38033, object 306);
-// an outer flow's stock-in bills (38031, object 447) as PT's outer-flow page opens them.
+// an outer flow's stock-in bills (38031, object 447) as PT's outer-flow page opens them; a profile
+// stock bill (38002, object 10233) as the stock book opens it, edited and read back.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -17,6 +18,19 @@ namespace Tests.Client
     public class IMHostJobs7Tests : HostJobTest, IClassFixture<ServerHostFixture>
     {
         public IMHostJobs7Tests(ServerHostFixture fixture) { }
+
+        private static bool warehousesMade;
+
+        /// <summary>A profiles' warehouse (71, default location 7) and a fittings' one (72) in the table as IM's warehouse
+        /// database tests make it, made once for the class's host.</summary>
+        private static void Warehouses()
+        {
+            if (warehousesMade) return;
+            Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, WarehouseItemType int null, DefaultLocationNCodeID bigint null)");
+            Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType, DefaultLocationNCodeID) values (71, 0, 7)");
+            Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType, DefaultLocationNCodeID) values (72, 2, 7)");
+            warehousesMade = true;
+        }
 
         [Fact]
         public void Page38021ListsTheWarehouseBalancesOfTheDatabase()
@@ -65,9 +79,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, WarehouseItemType int null)");
-                Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType) values (71, 0)");
-                Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType) values (72, 2)");
+                Warehouses();
                 // a profile bill of the class, a fittings' one and one of another class
                 Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, WarehouseNCodeID) values (N'WW-7101', '2026-05-01 00:00:00.000', 108, 71)");
                 Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, WarehouseNCodeID) values (N'WW-7102', '2026-05-01 00:00:00.000', 108, 72)");
@@ -80,6 +92,32 @@ namespace Tests.Client
                 RequestPage.ShowDialogPage(page);
                 Check();
                 Assert.Equal(new[] { "WW-7101" }, shown);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Page38002SavesAProfileBillsEditAndReadsItBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Warehouses();
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-74', N'型材74')");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 1 from dbo.BDNCode where NCode = 'XC-74'");
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, WarehouseNCodeID, BillVersionDone, Description) "
+                    + "values (N'PY-7401', '2026-05-03 00:00:00.000', 103, 1, 71, 0, N'盘盈')");
+                string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY-7401'"));
+                Sql("insert dbo.IMStockBillDetail (StockBillNo, ItemNCodeID, PureQty, LocationNCodeID) select " + no + ", NCodeItemID, 2, 7 from dbo.BDNCode where NCode = 'XC-74'");
+
+                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailMeterial_b>(RequestPage.GetPageByURLParams("38002", "_PageStatus", "_Edit", "_BizObjID", "10233", "_PKeyValue", no));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal("盘盈", FindEditor(bill, "Description").Text.TrimEnd());
+                Assert.Equal(new[] { "XC-74" }, Column(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray());
+                FindEditor(bill, "Description").Text = "盘盈复核";
+                FindButton(bill, "btnSaveEdit").PerformClick();
+                Check();
+                Assert.Equal("盘盈复核", Convert.ToString(Scalar("select Description from dbo.IMStockBillHeader where StockBillNo = " + no)));
                 main.Close();
             }
         }
