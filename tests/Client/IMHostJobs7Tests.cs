@@ -2,7 +2,7 @@
 // stock balances by warehouse (38021) as a bill line's F12 opens it (063's multi-unit result, multi-prompt over the
 // profiles' object 10145), the balances the host reads from the database; the balances by location (38033, object 306);
 // an outer flow's stock-in bills (38031, object 447) as PT's outer-flow page opens them; a profile
-// stock bill (38002, object 10233) as the stock book opens it, edited and read back.
+// stock bill (38002, object 10233) and a glass one (38003, object 10235) as the stock book opens them, edited and read back.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -118,6 +118,31 @@ namespace Tests.Client
                 FindButton(bill, "btnSaveEdit").PerformClick();
                 Check();
                 Assert.Equal("盘盈复核", Convert.ToString(Scalar("select Description from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Page38003SavesAGlassBillsEditAndReadsItBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Warehouses();
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (2, 'BL-75', N'玻璃75')");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 2 from dbo.BDNCode where NCode = 'BL-75'");
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, WarehouseNCodeID, BillVersionDone, Description) "
+                    + "values (N'PY-7501', '2026-05-04 00:00:00.000', 103, 2, 71, 0, N'玻璃盘盈')");
+                string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY-7501'"));
+                Sql("insert dbo.IMStockBillDetail (StockBillNo, ItemNCodeID, PureQty, LocationNCodeID) select " + no + ", NCodeItemID, 3, 7 from dbo.BDNCode where NCode = 'BL-75'");
+
+                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailGlass_b>(RequestPage.GetPageByURLParams("38003", "_PageStatus", "_Edit", "_BizObjID", "10235", "_PKeyValue", no));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal(new[] { "BL-75" }, Column(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray());
+                FindEditor(bill, "Description").Text = "玻璃复核";
+                FindButton(bill, "btnSaveEdit").PerformClick();
+                Check();
+                Assert.Equal("玻璃复核", Convert.ToString(Scalar("select Description from dbo.IMStockBillHeader where StockBillNo = " + no)));
                 main.Close();
             }
         }
