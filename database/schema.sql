@@ -4653,3 +4653,45 @@ values ( 10236, 2, 'ItemNCode', 'ItemNCode', N'玻璃编码', 't_Code', 100, 1, 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10236, 3, 'PureQty', 'PureQty', N'数量', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
 go
+
+-- IM (061): a material stock count (page 38022, IMMeterialStockCheckDetail_b, object 11135, as the new material count
+-- (38023) opens a count it made, with the count's colours): its header from the count headers (select type 42400) with
+-- the fields of the stock count's 11040 and its warehouse, saved by 42403 (BLLStockCheckHeader.Update); its lines object
+-- 11136 (a child, select type 1113520: the count's lines with their items' codes), which the page folds into one row an
+-- item with a column a colour of the count's colour settings (select type 1113410, dbo.IMStockCheckColorConfig).
+create table dbo.IMStockCheckColorConfig (
+	StockCheckColorConfigID	t_BigID identity(1, 1) primary key,
+	StockCheckNo		t_BigID not null,
+	ColorName		t_nDesc null
+)
+go
+create view dbo.IMStockCheckDetailQuery as
+select d.StockCheckDetailID, d.StockCheckNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.ItemAttrib1, d.ItemAttrib2,
+	d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.StockBookQty, d.StockCheckQty, d.SndStockBookQty, d.SndStockCheckQty,
+	d.SndUOMID, d.SndUOMRate
+from dbo.IMStockCheckDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1113410, 'IMStockCheckColorConfig', 'StockCheckColorConfigID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1113520, 'IMStockCheckDetailQuery', 'StockCheckDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj )
+values ( 11135, N'物料盘点', 'StockCheckNo', 'StockCheckNo', 42400, 42400, 0, 1, 0, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 11135, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 11040
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11135, 5, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11135, 0, N'物料盘点' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11135, 1, 'btnSaveEdit', N'保存', 'RF&SP-42403&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 11136, N'物料盘点明细', 'StockCheckDetailID', 'StockCheckDetailID', 1113520, 'ItemNCodeID', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11135, 11136 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11136, 1, 'StockCheckNo', 'StockCheckNo', N'盘点单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11136, 1, 'ItemNCodeID', 'ItemNCodeID', N'物料ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11136, 2, 'ItemNCode', 'ItemNCode', N'物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11136, 3, 'ItemAttrib1', 'ItemAttrib1', N'长度', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

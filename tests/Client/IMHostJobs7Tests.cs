@@ -2,7 +2,8 @@
 // stock balances by warehouse (38021) as a bill line's F12 opens it (063's multi-unit result, multi-prompt over the
 // profiles' object 10145), the balances the host reads from the database; the balances by location (38033, object 306);
 // an outer flow's stock-in bills (38031, object 447) as PT's outer-flow page opens them; a profile
-// stock bill (38002, object 10233) and a glass one (38003, object 10235) as the stock book opens them, edited and read back.
+// stock bill (38002, object 10233) and a glass one (38003, object 10235) as the stock book opens them, edited and read back;
+// a material stock count (38022, object 11135) as the new material count opens it, one row an item with its colours.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -143,6 +144,34 @@ namespace Tests.Client
                 FindButton(bill, "btnSaveEdit").PerformClick();
                 Check();
                 Assert.Equal("玻璃复核", Convert.ToString(Scalar("select Description from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Page38022ShowsAMaterialCountsColoursAndSavesItsEdit()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-76', N'型材76')");
+                Sql("insert dbo.IMStockCheckHeader (StockCheckName, StockCheckType, EndDate, BillDate, Description) values (N'PD-7601', 1, '2026-05-31', '2026-05-31', N'五月物料盘点')");
+                string no = Convert.ToString(Scalar("select StockCheckNo from dbo.IMStockCheckHeader where StockCheckName = N'PD-7601'"));
+                Sql("insert dbo.IMStockCheckColorConfig (StockCheckNo, ColorName) values (" + no + ", N'白'), (" + no + ", N'银')");
+                Sql("insert dbo.IMStockCheckDetail (StockCheckNo, ItemNCodeID, ItemAttrib1, ItemAttrib4, SndStockCheckQty) select " + no + ", NCodeItemID, 6000, N'白', 5 from dbo.BDNCode where NCode = 'XC-76'");
+                Sql("insert dbo.IMStockCheckDetail (StockCheckNo, ItemNCodeID, ItemAttrib1, ItemAttrib4, SndStockCheckQty) select " + no + ", NCodeItemID, 6000, N'银', 3 from dbo.BDNCode where NCode = 'XC-76'");
+
+                UIBill count = Assert.IsType<ZalveZa.IM.IMMeterialStockCheckDetail_b>(RequestPage.GetPageByURLParams("38022", "_BizObjID", "11135",
+                    "_PageStatus", "_Edit", "_PKeyValue", no, "ColorName", "白,银"));
+                RequestPage.ShowMainPage(count, true);
+                Check();
+                // one row for the item (the grid's empty rows after it), its colours' counted quantities in their columns
+                System.Data.DataRowView[] lines = ((System.Data.DataView)count.Controls.Find("grdChild", true).OfType<DataGridView>().First().DataSource)
+                    .Cast<System.Data.DataRowView>().Where(r => r["ItemNCodeID"] != DBNull.Value).ToArray();
+                Assert.Equal(new[] { "5", "3" }, lines.Select(r => r["Color_白"] + "").Concat(lines.Select(r => r["Color_银"] + "")).ToArray());
+                FindEditor(count, "Description").Text = "五月复盘";
+                FindButton(count, "btnSaveEdit").PerformClick();
+                Check();
+                Assert.Equal("五月复盘", Convert.ToString(Scalar("select Description from dbo.IMStockCheckHeader where StockCheckNo = " + no)));
                 main.Close();
             }
         }
