@@ -4695,3 +4695,27 @@ values ( 11136, 2, 'ItemNCode', 'ItemNCode', N'物料编码', 't_Code', 100, 1, 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 11136, 3, 'ItemAttrib1', 'ItemAttrib1', N'长度', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+
+-- IM (061): the material stock bills (pages 38030 in-stock, object 11137, and 38025 stock-out, object 11138, menu pages
+-- whose menu rows are in no file): the framework's fast query over select type 1014322, the stock bill headers with
+-- their state, which the material-sale filter beside the grid limits to its bill class (101 / 122), confirmation
+-- state and dates.
+create view dbo.IMMaterialStockBillQuery as
+select h.StockBillNo, h.StockBillName, h.BDBillClassID, h.StockBillType, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
+	h.CustomerNCodeID, h.SupplierNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus, h.IsCompleted, h.IsCanceled
+from dbo.IMStockBillHeader h left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014322, 'IMMaterialStockBillQuery', 'StockBillNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11137, N'材料入库单', 'StockBillNo', 'StockBillNo', 1014322, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11138, N'材料出库单', 'StockBillNo', 'StockBillNo', 1014322, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from dbo.ERP_BizObj o cross join (
+	select 1 as ShowSeq, 'StockBillName' as FieldName, N'单据编号' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'BillDate', N'单据日期', 't_DTSmall' union all
+	select 3, 'WarehouseNCodeName', N'仓库', 't_nDesc' union all
+	select 4, 'Description', N'说明', 't_nDesc' ) f
+where o.BizObjID in ( 11137, 11138 )
+go

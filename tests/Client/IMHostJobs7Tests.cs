@@ -3,7 +3,8 @@
 // profiles' object 10145), the balances the host reads from the database; the balances by location (38033, object 306);
 // an outer flow's stock-in bills (38031, object 447) as PT's outer-flow page opens them; a profile
 // stock bill (38002, object 10233) and a glass one (38003, object 10235) as the stock book opens them, edited and read back;
-// a material stock count (38022, object 11135) as the new material count opens it, one row an item with its colours.
+// a material stock count (38022, object 11135) as the new material count opens it, one row an item with its colours;
+// the material in-stock and stock-out bills (38030, 38025) their material-sale filter lists.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -172,6 +173,29 @@ namespace Tests.Client
                 FindButton(count, "btnSaveEdit").PerformClick();
                 Check();
                 Assert.Equal("五月复盘", Convert.ToString(Scalar("select Description from dbo.IMStockCheckHeader where StockCheckNo = " + no)));
+                main.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData("38030", "11137", typeof(ZalveZa.IM.IMMaterialInStockBill_q), "CL-7701")]
+        [InlineData("38025", "11138", typeof(ZalveZa.IM.MaterialSell.IMMaterialOutStockBill_q), "CL-7702")]
+        public void MaterialBillListsShowThePastWeeksUnconfirmedBillsOfTheirClass(string url, string bizObj, Type pageType, string listed)
+        {
+            using (FrmMain main = LogIn())
+            {
+                string yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+                // unconfirmed bills of the two classes, one confirmed and one of a month ago
+                Sql("delete dbo.IMStockBillHeader where StockBillName like N'CL-77%'");
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID) values (N'CL-7701', '" + yesterday + "', 101), (N'CL-7702', '" + yesterday + "', 122)");
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, ApproveStatus) values (N'CL-7703', '" + yesterday + "', 101, 2), (N'CL-7704', '" + yesterday + "', 122, 2)");
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID) values (N'CL-7705', '" + DateTime.Today.AddMonths(-1).ToString("yyyy-MM-dd") + "', 101)");
+
+                UIQuery list = (UIQuery)RequestPage.GetPageByURLParams(url, "_BizObjID", bizObj);
+                Assert.IsType(pageType, list);
+                RequestPage.ShowMainPage(list, true);
+                Check();
+                Assert.Equal(new[] { listed }, Column(Grid(list), "StockBillName").Where(n => n.StartsWith("CL-77")).ToArray());
                 main.Close();
             }
         }
