@@ -4719,3 +4719,50 @@ from dbo.ERP_BizObj o cross join (
 	select 4, 'Description', N'说明', 't_nDesc' ) f
 where o.BizObjID in ( 11137, 11138 )
 go
+
+-- IM (061): the new stock manager (page 38029, IMStockBillManagerNew_q, object 11139, a menu page whose menu row is in
+-- no file): the framework's query over select type 1014523, the balances by warehouse (dbo.IMBalWarehouse) under the
+-- names its stock filter and result read (the item as MeterialItemNCodeID/Code/Name, the stock levels it compares, the
+-- units); the stock levels and units are kept by tables in no file and read as empty.
+create view dbo.IMStockBillManagerNewQuery as
+select b.BalStockWarehouseID, b.WarehouseNCodeID, b.ItemNCodeID as MeterialItemNCodeID, c.NCode as MeterialItemNCode,
+	c.NCodeName as MeterialItemNCodeName, null as MeterialSeriesNCodeID, i.ItemType, b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3,
+	b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch, b.PureQtyBal, b.SndPureQtyBal, null as SaftyStorage, null as SndSaftyStorage,
+	null as LowStorage, null as SndLowStorage, null as HightStorage, null as SndHightStorage, i.WallThickness, i.ItemModel,
+	null as SndUOMRate, null as ItemSndUOMRate, null as UOM, null as SndUOM
+from dbo.IMBalWarehouse b
+	inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID
+	left join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014523, 'IMStockBillManagerNewQuery', 'BalStockWarehouseID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11139, N'库存管理', 'BalStockWarehouseID', 'BalStockWarehouseID', 1014523, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 11139, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'MeterialItemNCode' as FieldName, N'物料编码' as FieldCaption, 't_NumCode' as DataType union all
+	select 2, 'MeterialItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 3, 'PureQtyBal', N'库存数量', 't_Qty' union all
+	select 4, 'SndPureQtyBal', N'库存辅助数量', 't_Qty' union all
+	select 5, 'SaftyStorage', N'警戒库存', 't_Qty' union all
+	select 6, 'SndSaftyStorage', N'辅助警戒库存', 't_Qty' union all
+	select 7, 'LowStorage', N'低库存', 't_Qty' union all
+	select 8, 'SndLowStorage', N'辅助低库存', 't_Qty' union all
+	select 9, 'HightStorage', N'高库存', 't_Qty' union all
+	select 10, 'SndHightStorage', N'辅助高库存', 't_Qty' union all
+	select 11, 'ItemAttrib1', N'长度', 't_Qty' union all
+	select 12, 'ItemAttrib2', N'宽度', 't_Qty' union all
+	select 13, 'ItemAttrib3', N'高度', 't_Qty' union all
+	select 14, 'ItemAttrib4', N'颜色', 't_nDesc' union all
+	select 15, 'ItemAttrib5', N'属性五', 't_nDesc' union all
+	select 16, 'ItemAttrib6', N'属性六', 't_nDesc' union all
+	select 17, 'WallThickness', N'壁厚', 't_Qty' union all
+	select 18, 'ItemModel', N'规格型号', 't_nDesc' union all
+	select 19, 'SndUOMRate', N'换算率', 't_Qty' union all
+	select 20, 'ItemSndUOMRate', N'物料换算率', 't_Qty' union all
+	select 21, 'UOM', N'主单位', 't_nDesc' union all
+	select 22, 'SndUOM', N'辅助单位', 't_nDesc' union all
+	select 23, 'OuterOrderIntransitQty', N'委外在途', 't_Qty' union all
+	select 24, 'SndOuterOrderIntransitQty', N'辅助委外在途', 't_Qty' union all
+	select 25, 'PurchaseIntransitQty', N'采购在途', 't_Qty' union all
+	select 26, 'SndPurchaseIntransitQty', N'辅助采购在途', 't_Qty' ) f
+go

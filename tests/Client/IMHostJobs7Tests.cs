@@ -4,7 +4,8 @@
 // an outer flow's stock-in bills (38031, object 447) as PT's outer-flow page opens them; a profile
 // stock bill (38002, object 10233) and a glass one (38003, object 10235) as the stock book opens them, edited and read back;
 // a material stock count (38022, object 11135) as the new material count opens it, one row an item with its colours;
-// the material in-stock and stock-out bills (38030, 38025) their material-sale filter lists.
+// the material in-stock and stock-out bills (38030, 38025) their material-sale filter lists;
+// the new stock manager (38029, object 11139), the balances with stock its filter lists.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -196,6 +197,23 @@ namespace Tests.Client
                 RequestPage.ShowMainPage(list, true);
                 Check();
                 Assert.Equal(new[] { listed }, Column(Grid(list), "StockBillName").Where(n => n.StartsWith("CL-77")).ToArray());
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Page38029ListsTheStockOfTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-781', N'框料78'), (1, 'XC-782', N'扇料78')");
+                Sql("insert dbo.IMBalWarehouse (WarehouseNCodeID, ItemNCodeID, PureQtyBal, SndPureQtyBal) select 71, NCodeItemID, case NCode when 'XC-781' then 12 else 0 end, 0 "
+                    + "from dbo.BDNCode where NCode in ('XC-781', 'XC-782')");
+
+                UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillManagerNew_q>(RequestPage.GetPageByURLParams("38029", "_BizObjID", "11139"));
+                RequestPage.ShowMainPage(list, true);
+                Check();
+                Assert.Equal(new[] { "框料78" }, Column(Grid(list), "MeterialItemNCodeName").Where(n => n.EndsWith("78")).ToArray());
                 main.Close();
             }
         }
