@@ -1475,7 +1475,7 @@ group by BalStockWarehouseID
                 }
                 if (strBalStockWarehouseID != string.Empty)
                 {
-                    strBalStockWarehouseID = strBalStockWarehouseID + "";
+                    strBalStockWarehouseID = strBalStockWarehouseID + ",";
                 }
                 strBalStockWarehouseID = strBalStockWarehouseID + rtn.Rows[xyz]["BalStockWarehouseID"].ToString();
             }
