@@ -4580,6 +4580,7 @@ go
 -- dialog: object 447 the outer processing's stock-in bills, 446 its stock-out bills, with the bill class and the
 -- warehouses' item type its criteria add): the framework's query over select type 1014321, the stock bill headers
 -- with their warehouse's item type (dbo.IMWarehouse, which IM's tests make as IM's warehouse database tests do).
+-- The outer orders' stock-in bills (page 38028, IMOuterOrderInStock_q) list object 447 too, its profile bills of a class.
 create view dbo.IMStockBillHeaderFastQuery as
 select h.StockBillNo, h.StockBillName, h.BDBillClassID, h.StockBillType, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
 	iw.WarehouseItemType, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus

@@ -5,7 +5,8 @@
 // stock bill (38002, object 10233) and a glass one (38003, object 10235) as the stock book opens them, edited and read back;
 // a material stock count (38022, object 11135) as the new material count opens it, one row an item with its colours;
 // the material in-stock and stock-out bills (38030, 38025) their material-sale filter lists;
-// the new stock manager (38029, object 11139), the balances with stock its filter lists.
+// the new stock manager (38029, object 11139), the balances with stock its filter lists;
+// the outer orders' stock-in bills (38028) over the outer flow's object 447, its profile bills of the class.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -214,6 +215,24 @@ namespace Tests.Client
                 RequestPage.ShowMainPage(list, true);
                 Check();
                 Assert.Equal(new[] { "框料78" }, Column(Grid(list), "MeterialItemNCodeName").Where(n => n.EndsWith("78")).ToArray());
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Page38028ListsTheOuterOrdersProfileStockInBillsOfTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Warehouses();
+                // a profile bill of the class, a fittings' one and one of another class
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, WarehouseNCodeID) values (N'WW-7901', '2026-05-01 00:00:00.000', 108, 71), "
+                    + "(N'WW-7902', '2026-05-01 00:00:00.000', 108, 72), (N'WW-7903', '2026-05-01 00:00:00.000', 128, 71)");
+
+                UIQuery list = Assert.IsType<ZalveZa.IM.OuterOrder.IMOuterOrderInStock_q>(RequestPage.GetPageByURLParams("38028", "_BizObjID", "447", "BDBillClassID", "108"));
+                RequestPage.ShowMainPage(list, true);
+                Check();
+                Assert.Equal(new[] { "WW-7901" }, Column(Grid(list), "StockBillName").Where(n => n.StartsWith("WW-79")).ToArray());
                 main.Close();
             }
         }
