@@ -4475,7 +4475,6 @@ values ( 12, 1, 'AddSubmit', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 12, 2, 'EditSubmit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
 go
-
 -- AM (056) and PM (064), part three (tests/Client/AMPMHostJobs3Tests.cs). AM's overdue orders summary (page 32008,
 -- SMOverDateInvoiceSummary_q, business object 10050): select type 3200800, the lines of the orders not canceled whose
 -- planned out-stock time has passed and that are not out of stock, with their items and quantities; the page's result
@@ -4829,4 +4828,303 @@ select c.ItemCompanyID, c.ItemNCodeID, c.ItemAttrib1, c.ItemAttrib2, c.ItemAttri
 from dbo.MMItemCompany c
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 40501, 'MMItemCompanyQuery', 'ItemCompanyID' )
+go
+
+-- IM (061): stock balances by warehouse (page 38021, IMBalWarehouse_q, as a bill line's F12 opens it through 063's
+-- multi-unit result over the item kind's object: 10145 profiles, 10153 glass, 10163 fittings, multi-prompt): the
+-- framework's query over select type 1014520, the balances of dbo.IMBalWarehouse (one row an item, its attributes
+-- and batch in a warehouse; 044's warehouse delete and 045's item delete read the same table) with the item's code,
+-- name and type and the warehouse's code (BDNCode).
+create table dbo.IMBalWarehouse (
+	BalStockWarehouseID	t_BigID identity(1, 1) primary key,
+	WarehouseNCodeID	t_BigID null,
+	ItemNCodeID		t_BigID null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	ItemBatch		t_nDesc null,
+	PureQtyBal		t_Qty null,
+	SndPureQtyBal		t_Qty null,
+	RealPureQtyBal		t_Qty null,
+	SndRealPureQtyBal	t_Qty null,
+	StockPrice		t_Price null,
+	StockAmount		t_Amount null
+)
+go
+create view dbo.IMBalWarehouseQuery as
+select b.BalStockWarehouseID, b.WarehouseNCodeID, w.NCode as WarehouseNCode, w.NCodeName as WarehouseNCodeName, b.ItemNCodeID,
+	c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType, i.ItemModel, b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3,
+	b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch, b.PureQtyBal, b.SndPureQtyBal, b.RealPureQtyBal, b.SndRealPureQtyBal,
+	b.StockPrice, b.StockAmount
+from dbo.IMBalWarehouse b
+	inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID
+	left join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+	left join dbo.BDNCode w on w.NCodeItemID = b.WarehouseNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014520, 'IMBalWarehouseQuery', 'BalStockWarehouseID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10145, N'型材库存', 'BalStockWarehouseID', 'BalStockWarehouseID', 1014520, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10153, N'玻璃库存', 'BalStockWarehouseID', 'BalStockWarehouseID', 1014520, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10163, N'配件库存', 'BalStockWarehouseID', 'BalStockWarehouseID', 1014520, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from dbo.ERP_BizObj o cross join (
+	select 1 as ShowSeq, 'WarehouseNCodeName' as FieldName, N'仓库' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'ItemNCode', N'物料编码', 't_NumCode' union all
+	select 3, 'ItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 4, 'ItemAttrib1', N'长度', 't_Qty' union all
+	select 5, 'ItemAttrib4', N'颜色', 't_nDesc' union all
+	select 6, 'PureQtyBal', N'库存数量', 't_Qty' ) f
+where o.BizObjID in ( 10145, 10153, 10163 )
+go
+
+-- IM (061): stock balances by warehouse location (page 38033, IMLocationBalStock_q, business object 306): the
+-- framework's query over select type 1025710, the balances of dbo.IMBalLocation (one row an item, its attributes and
+-- batch in a location of a warehouse; 045's item delete clears it) with the item's and the location's codes; its
+-- result (IMLocationBalStock_Result) sets the heads of the balance, attribute and unit columns it names.
+create table dbo.IMBalLocation (
+	BalStockLocationID	t_BigID identity(1, 1) primary key,
+	LocationNCodeID		t_BigID null,
+	WarehouseNCodeID	t_BigID null,
+	ItemNCodeID		t_BigID null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	ItemBatch		t_nDesc null,
+	PureQtyBal		t_Qty null,
+	SndPureQtyBal		t_Qty null
+)
+go
+create view dbo.IMBalLocationQuery as
+select b.BalStockLocationID, b.LocationNCodeID, l.NCode as LocationNCode, l.NCodeName as LocationNCodeName, b.WarehouseNCodeID,
+	b.ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType, i.ItemModel, i.WallThickness, b.ItemAttrib1,
+	b.ItemAttrib2, b.ItemAttrib3, b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch, b.PureQtyBal, b.SndPureQtyBal,
+	case when b.SndPureQtyBal <> 0 then b.PureQtyBal / b.SndPureQtyBal end as SndUOMRate, null as ItemSndUOMRate, null as UOM, null as SndUOM
+from dbo.IMBalLocation b
+	inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID
+	left join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+	left join dbo.BDNCode l on l.NCodeItemID = b.LocationNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1025710, 'IMBalLocationQuery', 'BalStockLocationID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 306, N'货位库存', 'BalStockLocationID', 'BalStockLocationID', 1025710, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 306, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'LocationNCodeName' as FieldName, N'货位' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'ItemNCode', N'物料编码', 't_NumCode' union all
+	select 3, 'ItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 4, 'ItemAttrib1', N'长度', 't_Qty' union all
+	select 5, 'ItemAttrib2', N'宽度', 't_Qty' union all
+	select 6, 'ItemAttrib3', N'高度', 't_Qty' union all
+	select 7, 'ItemAttrib4', N'颜色', 't_nDesc' union all
+	select 8, 'ItemAttrib5', N'属性五', 't_nDesc' union all
+	select 9, 'ItemAttrib6', N'属性六', 't_nDesc' union all
+	select 10, 'WallThickness', N'壁厚', 't_Qty' union all
+	select 11, 'ItemModel', N'规格型号', 't_nDesc' union all
+	select 12, 'PureQtyBal', N'库存数量', 't_Qty' union all
+	select 13, 'SndPureQtyBal', N'库存辅助数量', 't_Qty' union all
+	select 14, 'SndUOMRate', N'换算率', 't_Qty' union all
+	select 15, 'ItemSndUOMRate', N'物料换算率', 't_Qty' union all
+	select 16, 'UOM', N'主单位', 't_nDesc' union all
+	select 17, 'SndUOM', N'辅助单位', 't_nDesc' ) f
+go
+
+-- IM (061): the stock bills of an outer flow (page 38031, StockBillHeaderFast_q, as PT's outer-flow page opens it in a
+-- dialog: object 447 the outer processing's stock-in bills, 446 its stock-out bills, with the bill class and the
+-- warehouses' item type its criteria add): the framework's query over select type 1014321, the stock bill headers
+-- with their warehouse's item type (dbo.IMWarehouse, which IM's tests make as IM's warehouse database tests do).
+-- The outer orders' stock-in bills (page 38028, IMOuterOrderInStock_q) list object 447 too, its profile bills of a class.
+create view dbo.IMStockBillHeaderFastQuery as
+select h.StockBillNo, h.StockBillName, h.BDBillClassID, h.StockBillType, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
+	iw.WarehouseItemType, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus
+from dbo.IMStockBillHeader h
+	left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
+	left join dbo.IMWarehouse iw on iw.NCodeItemID = h.WarehouseNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014321, 'IMStockBillHeaderFastQuery', 'StockBillNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 446, N'委外加工出库序时簿', 'StockBillNo', 'StockBillNo', 1014321, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 447, N'委外加工入库序时簿', 'StockBillNo', 'StockBillNo', 1014321, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from dbo.ERP_BizObj o cross join (
+	select 1 as ShowSeq, 'StockBillName' as FieldName, N'单据编号' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'BillDate', N'单据日期', 't_DTSmall' union all
+	select 3, 'WarehouseNCodeName', N'仓库', 't_nDesc' union all
+	select 4, 'Description', N'说明', 't_nDesc' ) f
+where o.BizObjID in ( 446, 447 )
+go
+
+-- IM (061): the profile stock bill's detail page (38002) over object 10233 (a stock count's stock-in bill of
+-- profiles, as the stock book opens it for class 103 and bill type 1), as the fittings' 10237: its record from the
+-- stock bill headers (select type 1014320), its lines object 10234 (a child, select type 1023800) and its save
+-- buttons (SMI: 1014300 insert or 1014301 update of the header, then the lines by 1014400/1014401).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj, BDBillClassID )
+values ( 10233, N'型材盘盈入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 103 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 10233, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 10237
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10233, 0, N'入库单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10233, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10233, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 10234, N'型材盘盈入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10233, 10234 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10234, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10234, 1, 'ItemNCodeID', 'ItemNCodeID', N'物料ID', 't_BigID', 100, 0, 0, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10234, 2, 'ItemNCode', 'ItemNCode', N'型材编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10234, 3, 'PureQty', 'PureQty', N'数量', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+go
+
+-- IM (061): the glass stock bill's detail page (38003) over object 10235 (a stock count's stock-in bill of glass, as
+-- the stock book opens it for class 103 and bill type 2), configured as the profiles' 10235 above.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj, BDBillClassID )
+values ( 10235, N'玻璃盘盈入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 103 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 10235, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 10237
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10235, 0, N'入库单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10235, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10235, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 10236, N'玻璃盘盈入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10235, 10236 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10236, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10236, 1, 'ItemNCodeID', 'ItemNCodeID', N'物料ID', 't_BigID', 100, 0, 0, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10236, 2, 'ItemNCode', 'ItemNCode', N'玻璃编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10236, 3, 'PureQty', 'PureQty', N'数量', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+go
+
+-- IM (061): a material stock count (page 38022, IMMeterialStockCheckDetail_b, object 11135, as the new material count
+-- (38023) opens a count it made, with the count's colours): its header from the count headers (select type 42400) with
+-- the fields of the stock count's 11040 and its warehouse, saved by 42403 (BLLStockCheckHeader.Update); its lines object
+-- 11136 (a child, select type 1113520: the count's lines with their items' codes), which the page folds into one row an
+-- item with a column a colour of the count's colour settings (select type 1113410, dbo.IMStockCheckColorConfig).
+create table dbo.IMStockCheckColorConfig (
+	StockCheckColorConfigID	t_BigID identity(1, 1) primary key,
+	StockCheckNo		t_BigID not null,
+	ColorName		t_nDesc null
+)
+go
+create view dbo.IMStockCheckDetailQuery as
+select d.StockCheckDetailID, d.StockCheckNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.ItemAttrib1, d.ItemAttrib2,
+	d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.StockBookQty, d.StockCheckQty, d.SndStockBookQty, d.SndStockCheckQty,
+	d.SndUOMID, d.SndUOMRate
+from dbo.IMStockCheckDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1113410, 'IMStockCheckColorConfig', 'StockCheckColorConfigID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1113520, 'IMStockCheckDetailQuery', 'StockCheckDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj )
+values ( 11135, N'物料盘点', 'StockCheckNo', 'StockCheckNo', 42400, 42400, 0, 1, 0, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 11135, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 11040
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11135, 5, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11135, 0, N'物料盘点' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11135, 1, 'btnSaveEdit', N'保存', 'RF&SP-42403&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 11136, N'物料盘点明细', 'StockCheckDetailID', 'StockCheckDetailID', 1113520, 'ItemNCodeID', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11135, 11136 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11136, 1, 'StockCheckNo', 'StockCheckNo', N'盘点单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11136, 1, 'ItemNCodeID', 'ItemNCodeID', N'物料ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11136, 2, 'ItemNCode', 'ItemNCode', N'物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11136, 3, 'ItemAttrib1', 'ItemAttrib1', N'长度', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+
+-- IM (061): the material stock bills (pages 38030 in-stock, object 11137, and 38025 stock-out, object 11138, menu pages
+-- whose menu rows are in no file): the framework's fast query over select type 1014322, the stock bill headers with
+-- their state, which the material-sale filter beside the grid limits to its bill class (101 / 122), confirmation
+-- state and dates.
+create view dbo.IMMaterialStockBillQuery as
+select h.StockBillNo, h.StockBillName, h.BDBillClassID, h.StockBillType, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
+	h.CustomerNCodeID, h.SupplierNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus, h.IsCompleted, h.IsCanceled
+from dbo.IMStockBillHeader h left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014322, 'IMMaterialStockBillQuery', 'StockBillNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11137, N'材料入库单', 'StockBillNo', 'StockBillNo', 1014322, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11138, N'材料出库单', 'StockBillNo', 'StockBillNo', 1014322, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from dbo.ERP_BizObj o cross join (
+	select 1 as ShowSeq, 'StockBillName' as FieldName, N'单据编号' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'BillDate', N'单据日期', 't_DTSmall' union all
+	select 3, 'WarehouseNCodeName', N'仓库', 't_nDesc' union all
+	select 4, 'Description', N'说明', 't_nDesc' ) f
+where o.BizObjID in ( 11137, 11138 )
+go
+
+-- IM (061): the new stock manager (page 38029, IMStockBillManagerNew_q, object 11139, a menu page whose menu row is in
+-- no file): the framework's query over select type 1014523, the balances by warehouse (dbo.IMBalWarehouse) under the
+-- names its stock filter and result read (the item as MeterialItemNCodeID/Code/Name, the stock levels it compares, the
+-- units); the stock levels and units are kept by tables in no file and read as empty.
+create view dbo.IMStockBillManagerNewQuery as
+select b.BalStockWarehouseID, b.WarehouseNCodeID, b.ItemNCodeID as MeterialItemNCodeID, c.NCode as MeterialItemNCode,
+	c.NCodeName as MeterialItemNCodeName, null as MeterialSeriesNCodeID, i.ItemType, b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3,
+	b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch, b.PureQtyBal, b.SndPureQtyBal, null as SaftyStorage, null as SndSaftyStorage,
+	null as LowStorage, null as SndLowStorage, null as HightStorage, null as SndHightStorage, i.WallThickness, i.ItemModel,
+	null as SndUOMRate, null as ItemSndUOMRate, null as UOM, null as SndUOM
+from dbo.IMBalWarehouse b
+	inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID
+	left join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014523, 'IMStockBillManagerNewQuery', 'BalStockWarehouseID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11139, N'库存管理', 'BalStockWarehouseID', 'BalStockWarehouseID', 1014523, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 11139, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'MeterialItemNCode' as FieldName, N'物料编码' as FieldCaption, 't_NumCode' as DataType union all
+	select 2, 'MeterialItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 3, 'PureQtyBal', N'库存数量', 't_Qty' union all
+	select 4, 'SndPureQtyBal', N'库存辅助数量', 't_Qty' union all
+	select 5, 'SaftyStorage', N'警戒库存', 't_Qty' union all
+	select 6, 'SndSaftyStorage', N'辅助警戒库存', 't_Qty' union all
+	select 7, 'LowStorage', N'低库存', 't_Qty' union all
+	select 8, 'SndLowStorage', N'辅助低库存', 't_Qty' union all
+	select 9, 'HightStorage', N'高库存', 't_Qty' union all
+	select 10, 'SndHightStorage', N'辅助高库存', 't_Qty' union all
+	select 11, 'ItemAttrib1', N'长度', 't_Qty' union all
+	select 12, 'ItemAttrib2', N'宽度', 't_Qty' union all
+	select 13, 'ItemAttrib3', N'高度', 't_Qty' union all
+	select 14, 'ItemAttrib4', N'颜色', 't_nDesc' union all
+	select 15, 'ItemAttrib5', N'属性五', 't_nDesc' union all
+	select 16, 'ItemAttrib6', N'属性六', 't_nDesc' union all
+	select 17, 'WallThickness', N'壁厚', 't_Qty' union all
+	select 18, 'ItemModel', N'规格型号', 't_nDesc' union all
+	select 19, 'SndUOMRate', N'换算率', 't_Qty' union all
+	select 20, 'ItemSndUOMRate', N'物料换算率', 't_Qty' union all
+	select 21, 'UOM', N'主单位', 't_nDesc' union all
+	select 22, 'SndUOM', N'辅助单位', 't_nDesc' union all
+	select 23, 'OuterOrderIntransitQty', N'委外在途', 't_Qty' union all
+	select 24, 'SndOuterOrderIntransitQty', N'辅助委外在途', 't_Qty' union all
+	select 25, 'PurchaseIntransitQty', N'采购在途', 't_Qty' union all
+	select 26, 'SndPurchaseIntransitQty', N'辅助采购在途', 't_Qty' ) f
 go
