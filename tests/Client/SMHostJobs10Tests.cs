@@ -1,0 +1,97 @@
+// SM 068 against the server host process (ServerHostFixture), part ten, each page opened as the program opens it: a new
+// door order (30002) saved with the door line put in before its first save; the customers' mobile numbers of the chosen
+// orders (30019, object 10040, as the order lists' SMS button opens it).
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class SMHostJobs10Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SMHostJobs10Tests(ServerHostFixture fixture) { }
+
+        private Control Open(FrmMain main, string url)
+        {
+            try { RequestPage.ShowMainPage(RequestPage.GetPageByURL(url), true); }
+            catch (Exception ex) { throw failure ?? ex; }
+            Check();
+            return main.TabApp.SelectedTab.Controls[0];
+        }
+
+        /// <summary>A table the tests make (not the schema), made once for the class's host.</summary>
+        private static void Make(string table, string columns)
+        {
+            if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = '" + table + "'")) == 0)
+                Sql("create table dbo." + table + " " + columns);
+        }
+
+        /// <summary>A new door order with its door line put in before the first save: one press of the save button
+        /// (1000000, BLLSMInvoiceHeader.Insert, then 10001's 1000104 for the line) writes both.</summary>
+        [Fact]
+        public void PageUrl30002SavesANewOrderWithItsLine()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Make("IMWarehouse", "(NCodeItemID bigint primary key, NCodeName nvarchar(255) null, DefaultLocationNCodeID bigint null)");
+                Make("BDBillCodingRuleHeader", "(BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
+                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null)");
+                Make("BDBillCodingSpecRule", "(SpecRuleName varchar(255) null, SpecRuleSQL nvarchar(max) null)");
+                Make("BDBillCodingRule", "(BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                Make("SMInvoiceDetailSN", "(InvoiceDetailID bigint primary key, FactFramSNQty int null, FactFanSNQty int null, FactGlassSNQty int null, "
+                    + "FactBoardSNQty int null, FactWaistSNQty int null, FactFittingSNQty int null, FactOtherSNQty int null)");
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-101', N'门店客户' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID ) select NCodeItemID from dbo.BDNCode where NCode = N'C-101' "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) values ( 1031, N'木门' ) insert dbo.MMBOMHeader ( BOMDoorHeaderID ) values ( 1033 )");
+                long customer = Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'C-101'"));
+                Control page = Open(main, "30002?_BizObjID=10000&_PageStatus=_Add&_ModuleLog=订单流程_订单接单");
+                FindEditor(page, "BillDate").Text = "2026-12-14";
+                FindEditor(page, "Description").Text = "带明细新订单";
+                FindEditor(page, "CustomerNCodeID").Value4DB = customer;
+                DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                var line = (System.Data.DataRowView)lines.Rows[0].DataBoundItem;
+                line["ItemNCodeID"] = 1031L;
+                line["BOMDoorHeaderID"] = 1033L;
+                line["InvoiceQty"] = 4m;
+                line["CustomBrand"] = "B-1";
+                lines.CurrentCell = null;
+                FindButton(page, "btnSaveAdd").PerformClick();
+                Check();
+
+                long invoiceNo = Convert.ToInt64(Scalar("select InvoiceNo from dbo.SMInvoiceHeader where Description = N'带明细新订单'"));
+                var saved = Sql("select CustomBrand, InvoiceQty from dbo.SMInvoiceDetail where InvoiceNo = " + invoiceNo);
+                Assert.Equal(1, saved.Count);
+                Assert.Equal("B-1", Convert.ToString(saved[0]["CustomBrand"]).TrimEnd());
+                Assert.Equal(4m, Convert.ToDecimal(saved[0]["InvoiceQty"]));
+                main.Close();
+            }
+        }
+
+        /// <summary>The chosen orders' customers, as the order lists' SMS button opens the page: each customer read from the
+        /// database with its mobile number and its chosen orders' numbers.</summary>
+        [Fact]
+        public void PageUrl30019ListsTheChosenOrdersCustomersWithTheirMobileNumbers()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-191', N'短信客户' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID, MobilePhoneNo ) select NCodeItemID, N'13800000191' from dbo.BDNCode where NCode = N'C-191'");
+                long customer = Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'C-191'"));
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceName, BillDate, CustomerNCodeID ) values ( 'SO-191', '2026-12-14', " + customer + " )");
+                long invoiceNo = Convert.ToInt64(Scalar("select InvoiceNo from dbo.SMInvoiceHeader where InvoiceName = 'SO-191'"));
+
+                Control page = Open(main, "30019?_BizObjID=10040&SendMsgType=ReceivePart&InvoiceNostr=" + invoiceNo + "&CustomerNCodeIDStr=" + customer);
+                Assert.IsType<ZalveZa.SM.SetMobileNoAndSendSMS_q>(page);
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "短信客户" }, Column(grid, "CustomerNCodeName"));
+                Assert.Equal(new[] { "13800000191" }, Column(grid, "MobilePhoneNo"));
+                Assert.Equal(new[] { invoiceNo.ToString() }, Column(grid, "InvoiceNoStr"));
+                main.Close();
+            }
+        }
+    }
+}
