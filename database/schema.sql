@@ -4490,3 +4490,29 @@ values ( 10040, 4, 'MobilePhoneNo', 'MobilePhoneNo', N'手机', 't_nDesc', 100, 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10040, 5, 'InvoiceNoStr', 'InvoiceNoStr', N'订单号', 't_nDesc', 200, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- SM 068, a door parameter group's header (page 30013, BDDoorParmGoup_b over business object 10031, as CM's parameter
+-- group tree opens it to edit a group: "_PKeyValue=<DoorParmGroupHeaderID>&_PageStatus=_Edit"): read by select type
+-- 1003100 from MM's dbo.MMBOMDoorParmGoupHeader (as 045's DALMMBOMDoorParmGoupHeader writes it), saved by MM's 39702
+-- (BLLMMBOMDoorParmGoupHeader.Update: the code taken from the name, a duplicate refused), a new one by 39701. The
+-- group's ID an editor in every status (the field panel reads it and hides it itself).
+create table dbo.MMBOMDoorParmGoupHeader (
+	DoorParmGroupHeaderID	t_BigID identity(1, 1) primary key,
+	DoorParmGroupHeaderCode	t_Code null,
+	DoorParmGroupHeaderName	t_nDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1003100, 'MMBOMDoorParmGoupHeader', 'DoorParmGroupHeaderID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10031, N'参数分组', 'DoorParmGroupHeaderID', 'DoorParmGroupHeaderID', 1003100, 1003100, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10031, 1, 'DoorParmGroupHeaderID', N'分组ID', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10031, 2, 'DoorParmGroupHeaderCode', N'分组编码', 't_Code', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10031, 3, 'DoorParmGroupHeaderName', N'分组名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10031, 0, N'参数分组' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10031, 1, 'AddSubmit', N'保存', 'RF&SP-39701&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10031, 2, 'EditSubmit', N'保存', 'RF&SP-39702&EV', 1, 1, 0, 0, 1, 1 )
+go

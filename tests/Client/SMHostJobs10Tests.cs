@@ -1,6 +1,6 @@
 // SM 068 against the server host process (ServerHostFixture), part ten, each page opened as the program opens it: a new
 // door order (30002) saved with the door line put in before its first save; the customers' mobile numbers of the chosen
-// orders (30019, object 10040, as the order lists' SMS button opens it).
+// orders (30019, object 10040, as the order lists' SMS button opens it); a door parameter group edited (30013, object 10031).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -90,6 +90,29 @@ namespace Tests.Client
                 Assert.Equal(new[] { "短信客户" }, Column(grid, "CustomerNCodeName"));
                 Assert.Equal(new[] { "13800000191" }, Column(grid, "MobilePhoneNo"));
                 Assert.Equal(new[] { invoiceNo.ToString() }, Column(grid, "InvoiceNoStr"));
+                main.Close();
+            }
+        }
+
+        /// <summary>A door parameter group opened as CM's group tree opens it to edit one: its name read from the database,
+        /// edited and saved from the save button (39702, BLLMMBOMDoorParmGoupHeader.Update: the code follows the name).</summary>
+        [Fact]
+        public void PageUrl30013SavesTheEditedParameterGroup()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.MMBOMDoorParmGoupHeader ( DoorParmGroupHeaderCode, DoorParmGroupHeaderName ) values ( 'G-13', N'平开门参数' )");
+                string id = Convert.ToString(Scalar("select DoorParmGroupHeaderID from dbo.MMBOMDoorParmGoupHeader where DoorParmGroupHeaderCode = 'G-13'"));
+                Control page = Open(main, "30013?_BizObjID=10031&_PKeyValue=" + id + "&_PageStatus=_Edit");
+                Assert.IsType<ZalveZa.SM.BDDoorParmGoup_b>(page);
+                Assert.Equal("平开门参数", FindEditor(page, "DoorParmGroupHeaderName").Text.TrimEnd());
+                FindEditor(page, "DoorParmGroupHeaderName").Text = "推拉门参数";
+                FindButton(page, "EditSubmit").PerformClick();
+                Check();
+                var saved = Sql("select DoorParmGroupHeaderCode, DoorParmGroupHeaderName from dbo.MMBOMDoorParmGoupHeader where DoorParmGroupHeaderID = " + id)[0];
+                Assert.Equal("推拉门参数", Convert.ToString(saved["DoorParmGroupHeaderName"]).TrimEnd());
+                Assert.Equal("推拉门参数", Convert.ToString(saved["DoorParmGroupHeaderCode"]).TrimEnd());
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
                 main.Close();
             }
         }
