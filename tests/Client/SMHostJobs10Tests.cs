@@ -1,6 +1,7 @@
 // SM 068 against the server host process (ServerHostFixture), part ten, each page opened as the program opens it: a new
 // door order (30002) saved with the door line put in before its first save; the customers' mobile numbers of the chosen
-// orders (30019, object 10040, as the order lists' SMS button opens it); a door parameter group edited (30013, object 10031).
+// orders (30019, object 10040, as the order lists' SMS button opens it); a door parameter group edited (30013, object 10031);
+// the replenishment material list of chosen order lines (30055, object 10070).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -113,6 +114,29 @@ namespace Tests.Client
                 Assert.Equal("推拉门参数", Convert.ToString(saved["DoorParmGroupHeaderName"]).TrimEnd());
                 Assert.Equal("推拉门参数", Convert.ToString(saved["DoorParmGroupHeaderCode"]).TrimEnd());
                 foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
+
+        /// <summary>An order line's BOM with a profile and a glass pane: the replenishment material list opened for the line
+        /// with the parameters the line's child-item bill gives it lists both materials read from the database.</summary>
+        [Fact]
+        public void PageUrl30055ListsTheMaterialsOfTheChosenLines()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1001, N'M-551', N'补料型材' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1001, N'M-552', N'补料玻璃' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceName, BillDate ) values ( N'SO-551', '2026-12-14' )");
+                Sql("insert dbo.SMInvoiceDetail ( InvoiceNo, BOMHeaderID, InvoiceQty ) select InvoiceNo, 90551, 1 from dbo.SMInvoiceHeader where InvoiceName = N'SO-551' "
+                    + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) "
+                    + "select 90551, NCodeItemID, 2, 0 from dbo.BDNCode where NCode = N'M-551' "
+                    + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) "
+                    + "select 90551, NCodeItemID, 1, 1 from dbo.BDNCode where NCode = N'M-552'");
+                string detail = Convert.ToString(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where BOMHeaderID = 90551"));
+                Control page = Open(main, "30055?_BizObjID=10070&BOMHeaderIDStr=90551&InvoiceDetailIDStr=" + detail);
+                Assert.IsType<ZalveZa.SM.SMInvoiceMeterialList4Replenish_q>(page);
+                Assert.Equal(new[] { "补料型材", "补料玻璃" }, Column(Grid(page), "ItemName").OrderBy(n => n).ToArray());
                 main.Close();
             }
         }
