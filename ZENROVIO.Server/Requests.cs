@@ -184,7 +184,7 @@ set	@SessionID = scope_identity()", ps);
         }
 
         /// <summary>
-        /// MultiSubmit: the record table "IN" runs through the call's SP code, then every multi-input table (named
+        /// MultiSubmit: the record table "IN" runs through the call's SP code, then every multi-input table holding rows (named
         /// BizObjID_SPType_NCodeClassID_Custom_Kind) through its own code, in one transaction; a value a row
         /// leaves empty, or holds as the record was sent (a new record's key), is taken from the record's output of that name. The answer holds each table's output
         /// under its name. A second code (MultiInputTransaction) runs over "IN" last, its rows as "ResultSnd".
@@ -202,7 +202,7 @@ set	@SessionID = scope_identity()", ps);
                     mainOut = Run(spType, main).Tables[0];
                     result = args.SelectResult;
                 }
-                foreach (DataTable t in tables.Where(t => t != main && MultiInputSPType(t) > 0))
+                foreach (DataTable t in tables.Where(t => t != main && MultiInputSPType(t) > 0 && t.Select("", "", DataViewRowState.CurrentRows).Length > 0))
                 {
                     if (mainOut != null && mainOut.Rows.Count > 0)
                         foreach (DataColumn c in t.Columns)

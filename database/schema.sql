@@ -1029,6 +1029,7 @@ create table dbo.SMInvoiceHeader (
 	IsAllowProduce		t_Bool null,
 	ProduceMode		t_Status null,
 	OriginalGenReceivedAmount	t_Amount null,
+	GenReceivedAmount	t_Amount null,
 	IsAllowOutStock		t_Bool null,
 	GatheringStatus		t_Status null,
 	InvoiceInStockStatus	t_Status null,
@@ -3693,7 +3694,12 @@ create table dbo.RPReceiveDetail (
 	InvoiceNo		t_Code null,
 	ReceiveType		t_Status null,
 	OriginalRealReceiveAmount	t_Amount null,
-	OtherReceiveNo		t_BigID null
+	OtherReceiveNo		t_BigID null,
+	OriginalDetailReceivedAmount	t_Amount null,
+	OriginalDiscountAmount	t_Amount null,
+	Description		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		t_DT null
 )
 create table dbo.SBApplicationShopRight (
 	ApplicationShopName	t_Desc null,
@@ -4236,8 +4242,8 @@ go
 -- queries on opening, select type 10104 (RP's receipt headers, dbo.RPReceiveHeader, above), a row opened by its
 -- ReceiveNo and ReceiveType (the result adapter's double click); the bill reads its header by the same select type into its fields.
 -- The list's advance button (btnAdvanceGathering, C1: the advance receipt 30025) from the configuration.
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 10010, N'收款单', 'ReceiveNo', 'ReceiveNo', 10104, 10104, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10010, N'收款单', 'ReceiveNo', 'ReceiveNo', 10104, 10104, 1, 1, 1, 0 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 10010, 1, 'ReceiveName', 'ReceiveName', N'单据编号', 't_nDesc', 1, 1, 1, 50, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -4529,4 +4535,75 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10070, 3, 'ChildItemQty', 'ChildItemQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10070, 4, 'BOMDoorStructID', 'BOMDoorStructID', N'门结构', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+go
+-- SM 068, a receipt's lines (child object 10012 of the receipts' object 10010, page 30009 SMInvoiceReceiveAmount_b: the bill
+-- reads its lines as its first child, imports the chosen orders into them and sums them against the header before a save):
+-- select type 10012 lists RP's receipt lines (dbo.RPReceiveDetail, widened in place by the columns 050's
+-- DALSMReceiveAmountDetail writes; SM's order headers by GenReceivedAmount) with each order's name, amount and amount
+-- received. The bill's save (C1: the bill's sum check, then SMI) updates the header by 1001003 (BLLSMReceiveAmount.Update)
+-- and each line by 1002601 (BLLSMReceiveAmountDetail.Update, the order's received amount moved by the line's change);
+-- a new receipt by 1001001 with its lines by 1002600. The lines' source details (the bill's second child, object 10267 as
+-- the bill names it: RP's dbo.RPReceiveDetailSourceDetail as 050's DALSMReceiveAmountDetailSourceDetail writes it) by
+-- 1026600-1026602.
+create view dbo.RPReceiveDetail4Receipt as
+select d.ReceiveDetailID, d.ReceiveNo, d.InvoiceNo, h.InvoiceName, d.OtherReceiveNo, d.ReceiveType as ReceiveDetailType,
+	h.OriginalInvoiceAmount, d.OriginalDetailReceivedAmount, d.OriginalRealReceiveAmount, d.OriginalDiscountAmount, d.Description
+from dbo.RPReceiveDetail d left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10012, 'RPReceiveDetail4Receipt', 'ReceiveDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 10012, N'收款单明细', 'ReceiveDetailID', 'ReceiveDetailID', 10012, 'OriginalRealReceiveAmount', 1, 1, 0, 1, 1002600, 1002601 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10010, 10012 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10012, 1, 'ReceiveNo', 'ReceiveNo', N'收款单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10012, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10012, 2, 'OriginalInvoiceAmount', 'OriginalInvoiceAmount', N'订单金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10012, 3, 'OriginalDetailReceivedAmount', 'OriginalDetailReceivedAmount', N'已收金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10012, 4, 'OriginalRealReceiveAmount', 'OriginalRealReceiveAmount', N'实收金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10012, 5, 'OriginalDiscountAmount', 'OriginalDiscountAmount', N'折扣金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10012, 6, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10012, 7, 'OtherReceiveNo', 'OtherReceiveNo', N'其他收款单号', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10012, 8, 'ReceiveDetailType', 'ReceiveDetailType', N'明细类型', 't_Status', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10010, 7, 'OriginalDiscountAmount', N'折扣金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10010, 8, 'OriginalAmount4Discount', N'折后金额', 't_Amount', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 3, 1, 1, 1 )
+create table dbo.RPReceiveDetailSourceDetail (
+	ReceiveDetailSourceDetailID	t_BigID identity(1, 1) primary key,
+	ReceiveNO		t_BigID null,
+	ReceiveDetailType	t_Status null,
+	InvoiceNo		t_BigID null,
+	InvoiceDetailID		t_BigID null,
+	OtherReceiveNo		t_BigID null,
+	OtherReceiveDetailID	t_BigID null,
+	RealReceiveAmount	t_Amount null,
+	OriginalRealReceiveAmount	t_Amount null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10267, 'RPReceiveDetailSourceDetail', 'ReceiveDetailSourceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update, MISPType_Delete )
+values ( 10267, N'收款源单明细', 'ReceiveDetailSourceDetailID', 'ReceiveDetailSourceDetailID', 10267, 'RealReceiveAmount', 1, 1, 0, 1, 1026600, 1026601, 1026602 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10010, 10267 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10267, 1, 'ReceiveNo', 'ReceiveNO', N'收款单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10267, 1, 'RealReceiveAmount', 'RealReceiveAmount', N'实收金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10267, 2, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10267, 3, 'OtherReceiveNo', 'OtherReceiveNo', N'其他收款单号', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10267, 4, 'ReceiveDetailType', 'ReceiveDetailType', N'明细类型', 't_Status', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10010, 1, 'AddSubmit', N'保存', 'C1&RF&SMI-1001001&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10010, 2, 'EditSubmit', N'保存', 'C1&RF&SMI-1001003&EV', 1, 1, 0, 0, 1, 1 )
 go

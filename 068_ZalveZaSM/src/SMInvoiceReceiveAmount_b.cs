@@ -53,7 +53,7 @@ namespace ZalveZa.SM
             // Settings.AllowDevConfig is on.
             if ((e.BizObjID == 10267 || e.BizObjID == 10279) && Settings.AllowDevConfig)
             {
-               ppq.CreateDevConfigMenu(new Control[] { grdChild });
+               ppq.CreateDevConfigMenu(new Control[] { pnlChild });
             }
 
             return ppq;
@@ -66,7 +66,7 @@ namespace ZalveZa.SM
             // same IDs.
             if (e.BizObjID == 10267 || e.BizObjID==10279)
             {
-                return new SMInvoiceReceiveDetailSourceDetail_Result(grdChild);
+                return new SMInvoiceReceiveDetailSourceDetail_Result(pnlChild);
             }
             return base.OnGetChildAdapterResult(e); 
         }

@@ -126,10 +126,16 @@ namespace ZalveZa.SM
     {
         private IContainer components;
 
+        /// <summary>The grid the source details (the bill's second child, objects 10267 / 10279) render into, apart from
+        /// the lines' grid (grdChild), below it in the page.</summary>
+        private ZalveZa.Controls.TSDataGridViewExt pnlChild;
+
         public SMInvoiceReceiveAmount_b(StringDict pageParms)
             : base(pageParms)
         {
             InitializeComponent();
+            pnlChild = new ZalveZa.Controls.TSDataGridViewExt { Name = "pnlChild", Dock = System.Windows.Forms.DockStyle.Bottom, Height = 120 };
+            pnlPage.Controls.Add(pnlChild);
         }
     }
 }

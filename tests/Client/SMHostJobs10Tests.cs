@@ -1,7 +1,8 @@
 // SM 068 against the server host process (ServerHostFixture), part ten, each page opened as the program opens it: a new
 // door order (30002) saved with the door line put in before its first save; the customers' mobile numbers of the chosen
 // orders (30019, object 10040, as the order lists' SMS button opens it); a door parameter group edited (30013, object 10031);
-// the replenishment material list of chosen order lines (30055, object 10070).
+// the replenishment material list of chosen order lines (30055, object 10070); a receipt with its line edited and saved
+// (30009, object 10010 with its lines 10012 and source details 10267).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -137,6 +138,46 @@ namespace Tests.Client
                 Control page = Open(main, "30055?_BizObjID=10070&BOMHeaderIDStr=90551&InvoiceDetailIDStr=" + detail);
                 Assert.IsType<ZalveZa.SM.SMInvoiceMeterialList4Replenish_q>(page);
                 Assert.Equal(new[] { "补料型材", "补料玻璃" }, Column(Grid(page), "ItemName").OrderBy(n => n).ToArray());
+                main.Close();
+            }
+        }
+
+        /// <summary>A receipt of an order opened by its number as the receipt list opens it: its line read from the database,
+        /// the line's and the receipt's amounts raised and saved from the save button (the bill's sum check, then 1001003 for
+        /// the header and the lines' 1002601, BLLSMReceiveAmountDetail.Update: the order's received amount follows).</summary>
+        [Fact]
+        public void PageUrl30009SavesTheEditedReceiptWithItsLine()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount ) values ( 909, N'C909', N'收款客户', 0 ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceName, BillCoding, BillDate, CustomerNCodeID, OriginalInvoiceAmount, OriginalGenReceivedAmount ) "
+                    + "values ( N'SO-0909', 'SO-0909', '2026-12-14', 909, 500, 100 ) "
+                    + "insert dbo.RPReceiveHeader ( ReceiveType, ReceiveName, BillDate, CustomerNCodeID, OriginalReceiveAmount, OriginalShouldReceiveAmount ) "
+                    + "values ( 1, N'SK-0909', '2026-12-14', 909, 100, 100 )");
+                string receiveNo = Convert.ToString(Scalar("select ReceiveNo from dbo.RPReceiveHeader where ReceiveName = N'SK-0909'"));
+                string invoiceNo = Convert.ToString(Scalar("select InvoiceNo from dbo.SMInvoiceHeader where InvoiceName = N'SO-0909'"));
+                Sql("insert dbo.RPReceiveDetail ( ReceiveNo, InvoiceNo, ReceiveType, OriginalRealReceiveAmount, OriginalDetailReceivedAmount ) "
+                    + "values ( " + receiveNo + ", '" + invoiceNo + "', 1, 100, 0 )");
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30009", "_BizObjID", "10010", "_PKeyValue", receiveNo, "_PageStatus", "_Edit", "ReceiveNo", receiveNo), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                Control page = Assert.IsType<ZalveZa.SM.SMInvoiceReceiveAmount_b>(main.TabApp.SelectedTab.Controls[0]);
+                DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                Assert.Equal(new[] { "SO-0909" }, Column(lines, "InvoiceName").Where(n => n != "").ToArray());
+
+                // the line's real amount as the bill's apportion leaves it in the row
+                var line = (System.Data.DataRowView)lines.Rows[0].DataBoundItem;
+                line["OriginalRealReceiveAmount"] = 150m;
+                line.EndEdit();
+                lines.CurrentCell = null;
+                FindEditor(page, "OriginalReceiveAmount").Text = "150";
+                FindButton(page, "EditSubmit").PerformClick();
+                Check();
+                Assert.Equal(150m, Convert.ToDecimal(Scalar("select OriginalRealReceiveAmount from dbo.RPReceiveDetail where ReceiveNo = " + receiveNo)));
+                Assert.Equal(150m, Convert.ToDecimal(Scalar("select OriginalReceiveAmount from dbo.RPReceiveHeader where ReceiveNo = " + receiveNo)));
+                Assert.Equal(150m, Convert.ToDecimal(Scalar("select OriginalGenReceivedAmount from dbo.SMInvoiceHeader where InvoiceNo = " + invoiceNo)));
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
                 main.Close();
             }
         }
