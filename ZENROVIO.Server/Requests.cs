@@ -186,7 +186,7 @@ set	@SessionID = scope_identity()", ps);
         /// <summary>
         /// MultiSubmit: the record table "IN" runs through the call's SP code, then every multi-input table holding rows (named
         /// BizObjID_SPType_NCodeClassID_Custom_Kind) through its own code, in one transaction; a value a row
-        /// leaves empty, or holds as the record was sent (a new record's key), is taken from the record's output of that name. The answer holds each table's output
+        /// leaves empty, or the record's key as the record was sent (a new record's 0), is taken from the record's output of that name. The answer holds each table's output
         /// under its name. A second code (MultiInputTransaction) runs over "IN" last, its rows as "ResultSnd".
         /// </summary>
         private DataSet Submit(int spTypeSnd)
@@ -195,6 +195,9 @@ set	@SessionID = scope_identity()", ps);
             DataTable main = tables.FirstOrDefault(t => t.TableName == "IN") ?? tables.FirstOrDefault(t => MultiInputSPType(t) == 0);
             DataSet answer = new DataSet("OUT");
             DataTable mainOut = null, result = null, resultSnd = null;
+            DataTable bizObj = BizObj();
+            string key = bizObj.Rows.Count > 0 ? bizObj.Rows[0]["PKey"].ToString().Trim() : "";
+            args.SelectResult = null;
             DBHelper.ExecInTrans(args, a =>
             {
                 if (spType > 0 && main != null)
@@ -208,8 +211,8 @@ set	@SessionID = scope_identity()", ps);
                         foreach (DataColumn c in t.Columns)
                             if (mainOut.Columns.Contains("@" + c.ColumnName))
                                 foreach (DataRow r in t.Rows)
-                                    if (r.RowState != DataRowState.Deleted && (r[c] == DBNull.Value || main.Columns.Contains(c.ColumnName)
-                                        && Convert.ToString(r[c]) == Convert.ToString(main.Rows[0][c.ColumnName]))) r[c] = mainOut.Rows[0]["@" + c.ColumnName];
+                                    if (r.RowState != DataRowState.Deleted && (r[c] == DBNull.Value || c.ColumnName == key && main.Columns.Contains(key)
+                                        && Convert.ToString(r[c]) == Convert.ToString(main.Rows[0][key]))) r[c] = mainOut.Rows[0]["@" + c.ColumnName];
                     args.SelectResult = null;
                     DataTable tOut = Run(MultiInputSPType(t), t).Tables[0].Copy();
                     tOut.TableName = t.TableName;
