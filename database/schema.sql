@@ -4468,3 +4468,21 @@ values ( 12, 1, 'AddSubmit', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 12, 2, 'EditSubmit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
 go
+
+-- BD (058), part six (tests/Client/BDHostJobs5Tests.cs): the warehouses (page 31056, IMWarehouse_q over business
+-- object 304, as the stock coding page IMNCodePage opens it for code class 4): a warehouse is a code row of class 4,
+-- listed by select type 30404 with the forbidden ones left out (as the locations' page 38032 leaves them out).
+create view dbo.IMWarehouseQuery as
+select NCodeItemID, NCodeClassID, NCode, NCodeName, Description, NCodeForbidden
+from dbo.BDNCode where NCodeClassID = 4 and NCodeForbidden = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30404, 'IMWarehouseQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 304, N'仓库', 'NCodeItemID', 'NCodeItemID', 30404, 30404, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 304, 1, 'NCodeItemID', 'NCodeItemID', N'仓库ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 304, 2, 'NCode', 'NCode', N'仓库编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 304, 3, 'NCodeName', 'NCodeName', N'仓库名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
