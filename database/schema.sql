@@ -4486,3 +4486,21 @@ values ( 304, 2, 'NCode', 'NCode', N'仓库编码', 't_NumCode', 100, 1, 1, 1, 1
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 304, 3, 'NCodeName', 'NCodeName', N'仓库名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- The codes under a coding tree's node (page 31012, NCodePageRight_q over business object 31012, which the coding tree
+-- 31011 opens beside its tree for the selected node: its rows name object 31012): select type 3101201, one row a code
+-- with its parent (fTVParentItemID, which the page's criteria fixes to the selected node as isnull(fTVParentItemID, '')
+-- = '<key>': the column is text, as the stand-in's SQLite compares a computed number with a text unequal).
+create view dbo.BDNCodeRightQuery as
+select NCodeItemID, NCodeClassID, NCode, NCodeName, Description, cast(isnull(ParentNCodeItemID, 0) as varchar(20)) as fTVParentItemID, NCodeIsLeaf, NCodeForbidden
+from dbo.BDNCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3101201, 'BDNCodeRightQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 31012, N'编码', 'NCodeItemID', 'NCodeItemID', 3101201, 3101201, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 31012, 1, 'NCodeItemID', 'NCodeItemID', N'编码ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 31012, 2, 'NCode', 'NCode', N'编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 31012, 3, 'NCodeName', 'NCodeName', N'名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

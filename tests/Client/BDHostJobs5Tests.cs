@@ -36,5 +36,31 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>The codes under a coding tree's node (31012, which the coding tree 31011 opens beside its tree for the
+        /// selected node): the node's child codes read from the database.</summary>
+        [Fact]
+        public void CodesUnderTheSelectedTreeNodeAreListedFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, NCodeIsLeaf ) values ( 3, N'PF', N'型材', 0, 0 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, ParentNCodeItemID ) select 3, N'FR', N'框料', 1, NCodeItemID from dbo.BDNCode where NCode = N'PF' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, ParentNCodeItemID, NCodeForbidden ) select 3, N'SA', N'扇料', 1, NCodeItemID, 1 from dbo.BDNCode where NCode = N'PF'");
+
+                ZalveZa.BD.NCodePage tree = Assert.IsType<ZalveZa.BD.NCodePage>(RequestPage.GetPageByURL("31011?_BizObjID=31011&fTVNCodeClassID=3"));
+                TreeView nodes = tree.Controls.Find("tvNCode", true).OfType<TreeView>().First();
+                IntPtr handle = nodes.Handle;
+                RequestPage.ShowMainPage(tree, true);
+                Application.DoEvents();
+                Check();
+                nodes.SelectedNode = Assert.Single(Assert.Single(nodes.Nodes.Cast<TreeNode>()).Nodes.Cast<TreeNode>());
+                Application.DoEvents();
+                Check();
+                UIQuery page = Assert.IsType<ZalveZa.BD.NCodePageRight_q>(tree.Controls.Find("pnlSubPage", true).Single().Controls[0]);
+                Assert.Equal(new[] { "框料" }, Column(Grid(page), "NCodeName"));
+                main.Close();
+            }
+        }
     }
 }
