@@ -1500,7 +1500,28 @@ create table dbo.BDCustomer (
 create table dbo.BDEmployee (
 	NCodeItemID		t_BigID primary key,
 	NCodeName		t_nDesc null,
-	DepartmentNCodeID	t_BigID null
+	DepartmentNCodeID	t_BigID null,
+	NCode			t_NumCode null,
+	NCodeNameFull		t_nLongDesc null,
+	EmployeeNo		t_Desc null,
+	Sex			t_Status null,
+	JoinCompanyTime		t_DTSmall null,
+	LeaveCompanyTime	t_DTSmall null,
+	IdCard			t_Desc null,
+	Address			t_nDesc null,
+	Diploma			t_nCode null,
+	BirthDate		t_DTSmall null,
+	EBeginDate		t_DTSmall null,
+	EEndDate		t_DTSmall null,
+	GBeginDate		t_DTSmall null,
+	GEndDate		t_DTSmall null,
+	MBeginDate		t_DTSmall null,
+	MEndDate		t_DTSmall null,
+	PhoneNumber		t_Desc null,
+	MobilePhoneNo		t_nDesc null,
+	TaskAmount		t_Amount null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
 )
 create table dbo.EXCustomerExtend (
 	CustomerNCodeID		t_BigID primary key
@@ -4503,4 +4524,38 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 31012, 2, 'NCode', 'NCode', N'编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 31012, 3, 'NCodeName', 'NCodeName', N'名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The employee's own page (31002, NCode_d over business object 10011, as CommonPopupManager opens it to add an employee
+-- from an editor: class 9, _Add, the typed text as the name): its fields read by select type 1001103 (the code row with
+-- its dbo.BDEmployee row, widened in place by the columns 043's DALBDEmployee writes); its save (AddSubmitOnly, saved and brought back to the editor) runs BD's 1001100
+-- (BLLBDEmployee.Insert: the code from the name, the employee row; the user's automatic employee right, SB's
+-- dbo.SBPermissionEmployee, none by default), an existing one's 1001101 (Update).
+create table dbo.SBPermissionEmployee (
+	PermissionEmployeeID	t_BigID identity(1, 1) primary key,
+	UserID			t_BigID not null,
+	IsAutoAddEmployeeRight	t_Bool not null default 0
+)
+go
+create view dbo.BDEmployeeQuery as
+select c.NCodeItemID, c.NCodeClassID, c.NCode, c.NCodeName, c.Description, e.EmployeeNo, e.PhoneNumber, e.DepartmentNCodeID
+from dbo.BDNCode c inner join dbo.BDEmployee e on e.NCodeItemID = c.NCodeItemID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1001103, 'BDEmployeeQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10011, N'职员', 'NCodeItemID', 'NCodeItemID', 1001103, 1001103, 1, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10011, 1, 'NCodeItemID', N'职员ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10011, 2, 'NCode', N'职员编码', 't_NumCode', 0, 1, 1, 1, 1, 1, 1, 1, 1, 100, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10011, 3, 'NCodeName', N'职员名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10011, 4, 'EmployeeNo', N'工号', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10011, 5, 'PhoneNumber', N'电话', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 4, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10011, 0, N'职员' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10011, 1, 'AddSubmitOnly', N'保存', 'RF&SP-1001100&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10011, 2, 'EditSubmit', N'保存', 'RF&SP-1001101&EV', 1, 1, 0, 0, 1, 1 )
 go

@@ -38,11 +38,11 @@ namespace CYSAREX.DWPUB.Contants
         DB_OP_DELETE = 1001102,
     }
 
-    /// <summary>The codes of other parts' BLL classes; no file here shows the SB part's codes, so they are negative (no request carries them).</summary>
+    /// <summary>The codes of other parts' BLL classes: the first code SB's AssemblyStart hands each class out for (BLLBDCustomer fetches the user class by 1003600).</summary>
     public enum BLLObjID
     {
-        TS_DW_IBLLSBBase_IBLLSBUser = -1,
-        TS_DW_IBLLSBBase_IBLLSBPermissionEmployeeData = -2,
+        TS_DW_IBLLSBBase_IBLLSBUser = 1003600,
+        TS_DW_IBLLSBBase_IBLLSBPermissionEmployeeData = 1028700,
     }
 
     /// <summary>NCodeClassID of a dictionary class (the client opens its employee page for class 9).</summary>

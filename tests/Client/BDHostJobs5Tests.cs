@@ -62,5 +62,35 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>An employee's own page (31002 over business object 10011, as an editor's popup adds an employee: class
+        /// 9, the typed text as the name): saved by 1001100 (BLLBDEmployee.Insert) and read back by its key.</summary>
+        [Fact]
+        public void EmployeeAddedFromAnEditorsPopupIsSavedAndReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 9, N'职员' )");
+
+                UIDefine page = Assert.IsType<ZalveZa.BD.NCode_d>(RequestPage.GetPageByURL(
+                    "31002?_BizObjID=10011&NCodeClassID=9&_PageStatus=_Add&_ShowSeq=0&_OpenFromEditorPopupAdd=1&_InputedText=王五"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                Assert.Equal("王五", FindEditor(page, "NCodeName").Text.TrimEnd());
+                FindEditor(page, "EmployeeNo").Text = "E007";
+                FindButton(page, "AddSubmitOnly").PerformClick();
+                Application.DoEvents();
+                Check();
+                object key = Scalar("select NCodeItemID from dbo.BDNCode where NCodeClassID = 9 and NCodeName = N'王五'");
+                Assert.Equal("E007", Convert.ToString(Scalar("select EmployeeNo from dbo.BDEmployee where NCodeItemID = " + key)).TrimEnd());
+
+                UIDefine saved = Assert.IsType<ZalveZa.BD.NCode_d>(RequestPage.GetPageByURL("31002?_BizObjID=10011&NCodeClassID=9&_PageStatus=_View&_PKeyValue=" + key));
+                RequestPage.ShowMainPage(saved, true);
+                Check();
+                Assert.Equal("王五", FindEditor(saved, "NCodeName").Text.TrimEnd());
+                Assert.Equal("E007", FindEditor(saved, "EmployeeNo").Text.TrimEnd());
+                main.Close();
+            }
+        }
     }
 }
