@@ -3130,7 +3130,9 @@ create table dbo.MMBOMDoorHeaderParm (
 	BOMDoorHeaderID		t_BigID not null,
 	BOMDoorParmID		t_BigID not null,
 	EditorRow		t_ID null,
-	EditorColumn		t_ID null
+	EditorColumn		t_ID null,
+	ForbiddenToNetOrder	t_Bool null,
+	UseSpecialParmFormula	t_Bool null
 )
 create table dbo.MMBOMHeaderParmValue (
 	BOMHeaderID		t_BigID not null,
@@ -4559,3 +4561,8 @@ values ( 10011, 1, 'AddSubmitOnly', N'保存', 'RF&SP-1001100&EV', 1, 1, 1, 1, 0
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10011, 2, 'EditSubmit', N'保存', 'RF&SP-1001101&EV', 1, 1, 0, 0, 1, 1 )
 go
+-- The doors a BOM door's parameters' web-order flags are applied to (page 31046, TSFactorySeriesAndBOMSelect, as SM's
+-- BOM parameter page opens it with the door's BOMDoorHeaderID): the material series (code class 1009) with their
+-- doors (dbo.MMBOMDoorHeader of the series' items, 063's BuildTreeViewCommonHelper reading them directly); the checked
+-- doors get the door's ForbiddenToNetOrder a parameter by MM's 1001216 (BLLMMBOMDoorHeaderParm, 045's SQL over
+-- dbo.MMBOMDoorHeaderParm, widened in place by that flag and the UseSpecialParmFormula its parameters' read names).

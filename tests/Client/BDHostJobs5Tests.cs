@@ -92,5 +92,42 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>The doors a BOM door's web-order flags are applied to (31046, as SM's BOM parameter page opens it for a
+        /// door): the series' doors read from the database into the tree; the checked door gets the door's flag a
+        /// parameter by 1001216 (BLLMMBOMDoorHeaderParm), read back from the database.</summary>
+        [Fact]
+        public void WebOrderFlagsOfADoorAreAppliedToTheCheckedDoor()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1009, N'材料系列' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1009, N'S70', N'70系列' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'D1', N'平开门' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'D2', N'推拉门' ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemPropertyNCodeID01 ) select d.NCodeItemID, d.NCodeName, s.NCodeItemID from dbo.BDNCode d, dbo.BDNCode s where d.NCode in ( N'D1', N'D2' ) and s.NCode = N'S70' "
+                    + "insert dbo.MMBOMDoorHeader ( ItemNCodeID ) select NCodeItemID from dbo.BDNCode where NCode = N'D1' "
+                    + "insert dbo.MMBOMDoorHeader ( ItemNCodeID ) select NCodeItemID from dbo.BDNCode where NCode = N'D2' "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName ) values ( 'W', N'宽' ) "
+                    + "insert dbo.MMBOMDoorHeaderParm ( BOMDoorHeaderID, BOMDoorParmID, ForbiddenToNetOrder ) select h.BOMDoorHeaderID, p.BOMDoorParmID, case when d.NCode = N'D1' then 1 else 0 end "
+                    + "from dbo.MMBOMDoorHeader h inner join dbo.BDNCode d on d.NCodeItemID = h.ItemNCodeID, dbo.MMBOMDoorParm p");
+                object door = Scalar("select h.BOMDoorHeaderID from dbo.MMBOMDoorHeader h inner join dbo.BDNCode d on d.NCodeItemID = h.ItemNCodeID where d.NCode = N'D1'");
+
+                Control page = Assert.IsType<ZalveZa.BD.Controls.TSFactorySeriesAndBOMSelect>(RequestPage.GetPageByURLParams(
+                    new string[] { "31046", "BOMDoorHeaderID", door.ToString(), "IsFromWP", "False" }));
+                RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)page, true);
+                Check();
+                TreeView tree = page.Controls.Find("tvMain", true).OfType<TreeView>().First();
+                TreeNode series = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "70系列");
+                Assert.Equal(new[] { "平开门", "推拉门" }, series.Nodes.Cast<TreeNode>().Select(n => n.Text.TrimEnd()).ToArray());
+                series.Nodes[1].Checked = true;
+                FindButton(page, "btnSave").PerformClick();
+                Assert.Contains("应用成功", failure.Message);
+                failure = null;
+                Assert.Equal(1, Convert.ToInt32(Scalar("select p.ForbiddenToNetOrder from dbo.MMBOMDoorHeaderParm p inner join dbo.MMBOMDoorHeader h on h.BOMDoorHeaderID = p.BOMDoorHeaderID "
+                    + "inner join dbo.BDNCode d on d.NCodeItemID = h.ItemNCodeID where d.NCode = N'D2'")));
+                main.Close();
+            }
+        }
     }
 }
