@@ -1082,7 +1082,8 @@ create table dbo.MMBOMDoorParm (
 	ColumnName		t_Desc null,
 	ParmCodeContent		t_Code null,
 	ParamType		t_Status not null default 0,
-	IsConcernHistoryPrice	t_Bool null
+	IsConcernHistoryPrice	t_Bool null,
+	IsDisplay		t_Bool null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
@@ -4566,3 +4567,32 @@ go
 -- doors (dbo.MMBOMDoorHeader of the series' items, 063's BuildTreeViewCommonHelper reading them directly); the checked
 -- doors get the door's ForbiddenToNetOrder a parameter by MM's 1001216 (BLLMMBOMDoorHeaderParm, 045's SQL over
 -- dbo.MMBOMDoorHeaderParm, widened in place by that flag and the UseSpecialParmFormula its parameters' read names).
+-- The door parameters of a BOM door picture (page 31040, BDParm4BomDoorWPPicture_q over business object 20006, as WP's
+-- picture window MMBOMDoorWPPicture opens it with BOMDoorWPPictureID): the displayed, unforbidden parameters
+-- (dbo.MMBOMDoorParm, widened in place by IsDisplay) by select type 2000602 with the tick column Z_Select, ticked for
+-- those linked to the picture (dbo.MMBOMDoorWPPictureParm); the toolbar's btnSave (C1) links the ticked ones by MM's
+-- 2000600 (BLLMMBOMDoorWPPictureParm_Insert, which also gives the picture's detail table, dbo.MMBOMDoorWPPictureDetail,
+-- a column a parameter: the tests make that table with them, as the stand-in alters no table).
+create table dbo.MMBOMDoorWPPictureParm (
+	BOMDoorWPPictureID	t_BigID not null,
+	BOMDoorParmID		t_BigID not null
+)
+go
+create view dbo.MMBOMDoorParm4WPPicture as
+select BOMDoorParmID, BOMParmCode, BOMParmName, ColumnName, Forbidden, IsDisplay, 0 as Z_Select
+from dbo.MMBOMDoorParm
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2000602, 'MMBOMDoorParm4WPPicture', 'BOMDoorParmID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20006, N'门板图参数', 'BOMDoorParmID', 'BOMDoorParmID', 2000602, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20006, 1, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20006, 2, 'BOMDoorParmID', 'BOMDoorParmID', N'参数ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20006, 3, 'BOMParmName', 'BOMParmName', N'参数', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20006, 4, 'ColumnName', 'ColumnName', N'列名', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20006, 1, 'btnSave', N'保存', 'C1', 1, 1, 1, 1, 1, 1 )
+go

@@ -129,5 +129,39 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>The door parameters of a BOM door picture (31040 over business object 20006, as WP's picture window opens
+        /// it for a picture): the displayed parameters read from the database, the linked one ticked; the ticked ones
+        /// linked to the picture by the toolbar's save (2000600, BLLMMBOMDoorWPPictureParm), read back.</summary>
+        [Fact]
+        public void DoorParametersOfAPictureAreTickedAndTheTickedOnesLinked()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay ) values ( 'W', N'宽', 'Width', 1 ) "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay ) values ( 'H', N'高', 'Height', 1 ) "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay, Forbidden ) values ( 'T', N'厚', 'Thick', 1, 1 ) "
+                    + "insert dbo.MMBOMDoorWPPictureParm ( BOMDoorWPPictureID, BOMDoorParmID ) select 77, BOMDoorParmID from dbo.MMBOMDoorParm where BOMParmCode = 'W'");
+                // the picture's detail table, with a column a parameter
+                Sql("create table dbo.MMBOMDoorWPPictureDetail ( BOMDoorWPPictureID bigint null, Width nvarchar(255) null, Width_Operator int null, Height nvarchar(255) null, Height_Operator int null )");
+
+                UIQuery page = Assert.IsType<ZalveZa.BD.BDParm4BomDoorWPPicture_q>(RequestPage.GetPageByURLParams(
+                    new string[] { "31040", "_BizObjID", "20006", "BOMDoorWPPictureID", "77" }));
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "宽", "高" }, Column(grid, "BOMParmName"));
+                System.Data.DataView rows = (System.Data.DataView)grid.DataSource;
+                Assert.Equal(1, Convert.ToInt32(rows[0]["Z_Select"]));
+                rows[1]["Z_Select"] = 1;
+                FindButton(page, "btnSave").PerformClick();
+                Assert.Contains("保存成功", failure.Message);
+                failure = null;
+                Assert.Equal(new[] { "Height", "Width" }, Sql("select c.ColumnName from dbo.MMBOMDoorWPPictureParm p inner join dbo.MMBOMDoorParm c on c.BOMDoorParmID = p.BOMDoorParmID where p.BOMDoorWPPictureID = 77 order by c.ColumnName")
+                    .Cast<System.Data.DataRowView>().Select(r => Convert.ToString(r[0]).TrimEnd()).ToArray());
+                main.Close();
+            }
+        }
     }
 }
