@@ -10,7 +10,9 @@ using ZalveZa.UIBase;
 namespace Tests.Client
 {
     /// <summary>
-    /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the warehouses (31056).
+    /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the warehouses (31056),
+    /// the codes under a coding tree's node (31012), an employee's own page (31002), the doors a BOM door's web-order flags
+    /// are applied to (31046), the door parameters of a BOM door picture (31040).
     /// </summary>
     public class BDHostJobs5Tests : HostJobTest, IClassFixture<ServerHostFixture>
     {
