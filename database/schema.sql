@@ -1085,7 +1085,8 @@ create table dbo.MMBOMDoorParm (
 	ColumnName		t_Desc null,
 	ParmCodeContent		t_Code null,
 	ParamType		t_Status not null default 0,
-	IsConcernHistoryPrice	t_Bool null
+	IsConcernHistoryPrice	t_Bool null,
+	IsDisplay		t_Bool null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
@@ -1503,7 +1504,28 @@ create table dbo.BDCustomer (
 create table dbo.BDEmployee (
 	NCodeItemID		t_BigID primary key,
 	NCodeName		t_nDesc null,
-	DepartmentNCodeID	t_BigID null
+	DepartmentNCodeID	t_BigID null,
+	NCode			t_NumCode null,
+	NCodeNameFull		t_nLongDesc null,
+	EmployeeNo		t_Desc null,
+	Sex			t_Status null,
+	JoinCompanyTime		t_DTSmall null,
+	LeaveCompanyTime	t_DTSmall null,
+	IdCard			t_Desc null,
+	Address			t_nDesc null,
+	Diploma			t_nCode null,
+	BirthDate		t_DTSmall null,
+	EBeginDate		t_DTSmall null,
+	EEndDate		t_DTSmall null,
+	GBeginDate		t_DTSmall null,
+	GEndDate		t_DTSmall null,
+	MBeginDate		t_DTSmall null,
+	MEndDate		t_DTSmall null,
+	PhoneNumber		t_Desc null,
+	MobilePhoneNo		t_nDesc null,
+	TaskAmount		t_Amount null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
 )
 create table dbo.EXCustomerExtend (
 	CustomerNCodeID		t_BigID primary key
@@ -3117,7 +3139,9 @@ create table dbo.MMBOMDoorHeaderParm (
 	BOMDoorHeaderID		t_BigID not null,
 	BOMDoorParmID		t_BigID not null,
 	EditorRow		t_ID null,
-	EditorColumn		t_ID null
+	EditorColumn		t_ID null,
+	ForbiddenToNetOrder	t_Bool null,
+	UseSpecialParmFormula	t_Bool null
 )
 create table dbo.MMBOMHeaderParmValue (
 	BOMHeaderID		t_BigID not null,
@@ -5267,4 +5291,108 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10010, 1, 'AddSubmit', N'保存', 'C1&RF&SMI-1001001&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10010, 2, 'EditSubmit', N'保存', 'C1&RF&SMI-1001003&EV', 1, 1, 0, 0, 1, 1 )
+go
+
+-- BD (058), part six (tests/Client/BDHostJobs5Tests.cs): the warehouses (page 31056, IMWarehouse_q over business
+-- object 304, as the stock coding page IMNCodePage opens it for code class 4): a warehouse is a code row of class 4,
+-- listed by select type 30404 with the forbidden ones left out (as the locations' page 38032 leaves them out).
+create view dbo.IMWarehouseQuery as
+select NCodeItemID, NCodeClassID, NCode, NCodeName, Description, NCodeForbidden
+from dbo.BDNCode where NCodeClassID = 4 and NCodeForbidden = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30404, 'IMWarehouseQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 304, N'仓库', 'NCodeItemID', 'NCodeItemID', 30404, 30404, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 304, 1, 'NCodeItemID', 'NCodeItemID', N'仓库ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 304, 2, 'NCode', 'NCode', N'仓库编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 304, 3, 'NCodeName', 'NCodeName', N'仓库名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The codes under a coding tree's node (page 31012, NCodePageRight_q over business object 31012, which the coding tree
+-- 31011 opens beside its tree for the selected node: its rows name object 31012): select type 3101201, one row a code
+-- with its parent (fTVParentItemID, which the page's criteria fixes to the selected node as isnull(fTVParentItemID, '')
+-- = '<key>': the column is text, as the stand-in's SQLite compares a computed number with a text unequal).
+create view dbo.BDNCodeRightQuery as
+select NCodeItemID, NCodeClassID, NCode, NCodeName, Description, cast(isnull(ParentNCodeItemID, 0) as varchar(20)) as fTVParentItemID, NCodeIsLeaf, NCodeForbidden
+from dbo.BDNCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3101201, 'BDNCodeRightQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 31012, N'编码', 'NCodeItemID', 'NCodeItemID', 3101201, 3101201, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 31012, 1, 'NCodeItemID', 'NCodeItemID', N'编码ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 31012, 2, 'NCode', 'NCode', N'编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 31012, 3, 'NCodeName', 'NCodeName', N'名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The employee's own page (31002, NCode_d over business object 10011, as CommonPopupManager opens it to add an employee
+-- from an editor: class 9, _Add, the typed text as the name): its fields read by select type 1001103 (the code row with
+-- its dbo.BDEmployee row, widened in place by the columns 043's DALBDEmployee writes); its save (AddSubmitOnly, saved and brought back to the editor) runs BD's 1001100
+-- (BLLBDEmployee.Insert: the code from the name, the employee row; the user's automatic employee right, SB's
+-- dbo.SBPermissionEmployee, none by default), an existing one's 1001101 (Update).
+create table dbo.SBPermissionEmployee (
+	PermissionEmployeeID	t_BigID identity(1, 1) primary key,
+	UserID			t_BigID not null,
+	IsAutoAddEmployeeRight	t_Bool not null default 0
+)
+go
+create view dbo.BDEmployeeQuery as
+select c.NCodeItemID, c.NCodeClassID, c.NCode, c.NCodeName, c.Description, e.EmployeeNo, e.PhoneNumber, e.DepartmentNCodeID
+from dbo.BDNCode c inner join dbo.BDEmployee e on e.NCodeItemID = c.NCodeItemID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1001103, 'BDEmployeeQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10011, N'职员', 'NCodeItemID', 'NCodeItemID', 1001103, 1001103, 1, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10011, 1, 'NCodeItemID', N'职员ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10011, 2, 'NCode', N'职员编码', 't_NumCode', 0, 1, 1, 1, 1, 1, 1, 1, 1, 100, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10011, 3, 'NCodeName', N'职员名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10011, 4, 'EmployeeNo', N'工号', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10011, 5, 'PhoneNumber', N'电话', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 4, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10011, 0, N'职员' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10011, 1, 'AddSubmitOnly', N'保存', 'RF&SP-1001100&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10011, 2, 'EditSubmit', N'保存', 'RF&SP-1001101&EV', 1, 1, 0, 0, 1, 1 )
+go
+-- The doors a BOM door's parameters' web-order flags are applied to (page 31046, TSFactorySeriesAndBOMSelect, as SM's
+-- BOM parameter page opens it with the door's BOMDoorHeaderID): the material series (code class 1009) with their
+-- doors (dbo.MMBOMDoorHeader of the series' items, 063's BuildTreeViewCommonHelper reading them directly); the checked
+-- doors get the door's ForbiddenToNetOrder a parameter by MM's 1001216 (BLLMMBOMDoorHeaderParm, 045's SQL over
+-- dbo.MMBOMDoorHeaderParm, widened in place by that flag and the UseSpecialParmFormula its parameters' read names).
+-- The door parameters of a BOM door picture (page 31040, BDParm4BomDoorWPPicture_q over business object 20006, as WP's
+-- picture window MMBOMDoorWPPicture opens it with BOMDoorWPPictureID): the displayed, unforbidden parameters
+-- (dbo.MMBOMDoorParm, widened in place by IsDisplay) by select type 2000602 with the tick column Z_Select, ticked for
+-- those linked to the picture (dbo.MMBOMDoorWPPictureParm); the toolbar's btnSave (C1) links the ticked ones by MM's
+-- 2000600 (BLLMMBOMDoorWPPictureParm_Insert, which also gives the picture's detail table, dbo.MMBOMDoorWPPictureDetail,
+-- a column a parameter: the tests make that table with them, as the stand-in alters no table).
+create table dbo.MMBOMDoorWPPictureParm (
+	BOMDoorWPPictureID	t_BigID not null,
+	BOMDoorParmID		t_BigID not null
+)
+go
+create view dbo.MMBOMDoorParm4WPPicture as
+select BOMDoorParmID, BOMParmCode, BOMParmName, ColumnName, Forbidden, IsDisplay, 0 as Z_Select
+from dbo.MMBOMDoorParm
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2000602, 'MMBOMDoorParm4WPPicture', 'BOMDoorParmID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20006, N'门板图参数', 'BOMDoorParmID', 'BOMDoorParmID', 2000602, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20006, 1, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20006, 2, 'BOMDoorParmID', 'BOMDoorParmID', N'参数ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20006, 3, 'BOMParmName', 'BOMParmName', N'参数', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20006, 4, 'ColumnName', 'ColumnName', N'列名', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20006, 1, 'btnSave', N'保存', 'C1', 1, 1, 1, 1, 1, 1 )
 go

@@ -1,0 +1,169 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    /// <summary>
+    /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the warehouses (31056),
+    /// the codes under a coding tree's node (31012), an employee's own page (31002), the doors a BOM door's web-order flags
+    /// are applied to (31046), the door parameters of a BOM door picture (31040).
+    /// </summary>
+    public class BDHostJobs5Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public BDHostJobs5Tests(ServerHostFixture fixture) { }
+
+        /// <summary>The warehouses (31056 over business object 304, as the stock coding page opens it for code class 4):
+        /// the warehouses read from the database, the forbidden one left out.</summary>
+        [Fact]
+        public void WarehousesAreListedFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 4, N'W1', N'主仓' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeForbidden ) values ( 4, N'W9', N'停用仓', 1 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 5, N'A1', N'一号架' )");
+
+                UIQuery page = Assert.IsType<ZalveZa.BD.IMWarehouse_q>(RequestPage.GetPageByURLParams(
+                    new string[] { "31056", "_PageStatus", "_Add", "_BizObjID", "304", "NCodeClassID", "4" }));
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                Assert.Equal(new[] { "主仓" }, Column(Grid(page), "NCodeName"));
+                main.Close();
+            }
+        }
+
+        /// <summary>The codes under a coding tree's node (31012, which the coding tree 31011 opens beside its tree for the
+        /// selected node): the node's child codes read from the database.</summary>
+        [Fact]
+        public void CodesUnderTheSelectedTreeNodeAreListedFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, NCodeIsLeaf ) values ( 3, N'PF', N'型材', 0, 0 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, ParentNCodeItemID ) select 3, N'FR', N'框料', 1, NCodeItemID from dbo.BDNCode where NCode = N'PF' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, ParentNCodeItemID, NCodeForbidden ) select 3, N'SA', N'扇料', 1, NCodeItemID, 1 from dbo.BDNCode where NCode = N'PF'");
+
+                ZalveZa.BD.NCodePage tree = Assert.IsType<ZalveZa.BD.NCodePage>(RequestPage.GetPageByURL("31011?_BizObjID=31011&fTVNCodeClassID=3"));
+                TreeView nodes = tree.Controls.Find("tvNCode", true).OfType<TreeView>().First();
+                IntPtr handle = nodes.Handle;
+                RequestPage.ShowMainPage(tree, true);
+                Application.DoEvents();
+                Check();
+                nodes.SelectedNode = Assert.Single(Assert.Single(nodes.Nodes.Cast<TreeNode>()).Nodes.Cast<TreeNode>());
+                Application.DoEvents();
+                Check();
+                UIQuery page = Assert.IsType<ZalveZa.BD.NCodePageRight_q>(tree.Controls.Find("pnlSubPage", true).Single().Controls[0]);
+                Assert.Equal(new[] { "框料" }, Column(Grid(page), "NCodeName"));
+                main.Close();
+            }
+        }
+
+        /// <summary>An employee's own page (31002 over business object 10011, as an editor's popup adds an employee: class
+        /// 9, the typed text as the name): saved by 1001100 (BLLBDEmployee.Insert) and read back by its key.</summary>
+        [Fact]
+        public void EmployeeAddedFromAnEditorsPopupIsSavedAndReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 9, N'职员' )");
+
+                UIDefine page = Assert.IsType<ZalveZa.BD.NCode_d>(RequestPage.GetPageByURL(
+                    "31002?_BizObjID=10011&NCodeClassID=9&_PageStatus=_Add&_ShowSeq=0&_OpenFromEditorPopupAdd=1&_InputedText=王五"));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                Assert.Equal("王五", FindEditor(page, "NCodeName").Text.TrimEnd());
+                FindEditor(page, "EmployeeNo").Text = "E007";
+                FindButton(page, "AddSubmitOnly").PerformClick();
+                Application.DoEvents();
+                Check();
+                object key = Scalar("select NCodeItemID from dbo.BDNCode where NCodeClassID = 9 and NCodeName = N'王五'");
+                Assert.Equal("E007", Convert.ToString(Scalar("select EmployeeNo from dbo.BDEmployee where NCodeItemID = " + key)).TrimEnd());
+
+                UIDefine saved = Assert.IsType<ZalveZa.BD.NCode_d>(RequestPage.GetPageByURL("31002?_BizObjID=10011&NCodeClassID=9&_PageStatus=_View&_PKeyValue=" + key));
+                RequestPage.ShowMainPage(saved, true);
+                Check();
+                Assert.Equal("王五", FindEditor(saved, "NCodeName").Text.TrimEnd());
+                Assert.Equal("E007", FindEditor(saved, "EmployeeNo").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        /// <summary>The doors a BOM door's web-order flags are applied to (31046, as SM's BOM parameter page opens it for a
+        /// door): the series' doors read from the database into the tree; the checked door gets the door's flag a
+        /// parameter by 1001216 (BLLMMBOMDoorHeaderParm), read back from the database.</summary>
+        [Fact]
+        public void WebOrderFlagsOfADoorAreAppliedToTheCheckedDoor()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1009, N'材料系列' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1009, N'S70', N'70系列' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'D1', N'平开门' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'D2', N'推拉门' ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemPropertyNCodeID01 ) select d.NCodeItemID, d.NCodeName, s.NCodeItemID from dbo.BDNCode d, dbo.BDNCode s where d.NCode in ( N'D1', N'D2' ) and s.NCode = N'S70' "
+                    + "insert dbo.MMBOMDoorHeader ( ItemNCodeID ) select NCodeItemID from dbo.BDNCode where NCode = N'D1' "
+                    + "insert dbo.MMBOMDoorHeader ( ItemNCodeID ) select NCodeItemID from dbo.BDNCode where NCode = N'D2' "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName ) values ( 'W', N'宽' ) "
+                    + "insert dbo.MMBOMDoorHeaderParm ( BOMDoorHeaderID, BOMDoorParmID, ForbiddenToNetOrder ) select h.BOMDoorHeaderID, p.BOMDoorParmID, case when d.NCode = N'D1' then 1 else 0 end "
+                    + "from dbo.MMBOMDoorHeader h inner join dbo.BDNCode d on d.NCodeItemID = h.ItemNCodeID, dbo.MMBOMDoorParm p");
+                object door = Scalar("select h.BOMDoorHeaderID from dbo.MMBOMDoorHeader h inner join dbo.BDNCode d on d.NCodeItemID = h.ItemNCodeID where d.NCode = N'D1'");
+
+                Control page = Assert.IsType<ZalveZa.BD.Controls.TSFactorySeriesAndBOMSelect>(RequestPage.GetPageByURLParams(
+                    new string[] { "31046", "BOMDoorHeaderID", door.ToString(), "IsFromWP", "False" }));
+                RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)page, true);
+                Check();
+                TreeView tree = page.Controls.Find("tvMain", true).OfType<TreeView>().First();
+                TreeNode series = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "70系列");
+                Assert.Equal(new[] { "平开门", "推拉门" }, series.Nodes.Cast<TreeNode>().Select(n => n.Text.TrimEnd()).ToArray());
+                series.Nodes[1].Checked = true;
+                FindButton(page, "btnSave").PerformClick();
+                Assert.Contains("应用成功", failure.Message);
+                failure = null;
+                Assert.Equal(1, Convert.ToInt32(Scalar("select p.ForbiddenToNetOrder from dbo.MMBOMDoorHeaderParm p inner join dbo.MMBOMDoorHeader h on h.BOMDoorHeaderID = p.BOMDoorHeaderID "
+                    + "inner join dbo.BDNCode d on d.NCodeItemID = h.ItemNCodeID where d.NCode = N'D2'")));
+                main.Close();
+            }
+        }
+
+        /// <summary>The door parameters of a BOM door picture (31040 over business object 20006, as WP's picture window opens
+        /// it for a picture): the displayed parameters read from the database, the linked one ticked; the ticked ones
+        /// linked to the picture by the toolbar's save (2000600, BLLMMBOMDoorWPPictureParm), read back.</summary>
+        [Fact]
+        public void DoorParametersOfAPictureAreTickedAndTheTickedOnesLinked()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay ) values ( 'W', N'宽', 'Width', 1 ) "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay ) values ( 'H', N'高', 'Height', 1 ) "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay, Forbidden ) values ( 'T', N'厚', 'Thick', 1, 1 ) "
+                    + "insert dbo.MMBOMDoorWPPictureParm ( BOMDoorWPPictureID, BOMDoorParmID ) select 77, BOMDoorParmID from dbo.MMBOMDoorParm where BOMParmCode = 'W'");
+                // the picture's detail table, with a column a parameter
+                Sql("create table dbo.MMBOMDoorWPPictureDetail ( BOMDoorWPPictureID bigint null, Width nvarchar(255) null, Width_Operator int null, Height nvarchar(255) null, Height_Operator int null )");
+
+                UIQuery page = Assert.IsType<ZalveZa.BD.BDParm4BomDoorWPPicture_q>(RequestPage.GetPageByURLParams(
+                    new string[] { "31040", "_BizObjID", "20006", "BOMDoorWPPictureID", "77" }));
+                RequestPage.ShowMainPage(page, true);
+                Application.DoEvents();
+                Check();
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "宽", "高" }, Column(grid, "BOMParmName"));
+                System.Data.DataView rows = (System.Data.DataView)grid.DataSource;
+                Assert.Equal(1, Convert.ToInt32(rows[0]["Z_Select"]));
+                rows[1]["Z_Select"] = 1;
+                FindButton(page, "btnSave").PerformClick();
+                Assert.Contains("保存成功", failure.Message);
+                failure = null;
+                Assert.Equal(new[] { "Height", "Width" }, Sql("select c.ColumnName from dbo.MMBOMDoorWPPictureParm p inner join dbo.MMBOMDoorParm c on c.BOMDoorParmID = p.BOMDoorParmID where p.BOMDoorWPPictureID = 77 order by c.ColumnName")
+                    .Cast<System.Data.DataRowView>().Select(r => Convert.ToString(r[0]).TrimEnd()).ToArray());
+                main.Close();
+            }
+        }
+    }
+}
