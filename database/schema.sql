@@ -5128,3 +5128,67 @@ from (	select 1 as ShowSeq, 'MeterialItemNCode' as FieldName, N'物料编码' as
 	select 25, 'PurchaseIntransitQty', N'采购在途', 't_Qty' union all
 	select 26, 'SndPurchaseIntransitQty', N'辅助采购在途', 't_Qty' ) f
 go
+
+-- AM (056) and PM (064), part five (tests/Client/AMPMHostJobs5Tests.cs). WP's series (041/053): the door structure
+-- series (DALWPDoorStructSeries), their factory series' levels (DALWPFactorySeriesLevel) and the factory series
+-- (DALWPFactorySeries: its record as WPFactorySeries_Insert/_Update, its level, route, version, approval and forbidding
+-- write it), which AM's statistics by item property (042's DALAMSMInvoiceHeaderAnalyse) join for the items of a series
+-- (MMItemBase.WPFactorySeriesID).
+create table dbo.WPDoorStructSeries (
+	DoorStructSeriesID	t_BigID identity(1, 1) primary key,
+	DoorStructSeriesName	t_nDesc null
+)
+create table dbo.WPFactorySeriesLevel (
+	FactorySeriesLevelID	t_BigID identity(1, 1) primary key,
+	DoorStructSeriesID	t_BigID null,
+	FactorySeriesLevelName	t_nDesc null,
+	ParentLevelID		t_BigID null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.WPFactorySeries (
+	FactorySeriesID		t_BigID identity(1, 1) primary key,
+	FactorySeriesName	t_nDesc null,
+	DoorStructSeriesID	t_BigID null,
+	FactorySeriesLevelID	t_BigID null,
+	MaterialSeriesType	t_Status null,
+	PullDoorType		t_Status null,
+	PushTrackType		t_Status null,
+	RouteNCodeID		t_BigID null,
+	FactorySeriesVersion	t_BigID null,
+	ApproveStatus		t_Status null,
+	ApproveBy		t_nUser null,
+	ApproveTime		datetime null,
+	Forbidden		t_Bool null,
+	ForbiddenBy		t_nUser null,
+	ForbiddenTime		datetime null,
+	UpdateTime		datetime null
+)
+go
+-- AM's customers' region amounts by item property (page 32012, CustomRegionAreaAndAmount4ItemProperty_q, business
+-- object 20019): SP code 2001900 (BLLAMSMInvoiceHeaderAnalyse's CustomerRegionItemProperty) sums the order lines a
+-- customer in a column an item property (TotalAmountReal_<property>, 1009 none), the items of no series and those of a
+-- WP series (its level and structure) alike, with the total and a subtotal row a region; the criteria's
+-- Field4StatisticsSum 1 sums the amounts, 0 the areas. The page's criteria read the properties used (SP code 2001901)
+-- for the grid's columns (copies of the sum's configuration, which maps no other name), and all their editors
+-- (customer, region, clerk, department, bill maker) stand.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20019, N'客户区域产品属性统计', 'CustomerNCodeID', 'CustomerNCodeID', 2001900, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select 20019, f.ShowSeq, f.FieldName, f.FieldCaption, f.DataType, f.DefaultValue, 1, 1, 1, 20, 2, 1
+from (	select 1 as ShowSeq, 'BillDate' as FieldName, N'开始日期' as FieldCaption, 't_DTSmall' as DataType, '{today}' as DefaultValue union all
+	select 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}' union all
+	select 3, 'StatisticsDateBy', N'统计日期依据', 't_Status', '1' union all
+	select 4, 'Field4StatisticsSum', N'统计字段', 't_Status', '1' union all
+	select 5, 'CustomerNCodeID', N'客户ID', 't_BigID', null union all
+	select 6, 'RegionNCodeID', N'区域ID', 't_BigID', null union all
+	select 7, 'DepartmentNCodeID', N'部门ID', 't_BigID', null union all
+	select 8, 'MarkUserNCodeID', N'业务员ID', 't_BigID', null union all
+	select 9, 'MakeBillEmpNCodeID', N'制单人ID', 't_BigID', null ) f
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20019, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20019, 2, 'DoorComputePriceQty', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20019, 3, 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
