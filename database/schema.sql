@@ -2455,7 +2455,8 @@ go
 -- PM's purchase order of materials (39003, object 10168 as the purchase orders' new-order button opens it): its
 -- record read by the order number from select type 1016800 (the headers with the currency's ConvertMode, a flag not
 -- yet set counting as not set), its lines
--- object 10169 (select type 1016900, the order lines with their items' codes); saved by PM's 1016800
+-- object 10169 (select type 1016900, the order lines with their items' codes; the grid's columns those of the line page:
+-- the attributes, second-unit quantity and rate, price, amount, supplier's colour, notes); saved by PM's 1016800
 -- (BLLPurchaseOrderHeader.Insert, bill class 3; the default currency from dbo.FDCurrency) and its lines by 1016900.
 create table dbo.FDCurrency (
 	CurrencyID		t_ID primary key,
@@ -2503,6 +2504,20 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10169, 3, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10169, 4, 'PurchaseQty', 'PurchaseQty', N'采购数量', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10169, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 5 as ShowSeq, 'ItemAttrib1' as FieldName, N'长度' as FieldCaption, 't_Qty' as DataType, 0 as ReadOnly union all
+	select 6, 'ItemAttrib2', N'宽度', 't_Qty', 0 union all
+	select 7, 'ItemAttrib3', N'高度', 't_Qty', 0 union all
+	select 8, 'ItemAttrib4', N'颜色', 't_nDesc', 0 union all
+	select 9, 'ItemAttrib5', N'属性五', 't_nDesc', 0 union all
+	select 10, 'ItemAttrib6', N'属性六', 't_nDesc', 0 union all
+	select 11, 'SndPurchaseQty', N'辅助数量', 't_Qty', 0 union all
+	select 12, 'SndUOMRate', N'换算率', 't_Float', 0 union all
+	select 13, 'OriginalBillPrice', N'单价', 't_Price', 0 union all
+	select 14, 'OriginalTotalAmount', N'金额', 't_Amount', 1 union all
+	select 15, 'SupplierColor', N'供应商颜色', 't_nDesc', 1 union all
+	select 16, 'Description', N'备注', 't_nDesc', 0 ) f
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10168, 1, 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
