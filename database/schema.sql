@@ -2478,7 +2478,8 @@ go
 -- PM's purchase order of materials (39003, object 10168 as the purchase orders' new-order button opens it): its
 -- record read by the order number from select type 1016800 (the headers with the currency's ConvertMode, a flag not
 -- yet set counting as not set), its lines
--- object 10169 (select type 1016900, the order lines with their items' codes); saved by PM's 1016800
+-- object 10169 (select type 1016900, the order lines with their items' codes; the grid's columns those of the line page:
+-- the attributes, second-unit quantity and rate, price, amount, supplier's colour, notes); saved by PM's 1016800
 -- (BLLPurchaseOrderHeader.Insert, bill class 3; the default currency from dbo.FDCurrency) and its lines by 1016900.
 create table dbo.FDCurrency (
 	CurrencyID		t_ID primary key,
@@ -2526,6 +2527,20 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10169, 3, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10169, 4, 'PurchaseQty', 'PurchaseQty', N'采购数量', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10169, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 5 as ShowSeq, 'ItemAttrib1' as FieldName, N'长度' as FieldCaption, 't_Qty' as DataType, 0 as ReadOnly union all
+	select 6, 'ItemAttrib2', N'宽度', 't_Qty', 0 union all
+	select 7, 'ItemAttrib3', N'高度', 't_Qty', 0 union all
+	select 8, 'ItemAttrib4', N'颜色', 't_nDesc', 0 union all
+	select 9, 'ItemAttrib5', N'属性五', 't_nDesc', 0 union all
+	select 10, 'ItemAttrib6', N'属性六', 't_nDesc', 0 union all
+	select 11, 'SndPurchaseQty', N'辅助数量', 't_Qty', 0 union all
+	select 12, 'SndUOMRate', N'换算率', 't_Float', 0 union all
+	select 13, 'OriginalBillPrice', N'单价', 't_Price', 0 union all
+	select 14, 'OriginalTotalAmount', N'金额', 't_Amount', 1 union all
+	select 15, 'SupplierColor', N'供应商颜色', 't_nDesc', 1 union all
+	select 16, 'Description', N'备注', 't_nDesc', 0 ) f
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10168, 1, 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -5158,7 +5173,6 @@ from (	select 1 as ShowSeq, 'MeterialItemNCode' as FieldName, N'物料编码' as
 	select 25, 'PurchaseIntransitQty', N'采购在途', 't_Qty' union all
 	select 26, 'SndPurchaseIntransitQty', N'辅助采购在途', 't_Qty' ) f
 go
-
 -- SM 068, the customers' mobile numbers of the chosen orders (page 30019, SetMobileNoAndSendSMS_q over business object
 -- 10040, as the order lists' SMS buttons open it with the orders' InvoiceNostr and CustomerNCodeIDStr): the object queries
 -- on opening, its result reads the customers not forbidden by select type 31100 (BD's customers with their codes) and
@@ -5395,4 +5409,68 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20006, 4, 'ColumnName', 'ColumnName', N'列名', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20006, 1, 'btnSave', N'保存', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+
+-- AM (056) and PM (064), part five (tests/Client/AMPMHostJobs5Tests.cs). WP's series (041/053): the door structure
+-- series (DALWPDoorStructSeries), their factory series' levels (DALWPFactorySeriesLevel) and the factory series
+-- (DALWPFactorySeries: its record as WPFactorySeries_Insert/_Update, its level, route, version, approval and forbidding
+-- write it), which AM's statistics by item property (042's DALAMSMInvoiceHeaderAnalyse) join for the items of a series
+-- (MMItemBase.WPFactorySeriesID).
+create table dbo.WPDoorStructSeries (
+	DoorStructSeriesID	t_BigID identity(1, 1) primary key,
+	DoorStructSeriesName	t_nDesc null
+)
+create table dbo.WPFactorySeriesLevel (
+	FactorySeriesLevelID	t_BigID identity(1, 1) primary key,
+	DoorStructSeriesID	t_BigID null,
+	FactorySeriesLevelName	t_nDesc null,
+	ParentLevelID		t_BigID null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.WPFactorySeries (
+	FactorySeriesID		t_BigID identity(1, 1) primary key,
+	FactorySeriesName	t_nDesc null,
+	DoorStructSeriesID	t_BigID null,
+	FactorySeriesLevelID	t_BigID null,
+	MaterialSeriesType	t_Status null,
+	PullDoorType		t_Status null,
+	PushTrackType		t_Status null,
+	RouteNCodeID		t_BigID null,
+	FactorySeriesVersion	t_BigID null,
+	ApproveStatus		t_Status null,
+	ApproveBy		t_nUser null,
+	ApproveTime		datetime null,
+	Forbidden		t_Bool null,
+	ForbiddenBy		t_nUser null,
+	ForbiddenTime		datetime null,
+	UpdateTime		datetime null
+)
+go
+-- AM's customers' region amounts by item property (page 32012, CustomRegionAreaAndAmount4ItemProperty_q, business
+-- object 20019): SP code 2001900 (BLLAMSMInvoiceHeaderAnalyse's CustomerRegionItemProperty) sums the order lines a
+-- customer in a column an item property (TotalAmountReal_<property>, 1009 none), the items of no series and those of a
+-- WP series (its level and structure) alike, with the total and a subtotal row a region; the criteria's
+-- Field4StatisticsSum 1 sums the amounts, 0 the areas. The page's criteria read the properties used (SP code 2001901)
+-- for the grid's columns (copies of the sum's configuration, which maps no other name), and all their editors
+-- (customer, region, clerk, department, bill maker) stand.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20019, N'客户区域产品属性统计', 'CustomerNCodeID', 'CustomerNCodeID', 2001900, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select 20019, f.ShowSeq, f.FieldName, f.FieldCaption, f.DataType, f.DefaultValue, 1, 1, 1, 20, 2, 1
+from (	select 1 as ShowSeq, 'BillDate' as FieldName, N'开始日期' as FieldCaption, 't_DTSmall' as DataType, '{today}' as DefaultValue union all
+	select 2, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}' union all
+	select 3, 'StatisticsDateBy', N'统计日期依据', 't_Status', '1' union all
+	select 4, 'Field4StatisticsSum', N'统计字段', 't_Status', '1' union all
+	select 5, 'CustomerNCodeID', N'客户ID', 't_BigID', null union all
+	select 6, 'RegionNCodeID', N'区域ID', 't_BigID', null union all
+	select 7, 'DepartmentNCodeID', N'部门ID', 't_BigID', null union all
+	select 8, 'MarkUserNCodeID', N'业务员ID', 't_BigID', null union all
+	select 9, 'MakeBillEmpNCodeID', N'制单人ID', 't_BigID', null ) f
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20019, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20019, 2, 'DoorComputePriceQty', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20019, 3, 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
