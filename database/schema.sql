@@ -1073,7 +1073,15 @@ create table dbo.SMInvoiceHeader (
 	HookCheckFiscalPeriodID	t_ID null,
 	TransportMode		t_nDesc null,
 	SettlementNCodeID	t_BigID null,
-	CreateTime		t_DT null
+	CreateTime		t_DT null,
+	VersionDoneBy		t_nUser null,
+	VersionDoneTime		t_DT null,
+	ApproveBy		t_nUser null,
+	ApproveTime		t_DT null,
+	AllowProduceBy		t_nUser null,
+	AllowProduceTime	t_DT null,
+	AllowOutStockBy		t_nUser null,
+	AllowOutStockTime	t_DT null
 )
 create table dbo.MMBOMDoorParm (
 	BOMDoorParmID		t_BigID identity(1, 1) primary key,
@@ -1650,7 +1658,9 @@ create table dbo.SMInvoiceDetail (
 	CommonQty		t_Qty null,
 	InvoiceQtyReal		t_Qty null,
 	BasePrice		t_Price null,
-	InvoiceSNCode		t_nDesc null
+	InvoiceSNCode		t_nDesc null,
+	IsAllowProduce2		t_Bool null,
+	IsCalculateMeterial	t_Bool null
 )
 create table dbo.BDMSChart (
 	MSChartID		t_BigID identity(1, 1) primary key,
@@ -3004,6 +3014,11 @@ go
 -- and written on the way (and the lines' serial counts, dbo.SMInvoiceDetailSN, that the tests make as SN's tests
 -- make it), with the settings the line update reads
 -- (SBConfig: amounts' rounding, lines editable, original price recorded; all off).
+-- AM's order work-process pages (32004, 32005) read the order's status from 80300 (who submitted, approved, allowed
+-- production and out-stock, and when; the gathering, dispatch and amounts) and the lines' from 80400 (allowed, costed,
+-- planned, labels, in-stock and the kinds' out-stock quantities); select type 80301 is the order headers with their
+-- lines, one row a line (or a header without lines), which these pages, SM's bills to confirm back and the customers'
+-- order lines find orders and lines by (order number, line, customer, BOM, version done, approve status).
 create table dbo.EXSMInvoiceHeader (
 	InvoiceNo		t_BigID primary key,
 	ReceiveNo		t_BigID null,
@@ -3046,7 +3061,9 @@ select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerRequireDate, h.Customer
 	100 as MeterialDiscountRate, '' as RegioinNCodeNameFull, '' as CreditLevelNCodeName, 0 as WebOrderStatus,
 	st.NCodeName as SalesTypeNCodeName, dp.NCodeName as DepartmentNCodeName, mu.NCodeName as MarkUserNCodeName, h.OrderCustomerAddress,
 	h.DispatchAddress, rg.NCodeName as RegionNCodeName, cast(null as nvarchar(50)) as CustomerFaxNumber, c.MobilePhoneNo as CustomerPhoneNumber,
-	h.MakeBillEmpNCodeName, x.RepairInvoiceName, x.RepairInvoiceNo, x.EngineeringAddress
+	h.MakeBillEmpNCodeName, x.RepairInvoiceName, x.RepairInvoiceNo, x.EngineeringAddress,
+	h.IsAllowOutStock, h.GatheringStatus, h.InvoiceDispatchStatus, h.OriginalInvoiceAmount, h.OriginalReceivedAmount, h.CreateTime,
+	h.VersionDoneBy, h.VersionDoneTime, h.ApproveBy, h.ApproveTime, h.AllowProduceBy, h.AllowProduceTime, h.AllowOutStockBy, h.AllowOutStockTime
 from dbo.SMInvoiceHeader h left join dbo.EXSMInvoiceHeader x on x.InvoiceNo = h.InvoiceNo
 	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
 	left join dbo.BDNCode st on st.NCodeItemID = h.SalesTypeNCodeID
@@ -3055,8 +3072,15 @@ from dbo.SMInvoiceHeader h left join dbo.EXSMInvoiceHeader x on x.InvoiceNo = h.
 	left join dbo.BDNCode rg on rg.NCodeItemID = c.RegionNCodeID
 go
 create view dbo.SMInvoiceDetailDoorBill as
-select d.InvoiceDetailID, d.InvoiceNo, d.ItemNCodeID, d.BOMDoorHeaderID, d.BOMHeaderID, d.CustomBrand, d.InvoiceQty
+select d.InvoiceDetailID, d.InvoiceNo, d.ItemNCodeID, d.BOMDoorHeaderID, d.BOMHeaderID, d.CustomBrand, d.InvoiceQty,
+	d.IsAllowProduce2, d.IsCalculateMeterial, d.IsPlanned, d.SNQty, d.InStockedQty, d.InStockStatus, d.OutStockFactQty,
+	d.FramOutStockFactQty, d.FanOutStockFactQty, d.GlassOutStockFactQty, d.BoardOutStockFactQty, d.WaistOutStockFactQty,
+	d.FittingOutStockFactQty, d.OtherOutStockFactQty
 from dbo.SMInvoiceDetail d
+go
+create view dbo.SMInvoiceHeaderDetailDoorBill as
+select h.InvoiceNo, d.InvoiceDetailID, h.CustomerNCodeID, d.BOMHeaderID, h.BillVersionDone, h.ApproveStatus
+from dbo.SMInvoiceHeader h left join dbo.SMInvoiceDetail d on d.InvoiceNo = h.InvoiceNo
 go
 create view dbo.MMBOMDoorParmDisplay as
 select p.BOMDoorParmID, p.BOMParmCode, p.BOMParmName, p.DoorParmDBType, p.FormatString, p.ColumnName, p.ParmCodeContent,
@@ -3073,6 +3097,7 @@ insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort 
 insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSBillDetailCanEdit', N'明细可修改', N'0', 0 )
 insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSSMInvoiceNewOriginalBillPrice', N'记录原单价', N'0', 0 )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80400, 'SMInvoiceDetailDoorBill', 'InvoiceDetailID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80301, 'SMInvoiceHeaderDetailDoorBill', 'InvoiceDetailID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1003301, 'MMBOMDoorParmDisplay', 'BOMDoorParmID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10000, N'门类销售订单', 'InvoiceNo', 'InvoiceNo', 80300, 80300, 1, 0, 1, 0 )

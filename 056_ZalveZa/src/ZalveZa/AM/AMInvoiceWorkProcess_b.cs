@@ -276,7 +276,7 @@ namespace ZalveZa.AM
         {
             if (string.IsNullOrEmpty(value))
             {
-                return value;
+                return "";
             }
             return long.Parse(value, NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
         }

@@ -1,0 +1,63 @@
+// AM's (056) order work-process pages against the server host process (ServerHostFixture), opened by their URLs
+// through AM's PageRouter as the program opens them: the order, its lines and their status read from the database.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.AM;
+using ZalveZa.AM.FollowBill;
+using ZalveZa.BaseType;
+using ZalveZa.IUI;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class AMPMHostJobs6Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public AMPMHostJobs6Tests(ServerHostFixture fixture) { }
+
+        /// <summary>Page 32004 asks for an order number in its filter dialog, then shows the order's lines (select type
+        /// 80301 finds them, object 10001 lists them) and the order's status from its header (80300) and lines (80400).</summary>
+        [Fact]
+        public void Page32004ShowsTheOrdersLinesAndStatus()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Seed(8641);
+                WhenDialogShows<frmInvoiceWorkProcessFilter>(filter =>
+                {
+                    FindEditor(filter, "txtInvoiceName").Value4DB = "8641";
+                    ((Button)filter.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                });
+                IPageApp page = Assert.IsType<AMInvoiceWorkProcess_b>(RequestPage.GetPageByURL("32004"));
+                RequestPage.ShowMainPage(page, false);
+                Check();
+                AssertShown((Control)page);
+                main.Close();
+            }
+        }
+
+        private static void Seed(long invoiceNo)
+        {
+            Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillVersionDone, ApproveStatus, IsAllowProduce, AllowProduceBy, OriginalInvoiceAmount, OriginalReceivedAmount ) "
+                + "values ( " + invoiceNo + ", N'WP-" + invoiceNo + "', 1, 1, 1, N'pmc', 300, 100 ) "
+                + "insert dbo.SMInvoiceDetail ( InvoiceNo, CustomBrand, InvoiceQty, SNQty, InStockedQty, FramOutStockFactQty, FanOutStockFactQty ) values ( " + invoiceNo + ", N'D-1', 1, 4, 3, 1, 1 ) "
+                + "insert dbo.SMInvoiceDetail ( InvoiceNo, CustomBrand, InvoiceQty, SNQty, InStockedQty, GlassOutStockFactQty ) values ( " + invoiceNo + ", N'D-2', 1, 2, 2, 1 )");
+        }
+
+        private static void AssertShown(Control page)
+        {
+            DataGridView grid = page.Controls.Find("grdDetail", true).OfType<DataGridView>().First();
+            Assert.Equal(new[] { "D-1", "D-2" }, Column(grid, "CustomBrand").OrderBy(b => b));
+            Assert.Equal("入库情况:5/6", Item(page, "followItemInStock").TSFollowDescription);
+            Assert.Equal("已发货件数:3\r未发货件数:3", Item(page, "followItemOutStock").TSFollowDescription);
+            Assert.StartsWith("应收款:300.00\r已收款:100.00\r允许生产人:pmc", Item(page, "followItemSubGathering").TSFollowDescription);
+        }
+
+        private static BillStatusFollowItem Item(Control page, string name)
+        {
+            return page.Controls.Find(name, true).OfType<BillStatusFollowItem>().First();
+        }
+    }
+}
