@@ -5421,3 +5421,23 @@ values ( 20006, 4, 'ColumnName', 'ColumnName', N'列名', 't_Desc', 100, 1, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20006, 1, 'btnSave', N'保存', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- AM 056, the order work-process quick query (page 32005, AMInvoiceWorkProcess4QuickQuery in the window AM's router
+-- opens): the order's lines' labels and when each came in and went out of stock (select type 1013300, read by their
+-- lines) are SN's labels table, dbo.IMSN, that the tests make as SN's tests make it. The window lists the order's
+-- lines by business object 1551 (the order lines, SM's select type 80400, all their columns, which the lines' status
+-- panel reads); a line chosen shows its production steps, each step's name, finished quantity and end date (select
+-- type 210900 over PT's dbo.PTProductionProcess and the steps' names, dbo.PTWorkProcedure).
+create view dbo.PTProductionProcess4Follow as
+select p.ProductionProcessID, p.InvoiceDetailID, p.WorkProcedureNCodeID, w.NCodeName as WorkProcedureNCodeName,
+	p.ProcedureFinishQty, p.ActualEndDate
+from dbo.PTProductionProcess p left join dbo.PTWorkProcedure w on w.WorkProcedureNCodeID = p.WorkProcedureNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1013300, 'IMSN', 'SNID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 210900, 'PTProductionProcess4Follow', 'ProductionProcessID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 1551, N'订单明细跟踪', 'InvoiceDetailID', 'InvoiceDetailID', 80400, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 1551, 1, 'CustomBrand', 'CustomBrand', N'品牌', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 1551, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

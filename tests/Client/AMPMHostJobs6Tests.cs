@@ -38,6 +38,35 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Page 32005 opens the quick query window; its filter button asks for an order number and shows the
+        /// order's lines (object 1551) with their labels (select type 1013300) and the order's status.</summary>
+        [Fact]
+        public void Page32005QuickQueryShowsTheOrdersLinesAndStatus()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Seed(8642);
+                // SN's labels, as SN's tests make them
+                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'IMSN'")) == 0)
+                    Sql("create table dbo.IMSN (SNID bigint identity(1, 1) primary key, SNName nvarchar(50) null, InvoiceDetailID bigint null, InStockTime datetime null, OutStockTime datetime null)");
+                Sql("insert dbo.IMSN ( SNName, InvoiceDetailID, InStockTime ) select N'D-1/1', InvoiceDetailID, '2026-12-09' from dbo.SMInvoiceDetail where CustomBrand = N'D-1'");
+                RequestPage.GetPageByURL("32005");
+                Form window = Application.OpenForms.OfType<frmAMInvoiceWorkProcess4QuickQuery>().Single();
+                WhenDialogShows<frmInvoiceWorkProcessFilter>(filter =>
+                {
+                    FindEditor(filter, "txtInvoiceName").Value4DB = "8642";
+                    ((Button)filter.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                });
+                FindButton(window, "btnFilter").PerformClick();
+                Check();
+                AssertShown(window);
+                ListView labels = window.Controls.Find("listView1", true).OfType<ListView>().Single();
+                Assert.Equal("D-1/1 26-12-09 未发货", string.Join(" ", labels.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text)));
+                window.Close();
+                main.Close();
+            }
+        }
+
         private static void Seed(long invoiceNo)
         {
             Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillVersionDone, ApproveStatus, IsAllowProduce, AllowProduceBy, OriginalInvoiceAmount, OriginalReceivedAmount ) "
