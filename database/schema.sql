@@ -5426,7 +5426,9 @@ go
 -- lines) are SN's labels table, dbo.IMSN, that the tests make as SN's tests make it. The window lists the order's
 -- lines by business object 1551 (the order lines, SM's select type 80400, all their columns, which the lines' status
 -- panel reads); a line chosen shows its production steps, each step's name, finished quantity and end date (select
--- type 210900 over PT's dbo.PTProductionProcess and the steps' names, dbo.PTWorkProcedure).
+-- type 210900 over PT's dbo.PTProductionProcess and the steps' names, dbo.PTWorkProcedure) and, for a line with a
+-- BOM, its calculated materials' rows a kind (55300, MM's dbo.MMBOMDoorDetailCustomer) and its labels' counts a kind
+-- (1011800, dbo.SMInvoiceDetailSN, made by the tests as SN's tests make it).
 create view dbo.PTProductionProcess4Follow as
 select p.ProductionProcessID, p.InvoiceDetailID, p.WorkProcedureNCodeID, w.NCodeName as WorkProcedureNCodeName,
 	p.ProcedureFinishQty, p.ActualEndDate
@@ -5434,6 +5436,8 @@ from dbo.PTProductionProcess p left join dbo.PTWorkProcedure w on w.WorkProcedur
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1013300, 'IMSN', 'SNID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 210900, 'PTProductionProcess4Follow', 'ProductionProcessID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 55300, 'MMBOMDoorDetailCustomer', 'BOMCustomerAutoID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1011800, 'SMInvoiceDetailSN', 'InvoiceDetailID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 1551, N'订单明细跟踪', 'InvoiceDetailID', 'InvoiceDetailID', 80400, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )

@@ -39,7 +39,8 @@ namespace Tests.Client
         }
 
         /// <summary>Page 32005 opens the quick query window; its filter button asks for an order number and shows the
-        /// order's lines (object 1551) with their labels (select type 1013300) and the order's status.</summary>
+        /// order's lines (object 1551) with their labels (select type 1013300), the order's status and the first line's
+        /// (its BOM's calculated materials, 55300).</summary>
         [Fact]
         public void Page32005QuickQueryShowsTheOrdersLinesAndStatus()
         {
@@ -50,6 +51,10 @@ namespace Tests.Client
                 if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'IMSN'")) == 0)
                     Sql("create table dbo.IMSN (SNID bigint identity(1, 1) primary key, SNName nvarchar(50) null, InvoiceDetailID bigint null, InStockTime datetime null, OutStockTime datetime null)");
                 Sql("insert dbo.IMSN ( SNName, InvoiceDetailID, InStockTime ) select N'D-1/1', InvoiceDetailID, '2026-12-09' from dbo.SMInvoiceDetail where CustomBrand = N'D-1'");
+                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'SMInvoiceDetailSN'")) == 0)
+                    Sql("create table dbo.SMInvoiceDetailSN (InvoiceDetailID bigint primary key, FactGlassSNQty int null, InStockedGlassSNQty int null)");
+                Sql("update dbo.SMInvoiceDetail set BOMHeaderID = 8642 where CustomBrand = N'D-1' "
+                    + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, BOMDoorFormulaType ) values ( 8642, 1 )");
                 RequestPage.GetPageByURL("32005");
                 Form window = Application.OpenForms.OfType<frmAMInvoiceWorkProcess4QuickQuery>().Single();
                 WhenDialogShows<frmInvoiceWorkProcessFilter>(filter =>
@@ -60,6 +65,8 @@ namespace Tests.Client
                 FindButton(window, "btnFilter").PerformClick();
                 Check();
                 AssertShown(window);
+                Assert.Equal("1块", window.Controls.Find("tsDetailStatus4Plan", true).OfType<DetailStatusFollowItem>().Single()
+                    .TSLstDetailFollowItem.Single(i => i.TSCaption == "已算料玻璃行数").TSValue);
                 ListView labels = window.Controls.Find("listView1", true).OfType<ListView>().Single();
                 Assert.Equal("D-1/1 26-12-09 未发货", string.Join(" ", labels.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text)));
                 window.Close();
