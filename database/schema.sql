@@ -2207,7 +2207,13 @@ create table dbo.MMItemBase (
 	DoorComputePriceMode	t_Status null,
 	DoorComputePriceRadix	t_Qty null,
 	DoorComputePriceMinArea	t_Qty null,
-	DefaultSNQty		t_Qty null
+	DefaultSNQty		t_Qty null,
+	MeterialSeriesNCodeID	t_BigID null,
+	SafetyFactor		t_Qty null,
+	SaftyStorage		t_Qty null,
+	PurchasePeriods		t_ID null,
+	ItemSndUOMRate		t_Float null,
+	ItemIsLockRate		t_Bool null
 )
 create table dbo.IMBalItem (
 	ItemNCodeID		t_BigID null,
@@ -4855,7 +4861,7 @@ go
 -- lines (10169, select type 1016900, PMPurchaseOrderDetailQuery, widened in place) take the columns the line grid fills
 -- from the imported items, and each line's rate is read from the item's preset of that width and colour (select type
 -- 40501: the items' presets dbo.MMItemCompany as MM's DALMMItemCompany writes them, with the default warehouse IM's
--- DALIMWarehouse checks; an item's own second-unit rate, ItemSndUOMRate, is kept on no table here).
+-- DALIMWarehouse checks; an item's own second-unit rate, ItemSndUOMRate, is not read here).
 create table dbo.MMItemCompany (
 	ItemCompanyID		t_BigID identity(1, 1) primary key,
 	ItemNCodeID		t_BigID null,
@@ -5473,4 +5479,44 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType,
 values ( 20019, 2, 'DoorComputePriceQty', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20019, 3, 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- SM 068, the safe-stock generation (page 30056, IMSafeStockQtyGen_q over business object 11070, as IM's purchase material
+-- control and the material configuration open it): SP code 1107001 (IM's BLLIMSafeStockQtyGen.Get over 044's
+-- DALIMSafeStockQtyGen) sums the approved stock-out bills (class 121) of the chosen past months and last year's months an
+-- item and attributes, with its units (MMUOMGroup / MMUOM), series, purchase periods, safety factor and its present safety
+-- stock (the item's, or its preset's in MMItemCompany); the safety stock generated, edited in the grid, is saved by the
+-- toolbar's btnSave (SMI&RG) through 1107000 (the item's for item type 3, else its preset's). The criteria are the
+-- method's parameters; the item's columns the DAL reads are in MMItemBase's create.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, MISPType_Update, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 11070, N'安全库存生成', 'ItemNCodeID', 'ItemNCodeID', 1107001, 1107000, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select 11070, f.ShowSeq, f.FieldName, f.FieldCaption, f.DataType, f.DefaultValue, case when f.DataType = 't_Bool' then 5 else 0 end, 1, 1, 1, 20, 2, 1
+from (	select 1 as ShowSeq, 'ItemPropertyNCodeID01' as FieldName, N'材料系列ID' as FieldCaption, 't_BigID' as DataType, null as DefaultValue union all
+	select 2, 'CalSafeQtyType', N'计算方式', 't_Status', '0' union all
+	select 3, 'IsUseBeforeMonth', N'过去月份领料', 't_Bool', '1' union all
+	select 4, 'BeforeMonths', N'过去月份数', 't_ID', '3' union all
+	select 5, 'BeforeMonthRate', N'过去百分比', 't_Float', '100' union all
+	select 6, 'IsUseSameMonth', N'去年同期领料', 't_Bool', '0' union all
+	select 7, 'SameMonths', N'同期月份数', 't_ID', null union all
+	select 8, 'SameMonthRate', N'同期百分比', 't_Float', null union all
+	select 9, 'FactitiousSafetyFactor', N'人为安全系数', 't_Qty', '1' ) f
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 11070, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 1 as ShowSeq, 'ItemNCode' as FieldName, N'编码' as FieldCaption, 't_NumCode' as DataType, 1 as Visible, 1 as ReadOnly union all
+	select 2, 'ItemNCodeName', N'名称', 't_nDesc', 1, 1 union all
+	select 3, 'ItemAttrib1', N'属性1', 't_Qty', 1, 1 union all
+	select 4, 'ItemAttrib4', N'属性4', 't_nDesc', 1, 1 union all
+	select 5, 'UOM', N'单位', 't_nDesc', 1, 1 union all
+	select 6, 'PurchasePeriods', N'采购周期', 't_ID', 1, 1 union all
+	select 7, 'PureQty', N'日均领料量', 't_Qty', 1, 1 union all
+	select 8, 'ItemSaftyStorage', N'现安全库存', 't_Qty', 1, 1 union all
+	select 9, 'SaftyStorage', N'安全库存', 't_Qty', 1, 0 union all
+	select 10, 'SndSaftyStorage', N'辅安全库存', 't_Qty', 1, 0 union all
+	select 11, 'ItemNCodeID', N'产品ID', 't_BigID', 0, 1 union all
+	select 12, 'ItemType', N'产品类型', 't_Status', 0, 1 union all
+	select 13, 'SndUOMID', N'辅单位ID', 't_ID', 0, 1 union all
+	select 14, 'SndUOMRate', N'换算率', 't_Float', 0, 1 union all
+	select 15, 'IsLockRate', N'锁定换算率', 't_Bool', 0, 1 ) f
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11070, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1, 1, 1 )
 go

@@ -917,6 +917,8 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                 return "tsql_fn_bdncode_py(" + X(f.Parameters[0]) + ")";
             if (f.CallTarget is MultiPartIdentifierCallTarget && f.FunctionName.Value.Equals("FN_DateFormat", StringComparison.OrdinalIgnoreCase))
                 return "tsql_fn_dateformat(" + X(f.Parameters[0]) + ", " + X(f.Parameters[1]) + ")";
+            if (f.CallTarget is MultiPartIdentifierCallTarget && f.FunctionName.Value.StartsWith("FN_MM_ItemCompany_Get", StringComparison.OrdinalIgnoreCase))
+                return ItemCompanyQty(f);
             if (f.CallTarget != null || f.OverClause != null || f.WithinGroupClause != null) throw Unsupported(f);
             string n = f.FunctionName.Value.ToUpperInvariant();
             var p = f.Parameters;
@@ -1021,6 +1023,23 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                     }
             }
             throw Unsupported(f);
+        }
+
+        // dbo.FN_MM_ItemCompany_GetQty / _GetSndQty(item, attribute 1..6, 0), the database's functions of an item's
+        // preset (dbo.MMItemCompany): IM's safe-stock generation reads them as the item's safety stock (SaftyStorage_t)
+        // and its second-unit one, of the preset of the item and the six attributes (unset as 0 or ''), as its own
+        // join on MMItemCompany matches them. Its callers give the last argument only as 0: another value is not known.
+        string ItemCompanyQty(FunctionCall f)
+        {
+            string name = f.FunctionName.Value.ToUpperInvariant();
+            if (f.Parameters.Count != 8 || Text(f.Parameters[7]).Trim() != "0" || name != "FN_MM_ITEMCOMPANY_GETQTY" && name != "FN_MM_ITEMCOMPANY_GETSNDQTY")
+                throw Unsupported(f);
+            // the preset's columns under names of their own, so the item and attributes given stay the caller's
+            string sql = "(SELECT q_v FROM (SELECT " + (name.EndsWith("SNDQTY") ? "SndSaftyStorage" : "SaftyStorage") + " AS q_v, ItemNCodeID AS q_i";
+            for (int i = 1; i <= 6; i++) sql += ", ItemAttrib" + i + " AS q_" + i;
+            sql += " FROM [MMItemCompany]) WHERE q_i = " + X(f.Parameters[0]);
+            for (int i = 1; i <= 6; i++) sql += " AND ifnull(q_" + i + ", " + (i <= 3 ? "0" : "''") + ") = ifnull(" + X(f.Parameters[i]) + ", " + (i <= 3 ? "0" : "''") + ")";
+            return sql + " LIMIT 1)";
         }
 
         string Cast(string x, TypeInfo t, ScalarExpression style, TSqlFragment f)

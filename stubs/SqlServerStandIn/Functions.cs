@@ -1,6 +1,7 @@
 // A stand-in for SQL Server built-ins that SQLite lacks: T-SQL '+' (number or string by the operands'
 // types), POWER, ISNUMERIC, object names for OBJECT_ID, and datetime conversion; registered with SQLite.
-// Also the database's own functions the queries call (dbo.FN_BDNCode_PY, dbo.FN_DateFormat).
+// Also the database's own functions the queries call (dbo.FN_BDNCode_PY, dbo.FN_DateFormat; Engine writes
+// dbo.FN_MM_ItemCompany_GetQty / _GetSndQty as subqueries).
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
