@@ -1,6 +1,6 @@
 // WP's factory series level tree as the server runs it: WP's AssemblyStart hands out BLLWPFactorySeriesLevel
 // for 1231207-1231209 and 1231254, which adds, renames, moves and deletes levels through 053's DAL and
-// DBHelper on the SQL Server stand-in of App.config; a level with a child level or a series under it is refused.
+// DBHelper on the SQL Server stand-in of App.config (the schema's level and series tables); a level with a child level or a series under it is refused.
 using System;
 using System.Data;
 using System.IO;
@@ -19,11 +19,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPFactorySeriesLevel (FactorySeriesLevelID bigint identity(1, 1) primary key, " +
-                "DoorStructSeriesID bigint null, FactorySeriesLevelName nvarchar(100) null, ParentLevelID bigint null, ChangedBy nvarchar(50) null, " +
-                "ChangeTime datetime null)", new TSDbParameterCollection());
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPFactorySeries (FactorySeriesID bigint identity(1, 1) primary key, " +
-                "FactorySeriesLevelID bigint null)", new TSDbParameterCollection());
         }
 
         public void Dispose()

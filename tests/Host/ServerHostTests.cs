@@ -163,19 +163,19 @@ namespace Tests.Host
             string message;
             long session = Login("D41D8CD98F00B204E9800998ECF8427E", out proxy);
             DataTable input = new DataTable("IN");
-            input.Columns.Add("StatisticsDateBy", typeof(int));
+            input.Columns.Add("StatisticsDateBy4Material", typeof(int));
             input.Columns.Add("BillDate", typeof(DateTime));
-            input.Columns.Add("BillDateTo", typeof(DateTime));
+            input.Columns.Add("BillDateTO", typeof(DateTime));
             input.Rows.Add(0, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31));
 
-            // Code 2001901 is registered by the AM part's AssemblyStart (BLLAMSMInvoiceHeaderAnalyse); its DAL
-            // query reads the sales tables, which the database does not hold: the database's error comes back.
-            DataSet ds = Call(session, WS.WS_Execute, Pack(new object[] { "SPType", 2001901, "LogMoreInfo", "" }, input),
+            // Code 2010500 is registered by the AM part's AssemblyStart (BLLAMSMMaterialHeaderAnalyse); its DAL
+            // query reads a material series table that the database does not hold: the database's error comes back.
+            DataSet ds = Call(session, WS.WS_Execute, Pack(new object[] { "SPType", 2010500, "LogMoreInfo", "" }, input),
                 out proxy, out db, out message);
             Assert.Null(ds);
             Assert.Equal(enDataProxyError.SQLError, proxy);
             Assert.NotEqual(0, db);
-            Assert.Contains("SMInvoice", message);
+            Assert.Contains("IPEX_MeterialSeriesItemsInfo", message);
 
             Call(session, WS.WS_Execute, Pack(new object[] { "SPType", 1, "LogMoreInfo", "" }, input), out proxy, out db, out message);
             Assert.Equal(enDataProxyError.HandledError, proxy);
