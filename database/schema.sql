@@ -1086,7 +1086,8 @@ create table dbo.MMBOMDoorParm (
 	ParmCodeContent		t_Code null,
 	ParamType		t_Status not null default 0,
 	IsConcernHistoryPrice	t_Bool null,
-	IsDisplay		t_Bool null
+	IsDisplay		t_Bool null,
+	ControlType		t_Status null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
@@ -3156,7 +3157,12 @@ create table dbo.MMBOMDoorHeaderParm (
 	EditorRow		t_ID null,
 	EditorColumn		t_ID null,
 	ForbiddenToNetOrder	t_Bool null,
-	UseSpecialParmFormula	t_Bool null
+	UseSpecialParmFormula	t_Bool null,
+	EditorWidth		t_ID null,
+	EditorSeq		t_ID null,
+	DefaultValue		t_nDesc null,
+	ParamFormula		t_Formula null,
+	CanBeEmpty		t_Bool null
 )
 create table dbo.MMBOMHeaderParmValue (
 	BOMHeaderID		t_BigID not null,
@@ -5418,7 +5424,8 @@ go
 -- (MMItemBase.WPFactorySeriesID).
 create table dbo.WPDoorStructSeries (
 	DoorStructSeriesID	t_BigID identity(1, 1) primary key,
-	DoorStructSeriesName	t_nDesc null
+	DoorStructSeriesName	t_nDesc null,
+	SeriesImage		varbinary(max) null
 )
 create table dbo.WPFactorySeriesLevel (
 	FactorySeriesLevelID	t_BigID identity(1, 1) primary key,
@@ -5444,7 +5451,20 @@ create table dbo.WPFactorySeries (
 	Forbidden		t_Bool null,
 	ForbiddenBy		t_nUser null,
 	ForbiddenTime		datetime null,
-	UpdateTime		datetime null
+	UpdateTime		datetime null,
+	FactorySeriesImage	varbinary(max) null,
+	PostInUse		t_Bool null,
+	IsUseProduceSetting	t_Bool null,
+	IsUseProduceConnectSetting	t_Bool null,
+	IsUseProduceLockSetting	t_Bool null,
+	IsUseSeriesSNFormula	t_Bool null,
+	DoorFrameCountFormula	t_Formula null,
+	DoorFanCountFormula	t_Formula null,
+	DoorWaistFormula	t_Formula null,
+	DoorFittingFormula	t_Formula null,
+	DoorGlassFormula	t_Formula null,
+	DoorBoardFormula	t_Formula null,
+	DoorOtherFormula	t_Formula null
 )
 go
 -- AM's customers' region amounts by item property (page 32012, CustomRegionAreaAndAmount4ItemProperty_q, business
@@ -5473,4 +5493,42 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType,
 values ( 20019, 2, 'DoorComputePriceQty', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20019, 3, 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+
+-- BD (058), WP factory series pages (tests/Client/BDHostJobs6Tests.cs): the series tree of FactorySeriesBatchControl
+-- (page 31041) reads WP's door structure series, levels and factory series (their image, in-use and production-setting
+-- columns, and, in the 客户端/工控机 editions, the door of each series' item: MMItemBase.WPFactorySeriesID to
+-- MMBOMDoorHeader). With ShowType 0 it embeds 31042 (door parameters over object 20006, made in the BOM door picture
+-- section) whose btnSave adds the ticked parameters to the checked series' doors by MM's 1001208; otherwise 31043, the
+-- serial-number formulas of the checked series (object 20010, select type 2001000 over dbo.WPFactorySeries's formula
+-- columns that 053's WPFactorySeries_UpdateRouteAndSN writes), queried only when the tree's checks change. 1001208 (045's
+-- DALMMBOMDoorHeaderParm.MultipleInsert) lays the parameter out on each door (dbo.MMBOMDoorHeaderParm, widened in place
+-- by its editor width, sequence, default, formula and may-be-empty) and gives it a value row (dbo.MMBOMDoorParmValue,
+-- with the parameter's ControlType: dbo.MMBOMDoorParm widened in place).
+create table dbo.MMBOMDoorParmValue (
+	BOMDoorHeaderID		t_BigID not null,
+	BOMDoorParmID		t_BigID not null,
+	BOMDoorParmValue	t_nDesc null,
+	BOMDoorParmIsVerify	t_Bool null,
+	BOMDoorParmFormula	t_Formula null,
+	IsSetLimited		t_Bool null,
+	DoorParmDBType		t_Status null,
+	ControlType		t_Status null
+)
+go
+create view dbo.WPFactorySeries4SNFormula as
+select FactorySeriesID, FactorySeriesName, IsUseSeriesSNFormula, DoorFrameCountFormula, DoorFanCountFormula, DoorGlassFormula
+from dbo.WPFactorySeries
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2001000, 'WPFactorySeries4SNFormula', 'FactorySeriesID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, HideCriteriaPage, IsSelectAllFields, QueryNeedPaging )
+values ( 20010, N'系列流水号公式', 'FactorySeriesID', 'FactorySeriesID', 2001000, 0, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20010, 1, 'FactorySeriesName', 'FactorySeriesName', N'型材系列', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20010, 2, 'DoorFrameCountFormula', 'DoorFrameCountFormula', N'框流水号公式', 't_Formula', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20010, 3, 'DoorFanCountFormula', 'DoorFanCountFormula', N'扇流水号公式', 't_Formula', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20010, 4, 'DoorGlassFormula', 'DoorGlassFormula', N'玻璃流水号公式', 't_Formula', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
