@@ -3902,12 +3902,14 @@ create table dbo.SMInvoiceOutStockDetail (
 	ItemAttrib3		t_Qty null,
 	ItemAttrib4		t_nDesc null,
 	ItemAttrib5		t_nDesc null,
-	ItemAttrib6		t_nDesc null
+	ItemAttrib6		t_nDesc null,
+	OtherTransportDescription	t_nLongDesc null
 )
 go
 create view dbo.SMInvoiceOutStockRecord as
 select d.OutStockDetailID, d.OutStockHeaderNo, o.BillCoding, o.BillDate, o.ApproveStatus, d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName,
-	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.OutStcokFrame, d.Description
+	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.OutStcokFrame, d.Description,
+	d.OtherTransportDescription
 from dbo.SMInvoiceOutStockDetail d inner join dbo.SMInvoiceOutStockHeader o on o.OutStockHeaderNo = d.OutStockHeaderNo
 	left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
 	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
@@ -3933,7 +3935,8 @@ go
 -- double-click on the stock-out records as their result opens it ("_BizObjID=10222&_PKeyValue=..&_PageStatus=_Edit"):
 -- its header read by select type 10222 (dbo.SMInvoiceOutStockHeader), its lines by child object 10223 (select type
 -- 10226, the stock-out lines above), and each line's serial numbers (SM's SMInvoiceOutStockDetailSN as 050's
--- DALSMInvoiceOutStockDetailSN writes it, over SN's labels dbo.IMSN) read by the lines' result.
+-- DALSMInvoiceOutStockDetailSN writes it, over SN's labels dbo.IMSN) read by the lines' result; its toolbar's
+-- btnSave4Submit (C1, the bill's custom action) saves each line's OtherTransportDescription through 1022303.
 create table dbo.SMInvoiceOutStockDetailSN (
 	OutStockDetailID	t_BigID not null,
 	SNID			t_BigID not null
@@ -3962,6 +3965,10 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10223, 3, 'OutStcokFrame', 'OutStcokFrame', N'出库框数', 't_ID', 60, 1, 1, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10223, 4, 'OutStockDetailID', 'OutStockDetailID', N'出库明细ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10223, 5, 'OtherTransportDescription', 'OtherTransportDescription', N'其它运输说明', 't_nLongDesc', 150, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10222, 1, 'btnSave4Submit', N'提交保存', 'C1', 1, 1, 0, 0, 1, 1 )
 go
 -- The whole-order stock-outs (page 30040, SMInvoiceHeader4OutStockEntirety_q over object 10043, as
 -- the stock-out page opens it: "_BizObjID=10043"): select type 10043 lists the order lines with their orders and items,

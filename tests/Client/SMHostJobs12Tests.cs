@@ -1,0 +1,46 @@
+// SM 068 against the server host process (ServerHostFixture), part twelve: the stock-out bill (30037 over object 10222,
+// opened as the stock-out records open it) with its line's other-transport note edited, saved by the bill's
+// btnSave4Submit (1022303) and read back from the database.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class SMHostJobs12Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SMHostJobs12Tests(ServerHostFixture fixture) { }
+
+        /// <summary>A stock-out bill with one line: the line's note typed in the bill's grid is saved and read back.</summary>
+        [Fact]
+        public void PageUrl30037SavesTheLinesTransportNote()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // SN's labels, as SN's tests make them
+                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'IMSN'")) == 0)
+                    Sql("create table dbo.IMSN (SNID bigint identity(1, 1) primary key, SNCode nvarchar(50) null)");
+                Sql("insert dbo.SMInvoiceOutStockHeader ( BDBillClassID, BillDate, BillCoding ) values ( 222, '2026-12-09', N'CK-1201' )");
+                long header = Convert.ToInt64(Scalar("select OutStockHeaderNo from dbo.SMInvoiceOutStockHeader where BillCoding = N'CK-1201'"));
+                Sql("insert dbo.SMInvoiceOutStockDetail ( OutStockHeaderNo, InvoiceNo, OutStcokFrame ) values ( " + header + ", '8612', 1 )");
+
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetail4OutStock_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ((System.Data.DataRowView)lines.Rows[0].DataBoundItem)["OtherTransportDescription"] = "物流代送";
+                    FindButton(bill, "btnSave4Submit").PerformClick();
+                });
+                RequestPage.ShowDialogPage(RequestPage.GetPageByURL("30037?_BizObjID=10222&_PKeyValue=" + header
+                    + "&_PageStatus=_Edit&_MTPageStatus=_Edit&_PKeyValueSeq=" + header + "&_PKeyValueSeqIndex=0"));
+                Check();
+                Assert.Equal("物流代送", Convert.ToString(Scalar("select OtherTransportDescription from dbo.SMInvoiceOutStockDetail where OutStockHeaderNo = " + header)));
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
+    }
+}
