@@ -1,4 +1,5 @@
-// SM 068 against the server host process (ServerHostFixture), part twelve: the stock-out bill (30037 over object 10222,
+// SM 068 against the server host process (ServerHostFixture), part twelve: the door order list (30001 over object 10000,
+// as SM's tab opens it) showing an order read from the database; the stock-out bill (30037 over object 10222,
 // opened as the stock-out records open it) with its line's other-transport note edited, saved by the bill's
 // btnSave4Submit (1022303) and read back from the database.
 using System;
@@ -14,6 +15,25 @@ namespace Tests.Client
     public class SMHostJobs12Tests : HostJobTest, IClassFixture<ServerHostFixture>
     {
         public SMHostJobs12Tests(ServerHostFixture fixture) { }
+
+        /// <summary>A customer's door order: the door order list, opened as SM's tab opens it, shows it read from the database.</summary>
+        [Fact]
+        public void PageUrl30001ListsTheDoorOrders()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName ) values ( 1201, N'C1201', N'宏达门业' ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, BDBillClassID ) values ( '8621', N'SO-D1', '2026-12-10', 1201, 220 )");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30001?_BizObjID=10000"), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                DataGridView grid = Grid(Assert.IsType<ZalveZa.SM.SMInvoiceHeaderDoor_q>(main.TabApp.SelectedTab.Controls[0]));
+                DataGridViewRow order = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["InvoiceName"].Value) == "SO-D1");
+                Assert.Equal("宏达门业", Convert.ToString(order.Cells["CustomerNCodeName"].Value));
+                main.Close();
+            }
+        }
 
         /// <summary>A stock-out bill with one line: the line's note typed in the bill's grid is saved and read back.</summary>
         [Fact]
