@@ -35,6 +35,26 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>An order both version checks passed and not yet versioned, and one not checked: the price approval list,
+        /// opened with the order object its code opens orders with, keeps the first (its customer filter).</summary>
+        [Fact]
+        public void PageUrl30036ListsTheOrdersAwaitingPriceApproval()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, BillVersionDone, BillVersionDone1, BillVersionDone2, IsCompleted ) "
+                    + "values ( '8631', N'SO-A1', '2026-12-10', 0, 1, 1, 0 ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, BillVersionDone, IsCompleted ) values ( '8632', N'SO-A2', '2026-12-10', 0, 0 )");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30036?_BizObjID=10000"), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                DataGridView grid = Grid(Assert.IsType<ZalveZa.SM.SMInvoiceHeader4PriceApprove_q>(main.TabApp.SelectedTab.Controls[0]));
+                Assert.Equal(new[] { "SO-A1" }, Column(grid, "InvoiceName"));
+                main.Close();
+            }
+        }
+
         /// <summary>A stock-out bill with one line: the line's note typed in the bill's grid is saved and read back.</summary>
         [Fact]
         public void PageUrl30037SavesTheLinesTransportNote()
