@@ -1081,7 +1081,9 @@ create table dbo.SMInvoiceHeader (
 	AllowProduceBy		t_nUser null,
 	AllowProduceTime	t_DT null,
 	AllowOutStockBy		t_nUser null,
-	AllowOutStockTime	t_DT null
+	AllowOutStockTime	t_DT null,
+	IsWebOrder		t_Bool null,
+	WebOrderStatus		t_Status null
 )
 create table dbo.MMBOMDoorParm (
 	BOMDoorParmID		t_BigID identity(1, 1) primary key,
@@ -3024,7 +3026,8 @@ go
 -- its lines (child object 10001) from select type 80400 (the order lines, as the bill asks for them). 80300 is also
 -- the order's header information that manager approval (30035, below) shows. The order header table is SM's earlier
 -- section's (dbo.SMInvoiceHeader) with 050's EXSMInvoiceHeader: the record's columns neither holds (the customer's
--- discount, full region and credit level, the web-order flag) are read with no value set. The buttons the bill's toolbar adapter
+-- discount, full region and credit level) are read with no value set; the web-order flag and status (IsWebOrder,
+-- WebOrderStatus, as 052's web-order DAL writes them) are the header's. The buttons the bill's toolbar adapter
 -- reads unguarded (cancel production, the two confirm buttons of the simple edition; hidden here). The lines list the
 -- door parameters (select type 1003301 over MM's dbo.MMBOMDoorParm, none shown); the lines' grid reads on its own thread
 -- which parameters each line's door BOM uses (select type 49804: MM's dbo.MMBOMDoorHeaderParm, made in manager approval's
@@ -3079,7 +3082,7 @@ create view dbo.SMInvoiceHeaderDoorBill as
 select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerRequireDate, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.Description,
 	h.BillVersionDone, h.ApproveStatus, h.IsClosed, h.IsCompleted, h.IsCanceled, h.CreatedBy, isnull(h.IsAllowProduce, 0) as IsAllowProduce,
 	isnull(h.PreferenceBill, 0) as PreferenceBill, isnull(h.BillVersionDone1, 0) as BillVersionDone1, isnull(h.BillVersionDone2, 0) as BillVersionDone2,
-	100 as MeterialDiscountRate, '' as RegioinNCodeNameFull, '' as CreditLevelNCodeName, 0 as WebOrderStatus,
+	100 as MeterialDiscountRate, '' as RegioinNCodeNameFull, '' as CreditLevelNCodeName, isnull(h.WebOrderStatus, 0) as WebOrderStatus, h.IsWebOrder,
 	st.NCodeName as SalesTypeNCodeName, dp.NCodeName as DepartmentNCodeName, mu.NCodeName as MarkUserNCodeName, h.OrderCustomerAddress,
 	h.DispatchAddress, rg.NCodeName as RegionNCodeName, cast(null as nvarchar(50)) as CustomerFaxNumber, c.MobilePhoneNo as CustomerPhoneNumber,
 	h.MakeBillEmpNCodeName, x.RepairInvoiceName, x.RepairInvoiceNo, x.EngineeringAddress,

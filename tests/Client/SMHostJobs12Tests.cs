@@ -55,6 +55,26 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>Today's web orders, one submitted (status 1) and one not: the web order list, opened with the order object
+        /// its code opens orders with, keeps the submitted one (its default filter).</summary>
+        [Fact]
+        public void PageUrl30065ListsTodaysSubmittedWebOrders()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string today = DateTime.Today.ToString("yyyy-MM-dd");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, IsWebOrder, WebOrderStatus ) values ( '8641', N'WO-1', '" + today + "', 1, 1 ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, IsWebOrder, WebOrderStatus ) values ( '8642', N'WO-2', '" + today + "', 1, 0 )");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30065?_BizObjID=10000"), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                DataGridView grid = Grid(Assert.IsType<ZalveZa.SM.SMInvoiceHeader4WebOrder_q>(main.TabApp.SelectedTab.Controls[0]));
+                Assert.Equal(new[] { "WO-1" }, Column(grid, "InvoiceName"));
+                main.Close();
+            }
+        }
+
         /// <summary>A stock-out bill with one line: the line's note typed in the bill's grid is saved and read back.</summary>
         [Fact]
         public void PageUrl30037SavesTheLinesTransportNote()
