@@ -1,5 +1,7 @@
 // SM 068 against the server host process (ServerHostFixture), part twelve: the door order list (30001 over object 10000,
-// as SM's tab opens it) showing an order read from the database; the stock-out bill (30037 over object 10222,
+// as SM's tab opens it), the price approval (30036), web order (30065) and returned-goods order (30052) lists (opened with
+// the order object 10000 their code opens orders with) each showing the orders its filter keeps read from the database;
+// the stock-out bill (30037 over object 10222,
 // opened as the stock-out records open it) with its line's other-transport note edited, saved by the bill's
 // btnSave4Submit (1022303) and read back from the database.
 using System;
@@ -71,6 +73,24 @@ namespace Tests.Client
                 Check();
                 DataGridView grid = Grid(Assert.IsType<ZalveZa.SM.SMInvoiceHeader4WebOrder_q>(main.TabApp.SelectedTab.Controls[0]));
                 Assert.Equal(new[] { "WO-1" }, Column(grid, "InvoiceName"));
+                main.Close();
+            }
+        }
+
+        /// <summary>An order: the returned-goods order list, opened with the order object its code opens orders with, shows it
+        /// read from the database (the object's criteria hold no overdue criterion, so no overdue filter is added).</summary>
+        [Fact]
+        public void PageUrl30052ListsTheOrders()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate ) values ( '8651', N'SO-H1', '2026-12-10' )");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30052?_BizObjID=10000"), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                DataGridView grid = Grid(Assert.IsType<ZalveZa.SM.SMInvoiceHeader4Recycle_q>(main.TabApp.SelectedTab.Controls[0]));
+                Assert.Contains("SO-H1", Column(grid, "InvoiceName"));
                 main.Close();
             }
         }
