@@ -1,6 +1,7 @@
 // SM 068 against the server host process (ServerHostFixture), part twelve: the door order list (30001 over object 10000,
 // as SM's tab opens it), the price approval (30036), web order (30065) and returned-goods order (30052) lists (opened with
 // the order object 10000 their code opens orders with) each showing the orders its filter keeps read from the database;
+// the new and fast receipt lists (30064, 30102, with the receipt object 10010) showing a receipt read from the database;
 // the stock-out bill (30037 over object 10222,
 // opened as the stock-out records open it) with its line's other-transport note edited, saved by the bill's
 // btnSave4Submit (1022303) and read back from the database.
@@ -91,6 +92,27 @@ namespace Tests.Client
                 Check();
                 DataGridView grid = Grid(Assert.IsType<ZalveZa.SM.SMInvoiceHeader4Recycle_q>(main.TabApp.SelectedTab.Controls[0]));
                 Assert.Contains("SO-H1", Column(grid, "InvoiceName"));
+                main.Close();
+            }
+        }
+
+        /// <summary>A receipt: the new and the fast receipt lists, opened with the receipt object 10010 (as the simple order
+        /// list opens the new one; the fast one's code opens receipts with it), show it read from the database.</summary>
+        [Theory]
+        [InlineData("30064", typeof(ZalveZa.SM.SMInvoiceReceiveAmountNew_q), "RC-8661")]
+        [InlineData("30102", typeof(ZalveZa.SM.SMInvoiceReceiveAmountFast_q), "RC-8662")]
+        public void ReceiptListShowsTheReceipt(string code, Type pageType, string receipt)
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.RPReceiveHeader ( ReceiveType, BillDate, ReceiveName, OriginalReceiveAmount ) values ( 1, '2026-12-08', N'" + receipt + "', 120 )");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURLParams(code, "_BizObjID", "10010"), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                Control page = main.TabApp.SelectedTab.Controls[0];
+                Assert.IsType(pageType, page);
+                Assert.Contains(receipt, Column(Grid(page), "ReceiveName"));
                 main.Close();
             }
         }
