@@ -2,6 +2,7 @@
 // as SM's tab opens it), the price approval (30036), web order (30065) and returned-goods order (30052) lists (opened with
 // the order object 10000 their code opens orders with) each showing the orders its filter keeps read from the database;
 // the new and fast receipt lists (30064, 30102, with the receipt object 10010) showing a receipt read from the database;
+// the stock-out print list (30038, with the stock-out bill object 10222) showing a bill read from the database;
 // the stock-out bill (30037 over object 10222,
 // opened as the stock-out records open it) with its line's other-transport note edited, saved by the bill's
 // btnSave4Submit (1022303) and read back from the database.
@@ -113,6 +114,24 @@ namespace Tests.Client
                 Control page = main.TabApp.SelectedTab.Controls[0];
                 Assert.IsType(pageType, page);
                 Assert.Contains(receipt, Column(Grid(page), "ReceiveName"));
+                main.Close();
+            }
+        }
+
+        /// <summary>A stock-out bill: the stock-out print list, opened with the stock-out bill object 10222 its code opens bills
+        /// with, shows it read from the database.</summary>
+        [Fact]
+        public void PageUrl30038ListsTheStockOutBills()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SMInvoiceOutStockHeader ( BDBillClassID, BillDate, BillCoding ) values ( 222, '2026-12-09', N'CK-1202' )");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30038?_BizObjID=10222"), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                DataGridView grid = Grid(Assert.IsType<ZalveZa.SM.SMInvoiceHeader4PrintHeaderNo_q>(main.TabApp.SelectedTab.Controls[0]));
+                Assert.Contains("CK-1202", Column(grid, "BillCoding"));
                 main.Close();
             }
         }
