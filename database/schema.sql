@@ -5579,3 +5579,9 @@ from (	select 1 as ShowSeq, 'ItemNCode' as FieldName, N'编码' as FieldCaption,
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11070, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1, 1, 1 )
 go
+-- SM 068, the order change centre (page 30023, ModifyBillCenter_q, over object 10099, the order object its result opens
+-- an order to change with: "30002?_BizObjID=10099&_ModifyStatus=1&_PKeyValue=.."): the order headers of select type
+-- 80300 (above), the page keeping the open orders (neither completed nor canceled).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10099, N'订单变更', 'InvoiceNo', 'InvoiceNo', 80300, 80300, 1, 1, 0 )
+go

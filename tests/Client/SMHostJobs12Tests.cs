@@ -2,7 +2,8 @@
 // as SM's tab opens it), the price approval (30036), web order (30065) and returned-goods order (30052) lists (opened with
 // the order object 10000 their code opens orders with) each showing the orders its filter keeps read from the database;
 // the new and fast receipt lists (30064, 30102, with the receipt object 10010) showing a receipt read from the database;
-// the stock-out print list (30038, with the stock-out bill object 10222) showing a bill read from the database;
+// the stock-out print list (30038, with the stock-out bill object 10222) showing a bill read from the database; the
+// order change centre (30023, with the object 10099 its result opens orders to change with) listing the open orders;
 // the stock-out bill (30037 over object 10222,
 // opened as the stock-out records open it) with its line's other-transport note edited, saved by the bill's
 // btnSave4Submit (1022303) and read back from the database.
@@ -132,6 +133,25 @@ namespace Tests.Client
                 Check();
                 DataGridView grid = Grid(Assert.IsType<ZalveZa.SM.SMInvoiceHeader4PrintHeaderNo_q>(main.TabApp.SelectedTab.Controls[0]));
                 Assert.Contains("CK-1202", Column(grid, "BillCoding"));
+                main.Close();
+            }
+        }
+
+        /// <summary>An open order and a completed one: the order change centre, opened with the object its result opens an order
+        /// to change with, lists the open one read from the database.</summary>
+        [Fact]
+        public void PageUrl30023ListsTheOpenOrders()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, IsCompleted ) values ( '8671', N'SO-M1', '2026-12-10', 0 ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, IsCompleted ) values ( '8672', N'SO-M2', '2026-12-10', 1 )");
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30023?_BizObjID=10099"), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                string[] orders = Column(Grid(Assert.IsType<ZalveZa.SM.ModifyBill.ModifyBillCenter_q>(main.TabApp.SelectedTab.Controls[0])), "InvoiceName");
+                Assert.Contains("SO-M1", orders);
+                Assert.DoesNotContain("SO-M2", orders);
                 main.Close();
             }
         }
