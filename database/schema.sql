@@ -5585,3 +5585,18 @@ go
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10099, N'订单变更', 'InvoiceNo', 'InvoiceNo', 80300, 80300, 1, 1, 0 )
 go
+-- SM 068, the orders' work-process progress (page 30027, SMInvoiceHeader4WorkProcess_q, over object 10123, as the
+-- stock-in list's btnWorkProcess opens it: "_BizObjID=10123&CustomCriteria=CustomBrand in (..)"): select type 10123 lists
+-- the order lines with their orders, customers and items (the columns the page's filters name); scroll-paged, as the
+-- page lays its columns out by the work procedures when the query's schema is read.
+create view dbo.SMInvoiceDetail4WorkProcess as
+select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID,
+	i.NCodeName as ItemNCodeName, d.CustomBrand, d.InvoiceQty, d.IsPlanned, d.IsClosed, d.InStockStatus, h.IsCompleted
+from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10123, 'SMInvoiceDetail4WorkProcess', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, ScrollPagingModeKeyFields )
+values ( 10123, N'生产进度', 'InvoiceDetailID', 'InvoiceDetailID', 10123, 1, 1, 1, 'InvoiceDetailID' )
+go

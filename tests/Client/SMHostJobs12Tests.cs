@@ -3,7 +3,8 @@
 // the order object 10000 their code opens orders with) each showing the orders its filter keeps read from the database;
 // the new and fast receipt lists (30064, 30102, with the receipt object 10010) showing a receipt read from the database;
 // the stock-out print list (30038, with the stock-out bill object 10222) showing a bill read from the database; the
-// order change centre (30023, with the object 10099 its result opens orders to change with) listing the open orders;
+// order change centre (30023, with the object 10099 its result opens orders to change with) listing the open orders; the
+// work-process progress (30027 over object 10123, as the stock-in list opens it) listing an order line;
 // the stock-out bill (30037 over object 10222,
 // opened as the stock-out records open it) with its line's other-transport note edited, saved by the bill's
 // btnSave4Submit (1022303) and read back from the database.
@@ -152,6 +153,24 @@ namespace Tests.Client
                 string[] orders = Column(Grid(Assert.IsType<ZalveZa.SM.ModifyBill.ModifyBillCenter_q>(main.TabApp.SelectedTab.Controls[0])), "InvoiceName");
                 Assert.Contains("SO-M1", orders);
                 Assert.DoesNotContain("SO-M2", orders);
+                main.Close();
+            }
+        }
+
+        /// <summary>An order's planned line: the work-process progress, opened as the stock-in list's btnWorkProcess opens it
+        /// for the chosen line's brand, lists the line read from the database.</summary>
+        [Fact]
+        public void PageUrl30027ListsThePlannedLinesInProcess()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate ) values ( '8681', N'SO-W1', '2026-12-10' ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, CustomBrand, InvoiceQty, IsPlanned ) values ( '8681', N'W-1', 2, 1 )");
+                string[] brands = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceHeader4WorkProcess_q>(page => brands = Column(Grid(page), "CustomBrand"));
+                RequestPage.ShowDialogPage((ZalveZa.IUI.IPageApp)RequestPage.GetPageByURLParams(new string[] { "30027", "_BizObjID", "10123", "CustomCriteria", "CustomBrand in ('W-1') " }));
+                Check();
+                Assert.Contains("W-1", brands);
                 main.Close();
             }
         }
