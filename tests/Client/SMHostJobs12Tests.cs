@@ -160,7 +160,7 @@ namespace Tests.Client
         /// <summary>An order's planned line: the work-process progress, opened as the stock-in list's btnWorkProcess opens it
         /// for the chosen line's brand, lists the line read from the database.</summary>
         [Fact]
-        public void PageUrl30027ListsThePlannedLinesInProcess()
+        public void PageUrl30027ListsTheOrderLinesInProcess()
         {
             using (FrmMain main = LogIn())
             {
