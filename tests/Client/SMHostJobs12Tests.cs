@@ -4,10 +4,9 @@
 // the new and fast receipt lists (30064, 30102, with the receipt object 10010) showing a receipt read from the database;
 // the stock-out print list (30038, with the stock-out bill object 10222) showing a bill read from the database; the
 // order change centre (30023, with the object 10099 its result opens orders to change with) listing the open orders; the
-// work-process progress (30027 over object 10123, as the stock-in list opens it) listing an order line;
-// the stock-out bill (30037 over object 10222,
-// opened as the stock-out records open it) with its line's other-transport note edited, saved by the bill's
-// btnSave4Submit (1022303) and read back from the database.
+// work-process progress (30027 over object 10123, as the stock-in list opens it) listing an order line; the stock-out
+// bill (30037 over object 10222, opened as the stock-out records open it) with its line's other-transport note edited,
+// saved by the bill's btnSave4Submit (1022303) and read back from the database.
 using System;
 using System.Linq;
 using System.Windows.Forms;
