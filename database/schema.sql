@@ -1081,7 +1081,9 @@ create table dbo.SMInvoiceHeader (
 	AllowProduceBy		t_nUser null,
 	AllowProduceTime	t_DT null,
 	AllowOutStockBy		t_nUser null,
-	AllowOutStockTime	t_DT null
+	AllowOutStockTime	t_DT null,
+	IsWebOrder		t_Bool null,
+	WebOrderStatus		t_Status null
 )
 create table dbo.MMBOMDoorParm (
 	BOMDoorParmID		t_BigID identity(1, 1) primary key,
@@ -3025,7 +3027,8 @@ go
 -- its lines (child object 10001) from select type 80400 (the order lines, as the bill asks for them). 80300 is also
 -- the order's header information that manager approval (30035, below) shows. The order header table is SM's earlier
 -- section's (dbo.SMInvoiceHeader) with 050's EXSMInvoiceHeader: the record's columns neither holds (the customer's
--- discount, full region and credit level, the web-order flag) are read with no value set. The buttons the bill's toolbar adapter
+-- discount, full region and credit level) are read with no value set; the web-order flag and status (IsWebOrder,
+-- WebOrderStatus, as 052's web-order DAL writes them) are the header's. The buttons the bill's toolbar adapter
 -- reads unguarded (cancel production, the two confirm buttons of the simple edition; hidden here). The lines list the
 -- door parameters (select type 1003301 over MM's dbo.MMBOMDoorParm, none shown); the lines' grid reads on its own thread
 -- which parameters each line's door BOM uses (select type 49804: MM's dbo.MMBOMDoorHeaderParm, made in manager approval's
@@ -3080,7 +3083,7 @@ create view dbo.SMInvoiceHeaderDoorBill as
 select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerRequireDate, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.Description,
 	h.BillVersionDone, h.ApproveStatus, h.IsClosed, h.IsCompleted, h.IsCanceled, h.CreatedBy, isnull(h.IsAllowProduce, 0) as IsAllowProduce,
 	isnull(h.PreferenceBill, 0) as PreferenceBill, isnull(h.BillVersionDone1, 0) as BillVersionDone1, isnull(h.BillVersionDone2, 0) as BillVersionDone2,
-	100 as MeterialDiscountRate, '' as RegioinNCodeNameFull, '' as CreditLevelNCodeName, 0 as WebOrderStatus,
+	100 as MeterialDiscountRate, '' as RegioinNCodeNameFull, '' as CreditLevelNCodeName, isnull(h.WebOrderStatus, 0) as WebOrderStatus, h.IsWebOrder,
 	st.NCodeName as SalesTypeNCodeName, dp.NCodeName as DepartmentNCodeName, mu.NCodeName as MarkUserNCodeName, h.OrderCustomerAddress,
 	h.DispatchAddress, rg.NCodeName as RegionNCodeName, cast(null as nvarchar(50)) as CustomerFaxNumber, c.MobilePhoneNo as CustomerPhoneNumber,
 	h.MakeBillEmpNCodeName, x.RepairInvoiceName, x.RepairInvoiceNo, x.EngineeringAddress,
@@ -3908,12 +3911,14 @@ create table dbo.SMInvoiceOutStockDetail (
 	ItemAttrib3		t_Qty null,
 	ItemAttrib4		t_nDesc null,
 	ItemAttrib5		t_nDesc null,
-	ItemAttrib6		t_nDesc null
+	ItemAttrib6		t_nDesc null,
+	OtherTransportDescription	t_nLongDesc null
 )
 go
 create view dbo.SMInvoiceOutStockRecord as
 select d.OutStockDetailID, d.OutStockHeaderNo, o.BillCoding, o.BillDate, o.ApproveStatus, d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName,
-	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.OutStcokFrame, d.Description
+	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.OutStcokFrame, d.Description,
+	d.OtherTransportDescription
 from dbo.SMInvoiceOutStockDetail d inner join dbo.SMInvoiceOutStockHeader o on o.OutStockHeaderNo = d.OutStockHeaderNo
 	left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
 	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
@@ -3939,7 +3944,8 @@ go
 -- double-click on the stock-out records as their result opens it ("_BizObjID=10222&_PKeyValue=..&_PageStatus=_Edit"):
 -- its header read by select type 10222 (dbo.SMInvoiceOutStockHeader), its lines by child object 10223 (select type
 -- 10226, the stock-out lines above), and each line's serial numbers (SM's SMInvoiceOutStockDetailSN as 050's
--- DALSMInvoiceOutStockDetailSN writes it, over SN's labels dbo.IMSN) read by the lines' result.
+-- DALSMInvoiceOutStockDetailSN writes it, over SN's labels dbo.IMSN) read by the lines' result; its toolbar's
+-- btnSave4Submit (C1, the bill's custom action) saves each line's OtherTransportDescription through 1022303.
 create table dbo.SMInvoiceOutStockDetailSN (
 	OutStockDetailID	t_BigID not null,
 	SNID			t_BigID not null
@@ -3968,6 +3974,10 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10223, 3, 'OutStcokFrame', 'OutStcokFrame', N'出库框数', 't_ID', 60, 1, 1, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10223, 4, 'OutStockDetailID', 'OutStockDetailID', N'出库明细ID', 't_BigID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10223, 5, 'OtherTransportDescription', 'OtherTransportDescription', N'其它运输说明', 't_nLongDesc', 150, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10222, 1, 'btnSave4Submit', N'提交保存', 'C1', 1, 1, 0, 0, 1, 1 )
 go
 -- The whole-order stock-outs (page 30040, SMInvoiceHeader4OutStockEntirety_q over object 10043, as
 -- the stock-out page opens it: "_BizObjID=10043"): select type 10043 lists the order lines with their orders and items,
@@ -5589,7 +5599,6 @@ from (	select 1 as ShowSeq, 'ItemNCode' as FieldName, N'编码' as FieldCaption,
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11070, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1, 1, 1 )
 go
-
 -- BD (058), WP factory series pages (tests/Client/BDHostJobs6Tests.cs): the series tree of FactorySeriesBatchControl
 -- (page 31041) reads WP's door structure series, levels and factory series (their image, in-use and production-setting
 -- columns, and, in the 客户端/工控机 editions, the door of each series' item: MMItemBase.WPFactorySeriesID to
@@ -5626,4 +5635,26 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20010, 3, 'DoorFanCountFormula', 'DoorFanCountFormula', N'扇流水号公式', 't_Formula', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20010, 4, 'DoorGlassFormula', 'DoorGlassFormula', N'玻璃流水号公式', 't_Formula', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+
+-- SM 068, the order change centre (page 30023, ModifyBillCenter_q, over object 10099, the order object its result opens
+-- an order to change with: "30002?_BizObjID=10099&_ModifyStatus=1&_PKeyValue=.."): the order headers of select type
+-- 80300 (above), the page keeping the open orders (neither completed nor canceled).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10099, N'订单变更', 'InvoiceNo', 'InvoiceNo', 80300, 80300, 1, 1, 0 )
+go
+-- SM 068, the orders' work-process progress (page 30027, SMInvoiceHeader4WorkProcess_q, over object 10123, as the
+-- stock-in list's btnWorkProcess opens it: "_BizObjID=10123&CustomCriteria=CustomBrand in (..)"): select type 10123 lists
+-- the order lines with their orders, customers and items (the columns the page's filters name); scroll-paged, as the
+-- page lays its columns out by the work procedures when the query's schema is read.
+create view dbo.SMInvoiceDetail4WorkProcess as
+select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID,
+	i.NCodeName as ItemNCodeName, d.CustomBrand, d.InvoiceQty, d.IsPlanned, d.IsClosed, d.InStockStatus, h.IsCompleted
+from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10123, 'SMInvoiceDetail4WorkProcess', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, ScrollPagingModeKeyFields )
+values ( 10123, N'生产进度', 'InvoiceDetailID', 'InvoiceDetailID', 10123, 1, 1, 1, 'InvoiceDetailID' )
 go
