@@ -4819,7 +4819,7 @@ create table dbo.MMItemCompany (
 	LowStorage t_Qty null, HightStorage t_Qty null, SaftyStorage t_Qty null, SndUOMRate t_Float null, IsLockRate t_Bool null,
 	SndLowStorage t_Qty null, SndHightStorage t_Qty null, SndSaftyStorage t_Qty null, ChangedBy t_nUser null,
 	ChangeTime datetime null, ColorChargeAmount t_Amount null, SafetyFactor t_Qty null, CargoPosition t_Desc null,
-	PurchasePrice t_Price null, DefaultWarehouseNCodeID t_BigID null
+	PurchasePrice t_Price null, DefaultWarehouseNCodeID t_BigID null, IsHidden t_Bool null
 )
 go
 create view dbo.MMItemCompanyQuery as
@@ -5085,13 +5085,14 @@ go
 -- IM (061): the new stock manager (page 38029, IMStockBillManagerNew_q, object 11139, a menu page whose menu row is in
 -- no file): the framework's query over select type 1014523, the balances by warehouse (dbo.IMBalWarehouse) under the
 -- names its stock filter and result read (the item as MeterialItemNCodeID/Code/Name, the stock levels it compares, the
--- units); the stock levels and units are kept by tables in no file and read as empty.
+-- units); the stock levels, units and the warehouses' item type (dbo.IMWarehouse, which IM's tests make) are kept by tables
+-- in no file and read as empty.
 create view dbo.IMStockBillManagerNewQuery as
 select b.BalStockWarehouseID, b.WarehouseNCodeID, b.ItemNCodeID as MeterialItemNCodeID, c.NCode as MeterialItemNCode,
 	c.NCodeName as MeterialItemNCodeName, null as MeterialSeriesNCodeID, i.ItemType, b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3,
 	b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch, b.PureQtyBal, b.SndPureQtyBal, null as SaftyStorage, null as SndSaftyStorage,
 	null as LowStorage, null as SndLowStorage, null as HightStorage, null as SndHightStorage, i.WallThickness, i.ItemModel,
-	null as SndUOMRate, null as ItemSndUOMRate, null as UOM, null as SndUOM
+	null as SndUOMRate, null as ItemSndUOMRate, null as UOM, null as SndUOM, null as WarehouseItemType
 from dbo.IMBalWarehouse b
 	inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID
 	left join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
@@ -5127,4 +5128,34 @@ from (	select 1 as ShowSeq, 'MeterialItemNCode' as FieldName, N'物料编码' as
 	select 24, 'SndOuterOrderIntransitQty', N'辅助委外在途', 't_Qty' union all
 	select 25, 'PurchaseIntransitQty', N'采购在途', 't_Qty' union all
 	select 26, 'SndPurchaseIntransitQty', N'辅助采购在途', 't_Qty' ) f
+go
+
+-- IM (061): the new stock manager's hide list (page 38020, HiddenList_q, object 20053 as its hide-list button opens it):
+-- the framework's query over select type 1014524, the items' presets (dbo.MMItemCompany) its hide button marks
+-- (BLLBalWarehouse's 1014503 over 044's DALBalWarehouse).
+create view dbo.IMHiddenItemQuery as
+select m.ItemCompanyID, m.ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType, m.ItemAttrib1, m.ItemAttrib2,
+	m.ItemAttrib3, m.ItemAttrib4, m.ItemAttrib5, m.ItemAttrib6, i.ItemModel
+from dbo.MMItemCompany m
+	inner join dbo.BDNCode c on c.NCodeItemID = m.ItemNCodeID
+	left join dbo.MMItemBase i on i.NCodeItemID = m.ItemNCodeID
+where m.IsHidden = 1
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014524, 'IMHiddenItemQuery', 'ItemCompanyID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20053, N'隐藏物料', 'ItemCompanyID', 'ItemCompanyID', 1014524, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20053, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'ItemNCode' as FieldName, N'物料编码' as FieldCaption, 't_NumCode' as DataType union all
+	select 2, 'ItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 3, 'ItemAttrib1', N'长度', 't_Qty' union all
+	select 4, 'ItemAttrib4', N'颜色', 't_nDesc' union all
+	select 5, 'ItemModel', N'规格型号', 't_nDesc' ) f
+-- The new stock manager's (11139) rows are checked in its column Z_Select for its hide button; its hide-list button opens 38020.
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11139, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 1, 'btnHide', N'隐藏', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 2, 'btnHideList', N'隐藏列表', 'C1', 1, 1, 1, 1, 1, 1 )
 go
