@@ -537,7 +537,14 @@ create table dbo.ERP_BizResult (
 	FieldCaptionOriginal		t_nDesc null,
 	IsGroupField		t_ID not null default 0,
 	Width_rpt		t_Float null,
-	RealFieldName		t_nDesc null
+	RealFieldName		t_nDesc null,
+	IsTotalTextField		t_ID not null default 0,
+	GroupFieldSeq		t_ID null,
+	AggregateText		t_nDesc null,
+	AggregateTextField		t_nDesc null,
+	AggregateTextDisplayInField		t_nDesc null,
+	AggregateFieldDefaultText		t_nDesc null,
+	GroupCarryFields		t_nDesc null
 )
 create table dbo.ERP_BizQueryHeaderButton (
 	BizObjID		t_ID not null,
@@ -5158,4 +5165,86 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 11139, 1, 'btnHide', N'隐藏', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11139, 2, 'btnHideList', N'隐藏列表', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+
+-- IM (061): the item in/out collection (page 38009, ItemInOutCollectionNew_q, object 492 as the new stock manager's
+-- btnItemInOutStock opens it): the framework's summary query (ERPBizObjBase.BuildAggregateParms, WS_Aggregate) over
+-- select type 1014525, the stock book's periods (dbo.IMStockBook) with their dates, the in as SumIn*, the out as SumOut*
+-- and the closing as End* (the book keeps no count differences: ProfitAndLoss* read as empty). The criteria's hidden
+-- rows are the ones its PrepareCriteria configures as the summary's groups (the period, the item, the prices) and sums
+-- (the quantities and amounts); its editors take ColumnWidth 2 (the criteria panel spans half of it: 1 would span none and
+-- its layout divide by zero). The result's rows are the columns its grid sets up, the item code the one its totals' text
+-- shows in, its groups' subtotal texts in the group's own column.
+create view dbo.IMItemInOutCollectionQuery as
+select convert(nvarchar(10), b.FiscalYear) + N'-' + convert(nvarchar(10), b.FiscalPeriod) as FiscalYearPeriod, p.DateFrom, p.LessThanDate,
+	b.WarehouseNCodeID, w.NCode as WarehouseNCode, w.NCodeName as WarehouseNCodeName, b.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName,
+	b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3, b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch,
+	b.StartPureQty, b.StartSndPureQty, b.StartTotalAmount, b.InPureQty as SumInPureQty, b.InSndPureQty as SumInSndPureQty,
+	b.InTotalAmount as SumInTotalAmount, b.OutPureQty as SumOutPureQty, b.OutSndPureQty as SumOutSndPureQty, b.OutTotalAmount as SumOutTotalAmount,
+	b.StartPureQty + b.InPureQty - b.OutPureQty as EndPureQty, b.StartSndPureQty + b.InSndPureQty - b.OutSndPureQty as EndSndPureQty,
+	b.StartTotalAmount + b.InTotalAmount - b.OutTotalAmount as EndTotalAmount, b.StartCostPrice as StartPrice, b.InCostPrice as SumInPrice,
+	b.OutCostPrice as SumOutPrice, b.EndCostPrice as EndPrice, null as ProfitAndLossSndQty
+from dbo.IMStockBook b
+	inner join dbo.BDNCode i on i.NCodeItemID = b.ItemNCodeID
+	left join dbo.BDNCode w on w.NCodeItemID = b.WarehouseNCodeID
+	inner join dbo.FDFiscalYear y on y.FiscalYear = b.FiscalYear
+	inner join dbo.FDFiscalPeriod p on p.FiscalYearID = y.FiscalYearID and p.FiscalPeriod = b.FiscalPeriod
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014525, 'IMItemInOutCollectionQuery', 'ItemNCodeID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 492, N'收发存汇总表', 'ItemNCodeID', 'ItemNCodeID', 1014525, 0, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, DefaultValue, EditorType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select 492, f.ShowSeq, f.FieldName, '', f.FieldCaption, f.DataType, f.DefaultValue, f.EditorType, f.Visible, f.Visible, 1, 0, 2, 1
+from (	select 1 as ShowSeq, 'FiscalYear' as FieldName, N'会计年' as FieldCaption, 't_ID' as DataType, null as DefaultValue, 0 as EditorType, 1 as Visible union all
+	select 2, 'FiscalPeriod', N'会计期间', 't_ID', null, 0, 1 union all
+	select 3, 'FiscalYearTo', N'至会计年', 't_ID', null, 0, 1 union all
+	select 4, 'FiscalPeriodTo', N'至会计期间', 't_ID', null, 0, 1 union all
+	select 5, 'DisplaySndQty', N'显示辅助数量', 't_Bool', '0', 5, 1 union all
+	select 6, 'IMBookDivideAttribute', N'分属性', 't_Bool', '0', 5, 1 union all
+	select 7, 'IMBookDivideBatch', N'分批次', 't_Bool', '0', 5, 1 union all
+	select 8, 'OnlyShowCollection', N'只显示汇总', 't_Bool', '0', 5, 1 union all
+	select 10, 'FiscalYearPeriod', N'期间', 't_nDesc', null, 0, 0 union all
+	select 11, 'ItemNCodeID', N'物料ID', 't_BigID', null, 0, 0 union all
+	select 12, 'ItemNCode', N'物料编码', 't_NumCode', null, 0, 0 union all
+	select 13, 'ItemNCodeName', N'物料名称', 't_nDesc', null, 0, 0 union all
+	select 14, 'StartPureQty', N'期初数量', 't_Qty', null, 0, 0 union all
+	select 15, 'SumInPureQty', N'收入数量', 't_Qty', null, 0, 0 union all
+	select 16, 'SumOutPureQty', N'发出数量', 't_Qty', null, 0, 0 union all
+	select 17, 'EndPureQty', N'结存数量', 't_Qty', null, 0, 0 union all
+	select 18, 'StartTotalAmount', N'期初金额', 't_Amount', null, 0, 0 union all
+	select 19, 'SumInTotalAmount', N'收入金额', 't_Amount', null, 0, 0 union all
+	select 20, 'SumOutTotalAmount', N'发出金额', 't_Amount', null, 0, 0 union all
+	select 21, 'EndTotalAmount', N'结存金额', 't_Amount', null, 0, 0 union all
+	select 22, 'StartPrice', N'期初单价', 't_Price', null, 0, 0 union all
+	select 23, 'SumInPrice', N'收入单价', 't_Price', null, 0, 0 union all
+	select 24, 'SumOutPrice', N'发出单价', 't_Price', null, 0, 0 union all
+	select 25, 'EndPrice', N'结存单价', 't_Price', null, 0, 0 union all
+	select 26, 'StartSndPureQty', N'期初辅助数量', 't_Qty', null, 0, 0 union all
+	select 27, 'SumInSndPureQty', N'收入辅助数量', 't_Qty', null, 0, 0 union all
+	select 28, 'SumOutSndPureQty', N'发出辅助数量', 't_Qty', null, 0, 0 union all
+	select 29, 'ProfitAndLossSndQty', N'损溢辅助数量', 't_Qty', null, 0, 0 union all
+	select 30, 'EndSndPureQty', N'结存辅助数量', 't_Qty', null, 0, 0 ) f
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt, IsTotalTextField, AggregateTextDisplayInField )
+select 492, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25, case f.FieldName when 'ItemNCode' then 1 else 0 end,
+	case when f.FieldName in ( 'FiscalYearPeriod', 'ItemNCodeName' ) then f.FieldName end
+from (	select 1 as ShowSeq, 'FiscalYearPeriod' as FieldName, N'期间' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'ItemNCode', N'物料编码', 't_NumCode' union all
+	select 3, 'ItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 4, 'ItemAttrib1', N'属性一', 't_Qty' union all
+	select 5, 'ItemAttrib2', N'属性二', 't_Qty' union all
+	select 6, 'ItemAttrib3', N'属性三', 't_Qty' union all
+	select 7, 'ItemAttrib4', N'属性四', 't_nDesc' union all
+	select 8, 'ItemAttrib5', N'属性五', 't_nDesc' union all
+	select 9, 'ItemAttrib6', N'属性六', 't_nDesc' union all
+	select 10, 'ItemBatch', N'批次', 't_nDesc' union all
+	select 11, 'SndUOM', N'辅助单位', 't_nDesc' union all
+	select 12, 'StartPureQty', N'期初数量', 't_Qty' union all
+	select 13, 'StartSndPureQty', N'期初辅助数量', 't_Qty' union all
+	select 14, 'SumInPureQty', N'收入数量', 't_Qty' union all
+	select 15, 'SumInSndPureQty', N'收入辅助数量', 't_Qty' union all
+	select 16, 'SumOutPureQty', N'发出数量', 't_Qty' union all
+	select 17, 'SumOutSndPureQty', N'发出辅助数量', 't_Qty' union all
+	select 18, 'ProfitAndLossSndQty', N'损溢辅助数量', 't_Qty' union all
+	select 19, 'EndPureQty', N'结存数量', 't_Qty' union all
+	select 20, 'EndSndPureQty', N'结存辅助数量', 't_Qty' ) f
 go

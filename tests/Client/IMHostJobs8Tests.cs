@@ -9,6 +9,7 @@ using Tests.Host;
 using Xunit;
 using ZalveZa.MainForm;
 using ZalveZa.BaseType;
+using ZalveZa.IUI;
 using ZalveZa.UIBase;
 
 namespace Tests.Client
@@ -39,6 +40,57 @@ namespace Tests.Client
                 FindButton(list, "btnHideList").PerformClick();
                 Check();
                 Assert.Equal(new[] { "框料81" }, shown);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Page38009SumsTheStockBooksPeriodsOfAnItem()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, 2026)");
+                Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate, PeriodStatusIM) values (1, 5, '2026-05-01 00:00:00.000', '2026-05-31 00:00:00.000', '2026-06-01 00:00:00.000', 2)");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-91', N'框料91')");
+                // the item's book in two warehouses
+                Sql("insert dbo.IMStockBook (FiscalYear, FiscalPeriod, WarehouseNCodeID, ItemNCodeID, StartPureQty, InPureQty, OutPureQty) "
+                    + "select 2026, 5, w.W, NCodeItemID, w.W, 5, 3 from dbo.BDNCode, (select 81 as W union all select 82) w where NCode = 'XC-91'");
+
+                // the items' six attributes configured (none in use); the page reads them once, kept until reset
+                Sql("insert dbo.ERP_ItemDBType (ItemAttribFieldName, ItemAttribInUse) select 'ItemAttrib' + convert(nvarchar(1), n), 0 "
+                    + "from (select 1 as n union all select 2 union all select 3 union all select 4 union all select 5 union all select 6) a");
+                ZalveZa.PageCommon.CommonHelper.ResetItemAttribConfig();
+                // the user's criteria: May 2026, confirmed as they stand
+                Sql("update dbo.ERP_BizCriteria set DefaultValue = '2026' where BizObjID = 492 and FieldName like 'FiscalYear%' "
+                    + "update dbo.ERP_BizCriteria set DefaultValue = '5' where BizObjID = 492 and FieldName like 'FiscalPeriod%'");
+                Timer user = new Timer { Interval = 100 };
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && f.AcceptButton != null);
+                    if (dialog == null) return;
+                    user.Dispose();
+                    ((Button)dialog.AcceptButton).PerformClick();
+                };
+                user.Start();
+                // the page puts the period's dates in its criteria as the culture writes them; the SQL stand-in compares a
+                // date column with a literal as text, which only the ISO form orders rightly
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Globalization.CultureInfo iso = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+                iso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+                iso.DateTimeFormat.LongTimePattern = "HH:mm:ss.fff";
+                System.Threading.Thread.CurrentThread.CurrentCulture = iso;
+                IPageApp page = RequestPage.GetPageByURLParams("38009", "_BizObjID", "492", "_ModuleLog", "");
+                Assert.IsType<ZalveZa.IM.ItemInOutCollectionNew_q>(page);
+                try { RequestPage.ShowMainPage(page, true); }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                    ZalveZa.PageCommon.CommonHelper.ResetItemAttribConfig();
+                }
+                Check();
+                // the item's period over both warehouses (opening, in, out, closing), the period's subtotal and the total
+                Assert.Equal(new[] { "2026-5 框料91 163 10 6 167", "2026-5合计  163 10 6 167", "  163 10 6 167" }, ((DataView)Grid((Control)page).DataSource).Cast<DataRowView>().Select(r => r["FiscalYearPeriod"] + " " + r["ItemNCodeName"] + " "
+                    + string.Join(" ", new[] { "StartPureQty", "SumInPureQty", "SumOutPureQty", "EndPureQty" }.Select(c => Convert.ToDecimal(r[c]).ToString("0")))).ToArray());
                 main.Close();
             }
         }

@@ -59,9 +59,9 @@ namespace ZalveZa.Helper
         #endregion
 
         /// <summary>
-        /// 汇总统计，汇总的表格指定专用
+        /// 汇总统计，汇总的表格指定专用 (the summary rows' type column, _RowType, as the pages read it)
         /// </summary>
-        public static string AggregateRowTypeFieldName;
+        public static string AggregateRowTypeFieldName = "_RowType";
 
         /// <summary>
         /// 当前登录人的统计供应商ID（电子档报表种子码、审批内容中的登录人）
