@@ -1,6 +1,7 @@
 // IM's pages against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in: the new
 // stock manager (38029, object 11139) hides a checked item (BLLBalWarehouse's 1014503 over 044's DALBalWarehouse) and its
-// hide list (38020, object 20053) lists it from the database.
+// hide list (38020, object 20053) lists it from the database; the item in/out collection (38009, object 492) sums the
+// stock book's periods through the framework's summary query.
 using System;
 using System.Data;
 using System.Linq;
