@@ -1084,7 +1084,7 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                             case BooleanComparisonType.NotEqualToBrackets: case BooleanComparisonType.NotEqualToExclamation: op = " <> "; break;
                             default: throw Unsupported(c);
                         }
-                        return X(c.FirstExpression) + op + X(c.SecondExpression);
+                        return DateSide(c.FirstExpression, c.SecondExpression) + op + DateSide(c.SecondExpression, c.FirstExpression);
                     }
                 case BooleanBinaryExpression bb:
                     return "(" + B(bb.FirstExpression) + (bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? " AND " : " OR ") + B(bb.SecondExpression) + ")";
@@ -1097,9 +1097,18 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                     return X(l.FirstExpression) + (l.NotDefined ? " NOT LIKE " : " LIKE ") + X(l.SecondExpression) + (l.EscapeExpression != null ? " ESCAPE " + X(l.EscapeExpression) : "");
                 case ExistsPredicate ex: return "EXISTS (" + Q(ex.Subquery.QueryExpression) + ")";
                 case BooleanTernaryExpression t:
-                    return X(t.FirstExpression) + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ") + X(t.SecondExpression) + " AND " + X(t.ThirdExpression);
+                    return X(t.FirstExpression) + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
+                        + DateSide(t.SecondExpression, t.FirstExpression) + " AND " + DateSide(t.ThirdExpression, t.FirstExpression);
             }
             throw Unsupported(b);
+        }
+
+        // a string literal reading as a date, compared with a datetime: SQL Server converts the literal (tsql_datelit)
+        string DateSide(ScalarExpression e, ScalarExpression other)
+        {
+            var sl = e as StringLiteral;
+            try { if (sl == null || Functions.ToDate(sl.Value) == null) return X(e); } catch (FormatException) { return X(e); }
+            return "tsql_datelit(" + X(other) + ", " + X(e) + ")";
         }
     }
 }

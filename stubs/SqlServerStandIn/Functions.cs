@@ -21,6 +21,7 @@ namespace SqlServerStandIn
             SqliteFunction.RegisterFunction(typeof(IsNumericFn));
             SqliteFunction.RegisterFunction(typeof(ObjNameFn));
             SqliteFunction.RegisterFunction(typeof(DateTimeFn));
+            SqliteFunction.RegisterFunction(typeof(DateLitFn));
             SqliteFunction.RegisterFunction(typeof(PatIndexFn));
             SqliteFunction.RegisterFunction(typeof(PinyinFn));
             SqliteFunction.RegisterFunction(typeof(DateFormatFn));
@@ -143,6 +144,17 @@ namespace SqlServerStandIn
             public override object Invoke(object[] args)
             {
                 try { return ToDate(args[0]); } catch (FormatException e) { return e; }
+            }
+        }
+
+        // (value, literal): the literal as a datetime where the value is one (in the stored form), else as it stands
+        [SqliteFunction(Name = "tsql_datelit", Arguments = 2, FuncType = FunctionType.Scalar)]
+        sealed class DateLitFn : SqliteFunction
+        {
+            static readonly Regex Stored = new Regex(@"^\d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}\.\d{3}$");
+            public override object Invoke(object[] args)
+            {
+                return args[0] is string && Stored.IsMatch((string)args[0]) ? ToDate(args[1]) : args[1];
             }
         }
 
