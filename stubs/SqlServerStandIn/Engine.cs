@@ -1097,18 +1097,24 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                     return X(l.FirstExpression) + (l.NotDefined ? " NOT LIKE " : " LIKE ") + X(l.SecondExpression) + (l.EscapeExpression != null ? " ESCAPE " + X(l.EscapeExpression) : "");
                 case ExistsPredicate ex: return "EXISTS (" + Q(ex.Subquery.QueryExpression) + ")";
                 case BooleanTernaryExpression t:
-                    return X(t.FirstExpression) + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
+                    return DateSide(t.FirstExpression, IsDateLiteral(t.SecondExpression) ? t.SecondExpression : t.ThirdExpression) + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
                         + DateSide(t.SecondExpression, t.FirstExpression) + " AND " + DateSide(t.ThirdExpression, t.FirstExpression);
             }
             throw Unsupported(b);
         }
 
-        // a string literal reading as a date, compared with a datetime: SQL Server converts the literal (tsql_datelit)
+        // a string literal reading as a date, compared with a datetime: SQL Server converts the literal; both sides
+        // are read as datetimes in the stored form where the compared value is one (tsql_datelit)
         string DateSide(ScalarExpression e, ScalarExpression other)
         {
+            if (!IsDateLiteral(e) && !IsDateLiteral(other)) return X(e);
+            return "tsql_datelit(" + X(IsDateLiteral(e) ? other : e) + ", " + X(e) + ")";
+        }
+
+        static bool IsDateLiteral(ScalarExpression e)
+        {
             var sl = e as StringLiteral;
-            try { if (sl == null || Functions.ToDate(sl.Value) == null) return X(e); } catch (FormatException) { return X(e); }
-            return "tsql_datelit(" + X(other) + ", " + X(e) + ")";
+            try { return sl != null && Functions.ToDate(sl.Value) != null; } catch (FormatException) { return false; }
         }
     }
 }

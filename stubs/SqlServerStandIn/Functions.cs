@@ -147,14 +147,13 @@ namespace SqlServerStandIn
             }
         }
 
-        // (value, literal): the literal as a datetime where the value is one (in the stored form), else as it stands
+        // (value, x): x as a datetime in the stored form where the value is a datetime, else x as it stands
         [SqliteFunction(Name = "tsql_datelit", Arguments = 2, FuncType = FunctionType.Scalar)]
         sealed class DateLitFn : SqliteFunction
         {
-            static readonly Regex Stored = new Regex(@"^\d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}\.\d{3}$");
             public override object Invoke(object[] args)
             {
-                return args[0] is string && Stored.IsMatch((string)args[0]) ? ToDate(args[1]) : args[1];
+                try { return args[0] is string && DateLike.IsMatch((string)args[0]) ? ToDate(args[1]) : args[1]; } catch (FormatException) { return args[1]; }
             }
         }
 
