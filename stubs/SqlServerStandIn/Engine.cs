@@ -465,7 +465,7 @@ namespace SqlServerStandIn
             switch (sq.SqlDataTypeOption)
             {
                 case SqlDataTypeOption.BigInt: case SqlDataTypeOption.Int: case SqlDataTypeOption.SmallInt: case SqlDataTypeOption.TinyInt:
-                    return new TypeInfo { Kind = Kind.Int, SqlName = name == "tinyint" ? "smallint" : name };
+                    return new TypeInfo { Kind = Kind.Int, SqlName = name };
                 case SqlDataTypeOption.Bit: return new TypeInfo { Kind = Kind.Bit, SqlName = "bit" };
                 case SqlDataTypeOption.Decimal: case SqlDataTypeOption.Numeric:
                     {
