@@ -1103,7 +1103,7 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
             throw Unsupported(b);
         }
 
-        // a string literal reading as a date (with - or /), compared with a datetime: SQL Server converts the literal; both sides
+        // a string literal reading as a date, compared with a datetime: SQL Server converts the literal; both sides
         // are read as datetimes in the stored form where the compared value is one (tsql_datelit)
         string DateSide(ScalarExpression e, ScalarExpression other)
         {
@@ -1114,7 +1114,7 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
         static bool IsDateLiteral(ScalarExpression e)
         {
             var sl = e as StringLiteral;
-            try { return sl != null && sl.Value.IndexOfAny(new[] { '-', '/' }) > 0 && Functions.ToDate(sl.Value) != null; } catch (FormatException) { return false; }
+            try { return sl != null && Functions.ToDate(sl.Value) != null; } catch (FormatException) { return false; }
         }
     }
 }
