@@ -53,7 +53,7 @@ set @counts = @@rowcount
             counts = Execute(args, sql, parameters);
         }
 
-        /// <summary>The hidden items of the kind whose code and name hold the filters' text.</summary>
+        /// <summary>The hidden items of the kind that the filters match (the series filter: the view holds no series).</summary>
         public DataTable GetHiddenMMItemCompany(DALExecuteArgs args, t_Status ItemType
         , t_nDesc ItemNCodeFilter, t_nDesc ItemNCodeNameFilter, t_Qty ItemAttrib1Filter, t_Qty ItemAttrib2Filter,
             t_Qty ItemAttrib3Filter, t_nDesc ItemAttrib4Filter, t_nDesc ItemAttrib6Filter, t_nDesc MeterialSeriesNCodeNameFilter,
@@ -63,10 +63,21 @@ set @counts = @@rowcount
             parameters.Add(new TSDbParameter("ItemType", ItemType));
             parameters.Add(new TSDbParameter("ItemNCodeFilter", ItemNCodeFilter));
             parameters.Add(new TSDbParameter("ItemNCodeNameFilter", ItemNCodeNameFilter));
+            parameters.Add(new TSDbParameter("ItemAttrib1Filter", ItemAttrib1Filter));
+            parameters.Add(new TSDbParameter("ItemAttrib2Filter", ItemAttrib2Filter));
+            parameters.Add(new TSDbParameter("ItemAttrib3Filter", ItemAttrib3Filter));
+            parameters.Add(new TSDbParameter("ItemAttrib4Filter", ItemAttrib4Filter));
+            parameters.Add(new TSDbParameter("ItemAttrib6Filter", ItemAttrib6Filter));
+            parameters.Add(new TSDbParameter("ItemModelFilter", ItemModelFilter));
+            // an unset number filter comes as 0 (the pages' convention), an unset text one as empty
             return DBHelper.ExecuteQueryUnCommitted(args, @"
 select * from dbo.IMHiddenItemQuery
 where ( @ItemType is null or ItemType = @ItemType )
-	and ItemNCode like '%' + isnull(@ItemNCodeFilter, '') + '%' and ItemNCodeName like '%' + isnull(@ItemNCodeNameFilter, '') + '%'", parameters);
+	and ItemNCode like '%' + isnull(@ItemNCodeFilter, '') + '%' and ItemNCodeName like '%' + isnull(@ItemNCodeNameFilter, '') + '%'
+	and ( isnull(@ItemAttrib1Filter, 0) = 0 or ItemAttrib1 = @ItemAttrib1Filter ) and ( isnull(@ItemAttrib2Filter, 0) = 0 or ItemAttrib2 = @ItemAttrib2Filter )
+	and ( isnull(@ItemAttrib3Filter, 0) = 0 or ItemAttrib3 = @ItemAttrib3Filter )
+	and isnull(ItemAttrib4, '') like '%' + isnull(@ItemAttrib4Filter, '') + '%' and isnull(ItemAttrib6, '') like '%' + isnull(@ItemAttrib6Filter, '') + '%'
+	and isnull(ItemModel, '') like '%' + isnull(@ItemModelFilter, '') + '%'", parameters);
         }
 
         /// <summary>The hidden items of every kind.</summary>
