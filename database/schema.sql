@@ -5778,3 +5778,84 @@ from (	select 1 as ShowSeq, 'FiscalYearPeriod' as FieldName, N'期间' as FieldC
 	select 19, 'EndPureQty', N'结存数量', 't_Qty' union all
 	select 20, 'EndSndPureQty', N'结存辅助数量', 't_Qty' ) f
 go
+
+-- IM (061): the item in/out daily report (page 38017, ItemInOutDailyReport_q, object 423 as the new stock manager's
+-- btnItemInOutDailyReport opens it): the framework's summary query (ERPBizObjBase.BuildAggregateParms, WS_Aggregate)
+-- over select type 1042300, the stock bills' lines, summed per item (and per attribute and batch as the criteria's
+-- PrepareCriteria groups them) and turned by bill class into columns (the criteria's one AggregateRowToColumn row,
+-- BDBillClassID): the signed quantities PureQtyReal / SndPureQtyReal as "<class>数量" / "<class>辅助数量", which the
+-- presentation adds up into the in (classes 101-109, 223) and the out (121-129) beside each item's opening balance
+-- (procedure 42300). A line takes effect once its bill is approved; no warehouse type is kept (0, a stock warehouse).
+-- The result's rows are the columns its page sets up, each class's column mapped to its summed "<class>数量".
+-- Select type 32100, the fiscal periods the report's check of the previous period's close reads, is FDFiscalPeriodQuery.
+create view dbo.IMItemInOutDailyReportQuery as
+select h.StockBillNo, h.BillDate, h.BDBillClassID, t.StockInOutMode, 0 as StockWarehouseType, d.ItemNCodeID, i.NCode as ItemNCode,
+	i.NCodeName as ItemNCodeName, m.ItemType, u.UOM, s.UOM as SndUOM, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4,
+	d.ItemAttrib5, d.ItemAttrib6, d.ItemBatch, d.PureQtyReal, d.SndPureQtyReal, case when h.ApproveStatus = 2 then 1 else 0 end as IsTakeEffect
+from dbo.IMStockBillHeader h
+	inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo
+	inner join dbo.BDBillClass t on t.BDBillClassID = h.BDBillClassID
+	inner join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+	left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+	left join dbo.MMUOM u on u.UOMGroupID = m.UOMGroupID and u.IsBaseUOM = 1
+	left join dbo.MMUOM s on s.UOMID = m.SndUOMID
+where h.IsCanceled = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1042300, 'IMItemInOutDailyReportQuery', 'ItemNCodeID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32100, 'FDFiscalPeriodQuery', 'FiscalPeriodID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 423, N'物品收发日报表', 'ItemNCodeID', 'ItemNCodeID', 1042300, 0, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, EditorType, Visible, Visibility, RangeInput,
+	AggregateGroupDftSeq, AggregateRowToColumn, AggregateComputeDftType, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select 423, f.ShowSeq, f.FieldName, f.ToQueryFieldName, f.FieldCaption, f.DataType, f.EditorType, f.Visible, f.Visible, f.RangeInput,
+	f.GroupSeq, f.RowToColumn, f.ComputeType, 1, 0, 2, 1
+from (	select 1 as ShowSeq, 'BillDate' as FieldName, null as ToQueryFieldName, N'日期' as FieldCaption, 't_DTSmall' as DataType, 0 as EditorType,
+		1 as Visible, 1 as RangeInput, null as GroupSeq, 0 as RowToColumn, null as ComputeType union all
+	select 2, 'ItemNCode', null, N'物料编码', 't_NumCode', 0, 1, 1, 11, 0, null union all
+	select 3, 'IMBookDivideAttribute', '', N'分属性', 't_Bool', 5, 1, 0, null, 0, null union all
+	select 4, 'IMBookDivideBatch', '', N'分批次', 't_Bool', 5, 1, 0, null, 0, null union all
+	select 5, 'IsDisplayStock', '', N'显示辅助单位', 't_Bool', 5, 1, 0, null, 0, null union all
+	select 6, 'IsDisplaySndPureQty', '', N'显示辅助数量', 't_Bool', 5, 1, 0, null, 0, null union all
+	select 7, 'ContainUnApprove', '', N'含未审核', 't_Bool', 5, 1, 0, null, 0, null union all
+	select 10, 'ItemNCodeID', null, N'物料ID', 't_BigID', 0, 0, 0, 10, 0, null union all
+	select 11, 'ItemNCodeName', null, N'物料名称', 't_nDesc', 0, 0, 0, 12, 0, null union all
+	select 12, 'UOM', null, N'单位', 't_nDesc', 0, 0, 0, 13, 0, null union all
+	select 13, 'SndUOM', null, N'辅助单位', 't_nDesc', 0, 0, 0, 14, 0, null union all
+	select 14, 'ItemAttrib1', null, N'属性一', 't_Qty', 0, 0, 0, null, 0, null union all
+	select 15, 'ItemAttrib2', null, N'属性二', 't_Qty', 0, 0, 0, null, 0, null union all
+	select 16, 'ItemAttrib3', null, N'属性三', 't_Qty', 0, 0, 0, null, 0, null union all
+	select 17, 'ItemAttrib4', null, N'属性四', 't_nDesc', 0, 0, 0, null, 0, null union all
+	select 18, 'ItemAttrib5', null, N'属性五', 't_nDesc', 0, 0, 0, null, 0, null union all
+	select 19, 'ItemAttrib6', null, N'属性六', 't_nDesc', 0, 0, 0, null, 0, null union all
+	select 20, 'ItemBatch', null, N'批次', 't_nDesc', 0, 0, 0, null, 0, null union all
+	select 21, 'BDBillClassID', null, N'单据类型', 't_ID', 0, 0, 0, 80, 1, null union all
+	select 22, 'PureQtyReal', null, N'数量', 't_Qty', 0, 0, 0, null, 0, 'Sum' union all
+	select 23, 'SndPureQtyReal', null, N'辅助数量', 't_Qty', 0, 0, 0, null, 0, 'Sum' ) f
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 423, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'ItemNCode' as FieldName, N'物料编码' as FieldCaption, 't_NumCode' as DataType union all
+	select 2, 'ItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 3, 'ItemAttrib1', N'属性一', 't_Qty' union all
+	select 4, 'ItemAttrib2', N'属性二', 't_Qty' union all
+	select 5, 'ItemAttrib3', N'属性三', 't_Qty' union all
+	select 6, 'ItemAttrib4', N'属性四', 't_nDesc' union all
+	select 7, 'ItemAttrib5', N'属性五', 't_nDesc' union all
+	select 8, 'ItemAttrib6', N'属性六', 't_nDesc' union all
+	select 9, 'ItemBatch', N'批次', 't_nDesc' union all
+	select 10, 'UOM', N'单位', 't_nDesc' union all
+	select 11, 'SndUOM', N'辅助单位', 't_nDesc' union all
+	select 12, 'PureQty4PreviousDaySummation', N'上日结存', 't_Qty' union all
+	select 13, 'SndPureQty4PreviousDaySummation', N'上日结存辅助数量', 't_Qty' union all
+	select 70, 'PureQty4InputSummation', N'入库合计', 't_Qty' union all
+	select 71, 'SndPureQty4InputSummation', N'入库合计辅助数量', 't_Qty' union all
+	select 72, 'PureQty4OutputSummation', N'出库合计', 't_Qty' union all
+	select 73, 'SndPureQty4OutputSummation', N'出库合计辅助数量', 't_Qty' union all
+	select 74, 'PureQty4TodaySummation', N'今日结存', 't_Qty' union all
+	select 75, 'SndPureQty4TodaySummation', N'今日结存辅助数量', 't_Qty' ) f
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 423, 14 + c.Seq * 2 + q.Seq, c.BDBillClassID + q.FieldName, c.BDBillClassID + q.Caption, c.BDBillClassID + q.Caption, 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25
+from (	select 1 as Seq, '101' as BDBillClassID union all select 2, '102' union all select 3, '103' union all select 4, '104' union all
+	select 5, '108' union all select 6, '109' union all select 7, '223' union all select 8, '121' union all select 9, '122' union all
+	select 10, '123' union all select 11, '124' union all select 12, '127' union all select 13, '128' union all select 14, '129' ) c,
+	(	select 0 as Seq, 'PureQtyReal' as FieldName, N'数量' as Caption union all select 1, 'SndPureQtyReal', N'辅助数量' ) q
+go

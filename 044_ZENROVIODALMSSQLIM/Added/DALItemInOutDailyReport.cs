@@ -12,9 +12,11 @@ namespace ZENROVIO.DALMSSQLIM
     public class DALItemInOutDailyReport : IDALItemInOutDailyReport
     {
         /// <summary>
-        /// Each item's balance (ItemNCode, BalancePureQty, BalanceSndPureQty) of the bills dated before
-        /// StartDate: approved ones only unless ContainUnApprove; within the item code range, the
-        /// warehouse and the name part when given.
+        /// Each item's balance (ItemNCodeID, ItemNCode, ItemNCodeName, UOM, SndUOM, BalancePureQty,
+        /// BalanceSndPureQty) of the bills dated before StartDate, per attribute (ItemAttrib1-6) and batch
+        /// (ItemBatch) when IMBookDivideAttribute / IMBookDivideBatch (empty otherwise), as the item in/out
+        /// daily report matches and adds its rows: approved ones only unless ContainUnApprove; within the
+        /// item code range, the warehouse and the name part when given.
         /// </summary>
         public DataTable GetIMStockDailyBalance(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_DTSmall StartDate,
             t_nDesc ItemNCodeFrom, t_nDesc ItemNCodeTo, t_Bool IMBookDivideAttribute, t_Bool IMBookDivideBatch,
@@ -27,15 +29,27 @@ namespace ZENROVIO.DALMSSQLIM
             parameters.Add(new TSDbParameter("ContainUnApprove", ContainUnApprove));
             parameters.Add(new TSDbParameter("WarehouseNCodeID", WarehouseNCodeID));
             parameters.Add(new TSDbParameter("ItemNCodeName", ItemNCodeName));
+            parameters.Add(new TSDbParameter("IMBookDivideAttribute", IMBookDivideAttribute));
+            parameters.Add(new TSDbParameter("IMBookDivideBatch", IMBookDivideBatch));
 
             string sql = @"
-select	i.NCode as ItemNCode,
+select	d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, u.UOM, s.UOM as SndUOM,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib1 end as ItemAttrib1,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib2 end as ItemAttrib2,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib3 end as ItemAttrib3,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib4 end as ItemAttrib4,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib5 end as ItemAttrib5,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib6 end as ItemAttrib6,
+	case when isnull( @IMBookDivideBatch, 0 ) <> 0 then d.ItemBatch end as ItemBatch,
 	sum( case when t.StockInOutMode in ( 1, 4 ) then isnull( d.PureQty, 0 ) else -isnull( d.PureQty, 0 ) end ) as BalancePureQty,
 	sum( case when t.StockInOutMode in ( 1, 4 ) then isnull( d.SndPureQty, 0 ) else -isnull( d.SndPureQty, 0 ) end ) as BalanceSndPureQty
 from	dbo.IMStockBillHeader h
 	inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo
 	inner join dbo.BDBillClass t on t.BDBillClassID = h.BDBillClassID
 	inner join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+	left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+	left join dbo.MMUOM u on u.UOMGroupID = m.UOMGroupID and u.IsBaseUOM = 1
+	left join dbo.MMUOM s on s.UOMID = m.SndUOMID
 where	h.IsCanceled = 0	and
 	t.StockInOutMode in ( 1, 2, 4, 5 )	and
 	h.BillDate < @StartDate	and
@@ -44,7 +58,14 @@ where	h.IsCanceled = 0	and
 	( isnull( @ItemNCodeTo, '' ) = '' or i.NCode <= @ItemNCodeTo )	and
 	( @WarehouseNCodeID is null or isnull( d.WarehouseNCodeID, h.WarehouseNCodeID ) = @WarehouseNCodeID )	and
 	( isnull( @ItemNCodeName, '' ) = '' or i.NCodeName like '%' + @ItemNCodeName + '%' )
-group by i.NCode
+group by d.ItemNCodeID, i.NCode, i.NCodeName, u.UOM, s.UOM,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib1 end,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib2 end,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib3 end,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib4 end,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib5 end,
+	case when isnull( @IMBookDivideAttribute, 0 ) <> 0 then d.ItemAttrib6 end,
+	case when isnull( @IMBookDivideBatch, 0 ) <> 0 then d.ItemBatch end
 order by i.NCode
 ";
             return DBHelper.ExecuteQueryUnCommitted(args, sql, parameters);

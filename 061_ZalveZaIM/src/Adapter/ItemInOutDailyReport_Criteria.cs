@@ -120,7 +120,7 @@ namespace ZalveZa.IM.Adapter
                 if (!pageParms.ContainsKey("ItemType"))
                 {
                     ((TSEditor)tseItemFrom).PromptBizObjID = 20051;
-                    ((TSTextBox)tseItemFrom).TextColumnName = "ItemNCode";
+                    ((TSEditor)tseItemFrom).TextColumnName = "ItemNCode";
                     ((TSEditor)tseItemFrom).CodeColumnName = "ItemNCode";
                 }
                 ((TSEditor)tseItemFrom).PromptBizObjCreated += new ZalveZa.Controls.PromptBizObjCreatedEventHandler(TseItemFrom_PromptBizObjCreated);
@@ -132,7 +132,7 @@ namespace ZalveZa.IM.Adapter
                 if (!pageParms.ContainsKey("ItemType"))
                 {
                     ((TSEditor)tseItemTo).PromptBizObjID = 20051;
-                    ((TSTextBox)tseItemTo).TextColumnName = "ItemNCode";
+                    ((TSEditor)tseItemTo).TextColumnName = "ItemNCode";
                     ((TSEditor)tseItemTo).CodeColumnName = "ItemNCode";
                 }
                 ((TSEditor)tseItemTo).PromptBizObjCreated += new ZalveZa.Controls.PromptBizObjCreatedEventHandler(TseItemFrom_PromptBizObjCreated);
