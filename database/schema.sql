@@ -5512,7 +5512,19 @@ create table dbo.WPFactorySeries (
 	DoorFittingFormula	t_Formula null,
 	DoorGlassFormula	t_Formula null,
 	DoorBoardFormula	t_Formula null,
-	DoorOtherFormula	t_Formula null
+	DoorOtherFormula	t_Formula null,
+	TypeFlag1		t_Bool null,
+	TypeFlag2		t_Bool null
+)
+go
+-- WP 030: the captions, types and editors of the series' fields (RelateType 0) that the series' change log
+-- (BLLWP's WPFactorySeries) names its changed fields by.
+create table dbo.WPFAuCode (
+	RelateType		t_Status null,
+	Code			t_Desc null,
+	FieldCaption		t_nDesc null,
+	DataType		t_Desc null,
+	ControlType		t_Desc null
 )
 go
 -- AM's customers' region amounts by item property (page 32012, CustomRegionAreaAndAmount4ItemProperty_q, business
@@ -5629,7 +5641,8 @@ create table dbo.MMBOMDoorParmValue (
 )
 go
 create view dbo.WPFactorySeries4SNFormula as
-select FactorySeriesID, FactorySeriesName, IsUseSeriesSNFormula, DoorFrameCountFormula, DoorFanCountFormula, DoorGlassFormula
+select FactorySeriesID, FactorySeriesName, IsUseSeriesSNFormula, DoorFrameCountFormula, DoorFanCountFormula, DoorGlassFormula,
+	DoorWaistFormula, DoorFittingFormula, DoorBoardFormula, DoorOtherFormula, RouteNCodeID
 from dbo.WPFactorySeries
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2001000, 'WPFactorySeries4SNFormula', 'FactorySeriesID' )
@@ -5643,6 +5656,14 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20010, 3, 'DoorFanCountFormula', 'DoorFanCountFormula', N'扇流水号公式', 't_Formula', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20010, 4, 'DoorGlassFormula', 'DoorGlassFormula', N'玻璃流水号公式', 't_Formula', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- WP 030, the save of 31043's formulas: the toolbar's btnSave (SMI&RG) sends the rows edited in the grid through 1231211
+-- (BLLWPFactorySeries.WPFactorySeries_UpdateRouteAndSN, which writes all of a series' formulas and its route, so the view
+-- above carries them all, and logs the change to dbo.SBSysLog).
+update dbo.ERP_BizObj set MISPType_Update = 1231211, DataGridAllowUpdate = 1 where BizObjID = 20010
+update dbo.ERP_BizResult set ReadOnly = 0, TextBoxReadOnly = 0 where BizObjID = 20010 and FieldName <> 'FactorySeriesName'
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20010, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1, 1, 1 )
 go
 
 -- SM 068, the order change centre (page 30023, ModifyBillCenter_q, over object 10099, the order object its result opens

@@ -37,7 +37,7 @@ namespace ZENROVIO.BLLWP
 
             // An ID of 0 is passed here only to read the column layout of the series table. The
             // rows returned are not used; only dt.Columns drives the column lists built below.
-            DataTable dt = drb.WPFactorySeries_Inven(args, new t_BigID(0));
+            DataTable dt = drb.WPFactorySeries_Get(args, new t_BigID(0));
             strSelectFields = "";
             strOtherFields = "";
 
@@ -167,6 +167,7 @@ namespace ZENROVIO.BLLWP
         /// <param name="WPDoubleColorType">对开门是否需要添加副颜色</param>
         /// <param name="GauzeDefaultType">加工系列纱扇配置锁</param>
         /// <param name="dtFanUnitConfig">平开/推拉门边座框明细</param>
+#if WP_BLL_PENDING // bodies in no file: WPFactorySeriesLog.Instance.GetUpdateSettingLog, DALOperate.SaveLog, FactorySeriesWorkPoint.GetConnectFrameTypes
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void WPFactorySeries_UpdateSetting(DALExecuteArgs args, t_BigID SessionID, t_BigID FactorySeriesID, t_Status FactorySeriesCalType, t_Status FixedPressType, t_Status ActivityPressType, t_Status ScreenPressType,
                                                     t_Bool IsFixedPressDouble, t_Qty ActivityConvertDiffQty, t_Qty FixedConvertDiffQty, t_Qty ActivityConvertGlassDiffQty, t_Qty FixedGlassShutterDiffQty, t_Qty ActivityGlassShutterDiffQty,
@@ -184,7 +185,7 @@ namespace ZENROVIO.BLLWP
 
             // The series type is checked before any log is built or anything is written. If the
             // check throws, no setting, image, unit config or log is saved.
-            WPFactorySeriesType_Check(args, FactorySeriesID, 5);
+            WPFactorySeries_CheckStatus(args, FactorySeriesID, 5);
 
             // The change log is built before the update, so it can be compared with the values
             // still stored. Moving it after the update would leave nothing to compare against.
@@ -336,6 +337,7 @@ namespace ZENROVIO.BLLWP
                 DALOperate.SaveLog(args, SessionID, FactorySeriesID, "WPFactorySeriesForbidUnit", FactorySeriesID.Value.HasValue ? FactorySeriesID.Value.ToString() : string.Empty, result["可选单元设置"]);
             }
         }
+#endif
         /// <summary>
         /// 修改加工系列系统参数设置--part1
         /// </summary>
@@ -355,9 +357,9 @@ namespace ZENROVIO.BLLWP
         {
              // This runs the same series-type check as the full update before the partial write,
              // so a failing check writes nothing.
-             WPFactorySeriesType_Check(args, FactorySeriesID, 5);
+             WPFactorySeries_CheckStatus(args, FactorySeriesID, 5);
 
-        this.drb.WPFactorySeriesUpdateSettingPart1(args, FactorySeriesID, FixedPressType, ActivityPressType, ScreenPressType, FixedConvertType, ActivityConvertType, FanGlassConnectType, FanScreenConnectType, IsPullContainScreen, IsPushContainScreen);
+        this.drb.WPFactorySeries_UpdateSettingPart1(args, FactorySeriesID, FixedPressType, ActivityPressType, ScreenPressType, FixedConvertType, ActivityConvertType, FanGlassConnectType, FanScreenConnectType, IsPullContainScreen, IsPushContainScreen);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void WPFactorySeries_UpdateSettingPart2(DALExecuteArgs args, t_BigID FactorySeriesID, t_Status PlatePressType,
@@ -370,9 +372,9 @@ namespace ZENROVIO.BLLWP
         {
             // The same series-type check runs before this partial write. This path writes no
             // change log.
-            WPFactorySeriesType_Check(args, FactorySeriesID, 5);
+            WPFactorySeries_CheckStatus(args, FactorySeriesID, 5);
 
-            this.drb.WPFactorySeriesUpdateSettingPart2(args, FactorySeriesID, PlatePressType, FixedPressType, ActivityPressType, ScreenPressType, LockMarkType, FixedConvertType, ActivityConvertType, IsPullContainScreen,
+            this.drb.WPFactorySeries_UpdateSettingPart2(args, FactorySeriesID, PlatePressType, FixedPressType, ActivityPressType, ScreenPressType, LockMarkType, FixedConvertType, ActivityConvertType, IsPullContainScreen,
                  PushGrooveUpConnectType, PushGrooveDownConnectType, TrackConnectType, IsPushContainScreen, IsFixedPressDouble, IsDrawCleanerValue, FanGlassConnectType, FanScreenConnectType, DefaultGlassNCodeID, DefaultGlassInstallType, WPDoubleGlassType, DrawViewType, IsContainLayer,
                 InDoorText, OutDoorText, PhotonucleationSizeCompute, DisplayGroupGauge, AgainstCalConvert, ArcFrameMoveStileLimitType, ArcFrameStileValueType);
         }

@@ -37,7 +37,7 @@ namespace ZENROVIO.BLLWP
             }
 
             this.drb.WPFactorySeriesUnitConfig_Save(args,
-                out FactorySeriesUnitConfigID,
+                ref FactorySeriesUnitConfigID,
                 FactorySeriesID,
                 UnitProgramID,
                 UnitConnectCode,
@@ -72,7 +72,7 @@ namespace ZENROVIO.BLLWP
             // configuration is returned instead of a per-series one.
             if (!FactorySeriesID.Value.HasValue || FactorySeriesID.Value == 0)
             {
-                lrDataTable = this.drb.WPFactorySeriesUnitConfig_GetDefault(args);
+                lrDataTable = this.drb.WPUnitProgramDefaultConnect_Get(args);
             }
             else
             {
@@ -120,7 +120,7 @@ namespace ZENROVIO.BLLWP
             // inserts.
             lrFactoryBll.AcceptChanges();
 
-            args.ResultDataTable = lrFactoryBll;
+            args.SelectResult = lrFactoryBll;
         }
         #endregion
 
@@ -142,7 +142,7 @@ namespace ZENROVIO.BLLWP
             {
                 // A series may only be placed under a level that belongs to the same window type
                 // category.
-                if (this.drb.WPFactorySeries_IsLevelSeriesTypeSame(args, FactorySeriesID, FactorySeriesLevelID) == false)
+                if (this.drb.WPFactorySeries_CheckLevel(args, FactorySeriesID, FactorySeriesLevelID) == false)
                 {
                     throw new Exception("分级和系统不属于同一个窗型类别！");
                 }
@@ -178,9 +178,9 @@ namespace ZENROVIO.BLLWP
         {
             string lsCheckMoreSetting;
 
-            // The check returns text describing conflicting settings elsewhere. An empty result is
-            // the only case in which the route and formula settings are saved.
-            lsCheckMoreSetting = this.drb.WPFactorySeries_CheckMoreSetting(
+            // The change of the more-settings is read against the stored values before the update
+            // (WPFactorySeries's log of them) and written to the series' log after it.
+            lsCheckMoreSetting = WPFactorySeries.WPFactorySeries_MoreSetting(
                 args,
                 SessionID,
                 FactorySeriesID,
@@ -194,7 +194,6 @@ namespace ZENROVIO.BLLWP
                 DoorOtherFormula,
                 RouteNCodeID);
 
-            if (string.IsNullOrEmpty(lsCheckMoreSetting))
             {
                 this.drb.WPFactorySeries_UpdateRouteAndSN(
                     args,
@@ -209,16 +208,11 @@ namespace ZENROVIO.BLLWP
                     DoorOtherFormula,
                     RouteNCodeID);
             }
-            else
+            if (!string.IsNullOrEmpty(lsCheckMoreSetting))
             {
-                // The series ID and conflict text are kept in DebugInfo so the conflicting
-                // settings can be traced after the exception is thrown.
-                args.DebugInfo = "WPFactorySeries_MoreSetting," +
-                (!FactorySeriesID.Value.HasValue ? string.Empty : FactorySeriesID.Value.ToString()) +
-                ","
-                + lsCheckMoreSetting;
-
-                throw new TSDbException(TSDbException.WPFactorySeriesBase.MoreSetting_Exists);
+                WPFactorySeries.WPFactorySeries_EditLog(args, SessionID, FactorySeriesID, "WPFactorySeries_MoreSetting",
+                (!FactorySeriesID.Value.HasValue ? string.Empty : FactorySeriesID.Value.ToString()),
+                lsCheckMoreSetting);
             }
         }
         #endregion
@@ -240,7 +234,7 @@ namespace ZENROVIO.BLLWP
             DataTable ldtbFactory = null;
 
             #region 判断是否允许执行当前动作
-            ldtbFactory = this.drb.WPFactorySeries_GetByID(args, FactorySeriesID);
+            ldtbFactory = this.drb.WPFactorySeries_Get(args, FactorySeriesID);
             if (ldtbFactory == null || ldtbFactory.Rows.Count == 0)
             {//数据不存在
                 throw new Exception("窗型材系列已不存在。");

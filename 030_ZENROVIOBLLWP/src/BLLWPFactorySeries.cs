@@ -27,6 +27,8 @@ namespace ZENROVIO.BLLWP
     public partial class BLLWPFactorySeries:BLLObjectBase,IBLLWPFactorySeries
     {
         IDALWPFactorySeries DALWPFactorySeries = null;
+        // The other pieces reach the same series DAL under the name drb.
+        private IDALWPFactorySeries drb { get { return DALWPFactorySeries; } }
 
         private BLLWPFactorySeriesLevel bllWPFactorySeriesLevel = null;
 
@@ -398,19 +400,19 @@ namespace ZENROVIO.BLLWP
             t_Status PullDoorType,
             t_Status PushTrackType)
         {
-            // The series is locked for the current user before any change, so a series held by
-            // someone else cannot be updated from here.
-            WPFactorySeries_LockBySelf(args, FactorySeriesID, 5);
+            // The series is checked before any change: one in production or approved cannot be updated.
+            WPFactorySeries_CheckStatus(args, FactorySeriesID, 5);
 
             DALWPFactorySeries.WPFactorySeries_Update(args, FactorySeriesID, FactorySeriesName, DoorStructSeriesID, MaterialSeriesType, PullDoorType,PushTrackType);
         }
 
         /// <summary>
-        /// Deletes a series after locking it; the Resin build first refuses series that materials
+        /// Deletes a series after checking its status; the Resin build first refuses series that materials
         /// still use.
         /// </summary>
         public void WPFactorySeries_Delete(DALExecuteArgs args, t_BigID FactorySeriesID)
         {
+#if WP_BLL_PENDING // enSoftFlag.Resin is in no file (ZENROVIO.Setting, outside this part), nor are the DAL's Delete_IsInUse/Delete_Soft
             if (SettingDBType.SoftFlag == ZENROVIO.Setting.SettingDBType.enSoftFlag.Resin)
             {
                 // For the Resin build a series that is still referenced by materials cannot be
@@ -427,19 +429,19 @@ namespace ZENROVIO.BLLWP
                     throw new Exception(strMessage);
                 }
 
-                // The usage check runs before the lock, so a series refused for being in use is
-                // never locked by this call.
-                WPFactorySeries_LockBySelf(args, FactorySeriesID, 5);
+                // The usage check runs before the status check.
+                WPFactorySeries_CheckStatus(args, FactorySeriesID, 5);
 
                 // The Resin build removes the series through the soft-delete procedure rather than
                 // the normal delete.
                 DALWPFactorySeries.WPFactorySeries_Delete_Soft(args, FactorySeriesID);
             }
             else
+#endif
             {
                 // Non-Resin builds do not check material usage and delete the series directly
-                // after locking it.
-                WPFactorySeries_LockBySelf(args, FactorySeriesID, 5);
+                // after checking its status.
+                WPFactorySeries_CheckStatus(args, FactorySeriesID, 5);
 
                 DALWPFactorySeries.WPFactorySeries_Delete(args, FactorySeriesID);
             }

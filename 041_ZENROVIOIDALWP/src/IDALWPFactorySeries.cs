@@ -28,6 +28,7 @@ namespace ZENROVIO.IDALWP
         void WPFactorySeries_UpdateLevel(DALExecuteArgs args, t_BigID FactorySeriesID, t_BigID FactorySeriesLevelID);
         void WPFactorySeries_BatchUpdateLevel(ZENROVIO.DALProfile.DALExecuteArgs args, t_nText FactorySeriesIDs, t_BigID FactorySeriesLevelID);
         bool WPFactorySeries_CheckLevel(DALExecuteArgs args, t_BigID FactorySeriesID, t_BigID FactorySeriesLevelID);
+        void WPFactorySeries_UpdateTypeFlag(DALExecuteArgs args, t_BigID FactorySeriesID, t_Bool TypeFlag1, t_Bool TypeFlag2);
         void WPFactorySeries_UpdateRouteAndSN(DALExecuteArgs args, t_BigID FactorySeriesID, t_Bool IsUseSeriesSNFormula, t_Formula DoorFrameCountFormula, t_Formula DoorFanCountFormula, t_Formula DoorWaistFormula, t_Formula DoorFittingFormula, t_Formula DoorGlassFormula, t_Formula DoorBoardFormula, t_Formula DoorOtherFormula, t_BigID RouteNCodeID);
         void WPFactorySeries_Approve(DALExecuteArgs args, t_BigID FactorySeriesID);
         void WPFactorySeries_UnApprove(DALExecuteArgs args, t_BigID FactorySeriesID);

@@ -40,6 +40,26 @@ where   FactorySeriesID = @FactorySeriesID
 		}
 
 		/// <summary>
+		/// 更新窗型材系列的类型标志（新增推拉/折叠系列时由BLL写入）。
+		/// </summary>
+		public void WPFactorySeries_UpdateTypeFlag(
+			DALExecuteArgs args, t_BigID FactorySeriesID, t_Bool TypeFlag1, t_Bool TypeFlag2 )
+		{
+			TSDbParameterCollection parameterCollection = new TSDbParameterCollection();
+			parameterCollection.Add( new TSDbParameter( "FactorySeriesID", FactorySeriesID ) );
+			parameterCollection.Add( new TSDbParameter( "TypeFlag1", TypeFlag1 ) );
+			parameterCollection.Add( new TSDbParameter( "TypeFlag2", TypeFlag2 ) );
+
+			string sqlCommand = @"
+update  dbo.WPFactorySeries
+set TypeFlag1 = @TypeFlag1,
+	TypeFlag2 = @TypeFlag2
+where   FactorySeriesID = @FactorySeriesID
+";
+			ExecuteNonQuery( args, CommandType.Text, sqlCommand, parameterCollection, true );
+		}
+
+		/// <summary>
 		/// 批量更新窗型材系列档次。
 		/// </summary>
 		/// <param name="args">数据访问层参数</param>

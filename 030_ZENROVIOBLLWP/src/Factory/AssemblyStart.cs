@@ -269,9 +269,7 @@ namespace ZENROVIO.BLLWP.Factory
                     // 1231209 and 1231254 go to BLLWPFactorySeriesLevel, and 1231280 to 1231289 go
                     // to the window suite handlers, so only the codes listed here reach
                     // BLLWPFactorySeries.
-#if WP_BLL_PENDING // BLLWPFactorySeries is not built yet (build/pending/ZENROVIO.BLLWP.txt)
                     e.BLLObject = new BLLWPFactorySeries();
-#endif
                     break;
                 case 1231207:
                 case 1231208:
