@@ -1941,10 +1941,18 @@ create table dbo.SBOperationGroup (
 )
 go
 create view dbo.SBOperationGroupQuery as
-select g.OperationGroupCode, g.OperationGroup, g.ParentOperationGroupCode, p.OperationGroup as ParentOperationGroup
+select g.OperationGroupCode, g.OperationGroup, g.ParentOperationGroupCode, p.OperationGroup as ParentOperationGroup,
+	( select max( o.OperationBizObjID ) from dbo.SBOperation o where o.OperationGroupCode = g.OperationGroupCode ) as OperationBizObjID
 from dbo.SBOperationGroup g left join dbo.SBOperationGroup p on p.OperationGroupCode = g.ParentOperationGroupCode
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2000, 'SBOperationGroupQuery', 'OperationGroupCode' )
+-- The rights control page (221, PermissionControl, business object 33 as the users' page opens it) shows the same
+-- operation groups as a tree; a group whose operations name a business object (OperationBizObjID) opens its fields.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 33, N'权限控制', 'OperationGroupCode', 'OperationGroupCode', 2000, 1, 1, 0 )
+-- its toolbar's filter button, which the page's button adapter hides (PermissionControl_tvButton)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 33, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 13, N'权限', 'OperationID', 'OperationID', 0, 1003702, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
