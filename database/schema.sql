@@ -5786,3 +5786,53 @@ from (	select 1 as ShowSeq, 'FiscalYearPeriod' as FieldName, N'期间' as FieldC
 	select 19, 'EndPureQty', N'结存数量', 't_Qty' union all
 	select 20, 'EndSndPureQty', N'结存辅助数量', 't_Qty' ) f
 go
+
+-- SB (067), part six (tests/Client/SBHostJobs6Tests.cs): the field rights page (223, PermissionControlField, business
+-- object 35) and the data rights page (225, PermissionControlData, object 38), as the users' page opens them. Both
+-- list the users and groups as a tree by select type 3600 (a group's row, Type 'UserGroup', and a user's row under
+-- each group it is in, ParentUserGroupID), and the fields put under rights control as a tree of field, parent
+-- operation group and operation group: 35 over dbo.SBPermissionControlField (select type 3500), 38 over
+-- dbo.SBPermissionControlData (3800), keyed as the rights pages send them (PermissionControlFieldID,
+-- PermissionControlDataID). Their toolbars' filter button is hidden by the pages' button adapters.
+create table dbo.SBPermissionControlField (
+	PermissionControlFieldID	t_BigID identity(1, 1) primary key,
+	FieldName		t_Desc not null,
+	OperationGroupCode	t_Desc not null
+)
+create table dbo.SBPermissionControlData (
+	PermissionControlDataID	t_BigID identity(1, 1) primary key,
+	FieldName		t_Desc not null,
+	OperationGroupCode	t_Desc not null
+)
+go
+create view dbo.SBUserGroupAndUser as
+select g.UserGroupID as ID, g.UserGroup as Name, 'UserGroup' as Type, null as ParentUserGroupID from dbo.SBUserGroup g
+union all
+select u.UserID, u.LoginName, 'User', r.UserGroupID from dbo.SBUser u left join dbo.SBUserRelation r on r.UserID = u.UserID
+go
+create view dbo.SBPermissionControlFieldQuery as
+select c.PermissionControlFieldID, c.FieldName, f.FieldCaption, g.ParentOperationGroupCode, p.OperationGroup as ParentOperationGroup,
+	c.OperationGroupCode, g.OperationGroup
+from dbo.SBPermissionControlField c left join dbo.ERP_FieldEntity f on f.FieldName = c.FieldName
+	left join dbo.SBOperationGroup g on g.OperationGroupCode = c.OperationGroupCode
+	left join dbo.SBOperationGroup p on p.OperationGroupCode = g.ParentOperationGroupCode
+go
+create view dbo.SBPermissionControlDataQuery as
+select c.PermissionControlDataID, c.FieldName, f.FieldCaption, g.ParentOperationGroupCode, p.OperationGroup as ParentOperationGroup,
+	c.OperationGroupCode, g.OperationGroup
+from dbo.SBPermissionControlData c left join dbo.ERP_FieldEntity f on f.FieldName = c.FieldName
+	left join dbo.SBOperationGroup g on g.OperationGroupCode = c.OperationGroupCode
+	left join dbo.SBOperationGroup p on p.OperationGroupCode = g.ParentOperationGroupCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3600, 'SBUserGroupAndUser', 'ID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3500, 'SBPermissionControlFieldQuery', 'PermissionControlFieldID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3800, 'SBPermissionControlDataQuery', 'PermissionControlDataID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 35, N'字段权限', 'PermissionControlFieldID', 'PermissionControlFieldID', 3500, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 38, N'数据权限', 'PermissionControlDataID', 'PermissionControlDataID', 3800, 1, 1, 0 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 35, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 38, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 )
+go
