@@ -1941,10 +1941,18 @@ create table dbo.SBOperationGroup (
 )
 go
 create view dbo.SBOperationGroupQuery as
-select g.OperationGroupCode, g.OperationGroup, g.ParentOperationGroupCode, p.OperationGroup as ParentOperationGroup
+select g.OperationGroupCode, g.OperationGroup, g.ParentOperationGroupCode, p.OperationGroup as ParentOperationGroup,
+	( select max( o.OperationBizObjID ) from dbo.SBOperation o where o.OperationGroupCode = g.OperationGroupCode ) as OperationBizObjID
 from dbo.SBOperationGroup g left join dbo.SBOperationGroup p on p.OperationGroupCode = g.ParentOperationGroupCode
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2000, 'SBOperationGroupQuery', 'OperationGroupCode' )
+-- The rights control page (221, PermissionControl, business object 33 as the users' page opens it) shows the same
+-- operation groups as a tree; a group whose operations name a business object (OperationBizObjID) opens its fields.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 33, N'权限控制', 'OperationGroupCode', 'OperationGroupCode', 2000, 1, 1, 0 )
+-- its toolbar's filter button, which the page's button adapter hides (PermissionControl_tvButton)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 33, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 13, N'权限', 'OperationID', 'OperationID', 0, 1003702, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -5799,7 +5807,6 @@ from (	select 1 as ShowSeq, 'FiscalYearPeriod' as FieldName, N'期间' as FieldC
 	select 19, 'EndPureQty', N'结存数量', 't_Qty' union all
 	select 20, 'EndSndPureQty', N'结存辅助数量', 't_Qty' ) f
 go
-
 -- IM (061): the item in/out daily report (page 38017, ItemInOutDailyReport_q, object 423 as the new stock manager's
 -- btnItemInOutDailyReport opens it): the framework's summary query (ERPBizObjBase.BuildAggregateParms, WS_Aggregate)
 -- over select type 1042300, the stock bills' lines, summed per item (and per attribute and batch as the criteria's
@@ -5879,4 +5886,54 @@ from (	select 1 as Seq, '101' as BDBillClassID union all select 2, '102' union a
 	select 5, '108' union all select 6, '109' union all select 7, '223' union all select 8, '121' union all select 9, '122' union all
 	select 10, '123' union all select 11, '124' union all select 12, '127' union all select 13, '128' union all select 14, '129' ) c,
 	(	select 0 as Seq, 'PureQtyReal' as FieldName, N'数量' as Caption union all select 1, 'SndPureQtyReal', N'辅助数量' ) q
+go
+
+-- SB (067), part six (tests/Client/SBHostJobs6Tests.cs): the field rights page (223, PermissionControlField, business
+-- object 35) and the data rights page (225, PermissionControlData, object 38), as the users' page opens them. Both
+-- list the users and groups as a tree by select type 3600 (a group's row, Type 'UserGroup', and a user's row under
+-- each group it is in, ParentUserGroupID), and the fields put under rights control as a tree of field, parent
+-- operation group and operation group: 35 over dbo.SBPermissionControlField (select type 3500), 38 over
+-- dbo.SBPermissionControlData (3800), keyed as the rights pages send them (PermissionControlFieldID,
+-- PermissionControlDataID). Their toolbars' filter button is hidden by the pages' button adapters.
+create table dbo.SBPermissionControlField (
+	PermissionControlFieldID	t_BigID identity(1, 1) primary key,
+	FieldName		t_Desc not null,
+	OperationGroupCode	t_Desc not null
+)
+create table dbo.SBPermissionControlData (
+	PermissionControlDataID	t_BigID identity(1, 1) primary key,
+	FieldName		t_Desc not null,
+	OperationGroupCode	t_Desc not null
+)
+go
+create view dbo.SBUserGroupAndUser as
+select g.UserGroupID as ID, g.UserGroup as Name, 'UserGroup' as Type, null as ParentUserGroupID from dbo.SBUserGroup g
+union all
+select u.UserID, u.LoginName, 'User', r.UserGroupID from dbo.SBUser u left join dbo.SBUserRelation r on r.UserID = u.UserID
+go
+create view dbo.SBPermissionControlFieldQuery as
+select c.PermissionControlFieldID, c.FieldName, f.FieldCaption, g.ParentOperationGroupCode, p.OperationGroup as ParentOperationGroup,
+	c.OperationGroupCode, g.OperationGroup
+from dbo.SBPermissionControlField c left join dbo.ERP_FieldEntity f on f.FieldName = c.FieldName
+	left join dbo.SBOperationGroup g on g.OperationGroupCode = c.OperationGroupCode
+	left join dbo.SBOperationGroup p on p.OperationGroupCode = g.ParentOperationGroupCode
+go
+create view dbo.SBPermissionControlDataQuery as
+select c.PermissionControlDataID, c.FieldName, f.FieldCaption, g.ParentOperationGroupCode, p.OperationGroup as ParentOperationGroup,
+	c.OperationGroupCode, g.OperationGroup
+from dbo.SBPermissionControlData c left join dbo.ERP_FieldEntity f on f.FieldName = c.FieldName
+	left join dbo.SBOperationGroup g on g.OperationGroupCode = c.OperationGroupCode
+	left join dbo.SBOperationGroup p on p.OperationGroupCode = g.ParentOperationGroupCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3600, 'SBUserGroupAndUser', 'ID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3500, 'SBPermissionControlFieldQuery', 'PermissionControlFieldID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3800, 'SBPermissionControlDataQuery', 'PermissionControlDataID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 35, N'字段权限', 'PermissionControlFieldID', 'PermissionControlFieldID', 3500, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 38, N'数据权限', 'PermissionControlDataID', 'PermissionControlDataID', 3800, 1, 1, 0 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 35, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 38, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 )
 go
