@@ -1221,6 +1221,7 @@ create table dbo.IMStockBillHeader (
 	OffersType		t_Status null,
 	HeaderTotalAmount	t_Amount null,
 	GenPaymentTotalAmount	t_Amount null,
+	AddPaymentTotalAmount	t_Amount null,
 	IsApprovePrice		t_Bool null,
 	AdvancePaymentNo	t_BigID null,
 	CreatedBy		t_nUser null,
@@ -2726,7 +2727,8 @@ values ( 10269, 1, 'ItemNCode', 'ItemNCode', N'物料编码', 't_NumCode', 100, 
 go
 
 -- RP (066): the payment bill (page 41001, object 10202, as the payments list 41003 and its callers open it): its
--- fields, its supplier's advance payment (select type 31200) and its save button, which runs RP's 1020200 (BLLRPPaymentHeader.Insert over 048's DALRPPaymentHeader).
+-- fields, its supplier's advance payment (select type 31200) and its save button, which runs RP's 1020200 (BLLRPPaymentHeader.Insert over 048's DALRPPaymentHeader)
+-- with its lines (object 10203, below). OriginalAmount4Discount is the field the bill's add mode from chosen bills sets.
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10202, 1, 'SupplierNCodeID', N'供应商ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -2749,6 +2751,8 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10202, 10, 'CurrentShouldPayAmount', N'当前应付款', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 9, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10202, 11, 'PaymentAmount', N'付款金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 10, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 12, 'OriginalAmount4Discount', N'折扣基数', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 11, 0, 1, 1 )
 go
 -- The bill shows its supplier's advance payment left (select type 31200): the advances of its advance payment bills
 -- (type 1) less those its other bills drew, as 048's DALRPPaymentHeader.GetSupplierById reads them.
@@ -2761,7 +2765,7 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 31200, 'RPSupplierAdvancePaymentQuery', 'NCodeItemID' )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10202, 0, N'付款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10202, 1, 'btnSaveAdd', N'保存', 'RF&SP-1020200&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10202, 1, 'btnSaveAdd', N'保存', 'RF&SMO-1020200&EV', 1, 1, 1, 1, 0, 0 )
 go
 -- BD (058), the bill coding rule's segments (page 31026's rule page BDBillCodingRule_b over business object 384): its
 -- child object 395, the rule's segment lines (select type 39500 over dbo.BDBillCodingRuleQuery, the segments with
@@ -2909,6 +2913,8 @@ create table dbo.RPInvoiceHeader (
 	OriginalInvoiceAmount	t_Amount not null default 0,
 	OriginalInvoiceAmountReal	t_Amount not null default 0,
 	ReceivedAmount		t_Amount null,
+	AddPaymentedAmount	t_Amount null,
+	AddOriginalPaymentedAmount	t_Amount null,
 	MarkUser		t_nUser null,
 	MarkUserNCodeID		t_BigID null,
 	MakeOutMan		t_nUser null,
@@ -2955,6 +2961,120 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10206, 4, 'InvoiceAmount', 'InvoiceAmount', N'发票金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
 values ( 10206, 1, 'btnApprove', N'审核', 'SA-1020603&RG', 1, 1, 1 )
+go
+-- RP (066): the payment bill's lines (page 41001, object 10202 as the payment manager opens it to pay chosen invoices,
+-- stock bills or other payments): object 10203 (select type 1020300 over dbo.RPPaymentDetail as 048's DALRPPaymentDetail
+-- writes it, each line with its source bill), saved with the header by RP's 1020200 and the lines' 1020300
+-- (BLLRPPaymentDetail.Insert, which adds the line's amount to its source bill: an invoice's AddPaymentedAmount, a stock
+-- bill's AddPaymentTotalAmount, an other payment's OriginalGenPaymentAmount). The bill's add mode reads its source bills
+-- from select type 86100 (each bill with its detail type: invoices 5, red 6; stock bills 8; other payments 9, red 10) and
+-- the prompt fields of the lines' InvoiceName from select type 18900 (none configured). The lines' first column is
+-- InvoiceName: the grid's current cell is committed on reading the lines, and a value committed in the lines' input
+-- column (InvoiceNo) makes TSDataGridView report an added row, on which Mono's DataGridView adds one to the data source.
+create table dbo.RPPaymentDetail (
+	PaymentDetailID		t_BigID identity(1, 1) primary key,
+	PaymentNo		t_BigID not null,
+	PaymentType		t_Status null,
+	PaymentDetailType	t_Status null,
+	InvoiceNo		t_BigID null,
+	OtherPaymentNo		t_BigID null,
+	SMInvoiceNo		t_BigID null,
+	RealPaymentAmount	t_Amount null,
+	OriginalRealPaymentAmount	t_Amount null,
+	InvoiceCurrencyID	t_ID null,
+	InvoiceExchangeRate	t_Float null,
+	InvoiceConvertMode	t_Status null,
+	IsNatural		t_Bool null,
+	Description		t_nDesc null,
+	DetailPaymentedAmount	t_Amount null,
+	OriginalDetailPaymentedAmount	t_Amount null,
+	SourcePaymentDetailID	t_BigID null,
+	SourcePaymentNo		t_BigID null,
+	AddRefundAmount		t_Amount null,
+	AddOriginalRefundAmount	t_Amount null,
+	OriginalRefundAmount	t_Amount null,
+	RefundAmount		t_Amount null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.ERP_WebResultConfig (
+	BizObjID		t_ID not null,
+	FieldName		t_nDesc null,
+	PromptOrgField		t_nDesc null,
+	PromptDstField		t_nDesc null
+)
+go
+create view dbo.RPPaymentSourceBill as
+select case when h.IsRedBill = 1 then 6 else 5 end as PaymentDetailType, h.InvoiceNo, cast(null as bigint) as OtherPaymentNo,
+	h.InvoiceNo as SourceBillNo, h.BillCoding as InvoiceName, h.BillDate, h.IsRedBill, h.SupplierNCodeID, h.CurrencyID as InvoiceCurrencyID,
+	h.ExchangeRate as InvoiceExchangeRate, h.InvoiceAmount, h.OriginalInvoiceAmount, isnull(h.AddPaymentedAmount, 0) as DetailPaymentedAmount,
+	isnull(h.AddOriginalPaymentedAmount, 0) as OriginalDetailPaymentedAmount, h.InvoiceAmount - isnull(h.AddPaymentedAmount, 0) as UnPaymentedAmount,
+	h.OriginalInvoiceAmount - isnull(h.AddOriginalPaymentedAmount, 0) as OriginalUnPaymentedAmount
+from dbo.RPInvoiceHeader h
+union all
+select 8, s.StockBillNo, cast(null as bigint), s.StockBillNo, s.StockBillName, s.BillDate, s.IsRedBill, s.SupplierNCodeID, cast(null as int),
+	cast(null as float), isnull(s.HeaderTotalAmount, 0), isnull(s.HeaderTotalAmount, 0), isnull(s.AddPaymentTotalAmount, 0),
+	isnull(s.AddPaymentTotalAmount, 0), isnull(s.HeaderTotalAmount, 0) - isnull(s.AddPaymentTotalAmount, 0),
+	isnull(s.HeaderTotalAmount, 0) - isnull(s.AddPaymentTotalAmount, 0)
+from dbo.IMStockBillHeader s
+union all
+select case when o.IsRedBill = 1 then 10 else 9 end, cast(null as bigint), o.OtherPaymentNo, o.OtherPaymentNo, o.BillCoding, o.BillDate, o.IsRedBill,
+	o.SupplierNCodeID, cast(null as int), cast(null as float), isnull(o.OriginalInvoiceAmount, 0), isnull(o.OriginalInvoiceAmount, 0),
+	isnull(o.OriginalGenPaymentAmount, 0), isnull(o.OriginalGenPaymentAmount, 0), isnull(o.OriginalInvoiceAmount, 0) - isnull(o.OriginalGenPaymentAmount, 0),
+	isnull(o.OriginalInvoiceAmount, 0) - isnull(o.OriginalGenPaymentAmount, 0)
+from dbo.RPOtherPaymentHeader o
+go
+create view dbo.RPPaymentDetailQuery as
+select d.PaymentDetailID, d.PaymentNo, d.PaymentDetailType, d.InvoiceNo, d.OtherPaymentNo, d.SMInvoiceNo, s.InvoiceName,
+	cast(null as nvarchar(50)) as BDBillClassName, s.IsRedBill, s.BillDate, s.InvoiceAmount, s.OriginalInvoiceAmount, d.DetailPaymentedAmount,
+	d.OriginalDetailPaymentedAmount, s.InvoiceAmount - d.DetailPaymentedAmount as UnPaymentedAmount,
+	s.OriginalInvoiceAmount - d.OriginalDetailPaymentedAmount as OriginalUnPaymentedAmount, d.RealPaymentAmount, d.OriginalRealPaymentAmount,
+	d.InvoiceCurrencyID, d.InvoiceExchangeRate, d.InvoiceConvertMode, d.IsNatural, d.Description, cast(null as bigint) as InvoiceNo4PRefund,
+	p.BillCoding as SourcePaymentName, sd.RealPaymentAmount as SourceRealPaymentAmount,
+	sd.OriginalRealPaymentAmount as SourceOriginalRealPaymentAmount, d.SourcePaymentNo, d.SourcePaymentDetailID
+from dbo.RPPaymentDetail d
+	left join dbo.RPPaymentSourceBill s on s.PaymentDetailType = d.PaymentDetailType and s.SourceBillNo = coalesce(d.InvoiceNo, d.OtherPaymentNo)
+	left join dbo.RPPaymentHeader p on p.PaymentNo = d.SourcePaymentNo
+	left join dbo.RPPaymentDetail sd on sd.PaymentDetailID = d.SourcePaymentDetailID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 86100, 'RPPaymentSourceBill', 'SourceBillNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 18900, 'ERP_WebResultConfig', 'BizObjID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020300, 'RPPaymentDetailQuery', 'PaymentDetailID' )
+update dbo.ERP_BizObj set HasChildBizObj = 1 where BizObjID = 10202
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, MISPType_Delete, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 10203, N'付款明细', 'PaymentDetailID', 'PaymentDetailID', 1020300, 1020300, 1020301, 1020302, 'InvoiceNo', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10202, 10203 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10203, 1, 'PaymentNo', 'PaymentNo', N'付款单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10203, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Shown, f.Shown, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 1 as ShowSeq, 'InvoiceName' as FieldName, N'单据编号' as FieldCaption, 't_nDesc' as DataType, 1 as Shown, 1 as ReadOnly union all
+	select 2, 'InvoiceNo', N'单据号', 't_BigID', 1, 1 union all
+	select 3, 'BDBillClassName', N'单据类别', 't_nDesc', 0, 1 union all
+	select 4, 'IsRedBill', N'红字', 't_Status', 0, 1 union all
+	select 5, 'BillDate', N'单据日期', 't_DTSmall', 1, 1 union all
+	select 6, 'InvoiceAmount', N'单据金额', 't_Amount', 1, 1 union all
+	select 7, 'DetailPaymentedAmount', N'已付金额', 't_Amount', 1, 1 union all
+	select 8, 'UnPaymentedAmount', N'未付金额', 't_Amount', 1, 1 union all
+	select 9, 'OriginalInvoiceAmount', N'原币单据金额', 't_Amount', 1, 1 union all
+	select 10, 'OriginalDetailPaymentedAmount', N'原币已付金额', 't_Amount', 1, 1 union all
+	select 11, 'OriginalUnPaymentedAmount', N'原币未付金额', 't_Amount', 1, 1 union all
+	select 12, 'RealPaymentAmount', N'实付金额', 't_Amount', 1, 0 union all
+	select 13, 'OriginalRealPaymentAmount', N'原币实付金额', 't_Amount', 1, 0 union all
+	select 14, 'Description', N'摘要', 't_nDesc', 1, 0 union all
+	select 15, 'InvoiceNo4PRefund', N'退款单据', 't_BigID', 0, 1 union all
+	select 16, 'SourcePaymentName', N'来源付款单', 't_nDesc', 0, 1 union all
+	select 17, 'SourceRealPaymentAmount', N'来源实付金额', 't_Amount', 0, 1 union all
+	select 18, 'SourceOriginalRealPaymentAmount', N'来源原币实付金额', 't_Amount', 0, 1 union all
+	select 19, 'SourcePaymentNo', N'来源付款单号', 't_BigID', 0, 1 union all
+	select 20, 'SourcePaymentDetailID', N'来源付款明细', 't_BigID', 0, 1 union all
+	select 21, 'OtherPaymentNo', N'其他付款单号', 't_BigID', 0, 1 union all
+	select 22, 'SMInvoiceNo', N'销售单号', 't_BigID', 0, 1 union all
+	select 23, 'PaymentDetailType', N'明细类型', 't_Status', 0, 1 union all
+	select 24, 'InvoiceCurrencyID', N'币种', 't_ID', 0, 1 union all
+	select 25, 'InvoiceExchangeRate', N'汇率', 't_Float', 0, 1 union all
+	select 26, 'InvoiceConvertMode', N'折算方式', 't_Status', 0, 1 union all
+	select 27, 'IsNatural', N'本位币', 't_Bool', 0, 1 ) f
 go
 -- RP's fund book (page 41011, FundBook_q over business object 11099): the entries of dbo.CMFundBook (the columns 048's
 -- DALCMFundBook writes) over select type 1109900, each with its fiscal year and period (FiscalYearPeriod); the page

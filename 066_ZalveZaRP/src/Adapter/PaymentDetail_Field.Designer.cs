@@ -35,7 +35,7 @@ namespace ZalveZa.RP.Adapter
         private bool isFixedExchangeRate, isChargeRequired, isCanConvert, isSettingFieldsValue, isAdvancePaymentMode, isPanelExpanded;
         private decimal valExcRate;
         private byte valConvertMode;
-        private int lastPaymentTypeIndex;
+        private int lastPaymentTypeIndex = -1;
         private object defaultChargeNCodeID;
 
         #region ------------------------------- 属性定义 -------------------------------
