@@ -2939,6 +2939,7 @@ create table dbo.BDSupplier (
 go
 create view dbo.RPInvoiceHeaderQuery as
 select h.InvoiceNo, h.BillCoding as InvoiceName, h.BillDate, h.BDBillClassID, h.Description, h.InvoiceAmount, h.ReceivedAmount,
+	h.OriginalInvoiceAmount - isnull(h.AddOriginalPaymentedAmount, 0) as OriginalUnAddPaymentedAmount,
 	h.ApproveStatus, h.ApproveTime, h.IsCanceled, h.IsCompleted, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName,
 	r.NCodeName as SupplierRegionNCodeName
 from dbo.RPInvoiceHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
@@ -2952,6 +2953,8 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020600, 'RPInvoiceHeade
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10206, N'其他费用单', 'InvoiceNo', 'InvoiceNo', 1020600, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10206, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10206, 1, 'InvoiceNo', 'InvoiceNo', N'发票号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10206, 2, 'InvoiceName', 'InvoiceName', N'单据编号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
@@ -2961,9 +2964,12 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10206, 4, 'InvoiceAmount', 'InvoiceAmount', N'发票金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
 values ( 10206, 1, 'btnApprove', N'审核', 'SA-1020603&RG', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10206, 2, 'btnAddPayment', N'付款', 'C1', 1, 1, 1 )
 go
 -- RP (066): the payment bill's lines (page 41001, object 10202 as the payment manager opens it to pay chosen invoices,
--- stock bills or other payments): object 10203 (select type 1020300 over dbo.RPPaymentDetail as 048's DALRPPaymentDetail
+-- stock bills or other payments; above, the manager's pay button, the other payables pane's custom action btnAddPayment,
+-- takes the invoices checked in the pane's Z_Select column with an amount left, OriginalUnAddPaymentedAmount): object 10203 (select type 1020300 over dbo.RPPaymentDetail as 048's DALRPPaymentDetail
 -- writes it, each line with its source bill), saved with the header by RP's 1020200 and the lines' 1020300
 -- (BLLRPPaymentDetail.Insert, which adds the line's amount to its source bill: an invoice's AddPaymentedAmount, a stock
 -- bill's AddPaymentTotalAmount, an other payment's OriginalGenPaymentAmount). The bill's add mode reads its source bills

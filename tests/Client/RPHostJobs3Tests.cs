@@ -1,7 +1,8 @@
 // RP's payment from a supplier's invoices against the server host process (tests/Host/ServerHostTests.cs), logged in as
-// StartTests logs in: the payment bill (41001, object 10202 with its lines object 10203) opened in add mode as the
-// payment manager's invoice pane opens it, saved with its lines and read back.
+// StartTests logs in: the payment bill (41001, object 10202 with its lines object 10203) opened in add mode by the
+// payment manager's (41002) pay button on a chosen invoice of its other payables pane, saved with its lines and read back.
 using System;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
@@ -16,7 +17,8 @@ namespace Tests.Client
     {
         public RPHostJobs3Tests(ServerHostFixture fixture) { }
 
-        /// <summary>41001 opened with the chosen invoice (RPInvoiceNoStr) lists it as its line (select type 86100); saved
+        /// <summary>The payment manager's (41002) pay button on a chosen invoice of its other payables pane opens the payment bill
+        /// (41001, RPInvoiceNoStr), which lists the invoice as its line (select type 86100); saved
         /// (RP's 1020200 and the lines' 1020300) the payment and its line stand in the database, the invoice's paid amount
         /// grows by the line's, and the bill reopened by its key lists the line.</summary>
         [Fact]
@@ -25,8 +27,8 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'PI-S', N'供应商丙') "
-                    + "insert dbo.RPInvoiceHeader (BillCoding, BillDate, ApproveTime, SupplierNCodeID, BDBillClassID, InvoiceAmount, OriginalInvoiceAmount, ApproveStatus) "
-                    + "select N'FY-0101', getdate(), getdate(), NCodeItemID, 201, 90, 90, 2 from dbo.BDNCode where NCode = 'PI-S'");
+                    + "insert dbo.RPInvoiceHeader (BillCoding, BillDate, ApproveTime, SupplierNCodeID, BDBillNo, BDBillClassID, InvoiceAmount, OriginalInvoiceAmount, ReceivedAmount, ApproveStatus) "
+                    + "select N'FY-0101', getdate(), getdate(), NCodeItemID, 1, 201, 90, 90, 0, 2 from dbo.BDNCode where NCode = 'PI-S'");
                 // the payment's bill class (9) without its coding rules, in the rules' tables as tests/Client/BDHostJobTests.cs makes them
                 Sql("create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID int not null, "
                     + "AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
@@ -35,18 +37,27 @@ namespace Tests.Client
                     + "BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null )");
                 string supplier = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'PI-S'"));
                 string invoice = Convert.ToString(Scalar("select InvoiceNo from dbo.RPInvoiceHeader where BillCoding = N'FY-0101'"));
-                UIBill bill = Assert.IsType<ZalveZa.RP.PaymentDetail_b>(RequestPage.GetPageByURLParams(new[] { "41001", "_PageStatus", "_Add", "_BizObjID", "10202",
-                    "_ModuleLog", "", "RPInvoiceNoStr", invoice, "FromSource", "费用单", "DefaultSupplierNCodeID", supplier }));
-                RequestPage.ShowMainPage(bill, true);
+                Control manager = Assert.IsType<ZalveZa.RP.RPPaymentManagerHeader>(RequestPage.GetPageByURL("41002"));
+                // the purchase pane it opens with (object 10200) asks for its criteria: the user closes the dialog
+                WhenDialogShows<Control>(dialog => { });
+                RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)manager, true);
                 Check();
-                DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                Assert.Equal(new[] { "FY-0101" }, Column(lines, "InvoiceName").Where(n => n != ""));
-                FindEditor(bill, "SupplierNCodeID").Text = supplier;
-                FindEditor(bill, "PaymentType").Text = "1";
-                FindEditor(bill, "OriginalPaymentAmount").Text = "60";
-                lines.Rows[0].Cells["RealPaymentAmount"].Value = 60m;
-                lines.Rows[0].Cells["OriginalRealPaymentAmount"].Value = 60m;
-                FindButton(bill, "btnSaveAdd").PerformClick();
+                ((Button)manager.Controls.Find("btnOtherNeedPayment", true)[0]).PerformClick();
+                Check();
+                Control invoices = manager.Controls.Find("grdMain", true).Single(g => g.Parent != null && Column((DataGridView)g, "InvoiceName").Contains("FY-0101"));
+                ((DataView)((DataGridView)invoices).DataSource)[0]["Z_Select"] = 1;
+                // its pay button opens the payment bill of the chosen invoice (41001 in add mode, RPInvoiceNoStr)
+                WhenDialogShows<ZalveZa.RP.PaymentDetail_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    Assert.Equal(new[] { "FY-0101" }, Column(lines, "InvoiceName").Where(n => n != ""));
+                    FindEditor(bill, "PaymentType").Text = "1";
+                    FindEditor(bill, "OriginalPaymentAmount").Text = "60";
+                    lines.Rows[0].Cells["RealPaymentAmount"].Value = 60m;
+                    lines.Rows[0].Cells["OriginalRealPaymentAmount"].Value = 60m;
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                ((Button)manager.Controls.Find("btnAddPayment", true)[0]).PerformClick();
                 Check();
                 string payment = Convert.ToString(Scalar("select PaymentNo from dbo.RPPaymentHeader where SupplierNCodeID = " + supplier));
                 Assert.Equal(60m, Convert.ToDecimal(Scalar("select RealPaymentAmount from dbo.RPPaymentDetail where PaymentDetailType = 5 and InvoiceNo = " + invoice + " and PaymentNo = " + payment)));
