@@ -3700,6 +3700,8 @@ go
 -- AdvancePaymentNo; dbo.IMStockBillHeader widened in place with them as 048's DALRPPaymentDetail writes them, an other
 -- payment's as dbo.RPOtherPaymentHeader holds them). Its supplier list is RP's 1020205 (BLLRPPaymentHeader
 -- .GetStockBillSupplier over 048's DALRPPaymentHeader, the view named by view type 19200, the regions of dbo.BDSupplier).
+-- Its pay action btnAddPayment (a custom action, C1, as RPPaymentInStock_Query handles it) pays the bills checked in its
+-- Z_Select column (the payment bill 41001 with StockBillNoStr, see the payment's lines below).
 create view dbo.RPPaymentInStockQuery as
 select h.StockBillNo, cast(null as bigint) as OtherPaymentNo, h.StockBillName as BillName, h.BDBillClassID, h.StockBillType, h.BillDate,
 	h.ApproveStatus, h.ApproveTime, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName, isnull(h.HeaderTotalAmount, 0) as HeaderTotalAmount,
@@ -3716,8 +3718,9 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020000, 'RPPaymentInSto
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10200, N'物料采购应付', 'StockBillNo', 'StockBillNo', 1020000, 0, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-select 10200, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Shown, f.Shown, 1, 1, 1, 1, 25
-from (	select 1 as ShowSeq, 'StockBillNo' as FieldName, N'入库单号' as FieldCaption, 't_BigID' as DataType, 0 as Shown union all
+select 10200, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Shown, f.Shown, case when f.ShowSeq = 0 then 0 else 1 end, case when f.ShowSeq = 0 then 0 else 1 end, 1, 1, 25
+from (	select 0 as ShowSeq, 'Z_Select' as FieldName, N'选择' as FieldCaption, 't_Bool' as DataType, 1 as Shown union all
+	select 1, 'StockBillNo', N'入库单号', 't_BigID', 0 union all
 	select 2, 'OtherPaymentNo', N'其他付款单号', 't_BigID', 0 union all
 	select 3, 'BDBillClassID', N'单据类别', 't_ID', 0 union all
 	select 4, 'StockBillType', N'单据类型', 't_Status', 0 union all
@@ -3730,6 +3733,8 @@ from (	select 1 as ShowSeq, 'StockBillNo' as FieldName, N'入库单号' as Field
 	select 11, 'SupplierNCodeName', N'供应商', 't_nDesc', 1 union all
 	select 12, 'HeaderTotalAmount', N'应付金额', 't_Amount', 1 union all
 	select 13, 'GenPaymentTotalAmount', N'已付金额', 't_Amount', 1 ) f
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10200, 1, 'btnAddPayment', N'付款', 'C1', 1, 1, 1 )
 go
 -- IM: the stock book (page 38006, StockDeskBook_q over business object 420, as the stock manager opens it). The book's
 -- period totals, dbo.IMStockBook (one row a fiscal year and period, warehouse, location, item, attributes and batch:

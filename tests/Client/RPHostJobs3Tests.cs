@@ -1,6 +1,7 @@
 // RP's payment from a supplier's invoices against the server host process (tests/Host/ServerHostTests.cs), logged in as
 // StartTests logs in: the payment bill (41001, object 10202 with its lines object 10203) opened in add mode by the
-// payment manager's (41002) pay button on a chosen invoice of its other payables pane, saved with its lines and read back.
+// payment manager's (41002) pay button on a chosen invoice of its other payables pane, saved with its lines and read back;
+// the same from a chosen purchase stock-in bill of its purchase pane.
 using System;
 using System.Data;
 using System.Linq;
@@ -29,12 +30,7 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'PI-S', N'供应商丙') "
                     + "insert dbo.RPInvoiceHeader (BillCoding, BillDate, ApproveTime, SupplierNCodeID, BDBillNo, BDBillClassID, InvoiceAmount, OriginalInvoiceAmount, ReceivedAmount, ApproveStatus) "
                     + "select N'FY-0101', getdate(), getdate(), NCodeItemID, 1, 201, 90, 90, 0, 2 from dbo.BDNCode where NCode = 'PI-S'");
-                // the payment's bill class (9) without its coding rules, in the rules' tables as tests/Client/BDHostJobTests.cs makes them
-                Sql("create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID int not null, "
-                    + "AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
-                    + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
-                    + "create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, BillCodingRuleHeaderNo bigint null, "
-                    + "BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null )");
+                CodingRules();
                 string supplier = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'PI-S'"));
                 string invoice = Convert.ToString(Scalar("select InvoiceNo from dbo.RPInvoiceHeader where BillCoding = N'FY-0101'"));
                 Control manager = Assert.IsType<ZalveZa.RP.RPPaymentManagerHeader>(RequestPage.GetPageByURL("41002"));
@@ -70,6 +66,56 @@ namespace Tests.Client
                     .Select(r => Convert.ToString(r.Cells["InvoiceName"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["RealPaymentAmount"].Value).ToString("0")));
                 main.Close();
             }
+        }
+
+        /// <summary>41002's pay button on a purchase stock-in bill chosen in its purchase pane (object 10200) opens 41001 with
+        /// StockBillNoStr: the bill is its line (detail type 8); saved, the line stands and the bill's paid amount grows by it.</summary>
+        [Fact]
+        public void APaymentMadeFromAPurchaseStockBillSavesItsLine()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'PB-S', N'供应商丁') "
+                    + "insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, ApproveStatus, ApproveTime, SupplierNCodeID, HeaderTotalAmount, GenPaymentTotalAmount, IsApprovePrice) "
+                    + "select N'CGRK-11', getdate(), 102, 3, 2, getdate(), NCodeItemID, 300, 0, 1 from dbo.BDNCode where NCode = 'PB-S'");
+                CodingRules();
+                string bill = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'CGRK-11'"));
+                Control manager = Assert.IsType<ZalveZa.RP.RPPaymentManagerHeader>(RequestPage.GetPageByURL("41002"));
+                WhenDialogShows<Control>(dialog => { });
+                RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)manager, true);
+                Check();
+                ((Button)manager.Controls.Find("btnFilter", true)[0]).PerformClick();
+                Check();
+                DataGridView pane = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "BillName").Contains("CGRK-11"));
+                ((DataView)pane.DataSource)[0]["Z_Select"] = 1;
+                WhenDialogShows<ZalveZa.RP.PaymentDetail_b>(page =>
+                {
+                    DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    Assert.Equal(new[] { "CGRK-11" }, Column(lines, "InvoiceName").Where(n => n != ""));
+                    FindEditor(page, "PaymentType").Text = "1";
+                    FindEditor(page, "OriginalPaymentAmount").Text = "100";
+                    lines.Rows[0].Cells["RealPaymentAmount"].Value = 100m;
+                    lines.Rows[0].Cells["OriginalRealPaymentAmount"].Value = 100m;
+                    FindButton(page, "btnSaveAdd").PerformClick();
+                });
+                ((Button)manager.Controls.Find("btnAddPayment", true)[0]).PerformClick();
+                Check();
+                Assert.Equal(100m, Convert.ToDecimal(Scalar("select RealPaymentAmount from dbo.RPPaymentDetail where PaymentDetailType = 8 and InvoiceNo = " + bill)));
+                Assert.Equal(100m, Convert.ToDecimal(Scalar("select AddPaymentTotalAmount from dbo.IMStockBillHeader where StockBillNo = " + bill)));
+                main.Close();
+            }
+        }
+
+        /// <summary>The payment's bill class (9) without its coding rules, in the rules' tables as tests/Client/BDHostJobTests.cs
+        /// makes them (once for the class's database).</summary>
+        private static void CodingRules()
+        {
+            Sql("if object_id('dbo.BDBillCodingRuleHeader') is null create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, "
+                + "BDBillClassID int not null, AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
+                + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 )");
+            Sql("if object_id('dbo.BDBillCodingRule') is null create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, "
+                + "BillCodingRuleHeaderNo bigint null, BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, "
+                + "CodingLength decimal(18, 4) null )");
         }
     }
 }
