@@ -281,6 +281,13 @@ create table dbo.SBPermission (
 	OperationType		t_Status null,
 	OperationContent	t_Desc null
 )
+-- a group's data and field rights, as deleting a group clears them (BLLSBUserGroup.Delete)
+create table dbo.SBPermissionData (
+	UserGroupID		t_ID null
+)
+create table dbo.SBPermissionField (
+	UserGroupID		t_ID null
+)
 go
 
 -- The first administrator: admin, empty password (stored as the client hashes it: MD5, upper-case hex).

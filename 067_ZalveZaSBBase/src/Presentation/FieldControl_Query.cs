@@ -14,6 +14,8 @@ namespace ZalveZa.SBBase.Presentation
             int intQueryFirstPageNo = e.ToPageIndex;
             bool boolIsQueryFirstPage = e.ToFirstPage;
             bool boolIsQueryLastPage = e.ToLastPage;
+            if (strOperationGroupCode == "" && PageParms.ContainsKey("OperationGroupCode"))
+                strOperationGroupCode = Convert.ToString(PageParms["OperationGroupCode"]);
             // When an operation group is set, restricts the grid criteria to that group, joining
             // with "And" only if criteria already exist, e.g. "A=1" becomes "A=1 And
             // OperationGroupCode ='X'".

@@ -1,0 +1,48 @@
+// SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the fields under
+// rights control of an operation group (222, FieldControl), opened by the rights control page (221) with business
+// object 35 when a group whose operations name a business object is picked, list that group's fields.
+// Not against the host: deleting a user group (SP 1005002, offered only by the users' page 210 on the row picked in
+// its groups' list) - 210's groups' list has no presentation in any file (nothing fills grdGroup or sets the result's
+// GroupQuery) and object 10036 has no delete button; the server refuses a group that still has members.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+using ZalveZa.SBBase;
+
+namespace Tests.Client
+{
+    public class SBHostJobs7Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SBHostJobs7Tests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void PageUrl222ListsTheControlledFieldsOfTheOperationGroupPickedIn221()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'T0', N'功能', null ) "
+                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'C7', N'采购', 'T0' ) "
+                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'C7O', N'采购单', 'C7' ) "
+                    + "insert dbo.SBOperation ( ButtonOperationCode, OperationGroupCode, OperationBizObjID ) values ( 'C7O_btnSave', 'C7O', 10036 ) "
+                    + "insert dbo.ERP_FieldEntity ( FieldName, FieldCaption ) values ( 'PurPrice7', N'采购价' ) "
+                    + "insert dbo.SBPermissionControlField ( FieldName, OperationGroupCode ) values ( 'PurPrice7', 'C7O' ) "
+                    + "insert dbo.SBPermissionControlField ( FieldName, OperationGroupCode ) values ( 'PurPrice7', 'C7R' )");
+                PermissionControl page = Assert.IsType<PermissionControl>(RequestPage.GetPageByURLParams(new[] { "221", "_BizObjID", "33" }));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                TreeView tree = page.Controls.Find("tvOperationGroup", true).OfType<TreeView>().Single();
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "采购").Nodes.Cast<TreeNode>().Single(n => n.Text == "采购单");
+                Check();
+                FieldControl fields = page.Controls.Find("pnlFieldControl", true).Single().Controls.OfType<FieldControl>().Single();
+                DataGridView grid = Grid(fields);
+                Assert.Equal(new[] { "PurPrice7" }, Column(grid, "FieldName"));
+                Assert.Equal(new[] { "C7O" }, Column(grid, "OperationGroupCode"));
+                main.Close();
+            }
+        }
+    }
+}
