@@ -64,6 +64,7 @@ namespace ZalveZa.SBBase
             // The result adapter gets the main grid, group table, tab control and group grid, so
             // one result can drive all four.
             ZalveZa.SBBase.Adapter.UserManageNew_Result i = new ZalveZa.SBBase.Adapter.UserManageNew_Result(this.grdMain, this.tableGrp, this.tabControl, this.grdGroup);
+            i.GroupQuery = this.query;
             return (IAdapterResult)i;
         }
         protected override System.Type AdapterButtonType

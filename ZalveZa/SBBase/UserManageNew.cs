@@ -2,11 +2,14 @@
 // users in UIQuery's grdMain; below them panGroup, 40% of the page's height, holding the tab control tabControl
 // whose group tab holds tableGrp with the groups' grid grdGroup), the constructors of its result adapters as the
 // page creates them and of its presentations as UIQuery creates them, the toolbar adapter's (ERPToolStrip)
-// constructor, and the fields the adapters use. The files show no source for the groups' presentation (query)
-// or the search boxes (txtKeyWords, InputText): they stay unset and their handlers unjoined.
+// constructor, and the fields the adapters use. The groups' presentation (query) lists business object 15 (the
+// user groups, as 206 and the menu's 211 take them) in grdGroup through the page's query_UIOpenResult, opened
+// with the users' one as the sibling UserManage opens its presentation. The files show no source for the search
+// boxes (txtKeyWords, InputText): they stay unset and their handlers unjoined.
 using System.Windows.Forms;
 using ZalveZa.BaseType;
 using ZalveZa.Controls;
+using ZalveZa.Presentation;
 
 namespace ZalveZa.SBBase
 {
@@ -24,6 +27,16 @@ namespace ZalveZa.SBBase
             : base(pageParms)
         {
             InitializeComponent();
+            StringDict groupParms = new StringDict();
+            groupParms.Add("_BizObjID", "15");
+            this.query = new Presentation.UserManageGroup_Query(groupParms, this.tableGrp.Controls);
+            this.query.UIOpenResult += new UIOpenResultEventHandler(this.query_UIOpenResult);
+        }
+
+        public override void PreShowPage()
+        {
+            base.PreShowPage();
+            this.query.OpenByConfig();
         }
 
         private void InitializeComponent()
