@@ -1,9 +1,7 @@
 // SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the fields under
 // rights control of an operation group (222, FieldControl), opened by the rights control page (221) with business
 // object 35 when a group whose operations name a business object is picked, list that group's fields.
-// Not against the host: deleting a user group (SP 1005002, offered only by the users' page 210 on the row picked in
-// its groups' list) - 210's groups' list has no presentation in any file (nothing fills grdGroup or sets the result's
-// GroupQuery) and object 10036 has no delete button; the server refuses a group that still has members.
+// Deleting a user group from 210 is SBHostJobs8Tests' job.
 using System;
 using System.Linq;
 using System.Windows.Forms;
