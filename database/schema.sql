@@ -5778,3 +5778,41 @@ from (	select 1 as ShowSeq, 'FiscalYearPeriod' as FieldName, N'期间' as FieldC
 	select 19, 'EndPureQty', N'结存数量', 't_Qty' union all
 	select 20, 'EndSndPureQty', N'结存辅助数量', 't_Qty' ) f
 go
+
+-- BD (058), part seven (tests/Client/BDHostJobs7Tests.cs): the units of measure (page 1022, MMUOM_b over business
+-- object 10170, whose SP codes 10170xx MM's BLLMMUOM serves): a unit group's record read by select type 1017000 (its
+-- table; its approval and built-in flags hidden fields, as the page and its unit grid read them), saved by 1017001
+-- (Insert) / 1017002 (Update); its units the child object 10175 (select type 1017500, the
+-- units' table, queried by the group's key; added, changed and deleted in the grid, as MMUOM_Result opens it to edit
+-- unless the group is built-in or approved; its read-only base-unit flag the first column, so the cell a loaded grid
+-- starts on is not one being edited), each unit added by 1017006 (BLLMMUOM_InsertUOM), changed by 1017007
+-- (BLLMMUOM_UpdateUOM), deleted by 1017008 (BLLMMUOM_DeleteUOM).
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1017000, 'MMUOMGroup', 'UOMGroupID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1017500, 'MMUOM', 'UOMID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10170, N'计量单位', 'UOMGroupID', 'UOMGroupID', 1017000, 1017000, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update, MISPType_Delete, DataGridAllowAdd, DataGridAllowDelete, DataGridAllowUpdate )
+values ( 10175, N'计量单位明细', 'UOMID', 'UOMID', 1017500, 'UOM', 1, 1, 0, 1, 1017006, 1017007, 1017008, 1, 1, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10170, 10175 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10170, 1, 'UOMGroupID', N'单位组ID', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10170, 2, 'UOMGroup', N'单位组', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 255, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10170, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10170, 4, 'ApproveStatus', N'审核状态', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10170, 5, 'IsSysConfig', N'系统内置', 't_Bool', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 2, 1, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10170, 0, N'计量单位' )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10175, 1, 'UOMGroupID', 'UOMGroupID', N'单位组ID', 't_ID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10175, 2, 'UOM', 'UOM', N'单位', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10175, 1, 'IsBaseUOM', 'IsBaseUOM', N'基本单位', 't_Bool', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10170, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1017001&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10170, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1017002&EV', 1, 1, 0, 0, 1, 1 )
+go
