@@ -5816,3 +5816,36 @@ values ( 10170, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1017001&EV', 1, 1, 1, 1, 0, 
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10170, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1017002&EV', 1, 1, 0, 0, 1, 1 )
 go
+
+-- BD (058), part seven, the production routes (page 31028, BDPTRoute_q over business object 31028): the route tree on
+-- the left (TSLeftNCodePage) reads select type 98299, the routes (BDNCode class 2024, as the coding pages and SM's
+-- route prompt name them) by their code item, parent and name; the selected route's work procedures (select type
+-- 3102800: dbo.PTRouteDetail with the procedures' names, queried by the page with RouteNCodeID) fill the grid, a
+-- changed cell saved at once by PT's 98201 (BLLPTRouteDetail.Update; 98200 adds, 98202 deletes); the procedures to add
+-- below are object 10124 (PT/BD's section above).
+go
+create view dbo.BDRouteTree as
+select NCodeItemID, ParentNCodeItemID, NCode, NCodeName, Description
+from dbo.BDNCode where NCodeClassID = 2024 and NCodeForbidden = 0
+go
+create view dbo.PTRouteDetailQuery as
+select d.RouteDetailID, d.RouteNCodeID, d.WorkProcedureNCodeID, w.NCodeName as WorkProcedureNCodeName, d.WorkProcedureSeq,
+	d.WorkTeamNCodeID, d.WorkDays, d.WarningDate, d.IsAutoInStock, d.Description
+from dbo.PTRouteDetail d left join dbo.BDNCode w on w.NCodeItemID = d.WorkProcedureNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 98299, 'BDRouteTree', 'NCodeItemID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3102800, 'PTRouteDetailQuery', 'RouteDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 31028, N'生产路线', 'RouteDetailID', 'RouteDetailID', 3102800, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 31028, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 1 as ShowSeq, 'RouteDetailID' as FieldName, N'路线明细ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible, 1 as ReadOnly union all
+	select 2, 'WorkProcedureNCodeID', N'工序ID', 't_BigID', 0, 1 union all
+	select 3, 'WorkProcedureNCodeName', N'工序', 't_nDesc', 1, 1 union all
+	select 4, 'WorkProcedureSeq', N'顺序', 't_ID', 1, 0 union all
+	select 5, 'WorkTeamNCodeID', N'班组ID', 't_BigID', 0, 0 union all
+	select 6, 'WorkDays', N'工作天数', 't_Qty', 1, 0 union all
+	select 7, 'WarningDate', N'预警天数', 't_Qty', 1, 0 union all
+	select 8, 'IsAutoInStock', N'自动入库', 't_Bool', 1, 0 union all
+	select 9, 'Description', N'说明', 't_nDesc', 1, 0 ) f
+go

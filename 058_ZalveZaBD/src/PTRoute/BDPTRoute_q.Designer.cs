@@ -79,12 +79,12 @@ namespace ZalveZa.BD.PTRoute
             this.tsLeftTree.Size = new System.Drawing.Size(244, 445);
             this.tsLeftTree.TabIndex = 13;
             this.tsLeftTree.TSDVTreeViewDataSource = null;
-            this.tsLeftTree.TSNCodeClassID = null;
-            this.tsLeftTree.TSNodeText_ColumnName = null;
-            this.tsLeftTree.TSTopNCodeTitle = null;
-            this.tsLeftTree.TSTreeKeyName = null;
-            this.tsLeftTree.TSTreeParentKeyName = null;
-            this.tsLeftTree.TSViewID = 0;
+            this.tsLeftTree.TSNCodeClassID = "2024";
+            this.tsLeftTree.TSNodeText_ColumnName = "NCodeName";
+            this.tsLeftTree.TSTopNCodeTitle = "生产路线";
+            this.tsLeftTree.TSTreeKeyName = "NCodeItemID";
+            this.tsLeftTree.TSTreeParentKeyName = "ParentNCodeItemID";
+            this.tsLeftTree.TSViewID = 98299;
             // 
             // pnlMain
             // 

@@ -52,6 +52,7 @@ namespace ZalveZa.BD.PTRoute
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            this.tsLeftTree.BuildTreeView();
         }
 
         private void InitQuery()
