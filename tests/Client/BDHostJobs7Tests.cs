@@ -44,6 +44,7 @@ namespace Tests.Client
                 // no cell to commit: Mono's grid would write its untouched current cell back on the save's commit
                 units.CurrentCell = null;
                 FindButton(bill, "btnSaveEdit").PerformClick();
+                Application.DoEvents();
                 Check();
 
                 Assert.Equal("新", Convert.ToString(Scalar("select Description from dbo.MMUOMGroup where UOMGroupID = " + group)).TrimEnd());
