@@ -6094,3 +6094,74 @@ values ( 35, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 38, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+
+-- BD (058), part seven (tests/Client/BDHostJobs7Tests.cs): the units of measure (page 1022, MMUOM_b over business
+-- object 10170, whose SP codes 10170xx MM's BLLMMUOM serves): a unit group's record read by select type 1017000 (its
+-- table; its approval and built-in flags hidden fields, as the page and its unit grid read them), saved by 1017001
+-- (Insert) / 1017002 (Update); its units the child object 10175 (select type 1017500, the
+-- units' table, queried by the group's key; added, changed and deleted in the grid, as MMUOM_Result opens it to edit
+-- unless the group is built-in or approved; its read-only base-unit flag the first column, so the cell a loaded grid
+-- starts on is not one being edited), each unit added by 1017006 (BLLMMUOM_InsertUOM), changed by 1017007
+-- (BLLMMUOM_UpdateUOM), deleted by 1017008 (BLLMMUOM_DeleteUOM).
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1017000, 'MMUOMGroup', 'UOMGroupID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1017500, 'MMUOM', 'UOMID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10170, N'计量单位', 'UOMGroupID', 'UOMGroupID', 1017000, 1017000, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update, MISPType_Delete, DataGridAllowAdd, DataGridAllowDelete, DataGridAllowUpdate )
+values ( 10175, N'计量单位明细', 'UOMID', 'UOMID', 1017500, 'UOM', 1, 1, 0, 1, 1017006, 1017007, 1017008, 1, 1, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10170, 10175 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10170, 1, 'UOMGroupID', N'单位组ID', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10170, 2, 'UOMGroup', N'单位组', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 255, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10170, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10170, 4, 'ApproveStatus', N'审核状态', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10170, 5, 'IsSysConfig', N'系统内置', 't_Bool', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 2, 1, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10170, 0, N'计量单位' )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10175, 1, 'UOMGroupID', 'UOMGroupID', N'单位组ID', 't_ID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10175, 2, 'UOM', 'UOM', N'单位', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10175, 1, 'IsBaseUOM', 'IsBaseUOM', N'基本单位', 't_Bool', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10170, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1017001&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10170, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1017002&EV', 1, 1, 0, 0, 1, 1 )
+go
+
+-- BD (058), part seven, the production routes (page 31028, BDPTRoute_q over business object 31028): the route tree on
+-- the left (TSLeftNCodePage) reads select type 98299, the routes (BDNCode class 2024, as the coding pages and SM's
+-- route prompt name them) by their code item, parent and name; the selected route's work procedures (select type
+-- 3102800: dbo.PTRouteDetail with the procedures' names, queried by the page with RouteNCodeID) fill the grid, a
+-- changed cell saved at once by PT's 98201 (BLLPTRouteDetail.Update; 98200 adds, 98202 deletes); the procedures to add
+-- below are object 10124 (PT/BD's section above).
+go
+create view dbo.BDRouteTree as
+select NCodeItemID, ParentNCodeItemID, NCode, NCodeName, Description
+from dbo.BDNCode where NCodeClassID = 2024 and NCodeForbidden = 0
+go
+create view dbo.PTRouteDetailQuery as
+select d.RouteDetailID, d.RouteNCodeID, d.WorkProcedureNCodeID, w.NCodeName as WorkProcedureNCodeName, d.WorkProcedureSeq,
+	d.WorkTeamNCodeID, d.WorkDays, d.WarningDate, d.IsAutoInStock, d.Description
+from dbo.PTRouteDetail d left join dbo.BDNCode w on w.NCodeItemID = d.WorkProcedureNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 98299, 'BDRouteTree', 'NCodeItemID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3102800, 'PTRouteDetailQuery', 'RouteDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 31028, N'生产路线', 'RouteDetailID', 'RouteDetailID', 3102800, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 31028, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 1 as ShowSeq, 'RouteDetailID' as FieldName, N'路线明细ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible, 1 as ReadOnly union all
+	select 2, 'WorkProcedureNCodeID', N'工序ID', 't_BigID', 0, 1 union all
+	select 3, 'WorkProcedureNCodeName', N'工序', 't_nDesc', 1, 1 union all
+	select 4, 'WorkProcedureSeq', N'顺序', 't_ID', 1, 0 union all
+	select 5, 'WorkTeamNCodeID', N'班组ID', 't_BigID', 0, 0 union all
+	select 6, 'WorkDays', N'工作天数', 't_Qty', 1, 0 union all
+	select 7, 'WarningDate', N'预警天数', 't_Qty', 1, 0 union all
+	select 8, 'IsAutoInStock', N'自动入库', 't_Bool', 1, 0 union all
+	select 9, 'Description', N'说明', 't_nDesc', 1, 0 ) f
+go
