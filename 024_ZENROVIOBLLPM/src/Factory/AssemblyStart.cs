@@ -1,4 +1,4 @@
-// PM's registry (no file held it): the SP codes the two purchase-order classes name in OnGetSPTypeMethod, handed to
+// PM's registry (no file held it): the SP codes the purchase-order and purchase-application classes name in OnGetSPTypeMethod, handed to
 // them as the other parts' AssemblyStart classes hand out theirs; the server host creates it like the others.
 using ZENROVIO.BLLCommon;
 using CYSAREX.DWPUB.BLL;
@@ -22,6 +22,8 @@ namespace ZENROVIO.BLLPM.Factory
 
             if (spType >= 1016800 && spType <= 1016809) e.BLLObject = new BLLPurchaseOrderHeader();
             else if (spType >= 1016900 && spType <= 1016903) e.BLLObject = new BLLPurchaseOrderDetail();
+            else if (spType == 2010201) e.BLLObject = new BLLApplicationHeader();
+            else if (spType == 2010301) e.BLLObject = new BLLApplicationDetail();
         }
     }
 }

@@ -19,5 +19,17 @@ namespace ZENROVIO.DALFactoryPM
 			string o = ((RootPath + "PM")) + ".DALPurchaseOrderHeader";
 			return (ZENROVIO.IDALPM.IDALPurchaseOrderHeader)Assembly.Load((RootPath + "PM")).CreateInstance(o);
 		}
+
+		public static ZENROVIO.IDALPM.IDALApplicationHeader CreateApplicationHeader()
+		{
+			string o = ((RootPath + "PM")) + ".DALApplicationHeader";
+			return (ZENROVIO.IDALPM.IDALApplicationHeader)Assembly.Load((RootPath + "PM")).CreateInstance(o);
+		}
+
+		public static ZENROVIO.IDALPM.IDALApplicationDetail CreateApplicationDetail()
+		{
+			string o = ((RootPath + "PM")) + ".DALApplicationDetail";
+			return (ZENROVIO.IDALPM.IDALApplicationDetail)Assembly.Load((RootPath + "PM")).CreateInstance(o);
+		}
 	}
 }

@@ -1,0 +1,40 @@
+using ZENROVIO.DALProfile;
+using ZENROVIO.IDALPM;
+using ZENROVIO.BLLCommon;
+using C = ZENROVIO.DALFactoryPM.DataOpeartion;
+using CYSAREX.DWPUB.BLL;
+
+namespace ZENROVIO.BLLPM
+{
+    /// <summary>
+    /// The purchase application (PM's page 39010, object 20102): its record's edit saved.
+    /// </summary>
+    public class BLLApplicationHeader : BLLObjectBase
+    {
+        public IDALApplicationHeader mApplicationHeader;
+
+        public BLLApplicationHeader()
+        {
+            mApplicationHeader = C.CreateApplicationHeader();
+        }
+
+        protected override string OnGetSPTypeMethod(int iSPType)
+        {
+            string Method = "";
+            switch (iSPType)
+            {
+                case 2010201:
+                    Method = "Update";
+                    break;
+                default:
+                    break;
+            }
+            return Method;
+        }
+
+        public void Update(DALExecuteArgs args, t_BigID ApplicationNo, t_nDesc BillCoding, t_DTSmall BillDate, t_nDesc Description)
+        {
+            mApplicationHeader.Update(args, ApplicationNo, BillCoding, BillDate, Description);
+        }
+    }
+}

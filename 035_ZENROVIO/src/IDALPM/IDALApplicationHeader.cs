@@ -1,0 +1,10 @@
+using ZENROVIO.DALProfile;
+
+namespace ZENROVIO.IDALPM
+{
+	public interface IDALApplicationHeader
+	{
+		/// <summary>The purchase application's record: its number, date and description.</summary>
+		void Update(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo, CYSAREX.DWPUB.BLL.t_nDesc BillCoding, CYSAREX.DWPUB.BLL.t_DTSmall BillDate, CYSAREX.DWPUB.BLL.t_nDesc Description);
+	}
+}

@@ -1,0 +1,49 @@
+using CYSAREX.DWPUB.BLL;
+using ZENROVIO.IDALPM;
+using System.Data;
+using ZENROVIO.DALProfile;
+
+namespace ZENROVIO.DALMSSQLPM
+{
+    /// <summary>
+    /// The MS SQL Server implementation of the IDALApplicationDetail interface (the purchase applications' lines, dbo.PMApplicationDetail).
+    /// </summary>
+	public class DALApplicationDetail : IDALApplicationDetail
+	{
+        /// <summary>
+        /// 修改表PMApplicationDetail的数据。
+        /// </summary>
+        public void Update(DALExecuteArgs args, t_BigID ApplicationDetialID, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3,
+                           t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6, t_Qty ApplyQty, t_Qty SndApplyQty, t_Float SndUOMRate)
+		{
+			TSDbParameterCollection dbParameters = new TSDbParameterCollection();
+			string sqlCmd = @"
+update dbo.PMApplicationDetail
+set ItemNCodeID = @ItemNCodeID,
+    ItemAttrib1 = @ItemAttrib1,
+    ItemAttrib2 = @ItemAttrib2,
+    ItemAttrib3 = @ItemAttrib3,
+    ItemAttrib4 = @ItemAttrib4,
+    ItemAttrib5 = @ItemAttrib5,
+    ItemAttrib6 = @ItemAttrib6,
+    ApplyQty = @ApplyQty,
+    SndApplyQty = @SndApplyQty,
+    SndUOMRate = @SndUOMRate
+where ApplicationDetialID = @ApplicationDetialID
+";
+			dbParameters.Add(new TSDbParameter("ItemNCodeID", ItemNCodeID));
+			dbParameters.Add(new TSDbParameter("ItemAttrib1", ItemAttrib1));
+			dbParameters.Add(new TSDbParameter("ItemAttrib2", ItemAttrib2));
+			dbParameters.Add(new TSDbParameter("ItemAttrib3", ItemAttrib3));
+			dbParameters.Add(new TSDbParameter("ItemAttrib4", ItemAttrib4));
+			dbParameters.Add(new TSDbParameter("ItemAttrib5", ItemAttrib5));
+			dbParameters.Add(new TSDbParameter("ItemAttrib6", ItemAttrib6));
+			dbParameters.Add(new TSDbParameter("ApplyQty", ApplyQty));
+			dbParameters.Add(new TSDbParameter("SndApplyQty", SndApplyQty));
+			dbParameters.Add(new TSDbParameter("SndUOMRate", SndUOMRate));
+			dbParameters.Add(new TSDbParameter("ApplicationDetialID", ApplicationDetialID));
+
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using CYSAREX.DWPUB.BLL;
+using ZENROVIO.IDALPM;
+using System.Data;
+using ZENROVIO.DALProfile;
+
+namespace ZENROVIO.DALMSSQLPM
+{
+    /// <summary>
+    /// The MS SQL Server implementation of the IDALApplicationHeader interface (the purchase applications, dbo.PMApplicationHeader).
+    /// </summary>
+	public class DALApplicationHeader : IDALApplicationHeader
+	{
+        /// <summary>
+        /// 修改表PMApplicationHeader的数据。
+        /// </summary>
+        public void Update(DALExecuteArgs args, t_BigID ApplicationNo, t_nDesc BillCoding, t_DTSmall BillDate, t_nDesc Description)
+		{
+			TSDbParameterCollection dbParameters = new TSDbParameterCollection();
+			string sqlCmd = @"
+update dbo.PMApplicationHeader
+set BillCoding = @BillCoding,
+    BillDate = @BillDate,
+    Description = @Description
+where ApplicationNo = @ApplicationNo
+";
+			dbParameters.Add(new TSDbParameter("BillCoding", BillCoding));
+			dbParameters.Add(new TSDbParameter("BillDate", BillDate));
+			dbParameters.Add(new TSDbParameter("Description", Description));
+			dbParameters.Add(new TSDbParameter("ApplicationNo", ApplicationNo));
+
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
+		}
+	}
+}
