@@ -7,15 +7,18 @@ using CYSAREX.DWPUB.BLL;
 namespace ZENROVIO.BLLPM
 {
     /// <summary>
-    /// The purchase application (PM's page 39010, object 20102): its record's edit saved.
+    /// The purchase application (PM's page 39010, object 20102): its record's edit saved; deleted with its lines from
+    /// the applications' list (39009).
     /// </summary>
     public class BLLApplicationHeader : BLLObjectBase
     {
         public IDALApplicationHeader mApplicationHeader;
+        public IDALApplicationDetail mApplicationDetail;
 
         public BLLApplicationHeader()
         {
             mApplicationHeader = C.CreateApplicationHeader();
+            mApplicationDetail = C.CreateApplicationDetail();
         }
 
         protected override string OnGetSPTypeMethod(int iSPType)
@@ -26,6 +29,9 @@ namespace ZENROVIO.BLLPM
                 case 2010201:
                     Method = "Update";
                     break;
+                case 2010202:
+                    Method = "Delete";
+                    break;
                 default:
                     break;
             }
@@ -35,6 +41,16 @@ namespace ZENROVIO.BLLPM
         public void Update(DALExecuteArgs args, t_BigID ApplicationNo, t_nDesc BillCoding, t_DTSmall BillDate, t_nDesc Description)
         {
             mApplicationHeader.Update(args, ApplicationNo, BillCoding, BillDate, Description);
+        }
+
+        public void Delete(DALExecuteArgs args, t_BigID ApplicationNo)
+        {
+            DBHelper.ExecInTransDelegate fn = delegate(DALExecuteArgs o)
+            {
+                mApplicationDetail.DeleteByHeader(o, ApplicationNo);
+                mApplicationHeader.Delete(o, ApplicationNo);
+            };
+            DBHelper.ExecInTrans(args, fn);
         }
     }
 }

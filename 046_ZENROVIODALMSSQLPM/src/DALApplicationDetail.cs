@@ -45,5 +45,20 @@ where ApplicationDetialID = @ApplicationDetialID
 
 			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
 		}
+
+        /// <summary>
+        /// 删除一张申请单的全部明细。
+        /// </summary>
+        public void DeleteByHeader(DALExecuteArgs args, t_BigID ApplicationNo)
+		{
+			TSDbParameterCollection dbParameters = new TSDbParameterCollection();
+			string sqlCmd = @"
+delete dbo.PMApplicationDetail
+where ApplicationNo = @ApplicationNo
+";
+			dbParameters.Add(new TSDbParameter("ApplicationNo", ApplicationNo));
+
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
+		}
 	}
 }

@@ -30,5 +30,20 @@ where ApplicationNo = @ApplicationNo
 
 			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
 		}
+
+        /// <summary>
+        /// 删除表PMApplicationHeader的数据。
+        /// </summary>
+        public void Delete(DALExecuteArgs args, t_BigID ApplicationNo)
+		{
+			TSDbParameterCollection dbParameters = new TSDbParameterCollection();
+			string sqlCmd = @"
+delete dbo.PMApplicationHeader
+where ApplicationNo = @ApplicationNo
+";
+			dbParameters.Add(new TSDbParameter("ApplicationNo", ApplicationNo));
+
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
+		}
 	}
 }

@@ -1,11 +1,14 @@
-// PM's (064) purchase application page against the server host process (ServerHostFixture), opened by its URL through
-// PM's PageRouter as the applications' list opens it: its record and lines read from the database, an edit saved and read back.
+// PM's (064) purchase applications against the server host process (ServerHostFixture), opened by their URLs through
+// PM's PageRouter: an application's page (39010) as the applications' list opens it, its record and lines read from the
+// database, an edit saved and read back; the list (39009) deleting a ticked application.
 using System;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
 using ZalveZa.BaseType;
+using ZalveZa.IUI;
 using ZalveZa.MainForm;
 
 namespace Tests.Client
@@ -44,6 +47,50 @@ namespace Tests.Client
                 Assert.Equal("改为急用", FindEditor(reopened, "Description").Text.TrimEnd());
                 Assert.Equal(new[] { "9 白色" }, Lines(reopened).Rows.Cast<DataGridViewRow>().Where(r => r.Cells["ItemNCodeName"].Value != DBNull.Value)
                     .Select(r => Convert.ToDecimal(r.Cells["ApplyQty"].Value).ToString("0") + " " + r.Cells["ItemAttrib4"].Value));
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 39009 (object 20101): the application of a ticked line deleted from its delete button, the question
+        /// answered Yes (PM's 2010202), goes from the list and the database with its lines; the other stays.</summary>
+        [Fact]
+        public void Page39009DeletesTheTickedApplication()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'AP-D', N'删除型材' ) "
+                    + "insert dbo.PMApplicationHeader ( BillCoding, ApplicationType ) values ( N'AP-0201', 1 ) "
+                    + "insert dbo.PMApplicationHeader ( BillCoding, ApplicationType ) values ( N'AP-0202', 1 ) "
+                    + "insert dbo.PMApplicationDetail ( ApplicationNo, ItemNCodeID, ApplyQty ) select h.ApplicationNo, n.NCodeItemID, 2 from dbo.PMApplicationHeader h, dbo.BDNCode n where h.BillCoding in ( N'AP-0201', N'AP-0202' ) and n.NCode = N'AP-D'");
+                object deleted = Scalar("select ApplicationNo from dbo.PMApplicationHeader where BillCoding = N'AP-0201'");
+
+                IPageApp page = RequestPage.GetPageByURL("39009?_BizObjID=20101");
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                DataGridView grid = Grid((Control)page);
+                ((DataView)grid.DataSource)[Array.IndexOf(Column(grid, "BillCoding"), "AP-0201")]["Z_Select"] = 1;
+                // the question closed unanswered (as the base class closes a message box) deletes nothing
+                FindButton((Control)page, "btnDelete").PerformClick();
+                Assert.Contains("确认删除", failure.Message);
+                failure = null;
+                Assert.Equal(2, Convert.ToInt32(Scalar("select count(*) from dbo.PMApplicationHeader where BillCoding like N'AP-02%'")));
+                // answered Yes, by a timer quicker than the base class's
+                System.Threading.Thread.Sleep(150);
+                Application.DoEvents();
+                using (Timer yes = new Timer { Interval = 10 })
+                {
+                    yes.Tick += delegate
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                        Button answer = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        if (answer != null) answer.PerformClick();
+                    };
+                    yes.Start();
+                    FindButton((Control)page, "btnDelete").PerformClick();
+                }
+                Check();
+                Assert.Equal(new[] { "AP-0202" }, Column(Grid((Control)page), "BillCoding").Where(c => c.StartsWith("AP-02")).ToArray());
+                Assert.Equal(0, Convert.ToInt32(Scalar("select count(*) from dbo.PMApplicationDetail where ApplicationNo = " + deleted)));
                 main.Close();
             }
         }

@@ -6,5 +6,8 @@ namespace ZENROVIO.IDALPM
 	{
 		/// <summary>A purchase application's line: its item, attributes and quantities.</summary>
 		void Update(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationDetialID, CYSAREX.DWPUB.BLL.t_BigID ItemNCodeID, CYSAREX.DWPUB.BLL.t_Qty ItemAttrib1, CYSAREX.DWPUB.BLL.t_Qty ItemAttrib2, CYSAREX.DWPUB.BLL.t_Qty ItemAttrib3, CYSAREX.DWPUB.BLL.t_nDesc ItemAttrib4, CYSAREX.DWPUB.BLL.t_nDesc ItemAttrib5, CYSAREX.DWPUB.BLL.t_nDesc ItemAttrib6, CYSAREX.DWPUB.BLL.t_Qty ApplyQty, CYSAREX.DWPUB.BLL.t_Qty SndApplyQty, CYSAREX.DWPUB.BLL.t_Float SndUOMRate);
+
+		/// <summary>All lines of one purchase application.</summary>
+		void DeleteByHeader(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo);
 	}
 }

@@ -6,5 +6,7 @@ namespace ZENROVIO.IDALPM
 	{
 		/// <summary>The purchase application's record: its number, date and description.</summary>
 		void Update(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo, CYSAREX.DWPUB.BLL.t_nDesc BillCoding, CYSAREX.DWPUB.BLL.t_DTSmall BillDate, CYSAREX.DWPUB.BLL.t_nDesc Description);
+
+		void Delete(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo);
 	}
 }
