@@ -4681,15 +4681,16 @@ values ( 20101, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20101, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- PM's purchase application of materials (39010, object 20102 as the applications' list opens one to edit it,
--- ApplicationType 1): its record read by the application number from select type 2010200 (the headers), its lines
--- object 20103 (select type 3900900, the applications' lines above); its edit saved by PM's 2010201
--- (BLLApplicationHeader.Update) and its lines' by 2010301 (BLLApplicationDetail.Update).
+-- PM's purchase application of materials (39010, object 20102 as the applications' list opens one to edit it or a
+-- new one, ApplicationType 1, a hidden field's default): its record read by the application number from select type
+-- 2010200 (the headers), its lines object 20103 (select type 3900900, the applications' lines above); a new one saved
+-- by PM's 2010200 (BLLApplicationHeader.Insert) and its lines by 2010300 (BLLApplicationDetail.Insert), an edit by
+-- 2010201 (BLLApplicationHeader.Update) and its lines' by 2010301 (BLLApplicationDetail.Update).
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2010200, 'PMApplicationHeader', 'ApplicationNo' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 20102, N'型材采购申请单', 'ApplicationNo', 'ApplicationNo', 2010200, 1, 0, 1, 0 )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Update, DGInputValidateField, DataGridAllowUpdate, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
-values ( 20103, N'型材采购申请明细', 'ApplicationDetialID', 'ApplicationDetialID', 3900900, 2010301, 'ItemNCodeID', 1, 1, 1, 0, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, DGInputValidateField, DataGridAllowAdd, DataGridAllowUpdate, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 20103, N'型材采购申请明细', 'ApplicationDetialID', 'ApplicationDetialID', 3900900, 2010300, 2010301, 'ItemNCodeID', 1, 1, 1, 1, 0, 1 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 20102, 20103 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 20103, 1, 'ApplicationNo', 'ApplicationNo', N'申请单ID', 't_BigID', 0, 0, 1, 20, 1, 1 )
@@ -4713,9 +4714,13 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 20102, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 20102, 4, 'ApplicationNo', N'申请单ID', 't_BigID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 20102, 5, 'ApplicationType', N'申请类型', 't_Status', '1', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 4, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20102, 0, N'型材采购申请单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 20102, 1, 'btnSaveEdit', N'保存', 'RF&SMO-2010201&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 20102, 2, 'btnSaveAdd', N'保存', 'RF&SMO-2010200&EV', 1, 1, 1, 1, 0, 0 )
 go
 -- AM's customers' product sales ranking (page 32020, SMMaterialSalesCustomerTotalSales, business object 20098): SP code
 -- 2009800 (BLLAMSMMaterialHeaderAnalyse.SMMaterialHeaderAnalyse_CustomerTotalSales over 042's

@@ -7,7 +7,8 @@ using CYSAREX.DWPUB.BLL;
 namespace ZENROVIO.BLLPM
 {
     /// <summary>
-    /// A purchase application's line (PM's page 39010, its lines object 20103): a line's edit saved with its application.
+    /// A purchase application's line (PM's page 39010, its lines object 20103): a new line or a line's edit saved with its
+    /// application.
     /// </summary>
     public class BLLApplicationDetail : BLLObjectBase
     {
@@ -23,6 +24,9 @@ namespace ZENROVIO.BLLPM
             string Method = "";
             switch (iSPType)
             {
+                case 2010300:
+                    Method = "Insert";
+                    break;
                 case 2010301:
                     Method = "Update";
                     break;
@@ -30,6 +34,12 @@ namespace ZENROVIO.BLLPM
                     break;
             }
             return Method;
+        }
+
+        public void Insert(DALExecuteArgs args, t_BigID ApplicationNo, out t_BigID ApplicationDetialID, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3,
+                           t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6, t_Qty ApplyQty, t_Qty SndApplyQty, t_Float SndUOMRate)
+        {
+            mApplicationDetail.Insert(args, ApplicationNo, out ApplicationDetialID, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, ApplyQty, SndApplyQty, SndUOMRate);
         }
 
         public void Update(DALExecuteArgs args, t_BigID ApplicationDetialID, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3,

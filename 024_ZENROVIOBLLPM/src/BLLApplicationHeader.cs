@@ -7,8 +7,8 @@ using CYSAREX.DWPUB.BLL;
 namespace ZENROVIO.BLLPM
 {
     /// <summary>
-    /// The purchase application (PM's page 39010, object 20102): its record's edit saved; deleted with its lines from
-    /// the applications' list (39009).
+    /// The purchase application (PM's page 39010, object 20102): a new one or its record's edit saved; deleted with its
+    /// lines from the applications' list (39009).
     /// </summary>
     public class BLLApplicationHeader : BLLObjectBase
     {
@@ -26,6 +26,9 @@ namespace ZENROVIO.BLLPM
             string Method = "";
             switch (iSPType)
             {
+                case 2010200:
+                    Method = "Insert";
+                    break;
                 case 2010201:
                     Method = "Update";
                     break;
@@ -36,6 +39,11 @@ namespace ZENROVIO.BLLPM
                     break;
             }
             return Method;
+        }
+
+        public void Insert(DALExecuteArgs args, out t_BigID ApplicationNo, t_nDesc BillCoding, t_Status ApplicationType, t_DTSmall BillDate, t_nDesc Description)
+        {
+            mApplicationHeader.Insert(args, out ApplicationNo, BillCoding, ApplicationType, BillDate, Description);
         }
 
         public void Update(DALExecuteArgs args, t_BigID ApplicationNo, t_nDesc BillCoding, t_DTSmall BillDate, t_nDesc Description)

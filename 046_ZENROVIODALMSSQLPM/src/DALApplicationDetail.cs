@@ -11,6 +11,39 @@ namespace ZENROVIO.DALMSSQLPM
 	public class DALApplicationDetail : IDALApplicationDetail
 	{
         /// <summary>
+        /// 添加表PMApplicationDetail的数据。
+        /// </summary>
+        public void Insert(DALExecuteArgs args, t_BigID ApplicationNo, out t_BigID ApplicationDetialID, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3,
+                           t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6, t_Qty ApplyQty, t_Qty SndApplyQty, t_Float SndUOMRate)
+		{
+			ApplicationDetialID = default(t_BigID);
+			TSDbParameterCollection dbParameters = new TSDbParameterCollection();
+			string sqlCmd = @"
+insert dbo.PMApplicationDetail ( ApplicationNo, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6,
+	ApplyQty, SndApplyQty, SndUOMRate )
+values ( @ApplicationNo, @ItemNCodeID, @ItemAttrib1, @ItemAttrib2, @ItemAttrib3, @ItemAttrib4, @ItemAttrib5, @ItemAttrib6,
+	@ApplyQty, @SndApplyQty, @SndUOMRate )
+
+set @ApplicationDetialID = scope_identity()
+";
+			dbParameters.Add(new TSDbParameter("ApplicationDetialID", ApplicationDetialID, true));
+			dbParameters.Add(new TSDbParameter("ApplicationNo", ApplicationNo));
+			dbParameters.Add(new TSDbParameter("ItemNCodeID", ItemNCodeID));
+			dbParameters.Add(new TSDbParameter("ItemAttrib1", ItemAttrib1));
+			dbParameters.Add(new TSDbParameter("ItemAttrib2", ItemAttrib2));
+			dbParameters.Add(new TSDbParameter("ItemAttrib3", ItemAttrib3));
+			dbParameters.Add(new TSDbParameter("ItemAttrib4", ItemAttrib4));
+			dbParameters.Add(new TSDbParameter("ItemAttrib5", ItemAttrib5));
+			dbParameters.Add(new TSDbParameter("ItemAttrib6", ItemAttrib6));
+			dbParameters.Add(new TSDbParameter("ApplyQty", ApplyQty));
+			dbParameters.Add(new TSDbParameter("SndApplyQty", SndApplyQty));
+			dbParameters.Add(new TSDbParameter("SndUOMRate", SndUOMRate));
+
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
+			ApplicationDetialID.SetValueWithObject((dbParameters["ApplicationDetialID"]).Value);
+		}
+
+        /// <summary>
         /// 修改表PMApplicationDetail的数据。
         /// </summary>
         public void Update(DALExecuteArgs args, t_BigID ApplicationDetialID, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3,

@@ -11,6 +11,30 @@ namespace ZENROVIO.DALMSSQLPM
 	public class DALApplicationHeader : IDALApplicationHeader
 	{
         /// <summary>
+        /// 添加表PMApplicationHeader的数据。
+        /// </summary>
+        public void Insert(DALExecuteArgs args, out t_BigID ApplicationNo, t_nDesc BillCoding, t_Status ApplicationType, t_DTSmall BillDate, t_nDesc Description)
+		{
+			ApplicationNo = default(t_BigID);
+			TSDbParameterCollection dbParameters = new TSDbParameterCollection();
+			string sqlCmd = @"
+insert dbo.PMApplicationHeader ( BillCoding, ApplicationType, BillDate, Description, CreatedBy )
+values ( @BillCoding, @ApplicationType, @BillDate, @Description, @LoginName )
+
+set @ApplicationNo = scope_identity()
+";
+			dbParameters.Add(new TSDbParameter("ApplicationNo", ApplicationNo, true));
+			dbParameters.Add(new TSDbParameter("BillCoding", BillCoding));
+			dbParameters.Add(new TSDbParameter("ApplicationType", ApplicationType));
+			dbParameters.Add(new TSDbParameter("BillDate", BillDate));
+			dbParameters.Add(new TSDbParameter("Description", Description));
+			dbParameters.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
+
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
+			ApplicationNo.SetValueWithObject((dbParameters["ApplicationNo"]).Value);
+		}
+
+        /// <summary>
         /// 修改表PMApplicationHeader的数据。
         /// </summary>
         public void Update(DALExecuteArgs args, t_BigID ApplicationNo, t_nDesc BillCoding, t_DTSmall BillDate, t_nDesc Description)

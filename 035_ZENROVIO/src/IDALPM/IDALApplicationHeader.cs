@@ -4,6 +4,9 @@ namespace ZENROVIO.IDALPM
 {
 	public interface IDALApplicationHeader
 	{
+		/// <summary>A new purchase application; its number comes back through ApplicationNo.</summary>
+		void Insert(DALExecuteArgs args, out CYSAREX.DWPUB.BLL.t_BigID ApplicationNo, CYSAREX.DWPUB.BLL.t_nDesc BillCoding, CYSAREX.DWPUB.BLL.t_Status ApplicationType, CYSAREX.DWPUB.BLL.t_DTSmall BillDate, CYSAREX.DWPUB.BLL.t_nDesc Description);
+
 		/// <summary>The purchase application's record: its number, date and description.</summary>
 		void Update(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo, CYSAREX.DWPUB.BLL.t_nDesc BillCoding, CYSAREX.DWPUB.BLL.t_DTSmall BillDate, CYSAREX.DWPUB.BLL.t_nDesc Description);
 
