@@ -8,7 +8,7 @@ namespace ZENROVIO.BLLPM
 {
     /// <summary>
     /// The purchase application (PM's page 39010, object 20102): a new one or its record's edit saved; deleted with its
-    /// lines from the applications' list (39009).
+    /// lines, approved or unapproved from the applications' list (39009).
     /// </summary>
     public class BLLApplicationHeader : BLLObjectBase
     {
@@ -35,6 +35,12 @@ namespace ZENROVIO.BLLPM
                 case 2010202:
                     Method = "Delete";
                     break;
+                case 2010203:
+                    Method = "Approve";
+                    break;
+                case 2010204:
+                    Method = "UnApprove";
+                    break;
                 default:
                     break;
             }
@@ -59,6 +65,16 @@ namespace ZENROVIO.BLLPM
                 mApplicationHeader.Delete(o, ApplicationNo);
             };
             DBHelper.ExecInTrans(args, fn);
+        }
+
+        public void Approve(DALExecuteArgs args, t_BigID ApplicationNo)
+        {
+            mApplicationHeader.SetApproveStatus(args, ApplicationNo, new t_Status((byte)2));
+        }
+
+        public void UnApprove(DALExecuteArgs args, t_BigID ApplicationNo)
+        {
+            mApplicationHeader.SetApproveStatus(args, ApplicationNo, new t_Status((byte)0));
         }
     }
 }

@@ -56,6 +56,23 @@ where ApplicationNo = @ApplicationNo
 		}
 
         /// <summary>
+        /// 审核（2）或弃审（0）采购申请单。
+        /// </summary>
+        public void SetApproveStatus(DALExecuteArgs args, t_BigID ApplicationNo, t_Status ApproveStatus)
+		{
+			TSDbParameterCollection dbParameters = new TSDbParameterCollection();
+			string sqlCmd = @"
+update dbo.PMApplicationHeader
+set ApproveStatus = @ApproveStatus
+where ApplicationNo = @ApplicationNo
+";
+			dbParameters.Add(new TSDbParameter("ApproveStatus", ApproveStatus));
+			dbParameters.Add(new TSDbParameter("ApplicationNo", ApplicationNo));
+
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
+		}
+
+        /// <summary>
         /// 删除表PMApplicationHeader的数据。
         /// </summary>
         public void Delete(DALExecuteArgs args, t_BigID ApplicationNo)

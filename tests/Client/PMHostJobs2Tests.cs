@@ -1,6 +1,7 @@
 // PM's (064) purchase applications against the server host process (ServerHostFixture), opened by their URLs through
 // PM's PageRouter: an application's page (39010) as the applications' list opens it, its record and lines read from the
-// database, an edit saved and read back; the list (39009) deleting a ticked application.
+// database, a new one or an edit saved and read back; the list (39009) deleting, approving and unapproving a ticked
+// application.
 using System;
 using System.Data;
 using System.Linq;
@@ -125,6 +126,31 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(new[] { "AP-0202" }, Column(Grid((Control)page), "BillCoding").Where(c => c.StartsWith("AP-02")).ToArray());
                 Assert.Equal(0, Convert.ToInt32(Scalar("select count(*) from dbo.PMApplicationDetail where ApplicationNo = " + deleted)));
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 39009: the application of a ticked line approved from its approve button (PM's 2010203, stored as 2)
+        /// and unapproved from its unapprove button (2010204, back to 0).</summary>
+        [Fact]
+        public void Page39009ApprovesAndUnapprovesTheTickedApplication()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'AP-A', N'审核型材' ) "
+                    + "insert dbo.PMApplicationHeader ( BillCoding, ApplicationType ) values ( N'AP-0401', 1 ) "
+                    + "insert dbo.PMApplicationDetail ( ApplicationNo, ItemNCodeID, ApplyQty ) select h.ApplicationNo, n.NCodeItemID, 3 from dbo.PMApplicationHeader h, dbo.BDNCode n where h.BillCoding = N'AP-0401' and n.NCode = N'AP-A'");
+                IPageApp page = RequestPage.GetPageByURL("39009?_BizObjID=20101");
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                foreach (var step in new[] { Tuple.Create("btnApprove", 2), Tuple.Create("btnUnApprove", 0) })
+                {
+                    DataGridView grid = Grid((Control)page);
+                    ((DataView)grid.DataSource)[Array.IndexOf(Column(grid, "BillCoding"), "AP-0401")]["Z_Select"] = 1;
+                    FindButton((Control)page, step.Item1).PerformClick();
+                    Check();
+                    Assert.Equal(step.Item2, Convert.ToInt32(Scalar("select ApproveStatus from dbo.PMApplicationHeader where BillCoding = N'AP-0401'")));
+                }
                 main.Close();
             }
         }

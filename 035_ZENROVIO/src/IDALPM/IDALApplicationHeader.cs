@@ -11,5 +11,8 @@ namespace ZENROVIO.IDALPM
 		void Update(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo, CYSAREX.DWPUB.BLL.t_nDesc BillCoding, CYSAREX.DWPUB.BLL.t_DTSmall BillDate, CYSAREX.DWPUB.BLL.t_nDesc Description);
 
 		void Delete(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo);
+
+		/// <summary>Approved is stored as 2 and unapproved as 0, as the purchase orders store it.</summary>
+		void SetApproveStatus(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo, CYSAREX.DWPUB.BLL.t_Status ApproveStatus);
 	}
 }
