@@ -4690,7 +4690,8 @@ go
 -- new one, ApplicationType 1, a hidden field's default): its record read by the application number from select type
 -- 2010200 (the headers), its lines object 20103 (select type 3900900, the applications' lines above); a new one saved
 -- by PM's 2010200 (BLLApplicationHeader.Insert) and its lines by 2010300 (BLLApplicationDetail.Insert), an edit by
--- 2010201 (BLLApplicationHeader.Update) and its lines' by 2010301 (BLLApplicationDetail.Update).
+-- 2010201 (BLLApplicationHeader.Update) and its lines' by 2010301 (BLLApplicationDetail.Update); the chosen lines closed
+-- and reopened by its LineClose/LineUnClose buttons (custom actions, PM's 2010208/2010209).
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2010200, 'PMApplicationHeader', 'ApplicationNo' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 20102, N'型材采购申请单', 'ApplicationNo', 'ApplicationNo', 2010200, 1, 0, 1, 0 )
@@ -4726,6 +4727,10 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 20102, 1, 'btnSaveEdit', N'保存', 'RF&SMO-2010201&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 20102, 2, 'btnSaveAdd', N'保存', 'RF&SMO-2010200&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20102, 3, 'LineClose', N'行关闭', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20102, 4, 'LineUnClose', N'反行关闭', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
 go
 -- AM's customers' product sales ranking (page 32020, SMMaterialSalesCustomerTotalSales, business object 20098): SP code
 -- 2009800 (BLLAMSMMaterialHeaderAnalyse.SMMaterialHeaderAnalyse_CustomerTotalSales over 042's

@@ -1,3 +1,4 @@
+using System;
 using ZENROVIO.DALProfile;
 using ZENROVIO.IDALPM;
 using ZENROVIO.BLLCommon;
@@ -8,7 +9,7 @@ namespace ZENROVIO.BLLPM
 {
     /// <summary>
     /// The purchase application (PM's page 39010, object 20102): a new one or its record's edit saved; deleted with its
-    /// lines, approved or unapproved from the applications' list (39009).
+    /// lines, approved or unapproved from the applications' list (39009); its chosen lines closed or reopened from either page.
     /// </summary>
     public class BLLApplicationHeader : BLLObjectBase
     {
@@ -40,6 +41,12 @@ namespace ZENROVIO.BLLPM
                     break;
                 case 2010204:
                     Method = "UnApprove";
+                    break;
+                case 2010208:
+                    Method = "LineClose";
+                    break;
+                case 2010209:
+                    Method = "LineUnClose";
                     break;
                 default:
                     break;
@@ -75,6 +82,28 @@ namespace ZENROVIO.BLLPM
         public void UnApprove(DALExecuteArgs args, t_BigID ApplicationNo)
         {
             mApplicationHeader.SetApproveStatus(args, ApplicationNo, new t_Status((byte)0));
+        }
+
+        /// <summary>The lines of ApplicationDetailIDStr (their IDs each followed by a comma, "11,12,") closed.</summary>
+        public void LineClose(DALExecuteArgs args, t_BigID ApplicationNo, t_nDesc ApplicationDetailIDStr, t_nDesc LineClosedReason)
+        {
+            SetLinesClosed(args, ApplicationNo, ApplicationDetailIDStr, new t_Bool((byte)1), LineClosedReason);
+        }
+
+        public void LineUnClose(DALExecuteArgs args, t_BigID ApplicationNo, t_nDesc ApplicationDetailIDStr)
+        {
+            SetLinesClosed(args, ApplicationNo, ApplicationDetailIDStr, new t_Bool((byte)0), new t_nDesc());
+        }
+
+        private void SetLinesClosed(DALExecuteArgs args, t_BigID ApplicationNo, t_nDesc ApplicationDetailIDStr, t_Bool IsLineClosed, t_nDesc LineClosedReason)
+        {
+            ApplicationDetailIDStr.IsNullToEmpty();
+            DBHelper.ExecInTransDelegate fn = delegate(DALExecuteArgs o)
+            {
+                foreach (string id in ApplicationDetailIDStr.Value.ToString().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                    mApplicationDetail.SetLineClosed(o, ApplicationNo, new t_BigID(Convert.ToInt64(id)), IsLineClosed, LineClosedReason);
+            };
+            DBHelper.ExecInTrans(args, fn);
         }
     }
 }

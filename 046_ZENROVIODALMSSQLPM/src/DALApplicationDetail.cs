@@ -80,6 +80,26 @@ where ApplicationDetialID = @ApplicationDetialID
 		}
 
         /// <summary>
+        /// 行关闭（1）或反行关闭（0）申请单的一行明细。
+        /// </summary>
+        public void SetLineClosed(DALExecuteArgs args, t_BigID ApplicationNo, t_BigID ApplicationDetialID, t_Bool IsLineClosed, t_nDesc LineClosedReason)
+		{
+			TSDbParameterCollection dbParameters = new TSDbParameterCollection();
+			string sqlCmd = @"
+update dbo.PMApplicationDetail
+set IsLineClosed = @IsLineClosed,
+    LineClosedReason = @LineClosedReason
+where ApplicationNo = @ApplicationNo and ApplicationDetialID = @ApplicationDetialID
+";
+			dbParameters.Add(new TSDbParameter("IsLineClosed", IsLineClosed));
+			dbParameters.Add(new TSDbParameter("LineClosedReason", LineClosedReason));
+			dbParameters.Add(new TSDbParameter("ApplicationNo", ApplicationNo));
+			dbParameters.Add(new TSDbParameter("ApplicationDetialID", ApplicationDetialID));
+
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
+		}
+
+        /// <summary>
         /// 删除一张申请单的全部明细。
         /// </summary>
         public void DeleteByHeader(DALExecuteArgs args, t_BigID ApplicationNo)

@@ -1,7 +1,7 @@
 // PM's (064) purchase applications against the server host process (ServerHostFixture), opened by their URLs through
 // PM's PageRouter: an application's page (39010) as the applications' list opens it, its record and lines read from the
-// database, a new one or an edit saved and read back; the list (39009) deleting, approving and unapproving a ticked
-// application.
+// database, a new one or an edit saved and read back, its chosen line closed and reopened; the list (39009) deleting,
+// approving and unapproving a ticked application.
 using System;
 using System.Data;
 using System.Linq;
@@ -82,6 +82,35 @@ namespace Tests.Client
                 Assert.Equal(new[] { "新申请型材 4" }, Lines(reopened).Rows.Cast<DataGridViewRow>().Where(r => r.Cells["ItemNCodeName"].Value != DBNull.Value)
                     .Select(r => r.Cells["ItemNCodeName"].Value + " " + Convert.ToDecimal(r.Cells["ApplyQty"].Value).ToString("0")));
                 Assert.Equal(1, Convert.ToInt32(Scalar("select ApplicationType from dbo.PMApplicationHeader where BillCoding = N'AP-0301'")));
+                main.Close();
+            }
+        }
+
+        /// <summary>Page 39010 opened on an application: its chosen line closed from its LineClose button (PM's 2010208) and
+        /// reopened from LineUnClose (2010209), the page telling each done; the other line stays open.</summary>
+        [Fact]
+        public void Page39010ClosesAndReopensTheChosenLine()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'AP-L', N'关闭型材' ) "
+                    + "insert dbo.PMApplicationHeader ( BillCoding, ApplicationType ) values ( N'AP-0501', 1 ) "
+                    + "insert dbo.PMApplicationDetail ( ApplicationNo, ItemNCodeID, ApplyQty ) select h.ApplicationNo, n.NCodeItemID, 1 from dbo.PMApplicationHeader h, dbo.BDNCode n where h.BillCoding = N'AP-0501' and n.NCode = N'AP-L' "
+                    + "insert dbo.PMApplicationDetail ( ApplicationNo, ItemNCodeID, ApplyQty ) select h.ApplicationNo, n.NCodeItemID, 2 from dbo.PMApplicationHeader h, dbo.BDNCode n where h.BillCoding = N'AP-0501' and n.NCode = N'AP-L'");
+                string applicationNo = Scalar("select ApplicationNo from dbo.PMApplicationHeader where BillCoding = N'AP-0501'").ToString();
+                ZalveZa.UIBase.UIBill bill = Assert.IsType<ZalveZa.PM.PMApplicationDetail_b>(RequestPage.GetPageByURLParams(new[] { "39010",
+                    "_PageStatus", "_Edit", "_BizObjID", "20102", "_ModuleLog", "", "_PKeyValue", applicationNo, "ApplicationType", "1" }));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                foreach (var step in new[] { Tuple.Create("LineClose", "行关闭成功", "True False"), Tuple.Create("LineUnClose", "反行关闭成功", "False False") })
+                {
+                    Lines(bill).CurrentCell = Lines(bill).Rows[0].Cells["ApplyQty"];
+                    FindButton(bill, step.Item1).PerformClick();
+                    Assert.Contains(step.Item2, failure.Message);
+                    failure = null;
+                    Assert.Equal(step.Item3, string.Join(" ", Sql("select IsLineClosed from dbo.PMApplicationDetail where ApplicationNo = " + applicationNo + " order by ApplyQty")
+                        .Cast<DataRowView>().Select(r => Convert.ToBoolean(r[0]).ToString())));
+                }
                 main.Close();
             }
         }
