@@ -9,7 +9,8 @@ namespace ZENROVIO.BLLPM
 {
     /// <summary>
     /// The purchase application (PM's page 39010, object 20102): a new one or its record's edit saved; deleted with its
-    /// lines, approved or unapproved from the applications' list (39009); its chosen lines closed or reopened from either page.
+    /// lines, approved or unapproved, completed or reopened, canceled from the applications' list (39009); its chosen lines
+    /// closed or reopened from either page.
     /// </summary>
     public class BLLApplicationHeader : BLLObjectBase
     {
@@ -41,6 +42,15 @@ namespace ZENROVIO.BLLPM
                     break;
                 case 2010204:
                     Method = "UnApprove";
+                    break;
+                case 2010205:
+                    Method = "Complete";
+                    break;
+                case 2010206:
+                    Method = "UnComplete";
+                    break;
+                case 2010207:
+                    Method = "Cancel";
                     break;
                 case 2010208:
                     Method = "LineClose";
@@ -82,6 +92,21 @@ namespace ZENROVIO.BLLPM
         public void UnApprove(DALExecuteArgs args, t_BigID ApplicationNo)
         {
             mApplicationHeader.SetApproveStatus(args, ApplicationNo, new t_Status((byte)0));
+        }
+
+        public void Complete(DALExecuteArgs args, t_BigID ApplicationNo)
+        {
+            mApplicationHeader.SetCompleted(args, ApplicationNo, new t_Bool((byte)1));
+        }
+
+        public void UnComplete(DALExecuteArgs args, t_BigID ApplicationNo)
+        {
+            mApplicationHeader.SetCompleted(args, ApplicationNo, new t_Bool((byte)0));
+        }
+
+        public void Cancel(DALExecuteArgs args, t_BigID ApplicationNo)
+        {
+            mApplicationHeader.Cancel(args, ApplicationNo);
         }
 
         /// <summary>The lines of ApplicationDetailIDStr (their IDs each followed by a comma, "11,12,") closed.</summary>

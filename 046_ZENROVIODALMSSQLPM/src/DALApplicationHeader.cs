@@ -73,6 +73,39 @@ where ApplicationNo = @ApplicationNo
 		}
 
         /// <summary>
+        /// 结单（1）或反结单（0）采购申请单。
+        /// </summary>
+        public void SetCompleted(DALExecuteArgs args, t_BigID ApplicationNo, t_Bool IsCompleted)
+		{
+			TSDbParameterCollection dbParameters = new TSDbParameterCollection();
+			string sqlCmd = @"
+update dbo.PMApplicationHeader
+set IsCompleted = @IsCompleted
+where ApplicationNo = @ApplicationNo
+";
+			dbParameters.Add(new TSDbParameter("IsCompleted", IsCompleted));
+			dbParameters.Add(new TSDbParameter("ApplicationNo", ApplicationNo));
+
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
+		}
+
+        /// <summary>
+        /// 作废采购申请单。
+        /// </summary>
+        public void Cancel(DALExecuteArgs args, t_BigID ApplicationNo)
+		{
+			TSDbParameterCollection dbParameters = new TSDbParameterCollection();
+			string sqlCmd = @"
+update dbo.PMApplicationHeader
+set IsCanceled = 1
+where ApplicationNo = @ApplicationNo
+";
+			dbParameters.Add(new TSDbParameter("ApplicationNo", ApplicationNo));
+
+			DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlCmd, dbParameters, true);
+		}
+
+        /// <summary>
         /// 删除表PMApplicationHeader的数据。
         /// </summary>
         public void Delete(DALExecuteArgs args, t_BigID ApplicationNo)

@@ -1,7 +1,7 @@
 // PM's (064) purchase applications against the server host process (ServerHostFixture), opened by their URLs through
 // PM's PageRouter: an application's page (39010) as the applications' list opens it, its record and lines read from the
-// database, a new one or an edit saved and read back, its chosen line closed and reopened; the list (39009) deleting,
-// approving and unapproving a ticked application.
+// database, a new one or an edit saved and read back, its chosen line closed and reopened; the list (39009) deleting a
+// ticked application and setting its status from its buttons.
 using System;
 using System.Data;
 using System.Linq;
@@ -159,10 +159,10 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Page 39009: the application of a ticked line approved from its approve button (PM's 2010203, stored as 2)
-        /// and unapproved from its unapprove button (2010204, back to 0).</summary>
+        /// <summary>Page 39009: the application of a ticked line approved from its approve button (PM's 2010203, stored as 2),
+        /// unapproved (2010204, back to 0), completed (2010205), reopened (2010206) and canceled (2010207) from its buttons.</summary>
         [Fact]
-        public void Page39009ApprovesAndUnapprovesTheTickedApplication()
+        public void Page39009SetsTheTickedApplicationsStatusFromItsButtons()
         {
             using (FrmMain main = LogIn())
             {
@@ -172,13 +172,14 @@ namespace Tests.Client
                 IPageApp page = RequestPage.GetPageByURL("39009?_BizObjID=20101");
                 RequestPage.ShowMainPage(page, true);
                 Check();
-                foreach (var step in new[] { Tuple.Create("btnApprove", 2), Tuple.Create("btnUnApprove", 0) })
+                foreach (var step in new[] { Tuple.Create("btnApprove", "ApproveStatus", 2), Tuple.Create("btnUnApprove", "ApproveStatus", 0),
+                    Tuple.Create("btnComplete", "IsCompleted", 1), Tuple.Create("btnUnComplete", "IsCompleted", 0), Tuple.Create("btnCancel", "IsCanceled", 1) })
                 {
                     DataGridView grid = Grid((Control)page);
                     ((DataView)grid.DataSource)[Array.IndexOf(Column(grid, "BillCoding"), "AP-0401")]["Z_Select"] = 1;
                     FindButton((Control)page, step.Item1).PerformClick();
                     Check();
-                    Assert.Equal(step.Item2, Convert.ToInt32(Scalar("select ApproveStatus from dbo.PMApplicationHeader where BillCoding = N'AP-0401'")));
+                    Assert.Equal(step.Item3, Convert.ToInt32(Scalar("select " + step.Item2 + " from dbo.PMApplicationHeader where BillCoding = N'AP-0401'")));
                 }
                 main.Close();
             }

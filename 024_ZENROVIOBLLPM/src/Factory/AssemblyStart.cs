@@ -22,7 +22,7 @@ namespace ZENROVIO.BLLPM.Factory
 
             if (spType >= 1016800 && spType <= 1016809) e.BLLObject = new BLLPurchaseOrderHeader();
             else if (spType >= 1016900 && spType <= 1016903) e.BLLObject = new BLLPurchaseOrderDetail();
-            else if (spType >= 2010200 && spType <= 2010204 || spType >= 2010208 && spType <= 2010209) e.BLLObject = new BLLApplicationHeader();
+            else if (spType >= 2010200 && spType <= 2010209) e.BLLObject = new BLLApplicationHeader();
             else if (spType >= 2010300 && spType <= 2010301) e.BLLObject = new BLLApplicationDetail();
         }
     }

@@ -14,5 +14,9 @@ namespace ZENROVIO.IDALPM
 
 		/// <summary>Approved is stored as 2 and unapproved as 0, as the purchase orders store it.</summary>
 		void SetApproveStatus(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo, CYSAREX.DWPUB.BLL.t_Status ApproveStatus);
+
+		void SetCompleted(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo, CYSAREX.DWPUB.BLL.t_Bool IsCompleted);
+
+		void Cancel(DALExecuteArgs args, CYSAREX.DWPUB.BLL.t_BigID ApplicationNo);
 	}
 }
