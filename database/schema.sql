@@ -4676,7 +4676,8 @@ values ( 20101, 14, 'SndUOMRate', 'SndUOMRate', N'换算率', 't_Float', 100, 1,
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20101, 15, 'ApplicationNo', 'ApplicationNo', N'申请单ID', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
 -- its delete, approve, unapprove, complete, uncomplete and cancel buttons (custom actions, PM's 2010202 to 2010207 over
--- the applications of the lines checked in column Z_Select)
+-- the applications of the lines checked in column Z_Select) and its new-material-application button (opening 39010 on
+-- object 20102, below)
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20101, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -4691,6 +4692,8 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 20101, 5, 'btnUnComplete', N'反结单', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20101, 6, 'btnCancel', N'作废', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20101, 7, 'btnAddMeterial', N'新增型材申请', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 -- PM's purchase application of materials (39010, object 20102 as the applications' list opens one to edit it or a
 -- new one, ApplicationType 1, a hidden field's default): its record read by the application number from select type

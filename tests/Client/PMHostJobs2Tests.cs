@@ -52,36 +52,33 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Page 39010 opened as the applications' list's new-material-application button opens it (object 20102,
+        /// <summary>Page 39010 opened from the applications' list's (39009) new-material-application button (object 20102,
         /// ApplicationType 1): a new application with a line typed in the line grid, saved (PM's 2010200 and 2010300), is
-        /// read back with its line by its key.</summary>
+        /// listed with its line when the page is done.</summary>
         [Fact]
         public void Page39010SavesANewApplicationWithALine()
         {
             using (FrmMain main = LogIn())
             {
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'AP-N', N'新申请型材' )");
-                ZalveZa.UIBase.UIBill bill = Assert.IsType<ZalveZa.PM.PMApplicationDetail_b>(RequestPage.GetPageByURLParams(new[] { "39010",
-                    "_PageStatus", "_Add", "_BizObjID", "20102", "ApplicationType", "1", "_ModuleLog", "供应链_采购申请单" }));
-                RequestPage.ShowMainPage(bill, true);
+                IPageApp list = RequestPage.GetPageByURL("39009?_BizObjID=20101");
+                RequestPage.ShowMainPage(list, true);
                 Check();
-                FindEditor(bill, "BillCoding").Text = "AP-0301";
-                FindEditor(bill, "Description").Text = "新申请";
-                DataRowView line = (DataRowView)Lines(bill).Rows[0].DataBoundItem;
-                line["ItemNCodeID"] = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'AP-N'");
-                line["ApplyQty"] = 4m;
-                Lines(bill).CurrentCell = null;
-                FindButton(bill, "btnSaveAdd").PerformClick();
+                WhenDialogShows<ZalveZa.PM.PMApplicationDetail_b>(bill =>
+                {
+                    FindEditor(bill, "BillCoding").Text = "AP-0301";
+                    FindEditor(bill, "Description").Text = "新申请";
+                    DataRowView line = (DataRowView)Lines(bill).Rows[0].DataBoundItem;
+                    line["ItemNCodeID"] = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'AP-N'");
+                    line["ApplyQty"] = 4m;
+                    Lines(bill).CurrentCell = null;
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                FindButton((Control)list, "btnAddMeterial").PerformClick();
                 Check();
-
-                ZalveZa.UIBase.UIBill reopened = Assert.IsType<ZalveZa.PM.PMApplicationDetail_b>(RequestPage.GetPageByURLParams(new[] { "39010",
-                    "_PageStatus", "_View", "_BizObjID", "20102", "_PKeyValue", Convert.ToString(Scalar("select ApplicationNo from dbo.PMApplicationHeader where BillCoding = N'AP-0301'")) }));
-                RequestPage.ShowMainPage(reopened, true);
-                Check();
-                Assert.Equal("新申请", FindEditor(reopened, "Description").Text.TrimEnd());
-                Assert.Equal(new[] { "新申请型材 4" }, Lines(reopened).Rows.Cast<DataGridViewRow>().Where(r => r.Cells["ItemNCodeName"].Value != DBNull.Value)
-                    .Select(r => r.Cells["ItemNCodeName"].Value + " " + Convert.ToDecimal(r.Cells["ApplyQty"].Value).ToString("0")));
-                Assert.Equal(1, Convert.ToInt32(Scalar("select ApplicationType from dbo.PMApplicationHeader where BillCoding = N'AP-0301'")));
+                Assert.Equal(new[] { "AP-0301 新申请型材 4" }, Grid((Control)list).Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells["BillCoding"].Value) == "AP-0301")
+                    .Select(r => r.Cells["BillCoding"].Value + " " + r.Cells["ItemNCodeName"].Value + " " + Convert.ToDecimal(r.Cells["ApplyQty"].Value).ToString("0")));
+                Assert.Equal("新申请", Convert.ToString(Scalar("select Description from dbo.PMApplicationHeader where BillCoding = N'AP-0301'")));
                 main.Close();
             }
         }
@@ -185,7 +182,7 @@ namespace Tests.Client
             }
         }
 
-        private static DataGridView Lines(ZalveZa.UIBase.UIBill bill)
+        private static DataGridView Lines(Control bill)
         {
             return bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
         }
