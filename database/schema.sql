@@ -4600,7 +4600,8 @@ go
 -- PM's purchase applications (page 39009, PMApplicationHeader_q, business object 20101): select type 3900900, the
 -- applications' lines with their headers (ApplicationType 1 materials, 2 glass, 3 fittings: the criteria's
 -- ApplicationType shows the line columns of that kind), items and units (MM's dbo.MMUOM); a line's key is
--- ApplicationDetialID, as PM's application bill names it.
+-- ApplicationDetialID, as PM's application bill names it. No generic edit column: the result's own double-click opens
+-- a line's application in 39010 (object 20102 for materials).
 create table dbo.PMApplicationHeader (
 	ApplicationNo		t_BigID identity(1, 1) primary key,
 	BillCoding		t_Code null,
@@ -4641,8 +4642,8 @@ from dbo.PMApplicationDetail d inner join dbo.PMApplicationHeader h on h.Applica
 	left join dbo.MMUOM s on s.UOMID = d.SndUOMID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3900900, 'PMApplicationList', 'ApplicationDetialID' )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 20101, N'采购申请单', 'ApplicationDetialID', 'ApplicationNo', 3900900, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HideEditImageColumn )
+values ( 20101, N'采购申请单', 'ApplicationDetialID', 'ApplicationNo', 3900900, 1, 1, 0, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 20101, 1, 'ApplicationType', N'申请类型', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )

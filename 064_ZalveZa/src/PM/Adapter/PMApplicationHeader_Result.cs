@@ -17,6 +17,7 @@ namespace ZalveZa.PM.Adapter
         public PMApplicationHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
         }
 
         // Lost field, declared from its use in CreateGridColumn (the columns it fills on first use).
