@@ -4765,7 +4765,8 @@ go
 -- PM's purchase applications (page 39009, PMApplicationHeader_q, business object 20101): select type 3900900, the
 -- applications' lines with their headers (ApplicationType 1 materials, 2 glass, 3 fittings: the criteria's
 -- ApplicationType shows the line columns of that kind), items and units (MM's dbo.MMUOM); a line's key is
--- ApplicationDetialID, as PM's application bill names it.
+-- ApplicationDetialID, as PM's application bill names it. No generic edit column: the result's own double-click opens
+-- a line's application in 39010 (object 20102 for materials).
 create table dbo.PMApplicationHeader (
 	ApplicationNo		t_BigID identity(1, 1) primary key,
 	BillCoding		t_Code null,
@@ -4806,8 +4807,8 @@ from dbo.PMApplicationDetail d inner join dbo.PMApplicationHeader h on h.Applica
 	left join dbo.MMUOM s on s.UOMID = d.SndUOMID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3900900, 'PMApplicationList', 'ApplicationDetialID' )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 20101, N'采购申请单', 'ApplicationDetialID', 'ApplicationNo', 3900900, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HideEditImageColumn )
+values ( 20101, N'采购申请单', 'ApplicationDetialID', 'ApplicationNo', 3900900, 1, 1, 0, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 20101, 1, 'ApplicationType', N'申请类型', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -4840,6 +4841,71 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20101, 14, 'SndUOMRate', 'SndUOMRate', N'换算率', 't_Float', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20101, 15, 'ApplicationNo', 'ApplicationNo', N'申请单ID', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- its delete, approve, unapprove, complete, uncomplete and cancel buttons (custom actions, PM's 2010202 to 2010207 over
+-- the applications of the lines checked in column Z_Select) and its new-material-application button (opening 39010 on
+-- object 20102, below)
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20101, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20101, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20101, 2, 'btnApprove', N'审核', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20101, 3, 'btnUnApprove', N'弃审', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20101, 4, 'btnComplete', N'结单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20101, 5, 'btnUnComplete', N'反结单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20101, 6, 'btnCancel', N'作废', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20101, 7, 'btnAddMeterial', N'新增型材申请', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+-- PM's purchase application of materials (39010, object 20102 as the applications' list opens one to edit it or a
+-- new one, ApplicationType 1, a hidden field's default): its record read by the application number from select type
+-- 2010200 (the headers), its lines object 20103 (select type 3900900, the applications' lines above); a new one saved
+-- by PM's 2010200 (BLLApplicationHeader.Insert) and its lines by 2010300 (BLLApplicationDetail.Insert), an edit by
+-- 2010201 (BLLApplicationHeader.Update) and its lines' by 2010301 (BLLApplicationDetail.Update); the chosen lines closed
+-- and reopened by its LineClose/LineUnClose buttons (custom actions, PM's 2010208/2010209).
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2010200, 'PMApplicationHeader', 'ApplicationNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, MTSelectType, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20102, N'型材采购申请单', 'ApplicationNo', 'ApplicationNo', 2010200, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, DGInputValidateField, DataGridAllowAdd, DataGridAllowUpdate, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 20103, N'型材采购申请明细', 'ApplicationDetialID', 'ApplicationDetialID', 3900900, 2010300, 2010301, 'ItemNCodeID', 1, 1, 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 20102, 20103 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20103, 1, 'ApplicationNo', 'ApplicationNo', N'申请单ID', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20103, 1, 'ItemNCodeID', 'ItemNCodeID', N'物料ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20103, 2, 'ItemNCode', 'ItemNCode', N'物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20103, 3, 'ItemNCodeName', 'ItemNCodeName', N'物料', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20103, 4, 'ApplyQty', 'ApplyQty', N'申请数量', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20103, 5, 'ItemAttrib1', 'ItemAttrib1', N'长', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20103, 6, 'ItemAttrib4', 'ItemAttrib4', N'颜色', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 20102, 1, 'BillCoding', N'申请单号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 20102, 2, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 20102, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 20102, 4, 'ApplicationNo', N'申请单ID', 't_BigID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 20102, 5, 'ApplicationType', N'申请类型', 't_Status', '1', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 4, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20102, 0, N'型材采购申请单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 20102, 1, 'btnSaveEdit', N'保存', 'RF&SMO-2010201&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 20102, 2, 'btnSaveAdd', N'保存', 'RF&SMO-2010200&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20102, 3, 'LineClose', N'行关闭', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20102, 4, 'LineUnClose', N'反行关闭', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
 go
 -- AM's customers' product sales ranking (page 32020, SMMaterialSalesCustomerTotalSales, business object 20098): SP code
 -- 2009800 (BLLAMSMMaterialHeaderAnalyse.SMMaterialHeaderAnalyse_CustomerTotalSales over 042's
