@@ -2788,12 +2788,12 @@ values ( 10202, 11, 'PaymentAmount', N'付款金额', 't_Amount', 0, 1, 1, 1, 1,
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10202, 12, 'OriginalAmount4Discount', N'折扣基数', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 11, 0, 1, 1 )
 go
--- The bill shows its supplier's advance payment left (select type 31200): the advances of its advance payment bills
--- (type 1) less those its other bills drew, as 048's DALRPPaymentHeader.GetSupplierById reads them.
+-- The bill shows its supplier's advance payment left (select type 31200): what its advance payment bills paid (type 2)
+-- less the advances its other bills drew, as 048's DALRPPaymentHeader.GetSupplierById reads them.
 create view dbo.RPSupplierAdvancePaymentQuery as
 select n.NCodeItemID,
-	isnull((select sum(a.CurrentAdvancePayment) from dbo.RPPaymentHeader a where a.SupplierNCodeID = n.NCodeItemID and a.PaymentType = 1), 0)
-	- isnull((select sum(r.CurrentAdvancePayment) from dbo.RPPaymentHeader r where r.SupplierNCodeID = n.NCodeItemID and r.PaymentType <> 1), 0) as SupplierLeaveAdvanceAmount
+	isnull((select sum(a.OriginalPaymentAmount) from dbo.RPPaymentHeader a where a.SupplierNCodeID = n.NCodeItemID and a.PaymentType = 2), 0)
+	- isnull((select sum(r.CurrentAdvancePayment) from dbo.RPPaymentHeader r where r.SupplierNCodeID = n.NCodeItemID and r.PaymentType <> 2), 0) as SupplierLeaveAdvanceAmount
 from dbo.BDNCode n
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 31200, 'RPSupplierAdvancePaymentQuery', 'NCodeItemID' )

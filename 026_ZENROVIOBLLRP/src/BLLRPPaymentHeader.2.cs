@@ -22,7 +22,7 @@ namespace ZENROVIO.BLLRP
              out t_BigID PaymentNo,
              // 单据摘要描述, nvarchar(50),
              t_nDesc PaymentName,
-             // 单据类型：0-正常单据、1-预付款单、2-调整单、3-调整当前单据金额单(不登记应收（付）账款余额), smallint,
+             // 单据类型：1-付款单、2-预付款单, smallint,
              t_Status PaymentType,
              // 供应商内码, bigint,
              t_BigID SupplierNCodeID,

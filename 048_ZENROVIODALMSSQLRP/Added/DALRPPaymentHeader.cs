@@ -66,16 +66,16 @@ namespace ZENROVIO.DALMSSQLRP
             return Query(args, "select * from dbo.FDCurrency where IsNatural = 1", new TSDbParameterCollection());
         }
 
-        /// <summary>The supplier with its advance payment (the advance payment bills' advances, type 1) and the advance its
-        /// other bills drew (their CurrentAdvancePayment).</summary>
+        /// <summary>The supplier with its advance payment (what its advance payment bills paid, type 2 as the advance payment
+        /// page 41010 saves it) and the advance its other bills drew (their CurrentAdvancePayment).</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable GetSupplierById(DALExecuteArgs args, t_BigID SupplierNCodeID)
         {
             TSDbParameterCollection parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("SupplierNCodeID", SupplierNCodeID));
             return Query(args, "select n.NCodeItemID as SupplierNCodeID," + "\r\n" +
-                "    (select sum(a.CurrentAdvancePayment) from dbo.RPPaymentHeader a where a.SupplierNCodeID = n.NCodeItemID and a.PaymentType = 1) as SupplierAdvancePayment," + "\r\n" +
-                "    (select sum(r.CurrentAdvancePayment) from dbo.RPPaymentHeader r where r.SupplierNCodeID = n.NCodeItemID and r.PaymentType <> 1) as SupplierReceiveAmount" + "\r\n" +
+                "    (select sum(a.OriginalPaymentAmount) from dbo.RPPaymentHeader a where a.SupplierNCodeID = n.NCodeItemID and a.PaymentType = 2) as SupplierAdvancePayment," + "\r\n" +
+                "    (select sum(r.CurrentAdvancePayment) from dbo.RPPaymentHeader r where r.SupplierNCodeID = n.NCodeItemID and r.PaymentType <> 2) as SupplierReceiveAmount" + "\r\n" +
                 "from dbo.BDNCode n where n.NCodeItemID = @SupplierNCodeID", parameters);
         }
 

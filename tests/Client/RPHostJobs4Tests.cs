@@ -1,0 +1,53 @@
+// RP's supplier advance payment against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests
+// logs in: an advance (payment type 2, "预付款" as the payment bill's type picker and the advance page 41010 save it) paid
+// from the payment bill (41001, object 10202) saves and reads back, and the payment bill the payment manager's pay button
+// opens for that supplier (DefaultSupplierNCodeID) shows the advance left (select type 31200): the advance less what a
+// normal payment (type 1) drew from it.
+using System;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    public class RPHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public RPHostJobs4Tests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void AnAdvancePaidToASupplierIsTheAdvanceLeftItsNextPaymentBillShows()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'AD-S', N'供应商戊')");
+                Sql("if object_id('dbo.BDBillCodingRuleHeader') is null create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, "
+                    + "BDBillClassID int not null, AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
+                    + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
+                    + "if object_id('dbo.BDBillCodingRule') is null create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, "
+                    + "BillCodingRuleHeaderNo bigint null, BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null )");
+                string supplier = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'AD-S'"));
+                UIBill advance = Assert.IsType<ZalveZa.RP.PaymentDetail_b>(RequestPage.GetPageByURLParams(
+                    new[] { "41001", "_PageStatus", "_Add", "_BizObjID", "10202", "_ModuleLog", "" }));
+                RequestPage.ShowMainPage(advance, true);
+                Check();
+                FindEditor(advance, "SupplierNCodeID").Text = supplier;
+                FindEditor(advance, "PaymentType").Text = "2";
+                FindEditor(advance, "OriginalPaymentAmount").Text = "100";
+                FindEditor(advance, "Description").Text = "预付货款";
+                FindButton(advance, "btnSaveAdd").PerformClick();
+                Check();
+                Assert.Equal(100m, Convert.ToDecimal(Scalar("select OriginalPaymentAmount from dbo.RPPaymentHeader where PaymentType = 2 and Description = N'预付货款' and SupplierNCodeID = " + supplier)));
+                // a normal payment of the supplier drew 30 of it
+                Sql("insert dbo.RPPaymentHeader (PaymentType, SupplierNCodeID, OriginalPaymentAmount, PaymentAmount, CurrentAdvancePayment) values (1, " + supplier + ", 50, 50, 30)");
+                UIBill bill = Assert.IsType<ZalveZa.RP.PaymentDetail_b>(RequestPage.GetPageByURLParams(new[] { "41001", "_PageStatus", "_Add", "_BizObjID", "10202",
+                    "_ModuleLog", "", "StockBillNoStr", "", "OtherPaymentNoStr", "", "DefaultSupplierNCodeID", supplier }));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                Assert.Equal(70m, Convert.ToDecimal(FindEditor(bill, "SupplierAdvancePayment").Value4DB));
+                main.Close();
+            }
+        }
+    }
+}
