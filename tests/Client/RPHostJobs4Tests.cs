@@ -1,8 +1,9 @@
 // RP's supplier advance payment against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests
-// logs in: an advance (payment type 2, "预付款" as the payment bill's type picker and the advance page 41010 save it) paid
-// from the payment bill (41001, object 10202) saves and reads back, and the payment bill the payment manager's pay button
-// opens for that supplier (DefaultSupplierNCodeID) shows the advance left (select type 31200): the advance less what a
-// normal payment (type 1) drew from it.
+// logs in: the payment bill (41001, object 10202) as the payment manager's pay button opens it for a supplier
+// (DefaultSupplierNCodeID) shows the supplier's advance left (select type 31200). An advance (payment type 2, "预付款",
+// as the bill's type picker and the advance page 41010 save it) paid from it saves and reads back and is the advance the
+// next bill shows; a normal payment (type 1) drawing on it saves (the server's ValidateAdvanceReceipt checks it against
+// 048's GetSupplierById) and the next bill shows what is left.
 using System;
 using Tests.Host;
 using Xunit;
@@ -28,24 +29,33 @@ namespace Tests.Client
                     + "if object_id('dbo.BDBillCodingRule') is null create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, "
                     + "BillCodingRuleHeaderNo bigint null, BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null )");
                 string supplier = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'AD-S'"));
-                UIBill advance = Assert.IsType<ZalveZa.RP.PaymentDetail_b>(RequestPage.GetPageByURLParams(
-                    new[] { "41001", "_PageStatus", "_Add", "_BizObjID", "10202", "_ModuleLog", "" }));
-                RequestPage.ShowMainPage(advance, true);
-                Check();
-                FindEditor(advance, "SupplierNCodeID").Text = supplier;
+                Func<UIBill> bill = () =>
+                {
+                    // as the payment manager's pay button opens it for the supplier's chosen bills
+                    UIBill page = Assert.IsType<ZalveZa.RP.PaymentDetail_b>(RequestPage.GetPageByURLParams(new[] { "41001", "_PageStatus", "_Add", "_BizObjID", "10202",
+                        "_ModuleLog", "", "StockBillNoStr", "", "OtherPaymentNoStr", "", "DefaultSupplierNCodeID", supplier }));
+                    RequestPage.ShowMainPage(page, true);
+                    Check();
+                    return page;
+                };
+                UIBill advance = bill();
                 FindEditor(advance, "PaymentType").Text = "2";
                 FindEditor(advance, "OriginalPaymentAmount").Text = "100";
                 FindEditor(advance, "Description").Text = "预付货款";
                 FindButton(advance, "btnSaveAdd").PerformClick();
                 Check();
                 Assert.Equal(100m, Convert.ToDecimal(Scalar("select OriginalPaymentAmount from dbo.RPPaymentHeader where PaymentType = 2 and Description = N'预付货款' and SupplierNCodeID = " + supplier)));
-                // a normal payment of the supplier drew 30 of it
-                Sql("insert dbo.RPPaymentHeader (PaymentType, SupplierNCodeID, OriginalPaymentAmount, PaymentAmount, CurrentAdvancePayment) values (1, " + supplier + ", 50, 50, 30)");
-                UIBill bill = Assert.IsType<ZalveZa.RP.PaymentDetail_b>(RequestPage.GetPageByURLParams(new[] { "41001", "_PageStatus", "_Add", "_BizObjID", "10202",
-                    "_ModuleLog", "", "StockBillNoStr", "", "OtherPaymentNoStr", "", "DefaultSupplierNCodeID", supplier }));
-                RequestPage.ShowMainPage(bill, true);
+                // a normal payment draws 30 of the advance it shows (the server checks it against GetSupplierById's)
+                UIBill payment = bill();
+                Assert.Equal(100m, Convert.ToDecimal(FindEditor(payment, "SupplierAdvancePayment").Value4DB));
+                FindEditor(payment, "PaymentType").Text = "1";
+                FindEditor(payment, "OriginalPaymentAmount").Text = "50";
+                FindEditor(payment, "CurrentAdvancePayment").Text = "30";
+                FindEditor(payment, "Description").Text = "货款";
+                FindButton(payment, "btnSaveAdd").PerformClick();
                 Check();
-                Assert.Equal(70m, Convert.ToDecimal(FindEditor(bill, "SupplierAdvancePayment").Value4DB));
+                Assert.Equal(30m, Convert.ToDecimal(Scalar("select CurrentAdvancePayment from dbo.RPPaymentHeader where PaymentType = 1 and SupplierNCodeID = " + supplier)));
+                Assert.Equal(70m, Convert.ToDecimal(FindEditor(bill(), "SupplierAdvancePayment").Value4DB));
                 main.Close();
             }
         }
