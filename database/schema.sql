@@ -2801,6 +2801,37 @@ insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10202, 0, N
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10202, 1, 'btnSaveAdd', N'保存', 'RF&SMO-1020200&EV', 1, 1, 1, 1, 0, 0 )
 go
+-- RP (066): the supplier advance payment (page 41010, RPSupplierAdvancePayment_d over business object 11099, as the
+-- payment manager's (41002) add-advance button, its payments list and IM's stock bill open it): a payment header of
+-- dbo.RPPaymentHeader read by its key (select type 1109900: the fields below and its type), its fields the page's
+-- adapters read (the field adapter writes PaymentType 2 and the amounts from OriginalPaymentAmount into the record),
+-- saved by RP's 1020200 / 1020201 (BLLRPPaymentHeader.Insert / Update over 048's DALRPPaymentHeader) as the payment
+-- bill's are (the update's DeductSupplierAdvanceAmount is one 048 has not written).
+create view dbo.RPAdvancePaymentHeaderQuery as
+select h.PaymentNo, h.PaymentType, h.SupplierNCodeID, h.AccountNCodeID, h.BillDate, h.OriginalPaymentAmount, h.Description
+from dbo.RPPaymentHeader h
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109900, 'RPAdvancePaymentHeaderQuery', 'PaymentNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11099, N'预付款单', 'PaymentNo', 'PaymentNo', 1109900, 41010, 1, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 1, 'PaymentNo', N'预付款单号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 2, 'SupplierNCodeID', N'供应商ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 0, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 3, 'AccountNCodeID', N'账户ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 5, 'OriginalPaymentAmount', N'预付款金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 6, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 200, 3, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11099, 0, N'预付款单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11099, 1, 'btnSaveAdd', N'保存', 'RF&SP-1020200&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11099, 2, 'btnSaveEdit', N'保存', 'RF&SP-1020201&EV', 1, 1, 0, 0, 1, 1 )
+go
 -- BD (058), the bill coding rule's segments (page 31026's rule page BDBillCodingRule_b over business object 384): its
 -- child object 395, the rule's segment lines (select type 39500 over dbo.BDBillCodingRuleQuery, the segments with
 -- their item sources; saved by BD's 39500 insert / 39501 update / 39502 delete, BLLBDBillCodingRule over 043's
@@ -3116,8 +3147,8 @@ from (	select 1 as ShowSeq, 'InvoiceName' as FieldName, N'单据编号' as Field
 	select 26, 'InvoiceConvertMode', N'折算方式', 't_Status', 0, 1 union all
 	select 27, 'IsNatural', N'本位币', 't_Bool', 0, 1 ) f
 go
--- RP's fund book (page 41011, FundBook_q over business object 11099): the entries of dbo.CMFundBook (the columns 048's
--- DALCMFundBook writes) over select type 1109900, each with its fiscal year and period (FiscalYearPeriod); the page
+-- RP's fund book (page 41011, FundBook_q over business object 1255): the entries of dbo.CMFundBook (the columns 048's
+-- DALCMFundBook writes) over select type 125500, each with its fiscal year and period (FiscalYearPeriod); the page
 -- turns its fiscal range criteria (no query field of their own) into a book date range (32110) and asks RP's 120044
 -- (BLLCMFundBook over DALCMFundBook_GetPrePeriodAmount) for the balance before the range. Its add button (OA) opens the
 -- object's edit page type (41012, part four below) with the bank its criteria give (BankNCodeID, the view's account).
@@ -3164,29 +3195,29 @@ select b.FundBookID, b.AccountNCodeID, b.BookDate, b.DateSeq, b.DigestContent, b
 from dbo.CMFundBook b left join dbo.FDFiscalPeriod p on p.FiscalPeriodID = b.FiscalPeriodID
 	left join dbo.FDFiscalYear y on y.FiscalYearID = p.FiscalYearID
 go
-insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109900, 'CMFundBookQuery', 'FundBookID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 125500, 'CMFundBookQuery', 'FundBookID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 11099, N'资金账簿', 'FundBookID', 'FundBookID', 1109900, 41012, 1, 1, 0 )
+values ( 1255, N'资金账簿', 'FundBookID', 'FundBookID', 125500, 41012, 1, 1, 0 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 11099, 1, 'FiscalYear', '', N'会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
+values ( 1255, 1, 'FiscalYear', '', N'会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 11099, 2, 'FiscalPeriod', '', N'会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
+values ( 1255, 2, 'FiscalPeriod', '', N'会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 11099, 3, 'FiscalYearTo', '', N'至会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
+values ( 1255, 3, 'FiscalYearTo', '', N'至会计年', 't_ID', 1, 1, 0, 4, 2, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 11099, 4, 'FiscalPeriodTo', '', N'至会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
+values ( 1255, 4, 'FiscalPeriodTo', '', N'至会计期间', 't_ID', 1, 1, 0, 2, 2, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 11099, 5, 'BankNCodeID', 'AccountNCodeID', N'银行账户', 't_BigID', 1, 1, 1, 20, 2, 1 )
+values ( 1255, 5, 'BankNCodeID', 'AccountNCodeID', N'银行账户', 't_BigID', 1, 1, 1, 20, 2, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 11099, 1, 'FiscalYearPeriod', 'FiscalYearPeriod', N'会计期间', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 1255, 1, 'FiscalYearPeriod', 'FiscalYearPeriod', N'会计期间', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 11099, 2, 'DigestContent', 'DigestContent', N'摘要', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 1255, 2, 'DigestContent', 'DigestContent', N'摘要', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 11099, 3, 'BalanceAmount', 'BalanceAmount', N'结余', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 1255, 3, 'BalanceAmount', 'BalanceAmount', N'结余', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 11099, 4, 'BaseBalanceAmount', 'BaseBalanceAmount', N'本位币结余', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 1255, 4, 'BaseBalanceAmount', 'BaseBalanceAmount', N'本位币结余', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 11099, 1, 'btnOpenAdd', N'新增', 'OA', 1, 1, 1 )
+values ( 1255, 1, 'btnOpenAdd', N'新增', 'OA', 1, 1, 1 )
 go
 -- SM 068, the door sales order bill (page 30002, SMInvoiceDetailDoor_b, business object 10000) as the door order list
 -- (30001) opens an order ("30002?_BizObjID=10000&_PKeyValue=..&_PageStatus=_Edit..."): its record read by the order
@@ -3423,9 +3454,9 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 10220, 1, 'btnAppApprove2', N'主管审核', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 -- RP (066), part four (tests/Client/RPHostJobs2Tests.cs): one fund book entry (page 41012, FundBookEdit_d over the fund
--- book's object 11099, as the fund book 41011 opens it to add: "_BizObjID=11099" with the date's fiscal year and
--- period). The entry is read by its key from the fund book's view (select type 1109900) and saved by RP's 1109900 /
--- 1109901 (BLLCMFundBook_Insert / _Update over 048's DALCMFundBook): the insert reads the account's type and currency
+-- book's object 1255, as the fund book 41011 opens it to add: "_BizObjID=1255" with the date's fiscal year and
+-- period). The entry is read by its key from the fund book's view (select type 125500) and saved by RP's 125500 /
+-- 125501 (BLLCMFundBook_Insert / _Update over 048's DALCMFundBook): the insert reads the account's type and currency
 -- from dbo.FDAccount. The amount editors the page's field adapter hooks unguarded. The receivable invoice (page 41004,
 -- RPInvoiceDetail_b over object 843, as AM's current account opens it with its bill class 202, which the page's field
 -- adapter writes into the record) with its lines (object 10207, select type 1020700): saved by RP's 1020600 / 1020601
@@ -3439,40 +3470,40 @@ create table dbo.FDAccount (
 )
 go
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 1, 'FundBookID', N'出纳账簿ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+values ( 1255, 1, 'FundBookID', N'出纳账簿ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 2, 'AccountNCodeID', N'帐户ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 1, 1, 1 )
+values ( 1255, 2, 'AccountNCodeID', N'帐户ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 1, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 3, 'FiscalYearID', N'会计年', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 1, 0, 1, 1 )
+values ( 1255, 3, 'FiscalYearID', N'会计年', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 1, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 4, 'FiscalPeriodID', N'会计期间', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 1, 1, 1, 1 )
+values ( 1255, 4, 'FiscalPeriodID', N'会计期间', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 1, 1, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 5, 'BookDate', N'记账日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 2, 0, 1, 1 )
+values ( 1255, 5, 'BookDate', N'记账日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 2, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 6, 'DateSeq', N'当天序号', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
+values ( 1255, 6, 'DateSeq', N'当天序号', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 7, 'PeriodDCSeq', N'期间序号', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
+values ( 1255, 7, 'PeriodDCSeq', N'期间序号', 't_ID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 8, 'DigestContent', N'摘要', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 1, 1, 1 )
+values ( 1255, 8, 'DigestContent', N'摘要', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 1, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 9, 'DebitAmount', N'借方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 1, 1 )
+values ( 1255, 9, 'DebitAmount', N'借方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 10, 'CreditAmount', N'贷方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 1, 1, 1 )
+values ( 1255, 10, 'CreditAmount', N'贷方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 1, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 11, 'BalanceAmount', N'结余', 't_Amount', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 3, 2, 1, 1 )
+values ( 1255, 11, 'BalanceAmount', N'结余', 't_Amount', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 3, 2, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 12, 'BaseDebitAmount', N'本位币借方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 1, 1 )
+values ( 1255, 12, 'BaseDebitAmount', N'本位币借方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 13, 'BaseCreditAmount', N'本位币贷方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 1, 1, 1 )
+values ( 1255, 13, 'BaseCreditAmount', N'本位币贷方金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 1, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 14, 'BaseBalanceAmount', N'本位币结余', 't_Amount', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 4, 2, 1, 1 )
+values ( 1255, 14, 'BaseBalanceAmount', N'本位币结余', 't_Amount', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 4, 2, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11099, 15, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 5, 0, 2, 1 )
-insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11099, 0, N'资金账簿' )
+values ( 1255, 15, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 5, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 1255, 0, N'资金账簿' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11099, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109900&EV', 1, 1, 1, 1, 0, 0 )
+values ( 1255, 1, 'btnSaveAdd', N'保存', 'RF&SP-125500&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11099, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109901&EV', 1, 1, 0, 0, 1, 1 )
+values ( 1255, 2, 'btnSaveEdit', N'保存', 'RF&SP-125501&EV', 1, 1, 0, 0, 1, 1 )
 create table dbo.RPInvoiceDetail (
 	InvoiceDetailID		t_BigID identity(1, 1) primary key,
 	InvoiceNo		t_BigID null,
@@ -3735,7 +3766,8 @@ go
 -- payment's as dbo.RPOtherPaymentHeader holds them). Its supplier list is RP's 1020205 (BLLRPPaymentHeader
 -- .GetStockBillSupplier over 048's DALRPPaymentHeader, the view named by view type 19200, the regions of dbo.BDSupplier).
 -- Its pay action btnAddPayment (a custom action, C1, as RPPaymentInStock_Query handles it) pays the bills checked in its
--- Z_Select column (the payment bill 41001 with StockBillNoStr, see the payment's lines below).
+-- Z_Select column (the payment bill 41001 with StockBillNoStr, see the payment's lines below); its add-advance action
+-- btnAddAdvancePayment (C1 too) opens the advance page 41010 (object 11099) to add.
 create view dbo.RPPaymentInStockQuery as
 select h.StockBillNo, cast(null as bigint) as OtherPaymentNo, h.StockBillName as BillName, h.BDBillClassID, h.StockBillType, h.BillDate,
 	h.ApproveStatus, h.ApproveTime, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName, isnull(h.HeaderTotalAmount, 0) as HeaderTotalAmount,
@@ -3769,6 +3801,8 @@ from (	select 0 as ShowSeq, 'Z_Select' as FieldName, N'选择' as FieldCaption, 
 	select 13, 'GenPaymentTotalAmount', N'已付金额', 't_Amount', 1 ) f
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
 values ( 10200, 1, 'btnAddPayment', N'付款', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10200, 2, 'btnAddAdvancePayment', N'添加预付款', 'C1', 1, 1, 1 )
 go
 -- IM: the stock book (page 38006, StockDeskBook_q over business object 420, as the stock manager opens it). The book's
 -- period totals, dbo.IMStockBook (one row a fiscal year and period, warehouse, location, item, attributes and batch:

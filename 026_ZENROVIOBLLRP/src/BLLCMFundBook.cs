@@ -40,16 +40,16 @@ namespace ZENROVIO.BLLRP
         protected override string OnGetSPTypeMethod(int iSPType)
         {
             string strName;
-            // the entry's own codes, 1109900-1109902 of its object 11099 (SPType's Insert/Update/Delete are other classes' codes)
+            // the entry's own codes, 125500-125502 of its object 1255 (SPType's Insert/Update/Delete are other classes' codes)
             switch (iSPType)
             {
-                case 1109900:
+                case 125500:
                     strName = "BLLCMFundBook_Insert";
                     break;
-                case 1109901:
+                case 125501:
                     strName = "BLLCMFundBook_Update";
                     break;
-                case 1109902:
+                case 125502:
                     strName = "BLLCMFundBook_Delete";
                     break;
                 case 120044:

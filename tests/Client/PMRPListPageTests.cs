@@ -184,7 +184,7 @@ namespace Tests.Client
             criteriaDefaults["FiscalPeriodTo"] = "5";
             resultColumns = new[] { "FiscalYearPeriod", "BalanceAmount", "BaseBalanceAmount" };
             // the rows under the period's opening balance
-            Show("41011", "11099", typeof(ZalveZa.RP.FundBook_q), 3);
+            Show("41011", "1255", typeof(ZalveZa.RP.FundBook_q), 3);
             DataRow range = requests.Single(r => r.Key == WS.WS_Execute && Convert.ToInt32(r.Value.Tables["Parms"].Rows[0]["SPType"]) == 32110)
                 .Value.Tables["IN"].Rows[0];
             Assert.Equal(new object[] { 2026, 3, 2026, 5 }, new[] { range["FiscalYearFrom"], range["FiscalPeriodFrom"], range["FiscalYearTo"], range["FiscalPeriodTo"] });

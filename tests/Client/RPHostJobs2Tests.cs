@@ -1,6 +1,6 @@
 // RP's payment manager (41002) against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests
 // logs in: its other payables pane, the receivable invoices (41005's RPInvoiceHeader_q, object 10206, as 41002 makes it);
-// the fund book (41011, object 11099) with the balance before its fiscal range (RP's 120044); a fund book entry added
+// the fund book (41011, object 1255) with the balance before its fiscal range (RP's 120044); a fund book entry added
 // and edited from its page (41012); a receivable invoice saved with a line from its bill (41004, object 843).
 using System;
 using System.Collections.Generic;
@@ -77,15 +77,15 @@ namespace Tests.Client
                     + "insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
                     + "values (4, 1, cast('2026-03-03' as datetime), 1, N'收款', 10, 0, 130, 10, 0, 130)");
                 // the range the page opens with (its criteria's default values): 2026's second period only
-                Sql("update dbo.ERP_BizCriteria set DefaultValue = '2026' where BizObjID = 11099 and FieldName like 'FiscalYear%' "
-                    + "update dbo.ERP_BizCriteria set DefaultValue = '2' where BizObjID = 11099 and FieldName like 'FiscalPeriod%'");
+                Sql("update dbo.ERP_BizCriteria set DefaultValue = '2026' where BizObjID = 1255 and FieldName like 'FiscalYear%' "
+                    + "update dbo.ERP_BizCriteria set DefaultValue = '2' where BizObjID = 1255 and FieldName like 'FiscalPeriod%'");
                 // the page puts the dates 32110 gives into its criteria as text: written as the SQL stand-in compares them
                 System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
                 System.Globalization.CultureInfo iso = (System.Globalization.CultureInfo)culture.Clone();
                 iso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
                 iso.DateTimeFormat.LongTimePattern = "HH:mm:ss";
                 System.Threading.Thread.CurrentThread.CurrentCulture = iso;
-                ZalveZa.IUI.IPageApp book = Assert.IsType<ZalveZa.RP.FundBook_q>(RequestPage.GetPageByURLParams(new[] { "41011", "_BizObjID", "11099" }));
+                ZalveZa.IUI.IPageApp book = Assert.IsType<ZalveZa.RP.FundBook_q>(RequestPage.GetPageByURLParams(new[] { "41011", "_BizObjID", "1255" }));
                 try { RequestPage.ShowMainPage(book, true); }
                 finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
                 Check();
@@ -97,9 +97,9 @@ namespace Tests.Client
         }
 
         /// <summary>A fund book entry added from its page (41012) as the fund book (41011) opens it from its add button
-        /// (its edit page type, today's fiscal year and period by 32101, the bank chosen in its criteria), by RP's 1109900
+        /// (its edit page type, today's fiscal year and period by 32101, the bank chosen in its criteria), by RP's 125500
         /// (BLLCMFundBook_Insert over DALCMFundBook: its running balance after the entries before it), is listed by the
-        /// fund book; edited from the page reopened by its key (1109901), it reads back.</summary>
+        /// fund book; edited from the page reopened by its key (125501), it reads back.</summary>
         [Fact]
         public void AFundBookEntryAddedFromItsPageIsListedAndItsEditReadsBack()
         {
@@ -114,8 +114,8 @@ namespace Tests.Client
                 Sql("insert dbo.FDAccount (NCodeItemID, AccountType, CurrencyID) values (2, 1, 1)");
                 Sql("insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, PeriodDCSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
                     + "values (6, 2, cast(" + day + " as datetime), 1, 1, N'收款', 50, 0, 50, 50, 0, 50)");
-                Sql("update dbo.ERP_BizCriteria set DefaultValue = '" + year + "' where BizObjID = 11099 and FieldName like 'FiscalYear%' "
-                    + "update dbo.ERP_BizCriteria set DefaultValue = '" + period + "' where BizObjID = 11099 and FieldName like 'FiscalPeriod%'");
+                Sql("update dbo.ERP_BizCriteria set DefaultValue = '" + year + "' where BizObjID = 1255 and FieldName like 'FiscalYear%' "
+                    + "update dbo.ERP_BizCriteria set DefaultValue = '" + period + "' where BizObjID = 1255 and FieldName like 'FiscalPeriod%'");
                 Control book = OpenFundBook();
                 // the bank chosen in the fund book's criteria (as its criteria button opens them), then its add button
                 WhenDialogShows<UICriteria>(criteria =>
@@ -141,7 +141,7 @@ namespace Tests.Client
                 Assert.Equal(30m, Convert.ToDecimal(Scalar("select BalanceAmount from dbo.CMFundBook where DigestContent = N'付租金'")));
                 Assert.Equal(new[] { "", "收款", "付租金" }, Column(Grid(OpenFundBook()), "DigestContent"));
 
-                UIDefine reopened = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(RequestPage.GetPageByURLParams(new[] { "41012", "_BizObjID", "11099", "_PageStatus", "_Edit",
+                UIDefine reopened = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(RequestPage.GetPageByURLParams(new[] { "41012", "_BizObjID", "1255", "_PageStatus", "_Edit",
                     "_PKeyValue", Convert.ToString(key) }));
                 RequestPage.ShowMainPage(reopened, true);
                 Check();
@@ -158,7 +158,7 @@ namespace Tests.Client
         /// <summary>41011 opened, its dates (32110) written as the SQL stand-in compares them.</summary>
         private Control OpenFundBook()
         {
-            ZalveZa.IUI.IPageApp book = Assert.IsType<ZalveZa.RP.FundBook_q>(RequestPage.GetPageByURLParams(new[] { "41011", "_BizObjID", "11099" }));
+            ZalveZa.IUI.IPageApp book = Assert.IsType<ZalveZa.RP.FundBook_q>(RequestPage.GetPageByURLParams(new[] { "41011", "_BizObjID", "1255" }));
             IsoDates(() => RequestPage.ShowMainPage(book, true));
             Check();
             return (Control)book;

@@ -33,7 +33,7 @@ namespace ZENROVIO.BLLRP.Factory
             else if (spType >= 1109600 && spType <= 1109602) e.BLLObject = new BLLRPOtherReceiveDetail();
             else if (spType >= 1109700 && spType <= 1109704) e.BLLObject = new BLLRPOtherPaymentHeader();
             else if (spType >= 1109800 && spType <= 1109802) e.BLLObject = new BLLRPOtherPaymentDetail();
-            else if (spType == 120044 || (spType >= 1109900 && spType <= 1109902)) e.BLLObject = new BLLCMFundBook();
+            else if (spType == 120044 || (spType >= 125500 && spType <= 125502)) e.BLLObject = new BLLCMFundBook();
         }
     }
 }
