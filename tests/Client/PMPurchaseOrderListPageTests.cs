@@ -158,9 +158,9 @@ namespace Tests.Client
                 { "41007?_BizObjID=11096", typeof(ZalveZa.RP.RPOtherReceiveHeaderDetail_q) },
                 { "41008?_BizObjID=11097", typeof(ZalveZa.RP.RPOtherPaymentHeader_b) },
                 { "41009?_BizObjID=11097", typeof(ZalveZa.RP.RPOtherPaymentHeaderDetail_q) },
-                { "41010?_BizObjID=11098", typeof(ZalveZa.RP.RPSupplierAdvancePayment_d) },
-                { "41011?_BizObjID=11099", typeof(ZalveZa.RP.FundBook_q) },
-                { "41012?_BizObjID=11099", typeof(ZalveZa.RP.FundBookEdit_d) },
+                { "41010?_BizObjID=11099", typeof(ZalveZa.RP.RPSupplierAdvancePayment_d) },
+                { "41011?_BizObjID=1255", typeof(ZalveZa.RP.FundBook_q) },
+                { "41012?_BizObjID=1255", typeof(ZalveZa.RP.FundBookEdit_d) },
             };
             foreach (var entry in pages)
             {
