@@ -17,11 +17,12 @@ namespace Tests.Client
     public abstract class HostJobTest : IDisposable
     {
         protected Exception failure;
-        private Timer boxes;
+        // the test's timers: one waiting for a dialog that never showed would act on a later test's dialog
+        private readonly System.Collections.Generic.List<Timer> timers = new System.Collections.Generic.List<Timer>();
 
         public void Dispose()
         {
-            if (boxes != null) boxes.Dispose();
+            timers.ForEach(t => t.Dispose());
             WSSynCaller.Transport = null;
             Settings.SessionID = 0;
             // the host's object configuration is not left cached for the tests that run against a fake server
@@ -38,7 +39,8 @@ namespace Tests.Client
             Program.Start();
             FrmMain main = new FrmMain();
             // a timer of its own: a WinForms timer's tick doesn't come again while its own handler runs
-            boxes = new Timer { Interval = 100 };
+            Timer boxes = new Timer { Interval = 100 };
+            timers.Add(boxes);
             boxes.Tick += delegate
             {
                 Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
@@ -61,6 +63,7 @@ namespace Tests.Client
         protected void WhenDialogShows<T>(Action<T> act) where T : Control
         {
             Timer timer = new Timer { Interval = 50 };
+            timers.Add(timer);
             timer.Tick += delegate
             {
                 T page = Application.OpenForms.Cast<Form>().Where(f => f.Modal)
