@@ -465,7 +465,7 @@ namespace SqlServerStandIn
             switch (sq.SqlDataTypeOption)
             {
                 case SqlDataTypeOption.BigInt: case SqlDataTypeOption.Int: case SqlDataTypeOption.SmallInt: case SqlDataTypeOption.TinyInt:
-                    return new TypeInfo { Kind = Kind.Int, SqlName = name == "tinyint" ? "smallint" : name };
+                    return new TypeInfo { Kind = Kind.Int, SqlName = name };
                 case SqlDataTypeOption.Bit: return new TypeInfo { Kind = Kind.Bit, SqlName = "bit" };
                 case SqlDataTypeOption.Decimal: case SqlDataTypeOption.Numeric:
                     {
@@ -1084,7 +1084,7 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                             case BooleanComparisonType.NotEqualToBrackets: case BooleanComparisonType.NotEqualToExclamation: op = " <> "; break;
                             default: throw Unsupported(c);
                         }
-                        return X(c.FirstExpression) + op + X(c.SecondExpression);
+                        return DateSide(c.FirstExpression, c.SecondExpression) + op + DateSide(c.SecondExpression, c.FirstExpression);
                     }
                 case BooleanBinaryExpression bb:
                     return "(" + B(bb.FirstExpression) + (bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? " AND " : " OR ") + B(bb.SecondExpression) + ")";
@@ -1097,9 +1097,24 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                     return X(l.FirstExpression) + (l.NotDefined ? " NOT LIKE " : " LIKE ") + X(l.SecondExpression) + (l.EscapeExpression != null ? " ESCAPE " + X(l.EscapeExpression) : "");
                 case ExistsPredicate ex: return "EXISTS (" + Q(ex.Subquery.QueryExpression) + ")";
                 case BooleanTernaryExpression t:
-                    return X(t.FirstExpression) + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ") + X(t.SecondExpression) + " AND " + X(t.ThirdExpression);
+                    return DateSide(t.FirstExpression, IsDateLiteral(t.SecondExpression) ? t.SecondExpression : t.ThirdExpression) + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
+                        + DateSide(t.SecondExpression, t.FirstExpression) + " AND " + DateSide(t.ThirdExpression, t.FirstExpression);
             }
             throw Unsupported(b);
+        }
+
+        // a string literal reading as a date (with - or /), compared with a datetime: SQL Server converts the literal; both sides
+        // are read as datetimes in the stored form where the compared value is one (tsql_datelit)
+        string DateSide(ScalarExpression e, ScalarExpression other)
+        {
+            if (!IsDateLiteral(e) && !IsDateLiteral(other)) return X(e);
+            return "tsql_datelit(" + X(IsDateLiteral(e) ? other : e) + ", " + X(e) + ")";
+        }
+
+        static bool IsDateLiteral(ScalarExpression e)
+        {
+            var sl = e as StringLiteral;
+            try { return sl != null && sl.Value.IndexOfAny(new[] { '-', '/' }) > 0 && Functions.ToDate(sl.Value) != null; } catch (FormatException) { return false; }
         }
     }
 }

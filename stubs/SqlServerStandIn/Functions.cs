@@ -21,6 +21,7 @@ namespace SqlServerStandIn
             SqliteFunction.RegisterFunction(typeof(IsNumericFn));
             SqliteFunction.RegisterFunction(typeof(ObjNameFn));
             SqliteFunction.RegisterFunction(typeof(DateTimeFn));
+            SqliteFunction.RegisterFunction(typeof(DateLitFn));
             SqliteFunction.RegisterFunction(typeof(PatIndexFn));
             SqliteFunction.RegisterFunction(typeof(PinyinFn));
             SqliteFunction.RegisterFunction(typeof(DateFormatFn));
@@ -143,6 +144,16 @@ namespace SqlServerStandIn
             public override object Invoke(object[] args)
             {
                 try { return ToDate(args[0]); } catch (FormatException e) { return e; }
+            }
+        }
+
+        // (value, x): x as a datetime in the stored form where the value is a datetime, else x as it stands
+        [SqliteFunction(Name = "tsql_datelit", Arguments = 2, FuncType = FunctionType.Scalar)]
+        sealed class DateLitFn : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                try { return args[0] is string && DateLike.IsMatch((string)args[0]) ? ToDate(args[1]) : args[1]; } catch (FormatException) { return args[1]; }
             }
         }
 

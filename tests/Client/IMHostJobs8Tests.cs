@@ -73,21 +73,10 @@ namespace Tests.Client
                     ((Button)dialog.AcceptButton).PerformClick();
                 };
                 user.Start();
-                // the page puts the period's dates in its criteria as the culture writes them; the SQL stand-in compares a
-                // date column with a literal as text, which only the ISO form orders rightly
-                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-                System.Globalization.CultureInfo iso = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
-                iso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
-                iso.DateTimeFormat.LongTimePattern = "HH:mm:ss.fff";
-                System.Threading.Thread.CurrentThread.CurrentCulture = iso;
                 IPageApp page = RequestPage.GetPageByURLParams("38009", "_BizObjID", "492", "_ModuleLog", "");
                 Assert.IsType<ZalveZa.IM.ItemInOutCollectionNew_q>(page);
                 try { RequestPage.ShowMainPage(page, true); }
-                finally
-                {
-                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-                    ZalveZa.PageCommon.CommonHelper.ResetItemAttribConfig();
-                }
+                finally { ZalveZa.PageCommon.CommonHelper.ResetItemAttribConfig(); }
                 Check();
                 // the item's period over both warehouses (opening, in, out, closing), the period's subtotal and the total
                 Assert.Equal(new[] { "2026-5 框料91 163 10 6 167", "2026-5合计  163 10 6 167", "  163 10 6 167" }, ((DataView)Grid((Control)page).DataSource).Cast<DataRowView>().Select(r => r["FiscalYearPeriod"] + " " + r["ItemNCodeName"] + " "
