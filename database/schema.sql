@@ -1905,6 +1905,12 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109501, 'RPOtherReceive
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109700, 'RPOtherPaymentHeaderQuery', 'OtherPaymentNo' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10202, N'付款单', 'PaymentNo', 'PaymentNo', 1020200, 1, 1, 0 )
+-- the payments list's approve and unapprove buttons (the actions the payment bill's presentation names) on the ticked
+-- payment: RP's 1020203 (approve, writing its fund book entry) and 1020204 (unapprove, taking it away)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10202, 1, 'btnApprove', N'审核', 'SA-1020203&RG', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10202, 2, 'btnUnApprove', N'反审核', 'SA-1020204&RG', 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 11095, N'其他收款单', 'OtherReceiveNo', 'OtherReceiveNo', 1109501, 1, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -2806,7 +2812,8 @@ go
 -- dbo.RPPaymentHeader read by its key (select type 1109900: the fields below and its type), its fields the page's
 -- adapters read (the field adapter writes PaymentType 2 and the amounts from OriginalPaymentAmount into the record),
 -- saved by RP's 1020200 / 1020201 (BLLRPPaymentHeader.Insert / Update over 048's DALRPPaymentHeader) as the payment
--- bill's are (the update's DeductSupplierAdvanceAmount is one 048 has not written).
+-- bill's are. Opened from ticked stock bills (RPPaymentInStock_Query's make-advance button) it is given their numbers
+-- (StockBillNoStr, a read-only field of the add page), which the insert marks as made into the advance.
 create view dbo.RPAdvancePaymentHeaderQuery as
 select h.PaymentNo, h.PaymentType, h.SupplierNCodeID, h.AccountNCodeID, h.BillDate, h.OriginalPaymentAmount, h.Description
 from dbo.RPPaymentHeader h
@@ -2826,6 +2833,8 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 11099, 5, 'OriginalPaymentAmount', N'预付款金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 2, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 11099, 6, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 200, 3, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11099, 7, 'StockBillNoStr', N'入库单号', 't_nDesc', 0, 1, 1, 1, 0, 0, 1, 1, 1, 4000, 4, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11099, 0, N'预付款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11099, 1, 'btnSaveAdd', N'保存', 'RF&SP-1020200&EV', 1, 1, 1, 1, 0, 0 )
@@ -3803,6 +3812,8 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 10200, 1, 'btnAddPayment', N'付款', 'C1', 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
 values ( 10200, 2, 'btnAddAdvancePayment', N'添加预付款', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10200, 3, 'btnGenAdvancePayment', N'生成预付款', 'C1', 1, 1, 1 )
 go
 -- IM: the stock book (page 38006, StockDeskBook_q over business object 420, as the stock manager opens it). The book's
 -- period totals, dbo.IMStockBook (one row a fiscal year and period, warehouse, location, item, attributes and batch:

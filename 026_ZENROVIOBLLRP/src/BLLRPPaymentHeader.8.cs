@@ -129,7 +129,7 @@ namespace ZENROVIO.BLLRP
                     BranchId, CardId);
 
                 //单据编号为空时重新生成编码
-                if (BillCode.Value.ToString() == "")
+                if (BillCode.Value == null || BillCode.Value.ToString() == "")
                     Owner.mBDBill.UpdateBillCoding_New(executeArgs, BillCode, Description, HeaderId, Note, default(t_Desc));
             }
         }

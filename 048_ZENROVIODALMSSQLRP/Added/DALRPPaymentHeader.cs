@@ -224,13 +224,34 @@ namespace ZENROVIO.DALMSSQLRP
         public void UnCompletePaymentHeader(DALExecuteArgs args, t_BigID PaymentNo)
         { SetByPaymentNo(args, PaymentNo, "IsCompleted = 0"); }
 
-        // The members below read or write the stock bills, the fund book and the suppliers' advance payments, whose
-        // tables the schema does not hold: they are not on the bill's save path and are not written.
-        private static Exception NotWritten(string member)
-        { return new NotSupportedException("DALRPPaymentHeader." + member + ": its tables are not in the schema."); }
+        /// <summary>The stock bills an advance payment was made from (their AdvancePaymentNo, set by
+        /// <see cref="DALRPPaymentHeader_UpdateStockBillAdvancePaymentNo"/>): the BLL frees them when the advance is deleted.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetStockBillByPaymentNo(DALExecuteArgs args, t_BigID PaymentNo)
+        {
+            return Query(args, "select StockBillNo from dbo.IMStockBillHeader where AdvancePaymentNo = @PaymentNo", ByPaymentNo(args, PaymentNo));
+        }
 
-        public DataTable GetStockBillByPaymentNo(DALExecuteArgs args, t_BigID PaymentNo) { throw NotWritten("GetStockBillByPaymentNo"); }
-        public DataTable GetStockBillBySupplierNCodeId(DALExecuteArgs args, t_BigID SupplierNCodeID) { throw NotWritten("GetStockBillBySupplierNCodeId"); }
+        /// <summary>The supplier's approved bills still open to pay, which the BLL's automatic payment spreads a payment
+        /// over (BillTypeSeq first): its stock bills (detail type 8) and its other payables (type 9).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetStockBillBySupplierNCodeId(DALExecuteArgs args, t_BigID SupplierNCodeID)
+        {
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("SupplierNCodeID", SupplierNCodeID));
+            return Query(args, @"
+select  1 as BillTypeSeq, 8 as PaymentDetailType, s.StockBillNo, cast(null as bigint) as OtherPaymentNo, s.BillDate,
+        isnull(s.HeaderTotalAmount, 0) as HeaderTotalAmount, isnull(s.AddPaymentTotalAmount, 0) as AddPaymentTotalAmount,
+        isnull(s.GenPaymentTotalAmount, 0) as GenPaymentTotalAmount
+from    dbo.IMStockBillHeader s
+where   s.SupplierNCodeID = @SupplierNCodeID and s.ApproveStatus = 2 and s.IsCanceled = 0
+union all
+select  2, 9, cast(null as bigint), o.OtherPaymentNo, o.BillDate,
+        isnull(o.OriginalInvoiceAmount, 0), isnull(o.OriginalGenPaymentAmount, 0), isnull(o.OriginalGenPaymentAmount, 0)
+from    dbo.RPOtherPaymentHeader o
+where   o.SupplierNCodeID = @SupplierNCodeID and o.ApproveStatus = 2", parameters);
+        }
+
         /// <summary>The suppliers of the payment manager's purchase pane: those of its view's rows (SelectTarget, the
         /// pane's select type's view) that its criteria keep, as DALRPInvoiceHeader.GetRPInvoiceSupplier reads the invoice
         /// pane's; their regions are filled in by the BLL from <see cref="GetDT_EXT"/>.</summary>
@@ -270,14 +291,142 @@ from    dbo.BDSupplier s
 where   s.NCodeItemID in ( " + string.Join(", ", names.ToArray()) + " )", parameters);
         }
 
-        public DataTable GetStockBillSupplier(DALExecuteArgs args) { throw NotWritten("GetStockBillSupplier"); }
-        public DataTable GetStockRefPurchase(DALExecuteArgs args, t_nDesc StockBillNoStr) { throw NotWritten("GetStockRefPurchase"); }
-        public DataTable GetStockRefPayment(DALExecuteArgs args, t_nDesc StockBillNoStr) { throw NotWritten("GetStockRefPayment"); }
-        public void GetSUMAdvanceAmount(DALExecuteArgs args, t_BigID SupplierNCodeID, ref t_Amount SumAdvanceAmount) { throw NotWritten("GetSUMAdvanceAmount"); }
-        public void UpdateRPPaymentHeader_AddSupplierAdvancePayment(DALExecuteArgs args, t_BigID SupplierNCodeID, t_Amount SumAdvanceAmount) { throw NotWritten("UpdateRPPaymentHeader_AddSupplierAdvancePayment"); }
-        public void DeductSupplierAdvanceAmount(DALExecuteArgs args, t_BigID PaymentNo, t_Amount PaymentedAmount) { throw NotWritten("DeductSupplierAdvanceAmount"); }
-        public void DALRPPaymentHeader_UpdateStockBillAdvancePaymentNo(DALExecuteArgs args, t_BigID PaymentNo, t_BigID StockBillNo) { throw NotWritten("DALRPPaymentHeader_UpdateStockBillAdvancePaymentNo"); }
-        public void DALRPPaymentHeader_GenFundBook(DALExecuteArgs args, t_BigID PaymentNo) { throw NotWritten("DALRPPaymentHeader_GenFundBook"); }
-        public void DALRPPaymentHeader_DeleteFundBook(DALExecuteArgs args, t_BigID PaymentNo) { throw NotWritten("DALRPPaymentHeader_DeleteFundBook"); }
+        /// <summary>Without a select target the payment manager's purchase pane has no suppliers: the BLL asks this only
+        /// when its criteria are not used, and nothing shows what list it would read then.</summary>
+        public DataTable GetStockBillSupplier(DALExecuteArgs args)
+        { throw new NotSupportedException("DALRPPaymentHeader.GetStockBillSupplier: no caller shows which suppliers it lists."); }
+
+        /// <summary>The "@ID0, @ID1" list of the bill numbers a caller lists ("5,9"), with their parameters.</summary>
+        private static string IdList(string ids, TSDbParameterCollection parameters)
+        {
+            System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+            foreach (string id in (ids ?? "").Split(','))
+            {
+                if (id.Trim() == "")
+                    continue;
+                names.Add("@ID" + names.Count);
+                parameters.Add(new TSDbParameter(names[names.Count - 1].Substring(1), new t_BigID(Convert.ToInt64(id.Trim()))));
+            }
+            return names.Count == 0 ? "null" : string.Join(", ", names.ToArray());
+        }
+
+        /// <summary>The purchase orders the chosen stock bills' lines came from (the pane's purchase list: type, supplier,
+        /// coding and the order's total of its lines).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetStockRefPurchase(DALExecuteArgs args, t_nDesc StockBillNoStr)
+        {
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            return Query(args, @"
+select  h.PurchaseOrderNo, h.PurchaseBillType, n.NCodeName as SupplierNCodeName, h.BillCoding,
+        isnull((select sum(d.OriginalTotalAmount) from dbo.PMPurchaseOrderDetail d where d.PurchaseOrderNo = h.PurchaseOrderNo), 0) as OriginalTotalAmount
+from    dbo.PMPurchaseOrderHeader h
+        left outer join dbo.BDNCode n on
+            n.NCodeItemID = h.SupplierNCodeID
+where   h.PurchaseOrderNo in ( select sd.PurchaseOrderNo from dbo.IMStockBillDetail sd where sd.StockBillNo in ( " + IdList(StockBillNoStr.Value, parameters) + " ) )", parameters);
+        }
+
+        /// <summary>The payments of the chosen stock bills (the pane's payment list): those with a line paying one of them
+        /// (detail type 8) and the advance payments made from them (their AdvancePaymentNo).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetStockRefPayment(DALExecuteArgs args, t_nDesc StockBillNoStr)
+        {
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            string ids = IdList(StockBillNoStr.Value, parameters);
+            return Query(args, @"
+select  h.PaymentNo, n.NCodeName as SupplierNCodeName, h.BillCoding, isnull(h.OriginalPaymentAmount, 0) as OriginalPaymentAmount,
+        isnull(h.OriginalDiscountAmount, 0) as OriginalDiscountAmount, isnull(h.DiscountRate, 0) as DiscountRate, h.ApproveStatus
+from    dbo.RPPaymentHeader h
+        left outer join dbo.BDNCode n on
+            n.NCodeItemID = h.SupplierNCodeID
+where   h.PaymentNo in ( select d.PaymentNo from dbo.RPPaymentDetail d where d.PaymentDetailType = 8 and d.InvoiceNo in ( " + ids + @" ) )
+        or h.PaymentNo in ( select s.AdvancePaymentNo from dbo.IMStockBillHeader s where s.StockBillNo in ( " + ids + " ) )", parameters);
+        }
+
+        /// <summary>The advance the supplier's approved advance payments (type 2) paid, which the BLL checks the advance
+        /// its bills drew against on approving and unapproving.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void GetSUMAdvanceAmount(DALExecuteArgs args, t_BigID SupplierNCodeID, ref t_Amount SumAdvanceAmount)
+        {
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("SupplierNCodeID", SupplierNCodeID));
+            parameters.Add(new TSDbParameter("SumAdvanceAmount", SumAdvanceAmount, true));
+            Execute(args, "select @SumAdvanceAmount = sum(isnull(OriginalPaymentAmount, 0)) from dbo.RPPaymentHeader" + "\r\n" +
+                "where SupplierNCodeID = @SupplierNCodeID and PaymentType = 2 and ApproveStatus = 2", parameters);
+            SumAdvanceAmount.SetValueWithObject(((TSDbParameter)parameters["SumAdvanceAmount"]).Value);
+            SumAdvanceAmount.IsNullToZero();
+        }
+
+        /// <summary>The supplier's advance is not kept apart: <see cref="GetSupplierById"/> sums it from the bills
+        /// themselves (what its advance payments paid less what its other bills drew), so saving, editing or deleting a
+        /// bill already moves it, and these have nothing to store.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void UpdateRPPaymentHeader_AddSupplierAdvancePayment(DALExecuteArgs args, t_BigID SupplierNCodeID, t_Amount SumAdvanceAmount)
+        {
+        }
+
+        /// <summary>See <see cref="UpdateRPPaymentHeader_AddSupplierAdvancePayment"/>: the BLL passes the supplier and the
+        /// change of the bill's own CurrentAdvancePayment, which the bill's update or delete writes.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void DeductSupplierAdvanceAmount(DALExecuteArgs args, t_BigID PaymentNo, t_Amount PaymentedAmount)
+        {
+        }
+
+        /// <summary>Marks the stock bill as made into the advance payment (its AdvancePaymentNo, which the payment
+        /// manager's purchase pane checks); the BLL passes no payment to free it again.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void DALRPPaymentHeader_UpdateStockBillAdvancePaymentNo(DALExecuteArgs args, t_BigID PaymentNo, t_BigID StockBillNo)
+        {
+            TSDbParameterCollection parameters = ByPaymentNo(args, PaymentNo);
+            parameters.Add(new TSDbParameter("StockBillNo", StockBillNo));
+            Execute(args, "update dbo.IMStockBillHeader set AdvancePaymentNo = @PaymentNo, ChangedBy = @LoginName, ChangeTime = getdate()" + "\r\n" +
+                "where StockBillNo = @StockBillNo", parameters);
+        }
+
+        /// <summary>The approved payment's entry in its account's fund book (048's DALCMFundBook, as the fund book page
+        /// writes one), unless it has one: the amount it paid (OriginalDiscountAmount) on the credit side, a negative
+        /// amount on the debit side, in the fiscal period of its date; the entry is for query only and the payment keeps its
+        /// FundBookID. A payment without account or amount has none.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void DALRPPaymentHeader_GenFundBook(DALExecuteArgs args, t_BigID PaymentNo)
+        {
+            DataTable header = GetRPPaymentHeader(args, PaymentNo);
+            if (header.Rows.Count == 0)
+                return;
+            DataRow row = header.Rows[0];
+            decimal amount = row["OriginalDiscountAmount"] == DBNull.Value ? 0m : Convert.ToDecimal(row["OriginalDiscountAmount"]);
+            if (row["AccountNCodeID"] == DBNull.Value || Convert.ToInt64(row["AccountNCodeID"]) == 0 || amount == 0)
+                return;
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("FundBookID", new t_BigID(row["FundBookID"])));
+            if (Query(args, "select FundBookID from dbo.CMFundBook where FundBookID = @FundBookID", parameters).Rows.Count > 0)
+                return;
+            parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("BillDate", new t_DTSmall(row["BillDate"])));
+            DataTable period = Query(args, "select FiscalPeriodID from dbo.FDFiscalPeriod where DateFrom <= @BillDate and LessThanDate > @BillDate", parameters);
+            t_Amount debit = new t_Amount(amount < 0 ? (object)(-amount) : null);
+            t_Amount credit = new t_Amount(amount > 0 ? (object)amount : null);
+            t_BigID FundBookID;
+            new DALCMFundBook().DALCMFundBook_Insert(args, out FundBookID, new t_BigID(row["AccountNCodeID"]),
+                new t_ID(period.Rows.Count > 0 ? period.Rows[0]["FiscalPeriodID"] : null), new t_ID(), new t_DTSmall(row["BillDate"]), new t_ID(),
+                new t_ID(), debit, credit, new t_Amount(), debit, credit, new t_Amount(), new t_BigID(row["SettlementNCodeID"]), new t_Desc(),
+                new t_DTSmall(), new t_BigID(row["SupplierNCodeID"]), new t_BigID(row["CustomerNCodeID"]), new t_nDesc(), new t_nDesc(row["Description"]),
+                new t_Bool(0), new t_DTSmall(), new t_Bool(0), new t_Bool(1), new t_BigID(), new t_BigID(), new t_Float(1m), new t_Status(0));
+            parameters = ByPaymentNo(args, PaymentNo);
+            parameters.Add(new TSDbParameter("FundBookID", FundBookID));
+            Execute(args, "update dbo.CMFundBook set QueryOnly = 1 where FundBookID = @FundBookID" + "\r\n" +
+                "update dbo.RPPaymentHeader set FundBookID = @FundBookID where PaymentNo = @PaymentNo", parameters);
+        }
+
+        /// <summary>Takes the unapproved payment's fund book entry away (the payment first lets go of it).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void DALRPPaymentHeader_DeleteFundBook(DALExecuteArgs args, t_BigID PaymentNo)
+        {
+            DataTable header = GetRPPaymentHeader(args, PaymentNo);
+            if (header.Rows.Count == 0 || header.Rows[0]["AccountNCodeID"] == DBNull.Value || Convert.ToInt64(header.Rows[0]["AccountNCodeID"]) == 0
+                || header.Rows[0]["FundBookID"] == DBNull.Value || Convert.ToInt64(header.Rows[0]["FundBookID"]) == 0)
+                return;
+            Execute(args, "update dbo.RPPaymentHeader set FundBookID = null where PaymentNo = @PaymentNo", ByPaymentNo(args, PaymentNo));
+            new DALCMFundBook().DALCMFundBook_Delete(args, new t_BigID(header.Rows[0]["FundBookID"]));
+        }
     }
 }
