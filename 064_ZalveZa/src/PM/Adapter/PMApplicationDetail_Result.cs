@@ -16,6 +16,7 @@ namespace ZalveZa.PM.Adapter
         public PMApplicationDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            this.grdMain.CellPromptBizObjCreated += new ZalveZa.Controls.CellPromptBizObjCreatedEventHandler(grdMain_CellPromptBizObjCreated);
         }
 
         private void grdMain_CellPromptBizObjCreated(object sender, ZalveZa.Controls.CellPromptBizObjCreatedArgs e)
