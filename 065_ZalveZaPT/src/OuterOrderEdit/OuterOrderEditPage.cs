@@ -135,12 +135,12 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
                 parmTable_OP.Rows.Add(newRow_OP);
                 parmTable_OP.AcceptChanges();
 
-                int nSPID;
-                int nRows;
-                string sErrstr;
-                enDataProxyError rt;
-                DataView dvReturn_null;
-                DataSet dsReturn;
+                int nSPID = 0;
+                int nRows = 0;
+                string sErrstr = "";
+                enDataProxyError rt = enDataProxyError.None;
+                DataView dvReturn_null = null;
+                DataSet dsReturn = null;
                 WSSynCaller.Execute_ByUIBase(0, 0, "", false, 2003300, parmTable_OP, 0, "", ref dvReturn_null, ref dsReturn, ref nSPID, ref rt, ref sErrstr, ref nRows);
                 WinFunction.ParseDBReturn(nSPID, rt, sErrstr);
                 return;
@@ -265,7 +265,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
         /// <param name="bShowPage"></param>
         private void LineClose(string sPTOuterOrderSourceDetailIDs, long nPTApplySourceID, int nCommandID, int nBizObjID, bool bShowPage)
         {
-            string sRetErrInfo;
+            string sRetErrInfo = "";
 
             if (bShowPage)
             {
@@ -290,9 +290,9 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
             parmTable_OP.Columns.Add("LineClosedReason", typeof(String));
 
             int nRes = 0;
-            int nRows;
-            string sErrstr;
-            CYSAREX.Data.Contants.enDataProxyError rt;
+            int nRows = 0;
+            string sErrstr = "";
+            CYSAREX.Data.Contants.enDataProxyError rt = enDataProxyError.None;
 
             DataRow newRow_OP;
 
@@ -307,14 +307,14 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
             parmTable_OP.AcceptChanges();
 
-            int nSPID;
+            int nSPID = 0;
 
-            DataView dvReturn_null;
-            DataSet dsReturn;
+            DataView dvReturn_null = null;
+            DataSet dsReturn = null;
 
             WSSynCaller.Execute_ByUIBase(0, 0, "", false, nCommandID, parmTable_OP, 0, "", ref dvReturn_null, ref dsReturn, ref nSPID, ref rt, ref sErrstr, ref nRows);
 
-            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, ref sRetErrInfo, ref nRes);
+            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, ref sRetErrInfo, out nRes);
 
             if (nSPID != 0 || rt != enDataProxyError.None || sErrstr != "")
             {
@@ -327,7 +327,7 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
         private void AbjurationClose(string sPTOuterOrderSourceDetailIDs, long nPTApplySourceID, int nCommandID)
         {
-            string sRetErrInfo;
+            string sRetErrInfo = "";
 
             DataTable parmTable_OP = new DataTable("IN");
 
@@ -337,9 +337,9 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
             parmTable_OP.Columns.Add("DetailIDStr", typeof(string));
 
             int nRes = 0;
-            int nRows;
-            string sErrstr;
-            CYSAREX.Data.Contants.enDataProxyError rt;
+            int nRows = 0;
+            string sErrstr = "";
+            CYSAREX.Data.Contants.enDataProxyError rt = enDataProxyError.None;
 
             DataRow newRow_OP;
 
@@ -354,14 +354,14 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
             parmTable_OP.AcceptChanges();
 
-            int nSPID;
+            int nSPID = 0;
 
-            DataView dvReturn_null;
-            DataSet dsReturn;
+            DataView dvReturn_null = null;
+            DataSet dsReturn = null;
 
             WSSynCaller.Execute_ByUIBase(0, 0, "", false, nCommandID, parmTable_OP, 0, "", ref dvReturn_null, ref dsReturn, ref nSPID, ref rt, ref sErrstr, ref nRows);
 
-            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, ref sRetErrInfo, ref nRes);
+            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, ref sRetErrInfo, out nRes);
 
             if (nSPID != 0 || rt != enDataProxyError.None || sErrstr != "")
             {
@@ -374,9 +374,9 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
         private DataView GetReOutStockDetails(string sDetailIDs)
         {
-            int nRec;
-            enDataProxyError iret;
-            string sErrInfo;
+            int nRec = 0;
+            enDataProxyError iret = enDataProxyError.None;
+            string sErrInfo = "";
             string sFilter = "";
 
             if (sDetailIDs == "")
@@ -395,9 +395,9 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
         private DataView GetReOutStockDetailsByColors(string sDetailIDs, string sColorNames)
         {
-            int nRec;
-            enDataProxyError iret;
-            string sErrInfo;
+            int nRec = 0;
+            enDataProxyError iret = enDataProxyError.None;
+            string sErrInfo = "";
             string sFilter = "";
 
             if (sDetailIDs == "" || sColorNames == "")
@@ -416,9 +416,9 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
         private DataView GetNCodeItem(string sNCodeItemID)
         {
-            int nRec;
-            enDataProxyError iret;
-            string sErrInfo;
+            int nRec = 0;
+            enDataProxyError iret = enDataProxyError.None;
+            string sErrInfo = "";
             string sFilter = "";
 
             if (sNCodeItemID == "")
@@ -437,9 +437,9 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
         private DataView GetOutStockDetails(string sDetailIDs)
         {
-            int nRec;
-            enDataProxyError iret;
-            string sErrInfo;
+            int nRec = 0;
+            enDataProxyError iret = enDataProxyError.None;
+            string sErrInfo = "";
             string sFilter = "";
 
             if (sDetailIDs == "")
@@ -458,18 +458,18 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
 
         private void ExecuteCommand(int nCommandID, DataTable parmTable)
         {
-            int nSPID;
-            enDataProxyError rt;
-            string sErrstr;
-            int nRows;
-            string sRetErrInfo;
-            int nRes;
-            DataView dvReturn_null;
-            DataSet dsReturn;
+            int nSPID = 0;
+            enDataProxyError rt = enDataProxyError.None;
+            string sErrstr = "";
+            int nRows = 0;
+            string sRetErrInfo = "";
+            int nRes = 0;
+            DataView dvReturn_null = null;
+            DataSet dsReturn = null;
 
             WSSynCaller.Execute_ByUIBase(0, 0, "", false, nCommandID, parmTable, 0, "", ref dvReturn_null, ref dsReturn, ref nSPID, ref rt, ref sErrstr, ref nRows);
 
-            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, ref sRetErrInfo, ref nRes);
+            WinFunction.ParseDBReturn(nSPID, rt, sErrstr, nRows, ref sRetErrInfo, out nRes);
 
             if (nSPID != 0 || rt != enDataProxyError.None || sErrstr != "")
             {
@@ -521,10 +521,10 @@ where   h.OuterOrderHeaderNo = " + nOuterOrderHeaderNo);
                 return;
             }
 
-            int erecords;
-            enDataProxyError iret;
-            string errDetail;
-            int nRows;
+            int erecords = 0;
+            enDataProxyError iret = enDataProxyError.None;
+            string errDetail = "";
+            int nRows = 0;
             DataView pDataViewPMApplicationDetial = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(@"
 select	ItemAttrib4
 from	dbo.PMApplicationDetial 

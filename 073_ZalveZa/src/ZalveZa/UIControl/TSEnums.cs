@@ -128,6 +128,7 @@ namespace ZalveZa.UIControl
         Double = Number,
         DoubleType = Number,
         InputNumeric = Number,
+        OnlyNumber = Number,
         StringType = String,
         InputString = String,
         CString = String,
