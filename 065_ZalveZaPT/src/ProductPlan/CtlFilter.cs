@@ -14,6 +14,7 @@ using ZalveZa.UIControl;
 using ZalveZa.Controls;
 using ZalveZa.PageCommon;
 using ZalveZa.SubForm;
+using ZalveZa.SM;
 using PageCommonHelper = ZalveZa.PageCommon.PageCommonHelper;
 
 
@@ -348,7 +349,7 @@ namespace ZalveZa.PT.ProductPlan
                         this.txtCustomer.Text = e.SelectedDataRow["NCodeName"].ToString().TrimEnd();
                         this.txtCustomer.SelectedID = e.SelectedDataRow["NCodeItemID"];
                         this.txtCustomer.SelectedCode = e.SelectedDataRow["NCode"];
-                        this.txtCustomer.SelectedText = e.SelectedDataRow["NCodeName"];
+                        this.txtCustomer.SelectedText = e.SelectedDataRow["NCodeName"].ToString();
                     }
                 }
             }
@@ -366,7 +367,7 @@ namespace ZalveZa.PT.ProductPlan
                     string strCustomers = null;
                     bool blCanNotSearchSelf = false;
                     ZalveZa.UIBase_Perm.CustomerDataPermission.CDP4CustomerData_Get(
-                        ZalveZa.UIBase_Perm.DataPermissionType.Query, ref strCustomers, ref blCanNotSearchSelf);
+                        ZalveZa.UIBase_Perm.DataPermissionType.Query, out strCustomers, out blCanNotSearchSelf);
                     if (strCustomers != "")
                     {
                         if (blCanNotSearchSelf)
