@@ -6358,3 +6358,15 @@ from (	select 1 as ShowSeq, 'RouteDetailID' as FieldName, N'路线明细ID' as F
 	select 8, 'IsAutoInStock', N'自动入库', 't_Bool', 1, 0 union all
 	select 9, 'Description', N'说明', 't_nDesc', 1, 0 ) f
 go
+-- SM 068, the door parameters' list (page 30014, BDParmDetail_q over business object 10033, as the parameter-group tree
+-- opens it for "all parameters"): MM's dbo.MMBOMDoorParm by its select type 34900 (above); the page's query shows the
+-- parameters not forbidden (Forbidden = 0).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10033, N'下单参数', 'BOMDoorParmID', 'BOMDoorParmID', 34900, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10033, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'BOMDoorParmID' as FieldName, N'参数ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'BOMParmCode', N'参数代码', 't_Code', 1 union all
+	select 3, 'BOMParmName', N'参数名称', 't_nDesc', 1 union all
+	select 4, 'ParmCodeContent', N'参数内容', 't_Code', 1 ) f
+go

@@ -33,7 +33,7 @@ namespace ZalveZa.SM.Adapter
 					// After the dialog closes the query is rerun, so edits made there show in the
 					// grid.
 					ZalveZa.BaseType.RequestPage.ShowDialogPage(oBizChildData);
-					((PresentationQuery)((AdapterResultGrid)this).Presentation).PerformQuery();
+					this.Presentation.PerformQuery();
 				}
 			}
 			catch (Exception err)
@@ -397,8 +397,8 @@ namespace ZalveZa.SM.Adapter
 		{
 			DataTable dtChanged = null, dt = null;
 			DataRow dr = null;
-			DataView oDataView;
-			DataSet oDataSet;
+			DataView oDataView = null;
+			DataSet oDataSet = null;
 
 			bValisateResult = true;
 			ErrorMsg = "";
@@ -429,7 +429,7 @@ namespace ZalveZa.SM.Adapter
 			dt.Rows.Add(dr);
 			dt.AcceptChanges();
 
-			ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP("BDParmDetailSave", dt, out oDataView, out oDataSet);
+			ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34906, dt, ref oDataView, ref oDataSet);
 
 			if (oDataSet.Tables.Count > 0 && oDataSet.Tables[0].Rows.Count > 0)
 			{

@@ -104,13 +104,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDDoorParmGoup_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30014:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDParmDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30015:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceReceiveAmount_q((StringDict)((GetPageEventArgs)e).PageParams);
