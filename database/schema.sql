@@ -6370,3 +6370,44 @@ from (	select 1 as ShowSeq, 'BOMDoorParmID' as FieldName, N'参数ID' as FieldCa
 	select 3, 'BOMParmName', N'参数名称', 't_nDesc', 1 union all
 	select 4, 'ParmCodeContent', N'参数内容', 't_Code', 1 ) f
 go
+-- SM 068, the fax tasks (page 30016, FCInvoiceSendFax_q over business object 3200, as the order lists open it): the
+-- tasks (select type 320000, dbo.FCSendFaxTaskHeader, filtered by the page's fax-box tree: report faxes carry a
+-- ReportTemplateName, a resent copy its SourceFCSendFaxTaskHeaderID), a task's documents (select type 320100,
+-- dbo.FCSendFaxTaskDetail) and its resent copies (object 3203 over the tasks). The ticks IsReSendFax/IsDelete are the
+-- page's own columns.
+create table dbo.FCSendFaxTaskHeader (
+	FCSendFaxTaskHeaderID	t_BigID identity(1, 1) primary key,
+	ClientTaskID		t_BigID null,
+	SourceFCSendFaxTaskHeaderID	t_BigID null,
+	FaxNumber		t_nDesc null,
+	ReportTemplateName	t_nDesc null,
+	SendStatus		t_Status not null default 0,
+	ReSendStatus		t_Status not null default 0,
+	IsRemove		t_Bool not null default 0
+)
+create table dbo.FCSendFaxTaskDetail (
+	FCSendFaxTaskDetailID	t_BigID identity(1, 1) primary key,
+	FCSendFaxTaskHeaderID	t_BigID not null,
+	SourceDocumentName	t_nDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 320000, 'FCSendFaxTaskHeader', 'FCSendFaxTaskHeaderID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 320100, 'FCSendFaxTaskDetail', 'FCSendFaxTaskDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 3200, N'传真任务', 'FCSendFaxTaskHeaderID', 'FCSendFaxTaskHeaderID', 320000, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 3203, N'重发传真', 'FCSendFaxTaskHeaderID', 'FCSendFaxTaskHeaderID', 320000, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from dbo.ERP_BizObj o cross join (
+	select 1 as ShowSeq, 'FCSendFaxTaskHeaderID' as FieldName, N'任务ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'FaxNumber', N'传真号码', 't_nDesc', 1 union all
+	select 3, 'ReportTemplateName', N'报表', 't_nDesc', 1 union all
+	select 4, 'SendStatus', N'发送状态', 't_Status', 1 union all
+	select 5, 'ReSendStatus', N'重发状态', 't_Status', 1 ) f
+where o.BizObjID in ( 3200, 3203 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 3200, 6, 'IsReSendFax', 'IsReSendFax', N'重发', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 3200, 7, 'IsDelete', 'IsDelete', N'删除', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+go

@@ -1,5 +1,6 @@
 // SM 068 against the server host process (ServerHostFixture), part fourteen, each page opened as the program opens it:
-// the door parameters' list (30014, object 10033) read from the database.
+// the door parameters' list (30014, object 10033) read from the database; the fax tasks (30016, object 3200) under the
+// fax-box tree's report faxes, with the chosen task's documents.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -35,6 +36,32 @@ namespace Tests.Client
                 string[] codes = Column(Grid(Assert.IsType<ZalveZa.SM.BDParmDetail_q>(page)), "BOMParmCode");
                 Assert.Contains("P-1401", codes);
                 Assert.DoesNotContain("P-1402", codes);
+                main.Close();
+            }
+        }
+
+        /// <summary>A report fax with a document and a custom fax: the fax tasks, opened as the order list opens them, list the
+        /// report fax under the report-fax node chosen on opening, and its document.</summary>
+        [Fact]
+        public void PageUrl30016ListsTheReportFaxesAndTheChosenOnesDocuments()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.FCSendFaxTaskHeader ( FaxNumber, ReportTemplateName ) values ( N'FAX-1601', N'销售订单' ) "
+                    + "insert dbo.FCSendFaxTaskHeader ( FaxNumber, ReportTemplateName ) values ( N'FAX-1602', null )");
+                Sql("insert dbo.FCSendFaxTaskDetail ( FCSendFaxTaskHeaderID, SourceDocumentName ) "
+                    + "select FCSendFaxTaskHeaderID, N'订单1601.pdf' from dbo.FCSendFaxTaskHeader where FaxNumber = N'FAX-1601'");
+                string[] faxes = null, documents = null;
+                WhenDialogShows<ZalveZa.SM.Fax.FCInvoiceSendFax_q>(page =>
+                {
+                    faxes = Column(Grid(page), "FaxNumber");
+                    documents = page.Controls.Find("lstFax", true).OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                });
+                try { RequestPage.ShowDialogPage((ZalveZa.IUI.IPageApp)RequestPage.GetPageByURL("30016?_BizObjID=3200")); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                Assert.Equal(new[] { "FAX-1601" }, faxes);
+                Assert.Equal(new[] { "订单1601.pdf" }, documents);
                 main.Close();
             }
         }
