@@ -262,7 +262,7 @@ namespace ZalveZa.SM.Adapter
       // result the previously picked group keeps its grey background and stays as CurrentRow.
       if (trvLevelNode.Name.Equals("AllParm"))
       {
-        mPresentation.BindProcessParmsGrid("", "", trvLevelNode.Name);
+        mPresentation.OpenNewAddMenuBOM("", "", trvLevelNode.Name);
         return;
       }
 
@@ -296,7 +296,7 @@ namespace ZalveZa.SM.Adapter
       }
 
       //绑定参数列表
-      mPresentation.BindProcessParmsGrid(DoorParmGroupHeaderID, DoorParmGroupHeaderName, trvLevelNode.Name);
+      mPresentation.OpenNewAddMenuBOM(DoorParmGroupHeaderID, DoorParmGroupHeaderName, trvLevelNode.Name);
     }
 
     /// <summary>
@@ -386,7 +386,7 @@ namespace ZalveZa.SM.Adapter
       _pageStatus = args.PageStatus;
       _pKey = args.PKey;
       // The "as" cast leaves mPresentation null when the presentation is not a BDParmGroup_Query.
-      // Selecting a node would then fail when BindProcessParmsGrid is called.
+      // Selecting a node would then fail when OpenNewAddMenuBOM is called.
       mPresentation = args.Presentation as BDParmGroup_Query;
       mPageParms = args.PageParms;
       _isMultiPromptMode = args.IsMultiPromptMode;

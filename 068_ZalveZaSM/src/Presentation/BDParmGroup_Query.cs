@@ -16,7 +16,7 @@ namespace ZalveZa.SM.Presentation
     /// Query screen for door hardware parameter groups shown as a tree; edit, copy and delete act
     /// only on non-root nodes whose Tag is a DataRow.
     /// </summary>
-    public class BDParmGroup_Query : PresentationQuery
+    public partial class BDParmGroup_Query : PresentationQuery
     {
         public BDParmGroup_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
@@ -42,14 +42,14 @@ namespace ZalveZa.SM.Presentation
             Boolean vToLastPage = e.ToLastPage;
 
             // The result adapter is resolved once on first query and reused; if AdapterResult is
-            // not a BDParmGroup_Result the cast yields null and Fill throws.
+            // not a BDParmGroup_Result the cast yields null and CalculatePartsNO throws.
             if (ParmGroupResult == null)
             {
                 ParmGroupResult = this.AdapterResult as BDParmGroup_Result;
             }
-            // The tree data is filled before the base query runs, so the base paging logic sees
-            // the refreshed result.
-            ParmGroupResult.Fill();
+            // The tree is cleared before the base query runs, so its result refills it rather than
+            // adding the groups beside the old nodes.
+            ParmGroupResult.CalculatePartsNO();
 
             // The incoming arguments are copied unchanged into a new event args object for the
             // base query.
@@ -215,11 +215,11 @@ namespace ZalveZa.SM.Presentation
                                     // AcceptChanges marks the single row unchanged before it is
                                     // passed to the server action.
                                     dt.AcceptChanges();
-                                    DataView dv;
-                                    DataSet ds;
+                                    DataView dv = null;
+                                    DataSet ds = null;
                                     // The returned view and data set are not used; the tree is
                                     // simply requeried after the delete.
-                                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(DeleteParmGroupActionNo, dt, out dv, out ds);
+                                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(DeleteParmGroupActionNo, dt, ref dv, ref ds);
                                     this.PerformQuery();
                                 }
                             }
