@@ -6411,3 +6411,24 @@ values ( 3200, 6, 'IsReSendFax', 'IsReSendFax', N'重发', 't_Bool', 60, 1, 1, 0
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 3200, 7, 'IsDelete', 'IsDelete', N'删除', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
 go
+-- SM 068, the material orders to plan out of stock (page 30070, SMInvoiceMaterialPlanOutStock_q; no file names the
+-- object the menu opens it with: ours is 10076): the order lines of approved orders allowed out of stock (select type
+-- 1007600, view dbo.SMInvoiceMaterialPlanOutStock), filtered by the page's material-sale filter in its plan-out-stock
+-- scene (IsAllowOutStock=1, ApproveStatus=2, not completed or canceled, allowed out in the last 7 days, lines not or
+-- partly out: OutStockStatus 0/1).
+go
+create view dbo.SMInvoiceMaterialPlanOutStock as
+select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, d.ItemNCodeID, d.InvoiceQty, d.SndInvoiceQty,
+	d.OutStockStatus, h.IsAllowOutStock, h.ApproveStatus, h.IsCompleted, h.IsCanceled, h.AllowOutStockTime
+from dbo.SMInvoiceHeader h inner join dbo.SMInvoiceDetail d on d.InvoiceNo = h.InvoiceNo
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1007600, 'SMInvoiceMaterialPlanOutStock', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10076, N'可发货订单', 'InvoiceDetailID', 'InvoiceDetailID', 1007600, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10076, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'InvoiceDetailID' as FieldName, N'订单明细ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'InvoiceName', N'订单编码', 't_nDesc', 1 union all
+	select 3, 'InvoiceQty', N'订单数量', 't_Qty', 1 union all
+	select 4, 'OutStockStatus', N'出库状态', 't_Status', 1 ) f
+go

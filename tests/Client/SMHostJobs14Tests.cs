@@ -1,6 +1,7 @@
 // SM 068 against the server host process (ServerHostFixture), part fourteen, each page opened as the program opens it:
 // the door parameters' list (30014, object 10033) read from the database; the fax tasks (30016, object 3200) under the
-// fax-box tree's report faxes, with the chosen task's documents.
+// fax-box tree's report faxes, with the chosen task's documents; the material orders to plan out of stock (30070) under
+// its material-sale filter.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -62,6 +63,25 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(new[] { "FAX-1601" }, faxes);
                 Assert.Equal(new[] { "订单1601.pdf" }, documents);
+                main.Close();
+            }
+        }
+
+        /// <summary>Two approved orders allowed out of stock today, one of them completed: the plan-out-stock list shows
+        /// the open one's line under its material-sale filter's first condition.</summary>
+        [Fact]
+        public void PageUrl30070ListsTheOpenOrdersAllowedOutOfStock()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string today = DateTime.Today.ToString("yyyy-MM-dd");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, ApproveStatus, IsAllowOutStock, AllowOutStockTime, IsCompleted ) values ( 8701, N'MO-8701', 2, 1, '" + today + "', 0 ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, ApproveStatus, IsAllowOutStock, AllowOutStockTime, IsCompleted ) values ( 8702, N'MO-8702', 2, 1, '" + today + "', 1 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, InvoiceQty, OutStockStatus ) values ( 8701, 5, 0 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, InvoiceQty, OutStockStatus ) values ( 8702, 6, 0 )");
+                Control page = Open(main, "30070?_BizObjID=10076");
+                string[] orders = Column(Grid(Assert.IsType<ZalveZa.SM.SMInvoiceMaterialPlanOutStock_q>(page)), "InvoiceName");
+                Assert.Equal(new[] { "MO-8701" }, orders);
                 main.Close();
             }
         }

@@ -419,13 +419,11 @@ namespace ZalveZa.SM.Factory
 				{
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30070:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceMaterialPlanOutStock_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30071:
 				{
 					return;
