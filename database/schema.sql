@@ -1130,7 +1130,26 @@ create table dbo.MMBOMDoorParm (
 	ParamType		t_Status not null default 0,
 	IsConcernHistoryPrice	t_Bool null,
 	IsDisplay		t_Bool null,
-	ControlType		t_Status null
+	ControlType		t_Status null,
+	NCodeClassID		t_ID null,
+	NCodeRefMember		t_Status null,
+	ItemAttribRefType	t_Status null,
+	DefaultValue		t_nDesc null,
+	EditorRow		t_Status null,
+	EditorColumn		t_Status null,
+	EditorWidth		t_Status null,
+	Description		t_nDesc null,
+	DoorParmUseType		t_Status null,
+	BOMDoorParmFormula	t_Formula null,
+	ParmDigitsType		t_Status null,
+	CaculateCanEdit		t_Bool null,
+	IsReadOnly		t_Bool null,
+	ClassifyOptionID	t_BigID null,
+	CanEditFree		t_Bool null,
+	DoorParmShowImage	t_Bool null,
+	IsDisplayInFutureHome	t_Bool null,
+	ChangedBy		t_nUser null,
+	ChangeTime		t_DT null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
@@ -6360,15 +6379,19 @@ from (	select 1 as ShowSeq, 'RouteDetailID' as FieldName, N'路线明细ID' as F
 go
 -- SM 068, the door parameters' list (page 30014, BDParmDetail_q over business object 10033, as the parameter-group tree
 -- opens it for "all parameters"): MM's dbo.MMBOMDoorParm by its select type 34900 (above); the page's query shows the
--- parameters not forbidden (Forbidden = 0).
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 10033, N'下单参数', 'BOMDoorParmID', 'BOMDoorParmID', 34900, 1, 1, 0 )
+-- parameters not forbidden (Forbidden = 0); its toolbar's save (btnSave) submits the changed rows (SMI) by MM's 34902
+-- (BLLMMBOMDoorParm.Update, over the columns 045's DALMMBOMDoorParm writes), after the result's check of the changed
+-- parameters (34906).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Update, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate )
+values ( 10033, N'下单参数', 'BOMDoorParmID', 'BOMDoorParmID', 34900, 34902, 1, 1, 0, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-select 10033, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
-from (	select 1 as ShowSeq, 'BOMDoorParmID' as FieldName, N'参数ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
-	select 2, 'BOMParmCode', N'参数代码', 't_Code', 1 union all
-	select 3, 'BOMParmName', N'参数名称', 't_nDesc', 1 union all
-	select 4, 'ParmCodeContent', N'参数内容', 't_Code', 1 ) f
+select 10033, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 1 as ShowSeq, 'BOMDoorParmID' as FieldName, N'参数ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible, 1 as ReadOnly union all
+	select 2, 'BOMParmCode', N'参数代码', 't_Code', 1, 1 union all
+	select 3, 'BOMParmName', N'参数名称', 't_nDesc', 1, 0 union all
+	select 4, 'ParmCodeContent', N'参数内容', 't_Code', 1, 1 ) f
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10033, 1, 'btnSave', N'保存', 'SMI', 1, 1, 1, 1, 1, 1 )
 go
 -- SM 068, the fax tasks (page 30016, FCInvoiceSendFax_q over business object 3200, as the order lists open it): the
 -- tasks (select type 320000, dbo.FCSendFaxTaskHeader, filtered by the page's fax-box tree: report faxes carry a

@@ -25,18 +25,26 @@ namespace Tests.Client
         }
 
         /// <summary>Two door parameters, one forbidden: the parameters' list, opened as the group tree opens "all
-        /// parameters", shows the other one read from the database.</summary>
+        /// parameters", shows the other one read from the database; its name edited is saved and read back.</summary>
         [Fact]
-        public void PageUrl30014ListsTheParametersNotForbidden()
+        public void PageUrl30014ListsTheParametersNotForbidden_AndSavesAnEditedName()
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, Forbidden ) values ( N'P-1401', N'门宽', 0 ) "
-                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, Forbidden ) values ( N'P-1402', N'门高', 1 )");
+                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ParmCodeContent, Forbidden ) values ( N'P-1401', N'门宽', N'0', 0 ) "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ParmCodeContent, Forbidden ) values ( N'P-1402', N'门高', N'0', 1 )");
                 Control page = Open(main, "30014?_BizObjID=10033");
-                string[] codes = Column(Grid(Assert.IsType<ZalveZa.SM.BDParmDetail_q>(page)), "BOMParmCode");
+                DataGridView grid = Grid(Assert.IsType<ZalveZa.SM.BDParmDetail_q>(page));
+                string[] codes = Column(grid, "BOMParmCode");
                 Assert.Contains("P-1401", codes);
                 Assert.DoesNotContain("P-1402", codes);
+
+                // the save submits the changed row by 34902 (BLLMMBOMDoorParm.Update)
+                grid.Rows[Array.IndexOf(codes, "P-1401")].Cells["BOMParmName"].Value = "门洞宽";
+                FindButton(page, "btnSave").PerformClick();
+                Check();
+                Assert.Equal("门洞宽", Convert.ToString(Scalar("select BOMParmName from dbo.MMBOMDoorParm where BOMParmCode = N'P-1401'")));
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
                 main.Close();
             }
         }
