@@ -17,6 +17,13 @@ namespace ZalveZa.SM.Adapter
 		public BDParmDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
 			: base(dataGrid)
 		{
+			this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(this.grdMain_CellDoubleClick);
+			this.grdMain.CellFormatting += new DataGridViewCellFormattingEventHandler(this.grdMain_CellFormatting);
+			this.grdMain.CellPromptConstData += new ZalveZa.Controls.CellPromptConstDataEventHandler(this.grdMain_CellPromptConstData);
+			this.grdMain.CellPromptReturn += new ZalveZa.UIControl.CellPromptReturnEventHandler(this.grdMain_CellPromptReturn);
+			this.grdMain.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.grdMain_CellBeginEdit);
+			this.grdMain.CellPromptBizObjCreated += new ZalveZa.Controls.CellPromptBizObjCreatedEventHandler(this.grdMain_CellPromptBizObjCreated);
+			this.grdMain.CellValueChanged += new DataGridViewCellEventHandler(this.grdMain_CellValueChanged);
 		}
 		private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
