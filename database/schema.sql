@@ -6455,3 +6455,9 @@ from (	select 1 as ShowSeq, 'InvoiceDetailID' as FieldName, N'订单明细ID' as
 	select 3, 'InvoiceQty', N'订单数量', 't_Qty', 1 union all
 	select 4, 'OutStockStatus', N'出库状态', 't_Status', 1 ) f
 go
+-- SM 068, the parameter groups' tree (page 30011, BDParmGroup over object 10031, as CM's system settings open it;
+-- object 10031 queries not by itself): its toolbar's refresh, which its query's CustomAction handles (btnRefresh),
+-- loads the tree by 10031's select type 1003100 (above).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10031, 1, 'btnRefresh', N'刷新', 'C1', 1, 1, 1, 1, 1, 1 )
+go

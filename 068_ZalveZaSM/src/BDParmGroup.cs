@@ -249,7 +249,7 @@ namespace ZalveZa.SM
                     {
                         query2 = (BDParmGoupDetail_Query) ((UIQuery) app).QueryPresentation;
                         e.ChildPresentation = query2;
-                        query2.SetGroupCode(str);
+                        query2.SetDoorParmGroupHeaderID(str);
                         query2.PerformQuery();
                     }
                     // The reused page may sit behind other panel content, so it is raised and
