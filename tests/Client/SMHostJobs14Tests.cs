@@ -1,5 +1,5 @@
 // SM 068 against the server host process (ServerHostFixture), part fourteen, each page opened as the program opens it:
-// the door parameters' list (30014, object 10033) read from the database; the fax tasks (30016, object 3200) under the
+// the door parameters' list (30014, object 10033) read from the database and an edited name saved; the fax tasks (30016, object 3200) under the
 // fax-box tree's report faxes, with the chosen task's documents; the material orders to plan out of stock (30070) under
 // its material-sale filter.
 using System;
