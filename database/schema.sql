@@ -1130,7 +1130,26 @@ create table dbo.MMBOMDoorParm (
 	ParamType		t_Status not null default 0,
 	IsConcernHistoryPrice	t_Bool null,
 	IsDisplay		t_Bool null,
-	ControlType		t_Status null
+	ControlType		t_Status null,
+	NCodeClassID		t_ID null,
+	NCodeRefMember		t_Status null,
+	ItemAttribRefType	t_Status null,
+	DefaultValue		t_nDesc null,
+	EditorRow		t_Status null,
+	EditorColumn		t_Status null,
+	EditorWidth		t_Status null,
+	Description		t_nDesc null,
+	DoorParmUseType		t_Status null,
+	BOMDoorParmFormula	t_Formula null,
+	ParmDigitsType		t_Status null,
+	CaculateCanEdit		t_Bool null,
+	IsReadOnly		t_Bool null,
+	ClassifyOptionID	t_BigID null,
+	CanEditFree		t_Bool null,
+	DoorParmShowImage	t_Bool null,
+	IsDisplayInFutureHome	t_Bool null,
+	ChangedBy		t_nUser null,
+	ChangeTime		t_DT null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10010, 'SMInvoiceHeader', 'InvoiceNo' )
@@ -6357,4 +6376,88 @@ from (	select 1 as ShowSeq, 'RouteDetailID' as FieldName, N'路线明细ID' as F
 	select 7, 'WarningDate', N'预警天数', 't_Qty', 1, 0 union all
 	select 8, 'IsAutoInStock', N'自动入库', 't_Bool', 1, 0 union all
 	select 9, 'Description', N'说明', 't_nDesc', 1, 0 ) f
+go
+-- SM 068, the door parameters' list (page 30014, BDParmDetail_q over business object 10033, as the parameter-group tree
+-- opens it for "all parameters"): MM's dbo.MMBOMDoorParm by its select type 34900 (above); the page's query shows the
+-- parameters not forbidden (Forbidden = 0); its toolbar's save (btnSave) submits the changed rows (SMI) by MM's 34902
+-- (BLLMMBOMDoorParm.Update, over the columns 045's DALMMBOMDoorParm writes), after the result's check of the changed
+-- parameters (34906).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Update, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate )
+values ( 10033, N'下单参数', 'BOMDoorParmID', 'BOMDoorParmID', 34900, 34902, 1, 1, 0, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10033, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 1 as ShowSeq, 'BOMDoorParmID' as FieldName, N'参数ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible, 1 as ReadOnly union all
+	select 2, 'BOMParmCode', N'参数代码', 't_Code', 1, 1 union all
+	select 3, 'BOMParmName', N'参数名称', 't_nDesc', 1, 0 union all
+	select 4, 'ParmCodeContent', N'参数内容', 't_Code', 1, 1 ) f
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10033, 1, 'btnSave', N'保存', 'SMI', 1, 1, 1, 1, 1, 1 )
+go
+-- SM 068, the fax tasks (page 30016, FCInvoiceSendFax_q over business object 3200, as the order lists open it): the
+-- tasks (select type 320000, dbo.FCSendFaxTaskHeader, filtered by the page's fax-box tree: report faxes carry a
+-- ReportTemplateName, a resent copy its SourceFCSendFaxTaskHeaderID), a task's documents (select type 320100,
+-- dbo.FCSendFaxTaskDetail) and its resent copies (object 3203 over the tasks). The ticks IsReSendFax/IsDelete are the
+-- page's own columns.
+create table dbo.FCSendFaxTaskHeader (
+	FCSendFaxTaskHeaderID	t_BigID identity(1, 1) primary key,
+	ClientTaskID		t_BigID null,
+	SourceFCSendFaxTaskHeaderID	t_BigID null,
+	FaxNumber		t_nDesc null,
+	ReportTemplateName	t_nDesc null,
+	SendStatus		t_Status not null default 0,
+	ReSendStatus		t_Status not null default 0,
+	IsRemove		t_Bool not null default 0
+)
+create table dbo.FCSendFaxTaskDetail (
+	FCSendFaxTaskDetailID	t_BigID identity(1, 1) primary key,
+	FCSendFaxTaskHeaderID	t_BigID not null,
+	SourceDocumentName	t_nDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 320000, 'FCSendFaxTaskHeader', 'FCSendFaxTaskHeaderID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 320100, 'FCSendFaxTaskDetail', 'FCSendFaxTaskDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 3200, N'传真任务', 'FCSendFaxTaskHeaderID', 'FCSendFaxTaskHeaderID', 320000, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 3203, N'重发传真', 'FCSendFaxTaskHeaderID', 'FCSendFaxTaskHeaderID', 320000, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from dbo.ERP_BizObj o cross join (
+	select 1 as ShowSeq, 'FCSendFaxTaskHeaderID' as FieldName, N'任务ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'FaxNumber', N'传真号码', 't_nDesc', 1 union all
+	select 3, 'ReportTemplateName', N'报表', 't_nDesc', 1 union all
+	select 4, 'SendStatus', N'发送状态', 't_Status', 1 union all
+	select 5, 'ReSendStatus', N'重发状态', 't_Status', 1 ) f
+where o.BizObjID in ( 3200, 3203 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 3200, 6, 'IsReSendFax', 'IsReSendFax', N'重发', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 3200, 7, 'IsDelete', 'IsDelete', N'删除', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+go
+-- SM 068, the material orders to plan out of stock (page 30070, SMInvoiceMaterialPlanOutStock_q; no file names the
+-- object the menu opens it with: ours is 10076): the order lines of approved orders allowed out of stock (select type
+-- 1007600, view dbo.SMInvoiceMaterialPlanOutStock), filtered by the page's material-sale filter in its plan-out-stock
+-- scene (IsAllowOutStock=1, ApproveStatus=2, not completed or canceled, allowed out in the last 7 days, lines not or
+-- partly out: OutStockStatus 0/1).
+go
+create view dbo.SMInvoiceMaterialPlanOutStock as
+select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, d.ItemNCodeID, d.InvoiceQty, d.SndInvoiceQty,
+	d.OutStockStatus, h.IsAllowOutStock, h.ApproveStatus, h.IsCompleted, h.IsCanceled, h.AllowOutStockTime
+from dbo.SMInvoiceHeader h inner join dbo.SMInvoiceDetail d on d.InvoiceNo = h.InvoiceNo
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1007600, 'SMInvoiceMaterialPlanOutStock', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10076, N'可发货订单', 'InvoiceDetailID', 'InvoiceDetailID', 1007600, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10076, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'InvoiceDetailID' as FieldName, N'订单明细ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'InvoiceName', N'订单编码', 't_nDesc', 1 union all
+	select 3, 'InvoiceQty', N'订单数量', 't_Qty', 1 union all
+	select 4, 'OutStockStatus', N'出库状态', 't_Status', 1 ) f
+go
+-- SM 068, the parameter groups' tree (page 30011, BDParmGroup over object 10031, as CM's system settings open it;
+-- object 10031 queries not by itself): its toolbar's refresh, which its query's CustomAction handles (btnRefresh),
+-- loads the tree by 10031's select type 1003100 (above).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10031, 1, 'btnRefresh', N'刷新', 'C1', 1, 1, 1, 1, 1, 1 )
 go

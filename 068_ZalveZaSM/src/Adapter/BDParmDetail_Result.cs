@@ -17,6 +17,13 @@ namespace ZalveZa.SM.Adapter
 		public BDParmDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
 			: base(dataGrid)
 		{
+			this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(this.grdMain_CellDoubleClick);
+			this.grdMain.CellFormatting += new DataGridViewCellFormattingEventHandler(this.grdMain_CellFormatting);
+			this.grdMain.CellPromptConstData += new ZalveZa.Controls.CellPromptConstDataEventHandler(this.grdMain_CellPromptConstData);
+			this.grdMain.CellPromptReturn += new ZalveZa.UIControl.CellPromptReturnEventHandler(this.grdMain_CellPromptReturn);
+			this.grdMain.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.grdMain_CellBeginEdit);
+			this.grdMain.CellPromptBizObjCreated += new ZalveZa.Controls.CellPromptBizObjCreatedEventHandler(this.grdMain_CellPromptBizObjCreated);
+			this.grdMain.CellValueChanged += new DataGridViewCellEventHandler(this.grdMain_CellValueChanged);
 		}
 		private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
@@ -33,7 +40,7 @@ namespace ZalveZa.SM.Adapter
 					// After the dialog closes the query is rerun, so edits made there show in the
 					// grid.
 					ZalveZa.BaseType.RequestPage.ShowDialogPage(oBizChildData);
-					((PresentationQuery)((AdapterResultGrid)this).Presentation).PerformQuery();
+					this.Presentation.PerformQuery();
 				}
 			}
 			catch (Exception err)
@@ -397,8 +404,8 @@ namespace ZalveZa.SM.Adapter
 		{
 			DataTable dtChanged = null, dt = null;
 			DataRow dr = null;
-			DataView oDataView;
-			DataSet oDataSet;
+			DataView oDataView = null;
+			DataSet oDataSet = null;
 
 			bValisateResult = true;
 			ErrorMsg = "";
@@ -429,7 +436,7 @@ namespace ZalveZa.SM.Adapter
 			dt.Rows.Add(dr);
 			dt.AcceptChanges();
 
-			ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP("BDParmDetailSave", dt, out oDataView, out oDataSet);
+			ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(34906, dt, ref oDataView, ref oDataSet);
 
 			if (oDataSet.Tables.Count > 0 && oDataSet.Tables[0].Rows.Count > 0)
 			{

@@ -104,25 +104,21 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDDoorParmGoup_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30014:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDParmDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30015:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceReceiveAmount_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30016:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.Fax.FCInvoiceSendFax_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30017:
 				{
@@ -423,13 +419,11 @@ namespace ZalveZa.SM.Factory
 				{
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30070:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceMaterialPlanOutStock_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30071:
 				{
 					return;
