@@ -61,6 +61,8 @@ namespace ZalveZa.Controls
         public bool Multiline { get { return m_Box.Multiline; } set { m_Box.Multiline = value; } }
         public bool WordWrap { get { return m_Box.WordWrap; } set { m_Box.WordWrap = value; } }
         public bool ShowImageBox { get; set; }
+        /// <summary>The image of the chosen value (CM's parameter panels show a parameter value's picture).</summary>
+        public Image Image { get; set; }
         public bool InitByMethod { get { return false; } }
         public char PasswordChar { get { return m_Box.PasswordChar; } set { m_Box.PasswordChar = value; } }
         public CharacterCasing CharacterCasing { get { return m_Box.CharacterCasing; } set { m_Box.CharacterCasing = value; } }

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace ZalveZa.UIControl
 {
-    public class TSTextBox : UserControl, ITSEditor
+    public partial class TSTextBox : UserControl, ITSEditor
     {
         /// <summary>Top offset of an editor caption and the spacing between caption and editor.</summary>
         internal static int hfv = 3;

@@ -25,7 +25,6 @@ using ZalveZa.CM.Args;
 using ZalveZa.CM.StyleClass;
 using System.ComponentModel;
 using ZalveZa.ReportExt;
-using ZalveZa.ReportExt.Helper;
 
 using ZalveZa.CM.ParmModule;
 using ZalveZa.CM.Controls;
@@ -61,28 +60,6 @@ namespace ZalveZa.CM.ParmModule
 
 		#endregion
 
-		#region 属性
-		/// <summary>
-		/// Write-only: there is no getter. The value is applied once to the controls present when
-		/// it is set. Text boxes added later do not pick it up.
-		/// </summary>
-		public bool ReadOnly
-		{
-			set
-			{
-				foreach (Control item in this.Controls)
-				{
-					// Only direct children are visited, so text boxes inside nested containers
-					// keep their current ReadOnly state. Any direct child whose name ends with the
-					// suffix must be a TSTextBox, or the cast throws InvalidCastException.
-					if (item.Name.EndsWith(GlobalVariables.sl_Text_Obj))
-					{
-						((TSTextBox)item).ReadOnly = value;
-					}
-				}
-			}
-		}
-		#endregion
 
 		#region 内部调用方法
 		/// <summary>

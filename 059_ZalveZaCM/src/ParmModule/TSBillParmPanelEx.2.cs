@@ -52,7 +52,7 @@ namespace ZalveZa.CM.ParmModule
         #region 属性
         public Dictionary<string, ITSEditor> DictEditors
         {
-            get { return dictEditors; }
+            get { return _dic_Param_Editor; }
         }
         #endregion
 
@@ -73,6 +73,8 @@ namespace ZalveZa.CM.ParmModule
 
             InitializeComponent();
 
+            InitializeLostComponent();
+
             AppConfig.Settings.GetConfigValue("SMWoodParmCalculate", ref SMWoodParmCalculate);
 
             AppConfig.Settings.GetConfigValue("SysAccountType", ref accountType);
@@ -87,7 +89,7 @@ namespace ZalveZa.CM.ParmModule
 
             this.dictNewEditors = new Dictionary<string, ITSEditor>();
 
-            this.editMode = EditorMode.Common;
+            this._Mode = EditorMode.Common;
 
             billStatus = BillStatus.CommonBill.ToString();
 
@@ -118,7 +120,7 @@ namespace ZalveZa.CM.ParmModule
             lkBatchEditParmFormula.Click += new EventHandler(lkBatchEditParmFormula_LinkClicked);
             lkBatchEditParmPosition.Click += new EventHandler(lkBatchEditParmPosition_LinkClicked);
             lkBatchResetBillParm.Click += new EventHandler(lkBatchResetBillParm_LinkClicked);
-            tsAutoParam.AddExistsParam += new TSAutoParam.AddExistsParamEventHandler(tsAutoParam_AddExistsParam);
+            tsAutoParam.AddExistsParamClick += new TSAutoParam.AddExistsParamEventHandler(tsAutoParam_AddExistsParam);
             tsAutoParam.ReturnNewParamHeader += new TSAutoParam.ReturnNewParamHeaderEventHandler(tsAutoParam_ReturnNewParamHeader);
             pnlMove.ItemClick += new TSDesignControlEventHandler(pnlMove_ItemClick);
             pnlMove.ItemDoubleClick += new TSDesignControlEventHandler(pnlMove_ItemDoubleClick);
@@ -208,7 +210,7 @@ namespace ZalveZa.CM.ParmModule
 
                 if (!dataRow.Table.Columns.Contains("BOMDoorHeaderID"))
                 {
-                    MessageBoxEx.Show("请先保存修改后再设置新参数内容");
+                    ZalveZa.WP.Bus.MessageBoxEx.Show("请先保存修改后再设置新参数内容");
                     return;
                 }
 
@@ -227,23 +229,23 @@ namespace ZalveZa.CM.ParmModule
                 CMItemParam_d frmItemParam = new CMItemParam_d(BOMDoorParmID, BOMDoorHeaderID);
                 frmItemParam.ShowDialog();
 
-                if (!frmItemParam.IsSaved)
+                if (!frmItemParam.IsChangeParm)
                 {
                     return;
                 }
 
-                if (frmItemParam.ResultRow != null)
+                if (frmItemParam.DRParam != null)
                 {
-                    ITSEditorNew paramEditor = (ITSEditorNew)CreateEditor((DataRow)frmItemParam.ResultRow);
+                    ITSEditorNew paramEditor = (ITSEditorNew)CreateEditor((DataRow)frmItemParam.DRParam);
 
-                    if (paramEditor != null && dictEditors.ContainsKey(paramEditor.ParamName))
+                    if (paramEditor != null && _dic_Param_Editor.ContainsKey(paramEditor.ParamName))
                     {
                         if (paramEditor.IsEdited)
                         {
                             paramEditor.EditedTime = DateTime.Now;
                         }
 
-                        dictEditors[paramEditor.ParamName] = (ITSEditor)paramEditor;
+                        _dic_Param_Editor[paramEditor.ParamName] = (ITSEditor)paramEditor;
                     }
                 }
 

@@ -35,7 +35,7 @@ namespace ZalveZa.CM.ParmModule
           return;
         this._dataViewBillParms = this.GetBillParmDataByGroup(groupHeaderId);
       }
-      if (this._Mode == TSBillParmPanelEx.EditorMode.Edit)
+      if (this._Mode == EditorMode.Edit)
         this.PerformChangeToCommonClick();
       this.ClearAllControls();
       this.DisPlayTSPanelEditor(this._dataViewBillParms);
@@ -177,12 +177,12 @@ namespace ZalveZa.CM.ParmModule
     private DataView GetBillParmDataByGroup(long headerID)
     {
       string filter = "DoorParmGroupHeaderID=" + (object) headerID;
-      return (DataView) this.gdm.GetTableData(39800, filter);
+      return (DataView) PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(39800, filter);
     }
 
     private DataRowView CheckCaculateCanEdit(long doorParmID)
     {
-      DataView dataView = (DataView) this.gdm.GetTableData(34902, "BOMDoorParmID=" + (object) doorParmID);
+      DataView dataView = (DataView) PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34902, "BOMDoorParmID=" + (object) doorParmID);
       dataView.Table.Columns.Add("CanBeEmpty", typeof (bool));
       dataView.Table.Columns.Add("CaculateCanEdit", typeof (bool));
       if (dataView.Count > 0)
@@ -192,7 +192,7 @@ namespace ZalveZa.CM.ParmModule
 
     private DataView GetCaculateByFormulaList(long BOMDoorParmID)
     {
-      return (DataView) this.gdm.GetTableData(31101, "NCodeItemID=" + (object) BOMDoorParmID);
+      return (DataView) PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(31101, "NCodeItemID=" + (object) BOMDoorParmID);
     }
 
     private void SaveParmEditorLayout()
@@ -212,7 +212,7 @@ namespace ZalveZa.CM.ParmModule
       dtParm.Columns.Add("UseSpecialParmFormula", typeof (int));
       foreach (Control control in this.panelEx_ParmsTop.Controls)
       {
-        this.panelEx_ParmsTop.GetControlPosition(control, ref columnIndex, ref rowIndex, ref width, ref height);
+        this.panelEx_ParmsTop.GetControlPosition(control, out columnIndex, out rowIndex, out width, out height);
         DataRow drEditor = control.Controls[control.Controls.Count - 1].Tag as DataRow;
         DataRow drParm = dtParm.NewRow();
         drParm["BOMDoorParmID"] = drEditor["BOMDoorParmID"];
@@ -261,8 +261,7 @@ namespace ZalveZa.CM.ParmModule
         }
         this.Height = num5 * 36;
         this.panelEx_ParmsTop.Controls.Clear();
-        this.panelEx_ParmsTop.BeginRefresh(false);
-        this.panelEx_ParmsTop.BeginInit();
+        this.panelEx_ParmsTop.SuspendLayout();
         foreach (DataRowView view1 in dvParmEditor)
         {
           parmCode = view1["BOMParmCode"].ToString().TrimEnd();
@@ -279,14 +278,14 @@ namespace ZalveZa.CM.ParmModule
           if (editor is ITSEditorNew)
           {
             ITSEditorNew nv2 = (ITSEditorNew) editor;
-            nv2.BorderSide = enBorderSides.Bottom;
+            nv2.BorderSides = enBorderSides.Bottom;
             nv2.BorderColor = Color.FromArgb((int) byte.MaxValue, 226, 226, 226);
             control = (Control) nv2;
           }
           else if (editor is TSTextBox)
           {
             TSTextBox ctrl = (TSTextBox) editor;
-            ctrl.BorderSide = enBorderSides.Bottom;
+            ctrl.BorderSides = enBorderSides.Bottom;
             ctrl.BorderColor = Color.FromArgb((int) byte.MaxValue, 226, 226, 226);
             control = (Control) ctrl;
           }
@@ -297,20 +296,19 @@ namespace ZalveZa.CM.ParmModule
           this.panelEx_ParmsTop.Controls.Add(control);
           control.Margin = new Padding(0);
           control.Height = 20;
-          this.panelEx_ParmsTop.AddControlToGroupBox(control, num2, num1, num3, num4);
+          this.panelEx_ParmsTop.SetControlPosition(control, num2, num1, num3, num4);
         }
         if (this._DisplayExpandPanelInvoker)
           this.ClearAllUseParmFormula();
         this.CaculateParmValue();
-        this.ChangeEditorMode(TSBillParmPanelEx.EditorMode.Common);
+        this.ChangeEditorMode(EditorMode.Common);
       }
       catch (Exception ex)
       {
       }  
       finally
       {
-        this.panelEx_ParmsTop.EndInit();
-        this.panelEx_ParmsTop.EndRefresh();
+        this.panelEx_ParmsTop.ResumeLayout();
       }
     }
 

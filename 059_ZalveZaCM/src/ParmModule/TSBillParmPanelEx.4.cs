@@ -252,7 +252,7 @@ namespace ZalveZa.CM.ParmModule
                                 tt.PromptButtonType = enPromptButtonType.Normal;
                                 // The three handlers feed the prompt list; the shared click
                                 // handler opens it and the created handler chooses the code list.
-                                tt.PromptButtonClick += new PromptClickEventHandler(PromptButtonbutton_Click);
+                                tt.PromptClick += new PromptClickEventHandler(PromptButtonbutton_Click);
                                 tt.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(tssCNumber_PromptBizObjCreated);
                                 tt.PromptParmsNeed += new PromptParmsNeedEventHandler(tssPromptButton_PromptParmsNeed);
                                 return tt;
@@ -284,7 +284,7 @@ namespace ZalveZa.CM.ParmModule
                             tt.EditorRow = DBLookupDataToInt(itemRow["EditorRow"]);
                             //这个需要提示的编码数值
                             tt.PromptButtonType = enPromptButtonType.Normal;
-                            tt.PromptButtonClick += new PromptClickEventHandler(PromptButtonbutton_Click);
+                            tt.PromptClick += new PromptClickEventHandler(PromptButtonbutton_Click);
                             tt.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(tssFrameType_PromptBizObjCreated);
                             tt.DataBindings.Simple("Value", itemRow, "NCode");
                             return tt;
@@ -298,7 +298,7 @@ namespace ZalveZa.CM.ParmModule
                             tt.EditorRow = DBLookupDataToInt(itemRow["EditorRow"]);
                             //这个需要提示的编码数值
                             tt.PromptButtonType = enPromptButtonType.Normal;
-                            tt.PromptButtonClick += new PromptClickEventHandler(PromptButtonbutton_Click);
+                            tt.PromptClick += new PromptClickEventHandler(PromptButtonbutton_Click);
                             tt.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(tssGroup_PromptBizObjCreated);
                             tt.DataBindings.Simple("Value", itemRow, "NCode");
                             return tt;
@@ -312,7 +312,7 @@ namespace ZalveZa.CM.ParmModule
                             tt.EditorRow = DBLookupDataToInt(itemRow["EditorRow"]);
                             //这个需要提示的编码数值
                             tt.PromptButtonType = enPromptButtonType.Normal;
-                            tt.PromptButtonClick += new PromptClickEventHandler(PromptButtonbutton_Click);
+                            tt.PromptClick += new PromptClickEventHandler(PromptButtonbutton_Click);
                             tt.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(tssMaterial_PromptBizObjCreated);
                             tt.DataBindings.Simple("Value", itemRow, "NCode");
                             return tt;
@@ -330,7 +330,7 @@ namespace ZalveZa.CM.ParmModule
                             tt.EditorRow = DBLookupDataToInt(itemRow["EditorRow"]);
                             //这个需要提示的编码数值
                             tt.PromptButtonType = enPromptButtonType.Normal;
-                            tt.PromptButtonClick += new PromptClickEventHandler(PromptButtonbutton_Click);
+                            tt.PromptClick += new PromptClickEventHandler(PromptButtonbutton_Click);
                             tt.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(tssPartInfo_PromptBizObjCreated);
                             tt.DataBindings.Simple("Value", itemRow, "NCode");
                             return tt;
@@ -373,7 +373,7 @@ namespace ZalveZa.CM.ParmModule
                             tt.EditorRow = DBLookupDataToInt(itemRow["EditorRow"]);
                             //这个需要提示的编码数值
                             tt.PromptButtonType = enPromptButtonType.Normal;
-                            tt.PromptButtonClick += new PromptClickEventHandler(PromptButtonbutton_Click);
+                            tt.PromptClick += new PromptClickEventHandler(PromptButtonbutton_Click);
                             tt.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(tssMainType_PromptBizObjCreated);
                             tt.DataBindings.Simple("Value", itemRow, "NCode");
                             return tt;
@@ -387,7 +387,7 @@ namespace ZalveZa.CM.ParmModule
                             tt.EditorRow = DBLookupDataToInt(itemRow["EditorRow"]);
                             //这个需要提示的编码数值
                             tt.PromptButtonType = enPromptButtonType.Normal;
-                            tt.PromptButtonClick += new PromptClickEventHandler(PromptButtonbutton_Click);
+                            tt.PromptClick += new PromptClickEventHandler(PromptButtonbutton_Click);
                             tt.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(tssControlType_PromptBizObjCreated);
                             tt.DataBindings.Simple("Value", itemRow, "NCode");
                             return tt;
@@ -402,7 +402,7 @@ namespace ZalveZa.CM.ParmModule
                             tt.EditorRow = DBLookupDataToInt(itemRow["EditorRow"]);
                             //这个需要提示的编码数值
                             tt.PromptButtonType=enPromptButtonType.Normal;
-                            tt.PromptButtonClick += new PromptClickEventHandler(PromptButtonbutton_Click);
+                            tt.PromptClick += new PromptClickEventHandler(PromptButtonbutton_Click);
                             tt.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(tssNCode_PromptBizObjCreated);
                             tt.DataBindings.Simple("Value", itemRow, "NCode");
                             return tt;
@@ -416,7 +416,7 @@ namespace ZalveZa.CM.ParmModule
                             tt.EditorRow = DBLookupDataToInt(itemRow["EditorRow"]);
                             //这个需要提示的编码数值
                             tt.PromptButtonType = enPromptButtonType.Normal;
-                            tt.PromptButtonClick += new PromptClickEventHandler(PromptButtonbutton_Click);
+                            tt.PromptClick += new PromptClickEventHandler(PromptButtonbutton_Click);
                             tt.PromptBizObjCreated += new PromptBizObjCreatedEventHandler(tssIsHandle_PromptBizObjCreated);
                             tt.DataBindings.Simple("Value", itemRow, "NCode");
                             return tt;

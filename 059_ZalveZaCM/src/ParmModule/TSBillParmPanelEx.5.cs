@@ -89,7 +89,7 @@ namespace ZalveZa.CM.ParmModule
                 // Width and part values go out before the parameter table is read, so listeners
                 // see the values taken from the editors in this scan.
                 ParamValueEventArgs valueArgs = new ParamValueEventArgs(strControlValue, strPartValue);
-                this.OnParamValueChanged(e, valueArgs);
+                this.OnParmValueChangedEvent(e, valueArgs);
                 DataTable dataTable;
                 this.GetParmValueTable(out dataTable);
                 int parmCodeContent = (tag["ParmCodeContent"] != DBNull.Value) ? Convert.ToInt32(tag["ParmCodeContent"].ToString().Trim()) : 0;
@@ -217,9 +217,9 @@ namespace ZalveZa.CM.ParmModule
                     changeArgs.ParmCode = tag["BOMParmCode"].ToString().Trim();
                     changeArgs.ParmCodeContent = parmCodeContent;
                     changeArgs.ParmName = tag["BOMParmName"].ToString().Trim();
-                    changeArgs.ParmValue = key.EditValue.ToString();
+                    changeArgs.ParmValue = key.Value4DB.ToString();
                     changeArgs.NCodeClassID = (tag["NCodeClassID"] == DBNull.Value) ? 0 : Convert.ToInt32(tag["NCodeClassID"]);
-                    this.RaiseBillParmValueChangeEvent(changeArgs);
+                    this.OnTSParamValueChanged(changeArgs);
                 }
                 // Related parameters are refreshed after the change event, so handlers of that
                 // event run first.
@@ -303,13 +303,13 @@ namespace ZalveZa.CM.ParmModule
             {
                 TSEditor editor = e as TSEditor;
                 editor.Focus();
-                if (o.SelectedImageValue != null)
+                if (o.ValueDataRow != null)
                 {
-                    if (!o.SelectedImageValue.Table.Columns.Contains("MiniImage"))
+                    if (!o.ValueDataRow.Table.Columns.Contains("MiniImage"))
                     {
                         // The MiniImage column is added on demand so later code can write
                         // thumbnail bytes into the selected row.
-                        o.SelectedImageValue.Table.Columns.Add("MiniImage", typeof(byte[]));
+                        o.ValueDataRow.Table.Columns.Add("MiniImage", typeof(byte[]));
                     }
                 }
             }
@@ -345,7 +345,7 @@ namespace ZalveZa.CM.ParmModule
                 }
             }
             ParamValueEventArgs args = new ParamValueEventArgs(strWValue, strHValue);
-            this.OnParamValueChanged(this, args);
+            this.OnParmValueChangedEvent(this, args);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace ZalveZa.CM.ParmModule
                 // The lookup is narrowed to items already saved for this parameter under the
                 // current header. If nothing is saved, any existing CustomerCriteria is left as it
                 // was.
-                DataView view = _projDR["DoorBasic"].CallMethod("GetBasePageParams", "BOMDoorParmID=" + paramsId+" and BOMDoorHeaderID="+headerId) as DataView;
+                DataView view = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1002500, "BOMDoorParmID=" + paramsId+" and BOMDoorHeaderID="+headerId) as DataView;
                 if (view.Count > 0)
                 {
                     string str = "";
@@ -59,10 +59,10 @@ namespace ZalveZa.CM.ParmModule
                     // quotes, so they must be numeric.
                     str = "NCodeItemID in (" + str + ")";
                     // An existing CustomerCriteria is replaced, not combined with this one.
-                    if (!o.Criterias.ContainsKey("CustomerCriteria"))
-                        o.Criterias.Add("CustomerCriteria", str);
+                    if (!o.Criteria.ContainsKey("CustomerCriteria"))
+                        o.Criteria.Add("CustomerCriteria", str);
                     else
-                        o.Criterias["CustomerCriteria"] = str;
+                        o.Criteria["CustomerCriteria"] = str;
                 }
 
                 //钢制百叶 防煞条又加小块白钢    小块钢板的编码范围是Type是100-104
@@ -70,35 +70,35 @@ namespace ZalveZa.CM.ParmModule
                 {
                     // Parameter codes 100 to 104 force class 3 and tree type 3. Every other code
                     // uses the editor's own class and tree type 5.
-                    if (!o.Criterias.ContainsKey("NCodeClassID"))
-                        o.Criterias.Add("NCodeClassID", "3");
+                    if (!o.Criteria.ContainsKey("NCodeClassID"))
+                        o.Criteria.Add("NCodeClassID", "3");
                     else
-                        o.Criterias["NCodeClassID"] = "3";
+                        o.Criteria["NCodeClassID"] = "3";
 
-                    if (o.Criterias.ContainsKey("TreeType"))
-                        o.Criterias["TreeType"] = "3";
+                    if (o.Criteria.ContainsKey("TreeType"))
+                        o.Criteria["TreeType"] = "3";
                     else
-                        o.Criterias.Add("TreeType", "3");
+                        o.Criteria.Add("TreeType", "3");
                 }
                 else
                 {
-                    if (!o.Criterias.ContainsKey("NCodeClassID"))
-                        o.Criterias.Add("NCodeClassID", mseditor.NCodeClassID.ToString());
+                    if (!o.Criteria.ContainsKey("NCodeClassID"))
+                        o.Criteria.Add("NCodeClassID", mseditor.NCodeClassID.ToString());
                     else
-                        o.Criterias["NCodeClassID"] = mseditor.NCodeClassID.ToString();
+                        o.Criteria["NCodeClassID"] = mseditor.NCodeClassID.ToString();
 
-                    if (o.Criterias.ContainsKey("TreeType"))
-                        o.Criterias["TreeType"] = "5";
+                    if (o.Criteria.ContainsKey("TreeType"))
+                        o.Criteria["TreeType"] = "5";
                     else
-                        o.Criterias.Add("TreeType", "5");
+                        o.Criteria.Add("TreeType", "5");
 
                 }
                 //抬料方式
-                if (!o.Criterias.ContainsKey("DoorParmShowImage"))
+                if (!o.Criteria.ContainsKey("DoorParmShowImage"))
                 {
                     // Unlike the other keys, DoorParmShowImage is only added and never
                     // overwritten, so a value already in the criteria wins.
-                    o.Criterias.Add("DoorParmShowImage", imageflag.ToString());
+                    o.Criteria.Add("DoorParmShowImage", imageflag.ToString());
                 }
             }
             catch (Exception ex)
@@ -117,7 +117,7 @@ namespace ZalveZa.CM.ParmModule
             try
             {
                 // Header type 3 rows are offered whatever their ItemType.
-                o.Criteria = "ItemType=20 or BOMDoorHeaderType=3";
+                o.CriteriaCustomer = "ItemType=20 or BOMDoorHeaderType=3";
             }
             catch (Exception ex)
             {
@@ -129,7 +129,7 @@ namespace ZalveZa.CM.ParmModule
         {
             try
             {
-                o.Criteria = "ItemType=0";
+                o.CriteriaCustomer = "ItemType=0";
             }
             catch (Exception ex)
             {
@@ -155,13 +155,13 @@ namespace ZalveZa.CM.ParmModule
                     case 102:
                     case 103:
                     case 104:
-                        o.Criteria = "ItemType=0 and BOMDoorHeaderType=2";
+                        o.CriteriaCustomer = "ItemType=0 and BOMDoorHeaderType=2";
                         break;
                     case 78:
-                        o.Criteria = "ItemType=0 and BOMDoorHeaderType=1";
+                        o.CriteriaCustomer = "ItemType=0 and BOMDoorHeaderType=1";
                         break;
                     default:
-                        o.Criteria = "ItemType=0";
+                        o.CriteriaCustomer = "ItemType=0";
                         break;
                 }
             }
@@ -175,7 +175,7 @@ namespace ZalveZa.CM.ParmModule
         {
             try
             {
-                o.Criteria = "ItemType=1";
+                o.CriteriaCustomer = "ItemType=1";
             }
             catch (Exception ex)
             {
@@ -187,7 +187,7 @@ namespace ZalveZa.CM.ParmModule
         {
             try
             {
-                o.Criteria = "ItemType=2";
+                o.CriteriaCustomer = "ItemType=2";
             }
             catch (Exception ex)
             {
@@ -199,7 +199,7 @@ namespace ZalveZa.CM.ParmModule
         {
             try
             {
-                o.Criteria = "ItemType=3";
+                o.CriteriaCustomer = "ItemType=3";
             }
             catch (Exception ex)
             {
@@ -217,7 +217,7 @@ namespace ZalveZa.CM.ParmModule
                 // CalItemQueryCondition only on the first prompt creation for this editor. Later
                 // creations keep whatever criteria they are given.
                 mse.PromptBizObjCreated -= new PromptBizObjCreatedEventHandler(promoptpar_PromptBizObjCreated);
-                o.Criteria = CalItemQueryCondition(mse);
+                o.CriteriaCustomer = Get_SelFormula(mse);
                 #endregion
             }
             catch (Exception ex)
@@ -258,7 +258,7 @@ namespace ZalveZa.CM.ParmModule
                 }
                 else
                 {
-                    InitQueryCondition(sender);
+                    Set_SelFormula(sender);
                     // If InitQueryCondition adds no entry for this key, the condition stays empty.
                     // An empty RowFilter lets every row of the class view through.
                     if (mCurrentParamList.ContainsKey(is1))
@@ -330,7 +330,7 @@ namespace ZalveZa.CM.ParmModule
                     dr = mse.Tag as DataRow;
                     // Every editor is first reset to its row's default. Only custom parameters on
                     // a new page are then overridden below.
-                    mse.TSValue = dr["DefaultValue"];
+                    mse.Value4DB = dr["DefaultValue"];
 
                     //1001-----自定义参数
                     if (mPageParam.ContainsKey("_PageStatus") && dr["NCodeClassID"].ToString() == "1001" && (mPageParam["_PageStatus"] == "_Add"))
@@ -344,8 +344,8 @@ namespace ZalveZa.CM.ParmModule
                             DataRowView drvselect = view[0];
                             if (drvselect["CustomSellBrand"].ToString().TrimEnd() != "")
                             {
-                                mse.TSValue = drvselect["CustomSellBrand"].ToString().TrimEnd();
-                                mse.TSText = drvselect["CustomSellBrand"].ToString().TrimEnd(); //默认产品系列为第一个
+                                mse.Value4DB = drvselect["CustomSellBrand"].ToString().TrimEnd();
+                                mse.Text = drvselect["CustomSellBrand"].ToString().TrimEnd(); //默认产品系列为第一个
                             }
                         }
                     }
@@ -371,7 +371,7 @@ namespace ZalveZa.CM.ParmModule
                     }
                     bool.TryParse(parmstr, out parmbool);
 
-                    ((TSCheckBox)c).Check = parmbool;
+                    ((TSCheckBox)c).Checked = parmbool;
                 }
             }
         }
@@ -400,8 +400,8 @@ namespace ZalveZa.CM.ParmModule
                             DataRowView drvselect = view[0];
                             if (drvselect["CustomSellBrand"].ToString().TrimEnd() != "")
                             {
-                                mse.TSValue = drvselect["CustomSellBrand"].ToString().TrimEnd();
-                                mse.TSText = drvselect["CustomSellBrand"].ToString().TrimEnd();
+                                mse.Value4DB = drvselect["CustomSellBrand"].ToString().TrimEnd();
+                                mse.Text = drvselect["CustomSellBrand"].ToString().TrimEnd();
                             }
                         }
                     }
@@ -427,7 +427,7 @@ namespace ZalveZa.CM.ParmModule
                 {
                     return;
                 }
-                DataView v = _projDR["DoorBasic"].CallMethod("GetBOMDoorParmDataView", "BOMHeaderID=" + mPageParam["BOMHeaderID"]) as DataView;
+                DataView v = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(55202, "BOMHeaderID=" + mPageParam["BOMHeaderID"]) as DataView;
                 if (v.Table.Rows.Count > 0)
                 {
                     // Only the first saved row is read. Each control's ColumnName selects its
@@ -448,18 +448,18 @@ namespace ZalveZa.CM.ParmModule
                         {
                             if (c is TSEditor)
                             {
-                                ((TSEditor)c).TSValue = DBNull.Value;
+                                ((TSEditor)c).Value4DB = DBNull.Value;
                             }
                             else
                             {
-                                ((TSCheckBox)c).Check = false;
+                                ((TSCheckBox)c).Checked = false;
                             } 
                             continue;
                         }
                         string str = dr[columnName].ToString().Trim();
                         if (c is TSEditor)
                         {
-                            ((TSEditor)c).TSValue = dr[columnName]; //门参数编辑器赋值
+                            ((TSEditor)c).Value4DB = dr[columnName]; //门参数编辑器赋值
                             if (showImage)
                             {
                                 // A null NCodeClassID becomes 0 before it is cast to
@@ -476,11 +476,11 @@ namespace ZalveZa.CM.ParmModule
                             // text leave it unchecked.
                             if (int.TryParse(str, out value))
                             {
-                                ((TSCheckBox)c).Check = int.Parse(str) > 0;
+                                ((TSCheckBox)c).Checked = int.Parse(str) > 0;
                             }
                             else
                             {
-                                ((TSCheckBox)c).Check = false;
+                                ((TSCheckBox)c).Checked = false;
                             }
                         }
                     }

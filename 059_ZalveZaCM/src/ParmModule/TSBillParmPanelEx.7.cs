@@ -33,9 +33,9 @@ namespace ZalveZa.CM.ParmModule
 
 			// The header ID is concatenated into the filter text unquoted, so it must be a plain
 			// number; the empty and "0" checks above stop a malformed or meaningless filter.
-			DataView dv = E4.Desk.util.GetCurDataView(34901, "BOMDoorHeaderID=" + mPageParam["BOMDoorHeaderID"]);
+			DataView dv = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(34901, "BOMDoorHeaderID=" + mPageParam["BOMDoorHeaderID"]);
 
-			foreach (Control ctl in mParmPanelExPtrSed.Controls)
+			foreach (Control ctl in panelEx_ParmsTop.Controls)
 			{
 				// The first control that is neither an editor nor a checkbox ends the whole
 				// method, so every control after it keeps its previous value.
@@ -107,7 +107,7 @@ namespace ZalveZa.CM.ParmModule
 					if (intParmID > 0 && bolShowImage)
 					{
 						Image img = GetParmImageValue(intParmID);
-						ed.EditorValueImage = img;
+						ed.Image = img;
 					}
 				}
 				else
@@ -137,7 +137,7 @@ namespace ZalveZa.CM.ParmModule
         /// </summary>
         public void SetParmEditorReadOnly(bool bolReadOnly)
         {
-            foreach (Control ctl in mParmPanelExPtrSed.Controls)
+            foreach (Control ctl in panelEx_ParmsTop.Controls)
             {
                 if (ctl is TSEditor)
                 {
@@ -171,7 +171,7 @@ namespace ZalveZa.CM.ParmModule
             strCodes = "";
             strValues = "";
             strBOMDoorParmIsVerifyStr = "";
-            foreach (Control ctl in mParmPanelExPtrSed.Controls)
+            foreach (Control ctl in panelEx_ParmsTop.Controls)
             {
                 DataRow dr = null;
                 // A container with four child controls carries its parameter row on the fourth
@@ -228,7 +228,7 @@ namespace ZalveZa.CM.ParmModule
 		public void GetParmValuesDict(out Dictionary<string, string> dictValue)
 		{
 			dictValue = new Dictionary<string, string>();
-			foreach (Control ctl in mParmPanelExPtrSed.Controls)
+			foreach (Control ctl in panelEx_ParmsTop.Controls)
 			{
 				if (!(ctl is TSEditor) && !(ctl is TSCheckBox))
 				{
@@ -273,7 +273,7 @@ namespace ZalveZa.CM.ParmModule
 		/// <param name="dictValue">参数字典（键是参数代码，值是参数值/参数编码）</param>
 		public void SetOldParamEditorValue(Dictionary<string, string> dictValue)
 		{
-			foreach (Control ctl in mParmPanelExPtrSed.Controls)
+			foreach (Control ctl in panelEx_ParmsTop.Controls)
 			{
 				DataRow dr = ctl.Tag as DataRow;
 				if (ctl is TSEditor)
@@ -332,7 +332,7 @@ namespace ZalveZa.CM.ParmModule
 			dtParmValue.Columns.Add("DoorParmDBType", typeof(int));
 			dtParmValue.Columns.Add("UseSpecialParmFormula", typeof(bool));
 			dtParmValue.Columns.Add("ColumnName", typeof(string));
-			foreach (Control ctl in mParmPanelExPtrSed.Controls)
+			foreach (Control ctl in panelEx_ParmsTop.Controls)
 			{
 				Control ctlEditor = null;
 				// Plain controls hold their row themselves; a container with three or more

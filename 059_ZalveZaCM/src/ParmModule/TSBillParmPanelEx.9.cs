@@ -114,15 +114,15 @@ namespace ZalveZa.CM.ParmModule
                 DataRow dr = null;
                 if (editor is ITSEditorNew)
                 {
-                    dr = (editor as ITSEditorNew).GetDataSourceRow() as DataRow;
+                    dr = (editor as ITSEditorNew).Tag as DataRow;
                 }
                 else if (editor is TSTextBox)
                 {
-                    dr = (editor as TSTextBox).GetDataSourceRow() as DataRow;
+                    dr = (editor as TSTextBox).Tag as DataRow;
                 }
                 else if (editor is TSCheckBox)
                 {
-                    dr = (editor as TSCheckBox).GetDataSourceRow() as DataRow;
+                    dr = (editor as TSCheckBox).Tag as DataRow;
                 }
 
                 // A null content counts as 0, and no box is changed for it.
@@ -167,15 +167,15 @@ namespace ZalveZa.CM.ParmModule
                 DataRow dr = null;
                 if (editor is ITSEditorNew)
                 {
-                    dr = (editor as ITSEditorNew).GetDataSourceRow() as DataRow;
+                    dr = (editor as ITSEditorNew).Tag as DataRow;
                 }
                 else if (editor is TSTextBox)
                 {
-                    dr = (editor as TSTextBox).GetDataSourceRow() as DataRow;
+                    dr = (editor as TSTextBox).Tag as DataRow;
                 }
                 else if (editor is TSCheckBox)
                 {
-                    dr = (editor as TSCheckBox).GetDataSourceRow() as DataRow;
+                    dr = (editor as TSCheckBox).Tag as DataRow;
                 }
 
                 int tag = (dr["ParmCodeContent"] != DBNull.Value) ? int.Parse(dr["ParmCodeContent"].ToString().Trim()) : 0;
@@ -200,7 +200,7 @@ namespace ZalveZa.CM.ParmModule
         private void Set_SelFormula(object sender)
         {
             ITSEditorNew editorNew = sender as ITSEditorNew;
-            DataRow dr = editorNew.GetDataSourceRow() as DataRow;
+            DataRow dr = editorNew.Tag as DataRow;
             long TagID = Convert.ToInt64(dr["BOMDoorParmID"]);
             long headerID = mPageParam.ContainsKey("BOMDoorHeaderID") ? Convert.ToInt64(mPageParam["BOMDoorHeaderID"]) : 0;
             string parmCodeContent = dr["ParmCodeContent"].ToString().Trim();
@@ -375,7 +375,7 @@ namespace ZalveZa.CM.ParmModule
 
         private string Get_SelFormula(ITSEditorNew editorNew) 
         {
-            DataRow dr = editorNew.GetDataSourceRow() as DataRow;
+            DataRow dr = editorNew.Tag as DataRow;
             long TagID = Convert.ToInt64(dr["BOMDoorParmID"]);
             string Key = string.Concat(
                     Convert.ToInt64(mPageParam["BOMDoorHeaderID"]),

@@ -9,7 +9,7 @@ using EditorDesign;
 
 namespace ZalveZa.UIControl
 {
-    public class TSAutoPanel : Panel
+    public partial class TSAutoPanel : Panel
     {
         private static int m_PerRowHeight;
         private static int m_X_Space;
@@ -648,6 +648,7 @@ namespace ZalveZa.UIControl
             try
             {
                 e.Control.VisibleChanged += new EventHandler(this.VisibleChanged_Handler);
+                this.HookItemEvents(e.Control);
             }
             catch (Exception exception)
             {

@@ -42,6 +42,11 @@ namespace ZalveZa.UIBase_Perm.Controls
         /// <summary>Whether the prompt's manage button shows (RP's payment filter sets it); the files show no more of it.</summary>
         public bool PopupManageButtonVisible { get; set; }
 
+        // The parameter an editor of CM's bill parameter panel edits (its key in the panel), and when it was last edited.
+        public string ParamName { get; set; }
+        public bool IsEdited { get; set; }
+        public DateTime EditedTime { get; set; }
+
         private bool _CaculateCanEdit = false;
         public bool CaculateCanEdit
         {
