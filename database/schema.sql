@@ -6358,3 +6358,43 @@ from (	select 1 as ShowSeq, 'RouteDetailID' as FieldName, N'路线明细ID' as F
 	select 8, 'IsAutoInStock', N'自动入库', 't_Bool', 1, 0 union all
 	select 9, 'Description', N'说明', 't_nDesc', 1, 0 ) f
 go
+-- SM 068, a door parameter group's parameters (page 30012, BDParmGoupDetail_q over business object 10032, as CM's
+-- parameter-group tree opens it with the group's DoorParmGroupHeaderID): the group's lines (MM's
+-- dbo.MMBOMDoorParmGoupDetail, as 045's DALMMBOMDoorParmGoupDetail writes it) with their parameters, by select type
+-- 39800, which the query lists and the layout editor under it (CM's bill parameter panel) lays out by EditorRow/Column;
+-- the parameters the group does not hold are listed beside it from select type 34902 (MM's dbo.MMBOMDoorParm, not
+-- forbidden). The parameter table has no use type, formula or code class: the lines show none.
+create table dbo.MMBOMDoorParmGoupDetail (
+	DoorParmGoupDetailID	t_BigID identity(1, 1) primary key,
+	DoorParmGroupHeaderID	t_BigID not null,
+	BOMDoorParmID		t_BigID not null,
+	EditorRow		t_Status null,
+	EditorColumn		t_Status null,
+	EditorWidth		t_Status null,
+	EditorHeight		t_Status null,
+	BOMDoorParmAlias	t_nDesc null,
+	BOMDoorParmIsVerify	t_Bool null
+)
+go
+create view dbo.MMBOMDoorParmGoupDetailParm as
+select d.DoorParmGoupDetailID, d.DoorParmGroupHeaderID, d.BOMDoorParmID, isnull(d.EditorRow, 0) as EditorRow,
+	isnull(d.EditorColumn, 0) as EditorColumn, isnull(d.EditorWidth, 1) as EditorWidth, isnull(d.EditorHeight, 1) as EditorHeight,
+	d.BOMDoorParmAlias, d.BOMDoorParmIsVerify, p.BOMParmCode, p.BOMParmName, p.ParmCodeContent, p.ControlType, p.Forbidden,
+	0 as DoorParmUseType, cast(null as nvarchar(255)) as BOMDoorParmFormula, 0 as NCodeClassID, cast(null as nvarchar(50)) as NCode
+from dbo.MMBOMDoorParmGoupDetail d inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = d.BOMDoorParmID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39800, 'MMBOMDoorParmGoupDetailParm', 'DoorParmGoupDetailID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34902, 'MMBOMDoorParm', 'BOMDoorParmID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10032, N'参数分组明细', 'DoorParmGoupDetailID', 'DoorParmGoupDetailID', 39800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10032, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from ( select 1 as ShowSeq, 'DoorParmGoupDetailID' as FieldName, N'明细ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'BOMParmCode', N'参数编码', 't_Code', 1 union all
+	select 3, 'BOMParmName', N'参数名称', 't_nDesc', 1 union all
+	select 4, 'EditorRow', N'行', 't_Status', 1 union all
+	select 5, 'EditorColumn', N'列', 't_Status', 1 union all
+	select 6, 'EditorWidth', N'宽度', 't_Status', 1 union all
+	select 7, 'DoorParmUseType', N'使用类型', 't_Status', 1 union all
+	select 8, 'BOMDoorParmFormula', N'参数公式', 't_Formula', 1 ) f
+go

@@ -9,6 +9,7 @@ using ZalveZa.Adapter;
 using ZalveZa.Helper;
 using ZalveZa.SM.ParmModule;
 using ZalveZa.SM.Controls;
+using TSPanelParmHeightArgs = ZalveZa.CM.Controls.TSPanelParmHeightArgs;
 
 namespace ZalveZa.SM
 {

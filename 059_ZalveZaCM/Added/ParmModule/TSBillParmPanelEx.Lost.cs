@@ -293,6 +293,24 @@ namespace ZalveZa.CM.ParmModule
             ChangeEditorMode(EditorMode.Common);
         }
 
+        /// <summary>Where each editor stands in the panel: its control, size and cell.</summary>
+        public DataTable GetParmLocationInfo()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("TSControl", typeof(object));
+            dt.Columns.Add("Width", typeof(int));
+            dt.Columns.Add("Height", typeof(int));
+            dt.Columns.Add("RowIndex", typeof(int));
+            dt.Columns.Add("ColumnIndex", typeof(int));
+            foreach (Control control in panelEx_ParmsTop.Controls)
+            {
+                int column, row, width, height;
+                panelEx_ParmsTop.GetControlPosition(control, out column, out row, out width, out height);
+                dt.Rows.Add(control, width, height, row, column);
+            }
+            return dt;
+        }
+
         /// <summary>Saves the editors' layout.</summary>
         public void SaveParmEdit()
         {

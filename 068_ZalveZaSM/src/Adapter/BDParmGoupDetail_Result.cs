@@ -12,6 +12,7 @@ namespace ZalveZa.SM.Adapter
     using ZalveZa.SM.Presentation;
     using ZalveZa.SM.ParmModule;
     using ZalveZa.UIControl;
+    using EditorMode = ZalveZa.CM.ParmModule.EditorMode;
 
     public partial class BDParmGoupDetail_Result : AdapterResultGrid
     {

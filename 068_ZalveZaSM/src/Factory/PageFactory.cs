@@ -92,13 +92,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30012:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDParmGoupDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30013:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDDoorParmGoup_b((StringDict)((GetPageEventArgs)e).PageParams);

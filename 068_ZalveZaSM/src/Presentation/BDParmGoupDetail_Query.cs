@@ -13,6 +13,8 @@ namespace ZalveZa.SM.Presentation
         public BDParmGoupDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
         {
+            if (pageParms != null && pageParms.ContainsKey("DoorParmGroupHeaderID"))
+                SetDoorParmGroupHeaderID(pageParms["DoorParmGroupHeaderID"]);
         }
         private BDParmGoupDetail_Result parmGroupDetailResult;
 
