@@ -6363,7 +6363,8 @@ go
 -- dbo.MMBOMDoorParmGoupDetail, as 045's DALMMBOMDoorParmGoupDetail writes it) with their parameters, by select type
 -- 39800, which the query lists and the layout editor under it (CM's bill parameter panel) lays out by EditorRow/Column;
 -- the parameters the group does not hold are listed beside it from select type 34902 (MM's dbo.MMBOMDoorParm, not
--- forbidden). The parameter table has no use type, formula or code class: the lines show none.
+-- forbidden); a double-click on one adds it to the group (MM's 1003203, BLLMMBOMDoorParmGoupDetail.InsertGroupDetail:
+-- next free cell, width 2). The parameter table has no editor width, use type, formula or code class: none are shown.
 create table dbo.MMBOMDoorParmGoupDetail (
 	DoorParmGoupDetailID	t_BigID identity(1, 1) primary key,
 	DoorParmGroupHeaderID	t_BigID not null,
@@ -6383,8 +6384,13 @@ select d.DoorParmGoupDetailID, d.DoorParmGroupHeaderID, d.BOMDoorParmID, isnull(
 	0 as DoorParmUseType, cast(null as nvarchar(255)) as BOMDoorParmFormula, 0 as NCodeClassID, cast(null as nvarchar(50)) as NCode
 from dbo.MMBOMDoorParmGoupDetail d inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = d.BOMDoorParmID
 go
+create view dbo.MMBOMDoorParm4Group as
+select p.BOMDoorParmID, p.BOMParmCode, p.BOMParmName, p.ParmCodeContent, p.ParamType, p.ControlType, p.Forbidden,
+	cast(null as int) as EditorWidth
+from dbo.MMBOMDoorParm p
+go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39800, 'MMBOMDoorParmGoupDetailParm', 'DoorParmGoupDetailID' )
-insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34902, 'MMBOMDoorParm', 'BOMDoorParmID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34902, 'MMBOMDoorParm4Group', 'BOMDoorParmID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10032, N'参数分组明细', 'DoorParmGoupDetailID', 'DoorParmGoupDetailID', 39800, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
@@ -22,25 +23,32 @@ namespace Tests.Client
             return Convert.ToInt64(Scalar("select max(BOMDoorParmID) from dbo.MMBOMDoorParm where BOMParmCode = '" + code + "'"));
         }
 
+        /// <summary>Three parameters, a group holding the first two: the group's page, opened by its URL.</summary>
+        private Control OpenGroup(FrmMain main, string suffix)
+        {
+            Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'GW-" + suffix + "', N'门宽', 1 ) "
+                + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'GH-" + suffix + "', N'门高', 1 ) "
+                + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'GC-" + suffix + "', N'颜色', 1 ) "
+                + "insert dbo.MMBOMDoorParmGoupHeader ( DoorParmGroupHeaderCode, DoorParmGroupHeaderName ) values ( 'PG-" + suffix + "', N'尺寸' )");
+            group = Convert.ToInt64(Scalar("select max(DoorParmGroupHeaderID) from dbo.MMBOMDoorParmGoupHeader where DoorParmGroupHeaderCode = 'PG-" + suffix + "'"));
+            Sql("insert dbo.MMBOMDoorParmGoupDetail ( DoorParmGroupHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth, EditorHeight ) "
+                + "values ( " + group + ", " + Parm("GW-" + suffix) + ", 0, 0, 1, 1 ) "
+                + "insert dbo.MMBOMDoorParmGoupDetail ( DoorParmGroupHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth, EditorHeight ) "
+                + "values ( " + group + ", " + Parm("GH-" + suffix) + ", 0, 1, 1, 1 )");
+            try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30012?_BizObjID=10032&DoorParmGroupHeaderID=" + group), false); }
+            catch (Exception ex) { throw failure ?? ex; }
+            Check();
+            return main.TabApp.SelectedTab.Controls[0];
+        }
+
+        private long group;
+
         [Fact]
         public void PageUrl30012ShowsTheGroupsParametersReadFromTheDatabase()
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'GW-41', N'门宽', 1 ) "
-                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'GH-41', N'门高', 1 ) "
-                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'GC-41', N'颜色', 1 ) "
-                    + "insert dbo.MMBOMDoorParmGoupHeader ( DoorParmGroupHeaderCode, DoorParmGroupHeaderName ) values ( 'PG-41', N'尺寸' )");
-                long group = Convert.ToInt64(Scalar("select max(DoorParmGroupHeaderID) from dbo.MMBOMDoorParmGoupHeader where DoorParmGroupHeaderCode = 'PG-41'"));
-                Sql("insert dbo.MMBOMDoorParmGoupDetail ( DoorParmGroupHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth, EditorHeight ) "
-                    + "values ( " + group + ", " + Parm("GW-41") + ", 0, 0, 1, 1 ) "
-                    + "insert dbo.MMBOMDoorParmGoupDetail ( DoorParmGroupHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth, EditorHeight ) "
-                    + "values ( " + group + ", " + Parm("GH-41") + ", 0, 1, 1, 1 )");
-
-                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30012?_BizObjID=10032&DoorParmGroupHeaderID=" + group), false); }
-                catch (Exception ex) { throw failure ?? ex; }
-                Check();
-                Control page = main.TabApp.SelectedTab.Controls[0];
+                Control page = OpenGroup(main, "41");
                 Assert.IsType<ZalveZa.SM.BDParmGoupDetail_q>(page);
                 Assert.Equal(new[] { "GW-41", "GH-41" }, Column(Grid(page), "BOMParmCode"));
                 ZalveZa.CM.ParmModule.TSBillParmPanelEx panel = Descendants(page).OfType<ZalveZa.CM.ParmModule.TSBillParmPanelEx>().Single();
@@ -48,6 +56,24 @@ namespace Tests.Client
                 string[] others = Descendants(page).OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
                 Assert.Contains("GC-41", others);
                 Assert.DoesNotContain("GW-41", others);
+                main.Close();
+            }
+        }
+
+        /// <summary>A double-click on a parameter the group does not hold adds it to the group (saved, listed again).</summary>
+        [Fact]
+        public void DoubleClickedParameterIsAddedToTheGroup()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control page = OpenGroup(main, "42");
+                ListView others = Descendants(page).OfType<ListView>().Single();
+                others.Items.Cast<ListViewItem>().Single(i => i.Text == "GC-42").Selected = true;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(others, new object[] { EventArgs.Empty });
+                Check();
+                Assert.Equal(new[] { "GW-42", "GH-42", "GC-42" }, Column(Grid(page), "BOMParmCode"));
+                Assert.Equal(2, Convert.ToInt32(Scalar("select EditorWidth from dbo.MMBOMDoorParmGoupDetail where DoorParmGroupHeaderID = " + group
+                    + " and BOMDoorParmID = " + Parm("GC-42"))));
                 main.Close();
             }
         }
