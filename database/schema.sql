@@ -6403,4 +6403,8 @@ from ( select 1 as ShowSeq, 'DoorParmGoupDetailID' as FieldName, N'明细ID' as 
 	select 6, 'EditorWidth', N'宽度', 't_Status', 1 union all
 	select 7, 'DoorParmUseType', N'使用类型', 't_Status', 1 union all
 	select 8, 'BOMDoorParmFormula', N'参数公式', 't_Formula', 1 ) f
+-- The page's save (the query's action MultiSubmit) writes the layout editor's cells and sizes of the lines (MM's 1003204,
+-- UpdateParmLocation) and reads the lines again.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10032, 1, 'MultiSubmit', N'保存', 'C1', 1, 1, 1, 1, 1, 1 )
 go

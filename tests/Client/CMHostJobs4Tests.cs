@@ -31,10 +31,10 @@ namespace Tests.Client
                 + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'GC-" + suffix + "', N'颜色', 1 ) "
                 + "insert dbo.MMBOMDoorParmGoupHeader ( DoorParmGroupHeaderCode, DoorParmGroupHeaderName ) values ( 'PG-" + suffix + "', N'尺寸' )");
             group = Convert.ToInt64(Scalar("select max(DoorParmGroupHeaderID) from dbo.MMBOMDoorParmGoupHeader where DoorParmGroupHeaderCode = 'PG-" + suffix + "'"));
-            Sql("insert dbo.MMBOMDoorParmGoupDetail ( DoorParmGroupHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth, EditorHeight ) "
-                + "values ( " + group + ", " + Parm("GW-" + suffix) + ", 0, 0, 1, 1 ) "
-                + "insert dbo.MMBOMDoorParmGoupDetail ( DoorParmGroupHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth, EditorHeight ) "
-                + "values ( " + group + ", " + Parm("GH-" + suffix) + ", 0, 1, 1, 1 )");
+            Sql("insert dbo.MMBOMDoorParmGoupDetail ( DoorParmGroupHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth ) "
+                + "values ( " + group + ", " + Parm("GW-" + suffix) + ", 0, 0, 1 ) "
+                + "insert dbo.MMBOMDoorParmGoupDetail ( DoorParmGroupHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth ) "
+                + "values ( " + group + ", " + Parm("GH-" + suffix) + ", 0, 1, 1 )");
             try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30012?_BizObjID=10032&DoorParmGroupHeaderID=" + group), false); }
             catch (Exception ex) { throw failure ?? ex; }
             Check();
@@ -74,6 +74,22 @@ namespace Tests.Client
                 Assert.Equal(new[] { "GW-42", "GH-42", "GC-42" }, Column(Grid(page), "BOMParmCode"));
                 Assert.Equal(2, Convert.ToInt32(Scalar("select EditorWidth from dbo.MMBOMDoorParmGoupDetail where DoorParmGroupHeaderID = " + group
                     + " and BOMDoorParmID = " + Parm("GC-42"))));
+                main.Close();
+            }
+        }
+
+        /// <summary>The page's save writes the layout editor's cells and sizes of the group's lines.</summary>
+        [Fact]
+        public void SaveWritesTheGroupsLayout()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control page = OpenGroup(main, "43");
+                FindButton(page, "MultiSubmit").PerformClick();
+                Check();
+                Assert.Equal(new[] { "0:0:1:1", "0:1:1:1" }, Sql("select EditorRow, EditorColumn, EditorWidth, EditorHeight from dbo.MMBOMDoorParmGoupDetail "
+                    + "where DoorParmGroupHeaderID = " + group + " order by EditorColumn").Cast<System.Data.DataRowView>()
+                    .Select(r => r[0] + ":" + r[1] + ":" + r[2] + ":" + r[3]).ToArray());
                 main.Close();
             }
         }

@@ -219,6 +219,11 @@ namespace ZalveZa.CM.ParmModule
             }
             Control ctl = (Control)editor;
             ctl.Tag = row;
+            if (ctl.Controls.Count > 0)
+            {
+                // the layout's save reads each editor's row from its last child
+                ctl.Controls[ctl.Controls.Count - 1].Tag = row;
+            }
             ctl.Name = "ParmCode" + row["BOMParmCode"].ToString().TrimEnd();
             editor.Caption = row["BOMParmName"].ToString().TrimEnd();
             if (editor is TSCheckBox)
