@@ -16,6 +16,7 @@ using ZalveZa.SM.ParmModule;
 using ZalveZa.UIControl;
 using ZalveZa.UIBase_Perm.Controls;
 using ZalveZa.WP.MTControl;
+using TSBillParmPanelEx = ZalveZa.CM.ParmModule.TSBillParmPanelEx;
 
 #endregion
 

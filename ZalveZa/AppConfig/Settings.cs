@@ -22,7 +22,7 @@ namespace ZalveZa.AppConfig
             // The edition PM (064) compares with.
             , Subscription
             // Editions SM (068) compares with.
-            , Mobile, GREEN, SOLRELIA, ants, Superior
+            , Mobile, GREEN, SOLRELIA, ants, Superior, InModularContainer
             // The edition SB's operation list (067) compares with.
             , OEM
             // The edition SB's rights configuration (067) compares with.

@@ -94,6 +94,31 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A door BOM's parameter setting (page 30057, as the program opens it with BOMDoorHeaderID): the door's
+        /// parameter panel and the pricing methods read from the database.</summary>
+        [Fact]
+        public void PageUrl30057ShowsThePricingMethodsReadFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("delete dbo.ERP_ConstConfig where FieldName = 'DoorComputePriceMethod' "
+                    + "insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'DoorComputePriceMethod', 1, N'按面积' ) "
+                    + "insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'DoorComputePriceMethod', 5, N'按公式数量' ) "
+                    + "insert dbo.MMBOMDoorHeader ( ItemNCodeID ) values ( null )");
+                long header = Convert.ToInt64(Scalar("select max(BOMDoorHeaderID) from dbo.MMBOMDoorHeader"));
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30057?BOMDoorHeaderID=" + header), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                Control page = main.TabApp.SelectedTab.Controls[0];
+                Assert.IsType<ZalveZa.SM.SMItemParmSetting>(page);
+                Assert.Single(Descendants(page).OfType<ZalveZa.CM.ParmModule.TSBillParmPanelEx>());
+                ZalveZa.Controls.TSEditor methods = Descendants(page).OfType<ZalveZa.Controls.TSEditor>().Single(c => c.Name == "txtDoorComputePriceMethod");
+                Assert.Equal(new[] { "按面积", "按公式数量" }, ((System.Data.DataView)methods.DataSource).Cast<System.Data.DataRowView>()
+                    .Select(r => Convert.ToString(r["ConstText"])).ToArray());
+                main.Close();
+            }
+        }
+
         private static Control[] Descendants(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c))).ToArray();

@@ -355,13 +355,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.IMSafeStockQtyGen_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30057:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMItemParmSetting((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30058:
 				{
