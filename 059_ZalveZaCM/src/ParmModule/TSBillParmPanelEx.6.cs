@@ -214,7 +214,7 @@ namespace ZalveZa.CM.ParmModule
             {             
                 #region 从业务对象中动态获取条件
                 // The handler detaches itself before computing, so the criteria come from
-                // CalItemQueryCondition only on the first prompt creation for this editor. Later
+                // Get_SelFormula only on the first prompt creation for this editor. Later
                 // creations keep whatever criteria they are given.
                 mse.PromptBizObjCreated -= new PromptBizObjCreatedEventHandler(promoptpar_PromptBizObjCreated);
                 o.CriteriaCustomer = Get_SelFormula(mse);
@@ -227,7 +227,7 @@ namespace ZalveZa.CM.ParmModule
             finally
             {
                 // Detaching again in finally keeps the one-shot rule even when
-                // CalItemQueryCondition throws. Removing a delegate that is not attached has no
+                // Get_SelFormula throws. Removing a delegate that is not attached has no
                 // effect.
                 mse.PromptBizObjCreated -= new PromptBizObjCreatedEventHandler(promoptpar_PromptBizObjCreated);
             }
@@ -251,7 +251,7 @@ namespace ZalveZa.CM.ParmModule
                 string is1 = dooritemhaderid + "," + dooritemid;
 
                 // The mCurrentParamList cache is keyed by "headerId,parmId", e.g. header 12 with parameter 7
-                // gives "12,7". InitQueryCondition runs only on a cache miss.
+                // gives "12,7". Set_SelFormula runs only on a cache miss.
                 if (mCurrentParamList.ContainsKey(is1))
                 {
                     condition = mCurrentParamList[is1];
@@ -259,7 +259,7 @@ namespace ZalveZa.CM.ParmModule
                 else
                 {
                     Set_SelFormula(sender);
-                    // If InitQueryCondition adds no entry for this key, the condition stays empty.
+                    // If Set_SelFormula adds no entry for this key, the condition stays empty.
                     // An empty RowFilter lets every row of the class view through.
                     if (mCurrentParamList.ContainsKey(is1))
                     {
