@@ -6461,3 +6461,54 @@ go
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10031, 1, 'btnRefresh', N'刷新', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+
+-- SM 068, a door parameter group's parameters (page 30012, BDParmGoupDetail_q over business object 10032, as CM's
+-- parameter-group tree opens it with the group's DoorParmGroupHeaderID): the group's lines (MM's
+-- dbo.MMBOMDoorParmGoupDetail, as 045's DALMMBOMDoorParmGoupDetail writes it) with their parameters, by select type
+-- 39800, which the query lists and the layout editor under it (CM's bill parameter panel) lays out by EditorRow/Column;
+-- the parameters the group does not hold are listed beside it from select type 34902 (MM's dbo.MMBOMDoorParm, not
+-- forbidden); a double-click on one adds it to the group (MM's 1003203, BLLMMBOMDoorParmGoupDetail.InsertGroupDetail:
+-- next free cell, width 2). The parameter table has no editor width, use type, formula or code class: none are shown.
+create table dbo.MMBOMDoorParmGoupDetail (
+	DoorParmGoupDetailID	t_BigID identity(1, 1) primary key,
+	DoorParmGroupHeaderID	t_BigID not null,
+	BOMDoorParmID		t_BigID not null,
+	EditorRow		t_Status null,
+	EditorColumn		t_Status null,
+	EditorWidth		t_Status null,
+	EditorHeight		t_Status null,
+	BOMDoorParmAlias	t_nDesc null,
+	BOMDoorParmIsVerify	t_Bool null
+)
+go
+create view dbo.MMBOMDoorParmGoupDetailParm as
+select d.DoorParmGoupDetailID, d.DoorParmGroupHeaderID, d.BOMDoorParmID, isnull(d.EditorRow, 0) as EditorRow,
+	isnull(d.EditorColumn, 0) as EditorColumn, isnull(d.EditorWidth, 1) as EditorWidth, isnull(d.EditorHeight, 1) as EditorHeight,
+	d.BOMDoorParmAlias, d.BOMDoorParmIsVerify, p.BOMParmCode, p.BOMParmName, p.ParmCodeContent, p.ControlType, p.Forbidden,
+	0 as DoorParmUseType, cast(null as nvarchar(255)) as BOMDoorParmFormula, 0 as NCodeClassID, cast(null as nvarchar(50)) as NCode
+from dbo.MMBOMDoorParmGoupDetail d inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = d.BOMDoorParmID
+go
+create view dbo.MMBOMDoorParm4Group as
+select p.BOMDoorParmID, p.BOMParmCode, p.BOMParmName, p.ParmCodeContent, p.ParamType, p.ControlType, p.Forbidden,
+	cast(null as int) as EditorWidth
+from dbo.MMBOMDoorParm p
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39800, 'MMBOMDoorParmGoupDetailParm', 'DoorParmGoupDetailID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34902, 'MMBOMDoorParm4Group', 'BOMDoorParmID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10032, N'参数分组明细', 'DoorParmGoupDetailID', 'DoorParmGoupDetailID', 39800, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10032, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from ( select 1 as ShowSeq, 'DoorParmGoupDetailID' as FieldName, N'明细ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'BOMParmCode', N'参数编码', 't_Code', 1 union all
+	select 3, 'BOMParmName', N'参数名称', 't_nDesc', 1 union all
+	select 4, 'EditorRow', N'行', 't_Status', 1 union all
+	select 5, 'EditorColumn', N'列', 't_Status', 1 union all
+	select 6, 'EditorWidth', N'宽度', 't_Status', 1 union all
+	select 7, 'DoorParmUseType', N'使用类型', 't_Status', 1 union all
+	select 8, 'BOMDoorParmFormula', N'参数公式', 't_Formula', 1 ) f
+-- The page's save (the query's action MultiSubmit) writes the layout editor's cells and sizes of the lines (MM's 1003204,
+-- UpdateParmLocation) and reads the lines again.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10032, 1, 'MultiSubmit', N'保存', 'C1', 1, 1, 1, 1, 1, 1 )
+go

@@ -92,13 +92,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30012:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDParmGoupDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30013:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDDoorParmGoup_b((StringDict)((GetPageEventArgs)e).PageParams);
@@ -353,13 +351,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.IMSafeStockQtyGen_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30057:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMItemParmSetting((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 #if SM_PAGES_PENDING
 				case 30058:
 				{
