@@ -1,5 +1,5 @@
 // SM 068 against the server host process (ServerHostFixture), part fourteen, each page opened as the program opens it:
-// the door parameters' list (30014, object 10033) read from the database and an edited name saved; the fax tasks (30016, object 3200) under the
+// the parameter groups' tree (30011, object 10031) with "all parameters" opening 30014 beside it; the door parameters' list (30014, object 10033) read from the database and an edited name saved; the fax tasks (30016, object 3200) under the
 // fax-box tree's report faxes, with the chosen task's documents; the material orders to plan out of stock (30070) under
 // its material-sale filter.
 using System;
@@ -90,6 +90,29 @@ namespace Tests.Client
                 Control page = Open(main, "30070?_BizObjID=10076");
                 string[] orders = Column(Grid(Assert.IsType<ZalveZa.SM.SMInvoiceMaterialPlanOutStock_q>(page)), "InvoiceName");
                 Assert.Equal(new[] { "MO-8701" }, orders);
+                main.Close();
+            }
+        }
+
+        /// <summary>A parameter group and a door parameter: the parameter-group page lists the group in its tree on
+        /// refresh, and "all parameters" opens the parameters' list (30014) beside it, read from the database.</summary>
+        [Fact]
+        public void PageUrl30011ListsTheGroups_AndAllParametersOpensTheirList()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.MMBOMDoorParmGoupHeader ( DoorParmGroupHeaderCode, DoorParmGroupHeaderName ) values ( N'G-1101', N'尺寸组' ) "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ParmCodeContent, Forbidden ) values ( N'P-1101', N'门厚', N'0', 0 )");
+                Control page = Open(main, "30011?_BizObjID=10031&_PageTitle=参数");
+                FindButton(page, "btnRefresh").PerformClick();
+                Check();
+                TreeView tree = page.Controls.Find("tvData", true).OfType<TreeView>().Single();
+                Assert.Contains("尺寸组", tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                tree.SelectedNode = tree.Nodes["AllParm"];
+                Application.DoEvents();
+                Check();
+                ZalveZa.SM.BDParmDetail_q detail = page.Controls.Find("pnlSubPage", true)[0].Controls.OfType<ZalveZa.SM.BDParmDetail_q>().Single();
+                Assert.Contains("P-1101", Column(Grid(detail), "BOMParmCode"));
                 main.Close();
             }
         }

@@ -85,13 +85,11 @@ namespace ZalveZa.SM.Factory
 					return;
 				}
 #endif
-#if SM_PAGES_PENDING
 				case 30011:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDParmGroup((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30012:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.BDParmGoupDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
