@@ -130,11 +130,9 @@ namespace ZalveZa.BD
                 case 31030:
                     SetPageResult(e, new ZalveZa.BD.BDReportType_d());
                     return;
-#if BD_PAGES_PENDING
                 case 31032:
                     SetPageResult(e, new ZalveZa.BD.SLDoorGlass.DoorGlassMainForm(GetPageParams(e)));
                     return;
-#endif
                 case 31033:
                     SetPageResult(e, new ZalveZa.BD.BDOutStockDriver_q(GetPageParams(e)));
                     return;

@@ -106,6 +106,8 @@ namespace ZalveZa.AppConfig
         public static bool NeedWebRegister;
         /// <summary>The logged-in employee's name, printed on reports (069 and 058 read it).</summary>
         public static string LoginEmployeeName = "";
+        /// <summary>The caption of the client's main form (its edition's name; 058's material grid reads it): nothing sets it here.</summary>
+        public static string ClientFormCaption = "";
 
         /// <summary>Sets a configuration value the client keeps (061's period close sets the current fiscal period).</summary>
         public static void RefreshConfigValue(string name, object value)

@@ -13,6 +13,8 @@ namespace ZalveZa.BD.Adapter
 {
     public class MaterialManager_Result : AdapterResultGrid
     {
+        public long lFactorySeriesID;
+
         public MaterialManager_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {

@@ -706,7 +706,7 @@ namespace ZalveZa.BD.SLDoorGlass
                 slFactoryCollection1.BindSLFactory(o.FactorySeriesID);
 
                 // 材料信息
-                mMaterialQuery.mPageParms["FactorySeriesID"] = o.FactorySeriesID.ToString();
+                mMaterialQuery.PageParms["FactorySeriesID"] = o.FactorySeriesID.ToString();
                 mMaterialQuery.PerformQuery4Refresh();
                 mMaterialManager.lFactorySeriesID = o.FactorySeriesID;
 

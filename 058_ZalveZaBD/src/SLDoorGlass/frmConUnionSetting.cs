@@ -19,6 +19,12 @@ namespace ZalveZa.BD.SLDoorGlass
         /// </summary>
         private System.ComponentModel.Container components = null;
 
+        public frmConUnionSetting(StringDict pageParms)
+            : base(pageParms)
+        {
+            InitializeComponent();
+        }
+
         // Query的抽象方法：获得结果适配器类型
         protected override Type AdapterResultType
         {

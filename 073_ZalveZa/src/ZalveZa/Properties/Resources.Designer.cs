@@ -325,5 +325,8 @@ namespace ZalveZa.Properties {
         // The label form's (SMInvoiceHeader4CLable) delete and merge buttons.
         internal static System.Drawing.Bitmap Delete { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap Merge { get { return new System.Drawing.Bitmap(16, 16); } }
+        // AM's enlarged chart's (frmChartBig) close icon and its highlighted form: blank placeholders.
+        internal static System.Drawing.Bitmap GetTabCloseBitmap() { return new System.Drawing.Bitmap(14, 14); }
+        internal static System.Drawing.Bitmap GetTabCloseHotBitmap() { return new System.Drawing.Bitmap(14, 14); }
     }
 }
