@@ -2007,7 +2007,8 @@ go
 create table dbo.MMBOMDoorHeader (
 	BOMDoorHeaderID		t_BigID identity(1, 1) primary key,
 	ItemNCodeID		t_BigID null,
-	RouteNCodeID		t_BigID null
+	RouteNCodeID		t_BigID null,
+	FactorySeriesID		t_BigID null
 )
 create table dbo.PTProductionTask (
 	ProductionTaskNo	t_BigID identity(1, 1) primary key,
@@ -2941,9 +2942,12 @@ go
 -- add/minus item, 1026607 a product's items, 1026609 a plan's items cleared), over CM's tables above.
 create view dbo.MMItemBaseQuery as
 select c.NCodeItemID as ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType,
-	i.ItemPropertyNCodeID01, i.ItemPropertyNCodeID02, b.BOMDoorHeaderID
+	i.ItemPropertyNCodeID01, i.ItemPropertyNCodeID02, b.BOMDoorHeaderID,
+	b.FactorySeriesID, s.FactorySeriesName, s.DoorStructSeriesID, s.FixedYTType, s.FanYTType, s.PushMeterialType,
+	s.IsFixedConvert, s.IsActivityConvert, s.IsContainShaShan, s.GlassLayerDiffQty, s.LockShowType, s.FrameWidth, s.StickWidth
 from dbo.MMItemBase i inner join dbo.BDNCode c on c.NCodeItemID = i.NCodeItemID
 	left join dbo.MMBOMDoorHeader b on b.ItemNCodeID = i.NCodeItemID
+	left join dbo.SLFactorySeries s on s.FactorySeriesID = b.FactorySeriesID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1001600, 'MMItemBaseQuery', 'ItemNCodeID' )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -6357,4 +6361,86 @@ from (	select 1 as ShowSeq, 'RouteDetailID' as FieldName, N'路线明细ID' as F
 	select 7, 'WarningDate', N'预警天数', 't_Qty', 1, 0 union all
 	select 8, 'IsAutoInStock', N'自动入库', 't_Bool', 1, 0 union all
 	select 9, 'Description', N'说明', 't_nDesc', 1, 0 ) f
+go
+-- BD (058), the aluminium series page (31032, DoorGlassMainForm): its series tree (TSFactorySeries_tv) reads the
+-- factory series (select type 1102100, dbo.SLFactorySeries: the tree by ParentFactorySeriesID, each series' aluminium
+-- settings) and the series' window items (1001600, MM's items, whose door header names its series by FactorySeriesID:
+-- the view is widened above with the series' settings the page shows for the selected item).
+create table dbo.SLFactorySeries (
+	FactorySeriesID		t_BigID identity(1, 1) primary key,
+	FactorySeriesName	t_nDesc null,
+	ParentFactorySeriesID	t_BigID null,
+	FactorySeriesIsLeaf	t_Bool not null default 0,
+	DoorStructSeriesID	t_BigID null,
+	FixedYTType		t_Status not null default 0,
+	FanYTType		t_Status not null default 0,
+	PushMeterialType	t_Status not null default 0,
+	IsFixedConvert		t_Bool not null default 0,
+	IsActivityConvert	t_Bool not null default 0,
+	IsFrameContainWood	t_Bool not null default 0,
+	IsFanContainWood	t_Bool not null default 0,
+	IsYTContainWood		t_Bool not null default 0,
+	IsShaShanContainWood	t_Bool not null default 0,
+	IsContainShaShanFrame	t_Bool not null default 0,
+	IsContainShaShan	t_Bool not null default 0,
+	GlassLayerDiffQty	t_Qty null,
+	LockShowType		t_Status not null default 0,
+	FrameWidth		t_Qty null,
+	StickWidth		t_Qty null
+)
+go
+-- The series' parameter values the page's upper panel (SLFactoryCollection) shows (select type 1102000: each value
+-- with its constant parameter's code, name, picture, kind and place).
+create table dbo.SLConstParameter (
+	ConstParameterID	t_BigID identity(1, 1) primary key,
+	ConstParameterCode	t_nCode null,
+	ConstParameterName	t_nDesc null,
+	SeriesParameterType	t_Status not null default 0,
+	SeriesParameterIndex	t_ID not null default 0,
+	ParameterImage		varbinary(max) null
+)
+create table dbo.SLSeriesParamValue (
+	SeriesParamValueID	t_BigID identity(1, 1) primary key,
+	FactorySeriesID		t_BigID not null,
+	ConstParameterID	t_BigID not null,
+	ConstParameterValue	t_nDesc null
+)
+go
+create view dbo.SLSeriesParamValueQuery as
+select v.SeriesParamValueID, v.FactorySeriesID, v.ConstParameterID, v.ConstParameterValue, p.ConstParameterCode,
+	p.ConstParameterName, p.SeriesParameterType, p.SeriesParameterIndex, p.ParameterImage
+from dbo.SLSeriesParamValue v inner join dbo.SLConstParameter p on p.ConstParameterID = v.ConstParameterID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1102100, 'SLFactorySeries', 'FactorySeriesID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1102000, 'SLSeriesParamValueQuery', 'SeriesParamValueID' )
+go
+-- The series' materials the page's lower grid lists (business object 11039, MaterialManager_Query, queried with the
+-- selected FactorySeriesID; select type 1103900: dbo.SLMaterial, whose ChildBOMDoorHeaderID MM's child BOM header
+-- insert sets, with the child item's code and name).
+create table dbo.SLMaterial (
+	MaterialID		t_BigID identity(1, 1) primary key,
+	FactorySeriesID		t_BigID null,
+	ChildItemNCodeID	t_BigID null,
+	ChildBOMDoorHeaderID	t_BigID null,
+	BOMDoorStructNCodeName	t_nDesc null,
+	GTFittingValue		t_nDesc null,
+	Description		t_nDesc null
+)
+go
+create view dbo.SLMaterialQuery as
+select m.MaterialID, m.FactorySeriesID, m.ChildItemNCodeID, c.NCode as ChildItemNCode, c.NCodeName as ChildItemNCodeName,
+	m.ChildBOMDoorHeaderID, m.BOMDoorStructNCodeName, m.GTFittingValue, m.Description
+from dbo.SLMaterial m left join dbo.BDNCode c on c.NCodeItemID = m.ChildItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1103900, 'SLMaterialQuery', 'MaterialID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11039, N'型材系列材料', 'MaterialID', 'MaterialID', 1103900, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 11039, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'MaterialID' as FieldName, N'材料ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'ChildItemNCodeID', N'物料ID', 't_BigID', 0 union all
+	select 3, 'ChildItemNCode', N'物料编码', 't_NumCode', 1 union all
+	select 4, 'ChildItemNCodeName', N'物料名称', 't_nDesc', 1 union all
+	select 5, 'ChildBOMDoorHeaderID', N'折弯表ID', 't_BigID', 0 union all
+	select 6, 'Description', N'说明', 't_nDesc', 1 ) f
 go
