@@ -6390,25 +6390,25 @@ create table dbo.SLFactorySeries (
 )
 go
 -- The series' parameter values the page's upper panel (SLFactoryCollection) shows (select type 1102000: each value
--- with its constant parameter's code, name, picture, kind and place).
+-- and its picture with its constant parameter's code, name, kind and place).
 create table dbo.SLConstParameter (
 	ConstParameterID	t_BigID identity(1, 1) primary key,
 	ConstParameterCode	t_nCode null,
 	ConstParameterName	t_nDesc null,
 	SeriesParameterType	t_Status not null default 0,
-	SeriesParameterIndex	t_ID not null default 0,
-	ParameterImage		varbinary(max) null
+	SeriesParameterIndex	t_ID not null default 0
 )
 create table dbo.SLSeriesParamValue (
 	SeriesParamValueID	t_BigID identity(1, 1) primary key,
 	FactorySeriesID		t_BigID not null,
 	ConstParameterID	t_BigID not null,
-	ConstParameterValue	t_nDesc null
+	ConstParameterValue	t_nDesc null,
+	ParameterImage		varbinary(max) null
 )
 go
 create view dbo.SLSeriesParamValueQuery as
-select v.SeriesParamValueID, v.FactorySeriesID, v.ConstParameterID, v.ConstParameterValue, p.ConstParameterCode,
-	p.ConstParameterName, p.SeriesParameterType, p.SeriesParameterIndex, p.ParameterImage
+select v.SeriesParamValueID, v.FactorySeriesID, v.ConstParameterID, v.ConstParameterValue, v.ParameterImage,
+	p.ConstParameterCode, p.ConstParameterName, p.SeriesParameterType, p.SeriesParameterIndex
 from dbo.SLSeriesParamValue v inner join dbo.SLConstParameter p on p.ConstParameterID = v.ConstParameterID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1102100, 'SLFactorySeries', 'FactorySeriesID' )

@@ -41,6 +41,8 @@ namespace ZENROVIO.BLLBD.Factory {
 					break;
 				case 49903: case 49904:
 					e.BLLObject = new BLLBDAccessory (); break;
+				case 1102001: case 1102101:
+					e.BLLObject = new BLLSLFactorySeries (); break;
 				case 37901:
 					e.BLLObject = new BLLBDReportTemplateSave ();
 					break;
