@@ -16,7 +16,9 @@ namespace Tests.Client
         public BDHostJobs8Tests(ServerHostFixture fixture) { }
 
         /// <summary>The aluminium series page (31032, DoorGlassMainForm): its series tree read from the database (select
-        /// type 1102100, the series' window items by 1001600); selecting a series item shows the series' aluminium settings.</summary>
+        /// type 1102100, the series' window items by 1001600); selecting a series item shows the series' aluminium settings
+        /// and materials (object 11039); the tree's item rename (frmEditItemName) saves by MM's 1001810 and the rebuilt tree
+        /// reads the new name back.</summary>
         [Fact]
         public void SeriesTreeIsReadAndASelectedSeriesShowsItsSettings()
         {
@@ -49,6 +51,21 @@ namespace Tests.Client
                 Assert.True(page.Controls.Find("cbIsContainShaShan", true).OfType<CheckBox>().First().Checked);
                 DataGridView materials = page.Controls.Find("grdMaterial", true).OfType<DataGridView>().First();
                 Assert.Equal(new[] { "边框料" }, Column(materials, "ChildItemNCodeName"));
+
+                WhenDialogShows<ZalveZa.BD.SLDoorGlass.frmEditItemName>(dialog =>
+                {
+                    TextBox name = dialog.Controls.OfType<TextBox>().First();
+                    Assert.Equal("90平开", name.Text);
+                    name.Text = "90平开窗";
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "保存").PerformClick();
+                });
+                Control seriesTree = page.Controls.Find("tsFactorySeries_tv1", true).First();
+                ContextMenuStrip menu = (ContextMenuStrip)seriesTree.GetType().GetField("cms_MarsFactorySeries",
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(seriesTree);
+                menu.Items["btnEditItem"].PerformClick();
+                Check();
+                Assert.Equal("90平开窗", tree.Nodes[0].Nodes[0].Nodes[0].Text);
+                Assert.Equal("90平开窗", Convert.ToString(Scalar("select NCodeName from dbo.BDNCode where NCode = N'W90'")).TrimEnd());
                 main.Close();
             }
         }
