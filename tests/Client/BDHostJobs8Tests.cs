@@ -17,7 +17,7 @@ namespace Tests.Client
 
         /// <summary>The aluminium series page (31032, DoorGlassMainForm): its series tree read from the database (select
         /// type 1102100, the series' window items by 1001600); selecting a series item shows the series' aluminium settings
-        /// and materials (object 11039); the tree's item rename (frmEditItemName) saves by MM's 1001810 and the rebuilt tree
+        /// and materials (object 11039); the tree's item rename (frmEditItemName) saves by MM's 1001811 and the rebuilt tree
         /// reads the new name back.</summary>
         [Fact]
         public void SeriesTreeIsReadAndASelectedSeriesShowsItsSettings()

@@ -1,7 +1,7 @@
 // The series item rename dialog that the series tree (TSFactorySeries_tv) opens with the item's ItemNCodeID.
 // In no file; frmCopyItemName was made from its designer (it still names itself frmEditItemName), so it has the
 // same name box and buttons. It shows the item's name (view 1001600) and saves the new one through the server's
-// series item rename (1001810, BLLMMBOMDoorHeaderAndPram.UpdateItemGlass: the item, its code and its series).
+// series item rename (1001811, BLLMMBOMDoorHeaderAndPram.UpdateItemGlass: the item, its code and its series).
 using System;
 using System.Data;
 using System.Windows.Forms;
@@ -55,7 +55,7 @@ namespace ZalveZa.BD.SLDoorGlass
                 dt.Rows.Add(ItemNCodeID, this.txtItemNCodeName.Text.TrimEnd());
                 DataView dvOut = null;
                 DataSet dsOut = null;
-                ClientExcuteSQL.ExecuteSP(1001810, dt, ref dvOut, ref dsOut);
+                ClientExcuteSQL.ExecuteSP(1001811, dt, ref dvOut, ref dsOut);
                 this.Close();
             }
             catch (Exception ex)
