@@ -4,22 +4,48 @@ using CYSAREX.DWPUB.BLL;
 namespace ZENROVIO.DALMSSQLBD
 {
     /// <summary>
-    /// 型材系列的保存 over dbo.SLFactorySeries and dbo.SLSeriesParamValue (the tables the series page reads by 1102100/1102000).
+    /// 型材系列的新增和保存 over dbo.SLFactorySeries and dbo.SLSeriesParamValue (the tables the series page reads by 1102100/1102000).
     /// </summary>
     public class DALSLFactorySeries : ZENROVIO.IDALBD.IDALSLFactorySeries
     {
-        /// <summary>铝设置参数-修改: the settings the page edits (the wood flags are frmWoodSetting's and stay).</summary>
-        public void Update(DALExecuteArgs args, t_BigID FactorySeriesID, t_Status FixedYTType, t_Status FanYTType, t_Status PushMeterialType,
-            t_Bool IsFixedConvert, t_Bool IsActivityConvert, t_Bool IsContainShaShanFrame, t_Bool IsContainShaShan, t_Qty GlassLayerDiffQty,
-            t_Status LockShowType, t_Qty FrameWidth, t_Qty StickWidth)
+        /// <summary>新增: a series under its parent (0 a factory at the top).</summary>
+        public void Insert(DALExecuteArgs args, out t_BigID FactorySeriesID, t_nDesc FactorySeriesName, t_BigID ParentFactorySeriesID, t_BigID DoorStructSeriesID)
+        {
+            FactorySeriesID = default(t_BigID);
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("FactorySeriesName", FactorySeriesName));
+            parameters.Add(new TSDbParameter("ParentFactorySeriesID", ParentFactorySeriesID));
+            parameters.Add(new TSDbParameter("DoorStructSeriesID", DoorStructSeriesID));
+            parameters.Add(new TSDbParameter("FactorySeriesID", FactorySeriesID, true));
+            string cmdText = @"
+insert	dbo.SLFactorySeries ( FactorySeriesName, ParentFactorySeriesID, DoorStructSeriesID )
+values	( @FactorySeriesName, @ParentFactorySeriesID, @DoorStructSeriesID )
+set	@FactorySeriesID = scope_identity()
+";
+            DBHelper.ExecuteNonQuery(args, System.Data.CommandType.Text, cmdText, parameters, true);
+            FactorySeriesID.SetValueWithObject(parameters["FactorySeriesID"].Value);
+        }
+
+        /// <summary>修改: what the caller sends, the rest kept (the series dialog sends the name and door structure series,
+        /// the page's save the aluminium settings without the wood flags, which are frmWoodSetting's).</summary>
+        public void Update(DALExecuteArgs args, t_BigID FactorySeriesID, t_nDesc FactorySeriesName, t_BigID DoorStructSeriesID, t_Status FixedYTType,
+            t_Status FanYTType, t_Status PushMeterialType, t_Bool IsFixedConvert, t_Bool IsActivityConvert, t_Bool IsFrameContainWood,
+            t_Bool IsFanContainWood, t_Bool IsYTContainWood, t_Bool IsShaShanContainWood, t_Bool IsContainShaShanFrame, t_Bool IsContainShaShan,
+            t_Qty GlassLayerDiffQty, t_Status LockShowType, t_Qty FrameWidth, t_Qty StickWidth)
         {
             TSDbParameterCollection parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("FactorySeriesID", FactorySeriesID));
+            parameters.Add(new TSDbParameter("FactorySeriesName", FactorySeriesName));
+            parameters.Add(new TSDbParameter("DoorStructSeriesID", DoorStructSeriesID));
             parameters.Add(new TSDbParameter("FixedYTType", FixedYTType));
             parameters.Add(new TSDbParameter("FanYTType", FanYTType));
             parameters.Add(new TSDbParameter("PushMeterialType", PushMeterialType));
             parameters.Add(new TSDbParameter("IsFixedConvert", IsFixedConvert));
             parameters.Add(new TSDbParameter("IsActivityConvert", IsActivityConvert));
+            parameters.Add(new TSDbParameter("IsFrameContainWood", IsFrameContainWood));
+            parameters.Add(new TSDbParameter("IsFanContainWood", IsFanContainWood));
+            parameters.Add(new TSDbParameter("IsYTContainWood", IsYTContainWood));
+            parameters.Add(new TSDbParameter("IsShaShanContainWood", IsShaShanContainWood));
             parameters.Add(new TSDbParameter("IsContainShaShanFrame", IsContainShaShanFrame));
             parameters.Add(new TSDbParameter("IsContainShaShan", IsContainShaShan));
             parameters.Add(new TSDbParameter("GlassLayerDiffQty", GlassLayerDiffQty));
@@ -28,10 +54,23 @@ namespace ZENROVIO.DALMSSQLBD
             parameters.Add(new TSDbParameter("StickWidth", StickWidth));
             string cmdText = @"
 update	dbo.SLFactorySeries
-set	FixedYTType = @FixedYTType, FanYTType = @FanYTType, PushMeterialType = @PushMeterialType,
-	IsFixedConvert = @IsFixedConvert, IsActivityConvert = @IsActivityConvert,
-	IsContainShaShanFrame = @IsContainShaShanFrame, IsContainShaShan = @IsContainShaShan,
-	GlassLayerDiffQty = @GlassLayerDiffQty, LockShowType = @LockShowType, FrameWidth = @FrameWidth, StickWidth = @StickWidth
+set	FactorySeriesName = isnull(@FactorySeriesName, FactorySeriesName),
+	DoorStructSeriesID = isnull(@DoorStructSeriesID, DoorStructSeriesID),
+	FixedYTType = isnull(@FixedYTType, FixedYTType),
+	FanYTType = isnull(@FanYTType, FanYTType),
+	PushMeterialType = isnull(@PushMeterialType, PushMeterialType),
+	IsFixedConvert = isnull(@IsFixedConvert, IsFixedConvert),
+	IsActivityConvert = isnull(@IsActivityConvert, IsActivityConvert),
+	IsFrameContainWood = isnull(@IsFrameContainWood, IsFrameContainWood),
+	IsFanContainWood = isnull(@IsFanContainWood, IsFanContainWood),
+	IsYTContainWood = isnull(@IsYTContainWood, IsYTContainWood),
+	IsShaShanContainWood = isnull(@IsShaShanContainWood, IsShaShanContainWood),
+	IsContainShaShanFrame = isnull(@IsContainShaShanFrame, IsContainShaShanFrame),
+	IsContainShaShan = isnull(@IsContainShaShan, IsContainShaShan),
+	GlassLayerDiffQty = isnull(@GlassLayerDiffQty, GlassLayerDiffQty),
+	LockShowType = isnull(@LockShowType, LockShowType),
+	FrameWidth = isnull(@FrameWidth, FrameWidth),
+	StickWidth = isnull(@StickWidth, StickWidth)
 where	FactorySeriesID = @FactorySeriesID
 ";
             DBHelper.ExecuteNonQuery(args, System.Data.CommandType.Text, cmdText, parameters, true);

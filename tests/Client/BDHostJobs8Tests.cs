@@ -17,8 +17,8 @@ namespace Tests.Client
 
         /// <summary>The aluminium series page (31032, DoorGlassMainForm): its series tree read from the database (select
         /// type 1102100, the series' window items by 1001600); selecting a series item shows the series' aluminium settings
-        /// and materials (object 11039); the tree's item rename (frmEditItemName) saves by MM's 1001811 and the rebuilt tree
-        /// reads the new name back.</summary>
+        /// and materials (object 11039); the tree's item rename (frmEditItemName) saves by MM's 1001811 and a factory's rename
+        /// (frmEditFactorySeries) by BD's 1102101, the rebuilt tree reading the new names back.</summary>
         [Fact]
         public void SeriesTreeIsReadAndASelectedSeriesShowsItsSettings()
         {
@@ -66,6 +66,19 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("90平开窗", tree.Nodes[0].Nodes[0].Nodes[0].Text);
                 Assert.Equal("90平开窗", Convert.ToString(Scalar("select NCodeName from dbo.BDNCode where NCode = N'W90'")).TrimEnd());
+
+                // the factory renamed in the series dialog (frmEditFactorySeries, 1102101 with its name only): its settings stay
+                WhenDialogShows<ZalveZa.BD.SLDoorGlass.frmEditFactorySeries>(dialog =>
+                {
+                    dialog.Controls.Find("txtDoorStructSeriesName", true)[0].Text = "铝门二厂";
+                    dialog.Controls.Find("btnSave", true).OfType<Button>().First().PerformClick();
+                });
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                menu.Items["btnMSEdit"].PerformClick();
+                Check();
+                Assert.Equal("铝门二厂", tree.Nodes[0].Nodes[0].Text);
+                Assert.Equal("2:1", Sql("select FanYTType, IsContainShaShan from dbo.SLFactorySeries where FactorySeriesName = N'90平开窗'")
+                    .Cast<System.Data.DataRowView>().Select(r => Convert.ToInt32(r[0]) + ":" + Convert.ToInt32(r[1])).Single());
                 main.Close();
             }
         }

@@ -41,7 +41,7 @@ namespace ZENROVIO.BLLBD.Factory {
 					break;
 				case 49903: case 49904:
 					e.BLLObject = new BLLBDAccessory (); break;
-				case 1102001: case 1102101:
+				case 1102001: case 1102100: case 1102101:
 					e.BLLObject = new BLLSLFactorySeries (); break;
 				case 37901:
 					e.BLLObject = new BLLBDReportTemplateSave ();
