@@ -20,7 +20,7 @@ namespace Tests.Client
         /// and materials (object 11039); the tree's item rename (frmEditItemName) saves by MM's 1001811 and a factory's rename
         /// (frmEditFactorySeries) by BD's 1102101, the rebuilt tree reading the new names back.</summary>
         [Fact]
-        public void SeriesTreeIsReadAndASelectedSeriesShowsItsSettings()
+        public void SeriesTreeIsReadASelectedSeriesShowsItsSettingsAndRenamesAreReadBack()
         {
             using (FrmMain main = LogIn())
             {
