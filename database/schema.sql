@@ -6512,3 +6512,26 @@ from ( select 1 as ShowSeq, 'DoorParmGoupDetailID' as FieldName, N'明细ID' as 
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10032, 1, 'MultiSubmit', N'保存', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+-- The out-stock page's fact tab (page 30100, SMInvoiceHeader4OutStockFact_q over object 10042, as the out-stock page's
+-- fact tab opens its query: "_BizObjID=10042"): select type 10042 lists the order lines with their orders, customers and
+-- items, the query keeping the lines planned for out-stock and not yet out (QueryFilterString.Filter4OutStockFactBill).
+create view dbo.SMInvoiceDetail4OutStockFact as
+select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID,
+	i.NCodeName as ItemNCodeName, d.CustomBrand, d.InvoiceQty, d.SNQty, d.OutStockPlanQty, d.OutStockFactQty, d.OutStockedQty,
+	d.OutStockStatus, d.InStockStatus, d.IsClosed, h.IsCompleted
+from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10042, 'SMInvoiceDetail4OutStockFact', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, HideEditImageColumn, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10042, N'确认发货', 'InvoiceDetailID', 'InvoiceDetailID', 10042, 1, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10042, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10042, 1, 'InvoiceName', 'InvoiceName', N'订单编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10042, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10042, 3, 'OutStockFactQty', 'OutStockFactQty', N'本次发货数', 't_Qty', 60, 1, 1, 1, 1, 1, 1, 25 )
+go

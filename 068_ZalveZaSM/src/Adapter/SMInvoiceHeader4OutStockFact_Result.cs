@@ -482,8 +482,8 @@ namespace ZalveZa.SM.Adapter
                 // isChanged decides in grdMain_CellFormatting whether lines are editable: false
                 // greys every cell and locks all but Z_Select, ActualAddress, BillCode and
                 // OutStockDescription.
-                this.IsChanged = !adapterResultGrid.IsNotFirstQuery;
-                adapterResultGrid.InitDataTableSchema(dvResult.Table);
+                this.IsChanged = !adapterResultGrid.IsAllBill;
+                adapterResultGrid.CustomerInfo = dvResult.Table;
                 adapterResultGrid.BuildListView();
             }
             if (this.BizObjID == 20050)

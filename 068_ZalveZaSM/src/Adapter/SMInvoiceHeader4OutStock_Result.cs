@@ -21,7 +21,7 @@ using CYSAREX.Data.Contants;
 
 namespace ZalveZa.SM.Adapter
 {
-    public class SMInvoiceHeader4OutStock_Result : ZalveZa.Adapter.ItemAttribQueryPage_PermResult
+    public partial class SMInvoiceHeader4OutStock_Result : ZalveZa.Adapter.ItemAttribQueryPage_PermResult
     {
         public SMInvoiceHeader4OutStock_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
@@ -39,8 +39,8 @@ namespace ZalveZa.SM.Adapter
         /// <summary>
         /// 选项卡控件 用于设置当前选项卡不可用
         /// </summary>
-        ZalveZa.UIControl.TSAppTabControl mTabControl = null;
-        internal ZalveZa.UIControl.TSAppTabControl AppTabControl
+        AppTabControl mTabControl = null;
+        internal AppTabControl AppTabControl
         {
             get { return mTabControl; }
         }
@@ -1254,11 +1254,11 @@ namespace ZalveZa.SM.Adapter
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
             if (bFirstRuning)
             {
-                mCustomerListView.SetSourceTable(dvResult.Table);
+                mCustomerListView.CustomerInfo = dvResult.Table;
                 mCustomerListView.BuildListView();
                 bFirstRuning = false;
             }
-            IsViewMode4OutStock = !mCustomerListView.IsEditable();
+            IsViewMode4OutStock = !mCustomerListView.IsAllBill;
             mDicSNCodeInfo = new Dictionary<long, List<string>>();
             PrepareDataSource(ref dvResult);
             mIsNeedInvalidate = true;

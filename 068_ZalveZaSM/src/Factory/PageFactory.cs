@@ -538,13 +538,11 @@ namespace ZalveZa.SM.Factory
 				{
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30100:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceHeader4OutStockFact_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30101:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMProcessStatistics_q((StringDict)((GetPageEventArgs)e).PageParams);
