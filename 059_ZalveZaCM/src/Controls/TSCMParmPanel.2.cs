@@ -149,7 +149,7 @@ namespace ZalveZa.CM.Controls
 					isChecked = true;
 				}
 				mge(checkBox, isChecked);
-				mgf(checkBox, new EventHandler(mdv));
+				mgf(checkBox, new EventHandler(parmCheck_Click));
 				if (isDBTypeDiff)
 				{
 					mgh(checkBox, mgg());
@@ -215,7 +215,7 @@ namespace ZalveZa.CM.Controls
 			// handler every editor gets.
 			if (parmCodeContent >= 138 && parmCodeContent <= 141)
 			{
-				mgy(ctlEditor, new EventHandler(mdy));
+				mgy(ctlEditor, new EventHandler(ItemDoubleClick));
 			}
 			// Content 155 forces code class 3, so it takes the lookup branch below even when the
 			// row has no NCodeClassID.
@@ -330,7 +330,7 @@ namespace ZalveZa.CM.Controls
 					mhf(ctlEditor, false);
 					mhb(ctlEditor, nCodeClassID);
 					mhe(ctlEditor, nCodeClassID);
-					mgz(ctlEditor, new PromptBizObjCreatedEventHandler(mdw));
+					mgz(ctlEditor, new PromptBizObjCreatedEventHandler(zongmenIsNotInTableDefine_PromptBizObjCreated));
 					// The display field follows the same rule as the member type above, so the
 					// shown text matches what the editor stores.
 					if (nCodeRefMember != 1)

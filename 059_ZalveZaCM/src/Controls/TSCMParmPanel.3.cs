@@ -44,7 +44,7 @@ namespace ZalveZa.CM.Controls
                 // reattaches in finally, so a failing lookup still leaves the editor subscribed
                 // once.
                 _Editor.PromptBizObjCreated -= new PromptBizObjCreatedEventHandler(zongmenIsNotInTableDefine_PromptBizObjCreated);
-                o.Condition = GetCondition(_Editor);
+                o.CriteriaCustomer = GetCondition(_Editor);
             }
             catch (Exception _e)
             {

@@ -110,7 +110,7 @@ namespace ZalveZa.CM.Controls
                 ParamValueEventArgs valueArgs = new ParamValueEventArgs(boxModel, plateThickness);
                 // This runs before GetParmValueTable, so the value table is read after the box
                 // model and plate thickness have been passed on.
-                DalParamValue(e, valueArgs);
+                OnParmValueChangedEvent(e, valueArgs);
                 #endregion
                 DataTable parmValueTable;
                 GetParmValueTable(out parmValueTable);
@@ -248,10 +248,10 @@ namespace ZalveZa.CM.Controls
                     changeArgs.ParmCode = currentRow["BOMParmCode"].ToString().Trim();
                     changeArgs.ParmCodeContent = currentContent;
                     changeArgs.ParmName = currentRow["BOMParmName"].ToString().Trim();
-                    changeArgs.ParmValue = ((ITSEditor)editorNew).Value.ToString();
+                    changeArgs.ParmValue = ((ITSEditor)editorNew).Value4DB.ToString();
                     // A null class id is sent as 0.
                     changeArgs.NCodeClassID = currentRow["NCodeClassID"] == DBNull.Value ? 0 : Convert.ToInt32(currentRow["NCodeClassID"]);
-                    ParamValueChange(changeArgs);
+                    OnTSParamValueChanged(changeArgs);
                 }
                 //门结构 隔翅
                 string FormulaParm = "";
@@ -384,36 +384,36 @@ namespace ZalveZa.CM.Controls
                 // the editor's own class in tree 5, overwriting any existing entries.
                 if (content >= 100 && content <= 104)
                 {
-                    if (!o.Condition_CS.ContainsKey("NCodeClassID"))
-                    { o.Condition_CS.Add("NCodeClassID", "3"); }
+                    if (!o.PageParms.ContainsKey("NCodeClassID"))
+                    { o.PageParms.Add("NCodeClassID", "3"); }
                     else
-                    { o.Condition_CS["NCodeClassID"] = "3"; }
-                    if (o.Condition_CS.ContainsKey("TreeType"))
+                    { o.PageParms["NCodeClassID"] = "3"; }
+                    if (o.PageParms.ContainsKey("TreeType"))
                     {
-                        o.Condition_CS["TreeType"] = "3";
+                        o.PageParms["TreeType"] = "3";
                     }
                     else
                     {
-                        o.Condition_CS.Add("TreeType", "3");
+                        o.PageParms.Add("TreeType", "3");
                     }
                 }
                 else
                 {
-                    if (!o.Condition_CS.ContainsKey("NCodeClassID"))
+                    if (!o.PageParms.ContainsKey("NCodeClassID"))
                     {
-                        o.Condition_CS.Add("NCodeClassID", editorNew.NCodeClassID.ToString());
+                        o.PageParms.Add("NCodeClassID", editorNew.NCodeClassID.ToString());
                     }
                     else
                     {
-                        o.Condition_CS["NCodeClassID"] = editorNew.NCodeClassID.ToString();
+                        o.PageParms["NCodeClassID"] = editorNew.NCodeClassID.ToString();
                     }
-                    if (o.Condition_CS.ContainsKey("TreeType"))
+                    if (o.PageParms.ContainsKey("TreeType"))
                     {
-                        o.Condition_CS["TreeType"] = "5";
+                        o.PageParms["TreeType"] = "5";
                     }
                     else
                     {
-                        o.Condition_CS.Add("TreeType", "5");
+                        o.PageParms.Add("TreeType", "5");
                     }
                 }
             }

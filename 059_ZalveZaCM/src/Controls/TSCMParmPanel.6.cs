@@ -52,7 +52,7 @@ namespace ZalveZa.CM.Controls
             dtParams.Rows.Add(drTmp);
             dtParams.AcceptChanges();
             // The procedure fills dvResult by reference, and that view is what gets returned.
-            PageCommonHelper.ClientExcuteSQL.ExecuteSP("GetPMParmValue", dtParams, ref dvResult, ref dsResult);
+            PageCommonHelper.ClientExcuteSQL.ExecuteSP(34904, dtParams, ref dvResult, ref dsResult);
             return dvResult;
         }
         #endregion 获取参数对应的值表
@@ -79,7 +79,7 @@ namespace ZalveZa.CM.Controls
                     dtParams.ImportRow(dr);
                     // ImportRow appends, so the last row is the one just copied from the control's
                     // Tag.
-                    dtParams.Rows[dtParams.Rows.Count - 1]["BOMDoorParmValue"] = cbOperate.IsDataChecked;
+                    dtParams.Rows[dtParams.Rows.Count - 1]["BOMDoorParmValue"] = cbOperate.Checked;
                 }
                 else
                 {
@@ -115,7 +115,7 @@ namespace ZalveZa.CM.Controls
                         // Controls with no matching row keep their current value. A DBNull value
                         // unchecks the box.
                         if (dv.Count > 0)
-                            cbOperate.IsDataChecked = dv[0]["BOMDoorParmValue"] != DBNull.Value && Convert.ToBoolean(Convert.ToString(dv[0]["BOMDoorParmValue"]));
+                            cbOperate.Checked = dv[0]["BOMDoorParmValue"] != DBNull.Value && Convert.ToBoolean(Convert.ToString(dv[0]["BOMDoorParmValue"]));
                     }
                     else
                     {
@@ -137,19 +137,19 @@ namespace ZalveZa.CM.Controls
         {
             //设置玻璃款式
             if (mdc.ContainsKey(15))
-                mdc[15].EditValue = strValue;
+                mdc[15].Value4DB = strValue;
         }
 
         public void SetDirect(string strValue)
         {
             if (mdc.ContainsKey(28))
-                mdc[28].EditValue = strValue;
+                mdc[28].Value4DB = strValue;
         }
 
         public void SetLock(string strValue)
         {
             if (mdc.ContainsKey(27))
-                mdc[27].EditValue = strValue;
+                mdc[27].Value4DB = strValue;
         }
 
         #region 取得参数编码、参数值序列
@@ -189,7 +189,7 @@ namespace ZalveZa.CM.Controls
 
                     strCodes = strCodes + dr["BOMParmCode"].ToString().Trim();
                     // A check box is written as 1 or 0, never as True or False.
-                    strValues = strValues + (cbOperate.IsDataChecked ? 1 : 0);
+                    strValues = strValues + (cbOperate.Checked ? 1 : 0);
                     // The verify flag written here is always "0".
                     strBOMDoorParmIsVerifyStr = strBOMDoorParmIsVerifyStr + "0";
                 }
@@ -230,7 +230,7 @@ namespace ZalveZa.CM.Controls
             // KS, PL, KQ. A null or empty selection adds nothing, not even a separator.
             GetParmValuesStr(out strCodes, out strValues, out strBOMDoorParmIsVerifyStr);
 
-            string strKSValue = tscmPicturePanel.KSValue;
+            string strKSValue = tscmPicturePanel.GlassStyleValue;
             if (strKSValue != null && strKSValue != "")
             {
                 if (strCodes != "")
@@ -245,7 +245,7 @@ namespace ZalveZa.CM.Controls
                 strValues = strValues + strKSValue;
             }
 
-            string strPLValue = tscmPicturePanel.PLValue;
+            string strPLValue = tscmPicturePanel.PutModeValue;
             if (strPLValue != null && strPLValue != "")
             {
                 if (strCodes != "")
@@ -260,7 +260,7 @@ namespace ZalveZa.CM.Controls
                 strValues = strValues + strPLValue;
             }
 
-            string strKQValue = tscmPicturePanel.KQValue;
+            string strKQValue = tscmPicturePanel.OpenModeValue;
             if (strKQValue != null && strKQValue != "")
             {
                 if (strCodes != "")

@@ -13,9 +13,9 @@ namespace ZalveZa.CM.Controls
 {
      public partial class TSCMParmPanel : UserControl
     {
-        // Fields this class creates here, declared in no piece (lost with the designer piece).
-        private System.Windows.Forms.GroupBox mdr;
-        private ZalveZa.UIControl.TSAutoPanel mds;
+        // The main piece's group box and editor panel, under the names this designer piece uses.
+        private System.Windows.Forms.GroupBox mdr { get { return groupBox; } set { groupBox = value; } }
+        private ZalveZa.UIControl.TSAutoPanel mds { get { return autoPanel; } set { autoPanel = value; } }
         /// <summary>
         /// Layout stays suspended until both fill-docked panels are set up, avoiding intermediate
         /// layout passes.
@@ -41,12 +41,12 @@ namespace ZalveZa.CM.Controls
             // 
             this.mds.AutoScroll = true;
             this.mds.ColumnCount = 0;
-            this.mds.ColumnSpace = 8;
+            this.mds.DesignModeMinColumnCount = 8;
             this.mds.Dock = System.Windows.Forms.DockStyle.Fill;
             this.mds.IsShowConfigInDesgionMode = false;
             this.mds.Location = new System.Drawing.Point(3, 17);
             this.mds.Name = "pnlGroupParm";
-            this.mds.RowSpace = 0;
+            this.mds.RowCount = 0;
             this.mds.Size = new System.Drawing.Size(611, 549);
             this.mds.TabIndex = 9;
             // 

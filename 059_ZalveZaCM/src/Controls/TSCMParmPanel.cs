@@ -201,7 +201,7 @@ namespace ZalveZa.CM.Controls
                         MaxRowIndex = RowIndex;
                     }
 
-                    ITSEditor oComBox = mdu(drValue);
+                    ITSEditor oComBox = CreateParmEditor(drValue);
                     // The dictionary is keyed by the control. Adding the same editor instance
                     // twice would throw, and the catch block would then end the whole load.
                     ControlAndRow.Add((Control)oComBox, drValue);

@@ -45,5 +45,15 @@ namespace ZalveZa.CM.Controls
     /// <summary>The added-price values the price parameters hold.</summary>
     public class ParamAddPriceValueEventArgs
     {
+        public string ParmDoorPriceAddMinusValue1;
+        public string ParmDoorPriceAddMinusValue2;
+        public string ParmDoorPriceAddMinusValue3;
+        public string ParmDoorPriceAddMinusValue4;
+        public string ParmDoorPriceAddMinusValue5;
+        public string ParmDoorPriceAddMinusName1;
+        public string ParmDoorPriceAddMinusName2;
+        public string ParmDoorPriceAddMinusName3;
+        public string ParmDoorPriceAddMinusName4;
+        public string ParmDoorPriceAddMinusName5;
     }
 }
