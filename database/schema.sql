@@ -3337,9 +3337,13 @@ create view dbo.MMBOMDoorParmDisplay as
 select p.BOMDoorParmID, p.BOMParmCode, p.BOMParmName, p.DoorParmDBType, p.FormatString, p.ColumnName, p.ParmCodeContent,
 	0 as IsDisplay, 0 as ControlType, 0 as NCodeClassID, 0 as NCodeRefMember
 from dbo.MMBOMDoorParm p
+-- the view below also carries its parameters' own columns and the door's layout of them (CM's glass order panel builds its editors from it, 34904)
 go
 create view dbo.MMBOMDoorHeaderParmUsed as
-select hp.BOMDoorHeaderID, hp.BOMDoorParmID, p.ParmCodeContent, p.ColumnName
+select hp.BOMDoorHeaderID, hp.BOMDoorParmID, p.ParmCodeContent, p.ColumnName,
+	p.BOMParmCode, p.BOMParmName, p.DoorParmDBType, p.FormatString, p.ItemAttribRefType, p.IsDisplay, p.ControlType, p.NCodeClassID,
+	p.NCodeRefMember, p.DoorParmUseType, p.BOMDoorParmFormula, p.ParmDigitsType, p.CaculateCanEdit,
+	hp.EditorRow, hp.EditorColumn, hp.EditorWidth, hp.DefaultValue, hp.UseSpecialParmFormula, hp.ParamFormula, hp.CanBeEmpty
 from dbo.MMBOMDoorHeaderParm hp inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = hp.BOMDoorParmID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80300, 'SMInvoiceHeaderDoorBill', 'InvoiceNo' )
