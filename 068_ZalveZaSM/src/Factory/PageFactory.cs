@@ -156,13 +156,11 @@ namespace ZalveZa.SM.Factory
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.ModifyBill.ModifyBillCenter_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#if SM_PAGES_PENDING
 				case 30024:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceReceiveAdvance_b((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30025:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.SMInvoiceAdvanceReceive_d((StringDict)((GetPageEventArgs)e).PageParams);
