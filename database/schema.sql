@@ -1563,7 +1563,9 @@ create table dbo.BDCustomer (
 	MakeBillEmpNCodeID	t_BigID null,
 	MobilePhoneNo		t_nDesc null,
 	IsNeedSubscription	t_Bool null,
-	CreditApproveAmount	t_Amount null
+	CreditApproveAmount	t_Amount null,
+	CustomerAdvanceReceived	t_Amount null,
+	CustomerPaymentAmount	t_Amount null
 )
 create table dbo.BDEmployee (
 	NCodeItemID		t_BigID primary key,
@@ -5610,7 +5612,8 @@ go
 -- on opening, its result reads the customers not forbidden by select type 31100 (BD's customers with their codes) and
 -- their orders by 80300, one row a customer with its mobile number and order numbers.
 create view dbo.BDCustomer4Select as
-select c.NCodeItemID, n.NCode, n.NCodeName, c.MobilePhoneNo, n.NCodeForbidden
+select c.NCodeItemID, n.NCode, n.NCodeName, c.MobilePhoneNo, n.NCodeForbidden,
+	isnull(c.CustomerAdvanceReceived, 0) - isnull(c.CustomerPaymentAmount, 0) as CustomerLeaveAdvanceAmount
 from dbo.BDCustomer c inner join dbo.BDNCode n on n.NCodeItemID = c.NCodeItemID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 31100, 'BDCustomer4Select', 'NCodeItemID' )
@@ -6515,7 +6518,9 @@ go
 -- SM 068, the advance receipt bill (page 30024, SMInvoiceReceiveAdvance_b over business object 10102, as the receipt
 -- lists open a receipt when advance gathering is on: "_BizObjID=10102&_PKeyValue=..&_PageStatus=_Edit&ReceiveNo=.."):
 -- its header read by select type 10104 (RP's receipt headers) with the customer's advance use (CurrentAdvanceAmount,
--- CurrentShouldReceiveAmount; the customer's advance balance, CustomerAdvanceReceived, is the field's own reading);
+-- CurrentShouldReceiveAmount) and the customer's advance balance (CustomerAdvanceReceived) the field reads by select type
+-- 31100 (CustomerLeaveAdvanceAmount: BD's customer's CustomerAdvanceReceived less CustomerPaymentAmount, the columns 050's
+-- DALSMReceiveAmount keeps them in, widened in place with the view);
 -- its lines are the receipts' lines (object 10012: select type 10012, saved by 1002600 / 1002601) and their source
 -- details (object 10267), its two children. The save (C1: the bill's sum check; its orders checked by 1002603, then SMI)
 -- updates the header by 1001003 and the lines by 1002601; a new one by 1001001 and 1002600.

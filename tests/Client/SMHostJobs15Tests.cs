@@ -16,18 +16,21 @@ namespace Tests.Client
     {
         public SMHostJobs15Tests(ServerHostFixture fixture) { }
 
-        /// <summary>An order's receipt opened on the advance receipt bill: its line shows the order; the line's and the
-        /// receipt's amounts raised, part of it taken from the customer's advance, saved and read back.</summary>
+        /// <summary>An order's receipt opened on the advance receipt bill: its line shows the order and the customer's advance
+        /// balance shows; the line's and the receipt's amounts raised, part of it taken from the customer's advance, saved and read back.</summary>
         [Fact]
         public void PageUrl30024SavesTheAdvanceReceiptWithItsLine()
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount ) values ( 1524, N'C1524', N'预收客户', 0 ) "
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C1524', N'预收客户' )");
+                long customer = Convert.ToInt64(Scalar("select max(NCodeItemID) from dbo.BDNCode where NCode = N'C1524'"));
+                Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount, CustomerAdvanceReceived, CustomerPaymentAmount ) "
+                    + "values ( " + customer + ", N'C1524', N'预收客户', 0, 100, 20 ) "
                     + "insert dbo.SMInvoiceHeader ( InvoiceName, BillCoding, BillDate, CustomerNCodeID, OriginalInvoiceAmount, OriginalGenReceivedAmount ) "
-                    + "values ( N'SO-1524', 'SO-1524', '2026-12-14', 1524, 500, 100 ) "
+                    + "values ( N'SO-1524', 'SO-1524', '2026-12-14', " + customer + ", 500, 100 ) "
                     + "insert dbo.RPReceiveHeader ( ReceiveType, ReceiveName, BillDate, CustomerNCodeID, OriginalReceiveAmount, OriginalShouldReceiveAmount, CurrentAdvanceAmount, CurrentShouldReceiveAmount ) "
-                    + "values ( 1, N'SK-1524', '2026-12-14', 1524, 100, 100, 0, 100 )");
+                    + "values ( 1, N'SK-1524', '2026-12-14', " + customer + ", 100, 100, 0, 100 )");
                 string receiveNo = Convert.ToString(Scalar("select ReceiveNo from dbo.RPReceiveHeader where ReceiveName = N'SK-1524'"));
                 string invoiceNo = Convert.ToString(Scalar("select InvoiceNo from dbo.SMInvoiceHeader where InvoiceName = N'SO-1524'"));
                 Sql("insert dbo.RPReceiveDetail ( ReceiveNo, InvoiceNo, ReceiveType, OriginalRealReceiveAmount, OriginalDetailReceivedAmount ) "
@@ -42,6 +45,8 @@ namespace Tests.Client
                 Control page = Assert.IsType<ZalveZa.SM.SMInvoiceReceiveAdvance_b>(main.TabApp.SelectedTab.Controls[0]);
                 DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                 Assert.Equal(new[] { "SO-1524" }, Column(lines, "InvoiceName").Where(n => n != "").ToArray());
+                // the customer's advance balance read from the database (100 received less 20 used)
+                Assert.Equal(80m, Convert.ToDecimal(FindEditor(page, "CustomerAdvanceReceived").Value4DB));
 
                 // the line's real amount as the bill's apportion leaves it in the row
                 var line = (System.Data.DataRowView)lines.Rows[0].DataBoundItem;
