@@ -6512,3 +6512,22 @@ from ( select 1 as ShowSeq, 'DoorParmGoupDetailID' as FieldName, N'明细ID' as 
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10032, 1, 'MultiSubmit', N'保存', 'C1', 1, 1, 1, 1, 1, 1 )
 go
+
+-- CM (059), part five (tests/Client/CMHostJobs5Tests.cs): the factories of the batch series update (page 46014,
+-- BDFactory_q, as CMSystemSetting 191 opens it with _BizObjID=20067). The object is read by its SP, SB's 8001013
+-- (BLLSLAutoUpdate_GetBDFactory, the vendor's factories for the customer type the query adds to the SP's
+-- parameters); the page's confirm action hands the factories ticked in Z_Select to the series update window, its
+-- buy action opens the formula purchase.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20067, N'批量更新', 'FactoryShortName', 'FactoryShortName', 8001013, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20067, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20067, 1, 'FactoryShortName', 'FactoryShortName', N'工厂简称', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20067, 2, 'FactoryName', 'FactoryName', N'工厂名称', 't_Desc', 200, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20067, 1, 'btnConfirm', N'确定', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20067, 2, 'btnBuy', N'购买', 'C1', 1, 1, 1, 1, 1, 1 )
+go

@@ -108,12 +108,10 @@ namespace ZalveZa.CM.Factory
                     e.PageResult = new CMCompanyNameUpdate();
                     break;
 
-#if CM_PAGES_PENDING
                 // 获取批量更新功能窗口
                 case (int)OpenPageTypeConstant.BDFactory_q:
                     e.PageResult = new ZalveZa.CM.SeriesUpdate.BDFactory_q((StringDict)e.PageParams);
                     break;
-#endif
 
 #if CM_PAGES_PENDING
                 // 获取编码表单页面
