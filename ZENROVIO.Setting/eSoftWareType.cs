@@ -29,6 +29,8 @@ namespace ZENROVIO.Setting
         ModelRENVATOR02,
         ModelRENVATOR03,
         ModelRENVATOR04,
-        ModelRENVATOR05
+        ModelRENVATOR05,
+        // the wind-pressure check SM's material configuration (30029) opens: licensed like the others
+        ModelWind
     }
 }

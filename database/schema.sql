@@ -2274,7 +2274,13 @@ create table dbo.MMItemBase (
 	SaftyStorage		t_Qty null,
 	PurchasePeriods		t_ID null,
 	ItemSndUOMRate		t_Float null,
-	ItemIsLockRate		t_Bool null
+	ItemIsLockRate		t_Bool null,
+	UOM t_Desc null, NCodeNameFull t_nLongDesc null, ItemPropertyFullName varchar(100) null, DefaultDoorPricePolicy t_Price null,
+	DoorFanQty t_Qty null, DoorWaistQty t_Qty null, CanningTypeNCodeID t_BigID null, IsRestrainBill t_Bool null,
+	CargoPosition t_Desc null, CuttingHeight t_Qty null, DefaultSupplierNCodeID t_BigID null, PurchaseComputePriceMode t_Formula null,
+	ComputeUOMID t_ID null, PurchaseUOMID t_ID null, StockBillUOMID t_ID null, SalesUOMID t_ID null, LowStorage t_Qty null,
+	HightStorage t_Qty null, MBItemNCodeID t_BigID null, MSItemNCodeID t_BigID null, ChargeAmount t_Amount null,
+	ItemPurchaseWarnDay t_ID null, CubeRate t_ID null, IsNeedProduce t_Bool null
 )
 create table dbo.IMBalItem (
 	ItemNCodeID		t_BigID null,
@@ -6357,4 +6363,76 @@ from (	select 1 as ShowSeq, 'RouteDetailID' as FieldName, N'路线明细ID' as F
 	select 7, 'WarningDate', N'预警天数', 't_Qty', 1, 0 union all
 	select 8, 'IsAutoInStock', N'自动入库', 't_Bool', 1, 0 union all
 	select 9, 'Description', N'说明', 't_nDesc', 1, 0 ) f
+go
+
+-- SM 068, the material configuration (tests/Client/SMHostJobs13Tests.cs): the profile list (page 30030, BDMaterialDetail_q
+-- over object 10130 as the configuration 30029 opens it: "_BizObjID=10130"). Its series tree reads select type 1006601,
+-- the code items of a series class (2061 profiles, 2068 glass, 2067 fittings) as tree rows (BDNCodeTreeQuery's columns
+-- and the class, which the pages filter on); a chosen series lists the items of MM's dbo.MMItemBase of that series and
+-- its sub-series (the query adds NCodeForbidden = 0, ItemType and MeterialSeriesNCodeID in (...)) with their codes.
+-- The page's ingot price (063's CommonHelper.GetMeterialPrice: object 1013000's record of an empty key, the row marked
+-- IsBasePrice) reads MM's dbo.MMItemBaseMeterialPrice as 045's DALMMItemBaseMeterialPrice writes it. A name, rate or
+-- thickness edited in the list is saved at once by MM's 1001906 (BLLMMItemBase.UpdateMaterial, 045's
+-- DALMMItemBase_UpdateMaterial: dbo.MMItemBase is widened in place with the columns it writes).
+create view dbo.BDNCodeSeriesTreeQuery as
+select NCodeItemID, NCodeClassID, NCodeItemID as fTVItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID, NCode as fTVItemText,
+	NCodeName as fTVItemName, NCodeNameFull, Description, NCodeClassID as fTVNCodeClassID, NCodeIsLeaf as fTVNCodeIsLeaf,
+	NCodeForbidden, NCodeItemID as ShowSeq, 0 as ShowType, 0 as ClassIsUserDefine, NCodeLevel
+from dbo.BDNCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1006601, 'BDNCodeSeriesTreeQuery', 'NCodeItemID' )
+go
+create view dbo.BDMaterialDetailQuery as
+select i.NCodeItemID, c.NCode, c.NCodeName, c.NCodeForbidden, c.Description, i.ItemType, i.MeterialSeriesNCodeID,
+	i.ItemModel, i.WallThickness, i.IsCutoffMeterial, i.ItemSndUOMRate, i.ItemIsLockRate, i.UOMGroupID, i.SndUOMID,
+	i.UseItemAttrib1, i.UseItemAttrib2, i.UseItemAttrib3, i.UseItemAttrib4, i.UseItemAttrib5, i.UseItemAttrib6,
+	i.PurchaseUOMID, i.StockBillUOMID, i.SalesUOMID, i.ComputeUOMID, i.ChargeAmount, i.PurchasePrice, i.ItemEvaluatePrice
+from dbo.MMItemBase i inner join dbo.BDNCode c on c.NCodeItemID = i.NCodeItemID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10130, 'BDMaterialDetailQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 10130, N'型材', 'NCodeItemID', 'NCodeItemID', 10130, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10130, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 1 as ShowSeq, 'NCodeItemID' as FieldName, N'物料ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible, 1 as ReadOnly union all
+	select 2, 'NCode', N'铝材编码', 't_NumCode', 1, 1 union all
+	select 3, 'NCodeName', N'铝材名称', 't_nDesc', 1, 0 union all
+	select 4, 'ItemSndUOMRate', N'米重', 't_Float', 1, 0 union all
+	select 5, 'WallThickness', N'壁厚', 't_Qty', 1, 0 union all
+	select 6, 'Description', N'备注', 't_nDesc', 1, 0 ) f
+go
+create table dbo.MMItemBaseMeterialPrice (
+	MeterialPriceID		t_BigID identity(1, 1) primary key,
+	MeterialPrice		t_Price null,
+	IsBasePrice		t_Bool not null default 0,
+	ChangeBy		t_nUser null,
+	ChangeTime		t_DTSmall null
+)
+go
+create view dbo.MMItemBaseMeterialPriceQuery as
+select MeterialPriceID, MeterialPrice, IsBasePrice, ChangeBy, ChangeTime, N'' as PriceBook
+from dbo.MMItemBaseMeterialPrice
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1013000, 'MMItemBaseMeterialPriceQuery', 'MeterialPriceID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 1013000, N'铝锭价', 'PriceBook', 'MeterialPriceID', 1013000, 0, 1, 0 )
+go
+-- The list's item-company pane (068's ItemCompanyQuery over object 10160, the profiles' settings; 10161 glass, 10162
+-- fittings), loaded with the list's current row: the presets of dbo.MMItemCompany of that item (ItemNCodeID = the row's
+-- NCodeItemID) with the item's code and name, as MM's 1016000/1016001 (BLLMMItemCompany) write them.
+create view dbo.MMItemCompanySettingQuery as
+select m.ItemCompanyID, m.ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, m.ItemAttrib1, m.ItemAttrib2, m.ItemAttrib3,
+	m.ItemAttrib4, m.ItemAttrib5, m.ItemAttrib6, m.SndUOMRate, m.IsLockRate, m.LowStorage, m.HightStorage, m.SaftyStorage,
+	m.ColorChargeAmount, m.SafetyFactor, m.CargoPosition, m.PurchasePrice
+from dbo.MMItemCompany m left join dbo.BDNCode c on c.NCodeItemID = m.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10160, 'MMItemCompanySettingQuery', 'ItemCompanyID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 10160, N'型材物料设置', 'ItemCompanyID', 'ItemCompanyID', 10160, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10160, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 1 as ShowSeq, 'ItemCompanyID' as FieldName, N'设置ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible, 1 as ReadOnly union all
+	select 2, 'ItemAttrib1', N'长度', 't_Qty', 1, 0 union all
+	select 3, 'ItemAttrib4', N'颜色', 't_nDesc', 1, 0 union all
+	select 4, 'SndUOMRate', N'米重', 't_Float', 1, 0 ) f
 go

@@ -33,6 +33,8 @@ namespace ZalveZa.AppConfig
             , DTMater
             // The edition SM's Excel material import (068) compares with.
             , SingleUser
+            // Editions SM's material configuration (068: 30029 and its glass list) compares with.
+            , DZMC, aldera, OpenSourceSupportVer
         }
 
         private static readonly Dictionary<string, string> s_Config = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

@@ -38,5 +38,7 @@ namespace ZalveZa.AppShop
         public static bool App_GatheringBill { get; private set; }
         public static bool App_DrawShapeFormula { get; private set; }
         public static bool RENVATORGreen_AutoCalculate { get; private set; }
+        // The cost budget module SM's material list (30030) shows its ingot price box for: not bought until something grants it.
+        public static bool App_SOLRELIACostBudget { get; private set; }
     }
 }

@@ -20,9 +20,53 @@ namespace ZalveZa.Jalnelia.Public.Docking
 
         // Never sized to nothing (a page squeezed by its tool bars): Mono maps a shown child form that grows back from
         // zero size, and the form answers the mapping by setting its bounds again, without end.
+        // Nor is the form filling it squeezed to nothing by the side ones: the container keeps room for them and one pixel.
         protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
         {
-            base.SetBoundsCore(x, y, Math.Max(width, 1), Math.Max(height, 1), specified);
+            base.SetBoundsCore(x, y, Math.Max(width, MinimumExtent(this, true)), Math.Max(height, MinimumExtent(this, false)), specified);
+        }
+
+        // (also when a form comes in after the container was laid out, as pages dock their forms when they load)
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            KeepRoom(this);
+        }
+
+        private static void KeepRoom(Control host)
+        {
+            int width = MinimumExtent(host, true), height = MinimumExtent(host, false);
+            if (host.Width < width || host.Height < height)
+                host.Size = new System.Drawing.Size(Math.Max(host.Width, width), Math.Max(host.Height, height));
+        }
+
+        /// <summary>One pixel more than the side-docked children take across (widths) or down (heights).</summary>
+        private static int MinimumExtent(Control host, bool across)
+        {
+            int extent = 1;
+            foreach (Control c in host.Controls)
+            {
+                if (across && (c.Dock == DockStyle.Left || c.Dock == DockStyle.Right))
+                    extent += c.Width;
+                if (!across && (c.Dock == DockStyle.Top || c.Dock == DockStyle.Bottom))
+                    extent += c.Height;
+            }
+            return extent;
+        }
+
+        /// <summary>The place a docked form shares with one docked beside it, kept from being squeezed as the container is.</summary>
+        private class SharedPlace : Panel
+        {
+            protected override void OnControlAdded(ControlEventArgs e)
+            {
+                base.OnControlAdded(e);
+                KeepRoom(this);
+            }
+
+            protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+            {
+                base.SetBoundsCore(x, y, Math.Max(width, MinimumExtent(this, true)), Math.Max(height, MinimumExtent(this, false)), specified);
+            }
         }
 
         /// <summary>Takes a form into the container (not yet shown: DockForm places it).</summary>
@@ -58,7 +102,7 @@ namespace ZalveZa.Jalnelia.Public.Docking
             if (!(host is Panel))
             {
                 // the other form gets a panel of its own place and size to share with this one
-                Panel panel = new Panel();
+                Panel panel = new SharedPlace();
                 panel.Dock = other.Dock;
                 panel.Size = other.Size;
                 int index = host.Controls.GetChildIndex(other);
@@ -84,6 +128,15 @@ namespace ZalveZa.Jalnelia.Public.Docking
             else
                 form.SendToBack();
             form.Show();
+        }
+
+        /// <summary>Takes a docked form out of the container (its place is left to the others).</summary>
+        public void Remove(DockableFormInfo info)
+        {
+            Form form = info.DockableForm;
+            if (form.Parent != null)
+                form.Parent.Controls.Remove(form);
+            forms.Remove(info);
         }
 
         /// <summary>The record of a form added to this container (null for any other form).</summary>

@@ -18,7 +18,7 @@ namespace ZalveZa.SM.Adapter
     /// <summary>
     /// 玻璃明细的适配器
     /// </summary>
-    public class BDGlassDetail_Result : ItemAttribQueryPage_Result
+    public partial class BDGlassDetail_Result : ItemAttribQueryPage_Result
     {
         public BDGlassDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)

@@ -148,9 +148,9 @@ namespace ZalveZa.SM.Adapter
                     // AcceptChanges marks the row as unchanged before the one-row table is sent as
                     // the parameter set.
                     dt.AcceptChanges();
-                    DataView dvResult;
-                    System.Data.DataSet dstProduce;
-                    ClientExcuteSQL.ExecuteSP(1016002, dt, out dvResult, out dstProduce);
+                    DataView dvResult = null;
+                    System.Data.DataSet dstProduce = null;
+                    ClientExcuteSQL.ExecuteSP(1016002, dt, ref dvResult, ref dstProduce);
                 }
             }
             catch (Exception e1)
@@ -453,12 +453,12 @@ namespace ZalveZa.SM.Adapter
                     {
                         spType = 1016001;
                     }
-                    DataView dvResult;
-                    System.Data.DataSet dstProduce;
+                    DataView dvResult = null;
+                    System.Data.DataSet dstProduce = null;
 
                     try
                     {
-                        ClientExcuteSQL.ExecuteSP(spType, dv.Table, out dvResult, out dstProduce);
+                        ClientExcuteSQL.ExecuteSP(spType, dv.Table, ref dvResult, ref dstProduce);
                         // Only an insert reads back the new key, so later edits of this row take
                         // the update path.
                         if (spType == 1016000 && dstProduce.Tables.Count > 0 && dstProduce.Tables[0].Rows.Count > 0)

@@ -195,34 +195,26 @@ namespace ZalveZa.SM.Factory
 				}
 				// This screen and the ones for 30041, 30054 and 30063 are built without arguments,
 				// so PageParams is ignored for those codes and never cast.
-#if SM_PAGES_PENDING
 				case 30029:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.BDMaterialConfig();
 					return;
 				}
-#endif
-#if SM_PAGES_PENDING
 				case 30030:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.BDMaterialDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
-#if SM_PAGES_PENDING
 				case 30031:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.BDGlassDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
-#if SM_PAGES_PENDING
 				case 30032:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.BDPartsDetail_q((StringDict)((GetPageEventArgs)e).PageParams);
 					return;
 				}
-#endif
 				case 30033:
 				{
 					((GetPageEventArgs)e).PageResult=new ZalveZa.SM.MaterialConfig.BDBoardDetail_q((StringDict)((GetPageEventArgs)e).PageParams);

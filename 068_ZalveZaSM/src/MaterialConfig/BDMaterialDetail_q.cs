@@ -31,7 +31,7 @@ namespace ZalveZa.SM.MaterialConfig
         private Form mainForm;
         private Form imageForm;
         private Form itemCompanyForm;
-        private ItemImageConfig itemImageConfig1;
+        private ItemImageConfig itemImageConfig1 = new ItemImageConfig();
 
         public long SelectNCodeItemID()
         {

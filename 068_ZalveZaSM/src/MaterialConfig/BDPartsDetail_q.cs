@@ -21,7 +21,7 @@ namespace ZalveZa.SM.MaterialConfig
     public partial class BDPartsDetail_q : UIQueryPerm
     {
         private Adapter.BDPartsDetail_Result mBDPartsDetail_Result;
-        private Presentation.BDPartsDetail_Query mBDPartsDetail_Query;
+        internal Presentation.BDPartsDetail_Query mBDPartsDetail_Query;
 
         private string mT_TableCtrlName;
         private string mSys_MenuID;

@@ -17,7 +17,7 @@ namespace ZalveZa.SM.Presentation
     /// <summary>
     /// 原材料（玻璃） Presentaion区域-Query
     /// </summary>
-    public class BDGlassDetail_Query : PresentationQuery
+    public partial class BDGlassDetail_Query : PresentationQuery
     {
         public BDGlassDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)

@@ -10,7 +10,7 @@ using ZalveZa.PageCommon;
 
 namespace ZalveZa.SM.Presentation
 {
-    public class BDMaterialDetail_Query : PresentationQuery
+    public partial class BDMaterialDetail_Query : PresentationQuery
     {
         public BDMaterialDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)

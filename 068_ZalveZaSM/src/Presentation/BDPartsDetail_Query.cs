@@ -22,7 +22,7 @@ namespace ZalveZa.SM.Presentation
     /// <summary>
     /// 配件明细 查询类
     /// </summary>
-    public class BDPartsDetail_Query : PresentationQuery
+    public partial class BDPartsDetail_Query : PresentationQuery
     {
         public BDPartsDetail_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)

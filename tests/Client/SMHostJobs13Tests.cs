@@ -1,0 +1,75 @@
+// SM 068 against the server host process (ServerHostFixture), part thirteen, each page opened as the program opens it:
+// the material configuration's profile list (30030, object 10130): a series chosen in its tree lists the profiles of
+// that series read from the database (MMItemBase); a profile's name edited in the list is saved.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class SMHostJobs13Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SMHostJobs13Tests(ServerHostFixture fixture) { }
+
+        private Control Open(FrmMain main, string url)
+        {
+            try { RequestPage.ShowMainPage(RequestPage.GetPageByURL(url), false); }
+            catch (Exception ex) { throw failure ?? ex; }
+            Check();
+            return main.TabApp.SelectedTab.Controls[0];
+        }
+
+        private static long Id(string code)
+        {
+            return Convert.ToInt64(Scalar("select max(NCodeItemID) from dbo.BDNCode where NCode = N'" + code + "'"));
+        }
+
+        private static TreeNode[] Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes))).ToArray();
+        }
+
+        /// <summary>Two profile series, a profile in each: choosing one series lists its profile only; its name edited is saved.</summary>
+        [Fact]
+        public void PageUrl30030ListsTheChosenSeriesProfilesAndSavesAnEditedName()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2061, N'SR-131', N'断桥131系列' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2061, N'SR-132', N'平开132系列' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 4, N'AL-131', N'断桥边框' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 4, N'AL-132', N'平开扇料' )");
+                long series = Id("SR-131"), other = Id("SR-132");
+                Sql("insert dbo.MMItemBase ( NCodeItemID, NCode, NCodeName, ItemType, MeterialSeriesNCodeID, ItemSndUOMRate ) values ( " + Id("AL-131") + ", N'AL-131', N'断桥边框', 1, " + series + ", 1.25 ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCode, NCodeName, ItemType, MeterialSeriesNCodeID, ItemSndUOMRate ) values ( " + Id("AL-132") + ", N'AL-132', N'平开扇料', 1, " + other + ", 0.8 )");
+
+                Control page = Open(main, "30030?_BizObjID=10130");
+                Assert.IsType<ZalveZa.SM.MaterialConfig.BDMaterialDetail_q>(page);
+                TreeView tree = page.Controls.Find("tvList", true).OfType<ZalveZa.UIBase_Perm.Controls.BDNCodePage_tv>().Single().tvList;
+                tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Tag is System.Data.DataRow && Convert.ToInt64(((System.Data.DataRow)n.Tag)["fTVItemID"]) == series);
+                Check();
+                DataGridView grid = Grid(page);
+                Assert.Equal(new[] { "AL-131" }, Column(grid, "NCode"));
+                Assert.Equal(new[] { "1.25" }, Column(grid, "ItemSndUOMRate"));
+
+                // a name edited in the grid is saved at once (MM's 1001906, BLLMMItemBase.UpdateMaterial), on the page's
+                // thread through the result's worker
+                grid.Rows[0].Cells["NCodeName"].Value = "断桥边框B";
+                for (int i = 0; i < 100 && Convert.ToString(Scalar("select NCodeName from dbo.BDNCode where NCode = N'AL-131'")) != "断桥边框B"; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Check();
+                Assert.Equal("断桥边框B", Convert.ToString(Scalar("select NCodeName from dbo.BDNCode where NCode = N'AL-131'")));
+                Assert.Equal(series, Convert.ToInt64(Scalar("select MeterialSeriesNCodeID from dbo.MMItemBase where NCodeItemID = " + Id("AL-131"))));
+                foreach (Form other2 in Application.OpenForms.Cast<Form>().Where(f => f != main && f.TopLevel).ToList()) other2.Close();
+                main.Close();
+            }
+        }
+    }
+}
