@@ -6436,3 +6436,20 @@ from (	select 1 as ShowSeq, 'ItemCompanyID' as FieldName, N'设置ID' as FieldCa
 	select 3, 'ItemAttrib4', N'颜色', 't_nDesc', 1, 0 union all
 	select 4, 'SndUOMRate', N'米重', 't_Float', 1, 0 ) f
 go
+-- The glass and fitting lists (pages 30031 BDGlassDetail_q over object 10131, 30032 BDPartsDetail_q over 10132, the
+-- configuration's other two tabs): the items of select type 10130 (their queries add ItemType 2 or 3 and the series or
+-- class chosen in their trees, 2068 glass series, 2067 fitting classes); the glass list's settings pane reads 10161.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 10131, N'玻璃', 'NCodeItemID', 'NCodeItemID', 10130, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 10132, N'配件及辅助料', 'NCodeItemID', 'NCodeItemID', 10130, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate, HideEditImageColumn )
+values ( 10161, N'玻璃物料设置', 'ItemCompanyID', 'ItemCompanyID', 10160, 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select b.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 1 as ShowSeq, 'NCodeItemID' as FieldName, N'物料ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible, 1 as ReadOnly union all
+	select 2, 'NCode', N'编码', 't_NumCode', 1, 1 union all
+	select 3, 'NCodeName', N'名称', 't_nDesc', 1, 0 union all
+	select 4, 'Description', N'备注', 't_nDesc', 1, 0 ) f
+	cross join ( select 10131 as BizObjID union all select 10132 ) b
+go

@@ -1,6 +1,8 @@
 // SM 068 against the server host process (ServerHostFixture), part thirteen, each page opened as the program opens it:
 // the material configuration's profile list (30030, object 10130): a series chosen in its tree lists the profiles of
-// that series read from the database (MMItemBase); a profile's name edited in the list is saved.
+// that series read from the database (MMItemBase); a profile's name edited in the list is saved. The glass (30031,
+// object 10131) and fitting (30032, object 10132) lists the same way by their own series trees and item kinds; the
+// configuration (30029) shows the three as tabs, each list made when its tab is first chosen.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -31,6 +33,31 @@ namespace Tests.Client
         private static TreeNode[] Nodes(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes))).ToArray();
+        }
+
+        /// <summary>A series (code class <paramref name="seriesClass"/>) with an item of the kind in it: the series' id.</summary>
+        private static long Seed(int seriesClass, string series, int itemType, string item)
+        {
+            Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( " + seriesClass + ", N'" + series + "', N'" + series + "' ) "
+                + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 4, N'" + item + "', N'" + item + "' )");
+            Sql("insert dbo.MMItemBase ( NCodeItemID, NCode, NCodeName, ItemType, MeterialSeriesNCodeID ) values ( "
+                + Id(item) + ", N'" + item + "', N'" + item + "', " + itemType + ", " + Id(series) + " )");
+            return Id(series);
+        }
+
+        /// <summary>The codes a material list shows once the series is chosen in its tree.</summary>
+        private string[] Choose(Control page, long series)
+        {
+            TreeView tree = page.Controls.Find("tvList", true).OfType<ZalveZa.UIBase_Perm.Controls.BDNCodePage_tv>().Single().tvList;
+            tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Tag is System.Data.DataRow && Convert.ToInt64(((System.Data.DataRow)n.Tag)["fTVItemID"]) == series);
+            Check();
+            return Column(Grid(page), "NCode");
+        }
+
+        private static void CloseAll(FrmMain main)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main && f.TopLevel).ToList()) form.Close();
+            main.Close();
         }
 
         /// <summary>Two profile series, a profile in each: choosing one series lists its profile only; its name edited is saved.</summary>
@@ -67,8 +94,59 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("断桥边框B", Convert.ToString(Scalar("select NCodeName from dbo.BDNCode where NCode = N'AL-131'")));
                 Assert.Equal(series, Convert.ToInt64(Scalar("select MeterialSeriesNCodeID from dbo.MMItemBase where NCodeItemID = " + Id("AL-131"))));
-                foreach (Form other2 in Application.OpenForms.Cast<Form>().Where(f => f != main && f.TopLevel).ToList()) other2.Close();
-                main.Close();
+                CloseAll(main);
+            }
+        }
+
+        /// <summary>A glass series with a pane of glass, a profile series beside it: the glass series lists its glass.</summary>
+        [Fact]
+        public void PageUrl30031ListsTheChosenSeriesGlass()
+        {
+            using (FrmMain main = LogIn())
+            {
+                long series = Seed(2068, "GS-131", 2, "GL-131");
+                Seed(2061, "SR-133", 1, "AL-133");
+                Control page = Open(main, "30031?_BizObjID=10131");
+                Assert.IsType<ZalveZa.SM.MaterialConfig.BDGlassDetail_q>(page);
+                Assert.Equal(new[] { "GL-131" }, Choose(page, series));
+                CloseAll(main);
+            }
+        }
+
+        /// <summary>A fitting class with a fitting: the class lists it.</summary>
+        [Fact]
+        public void PageUrl30032ListsTheChosenClassFittings()
+        {
+            using (FrmMain main = LogIn())
+            {
+                long series = Seed(2067, "PC-131", 3, "PJ-131");
+                Control page = Open(main, "30032?_BizObjID=10132");
+                Assert.IsType<ZalveZa.SM.MaterialConfig.BDPartsDetail_q>(page);
+                Assert.Equal(new[] { "PJ-131" }, Choose(page, series));
+                CloseAll(main);
+            }
+        }
+
+        /// <summary>The configuration opens on its profile tab; choosing the glass tab makes the glass list, which lists a
+        /// chosen series' glass.</summary>
+        [Fact]
+        public void PageUrl30029ShowsTheGlassListOnItsTab()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the profile tab it opens on has a series (an empty tree is reported)
+                Seed(2061, "SR-134", 1, "AL-134");
+                long series = Seed(2068, "GS-132", 2, "GL-132");
+                Control page = Open(main, "30029");
+                Assert.IsType<ZalveZa.SM.MaterialConfig.BDMaterialConfig>(page);
+                Assert.Single(page.Controls.Find("BDMaterialDetail_q", true));
+                Assert.Empty(page.Controls.Find("BDGlassDetail_q", true));
+                RadioButton glassTab = page.Controls.Find("Glass", true).OfType<RadioButton>().Single();
+                glassTab.PerformClick();
+                Check();
+                Control glass = Assert.IsType<ZalveZa.SM.MaterialConfig.BDGlassDetail_q>(page.Controls.Find("BDGlassDetail_q", true).Single());
+                Assert.Equal(new[] { "GL-132" }, Choose(glass, series));
+                CloseAll(main);
             }
         }
     }

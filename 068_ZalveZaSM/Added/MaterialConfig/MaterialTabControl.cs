@@ -64,14 +64,14 @@ namespace ZalveZa.SM.MaterialConfig
             strip.Controls.Clear();
             for (int i = 0; i < pages.Count; i++)
             {
-                CheckBox tab = new CheckBox();
+                RadioButton tab = new RadioButton();
                 tab.Appearance = Appearance.Button;
                 tab.AutoSize = true;
                 tab.Text = ItemTexts != null && i < ItemTexts.Count ? ItemTexts[i] : pages[i].Text;
                 tab.Name = pages[i].Name;
                 tab.Checked = i == selectedIndex;
                 int index = i;
-                tab.Click += delegate { SelectedIndex = index; tab.Checked = true; };
+                tab.Click += delegate { SelectedIndex = index; };
                 strip.Controls.Add(tab);
             }
         }
