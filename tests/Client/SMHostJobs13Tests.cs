@@ -74,8 +74,13 @@ namespace Tests.Client
                 Sql("insert dbo.MMItemBase ( NCodeItemID, NCode, NCodeName, ItemType, MeterialSeriesNCodeID, ItemSndUOMRate ) values ( " + Id("AL-131") + ", N'AL-131', N'断桥边框', 1, " + series + ", 1.25 ) "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCode, NCodeName, ItemType, MeterialSeriesNCodeID, ItemSndUOMRate ) values ( " + Id("AL-132") + ", N'AL-132', N'平开扇料', 1, " + other + ", 0.8 )");
 
+                Sql("update dbo.MMItemBaseMeterialPrice set IsBasePrice = 0 "
+                    + "insert dbo.MMItemBaseMeterialPrice ( MeterialPrice, IsBasePrice ) values ( 18500, 1 )");
+
                 Control page = Open(main, "30030?_BizObjID=10130");
                 Assert.IsType<ZalveZa.SM.MaterialConfig.BDMaterialDetail_q>(page);
+                // the ingot price box shows the base price (object 1013000)
+                Assert.Equal("18500.00", page.Controls.Find("lblMeterialPrice", true).Single().Text);
                 TreeView tree = page.Controls.Find("tvList", true).OfType<ZalveZa.UIBase_Perm.Controls.BDNCodePage_tv>().Single().tvList;
                 tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Tag is System.Data.DataRow && Convert.ToInt64(((System.Data.DataRow)n.Tag)["fTVItemID"]) == series);
                 Check();

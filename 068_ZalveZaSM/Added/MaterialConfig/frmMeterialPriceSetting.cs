@@ -38,6 +38,12 @@ namespace ZalveZa.SM.MaterialConfig
             Size = new System.Drawing.Size(270, 115);
         }
 
+        public override void PreShowPage()
+        {
+            base.PreShowPage();
+            this.OnPageReady(new ZalveZa.BaseType.UIReadyEventArgs());
+        }
+
         private void btnSubmit_Click(object sender, EventArgs e)
         {
             try
