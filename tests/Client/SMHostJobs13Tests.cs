@@ -74,6 +74,7 @@ namespace Tests.Client
                 Sql("insert dbo.MMItemBase ( NCodeItemID, NCode, NCodeName, ItemType, MeterialSeriesNCodeID, ItemSndUOMRate ) values ( " + Id("AL-131") + ", N'AL-131', N'断桥边框', 1, " + series + ", 1.25 ) "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCode, NCodeName, ItemType, MeterialSeriesNCodeID, ItemSndUOMRate ) values ( " + Id("AL-132") + ", N'AL-132', N'平开扇料', 1, " + other + ", 0.8 )");
 
+                Sql("insert dbo.MMItemCompany ( ItemNCodeID, ItemAttrib1, ItemAttrib4, SndUOMRate ) values ( " + Id("AL-131") + ", 6000, N'香槟色', 1.25 )");
                 Sql("update dbo.MMItemBaseMeterialPrice set IsBasePrice = 0 "
                     + "insert dbo.MMItemBaseMeterialPrice ( MeterialPrice, IsBasePrice ) values ( 18500, 1 )");
 
@@ -87,6 +88,11 @@ namespace Tests.Client
                 DataGridView grid = Grid(page);
                 Assert.Equal(new[] { "AL-131" }, Column(grid, "NCode"));
                 Assert.Equal(new[] { "1.25" }, Column(grid, "ItemSndUOMRate"));
+                // the settings pane lists the chosen profile's presets (object 10160)
+                grid.CurrentCell = grid.Rows[0].Cells["NCodeName"];
+                Check();
+                DataGridView pane = page.Controls.Find("grdItemSet", true).OfType<DataGridView>().Single();
+                Assert.Contains("香槟色", Column(pane, "ItemAttrib4"));
 
                 // a name edited in the grid is saved at once (MM's 1001906, BLLMMItemBase.UpdateMaterial), on the page's
                 // thread through the result's worker
