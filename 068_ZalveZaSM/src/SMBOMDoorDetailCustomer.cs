@@ -18,6 +18,8 @@ using ZalveZa.UIBase;
 using ZalveZa.UIBase_Perm;
 using ZalveZa.UIControl;
 using ZalveZa.WP;
+using TSBillParmPanelEx = ZalveZa.CM.ParmModule.TSBillParmPanelEx;
+using TSPanelParmHeightArgs = ZalveZa.CM.Controls.TSPanelParmHeightArgs;
 
 namespace ZalveZa.SM
 {

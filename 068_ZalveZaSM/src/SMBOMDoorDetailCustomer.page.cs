@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 
+using CYSAREX.Data.Contants;
 using TS.Data.Contants;
 using ZalveZa.BaseType;
 using ZalveZa.Data;
@@ -16,6 +17,7 @@ using ZalveZa.Styles;
 using ZalveZa.UIBase;
 using ZalveZa.UIControl;
 using ZalveZa.WP;
+using TSBillParmPanelEx = ZalveZa.CM.ParmModule.TSBillParmPanelEx;
 
 namespace ZalveZa.SM
 {

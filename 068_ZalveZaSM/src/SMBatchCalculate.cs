@@ -21,7 +21,7 @@ namespace ZalveZa.SM
     /// <summary>
     /// 5.4.1算料派单
     /// </summary>
-    public class SMBatchCalculate : ZalveZa.UIBase.UIPageBase
+    public partial class SMBatchCalculate : ZalveZa.UIBase.UIPageBase
     {
         private List<bool> lstErrIndex = new List<bool>();
         private System.Threading.Thread thdCalculate;
