@@ -4,7 +4,6 @@ using System.Data;
 using ZalveZa.Presentation;
 using System.Collections.Generic;
 using ZalveZa.Helper;
-using ZalveZa.PageCommon.PageCommon;
 using ZalveZa.BaseType;
 using ZalveZa.AppConfig;
 using ZalveZa.Adapter;
