@@ -3,6 +3,7 @@ namespace ZalveZa.BaseType
     public enum StatusMessageType
     {
         Normal,
+        Information,
     }
 
     /// <summary>
