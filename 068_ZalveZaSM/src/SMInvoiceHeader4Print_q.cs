@@ -783,7 +783,7 @@ namespace ZalveZa.SM
         /// </summary>
         private void InitHelperButton()
         {
-            ERPToolStripMenuItem[] arrMenuItems = (ERPToolStripMenuItem[])HelperCenter.VideoHelper.GetChildToolStripButton(120000);
+            ERPToolStripMenuItem[] arrMenuItems = (ERPToolStripMenuItem[])ZalveZa.PageCommon.HelperCenter.VideoHelper.GetChildToolStripButton(120000);
             btnHelperButton.MenuItems = arrMenuItems;
             btnHelperButton.ResetDropDownItem();
         }

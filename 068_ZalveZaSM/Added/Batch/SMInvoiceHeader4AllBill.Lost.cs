@@ -3,7 +3,8 @@
 // their use as its siblings hold them (SMInvoiceHeader4InStockPage.cs, SMInvoiceHeader4GatheringPage.cs): the customer
 // list view handed to the result (all-bill list type), the page's business object the more-button logs test
 // ("10035"), and the button spacing (the files show no value; it starts at 0). The result's constructor taking that
-// list view, the fields the result and query read, and ReadReceiveRows (the receipt actions' selected orders), read
+// list view and hooking the grid handlers the result holds (nothing else hooks them), the fields the result and
+// query read, and ReadReceiveRows (the receipt actions' selected orders), read
 // as its sibling SMInvoiceHeader4Simple_Result reads them.
 using System;
 using System.Collections.Generic;
@@ -53,6 +54,10 @@ namespace ZalveZa.SM.Adapter
             _ListView = customerListView;
             _ListView.BeginInitEditor(Controls.CustomerListViewModel.CustomerListViewType.AllBill);
             _ListView.QueryFilterEvent += _ListView_QueryFilterEvent;
+            this.grdMain.CellValueChanged += new DataGridViewCellEventHandler(grdMain_CellValueChanged);
+            this.grdMain.CurrentCellChanged += new System.EventHandler(grdMain_CurrentCellChanged);
+            this.grdMain.CellFormatting += new DataGridViewCellFormattingEventHandler(grdMain_CellFormatting);
+            this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
         }
 
         /// <summary>

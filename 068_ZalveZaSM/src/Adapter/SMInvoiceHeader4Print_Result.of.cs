@@ -289,8 +289,8 @@ namespace ZalveZa.SM.Adapter
 			long invoiceDetailInfoID_old;
 			long invoiceDetailInfoID;
 			DataTable Parms;
-			DataView defineValue;
-			DataSet defineSet;
+			DataView defineValue = null;
+			DataSet defineSet = null;
 			DataRow dr;
 
 			try
@@ -341,7 +341,7 @@ namespace ZalveZa.SM.Adapter
 						Parms.Rows.Add(dr);
 						Parms.AcceptChanges();
 
-						ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1011804, Parms, out defineValue, out defineSet);
+						ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1011804, Parms, ref defineValue, ref defineSet);
 					}
 				}
 
@@ -363,7 +363,7 @@ namespace ZalveZa.SM.Adapter
 						Parms.Rows.Add(dr);
 						Parms.AcceptChanges();
 
-						ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000137, Parms, out defineValue, out defineSet);
+						ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000137, Parms, ref defineValue, ref defineSet);
 					}
 				}
 				// 玻璃是否齐套，修改后进行存储
@@ -385,7 +385,7 @@ namespace ZalveZa.SM.Adapter
 						Parms.Rows.Add(dr);
 						Parms.AcceptChanges();
 
-						ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000180, Parms, out defineValue, out defineSet);
+						ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000180, Parms, ref defineValue, ref defineSet);
 
 						// A non-empty @CustomBrand from the procedure means no glass material has
 						// been calculated. In that case the row gets an error text and the ready
@@ -426,7 +426,7 @@ namespace ZalveZa.SM.Adapter
 						Parms.Rows.Add(dr);
 						Parms.AcceptChanges();
 
-						ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000181, Parms, out defineValue, out defineSet);
+						ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1000181, Parms, ref defineValue, ref defineSet);
 
 						if (defineSet.Tables.Count > 0 && defineSet.Tables[0].Rows.Count > 0)
 						{
@@ -649,13 +649,7 @@ namespace ZalveZa.SM.Adapter
 					strCstWhere += " and ";
 				strCstWhere += CustomStrWhere;
 			}
-			dvCustomerTrade = ZalveZa.Data.WSSynCaller.GetOnePage(
-				bSaveRecentlyFilter: false,
-				iObjectID: 31100,
-				sWhere: strCstWhere,
-				outTotalRecordCount: out intCustomerTradeCount,
-				objError: out odpErrCustomer,
-				sObjectProcess: out sObjProcessCustomer);
+			dvCustomerTrade = ZalveZa.Data.WSSynCaller.GetOnePage(false, 31100, strCstWhere, ref intCustomerTradeCount, ref odpErrCustomer, ref sObjProcessCustomer);
 			//
 			WinFunction.ParseDBReturn(intCustomerTradeCount, odpErrCustomer, sObjProcessCustomer);
 			//

@@ -17,7 +17,7 @@ namespace ZalveZa.SM.Presentation
     using ZalveZa.SM.Controls;
     using ZalveZa.SM.SNForm;
 
-    public class SMInvoiceHeader4Print_Query : PresentationQueryPerm
+    public partial class SMInvoiceHeader4Print_Query : PresentationQueryPerm
     {
         public SMInvoiceHeader4Print_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
