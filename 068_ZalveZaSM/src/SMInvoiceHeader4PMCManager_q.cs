@@ -760,12 +760,12 @@ namespace ZalveZa.SM
             Controls.CustomerListViewModel.ListViewColumns col = new Controls.CustomerListViewModel.ListViewColumns("RegionNCodeName");
             col.ColumnName = "客户区域";
             col.Width = 75;
-            col.HorizontalAlignment = HorizontalAlignment.Left;
+            col.Alignment = HorizontalAlignment.Left;
             arrcol.Add(col);
             col = new Controls.CustomerListViewModel.ListViewColumns("NCodeName");
             col.ColumnName = "客户";
             col.Width = 100;
-            col.HorizontalAlignment = HorizontalAlignment.Left;
+            col.Alignment = HorizontalAlignment.Left;
             arrcol.Add(col);
             return arrcol;
         }

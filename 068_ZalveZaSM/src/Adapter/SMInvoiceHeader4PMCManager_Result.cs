@@ -123,7 +123,7 @@ namespace ZalveZa.SM.Adapter
                         Int32 menuID = 37002;
                         // The work order page is opened through URL-style name/value pairs; the
                         // order of names and values must stay paired for the page to read them.
-                        Page pgREPACIWorkOrder = RequestPage.GetPageByURLParams(new string[] { menuID.ToString(), "_BizObjID", "10133", "_PageStatus", "_Edit", "InvoiceDetailID", lngInvoiceDetailID.ToString() });
+                        IPageApp pgREPACIWorkOrder = RequestPage.GetPageByURLParams(new string[] { menuID.ToString(), "_BizObjID", "10133", "_PageStatus", "_Edit", "InvoiceDetailID", lngInvoiceDetailID.ToString() });
                         RequestPage.ShowDialogPage(pgREPACIWorkOrder);
                     }
                 }

@@ -16,7 +16,7 @@ using ZalveZa.AppShop;
 
 namespace ZalveZa.SM.Presentation
 {
-    public class SMInvoiceHeader4PMCManager_Query : PresentationQueryPerm
+    public partial class SMInvoiceHeader4PMCManager_Query : PresentationQueryPerm
     {
         public SMInvoiceHeader4PMCManager_Query(global::ZalveZa.BaseType.StringDict pageParms, global::System.Windows.Forms.Control.ControlCollection controls)
             : base(pageParms, controls)
