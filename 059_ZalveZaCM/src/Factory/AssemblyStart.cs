@@ -89,12 +89,10 @@ namespace ZalveZa.CM.Factory
                     e.PageResult = new CMProgramSetting_q((StringDict)e.PageParams);
                     break;
 
-#if CM_PAGES_PENDING
                 // 获取自定义设置页面
                 case (int)OpenPageTypeConstant.CMParmSetting:
                     e.PageResult = new CMParmSetting((StringDict)e.PageParams);
                     break;
-#endif
 
 #if CM_PAGES_PENDING
                 // 获取编码展开编辑框
