@@ -3349,13 +3349,17 @@ create view dbo.MMBOMDoorParmDisplay as
 select p.BOMDoorParmID, p.BOMParmCode, p.BOMParmName, p.DoorParmDBType, p.FormatString, p.ColumnName, p.ParmCodeContent,
 	0 as IsDisplay, 0 as ControlType, 0 as NCodeClassID, 0 as NCodeRefMember
 from dbo.MMBOMDoorParm p
--- the view below also carries its parameters' own columns and the door's layout of them (CM's glass order panel builds its editors from it, 34904)
+-- the view below also carries its parameters' own columns and the door's layout of them (CM's glass order panel builds its editors from it, 34904;
+-- CM's bill parameter panel of page 46009 too: it lays them out by EditorRow/Column/Width/Height and binds each editor's
+-- value to NCode, which is the parameter's value on this door, the door's DefaultValue, as the panel's save reads the
+-- editors' values back rather than the row)
 go
 create view dbo.MMBOMDoorHeaderParmUsed as
 select hp.BOMDoorHeaderID, hp.BOMDoorParmID, p.ParmCodeContent, p.ColumnName,
 	p.BOMParmCode, p.BOMParmName, p.DoorParmDBType, p.FormatString, p.ItemAttribRefType, p.IsDisplay, p.ControlType, p.NCodeClassID,
 	p.NCodeRefMember, p.DoorParmUseType, p.BOMDoorParmFormula, p.ParmDigitsType, p.CaculateCanEdit,
-	hp.EditorRow, hp.EditorColumn, hp.EditorWidth, hp.DefaultValue, hp.UseSpecialParmFormula, hp.ParamFormula, hp.CanBeEmpty
+	hp.EditorRow, hp.EditorColumn, hp.EditorWidth, hp.EditorHeight, hp.DefaultValue, hp.UseSpecialParmFormula, hp.ParamFormula, hp.CanBeEmpty,
+	hp.DefaultValue as NCode
 from dbo.MMBOMDoorHeaderParm hp inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = hp.BOMDoorParmID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80300, 'SMInvoiceHeaderDoorBill', 'InvoiceNo' )
@@ -3435,6 +3439,7 @@ create table dbo.MMBOMDoorHeaderParm (
 	ForbiddenToNetOrder	t_Bool null,
 	UseSpecialParmFormula	t_Bool null,
 	EditorWidth		t_ID null,
+	EditorHeight		t_ID null,
 	EditorSeq		t_ID null,
 	DefaultValue		t_nDesc null,
 	ParamFormula		t_Formula null,

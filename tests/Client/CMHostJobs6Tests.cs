@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    /// <summary>
+    /// CM's parameter setting (page 46009, opened by its URL with a door) against the server host: its bill parameter
+    /// panel shows the door's parameters read from the database (MM's 34904), each holding the door's default value.
+    /// </summary>
+    public class CMHostJobs6Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public CMHostJobs6Tests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void PageUrl46009ShowsTheDoorsParametersReadFromTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'DW-46', N'门宽', 1 ) "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'DC-46', N'颜色', 1 )");
+                Sql("insert dbo.MMBOMDoorHeaderParm ( BOMDoorHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth, EditorHeight, DefaultValue ) "
+                    + "select 4601, BOMDoorParmID, 0, 0, 1, 1, N'800' from dbo.MMBOMDoorParm where BOMParmCode = 'DW-46' "
+                    + "insert dbo.MMBOMDoorHeaderParm ( BOMDoorHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth, EditorHeight, DefaultValue ) "
+                    + "select 4601, BOMDoorParmID, 0, 1, 1, 1, N'白' from dbo.MMBOMDoorParm where BOMParmCode = 'DC-46'");
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("46009?BOMDoorHeaderID=4601"), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                ZalveZa.CM.ParmModule.TSBillParmPanelEx panel = Descendants(main.TabApp.SelectedTab)
+                    .OfType<ZalveZa.CM.ParmModule.TSBillParmPanelEx>().Single();
+                Assert.Equal(new[] { "ParmCodeDC-46:白", "ParmCodeDW-46:800" },
+                    panel.ParmEditorCollection.Select(e => e.Name + ":" + e.Value4DB).OrderBy(s => s).ToArray());
+                main.Close();
+            }
+        }
+
+        private static Control[] Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c))).ToArray();
+        }
+    }
+}
