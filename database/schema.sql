@@ -6790,3 +6790,16 @@ from (	select 1 as ShowSeq, 'NCodeItemID' as FieldName, N'物料ID' as FieldCapt
 	select 4, 'Description', N'备注', 't_nDesc', 1, 0 ) f
 	cross join ( select 10131 as BizObjID union all select 10132 ) b
 go
+
+-- CM 059, page 46009 (CMParmSetting, "46009?BOMDoorHeaderID=<id>"): its bill parameter panel's layout save (MM's 1001207)
+-- reads the door's parameters again and shows their values on the door by select type 34901: MM's dbo.MMBOMDoorParmValue
+-- (made in the factory series section above) with its parameter's code class; IsDBTypeDiff is the value row's DoorParmDBType
+-- differing from its parameter's; the values carry no code item (NCodeItemID).
+go
+create view dbo.MMBOMDoorParmValueOfDoor as
+select v.BOMDoorHeaderID, v.BOMDoorParmID, v.BOMDoorParmValue, p.BOMParmCode, p.NCodeClassID,
+	case when v.DoorParmDBType <> p.DoorParmDBType then 1 else 0 end as IsDBTypeDiff, cast(null as bigint) as NCodeItemID
+from dbo.MMBOMDoorParmValue v inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = v.BOMDoorParmID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34901, 'MMBOMDoorParmValueOfDoor', 'BOMDoorParmID' )
+go

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
@@ -34,6 +35,34 @@ namespace Tests.Client
                     .OfType<ZalveZa.CM.ParmModule.TSBillParmPanelEx>().Single();
                 Assert.Equal(new[] { "ParmCodeDC-46:白", "ParmCodeDW-46:800" },
                     panel.ParmEditorCollection.Select(e => e.Name + ":" + e.Value4DB).OrderBy(s => s).ToArray());
+                main.Close();
+            }
+        }
+
+        /// <summary>The panel's layout edit (its 非常规明细 link, then save): the editors' cells and sizes are written
+        /// back to the door (MM's 1001207), and the panel reads the door's parameters again (34904, their values by 34901).</summary>
+        [Fact]
+        public void SavedLayoutIsWrittenBackToTheDoorAndReadAgain()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'LW-46', N'门宽', 1 )");
+                Sql("insert dbo.MMBOMDoorHeaderParm ( BOMDoorHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth, EditorHeight, DefaultValue ) "
+                    + "select 4602, BOMDoorParmID, 1, 2, 2, 1, N'800' from dbo.MMBOMDoorParm where BOMParmCode = 'LW-46'");
+                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("46009?BOMDoorHeaderID=4602"), false); }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                Control[] all = Descendants(main.TabApp.SelectedTab);
+                ZalveZa.CM.ParmModule.TSBillParmPanelEx panel = all.OfType<ZalveZa.CM.ParmModule.TSBillParmPanelEx>().Single();
+                System.Data.DataRow at = panel.GetParmLocationInfo().Rows[0];
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(all.Single(c => c.Name == "lkChangeToEdit"), new object[] { EventArgs.Empty });
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(all.Single(c => c.Name == "lkSaveEdit"), new object[] { new LinkLabelLinkClickedEventArgs(null) });
+                Check();
+                Assert.Equal(string.Join(" ", at["RowIndex"], at["ColumnIndex"], at["Width"], at["Height"]), string.Join(" ",
+                    Sql("select EditorRow, EditorColumn, EditorWidth, EditorHeight from dbo.MMBOMDoorHeaderParm where BOMDoorHeaderID = 4602")[0].Row.ItemArray));
+                Assert.Equal("ParmCodeLW-46", panel.ParmEditorCollection.Single().Name);
                 main.Close();
             }
         }
