@@ -3357,7 +3357,7 @@ go
 create view dbo.MMBOMDoorHeaderParmUsed as
 select hp.BOMDoorHeaderID, hp.BOMDoorParmID, p.ParmCodeContent, p.ColumnName,
 	p.BOMParmCode, p.BOMParmName, p.DoorParmDBType, p.FormatString, p.ItemAttribRefType, p.IsDisplay, p.ControlType, p.NCodeClassID,
-	p.NCodeRefMember, p.DoorParmUseType, p.BOMDoorParmFormula, p.ParmDigitsType, p.CaculateCanEdit,
+	p.NCodeRefMember, p.DoorParmUseType, p.BOMDoorParmFormula, p.ParmDigitsType, p.CaculateCanEdit, p.DoorParmShowImage,
 	hp.EditorRow, hp.EditorColumn, hp.EditorWidth, hp.EditorHeight, hp.DefaultValue, hp.UseSpecialParmFormula, hp.ParamFormula, hp.CanBeEmpty,
 	hp.DefaultValue as NCode
 from dbo.MMBOMDoorHeaderParm hp inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = hp.BOMDoorParmID

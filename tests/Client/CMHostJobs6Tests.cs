@@ -40,7 +40,7 @@ namespace Tests.Client
         }
 
         /// <summary>The panel's layout edit (its 非常规明细 link, then save): the editors' cells and sizes are written
-        /// back to the door (MM's 1001207), and the panel reads the door's parameters again (34904, their values by 34901).</summary>
+        /// back to the door (MM's 1001207), and the panel reads the door's parameters again (34904) with their values on the door (34901).</summary>
         [Fact]
         public void SavedLayoutIsWrittenBackToTheDoorAndReadAgain()
         {
@@ -48,7 +48,9 @@ namespace Tests.Client
             {
                 Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'LW-46', N'门宽', 1 )");
                 Sql("insert dbo.MMBOMDoorHeaderParm ( BOMDoorHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth, EditorHeight, DefaultValue ) "
-                    + "select 4602, BOMDoorParmID, 1, 2, 2, 1, N'800' from dbo.MMBOMDoorParm where BOMParmCode = 'LW-46'");
+                    + "select 4602, BOMDoorParmID, 1, 2, 2, 1, N'800' from dbo.MMBOMDoorParm where BOMParmCode = 'LW-46' "
+                    + "insert dbo.MMBOMDoorParmValue ( BOMDoorHeaderID, BOMDoorParmID, BOMDoorParmValue ) "
+                    + "select 4602, BOMDoorParmID, N'900' from dbo.MMBOMDoorParm where BOMParmCode = 'LW-46'");
                 try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("46009?BOMDoorHeaderID=4602"), false); }
                 catch (Exception ex) { throw failure ?? ex; }
                 Check();
@@ -62,7 +64,7 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(string.Join(" ", at["RowIndex"], at["ColumnIndex"], at["Width"], at["Height"]), string.Join(" ",
                     Sql("select EditorRow, EditorColumn, EditorWidth, EditorHeight from dbo.MMBOMDoorHeaderParm where BOMDoorHeaderID = 4602")[0].Row.ItemArray));
-                Assert.Equal("ParmCodeLW-46", panel.ParmEditorCollection.Single().Name);
+                Assert.Equal("ParmCodeLW-46:900", panel.ParmEditorCollection.Select(e => e.Name + ":" + e.Value4DB).Single());
                 main.Close();
             }
         }

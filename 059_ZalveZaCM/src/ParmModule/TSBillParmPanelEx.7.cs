@@ -39,15 +39,15 @@ namespace ZalveZa.CM.ParmModule
 			{
 				// The first control that is neither an editor nor a checkbox ends the whole
 				// method, so every control after it keeps its previous value.
-				if (!(ctl is TSEditor) && !(ctl is TSCheckBox))
+				if (!(ctl is TSTextBox) && !(ctl is TSCheckBox))
 				{
 					return;
 				}
 				DataRow dr = ctl.Tag as DataRow;
 
-				if (ctl is TSEditor)
+				if (ctl is TSTextBox)
 				{
-					dr = (ctl as TSEditor).Tag as DataRow;
+					dr = (ctl as TSTextBox).Tag as DataRow;
 				}
 				else
 				{
@@ -63,9 +63,9 @@ namespace ZalveZa.CM.ParmModule
 				// previous header do not remain visible.
 				if (dv.Count == 0)
 				{
-					if (ctl is TSEditor)
+					if (ctl is TSTextBox)
 					{
-						(ctl as TSEditor).Value4DB = DBNull.Value;
+						(ctl as TSTextBox).Value4DB = DBNull.Value;
 					}
 					else
 					{
@@ -94,9 +94,9 @@ namespace ZalveZa.CM.ParmModule
 				{
 					intParmID = 0;
 				}
-				if (ctl is TSEditor)
+				if (ctl is TSTextBox)
 				{
-					TSEditor ed = ctl as TSEditor;
+					TSTextBox ed = ctl as TSTextBox;
 					ed.Value4DB = dv[0]["BOMDoorParmValue"];
 					if (bolParmFormulaEnabled)
 					{
@@ -107,7 +107,7 @@ namespace ZalveZa.CM.ParmModule
 					if (intParmID > 0 && bolShowImage)
 					{
 						Image img = GetParmImageValue(intParmID);
-						ed.Image = img;
+						ed.SelectedImage = img;
 					}
 				}
 				else
