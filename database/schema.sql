@@ -3354,13 +3354,17 @@ create view dbo.MMBOMDoorParmDisplay as
 select p.BOMDoorParmID, p.BOMParmCode, p.BOMParmName, p.DoorParmDBType, p.FormatString, p.ColumnName, p.ParmCodeContent,
 	0 as IsDisplay, 0 as ControlType, 0 as NCodeClassID, 0 as NCodeRefMember
 from dbo.MMBOMDoorParm p
--- the view below also carries its parameters' own columns and the door's layout of them (CM's glass order panel builds its editors from it, 34904)
+-- the view below also carries its parameters' own columns and the door's layout of them (CM's glass order panel builds its editors from it, 34904;
+-- CM's bill parameter panel of page 46009 too: it lays them out by EditorRow/Column/Width/Height and binds each editor's
+-- value to NCode, which is the parameter's value on this door, the door's DefaultValue, as the panel's save reads the
+-- editors' values back rather than the row)
 go
 create view dbo.MMBOMDoorHeaderParmUsed as
 select hp.BOMDoorHeaderID, hp.BOMDoorParmID, p.ParmCodeContent, p.ColumnName,
 	p.BOMParmCode, p.BOMParmName, p.DoorParmDBType, p.FormatString, p.ItemAttribRefType, p.IsDisplay, p.ControlType, p.NCodeClassID,
-	p.NCodeRefMember, p.DoorParmUseType, p.BOMDoorParmFormula, p.ParmDigitsType, p.CaculateCanEdit,
-	hp.EditorRow, hp.EditorColumn, hp.EditorWidth, hp.DefaultValue, hp.UseSpecialParmFormula, hp.ParamFormula, hp.CanBeEmpty
+	p.NCodeRefMember, p.DoorParmUseType, p.BOMDoorParmFormula, p.ParmDigitsType, p.CaculateCanEdit, p.DoorParmShowImage,
+	hp.EditorRow, hp.EditorColumn, hp.EditorWidth, hp.EditorHeight, hp.DefaultValue, hp.UseSpecialParmFormula, hp.ParamFormula, hp.CanBeEmpty,
+	hp.DefaultValue as NCode
 from dbo.MMBOMDoorHeaderParm hp inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = hp.BOMDoorParmID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80300, 'SMInvoiceHeaderDoorBill', 'InvoiceNo' )
@@ -3440,6 +3444,7 @@ create table dbo.MMBOMDoorHeaderParm (
 	ForbiddenToNetOrder	t_Bool null,
 	UseSpecialParmFormula	t_Bool null,
 	EditorWidth		t_ID null,
+	EditorHeight		t_ID null,
 	EditorSeq		t_ID null,
 	DefaultValue		t_nDesc null,
 	ParamFormula		t_Formula null,
@@ -6789,4 +6794,17 @@ from (	select 1 as ShowSeq, 'NCodeItemID' as FieldName, N'物料ID' as FieldCapt
 	select 3, 'NCodeName', N'名称', 't_nDesc', 1, 0 union all
 	select 4, 'Description', N'备注', 't_nDesc', 1, 0 ) f
 	cross join ( select 10131 as BizObjID union all select 10132 ) b
+go
+
+-- CM 059, page 46009 (CMParmSetting, "46009?BOMDoorHeaderID=<id>"): its bill parameter panel's layout save (MM's 1001207)
+-- reads the door's parameters again and shows their values on the door by select type 34901: MM's dbo.MMBOMDoorParmValue
+-- (made in the factory series section above) with its parameter's code class; IsDBTypeDiff is the value row's DoorParmDBType
+-- differing from its parameter's; the values carry no code item (NCodeItemID).
+go
+create view dbo.MMBOMDoorParmValueOfDoor as
+select v.BOMDoorHeaderID, v.BOMDoorParmID, v.BOMDoorParmValue, p.BOMParmCode, p.NCodeClassID,
+	case when v.DoorParmDBType <> p.DoorParmDBType then 1 else 0 end as IsDBTypeDiff, cast(null as bigint) as NCodeItemID
+from dbo.MMBOMDoorParmValue v inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = v.BOMDoorParmID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34901, 'MMBOMDoorParmValueOfDoor', 'BOMDoorParmID' )
 go
