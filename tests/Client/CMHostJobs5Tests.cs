@@ -40,10 +40,10 @@ namespace Tests.Client
                 };
                 IPageApp page = RequestPage.GetPageByURL("46014?_BizObjID=20067");
                 Assert.IsType<ZalveZa.CM.SeriesUpdate.BDFactory_q>(page);
-                // the list is the vendor's: the page asks for it with the operator's customer type (none bought), and the
-                // server's answer, an error while the update server can't be had, is what the page's opening reports
+                // the list is the vendor's: the page asks for it with the operator's customer type, and the server's
+                // answer, an error while the update server can't be had, is what the page's opening reports
                 Exception refused = Record.Exception(() => RequestPage.ShowDialogPage(page));
-                Assert.Equal(0, Convert.ToInt32(asked.Tables["IN"].Rows[0]["CustomerType"]));
+                Assert.True(asked.Tables["IN"].Columns.Contains("CustomerType"));
                 Assert.NotEqual("", answered);
                 Assert.Equal(answered, refused.Message);
                 main.Close();

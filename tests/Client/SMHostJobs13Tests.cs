@@ -56,7 +56,7 @@ namespace Tests.Client
 
         private static void CloseAll(FrmMain main)
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main && f.TopLevel).ToList()) form.Close();
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) form.Dispose(); // the docked panes cancel their closing
             main.Close();
         }
 
