@@ -56,6 +56,12 @@ namespace ZENROVIO.Server
                 {
                     if (Int("SPType") == CriteriaProjectsSPType)
                         return Answer(CriteriaProjects("CST_Project", Convert.ToInt32(tables[0].Rows[0]["BizObjID"])), OutParm("@DefaultOrderBy", ""));
+                    if (Int("SPType") == UnlockSPType)
+                    {
+                        ZENROVIO.DALFactorySBBase.DataOpeartion.CreateSBLocker().Unlock(args, new t_BigID(sessionID),
+                            new t_BigID(Convert.ToInt64(tables[0].Rows[0]["LockerID"])));
+                        return Answer(null, null);
+                    }
                     DataSet outSet = null;
                     DBHelper.ExecInTrans(args, a => outSet = Run(Int("SPType"), tables.FirstOrDefault()));
                     return Answer(args.SelectResult, outSet.Tables[BLLObjectBase.OutputTableName]);
@@ -386,6 +392,12 @@ set	@SessionID = scope_identity()", ps);
         /// CST_Criteria and CST_Result answer them.
         /// </summary>
         private const int CriteriaProjectsSPType = 18517;
+
+        /// <summary>
+        /// The lock GetRecord took for an edit page is released by code 7 when the page closes (071's
+        /// WinFunction.writeBizLog sends the LockerID); no business object registers 7, so the lock store answers it.
+        /// </summary>
+        private const int UnlockSPType = 7;
         private static readonly Regex CriteriaProjectsGet = new Regex(
             @"^\s*exec\s+(?:dbo\.)?(CST_CriteriaProject_Get|CST_Result_Get)\s+-?\d+\s*,\s*'(?:[^']|'')*'\s*,\s*(\d+)\s*,\s*-?\d+\s*,\s*-?\d+\s*$",
             RegexOptions.IgnoreCase);

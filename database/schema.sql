@@ -2869,10 +2869,9 @@ values ( 11099, 1, 'btnSaveAdd', N'保存', 'RF&SP-1020200&EV', 1, 1, 1, 1, 0, 0
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11099, 2, 'btnSaveEdit', N'保存', 'RF&SP-1020201&EV', 1, 1, 0, 0, 1, 1 )
 -- its delete button (edit page): RP's 1020202 (BLLRPPaymentHeader.Delete) deletes the advance and frees the stock bills
--- it was made from (the page is left open: closing it (CS) releases the record's lock by system SP code 7, which no
--- business object of the host serves yet)
+-- it was made from, then closes the page (CS), which releases the record's lock (code 7)
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11099, 3, 'btnDelete', N'删除', 'SP-1020202', 1, 1, 0, 0, 1, 1 )
+values ( 11099, 3, 'btnDelete', N'删除', 'SP-1020202&CS', 1, 1, 0, 0, 1, 1 )
 go
 -- BD (058), the bill coding rule's segments (page 31026's rule page BDBillCodingRule_b over business object 384): its
 -- child object 395, the rule's segment lines (select type 39500 over dbo.BDBillCodingRuleQuery, the segments with

@@ -42,6 +42,28 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>An advance reopened in 41010 by its key is locked for the session (the host's GetRecord); closing the
+        /// page releases the lock (code 7, the locker's id).</summary>
+        [Fact]
+        public void ClosingTheEditedAdvanceReleasesItsLock()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.RPPaymentHeader (PaymentType, BillCoding, BillDate, BDBillClassID, OriginalPaymentAmount, CurrentAdvancePayment) "
+                    + "values (2, N'YF-0703', getdate(), 9, 30, 0)");
+                string key = Convert.ToString(Scalar("select PaymentNo from dbo.RPPaymentHeader where BillCoding = N'YF-0703'"));
+                UIDefine page = Assert.IsType<ZalveZa.RP.RPSupplierAdvancePayment_d>(RequestPage.GetPageByURLParams(new[] { "41010", "_PageStatus", "_Edit",
+                    "_BizObjID", "11099", "_PKeyValue", key }));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                Assert.Equal(1, Convert.ToInt32(Scalar("select count(*) from dbo.SBLocker where LockPKeyValue = N'" + key + "'")));
+                page.EditPresentation.CloseUIPage();
+                Check();
+                Assert.Equal(0, Convert.ToInt32(Scalar("select count(*) from dbo.SBLocker where LockPKeyValue = N'" + key + "'")));
+                main.Close();
+            }
+        }
+
         /// <summary>With TSReceiveNot4Invoice on, approving a payment of 150 (type 1) from the payments list spreads it over
         /// the supplier's approved stock bills, oldest first: 100 to the bill open for 100, the 50 left to the next; each
         /// bill's paid amount grows by its share.</summary>
