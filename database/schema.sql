@@ -2029,7 +2029,11 @@ create table dbo.MMBOMDoorHeader (
 	BOMDoorHeaderID		t_BigID identity(1, 1) primary key,
 	ItemNCodeID		t_BigID null,
 	RouteNCodeID		t_BigID null,
-	FactorySeriesID		t_BigID null
+	FactorySeriesID		t_BigID null,
+	BOMDoorName t_nDesc null, Description t_nDesc null, ApproveStatus t_Status null, ApproveBy t_nUser null, ApproveTime t_DT null,
+	PostInUse t_Bool null, ChangedBy t_nUser null, ChangeTime t_DT null, UOMID t_ID null, SndUOMID t_ID null, DoorPriceQtyFormula t_Formula null,
+	ApproveAutoCalculate t_Bool null, BOMDoorHeaderType t_Status null, LimitTime t_DT null, BOMDoorWPPictureID t_BigID null,
+	CreatedBy t_nUser null, CreateTime t_DT null, ProjectID t_BigID null
 )
 create table dbo.PTProductionTask (
 	ProductionTaskNo	t_BigID identity(1, 1) primary key,
@@ -2302,7 +2306,19 @@ create table dbo.MMItemBase (
 	CargoPosition t_Desc null, CuttingHeight t_Qty null, DefaultSupplierNCodeID t_BigID null, PurchaseComputePriceMode t_Formula null,
 	ComputeUOMID t_ID null, PurchaseUOMID t_ID null, StockBillUOMID t_ID null, SalesUOMID t_ID null, LowStorage t_Qty null,
 	HightStorage t_Qty null, MBItemNCodeID t_BigID null, MSItemNCodeID t_BigID null, ChargeAmount t_Amount null,
-	ItemPurchaseWarnDay t_ID null, CubeRate t_ID null, IsNeedProduce t_Bool null
+	ItemPurchaseWarnDay t_ID null, CubeRate t_ID null, IsNeedProduce t_Bool null,
+	ItemNetWeight t_Qty null, ItemGrossWeight t_Qty null, ItemSG t_Qty null, ItemVolume t_Qty null, ItemLength t_Qty null, ItemWidth t_Qty null,
+	ItemHeight t_Qty null, ItemArea t_Qty null, SpecNCodeID t_BigID null, ColorNCodeID t_BigID null, BrandNCodeID t_BigID null, RankNCodeID t_BigID null,
+	ItemPropertyNCodeID03 t_BigID null, ItemPropertyNCodeID04 t_BigID null, ItemPropertyNCodeID05 t_BigID null, ItemPropertyDesc06 t_nDesc null,
+	ItemPropertyDesc07 t_nDesc null, ItemPropertyDesc08 t_nDesc null, ItemPropertyDesc09 t_nDesc null, ItemPropertyDesc10 t_nDesc null,
+	IntoMarketDate t_DT null, ItemDrawing t_nDesc null, ItemComboType t_Status null, CompanyDivideAttribute t_Status null,
+	SupplierDivideAttribute t_Status null, BOMDivideAttribute t_Status null, STDivideAttribute t_Status null, BatchManage t_Bool null,
+	DefaultLocationNCodeID t_BigID null, ComputePriceMethod t_Status null, IsCharge t_Bool null, SubjectID t_BigID null, SaleSubjectID t_BigID null,
+	CostSubjectID t_BigID null, ChangedBy t_nUser null, ChangeTime t_DT null, IsTicketItem t_Bool null, TicketToItemNCodeID t_BigID null,
+	ItemSNManage t_Bool null, BatchAppendQty t_Qty null, MinOrderQty t_Qty null, STDivideAttribute1 t_Status null, STDivideAttribute2 t_Status null,
+	STDivideAttribute3 t_Status null, STDivideAttribute4 t_Status null, STDivideAttribute5 t_Status null, STDivideAttribute6 t_Status null,
+	ProducePeriods t_ID null, UnEligibleRate t_Qty null, CustomerDivideAttribute t_Status null, IsRelateProductionTask t_Bool null,
+	StuffStyle t_Status null, ItemBOMDoorUseStatus t_Status null
 )
 create table dbo.IMBalItem (
 	ItemNCodeID		t_BigID null,
@@ -4648,7 +4664,12 @@ create table dbo.MMBOMDoorDetail (
 	ChildItemQty		t_Formula null,
 	ItemAttrib1Formula	t_Formula null,
 	ItemAttrib2Formula	t_Formula null,
-	Description		t_nDesc null
+	Description		t_nDesc null,
+	ItemAttrib3Formula t_Formula null, ItemAttrib4Formula t_Formula null, ItemAttrib5Formula t_Formula null, ItemAttrib6Formula t_Formula null,
+	ItemAttrib7Formula t_Formula null, ItemAttrib8Formula t_Formula null, ItemAttrib1Value t_Qty null, ItemAttrib2Value t_Qty null,
+	ItemAttrib3Value t_Qty null, ItemAttrib4Value t_nDesc null, ItemAttrib5Value t_nDesc null, ItemAttrib6Value t_nDesc null,
+	ItemAttrib7Value t_nDesc null, ItemAttrib8Value t_nDesc null, ChangedBy t_nUser null, ChangeTime t_DT null, UOM t_Desc null,
+	DoorIncisionQty t_Qty null, MeterialSeriesNCodeID t_BigID null
 )
 create table dbo.MMBOMDoorSNFormula (
 	BOMDoorHeaderID		t_BigID primary key,
@@ -4666,7 +4687,11 @@ create table dbo.MMBOMDoorSNFormula (
 	BoardSNMulValue		t_ID null,
 	WaistSNMulValue		t_ID null,
 	FittingSNMulValue	t_ID null,
-	OtherSNMulValue		t_ID null
+	OtherSNMulValue		t_ID null,
+	FramSNValue t_Qty null, FanSNValue t_Qty null, GlassSNValue t_Qty null, BoardSNValue t_Qty null, WaistSNValue t_Qty null,
+	FittingSNValue t_Qty null, OtherSNValue t_Qty null, FramSNFormulaSP t_Formula null, FanSNFormulaSP t_Formula null,
+	GlassSNFormulaSP t_Formula null, BoardSNFormulaSP t_Formula null, WaistSNFormulaSP t_Formula null, FittingSNFormulaSP t_Formula null,
+	OtherSNFormulaSP t_Formula null
 )
 go
 create view dbo.BDProductTypeTree as
@@ -6806,4 +6831,81 @@ select v.BOMDoorHeaderID, v.BOMDoorParmID, v.BOMDoorParmValue, p.BOMParmCode, p.
 from dbo.MMBOMDoorParmValue v inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID = v.BOMDoorParmID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34901, 'MMBOMDoorParmValueOfDoor', 'BOMDoorParmID' )
+go
+
+-- SM 068, page 30047 (frmAddNewItemNCodeName): the copy of an item under a new name (MM's 1001805,
+-- BLLMMBOMDoorHeaderAndPram.Copy) copies its door's formulas (DALMMBOMDoorHeaderAndPram.WPFormula*_Copy) and its
+-- multi-variable formula headers (WPFormulaMoreVariableHeader_Copy).
+create table dbo.WPFormula (
+	FormulaID		t_BigID identity(1, 1) primary key,
+	FormulaCode		t_nDesc null,
+	FormulaName		t_nDesc null,
+	DoorParmDBType		t_Status null,
+	BOMDoorHeaderID		t_BigID null,
+	ProgramID		t_BigID null,
+	FormulaOperateType	t_Status null,
+	MoreConditionColumnCount int null,
+	FormulaParmType		t_Status null,
+	IsApproved		t_Bool null,
+	ApprovedBy		t_nUser null,
+	ApproveTime		datetime null,
+	GenerateSQL		nvarchar(max) null,
+	ElseValueFormula	nvarchar(max) null,
+	FormulaParmInitType	t_Status null,
+	AnalogValue		t_nDesc null,
+	FormulaParmTypeRefID	t_BigID null,
+	Description		t_nDesc null,
+	BOMDoorParmID		t_BigID null
+)
+create table dbo.WPFormulaMoreVariableHeader (
+	FormulaMoreVariableHeaderID	t_BigID identity(1, 1) primary key,
+	ConditionColumnCount	int null,
+	BOMDoorHeaderID		t_BigID null,
+	ProgramID		t_BigID null,
+	Variable1FormulaID	t_BigID null,
+	Variable2FormulaID	t_BigID null,
+	Variable3FormulaID	t_BigID null,
+	Variable4FormulaID	t_BigID null,
+	Variable5FormulaID	t_BigID null,
+	FormulaParmType		t_Status null,
+	VariableColumnCount	int null,
+	FormulaParmInitType	t_Status null,
+	FormulaParmTypeRefID	t_BigID null
+)
+create table dbo.MMBOMDoorParmValueLimit (
+	BOMDoorParmValueLimitID	t_BigID identity(1, 1) primary key,
+	BOMDoorHeaderID		t_BigID null,
+	BOMDoorParmID		t_BigID null,
+	NCodeItemID		t_BigID null
+)
+create table dbo.MMBOMDoorDetailImage (
+	BOMDoorDetailImageID	t_BigID identity(1, 1) primary key,
+	BOMDoorHeaderID		t_BigID null,
+	ChildItemDesc		t_nDesc null,
+	ChildItemQtyFormula	t_Formula null,
+	ChildItemQtyValue	t_Qty null,
+	ChildItemQtyValueFinal	t_Qty null,
+	SteelImageID		t_BigID null,
+	Description		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		t_DT null,
+	ChildItemQtyFormulaGen	t_Formula null,
+	SteelImageContent	varbinary(max) null
+)
+create table dbo.MMBOMDoorDetailImageFormula (
+	BOMDoorDetailImageFormulaID	t_BigID identity(1, 1) primary key,
+	BOMDoorDetailImageID	t_BigID null,
+	DoorImageLenCode	t_nDesc null,
+	DoorImageLenFormula	t_Formula null,
+	DoorImageLenValue	t_Qty null,
+	DoorImageLenFormulaGen	t_Formula null,
+	ImageFormulaSeq		t_ID null,
+	DoorImageLenName	t_nDesc null,
+	Description		t_nDesc null,
+	EditorX			int null,
+	EditorY			int null,
+	EditorWidth		int null,
+	EditorHeight		int null,
+	EditorType		t_Status null
+)
 go
