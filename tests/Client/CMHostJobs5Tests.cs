@@ -42,7 +42,9 @@ namespace Tests.Client
                 Assert.IsType<ZalveZa.CM.SeriesUpdate.BDFactory_q>(page);
                 // the list is the vendor's: the page asks for it with the operator's customer type, and the server's
                 // answer, an error while the update server can't be had, is what the page's opening reports
-                Exception refused = Record.Exception(() => RequestPage.ShowDialogPage(page));
+                // (opened as ShowDialogPage opens a page not yet ready, by its PreShowPage: ShowDialogPage would keep its
+                // static lock when the opening throws)
+                Exception refused = Record.Exception(() => page.PreShowPage());
                 Assert.True(asked.Tables["IN"].Columns.Contains("CustomerType"));
                 Assert.NotEqual("", answered);
                 Assert.Equal(answered, refused.Message);
