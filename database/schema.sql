@@ -6807,3 +6807,29 @@ from dbo.MMBOMDoorParmValue v inner join dbo.MMBOMDoorParm p on p.BOMDoorParmID 
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34901, 'MMBOMDoorParmValueOfDoor', 'BOMDoorParmID' )
 go
+-- A customer's item list (page 31010, CustomerItem_q over business object 2226, as the customer page's NCode_Edit
+-- opens it with "CustomerNCodeID"): the customer's own codes of the items (dbo.BDCustomerItem), listed by select type
+-- 211400, the one IM's stock bill reads them by (CustomerItemNCode per ItemNCodeID under "CustomerNCodeID= ..").
+create table dbo.BDCustomerItem (
+	CustomerItemID		t_BigID identity(1, 1) primary key,
+	CustomerNCodeID		t_BigID not null,
+	ItemNCodeID		t_BigID not null,
+	CustomerItemNCode	t_Code null,
+	CustomerItemNCodeName	t_nDesc null
+)
+go
+create view dbo.BDCustomerItemQuery as
+select ci.CustomerItemID, ci.CustomerNCodeID, ci.ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName,
+	ci.CustomerItemNCode, ci.CustomerItemNCodeName
+from dbo.BDCustomerItem ci left join dbo.BDNCode c on c.NCodeItemID = ci.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 211400, 'BDCustomerItemQuery', 'CustomerItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 2226, N'客户物料', 'CustomerItemID', 'CustomerItemID', 211400, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2226, 1, 'ItemNCode', 'ItemNCode', N'物料编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2226, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 2226, 3, 'CustomerItemNCode', 'CustomerItemNCode', N'客户物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
