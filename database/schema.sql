@@ -6935,3 +6935,36 @@ values ( 2226, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 2226, 3, 'CustomerItemNCode', 'CustomerItemNCode', N'客户物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+
+-- BD (058), part ten (tests/Client/BDHostJobs10Tests.cs): the record locks (page 31023, Locker_q over business object
+-- 10064, the object of SB's lock code 1006400): the locks of dbo.SBLocker listed by select type 10064; the toolbar's
+-- btnUnlock (SA) frees each selected lock by 1006400 (BLLSBLocker.Unlock, 049's DALSBLocker) and requeries.
+create view dbo.SBLockerQuery as
+select LockerID, SessionID, LoginName, LockTable, LockPKeyValue, LockDesc from dbo.SBLocker
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10064, 'SBLockerQuery', 'LockerID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10064, N'记录锁', 'LockerID', 'LockerID', 10064, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10064, 1, 'LockerID', 'LockerID', N'锁ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10064, 2, 'LoginName', 'LoginName', N'用户', 't_nUser', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10064, 3, 'LockTable', 'LockTable', N'对象', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10064, 4, 'LockDesc', 'LockDesc', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10064, 1, 'btnUnlock', N'解锁', 'SA-1006400&RG', 1, 1, 1 )
+go
+-- The item picker (page 31050, BDMMItenBaseAllReturn over business object 31050): the items of select type 10130 (MM's
+-- items with their codes) under its opener's CustomerCriteria; its criteria adapter hooks the series editor
+-- MeterialSeriesNCodeID, so the object's criteria has it.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 31050, N'物料', 'NCodeItemID', 'NCodeItemID', 10130, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 31050, 1, 'MeterialSeriesNCodeID', N'系列', 't_BigID', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 31050, 1, 'NCode', 'NCode', N'物料编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 31050, 2, 'NCodeName', 'NCodeName', N'物料名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
