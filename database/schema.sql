@@ -6968,3 +6968,27 @@ values ( 31050, 1, 'NCode', 'NCode', N'物料编码', 't_NumCode', 100, 1, 1, 1,
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 31050, 2, 'NCodeName', 'NCodeName', N'物料名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+-- IM (061): the source stock bills (page 38018, IMStockBillHeaderRef_q over business object 11180, as a stock bill's
+-- source button opens it for its bill relation, whose rows are in no file; the profile, glass and fitting bills add
+-- "ItemType = 1/2/3" to the relation's _SourceBillFilter): the stock bills' lines with their bill and the item's type,
+-- listed by select type 1014323 under that filter and the relation's source fields (_FiltSourceFields); its select
+-- button (btnSelect, C1) returns the chosen lines to the prompting bill (PromptReturn).
+create view dbo.IMStockBillHeaderRefQuery as
+select d.StockBillDetailID, h.StockBillNo, h.StockBillName, h.BDBillClassID, h.IsRedBill, h.BillDate, h.ApproveStatus, d.WarehouseNCodeID,
+	w.NCodeName as WarehouseNCodeName, d.ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType, d.PureQty, d.CostPrice
+from dbo.IMStockBillDetail d inner join dbo.IMStockBillHeader h on h.StockBillNo = d.StockBillNo
+	left join dbo.BDNCode w on w.NCodeItemID = d.WarehouseNCodeID left join dbo.BDNCode c on c.NCodeItemID = d.ItemNCodeID
+	left join dbo.MMItemBase i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014323, 'IMStockBillHeaderRefQuery', 'StockBillDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11180, N'库存单据来源', 'StockBillDetailID', 'StockBillDetailID', 1014323, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 11180, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'StockBillName' as FieldName, N'单据编号' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'BillDate', N'单据日期', 't_DTSmall' union all
+	select 3, 'ItemNCode', N'物料编码', 't_NumCode' union all
+	select 4, 'PureQty', N'数量', 't_Qty' ) f
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11180, 1, 'btnSelect', N'选择', 'C1', 1, 1, 1, 1, 1, 1 )
+go
