@@ -163,7 +163,7 @@ namespace ZalveZa.Presentation
                 DataRow relaRow = dvRelas[j].Row;
                 string targetFieldName = relaRow["TargetFieldName"].ToString().Trim();
                 object fieldValue = _AdapterField.GetEditorValue(targetFieldName);
-                filtSourceFields = string.Concat(filtSourceFields, filtSourceFields == "" ? "" : ",", targetFieldName);
+                filtSourceFields = string.Concat(filtSourceFields, filtSourceFields == "" ? "" : ",", relaRow["SourceFieldName"].ToString().Trim());
                 // Two relation rows with the same source field name give a duplicate key. A field
                 // value that is null fails here.
                 dictParms.Add(relaRow["SourceFieldName"].ToString().Trim(), fieldValue.ToString().Trim());
