@@ -6935,3 +6935,24 @@ values ( 2226, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 2226, 3, 'CustomerItemNCode', 'CustomerItemNCode', N'客户物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+
+-- IM (061): a new stock count (page 38011, StockCheckHeader_add over business object 426, as the count list's add
+-- button opens it): the count's warehouse, end date and item filters, saved by 42404 (BLLStockCheckHeader.Create: the
+-- header named by the warehouse's next count, its lines from the warehouse's balances unless the setting
+-- IMStockCheckNotCreateDetail says no lines), then shown from the count headers (select type 42400).
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'IMStockCheckNotCreateDetail', N'盘点表不生成明细', N'0', 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 426, N'新增盘点表', 'StockCheckNo', 'StockCheckNo', 42400, 42400, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 426, f.ShowSeq, f.FieldName, f.FieldCaption, f.DataType, 0, 1, 1, 1, 1, 1, f.Fixed, f.Fixed, f.CanBeEmpty, 50, f.EditorRow, f.EditorColumn, 1, 1
+from (	select 1 as ShowSeq, 'WarehouseNCodeID' as FieldName, N'仓库' as FieldCaption, 't_BigID' as DataType, 0 as Fixed, 0 as CanBeEmpty, 1 as EditorRow, 0 as EditorColumn union all
+	select 2, 'EndDate', N'截止日期', 't_DTSmall', 0, 1, 1, 1 union all
+	select 3, 'ItemNCode', N'物料编码', 't_Code', 0, 1, 2, 0 union all
+	select 4, 'MeterialSeriesNCodeID', N'物料系列', 't_BigID', 0, 1, 2, 1 union all
+	select 5, 'Description', N'说明', 't_nDesc', 0, 1, 3, 0 union all
+	select 6, 'StockCheckType', N'盘点类型', 't_Status', 1, 1, 4, 0 union all
+	select 7, 'WarehouseItemType', N'仓库类型', 't_Status', 1, 1, 4, 1 ) f
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 426, 0, N'新增盘点表' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 426, 1, 'btnSaveAdd', N'保存', 'RF&SP-42404&EV', 1, 1, 1, 1, 0, 0 )
+go

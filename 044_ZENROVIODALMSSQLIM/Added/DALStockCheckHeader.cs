@@ -6,9 +6,9 @@ using CYSAREX.DWPUB.BLL;
 namespace ZENROVIO.DALMSSQLIM
 {
     /// <summary>
-    /// 库存盘点表头: a count is one dbo.IMStockCheckHeader row, its lines dbo.IMStockCheckDetail rows.
-    /// The count's generation from the stock book, its colour settings and its price and unit look-ups
-    /// read tables and rules no file shows; those members refuse.
+    /// 库存盘点表头: a count is one dbo.IMStockCheckHeader row, its lines dbo.IMStockCheckDetail rows made from the
+    /// warehouse's balances. The members off the count's creation (its colour lines, its generated bills, its price
+    /// and unit look-ups) refuse.
     /// </summary>
     public class DALStockCheckHeader : IDALStockCheckHeader
     {
@@ -137,18 +137,88 @@ where StockCheckNo = @StockCheckNo
             DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
         }
 
+        /// <summary>
+        /// The warehouse's next count: its index one past the warehouse's last, its name the warehouse's code and that
+        /// index (e.g. CK-1-3, the third count of warehouse CK-1).
+        /// </summary>
         public void GenStockCheckName(DALExecuteArgs args, ref t_nDesc StockCheckName, ref t_ID StockCheckIndex, t_BigID WarehouseNCodeID)
         {
-            throw new NotSupportedException("A new count's name is not available: the rule that numbers counts is in no file.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("StockCheckName", StockCheckName, true));
+            parameters.Add(new TSDbParameter("StockCheckIndex", StockCheckIndex, true));
+            parameters.Add(new TSDbParameter("WarehouseNCodeID", WarehouseNCodeID));
+            string sql = @"
+select @StockCheckIndex = isnull(max(StockCheckIndex), 0) + 1
+from dbo.IMStockCheckHeader
+where WarehouseNCodeID = @WarehouseNCodeID
+
+select @StockCheckName = NCode + '-' + cast(@StockCheckIndex as varchar(10))
+from dbo.BDNCode
+where NCodeItemID = @WarehouseNCodeID
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
+            StockCheckIndex.SetValueWithObject(parameters["StockCheckIndex"].Value);
+            StockCheckName.SetValueWithObject(parameters["StockCheckName"].Value);
         }
 
+        /// <summary>
+        /// The count's lines: the warehouse's current balances (dbo.IMBalWarehouse), each line's book and counted
+        /// quantity its balance, within the given code range (a single code: that code), attribute ranges, colour and
+        /// material series; forbidden items only when asked, hidden ones (dbo.MMItemCompany.IsHidden) unless left out,
+        /// balances of nothing only with the items without occurrence.
+        /// </summary>
         public void InsertDetail(DALExecuteArgs args, t_BigID StockCheckNo, t_BigID WarehouseNCodeID, t_Bool IncludeNoOccurItems,
             t_DTSmall EndDate, t_DTSmall CurrentDate, t_nDesc ItemNCode, t_nDesc ItemNCodeTo, t_Qty ItemAttrib1, t_Qty ItemAttrib1To,
             t_Qty ItemAttrib2, t_Qty ItemAttrib2To, t_Qty ItemAttrib3, t_Qty ItemAttrib3To, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5,
             t_nDesc ItemAttrib6, t_Bool IncludeForbidden, t_Bool IMInstantStock, t_BigID MeterialSeriesNCodeID,
             t_Bool IncluedeHiddenItem, t_Bool IncluedeNonStockItem)
         {
-            throw new NotSupportedException("A count's lines from the stock book are not available: the stock book's tables are in no file.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("StockCheckNo", StockCheckNo));
+            parameters.Add(new TSDbParameter("WarehouseNCodeID", WarehouseNCodeID));
+            parameters.Add(new TSDbParameter("IncludeNoOccurItems", IncludeNoOccurItems));
+            parameters.Add(new TSDbParameter("ItemNCode", ItemNCode));
+            parameters.Add(new TSDbParameter("ItemNCodeTo", ItemNCodeTo));
+            parameters.Add(new TSDbParameter("ItemAttrib1", ItemAttrib1));
+            parameters.Add(new TSDbParameter("ItemAttrib1To", ItemAttrib1To));
+            parameters.Add(new TSDbParameter("ItemAttrib2", ItemAttrib2));
+            parameters.Add(new TSDbParameter("ItemAttrib2To", ItemAttrib2To));
+            parameters.Add(new TSDbParameter("ItemAttrib3", ItemAttrib3));
+            parameters.Add(new TSDbParameter("ItemAttrib3To", ItemAttrib3To));
+            parameters.Add(new TSDbParameter("ItemAttrib4", ItemAttrib4));
+            parameters.Add(new TSDbParameter("ItemAttrib5", ItemAttrib5));
+            parameters.Add(new TSDbParameter("ItemAttrib6", ItemAttrib6));
+            parameters.Add(new TSDbParameter("IncludeForbidden", IncludeForbidden));
+            parameters.Add(new TSDbParameter("MeterialSeriesNCodeID", MeterialSeriesNCodeID));
+            parameters.Add(new TSDbParameter("IncluedeHiddenItem", IncluedeHiddenItem));
+            parameters.Add(new TSDbParameter("LoginName", new t_nUser(args.LoginName)));
+            string sql = @"
+insert dbo.IMStockCheckDetail
+(	StockCheckNo, WarehouseNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6,
+	StockBookQty, StockCheckQty, SndUOMID, SndStockBookQty, SndStockCheckQty, StockBookPrice, StockBookAmount, ChangedBy, ChangeTime )
+select	@StockCheckNo, b.WarehouseNCodeID, b.ItemNCodeID, b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3, b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6,
+	b.PureQtyBal, b.PureQtyBal, i.SndUOMID, b.SndPureQtyBal, b.SndPureQtyBal, b.StockPrice, b.StockAmount, @LoginName, getdate()
+from dbo.IMBalWarehouse b
+	inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID
+	left join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+where b.WarehouseNCodeID = @WarehouseNCodeID
+	and ( isnull(@ItemNCode, '') = '' or c.NCode between @ItemNCode and isnull(nullif(@ItemNCodeTo, ''), @ItemNCode) )
+	and ( @ItemAttrib1 is null or b.ItemAttrib1 >= @ItemAttrib1 ) and ( @ItemAttrib1To is null or b.ItemAttrib1 <= @ItemAttrib1To )
+	and ( @ItemAttrib2 is null or b.ItemAttrib2 >= @ItemAttrib2 ) and ( @ItemAttrib2To is null or b.ItemAttrib2 <= @ItemAttrib2To )
+	and ( @ItemAttrib3 is null or b.ItemAttrib3 >= @ItemAttrib3 ) and ( @ItemAttrib3To is null or b.ItemAttrib3 <= @ItemAttrib3To )
+	and ( isnull(@ItemAttrib4, '') = '' or b.ItemAttrib4 = @ItemAttrib4 )
+	and ( isnull(@ItemAttrib5, '') = '' or b.ItemAttrib5 = @ItemAttrib5 )
+	and ( isnull(@ItemAttrib6, '') = '' or b.ItemAttrib6 = @ItemAttrib6 )
+	and ( @IncludeForbidden = 1 or c.NCodeForbidden = 0 )
+	and ( @MeterialSeriesNCodeID is null or i.MeterialSeriesNCodeID = @MeterialSeriesNCodeID )
+	and ( @IncludeNoOccurItems = 1 or isnull(b.PureQtyBal, 0) <> 0 )
+	and ( @IncluedeHiddenItem = 1 or not exists ( select 1 from dbo.MMItemCompany m
+		where m.IsHidden = 1 and m.ItemNCodeID = b.ItemNCodeID and isnull(m.ItemAttrib1, 0) = isnull(b.ItemAttrib1, 0)
+			and isnull(m.ItemAttrib2, 0) = isnull(b.ItemAttrib2, 0) and isnull(m.ItemAttrib3, 0) = isnull(b.ItemAttrib3, 0)
+			and isnull(m.ItemAttrib4, '') = isnull(b.ItemAttrib4, '') and isnull(m.ItemAttrib5, '') = isnull(b.ItemAttrib5, '')
+			and isnull(m.ItemAttrib6, '') = isnull(b.ItemAttrib6, '') ) )
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
         }
 
         public void IMStockCheckColorInsertDetail(DALExecuteArgs args, t_BigID StockCheckNo, t_BigID WarehouseNCodeID, t_Bool IncludeNoOccurItems,

@@ -1,0 +1,54 @@
+// IM's stock counts against the server host process (started as tests/Host/ServerHostTests.cs starts it): a new count
+// (38011, object 426, as the count list's add button opens it) saved by 42404 (BLLStockCheckHeader.Create), its header
+// named by the warehouse's next count and its lines the warehouse's balances that its filters keep.
+using System;
+using System.Linq;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class IMHostJobs10Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public IMHostJobs10Tests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void Page38011CreatesACountOfTheWarehousesBalances()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-101', N'型材仓101'), (4, 'CK-102', N'型材仓102')");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-101', N'型材101'), (1, 'XC-102', N'型材102')");
+                // in CK-101 a balance of XC-101, one of nothing of XC-102 (no occurrence: left out); XC-101 in CK-102 too
+                Sql("insert dbo.IMBalWarehouse (WarehouseNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib4, PureQtyBal) "
+                    + "select w.NCodeItemID, i.NCodeItemID, 6000, N'白', case i.NCode when 'XC-101' then 12 else 0 end "
+                    + "from dbo.BDNCode w, dbo.BDNCode i where w.NCode in ('CK-101', 'CK-102') and i.NCode like 'XC-10_'");
+                string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'CK-101'"));
+
+                ZalveZa.IUI.IPageApp page = RequestPage.GetPageByURLParams("38011", "_BizObjID", "426");
+                Assert.IsType<ZalveZa.IM.StockCheckHeader_add>(page);
+                WhenDialogShows<ZalveZa.IM.StockCheckHeader_add>(add =>
+                {
+                    FindEditor(add, "WarehouseNCodeID").Text = warehouse;
+                    FindEditor(add, "StockCheckType").Text = "1";
+                    FindEditor(add, "Description").Text = "年中盘点";
+                    FindButton(add, "btnSaveAdd").PerformClick();
+                });
+                RequestPage.ShowDialogPage(page);
+                Check();
+
+                System.Data.DataView count = Sql("select StockCheckNo, StockCheckName, StockCheckIndex, Description from dbo.IMStockCheckHeader where WarehouseNCodeID = " + warehouse);
+                Assert.Equal(1, count.Count);
+                Assert.Equal("CK-101-1", Convert.ToString(count[0]["StockCheckName"]));
+                Assert.Equal("年中盘点", Convert.ToString(count[0]["Description"]));
+                System.Data.DataView lines = Sql("select c.NCode, d.ItemAttrib4, d.StockBookQty from dbo.IMStockCheckDetail d "
+                    + "inner join dbo.BDNCode c on c.NCodeItemID = d.ItemNCodeID where d.StockCheckNo = " + count[0]["StockCheckNo"]);
+                Assert.Equal(new[] { "XC-101 白 12" }, lines.Cast<System.Data.DataRowView>()
+                    .Select(l => l["NCode"] + " " + l["ItemAttrib4"] + " " + Convert.ToDecimal(l["StockBookQty"]).ToString("0")).ToArray());
+                main.Close();
+            }
+        }
+    }
+}
