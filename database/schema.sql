@@ -6956,3 +6956,35 @@ insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 426, 0, N'�
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 426, 1, 'btnSaveAdd', N'保存', 'RF&SP-42404&EV', 1, 1, 1, 1, 0, 0 )
 go
+
+-- IM (061): a new material stock count (page 38023, IMMeterialStockCheckHeaderAdd_b over business object 11133, as
+-- the count list opens it for material items): the count's warehouse, end date and item filters; its child object
+-- 11134 lists the colours (BD's code items of class 1008, as the colours' prices list them) to tick for the count.
+-- Its AddSubmit first asks select type 40104 (the stock bills) for the warehouse's unapproved bills before the end
+-- date, then creates the count by 42404 and saves the ticked colours by 1113600 (dbo.IMStockCheckColorConfig).
+create view dbo.IMStockCheckColorQuery as
+select NCodeItemID, NCode, NCodeName, cast(0 as bit) as Visible
+from dbo.BDNCode where NCodeClassID = 1008 and NCodeForbidden = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 40104, 'IMStockBillHeader', 'StockBillNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1113310, 'IMStockCheckColorQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj )
+values ( 11133, N'新增物料盘点表', 'StockCheckNo', 'StockCheckNo', 42400, 42400, 0, 1, 0, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 11133, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 426
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11133, 8, 'ItemNCodeTO', N'至物料编码', 't_Code', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 3, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11133, 9, 'StockCheckNo', N'盘点单号', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 5, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11133, 0, N'新增物料盘点表' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11133, 1, 'AddSubmit', N'生成盘点表', 'RF&SP-42404&C1', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 11134, N'盘点颜色', 'NCodeItemID', 'NCodeItemID', 1113310, 'NCodeName', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11133, 11134 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11134, 1, 'Visible', 'Visible', N'选择', 't_Bool', 50, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11134, 2, 'NCodeName', 'NCodeName', N'颜色', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 using ZENROVIO.DALProfile;
 using ZENROVIO.IDALIM;
 using CYSAREX.DWPUB.BLL;
@@ -7,8 +9,8 @@ namespace ZENROVIO.DALMSSQLIM
 {
     /// <summary>
     /// 库存盘点表头: a count is one dbo.IMStockCheckHeader row, its lines dbo.IMStockCheckDetail rows made from the
-    /// warehouse's balances. The members off the count's creation (its colour lines, its generated bills, its price
-    /// and unit look-ups) refuse.
+    /// warehouse's balances. The members off the count's creation (its colour lines and colour settings' changes, its
+    /// generated bills, its price and unit look-ups) refuse.
     /// </summary>
     public class DALStockCheckHeader : IDALStockCheckHeader
     {
@@ -254,14 +256,37 @@ where b.WarehouseNCodeID = @WarehouseNCodeID
             throw new NotSupportedException("A material's count price is not available: no query for it exists.");
         }
 
+        /// <summary>Adds the colour to the count's colour settings (dbo.IMStockCheckColorConfig) unless it is there.</summary>
         public void IMStockCheckColorConfig_Insert(DALExecuteArgs args, t_BigDesc ColorName, t_BigID StockCheckNo)
         {
-            throw new NotSupportedException("A count's colour settings are not available: their table is in no file.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("ColorName", ColorName));
+            parameters.Add(new TSDbParameter("StockCheckNo", StockCheckNo));
+            string sql = @"
+if not exists( select 1 from dbo.IMStockCheckColorConfig where StockCheckNo = @StockCheckNo and ColorName = @ColorName )
+	insert dbo.IMStockCheckColorConfig ( StockCheckNo, ColorName ) values ( @StockCheckNo, @ColorName )
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
         }
 
+        /// <summary>Removes the count's colours that the list (the callers' quoted names: 'a','b') does not name.</summary>
         public void IMStockCheckColorConfig_Delete(DALExecuteArgs args, t_BigID StockCheckNo, t_nDesc ColorNames)
         {
-            throw new NotSupportedException("A count's colour settings are not available: their table is in no file.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("StockCheckNo", StockCheckNo));
+            List<string> names = new List<string>();
+            foreach (Match quoted in Regex.Matches(ColorNames.Value ?? "", "'((?:[^']|'')*)'"))
+            {
+                names.Add("@Color" + names.Count);
+                parameters.Add(new TSDbParameter("Color" + (names.Count - 1), new t_nDesc(quoted.Groups[1].Value.Replace("''", "'"))));
+            }
+            if (names.Count == 0)
+                return;
+            string sql = @"
+delete dbo.IMStockCheckColorConfig
+where StockCheckNo = @StockCheckNo and ColorName not in ( " + string.Join(", ", names) + @" )
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
         }
 
         public void IMStockCheckColorSetting_Delete(DALExecuteArgs args, t_BigID StockCheckNo, t_nDesc ColorNames)

@@ -41,7 +41,7 @@ namespace ZalveZa.IM.Adapter
 
             if (this.warehouseEditor != null)
             {
-                ((TSTextBox)this.warehouseEditor).PopupManageButtonVisible = false;
+                ((TSEditor)this.warehouseEditor).PopupManageButtonVisible = false;
                 ((TSEditor)this.warehouseEditor).PromptBizObjCreated += new PromptBizObjCreatedEventHandler(this.IMMeterialStockCheckHeaderAddField_PromptBizObjCreated_2);
                 this.warehouseEditor.ValueChangedByEdit += new EventHandler(this.IMMeterialStockCheckHeaderAddField_ValueChangedByEdit_1);
                 if (base.PageParms.ContainsKey("ButtonType"))
@@ -60,7 +60,7 @@ namespace ZalveZa.IM.Adapter
             }
             if (this.departmentEditor != null)
             {
-                ((TSTextBox)this.departmentEditor).PopupManageButtonVisible = false;
+                ((TSEditor)this.departmentEditor).PopupManageButtonVisible = false;
             }
             if (this.instantStockEditor != null)
             {
@@ -90,7 +90,7 @@ namespace ZalveZa.IM.Adapter
         {
             try
             {
-                string text = ((TSTextBox)this.warehouseEditor).SelectedText.ToString();
+                string text = ((TSEditor)this.warehouseEditor).SelectedText.ToString();
                 if (text.Contains("型材"))
                 {
                     e.CriteriaCustomer = "NCodeClassID = 2061";
@@ -127,7 +127,7 @@ namespace ZalveZa.IM.Adapter
             try
             {
                 string str = "2061";
-                string text = ((TSTextBox)this.warehouseEditor).SelectedText.ToString();
+                string text = ((TSEditor)this.warehouseEditor).SelectedText.ToString();
                 if (text.Contains("型材"))
                 {
                     str = "2061";
@@ -191,7 +191,7 @@ namespace ZalveZa.IM.Adapter
         {
             try
             {
-                if (((TSTextBox)this.warehouseEditor).SelectedText.ToString().Contains("型材"))
+                if (((TSEditor)this.warehouseEditor).SelectedText.ToString().Contains("型材"))
                 {
                     e.CriteriaCustomer = "ItemType=1";
                 }
@@ -217,10 +217,10 @@ namespace ZalveZa.IM.Adapter
 
         private void SetImType()
         {
-            if (((TSTextBox)this.warehouseEditor).SelectedText != null)
+            if (((TSEditor)this.warehouseEditor).SelectedText != null)
             {
                 this.meterialSeriesEditor.Enabled = true;
-                string text = ((TSTextBox)this.warehouseEditor).SelectedText.ToString();
+                string text = ((TSEditor)this.warehouseEditor).SelectedText.ToString();
                 if (text.Contains("型材"))
                 {
                     ((TSTextBox)this.meterialSeriesEditor).Caption = "";
