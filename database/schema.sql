@@ -6935,7 +6935,6 @@ values ( 2226, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 2226, 3, 'CustomerItemNCode', 'CustomerItemNCode', N'客户物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
-
 -- BD (058), part ten (tests/Client/BDHostJobs10Tests.cs): the record locks (page 31023, Locker_q over business object
 -- 10064, the object of SB's lock code 1006400): the locks of dbo.SBLocker listed by select type 10064; the toolbar's
 -- btnUnlock (SA) frees each selected lock by 1006400 (BLLSBLocker.Unlock, 049's DALSBLocker) and requeries.
@@ -6991,4 +6990,57 @@ from (	select 1 as ShowSeq, 'StockBillName' as FieldName, N'单据编号' as Fie
 	select 4, 'PureQty', N'数量', 't_Qty' ) f
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11180, 1, 'btnSelect', N'选择', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+
+-- IM (061): a new stock count (page 38011, StockCheckHeader_add over business object 426, as the count list's add
+-- button opens it): the count's warehouse, end date and item filters, saved by 42404 (BLLStockCheckHeader.Create: the
+-- header named by the warehouse's next count, its lines from the warehouse's balances unless the setting
+-- IMStockCheckNotCreateDetail says no lines), then shown from the count headers (select type 42400).
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'IMStockCheckNotCreateDetail', N'盘点表不生成明细', N'0', 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 426, N'新增盘点表', 'StockCheckNo', 'StockCheckNo', 42400, 42400, 0, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 426, f.ShowSeq, f.FieldName, f.FieldCaption, f.DataType, 0, 1, 1, 1, 1, 1, f.Fixed, f.Fixed, f.CanBeEmpty, 50, f.EditorRow, f.EditorColumn, 1, 1
+from (	select 1 as ShowSeq, 'WarehouseNCodeID' as FieldName, N'仓库' as FieldCaption, 't_BigID' as DataType, 0 as Fixed, 0 as CanBeEmpty, 1 as EditorRow, 0 as EditorColumn union all
+	select 2, 'EndDate', N'截止日期', 't_DTSmall', 0, 1, 1, 1 union all
+	select 3, 'ItemNCode', N'物料编码', 't_Code', 0, 1, 2, 0 union all
+	select 4, 'MeterialSeriesNCodeID', N'物料系列', 't_BigID', 0, 1, 2, 1 union all
+	select 5, 'Description', N'说明', 't_nDesc', 0, 1, 3, 0 union all
+	select 6, 'StockCheckType', N'盘点类型', 't_Status', 1, 1, 4, 0 union all
+	select 7, 'WarehouseItemType', N'仓库类型', 't_Status', 1, 1, 4, 1 ) f
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 426, 0, N'新增盘点表' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 426, 1, 'btnSaveAdd', N'保存', 'RF&SP-42404&EV', 1, 1, 1, 1, 0, 0 )
+go
+
+-- IM (061): a new material stock count (page 38023, IMMeterialStockCheckHeaderAdd_b over business object 11133, as
+-- the count list opens it for material items): the count's warehouse, end date and item filters; its child object
+-- 11134 lists the colours (BD's code items of class 1008, as the colours' prices list them) to tick for the count.
+-- Its AddSubmit first asks select type 40104 (the stock bills) for the warehouse's unapproved bills before the end
+-- date, then creates the count by 42404 and saves the ticked colours by 1113600 (dbo.IMStockCheckColorConfig).
+create view dbo.IMStockCheckColorQuery as
+select NCodeItemID, NCode, NCodeName, cast(0 as bit) as Visible
+from dbo.BDNCode where NCodeClassID = 1008 and NCodeForbidden = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 40104, 'IMStockBillHeader', 'StockBillNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1113310, 'IMStockCheckColorQuery', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj )
+values ( 11133, N'新增物料盘点表', 'StockCheckNo', 'StockCheckNo', 42400, 42400, 0, 1, 0, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 11133, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 426
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11133, 8, 'ItemNCodeTO', N'至物料编码', 't_Code', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 3, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11133, 9, 'StockCheckNo', N'盘点单号', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 5, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11133, 0, N'新增物料盘点表' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11133, 1, 'AddSubmit', N'生成盘点表', 'RF&SP-42404&C1', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 11134, N'盘点颜色', 'NCodeItemID', 'NCodeItemID', 1113310, 'NCodeName', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11133, 11134 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11134, 1, 'Visible', 'Visible', N'选择', 't_Bool', 50, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11134, 2, 'NCodeName', 'NCodeName', N'颜色', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
