@@ -6935,3 +6935,72 @@ values ( 2226, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 2226, 3, 'CustomerItemNCode', 'CustomerItemNCode', N'客户物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+
+-- SM 068 to IM 061: the material orders' "create stock-out order" (page 30070 over object 10076, its query's
+-- CustomAction btnCreateOutStockOrder) opens IM's profile stock-out bill (38002 over object 11101, class 101) with the
+-- checked lines: the list's lines gain what the button and the bill's lines read (the item, its kind MeterialItemType,
+-- the order's type PreferenceBillMaterial and warehouses, the quantities already on stock bills and still to go out,
+-- the plan quantity and its "all" check: select type 1007600 now reads dbo.SMInvoiceMaterialPlanOutStockLine);
+-- the bill's lines, object 11102 (select type 1110200), read the stock bill lines with what the button writes into them.
+go
+create view dbo.SMInvoiceMaterialPlanOutStockLine as
+select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName,
+	m.ItemType as MeterialItemType, d.InvoiceQty, d.SndInvoiceQty, d.OutStockStatus, h.IsAllowOutStock, h.ApproveStatus, h.IsCompleted,
+	h.IsCanceled, h.AllowOutStockTime, h.PreferenceBill as PreferenceBillMaterial, w.NCodeName as WarehouseNCodeName,
+	fw.NCodeName as FittingWarehouseNCodeName, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6,
+	d.Description as DetailDescription, d.OriginalBillPrice, d.OriginalTotalAmount, d.AllCube, m.ItemIsLockRate, d.UOMID, d.UOM,
+	d.SndUOMID, null as SndUOM, d.SndUOMRate, m.ItemSndUOMRate, null as StockBillUOMRate, null as STConvertRateType,
+	null as STConvertRateDirect, null as STConvertRateFormula, null as ConvertRateType, null as ConvertRateDirect,
+	isnull(g.PureQty, 0) as GenedDispatchQty, isnull(g.SndPureQty, 0) as GenedSndDispatchQty,
+	d.InvoiceQty - isnull(g.PureQty, 0) as UnGenedDispatchQty, isnull(d.SndInvoiceQty, 0) - isnull(g.SndPureQty, 0) as UnGenedSndDispatchQty,
+	0 as IsPlanOutStockAll, null as CurrentPlanQty
+from dbo.SMInvoiceHeader h inner join dbo.SMInvoiceDetail d on d.InvoiceNo = h.InvoiceNo
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+	left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID left join dbo.BDNCode fw on fw.NCodeItemID = h.FittingWarehouseNCodeID
+	left join ( select InvoiceDetailID, sum(PureQty) as PureQty, sum(SndPureQty) as SndPureQty from dbo.IMStockBillDetail
+		where InvoiceDetailID is not null group by InvoiceDetailID ) g on g.InvoiceDetailID = d.InvoiceDetailID
+go
+create view dbo.IMStockBillDetailOutQuery as
+select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.PureQty, d.CommonQty,
+	d.SndPureQty, d.CostPrice, d.TotalAmount, d.SalePrice, d.SaleAmount, d.Description, d.CustomerTare, d.InvoiceNo, d.InvoiceDetailID,
+	d.IsLockRate, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, m.UOMGroupID, d.UOMID, m.UOM,
+	d.SndUOMID, null as SndUOM, d.SndUOMRate, d.StockBillUOMID, null as StockBillUOM, null as StockBillUOMRate, m.ItemSndUOMRate,
+	null as STConvertRateType, null as STConvertRateDirect, null as STConvertRateFormula, null as ConvertRateFormula,
+	null as ConvertRateDirect, null as ConvertRateType
+from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+go
+update dbo.ERP_SPType set SPName = 'SMInvoiceMaterialPlanOutStockLine' where SPType = 1007600
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10076, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 60, 1, 1, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 0 as ShowSeq, 'Z_Select' as FieldName, N'选择' as FieldCaption, 't_Bool' as DataType, 0 as ReadOnly union all
+	select 5, 'IsPlanOutStockAll', N'全部发货', 't_Bool', 0 union all
+	select 6, 'CurrentPlanQty', N'本次计划数量', 't_Qty', 0 union all
+	select 7, 'GenedDispatchQty', N'已生成出库数', 't_Qty', 1 union all
+	select 8, 'SndInvoiceQty', N'订单支数', 't_Qty', 1 union all
+	select 9, 'GenedSndDispatchQty', N'已生成出库支数', 't_Qty', 1 union all
+	select 10, 'ItemIsLockRate', N'锁定换算', 't_Bool', 1 ) f
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10076, 1, 'btnCreateOutStockOrder', N'生成型材出库单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1110200, 'IMStockBillDetailOutQuery', 'StockBillDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj, BDBillClassID )
+values ( 11101, N'型材出库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 101 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 11101, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 10237
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11101, 7, 'CustomerNCodeID', N'客户ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 1, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11101, 0, N'出库单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11101, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 11102, N'型材出库单明细', 'StockBillDetailID', 'StockBillDetailID', 1110200, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11101, 11102 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11102, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 11102, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 0, 0, 1, 1, 25
+from (	select 1 as ShowSeq, 'ItemNCodeID' as FieldName, N'物料ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'ItemNCode', N'型材编码', 't_Code', 1 union all
+	select 3, 'PureQty', N'出库数量', 't_Qty', 1 union all
+	select 4, 'InvoiceDetailID', N'订单明细ID', 't_BigID', 0 ) f
+go
