@@ -6939,7 +6939,8 @@ go
 -- SM 068 to IM 061: the material orders' "create stock-out order" (page 30070 over object 10076, its query's
 -- CustomAction btnCreateOutStockOrder) opens IM's profile stock-out bill (38002 over object 11101, class 101) with the
 -- checked lines: the list's lines gain what the button and the bill's lines read (the item, its kind MeterialItemType,
--- the order's type PreferenceBillMaterial and warehouses, the quantities already on stock bills and still to go out,
+-- the order's type PreferenceBillMaterial and warehouses, the quantities already on stock-out bills (classes 101 and
+-- 102, the ones the button looks its warehouse up by) and still to go out,
 -- the plan quantity and its "all" check: select type 1007600 now reads dbo.SMInvoiceMaterialPlanOutStockLine);
 -- the bill's lines, object 11102 (select type 1110200), read the stock bill lines with what the button writes into them.
 go
@@ -6957,8 +6958,9 @@ select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, d.ItemN
 from dbo.SMInvoiceHeader h inner join dbo.SMInvoiceDetail d on d.InvoiceNo = h.InvoiceNo
 	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
 	left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID left join dbo.BDNCode fw on fw.NCodeItemID = h.FittingWarehouseNCodeID
-	left join ( select InvoiceDetailID, sum(PureQty) as PureQty, sum(SndPureQty) as SndPureQty from dbo.IMStockBillDetail
-		where InvoiceDetailID is not null group by InvoiceDetailID ) g on g.InvoiceDetailID = d.InvoiceDetailID
+	left join ( select sd.InvoiceDetailID, sum(sd.PureQty) as PureQty, sum(sd.SndPureQty) as SndPureQty
+		from dbo.IMStockBillDetail sd inner join dbo.IMStockBillHeader sh on sh.StockBillNo = sd.StockBillNo
+		where sd.InvoiceDetailID is not null and sh.BDBillClassID in ( 101, 102 ) group by sd.InvoiceDetailID ) g on g.InvoiceDetailID = d.InvoiceDetailID
 go
 create view dbo.IMStockBillDetailOutQuery as
 select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.PureQty, d.CommonQty,
