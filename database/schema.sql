@@ -6939,8 +6939,8 @@ go
 -- SM 068 to IM 061: the material orders' "create stock-out order" (page 30070 over object 10076, its query's
 -- CustomAction btnCreateOutStockOrder) opens IM's profile stock-out bill (38002 over object 11101, class 101) with the
 -- checked lines: the list's lines gain what the button and the bill's lines read (the item, its kind MeterialItemType,
--- the order's type PreferenceBillMaterial and warehouses, the quantities already on stock-out bills (classes 101 and
--- 102, the ones the button looks its warehouse up by) and still to go out,
+-- the order's type PreferenceBillMaterial and warehouses, the quantities already on stock-out bills (class 101, the
+-- sale stock-out its bills carry) and still to go out,
 -- the plan quantity and its "all" check: select type 1007600 now reads dbo.SMInvoiceMaterialPlanOutStockLine);
 -- the bill's lines, object 11102 (select type 1110200), read the stock bill lines with what the button writes into them.
 go
@@ -6960,7 +6960,7 @@ from dbo.SMInvoiceHeader h inner join dbo.SMInvoiceDetail d on d.InvoiceNo = h.I
 	left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID left join dbo.BDNCode fw on fw.NCodeItemID = h.FittingWarehouseNCodeID
 	left join ( select sd.InvoiceDetailID, sum(sd.PureQty) as PureQty, sum(sd.SndPureQty) as SndPureQty
 		from dbo.IMStockBillDetail sd inner join dbo.IMStockBillHeader sh on sh.StockBillNo = sd.StockBillNo
-		where sd.InvoiceDetailID is not null and sh.BDBillClassID in ( 101, 102 ) group by sd.InvoiceDetailID ) g on g.InvoiceDetailID = d.InvoiceDetailID
+		where sd.InvoiceDetailID is not null and sh.BDBillClassID = 101 group by sd.InvoiceDetailID ) g on g.InvoiceDetailID = d.InvoiceDetailID
 go
 create view dbo.IMStockBillDetailOutQuery as
 select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.PureQty, d.CommonQty,
@@ -7005,4 +7005,27 @@ from (	select 1 as ShowSeq, 'ItemNCodeID' as FieldName, N'物料ID' as FieldCapt
 	select 2, 'ItemNCode', N'型材编码', 't_Code', 1 union all
 	select 3, 'PureQty', N'出库数量', 't_Qty', 1 union all
 	select 4, 'InvoiceDetailID', N'订单明细ID', 't_BigID', 0 ) f
+go
+
+-- SM 068 to IM 061: the material orders' "create fitting stock-out order" (30070's btnCreateOutFittingStockOrder) opens
+-- IM's fitting stock-out bill (38005 over object 11105, class 101) with the checked fitting lines, its lines object
+-- 11106 reading the same stock bill lines as the profiles' 11102 (select type 1110200).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10076, 2, 'btnCreateOutFittingStockOrder', N'生成配件出库单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj, BDBillClassID )
+values ( 11105, N'配件出库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 101 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 11105, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 11101
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11105, 0, N'出库单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11105, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 11106, N'配件出库单明细', 'StockBillDetailID', 'StockBillDetailID', 1110200, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11105, 11106 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11106, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 11106, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 11102
 go

@@ -1,6 +1,7 @@
 // SM 068's material pages opening IM 061's stock bills against the server host process (ServerHostFixture), each as
 // the user does it: the material orders to plan out of stock (30070) create a profile stock-out bill (38002 over
-// object 11101) with the checked order lines, which saves and the list reads back as dispatched.
+// object 11101) with the checked order lines, which saves and the list reads back as dispatched; and a fitting
+// stock-out bill (38005 over object 11105) the same way.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -16,59 +17,101 @@ namespace Tests.Client
     {
         public SMIMHostJobs11Tests(ServerHostFixture fixture) { }
 
-        /// <summary>The stock-prep warehouse (备料仓, default location 7) and the bill coding tables, as IM's tests make
-        /// them, and a profile item.</summary>
-        private static object Seed()
+        /// <summary>The bill's warehouse (default location 7) and the bill coding tables, as IM's tests make them, and an
+        /// item of the kind.</summary>
+        private static bool tablesMade;
+
+        private static object Seed(int itemType, string code, string warehouse)
         {
-            Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, WarehouseItemType int null, DefaultLocationNCodeID bigint null)");
-            Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-11', N'备料仓')");
-            Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType, DefaultLocationNCodeID) select NCodeItemID, 0, 7 from dbo.BDNCode where NCode = 'CK-11'");
-            Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
-                + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
-            Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
-            Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (101, 'CK', 'IMStockBillHeaderQuery')");
-            Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-11', N'型材11')");
-            Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 1 from dbo.BDNCode where NCode = 'XC-11'");
-            return Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'XC-11'");
+            if (!tablesMade)
+            {
+                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, WarehouseItemType int null, DefaultLocationNCodeID bigint null)");
+                Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
+                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
+                Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (101, 'CK', 'IMStockBillHeaderQuery')");
+                tablesMade = true;
+            }
+            Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-" + code + "', N'" + warehouse + "')");
+            Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType, DefaultLocationNCodeID) select NCodeItemID, 0, 7 from dbo.BDNCode where NCode = 'CK-" + code + "'");
+            Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (" + itemType + ", '" + code + "', N'材料11')");
+            Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, " + itemType + " from dbo.BDNCode where NCode = '" + code + "'");
+            return Scalar("select NCodeItemID from dbo.BDNCode where NCode = '" + code + "'");
         }
 
-        /// <summary>An approved order allowed out of stock with a profile line: checking "all" on its line in 30070 and
-        /// "create stock-out order" opens 38002 with the line carried over; saved, the stock-out bill holds the
-        /// order's customer and line, and the list reads the line's quantity back as dispatched.</summary>
+        /// <summary>An approved order of customer 55 allowed out of stock with a line of the item, its line's "all" checked
+        /// in 30070, then the button pressed, the bill opening in the main window's tabs (the client's TSUseTabAppStyle,
+        /// as ShowPage4TabApp shows it): the bill with the line carried over, saved.</summary>
+        private UIBill CreateBill(FrmMain main, int order, object item, string button, out Control page)
+        {
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID, PreferenceBill, ApproveStatus, IsAllowOutStock, AllowOutStockTime, IsCompleted ) "
+                + "values ( " + order + ", N'MO-" + order + "', 55, 0, 2, 1, '" + today + "', 0 )");
+            Sql("insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, OutStockStatus ) values ( " + order + ", " + item + ", 5, 0, 0 )");
+            RequestPage.ShowMainPage(RequestPage.GetPageByURL("30070?_BizObjID=10076"), false);
+            Check();
+            page = main.TabApp.SelectedTab.Controls[0];
+            DataGridView grid = Grid(page);
+            grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "MO-" + order)].Cells["IsPlanOutStockAll"].Value = true;
+            ZalveZa.AppConfig.Settings.SetConfigValue("TSUseTabAppStyle", "1");
+            try { FindButton(page, button).PerformClick(); }
+            finally { ZalveZa.AppConfig.Settings.SetConfigValue("TSUseTabAppStyle", "0"); }
+            Check();
+            return (UIBill)main.TabApp.SelectedTab.Controls[0];
+        }
+
+        private void Save(UIBill bill)
+        {
+            DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+            FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
+            lines.CurrentCell = lines.Rows[0].Cells["PureQty"];
+            FindButton(bill, "btnSaveAdd").PerformClick();
+            Check();
+        }
+
+        private static string[] Lines(UIBill bill)
+        {
+            return Column(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray();
+        }
+
+        /// <summary>"Create stock-out order" opens 38002 with the profile line; saved, the stock-out bill holds the order's
+        /// customer and line, and the list reads the line's quantity back as dispatched.</summary>
         [Fact]
         public void PlanOutStockCreatesTheProfileStockOutBill()
         {
             using (FrmMain main = LogIn())
             {
-                object item = Seed();
-                string today = DateTime.Today.ToString("yyyy-MM-dd");
-                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID, PreferenceBill, ApproveStatus, IsAllowOutStock, AllowOutStockTime, IsCompleted ) "
-                    + "values ( 8801, N'MO-8801', 55, 0, 2, 1, '" + today + "', 0 )");
-                Sql("insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, OutStockStatus ) values ( 8801, " + item + ", 5, 0, 0 )");
-                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30070?_BizObjID=10076"), false);
-                Check();
-                Control page = main.TabApp.SelectedTab.Controls[0];
-                DataGridView grid = Grid(page);
-                grid.Rows[0].Cells["IsPlanOutStockAll"].Value = true;
-
-                // the bills open in the main window's tabs (the client's TSUseTabAppStyle), as ShowPage4TabApp shows them
-                ZalveZa.AppConfig.Settings.SetConfigValue("TSUseTabAppStyle", "1");
-                try { FindButton(page, "btnCreateOutStockOrder").PerformClick(); }
-                finally { ZalveZa.AppConfig.Settings.SetConfigValue("TSUseTabAppStyle", "0"); }
-                Check();
-                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailMeterial_b>(main.TabApp.SelectedTab.Controls[0]);
-                DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                Assert.Equal(new[] { "XC-11" }, Column(lines, "ItemNCode").Where(c => c != "").ToArray());
-                FindEditor(bill, "BillDate").Text = today;
-                lines.CurrentCell = lines.Rows[0].Cells["PureQty"];
-                FindButton(bill, "btnSaveAdd").PerformClick();
-                Check();
+                Control page;
+                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailMeterial_b>(CreateBill(main, 8801, Seed(1, "XC-11", "备料仓"), "btnCreateOutStockOrder", out page));
+                Assert.Equal(new[] { "XC-11" }, Lines(bill));
+                Save(bill);
                 System.Data.DataView saved = Sql("select h.CustomerNCodeID, d.InvoiceDetailID, d.PureQty from dbo.IMStockBillHeader h "
-                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 101");
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 101 and d.InvoiceNo = 8801");
                 Assert.Equal(55L, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
                 Assert.Equal(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8801"), saved[0]["InvoiceDetailID"]);
                 Assert.Equal(5m, Convert.ToDecimal(saved[0]["PureQty"]));
-                Assert.Equal(new[] { "5" }, Column(Grid(page), "GenedDispatchQty").Select(q => Convert.ToDecimal(q).ToString("0")).ToArray());
+                DataGridView list = Grid(page);
+                Assert.Equal("5", Convert.ToDecimal(Column(list, "GenedDispatchQty")[Array.IndexOf(Column(list, "InvoiceName"), "MO-8801")]).ToString("0"));
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
+
+        /// <summary>"Create fitting stock-out order" opens 38005 with the fitting line; saved, the bill's line is the
+        /// order's, in the fittings' warehouse.</summary>
+        [Fact]
+        public void PlanOutStockCreatesTheFittingStockOutBill()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control page;
+                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(CreateBill(main, 8802, Seed(3, "PJ-11", "配件仓"), "btnCreateOutFittingStockOrder", out page));
+                Assert.Equal(new[] { "PJ-11" }, Lines(bill));
+                Save(bill);
+                System.Data.DataView saved = Sql("select h.WarehouseNCodeID, d.InvoiceDetailID from dbo.IMStockBillHeader h "
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 101 and d.InvoiceNo = 8802");
+                Assert.Equal(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'CK-PJ-11'"), saved[0]["WarehouseNCodeID"]);
+                Assert.Equal(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8802"), saved[0]["InvoiceDetailID"]);
                 foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
                 main.Close();
             }
