@@ -7029,3 +7029,66 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 select 11106, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
 from dbo.ERP_BizResult where BizObjID = 11102
 go
+
+-- SM 068 to IM 061: the order material list's "stock-out bill" (30018 over object 10039, its query's CustomAction
+-- btnOutStockBill on the checked materials, under the list's Action btnMaterialList) opens IM's profile bill 38002
+-- over object 10148 (the order's production picking, class 121) with the materials in its ImportItemInfo, which the
+-- lines' result (StockBillDetailMeterial_Result) turns into lines when its first query comes back empty: select type
+-- 10039 now reads dbo.SMInvoiceMeterialListLine, the list's columns with what the button sends per material (its item,
+-- kind, the order line, its door structure and customer; the calculated BOM keeps no attributes here: length 0, no
+-- colour); 10148's lines, object 10149 (select type 1014910), read the stock bill lines with the columns the import fills,
+-- the item's code, name and ID among its result fields (its query points their prompts at object 20014). The items the
+-- import reads by select type 30800 carry their units and charge (the result takes the line's secondary unit from them,
+-- its charge reads ChargeAmount there): 30800 now reads dbo.BDNCodeItemUnitQuery, the codes' tree columns with them.
+go
+create view dbo.SMInvoiceMeterialListLine as
+select c.BOMCustomerAutoID, c.BOMHeaderID, d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, c.BOMDoorFormulaType, c.BOMDoorStructID,
+	i.NCode as ItemCode, i.NCodeName as ItemName, c.ChildItemQty, c.UOM, c.ChildItemNCodeID, m.ItemType, 0 as ItemAttrib1Value,
+	0 as ItemAttrib2Value, 0 as ItemAttrib3Value, N'' as ItemAttrib4Value, N'' as ItemAttrib5Value, N'' as ItemAttrib6Value,
+	d.CustomBrand, null as MaterialClassType, s.NCodeName as BOMDoorStructNCodeName, null as ItemDescription,
+	cu.NCodeName as CustomerNCodeName, c.Description
+from dbo.MMBOMDoorDetailCustomer c inner join dbo.SMInvoiceDetail d on d.BOMHeaderID = c.BOMHeaderID
+	left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.BDNCode i on i.NCodeItemID = c.ChildItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = c.ChildItemNCodeID
+	left join dbo.BDNCode s on s.NCodeItemID = c.BOMDoorStructID left join dbo.BDNCode cu on cu.NCodeItemID = h.CustomerNCodeID
+go
+create view dbo.IMStockBillDetailImportQuery as
+select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.PureQty, d.CommonQty,
+	d.SndPureQty, d.CostPrice, d.TotalAmount, d.Description, d.InvoiceNo, d.InvoiceDetailID, d.BOMCustomerAutoID, d.IsLockRate,
+	d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.UOMID, d.SndUOMID, d.SndUOMRate,
+	m.ItemSndUOMRate, d.SMDetailCustomBrand, null as InvoiceName, null as MaterialClassType, null as BOMDoorStructNCodeName,
+	null as ItemDescription, null as CustomerNCodeName
+from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+go
+create view dbo.BDNCodeItemUnitQuery as
+select n.NCodeItemID, n.fTVParentItemID, n.NCode, n.NCodeName, n.NCodeIsLeaf, n.NCodeClassID, m.UOMGroupID, m.SndUOMID, m.ChargeAmount
+from dbo.BDNCodeItemQuery n left join dbo.MMItemBase m on m.NCodeItemID = n.NCodeItemID
+go
+update dbo.ERP_SPType set SPName = 'SMInvoiceMeterialListLine' where SPType = 10039
+update dbo.ERP_SPType set SPName = 'BDNCodeItemUnitQuery' where SPType = 30800
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10039, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10039, 1, 'btnOutStockBill', N'生成出库单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014910, 'IMStockBillDetailImportQuery', 'StockBillDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj, BDBillClassID )
+values ( 10148, N'生产领料单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 121 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 10148, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 10237
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10148, 0, N'领料单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10148, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 10149, N'生产领料明细', 'StockBillDetailID', 'StockBillDetailID', 1014910, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10148, 10149 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 10149, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10149, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 11102
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10149, 5, 'SndPureQty', 'SndPureQty', N'支数', 't_Qty', 100, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10149, 6, 'ItemNCodeName', 'ItemNCodeName', N'型材名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go

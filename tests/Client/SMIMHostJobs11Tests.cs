@@ -1,7 +1,8 @@
 // SM 068's material pages opening IM 061's stock bills against the server host process (ServerHostFixture), each as
 // the user does it: the material orders to plan out of stock (30070) create a profile stock-out bill (38002 over
 // object 11101) with the checked order lines, which saves and the list reads back as dispatched; and a fitting
-// stock-out bill (38005 over object 11105) the same way.
+// stock-out bill (38005 over object 11105) the same way; the order material list (30018) creates the order's picking
+// bill (38002 over object 10148) with the checked materials.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -25,7 +26,8 @@ namespace Tests.Client
         {
             if (!tablesMade)
             {
-                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, WarehouseItemType int null, DefaultLocationNCodeID bigint null)");
+                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
+                    + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
                 Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
                     + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
                 Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
@@ -33,7 +35,7 @@ namespace Tests.Client
                 tablesMade = true;
             }
             Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-" + code + "', N'" + warehouse + "')");
-            Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType, DefaultLocationNCodeID) select NCodeItemID, 0, 7 from dbo.BDNCode where NCode = 'CK-" + code + "'");
+            Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) select NCodeItemID, NCode, NCodeName, 0, 7 from dbo.BDNCode where NCode = 'CK-" + code + "'");
             Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (" + itemType + ", '" + code + "', N'材料11')");
             Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, " + itemType + " from dbo.BDNCode where NCode = '" + code + "'");
             return Scalar("select NCodeItemID from dbo.BDNCode where NCode = '" + code + "'");
@@ -112,6 +114,49 @@ namespace Tests.Client
                     + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 101 and d.InvoiceNo = 8802");
                 Assert.Equal(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'CK-PJ-11'"), saved[0]["WarehouseNCodeID"]);
                 Assert.Equal(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8802"), saved[0]["InvoiceDetailID"]);
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
+
+        /// <summary>An order line's calculated profile: the order's material list (30018 as the order list's material button
+        /// opens it), the material checked and "stock-out bill" pressed, opens the picking bill (38002 over object 10148)
+        /// with the material as its line; saved, the bill's line is the order line's material.</summary>
+        [Fact]
+        public void MaterialListCreatesThePickingBill()
+        {
+            using (FrmMain main = LogIn())
+            {
+                object item = Seed(1, "XC-12", "型材仓");
+                Sql("update dbo.MMItemBase set UseItemAttrib1 = 1, SndUOMID = 1 where NCodeItemID = " + item);
+                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (121, 'LL', 'IMStockBillHeaderQuery')");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID ) values ( 8803, N'MO-8803', 55 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, BOMHeaderID, InvoiceQty ) values ( 8803, 98803, 1 )");
+                Sql("insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) values ( 98803, " + item + ", 2, 0 )");
+                object detail = Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8803");
+                RequestPage.ShowMainPage(RequestPage.GetPageByURLParams(new[] { "30018", "_BizObjID", "10039", "_ModuleLog", "订单流程",
+                    "BOMHeaderIDStr", "98803", "InvoiceDetailIDStr", detail.ToString(), "Action", "btnMaterialList" }), false);
+                Check();
+                Control page = main.TabApp.SelectedTab.Controls[0];
+                Grid(page).Rows[0].Cells["Z_Select"].Value = true;
+
+                string[] lines = null;
+                string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'CK-XC-12'"));
+                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
+                {
+                    lines = Lines(bill);
+                    // the bill's warehouse editor, a plain field in its configuration, shows the profiles' warehouse by name: the ID typed
+                    FindEditor(bill, "WarehouseNCodeID").Text = warehouse;
+                    Save(bill);
+                });
+                FindButton(page, "btnOutStockBill").PerformClick();
+                Check();
+                Assert.Equal(new[] { "XC-12" }, lines);
+                System.Data.DataView saved = Sql("select d.ItemNCodeID, d.SndPureQty, d.InvoiceDetailID from dbo.IMStockBillHeader h "
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 121");
+                Assert.Equal(item, saved[0]["ItemNCodeID"]);
+                Assert.Equal(2m, Convert.ToDecimal(saved[0]["SndPureQty"]));
+                Assert.Equal(detail, saved[0]["InvoiceDetailID"]);
                 foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
                 main.Close();
             }
