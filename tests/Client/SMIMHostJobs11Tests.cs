@@ -18,10 +18,10 @@ namespace Tests.Client
     {
         public SMIMHostJobs11Tests(ServerHostFixture fixture) { }
 
-        /// <summary>The bill's warehouse (default location 7) and the bill coding tables, as IM's tests make them, and an
-        /// item of the kind.</summary>
         private static bool tablesMade;
 
+        /// <summary>The bill's warehouse (default location 7) and the bill coding tables, as IM's tests make them, and an
+        /// item of the kind.</summary>
         private static object Seed(int itemType, string code, string warehouse)
         {
             if (!tablesMade)
