@@ -7,9 +7,9 @@ namespace ZENROVIO.DALMSSQLIM
 {
     /// <summary>
     /// 库存单据表头: a stock bill is one dbo.IMStockBillHeader row, its lines dbo.IMStockBillDetail rows
-    /// (DALStockBillDetail). Posting to the stock book and costing, the default warehouses and the
-    /// purchase, sales, receivable and outer-order look-ups read tables and rules no file shows; those
-    /// members refuse.
+    /// (DALStockBillDetail); an approved bill's lines are posted to the warehouses' balances. Costing, the
+    /// default warehouses and the purchase, sales, receivable and outer-order look-ups read tables and rules
+    /// no file shows; those members refuse.
     /// </summary>
     public class DALStockBillHeader : IDALStockBillHeader
     {
@@ -229,10 +229,49 @@ where StockBillNo = @StockBillNo
             throw new NotSupportedException("Taking back a bill's prices is not available: no statement for it exists.");
         }
 
+        /// <summary>
+        /// Posts the bill's lines to the warehouses' balances (dbo.IMBalWarehouse, one row a warehouse, item, attributes
+        /// and batch): a line of a stock-in class (StockInOutMode 1, 4) adds its quantities, of a stock-out class (2, 5)
+        /// takes them off, Mode times (1 approving, -1 taking the approval back). Every caller passes IgnoreMinusBal 1.
+        /// </summary>
         public void TakeEffect(DALExecuteArgs args, t_BigID StockBillNo, t_ID Mode, t_Bool IgnoreMinusBal)
         {
-            throw new NotSupportedException("Posting a bill to the stock book is not available: the stock book's tables are in no file.");
+            TSDbParameterCollection parameters = BillNo(StockBillNo);
+            parameters.Add(new TSDbParameter("Mode", Mode));
+            string sql = @"
+insert dbo.IMBalWarehouse ( WarehouseNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6,
+	ItemBatch, PureQtyBal, SndPureQtyBal )
+select distinct l.WarehouseNCodeID, l.ItemNCodeID, l.ItemAttrib1, l.ItemAttrib2, l.ItemAttrib3, l.ItemAttrib4, l.ItemAttrib5, l.ItemAttrib6,
+	l.ItemBatch, 0, 0
+from ( " + Lines + @" ) l
+where not exists ( select 1 from dbo.IMBalWarehouse b where " + SameBalance + @" )
+
+update b
+set PureQtyBal = isnull(b.PureQtyBal, 0) + @Mode * l.PureQty, SndPureQtyBal = isnull(b.SndPureQtyBal, 0) + @Mode * l.SndPureQty
+from dbo.IMBalWarehouse b
+	inner join ( select WarehouseNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, ItemBatch,
+			sum(PureQty) as PureQty, sum(SndPureQty) as SndPureQty
+		from ( " + Lines + @" ) s
+		group by WarehouseNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, ItemBatch ) l
+	on " + SameBalance + @"
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
         }
+
+        private const string Lines = @"select isnull(d.WarehouseNCodeID, h.WarehouseNCodeID) as WarehouseNCodeID, d.ItemNCodeID, d.ItemAttrib1,
+		d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.ItemBatch,
+		case when t.StockInOutMode in ( 1, 4 ) then 1 else -1 end * isnull(d.PureQty, 0) as PureQty,
+		case when t.StockInOutMode in ( 1, 4 ) then 1 else -1 end * isnull(d.SndPureQty, 0) as SndPureQty
+	from dbo.IMStockBillDetail d
+		inner join dbo.IMStockBillHeader h on h.StockBillNo = d.StockBillNo
+		inner join dbo.BDBillClass t on t.BDBillClassID = h.BDBillClassID
+	where d.StockBillNo = @StockBillNo and t.StockInOutMode in ( 1, 2, 4, 5 )";
+
+        private const string SameBalance = @"b.WarehouseNCodeID = l.WarehouseNCodeID and b.ItemNCodeID = l.ItemNCodeID
+	and isnull(b.ItemAttrib1, 0) = isnull(l.ItemAttrib1, 0) and isnull(b.ItemAttrib2, 0) = isnull(l.ItemAttrib2, 0)
+	and isnull(b.ItemAttrib3, 0) = isnull(l.ItemAttrib3, 0) and isnull(b.ItemAttrib4, '') = isnull(l.ItemAttrib4, '')
+	and isnull(b.ItemAttrib5, '') = isnull(l.ItemAttrib5, '') and isnull(b.ItemAttrib6, '') = isnull(l.ItemAttrib6, '')
+	and isnull(b.ItemBatch, '') = isnull(l.ItemBatch, '')";
 
         public void ClearStockZero(DALExecuteArgs args, t_Status ItemType)
         {

@@ -393,9 +393,9 @@ namespace ZalveZa.Presentation
             for (i = 0; i < count; i++)
             {
                 h = handlers[i];
-                // The type is compared exactly, so a subclass of UIBill is not deferred and runs
-                // in normal order.
-                if (h.Target.GetType() == typeof(ZalveZa.UIBase.UIBill))
+                // The bill page's own handler (declared by UIBill, whatever page derives from it)
+                // runs last, after the other listeners.
+                if (h.Method.DeclaringType == typeof(ZalveZa.UIBase.UIBill))
                 {
                     billHandler = h;
                 }
