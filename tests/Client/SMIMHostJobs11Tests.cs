@@ -42,9 +42,9 @@ namespace Tests.Client
         }
 
         /// <summary>An approved order of customer 55 allowed out of stock with a line of the item, its line's "all" checked
-        /// in 30070, then the button pressed, the bill opening in the main window's tabs (the client's TSUseTabAppStyle,
-        /// as ShowPage4TabApp shows it): the bill with the line carried over, saved.</summary>
-        private UIBill CreateBill(FrmMain main, int order, object item, string button, out Control page)
+        /// in 30070, then the button pressed: the bill opens as a dialog (the client's default), its lines read and the
+        /// bill saved there.</summary>
+        private string[] CreateBill<T>(FrmMain main, int order, object item, string button, out Control page) where T : UIBill
         {
             string today = DateTime.Today.ToString("yyyy-MM-dd");
             Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID, PreferenceBill, ApproveStatus, IsAllowOutStock, AllowOutStockTime, IsCompleted ) "
@@ -55,11 +55,11 @@ namespace Tests.Client
             page = main.TabApp.SelectedTab.Controls[0];
             DataGridView grid = Grid(page);
             grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "MO-" + order)].Cells["IsPlanOutStockAll"].Value = true;
-            ZalveZa.AppConfig.Settings.SetConfigValue("TSUseTabAppStyle", "1");
-            try { FindButton(page, button).PerformClick(); }
-            finally { ZalveZa.AppConfig.Settings.SetConfigValue("TSUseTabAppStyle", "0"); }
+            string[] lines = null;
+            WhenDialogShows<T>(bill => { lines = Lines(bill); Save(bill); });
+            FindButton(page, button).PerformClick();
             Check();
-            return (UIBill)main.TabApp.SelectedTab.Controls[0];
+            return lines;
         }
 
         private void Save(UIBill bill)
@@ -84,9 +84,7 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Control page;
-                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailMeterial_b>(CreateBill(main, 8801, Seed(1, "XC-11", "备料仓"), "btnCreateOutStockOrder", out page));
-                Assert.Equal(new[] { "XC-11" }, Lines(bill));
-                Save(bill);
+                Assert.Equal(new[] { "XC-11" }, CreateBill<ZalveZa.IM.StockBillDetailMeterial_b>(main, 8801, Seed(1, "XC-11", "备料仓"), "btnCreateOutStockOrder", out page));
                 System.Data.DataView saved = Sql("select h.CustomerNCodeID, d.InvoiceDetailID, d.PureQty from dbo.IMStockBillHeader h "
                     + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 101 and d.InvoiceNo = 8801");
                 Assert.Equal(55L, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
@@ -107,9 +105,7 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Control page;
-                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(CreateBill(main, 8802, Seed(3, "PJ-11", "配件仓"), "btnCreateOutFittingStockOrder", out page));
-                Assert.Equal(new[] { "PJ-11" }, Lines(bill));
-                Save(bill);
+                Assert.Equal(new[] { "PJ-11" }, CreateBill<ZalveZa.IM.StockBillDetailFitting_b>(main, 8802, Seed(3, "PJ-11", "配件仓"), "btnCreateOutFittingStockOrder", out page));
                 System.Data.DataView saved = Sql("select h.WarehouseNCodeID, d.InvoiceDetailID from dbo.IMStockBillHeader h "
                     + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 101 and d.InvoiceNo = 8802");
                 Assert.Equal(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'CK-PJ-11'"), saved[0]["WarehouseNCodeID"]);
