@@ -7201,3 +7201,13 @@ values ( 10149, 5, 'SndPureQty', 'SndPureQty', N'支数', 't_Qty', 100, 1, 1, 0,
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10149, 6, 'ItemNCodeName', 'ItemNCodeName', N'型材名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
+
+-- IM (061): a stock bill approved from its page (38005 over object 10237; tests/Client/IMHostJobs12Tests.cs): the page's
+-- approve button (btnApprove, as StockBillDetailFitting_b names it) sends the page's record, read from the fields (RF),
+-- to IM's 1014303 (BLLStockBillHeader.IMStockBillHeader_Approve, its StockBillNo the record's column), which marks the
+-- bill approved and posts its lines to the warehouses' balances. A bill's number is in the record the page reads for a
+-- bill it opens by its number, not in the record of a bill just added there (only its fields), so the button is offered
+-- on a bill opened for edit.
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10237, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
+go

@@ -1,0 +1,54 @@
+// IM's stock bill approved against the server host process (started as tests/Host/ServerHostTests.cs starts it): a saved
+// fitting stock-in bill (38005 over object 10237, class 103) approved from its page (its approve button: 1014303,
+// BLLStockBillHeader.IMStockBillHeader_Approve, which posts the line to the warehouse's balance).
+using System;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    public class IMHostJobs12Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public IMHostJobs12Tests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void Page38005ApprovesABillIntoTheWarehousesBalance()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // one-level approval, any period's bills approved (the options approval reads), this month's open period
+                Sql("insert dbo.SBConfig (ConfigKey, DefaultValue, DefaultConfigSort) values ('TSBillUseApproveMulti', N'0', 0) "
+                    + "insert dbo.SBConfig (ConfigKey, DefaultValue, DefaultConfigSort) values ('OnlyCurrentFiscalStockBillCanApprove', N'0', 0)");
+                DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, " + month.Year + ")");
+                Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (1, " + month.Month + ", '"
+                    + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
+                Sql("insert dbo.BDBillClass (BDBillClassID, StockInOutMode, BillCodingFont, BillHeaderTable) values (103, 1, 'PY', 'IMStockBillHeaderQuery')");
+                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
+                    + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
+                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1, 'W1', N'配件仓', 2, 7)");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, WarehouseNCodeID, BillDate, StockBillType) values (N'PY-1201', 103, 1, '"
+                    + DateTime.Today.ToString("yyyy-MM-dd") + "', 3)");
+                string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY-1201'"));
+                Sql("insert dbo.IMStockBillDetail (StockBillNo, WarehouseNCodeID, LocationNCodeID, ItemNCodeID, PureQty, SndPureQty) select " + no
+                    + ", 1, 7, NCodeItemID, 4, 0 from dbo.BDNCode where NCode = 'F-1201'");
+
+                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams("38005", "_PageStatus", "_Edit",
+                    "_BizObjID", "10237", "_PKeyValue", no));
+                RequestPage.ShowMainPage(bill, true);
+                Check();
+                FindButton(bill, "btnApprove").PerformClick();
+                Check();
+                Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                Assert.Equal(4m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse b inner join dbo.BDNCode i on i.NCodeItemID = b.ItemNCodeID "
+                    + "where b.WarehouseNCodeID = 1 and i.NCode = 'F-1201'")));
+                main.Close();
+            }
+        }
+    }
+}
