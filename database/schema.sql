@@ -1269,6 +1269,9 @@ create table dbo.IMStockBillHeader (
 	AddPaymentTotalAmount	t_Amount null,
 	IsApprovePrice		t_Bool null,
 	AdvancePaymentNo	t_BigID null,
+	IsBalanced		t_Bool null,
+	BalanceStatus		t_Status null,
+	TicketHeaderID		t_BigID null,
 	CreatedBy		t_nUser null,
 	CreateTime		datetime null,
 	ChangedBy		t_nUser null,
@@ -7207,7 +7210,10 @@ go
 -- to IM's 1014303 (BLLStockBillHeader.IMStockBillHeader_Approve, its StockBillNo the record's column), which marks the
 -- bill approved and posts its lines to the warehouses' balances. A bill's number is in the record the page reads for a
 -- bill it opens by its number, not in the record of a bill just added there (only its fields), so the button is offered
--- on a bill opened for edit.
+-- on a bill opened for edit. Its UnApprove (the page's action name) takes the approval back by 1014304, which reads the
+-- header's IsBalanced, BalanceStatus and TicketHeaderID (the bill's settlement and the summary bill it was made from).
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10237, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
 go
