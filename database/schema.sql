@@ -281,12 +281,36 @@ create table dbo.SBPermission (
 	OperationType		t_Status null,
 	OperationContent	t_Desc null
 )
--- a group's data and field rights, as deleting a group clears them (BLLSBUserGroup.Delete)
+-- a group's data and field rights, as deleting a group clears them (BLLSBUserGroup.Delete); a user's or a group's
+-- (the other 0) right on a field under rights control at its level (0 the field, 1 under a parent operation group,
+-- 2 under an operation group, the codes of the levels above it empty), as the field rights (224) and data rights
+-- (226) pages list them (SB part nine)
 create table dbo.SBPermissionData (
-	UserGroupID		t_ID null
+	PermissionDataID	t_BigID identity(1, 1) primary key,
+	FieldLevel		t_ID not null default 0,
+	FieldName		t_Desc not null default '',
+	ParentOperationGroupCode	t_Desc not null default '',
+	OperationGroupCode	t_Desc not null default '',
+	UserGroupID		t_ID not null default 0,
+	UserID			t_ID not null default 0,
+	RightByParent		t_Bool not null default 0,
+	HasAllDataPermission	t_Bool not null default 0,
+	AuthorizeObject		t_nDesc null,
+	RightDataQuery		t_Bool not null default 0,
+	RightDataUpdate		t_Bool not null default 0,
+	RightDataDelete		t_Bool not null default 0
 )
 create table dbo.SBPermissionField (
-	UserGroupID		t_ID null
+	PermissionControlFieldID	t_BigID identity(1, 1) primary key,
+	FieldLevel		t_ID not null default 0,
+	FieldName		t_Desc not null default '',
+	ParentOperationGroupCode	t_Desc not null default '',
+	OperationGroupCode	t_Desc not null default '',
+	UserGroupID		t_ID not null default 0,
+	UserID			t_ID not null default 0,
+	RightByParent		t_Bool not null default 0,
+	RightFieldQuery		t_Bool not null default 0,
+	RightFieldEdit		t_Bool not null default 0
 )
 go
 
@@ -6934,4 +6958,65 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 2226, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 2226, 3, 'CustomerItemNCode', 'CustomerItemNCode', N'客户物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+
+-- SB (067), part nine (tests/Client/SBHostJobs9Tests.cs): the rights pages that query their business objects by an SP
+-- code (BLLSBPermission, over DALSBPermissionOperation), with the values their presentations send:
+-- the rights list (220, PermissionList, object 14 as the users' page opens it) by 1401 (BrowseMode 1: a user's or a
+-- group's rights in the systems ticked, T0 all; 2: the users' and groups' ticked rights in one system, T0 all; 0, no
+-- filter chosen yet: none), its filter dialog listing the users and groups by select type 1400; a field's rights
+-- (224, PermissionField, object 36 as the field rights page 223 opens it) by 3601: the user's or group's rights
+-- (dbo.SBPermissionField) on each level of the fields under rights control (the field, under its parent operation
+-- group, under its operation group: dbo.SBPermissionControlFieldLevel), none saved where no row; a field's data
+-- rights (226, PermissionData, object 39 as the data rights page 225 opens it) by 3900: the user's or group's rows
+-- of dbo.SBPermissionData at the level chosen.
+create view dbo.SBPermissionControlFieldLevel as
+select 0 as FieldLevel, c.FieldName, '' as ParentOperationGroupCode, '' as OperationGroupCode from dbo.SBPermissionControlField c
+union
+select 1, c.FieldName, g.ParentOperationGroupCode, '' from dbo.SBPermissionControlField c inner join dbo.SBOperationGroup g on g.OperationGroupCode = c.OperationGroupCode
+union
+select 2, c.FieldName, g.ParentOperationGroupCode, c.OperationGroupCode from dbo.SBPermissionControlField c inner join dbo.SBOperationGroup g on g.OperationGroupCode = c.OperationGroupCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1400, 'SBUserGroupAndUser', 'ID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 14, N'权限列表', 'ListPermissionID', 'ListPermissionID', 0, 1401, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 36, N'字段权限设置', 'PermissionControlFieldID', 'PermissionControlFieldID', 0, 3601, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 39, N'数据权限设置', 'PermissionDataID', 'PermissionDataID', 0, 3900, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select f.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 14 as BizObjID, 1 as ShowSeq, 'ListSystemName' as FieldName, N'系统名称' as FieldCaption, 't_nDesc' as DataType, 1 as Visible, 1 as ReadOnly union all
+	select 14, 2, 'ListOperationName', N'业务操作', 't_nDesc', 1, 1 union all
+	select 14, 3, 'ListPermissionType', N'权限类别', 't_nDesc', 1, 1 union all
+	select 14, 4, 'ListPermissionID', N'权限范围ID', 't_ID', 0, 1 union all
+	select 14, 5, 'ListPermissionName', N'权限范围', 't_nDesc', 1, 1 union all
+	select 14, 6, 'ListUserName', N'用户名', 't_nDesc', 1, 1 union all
+	select 36, 1, 'FieldLevel', N'级别', 't_ID', 0, 1 union all
+	select 36, 2, 'FieldName', N'字段', 't_Desc', 1, 1 union all
+	select 36, 3, 'FieldCaption', N'字段名称', 't_nDesc', 1, 1 union all
+	select 36, 4, 'ParentOperationGroup', N'上级操作组', 't_nDesc', 1, 1 union all
+	select 36, 5, 'OperationGroup', N'操作组', 't_nDesc', 1, 1 union all
+	select 36, 6, 'RightByParent', N'继承上级', 't_Bool', 1, 0 union all
+	select 36, 7, 'RightFieldQuery', N'查看', 't_Bool', 1, 0 union all
+	select 36, 8, 'RightFieldEdit', N'编辑', 't_Bool', 1, 0 union all
+	select 39, 1, 'FieldLevel', N'级别', 't_ID', 0, 1 union all
+	select 39, 2, 'FieldName', N'字段', 't_Desc', 1, 1 union all
+	select 39, 3, 'FieldCaption', N'字段名称', 't_nDesc', 1, 1 union all
+	select 39, 4, 'ParentOperationGroupCode', N'上级操作组编码', 't_Desc', 0, 1 union all
+	select 39, 5, 'ParentOperationGroup', N'上级操作组', 't_nDesc', 1, 1 union all
+	select 39, 6, 'OperationGroupCode', N'操作组编码', 't_Desc', 0, 1 union all
+	select 39, 7, 'OperationGroup', N'操作组', 't_nDesc', 1, 1 union all
+	select 39, 8, 'UserGroupID', N'用户组ID', 't_ID', 0, 1 union all
+	select 39, 9, 'UserID', N'用户ID', 't_ID', 0, 1 union all
+	select 39, 10, 'RightByParent', N'继承上级', 't_Bool', 0, 1 union all
+	select 39, 11, 'AuthorizeObject', N'授权对象', 't_nDesc', 1, 0 union all
+	select 39, 12, 'RightDataQuery', N'查看', 't_Bool', 1, 0 union all
+	select 39, 13, 'RightDataUpdate', N'修改', 't_Bool', 1, 0 union all
+	select 39, 14, 'RightDataDelete', N'删除', 't_Bool', 1, 0 ) f
+go
+-- their toolbars' filter button: the rights list's opens its filter dialog, the field and data rights' button
+-- adapters hide it
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+select b.BizObjID, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 from ( select 14 as BizObjID union all select 36 union all select 39 ) b
 go

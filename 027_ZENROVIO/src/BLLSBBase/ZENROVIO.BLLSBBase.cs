@@ -47,6 +47,15 @@ namespace ZENROVIO.BLLSBBase
             case 1301:
                 _st = "SetOperationPermission";
                 break;
+            case 1401:
+                _st = "GetPermissionList";
+                break;
+            case 3601:
+                _st = "GetPermissionField";
+                break;
+            case 3900:
+                _st = "GetPermissionData";
+                break;
             default:
                 _st = "";
                 break;
