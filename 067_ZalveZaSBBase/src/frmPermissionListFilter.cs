@@ -244,7 +244,8 @@ namespace ZalveZa.SBBase
                 return;
             }
 
-            if (((DataRowView) this.lstSystemList1.SelectedItem)["OperationGroupCode"].ToString().TrimEnd(
+            // the item being checked (the selected one when clicked; none is selected when the form's Load ticks T0)
+            if (((DataRowView) this.lstSystemList1.Items[e.Index])["OperationGroupCode"].ToString().TrimEnd(
                 new char[0]) == "T0")
             {
                 for (int index = 0; index < this.lstSystemList1.Items.Count; index++)

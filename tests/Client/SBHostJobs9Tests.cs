@@ -1,6 +1,6 @@
 // SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the pages that query
-// their business objects by an SP code: the rights list (220, object 14 as the users' page opens it) lists a user's
-// rights chosen in its filter dialog (1401); a field's rights (224) and data rights (226), opened by the field rights
+// their business objects by an SP code: the rights list (220, object 14 as the users' page opens it) lists the rights
+// of the user chosen in the filter dialog it opens (1401); a field's rights (224) and data rights (226), opened by the field rights
 // (223) and data rights (225) pages on their first field, list the rights of the group picked in their users' tree
 // (3601, 3900). No file holds the saves of 224 and 226 (226's 3905).
 using System;
@@ -28,18 +28,15 @@ namespace Tests.Client
                     + "insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'L0O.A', N'审核入库单', 'L0O', 2 ) "
                     + "insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'plister', 0 ) "
                     + "insert dbo.SBPermission ( UserID, OperationCode, PermissionType, OperationType ) select UserID, 'L0O.A', 1, 2 from dbo.SBUser where LoginName = N'plister'");
-                PermissionList page = Assert.IsType<PermissionList>(RequestPage.GetPageByURL("220?_BizObjID=14"));
-                RequestPage.ShowMainPage(page, false);
-                Check();
-                Assert.Empty(Column(Grid(page), "ListOperationName"));
-
+                // the page opens its filter dialog once shown: the user picked on its by-user tab, every system ticked
                 WhenDialogShows<TabControl>(tabs =>
                 {
                     ComboBox users = tabs.Controls.Find("lstUserName1", true).OfType<ComboBox>().Single();
                     users.SelectedIndex = users.Items.Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["Name"].ToString().TrimEnd() == "plister");
                     ((Button)tabs.FindForm().Controls.Find("btnOK", true).Single()).PerformClick();
                 });
-                FindButton(page, "btnFilter").PerformClick();
+                PermissionList page = Assert.IsType<PermissionList>(RequestPage.GetPageByURL("220?_BizObjID=14"));
+                RequestPage.ShowMainPage(page, false);
                 Check();
                 Assert.Equal(new[] { "审核入库单" }, Column(Grid(page), "ListOperationName"));
                 Assert.Equal(new[] { "库存" }, Column(Grid(page), "ListSystemName"));
