@@ -2,9 +2,8 @@
 // page (221, business object 33 as the users' page opens it) shows the operation groups from the database as a tree
 // under the top group T0 (select type 2000; dotted codes left out); the field rights (223, object 35) and data
 // rights (225, object 38) pages show the users from the database under the groups they are in (select type 3600).
-// Not against the host: a field's rights (224) and data rights (226), which 223 and 225 open on their first
-// controlled field, query by stored procedures (and 226 saves by 3905) that no server file holds, as does the rights
-// list (220); and 223 opens 224 with business object BizObjTypes.PermissionControl (33), 221's object.
+// A field's rights (224) and data rights (226), which 223 and 225 open on their first controlled field, and the rights
+// list (220): SBHostJobs9Tests.
 using System;
 using System.Linq;
 using System.Windows.Forms;
