@@ -7217,3 +7217,55 @@ values ( 10237, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
 go
+
+-- SM 068 to IM 061: the order materials to stock in (page 30075 over object 3130, as SMMaterialInStockFilterTests open
+-- it; no file names the select type: ours is 313000) list the order lines with what its CustomAction btnProduceInStock
+-- checks and carries into IM's profile production stock-in bill (38002 over object 20063, class 101, as IM's stock bill
+-- list opens that class): the quantities already on such bills and still to stock in (dbo.SMInvoiceMaterialInStockLine).
+-- The bill's lines, object 20064, read the stock bill lines as the profile stock-out's 11102 (select type 1110200).
+go
+create view dbo.SMInvoiceMaterialInStockLine as
+select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, h.PreferenceBill as PreferenceBillMaterial, d.ItemNCodeID,
+	i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.UOMGroupID, d.UOMID, m.UOM, d.InvoiceQty, d.SndInvoiceQty,
+	d.OriginalBillPrice, d.OriginalTotalAmount, d.AllCube, m.ItemIsLockRate, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3,
+	d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.SndUOMID, null as SndUOM, d.SndUOMRate, null as StockBillUOMRate,
+	null as ConvertRateType, null as ConvertRateFormula, null as ConvertRateDirect, null as STConvertRateType,
+	null as STConvertRateFormula, null as STConvertRateDirect, h.IsCompleted, h.IsCanceled,
+	d.InvoiceQty - isnull(g.PureQty, 0) as UnGenedInStockQty, isnull(d.SndInvoiceQty, 0) - isnull(g.SndPureQty, 0) as UnGenedSndInStockQty
+from dbo.SMInvoiceHeader h inner join dbo.SMInvoiceDetail d on d.InvoiceNo = h.InvoiceNo
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+	left join ( select sd.InvoiceDetailID, sum(sd.PureQty) as PureQty, sum(sd.SndPureQty) as SndPureQty
+		from dbo.IMStockBillDetail sd inner join dbo.IMStockBillHeader sh on sh.StockBillNo = sd.StockBillNo
+		where sd.InvoiceDetailID is not null and sh.BDBillClassID = 101 group by sd.InvoiceDetailID ) g on g.InvoiceDetailID = d.InvoiceDetailID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 313000, 'SMInvoiceMaterialInStockLine', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 3130, N'订单材料入库', 'InvoiceDetailID', 'InvoiceDetailID', 313000, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 3130, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 80, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 0 as ShowSeq, 'Z_Select' as FieldName, N'选择' as FieldCaption, 't_Bool' as DataType, 1 as Visible, 0 as ReadOnly union all
+	select 1, 'InvoiceDetailID', N'订单明细ID', 't_BigID', 0, 1 union all
+	select 2, 'InvoiceName', N'订单编码', 't_nDesc', 1, 1 union all
+	select 3, 'ItemNCode', N'型材编码', 't_Code', 1, 1 union all
+	select 4, 'InvoiceQty', N'订单数量', 't_Qty', 1, 1 union all
+	select 5, 'UnGenedInStockQty', N'未入库数量', 't_Qty', 1, 1 union all
+	select 6, 'UnGenedSndInStockQty', N'未入库支数', 't_Qty', 1, 1 ) f
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 3130, 1, 'btnProduceInStock', N'生成入库单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj, BDBillClassID )
+values ( 20063, N'型材生产入库', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 101 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 20063, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 11101
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20063, 0, N'入库单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 20063, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 20064, N'型材生产入库明细', 'StockBillDetailID', 'StockBillDetailID', 1110200, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 20063, 20064 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20064, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20064, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 11102
+go

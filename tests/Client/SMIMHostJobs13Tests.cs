@@ -1,0 +1,90 @@
+// SM 068's material pages opening IM 061's stock bills against the server host process (ServerHostFixture), each as
+// the user does it: the order materials to stock in (30075 over object 3130) create the profile production stock-in
+// bill (38002 over object 20063) with the checked order lines, which saves and reads back.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.BaseType;
+using ZalveZa.MainForm;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    public class SMIMHostJobs13Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SMIMHostJobs13Tests(ServerHostFixture fixture) { }
+
+        private static bool tablesMade;
+
+        /// <summary>The bill's warehouse (default location 7) and the bill coding tables, as SMIMHostJobs11Tests make them,
+        /// and an item of the kind.</summary>
+        private static object Seed(int itemType, string code, string warehouse)
+        {
+            if (!tablesMade)
+            {
+                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
+                    + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
+                Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
+                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
+                Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (101, 'RK', 'IMStockBillHeaderQuery')");
+                tablesMade = true;
+            }
+            Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-" + code + "', N'" + warehouse + "')");
+            Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) select NCodeItemID, NCode, NCodeName, 0, 7 from dbo.BDNCode where NCode = 'CK-" + code + "'");
+            Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (" + itemType + ", '" + code + "', N'材料13')");
+            Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, " + itemType + " from dbo.BDNCode where NCode = '" + code + "'");
+            return Scalar("select NCodeItemID from dbo.BDNCode where NCode = '" + code + "'");
+        }
+
+        private void Save(UIBill bill)
+        {
+            DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+            FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
+            lines.CurrentCell = lines.Rows[0].Cells["PureQty"];
+            FindButton(bill, "btnSaveAdd").PerformClick();
+            Check();
+        }
+
+        private static string[] Lines(UIBill bill)
+        {
+            return Column(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray();
+        }
+
+        /// <summary>"Create stock-in bill" on an order line checked in 30075 opens 38002 as a dialog with the line; saved,
+        /// the stock-in bill holds the order's customer, the profiles' warehouse and the line with its quantity.</summary>
+        [Fact]
+        public void MaterialInStockCreatesTheStockInBill()
+        {
+            using (FrmMain main = LogIn())
+            {
+                object item = Seed(1, "XC-13", "型材仓");
+                Sql("update dbo.MMItemBase set UseItemAttrib1 = 1, SndUOMID = 1 where NCodeItemID = " + item);
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID ) values ( 8901, N'MO-8901', 55 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, SndUOMID, ItemAttrib1 ) values ( 8901, " + item + ", 6, 3, 1, 6000 )");
+                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30075?_BizObjID=3130"), false);
+                Check();
+                Control page = main.TabApp.SelectedTab.Controls[0];
+                DataGridView grid = Grid(page);
+                grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "MO-8901")].Cells["Z_Select"].Value = true;
+
+                string[] lines = null;
+                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill => { lines = Lines(bill); Save(bill); });
+                FindButton(page, "btnProduceInStock").PerformClick();
+                Check();
+                Assert.Equal(new[] { "XC-13" }, lines);
+                System.Data.DataView saved = Sql("select h.CustomerNCodeID, h.WarehouseNCodeID, d.InvoiceDetailID, d.PureQty, d.SndPureQty from dbo.IMStockBillHeader h "
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 101 and d.InvoiceNo = 8901");
+                Assert.Equal(55L, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
+                Assert.Equal(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'CK-XC-13'"), saved[0]["WarehouseNCodeID"]);
+                Assert.Equal(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8901"), saved[0]["InvoiceDetailID"]);
+                Assert.Equal(6m, Convert.ToDecimal(saved[0]["PureQty"]));
+                Assert.Equal(3m, Convert.ToDecimal(saved[0]["SndPureQty"]));
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
+    }
+}
