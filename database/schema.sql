@@ -7269,3 +7269,57 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 select 20064, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
 from dbo.ERP_BizResult where BizObjID = 11102
 go
+
+-- SM 068 to IM 061: a production order's material bill (30073 over object 20022, as SM's material order lists open it
+-- for edit by their object's edit page) creates the order's picking bill (CustomAction btnCreateStockOut) for its
+-- broken-bridge profiles: each line whose item is cut-off material goes out as its two child profiles (the item's
+-- MSItemNCodeID and MBItemNCodeID, coloured by the line's EXSMInvoiceDetail colours), opening IM's 38002 over 10148
+-- (class 121) with them. The order's header (select type 2002200, dbo.SMInvoiceMaterialBill: PreferenceBill read as
+-- PreferenceBillMaterial, 4 a production order) and its profile lines (object 20023, select type 2002300,
+-- dbo.SMInvoiceMaterialBillLine); its toolbar holds the stock-out release buttons its button adapter hides.
+go
+create view dbo.SMInvoiceMaterialBill as
+select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerNCodeID, h.PreferenceBill as PreferenceBillMaterial, h.ApproveStatus,
+	h.BillVersionDone, h.IsAllowOutStock, h.IsCompleted, h.IsCanceled, h.WarehouseNCodeID, h.FittingWarehouseNCodeID, h.Description
+from dbo.SMInvoiceHeader h
+go
+create view dbo.SMInvoiceMaterialBillLine as
+select d.InvoiceDetailID, d.InvoiceNo, d.DetailIndex, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.ItemType, m.IsCutoffMeterial,
+	d.InvoiceQty, d.SndInvoiceQty, d.UOMID, d.SndUOMID, d.SndUOMRate, d.OriginalBillPrice, d.OriginalTotalAmount, null as ConvertRateDirect,
+	d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, x.IsNeedProduce,
+	m.MSItemNCodeID as ChildAItemNCodeID, a.NCode as ChildAItemNCode, a.NCodeName as ChildAItemNCodeName, am.ItemSndUOMRate as AItemSndUOMRate,
+	x.ChildAItemColor, m.MBItemNCodeID as ChildBItemNCodeID, b.NCode as ChildBItemNCode, b.NCodeName as ChildBItemNCodeName,
+	bm.ItemSndUOMRate as BItemSndUOMRate, x.ChildBItemColor
+from dbo.SMInvoiceDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+	left join dbo.EXSMInvoiceDetail x on x.InvoiceDetailID = d.InvoiceDetailID
+	left join dbo.BDNCode a on a.NCodeItemID = m.MSItemNCodeID left join dbo.MMItemBase am on am.NCodeItemID = m.MSItemNCodeID
+	left join dbo.BDNCode b on b.NCodeItemID = m.MBItemNCodeID left join dbo.MMItemBase bm on bm.NCodeItemID = m.MBItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2002200, 'SMInvoiceMaterialBill', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2002300, 'SMInvoiceMaterialBillLine', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj )
+values ( 20022, N'型材订单', 'InvoiceNo', 'InvoiceNo', 2002200, 2002200, 0, 1, 0, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 20022, f.ShowSeq, f.FieldName, f.FieldCaption, f.DataType, 0, f.Visible, f.Visible, f.Visible, f.Visible, f.Visible, 0, 0, 1, 50, f.ShowSeq, 0, 1, 1
+from (	select 1 as ShowSeq, 'InvoiceNo' as FieldName, N'自动号' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'InvoiceName', N'订单编码', 't_nDesc', 1 union all
+	select 3, 'CustomerNCodeID', N'客户ID', 't_BigID', 1 union all
+	select 4, 'PreferenceBillMaterial', N'订单类型', 't_Status', 1 ) f
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20022, 0, N'型材订单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+select 20022, f.Seq, f.Action, f.Caption, 'C1', 1, 1, 0, 0, 1, 1
+from (	select 1 as Seq, 'btnCreateStockOut' as Action, N'生成领料单' as Caption union all
+	select 2, 'btnAllowOutStock', N'允许发货' union all
+	select 3, 'btnUnAllowOutStock', N'取消允许发货' ) f
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 20023, N'型材订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 2002300, 'ItemNCodeID', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 20022, 20023 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20023, 1, 'InvoiceNo', 'InvoiceNo', N'自动号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20023, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'InvoiceDetailID' as FieldName, N'订单明细ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'ItemNCode', N'型材编码', 't_Code', 1 union all
+	select 3, 'InvoiceQty', N'数量', 't_Qty', 1 union all
+	select 4, 'SndInvoiceQty', N'支数', 't_Qty', 1 ) f
+go

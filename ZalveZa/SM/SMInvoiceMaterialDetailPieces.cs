@@ -1,8 +1,8 @@
 // The material sale bill's line grids (SMInvoiceMaterialDetail_b: profile lines, SMInvoiceMaterialDetail_Result;
 // fitting lines, SMInvoiceMaterialDetailFitting_Result) and their line query: the switches their item lookups read
 // (sales-invoice warehouse limit, header warehouse, stock only, rotation, no-stock filter) and the refresh flags
-// they set around binding, lost with their fields and set by no file (off); the query's item type and item-prompt
-// switch, likewise.
+// they set around binding, lost with their fields and set by no file (off); the query's item-prompt switch, likewise,
+// and its item type (the bill page sets it per grid: profiles 1, fittings 3).
 namespace ZalveZa.SM.Adapter
 {
     public partial class SMInvoiceMaterialDetail_Result

@@ -1,6 +1,7 @@
 // SM 068's material pages opening IM 061's stock bills against the server host process (ServerHostFixture), each as
 // the user does it: the order materials to stock in (30075 over object 3130) create the profile production stock-in
-// bill (38002 over object 20063) with the checked order lines, which saves and reads back.
+// bill (38002 over object 20063) with the checked order lines, which saves and reads back; a production order's material
+// bill (30073 over object 20022) creates the picking bill (38002 over object 10148) of its broken-bridge profiles' parts.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -82,6 +83,49 @@ namespace Tests.Client
                 Assert.Equal(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8901"), saved[0]["InvoiceDetailID"]);
                 Assert.Equal(6m, Convert.ToDecimal(saved[0]["PureQty"]));
                 Assert.Equal(3m, Convert.ToDecimal(saved[0]["SndPureQty"]));
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
+
+        /// <summary>A production order's line of a broken-bridge profile (its parts A and B, coloured): the order's material
+        /// bill opened for edit as its lists open it, "create picking bill" opens 38002 as a dialog with the two parts as
+        /// lines, their quantity the line's length times its pieces; saved, the picking bill holds both parts.</summary>
+        [Fact]
+        public void MaterialBillCreatesThePickingBillOfTheProfileParts()
+        {
+            using (FrmMain main = LogIn())
+            {
+                object partA = Seed(1, "XC-13A", "型材仓"), partB = Seed(1, "XC-13B", "型材仓B"), profile = Seed(1, "XC-13P", "型材仓P");
+                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (121, 'LL', 'IMStockBillHeaderQuery')");
+                Sql("update dbo.MMItemBase set UseItemAttrib1 = 1, UseItemAttrib4 = 1, SndUOMID = 1 where NCodeItemID in (" + partA + ", " + partB + ")");
+                Sql("update dbo.MMItemBase set IsCutoffMeterial = 1, MSItemNCodeID = " + partA + ", MBItemNCodeID = " + partB + " where NCodeItemID = " + profile);
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID, PreferenceBill ) values ( 8902, N'MO-8902', 55, 4 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, SndUOMID, ItemAttrib1, DetailIndex ) values ( 8902, " + profile + ", 12, 2, 1, 6000, 0 )");
+                object detail = Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8902");
+                Sql("insert dbo.EXSMInvoiceDetail ( InvoiceDetailID, ChildAItemColor, ChildBItemColor ) values ( " + detail + ", N'白', N'灰' )");
+                RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30073", "_BizObjID", "20022", "_PageStatus", "_Edit", "_PKeyValue", "8902"), false);
+                Check();
+                Control page = main.TabApp.SelectedTab.Controls[0];
+
+                string[] lines = null;
+                string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'CK-XC-13A'"));
+                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
+                {
+                    lines = Lines(bill);
+                    FindEditor(bill, "WarehouseNCodeID").Text = warehouse;
+                    Save(bill);
+                });
+                FindButton(page, "btnCreateStockOut").PerformClick();
+                Check();
+                Assert.Equal(new[] { "XC-13A", "XC-13B" }, lines);
+                System.Data.DataView saved = Sql("select d.ItemNCodeID, d.PureQty, d.SndPureQty, d.ItemAttrib4, d.InvoiceDetailID from dbo.IMStockBillHeader h "
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 121 order by d.ItemNCodeID");
+                Assert.Equal(new[] { partA, partB }, saved.Cast<System.Data.DataRowView>().Select(r => r["ItemNCodeID"]).ToArray());
+                Assert.Equal(new[] { "白", "灰" }, saved.Cast<System.Data.DataRowView>().Select(r => Convert.ToString(r["ItemAttrib4"])).ToArray());
+                Assert.Equal(12m, Convert.ToDecimal(saved[0]["PureQty"]));
+                Assert.Equal(2m, Convert.ToDecimal(saved[1]["SndPureQty"]));
+                Assert.Equal(detail, saved[1]["InvoiceDetailID"]);
                 foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
                 main.Close();
             }

@@ -149,11 +149,13 @@ namespace ZalveZa.SM.MaterialSell
 		protected override PresentationQuery OnGetPresentationChild(UIOpenChildEventArgs e)
 		{
             ZalveZa.SM.Presentation.SMInvoiceMaterialDetail_Query presentation;
-            // Both branches build the same query type; they differ only in which grid gets the
-            // developer configuration menu, matching the id split in OnGetChildAdapterResult.
+            // Both branches build the same query type; they differ in the item type its lines are
+            // filtered by (profiles 1, fittings 3) and in which grid gets the developer
+            // configuration menu, matching the id split in OnGetChildAdapterResult.
             if (e.BizObjID == 20023)
             {
                 presentation = new ZalveZa.SM.Presentation.SMInvoiceMaterialDetail_Query((StringDict)RequestPage.ConvertArrayToDict(e.PageParms), this.Controls);
+                presentation.ItemType = 1;
                 if (ZalveZa.AppConfig.Settings.AllowDevConfig == true)
                 {
                     presentation.CreateDevConfigMenu(new Control[] { this.grdChild });
@@ -162,6 +164,7 @@ namespace ZalveZa.SM.MaterialSell
             else
             {
                 presentation = new SMInvoiceMaterialDetail_Query((StringDict)RequestPage.ConvertArrayToDict(e.PageParms), this.Controls);
+                presentation.ItemType = 3;
                 if (ZalveZa.AppConfig.Settings.AllowDevConfig == true)
                 {
                     presentation.CreateDevConfigMenu(new Control[] { this.grdFitting });
