@@ -88,6 +88,23 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A production order (PreferenceBill 4) with a line of a broken-bridge profile, 6000 long, 2 pieces: its
+        /// parts A and B (profiles with length, colour and a secondary unit) coloured white and grey; the line's ID.</summary>
+        private static object ProductionOrder(int order, string code, out object partA, out object partB)
+        {
+            partA = Seed(1, code + "A", "型材仓A");
+            partB = Seed(1, code + "B", "型材仓B");
+            object profile = Seed(1, code + "P", "型材仓P");
+            Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) select 121, 'LL', 'IMStockBillHeaderQuery' where not exists ( select 1 from dbo.BDBillClass where BDBillClassID = 121 )");
+            Sql("update dbo.MMItemBase set UseItemAttrib1 = 1, UseItemAttrib4 = 1, SndUOMID = 1 where NCodeItemID in (" + partA + ", " + partB + ")");
+            Sql("update dbo.MMItemBase set IsCutoffMeterial = 1, MSItemNCodeID = " + partA + ", MBItemNCodeID = " + partB + " where NCodeItemID = " + profile);
+            Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID, PreferenceBill ) values ( " + order + ", N'MO-" + order + "', 55, 4 ) "
+                + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, SndUOMID, ItemAttrib1, DetailIndex ) values ( " + order + ", " + profile + ", 12, 2, 1, 6000, 0 )");
+            object detail = Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = " + order);
+            Sql("insert dbo.EXSMInvoiceDetail ( InvoiceDetailID, ChildAItemColor, ChildBItemColor ) values ( " + detail + ", N'白', N'灰' )");
+            return detail;
+        }
+
         /// <summary>A production order's line of a broken-bridge profile (its parts A and B, coloured): the order's material
         /// bill opened for edit as its lists open it, "create picking bill" opens 38002 as a dialog with the two parts as
         /// lines, their quantity the line's length times its pieces; saved, the picking bill holds both parts.</summary>
@@ -96,14 +113,8 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                object partA = Seed(1, "XC-13A", "型材仓"), partB = Seed(1, "XC-13B", "型材仓B"), profile = Seed(1, "XC-13P", "型材仓P");
-                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (121, 'LL', 'IMStockBillHeaderQuery')");
-                Sql("update dbo.MMItemBase set UseItemAttrib1 = 1, UseItemAttrib4 = 1, SndUOMID = 1 where NCodeItemID in (" + partA + ", " + partB + ")");
-                Sql("update dbo.MMItemBase set IsCutoffMeterial = 1, MSItemNCodeID = " + partA + ", MBItemNCodeID = " + partB + " where NCodeItemID = " + profile);
-                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID, PreferenceBill ) values ( 8902, N'MO-8902', 55, 4 ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, SndUOMID, ItemAttrib1, DetailIndex ) values ( 8902, " + profile + ", 12, 2, 1, 6000, 0 )");
-                object detail = Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8902");
-                Sql("insert dbo.EXSMInvoiceDetail ( InvoiceDetailID, ChildAItemColor, ChildBItemColor ) values ( " + detail + ", N'白', N'灰' )");
+                object partA, partB;
+                object detail = ProductionOrder(8902, "XC-13", out partA, out partB);
                 RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30073", "_BizObjID", "20022", "_PageStatus", "_Edit", "_PKeyValue", "8902"), false);
                 Check();
                 Control page = main.TabApp.SelectedTab.Controls[0];
@@ -120,13 +131,32 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(new[] { "XC-13A", "XC-13B" }, lines);
                 System.Data.DataView saved = Sql("select d.ItemNCodeID, d.PureQty, d.SndPureQty, d.ItemAttrib4, d.InvoiceDetailID from dbo.IMStockBillHeader h "
-                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 121 order by d.ItemNCodeID");
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 121 and d.InvoiceDetailID = " + detail + " order by d.ItemNCodeID");
                 Assert.Equal(new[] { partA, partB }, saved.Cast<System.Data.DataRowView>().Select(r => r["ItemNCodeID"]).ToArray());
                 Assert.Equal(new[] { "白", "灰" }, saved.Cast<System.Data.DataRowView>().Select(r => Convert.ToString(r["ItemAttrib4"])).ToArray());
                 Assert.Equal(12m, Convert.ToDecimal(saved[0]["PureQty"]));
                 Assert.Equal(2m, Convert.ToDecimal(saved[1]["SndPureQty"]));
                 Assert.Equal(detail, saved[1]["InvoiceDetailID"]);
                 foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
+
+        /// <summary>An order line already on a picking bill is not picked again: the button names the line and opens no bill.</summary>
+        [Fact]
+        public void MaterialBillRefusesALineAlreadyPicked()
+        {
+            using (FrmMain main = LogIn())
+            {
+                object partA, partB;
+                object detail = ProductionOrder(8903, "XC-14", out partA, out partB);
+                Sql("insert dbo.IMStockBillHeader ( BDBillClassID ) values ( 121 )");
+                Sql("insert dbo.IMStockBillDetail ( StockBillNo, ItemNCodeID, InvoiceDetailID ) select max(StockBillNo), " + partA + ", " + detail + " from dbo.IMStockBillHeader");
+                RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30073", "_BizObjID", "20022", "_PageStatus", "_Edit", "_PKeyValue", "8903"), false);
+                Check();
+                FindButton(main.TabApp.SelectedTab.Controls[0], "btnCreateStockOut").PerformClick();
+                Assert.Contains("第[1]行物料[材料13]", Assert.ThrowsAny<Exception>(() => Check()).Message);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Controls.OfType<ZalveZa.IM.StockBillDetailMeterial_b>().Any());
                 main.Close();
             }
         }

@@ -670,7 +670,7 @@ namespace ZalveZa.SM.Presentation
                 if (row["InvoiceDetailID"] == DBNull.Value)
                     continue;
                 string detailID = row["InvoiceDetailID"].ToString();
-                dvStockOut.RowFilter = "" + detailID;
+                dvStockOut.RowFilter = "InvoiceDetailID = " + detailID;
                 if (dvStockOut.Count > 0)
                 {
                     errorMessage = errorMessage + "第[" + (Convert.ToInt32(row["DetailIndex"]) + 1).ToString() + "]行物料["
