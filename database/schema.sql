@@ -7241,7 +7241,6 @@ values ( 10237, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
 go
-
 -- SB (067), part nine (tests/Client/SBHostJobs9Tests.cs): the rights pages that query their business objects by an SP
 -- code (BLLSBPermission, over DALSBPermissionOperation), with the values their presentations send:
 -- the rights list (220, PermissionList, object 14 as the users' page opens it) by 1401 (BrowseMode 1: a user's or a
@@ -7301,4 +7300,110 @@ go
 -- adapters hide it
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 select b.BizObjID, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 from ( select 14 as BizObjID union all select 36 union all select 39 ) b
+go
+
+-- SM 068 to IM 061: the order materials to stock in (page 30075 over object 3130, as SMMaterialInStockFilterTests open
+-- it; no file names the select type: ours is 313000) list the order lines with what its CustomAction btnProduceInStock
+-- checks and carries into IM's profile production stock-in bill (38002 over object 20063, class 101, as IM's stock bill
+-- list opens that class): the quantities already on such bills and still to stock in (dbo.SMInvoiceMaterialInStockLine).
+-- The bill's lines, object 20064, read the stock bill lines as the profile stock-out's 11102 (select type 1110200).
+go
+create view dbo.SMInvoiceMaterialInStockLine as
+select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, h.PreferenceBill as PreferenceBillMaterial, d.ItemNCodeID,
+	i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.UOMGroupID, d.UOMID, m.UOM, d.InvoiceQty, d.SndInvoiceQty,
+	d.OriginalBillPrice, d.OriginalTotalAmount, d.AllCube, m.ItemIsLockRate, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3,
+	d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.SndUOMID, null as SndUOM, d.SndUOMRate, null as StockBillUOMRate,
+	null as ConvertRateType, null as ConvertRateFormula, null as ConvertRateDirect, null as STConvertRateType,
+	null as STConvertRateFormula, null as STConvertRateDirect, h.IsCompleted, h.IsCanceled,
+	d.InvoiceQty - isnull(g.PureQty, 0) as UnGenedInStockQty, isnull(d.SndInvoiceQty, 0) - isnull(g.SndPureQty, 0) as UnGenedSndInStockQty
+from dbo.SMInvoiceHeader h inner join dbo.SMInvoiceDetail d on d.InvoiceNo = h.InvoiceNo
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+	left join ( select sd.InvoiceDetailID, sum(sd.PureQty) as PureQty, sum(sd.SndPureQty) as SndPureQty
+		from dbo.IMStockBillDetail sd inner join dbo.IMStockBillHeader sh on sh.StockBillNo = sd.StockBillNo
+		where sd.InvoiceDetailID is not null and sh.BDBillClassID = 101 group by sd.InvoiceDetailID ) g on g.InvoiceDetailID = d.InvoiceDetailID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 313000, 'SMInvoiceMaterialInStockLine', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 3130, N'订单材料入库', 'InvoiceDetailID', 'InvoiceDetailID', 313000, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 3130, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 80, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 0 as ShowSeq, 'Z_Select' as FieldName, N'选择' as FieldCaption, 't_Bool' as DataType, 1 as Visible, 0 as ReadOnly union all
+	select 1, 'InvoiceDetailID', N'订单明细ID', 't_BigID', 0, 1 union all
+	select 2, 'InvoiceName', N'订单编码', 't_nDesc', 1, 1 union all
+	select 3, 'ItemNCode', N'型材编码', 't_Code', 1, 1 union all
+	select 4, 'InvoiceQty', N'订单数量', 't_Qty', 1, 1 union all
+	select 5, 'UnGenedInStockQty', N'未入库数量', 't_Qty', 1, 1 union all
+	select 6, 'UnGenedSndInStockQty', N'未入库支数', 't_Qty', 1, 1 ) f
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 3130, 1, 'btnProduceInStock', N'生成入库单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj, BDBillClassID )
+values ( 20063, N'型材生产入库', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 101 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 20063, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 11101
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20063, 0, N'入库单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 20063, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 20064, N'型材生产入库明细', 'StockBillDetailID', 'StockBillDetailID', 1110200, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 20063, 20064 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20064, 1, 'StockBillNo', 'StockBillNo', N'单据号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20064, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 11102
+go
+
+-- SM 068 to IM 061: a production order's material bill (30073 over object 20022, as SM's material order lists open it
+-- for edit by their object's edit page) creates the order's picking bill (CustomAction btnCreateStockOut) for its
+-- broken-bridge profiles: each line whose item is cut-off material goes out as its two child profiles (the item's
+-- MSItemNCodeID and MBItemNCodeID, coloured by the line's EXSMInvoiceDetail colours), opening IM's 38002 over 10148
+-- (class 121) with them. The order's header (select type 2002200, dbo.SMInvoiceMaterialBill: PreferenceBill read as
+-- PreferenceBillMaterial, 4 a production order) and its profile lines (object 20023, select type 2002300,
+-- dbo.SMInvoiceMaterialBillLine); its toolbar holds the stock-out release buttons its button adapter hides.
+go
+create view dbo.SMInvoiceMaterialBill as
+select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerNCodeID, h.PreferenceBill as PreferenceBillMaterial, h.ApproveStatus,
+	h.BillVersionDone, h.IsAllowOutStock, h.IsCompleted, h.IsCanceled, h.WarehouseNCodeID, h.FittingWarehouseNCodeID, h.Description
+from dbo.SMInvoiceHeader h
+go
+create view dbo.SMInvoiceMaterialBillLine as
+select d.InvoiceDetailID, d.InvoiceNo, d.DetailIndex, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.ItemType, m.IsCutoffMeterial,
+	d.InvoiceQty, d.SndInvoiceQty, d.UOMID, d.SndUOMID, d.SndUOMRate, d.OriginalBillPrice, d.OriginalTotalAmount, null as ConvertRateDirect,
+	d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, x.IsNeedProduce,
+	m.MSItemNCodeID as ChildAItemNCodeID, a.NCode as ChildAItemNCode, a.NCodeName as ChildAItemNCodeName, am.ItemSndUOMRate as AItemSndUOMRate,
+	x.ChildAItemColor, m.MBItemNCodeID as ChildBItemNCodeID, b.NCode as ChildBItemNCode, b.NCodeName as ChildBItemNCodeName,
+	bm.ItemSndUOMRate as BItemSndUOMRate, x.ChildBItemColor
+from dbo.SMInvoiceDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+	left join dbo.EXSMInvoiceDetail x on x.InvoiceDetailID = d.InvoiceDetailID
+	left join dbo.BDNCode a on a.NCodeItemID = m.MSItemNCodeID left join dbo.MMItemBase am on am.NCodeItemID = m.MSItemNCodeID
+	left join dbo.BDNCode b on b.NCodeItemID = m.MBItemNCodeID left join dbo.MMItemBase bm on bm.NCodeItemID = m.MBItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2002200, 'SMInvoiceMaterialBill', 'InvoiceNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2002300, 'SMInvoiceMaterialBillLine', 'InvoiceDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj )
+values ( 20022, N'型材订单', 'InvoiceNo', 'InvoiceNo', 2002200, 2002200, 0, 1, 0, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 20022, f.ShowSeq, f.FieldName, f.FieldCaption, f.DataType, 0, f.Visible, f.Visible, f.Visible, f.Visible, f.Visible, 0, 0, 1, 50, f.ShowSeq, 0, 1, 1
+from (	select 1 as ShowSeq, 'InvoiceNo' as FieldName, N'自动号' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'InvoiceName', N'订单编码', 't_nDesc', 1 union all
+	select 3, 'CustomerNCodeID', N'客户ID', 't_BigID', 1 union all
+	select 4, 'PreferenceBillMaterial', N'订单类型', 't_Status', 1 ) f
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20022, 0, N'型材订单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+select 20022, f.Seq, f.Action, f.Caption, 'C1', 1, 1, 0, 0, 1, 1
+from (	select 1 as Seq, 'btnCreateStockOut' as Action, N'生成领料单' as Caption union all
+	select 2, 'btnAllowOutStock', N'允许发货' union all
+	select 3, 'btnUnAllowOutStock', N'取消允许发货' ) f
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 20023, N'型材订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 2002300, 'ItemNCodeID', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 20022, 20023 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 20023, 1, 'InvoiceNo', 'InvoiceNo', N'自动号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20023, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'InvoiceDetailID' as FieldName, N'订单明细ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'ItemNCode', N'型材编码', 't_Code', 1 union all
+	select 3, 'InvoiceQty', N'数量', 't_Qty', 1 union all
+	select 4, 'SndInvoiceQty', N'支数', 't_Qty', 1 ) f
 go
