@@ -7073,9 +7073,9 @@ values ( 11134, 2, 'NCodeName', 'NCodeName', N'颜色', 't_nDesc', 100, 1, 1, 1,
 go
 
 -- SM 068 to IM 061: the material orders' "create stock-out order" (page 30070 over object 10076, its query's
--- CustomAction btnCreateOutStockOrder) opens IM's profile stock-out bill (38002 over object 11101, class 101) with the
+-- CustomAction btnCreateOutStockOrder) opens IM's profile stock-out bill (38002 over object 11101, class 122, as IM maps it) with the
 -- checked lines: the list's lines gain what the button and the bill's lines read (the item, its kind MeterialItemType,
--- the order's type PreferenceBillMaterial and warehouses, the quantities already on stock-out bills (class 101, the
+-- the order's type PreferenceBillMaterial and warehouses, the quantities already on stock-out bills (class 122, the
 -- sale stock-out its bills carry) and still to go out,
 -- the plan quantity and its "all" check: select type 1007600 now reads dbo.SMInvoiceMaterialPlanOutStockLine);
 -- the bill's lines, object 11102 (select type 1110200), read the stock bill lines with what the button writes into them.
@@ -7096,7 +7096,7 @@ from dbo.SMInvoiceHeader h inner join dbo.SMInvoiceDetail d on d.InvoiceNo = h.I
 	left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID left join dbo.BDNCode fw on fw.NCodeItemID = h.FittingWarehouseNCodeID
 	left join ( select sd.InvoiceDetailID, sum(sd.PureQty) as PureQty, sum(sd.SndPureQty) as SndPureQty
 		from dbo.IMStockBillDetail sd inner join dbo.IMStockBillHeader sh on sh.StockBillNo = sd.StockBillNo
-		where sd.InvoiceDetailID is not null and sh.BDBillClassID = 101 group by sd.InvoiceDetailID ) g on g.InvoiceDetailID = d.InvoiceDetailID
+		where sd.InvoiceDetailID is not null and sh.BDBillClassID = 122 group by sd.InvoiceDetailID ) g on g.InvoiceDetailID = d.InvoiceDetailID
 go
 create view dbo.IMStockBillDetailOutQuery as
 select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.PureQty, d.CommonQty,
@@ -7121,7 +7121,7 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 10076, 1, 'btnCreateOutStockOrder', N'生成型材出库单', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1110200, 'IMStockBillDetailOutQuery', 'StockBillDetailID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj, BDBillClassID )
-values ( 11101, N'型材出库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 101 )
+values ( 11101, N'型材出库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 122 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 select 11101, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
 from dbo.ERP_BizMaintenance where BizObjID = 10237
@@ -7144,12 +7144,12 @@ from (	select 1 as ShowSeq, 'ItemNCodeID' as FieldName, N'物料ID' as FieldCapt
 go
 
 -- SM 068 to IM 061: the material orders' "create fitting stock-out order" (30070's btnCreateOutFittingStockOrder) opens
--- IM's fitting stock-out bill (38005 over object 11105, class 101) with the checked fitting lines, its lines object
+-- IM's fitting stock-out bill (38005 over object 11105, class 122) with the checked fitting lines, its lines object
 -- 11106 reading the same stock bill lines as the profiles' 11102 (select type 1110200).
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10076, 2, 'btnCreateOutFittingStockOrder', N'生成配件出库单', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj, BDBillClassID )
-values ( 11105, N'配件出库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 101 )
+values ( 11105, N'配件出库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 0, 1, 0, 1, 122 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 select 11105, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
 from dbo.ERP_BizMaintenance where BizObjID = 11101

@@ -31,7 +31,7 @@ namespace Tests.Client
                 Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
                     + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
                 Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
-                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (101, 'CK', 'IMStockBillHeaderQuery')");
+                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (122, 'CK', 'IMStockBillHeaderQuery')");
                 tablesMade = true;
             }
             Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-" + code + "', N'" + warehouse + "')");
@@ -86,7 +86,7 @@ namespace Tests.Client
                 Control page;
                 Assert.Equal(new[] { "XC-11" }, CreateBill<ZalveZa.IM.StockBillDetailMeterial_b>(main, 8801, Seed(1, "XC-11", "备料仓"), "btnCreateOutStockOrder", out page));
                 System.Data.DataView saved = Sql("select h.CustomerNCodeID, d.InvoiceDetailID, d.PureQty from dbo.IMStockBillHeader h "
-                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 101 and d.InvoiceNo = 8801");
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 122 and d.InvoiceNo = 8801");
                 Assert.Equal(55L, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
                 Assert.Equal(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8801"), saved[0]["InvoiceDetailID"]);
                 Assert.Equal(5m, Convert.ToDecimal(saved[0]["PureQty"]));
@@ -107,7 +107,7 @@ namespace Tests.Client
                 Control page;
                 Assert.Equal(new[] { "PJ-11" }, CreateBill<ZalveZa.IM.StockBillDetailFitting_b>(main, 8802, Seed(3, "PJ-11", "配件仓"), "btnCreateOutFittingStockOrder", out page));
                 System.Data.DataView saved = Sql("select h.WarehouseNCodeID, d.InvoiceDetailID from dbo.IMStockBillHeader h "
-                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 101 and d.InvoiceNo = 8802");
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 122 and d.InvoiceNo = 8802");
                 Assert.Equal(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'CK-PJ-11'"), saved[0]["WarehouseNCodeID"]);
                 Assert.Equal(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8802"), saved[0]["InvoiceDetailID"]);
                 foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
