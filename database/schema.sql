@@ -7302,3 +7302,32 @@ go
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 select b.BizObjID, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 from ( select 14 as BizObjID union all select 36 union all select 39 ) b
 go
+
+-- SB (067), part ten (tests/Client/SBHostJobs10Tests.cs): the rights query of a user or group (238, PermissionQuery_q,
+-- and the older 237, PermissionQuery, the same presentation) queries its object by an SP code with the values its
+-- presentation sends (UserID, UserGroupID, the one not chosen 0; CriteriaFilter, its criteria with the internal T_
+-- groups left out): 1601 (BLLSBPermission.GetPermissionQuery: every operation with the user's or group's right, as the
+-- rights page's operations read them). Its one opener (the pending UserManage's presentation) names object 15, the
+-- user groups' object here (211, 206): the rights query is object 16. Its criteria's IsShowAll (no column: its
+-- ToQueryFieldName empty; its editor's text read as a Boolean), its toolbar's authorize (off until a change), select
+-- all and clear all.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 16, N'权限查询', 'OperationID', 'OperationID', 0, 1601, 1, 1, 0 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 16, 1, 'IsShowAll', '', N'显示全部', 't_Bool', 'True', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 16, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1, 25
+from (	select 1 as ShowSeq, 'PermissionType' as FieldName, N'授权' as FieldCaption, 't_Bool' as DataType, 1 as Visible, 0 as ReadOnly union all
+	select 2, 'OperationName', N'业务操作', 't_nDesc', 1, 1 union all
+	select 3, 'OperationContent', N'操作内容', 't_nDesc', 1, 1 union all
+	select 4, 'OperationType', N'操作类型', 't_ID', 1, 1 union all
+	select 5, 'OperationGroupCode', N'操作组', 't_Desc', 1, 1 union all
+	select 6, 'PermissionID', N'权限ID', 't_BigID', 0, 1 union all
+	select 7, 'OperationBizObjID', N'业务对象', 't_ID', 0, 1 union all
+	select 8, 'NCodeClassID', N'编码类别', 't_ID', 0, 1 ) f
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+select 16, b.Seq, b.Action, b.Text, 'C1', 1, 1, b.Enabled, 1, b.Enabled, 1, b.Enabled
+from ( select 1 as Seq, 'btnAuthorize' as Action, N'授权' as Text, 0 as Enabled union all
+	select 2, 'btnAllSelect', N'全部选择', 1 union all
+	select 3, 'btnAllClear', N'全部清除', 1 ) b
+go

@@ -1,7 +1,7 @@
 // The rights page's (218) calls that no method of BLLSBPermission took in their form: its operations page (219)
 // reads the rights by SP 1003702 with only UserGroupID and UserID (GetPermission's request form that also names
 // OperationType and SoftFlag is the users' pages'), and its save sends SP 1301 one operation a row. The rights list
-// (220) reads by SP 1401, a field's rights (224) by 3601, a field's data rights (226) by 3900, each with the values its
+// (220) reads by SP 1401, the rights query (237/238) by 1601, a field's rights (224) by 3601, a field's data rights (226) by 3900, each with the values its
 // presentation sends.
 using System.Data;
 using CYSAREX.DWPUB.BLL;
@@ -15,6 +15,12 @@ namespace ZENROVIO.BLLSBBase
         public void GetPermission(DALExecuteArgs args, t_ID UserID, t_ID UserGroupID)
         {
             args.SelectResult = ZENROVIO.DALFactorySBBase.DataOpeartion.CreateSBPermissionOperation().GetPermission(args, UserID, UserGroupID);
+        }
+
+        /// <summary>SP 1601: the same list under the rights query's criteria (237/238).</summary>
+        public void GetPermissionQuery(DALExecuteArgs args, t_ID UserID, t_ID UserGroupID, string CriteriaFilter)
+        {
+            args.SelectResult = ZENROVIO.DALFactorySBBase.DataOpeartion.CreateSBPermissionOperation().GetPermissionQuery(args, UserID, UserGroupID, CriteriaFilter);
         }
 
         /// <summary>

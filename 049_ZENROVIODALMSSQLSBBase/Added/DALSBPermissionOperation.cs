@@ -21,7 +21,28 @@ namespace ZENROVIO.DALMSSQLSBBase
             TSDbParameterCollection p = new TSDbParameterCollection();
             p.Add(new TSDbParameter("UserID", UserID));
             p.Add(new TSDbParameter("UserGroupID", UserGroupID));
-            string SQL = @"
+            string SQL = PermissionSelect + @"
+order	by p.OperationGroupCode, p.OperationType, p.OperationName
+";
+            return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, SQL, p);
+        }
+
+        /// <summary>
+        /// The rights query (237/238, SP 1601): the same rows, under the criteria the page builds from its criteria
+        /// fields (CriteriaFilter, written against these columns: the internal T_ groups left out).
+        /// </summary>
+        public DataTable GetPermissionQuery(DALExecuteArgs args, t_ID UserID, t_ID UserGroupID, string CriteriaFilter)
+        {
+            TSDbParameterCollection p = new TSDbParameterCollection();
+            p.Add(new TSDbParameter("UserID", UserID));
+            p.Add(new TSDbParameter("UserGroupID", UserGroupID));
+            string SQL = "select * from ( " + PermissionSelect + " ) q"
+                + ( string.IsNullOrEmpty( CriteriaFilter ) ? "" : " where " + CriteriaFilter )
+                + " order by OperationGroupCode, OperationType, OperationName";
+            return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, SQL, p);
+        }
+
+        private const string PermissionSelect = @"
 select	d.PermissionID, p.OperationID, p.OperationGroupCode, g2.ParentOperationGroupCode, p.OperationBizObjID, p.NCodeClassID,
 	p.OperationType, p.OperationContent, p.OperationName, p.Description, isnull( d.PermissionType, 0 ) as PermissionType,
 	p.DisplayModel, p.ButtonOperationCode as OperationCode
@@ -36,10 +57,7 @@ from	dbo.SBOperation p
 		p.ButtonOperationCode = d.OperationCode					and
 		(	( isnull( @UserGroupID, 0 ) <> 0 and d.UserGroupID = @UserGroupID )	or
 			( isnull( @UserGroupID, 0 ) = 0 and isnull( @UserID, 0 ) <> 0 and d.UserID = @UserID ) )
-order	by p.OperationGroupCode, p.OperationType, p.OperationName
 ";
-            return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, SQL, p);
-        }
 
         /// <summary>
         /// The rights list (220, SP 1401): BrowseMode 1, the user's (or the group's) granted operations in the systems

@@ -50,6 +50,9 @@ namespace ZENROVIO.BLLSBBase
             case 1401:
                 _st = "GetPermissionList";
                 break;
+            case 1601:
+                _st = "GetPermissionQuery";
+                break;
             case 3601:
                 _st = "GetPermissionField";
                 break;

@@ -97,7 +97,7 @@ namespace ZENROVIO.BLLSBBase.Factory
                     case 1003600: case 1003601: case 1003602: case 1003603: case 1003604:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBUser();
                         return;
-                    case 1003700: case 1003701: case 1003702: case 1003703: case 1301: case 1401: case 3601: case 3900:
+                    case 1003700: case 1003701: case 1003702: case 1003703: case 1301: case 1401: case 1601: case 3601: case 3900:
                         e.BLLObject = new ZENROVIO.BLLSBBase.BLLSBPermission();
                         return;
                     case 1010700: case 1010701: case 1010702: case 1010703: case 1010704:
