@@ -215,7 +215,8 @@ namespace ZalveZa.SBBase.Presentation
 
         protected override DataTable MakeListPageBySPParmTable()
         {
-            bool bShowAll = Convert.ToBoolean(AdapterCriteria.GetEditorValue("IsShowAll"));
+            // The older page (237) opens this presentation with no criteria adapter: not all shown.
+            bool bShowAll = AdapterCriteria != null && Convert.ToBoolean(AdapterCriteria.GetEditorValue("IsShowAll"));
 
             int lngUserID = 0;
             int lngUserGroupID = 0;
