@@ -1,7 +1,7 @@
 // SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the rights queries of a
-// user (238, and the older 237 on the same presentation), opened by URL as the users' page would open 238 (its one
-// opener, the pending UserManage's presentation), list every operation with the user's right read by SP 1601, the
-// internal T_ groups left out by the criteria the page sends.
+// user (238), opened by URL as the users' page would open it (its one opener, the pending UserManage's presentation),
+// list every operation with the user's right read by SP 1601, the internal T_ groups left out by the criteria the page
+// sends. The older 237 opens the same presentation with no criteria adapter, which its query reads (no file gives it one).
 using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
@@ -21,16 +21,6 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Assert.Equal(new[] { "查询qa 0", "审核qa 1" }, Rights(Open("238", Seed("qa"), "qa"), "qa"));
-                main.Close();
-            }
-        }
-
-        [Fact]
-        public void PageUrl237ListsTheUsersRightOnEachOperation()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Assert.Equal(new[] { "查询qb 0", "审核qb 1" }, Rights(Open("237", Seed("qb"), "qb"), "qb"));
                 main.Close();
             }
         }

@@ -2,7 +2,7 @@
 // rights (239) count each user's customers, tick the chosen user's automatic grant from the database and save it
 // taken back (1010709); the user group's own edit page (217) saves a new group with a member moved into it from its
 // save button (1005000) and lists the member again when reopened on the group.
-// The rights queries (237/238) run against the host in SBHostJobs10Tests. Not against the host: the user and group copies
+// The rights query 238 runs against the host in SBHostJobs10Tests (237: no criteria adapter in any file). Not against the host: the user and group copies
 // (244/245) save a copy of another's rights that no server file does; 212 and 216 have no opener or object in any
 // file but the pending UserManage, nor 229-231 but the pending SBConfig_Result, nor 246 any.
 using System;

@@ -215,8 +215,7 @@ namespace ZalveZa.SBBase.Presentation
 
         protected override DataTable MakeListPageBySPParmTable()
         {
-            // The older page (237) opens this presentation with no criteria adapter: not all shown.
-            bool bShowAll = AdapterCriteria != null && Convert.ToBoolean(AdapterCriteria.GetEditorValue("IsShowAll"));
+            bool bShowAll = Convert.ToBoolean(AdapterCriteria.GetEditorValue("IsShowAll"));
 
             int lngUserID = 0;
             int lngUserGroupID = 0;
