@@ -7435,3 +7435,36 @@ from ( select 1 as Seq, 'btnAuthorize' as Action, N'授权' as Text, 0 as Enable
 	select 2, 'btnAllSelect', N'全部选择', 1 union all
 	select 3, 'btnAllClear', N'全部清除', 1 ) b
 go
+
+-- SM 068 to PM 064 (tests/Client/SMPMHostJobs14Tests.cs): a direct-shipping order's (PreferenceBill 20) material bill
+-- (30073 over object 20022) creates the purchase orders of its lines: its profiles (item type 1, the lines object
+-- 20023) open PM's 39003 over 10168, its fittings (item type 3) 39005 over 10173, each with the lines not yet on a
+-- purchase order. The page's fitting lines are its second child object (any but 20023 binds the fitting grid and
+-- queries item type 3): 20025, the order's lines as 20023 reads them; the toolbar's two create-purchase buttons.
+-- The purchase order's lines (select types 1016900 and 1016904) widened by the order and order line they carry (saved
+-- by 1016900's InvoiceNo and InvoiceDetailID; the button refuses a line already on a purchase order by it).
+go
+create view dbo.PMPurchaseOrderDetailInvoiceQuery as
+select q.*, d.InvoiceNo, d.InvoiceDetailID
+from dbo.PMPurchaseOrderDetailQuery q inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderDetailID = q.PurchaseOrderDetailID
+go
+create view dbo.PMPurchaseOrderDetailFittingInvoiceQuery as
+select q.*, d.InvoiceNo, d.InvoiceDetailID
+from dbo.PMPurchaseOrderDetailFittingQuery q inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderDetailID = q.PurchaseOrderDetailID
+go
+update dbo.ERP_SPType set SPName = 'PMPurchaseOrderDetailInvoiceQuery' where SPType = 1016900
+update dbo.ERP_SPType set SPName = 'PMPurchaseOrderDetailFittingInvoiceQuery' where SPType = 1016904
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+select 20022, f.Seq, f.Action, f.Caption, 'C1', 1, 1, 0, 0, 1, 1
+from (	select 4 as Seq, 'btnCreatePurcharse' as Action, N'生成型材采购单' as Caption union all
+	select 5, 'btnCreatePurcharseFitting', N'生成配件采购单' ) f
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
+values ( 20025, N'配件订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 2002300, 'ItemNCodeID', 1, 1, 0, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 20022, 20025 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select 20025, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight
+from dbo.ERP_BizCriteria where BizObjID = 20023
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20025, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 20023
+go

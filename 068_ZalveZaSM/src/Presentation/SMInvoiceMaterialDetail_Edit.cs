@@ -573,7 +573,7 @@ namespace ZalveZa.SM.Presentation
                 pageName = pageID.ToString();
                 dvDetail = new DataView(((DataView)((IAdapterResult)((PresentationQuery)PresentationChildren[1]).AdapterResult).ReadDataSource()).Table);
             }
-            dvDetail.RowFilter = "" + itemType;
+            dvDetail.RowFilter = "ItemType = " + itemType;
             FPurchaseTable = dvDetail.ToTable();
 
             string detailIDs = "";
@@ -591,7 +591,7 @@ namespace ZalveZa.SM.Presentation
                 if (row["InvoiceDetailID"] == DBNull.Value)
                     continue;
                 string detailID = row["InvoiceDetailID"].ToString();
-                dvPurchased.RowFilter = "" + detailID;
+                dvPurchased.RowFilter = "InvoiceDetailID = " + detailID;
                 if (dvPurchased.Count <= 0)
                     continue;
                 errorMessage = errorMessage + "第[" + (Convert.ToInt32(row["DetailIndex"]) + 1).ToString() + "]行物料["
