@@ -81,8 +81,10 @@ namespace ZENROVIO.Server
                 case WS.WS_DirectCall:
                 {
                     Match get = CriteriaProjectsGet.Match(Str("SQL"));
+                    Match src = BillRelationSrcHeaderGet.Match(Str("SQL"));
                     DataTable result = get.Success
                         ? CriteriaProjects(get.Groups[1].Value.ToLowerInvariant() == "cst_result_get" ? "CST_Result" : "CST_Criteria", int.Parse(get.Groups[2].Value))
+                        : src.Success ? Query("select * from dbo.BDBillRelationSrcHeader where BillRelationID = @BillRelationID", "BillRelationID", int.Parse(src.Groups[1].Value))
                         : Query(Str("SQL"));
                     rows = result.Rows.Count;
                     return Answer(result, null);
@@ -401,6 +403,13 @@ set	@SessionID = scope_identity()", ps);
         private static readonly Regex CriteriaProjectsGet = new Regex(
             @"^\s*exec\s+(?:dbo\.)?(CST_CriteriaProject_Get|CST_Result_Get)\s+-?\d+\s*,\s*'(?:[^']|'')*'\s*,\s*(\d+)\s*,\s*-?\d+\s*,\s*-?\d+\s*$",
             RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// A bill relation's header fields, as 071's BizObjHelper.GetBillRelationSrcHeader asks for them by the SQL text
+        /// "exec BDBill_GetSrcHeader BillRelationID"; no procedure for it is in any file: the relation's rows of
+        /// dbo.BDBillRelationSrcHeader answer it, as its target fields are read from dbo.BDBillRelationTrgHeader.
+        /// </summary>
+        private static readonly Regex BillRelationSrcHeaderGet = new Regex(@"^\s*exec\s+(?:dbo\.)?BDBill_GetSrcHeader\s+(-?\d+)\s*$", RegexOptions.IgnoreCase);
 
         private DataTable CriteriaProjects(string table, int bizObjID)
         {

@@ -1259,6 +1259,7 @@ create table dbo.IMStockBillHeader (
 	StockBillType		t_Status null,
 	IsRedBill		t_Status not null default 0,
 	WarehouseNCodeID	t_BigID null,
+	TargetWarehouseNCodeID	t_BigID null,
 	DepartmentNCodeID	t_BigID null,
 	SupplierNCodeID		t_BigID null,
 	CustomerNCodeID		t_BigID null,
@@ -7000,7 +7001,7 @@ go
 -- listed by select type 1014323 under that filter and the relation's source fields (_FiltSourceFields); its select
 -- button (btnSelect, C1) returns the chosen lines to the prompting bill (PromptReturn).
 create view dbo.IMStockBillHeaderRefQuery as
-select d.StockBillDetailID, h.StockBillNo, h.StockBillName, h.BDBillClassID, h.IsRedBill, h.BillDate, h.ApproveStatus, d.WarehouseNCodeID,
+select d.StockBillDetailID, h.StockBillNo, h.StockBillName, h.BDBillClassID, h.IsRedBill, h.BillDate, h.ApproveStatus, d.WarehouseNCodeID, h.TargetWarehouseNCodeID,
 	w.NCodeName as WarehouseNCodeName, d.ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType, d.PureQty, d.CostPrice
 from dbo.IMStockBillDetail d inner join dbo.IMStockBillHeader h on h.StockBillNo = d.StockBillNo
 	left join dbo.BDNCode w on w.NCodeItemID = d.WarehouseNCodeID left join dbo.BDNCode c on c.NCodeItemID = d.ItemNCodeID
@@ -7434,4 +7435,37 @@ select 16, b.Seq, b.Action, b.Text, 'C1', 1, 1, b.Enabled, 1, b.Enabled, 1, b.En
 from ( select 1 as Seq, 'btnAuthorize' as Action, N'授权' as Text, 0 as Enabled union all
 	select 2, 'btnAllSelect', N'全部选择', 1 union all
 	select 3, 'btnAllClear', N'全部清除', 1 ) b
+go
+
+-- A bill's source button (tests/Client/IMHostJobs13Tests.cs): the bill relations of a business object (the edit page's
+-- _BizReportTemplateFilter, its relation buttons RefSource<BillRelationID> / GenTarget<BillRelationID> by
+-- RelationDirectType 0 / 1, each opening its source page over its source object), and the relation's header fields
+-- (BDBill_GetSrcHeader BillRelationID, which no file holds, answered by the host from dbo.BDBillRelationSrcHeader as the
+-- target header fields are read from dbo.BDBillRelationTrgHeader): each IsFiltSource row passes the bill's value of its
+-- TargetFieldName to the picker under its SourceFieldName. The stock bill headers carry a bill's target warehouse
+-- (TargetWarehouseNCodeID, as 061's StockBillDetail_Field names the editor), which the source lines (38018) show.
+create table dbo.ERP_BizReportTemplateFilter (
+	BizObjID		t_ID not null,
+	BillRelationID		t_ID not null,
+	BillRelateName		t_nDesc null,
+	RelationDirectType	t_ID not null default 0,
+	RedBillType		t_ID not null default 0,
+	BDBillClassID		t_ID not null default 0,
+	SourceBizObjID		t_ID null,
+	SourcePageType		t_ID null,
+	SourceBillFilter	t_nDesc null,
+	BlueRedJudge		t_ID not null default 0,
+	TargetRelationPKey	t_Desc null,
+	SourceRelationPKey	t_Desc null
+)
+create table dbo.BDBillRelationSrcHeader (
+	BillRelationID		t_ID not null,
+	SourceFieldName		t_Desc null,
+	SourceFieldCaption	t_nDesc null,
+	TargetFieldName		t_Desc null,
+	DataType		t_Desc null,
+	IsFiltSource		t_Bool not null default 0,
+	IsReturnToTarget	t_Bool not null default 0,
+	IsExclusive		t_Bool not null default 0
+)
 go

@@ -124,6 +124,9 @@ namespace ZalveZa.Controls
                 WinFunction.eug = (WinFunction.eug == "" ? "" : ",") + (string)this.Text;
 
                 // ★④ 触发按钮单击事件
+                // Mono's ToolStripMenuItem.OnClick ignores a disabled item, and the operation start
+                // above has just disabled this one, so its requested state is put back first.
+                base.Enabled = _Enabled;
                 base.OnClick(e);
             }
             catch (Exception ex)
