@@ -115,12 +115,7 @@ order	by s.OperationGroupCode, o.OperationName, ListUserName
         public DataTable GetPermissionField(DALExecuteArgs args, t_Desc FieldName, t_Desc ParentOperationGroupCode, t_Desc OperationGroupCode,
             t_ID UserGroupID, t_ID UserID)
         {
-            TSDbParameterCollection p = new TSDbParameterCollection();
-            p.Add(new TSDbParameter("FieldName", FieldName));
-            p.Add(new TSDbParameter("ParentOperationGroupCode", ParentOperationGroupCode));
-            p.Add(new TSDbParameter("OperationGroupCode", OperationGroupCode));
-            p.Add(new TSDbParameter("UserGroupID", UserGroupID));
-            p.Add(new TSDbParameter("UserID", UserID));
+            TSDbParameterCollection p = FieldRequest(FieldName, ParentOperationGroupCode, OperationGroupCode, UserGroupID, UserID);
             string SQL = @"
 select	f.PermissionControlFieldID, k.FieldLevel, k.FieldName, e.FieldCaption, k.ParentOperationGroupCode, pg.OperationGroup as ParentOperationGroup,
 	k.OperationGroupCode, g.OperationGroup, isnull( @UserGroupID, 0 ) as UserGroupID, isnull( @UserID, 0 ) as UserID,
@@ -151,12 +146,7 @@ order	by k.FieldName, k.FieldLevel, k.ParentOperationGroupCode, k.OperationGroup
         public DataTable GetPermissionData(DALExecuteArgs args, t_Desc FieldName, t_Desc ParentOperationGroupCode, t_Desc OperationGroupCode,
             t_ID UserGroupID, t_ID UserID)
         {
-            TSDbParameterCollection p = new TSDbParameterCollection();
-            p.Add(new TSDbParameter("FieldName", FieldName));
-            p.Add(new TSDbParameter("ParentOperationGroupCode", ParentOperationGroupCode));
-            p.Add(new TSDbParameter("OperationGroupCode", OperationGroupCode));
-            p.Add(new TSDbParameter("UserGroupID", UserGroupID));
-            p.Add(new TSDbParameter("UserID", UserID));
+            TSDbParameterCollection p = FieldRequest(FieldName, ParentOperationGroupCode, OperationGroupCode, UserGroupID, UserID);
             string SQL = @"
 select	d.PermissionDataID, d.FieldLevel, d.FieldName, e.FieldCaption, d.ParentOperationGroupCode, pg.OperationGroup as ParentOperationGroup,
 	d.OperationGroupCode, g.OperationGroup, d.UserGroupID, d.UserID, d.RightByParent, d.HasAllDataPermission,
@@ -176,6 +166,19 @@ where	d.FieldName = isnull( @FieldName, '' )						and
 order	by d.PermissionDataID
 ";
             return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, SQL, p);
+        }
+
+        /// <summary>A field's request (224/226): the field, its groups and the user or group.</summary>
+        private static TSDbParameterCollection FieldRequest(t_Desc FieldName, t_Desc ParentOperationGroupCode, t_Desc OperationGroupCode,
+            t_ID UserGroupID, t_ID UserID)
+        {
+            TSDbParameterCollection p = new TSDbParameterCollection();
+            p.Add(new TSDbParameter("FieldName", FieldName));
+            p.Add(new TSDbParameter("ParentOperationGroupCode", ParentOperationGroupCode));
+            p.Add(new TSDbParameter("OperationGroupCode", OperationGroupCode));
+            p.Add(new TSDbParameter("UserGroupID", UserGroupID));
+            p.Add(new TSDbParameter("UserID", UserID));
+            return p;
         }
     }
 }

@@ -3,7 +3,6 @@ namespace ZalveZa.BaseType
     public enum StatusMessageType
     {
         Normal,
-        Information,
     }
 
     /// <summary>

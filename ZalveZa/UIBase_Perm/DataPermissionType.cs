@@ -43,8 +43,6 @@ namespace ZalveZa.UIBase_Perm
         客户基础资料,
         阅读表权限,
         // Member AM (056) reads its customers' rights by (the monthly customer sales query).
-        BizOwnCO,
-        // Member SM's PMC order list (068, 30045) reads its customer list's rights by.
-        ForSale
+        BizOwnCO
     }
 }

@@ -283,10 +283,6 @@ namespace ZalveZa.Properties {
         internal static System.Drawing.Bitmap Checked { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap btnEnterEdit { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap pnlButtonNewBackgroundImage { get { return new System.Drawing.Bitmap(16, 16); } }
-        // The status images of SM's batch calculation list (SMBatchCalculate); the image files are lost: blank placeholders.
-        internal static System.Drawing.Bitmap bltm { get { return new System.Drawing.Bitmap(16, 16); } }
-        internal static System.Drawing.Bitmap blth { get { return new System.Drawing.Bitmap(16, 16); } }
-        internal static System.Drawing.Bitmap bltf { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap NotImage { get { return new System.Drawing.Bitmap(16, 16); } }
         internal static System.Drawing.Bitmap login_bg { get { return new System.Drawing.Bitmap(16, 16); } }
         
