@@ -29,6 +29,8 @@ namespace ZalveZa.MainForm
             Size = new Size(1000, 700);
             StartPosition = FormStartPosition.CenterScreen;
             tabApp.Dock = DockStyle.Fill;
+            // one item a main menu: the bar wraps them into rows
+            menuMain.LayoutStyle = ToolStripLayoutStyle.Flow;
             lblStatus.Spring = true;
             lblStatus.TextAlign = ContentAlignment.MiddleLeft;
             statusMain.Items.AddRange(new ToolStripItem[] { lblStatus, lblUser });

@@ -7501,3 +7501,20 @@ create table dbo.BDBillRelationSrcHeader (
 	IsExclusive		t_Bool not null default 0
 )
 go
+
+-- The main menus of the modules' pages: one top-level SBMenu row a page that a built module factory names and that
+-- opens on its own (its query and list pages, its standalone setting, tool and report pages), under the page's own
+-- title and the URL with which its module's code opens it; the login's 1003701 gives them to the administrator.
+-- SM (068), MenuIDs 1000-1999
+-- BD (058), MenuIDs 2000-2999
+
+-- CM (059), MenuIDs 3000-3999
+-- IM (061), MenuIDs 4000-4999
+
+-- AM (056), MenuIDs 5000-5999
+-- PM (064), MenuIDs 6000-6999
+
+-- RP (066), MenuIDs 8000-8999
+-- SB (067), MenuIDs 5-999
+
+-- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999
