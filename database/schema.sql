@@ -7509,12 +7509,33 @@ go
 -- BD (058), MenuIDs 2000-2999
 
 -- CM (059), MenuIDs 3000-3999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3000, N'皮肤页面', '46003', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3001, N'系统管理菜单', '46012', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3002, N'公司名称更换', '46015', 1 )
 -- IM (061), MenuIDs 4000-4999
 
 -- AM (056), MenuIDs 5000-5999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5000, N'客户月度销售额统计表', '32001?_BizObjID=10044', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5001, N'客户往来对账单', '32002?_BizObjID=10048', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5002, N'产品月度销售统计表', '32003?_BizObjID=10051', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5003, N'订单状态跟踪信息', '32004', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5004, N'供应商往来对账单', '32006?_BizObjID=11100', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5005, N'超期订单统计表', '32008?_BizObjID=10050', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5006, N'业务员销售额统计', '32009?_BizObjID=20001', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5007, N'客户区域月度统计', '32011?_BizObjID=20018', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5008, N'客户区域产品属性统计', '32012?_BizObjID=20019', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5009, N'产品统计', '32014?_BizObjID=10320', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5010, N'产品进出统计', '32015?_BizObjID=20047', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5011, N'产品属性颜色统计', '32016?_BizObjID=20049', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5012, N'客户销售类型月度统计', '32017?_BizObjID=20071', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5013, N'客户产品销量排名', '32020?_BizObjID=20098', 0 )
 -- PM (064), MenuIDs 6000-6999
 
 -- RP (066), MenuIDs 8000-8999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8000, N'应付管理', '41002', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8001, N'付款单', '41003?_BizObjID=10202', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8002, N'其他收款单', '41007?_BizObjID=11095', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8003, N'其他付款单', '41009?_BizObjID=11097', 1 )
 -- SB (067), MenuIDs 5-999
 
 -- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999

@@ -196,6 +196,7 @@ internal partial class ChartResultGrid : AdapterResultGrid
     public void BuildChartLayout(DataTable dt, int objType, string dataType, DataTable dt2)
     {
         pnlChart.Controls.Clear();
+        if (new Chart().Titles == null) return; // Mono's Chart has no titles, legends or border skin: it draws no chart
         DataRow dr2 = dt2.Rows[0];
         int isCollect = Convert.ToInt32(dr2["IsCollect"] == DBNull.Value || dr2["IsCollect"].ToString().TrimEnd() == "" ? "0" : dr2["IsCollect"].ToString().TrimEnd());
         decimal collectThreshold = Convert.ToDecimal(dr2["CollectThreshold"] == DBNull.Value || dr2["CollectThreshold"].ToString().TrimEnd() == "" ? "0" : dr2["CollectThreshold"].ToString().TrimEnd());
