@@ -1906,6 +1906,10 @@ create table dbo.RPOtherPaymentHeader (
 	BDBillClassID		t_ID null,
 	BillVersion		t_ID null,
 	BillVersionDone		t_Bool null,
+	VersionDoneBy		t_nUser null,
+	VersionDoneTime		datetime null,
+	IsCompleted		t_Bool not null default 0,
+	IsCanceled		t_Bool not null default 0,
 	ApproveStatus		t_Status not null default 0,
 	ApproveBy		t_nUser null,
 	ApproveTime		datetime null,
@@ -1964,6 +1968,25 @@ insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, Quer
 values ( 11095, N'其他收款单', 'OtherReceiveNo', 'OtherReceiveNo', 1109501, 1, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 11097, N'其他付款单', 'OtherPaymentNo', 'OtherPaymentNo', 1109700, 1, 1, 0 )
+-- the other receipts' and other payments' toolbars: add (btnAdd, which the lists' own code answers by opening the bill
+-- 41006 / 41008 to add), open the chosen row's bill to edit (the objects' edit page types), the list read again (41009's
+-- add doesn't requery), approve and unapprove the ticked other payment (RP's 1109703 / 1109704, which its list then logs)
+update dbo.ERP_BizObj set EditPageType = 41006 where BizObjID = 11095
+update dbo.ERP_BizObj set EditPageType = 41008 where BizObjID = 11097
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11095, 1, 'btnAdd', N'新增', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11095, 2, 'btnEdit', N'修改', 'OE', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 1, 'btnAdd', N'新增', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 2, 'btnEdit', N'修改', 'OE', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 3, 'btnRefresh', N'刷新', 'LP', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 4, 'btnApprove', N'审核', 'SA-1109703&C1&RG', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 5, 'btnUnApprove', N'反审核', 'SA-1109704&C1&RG', 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10168, N'采购订单', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016811, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -2005,6 +2028,8 @@ values ( 11097, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11097, 0, N'其他付款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11097, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109700&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11097, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109701&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- SB (067): the rights page (218, Permission) and its operations page (219, Operation), as the users' page opens
@@ -2613,6 +2638,11 @@ values ( 11095, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11095, 0, N'其他收款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11095, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109500&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11095, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109501&EV', 1, 1, 0, 0, 1, 1 )
+-- approving a bill (BD's Bill_SubmitVerify / Bill_ApproveVerify, as the other payment's approve runs them) reads the
+-- setting TSBillUseApproveMulti: bills approved in one step (0) unless the administrator sets multi-level approval
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSBillUseApproveMulti', N'单据多级审核', N'0', 0 )
 go
 -- PM's purchase order of materials (39003, object 10168 as the purchase orders' new-order button opens it): its
 -- record read by the order number from select type 1016800 (the headers with the currency's ConvertMode, a flag not

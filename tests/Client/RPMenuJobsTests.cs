@@ -1,0 +1,121 @@
+// RP's jobs as a user does them, against the server host process (tests/Host/ServerHostTests.cs): logged in through
+// FMLogin, the list opened by its main menu item's click, a record added, saved and opened again by the list's toolbar.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.MainForm;
+using ZalveZa.RP;
+
+namespace Tests.Client
+{
+    public class RPMenuJobsTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public RPMenuJobsTests(ServerHostFixture fixture) { }
+
+        /// <summary>其他收款单 (41007 over object 11095, in a tab): its list shows the database's receipts; its add button
+        /// opens the receipt bill (41006) to add, whose save (RP's 1109500) puts it in the list; its edit button opens the
+        /// chosen receipt's bill (the object's edit page type), which reads it back.</summary>
+        [Fact]
+        public void AnOtherReceiptAddedFromItsListShowsInItAndReadsBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'C01', N'客户甲') "
+                    + "insert dbo.RPOtherReceiveHeader (BillCoding, OriginalInvoiceAmount, OriginalGenReceivedAmount) values (N'QS-0001', 200, 50)");
+                string customer = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'C01'"));
+                RPOtherReceiveHeaderDetail_q list = Open<RPOtherReceiveHeaderDetail_q>(main, "其他收款单");
+                DataGridView grid = Grid(list);
+                Assert.Equal(new[] { "QS-0001" }, Column(grid, "InvoiceName"));
+
+                WhenDialogShows<RPOtherReceiveHeader_b>(bill =>
+                {
+                    FindEditor(bill, "InvoiceName").Text = "QS-0002";
+                    FindEditor(bill, "CustomerNCodeID").Text = customer;
+                    FindEditor(bill, "Description").Text = "押金";
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                FindButton(list, "btnAdd").PerformClick();
+                Check();
+                Assert.Equal(new[] { "QS-0001", "QS-0002" }, Column(grid, "InvoiceName").OrderBy(c => c).ToArray());
+                Assert.Contains("客户甲", Column(grid, "CustomerNCodeName"));
+
+                RPOtherReceiveHeader_b reopened = OpenChosen<RPOtherReceiveHeader_b>(main, list, "QS-0002");
+                Assert.Equal("QS-0002", FindEditor(reopened, "InvoiceName").Text.TrimEnd());
+                Assert.Equal("押金", FindEditor(reopened, "Description").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        /// <summary>其他付款单 (41009 over object 11097, a dialog): its add button opens the payment bill (41008), saved by
+        /// RP's 1109700; the list read again shows it with its supplier, its edit button opens it (41008) with what was
+        /// saved, and its approve button approves the ticked payment (RP's 1109703).</summary>
+        [Fact]
+        public void AnOtherPaymentAddedFromItsListShowsInItReadsBackAndIsApproved()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲') "
+                    + "insert dbo.RPOtherPaymentHeader (BillCoding, OriginalInvoiceAmount) values (N'QF-0001', 70)");
+                string supplier = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'S01'"));
+                bool shown = false;
+                WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
+                {
+                    shown = true;
+                    DataGridView grid = Grid(list);
+                    Assert.Equal(new[] { "QF-0001" }, Column(grid, "InvoiceName"));
+                    WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
+                    {
+                        FindEditor(bill, "InvoiceName").Text = "QF-0002";
+                        FindEditor(bill, "SupplierNCodeID").Text = supplier;
+                        FindEditor(bill, "Description").Text = "运费";
+                        FindButton(bill, "btnSaveAdd").PerformClick();
+                    });
+                    FindButton(list, "btnAdd").PerformClick();
+                    Check();
+                    FindButton(list, "btnRefresh").PerformClick();
+                    Assert.Equal(new[] { "QF-0001", "QF-0002" }, Column(grid, "InvoiceName").OrderBy(c => c).ToArray());
+                    Assert.Contains("供应商甲", Column(grid, "SupplierNCodeName"));
+
+                    RPOtherPaymentHeader_b reopened = OpenChosen<RPOtherPaymentHeader_b>(main, list, "QF-0002");
+                    Assert.Equal("运费", FindEditor(reopened, "Description").Text.TrimEnd());
+                    Check();
+
+                    grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0002")].Selected = true;
+                    FindButton(list, "btnApprove").PerformClick();
+                    Check();
+                    Assert.Equal(2, Convert.ToInt32(Scalar("select ApproveStatus from dbo.RPOtherPaymentHeader where BillCoding = N'QF-0002'")));
+                });
+                Item(main, "其他付款单").PerformClick();
+                Check();
+                Assert.True(shown);
+                main.Close();
+            }
+        }
+
+        private static ToolStripMenuItem Item(FrmMain main, string text)
+        {
+            return main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
+        }
+
+        /// <summary>The page that the main menu item opens in a tab.</summary>
+        private T Open<T>(FrmMain main, string text) where T : Control
+        {
+            Item(main, text).PerformClick();
+            Check();
+            return Assert.IsType<T>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+        }
+
+        /// <summary>The list's row of <paramref name="invoiceName"/> made current, its edit button opens its bill in a tab.</summary>
+        private T OpenChosen<T>(FrmMain main, Control list, string invoiceName) where T : Control
+        {
+            DataGridView grid = Grid(list);
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["InvoiceName"].Value).TrimEnd() == invoiceName);
+            grid.CurrentCell = row.Cells["InvoiceName"];
+            FindButton(list, "btnEdit").PerformClick();
+            Check();
+            return Assert.IsType<T>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+        }
+    }
+}
