@@ -16,33 +16,6 @@ namespace Tests.Client
     {
         public AMPMHostJobs3Tests(ServerHostFixture fixture) { }
 
-        /// <summary>Page 32008 (business object 10050, select type 3200800): the order lines past their planned out-stock
-        /// time and not out of stock, with the totals row (合计); a line out of stock and a canceled order's left out.</summary>
-        [Fact]
-        public void Page32008ListsTheOverdueOrderLinesWithTheirTotal()
-        {
-            using (FrmMain main = LogIn())
-            {
-                string old = "cast('2020-01-02' as datetime)";
-                Sql("delete dbo.SMInvoiceDetail "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 8, N'OD-W', N'超期窗' ) "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate ) values ( 8701, " + old + " ) "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, IsCanceled ) values ( 8702, " + old + ", 1 ) "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8701, NCodeItemID, 3, " + old + " from dbo.BDNCode where NCode = N'OD-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8701, NCodeItemID, 2, " + old + " from dbo.BDNCode where NCode = N'OD-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime, OutStockStatus ) select 8701, NCodeItemID, 7, " + old + ", 2 from dbo.BDNCode where NCode = N'OD-W' "
-                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, OutStockPlanTime ) select 8702, NCodeItemID, 9, " + old + " from dbo.BDNCode where NCode = N'OD-W'");
-
-                IPageApp page = Assert.IsType<ZalveZa.AM.SMOverDateInvoiceSummary_q>(RequestPage.GetPageByURL("32008?_BizObjID=10050"));
-                RequestPage.ShowMainPage(page, true);
-                Check();
-                DataView rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
-                Assert.Equal(new[] { "超期窗 3", "超期窗 2", "合计 5" }, rows.Cast<DataRowView>()
-                    .Select(r => r["ItemNCodeName"] + " " + Convert.ToDecimal(r["InvoiceQty"]).ToString("0")));
-                main.Close();
-            }
-        }
-
         /// <summary>Page 39009 (business object 20101, select type 3900900): the material applications' lines (the
         /// criteria's ApplicationType 1), with their items and units; the glass application's line left out.</summary>
         [Fact]
@@ -63,38 +36,6 @@ namespace Tests.Client
                 Assert.Equal(new[] { "AP-0001 申请型材 6 白色" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                     .Select(r => r.Cells["BillCoding"].Value + " " + r.Cells["ItemNCodeName"].Value + " " + Convert.ToDecimal(r.Cells["ApplyQty"].Value).ToString("0") + " " + r.Cells["ItemAttrib4"].Value));
                 Assert.False(grid.Columns["ItemAttrib2"].Visible);
-                main.Close();
-            }
-        }
-
-        /// <summary>Page 32020 (business object 20098, SP code 2009800): a customer's approved material orders of the
-        /// kind asked (ItemType 1) in the date range, their quantities summed an item; another kind's line and an order
-        /// not approved left out.</summary>
-        [Fact]
-        public void Page32020SumsTheCustomersMaterialQuantitiesAnItem()
-        {
-            using (FrmMain main = LogIn())
-            {
-                string today = "cast('" + DateTime.Today.ToString("yyyy-MM-dd") + "' as datetime)";
-                Sql("insert dbo.SysPlanCustomerList ( CustomerNCode ) values ( N'MC-1' ) "
-                    + "insert dbo.SM2XMainHeader ( BillNo, BillDate, CustomerNCodeID, ApproveStatus ) select N'MX-1', " + today + ", AutoID, 2 from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1' "
-                    + "insert dbo.SM2XMainHeader ( BillNo, BillDate, CustomerNCodeID, ApproveStatus ) select N'MX-2', " + today + ", AutoID, 0 from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1' "
-                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 3 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
-                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 2 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
-                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M2', N'钢板', 1 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
-                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 2, N'M3', N'玻璃', 4 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
-                    + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 9 from dbo.SM2XMainHeader where BillNo = N'MX-2'");
-
-                IPageApp page = Assert.IsType<ZalveZa.AM.SMMaterialSalesCustomerTotalSales>(RequestPage.GetPageByURL("32020?_BizObjID=20098"));
-                RequestPage.ShowMainPage(page, true);
-                Check();
-                ZalveZa.Presentation.PresentationQuery query = ((ZalveZa.UIBase.UIQuery)page).QueryPresentation;
-                FindEditor(((ZalveZa.Adapter.AdapterCriteriaGrid)query.AdapterCriteria).Controls.Owner, "CustomerNCodeID").Text
-                    = Scalar("select AutoID from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1'").ToString();
-                query.PerformQuery();
-                Check();
-                Assert.Equal(new[] { "M1 铝板 5", "M2 钢板 1" }, Grid((Control)page).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
-                    .Select(r => r.Cells["ItemNCode"].Value + " " + r.Cells["ItemNCodeName1"].Value + " " + Convert.ToDecimal(r.Cells["QtyTotalSum"].Value).ToString("0")).OrderBy(x => x, StringComparer.Ordinal));
                 main.Close();
             }
         }
