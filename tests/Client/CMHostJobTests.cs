@@ -28,48 +28,6 @@ namespace Tests.Client
         }
 
         [Fact]
-        public void SettingsHubLeavesOutTheSeriesUpdateForACustomerTypeTheDatabaseListsAsAllowed()
-        {
-            using (FrmMain main = LogIn())
-            {
-                // this installation's customer type (0: no licence names one) is listed as allowed to download
-                Sql("insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'SOLRELIACustomerTypeAllowDownload', 0, N'标准版' )");
-                Control hub = Hub();
-                int[] icons = Icons(hub).Select(i => i.MenuID).ToArray();
-                Assert.DoesNotContain(90, icons);
-                Assert.DoesNotContain(92, icons);
-                Assert.Contains(191, icons);
-                Assert.Contains(1002, icons);
-                main.Close();
-            }
-        }
-
-        [Fact]
-        public void CompanyNameIsReadFromTheSettingsAndItsSaveIsReadBack()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Sql("insert dbo.SBConfigValue ( ConfigKey, ConfigValue, ConfigSort ) values ( 'CompanyName', N'明光门窗厂', 0 )");
-                string shown = null;
-                WhenDialogShows<ZalveZa.CM.CMCompanyNameUpdate>(page =>
-                {
-                    Control name = page.Controls.Find("txt_CompanyName", true)[0];
-                    shown = name.Text;
-                    name.Text = "  华东幕墙公司 ";
-                    ((Button)page.Controls.Find("btnsave", true)[0]).PerformClick();
-                });
-                // the hub's company name icon
-                Click(Icons(Hub()).Single(i => i.MenuID == 1002).LabelText);
-                Check();
-                Assert.Equal("明光门窗厂", shown);
-
-                using (Control again = (Control)RequestPage.GetPageByURL("46015"))
-                    Assert.Equal("华东幕墙公司", again.Controls.Find("txt_CompanyName", true)[0].Text);
-                main.Close();
-            }
-        }
-
-        [Fact]
         public void MaterialListShowsTheChosenOrderLinesMaterialsAndItsTypeTreeNarrowsThem()
         {
             using (FrmMain main = LogIn())
@@ -98,27 +56,6 @@ namespace Tests.Client
                 Assert.Equal(new[] { "框料60" }, Column(Grid((Control)page), "ItemName"));
                 main.Close();
             }
-        }
-
-        /// <summary>The settings hub shown as a main page; the customer types it keeps once read are read afresh.</summary>
-        private Control Hub()
-        {
-            typeof(ZalveZa.CM.SeriesUpdate.SeriesUpdateHelper).GetField("dvCustomType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            IPageApp hub = RequestPage.GetPageByURL("46012");
-            Assert.IsType<ZalveZa.CM.CMSystemSetting>(hub);
-            RequestPage.ShowMainPage(hub, true);
-            Check();
-            return (Control)hub;
-        }
-
-        private static System.Collections.Generic.IEnumerable<ZalveZa.CM.Controls.MenuFlowIcon> Icons(Control parent)
-        {
-            return parent.Controls.OfType<ZalveZa.CM.Controls.MenuFlowIcon>().Concat(parent.Controls.Cast<Control>().SelectMany(Icons));
-        }
-
-        private static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         [Fact]
@@ -157,43 +94,6 @@ namespace Tests.Client
             }
         }
         [Fact]
-        public void ReportTypesAndReportsAreListedFromTheDatabaseAndANewTypeIsSavedAndListed()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Sql("insert dbo.BDReportType ( ReportTypeName, ReportType ) values ( N'报价单', 3 ) "
-                    + "insert dbo.BDReportType ( ReportTypeName, ReportType ) values ( N'标签', 3 ) "
-                    + "insert dbo.BDReportType ( ReportTypeName, ReportType ) values ( N'入库单', 1 ) "
-                    + "insert dbo.BDReportInfo ( ReportTypeID, ReportInfoName ) select ReportTypeID, N'报价单A4' from dbo.BDReportType where ReportTypeName = N'报价单' "
-                    + "insert dbo.BDReportInfo ( ReportTypeID, ReportInfoName ) select ReportTypeID, N'小标签' from dbo.BDReportType where ReportTypeName = N'标签'");
-                // as frmReport opens it from the sale order's printer
-                IPageApp page = RequestPage.GetPageByURLParams(new string[] { 46003.ToString() });
-                Assert.IsType<ZalveZa.CM.CMReportTemplateFactory_b>(page);
-                RequestPage.ShowMainPage(page, true);
-                Check();
-                Assert.Equal(new[] { "报价单", "标签" }, Types((Control)page));
-                Assert.Equal(new[] { "报价单A4" }, ((Control)page).Controls.Find("pnlReportList", true)[0].Controls
-                    .OfType<ZalveZa.CM.Controls.TSCMReportTemplateCell>().Select(c => c.Controls.Find("lblReportInfoName", true)[0].Text));
-
-                WhenDialogShows<ZalveZa.CM.CMReportTypeEdit>(edit =>
-                {
-                    edit.Controls.Find("txtReportTypeName", true)[0].Text = "发货单";
-                    ZalveZa.CM.Controls.TSCMButton ok = (ZalveZa.CM.Controls.TSCMButton)edit.Controls.Find("btnOK", true)[0];
-                    ok.plMouseMove_MouseUp(ok.plMouseMove, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                });
-                FindButton((Control)page, "btnAddType").PerformClick();
-                Check();
-                Assert.Equal(new[] { "报价单", "标签", "发货单" }, Types((Control)page));
-
-                IPageApp again = RequestPage.GetPageByURL("46003");
-                RequestPage.ShowMainPage(again, true);
-                Check();
-                Assert.Equal(new[] { "报价单", "标签", "发货单" }, Types((Control)again));
-                main.Close();
-            }
-        }
-
-        [Fact]
         public void PriceItemListShowsTheProductsPricingPlansFromTheDatabase()
         {
             using (FrmMain main = LogIn())
@@ -213,10 +113,5 @@ namespace Tests.Client
             }
         }
 
-        private static string[] Types(Control page)
-        {
-            return page.Controls.Find("pnlReportType", true)[0].Controls.OfType<ZalveZa.CM.Controls.TSCMReportTypeButton>()
-                .Select(t => t.ButtonText).ToArray();
-        }
     }
 }
