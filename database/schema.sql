@@ -97,6 +97,25 @@ create table dbo.IMLocation (
 	ChangeTime		datetime null
 )
 
+-- IM's warehouses (044's DALIMWarehouse: a warehouse is a code row of class 4 with this row, which keeps its code and
+-- name beside it, its item type (2 the fittings' warehouse) and default location; a system default one is not deleted).
+-- The stock bills, SM's orders and PT's material lines read a warehouse's default location and item type from it.
+create table dbo.IMWarehouse (
+	NCodeItemID		t_BigID primary key,
+	NCode			t_NumCode null,
+	NCodeName		t_nDesc null,
+	WarehouseType		t_Status null,
+	WarehouseItemType	t_Status null,
+	HouseKeeper		t_nUser null,
+	Address			t_nDesc null,
+	LocationManage		t_Bool null,
+	IsVerifyINStock		t_Bool null,
+	IsSystemDefault		t_Bool null,
+	DefaultLocationNCodeID	t_BigID null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+
 create table dbo.WPDoorStructSeriesFormula (
 	DoorStructSeriesFormulaID	t_BigID identity(1, 1) primary key,
 	DoorStructSeriesID	t_BigID not null,
@@ -1249,8 +1268,8 @@ go
 -- DALStockBillHeader, DALStockCheckHeader and DALStockCheckDetail over these tables (the headers carry the columns
 -- their inserts and updates write); a bill's insert first reads the fiscal period of its date (dbo.FDFiscalPeriod,
 -- PeriodStatusIM 2: closed; the fiscal year and period BD's bill numbering dates a bill in) and its number comes from
--- BD's bill coding (021's BLLBDBillCoding.Verify_New over 043's DALBDBillCoding, whose tables BD's database tests make
--- themselves, as the bill test does); a number is free when the class's BillHeaderTable (for a stock bill the view
+-- BD's bill coding (021's BLLBDBillCoding.Verify_New over 043's DALBDBillCoding and the rule tables of BD's
+-- section); a number is free when the class's BillHeaderTable (for a stock bill the view
 -- IMStockBillHeaderQuery, whose BillCoding is the bill's name) doesn't hold it.
 create table dbo.IMStockBillHeader (
 	StockBillNo		t_BigID identity(1, 1) primary key,
@@ -2239,12 +2258,40 @@ go
 -- 394, select type 39400 over BDBillClass), and beside them the selected class's rule (business object 384, select
 -- type 38400 over BDBillCodingRuleHeader by its number), whose page reads the class's current bill number by
 -- BLLBDBillCoding's 39401 (DALBDBillCoding.GetMaxIndex: the fiscal period, the rule's segments and item sources).
--- The classes are RP's section's dbo.BDBillClass. The rule headers (BDBillCodingRuleHeader) and rule segments
--- (BDBillCodingRule) are not made here: tests/Database (BDBillCodingRuleTests) makes them on this schema with columns
--- of its own, so tests/Client/BDHostJobTests.cs makes them in the host's database.
+-- The classes are RP's section's dbo.BDBillClass.
+-- The rule headers (BDBillCodingRuleHeader: a class's rule, whether it is used, how the running number restarts,
+-- BillNoAddType 1 a day, 2 a month, 3 a year) and rule segments (BDBillCodingRule, their item sources and formats,
+-- written by 043's DALBDBillCodingRuleHeader and DALBDBillCodingRule), and the special rules that a named rule's SQL
+-- builds a number by (BDBillCodingSpecRule, read by DALBDBillCodingRule.GetSpecBillCoding).
+create table dbo.BDBillCodingRuleHeader (
+	BillCodingRuleHeaderNo	t_BigID identity(1, 1) primary key,
+	BDBillClassID		t_ID not null,
+	AllowUserEditBillCoding	t_Bool not null default 0,
+	UseBillCodingRule	t_Bool not null default 0,
+	BillNoAddType		t_Status null,
+	CodingDescription	t_nDesc null,
+	CodingCreateType	t_Status null,
+	AllowRepeat		t_Bool not null default 0
+)
+create table dbo.BDBillCodingRule (
+	BillCodingRuleID	t_BigID identity(1, 1) primary key,
+	BillCodingRuleHeaderNo	t_BigID null,
+	BDBillClassID		t_ID null,
+	CodingLevel		t_ID null,
+	ItemSourceID		t_ID null,
+	CodingFormat		t_nCode null,
+	CodingLength		t_Qty null,
+	FillInSymbol		t_nCode null,
+	ReplaceSymbol		t_nCode null
+)
+create table dbo.BDBillCodingSpecRule (
+	SpecRuleName		t_Desc null,
+	SpecRuleSQL		t_nText null
+)
 create table dbo.BDCodingItemSource (
 	ItemSourceID		t_ID primary key,
 	ItemSourceName		t_nDesc null,
+	FieldName		t_Desc null,
 	FieldNameType		t_Status null
 )
 create table dbo.BDBillCoding (
@@ -2255,6 +2302,11 @@ create table dbo.BDBillCoding (
 	BillDateDay		t_ID null,
 	BillMaxID		t_ID null
 )
+go
+create view dbo.BDBillCodingRuleQuery as
+select r.BillCodingRuleID, r.BillCodingRuleHeaderNo, r.BDBillClassID, r.CodingLevel, r.ItemSourceID, s.ItemSourceName, s.FieldNameType,
+	r.CodingFormat, r.CodingLength, r.FillInSymbol, r.ReplaceSymbol
+from dbo.BDBillCodingRule r left join dbo.BDCodingItemSource s on s.ItemSourceID = r.ItemSourceID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39400, 'BDBillClass', 'BDBillClassID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 38400, 'BDBillCodingRuleHeader', 'BillCodingRuleHeaderNo' )
@@ -2921,7 +2973,7 @@ go
 -- child object 395, the rule's segment lines (select type 39500 over dbo.BDBillCodingRuleQuery, the segments with
 -- their item sources; saved by BD's 39500 insert / 39501 update / 39502 delete, BLLBDBillCodingRule over 043's
 -- DALBDBillCodingRule). The rule saves by 38400 (add) / 38401 (edit), BLLBDBillCodingRuleHeader. The segments'
--- table dbo.BDBillCodingRule and so the view are made by tests/Client/BDHostJobTests.cs (see BD's section above).
+-- table dbo.BDBillCodingRule and the view are in BD's section above.
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39500, 'BDBillCodingRuleQuery', 'BillCodingRuleID' )
 update dbo.ERP_BizObj set HasChildBizObj = 1 where BizObjID = 384
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, MISPType_Delete, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, DataGridAllowAdd, DataGridAllowDelete, DataGridAllowUpdate, DataGridAllowEmpty )
@@ -2952,8 +3004,7 @@ go
 -- object's class with the record, and a class's object first reads its approval steps, dbo.BDBillMultiApproveConfig
 -- and its users, none in use), the type and warehouse fields, and the save buttons sending the bill with its lines
 -- (SMI: IM's 1014300 BLLStockBillHeader.IMStockBillHeader_Insert, or 1014301 its Update, then 10238's lines by
--- 1014400/1014401, BLLStockBillDetail over 044's DALStockBillDetail). A new bill first reads the fittings' warehouse (dbo.IMWarehouse): the
--- test makes that table, as IM's warehouse database tests make it themselves.
+-- 1014400/1014401, BLLStockBillDetail over 044's DALStockBillDetail). A new bill first reads the fittings' warehouse (dbo.IMWarehouse).
 create table dbo.BDBillMultiApproveConfig (
 	BDBillClassID		t_ID not null,
 	BillApproveInUse	t_Bool not null default 0,
@@ -3322,8 +3373,7 @@ go
 -- (btnSaveEdit, RF&SMI-1000001&EV: BLLSMInvoiceHeader.Update, then the changed lines by 10001's 1000105,
 -- BLLSMInvoiceDetail.Update) writes the order, its lines, their BOM headers and the line's extension row; the
 -- customers' item history prices (dbo.SMInvoiceHistoryPrice with the parameter values that tell them apart) are read
--- and written on the way (and the lines' serial counts, dbo.SMInvoiceDetailSN, that the tests make as SN's tests
--- make it), with the settings the line update reads
+-- and written on the way (and the lines' serial counts, dbo.SMInvoiceDetailSN), with the settings the line update reads
 -- (SBConfig: amounts' rounding, lines editable, original price recorded; all off).
 -- AM's order work-process pages (32004, 32005) read the order's status from 80300 (who submitted, approved, allowed
 -- production and out-stock, and when; the gathering, dispatch and amounts) and the lines' from 80400 (allowed, costed,
@@ -3453,7 +3503,7 @@ go
 -- past the second (QueryFilterString.Filter4ManagerApprove: BillVersionDone1 = 1, BillVersionDone2 = 0); the lines
 -- panel (object 10221, SMInvoiceDetail4ManagerApprove_Query) reads 1022100, the lines of the current order. Its approve
 -- button (under approval option 3 the query's action btnAppApprove2, a C1 button of the object) sends 1000021 (BLLSMInvoiceHeader.MultiApprove: the second approval, 050's SuperBillVersionDone2, after reading
--- the header (GetSMInvoiceHeaderFew: the fittings' warehouse table dbo.IMWarehouse, made by the tests as IM's are) and
+-- the header (GetSMInvoiceHeaderFew: the fittings' warehouse table dbo.IMWarehouse) and
 -- its lines with their items (GetSMInvoiceDetailByInvoiceNoFew)); the lines panel reads the door parameters of the lines'
 -- BOMs by 1000113 (BLLSMInvoiceDetail.MMBOMDoorParmGetTable: the parameters in use and the BOMs' values). The order headers, lines, items,
 -- customers and door parameters (made in the sections above) carry the columns that SQL names (the version flags as
@@ -4251,6 +4301,79 @@ go
 -- 10226, the stock-out lines above), and each line's serial numbers (SM's SMInvoiceOutStockDetailSN as 050's
 -- DALSMInvoiceOutStockDetailSN writes it, over SN's labels dbo.IMSN) read by the lines' result; its toolbar's
 -- btnSave4Submit (C1, the bill's custom action) saves each line's OtherTransportDescription through 1022303.
+-- SN's labels (051's DALInvoiceSN: one row a label of an order line, its kind SNCodeType, print, in-stock and
+-- out-stock state) and the order lines' label counts a kind (planned Default*, made Fact*, in stock InStocked*; the
+-- other kind's in-stock column spelt InStockedOhterSNQty, as SN's and SM's DAL write it).
+create table dbo.IMSN (
+	SNID			t_BigID identity(1, 1) primary key,
+	InvoiceDetailID		t_BigID null,
+	ItemNCodeID		t_BigID null,
+	BOMHeaderID		t_BigID null,
+	SNCode			t_nDesc null,
+	SNName			t_nDesc null,
+	SNCodeType		t_Status null,
+	BelongToSNID		t_BigID null,
+	SNDescription		t_nLongDesc null,
+	SNMoreDescription	t_Formula null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	OriginalQty		t_Qty null,
+	SndOriginalQty		t_Qty null,
+	AllPieceCount		t_ID null,
+	CurrentPieceIndex	t_ID null,
+	DoorFrameCount		t_ID null,
+	DoorFanCount		t_ID null,
+	DoorGlass		t_ID null,
+	DoorBoard		t_ID null,
+	DoorWaist		t_ID null,
+	DoorFitting		t_ID null,
+	EmployeeNCodeID		t_BigID null,
+	SNStatus		t_Status null,
+	SNOuStockStatus		t_Status null,
+	ItemLocationID		t_BigID null,
+	CLableID		t_BigID null,
+	PrintCount		t_ID null,
+	PrintBy			t_nUser null,
+	PrintTime		datetime null,
+	InStockType		t_Status null,
+	IsAutoInStock		t_Bool null,
+	InStockBy		t_nUser null,
+	InStockTime		datetime null,
+	OutStockPlanBy		t_nUser null,
+	OutStockPlanTime	datetime null,
+	OutStockDriverID	t_BigID null,
+	OutStockBy		t_nUser null,
+	OutStockTime		datetime null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null
+)
+create table dbo.SMInvoiceDetailSN (
+	InvoiceDetailID		t_BigID primary key,
+	InvoiceNo		t_BigID null,
+	DefaultFramSNQty	t_ID null,
+	DefaultFanSNQty		t_ID null,
+	DefaultGlassSNQty	t_ID null,
+	DefaultBoardSNQty	t_ID null,
+	DefaultWaistSNQty	t_ID null,
+	DefaultFittingSNQty	t_ID null,
+	DefaultOtherSNQty	t_ID null,
+	FactFramSNQty		t_ID null,
+	FactFanSNQty		t_ID null,
+	FactGlassSNQty		t_ID null,
+	FactBoardSNQty		t_ID null,
+	FactWaistSNQty		t_ID null,
+	FactFittingSNQty	t_ID null,
+	FactOtherSNQty		t_ID null,
+	InStockedFramSNQty	t_ID null,
+	InStockedFanSNQty	t_ID null,
+	InStockedGlassSNQty	t_ID null,
+	InStockedBoardSNQty	t_ID null,
+	InStockedWaistSNQty	t_ID null,
+	InStockedFittingSNQty	t_ID null,
+	InStockedOhterSNQty	t_ID null,
+	InStockDescription	t_nDesc null
+)
 create table dbo.SMInvoiceOutStockDetailSN (
 	OutStockDetailID	t_BigID not null,
 	SNID			t_BigID not null
@@ -5494,7 +5617,7 @@ go
 -- IM (061): the stock bills of an outer flow (page 38031, StockBillHeaderFast_q, as PT's outer-flow page opens it in a
 -- dialog: object 447 the outer processing's stock-in bills, 446 its stock-out bills, with the bill class and the
 -- warehouses' item type its criteria add): the framework's query over select type 1014321, the stock bill headers
--- with their warehouse's item type (dbo.IMWarehouse, which IM's tests make as IM's warehouse database tests do).
+-- with their warehouse's item type (dbo.IMWarehouse).
 -- The outer orders' stock-in bills (page 38028, IMOuterOrderInStock_q) list object 447 too, its profile bills of a class.
 create view dbo.IMStockBillHeaderFastQuery as
 select h.StockBillNo, h.StockBillName, h.BDBillClassID, h.StockBillType, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
@@ -5639,17 +5762,18 @@ go
 -- IM (061): the new stock manager (page 38029, IMStockBillManagerNew_q, object 11139, a menu page whose menu row is in
 -- no file): the framework's query over select type 1014523, the balances by warehouse (dbo.IMBalWarehouse) under the
 -- names its stock filter and result read (the item as MeterialItemNCodeID/Code/Name, the stock levels it compares, the
--- units); the stock levels, units and the warehouses' item type (dbo.IMWarehouse, which IM's tests make) are kept by tables
+-- units), the warehouses' item type from dbo.IMWarehouse; the stock levels and units are kept by tables
 -- in no file and read as empty.
 create view dbo.IMStockBillManagerNewQuery as
 select b.BalStockWarehouseID, b.WarehouseNCodeID, b.ItemNCodeID as MeterialItemNCodeID, c.NCode as MeterialItemNCode,
 	c.NCodeName as MeterialItemNCodeName, null as MeterialSeriesNCodeID, i.ItemType, b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3,
 	b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch, b.PureQtyBal, b.SndPureQtyBal, null as SaftyStorage, null as SndSaftyStorage,
 	null as LowStorage, null as SndLowStorage, null as HightStorage, null as SndHightStorage, i.WallThickness, i.ItemModel,
-	null as SndUOMRate, null as ItemSndUOMRate, null as UOM, null as SndUOM, null as WarehouseItemType
+	null as SndUOMRate, null as ItemSndUOMRate, null as UOM, null as SndUOM, w.WarehouseItemType
 from dbo.IMBalWarehouse b
 	inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID
 	left join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+	left join dbo.IMWarehouse w on w.NCodeItemID = b.WarehouseNCodeID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014523, 'IMStockBillManagerNewQuery', 'BalStockWarehouseID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -5897,10 +6021,18 @@ go
 -- (dbo.MMBOMDoorParm, widened in place by IsDisplay) by select type 2000602 with the tick column Z_Select, ticked for
 -- those linked to the picture (dbo.MMBOMDoorWPPictureParm); the toolbar's btnSave (C1) links the ticked ones by MM's
 -- 2000600 (BLLMMBOMDoorWPPictureParm_Insert, which also gives the picture's detail table, dbo.MMBOMDoorWPPictureDetail,
--- a column a parameter: the tests make that table with them, as the stand-in alters no table).
+-- two columns a parameter: its value and its operator, added by that save).
 create table dbo.MMBOMDoorWPPictureParm (
 	BOMDoorWPPictureID	t_BigID not null,
 	BOMDoorParmID		t_BigID not null
+)
+create table dbo.MMBOMDoorWPPictureDetail (
+	BOMDoorWPPictureDetailID	t_BigID identity(1, 1) primary key,
+	BOMDoorWPPictureID	t_BigID null,
+	WPPictureSerialize	varbinary(max) null,
+	WPPictureImage		varbinary(max) null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
 )
 go
 create view dbo.MMBOMDoorParm4WPPicture as
@@ -5983,6 +6115,202 @@ create table dbo.WPFAuCode (
 	ControlType		t_Desc null
 )
 go
+-- WP (074, 030/053): the settings that WP's pages keep through 053's DAL: the lattice styles in their levels with
+-- their panes (DALWPLatticeStyle, -Single, -Level), the lattice line series with their lines (DALWPLatticeLineSeries),
+-- the factory's production codes in their types (DALWPFactoryProduceCode, -Type), the machining devices
+-- (DALWPDevice, the factory a ERP_ConstConfig value of WPDeviceFactory), the fittings' base settings and the fitting
+-- types' items (DALWPFittingItemBase, DALWPFittingTypeItem), the frame locks (DALWPFrameLockSetting), the series'
+-- default hinge programs (DALWPProduceHinge), the vertical view lock programs and their series
+-- (DALWPVerticalViewLockSettingProgram), a factory series' sample windows with their parts
+-- (DALWPFactorySeriesValidateWindow), a series formula's conditions (DALWPDoorStructSeriesFormulaCondition) and the
+-- fitting package projects with their items and pictures (DALWPFittingPackageProject).
+create table dbo.WPLatticeStyleLevel (
+	LatticeStyleLevelID	t_BigID identity(1, 1) primary key,
+	LatticeStyleLevelName	t_nDesc null,
+	LatticeStyleLevelParentID	t_BigID null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null,
+	CreateBy		t_nUser null,
+	CreateTime		datetime null
+)
+create table dbo.WPLatticeStyle (
+	LatticeStyleID		t_BigID identity(1, 1) primary key,
+	LatticeStyleName	t_nDesc null,
+	LatticeStyleLevelID	t_BigID null,
+	FanCount		t_ID null,
+	WindowSerialize		varbinary(max) null,
+	LatticeImage		varbinary(max) null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null
+)
+create table dbo.WPLatticeStyleSingle (
+	LatticeStyleSingleID	t_BigID identity(1, 1) primary key,
+	LatticeStyleID		t_BigID null,
+	WindowSerialize		varbinary(max) null,
+	LatticeSingleImage	varbinary(max) null,
+	LatticeStyleIndex	t_ID null
+)
+create table dbo.WPLatticeLineSeries (
+	LatticeLineSeriesID	t_BigID identity(1, 1) primary key,
+	LatticeLineSeriesName	t_nDesc null,
+	ChildItemNCodeID	t_BigID null,
+	LatticeLineWidth	t_Float null,
+	LatticeLineColorFormula	t_Formula null,
+	DetailCount		t_Qty null,
+	Description		t_nText null
+)
+create table dbo.WPLatticeLineSeriesDetail (
+	LatticeLineSeriesDetailID	t_BigID identity(1, 1) primary key,
+	LatticeLineSeriesID	t_BigID null,
+	BOMDoorStructNCodeID	t_BigID null,
+	ChildItemNCodeID	t_BigID null,
+	ChildItemColorFormula	t_Formula null,
+	ChildItemQtyFormula	t_Formula null
+)
+create table dbo.WPFactoryProduceType (
+	ProduceTypeID		t_BigID identity(1, 1) primary key,
+	ProduceTypeName		t_nDesc null,
+	ParentProduceTypeID	t_BigID null
+)
+create table dbo.WPFactoryProduceCode (
+	ProduceCodeID		t_BigID identity(1, 1) primary key,
+	ProduceTypeID		t_BigID null,
+	ProduceCode		t_nDesc null,
+	GCode			t_nText null,
+	Description		t_nDesc null,
+	ProduceKnifeID		t_BigID null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
+)
+create table dbo.WPDevice (
+	WPDeviceID		t_ID identity(1, 1) primary key,
+	WPDeviceModel		t_Desc null,
+	WPDeviceFactory		t_Status null,
+	WPDeviceType		t_Status null
+)
+create table dbo.WPFittingItemBase (
+	FittingItemBaseID	t_BigID identity(1, 1) primary key,
+	ItemNCodeID		t_BigID null,
+	WPFittingType		t_Status null,
+	IsCasementGlassFan	t_Bool null,
+	IsCasementScreenFan	t_Bool null,
+	IsSlidingGlassFan	t_Bool null,
+	IsSlidingScreenFan	t_Bool null,
+	FittingInstallA		t_Bool null,
+	FittingInstallB		t_Bool null,
+	FittingInstallC		t_Bool null,
+	FittingInstallD		t_Bool null,
+	FittingInstallE		t_Bool null,
+	FittingInstallF		t_Bool null,
+	FittingInstallG		t_Bool null,
+	FittingInstallH		t_Bool null
+)
+create table dbo.WPFittingTypeItem (
+	FittingTypeItemID	t_BigID identity(1, 1) primary key,
+	FittingTypeID		t_BigID null,
+	ItemNCodeID		t_BigID null
+)
+create table dbo.WPFrameLockSetting (
+	FrameLockSettingID	t_BigID identity(1, 1) primary key,
+	FrameLockSettingName	t_nDesc null,
+	LockReallyWidth		t_Qty null,
+	LockReallyHeight	t_Qty null,
+	LockCoreX		t_Qty null,
+	LockCoreY		t_Qty null,
+	FrameLockImg		varbinary(max) null,
+	FrameLockThumbImg	varbinary(max) null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null,
+	CreatedBy		t_nUser null,
+	CreateTime		datetime null
+)
+create table dbo.WPProduceHingeDefault (
+	ProduceHingeDefaultID	t_BigID identity(1, 1) primary key,
+	FactorySeriesID		t_BigID null,
+	UnitProgramID		t_BigID null,
+	GlassProduceProgramType	t_Status null,
+	GauzeProduceProgramType	t_Status null
+)
+create table dbo.WPVerticalViewLockSettingProgram (
+	VerticalViewLockSettingProgramID	t_BigID identity(1, 1) primary key,
+	DoorStructSeriesID	t_BigID null,
+	ProgramName		t_nDesc null,
+	LockSettingInfo		t_nText null,
+	ChangeTime		datetime null
+)
+create table dbo.WPVerticalViewLockSettingSeries (
+	VerticalViewLockSettingSeriesID	t_BigID identity(1, 1) primary key,
+	VerticalViewLockSettingProgramID	t_BigID null,
+	FactorySeriesID		t_BigID null
+)
+create table dbo.WPFactorySeriesValidateWindow (
+	FactorySeriesValidateWindowID	t_BigID identity(1, 1) primary key,
+	FactorySeriesID		t_BigID null,
+	WindowSerialize		varbinary(max) null,
+	WindowImage		varbinary(max) null
+)
+create table dbo.WPFactorySeriesValidateDetail (
+	FactorySeriesValidateDetailID	t_BigID identity(1, 1) primary key,
+	FactorySeriesValidateWindowID	t_BigID null,
+	ChildItemNCodeID	t_BigID null,
+	ItemAttrib1		t_Qty null,
+	ItemAttrib2		t_Qty null,
+	ItemAttrib3		t_Qty null,
+	ItemAttrib4		t_nDesc null,
+	ItemAttrib5		t_nDesc null,
+	ItemAttrib6		t_nDesc null,
+	SndChildItemQty		t_Qty null,
+	ChildItemQty		t_Qty null,
+	DoorIncisionValue	t_Desc null,
+	BOMDoorFormulaType	t_Status null,
+	BOMDoorStructID		t_BigID null,
+	InStallDirection	t_Desc null,
+	SingleNumName		t_Desc null,
+	StructCodeKey		t_Desc null,
+	BOMDoorShapeIndexName	t_Code null
+)
+create table dbo.WPDoorStructSeriesFormulaCondition (
+	DoorStructSeriesFormulaConditionID	t_BigID identity(1, 1) primary key,
+	DoorStructSeriesFormulaID	t_BigID null,
+	ConditionFormula	t_Formula null,
+	ValueFormula		t_Formula null,
+	DetailIndex		t_ID null
+)
+create table dbo.WPFittingPackageProject (
+	FittingPackageProjectID	t_BigID identity(1, 1) primary key,
+	FittingPutModeID	t_BigID null,
+	FittingPackageProjectName	t_nDesc null,
+	IsLeaf			t_Bool null,
+	ParentID		t_BigID null,
+	ChangedBy		t_nUser null,
+	ChangedTime		datetime null
+)
+create table dbo.WPFittingPackageVariableItem (
+	FittingPackageVariableItemID	t_BigID identity(1, 1) primary key,
+	FittingPackageProjectID	t_BigID null,
+	FittingPutModePlaceID	t_BigID null,
+	ItemNCodeID		t_BigID null,
+	ItemQty			t_Qty null,
+	BOMDoorStructID		t_BigID null
+)
+create table dbo.WPFittingPackageFixedItem (
+	FittingPackageFixedItemID	t_BigID identity(1, 1) primary key,
+	FittingPackageProjectID	t_BigID null,
+	ItemNCodeID		t_BigID null,
+	ItemQty			t_Qty null,
+	BOMDoorStructID		t_BigID null
+)
+create table dbo.WPFittingPackageProjectPicture (
+	PackageProjectPictureID	t_BigID identity(1, 1) primary key,
+	FittingPackageProjectID	t_BigID null,
+	FittingPutModePictureUnitID	t_BigID null,
+	FittingPackageByte	varbinary(max) null
+)
+go
 -- AM's customers' region amounts by item property (page 32012, CustomRegionAreaAndAmount4ItemProperty_q, business
 -- object 20019): SP code 2001900 (BLLAMSMInvoiceHeaderAnalyse's CustomerRegionItemProperty) sums the order lines a
 -- customer in a column an item property (TotalAmountReal_<property>, 1009 none), the items of no series and those of a
@@ -6012,12 +6340,12 @@ values ( 20019, 3, 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1,
 go
 -- AM 056, the order work-process quick query (page 32005, AMInvoiceWorkProcess4QuickQuery in the window AM's router
 -- opens): the order's lines' labels and when each came in and went out of stock (select type 1013300, read by their
--- lines) are SN's labels table, dbo.IMSN, that the tests make as SN's tests make it. The window lists the order's
+-- lines) are SN's labels table, dbo.IMSN. The window lists the order's
 -- lines by business object 1551 (the order lines, SM's select type 80400, all their columns, which the lines' status
 -- panel reads); a line chosen shows its production steps, each step's name, finished quantity and end date (select
 -- type 210900 over PT's dbo.PTProductionProcess and the steps' names, dbo.PTWorkProcedure) and, for a line with a
 -- BOM, its calculated materials' rows a kind (55300, MM's dbo.MMBOMDoorDetailCustomer) and its labels' counts a kind
--- (1011800, dbo.SMInvoiceDetailSN, made by the tests as SN's tests make it).
+-- (1011800, dbo.SMInvoiceDetailSN).
 create view dbo.PTProductionProcess4Follow as
 select p.ProductionProcessID, p.InvoiceDetailID, p.WorkProcedureNCodeID, w.NCodeName as WorkProcedureNCodeName,
 	p.ProcedureFinishQty, p.ActualEndDate

@@ -169,6 +169,14 @@ namespace SqlServerStandIn
                         NonQuery("CREATE " + (b.StartsWith("#") ? "TEMP " : "") + "TABLE " + Tab(ct.SchemaObjectName) + " (" + TableDef(ct.Definition) + ")");
                         return Flow.Next;
                     }
+                case AlterTableAddTableElementStatement at:
+                    foreach (var c in at.Definition.ColumnDefinitions)
+                    {
+                        var one = new TableDefinition();
+                        one.ColumnDefinitions.Add(c);
+                        NonQuery("ALTER TABLE " + Tab(at.SchemaObjectName) + " ADD COLUMN " + TableDef(one));
+                    }
+                    return Flow.Next;
                 case CreateViewStatement cv:
                     binds = new Dictionary<string, object>();
                     NonQuery("CREATE VIEW " + Tab(cv.SchemaObjectName) + " AS " + Q(cv.SelectStatement.QueryExpression));

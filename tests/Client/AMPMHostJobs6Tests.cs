@@ -47,12 +47,7 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Seed(8642);
-                // SN's labels, as SN's tests make them
-                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'IMSN'")) == 0)
-                    Sql("create table dbo.IMSN (SNID bigint identity(1, 1) primary key, SNName nvarchar(50) null, InvoiceDetailID bigint null, InStockTime datetime null, OutStockTime datetime null)");
                 Sql("insert dbo.IMSN ( SNName, InvoiceDetailID, InStockTime ) select N'D-1/1', InvoiceDetailID, '2026-12-09' from dbo.SMInvoiceDetail where CustomBrand = N'D-1'");
-                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'SMInvoiceDetailSN'")) == 0)
-                    Sql("create table dbo.SMInvoiceDetailSN (InvoiceDetailID bigint primary key, FactGlassSNQty int null, InStockedGlassSNQty int null)");
                 Sql("update dbo.SMInvoiceDetail set BOMHeaderID = 8642 where CustomBrand = N'D-1' "
                     + "insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, BOMDoorFormulaType ) values ( 8642, 1 )");
                 RequestPage.GetPageByURL("32005");

@@ -166,18 +166,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the tables tests/Database makes on the same schema (see BD's section of database/schema.sql); the bill
-                // classes are the schema's (RP's section)
-                Sql("create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID int not null, "
-                    + "AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
-                    + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
-                    + "create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, BillCodingRuleHeaderNo bigint null, "
-                    + "BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null, "
-                    + "FillInSymbol nvarchar(50) null, ReplaceSymbol nvarchar(50) null )");
-                // the rule's segments with their item sources (select type 39500, the rule page's child object 395)
-                Sql("create view dbo.BDBillCodingRuleQuery as select r.BillCodingRuleID, r.BillCodingRuleHeaderNo, r.BDBillClassID, r.CodingLevel, "
-                    + "r.ItemSourceID, s.ItemSourceName, s.FieldNameType, r.CodingFormat, r.CodingLength, r.FillInSymbol, r.ReplaceSymbol "
-                    + "from dbo.BDBillCodingRule r left join dbo.BDCodingItemSource s on s.ItemSourceID = r.ItemSourceID");
                 Sql("insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 11, N'销售订单' ) "
                     + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 220, N'出入库单' ) "
                     + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 30, N'其他' ) "

@@ -144,8 +144,6 @@ namespace Tests.Client
                     + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay ) values ( 'H', N'高', 'Height', 1 ) "
                     + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay, Forbidden ) values ( 'T', N'厚', 'Thick', 1, 1 ) "
                     + "insert dbo.MMBOMDoorWPPictureParm ( BOMDoorWPPictureID, BOMDoorParmID ) select 77, BOMDoorParmID from dbo.MMBOMDoorParm where BOMParmCode = 'W'");
-                // the picture's detail table, with a column a parameter
-                Sql("create table dbo.MMBOMDoorWPPictureDetail ( BOMDoorWPPictureID bigint null, Width nvarchar(255) null, Width_Operator int null, Height nvarchar(255) null, Height_Operator int null )");
 
                 UIQuery page = Assert.IsType<ZalveZa.BD.BDParm4BomDoorWPPicture_q>(RequestPage.GetPageByURLParams(
                     new string[] { "31040", "_BizObjID", "20006", "BOMDoorWPPictureID", "77" }));

@@ -28,8 +28,6 @@ namespace Tests.Client
                 Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (1, " + month.Month + ", '"
                     + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
                 Sql("insert dbo.BDBillClass (BDBillClassID, StockInOutMode, BillCodingFont, BillHeaderTable) values (103, 1, 'PY', 'IMStockBillHeaderQuery')");
-                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
-                    + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
                 Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1, 'W1', N'配件仓', 2, 7)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");

@@ -43,15 +43,8 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 // the bill saved by 1014300 (BLLStockBillHeader.IMStockBillHeader_Insert) from the page; its number comes
-                // from BD's bill coding, whose rule tables are made here as BD's database tests make them
-                Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
-                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
-                Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                // from BD's bill coding
                 Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (103, 'PY', 'IMStockBillHeaderQuery')");
-                // a new bill first reads the fittings' warehouse (WarehouseItemType 2, named 配件仓): the table as IM's
-                // warehouse database tests make it
-                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
-                    + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
                 // saved from the page as its caller opens a new bill (38005 in _Add, its lines object 10238 as its child)
                 UIBill added = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
                     "38005", "_PageStatus", "_Add", "_BizObjID", "10237", "_ModuleLog", ""));

@@ -33,13 +33,10 @@ namespace Tests.Client
 
         private static bool warehouseMade;
 
-        /// <summary>The fittings' warehouse (code row 1, default location 7) in the table as IM's warehouse database tests
-        /// make it, made once for the class's host.</summary>
+        /// <summary>The fittings' warehouse (code row 1, default location 7), made once for the class's host.</summary>
         private static void Warehouse()
         {
             if (warehouseMade) return;
-            Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
-                + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
             Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'配件仓')");
             Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1, 'W1', N'配件仓', 2, 7)");
             warehouseMade = true;
@@ -50,10 +47,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the bill's number from BD's bill coding and the fittings' warehouse, as IMHostJobs2Tests makes them
-                Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
-                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
-                Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                // the bill's class and the fittings' warehouse
                 Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (103, 'PY', 'IMStockBillHeaderQuery')");
                 Warehouse();
                 // a fitting the line checks (MM's VerifyItemAttrib: no secondary unit, no attributes)

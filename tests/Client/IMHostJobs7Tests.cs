@@ -25,12 +25,10 @@ namespace Tests.Client
 
         private static bool warehousesMade;
 
-        /// <summary>A profiles' warehouse (71, default location 7) and a fittings' one (72) in the table as IM's warehouse
-        /// database tests make it, made once for the class's host.</summary>
+        /// <summary>A profiles' warehouse (71, default location 7) and a fittings' one (72), made once for the class's host.</summary>
         private static void Warehouses()
         {
             if (warehousesMade) return;
-            Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, WarehouseItemType int null, DefaultLocationNCodeID bigint null)");
             Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType, DefaultLocationNCodeID) values (71, 0, 7)");
             Sql("insert dbo.IMWarehouse (NCodeItemID, WarehouseItemType, DefaultLocationNCodeID) values (72, 2, 7)");
             warehousesMade = true;

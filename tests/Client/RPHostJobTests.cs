@@ -128,12 +128,6 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
-                // the payment's bill class (9) without its coding rules, in the rules' tables as tests/Client/BDHostJobTests.cs makes them
-                Sql("create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID int not null, "
-                    + "AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
-                    + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
-                    + "create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, BillCodingRuleHeaderNo bigint null, "
-                    + "BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null )");
                 UIBill bill = Assert.IsType<ZalveZa.RP.PaymentDetail_b>(RequestPage.GetPageByURLParams(
                     new[] { "41001", "_PageStatus", "_Add", "_BizObjID", "10202", "_ModuleLog", "" }));
                 RequestPage.ShowMainPage(bill, true);

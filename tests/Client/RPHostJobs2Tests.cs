@@ -183,10 +183,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the bill's number from BD's bill coding (the rules' tables as tests/Client/IMHostJobs4Tests.cs makes them)
-                Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
-                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
-                Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
+                // the bill's number from BD's bill coding
                 Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (202, 'YS', 'RPInvoiceHeader')");
                 UIBill added = Assert.IsType<ZalveZa.RP.RPInvoiceDetail_b>(RequestPage.GetPageByURLParams(new[] { "41004", "_BizObjID", "843",
                     "_PageStatus", "_Add", "BDBillClassID", "202", "IsRedBill", "0" }));

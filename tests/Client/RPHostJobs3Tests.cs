@@ -30,7 +30,6 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'PI-S', N'供应商丙') "
                     + "insert dbo.RPInvoiceHeader (BillCoding, BillDate, ApproveTime, SupplierNCodeID, BDBillNo, BDBillClassID, InvoiceAmount, OriginalInvoiceAmount, ReceivedAmount, ApproveStatus) "
                     + "select N'FY-0101', getdate(), getdate(), NCodeItemID, 1, 201, 90, 90, 0, 2 from dbo.BDNCode where NCode = 'PI-S'");
-                CodingRules();
                 string supplier = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'PI-S'"));
                 string invoice = Convert.ToString(Scalar("select InvoiceNo from dbo.RPInvoiceHeader where BillCoding = N'FY-0101'"));
                 Control manager = Assert.IsType<ZalveZa.RP.RPPaymentManagerHeader>(RequestPage.GetPageByURL("41002"));
@@ -78,7 +77,6 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'PB-S', N'供应商丁') "
                     + "insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, ApproveStatus, ApproveTime, SupplierNCodeID, HeaderTotalAmount, GenPaymentTotalAmount, IsApprovePrice) "
                     + "select N'CGRK-11', getdate(), 102, 3, 2, getdate(), NCodeItemID, 300, 0, 1 from dbo.BDNCode where NCode = 'PB-S'");
-                CodingRules();
                 string bill = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'CGRK-11'"));
                 Control manager = Assert.IsType<ZalveZa.RP.RPPaymentManagerHeader>(RequestPage.GetPageByURL("41002"));
                 WhenDialogShows<Control>(dialog => { });
@@ -104,18 +102,6 @@ namespace Tests.Client
                 Assert.Equal(100m, Convert.ToDecimal(Scalar("select AddPaymentTotalAmount from dbo.IMStockBillHeader where StockBillNo = " + bill)));
                 main.Close();
             }
-        }
-
-        /// <summary>The payment's bill class (9) without its coding rules, in the rules' tables as tests/Client/BDHostJobTests.cs
-        /// makes them (once for the class's database).</summary>
-        private static void CodingRules()
-        {
-            Sql("if object_id('dbo.BDBillCodingRuleHeader') is null create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, "
-                + "BDBillClassID int not null, AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
-                + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 )");
-            Sql("if object_id('dbo.BDBillCodingRule') is null create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, "
-                + "BillCodingRuleHeaderNo bigint null, BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, "
-                + "CodingLength decimal(18, 4) null )");
         }
     }
 }

@@ -23,11 +23,6 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'AD-S', N'供应商戊')");
-                Sql("if object_id('dbo.BDBillCodingRuleHeader') is null create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, "
-                    + "BDBillClassID int not null, AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
-                    + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
-                    + "if object_id('dbo.BDBillCodingRule') is null create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, "
-                    + "BillCodingRuleHeaderNo bigint null, BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null )");
                 string supplier = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'AD-S'"));
                 Func<UIBill> bill = () =>
                 {

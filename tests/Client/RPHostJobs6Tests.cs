@@ -90,12 +90,6 @@ namespace Tests.Client
                     + "insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, ApproveStatus, ApproveTime, SupplierNCodeID, HeaderTotalAmount, GenPaymentTotalAmount, IsApprovePrice) "
                     + "select N'CGRK-61', getdate(), 102, 3, 2, getdate(), NCodeItemID, -40, 0, 1 from dbo.BDNCode where NCode = 'AS-S'");
                 string bill = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'CGRK-61'"));
-                // the advance's bill class without its coding rules, in the rules' tables as tests/Client/BDHostJobTests.cs makes them
-                Sql("if object_id('dbo.BDBillCodingRuleHeader') is null create table dbo.BDBillCodingRuleHeader ( BillCodingRuleHeaderNo bigint identity(1, 1) primary key, "
-                    + "BDBillClassID int not null, AllowUserEditBillCoding bit not null default 0, UseBillCodingRule bit not null default 0, BillNoAddType int null, "
-                    + "CodingDescription nvarchar(255) null, CodingCreateType int null, AllowRepeat bit not null default 0 ) "
-                    + "if object_id('dbo.BDBillCodingRule') is null create table dbo.BDBillCodingRule ( BillCodingRuleID bigint identity(1, 1) primary key, "
-                    + "BillCodingRuleHeaderNo bigint null, BDBillClassID int null, CodingLevel int null, ItemSourceID int null, CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null )");
                 Control manager = Assert.IsType<ZalveZa.RP.RPPaymentManagerHeader>(RequestPage.GetPageByURL("41002"));
                 WhenDialogShows<Control>(dialog => { });
                 RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)manager, true);

@@ -25,13 +25,6 @@ namespace Tests.Client
             return main.TabApp.SelectedTab.Controls[0];
         }
 
-        /// <summary>A table the tests make (not the schema), made once for the class's host.</summary>
-        private static void Make(string table, string columns)
-        {
-            if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = '" + table + "'")) == 0)
-                Sql("create table dbo." + table + " " + columns);
-        }
-
         /// <summary>A new door order with its door line put in before the first save: one press of the save button
         /// (1000000, BLLSMInvoiceHeader.Insert, then 10001's 1000104 for the line) writes both.</summary>
         [Fact]
@@ -39,13 +32,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Make("IMWarehouse", "(NCodeItemID bigint primary key, NCodeName nvarchar(255) null, DefaultLocationNCodeID bigint null)");
-                Make("BDBillCodingRuleHeader", "(BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
-                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null)");
-                Make("BDBillCodingSpecRule", "(SpecRuleName varchar(255) null, SpecRuleSQL nvarchar(max) null)");
-                Make("BDBillCodingRule", "(BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
-                Make("SMInvoiceDetailSN", "(InvoiceDetailID bigint primary key, FactFramSNQty int null, FactFanSNQty int null, FactGlassSNQty int null, "
-                    + "FactBoardSNQty int null, FactWaistSNQty int null, FactFittingSNQty int null, FactOtherSNQty int null)");
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-101', N'门店客户' ) "
                     + "insert dbo.BDCustomer ( NCodeItemID ) select NCodeItemID from dbo.BDNCode where NCode = N'C-101' "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) values ( 1031, N'木门' ) insert dbo.MMBOMHeader ( BOMDoorHeaderID ) values ( 1033 )");

@@ -180,9 +180,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // SN's labels, as SN's tests make them
-                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'IMSN'")) == 0)
-                    Sql("create table dbo.IMSN (SNID bigint identity(1, 1) primary key, SNCode nvarchar(50) null)");
                 Sql("insert dbo.SMInvoiceOutStockHeader ( BDBillClassID, BillDate, BillCoding ) values ( 222, '2026-12-09', N'CK-1201' )");
                 long header = Convert.ToInt64(Scalar("select OutStockHeaderNo from dbo.SMInvoiceOutStockHeader where BillCoding = N'CK-1201'"));
                 Sql("insert dbo.SMInvoiceOutStockDetail ( OutStockHeaderNo, InvoiceNo, OutStcokFrame ) values ( " + header + ", '8612', 1 )");

@@ -78,13 +78,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the fittings' warehouse table the header's read joins, BD's bill coding rules the line's production number
-                // is checked by and the lines' serial counts the line's read joins, as IM's and SN's tests make them
-                Make("IMWarehouse", "(NCodeItemID bigint primary key, NCodeName nvarchar(255) null, DefaultLocationNCodeID bigint null)");
-                Make("BDBillCodingRuleHeader", "(BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
-                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null)");
-                Make("SMInvoiceDetailSN", "(InvoiceDetailID bigint primary key, FactFramSNQty int null, FactFanSNQty int null, FactGlassSNQty int null, "
-                    + "FactBoardSNQty int null, FactWaistSNQty int null, FactFittingSNQty int null, FactOtherSNQty int null)");
                 Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, Description, PreferenceBill ) values ( '7021', 'SO-7021', '2026-12-05', N'木门订单', 0 ) "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) values ( 621, N'木门' ) "
                     + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName ) values ( 'W', N'门宽', 'DoorWidth' ) "
@@ -110,13 +103,6 @@ namespace Tests.Client
                 Assert.Equal(3m, Convert.ToDecimal(reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows[0].Cells["InvoiceQty"].Value));
                 main.Close();
             }
-        }
-
-        /// <summary>A table the tests make (not the schema), made once for the class's host.</summary>
-        private static void Make(string table, string columns)
-        {
-            if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = '" + table + "'")) == 0)
-                Sql("create table dbo." + table + " " + columns);
         }
 
         private ZalveZa.SM.SMInvoiceDetailDoor_b Open(FrmMain main, string invoiceNo)

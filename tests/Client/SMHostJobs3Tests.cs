@@ -24,9 +24,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the fittings' warehouse table, as IM's tests make it; a customer, an item, an order past its first
-                // approval with one line and an order not yet past it
-                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCodeName nvarchar(255) null, DefaultLocationNCodeID bigint null)");
+                // a customer, an item, an order past its first approval with one line and an order not yet past it
                 Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName ) values ( 501, N'C501', N'华美门业' ) "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) values ( 601, N'木门' ) "
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, BillVersionDone1, BillVersionDone2 ) values ( '7001', N'SO-A1', '2026-12-05', 501, 1, 0 ) "

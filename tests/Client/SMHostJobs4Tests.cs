@@ -21,13 +21,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the tables the insert reads that no section of the schema makes (the fittings' warehouse, BD's bill coding
-                // rules), as SMHostJobs2Tests and IM's tests make them
-                Make("IMWarehouse", "(NCodeItemID bigint primary key, NCodeName nvarchar(255) null, DefaultLocationNCodeID bigint null)");
-                Make("BDBillCodingRuleHeader", "(BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
-                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null)");
-                Make("BDBillCodingSpecRule", "(SpecRuleName varchar(255) null, SpecRuleSQL nvarchar(max) null)");
-                Make("BDBillCodingRule", "(BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
                 // a customer (BD's code items and customers, as AM's tests seed them)
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-N', N'新客户' ) "
                     + "insert dbo.BDCustomer ( NCodeItemID ) select NCodeItemID from dbo.BDNCode where NCode = N'C-N'");
@@ -60,8 +53,6 @@ namespace Tests.Client
                 Assert.NotSame(page, reopened);
                 Assert.Equal("新木门订单", FindEditor(reopened, "Description").Text.TrimEnd());
                 Assert.Equal(customer, Convert.ToInt64(FindEditor(reopened, "CustomerNCodeID").Value4DB));
-                Make("SMInvoiceDetailSN", "(InvoiceDetailID bigint primary key, FactFramSNQty int null, FactFanSNQty int null, FactGlassSNQty int null, "
-                    + "FactBoardSNQty int null, FactWaistSNQty int null, FactFittingSNQty int null, FactOtherSNQty int null)");
                 Sql("insert dbo.MMItemBase ( NCodeItemID, NCodeName ) values ( 631, N'木门' ) insert dbo.MMBOMHeader ( BOMDoorHeaderID ) values ( 33 )");
                 // the lines grid is read-only to the user (the program fills a line from its line dialog, 30026, not driven
                 // here): the door line's values go into the grid's first row as that dialog leaves them
@@ -81,13 +72,6 @@ namespace Tests.Client
                 Assert.Equal(631L, Convert.ToInt64(saved[0]["ItemNCodeID"]));
                 main.Close();
             }
-        }
-
-        /// <summary>A table the tests make (not the schema), made once for the class's host.</summary>
-        private static void Make(string table, string columns)
-        {
-            if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = '" + table + "'")) == 0)
-                Sql("create table dbo." + table + " " + columns);
         }
 
         private ZalveZa.SM.SMInvoiceDetailDoor_b Open(FrmMain main, string url)

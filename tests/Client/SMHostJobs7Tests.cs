@@ -159,9 +159,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // SN's labels, as SN's tests make them
-                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'IMSN'")) == 0)
-                    Sql("create table dbo.IMSN (SNID bigint identity(1, 1) primary key, SNCode nvarchar(50) null)");
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1001, N'P-7151', N'实木门' ) "
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate ) values ( '7151', N'SO-O1', '2026-12-05' ) "
                     + "insert dbo.SMInvoiceOutStockHeader ( BDBillClassID, BillDate, BillCoding, Description ) values ( 222, '2026-12-08', N'CK-0001', N'送货上门' ) "
@@ -224,10 +221,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // BD's bill coding rules the receipt's number is taken by, as SM's order test makes them (none: no rule)
-                if (Convert.ToInt32(Scalar("select count(*) from sysobjects where name = 'BDBillCodingRuleHeader'")) == 0)
-                    Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
-                        + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null)");
                 Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount ) values ( 713, N'C713', N'东方木业', 0 )");
                 try
                 {

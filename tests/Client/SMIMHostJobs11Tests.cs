@@ -20,17 +20,11 @@ namespace Tests.Client
 
         private static bool tablesMade;
 
-        /// <summary>The bill's warehouse (default location 7) and the bill coding tables, as IM's tests make them, and an
-        /// item of the kind.</summary>
+        /// <summary>The bill's warehouse (default location 7), its bill class (once) and an item of the kind.</summary>
         private static object Seed(int itemType, string code, string warehouse)
         {
             if (!tablesMade)
             {
-                Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, NCode nvarchar(100) null, NCodeName nvarchar(255) null, "
-                    + "WarehouseItemType int null, IsSystemDefault bit null, DefaultLocationNCodeID bigint null)");
-                Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null, "
-                    + "UseBillCodingRule bit null, CodingCreateType int null, AllowRepeat bit null, AllowUserEditBillCoding bit null, BillNoAddType int null)");
-                Sql("create table dbo.BDBillCodingRule (BDBillClassID bigint null, ItemSourceID bigint null, CodingLength decimal(18, 4) null)");
                 Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (122, 'CK', 'IMStockBillHeaderQuery')");
                 tablesMade = true;
             }

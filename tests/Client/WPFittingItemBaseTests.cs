@@ -19,10 +19,6 @@ namespace Tests.Client
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPFittingItemBase (FittingItemBaseID bigint identity(1, 1) primary key, " +
-                "ItemNCodeID bigint null, WPFittingType int null, IsCasementGlassFan bit null, IsCasementScreenFan bit null, IsSlidingGlassFan bit null, " +
-                "IsSlidingScreenFan bit null, FittingInstallA bit null, FittingInstallB bit null, FittingInstallC bit null, FittingInstallD bit null, " +
-                "FittingInstallE bit null, FittingInstallF bit null, FittingInstallG bit null, FittingInstallH bit null)", new TSDbParameterCollection());
             foreach (string material in new[] { "701, 'W701', 0", "702, 'W702', 0", "703, 'W703', 1" })
                 DBHelper.ExecuteNonQuery(args, CommandType.Text, "insert dbo.BDNCode (NCodeItemID, NCode, NCodeForbidden, NCodeClassID) values (" + material + ", 3)",
                     new TSDbParameterCollection());

@@ -19,8 +19,6 @@ namespace Tests.Client
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPFittingTypeItem (FittingTypeItemID bigint identity(1, 1) primary key, " +
-                "FittingTypeID bigint null, ItemNCodeID bigint null)", new TSDbParameterCollection());
         }
 
         public void Dispose()

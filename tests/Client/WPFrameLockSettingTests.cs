@@ -19,10 +19,6 @@ namespace Tests.Client
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPFrameLockSetting (FrameLockSettingID bigint identity(1, 1) primary key, " +
-                "FrameLockSettingName nvarchar(100) null, LockReallyWidth decimal(18, 4) null, LockReallyHeight decimal(18, 4) null, LockCoreX decimal(18, 4) null, " +
-                "LockCoreY decimal(18, 4) null, FrameLockImg varbinary(max) null, FrameLockThumbImg varbinary(max) null, ChangedBy nvarchar(50) null, " +
-                "ChangeTime datetime null, CreatedBy nvarchar(50) null, CreateTime datetime null)", new TSDbParameterCollection());
         }
 
         public void Dispose()

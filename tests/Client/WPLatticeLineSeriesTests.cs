@@ -19,12 +19,6 @@ namespace Tests.Client
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPLatticeLineSeries (LatticeLineSeriesID bigint identity(1, 1) primary key, " +
-                "LatticeLineSeriesName nvarchar(100) null, ChildItemNCodeID bigint null, LatticeLineWidth float null, LatticeLineColorFormula nvarchar(max) null, " +
-                "DetailCount decimal(18, 4) null, Description nvarchar(max) null)", new TSDbParameterCollection());
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPLatticeLineSeriesDetail (LatticeLineSeriesDetailID bigint identity(1, 1) primary key, " +
-                "LatticeLineSeriesID bigint null, BOMDoorStructNCodeID bigint null, ChildItemNCodeID bigint null, ChildItemColorFormula nvarchar(max) null, " +
-                "ChildItemQtyFormula nvarchar(max) null)", new TSDbParameterCollection());
         }
 
         public void Dispose()

@@ -19,11 +19,6 @@ namespace Tests.Client
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPLatticeStyleLevel (LatticeStyleLevelID bigint identity(1, 1) primary key, " +
-                "LatticeStyleLevelName nvarchar(100) null, LatticeStyleLevelParentID bigint null, ChangedBy nvarchar(50) null, ChangeTime datetime null, " +
-                "CreateBy nvarchar(50) null, CreateTime datetime null)", new TSDbParameterCollection());
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPLatticeStyle (LatticeStyleID bigint identity(1, 1) primary key, " +
-                "LatticeStyleName nvarchar(100) null, LatticeStyleLevelID bigint null)", new TSDbParameterCollection());
         }
 
         public void Dispose()

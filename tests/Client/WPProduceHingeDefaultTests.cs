@@ -19,9 +19,6 @@ namespace Tests.Client
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPProduceHingeDefault (ProduceHingeDefaultID bigint identity(1, 1) primary key, " +
-                "FactorySeriesID bigint null, UnitProgramID bigint null, GlassProduceProgramType int null, GauzeProduceProgramType int null)",
-                new TSDbParameterCollection());
         }
 
         public void Dispose()

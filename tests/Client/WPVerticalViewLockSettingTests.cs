@@ -19,10 +19,6 @@ namespace Tests.Client
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPVerticalViewLockSettingProgram (VerticalViewLockSettingProgramID bigint identity(1, 1) primary key, " +
-                "DoorStructSeriesID bigint null, ProgramName nvarchar(100) null, LockSettingInfo nvarchar(max) null, ChangeTime datetime null)", new TSDbParameterCollection());
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPVerticalViewLockSettingSeries (VerticalViewLockSettingSeriesID bigint identity(1, 1) primary key, " +
-                "VerticalViewLockSettingProgramID bigint null, FactorySeriesID bigint null)", new TSDbParameterCollection());
         }
 
         public void Dispose()

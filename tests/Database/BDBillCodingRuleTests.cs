@@ -1,6 +1,6 @@
 // BD's bill-coding rule lines as the server keeps them: BD's AssemblyStart hands out BLLBDBillCodingRule for
 // 39500 (the coding-rule page's new line), through 043's DAL and DBHelper on the SQL Server stand-in of
-// App.config. The rule tables are made here with the columns the DAL reads and writes.
+// App.config.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -20,9 +20,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            Sql("create table dbo.BDBillCodingRuleHeader (BillCodingRuleHeaderNo bigint identity(1, 1) primary key, BDBillClassID bigint null)");
-            Sql("create table dbo.BDBillCodingRule (BillCodingRuleID bigint identity(1, 1) primary key, BDBillClassID bigint null, CodingLevel int null, ItemSourceID bigint null, " +
-                "CodingFormat nvarchar(50) null, CodingLength decimal(18, 4) null, FillInSymbol nvarchar(10) null, ReplaceSymbol nvarchar(10) null, BillCodingRuleHeaderNo bigint null)");
             Sql("insert dbo.BDBillCodingRuleHeader (BDBillClassID) values (3)");
             Sql("insert dbo.BDBillCodingRuleHeader (BDBillClassID) values (220)");
         }

@@ -1,6 +1,6 @@
 // IM's warehouse deletion as the server runs it: IM's AssemblyStart hands out BLLIMWarehouse for 30400, which
 // refuses the system's default warehouse and runs 044's checks before deleting, through DBHelper on the SQL
-// Server stand-in of App.config. The tables the checks read that the schema lacks are made here with the columns they use.
+// Server stand-in of App.config.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -20,7 +20,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, IsSystemDefault bit null)");
             for (int id = 1; id <= 5; id++)
             {
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W" + id + "', 'W" + id + "')");

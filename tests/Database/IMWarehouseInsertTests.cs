@@ -1,6 +1,6 @@
 // IM's warehouse insert as the server runs it: IM's AssemblyStart hands out BLLIMWarehouse for 30401, which
 // inserts the warehouse (044's DALIMWarehouse) and its default location (044's DALIMLocation) in one
-// transaction on the SQL Server stand-in of App.config. The warehouse table is made here with the columns used.
+// transaction on the SQL Server stand-in of App.config.
 using System;
 using System.Data;
 using System.IO;
@@ -19,9 +19,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            Sql("create table dbo.IMWarehouse (NCodeItemID bigint primary key, WarehouseType int null, HouseKeeper nvarchar(50) null, Address nvarchar(255) null, " +
-                "LocationManage bit null, ChangedBy nvarchar(50) null, ChangeTime datetime null, IsVerifyINStock bit null, WarehouseItemType int null, " +
-                "NCode nvarchar(100) null, NCodeName nvarchar(255) null, DefaultLocationNCodeID bigint null)");
             Sql("insert dbo.BDNCodeClass (NCodeClassID, NCodeClassName) values (4, N'仓库')");
             Sql("insert dbo.BDNCodeClass (NCodeClassID, NCodeClassName) values (5, N'仓位')");
         }

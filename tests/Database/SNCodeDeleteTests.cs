@@ -1,6 +1,5 @@
 // SN's serial codes as the server deletes them: SN's AssemblyStart hands out BLLInvoiceSN for 1013300, whose
-// DeleteSNCode runs 051's T-SQL through DBHelper on the SQL Server stand-in of App.config. The code and count
-// tables are made here with the columns the T-SQL reads and writes (the order lines' table is the schema's).
+// DeleteSNCode runs 051's T-SQL through DBHelper on the SQL Server stand-in of App.config.
 using System;
 using System.Data;
 using System.IO;
@@ -14,16 +13,12 @@ namespace Tests.Database
     public class SNCodeDeleteTests : IDisposable
     {
         private static readonly object started = new ZENROVIO.BLLSN.Factory.AssemblyStart();
-        private static readonly string[] Kinds = { "Fram", "Fan", "Glass", "Waist", "Board", "Fitting", "Other" };
         private readonly DALExecuteArgs args = new DALExecuteArgs { LoginName = "admin" };
 
         public SNCodeDeleteTests()
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            Sql("create table dbo.IMSN (SNID bigint primary key, InvoiceDetailID bigint null, SNCodeType int null, SNStatus int null, SNOuStockStatus int null)");
-            Sql("create table dbo.SMInvoiceDetailSN (InvoiceDetailID bigint primary key, " + string.Join(", ", Kinds.Select(k => "Fact" + k + "SNQty int null")) + ", " +
-                string.Join(", ", Kinds.Select(k => "InStocked" + (k == "Other" ? "Ohter" : k) + "SNQty int null")) + ")");
             Sql("insert dbo.SMInvoiceDetailSN (InvoiceDetailID, FactFanSNQty, FactGlassSNQty, InStockedFanSNQty) values (10, 2, 0, 2)");
             Sql("insert dbo.SMInvoiceDetail (InvoiceDetailID, InvoiceNo) values (10, 8501)");
             Sql("insert dbo.IMSN (SNID, InvoiceDetailID, SNCodeType, SNStatus, SNOuStockStatus) values (1, 10, 1, 1, 0), (2, 10, 2, 1, 0), (3, 10, 1, 3, 1), (4, 10, 1, 3, 2)");

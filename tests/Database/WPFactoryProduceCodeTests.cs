@@ -19,10 +19,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPFactoryProduceCode (ProduceCodeID bigint identity(1, 1) primary key, " +
-                "ProduceTypeID bigint null, ProduceCode nvarchar(100) null, GCode nvarchar(max) null, Description nvarchar(100) null, " +
-                "CreatedBy nvarchar(50) null, CreateTime datetime null, ChangedBy nvarchar(50) null, ChangeTime datetime null, ProduceKnifeID bigint null)",
-                new TSDbParameterCollection());
         }
 
         public void Dispose()

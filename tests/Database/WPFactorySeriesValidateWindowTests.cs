@@ -21,10 +21,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPFactorySeriesValidateWindow (FactorySeriesValidateWindowID bigint identity(1, 1) primary key, " +
-                "FactorySeriesID bigint null, WindowSerialize varbinary(max) null, WindowImage varbinary(max) null)", new TSDbParameterCollection());
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPFactorySeriesValidateDetail (FactorySeriesValidateDetailID bigint identity(1, 1) primary key, " +
-                "FactorySeriesValidateWindowID bigint null, ChildItemNCodeID bigint null)", new TSDbParameterCollection());
         }
 
         public void Dispose()

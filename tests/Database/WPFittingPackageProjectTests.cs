@@ -20,16 +20,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            foreach (string table in new[]
-            {
-                "dbo.WPFittingPackageProject (FittingPackageProjectID bigint identity(1, 1) primary key, FittingPutModeID bigint null, " +
-                    "FittingPackageProjectName nvarchar(100) null, IsLeaf bit null, ParentID bigint null, ChangedBy nvarchar(50) null, ChangedTime datetime null)",
-                "dbo.WPFittingPackageVariableItem (FittingPackageProjectID bigint null, FittingPutModePlaceID bigint null, ItemNCodeID bigint null, ItemQty decimal(18, 4) null)",
-                "dbo.WPFittingPackageFixedItem (FittingPackageProjectID bigint null, ItemNCodeID bigint null, ItemQty decimal(18, 4) null)",
-                "dbo.WPFittingPackageProjectPicture (PackageProjectPictureID bigint identity(1, 1) primary key, FittingPackageProjectID bigint null, " +
-                    "FittingPutModePictureUnitID bigint null, FittingPackageByte varbinary(max) null)",
-            })
-                DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table " + table, new TSDbParameterCollection());
         }
 
         public void Dispose()

@@ -20,13 +20,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPLatticeStyle (LatticeStyleID bigint identity(1, 1) primary key, " +
-                "LatticeStyleName nvarchar(100) null, LatticeStyleLevelID bigint null, FanCount int null, WindowSerialize varbinary(max) null, " +
-                "LatticeImage varbinary(max) null, ChangedBy nvarchar(50) null, ChangeTime datetime null, CreatedBy nvarchar(50) null, CreateTime datetime null)",
-                new TSDbParameterCollection());
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPLatticeStyleSingle (LatticeStyleSingleID bigint identity(1, 1) primary key, " +
-                "LatticeStyleID bigint null, WindowSerialize varbinary(max) null, LatticeSingleImage varbinary(max) null, LatticeStyleIndex int null)",
-                new TSDbParameterCollection());
         }
 
         public void Dispose()

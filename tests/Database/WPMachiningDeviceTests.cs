@@ -21,8 +21,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPDevice (WPDeviceID int identity(1, 1) primary key, " +
-                "WPDeviceModel nvarchar(100) null, WPDeviceFactory int null, WPDeviceType int null)", new TSDbParameterCollection());
             DBHelper.ExecuteNonQuery(args, CommandType.Text, "insert dbo.ERP_ConstConfig (FieldName, ConstValue, ConstText) values ('WPDeviceFactory', 1, '大族')",
                 new TSDbParameterCollection());
         }

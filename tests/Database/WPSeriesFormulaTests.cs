@@ -20,8 +20,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "create table dbo.WPDoorStructSeriesFormulaCondition (DoorStructSeriesFormulaConditionID bigint identity(1, 1) primary key, " +
-                "DoorStructSeriesFormulaID bigint null, ConditionFormula nvarchar(max) null, ValueFormula nvarchar(max) null, DetailIndex int null)", new TSDbParameterCollection());
         }
 
         public void Dispose()
