@@ -1981,6 +1981,9 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109501, 'RPOtherReceive
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109700, 'RPOtherPaymentHeaderQuery', 'OtherPaymentNo' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10202, N'付款单', 'PaymentNo', 'PaymentNo', 1020200, 1, 1, 0 )
+-- the payments list opens a payment by its rows' double-click as its result adapter chooses (41001, or 41010 for an
+-- advance): no edit image column of the generic list
+update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 10202
 -- the payments list's approve and unapprove buttons (the actions the payment bill's presentation names) on the ticked
 -- payment: RP's 1020203 (approve, writing its fund book entry) and 1020204 (unapprove, taking it away)
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
@@ -2696,9 +2699,12 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 11095, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109500&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11095, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109501&EV', 1, 1, 0, 0, 1, 1 )
--- approving a bill (BD's Bill_SubmitVerify / Bill_ApproveVerify, as the other payment's approve runs them) reads the
--- setting TSBillUseApproveMulti: bills approved in one step (0) unless the administrator sets multi-level approval
+-- approving a bill (BD's Bill_SubmitVerify / Bill_ApproveVerify, as the other payment's and the payment's approve run
+-- them) reads the setting TSBillUseApproveMulti: bills approved in one step (0) unless the administrator sets
+-- multi-level approval; a payment's approve (and SM's receipts) read TSReceiveNot4Invoice: off (0), a payment is not
+-- spread over the supplier's bills by itself
 insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSBillUseApproveMulti', N'单据多级审核', N'0', 0 )
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSReceiveNot4Invoice', N'收付款不对应单据', N'0', 0 )
 go
 -- PM's purchase order of materials (39003, object 10168 as the purchase orders' new-order button opens it): its
 -- record read by the order number from select type 1016800 (the headers with the currency's ConvertMode, a flag not

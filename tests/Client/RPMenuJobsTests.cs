@@ -94,6 +94,105 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>应付管理 (41002): its other payables pane lists a supplier's approved invoice; the invoice ticked, its pay
+        /// button opens the payment bill (41001) with the invoice as its line, saved by RP's 1020200 and the lines' 1020300.
+        /// 付款单 (41003 over object 10202, a dialog) lists the payment with its supplier; the row's double-click opens its
+        /// bill (41001) with the line read back, and the approve button approves the ticked payment (RP's 1020203).</summary>
+        [Fact]
+        public void APaymentMadeFromTheManagerShowsInThePaymentsReadsBackAndIsApproved()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'PI-S', N'供应商丙') "
+                    + "insert dbo.RPInvoiceHeader (BillCoding, BillDate, ApproveTime, SupplierNCodeID, BDBillNo, BDBillClassID, InvoiceAmount, OriginalInvoiceAmount, ReceivedAmount, ApproveStatus) "
+                    + "select N'FY-0101', getdate(), getdate(), NCodeItemID, 1, 201, 90, 90, 0, 2 from dbo.BDNCode where NCode = 'PI-S'");
+                string supplier = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'PI-S'"));
+                // the purchase pane the manager opens with (object 10200) asks for its criteria: the user closes the dialog
+                WhenDialogShows<Control>(dialog => { });
+                RPPaymentManagerHeader manager = Open<RPPaymentManagerHeader>(main, "应付管理");
+                ((Button)manager.Controls.Find("btnOtherNeedPayment", true)[0]).PerformClick();
+                Check();
+                DataGridView invoices = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "InvoiceName").Contains("FY-0101"));
+                ((System.Data.DataView)invoices.DataSource)[0]["Z_Select"] = 1;
+                WhenDialogShows<PaymentDetail_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    Assert.Equal(new[] { "FY-0101" }, Column(lines, "InvoiceName").Where(n => n != ""));
+                    FindEditor(bill, "PaymentType").Text = "1";
+                    FindEditor(bill, "OriginalPaymentAmount").Text = "60";
+                    lines.Rows[0].Cells["RealPaymentAmount"].Value = 60m;
+                    lines.Rows[0].Cells["OriginalRealPaymentAmount"].Value = 60m;
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                ((Button)manager.Controls.Find("btnAddPayment", true)[0]).PerformClick();
+                Check();
+                string payment = Convert.ToString(Scalar("select PaymentNo from dbo.RPPaymentHeader where SupplierNCodeID = " + supplier));
+
+                string[] reopened = null;
+                bool listed = false;
+                WhenDialogShows<RPPaymentHeader_q>(list =>
+                {
+                    listed = true;
+                    DataGridView grid = Grid(list);
+                    int row = Array.IndexOf(Column(grid, "SupplierNCodeName"), "供应商丙");
+                    Assert.True(row >= 0);
+                    WhenDialogShows<PaymentDetail_b>(bill => reopened = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows
+                        .Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells["InvoiceName"].Value) != "")
+                        .Select(r => Convert.ToString(r.Cells["InvoiceName"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["RealPaymentAmount"].Value).ToString("0")).ToArray());
+                    // the user's double-click on the payment's row
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["SupplierNCodeName"].Index, row) });
+                    Check();
+
+                    row = Array.IndexOf(Column(grid, "SupplierNCodeName"), "供应商丙");
+                    grid.Rows[row].Selected = true;
+                    FindButton(list, "btnApprove").PerformClick();
+                    Check();
+                });
+                Item(main, "付款单").PerformClick();
+                Check();
+                Assert.True(listed);
+                Assert.Equal(new[] { "FY-0101 60" }, reopened);
+                Assert.Equal(2, Convert.ToInt32(Scalar("select ApproveStatus from dbo.RPPaymentHeader where PaymentNo = " + payment)));
+                main.Close();
+            }
+        }
+
+        /// <summary>应付管理 (41002)'s pay button on a purchase stock-in bill chosen in its purchase pane (object 10200) opens 41001 with
+        /// StockBillNoStr: the bill is its line (detail type 8); saved, the line stands and the bill's paid amount grows by it.</summary>
+        [Fact]
+        public void APaymentMadeFromAPurchaseStockBillSavesItsLine()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'PB-S', N'供应商丁') "
+                    + "insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, ApproveStatus, ApproveTime, SupplierNCodeID, HeaderTotalAmount, GenPaymentTotalAmount, IsApprovePrice) "
+                    + "select N'CGRK-11', getdate(), 102, 3, 2, getdate(), NCodeItemID, 300, 0, 1 from dbo.BDNCode where NCode = 'PB-S'");
+                string bill = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'CGRK-11'"));
+                WhenDialogShows<Control>(dialog => { });
+                RPPaymentManagerHeader manager = Open<RPPaymentManagerHeader>(main, "应付管理");
+                ((Button)manager.Controls.Find("btnFilter", true)[0]).PerformClick();
+                Check();
+                DataGridView pane = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "BillName").Contains("CGRK-11"));
+                ((System.Data.DataView)pane.DataSource)[0]["Z_Select"] = 1;
+                WhenDialogShows<ZalveZa.RP.PaymentDetail_b>(page =>
+                {
+                    DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    Assert.Equal(new[] { "CGRK-11" }, Column(lines, "InvoiceName").Where(n => n != ""));
+                    FindEditor(page, "PaymentType").Text = "1";
+                    FindEditor(page, "OriginalPaymentAmount").Text = "100";
+                    lines.Rows[0].Cells["RealPaymentAmount"].Value = 100m;
+                    lines.Rows[0].Cells["OriginalRealPaymentAmount"].Value = 100m;
+                    FindButton(page, "btnSaveAdd").PerformClick();
+                });
+                ((Button)manager.Controls.Find("btnAddPayment", true)[0]).PerformClick();
+                Check();
+                Assert.Equal(100m, Convert.ToDecimal(Scalar("select RealPaymentAmount from dbo.RPPaymentDetail where PaymentDetailType = 8 and InvoiceNo = " + bill)));
+                Assert.Equal(100m, Convert.ToDecimal(Scalar("select AddPaymentTotalAmount from dbo.IMStockBillHeader where StockBillNo = " + bill)));
+                main.Close();
+            }
+        }
+
         private static ToolStripMenuItem Item(FrmMain main, string text)
         {
             return main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);

@@ -15,6 +15,7 @@ namespace ZalveZa.RP.Adapter
         public RPPaymentHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
         }
 
         /// <summary>
