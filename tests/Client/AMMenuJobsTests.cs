@@ -21,7 +21,8 @@ namespace Tests.Client
 
         /// <summary>Page 32001 (business object 10044): each customer's sales amounts summed from the order lines a month
         /// a column (the criteria's aggregate settings group by customer and turn the bill months into columns) with
-        /// their total, the totals row (合计) and the customer's mobile phone.</summary>
+        /// their total, the totals row (合计) and the customer's mobile phone; its filter button's criteria confirmed, the
+        /// page reads them again.</summary>
         [Fact]
         public void Page32001ShowsTheCustomersSalesAmountsSummedFromTheOrderLines()
         {
@@ -44,6 +45,20 @@ namespace Tests.Client
                 DataView rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
                 Assert.Equal(new[] { "乙客户 80.00  80.00 139C-B", "合计 230.00 30.00 260.00 ", "甲客户 150.00 30.00 180.00 139C-A" }, rows.Cast<DataRowView>()
                     .Select(r => r["CustomerNCodeName"] + " " + Amount(r["2026-11"]) + " " + Amount(r["2026-12"]) + " " + Amount(r["合计"]) + " " + r["MobilePhoneNo"]).OrderBy(s => s, StringComparer.Ordinal));
+
+                // another line, then the page's filter button: its criteria confirmed, the page queries again
+                Sql("insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( 8102, 20 )");
+                bool asked = false;
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria =>
+                {
+                    asked = true;
+                    ((Button)criteria.FindForm().Controls.Find("btnConfirm", true)[0]).PerformClick();
+                });
+                ((Button)((Control)page).Controls.Find("btnFilterNew", true)[0]).PerformClick();
+                Check();
+                Assert.True(asked);
+                rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
+                Assert.Contains("乙客户 100.00", rows.Cast<DataRowView>().Select(r => r["CustomerNCodeName"] + " " + Amount(r["合计"])));
                 main.Close();
             }
         }
