@@ -441,6 +441,37 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>订单状态跟踪信息 (32004) asks for an order number in its filter dialog, then shows the order's lines (select
+        /// type 80301 finds them, object 10001 lists them) and the order's status from its header (80300) and lines (80400).</summary>
+        [Fact]
+        public void Page32004ShowsTheOrdersLinesAndStatus()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillVersionDone, ApproveStatus, IsAllowProduce, AllowProduceBy, OriginalInvoiceAmount, OriginalReceivedAmount ) "
+                    + "values ( 8671, N'WP-8671', 1, 1, 1, N'pmc', 300, 100 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, CustomBrand, InvoiceQty, SNQty, InStockedQty, FramOutStockFactQty, FanOutStockFactQty ) values ( 8671, N'D-1', 1, 4, 3, 1, 1 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, CustomBrand, InvoiceQty, SNQty, InStockedQty, GlassOutStockFactQty ) values ( 8671, N'D-2', 1, 2, 2, 1 )");
+                WhenDialogShows<ZalveZa.AM.frmInvoiceWorkProcessFilter>(filter =>
+                {
+                    FindEditor(filter, "txtInvoiceName").Value4DB = "8671";
+                    ((Button)filter.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                });
+                Control page = Open<ZalveZa.AM.AMInvoiceWorkProcess_b>(main, "订单状态跟踪信息");
+                DataGridView grid = page.Controls.Find("grdDetail", true).OfType<DataGridView>().First();
+                Assert.Equal(new[] { "D-1", "D-2" }, Column(grid, "CustomBrand").OrderBy(b => b));
+                Assert.Equal("入库情况:5/6", FollowItem(page, "followItemInStock").TSFollowDescription);
+                Assert.Equal("已发货件数:3\r未发货件数:3", FollowItem(page, "followItemOutStock").TSFollowDescription);
+                Assert.StartsWith("应收款:300.00\r已收款:100.00\r允许生产人:pmc", FollowItem(page, "followItemSubGathering").TSFollowDescription);
+                main.Close();
+            }
+        }
+
+        private static ZalveZa.AM.FollowBill.BillStatusFollowItem FollowItem(Control page, string name)
+        {
+            return page.Controls.Find(name, true).OfType<ZalveZa.AM.FollowBill.BillStatusFollowItem>().First();
+        }
+
         private static string Amount(object value)
         {
             return value == null || value == DBNull.Value ? "" : Convert.ToDecimal(value).ToString("0.00");

@@ -17,27 +17,6 @@ namespace Tests.Client
     {
         public AMPMHostJobs6Tests(ServerHostFixture fixture) { }
 
-        /// <summary>Page 32004 asks for an order number in its filter dialog, then shows the order's lines (select type
-        /// 80301 finds them, object 10001 lists them) and the order's status from its header (80300) and lines (80400).</summary>
-        [Fact]
-        public void Page32004ShowsTheOrdersLinesAndStatus()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Seed(8641);
-                WhenDialogShows<frmInvoiceWorkProcessFilter>(filter =>
-                {
-                    FindEditor(filter, "txtInvoiceName").Value4DB = "8641";
-                    ((Button)filter.Controls.Find("btnSubmit", true)[0]).PerformClick();
-                });
-                IPageApp page = Assert.IsType<AMInvoiceWorkProcess_b>(RequestPage.GetPageByURL("32004"));
-                RequestPage.ShowMainPage(page, false);
-                Check();
-                AssertShown((Control)page);
-                main.Close();
-            }
-        }
-
         /// <summary>Page 32005 opens the quick query window; its filter button asks for an order number and shows the
         /// order's lines (object 1551) with their labels (select type 1013300), the order's status and the first line's
         /// (its BOM's calculated materials, 55300).</summary>
