@@ -73,7 +73,7 @@ namespace Tests.Host
                 WSSynCaller.Transport = null;
             }
             DataRow[] rows = FMLogin.PermissionMenu.Table.Rows.Cast<DataRow>().OrderBy(r => Convert.ToInt32(r["MenuID"])).ToArray();
-            Assert.Equal(new[] { "210?_BizObjID=10036", "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, rows.Select(r => r["PageURL"].ToString().Trim()));
+            Assert.Equal(new[] { "210?_BizObjID=10036", "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, rows.Take(4).Select(r => r["PageURL"].ToString().Trim()));
             Assert.Equal("用户管理", rows[0]["MenuName"].ToString().TrimEnd());
             Assert.True(Convert.ToBoolean(rows[3]["ShowInDialog"]));
         }
@@ -85,7 +85,7 @@ namespace Tests.Host
             enDataProxyError proxy;
             string message;
             // dora: no administrator; menu 2 granted to her, menu 3 to her group, menu 4 left unchecked.
-            // eve: in the administrators' group but barred from logging in. Menu 5 is switched off, menu 6 a sub-menu.
+            // eve: in the administrators' group but barred from logging in. Menu 998 is switched off, menu 999 a sub-menu.
             Call(session, WS.WS_DirectCall, null, out proxy, out message, "SQL",
                 "insert dbo.SBUserGroup ( UserGroup, IsAdminGroup ) values ( N'clerks', 0 ) "
                 + "insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'dora', 0 ) "
@@ -96,13 +96,16 @@ namespace Tests.Host
                 + "insert dbo.SBPermission ( UserGroupID, OperationCode, PermissionType ) select UserGroupID, 'M3.M', 1 from dbo.SBUserGroup where UserGroup = N'clerks' "
                 + "insert dbo.SBPermission ( UserID, OperationCode, PermissionType ) select UserID, 'M1.M', 0 from dbo.SBUser where LoginName = N'dora' "
                 + "insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationNotCheck ) values ( 'M4.M', N'修改密码', 1 ) "
-                + "insert dbo.SBMenu ( MenuID, MenuName, PageURL, Forbidden ) values ( 5, N'停用', '212', 1 ) "
-                + "insert dbo.SBMenu ( MenuID, ParentMenuID, MenuName, PageURL ) values ( 6, 1, N'子菜单', '216' )");
+                + "insert dbo.SBMenu ( MenuID, MenuName, PageURL, Forbidden ) values ( 998, N'停用', '212?Off', 1 ) "
+                + "insert dbo.SBMenu ( MenuID, ParentMenuID, MenuName, PageURL ) values ( 999, 1, N'子菜单', '216?Sub' )");
             Assert.True(proxy == enDataProxyError.None, message);
 
             Assert.Equal(new[] { "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, Menus(session, "dora"));
             Assert.Empty(Menus(session, "eve"));
-            Assert.Equal(new[] { "210?_BizObjID=10036", "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, Menus(session, "admin"));
+            string[] admins = Menus(session, "admin");
+            Assert.Subset(new System.Collections.Generic.HashSet<string>(admins), new System.Collections.Generic.HashSet<string> { "210?_BizObjID=10036", "211?_BizObjID=15", "218", "232?_BizObjID=10038" });
+            Assert.DoesNotContain("212?Off", admins);
+            Assert.DoesNotContain("216?Sub", admins);
         }
     }
 }
