@@ -320,10 +320,11 @@ insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, Changed
 values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'admin', getdate() )
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 -- The administrator's main menus: pages of the SB module (067's PageFactory: 210 users, 211 user groups,
--- 218 rights, 232 the password change in a dialog).
+-- 221 the rights control, 232 the password change in a dialog; the rights 218 open from the users' page on the user
+-- or group chosen there).
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210?_BizObjID=10036', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211?_BizObjID=15', 0 )
-insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限设置', '218', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限控制', '221?_BizObjID=33', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4, N'修改密码', '232?_BizObjID=10038', 1 )
 go
 
@@ -7515,6 +7516,18 @@ go
 -- PM (064), MenuIDs 6000-6999
 
 -- RP (066), MenuIDs 8000-8999
--- SB (067), MenuIDs 5-999
+-- SB (067), MenuIDs 5-999 (here each its page's code); its other pages open from these with a key or the user or
+-- group chosen (216/217, 218, 222, 224, 226, 228-231, 234, 237/238), or from no built page (212, 244-246)
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 220, N'权限列表', '220?_BizObjID=14', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 223, N'字段权限', '223?_BizObjID=35', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 225, N'数据权限', '225?_BizObjID=38', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 233, N'型材配置', '233?_BizObjID=2454', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 235, N'采购价格设置', '235', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 236, N'系统日志', '236?_BizObjID=2360', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 239, N'客户权限', '239', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 240, N'部门权限', '240', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 241, N'数据权限设置', '241', 0 )
 
--- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999
+-- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999: none. 063's pages (301-307) and 071's
+-- generic pages (100-117) open from a page or a button with its object, key or caller's values, or from no code (303,
+-- 306, 113); the reports show through RequestReport, and no built factory names a page of PT, WP or TD
