@@ -814,7 +814,9 @@ go
 -- type 1000: the users' view as its callers read it, one row a user and group, the name as LoginNameCurr), 15 the
 -- user groups (page 211, 1501: its table).
 create view dbo.SBUserQuery as
-select u.UserID, u.LoginName as LoginNameCurr, u.Description, u.IsForbidLogin, u.EmployeeNCodeID, g.UserGroupID, g.UserGroup
+select u.UserID, u.LoginName as LoginNameCurr, u.Description, u.IsForbidLogin, u.EmployeeNCodeID, g.UserGroupID, g.UserGroup,
+	u.UserPassword, u.ParentUserID, u.HaveUserManagePermission, u.BrowseOtherUserPermission, u.PermitSysDefaultCriteria,
+	u.PermitGridExport, u.PermitRptExport, u.PermitUpdateRpt
 from dbo.SBUser u left join dbo.SBUserRelation r on r.UserID = u.UserID left join dbo.SBUserGroup g on g.UserGroupID = r.UserGroupID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1000, 'SBUserQuery', 'UserID' )
@@ -857,6 +859,56 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 10036, 6, 'btnPermissionData', N'数据权限', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 7, 'btnAppUserPermission', N'网上订单权限', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+
+-- The user's own edit page (216, UserDefine, over the users' object 10036: its EditPageType, which page 210's
+-- btnOpenAdd (OA) opens in _Add and a row of its list in _Edit; its btnRefresh (LP) lists the users again after a
+-- save): the fields its User_Field places (the password typed
+-- twice, UserPasswordSnd its repeat; the groups moved into its left list go as UserGroupIDStr, read from all groups by
+-- select type 1200 and from the user's by 1300); its buttons as its User_Button names them: AddSubmit saves a new user
+-- by SB's 1003600 (BLLSBUser.Insert, its groups into dbo.SBUserRelation), EditSubmit an existing one by 1003601
+-- (Update), btnClose; read back by MTSelectType 1000 (the users' view with the user's other columns).
+update dbo.ERP_BizObj set EditPageType = 216, MTSelectType = 1000 where BizObjID = 10036
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1200, 'SBUserGroup', 'UserGroupID' )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10036, 0, 'btnOpenAdd', N'新增用户', 'OA', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10036, 8, 'btnRefresh', N'刷新', 'LP', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
+values ( 10036, 1, 'UserID', N'用户ID', 't_ID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1, '0' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 2, 'LoginNameCurr', N'用户名', 't_nUser', 0, 1, 1, 1, 1, 1, 0, 0, 0, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 4, 'EmployeeNCodeID', N'职员', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 5, 'ParentUserID', N'上级用户', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 6, 'UserPassword', N'密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 5, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 7, 'UserPasswordSnd', N'确认密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 6, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 8, 'HaveUserManagePermission', N'用户管理权限', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 7, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 9, 'BrowseOtherUserPermission', N'浏览其他用户权限', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 8, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 10, 'PermitSysDefaultCriteria', N'系统默认查询条件', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 9, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 11, 'PermitGridExport', N'表格导出', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 10, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 12, 'PermitRptExport', N'报表导出', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 11, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 13, 'PermitUpdateRpt', N'修改报表', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 12, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 14, 'IsForbidLogin', N'禁止登录', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 13, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10036, 0, N'用户' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 1, 'AddSubmit', N'保存', 'RF&SP-1003600&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 2, 'EditSubmit', N'保存', 'RF&SP-1003601&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 3, 'btnClose', N'关闭', 'CS', 1, 1, 1, 1, 1, 1 )
 go
 
 -- The video tutorials that a page's help button lists (063 VideoHelper: select type 1012000 by

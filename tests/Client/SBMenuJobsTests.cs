@@ -1,0 +1,78 @@
+// SB 067's jobs by clicks, as a user meets them: logged in through FMLogin on the shipped database, the page opened by
+// its main menu's item and the job done by the page's toolbar and buttons.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.MainForm;
+using ZalveZa.SBBase;
+
+namespace Tests.Client
+{
+    public class SBMenuJobsTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SBMenuJobsTests(ServerHostFixture fixture) { }
+
+        /// <summary>用户管理 (210) lists the users; its 新增用户 opens the user's page (216), whose save adds the user
+        /// with the group moved into it: the list shows the user on the page's closing, and the user's row opens it
+        /// again with its name and group read back.</summary>
+        [Fact]
+        public void UsersPageAddsAUserThatItListsAndOpensAgain()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBUserGroup ( UserGroup, IsAdminGroup ) values ( N'销售组', 0 )");
+                Control list = Open(main, "用户管理");
+                Assert.Contains("admin", Column(Grid(list), "LoginNameCurr"));
+
+                FindButton(list, "btnOpenAdd").PerformClick();
+                UserDefine user = Page<UserDefine>(main);
+                FindEditor(user, "LoginNameCurr").Text = "clerk";
+                // its groups' tab
+                TabControl tabs = (TabControl)user.Controls.Find("tabMain", true).Single();
+                tabs.SelectedTab = tabs.TabPages["tpUserGroup"];
+                ListBox groups = (ListBox)user.Controls.Find("lstRight", true).Single();
+                groups.SelectedItem = groups.Items.Cast<System.Data.DataRowView>().Single(r => r["UserGroup"].ToString().TrimEnd() == "销售组");
+                ((Button)user.Controls.Find("btnToLeft", true).Single()).PerformClick();
+                ((Button)user.Controls.Find("AddSubmit", true).Single()).PerformClick();
+                Check();
+                Assert.Equal("销售组", Convert.ToString(Scalar("select g.UserGroup from dbo.SBUser u, dbo.SBUserRelation r, dbo.SBUserGroup g "
+                    + "where r.UserID = u.UserID and g.UserGroupID = r.UserGroupID and u.LoginName = N'clerk'")).TrimEnd());
+                ((Button)user.Controls.Find("btnClose", true).Single()).PerformClick();
+                FindButton(list, "btnRefresh").PerformClick();
+                Check();
+                DataGridView users = Grid(list);
+                int row = Array.IndexOf(Column(users, "LoginNameCurr"), "clerk");
+                Assert.True(row >= 0);
+
+                // the user's row double-clicked: its page again, in edit
+                users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(users, new object[] { new DataGridViewCellEventArgs(users.Columns["LoginNameCurr"].Index, row) });
+                user = Page<UserDefine>(main);
+                Assert.Equal("clerk", FindEditor(user, "LoginNameCurr").Text.TrimEnd());
+                Assert.Equal(new[] { "销售组" }, ((ListBox)user.Controls.Find("lstLeft", true).Single()).Items.Cast<System.Data.DataRowView>()
+                    .Select(r => r["UserGroup"].ToString().TrimEnd()));
+                main.Close();
+            }
+        }
+
+        /// <summary>Clicks the main menu's item and returns the page its tab shows.</summary>
+        private Control Open(FrmMain main, string menu)
+        {
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu).PerformClick();
+            Application.DoEvents();
+            Check();
+            return main.TabApp.SelectedTab.Controls[0];
+        }
+
+        /// <summary>The page of the selected tab, as the last click opened it.</summary>
+        private T Page<T>(FrmMain main) where T : Control
+        {
+            Application.DoEvents();
+            Check();
+            return Assert.IsType<T>(main.TabApp.SelectedTab.Controls[0]);
+        }
+    }
+}
