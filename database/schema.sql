@@ -4913,8 +4913,8 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 11122, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1 )
 go
 
--- SB (067), part five (tests/Client/SBHostJobs4Tests.cs): the user group's own edit page (217, UserGroupDefine, as
--- the users' page opens it: business object 12 in _Add): the group's name, description and admin flag, its members
+-- SB (067), part five (tests/Client/SBMenuJobsTests.cs): the user group's own edit page (217, UserGroupDefine, as
+-- the users' page's 新增用户组 opens it: business object 12 in _Add): the group's name, description and admin flag, its members
 -- moved between the page's two lists (UserIDStr); the group's key is in the record the page's fields read (0 for a
 -- new group: the page lists the group's members by it before saving); its save (the page's AddSubmit/EditSubmit buttons) runs SB's
 -- 1005000 (BLLSBUserGroup.Insert, the members into dbo.SBUserRelation) and 1005001 (Update); read back by 1501.

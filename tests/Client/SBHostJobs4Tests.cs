@@ -1,9 +1,8 @@
 // SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the customer data
 // rights (239) count each user's customers, tick the chosen user's automatic grant from the database and save it
-// taken back (1010709); the user group's own edit page (217) saves a new group with a member moved into it from its
-// save button (1005000) and lists the member again when reopened on the group.
+// taken back (1010709). The user group's own edit page (217) saves from the users' page in SBMenuJobsTests.
 // The rights query 238 runs against the host in SBHostJobs10Tests (237: no criteria adapter in any file). Not against the host: the user and group copies
-// (244/245) save a copy of another's rights that no server file does; 212 and 216 have no opener or object in any
+// (244/245) save a copy of another's rights that no server file does; 212 has no opener or object in any
 // file but the pending UserManage, nor 229-231 but the pending SBConfig_Result, nor 246 any.
 using System;
 using System.Linq;
@@ -55,39 +54,6 @@ namespace Tests.Client
                 Assert.False(rights.ckbHasAutoAddCustomerRight.Checked);
                 main.Close();
             }
-        }
-
-        [Fact]
-        public void PageUrl217SavesANewGroupWithTheMemberMovedIntoItAndListsItReopened()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'gmember', 0 )");
-                UserGroupDefine page = Open("_Add");
-                ListBox members = (ListBox)page.Controls.Find("lstLeft", true).Single(), others = (ListBox)page.Controls.Find("lstRight", true).Single();
-                Assert.Empty(members.Items);
-                others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == "gmember");
-                ((Button)page.Controls.Find("btnToLeft", true).Single()).PerformClick();
-                FindEditor(page, "UserGroup").Text = "仓管组";
-                ((Button)page.Controls.Find("AddSubmit", true).Single()).PerformClick();
-                Check();
-                object groupID = Scalar("select UserGroupID from dbo.SBUserGroup where UserGroup = N'仓管组'");
-                Assert.Equal("gmember", Convert.ToString(Scalar("select u.LoginName from dbo.SBUserRelation r, dbo.SBUser u where u.UserID = r.UserID and r.UserGroupID = " + groupID)).TrimEnd());
-
-                page = Open("_Edit", "_PKeyValue", Convert.ToString(groupID));
-                Assert.Equal("仓管组", FindEditor(page, "UserGroup").Text.TrimEnd());
-                Assert.Equal(new[] { "gmember" }, ((ListBox)page.Controls.Find("lstLeft", true).Single()).Items.Cast<System.Data.DataRowView>().Select(r => r["LoginNameCurr"].ToString().TrimEnd()));
-                main.Close();
-            }
-        }
-
-        /// <summary>217 as the users' page opens it (business object 12).</summary>
-        private UserGroupDefine Open(string status, params string[] more)
-        {
-            UserGroupDefine page = Assert.IsType<UserGroupDefine>(RequestPage.GetPageByURLParams(new[] { "217", "_BizObjID", "12", "_PageStatus", status }.Concat(more).ToArray()));
-            RequestPage.ShowMainPage(page, true);
-            Check();
-            return page;
         }
     }
 }

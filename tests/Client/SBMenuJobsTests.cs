@@ -58,6 +58,34 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>用户管理's 新增用户组 opens the group's page (217) as a dialog, whose save adds the group with the user
+        /// moved into it; the groups' list below the users shows it on the dialog's closing, as 用户组 (211) lists it.</summary>
+        [Fact]
+        public void UsersPageAddsAGroupThatTheGroupListsShow()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'gmember', 0 )");
+                Control list = Open(main, "用户管理");
+                WhenDialogShows<UserGroupDefine>(group =>
+                {
+                    ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
+                    others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == "gmember");
+                    ((Button)group.Controls.Find("btnToLeft", true).Single()).PerformClick();
+                    FindEditor(group, "UserGroup").Text = "仓管组";
+                    ((Button)group.Controls.Find("AddSubmit", true).Single()).PerformClick();
+                });
+                FindButton(list, "btnOpenAddUserGroup").PerformClick();
+                Check();
+                Assert.Equal("gmember", Convert.ToString(Scalar("select u.LoginName from dbo.SBUserRelation r, dbo.SBUser u, dbo.SBUserGroup g "
+                    + "where u.UserID = r.UserID and g.UserGroupID = r.UserGroupID and g.UserGroup = N'仓管组'")).TrimEnd());
+                Assert.Contains("仓管组", Column((DataGridView)list.Controls.Find("grdGroup", true).Single(), "UserGroup"));
+
+                Assert.Contains("仓管组", Column(Grid(Open(main, "用户组")), "UserGroup"));
+                main.Close();
+            }
+        }
+
         /// <summary>Clicks the main menu's item and returns the page its tab shows.</summary>
         private Control Open(FrmMain main, string menu)
         {
