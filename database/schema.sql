@@ -339,10 +339,11 @@ insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, Changed
 values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'admin', getdate() )
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 -- The administrator's main menus: pages of the SB module (067's PageFactory: 210 users, 211 user groups,
--- 218 rights, 232 the password change in a dialog).
+-- 221 the rights control, 232 the password change in a dialog; the rights 218 open from the users' page on the user
+-- or group chosen there).
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210?_BizObjID=10036', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211?_BizObjID=15', 0 )
-insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限设置', '218', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限控制', '221?_BizObjID=33', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4, N'修改密码', '232?_BizObjID=10038', 1 )
 go
 
@@ -832,7 +833,9 @@ go
 -- type 1000: the users' view as its callers read it, one row a user and group, the name as LoginNameCurr), 15 the
 -- user groups (page 211, 1501: its table).
 create view dbo.SBUserQuery as
-select u.UserID, u.LoginName as LoginNameCurr, u.Description, u.IsForbidLogin, u.EmployeeNCodeID, g.UserGroupID, g.UserGroup
+select u.UserID, u.LoginName as LoginNameCurr, u.Description, u.IsForbidLogin, u.EmployeeNCodeID, g.UserGroupID, g.UserGroup,
+	u.UserPassword, u.ParentUserID, u.HaveUserManagePermission, u.BrowseOtherUserPermission, u.PermitSysDefaultCriteria,
+	u.PermitGridExport, u.PermitRptExport, u.PermitUpdateRpt
 from dbo.SBUser u left join dbo.SBUserRelation r on r.UserID = u.UserID left join dbo.SBUserGroup g on g.UserGroupID = r.UserGroupID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1000, 'SBUserQuery', 'UserID' )
@@ -875,6 +878,56 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 10036, 6, 'btnPermissionData', N'数据权限', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 7, 'btnAppUserPermission', N'网上订单权限', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+
+-- The user's own edit page (216, UserDefine, over the users' object 10036: its EditPageType, which page 210's
+-- btnOpenAdd (OA) opens in _Add and a row of its list in _Edit; its btnRefresh (LP) lists the users again after a
+-- save): the fields its User_Field places (the password typed
+-- twice, UserPasswordSnd its repeat; the groups moved into its left list go as UserGroupIDStr, read from all groups by
+-- select type 1200 and from the user's by 1300); its buttons as its User_Button names them: AddSubmit saves a new user
+-- by SB's 1003600 (BLLSBUser.Insert, its groups into dbo.SBUserRelation), EditSubmit an existing one by 1003601
+-- (Update), btnClose; read back by MTSelectType 1000 (the users' view with the user's other columns).
+update dbo.ERP_BizObj set EditPageType = 216, MTSelectType = 1000 where BizObjID = 10036
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1200, 'SBUserGroup', 'UserGroupID' )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10036, 0, 'btnOpenAdd', N'新增用户', 'OA', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10036, 8, 'btnRefresh', N'刷新', 'LP', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
+values ( 10036, 1, 'UserID', N'用户ID', 't_ID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1, '0' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 2, 'LoginNameCurr', N'用户名', 't_nUser', 0, 1, 1, 1, 1, 1, 0, 0, 0, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 4, 'EmployeeNCodeID', N'职员', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 5, 'ParentUserID', N'上级用户', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 6, 'UserPassword', N'密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 5, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 7, 'UserPasswordSnd', N'确认密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 6, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 8, 'HaveUserManagePermission', N'用户管理权限', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 7, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 9, 'BrowseOtherUserPermission', N'浏览其他用户权限', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 8, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 10, 'PermitSysDefaultCriteria', N'系统默认查询条件', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 9, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 11, 'PermitGridExport', N'表格导出', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 10, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 12, 'PermitRptExport', N'报表导出', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 11, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 13, 'PermitUpdateRpt', N'修改报表', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 12, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 14, 'IsForbidLogin', N'禁止登录', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 13, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10036, 0, N'用户' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 1, 'AddSubmit', N'保存', 'RF&SP-1003600&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 2, 'EditSubmit', N'保存', 'RF&SP-1003601&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 3, 'btnClose', N'关闭', 'CS', 1, 1, 1, 1, 1, 1 )
 go
 
 -- The video tutorials that a page's help button lists (063 VideoHelper: select type 1012000 by
@@ -4983,8 +5036,8 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 11122, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1 )
 go
 
--- SB (067), part five (tests/Client/SBHostJobs4Tests.cs): the user group's own edit page (217, UserGroupDefine, as
--- the users' page opens it: business object 12 in _Add): the group's name, description and admin flag, its members
+-- SB (067), part five (tests/Client/SBMenuJobsTests.cs): the user group's own edit page (217, UserGroupDefine, as
+-- the users' page's 新增用户组 opens it: business object 12 in _Add): the group's name, description and admin flag, its members
 -- moved between the page's two lists (UserIDStr); the group's key is in the record the page's fields read (0 for a
 -- new group: the page lists the group's members by it before saving); its save (the page's AddSubmit/EditSubmit buttons) runs SB's
 -- 1005000 (BLLSBUserGroup.Insert, the members into dbo.SBUserRelation) and 1005001 (Update); read back by 1501.
@@ -7843,6 +7896,18 @@ go
 -- PM (064), MenuIDs 6000-6999
 
 -- RP (066), MenuIDs 8000-8999
--- SB (067), MenuIDs 5-999
+-- SB (067), MenuIDs 5-999 (here each its page's code); its other pages open from these with a key or the user or
+-- group chosen (216/217, 218, 222, 224, 226, 228-231, 234, 237/238), or from no built page (212, 244-246)
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 220, N'权限列表', '220?_BizObjID=14', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 223, N'字段权限', '223?_BizObjID=35', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 225, N'数据权限', '225?_BizObjID=38', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 233, N'型材配置', '233?_BizObjID=2454', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 235, N'采购价格设置', '235', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 236, N'系统日志', '236?_BizObjID=2360', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 239, N'客户权限', '239', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 240, N'部门权限', '240', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 241, N'数据权限设置', '241', 0 )
 
--- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999
+-- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999: none. 063's pages (301-307) and 071's
+-- generic pages (100-117) open from a page or a button with its object, key or caller's values, or from no code (303,
+-- 306, 113); the reports show through RequestReport, and no built factory names a page of PT, WP or TD
