@@ -585,6 +585,10 @@ create table dbo.ERP_BizResult (
 	TSLostFocusMember		t_ID not null default 0,
 	TSValueMember		t_ID not null default 0,
 	ReadOnly		t_ID not null default 0,
+	ReadOnly_VersionDone		t_ID not null default 0,
+	ReadOnly_Approved		t_ID not null default 0,
+	ReadOnly_Completed		t_ID not null default 0,
+	ReadOnly_Canceled		t_ID not null default 0,
 	FieldCaptionOriginal		t_nDesc null,
 	IsGroupField		t_ID not null default 0,
 	Width_rpt		t_Float null,
@@ -1978,6 +1982,10 @@ create table dbo.RPOtherPaymentHeader (
 	BDBillClassID		t_ID null,
 	BillVersion		t_ID null,
 	BillVersionDone		t_Bool null,
+	VersionDoneBy		t_nUser null,
+	VersionDoneTime		datetime null,
+	IsCompleted		t_Bool not null default 0,
+	IsCanceled		t_Bool not null default 0,
 	ApproveStatus		t_Status not null default 0,
 	ApproveBy		t_nUser null,
 	ApproveTime		datetime null,
@@ -2036,6 +2044,25 @@ insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, Quer
 values ( 11095, N'其他收款单', 'OtherReceiveNo', 'OtherReceiveNo', 1109501, 1, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 11097, N'其他付款单', 'OtherPaymentNo', 'OtherPaymentNo', 1109700, 1, 1, 0 )
+-- the other receipts' and other payments' toolbars: add (btnAdd, which the lists' own code answers by opening the bill
+-- 41006 / 41008 to add), open the chosen row's bill to edit (the objects' edit page types), the list read again (41009's
+-- add doesn't requery), approve and unapprove the ticked other payment (RP's 1109703 / 1109704, which its list then logs)
+update dbo.ERP_BizObj set EditPageType = 41006 where BizObjID = 11095
+update dbo.ERP_BizObj set EditPageType = 41008 where BizObjID = 11097
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11095, 1, 'btnAdd', N'新增', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11095, 2, 'btnEdit', N'修改', 'OE', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 1, 'btnAdd', N'新增', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 2, 'btnEdit', N'修改', 'OE', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 3, 'btnRefresh', N'刷新', 'LP', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 4, 'btnApprove', N'审核', 'SA-1109703&C1&RG', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 5, 'btnUnApprove', N'反审核', 'SA-1109704&C1&RG', 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10168, N'采购订单', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016811, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -2077,6 +2104,8 @@ values ( 11097, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11097, 0, N'其他付款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11097, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109700&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11097, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109701&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- SB (067): the rights page (218, Permission) and its operations page (219, Operation), as the users' page opens
@@ -2718,6 +2747,11 @@ values ( 11095, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11095, 0, N'其他收款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11095, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109500&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11095, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109501&EV', 1, 1, 0, 0, 1, 1 )
+-- approving a bill (BD's Bill_SubmitVerify / Bill_ApproveVerify, as the other payment's approve runs them) reads the
+-- setting TSBillUseApproveMulti: bills approved in one step (0) unless the administrator sets multi-level approval
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSBillUseApproveMulti', N'单据多级审核', N'0', 0 )
 go
 -- PM's purchase order of materials (39003, object 10168 as the purchase orders' new-order button opens it): its
 -- record read by the order number from select type 1016800 (the headers with the currency's ConvertMode, a flag not
@@ -7890,12 +7924,33 @@ go
 -- BD (058), MenuIDs 2000-2999
 
 -- CM (059), MenuIDs 3000-3999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3000, N'皮肤页面', '46003', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3001, N'系统管理菜单', '46012', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3002, N'公司名称更换', '46015', 1 )
 -- IM (061), MenuIDs 4000-4999
 
 -- AM (056), MenuIDs 5000-5999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5000, N'客户月度销售额统计表', '32001?_BizObjID=10044', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5001, N'客户往来对账单', '32002?_BizObjID=10048', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5002, N'产品月度销售统计表', '32003?_BizObjID=10051', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5003, N'订单状态跟踪信息', '32004', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5004, N'供应商往来对账单', '32006?_BizObjID=11100', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5005, N'超期订单统计表', '32008?_BizObjID=10050', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5006, N'业务员销售额统计', '32009?_BizObjID=20001', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5007, N'客户区域月度统计', '32011?_BizObjID=20018', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5008, N'客户区域产品属性统计', '32012?_BizObjID=20019', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5009, N'产品统计', '32014?_BizObjID=10320', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5010, N'产品进出统计', '32015?_BizObjID=20047', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5011, N'产品属性颜色统计', '32016?_BizObjID=20049', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5012, N'客户销售类型月度统计', '32017?_BizObjID=20071', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5013, N'客户产品销量排名', '32020?_BizObjID=20098', 0 )
 -- PM (064), MenuIDs 6000-6999
 
 -- RP (066), MenuIDs 8000-8999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8000, N'应付管理', '41002', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8001, N'付款单', '41003?_BizObjID=10202', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8002, N'其他收款单', '41007?_BizObjID=11095', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8003, N'其他付款单', '41009?_BizObjID=11097', 1 )
 -- SB (067), MenuIDs 5-999 (here each its page's code); its other pages open from these with a key or the user or
 -- group chosen (216/217, 218, 222, 224, 226, 228-231, 234, 237/238), or from no built page (212, 244-246)
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 220, N'权限列表', '220?_BizObjID=14', 0 )
