@@ -2121,6 +2121,19 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3101101, 'BDNCodeTreeQuery', 'NCodeItemID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 31011, N'编码分类', 'NCodeItemID', 'NCodeItemID', 3101101, 1, 1, 0 )
+-- The stock coding page (31057, IMNCodePage): its tree lists the code classes of ShowType 40 by select type 34800.
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34800, 'BDNCodeClass', 'NCodeClassID' )
+-- The teaching videos (page 31022, BDTeachVideo): the video tree of select type 1006300, one row a folder or a video
+-- (its path the video file to play). None are seeded.
+create table dbo.BDTeachVideo (
+	TeachVideoID		t_BigID identity(1, 1) primary key,
+	TeachVideoParentID	t_BigID null,
+	TeachVideoName		t_nDesc null,
+	TeachVideoPath		t_nLongDesc null,
+	TeachVideoFullName	t_nLongDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1006300, 'BDTeachVideo', 'TeachVideoID' )
 go
 -- The SMS settings (page 31060, SMSSetting): a template a bill kind (OrderType), read by select type 1009801 and
 -- written by BLLSMSSetting (1009804 insert, 1009805 update: DALSMSSetting); the fields a template may name are the
@@ -2815,6 +2828,8 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10003, 2, 'NCodeName', 'NCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10003, 3, 'RegionNCodeID', 'RegionNCodeID', N'区域', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- The customers' region class (t_BDNCodeType's 1005): the root of the page's region tree, which the page requires.
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1005, N'区域' )
 go
 -- IM (061): the item's daily stock ledger (38019, object 10269 as the item in/out daily report opens it for one of its
 -- rows) lists the item's stock bill lines (select type 1014330) and starts from its balance before the first day
@@ -4536,6 +4551,56 @@ go
 -- new file is chosen).
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 379, 1, 'btnSaveEdit', N'保存', 'RF&SP-37901&EV', 1, 1, 0, 0, 1, 1 )
+go
+-- The customers' history prices (page 31021, BDInvoiceHistoryPrice_q over business object 10062): select type 1006200,
+-- one row a customer's item price as SM's order lines record it (dbo.SMInvoiceHistoryPrice, made in SM's section), with
+-- the names and the item's property the page's customer and item trees filter by; 1006201 the parameter values that
+-- tell a price apart, shown in a column a watched door parameter (select type 34900).
+create view dbo.SMInvoiceHistoryPriceQuery as
+select p.HistoryPriceID, p.CustomerNCodeID, c.NCodeName as CustomerNCodeName, p.ItemNCodeID, i.NCodeName as ItemNCodeName,
+	m.ItemPropertyNCodeID01, p.BasePrice, p.HistoryPrice1, p.HistoryPrice2, p.HistoryPrice3, p.HistoryPrice4, p.HistoryPrice5
+from dbo.SMInvoiceHistoryPrice p left join dbo.BDNCode c on c.NCodeItemID = p.CustomerNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = p.ItemNCodeID
+	left join dbo.MMItemBase m on m.NCodeItemID = p.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1006200, 'SMInvoiceHistoryPriceQuery', 'HistoryPriceID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1006201, 'SMInvoiceHistoryDivParmValue', 'HistoryPriceID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10062, N'历史价格', 'HistoryPriceID', 'HistoryPriceID', 1006200, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 3, 'BasePrice', 'BasePrice', N'基价', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 4, 'HistoryPrice1', 'HistoryPrice1', N'历史价格1', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 5, 'HistoryPrice2', 'HistoryPrice2', N'历史价格2', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 6, 'HistoryPrice3', 'HistoryPrice3', N'历史价格3', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The system settings (page 31015, SBConfig over business object 10098, as CM's system settings page opens it): its
+-- category tree is select type 1009800 (dbo.SBConfigCategory, made in SB's section, as ConfigCategoryName: the
+-- categories the page's code names, 100 the system's, 200 the account set's, 2800 the stock's); the chosen category's
+-- settings are the object's query by SB's 1009801 (BLLSBConfig.GetList: dbo.SBConfig under that category with the
+-- values of dbo.SBConfigValue), a value edited saved at once by 1009800 (BLLSBConfig.Save).
+create view dbo.SBConfigCategoryQuery as
+select ConfigCategoryID, ConfigCategory as ConfigCategoryName, ConfigCategoryNeedSort
+from dbo.SBConfigCategory
+go
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 100, N'系统设置' )
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 200, N'账套设置' )
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2800, N'库存设置' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1009800, 'SBConfigCategoryQuery', 'ConfigCategoryID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate )
+values ( 10098, N'系统设置', 'ConfigID', 'ConfigID', 1009801, 1, 1, 0, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10098, 1, 'ConfigCaption', 'ConfigCaption', N'设置项', 't_nDesc', 160, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10098, 2, 'ConfigValue', 'ConfigValue', N'设置值', 't_nDesc', 120, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10098, 3, 'Description', 'Description', N'说明', 't_nDesc', 200, 1, 1, 1, 1, 1, 1, 25 )
 go
 -- The item locations (page 31029, BDItemLocation_q over business object 10216, as SM's simple invoice list opens it:
 -- "31029?_BizObjID=10216"): each location a code of class 2063 (BDNCode, its name and description) with its serial
@@ -7507,6 +7572,28 @@ go
 -- title and the URL with which its module's code opens it; the login's 1003701 gives them to the administrator.
 -- SM (068), MenuIDs 1000-1999
 -- BD (058), MenuIDs 2000-2999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2000, N'报表模板', '1063?_BizObjID=379', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2001, N'客户', '31001?_BizObjID=10003&NCodeClassID=6', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2002, N'图片导入', '31005', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2003, N'编码分类', '31011?_BizObjID=31011&fTVNCodeClassID=3', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2004, N'系统设置', '31015?_BizObjID=10098', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2005, N'历史价格', '31021?_BizObjID=10062', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2006, N'教学视频', '31022', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2007, N'记录锁', '31023?_BizObjID=10064', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2009, N'生产路线', '31028?_BizObjID=31028', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2010, N'库位', '31029?_BizObjID=10216', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2011, N'报表分类维护', '31030', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2012, N'铝型材系列', N'31032?_PageTitle=铝型材系列', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2013, N'送货司机', '31033?_BizObjID=11068', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2014, N'系统日志', '31034?_BizObjID=6004', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2015, N'工序', '31035?_BizObjID=10124', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2016, N'产品配色门幅', '31036?_BizObjID=11122&IsReadOnly=0', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2017, N'门板图参数', '31041?ShowType=0&IsAdd=1', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2018, N'系列流水号公式', '31041?ShowType=1', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2019, N'公式导入导出', '31044', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2020, N'网上订单禁用物料', '31048', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2021, N'库存编码', '31057', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2022, N'短信设置', '31060', 0 )
 
 -- CM (059), MenuIDs 3000-3999
 -- IM (061), MenuIDs 4000-4999

@@ -213,32 +213,6 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>The customers (page 31001 over business object 10003, class 6), listed beside the customer-region tree
-        /// that 1000300 reads (043's DALBDNCodeTreeView): each region with the number of its customers.</summary>
-        [Fact]
-        public void CustomersAreListedFromTheDatabaseWithTheirRegionTree()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Sql("insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1005, N'区域' ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1005, N'N', N'华北' ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1005, N'S', N'华南' ) "
-                    + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, RegionNCodeID ) select 501, N'C1', N'甲门窗', NCodeItemID from dbo.BDNCode where NCode = N'N' "
-                    + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, RegionNCodeID ) select 502, N'C2', N'乙门窗', NCodeItemID from dbo.BDNCode where NCode = N'N'");
-
-                IPageApp page = RequestPage.GetPageByURLParams(new string[] { "31001", "_BizObjID", "10003", "NCodeClassID", "6" });
-                Assert.IsType<ZalveZa.BD.BDCustomer_q>(page);
-                RequestPage.ShowMainPage(page, true);
-                Application.DoEvents();
-                Check();
-                Assert.Equal(new[] { "甲门窗", "乙门窗" }, Column(Grid((Control)page), "NCodeName"));
-                TreeView regions = (TreeView)typeof(ZalveZa.BD.BDCustomer_q)
-                    .GetField("tvRegion", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(page);
-                Assert.Equal(new[] { "客户区域", "华北(2)", "华南(0)" }, regions.Nodes.Cast<TreeNode>().Select(n => n.Text));
-                main.Close();
-            }
-        }
-
         /// <summary>Runs a page's save, whose success message (a message box) is closed instead of failing the test.</summary>
         private void Saved(Action save)
         {

@@ -1,0 +1,48 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    /// <summary>
+    /// BD's jobs as a user does them: logged in through FMLogin, the page opened by its main menu item's click, the
+    /// rest by the page's toolbar buttons.
+    /// </summary>
+    public class BDMenuJobsTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public BDMenuJobsTests(ServerHostFixture fixture) { }
+
+        /// <summary>Clicks the main menu item of that text; the page it opened in a tab.</summary>
+        private Control Open(FrmMain main, string menu)
+        {
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu).PerformClick();
+            Application.DoEvents();
+            Check();
+            return main.TabApp.SelectedTab.Controls[0];
+        }
+
+        /// <summary>The customers (客户: page 31001 over business object 10003), listed beside the customer-region tree that
+        /// 1000300 reads (043's DALBDNCodeTreeView): each region with the number of its customers.</summary>
+        [Fact]
+        public void CustomersAreListedWithTheirRegionTree()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1005, N'N', N'华北' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1005, N'S', N'华南' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, RegionNCodeID ) select 501, N'C1', N'甲门窗', NCodeItemID from dbo.BDNCode where NCode = N'N' "
+                    + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, RegionNCodeID ) select 502, N'C2', N'乙门窗', NCodeItemID from dbo.BDNCode where NCode = N'N'");
+
+                Control page = Open(main, "客户");
+                Assert.IsType<ZalveZa.BD.BDCustomer_q>(page);
+                Assert.Equal(new[] { "甲门窗", "乙门窗" }, Column(Grid(page), "NCodeName"));
+                TreeView regions = page.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<TreeView>()).Single();
+                Assert.Equal(new[] { "客户区域", "华北(2)", "华南(0)" }, regions.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                main.Close();
+            }
+        }
+    }
+}
