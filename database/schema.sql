@@ -1593,7 +1593,37 @@ create table dbo.BDCustomer (
 	IsNeedSubscription	t_Bool null,
 	CreditApproveAmount	t_Amount null,
 	CustomerAdvanceReceived	t_Amount null,
-	CustomerPaymentAmount	t_Amount null
+	CustomerPaymentAmount	t_Amount null,
+	ShortName		t_nDesc null,
+	Address			t_nDesc null,
+	ContactMan		t_nDesc null,
+	PhoneNumber		t_Desc null,
+	FaxNumber		t_Desc null,
+	Postalcode		t_Desc null,
+	PostalAddress		t_nDesc null,
+	DispatchAddress		t_nDesc null,
+	BankInfo		t_nDesc null,
+	BankAccountInfo		t_nDesc null,
+	CustomMusterDesc	t_nText null,
+	CreditLimitAmount	t_Amount null,
+	DefaultDiscountRate	t_Float null,
+	GuaranteeAmount		t_Amount null,
+	CustomOrderAmountRatePercent	t_Float null,
+	BargainPhone		t_Desc null,
+	BargainAddress		t_nDesc null,
+	AllowOutStockByReceived	t_Bool null,
+	CustomerBalanceType	t_Status null,
+	CreditLevelNCodeID	t_BigID null,
+	GroundNCodeID		t_BigID null,
+	FreightRouteNCodeID	t_BigID null,
+	ProvinceID		t_BigID null,
+	CityID			t_BigID null,
+	DistrictID		t_BigID null,
+	MeterialDiscountRate	t_Float null,
+	CustomMoreDesc		t_nText null,
+	SerialCode		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
 )
 create table dbo.BDEmployee (
 	NCodeItemID		t_BigID primary key,
@@ -1622,7 +1652,13 @@ create table dbo.BDEmployee (
 	ChangeTime		datetime null
 )
 create table dbo.EXCustomerExtend (
-	CustomerNCodeID		t_BigID primary key
+	CustomerNCodeID		t_BigID primary key,
+	CustomChange		t_nDesc null,
+	CustomChangeType	t_nDesc null,
+	CustomChangeDate	t_DTSmall null,
+	CustomSellType		t_nDesc null,
+	CustomSellBrand		t_nDesc null,
+	CustomSellDes		t_nDesc null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012700, 'SBPermissionCustomerQuery', 'PermissionCustomerID' )
@@ -2820,8 +2856,8 @@ go
 -- BD (058), the customers (page 31001, BDCustomer_q over business object 10003): the customers of select type 31101
 -- (dbo.BDCustomer) beside the customer-region tree, read by 1000300 (BLLBDNCodeTreeView.GetNCodeRegionLevel:
 -- 043's DALBDNCodeTreeView over dbo.BDNCodeClass / dbo.BDNCode, the regions being codes of class 1005).
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 10003, N'客户', 'NCodeItemID', 'NCodeItemID', 31101, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10003, N'客户', 'NCodeItemID', 'NCodeItemID', 31101, 31101, 31002, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10003, 1, 'NCode', 'NCode', N'客户编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -2830,6 +2866,36 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10003, 3, 'RegionNCodeID', 'RegionNCodeID', N'区域', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
 -- The customers' region class (t_BDNCodeType's 1005): the root of the page's region tree, which the page requires.
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1005, N'区域' )
+-- The customers' class (6) and the customer's own page (31002, NCode_d over business object 10003, the object's edit
+-- page as the list's add button opens it, and a row of the list to edit): its record read by the same select type;
+-- a new customer saved by BD's 1000306 (BLLBDCustomer.Insert: the code from the name where none is typed, the code row,
+-- the customer and its extension row, the user's automatic customer right), an existing one by 1000307 (Update).
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 6, N'客户' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 1, 'NCodeItemID', N'客户ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 2, 'NCode', N'客户编码', 't_NumCode', 0, 1, 1, 1, 1, 1, 0, 1, 1, 100, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 3, 'NCodeName', N'客户名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 4, 'ContactMan', N'联系人', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 5, 'MobilePhoneNo', N'手机', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 6, 'Address', N'地址', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 5, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10003, 0, N'客户' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10003, 1, 'AddSubmitOnly', N'保存', 'RF&SP-1000306&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10003, 2, 'EditSubmit', N'保存', 'RF&SP-1000307&EV', 1, 1, 0, 0, 1, 1 )
+-- The list's toolbar: add (OA) and open the chosen row (OE) on the edit page above, and the refresh: the list queried
+-- again (LP) and the region tree rebuilt with its counts (C1: BDCustomer_Query's Refresh).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 1, 'btnOpenAdd', N'新增', 'OA', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 2, 'btnOpenEdit', N'修改', 'OE', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 3, 'Refresh', N'刷新', 'LP&C1', 1, 1, 1 )
 go
 -- IM (061): the item's daily stock ledger (38019, object 10269 as the item in/out daily report opens it for one of its
 -- rows) lists the item's stock bill lines (select type 1014330) and starts from its balance before the first day

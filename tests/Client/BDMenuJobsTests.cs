@@ -24,10 +24,12 @@ namespace Tests.Client
             return main.TabApp.SelectedTab.Controls[0];
         }
 
-        /// <summary>The customers (客户: page 31001 over business object 10003), listed beside the customer-region tree that
-        /// 1000300 reads (043's DALBDNCodeTreeView): each region with the number of its customers.</summary>
+        /// <summary>The customers (客户: page 31001 over business object 10003): listed beside the customer-region tree that
+        /// 1000300 reads, each region with the number of its customers; the add button (OA) opens the customer's page (31002),
+        /// whose save (BLLBDCustomer.Insert, 1000306) stores the customer; the list's refresh shows it, and the edit button
+        /// (OE) reads it back on its page.</summary>
         [Fact]
-        public void CustomersAreListedWithTheirRegionTree()
+        public void CustomerAddedFromTheListIsSavedListedAndReadBack()
         {
             using (FrmMain main = LogIn())
             {
@@ -36,11 +38,36 @@ namespace Tests.Client
                     + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, RegionNCodeID ) select 501, N'C1', N'甲门窗', NCodeItemID from dbo.BDNCode where NCode = N'N' "
                     + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, RegionNCodeID ) select 502, N'C2', N'乙门窗', NCodeItemID from dbo.BDNCode where NCode = N'N'");
 
-                Control page = Open(main, "客户");
-                Assert.IsType<ZalveZa.BD.BDCustomer_q>(page);
-                Assert.Equal(new[] { "甲门窗", "乙门窗" }, Column(Grid(page), "NCodeName"));
-                TreeView regions = page.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<TreeView>()).Single();
+                Control list = Open(main, "客户");
+                TabPage listTab = main.TabApp.SelectedTab;
+                Assert.IsType<ZalveZa.BD.BDCustomer_q>(list);
+                Assert.Equal(new[] { "甲门窗", "乙门窗" }, Column(Grid(list), "NCodeName"));
+                TreeView regions = list.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<TreeView>()).Single();
                 Assert.Equal(new[] { "客户区域", "华北(2)", "华南(0)" }, regions.Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+                FindButton(list, "btnOpenAdd").PerformClick();
+                Application.DoEvents();
+                Check();
+                Control added = Assert.IsType<ZalveZa.BD.NCode_d>(main.TabApp.SelectedTab.Controls[0]);
+                FindEditor(added, "NCodeName").Text = "丙门窗";
+                FindEditor(added, "ContactMan").Text = "张三";
+                FindButton(added, "AddSubmitOnly").PerformClick();
+                Application.DoEvents();
+                Check();
+                Assert.Equal("张三", Convert.ToString(Scalar("select ContactMan from dbo.BDCustomer where NCodeName = N'丙门窗'")).TrimEnd());
+
+                main.TabApp.SelectedTab = listTab;
+                FindButton(list, "Refresh").PerformClick();
+                Application.DoEvents();
+                Check();
+                Assert.Equal(new[] { "甲门窗", "乙门窗", "丙门窗" }, Column(Grid(list), "NCodeName"));
+                Grid(list).CurrentCell = Grid(list).Rows[2].Cells["NCodeName"];
+                FindButton(list, "btnOpenEdit").PerformClick();
+                Application.DoEvents();
+                Check();
+                Control opened = Assert.IsType<ZalveZa.BD.NCode_d>(main.TabApp.SelectedTab.Controls[0]);
+                Assert.Equal("丙门窗", FindEditor(opened, "NCodeName").Text.TrimEnd());
+                Assert.Equal("张三", FindEditor(opened, "ContactMan").Text.TrimEnd());
                 main.Close();
             }
         }
