@@ -1199,7 +1199,7 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021700, 'SBPermissionDepartment', 'PermissionDepartmentID' )
 go
 create view dbo.PTWorkProcedureQuery as
-select b.NCodeItemID, b.NCode, b.NCodeName, b.Description, w.WorkProcedureType, w.WorkProcedureSN
+select b.NCodeItemID, w.WorkProcedureNCodeID, b.NCode, b.NCodeName, b.Description, w.WorkProcedureType, w.WorkProcedureSN
 from dbo.BDNCode b inner join dbo.PTWorkProcedure w on w.WorkProcedureNCodeID = b.NCodeItemID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012405, 'PTWorkProcedureQuery', 'NCodeItemID' )
@@ -1219,6 +1219,10 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
+-- and its delete button (C1): the chosen procedures deleted by PT's 1012402 (BLLPTWorkProcedure.Delete, by the rows'
+-- WorkProcedureNCodeID), the list queried again.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10124, 2, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 -- PT (065): the outer orders' stock bill dialog (frmOuterOrderCreateStockBill, shown by the outer order in/out stock
 -- query) reads the profile warehouse, a code row, by select type 30400 (ClientExcuteSQL.ExecuteViewQuery; IM's stock
@@ -2896,6 +2900,12 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 10003, 2, 'btnOpenEdit', N'修改', 'OE', 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
 values ( 10003, 3, 'Refresh', N'刷新', 'LP&C1', 1, 1, 1 )
+-- BDCustomer_Query's own buttons (C1): the chosen customer's attachments (BDAccessory_q over object 396 in a dialog) and
+-- the class's forbidden codes to enable again (31007 over object 375 in a dialog).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 4, 'btnAccessory', N'附件', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 5, 'btnUnForbid', N'反禁用', 'C1', 1, 1, 1 )
 go
 -- IM (061): the item's daily stock ledger (38019, object 10269 as the item in/out daily report opens it for one of its
 -- rows) lists the item's stock bill lines (select type 1014330) and starts from its balance before the first day
@@ -4700,9 +4710,10 @@ go
 -- BDNCodePage_tv opens it: "_BizObjID=375&NCodeClassID=.."): the codes of BDNCode, filtered by the page to the class's
 -- forbidden ones (NCodeForbidden = 1 and NCodeClassID), listed by select type 37500; the toolbar's btnSelectAll and
 -- btnUnForbid (C1) check the rows and re-enable the checked codes by BLLBDNCode's 1001707 (UnForbidMulti). The
--- object's other callers' criteria (fTVParentItemID, ItemType) are columns no file defines and are not given.
+-- The customer list's btnUnForbid opens it with fTVParentItemID, the customers' class: a code's parent in the tree,
+-- its class for a top-level code. The criterion ItemType is a column no file defines and is not given.
 create view dbo.BDNCodeForbiddenQuery as
-select NCodeItemID, NCodeClassID, NCode, NCodeName, NCodeForbidden, Description
+select NCodeItemID, NCodeClassID, NCode, NCodeName, NCodeForbidden, Description, isnull(ParentNCodeItemID, NCodeClassID) as fTVParentItemID
 from dbo.BDNCode
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37500, 'BDNCodeForbiddenQuery', 'NCodeItemID' )
