@@ -1275,7 +1275,7 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021700, 'SBPermissionDepartment', 'PermissionDepartmentID' )
 go
 create view dbo.PTWorkProcedureQuery as
-select b.NCodeItemID, b.NCode, b.NCodeName, b.Description, w.WorkProcedureType, w.WorkProcedureSN
+select b.NCodeItemID, w.WorkProcedureNCodeID, b.NCode, b.NCodeName, b.Description, w.WorkProcedureType, w.WorkProcedureSN
 from dbo.BDNCode b inner join dbo.PTWorkProcedure w on w.WorkProcedureNCodeID = b.NCodeItemID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012405, 'PTWorkProcedureQuery', 'NCodeItemID' )
@@ -1295,6 +1295,10 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
+-- and its delete button (C1): the chosen procedures deleted by PT's 1012402 (BLLPTWorkProcedure.Delete, by the rows'
+-- WorkProcedureNCodeID), the list queried again.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10124, 2, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 -- PT (065): the outer orders' stock bill dialog (frmOuterOrderCreateStockBill, shown by the outer order in/out stock
 -- query) reads the profile warehouse, a code row, by select type 30400 (ClientExcuteSQL.ExecuteViewQuery; IM's stock
@@ -1669,7 +1673,37 @@ create table dbo.BDCustomer (
 	IsNeedSubscription	t_Bool null,
 	CreditApproveAmount	t_Amount null,
 	CustomerAdvanceReceived	t_Amount null,
-	CustomerPaymentAmount	t_Amount null
+	CustomerPaymentAmount	t_Amount null,
+	ShortName		t_nDesc null,
+	Address			t_nDesc null,
+	ContactMan		t_nDesc null,
+	PhoneNumber		t_Desc null,
+	FaxNumber		t_Desc null,
+	Postalcode		t_Desc null,
+	PostalAddress		t_nDesc null,
+	DispatchAddress		t_nDesc null,
+	BankInfo		t_nDesc null,
+	BankAccountInfo		t_nDesc null,
+	CustomMusterDesc	t_nText null,
+	CreditLimitAmount	t_Amount null,
+	DefaultDiscountRate	t_Float null,
+	GuaranteeAmount		t_Amount null,
+	CustomOrderAmountRatePercent	t_Float null,
+	BargainPhone		t_Desc null,
+	BargainAddress		t_nDesc null,
+	AllowOutStockByReceived	t_Bool null,
+	CustomerBalanceType	t_Status null,
+	CreditLevelNCodeID	t_BigID null,
+	GroundNCodeID		t_BigID null,
+	FreightRouteNCodeID	t_BigID null,
+	ProvinceID		t_BigID null,
+	CityID			t_BigID null,
+	DistrictID		t_BigID null,
+	MeterialDiscountRate	t_Float null,
+	CustomMoreDesc		t_nText null,
+	SerialCode		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
 )
 create table dbo.BDEmployee (
 	NCodeItemID		t_BigID primary key,
@@ -1698,7 +1732,13 @@ create table dbo.BDEmployee (
 	ChangeTime		datetime null
 )
 create table dbo.EXCustomerExtend (
-	CustomerNCodeID		t_BigID primary key
+	CustomerNCodeID		t_BigID primary key,
+	CustomChange		t_nDesc null,
+	CustomChangeType	t_nDesc null,
+	CustomChangeDate	t_DTSmall null,
+	CustomSellType		t_nDesc null,
+	CustomSellBrand		t_nDesc null,
+	CustomSellDes		t_nDesc null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012700, 'SBPermissionCustomerQuery', 'PermissionCustomerID' )
@@ -2222,6 +2262,19 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3101101, 'BDNCodeTreeQuery', 'NCodeItemID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 31011, N'编码分类', 'NCodeItemID', 'NCodeItemID', 3101101, 1, 1, 0 )
+-- The stock coding page (31057, IMNCodePage): its tree lists the code classes of ShowType 40 by select type 34800.
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34800, 'BDNCodeClass', 'NCodeClassID' )
+-- The teaching videos (page 31022, BDTeachVideo): the video tree of select type 1006300, one row a folder or a video
+-- (its path the video file to play). None are seeded.
+create table dbo.BDTeachVideo (
+	TeachVideoID		t_BigID identity(1, 1) primary key,
+	TeachVideoParentID	t_BigID null,
+	TeachVideoName		t_nDesc null,
+	TeachVideoPath		t_nLongDesc null,
+	TeachVideoFullName	t_nLongDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1006300, 'BDTeachVideo', 'TeachVideoID' )
 go
 -- The SMS settings (page 31060, SMSSetting): a template a bill kind (OrderType), read by select type 1009801 and
 -- written by BLLSMSSetting (1009804 insert, 1009805 update: DALSMSSetting); the fields a template may name are the
@@ -2946,14 +2999,52 @@ go
 -- BD (058), the customers (page 31001, BDCustomer_q over business object 10003): the customers of select type 31101
 -- (dbo.BDCustomer) beside the customer-region tree, read by 1000300 (BLLBDNCodeTreeView.GetNCodeRegionLevel:
 -- 043's DALBDNCodeTreeView over dbo.BDNCodeClass / dbo.BDNCode, the regions being codes of class 1005).
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 10003, N'客户', 'NCodeItemID', 'NCodeItemID', 31101, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10003, N'客户', 'NCodeItemID', 'NCodeItemID', 31101, 31101, 31002, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10003, 1, 'NCode', 'NCode', N'客户编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10003, 2, 'NCodeName', 'NCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10003, 3, 'RegionNCodeID', 'RegionNCodeID', N'区域', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- The customers' region class (t_BDNCodeType's 1005): the root of the page's region tree, which the page requires.
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1005, N'区域' )
+-- The customers' class (6) and the customer's own page (31002, NCode_d over business object 10003, the object's edit
+-- page as the list's add button opens it, and a row of the list to edit): its record read by the same select type;
+-- a new customer saved by BD's 1000306 (BLLBDCustomer.Insert: the code from the name where none is typed, the code row,
+-- the customer and its extension row, the user's automatic customer right), an existing one by 1000307 (Update).
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 6, N'客户' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 1, 'NCodeItemID', N'客户ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 2, 'NCode', N'客户编码', 't_NumCode', 0, 1, 1, 1, 1, 1, 0, 1, 1, 100, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 3, 'NCodeName', N'客户名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 4, 'ContactMan', N'联系人', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 5, 'MobilePhoneNo', N'手机', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 6, 'Address', N'地址', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 5, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10003, 0, N'客户' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10003, 1, 'AddSubmitOnly', N'保存', 'RF&SP-1000306&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10003, 2, 'EditSubmit', N'保存', 'RF&SP-1000307&EV', 1, 1, 0, 0, 1, 1 )
+-- The list's toolbar: add (OA) and open the chosen row (OE) on the edit page above, and the refresh: the list queried
+-- again (LP) and the region tree rebuilt with its counts (C1: BDCustomer_Query's Refresh).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 1, 'btnOpenAdd', N'新增', 'OA', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 2, 'btnOpenEdit', N'修改', 'OE', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 3, 'Refresh', N'刷新', 'LP&C1', 1, 1, 1 )
+-- BDCustomer_Query's own buttons (C1): the chosen customer's attachments (BDAccessory_q over object 396 in a dialog) and
+-- the class's forbidden codes to enable again (31007 over object 375 in a dialog).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 4, 'btnAccessory', N'附件', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 5, 'btnUnForbid', N'反禁用', 'C1', 1, 1, 1 )
 go
 -- IM (061): the item's daily stock ledger (38019, object 10269 as the item in/out daily report opens it for one of its
 -- rows) lists the item's stock bill lines (select type 1014330) and starts from its balance before the first day
@@ -4747,6 +4838,56 @@ go
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 379, 1, 'btnSaveEdit', N'保存', 'RF&SP-37901&EV', 1, 1, 0, 0, 1, 1 )
 go
+-- The customers' history prices (page 31021, BDInvoiceHistoryPrice_q over business object 10062): select type 1006200,
+-- one row a customer's item price as SM's order lines record it (dbo.SMInvoiceHistoryPrice, made in SM's section), with
+-- the names and the item's property the page's customer and item trees filter by; 1006201 the parameter values that
+-- tell a price apart, shown in a column a watched door parameter (select type 34900).
+create view dbo.SMInvoiceHistoryPriceQuery as
+select p.HistoryPriceID, p.CustomerNCodeID, c.NCodeName as CustomerNCodeName, p.ItemNCodeID, i.NCodeName as ItemNCodeName,
+	m.ItemPropertyNCodeID01, p.BasePrice, p.HistoryPrice1, p.HistoryPrice2, p.HistoryPrice3, p.HistoryPrice4, p.HistoryPrice5
+from dbo.SMInvoiceHistoryPrice p left join dbo.BDNCode c on c.NCodeItemID = p.CustomerNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = p.ItemNCodeID
+	left join dbo.MMItemBase m on m.NCodeItemID = p.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1006200, 'SMInvoiceHistoryPriceQuery', 'HistoryPriceID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1006201, 'SMInvoiceHistoryDivParmValue', 'HistoryPriceID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10062, N'历史价格', 'HistoryPriceID', 'HistoryPriceID', 1006200, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 3, 'BasePrice', 'BasePrice', N'基价', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 4, 'HistoryPrice1', 'HistoryPrice1', N'历史价格1', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 5, 'HistoryPrice2', 'HistoryPrice2', N'历史价格2', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 6, 'HistoryPrice3', 'HistoryPrice3', N'历史价格3', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The system settings (page 31015, SBConfig over business object 10098, as CM's system settings page opens it): its
+-- category tree is select type 1009800 (dbo.SBConfigCategory, made in SB's section, as ConfigCategoryName: the
+-- categories the page's code names, 100 the system's, 200 the account set's, 2800 the stock's); the chosen category's
+-- settings are the object's query by SB's 1009801 (BLLSBConfig.GetList: dbo.SBConfig under that category with the
+-- values of dbo.SBConfigValue), a value edited saved at once by 1009800 (BLLSBConfig.Save).
+create view dbo.SBConfigCategoryQuery as
+select ConfigCategoryID, ConfigCategory as ConfigCategoryName, ConfigCategoryNeedSort
+from dbo.SBConfigCategory
+go
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 100, N'系统设置' )
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 200, N'账套设置' )
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2800, N'库存设置' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1009800, 'SBConfigCategoryQuery', 'ConfigCategoryID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate )
+values ( 10098, N'系统设置', 'ConfigID', 'ConfigID', 1009801, 1, 1, 0, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10098, 1, 'ConfigCaption', 'ConfigCaption', N'设置项', 't_nDesc', 160, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10098, 2, 'ConfigValue', 'ConfigValue', N'设置值', 't_nDesc', 120, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10098, 3, 'Description', 'Description', N'说明', 't_nDesc', 200, 1, 1, 1, 1, 1, 1, 25 )
+go
 -- The item locations (page 31029, BDItemLocation_q over business object 10216, as SM's simple invoice list opens it:
 -- "31029?_BizObjID=10216"): each location a code of class 2063 (BDNCode, its name and description) with its serial
 -- code (dbo.BDItemLocation, as 043's DALBDItemLocation writes it), listed by select type 1021600 under the columns
@@ -4779,9 +4920,10 @@ go
 -- BDNCodePage_tv opens it: "_BizObjID=375&NCodeClassID=.."): the codes of BDNCode, filtered by the page to the class's
 -- forbidden ones (NCodeForbidden = 1 and NCodeClassID), listed by select type 37500; the toolbar's btnSelectAll and
 -- btnUnForbid (C1) check the rows and re-enable the checked codes by BLLBDNCode's 1001707 (UnForbidMulti). The
--- object's other callers' criteria (fTVParentItemID, ItemType) are columns no file defines and are not given.
+-- The customer list's btnUnForbid opens it with fTVParentItemID, the customers' class: a code's parent in the tree,
+-- its class for a top-level code. The criterion ItemType is a column no file defines and is not given.
 create view dbo.BDNCodeForbiddenQuery as
-select NCodeItemID, NCodeClassID, NCode, NCodeName, NCodeForbidden, Description
+select NCodeItemID, NCodeClassID, NCode, NCodeName, NCodeForbidden, Description, isnull(ParentNCodeItemID, NCodeClassID) as fTVParentItemID
 from dbo.BDNCode
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37500, 'BDNCodeForbiddenQuery', 'NCodeItemID' )
@@ -7922,6 +8064,28 @@ go
 -- title and the URL with which its module's code opens it; the login's 1003701 gives them to the administrator.
 -- SM (068), MenuIDs 1000-1999
 -- BD (058), MenuIDs 2000-2999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2000, N'报表模板', '1063?_BizObjID=379', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2001, N'客户', '31001?_BizObjID=10003&NCodeClassID=6', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2002, N'图片导入', '31005', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2003, N'编码分类', '31011?_BizObjID=31011&fTVNCodeClassID=3', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2004, N'系统设置', '31015?_BizObjID=10098', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2005, N'历史价格', '31021?_BizObjID=10062', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2006, N'教学视频', '31022', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2007, N'记录锁', '31023?_BizObjID=10064', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2009, N'生产路线', '31028?_BizObjID=31028', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2010, N'库位', '31029?_BizObjID=10216', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2011, N'报表分类维护', '31030', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2012, N'铝型材系列', N'31032?_PageTitle=铝型材系列', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2013, N'送货司机', '31033?_BizObjID=11068', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2014, N'系统日志', '31034?_BizObjID=6004', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2015, N'工序', '31035?_BizObjID=10124', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2016, N'产品配色门幅', '31036?_BizObjID=11122&IsReadOnly=0', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2017, N'门板图参数', '31041?ShowType=0&IsAdd=1', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2018, N'系列流水号公式', '31041?ShowType=1', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2019, N'公式导入导出', '31044', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2020, N'网上订单禁用物料', '31048', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2021, N'库存编码', '31057', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2022, N'短信设置', '31060', 0 )
 
 -- CM (059), MenuIDs 3000-3999
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3000, N'皮肤页面', '46003', 0 )
