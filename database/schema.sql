@@ -1372,8 +1372,9 @@ create table dbo.IMStockBillDetail (
 go
 create view dbo.IMStockBillHeaderQuery as
 select h.StockBillNo, h.StockBillName, h.StockBillName as BillCoding, h.BDBillClassID, h.StockBillType, h.IsRedBill, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
-	h.DepartmentNCodeID, h.SupplierNCodeID, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus
+	h.DepartmentNCodeID, h.SupplierNCodeID, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus, c.StockInOutMode
 from dbo.IMStockBillHeader h left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
+	left join dbo.BDBillClass c on c.BDBillClassID = h.BDBillClassID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014320, 'IMStockBillHeaderQuery', 'StockBillNo' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -1386,6 +1387,13 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11121, 3, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 11121, 4, 'WarehouseNCodeName', 'WarehouseNCodeName', N'仓库', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- The stock-in bills' list (38004 over business object 20054, as the new stock manager's btnPurchaseInStockList and
+-- the main menu open it with StockInOutMode 1): the page keeps the bills whose class (dbo.BDBillClass) stocks in.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20054, N'入库清单', 'StockBillNo', 'StockBillNo', 1014320, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20054, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 11121
 go
 -- A fitting stock bill's detail page (38005) over business object 10237 (a stock count's stock-in bill of fittings,
 -- StockCheckDetail_Bill): its record read by the bill number from the same select type; its header fields. Its bill
@@ -7510,9 +7518,25 @@ go
 
 -- CM (059), MenuIDs 3000-3999
 -- IM (061), MenuIDs 4000-4999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4000, N'入库清单', N'38004?_BizObjID=20054&_PageTitle=入库清单&_ModuleLog=&StockInOutMode=1&WarehouseItemType=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4002, N'结账', '38007?_BizObjID=10201&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4003, N'会计期间', '38008?_BizObjID=10201&_ModuleLog=&FiscalPeriodOperation=true', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4004, N'收发存汇总表', '38009?_BizObjID=492&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4005, N'物控管理', '38010', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4006, N'盘点清单', '38012?_BizObjID=424&_ModuleLog=&ButtonType=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4007, N'库存价值', '38016?_BizObjID=10257&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4008, N'物品收发日报表', '38017?_BizObjID=423&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4009, N'隐藏物料', '38020?_BizObjID=20053&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4010, N'材料出库单', '38025?_BizObjID=11138', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4012, N'库存管理', '38029?_BizObjID=11139', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4013, N'材料入库单', '38030?_BizObjID=11137', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4014, N'货位库存', '38033?_BizObjID=306&_ModuleLog=', 0 )
 
 -- AM (056), MenuIDs 5000-5999
 -- PM (064), MenuIDs 6000-6999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 6000, N'采购订单', '39001?_BizObjID=10168', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 6001, N'MTS采购订单浏览', '39008?_BizObjID=20087', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 6002, N'采购申请单', '39009?_BizObjID=20101', 0 )
 
 -- RP (066), MenuIDs 8000-8999
 -- SB (067), MenuIDs 5-999
