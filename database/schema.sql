@@ -7506,6 +7506,35 @@ go
 -- opens on its own (its query and list pages, its standalone setting, tool and report pages), under the page's own
 -- title and the URL with which its module's code opens it; the login's 1003701 gives them to the administrator.
 -- SM (068), MenuIDs 1000-1999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1000, N'门类销售订单', '30001?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1001, N'销售订单', '30003?_BizObjID=10004', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1002, N'订单收订', '30004?_BizObjID=10005', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1003, N'订单入库', '30006?_BizObjID=10007', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1004, N'订单收款', '30007?_BizObjID=10008', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1005, N'参数', '30011?_BizObjID=10031&_PageTitle=参数', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1006, N'下单参数', '30014?_BizObjID=10033', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1007, N'收款单', '30015?_BizObjID=10010', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1008, N'传真任务', '30016?_BizObjID=3200', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1009, N'订单变更', '30023?_BizObjID=10099', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1010, N'生产进度', '30027?_BizObjID=10123', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1011, N'销售订单主管审核', '30035?_BizObjID=10220', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1012, N'门类销售订单', '30036?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1013, N'出库单', '30038?_BizObjID=10222', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1014, N'出库记录', '30039?_BizObjID=10226', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1015, N'整单出库', '30040?_BizObjID=10043', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1016, N'颜色价格', '30046?_BizObjID=10255', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1017, N'计价方案', '30049', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1018, N'门类销售订单', '30052?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1019, N'安全库存生成', '30056?_BizObjID=11070&_PageStatus=_Add', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1020, N'收款单', '30064?_BizObjID=10010', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1021, N'门类销售订单', '30065?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1022, N'订单材料入库', '30068?_BizObjID=3130&sySceneByMenu=20024', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1023, N'可发货订单', '30070?_BizObjID=10076', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1024, N'订单材料入库', '30072?_BizObjID=3130', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1025, N'订单材料入库', '30074?_BizObjID=3130', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1026, N'订单材料入库', '30075?_BizObjID=3130', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1027, N'确认发货', '30100?_BizObjID=10042', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1028, N'收款单', '30102?_BizObjID=10010', 0 )
 -- BD (058), MenuIDs 2000-2999
 
 -- CM (059), MenuIDs 3000-3999
