@@ -339,10 +339,11 @@ insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, Changed
 values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'admin', getdate() )
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 -- The administrator's main menus: pages of the SB module (067's PageFactory: 210 users, 211 user groups,
--- 218 rights, 232 the password change in a dialog).
+-- 221 the rights control, 232 the password change in a dialog; the rights 218 open from the users' page on the user
+-- or group chosen there).
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210?_BizObjID=10036', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211?_BizObjID=15', 0 )
-insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限设置', '218', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限控制', '221?_BizObjID=33', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4, N'修改密码', '232?_BizObjID=10038', 1 )
 go
 
@@ -836,7 +837,9 @@ go
 -- type 1000: the users' view as its callers read it, one row a user and group, the name as LoginNameCurr), 15 the
 -- user groups (page 211, 1501: its table).
 create view dbo.SBUserQuery as
-select u.UserID, u.LoginName as LoginNameCurr, u.Description, u.IsForbidLogin, u.EmployeeNCodeID, g.UserGroupID, g.UserGroup
+select u.UserID, u.LoginName as LoginNameCurr, u.Description, u.IsForbidLogin, u.EmployeeNCodeID, g.UserGroupID, g.UserGroup,
+	u.UserPassword, u.ParentUserID, u.HaveUserManagePermission, u.BrowseOtherUserPermission, u.PermitSysDefaultCriteria,
+	u.PermitGridExport, u.PermitRptExport, u.PermitUpdateRpt
 from dbo.SBUser u left join dbo.SBUserRelation r on r.UserID = u.UserID left join dbo.SBUserGroup g on g.UserGroupID = r.UserGroupID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1000, 'SBUserQuery', 'UserID' )
@@ -879,6 +882,56 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 10036, 6, 'btnPermissionData', N'数据权限', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 7, 'btnAppUserPermission', N'网上订单权限', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+
+-- The user's own edit page (216, UserDefine, over the users' object 10036: its EditPageType, which page 210's
+-- btnOpenAdd (OA) opens in _Add and a row of its list in _Edit; its btnRefresh (LP) lists the users again after a
+-- save): the fields its User_Field places (the password typed
+-- twice, UserPasswordSnd its repeat; the groups moved into its left list go as UserGroupIDStr, read from all groups by
+-- select type 1200 and from the user's by 1300); its buttons as its User_Button names them: AddSubmit saves a new user
+-- by SB's 1003600 (BLLSBUser.Insert, its groups into dbo.SBUserRelation), EditSubmit an existing one by 1003601
+-- (Update), btnClose; read back by MTSelectType 1000 (the users' view with the user's other columns).
+update dbo.ERP_BizObj set EditPageType = 216, MTSelectType = 1000 where BizObjID = 10036
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1200, 'SBUserGroup', 'UserGroupID' )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10036, 0, 'btnOpenAdd', N'新增用户', 'OA', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10036, 8, 'btnRefresh', N'刷新', 'LP', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
+values ( 10036, 1, 'UserID', N'用户ID', 't_ID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1, '0' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 2, 'LoginNameCurr', N'用户名', 't_nUser', 0, 1, 1, 1, 1, 1, 0, 0, 0, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 4, 'EmployeeNCodeID', N'职员', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 5, 'ParentUserID', N'上级用户', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 6, 'UserPassword', N'密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 5, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 7, 'UserPasswordSnd', N'确认密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 6, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 8, 'HaveUserManagePermission', N'用户管理权限', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 7, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 9, 'BrowseOtherUserPermission', N'浏览其他用户权限', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 8, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 10, 'PermitSysDefaultCriteria', N'系统默认查询条件', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 9, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 11, 'PermitGridExport', N'表格导出', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 10, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 12, 'PermitRptExport', N'报表导出', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 11, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 13, 'PermitUpdateRpt', N'修改报表', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 12, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 14, 'IsForbidLogin', N'禁止登录', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 13, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10036, 0, N'用户' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 1, 'AddSubmit', N'保存', 'RF&SP-1003600&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 2, 'EditSubmit', N'保存', 'RF&SP-1003601&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 3, 'btnClose', N'关闭', 'CS', 1, 1, 1, 1, 1, 1 )
 go
 
 -- The video tutorials that a page's help button lists (063 VideoHelper: select type 1012000 by
@@ -1222,7 +1275,7 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1021700, 'SBPermissionDepartment', 'PermissionDepartmentID' )
 go
 create view dbo.PTWorkProcedureQuery as
-select b.NCodeItemID, b.NCode, b.NCodeName, b.Description, w.WorkProcedureType, w.WorkProcedureSN
+select b.NCodeItemID, w.WorkProcedureNCodeID, b.NCode, b.NCodeName, b.Description, w.WorkProcedureType, w.WorkProcedureSN
 from dbo.BDNCode b inner join dbo.PTWorkProcedure w on w.WorkProcedureNCodeID = b.NCodeItemID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012405, 'PTWorkProcedureQuery', 'NCodeItemID' )
@@ -1242,6 +1295,10 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10124, 6, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10124, 1, 'btnCreateSN', N'生成条码', 'C1', 1, 1, 1, 1, 1, 1 )
+-- and its delete button (C1): the chosen procedures deleted by PT's 1012402 (BLLPTWorkProcedure.Delete, by the rows'
+-- WorkProcedureNCodeID), the list queried again.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10124, 2, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 -- PT (065): the outer orders' stock bill dialog (frmOuterOrderCreateStockBill, shown by the outer order in/out stock
 -- query) reads the profile warehouse, a code row, by select type 30400 (ClientExcuteSQL.ExecuteViewQuery; IM's stock
@@ -1395,8 +1452,9 @@ create table dbo.IMStockBillDetail (
 go
 create view dbo.IMStockBillHeaderQuery as
 select h.StockBillNo, h.StockBillName, h.StockBillName as BillCoding, h.BDBillClassID, h.StockBillType, h.IsRedBill, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
-	h.DepartmentNCodeID, h.SupplierNCodeID, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus
+	h.DepartmentNCodeID, h.SupplierNCodeID, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus, c.StockInOutMode
 from dbo.IMStockBillHeader h left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
+	left join dbo.BDBillClass c on c.BDBillClassID = h.BDBillClassID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014320, 'IMStockBillHeaderQuery', 'StockBillNo' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -1409,6 +1467,13 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11121, 3, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 11121, 4, 'WarehouseNCodeName', 'WarehouseNCodeName', N'仓库', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- The stock-in bills' list (38004 over business object 20054, as the new stock manager's btnPurchaseInStockList and
+-- the main menu open it with StockInOutMode 1): the page keeps the bills whose class (dbo.BDBillClass) stocks in.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20054, N'入库清单', 'StockBillNo', 'StockBillNo', 1014320, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20054, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 11121
 go
 -- A fitting stock bill's detail page (38005) over business object 10237 (a stock count's stock-in bill of fittings,
 -- StockCheckDetail_Bill): its record read by the bill number from the same select type; its header fields. Its bill
@@ -1616,7 +1681,37 @@ create table dbo.BDCustomer (
 	IsNeedSubscription	t_Bool null,
 	CreditApproveAmount	t_Amount null,
 	CustomerAdvanceReceived	t_Amount null,
-	CustomerPaymentAmount	t_Amount null
+	CustomerPaymentAmount	t_Amount null,
+	ShortName		t_nDesc null,
+	Address			t_nDesc null,
+	ContactMan		t_nDesc null,
+	PhoneNumber		t_Desc null,
+	FaxNumber		t_Desc null,
+	Postalcode		t_Desc null,
+	PostalAddress		t_nDesc null,
+	DispatchAddress		t_nDesc null,
+	BankInfo		t_nDesc null,
+	BankAccountInfo		t_nDesc null,
+	CustomMusterDesc	t_nText null,
+	CreditLimitAmount	t_Amount null,
+	DefaultDiscountRate	t_Float null,
+	GuaranteeAmount		t_Amount null,
+	CustomOrderAmountRatePercent	t_Float null,
+	BargainPhone		t_Desc null,
+	BargainAddress		t_nDesc null,
+	AllowOutStockByReceived	t_Bool null,
+	CustomerBalanceType	t_Status null,
+	CreditLevelNCodeID	t_BigID null,
+	GroundNCodeID		t_BigID null,
+	FreightRouteNCodeID	t_BigID null,
+	ProvinceID		t_BigID null,
+	CityID			t_BigID null,
+	DistrictID		t_BigID null,
+	MeterialDiscountRate	t_Float null,
+	CustomMoreDesc		t_nText null,
+	SerialCode		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null
 )
 create table dbo.BDEmployee (
 	NCodeItemID		t_BigID primary key,
@@ -1645,7 +1740,13 @@ create table dbo.BDEmployee (
 	ChangeTime		datetime null
 )
 create table dbo.EXCustomerExtend (
-	CustomerNCodeID		t_BigID primary key
+	CustomerNCodeID		t_BigID primary key,
+	CustomChange		t_nDesc null,
+	CustomChangeType	t_nDesc null,
+	CustomChangeDate	t_DTSmall null,
+	CustomSellType		t_nDesc null,
+	CustomSellBrand		t_nDesc null,
+	CustomSellDes		t_nDesc null
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1012700, 'SBPermissionCustomerQuery', 'PermissionCustomerID' )
@@ -2205,6 +2306,19 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3101101, 'BDNCodeTreeQuery', 'NCodeItemID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 31011, N'编码分类', 'NCodeItemID', 'NCodeItemID', 3101101, 1, 1, 0 )
+-- The stock coding page (31057, IMNCodePage): its tree lists the code classes of ShowType 40 by select type 34800.
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 34800, 'BDNCodeClass', 'NCodeClassID' )
+-- The teaching videos (page 31022, BDTeachVideo): the video tree of select type 1006300, one row a folder or a video
+-- (its path the video file to play). None are seeded.
+create table dbo.BDTeachVideo (
+	TeachVideoID		t_BigID identity(1, 1) primary key,
+	TeachVideoParentID	t_BigID null,
+	TeachVideoName		t_nDesc null,
+	TeachVideoPath		t_nLongDesc null,
+	TeachVideoFullName	t_nLongDesc null
+)
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1006300, 'BDTeachVideo', 'TeachVideoID' )
 go
 -- The SMS settings (page 31060, SMSSetting): a template a bill kind (OrderType), read by select type 1009801 and
 -- written by BLLSMSSetting (1009804 insert, 1009805 update: DALSMSSetting); the fields a template may name are the
@@ -2932,14 +3046,52 @@ go
 -- BD (058), the customers (page 31001, BDCustomer_q over business object 10003): the customers of select type 31101
 -- (dbo.BDCustomer) beside the customer-region tree, read by 1000300 (BLLBDNCodeTreeView.GetNCodeRegionLevel:
 -- 043's DALBDNCodeTreeView over dbo.BDNCodeClass / dbo.BDNCode, the regions being codes of class 1005).
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
-values ( 10003, N'客户', 'NCodeItemID', 'NCodeItemID', 31101, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10003, N'客户', 'NCodeItemID', 'NCodeItemID', 31101, 31101, 31002, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10003, 1, 'NCode', 'NCode', N'客户编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10003, 2, 'NCodeName', 'NCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10003, 3, 'RegionNCodeID', 'RegionNCodeID', N'区域', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- The customers' region class (t_BDNCodeType's 1005): the root of the page's region tree, which the page requires.
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1005, N'区域' )
+-- The customers' class (6) and the customer's own page (31002, NCode_d over business object 10003, the object's edit
+-- page as the list's add button opens it, and a row of the list to edit): its record read by the same select type;
+-- a new customer saved by BD's 1000306 (BLLBDCustomer.Insert: the code from the name where none is typed, the code row,
+-- the customer and its extension row, the user's automatic customer right), an existing one by 1000307 (Update).
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 6, N'客户' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 1, 'NCodeItemID', N'客户ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 2, 'NCode', N'客户编码', 't_NumCode', 0, 1, 1, 1, 1, 1, 0, 1, 1, 100, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 3, 'NCodeName', N'客户名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 0, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 4, 'ContactMan', N'联系人', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 5, 'MobilePhoneNo', N'手机', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 6, 'Address', N'地址', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 5, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10003, 0, N'客户' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10003, 1, 'AddSubmitOnly', N'保存', 'RF&SP-1000306&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10003, 2, 'EditSubmit', N'保存', 'RF&SP-1000307&EV', 1, 1, 0, 0, 1, 1 )
+-- The list's toolbar: add (OA) and open the chosen row (OE) on the edit page above, and the refresh: the list queried
+-- again (LP) and the region tree rebuilt with its counts (C1: BDCustomer_Query's Refresh).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 1, 'btnOpenAdd', N'新增', 'OA', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 2, 'btnOpenEdit', N'修改', 'OE', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 3, 'Refresh', N'刷新', 'LP&C1', 1, 1, 1 )
+-- BDCustomer_Query's own buttons (C1): the chosen customer's attachments (BDAccessory_q over object 396 in a dialog) and
+-- the class's forbidden codes to enable again (31007 over object 375 in a dialog).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 4, 'btnAccessory', N'附件', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10003, 5, 'btnUnForbid', N'反禁用', 'C1', 1, 1, 1 )
 go
 -- IM (061): the item's daily stock ledger (38019, object 10269 as the item in/out daily report opens it for one of its
 -- rows) lists the item's stock bill lines (select type 1014330) and starts from its balance before the first day
@@ -4733,6 +4885,56 @@ go
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 379, 1, 'btnSaveEdit', N'保存', 'RF&SP-37901&EV', 1, 1, 0, 0, 1, 1 )
 go
+-- The customers' history prices (page 31021, BDInvoiceHistoryPrice_q over business object 10062): select type 1006200,
+-- one row a customer's item price as SM's order lines record it (dbo.SMInvoiceHistoryPrice, made in SM's section), with
+-- the names and the item's property the page's customer and item trees filter by; 1006201 the parameter values that
+-- tell a price apart, shown in a column a watched door parameter (select type 34900).
+create view dbo.SMInvoiceHistoryPriceQuery as
+select p.HistoryPriceID, p.CustomerNCodeID, c.NCodeName as CustomerNCodeName, p.ItemNCodeID, i.NCodeName as ItemNCodeName,
+	m.ItemPropertyNCodeID01, p.BasePrice, p.HistoryPrice1, p.HistoryPrice2, p.HistoryPrice3, p.HistoryPrice4, p.HistoryPrice5
+from dbo.SMInvoiceHistoryPrice p left join dbo.BDNCode c on c.NCodeItemID = p.CustomerNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = p.ItemNCodeID
+	left join dbo.MMItemBase m on m.NCodeItemID = p.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1006200, 'SMInvoiceHistoryPriceQuery', 'HistoryPriceID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1006201, 'SMInvoiceHistoryDivParmValue', 'HistoryPriceID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10062, N'历史价格', 'HistoryPriceID', 'HistoryPriceID', 1006200, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 2, 'ItemNCodeName', 'ItemNCodeName', N'产品', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 3, 'BasePrice', 'BasePrice', N'基价', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 4, 'HistoryPrice1', 'HistoryPrice1', N'历史价格1', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 5, 'HistoryPrice2', 'HistoryPrice2', N'历史价格2', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10062, 6, 'HistoryPrice3', 'HistoryPrice3', N'历史价格3', 't_Price', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+-- The system settings (page 31015, SBConfig over business object 10098, as CM's system settings page opens it): its
+-- category tree is select type 1009800 (dbo.SBConfigCategory, made in SB's section, as ConfigCategoryName: the
+-- categories the page's code names, 100 the system's, 200 the account set's, 2800 the stock's); the chosen category's
+-- settings are the object's query by SB's 1009801 (BLLSBConfig.GetList: dbo.SBConfig under that category with the
+-- values of dbo.SBConfigValue), a value edited saved at once by 1009800 (BLLSBConfig.Save).
+create view dbo.SBConfigCategoryQuery as
+select ConfigCategoryID, ConfigCategory as ConfigCategoryName, ConfigCategoryNeedSort
+from dbo.SBConfigCategory
+go
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 100, N'系统设置' )
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 200, N'账套设置' )
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2800, N'库存设置' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1009800, 'SBConfigCategoryQuery', 'ConfigCategoryID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowUpdate )
+values ( 10098, N'系统设置', 'ConfigID', 'ConfigID', 1009801, 1, 1, 0, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10098, 1, 'ConfigCaption', 'ConfigCaption', N'设置项', 't_nDesc', 160, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10098, 2, 'ConfigValue', 'ConfigValue', N'设置值', 't_nDesc', 120, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10098, 3, 'Description', 'Description', N'说明', 't_nDesc', 200, 1, 1, 1, 1, 1, 1, 25 )
+go
 -- The item locations (page 31029, BDItemLocation_q over business object 10216, as SM's simple invoice list opens it:
 -- "31029?_BizObjID=10216"): each location a code of class 2063 (BDNCode, its name and description) with its serial
 -- code (dbo.BDItemLocation, as 043's DALBDItemLocation writes it), listed by select type 1021600 under the columns
@@ -4765,9 +4967,10 @@ go
 -- BDNCodePage_tv opens it: "_BizObjID=375&NCodeClassID=.."): the codes of BDNCode, filtered by the page to the class's
 -- forbidden ones (NCodeForbidden = 1 and NCodeClassID), listed by select type 37500; the toolbar's btnSelectAll and
 -- btnUnForbid (C1) check the rows and re-enable the checked codes by BLLBDNCode's 1001707 (UnForbidMulti). The
--- object's other callers' criteria (fTVParentItemID, ItemType) are columns no file defines and are not given.
+-- The customer list's btnUnForbid opens it with fTVParentItemID, the customers' class: a code's parent in the tree,
+-- its class for a top-level code. The criterion ItemType is a column no file defines and is not given.
 create view dbo.BDNCodeForbiddenQuery as
-select NCodeItemID, NCodeClassID, NCode, NCodeName, NCodeForbidden, Description
+select NCodeItemID, NCodeClassID, NCode, NCodeName, NCodeForbidden, Description, isnull(ParentNCodeItemID, NCodeClassID) as fTVParentItemID
 from dbo.BDNCode
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37500, 'BDNCodeForbiddenQuery', 'NCodeItemID' )
@@ -5056,8 +5259,8 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 11122, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1 )
 go
 
--- SB (067), part five (tests/Client/SBHostJobs4Tests.cs): the user group's own edit page (217, UserGroupDefine, as
--- the users' page opens it: business object 12 in _Add): the group's name, description and admin flag, its members
+-- SB (067), part five (tests/Client/SBMenuJobsTests.cs): the user group's own edit page (217, UserGroupDefine, as
+-- the users' page's 新增用户组 opens it: business object 12 in _Add): the group's name, description and admin flag, its members
 -- moved between the page's two lists (UserIDStr); the group's key is in the record the page's fields read (0 for a
 -- new group: the page lists the group's members by it before saving); its save (the page's AddSubmit/EditSubmit buttons) runs SB's
 -- 1005000 (BLLSBUserGroup.Insert, the members into dbo.SBUserRelation) and 1005001 (Update); read back by 1501.
@@ -7907,13 +8110,77 @@ go
 -- opens on its own (its query and list pages, its standalone setting, tool and report pages), under the page's own
 -- title and the URL with which its module's code opens it; the login's 1003701 gives them to the administrator.
 -- SM (068), MenuIDs 1000-1999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1000, N'门类销售订单', '30001?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1001, N'销售订单', '30003?_BizObjID=10004', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1002, N'订单收订', '30004?_BizObjID=10005', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1003, N'订单入库', '30006?_BizObjID=10007', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1004, N'订单收款', '30007?_BizObjID=10008', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1005, N'参数', '30011?_BizObjID=10031&_PageTitle=参数', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1006, N'下单参数', '30014?_BizObjID=10033', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1007, N'收款单', '30015?_BizObjID=10010', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1008, N'传真任务', '30016?_BizObjID=3200', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1009, N'订单变更', '30023?_BizObjID=10099', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1010, N'生产进度', '30027?_BizObjID=10123', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1011, N'销售订单主管审核', '30035?_BizObjID=10220', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1012, N'门类销售订单', '30036?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1013, N'出库单', '30038?_BizObjID=10222', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1014, N'出库记录', '30039?_BizObjID=10226', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1015, N'整单出库', '30040?_BizObjID=10043', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1016, N'颜色价格', '30046?_BizObjID=10255', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1017, N'计价方案', '30049', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1018, N'门类销售订单', '30052?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1019, N'安全库存生成', '30056?_BizObjID=11070&_PageStatus=_Add', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1020, N'收款单', '30064?_BizObjID=10010', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1021, N'门类销售订单', '30065?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1022, N'订单材料入库', '30068?_BizObjID=3130&sySceneByMenu=20024', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1023, N'可发货订单', '30070?_BizObjID=10076', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1024, N'订单材料入库', '30072?_BizObjID=3130', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1025, N'订单材料入库', '30074?_BizObjID=3130', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1026, N'订单材料入库', '30075?_BizObjID=3130', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1027, N'确认发货', '30100?_BizObjID=10042', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1028, N'收款单', '30102?_BizObjID=10010', 0 )
 -- BD (058), MenuIDs 2000-2999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2000, N'报表模板', '1063?_BizObjID=379', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2001, N'客户', '31001?_BizObjID=10003&NCodeClassID=6', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2002, N'图片导入', '31005', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2003, N'编码分类', '31011?_BizObjID=31011&fTVNCodeClassID=3', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2004, N'系统设置', '31015?_BizObjID=10098', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2005, N'历史价格', '31021?_BizObjID=10062', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2006, N'教学视频', '31022', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2007, N'记录锁', '31023?_BizObjID=10064', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2009, N'生产路线', '31028?_BizObjID=31028', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2010, N'库位', '31029?_BizObjID=10216', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2011, N'报表分类维护', '31030', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2012, N'铝型材系列', N'31032?_PageTitle=铝型材系列', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2013, N'送货司机', '31033?_BizObjID=11068', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2014, N'系统日志', '31034?_BizObjID=6004', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2015, N'工序', '31035?_BizObjID=10124', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2016, N'产品配色门幅', '31036?_BizObjID=11122&IsReadOnly=0', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2017, N'门板图参数', '31041?ShowType=0&IsAdd=1', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2018, N'系列流水号公式', '31041?ShowType=1', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2019, N'公式导入导出', '31044', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2020, N'网上订单禁用物料', '31048', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2021, N'库存编码', '31057', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2022, N'短信设置', '31060', 0 )
 
 -- CM (059), MenuIDs 3000-3999
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3000, N'皮肤页面', '46003', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3001, N'系统管理菜单', '46012', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3002, N'公司名称更换', '46015', 1 )
 -- IM (061), MenuIDs 4000-4999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4000, N'入库清单', N'38004?_BizObjID=20054&_PageTitle=入库清单&_ModuleLog=&StockInOutMode=1&WarehouseItemType=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4002, N'结账', '38007?_BizObjID=10201&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4003, N'会计期间', '38008?_BizObjID=10201&_ModuleLog=&FiscalPeriodOperation=true', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4004, N'收发存汇总表', '38009?_BizObjID=492&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4005, N'物控管理', '38010', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4006, N'盘点清单', '38012?_BizObjID=424&_ModuleLog=&ButtonType=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4007, N'库存价值', '38016?_BizObjID=10257&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4008, N'物品收发日报表', '38017?_BizObjID=423&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4009, N'隐藏物料', '38020?_BizObjID=20053&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4010, N'材料出库单', '38025?_BizObjID=11138', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4012, N'库存管理', '38029?_BizObjID=11139', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4013, N'材料入库单', '38030?_BizObjID=11137', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4014, N'货位库存', '38033?_BizObjID=306&_ModuleLog=', 0 )
 
 -- AM (056), MenuIDs 5000-5999
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5000, N'客户月度销售额统计表', '32001?_BizObjID=10044', 0 )
@@ -7931,12 +8198,27 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5011, N'�
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5012, N'客户销售类型月度统计', '32017?_BizObjID=20071', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5013, N'客户产品销量排名', '32020?_BizObjID=20098', 0 )
 -- PM (064), MenuIDs 6000-6999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 6000, N'采购订单', '39001?_BizObjID=10168', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 6001, N'MTS采购订单浏览', '39008?_BizObjID=20087', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 6002, N'采购申请单', '39009?_BizObjID=20101', 0 )
 
 -- RP (066), MenuIDs 8000-8999
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8000, N'应付管理', '41002', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8001, N'付款单', '41003?_BizObjID=10202', 1 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8002, N'其他收款单', '41007?_BizObjID=11095', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8003, N'其他付款单', '41009?_BizObjID=11097', 1 )
--- SB (067), MenuIDs 5-999
+-- SB (067), MenuIDs 5-999 (here each its page's code); its other pages open from these with a key or the user or
+-- group chosen (216/217, 218, 222, 224, 226, 228-231, 234, 237/238), or from no built page (212, 244-246)
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 220, N'权限列表', '220?_BizObjID=14', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 223, N'字段权限', '223?_BizObjID=35', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 225, N'数据权限', '225?_BizObjID=38', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 233, N'型材配置', '233?_BizObjID=2454', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 235, N'采购价格设置', '235', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 236, N'系统日志', '236?_BizObjID=2360', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 239, N'客户权限', '239', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 240, N'部门权限', '240', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 241, N'数据权限设置', '241', 0 )
 
--- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999
+-- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999: none. 063's pages (301-307) and 071's
+-- generic pages (100-117) open from a page or a button with its object, key or caller's values, or from no code (303,
+-- 306, 113); the reports show through RequestReport, and no built factory names a page of PT, WP or TD
