@@ -139,6 +139,7 @@ create table dbo.SBUser (
 )
 
 create table dbo.SBUserRelation (
+	UserRelationID		t_ID identity(1, 1) primary key,
 	UserID			t_ID not null,
 	UserGroupID		t_ID not null
 )
@@ -2096,6 +2097,44 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 13, 2, 'OperationContent', 'OperationContent', N'内容', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 13, 3, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+go
+-- The rights dialog (UserPermission) that the users' page (210) opens on the user or group chosen (its 权限管理,
+-- btnPermissionManage, or a row's 设置权限): its menus (business object 10045, select type 1004500: the menu operation
+-- groups, the .M codes, with the flags its query filters by and a PermissionType the dialog fills from 1003702 in
+-- OperationType 0) and their query and
+-- operation rights (10047, read by its SP 1003702: BLLSBPermission.GetPermission in the request form that names
+-- OperationType and SoftFlag, the rows of OperationType 1 and 2 under the menu's parent group); its 更新 (btnSubmit)
+-- saves the ticked rights by SP 1003703 (BLLSBPermission.SetPermission, one row an operation).
+create view dbo.SBOperationGroupMenu as
+select q.OperationGroupCode, q.OperationGroup, q.ParentOperationGroupCode, q.ParentOperationGroup, q.OperationBizObjID, 0 as PermissionType,
+	g.Forbidden2MT, g.Forbidden2RENVATOR, g.Forbidden2SOLRELIA
+from dbo.SBOperationGroupQuery q inner join dbo.SBOperationGroup g on g.OperationGroupCode = q.OperationGroupCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1004500, 'SBOperationGroupMenu', 'OperationGroupCode' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10045, N'菜单权限', 'OperationGroupCode', 'OperationGroupCode', 1004500, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10047, N'操作权限', 'OperationID', 'OperationID', 0, 1003702, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 1, 'OperationGroup', 'OperationGroup', N'菜单', 't_nDesc', 150, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 2, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 3, 'OperationGroupCode', 'OperationGroupCode', N'菜单操作组', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 4, 'ParentOperationGroupCode', 'ParentOperationGroupCode', N'上级操作组', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 5, 'OperationBizObjID', 'OperationBizObjID', N'业务对象', 't_ID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 6, 'OperationAQType', 'OperationAQType', N'查询/操作', 't_Desc', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 1, 'OperationName', 'OperationName', N'操作', 't_nDesc', 150, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 2, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 3, 'OperationCode', 'OperationCode', N'操作代码', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 4, 'ParentOperationGroupCode', 'ParentOperationGroupCode', N'上级操作组', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
 go
 -- PT (065): the process project pages. The production tasks' process project (PTProductionTaskProcessProject, business
 -- object 20080) lists the tasks by select type 2008010; the order lines' one (PTProductProcessProjectNew, object 20082,

@@ -86,6 +86,39 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>用户管理's 权限管理 on a user's row opens the rights dialog (UserPermission) on the user: its menus
+        /// with the user's rights read from the database; a menu ticked and 更新 saves the user's right on it.</summary>
+        [Fact]
+        public void UsersPageGrantsAUserAMenuFromItsRightsDialog()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // the user, the users' menu and its menu operation (M1.M, as the login's menu check names it)
+                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'rclerk', 0 ) "
+                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1', N'用户管理', null ) "
+                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1.M', N'用户管理菜单', 'M1' ) "
+                    + "insert dbo.SBOperation ( ButtonOperationCode, OperationGroupCode, OperationType, OperationName ) values ( 'M1.M', 'M1.M', 0, N'用户管理' )");
+                string userID = Convert.ToString(Scalar("select UserID from dbo.SBUser where LoginName = N'rclerk'"));
+                Control list = Open(main, "用户管理");
+                DataGridView users = Grid(list);
+                int row = Array.IndexOf(Column(users, "LoginNameCurr"), "rclerk");
+                users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
+                users.Rows[row].Selected = true;
+                WhenDialogShows<UserPermission>(rights =>
+                {
+                    DataGridView menus = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
+                    Assert.Equal(new[] { "用户管理菜单" }, Column(menus, "OperationGroup"));
+                    Assert.Equal(new[] { "0" }, Column(menus, "PermissionType"));
+                    menus.Rows[0].Cells["PermissionType"].Value = 1;
+                    FindButton(rights, "btnSubmit").PerformClick();
+                });
+                FindButton(list, "btnPermissionManage").PerformClick();
+                Check();
+                Assert.Equal("1", Convert.ToString(Scalar("select PermissionType from dbo.SBPermission where UserID = " + userID + " and OperationCode = 'M1.M'")));
+                main.Close();
+            }
+        }
+
         /// <summary>Clicks the main menu's item and returns the page its tab shows.</summary>
         private Control Open(FrmMain main, string menu)
         {

@@ -51,7 +51,7 @@ namespace ZalveZa.SBBase.Presentation
             dtParms.Columns.Add("UserGroupID", typeof(Int32));
             dtParms.Columns.Add("OperationType", typeof(Int32));
             dtParms.Columns.Add("SoftFlag", typeof(Int32));
-            DataRow dr = dtParms.NewRow();
+            DataRow dr = dtParms.Rows[0];
             // Only one of UserID and UserGroupID is filled; any SelectedObject other than "User"
             // is treated as a group.
             if (PageParms["SelectedObject"].Equals("User"))
@@ -60,7 +60,6 @@ namespace ZalveZa.SBBase.Presentation
                 dr["UserGroupID"] = PageParms["SelectedObjectID"];
             dr["OperationType"] = PageParms["OperationType"];
             dr["SoftFlag"] = softFlag;
-            dtParms.Rows.Add(dr);
             // AcceptChanges leaves the single parameter row in the Unchanged state.
             dtParms.AcceptChanges();
             return dtParms;
