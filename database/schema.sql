@@ -845,21 +845,17 @@ values ( 15, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 15, 4, 'TSButton', 'TSButton', N'权限', 't_nDesc', 100, 1, 1, 1, 1, 1, 0, 25 )
 -- Page 210's toolbar: the actions its UserManageNew_Query.CustomAction handles (C1); btnDelete deletes the users
--- selected in the users' list (1003602) or else the groups selected in the groups' list (1005002).
+-- selected in the users' list (1003602) or else the groups selected in the groups' list (1005002). Left out: the user
+-- and group copies (btnCopyUser, btnCopyUserGroup: pages 244/245 over objects 73/74, whose copy no server file
+-- makes) and the web order rights (btnAppUserPermission: page 49009, which no built factory names).
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 1, 'btnOpenAddUserGroup', N'新增用户组', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10036, 2, 'btnCopyUser', N'复制用户', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10036, 3, 'btnCopyUserGroup', N'复制用户组', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 4, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 5, 'btnPermissionManage', N'权限管理', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 6, 'btnPermissionData', N'数据权限', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10036, 7, 'btnAppUserPermission', N'网上订单权限', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 
 -- The user's own edit page (216, UserDefine, over the users' object 10036: its EditPageType, which page 210's
@@ -3861,6 +3857,9 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 2454, 4, 'MeterialLenRange', 'MeterialLenRange', N'长度范围', 't_Desc', 120, 1, 1, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
 values ( 2454, 1, 'btnSave', N'保存', 'C1', 1, 1, 1 )
+-- its batch setting (SBConfigMeterial_Query's btnBatchUpdate: the head length and range of the cells selected, saved by btnSave)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 2454, 2, 'btnBatchUpdate', N'批量设置', 'C1', 1, 1, 1 )
 go
 go
 -- SM 068, a new door sales order on the door sales order bill (page 30002, SMInvoiceDetailDoor_b, business object 10000)
