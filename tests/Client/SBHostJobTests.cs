@@ -1,5 +1,5 @@
-// SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the system log (236)
-// lists the log lines of the database; the department data rights (240) count each user's departments, list the
+// SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in (the system log (236):
+// SBMenuJobsTests): the department data rights (240) count each user's departments, list the
 // chosen user's and save the all-departments grant taken back; the data rights settings (241) do the same with customers.
 using System;
 using System.Linq;
@@ -19,22 +19,6 @@ namespace Tests.Client
     public class SBHostJobTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
         public SBHostJobTests(ServerHostFixture fixture) { }
-
-        [Fact]
-        public void PageUrl236ListsTheLogLinesOfTheDatabase()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Sql("insert dbo.SBSysLog ( LoginName, LogModule, LogStatusName, LogDescription ) values ( N'admin', 'SB', 'Login', N'登录' ) "
-                    + "insert dbo.SBSysLog ( LoginName, LogModule, LogStatusName, LogDescription ) values ( N'admin', 'SM', 'Save', N'SO-1' )");
-
-                UIQuery page = Assert.IsType<SysLog_q>(RequestPage.GetPageByURL("236?_BizObjID=2360"));
-                RequestPage.ShowMainPage(page, true);
-                Check();
-                Assert.Equal(new[] { "登录", "SO-1" }, Column(Grid(page), "LogDescription"));
-                main.Close();
-            }
-        }
 
         [Fact]
         public void PageUrl240ListsAUsersDepartmentsAndSavesTheAllDepartmentsGrantTakenBack()

@@ -119,6 +119,19 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>系统日志 (236) lists the log lines of the database.</summary>
+        [Fact]
+        public void SystemLogListsTheLogLinesOfTheDatabase()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBSysLog ( LoginName, LogModule, LogStatusName, LogDescription ) values ( N'admin', 'SB', 'Login', N'登录' ) "
+                    + "insert dbo.SBSysLog ( LoginName, LogModule, LogStatusName, LogDescription ) values ( N'admin', 'SM', 'Save', N'SO-1' )");
+                Assert.Equal(new[] { "登录", "SO-1" }, Column(Grid(Open(main, "系统日志")), "LogDescription"));
+                main.Close();
+            }
+        }
+
         /// <summary>Clicks the main menu's item and returns the page its tab shows.</summary>
         private Control Open(FrmMain main, string menu)
         {
