@@ -321,8 +321,8 @@ insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, Changed
 values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'admin', getdate() )
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 -- The administrator's main menus: pages of the SB module (067's PageFactory: 210 users, 211 user groups,
--- 221 the rights control, 232 the password change in a dialog; the rights 218 open from the users' page on the user
--- or group chosen there).
+-- 221 the rights control, 232 the password change in a dialog; the rights page 218 opens only on the user or group
+-- its opener hands it, the pending UserManage: the users' page grants rights in its rights dialog).
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210?_BizObjID=10036', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211?_BizObjID=15', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限控制', '221?_BizObjID=33', 0 )
@@ -7606,8 +7606,9 @@ go
 -- PM (064), MenuIDs 6000-6999
 
 -- RP (066), MenuIDs 8000-8999
--- SB (067), MenuIDs 5-999 (here each its page's code); its other pages open from these with a key or the user or
--- group chosen (216/217, 218, 222, 224, 226, 228-231, 234, 237/238), or from no built page (212, 244-246)
+-- SB (067), MenuIDs 5-999 (here each its page's code); its other pages open from these with a key or the caller's
+-- values (216/217, 222, 224, 226, 234), or from no built page (212, 218, 228-231, 237/238: the pending UserManage and
+-- SBConfig_Result; 244-246)
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 220, N'权限列表', '220?_BizObjID=14', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 223, N'字段权限', '223?_BizObjID=35', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 225, N'数据权限', '225?_BizObjID=38', 0 )
