@@ -158,6 +158,7 @@ create table dbo.SBUser (
 )
 
 create table dbo.SBUserRelation (
+	UserRelationID		t_ID identity(1, 1) primary key,
 	UserID			t_ID not null,
 	UserGroupID		t_ID not null
 )
@@ -339,8 +340,8 @@ insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, Changed
 values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'admin', getdate() )
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 -- The administrator's main menus: pages of the SB module (067's PageFactory: 210 users, 211 user groups,
--- 221 the rights control, 232 the password change in a dialog; the rights 218 open from the users' page on the user
--- or group chosen there).
+-- 221 the rights control, 232 the password change in a dialog; the rights page 218 opens only on the user or group
+-- its opener hands it, the pending UserManage: the users' page grants rights in its rights dialog).
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210?_BizObjID=10036', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211?_BizObjID=15', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限控制', '221?_BizObjID=33', 0 )
@@ -867,21 +868,17 @@ values ( 15, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 15, 4, 'TSButton', 'TSButton', N'权限', 't_nDesc', 100, 1, 1, 1, 1, 1, 0, 25 )
 -- Page 210's toolbar: the actions its UserManageNew_Query.CustomAction handles (C1); btnDelete deletes the users
--- selected in the users' list (1003602) or else the groups selected in the groups' list (1005002).
+-- selected in the users' list (1003602) or else the groups selected in the groups' list (1005002). Left out: the user
+-- and group copies (btnCopyUser, btnCopyUserGroup: pages 244/245 over objects 73/74, whose copy no server file
+-- makes) and the web order rights (btnAppUserPermission: page 49009, which no built factory names).
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 1, 'btnOpenAddUserGroup', N'新增用户组', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10036, 2, 'btnCopyUser', N'复制用户', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10036, 3, 'btnCopyUserGroup', N'复制用户组', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 4, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 5, 'btnPermissionManage', N'权限管理', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 6, 'btnPermissionData', N'数据权限', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10036, 7, 'btnAppUserPermission', N'网上订单权限', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 
 -- The user's own edit page (216, UserDefine, over the users' object 10036: its EditPageType, which page 210's
@@ -2228,6 +2225,44 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 13, 2, 'OperationContent', 'OperationContent', N'内容', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 13, 3, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+go
+-- The rights dialog (UserPermission) that the users' page (210) opens on the user or group chosen (its 权限管理,
+-- btnPermissionManage, or a row's 设置权限): its menus (business object 10045, select type 1004500: the menu operation
+-- groups, the .M codes, with the flags its query filters by and a PermissionType the dialog fills from 1003702 in
+-- OperationType 0) and their query and
+-- operation rights (10047, read by its SP 1003702: BLLSBPermission.GetPermission in the request form that names
+-- OperationType and SoftFlag, the rows of OperationType 1 and 2 under the menu's parent group); its 更新 (btnSubmit)
+-- saves the ticked rights by SP 1003703 (BLLSBPermission.SetPermission, one row an operation).
+create view dbo.SBOperationGroupMenu as
+select q.OperationGroupCode, q.OperationGroup, q.ParentOperationGroupCode, q.ParentOperationGroup, q.OperationBizObjID, 0 as PermissionType,
+	g.Forbidden2MT, g.Forbidden2RENVATOR, g.Forbidden2SOLRELIA
+from dbo.SBOperationGroupQuery q inner join dbo.SBOperationGroup g on g.OperationGroupCode = q.OperationGroupCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1004500, 'SBOperationGroupMenu', 'OperationGroupCode' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10045, N'菜单权限', 'OperationGroupCode', 'OperationGroupCode', 1004500, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10047, N'操作权限', 'OperationID', 'OperationID', 0, 1003702, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 1, 'OperationGroup', 'OperationGroup', N'菜单', 't_nDesc', 150, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 2, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 3, 'OperationGroupCode', 'OperationGroupCode', N'菜单操作组', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 4, 'ParentOperationGroupCode', 'ParentOperationGroupCode', N'上级操作组', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 5, 'OperationBizObjID', 'OperationBizObjID', N'业务对象', 't_ID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 6, 'OperationAQType', 'OperationAQType', N'查询/操作', 't_Desc', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 1, 'OperationName', 'OperationName', N'操作', 't_nDesc', 150, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 2, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 3, 'OperationCode', 'OperationCode', N'操作代码', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 4, 'ParentOperationGroupCode', 'ParentOperationGroupCode', N'上级操作组', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
 go
 -- PT (065): the process project pages. The production tasks' process project (PTProductionTaskProcessProject, business
 -- object 20080) lists the tasks by select type 2008010; the order lines' one (PTProductProcessProjectNew, object 20082,
@@ -4044,6 +4079,9 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 2454, 4, 'MeterialLenRange', 'MeterialLenRange', N'长度范围', 't_Desc', 120, 1, 1, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
 values ( 2454, 1, 'btnSave', N'保存', 'C1', 1, 1, 1 )
+-- its batch setting (SBConfigMeterial_Query's btnBatchUpdate: the head length and range of the cells selected, saved by btnSave)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 2454, 2, 'btnBatchUpdate', N'批量设置', 'C1', 1, 1, 1 )
 go
 go
 -- SM 068, a new door sales order on the door sales order bill (page 30002, SMInvoiceDetailDoor_b, business object 10000)
@@ -8207,8 +8245,9 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8000, N'�
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8001, N'付款单', '41003?_BizObjID=10202', 1 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8002, N'其他收款单', '41007?_BizObjID=11095', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8003, N'其他付款单', '41009?_BizObjID=11097', 1 )
--- SB (067), MenuIDs 5-999 (here each its page's code); its other pages open from these with a key or the user or
--- group chosen (216/217, 218, 222, 224, 226, 228-231, 234, 237/238), or from no built page (212, 244-246)
+-- SB (067), MenuIDs 5-999 (here each its page's code); its other pages open from these with a key or the caller's
+-- values (216/217, 222, 224, 226, 234), or from no built page (212, 218, 228-231, 237/238: the pending UserManage and
+-- SBConfig_Result; 244-246)
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 220, N'权限列表', '220?_BizObjID=14', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 223, N'字段权限', '223?_BizObjID=35', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 225, N'数据权限', '225?_BizObjID=38', 0 )

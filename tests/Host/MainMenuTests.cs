@@ -73,7 +73,7 @@ namespace Tests.Host
                 WSSynCaller.Transport = null;
             }
             DataRow[] rows = FMLogin.PermissionMenu.Table.Rows.Cast<DataRow>().OrderBy(r => Convert.ToInt32(r["MenuID"])).ToArray();
-            Assert.Equal(new[] { "210?_BizObjID=10036", "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, rows.Take(4).Select(r => r["PageURL"].ToString().Trim()));
+            Assert.Equal(new[] { "210?_BizObjID=10036", "211?_BizObjID=15", "221?_BizObjID=33", "232?_BizObjID=10038" }, rows.Take(4).Select(r => r["PageURL"].ToString().Trim()));
             Assert.Equal("用户管理", rows[0]["MenuName"].ToString().TrimEnd());
             Assert.True(Convert.ToBoolean(rows[3]["ShowInDialog"]));
         }
@@ -100,10 +100,10 @@ namespace Tests.Host
                 + "insert dbo.SBMenu ( MenuID, ParentMenuID, MenuName, PageURL ) values ( 999, 1, N'子菜单', '216?Sub' )");
             Assert.True(proxy == enDataProxyError.None, message);
 
-            Assert.Equal(new[] { "211?_BizObjID=15", "218", "232?_BizObjID=10038" }, Menus(session, "dora"));
+            Assert.Equal(new[] { "211?_BizObjID=15", "221?_BizObjID=33", "232?_BizObjID=10038" }, Menus(session, "dora"));
             Assert.Empty(Menus(session, "eve"));
             string[] admins = Menus(session, "admin");
-            Assert.Subset(new System.Collections.Generic.HashSet<string>(admins), new System.Collections.Generic.HashSet<string> { "210?_BizObjID=10036", "211?_BizObjID=15", "218", "232?_BizObjID=10038" });
+            Assert.Subset(new System.Collections.Generic.HashSet<string>(admins), new System.Collections.Generic.HashSet<string> { "210?_BizObjID=10036", "211?_BizObjID=15", "221?_BizObjID=33", "232?_BizObjID=10038" });
             Assert.DoesNotContain("212?Off", admins);
             Assert.DoesNotContain("216?Sub", admins);
         }
