@@ -126,6 +126,18 @@ create table dbo.WPDoorStructSeriesFormula (
 	FormulaSQL		t_nText null
 )
 go
+-- The code classes the program files its code items under: warehouses (4) and their locations (5), whose inserts
+-- refuse a class without its row (044's DALIMWarehouse, DALIMLocation), employees (9), work procedures (90, PT's
+-- t_BDNCodeType.WorkProcedure), the customers' regions (1005), the material series (1009) and the lattice styles
+-- (2070, shown as a tree of kind 102).
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 4, N'仓库' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 5, N'仓位' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 9, N'职员' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 90, N'工序' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1005, N'区域' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1009, N'材料系列' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName, ShowType ) values ( 2070, N'格条款式', 102 )
+go
 
 -- The server host's own tables: users, groups and sessions (the login), record locks, and the
 -- select types and business objects that name the views its queries read.
@@ -934,7 +946,7 @@ go
 -- dbo.IMLocation row naming the warehouse); the page's query leaves out forbidden codes (NCodeForbidden = 0) and, given
 -- a WarehouseItemID parameter, keeps that warehouse's. The object's edit page (101?_BizObjID=305) saves a new location
 -- by IM's 30500 (BLLIMLocation_Insert: the code row and the location row), an existing one by 30502 (its code row).
--- No locations are seeded: the database tests start from an empty BDNCode and add classes 4 and 5 themselves.
+-- No locations are seeded (the code classes 4 and 5 are the schema's).
 -- A permission query page (UIQueryPerm) first reads the user's department data rights (select type 1021700, SB's
 -- dbo.SBPermissionDepartment: one row a user; none, no department limit). Its ERP_SPType row is in BD's section.
 create table dbo.SBPermissionDepartment (
@@ -1945,6 +1957,16 @@ create table dbo.BDBillClass (
 	SelectTarget		t_Desc null
 )
 go
+-- The bill classes (StockInOutMode 1 a stock-in, 2 a stock-out; a new number's prefix BillCodingFont, checked free in
+-- the class's BillHeaderTable, a table or view with the number as BillCoding, by 021's BLLBDBillCoding): IM's purchase
+-- receipts (101), stock count gains (103), production issues (121) and sales issues (122), and RP's receivable
+-- invoices (202). A class without a row is numbered with the prefix BILL and not checked.
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 101, N'采购入库', 1, 'RK', 'IMStockBillHeaderQuery' )
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 103, N'盘盈入库', 1, 'PY', 'IMStockBillHeaderQuery' )
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 121, N'生产领料', 2, 'LL', 'IMStockBillHeaderQuery' )
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 122, N'销售出库', 2, 'CK', 'IMStockBillHeaderQuery' )
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillCodingFont, BillHeaderTable ) values ( 202, N'应收发票', 'YS', 'RPInvoiceHeader' )
+go
 create view dbo.RPPaymentHeaderQuery as
 select h.PaymentNo, h.PaymentType, h.BillCoding, h.PaymentDate, h.TotalAmount, h.Remark, h.ApproveStatus,
 	h.SupplierNCodeID, s.NCodeName as SupplierNCodeName
@@ -2294,6 +2316,13 @@ create table dbo.BDCodingItemSource (
 	FieldName		t_Desc null,
 	FieldNameType		t_Status null
 )
+go
+-- The item sources a rule's segments take (the date, the running number: FieldNameType 3). No rule is seeded: a class
+-- without one is numbered by its prefix, date and a running number restarting a month, and page 31026 saves a class's
+-- rule (38400) when the user sets it.
+insert dbo.BDCodingItemSource ( ItemSourceID, ItemSourceName, FieldNameType ) values ( 1, N'日期', 0 )
+insert dbo.BDCodingItemSource ( ItemSourceID, ItemSourceName, FieldNameType ) values ( 2, N'流水号', 3 )
+go
 create table dbo.BDBillCoding (
 	BillCodingID		t_BigID identity(1, 1) primary key,
 	BDBillClassID		t_ID not null,
@@ -2534,6 +2563,14 @@ select c.*, b.NCode as ItemNCode, b.NCodeName as ItemNCodeName
 from dbo.CMProductionPrice c inner join dbo.BDNCode b on b.NCodeItemID = c.ItemNCodeID
 go
 insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'CompanyName', N'公司名称', N'', 0 )
+-- The switches the BLLs read by key (027's BLLSBConfig.GetBool over 049's DALSBConfig.Get, which needs the key's row): the
+-- bills' multi-level approval (BLLBDBill), the stock bills approved only in the current fiscal period (IM's
+-- BLLStockBillHeader), a payment spread over the supplier's bills on approving (RP's BLLRPPaymentHeader, SM's
+-- BLLSMReceiveAmount), all off, and the current fiscal period (page 228).
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSBillUseApproveMulti', N'单据多级审核', N'0', 0 )
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'OnlyCurrentFiscalStockBillCanApprove', N'只审核当前会计期间的出入库单', N'0', 0 )
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSReceiveNot4Invoice', N'付款审核时核销单据', N'0', 0 )
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'FiscalPeriodID', N'当前会计期间', N'1', 0 )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 126100, 'CMProductionPriceQuery', 'ProductionPriceID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 255200, 'CMProductionAddPriceConfig', 'ProductionAddPriceID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Insert, MISPType_Update, MISPType_Delete, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowAdd, DataGridAllowDelete, DataGridAllowUpdate, DataGridAllowEmpty )
@@ -2586,6 +2623,9 @@ create table dbo.ERP_ConstConfig (
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 18700, 'ERP_ConstConfig', 'FieldName' )
+-- the door pricing methods that a door BOM's parameter panel (059's TSBillParmPanelEx, page 30057) offers
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'DoorComputePriceMethod', 1, N'按面积' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'DoorComputePriceMethod', 5, N'按公式数量' )
 go
 -- CM's material list (page 46013, CMMaterialList4SOLRELIA_q, as the sale-order list's queryer opens it with
 -- _BizObjID=20011 and the chosen orders' BOMHeaderIDStr / InvoiceDetailIDStr): the materials the configurator's
@@ -3780,6 +3820,17 @@ create table dbo.ERP_FieldEntity (
 	TSValueMember		t_ID null
 )
 go
+-- The purchase price settings' categories (2200 purchase, 2201 the limit price) and settings, edited with the limit
+-- price field's editor.
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2200, N'采购' )
+insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2201, N'限价' )
+insert dbo.ERP_FieldEntity ( FieldName, FieldCaption, DataType, ControlType, FormatString, HasPrompt, PromptBizObjID, PromptReturnField, MaxLength, MaxValue, MinValue, TextAlign, NCodeClassID, TSLostFocusMember, TSGetFocusMember, TSValueMember )
+values ( 'PMLimitPriceValue', N'限价', 't_Code', 0, '', 0, 0, '', 20, '', '', 0, 0, 0, 0, 0 )
+insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPriceEffectMode', N'限价生效方式', '0', 1, 'PMLimitPriceValue' )
+insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPriceNotPass', N'超限处理', '0', 2, 'PMLimitPriceValue' )
+insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPricePassword', N'限价密码', '', 3, 'PMLimitPriceValue' )
+insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2200, 'PMPriceFromLast', N'取最近价格', '0', 1, 'PMLimitPriceValue' )
+go
 -- The accessory materials (page 233, SBConfigMeterial_q over business object 2454, as the system settings' material
 -- setting opens it): its tree is the non-leaf material codes (select type 30800, the codes of dbo.BDNCode with their
 -- parents as fTVParentItemID, a class's top code 0; the tree starts under code item 3, the materials' top code) with the categories ticked that dbo.SBPutMeterialConfig holds; the object lists the
@@ -4052,8 +4103,8 @@ from (	select 1 as ShowSeq, 'FiscalPeriod' as FieldName, N'期间' as FieldCapti
 	select 9, 'BalCostPrice', N'结存单价', 't_Price' union all
 	select 10, 'BalTotalAmount', N'结存金额', 't_Amount' ) f
 go
--- The items' attribute fields' configuration (select type 5900, as 063's CommonHelper.ReadItemAttribConfig reads it;
--- no rows: no attribute in use).
+-- The items' attribute fields' configuration (select type 5900, as 063's CommonHelper.ReadItemAttribConfig reads it):
+-- the six attributes ItemAttrib1-6, none in use.
 create table dbo.ERP_ItemDBType (
 	ItemAttribFieldName	t_Desc not null,
 	ItemAttribDspName	t_nDesc null,
@@ -4071,6 +4122,12 @@ create table dbo.ERP_ItemDBType (
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 5900, 'ERP_ItemDBType', 'ItemAttribFieldName' )
+insert dbo.ERP_ItemDBType ( ItemAttribFieldName, ItemAttribInUse ) values ( 'ItemAttrib1', 0 )
+insert dbo.ERP_ItemDBType ( ItemAttribFieldName, ItemAttribInUse ) values ( 'ItemAttrib2', 0 )
+insert dbo.ERP_ItemDBType ( ItemAttribFieldName, ItemAttribInUse ) values ( 'ItemAttrib3', 0 )
+insert dbo.ERP_ItemDBType ( ItemAttribFieldName, ItemAttribInUse ) values ( 'ItemAttrib4', 0 )
+insert dbo.ERP_ItemDBType ( ItemAttribFieldName, ItemAttribInUse ) values ( 'ItemAttrib5', 0 )
+insert dbo.ERP_ItemDBType ( ItemAttribFieldName, ItemAttribInUse ) values ( 'ItemAttrib6', 0 )
 go
 -- SM 068, part seven (tests/Client/SMHostJobs7Tests.cs): pages 30004, 30006, 30007 (order lists per stage), 30025 (advance
 -- receipt), 30044 (refund), 30018 (material list), 30039 / 30037 (stock-out records and bill), 30040 (whole-order
@@ -6311,6 +6368,9 @@ create table dbo.WPFittingPackageProjectPicture (
 	FittingPackageByte	varbinary(max) null
 )
 go
+-- the devices' makers (WPDeviceFactory), as a device's save names its maker
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'WPDeviceFactory', 1, N'大族' )
+go
 -- AM's customers' region amounts by item property (page 32012, CustomRegionAreaAndAmount4ItemProperty_q, business
 -- object 20019): SP code 2001900 (BLLAMSMInvoiceHeaderAnalyse's CustomerRegionItemProperty) sums the order lines a
 -- customer in a column an item property (TotalAmountReal_<property>, 1009 none), the items of no series and those of a
@@ -7828,6 +7888,16 @@ create table dbo.BDBillRelationSrcHeader (
 	IsReturnToTarget	t_Bool not null default 0,
 	IsExclusive		t_Bool not null default 0
 )
+go
+-- The fitting stock bill's (10237) source relation 5, the transfer bills (调拨单, class 103's source lines picked on
+-- page 38018 over object 11180), by its RefSource5 button; its header field: the transfer's target warehouse is the
+-- bill's warehouse.
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit )
+values ( 10237, 4, 'RefSource', N'来源单据', '', 1, 1, 1, 1 )
+insert dbo.ERP_BizReportTemplateFilter ( BizObjID, BillRelationID, BillRelateName, RelationDirectType, BDBillClassID, SourceBizObjID, SourcePageType )
+values ( 10237, 5, N'调拨单', 0, 103, 11180, 38018 )
+insert dbo.BDBillRelationSrcHeader ( BillRelationID, SourceFieldName, SourceFieldCaption, TargetFieldName, DataType, IsFiltSource )
+values ( 5, 'TargetWarehouseNCodeID', N'目标仓库', 'WarehouseNCodeID', 't_BigID', 1 )
 go
 
 -- The main menus of the modules' pages: one top-level SBMenu row a page that a built module factory names and that

@@ -166,13 +166,13 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                // the classes the page lists (11, 220, 222) and one it leaves out; the sales orders' rule as the page saves it (a
+                // date and a running number restarting a day), the day's eighth number
                 Sql("insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 11, N'销售订单' ) "
                     + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 220, N'出入库单' ) "
                     + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 30, N'其他' ) "
                     + "insert dbo.BDBillCodingRuleHeader ( BDBillClassID, UseBillCodingRule, BillNoAddType, CodingDescription, CodingCreateType ) values ( 11, 1, 1, N'年月日+流水', 1 ) "
                     + "insert dbo.BDBillCoding ( BDBillClassID, BillDateYear, BillDateMonth, BillDateDay, BillMaxID ) values ( 11, year(getdate()), month(getdate()), day(getdate()), 8 ) "
-                    + "insert dbo.BDCodingItemSource ( ItemSourceID, ItemSourceName, FieldNameType ) values ( 1, N'日期', 0 ) "
-                    + "insert dbo.BDCodingItemSource ( ItemSourceID, ItemSourceName, FieldNameType ) values ( 2, N'流水号', 3 ) "
                     + "insert dbo.BDBillCodingRule ( BillCodingRuleHeaderNo, BDBillClassID, CodingLevel, ItemSourceID, CodingFormat, CodingLength ) values ( 1, 11, 1, 1, N'yyyyMMdd', 8 ) "
                     + "insert dbo.BDBillCodingRule ( BillCodingRuleHeaderNo, BDBillClassID, CodingLevel, ItemSourceID, CodingLength ) values ( 1, 11, 2, 2, 4 )");
 
@@ -208,8 +208,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1005, N'区域' ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1005, N'N', N'华北' ) "
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1005, N'N', N'华北' ) "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1005, N'S', N'华南' ) "
                     + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, RegionNCodeID ) select 501, N'C1', N'甲门窗', NCodeItemID from dbo.BDNCode where NCode = N'N' "
                     + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, RegionNCodeID ) select 502, N'C2', N'乙门窗', NCodeItemID from dbo.BDNCode where NCode = N'N'");

@@ -72,8 +72,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 9, N'职员' )");
-
                 UIDefine page = Assert.IsType<ZalveZa.BD.NCode_d>(RequestPage.GetPageByURL(
                     "31002?_BizObjID=10011&NCodeClassID=9&_PageStatus=_Add&_ShowSeq=0&_OpenFromEditorPopupAdd=1&_InputedText=王五"));
                 RequestPage.ShowMainPage(page, true);
@@ -103,8 +101,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1009, N'材料系列' ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1009, N'S70', N'70系列' ) "
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1009, N'S70', N'70系列' ) "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'D1', N'平开门' ) "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'D2', N'推拉门' ) "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemPropertyNCodeID01 ) select d.NCodeItemID, d.NCodeName, s.NCodeItemID from dbo.BDNCode d, dbo.BDNCode s where d.NCode in ( N'D1', N'D2' ) and s.NCode = N'S70' "

@@ -101,10 +101,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("delete dbo.ERP_ConstConfig where FieldName = 'DoorComputePriceMethod' "
-                    + "insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'DoorComputePriceMethod', 1, N'按面积' ) "
-                    + "insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'DoorComputePriceMethod', 5, N'按公式数量' ) "
-                    + "insert dbo.MMBOMDoorHeader ( ItemNCodeID ) values ( null )");
+                Sql("insert dbo.MMBOMDoorHeader ( ItemNCodeID ) values ( null )");
                 long header = Convert.ToInt64(Scalar("select max(BOMDoorHeaderID) from dbo.MMBOMDoorHeader"));
                 try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30057?BOMDoorHeaderID=" + header), false); }
                 catch (Exception ex) { throw failure ?? ex; }

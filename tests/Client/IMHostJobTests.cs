@@ -27,7 +27,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDNCodeClass (NCodeClassID, NCodeClassName) values (5, N'仓位')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'主仓')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (5, 'A1', N'一号架')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName, NCodeForbidden) values (5, 'A9', N'停用架', 1)");

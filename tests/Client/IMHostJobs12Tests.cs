@@ -20,14 +20,11 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // one-level approval, any period's bills approved (the options approval reads), this month's open period
-                Sql("insert dbo.SBConfig (ConfigKey, DefaultValue, DefaultConfigSort) values ('TSBillUseApproveMulti', N'0', 0) "
-                    + "insert dbo.SBConfig (ConfigKey, DefaultValue, DefaultConfigSort) values ('OnlyCurrentFiscalStockBillCanApprove', N'0', 0)");
+                // this month's open period
                 DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                 Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, " + month.Year + ")");
                 Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (1, " + month.Month + ", '"
                     + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
-                Sql("insert dbo.BDBillClass (BDBillClassID, StockInOutMode, BillCodingFont, BillHeaderTable) values (103, 1, 'PY', 'IMStockBillHeaderQuery')");
                 Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1, 'W1', N'配件仓', 2, 7)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");

@@ -21,13 +21,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (103, 'PY', 'IMStockBillHeaderQuery')");
-                Sql("insert dbo.ERP_BizMTButton (BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit) "
-                    + "values (10237, 4, 'RefSource', N'来源单据', '', 1, 1, 1, 1)");
-                Sql("insert dbo.ERP_BizReportTemplateFilter (BizObjID, BillRelationID, BillRelateName, RelationDirectType, BDBillClassID, SourceBizObjID, SourcePageType) "
-                    + "values (10237, 5, N'调拨单', 0, 103, 11180, 38018)");
-                Sql("insert dbo.BDBillRelationSrcHeader (BillRelationID, SourceFieldName, SourceFieldCaption, TargetFieldName, DataType, IsFiltSource) "
-                    + "values (5, 'TargetWarehouseNCodeID', N'目标仓库', 'WarehouseNCodeID', 't_BigID', 1)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'PJ-1301', N'配件1301')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'PJ-1301'");
                 // the bill (warehouse 1) and two source bills sending to warehouses 1 and 2, a fitting line each

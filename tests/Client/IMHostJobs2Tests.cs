@@ -44,7 +44,6 @@ namespace Tests.Client
             {
                 // the bill saved by 1014300 (BLLStockBillHeader.IMStockBillHeader_Insert) from the page; its number comes
                 // from BD's bill coding
-                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (103, 'PY', 'IMStockBillHeaderQuery')");
                 // saved from the page as its caller opens a new bill (38005 in _Add, its lines object 10238 as its child)
                 UIBill added = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
                     "38005", "_PageStatus", "_Add", "_BizObjID", "10237", "_ModuleLog", ""));

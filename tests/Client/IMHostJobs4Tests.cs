@@ -48,7 +48,6 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 // the bill's class and the fittings' warehouse
-                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (103, 'PY', 'IMStockBillHeaderQuery')");
                 Warehouse();
                 // a fitting the line checks (MM's VerifyItemAttrib: no secondary unit, no attributes)
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-01', N'合页')");
@@ -146,7 +145,6 @@ namespace Tests.Client
                     + "values (1, 1, 12, '2025-12-01 00:00:00.000', '2025-12-31 00:00:00.000', '2026-01-01 00:00:00.000', 2)");
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (2, 2, 2, '2026-02-01 00:00:00.000', '2026-02-28 00:00:00.000', '2026-03-01 00:00:00.000')");
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (3, 2, 1, '2026-01-01 00:00:00.000', '2026-01-31 00:00:00.000', '2026-02-01 00:00:00.000')");
-                Sql("insert dbo.BDBillClass (BDBillClassID, StockInOutMode) values (121, 1)");
                 Sql("insert dbo.IMStockBillHeader (BillDate, BDBillClassID, ApproveStatus) values ('2026-01-10 00:00:00.000', 121, 0)");
 
                 // as a menu opens it, over the periods' business object it shows (no caller in the files names another)

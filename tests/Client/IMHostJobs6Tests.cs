@@ -39,29 +39,20 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                try
-                {
-                    Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName, StockInOutMode) values (101, N'采购入库', 1)");
-                    Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName, StockInOutMode) values (201, N'生产领料', 2)");
-                    Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'NP-1', N'NP-1')");
-                    // a receipt with a line of no price and one priced, a receipt canceled, an issue of no price
-                    Bill("RK-6101", 101, 0, 0m);
-                    Bill("RK-6101", 101, 0, 12m);
-                    Bill("RK-6102", 101, 1, 0m);
-                    Bill("LL-6103", 201, 0, 0m);
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'NP-1', N'NP-1')");
+                // a receipt with a line of no price and one priced, a receipt canceled, an issue of no price
+                Bill("RK-6101", 101, 0, 0m);
+                Bill("RK-6101", 101, 0, 12m);
+                Bill("RK-6102", 101, 1, 0m);
+                Bill("LL-6103", 121, 0, 0m);
 
-                    string[] url = { "38015", "_BizObjID", "10256", "STPeriodClose", "true", "DateFrom", "1990-01-01", "LessThanDate", DateTime.Now.ToString("yyyy-MM-dd") };
-                    UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillHeaderNoPrice_q>(RequestPage.GetPageByURLParams(url));
-                    RequestPage.ShowMainPage(list, true);
-                    Check();
-                    Assert.Equal(new[] { "RK-6101" }, Column(Grid(list), "StockBillName"));
-                    Assert.Equal(new[] { "NP-1" }, Column(Grid(list), "ItemNCode"));
-                    main.Close();
-                }
-                finally
-                {
-                    Sql("delete dbo.BDBillClass where BDBillClassID in (101, 201)");
-                }
+                string[] url = { "38015", "_BizObjID", "10256", "STPeriodClose", "true", "DateFrom", "1990-01-01", "LessThanDate", DateTime.Now.ToString("yyyy-MM-dd") };
+                UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillHeaderNoPrice_q>(RequestPage.GetPageByURLParams(url));
+                RequestPage.ShowMainPage(list, true);
+                Check();
+                Assert.Equal(new[] { "RK-6101" }, Column(Grid(list), "StockBillName"));
+                Assert.Equal(new[] { "NP-1" }, Column(Grid(list), "ItemNCode"));
+                main.Close();
             }
         }
 

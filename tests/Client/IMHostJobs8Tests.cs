@@ -57,10 +57,6 @@ namespace Tests.Client
                 Sql("insert dbo.IMStockBook (FiscalYear, FiscalPeriod, WarehouseNCodeID, ItemNCodeID, StartPureQty, InPureQty, OutPureQty) "
                     + "select 2026, 5, w.W, NCodeItemID, w.W, 5, 3 from dbo.BDNCode, (select 81 as W union all select 82) w where NCode = 'XC-91'");
 
-                // the items' six attributes configured (none in use); the page reads them once, kept until reset
-                Sql("insert dbo.ERP_ItemDBType (ItemAttribFieldName, ItemAttribInUse) select 'ItemAttrib' + convert(nvarchar(1), n), 0 "
-                    + "from (select 1 as n union all select 2 union all select 3 union all select 4 union all select 5 union all select 6) a");
-                ZalveZa.PageCommon.CommonHelper.ResetItemAttribConfig();
                 // the user's criteria: May 2026, confirmed as they stand
                 Sql("update dbo.ERP_BizCriteria set DefaultValue = '2026' where BizObjID = 492 and FieldName like 'FiscalYear%' "
                     + "update dbo.ERP_BizCriteria set DefaultValue = '5' where BizObjID = 492 and FieldName like 'FiscalPeriod%'");

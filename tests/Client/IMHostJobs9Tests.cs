@@ -38,8 +38,6 @@ namespace Tests.Client
                     + "(31, 2, '2031-02-01 00:00:00.000', '2031-02-28 00:00:00.000', '2031-03-01 00:00:00.000', 2)");
                 Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values "
                     + "(31, 3, '2031-03-01 00:00:00.000', '2031-03-31 00:00:00.000', '2031-04-01 00:00:00.000')");
-                Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName, StockInOutMode) values (101, N'采购入库', 1)");
-                Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName, StockInOutMode) values (121, N'生产领料', 2)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) select 1, 'D-' + convert(nvarchar(1), n), N'料' + convert(nvarchar(1), n) "
                     + "from (select 1 as n union all select 2) a");
                 Sql("insert dbo.MMItemBase (NCodeItemID, ItemType) select NCodeItemID, 1 from dbo.BDNCode where NCode like 'D-%'");
@@ -49,10 +47,6 @@ namespace Tests.Client
                 Bill("2031-03-04", 121, 2, "D-1", 4m);
                 Bill("2031-03-05", 101, 0, "D-1", 7m);
 
-                // the items' six attributes configured (none in use); the page reads them once, kept until reset
-                Sql("insert dbo.ERP_ItemDBType (ItemAttribFieldName, ItemAttribInUse) select 'ItemAttrib' + convert(nvarchar(1), n), 0 "
-                    + "from (select 1 as n union all select 2 union all select 3 union all select 4 union all select 5 union all select 6) a");
-                ZalveZa.PageCommon.CommonHelper.ResetItemAttribConfig();
                 // the user's criteria: March 2031, confirmed as they stand
                 Sql("update dbo.ERP_BizCriteria set DefaultValue = '2031-03-01', DefaultValueTo = '2031-03-31' where BizObjID = 423 and FieldName = 'BillDate'");
                 Timer user = new Timer { Interval = 100 };

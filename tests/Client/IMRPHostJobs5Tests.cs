@@ -46,11 +46,11 @@ namespace Tests.Client
         }
 
         /// <summary>The periods of both IM tests (the class's host is shared; each starts from them): December 2025
-        /// closed, then January (the current one) and February 2026; no stock bills, book rows or bill classes.</summary>
+        /// closed, then January (the current one) and February 2026; no stock bills or book rows.</summary>
         private static void Periods()
         {
             Sql("delete dbo.FDFiscalPeriod delete dbo.FDFiscalYear delete dbo.IMStockBillDetail delete dbo.IMStockBillHeader delete dbo.IMStockBook "
-                + "delete dbo.BDBillClass delete dbo.SBConfigValue where ConfigKey = 'IMCurrentFiscalPeriodID'");
+                + "delete dbo.SBConfigValue where ConfigKey = 'IMCurrentFiscalPeriodID'");
             Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, 2025)");
             Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (2, 2026)");
             Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate, PeriodStatusIM) "
@@ -72,9 +72,7 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'SW-1', N'配件仓') "
                     + "insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (5, 'SL-1', N'一号货位') "
                     + "insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'SF-1', N'滑轮') "
-                    + "insert dbo.MMItemBase (NCodeItemID, NCode, NCodeName, ItemType) select NCodeItemID, NCode, NCodeName, 3 from dbo.BDNCode where NCode = 'SF-1' "
-                    + "insert dbo.BDBillClass (BDBillClassID, BDBillClassName, StockInOutMode) values (101, N'采购入库', 1) "
-                    + "insert dbo.BDBillClass (BDBillClassID, BDBillClassName, StockInOutMode) values (121, N'领料出库', 2)");
+                    + "insert dbo.MMItemBase (NCodeItemID, NCode, NCodeName, ItemType) select NCodeItemID, NCode, NCodeName, 3 from dbo.BDNCode where NCode = 'SF-1'");
                 Bill("RK-0105", "2026-01-05", 101, 2, 10, 100);
                 Bill("CK-0120", "2026-01-20", 121, 2, 4, 40);
                 // a canceled issue, which the book leaves out

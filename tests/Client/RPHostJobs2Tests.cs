@@ -184,7 +184,6 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 // the bill's number from BD's bill coding
-                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (202, 'YS', 'RPInvoiceHeader')");
                 UIBill added = Assert.IsType<ZalveZa.RP.RPInvoiceDetail_b>(RequestPage.GetPageByURLParams(new[] { "41004", "_BizObjID", "843",
                     "_PageStatus", "_Add", "BDBillClassID", "202", "IsRedBill", "0" }));
                 RequestPage.ShowMainPage(added, true);

@@ -31,9 +31,6 @@ namespace Tests.Client
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (16, 15, " + month.Month + ", '"
                     + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
                 Sql("insert dbo.FDAccount (NCodeItemID, AccountType, CurrencyID) values (12, 1, 1)");
-                // one-level approval, and payments not spread over the supplier's bills on approving (the options approve reads)
-                Sql("insert dbo.SBConfig (ConfigKey, DefaultValue, DefaultConfigSort) values ('TSBillUseApproveMulti', N'0', 0) "
-                    + "insert dbo.SBConfig (ConfigKey, DefaultValue, DefaultConfigSort) values ('TSReceiveNot4Invoice', N'0', 0)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'FB-S', N'供应商戊') "
                     + "insert dbo.RPPaymentHeader (PaymentType, BillCoding, SupplierNCodeID, AccountNCodeID, BillDate, BDBillClassID, OriginalPaymentAmount, OriginalDiscountAmount, CurrentAdvancePayment) "
                     + "select 1, N'FK-0601', NCodeItemID, 12, '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 9, 60, 60, 0 from dbo.BDNCode where NCode = 'FB-S'");

@@ -72,8 +72,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SBConfig (ConfigKey, DefaultValue, DefaultConfigSort) values ('TSBillUseApproveMulti', N'0', 0) "
-                    + "insert dbo.SBConfig (ConfigKey, DefaultValue, DefaultConfigSort) values ('TSReceiveNot4Invoice', N'1', 0)");
+                Sql("update dbo.SBConfig set DefaultValue = N'1' where ConfigKey = 'TSReceiveNot4Invoice'");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'SP-S', N'供应商壬') "
                     + "insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, ApproveStatus, SupplierNCodeID, HeaderTotalAmount, GenPaymentTotalAmount) "
                     + "select N'CGRK-72', '2026-01-05', 102, 3, 2, NCodeItemID, 100, 0 from dbo.BDNCode where NCode = 'SP-S' "

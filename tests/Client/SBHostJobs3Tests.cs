@@ -24,17 +24,8 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the limit price settings in a category of their own, the not-passing rule saved before
-                Sql("insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2200, N'采购' ) "
-                    + "insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2201, N'限价' ) "
-                    + "insert dbo.ERP_FieldEntity ( FieldName, FieldCaption, DataType, ControlType, FormatString, HasPrompt, PromptBizObjID, PromptReturnField, "
-                    + "MaxLength, MaxValue, MinValue, TextAlign, NCodeClassID, TSLostFocusMember, TSGetFocusMember, TSValueMember ) "
-                    + "values ( 'PMLimitPriceValue', N'限价', 't_Code', 0, '', 0, 0, '', 20, '', '', 0, 0, 0, 0, 0 ) "
-                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPriceEffectMode', N'限价生效方式', '0', 1, 'PMLimitPriceValue' ) "
-                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPriceNotPass', N'超限处理', '0', 2, 'PMLimitPriceValue' ) "
-                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPricePassword', N'限价密码', '', 3, 'PMLimitPriceValue' ) "
-                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2200, 'PMPriceFromLast', N'取最近价格', '0', 1, 'PMLimitPriceValue' ) "
-                    + "insert dbo.SBConfigValue ( ConfigKey, ConfigValue, ConfigSort ) values ( 'PMLimitPriceNotPass', '1', 2 )");
+                // the not-passing rule saved before
+                Sql("insert dbo.SBConfigValue ( ConfigKey, ConfigValue, ConfigSort ) values ( 'PMLimitPriceNotPass', '1', 2 )");
 
                 PurchasePriceConfig page = Open();
                 TSDataGridViewExt limit = Find(page, "grdLimit"), other = Find(page, "grdOther");

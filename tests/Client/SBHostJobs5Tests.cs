@@ -28,15 +28,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2200, N'采购' ) "
-                    + "insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2201, N'限价' ) "
-                    + "insert dbo.ERP_FieldEntity ( FieldName, FieldCaption, DataType, ControlType, FormatString, HasPrompt, PromptBizObjID, PromptReturnField, "
-                    + "MaxLength, MaxValue, MinValue, TextAlign, NCodeClassID, TSLostFocusMember, TSGetFocusMember, TSValueMember ) "
-                    + "values ( 'PMLimitPriceValue', N'限价', 't_Code', 0, '', 0, 0, '', 20, '', '', 0, 0, 0, 0, 0 ) "
-                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPriceEffectMode', N'限价生效方式', '0', 1, 'PMLimitPriceValue' ) "
-                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPriceNotPass', N'超限处理', '0', 2, 'PMLimitPriceValue' ) "
-                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPricePassword', N'限价密码', '', 3, 'PMLimitPriceValue' ) "
-                    + "insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2200, 'PMPriceFromLast', N'取最近价格', '0', 1, 'PMLimitPriceValue' )");
                 PurchasePriceConfig page = Assert.IsType<PurchasePriceConfig>(RequestPage.GetPageByURL("235"));
                 RequestPage.ShowMainPage(page, true);
                 Check();
@@ -66,7 +57,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'FiscalPeriodID', N'当前会计期间', N'1', 0 )");
                 string configID = Convert.ToString(Scalar("select ConfigID from dbo.SBConfig where ConfigKey = 'FiscalPeriodID'"));
                 UIDefine page = OpenPeriod(configID);
                 Assert.Equal("1", FindEditor(page, "ConfigValue").Text.TrimEnd());

@@ -86,8 +86,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                if (Convert.ToInt32(Scalar("select count(*) from dbo.BDNCodeClass where NCodeClassID = 2070")) == 0)
-                    Sql("insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName, ShowType ) values ( 2070, N'格条款式', 102 )");
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 2070, N'GT-91', N'井字格' )");
 
                 Control page = Open(main, "30041");

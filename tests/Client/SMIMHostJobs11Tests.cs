@@ -25,7 +25,6 @@ namespace Tests.Client
         {
             if (!tablesMade)
             {
-                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (122, 'CK', 'IMStockBillHeaderQuery')");
                 tablesMade = true;
             }
             Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-" + code + "', N'" + warehouse + "')");
@@ -119,7 +118,6 @@ namespace Tests.Client
             {
                 object item = Seed(1, "XC-12", "型材仓");
                 Sql("update dbo.MMItemBase set UseItemAttrib1 = 1, SndUOMID = 1 where NCodeItemID = " + item);
-                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (121, 'LL', 'IMStockBillHeaderQuery')");
                 Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID ) values ( 8803, N'MO-8803', 55 ) "
                     + "insert dbo.SMInvoiceDetail ( InvoiceNo, BOMHeaderID, InvoiceQty ) values ( 8803, 98803, 1 )");
                 Sql("insert dbo.MMBOMDoorDetailCustomer ( BOMHeaderID, ChildItemNCodeID, ChildItemQty, BOMDoorFormulaType ) values ( 98803, " + item + ", 2, 0 )");

@@ -24,7 +24,6 @@ namespace Tests.Client
         {
             if (!tablesMade)
             {
-                Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) values (101, 'RK', 'IMStockBillHeaderQuery')");
                 tablesMade = true;
             }
             Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-" + code + "', N'" + warehouse + "')");
@@ -89,7 +88,6 @@ namespace Tests.Client
             partA = Seed(1, code + "A", "型材仓A");
             partB = Seed(1, code + "B", "型材仓B");
             object profile = Seed(1, code + "P", "型材仓P");
-            Sql("insert dbo.BDBillClass (BDBillClassID, BillCodingFont, BillHeaderTable) select 121, 'LL', 'IMStockBillHeaderQuery' where not exists ( select 1 from dbo.BDBillClass where BDBillClassID = 121 )");
             Sql("update dbo.MMItemBase set UseItemAttrib1 = 1, UseItemAttrib4 = 1, SndUOMID = 1 where NCodeItemID in (" + partA + ", " + partB + ")");
             Sql("update dbo.MMItemBase set IsCutoffMeterial = 1, MSItemNCodeID = " + partA + ", MBItemNCodeID = " + partB + " where NCodeItemID = " + profile);
             Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID, PreferenceBill ) values ( " + order + ", N'MO-" + order + "', 55, 4 ) "

@@ -29,8 +29,6 @@ namespace Tests.Database
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
             Sql("insert dbo.FDCurrency (CurrencyID, Currency) values (1, N'RMB')");
-            // The multi-level approve setting that BLLBDBill reads before the approve check.
-            Sql("insert dbo.SBConfig (ConfigKey, DefaultValue, DefaultConfigSort) values ('TSBillUseApproveMulti', N'0', 0)");
             Sql("insert dbo.PMPurchaseOrderHeader (PurchaseOrderNo, CurrencyID, BDBillClassID) values (5, 1, 3)");
             Sql("insert dbo.PMPurchaseOrderDetail (PurchaseOrderNo) values (5)");
         }

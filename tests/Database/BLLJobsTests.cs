@@ -68,16 +68,6 @@ namespace Tests.Database
         [Fact]
         public void WorkProcedureIsInsertedUpdatedAndDeleted()
         {
-            // The code items' class must exist: the DAL's SQL refuses the insert with RAISERROR, the
-            // transaction rolls back, and the error comes back as DBHelper raised it.
-            DbException noClass = Assert.ThrowsAny<DbException>(() => Run(1012400, In("WorkProcedureNCodeName", "Cutting", "WorkProcedureType", 1)));
-            Assert.Equal(80000, ((global::SqlServerStandIn.SqlStandInException)noClass).Number);
-            Assert.Equal(0, DBHelper.ExecuteQuery(args, "select * from dbo.BDNCode").Rows.Count);
-
-            TSDbParameterCollection cls = new TSDbParameterCollection();
-            cls.Add(new TSDbParameter("ID", new t_ID(90)));
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "insert dbo.BDNCodeClass (NCodeClassID, NCodeClassName) values (@ID, N'WorkProcedure')", cls);
-
             DataRow first = Run(1012400, In("WorkProcedureNCodeName", "下料", "WorkProcedureType", 1)).Tables[0].Rows[0];
             long id = Convert.ToInt64(first["@WorkProcedureNCodeID"]);
             Assert.Equal("1301015000016", first["@WorkProcedureSN"]);

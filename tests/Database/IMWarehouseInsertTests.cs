@@ -19,8 +19,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            Sql("insert dbo.BDNCodeClass (NCodeClassID, NCodeClassName) values (4, N'仓库')");
-            Sql("insert dbo.BDNCodeClass (NCodeClassID, NCodeClassName) values (5, N'仓位')");
         }
 
         public void Dispose()

@@ -21,8 +21,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            DBHelper.ExecuteNonQuery(args, CommandType.Text, "insert dbo.ERP_ConstConfig (FieldName, ConstValue, ConstText) values ('WPDeviceFactory', 1, '大族')",
-                new TSDbParameterCollection());
         }
 
         public void Dispose()
