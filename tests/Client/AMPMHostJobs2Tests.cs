@@ -146,6 +146,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                PurchaseOrders();
                 ZalveZa.UIBase.UIQuery page = Assert.IsType<ZalveZa.PM.PurchaseOrderHeaderRef_q>(RequestPage.GetPageByURLParams(new[] { "39006",
                     "_BizObjID", "20056", "_SourceBillFilter", "PurchaseBillType = 1", "_FiltSourceFields", "" }));
                 ZalveZa.UIControl.PromptReturnArgs returned = null;
@@ -162,7 +163,7 @@ namespace Tests.Client
                 RequestPage.ShowMainPage(page, true);
                 Check();
                 DataGridView grid = Grid(page);
-                // the seeded order PO-0001 (material) has two lines; PO-0002 and PO-0003 are glass and fitting orders
+                // the order PO-0001 (material) has two lines; PO-0002 and PO-0003 are glass and fitting orders
                 Assert.Equal(new[] { "PO-0001", "PO-0001" }, Column(grid, "PurchaseOrderCoding"));
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToDecimal(r.Cells["PurchaseQty"].Value) == 4m).Cells["PurchaseOrderCoding"];
                 FindButton(page, "btnSelect").PerformClick();

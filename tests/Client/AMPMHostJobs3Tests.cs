@@ -146,6 +146,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                PurchaseOrders();
                 IPageApp page = Assert.IsType<ZalveZa.PM.PMPurchaseOrderHeader4SOLRELIA_q>(RequestPage.GetPageByURLParams(new[] { "39008", "_BizObjID", "20087" }));
                 RequestPage.ShowMainPage(page, true);
                 Check();

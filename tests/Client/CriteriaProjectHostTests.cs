@@ -22,6 +22,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                SalesOrders();
                 Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, BillVersionDone, ApproveStatus ) values ( 10004, '2026-12-04', 1, 0 )");
                 RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10004"), false);
                 Check();

@@ -94,6 +94,30 @@ namespace Tests.Client
             return found;
         }
 
+        /// <summary>Three purchase orders, once a database: lines of items 5 and 7 to be received, one of item 7 received in
+        /// full (status 3), one of item 9.</summary>
+        protected static void PurchaseOrders()
+        {
+            Sql("if not exists ( select 1 from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0001' ) begin "
+                + "insert dbo.PMPurchaseOrderHeader ( BillCoding, PurchaseBillType, BillDate, ApproveStatus, BillVersion ) values ( N'PO-0001', 1, '2026-12-01', 2, 1 ) "
+                + "insert dbo.PMPurchaseOrderHeader ( BillCoding, PurchaseBillType, BillDate, ApproveStatus, BillVersion ) values ( N'PO-0002', 2, '2026-12-02', 2, 1 ) "
+                + "insert dbo.PMPurchaseOrderHeader ( BillCoding, PurchaseBillType, BillDate, ApproveStatus, BillVersion ) values ( N'PO-0003', 3, '2026-12-03', 2, 1 ) "
+                + "insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) select PurchaseOrderNo, 5, 10, 1 from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0001' "
+                + "insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) select PurchaseOrderNo, 9, 4, 1 from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0001' "
+                + "insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) select PurchaseOrderNo, 7, 6, 2 from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0002' "
+                + "insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) select PurchaseOrderNo, 7, 8, 3 from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0003' end");
+        }
+
+        /// <summary>Three sales orders, once a database: 10001 done and awaiting its confirmation back, 10002 approved,
+        /// 10003 not yet done.</summary>
+        protected static void SalesOrders()
+        {
+            Sql("if not exists ( select 1 from dbo.SMInvoiceHeader where InvoiceNo = 10001 ) begin "
+                + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 10001, '2026-12-01', N'待回签', 1, 0 ) "
+                + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 10002, '2026-12-02', N'已审核', 1, 2 ) "
+                + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, Description, BillVersionDone, ApproveStatus ) values ( 10003, '2026-12-03', N'未定版', 0, 0 ) end");
+        }
+
         /// <summary>The first value a query reads back from the host's database.</summary>
         protected static object Scalar(string sql)
         {

@@ -24,6 +24,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                PurchaseOrders();
                 UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderList_q>(RequestPage.GetPageByURLParams(
                     new[] { "39007", "_BizObjID", "20055", "_ModuleLog", "", "NCodeItemIDstr", "5,7" }));
                 RequestPage.ShowMainPage(list, true);
@@ -38,6 +39,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                PurchaseOrders();
                 UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(RequestPage.GetPageByURL("39001?_BizObjID=10168"));
                 RequestPage.ShowMainPage(list, true);
                 Check();

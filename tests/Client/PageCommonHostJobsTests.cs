@@ -24,6 +24,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                PurchaseOrders();
                 ZalveZa.UIBase.UIQuery page = Assert.IsType<ZalveZa.PageCommon.ItemAttribRefSource_q>(RequestPage.GetPageByURLParams(new[] { "302",
                     "_BizObjID", "20056", "_SourceBillFilter", "PurchaseBillType = 1", "_FiltSourceFields", "" }));
                 ZalveZa.UIControl.PromptReturnArgs returned = null;
@@ -55,6 +56,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                PurchaseOrders();
                 ZalveZa.UIBase.UIQuery page = Assert.IsType<ZalveZa.PageCommon.CommonRefSource_q>(RequestPage.GetPageByURLParams(new[] { "305",
                     "_BizObjID", "20056", "_SourceBillFilter", "PurchaseBillType = 3", "_FiltSourceFields", "" }));
                 ((ZalveZa.Presentation.PresentationRefSourceQuery)page.QueryPresentation).SetRelationSrcHeaderData(new DataView(new DataTable()));
@@ -98,6 +100,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                PurchaseOrders();
                 Control page = Assert.IsType<ZalveZa.UIBase_Perm.UIQueryFast>(RequestPage.GetPageByURL("306?_BizObjID=20055"));
                 RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)page, true);
                 Check();
@@ -114,6 +117,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                PurchaseOrders();
                 ZalveZa.UIBase_Perm.UIQueryPromptReturn page = Assert.IsType<ZalveZa.UIBase_Perm.UIQueryPromptReturn>(RequestPage.GetPageByURLParams(new[] { "307",
                     "_PageStatus", "_View", "_SelectMultiType", "_btnGridSelectSourceMT", "_BizObjID", "20055" }));
                 RequestPage.ShowMainPage(page, true);
@@ -155,8 +159,9 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                PurchaseOrders();
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1, N'IA-1', N'属性物料' ) "
-                    + "insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) select 2, NCodeItemID, 12, 1 from dbo.BDNCode where NCode = N'IA-1'");
+                    + "insert dbo.PMPurchaseOrderDetail ( PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus ) select h.PurchaseOrderNo, i.NCodeItemID, 12, 1 from dbo.PMPurchaseOrderHeader h, dbo.BDNCode i where h.BillCoding = N'PO-0002' and i.NCode = N'IA-1'");
                 Control page = Assert.IsType<ZalveZa.PageCommon.ItemAttribQuery_q>(RequestPage.GetPageByURL("303?_BizObjID=20055"));
                 RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)page, true);
                 Check();

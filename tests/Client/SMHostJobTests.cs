@@ -19,6 +19,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                SalesOrders();
                 try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30003?_BizObjID=10004"), false); }
                 catch (Exception ex) { throw failure ?? ex; }
                 Check();

@@ -21,6 +21,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
+                SalesOrders();
                 // a customer (BD's code items and customers, as AM's tests seed them)
                 Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-N', N'新客户' ) "
                     + "insert dbo.BDCustomer ( NCodeItemID ) select NCodeItemID from dbo.BDNCode where NCode = N'C-N'");
@@ -37,7 +38,7 @@ namespace Tests.Client
                 Check();
 
                 Assert.Equal(Convert.ToInt32(before) + 1, Convert.ToInt32(Scalar("select count(*) from dbo.SMInvoiceHeader")));
-                // the order number is the header's identity, past the schema's orders
+                // the order number is the header's identity, past the orders put in
                 long invoiceNo = Convert.ToInt64(Scalar("select max(InvoiceNo) from dbo.SMInvoiceHeader"));
                 Assert.True(invoiceNo > 10003);
                 var header = Sql("select Description, BillDate, CustomerNCodeID from dbo.SMInvoiceHeader where InvoiceNo = " + invoiceNo)[0];
