@@ -1,7 +1,6 @@
-// SM 068 against the server host process (ServerHostFixture), part twelve: the door order list (30001 over object 10000,
-// as SM's tab opens it), the price approval (30036), web order (30065) and returned-goods order (30052) lists (opened with
-// the order object 10000 their code opens orders with) each showing the orders its filter keeps read from the database;
-// the new and fast receipt lists (30064, 30102, with the receipt object 10010) showing a receipt read from the database;
+// SM 068 against the server host process (ServerHostFixture), part twelve: the price approval (30036), web order (30065)
+// and returned-goods order (30052) lists (opened with the order object 10000 their code opens orders with) each showing
+// the orders its filter keeps read from the database; the new and fast receipt lists (30064, 30102, with the receipt object 10010) showing a receipt read from the database;
 // the stock-out print list (30038, with the stock-out bill object 10222) showing a bill read from the database; the
 // order change centre (30023, with the object 10099 its result opens orders to change with) listing the open orders; the
 // work-process progress (30027 over object 10123, as the stock-in list opens it) listing an order line; the stock-out
@@ -20,25 +19,6 @@ namespace Tests.Client
     public class SMHostJobs12Tests : HostJobTest, IClassFixture<ServerHostFixture>
     {
         public SMHostJobs12Tests(ServerHostFixture fixture) { }
-
-        /// <summary>A customer's door order: the door order list, opened as SM's tab opens it, shows it read from the database.</summary>
-        [Fact]
-        public void PageUrl30001ListsTheDoorOrders()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName ) values ( 1201, N'C1201', N'宏达门业' ) "
-                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, BDBillClassID ) values ( '8621', N'SO-D1', '2026-12-10', 1201, 220 )");
-                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
-                try { RequestPage.ShowMainPage(RequestPage.GetPageByURL("30001?_BizObjID=10000"), false); }
-                catch (Exception ex) { throw failure ?? ex; }
-                Check();
-                DataGridView grid = Grid(Assert.IsType<ZalveZa.SM.SMInvoiceHeaderDoor_q>(main.TabApp.SelectedTab.Controls[0]));
-                DataGridViewRow order = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["InvoiceName"].Value) == "SO-D1");
-                Assert.Equal("宏达门业", Convert.ToString(order.Cells["CustomerNCodeName"].Value));
-                main.Close();
-            }
-        }
 
         /// <summary>An order both version checks passed and not yet versioned, and one not checked: the price approval list,
         /// opened with the order object its code opens orders with, keeps the first (its customer filter).</summary>

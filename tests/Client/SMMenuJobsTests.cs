@@ -1,0 +1,76 @@
+// SM 068's jobs as the user does them against the server host process (ServerHostFixture): logged in through FMLogin,
+// a main menu item clicked and the page's toolbar buttons pressed. The door sales order list (门类销售订单, page 30001)
+// shows the orders read from the database; its add button opens the door order bill (30002) in its add status, whose
+// save writes the order, which the list then shows.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class SMMenuJobsTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SMMenuJobsTests(ServerHostFixture fixture) { }
+
+        /// <summary>Clicks the main menu item of that text; its page (in a tab).</summary>
+        private Control OpenMenu(FrmMain main, string text)
+        {
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().First(i => i.Text == text).PerformClick();
+            Check();
+            return main.TabApp.SelectedTab.Controls[0];
+        }
+
+        /// <summary>A customer's order in the list; a new order added from the list's add button, saved in its bill, shows
+        /// in the list and reads back from the database.</summary>
+        [Fact]
+        public void DoorOrderListAddsAnOrder()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-M1', N'宏达门业' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName ) select NCodeItemID, NCode, NCodeName from dbo.BDNCode where NCode = N'C-M1'");
+                long customer = Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'C-M1'"));
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, Description ) values ( 8701, N'SO-M1', '2026-12-10', " + customer + ", N'旧订单' )");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                Control page = Assert.IsType<ZalveZa.SM.SMInvoiceHeaderDoor_q>(OpenMenu(main, "门类销售订单"));
+                Assert.Contains("旧订单", Column(Grid(page), "Description"));
+
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill =>
+                {
+                    FindEditor(bill, "BillDate").Text = "2026-12-11";
+                    FindEditor(bill, "Description").Text = "新木门订单";
+                    FindEditor(bill, "CustomerNCodeID").Value4DB = customer;
+                    // the lines grid (lines come from the line dialog) has no cell to commit
+                    bill.Controls.Find("grdChild", true).OfType<DataGridView>().First().CurrentCell = null;
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                FindButton(page, "btnAdd").PerformClick();
+                Check();
+
+                var saved = Sql("select InvoiceNo, CustomerNCodeID, BillDate from dbo.SMInvoiceHeader where Description = N'新木门订单'");
+                Assert.Equal(1, saved.Count);
+                Assert.Equal(customer, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
+                Assert.Equal(new DateTime(2026, 12, 11), Convert.ToDateTime(saved[0]["BillDate"]).Date);
+                DataGridView list = Grid(page);
+                int row = Array.IndexOf(Column(list, "Description"), "新木门订单");
+                Assert.True(row >= 0);
+                Assert.Equal("宏达门业", Column(list, "CustomerNCodeName")[row]);
+
+                // the order read back: its bill opened from the list's view button, the order checked
+                list.Rows[row].Cells["Z_Select"].Value = true;
+                // no current cell to commit when the dialog gives the list the focus back (Mono's grid would parse its blank text)
+                list.CurrentCell = null;
+                string description = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill => description = FindEditor(bill, "Description").Text.TrimEnd());
+                FindButton(page, "OpenView").PerformClick();
+                Check();
+                Assert.Equal("新木门订单", description);
+
+                main.Close();
+            }
+        }
+    }
+}
