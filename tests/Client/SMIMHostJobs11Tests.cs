@@ -1,7 +1,7 @@
 // SM 068's material pages opening IM 061's stock bills against the server host process (ServerHostFixture), each as
-// the user does it: the material orders to plan out of stock (30070) create a profile stock-out bill (38002 over
-// object 11101) with the checked order lines, which saves and the list reads back as dispatched; and a fitting
-// stock-out bill (38005 over object 11105) the same way; the order material list (30018) creates the order's picking
+// the user does it: the material orders to plan out of stock (30070) create a fitting stock-out bill (38005 over object
+// 11105) with the checked order lines, which saves (the profile stock-out bill by clicks from the menu:
+// SMMenuJobsTests); the order material list (30018) creates the order's picking
 // bill (38002 over object 10148) with the checked materials.
 using System;
 using System.Linq;
@@ -68,27 +68,6 @@ namespace Tests.Client
         private static string[] Lines(UIBill bill)
         {
             return Column(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray();
-        }
-
-        /// <summary>"Create stock-out order" opens 38002 with the profile line; saved, the stock-out bill holds the order's
-        /// customer and line, and the list reads the line's quantity back as dispatched.</summary>
-        [Fact]
-        public void PlanOutStockCreatesTheProfileStockOutBill()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Control page;
-                Assert.Equal(new[] { "XC-11" }, CreateBill<ZalveZa.IM.StockBillDetailMeterial_b>(main, 8801, Seed(1, "XC-11", "备料仓"), "btnCreateOutStockOrder", out page));
-                System.Data.DataView saved = Sql("select h.CustomerNCodeID, d.InvoiceDetailID, d.PureQty from dbo.IMStockBillHeader h "
-                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where h.BDBillClassID = 122 and d.InvoiceNo = 8801");
-                Assert.Equal(55L, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
-                Assert.Equal(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8801"), saved[0]["InvoiceDetailID"]);
-                Assert.Equal(5m, Convert.ToDecimal(saved[0]["PureQty"]));
-                DataGridView list = Grid(page);
-                Assert.Equal("5", Convert.ToDecimal(Column(list, "GenedDispatchQty")[Array.IndexOf(Column(list, "InvoiceName"), "MO-8801")]).ToString("0"));
-                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
-                main.Close();
-            }
         }
 
         /// <summary>"Create fitting stock-out order" opens 38005 with the fitting line; saved, the bill's line is the

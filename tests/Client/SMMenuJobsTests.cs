@@ -1,7 +1,8 @@
 // SM 068's jobs as the user does them against the server host process (ServerHostFixture): logged in through FMLogin,
 // a main menu item clicked and the page's toolbar buttons pressed. The door sales order list (门类销售订单, page 30001)
 // shows the orders read from the database; its add button opens the door order bill (30002) in its add status, whose
-// save writes the order, which the list then shows.
+// save writes the order, which the list then shows. SM to IM: the orders to dispatch (可发货订单, page 30070) make the
+// checked line's profile stock-out bill (IM's 38002), which saves and the list reads back as dispatched.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -69,6 +70,50 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("新木门订单", description);
 
+                main.Close();
+            }
+        }
+
+        /// <summary>An approved order of a customer allowed out of stock with a profile line: 可发货订单, the line's "all"
+        /// checked and 生成型材出库单 pressed, opens the profile stock-out bill as a dialog with the line; saved there, the bill
+        /// holds the order's customer and line, and the list reads the line's quantity back as dispatched.</summary>
+        [Fact]
+        public void DispatchListMakesTheProfileStockOutBill()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-M2', N'备料仓')");
+                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) select NCodeItemID, NCode, NCodeName, 0, 7 from dbo.BDNCode where NCode = 'CK-M2'");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-M2', N'型材M2')");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 1 from dbo.BDNCode where NCode = 'XC-M2'");
+                object item = Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'XC-M2'");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID, PreferenceBill, ApproveStatus, IsAllowOutStock, AllowOutStockTime, IsCompleted ) "
+                    + "values ( 8702, N'MO-8702', 55, 0, 2, 1, '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 0 )");
+                Sql("insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, OutStockStatus ) values ( 8702, " + item + ", 5, 0, 0 )");
+
+                Control page = OpenMenu(main, "可发货订单");
+                DataGridView list = Grid(page);
+                list.Rows[Array.IndexOf(Column(list, "InvoiceName"), "MO-8702")].Cells["IsPlanOutStockAll"].Value = true;
+                string[] lines = null;
+                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
+                {
+                    DataGridView grid = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    lines = Column(grid, "ItemNCode").Where(c => c != "").ToArray();
+                    FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
+                    grid.CurrentCell = grid.Rows[0].Cells["PureQty"];
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                FindButton(page, "btnCreateOutStockOrder").PerformClick();
+                Check();
+
+                Assert.Equal(new[] { "XC-M2" }, lines);
+                System.Data.DataView saved = Sql("select h.CustomerNCodeID, d.PureQty from dbo.IMStockBillHeader h "
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where d.InvoiceNo = 8702");
+                Assert.Equal(55L, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
+                Assert.Equal(5m, Convert.ToDecimal(saved[0]["PureQty"]));
+                list = Grid(page);
+                Assert.Equal("5", Convert.ToDecimal(Column(list, "GenedDispatchQty")[Array.IndexOf(Column(list, "InvoiceName"), "MO-8702")]).ToString("0"));
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
                 main.Close();
             }
         }
