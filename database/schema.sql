@@ -7734,8 +7734,8 @@ from dbo.SMInvoiceDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCod
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2002200, 'SMInvoiceMaterialBill', 'InvoiceNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2002300, 'SMInvoiceMaterialBillLine', 'InvoiceDetailID' )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj )
-values ( 20022, N'型材订单', 'InvoiceNo', 'InvoiceNo', 2002200, 2002200, 0, 1, 0, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj )
+values ( 20022, N'型材订单', 'InvoiceNo', 'InvoiceNo', 2002200, 2002200, 30073, 0, 1, 0, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 select 20022, f.ShowSeq, f.FieldName, f.FieldCaption, f.DataType, 0, f.Visible, f.Visible, f.Visible, f.Visible, f.Visible, 0, 0, 1, 50, f.ShowSeq, 0, 1, 1
 from (	select 1 as ShowSeq, 'InvoiceNo' as FieldName, N'自动号' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
@@ -7811,6 +7811,18 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 select 20022, f.Seq, f.Action, f.Caption, 'C1', 1, 1, 0, 0, 1, 1
 from (	select 4 as Seq, 'btnCreatePurcharse' as Action, N'生成型材采购单' as Caption union all
 	select 5, 'btnCreatePurcharseFitting', N'生成配件采购单' ) f
+-- The material orders (page 30068, SMInvoiceMaterialHeader_q, in its sale scene 20024, as the main menu opens it over
+-- 20022, the object whose edit page (EditPageType 30073) the page opens an order on, as its OnUICreateEdit names it):
+-- the orders of select type 2002200 that its sale filter keeps; its edit button (OE) opens the current order's material
+-- bill above for edit.
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20022, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 1, 1, 1, 1, 25
+from (	select 1 as ShowSeq, 'InvoiceNo' as FieldName, N'自动号' as FieldCaption, 't_BigID' as DataType, 0 as Visible union all
+	select 2, 'InvoiceName', N'订单编码', 't_nDesc', 1 union all
+	select 3, 'BillDate', N'订单日期', 't_DTSmall', 1 union all
+	select 4, 'Description', N'说明', 't_nDesc', 1 ) f
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20022, 1, 'btnOpenEdit', N'修改', 'OE', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
 values ( 20025, N'配件订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 2002300, 'ItemNCodeID', 1, 1, 0, 1 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 20022, 20025 )
@@ -7881,7 +7893,7 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1018, N'�
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1019, N'安全库存生成', '30056?_BizObjID=11070&_PageStatus=_Add', 1 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1020, N'收款单', '30064?_BizObjID=10010', 1 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1021, N'门类销售订单', '30065?_BizObjID=10000', 0 )
-insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1022, N'订单材料入库', '30068?_BizObjID=3130&sySceneByMenu=20024', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1022, N'型材订单', '30068?_BizObjID=20022&sySceneByMenu=20024', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1023, N'可发货订单', '30070?_BizObjID=10076', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1024, N'订单材料入库', '30072?_BizObjID=3130', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1025, N'订单材料入库', '30074?_BizObjID=3130', 0 )

@@ -2,7 +2,9 @@
 // a main menu item clicked and the page's toolbar buttons pressed. The door sales order list (门类销售订单, page 30001)
 // shows the orders read from the database; its add button opens the door order bill (30002) in its add status, whose
 // save writes the order, which the list then shows. SM to IM: the orders to dispatch (可发货订单, page 30070) make the
-// checked line's profile stock-out bill (IM's 38002), which saves and the list reads back as dispatched.
+// checked line's profile stock-out bill (IM's 38002), which saves and the list reads back as dispatched. SM to PM: the
+// material orders (型材订单, page 30068) open a direct-shipping order's material bill (30073), whose button makes the
+// purchase order of its profiles (PM's 39003), saved there.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -113,6 +115,58 @@ namespace Tests.Client
                 Assert.Equal(5m, Convert.ToDecimal(saved[0]["PureQty"]));
                 list = Grid(page);
                 Assert.Equal("5", Convert.ToDecimal(Column(list, "GenedDispatchQty")[Array.IndexOf(Column(list, "InvoiceName"), "MO-8702")]).ToString("0"));
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
+
+        /// <summary>A direct-shipping order with a profile line (6000 long, 3 pieces, 18 in all); a supplier and a currency:
+        /// 型材订单, the order current and 修改 pressed, opens its material bill, whose 生成型材采购单 opens the purchase
+        /// order with the line as a dialog; saved there, the purchase order holds it with its quantity, pieces and order line.</summary>
+        [Fact]
+        public void MaterialOrdersMakeThePurchaseOrderOfTheirProfiles()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'SP-M3', N'采购供应商' ) "
+                    + "insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, ConvertMode, IsNatural ) values ( 14, N'人民币', 1, 1, 1 ) "
+                    + "insert dbo.MMUOMGroup ( UOMGroup ) values ( N'支' ) "
+                    + "insert dbo.MMUOM ( UOMGroupID, UOM, IsBaseUOM ) select UOMGroupID, N'支', 1 from dbo.MMUOMGroup where UOMGroup = N'支' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1, N'DP-M3', N'型材M3' ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemType, UOMGroupID, UseItemAttrib1 ) select n.NCodeItemID, n.NCodeName, 1, g.UOMGroupID, 1 "
+                    + "from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = N'DP-M3' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, PreferenceBill, BillVersionDone, ApproveStatus, IsCompleted, IsCanceled ) "
+                    + "values ( 8703, N'DS-8703', '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 55, 20, 0, 0, 0, 0 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, ItemAttrib1, DetailIndex ) select 8703, NCodeItemID, 18, 3, 6000, 0 from dbo.BDNCode where NCode = N'DP-M3'");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                Control page = OpenMenu(main, "型材订单");
+                DataGridView list = Grid(page);
+                list.CurrentCell = list.Rows[Array.IndexOf(Column(list, "InvoiceName"), "DS-8703")].Cells["InvoiceName"];
+
+                FindButton(page, "btnOpenEdit").PerformClick();
+                Check();
+                Control bill = Assert.IsType<ZalveZa.SM.MaterialSell.SMInvoiceMaterialDetail_b>(main.TabApp.SelectedTab.Controls[0]);
+
+                string[] lines = null;
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(order =>
+                {
+                    DataGridView grid = order.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    lines = Column(grid, "ItemNCode").Where(c => c != "").ToArray();
+                    FindEditor(order, "PurchaseOrderCoding").Text = "PO-M3";
+                    FindEditor(order, "SupplierNCodeID").Text = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'SP-M3'"));
+                    FindEditor(order, "BillDate").Text = "2026-12-14";
+                    grid.CurrentCell = grid.Rows[0].Cells["PurchaseQty"];
+                    FindButton(order, "btnSaveAdd").PerformClick();
+                });
+                FindButton(bill, "btnCreatePurcharse").PerformClick();
+                Check();
+
+                Assert.Equal(new[] { "DP-M3" }, lines);
+                System.Data.DataView saved = Sql("select n.NCode, d.PurchaseQty, d.SndPurchaseQty, d.InvoiceDetailID from dbo.PMPurchaseOrderHeader h "
+                    + "inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderNo = h.PurchaseOrderNo inner join dbo.BDNCode n on n.NCodeItemID = d.ItemNCodeID "
+                    + "where h.BillCoding = N'PO-M3'");
+                Assert.Equal("DP-M3 18 3", string.Join(" ", saved[0]["NCode"], Convert.ToDecimal(saved[0]["PurchaseQty"]).ToString("0"), Convert.ToDecimal(saved[0]["SndPurchaseQty"]).ToString("0")));
+                Assert.Equal(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8703"), saved[0]["InvoiceDetailID"]);
                 foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
                 main.Close();
             }

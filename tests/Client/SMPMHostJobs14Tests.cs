@@ -1,7 +1,7 @@
 // SM 068's material bill opening PM 064's purchase orders against the server host process (ServerHostFixture), as the
 // user does it: a direct-shipping order's material bill (30073 over object 20022, opened for edit) creates the purchase
-// order of its profile lines (39003 over object 10168) and of its fitting lines (39005 over object 10173), each opened
-// as a dialog with the order's lines, which saves and reads back; a line already on a purchase order is refused.
+// order of its fitting lines (39005 over object 10173), opened as a dialog with the order's lines, which saves and reads
+// back (its profile lines' 39003 by clicks from the menu: SMMenuJobsTests); a line already on a purchase order is refused.
 using System;
 using System.Data;
 using System.Linq;
@@ -76,23 +76,6 @@ namespace Tests.Client
         {
             foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
             main.Close();
-        }
-
-        /// <summary>"Create profile purchase order" opens 39003 with the order's profile line; saved, the purchase order
-        /// holds it with its quantity, pieces and order line.</summary>
-        [Fact]
-        public void MaterialBillCreatesThePurchaseOrderOfItsProfiles()
-        {
-            using (FrmMain main = LogIn())
-            {
-                DirectOrder(8951, "DP-14");
-                string[] lines;
-                DataView saved = CreatePurchase<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(OpenMaterialBill(main, 8951), "btnCreatePurcharse", "PO-1401", out lines);
-                Assert.Equal(new[] { "DP-14P" }, lines);
-                Assert.Equal("DP-14P 18 3", string.Join(" ", saved[0]["NCode"], Convert.ToDecimal(saved[0]["PurchaseQty"]).ToString("0"), Convert.ToDecimal(saved[0]["SndPurchaseQty"]).ToString("0")));
-                Assert.Equal(Scalar("select d.InvoiceDetailID from dbo.SMInvoiceDetail d inner join dbo.BDNCode n on n.NCodeItemID = d.ItemNCodeID where n.NCode = N'DP-14P'"), saved[0]["InvoiceDetailID"]);
-                Close(main);
-            }
         }
 
         /// <summary>"Create fitting purchase order" opens 39005 with the order's fitting line; saved, the purchase order
