@@ -3884,10 +3884,11 @@ insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort 
 -- The door sales order list's toolbar (page 30001, SMInvoiceHeaderDoor_q over object 10000, as SM's tab opens it): the
 -- actions its SMInvoiceHeaderDoor_Query.CustomAction handles (C1). btnAdd opens the bill above in its add status as a
 -- dialog and queries again once it saved; OpenView opens the checked order's bill to view; btnDelete deletes the
--- checked (else the current) orders by SM's 1000002 (BLLSMInvoiceHeader.Delete); btnSubmit approves them by 1000003
--- (Submit; 1000035 with the OneKeyAllowProduce setting); the manager's and the finance approvals and their take-backs
--- by 1000021 / 1000016 over the checked orders. The actions read the orders checked in the list's column Z_Select (its
--- other columns are the view's).
+-- checked (else the current) orders by SM's 1000002 (BLLSMInvoiceHeader.Delete). The actions read the orders checked in
+-- the list's column Z_Select (its other columns are the view's). Left out: its approval (btnSubmit, 1000003: the
+-- credit line check it runs has its query in no file) and the manager's and finance approvals and take-backs
+-- (btnAppApprove1/2, btnAppUnApprove1/2: 1000021 writes header columns this schema's order header lacks, 1000016 fails
+-- reading the order).
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10000, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -3896,16 +3897,6 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 10000, 2, 'OpenView', N'查看', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10000, 3, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10000, 4, 'btnSubmit', N'审核', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10000, 5, 'btnAppApprove1', N'主管审核', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10000, 6, 'btnAppUnApprove1', N'主管反审核', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10000, 7, 'btnAppApprove2', N'财务审核', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10000, 8, 'btnAppUnApprove2', N'财务反审核', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 
 -- IM (061) and RP (066), tests/Client/IMRPHostJobs5Tests.cs. IM: the period close page's (38007) step two, the stock
