@@ -1,0 +1,175 @@
+// SM 068's jobs as the user does them against the server host process (ServerHostFixture): logged in through FMLogin,
+// a main menu item clicked and the page's toolbar buttons pressed. The door sales order list (门类销售订单, page 30001)
+// shows the orders read from the database; its add button opens the door order bill (30002) in its add status, whose
+// save writes the order, which the list then shows. SM to IM: the orders to dispatch (可发货订单, page 30070) make the
+// checked line's profile stock-out bill (IM's 38002), which saves and the list reads back as dispatched. SM to PM: the
+// material orders (型材订单, page 30068) open a direct-shipping order's material bill (30073), whose button makes the
+// purchase order of its profiles (PM's 39003), saved there.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class SMMenuJobsTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public SMMenuJobsTests(ServerHostFixture fixture) { }
+
+        /// <summary>Clicks the main menu item of that text; its page (in a tab).</summary>
+        private Control OpenMenu(FrmMain main, string text)
+        {
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().First(i => i.Text == text).PerformClick();
+            Check();
+            return main.TabApp.SelectedTab.Controls[0];
+        }
+
+        /// <summary>A customer's order in the list; a new order added from the list's add button, saved in its bill, shows
+        /// in the list and reads back from the database.</summary>
+        [Fact]
+        public void DoorOrderListAddsAnOrder()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-M1', N'宏达门业' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName ) select NCodeItemID, NCode, NCodeName from dbo.BDNCode where NCode = N'C-M1'");
+                long customer = Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'C-M1'"));
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, Description ) values ( 8701, N'SO-M1', '2026-12-10', " + customer + ", N'旧订单' )");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                Control page = Assert.IsType<ZalveZa.SM.SMInvoiceHeaderDoor_q>(OpenMenu(main, "门类销售订单"));
+                Assert.Contains("旧订单", Column(Grid(page), "Description"));
+
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill =>
+                {
+                    FindEditor(bill, "BillDate").Text = "2026-12-11";
+                    FindEditor(bill, "Description").Text = "新木门订单";
+                    FindEditor(bill, "CustomerNCodeID").Value4DB = customer;
+                    // the lines grid (lines come from the line dialog) has no cell to commit
+                    bill.Controls.Find("grdChild", true).OfType<DataGridView>().First().CurrentCell = null;
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                FindButton(page, "btnAdd").PerformClick();
+                Check();
+
+                var saved = Sql("select InvoiceNo, CustomerNCodeID, BillDate from dbo.SMInvoiceHeader where Description = N'新木门订单'");
+                Assert.Equal(1, saved.Count);
+                Assert.Equal(customer, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
+                Assert.Equal(new DateTime(2026, 12, 11), Convert.ToDateTime(saved[0]["BillDate"]).Date);
+                DataGridView list = Grid(page);
+                int row = Array.IndexOf(Column(list, "Description"), "新木门订单");
+                Assert.True(row >= 0);
+                Assert.Equal("宏达门业", Column(list, "CustomerNCodeName")[row]);
+
+                // the order read back: its bill opened from the list's view button, the order checked
+                list.Rows[row].Cells["Z_Select"].Value = true;
+                // no current cell to commit when the dialog gives the list the focus back (Mono's grid would parse its blank text)
+                list.CurrentCell = null;
+                string description = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill => description = FindEditor(bill, "Description").Text.TrimEnd());
+                FindButton(page, "OpenView").PerformClick();
+                Check();
+                Assert.Equal("新木门订单", description);
+
+                main.Close();
+            }
+        }
+
+        /// <summary>An approved order of a customer allowed out of stock with a profile line: 可发货订单, the line's "all"
+        /// checked and 生成型材出库单 pressed, opens the profile stock-out bill as a dialog with the line; saved there, the bill
+        /// holds the order's customer and line, and the list reads the line's quantity back as dispatched.</summary>
+        [Fact]
+        public void DispatchListMakesTheProfileStockOutBill()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-M2', N'备料仓')");
+                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) select NCodeItemID, NCode, NCodeName, 0, 7 from dbo.BDNCode where NCode = 'CK-M2'");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-M2', N'型材M2')");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 1 from dbo.BDNCode where NCode = 'XC-M2'");
+                object item = Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'XC-M2'");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID, PreferenceBill, ApproveStatus, IsAllowOutStock, AllowOutStockTime, IsCompleted ) "
+                    + "values ( 8702, N'MO-8702', 55, 0, 2, 1, '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 0 )");
+                Sql("insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, OutStockStatus ) values ( 8702, " + item + ", 5, 0, 0 )");
+
+                Control page = OpenMenu(main, "可发货订单");
+                DataGridView list = Grid(page);
+                list.Rows[Array.IndexOf(Column(list, "InvoiceName"), "MO-8702")].Cells["IsPlanOutStockAll"].Value = true;
+                string[] lines = null;
+                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
+                {
+                    DataGridView grid = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    lines = Column(grid, "ItemNCode").Where(c => c != "").ToArray();
+                    FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
+                    grid.CurrentCell = grid.Rows[0].Cells["PureQty"];
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                FindButton(page, "btnCreateOutStockOrder").PerformClick();
+                Check();
+
+                Assert.Equal(new[] { "XC-M2" }, lines);
+                System.Data.DataView saved = Sql("select h.CustomerNCodeID, d.PureQty from dbo.IMStockBillHeader h "
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo where d.InvoiceNo = 8702");
+                Assert.Equal(55L, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
+                Assert.Equal(5m, Convert.ToDecimal(saved[0]["PureQty"]));
+                list = Grid(page);
+                Assert.Equal("5", Convert.ToDecimal(Column(list, "GenedDispatchQty")[Array.IndexOf(Column(list, "InvoiceName"), "MO-8702")]).ToString("0"));
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
+
+        /// <summary>A direct-shipping order with a profile line (6000 long, 3 pieces, 18 in all); a supplier and a currency:
+        /// 型材订单, the order current and 修改 pressed, opens its material bill, whose 生成型材采购单 opens the purchase
+        /// order with the line as a dialog; saved there, the purchase order holds it with its quantity, pieces and order line.</summary>
+        [Fact]
+        public void MaterialOrdersMakeThePurchaseOrderOfTheirProfiles()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 7, N'SP-M3', N'采购供应商' ) "
+                    + "insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, ConvertMode, IsNatural ) values ( 14, N'人民币', 1, 1, 1 ) "
+                    + "insert dbo.MMUOMGroup ( UOMGroup ) values ( N'支' ) "
+                    + "insert dbo.MMUOM ( UOMGroupID, UOM, IsBaseUOM ) select UOMGroupID, N'支', 1 from dbo.MMUOMGroup where UOMGroup = N'支' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1, N'DP-M3', N'型材M3' ) "
+                    + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemType, UOMGroupID, UseItemAttrib1 ) select n.NCodeItemID, n.NCodeName, 1, g.UOMGroupID, 1 "
+                    + "from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = N'DP-M3' "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, PreferenceBill, BillVersionDone, ApproveStatus, IsCompleted, IsCanceled ) "
+                    + "values ( 8703, N'DS-8703', '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 55, 20, 0, 0, 0, 0 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, ItemAttrib1, DetailIndex ) select 8703, NCodeItemID, 18, 3, 6000, 0 from dbo.BDNCode where NCode = N'DP-M3'");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                Control page = OpenMenu(main, "型材订单");
+                DataGridView list = Grid(page);
+                list.CurrentCell = list.Rows[Array.IndexOf(Column(list, "InvoiceName"), "DS-8703")].Cells["InvoiceName"];
+
+                FindButton(page, "btnOpenEdit").PerformClick();
+                Check();
+                Control bill = Assert.IsType<ZalveZa.SM.MaterialSell.SMInvoiceMaterialDetail_b>(main.TabApp.SelectedTab.Controls[0]);
+
+                string[] lines = null;
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(order =>
+                {
+                    DataGridView grid = order.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    lines = Column(grid, "ItemNCode").Where(c => c != "").ToArray();
+                    FindEditor(order, "PurchaseOrderCoding").Text = "PO-M3";
+                    FindEditor(order, "SupplierNCodeID").Text = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'SP-M3'"));
+                    FindEditor(order, "BillDate").Text = "2026-12-14";
+                    grid.CurrentCell = grid.Rows[0].Cells["PurchaseQty"];
+                    FindButton(order, "btnSaveAdd").PerformClick();
+                });
+                FindButton(bill, "btnCreatePurcharse").PerformClick();
+                Check();
+
+                Assert.Equal(new[] { "DP-M3" }, lines);
+                System.Data.DataView saved = Sql("select n.NCode, d.PurchaseQty, d.SndPurchaseQty, d.InvoiceDetailID from dbo.PMPurchaseOrderHeader h "
+                    + "inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderNo = h.PurchaseOrderNo inner join dbo.BDNCode n on n.NCodeItemID = d.ItemNCodeID "
+                    + "where h.BillCoding = N'PO-M3'");
+                Assert.Equal("DP-M3 18 3", string.Join(" ", saved[0]["NCode"], Convert.ToDecimal(saved[0]["PurchaseQty"]).ToString("0"), Convert.ToDecimal(saved[0]["SndPurchaseQty"]).ToString("0")));
+                Assert.Equal(Scalar("select InvoiceDetailID from dbo.SMInvoiceDetail where InvoiceNo = 8703"), saved[0]["InvoiceDetailID"]);
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
+    }
+}
