@@ -7985,6 +7985,7 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2004, N'�
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2005, N'历史价格', '31021?_BizObjID=10062', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2006, N'教学视频', '31022', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2007, N'记录锁', '31023?_BizObjID=10064', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2008, N'单据编码规则', '31026', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2009, N'生产路线', '31028?_BizObjID=31028', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2010, N'库位', '31029?_BizObjID=10216', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2011, N'报表分类维护', '31030', 0 )
