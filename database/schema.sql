@@ -158,6 +158,7 @@ create table dbo.SBUser (
 )
 
 create table dbo.SBUserRelation (
+	UserRelationID		t_ID identity(1, 1) primary key,
 	UserID			t_ID not null,
 	UserGroupID		t_ID not null
 )
@@ -339,10 +340,11 @@ insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, Changed
 values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'admin', getdate() )
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 -- The administrator's main menus: pages of the SB module (067's PageFactory: 210 users, 211 user groups,
--- 218 rights, 232 the password change in a dialog).
+-- 221 the rights control, 232 the password change in a dialog; the rights page 218 opens only on the user or group
+-- its opener hands it, the pending UserManage: the users' page grants rights in its rights dialog).
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1, N'用户管理', '210?_BizObjID=10036', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2, N'用户组', '211?_BizObjID=15', 0 )
-insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限设置', '218', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3, N'权限控制', '221?_BizObjID=33', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4, N'修改密码', '232?_BizObjID=10038', 1 )
 go
 
@@ -584,6 +586,10 @@ create table dbo.ERP_BizResult (
 	TSLostFocusMember		t_ID not null default 0,
 	TSValueMember		t_ID not null default 0,
 	ReadOnly		t_ID not null default 0,
+	ReadOnly_VersionDone		t_ID not null default 0,
+	ReadOnly_Approved		t_ID not null default 0,
+	ReadOnly_Completed		t_ID not null default 0,
+	ReadOnly_Canceled		t_ID not null default 0,
 	FieldCaptionOriginal		t_nDesc null,
 	IsGroupField		t_ID not null default 0,
 	Width_rpt		t_Float null,
@@ -832,7 +838,9 @@ go
 -- type 1000: the users' view as its callers read it, one row a user and group, the name as LoginNameCurr), 15 the
 -- user groups (page 211, 1501: its table).
 create view dbo.SBUserQuery as
-select u.UserID, u.LoginName as LoginNameCurr, u.Description, u.IsForbidLogin, u.EmployeeNCodeID, g.UserGroupID, g.UserGroup
+select u.UserID, u.LoginName as LoginNameCurr, u.Description, u.IsForbidLogin, u.EmployeeNCodeID, g.UserGroupID, g.UserGroup,
+	u.UserPassword, u.ParentUserID, u.HaveUserManagePermission, u.BrowseOtherUserPermission, u.PermitSysDefaultCriteria,
+	u.PermitGridExport, u.PermitRptExport, u.PermitUpdateRpt
 from dbo.SBUser u left join dbo.SBUserRelation r on r.UserID = u.UserID left join dbo.SBUserGroup g on g.UserGroupID = r.UserGroupID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1000, 'SBUserQuery', 'UserID' )
@@ -860,21 +868,67 @@ values ( 15, 3, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1, 1
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 15, 4, 'TSButton', 'TSButton', N'权限', 't_nDesc', 100, 1, 1, 1, 1, 1, 0, 25 )
 -- Page 210's toolbar: the actions its UserManageNew_Query.CustomAction handles (C1); btnDelete deletes the users
--- selected in the users' list (1003602) or else the groups selected in the groups' list (1005002).
+-- selected in the users' list (1003602) or else the groups selected in the groups' list (1005002). Left out: the user
+-- and group copies (btnCopyUser, btnCopyUserGroup: pages 244/245 over objects 73/74, whose copy no server file
+-- makes) and the web order rights (btnAppUserPermission: page 49009, which no built factory names).
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 1, 'btnOpenAddUserGroup', N'新增用户组', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10036, 2, 'btnCopyUser', N'复制用户', 'C1', 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10036, 3, 'btnCopyUserGroup', N'复制用户组', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 4, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 5, 'btnPermissionManage', N'权限管理', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10036, 6, 'btnPermissionData', N'数据权限', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+
+-- The user's own edit page (216, UserDefine, over the users' object 10036: its EditPageType, which page 210's
+-- btnOpenAdd (OA) opens in _Add and a row of its list in _Edit; its btnRefresh (LP) lists the users again after a
+-- save): the fields its User_Field places (the password typed
+-- twice, UserPasswordSnd its repeat; the groups moved into its left list go as UserGroupIDStr, read from all groups by
+-- select type 1200 and from the user's by 1300); its buttons as its User_Button names them: AddSubmit saves a new user
+-- by SB's 1003600 (BLLSBUser.Insert, its groups into dbo.SBUserRelation), EditSubmit an existing one by 1003601
+-- (Update), btnClose; read back by MTSelectType 1000 (the users' view with the user's other columns).
+update dbo.ERP_BizObj set EditPageType = 216, MTSelectType = 1000 where BizObjID = 10036
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1200, 'SBUserGroup', 'UserGroupID' )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10036, 7, 'btnAppUserPermission', N'网上订单权限', 'C1', 1, 1, 1, 1, 1, 1 )
+values ( 10036, 0, 'btnOpenAdd', N'新增用户', 'OA', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10036, 8, 'btnRefresh', N'刷新', 'LP', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
+values ( 10036, 1, 'UserID', N'用户ID', 't_ID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1, '0' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 2, 'LoginNameCurr', N'用户名', 't_nUser', 0, 1, 1, 1, 1, 1, 0, 0, 0, 50, 1, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 4, 'EmployeeNCodeID', N'职员', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 5, 'ParentUserID', N'上级用户', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 10, 4, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 6, 'UserPassword', N'密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 5, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 7, 'UserPasswordSnd', N'确认密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 6, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 8, 'HaveUserManagePermission', N'用户管理权限', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 7, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 9, 'BrowseOtherUserPermission', N'浏览其他用户权限', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 8, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 10, 'PermitSysDefaultCriteria', N'系统默认查询条件', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 9, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 11, 'PermitGridExport', N'表格导出', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 10, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 12, 'PermitRptExport', N'报表导出', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 11, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 13, 'PermitUpdateRpt', N'修改报表', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 12, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10036, 14, 'IsForbidLogin', N'禁止登录', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 13, 0, 1, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10036, 0, N'用户' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 1, 'AddSubmit', N'保存', 'RF&SP-1003600&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 2, 'EditSubmit', N'保存', 'RF&SP-1003601&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10036, 3, 'btnClose', N'关闭', 'CS', 1, 1, 1, 1, 1, 1 )
 go
 
 -- The video tutorials that a page's help button lists (063 VideoHelper: select type 1012000 by
@@ -1395,8 +1449,9 @@ create table dbo.IMStockBillDetail (
 go
 create view dbo.IMStockBillHeaderQuery as
 select h.StockBillNo, h.StockBillName, h.StockBillName as BillCoding, h.BDBillClassID, h.StockBillType, h.IsRedBill, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
-	h.DepartmentNCodeID, h.SupplierNCodeID, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus
+	h.DepartmentNCodeID, h.SupplierNCodeID, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus, c.StockInOutMode
 from dbo.IMStockBillHeader h left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
+	left join dbo.BDBillClass c on c.BDBillClassID = h.BDBillClassID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014320, 'IMStockBillHeaderQuery', 'StockBillNo' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -1409,6 +1464,13 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11121, 3, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 11121, 4, 'WarehouseNCodeName', 'WarehouseNCodeName', N'仓库', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- The stock-in bills' list (38004 over business object 20054, as the new stock manager's btnPurchaseInStockList and
+-- the main menu open it with StockInOutMode 1): the page keeps the bills whose class (dbo.BDBillClass) stocks in.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20054, N'入库清单', 'StockBillNo', 'StockBillNo', 1014320, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20054, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 11121
 go
 -- A fitting stock bill's detail page (38005) over business object 10237 (a stock count's stock-in bill of fittings,
 -- StockCheckDetail_Bill): its record read by the bill number from the same select type; its header fields. Its bill
@@ -1858,6 +1920,39 @@ values ( 10044, 4, 'MobilePhoneNo', 'MobilePhoneNo', N'手机', 't_nDesc', 100, 
 -- The page's chart button (btnSetMSChartNew) performs SetMSChart, a custom action (C1) that opens ChartSetting.
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10044, 1, 'SetMSChart', N'图表设置', 'C1', 1, 1, 1, 1, 1, 1 )
+-- AM's statistics pages with buttons of their own (32001 over 10044, 32002 over 10048, 32003 over 10051, 32006 over
+-- 11100, 32008 over 10050) perform btnFilter, btnFieldShow and btnTaxis: the framework's criteria dialog on its
+-- criteria (OF), its result columns (OFT) and its sort order (OFO) tabs
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10044, 2, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10044, 3, 'btnFieldShow', N'字段显示', 'OFT', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10044, 4, 'btnTaxis', N'排序', 'OFO', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10048, 2, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10048, 3, 'btnFieldShow', N'字段显示', 'OFT', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10048, 4, 'btnTaxis', N'排序', 'OFO', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10050, 2, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10050, 3, 'btnFieldShow', N'字段显示', 'OFT', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10050, 4, 'btnTaxis', N'排序', 'OFO', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10051, 2, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10051, 3, 'btnFieldShow', N'字段显示', 'OFT', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10051, 4, 'btnTaxis', N'排序', 'OFO', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11100, 2, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11100, 3, 'btnFieldShow', N'字段显示', 'OFT', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11100, 4, 'btnTaxis', N'排序', 'OFO', 1, 1, 1, 1, 1, 1 )
 go
 -- RP (066): the payments (page 41003, object 10202 as the payables page opens it), the other receipts (41007, object
 -- 11095) and other payments (41009, object 11097): each a list over its select type's view, the headers with their
@@ -1965,6 +2060,10 @@ create table dbo.RPOtherPaymentHeader (
 	BDBillClassID		t_ID null,
 	BillVersion		t_ID null,
 	BillVersionDone		t_Bool null,
+	VersionDoneBy		t_nUser null,
+	VersionDoneTime		datetime null,
+	IsCompleted		t_Bool not null default 0,
+	IsCanceled		t_Bool not null default 0,
 	ApproveStatus		t_Status not null default 0,
 	ApproveBy		t_nUser null,
 	ApproveTime		datetime null,
@@ -2013,6 +2112,9 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109501, 'RPOtherReceive
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109700, 'RPOtherPaymentHeaderQuery', 'OtherPaymentNo' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10202, N'付款单', 'PaymentNo', 'PaymentNo', 1020200, 1, 1, 0 )
+-- the payments list opens a payment by its rows' double-click as its result adapter chooses (41001, or 41010 for an
+-- advance): no edit image column of the generic list
+update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 10202
 -- the payments list's approve and unapprove buttons (the actions the payment bill's presentation names) on the ticked
 -- payment: RP's 1020203 (approve, writing its fund book entry) and 1020204 (unapprove, taking it away)
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
@@ -2023,6 +2125,25 @@ insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, Quer
 values ( 11095, N'其他收款单', 'OtherReceiveNo', 'OtherReceiveNo', 1109501, 1, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 11097, N'其他付款单', 'OtherPaymentNo', 'OtherPaymentNo', 1109700, 1, 1, 0 )
+-- the other receipts' and other payments' toolbars: add (btnAdd, which the lists' own code answers by opening the bill
+-- 41006 / 41008 to add), open the chosen row's bill to edit (the objects' edit page types), the list read again (41009's
+-- add doesn't requery), approve and unapprove the ticked other payment (RP's 1109703 / 1109704, which its list then logs)
+update dbo.ERP_BizObj set EditPageType = 41006 where BizObjID = 11095
+update dbo.ERP_BizObj set EditPageType = 41008 where BizObjID = 11097
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11095, 1, 'btnAdd', N'新增', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11095, 2, 'btnEdit', N'修改', 'OE', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 1, 'btnAdd', N'新增', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 2, 'btnEdit', N'修改', 'OE', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 3, 'btnRefresh', N'刷新', 'LP', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 4, 'btnApprove', N'审核', 'SA-1109703&C1&RG', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 11097, 5, 'btnUnApprove', N'反审核', 'SA-1109704&C1&RG', 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10168, N'采购订单', 'PurchaseOrderDetailID', 'PurchaseOrderDetailID', 1016811, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -2064,6 +2185,8 @@ values ( 11097, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11097, 0, N'其他付款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11097, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109700&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11097, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109701&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- SB (067): the rights page (218, Permission) and its operations page (219, Operation), as the users' page opens
@@ -2102,6 +2225,44 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 13, 2, 'OperationContent', 'OperationContent', N'内容', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 13, 3, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+go
+-- The rights dialog (UserPermission) that the users' page (210) opens on the user or group chosen (its 权限管理,
+-- btnPermissionManage, or a row's 设置权限): its menus (business object 10045, select type 1004500: the menu operation
+-- groups, the .M codes, with the flags its query filters by and a PermissionType the dialog fills from 1003702 in
+-- OperationType 0) and their query and
+-- operation rights (10047, read by its SP 1003702: BLLSBPermission.GetPermission in the request form that names
+-- OperationType and SoftFlag, the rows of OperationType 1 and 2 under the menu's parent group); its 更新 (btnSubmit)
+-- saves the ticked rights by SP 1003703 (BLLSBPermission.SetPermission, one row an operation).
+create view dbo.SBOperationGroupMenu as
+select q.OperationGroupCode, q.OperationGroup, q.ParentOperationGroupCode, q.ParentOperationGroup, q.OperationBizObjID, 0 as PermissionType,
+	g.Forbidden2MT, g.Forbidden2RENVATOR, g.Forbidden2SOLRELIA
+from dbo.SBOperationGroupQuery q inner join dbo.SBOperationGroup g on g.OperationGroupCode = q.OperationGroupCode
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1004500, 'SBOperationGroupMenu', 'OperationGroupCode' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10045, N'菜单权限', 'OperationGroupCode', 'OperationGroupCode', 1004500, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, QuerySPType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10047, N'操作权限', 'OperationID', 'OperationID', 0, 1003702, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 1, 'OperationGroup', 'OperationGroup', N'菜单', 't_nDesc', 150, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 2, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 3, 'OperationGroupCode', 'OperationGroupCode', N'菜单操作组', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 4, 'ParentOperationGroupCode', 'ParentOperationGroupCode', N'上级操作组', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 5, 'OperationBizObjID', 'OperationBizObjID', N'业务对象', 't_ID', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10045, 6, 'OperationAQType', 'OperationAQType', N'查询/操作', 't_Desc', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 1, 'OperationName', 'OperationName', N'操作', 't_nDesc', 150, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 2, 'PermissionType', 'PermissionType', N'权限', 't_Bool', 60, 1, 1, 0, 0, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 3, 'OperationCode', 'OperationCode', N'操作代码', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10047, 4, 'ParentOperationGroupCode', 'ParentOperationGroupCode', N'上级操作组', 't_Desc', 100, 0, 0, 1, 1, 1, 1, 25 )
 go
 -- PT (065): the process project pages. The production tasks' process project (PTProductionTaskProcessProject, business
 -- object 20080) lists the tasks by select type 2008010; the order lines' one (PTProductProcessProjectNew, object 20082,
@@ -2718,6 +2879,14 @@ values ( 11095, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11095, 0, N'其他收款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11095, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109500&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11095, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109501&EV', 1, 1, 0, 0, 1, 1 )
+-- approving a bill (BD's Bill_SubmitVerify / Bill_ApproveVerify, as the other payment's and the payment's approve run
+-- them) reads the setting TSBillUseApproveMulti: bills approved in one step (0) unless the administrator sets
+-- multi-level approval; a payment's approve (and SM's receipts) read TSReceiveNot4Invoice: off (0), a payment is not
+-- spread over the supplier's bills by itself
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSBillUseApproveMulti', N'单据多级审核', N'0', 0 )
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSReceiveNot4Invoice', N'收付款不对应单据', N'0', 0 )
 go
 -- PM's purchase order of materials (39003, object 10168 as the purchase orders' new-order button opens it): its
 -- record read by the order number from select type 1016800 (the headers with the currency's ConvertMode, a flag not
@@ -3910,6 +4079,9 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 2454, 4, 'MeterialLenRange', 'MeterialLenRange', N'长度范围', 't_Desc', 120, 1, 1, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
 values ( 2454, 1, 'btnSave', N'保存', 'C1', 1, 1, 1 )
+-- its batch setting (SBConfigMeterial_Query's btnBatchUpdate: the head length and range of the cells selected, saved by btnSave)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 2454, 2, 'btnBatchUpdate', N'批量设置', 'C1', 1, 1, 1 )
 go
 go
 -- SM 068, a new door sales order on the door sales order bill (page 30002, SMInvoiceDetailDoor_b, business object 10000)
@@ -5125,8 +5297,8 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 11122, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1 )
 go
 
--- SB (067), part five (tests/Client/SBHostJobs4Tests.cs): the user group's own edit page (217, UserGroupDefine, as
--- the users' page opens it: business object 12 in _Add): the group's name, description and admin flag, its members
+-- SB (067), part five (tests/Client/SBMenuJobsTests.cs): the user group's own edit page (217, UserGroupDefine, as
+-- the users' page's 新增用户组 opens it: business object 12 in _Add): the group's name, description and admin flag, its members
 -- moved between the page's two lists (UserIDStr); the group's key is in the record the page's fields read (0 for a
 -- new group: the page lists the group's members by it before saving); its save (the page's AddSubmit/EditSubmit buttons) runs SB's
 -- 1005000 (BLLSBUserGroup.Insert, the members into dbo.SBUserRelation) and 1005001 (Update); read back by 1501.
@@ -7976,6 +8148,35 @@ go
 -- opens on its own (its query and list pages, its standalone setting, tool and report pages), under the page's own
 -- title and the URL with which its module's code opens it; the login's 1003701 gives them to the administrator.
 -- SM (068), MenuIDs 1000-1999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1000, N'门类销售订单', '30001?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1001, N'销售订单', '30003?_BizObjID=10004', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1002, N'订单收订', '30004?_BizObjID=10005', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1003, N'订单入库', '30006?_BizObjID=10007', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1004, N'订单收款', '30007?_BizObjID=10008', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1005, N'参数', '30011?_BizObjID=10031&_PageTitle=参数', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1006, N'下单参数', '30014?_BizObjID=10033', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1007, N'收款单', '30015?_BizObjID=10010', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1008, N'传真任务', '30016?_BizObjID=3200', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1009, N'订单变更', '30023?_BizObjID=10099', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1010, N'生产进度', '30027?_BizObjID=10123', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1011, N'销售订单主管审核', '30035?_BizObjID=10220', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1012, N'门类销售订单', '30036?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1013, N'出库单', '30038?_BizObjID=10222', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1014, N'出库记录', '30039?_BizObjID=10226', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1015, N'整单出库', '30040?_BizObjID=10043', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1016, N'颜色价格', '30046?_BizObjID=10255', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1017, N'计价方案', '30049', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1018, N'门类销售订单', '30052?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1019, N'安全库存生成', '30056?_BizObjID=11070&_PageStatus=_Add', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1020, N'收款单', '30064?_BizObjID=10010', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1021, N'门类销售订单', '30065?_BizObjID=10000', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1022, N'订单材料入库', '30068?_BizObjID=3130&sySceneByMenu=20024', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1023, N'可发货订单', '30070?_BizObjID=10076', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1024, N'订单材料入库', '30072?_BizObjID=3130', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1025, N'订单材料入库', '30074?_BizObjID=3130', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1026, N'订单材料入库', '30075?_BizObjID=3130', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1027, N'确认发货', '30100?_BizObjID=10042', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 1028, N'收款单', '30102?_BizObjID=10010', 0 )
 -- BD (058), MenuIDs 2000-2999
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2000, N'报表模板', '1063?_BizObjID=379', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2001, N'客户', '31001?_BizObjID=10003&NCodeClassID=6', 0 )
@@ -8002,12 +8203,62 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2021, N'�
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2022, N'短信设置', '31060', 0 )
 
 -- CM (059), MenuIDs 3000-3999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3000, N'皮肤页面', '46003', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3001, N'系统管理菜单', '46012', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 3002, N'公司名称更换', '46015', 1 )
 -- IM (061), MenuIDs 4000-4999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4000, N'入库清单', N'38004?_BizObjID=20054&_PageTitle=入库清单&_ModuleLog=&StockInOutMode=1&WarehouseItemType=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4002, N'结账', '38007?_BizObjID=10201&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4003, N'会计期间', '38008?_BizObjID=10201&_ModuleLog=&FiscalPeriodOperation=true', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4004, N'收发存汇总表', '38009?_BizObjID=492&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4005, N'物控管理', '38010', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4006, N'盘点清单', '38012?_BizObjID=424&_ModuleLog=&ButtonType=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4007, N'库存价值', '38016?_BizObjID=10257&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4008, N'物品收发日报表', '38017?_BizObjID=423&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4009, N'隐藏物料', '38020?_BizObjID=20053&_ModuleLog=', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4010, N'材料出库单', '38025?_BizObjID=11138', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4012, N'库存管理', '38029?_BizObjID=11139', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4013, N'材料入库单', '38030?_BizObjID=11137', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4014, N'货位库存', '38033?_BizObjID=306&_ModuleLog=', 0 )
 
 -- AM (056), MenuIDs 5000-5999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5000, N'客户月度销售额统计表', '32001?_BizObjID=10044', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5001, N'客户往来对账单', '32002?_BizObjID=10048', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5002, N'产品月度销售统计表', '32003?_BizObjID=10051', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5003, N'订单状态跟踪信息', '32004', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5004, N'供应商往来对账单', '32006?_BizObjID=11100', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5005, N'超期订单统计表', '32008?_BizObjID=10050', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5006, N'业务员销售额统计', '32009?_BizObjID=20001', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5007, N'客户区域月度统计', '32011?_BizObjID=20018', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5008, N'客户区域产品属性统计', '32012?_BizObjID=20019', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5009, N'产品统计', '32014?_BizObjID=10320', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5010, N'产品进出统计', '32015?_BizObjID=20047', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5011, N'产品属性颜色统计', '32016?_BizObjID=20049', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5012, N'客户销售类型月度统计', '32017?_BizObjID=20071', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 5013, N'客户产品销量排名', '32020?_BizObjID=20098', 0 )
 -- PM (064), MenuIDs 6000-6999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 6000, N'采购订单', '39001?_BizObjID=10168', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 6001, N'MTS采购订单浏览', '39008?_BizObjID=20087', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 6002, N'采购申请单', '39009?_BizObjID=20101', 0 )
 
 -- RP (066), MenuIDs 8000-8999
--- SB (067), MenuIDs 5-999
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8000, N'应付管理', '41002', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8001, N'付款单', '41003?_BizObjID=10202', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8002, N'其他收款单', '41007?_BizObjID=11095', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 8003, N'其他付款单', '41009?_BizObjID=11097', 1 )
+-- SB (067), MenuIDs 5-999 (here each its page's code); its other pages open from these with a key or the caller's
+-- values (216/217, 222, 224, 226, 234), or from no built page (212, 218, 228-231, 237/238: the pending UserManage and
+-- SBConfig_Result; 244-246)
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 220, N'权限列表', '220?_BizObjID=14', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 223, N'字段权限', '223?_BizObjID=35', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 225, N'数据权限', '225?_BizObjID=38', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 233, N'型材配置', '233?_BizObjID=2454', 1 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 235, N'采购价格设置', '235', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 236, N'系统日志', '236?_BizObjID=2360', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 239, N'客户权限', '239', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 240, N'部门权限', '240', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 241, N'数据权限设置', '241', 0 )
 
--- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999
+-- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999: none. 063's pages (301-307) and 071's
+-- generic pages (100-117) open from a page or a button with its object, key or caller's values, or from no code (303,
+-- 306, 113); the reports show through RequestReport, and no built factory names a page of PT, WP or TD
