@@ -8192,7 +8192,6 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2010, N'�
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2011, N'报表分类维护', '31030', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2012, N'铝型材系列', N'31032?_PageTitle=铝型材系列', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2013, N'送货司机', '31033?_BizObjID=11068', 0 )
-insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2014, N'系统日志', '31034?_BizObjID=6004', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2015, N'工序', '31035?_BizObjID=10124', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2016, N'产品配色门幅', '31036?_BizObjID=11122&IsReadOnly=0', 1 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 2017, N'门板图参数', '31041?ShowType=0&IsAdd=1', 0 )
