@@ -16,9 +16,8 @@ namespace Tests.Client
 {
     /// <summary>
     /// BD's jobs against the server host, each page opened by its URL as its callers open it, showing rows the host
-    /// read from the database and, where the job saves, its save read back: the work procedures (31035), the coding
-    /// tree (31011), the SMS settings (31060), the report templates (1063), the attachments (1067/1068) and the bill
-    /// coding rules (31026).
+    /// read from the database and, where the job saves, its save read back: the work procedures (31035), the SMS
+    /// settings (31060), the report templates (1063), the attachments (1067/1068) and the bill coding rules (31026).
     /// </summary>
     public class BDHostJobTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
@@ -47,33 +46,6 @@ namespace Tests.Client
                 FindButton(page, "btnCreateSN").PerformClick();
                 Check();
                 Assert.Equal(new[] { "下料 1301015000016", "焊接 1301015000023" }, Rows(grid));
-                main.Close();
-            }
-        }
-
-        [Fact]
-        public void CodingTreeShowsTheClassCodesReadFromTheDatabase()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, NCodeIsLeaf ) values ( 3, N'PF', N'型材', 0, 0 ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, ParentNCodeItemID ) select 3, N'FR', N'框料', 1, NCodeItemID from dbo.BDNCode where NCode = N'PF' "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel ) values ( 4, N'GL', N'玻璃', 0 )");
-
-                ZalveZa.BD.NCodePage page = Assert.IsType<ZalveZa.BD.NCodePage>(RequestPage.GetPageByURL("31011?_BizObjID=31011&fTVNCodeClassID=3"));
-                // Mono raises a node's BeforeExpand before its tree has a window (.NET waits for the window),
-                // and the page's handler BeginInvokes: the tree gets its window first
-                TreeView tree = page.Controls.Find("tvNCode", true).OfType<TreeView>().First();
-                IntPtr handle = tree.Handle;
-                RequestPage.ShowMainPage(page, true);
-                Application.DoEvents();
-                Check();
-                TreeNode profiles = Assert.Single(Assert.Single(tree.Nodes.Cast<TreeNode>()).Nodes.Cast<TreeNode>());
-                Assert.Equal("PF(型材)", profiles.Text);
-                profiles.Expand();
-                Application.DoEvents();
-                Check();
-                Assert.Equal("FR(框料)", Assert.Single(profiles.Nodes.Cast<TreeNode>()).Text);
                 main.Close();
             }
         }

@@ -11,7 +11,7 @@ namespace Tests.Client
 {
     /// <summary>
     /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the warehouses (31056),
-    /// the codes under a coding tree's node (31012), an employee's own page (31002), the doors a BOM door's web-order flags
+    /// an employee's own page (31002), the doors a BOM door's web-order flags
     /// are applied to (31046), the door parameters of a BOM door picture (31040).
     /// </summary>
     public class BDHostJobs5Tests : HostJobTest, IClassFixture<ServerHostFixture>
@@ -35,32 +35,6 @@ namespace Tests.Client
                 Application.DoEvents();
                 Check();
                 Assert.Equal(new[] { "主仓" }, Column(Grid(page), "NCodeName"));
-                main.Close();
-            }
-        }
-
-        /// <summary>The codes under a coding tree's node (31012, which the coding tree 31011 opens beside its tree for the
-        /// selected node): the node's child codes read from the database.</summary>
-        [Fact]
-        public void CodesUnderTheSelectedTreeNodeAreListedFromTheDatabase()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, NCodeIsLeaf ) values ( 3, N'PF', N'型材', 0, 0 ) "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, ParentNCodeItemID ) select 3, N'FR', N'框料', 1, NCodeItemID from dbo.BDNCode where NCode = N'PF' "
-                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, ParentNCodeItemID, NCodeForbidden ) select 3, N'SA', N'扇料', 1, NCodeItemID, 1 from dbo.BDNCode where NCode = N'PF'");
-
-                ZalveZa.BD.NCodePage tree = Assert.IsType<ZalveZa.BD.NCodePage>(RequestPage.GetPageByURL("31011?_BizObjID=31011&fTVNCodeClassID=3"));
-                TreeView nodes = tree.Controls.Find("tvNCode", true).OfType<TreeView>().First();
-                IntPtr handle = nodes.Handle;
-                RequestPage.ShowMainPage(tree, true);
-                Application.DoEvents();
-                Check();
-                nodes.SelectedNode = Assert.Single(Assert.Single(nodes.Nodes.Cast<TreeNode>()).Nodes.Cast<TreeNode>());
-                Application.DoEvents();
-                Check();
-                UIQuery page = Assert.IsType<ZalveZa.BD.NCodePageRight_q>(tree.Controls.Find("pnlSubPage", true).Single().Controls[0]);
-                Assert.Equal(new[] { "框料" }, Column(Grid(page), "NCodeName"));
                 main.Close();
             }
         }

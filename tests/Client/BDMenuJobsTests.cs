@@ -71,5 +71,35 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>The coding tree (编码分类: page 31011 over business object 31011, class 3): the class's codes read from the
+        /// database into the tree, a code's children on its expansion (the forbidden one too), and the selected code's child codes not forbidden
+        /// listed beside the tree (31012).</summary>
+        [Fact]
+        public void CodingTreeShowsTheClassCodesAndTheSelectedCodesChildren()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, NCodeIsLeaf ) values ( 3, N'PF', N'型材', 0, 0 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, ParentNCodeItemID ) select 3, N'FR', N'框料', 1, NCodeItemID from dbo.BDNCode where NCode = N'PF' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel, ParentNCodeItemID, NCodeForbidden ) select 3, N'SA', N'扇料', 1, NCodeItemID, 1 from dbo.BDNCode where NCode = N'PF' "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName, NCodeLevel ) values ( 4, N'GL', N'玻璃', 0 )");
+
+                Control page = Open(main, "编码分类");
+                TreeView tree = page.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
+                TreeNode profiles = Assert.Single(Assert.Single(tree.Nodes.Cast<TreeNode>()).Nodes.Cast<TreeNode>());
+                Assert.Equal("PF(型材)", profiles.Text);
+                profiles.Expand();
+                Application.DoEvents();
+                Check();
+                Assert.Equal(new[] { "FR(框料)", "SA(扇料)" }, profiles.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                tree.SelectedNode = profiles;
+                Application.DoEvents();
+                Check();
+                Control codes = Assert.IsType<ZalveZa.BD.NCodePageRight_q>(page.Controls.Find("pnlSubPage", true).Single().Controls[0]);
+                Assert.Equal(new[] { "框料" }, Column(Grid(codes), "NCodeName"));
+                main.Close();
+            }
+        }
     }
 }

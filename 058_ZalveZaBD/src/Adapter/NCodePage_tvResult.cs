@@ -295,6 +295,8 @@ namespace ZalveZa.BD.Adapter
             {
                 // Loading runs after the event returns, so the node expands with its placeholder
                 // first. Setting e.Cancel inside the deferred method cannot stop the expansion.
+                // Mono raises BeforeExpand before the tree has its window, which BeginInvoke needs: the window first
+                IntPtr handle = tvNCode.Handle;
                 tvNCode.BeginInvoke(new TreeNodeBeforeExpandDelegate(TreeNodeBeforeExpand_), new object[] { e });
             }
             catch (Exception err)
