@@ -2699,6 +2699,20 @@ values ( 10168, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10168, 0, N'采购订单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10168, 1, 'btnSaveAdd', N'保存', 'RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
+-- The order's type (PurchaseBillType: 1 materials, 2 glass, 3 fittings), a field without an editor that a new order
+-- takes from the page's parameter (the purchase orders' new-order buttons send it) and the list keeps its types by;
+-- an order opened from the list (a double click on its line, PurchaseOrderHeader_Result, by its PurchaseOrderNo and
+-- type; the list's own edit column hidden, as its result opens the order itself) saved by PM's 1016801
+-- (BLLPurchaseOrderHeader.Update).
+update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 10168
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10168, 5, 'PurchaseBillType', N'采购单类型', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10168, 2, 'btnSaveEdit', N'保存', 'RF&SMO-1016801&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10168, 4, 'PurchaseOrderNo', 'PurchaseOrderNo', N'采购单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10168, 5, 'PurchaseBillType', 'PurchaseBillType', N'采购单类型', 't_Status', 100, 0, 0, 1, 1, 1, 1, 25 )
 go
 -- AM (056): the customers' current account (page 32002, RPCurrentAccount4AM_q, business object 10048): SP code 1004800
 -- (BLLRPCurrent.AccountForCustomer over 042's DALRPCurrent) lists each customer's opening balance, sales orders (SM's

@@ -446,6 +446,7 @@ namespace ZalveZa.PM
 			this.btnAddFitting.Size = new System.Drawing.Size(70, 58);
 			this.btnAddFitting.TabIndex = 7;
 			this.btnAddFitting.UseVisualStyleBackColor = true;
+			this.btnAddFitting.Click += new System.EventHandler(this.btnNewAccessPurchaseOrder_Click);
 			// 
 			// btnAddGlass
 			// 
@@ -464,6 +465,7 @@ namespace ZalveZa.PM
 			this.btnAddGlass.Size = new System.Drawing.Size(70, 58);
 			this.btnAddGlass.TabIndex = 6;
 			this.btnAddGlass.UseVisualStyleBackColor = true;
+			this.btnAddGlass.Click += new System.EventHandler(this.btnNewGlassPurchaseOrder_Click);
 			// 
 			// btnAddMeterial
 			// 
@@ -482,6 +484,7 @@ namespace ZalveZa.PM
 			this.btnAddMeterial.Size = new System.Drawing.Size(70, 58);
 			this.btnAddMeterial.TabIndex = 5;
 			this.btnAddMeterial.UseVisualStyleBackColor = true;
+			this.btnAddMeterial.Click += new System.EventHandler(this.btnNewAluPurchaseOrder_Click);
 			// 
 			// pnlQuery
 			// 
@@ -581,6 +584,7 @@ namespace ZalveZa.PM
 			this.btnRefreshNew.Size = new System.Drawing.Size(48, 58);
 			this.btnRefreshNew.TabIndex = 0;
 			this.btnRefreshNew.UseVisualStyleBackColor = true;
+			this.btnRefreshNew.Click += new System.EventHandler(this.tsmQuery_Click);
 			// 
 			// dockContainer
 			// 

@@ -17,6 +17,7 @@ namespace ZalveZa.PM.Adapter
         public PurchaseOrderHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
         }
 
         /// <summary>

@@ -1,0 +1,87 @@
+// PM's main job by clicks from its main menu (tests/Client/HostJobTest.cs: the login through FMLogin, against the server
+// host): the purchase orders (采购订单, page 39001 over object 10168) list the order lines of the database; their new
+// material order button (btnAddMeterial) opens the order page (39003), whose save (btnSaveAdd) writes the order
+// with its line; the list shows it, and a double click on its line opens it again with its line read back.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.MainForm;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    public class PMMenuJobsTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public PMMenuJobsTests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void APurchaseOrderAddedFromThePurchaseOrdersMenuIsListedAndReadBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.FDCurrency (CurrencyID, Currency, ExchangeRate, ConvertMode, IsNatural) values (1, N'人民币', 1, 1, 1)");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (20, 'M01', N'型材甲')");
+                Sql("insert dbo.MMUOMGroup (UOMGroup) values (N'支')");
+                Sql("insert dbo.MMUOM (UOMGroupID, UOM, IsBaseUOM) select UOMGroupID, N'支', 1 from dbo.MMUOMGroup");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, UOMGroupID) select n.NCodeItemID, n.NCodeName, g.UOMGroupID from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = 'M01'");
+
+                // an order of glass with its line, already in the database
+                Sql("insert dbo.PMPurchaseOrderHeader (BillCoding, PurchaseBillType, BillDate) values (N'PO-0100', 2, '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
+                Sql("insert dbo.PMPurchaseOrderDetail (PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus) "
+                    + "select PurchaseOrderNo, 0, 3, 1 from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0100'");
+
+                UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(Open(main, "采购订单"));
+                Assert.Contains("PO-0100", Column(Grid(list), "PurchaseOrderCoding"));
+
+                // the order page opens as a dialog (no tab style set), saved there
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(bill =>
+                {
+                    FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0101";
+                    FindEditor(bill, "SupplierNCodeID").Text = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'S01'"));
+                    FindEditor(bill, "Description").Text = "加急";
+                    FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
+                    System.Data.DataTable line = new System.Data.DataTable();
+                    line.Columns.Add("ItemNCodeID", typeof(long));
+                    line.Columns.Add("PurchaseQty", typeof(decimal));
+                    line.Rows.Add(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'M01'"), 6m);
+                    bill.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    lines.CurrentCell = lines.Rows[0].Cells["PurchaseQty"];
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                ((Button)list.Controls.Find("btnAddMeterial", true).Single()).PerformClick();
+                Check();
+
+                // the list queried again (the order page's data marked dirty), the order's line in it
+                DataGridView grid = Grid(list);
+                int row = Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-0101");
+                Assert.True(row >= 0);
+                string description = null;
+                string[] items = null;
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(reopened =>
+                {
+                    description = FindEditor(reopened, "Description").Text.TrimEnd();
+                    items = Column(reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCodeName").Where(n => n != "").ToArray();
+                });
+                grid.CurrentCell = grid.Rows[row].Cells["PurchaseOrderCoding"];
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["PurchaseOrderCoding"].Index, row) });
+                Check();
+                Assert.Equal("加急", description);
+                Assert.Equal(new[] { "型材甲" }, items);
+                main.Close();
+            }
+        }
+
+        /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
+        private Control Open(FrmMain main, string menu)
+        {
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu).PerformClick();
+            Check();
+            return main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0];
+        }
+    }
+}
