@@ -1311,7 +1311,7 @@ create table dbo.IMStockBillHeader (
 	HeaderTotalAmount	t_Amount null,
 	GenPaymentTotalAmount	t_Amount null,
 	AddPaymentTotalAmount	t_Amount null,
-	IsApprovePrice		t_Bool null,
+	IsApprovePrice		t_Bool not null default 0,
 	AdvancePaymentNo	t_BigID null,
 	IsBalanced		t_Bool null,
 	BalanceStatus		t_Status null,
@@ -2765,6 +2765,12 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10168, 4, 'PurchaseOrderNo', 'PurchaseOrderNo', N'采购单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10168, 5, 'PurchaseBillType', 'PurchaseBillType', N'采购单类型', 't_Status', 100, 0, 0, 1, 1, 1, 1, 25 )
+-- The list's approve and take-back (its batch buttons perform btnApprove and btnUnApprove) on the chosen lines' orders:
+-- PM's 1016803 (BLLPurchaseOrderHeader.Approve, an order with lines) and 1016804 (UnApprove), by the line's PurchaseOrderNo.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10168, 1, 'btnApprove', N'审核', 'SA-1016803&RG', 0, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10168, 2, 'btnUnApprove', N'反审核', 'SA-1016804&RG', 0, 1, 1 )
 go
 -- AM (056): the customers' current account (page 32002, RPCurrentAccount4AM_q, business object 10048): SP code 1004800
 -- (BLLRPCurrent.AccountForCustomer over 042's DALRPCurrent) lists each customer's opening balance, sales orders (SM's
@@ -7592,6 +7598,78 @@ values ( 10237, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
 go
+-- IM (061): the stock-in bills' list (38004 over 20054, a main menu) adds, approves and takes back its bills by its
+-- toolbar: btnAddFitting (StockBillHeader_Query's custom action) opens a new fitting purchase receipt (38005 over
+-- object 10164, class 102, as the list's OnUICreateEdit opens a fitting bill of that class), btnApprove and btnUnApprove
+-- (the actions its result checks the rights of) send the chosen bills to 1014303 and 1014304; its edit page (a double
+-- click on a bill) the fitting bill page. The receipt's fields and lines (object 10165) are the stock count's fitting
+-- bill's (10237, 10238), its save, approve and take-back buttons theirs; a new number's prefix comes from its class.
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 102, N'采购入库', 1, 'CG', 'IMStockBillHeaderQuery' )
+-- The switches the approvals read by key (SB's GetBool, which needs the key's row): a bill's multi-level approval
+-- (BD's BLLBDBill) and a stock bill approved only while the month before it is closed (BLLStockBillHeader), both off.
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSBillUseApproveMulti', N'单据多级审核', N'0', 0 )
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'OnlyCurrentFiscalStockBillCanApprove', N'只审核当前会计期间的出入库单', N'0', 0 )
+update dbo.ERP_BizObj set EditPageType = 38005 where BizObjID = 20054
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 20054, 1, 'btnAddFitting', N'新增配件入库', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 20054, 2, 'btnApprove', N'审核', 'SA-1014303&RG', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 20054, 3, 'btnUnApprove', N'反审核', 'SA-1014304&RG', 1, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10164, N'配件采购入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 102, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 10165, N'配件采购入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10164, 10165 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select 10165, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight
+from dbo.ERP_BizCriteria where BizObjID = 10238
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10165, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 10238
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 10164, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 10237
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10164, 0, N'入库单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10164, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10164, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10164, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10164, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
+go
+-- The new stock manager's (38029 over 11139) buttons that open IM's pages (its custom actions): the stock-in and
+-- stock-out bills' lists (38004 over 20054 and 20069), the stock counts (38012) and a new count (38011, a dialog), the
+-- stock value (38016), the in/out collection (38009), the daily report (38017) and the fiscal periods (38008). The
+-- stock-out list is the stock-in list's over the bills whose class stocks out.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 20069, N'出库清单', 'StockBillNo', 'StockBillNo', 1014320, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20069, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 11121
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 3, 'btnPurchaseInStockList', N'入库清单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 4, 'btnProduceOutStockList', N'出库清单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 5, 'btnStockCheckList', N'盘点清单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 6, 'btnStockCheck', N'盘点', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 7, 'btnFiscalPeriod', N'月结', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 8, 'btnItemInOutStock', N'收发存汇总', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 9, 'btnItemInOutDailyReport', N'收发日报', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 10, 'btnSettleAccount', N'结账', 'C1', 1, 1, 1, 1, 1, 1 )
+-- The stock counts' list (38012 over 424): its add button (StockCheckHeader_Query's custom action btnOpenAdd) opens a
+-- new count (38011 over 426, a dialog).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 424, 1, 'btnOpenAdd', N'新增', 'C1', 1, 1, 1, 1, 1, 1 )
+go
 -- SB (067), part nine (tests/Client/SBHostJobs9Tests.cs): the rights pages that query their business objects by an SP
 -- code (BLLSBPermission, over DALSBPermissionOperation), with the values their presentations send:
 -- the rights list (220, PermissionList, object 14 as the users' page opens it) by 1401 (BrowseMode 1: a user's or a
@@ -7870,6 +7948,7 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4007, N'�
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4008, N'物品收发日报表', '38017?_BizObjID=423&_ModuleLog=', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4009, N'隐藏物料', '38020?_BizObjID=20053&_ModuleLog=', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4010, N'材料出库单', '38025?_BizObjID=11138', 0 )
+insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4011, N'委外加工入库序时簿', '38028?_BizObjID=447&BDBillClassID=108', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4012, N'库存管理', '38029?_BizObjID=11139', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4013, N'材料入库单', '38030?_BizObjID=11137', 0 )
 insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 4014, N'货位库存', '38033?_BizObjID=306&_ModuleLog=', 0 )

@@ -144,7 +144,6 @@ namespace Tests.Client
                     Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (30, 2030)");
                     Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (30, 30, 3, '2030-03-01 00:00:00.000', '2030-03-31 00:00:00.000', '2030-04-01 00:00:00.000')");
                     Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName, StockInOutMode) values (101, N'采购入库', 1)");
-                    Sql("insert dbo.BDBillClass (BDBillClassID, BDBillClassName, StockInOutMode) values (102, N'采购入库', 1)");
                     Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'L-1', N'L-1')");
                     Bill("2030-02-20", 101, 2, 5m);
                     Bill("2030-03-03", 101, 2, 10m);
@@ -168,7 +167,7 @@ namespace Tests.Client
                     System.Threading.Thread.CurrentThread.CurrentCulture = culture;
                     Sql("delete dbo.FDFiscalPeriod where FiscalPeriodID = 30");
                     Sql("delete dbo.FDFiscalYear where FiscalYearID = 30");
-                    Sql("delete dbo.BDBillClass where BDBillClassID in (101, 102)");
+                    Sql("delete dbo.BDBillClass where BDBillClassID = 101");
                 }
             }
         }

@@ -1,7 +1,8 @@
 // PM's main job by clicks from its main menu (tests/Client/HostJobTest.cs: the login through FMLogin, against the server
 // host): the purchase orders (采购订单, page 39001 over object 10168) list the order lines of the database; their new
 // material order button (btnAddMeterial) opens the order page (39003), whose save (btnSaveAdd) writes the order
-// with its line; the list shows it, and a double click on its line opens it again with its line read back.
+// with its line; the list shows it, a double click on its line opens it again with its line read back, and its
+// batch approve button approves it.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -72,6 +73,16 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("加急", description);
                 Assert.Equal(new[] { "型材甲" }, items);
+
+                // approved from the list by its batch approve button: the order's lines go in transit (out of the list's
+                // default filter, lines not in transit)
+                string no = Convert.ToString(Scalar("select PurchaseOrderNo from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0101'"));
+                grid = Grid(list);
+                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-0101")].Cells["PurchaseOrderCoding"];
+                ((Button)list.Controls.Find("btnBatchApprove", true).Single()).PerformClick();
+                Check();
+                Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.PMPurchaseOrderHeader where PurchaseOrderNo = " + no)));
+                Assert.DoesNotContain("PO-0101", Column(Grid(list), "PurchaseOrderCoding"));
                 main.Close();
             }
         }

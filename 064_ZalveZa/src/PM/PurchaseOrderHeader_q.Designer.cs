@@ -331,6 +331,7 @@ namespace ZalveZa.PM
 			this.btnBatchUnApprove.Size = new System.Drawing.Size(97, 22);
 			this.btnBatchUnApprove.TabIndex = 7;
 			this.btnBatchUnApprove.UseVisualStyleBackColor = true;
+			this.btnBatchUnApprove.Click += new System.EventHandler(this.btnUnApprove_Click);
 			// 
 			// btnBatchApprove
 			// 
@@ -349,6 +350,7 @@ namespace ZalveZa.PM
 			this.btnBatchApprove.Size = new System.Drawing.Size(97, 22);
 			this.btnBatchApprove.TabIndex = 6;
 			this.btnBatchApprove.UseVisualStyleBackColor = true;
+			this.btnBatchApprove.Click += new System.EventHandler(this.btnApprove_Click);
 			// 
 			// btnBatchDelete
 			// 

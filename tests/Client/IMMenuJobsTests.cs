@@ -1,0 +1,98 @@
+// IM's main job by clicks from its main menu (tests/Client/HostJobTest.cs: the login through FMLogin, against the server
+// host): the stock-in bills (入库清单, page 38004 over object 20054) list the stock-in bills of the database; their
+// btnAddFitting opens a new fitting purchase receipt (38005 over object 10164, class 102) whose save (btnSaveAdd) writes
+// the bill with its line, numbered by its class; the list shows it and a double click opens it again; its btnApprove
+// approves the chosen bill (1014303: its line posted to the warehouse's balance) and btnUnApprove takes the approval
+// back (1014304).
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.MainForm;
+using ZalveZa.UIBase;
+
+namespace Tests.Client
+{
+    public class IMMenuJobsTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public IMMenuJobsTests(ServerHostFixture fixture) { }
+
+        [Fact]
+        public void AFittingReceiptAddedFromTheStockInBillsMenuIsListedApprovedAndTakenBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // this month's open period, the fittings' warehouse, a fitting, and a receipt already in the database
+                DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, " + month.Year + ")");
+                Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (1, " + month.Month + ", '"
+                    + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'配件仓')");
+                string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'W1'"));
+                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (" + warehouse + ", 'W1', N'配件仓', 2, 7)");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, StockBillType, WarehouseNCodeID, BillDate) values (N'CG-0001', 102, 3, "
+                    + warehouse + ", '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
+
+                UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单"));
+                Assert.Contains("CG-0001", Column(Grid(list), "StockBillName"));
+
+                // the receipt page opens as a dialog, saved there with its line
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                {
+                    FindEditor(bill, "StockBillType").Text = "3";
+                    FindEditor(bill, "WarehouseNCodeID").Text = warehouse;
+                    FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
+                    FindEditor(bill, "Description").Text = "采购到货";
+                    System.Data.DataTable line = new System.Data.DataTable();
+                    line.Columns.Add("ItemNCodeID", typeof(long));
+                    line.Columns.Add("PureQty", typeof(decimal));
+                    line.Rows.Add(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-1201'"), 4m);
+                    bill.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    lines.CurrentCell = lines.Rows[0].Cells["PureQty"];
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                FindButton(list, "btnAddFitting").PerformClick();
+                Check();
+                string name = "CG" + DateTime.Today.ToString("yyMMdd") + "_001";
+                string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'" + name + "'"));
+
+                // the list queried again, the new bill in it; approved and taken back from the list by its buttons
+                DataGridView grid = Grid(list);
+                int row = Array.IndexOf(Column(grid, "StockBillName"), name);
+                Assert.True(row >= 0);
+                grid.CurrentCell = grid.Rows[row].Cells["StockBillName"];
+                // read back: a double click on the bill opens it in the fitting bill page
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["StockBillName"].Index, row) });
+                Check();
+                UIBill opened = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+                Assert.Equal("采购到货", FindEditor(opened, "Description").Text.TrimEnd());
+                Assert.Equal(new[] { "F-1201" }, Column(opened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray());
+                main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().First();
+                FindButton(list, "btnApprove").PerformClick();
+                Check();
+                Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                Assert.Equal(4m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                grid = Grid(list);
+                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillName"), name)].Cells["StockBillName"];
+                FindButton(list, "btnUnApprove").PerformClick();
+                Check();
+                Assert.Equal("0", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                Assert.Equal(0m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
+
+        /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
+        private Control Open(FrmMain main, string menu)
+        {
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu).PerformClick();
+            Check();
+            return main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0];
+        }
+    }
+}
