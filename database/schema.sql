@@ -7619,7 +7619,7 @@ values ( 20054, 3, 'btnUnApprove', N'反审核', 'SA-1014304&RG', 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10164, N'配件采购入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 102, 1, 0, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
-values ( 10165, N'配件采购入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+values ( 10165, N'采购入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10164, 10165 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 select 10165, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight
@@ -7640,6 +7640,59 @@ values ( 10164, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10164, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
 go
+-- The list's btnAddMeterial and btnAddGlass open the profile and glass purchase receipts (38002 over 10143, 38003 over
+-- 10150, class 102; their lines 10144, 10151), as the stock count's profile and glass bills (10233/10234, 10235/10236).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 20054, 4, 'btnAddMeterial', N'新增型材入库', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 20054, 5, 'btnAddGlass', N'新增玻璃入库', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10143, N'型材采购入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 102, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 10144, N'采购入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10143, 10144 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select 10144, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight
+from dbo.ERP_BizCriteria where BizObjID = 10234
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10144, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 10234
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 10143, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 10237
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10143, 0, N'入库单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10143, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10143, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10143, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10143, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10150, N'玻璃采购入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 102, 1, 0, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
+values ( 10151, N'采购入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10150, 10151 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select 10151, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight
+from dbo.ERP_BizCriteria where BizObjID = 10236
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10151, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 10236
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 10150, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance where BizObjID = 10237
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10150, 0, N'入库单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10150, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10150, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10150, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10150, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
+go
 -- The new stock manager's (38029 over 11139) buttons that open IM's pages (its custom actions): the stock-in and
 -- stock-out bills' lists (38004 over 20054 and 20069), the stock counts (38012) and a new count (38011, a dialog), the
 -- stock value (38016), the in/out collection (38009), the daily report (38017) and the fiscal periods (38008). The
@@ -7649,6 +7702,15 @@ values ( 20069, N'出库清单', 'StockBillNo', 'StockBillNo', 1014320, 1, 1, 0 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 select 20069, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
 from dbo.ERP_BizResult where BizObjID = 11121
+-- The stock-out list's toolbar: its btnAddOutMeterial (StockBillHeader_Query's custom action) opens a production issue
+-- of profiles (38002 over 10148, class 121, SM's section); its approve and take back as the stock-in list's.
+update dbo.ERP_BizObj set EditPageType = 38005 where BizObjID = 20069
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 20069, 1, 'btnAddOutMeterial', N'新增型材出库', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 20069, 2, 'btnApprove', N'审核', 'SA-1014303&RG', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 20069, 3, 'btnUnApprove', N'反审核', 'SA-1014304&RG', 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11139, 3, 'btnPurchaseInStockList', N'入库清单', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )

@@ -1313,6 +1313,8 @@ namespace ZalveZa.IM.PMC
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                tmr.Dispose();
             if (disposing && this.components != null)
             {
                 components.Dispose();
