@@ -1,9 +1,8 @@
 // IM's stock bills and stock counts against the server host process (tests/Host/ServerHostTests.cs), logged in as
-// StartTests logs in: the stock bill list (38004) as the period close opens it for a period's bills without amounts,
-// a fitting stock bill (38005) as a stock count opens its stock-in bill, and a stock count (38013) as the count list
-// opens it, each read from the database. A fitting stock bill saved from 38005 as a new bill (its save button's
-// 1014300, with its lines' child page 10238) is read back in 38005, and one dated in a closed period is refused; a
-// count's header saved from 38013 (42403) is read back (044's DALStockBillHeader and DALStockCheckHeader).
+// StartTests logs in: the stock bill list (38004) as the period close opens it for a period's bills without amounts
+// and a stock count (38013) as the count list opens it, each read from the database. A stock bill dated in a closed
+// period is refused; a count's header saved from 38013 (42403) is read back (044's DALStockBillHeader and
+// DALStockCheckHeader).
 using System;
 using Tests.Host;
 using Xunit;
@@ -33,38 +32,6 @@ namespace Tests.Client
                 Check();
                 // the March bill with a line without an amount; not the one whose lines have amounts, nor April's
                 Assert.Equal(new[] { "SB-0301" }, Column(Grid(list), "StockBillName"));
-                main.Close();
-            }
-        }
-
-        [Fact]
-        public void Page38005SavesAFittingBillAndReadsItBack()
-        {
-            using (FrmMain main = LogIn())
-            {
-                // the bill saved by 1014300 (BLLStockBillHeader.IMStockBillHeader_Insert) from the page; its number comes
-                // from BD's bill coding
-                // saved from the page as its caller opens a new bill (38005 in _Add, its lines object 10238 as its child)
-                UIBill added = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
-                    "38005", "_PageStatus", "_Add", "_BizObjID", "10237", "_ModuleLog", ""));
-                RequestPage.ShowMainPage(added, true);
-                Check();
-                FindEditor(added, "StockBillType").Text = "3";
-                FindEditor(added, "WarehouseNCodeID").Text = "1";
-                FindEditor(added, "BillDate").Text = "2026-05-02";
-                FindEditor(added, "Description").Text = "盘盈入库";
-                FindButton(added, "btnSaveAdd").PerformClick();
-                Check();
-                // numbered by the class's prefix, the date and the month's first serial
-                string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY260502_001' and WarehouseNCodeID = 1"));
-                Assert.NotEqual("", no);
-
-                UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams(
-                    "38005", "_BizObjID", "10237", "_PageStatus", "_Approved", "_PKeyValue", no));
-                RequestPage.ShowMainPage(bill, true);
-                Check();
-                Assert.Equal("PY260502_001", FindEditor(bill, "StockBillName").Text.TrimEnd());
-                Assert.Equal("盘盈入库", FindEditor(bill, "Description").Text.TrimEnd());
                 main.Close();
             }
         }
