@@ -331,6 +331,7 @@ namespace ZalveZa.PM
 			this.btnBatchUnApprove.Size = new System.Drawing.Size(97, 22);
 			this.btnBatchUnApprove.TabIndex = 7;
 			this.btnBatchUnApprove.UseVisualStyleBackColor = true;
+			this.btnBatchUnApprove.Click += new System.EventHandler(this.btnUnApprove_Click);
 			// 
 			// btnBatchApprove
 			// 
@@ -349,6 +350,7 @@ namespace ZalveZa.PM
 			this.btnBatchApprove.Size = new System.Drawing.Size(97, 22);
 			this.btnBatchApprove.TabIndex = 6;
 			this.btnBatchApprove.UseVisualStyleBackColor = true;
+			this.btnBatchApprove.Click += new System.EventHandler(this.btnApprove_Click);
 			// 
 			// btnBatchDelete
 			// 
@@ -446,6 +448,7 @@ namespace ZalveZa.PM
 			this.btnAddFitting.Size = new System.Drawing.Size(70, 58);
 			this.btnAddFitting.TabIndex = 7;
 			this.btnAddFitting.UseVisualStyleBackColor = true;
+			this.btnAddFitting.Click += new System.EventHandler(this.btnNewAccessPurchaseOrder_Click);
 			// 
 			// btnAddGlass
 			// 
@@ -464,6 +467,7 @@ namespace ZalveZa.PM
 			this.btnAddGlass.Size = new System.Drawing.Size(70, 58);
 			this.btnAddGlass.TabIndex = 6;
 			this.btnAddGlass.UseVisualStyleBackColor = true;
+			this.btnAddGlass.Click += new System.EventHandler(this.btnNewGlassPurchaseOrder_Click);
 			// 
 			// btnAddMeterial
 			// 
@@ -482,6 +486,7 @@ namespace ZalveZa.PM
 			this.btnAddMeterial.Size = new System.Drawing.Size(70, 58);
 			this.btnAddMeterial.TabIndex = 5;
 			this.btnAddMeterial.UseVisualStyleBackColor = true;
+			this.btnAddMeterial.Click += new System.EventHandler(this.btnNewAluPurchaseOrder_Click);
 			// 
 			// pnlQuery
 			// 
@@ -581,6 +586,7 @@ namespace ZalveZa.PM
 			this.btnRefreshNew.Size = new System.Drawing.Size(48, 58);
 			this.btnRefreshNew.TabIndex = 0;
 			this.btnRefreshNew.UseVisualStyleBackColor = true;
+			this.btnRefreshNew.Click += new System.EventHandler(this.tsmQuery_Click);
 			// 
 			// dockContainer
 			// 
