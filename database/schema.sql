@@ -2910,12 +2910,6 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 11095, 1, 'btnSaveAdd', N'保存', 'RF&SP-1109500&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11095, 2, 'btnSaveEdit', N'保存', 'RF&SP-1109501&EV', 1, 1, 0, 0, 1, 1 )
--- approving a bill (BD's Bill_SubmitVerify / Bill_ApproveVerify, as the other payment's and the payment's approve run
--- them) reads the setting TSBillUseApproveMulti: bills approved in one step (0) unless the administrator sets
--- multi-level approval; a payment's approve (and SM's receipts) read TSReceiveNot4Invoice: off (0), a payment is not
--- spread over the supplier's bills by itself
-insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSBillUseApproveMulti', N'单据多级审核', N'0', 0 )
-insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSReceiveNot4Invoice', N'收付款不对应单据', N'0', 0 )
 go
 -- PM's purchase order of materials (39003, object 10168 as the purchase orders' new-order button opens it): its
 -- record read by the order number from select type 1016800 (the headers with the currency's ConvertMode, a flag not
@@ -3138,8 +3132,6 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10003, 2, 'NCodeName', 'NCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10003, 3, 'RegionNCodeID', 'RegionNCodeID', N'区域', 't_BigID', 100, 1, 1, 1, 1, 1, 1, 25 )
--- The customers' region class (t_BDNCodeType's 1005): the root of the page's region tree, which the page requires.
-insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1005, N'区域' )
 -- The customers' class (6) and the customer's own page (31002, NCode_d over business object 10003, the object's edit
 -- page as the list's add button opens it, and a row of the list to edit): its record read by the same select type;
 -- a new customer saved by BD's 1000306 (BLLBDCustomer.Insert: the code from the name where none is typed, the code row,
