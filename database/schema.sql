@@ -4087,10 +4087,10 @@ insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2200, 
 insert dbo.SBConfigCategory ( ConfigCategoryID, ConfigCategory ) values ( 2201, N'限价' )
 insert dbo.ERP_FieldEntity ( FieldName, FieldCaption, DataType, ControlType, FormatString, HasPrompt, PromptBizObjID, PromptReturnField, MaxLength, MaxValue, MinValue, TextAlign, NCodeClassID, TSLostFocusMember, TSGetFocusMember, TSValueMember )
 values ( 'PMLimitPriceValue', N'限价', 't_Code', 0, '', 0, 0, '', 20, '', '', 0, 0, 0, 0, 0 )
-insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPriceEffectMode', N'限价生效方式', '0', 1, 'PMLimitPriceValue' )
-insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPriceNotPass', N'超限处理', '0', 2, 'PMLimitPriceValue' )
-insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2201, 'PMLimitPricePassword', N'限价密码', '', 3, 'PMLimitPriceValue' )
-insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName ) values ( 2200, 'PMPriceFromLast', N'取最近价格', '0', 1, 'PMLimitPriceValue' )
+insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName, ConfigDBType ) values ( 2201, 'PMLimitPriceEffectMode', N'限价生效方式', '0', 1, 'PMLimitPriceValue', 0 )
+insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName, ConfigDBType ) values ( 2201, 'PMLimitPriceNotPass', N'超限处理', '0', 2, 'PMLimitPriceValue', 0 )
+insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName, ConfigDBType ) values ( 2201, 'PMLimitPricePassword', N'限价密码', '', 3, 'PMLimitPriceValue', 0 )
+insert dbo.SBConfig ( ConfigCategoryID, ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort, FieldName, ConfigDBType ) values ( 2200, 'PMPriceFromLast', N'取最近价格', '0', 1, 'PMLimitPriceValue', 0 )
 go
 -- The accessory materials (page 233, SBConfigMeterial_q over business object 2454, as the system settings' material
 -- setting opens it): its tree is the non-leaf material codes (select type 30800, the codes of dbo.BDNCode with their
