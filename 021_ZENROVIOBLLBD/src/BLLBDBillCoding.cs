@@ -151,11 +151,11 @@ namespace ZENROVIO.BLLBD
 
                     // A null or blank flag reads as 0, so a rule row with empty flags behaves as
                     // if the rule were off.
-                    inAllowUserEditBillCoding.Value = Convert.ToByte(drBillCodingRule["AllowUserEditBillCoding"] == System.DBNull.Value || drBillCodingRule["AllowUserEditBillCoding"].ToString().TrimEnd(new char[] { }) == "" ? "0" : drBillCodingRule["AllowUserEditBillCoding"].ToString().TrimEnd(new char[] { }));
+                    inAllowUserEditBillCoding.Value = Convert.ToByte(drBillCodingRule["AllowUserEditBillCoding"] == System.DBNull.Value || drBillCodingRule["AllowUserEditBillCoding"].ToString().TrimEnd(new char[] { }) == "" ? (object)0 : drBillCodingRule["AllowUserEditBillCoding"]);
 
                     inCodingCreateType.Value = Convert.ToByte(drBillCodingRule["CodingCreateType"] == System.DBNull.Value || drBillCodingRule["CodingCreateType"].ToString().TrimEnd(new char[] { }) == "" ? "0" : drBillCodingRule["CodingCreateType"].ToString().TrimEnd(new char[] { }));
 
-                    inUseBillCodingRule.Value = Convert.ToByte(drBillCodingRule["UseBillCodingRule"] == System.DBNull.Value || drBillCodingRule["UseBillCodingRule"].ToString().TrimEnd(new char[] { }) == "" ? "0" : drBillCodingRule["UseBillCodingRule"].ToString().TrimEnd(new char[] { }));
+                    inUseBillCodingRule.Value = Convert.ToByte(drBillCodingRule["UseBillCodingRule"] == System.DBNull.Value || drBillCodingRule["UseBillCodingRule"].ToString().TrimEnd(new char[] { }) == "" ? (object)0 : drBillCodingRule["UseBillCodingRule"]);
 
                     //单据编号规则ID
                     if (drBillCodingRule["BillCodingRuleHeaderNo"] != System.DBNull.Value && drBillCodingRule["BillCodingRuleHeaderNo"].ToString().TrimEnd(new char[] { }) != "")
@@ -421,11 +421,11 @@ namespace ZENROVIO.BLLBD
                         iBillNoAddType.Value = Convert.ToByte(drBillCodingRule["BillNoAddType"]);
                     }
 
-                    inAllowUserEditBillCoding.Value = Convert.ToByte(drBillCodingRule["AllowUserEditBillCoding"] == System.DBNull.Value || drBillCodingRule["AllowUserEditBillCoding"].ToString().TrimEnd(new char[] { }) == "" ? "0" : drBillCodingRule["AllowUserEditBillCoding"].ToString().TrimEnd(new char[] { }));
+                    inAllowUserEditBillCoding.Value = Convert.ToByte(drBillCodingRule["AllowUserEditBillCoding"] == System.DBNull.Value || drBillCodingRule["AllowUserEditBillCoding"].ToString().TrimEnd(new char[] { }) == "" ? (object)0 : drBillCodingRule["AllowUserEditBillCoding"]);
 
                     inCodingCreateType.Value = Convert.ToByte(drBillCodingRule["CodingCreateType"] == System.DBNull.Value || drBillCodingRule["CodingCreateType"].ToString().TrimEnd(new char[] { }) == "" ? "0" : drBillCodingRule["CodingCreateType"].ToString().TrimEnd(new char[] { }));
 
-                    inUseBillCodingRule.Value = Convert.ToByte(drBillCodingRule["UseBillCodingRule"] == System.DBNull.Value || drBillCodingRule["UseBillCodingRule"].ToString().TrimEnd(new char[] { }) == "" ? "0" : drBillCodingRule["UseBillCodingRule"].ToString().TrimEnd(new char[] { }));
+                    inUseBillCodingRule.Value = Convert.ToByte(drBillCodingRule["UseBillCodingRule"] == System.DBNull.Value || drBillCodingRule["UseBillCodingRule"].ToString().TrimEnd(new char[] { }) == "" ? (object)0 : drBillCodingRule["UseBillCodingRule"]);
 
                     //单据编号规则ID
                     if (drBillCodingRule["BillCodingRuleHeaderNo"] != System.DBNull.Value && drBillCodingRule["BillCodingRuleHeaderNo"].ToString().TrimEnd(new char[] { }) != "")

@@ -221,7 +221,7 @@ namespace ZENROVIO.BLLSM
 
                     // Each flag below treats null or blank as 0, so an empty column never blocks
                     // the reversal.
-                    int allCanProduce = (r["IsAllowProduce"] != DBNull.Value && r["IsAllowProduce"].ToString().TrimEnd() != "") ? Convert.ToInt32(r["IsAllowProduce"].ToString().TrimEnd()) : 0; //0:未生产 1:该订单已允许生产
+                    int allCanProduce = (r["IsAllowProduce"] != DBNull.Value && r["IsAllowProduce"].ToString().TrimEnd() != "") ? Convert.ToInt32(r["IsAllowProduce"]) : 0; //0:未生产 1:该订单已允许生产
                     int comFlag = (r["ApproveStatus"] != DBNull.Value && r["ApproveStatus"].ToString().TrimEnd() != "") ? Convert.ToInt32(r["ApproveStatus"].ToString().TrimEnd()) : 0; //0:未审核 1:审核通过 2: 审核不通过
                     int bdBillVersionDone = (r["BillVersionDone"] != DBNull.Value && r["BillVersionDone"].ToString().TrimEnd() != "") ? Convert.ToInt32(r["BillVersionDone"].ToString().TrimEnd()) : 0; //0:未复核时 1:已复核
                     // The checks run in a fixed order, so the first blocking state found decides

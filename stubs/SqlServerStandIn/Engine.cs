@@ -22,6 +22,7 @@ namespace SqlServerStandIn
         internal int TempSeq;
         internal readonly Dictionary<string, bool> IdentityTables = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
         internal readonly Dictionary<string, TypeInfo> Types = new Dictionary<string, TypeInfo>(StringComparer.OrdinalIgnoreCase);
+        internal List<string[]> ViewBits; // a view's columns that cast to bit: { view, column }
         internal Session(SqliteConnection db) { Db = db; }
     }
 
@@ -180,6 +181,14 @@ namespace SqlServerStandIn
                 case CreateViewStatement cv:
                     binds = new Dictionary<string, object>();
                     NonQuery("CREATE VIEW " + Tab(cv.SchemaObjectName) + " AS " + Q(cv.SelectStatement.QueryExpression));
+                    foreach (var e in ((cv.SelectStatement.QueryExpression as QuerySpecification)?.SelectElements ?? new List<SelectElement>()).OfType<SelectScalarExpression>())
+                    {
+                        var to = (e.Expression as CastCall)?.DataType ?? (e.Expression as ConvertCall)?.DataType;
+                        if (e.ColumnName == null || to == null || TypeOf(to, 30).Kind != Kind.Bit) continue;
+                        binds = new Dictionary<string, object> { { "@v", cv.SchemaObjectName.BaseIdentifier.Value }, { "@c", e.ColumnName.Value } };
+                        NonQuery("INSERT INTO __tsql_viewbits (view, col) VALUES (@v, @c)", false);
+                        s.ViewBits = null;
+                    }
                     return Flow.Next;
                 case CreateIndexStatement ci:
                     NonQuery("CREATE " + (ci.Unique ? "UNIQUE " : "") + "INDEX [" + ci.Name.Value + "] ON " + Tab(ci.OnName) + " ("
@@ -631,6 +640,9 @@ namespace SqlServerStandIn
             var table = new DataTable();
             try
             {
+                if (s.ViewBits == null)
+                    using (var c = Cmd("SELECT view, col FROM __tsql_viewbits"))
+                    using (var r = c.ExecuteReader()) { s.ViewBits = new List<string[]>(); while (r.Read()) s.ViewBits.Add(new[] { r.GetString(0), r.GetString(1) }); }
                 using (var c = Cmd(sql))
                 using (var r = c.ExecuteReader())
                 {
@@ -648,6 +660,10 @@ namespace SqlServerStandIn
                         Type t = types.Count == 0 ? (declared ? r.GetFieldType(i) : typeof(object))
                             : types.Count == 1 ? types[0] : types.All(x => x == typeof(long) || x == typeof(double)) ? typeof(double) : typeof(object);
                         if (!declared && t == typeof(double)) t = typeof(decimal);
+                        // bit (t_Bool) columns, and a view's casts to bit, read as SQL Server reads them: Boolean
+                        if (string.Equals(r.GetDataTypeName(i), "bit", StringComparison.OrdinalIgnoreCase) || !declared
+                            && s.ViewBits.Any(v => string.Equals(v[1], name, StringComparison.OrdinalIgnoreCase) && sql.IndexOf("[" + v[0] + "]", StringComparison.OrdinalIgnoreCase) >= 0))
+                            t = typeof(bool);
                         table.Columns.Add(u, t);
                     }
                     foreach (var a in rows)
@@ -686,6 +702,7 @@ namespace SqlServerStandIn
                 c.CommandText = @"
 CREATE TABLE __tsql_types (name TEXT PRIMARY KEY COLLATE NOCASE, base TEXT);
 CREATE TABLE __tsql_messages (num INTEGER PRIMARY KEY, severity INTEGER, text TEXT);
+CREATE TABLE __tsql_viewbits (view TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE);
 CREATE VIEW sysobjects AS SELECT name, rowid AS id, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS xtype, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS type
     FROM sqlite_master WHERE type IN ('table', 'view');
 CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS colid FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table';";

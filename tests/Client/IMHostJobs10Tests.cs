@@ -78,7 +78,6 @@ namespace Tests.Client
                     System.Data.DataRowView colour = ((System.Data.DataView)Lines(add).DataSource).Cast<System.Data.DataRowView>()
                         .First(r => Convert.ToString(r["NCodeName"]) == "香槟");
                     colour["Visible"] = true;
-                    Lines(add).CurrentCell = Lines(add).Rows[0].Cells["NCodeName"];
                     WhenDialogShows<ZalveZa.IM.IMMeterialStockCheckDetail_b>(count => shown = ((System.Data.DataView)Lines(count).DataSource).Cast<System.Data.DataRowView>()
                         .Where(r => r["ItemNCodeID"] != DBNull.Value).Select(r => r["Color_香槟"] + "").ToArray());
                     FindButton(add, "AddSubmit").PerformClick();

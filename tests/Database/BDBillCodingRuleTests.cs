@@ -49,6 +49,19 @@ namespace Tests.Database
             return Convert.ToInt64(((BLLObjectBase)BLLHelper.RaiseGetBLLObjectEvent(39500)).Execute(39500, args, input).Tables[0].Rows[0]["@BillCodingRuleID"]);
         }
 
+        /// <summary>A bill of a class with its rule header (its flags bit columns, read as Boolean) and no rule in use is
+        /// numbered by the class's prefix, as the stock, sales and receipt BLLs number their bills (Verify_New).</summary>
+        [Fact]
+        public void AClassWithARuleHeaderNumbersItsBillByItsPrefix()
+        {
+            Sql("insert dbo.BDBillCodingRuleHeader (BDBillClassID) values (103)");
+            CYSAREX.DWPUB.BLL.t_nDesc coding = new CYSAREX.DWPUB.BLL.t_nDesc("");
+            CYSAREX.DWPUB.BLL.t_ID max;
+            new ZENROVIO.BLLBD.BLLBDBillCoding().Verify_New(args, new CYSAREX.DWPUB.BLL.t_ID(103), new CYSAREX.DWPUB.BLL.t_DTSmall(new DateTime(2026, 12, 14)),
+                new CYSAREX.DWPUB.BLL.t_Table(null), ref coding, out max);
+            Assert.StartsWith("PY", coding.Value);
+        }
+
         [Fact]
         public void ALineJoinsItsClassRuleAndNoSymbolHoldsTheSeparator()
         {

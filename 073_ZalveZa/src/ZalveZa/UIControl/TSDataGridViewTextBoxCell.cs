@@ -295,6 +295,12 @@ namespace ZalveZa.UIControl
 				return System.DBNull.Value;
 			}
 			
+			// A check box cell shows its value as the Wingdings mark (GetFormattedValue): the mark reads back as true.
+			if (this.UseCheckBox && formattedValue is string)
+			{
+				return Convert.ChangeType((string)formattedValue == "ü", this.ValueType ?? typeof(bool));
+			}
+			
 			try
 			{
 				// When the edit column and the stored column are the same, or there is no prompt,
