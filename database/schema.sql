@@ -1054,7 +1054,8 @@ create table dbo.PMPurchaseOrderDetail (
 	CommonQty t_Qty null, LatestSupplierNCodeID t_BigID null, SupplierColor t_nDesc null,
 	SupplierItemCode t_nDesc null, SupplierItemName t_nDesc null, SMDetailCustomBrand t_nDesc null,
 	BOMCustomerAutoID t_BigID null, MinComputePriceArea t_Qty null, InvoiceNo t_BigID null,
-	InvoiceDetailID t_BigID null, CustomerTare t_Qty null
+	InvoiceDetailID t_BigID null, CustomerTare t_Qty null,
+	IsLineClosed t_Bool null, LineClosedBy t_nUser null, LineClosedTime datetime null, LineClosedReason t_nDesc null
 )
 go
 create view dbo.PMPurchaseOrderList as
@@ -1845,7 +1846,9 @@ go
 -- its bill (41008, as 41009's add button opens it) runs RP's 1109700 (BLLRPOtherPaymentHeader.Insert), which reads its
 -- bill class (225) from BD's dbo.BDBillClass (no rows: a class without its coding rules). PM (064): the purchase orders
 -- (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's tables (select type 1016811), a line
--- not marked in transit counting as not in transit (the page's criteria keep DetailIsInTransit = 0).
+-- not marked in transit counting as not in transit (the page's criteria keep DetailIsInTransit = 0; its criteria panel's
+-- search filters by the order's supplier and, for the lines in transit, keeps those not closed: IsLineClosed, which
+-- with its who, when and why the list's line close writes, 046's DALPurchaseOrderHeader.LineClose).
 create table dbo.RPPaymentHeader (
 	PaymentNo		t_BigID identity(1, 1) primary key,
 	PaymentType		t_Status null,
@@ -1993,7 +1996,8 @@ from dbo.RPOtherPaymentHeader h left join dbo.BDNCode s on s.NCodeItemID = h.Sup
 go
 create view dbo.PMPurchaseOrderQuery as
 select d.PurchaseOrderDetailID, h.PurchaseOrderNo, h.BillCoding as PurchaseOrderCoding, h.PurchaseBillType, h.BillDate, h.ApproveTime,
-	h.IsCompleted, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.PurchaseQty, d.PurchaseStatus, isnull(d.IsInTransit, 0) as DetailIsInTransit
+	h.IsCompleted, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.PurchaseQty, d.PurchaseStatus, isnull(d.IsInTransit, 0) as DetailIsInTransit,
+	h.SupplierNCodeID, isnull(d.IsLineClosed, 0) as IsLineClosed
 from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h on h.PurchaseOrderNo = d.PurchaseOrderNo
 	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
 go

@@ -659,6 +659,7 @@ namespace ZalveZa.PM
 			this.criteriaControl.Name = "purchaseHeaderCriterial1";
 			this.criteriaControl.Size = new System.Drawing.Size(215, 265);
 			this.criteriaControl.TabIndex = 14;
+			this.criteriaControl.QueryCirterialEvent += new ZalveZa.PM.IEventArgs.QueryCirterialEventHendler(this.ctlCriterial_QueryCirterialEvent);
 			// 
 			// splMain
 			// 
