@@ -2089,10 +2089,10 @@ create table dbo.BDBillClass (
 )
 go
 -- The bill classes (StockInOutMode 1 a stock-in, 2 a stock-out; a new number's prefix BillCodingFont, checked free in
--- the class's BillHeaderTable, a table or view with the number as BillCoding, by 021's BLLBDBillCoding): IM's purchase
--- receipts (101), stock count gains (103), production issues (121) and sales issues (122), and RP's receivable
+-- the class's BillHeaderTable, a table or view with the number as BillCoding, by 021's BLLBDBillCoding): IM's production stock-in
+-- (101), stock count gains (103), production issues (121) and sales issues (122), and RP's receivable
 -- invoices (202). A class without a row is numbered with the prefix BILL and not checked.
-insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 101, N'采购入库', 1, 'RK', 'IMStockBillHeaderQuery' )
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 101, N'生产入库', 1, 'RK', 'IMStockBillHeaderQuery' )
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 103, N'盘盈入库', 1, 'PY', 'IMStockBillHeaderQuery' )
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 121, N'生产领料', 2, 'LL', 'IMStockBillHeaderQuery' )
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 122, N'销售出库', 2, 'CK', 'IMStockBillHeaderQuery' )
