@@ -157,7 +157,7 @@ namespace Tests.Client
                     RequestPage.ShowMainPage(page, true);
                     Check();
                     System.Data.DataView rows = (System.Data.DataView)GridNamed((Control)page, "grdMain").DataSource;
-                    Assert.Equal(new[] { "上日结余", "采购入库", "采购退货", "今日结余" }, rows.Cast<System.Data.DataRowView>().Select(r => (string)r["TransactionType"]));
+                    Assert.Equal(new[] { "上日结余", "生产入库", "采购退货", "今日结余" }, rows.Cast<System.Data.DataRowView>().Select(r => (string)r["TransactionType"]));
                     Assert.Equal(new[] { 5m, 15m, 12m, 12m }, rows.Cast<System.Data.DataRowView>().Select(r => Convert.ToDecimal(r["BalPureQty"])));
                     main.Close();
                 }

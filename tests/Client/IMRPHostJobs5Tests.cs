@@ -100,7 +100,7 @@ namespace Tests.Client
                 RequestPage.ShowMainPage(book, true);
                 Check();
                 DataGridView grid = Grid((Control)book);
-                Assert.Equal(new[] { "期初结存|||6.00|60.00", "采购入库|5.00||11.00|120.00", "本期合计|5.00|0.00|11.00|120.00", "本年累计|15.00|4.00||" },
+                Assert.Equal(new[] { "期初结存|||6.00|60.00", "生产入库|5.00||11.00|120.00", "本期合计|5.00|0.00|11.00|120.00", "本年累计|15.00|4.00||" },
                     grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(Ledger).ToArray());
                 main.Close();
             }
