@@ -3,14 +3,13 @@ using System.Linq;
 using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
-using ZalveZa.BaseType;
 using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
     /// <summary>
-    /// WP's series server (030's BLLWPFactorySeries) against the server host, through BD's series tree (31041) that
-    /// embeds the serial-number formulas of the checked series (31043).
+    /// WP's series server (030's BLLWPFactorySeries) against the server host, through BD's series tree (31041, its main
+    /// menu 系列流水号公式) that embeds the serial-number formulas of the checked series (31043).
     /// </summary>
     public class WPHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
     {
@@ -26,9 +25,9 @@ namespace Tests.Client
                 Sql("insert dbo.WPDoorStructSeries ( DoorStructSeriesName ) values ( N'平开' ) "
                     + "insert dbo.WPFactorySeries ( FactorySeriesName, DoorStructSeriesID, DoorFrameCountFormula, DoorWaistFormula ) select N'S90', DoorStructSeriesID, 'B24', 'B05' from dbo.WPDoorStructSeries where DoorStructSeriesName = N'平开'");
 
-                Control page = (Control)RequestPage.GetPageByURLParams(new string[] { "31041", "ShowType", "1" });
-                RequestPage.ShowMainPage((ZalveZa.IUI.IPageApp)page, true);
+                main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "系列流水号公式").PerformClick();
                 Application.DoEvents();
+                Control page = main.TabApp.SelectedTab.Controls[0];
                 TreeView tree = page.Controls.Find("tvFactorySeries", true).OfType<TreeView>().First();
                 IntPtr handle = tree.Handle;
                 tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == "S90").Checked = true;
