@@ -2394,6 +2394,10 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 19600, 'ERPBizObjFieldIn
 go
 -- The report templates (page 1063 over business object 379, select type 37901: BD's DALBDReportTemplate's table), each
 -- listed with the printer this machine chose for it (PrinterManager: select type 37802, DALBDPrinterConfig's table).
+-- A page's preview reads its template's NeedUpdateSelectField and, while it is 0, the fields the template prints
+-- (dbo.BDReportTemplateField, DALBDReportTemplateField's table) to limit the rows' columns (071's
+-- BizObjHelper.GetReportTemplateField); BD's template settings (1054) read NeedChooseSelectField beside it. The
+-- framework lists a page's templates by select type 37800 (BizObjHelper.GetReportTemplate: BizObjID, IsQueryPage).
 create table dbo.BDReportTemplate (
 	ReportTemplateID	t_ID identity(1, 1) primary key,
 	BizObjID		t_ID null,
@@ -2406,7 +2410,18 @@ create table dbo.BDReportTemplate (
 	TemplateData		varbinary(max) null,
 	ReportTemplateNameExt	t_Code null,
 	ReportTemplateTypeID	t_ID null,
-	ReportInfoID		t_ID null
+	ReportInfoID		t_ID null,
+	NeedUpdateSelectField	t_Bool not null default 0,
+	NeedChooseSelectField	t_Bool not null default 0
+)
+create table dbo.BDReportTemplateField (
+	ReportTemplateFieldID	t_BigID identity(1, 1) primary key,
+	ReportTemplateID	t_ID null,
+	BizObjID		t_ID null,
+	FieldName		t_Desc null,
+	PrintDisplay		t_Bool not null default 0,
+	Description		t_nDesc null,
+	SelectFields		t_nText null
 )
 create table dbo.BDPrinterConfig (
 	ReportTemplateID	t_ID not null,
@@ -2425,6 +2440,7 @@ create table dbo.BDPrinterConfig (
 )
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37901, 'BDReportTemplate', 'ReportTemplateID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37800, 'BDReportTemplate', 'ReportTemplateID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 37802, 'BDPrinterConfig', 'ReportTemplateID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 379, N'报表模板', 'ReportTemplateID', 'ReportTemplateID', 37901, 1, 1, 0 )
