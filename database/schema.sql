@@ -1962,9 +1962,10 @@ go
 -- its bill (41008, as 41009's add button opens it) runs RP's 1109700 (BLLRPOtherPaymentHeader.Insert), which reads its
 -- bill class (225) from BD's dbo.BDBillClass (no rows: a class without its coding rules). PM (064): the purchase orders
 -- (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's tables (select type 1016811), a line
--- not marked in transit counting as not in transit (the page's criteria keep DetailIsInTransit = 0; its criteria panel's
--- search filters by the order's supplier and, for the lines in transit, keeps those not closed: IsLineClosed, which
--- with its who, when and why the list's line close writes, 046's DALPurchaseOrderHeader.LineClose).
+-- not marked in transit counting as not in transit and an order not marked completed as open (the page's criteria
+-- keep DetailIsInTransit = 0; its criteria panel's search filters by the order's supplier and, for the lines in transit, keeps those not closed: IsLineClosed, which
+-- with its who, when and why the list's line close writes, 046's DALPurchaseOrderHeader.LineClose; the line's sales
+-- order's type as PreferenceBillMaterial, which the list's purchase receipt button keeps apart when 20, a direct shipment).
 create table dbo.RPPaymentHeader (
 	PaymentNo		t_BigID identity(1, 1) primary key,
 	PaymentType		t_Status null,
@@ -2116,10 +2117,10 @@ from dbo.RPOtherPaymentHeader h left join dbo.BDNCode s on s.NCodeItemID = h.Sup
 go
 create view dbo.PMPurchaseOrderQuery as
 select d.PurchaseOrderDetailID, h.PurchaseOrderNo, h.BillCoding as PurchaseOrderCoding, h.PurchaseBillType, h.BillDate, h.ApproveTime,
-	h.IsCompleted, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.PurchaseQty, d.PurchaseStatus, isnull(d.IsInTransit, 0) as DetailIsInTransit,
-	h.SupplierNCodeID, isnull(d.IsLineClosed, 0) as IsLineClosed
+	isnull(h.IsCompleted, 0) as IsCompleted, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.PurchaseQty, d.PurchaseStatus, isnull(d.IsInTransit, 0) as DetailIsInTransit,
+	h.SupplierNCodeID, isnull(d.IsLineClosed, 0) as IsLineClosed, o.PreferenceBill as PreferenceBillMaterial
 from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h on h.PurchaseOrderNo = d.PurchaseOrderNo
-	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.SMInvoiceHeader o on o.InvoiceNo = d.InvoiceNo
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1016811, 'PMPurchaseOrderQuery', 'PurchaseOrderDetailID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020200, 'RPPaymentHeaderQuery', 'PaymentNo' )
@@ -3322,7 +3323,7 @@ create table dbo.BDBillMultiApproveUserConfig (
 )
 go
 create view dbo.IMStockBillDetailQuery as
-select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, d.PureQty
+select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, d.PureQty, d.PurchaseOrderNo, d.PurchaseOrderDetailID
 from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1023800, 'IMStockBillDetailQuery', 'StockBillDetailID' )
@@ -8376,6 +8377,56 @@ insert dbo.ERP_BizReportTemplateFilter ( BizObjID, BillRelationID, BillRelateNam
 values ( 10237, 5, N'调拨单', 0, 103, 11180, 38018 )
 insert dbo.BDBillRelationSrcHeader ( BillRelationID, SourceFieldName, SourceFieldCaption, TargetFieldName, DataType, IsFiltSource )
 values ( 5, 'TargetWarehouseNCodeID', N'目标仓库', 'WarehouseNCodeID', 't_BigID', 1 )
+go
+-- The purchase receipt of an approved purchase order's lines (PM's purchase orders, 39001: btnCreateStockBill on the
+-- chosen lines of one supplier and order type, or the order page's stock-in button; the receipt page of the order's
+-- type, 38002 / 38003 / 38005, opens to add with DownCreateStockBill and the lines, 061's StockBillDetail_Result):
+-- bill relation 1 (its SourceBillFilter read through select type 18200) keeps the order lines still to receive of
+-- select type 60101 (the approved order's open lines with their quantities not yet in a stock bill line of theirs); a
+-- receipt line takes the order line's same-named columns and the relation's line fields (select type 18000, dbo.
+-- BDBillRelationTrgDetail: the quantity still to receive as the line's quantity); the receipt's header the order's
+-- supplier, department, clerk and notes (select type 60100, 061's StockBillDetail_Field).
+create table dbo.BDBillRelationTrgDetail (
+	BillRelationID		t_ID not null,
+	SourceFieldName		t_Desc null,
+	TargetFieldName		t_Desc null
+)
+go
+create view dbo.PMPurchaseOrderDetailToReceive as
+select d.PurchaseOrderDetailID, h.PurchaseOrderNo, h.BillCoding as PurchaseOrderCoding, h.PurchaseBillType, h.SupplierNCodeID,
+	isnull(h.ApproveStatus, 0) as ApproveStatus, isnull(h.IsCompleted, 0) as IsCompleted, isnull(d.IsLineClosed, 0) as IsLineClosed,
+	d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.ItemType, d.PurchaseQty, d.SndPurchaseQty,
+	isnull(d.PurchaseQty, 0) - isnull((select sum(s.PureQty) from dbo.IMStockBillDetail s where s.PurchaseOrderDetailID = d.PurchaseOrderDetailID), 0) as UnReceivedQty,
+	isnull(d.SndPurchaseQty, 0) - isnull((select sum(s.SndPureQty) from dbo.IMStockBillDetail s where s.PurchaseOrderDetailID = d.PurchaseOrderDetailID), 0) as SndUnReceivedQty
+from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h on h.PurchaseOrderNo = d.PurchaseOrderNo
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+	left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 18200, 'ERP_BizReportTemplateFilter', 'BillRelationID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 18000, 'BDBillRelationTrgDetail', 'BillRelationID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 60100, 'PMPurchaseOrderHeader', 'PurchaseOrderNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 60101, 'PMPurchaseOrderDetailToReceive', 'PurchaseOrderDetailID' )
+insert dbo.ERP_BizReportTemplateFilter ( BizObjID, BillRelationID, BillRelateName, RelationDirectType, BDBillClassID, SourceBizObjID, SourcePageType, SourceBillFilter )
+values ( 10164, 1, N'采购订单', 0, 102, 10168, 39001, 'ApproveStatus = 2 and IsCompleted = 0 and IsLineClosed = 0 and UnReceivedQty > 0' )
+insert dbo.BDBillRelationTrgDetail ( BillRelationID, SourceFieldName, TargetFieldName ) values ( 1, 'UnReceivedQty', 'PureQty' )
+insert dbo.BDBillRelationTrgDetail ( BillRelationID, SourceFieldName, TargetFieldName ) values ( 1, 'SndUnReceivedQty', 'SndPureQty' )
+-- The purchase receipts' (10143, 10150, 10164) header fields the order fills and their save (IM's 1014300) writes.
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select b.BizObjID, f.ShowSeq, f.FieldName, f.FieldCaption, 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, f.EditorRow, f.EditorColumn, 1, 1
+from (	select 10143 as BizObjID union all select 10150 union all select 10164 ) b,
+	(	select 7 as ShowSeq, 'SupplierNCodeID' as FieldName, N'供应商ID' as FieldCaption, 5 as EditorRow, 0 as EditorColumn union all
+	select 8, 'DepartmentNCodeID', N'部门ID', 5, 1 union all
+	select 9, 'MarkUserNCodeID', N'业务员ID', 6, 0 ) f
+-- the list's button (its designer's, performing the custom action its presentation answers)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
+values ( 10168, 3, 'btnCreateStockBill', N'生成采购入库', 'C1', 0, 1, 1 )
+-- The purchase orders' criteria panel's in-transit choice (PurchaseHeaderCriterial's txtIsInTransit, a list of object
+-- 187: the constants of select type 18700 of its field, IsInTransit): the lines not in transit, or those in transit
+-- (an approved order's) still open.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 187, N'常量', 'ConstValue', 'ConstValue', 18700, 1, 1, 0 )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'IsInTransit', 0, N'否' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'IsInTransit', 1, N'是' )
 go
 
 -- The main menus of the modules' pages: one top-level SBMenu row a page that a built module factory names and that

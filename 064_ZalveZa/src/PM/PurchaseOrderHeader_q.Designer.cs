@@ -398,6 +398,7 @@ namespace ZalveZa.PM
 			this.btnCreateStockBill.Size = new System.Drawing.Size(95, 58);
 			this.btnCreateStockBill.TabIndex = 5;
 			this.btnCreateStockBill.UseVisualStyleBackColor = true;
+			this.btnCreateStockBill.Click += new System.EventHandler(this.tsbCreateStockBill_Click);
 			// 
 			// btnTurnRight
 			// 
