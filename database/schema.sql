@@ -1963,9 +1963,10 @@ go
 -- bill class (225) from BD's dbo.BDBillClass (no rows: a class without its coding rules). PM (064): the purchase orders
 -- (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's tables (select type 1016811), a line
 -- not marked in transit counting as not in transit and an order not marked completed as open (the page's criteria
--- keep DetailIsInTransit = 0; its criteria panel's search filters by the order's supplier and, for the lines in transit, keeps those not closed: IsLineClosed, which
--- with its who, when and why the list's line close writes, 046's DALPurchaseOrderHeader.LineClose; the line's sales
--- order's type as PreferenceBillMaterial, which the list's purchase receipt button keeps apart when 20, a direct shipment).
+-- keep DetailIsInTransit = 0; its criteria panel's search filters by the order's supplier and, for the lines in
+-- transit, keeps those not closed: IsLineClosed, which with its who, when and why the list's line close writes, 046's
+-- DALPurchaseOrderHeader.LineClose; the line's sales order's type as PreferenceBillMaterial, which the list's purchase
+-- receipt button keeps apart when 20, a direct shipment).
 create table dbo.RPPaymentHeader (
 	PaymentNo		t_BigID identity(1, 1) primary key,
 	PaymentType		t_Status null,
