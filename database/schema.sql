@@ -1156,6 +1156,7 @@ create table dbo.SMInvoiceHeader (
 	MarkUserNCodeID		t_BigID null,
 	PreferenceBill		t_Status null,
 	BDBillClassID		t_ID null,
+	BDBillNo		t_BigID null,
 	BillVersionDone1	t_Status null,
 	BillVersionDone2	t_Status null,
 	VersionDoneBy2		t_nUser null,
@@ -3015,10 +3016,10 @@ values ( 10168, 2, 'btnUnApprove', N'反审核', 'SA-1016804&RG', 0, 1, 1 )
 go
 -- AM (056): the customers' current account (page 32002, RPCurrentAccount4AM_q, business object 10048): SP code 1004800
 -- (BLLRPCurrent.AccountForCustomer over 042's DALRPCurrent) lists each customer's opening balance, sales orders (SM's
--- order headers, their amounts summed from the order lines), receipts, totals and closing balance. The receipts stand in
--- dbo.RPReceiveHeader (ReceiveType 9: a receipt of no order; an advance: AdvancedPaymentAmount with no order), the
--- ledger's bill type names in dbo.ERP_ConstConfig (FieldName AccountBillType, CM's section's table), as 049's
--- DALERPConstConfig writes them.
+-- order headers, their amounts summed from the order lines), receipts, totals and closing balance. The receipts stand
+-- in dbo.RPReceiveHeader, their orders named by their lines in dbo.RPReceiveDetail (ReceiveType 9: a receipt of no
+-- order; an advance: AdvancedPaymentAmount with no order), the ledger's bill type names in dbo.ERP_ConstConfig
+-- (FieldName AccountBillType, CM's section's table), as 049's DALERPConstConfig writes them.
 -- The suppliers' current account (page 32006, RPCurrentAccount4Supplier_q, business object 11100: SP code 1110000,
 -- BLLRPCurrent.AccountForSupplier) lists each supplier's opening balance and advances, approved in-stock bills (IM's
 -- dbo.IMStockBillHeader with a supplier), payments and advance payments (RP's dbo.RPPaymentHeader, IsAdvance), totals and
@@ -3029,7 +3030,6 @@ create table dbo.RPReceiveHeader (
 	BillDate		t_DTSmall null,
 	ApproveStatus		t_Status not null default 0,
 	CustomerNCodeID		t_BigID null,
-	InvoiceNo		t_Code null,
 	AccountNCodeID		t_BigID null,
 	OriginalRealReceiveAmount	t_Amount null,
 	OriginalDiscountAmount	t_Amount null,
@@ -3055,6 +3055,7 @@ create table dbo.RPReceiveHeader (
 	OriginalRefundAmount	t_Amount null,
 	IsRedBill		t_Status null,
 	BDBillClassID		t_ID null,
+	IsCanceled		t_Bool not null default 0,
 	CreatedBy		t_nUser null,
 	CreateTime		t_DT null
 )
@@ -4200,14 +4201,32 @@ values ( 10000, 30, 'WebOrderStatus', 'WebOrderStatus', 't_Status', null, 0, 0, 
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 31, 'AppOrderHeaderID', 'AppOrderHeaderID', 't_BigID', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'DoorComputePriceQtyRound', N'门计价数量取整', N'0', 0 )
+-- An order's delete (SM's 1000002, 050's DALSMInvoiceHeader.Delete) logs the order in dbo.BDBillDelete and deletes its
+-- bill number's row of dbo.BDBill (BD's bills by number, as PT's and RP's DALs read them); its check first (VerifyStatus)
+-- looks for receipt lines of the order (dbo.RPReceiveDetail by ReceiveDetailType) on receipts not cancelled.
+create table dbo.BDBillDelete (
+	PKeyValueID		t_BigID null,
+	BDBillNo		t_BigID null,
+	BDBillClassID		t_ID null,
+	BillCoding		t_Code null,
+	CreateTime		t_DT null,
+	DeleteBy		t_nUser null,
+	DeleteTime		t_DT null
+)
+create table dbo.BDBill (
+	BDBillNo		t_BigID identity(1, 1) primary key,
+	BDBillClassID		t_ID null,
+	BillCoding		t_Code null
+)
+go
 -- The door sales order list's toolbar (page 30001, SMInvoiceHeaderDoor_q over object 10000, as SM's tab opens it): the
 -- actions its SMInvoiceHeaderDoor_Query.CustomAction handles (C1). btnAdd opens the bill above in its add status as a
 -- dialog and queries again once it saved; OpenView opens the checked order's bill to view; btnDelete deletes the
--- checked (else the current) orders by SM's 1000002 (BLLSMInvoiceHeader.Delete). The actions read the orders checked in
--- the list's column Z_Select (its other columns are the view's). Left out: its approval (btnSubmit, 1000003: the
--- credit line check it runs has its query in no file) and the manager's and finance approvals and take-backs
--- (btnAppApprove1/2, btnAppUnApprove1/2: 1000021 writes header columns this schema's order header lacks, 1000016 fails
--- reading the order).
+-- checked (else the current) orders by SM's 1000002 (BLLSMInvoiceHeader.Delete), then the list is queried again (LP).
+-- The actions read the orders checked in the list's column Z_Select (its other columns are the view's). Left out: its
+-- approval (btnSubmit, 1000003: the credit line check it runs has its query in no file) and the manager's and finance
+-- approvals and take-backs (btnAppApprove1/2, btnAppUnApprove1/2: 1000021 writes header columns this schema's order
+-- header lacks, 1000016 fails reading the order).
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10000, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -4215,7 +4234,7 @@ values ( 10000, 1, 'btnAdd', N'新增', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10000, 2, 'OpenView', N'查看', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 10000, 3, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
+values ( 10000, 3, 'btnDelete', N'删除', 'C1&LP', 1, 1, 1, 1, 1, 1 )
 go
 
 -- IM (061) and RP (066), tests/Client/IMRPHostJobs5Tests.cs. IM: the period close page's (38007) step two, the stock
@@ -4475,6 +4494,7 @@ create table dbo.RPReceiveDetail (
 	ReceiveNo		t_BigID null,
 	InvoiceNo		t_Code null,
 	ReceiveType		t_Status null,
+	ReceiveDetailType	t_Status null,
 	OriginalRealReceiveAmount	t_Amount null,
 	OtherReceiveNo		t_BigID null,
 	OriginalDetailReceivedAmount	t_Amount null,

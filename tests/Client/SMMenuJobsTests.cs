@@ -1,10 +1,10 @@
-// SM 068's jobs as the user does them against the server host process (ServerHostFixture): logged in through FMLogin,
-// a main menu item clicked and the page's toolbar buttons pressed. The door sales order list (门类销售订单, page 30001)
-// shows the orders read from the database; its add button opens the door order bill (30002) in its add status, whose
-// save writes the order, which the list then shows. SM to IM: the orders to dispatch (可发货订单, page 30070) make the
-// checked line's profile stock-out bill (IM's 38002), which saves and the list reads back as dispatched. SM to PM: the
-// material orders (型材订单, page 30068) open a direct-shipping order's material bill (30073), whose button makes the
-// purchase order of its profiles (PM's 39003), saved there.
+// SM 068's jobs as the user does them against the server host process (ServerHostFixture): logged in through FMLogin, a
+// main menu item clicked and the page's toolbar buttons pressed. The door sales order list (门类销售订单, page 30001) shows
+// the orders read from the database; its add button opens the door order bill (30002) in its add status, whose save
+// writes the order, which the list then shows; its delete button deletes the checked order. SM to IM: the orders to
+// dispatch (可发货订单, page 30070) make the checked line's profile stock-out bill (IM's 38002), which saves and the list
+// reads back as dispatched. SM to PM: the material orders (型材订单, page 30068) open a direct-shipping order's material
+// bill (30073), whose button makes the purchase order of its profiles (PM's 39003), saved there.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -72,6 +72,43 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("新木门订单", description);
 
+                main.Close();
+            }
+        }
+
+        /// <summary>An order checked in the list and 删除 pressed, the question answered Yes: the order is gone from the
+        /// table and from the list.</summary>
+        [Fact]
+        public void DoorOrderListDeletesAnOrder()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, Description ) values ( 8704, N'SO-M4', '2026-12-10', 55, N'待删订单' )");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                Control page = OpenMenu(main, "门类销售订单");
+                DataGridView list = Grid(page);
+                list.Rows[Array.IndexOf(Column(list, "Description"), "待删订单")].Cells["Z_Select"].Value = true;
+                list.CurrentCell = null;
+
+                // a timer quicker than the base class's, which would close the question unanswered; the base's ticks first
+                // (overdue after the page's work), so that its next comes after ours
+                System.Threading.Thread.Sleep(150);
+                Application.DoEvents();
+                using (Timer yes = new Timer { Interval = 10 })
+                {
+                    yes.Tick += delegate
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                        Button answer = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        if (answer != null) answer.PerformClick();
+                    };
+                    yes.Start();
+                    FindButton(page, "btnDelete").PerformClick();
+                }
+                Check();
+
+                Assert.Equal(0, Sql("select InvoiceNo from dbo.SMInvoiceHeader where InvoiceNo = 8704").Count);
+                Assert.DoesNotContain("待删订单", Column(Grid(page), "Description"));
                 main.Close();
             }
         }
