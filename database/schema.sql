@@ -1159,8 +1159,14 @@ create table dbo.SMInvoiceHeader (
 	BDBillNo		t_BigID null,
 	BillVersionDone1	t_Status null,
 	BillVersionDone2	t_Status null,
+	VersionDoneBy1		t_nUser null,
+	VersionDoneTime1	t_DT null,
 	VersionDoneBy2		t_nUser null,
 	VersionDoneTime2	t_DT null,
+	unApprove1By		t_nUser null,
+	unApprove1Time		t_DT null,
+	unApprove2By		t_nUser null,
+	unApprove2Time		t_DT null,
 	BillCoding		t_Code null,
 	OriginalInvoiceAmount	t_Amount null,
 	ReApproved		t_Bool null,
@@ -4224,9 +4230,10 @@ go
 -- dialog and queries again once it saved; OpenView opens the checked order's bill to view; btnDelete deletes the
 -- checked (else the current) orders by SM's 1000002 (BLLSMInvoiceHeader.Delete), then the list is queried again (LP).
 -- The actions read the orders checked in the list's column Z_Select (its other columns are the view's). Left out: its
--- approval (btnSubmit, 1000003: the credit line check it runs has its query in no file) and the manager's and finance
--- approvals and take-backs (btnAppApprove1/2, btnAppUnApprove1/2: 1000021 writes header columns this schema's order
--- header lacks, 1000016 fails reading the order).
+-- approval (btnSubmit, 1000003: the credit line check and the approval log it runs are in no file) and the manager's
+-- and finance approvals and take-backs (btnAppApprove1/2, btnAppUnApprove1/2, 1000021 and 1000016, which write the
+-- order header's VersionDoneBy1/VersionDoneTime1 and unApprove1By/unApprove2By columns above): the page shows them only
+-- where the multi-approval module is bought (ApplicationPermission.App_MultiApprove), and it is not.
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10000, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
