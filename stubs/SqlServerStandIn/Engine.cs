@@ -942,6 +942,8 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
                 return "tsql_fn_bdncode_py(" + X(f.Parameters[0]) + ")";
             if (f.CallTarget is MultiPartIdentifierCallTarget && f.FunctionName.Value.Equals("FN_DateFormat", StringComparison.OrdinalIgnoreCase))
                 return "tsql_fn_dateformat(" + X(f.Parameters[0]) + ", " + X(f.Parameters[1]) + ")";
+            if (f.CallTarget is MultiPartIdentifierCallTarget && f.FunctionName.Value.Equals("FN_BDReportTemplate_SetName", StringComparison.OrdinalIgnoreCase))
+                return "tsql_fn_bdreporttemplate_setname(" + X(f.Parameters[0]) + ", " + X(f.Parameters[1]) + ", " + X(f.Parameters[2]) + ")";
             if (f.CallTarget is MultiPartIdentifierCallTarget && f.FunctionName.Value.StartsWith("FN_MM_ItemCompany_Get", StringComparison.OrdinalIgnoreCase))
                 return ItemCompanyQty(f);
             if (f.CallTarget != null || f.OverClause != null || f.WithinGroupClause != null) throw Unsupported(f);

@@ -1,6 +1,7 @@
 // A stand-in for SQL Server built-ins that SQLite lacks: T-SQL '+' (number or string by the operands'
 // types), POWER, ISNUMERIC, object names for OBJECT_ID, and datetime conversion; registered with SQLite.
-// Also the database's own functions the queries call (dbo.FN_BDNCode_PY, dbo.FN_DateFormat; Engine writes
+// Also the database's own functions the queries call (dbo.FN_BDNCode_PY, dbo.FN_DateFormat,
+// dbo.FN_BDReportTemplate_SetName; Engine writes
 // dbo.FN_MM_ItemCompany_GetQty / _GetSndQty as subqueries).
 using System;
 using System.Globalization;
@@ -25,6 +26,7 @@ namespace SqlServerStandIn
             SqliteFunction.RegisterFunction(typeof(PatIndexFn));
             SqliteFunction.RegisterFunction(typeof(PinyinFn));
             SqliteFunction.RegisterFunction(typeof(DateFormatFn));
+            SqliteFunction.RegisterFunction(typeof(ReportTemplateNameFn));
         }
 
         internal static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -192,6 +194,19 @@ namespace SqlServerStandIn
                 try { d = ToDate(args[0]); } catch (FormatException e) { return e; }
                 if (d == null || args[1] == null || args[1] is DBNull) return null;
                 return DateTime.Parse((string)d, Inv).ToString(Convert.ToString(args[1], Inv), Inv);
+            }
+        }
+
+        // dbo.FN_BDReportTemplate_SetName(BizObjID, ReportInfoName, IsQueryPage), the name a report (BDReportInfo) gives
+        // the template it is applied as on a page (DALBDReportTemplate.InsertFromInfo, UpdateByInfo, UpdateTemplateName):
+        // the report's name as it stands, whatever the page, so that the page's preview button shows the report by the
+        // name the user gave it, and DALBDReportInfo.CheckNameExist finds a template of another report by that name.
+        [SqliteFunction(Name = "tsql_fn_bdreporttemplate_setname", Arguments = 3, FuncType = FunctionType.Scalar)]
+        sealed class ReportTemplateNameFn : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                return args[1] is DBNull ? null : args[1];
             }
         }
     }

@@ -1,0 +1,100 @@
+// The report jobs as the user does them against the server host process (ServerHostFixture): logged in through FMLogin,
+// BD's 报表分类维护 (page 31030) lists a report of a .frx file and applies it to the door order list (订单接单: object
+// 10000's query page; BD's 37807 makes the page's template, named by dbo.FN_BDReportTemplate_SetName).
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Host;
+using Xunit;
+using ZalveZa.MainForm;
+
+namespace Tests.Client
+{
+    public class ReportMenuJobsTests : HostJobTest, IClassFixture<ServerHostFixture>
+    {
+        public ReportMenuJobsTests(ServerHostFixture fixture) { }
+
+        private Control OpenMenu(FrmMain main, string text)
+        {
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().First(i => i.Text == text).PerformClick();
+            Check();
+            return main.TabApp.SelectedTab.Controls[0];
+        }
+
+        /// <summary>A report of 报表分类维护 applied to 订单接单 by its cell's 应用 is the order list's report template,
+        /// under the report's name.</summary>
+        [Fact]
+        public void ReportIsAppliedToTheOrderList()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "orders-" + Guid.NewGuid().ToString("N") + ".frx");
+            File.WriteAllText(file, "<Report Name=\"Orders\"><Dictionary>"
+                + "<TableDataSource Name=\"T10000\" ReferenceName=\"Data.T10000\" RelateBizObjID=\"10000\"/></Dictionary>"
+                + "<ReportPage Name=\"Page1\"><DataBand Name=\"Data1\" DataSource=\"T10000\">"
+                + "<TextObject Name=\"Text1\" Text=\"[T10000.InvoiceName]\"/></DataBand></ReportPage></Report>");
+            try
+            {
+                using (FrmMain main = LogIn())
+                {
+                    Sql("insert dbo.BDReportType ( ReportTypeName, ReportType ) values ( N'销售单据', 0 )");
+
+                    // the window as large as the screen: the page lays its report cells out in rows as wide as its list
+                    main.Size = new System.Drawing.Size(1024, 768);
+                    Control reports = Assert.IsType<ZalveZa.BD.BDReportType_d>(OpenMenu(main, "报表分类维护"));
+                    // the report as the add dialog's OK saves it (BD's 1017703, the file packed as the dialog packs
+                    // it): the dialog itself (BDReportInfo) can't open here, it reads the default printer's paper sizes
+                    // and this machine has no printer
+                    System.Data.DataTable info = new System.Data.DataTable();
+                    foreach (string column in new[] { "ReportInfoID", "ReportTypeID", "ReportTemplateTypeID", "PrinterConfigID" })
+                        info.Columns.Add(column, typeof(long));
+                    info.Columns.Add("ReportInfoName", typeof(string));
+                    info.Columns.Add("TemplateData", typeof(byte[]));
+                    info.Columns.Add("TemplateDataImage", typeof(byte[]));
+                    info.Columns.Add("PrinterName", typeof(string));
+                    info.Columns.Add("MachineName", typeof(string));
+                    info.Rows.Add(DBNull.Value, Scalar("select ReportTypeID from dbo.BDReportType"), 0L, DBNull.Value,
+                        "订单清单", ZalveZa.ReportExt.Helper.Zip(file), new byte[1], "", Environment.MachineName);
+                    System.Data.DataView result = null;
+                    System.Data.DataSet parameters = null;
+                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1017703, info, ref result, ref parameters);
+                    // the type clicked again in the tree lists its reports (as the dialog's OK has the page do)
+                    TreeView types = (TreeView)reports.Controls.Find("trvReportType", true)[0];
+                    TreeNode type = types.SelectedNode;
+                    types.SelectedNode = type.Parent;
+                    types.SelectedNode = type;
+                    Check();
+                    Assert.Equal(1, Sql("select ReportInfoID from dbo.BDReportInfo where ReportInfoName = N'订单清单'").Count);
+
+                    // the report's cell: 应用 shows the pages, 订单接单 applies it once the question is answered Yes
+                    Control cell = reports.Controls.Find("pnlReportList", true)[0].Controls.OfType<ZalveZa.BD.BDReportListCell>().Single();
+                    ((Button)cell.Controls.Find("btnApplyTo", true)[0]).PerformClick();
+                    System.Threading.Thread.Sleep(150);
+                    Application.DoEvents();
+                    using (Timer yes = new Timer { Interval = 10 })
+                    {
+                        yes.Tick += delegate
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                            Button answer = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                            // the notice that it applied is closed too; any other message fails the test
+                            if (answer == null && box != null && box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                                .Any(f => f.FieldType == typeof(string) && Convert.ToString(f.GetValue(box)) == "应用成功"))
+                                answer = box.Controls.OfType<Button>().FirstOrDefault();
+                            if (answer != null) answer.PerformClick();
+                        };
+                        yes.Start();
+                        ((Button)cell.Controls.Find("btnInvoice", true)[0]).PerformClick();
+                    }
+                    Check();
+                    Assert.Equal("订单清单", Convert.ToString(Scalar("select ReportTemplateName from dbo.BDReportTemplate where BizObjID = 10000 and IsQueryPage = 1")).TrimEnd());
+
+                    main.Close();
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
