@@ -649,7 +649,9 @@ create table dbo.ERP_BizQueryHeaderButton (
 	Visible_Completed		t_ID not null default 0,
 	Enabled_Completed		t_ID not null default 0,
 	Visible_VersionDone		t_ID not null default 0,
-	Enabled_VersionDone		t_ID not null default 0
+	Enabled_VersionDone		t_ID not null default 0,
+	ReportTemplateID	t_ID null,
+	IsQueryPrint		t_Bool null
 )
 create table dbo.ERP_Shortcut (
 	BizObjID		t_ID not null,
@@ -4260,6 +4262,21 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 10000, 2, 'OpenView', N'查看', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10000, 3, 'btnDelete', N'删除', 'C1&LP', 1, 1, 1, 1, 1, 1 )
+go
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10000, 4, 'PreviewReport', N'预览', null, 1, 1, 1, 1, 1, 1 )
+go
+-- The list's preview (PreviewReport: the framework's button of the object's query-page report templates, which BD's
+-- 报表分类维护 applies) prints the list's rows, one row an order line, as SMInvoiceHeaderDoor_Query's print reads them
+-- (each line's DetailDescription gathered a page, the lines' InvoiceDetailID recorded as printed; its 改单 reads the
+-- line too): select type 80302 is the orders with their lines (an order without lines a row of its own).
+create view dbo.SMInvoiceHeaderDoorLineBill as
+select h.*, d.InvoiceDetailID, d.ItemNCodeID, i.NCodeName as ItemNCodeName, d.InvoiceQty, d.Description as DetailDescription
+from dbo.SMInvoiceHeaderDoorBill h left join dbo.SMInvoiceDetail d on d.InvoiceNo = h.InvoiceNo
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80302, 'SMInvoiceHeaderDoorLineBill', 'InvoiceNo' )
+update dbo.ERP_BizObj set QuerySelectType = 80302 where BizObjID = 10000
 go
 
 -- IM (061) and RP (066), tests/Client/IMRPHostJobs5Tests.cs. IM: the period close page's (38007) step two, the stock

@@ -57,10 +57,11 @@ namespace ZalveZa.BizObj
 
 		/// <summary>The object answers for its own configuration data (DataCenter.GetButtonPromptRelation).</summary>
 		public ERPBizObjBase DataCenter { get { return this; } }
-		/// <summary>The prompt field relations of the buttons (query page or edit page).</summary>
+		/// <summary>The report templates the query page's (or edit page's) buttons preview and print (its one caller hands
+		/// them to the button adapter as its ReportTemplate).</summary>
 		public DataTable GetButtonPromptRelation(bool bIsQueryPage)
 		{
-			return GetConfigTable(bIsQueryPage ? "_PromptFieldRelation4Result" : "_PromptFieldRelation4Edit");
+			return BizObjHelper.GetReportTemplate(m_BizObjID, bIsQueryPage);
 		}
 
 		/// <summary>The report template filter of the object (of a menu).</summary>
@@ -95,10 +96,11 @@ namespace ZalveZa.BizObj
 			return dv;
 		}
 
-		/// <summary>The cover (title page) configuration of a business object.</summary>
+		/// <summary>The report templates of a business object's page (the edit page hands them to its buttons and reads them
+		/// again as its custom templates once the template settings close).</summary>
 		public static DataTable GetBizCoverTable(int iBizObjID, bool bIsQueryPage)
 		{
-			return ZalveZa.ConfigData.RequestBizObjData.Request(iBizObjID, bIsQueryPage ? "_BizCover4Query" : "_BizCover");
+			return BizObjHelper.GetReportTemplate(iBizObjID, bIsQueryPage);
 		}
 
 		/// <summary>The report templates of the object (ReportTemplates.GetTemplates(isQueryPage)).</summary>

@@ -181,7 +181,8 @@ namespace Tests.Client
 
             DataSet query = requests.Last(r => r.Key == WS.WS_GetPage).Value;
             Assert.Contains(Values(query), v => v.Contains("BizObjID = 10 and IsQueryPage=1 and ReportInfoID is NULL and ReportTemplateID not in(3)"));
-            DataSet printers = requests.Single(r => r.Key == WS.WS_GetOnePage).Value;
+            // the printers' request (the query page's buttons also ask for the page's own templates, 37800)
+            DataSet printers = requests.Single(r => r.Key == WS.WS_GetOnePage && Convert.ToInt32(r.Value.Tables["Parms"].Rows[0]["ViewType"]) != 37800).Value;
             Assert.Equal(37802, Convert.ToInt32(printers.Tables["Parms"].Rows[0]["ViewType"]));
             Assert.Contains("ReportTemplateID in(12,14) and MachineName='" + Environment.MachineName + "'", (string)printers.Tables["Parms"].Rows[0]["Filter"]);
         }

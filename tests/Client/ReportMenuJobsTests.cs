@@ -1,6 +1,7 @@
 // The report jobs as the user does them against the server host process (ServerHostFixture): logged in through FMLogin,
 // BD's 报表分类维护 (page 31030) lists a report of a .frx file and applies it to the door order list (订单接单: object
-// 10000's query page; BD's 37807 makes the page's template, named by dbo.FN_BDReportTemplate_SetName).
+// 10000's query page; BD's 37807 makes the page's template, named by dbo.FN_BDReportTemplate_SetName), whose 预览 then
+// previews the report of the order list's rows (门类销售订单).
 using System;
 using System.IO;
 using System.Linq;
@@ -87,6 +88,17 @@ namespace Tests.Client
                     }
                     Check();
                     Assert.Equal("订单清单", Convert.ToString(Scalar("select ReportTemplateName from dbo.BDReportTemplate where BizObjID = 10000 and IsQueryPage = 1")).TrimEnd());
+
+                    // the order list (门类销售订单, one row an order line) previews the report from its 预览: its rows printed
+                    Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID ) values ( 8801, N'SO-R1', '2026-12-10', 55 ) "
+                        + "insert dbo.SMInvoiceDetail ( InvoiceNo, InvoiceQty, Description ) values ( 8801, 2, N'左开' ) "
+                        + "insert dbo.SMInvoiceDetail ( InvoiceNo, InvoiceQty, Description ) values ( 8801, 1, N'右开' )");
+                    WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                    Control orders = OpenMenu(main, "门类销售订单");
+                    FindButton(orders, "PreviewReport").PerformClick();
+                    Check();
+                    ZalveZa.ReportPreview.ReportPage report = Assert.IsType<ZalveZa.ReportPreview.ReportPage>(main.TabApp.SelectedTab.Controls[0]);
+                    Assert.Equal(2, report.Report.PreparedRows.Count(r => string.Join("|", r.Texts) == "SO-R1"));
 
                     main.Close();
                 }
