@@ -42,22 +42,27 @@ namespace Tests.Client
                     // the window as large as the screen: the page lays its report cells out in rows as wide as its list
                     main.Size = new System.Drawing.Size(1024, 768);
                     Control reports = Assert.IsType<ZalveZa.BD.BDReportType_d>(OpenMenu(main, "报表分类维护"));
-                    // the report as the add dialog's OK saves it (BD's 1017703, the file packed as the dialog packs
-                    // it): the dialog itself (BDReportInfo) can't open here, it reads the default printer's paper sizes
-                    // and this machine has no printer
-                    System.Data.DataTable info = new System.Data.DataTable();
-                    foreach (string column in new[] { "ReportInfoID", "ReportTypeID", "ReportTemplateTypeID", "PrinterConfigID" })
-                        info.Columns.Add(column, typeof(long));
-                    info.Columns.Add("ReportInfoName", typeof(string));
-                    info.Columns.Add("TemplateData", typeof(byte[]));
-                    info.Columns.Add("TemplateDataImage", typeof(byte[]));
-                    info.Columns.Add("PrinterName", typeof(string));
-                    info.Columns.Add("MachineName", typeof(string));
-                    info.Rows.Add(DBNull.Value, Scalar("select ReportTypeID from dbo.BDReportType"), 0L, DBNull.Value,
-                        "订单清单", ZalveZa.ReportExt.Helper.Zip(file), new byte[1], "", Environment.MachineName);
-                    System.Data.DataView result = null;
-                    System.Data.DataSet parameters = null;
-                    ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1017703, info, ref result, ref parameters);
+                    // 新增 on the type chosen in the tree: the report's dialog (BDReportInfo, which reads the printer's paper
+                    // sizes: .ci/run sets up a printer) takes its name and its .frx file from the file dialog; its OK saves it
+                    WhenDialogShows<ZalveZa.BD.BDReportInfo>(dialog =>
+                    {
+                        dialog.Controls.Find("txtReportInfoName", true)[0].Text = "订单清单";
+                        Timer files = new Timer { Interval = 50 };
+                        files.Tick += delegate
+                        {
+                            // Mono's file dialog: the file name typed into its editable combo box, then Open
+                            Form chooser = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name == "DialogForm");
+                            if (chooser == null) return;
+                            files.Dispose();
+                            chooser.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                            chooser.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                        };
+                        files.Start();
+                        ((Button)dialog.Controls.Find("btnBrowseTemplateData", true)[0]).PerformClick();
+                        ((Button)dialog.Controls.Find("btnOK", true)[0]).PerformClick();
+                    });
+                    ((Button)reports.Controls.Find("btnAdd", true)[0]).PerformClick();
+                    Check();
                     // the type clicked again in the tree lists its reports (as the dialog's OK has the page do)
                     TreeView types = (TreeView)reports.Controls.Find("trvReportType", true)[0];
                     TreeNode type = types.SelectedNode;
