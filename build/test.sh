@@ -6,7 +6,7 @@ cd "$(dirname "$0")/.."
 dotnet build ZalveZa.sln -nologo -v:q -m || exit 1
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48)/xunit.console.exe
 rm -f results.xml
-xvfb-run -a -s "-screen 0 1024x768x24" mono "$runner" bin/Tests.dll -parallel none -noshadow -xml results.xml
+xvfb-run -a -s "-screen 0 1280x900x24" mono "$runner" bin/Tests.dll -parallel none -noshadow -xml results.xml
 rc=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET

@@ -54,6 +54,9 @@ namespace Tests.Client
             WhenDialogShows<FMLogin>(login => Assert.True(login.Login("admin", "")));
             Assert.True(main.LogIn());
             Check();
+            // the window as a user sizes it on a 1280x900 screen
+            main.StartPosition = FormStartPosition.Manual;
+            main.Bounds = new System.Drawing.Rectangle(0, 0, 1280, 900);
             main.Show();
             return main;
         }
@@ -136,16 +139,70 @@ namespace Tests.Client
             return page.Controls.Find("grdMain", true).OfType<DataGridView>().First();
         }
 
+        /// <summary>The editor of that field that a user can use: shown, at least 40 pixels wide, and the control its form
+        /// finds at its centre point (neither clipped by a parent nor covered by another control).</summary>
         protected static ZalveZa.UIControl.ITSEditor FindEditor(Control parent, string fieldName)
         {
-            return parent.Controls.OfType<ZalveZa.UIControl.ITSEditor>().FirstOrDefault(e => e.JFieldName == fieldName)
-                ?? parent.Controls.Cast<Control>().Select(c => FindEditor(c, fieldName)).FirstOrDefault(e => e != null);
+            ZalveZa.UIControl.ITSEditor[] editors = Editors(parent, fieldName).ToArray();
+            ZalveZa.UIControl.ITSEditor usable = editors.FirstOrDefault(e => Usable((Control)e));
+            Assert.True(usable != null, "no usable editor of " + fieldName + ": " + string.Join("; ", editors.Select(e => Describe((Control)e))));
+            return usable;
         }
 
+        private static System.Collections.Generic.IEnumerable<ZalveZa.UIControl.ITSEditor> Editors(Control parent, string fieldName)
+        {
+            return parent.Controls.OfType<ZalveZa.UIControl.ITSEditor>().Where(e => e.JFieldName == fieldName)
+                .Concat(parent.Controls.Cast<Control>().SelectMany(c => Editors(c, fieldName)));
+        }
+
+        /// <summary>Shown on a shown form, 40 pixels wide at least, and found at its centre point from its form down.</summary>
+        protected static bool Usable(Control control)
+        {
+            Form form = control.FindForm();
+            if (!control.Visible || control.Width < 40 || form == null || !form.Visible) return false;
+            System.Drawing.Point centre = control.PointToScreen(new System.Drawing.Point(control.Width / 2, control.Height / 2));
+            for (Control at = form; at != null; at = at.GetChildAtPoint(at.PointToClient(centre), GetChildAtPointSkip.Invisible))
+                if (at == control) return true;
+            return false;
+        }
+
+        private static string Describe(Control control)
+        {
+            Form form = control.FindForm();
+            Control at = null;
+            if (form != null && form.Visible && control.Visible)
+            {
+                System.Drawing.Point centre = control.PointToScreen(new System.Drawing.Point(control.Width / 2, control.Height / 2));
+                for (Control next = form; next != null; next = next.GetChildAtPoint(next.PointToClient(centre), GetChildAtPointSkip.Invisible))
+                    at = next;
+            }
+            return control.Name + " visible " + control.Visible + ", width " + control.Width + ", at its centre " + (at == null ? "-" : at.Name + " " + at.GetType().Name);
+        }
+
+        /// <summary>The toolbar button of that name that a user can press: available, on a shown strip, enabled.</summary>
         protected static ToolStripItem FindButton(Control parent, string name)
         {
-            return parent.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).FirstOrDefault(i => i.Name == name)
-                ?? parent.Controls.Cast<Control>().Select(c => FindButton(c, name)).FirstOrDefault(b => b != null);
+            ToolStripItem[] items = Buttons(parent, name).ToArray();
+            ToolStripItem shown = items.FirstOrDefault(i => i.Available && i.Owner != null && i.Owner.Visible && i.Enabled);
+            Assert.True(shown != null, "no shown, enabled button " + name + ": " + string.Join("; ", items.Select(i =>
+                "available " + i.Available + ", strip visible " + (i.Owner != null && i.Owner.Visible) + ", enabled " + i.Enabled)));
+            return shown;
+        }
+
+        private static System.Collections.Generic.IEnumerable<ToolStripItem> Buttons(Control parent, string name)
+        {
+            return parent.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Where(i => i.Name == name)
+                .Concat(parent.Controls.Cast<Control>().SelectMany(c => Buttons(c, name)));
+        }
+
+        /// <summary>Clicks the designer's button of that name, which must be shown and enabled on a shown form.</summary>
+        protected static void Press(Control parent, string name)
+        {
+            Control[] found = parent.Controls.Find(name, true);
+            Control button = found.FirstOrDefault(c => c.Visible && c.Enabled && c.FindForm() != null && c.FindForm().Visible);
+            Assert.True(button != null, "no shown, enabled " + name + ": " + string.Join("; ", found.Select(c => "visible " + c.Visible + ", enabled " + c.Enabled)));
+            if (button is IButtonControl) ((IButtonControl)button).PerformClick();
+            else typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
         }
     }
 }
