@@ -22,6 +22,8 @@ namespace ZalveZa.Adapter
             }
             this.groupControlLine = new Dictionary<int, TSSepLine>();
             this.pnlFields.SizeChanged += new EventHandler(this.pnlPage_SizeChanged);
+            // sizes set while the panel lays out its editors are skipped: the page follows it when it resumes
+            this.pnlFields.ResumeLayoutEvent += new EventHandler(this.pnlPage_SizeChanged);
         }
     }
 }

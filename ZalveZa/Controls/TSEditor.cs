@@ -96,7 +96,7 @@ namespace ZalveZa.Controls
 
         public int GetMinWidth()
         {
-            return TSEditorLeft + 40;
+            return TSEditorLeft + 120;
         }
 
         public void InitSelectedValue(object objSelectedID, object objSelectedCode, object objSelectedText)

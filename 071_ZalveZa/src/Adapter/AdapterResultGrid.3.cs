@@ -663,10 +663,10 @@ namespace ZalveZa.Adapter
 
                             if (drv["Width_rpt"] != DBNull.Value)
                             {
-                                // Width_rpt is stored in a different unit and divided by 3.12 to
-                                // get pixels. For example, 312 gives 100 pixels and 31.2 gives 10
+                                // Width_rpt is stored as pixels divided by 3.12 (as the width is saved)
+                                // and multiplied by 3.12 to get pixels. For example, 32.05 gives 100
                                 // pixels; the result is rounded by Convert.ToInt32.
-                                int iRealWidth = Convert.ToInt32(Convert.ToDecimal(drv["Width_rpt"]) / 3.12m);
+                                int iRealWidth = Convert.ToInt32(Convert.ToDecimal(drv["Width_rpt"]) * 3.12m);
                                 col.Width = iRealWidth;
 
                                 // FillWeight is one tenth of the width, so a 100 pixel column
