@@ -4180,8 +4180,8 @@ go
 -- extension row) writes the columns the tables above now carry, reading the door pricing quantity's rounding setting.
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10000, 5, 'btnSaveAdd', N'保存', 'VF&RF&SMI-1000000&EV', 1, 1, 1, 1, 0, 0 )
-insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 6, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 1, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, TSIDColumnName, TSCodeColumnName, TSTextColumnName, PromptReturnField )
+values ( 10000, 6, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 1, 0, 2, 1, 1, 10009, 6, 'NCodeItemID', 'NCode', 'NCodeName', 'NCodeItemID' )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 10, 'PreferenceBill', 'PreferenceBill', 't_Status', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -4277,6 +4277,23 @@ from dbo.SMInvoiceHeaderDoorBill h left join dbo.SMInvoiceDetail d on d.InvoiceN
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80302, 'SMInvoiceHeaderDoorLineBill', 'InvoiceNo' )
 update dbo.ERP_BizObj set QuerySelectType = 80302 where BizObjID = 10000
+go
+-- The order's customer is chosen through its prompt (CustomerNCodeID: prompt object 10009, customers, NCodeClassID 6):
+-- the customer's code typed into the editor is looked up among the object's customers (select type 1000900, BD's
+-- customers with the columns the bill's PromptReturn reads: region, credit level, phones, the material discount, 100
+-- as the order header reads it); the customer's phones go to the order's CustomerPhoneNumber editor, which the
+-- return writes.
+create view dbo.SMCustomer4Prompt as
+select c.NCodeItemID, n.NCode, n.NCodeName, c.MobilePhoneNo, c.PhoneNumber, rg.NCodeName as RegioinNCodeNameFull,
+	'' as CreditLevelNCodeName, 100 as MeterialDiscountRate, n.NCodeForbidden
+from dbo.BDCustomer c inner join dbo.BDNCode n on n.NCodeItemID = c.NCodeItemID
+	left join dbo.BDNCode rg on rg.NCodeItemID = c.RegionNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1000900, 'SMCustomer4Prompt', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10009, N'客户选择', 'NCodeItemID', 'NCodeItemID', 1000900, 1, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 7, 'CustomerPhoneNumber', N'客户电话', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 100, 2, 0, 4, 1 )
 go
 
 -- IM (061) and RP (066), tests/Client/IMRPHostJobs5Tests.cs. IM: the period close page's (38007) step two, the stock

@@ -34,7 +34,7 @@ namespace ZalveZa.Controls
             m_Box = box;
             Caption = "";
             Height = box.Height;
-            box.ValueChangedByEdit += (s, e) => ValueChangedByEdit?.Invoke(this, e);
+            box.ValueChangedByEdit += (s, e) => { ResolvePromptText(); ValueChangedByEdit?.Invoke(this, e); };
             box.ReadOnlyChanged += (s, e) => ReadOnlyChanged?.Invoke(this, e);
             box.SelectedIndexChanged += (s, e) => SelectedIndexChanged?.Invoke(this, e);
             box.TextChanged += (s, e) => OnTextChanged(e);
@@ -149,6 +149,46 @@ namespace ZalveZa.Controls
         public void FireValueChangedByEdit()
         {
             m_Box.FireValueChangedByEdit();
+        }
+
+        /// <summary>Text typed into an editor of a prompt object (PromptBizObjID): the object's row of that code (or
+        /// name), its criteria those the page's PromptBizObjCreated gives, is chosen and returned as the prompt's return;
+        /// text no row has leaves the editor without a value.</summary>
+        private void ResolvePromptText()
+        {
+            if (PromptBizObjID <= 0 || m_Box.PromptButtonType == enPromptButtonType.None)
+                return;
+            try
+            {
+            string text = m_Box.Text.Trim();
+            m_Box.InitSelectedValue(DBNull.Value, DBNull.Value, text);
+            if (text == "")
+                return;
+            ZalveZa.BizObj.ERPBizObjBase promptBizObj = new ZalveZa.BizObj.ERPBizObjBase(PromptBizObjID);
+            PromptBizObjCreatedArgs args = new PromptBizObjCreatedArgs(promptBizObj, enPromptBizObjCreatedAction.InputPromptValidating, "");
+            OnPromptBizObjCreated(args);
+            int errorDataBase = 0;
+            CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
+            string errorDescription = "";
+            System.Data.DataView rows = ZalveZa.Data.WSSynCaller.GetOnePage(false, promptBizObj.QuerySelectType, args.Filter,
+                ref errorDataBase, ref errorDataProxy, ref errorDescription);
+            if (errorDescription != "")
+                throw new Exception(errorDescription);
+            foreach (System.Data.DataRowView row in rows)
+            {
+                if ((CodeColumnName == "" || Convert.ToString(row[CodeColumnName]).Trim() != text)
+                    && (TextColumnName == "" || Convert.ToString(row[TextColumnName]).Trim() != text))
+                    continue;
+                m_Box.InitSelectedValue(row[IDColumnName], CodeColumnName == "" ? DBNull.Value : row[CodeColumnName],
+                    TextColumnName == "" ? "" : row[TextColumnName]);
+                m_Box.FirePromptReturn(new PromptReturnArgs(row.Row, rows.Table));
+                return;
+            }
+            }
+            catch (Exception ex)
+            {
+                ZalveZa.Helper.WinFunction.DealWithError(ex);
+            }
         }
 
         protected virtual void OnPromptClick(PromptClickEventArgs e)

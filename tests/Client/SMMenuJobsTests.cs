@@ -26,6 +26,43 @@ namespace Tests.Client
             return main.TabApp.SelectedTab.Controls[0];
         }
 
+        /// <summary>Clicks into the editor of that field and types the text.</summary>
+        private static void Type(Control page, string field, string text)
+        {
+            ZalveZa.UIControl.ITSEditor editor = FindEditor(page, field);
+            TextBox(((Control)editor)).Select();
+            editor.Text = text;
+        }
+
+        private static Control TextBox(Control c)
+        {
+            return c is TextBoxBase ? c : c.Controls.Cast<Control>().Select(TextBox).FirstOrDefault(t => t != null);
+        }
+
+        /// <summary>Runs the action, answering the message box it shows (a timer quicker than the base class's, which
+        /// would fail the test): the box's texts.</summary>
+        private static string Answer(Action act)
+        {
+            string said = null;
+            // the base class's timer ticks first (overdue after the page's work), so that its next comes after ours
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer ok = new Timer { Interval = 10 })
+            {
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    if (box == null) return;
+                    said = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    box.Controls.OfType<Button>().First().PerformClick();
+                };
+                ok.Start();
+                act();
+            }
+            return said;
+        }
+
         /// <summary>A customer's order in the list; a new order added from the list's add button, saved in its bill, shows
         /// in the list and reads back from the database.</summary>
         [Fact]
@@ -41,18 +78,27 @@ namespace Tests.Client
                 Control page = Assert.IsType<ZalveZa.SM.SMInvoiceHeaderDoor_q>(OpenMenu(main, "门类销售订单"));
                 Assert.Contains("旧订单", Column(Grid(page), "Description"));
 
+                string refused = null;
+                long unsaved = -1;
                 WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill =>
                 {
-                    FindEditor(bill, "BillDate").Text = "2026-12-11";
-                    FindEditor(bill, "Description").Text = "新木门订单";
-                    FindEditor(bill, "CustomerNCodeID").Value4DB = customer;
+                    Type(bill, "BillDate", "2026-12-11");
+                    Type(bill, "Description", "新木门订单");
                     // the lines grid (lines come from the line dialog) has no cell to commit
                     bill.Controls.Find("grdChild", true).OfType<DataGridView>().First().CurrentCell = null;
+                    // saved without its customer: the bill's check says so and nothing is written
+                    refused = Answer(() => FindButton(bill, "btnSaveAdd").PerformClick());
+                    unsaved = Convert.ToInt64(Scalar("select count(*) from dbo.SMInvoiceHeader where Description = N'新木门订单'"));
+                    // the customer's code typed into its editor, then the next editor clicked: the prompt finds the customer
+                    Type(bill, "CustomerNCodeID", "C-M1");
+                    Type(bill, "Description", "新木门订单");
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton(page, "btnAdd").PerformClick();
                 Check();
 
+                Assert.Contains("客户", refused);
+                Assert.Equal(0L, unsaved);
                 var saved = Sql("select InvoiceNo, CustomerNCodeID, BillDate from dbo.SMInvoiceHeader where Description = N'新木门订单'");
                 Assert.Equal(1, saved.Count);
                 Assert.Equal(customer, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
