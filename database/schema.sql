@@ -7912,7 +7912,7 @@ from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNC
 go
 update dbo.ERP_SPType set SPName = 'SMInvoiceMaterialPlanOutStockLine' where SPType = 1007600
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-select 10076, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 60, 1, 1, f.ReadOnly, f.ReadOnly, 1, 1, 25
+select 10076, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, f.ReadOnly, f.ReadOnly, 1, 1, 25
 from (	select 0 as ShowSeq, 'Z_Select' as FieldName, N'选择' as FieldCaption, 't_Bool' as DataType, 0 as ReadOnly union all
 	select 5, 'IsPlanOutStockAll', N'全部发货', 't_Bool', 0 union all
 	select 6, 'CurrentPlanQty', N'本次计划数量', 't_Qty', 0 union all
