@@ -3806,13 +3806,13 @@ insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, Quer
 values ( 10001, N'门类销售订单明细', 'InvoiceDetailID', 'InvoiceDetailID', 80400, 'CustomBrand', 1, 1, 0, 1, 1000104, 1000105 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10000, 10001 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 1, 'InvoiceNo', N'订单号', 't_BigID', N'0', 0, 0, 0, 1, 1, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+values ( 10000, 1, 'InvoiceNo', N'订单号', 't_BigID', N'0', 0, 0, 0, 1, 1, 0, 1, 1, 1, 20, 0, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 2, 'InvoiceName', N'订单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 1, 1, 1 )
+values ( 10000, 2, 'InvoiceName', N'订单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 0, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 3, 'BillDate', N'订单日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 0, 2, 1, 1 )
+values ( 10000, 3, 'BillDate', N'订单日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 2, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 0, 2, 1 )
+values ( 10000, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 2, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10000, 0, N'订单' )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 10001, 1, 'InvoiceNo', 'InvoiceNo', N'订单号', 't_Code', 0, 0, 1, 20, 1, 1 )
@@ -3827,7 +3827,7 @@ values ( 10000, 2, 'btnRENVATORConfirm', N'确认', null, 1, 1, 0, 0, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10000, 3, 'btnRENVATORUnConfirm', N'反确认', null, 1, 1, 0, 0, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10000, 4, 'btnSaveEdit', N'保存', 'RF&SMI-1000001&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10000, 4, 'btnSaveEdit', N'保存', 'VF&RF&SMI-1000001&EV', 1, 1, 0, 0, 1, 1 )
 go
 -- SM 068, manager approval of sales orders (page 30035, SMInvoiceHeader4ManagerApprove_q, opened as
 -- "30035?_BizObjID=10220", beside its order-lines object 10221): select type 1022000 lists the order headers with their
@@ -4179,13 +4179,13 @@ go
 -- a line added to the order takes its number from. A new line (050's line insert, its BOM header, serial code and
 -- extension row) writes the columns the tables above now carry, reading the door pricing quantity's rounding setting.
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10000, 5, 'btnSaveAdd', N'保存', 'RF&SMI-1000000&EV', 1, 1, 1, 1, 0, 0 )
-insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 6, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 2, 2, 1 )
+values ( 10000, 5, 'btnSaveAdd', N'保存', 'VF&RF&SMI-1000000&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, TSIDColumnName, TSCodeColumnName, TSTextColumnName, PromptReturnField )
+values ( 10000, 6, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 1, 0, 2, 1, 1, 10009, 6, 'NCodeItemID', 'NCode', 'NCodeName', 'NCodeItemID' )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 10, 'PreferenceBill', 'PreferenceBill', 't_Status', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 11, 'MeterialDiscountRate', 'MeterialDiscountRate', 't_Amount', N'100', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+values ( 10000, 11, 'MeterialDiscountRate', 'MeterialDiscountRate', 't_Amount', N'100', 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 12, 'RepairInvoiceName', 'RepairInvoiceName', 't_nDesc', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -4195,15 +4195,15 @@ values ( 10000, 14, 'RegioinNCodeNameFull', 'RegioinNCodeNameFull', 't_nDesc', n
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 15, 'CreditLevelNCodeName', 'CreditLevelNCodeName', 't_nDesc', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 16, 'IsCanceled', 'IsCanceled', 't_Bool', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+values ( 10000, 16, 'IsCanceled', 'IsCanceled', 't_Bool', N'0', 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 17, 'IsCompleted', 'IsCompleted', 't_Bool', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+values ( 10000, 17, 'IsCompleted', 'IsCompleted', 't_Bool', N'0', 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 18, 'IsAllowProduce', 'IsAllowProduce', 't_Bool', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+values ( 10000, 18, 'IsAllowProduce', 'IsAllowProduce', 't_Bool', N'0', 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 19, 'ApproveStatus', 'ApproveStatus', 't_Status', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+values ( 10000, 19, 'ApproveStatus', 'ApproveStatus', 't_Status', N'0', 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 20, 'BillVersionDone', 'BillVersionDone', 't_Status', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+values ( 10000, 20, 'BillVersionDone', 'BillVersionDone', 't_Status', N'0', 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 21, 'CreatedBy', 'CreatedBy', 't_nUser', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -4219,9 +4219,9 @@ values ( 10000, 26, 'VersionDoneBy', 'VersionDoneBy', 't_nUser', null, 0, 0, 1, 
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 27, 'VersionDoneTime', 'VersionDoneTime', 't_DT', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 28, 'BillVersionDone1', 'BillVersionDone1', 't_Status', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+values ( 10000, 28, 'BillVersionDone1', 'BillVersionDone1', 't_Status', N'0', 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10000, 29, 'BillVersionDone2', 'BillVersionDone2', 't_Status', N'0', 0, 0, 0, 1, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
+values ( 10000, 29, 'BillVersionDone2', 'BillVersionDone2', 't_Status', N'0', 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 30, 'WebOrderStatus', 'WebOrderStatus', 't_Status', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -4277,6 +4277,23 @@ from dbo.SMInvoiceHeaderDoorBill h left join dbo.SMInvoiceDetail d on d.InvoiceN
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 80302, 'SMInvoiceHeaderDoorLineBill', 'InvoiceNo' )
 update dbo.ERP_BizObj set QuerySelectType = 80302 where BizObjID = 10000
+go
+-- The order's customer is chosen through its prompt (CustomerNCodeID: prompt object 10009, customers, NCodeClassID 6):
+-- the customer's code typed into the editor is looked up among the object's customers (select type 1000900, BD's
+-- customers with the columns the bill's PromptReturn reads: region, credit level, phones, the material discount, 100
+-- as the order header reads it); the customer's phones go to the order's CustomerPhoneNumber editor, which the
+-- return writes.
+create view dbo.SMCustomer4Prompt as
+select c.NCodeItemID, n.NCode, n.NCodeName, c.MobilePhoneNo, c.PhoneNumber, rg.NCodeName as RegioinNCodeNameFull,
+	'' as CreditLevelNCodeName, 100 as MeterialDiscountRate, n.NCodeForbidden
+from dbo.BDCustomer c inner join dbo.BDNCode n on n.NCodeItemID = c.NCodeItemID
+	left join dbo.BDNCode rg on rg.NCodeItemID = c.RegionNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1000900, 'SMCustomer4Prompt', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 10009, N'客户选择', 'NCodeItemID', 'NCodeItemID', 1000900, 1, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10000, 7, 'CustomerPhoneNumber', N'客户电话', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 100, 2, 0, 4, 1 )
 go
 
 -- IM (061) and RP (066), tests/Client/IMRPHostJobs5Tests.cs. IM: the period close page's (38007) step two, the stock
@@ -7895,7 +7912,7 @@ from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNC
 go
 update dbo.ERP_SPType set SPName = 'SMInvoiceMaterialPlanOutStockLine' where SPType = 1007600
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-select 10076, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 60, 1, 1, f.ReadOnly, f.ReadOnly, 1, 1, 25
+select 10076, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, f.ReadOnly, f.ReadOnly, 1, 1, 25
 from (	select 0 as ShowSeq, 'Z_Select' as FieldName, N'选择' as FieldCaption, 't_Bool' as DataType, 0 as ReadOnly union all
 	select 5, 'IsPlanOutStockAll', N'全部发货', 't_Bool', 0 union all
 	select 6, 'CurrentPlanQty', N'本次计划数量', 't_Qty', 0 union all
