@@ -3009,16 +3009,16 @@ from (	select 5 as ShowSeq, 'ItemAttrib1' as FieldName, N'长度' as FieldCaptio
 	select 15, 'SupplierColor', N'供应商颜色', 't_nDesc', 1 union all
 	select 16, 'Description', N'备注', 't_nDesc', 0 ) f
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10168, 1, 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 0, 0, 1, 1 )
+values ( 10168, 1, 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 0, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 10168, 2, 'SupplierNCodeID', N'供应商', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 2, 2, 1, 1, 10176, 7, 'NCodeItemID', 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10168, 2, 'SupplierNCodeID', N'供应商ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 1, 0, 1, 1 )
+values ( 10168, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10168, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 1, 1 )
-insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10168, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 1, 1 )
+values ( 10168, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 1, 2, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10168, 0, N'采购订单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10168, 1, 'btnSaveAdd', N'保存', 'RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10168, 1, 'btnSaveAdd', N'保存', 'VF&VCV&RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
 -- The order's type (PurchaseBillType: 1 materials, 2 glass, 3 fittings), a field without an editor that a new order
 -- takes from the page's parameter (the purchase orders' new-order buttons send it) and the list keeps its types by;
 -- an order opened from the list (a double click on its line, PurchaseOrderHeader_Result, by its PurchaseOrderNo and
@@ -3028,17 +3028,34 @@ update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 10168
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10168, 5, 'PurchaseBillType', N'采购单类型', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10168, 2, 'btnSaveEdit', N'保存', 'RF&SMO-1016801&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10168, 2, 'btnSaveEdit', N'保存', 'VF&VCV&RF&SMO-1016801&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10168, 4, 'PurchaseOrderNo', 'PurchaseOrderNo', N'采购单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10168, 5, 'PurchaseBillType', 'PurchaseBillType', N'采购单类型', 't_Status', 100, 0, 0, 1, 1, 1, 1, 25 )
--- The list's approve and take-back (its batch buttons perform btnApprove and btnUnApprove) on the chosen lines' orders:
+-- The list's approve and take-back, on its toolbar in the page's states (_Edit, _View; its batch buttons perform them too)
+-- on the chosen lines' orders:
 -- PM's 1016803 (BLLPurchaseOrderHeader.Approve, an order with lines) and 1016804 (UnApprove), by the line's PurchaseOrderNo.
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 10168, 1, 'btnApprove', N'审核', 'SA-1016803&RG', 0, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 10168, 2, 'btnUnApprove', N'反审核', 'SA-1016804&RG', 0, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10168, 1, 'btnApprove', N'审核', 'SA-1016803&RG', 1, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10168, 2, 'btnUnApprove', N'反审核', 'SA-1016804&RG', 1, 1, 1, 1, 1, 1, 1 )
+go
+-- The order's header two editors a row, each two columns wide; its saves check the fields (VF: the supplier and date
+-- needed) and the lines (VCV) first. The supplier is picked from its prompt (object 10176, select type 1017600: the
+-- suppliers' codes, class 7, not forbidden), the editor keeping the chosen code's NCodeItemID and showing its name.
+create view dbo.PMSupplierPrompt as
+select NCodeItemID, NCode, NCodeName, Description from dbo.BDNCode where NCodeClassID = 7 and NCodeForbidden = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1017600, 'PMSupplierPrompt', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 10176, N'供应商', 'NCodeItemID', 'NCodeItemID', 1017600, 1, 1, 0, 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10176, 1, 'NCodeItemID', 'NCodeItemID', N'供应商ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10176, 2, 'NCode', 'NCode', N'供应商编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10176, 3, 'NCodeName', 'NCodeName', N'供应商名称', 't_nDesc', 150, 1, 1, 1, 1, 1, 1, 25 )
 go
 -- AM (056): the customers' current account (page 32002, RPCurrentAccount4AM_q, business object 10048): SP code 1004800
 -- (BLLRPCurrent.AccountForCustomer over 042's DALRPCurrent) lists each customer's opening balance, sales orders (SM's
@@ -7983,7 +8000,8 @@ select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, 
 from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
 go
 create view dbo.BDNCodeItemUnitQuery as
-select n.NCodeItemID, n.fTVParentItemID, n.NCode, n.NCodeName, n.NCodeIsLeaf, n.NCodeClassID, m.UOMGroupID, m.SndUOMID, m.ChargeAmount
+select n.NCodeItemID, n.fTVParentItemID, n.NCode, n.NCodeName, n.NCodeIsLeaf, n.NCodeClassID, m.UOMGroupID, m.SndUOMID, m.ChargeAmount,
+	m.IsRestrainBill
 from dbo.BDNCodeItemQuery n left join dbo.MMItemBase m on m.NCodeItemID = n.NCodeItemID
 go
 update dbo.ERP_SPType set SPName = 'SMInvoiceMeterialListLine' where SPType = 10039

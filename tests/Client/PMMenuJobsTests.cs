@@ -1,8 +1,9 @@
 // PM's main job by clicks from its main menu (tests/Client/HostJobTest.cs: the login through FMLogin, against the server
 // host): the purchase orders (采购订单, page 39001 over object 10168) list the order lines of the database; their new
-// material order button (btnAddMeterial) opens the order page (39003), whose save (btnSaveAdd) writes the order
-// with its line; the list shows it, a double click on its line opens it again with its line read back, and its
-// batch approve button approves it.
+// material order button (btnAddMeterial, an image button drawn blank here) opens the order page (39003), whose save
+// (btnSaveAdd) refuses the order without its supplier, then, the supplier picked from its prompt's list, writes the
+// order with its line; the list shows it, a double click on its line opens it again with its line read back, and its
+// toolbar's 审核 approves it.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -41,7 +42,6 @@ namespace Tests.Client
                 WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(bill =>
                 {
                     FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0101";
-                    FindEditor(bill, "SupplierNCodeID").Text = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'S01'"));
                     FindEditor(bill, "Description").Text = "加急";
                     FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
                     System.Data.DataTable line = new System.Data.DataTable();
@@ -51,9 +51,21 @@ namespace Tests.Client
                     bill.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     lines.CurrentCell = lines.Rows[0].Cells["PurchaseQty"];
+
+                    // saved without its supplier: the field check's message, nothing written
+                    Assert.Contains("供应商", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    Assert.Equal(0, Sql("select 1 from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0101'").Count);
+
+                    // the supplier picked from its prompt's list, then saved
+                    ZalveZa.Controls.TSEditor supplier = (ZalveZa.Controls.TSEditor)FindEditor(bill, "SupplierNCodeID");
+                    Button pick = ((Control)supplier).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single();
+                    Assert.True(pick.Visible && pick.Enabled);
+                    pick.PerformClick();
+                    supplier.SelectedIndex = ((System.Data.DataView)supplier.DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["NCode"].ToString() == "S01");
+                    Assert.Equal("供应商甲", supplier.Text);
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
-                ((Button)list.Controls.Find("btnAddMeterial", true).Single()).PerformClick();
+                Press(list, "btnAddMeterial");
                 Check();
 
                 // the list queried again (the order page's data marked dirty), the order's line in it
@@ -79,12 +91,35 @@ namespace Tests.Client
                 string no = Convert.ToString(Scalar("select PurchaseOrderNo from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0101'"));
                 grid = Grid(list);
                 grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-0101")].Cells["PurchaseOrderCoding"];
-                ((Button)list.Controls.Find("btnBatchApprove", true).Single()).PerformClick();
+                FindButton(list, "btnApprove").PerformClick();
                 Check();
                 Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.PMPurchaseOrderHeader where PurchaseOrderNo = " + no)));
                 Assert.DoesNotContain("PO-0101", Column(Grid(list), "PurchaseOrderCoding"));
                 main.Close();
             }
+        }
+
+        /// <summary>The text of the message box that <paramref name="act"/> shows, answered (closed) by a timer quicker
+        /// than the base class's.</summary>
+        private static string Answered(Action act)
+        {
+            string text = null;
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer ok = new Timer { Interval = 10 })
+            {
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    if (box == null) return;
+                    text = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    box.Close();
+                };
+                ok.Start();
+                act();
+            }
+            return text;
         }
 
         /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
