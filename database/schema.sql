@@ -8036,12 +8036,12 @@ go
 -- (102, the purchase receipts; the other classes are in the section of RP's tables).
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 102, N'采购入库', 1, 'CG', 'IMStockBillHeaderQuery' )
 update dbo.ERP_BizObj set EditPageType = 38005 where BizObjID = 20054
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 20054, 1, 'btnAddFitting', N'新增配件入库', 'C1', 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 20054, 2, 'btnApprove', N'审核', 'SA-1014303&RG', 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 20054, 3, 'btnUnApprove', N'反审核', 'SA-1014304&RG', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20054, 1, 'btnAddFitting', N'新增配件入库', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20054, 2, 'btnApprove', N'审核', 'SA-1014303&RG', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20054, 3, 'btnUnApprove', N'反审核', 'SA-1014304&RG', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10164, N'配件采购入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 102, 1, 0, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
@@ -8068,10 +8068,10 @@ values ( 10164, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1,
 go
 -- The list's btnAddMeterial and btnAddGlass open the profile and glass purchase receipts (38002 over 10143, 38003 over
 -- 10150, class 102; their lines 10144, 10151), as the stock count's profile and glass bills (10233/10234, 10235/10236).
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 20054, 4, 'btnAddMeterial', N'新增型材入库', 'C1', 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 20054, 5, 'btnAddGlass', N'新增玻璃入库', 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20054, 4, 'btnAddMeterial', N'新增型材入库', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20054, 5, 'btnAddGlass', N'新增玻璃入库', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10143, N'型材采购入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 102, 1, 0, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
@@ -8131,12 +8131,12 @@ from dbo.ERP_BizResult where BizObjID = 11121
 -- The stock-out list's toolbar: its btnAddOutMeterial (StockBillHeader_Query's custom action) opens a production issue
 -- of profiles (38002 over 10148, class 121, SM's section); its approve and take back as the stock-in list's.
 update dbo.ERP_BizObj set EditPageType = 38005 where BizObjID = 20069
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 20069, 1, 'btnAddOutMeterial', N'新增型材出库', 'C1', 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 20069, 2, 'btnApprove', N'审核', 'SA-1014303&RG', 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 20069, 3, 'btnUnApprove', N'反审核', 'SA-1014304&RG', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20069, 1, 'btnAddOutMeterial', N'新增型材出库', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20069, 2, 'btnApprove', N'审核', 'SA-1014303&RG', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20069, 3, 'btnUnApprove', N'反审核', 'SA-1014304&RG', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11139, 3, 'btnPurchaseInStockList', N'入库清单', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -8157,6 +8157,18 @@ values ( 11139, 10, 'btnSettleAccount', N'结账', 'C1', 1, 1, 1, 1, 1, 1 )
 -- new count (38011 over 426, a dialog).
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 424, 1, 'btnOpenAdd', N'新增', 'C1', 1, 1, 1, 1, 1, 1 )
+-- The purchase receipts' pages (10143 profiles, 10150 glass, 10164 fittings, as the list's add buttons open them): each
+-- field two columns wide (the framework's default span), the notes the row's four; the bill's kind (StockBillType:
+-- 1 profiles, 2 glass, 3 fittings) is the page's own, a hidden field given by its default value; the date and the
+-- warehouse needed; a save checks the fields (VF) and that the bill has a line (VCV) first.
+update dbo.ERP_BizMaintenance set ColumnWidth = case FieldName when 'Description' then 4 else 2 end, EditorColumn = 2 * EditorColumn
+where BizObjID in ( 10143, 10150, 10164 )
+update dbo.ERP_BizMaintenance set Visible_Add = 0, Visible_Edit = 0, Visible_View = 0,
+	DefaultValue = case BizObjID when 10143 then '1' when 10150 then '2' else '3' end
+where BizObjID in ( 10143, 10150, 10164 ) and FieldName = 'StockBillType'
+update dbo.ERP_BizMaintenance set CanBeEmpty = 0 where BizObjID in ( 10143, 10150, 10164 ) and FieldName in ( 'BillDate', 'WarehouseNCodeID' )
+update dbo.ERP_BizMaintenance set FieldCaption = N'仓库' where BizObjID in ( 10143, 10150, 10164 ) and FieldName = 'WarehouseNCodeID'
+update dbo.ERP_BizMTButton set ButtonCall = 'VF&VCV&' + ButtonCall where BizObjID in ( 10143, 10150, 10164 ) and MTButtonAction in ( 'btnSaveAdd', 'btnSaveEdit' )
 go
 -- SB (067), part nine (tests/Client/SBHostJobs9Tests.cs): the rights pages that query their business objects by an SP
 -- code (BLLSBPermission, over DALSBPermissionOperation), with the values their presentations send:
@@ -8473,14 +8485,20 @@ insert dbo.BDBillRelationTrgDetail ( BillRelationID, SourceFieldName, TargetFiel
 insert dbo.BDBillRelationTrgDetail ( BillRelationID, SourceFieldName, TargetFieldName ) values ( 1, 'SndUnReceivedQty', 'SndPureQty' )
 -- The purchase receipts' (10143, 10150, 10164) header fields the order fills and their save (IM's 1014300) writes.
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-select b.BizObjID, f.ShowSeq, f.FieldName, f.FieldCaption, 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, f.EditorRow, f.EditorColumn, 1, 1
+select b.BizObjID, f.ShowSeq, f.FieldName, f.FieldCaption, 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, f.EditorRow, f.EditorColumn, 2, 1
 from (	select 10143 as BizObjID union all select 10150 union all select 10164 ) b,
-	(	select 7 as ShowSeq, 'SupplierNCodeID' as FieldName, N'供应商ID' as FieldCaption, 5 as EditorRow, 0 as EditorColumn union all
-	select 8, 'DepartmentNCodeID', N'部门ID', 5, 1 union all
-	select 9, 'MarkUserNCodeID', N'业务员ID', 6, 0 ) f
+	(	select 7 as ShowSeq, 'SupplierNCodeID' as FieldName, N'供应商' as FieldCaption, 5 as EditorRow, 0 as EditorColumn union all
+	select 8, 'DepartmentNCodeID', N'部门', 5, 2 union all
+	select 9, 'MarkUserNCodeID', N'业务员', 6, 0 ) f
+-- their coded fields chosen through the codes' prompt of their class (the warehouses' list 304, the codes' 31012):
+-- the warehouse (class 4), the supplier (7), the department (1) and the clerk (9), each kept by its code row's id.
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = case FieldName when 'WarehouseNCodeID' then 304 else 31012 end,
+	NCodeClassID = case FieldName when 'WarehouseNCodeID' then 4 when 'SupplierNCodeID' then 7 when 'DepartmentNCodeID' then 1 else 9 end,
+	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName'
+where BizObjID in ( 10143, 10150, 10164 ) and FieldName in ( 'WarehouseNCodeID', 'SupplierNCodeID', 'DepartmentNCodeID', 'MarkUserNCodeID' )
 -- the list's button (its designer's, performing the custom action its presentation answers)
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 10168, 3, 'btnCreateStockBill', N'生成采购入库', 'C1', 0, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10168, 3, 'btnCreateStockBill', N'生成采购入库', 'C1', 1, 1, 1, 1, 1, 1 )
 -- The purchase orders' criteria panel's in-transit choice (PurchaseHeaderCriterial's txtIsInTransit, a list of object
 -- 187: the constants of select type 18700 of its field, IsInTransit): the lines not in transit, or those in transit
 -- (an approved order's) still open.
