@@ -8169,6 +8169,10 @@ where BizObjID in ( 10143, 10150, 10164 ) and FieldName = 'StockBillType'
 update dbo.ERP_BizMaintenance set CanBeEmpty = 0 where BizObjID in ( 10143, 10150, 10164 ) and FieldName in ( 'BillDate', 'WarehouseNCodeID' )
 update dbo.ERP_BizMaintenance set FieldCaption = N'仓库' where BizObjID in ( 10143, 10150, 10164 ) and FieldName = 'WarehouseNCodeID'
 update dbo.ERP_BizMTButton set ButtonCall = 'VF&VCV&' + ButtonCall where BizObjID in ( 10143, 10150, 10164 ) and MTButtonAction in ( 'btnSaveAdd', 'btnSaveEdit' )
+-- their lines' columns as wide as their captions need (the lines grid sizes a column by Width_rpt / 3.12)
+update dbo.ERP_BizResult set Width_rpt = Width * 3.12 where BizObjID in ( 10144, 10151, 10165 )
+-- and their lines taken, changed and removed in the grid
+update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID in ( 10144, 10151, 10165 )
 go
 -- SB (067), part nine (tests/Client/SBHostJobs9Tests.cs): the rights pages that query their business objects by an SP
 -- code (BLLSBPermission, over DALSBPermissionOperation), with the values their presentations send:

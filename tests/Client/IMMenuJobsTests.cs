@@ -39,20 +39,24 @@ namespace Tests.Client
                 UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单"));
                 Assert.Contains("CG-0001", Column(Grid(list), "StockBillName"));
 
-                // the receipt page opens as a dialog, saved there with its line
+                // the receipt page opens as a dialog; saved first without its date: the field check names it, nothing is
+                // written; then dated, with its line, saved
                 WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
                 {
-                    FindEditor(bill, "StockBillType").Text = "3";
-                    FindEditor(bill, "WarehouseNCodeID").Text = warehouse;
-                    FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
+                    Shot("bill"); Dump(bill.FindForm(), "");
                     FindEditor(bill, "Description").Text = "采购到货";
                     System.Data.DataTable line = new System.Data.DataTable();
                     line.Columns.Add("ItemNCodeID", typeof(long));
-                    line.Columns.Add("PureQty", typeof(decimal));
-                    line.Rows.Add(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-1201'"), 4m);
+                    line.Rows.Add(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-1201'"));
                     bill.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     lines.CurrentCell = lines.Rows[0].Cells["PureQty"];
+                    lines.BeginEdit(true);
+                    lines.EditingControl.Text = "4";
+                    Assert.True(lines.EndEdit());
+                    Assert.Contains("单据日期", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    Assert.Equal(1, Sql("select StockBillNo from dbo.IMStockBillHeader").Count);
+                    FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton(list, "btnAddFitting").PerformClick();
@@ -86,6 +90,32 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>The text of the message box that <paramref name="act"/> shows, the box answered (a timer quicker than
+        /// the base class's, which would fail the test on it; the base's ticks first, so that its next comes after ours).</summary>
+        private static string Answered(Action act)
+        {
+            string said = null;
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer ok = new Timer { Interval = 10 })
+            {
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    if (box == null || said != null) return;
+                    said = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    box.Close();
+                };
+                ok.Start();
+                act();
+            }
+            return said ?? "";
+        }
+
+        internal static void Dump(Control c, string ind) { if (ind.Length > 24) return; System.IO.File.AppendAllText("/tmp/im_dump.txt", ind + c.GetType().Name + " " + c.Name + " " + c.Bounds + " dock " + c.Dock + " vis " + c.Visible + (c is ZalveZa.UIControl.ITSEditor ? " [" + c.Text + "]" : "") + "\n"); foreach (Control k in c.Controls) Dump(k, ind + "  "); if (c is DataGridView) foreach (DataGridViewColumn col in ((DataGridView)c).Columns) System.IO.File.AppendAllText("/tmp/im_dump.txt", ind + " col " + col.Name + " [" + col.HeaderText + "] w " + col.Width + " vis " + col.Visible + " ro " + col.ReadOnly + " fw " + col.FillWeight + " am " + col.AutoSizeMode + "/" + col.InheritedAutoSizeMode + " gm " + ((DataGridView)c).AutoSizeColumnsMode + " " + col.GetType().Name + "\n"); }
+        internal static void Shot(string n) { Application.DoEvents(); System.Threading.Thread.Sleep(300); Application.DoEvents(); System.Diagnostics.Process.Start("import", "-window root /tmp/im_" + n + ".png").WaitForExit(); }
 
         /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
         private Control Open(FrmMain main, string menu)
