@@ -166,7 +166,8 @@ namespace ZalveZa.UIControl
             }
             set
             {
-                object v = value ?? DBNull.Value;
+                // an empty text given to a look-up (a page parameter sent empty) chooses nothing
+                object v = value == null || PromptButtonType != enPromptButtonType.None && "".Equals(value) ? DBNull.Value : value;
                 if (PromptButtonType == enPromptButtonType.None)
                     m_TextBox.Text = v == DBNull.Value ? "" : v.ToString();
                 else if (ValueMember == enTSTextBoxMemberType.ID)

@@ -43,7 +43,6 @@ namespace Tests.Client
                 // written; then dated, with its line, saved
                 WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
                 {
-                    Shot("bill"); Dump(bill.FindForm(), "");
                     FindEditor(bill, "Description").Text = "采购到货";
                     System.Data.DataTable line = new System.Data.DataTable();
                     line.Columns.Add("ItemNCodeID", typeof(long));
@@ -113,9 +112,6 @@ namespace Tests.Client
             }
             return said ?? "";
         }
-
-        internal static void Dump(Control c, string ind) { if (ind.Length > 24) return; System.IO.File.AppendAllText("/tmp/im_dump.txt", ind + c.GetType().Name + " " + c.Name + " " + c.Bounds + " dock " + c.Dock + " vis " + c.Visible + (c is ZalveZa.UIControl.ITSEditor ? " [" + c.Text + "]" : "") + "\n"); foreach (Control k in c.Controls) Dump(k, ind + "  "); if (c is DataGridView) foreach (DataGridViewColumn col in ((DataGridView)c).Columns) System.IO.File.AppendAllText("/tmp/im_dump.txt", ind + " col " + col.Name + " [" + col.HeaderText + "] w " + col.Width + " vis " + col.Visible + " ro " + col.ReadOnly + " fw " + col.FillWeight + " am " + col.AutoSizeMode + "/" + col.InheritedAutoSizeMode + " gm " + ((DataGridView)c).AutoSizeColumnsMode + " " + col.GetType().Name + "\n"); }
-        internal static void Shot(string n) { Application.DoEvents(); System.Threading.Thread.Sleep(300); Application.DoEvents(); System.Diagnostics.Process.Start("import", "-window root /tmp/im_" + n + ".png").WaitForExit(); }
 
         /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
         private Control Open(FrmMain main, string menu)
