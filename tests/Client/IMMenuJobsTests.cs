@@ -39,20 +39,23 @@ namespace Tests.Client
                 UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单"));
                 Assert.Contains("CG-0001", Column(Grid(list), "StockBillName"));
 
-                // the receipt page opens as a dialog, saved there with its line
+                // the receipt page opens as a dialog; saved first without its date: the field check names it, nothing is
+                // written; then dated, with its line, saved
                 WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
                 {
-                    FindEditor(bill, "StockBillType").Text = "3";
-                    FindEditor(bill, "WarehouseNCodeID").Text = warehouse;
-                    FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
                     FindEditor(bill, "Description").Text = "采购到货";
                     System.Data.DataTable line = new System.Data.DataTable();
                     line.Columns.Add("ItemNCodeID", typeof(long));
-                    line.Columns.Add("PureQty", typeof(decimal));
-                    line.Rows.Add(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-1201'"), 4m);
+                    line.Rows.Add(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-1201'"));
                     bill.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     lines.CurrentCell = lines.Rows[0].Cells["PureQty"];
+                    lines.BeginEdit(true);
+                    lines.EditingControl.Text = "4";
+                    Assert.True(lines.EndEdit());
+                    Assert.Contains("单据日期", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    Assert.Equal(1, Sql("select StockBillNo from dbo.IMStockBillHeader").Count);
+                    FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton(list, "btnAddFitting").PerformClick();
@@ -85,6 +88,29 @@ namespace Tests.Client
                 Assert.Equal(0m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
                 main.Close();
             }
+        }
+
+        /// <summary>The text of the message box that <paramref name="act"/> shows, the box answered (a timer quicker than
+        /// the base class's, which would fail the test on it; the base's ticks first, so that its next comes after ours).</summary>
+        private static string Answered(Action act)
+        {
+            string said = null;
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer ok = new Timer { Interval = 10 })
+            {
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    if (box == null || said != null) return;
+                    said = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    box.Close();
+                };
+                ok.Start();
+                act();
+            }
+            return said ?? "";
         }
 
         /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
