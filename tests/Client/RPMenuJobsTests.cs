@@ -32,8 +32,11 @@ namespace Tests.Client
                 WhenDialogShows<RPOtherReceiveHeader_b>(bill =>
                 {
                     FindEditor(bill, "InvoiceName").Text = "QS-0002";
-                    FindEditor(bill, "CustomerNCodeID").Text = customer;
                     FindEditor(bill, "Description").Text = "押金";
+                    // the customer forgotten: the save's field check says so and nothing is written
+                    Assert.Contains("客户 不能为空", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    Assert.Equal(0, Sql("select OtherReceiveNo from dbo.RPOtherReceiveHeader where BillCoding = N'QS-0002'").Count);
+                    FindEditor(bill, "CustomerNCodeID").Text = customer;
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton(list, "btnAdd").PerformClick();
@@ -191,6 +194,31 @@ namespace Tests.Client
                 Assert.Equal(100m, Convert.ToDecimal(Scalar("select AddPaymentTotalAmount from dbo.IMStockBillHeader where StockBillNo = " + bill)));
                 main.Close();
             }
+        }
+
+        /// <summary>Runs <paramref name="act"/>, the message box it shows answered OK by the user: the box's texts.</summary>
+        private static string Answered(Action act)
+        {
+            string said = null;
+            // a timer quicker than the base class's, which would fail the test on the box; the base's ticks first (overdue
+            // after the page's work), so that its next comes after ours
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer ok = new Timer { Interval = 10 })
+            {
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    Button answer = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                    if (answer == null) return;
+                    said = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    answer.PerformClick();
+                };
+                ok.Start();
+                act();
+            }
+            return said;
         }
 
         private static ToolStripMenuItem Item(FrmMain main, string text)
