@@ -1964,6 +1964,12 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 11100, 3, 'btnFieldShow', N'字段显示', 'OFT', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11100, 4, 'btnTaxis', N'排序', 'OFO', 1, 1, 1, 1, 1, 1 )
+-- The statistics pages whose filter only a blank image button (btnFilterNew) opened, or none, get the toolbar's
+-- btnFilter (OF): 32009 over 20001, 32011 over 20018, 32012 over 20019, 32014 over 10320, 32015 over 20047, 32016
+-- over 20049, 32017 over 20071, 32020 over 20098
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+select b.BizObjID, 2, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 from ( select 20001 as BizObjID union all select 20018 union all select 20019 union all select 10320
+	union all select 20047 union all select 20049 union all select 20071 union all select 20098 ) b
 go
 -- RP (066): the payments (page 41003, object 10202 as the payables page opens it), the other receipts (41007, object
 -- 11095) and other payments (41009, object 11097): each a list over its select type's view, the headers with their

@@ -24,6 +24,8 @@ namespace c
             Control pageControl = page as Control;
             if (pageControl != null)
             {
+                // the dialog as large as the page was designed, not a new form's 300x300
+                this.ClientSize = new System.Drawing.Size(pageControl.Width, pageControl.Height + buttons.Height);
                 pageControl.Dock = DockStyle.Fill;
                 this.Controls.Add(pageControl);
             }

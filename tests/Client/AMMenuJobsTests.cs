@@ -51,10 +51,10 @@ namespace Tests.Client
                 bool asked = false;
                 WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria =>
                 {
-                    asked = true;
-                    ((Button)criteria.FindForm().Controls.Find("btnConfirm", true)[0]).PerformClick();
+                    asked = true; Shot("criteria32001");
+                    Confirm(criteria);
                 });
-                ((Button)((Control)page).Controls.Find("btnFilterNew", true)[0]).PerformClick();
+                FindButton((Control)page, "btnFilter").PerformClick();
                 Check();
                 Assert.True(asked);
                 rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
@@ -72,12 +72,12 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 IPageApp page = Open<ZalveZa.AM.CustomerSalesAmount4Month_q>(main, "客户月度销售额统计表");
-                Button chart = ((Control)page).Controls.Find("btnSetMSChartNew", true).OfType<Button>().Single();
+                ToolStripItem chart = FindButton((Control)page, "SetMSChart");
                 WhenDialogShows<ZalveZa.AM.ChartSetting>(dialog =>
                 {
-                    Assert.False(Collect(dialog).Checked);
+                    Shot("chart"); Assert.False(Collect(dialog).Checked);
                     Collect(dialog).Checked = true;
-                    dialog.Controls.Find("txtCollectName", true)[0].Text = "其余";
+                    FindEditor(dialog, "txtCollectName").Text = "其余";
                     FindButton(dialog, "btnSave").PerformClick();
                 });
                 chart.PerformClick();
@@ -89,7 +89,7 @@ namespace Tests.Client
                 WhenDialogShows<ZalveZa.AM.ChartSetting>(dialog =>
                 {
                     collect = Collect(dialog).Checked;
-                    collectName = dialog.Controls.Find("txtCollectName", true)[0].Text;
+                    collectName = FindEditor(dialog, "txtCollectName").Text;
                 });
                 chart.PerformClick();
                 Check();
@@ -202,10 +202,7 @@ namespace Tests.Client
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, MarkUserNCodeID, OriginalInvoiceAmount, OriginalReceivedAmount ) select 8605, cast('" + LastMonth.ToString("yyyy-MM-dd") + "' as datetime), NCodeItemID, 40, 1 from dbo.BDNCode where NCode = N'MU-A'");
 
                 IPageApp page = Open<ZalveZa.AM.MarkUserSalesAmountStatistics_q>(main, "业务员销售额统计");
-                ZalveZa.Presentation.PresentationQuery query = ((ZalveZa.UIBase.UIQuery)page).QueryPresentation;
-                FindEditor(((ZalveZa.Adapter.AdapterCriteriaGrid)query.AdapterCriteria).Controls.Owner, "BillDate").Text = LastMonth.ToString("yyyy-MM-dd");
-                query.PerformQuery();
-                Check();
+                Filter((Control)page, "BillDate", LastMonth.ToString("yyyy-MM-dd"));
                 string month = "OriginalInvoiceAmount_" + DateTime.Today.ToString("yyyyMM"), last = "OriginalInvoiceAmount_" + LastMonth.ToString("yyyyMM");
                 DataGridView grid = Grid((Control)page);
                 Assert.Equal(LastMonth.ToString("yyyy-MM") + " " + DateTime.Today.ToString("yyyy-MM"), grid.Columns[last].HeaderText + " " + grid.Columns[month].HeaderText);
@@ -368,11 +365,8 @@ namespace Tests.Client
                     + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 9 from dbo.SM2XMainHeader where BillNo = N'MX-2'");
 
                 IPageApp page = Open<ZalveZa.AM.SMMaterialSalesCustomerTotalSales>(main, "客户产品销量排名");
-                ZalveZa.Presentation.PresentationQuery query = ((ZalveZa.UIBase.UIQuery)page).QueryPresentation;
-                FindEditor(((ZalveZa.Adapter.AdapterCriteriaGrid)query.AdapterCriteria).Controls.Owner, "CustomerNCodeID").Text
-                    = Scalar("select AutoID from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1'").ToString();
-                query.PerformQuery();
-                Check();
+                // the criterion asks for the customer's ID (客户ID)
+                Filter((Control)page, "CustomerNCodeID", Scalar("select AutoID from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1'").ToString());
                 Assert.Equal(new[] { "M1 铝板 5", "M2 钢板 1" }, Grid((Control)page).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                     .Select(r => r.Cells["ItemNCode"].Value + " " + r.Cells["ItemNCodeName1"].Value + " " + Convert.ToDecimal(r.Cells["QtyTotalSum"].Value).ToString("0")).OrderBy(x => x, StringComparer.Ordinal));
                 main.Close();
@@ -455,12 +449,17 @@ namespace Tests.Client
                     + "insert dbo.SMInvoiceDetail ( InvoiceNo, CustomBrand, InvoiceQty, SNQty, InStockedQty, GlassOutStockFactQty ) values ( 8671, N'D-2', 1, 2, 2, 1 )");
                 WhenDialogShows<ZalveZa.AM.frmInvoiceWorkProcessFilter>(filter =>
                 {
-                    FindEditor(filter, "txtInvoiceName").Value4DB = "8671";
-                    ((Button)filter.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                    Shot("filter32004");
+                    // confirmed empty, the dialog asks for a number and stays
+                    Press(filter, "btnSubmit");
+                    Assert.Contains("请输入订单编号或生产单号", failure.Message);
+                    failure = null;
+                    FindEditor(filter, "txtInvoiceName").Text = "8671";
+                    Press(filter, "btnSubmit");
                 });
                 Control page = Open<ZalveZa.AM.AMInvoiceWorkProcess_b>(main, "订单状态跟踪信息");
                 DataGridView grid = page.Controls.Find("grdDetail", true).OfType<DataGridView>().First();
-                Assert.Equal(new[] { "D-1", "D-2" }, Column(grid, "CustomBrand").OrderBy(b => b));
+                Shot("page32004"); Assert.Equal(new[] { "D-1", "D-2" }, Column(grid, "CustomBrand").OrderBy(b => b));
                 Assert.Equal("入库情况:5/6", FollowItem(page, "followItemInStock").TSFollowDescription);
                 Assert.Equal("已发货件数:3\r未发货件数:3", FollowItem(page, "followItemOutStock").TSFollowDescription);
                 Assert.StartsWith("应收款:300.00\r已收款:100.00\r允许生产人:pmc", FollowItem(page, "followItemSubGathering").TSFollowDescription);
@@ -480,7 +479,29 @@ namespace Tests.Client
 
         private static ZalveZa.UIControl.TSCheckBox Collect(Control dialog)
         {
-            return (ZalveZa.UIControl.TSCheckBox)dialog.Controls.Find("cbCollect", true)[0];
+            ZalveZa.UIControl.TSCheckBox box = (ZalveZa.UIControl.TSCheckBox)dialog.Controls.Find("cbCollect", true)[0];
+            Assert.True(Usable(box));
+            return box;
+        }
+
+        /// <summary>The page's filter (过滤): in its criteria dialog the value typed into the field's editor, 确定.</summary>
+        private void Filter(Control page, string field, string value)
+        {
+            WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria =>
+            {
+                Shot("criteria_" + field);
+                FindEditor(criteria, field).Text = value;
+                Confirm(criteria);
+            });
+            FindButton(page, "btnFilter").PerformClick();
+            Check();
+        }
+
+        private static void Confirm(Control criteria)
+        {
+            Button ok = (Button)criteria.FindForm().AcceptButton;
+            Assert.True(ok.Text == "确定" && Usable(ok));
+            ok.PerformClick();
         }
 
         /// <summary>The page that the main menu item opens in a tab.</summary>
@@ -488,7 +509,23 @@ namespace Tests.Client
         {
             main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == text).PerformClick();
             Check();
+            Shot(typeof(T).Name);
+            using (var w = new System.IO.StreamWriter("/tmp/amtree_" + typeof(T).Name + ".txt")) Dump(main.TabApp.TabPages.Cast<TabPage>().Last(), "", w);
             return Assert.IsType<T>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+        }
+
+        internal static void Dump(Control c, string ind, System.IO.TextWriter w)
+        {
+            w.WriteLine(ind + c.GetType().Name + " " + c.Name + " vis=" + c.Visible + " " + c.Bounds + " '" + c.Text + "'" + (c is ZalveZa.UIControl.ITSEditor ? " F=" + ((ZalveZa.UIControl.ITSEditor)c).JFieldName : "") + (c is ToolStrip ? " items: " + string.Join(",", ((ToolStrip)c).Items.Cast<ToolStripItem>().Select(i => i.Name + "/" + i.Text + "/" + i.Available + "/" + i.Enabled)) : ""));
+            foreach (Control k in c.Controls) Dump(k, ind + "  ", w);
+        }
+
+        internal static void Shot(string name)
+        {
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            System.Diagnostics.Process.Start("import", "-window root /tmp/amshot_" + name + ".png").WaitForExit();
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal))
+                using (var w = new System.IO.StreamWriter("/tmp/amtree_" + name + "_dlg.txt")) Dump(f, "", w);
         }
     }
 }
