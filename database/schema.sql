@@ -4918,6 +4918,9 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20001, 2, 'MarkUserNCodeName', 'MarkUserNCodeName', N'业务员', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20001, 3, 'OriginalInvoiceAmount', N'销售额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- The order status page (32004) lists the order's lines by object 10001 in the width of its result columns' Width_rpt
+-- (AdapterResultGrid.ChangeGridByUserConfig: pixels times 3.12), which 25 made 8 pixels wide: 100 pixels
+update dbo.ERP_BizResult set Width_rpt = 312 where BizObjID = 10001
 go
 -- AM's items in and out (page 32015, ItemInOutMonthStatistics_q, business object 20047): SP code 2004700
 -- (BLLAMSMInvoiceHeaderAnalyse's ItemInOutMonth) reads the order lines (SM's dbo.SMInvoiceDetail, their in-stock and

@@ -51,7 +51,7 @@ namespace Tests.Client
                 bool asked = false;
                 WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria =>
                 {
-                    asked = true; Shot("criteria32001");
+                    asked = true;
                     Confirm(criteria);
                 });
                 FindButton((Control)page, "btnFilter").PerformClick();
@@ -75,7 +75,7 @@ namespace Tests.Client
                 ToolStripItem chart = FindButton((Control)page, "SetMSChart");
                 WhenDialogShows<ZalveZa.AM.ChartSetting>(dialog =>
                 {
-                    Shot("chart"); Assert.False(Collect(dialog).Checked);
+                    Assert.False(Collect(dialog).Checked);
                     Collect(dialog).Checked = true;
                     FindEditor(dialog, "txtCollectName").Text = "其余";
                     FindButton(dialog, "btnSave").PerformClick();
@@ -449,7 +449,6 @@ namespace Tests.Client
                     + "insert dbo.SMInvoiceDetail ( InvoiceNo, CustomBrand, InvoiceQty, SNQty, InStockedQty, GlassOutStockFactQty ) values ( 8671, N'D-2', 1, 2, 2, 1 )");
                 WhenDialogShows<ZalveZa.AM.frmInvoiceWorkProcessFilter>(filter =>
                 {
-                    Shot("filter32004");
                     // confirmed empty, the dialog asks for a number and stays
                     Press(filter, "btnSubmit");
                     Assert.Contains("请输入订单编号或生产单号", failure.Message);
@@ -459,7 +458,8 @@ namespace Tests.Client
                 });
                 Control page = Open<ZalveZa.AM.AMInvoiceWorkProcess_b>(main, "订单状态跟踪信息");
                 DataGridView grid = page.Controls.Find("grdDetail", true).OfType<DataGridView>().First();
-                Shot("page32004"); Assert.Equal(new[] { "D-1", "D-2" }, Column(grid, "CustomBrand").OrderBy(b => b));
+                Assert.True(grid.Columns["CustomBrand"].Width >= 60);
+                Assert.Equal(new[] { "D-1", "D-2" }, Column(grid, "CustomBrand").OrderBy(b => b));
                 Assert.Equal("入库情况:5/6", FollowItem(page, "followItemInStock").TSFollowDescription);
                 Assert.Equal("已发货件数:3\r未发货件数:3", FollowItem(page, "followItemOutStock").TSFollowDescription);
                 Assert.StartsWith("应收款:300.00\r已收款:100.00\r允许生产人:pmc", FollowItem(page, "followItemSubGathering").TSFollowDescription);
@@ -489,7 +489,6 @@ namespace Tests.Client
         {
             WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria =>
             {
-                Shot("criteria_" + field);
                 FindEditor(criteria, field).Text = value;
                 Confirm(criteria);
             });
@@ -509,23 +508,7 @@ namespace Tests.Client
         {
             main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == text).PerformClick();
             Check();
-            Shot(typeof(T).Name);
-            using (var w = new System.IO.StreamWriter("/tmp/amtree_" + typeof(T).Name + ".txt")) Dump(main.TabApp.TabPages.Cast<TabPage>().Last(), "", w);
             return Assert.IsType<T>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
-        }
-
-        internal static void Dump(Control c, string ind, System.IO.TextWriter w)
-        {
-            w.WriteLine(ind + c.GetType().Name + " " + c.Name + " vis=" + c.Visible + " " + c.Bounds + " '" + c.Text + "'" + (c is ZalveZa.UIControl.ITSEditor ? " F=" + ((ZalveZa.UIControl.ITSEditor)c).JFieldName : "") + (c is ToolStrip ? " items: " + string.Join(",", ((ToolStrip)c).Items.Cast<ToolStripItem>().Select(i => i.Name + "/" + i.Text + "/" + i.Available + "/" + i.Enabled)) : ""));
-            foreach (Control k in c.Controls) Dump(k, ind + "  ", w);
-        }
-
-        internal static void Shot(string name)
-        {
-            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            System.Diagnostics.Process.Start("import", "-window root /tmp/amshot_" + name + ".png").WaitForExit();
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal))
-                using (var w = new System.IO.StreamWriter("/tmp/amtree_" + name + "_dlg.txt")) Dump(f, "", w);
         }
     }
 }
