@@ -161,7 +161,7 @@ namespace ZalveZa.SBBase
         #region PresentationEdit_UIClose( object sender, EventArgs e )
         private void PresentationEdit_UIClose( object sender, EventArgs e )
         {
-            this.Close();
+            base.Close();
         }
         #endregion
         #endregion

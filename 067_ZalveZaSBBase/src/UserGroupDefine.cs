@@ -170,8 +170,7 @@ namespace ZalveZa.SBBase
         public override void Close()
         {
             // Closing goes through the edit object instead of the base class. _perEdit raises
-            // UIClose, which calls back into this method, so CloseUIPage must finish the close
-            // itself rather than raise the event again.
+            // UIClose, whose handler closes the page by the base Close.
             _perEdit.CloseUIPage();
         }
 
@@ -211,8 +210,8 @@ namespace ZalveZa.SBBase
         /// <param name="e">事件参数</param>
         private void _perEdit_UIClose( object sender, EventArgs e )
         {
-            // Routes back through the override above, not the base Close.
-            this.Close();
+            // The base Close closes the page: the override above would only ask the edit object again.
+            base.Close();
         }
 
         /// <summary>
