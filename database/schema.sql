@@ -975,9 +975,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 15, 4, 'IsAdminGroup', N'管理员组', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, '0' )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 15, 0, N'用户组' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 15, 1, 'btnSaveAdd', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
+values ( 15, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 15, 2, 'btnSaveEdit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
+values ( 15, 2, 'btnSaveEdit', N'保存', 'VF&RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- The password change (page 232, business object 10038): the login's name shown, the old password, the new one
@@ -5454,9 +5454,13 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 12, 4, 'IsAdminGroup', N'管理员组', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, '0' )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 12, 0, N'用户组' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 12, 1, 'AddSubmit', N'保存', 'RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
+values ( 12, 1, 'AddSubmit', N'保存', 'VF&RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 12, 2, 'EditSubmit', N'保存', 'RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
+values ( 12, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
+-- The lists' columns of the users' page's groups (object 15) and of its rights dialog (10045, 10047) take their widths
+-- from Width_rpt where the list layout applies (AdapterResultGrid.ChangeGridByUserConfig: print units, 3.12 a pixel),
+-- where 25 gave 8 pixels: the widths of their Width.
+update dbo.ERP_BizResult set Width_rpt = Width * 3.12 where BizObjID in ( 15, 10045, 10047 )
 go
 -- AM (056) and PM (064), part three (tests/Client/AMPMHostJobs3Tests.cs). AM's overdue orders summary (page 32008,
 -- SMOverDateInvoiceSummary_q, business object 10050): select type 3200800, the lines of the orders not canceled whose

@@ -26,17 +26,17 @@ namespace Tests.Client
                 string shown = null;
                 WhenDialogShows<ZalveZa.CM.CMCompanyNameUpdate>(page =>
                 {
-                    Control name = page.Controls.Find("txt_CompanyName", true)[0];
+                    ZalveZa.UIControl.ITSEditor name = FindEditor(page, "txt_CompanyName");
                     shown = name.Text;
                     name.Text = "  华东幕墙公司 ";
-                    ((Button)page.Controls.Find("btnsave", true)[0]).PerformClick();
+                    Press(page, "btnsave");
                 });
                 Item(main, "公司名称更换").PerformClick();
                 Check();
                 Assert.Equal("明光门窗厂", shown);
 
                 shown = null;
-                WhenDialogShows<ZalveZa.CM.CMCompanyNameUpdate>(page => shown = page.Controls.Find("txt_CompanyName", true)[0].Text);
+                WhenDialogShows<ZalveZa.CM.CMCompanyNameUpdate>(page => shown = FindEditor(page, "txt_CompanyName").Text);
                 Item(main, "公司名称更换").PerformClick();
                 Check();
                 Assert.Equal("华东幕墙公司", shown);
@@ -63,7 +63,8 @@ namespace Tests.Client
         }
 
         /// <summary>皮肤页面 (46003, the report templates): the configurator's report types and the first type's reports
-        /// read from the database; a type added by its add button is listed, and again when the item is clicked again.</summary>
+        /// read from the database; a type added by its add button (refused first without its name) is listed, and again when the
+        /// item is clicked again.</summary>
         [Fact]
         public void ReportTypesAndReportsAreListedFromTheDatabaseAndANewTypeIsSavedAndListed()
         {
@@ -81,8 +82,14 @@ namespace Tests.Client
 
                 WhenDialogShows<ZalveZa.CM.CMReportTypeEdit>(edit =>
                 {
-                    edit.Controls.Find("txtReportTypeName", true)[0].Text = "发货单";
+                    // its OK (a panel taking the mouse's release) with the name left empty: the server's own message, nothing
+                    // written, the dialog still open
                     ZalveZa.CM.Controls.TSCMButton ok = (ZalveZa.CM.Controls.TSCMButton)edit.Controls.Find("btnOK", true)[0];
+                    Assert.True(Usable(ok));
+                    Assert.Contains("分类名称不能为空", Answer(() => ok.plMouseMove_MouseUp(ok.plMouseMove, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0))));
+                    Assert.Equal(3, Sql("select ReportTypeID from dbo.BDReportType").Count);
+                    FindEditor(edit, "txtReportTypeName").Text = "发货单";
+                    Assert.True(Usable(ok));
                     ok.plMouseMove_MouseUp(ok.plMouseMove, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 });
                 FindButton(page, "btnAddType").PerformClick();
@@ -92,6 +99,30 @@ namespace Tests.Client
                 Assert.Equal(new[] { "报价单", "标签", "发货单" }, Types(Open<ZalveZa.CM.CMReportTemplateFactory_b>(main, "皮肤页面")));
                 main.Close();
             }
+        }
+
+        /// <summary>Runs the click and answers the message box it shows with its OK: the box's texts.</summary>
+        private static string Answer(Action click)
+        {
+            string said = null;
+            // quicker than the base class's timer, which would take the box for a failure; its tick comes first
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer ok = new Timer { Interval = 10 })
+            {
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    Button answer = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                    if (answer == null) return;
+                    said = string.Join(" ", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    answer.PerformClick();
+                };
+                ok.Start();
+                click();
+            }
+            return said;
         }
 
         private static ToolStripMenuItem Item(FrmMain main, string text)

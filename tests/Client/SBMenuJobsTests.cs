@@ -14,9 +14,9 @@ namespace Tests.Client
     {
         public SBMenuJobsTests(ServerHostFixture fixture) { }
 
-        /// <summary>用户管理 (210) lists the users; its 新增用户 opens the user's page (216), whose save adds the user
-        /// with the group moved into it: the list shows the user on the page's closing, and the user's row opens it
-        /// again with its name and group read back.</summary>
+        /// <summary>用户管理 (210) lists the users; its 新增用户 opens the user's page (216), whose save refuses an empty
+        /// 用户名 with the page's own message and then adds the user with the group moved into it: the list shows the user
+        /// after the page's 关闭, and the user's row opens it again with its name and group read back.</summary>
         [Fact]
         public void UsersPageAddsAUserThatItListsAndOpensAgain()
         {
@@ -28,18 +28,22 @@ namespace Tests.Client
 
                 FindButton(list, "btnOpenAdd").PerformClick();
                 UserDefine user = Page<UserDefine>(main);
+                // 保存&关闭 with the name left empty: the page's own check says so, nothing is written, the page stays usable
+                int count = Sql("select UserID from dbo.SBUser").Count;
+                Assert.Contains("用户名 不能为空", Answer(() => Press(user, "AddSubmit")));
+                Assert.Equal(count, Sql("select UserID from dbo.SBUser").Count);
                 FindEditor(user, "LoginNameCurr").Text = "clerk";
                 // its groups' tab
                 TabControl tabs = (TabControl)user.Controls.Find("tabMain", true).Single();
                 tabs.SelectedTab = tabs.TabPages["tpUserGroup"];
                 ListBox groups = (ListBox)user.Controls.Find("lstRight", true).Single();
                 groups.SelectedItem = groups.Items.Cast<System.Data.DataRowView>().Single(r => r["UserGroup"].ToString().TrimEnd() == "销售组");
-                ((Button)user.Controls.Find("btnToLeft", true).Single()).PerformClick();
-                ((Button)user.Controls.Find("AddSubmit", true).Single()).PerformClick();
+                Press(user, "btnToLeft");
+                Press(user, "AddSubmit");
                 Check();
                 Assert.Equal("销售组", Convert.ToString(Scalar("select g.UserGroup from dbo.SBUser u, dbo.SBUserRelation r, dbo.SBUserGroup g "
                     + "where r.UserID = u.UserID and g.UserGroupID = r.UserGroupID and u.LoginName = N'clerk'")).TrimEnd());
-                ((Button)user.Controls.Find("btnClose", true).Single()).PerformClick();
+                Press(user, "btnClose");
                 FindButton(list, "btnRefresh").PerformClick();
                 Check();
                 DataGridView users = Grid(list);
@@ -71,9 +75,9 @@ namespace Tests.Client
                 {
                     ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
                     others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == "gmember");
-                    ((Button)group.Controls.Find("btnToLeft", true).Single()).PerformClick();
+                    Press(group, "btnToLeft");
                     FindEditor(group, "UserGroup").Text = "仓管组";
-                    ((Button)group.Controls.Find("AddSubmit", true).Single()).PerformClick();
+                    Press(group, "AddSubmit");
                 });
                 FindButton(list, "btnOpenAddUserGroup").PerformClick();
                 Check();
@@ -130,6 +134,30 @@ namespace Tests.Client
                 Assert.Equal(new[] { "登录", "SO-1" }, Column(Grid(Open(main, "系统日志")), "LogDescription"));
                 main.Close();
             }
+        }
+
+        /// <summary>Runs the click and answers the message box it shows with its OK: the box's texts.</summary>
+        private static string Answer(Action click)
+        {
+            string said = null;
+            // quicker than the base class's timer, which would take the box for a failure; its tick comes first
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer ok = new Timer { Interval = 10 })
+            {
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    Button answer = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                    if (answer == null) return;
+                    said = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    answer.PerformClick();
+                };
+                ok.Start();
+                click();
+            }
+            return said;
         }
 
         /// <summary>Clicks the main menu's item and returns the page its tab shows.</summary>
