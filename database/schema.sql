@@ -5461,6 +5461,10 @@ values ( 12, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1
 -- from Width_rpt where the list layout applies (AdapterResultGrid.ChangeGridByUserConfig: print units, 3.12 a pixel),
 -- where 25 gave 8 pixels: the widths of their Width.
 update dbo.ERP_BizResult set Width_rpt = Width * 3.12 where BizObjID in ( 15, 10045, 10047 )
+-- The user's employee (page 216's 职员, the editor User_Field names with object 10011) chosen from its prompt: the
+-- employees of class 9, their name shown.
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10011, NCodeClassID = 9, PromptReturnField = 'NCodeItemID', TSIDColumnName = 'NCodeItemID',
+	TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName' where BizObjID = 10036 and FieldName = 'EmployeeNCodeID'
 go
 -- AM (056) and PM (064), part three (tests/Client/AMPMHostJobs3Tests.cs). AM's overdue orders summary (page 32008,
 -- SMOverDateInvoiceSummary_q, business object 10050): select type 3200800, the lines of the orders not canceled whose

@@ -155,6 +155,14 @@ namespace ZalveZa.Controls
         {
             if (m_Box.DataSource == null)
                 PopupGetDataSource?.Invoke(this, EventArgs.Empty);
+            // no list of its own: the prompt object's rows, the picker's list to choose from
+            if (m_Box.DataSource == null && PromptBizObjID > 0)
+            {
+                ZalveZa.BizObj.ERPBizObjBase prompt = new ZalveZa.BizObj.ERPBizObjBase(PromptBizObjID);
+                int total, error = 0; string key, message = ""; List<System.Data.DataColumn> added; CYSAREX.Data.Contants.enDataProxyError proxy = 0;
+                m_Box.DataSource = prompt.GetPage(PromptBizObjID, 0, false, false, prompt.QuerySelectType, -1, -1, 1, true, false, "", "", "", false, "",
+                    null, out total, out key, out added, ref error, ref proxy, ref message);
+            }
             PromptClick?.Invoke(this, e);
         }
 

@@ -22,7 +22,9 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SBUserGroup ( UserGroup, IsAdminGroup ) values ( N'销售组', 0 )");
+                Sql("insert dbo.SBUserGroup ( UserGroup, IsAdminGroup ) values ( N'销售组', 0 ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 9, 'E-01', N'王会计' ) "
+                    + "insert dbo.BDEmployee ( NCodeItemID ) select NCodeItemID from dbo.BDNCode where NCode = 'E-01'");
                 Control list = Open(main, "用户管理");
                 Assert.Contains("admin", Column(Grid(list), "LoginNameCurr"));
 
@@ -33,6 +35,13 @@ namespace Tests.Client
                 Assert.Contains("用户名 不能为空", Answer(() => Press(user, "AddSubmit")));
                 Assert.Equal(count, Sql("select UserID from dbo.SBUser").Count);
                 FindEditor(user, "LoginNameCurr").Text = "clerk";
+                // the employee picked from its prompt's list
+                ZalveZa.Controls.TSEditor employee = (ZalveZa.Controls.TSEditor)FindEditor(user, "EmployeeNCodeID");
+                Button pick = ((Control)employee).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single();
+                Assert.True(pick.Visible && pick.Enabled);
+                pick.PerformClick();
+                employee.SelectedIndex = ((System.Data.DataView)employee.DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["NCodeName"].ToString() == "王会计");
+                Assert.Equal("王会计", employee.Text);
                 // its groups' tab
                 TabControl tabs = (TabControl)user.Controls.Find("tabMain", true).Single();
                 tabs.SelectedTab = tabs.TabPages["tpUserGroup"];
@@ -43,6 +52,7 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("销售组", Convert.ToString(Scalar("select g.UserGroup from dbo.SBUser u, dbo.SBUserRelation r, dbo.SBUserGroup g "
                     + "where r.UserID = u.UserID and g.UserGroupID = r.UserGroupID and u.LoginName = N'clerk'")).TrimEnd());
+                Assert.Equal("王会计", Convert.ToString(Scalar("select c.NCodeName from dbo.SBUser u, dbo.BDNCode c where c.NCodeItemID = u.EmployeeNCodeID and u.LoginName = N'clerk'")));
                 Press(user, "btnClose");
                 FindButton(list, "btnRefresh").PerformClick();
                 Check();
