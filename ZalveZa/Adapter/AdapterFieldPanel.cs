@@ -22,6 +22,8 @@ namespace ZalveZa.Adapter
             }
             this.groupControlLine = new Dictionary<int, TSSepLine>();
             this.pnlFields.SizeChanged += new EventHandler(this.pnlPage_SizeChanged);
+            // the panel sized while its layout was suspended: the page follows once it resumes
+            this.pnlFields.ResumeLayoutEvent += new EventHandler(this.pnlPage_SizeChanged);
         }
     }
 }
