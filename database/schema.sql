@@ -6890,13 +6890,13 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2001000, 'WPFactorySerie
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, HideCriteriaPage, IsSelectAllFields, QueryNeedPaging )
 values ( 20010, N'系列流水号公式', 'FactorySeriesID', 'FactorySeriesID', 2001000, 0, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20010, 1, 'FactorySeriesName', 'FactorySeriesName', N'型材系列', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 20010, 1, 'FactorySeriesName', 'FactorySeriesName', N'型材系列', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 312 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20010, 2, 'DoorFrameCountFormula', 'DoorFrameCountFormula', N'框流水号公式', 't_Formula', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 20010, 2, 'DoorFrameCountFormula', 'DoorFrameCountFormula', N'框流水号公式', 't_Formula', 120, 1, 1, 1, 1, 1, 1, 375 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20010, 3, 'DoorFanCountFormula', 'DoorFanCountFormula', N'扇流水号公式', 't_Formula', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 20010, 3, 'DoorFanCountFormula', 'DoorFanCountFormula', N'扇流水号公式', 't_Formula', 120, 1, 1, 1, 1, 1, 1, 375 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20010, 4, 'DoorGlassFormula', 'DoorGlassFormula', N'玻璃流水号公式', 't_Formula', 100, 1, 1, 1, 1, 1, 1, 25 )
+values ( 20010, 4, 'DoorGlassFormula', 'DoorGlassFormula', N'玻璃流水号公式', 't_Formula', 120, 1, 1, 1, 1, 1, 1, 375 )
 go
 -- WP 030, the save of 31043's formulas: the toolbar's btnSave (SMI&RG) sends the rows edited in the grid through 1231211
 -- (BLLWPFactorySeries.WPFactorySeries_UpdateRouteAndSN, which writes all of a series' formulas and its route, so the view
