@@ -18,7 +18,8 @@ namespace ZalveZa.Adapter
             : base(dataGrid)
         {
             this.toolTip = new ToolTip();
-            this.pictureBox = new PictureBox();
+            // inside the top-left header cell, as the header's size handlers keep it (the grid's headers may never change size)
+            this.pictureBox = new PictureBox { Width = this.grdMain.RowHeadersWidth - 4, Height = this.grdMain.ColumnHeadersHeight - 4 };
             this.pictureBox.Click += pictureBox_Click;
             this.pictureBox.MouseHover += pictureBox_MouseHover;
             this.pictureBox.MouseLeave += pictureBox_MouseLeave;
