@@ -7765,8 +7765,8 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10064, 3, 'LockTable', 'LockTable', N'对象', 't_Desc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10064, 4, 'LockDesc', 'LockDesc', N'说明', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled )
-values ( 10064, 1, 'btnUnlock', N'解锁', 'SA-1006400&RG', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10064, 1, 'btnUnlock', N'解锁', 'SA-1006400&RG', 1, 1, 1, 1, 1, 1, 1 )
 go
 -- The item picker (page 31050, BDMMItenBaseAllReturn over business object 31050): the items of select type 10130 (MM's
 -- items with their codes) under its opener's CustomerCriteria; its criteria adapter hooks the series editor
