@@ -24,6 +24,30 @@ namespace Tests.Client
             return main.TabApp.SelectedTab.Controls[0];
         }
 
+        /// <summary>The texts of the message box that <paramref name="act"/> shows, the box closed.</summary>
+        private string Answered(Action act)
+        {
+            string texts = null;
+            // a timer quicker than the base class's, which would fail the test on the box
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer answer = new Timer { Interval = 10 })
+            {
+                answer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    if (box == null) return;
+                    texts = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    box.Close();
+                };
+                answer.Start();
+                act();
+            }
+            Check();
+            return texts;
+        }
+
         /// <summary>The customers (客户: page 31001 over business object 10003): listed beside the customer-region tree that
         /// 1000300 reads, each region with the number of its customers; the add button (OA) opens the customer's page (31002),
         /// whose save (BLLBDCustomer.Insert, 1000306) stores the customer; the list's refresh shows it, and the edit button
@@ -49,8 +73,11 @@ namespace Tests.Client
                 Application.DoEvents();
                 Check();
                 Control added = Assert.IsType<ZalveZa.BD.NCode_d>(main.TabApp.SelectedTab.Controls[0]);
-                FindEditor(added, "NCodeName").Text = "丙门窗";
+                // saved without its name: the page's check (VF) says so and nothing is written; saved again with it
                 FindEditor(added, "ContactMan").Text = "张三";
+                Assert.Contains("客户名称 不能为空", Answered(() => FindButton(added, "AddSubmitOnly").PerformClick()));
+                Assert.Equal(0, Sql("select NCodeItemID from dbo.BDCustomer where ContactMan = N'张三'").Count);
+                FindEditor(added, "NCodeName").Text = "丙门窗";
                 FindButton(added, "AddSubmitOnly").PerformClick();
                 Application.DoEvents();
                 Check();

@@ -39,8 +39,6 @@ namespace Tests.Client
                 {
                     Sql("insert dbo.BDReportType ( ReportTypeName, ReportType ) values ( N'销售单据', 0 )");
 
-                    // the window as large as the screen: the page lays its report cells out in rows as wide as its list
-                    main.Size = new System.Drawing.Size(1024, 768);
                     Control reports = Assert.IsType<ZalveZa.BD.BDReportType_d>(OpenMenu(main, "报表分类维护"));
                     // 新增 on the type chosen in the tree: the report's dialog (BDReportInfo, which reads the printer's paper
                     // sizes: .ci/run sets up a printer) takes its name and its .frx file from the file dialog; its OK saves it
@@ -58,10 +56,10 @@ namespace Tests.Client
                             chooser.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
                         };
                         files.Start();
-                        ((Button)dialog.Controls.Find("btnBrowseTemplateData", true)[0]).PerformClick();
-                        ((Button)dialog.Controls.Find("btnOK", true)[0]).PerformClick();
+                        Press(dialog, "btnBrowseTemplateData");
+                        Press(dialog, "btnOK");
                     });
-                    ((Button)reports.Controls.Find("btnAdd", true)[0]).PerformClick();
+                    Press(reports, "btnAdd");
                     Check();
                     // the type clicked again in the tree lists its reports (as the dialog's OK has the page do)
                     TreeView types = (TreeView)reports.Controls.Find("trvReportType", true)[0];
@@ -73,7 +71,7 @@ namespace Tests.Client
 
                     // the report's cell: 应用 shows the pages, 订单接单 applies it once the question is answered Yes
                     Control cell = reports.Controls.Find("pnlReportList", true)[0].Controls.OfType<ZalveZa.BD.BDReportListCell>().Single();
-                    ((Button)cell.Controls.Find("btnApplyTo", true)[0]).PerformClick();
+                    Press(cell, "btnApplyTo");
                     System.Threading.Thread.Sleep(150);
                     Application.DoEvents();
                     using (Timer yes = new Timer { Interval = 10 })
@@ -89,7 +87,7 @@ namespace Tests.Client
                             if (answer != null) answer.PerformClick();
                         };
                         yes.Start();
-                        ((Button)cell.Controls.Find("btnInvoice", true)[0]).PerformClick();
+                        Press(cell, "btnInvoice");
                     }
                     Check();
                     Assert.Equal("订单清单", Convert.ToString(Scalar("select ReportTemplateName from dbo.BDReportTemplate where BizObjID = 10000 and IsQueryPage = 1")).TrimEnd());
@@ -98,7 +96,7 @@ namespace Tests.Client
                     Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID ) values ( 8801, N'SO-R1', '2026-12-10', 55 ) "
                         + "insert dbo.SMInvoiceDetail ( InvoiceNo, InvoiceQty, Description ) values ( 8801, 2, N'左开' ) "
                         + "insert dbo.SMInvoiceDetail ( InvoiceNo, InvoiceQty, Description ) values ( 8801, 1, N'右开' )");
-                    WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                    WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
                     Control orders = OpenMenu(main, "门类销售订单");
                     FindButton(orders, "PreviewReport").PerformClick();
                     Check();

@@ -33,7 +33,11 @@ namespace Tests.Client
                 tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == "S90").Checked = true;
                 Application.DoEvents();
                 Check();
-                ((System.Data.DataView)Grid(page).DataSource)[0]["DoorFrameCountFormula"] = "B24*3";
+                // the formula's cell clicked (the grid edits a cell on entering it) and typed into
+                DataGridView grid = Grid(page);
+                grid.CurrentCell = grid.Rows[0].Cells["DoorFrameCountFormula"];
+                grid.EditingControl.Text = "B24*3";
+                Assert.True(grid.EndEdit());
                 FindButton(page, "btnSave").PerformClick();
                 Application.DoEvents();
                 Check();
