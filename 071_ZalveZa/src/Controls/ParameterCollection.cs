@@ -19,7 +19,7 @@ namespace ZalveZa.Controls
             // button created stays subscribed.
             OperationEvent.OperationStart += delegate(object sender,EventArgs e)
             {
-                this.Enabled=false;
+                base.Enabled=false;
             };
             OperationEvent.OperationEnd += delegate(object sender, EventArgs e)
             {
@@ -171,7 +171,7 @@ namespace ZalveZa.Controls
         {
             OperationEvent.OperationStart += delegate(object sender,EventArgs e)
             {
-                this.Enabled=false;
+                base.Enabled=false;
             };
             OperationEvent.OperationEnd += delegate(object sender, EventArgs e)
             {
