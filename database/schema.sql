@@ -4952,9 +4952,6 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20001, 2, 'MarkUserNCodeName', 'MarkUserNCodeName', N'业务员', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20001, 3, 'OriginalInvoiceAmount', N'销售额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
--- The order status page (32004) lists the order's lines by object 10001 in the width of its result columns' Width_rpt
--- (AdapterResultGrid.ChangeGridByUserConfig: pixels times 3.12), which 25 made 8 pixels wide: 100 pixels
-update dbo.ERP_BizResult set Width_rpt = 312 where BizObjID = 10001
 go
 -- AM's items in and out (page 32015, ItemInOutMonthStatistics_q, business object 20047): SP code 2004700
 -- (BLLAMSMInvoiceHeaderAnalyse's ItemInOutMonth) reads the order lines (SM's dbo.SMInvoiceDetail, their in-stock and
@@ -5500,10 +5497,6 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 12, 1, 'AddSubmit', N'保存', 'VF&RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 12, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
--- The lists' columns of the users' page's groups (object 15) and of its rights dialog (10045, 10047) take their widths
--- from Width_rpt where the list layout applies (AdapterResultGrid.ChangeGridByUserConfig: print units, 3.12 a pixel),
--- where 25 gave 8 pixels: the widths of their Width.
-update dbo.ERP_BizResult set Width_rpt = Width * 3.12 where BizObjID in ( 15, 10045, 10047 )
 -- The user's employee (page 216's 职员, the editor User_Field names with object 10011) chosen from its prompt: the
 -- employees of class 9, their name shown.
 update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10011, NCodeClassID = 9, PromptReturnField = 'NCodeItemID', TSIDColumnName = 'NCodeItemID',
@@ -6941,13 +6934,13 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2001000, 'WPFactorySerie
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, HideCriteriaPage, IsSelectAllFields, QueryNeedPaging )
 values ( 20010, N'系列流水号公式', 'FactorySeriesID', 'FactorySeriesID', 2001000, 0, 1, 1, 0 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20010, 1, 'FactorySeriesName', 'FactorySeriesName', N'型材系列', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 312 )
+values ( 20010, 1, 'FactorySeriesName', 'FactorySeriesName', N'型材系列', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20010, 2, 'DoorFrameCountFormula', 'DoorFrameCountFormula', N'框流水号公式', 't_Formula', 120, 1, 1, 1, 1, 1, 1, 375 )
+values ( 20010, 2, 'DoorFrameCountFormula', 'DoorFrameCountFormula', N'框流水号公式', 't_Formula', 120, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20010, 3, 'DoorFanCountFormula', 'DoorFanCountFormula', N'扇流水号公式', 't_Formula', 120, 1, 1, 1, 1, 1, 1, 375 )
+values ( 20010, 3, 'DoorFanCountFormula', 'DoorFanCountFormula', N'扇流水号公式', 't_Formula', 120, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 20010, 4, 'DoorGlassFormula', 'DoorGlassFormula', N'玻璃流水号公式', 't_Formula', 120, 1, 1, 1, 1, 1, 1, 375 )
+values ( 20010, 4, 'DoorGlassFormula', 'DoorGlassFormula', N'玻璃流水号公式', 't_Formula', 120, 1, 1, 1, 1, 1, 1, 25 )
 go
 -- WP 030, the save of 31043's formulas: the toolbar's btnSave (SMI&RG) sends the rows edited in the grid through 1231211
 -- (BLLWPFactorySeries.WPFactorySeries_UpdateRouteAndSN, which writes all of a series' formulas and its route, so the view
@@ -8221,8 +8214,6 @@ where BizObjID in ( 10143, 10150, 10164 ) and FieldName = 'StockBillType'
 update dbo.ERP_BizMaintenance set CanBeEmpty = 0 where BizObjID in ( 10143, 10150, 10164 ) and FieldName in ( 'BillDate', 'WarehouseNCodeID' )
 update dbo.ERP_BizMaintenance set FieldCaption = N'仓库' where BizObjID in ( 10143, 10150, 10164 ) and FieldName = 'WarehouseNCodeID'
 update dbo.ERP_BizMTButton set ButtonCall = 'VF&VCV&' + ButtonCall where BizObjID in ( 10143, 10150, 10164 ) and MTButtonAction in ( 'btnSaveAdd', 'btnSaveEdit' )
--- their lines' columns as wide as their captions need (the lines grid sizes a column by Width_rpt / 3.12)
-update dbo.ERP_BizResult set Width_rpt = Width * 3.12 where BizObjID in ( 10144, 10151, 10165 )
 -- and their lines taken, changed and removed in the grid
 update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID in ( 10144, 10151, 10165 )
 go
@@ -8682,3 +8673,9 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 241, N'�
 -- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999: none. 063's pages (301-307) and 071's
 -- generic pages (100-117) open from a page or a button with its object, key or caller's values, or from no code (303,
 -- 306, 113); the reports show through RequestReport, and no built factory names a page of PT, WP or TD
+
+-- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
+-- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
+-- from them
+update dbo.ERP_BizResult set Width_rpt = round(Width / 3.12, 2)
+go
