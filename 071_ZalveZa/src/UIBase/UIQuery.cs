@@ -54,6 +54,15 @@ namespace ZalveZa.UIBase
         {
         }
 
+        // the pages' designers bring their button and title panels in front of the list; the list, filling the page,
+        // is laid out in front of them, in the room they leave
+        protected override void OnLoad(EventArgs e)
+        {
+            if (this.grdMain.Dock == DockStyle.Fill)
+                this.grdMain.BringToFront();
+            base.OnLoad(e);
+        }
+
         #region PageTitle handle
         public override void TSStyleChanged()
         {
