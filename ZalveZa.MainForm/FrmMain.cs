@@ -195,7 +195,12 @@ namespace ZalveZa.MainForm
                 dialog.MaximizeBox = false;
                 dialog.ShowInTaskbar = !Visible;
                 dialog.StartPosition = Visible ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
-                dialog.ClientSize = page.Size;
+                // as large as the page with what its fields panel grew to (a page sizes its panels after its design)
+                Size size = page.Size;
+                foreach (Control c in page.Controls)
+                    if (c.Dock == DockStyle.None)
+                        size = new Size(Math.Max(size.Width, c.Right), Math.Max(size.Height, c.Bottom));
+                dialog.ClientSize = size;
                 page.Dock = DockStyle.Fill;
                 dialog.Controls.Add(page);
                 e.DialogResult = Visible ? dialog.ShowDialog(this) : dialog.ShowDialog();
