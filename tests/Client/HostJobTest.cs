@@ -195,6 +195,30 @@ namespace Tests.Client
                 .Concat(parent.Controls.Cast<Control>().SelectMany(c => Buttons(c, name)));
         }
 
+        /// <summary>Enters the grid's shown, editable cell of that column and types the text into it, as a user edits a cell.</summary>
+        protected static void TypeCell(DataGridView grid, int row, string column, string text)
+        {
+            DataGridViewCell cell = ShownCell(grid, row, column);
+            grid.CurrentCell = cell;
+            Assert.True(grid.BeginEdit(true) && grid.EditingControl != null, "cell " + column + " takes no text");
+            grid.EditingControl.Text = text;
+            Assert.True(grid.EndEdit());
+        }
+
+        /// <summary>Ticks the grid's shown, editable check box cell of that column.</summary>
+        protected static void Tick(DataGridView grid, int row, string column)
+        {
+            ShownCell(grid, row, column).Value = true;
+        }
+
+        private static DataGridViewCell ShownCell(DataGridView grid, int row, string column)
+        {
+            DataGridViewCell cell = grid.Rows[row].Cells[column];
+            Assert.True(Usable(grid) && cell.Visible && cell.OwningColumn.Width >= 15 && !cell.ReadOnly,
+                "cell " + column + ": grid usable " + Usable(grid) + ", visible " + cell.Visible + ", width " + cell.OwningColumn.Width + ", read-only " + cell.ReadOnly);
+            return cell;
+        }
+
         /// <summary>Clicks the designer's button of that name, which must be shown and enabled on a shown form.</summary>
         protected static void Press(Control parent, string name)
         {
