@@ -960,7 +960,6 @@ namespace ZalveZa.AM
             this.Controls.SetChildIndex(this.pnlButton, 0);
             this.Controls.SetChildIndex(this.pnlTitle, 0);
             this.Controls.SetChildIndex(this.pnlQuery, 0);
-            this.Controls.SetChildIndex(this.grdMain, 0);
             this.pnlQuery.ResumeLayout(false);
             this.pnlMore.ResumeLayout(false);
             this.pnlBillPrint.ResumeLayout(false);

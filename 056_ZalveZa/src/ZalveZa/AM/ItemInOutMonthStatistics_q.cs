@@ -332,7 +332,6 @@ namespace ZalveZa.AM
             base.Controls.SetChildIndex(base.pnlButton, 0);
             base.Controls.SetChildIndex(base.pnlTitle, 0);
             base.Controls.SetChildIndex(this.pnlButtonNew, 0);
-            base.Controls.SetChildIndex(base.grdMain, 0);
             this.pnlButtonNew.ResumeLayout(false);
             this.pnlMore.ResumeLayout(false);
             this.pnlPrint.ResumeLayout(false);

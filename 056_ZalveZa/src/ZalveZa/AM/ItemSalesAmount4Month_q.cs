@@ -781,7 +781,6 @@ namespace ZalveZa.AM
             this.Controls.SetChildIndex(this.pnlButton, 0);
             this.Controls.SetChildIndex(this.pnlTitle, 0);
             this.Controls.SetChildIndex(this.pnl公共工具栏, 0);
-            this.Controls.SetChildIndex(this.grdMain, 0);
             this.pnl公共工具栏.ResumeLayout(false);
             this.pnlMore.ResumeLayout(false);
             this.pnlBillPrint.ResumeLayout(false);

@@ -347,7 +347,6 @@ namespace ZalveZa.AM
             this.Controls.SetChildIndex(this.pnlButton, 0);
             this.Controls.SetChildIndex(this.pnlTitle, 0);
             this.Controls.SetChildIndex(this.pnlButtonNew, 0);
-            this.Controls.SetChildIndex(this.grdMain, 0);
             this.pnlButtonNew.ResumeLayout(false);
             this.sbp.ResumeLayout(false);
             this.pnlBillPrint.ResumeLayout(false);

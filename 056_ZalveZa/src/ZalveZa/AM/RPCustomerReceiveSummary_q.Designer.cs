@@ -317,7 +317,6 @@ namespace ZalveZa.AM
             this.Controls.SetChildIndex(this.pnlButton, 0);
             this.Controls.SetChildIndex(this.pnlTitle, 0);
             this.Controls.SetChildIndex(this.pnlButtonNew, 0);
-            this.Controls.SetChildIndex(this.grdMain, 0);
             this.pnlButtonNew.ResumeLayout(false);
             this.pnlMore.ResumeLayout(false);
             this.pnlBillPrint.ResumeLayout(false);
