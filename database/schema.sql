@@ -5811,12 +5811,14 @@ insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataTyp
 values ( 20098, 3, 'BillDateTo', N'截至日期', 't_DTSmall', '{today}', 1, 1, 1, 10, 2, 1 )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 20098, 4, 'ItemType', N'物料类型', 't_Status', '1', 1, 1, 1, 10, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20098, 5, 'CustomerNCodeID', N'客户ID', 't_BigID', '0', 1, 1, 1, 20, 2, 1 )
+-- the customer and the bill's maker chosen through their prompts (SM's customers, object 10009, class 6; the employees,
+-- object 10011, class 9): their code or name typed, or picked from the list, gives the ID the orders keep
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 20098, 5, 'CustomerNCodeID', N'客户', 't_BigID', '0', 1, 1, 1, 20, 2, 1, 1, 10009, 6, 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
 insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
 values ( 20098, 6, 'RegionNCodeID', N'区域ID', 't_BigID', '0', 1, 1, 1, 20, 2, 1 )
-insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
-values ( 20098, 7, 'MakeBillEmpNCodeID', N'制单人ID', 't_BigID', '0', 1, 1, 1, 20, 2, 1 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 20098, 7, 'MakeBillEmpNCodeID', N'制单人', 't_BigID', '0', 1, 1, 1, 20, 2, 1, 1, 10011, 9, 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20098, 1, 'ItemNCode', 'ItemNCode', N'物料编码', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -5827,6 +5829,8 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20098, 4, 'CustomTotalSum', 'CustomTotalSum', N'板数', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20098, 5, 'StatisticsSQUARETotalSum', 'StatisticsSQUARETotalSum', N'面积', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- the criteria in two rows (the dates and kinds, then the customer, region and maker), each editor wide enough for a name
+update dbo.ERP_BizCriteria set EditorRow = case when ShowSeq <= 4 then 0 else 1 end where BizObjID = 20098
 go
 -- PM's purchase order of glass (39004, object 10171 as the purchase orders' list opens a glass order, PurchaseBillType
 -- 2, to edit it): its record read by the order number from select type 1016800, its lines object 10172 (select type
@@ -6832,6 +6836,14 @@ from (	select 1 as ShowSeq, 'BillDate' as FieldName, N'开始日期' as FieldCap
 	select 7, 'DepartmentNCodeID', N'部门ID', 't_BigID', null union all
 	select 8, 'MarkUserNCodeID', N'业务员ID', 't_BigID', null union all
 	select 9, 'MakeBillEmpNCodeID', N'制单人ID', 't_BigID', null ) f
+-- the customer, the clerk and the bill's maker chosen through their prompts (SM's customers, object 10009, class 6;
+-- the employees, object 10011, class 9)
+update dbo.ERP_BizCriteria set FieldCaption = case FieldName when 'CustomerNCodeID' then N'客户' when 'MarkUserNCodeID' then N'业务员' else N'制单人' end,
+	HasPrompt = 1, PromptBizObjID = case FieldName when 'CustomerNCodeID' then 10009 else 10011 end, NCodeClassID = case FieldName when 'CustomerNCodeID' then 6 else 9 end,
+	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
+where BizObjID = 20019 and FieldName in ( 'CustomerNCodeID', 'MarkUserNCodeID', 'MakeBillEmpNCodeID' )
+-- in two rows (the dates and kinds, then the customer, region, department, clerk and maker), each editor wide enough for a name
+update dbo.ERP_BizCriteria set EditorRow = case when ShowSeq <= 4 then 0 else 1 end where BizObjID = 20019
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20019, 1, 'CustomerNCodeName', 'CustomerNCodeName', N'客户', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -6862,6 +6874,10 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 1551, 1, 'CustomBrand', 'CustomBrand', N'品牌', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 1551, 2, 'InvoiceQty', 'InvoiceQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1, 1, 25 )
+-- The order work-process filter's order (32004's frmInvoiceWorkProcessFilter, its txtInvoiceName over prompt object
+-- 11048): the orders of select type 80300, the order's number (InvoiceName) typed or picked gives the order (InvoiceNo).
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 11048, N'订单选择', 'InvoiceNo', 'InvoiceNo', 80300, 1, 1, 0 )
 go
 
 -- SM 068, the safe-stock generation (page 30056, IMSafeStockQtyGen_q over business object 11070, as IM's purchase material

@@ -348,16 +348,17 @@ namespace Tests.Client
 
         /// <summary>Page 32020 (business object 20098, SP code 2009800): a customer's approved material orders of the
         /// kind asked (ItemType 1) in the date range, their quantities summed an item; another kind's line and an order
-        /// not approved left out.</summary>
+        /// not approved left out. The customer (客户) is chosen by its code typed into the criterion's prompt.</summary>
         [Fact]
         public void Page32020SumsTheCustomersMaterialQuantitiesAnItem()
         {
             using (FrmMain main = LogIn())
             {
                 string today = "cast('" + DateTime.Today.ToString("yyyy-MM-dd") + "' as datetime)";
-                Sql("insert dbo.SysPlanCustomerList ( CustomerNCode ) values ( N'MC-1' ) "
-                    + "insert dbo.SM2XMainHeader ( BillNo, BillDate, CustomerNCodeID, ApproveStatus ) select N'MX-1', " + today + ", AutoID, 2 from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1' "
-                    + "insert dbo.SM2XMainHeader ( BillNo, BillDate, CustomerNCodeID, ApproveStatus ) select N'MX-2', " + today + ", AutoID, 0 from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1' "
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 6, N'MC-1', N'材料客户' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID ) select NCodeItemID from dbo.BDNCode where NCode = N'MC-1' "
+                    + "insert dbo.SM2XMainHeader ( BillNo, BillDate, CustomerNCodeID, ApproveStatus ) select N'MX-1', " + today + ", NCodeItemID, 2 from dbo.BDNCode where NCode = N'MC-1' "
+                    + "insert dbo.SM2XMainHeader ( BillNo, BillDate, CustomerNCodeID, ApproveStatus ) select N'MX-2', " + today + ", NCodeItemID, 0 from dbo.BDNCode where NCode = N'MC-1' "
                     + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 3 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
                     + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 2 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
                     + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M2', N'钢板', 1 from dbo.SM2XMainHeader where BillNo = N'MX-1' "
@@ -365,8 +366,8 @@ namespace Tests.Client
                     + "insert dbo.SM2XMainDetail ( HeaderInterID, ItemType, ItemNCode, ItemNCodeName1, Qty ) select AutoID, 1, N'M1', N'铝板', 9 from dbo.SM2XMainHeader where BillNo = N'MX-2'");
 
                 IPageApp page = Open<ZalveZa.AM.SMMaterialSalesCustomerTotalSales>(main, "客户产品销量排名");
-                // the criterion asks for the customer's ID (客户ID)
-                Filter((Control)page, "CustomerNCodeID", Scalar("select AutoID from dbo.SysPlanCustomerList where CustomerNCode = N'MC-1'").ToString());
+                // the customer's code typed: leaving the editor, it shows the customer's name
+                Filter((Control)page, "CustomerNCodeID", "MC-1", "材料客户");
                 Assert.Equal(new[] { "M1 铝板 5", "M2 钢板 1" }, Grid((Control)page).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
                     .Select(r => r.Cells["ItemNCode"].Value + " " + r.Cells["ItemNCodeName1"].Value + " " + Convert.ToDecimal(r.Cells["QtyTotalSum"].Value).ToString("0")).OrderBy(x => x, StringComparer.Ordinal));
                 main.Close();
@@ -436,7 +437,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>订单状态跟踪信息 (32004) asks for an order number in its filter dialog, then shows the order's lines (select
+        /// <summary>订单状态跟踪信息 (32004) asks for an order's number (订单编号) in its filter dialog, then shows the order's lines (select
         /// type 80301 finds them, object 10001 lists them) and the order's status from its header (80300) and lines (80400).</summary>
         [Fact]
         public void Page32004ShowsTheOrdersLinesAndStatus()
@@ -453,7 +454,11 @@ namespace Tests.Client
                     Press(filter, "btnSubmit");
                     Assert.Contains("请输入订单编号或生产单号", failure.Message);
                     failure = null;
-                    FindEditor(filter, "txtInvoiceName").Text = "8671";
+                    // the order's number typed: leaving the editor, it gives the order
+                    TextBox number = Box((Control)FindEditor(filter, "txtInvoiceName"));
+                    number.Focus();
+                    number.Text = "WP-8671";
+                    filter.Controls.Find("btnSubmit", true)[0].Focus();
                     Press(filter, "btnSubmit");
                 });
                 Control page = Open<ZalveZa.AM.AMInvoiceWorkProcess_b>(main, "订单状态跟踪信息");
@@ -484,22 +489,36 @@ namespace Tests.Client
             return box;
         }
 
-        /// <summary>The page's filter (过滤): in its criteria dialog the value typed into the field's editor, 确定.</summary>
-        private void Filter(Control page, string field, string value)
+        /// <summary>The page's filter (过滤): in its criteria dialog the value typed into the field's editor, 确定; the editor
+        /// left then shows <paramref name="shown"/> (a prompt's code resolved to its name) or the value.</summary>
+        private void Filter(Control page, string field, string value, string shown = null)
         {
+            string text = null;
             WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria =>
             {
-                FindEditor(criteria, field).Text = value;
+                Control editor = (Control)FindEditor(criteria, field);
+                TextBox box = Box(editor);
+                box.Focus();
+                box.Text = value;
                 Confirm(criteria);
+                text = editor.Text;
             });
             FindButton(page, "btnFilter").PerformClick();
             Check();
+            Assert.Equal(shown ?? value, text);
+        }
+
+        private static TextBox Box(Control control)
+        {
+            return control as TextBox ?? control.Controls.Cast<Control>().Select(Box).FirstOrDefault(b => b != null);
         }
 
         private static void Confirm(Control criteria)
         {
             Button ok = (Button)criteria.FindForm().AcceptButton;
             Assert.True(ok.Text == "确定" && Usable(ok));
+            // clicked, it takes the focus: the editor left takes its value
+            ok.Focus();
             ok.PerformClick();
         }
 
