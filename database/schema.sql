@@ -3323,6 +3323,19 @@ values ( 11099, 2, 'btnSaveEdit', N'保存', 'VF&RF&SP-1020201&EV', 1, 1, 0, 0, 
 -- it was made from, then closes the page (CS), which releases the record's lock (code 7)
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11099, 3, 'btnDelete', N'删除', 'SP-1020202&CS', 1, 1, 0, 0, 1, 1 )
+-- RP's coded fields chosen through their prompts (a code or name typed, or picked from the list its button loads), each
+-- kept by its code row's id and showing its name: the supplier of the payment bill, the other payment and the advance
+-- from PM's suppliers (object 10176, class 7), the other receipt's customer from SM's customers (object 10009, class 6).
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = case FieldName when 'CustomerNCodeID' then 10009 else 10176 end,
+	NCodeClassID = case FieldName when 'CustomerNCodeID' then 6 else 7 end, PromptReturnField = 'NCodeItemID', TSIDColumnName = 'NCodeItemID',
+	TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
+where BizObjID in ( 10202, 11095, 11097, 11099 ) and FieldName in ( 'SupplierNCodeID', 'CustomerNCodeID' )
+-- the payment bill's 合计 (its payment amount summed from its lines) and 分摊 (its payment amount spread over its lines),
+-- the custom actions its presentation answers and its field check (VF) asks for
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10202, 2, 'AddUp', N'合计', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10202, 3, 'Apportion', N'分摊', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 -- BD (058), the bill coding rule's segments (page 31026's rule page BDBillCodingRule_b over business object 384): its
 -- child object 395, the rule's segment lines (select type 39500 over dbo.BDBillCodingRuleQuery, the segments with
@@ -4006,6 +4019,27 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 1255, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-125500&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 1255, 2, 'btnSaveEdit', N'保存', 'VF&RF&SP-125501&EV', 1, 1, 0, 0, 1, 1 )
+-- The accounts (dbo.FDAccount, each a code row) as a prompt (object 11098, select type 1109800): the fund book entry's
+-- account and its criteria's bank, and the advance payment's account, chosen by their code or name.
+go
+create view dbo.RPAccountPrompt as
+select a.NCodeItemID, n.NCode, n.NCodeName, a.AccountType, a.CurrencyID
+from dbo.FDAccount a inner join dbo.BDNCode n on n.NCodeItemID = a.NCodeItemID where n.NCodeForbidden = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109800, 'RPAccountPrompt', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 11098, N'账户', 'NCodeItemID', 'NCodeItemID', 1109800, 1, 1, 0, 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11098, 1, 'NCode', 'NCode', N'账户编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 11098, 2, 'NCodeName', 'NCodeName', N'账户名称', 't_nDesc', 150, 1, 1, 1, 1, 1, 1, 25 )
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 11098, PromptReturnField = 'NCodeItemID', TSIDColumnName = 'NCodeItemID',
+	TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
+where BizObjID in ( 1255, 11099 ) and FieldName = 'AccountNCodeID'
+update dbo.ERP_BizCriteria set HasPrompt = 1, PromptBizObjID = 11098, PromptReturnField = 'NCodeItemID', TSIDColumnName = 'NCodeItemID',
+	TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
+where BizObjID = 1255 and FieldName = 'BankNCodeID'
+go
 create table dbo.RPInvoiceDetail (
 	InvoiceDetailID		t_BigID identity(1, 1) primary key,
 	InvoiceNo		t_BigID null,

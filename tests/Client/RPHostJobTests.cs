@@ -1,6 +1,6 @@
 // RP's lists against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in, each
 // opened by its URL as its callers open it and showing the rows the host reads from the database: the payments
-// (41003, object 10202), with a payment saved from its bill (41001, through 048's DALRPPaymentHeader) read back.
+// (41003, object 10202), with a payment of an invoice saved from its bill (41001, through 048's DALRPPaymentHeader) read back.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -47,26 +47,32 @@ namespace Tests.Client
                 "CustomCriteria", " SupplierNCodeID is not null "));
         }
 
-        /// <summary>A payment saved from its bill as the payments list's callers open it (41001, object 10202), by RP's
+        /// <summary>A payment of a supplier's invoice saved from its bill as the invoices list's pay button opens it (41001,
+        /// object 10202, RPInvoiceNoStr): the amount typed and spread over the invoice line by the bill's 分摊, saved by RP's
         /// 1020200 (BLLRPPaymentHeader.Insert over DALRPPaymentHeader), is listed by the payments list (41003).</summary>
         [Fact]
         public void APaymentSavedFromItsBillIsReadBack()
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
-                UIBill bill = Assert.IsType<ZalveZa.RP.PaymentDetail_b>(RequestPage.GetPageByURLParams(
-                    new[] { "41001", "_PageStatus", "_Add", "_BizObjID", "10202", "_ModuleLog", "" }));
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲') "
+                    + "insert dbo.RPInvoiceHeader (BillCoding, BillDate, ApproveTime, SupplierNCodeID, BDBillNo, BDBillClassID, InvoiceAmount, OriginalInvoiceAmount, ReceivedAmount, ApproveStatus) "
+                    + "select N'FY-0201', getdate(), getdate(), NCodeItemID, 1, 201, 150, 150, 0, 2 from dbo.BDNCode where NCode = 'S01'");
+                string invoice = Convert.ToString(Scalar("select InvoiceNo from dbo.RPInvoiceHeader where BillCoding = N'FY-0201'"));
+                UIBill bill = Assert.IsType<ZalveZa.RP.PaymentDetail_b>(RequestPage.GetPageByURLParams(new[] { "41001", "_PageStatus", "_Add", "_BizObjID", "10202",
+                    "_ModuleLog", "", "RPInvoiceNoStr", invoice, "FromSource", "费用单", "DefaultSupplierNCodeID", Convert.ToString(SupplierID()) }));
                 RequestPage.ShowMainPage(bill, true);
                 Check();
-                FindEditor(bill, "SupplierNCodeID").Text = Convert.ToString(SupplierID());
-                FindEditor(bill, "PaymentType").Text = "0";
+                FindEditor(bill, "PaymentType").Text = "1";
                 FindEditor(bill, "OriginalPaymentAmount").Text = "120";
                 FindEditor(bill, "Description").Text = "货款";
+                FindButton(bill, "Apportion").PerformClick();
+                Check();
                 FindButton(bill, "btnSaveAdd").PerformClick();
                 Check();
                 Assert.Equal(SupplierID(), Convert.ToInt64(Scalar("select SupplierNCodeID from dbo.RPPaymentHeader where Description = N'货款'")));
                 Assert.Equal(120m, Convert.ToDecimal(Scalar("select OriginalPaymentAmount from dbo.RPPaymentHeader where Description = N'货款'")));
+                Assert.Equal(120m, Convert.ToDecimal(Scalar("select RealPaymentAmount from dbo.RPPaymentDetail where InvoiceNo = " + invoice)));
                 UIQuery list = Assert.IsAssignableFrom<UIQuery>(RequestPage.GetPageByURLParams(new[] { "41003", "_BizObjID", "10202", "_ModuleLog", "" }));
                 RequestPage.ShowMainPage(list, true);
                 Check();

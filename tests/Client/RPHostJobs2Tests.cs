@@ -111,16 +111,18 @@ namespace Tests.Client
                 Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (5, " + year + ")");
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (6, 5, " + period + ", '"
                     + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
-                Sql("insert dbo.FDAccount (NCodeItemID, AccountType, CurrencyID) values (2, 1, 1)");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (0, 'A01', N'工行账户') "
+                    + "insert dbo.FDAccount (NCodeItemID, AccountType, CurrencyID) select NCodeItemID, 1, 1 from dbo.BDNCode where NCode = 'A01'");
+                string account = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'A01'"));
                 Sql("insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, PeriodDCSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
-                    + "values (6, 2, cast(" + day + " as datetime), 1, 1, N'收款', 50, 0, 50, 50, 0, 50)");
+                    + "values (6, " + account + ", cast(" + day + " as datetime), 1, 1, N'收款', 50, 0, 50, 50, 0, 50)");
                 Sql("update dbo.ERP_BizCriteria set DefaultValue = '" + year + "' where BizObjID = 1255 and FieldName like 'FiscalYear%' "
                     + "update dbo.ERP_BizCriteria set DefaultValue = '" + period + "' where BizObjID = 1255 and FieldName like 'FiscalPeriod%'");
                 Control book = OpenFundBook();
                 // the bank chosen in the fund book's criteria (as its criteria button opens them), then its add button
                 WhenDialogShows<UICriteria>(criteria =>
                 {
-                    FindEditor(criteria, "BankNCodeID").Text = "2";
+                    RPMenuJobsTests.Type(criteria, "BankNCodeID", "A01");
                     ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick();
                 });
                 IsoDates(() => ((UIQuery)book).QueryPresentation.OpenFilter());
@@ -131,7 +133,7 @@ namespace Tests.Client
                 UIDefine page = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(main.TabApp.SelectedTab.Controls[0]);
                 Assert.Equal(DateTime.Today, Convert.ToDateTime(FindEditor(page, "BookDate").Value4DB).Date);
                 Assert.Equal("6", FindEditor(page, "FiscalPeriodID").Text.TrimEnd());
-                FindEditor(page, "AccountNCodeID").Text = "2";
+                RPMenuJobsTests.Type(page, "AccountNCodeID", "工行账户");
                 FindEditor(page, "DigestContent").Text = "付租金";
                 FindEditor(page, "CreditAmount").Text = "20";
                 FindEditor(page, "BaseCreditAmount").Text = "20";

@@ -31,7 +31,7 @@ namespace Tests.Client
                 Check();
                 WhenDialogShows<ZalveZa.RP.RPSupplierAdvancePayment_d>(page =>
                 {
-                    FindEditor(page, "SupplierNCodeID").Text = supplier;
+                    RPMenuJobsTests.Type(page, "SupplierNCodeID", "AP-S");
                     FindEditor(page, "OriginalPaymentAmount").Text = "80";
                     FindEditor(page, "Description").Text = "预付定金";
                     FindButton(page, "btnSaveAdd").PerformClick();

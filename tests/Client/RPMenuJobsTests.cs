@@ -22,9 +22,9 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'C01', N'客户甲') "
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (6, 'C01', N'客户甲') "
+                    + "insert dbo.BDCustomer (NCodeItemID, NCode, NCodeName) select NCodeItemID, NCode, NCodeName from dbo.BDNCode where NCode = 'C01' "
                     + "insert dbo.RPOtherReceiveHeader (BillCoding, OriginalInvoiceAmount, OriginalGenReceivedAmount) values (N'QS-0001', 200, 50)");
-                string customer = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'C01'"));
                 RPOtherReceiveHeaderDetail_q list = Open<RPOtherReceiveHeaderDetail_q>(main, "其他收款单");
                 DataGridView grid = Grid(list);
                 Assert.Equal(new[] { "QS-0001" }, Column(grid, "InvoiceName"));
@@ -36,7 +36,9 @@ namespace Tests.Client
                     // the customer forgotten: the save's field check says so and nothing is written
                     Assert.Contains("客户 不能为空", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
                     Assert.Equal(0, Sql("select OtherReceiveNo from dbo.RPOtherReceiveHeader where BillCoding = N'QS-0002'").Count);
-                    FindEditor(bill, "CustomerNCodeID").Text = customer;
+                    // the customer chosen by its code, which the editor shows by its name
+                    Type(bill, "CustomerNCodeID", "C01");
+                    Assert.Equal("客户甲", FindEditor(bill, "CustomerNCodeID").Text);
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton(list, "btnAdd").PerformClick();
@@ -61,7 +63,6 @@ namespace Tests.Client
             {
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲') "
                     + "insert dbo.RPOtherPaymentHeader (BillCoding, OriginalInvoiceAmount) values (N'QF-0001', 70)");
-                string supplier = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'S01'"));
                 bool shown = false;
                 WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
                 {
@@ -71,7 +72,7 @@ namespace Tests.Client
                     WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
                     {
                         FindEditor(bill, "InvoiceName").Text = "QF-0002";
-                        FindEditor(bill, "SupplierNCodeID").Text = supplier;
+                        Type(bill, "SupplierNCodeID", "供应商甲");
                         FindEditor(bill, "Description").Text = "运费";
                         FindButton(bill, "btnSaveAdd").PerformClick();
                     });
@@ -219,6 +220,16 @@ namespace Tests.Client
                 act();
             }
             return said;
+        }
+
+        /// <summary>Types <paramref name="text"/> (a code or name) into the field's editor and leaves it, as a user does.</summary>
+        internal static void Type(Control page, string field, string text)
+        {
+            Control editor = (Control)FindEditor(page, field);
+            TextBox box = editor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<TextBox>().First();
+            box.Select();
+            box.Text = text;
+            box.FindForm().SelectNextControl(box, true, true, true, true);
         }
 
         private static ToolStripMenuItem Item(FrmMain main, string text)
