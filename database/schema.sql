@@ -3653,6 +3653,8 @@ from (	select 1 as ShowSeq, 'InvoiceName' as FieldName, N'单据编号' as Field
 	select 25, 'InvoiceExchangeRate', N'汇率', 't_Float', 0, 1 union all
 	select 26, 'InvoiceConvertMode', N'折算方式', 't_Status', 0, 1 union all
 	select 27, 'IsNatural', N'本位币', 't_Bool', 0, 1 ) f
+-- the lines' columns of long captions (原币..., 来源...) wide enough to read them beside their filter buttons
+update dbo.ERP_BizResult set Width = 140 where BizObjID = 10203 and ( FieldCaption like N'原币%' or FieldCaption like N'来源%' )
 go
 -- RP's fund book (page 41011, FundBook_q over business object 1255): the entries of dbo.CMFundBook (the columns 048's
 -- DALCMFundBook writes) over select type 125500, each with its fiscal year and period (FiscalYearPeriod); the page
