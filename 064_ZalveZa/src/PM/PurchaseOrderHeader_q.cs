@@ -572,6 +572,7 @@ namespace ZalveZa.PM
             form.Controls.Add(grdMain);
             ZalveZa.Jalnelia.Public.Docking.Helpers.DockableFormInfo formInfo = dockContainer.Add(form, ZalveZa.Jalnelia.Public.Docking.Enums.zAllowedDock.Fill, new Guid("3d8466c1-e406-4e47-b744-6915afe6e003"));
             dockContainer.DockForm(formInfo, DockStyle.Fill, ZalveZa.Jalnelia.Public.Docking.Enums.zDockMode.Inner);
+            dockContainer.BringToFront();
         }
 
         private void BuildButton()
