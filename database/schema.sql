@@ -2304,7 +2304,8 @@ go
 -- task). The tasks' linkage scheduling dialog (frmLinkageMakeKnown, toolbar button btnLinkageMakeKnown) offers the work
 -- procedures by select type 35500 and reschedules the task's procedures from the chosen one by 2008008; the lines'
 -- save (btnSave) writes the edited procedure dates by 2008200. The tables carry the columns PT's DAL reads and writes
--- (the order lines are AM's section's table, with the columns PT reads).
+-- (the order lines are AM's section's table, with the columns PT reads). Both pages open without a _PageStatus, so
+-- their toolbar takes the _Edit state's columns (Visible_Edit, Enabled_Edit).
 create table dbo.MMBOMDoorHeader (
 	BOMDoorHeaderID		t_BigID identity(1, 1) primary key,
 	ItemNCodeID		t_BigID null,
@@ -2354,10 +2355,10 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20082, 4, 'CustomBrand', 'CustomBrand', N'款号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20082, 5, 'PlanStartWorkingDate', 'PlanStartWorkingDate', N'计划开工', 't_DTSmall', 100, 1, 1, 0, 0, 1, 1, 25 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled )
-values ( 20080, 1, 'btnLinkageMakeKnown', N'联动排产', '', N'排产', 1, 'C1', 1, 1, 1 )
-insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled )
-values ( 20082, 1, 'btnSave', N'保存修改', '', N'排产', 2, 'C1', 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled, Visible_Edit, Enabled_Edit )
+values ( 20080, 1, 'btnLinkageMakeKnown', N'联动排产', '', N'排产', 1, 'C1', 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled, Visible_Edit, Enabled_Edit )
+values ( 20082, 1, 'btnSave', N'保存修改', '', N'排产', 2, 'C1', 1, 1, 1, 1, 1 )
 go
 -- BD (058), part two: the coding trees (page 31011, NCodePage over business object 31011), SMS settings (31060),
 -- report templates (1063), attachments (1067/1068) and bill coding rules (31026), as tests/Client/BDHostJobTests.cs
