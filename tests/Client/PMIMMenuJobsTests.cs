@@ -1,8 +1,9 @@
 // The purchase flow by clicks from the main menu (tests/Client/HostJobTest.cs: the login through FMLogin, against the
-// server host): an approved order of fittings in the purchase orders (采购订单, page 39001 over object 10168) lists its
-// line, and the list's purchase receipt button (生成采购入库, btnCreateStockBill: bill relation 1, the order lines still
-// to receive of select type 60101) opens IM's fitting purchase receipt (38005 over object 10164) with that line, whose
-// save writes the receipt with the line's quantity still to receive; IM's stock-in bills (入库清单) list it and approve it.
+// server host): an order of fittings in the purchase orders (采购订单, page 39001 over object 10168) is approved by the
+// list's toolbar 审核, its line, now in transit, listed by the criteria panel's 在途入库 是, and the list's purchase
+// receipt button (生成采购入库, btnCreateStockBill: bill relation 1, the order lines still to receive of select type
+// 60101) opens IM's fitting purchase receipt (38005 over object 10164) with that line, whose save writes the receipt
+// with the line's quantity still to receive; IM's stock-in bills (入库清单) list it and approve it.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -22,7 +23,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // this month's open period, the fittings' warehouse, a supplier, a fitting and its approved order of 5
+                // this month's open period, the fittings' warehouse, a supplier, a fitting and its order of 5
                 DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                 string today = DateTime.Today.ToString("yyyy-MM-dd");
                 Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, " + month.Year + ")");
@@ -35,15 +36,29 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");
-                Sql("insert dbo.PMPurchaseOrderHeader (BillCoding, PurchaseBillType, BDBillClassID, CurrencyID, ExchangeRate, BillDate, SupplierNCodeID, ApproveStatus) "
-                    + "select N'PO-0200', 3, 3, 1, 1, '" + today + "', NCodeItemID, 2 from dbo.BDNCode where NCode = 'S01'");
+                Sql("insert dbo.PMPurchaseOrderHeader (BillCoding, PurchaseBillType, BDBillClassID, CurrencyID, ExchangeRate, BillDate, SupplierNCodeID) "
+                    + "select N'PO-0200', 3, 3, 1, 1, '" + today + "', NCodeItemID from dbo.BDNCode where NCode = 'S01'");
                 Sql("insert dbo.PMPurchaseOrderDetail (PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus) "
                     + "select h.PurchaseOrderNo, i.NCodeItemID, 5, 1 from dbo.PMPurchaseOrderHeader h, dbo.BDNCode i where h.BillCoding = N'PO-0200' and i.NCode = 'F-1201'");
                 string line = Convert.ToString(Scalar("select PurchaseOrderDetailID from dbo.PMPurchaseOrderDetail"));
 
-                // the order's line chosen in the purchase orders' list, its receipt made and saved
+                // the order approved from the purchase orders' list by its toolbar's 审核: its line goes in transit
                 UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(Open(main, "采购订单"));
                 DataGridView grid = Grid(list);
+                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-0200")].Cells["PurchaseOrderCoding"];
+                FindButton(list, "btnApprove").PerformClick();
+                Check();
+                Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0200'")));
+
+                // the lines in transit listed (在途入库 是, picked from its list, and the panel's search), the order's line
+                // chosen, its receipt made and saved
+                ZalveZa.Controls.TSEditor inTransit = list.Controls.Find("txtIsInTransit", true).OfType<ZalveZa.Controls.TSEditor>().Single();
+                Assert.True(Usable(inTransit));
+                ((Control)inTransit).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
+                inTransit.SelectedIndex = ((System.Data.DataView)inTransit.DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["ConstText"].ToString() == "是");
+                Press(list, "btnFilter");
+                Check();
+                grid = Grid(list);
                 int row = Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-0200");
                 Assert.True(row >= 0);
                 grid.CurrentCell = grid.Rows[row].Cells["PurchaseOrderCoding"];
