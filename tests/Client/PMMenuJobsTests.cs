@@ -86,7 +86,7 @@ namespace Tests.Client
                 Assert.Equal("加急", description);
                 Assert.Equal(new[] { "型材甲" }, items);
 
-                // approved from the list by its batch approve button: the order's lines go in transit (out of the list's
+                // approved from the list by its toolbar's 审核: the order's lines go in transit (out of the list's
                 // default filter, lines not in transit)
                 string no = Convert.ToString(Scalar("select PurchaseOrderNo from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0101'"));
                 grid = Grid(list);
