@@ -48,9 +48,9 @@ namespace ZalveZa.SBBase
             // kept rather than collapsing the tree to nothing.
             if (maxLayer > 0)
             {
-                // The right edge of the widest node becomes the width, e.g. a deepest node ending
-                // at x=312 gives a 312-pixel tree.
-                treeView1.Width = maxLayer;
+                // The right edge of the widest node, with room for a vertical scroll bar, becomes
+                // the width, so the widest node's text is not clipped.
+                treeView1.Width = maxLayer + SystemInformation.VerticalScrollBarWidth;
             }
         }
 
