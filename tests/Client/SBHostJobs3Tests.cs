@@ -27,7 +27,7 @@ namespace Tests.Client
                 // the not-passing rule saved before
                 Sql("insert dbo.SBConfigValue ( ConfigKey, ConfigValue, ConfigSort ) values ( 'PMLimitPriceNotPass', '1', 2 )");
 
-                PurchasePriceConfig page = Open();
+                PurchasePriceConfig page = Open(main);
                 TSDataGridViewExt limit = Find(page, "grdLimit"), other = Find(page, "grdOther");
                 Assert.Equal(new[] { "限价生效方式", "超限处理", "限价密码" }, Column(limit, "FieldCaption"));
                 Assert.Equal(new[] { "0", "1", "" }, Column(limit, "ConfigValue"));
@@ -36,10 +36,10 @@ namespace Tests.Client
                 // the effect mode changed, the latest price taken: confirmed (108), stored and read back
                 limit.Rows[0].Cells["ConfigValue"].Value = "2";
                 other.Rows[0].Cells["ConfigValue"].Value = "1";
-                ((Button)page.Controls.Find("btnConfirm", true).Single()).PerformClick();
+                Press(page, "btnConfirm");
                 Check();
                 Assert.Equal("2", Convert.ToString(Scalar("select ConfigValue from dbo.SBConfigValue where ConfigKey = 'PMLimitPriceEffectMode'")).TrimEnd());
-                page = Open();
+                page = Open(main);
                 Assert.Equal(new[] { "2", "1", "" }, Column(Find(page, "grdLimit"), "ConfigValue"));
                 Assert.Equal(new[] { "1" }, Column(Find(page, "grdOther"), "ConfigValue"));
                 main.Close();
@@ -65,33 +65,34 @@ namespace Tests.Client
                     + "insert dbo.SBPutMeterialConfig ( ItemNCodeID, MeterialHeadLenght, MeterialLenRange ) select NCodeItemID, 50, '6000' from dbo.BDNCode where NCode = '010101'");
 
                 Assert.Equal(3L, Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'M'")));
-                SBConfigMeterial_q page = OpenMaterials();
-                TreeNode glass = GlassNode(page);
-                Assert.Equal("01(玻璃)", glass.Text);
-                Assert.Equal(new[] { "0101(贴膜)", "0102(框)" }, glass.Nodes.Cast<TreeNode>().Select(n => n.Text));
-                Assert.Equal(new[] { true, false }, glass.Nodes.Cast<TreeNode>().Select(n => n.Checked));
-                // film A configured, film B taken in (the grid keeps a blank row for input)
-                Assert.Equal(new[] { "010101", "010102" }, Column(Grid(page), "ItemNCode").Where(c => c != ""));
+                OpenMaterials(main, page =>
+                {
+                    TreeNode glass = GlassNode(page);
+                    Assert.Equal("01(玻璃)", glass.Text);
+                    Assert.Equal(new[] { "0101(贴膜)", "0102(框)" }, glass.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    Assert.Equal(new[] { true, false }, glass.Nodes.Cast<TreeNode>().Select(n => n.Checked));
+                    // film A configured, film B taken in (the grid keeps a blank row for input)
+                    Assert.Equal(new[] { "010101", "010102" }, Column(Grid(page), "ItemNCode").Where(c => c != ""));
 
-                // the frame ticked too and saved (245400): the store holds both categories, film A's settings kept
-                glass.Nodes[1].Checked = true;
-                Check();
-                FindButton(page, "btnSave").PerformClick();
-                Check();
+                    // the frame ticked too and saved (245400): the store holds both categories, film A's settings kept
+                    glass.Nodes[1].Checked = true;
+                    FindButton(page, "btnSave").PerformClick();
+                });
                 Assert.Equal(new[] { "0101", "010101", "0102" }, Sql("select n.NCode from dbo.SBPutMeterialConfig c, dbo.BDNCode n "
                     + "where n.NCodeItemID = c.ItemNCodeID order by n.NCode").Cast<System.Data.DataRowView>().Select(r => r["NCode"].ToString().TrimEnd()));
-                Assert.Equal(new[] { true, true }, GlassNode(OpenMaterials()).Nodes.Cast<TreeNode>().Select(n => n.Checked));
+                bool[] ticks = null;
+                OpenMaterials(main, page => ticks = GlassNode(page).Nodes.Cast<TreeNode>().Select(n => n.Checked).ToArray());
+                Assert.Equal(new[] { true, true }, ticks);
                 main.Close();
             }
         }
 
-        /// <summary>233 with the business object the system settings' material setting opens it with.</summary>
-        private SBConfigMeterial_q OpenMaterials()
+        /// <summary>型材配置 (233 over object 2454, a dialog) from the main menu, the action done on it.</summary>
+        private void OpenMaterials(FrmMain main, Action<SBConfigMeterial_q> act)
         {
-            SBConfigMeterial_q page = Assert.IsType<SBConfigMeterial_q>(RequestPage.GetPageByURL("233?_BizObjID=2454"));
-            RequestPage.ShowMainPage(page, true);
+            WhenDialogShows(act);
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "型材配置").PerformClick();
             Check();
-            return page;
         }
 
         private static TreeNode GlassNode(Control page)
@@ -99,12 +100,12 @@ namespace Tests.Client
             return page.Controls.Find("treeView1", true).OfType<TreeView>().Single().Nodes[0].Nodes.Cast<TreeNode>().Single();
         }
 
-        private PurchasePriceConfig Open()
+        /// <summary>采购价格设置 (235) from the main menu.</summary>
+        private PurchasePriceConfig Open(FrmMain main)
         {
-            PurchasePriceConfig page = Assert.IsType<PurchasePriceConfig>(RequestPage.GetPageByURL("235"));
-            RequestPage.ShowMainPage(page, true);
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "采购价格设置").PerformClick();
             Check();
-            return page;
+            return Assert.IsType<PurchasePriceConfig>(main.TabApp.SelectedTab.Controls[0]);
         }
 
         private static TSDataGridViewExt Find(Control page, string name)

@@ -38,6 +38,7 @@ namespace Tests.Client
                 FieldControl fields = page.Controls.Find("pnlFieldControl", true).Single().Controls.OfType<FieldControl>().Single();
                 DataGridView grid = Grid(fields);
                 Assert.Equal(new[] { "PurPrice7" }, Column(grid, "FieldName"));
+                Assert.Equal(new[] { "字段", "字段名称", "操作组" }, grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText));
                 Assert.Equal(new[] { "C7O" }, Column(grid, "OperationGroupCode"));
                 main.Close();
             }

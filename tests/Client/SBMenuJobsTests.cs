@@ -133,7 +133,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>系统日志 (236) lists the log lines of the database.</summary>
+        /// <summary>系统日志 (236) lists the log lines of the database, its clear button shown.</summary>
         [Fact]
         public void SystemLogListsTheLogLinesOfTheDatabase()
         {
@@ -141,7 +141,10 @@ namespace Tests.Client
             {
                 Sql("insert dbo.SBSysLog ( LoginName, LogModule, LogStatusName, LogDescription ) values ( N'admin', 'SB', 'Login', N'登录' ) "
                     + "insert dbo.SBSysLog ( LoginName, LogModule, LogStatusName, LogDescription ) values ( N'admin', 'SM', 'Save', N'SO-1' )");
-                Assert.Equal(new[] { "登录", "SO-1" }, Column(Grid(Open(main, "系统日志")), "LogDescription"));
+                Control log = Open(main, "系统日志");
+                Assert.Equal(new[] { "登录", "SO-1" }, Column(Grid(log), "LogDescription"));
+                // its clear (清空日志, the code's export-and-delete dialog) shown and enabled
+                Assert.Equal("清空日志", FindButton(log, "btnClear").Text);
                 main.Close();
             }
         }
