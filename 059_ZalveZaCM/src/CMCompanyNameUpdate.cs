@@ -19,7 +19,7 @@ namespace ZalveZa.CM
         {
             InitializeComponent();
             DialogSizeAuto = true;
-            this.PageTitle = "公司名称更换";
+            this.PageTitle = "";
 
             #region 
             DataTable dtIN = new DataTable("IN");
@@ -62,14 +62,14 @@ namespace ZalveZa.CM
             this.btnsave.Name = "btnsave";
             this.btnsave.Size = new System.Drawing.Size(75, 23);
             this.btnsave.TabIndex = 2;
-            this.btnsave.Text = "保存";
+            this.btnsave.Text = "";
             this.btnsave.UseVisualStyleBackColor = true;
             this.btnsave.Click += btnsave_Click;
             //
             // txt_CompanyName
             // 			
             this.txt_CompanyName.AlwaysPromptItemModel = false;
-            this.txt_CompanyName.Caption = "公司名称";
+            this.txt_CompanyName.Caption = "";
             this.txt_CompanyName.IncludeNCodeForbidden = false;
             this.txt_CompanyName.Location = new System.Drawing.Point(14, 31);
             this.txt_CompanyName.Name = "txt_CompanyName";

@@ -60,7 +60,7 @@ namespace ZalveZa.SBBase
             this.tpLimit.Padding = new System.Windows.Forms.Padding(3);
             this.tpLimit.Size = new System.Drawing.Size(497, 266);
             this.tpLimit.TabIndex = 1;
-            this.tpLimit.Text = "限价";
+            this.tpLimit.Text = "";
             this.tpLimit.UseVisualStyleBackColor = true;
             // 
             // btnConfirm
@@ -70,7 +70,7 @@ namespace ZalveZa.SBBase
             this.btnConfirm.Name = "btnConfirm";
             this.btnConfirm.Size = new System.Drawing.Size(75, 23);
             this.btnConfirm.TabIndex = 1;
-            this.btnConfirm.Text = "确定";
+            this.btnConfirm.Text = "";
             this.btnConfirm.UseVisualStyleBackColor = true;
             this.btnConfirm.Click += new System.EventHandler(this.btnConfirm_Click);
             // 
@@ -81,7 +81,7 @@ namespace ZalveZa.SBBase
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 2;
-            this.btnCancel.Text = "取消";
+            this.btnCancel.Text = "";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
@@ -104,7 +104,7 @@ namespace ZalveZa.SBBase
             this.tpOther.Name = "tpOther";
             this.tpOther.Size = new System.Drawing.Size(497, 266);
             this.tpOther.TabIndex = 2;
-            this.tpOther.Text = "其他";
+            this.tpOther.Text = "";
             this.tpOther.UseVisualStyleBackColor = true;
             // 
             // grdOther

@@ -18,7 +18,7 @@ namespace ZalveZa.SBBase
         {
             InitializeComponent();
             this.DialogSizeAuto = true;
-            this.PageTitle = "采购价格设置";
+            this.PageTitle = "";
             SetGrdLimit();
             SetGrdOther();
             QueryAndBind();
@@ -34,7 +34,7 @@ namespace ZalveZa.SBBase
 
             column = new UIControl.TSDataGridViewTextBoxColumn();
             grdLimit.Columns.Add(column);
-            column.HeaderText = "设置项";
+            column.HeaderText = "";
             column.Name = "FieldCaption";
             column.DataPropertyName = "FieldCaption";
             column.UseCheckBox = false;
@@ -46,7 +46,7 @@ namespace ZalveZa.SBBase
 
             column = new UIControl.TSDataGridViewTextBoxColumn();
             grdLimit.Columns.Add(column);
-            column.HeaderText = "设置值";
+            column.HeaderText = "";
             column.Name = "ConfigValue";
             column.DataPropertyName = "ConfigValue";
             column.UseCheckBox = false;
@@ -67,7 +67,7 @@ namespace ZalveZa.SBBase
 
             column = new UIControl.TSDataGridViewTextBoxColumn();
             this.grdOther.Columns.Add(column);
-            column.HeaderText = "设置项";
+            column.HeaderText = "";
             column.Name = "FieldCaption";
             column.DataPropertyName = "FieldCaption";
             column.UseCheckBox = false;
@@ -79,7 +79,7 @@ namespace ZalveZa.SBBase
 
             column = new UIControl.TSDataGridViewTextBoxColumn();
             this.grdOther.Columns.Add(column);
-            column.HeaderText = "设置值";
+            column.HeaderText = "";
             column.Name = "ConfigValue";
             column.DataPropertyName = "ConfigValue";
             column.UseCheckBox = false;

@@ -316,7 +316,7 @@ namespace ZalveZa.SBBase
             this.tpUser.Padding = new System.Windows.Forms.Padding( 3 );
             this.tpUser.Size = new System.Drawing.Size( 534, 357 );
             this.tpUser.TabIndex = 0;
-            this.tpUser.Text = "用户";
+            this.tpUser.Text = "";
             this.tpUser.UseVisualStyleBackColor = true;
             // 
             // gbUser
@@ -335,7 +335,7 @@ namespace ZalveZa.SBBase
             this.btnEmployee.Name = "btnEmployee";
             this.btnEmployee.Size = new System.Drawing.Size( 91, 23 );
             this.btnEmployee.TabIndex = 3;
-            this.btnEmployee.Text = "职员资料";
+            this.btnEmployee.Text = "";
             this.btnEmployee.UseVisualStyleBackColor = true;
             // 
             // gbPassword
@@ -397,7 +397,7 @@ namespace ZalveZa.SBBase
             this.btnToRight.Name = "btnToRight";
             this.btnToRight.Size = new System.Drawing.Size( 72, 23 );
             this.btnToRight.TabIndex = 5;
-            this.btnToRight.Text = "删除(&D)->";
+            this.btnToRight.Text = "";
             this.btnToRight.UseVisualStyleBackColor = true;
             this.btnToRight.Click += new EventHandler( this.btnToRight_Click );
             // 
@@ -407,7 +407,7 @@ namespace ZalveZa.SBBase
             this.btnToLeft.Name = "btnToLeft";
             this.btnToLeft.Size = new System.Drawing.Size( 72, 23 );
             this.btnToLeft.TabIndex = 4;
-            this.btnToLeft.Text = "<-添加(&A)";
+            this.btnToLeft.Text = "";
             this.btnToLeft.UseVisualStyleBackColor = true;
             this.btnToLeft.Click += new EventHandler( this.btnToLeft_Click );
             // 
@@ -468,7 +468,7 @@ namespace ZalveZa.SBBase
             this.tpUserGroup.Padding = new System.Windows.Forms.Padding( 3 );
             this.tpUserGroup.Size = new System.Drawing.Size( 534, 357 );
             this.tpUserGroup.TabIndex = 1;
-            this.tpUserGroup.Text = "用户组";
+            this.tpUserGroup.Text = "";
             this.tpUserGroup.UseVisualStyleBackColor = true;
             // 
             // btnSave
@@ -510,7 +510,7 @@ namespace ZalveZa.SBBase
             this.groupBox1.Size = new System.Drawing.Size( 217, 306 );
             this.groupBox1.TabIndex = 8;
             this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "隶属的用户组";
+            this.groupBox1.Text = "";
             // 
             // groupBox2
             // 
@@ -521,7 +521,7 @@ namespace ZalveZa.SBBase
             this.groupBox2.Size = new System.Drawing.Size( 217, 306 );
             this.groupBox2.TabIndex = 9;
             this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "未隶属的用户组";
+            this.groupBox2.Text = "";
             // 
             // UserDefine
             // 

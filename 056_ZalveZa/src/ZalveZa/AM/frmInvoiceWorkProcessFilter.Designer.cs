@@ -43,7 +43,7 @@ namespace ZalveZa.AM
             // txtInvoiceName
             // 
             this.txtInvoiceName.CanBeEmpty = true;
-            this.txtInvoiceName.Caption = "订单编号";
+            this.txtInvoiceName.Caption = "";
             this.txtInvoiceName.CodeColumnName = "InvoiceName";
             this.txtInvoiceName.GetFocusMember = ZalveZa.UIControl.enTSTextBoxMemberType.ID;
             this.txtInvoiceName.IDColumnName = "InvoiceNo";
@@ -69,7 +69,7 @@ namespace ZalveZa.AM
             this.btnSubmit.Name = "btnSubmit";
             this.btnSubmit.Size = new System.Drawing.Size(75, 23);
             this.btnSubmit.TabIndex = 29;
-            this.btnSubmit.Text = "确定";
+            this.btnSubmit.Text = "";
             this.btnSubmit.UseVisualStyleBackColor = true;
             // 
             // btnCancel
@@ -78,13 +78,13 @@ namespace ZalveZa.AM
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 30;
-            this.btnCancel.Text = "取消";
+            this.btnCancel.Text = "";
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
             // txtCustomBrand
             // 
             this.txtCustomBrand.CanBeEmpty = true;
-            this.txtCustomBrand.Caption = "生产单号";
+            this.txtCustomBrand.Caption = "";
             this.txtCustomBrand.CodeColumnName = "CustomBrand";
             this.txtCustomBrand.GetFocusMember = ZalveZa.UIControl.enTSTextBoxMemberType.ID;
             this.txtCustomBrand.IDColumnName = "InvoiceDetailID";
