@@ -3770,9 +3770,10 @@ create table dbo.SMInvoiceHistoryDivParmValue (
 	DivParmValue		t_nDesc null
 )
 go
+-- (the status flags read as numbers, as the bill's hidden fields of those names give a saved record their starting value)
 create view dbo.SMInvoiceHeaderDoorBill as
 select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerRequireDate, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.Description,
-	h.BillVersionDone, h.ApproveStatus, h.IsClosed, h.IsCompleted, h.IsCanceled, h.CreatedBy, isnull(h.IsAllowProduce, 0) as IsAllowProduce,
+	h.BillVersionDone, h.ApproveStatus, h.IsClosed, isnull(h.IsCompleted, 0) as IsCompleted, isnull(h.IsCanceled, 0) as IsCanceled, h.CreatedBy, isnull(h.IsAllowProduce, 0) as IsAllowProduce,
 	isnull(h.PreferenceBill, 0) as PreferenceBill, isnull(h.BillVersionDone1, 0) as BillVersionDone1, isnull(h.BillVersionDone2, 0) as BillVersionDone2,
 	100 as MeterialDiscountRate, '' as RegioinNCodeNameFull, '' as CreditLevelNCodeName, isnull(h.WebOrderStatus, 0) as WebOrderStatus, h.IsWebOrder,
 	st.NCodeName as SalesTypeNCodeName, dp.NCodeName as DepartmentNCodeName, mu.NCodeName as MarkUserNCodeName, h.OrderCustomerAddress,

@@ -78,7 +78,10 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, Description, PreferenceBill ) values ( '7021', 'SO-7021', '2026-12-05', N'木门订单', 0 ) "
+                // the order's customer (the bill needs one)
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C-7021', N'木门客户' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName ) select NCodeItemID, NCode, NCodeName from dbo.BDNCode where NCode = N'C-7021'");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, Description, PreferenceBill, CustomerNCodeID ) select '7021', 'SO-7021', '2026-12-05', N'木门订单', 0, NCodeItemID from dbo.BDNCode where NCode = N'C-7021' "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName ) values ( 621, N'木门' ) "
                     + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName ) values ( 'W', N'门宽', 'DoorWidth' ) "
                     + "insert dbo.MMBOMHeader ( BOMDoorHeaderID ) values ( 32 )");

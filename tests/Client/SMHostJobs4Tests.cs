@@ -29,8 +29,9 @@ namespace Tests.Client
                 object before = Scalar("select count(*) from dbo.SMInvoiceHeader");
                 var page = Open(main, "30002?_BizObjID=10000&_PageStatus=_Add&_ModuleLog=订单流程_订单接单");
                 FindEditor(page, "BillDate").Text = "2026-12-07";
-                FindEditor(page, "Description").Text = "新木门订单";
-                FindEditor(page, "CustomerNCodeID").Value4DB = customer;
+                // the customer's code typed, then the next editor clicked: the prompt finds the customer
+                Type(page, "CustomerNCodeID", "C-N");
+                Type(page, "Description", "新木门订单");
                 // the lines grid (read-only: lines come from the line dialog) has no cell to commit: Mono's grid would write its
                 // current blank cell back on the save's commit
                 page.Controls.Find("grdChild", true).OfType<DataGridView>().First().CurrentCell = null;
@@ -45,8 +46,9 @@ namespace Tests.Client
                 Assert.Equal("新木门订单", Convert.ToString(header["Description"]).TrimEnd());
                 Assert.Equal(new DateTime(2026, 12, 7), Convert.ToDateTime(header["BillDate"]).Date);
                 Assert.Equal(customer, Convert.ToInt64(header["CustomerNCodeID"]));
-                // the saved record's output ("OUT": @InvoiceNo) reaches the page's order number editor
-                Assert.Equal(invoiceNo, Convert.ToInt64(FindEditor(page, "InvoiceNo").Value4DB));
+                // the saved record's output ("OUT": @InvoiceNo) reaches the page's order number editor (hidden: the number is the
+                // header's identity, not typed)
+                Assert.Equal(invoiceNo, Convert.ToInt64(((ZalveZa.UIControl.ITSEditor)page.Controls.Find("InvoiceNo", true).Single()).Value4DB));
 
                 // reopened as the order list opens an order (a page of its own), a door line added and saved from the bill's save
                 // button (BLLSMInvoiceDetail.Insert by 10001's 1000104, the line taking the order number from the bill's number)
@@ -73,6 +75,18 @@ namespace Tests.Client
                 Assert.Equal(631L, Convert.ToInt64(saved[0]["ItemNCodeID"]));
                 main.Close();
             }
+        }
+
+        private static void Type(Control page, string field, string text)
+        {
+            ZalveZa.UIControl.ITSEditor editor = FindEditor(page, field);
+            TextBox((Control)editor).Select();
+            editor.Text = text;
+        }
+
+        private static Control TextBox(Control c)
+        {
+            return c is TextBoxBase ? c : c.Controls.Cast<Control>().Select(TextBox).FirstOrDefault(t => t != null);
         }
 
         private ZalveZa.SM.SMInvoiceDetailDoor_b Open(FrmMain main, string url)

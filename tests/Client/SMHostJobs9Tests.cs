@@ -69,10 +69,30 @@ namespace Tests.Client
                 DataGridView snFormulas = page.Controls.Find("grdSNFormula", true).OfType<DataGridView>().Single();
                 Assert.Equal(new[] { "W/100" }, Column(snFormulas, "FramSNFormula"));
 
-                // the save (1011600, BLLMMBOMDoorSNFormula.Modify) writes the edited SN formula
+                // the page's save (its designer hides btnSave): 保存并计算 (btnCalculate, an image button drawn blank here) saves the
+                // SN formulas (1011600, BLLMMBOMDoorSNFormula.Modify), then calculates the ticked doors (1001600) and says how
+                // that went (on this host the calculation fails: WP's formula DAL, DALWPFormula, is not there)
                 snFormulas.Rows[0].Cells["FramSNFormula"].Value = "W/50";
-                FindButton(page, "btnSave").PerformClick();
-                Check();
+                string said = null;
+                System.Threading.Thread.Sleep(150);
+                Application.DoEvents();
+                using (Timer ok = new Timer { Interval = 10 })
+                {
+                    ok.Tick += delegate
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                        if (box == null) return;
+                        said = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                        box.Close();
+                    };
+                    ok.Start();
+                    FindButton(page, "btnCalculate").PerformClick();
+                }
+                // a box the base class's timer took first (both overdue after the server's work) is the same notice
+                said = said ?? (failure == null ? null : failure.Message);
+                failure = null;
+                Assert.NotNull(said);
                 Assert.Equal("W/50", Convert.ToString(Scalar("select FramSNFormula from dbo.MMBOMDoorSNFormula where BOMDoorHeaderID = " + header)));
                 // the save's notice closes itself only when its timer runs: it is not left to the next test
                 foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
