@@ -32,7 +32,6 @@ namespace Tests.Client
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, UOMGroupID, UseItemAttrib1, UseItemAttrib4 ) select n.NCodeItemID, n.NCodeName, g.UOMGroupID, 1, 1 from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = N'PT-N' and g.UOMGroup = N'支' "
                     + "insert dbo.MMItemCompany ( ItemNCodeID, ItemAttrib1, ItemAttrib4, SndUOMRate ) select NCodeItemID, 6000, N'白', 6 from dbo.BDNCode where NCode = N'PT-N'");
                 long item = Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'PT-N'"));
-                string supplier = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'PS-1'").ToString();
                 DataTable collect = new DataTable();
                 foreach (string c in new[] { "Z_Select", "ItemNCode", "ItemNCodeID", "ItemAttrib1", "ItemAttrib4", "SndPutMeterialQty", "SndPurchaseQty" })
                     collect.Columns.Add(c, c.StartsWith("Item") ? typeof(string) : typeof(decimal));
@@ -47,7 +46,10 @@ namespace Tests.Client
                     WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(bill =>
                     {
                         FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0501";
-                        FindEditor(bill, "SupplierNCodeID").Text = supplier;
+                        // the supplier picked from its prompt's list (its "..." button loads the suppliers)
+                        ZalveZa.Controls.TSEditor supplier = (ZalveZa.Controls.TSEditor)FindEditor(bill, "SupplierNCodeID");
+                        ((Control)supplier).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
+                        supplier.SelectedIndex = ((System.Data.DataView)supplier.DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["NCode"].ToString() == "PS-1");
                         FindEditor(bill, "BillDate").Text = "2026-12-12";
                         DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                         lines.CurrentCell = lines.Rows[0].Cells["PurchaseQty"];

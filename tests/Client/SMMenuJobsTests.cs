@@ -236,7 +236,10 @@ namespace Tests.Client
                     DataGridView grid = order.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     lines = Column(grid, "ItemNCode").Where(c => c != "").ToArray();
                     FindEditor(order, "PurchaseOrderCoding").Text = "PO-M3";
-                    FindEditor(order, "SupplierNCodeID").Text = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'SP-M3'"));
+                    // the supplier picked from its prompt's list (its "..." button loads the suppliers)
+                    ZalveZa.Controls.TSEditor supplier = (ZalveZa.Controls.TSEditor)FindEditor(order, "SupplierNCodeID");
+                    ((Control)supplier).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
+                    supplier.SelectedIndex = ((System.Data.DataView)supplier.DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["NCode"].ToString() == "SP-M3");
                     FindEditor(order, "BillDate").Text = "2026-12-14";
                     grid.CurrentCell = grid.Rows[0].Cells["PurchaseQty"];
                     FindButton(order, "btnSaveAdd").PerformClick();
