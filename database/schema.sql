@@ -4279,7 +4279,16 @@ go
 -- order header's VersionDoneBy1/VersionDoneTime1 and unApprove1By/unApprove2By columns above): the page shows them only
 -- where the multi-approval module is bought (ApplicationPermission.App_MultiApprove), and it is not.
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
-values ( 10000, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 40, 1, 1, 0, 0, 1, 0, 10 )
+values ( 10000, 0, 'Z_Select', 'Z_Select', N'选择', 't_Bool', 50, 1, 1, 0, 0, 1, 0, 10 )
+-- the orders' columns a user reads the list by (the view's others stay out of it)
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10000, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, f.Width, 1, 1, 1, 1, 1, 1, 0
+from (	select 1 as ShowSeq, 'InvoiceName' as FieldName, N'订单编号' as FieldCaption, 't_nDesc' as DataType, 100 as Width union all
+	select 2, 'BillDate', N'订单日期', 't_DTSmall', 100 union all
+	select 3, 'CustomerNCodeName', N'客户', 't_nDesc', 120 union all
+	select 4, 'ItemNCodeName', N'产品', 't_nDesc', 120 union all
+	select 5, 'InvoiceQty', N'数量', 't_Qty', 80 union all
+	select 6, 'Description', N'说明', 't_nDesc', 200 ) f
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10000, 1, 'btnAdd', N'新增', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -7948,6 +7957,12 @@ from (	select 0 as ShowSeq, 'Z_Select' as FieldName, N'选择' as FieldCaption, 
 	select 8, 'SndInvoiceQty', N'订单支数', 't_Qty', 1 union all
 	select 9, 'GenedSndDispatchQty', N'已生成出库支数', 't_Qty', 1 union all
 	select 10, 'ItemIsLockRate', N'锁定换算', 't_Bool', 1 ) f
+-- the line's profile shown after its order, and the long captions as wide as their text
+update dbo.ERP_BizResult set ShowSeq = ShowSeq + 1 where BizObjID = 10076 and ShowSeq >= 3
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10076, 3, 'ItemNCodeName', 'ItemNCodeName', N'型材', 't_nDesc', 120, 1, 1, 1, 1, 1, 1, 0 )
+update dbo.ERP_BizResult set Width = 120 where BizObjID = 10076 and FieldName in ( 'CurrentPlanQty', 'GenedDispatchQty' )
+update dbo.ERP_BizResult set Width = 130 where BizObjID = 10076 and FieldName = 'GenedSndDispatchQty'
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10076, 1, 'btnCreateOutStockOrder', N'生成型材出库单', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1110200, 'IMStockBillDetailOutQuery', 'StockBillDetailID' )
@@ -8340,8 +8355,9 @@ go
 go
 create view dbo.SMInvoiceMaterialBill as
 select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerNCodeID, h.PreferenceBill as PreferenceBillMaterial, h.ApproveStatus,
-	h.BillVersionDone, h.IsAllowOutStock, h.IsCompleted, h.IsCanceled, h.WarehouseNCodeID, h.FittingWarehouseNCodeID, h.Description
-from dbo.SMInvoiceHeader h
+	h.BillVersionDone, h.IsAllowOutStock, h.IsCompleted, h.IsCanceled, h.WarehouseNCodeID, h.FittingWarehouseNCodeID, h.Description,
+	c.NCodeName as CustomerNCodeName
+from dbo.SMInvoiceHeader h left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
 go
 create view dbo.SMInvoiceMaterialBillLine as
 select d.InvoiceDetailID, d.InvoiceNo, d.DetailIndex, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.ItemType, m.IsCutoffMeterial,
@@ -8366,6 +8382,11 @@ from (	select 1 as ShowSeq, 'InvoiceNo' as FieldName, N'自动号' as FieldCapti
 	select 3, 'CustomerNCodeID', N'客户ID', 't_BigID', 1 union all
 	select 4, 'PreferenceBillMaterial', N'订单类型', 't_Status', 1 ) f
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20022, 0, N'型材订单' )
+-- the order's header is read, not edited, here (the bill's checks read its customer and kind from their editors); the
+-- customer's name under them
+update dbo.ERP_BizMaintenance set ReadOnly_Add = 1, ReadOnly_Edit = 1 where BizObjID = 20022
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 20022, 5, 'CustomerNCodeName', N'客户名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 5, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 select 20022, f.Seq, f.Action, f.Caption, 'C1', 1, 1, 0, 0, 1, 1
 from (	select 1 as Seq, 'btnCreateStockOut' as Action, N'生成领料单' as Caption union all
