@@ -1564,11 +1564,11 @@ values ( 11040, N'库存盘点', 'StockCheckNo', 'StockCheckNo', 42400, 42400, 0
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 11040, 1, 'StockCheckNo', N'盘点单号', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11040, 2, 'StockCheckName', N'盘点单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 1, 0, 1, 1 )
+values ( 11040, 2, 'StockCheckName', N'盘点单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 50, 1, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11040, 3, 'EndDate', N'截止日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 1, 1, 1, 1 )
+values ( 11040, 3, 'EndDate', N'截止日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 1, 2, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11040, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 2, 1 )
+values ( 11040, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 4, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11040, 0, N'库存盘点' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11040, 1, 'btnSaveEdit', N'保存', 'RF&SP-42403&EV', 1, 1, 0, 0, 1, 1 )
@@ -6216,7 +6216,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 select 11135, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
 from dbo.ERP_BizMaintenance where BizObjID = 11040
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 11135, 5, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 3, 0, 1, 1 )
+values ( 11135, 5, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 3, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11135, 0, N'物料盘点' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 11135, 1, 'btnSaveEdit', N'保存', 'RF&SP-42403&EV', 1, 1, 0, 0, 1, 1 )
@@ -8067,10 +8067,14 @@ go
 -- bill it opens by its number, not in the record of a bill just added there (only its fields), so the button is offered
 -- on a bill opened for edit. Its UnApprove (the page's action name) takes the approval back by 1014304, which reads the
 -- header's IsBalanced, BalanceStatus and TicketHeaderID (the bill's settlement and the summary bill it was made from).
+-- The approval leaves the page in view (EV: the fields read-only), where the take-back is offered; the take-back
+-- puts it back to edit (SE), as a bill opened for edit offers both. (The page never takes the _Approved state: the
+-- bill's record carries no BillVersionDone, and that state's field columns, Visible_/ReadOnly_Approved, which the field
+-- adapter reads, are not in ERP_BizMaintenance.)
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
-insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10237, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10237, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&SE', 1, 1, 0, 0, 1, 1, 1, 1 )
 go
 -- IM (061): the stock-in bills' list (38004 over 20054, a main menu) adds, approves and takes back its bills by its
 -- toolbar: btnAddFitting (StockBillHeader_Query's custom action) opens a new fitting purchase receipt (38005 over
@@ -8108,8 +8112,8 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10164, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10164, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
-insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10164, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10164, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&SE', 1, 1, 0, 0, 1, 1, 1, 1 )
 go
 -- The list's btnAddMeterial and btnAddGlass open the profile and glass purchase receipts (38002 over 10143, 38003 over
 -- 10150, class 102; their lines 10144, 10151), as the stock count's profile and glass bills (10233/10234, 10235/10236).
@@ -8138,8 +8142,8 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10143, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10143, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
-insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10143, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10143, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&SE', 1, 1, 0, 0, 1, 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10150, N'玻璃采购入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 102, 1, 0, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
@@ -8161,8 +8165,8 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10150, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10150, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
-insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10150, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 10150, 4, 'UnApprove', N'反审核', 'RF&SP-1014304&SE', 1, 1, 0, 0, 1, 1, 1, 1 )
 go
 -- The new stock manager's (38029 over 11139) buttons that open IM's pages (its custom actions): the stock-in and
 -- stock-out bills' lists (38004 over 20054 and 20069), the stock counts (38012) and a new count (38011, a dialog), the
@@ -8537,12 +8541,16 @@ from (	select 10143 as BizObjID union all select 10150 union all select 10164 ) 
 	(	select 7 as ShowSeq, 'SupplierNCodeID' as FieldName, N'供应商' as FieldCaption, 5 as EditorRow, 0 as EditorColumn union all
 	select 8, 'DepartmentNCodeID', N'部门', 5, 2 union all
 	select 9, 'MarkUserNCodeID', N'业务员', 6, 0 ) f
--- their coded fields chosen through the codes' prompt of their class (the warehouses' list 304, the codes' 31012):
--- the warehouse (class 4), the supplier (7), the department (1) and the clerk (9), each kept by its code row's id.
-update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = case FieldName when 'WarehouseNCodeID' then 304 else 31012 end,
+-- their coded fields chosen through the codes' prompt of their class (the warehouses' list 304, PM's suppliers' prompt
+-- 10176, the codes' 31012): the warehouse (class 4), the supplier (7), the department (1) and the clerk (9), each kept
+-- by its code row's id; the warehouse and the supplier picked by their code or name (typed, or chosen from the list
+-- of code and name that the editor's button loads), their name shown.
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = case FieldName when 'WarehouseNCodeID' then 304 when 'SupplierNCodeID' then 10176 else 31012 end,
 	NCodeClassID = case FieldName when 'WarehouseNCodeID' then 4 when 'SupplierNCodeID' then 7 when 'DepartmentNCodeID' then 1 else 9 end,
 	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName'
 where BizObjID in ( 10143, 10150, 10164 ) and FieldName in ( 'WarehouseNCodeID', 'SupplierNCodeID', 'DepartmentNCodeID', 'MarkUserNCodeID' )
+update dbo.ERP_BizMaintenance set PromptReturnField = 'NCodeItemID', TSListColumns = 'NCode,NCodeName'
+where BizObjID in ( 10143, 10150, 10164 ) and FieldName in ( 'WarehouseNCodeID', 'SupplierNCodeID' )
 -- the list's button (its designer's, performing the custom action its presentation answers)
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10168, 3, 'btnCreateStockBill', N'生成采购入库', 'C1', 1, 1, 1, 1, 1, 1 )

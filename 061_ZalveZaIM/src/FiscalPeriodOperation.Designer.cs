@@ -71,8 +71,6 @@ namespace ZalveZa.IM
             }
 
             this.DialogSizeAuto = true;
-
-            pnlOperationStep.Visible = false;
         }
         #region 类型 CreateDesigner
 
