@@ -6442,10 +6442,11 @@ go
 
 -- BD (058), part six (tests/Client/BDHostJobs5Tests.cs): the warehouses (page 31056, IMWarehouse_q over business
 -- object 304, as the stock coding page IMNCodePage opens it for code class 4): a warehouse is a code row of class 4,
--- listed by select type 30404 with the forbidden ones left out (as the locations' page 38032 leaves them out).
+-- listed by select type 30404 with the forbidden ones left out (as the locations' page 38032 leaves them out), with
+-- their item type (IM's dbo.IMWarehouse), by which IM's bills filter their warehouse prompt (WarehouseItemType=2 ...).
 create view dbo.IMWarehouseQuery as
-select NCodeItemID, NCodeClassID, NCode, NCodeName, Description, NCodeForbidden
-from dbo.BDNCode where NCodeClassID = 4 and NCodeForbidden = 0
+select n.NCodeItemID, n.NCodeClassID, n.NCode, n.NCodeName, n.Description, n.NCodeForbidden, w.WarehouseItemType
+from dbo.BDNCode n left join dbo.IMWarehouse w on w.NCodeItemID = n.NCodeItemID where n.NCodeClassID = 4 and n.NCodeForbidden = 0
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30404, 'IMWarehouseQuery', 'NCodeItemID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )

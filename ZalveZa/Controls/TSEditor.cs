@@ -181,6 +181,9 @@ namespace ZalveZa.Controls
                     continue;
                 m_Box.InitSelectedValue(row[IDColumnName], CodeColumnName == "" ? DBNull.Value : row[CodeColumnName],
                     TextColumnName == "" ? "" : row[TextColumnName]);
+                // the rows kept as its list (as a prompt click loads them), so a return that sets the ID again shows the row
+                if (m_Box.DataSource == null)
+                    m_Box.DataSource = rows;
                 m_Box.FirePromptReturn(new PromptReturnArgs(row.Row, rows.Table));
                 return;
             }

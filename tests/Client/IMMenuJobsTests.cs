@@ -31,6 +31,7 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'配件仓')");
                 string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'W1'"));
                 Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (" + warehouse + ", 'W1', N'配件仓', 2, 7)");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");
                 Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, StockBillType, WarehouseNCodeID, BillDate) values (N'CG-0001', 102, 3, "
@@ -39,11 +40,17 @@ namespace Tests.Client
                 UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单"));
                 Assert.Contains("CG-0001", Column(Grid(list), "StockBillName"));
 
-                // the receipt page opens as a dialog; saved first without its date: the field check names it, nothing is
-                // written; then dated, with its line, saved
+                // the receipt page opens as a dialog; its supplier typed by its name, its warehouse by its code (each found
+                // among its prompt's rows as the editor is left, its name shown); saved first without its date: the field
+                // check names it, nothing is written; then dated, with its line, saved
+                string supplierShown = null, warehouseShown = null;
                 WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
                 {
-                    FindEditor(bill, "Description").Text = "采购到货";
+                    Type(bill, "SupplierNCodeID", "供应商甲");
+                    Type(bill, "WarehouseNCodeID", "W1");
+                    Type(bill, "Description", "采购到货");
+                    supplierShown = FindEditor(bill, "SupplierNCodeID").Text;
+                    warehouseShown = FindEditor(bill, "WarehouseNCodeID").Text;
                     System.Data.DataTable line = new System.Data.DataTable();
                     line.Columns.Add("ItemNCodeID", typeof(long));
                     line.Rows.Add(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-1201'"));
@@ -62,6 +69,10 @@ namespace Tests.Client
                 Check();
                 string name = "CG" + DateTime.Today.ToString("yyMMdd") + "_001";
                 string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'" + name + "'"));
+                Assert.Equal(new[] { "供应商甲", "配件仓" }, new[] { supplierShown, warehouseShown });
+                System.Data.DataView saved = Sql("select SupplierNCodeID, WarehouseNCodeID from dbo.IMStockBillHeader where StockBillNo = " + no);
+                Assert.Equal(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'S01'").ToString(), saved[0]["SupplierNCodeID"].ToString());
+                Assert.Equal(warehouse, saved[0]["WarehouseNCodeID"].ToString());
 
                 // the list queried again, the new bill in it; approved and taken back from the list by its buttons
                 DataGridView grid = Grid(list);
@@ -111,6 +122,14 @@ namespace Tests.Client
                 act();
             }
             return said ?? "";
+        }
+
+        /// <summary>Types the text into the field's editor as a user does: the editor focused, then the text.</summary>
+        private static void Type(Control page, string field, string text)
+        {
+            Control editor = (Control)FindEditor(page, field);
+            editor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<TextBox>().Single().Select();
+            ((ZalveZa.UIControl.ITSEditor)editor).Text = text;
         }
 
         /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
