@@ -47,9 +47,7 @@ namespace Tests.Client
                     {
                         FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0501";
                         // the supplier picked from its prompt's list (its "..." button loads the suppliers)
-                        ZalveZa.Controls.TSEditor supplier = (ZalveZa.Controls.TSEditor)FindEditor(bill, "SupplierNCodeID");
-                        ((Control)supplier).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
-                        supplier.SelectedIndex = ((System.Data.DataView)supplier.DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["NCode"].ToString() == "PS-1");
+                        Pick(FindEditor(bill, "SupplierNCodeID"), "NCode", "PS-1");
                         FindEditor(bill, "BillDate").Text = "2026-12-12";
                         DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                         lines.CurrentCell = lines.Rows[0].Cells["PurchaseQty"];

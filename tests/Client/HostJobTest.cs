@@ -195,6 +195,18 @@ namespace Tests.Client
                 .Concat(parent.Controls.Cast<Control>().SelectMany(c => Buttons(c, name)));
         }
 
+        /// <summary>Clicks the editor's shown, enabled "..." button and chooses, in the list it opens, the row whose column holds
+        /// that value.</summary>
+        protected static void Pick(ZalveZa.UIControl.ITSEditor editor, string column, string value)
+        {
+            Button button = ((Control)editor).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single();
+            Assert.True(button.Visible && button.Enabled, "the prompt button of " + editor.JFieldName + " is not shown or enabled");
+            button.PerformClick();
+            int row = ((System.Data.DataView)((ZalveZa.Controls.TSEditor)editor).DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r[column].ToString().TrimEnd() == value);
+            Assert.True(row >= 0, value + " is not in the list of " + editor.JFieldName);
+            editor.SelectedIndex = row;
+        }
+
         /// <summary>Enters the grid's shown, editable cell of that column and types the text into it, as a user edits a cell.</summary>
         protected static void TypeCell(DataGridView grid, int row, string column, string text)
         {
@@ -205,16 +217,20 @@ namespace Tests.Client
             Assert.True(grid.EndEdit());
         }
 
-        /// <summary>Ticks the grid's shown, editable check box cell of that column.</summary>
+        /// <summary>Clicks the middle of the grid's shown check box cell of that column, as a user ticks it.</summary>
         protected static void Tick(DataGridView grid, int row, string column)
         {
-            ShownCell(grid, row, column).Value = true;
+            DataGridViewCell cell = ShownCell(grid, row, column, false);
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(cell.ColumnIndex, row, false);
+            typeof(DataGridView).GetMethod("OnCellMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid,
+                new object[] { new DataGridViewCellMouseEventArgs(cell.ColumnIndex, row, r.Width / 2, r.Height / 2, new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0)) });
+            Assert.True(Convert.ToString(cell.Value) == "True" || Convert.ToString(cell.Value) == "1", "cell " + column + " not ticked: " + cell.GetType().Name + " grid read-only " + grid.ReadOnly + ", column read-only " + cell.OwningColumn.ReadOnly + ", value " + cell.Value);
         }
 
-        private static DataGridViewCell ShownCell(DataGridView grid, int row, string column)
+        private static DataGridViewCell ShownCell(DataGridView grid, int row, string column, bool typed = true)
         {
             DataGridViewCell cell = grid.Rows[row].Cells[column];
-            Assert.True(Usable(grid) && cell.Visible && cell.OwningColumn.Width >= 15 && !cell.ReadOnly,
+            Assert.True(Usable(grid) && cell.Visible && cell.OwningColumn.Width >= 15 && !(typed && cell.ReadOnly) && grid.GetCellDisplayRectangle(cell.ColumnIndex, row, false).Width > 0,
                 "cell " + column + ": grid usable " + Usable(grid) + ", visible " + cell.Visible + ", width " + cell.OwningColumn.Width + ", read-only " + cell.ReadOnly);
             return cell;
         }

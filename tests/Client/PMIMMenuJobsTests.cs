@@ -54,8 +54,7 @@ namespace Tests.Client
                 // chosen, its receipt made and saved
                 ZalveZa.Controls.TSEditor inTransit = list.Controls.Find("txtIsInTransit", true).OfType<ZalveZa.Controls.TSEditor>().Single();
                 Assert.True(Usable(inTransit));
-                ((Control)inTransit).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
-                inTransit.SelectedIndex = ((System.Data.DataView)inTransit.DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["ConstText"].ToString() == "是");
+                Pick(inTransit, "ConstText", "是");
                 Press(list, "btnFilter");
                 Check();
                 grid = Grid(list);

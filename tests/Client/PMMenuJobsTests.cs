@@ -58,10 +58,7 @@ namespace Tests.Client
 
                     // the supplier picked from its prompt's list, then saved
                     ZalveZa.Controls.TSEditor supplier = (ZalveZa.Controls.TSEditor)FindEditor(bill, "SupplierNCodeID");
-                    Button pick = ((Control)supplier).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single();
-                    Assert.True(pick.Visible && pick.Enabled);
-                    pick.PerformClick();
-                    supplier.SelectedIndex = ((System.Data.DataView)supplier.DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["NCode"].ToString() == "S01");
+                    Pick(supplier, "NCode", "S01");
                     Assert.Equal("供应商甲", supplier.Text);
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });

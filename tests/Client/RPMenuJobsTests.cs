@@ -114,21 +114,20 @@ namespace Tests.Client
                 // the purchase pane the manager opens with (object 10200) asks for its criteria: the user closes the dialog
                 WhenDialogShows<Control>(dialog => { });
                 RPPaymentManagerHeader manager = Open<RPPaymentManagerHeader>(main, "应付管理");
-                ((Button)manager.Controls.Find("btnOtherNeedPayment", true)[0]).PerformClick();
+                Press(manager, "btnOtherNeedPayment");
                 Check();
                 DataGridView invoices = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "InvoiceName").Contains("FY-0101"));
-                ((System.Data.DataView)invoices.DataSource)[0]["Z_Select"] = 1;
+                Tick(invoices, 0, "Z_Select");
                 WhenDialogShows<PaymentDetail_b>(bill =>
                 {
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     Assert.Equal(new[] { "FY-0101" }, Column(lines, "InvoiceName").Where(n => n != ""));
                     FindEditor(bill, "PaymentType").Text = "1";
                     FindEditor(bill, "OriginalPaymentAmount").Text = "60";
-                    lines.Rows[0].Cells["RealPaymentAmount"].Value = 60m;
-                    lines.Rows[0].Cells["OriginalRealPaymentAmount"].Value = 60m;
+                    FindButton(bill, "Apportion").PerformClick();
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
-                ((Button)manager.Controls.Find("btnAddPayment", true)[0]).PerformClick();
+                Press(manager, "btnAddPayment");
                 Check();
                 string payment = Convert.ToString(Scalar("select PaymentNo from dbo.RPPaymentHeader where SupplierNCodeID = " + supplier));
 
@@ -175,21 +174,20 @@ namespace Tests.Client
                 string bill = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'CGRK-11'"));
                 WhenDialogShows<Control>(dialog => { });
                 RPPaymentManagerHeader manager = Open<RPPaymentManagerHeader>(main, "应付管理");
-                ((Button)manager.Controls.Find("btnFilter", true)[0]).PerformClick();
+                Press(manager, "btnFilter");
                 Check();
                 DataGridView pane = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "BillName").Contains("CGRK-11"));
-                ((System.Data.DataView)pane.DataSource)[0]["Z_Select"] = 1;
+                Tick(pane, 0, "Z_Select");
                 WhenDialogShows<ZalveZa.RP.PaymentDetail_b>(page =>
                 {
                     DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     Assert.Equal(new[] { "CGRK-11" }, Column(lines, "InvoiceName").Where(n => n != ""));
                     FindEditor(page, "PaymentType").Text = "1";
                     FindEditor(page, "OriginalPaymentAmount").Text = "100";
-                    lines.Rows[0].Cells["RealPaymentAmount"].Value = 100m;
-                    lines.Rows[0].Cells["OriginalRealPaymentAmount"].Value = 100m;
+                    FindButton(page, "Apportion").PerformClick();
                     FindButton(page, "btnSaveAdd").PerformClick();
                 });
-                ((Button)manager.Controls.Find("btnAddPayment", true)[0]).PerformClick();
+                Press(manager, "btnAddPayment");
                 Check();
                 Assert.Equal(100m, Convert.ToDecimal(Scalar("select RealPaymentAmount from dbo.RPPaymentDetail where PaymentDetailType = 8 and InvoiceNo = " + bill)));
                 Assert.Equal(100m, Convert.ToDecimal(Scalar("select AddPaymentTotalAmount from dbo.IMStockBillHeader where StockBillNo = " + bill)));

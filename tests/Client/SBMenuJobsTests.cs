@@ -37,10 +37,7 @@ namespace Tests.Client
                 FindEditor(user, "LoginNameCurr").Text = "clerk";
                 // the employee picked from its prompt's list
                 ZalveZa.Controls.TSEditor employee = (ZalveZa.Controls.TSEditor)FindEditor(user, "EmployeeNCodeID");
-                Button pick = ((Control)employee).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single();
-                Assert.True(pick.Visible && pick.Enabled);
-                pick.PerformClick();
-                employee.SelectedIndex = ((System.Data.DataView)employee.DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["NCodeName"].ToString() == "王会计");
+                Pick(employee, "NCodeName", "王会计");
                 Assert.Equal("王会计", employee.Text);
                 // its groups' tab
                 TabControl tabs = (TabControl)user.Controls.Find("tabMain", true).Single();
@@ -123,7 +120,7 @@ namespace Tests.Client
                     DataGridView menus = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
                     Assert.Equal(new[] { "用户管理菜单" }, Column(menus, "OperationGroup"));
                     Assert.Equal(new[] { "0" }, Column(menus, "PermissionType"));
-                    menus.Rows[0].Cells["PermissionType"].Value = 1;
+                    TypeCell(menus, 0, "PermissionType", "1");
                     FindButton(rights, "btnSubmit").PerformClick();
                 });
                 FindButton(list, "btnPermissionManage").PerformClick();

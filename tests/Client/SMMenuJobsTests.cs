@@ -74,7 +74,7 @@ namespace Tests.Client
                     + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName ) select NCodeItemID, NCode, NCodeName from dbo.BDNCode where NCode = N'C-M1'");
                 long customer = Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'C-M1'"));
                 Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, Description ) values ( 8701, N'SO-M1', '2026-12-10', " + customer + ", N'旧订单' )");
-                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
                 Control page = Assert.IsType<ZalveZa.SM.SMInvoiceHeaderDoor_q>(OpenMenu(main, "门类销售订单"));
                 Assert.Contains("旧订单", Column(Grid(page), "Description"));
 
@@ -109,7 +109,7 @@ namespace Tests.Client
                 Assert.Equal("宏达门业", Column(list, "CustomerNCodeName")[row]);
 
                 // the order read back: its bill opened from the list's view button, the order checked
-                list.Rows[row].Cells["Z_Select"].Value = true;
+                Tick(list, row, "Z_Select");
                 // no current cell to commit when the dialog gives the list the focus back (Mono's grid would parse its blank text)
                 list.CurrentCell = null;
                 string description = null;
@@ -130,10 +130,10 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, Description ) values ( 8704, N'SO-M4', '2026-12-10', 55, N'待删订单' )");
-                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
                 Control page = OpenMenu(main, "门类销售订单");
                 DataGridView list = Grid(page);
-                list.Rows[Array.IndexOf(Column(list, "Description"), "待删订单")].Cells["Z_Select"].Value = true;
+                Tick(list, Array.IndexOf(Column(list, "Description"), "待删订单"), "Z_Select");
                 list.CurrentCell = null;
 
                 // a timer quicker than the base class's, which would close the question unanswered; the base's ticks first
@@ -178,7 +178,7 @@ namespace Tests.Client
 
                 Control page = OpenMenu(main, "可发货订单");
                 DataGridView list = Grid(page);
-                list.Rows[Array.IndexOf(Column(list, "InvoiceName"), "MO-8702")].Cells["IsPlanOutStockAll"].Value = true;
+                Tick(list, Array.IndexOf(Column(list, "InvoiceName"), "MO-8702"), "IsPlanOutStockAll");
                 string[] lines = null;
                 WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
                 {
@@ -221,7 +221,7 @@ namespace Tests.Client
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, PreferenceBill, BillVersionDone, ApproveStatus, IsCompleted, IsCanceled ) "
                     + "values ( 8703, N'DS-8703', '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 55, 20, 0, 0, 0, 0 ) "
                     + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, ItemAttrib1, DetailIndex ) select 8703, NCodeItemID, 18, 3, 6000, 0 from dbo.BDNCode where NCode = N'DP-M3'");
-                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => ((Button)criteria.Controls.Find("btnConfirm", true)[0]).PerformClick());
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
                 Control page = OpenMenu(main, "型材订单");
                 DataGridView list = Grid(page);
                 list.CurrentCell = list.Rows[Array.IndexOf(Column(list, "InvoiceName"), "DS-8703")].Cells["InvoiceName"];
@@ -237,9 +237,7 @@ namespace Tests.Client
                     lines = Column(grid, "ItemNCode").Where(c => c != "").ToArray();
                     FindEditor(order, "PurchaseOrderCoding").Text = "PO-M3";
                     // the supplier picked from its prompt's list (its "..." button loads the suppliers)
-                    ZalveZa.Controls.TSEditor supplier = (ZalveZa.Controls.TSEditor)FindEditor(order, "SupplierNCodeID");
-                    ((Control)supplier).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
-                    supplier.SelectedIndex = ((System.Data.DataView)supplier.DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["NCode"].ToString() == "SP-M3");
+                    Pick(FindEditor(order, "SupplierNCodeID"), "NCode", "SP-M3");
                     FindEditor(order, "BillDate").Text = "2026-12-14";
                     grid.CurrentCell = grid.Rows[0].Cells["PurchaseQty"];
                     FindButton(order, "btnSaveAdd").PerformClick();

@@ -524,6 +524,9 @@ namespace ZalveZa.Adapter
                         DataColumn dataColumn = dv.Table.Columns.Add(MC_strMultiSelectColumnName, typeof(System.Byte));
                         dataColumn.DefaultValue = (byte)0;
                     }
+                    // the rows are ticked in the grid (its begin-edit handler refuses the total rows): its columns keep
+                    // the read-only state their configuration gives them
+                    grdMain.ReadOnly = false;
                 }
 
                 if (_args.PluginQuery != null)
