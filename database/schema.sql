@@ -585,9 +585,9 @@ create table dbo.ERP_BizResult (
 	AlternatingSameHide		t_ID not null default 0,
 	TextBoxReadOnly		t_ID not null default 0,
 	CanBeEmpty		t_ID not null default 0,
-	TSInitIDColumn		t_ID not null default 0,
-	TSInitCodeColumn		t_ID not null default 0,
-	TSInitTextColumn		t_ID not null default 0,
+	TSInitIDColumn		t_nDesc null,
+	TSInitCodeColumn		t_nDesc null,
+	TSInitTextColumn		t_nDesc null,
 	AlwaysSelected		t_ID not null default 0,
 	ControlType		t_ID not null default 0,
 	HasPrompt		t_ID not null default 0,
@@ -794,12 +794,12 @@ create table dbo.ERP_BizMaintenance (
 	TSValueMember		t_ID not null default 0,
 	TSGetFocusMember		t_ID not null default 0,
 	TSLostFocusMember		t_ID not null default 0,
-	TSInitIDColumn		t_ID not null default 0,
-	TSInitCodeColumn		t_ID not null default 0,
+	TSInitIDColumn		t_nDesc null,
+	TSInitCodeColumn		t_nDesc null,
 	Visible_Add		t_ID not null default 0,
 	Visible_Edit		t_ID not null default 0,
 	Visible_View		t_ID not null default 0,
-	TSInitTextColumn		t_ID not null default 0
+	TSInitTextColumn		t_nDesc null
 )
 create table dbo.ERP_BizMTGroup (
 	BizObjID		t_ID not null,
