@@ -212,7 +212,8 @@ namespace Tests.Client
         {
             DataGridViewCell cell = ShownCell(grid, row, column);
             grid.CurrentCell = cell;
-            Assert.True(grid.BeginEdit(true) && grid.EditingControl != null, "cell " + column + " takes no text");
+            // a grid that edits a cell on entering it is already in edit mode
+            Assert.True((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null, "cell " + column + " takes no text");
             grid.EditingControl.Text = text;
             Assert.True(grid.EndEdit());
         }
