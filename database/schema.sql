@@ -1463,9 +1463,9 @@ create table dbo.IMStockBillDetail (
 go
 create view dbo.IMStockBillHeaderQuery as
 select h.StockBillNo, h.StockBillName, h.StockBillName as BillCoding, h.BDBillClassID, h.StockBillType, h.IsRedBill, h.WarehouseNCodeID, w.NCodeName as WarehouseNCodeName,
-	h.DepartmentNCodeID, h.SupplierNCodeID, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus, c.StockInOutMode
+	h.DepartmentNCodeID, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName, h.CustomerNCodeID, h.Description, h.BillDate, h.TotalAmount, h.ApproveStatus, c.StockInOutMode
 from dbo.IMStockBillHeader h left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID
-	left join dbo.BDBillClass c on c.BDBillClassID = h.BDBillClassID
+	left join dbo.BDBillClass c on c.BDBillClassID = h.BDBillClassID left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014320, 'IMStockBillHeaderQuery', 'StockBillNo' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
@@ -2980,8 +2980,8 @@ go
 create view dbo.PMPurchaseOrderHeaderQuery as
 select h.PurchaseOrderNo, h.BillCoding as PurchaseOrderCoding, h.SupplierNCodeID, h.PurchaseBillType, h.CurrencyID, h.ExchangeRate,
 	c.ConvertMode, h.Description, h.BillDate, isnull(h.ApproveStatus, 0) as ApproveStatus, isnull(h.BillVersionDone, 0) as BillVersionDone,
-	isnull(h.IsCompleted, 0) as IsCompleted, isnull(h.IsCanceled, 0) as IsCanceled
-from dbo.PMPurchaseOrderHeader h left join dbo.FDCurrency c on c.CurrencyID = h.CurrencyID
+	isnull(h.IsCompleted, 0) as IsCompleted, isnull(h.IsCanceled, 0) as IsCanceled, s.NCodeName as SupplierNCodeName
+from dbo.PMPurchaseOrderHeader h left join dbo.FDCurrency c on c.CurrencyID = h.CurrencyID left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
 go
 create view dbo.PMPurchaseOrderDetailQuery as
 select d.PurchaseOrderDetailID, d.PurchaseOrderNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.PurchaseQty,
@@ -3023,8 +3023,8 @@ from (	select 5 as ShowSeq, 'ItemAttrib1' as FieldName, N'长度' as FieldCaptio
 	select 16, 'Description', N'备注', 't_nDesc', 0 ) f
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10168, 1, 'PurchaseOrderCoding', N'采购单编号', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 0, 0, 2, 1 )
-insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
-values ( 10168, 2, 'SupplierNCodeID', N'供应商', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 2, 2, 1, 1, 10176, 7, 'NCodeItemID', 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSInitTextColumn )
+values ( 10168, 2, 'SupplierNCodeID', N'供应商', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 2, 2, 1, 1, 10176, 7, 'NCodeItemID', 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName', 'SupplierNCodeName' )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10168, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 1, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -3281,9 +3281,10 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10202, 12, 'OriginalAmount4Discount', N'折扣基数', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 4, 2, 1 )
 go
 -- The bill shows its supplier's advance payment left (select type 31200): what its advance payment bills paid (type 2)
--- less the advances its other bills drew, as 048's DALRPPaymentHeader.GetSupplierById reads them.
+-- less the advances its other bills drew, as 048's DALRPPaymentHeader.GetSupplierById reads them; and the name of the
+-- supplier it is opened with.
 create view dbo.RPSupplierAdvancePaymentQuery as
-select n.NCodeItemID,
+select n.NCodeItemID, n.NCodeName,
 	isnull((select sum(a.OriginalPaymentAmount) from dbo.RPPaymentHeader a where a.SupplierNCodeID = n.NCodeItemID and a.PaymentType = 2), 0)
 	- isnull((select sum(r.CurrentAdvancePayment) from dbo.RPPaymentHeader r where r.SupplierNCodeID = n.NCodeItemID and r.PaymentType <> 2), 0) as SupplierLeaveAdvanceAmount
 from dbo.BDNCode n
@@ -3337,6 +3338,9 @@ update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = case FieldName
 	NCodeClassID = case FieldName when 'CustomerNCodeID' then 6 else 7 end, PromptReturnField = 'NCodeItemID', TSIDColumnName = 'NCodeItemID',
 	TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
 where BizObjID in ( 10202, 11095, 11097, 11099 ) and FieldName in ( 'SupplierNCodeID', 'CustomerNCodeID' )
+-- a bill read shows its supplier's or customer's name (its record's column)
+update dbo.ERP_BizMaintenance set TSInitTextColumn = case FieldName when 'CustomerNCodeID' then 'CustomerNCodeName' else 'SupplierNCodeName' end
+where BizObjID in ( 10202, 11095, 11097 ) and FieldName in ( 'SupplierNCodeID', 'CustomerNCodeID' )
 -- the payment bill's 合计 (its payment amount summed from its lines) and 分摊 (its payment amount spread over its lines),
 -- the custom actions its presentation answers and its field check (VF) asks for
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
@@ -4247,8 +4251,8 @@ go
 -- extension row) writes the columns the tables above now carry, reading the door pricing quantity's rounding setting.
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10000, 5, 'btnSaveAdd', N'保存', 'VF&RF&SMI-1000000&EV', 1, 1, 1, 1, 0, 0 )
-insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, TSIDColumnName, TSCodeColumnName, TSTextColumnName, PromptReturnField )
-values ( 10000, 6, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 1, 0, 2, 1, 1, 10009, 6, 'NCodeItemID', 'NCode', 'NCodeName', 'NCodeItemID' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, TSIDColumnName, TSCodeColumnName, TSTextColumnName, PromptReturnField, TSInitTextColumn )
+values ( 10000, 6, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 1, 0, 2, 1, 1, 10009, 6, 'NCodeItemID', 'NCode', 'NCodeName', 'NCodeItemID', 'CustomerNCodeName' )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 10, 'PreferenceBill', 'PreferenceBill', 't_Status', null, 0, 0, 1, 0, 0, 0, 1, 1, 1, 50, 0, 0, 1, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -8598,7 +8602,7 @@ go
 -- select type 60101 (the approved order's open lines with their quantities not yet in a stock bill line of theirs); a
 -- receipt line takes the order line's same-named columns and the relation's line fields (select type 18000, dbo.
 -- BDBillRelationTrgDetail: the quantity still to receive as the line's quantity); the receipt's header the order's
--- supplier, department, clerk and notes (select type 60100, 061's StockBillDetail_Field).
+-- supplier (by its name), department, clerk and notes (select type 60100, 061's StockBillDetail_Field).
 create table dbo.BDBillRelationTrgDetail (
 	BillRelationID		t_ID not null,
 	SourceFieldName		t_Desc null,
@@ -8615,9 +8619,13 @@ from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h on h.Pur
 	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
 	left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
 go
+-- the orders with their supplier's name, which the receipt shows
+create view dbo.PMPurchaseOrderHeaderSupplier as
+select h.*, s.NCodeName as SupplierNCodeName from dbo.PMPurchaseOrderHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
+go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 18200, 'ERP_BizReportTemplateFilter', 'BillRelationID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 18000, 'BDBillRelationTrgDetail', 'BillRelationID' )
-insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 60100, 'PMPurchaseOrderHeader', 'PurchaseOrderNo' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 60100, 'PMPurchaseOrderHeaderSupplier', 'PurchaseOrderNo' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 60101, 'PMPurchaseOrderDetailToReceive', 'PurchaseOrderDetailID' )
 insert dbo.ERP_BizReportTemplateFilter ( BizObjID, BillRelationID, BillRelateName, RelationDirectType, BDBillClassID, SourceBizObjID, SourcePageType, SourceBillFilter )
 values ( 10164, 1, N'采购订单', 0, 102, 10168, 39001, 'ApproveStatus = 2 and IsCompleted = 0 and IsLineClosed = 0 and UnReceivedQty > 0' )
@@ -8639,6 +8647,9 @@ update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = case FieldName
 	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName'
 where BizObjID in ( 10143, 10150, 10164 ) and FieldName in ( 'WarehouseNCodeID', 'SupplierNCodeID', 'DepartmentNCodeID', 'MarkUserNCodeID' )
 update dbo.ERP_BizMaintenance set PromptReturnField = 'NCodeItemID', TSListColumns = 'NCode,NCodeName'
+where BizObjID in ( 10143, 10150, 10164 ) and FieldName in ( 'WarehouseNCodeID', 'SupplierNCodeID' )
+-- a bill read shows its warehouse's and supplier's names (the record's columns of select type 1014320)
+update dbo.ERP_BizMaintenance set TSInitTextColumn = case FieldName when 'WarehouseNCodeID' then 'WarehouseNCodeName' else 'SupplierNCodeName' end
 where BizObjID in ( 10143, 10150, 10164 ) and FieldName in ( 'WarehouseNCodeID', 'SupplierNCodeID' )
 -- the list's button (its designer's, performing the custom action its presentation answers)
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )

@@ -13,10 +13,12 @@ namespace ZalveZa.UIControl
             if (!string.IsNullOrEmpty(idColumn) && row.Table.Columns.Contains(idColumn))
                 value = row[idColumn];
             editor.Value4DB = value;
+            // a prompt editor keeps the ID as its value and shows the record's name (or code)
+            object code = !string.IsNullOrEmpty(codeColumn) && row.Table.Columns.Contains(codeColumn) ? row[codeColumn] : DBNull.Value;
             if (!string.IsNullOrEmpty(textColumn) && row.Table.Columns.Contains(textColumn))
-                editor.Text = Convert.ToString(row[textColumn]);
-            else if (!string.IsNullOrEmpty(codeColumn) && row.Table.Columns.Contains(codeColumn))
-                editor.Text = Convert.ToString(row[codeColumn]);
+                editor.InitSelectedValue(value, code, row[textColumn]);
+            else if (code != DBNull.Value)
+                editor.InitSelectedValue(value, code, code);
         }
 
     }

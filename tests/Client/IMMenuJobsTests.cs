@@ -85,6 +85,7 @@ namespace Tests.Client
                 Check();
                 UIBill opened = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
                 Assert.Equal("采购到货", FindEditor(opened, "Description").Text.TrimEnd());
+                Assert.Equal(new[] { "供应商甲", "配件仓" }, new[] { FindEditor(opened, "SupplierNCodeID").Text, FindEditor(opened, "WarehouseNCodeID").Text });
                 Assert.Equal(new[] { "F-1201" }, Column(opened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray());
                 main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().First();
                 FindButton(list, "btnApprove").PerformClick();

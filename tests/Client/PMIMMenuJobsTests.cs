@@ -63,10 +63,12 @@ namespace Tests.Client
                 grid.CurrentCell = grid.Rows[row].Cells["PurchaseOrderCoding"];
                 grid.Rows[row].Selected = true;
                 string[] items = null;
+                string supplierShown = null;
                 WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
                 {
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     items = Column(lines, "ItemNCode").Where(c => c != "").ToArray();
+                    supplierShown = FindEditor(bill, "SupplierNCodeID").Text;
                     FindEditor(bill, "BillDate").Text = today;
                     lines.CurrentCell = lines.Rows[0].Cells["PureQty"];
                     FindButton(bill, "btnSaveAdd").PerformClick();
@@ -74,6 +76,7 @@ namespace Tests.Client
                 FindButton(list, "btnCreateStockBill").PerformClick();
                 Check();
                 Assert.Equal(new[] { "F-1201" }, items);
+                Assert.Equal("供应商甲", supplierShown);
                 string name = "CG" + DateTime.Today.ToString("yyMMdd") + "_001";
                 string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'" + name + "'"));
                 Assert.Equal(5m, Convert.ToDecimal(Scalar("select PureQty from dbo.IMStockBillDetail where StockBillNo = " + no + " and PurchaseOrderDetailID = " + line)));

@@ -69,11 +69,12 @@ namespace Tests.Client
                 DataGridView grid = Grid(list);
                 int row = Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-0101");
                 Assert.True(row >= 0);
-                string description = null;
+                string description = null, supplierShown = null;
                 string[] items = null;
                 WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(reopened =>
                 {
                     description = FindEditor(reopened, "Description").Text.TrimEnd();
+                    supplierShown = FindEditor(reopened, "SupplierNCodeID").Text;
                     items = Column(reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCodeName").Where(n => n != "").ToArray();
                 });
                 grid.CurrentCell = grid.Rows[row].Cells["PurchaseOrderCoding"];
@@ -81,6 +82,7 @@ namespace Tests.Client
                     .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["PurchaseOrderCoding"].Index, row) });
                 Check();
                 Assert.Equal("加急", description);
+                Assert.Equal("供应商甲", supplierShown);
                 Assert.Equal(new[] { "型材甲" }, items);
 
                 // approved from the list by its toolbar's 审核: the order's lines go in transit (out of the list's

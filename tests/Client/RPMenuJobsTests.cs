@@ -49,6 +49,7 @@ namespace Tests.Client
                 RPOtherReceiveHeader_b reopened = OpenChosen<RPOtherReceiveHeader_b>(main, list, "QS-0002");
                 Assert.Equal("QS-0002", FindEditor(reopened, "InvoiceName").Text.TrimEnd());
                 Assert.Equal("押金", FindEditor(reopened, "Description").Text.TrimEnd());
+                Assert.Equal("客户甲", FindEditor(reopened, "CustomerNCodeID").Text);
                 main.Close();
             }
         }
@@ -122,6 +123,7 @@ namespace Tests.Client
                 {
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     Assert.Equal(new[] { "FY-0101" }, Column(lines, "InvoiceName").Where(n => n != ""));
+                    Assert.Equal("供应商丙", FindEditor(bill, "SupplierNCodeID").Text);
                     FindEditor(bill, "PaymentType").Text = "1";
                     FindEditor(bill, "OriginalPaymentAmount").Text = "60";
                     FindButton(bill, "Apportion").PerformClick();

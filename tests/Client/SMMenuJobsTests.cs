@@ -112,11 +112,12 @@ namespace Tests.Client
                 Tick(list, row, "Z_Select");
                 // no current cell to commit when the dialog gives the list the focus back (Mono's grid would parse its blank text)
                 list.CurrentCell = null;
-                string description = null;
-                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill => description = FindEditor(bill, "Description").Text.TrimEnd());
+                string description = null, customerShown = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill => { description = FindEditor(bill, "Description").Text.TrimEnd(); customerShown = FindEditor(bill, "CustomerNCodeID").Text; });
                 FindButton(page, "OpenView").PerformClick();
                 Check();
                 Assert.Equal("新木门订单", description);
+                Assert.Equal("宏达门业", customerShown);
 
                 main.Close();
             }

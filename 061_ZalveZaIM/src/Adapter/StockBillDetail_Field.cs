@@ -968,7 +968,7 @@ namespace ZalveZa.IM.Adapter
             DataRowView purchaseOrder = purchaseOrders[0];
             ((ITSEditor)GetEditor("DepartmentNCodeID")).Value4DB = purchaseOrder["DepartmentNCodeID"];
             ((ITSEditor)GetEditor("Description")).Value4DB = purchaseOrder["Description"];
-            ((ITSEditor)GetEditor("SupplierNCodeID")).Value4DB = purchaseOrder["SupplierNCodeID"];
+            ((ITSEditor)GetEditor("SupplierNCodeID")).InitSelectedValue(purchaseOrder["SupplierNCodeID"], DBNull.Value, purchaseOrder["SupplierNCodeName"]);
             ((ITSEditor)GetEditor("MarkUserNCodeID")).Value4DB = purchaseOrder["MarkUserNCodeID"];
         }
 
