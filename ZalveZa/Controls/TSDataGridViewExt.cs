@@ -139,6 +139,36 @@ namespace ZalveZa.Controls
         public event EventHandler QueryDefaultFinish;
         #endregion
 
+        #region 单元格的提示列表
+        /// <summary>
+        /// A prompt cell's button clicked: a cell without a list of its own gets the rows of its column's prompt object
+        /// (PromptBizObjID, criteria those the page's CellPromptBizObjCreated gives) as its list, as TSEditor's prompt
+        /// click loads them, before the grid shows it; a row chosen there is the cell's prompt return.
+        /// </summary>
+        protected internal override void OnCellPromptClick(CellPromptClickEventArgs e)
+        {
+            TSDataGridViewTextBoxCell cell = this[e.ColumnIndex, e.RowIndex] as TSDataGridViewTextBoxCell;
+            TSDataGridViewTextBoxColumn column = this.Columns[e.ColumnIndex] as TSDataGridViewTextBoxColumn;
+            TSDataGridViewColumnInfoExt info;
+            if (cell != null && cell.DataSource == null && column != null && this.ColumnInfoExt.TryGetValue(column, out info) && info.PromptBizObjID > 0)
+            {
+                ZalveZa.BizObj.ERPBizObjBase prompt = new ZalveZa.BizObj.ERPBizObjBase(info.PromptBizObjID);
+                CellPromptBizObjCreatedArgs args = new CellPromptBizObjCreatedArgs(e.ColumnIndex, e.RowIndex, prompt, enPromptBizObjCreatedAction.GetListData, "");
+                OnCellPromptBizObjCreated(args);
+                int errorDataBase = 0;
+                CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
+                string errorDescription = "";
+                DataView rows = ZalveZa.Data.WSSynCaller.GetOnePage(false, prompt.QuerySelectType, args.Filter,
+                    ref errorDataBase, ref errorDataProxy, ref errorDescription);
+                if (errorDescription != "")
+                    throw new Exception(errorDescription);
+                cell.DataSource = rows;
+            }
+            base.OnCellPromptClick(e);
+            TakePromptListReturn(e.PromptForm);
+        }
+        #endregion
+
         #region Excel粘贴导入
         /// <summary>
         /// Whether the grid belongs to a purchase bill; only then are the ItemAttrib columns

@@ -37,6 +37,27 @@ namespace ZalveZa.UIControl
 
         private void CallBaseCellMouseDoubleClick(DataGridViewCellMouseEventArgs e) { base.OnCellMouseDoubleClick(e); }
 
+        /// <summary>The cell's list shown (the column picker, whose choice nothing took): a row chosen in it is the cell's
+        /// prompt return, its id, code and name written to the line's TSInit columns first.</summary>
+        internal void TakePromptListReturn(object promptForm)
+        {
+            global::Controls.BindableListControl list = promptForm as global::Controls.BindableListControl;
+            if (list == null) return;
+            list.PromptReturn -= HandlePromptListReturn;
+            list.PromptReturn += HandlePromptListReturn;
+        }
+
+        private void HandlePromptListReturn(object sender, PromptReturnArgs e)
+        {
+            Point at = GetPromptCellAddress(sender);
+            TSDataGridViewTextBoxCell cell = (TSDataGridViewTextBoxCell)this[at.X, at.Y];
+            DataColumnCollection columns = e.SelectedDataRow.Table.Columns;
+            UpdateDataRowValue(cell, columns.Contains(cell.IDColumnName) ? e.SelectedDataRow[cell.IDColumnName] : null,
+                columns.Contains(cell.CodeColumnName) ? e.SelectedDataRow[cell.CodeColumnName] : null,
+                columns.Contains(cell.TextColumnName) ? e.SelectedDataRow[cell.TextColumnName] : null);
+            HandlePromptReturn(sender, e);
+        }
+
         internal static void InvokeCommonFunction(object owner, Exception ex) { CommonFuntion.ShowError(owner as Control, ex); }
         internal static enPromptButtonType GetPromptButtonType(object cell) { return ((TSDataGridViewTextBoxCell)cell).PromptButtonType; }
         internal static enTSTextBoxMemberType GetValueMember(object cell) { return ((TSDataGridViewTextBoxCell)cell).ValueMember; }

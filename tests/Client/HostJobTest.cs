@@ -207,6 +207,22 @@ namespace Tests.Client
             editor.SelectedIndex = row;
         }
 
+        /// <summary>Clicks the button of the grid's shown cell of that column and chooses, in the list it opens, the row
+        /// whose list column holds that value.</summary>
+        protected static void ChooseInCell(DataGridView grid, int row, string column, string listColumn, string value)
+        {
+            DataGridViewCell cell = ShownCell(grid, row, column);
+            grid.CurrentCell = cell;
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(cell.ColumnIndex, row, false);
+            typeof(DataGridView).GetMethod("OnCellMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid,
+                new object[] { new DataGridViewCellMouseEventArgs(cell.ColumnIndex, row, r.Width - 10, r.Height / 2, new MouseEventArgs(MouseButtons.Left, 1, r.Right - 10, r.Y + r.Height / 2, 0)) });
+            Controls.BindableListControl list = Application.OpenForms.OfType<Controls.BindableListControl>().LastOrDefault(f => f.Visible);
+            Assert.True(list != null, "the cell " + column + " opened no list");
+            int index = list.ItemList.Cast<System.Data.DataRowView>().ToList().FindIndex(v => v[listColumn].ToString().TrimEnd() == value);
+            Assert.True(index >= 0, value + " is not in the list of " + column);
+            list.OnSelected(index);
+        }
+
         /// <summary>Enters the grid's shown, editable cell of that column and types the text into it, as a user edits a cell.</summary>
         protected static void TypeCell(DataGridView grid, int row, string column, string text)
         {

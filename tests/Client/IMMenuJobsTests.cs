@@ -46,20 +46,15 @@ namespace Tests.Client
                 string supplierShown = null, warehouseShown = null;
                 WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
                 {
+                    // the line's item chosen in its cell's list, its quantity typed
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCode", "F-1201");
+                    TypeCell(lines, 0, "PureQty", "4");
                     Type(bill, "SupplierNCodeID", "供应商甲");
                     Type(bill, "WarehouseNCodeID", "W1");
                     Type(bill, "Description", "采购到货");
                     supplierShown = FindEditor(bill, "SupplierNCodeID").Text;
                     warehouseShown = FindEditor(bill, "WarehouseNCodeID").Text;
-                    System.Data.DataTable line = new System.Data.DataTable();
-                    line.Columns.Add("ItemNCodeID", typeof(long));
-                    line.Rows.Add(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-1201'"));
-                    bill.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
-                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    lines.CurrentCell = lines.Rows[0].Cells["PureQty"];
-                    lines.BeginEdit(true);
-                    lines.EditingControl.Text = "4";
-                    Assert.True(lines.EndEdit());
                     Assert.Contains("单据日期", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
                     Assert.Equal(1, Sql("select StockBillNo from dbo.IMStockBillHeader").Count);
                     FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
