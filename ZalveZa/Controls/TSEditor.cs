@@ -160,33 +160,33 @@ namespace ZalveZa.Controls
                 return;
             try
             {
-            string text = m_Box.Text.Trim();
-            m_Box.InitSelectedValue(DBNull.Value, DBNull.Value, text);
-            if (text == "")
-                return;
-            ZalveZa.BizObj.ERPBizObjBase promptBizObj = new ZalveZa.BizObj.ERPBizObjBase(PromptBizObjID);
-            PromptBizObjCreatedArgs args = new PromptBizObjCreatedArgs(promptBizObj, enPromptBizObjCreatedAction.InputPromptValidating, "");
-            OnPromptBizObjCreated(args);
-            int errorDataBase = 0;
-            CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
-            string errorDescription = "";
-            System.Data.DataView rows = ZalveZa.Data.WSSynCaller.GetOnePage(false, promptBizObj.QuerySelectType, args.Filter,
-                ref errorDataBase, ref errorDataProxy, ref errorDescription);
-            if (errorDescription != "")
-                throw new Exception(errorDescription);
-            foreach (System.Data.DataRowView row in rows)
-            {
-                if ((CodeColumnName == "" || Convert.ToString(row[CodeColumnName]).Trim() != text)
-                    && (TextColumnName == "" || Convert.ToString(row[TextColumnName]).Trim() != text))
-                    continue;
-                m_Box.InitSelectedValue(row[IDColumnName], CodeColumnName == "" ? DBNull.Value : row[CodeColumnName],
-                    TextColumnName == "" ? "" : row[TextColumnName]);
-                // the rows kept as its list (as a prompt click loads them), so a return that sets the ID again shows the row
-                if (m_Box.DataSource == null)
-                    m_Box.DataSource = rows;
-                m_Box.FirePromptReturn(new PromptReturnArgs(row.Row, rows.Table));
-                return;
-            }
+                string text = m_Box.Text.Trim();
+                m_Box.InitSelectedValue(DBNull.Value, DBNull.Value, text);
+                if (text == "")
+                    return;
+                ZalveZa.BizObj.ERPBizObjBase promptBizObj = new ZalveZa.BizObj.ERPBizObjBase(PromptBizObjID);
+                PromptBizObjCreatedArgs args = new PromptBizObjCreatedArgs(promptBizObj, enPromptBizObjCreatedAction.InputPromptValidating, "");
+                OnPromptBizObjCreated(args);
+                int errorDataBase = 0;
+                CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
+                string errorDescription = "";
+                System.Data.DataView rows = ZalveZa.Data.WSSynCaller.GetOnePage(false, promptBizObj.QuerySelectType, args.Filter,
+                    ref errorDataBase, ref errorDataProxy, ref errorDescription);
+                if (errorDescription != "")
+                    throw new Exception(errorDescription);
+                foreach (System.Data.DataRowView row in rows)
+                {
+                    if ((CodeColumnName == "" || Convert.ToString(row[CodeColumnName]).Trim() != text)
+                        && (TextColumnName == "" || Convert.ToString(row[TextColumnName]).Trim() != text))
+                        continue;
+                    m_Box.InitSelectedValue(row[IDColumnName], CodeColumnName == "" ? DBNull.Value : row[CodeColumnName],
+                        TextColumnName == "" ? "" : row[TextColumnName]);
+                    // the rows kept as its list (as a prompt click loads them), so a return that sets the ID again shows the row
+                    if (m_Box.DataSource == null)
+                        m_Box.DataSource = rows;
+                    m_Box.FirePromptReturn(new PromptReturnArgs(row.Row, rows.Table));
+                    return;
+                }
             }
             catch (Exception ex)
             {
