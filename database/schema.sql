@@ -8307,7 +8307,7 @@ update dbo.ERP_BizMaintenance set FieldCaption = N'仓库' where BizObjID in ( 1
 update dbo.ERP_BizMTButton set ButtonCall = 'VF&VCV&' + ButtonCall where BizObjID in ( 10143, 10150, 10164 ) and MTButtonAction in ( 'btnSaveAdd', 'btnSaveEdit' )
 -- and their lines taken, changed and removed in the grid
 update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID in ( 10144, 10151, 10165 )
--- Their lines' item (PM's order lines' result, 10169, points the item columns' prompt at object 20014 too), chosen
+-- Their lines' item, and PM's order lines' (10169, whose query points the item columns' prompt at object 20014), chosen
 -- in the item cell's list (the cell's button, a prompt editor: its list the items of object 20014, select type 1001600
 -- over dbo.MMItemBase with their codes): the cell keeps the chosen code, the line the item's id and name.
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
@@ -8321,7 +8321,10 @@ values ( 20014, 3, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc',
 update dbo.ERP_BizResult set ReadOnly = 0, HasPrompt = 1, PromptBizObjID = 20014, EditorType = 13, PromptReturnField = 'ItemNCode',
 	TSIDColumnName = 'ItemNCodeID', TSCodeColumnName = 'ItemNCode', TSTextColumnName = 'ItemNCodeName', TSListColumns = 'ItemNCode,ItemNCodeName',
 	TSValueMember = 2, TSGetFocusMember = 2, TSLostFocusMember = 2, TSInitIDColumn = 'ItemNCodeID', TSInitTextColumn = 'ItemNCodeName'
-where BizObjID in ( 10144, 10151, 10165 ) and FieldName = 'ItemNCode'
+where BizObjID in ( 10144, 10151, 10165, 10169 ) and FieldName = 'ItemNCode'
+-- PM's order lines: their item chosen so too, its id kept out of view
+update dbo.ERP_BizResult set Visible = 0, ReadOnly = 1 where BizObjID = 10169 and FieldName = 'ItemNCodeID'
+update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID = 10169
 go
 -- SB (067), part nine (tests/Client/SBHostJobs9Tests.cs): the rights pages that query their business objects by an SP
 -- code (BLLSBPermission, over DALSBPermissionOperation), with the values their presentations send:

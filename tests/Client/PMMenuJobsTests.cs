@@ -44,13 +44,10 @@ namespace Tests.Client
                     FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0101";
                     FindEditor(bill, "Description").Text = "加急";
                     FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
-                    System.Data.DataTable line = new System.Data.DataTable();
-                    line.Columns.Add("ItemNCodeID", typeof(long));
-                    line.Columns.Add("PurchaseQty", typeof(decimal));
-                    line.Rows.Add(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'M01'"), 6m);
-                    bill.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
+                    // the line's item chosen in its cell's list, its quantity typed
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    lines.CurrentCell = lines.Rows[0].Cells["PurchaseQty"];
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCode", "M01");
+                    TypeCell(lines, 0, "PurchaseQty", "6");
 
                     // saved without its supplier: the field check's message, nothing written
                     Assert.Contains("供应商", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
