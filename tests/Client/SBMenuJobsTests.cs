@@ -120,7 +120,7 @@ namespace Tests.Client
                     DataGridView menus = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
                     Assert.Equal(new[] { "用户管理菜单" }, Column(menus, "OperationGroup"));
                     Assert.Equal(new[] { "0" }, Column(menus, "PermissionType"));
-                    menus.Rows[0].Cells["PermissionType"].Value = 1;
+                    Tick(menus, 0, "PermissionType");
                     FindButton(rights, "btnSubmit").PerformClick();
                 });
                 FindButton(list, "btnPermissionManage").PerformClick();

@@ -524,10 +524,12 @@ namespace ZalveZa.Adapter
                         DataColumn dataColumn = dv.Table.Columns.Add(MC_strMultiSelectColumnName, typeof(System.Byte));
                         dataColumn.DefaultValue = (byte)0;
                     }
-                    // the rows are ticked in the grid (its begin-edit handler refuses the total rows): its columns keep
-                    // the read-only state their configuration gives them
-                    grdMain.ReadOnly = false;
                 }
+                // a list's rows are ticked, and a list's editable columns edited, in the grid (its begin-edit handler refuses
+                // the total rows): its columns keep the read-only state their configuration gives them; a bill's lines
+                // take their state from the bill
+                if (hasMultiSelectColumn || Presentation.ParentPresentationBase == null)
+                    grdMain.ReadOnly = false;
 
                 if (_args.PluginQuery != null)
                 {
