@@ -3281,10 +3281,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10202, 12, 'OriginalAmount4Discount', N'折扣基数', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 4, 2, 1 )
 go
 -- The bill shows its supplier's advance payment left (select type 31200): what its advance payment bills paid (type 2)
--- less the advances its other bills drew, as 048's DALRPPaymentHeader.GetSupplierById reads them; and the name of the
--- supplier it is opened with.
+-- less the advances its other bills drew, as 048's DALRPPaymentHeader.GetSupplierById reads them.
 create view dbo.RPSupplierAdvancePaymentQuery as
-select n.NCodeItemID, n.NCodeName,
+select n.NCodeItemID,
 	isnull((select sum(a.OriginalPaymentAmount) from dbo.RPPaymentHeader a where a.SupplierNCodeID = n.NCodeItemID and a.PaymentType = 2), 0)
 	- isnull((select sum(r.CurrentAdvancePayment) from dbo.RPPaymentHeader r where r.SupplierNCodeID = n.NCodeItemID and r.PaymentType <> 2), 0) as SupplierLeaveAdvanceAmount
 from dbo.BDNCode n

@@ -159,8 +159,7 @@ namespace ZalveZa.UIControl
                         : m_TextBox.Text;
                 switch (ValueMember)
                 {
-                    // a box whose ID is typed (GetFocusMember ID) and nothing chosen holds the ID typed
-                    case enTSTextBoxMemberType.ID: return m_SelectedID == DBNull.Value && GetFocusMember == enTSTextBoxMemberType.ID && m_TextBox.Text.Length > 0 ? m_TextBox.Text : m_SelectedID;
+                    case enTSTextBoxMemberType.ID: return m_SelectedID;
                     case enTSTextBoxMemberType.Code: return m_SelectedCode;
                     default: return m_SelectedText.Length == 0 ? (object)DBNull.Value : m_SelectedText;
                 }

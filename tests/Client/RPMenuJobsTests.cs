@@ -123,7 +123,6 @@ namespace Tests.Client
                 {
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     Assert.Equal(new[] { "FY-0101" }, Column(lines, "InvoiceName").Where(n => n != ""));
-                    Assert.Equal("供应商丙", FindEditor(bill, "SupplierNCodeID").Text);
                     FindEditor(bill, "PaymentType").Text = "1";
                     FindEditor(bill, "OriginalPaymentAmount").Text = "60";
                     FindButton(bill, "Apportion").PerformClick();

@@ -280,8 +280,6 @@ namespace ZalveZa.RP.Adapter
                 if (Convert.ToInt64(this.PageParms["DefaultSupplierNCodeID"]) > 0)
                 {
                     this.SupplierNCodeID = Convert.ToInt64(this.PageParms["DefaultSupplierNCodeID"]);
-                    DataView supplier = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(31200, "NCodeItemID = " + this.SupplierNCodeID);
-                    this.txtSupplierNCodeID.InitSelectedValue(this.SupplierNCodeID, DBNull.Value, supplier.Count > 0 ? supplier[0]["NCodeName"] : "");
                 }
 
                 decimal totalAmount = 0;
