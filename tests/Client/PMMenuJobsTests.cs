@@ -59,8 +59,14 @@ namespace Tests.Client
                     Assert.Equal("供应商甲", supplier.Text);
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
-                Press(list, "btnAddMeterial");
+                // pressed and released by the mouse (WM_LBUTTONDOWN, WM_LBUTTONUP); the image button, with no drop-down items,
+                // leaves no strip (an empty drop-down; Mono's ToolStripManager lists every strip made) nor any other window shown
+                Control add = list.Controls.Find("btnAddMeterial", true).Single(c => Usable(c) && c.Enabled);
+                foreach (int message in new[] { 0x201, 0x202 }) typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(add, new object[] { Message.Create(add.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(add.Height / 2 << 16 | add.Width / 2)) });
                 Check();
+                Assert.Empty(Application.OpenForms.Cast<Control>().Where(f => f.Visible && ((Form)f).TopLevel && f != main).Concat(((System.Collections.Generic.List<WeakReference>)typeof(ToolStripManager)
+                    .GetField("toolstrips", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Select(w => w.Target).OfType<ToolStripDropDown>().Where(d => d.Visible)));
 
                 // the list queried again (the order page's data marked dirty), the order's line in it
                 DataGridView grid = Grid(list);

@@ -378,10 +378,9 @@ namespace ZalveZa.Controls
             // Text is overwritten on every mouse event. The visible caption is ButtomText, because
             // OnPaint draws that value and does not call the base painting of Text.
             Text = "1";
-            // A new menu is built on every hover, press and release, and it opens below the
-            // button's bottom-left corner.
+            // A new menu is built on every hover, press and release, in place of the one before;
+            // it opens below the button's bottom-left corner only when it has items.
             ShowDropDownMenu();
-            mnu.Show(this, new Point(0, this.Height));
         }
 
         /// <summary>
@@ -445,6 +444,10 @@ namespace ZalveZa.Controls
             int i;
             ERPToolStripMenuItem[] mens;
 
+            if (mnu != null)
+            {
+                mnu.Hide();
+            }
             mnu = new ContextMenuStrip();
             if (buttonItems != null && buttonItems.Length > 0)
             {
@@ -544,7 +547,6 @@ namespace ZalveZa.Controls
                 IsKeyDown = true;
                 Text = "3";
                 ShowDropDownMenu();
-                mnu.Show(this, new Point(0, this.Height));
             }
         }
 
@@ -561,7 +563,6 @@ namespace ZalveZa.Controls
             IsKeyDown = false;
             Text = "4";
             ShowDropDownMenu();
-            mnu.Show(this, new Point(0, this.Height));
         }
 
         #region ContextMenu
