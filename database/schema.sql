@@ -899,8 +899,8 @@ go
 -- btnOpenAdd (OA) opens in _Add and a row of its list in _Edit; its btnRefresh (LP) lists the users again after a
 -- save): the fields its User_Field places (the password typed
 -- twice, UserPasswordSnd its repeat; the groups moved into its left list go as UserGroupIDStr, read from all groups by
--- select type 1200 and from the user's by 1300); its buttons as its User_Button names them: AddSubmit saves a new user
--- by SB's 1003600 (BLLSBUser.Insert, its groups into dbo.SBUserRelation), EditSubmit an existing one by 1003601
+-- select type 1200 and from the user's by 1300); its buttons as its User_Button names them: AddSubmit (保存&关闭) saves a new user
+-- by SB's 1003600 (BLLSBUser.Insert, its groups into dbo.SBUserRelation) and closes the page, EditSubmit an existing one by 1003601
 -- (Update), btnClose; read back by MTSelectType 1000 (the users' view with the user's other columns).
 update dbo.ERP_BizObj set EditPageType = 216, MTSelectType = 1000 where BizObjID = 10036
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1200, 'SBUserGroup', 'UserGroupID' )
@@ -938,7 +938,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10036, 14, 'IsForbidLogin', N'禁止登录', 't_Bool', 0, 1, 1, 1, 1, 1, 0, 0, 1, 1, 13, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10036, 0, N'用户' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10036, 1, 'AddSubmit', N'保存', 'VF&RF&SP-1003600&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10036, 1, 'AddSubmit', N'保存', 'VF&RF&SP-1003600&CS', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10036, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1003601&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )

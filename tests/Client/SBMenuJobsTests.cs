@@ -15,8 +15,8 @@ namespace Tests.Client
         public SBMenuJobsTests(ServerHostFixture fixture) { }
 
         /// <summary>用户管理 (210) lists the users; its 新增用户 opens the user's page (216), whose save refuses an empty
-        /// 用户名 with the page's own message and then adds the user with the group moved into it: the list shows the user
-        /// after the page's 关闭, and the user's row opens it again with its name and group read back.</summary>
+        /// 用户名 with the page's own message and then adds the user with the group moved into it and closes: the list shows
+        /// the user, and the user's row opens it again with its name and group read back.</summary>
         [Fact]
         public void UsersPageAddsAUserThatItListsAndOpensAgain()
         {
@@ -50,7 +50,8 @@ namespace Tests.Client
                 Assert.Equal("销售组", Convert.ToString(Scalar("select g.UserGroup from dbo.SBUser u, dbo.SBUserRelation r, dbo.SBUserGroup g "
                     + "where r.UserID = u.UserID and g.UserGroupID = r.UserGroupID and u.LoginName = N'clerk'")).TrimEnd());
                 Assert.Equal("王会计", Convert.ToString(Scalar("select c.NCodeName from dbo.SBUser u, dbo.BDNCode c where c.NCodeItemID = u.EmployeeNCodeID and u.LoginName = N'clerk'")));
-                Press(user, "btnClose");
+                // 保存&关闭 after the refused save closes the page as a first save does
+                Assert.DoesNotContain(user, main.TabApp.TabPages.Cast<TabPage>().SelectMany(t => t.Controls.Cast<Control>()));
                 FindButton(list, "btnRefresh").PerformClick();
                 Check();
                 DataGridView users = Grid(list);
