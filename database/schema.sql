@@ -6548,7 +6548,7 @@ create table dbo.SBPermissionEmployee (
 )
 go
 create view dbo.BDEmployeeQuery as
-select c.NCodeItemID, c.NCodeClassID, c.NCode, c.NCodeName, c.Description, e.EmployeeNo, e.PhoneNumber, e.DepartmentNCodeID
+select c.NCodeItemID, c.NCodeClassID, c.NCode, c.NCodeName, c.Description, c.NCodeIsLeaf, e.EmployeeNo, e.PhoneNumber, e.DepartmentNCodeID
 from dbo.BDNCode c inner join dbo.BDEmployee e on e.NCodeItemID = c.NCodeItemID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1001103, 'BDEmployeeQuery', 'NCodeItemID' )
@@ -8798,6 +8798,26 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 241, N'�
 -- the shared pages (063, 071), the reports (069) and WP/TD, MenuIDs 9000-9999: none. 063's pages (301-307) and 071's
 -- generic pages (100-117) open from a page or a button with its object, key or caller's values, or from no code (303,
 -- 306, 113); the reports show through RequestReport, and no built factory names a page of PT, WP or TD
+
+-- issue 39: editors' lists
+-- The captions of the employees' and the constants' list columns (an editor's list of prompt object 10011 or 187 heads
+-- its columns with them); the employee's page saved from an editor's add (31002, _OpenFromEditorPopupAdd) hands the
+-- new employee, its record with the key the save gives, back to the editor (POP) and closes.
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10011, 1, 'NCodeItemID', 'NCodeItemID', N'职员ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10011, 2, 'NCode', 'NCode', N'职员编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10011, 3, 'NCodeName', 'NCodeName', N'职员名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10011, 4, 'EmployeeNo', 'EmployeeNo', N'工号', 't_Desc', 100, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 187, 1, 'ConstValue', 'ConstValue', N'常量值', 't_ID', 100, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 187, 2, 'ConstText', 'ConstText', N'常量名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+update dbo.ERP_BizMaintenance set Visibility = 1 where BizObjID = 10011 and FieldName = 'NCodeItemID'
+update dbo.ERP_BizMTButton set ButtonCall = 'RF&SP-1001100&EV&POP' where BizObjID = 10011 and MTButtonAction = 'AddSubmitOnly'
+go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back

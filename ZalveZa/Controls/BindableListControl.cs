@@ -1,5 +1,6 @@
 // The drop-down list that the grid (073 TSDataGridView) and TSInputPrompt open under an editor: a borderless
-// window listing the rows of a DataView in the given columns; choosing a row hands it back through PromptReturn.
+// window listing the rows of a DataView in the given columns under their captions; a click or double click on a row
+// chooses it and hands it back through PromptReturn.
 // Written from its callers.
 using System;
 using System.Collections.Generic;
@@ -33,6 +34,7 @@ namespace Controls
             list.HideSelection = false;
             list.MultiSelect = false;
             list.MouseDoubleClick += (s, e) => OnSelected(SelectedIndex);
+            list.MouseClick += (s, e) => { ListViewItem at = list.GetItemAt(e.X, e.Y); if (at != null) OnSelected(at.Index); };
             addButton.Text = "+";
             addButton.Dock = DockStyle.Bottom;
             addButton.Click += (s, e) => { if (AddClicked != null) AddClicked(this, EventArgs.Empty); };
@@ -119,6 +121,17 @@ namespace Controls
 
         public void bgr(int index) { OnSelected(index); }
 
+        /// <summary>Escape closes the list, back to its editor.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData != Keys.Escape)
+                return base.ProcessCmdKey(ref msg, keyData);
+            Hide();
+            if (owner != null && owner.CanFocus)
+                owner.Focus();
+            return true;
+        }
+
         private void Fill()
         {
             list.BeginUpdate();
@@ -132,7 +145,7 @@ namespace Controls
                 if (cols.Count == 0)
                     foreach (DataColumn c in itemList.Table.Columns) cols.Add(c.ColumnName);
                 foreach (string c in cols)
-                    list.Columns.Add(c, Math.Max(60, Width / cols.Count - 4));
+                    list.Columns.Add(c, itemList.Table.Columns[c].Caption, Math.Max(60, Width / cols.Count - 4));
                 foreach (DataRowView rv in itemList)
                 {
                     ListViewItem item = new ListViewItem(Convert.ToString(rv[cols[0]]));

@@ -40,6 +40,7 @@ namespace ZalveZa.Controls
             box.TextChanged += (s, e) => OnTextChanged(e);
             box.PromptClick += (s, e) => OnPromptClick(e);
             box.PromptReturn += (s, e) => PromptReturn?.Invoke(this, e);
+            box.hir().KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape && m_List != null && m_List.Visible) { m_List.Hide(); e.Handled = true; } };
         }
 
         internal TSTextBox TextBox { get { return m_Box; } }
@@ -196,17 +197,114 @@ namespace ZalveZa.Controls
 
         protected virtual void OnPromptClick(PromptClickEventArgs e)
         {
+            LoadList();
+            PromptClick?.Invoke(this, e);
+            if (!e.Handled && e.ShowPopup)
+                ShowList();
+        }
+
+        private void LoadList()
+        {
             if (m_Box.DataSource == null)
                 PopupGetDataSource?.Invoke(this, EventArgs.Empty);
-            // no list of its own: the prompt object's rows, the picker's list to choose from
+            // no list of its own: the prompt object's rows (its criteria those the page's PromptBizObjCreated gives), the
+            // picker's list to choose from
             if (m_Box.DataSource == null && PromptBizObjID > 0)
             {
                 ZalveZa.BizObj.ERPBizObjBase prompt = new ZalveZa.BizObj.ERPBizObjBase(PromptBizObjID);
+                PromptBizObjCreatedArgs args = new PromptBizObjCreatedArgs(prompt, enPromptBizObjCreatedAction.GetListData, "");
+                OnPromptBizObjCreated(args);
                 int total, error = 0; string key, message = ""; List<System.Data.DataColumn> added; CYSAREX.Data.Contants.enDataProxyError proxy = 0;
-                m_Box.DataSource = prompt.GetPage(PromptBizObjID, 0, false, false, prompt.QuerySelectType, -1, -1, 1, true, false, "", "", "", false, "",
+                m_Box.DataSource = prompt.GetPage(PromptBizObjID, 0, false, false, prompt.QuerySelectType, -1, -1, 1, true, false, "", "", args.Filter, false, "",
                     null, out total, out key, out added, ref error, ref proxy, ref message);
             }
-            PromptClick?.Invoke(this, e);
+        }
+
+        private global::Controls.BindableListControl m_List;
+
+        /// <summary>The editor's rows in the list under its box: their columns those of ListColumns (or the prompt object's
+        /// shown result columns) under the captions of the prompt object's result configuration, the constants the page's
+        /// PromptConstData leaves.</summary>
+        private void ShowList()
+        {
+            System.Data.DataView rows = m_Box.DataSource as System.Data.DataView ?? (m_Box.DataSource as System.Data.DataTable)?.DefaultView;
+            if (rows == null)
+                return;
+            if (m_List == null)
+            {
+                m_List = new global::Controls.BindableListControl(m_Box.hir(), m_Box.Width);
+                m_List.PromptReturn += (s, e) => ChooseListRow(e.SelectedDataRow);
+                m_List.AddClicked += (s, e) => OnListButtonClick(PopupAddClicked);
+                m_List.ManageClicked += (s, e) => OnListButtonClick(PopupManageClicked);
+            }
+            if (PromptConstData != null)
+            {
+                PromptConstDataArgs constArgs = new PromptConstDataArgs(FieldName, "");
+                PromptConstData(this, constArgs);
+                rows.RowFilter = constArgs.CustomerCriteria;
+            }
+            List<string> columns = new List<string>(ListColumns);
+            System.Data.DataTable config = PromptBizObjID > 0 ? ZalveZa.ConfigData.RequestBizObjData.Request(PromptBizObjID, "_BizResult") : null;
+            if (config != null)
+                foreach (System.Data.DataRow field in config.Select("", "ShowSeq"))
+                {
+                    string name = Convert.ToString(field["FieldName"]).Trim();
+                    if (!rows.Table.Columns.Contains(name))
+                        continue;
+                    rows.Table.Columns[name].Caption = Convert.ToString(field["FieldCaption"]).Trim();
+                    if (ListColumns.Count == 0 && Convert.ToInt32(field["Visible"]) != 0)
+                        columns.Add(name);
+                }
+            m_List.ManageButtonVisible = PopupManageButtonVisible;
+            m_List.Width = Math.Max(m_Box.Width, 120);
+            m_List.ListColumns = columns;
+            m_List.ItemList = rows;
+            // under the box, above it where the screen ends below
+            Rectangle area = Screen.FromControl(m_Box).WorkingArea;
+            Point at = m_Box.PointToScreen(new Point(0, m_Box.Height));
+            if (at.Y + m_List.Height > area.Bottom)
+                at.Y -= m_List.Height + m_Box.Height;
+            if (at.X + m_List.Width > area.Right)
+                at.X = area.Right - m_List.Width;
+            m_List.Location = at;
+            m_List.Show();
+            m_List.BringToFront();
+        }
+
+        /// <summary>A row chosen in the list: the editor's row (SelectedIndex), returned as the prompt's return.</summary>
+        private void ChooseListRow(System.Data.DataRow row)
+        {
+            System.Data.DataView rows = m_Box.DataSource as System.Data.DataView ?? (m_Box.DataSource as System.Data.DataTable)?.DefaultView;
+            for (int i = 0; rows != null && i < rows.Count; i++)
+                if (rows[i].Row == row)
+                {
+                    m_Box.SelectedIndex = i;
+                    m_Box.ResetValueChangedByEdit();
+                    m_Box.FirePromptReturn(new PromptReturnArgs(row, rows.Table));
+                    return;
+                }
+        }
+
+        /// <summary>The list's add or manage button: the page's handler (an add page opened as a dialog); the prompt object's
+        /// rows read again after it, so the list holds a code it added and the editor shows its chosen row.</summary>
+        private void OnListButtonClick(HandledEventHandler handler)
+        {
+            m_List.Hide();
+            handler?.Invoke(this, new HandledEventArgs());
+            if (PromptBizObjID <= 0)
+                return;
+            object id = SelectedID;
+            m_Box.DataSource = null;
+            LoadList();
+            if (id != DBNull.Value)
+                SelectedID = id;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_List != null)
+                m_List.Dispose();
+            base.Dispose(disposing);
         }
 
         public virtual void OnPromptPageCreated(PromptPageCreatedArgs args)
@@ -234,7 +332,7 @@ namespace ZalveZa.Controls
         public static explicit operator TSTextBox(TSEditor editor) { return editor == null ? null : editor.m_Box; }
 
         /// <summary>Whether the look-up shows its button to maintain the codes (SM fields hide it).</summary>
-        public bool PopupManageButtonVisible { get; set; }
+        public bool PopupManageButtonVisible { get { return m_Box.PopupManageButtonVisible; } set { m_Box.PopupManageButtonVisible = value; } }
 
         /// <summary>Asks for the filter of the editor's constant list (AM criteria limit their choices by it).</summary>
         public event PromptConstDataEventHandler PromptConstData;

@@ -195,16 +195,18 @@ namespace Tests.Client
                 .Concat(parent.Controls.Cast<Control>().SelectMany(c => Buttons(c, name)));
         }
 
-        /// <summary>Clicks the editor's shown, enabled "..." button and chooses, in the list it opens, the row whose column holds
+        /// <summary>Clicks the editor's shown, enabled "..." button and chooses, in the list it shows, the row whose column holds
         /// that value.</summary>
         protected static void Pick(ZalveZa.UIControl.ITSEditor editor, string column, string value)
         {
             Button button = ((Control)editor).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single();
             Assert.True(button.Visible && button.Enabled, "the prompt button of " + editor.JFieldName + " is not shown or enabled");
             button.PerformClick();
-            int row = ((System.Data.DataView)((ZalveZa.Controls.TSEditor)editor).DataSource).Cast<System.Data.DataRowView>().ToList().FindIndex(r => r[column].ToString().TrimEnd() == value);
+            Controls.BindableListControl list = Application.OpenForms.OfType<Controls.BindableListControl>().LastOrDefault(f => f.Visible);
+            Assert.True(list != null, "the prompt button of " + editor.JFieldName + " opened no list");
+            int row = list.ItemList.Cast<System.Data.DataRowView>().ToList().FindIndex(r => r[column].ToString().TrimEnd() == value);
             Assert.True(row >= 0, value + " is not in the list of " + editor.JFieldName);
-            editor.SelectedIndex = row;
+            list.OnSelected(row);
         }
 
         /// <summary>Clicks the button of the grid's shown cell of that column and chooses, in the list it opens, the row

@@ -15,8 +15,9 @@ namespace Tests.Client
         public SBMenuJobsTests(ServerHostFixture fixture) { }
 
         /// <summary>用户管理 (210) lists the users; its 新增用户 opens the user's page (216), whose save refuses an empty
-        /// 用户名 with the page's own message and then adds the user with the group moved into it: the list shows the user
-        /// after the page's 关闭, and the user's row opens it again with its name and group read back.</summary>
+        /// 用户名 with the page's own message and then adds the user with the group moved into it and the employee its 职员's
+        /// list adds: the list shows the user after the page's 关闭, and the user's row opens it again with its name and group
+        /// read back.</summary>
         [Fact]
         public void UsersPageAddsAUserThatItListsAndOpensAgain()
         {
@@ -39,6 +40,20 @@ namespace Tests.Client
                 ZalveZa.Controls.TSEditor employee = (ZalveZa.Controls.TSEditor)FindEditor(user, "EmployeeNCodeID");
                 Pick(employee, "NCodeName", "王会计");
                 Assert.Equal("王会计", employee.Text);
+                // a new employee instead, by its list's add button: the typed name on the employee's page (31002) in a
+                // dialog, saved there and returned into the editor
+                employee.Text = "赵六";
+                WhenDialogShows<ZalveZa.BD.NCode_d>(page =>
+                {
+                    Assert.Equal("赵六", FindEditor(page, "NCodeName").Text.TrimEnd());
+                    FindEditor(page, "EmployeeNo").Text = "E-02";
+                    FindButton(page, "AddSubmitOnly").PerformClick();
+                });
+                employee.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
+                Application.OpenForms.OfType<Controls.BindableListControl>().Last(f => f.Visible).Controls.OfType<Button>()
+                    .Single(b => b.Visible && b.Text == "+").PerformClick();
+                Check();
+                Assert.Equal("赵六", employee.Text);
                 // its groups' tab
                 TabControl tabs = (TabControl)user.Controls.Find("tabMain", true).Single();
                 tabs.SelectedTab = tabs.TabPages["tpUserGroup"];
@@ -49,7 +64,7 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("销售组", Convert.ToString(Scalar("select g.UserGroup from dbo.SBUser u, dbo.SBUserRelation r, dbo.SBUserGroup g "
                     + "where r.UserID = u.UserID and g.UserGroupID = r.UserGroupID and u.LoginName = N'clerk'")).TrimEnd());
-                Assert.Equal("王会计", Convert.ToString(Scalar("select c.NCodeName from dbo.SBUser u, dbo.BDNCode c where c.NCodeItemID = u.EmployeeNCodeID and u.LoginName = N'clerk'")));
+                Assert.Equal("赵六", Convert.ToString(Scalar("select c.NCodeName from dbo.SBUser u, dbo.BDNCode c where c.NCodeItemID = u.EmployeeNCodeID and u.LoginName = N'clerk'")));
                 Press(user, "btnClose");
                 FindButton(list, "btnRefresh").PerformClick();
                 Check();

@@ -637,6 +637,15 @@ namespace ZalveZa.SBBase.Adapter
         /// <param name="o"></param>
         private void ceEmployeeNCodeID_PopupAddClicked(object e, System.ComponentModel.HandledEventArgs o)
         {
+            try
+            {
+                ZalveZa.BD.CommonPopupManager.PopupMakeBillEmpNCodeIDClick(e, ZalveZa.SM.PopupClickType.AddClick);
+                o.Handled = true;
+            }
+            catch (Exception ex)
+            {
+                WinFunction.DealWithError(ex);
+            }
         }
 
         /// <summary>
