@@ -8799,6 +8799,163 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 241, N'�
 -- generic pages (100-117) open from a page or a button with its object, key or caller's values, or from no code (303,
 -- 306, 113); the reports show through RequestReport, and no built factory names a page of PT, WP or TD
 
+-- issue 39: coding tree and its codes
+-- The coding tree (编码分类, page 31011 over object 31011, select type 3101101) lists the code classes of dbo.BDNCodeClass
+-- (widened by the columns the tree reads and 043's DALBDNCodeClass writes: ShowSeq, BizObjID, ClassIsUserDefine) as its
+-- class nodes (fTVItemID the class's negative id, so it meets no code's id), each class's codes under them (a code
+-- without a parent under its class's node); the main menu opens it over every class. A node clicked opens the list of
+-- the codes under it beside the tree (page 31012 over the class's object), whose toolbar adds (OA) and opens (OE) a
+-- code on 31002 (NCode_d over that object, in the chosen class) and runs the actions NCodePageRight_Query answers (C1):
+-- 31071 items, saved with their unit group by MM's 1001905 (BLLMMItemBase.InsertMaterial: the code row of class 3 and
+-- dbo.MMItemBase); 31072 suppliers, by BD's 1014700 (BLLBDSupplier.Insert: the code row of class 7 and dbo.BDSupplier,
+-- widened by the columns 043's DALBDSupplier writes); 31074 employees, with the page and saves of the employees' 10011;
+-- 31012 the other classes, by BD's 1001700 (BLLBDNCode.Insert, the class the page's); 31073 lists, without adding, the
+-- customers, warehouses and locations, which their own pages enter (客户 31001, 库存编码 31057, 库位 31029). The code
+-- is made from the name. The units' page (1022) is opened by no page or menu, so the plainest unit group (件, its base
+-- unit 件) is shipped; an item's unit is chosen from the unit groups (object 10170's rows). dbo.BDSupplierItem: a
+-- supplier's own code and name of an item (043's DALBDSupplierItem), read by PM's order lines (1103204) when their
+-- supplier is entered.
+alter table dbo.BDNCodeClass add ShowSeq t_ID null
+alter table dbo.BDNCodeClass add BizObjID t_ID null
+alter table dbo.BDNCodeClass add ClassIsUserDefine t_Bool not null default 0
+alter table dbo.BDSupplier add ShortName t_nDesc null
+alter table dbo.BDSupplier add Address t_nDesc null
+alter table dbo.BDSupplier add RegionNCodeID t_BigID null
+alter table dbo.BDSupplier add ContactMan t_Desc null
+alter table dbo.BDSupplier add PhoneNumber t_Desc null
+alter table dbo.BDSupplier add FaxNumber t_Desc null
+alter table dbo.BDSupplier add Postalcode t_Desc null
+alter table dbo.BDSupplier add PostalAddress t_nDesc null
+alter table dbo.BDSupplier add BankInfo t_nDesc null
+alter table dbo.BDSupplier add BankAccountInfo t_nDesc null
+alter table dbo.BDSupplier add MobilePhoneNo t_nUser null
+alter table dbo.BDSupplier add SupplierTypeNCodeID t_BigID null
+alter table dbo.BDSupplier add NCode t_NumCode null
+alter table dbo.BDSupplier add NCodeName t_nDesc null
+alter table dbo.BDSupplier add NCodeNameFull t_nLongDesc null
+alter table dbo.BDSupplier add WebURL t_nDesc null
+alter table dbo.BDSupplier add ChangedBy t_nUser null
+alter table dbo.BDSupplier add ChangeTime datetime null
+create table dbo.BDSupplierItem (
+	SupplierItemID		t_BigID identity(1, 1) primary key,
+	SupplierNCodeID		t_BigID null,
+	ItemNCodeID		t_BigID null,
+	SupplierItemNCode	t_nDesc null,
+	SupplierItemName	t_nDesc null,
+	Description		t_nDesc null
+)
+go
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1, N'部门' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 3, N'物料' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 7, N'供应商' )
+update dbo.BDNCodeClass set BizObjID = case when NCodeClassID = 3 then 31071 when NCodeClassID = 7 then 31072 when NCodeClassID = 9 then 31074
+	when NCodeClassID in ( 4, 5, 6 ) then 31073 else 31012 end,
+	ShowSeq = case NCodeClassID when 3 then 1 when 7 then 2 when 6 then 3 when 9 then 4 when 1 then 5 when 4 then 6 end
+insert dbo.MMUOMGroup ( UOMGroup, ApproveStatus ) values ( N'件', 2 )
+insert dbo.MMUOM ( UOMGroupID, UOM, IsBaseUOM ) select UOMGroupID, N'件', 1 from dbo.MMUOMGroup where UOMGroup = N'件'
+update dbo.MMUOMGroup set UOMGroupBaseUOMID = ( select UOMID from dbo.MMUOM where UOM = N'件' ) where UOMGroup = N'件'
+update dbo.SBMenu set PageURL = '31011?_BizObjID=31011' where MenuID = 2003
+go
+create view dbo.BDNCodeClassTreeQuery as
+select -NCodeClassID as NCodeItemID, -NCodeClassID as fTVItemID, 0 as fTVParentItemID, NCodeClassName as fTVItemText,
+	N'' as fTVItemName, NCodeClassName as NCodeNameFull, N'' as Description, isnull(BizObjID, 31012) as BizObjID, NCodeClassID as fTVNCodeClassID,
+	0 as fTVNCodeIsLeaf, 0 as NCodeForbidden, isnull(ShowSeq, NCodeClassID) as ShowSeq, isnull(ShowType, 0) as ShowType, ClassIsUserDefine, 0 as NCodeLevel
+from dbo.BDNCodeClass
+union all
+select n.NCodeItemID, n.NCodeItemID, isnull(n.ParentNCodeItemID, -n.NCodeClassID), n.NCode, n.NCodeName, n.NCodeNameFull,
+	n.Description, isnull(k.BizObjID, 31012), n.NCodeClassID, n.NCodeIsLeaf, n.NCodeForbidden, n.NCodeItemID, 0, 0, n.NCodeLevel
+from dbo.BDNCode n left join dbo.BDNCodeClass k on k.NCodeClassID = n.NCodeClassID
+go
+create view dbo.BDNCodeClassRightQuery as
+select NCodeItemID, NCodeClassID, NCode, NCodeName, Description, cast(isnull(ParentNCodeItemID, -NCodeClassID) as varchar(20)) as fTVParentItemID,
+	NCodeIsLeaf, NCodeForbidden, NCodeApproved
+from dbo.BDNCode
+go
+create view dbo.BDSupplierRecordQuery as
+select c.NCodeItemID, c.NCodeClassID, c.NCode, c.NCodeName, c.Description, s.ContactMan, s.PhoneNumber, s.Address
+from dbo.BDNCode c left join dbo.BDSupplier s on s.NCodeItemID = c.NCodeItemID
+go
+update dbo.ERP_SPType set SPName = 'BDNCodeClassTreeQuery' where SPType = 3101101
+update dbo.ERP_SPType set SPName = 'BDNCodeClassRightQuery' where SPType = 3101201
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 3107201, 'BDSupplierRecordQuery', 'NCodeItemID' )
+update dbo.ERP_BizObj set EditPageType = 31002 where BizObjID = 31012
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 31071, N'物料', 'NCodeItemID', 'NCodeItemID', 3101201, 10130, 31002, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 31072, N'供应商', 'NCodeItemID', 'NCodeItemID', 3101201, 3107201, 31002, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 31073, N'编码', 'NCodeItemID', 'NCodeItemID', 3101201, null, null, 1, 1, 0 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+values ( 31074, N'职员', 'NCodeItemID', 'NCodeItemID', 3101201, 1001103, 31002, 1, 1, 0 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue,
+	HasPrompt, PromptBizObjID, NCodeClassID, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSInitTextColumn )
+select 31074, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue,
+	HasPrompt, PromptBizObjID, NCodeClassID, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSInitTextColumn
+from dbo.ERP_BizMaintenance where BizObjID = 10011
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName )
+select 31074, GroupSeq, GroupName from dbo.ERP_BizMTGroup where BizObjID = 10011
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+select 31074, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit
+from dbo.ERP_BizMTButton where BizObjID = 10011
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select b.BizObjID, r.ShowSeq, r.FieldName, r.FieldName, r.FieldCaption, r.DataType, 100, r.Visible, r.Visible, 1, 1, 1, 1, 25
+from ( select 31071 as BizObjID union all select 31072 union all select 31073 union all select 31074 ) b cross join ( select ShowSeq, FieldName, FieldCaption, DataType, Visible from dbo.ERP_BizResult where BizObjID = 31012 ) r
+-- the lists' toolbar (31012 and the classes' objects): add and open a code, and NCodePageRight_Query's own actions
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+select b.BizObjID, t.Seq, t.Action, t.Caption, t.ButtonCall, 1, 1, 1, 1, 1, 1, 1
+from ( select 31012 as BizObjID union all select 31071 union all select 31072 union all select 31073 union all select 31074 ) b cross join (
+	select 1 as Seq, 'btnOpenAdd' as Action, N'新增' as Caption, 'OA' as ButtonCall union all
+	select 2, 'btnOpenEdit', N'修改', 'OE' union all
+	select 3, 'btnBatchEdit', N'批量修改', 'C1' union all
+	select 4, 'btnUnForbid', N'反禁用', 'C1' union all
+	select 5, 'btnAccessory', N'附件', 'C1' union all
+	select 6, 'btnImage', N'图片', 'C1' union all
+	select 7, 'btnInCome', N'导入图片', 'C1' union all
+	select 8, 'btnOutCome', N'导出图片', 'C1' ) t
+where b.BizObjID <> 31073 or t.ButtonCall = 'C1'
+-- a code's own page (31002): its name needed; the code is made from the name
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
+select b.BizObjID, f.ShowSeq, f.FieldName, f.FieldCaption, f.DataType, 0, f.Visible, f.Visible, f.Visible, f.Visible, f.Visible, f.ReadOnlyAdd, f.ReadOnlyAdd,
+	f.CanBeEmpty, f.MaxLength, f.EditorRow, 0, 2, 1, f.DefaultValue
+from ( select 31012 as BizObjID union all select 31071 union all select 31072 ) b cross join (
+	select 1 as ShowSeq, 'NCodeItemID' as FieldName, N'编码ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible, 1 as ReadOnlyAdd, 1 as CanBeEmpty, 20 as MaxLength, 0 as EditorRow, null as DefaultValue union all
+	select 2, 'NCode', N'编码', 't_NumCode', 1, 1, 1, 100, 1, null union all
+	select 3, 'NCodeName', N'名称', 't_nDesc', 1, 0, 0, 255, 2, null ) f
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
+values ( 31072, 4, 'NCodeClassID', N'编码类型', 't_ID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1, '7' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 31012, 4, 'NCodeClassID', N'编码类型', 't_ID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select 31072, f.ShowSeq, f.FieldName, f.FieldCaption, 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, f.EditorRow, 0, 2, 1
+from ( select 5 as ShowSeq, 'ContactMan' as FieldName, N'联系人' as FieldCaption, 3 as EditorRow union all
+	select 6, 'PhoneNumber', N'电话', 4 union all
+	select 7, 'Address', N'地址', 5 ) f
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
+values ( 31071, 4, 'ItemType', N'物料类型', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1, '0' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 31071, 5, 'UOMGroupID', N'计量单位', 't_ID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 3, 0, 2, 1, 1, 10170, 'UOMGroupID', 'UOMGroupID', 'UOMGroup', 'UOMGroup', 'UOMGroup' )
+update dbo.ERP_BizObj set TSIDColumnName = 'UOMGroupID', TSCodeColumnName = 'UOMGroup', TSTextColumnName = 'UOMGroup', TSListColumns = 'UOMGroup' where BizObjID = 10170
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10170, 1, 'UOMGroupID', 'UOMGroupID', N'单位组ID', 't_ID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10170, 2, 'UOMGroup', 'UOMGroup', N'计量单位', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 31012, 0, N'编码' )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 31071, 0, N'物料' )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 31072, 0, N'供应商' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 31012, 1, 'AddSubmitOnly', N'保存', 'VF&RF&SP-1001700&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 31012, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1001701&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 31071, 1, 'AddSubmitOnly', N'保存', 'VF&RF&SP-1001905&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 31071, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1001906&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 31072, 1, 'AddSubmitOnly', N'保存', 'VF&RF&SP-1014700&EV', 1, 1, 1, 1, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 31072, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1014701&EV', 1, 1, 0, 0, 1, 1 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -99,8 +99,8 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>The coding tree (编码分类: page 31011 over business object 31011, class 3): the class's codes read from the
-        /// database into the tree, a code's children on its expansion (the forbidden one too), and the selected code's child codes not forbidden
+        /// <summary>The coding tree (编码分类: page 31011 over business object 31011): the class 物料's codes read from the
+        /// database into the tree on its expansion, a code's children (the forbidden one too), and the selected code's child codes not forbidden
         /// listed beside the tree (31012).</summary>
         [Fact]
         public void CodingTreeShowsTheClassCodesAndTheSelectedCodesChildren()
@@ -114,7 +114,11 @@ namespace Tests.Client
 
                 Control page = Open(main, "编码分类");
                 TreeView tree = page.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
-                TreeNode profiles = Assert.Single(Assert.Single(tree.Nodes.Cast<TreeNode>()).Nodes.Cast<TreeNode>());
+                TreeNode items = Assert.Single(tree.Nodes.Cast<TreeNode>()).Nodes.Cast<TreeNode>().Single(n => n.Text == "物料");
+                items.Expand();
+                Application.DoEvents();
+                Check();
+                TreeNode profiles = Assert.Single(items.Nodes.Cast<TreeNode>());
                 Assert.Equal("PF(型材)", profiles.Text);
                 profiles.Expand();
                 Application.DoEvents();

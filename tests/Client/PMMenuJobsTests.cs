@@ -27,8 +27,8 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (20, 'M01', N'型材甲')");
                 Sql("insert dbo.MMUOMGroup (UOMGroup) values (N'支')");
-                Sql("insert dbo.MMUOM (UOMGroupID, UOM, IsBaseUOM) select UOMGroupID, N'支', 1 from dbo.MMUOMGroup");
-                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, UOMGroupID) select n.NCodeItemID, n.NCodeName, g.UOMGroupID from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = 'M01'");
+                Sql("insert dbo.MMUOM (UOMGroupID, UOM, IsBaseUOM) select UOMGroupID, N'支', 1 from dbo.MMUOMGroup where UOMGroup = N'支'");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, UOMGroupID) select n.NCodeItemID, n.NCodeName, g.UOMGroupID from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = 'M01' and g.UOMGroup = N'支'");
 
                 // an order of glass with its line, already in the database
                 Sql("insert dbo.PMPurchaseOrderHeader (BillCoding, PurchaseBillType, BillDate) values (N'PO-0100', 2, '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");

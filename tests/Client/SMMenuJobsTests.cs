@@ -218,7 +218,7 @@ namespace Tests.Client
                     + "insert dbo.MMUOM ( UOMGroupID, UOM, IsBaseUOM ) select UOMGroupID, N'支', 1 from dbo.MMUOMGroup where UOMGroup = N'支' "
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 1, N'DP-M3', N'型材M3' ) "
                     + "insert dbo.MMItemBase ( NCodeItemID, NCodeName, ItemType, UOMGroupID, UseItemAttrib1 ) select n.NCodeItemID, n.NCodeName, 1, g.UOMGroupID, 1 "
-                    + "from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = N'DP-M3' "
+                    + "from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = N'DP-M3' and g.UOMGroup = N'支' "
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, PreferenceBill, BillVersionDone, ApproveStatus, IsCompleted, IsCanceled ) "
                     + "values ( 8703, N'DS-8703', '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 55, 20, 0, 0, 0, 0 ) "
                     + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty, SndInvoiceQty, ItemAttrib1, DetailIndex ) select 8703, NCodeItemID, 18, 3, 6000, 0 from dbo.BDNCode where NCode = N'DP-M3'");

@@ -58,10 +58,10 @@ namespace Tests.Database
         {
             long length = Convert.ToInt64(Run(1017001, "UOMGroup", "Length")["@UOMGroupID"]);
             long metre = Unit(length, "m"), centimetre = Unit(length, "cm");
-            DataTable units = DBHelper.ExecuteQuery(args, "select UOMID, IsBaseUOM from dbo.MMUOM order by UOMID");
+            DataTable units = DBHelper.ExecuteQuery(args, "select UOMID, IsBaseUOM from dbo.MMUOM where UOMGroupID = " + length + " order by UOMID");
             Assert.True(Convert.ToBoolean(units.Rows[0]["IsBaseUOM"]));
             Assert.False(Convert.ToBoolean(units.Rows[1]["IsBaseUOM"]));
-            Assert.Equal(metre, Convert.ToInt64(DBHelper.ExecuteQuery(args, "select UOMGroupBaseUOMID from dbo.MMUOMGroup").Rows[0][0]));
+            Assert.Equal(metre, Convert.ToInt64(DBHelper.ExecuteQuery(args, "select UOMGroupBaseUOMID from dbo.MMUOMGroup where UOMGroupID = " + length).Rows[0][0]));
 
             // The item's units: the group's base unit is the primary, the item's own second unit is kept.
             Item(1, length, centimetre);
@@ -77,7 +77,7 @@ namespace Tests.Database
 
             // A group items use is not deleted.
             Assert.Equal("当前计量单位已被物料使用，无法删除。", Assert.ThrowsAny<Exception>(() => Run(1017003, "UOMGroupID", length)).Message);
-            Assert.Equal(3, DBHelper.ExecuteQuery(args, "select * from dbo.MMUOM").Rows.Count);
+            Assert.Equal(3, DBHelper.ExecuteQuery(args, "select * from dbo.MMUOM where UOMGroupID in ( " + length + ", " + weight + " )").Rows.Count);
         }
 
         [Fact]
@@ -85,7 +85,7 @@ namespace Tests.Database
         {
             long group = Convert.ToInt64(Run(1017001, "UOMGroup", "Area")["@UOMGroupID"]);
             Run(1017004, "UOMGroupID", group);
-            Assert.Equal(2, Convert.ToInt32(DBHelper.ExecuteQuery(args, "select ApproveStatus from dbo.MMUOMGroup").Rows[0][0]));
+            Assert.Equal(2, Convert.ToInt32(DBHelper.ExecuteQuery(args, "select ApproveStatus from dbo.MMUOMGroup where UOMGroupID = " + group).Rows[0][0]));
         }
     }
 }
