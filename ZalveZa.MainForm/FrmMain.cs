@@ -200,6 +200,11 @@ namespace ZalveZa.MainForm
                 foreach (Control c in page.Controls)
                     if (c.Dock == DockStyle.None)
                         size = new Size(Math.Max(size.Width, c.Right), Math.Max(size.Height, c.Bottom));
+                    else
+                        // a docked panel holding the fields panel (a bill's header): the page grows as the fields panel needs
+                        foreach (Control f in c.Controls)
+                            if (f.Dock == DockStyle.None)
+                                size = new Size(Math.Max(size.Width, page.Width - c.Width + f.Right), Math.Max(size.Height, page.Height - c.Height + f.Bottom));
                 dialog.ClientSize = size;
                 page.Dock = DockStyle.Fill;
                 dialog.Controls.Add(page);
