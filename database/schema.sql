@@ -8850,7 +8850,7 @@ insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 3, N'物料' )
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 7, N'供应商' )
 update dbo.BDNCodeClass set BizObjID = case when NCodeClassID = 3 then 31071 when NCodeClassID = 7 then 31072 when NCodeClassID = 9 then 31074
 	when NCodeClassID in ( 4, 5, 6 ) then 31073 else 31012 end,
-	ShowSeq = case NCodeClassID when 3 then 1 when 7 then 2 when 6 then 3 when 9 then 4 when 1 then 5 when 4 then 6 end
+	ShowSeq = case NCodeClassID when 3 then 1 when 7 then 2 when 6 then 3 when 9 then 4 when 1 then 5 when 4 then 6 else 10 + NCodeClassID end
 insert dbo.MMUOMGroup ( UOMGroup, ApproveStatus ) values ( N'件', 2 )
 insert dbo.MMUOM ( UOMGroupID, UOM, IsBaseUOM ) select UOMGroupID, N'件', 1 from dbo.MMUOMGroup where UOMGroup = N'件'
 update dbo.MMUOMGroup set UOMGroupBaseUOMID = ( select UOMID from dbo.MMUOM where UOM = N'件' ) where UOMGroup = N'件'
