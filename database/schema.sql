@@ -2370,7 +2370,8 @@ go
 -- report templates (1063), attachments (1067/1068) and bill coding rules (31026), as tests/Client/BDHostJobTests.cs
 -- opens them against the host.
 -- The coding tree (select type 3101101): every code item of BDNCode as a tree row (a code without a parent is
--- a class's top node, fTVParentItemID 0); the page filters it by fTVNCodeClassID.
+-- a class's top node, fTVParentItemID 0); the page filters it by fTVNCodeClassID. (The coding tree's select types
+-- 3101101 and 3101201 read the classes and their codes since issue 39: its block at the end.)
 create view dbo.BDNCodeTreeQuery as
 select NCodeItemID, NCodeItemID as fTVItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID, NCode as fTVItemText,
 	NCodeName as fTVItemName, NCodeNameFull, Description, 31012 as BizObjID, NCodeClassID as fTVNCodeClassID,
