@@ -8799,6 +8799,34 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 241, N'�
 -- generic pages (100-117) open from a page or a button with its object, key or caller's values, or from no code (303,
 -- 306, 113); the reports show through RequestReport, and no built factory names a page of PT, WP or TD
 
+-- issue 39: stock codes, periods, currency
+-- 库存编码 (31057, IMNCodePage) lists the code classes of ShowType 40: the warehouses (4, beside the tree page 31056
+-- over object 304) and their locations (5, page 38032 over object 305). The warehouses' toolbar adds one (新增: the
+-- object's edit page 101, _Add) saved by IM's 30401 (BLLIMWarehouse_Insert: its code row of class 4, coded from its
+-- name's initials, its dbo.IMWarehouse row with its item type, 0 profiles, 1 glass, 2 fittings, by which the stock
+-- bills' warehouse prompts filter, and its default location); 刷新 queries the list again. The page opens the list
+-- in its _Add state.
+update dbo.BDNCodeClass set ShowType = 40 where NCodeClassID in ( 4, 5 )
+update dbo.ERP_BizObj set EditPageType = 101 where BizObjID = 304
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 304, 1, 'btnAdd', N'新增', 'OA', 1, 1, 1, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 304, 2, 'btnRefresh', N'刷新', 'LP', 1, 1, 1, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 304, 1, 'NCodeItemID', N'仓库ID', 't_BigID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 304, 2, 'NCode', N'仓库编码', 't_NumCode', 0, 1, 1, 0, 1, 1, 1, 1, 1, 100, 0, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 304, 3, 'NCodeName', N'仓库名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 0, 255, 1, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 304, 4, 'WarehouseItemType', N'仓库物料类型', 't_Status', 0, 1, 1, 1, 1, 1, 0, 1, 0, 20, 2, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 304, 5, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 1, 255, 3, 0, 2, 1 )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 304, 0, N'仓库' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 304, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-30401&EV', 1, 1, 1, 1, 0, 0 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

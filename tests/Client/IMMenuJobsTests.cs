@@ -28,9 +28,23 @@ namespace Tests.Client
                 Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, " + month.Year + ")");
                 Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (1, " + month.Month + ", '"
                     + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'配件仓')");
-                string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'W1'"));
-                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (" + warehouse + ", 'W1', N'配件仓', 2, 7)");
+                // the fittings' warehouse added in 库存编码: its class 仓库 chosen in the tree, the list's 新增, its name and item type typed
+                Control codes = Open(main, "库存编码");
+                TreeView classes = codes.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
+                classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "仓库");
+                Check();
+                FindButton(codes, "btnAdd").PerformClick();
+                Check();
+                UIDefine added = Assert.IsAssignableFrom<UIDefine>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+                FindEditor(added, "NCodeName").Text = "配件仓";
+                FindEditor(added, "WarehouseItemType").Text = "2";
+                FindButton(added, "btnSaveAdd").PerformClick();
+                Check();
+                string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'配件仓' and WarehouseItemType = 2"));
+                main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == codes);
+                FindButton(codes, "btnRefresh").PerformClick();
+                Check();
+                Assert.Equal(new[] { "PJC" }, Column(Grid(codes), "NCode"));
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");
@@ -51,7 +65,7 @@ namespace Tests.Client
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCode", "F-1201");
                     TypeCell(lines, 0, "PureQty", "4");
                     Type(bill, "SupplierNCodeID", "供应商甲");
-                    Type(bill, "WarehouseNCodeID", "W1");
+                    Type(bill, "WarehouseNCodeID", "PJC");
                     Type(bill, "Description", "采购到货");
                     supplierShown = FindEditor(bill, "SupplierNCodeID").Text;
                     warehouseShown = FindEditor(bill, "WarehouseNCodeID").Text;
@@ -82,7 +96,7 @@ namespace Tests.Client
                 Assert.Equal("采购到货", FindEditor(opened, "Description").Text.TrimEnd());
                 Assert.Equal(new[] { "供应商甲", "配件仓" }, new[] { FindEditor(opened, "SupplierNCodeID").Text, FindEditor(opened, "WarehouseNCodeID").Text });
                 Assert.Equal(new[] { "F-1201" }, Column(opened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray());
-                main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().First();
+                main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == list);
                 FindButton(list, "btnApprove").PerformClick();
                 Check();
                 Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
