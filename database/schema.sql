@@ -8825,6 +8825,9 @@ values ( 304, 5, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 1,
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 304, 0, N'仓库' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 304, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-30401&EV', 1, 1, 1, 1, 0, 0 )
+-- The home currency, which no page enters: the bills' default currency (IsNatural, as PM's and RP's
+-- GetDefaultCurrency read it; the purchase order's field takes CurrencyID 1 as the home one).
+insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, IsNatural ) values ( 1, N'人民币', 1, 1 )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

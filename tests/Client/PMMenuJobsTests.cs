@@ -23,7 +23,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.FDCurrency (CurrencyID, Currency, ExchangeRate, ConvertMode, IsNatural) values (1, N'人民币', 1, 1, 1)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (20, 'M01', N'型材甲')");
                 Sql("insert dbo.MMUOMGroup (UOMGroup) values (N'支')");

@@ -23,7 +23,6 @@ namespace Tests.Database
         {
             Assert.NotNull(started);
             if (Directory.Exists("testdata")) Directory.Delete("testdata", true);
-            Sql("insert dbo.FDCurrency (CurrencyID, Currency) values (1, N'RMB')");
             Sql("insert dbo.PMPurchaseOrderHeader (PurchaseOrderNo, CurrencyID, BDBillClassID) values (5, 1, 3)");
             Sql("insert dbo.PMPurchaseOrderDetail (PurchaseOrderNo) values (6)");
         }
