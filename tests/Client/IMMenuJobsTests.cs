@@ -3,7 +3,7 @@
 // btnAddFitting opens a new fitting purchase receipt (38005 over object 10164, class 102) whose save (btnSaveAdd) writes
 // the bill with its line, numbered by its class; the list shows it and a double click opens it again; its btnApprove
 // approves the chosen bill (1014303: its line posted to the warehouse's balance) and btnUnApprove takes the approval
-// back (1014304).
+// back (1014304). Its warehouse is added first in 库存编码 (31057: the class 仓库 of its tree, the warehouses' 新增).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -23,12 +23,8 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // this month's open period, the fittings' warehouse, a fitting, and a receipt already in the database
-                DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, " + month.Year + ")");
-                Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (1, " + month.Month + ", '"
-                    + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
-                // the fittings' warehouse added in 库存编码: its class 仓库 chosen in the tree, the list's 新增, its name and item type typed
+                // no fiscal period in the database (no page makes one): the receipt is saved, approved and taken back without one.
+                // The fittings' warehouse added in 库存编码: its class 仓库 chosen in the tree, the list's 新增, its name and item type typed
                 Control codes = Open(main, "库存编码");
                 TreeView classes = codes.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
                 classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "仓库");
@@ -45,6 +41,7 @@ namespace Tests.Client
                 FindButton(codes, "btnRefresh").PerformClick();
                 Check();
                 Assert.Equal(new[] { "PJC" }, Column(Grid(codes), "NCode"));
+                // a supplier, a fitting, and a receipt already in the database
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");
