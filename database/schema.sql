@@ -8825,6 +8825,15 @@ values ( 304, 5, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 1,
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 304, 0, N'仓库' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 304, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-30401&EV', 1, 1, 1, 1, 0, 0 )
+-- The locations beside the tree (38032 over object 305) likewise: 新增 opens the object's edit page 101 (saved by IM's
+-- 30500), 刷新 queries again, and 反禁用, which its presentation answers (C1), opens the forbidden codes (31007).
+update dbo.ERP_BizObj set EditPageType = 101 where BizObjID = 305
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 305, 1, 'btnAdd', N'新增', 'OA', 1, 1, 1, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 305, 2, 'btnRefresh', N'刷新', 'LP', 1, 1, 1, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 305, 3, 'btnUnForbid', N'反禁用', 'C1', 1, 1, 1, 1, 1, 1, 1, 1, 1 )
 -- The home currency, which no page enters: the bills' default currency (IsNatural, as PM's and RP's
 -- GetDefaultCurrency read it; the purchase order's field takes CurrencyID 1 as the home one).
 insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, IsNatural ) values ( 1, N'人民币', 1, 1 )
