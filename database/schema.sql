@@ -8837,6 +8837,8 @@ values ( 305, 3, 'btnUnForbid', N'反禁用', 'C1', 1, 1, 1, 1, 1, 1, 1, 1, 1 )
 -- The home currency, which no page enters: the bills' default currency (IsNatural, as PM's and RP's
 -- GetDefaultCurrency read it; the purchase order's field takes CurrencyID 1 as the home one).
 insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, IsNatural ) values ( 1, N'人民币', 1, 1 )
+-- No fiscal year or period is shipped: 会计期间 (38008) lists and closes them, no page or server code makes one, and
+-- the stock bills are saved and approved without one.
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
