@@ -8819,6 +8819,23 @@ update dbo.ERP_BizMaintenance set Visibility = 1 where BizObjID = 10011 and Fiel
 update dbo.ERP_BizMTButton set ButtonCall = 'RF&SP-1001100&EV&POP' where BizObjID = 10011 and MTButtonAction = 'AddSubmitOnly'
 go
 
+-- issue 39: the lists of the purchase criteria and the customer's add
+-- The purchase orders' criteria panel (PurchaseHeaderCriterial): its supplier's list (txtSupplier, prompt object 10147)
+-- the suppliers of PM's prompt (select type 1017600 over dbo.PMSupplierPrompt, as object 10176); its order status's
+-- (txtBillStatus, object 187's constants of the field PurchaseStatus) the lines' states: to receive, partly, in full.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 10147, N'供应商', 'NCodeItemID', 'NCodeItemID', 1017600, 1, 1, 0, 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10147, 1, 'NCodeItemID', 'NCodeItemID', N'供应商ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10147, 2, 'NCode', 'NCode', N'供应商编码', 't_Code', 100, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10147, 3, 'NCodeName', 'NCodeName', N'供应商名称', 't_nDesc', 150, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'PurchaseStatus', 1, N'未入库' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'PurchaseStatus', 2, N'部分入库' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'PurchaseStatus', 3, N'已入库' )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -143,7 +143,8 @@ namespace ZalveZa.Controls
         /// <summary>
         /// A prompt cell's button clicked: a cell without a list of its own gets the rows of its column's prompt object
         /// (PromptBizObjID, criteria those the page's CellPromptBizObjCreated gives) as its list, as TSEditor's prompt
-        /// click loads them, before the grid shows it; a row chosen there is the cell's prompt return.
+        /// click loads them, headed by the captions of that object's result configuration, before the grid shows it; a row
+        /// chosen there is the cell's prompt return.
         /// </summary>
         protected internal override void OnCellPromptClick(CellPromptClickEventArgs e)
         {
@@ -162,6 +163,7 @@ namespace ZalveZa.Controls
                     ref errorDataBase, ref errorDataProxy, ref errorDescription);
                 if (errorDescription != "")
                     throw new Exception(errorDescription);
+                TSEditor.SetListCaptions(rows.Table, info.PromptBizObjID);
                 cell.DataSource = rows;
             }
             base.OnCellPromptClick(e);

@@ -243,21 +243,10 @@ namespace ZalveZa.Controls
                 PromptConstData(this, constArgs);
                 rows.RowFilter = constArgs.CustomerCriteria;
             }
-            List<string> columns = new List<string>(ListColumns);
-            System.Data.DataTable config = PromptBizObjID > 0 ? ZalveZa.ConfigData.RequestBizObjData.Request(PromptBizObjID, "_BizResult") : null;
-            if (config != null)
-                foreach (System.Data.DataRow field in config.Select("", "ShowSeq"))
-                {
-                    string name = Convert.ToString(field["FieldName"]).Trim();
-                    if (!rows.Table.Columns.Contains(name))
-                        continue;
-                    rows.Table.Columns[name].Caption = Convert.ToString(field["FieldCaption"]).Trim();
-                    if (ListColumns.Count == 0 && Convert.ToInt32(field["Visible"]) != 0)
-                        columns.Add(name);
-                }
+            List<string> shown = SetListCaptions(rows.Table, PromptBizObjID);
             m_List.ManageButtonVisible = PopupManageButtonVisible;
             m_List.Width = Math.Max(m_Box.Width, 120);
-            m_List.ListColumns = columns;
+            m_List.ListColumns = ListColumns.Count == 0 ? shown : new List<string>(ListColumns);
             m_List.ItemList = rows;
             // under the box, above it where the screen ends below
             Rectangle area = Screen.FromControl(m_Box).WorkingArea;
@@ -269,6 +258,25 @@ namespace ZalveZa.Controls
             m_List.Location = at;
             m_List.Show();
             m_List.BringToFront();
+        }
+
+        /// <summary>Heads the list's columns with the captions of the prompt object's result configuration; its shown
+        /// (Visible) columns among them, in their order (the grid's cell list takes the captions too).</summary>
+        internal static List<string> SetListCaptions(System.Data.DataTable rows, int promptBizObjID)
+        {
+            List<string> shown = new List<string>();
+            System.Data.DataTable config = promptBizObjID > 0 ? ZalveZa.ConfigData.RequestBizObjData.Request(promptBizObjID, "_BizResult") : null;
+            if (config != null)
+                foreach (System.Data.DataRow field in config.Select("", "ShowSeq"))
+                {
+                    string name = Convert.ToString(field["FieldName"]).Trim();
+                    if (!rows.Columns.Contains(name))
+                        continue;
+                    rows.Columns[name].Caption = Convert.ToString(field["FieldCaption"]).Trim();
+                    if (Convert.ToInt32(field["Visible"]) != 0)
+                        shown.Add(name);
+                }
+            return shown;
         }
 
         /// <summary>A row chosen in the list: the editor's row (SelectedIndex), returned as the prompt's return.</summary>

@@ -47,6 +47,8 @@ namespace Tests.Client
                     // the line's item chosen in its cell's list, its quantity typed
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCode", "M01");
+                    // its list headed by the items' captions
+                    Assert.Equal("物料编码", Application.OpenForms.OfType<Controls.BindableListControl>().Last().Controls.OfType<ListView>().Single().Columns[0].Text);
                     TypeCell(lines, 0, "PurchaseQty", "6");
 
                     // saved without its supplier: the field check's message, nothing written
@@ -97,6 +99,13 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.PMPurchaseOrderHeader where PurchaseOrderNo = " + no)));
                 Assert.DoesNotContain("PO-0101", Column(Grid(list), "PurchaseOrderCoding"));
+
+                // the criteria panel's lists: the supplier picked from its list, the order status chosen from the lines' states
+                ZalveZa.Controls.TSEditor criteriaSupplier = (ZalveZa.Controls.TSEditor)FindEditor(list, "txtSupplier");
+                Pick(criteriaSupplier, "NCode", "S01");
+                Assert.Equal("供应商甲", criteriaSupplier.Text);
+                Pick(FindEditor(list, "txtBillStatus"), "ConstText", "未入库");
+                Assert.Equal("未入库", FindEditor(list, "txtBillStatus").Text);
                 main.Close();
             }
         }
