@@ -3212,7 +3212,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10003, 6, 'Address', N'地址', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 5, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10003, 0, N'客户' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10003, 1, 'AddSubmitOnly', N'保存', 'VF&RF&SP-1000306&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10003, 1, 'AddSubmitOnly', N'保存', 'VF&RF&SP-1000306&EV&POP', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10003, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1000307&EV', 1, 1, 0, 0, 1, 1 )
 -- The list's toolbar: add (OA) and open the chosen row (OE) on the edit page above, and the refresh: the list queried
@@ -6370,7 +6370,7 @@ go
 -- on opening, its result reads the customers not forbidden by select type 31100 (BD's customers with their codes) and
 -- their orders by 80300, one row a customer with its mobile number and order numbers.
 create view dbo.BDCustomer4Select as
-select c.NCodeItemID, n.NCode, n.NCodeName, c.MobilePhoneNo, n.NCodeForbidden,
+select c.NCodeItemID, n.NCode, n.NCodeName, c.MobilePhoneNo, n.NCodeForbidden, n.NCodeClassID, c.NCodeNameFull, c.Address, c.PhoneNumber, c.FaxNumber,
 	isnull(c.CustomerAdvanceReceived, 0) - isnull(c.CustomerPaymentAmount, 0) as CustomerLeaveAdvanceAmount
 from dbo.BDCustomer c inner join dbo.BDNCode n on n.NCodeItemID = c.NCodeItemID
 go
@@ -8834,6 +8834,19 @@ values ( 10147, 3, 'NCodeName', 'NCodeName', N'供应商名称', 't_nDesc', 150,
 insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'PurchaseStatus', 1, N'未入库' )
 insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'PurchaseStatus', 2, N'部分入库' )
 insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'PurchaseStatus', 3, N'已入库' )
+-- The customer's page (31002 over object 10003) as an editor's add opens it for the customers' class (6): the contact
+-- fields whose duplicates its check looks up (in select type 31100, given the columns it filters by) and the rate it
+-- keeps in range, the full name shown as the save makes it (the name); its save (AddSubmitOnly, POP in its row) hands
+-- the new customer, its record with the key the save gives, back to the editor.
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 7, 'NCodeNameFull', N'全名', 't_nDesc', 0, 1, 1, 1, 1, 1, 1, 1, 1, 255, 6, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 8, 'PhoneNumber', N'电话', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 7, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 9, 'FaxNumber', N'传真', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 8, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10003, 10, 'CustomOrderAmountRatePercent', N'折扣比例(%)', 't_Float', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 9, 0, 2, 1 )
+update dbo.ERP_BizMaintenance set Visibility = 1 where BizObjID = 10003 and FieldName = 'NCodeItemID'
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

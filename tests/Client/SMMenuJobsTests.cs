@@ -64,7 +64,7 @@ namespace Tests.Client
         }
 
         /// <summary>A customer's order in the list; a new order added from the list's add button, saved in its bill, shows
-        /// in the list and reads back from the database.</summary>
+        /// in the list and reads back from the database. The bill's customer list adds a customer into its editor.</summary>
         [Fact]
         public void DoorOrderListAddsAnOrder()
         {
@@ -78,7 +78,7 @@ namespace Tests.Client
                 Control page = Assert.IsType<ZalveZa.SM.SMInvoiceHeaderDoor_q>(OpenMenu(main, "门类销售订单"));
                 Assert.Contains("旧订单", Column(Grid(page), "Description"));
 
-                string refused = null;
+                string refused = null, added = null;
                 long unsaved = -1;
                 WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill =>
                 {
@@ -92,6 +92,16 @@ namespace Tests.Client
                     // the customer's code typed into its editor, then the next editor clicked: the prompt finds the customer
                     Type(bill, "CustomerNCodeID", "C-M1");
                     Type(bill, "Description", "新木门订单");
+                    // a new customer by its list's add button: the typed name on the customer's page (31002) in a dialog,
+                    // saved there and returned into the editor; then C-M1 chosen again in the list
+                    ZalveZa.Controls.TSEditor customerEditor = (ZalveZa.Controls.TSEditor)FindEditor(bill, "CustomerNCodeID");
+                    customerEditor.Text = "新客户";
+                    WhenDialogShows<ZalveZa.BD.NCode_d>(customerPage => FindButton(customerPage, "AddSubmitOnly").PerformClick());
+                    customerEditor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
+                    Application.OpenForms.OfType<Controls.BindableListControl>().Last(f => f.Visible).Controls.OfType<Button>()
+                        .Single(b => b.Visible && b.Text == "+").PerformClick();
+                    added = customerEditor.Text;
+                    Pick(customerEditor, "NCode", "C-M1");
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton(page, "btnAdd").PerformClick();
@@ -99,6 +109,7 @@ namespace Tests.Client
 
                 Assert.Contains("客户", refused);
                 Assert.Equal(0L, unsaved);
+                Assert.Equal("新客户", added);
                 var saved = Sql("select InvoiceNo, CustomerNCodeID, BillDate from dbo.SMInvoiceHeader where Description = N'新木门订单'");
                 Assert.Equal(1, saved.Count);
                 Assert.Equal(customer, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
