@@ -9013,8 +9013,17 @@ values ( 305, 3, 'btnUnForbid', N'反禁用', 'C1', 1, 1, 1, 1, 1, 1, 1, 1, 1 )
 -- The home currency, which no page enters: the bills' default currency (IsNatural, as PM's and RP's
 -- GetDefaultCurrency read it; the purchase order's field takes CurrencyID 1 as the home one).
 insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, IsNatural ) values ( 1, N'人民币', 1, 1 )
--- No fiscal year or period is shipped: 会计期间 (38008) lists and closes them, no page or server code makes one, and
--- the stock bills are saved and approved without one.
+-- The fiscal year and its periods, which no page enters (会计期间, 38008, lists, closes and reopens them): the calendar
+-- year the database is made in, as year 1, and its 12 months, each from its first day (DateFrom) to its last (DateTo),
+-- LessThanDate the next month's first day; all open, so the first, January, is the current one (GetCurrent).
+declare @d datetime = dateadd(year, year(getdate()) - 2000, '20000101'), @p int = 1
+insert dbo.FDFiscalYear ( FiscalYearID, FiscalYear ) values ( 1, year(@d) )
+while @p <= 12
+begin
+	insert dbo.FDFiscalPeriod ( FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate )
+	values ( 1, @p, @d, dateadd(day, -1, dateadd(month, 1, @d)), dateadd(month, 1, @d) )
+	select @d = dateadd(month, 1, @d), @p = @p + 1
+end
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
