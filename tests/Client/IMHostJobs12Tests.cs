@@ -20,11 +20,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // this month's open period
-                DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, " + month.Year + ")");
-                Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (1, " + month.Month + ", '"
-                    + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
                 Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1, 'W1', N'配件仓', 2, 7)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");

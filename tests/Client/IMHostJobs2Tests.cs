@@ -70,7 +70,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.FDFiscalPeriod (DateFrom, LessThanDate, PeriodStatusIM) values ('2026-04-01', '2026-05-01', 2)");
+                Sql("delete dbo.FDFiscalPeriod insert dbo.FDFiscalPeriod (DateFrom, LessThanDate, PeriodStatusIM) values ('2026-04-01', '2026-05-01', 2)");
                 System.Data.DataTable header = new System.Data.DataTable();
                 header.Columns.Add("BDBillClassID", typeof(int));
                 header.Columns.Add("BillDate", typeof(DateTime));

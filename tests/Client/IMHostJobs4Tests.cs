@@ -139,7 +139,7 @@ namespace Tests.Client
             {
                 // December 2025 closed, then January and February 2026; January's row after February's (its ID the higher):
                 // the current period is found by the lookup's order, not by the rows' place
-                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, 2025)");
+                Sql("delete dbo.FDFiscalPeriod delete dbo.FDFiscalYear insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, 2025)");
                 Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (2, 2026)");
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate, PeriodStatusIM) "
                     + "values (1, 1, 12, '2025-12-01 00:00:00.000', '2025-12-31 00:00:00.000', '2026-01-01 00:00:00.000', 2)");

@@ -50,7 +50,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, 2026)");
+                Sql("delete dbo.FDFiscalPeriod delete dbo.FDFiscalYear insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, 2026)");
                 Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate, PeriodStatusIM) values (1, 5, '2026-05-01 00:00:00.000', '2026-05-31 00:00:00.000', '2026-06-01 00:00:00.000', 2)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-91', N'框料91')");
                 // the item's book in two warehouses

@@ -23,12 +23,8 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // this month's open period, the fittings' warehouse, a supplier, a fitting and its order of 5
-                DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+                // the fittings' warehouse, a supplier, a fitting and its order of 5 (this month's period is the schema's)
                 string today = DateTime.Today.ToString("yyyy-MM-dd");
-                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (1, " + month.Year + ")");
-                Sql("insert dbo.FDFiscalPeriod (FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (1, " + month.Month + ", '"
-                    + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'配件仓')");
                 string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'W1'"));
                 Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (" + warehouse + ", 'W1', N'配件仓', 2, 7)");

@@ -63,7 +63,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (2, 2026)");
+                Sql("delete dbo.FDFiscalPeriod delete dbo.FDFiscalYear insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (2, 2026)");
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (2, 2, 1, '2026-01-01 00:00:00.000', '2026-01-31 00:00:00.000', '2026-02-01 00:00:00.000')");
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (3, 2, 2, '2026-02-01 00:00:00.000', '2026-02-28 00:00:00.000', '2026-03-01 00:00:00.000')");
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (4, 2, 3, '2026-03-01 00:00:00.000', '2026-03-31 00:00:00.000', '2026-04-01 00:00:00.000')");
@@ -108,7 +108,7 @@ namespace Tests.Client
                 // a fiscal period covering today: the add asks 32101 for today's
                 DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                 string year = month.Year.ToString(), period = month.Month.ToString(), day = "'" + DateTime.Today.ToString("yyyy-MM-dd") + "'";
-                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (5, " + year + ")");
+                Sql("delete dbo.FDFiscalPeriod delete dbo.FDFiscalYear insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (5, " + year + ")");
                 Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (6, 5, " + period + ", '"
                     + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (0, 'A01', N'工行账户') "

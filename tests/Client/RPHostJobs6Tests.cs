@@ -26,10 +26,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-                Sql("insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (15, " + month.Year + ")");
-                Sql("insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (16, 15, " + month.Month + ", '"
-                    + month.ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd") + "', '" + month.AddMonths(1).ToString("yyyy-MM-dd") + "')");
                 Sql("insert dbo.FDAccount (NCodeItemID, AccountType, CurrencyID) values (12, 1, 1)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'FB-S', N'供应商戊') "
                     + "insert dbo.RPPaymentHeader (PaymentType, BillCoding, SupplierNCodeID, AccountNCodeID, BillDate, BDBillClassID, OriginalPaymentAmount, OriginalDiscountAmount, CurrentAdvancePayment) "
@@ -41,7 +37,8 @@ namespace Tests.Client
                 Check();
                 Tick(list, "btnApprove");
                 Assert.Equal(2, Convert.ToInt32(Scalar("select ApproveStatus from dbo.RPPaymentHeader where PaymentNo = " + payment)));
-                Assert.Equal("60 1 16", Convert.ToString(Scalar("select convert(nvarchar(20), convert(int, b.CreditAmount)) + ' ' + convert(nvarchar(20), b.QueryOnly) + ' ' + convert(nvarchar(20), b.FiscalPeriodID) "
+                // in the schema's period of this month (its ID the month's)
+                Assert.Equal("60 1 " + DateTime.Today.Month, Convert.ToString(Scalar("select convert(nvarchar(20), convert(int, b.CreditAmount)) + ' ' + convert(nvarchar(20), b.QueryOnly) + ' ' + convert(nvarchar(20), b.FiscalPeriodID) "
                     + "from dbo.CMFundBook b inner join dbo.RPPaymentHeader h on h.FundBookID = b.FundBookID where h.PaymentNo = " + payment)));
 
                 Tick(list, "btnUnApprove");
