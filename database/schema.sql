@@ -2623,7 +2623,7 @@ go
 -- the chosen year once one is chosen; beside each period it counts the unapproved stock bills, the stock bills with a
 -- zero amount and the unapproved payments dated in it (its own SQL on the three tables below). 38014
 -- (PeriodCloseBillUnAprove_q, business object 899) lists the unapproved payments between two dates (select type 89900,
--- dbo.RPPaymentHeader). No rows are seeded: tests/Client/IMHostJobs3Tests.cs adds them.
+-- dbo.RPPaymentHeader). The current year and its periods are made at the end of the schema (issue 39 block).
 create table dbo.MMItemBase (
 	NCodeItemID		t_BigID primary key,
 	NCode			t_NumCode null,
