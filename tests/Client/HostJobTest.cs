@@ -30,7 +30,8 @@ namespace Tests.Client
         }
 
         /// <summary>Starts the client, logs in as admin through FMLogin and shows the main form; from then on a
-        /// message box (a server error, a page fault) is closed and fails the test at the next <see cref="Check"/>.</summary>
+        /// message box (a server error, a page fault, the grid's data error) that the test does not answer is closed and
+        /// fails the test at the next <see cref="Check"/>.</summary>
         protected FrmMain LogIn()
         {
             // the host's object configuration, not one a fake-server test left cached (an object read as not
@@ -41,9 +42,12 @@ namespace Tests.Client
             // a timer of its own: a WinForms timer's tick doesn't come again while its own handler runs
             Timer boxes = new Timer { Interval = 100 };
             timers.Add(boxes);
+            Form seen = null;
             boxes.Tick += delegate
             {
                 Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                // a box is left a tick to the test's own quicker timer, which answers the box it expects
+                if (box != seen) { seen = box; return; }
                 if (box == null) return;
                 failure = failure ?? new Exception("message box: " + string.Join(" ", box.GetType()
                     .GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
@@ -76,14 +80,35 @@ namespace Tests.Client
                 Form dialog = page.FindForm();
                 try { act(page); }
                 catch (Exception ex) { failure = failure ?? ex; }
+                failure = failure ?? ErrorMark(dialog, true);
                 if (dialog.DialogResult == DialogResult.None) dialog.Close();
             };
             timer.Start();
         }
 
+        /// <summary>Throws the test's failure: a box it did not answer, a failed dialog action, an error mark left on a
+        /// dialog at its action's end, or a grid's error icon that a shown form shows.</summary>
         protected void Check()
         {
+            failure = failure ?? Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => ErrorMark(f, false)).FirstOrDefault(e => e != null);
             if (failure != null) throw failure;
+        }
+
+        /// <summary>The error mark a shown control or one within it shows, null when none: a grid's error icon on a row or
+        /// cell, or with <paramref name="editors"/> an editor's failed check (its caption in red with its message, which stays
+        /// after a refused save that the test answers until the field is mended and saved again).</summary>
+        private static Exception ErrorMark(Control control, bool editors)
+        {
+            ZalveZa.Controls.TSEditor editor = control as ZalveZa.Controls.TSEditor;
+            if (editors && editor != null && editor.Visible && editor.ErrorMessage != "")
+                return new Exception("error mark on " + editor.JFieldName + ": " + editor.ErrorMessage);
+            DataGridView grid = control as DataGridView;
+            DataGridViewRow row = grid == null || !grid.Visible ? null : grid.Rows.Cast<DataGridViewRow>()
+                .FirstOrDefault(r => r.ErrorText != "" || r.Cells.Cast<DataGridViewCell>().Any(c => c.ErrorText != ""));
+            if (row != null)
+                return new Exception("error mark in " + grid.Name + ", row " + row.Index + ": " + row.ErrorText
+                    + string.Join(" ", row.Cells.Cast<DataGridViewCell>().Select(c => c.ErrorText)));
+            return control.Controls.Cast<Control>().Select(c => ErrorMark(c, editors)).FirstOrDefault(e => e != null);
         }
 
         /// <summary>SQL run on the host's database (a module's section of the schema seeds no rows of its own): its rows.</summary>
@@ -223,7 +248,8 @@ namespace Tests.Client
             list.OnSelected(index);
         }
 
-        /// <summary>Enters the grid's shown, editable cell of that column and types the text into it, as a user edits a cell.</summary>
+        /// <summary>Enters the grid's shown, editable cell of that column, types the text into it and presses Return, as a user
+        /// edits a cell: the grid takes the text and moves on to its next cell.</summary>
         protected static void TypeCell(DataGridView grid, int row, string column, string text)
         {
             DataGridViewCell cell = ShownCell(grid, row, column);
@@ -231,7 +257,18 @@ namespace Tests.Client
             // a grid that edits a cell on entering it is already in edit mode
             Assert.True((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null, "cell " + column + " takes no text");
             grid.EditingControl.Text = text;
-            Assert.True(grid.EndEdit());
+            Message enter = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+            grid.EditingControl.PreProcessMessage(ref enter);
+            Assert.True(grid.CurrentCell != cell && Convert.ToString(cell.Value).TrimEnd() == text, "Return left cell " + column + " at " + grid.CurrentCell + ", value " + cell.Value);
+        }
+
+        /// <summary>Clicks into the editor's box, as a user leaves a grid for a bill's header.</summary>
+        protected static void ClickInto(ZalveZa.UIControl.ITSEditor editor)
+        {
+            TextBox box = ((Control)editor).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<TextBox>().Single();
+            Assert.True(Usable((Control)editor) && box.Visible && box.Enabled, "the box of " + editor.JFieldName + " is not shown or enabled");
+            box.Focus();
+            Assert.True(box.Focused, "the box of " + editor.JFieldName + " took no focus");
         }
 
         /// <summary>Clicks the middle of the grid's shown check box cell of that column, as a user ticks it.</summary>

@@ -46,10 +46,12 @@ namespace Tests.Client
                 string supplierShown = null, warehouseShown = null;
                 WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
                 {
-                    // the line's item chosen in its cell's list, its quantity typed
+                    // the line's item chosen in its cell's list, its quantity typed and Return pressed (on to the next, blank
+                    // cell), then a click on the header
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCode", "F-1201");
                     TypeCell(lines, 0, "PureQty", "4");
+                    ClickInto(FindEditor(bill, "Description"));
                     Type(bill, "SupplierNCodeID", "供应商甲");
                     Type(bill, "WarehouseNCodeID", "W1");
                     Type(bill, "Description", "采购到货");

@@ -44,10 +44,18 @@ namespace Tests.Client
                     FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0101";
                     FindEditor(bill, "Description").Text = "加急";
                     FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
-                    // the line's item chosen in its cell's list, its quantity typed
+                    // the line's item chosen in its cell's list, its quantity typed and Return pressed (on to the blank
+                    // 长度, left blank), then a click on the header
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCode", "M01");
                     TypeCell(lines, 0, "PurchaseQty", "6");
+                    ClickInto(FindEditor(bill, "Description"));
+                    // a quantity typed that is no number: the grid's message, and the grid is left with the quantity it had
+                    lines.CurrentCell = lines.Rows[0].Cells["PurchaseQty"];
+                    Assert.True(lines.IsCurrentCellInEditMode || lines.BeginEdit(true));
+                    lines.EditingControl.Text = "六";
+                    Assert.Contains("Decimal", Answered(() => ClickInto(FindEditor(bill, "Description"))));
+                    Assert.Equal(6m, lines.Rows[0].Cells["PurchaseQty"].Value);
 
                     // saved without its supplier: the field check's message, nothing written
                     Assert.Contains("供应商", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));

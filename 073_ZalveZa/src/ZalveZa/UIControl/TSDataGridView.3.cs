@@ -142,6 +142,12 @@ namespace ZalveZa.UIControl
             }
 
             InvokeCommonFunction(this, e.Exception);
+            // A text the cell cannot take is told once and dropped, the cell back to its value, so that the grid can
+            // be left: Mono's EndEdit keeps it in the cell, to be committed and told again at each leave and save.
+            if ((e.Context & DataGridViewDataErrorContexts.Commit) != 0 && this.IsCurrentCellInEditMode)
+            {
+                this.CancelEdit();
+            }
             // Passing false to the base call stops the default DataGridView error dialog, so the
             // error is reported once through InvokeCommonFunction instead of twice.
             displayErrorDialogIfNoHandler = false;

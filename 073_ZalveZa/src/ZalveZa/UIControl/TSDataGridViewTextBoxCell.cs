@@ -324,15 +324,15 @@ namespace ZalveZa.UIControl
 					}
 					
 					// Prompt types other than the popup kinds need a TSInit column for ValueMember
-					// to translate. Without one, the typed text is parsed as is.
+					// to translate. Without one, the typed text is parsed as is, below: out of this
+					// try, so that a text that does not parse is told once, by the grid's DataError.
 					if (PromptButtonType != enPromptButtonType.Popup
 					    && PromptButtonType != enPromptButtonType.PopupAllowPrompt
 					    && PromptButtonType != enPromptButtonType.ComboStep
 					    && fieldName == ""
 					   )
 					{
-						return base.ParseFormattedValue
-							(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+						goto parseAsIs;
 					}
 					
 					DataRowView dataRowView = this.DataGridView.Rows[this.RowIndex].DataBoundItem as DataRowView;
@@ -453,11 +453,17 @@ namespace ZalveZa.UIControl
 				return System.DBNull.Value;
 			}
 			
-			// Text made only of whitespace is reduced to "" before the base parse.
+			parseAsIs:
+			// Text made only of whitespace is reduced to "" before the base parse; a blank cell of any
+			// other column type stores DBNull, because "" would not convert.
 			if (formattedValue.GetType() == typeof(string)
 			    && formattedValue.ToString().Trim() == "")
 			{
 				formattedValue = "";
+				if (this.ValueType != typeof(string))
+				{
+					return System.DBNull.Value;
+				}
 			}
 			
 			return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
