@@ -21,6 +21,23 @@ namespace ZalveZa.UIControl
         /// <summary>Backing field of MinRowCount.</summary>
         private int div;
 
+        private DataGridViewRowEventHandler userAddedRowHandler;
+
+        /// <summary>Raised when the user adds a row, and when a bound row's InputValidateField first gets a value
+        /// (OnCellValueChanged, through RaiseUserAddedRow).</summary>
+        public new event DataGridViewRowEventHandler UserAddedRow
+        {
+            add { base.UserAddedRow += value; userAddedRowHandler += value; }
+            remove { base.UserAddedRow -= value; userAddedRowHandler -= value; }
+        }
+
+        /// <summary>Calls the UserAddedRow handlers with that row. Not OnUserAddedRow: Mono's adds the grid's new row
+        /// and reads it (out of range when the grid has none) in place of the row given.</summary>
+        private void RaiseUserAddedRow(DataGridViewRowEventArgs e)
+        {
+            if (userAddedRowHandler != null) userAddedRowHandler(this, e);
+        }
+
         /// <summary>The current cell takes typed code input (step prompts run while typing).</summary>
         [DefaultValue(true)]
         public bool CurrentCellIsEnterCode { get; set; } = true;

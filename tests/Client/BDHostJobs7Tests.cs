@@ -41,8 +41,6 @@ namespace Tests.Client
                 unit.Columns.Add("UOM", typeof(string));
                 unit.Rows.Add(group, "厘米");
                 bill.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(unit);
-                // no cell to commit: Mono's grid would write its untouched current cell back on the save's commit
-                units.CurrentCell = null;
                 FindButton(bill, "btnSaveEdit").PerformClick();
                 Application.DoEvents();
                 Check();

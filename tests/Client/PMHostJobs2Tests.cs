@@ -70,7 +70,6 @@ namespace Tests.Client
                     DataRowView line = (DataRowView)Lines(bill).Rows[0].DataBoundItem;
                     line["ItemNCodeID"] = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'AP-N'");
                     line["ApplyQty"] = 4m;
-                    Lines(bill).CurrentCell = null;
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton((Control)list, "btnAddMeterial").PerformClick();

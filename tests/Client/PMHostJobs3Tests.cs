@@ -40,7 +40,6 @@ namespace Tests.Client
                     line["ItemNCodeID"] = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'AP-G'");
                     line["ApplyQty"] = 5m;
                     line["ItemAttrib1"] = 1200m;
-                    lines.CurrentCell = null;
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton((Control)list, "btnAddGlass").PerformClick();

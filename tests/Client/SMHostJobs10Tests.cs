@@ -46,7 +46,6 @@ namespace Tests.Client
                 line["BOMDoorHeaderID"] = 1033L;
                 line["InvoiceQty"] = 4m;
                 line["CustomBrand"] = "B-1";
-                lines.CurrentCell = null;
                 FindButton(page, "btnSaveAdd").PerformClick();
                 Check();
 
@@ -156,7 +155,6 @@ namespace Tests.Client
                 var line = (System.Data.DataRowView)lines.Rows[0].DataBoundItem;
                 line["OriginalRealReceiveAmount"] = 150m;
                 line.EndEdit();
-                lines.CurrentCell = null;
                 FindEditor(page, "OriginalReceiveAmount").Text = "150";
                 FindButton(page, "EditSubmit").PerformClick();
                 Check();

@@ -52,7 +52,6 @@ namespace Tests.Client
                 var line = (System.Data.DataRowView)lines.Rows[0].DataBoundItem;
                 line["OriginalRealReceiveAmount"] = 150m;
                 line.EndEdit();
-                lines.CurrentCell = null;
                 FindEditor(page, "OriginalReceiveAmount").Text = "150";
                 FindEditor(page, "CurrentAdvanceAmount").Text = "50";
                 FindEditor(page, "CurrentShouldReceiveAmount").Text = "100";

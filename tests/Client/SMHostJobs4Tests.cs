@@ -32,9 +32,6 @@ namespace Tests.Client
                 // the customer's code typed, then the next editor clicked: the prompt finds the customer
                 Type(page, "CustomerNCodeID", "C-N");
                 Type(page, "Description", "新木门订单");
-                // the lines grid (read-only: lines come from the line dialog) has no cell to commit: Mono's grid would write its
-                // current blank cell back on the save's commit
-                page.Controls.Find("grdChild", true).OfType<DataGridView>().First().CurrentCell = null;
                 FindButton(page, "btnSaveAdd").PerformClick();
                 Check();
 
@@ -65,7 +62,6 @@ namespace Tests.Client
                 line["BOMDoorHeaderID"] = 33L;
                 line["InvoiceQty"] = 2m;
                 line["CustomBrand"] = "A-1";
-                lines.CurrentCell = null;
                 FindButton(reopened, "btnSaveEdit").PerformClick();
                 Check();
                 var saved = Sql("select CustomBrand, InvoiceQty, ItemNCodeID from dbo.SMInvoiceDetail where InvoiceNo = " + invoiceNo);

@@ -84,8 +84,6 @@ namespace Tests.Client
                 {
                     Type(bill, "BillDate", "2026-12-11");
                     Type(bill, "Description", "新木门订单");
-                    // the lines grid (lines come from the line dialog) has no cell to commit
-                    bill.Controls.Find("grdChild", true).OfType<DataGridView>().First().CurrentCell = null;
                     // saved without its customer: the bill's check says so and nothing is written
                     refused = Answer(() => FindButton(bill, "btnSaveAdd").PerformClick());
                     unsaved = Convert.ToInt64(Scalar("select count(*) from dbo.SMInvoiceHeader where Description = N'新木门订单'"));
@@ -110,8 +108,6 @@ namespace Tests.Client
 
                 // the order read back: its bill opened from the list's view button, the order checked
                 Tick(list, row, "Z_Select");
-                // no current cell to commit when the dialog gives the list the focus back (Mono's grid would parse its blank text)
-                list.CurrentCell = null;
                 string description = null, customerShown = null;
                 WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill => { description = FindEditor(bill, "Description").Text.TrimEnd(); customerShown = FindEditor(bill, "CustomerNCodeID").Text; });
                 FindButton(page, "OpenView").PerformClick();
@@ -135,7 +131,6 @@ namespace Tests.Client
                 Control page = OpenMenu(main, "门类销售订单");
                 DataGridView list = Grid(page);
                 Tick(list, Array.IndexOf(Column(list, "Description"), "待删订单"), "Z_Select");
-                list.CurrentCell = null;
 
                 // a timer quicker than the base class's, which would close the question unanswered; the base's ticks first
                 // (overdue after the page's work), so that its next comes after ours

@@ -205,14 +205,14 @@ namespace ZalveZa.UIControl
                     if (string.Equals(this.Columns[e.ColumnIndex].DataPropertyName, InputValidateField, StringComparison.CurrentCultureIgnoreCase)
                         && this.Rows[e.RowIndex].Cells[InputValidateField].Value != DBNull.Value)
                     {
-                        // copiedRows records rows already reported, so OnUserAddedRow fires only
+                        // copiedRows records rows already reported, so UserAddedRow fires only
                         // once per row. That first report happens when the required column first
                         // gets a value that is not DBNull.
                         if (!this.copiedRows.Contains(this.Rows[e.RowIndex]))
                         {
                             this.copiedRows.Add(this.Rows[e.RowIndex]);
                             //触发新增行事件
-                            this.OnUserAddedRow(new DataGridViewRowEventArgs(this.Rows[e.RowIndex]));
+                            RaiseUserAddedRow(new DataGridViewRowEventArgs(this.Rows[e.RowIndex]));
                         }
                     }
                 }
