@@ -46,8 +46,8 @@ namespace Tests.Client
                 string supplierShown = null, warehouseShown = null;
                 WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
                 {
-                    // the line's item chosen in its cell's list, its quantity typed and Return pressed (on to the next, blank
-                    // cell), then a click on the header
+                    // the line's item chosen in its cell's list, its quantity typed and Return pressed (on to the next line's blank
+                    // item cell), then a click on the header
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCode", "F-1201");
                     TypeCell(lines, 0, "PureQty", "4");
