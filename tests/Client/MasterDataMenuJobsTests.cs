@@ -95,9 +95,9 @@ namespace Tests.Client
         /// <summary>Types the text into the field's shown box, as a user clicks into it and types.</summary>
         private static void Type(Control page, string field, string text)
         {
-            Control editor = (Control)FindEditor(page, field);
-            editor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<TextBox>().Single().Select();
-            ((ZalveZa.UIControl.ITSEditor)editor).Text = text;
+            ZalveZa.UIControl.ITSEditor editor = FindEditor(page, field);
+            ClickInto(editor);
+            editor.Text = text;
         }
 
         /// <summary>The list's 新增: the code's page it opens in a new tab.</summary>
