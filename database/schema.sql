@@ -9056,6 +9056,32 @@ values ( 10003, 10, 'CustomOrderAmountRatePercent', N'折扣比例(%)', 't_Float
 update dbo.ERP_BizMaintenance set Visibility = 1 where BizObjID = 10003 and FieldName = 'NCodeItemID'
 go
 
+-- issue 39: a supplier chosen in its list after the lines
+create table dbo.BDSupplierColor (
+	SupplierColorID		t_BigID identity(1, 1) primary key,
+	SupplierNCodeID		t_BigID null,
+	SupplierColor		t_nDesc null,
+	SourceColorNCodeID	t_BigID null,
+	Description		t_nDesc null
+)
+go
+create view dbo.BDSupplierColorQuery as
+select c.SupplierColorID, c.SupplierNCodeID, c.SupplierColor, c.SourceColorNCodeID, n.NCodeName as SourceColorNCodeName, c.Description
+from dbo.BDSupplierColor c left join dbo.BDNCode n on n.NCodeItemID = c.SourceColorNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1103100, 'BDSupplierColorQuery', 'SupplierColorID' )
+go
+create view dbo.PMPurchaseOrderDetailSupplierItemQuery as
+select q.*, d.SupplierItemCode, d.SupplierItemName
+from dbo.PMPurchaseOrderDetailInvoiceQuery q inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderDetailID = q.PurchaseOrderDetailID
+go
+update dbo.ERP_SPType set SPName = 'PMPurchaseOrderDetailSupplierItemQuery' where SPType = 1016900
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10169, 17, 'SupplierItemCode', 'SupplierItemCode', N'供应商料号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10169, 18, 'SupplierItemName', 'SupplierItemName', N'供应商品名', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

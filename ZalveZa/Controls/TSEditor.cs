@@ -279,7 +279,8 @@ namespace ZalveZa.Controls
             return shown;
         }
 
-        /// <summary>A row chosen in the list: the editor's row (SelectedIndex), returned as the prompt's return.</summary>
+        /// <summary>A row chosen in the list: the editor's row (SelectedIndex), returned as the prompt's return, a change by
+        /// the user's edit as a typed code is (ValueChangedByEdit).</summary>
         private void ChooseListRow(System.Data.DataRow row)
         {
             System.Data.DataView rows = m_Box.DataSource as System.Data.DataView ?? (m_Box.DataSource as System.Data.DataTable)?.DefaultView;
@@ -289,6 +290,7 @@ namespace ZalveZa.Controls
                     m_Box.SelectedIndex = i;
                     m_Box.ResetValueChangedByEdit();
                     m_Box.FirePromptReturn(new PromptReturnArgs(row, rows.Table));
+                    ValueChangedByEdit?.Invoke(this, EventArgs.Empty);
                     return;
                 }
         }
