@@ -16,7 +16,7 @@ namespace Tests.Client
         public BDMenuJobsTests(ServerHostFixture fixture) { }
 
         /// <summary>Clicks the main menu item of that text; the page it opened in a tab.</summary>
-        private Control Open(FrmMain main, string menu)
+        private new Control Open(FrmMain main, string menu)
         {
             main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu).PerformClick();
             Application.DoEvents();
@@ -25,7 +25,7 @@ namespace Tests.Client
         }
 
         /// <summary>The texts of the message box that <paramref name="act"/> shows, the box closed.</summary>
-        private string Answered(Action act)
+        private new string Answered(Action act)
         {
             string texts = null;
             // a timer quicker than the base class's, which would fail the test on the box

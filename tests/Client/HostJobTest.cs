@@ -111,6 +111,37 @@ namespace Tests.Client
             return control.Controls.Cast<Control>().Select(c => ErrorMark(c, editors)).FirstOrDefault(e => e != null);
         }
 
+        /// <summary>The text of the message box that <paramref name="act"/> shows, answered (closed) by a timer quicker
+        /// than LogIn's.</summary>
+        protected static string Answered(Action act)
+        {
+            string text = null;
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer ok = new Timer { Interval = 10 })
+            {
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    if (box == null) return;
+                    text = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    box.Close();
+                };
+                ok.Start();
+                act();
+            }
+            return text;
+        }
+
+        /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
+        protected Control Open(FrmMain main, string menu)
+        {
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu).PerformClick();
+            Check();
+            return main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0];
+        }
+
         /// <summary>SQL run on the host's database (a module's section of the schema seeds no rows of its own): its rows.</summary>
         protected static System.Data.DataView Sql(string sql)
         {

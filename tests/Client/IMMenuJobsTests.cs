@@ -112,7 +112,7 @@ namespace Tests.Client
 
         /// <summary>The text of the message box that <paramref name="act"/> shows, the box answered (a timer quicker than
         /// the base class's, which would fail the test on it; the base's ticks first, so that its next comes after ours).</summary>
-        private static string Answered(Action act)
+        private static new string Answered(Action act)
         {
             string said = null;
             System.Threading.Thread.Sleep(150);
@@ -139,14 +139,6 @@ namespace Tests.Client
             Control editor = (Control)FindEditor(page, field);
             editor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<TextBox>().Single().Select();
             ((ZalveZa.UIControl.ITSEditor)editor).Text = text;
-        }
-
-        /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
-        private Control Open(FrmMain main, string menu)
-        {
-            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu).PerformClick();
-            Check();
-            return main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0];
         }
     }
 }

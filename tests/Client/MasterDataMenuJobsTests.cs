@@ -108,37 +108,5 @@ namespace Tests.Client
             Check();
             return Assert.IsType<ZalveZa.BD.NCode_d>(main.TabApp.SelectedTab.Controls[0]);
         }
-
-        /// <summary>The text of the message box that <paramref name="act"/> shows, answered by a timer quicker than the base class's.</summary>
-        private string Answered(Action act)
-        {
-            string text = null;
-            System.Threading.Thread.Sleep(150);
-            Application.DoEvents();
-            using (Timer ok = new Timer { Interval = 10 })
-            {
-                ok.Tick += delegate
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
-                    if (box == null) return;
-                    text = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
-                    box.Close();
-                };
-                ok.Start();
-                act();
-            }
-            Check();
-            return text;
-        }
-
-        /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
-        private Control Open(FrmMain main, string menu)
-        {
-            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu).PerformClick();
-            Application.DoEvents();
-            Check();
-            return main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0];
-        }
     }
 }

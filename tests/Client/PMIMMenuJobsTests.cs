@@ -88,13 +88,5 @@ namespace Tests.Client
                 main.Close();
             }
         }
-
-        /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
-        private Control Open(FrmMain main, string menu)
-        {
-            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu).PerformClick();
-            Check();
-            return main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0];
-        }
     }
 }

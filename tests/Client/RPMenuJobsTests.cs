@@ -197,7 +197,7 @@ namespace Tests.Client
         }
 
         /// <summary>Runs <paramref name="act"/>, the message box it shows answered OK by the user: the box's texts.</summary>
-        private static string Answered(Action act)
+        private static new string Answered(Action act)
         {
             string said = null;
             // a timer quicker than the base class's, which would fail the test on the box; the base's ticks first (overdue

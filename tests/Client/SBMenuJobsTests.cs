@@ -187,7 +187,7 @@ namespace Tests.Client
         }
 
         /// <summary>Clicks the main menu's item and returns the page its tab shows.</summary>
-        private Control Open(FrmMain main, string menu)
+        private new Control Open(FrmMain main, string menu)
         {
             main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu).PerformClick();
             Application.DoEvents();
