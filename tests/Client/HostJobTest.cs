@@ -304,6 +304,22 @@ namespace Tests.Client
             Assert.True(box.Focused, "the box of " + editor.JFieldName + " took no focus");
         }
 
+        /// <summary>Clicks into the editor's box, types the text over what it shows, key by key, and leaves the box with Tab,
+        /// as a user enters a field: the page's edit handlers (ValueChangedByEdit) run as they do for the user.</summary>
+        protected static void TypeKeys(ZalveZa.UIControl.ITSEditor editor, string text)
+        {
+            ClickInto(editor);
+            TextBox box = ((Control)editor).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<TextBox>().Single();
+            box.SelectAll();
+            System.Reflection.MethodInfo wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            foreach (char key in text)
+                wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x102, (IntPtr)key, IntPtr.Zero) });
+            Message tab = Message.Create(box.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+            box.PreProcessMessage(ref tab);
+            Application.DoEvents();
+            Assert.True(!box.Focused, "Tab did not leave the box of " + editor.JFieldName);
+        }
+
         /// <summary>Clicks the middle of the grid's shown check box cell of that column, as a user ticks it.</summary>
         protected static void Tick(DataGridView grid, int row, string column)
         {
