@@ -3281,13 +3281,17 @@ values ( 10202, 11, 'PaymentAmount', N'付款金额', 't_Amount', 0, 1, 1, 1, 1,
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10202, 12, 'OriginalAmount4Discount', N'折扣基数', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 4, 2, 1 )
 go
--- The bill shows its supplier's advance payment left (select type 31200): what its advance payment bills paid (type 2)
--- less the advances its other bills drew, as 048's DALRPPaymentHeader.GetSupplierById reads them.
+-- Select type 31200 is the suppliers (class 7) with the columns its callers read: BD's supplier page checks a typed name
+-- among them (NCode_Field), BD's push to the web shop reads their WebURL, BD's supplier items and PT's put-material
+-- query the ones not forbidden, PM's order lines read the key; the payment bill shows the supplier's advance payment
+-- left: what its advance payment bills paid (type 2) less the advances its other bills drew, as 048's
+-- DALRPPaymentHeader.GetSupplierById reads them.
 create view dbo.RPSupplierAdvancePaymentQuery as
-select n.NCodeItemID,
+select n.NCodeItemID, n.NCode, n.NCodeName, n.NCodeClassID, n.NCodeForbidden, s.WebURL,
 	isnull((select sum(a.OriginalPaymentAmount) from dbo.RPPaymentHeader a where a.SupplierNCodeID = n.NCodeItemID and a.PaymentType = 2), 0)
 	- isnull((select sum(r.CurrentAdvancePayment) from dbo.RPPaymentHeader r where r.SupplierNCodeID = n.NCodeItemID and r.PaymentType <> 2), 0) as SupplierLeaveAdvanceAmount
-from dbo.BDNCode n
+from dbo.BDNCode n left join dbo.BDSupplier s on s.NCodeItemID = n.NCodeItemID
+where n.NCodeClassID = 7
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 31200, 'RPSupplierAdvancePaymentQuery', 'NCodeItemID' )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10202, 0, N'付款单' )
