@@ -4366,7 +4366,7 @@ go
 -- the customer's code typed into the editor is looked up among the object's customers (select type 1000900, BD's
 -- customers with the columns the bill's PromptReturn reads: region, credit level, phones, the material discount, 100
 -- as the order header reads it); the customer's phones go to the order's CustomerPhoneNumber editor, which the
--- return writes.
+-- return writes. Its list shows the customers' codes and names under their captions, the ID column hidden.
 create view dbo.SMCustomer4Prompt as
 select c.NCodeItemID, n.NCode, n.NCodeName, c.MobilePhoneNo, c.PhoneNumber, rg.NCodeName as RegioinNCodeNameFull,
 	'' as CreditLevelNCodeName, 100 as MeterialDiscountRate, n.NCodeForbidden
@@ -4376,6 +4376,12 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1000900, 'SMCustomer4Prompt', 'NCodeItemID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10009, N'客户选择', 'NCodeItemID', 'NCodeItemID', 1000900, 1, 1, 0 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10009, 1, 'NCodeItemID', 'NCodeItemID', N'客户ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10009, 2, 'NCode', 'NCode', N'客户编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10009, 3, 'NCodeName', 'NCodeName', N'客户名称', 't_nDesc', 150, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10000, 7, 'CustomerPhoneNumber', N'客户电话', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 100, 2, 0, 4, 1 )
 go

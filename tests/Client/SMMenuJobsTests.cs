@@ -26,19 +26,6 @@ namespace Tests.Client
             return main.TabApp.SelectedTab.Controls[0];
         }
 
-        /// <summary>Clicks into the editor of that field and types the text.</summary>
-        private static void Type(Control page, string field, string text)
-        {
-            ZalveZa.UIControl.ITSEditor editor = FindEditor(page, field);
-            TextBox(((Control)editor)).Select();
-            editor.Text = text;
-        }
-
-        private static Control TextBox(Control c)
-        {
-            return c is TextBoxBase ? c : c.Controls.Cast<Control>().Select(TextBox).FirstOrDefault(t => t != null);
-        }
-
         /// <summary>Runs the action, answering the message box it shows (a timer quicker than the base class's, which
         /// would fail the test): the box's texts.</summary>
         private static string Answer(Action act)
@@ -64,7 +51,8 @@ namespace Tests.Client
         }
 
         /// <summary>A customer's order in the list; a new order added from the list's add button, saved in its bill, shows
-        /// in the list and reads back from the database. The bill's customer list adds a customer into its editor.</summary>
+        /// in the list and reads back from the database. The bill's customer list, under its captions, adds a customer into
+        /// its editor.</summary>
         [Fact]
         public void DoorOrderListAddsAnOrder()
         {
@@ -79,25 +67,27 @@ namespace Tests.Client
                 Assert.Contains("旧订单", Column(Grid(page), "Description"));
 
                 string refused = null, added = null;
+                string[] headers = null;
                 long unsaved = -1;
                 WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill =>
                 {
-                    Type(bill, "BillDate", "2026-12-11");
-                    Type(bill, "Description", "新木门订单");
+                    TypeKeys(FindEditor(bill, "BillDate"), "2026-12-11");
+                    TypeKeys(FindEditor(bill, "Description"), "新木门订单");
                     // saved without its customer: the bill's check says so and nothing is written
                     refused = Answer(() => FindButton(bill, "btnSaveAdd").PerformClick());
                     unsaved = Convert.ToInt64(Scalar("select count(*) from dbo.SMInvoiceHeader where Description = N'新木门订单'"));
-                    // the customer's code typed into its editor, then the next editor clicked: the prompt finds the customer
-                    Type(bill, "CustomerNCodeID", "C-M1");
-                    Type(bill, "Description", "新木门订单");
+                    // the customer's code typed into its editor, left with Tab: the prompt finds the customer
+                    TypeKeys(FindEditor(bill, "CustomerNCodeID"), "C-M1");
                     // a new customer by its list's add button: the typed name on the customer's page (31002) in a dialog,
-                    // saved there and returned into the editor; then C-M1 chosen again in the list
+                    // saved there and returned into the editor; then C-M1 chosen again in the list. The list reads in the
+                    // captions of its prompt object (10009), without the ID column
                     ZalveZa.Controls.TSEditor customerEditor = (ZalveZa.Controls.TSEditor)FindEditor(bill, "CustomerNCodeID");
-                    customerEditor.Text = "新客户";
+                    TypeKeys(customerEditor, "新客户");
                     WhenDialogShows<ZalveZa.BD.NCode_d>(customerPage => FindButton(customerPage, "AddSubmitOnly").PerformClick());
                     customerEditor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
-                    Application.OpenForms.OfType<Controls.BindableListControl>().Last(f => f.Visible).Controls.OfType<Button>()
-                        .Single(b => b.Visible && b.Text == "+").PerformClick();
+                    Form customers = Application.OpenForms.OfType<Controls.BindableListControl>().Last(f => f.Visible);
+                    headers = customers.Controls.OfType<ListView>().Single().Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray();
+                    customers.Controls.OfType<Button>().Single(b => b.Visible && b.Text == "+").PerformClick();
                     added = customerEditor.Text;
                     Pick(customerEditor, "NCode", "C-M1");
                     FindButton(bill, "btnSaveAdd").PerformClick();
@@ -108,6 +98,7 @@ namespace Tests.Client
                 Assert.Contains("客户", refused);
                 Assert.Equal(0L, unsaved);
                 Assert.Equal("新客户", added);
+                Assert.Equal(new[] { "客户编码", "客户名称" }, headers);
                 var saved = Sql("select InvoiceNo, CustomerNCodeID, BillDate from dbo.SMInvoiceHeader where Description = N'新木门订单'");
                 Assert.Equal(1, saved.Count);
                 Assert.Equal(customer, Convert.ToInt64(saved[0]["CustomerNCodeID"]));
@@ -191,7 +182,7 @@ namespace Tests.Client
                 {
                     DataGridView grid = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     lines = Column(grid, "ItemNCode").Where(c => c != "").ToArray();
-                    FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
                     grid.CurrentCell = grid.Rows[0].Cells["PureQty"];
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
@@ -242,10 +233,10 @@ namespace Tests.Client
                 {
                     DataGridView grid = order.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     lines = Column(grid, "ItemNCode").Where(c => c != "").ToArray();
-                    FindEditor(order, "PurchaseOrderCoding").Text = "PO-M3";
+                    TypeKeys(FindEditor(order, "PurchaseOrderCoding"), "PO-M3");
                     // the supplier picked from its prompt's list (its "..." button loads the suppliers)
                     Pick(FindEditor(order, "SupplierNCodeID"), "NCode", "SP-M3");
-                    FindEditor(order, "BillDate").Text = "2026-12-14";
+                    TypeKeys(FindEditor(order, "BillDate"), "2026-12-14");
                     grid.CurrentCell = grid.Rows[0].Cells["PurchaseQty"];
                     FindButton(order, "btnSaveAdd").PerformClick();
                 });
