@@ -51,7 +51,7 @@ namespace Tests.Client
         /// <summary>The customers (客户: page 31001 over business object 10003): listed beside the customer-region tree that
         /// 1000300 reads, each region with the number of its customers; the add button (OA) opens the customer's page (31002),
         /// whose save (BLLBDCustomer.Insert, 1000306) stores the customer; the list's refresh shows it, and the edit button
-        /// (OE) reads it back on its page.</summary>
+        /// (OE) reads it back on its page; the list's 关闭 closes its tab.</summary>
         [Fact]
         public void CustomerAddedFromTheListIsSavedListedAndReadBack()
         {
@@ -95,6 +95,11 @@ namespace Tests.Client
                 Control opened = Assert.IsType<ZalveZa.BD.NCode_d>(main.TabApp.SelectedTab.Controls[0]);
                 Assert.Equal("丙门窗", FindEditor(opened, "NCodeName").Text.TrimEnd());
                 Assert.Equal("张三", FindEditor(opened, "ContactMan").Text.TrimEnd());
+                main.TabApp.SelectedTab = listTab;
+                FindButton(list, "btnClose").PerformClick();
+                Application.DoEvents();
+                Check();
+                Assert.DoesNotContain(listTab, main.TabApp.TabPages.Cast<TabPage>());
                 main.Close();
             }
         }

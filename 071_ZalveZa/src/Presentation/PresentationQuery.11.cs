@@ -697,7 +697,7 @@ namespace ZalveZa.Presentation
                 {
                     dnx = true;
 
-                    DetectGUIStateToExit();
+                    OnUIClose();
                 }
             }
             finally
