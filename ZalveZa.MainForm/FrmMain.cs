@@ -29,6 +29,12 @@ namespace ZalveZa.MainForm
             Size = new Size(1000, 700);
             StartPosition = FormStartPosition.CenterScreen;
             tabApp.Dock = DockStyle.Fill;
+            // the pages of the shown tab are the current ones (a list its add page saved into refreshes when shown)
+            tabApp.SelectedIndexChanged += delegate
+            {
+                foreach (MainTabPage open in tabApp.TabPages)
+                    SetCurrent(open, open == tabApp.SelectedTab);
+            };
             // one item a main menu: the bar wraps them into rows
             menuMain.LayoutStyle = ToolStripLayoutStyle.Flow;
             lblStatus.Spring = true;
@@ -171,6 +177,16 @@ namespace ZalveZa.MainForm
         private void ShowReportPage(IPageApp ipage)
         {
             ShowMainPage(ipage, true);
+        }
+
+        /// <summary>The tab's page and the pages within it (库存编码's class lists) are current or not.</summary>
+        private static void SetCurrent(Control parent, bool current)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is IPageApp) ((IPageApp)c).IsCurrentAppTab = current;
+                SetCurrent(c, current);
+            }
         }
 
         private void ClosePage(MainTabPage tab)

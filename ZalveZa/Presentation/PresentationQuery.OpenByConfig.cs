@@ -101,7 +101,8 @@ namespace ZalveZa.Presentation
 
         /// <summary>
         /// Opens the object's edit page in the given status for the key values: OnUICreateEdit makes it (a handler
-        /// or the default URL page, the object's EditPageType); it is shown unless the caller keeps it hidden (the bill page printing reuses).
+        /// or the default URL page, the object's EditPageType); it is shown unless the caller keeps it hidden (the bill page printing reuses),
+        /// to UIShowEdit first (the list hears the page's saves and its close).
         /// </summary>
         private IPageApp dqr(string pageStatus, string pkeyValues, bool keepHidden)
         {
@@ -112,7 +113,10 @@ namespace ZalveZa.Presentation
             UICreateEditEventArgs args = new UICreateEditEventArgs(this.BizObjID, this._obj.EditPageType, parms, pageStatus, null);
             this.OnUICreateEdit(args);
             if (args.EditPage != null && !keepHidden)
+            {
+                this.OnUIShowEdit(new UIShowEditEventArgs(args.BizObjID, args.PageType, args.PageParms, args.PageStatus, null, args.EditPage, false));
                 RequestPage.ShowMainPage(args.EditPage);
+            }
             return args.EditPage;
         }
 

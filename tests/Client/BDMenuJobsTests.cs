@@ -50,8 +50,8 @@ namespace Tests.Client
 
         /// <summary>The customers (客户: page 31001 over business object 10003): listed beside the customer-region tree that
         /// 1000300 reads, each region with the number of its customers; the add button (OA) opens the customer's page (31002),
-        /// whose save (BLLBDCustomer.Insert, 1000306) stores the customer; the list's refresh shows it, and the edit button
-        /// (OE) reads it back on its page; the list's 关闭 closes its tab.</summary>
+        /// whose save (BLLBDCustomer.Insert, 1000306) stores the customer; the list shows it when its tab is shown again, without
+        /// 刷新, and the edit button (OE) reads it back on its page; the list's 关闭 closes its tab.</summary>
         [Fact]
         public void CustomerAddedFromTheListIsSavedListedAndReadBack()
         {
@@ -77,14 +77,13 @@ namespace Tests.Client
                 FindEditor(added, "ContactMan").Text = "张三";
                 Assert.Contains("客户名称 不能为空", Answered(() => FindButton(added, "AddSubmitOnly").PerformClick()));
                 Assert.Equal(0, Sql("select NCodeItemID from dbo.BDCustomer where ContactMan = N'张三'").Count);
-                FindEditor(added, "NCodeName").Text = "丙门窗";
+                TypeKeys(FindEditor(added, "NCodeName"), "丙门窗");
                 FindButton(added, "AddSubmitOnly").PerformClick();
                 Application.DoEvents();
                 Check();
                 Assert.Equal("张三", Convert.ToString(Scalar("select ContactMan from dbo.BDCustomer where NCodeName = N'丙门窗'")).TrimEnd());
 
                 main.TabApp.SelectedTab = listTab;
-                FindButton(list, "Refresh").PerformClick();
                 Application.DoEvents();
                 Check();
                 Assert.Equal(new[] { "甲门窗", "乙门窗", "丙门窗" }, Column(Grid(list), "NCodeName"));

@@ -16,8 +16,8 @@ namespace Tests.Client
 
         /// <summary>用户管理 (210) lists the users; its 新增用户 opens the user's page (216), whose save refuses an empty
         /// 用户名 with the page's own message and then adds the user with the group moved into it and the employee its 职员's
-        /// list adds, and closes: the list shows the user, and the user's row opens it again with its name and group read
-        /// back.</summary>
+        /// list adds, and closes: the list shows the user without 刷新, and the user's row opens it again with its name and
+        /// group read back.</summary>
         [Fact]
         public void UsersPageAddsAUserThatItListsAndOpensAgain()
         {
@@ -67,8 +67,6 @@ namespace Tests.Client
                 Assert.Equal("赵六", Convert.ToString(Scalar("select c.NCodeName from dbo.SBUser u, dbo.BDNCode c where c.NCodeItemID = u.EmployeeNCodeID and u.LoginName = N'clerk'")));
                 // 保存&关闭 after the refused save closes the page as a first save does
                 Assert.DoesNotContain(user, main.TabApp.TabPages.Cast<TabPage>().SelectMany(t => t.Controls.Cast<Control>()));
-                FindButton(list, "btnRefresh").PerformClick();
-                Check();
                 DataGridView users = Grid(list);
                 int row = Array.IndexOf(Column(users, "LoginNameCurr"), "clerk");
                 Assert.True(row >= 0);

@@ -110,11 +110,6 @@ namespace ZalveZa.BD.Presentation
                 args.PageParms.Add("NCode", result.NCode);
             }
             base.OnUICreateEdit(args);
-            // the edit page made is shown to this list's UIShowEdit (the coding tree's NcodeSEdit) before it shows
-            if (args.EditPage != null)
-            {
-                OnUIShowEdit(new UIShowEditEventArgs(args.BizObjID, args.PageType, args.PageParms, args.PageStatus, null, args.EditPage, false));
-            }
         }
 
         protected override void CustomAction(string strAction)
