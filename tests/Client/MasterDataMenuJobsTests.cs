@@ -34,7 +34,7 @@ namespace Tests.Client
                 Control added = AddCode(main, codes);
                 Assert.Contains("名称 不能为空", Answered(() => FindButton(added, "AddSubmitOnly").PerformClick()));
                 Assert.Equal(0, Sql("select 1 from dbo.BDNCode where NCodeClassID = 7").Count);
-                FindEditor(added, "NCodeName").Text = "供应商乙";
+                TypeKeys(FindEditor(added, "NCodeName"), "供应商乙");
                 FindEditor(added, "ContactMan").Text = "李四";
                 FindButton(added, "AddSubmitOnly").PerformClick();
                 Application.DoEvents();
@@ -48,7 +48,7 @@ namespace Tests.Client
                 // an item with its unit
                 codes = Select(tree, root.Nodes.Cast<TreeNode>().Single(n => n.Text == "物料"), page);
                 added = AddCode(main, codes);
-                FindEditor(added, "NCodeName").Text = "铝方管";
+                TypeKeys(FindEditor(added, "NCodeName"), "铝方管");
                 Pick(FindEditor(added, "UOMGroupID"), "UOMGroup", "件");
                 FindButton(added, "AddSubmitOnly").PerformClick();
                 Application.DoEvents();
@@ -65,8 +65,8 @@ namespace Tests.Client
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "铝方管");
                     TypeCell(lines, 0, "PurchaseQty", "5");
                     // the supplier typed after the line and the box left: the lines read the supplier's own item codes
-                    Type(bill, "SupplierNCodeID", "供应商乙");
-                    Type(bill, "Description", "先录明细");
+                    TypeKeys(FindEditor(bill, "SupplierNCodeID"), "供应商乙");
+                    TypeKeys(FindEditor(bill, "Description"), "先录明细");
                     Application.DoEvents();
                     Check();
                     Assert.Equal("供应商乙", FindEditor(bill, "SupplierNCodeID").Text);
@@ -90,14 +90,6 @@ namespace Tests.Client
             Check();
             Control codes = page.Controls.Find("pnlSubPage", true).Single().Controls.Cast<Control>().First(c => c.Visible);
             return Assert.IsType<ZalveZa.BD.NCodePageRight_q>(codes);
-        }
-
-        /// <summary>Types the text into the field's shown box, as a user clicks into it and types.</summary>
-        private static void Type(Control page, string field, string text)
-        {
-            ZalveZa.UIControl.ITSEditor editor = FindEditor(page, field);
-            ClickInto(editor);
-            editor.Text = text;
         }
 
         /// <summary>The list's 新增: the code's page it opens in a new tab.</summary>
