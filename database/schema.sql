@@ -1783,7 +1783,7 @@ go
 -- AM (056): the customers' monthly sales amounts (page 32001, CustomerSalesAmount4Month_q, business object 10044): select type
 -- 1004400 sums the sales order lines' amounts (SM's dbo.SMInvoiceDetail under the order headers of SM's section) a customer
 -- (OriginalInvoiceAmount); the page adds the totals row (合计) and each customer's mobile phone from the customers (select
--- type 31101, dbo.BDCustomer), and its chart reads the user's chart settings (select type 1009802, dbo.BDMSChart, which the
+-- type 31101, dbo.BDCustomerQuery), and its chart reads the user's chart settings (select type 1009802, dbo.BDMSChart, which the
 -- chart settings dialog ChartSetting, opened by the page's SetMSChart button, saves by BD's 1009809 insert / 1009810 update). The criteria carry the two editors
 -- the criteria adapter takes (summary basis, statistics date) and, hidden, the view's columns whose aggregate settings
 -- (ERP_BizCriteria's Aggregate* columns) the adapter writes: grouped by customer, the amounts summed (with a 合计 column)
@@ -3184,7 +3184,7 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10320, 3, 'TotalAmountReal', 'TotalAmountReal', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
 -- BD (058), the customers (page 31001, BDCustomer_q over business object 10003): the customers of select type 31101
--- (dbo.BDCustomer) beside the customer-region tree, read by 1000300 (BLLBDNCodeTreeView.GetNCodeRegionLevel:
+-- (dbo.BDCustomerQuery) beside the customer-region tree, read by 1000300 (BLLBDNCodeTreeView.GetNCodeRegionLevel:
 -- 043's DALBDNCodeTreeView over dbo.BDNCodeClass / dbo.BDNCode, the regions being codes of class 1005).
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, EditPageType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10003, N'客户', 'NCodeItemID', 'NCodeItemID', 31101, 31101, 31002, 1, 1, 0 )
@@ -9084,6 +9084,48 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10169, 17, 'SupplierItemCode', 'SupplierItemCode', N'供应商料号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
 values ( 10169, 18, 'SupplierItemName', 'SupplierItemName', N'供应商品名', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+go
+
+-- issue 43: the prompts' field relations and the customers' region
+-- A prompt's field relations (071's PresentationQuery reads _PromptFieldRelation4Criteria and _PromptFieldRelation4Result,
+-- PresentationEdit _PromptFieldRelation4Edit, by WSType 12): a row of PromptActionType 1 passes the value of
+-- PromptOrgField to the prompt of FieldName as its PromptDstField (compared as its DataType), one of type 0 copies the
+-- chosen row's PromptOrgField into the field PromptDstField. No rows are shipped: no page's prompt needs one.
+create table dbo.ERP_PromptFieldRelation4Criteria (
+	BizObjID		t_ID not null,
+	FieldName		t_nDesc null,
+	PromptActionType	t_ID not null default 0,
+	PromptOrgField		t_nDesc null,
+	PromptDstField		t_nDesc null,
+	DataType		t_nDesc null
+)
+create table dbo.ERP_PromptFieldRelation4Result (
+	BizObjID		t_ID not null,
+	FieldName		t_nDesc null,
+	PromptActionType	t_ID not null default 0,
+	PromptOrgField		t_nDesc null,
+	PromptDstField		t_nDesc null,
+	DataType		t_nDesc null
+)
+create table dbo.ERP_PromptFieldRelation4Edit (
+	BizObjID		t_ID not null,
+	FieldName		t_nDesc null,
+	PromptActionType	t_ID not null default 0,
+	PromptOrgField		t_nDesc null,
+	PromptDstField		t_nDesc null,
+	DataType		t_nDesc null
+)
+go
+-- The customers of select type 31101 with their region's name (RegionNCodeName, the code of class 1005 that
+-- RegionNCodeID names) and their code's NCodeIsLeaf, which SM's customer lists read; the customers' list (object 10003)
+-- shows the region's name as its 区域.
+create view dbo.BDCustomerQuery as
+select c.*, r.NCodeName as RegionNCodeName, n.NCodeIsLeaf
+from dbo.BDCustomer c left join dbo.BDNCode n on n.NCodeItemID = c.NCodeItemID
+	left join dbo.BDNCode r on r.NCodeItemID = c.RegionNCodeID
+go
+update dbo.ERP_SPType set SPName = 'BDCustomerQuery' where SPType = 31101
+update dbo.ERP_BizResult set FieldName = 'RegionNCodeName', MappingName = 'RegionNCodeName', DataType = 't_nDesc' where BizObjID = 10003 and FieldName = 'RegionNCodeID'
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
