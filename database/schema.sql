@@ -8984,8 +8984,8 @@ values ( 31072, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1014701&EV', 1, 1, 0, 0, 1
 -- over object 304) and their locations (5, page 38032 over object 305). The warehouses' toolbar adds one (新增: the
 -- object's edit page 101, _Add) saved by IM's 30401 (BLLIMWarehouse_Insert: its code row of class 4, coded from its
 -- name's initials, its dbo.IMWarehouse row with its item type, 0 profiles, 1 glass, 2 fittings, by which the stock
--- bills' warehouse prompts filter, and its default location); 刷新 queries the list again. The page opens the list
--- in its _Add state.
+-- bills' warehouse prompts filter, and its default location; the type chosen by its name from the list of object 30405,
+-- at the end); 刷新 queries the list again. The page opens the list in its _Add state.
 update dbo.BDNCodeClass set ShowType = 40 where NCodeClassID in ( 4, 5 )
 update dbo.ERP_BizObj set EditPageType = 101 where BizObjID = 304
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -8998,8 +8998,8 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 304, 2, 'NCode', N'仓库编码', 't_NumCode', 0, 1, 1, 0, 1, 1, 1, 1, 1, 100, 0, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 304, 3, 'NCodeName', N'仓库名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 0, 255, 1, 0, 2, 1 )
-insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 304, 4, 'WarehouseItemType', N'仓库物料类型', 't_Status', 0, 1, 1, 1, 1, 1, 0, 1, 0, 20, 2, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 304, 4, 'WarehouseItemType', N'仓库物料类型', 't_Status', 0, 1, 1, 1, 1, 1, 0, 1, 0, 20, 2, 0, 2, 1, 1, 30405, 'ConstValue', 'ConstValue', 'ConstText', 'ConstText', 'ConstText' )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 304, 5, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 1, 255, 3, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 304, 0, N'仓库' )
@@ -9084,6 +9084,26 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10169, 17, 'SupplierItemCode', 'SupplierItemCode', N'供应商料号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
 values ( 10169, 18, 'SupplierItemName', 'SupplierItemName', N'供应商品名', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+go
+
+-- issue 44: a warehouse's item type chosen by its name
+-- The warehouse page's (101 over object 304) item type is picked from a list of constants, as the purchase criteria's
+-- 在途入库 picks from object 187's (dbo.ERP_ConstConfig): the constants of the field WarehouseItemType, 型材 0, 玻璃 1 and
+-- 配件 2, listed by object 30405 (select type 30405), the chosen one's value kept.
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'WarehouseItemType', 0, N'型材' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'WarehouseItemType', 1, N'玻璃' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'WarehouseItemType', 2, N'配件' )
+go
+create view dbo.IMWarehouseItemTypeConst as
+select ConstValue, ConstText from dbo.ERP_ConstConfig where FieldName = 'WarehouseItemType'
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30405, 'IMWarehouseItemTypeConst', 'ConstValue' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 30405, N'仓库物料类型', 'ConstValue', 'ConstValue', 30405, 1, 1, 0, 'ConstValue', 'ConstText', 'ConstText', 'ConstText' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 30405, 1, 'ConstValue', 'ConstValue', N'类型值', 't_Status', 100, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 30405, 2, 'ConstText', 'ConstText', N'仓库物料类型', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

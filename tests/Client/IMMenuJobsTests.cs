@@ -3,7 +3,8 @@
 // btnAddFitting opens a new fitting purchase receipt (38005 over object 10164, class 102) whose save (btnSaveAdd) writes
 // the bill with its line, numbered by its class; the list shows it and a double click opens it again; its btnApprove
 // approves the chosen bill (1014303: its line posted to the warehouse's balance) and btnUnApprove takes the approval
-// back (1014304). Its warehouse is added first in 库存编码 (31057: the class 仓库 of its tree, the warehouses' 新增).
+// back (1014304). Its warehouse is added first in 库存编码 (31057: the class 仓库 of its tree, the warehouses' 新增, its
+// item type picked from its list).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -24,7 +25,8 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 // no fiscal period in the database (no page makes one): the receipt is saved, approved and taken back without one.
-                // The fittings' warehouse added in 库存编码: its class 仓库 chosen in the tree, the list's 新增, its name and item type typed
+                // The fittings' warehouse added in 库存编码: its class 仓库 chosen in the tree, the list's 新增, its name typed and its
+                // item type picked from its list
                 Control codes = Open(main, "库存编码");
                 TreeView classes = codes.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
                 classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "仓库");
@@ -32,8 +34,11 @@ namespace Tests.Client
                 FindButton(codes, "btnAdd").PerformClick();
                 Check();
                 UIDefine added = Assert.IsAssignableFrom<UIDefine>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
-                FindEditor(added, "NCodeName").Text = "配件仓";
-                FindEditor(added, "WarehouseItemType").Text = "2";
+                TypeKeys(FindEditor(added, "NCodeName"), "配件仓");
+                Pick(FindEditor(added, "WarehouseItemType"), "ConstText", "配件");
+                Assert.Equal(new[] { "型材", "玻璃", "配件" }, Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList
+                    .Cast<System.Data.DataRowView>().Select(r => Convert.ToString(r["ConstText"]).TrimEnd()).ToArray());
+                Assert.Equal("配件", FindEditor(added, "WarehouseItemType").Text);
                 FindButton(added, "btnSaveAdd").PerformClick();
                 Check();
                 string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'配件仓' and WarehouseItemType = 2"));
@@ -63,14 +68,14 @@ namespace Tests.Client
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCode", "F-1201");
                     TypeCell(lines, 0, "PureQty", "4");
                     ClickInto(FindEditor(bill, "Description"));
-                    Type(bill, "SupplierNCodeID", "供应商甲");
-                    Type(bill, "WarehouseNCodeID", "PJC");
-                    Type(bill, "Description", "采购到货");
+                    TypeKeys(FindEditor(bill, "SupplierNCodeID"), "供应商甲");
+                    TypeKeys(FindEditor(bill, "WarehouseNCodeID"), "PJC");
+                    TypeKeys(FindEditor(bill, "Description"), "采购到货");
                     supplierShown = FindEditor(bill, "SupplierNCodeID").Text;
                     warehouseShown = FindEditor(bill, "WarehouseNCodeID").Text;
                     Assert.Contains("单据日期", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
                     Assert.Equal(1, Sql("select StockBillNo from dbo.IMStockBillHeader").Count);
-                    FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton(list, "btnAddFitting").PerformClick();
@@ -131,14 +136,6 @@ namespace Tests.Client
                 act();
             }
             return said ?? "";
-        }
-
-        /// <summary>Types the text into the field's editor as a user does: the editor focused, then the text.</summary>
-        private static void Type(Control page, string field, string text)
-        {
-            Control editor = (Control)FindEditor(page, field);
-            editor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<TextBox>().Single().Select();
-            ((ZalveZa.UIControl.ITSEditor)editor).Text = text;
         }
     }
 }
