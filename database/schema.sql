@@ -3383,9 +3383,12 @@ values ( 384, 2, 'btnEditSave', N'保存', 'C1&RF&SMO-38401&EV', 1, 1, 0, 0, 1, 
 go
 -- IM (061): the fitting stock bill's detail page (38005, object 10237) saved from its own save button: its lines
 -- object 10238 (a child of 10237 in ERP_BizObjRelation, select type 1023800: IM's section's dbo.IMStockBillDetail with
--- the items' codes, the ItemNCode column the fitting lines' grid lists), its bill class (103: the page sends the
--- object's class with the record, and a class's object first reads its approval steps, dbo.BDBillMultiApproveConfig
--- and its users, none in use), the type and warehouse fields, and the save buttons sending the bill with its lines
+-- the items' codes, the ItemNCode column the fitting lines' grid lists, and the items' names, the lines' attributes,
+-- second quantities and rates and the items' own rate, which the profile and glass lines' results, 061's
+-- StockBillDetailMeterial_Result and StockBillDetailGlass_Result, read as their lines are saved), its bill class (103:
+-- the page sends the object's class with the record, and a class's object first reads its approval steps,
+-- dbo.BDBillMultiApproveConfig and its users, none in use), the type and warehouse fields, and the save buttons sending
+-- the bill with its lines
 -- (SMI: IM's 1014300 BLLStockBillHeader.IMStockBillHeader_Insert, or 1014301 its Update, then 10238's lines by
 -- 1014400/1014401, BLLStockBillDetail over 044's DALStockBillDetail). A new bill first reads the fittings' warehouse (dbo.IMWarehouse).
 create table dbo.BDBillMultiApproveConfig (
@@ -3400,8 +3403,10 @@ create table dbo.BDBillMultiApproveUserConfig (
 )
 go
 create view dbo.IMStockBillDetailQuery as
-select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, d.PureQty, d.PurchaseOrderNo, d.PurchaseOrderDetailID
-from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.ItemAttrib1, d.ItemAttrib2,
+	d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.PureQty, d.SndPureQty, d.SndUOMRate, m.ItemSndUOMRate, d.PurchaseOrderNo,
+	d.PurchaseOrderDetailID
+from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1023800, 'IMStockBillDetailQuery', 'StockBillDetailID' )
 update dbo.ERP_BizObj set HasChildBizObj = 1, BDBillClassID = 103 where BizObjID = 10237
@@ -8622,9 +8627,10 @@ go
 -- type, 38002 / 38003 / 38005, opens to add with DownCreateStockBill and the lines, 061's StockBillDetail_Result):
 -- bill relation 1 (its SourceBillFilter read through select type 18200) keeps the order lines still to receive of
 -- select type 60101 (the approved order's open lines with their quantities not yet in a stock bill line of theirs); a
--- receipt line takes the order line's same-named columns and the relation's line fields (select type 18000, dbo.
--- BDBillRelationTrgDetail: the quantity still to receive as the line's quantity); the receipt's header the order's
--- supplier (by its name), department, clerk and notes (select type 60100, 061's StockBillDetail_Field).
+-- receipt line takes the order line's same-named columns (its item, attributes and second-unit rate, the item's own
+-- rate) and the relation's line fields (select type 18000, dbo.BDBillRelationTrgDetail: the quantity still to receive
+-- as the line's quantity); the receipt's header the order's supplier (by its name), department, clerk and notes
+-- (select type 60100, 061's StockBillDetail_Field).
 create table dbo.BDBillRelationTrgDetail (
 	BillRelationID		t_ID not null,
 	SourceFieldName		t_Desc null,
@@ -8634,7 +8640,8 @@ go
 create view dbo.PMPurchaseOrderDetailToReceive as
 select d.PurchaseOrderDetailID, h.PurchaseOrderNo, h.BillCoding as PurchaseOrderCoding, h.PurchaseBillType, h.SupplierNCodeID,
 	isnull(h.ApproveStatus, 0) as ApproveStatus, isnull(h.IsCompleted, 0) as IsCompleted, isnull(d.IsLineClosed, 0) as IsLineClosed,
-	d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.ItemType, d.PurchaseQty, d.SndPurchaseQty,
+	d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.ItemType, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3,
+	d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.SndUOMRate, m.ItemSndUOMRate, d.PurchaseQty, d.SndPurchaseQty,
 	isnull(d.PurchaseQty, 0) - isnull((select sum(s.PureQty) from dbo.IMStockBillDetail s where s.PurchaseOrderDetailID = d.PurchaseOrderDetailID), 0) as UnReceivedQty,
 	isnull(d.SndPurchaseQty, 0) - isnull((select sum(s.SndPureQty) from dbo.IMStockBillDetail s where s.PurchaseOrderDetailID = d.PurchaseOrderDetailID), 0) as SndUnReceivedQty
 from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h on h.PurchaseOrderNo = d.PurchaseOrderNo

@@ -1,9 +1,11 @@
 // The purchase flow by clicks from the main menu (tests/Client/HostJobTest.cs: the login through FMLogin, against the
-// server host): an order of fittings in the purchase orders (采购订单, page 39001 over object 10168) is approved by the
-// list's toolbar 审核, its line, now in transit, listed by the criteria panel's 在途入库 是, and the list's purchase
-// receipt button (生成采购入库, btnCreateStockBill: bill relation 1, the order lines still to receive of select type
-// 60101) opens IM's fitting purchase receipt (38005 over object 10164) with that line, whose save writes the receipt
-// with the line's quantity still to receive; IM's stock-in bills (入库清单) list it and approve it.
+// server host), on data entered through the pages only: the profiles' warehouse in 库存编码 (its type picked from its
+// list), a supplier and an item in 编码分类, and an order of that item made on the purchase page (采购订单's material
+// order, 原材). The order is approved by the list's toolbar 审核, its line, now in transit, listed by the criteria
+// panel's 在途入库 是, and the list's purchase receipt button (生成采购入库, btnCreateStockBill: bill relation 1, the
+// order lines still to receive of select type 60101) opens IM's profile purchase receipt (38002 over object 10143)
+// with that line, whose save, its warehouse picked and its date typed, writes the receipt with the line's quantity
+// still to receive; IM's stock-in bills (入库清单) list it and approve it.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -19,26 +21,56 @@ namespace Tests.Client
         public PMIMMenuJobsTests(ServerHostFixture fixture) { }
 
         [Fact]
-        public void AnApprovedPurchaseOrdersLineIsReceivedIntoStockByThePurchaseOrdersButton()
+        public void APurchaseOrderMadeOnItsPageIsReceivedIntoAProfileReceiptAndApproved()
         {
             using (FrmMain main = LogIn())
             {
-                // the fittings' warehouse, a supplier, a fitting and its order of 5 (this month's period is the schema's)
                 string today = DateTime.Today.ToString("yyyy-MM-dd");
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'W1', N'配件仓')");
-                string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'W1'"));
-                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (" + warehouse + ", 'W1', N'配件仓', 2, 7)");
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
-                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");
-                Sql("insert dbo.PMPurchaseOrderHeader (BillCoding, PurchaseBillType, BDBillClassID, CurrencyID, ExchangeRate, BillDate, SupplierNCodeID) "
-                    + "select N'PO-0200', 3, 3, 1, 1, '" + today + "', NCodeItemID from dbo.BDNCode where NCode = 'S01'");
-                Sql("insert dbo.PMPurchaseOrderDetail (PurchaseOrderNo, ItemNCodeID, PurchaseQty, PurchaseStatus) "
-                    + "select h.PurchaseOrderNo, i.NCodeItemID, 5, 1 from dbo.PMPurchaseOrderHeader h, dbo.BDNCode i where h.BillCoding = N'PO-0200' and i.NCode = 'F-1201'");
-                string line = Convert.ToString(Scalar("select PurchaseOrderDetailID from dbo.PMPurchaseOrderDetail"));
+                // the profiles' warehouse added in 库存编码: its class 仓库 chosen in the tree, the list's 新增, its name typed
+                // and its item type picked from its list
+                Control codes = Open(main, "库存编码");
+                TreeView classes = codes.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
+                classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "仓库");
+                Check();
+                FindButton(codes, "btnAdd").PerformClick();
+                Check();
+                UIDefine warehousePage = Assert.IsAssignableFrom<UIDefine>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+                TypeKeys(FindEditor(warehousePage, "NCodeName"), "型材仓");
+                Pick(FindEditor(warehousePage, "WarehouseItemType"), "ConstText", "型材");
+                FindButton(warehousePage, "btnSaveAdd").PerformClick();
+                Check();
+                string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'型材仓' and WarehouseItemType = 0"));
+
+                // a supplier and an item in 编码分类: a class clicked in the tree, its list's 新增, the code's page saved
+                Control coding = Open(main, "编码分类");
+                Control supplier = AddCode(main, coding, "供应商");
+                TypeKeys(FindEditor(supplier, "NCodeName"), "供应商甲");
+                FindButton(supplier, "AddSubmitOnly").PerformClick();
+                Check();
+                Control item = AddCode(main, coding, "物料");
+                TypeKeys(FindEditor(item, "NCodeName"), "型材甲");
+                Pick(FindEditor(item, "UOMGroupID"), "UOMGroup", "件");
+                FindButton(item, "AddSubmitOnly").PerformClick();
+                Check();
+
+                // the order of 5 made on the purchase page (its material order), its line's item chosen in the cell's list
+                UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(Open(main, "采购订单"));
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), "PO-0200");
+                    TypeKeys(FindEditor(bill, "BillDate"), today);
+                    DataGridView orderLines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(orderLines, 0, "ItemNCode", "ItemNCodeName", "型材甲");
+                    TypeCell(orderLines, 0, "PurchaseQty", "5");
+                    TypeKeys(FindEditor(bill, "SupplierNCodeID"), "供应商甲");
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                Press(list, "btnAddMeterial");
+                Check();
+                string line = Convert.ToString(Scalar("select d.PurchaseOrderDetailID from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h "
+                    + "on h.PurchaseOrderNo = d.PurchaseOrderNo where h.BillCoding = N'PO-0200' and h.PurchaseBillType = 1"));
 
                 // the order approved from the purchase orders' list by its toolbar's 审核: its line goes in transit
-                UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(Open(main, "采购订单"));
                 DataGridView grid = Grid(list);
                 grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-0200")].Cells["PurchaseOrderCoding"];
                 FindButton(list, "btnApprove").PerformClick();
@@ -46,10 +78,8 @@ namespace Tests.Client
                 Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0200'")));
 
                 // the lines in transit listed (在途入库 是, picked from its list, and the panel's search), the order's line
-                // chosen, its receipt made and saved
-                ZalveZa.Controls.TSEditor inTransit = list.Controls.Find("txtIsInTransit", true).OfType<ZalveZa.Controls.TSEditor>().Single();
-                Assert.True(Usable(inTransit));
-                Pick(inTransit, "ConstText", "是");
+                // chosen, its profile receipt made: its warehouse picked, its date typed, saved
+                Pick(FindEditor(list, "txtIsInTransit"), "ConstText", "是");
                 Press(list, "btnFilter");
                 Check();
                 grid = Grid(list);
@@ -59,23 +89,26 @@ namespace Tests.Client
                 grid.Rows[row].Selected = true;
                 string[] items = null;
                 string supplierShown = null;
-                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
                 {
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     items = Column(lines, "ItemNCode").Where(c => c != "").ToArray();
                     supplierShown = FindEditor(bill, "SupplierNCodeID").Text;
-                    FindEditor(bill, "BillDate").Text = today;
-                    lines.CurrentCell = lines.Rows[0].Cells["PureQty"];
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "型材仓");
+                    TypeKeys(FindEditor(bill, "BillDate"), today);
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton(list, "btnCreateStockBill").PerformClick();
                 Check();
-                Assert.Equal(new[] { "F-1201" }, items);
+                Assert.Equal(new[] { Convert.ToString(Scalar("select NCode from dbo.BDNCode where NCodeName = N'型材甲'")).TrimEnd() }, items);
                 Assert.Equal("供应商甲", supplierShown);
                 string name = "CG" + DateTime.Today.ToString("yyMMdd") + "_001";
-                string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'" + name + "'"));
-                Assert.Equal(5m, Convert.ToDecimal(Scalar("select PureQty from dbo.IMStockBillDetail where StockBillNo = " + no + " and PurchaseOrderDetailID = " + line)));
-                Assert.Equal(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'S01'").ToString(), Scalar("select SupplierNCodeID from dbo.IMStockBillHeader where StockBillNo = " + no).ToString());
+                System.Data.DataView saved = Sql("select h.StockBillNo, h.StockBillType, h.WarehouseNCodeID, s.NCodeName, d.PureQty from dbo.IMStockBillHeader h "
+                    + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo inner join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID "
+                    + "where h.StockBillName = N'" + name + "' and d.PurchaseOrderDetailID = " + line);
+                string no = Convert.ToString(saved[0]["StockBillNo"]);
+                Assert.Equal(new[] { "1", warehouse, "供应商甲", "5" }, new[] { Convert.ToString(saved[0]["StockBillType"]), Convert.ToString(saved[0]["WarehouseNCodeID"]),
+                    Convert.ToString(saved[0]["NCodeName"]).TrimEnd(), Convert.ToDecimal(saved[0]["PureQty"]).ToString("0") });
 
                 // IM's stock-in bills list the receipt and approve it: its line in the warehouse's balance
                 UIQuery bills = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单"));
@@ -87,6 +120,21 @@ namespace Tests.Client
                 Assert.Equal(5m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
                 main.Close();
             }
+        }
+
+        /// <summary>The coding tree's class of that name clicked, its codes' list's 新增: the code's page it opens in a new tab.</summary>
+        private Control AddCode(FrmMain main, Control coding, string codeClass)
+        {
+            TreeView tree = coding.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
+            main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == coding);
+            tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == codeClass);
+            Application.DoEvents();
+            Check();
+            Control codes = coding.Controls.Find("pnlSubPage", true).Single().Controls.Cast<Control>().First(c => c.Visible);
+            FindButton(codes, "btnOpenAdd").PerformClick();
+            Application.DoEvents();
+            Check();
+            return Assert.IsType<ZalveZa.BD.NCode_d>(main.TabApp.SelectedTab.Controls[0]);
         }
     }
 }
