@@ -3383,9 +3383,12 @@ values ( 384, 2, 'btnEditSave', N'保存', 'C1&RF&SMO-38401&EV', 1, 1, 0, 0, 1, 
 go
 -- IM (061): the fitting stock bill's detail page (38005, object 10237) saved from its own save button: its lines
 -- object 10238 (a child of 10237 in ERP_BizObjRelation, select type 1023800: IM's section's dbo.IMStockBillDetail with
--- the items' codes, the ItemNCode column the fitting lines' grid lists), its bill class (103: the page sends the
--- object's class with the record, and a class's object first reads its approval steps, dbo.BDBillMultiApproveConfig
--- and its users, none in use), the type and warehouse fields, and the save buttons sending the bill with its lines
+-- the items' codes, the ItemNCode column the fitting lines' grid lists, and the items' names, the lines' attributes,
+-- second quantities and rates and the items' own rate, which the profile and glass lines' results, 061's
+-- StockBillDetailMeterial_Result and StockBillDetailGlass_Result, read as their lines are saved), its bill class (103:
+-- the page sends the object's class with the record, and a class's object first reads its approval steps,
+-- dbo.BDBillMultiApproveConfig and its users, none in use), the type and warehouse fields, and the save buttons sending
+-- the bill with its lines
 -- (SMI: IM's 1014300 BLLStockBillHeader.IMStockBillHeader_Insert, or 1014301 its Update, then 10238's lines by
 -- 1014400/1014401, BLLStockBillDetail over 044's DALStockBillDetail). A new bill first reads the fittings' warehouse (dbo.IMWarehouse).
 create table dbo.BDBillMultiApproveConfig (
@@ -3400,8 +3403,10 @@ create table dbo.BDBillMultiApproveUserConfig (
 )
 go
 create view dbo.IMStockBillDetailQuery as
-select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, d.PureQty, d.PurchaseOrderNo, d.PurchaseOrderDetailID
-from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.ItemAttrib1, d.ItemAttrib2,
+	d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.PureQty, d.SndPureQty, d.SndUOMRate, m.ItemSndUOMRate, d.PurchaseOrderNo,
+	d.PurchaseOrderDetailID
+from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1023800, 'IMStockBillDetailQuery', 'StockBillDetailID' )
 update dbo.ERP_BizObj set HasChildBizObj = 1, BDBillClassID = 103 where BizObjID = 10237
@@ -8628,9 +8633,10 @@ go
 -- type, 38002 / 38003 / 38005, opens to add with DownCreateStockBill and the lines, 061's StockBillDetail_Result):
 -- bill relation 1 (its SourceBillFilter read through select type 18200) keeps the order lines still to receive of
 -- select type 60101 (the approved order's open lines with their quantities not yet in a stock bill line of theirs); a
--- receipt line takes the order line's same-named columns and the relation's line fields (select type 18000, dbo.
--- BDBillRelationTrgDetail: the quantity still to receive as the line's quantity); the receipt's header the order's
--- supplier (by its name), department, clerk and notes (select type 60100, 061's StockBillDetail_Field).
+-- receipt line takes the order line's same-named columns (its item, attributes and second-unit rate, the item's own
+-- rate) and the relation's line fields (select type 18000, dbo.BDBillRelationTrgDetail: the quantity still to receive
+-- as the line's quantity); the receipt's header the order's supplier (by its name), department, clerk and notes
+-- (select type 60100, 061's StockBillDetail_Field).
 create table dbo.BDBillRelationTrgDetail (
 	BillRelationID		t_ID not null,
 	SourceFieldName		t_Desc null,
@@ -8640,7 +8646,8 @@ go
 create view dbo.PMPurchaseOrderDetailToReceive as
 select d.PurchaseOrderDetailID, h.PurchaseOrderNo, h.BillCoding as PurchaseOrderCoding, h.PurchaseBillType, h.SupplierNCodeID,
 	isnull(h.ApproveStatus, 0) as ApproveStatus, isnull(h.IsCompleted, 0) as IsCompleted, isnull(d.IsLineClosed, 0) as IsLineClosed,
-	d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.ItemType, d.PurchaseQty, d.SndPurchaseQty,
+	d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.ItemType, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3,
+	d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.SndUOMRate, m.ItemSndUOMRate, d.PurchaseQty, d.SndPurchaseQty,
 	isnull(d.PurchaseQty, 0) - isnull((select sum(s.PureQty) from dbo.IMStockBillDetail s where s.PurchaseOrderDetailID = d.PurchaseOrderDetailID), 0) as UnReceivedQty,
 	isnull(d.SndPurchaseQty, 0) - isnull((select sum(s.SndPureQty) from dbo.IMStockBillDetail s where s.PurchaseOrderDetailID = d.PurchaseOrderDetailID), 0) as SndUnReceivedQty
 from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h on h.PurchaseOrderNo = d.PurchaseOrderNo
@@ -8990,8 +8997,8 @@ values ( 31072, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1014701&EV', 1, 1, 0, 0, 1
 -- over object 304) and their locations (5, page 38032 over object 305). The warehouses' toolbar adds one (新增: the
 -- object's edit page 101, _Add) saved by IM's 30401 (BLLIMWarehouse_Insert: its code row of class 4, coded from its
 -- name's initials, its dbo.IMWarehouse row with its item type, 0 profiles, 1 glass, 2 fittings, by which the stock
--- bills' warehouse prompts filter, and its default location); 刷新 queries the list again. The page opens the list
--- in its _Add state.
+-- bills' warehouse prompts filter, and its default location; the type chosen by its name from the list of object 30405,
+-- at the end); 刷新 queries the list again. The page opens the list in its _Add state.
 update dbo.BDNCodeClass set ShowType = 40 where NCodeClassID in ( 4, 5 )
 update dbo.ERP_BizObj set EditPageType = 101 where BizObjID = 304
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -9004,8 +9011,8 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 304, 2, 'NCode', N'仓库编码', 't_NumCode', 0, 1, 1, 0, 1, 1, 1, 1, 1, 100, 0, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 304, 3, 'NCodeName', N'仓库名称', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 0, 255, 1, 0, 2, 1 )
-insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 304, 4, 'WarehouseItemType', N'仓库物料类型', 't_Status', 0, 1, 1, 1, 1, 1, 0, 1, 0, 20, 2, 0, 2, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 304, 4, 'WarehouseItemType', N'仓库物料类型', 't_Status', 0, 1, 1, 1, 1, 1, 0, 1, 0, 20, 2, 0, 2, 1, 1, 30405, 'ConstValue', 'ConstValue', 'ConstText', 'ConstText', 'ConstText' )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 304, 5, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 1, 255, 3, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 304, 0, N'仓库' )
@@ -9132,6 +9139,26 @@ from dbo.BDCustomer c left join dbo.BDNCode n on n.NCodeItemID = c.NCodeItemID
 go
 update dbo.ERP_SPType set SPName = 'BDCustomerQuery' where SPType = 31101
 update dbo.ERP_BizResult set FieldName = 'RegionNCodeName', MappingName = 'RegionNCodeName', DataType = 't_nDesc' where BizObjID = 10003 and FieldName = 'RegionNCodeID'
+go
+
+-- issue 44: a warehouse's item type chosen by its name
+-- The warehouse page's (101 over object 304) item type is picked from a list of constants, as the purchase criteria's
+-- 在途入库 picks from object 187's (dbo.ERP_ConstConfig): the constants of the field WarehouseItemType, 型材 0, 玻璃 1 and
+-- 配件 2, listed by object 30405 (select type 30405), the chosen one's value kept.
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'WarehouseItemType', 0, N'型材' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'WarehouseItemType', 1, N'玻璃' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'WarehouseItemType', 2, N'配件' )
+go
+create view dbo.IMWarehouseItemTypeConst as
+select ConstValue, ConstText from dbo.ERP_ConstConfig where FieldName = 'WarehouseItemType'
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30405, 'IMWarehouseItemTypeConst', 'ConstValue' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 30405, N'仓库物料类型', 'ConstValue', 'ConstValue', 30405, 1, 1, 0, 'ConstValue', 'ConstText', 'ConstText', 'ConstText' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 30405, 1, 'ConstValue', 'ConstValue', N'类型值', 't_Status', 100, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 30405, 2, 'ConstText', 'ConstText', N'仓库物料类型', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
