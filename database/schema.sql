@@ -2910,7 +2910,7 @@ go
 -- PM (064) and RP (066), bills with their lines (the parent's child objects in ERP_BizObjRelation): RP's other receipt
 -- (41006, object 11095 as the other receipts' add button opens it), its lines object 11096 (select type 1109600 over
 -- dbo.RPOtherReceiveDetail as 048's DALRPOtherReceiveDetail writes it); saved by RP's 1109500
--- (BLLRPOtherReceiveHeader.Insert, bill class 224 from BD's dbo.BDBillClass: no rows).
+-- (BLLRPOtherReceiveHeader.Insert, bill class 224 from BD's dbo.BDBillClass: its row in the issue 44 block).
 create table dbo.RPOtherReceiveDetail (
 	OtherReceiveDetailID	t_BigID identity(1, 1) primary key,
 	OtherReceiveNo		t_BigID not null,
@@ -9084,6 +9084,13 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10169, 17, 'SupplierItemCode', 'SupplierItemCode', N'供应商料号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
 values ( 10169, 18, 'SupplierItemName', 'SupplierItemName', N'供应商品名', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+go
+
+-- issue 44: bill numbers left to the program
+-- RP's other receipts' bill class (224): an other receipt saved with its number left empty (BLLRPOtherReceiveHeader.Insert)
+-- is numbered by BD's BLLBDBillCoding.Verify_New from this row (no prefix: BILL, the date and a running number), checked
+-- free in its BillHeaderTable; no page adds a bill class.
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 224, N'其他应收单', 'RPOtherReceiveHeader' )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

@@ -112,8 +112,10 @@ namespace ZENROVIO.BLLRP
             t_Desc vCodeKeyName = new t_Desc("OtherReceiveNo");
 
             // A copy is made so Verify_New can fill a generated number without touching the
-            // caller's value until the insert succeeds.
+            // caller's value until the insert succeeds. IsNullToEmpty turns null into an empty
+            // value so the empty-name test below does not fail on null.
             t_nDesc vInvoiceName = new t_nDesc(InvoiceName.Value);
+            vInvoiceName.IsNullToEmpty();
 
             t_Table vRowCount = new t_Table(ProfitClass);
 

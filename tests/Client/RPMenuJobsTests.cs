@@ -46,6 +46,19 @@ namespace Tests.Client
                 Assert.Equal(new[] { "QS-0001", "QS-0002" }, Column(grid, "InvoiceName").OrderBy(c => c).ToArray());
                 Assert.Contains("客户甲", Column(grid, "CustomerNCodeName"));
 
+                // its number left empty, a receipt is numbered by its bill class's (224) coding: no prefix (BILL), the date,
+                // the month's first running number
+                WhenDialogShows<RPOtherReceiveHeader_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "CustomerNCodeID"), "C01");
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                FindButton(list, "btnAdd").PerformClick();
+                Check();
+                string generated = "BILL" + DateTime.Now.ToString("yyMMdd") + "_001";
+                Assert.Contains(generated, Column(grid, "InvoiceName"));
+                Assert.Equal(generated, Scalar("select BillCoding from dbo.RPOtherReceiveHeader where BillCoding like 'BILL%'"));
+
                 RPOtherReceiveHeader_b reopened = OpenChosen<RPOtherReceiveHeader_b>(main, list, "QS-0002");
                 Assert.Equal("QS-0002", FindEditor(reopened, "InvoiceName").Text.TrimEnd());
                 Assert.Equal("押金", FindEditor(reopened, "Description").Text.TrimEnd());
