@@ -190,14 +190,14 @@ end
 			return DBHelper.ExecuteQuery(args, strSql, dbParams);
 		}
 
-		/// <summary>Other rows of the table with the same code and class: a duplicate code.</summary>
+		/// <summary>Other rows of the table with the same code and class (any row for a bill not yet saved, whose key is null): a duplicate code.</summary>
 		public DataTable GetBDBill_New(DALExecuteArgs args, t_Desc BillCoding, t_ID BDBillClassID, t_Desc TableKeyName, t_BigID TableKeyNameValue, t_nDesc TableName)
 		{
 			TSDbParameterCollection dbParams = new TSDbParameterCollection();
 			dbParams.Add(new TSDbParameter("BillCoding", BillCoding));
 			dbParams.Add(new TSDbParameter("BDBillClassID", BDBillClassID));
 			dbParams.Add(new TSDbParameter("TableKeyNameValue", TableKeyNameValue));
-			string strSql = string.Format("select * from dbo.{0} where BillCoding = @BillCoding and {1} <> @TableKeyNameValue and BDBillClassID = @BDBillClassID", QuoteIdentifier(TableName.Value), QuoteIdentifier(TableKeyName.Value));
+			string strSql = string.Format("select * from dbo.{0} where BillCoding = @BillCoding and ({1} <> @TableKeyNameValue or @TableKeyNameValue is null) and BDBillClassID = @BDBillClassID", QuoteIdentifier(TableName.Value), QuoteIdentifier(TableKeyName.Value));
 			return DBHelper.ExecuteQuery(args, strSql, dbParams);
 		}
 

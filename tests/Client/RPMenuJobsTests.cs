@@ -46,11 +46,15 @@ namespace Tests.Client
                 Assert.Equal(new[] { "QS-0001", "QS-0002" }, Column(grid, "InvoiceName").OrderBy(c => c).ToArray());
                 Assert.Contains("客户甲", Column(grid, "CustomerNCodeName"));
 
-                // its number left empty, a receipt is numbered by its bill class's (224) coding: no prefix (BILL), the date,
-                // the month's first running number
+                // a number already used is refused with the code's message; its number left empty (typed away), a receipt is
+                // numbered by its bill class's (224) coding: no prefix (BILL), the date, the month's first running number
                 WhenDialogShows<RPOtherReceiveHeader_b>(bill =>
                 {
                     TypeKeys(FindEditor(bill, "CustomerNCodeID"), "C01");
+                    TypeKeys(FindEditor(bill, "InvoiceName"), "QS-0002");
+                    Assert.Contains("单据编号已存在", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    Assert.Equal(1, Sql("select 1 from dbo.RPOtherReceiveHeader where BillCoding = N'QS-0002'").Count);
+                    TypeKeys(FindEditor(bill, "InvoiceName"), "\b");
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton(list, "btnAdd").PerformClick();
