@@ -3455,7 +3455,7 @@ go
 -- (1026603 insert, 1026604 update, 1026608 the plan of a product) and BLLCMProductionAddPriceConfig (1026606 an
 -- add/minus item, 1026607 a product's items, 1026609 a plan's items cleared), over CM's tables above.
 create view dbo.MMItemBaseQuery as
-select c.NCodeItemID as ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType,
+select c.NCodeItemID as ItemNCodeID, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, c.NCodeName, i.ItemType,
 	i.ItemPropertyNCodeID01, i.ItemPropertyNCodeID02, b.BOMDoorHeaderID,
 	b.FactorySeriesID, s.FactorySeriesName, s.DoorStructSeriesID, s.FixedYTType, s.FanYTType, s.PushMeterialType,
 	s.IsFixedConvert, s.IsActivityConvert, s.IsContainShaShan, s.GlassLayerDiffQty, s.LockShowType, s.FrameWidth, s.StickWidth
@@ -8324,7 +8324,8 @@ update dbo.ERP_BizMTButton set ButtonCall = 'VF&VCV&' + ButtonCall where BizObjI
 update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID in ( 10144, 10151, 10165 )
 -- Their lines' item, and PM's order lines' (10169, whose query points the item columns' prompt at object 20014), chosen
 -- in the item cell's list (the cell's button, a prompt editor: its list the items of object 20014, select type 1001600
--- over dbo.MMItemBase with their codes): the cell keeps the chosen code, the line the item's id and name.
+-- over dbo.MMItemBase with their codes): the cell keeps the chosen code, the line the item's id and name. The lines'
+-- pages list the item's name as NCodeName (物料名称; out of view where a list shows the object's own columns).
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
 values ( 20014, N'物料', 'ItemNCodeID', 'ItemNCodeID', 1001600, 1, 1, 0, 'ItemNCodeID', 'ItemNCode', 'ItemNCodeName', 'ItemNCode,ItemNCodeName' )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -8333,6 +8334,8 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 20014, 2, 'ItemNCode', 'ItemNCode', N'物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 20014, 3, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 150, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 20014, 4, 'NCodeName', 'NCodeName', N'物料名称', 't_nDesc', 150, 0, 0, 1, 1, 1, 1, 25 )
 update dbo.ERP_BizResult set ReadOnly = 0, HasPrompt = 1, PromptBizObjID = 20014, EditorType = 13, PromptReturnField = 'ItemNCode',
 	TSIDColumnName = 'ItemNCodeID', TSCodeColumnName = 'ItemNCode', TSTextColumnName = 'ItemNCodeName', TSListColumns = 'ItemNCode,ItemNCodeName',
 	TSValueMember = 2, TSGetFocusMember = 2, TSLostFocusMember = 2, TSInitIDColumn = 'ItemNCodeID', TSInitTextColumn = 'ItemNCodeName'

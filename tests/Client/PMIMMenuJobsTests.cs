@@ -61,6 +61,8 @@ namespace Tests.Client
                     TypeKeys(FindEditor(bill, "BillDate"), today);
                     DataGridView orderLines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(orderLines, 0, "ItemNCode", "ItemNCodeName", "型材甲");
+                    // the cell's list reads the items' codes and names
+                    Assert.Equal(new[] { "物料编码", "物料名称" }, Application.OpenForms.OfType<Controls.BindableListControl>().Last().Controls.OfType<ListView>().Single().Columns.Cast<ColumnHeader>().Select(c => c.Text));
                     TypeCell(orderLines, 0, "PurchaseQty", "5");
                     TypeKeys(FindEditor(bill, "SupplierNCodeID"), "供应商甲");
                     FindButton(bill, "btnSaveAdd").PerformClick();
