@@ -47,7 +47,7 @@ namespace Tests.Client
 
         /// <summary>The alarm settings page (31061, its tabs one per alarm menu the login reads) shows the order
         /// confirmation alarm read from the database (its rate, entries and receivers), and its save (1010001,
-        /// BLLAlarm's UpdateAlarm) stores a changed entry.</summary>
+        /// BLLAlarm's UpdateAlarm) stores a changed entry and shows its 保存成功 notice, which closes itself.</summary>
         [Fact]
         public void AlarmSettingsAreReadFromTheDatabaseAndSaved()
         {
@@ -77,6 +77,15 @@ namespace Tests.Client
                 ensure.Controls.Find("txtDay1", true)[0].Text = "5";
                 ((Button)page.Controls.Find("btnSave", true)[0]).PerformClick();
                 Check();
+                // its 保存成功 notice shown, which closes itself after a moment: waited for, so no window is left to the tests after
+                ZalveZa.Controls.frmSuccess notice = Application.OpenForms.OfType<ZalveZa.Controls.frmSuccess>().Single(f => f.Visible);
+                Assert.Equal("保存成功", notice.Controls[0].Text);
+                for (int i = 0; i < 50 && Application.OpenForms.OfType<ZalveZa.Controls.frmSuccess>().Any(); i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    Application.DoEvents();
+                }
+                Assert.Empty(Application.OpenForms.OfType<ZalveZa.Controls.frmSuccess>());
                 Assert.Equal("5", Scalar("select AlarmConfigValue from dbo.ACAlarmObject where AlarmID = 10 and AlarmConfigName = N'EnsureOrder'").ToString().TrimEnd());
                 Assert.Equal(1, Sql("select * from dbo.ACAlarmReceiveUser where AlarmID = 10 and AlarmReceiveUserID = 1").Count);
                 main.Close();

@@ -5,7 +5,7 @@
 // panel's 在途入库 是, and the list's purchase receipt button (生成采购入库, btnCreateStockBill: bill relation 1, the
 // order lines still to receive of select type 60101) opens IM's profile purchase receipt (38002 over object 10143)
 // with that line, whose save, its warehouse picked and its date typed, writes the receipt with the line's quantity
-// still to receive; IM's stock-in bills (入库清单) list it and approve it.
+// still to receive, the saved receipt showing its supplier by name; IM's stock-in bills (入库清单) list it and approve it.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -90,7 +90,7 @@ namespace Tests.Client
                 grid.CurrentCell = grid.Rows[row].Cells["PurchaseOrderCoding"];
                 grid.Rows[row].Selected = true;
                 string[] items = null;
-                string supplierShown = null;
+                string supplierShown = null, supplierSaved = null;
                 WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
                 {
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
@@ -99,11 +99,13 @@ namespace Tests.Client
                     Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "型材仓");
                     TypeKeys(FindEditor(bill, "BillDate"), today);
                     FindButton(bill, "btnSaveAdd").PerformClick();
+                    // the saved receipt's supplier still shown by its name
+                    supplierSaved = FindEditor(bill, "SupplierNCodeID").Text;
                 });
                 FindButton(list, "btnCreateStockBill").PerformClick();
                 Check();
                 Assert.Equal(new[] { Convert.ToString(Scalar("select NCode from dbo.BDNCode where NCodeName = N'型材甲'")).TrimEnd() }, items);
-                Assert.Equal("供应商甲", supplierShown);
+                Assert.Equal(new[] { "供应商甲", "供应商甲" }, new[] { supplierShown, supplierSaved });
                 string name = "CG" + DateTime.Today.ToString("yyMMdd") + "_001";
                 System.Data.DataView saved = Sql("select h.StockBillNo, h.StockBillType, h.WarehouseNCodeID, s.NCodeName, d.PureQty from dbo.IMStockBillHeader h "
                     + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo inner join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID "

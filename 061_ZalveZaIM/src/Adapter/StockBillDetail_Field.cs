@@ -935,6 +935,16 @@ namespace ZalveZa.IM.Adapter
                 dataRecord.Table.Columns.Add("BDBillClassID", typeof(int));
             }
             dataRecord["BDBillClassID"] = ((PresentationEdit)Presentation).BDBillClassID;
+            // and the supplier's name, which the supplier field shows from the record read back after a save (its
+            // TSInitTextColumn): a supplier filled from a purchase order has no list to find its name in again
+            if (SupplierNCodeIDField != null)
+            {
+                if (!dataRecord.Table.Columns.Contains("SupplierNCodeName"))
+                {
+                    dataRecord.Table.Columns.Add("SupplierNCodeName", typeof(string));
+                }
+                dataRecord["SupplierNCodeName"] = SupplierNCodeName;
+            }
         }
 
         private void FillFromPurchaseOrder()
