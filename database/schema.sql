@@ -9171,6 +9171,74 @@ go
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 224, N'其他应收单', 'RPOtherReceiveHeader' )
 go
 
+-- issue 48: RP's other payment with its date, its lines and its amount
+-- The other payment's bill (41008 over object 11097, RPOtherPaymentHeader_b with RP's OtherPaymentEdit and
+-- OtherPaymentFieldPanel) takes its 单据日期 (BillDate, as BLLRPOtherPaymentHeader.Insert/Update write it) and its lines
+-- in the grid (RPOtherPaymentHeader_Result over object 11093, a child, select type 1109300: dbo.RPOtherPaymentDetail as
+-- 048's DALRPOtherPaymentDetail writes it, with the line's item code). Its saves (SMI, as IM's stock bills save theirs)
+-- send the header (1109700 insert, 1109701 update) and then its lines (RP's BLLRPOtherPaymentDetail: 1109800 insert,
+-- 1109801 update, 1109802 delete). A line's 付款项目 (OtherPaymentNCode, as RPOtherPaymentHeader_Result names it, class 8)
+-- is chosen in the cell's list of the class-8 codes (prompt object 11092, select type 1109200; the codes entered in
+-- 编码分类, the generic codes page 31012 and BD's 1001700): the cell keeps the code, the line its id (NCodeItemID) and
+-- name (OtherPaymentName). The other payments' list (41009, RPOtherPaymentHeaderDetail_Query over select type 1109700,
+-- also the bill's record) shows the lines' amount summed as 金额 (OriginalInvoiceAmount, which nothing else writes).
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName, ShowSeq, BizObjID ) values ( 8, N'收支项目', 18, 31012 )
+create table dbo.RPOtherPaymentDetail (
+	OtherPaymentDetailID	t_BigID identity(1, 1) primary key,
+	OtherPaymentNo		t_BigID not null,
+	NCodeItemID		t_BigID null,
+	UOM			t_nDesc null,
+	OtherPaymentQty		t_Qty null,
+	OtherPaymentPrice	t_Price null,
+	OtherPaymentAmount	t_Amount null,
+	Description		t_nDesc null,
+	OtherPaymentName	t_nDesc null
+)
+go
+create view dbo.RPOtherPaymentDetailQuery as
+select d.*, n.NCode as OtherPaymentNCode
+from dbo.RPOtherPaymentDetail d left join dbo.BDNCode n on n.NCodeItemID = d.NCodeItemID
+go
+create view dbo.RPOtherPaymentItemPrompt as
+select NCodeItemID, NCode, NCodeName from dbo.BDNCode where NCodeClassID = 8 and NCodeForbidden = 0
+go
+create view dbo.RPOtherPaymentAmountQuery as
+select h.OtherPaymentNo, h.InvoiceName, h.BillDate, h.Description, h.ApproveStatus, h.SupplierNCodeID, h.SupplierNCodeName,
+	( select sum(d.OtherPaymentAmount) from dbo.RPOtherPaymentDetail d where d.OtherPaymentNo = h.OtherPaymentNo ) as OriginalInvoiceAmount
+from dbo.RPOtherPaymentHeaderQuery h
+go
+update dbo.ERP_SPType set SPName = 'RPOtherPaymentAmountQuery' where SPType = 1109700
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109200, 'RPOtherPaymentItemPrompt', 'NCodeItemID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109300, 'RPOtherPaymentDetailQuery', 'OtherPaymentDetailID' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 11097, 4, 'OriginalInvoiceAmount', 'OriginalInvoiceAmount', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11097, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 0, 2, 2, 1 )
+update dbo.ERP_BizMTButton set ButtonCall = replace(ButtonCall, '&SP-', '&SMI-') where BizObjID = 11097
+update dbo.ERP_BizObj set HasChildBizObj = 1 where BizObjID = 11097
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update, MISPType_Delete, DataGridAllowAdd, DataGridAllowDelete, DataGridAllowUpdate )
+values ( 11093, N'其他付款明细', 'OtherPaymentDetailID', 'OtherPaymentDetailID', 1109300, 'NCodeItemID', 1, 1, 0, 1, 1109800, 1109801, 1109802, 1, 1, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11097, 11093 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11093, 1, 'OtherPaymentNo', 'OtherPaymentNo', N'其他付款单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 11093, 1, 'NCodeItemID', 'NCodeItemID', N'付款项目ID', 't_BigID', 100, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay,
+	HasPrompt, PromptBizObjID, EditorType, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitTextColumn )
+values ( 11093, 2, 'OtherPaymentNCode', 'OtherPaymentNCode', N'付款项目', 't_Code', 100, 1, 1, 0, 0, 1, 1,
+	1, 11092, 13, 'NCode', 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName', 2, 2, 2, 'NCodeItemID', 'OtherPaymentName' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 11093, 3, 'OtherPaymentName', 'OtherPaymentName', N'项目名称', 't_nDesc', 150, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 11093, 4, 'OtherPaymentAmount', 'OtherPaymentAmount', N'金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 11092, N'收支项目', 'NCodeItemID', 'NCodeItemID', 1109200, 1, 1, 0, 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 11092, 1, 'NCode', 'NCode', N'项目编码', 't_Code', 100, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 11092, 2, 'NCodeName', 'NCodeName', N'项目名称', 't_nDesc', 150, 1, 1, 1, 1, 1, 1 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

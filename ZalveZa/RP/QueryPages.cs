@@ -54,8 +54,8 @@ namespace ZalveZa.RP
 namespace ZalveZa.RP
 {
     // Pages 41003, 41006, 41008, 41011 and 41012 had no page class: written as the framework's query, bill and
-    // define pages over the presentations and adapters RP holds for them (41008, other payments, has a result
-    // adapter of its own only: the framework's bill presentation and field panel).
+    // define pages over the presentations and adapters RP holds for them (41008, other payments: RP's OtherPaymentEdit
+    // and OtherPaymentFieldPanel).
 
     /// <summary>41003: payment headers.</summary>
     public class RPPaymentHeader_q : UIQuery
@@ -106,6 +106,16 @@ namespace ZalveZa.RP
         public RPOtherPaymentHeader_b(StringDict pageParms)
             : base(pageParms)
         {
+        }
+
+        protected override Type PresentationEditType
+        {
+            get { return typeof(Editors.OtherPaymentEdit); }
+        }
+
+        protected override Type AdapterFieldType
+        {
+            get { return typeof(Panels.OtherPaymentFieldPanel); }
         }
 
         protected override Type OnGetChildAdapterResultType(UIOpenResultEventArgs e)

@@ -243,7 +243,7 @@ namespace Tests.Client
         {
             Control editor = (Control)FindEditor(page, field);
             TextBox box = editor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<TextBox>().First();
-            box.Select();
+            box.Focus();
             box.Text = text;
             box.FindForm().SelectNextControl(box, true, true, true, true);
         }
@@ -270,6 +270,69 @@ namespace Tests.Client
             FindButton(list, "btnEdit").PerformClick();
             Check();
             return Assert.IsType<T>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+        }
+
+        /// <summary>其他付款单 with its date, its line and its amount (issue 48): its payment item (class 收支项目) and its supplier
+        /// entered in 编码分类; the bill (41008) takes its date, its supplier and a line (its item chosen in the cell's list, its
+        /// amount typed), saved together (RP's 1109700, the line by 1109800); the list (41009) shows it with the lines' amount,
+        /// and its 审核 approves it (1109703).</summary>
+        [Fact]
+        public void AnOtherPaymentWithItsDateAndLineIsListedWithItsAmountAndApproved()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control coding = Open(main, "编码分类");
+                TabPage codingTab = main.TabApp.SelectedTab;
+                TreeView tree = coding.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
+                foreach (string[] code in new[] { new[] { "收支项目", "运输费" }, new[] { "供应商", "物流公司" } })
+                {
+                    main.TabApp.SelectedTab = codingTab;
+                    tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == code[0]);
+                    Application.DoEvents();
+                    Check();
+                    FindButton(coding.Controls.Find("pnlSubPage", true).Single().Controls.Cast<Control>().First(c => c.Visible), "btnOpenAdd").PerformClick();
+                    Application.DoEvents();
+                    Check();
+                    Control added = main.TabApp.SelectedTab.Controls[0];
+                    TypeKeys(FindEditor(added, "NCodeName"), code[1]);
+                    FindButton(added, "AddSubmitOnly").PerformClick();
+                    Application.DoEvents();
+                    Check();
+                }
+
+                string[] listed = null;
+                WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
+                {
+                    WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
+                    {
+                        TypeKeys(FindEditor(bill, "InvoiceName"), "QF-0048");
+                        TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                        TypeKeys(FindEditor(bill, "SupplierNCodeID"), "物流公司");
+                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 0, "OtherPaymentNCode", "NCodeName", "运输费");
+                        TypeCell(lines, 0, "OtherPaymentAmount", "150");
+                        FindButton(bill, "btnSaveAdd").PerformClick();
+                    });
+                    FindButton(list, "btnAdd").PerformClick();
+                    Check();
+                    FindButton(list, "btnRefresh").PerformClick();
+                    DataGridView grid = Grid(list);
+                    int row = Array.IndexOf(Column(grid, "InvoiceName"), "QF-0048");
+                    listed = new[] { Column(grid, "SupplierNCodeName")[row], Convert.ToDecimal(grid.Rows[row].Cells["OriginalInvoiceAmount"].Value).ToString("0") };
+                    grid.Rows[row].Selected = true;
+                    FindButton(list, "btnApprove").PerformClick();
+                    Check();
+                });
+                Item(main, "其他付款单").PerformClick();
+                Check();
+                Assert.Equal(new[] { "物流公司", "150" }, listed);
+                System.Data.DataRowView saved = Sql("select h.BillDate, h.ApproveStatus, d.OtherPaymentName, d.OtherPaymentAmount from dbo.RPOtherPaymentHeader h "
+                    + "inner join dbo.RPOtherPaymentDetail d on d.OtherPaymentNo = h.OtherPaymentNo where h.BillCoding = N'QF-0048'")[0];
+                Assert.Equal(DateTime.Today, Convert.ToDateTime(saved["BillDate"]).Date);
+                Assert.Equal(2, Convert.ToInt32(saved["ApproveStatus"]));
+                Assert.Equal("运输费 150", Convert.ToString(saved["OtherPaymentName"]).TrimEnd() + " " + Convert.ToDecimal(saved["OtherPaymentAmount"]).ToString("0"));
+                main.Close();
+            }
         }
     }
 }
