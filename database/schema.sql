@@ -9171,6 +9171,68 @@ go
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 224, N'其他应收单', 'RPOtherReceiveHeader' )
 go
 
+-- issue 48: code class 8, the other receipts' and payments' items
+-- The items an other receipt's line (066's RPOtherReceiveHeader_Result) and an other payment's line
+-- (RPOtherPaymentHeader_Result) pick in their item cell's list, which their pages filter by NCodeClassID=8; entered as
+-- the codes of this class in the coding tree (编码分类, 31011), its node listing them on 31012 (BD's 1001700 saves one).
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 8, N'收支项目' )
+go
+
+-- issue 48: the other receipt with its date and lines
+-- RP's other receipt (41006 over object 11095, RPOtherReceiveHeader_Bill) takes its 单据日期 (BillDate, which
+-- BLLRPOtherReceiveHeader.Insert/Update write and the bill's 收款 reads); its lines (object 11096, RPOtherReceiveHeader_Result)
+-- pick their 收款项目 in the item cell's list of the codes (object 31012, select type 3101201; the page filters class 8),
+-- the line keeping the code's id (NCodeItemID) and name, with their quantity, price and amount typed; the bill's saves
+-- check its fields and lines (VF, VCV: a line needs its item) and send the bill with its lines (SMI: RP's 1109500/1109501,
+-- then 11096's lines by 1109600-1109602, BLLRPOtherReceiveDetail over 048's DALRPOtherReceiveDetail). The lines' select
+-- type 1109600 reads them with their item's code and name. The bill's 收款 (btnReveiceAmount: SM's receipt 30009 with
+-- the customer and the amount left, read by select type 1109501) and 上查 (btnUpCheck: the sales stock-out the bill came
+-- from) are the bill's own actions (C1). Nothing sums the lines into the header's OriginalInvoiceAmount, so select type
+-- 1109501 (the list 41007's 未收金额, and 收款's amount) sums them less what was received.
+-- A saved receipt's save and delete (BLLRPOtherReceiveHeader.Update/Delete, Approve) check its IsCompleted and IsCanceled.
+alter table dbo.RPOtherReceiveHeader add IsCompleted t_Bool not null default 0
+alter table dbo.RPOtherReceiveHeader add IsCanceled t_Bool not null default 0
+go
+create view dbo.RPOtherReceiveDetailQuery as
+select d.*, n.NCode as OtherReceiveNCode, n.NCodeName as OtherReceiveNCodeName
+from dbo.RPOtherReceiveDetail d left join dbo.BDNCode n on n.NCodeItemID = d.NCodeItemID
+go
+create view dbo.RPOtherReceiveHeaderAmountQuery as
+select h.OtherReceiveNo, h.BillCoding as InvoiceName, h.BillDate, h.Description, isnull(d.Amount, 0) as OriginalInvoiceAmount, h.OriginalGenReceivedAmount,
+	isnull(d.Amount, 0) - isnull(h.OriginalGenReceivedAmount, 0) as UnOriginalGenReceivedAmount, h.ApproveStatus,
+	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName
+from dbo.RPOtherReceiveHeader h left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
+	left join ( select OtherReceiveNo, sum(OtherReceiveAmount) as Amount from dbo.RPOtherReceiveDetail group by OtherReceiveNo ) d on d.OtherReceiveNo = h.OtherReceiveNo
+go
+update dbo.ERP_SPType set SPName = 'RPOtherReceiveHeaderAmountQuery' where SPType = 1109501
+update dbo.ERP_SPType set SPName = 'RPOtherReceiveDetailQuery' where SPType = 1109600
+update dbo.ERP_BizObj set MISPType_Insert = 1109600, MISPType_Update = 1109601, MISPType_Delete = 1109602, DGInputValidateField = 'NCodeItemID',
+	DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID = 11096
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 11095, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 0, 2, 2, 1 )
+update dbo.ERP_BizResult set FieldName = 'OtherReceiveNCode', MappingName = 'OtherReceiveNCode', DataType = 't_NumCode', HasPrompt = 1, PromptBizObjID = 31012,
+	EditorType = 13, PromptReturnField = 'NCode', TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName',
+	TSListColumns = 'NCode,NCodeName', TSValueMember = 2, TSGetFocusMember = 2, TSLostFocusMember = 2, TSInitIDColumn = 'NCodeItemID',
+	TSInitTextColumn = 'OtherReceiveNCodeName'
+where BizObjID = 11096 and FieldName = 'OtherReceiveName'
+update dbo.ERP_BizResult set ShowSeq = 5 where BizObjID = 11096 and FieldName = 'OtherReceiveAmount'
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+select 11096, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, f.ReadOnly, f.ReadOnly, 1, 1
+from (	select 0 as ShowSeq, 'NCodeItemID' as FieldName, N'收款项目ID' as FieldCaption, 't_BigID' as DataType, 0 as Visible, 1 as ReadOnly union all
+	select 2, 'OtherReceiveNCodeName', N'项目名称', 't_nDesc', 1, 1 union all
+	select 3, 'OtherReceiveQty', N'数量', 't_Qty', 1, 0 union all
+	select 4, 'OtherReceivePrice', N'单价', 't_Price', 1, 0 ) f
+update dbo.ERP_BizMTButton set ButtonCall = replace(ButtonCall, 'VF&RF&SP-', 'VF&VCV&RF&SMI-') where BizObjID = 11095 and MTButtonAction in ( 'btnSaveAdd', 'btnSaveEdit' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11095, 3, 'btnReveiceAmount', N'收款', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11095, 4, 'btnUpCheck', N'上查', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
+-- the receipt that 收款 opens (30009 over 10010) reckons a new receipt's discount from its 折扣率 (DiscountRate, 0 unless
+-- typed; SMInvoiceReceiveAmount_Field.CalculateDiscount, which failed on its missing editor)
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
+values ( 10010, 9, 'DiscountRate', N'折扣率', 't_Float', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 1, 1, '0' )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -15,8 +15,10 @@ namespace Tests.Client
         public RPMenuJobsTests(ServerHostFixture fixture) { }
 
         /// <summary>其他收款单 (41007 over object 11095, in a tab): its list shows the database's receipts; its add button
-        /// opens the receipt bill (41006) to add, whose save (RP's 1109500) puts it in the list; its edit button opens the
-        /// chosen receipt's bill (the object's edit page type), which reads it back.</summary>
+        /// opens the receipt bill (41006) to add, whose save (RP's 1109500, its lines by 1109600) puts it in the list with
+        /// its lines' sum as 未收金额; its lines' items are codes of class 8 (收支项目) entered in the coding tree. Its edit
+        /// button opens the chosen receipt's bill (the object's edit page type), which reads it back with its lines and saves
+        /// a changed line (1109501, 1109601); the bill offers 收款, and its 上查 says it came from no sales stock-out.</summary>
         [Fact]
         public void AnOtherReceiptAddedFromItsListShowsInItAndReadsBack()
         {
@@ -25,6 +27,23 @@ namespace Tests.Client
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (6, 'C01', N'客户甲') "
                     + "insert dbo.BDCustomer (NCodeItemID, NCode, NCodeName) select NCodeItemID, NCode, NCodeName from dbo.BDNCode where NCode = 'C01' "
                     + "insert dbo.RPOtherReceiveHeader (BillCoding, OriginalInvoiceAmount, OriginalGenReceivedAmount) values (N'QS-0001', 200, 50)");
+                // the receipts' items: two codes of the class 收支项目 added on its codes' list beside the coding tree
+                Control coding = Open(main, "编码分类");
+                TabPage codingTab = main.TabApp.SelectedTab;
+                TreeView tree = coding.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "收支项目");
+                Application.DoEvents();
+                foreach (string item in new[] { "押金", "运费" })
+                {
+                    main.TabApp.SelectedTab = codingTab;
+                    FindButton(coding.Controls.Find("pnlSubPage", true).Single().Controls.Cast<Control>().First(c => c.Visible), "btnOpenAdd").PerformClick();
+                    Application.DoEvents();
+                    Control code = Assert.IsType<ZalveZa.BD.NCode_d>(main.TabApp.SelectedTab.Controls[0]);
+                    TypeKeys(FindEditor(code, "NCodeName"), item);
+                    FindButton(code, "AddSubmitOnly").PerformClick();
+                    Application.DoEvents();
+                    Check();
+                }
                 RPOtherReceiveHeaderDetail_q list = Open<RPOtherReceiveHeaderDetail_q>(main, "其他收款单");
                 DataGridView grid = Grid(list);
                 Assert.Equal(new[] { "QS-0001" }, Column(grid, "InvoiceName"));
@@ -39,12 +58,25 @@ namespace Tests.Client
                     // the customer chosen by its code, which the editor shows by its name
                     Type(bill, "CustomerNCodeID", "C01");
                     Assert.Equal("客户甲", FindEditor(bill, "CustomerNCodeID").Text);
+                    // its date and two lines, each line's item chosen in its cell's list, its quantity, price and amount typed
+                    TypeKeys(FindEditor(bill, "BillDate"), "2026-12-14");
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", "押金");
+                    TypeCell(lines, 0, "OtherReceiveQty", "1");
+                    TypeCell(lines, 0, "OtherReceivePrice", "300");
+                    TypeCell(lines, 0, "OtherReceiveAmount", "300");
+                    ChooseInCell(lines, 1, "OtherReceiveNCode", "NCodeName", "运费");
+                    TypeCell(lines, 1, "OtherReceiveQty", "2");
+                    TypeCell(lines, 1, "OtherReceivePrice", "25");
+                    TypeCell(lines, 1, "OtherReceiveAmount", "50");
                     FindButton(bill, "btnSaveAdd").PerformClick();
                 });
                 FindButton(list, "btnAdd").PerformClick();
                 Check();
                 Assert.Equal(new[] { "QS-0001", "QS-0002" }, Column(grid, "InvoiceName").OrderBy(c => c).ToArray());
                 Assert.Contains("客户甲", Column(grid, "CustomerNCodeName"));
+                Assert.Equal(350m, decimal.Parse(Column(grid, "UnOriginalGenReceivedAmount")[Array.IndexOf(Column(grid, "InvoiceName"), "QS-0002")]));
+                Assert.Equal("2026-12-14", Convert.ToDateTime(Scalar("select BillDate from dbo.RPOtherReceiveHeader where BillCoding = N'QS-0002'")).ToString("yyyy-MM-dd"));
 
                 // a number already used is refused with the code's message; its number left empty (typed away), a receipt is
                 // numbered by its bill class's (224) coding: no prefix (BILL), the date, the month's first running number
@@ -52,6 +84,11 @@ namespace Tests.Client
                 {
                     TypeKeys(FindEditor(bill, "CustomerNCodeID"), "C01");
                     TypeKeys(FindEditor(bill, "InvoiceName"), "QS-0002");
+                    // a line without its item: the page asks for a line with one
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    TypeCell(lines, 0, "OtherReceiveAmount", "80");
+                    Assert.Contains("请至少录入一行明细", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", "押金");
                     Assert.Contains("单据编号已存在", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
                     Assert.Equal(1, Sql("select 1 from dbo.RPOtherReceiveHeader where BillCoding = N'QS-0002'").Count);
                     TypeKeys(FindEditor(bill, "InvoiceName"), "\b");
@@ -67,6 +104,16 @@ namespace Tests.Client
                 Assert.Equal("QS-0002", FindEditor(reopened, "InvoiceName").Text.TrimEnd());
                 Assert.Equal("押金", FindEditor(reopened, "Description").Text.TrimEnd());
                 Assert.Equal("客户甲", FindEditor(reopened, "CustomerNCodeID").Text);
+                Assert.Equal(new[] { "押金 300", "运费 50" }, reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows.Cast<DataGridViewRow>()
+                    .Where(r => Convert.ToString(r.Cells["OtherReceiveNCodeName"].Value) != "")
+                    .Select(r => Convert.ToString(r.Cells["OtherReceiveNCodeName"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["OtherReceiveAmount"].Value).ToString("0")));
+                // a line's amount changed and saved (its line updated by 1109601)
+                TypeCell(reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 1, "OtherReceiveAmount", "70");
+                FindButton(reopened, "btnSaveEdit").PerformClick();
+                Check();
+                Assert.Equal(370m, Convert.ToDecimal(Scalar("select UnOriginalGenReceivedAmount from dbo.RPOtherReceiveHeaderAmountQuery where InvoiceName = N'QS-0002'")));
+                FindButton(reopened, "btnReveiceAmount");
+                Assert.Contains("该其他应收单没有对应的销售出库单，上查失败", Answered(() => FindButton(reopened, "btnUpCheck").PerformClick()));
                 main.Close();
             }
         }

@@ -13,6 +13,9 @@ namespace ZalveZa.RP.Adapter
 		public RPOtherReceiveHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
 			: base(dataGrid)
 		{
+			grdMain.CellBeginEdit += grdMain_CellBeginEdit;
+			grdMain.CellPromptBizObjCreated += grdMain_CellPromptBizObjCreated;
+			grdMain.CellPromptParmsNeed += grdMain_CellPromptParmsNeed;
 		}
 
 		private void grdMain_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
