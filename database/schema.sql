@@ -2126,12 +2126,6 @@ select h.PaymentNo, h.PaymentType, h.BillCoding, h.PaymentDate, h.TotalAmount, h
 	h.SupplierNCodeID, s.NCodeName as SupplierNCodeName
 from dbo.RPPaymentHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
 go
-create view dbo.RPOtherReceiveHeaderQuery as
-select h.OtherReceiveNo, h.BillCoding as InvoiceName, h.BillDate, h.Description, h.OriginalInvoiceAmount, h.OriginalGenReceivedAmount,
-	h.OriginalInvoiceAmount - h.OriginalGenReceivedAmount as UnOriginalGenReceivedAmount, h.ApproveStatus,
-	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName
-from dbo.RPOtherReceiveHeader h left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
-go
 create view dbo.RPOtherPaymentHeaderQuery as
 select h.OtherPaymentNo, h.BillCoding as InvoiceName, h.BillDate, h.Description, h.OriginalInvoiceAmount, h.ApproveStatus,
 	h.SupplierNCodeID, s.NCodeName as SupplierNCodeName
@@ -9197,14 +9191,13 @@ create view dbo.RPOtherReceiveDetailQuery as
 select d.*, n.NCode as OtherReceiveNCode, n.NCodeName as OtherReceiveNCodeName
 from dbo.RPOtherReceiveDetail d left join dbo.BDNCode n on n.NCodeItemID = d.NCodeItemID
 go
-create view dbo.RPOtherReceiveHeaderAmountQuery as
+create view dbo.RPOtherReceiveHeaderQuery as
 select h.OtherReceiveNo, h.BillCoding as InvoiceName, h.BillDate, h.Description, isnull(d.Amount, 0) as OriginalInvoiceAmount, h.OriginalGenReceivedAmount,
 	isnull(d.Amount, 0) - isnull(h.OriginalGenReceivedAmount, 0) as UnOriginalGenReceivedAmount, h.ApproveStatus,
 	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName
 from dbo.RPOtherReceiveHeader h left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
 	left join ( select OtherReceiveNo, sum(OtherReceiveAmount) as Amount from dbo.RPOtherReceiveDetail group by OtherReceiveNo ) d on d.OtherReceiveNo = h.OtherReceiveNo
 go
-update dbo.ERP_SPType set SPName = 'RPOtherReceiveHeaderAmountQuery' where SPType = 1109501
 update dbo.ERP_SPType set SPName = 'RPOtherReceiveDetailQuery' where SPType = 1109600
 update dbo.ERP_BizObj set MISPType_Insert = 1109600, MISPType_Update = 1109601, MISPType_Delete = 1109602, DGInputValidateField = 'NCodeItemID',
 	DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID = 11096
@@ -9231,6 +9224,25 @@ values ( 11095, 4, 'btnUpCheck', N'上查', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
 -- typed; SMInvoiceReceiveAmount_Field.CalculateDiscount, which failed on its missing editor)
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
 values ( 10010, 9, 'DiscountRate', N'折扣率', 't_Float', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 1, 1, '0' )
+go
+
+-- issue 48: the receipt that an other receipt's 收款 opens, with its source lines
+-- SM's receipt (30009 over 10010, 30024 over 10102: SMInvoiceReceiveAmount_Result, SMInvoiceReceiveAdvance_Result, as
+-- SMInvoiceRefund_Result) imports the orders or other receipts it receives and their lines (SMInvoiceReceive_Result's
+-- GetDetails, its query text the resource ZalveZa.SM.SMInvoiceReceive_ResultSQL) into its source details (object 10267,
+-- SMInvoiceReceiveDetailSourceDetail_Result), which spread each line's received amount over the lines by their amount
+-- (OriginalTotalAmount) less what other receipts took of them (DetailRealReceiveAmount, DetailOriginalRealReceiveAmount)
+-- and check a save by them: select type 10267 reads them beside a saved receipt's source details.
+create view dbo.RPReceiveDetailSourceDetailQuery as
+select s.*, coalesce(i.OriginalTotalAmount, o.OtherReceiveAmount, 0) as OriginalTotalAmount,
+	isnull(( select sum(p.RealReceiveAmount) from dbo.RPReceiveDetailSourceDetail p where p.ReceiveDetailSourceDetailID <> s.ReceiveDetailSourceDetailID
+		and ( p.InvoiceDetailID = s.InvoiceDetailID or p.OtherReceiveDetailID = s.OtherReceiveDetailID ) ), 0) as DetailRealReceiveAmount,
+	isnull(( select sum(p.OriginalRealReceiveAmount) from dbo.RPReceiveDetailSourceDetail p where p.ReceiveDetailSourceDetailID <> s.ReceiveDetailSourceDetailID
+		and ( p.InvoiceDetailID = s.InvoiceDetailID or p.OtherReceiveDetailID = s.OtherReceiveDetailID ) ), 0) as DetailOriginalRealReceiveAmount
+from dbo.RPReceiveDetailSourceDetail s left join dbo.SMInvoiceDetail i on i.InvoiceDetailID = s.InvoiceDetailID
+	left join dbo.RPOtherReceiveDetail o on o.OtherReceiveDetailID = s.OtherReceiveDetailID
+go
+update dbo.ERP_SPType set SPName = 'RPReceiveDetailSourceDetailQuery' where SPType = 10267
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

@@ -1,7 +1,8 @@
 // The receipt pages' line result (SMInvoiceReceive_Result, the base of the receipt, advance and refund results) and
 // their source-detail result (SMInvoiceReceiveDetailSourceDetail_Result): their lost fields, typed from their use.
-// The line result's detail query text stood in a string resource (SMInvoiceReceive_ResultSQL) whose resource file is
-// lost: its accessor reads the text by name as such a resource class does; the text itself is in no file.
+// The line result's detail query text stands in a string resource (SMInvoiceReceive_ResultSQL), whose lost resource file
+// is written again as ZalveZa/resx/ZalveZa.SM.SMInvoiceReceive_ResultSQL.resx: its accessor reads the text by name as
+// such a resource class does.
 using System.Data;
 using System.Resources;
 
@@ -19,7 +20,7 @@ namespace ZalveZa.SM
         protected SMInvoiceReceiveDetailSourceDetail_Result mdetailResult;
     }
 
-    /// <summary>The string resource holding the line result's detail query text (its resource file is lost).</summary>
+    /// <summary>The string resource holding the line result's detail query text.</summary>
     internal static class SMInvoiceReceive_ResultSQL
     {
         private static readonly ResourceManager resourceMan =

@@ -18,7 +18,8 @@ namespace Tests.Client
         /// opens the receipt bill (41006) to add, whose save (RP's 1109500, its lines by 1109600) puts it in the list with
         /// its lines' sum as 未收金额; its lines' items are codes of class 8 (收支项目) entered in the coding tree. Its edit
         /// button opens the chosen receipt's bill (the object's edit page type), which reads it back with its lines and saves
-        /// a changed line (1109501, 1109601); the bill offers 收款, and its 上查 says it came from no sales stock-out.</summary>
+        /// a changed line (1109501, 1109601); its 上查 says it came from no sales stock-out, and its 收款 opens SM's receipt (30009)
+        /// for its customer with the amount left.</summary>
         [Fact]
         public void AnOtherReceiptAddedFromItsListShowsInItAndReadsBack()
         {
@@ -111,9 +112,25 @@ namespace Tests.Client
                 TypeCell(reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 1, "OtherReceiveAmount", "70");
                 FindButton(reopened, "btnSaveEdit").PerformClick();
                 Check();
-                Assert.Equal(370m, Convert.ToDecimal(Scalar("select UnOriginalGenReceivedAmount from dbo.RPOtherReceiveHeaderAmountQuery where InvoiceName = N'QS-0002'")));
-                FindButton(reopened, "btnReveiceAmount");
+                Assert.Equal(370m, Convert.ToDecimal(Scalar("select UnOriginalGenReceivedAmount from dbo.RPOtherReceiveHeaderQuery where InvoiceName = N'QS-0002'")));
                 Assert.Contains("该其他应收单没有对应的销售出库单，上查失败", Answered(() => FindButton(reopened, "btnUpCheck").PerformClick()));
+                // its 收款 opens SM's receipt (30009, a dialog) to add for its customer (the editor shows the customer's id) with
+                // the amount left: its line the other receipt, its source details its lines with the amount spread over them
+                bool receiving = false;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
+                {
+                    receiving = true;
+                    Assert.Equal(Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'C01'")), FindEditor(receipt, "CustomerNCodeID").Text.TrimEnd());
+                    Assert.Equal(370m, decimal.Parse(FindEditor(receipt, "OriginalReceiveAmount").Text));
+                    Assert.Equal(new[] { "QS-0002 370" }, receipt.Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows.Cast<DataGridViewRow>()
+                        .Where(r => Convert.ToString(r.Cells["InvoiceName"].Value) != "")
+                        .Select(r => Convert.ToString(r.Cells["InvoiceName"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["OriginalRealReceiveAmount"].Value).ToString("0")));
+                    Assert.Equal(new[] { "300", "70" }, receipt.Controls.Find("pnlChild", true).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
+                        .Where(r => Convert.ToString(r.Cells["RealReceiveAmount"].Value) != "").Select(r => Convert.ToDecimal(r.Cells["RealReceiveAmount"].Value).ToString("0")));
+                });
+                FindButton(reopened, "btnReveiceAmount").PerformClick();
+                Check();
+                Assert.True(receiving);
                 main.Close();
             }
         }
