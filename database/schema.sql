@@ -9250,8 +9250,8 @@ update dbo.ERP_SPType set SPName = 'RPReceiveDetailSourceDetailQuery' where SPTy
 -- 048's DALRPOtherPaymentDetail writes it, with the line's item code). Its saves (SMI, as IM's stock bills save theirs)
 -- send the header (1109700 insert, 1109701 update) and then its lines (RP's BLLRPOtherPaymentDetail: 1109800 insert,
 -- 1109801 update, 1109802 delete). A line's 付款项目 (OtherPaymentNCode, as RPOtherPaymentHeader_Result names it, class 8)
--- is chosen in the cell's list of the class-8 codes (prompt object 11092, select type 1109200; the codes entered in
--- 编码分类, the generic codes page 31012 and BD's 1001700): the cell keeps the code, the line its id (NCodeItemID) and
+-- is chosen in the cell's list of the codes (object 31012, select type 3101201; the page filters class 8, the codes
+-- entered in 编码分类 and BD's 1001700): the cell keeps the code, the line its id (NCodeItemID) and
 -- name (OtherPaymentName). The other payments' list (41009, RPOtherPaymentHeaderDetail_Query over select type 1109700,
 -- also the bill's record) shows the lines' amount summed as 金额 (OriginalInvoiceAmount, which nothing else writes).
 create table dbo.RPOtherPaymentDetail (
@@ -9270,16 +9270,12 @@ create view dbo.RPOtherPaymentDetailQuery as
 select d.*, n.NCode as OtherPaymentNCode
 from dbo.RPOtherPaymentDetail d left join dbo.BDNCode n on n.NCodeItemID = d.NCodeItemID
 go
-create view dbo.RPOtherPaymentItemPrompt as
-select NCodeItemID, NCode, NCodeName from dbo.BDNCode where NCodeClassID = 8 and NCodeForbidden = 0
-go
 create view dbo.RPOtherPaymentAmountQuery as
 select h.OtherPaymentNo, h.InvoiceName, h.BillDate, h.Description, h.ApproveStatus, h.SupplierNCodeID, h.SupplierNCodeName,
 	( select sum(d.OtherPaymentAmount) from dbo.RPOtherPaymentDetail d where d.OtherPaymentNo = h.OtherPaymentNo ) as OriginalInvoiceAmount
 from dbo.RPOtherPaymentHeaderQuery h
 go
 update dbo.ERP_SPType set SPName = 'RPOtherPaymentAmountQuery' where SPType = 1109700
-insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109200, 'RPOtherPaymentItemPrompt', 'NCodeItemID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109300, 'RPOtherPaymentDetailQuery', 'OtherPaymentDetailID' )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
 values ( 11097, 4, 'OriginalInvoiceAmount', 'OriginalInvoiceAmount', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1 )
@@ -9297,17 +9293,11 @@ values ( 11093, 1, 'NCodeItemID', 'NCodeItemID', N'付款项目ID', 't_BigID', 1
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay,
 	HasPrompt, PromptBizObjID, EditorType, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitTextColumn )
 values ( 11093, 2, 'OtherPaymentNCode', 'OtherPaymentNCode', N'付款项目', 't_Code', 100, 1, 1, 0, 0, 1, 1,
-	1, 11092, 13, 'NCode', 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName', 2, 2, 2, 'NCodeItemID', 'OtherPaymentName' )
+	1, 31012, 13, 'NCode', 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName', 2, 2, 2, 'NCodeItemID', 'OtherPaymentName' )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
 values ( 11093, 3, 'OtherPaymentName', 'OtherPaymentName', N'项目名称', 't_nDesc', 150, 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
 values ( 11093, 4, 'OtherPaymentAmount', 'OtherPaymentAmount', N'金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1 )
-insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
-values ( 11092, N'收支项目', 'NCodeItemID', 'NCodeItemID', 1109200, 1, 1, 0, 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
-insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
-values ( 11092, 1, 'NCode', 'NCode', N'项目编码', 't_Code', 100, 1, 1, 1, 1, 1, 1 )
-insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
-values ( 11092, 2, 'NCodeName', 'NCodeName', N'项目名称', 't_nDesc', 150, 1, 1, 1, 1, 1, 1 )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

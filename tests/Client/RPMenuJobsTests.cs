@@ -339,7 +339,7 @@ namespace Tests.Client
         /// <summary>其他付款单 with its date, its line and its amount (issue 48): its payment item (class 收支项目) and its supplier
         /// entered in 编码分类; the bill (41008) takes its date, its supplier and a line (its item chosen in the cell's list, its
         /// amount typed), saved together (RP's 1109700, the line by 1109800); the list (41009) shows it with the lines' amount,
-        /// and its 审核 approves it (1109703).</summary>
+        /// its 审核 approves it (1109703) and its 反审核 takes the approval back (1109704).</summary>
         [Fact]
         public void AnOtherPaymentWithItsDateAndLineIsListedWithItsAmountAndApproved()
         {
@@ -365,6 +365,7 @@ namespace Tests.Client
                 }
 
                 string[] listed = null;
+                int approved = 0;
                 WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
                 {
                     WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
@@ -386,14 +387,19 @@ namespace Tests.Client
                     grid.Rows[row].Selected = true;
                     FindButton(list, "btnApprove").PerformClick();
                     Check();
+                    approved = Convert.ToInt32(Scalar("select ApproveStatus from dbo.RPOtherPaymentHeader where BillCoding = N'QF-0048'"));
+                    grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0048")].Selected = true;
+                    FindButton(list, "btnUnApprove").PerformClick();
+                    Check();
                 });
                 Item(main, "其他付款单").PerformClick();
                 Check();
                 Assert.Equal(new[] { "物流公司", "150" }, listed);
+                Assert.Equal(2, approved);
                 System.Data.DataRowView saved = Sql("select h.BillDate, h.ApproveStatus, d.OtherPaymentName, d.OtherPaymentAmount from dbo.RPOtherPaymentHeader h "
                     + "inner join dbo.RPOtherPaymentDetail d on d.OtherPaymentNo = h.OtherPaymentNo where h.BillCoding = N'QF-0048'")[0];
                 Assert.Equal(DateTime.Today, Convert.ToDateTime(saved["BillDate"]).Date);
-                Assert.Equal(2, Convert.ToInt32(saved["ApproveStatus"]));
+                Assert.Equal(0, Convert.ToInt32(saved["ApproveStatus"]));
                 Assert.Equal("运输费 150", Convert.ToString(saved["OtherPaymentName"]).TrimEnd() + " " + Convert.ToDecimal(saved["OtherPaymentAmount"]).ToString("0"));
                 main.Close();
             }

@@ -23,6 +23,8 @@ namespace ZalveZa.RP.Adapter
         public RPOtherPaymentHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellPromptBizObjCreated += grdMain_CellPromptBizObjCreated;
+            grdMain.CellPromptParmsNeed += grdMain_CellPromptParmsNeed;
         }
 
         /// <summary>
