@@ -9243,6 +9243,8 @@ from dbo.RPReceiveDetailSourceDetail s left join dbo.SMInvoiceDetail i on i.Invo
 	left join dbo.RPOtherReceiveDetail o on o.OtherReceiveDetailID = s.OtherReceiveDetailID
 go
 update dbo.ERP_SPType set SPName = 'RPReceiveDetailSourceDetailQuery' where SPType = 10267
+go
+
 -- issue 48: RP's other payment with its date, its lines and its amount
 -- The other payment's bill (41008 over object 11097, RPOtherPaymentHeader_b with RP's OtherPaymentEdit and
 -- OtherPaymentFieldPanel) takes its 单据日期 (BillDate, as BLLRPOtherPaymentHeader.Insert/Update write it) and its lines
