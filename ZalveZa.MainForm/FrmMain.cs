@@ -19,6 +19,8 @@ namespace ZalveZa.MainForm
     {
         private readonly MenuStrip menuMain = new MenuStrip();
         private readonly TabControl tabApp = new TabControl();
+        private readonly ContextMenuStrip menuTab = new ContextMenuStrip();
+        private MainTabPage tabMenuFor;
         private readonly StatusStrip statusMain = new StatusStrip();
         private readonly ToolStripStatusLabel lblStatus = new ToolStripStatusLabel();
         private readonly ToolStripStatusLabel lblUser = new ToolStripStatusLabel();
@@ -34,6 +36,17 @@ namespace ZalveZa.MainForm
             {
                 foreach (MainTabPage open in tabApp.TabPages)
                     SetCurrent(open, open == tabApp.SelectedTab);
+            };
+            // a right click on a tab's header offers 关闭, which closes that tab (its page's own close may do nothing)
+            menuTab.Items.Add("关闭", null, delegate { ClosePage(tabMenuFor); });
+            tabApp.MouseUp += delegate (object sender, MouseEventArgs e)
+            {
+                for (int i = 0; i < tabApp.TabCount; i++)
+                    if (e.Button == MouseButtons.Right && tabApp.GetTabRect(i).Contains(e.Location))
+                    {
+                        tabMenuFor = (MainTabPage)tabApp.TabPages[i];
+                        menuTab.Show(tabApp, e.Location);
+                    }
             };
             // one item a main menu: the bar wraps them into rows
             menuMain.LayoutStyle = ToolStripLayoutStyle.Flow;
@@ -65,6 +78,7 @@ namespace ZalveZa.MainForm
             RequestPage.SystemLogoutEvent -= Logout;
             RequestPage.SystemExitEvent -= Close;
             RequestReport.ShowReportEvent -= ShowReportPage;
+            menuTab.Dispose();
             if (RequestPage.AppMainForm == this)
                 RequestPage.AppMainForm = null;
             base.Dispose(disposing);
@@ -74,6 +88,12 @@ namespace ZalveZa.MainForm
         public TabControl TabApp
         {
             get { return tabApp; }
+        }
+
+        /// <summary>The menu a right click on a tab's header shows.</summary>
+        public ContextMenuStrip TabMenu
+        {
+            get { return menuTab; }
         }
 
         public MenuStrip MenuMain

@@ -1981,7 +1981,7 @@ go
 -- 11095) and other payments (41009, object 11097): each a list over its select type's view, the headers with their
 -- customer's or supplier's name. The tables carry the columns RP's DAL and the pages use. An other payment saved from
 -- its bill (41008, as 41009's add button opens it) runs RP's 1109700 (BLLRPOtherPaymentHeader.Insert), which reads its
--- bill class (225) from BD's dbo.BDBillClass (no rows: a class without its coding rules). PM (064): the purchase orders
+-- bill class (225) from BD's dbo.BDBillClass (its row in the issue 47 block). PM (064): the purchase orders
 -- (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's tables (select type 1016811), a line
 -- not marked in transit counting as not in transit and an order not marked completed as open (the page's criteria
 -- keep DetailIsInTransit = 0; its criteria panel's search filters by the order's supplier and, for the lines in
@@ -9169,6 +9169,19 @@ go
 -- is numbered by BD's BLLBDBillCoding.Verify_New from this row (no prefix: BILL, the date and a running number), checked
 -- free in its BillHeaderTable; no page adds a bill class.
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 224, N'其他应收单', 'RPOtherReceiveHeader' )
+go
+
+-- issue 47: the bill classes the pages' saves number by (BD's BLLBDBillCoding.Verify_New: no prefix, so BILL, the date
+-- and a running number, checked free in the class's BillHeaderTable), which no page adds: SM's orders (11,
+-- BLLSMInvoiceHeader.Insert, a door order saved with its 订单编号 left empty), SM's receipts (8, BLLSMReceiveAmount.Insert
+-- and BLLSMReceiveAmount_AutoFlow), RP's payments (9, BLLRPPaymentHeader.Insert and BLLRPPayment_AutoFlow), PM's
+-- purchase orders (3, BLLPurchaseOrderHeader.Insert) and RP's other payments (225, BLLRPOtherPaymentHeader.Insert), the
+-- last two when saved with their number left empty.
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 11, N'销售订单', 'SMInvoiceHeader' )
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 8, N'销售收款单', 'RPReceiveHeader' )
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 9, N'付款单', 'RPPaymentHeader' )
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 3, N'采购订单', 'PMPurchaseOrderHeader' )
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 225, N'其他应付单', 'RPOtherPaymentHeader' )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

@@ -138,10 +138,9 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the classes the page lists (11, 220, 222) and one it leaves out; the sales orders' rule as the page saves it (a
-                // date and a running number restarting a day), the day's eighth number
-                Sql("insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 11, N'销售订单' ) "
-                    + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 220, N'出入库单' ) "
+                // the classes the page lists (11, 220, 222; the schema ships 11) and one it leaves out; the sales orders' rule as
+                // the page saves it (a date and a running number restarting a day), the day's eighth number
+                Sql("insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 220, N'出入库单' ) "
                     + "insert dbo.BDBillClass ( BDBillClassID, BDBillClassName ) values ( 30, N'其他' ) "
                     + "insert dbo.BDBillCodingRuleHeader ( BDBillClassID, UseBillCodingRule, BillNoAddType, CodingDescription, CodingCreateType ) values ( 11, 1, 1, N'年月日+流水', 1 ) "
                     + "insert dbo.BDBillCoding ( BDBillClassID, BillDateYear, BillDateMonth, BillDateDay, BillMaxID ) values ( 11, year(getdate()), month(getdate()), day(getdate()), 8 ) "

@@ -1,7 +1,8 @@
 // SM 068's jobs as the user does them against the server host process (ServerHostFixture): logged in through FMLogin, a
 // main menu item clicked and the page's toolbar buttons pressed. The door sales order list (门类销售订单, page 30001) shows
 // the orders read from the database; its add button opens the door order bill (30002) in its add status, whose save
-// writes the order, which the list then shows; its delete button deletes the checked order. SM to IM: the orders to
+// writes the order (numbered, its 订单编号 left empty), which the list then shows; its delete button deletes the checked
+// order. The sales lists close by their tab header's right-click 关闭. SM to IM: the orders to
 // dispatch (可发货订单, page 30070) make the checked line's profile stock-out bill (IM's 38002), which saves and the list
 // reads back as dispatched. SM to PM: the material orders (型材订单, page 30068) open a direct-shipping order's material
 // bill (30073), whose button makes the purchase order of its profiles (PM's 39003), saved there.
@@ -107,6 +108,9 @@ namespace Tests.Client
                 int row = Array.IndexOf(Column(list, "Description"), "新木门订单");
                 Assert.True(row >= 0);
                 Assert.Equal("宏达门业", Column(list, "CustomerNCodeName")[row]);
+                // its 订单编号 left empty, the order is numbered by its bill class's (11) coding: BILL, the date, a running number
+                Assert.StartsWith("BILL261211_", Column(list, "InvoiceName")[row]);
+                Assert.Equal(Column(list, "InvoiceName")[row], Scalar("select BillCoding from dbo.SMInvoiceHeader where Description = N'新木门订单'"));
 
                 // the order read back: its bill opened from the list's view button, the order checked
                 Tick(list, row, "Z_Select");
@@ -117,6 +121,34 @@ namespace Tests.Client
                 Assert.Equal("新木门订单", description);
                 Assert.Equal("宏达门业", customerShown);
 
+                main.Close();
+            }
+        }
+
+        /// <summary>The sales lists (门类销售订单 30001 and 30052, 订单收订, 订单入库, 订单收款), each opened by its menu, close by
+        /// their tab's header: a right click on it shows 关闭, which closes the tab.</summary>
+        [Fact]
+        public void SalesListsCloseByTheirTabsMenu()
+        {
+            using (FrmMain main = LogIn())
+            {
+                // 门类销售订单 names the menus of 30001, 30036, 30052 and 30065, in that order
+                ToolStripMenuItem[] doors = main.MenuMain.Items.OfType<ToolStripMenuItem>().Where(i => i.Text == "门类销售订单").ToArray();
+                foreach (ToolStripMenuItem menu in new[] { doors[0], doors[2] }.Concat(main.MenuMain.Items.OfType<ToolStripMenuItem>()
+                    .Where(i => i.Text == "订单收订" || i.Text == "订单入库" || i.Text == "订单收款")))
+                {
+                    if (menu.Text == "门类销售订单") WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
+                    menu.PerformClick();
+                    Check();
+                    TabPage tab = main.TabApp.SelectedTab;
+                    System.Drawing.Rectangle header = main.TabApp.GetTabRect(main.TabApp.TabPages.IndexOf(tab));
+                    typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(main.TabApp, new object[] { new MouseEventArgs(MouseButtons.Right, 1, header.X + 5, header.Y + 5, 0) });
+                    Assert.True(main.TabMenu.Visible);
+                    main.TabMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "关闭").PerformClick();
+                    Check();
+                    Assert.DoesNotContain(tab, main.TabApp.TabPages.Cast<TabPage>());
+                }
                 main.Close();
             }
         }
