@@ -9310,6 +9310,16 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11092, 2, 'NCodeName', 'NCodeName', N'项目名称', 't_nDesc', 150, 1, 1, 1, 1, 1, 1 )
 go
 
+-- SM 068's receipts (30009 over object 10010, 30024 over 10102; SMInvoiceReceiveAmount_Field and
+-- SMInvoiceReceiveAdvance_Field, which filter the customer's prompt by PromptBizObjCreated), as RP 066's other receipt
+-- (RPOtherReceiveHeader_Bill.ShowReceiveAmountPage) and SM's order lists open them with the customer's id: the
+-- customer chosen through its prompt, SM's customers (object 10009, class 6), kept by its id and showing its name
+-- (SMInvoiceReceiveAmount_Field shows the name RP's caller passes with the id).
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10009, NCodeClassID = 6, PromptReturnField = 'NCodeItemID',
+	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
+where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

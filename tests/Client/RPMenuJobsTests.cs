@@ -114,13 +114,13 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(370m, Convert.ToDecimal(Scalar("select UnOriginalGenReceivedAmount from dbo.RPOtherReceiveHeaderQuery where InvoiceName = N'QS-0002'")));
                 Assert.Contains("该其他应收单没有对应的销售出库单，上查失败", Answered(() => FindButton(reopened, "btnUpCheck").PerformClick()));
-                // its 收款 opens SM's receipt (30009, a dialog) to add for its customer (the editor shows the customer's id) with
+                // its 收款 opens SM's receipt (30009, a dialog) to add for its customer (the editor shows the customer's name) with
                 // the amount left: its line the other receipt, its source details its lines with the amount spread over them
                 bool receiving = false;
                 WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
                 {
                     receiving = true;
-                    Assert.Equal(Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'C01'")), FindEditor(receipt, "CustomerNCodeID").Text.TrimEnd());
+                    Assert.Equal("客户甲", FindEditor(receipt, "CustomerNCodeID").Text.TrimEnd());
                     Assert.Equal(370m, decimal.Parse(FindEditor(receipt, "OriginalReceiveAmount").Text));
                     Assert.Equal(new[] { "QS-0002 370" }, receipt.Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows.Cast<DataGridViewRow>()
                         .Where(r => Convert.ToString(r.Cells["InvoiceName"].Value) != "")

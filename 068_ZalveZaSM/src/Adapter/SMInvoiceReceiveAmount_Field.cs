@@ -412,6 +412,11 @@ namespace ZalveZa.SM.Adapter
             refundAmount = Convert.ToDecimal(PageParms["OriginalRefundAmount"]);
             currencyReceiveAmount = Convert.ToDecimal(PageParms["OriginalCurrencyReceiveAmount"]);
             SetEditorValue("BeforeReceiveAmount", beforeReceiveAmount);
+            // The customer passed by its id shows the name the caller passes with it (RP's other receipt).
+            if (null != customerEditor && PageParms.ContainsKey("CustomerNCodeName"))
+            {
+                customerEditor.InitSelectedValue(PageParms["CustomerNCodeID"], DBNull.Value, PageParms["CustomerNCodeName"]);
+            }
         }
 
         private void CalculateDiscount()
