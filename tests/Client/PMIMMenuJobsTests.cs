@@ -125,20 +125,5 @@ namespace Tests.Client
                 main.Close();
             }
         }
-
-        /// <summary>The coding tree's class of that name clicked, its codes' list's 新增: the code's page it opens in a new tab.</summary>
-        private Control AddCode(FrmMain main, Control coding, string codeClass)
-        {
-            TreeView tree = coding.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
-            main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == coding);
-            tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == codeClass);
-            Application.DoEvents();
-            Check();
-            Control codes = coding.Controls.Find("pnlSubPage", true).Single().Controls.Cast<Control>().First(c => c.Visible);
-            FindButton(codes, "btnOpenAdd").PerformClick();
-            Application.DoEvents();
-            Check();
-            return Assert.IsType<ZalveZa.BD.NCode_d>(main.TabApp.SelectedTab.Controls[0]);
-        }
     }
 }

@@ -30,16 +30,9 @@ namespace Tests.Client
                     + "insert dbo.RPOtherReceiveHeader (BillCoding, OriginalInvoiceAmount, OriginalGenReceivedAmount) values (N'QS-0001', 200, 50)");
                 // the receipts' items: two codes of the class 收支项目 added on its codes' list beside the coding tree
                 Control coding = Open(main, "编码分类");
-                TabPage codingTab = main.TabApp.SelectedTab;
-                TreeView tree = coding.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
-                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "收支项目");
-                Application.DoEvents();
                 foreach (string item in new[] { "押金", "运费" })
                 {
-                    main.TabApp.SelectedTab = codingTab;
-                    FindButton(coding.Controls.Find("pnlSubPage", true).Single().Controls.Cast<Control>().First(c => c.Visible), "btnOpenAdd").PerformClick();
-                    Application.DoEvents();
-                    Control code = Assert.IsType<ZalveZa.BD.NCode_d>(main.TabApp.SelectedTab.Controls[0]);
+                    Control code = AddCode(main, coding, "收支项目");
                     TypeKeys(FindEditor(code, "NCodeName"), item);
                     FindButton(code, "AddSubmitOnly").PerformClick();
                     Application.DoEvents();
@@ -346,18 +339,9 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Control coding = Open(main, "编码分类");
-                TabPage codingTab = main.TabApp.SelectedTab;
-                TreeView tree = coding.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
                 foreach (string[] code in new[] { new[] { "收支项目", "运输费" }, new[] { "供应商", "物流公司" } })
                 {
-                    main.TabApp.SelectedTab = codingTab;
-                    tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == code[0]);
-                    Application.DoEvents();
-                    Check();
-                    FindButton(coding.Controls.Find("pnlSubPage", true).Single().Controls.Cast<Control>().First(c => c.Visible), "btnOpenAdd").PerformClick();
-                    Application.DoEvents();
-                    Check();
-                    Control added = main.TabApp.SelectedTab.Controls[0];
+                    Control added = AddCode(main, coding, code[0]);
                     TypeKeys(FindEditor(added, "NCodeName"), code[1]);
                     FindButton(added, "AddSubmitOnly").PerformClick();
                     Application.DoEvents();
