@@ -213,6 +213,8 @@ namespace ZalveZa.MainForm
         {
             if (!tabApp.TabPages.Contains(tab)) return;
             MainTabPage back = tab.OpenByTab;
+            // the focus off the page first: Mono, removing the page that holds it, enters the tabs before mending their selection
+            tabApp.Focus();
             tabApp.TabPages.Remove(tab);
             if (back != null && tabApp.TabPages.Contains(back))
                 tabApp.SelectedTab = back;

@@ -362,5 +362,17 @@ namespace Tests.Client
             if (button is IButtonControl) ((IButtonControl)button).PerformClick();
             else typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
         }
+
+        /// <summary>The tab's header right-clicked and its menu's 关闭 clicked, as a user closes a tab: the tab is gone.</summary>
+        protected void CloseByTabMenu(FrmMain main, TabPage tab)
+        {
+            System.Drawing.Rectangle header = main.TabApp.GetTabRect(main.TabApp.TabPages.IndexOf(tab));
+            typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(main.TabApp, new object[] { new MouseEventArgs(MouseButtons.Right, 1, header.X + 5, header.Y + 5, 0) });
+            Assert.True(main.TabMenu.Visible);
+            main.TabMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "关闭").PerformClick();
+            Check();
+            Assert.DoesNotContain(tab, main.TabApp.TabPages.Cast<TabPage>());
+        }
     }
 }

@@ -388,5 +388,21 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>应付管理 (41002), whose own 关闭 closes only the form within its tab, clicked into (its pane's grid) closes by
+        /// its tab's header's 关闭.</summary>
+        [Fact]
+        public void TheManagerClickedIntoClosesByItsTabsMenu()
+        {
+            using (FrmMain main = LogIn())
+            {
+                WhenDialogShows<Control>(dialog => { });
+                RPPaymentManagerHeader manager = Open<RPPaymentManagerHeader>(main, "应付管理");
+                DataGridView grid = manager.Controls.Find("grdMain", true).OfType<DataGridView>().First(g => g.Visible);
+                Assert.True(grid.Focus() && grid.Focused);
+                CloseByTabMenu(main, (TabPage)manager.Parent);
+                main.Close();
+            }
+        }
     }
 }

@@ -125,8 +125,8 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>The sales lists (门类销售订单 30001 and 30052, 订单收订, 订单入库, 订单收款), each opened by its menu, close by
-        /// their tab's header: a right click on it shows 关闭, which closes the tab.</summary>
+        /// <summary>The sales lists (门类销售订单 30001 and 30052, 订单收订, 订单入库, 订单收款), each opened by its menu and clicked
+        /// into, close by their tab's header: a right click on it shows 关闭, which closes the tab.</summary>
         [Fact]
         public void SalesListsCloseByTheirTabsMenu()
         {
@@ -141,13 +141,9 @@ namespace Tests.Client
                     menu.PerformClick();
                     Check();
                     TabPage tab = main.TabApp.SelectedTab;
-                    System.Drawing.Rectangle header = main.TabApp.GetTabRect(main.TabApp.TabPages.IndexOf(tab));
-                    typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Invoke(main.TabApp, new object[] { new MouseEventArgs(MouseButtons.Right, 1, header.X + 5, header.Y + 5, 0) });
-                    Assert.True(main.TabMenu.Visible);
-                    main.TabMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "关闭").PerformClick();
-                    Check();
-                    Assert.DoesNotContain(tab, main.TabApp.TabPages.Cast<TabPage>());
+                    // the user's click into the list's grid, which takes the focus
+                    Assert.True(Grid(tab).Focus() && Grid(tab).Focused);
+                    CloseByTabMenu(main, tab);
                 }
                 main.Close();
             }
