@@ -9325,6 +9325,46 @@ update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10009, NCodeCl
 where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
 go
 
+-- issue 51: the data rights settings (page 241, PermissionDataSetting_b), its employees' and regions' tabs, as its
+-- customers' tab does: the users' tree (TVCustomerData) counts each user's granted employees by select type 1028700 and
+-- regions by 1028900 (HasAll..Right, Permission..Count), and TabPermission.TVEmployeeData_AfterSelect and
+-- TVRegionData_AfterSelect (with EmployeePermission and RegionPermission) read the chosen user's row of them
+-- (IsAutoAdd..Right, by UserID); the rows and rights as 049's DALSBPermissionEmployeeData and DALSBPermissionRegionData
+-- write them.
+alter table dbo.SBPermissionEmployee add HasAllEmployeeRight t_Bool not null default 0
+create table dbo.SBPermissionEmployeeRight (
+	PermissionEmployeeRightID	t_BigID identity(1, 1) primary key,
+	PermissionEmployeeID	t_BigID not null,
+	EmployeeNCodeID		t_BigID not null
+)
+create table dbo.SBPermissionRegion (
+	PermissionRegionID	t_BigID identity(1, 1) primary key,
+	UserID			t_BigID not null,
+	HasAllRegionRight	t_Bool not null default 0,
+	IsAutoAddRegionRight	t_Bool null
+)
+create table dbo.SBPermissionRegionRight (
+	PermissionRegionRightID	t_BigID identity(1, 1) primary key,
+	PermissionRegionID	t_BigID not null,
+	RegionNCodeID		t_BigID not null
+)
+go
+create view dbo.SBPermissionEmployeeQuery as
+select p.PermissionEmployeeID, p.UserID, cast(p.HasAllEmployeeRight as int) as HasAllEmployeeRight,
+	cast(p.IsAutoAddEmployeeRight as int) as IsAutoAddEmployeeRight,
+	( select count(*) from dbo.SBPermissionEmployeeRight r where r.PermissionEmployeeID = p.PermissionEmployeeID ) as PermissionEmployeeCount
+from dbo.SBPermissionEmployee p
+go
+create view dbo.SBPermissionRegionQuery as
+select p.PermissionRegionID, p.UserID, cast(p.HasAllRegionRight as int) as HasAllRegionRight,
+	cast(p.IsAutoAddRegionRight as int) as IsAutoAddRegionRight,
+	( select count(*) from dbo.SBPermissionRegionRight r where r.PermissionRegionID = p.PermissionRegionID ) as PermissionRegionCount
+from dbo.SBPermissionRegion p
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1028700, 'SBPermissionEmployeeQuery', 'PermissionEmployeeID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1028900, 'SBPermissionRegionQuery', 'PermissionRegionID' )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

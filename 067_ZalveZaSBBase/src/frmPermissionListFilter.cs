@@ -225,14 +225,14 @@ namespace ZalveZa.SBBase
                 }
             }
 
-            this.Visible = false;
+            this.Close();
         }
 
         //cancel
         private void btnCancel_Click(object sender, EventArgs e)
         {
             this.browseMode = 0;
-            this.Visible = false;
+            this.Close();
         }
 
         private void lstSystemList1_ItemCheck(object sender, ItemCheckEventArgs e)

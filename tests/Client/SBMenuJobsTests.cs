@@ -160,6 +160,56 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>权限列表 (220) asks for its filter on opening: after its 确定筛选, and after its 取消筛选 when 筛选 asks again,
+        /// the main window takes clicks again (the window system has it enabled). 数据权限设置 (241)'s employees' and regions'
+        /// tabs list the accounts with their grants (select types 1028700, 1028900), with no error box.</summary>
+        [Fact]
+        public void PermissionListGivesTheWindowBackAndDataRightsOpenTheirEmployeesAndRegionsTabs()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control list = null;
+                Filter(main, "btnOK", () => list = Open(main, "权限列表"));
+                Filter(main, "btnCancel", () => FindButton(list, "btnFilter").PerformClick());
+
+                Control rights = Open(main, "数据权限设置");
+                TabControl tabs = (TabControl)rights.Controls.Find("tabControl1", true).Single();
+                foreach (string tab in new[] { "tabpEmployee", "tabRegion" })
+                {
+                    tabs.SelectedTab = tabs.TabPages[tab];
+                    Check();
+                    TreeView tree = rights.Controls.Find("tvUserGroup", true).OfType<TreeView>().Single();
+                    Assert.Contains("admin(授权数:0)", tree.Nodes["所有账户"].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                }
+                main.Close();
+            }
+        }
+
+        /// <summary>Runs the click that shows 权限列表's filter dialog, presses the dialog's button and checks that the main
+        /// window is enabled again as the window system sees it (a disabled one drops the user's clicks); by a timer of its own, as
+        /// WhenDialogShows closes a dialog its action leaves without a result, which the user's button must do.</summary>
+        private void Filter(FrmMain main, string button, Action click)
+        {
+            using (Timer press = new Timer { Interval = 50 })
+            {
+                press.Tick += delegate
+                {
+                    Form filter = Application.OpenForms.OfType<frmPermissionListFilter>().FirstOrDefault(f => f.Visible);
+                    if (filter == null) return;
+                    press.Stop();
+                    Press(filter, button);
+                };
+                press.Start();
+                click();
+                Application.DoEvents();
+                Check();
+                Assert.False(press.Enabled, "no filter dialog showed");
+                Assert.True((bool)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled",
+                    System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { main.Handle }),
+                    "the main window is left disabled after " + button);
+            }
+        }
+
         /// <summary>Runs the click and answers the message box it shows with its OK: the box's texts.</summary>
         private static string Answer(Action click)
         {
