@@ -9325,6 +9325,13 @@ update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10009, NCodeCl
 where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
 go
 
+-- issue 51: the customers' history prices (page 31021, BDInvoiceHistoryPrice_q over object 10062): its own toolbar's
+-- 查询 (btnFilterNew, btnQuery_Click) performs the object's btnFilter, the framework's criteria dialog (OF); the row
+-- is left off the framework's toolbar (Visible 0), where 关闭 stays the only button
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall )
+values ( 10062, 1, 'btnFilter', N'查询', 'OF' )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

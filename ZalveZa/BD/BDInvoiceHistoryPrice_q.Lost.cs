@@ -15,7 +15,8 @@ namespace ZalveZa.BD
 namespace ZalveZa.BD
 {
     // The constructor, lost with the same piece: it lays the page out and hands its Load and SizeChanged to the
-    // page's handlers of those names (which build the helper menu and the more-buttons and size the buttons).
+    // page's handlers of those names (which build the helper menu and the more-buttons and size the buttons), and its
+    // own toolbar's 关闭 and 查询 (the designer hooks no click) to btnClose_Click and btnQuery_Click.
     partial class BDInvoiceHistoryPrice_q
     {
         public BDInvoiceHistoryPrice_q(ZalveZa.BaseType.StringDict pageParms)
@@ -24,6 +25,8 @@ namespace ZalveZa.BD
             InitializeComponent();
             this.Load += new System.EventHandler(BDInvoiceHistoryPrice_q_Load);
             this.SizeChanged += new System.EventHandler(BDInvoiceHistoryPrice_q_SizeChanged);
+            this.btnCloseNew.Click += new System.EventHandler(btnClose_Click);
+            this.btnFilterNew.Click += new System.EventHandler(btnQuery_Click);
         }
     }
 }

@@ -48,6 +48,39 @@ namespace Tests.Client
             return texts;
         }
 
+        /// <summary>历史价格 (31021 over object 10062): its own toolbar's 查询 opens the criteria dialog, whose 确定 reads the
+        /// prices again; its 关闭 closes the page.</summary>
+        [Fact]
+        public void HistoryPricesAreQueriedAndThePageClosedByItsToolbar()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control page = Open(main, "历史价格");
+                object shown = Grid(page).DataSource;
+                bool asked = false;
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria =>
+                {
+                    asked = true;
+                    Button ok = (Button)criteria.FindForm().AcceptButton;
+                    Assert.True(ok.Text == "确定" && Usable(ok));
+                    ok.PerformClick();
+                });
+                Press(page, "btnFilterNew");
+                Check();
+                Assert.True(asked);
+                System.Data.DataView read = Assert.IsType<System.Data.DataView>(Grid(page).DataSource);
+                Assert.NotSame(shown, read);
+                Assert.Equal(Convert.ToInt32(Scalar("select count(*) from dbo.SMInvoiceHistoryPrice")), read.Count);
+
+                Press(page, "btnCloseNew");
+                Application.DoEvents();
+                Check();
+                Assert.True(page.IsDisposed);
+                Assert.DoesNotContain(main.TabApp.TabPages.Cast<TabPage>(), t => t.Controls.Contains(page));
+                main.Close();
+            }
+        }
+
         /// <summary>The customers (客户: page 31001 over business object 10003): listed beside the customer-region tree that
         /// 1000300 reads, each region with the number of its customers; the add button (OA) opens the customer's page (31002),
         /// whose save (BLLBDCustomer.Insert, 1000306) stores the customer; the list shows it when its tab is shown again, without

@@ -101,6 +101,40 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>皮肤页面's 新增分类: the name typed, the dialog's OK adds the type (listed, and in dbo.BDReportType); its
+        /// Cancel closes the dialog and adds nothing.</summary>
+        [Fact]
+        public void ReportTypeDialogAddsTheTypedTypeByItsOkAndIsLeftByItsCancel()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control page = Open<ZalveZa.CM.CMReportTemplateFactory_b>(main, "皮肤页面");
+                WhenDialogShows<ZalveZa.CM.CMReportTypeEdit>(edit =>
+                {
+                    TypeKeys(FindEditor(edit, "txtReportTypeName"), "回执单");
+                    Press(edit, "btnOK");
+                });
+                FindButton(page, "btnAddType").PerformClick();
+                Check();
+                Assert.Contains("回执单", Types(page));
+                Assert.Equal(1, Sql("select ReportTypeID from dbo.BDReportType where ReportTypeName = N'回执单' and ReportType = 3").Count);
+
+                bool closed = false;
+                WhenDialogShows<ZalveZa.CM.CMReportTypeEdit>(edit =>
+                {
+                    TypeKeys(FindEditor(edit, "txtReportTypeName"), "作废单");
+                    Press(edit, "btnCancel");
+                    closed = !edit.FindForm().Visible;
+                });
+                FindButton(page, "btnAddType").PerformClick();
+                Check();
+                Assert.True(closed);
+                Assert.DoesNotContain("作废单", Types(page));
+                Assert.Equal(0, Sql("select ReportTypeID from dbo.BDReportType where ReportTypeName = N'作废单'").Count);
+                main.Close();
+            }
+        }
+
         /// <summary>Runs the click and answers the message box it shows with its OK: the box's texts.</summary>
         private static string Answer(Action click)
         {
