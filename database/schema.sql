@@ -9365,6 +9365,13 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1028700, 'SBPermissionEm
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1028900, 'SBPermissionRegionQuery', 'PermissionRegionID' )
 go
 
+-- issue 51: the customers' history prices (page 31021, BDInvoiceHistoryPrice_q over object 10062): its own toolbar's
+-- 查询 (btnFilterNew, btnQuery_Click) performs the object's btnFilter, the framework's criteria dialog (OF); the row
+-- is left off the framework's toolbar (Visible 0), where 关闭 stays the only button
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall )
+values ( 10062, 1, 'btnFilter', N'查询', 'OF' )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them
