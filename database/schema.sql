@@ -9325,6 +9325,17 @@ update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10009, NCodeCl
 where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
 go
 
+-- issue 52: the saves whose shown fields the schema marks required (CanBeEmpty 0) check them first (VF: the field
+-- panel's ValidateFields, "<caption> 不能为空"), as the other pages' saves do: SM's advance receipt (30025,
+-- SMInvoiceAdvanceReceive_d over 10104: 客户) and receipts (30009 SMInvoiceReceiveAmount_b over 10010, 30024
+-- SMInvoiceReceiveAdvance_b over 10102: 客户), IM's new stock count (38011, StockCheckHeader_add over 426: 仓库) and
+-- material count (38023, IMMeterialStockCheckHeaderAdd_b over 11133: 仓库), IM's location (101 over 305: 仓位名称, 仓库ID),
+-- the report template (1062, ReportTemplate_d over 379: 模板名称), the employee (31002, NCode_d over 10011 and 31074:
+-- 职员名称), the door parameter group (30013, BDDoorParmGoup_b over 10031: 分组名称) and the units (1022, MMUOM_b over
+-- 10170: 单位组).
+update dbo.ERP_BizMTButton set ButtonCall = 'VF&' + ButtonCall where BizObjID in ( 10104, 10010, 10102, 426, 11133, 305, 379, 10011, 31074, 10031, 10170 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -285,5 +285,25 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>收款单's 预收款 (30025 over object 10104) saved with nothing filled: its field check says its customer is
+        /// needed and no receipt is written.</summary>
+        [Fact]
+        public void AnEmptyAdvanceReceiptIsRefused()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control list = OpenMenu(main, "收款单");
+                WhenDialogShows<ZalveZa.SM.SMInvoiceAdvanceReceive_d>(receipt =>
+                {
+                    Assert.Contains("客户 不能为空", Answered(() => FindButton(receipt, "btnSaveAdd").PerformClick()));
+                    receipt.FindForm().Close();
+                });
+                FindButton(list, "btnAdvanceGathering").PerformClick();
+                Check();
+                Assert.Equal(0, Sql("select ReceiveNo from dbo.RPReceiveHeader where CustomerNCodeID is null").Count);
+                main.Close();
+            }
+        }
     }
 }
