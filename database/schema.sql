@@ -9315,14 +9315,14 @@ insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) value
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 225, N'其他应付单', 'RPOtherPaymentHeader' )
 go
 
--- SM 068's receipts (30009 over object 10010, 30024 over 10102; SMInvoiceReceiveAmount_Field and
+-- SM 068's receipts (30009 over object 10010, 30024 over 10102, the advance receipt 30025 over 10104; SMInvoiceReceiveAmount_Field and
 -- SMInvoiceReceiveAdvance_Field, which filter the customer's prompt by PromptBizObjCreated), as RP 066's other receipt
 -- (RPOtherReceiveHeader_Bill.ShowReceiveAmountPage) and SM's order lists open them with the customer's id: the
 -- customer chosen through its prompt, SM's customers (object 10009, class 6), kept by its id and showing its name
 -- (SMInvoiceReceiveAmount_Field shows the name RP's caller passes with the id).
 update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10009, NCodeClassID = 6, PromptReturnField = 'NCodeItemID',
 	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
-where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
+where BizObjID in ( 10010, 10102, 10104 ) and FieldName = 'CustomerNCodeID'
 go
 
 -- issue 51: the data rights settings (page 241, PermissionDataSetting_b), its employees' and regions' tabs, as its
@@ -9370,6 +9370,17 @@ go
 -- is left off the framework's toolbar (Visible 0), where 关闭 stays the only button
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall )
 values ( 10062, 1, 'btnFilter', N'查询', 'OF' )
+go
+
+-- issue 52: the saves whose shown fields the schema marks required (CanBeEmpty 0) check them first (VF: the field
+-- panel's ValidateFields, "<caption> 不能为空"), as the other pages' saves do: SM's advance receipt (30025,
+-- SMInvoiceAdvanceReceive_d over 10104: 客户) and receipts (30009 SMInvoiceReceiveAmount_b over 10010, 30024
+-- SMInvoiceReceiveAdvance_b over 10102: 客户), IM's new stock count (38011, StockCheckHeader_add over 426: 仓库) and
+-- material count (38023, IMMeterialStockCheckHeaderAdd_b over 11133: 仓库), IM's location (101 over 305: 仓位名称, 仓库ID),
+-- the report template (1062, ReportTemplate_d over 379: 模板名称), the employee (31002, NCode_d over 10011 and 31074:
+-- 职员名称), the door parameter group (30013, BDDoorParmGoup_b over 10031: 分组名称) and the units (1022, MMUOM_b over
+-- 10170: 单位组).
+update dbo.ERP_BizMTButton set ButtonCall = 'VF&' + ButtonCall where BizObjID in ( 10104, 10010, 10102, 426, 11133, 305, 379, 10011, 31074, 10031, 10170 )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
