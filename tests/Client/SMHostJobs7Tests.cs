@@ -221,7 +221,8 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount ) values ( 713, N'C713', N'东方木业', 0 )");
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 6, N'C713', N'东方木业' ) insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount ) "
+                    + "select NCodeItemID, NCode, NCodeName, 0 from dbo.BDNCode where NCode = N'C713'");
                 try
                 {
                     RequestPage.ShowMainPage(RequestPage.GetPageByURLParams(new[] { "30025", "_BizObjID", "10104", "_ModuleLog", "订单流程_订单收订",
@@ -230,18 +231,18 @@ namespace Tests.Client
                 catch (Exception ex) { throw failure ?? ex; }
                 Check();
                 var page = Assert.IsType<ZalveZa.SM.SMInvoiceAdvanceReceive_d>(main.TabApp.SelectedTab.Controls[0]);
-                FindEditor(page, "CustomerNCodeID").Text = "713";
+                Pick(FindEditor(page, "CustomerNCodeID"), "NCode", "C713");
                 FindEditor(page, "BillDate").Text = "2026-12-09";
                 FindEditor(page, "OriginalReceiveAmount").Text = "600";
                 FindEditor(page, "Description").Text = "新单预收";
                 FindButton(page, "btnSaveAdd").PerformClick();
                 Check();
 
-                var saved = Sql("select ReceiveType, OriginalReceiveAmount, ReceiveName from dbo.RPReceiveHeader where CustomerNCodeID = 713");
+                var saved = Sql("select ReceiveType, OriginalReceiveAmount, ReceiveName from dbo.RPReceiveHeader where CustomerNCodeID = (select NCodeItemID from dbo.BDNCode where NCode = N'C713')");
                 Assert.Equal(1, saved.Count);
                 Assert.Equal(2, Convert.ToInt32(saved[0]["ReceiveType"]));
                 Assert.Equal(600m, Convert.ToDecimal(saved[0]["OriginalReceiveAmount"]));
-                Assert.Equal(-600m, Convert.ToDecimal(Scalar("select CreditApproveAmount from dbo.BDCustomer where NCodeItemID = 713")));
+                Assert.Equal(-600m, Convert.ToDecimal(Scalar("select CreditApproveAmount from dbo.BDCustomer where NCode = N'C713'")));
                 main.Close();
             }
         }
