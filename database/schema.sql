@@ -9325,6 +9325,15 @@ update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10009, NCodeCl
 where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
 go
 
+-- issue 52: a purchase order's line 金额 (OriginalTotalAmount, read-only) is its 采购数量 times its 单价, worked out by
+-- the line grid (071's AdapterResultGrid: a change of a column ExpRelateFields names, grdMain_CellValueChanged, runs
+-- WinFunction.ComputeColValueForAll over FieldExpression, "Cal,<expression>:<fields>", the fields in that order being
+-- the expression's B, C) on PM's order page (39003, PurchaseOrderDetailMeterial_b, over object 10168, its lines 10169),
+-- saved by BLLPurchaseOrderDetail.Insert/Update.
+update dbo.ERP_BizResult set FieldExpression = 'Cal,B*C:PurchaseQty,OriginalBillPrice', ExpRelateFields = 'PurchaseQty,OriginalBillPrice'
+where BizObjID = 10169 and FieldName = 'OriginalTotalAmount'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

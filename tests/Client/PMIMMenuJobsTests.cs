@@ -53,7 +53,7 @@ namespace Tests.Client
                 FindButton(item, "AddSubmitOnly").PerformClick();
                 Check();
 
-                // the order of 5 made on the purchase page (its material order), its line's item chosen in the cell's list
+                // the order of 12 at 25.5 made on the purchase page (its material order), its line's item chosen in the cell's list
                 UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(Open(main, "采购订单"));
                 WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(bill =>
                 {
@@ -63,14 +63,18 @@ namespace Tests.Client
                     ChooseInCell(orderLines, 0, "ItemNCode", "ItemNCodeName", "型材甲");
                     // the cell's list reads the items' codes and names
                     Assert.Equal(new[] { "物料编码", "物料名称" }, Application.OpenForms.OfType<Controls.BindableListControl>().Last().Controls.OfType<ListView>().Single().Columns.Cast<ColumnHeader>().Select(c => c.Text));
-                    TypeCell(orderLines, 0, "PurchaseQty", "5");
+                    TypeCell(orderLines, 0, "PurchaseQty", "12");
+                    TypeCell(orderLines, 0, "OriginalBillPrice", "25.5");
                     TypeKeys(FindEditor(bill, "SupplierNCodeID"), "供应商甲");
                     FindButton(bill, "btnSaveAdd").PerformClick();
+                    // the saved line's read-only 金额 is its quantity times its price
+                    Assert.Equal(306m, Convert.ToDecimal(orderLines.Rows[0].Cells["OriginalTotalAmount"].Value));
                 });
                 Press(list, "btnAddMeterial");
                 Check();
                 string line = Convert.ToString(Scalar("select d.PurchaseOrderDetailID from dbo.PMPurchaseOrderDetail d inner join dbo.PMPurchaseOrderHeader h "
                     + "on h.PurchaseOrderNo = d.PurchaseOrderNo where h.BillCoding = N'PO-0200' and h.PurchaseBillType = 1"));
+                Assert.Equal(306m, Convert.ToDecimal(Scalar("select OriginalTotalAmount from dbo.PMPurchaseOrderDetail where PurchaseOrderDetailID = " + line)));
 
                 // the order approved from the purchase orders' list by its toolbar's 审核: its line goes in transit
                 DataGridView grid = Grid(list);
@@ -111,7 +115,7 @@ namespace Tests.Client
                     + "inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo inner join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID "
                     + "where h.StockBillName = N'" + name + "' and d.PurchaseOrderDetailID = " + line);
                 string no = Convert.ToString(saved[0]["StockBillNo"]);
-                Assert.Equal(new[] { "1", warehouse, "供应商甲", "5" }, new[] { Convert.ToString(saved[0]["StockBillType"]), Convert.ToString(saved[0]["WarehouseNCodeID"]),
+                Assert.Equal(new[] { "1", warehouse, "供应商甲", "12" }, new[] { Convert.ToString(saved[0]["StockBillType"]), Convert.ToString(saved[0]["WarehouseNCodeID"]),
                     Convert.ToString(saved[0]["NCodeName"]).TrimEnd(), Convert.ToDecimal(saved[0]["PureQty"]).ToString("0") });
 
                 // IM's stock-in bills list the receipt and approve it: its line in the warehouse's balance
@@ -121,7 +125,7 @@ namespace Tests.Client
                 FindButton(bills, "btnApprove").PerformClick();
                 Check();
                 Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
-                Assert.Equal(5m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                Assert.Equal(12m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
                 main.Close();
             }
         }

@@ -505,8 +505,8 @@ namespace ZalveZa.Adapter
 
         void grdMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            // Header cells report index -1. They are ignored here, as are changes made before the
-            // grid is ready (knn false).
+            // Header cells report index -1. They are ignored here, as are changes made while a
+            // computed value is written (knn false).
             if (e.ColumnIndex < 0)
             {
                 return;

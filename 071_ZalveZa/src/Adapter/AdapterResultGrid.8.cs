@@ -54,7 +54,7 @@ namespace ZalveZa.Adapter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private object GetRelateFieldValue(string sCalField, string sRelatedField, object RowIndex, object grdMain)
         {
-            PlgCalGetRelateFieldValueEventArgs eArgs = new PlgCalGetRelateFieldValueEventArgs(sCalField, sRelatedField, RowIndex, grdMain, new CalGetRelateFieldValueMethod(OnCalGetRelateFieldValue));
+            PlgCalGetRelateFieldValueEventArgs eArgs = new PlgCalGetRelateFieldValueEventArgs(sCalField, sRelatedField, grdMain, RowIndex, new CalGetRelateFieldValueMethod(OnCalGetRelateFieldValue));
             // Plugins see the request first; the virtual default runs only when no plugin set
             // Handled, so a plugin that handles it must fill CalculatedRelateValue itself or null
             // is returned.
@@ -124,7 +124,7 @@ namespace ZalveZa.Adapter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Type GetRelateFieldValueType(string sCalField, string sRelatedField, object RowIndex, object grdMain)
         {
-            PlgCalGetRelateFieldValueTypeEventArgs eArgs = new PlgCalGetRelateFieldValueTypeEventArgs(sCalField, sRelatedField, RowIndex, grdMain, new CalGetRelateFieldValueTypeMethod(OnCalGetRelateFieldValueType));
+            PlgCalGetRelateFieldValueTypeEventArgs eArgs = new PlgCalGetRelateFieldValueTypeEventArgs(sCalField, sRelatedField, grdMain, RowIndex, new CalGetRelateFieldValueTypeMethod(OnCalGetRelateFieldValueType));
             if (_args.PluginQuery != null)
             {
                 _args.PluginQuery.InvokeMethod(eArgs);
@@ -218,7 +218,7 @@ namespace ZalveZa.Adapter
                 // even if a plugin throws.
                 knn = false;
 
-                PlgCalSetFieldValueEventArgs eArgs = new PlgCalSetFieldValueEventArgs(sCalField, RowIndex, grdMain, sValue, new CalSetFieldValueMethod(OnCalSetFieldValue));
+                PlgCalSetFieldValueEventArgs eArgs = new PlgCalSetFieldValueEventArgs(sCalField, sValue, grdMain, RowIndex, new CalSetFieldValueMethod(OnCalSetFieldValue));
                 if (_args.PluginQuery != null)
                 {
                     _args.PluginQuery.InvokeMethod(eArgs);
@@ -394,7 +394,7 @@ namespace ZalveZa.Adapter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string Getchgexps(string sCalField, string sRelatedField, object RowIndex, object grdMain, string sExpression)
         {
-            PlgCalGetSpecialFormulaEventArgs eArgs = new PlgCalGetSpecialFormulaEventArgs(sCalField, sRelatedField, RowIndex, grdMain, sExpression, new CalGetSpecialFormulaMethod(OnCalGetSpecialFormula));
+            PlgCalGetSpecialFormulaEventArgs eArgs = new PlgCalGetSpecialFormulaEventArgs(sCalField, sRelatedField, grdMain, RowIndex, sExpression, new CalGetSpecialFormulaMethod(OnCalGetSpecialFormula));
             if (_args.PluginQuery != null)
             {
                 _args.PluginQuery.InvokeMethod(eArgs);

@@ -35,8 +35,9 @@ namespace ZalveZa.Adapter
         private bool kmx;
         private bool kmy;
         private bool kmz;
-        /// <summary>Cleared while the grid's double-click handler is detached and while a computed value is written; set while calculation is suspended.</summary>
-        private bool knn;
+        /// <summary>Whether the grid takes its cells' changes (input changed, the columns computed from them): on from the start,
+        /// cleared while a computed value is written. knq: set while calculation is suspended.</summary>
+        private bool knn = true;
         private bool knq;
         /// <summary>Count of CancelGridEvent/RestoreGridEvent (the double-click handler detached when below 1).</summary>
         private int knm;
