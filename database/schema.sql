@@ -4412,7 +4412,8 @@ go
 -- opens as stock bills) and the other payments, each with its supplier and the columns the pane and the manager's
 -- filter read (BillName, HeaderTotalAmount the amount payable, GenPaymentTotalAmount paid, IsApprovePrice,
 -- AdvancePaymentNo; dbo.IMStockBillHeader widened in place with them as 048's DALRPPaymentDetail writes them, an other
--- payment's as dbo.RPOtherPaymentHeader holds them). Its supplier list is RP's 1020205 (BLLRPPaymentHeader
+-- payment's as dbo.RPOtherPaymentHeader holds them, its IsApprovePrice 1: it has no price to confirm, and the pay action
+-- leaves a bill whose price is unconfirmed out). Its supplier list is RP's 1020205 (BLLRPPaymentHeader
 -- .GetStockBillSupplier over 048's DALRPPaymentHeader, the view named by view type 19200, the regions of dbo.BDSupplier).
 -- Its pay action btnAddPayment (a custom action, C1, as RPPaymentInStock_Query handles it) pays the bills checked in its
 -- Z_Select column (the payment bill 41001 with StockBillNoStr, see the payment's lines below); its add-advance action
@@ -4426,7 +4427,7 @@ where h.BDBillClassID in ( 102, 108 ) and h.IsCanceled = 0
 union all
 select cast(null as bigint), o.OtherPaymentNo, o.BillCoding, o.BDBillClassID, cast(null as int), o.BillDate,
 	o.ApproveStatus, o.ApproveTime, o.SupplierNCodeID, s.NCodeName, isnull(o.OriginalInvoiceAmount, 0),
-	isnull(o.OriginalGenPaymentAmount, 0), 0, cast(null as bigint)
+	isnull(o.OriginalGenPaymentAmount, 0), 1, cast(null as bigint)
 from dbo.RPOtherPaymentHeader o left join dbo.BDNCode s on s.NCodeItemID = o.SupplierNCodeID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020000, 'RPPaymentInStockQuery', 'StockBillNo' )
@@ -9181,8 +9182,8 @@ go
 -- then 11096's lines by 1109600-1109602, BLLRPOtherReceiveDetail over 048's DALRPOtherReceiveDetail). The lines' select
 -- type 1109600 reads them with their item's code and name. The bill's 收款 (btnReveiceAmount: SM's receipt 30009 with
 -- the customer and the amount left, read by select type 1109501) and 上查 (btnUpCheck: the sales stock-out the bill came
--- from) are the bill's own actions (C1). Nothing sums the lines into the header's OriginalInvoiceAmount, so select type
--- 1109501 (the list 41007's 未收金额, and 收款's amount) sums them less what was received.
+-- from) are the bill's own actions (C1). Select type 1109501 (the list 41007's 未收金额, and 收款's amount) reads the
+-- header's OriginalInvoiceAmount (its lines' sum, kept by a trigger on the lines: see issue 52) less what was received.
 -- A saved receipt's save and delete (BLLRPOtherReceiveHeader.Update/Delete, Approve) check its IsCompleted and IsCanceled.
 alter table dbo.RPOtherReceiveHeader add IsCompleted t_Bool not null default 0
 alter table dbo.RPOtherReceiveHeader add IsCanceled t_Bool not null default 0
@@ -9192,11 +9193,10 @@ select d.*, n.NCode as OtherReceiveNCode, n.NCodeName as OtherReceiveNCodeName
 from dbo.RPOtherReceiveDetail d left join dbo.BDNCode n on n.NCodeItemID = d.NCodeItemID
 go
 create view dbo.RPOtherReceiveHeaderQuery as
-select h.OtherReceiveNo, h.BillCoding as InvoiceName, h.BillDate, h.Description, isnull(d.Amount, 0) as OriginalInvoiceAmount, h.OriginalGenReceivedAmount,
-	isnull(d.Amount, 0) - isnull(h.OriginalGenReceivedAmount, 0) as UnOriginalGenReceivedAmount, h.ApproveStatus,
+select h.OtherReceiveNo, h.BillCoding as InvoiceName, h.BillDate, h.Description, h.OriginalInvoiceAmount, h.OriginalGenReceivedAmount,
+	isnull(h.OriginalInvoiceAmount, 0) - isnull(h.OriginalGenReceivedAmount, 0) as UnOriginalGenReceivedAmount, h.ApproveStatus,
 	h.CustomerNCodeID, c.NCodeName as CustomerNCodeName
 from dbo.RPOtherReceiveHeader h left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
-	left join ( select OtherReceiveNo, sum(OtherReceiveAmount) as Amount from dbo.RPOtherReceiveDetail group by OtherReceiveNo ) d on d.OtherReceiveNo = h.OtherReceiveNo
 go
 update dbo.ERP_SPType set SPName = 'RPOtherReceiveDetailQuery' where SPType = 1109600
 update dbo.ERP_BizObj set MISPType_Insert = 1109600, MISPType_Update = 1109601, MISPType_Delete = 1109602, DGInputValidateField = 'NCodeItemID',
@@ -9255,7 +9255,7 @@ go
 -- is chosen in the cell's list of the codes (object 31012, select type 3101201; the page filters class 8, the codes
 -- entered in 编码分类 and BD's 1001700): the cell keeps the code, the line its id (NCodeItemID) and
 -- name (OtherPaymentName). The other payments' list (41009, RPOtherPaymentHeaderDetail_Query over select type 1109700,
--- also the bill's record) shows the lines' amount summed as 金额 (OriginalInvoiceAmount, which nothing else writes).
+-- also the bill's record) shows as 金额 the header's OriginalInvoiceAmount, its lines' sum (kept by a trigger: issue 52).
 create table dbo.RPOtherPaymentDetail (
 	OtherPaymentDetailID	t_BigID identity(1, 1) primary key,
 	OtherPaymentNo		t_BigID not null,
@@ -9272,12 +9272,6 @@ create view dbo.RPOtherPaymentDetailQuery as
 select d.*, n.NCode as OtherPaymentNCode
 from dbo.RPOtherPaymentDetail d left join dbo.BDNCode n on n.NCodeItemID = d.NCodeItemID
 go
-create view dbo.RPOtherPaymentAmountQuery as
-select h.OtherPaymentNo, h.InvoiceName, h.BillDate, h.Description, h.ApproveStatus, h.SupplierNCodeID, h.SupplierNCodeName,
-	( select sum(d.OtherPaymentAmount) from dbo.RPOtherPaymentDetail d where d.OtherPaymentNo = h.OtherPaymentNo ) as OriginalInvoiceAmount
-from dbo.RPOtherPaymentHeaderQuery h
-go
-update dbo.ERP_SPType set SPName = 'RPOtherPaymentAmountQuery' where SPType = 1109700
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1109300, 'RPOtherPaymentDetailQuery', 'OtherPaymentDetailID' )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
 values ( 11097, 4, 'OriginalInvoiceAmount', 'OriginalInvoiceAmount', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1 )
@@ -9323,6 +9317,44 @@ go
 update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10009, NCodeClassID = 6, PromptReturnField = 'NCodeItemID',
 	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
 where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
+go
+
+-- issue 52: the bills' stored totals, kept as their lines change
+-- An other receipt's and an other payment's OriginalInvoiceAmount (048's header inserts write 0) and a stock bill's
+-- HeaderTotalAmount (044's leaves it null) are the sums of their lines, which nothing else writes: read by 050's
+-- DALSMReceiveAmountDetail.Insert (SM's receipt against an other receipt, which 收款 on RPOtherReceiveHeader_Bill opens),
+-- 048's DALRPPaymentDetail.Verify (a payment against an other payment, detail type 9, or a purchase stock-in, type 8),
+-- DALRPPaymentHeader.GetStockBillBySupplierNCodeId, and the views of select types 1109501, 1109700, 1020000 (应付管理's
+-- purchase pane) and RPPaymentSourceBill. Each is kept by a trigger on the lines after their every insert, change and delete.
+create trigger dbo.RPOtherReceiveDetail_Total on dbo.RPOtherReceiveDetail after insert, update, delete as
+set nocount on
+update dbo.RPOtherReceiveHeader set OriginalInvoiceAmount = isnull(( select sum(d.OtherReceiveAmount) from dbo.RPOtherReceiveDetail d
+	where d.OtherReceiveNo = dbo.RPOtherReceiveHeader.OtherReceiveNo ), 0)
+where OtherReceiveNo in ( select OtherReceiveNo from inserted union select OtherReceiveNo from deleted )
+go
+create trigger dbo.RPOtherPaymentDetail_Total on dbo.RPOtherPaymentDetail after insert, update, delete as
+set nocount on
+update dbo.RPOtherPaymentHeader set OriginalInvoiceAmount = isnull(( select sum(d.OtherPaymentAmount) from dbo.RPOtherPaymentDetail d
+	where d.OtherPaymentNo = dbo.RPOtherPaymentHeader.OtherPaymentNo ), 0)
+where OtherPaymentNo in ( select OtherPaymentNo from inserted union select OtherPaymentNo from deleted )
+go
+create trigger dbo.IMStockBillDetail_Total on dbo.IMStockBillDetail after insert, update, delete as
+set nocount on
+update dbo.IMStockBillHeader set HeaderTotalAmount = isnull(( select sum(d.TotalAmount) from dbo.IMStockBillDetail d
+	where d.StockBillNo = dbo.IMStockBillHeader.StockBillNo ), 0)
+where StockBillNo in ( select StockBillNo from inserted union select StockBillNo from deleted )
+go
+-- SM's receipt (30009) as 收款 opens it: its source details (object 10267, SMInvoiceReceiveDetailSourceDetail_Result) take
+-- a typed 实收金额 (RealReceiveAmount, not read-only), which the page sums into its line; each is saved by 1026600
+-- (BLLSMReceiveAmountDetailSourceDetail.Insert), which reads the receipt's state by 050's DALSMReceiveAmount.GetHeaderFew
+-- and adds the amount to the other receipt's line (DALSMReceiveAmountDetailSourceDetail.Insert).
+update dbo.ERP_BizObj set DataGridAllowUpdate = 1 where BizObjID = 10267
+alter table dbo.RPReceiveHeader add BillVersionDone t_Bool not null default 0
+alter table dbo.RPReceiveHeader add IsCompleted t_Bool not null default 0
+alter table dbo.RPOtherReceiveDetail add OriginalGenReceivedAmount t_Amount null
+-- The payment bill (41001, its lines object 10203) keeps a line by its source bill's name: an other payment's line (detail
+-- type 9, from 应付管理's purchase pane) has no InvoiceNo, its bill being its OtherPaymentNo (RPPaymentSourceBill).
+update dbo.ERP_BizObj set DGInputValidateField = 'InvoiceName' where BizObjID = 10203
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

@@ -1,6 +1,6 @@
 // A stand-in for SQL Server's batch execution: parses T-SQL with ScriptDom, runs the control flow
 // (variables, IF, WHILE, BEGIN/END, RETURN, RAISERROR, output parameters, SCOPE_IDENTITY, @@ROWCOUNT,
-// #temp tables, table variables) itself and hands each data statement, translated, to SQLite.
+// #temp tables, table variables, AFTER triggers) itself and hands each data statement, translated, to SQLite.
 // A statement it cannot run fails with the statement named.
 using System;
 using System.Collections.Generic;
@@ -23,6 +23,7 @@ namespace SqlServerStandIn
         internal readonly Dictionary<string, bool> IdentityTables = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
         internal readonly Dictionary<string, TypeInfo> Types = new Dictionary<string, TypeInfo>(StringComparer.OrdinalIgnoreCase);
         internal List<string[]> ViewBits; // a view's columns that cast to bit: { view, column }
+        internal List<string[]> Triggers; // the tables' triggers: { table, actions, body }
         internal Session(SqliteConnection db) { Db = db; }
     }
 
@@ -55,6 +56,8 @@ namespace SqlServerStandIn
         object scopeIdentity;
         int lastError;
         TSqlStatement current;
+        string[] fired; // the table and action of the data statement just run, when a trigger of the table is to run after it
+        Dictionary<string, string> pseudo; // inserted and deleted, while a trigger runs: the temp tables holding them
 
         internal Engine(Session session) { s = session; }
 
@@ -160,9 +163,16 @@ namespace SqlServerStandIn
                 case PrintStatement _:
                     return Flow.Next;
                 case SelectStatement sel: Select(sel); return Flow.Next;
-                case InsertStatement ins: Insert(ins.InsertSpecification); return Flow.Next;
-                case UpdateStatement up: Update(up.UpdateSpecification); return Flow.Next;
-                case DeleteStatement del: Delete(del.DeleteSpecification); return Flow.Next;
+                case InsertStatement ins: Insert(ins.InsertSpecification); return Fire();
+                case UpdateStatement up: Update(up.UpdateSpecification); return Fire();
+                case DeleteStatement del: Delete(del.DeleteSpecification); return Fire();
+                case CreateTriggerStatement tg:
+                    if (tg.TriggerType != TriggerType.After && tg.TriggerType != TriggerType.For || tg.TriggerObject.TriggerScope != TriggerScope.Normal) throw Unsupported(tg);
+                    binds = new Dictionary<string, object> { { "@t", tg.TriggerObject.Name.BaseIdentifier.Value },
+                        { "@a", string.Join(" ", tg.TriggerActions.Select(a => a.TriggerActionType.ToString().ToUpperInvariant())) }, { "@b", Text(tg.StatementList) } };
+                    NonQuery("INSERT INTO __tsql_triggers (tab, acts, body) VALUES (@t, @a, @b)", false);
+                    s.Triggers = null;
+                    return Flow.Next;
                 case RaiseErrorStatement re: RaiseError(re); return Flow.Next;
                 case CreateTableStatement ct:
                     {
@@ -233,6 +243,40 @@ namespace SqlServerStandIn
                 case DeallocateCursorStatement dl: cursors.Remove(dl.Cursor.Name.Value); return Flow.Next;
             }
             throw Unsupported(st);
+        }
+
+        // A table's AFTER triggers run after each INSERT, UPDATE or DELETE on it that they name (even of no rows), their body
+        // with inserted and deleted holding the rows the statement wrote and the rows it removed or changed, as they were:
+        // temp tables that this connection's own SQLite triggers on the table fill as the statement runs (Dml). The body's
+        // rows count neither in @@ROWCOUNT nor in the rows affected (the schema's triggers set nocount on).
+        Flow Fire()
+        {
+            string[] f = fired;
+            fired = null;
+            if (f == null) return Flow.Next;
+            var saved = Tuple.Create(vars, tableVars, pseudo, rowCount, result.Affected, scopeIdentity, current);
+            try
+            {
+                foreach (var body in Bodies(f[0], f[1]))
+                {
+                    vars = new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase);
+                    tableVars = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    pseudo = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "inserted", "temp.[__inserted_" + f[0] + "]" }, { "deleted", "temp.[__deleted_" + f[0] + "]" } };
+                    IList<ParseError> perr;
+                    var script = (TSqlScript)new TSql160Parser(true).Parse(new StringReader(body), out perr);
+                    foreach (var st in script.Batches.SelectMany(b => b.Statements)) if (Exec(st, true) == Flow.Return) break;
+                }
+            }
+            finally { vars = saved.Item1; tableVars = saved.Item2; pseudo = saved.Item3; rowCount = saved.Item4; result.Affected = saved.Item5; scopeIdentity = saved.Item6; current = saved.Item7; }
+            return Flow.Next;
+        }
+
+        List<string> Bodies(string table, string action)
+        {
+            if (s.Triggers == null)
+                using (var c = Cmd("SELECT tab, acts, body FROM __tsql_triggers"))
+                using (var r = c.ExecuteReader()) { s.Triggers = new List<string[]>(); while (r.Read()) s.Triggers.Add(new[] { r.GetString(0), r.GetString(1), r.GetString(2) }); }
+            return s.Triggers.Where(t => string.Equals(t[0], table, StringComparison.OrdinalIgnoreCase) && t[1].Split(' ').Contains(action)).Select(t => t[2]).ToList();
         }
 
         ScalarExpression Compound(VariableReference v, AssignmentKind k, ScalarExpression e)
@@ -623,6 +667,24 @@ namespace SqlServerStandIn
 
         int Dml(string sql)
         {
+            var m = Regex.Match(sql, @"^(INSERT|UPDATE|DELETE)(?: INTO| FROM)? \[([^\]]+)\]");
+            var b = binds;
+            binds = null;
+            if (m.Success && Bodies(m.Groups[2].Value, m.Groups[1].Value).Count > 0)
+            {
+                string t = m.Groups[2].Value, ins = "[__inserted_" + t + "]", del = "[__deleted_" + t + "]";
+                string cols = Convert.ToString(Scalar("SELECT group_concat('NEW.[' || name || ']', ', ') FROM pragma_table_info('" + t.Replace("'", "''") + "')"));
+                NonQuery("CREATE TEMP TABLE IF NOT EXISTS " + ins + " AS SELECT * FROM main.[" + t + "] WHERE 0");
+                NonQuery("CREATE TEMP TABLE IF NOT EXISTS " + del + " AS SELECT * FROM main.[" + t + "] WHERE 0");
+                NonQuery("CREATE TEMP TRIGGER IF NOT EXISTS [__i_" + t + "] AFTER INSERT ON main.[" + t + "] BEGIN INSERT INTO " + ins + " VALUES (" + cols + "); END");
+                NonQuery("CREATE TEMP TRIGGER IF NOT EXISTS [__u_" + t + "] AFTER UPDATE ON main.[" + t + "] BEGIN INSERT INTO " + ins + " VALUES (" + cols
+                    + "); INSERT INTO " + del + " VALUES (" + cols.Replace("NEW.", "OLD.") + "); END");
+                NonQuery("CREATE TEMP TRIGGER IF NOT EXISTS [__d_" + t + "] AFTER DELETE ON main.[" + t + "] BEGIN INSERT INTO " + del + " VALUES (" + cols.Replace("NEW.", "OLD.") + "); END");
+                NonQuery("DELETE FROM temp." + ins);
+                NonQuery("DELETE FROM temp." + del);
+                fired = new[] { t, m.Groups[1].Value };
+            }
+            binds = b;
             int n = NonQuery(sql, false);
             rowCount = n;
             result.Affected = Math.Max(result.Affected, 0) + n;
@@ -703,6 +765,7 @@ namespace SqlServerStandIn
 CREATE TABLE __tsql_types (name TEXT PRIMARY KEY COLLATE NOCASE, base TEXT);
 CREATE TABLE __tsql_messages (num INTEGER PRIMARY KEY, severity INTEGER, text TEXT);
 CREATE TABLE __tsql_viewbits (view TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE);
+CREATE TABLE __tsql_triggers (tab TEXT COLLATE NOCASE, acts TEXT, body TEXT);
 CREATE VIEW sysobjects AS SELECT name, rowid AS id, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS xtype, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS type
     FROM sqlite_master WHERE type IN ('table', 'view');
 CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS colid FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table';";
@@ -714,7 +777,7 @@ CREATE VIEW syscolumns AS SELECT p.name AS name, m.rowid AS id, p.cid + 1 AS col
 
         static string Id(Identifier i) { return "[" + i.Value.Replace("]", "]]") + "]"; }
 
-        string Tab(SchemaObjectName n) { return Id(n.BaseIdentifier); }
+        string Tab(SchemaObjectName n) { string p; return pseudo != null && pseudo.TryGetValue(n.BaseIdentifier.Value, out p) ? p : Id(n.BaseIdentifier); }
 
         string Target(TableReference t)
         {

@@ -19,7 +19,8 @@ namespace Tests.Client
         /// its lines' sum as 未收金额; its lines' items are codes of class 8 (收支项目) entered in the coding tree. Its edit
         /// button opens the chosen receipt's bill (the object's edit page type), which reads it back with its lines and saves
         /// a changed line (1109501, 1109601); its 上查 says it came from no sales stock-out, and its 收款 opens SM's receipt (30009)
-        /// for its customer with the amount left.</summary>
+        /// for its customer with the amount left, which saves, the list then showing nothing left; a second receipt, of an
+        /// amount typed, is refused by the receipt line's save (050's DALSMReceiveAmountDetail).</summary>
         [Fact]
         public void AnOtherReceiptAddedFromItsListShowsInItAndReadsBack()
         {
@@ -120,10 +121,32 @@ namespace Tests.Client
                         .Select(r => Convert.ToString(r.Cells["InvoiceName"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["OriginalRealReceiveAmount"].Value).ToString("0")));
                     Assert.Equal(new[] { "300", "70" }, receipt.Controls.Find("pnlChild", true).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
                         .Where(r => Convert.ToString(r.Cells["RealReceiveAmount"].Value) != "").Select(r => Convert.ToDecimal(r.Cells["RealReceiveAmount"].Value).ToString("0")));
+                    // saved with its date: the other receipt's received amount grows by it
+                    TypeKeys(FindEditor(receipt, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    FindButton(receipt, "AddSubmit").PerformClick();
                 });
                 FindButton(reopened, "btnReveiceAmount").PerformClick();
                 Check();
                 Assert.True(receiving);
+                Assert.Equal(370m, Convert.ToDecimal(Scalar("select OriginalGenReceivedAmount from dbo.RPOtherReceiveHeader where BillCoding = N'QS-0002'")));
+                // the list, shown again, has nothing left of it
+                Item(main, "其他收款单").PerformClick();
+                Check();
+                Assert.Equal(0m, decimal.Parse(Column(grid, "UnOriginalGenReceivedAmount")[Array.IndexOf(Column(grid, "InvoiceName"), "QS-0002")]));
+                // a second receipt, 30 typed into a source line and as its amount: refused by the receipt line's save
+                string refused = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
+                {
+                    TypeKeys(FindEditor(receipt, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    TypeCell(receipt.Controls.Find("pnlChild", true).OfType<DataGridView>().Single(), 1, "RealReceiveAmount", "30");
+                    TypeKeys(FindEditor(receipt, "OriginalReceiveAmount"), "30");
+                    refused = Answered(() => FindButton(receipt, "AddSubmit").PerformClick());
+                });
+                main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == reopened);
+                FindButton(reopened, "btnReveiceAmount").PerformClick();
+                Check();
+                Assert.Contains("订单[QS-0002]的收款金额超出订单的未收款金额", refused);
+                Assert.Equal(370m, Convert.ToDecimal(Scalar("select OriginalGenReceivedAmount from dbo.RPOtherReceiveHeader where BillCoding = N'QS-0002'")));
                 main.Close();
             }
         }
@@ -266,6 +289,70 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(100m, Convert.ToDecimal(Scalar("select RealPaymentAmount from dbo.RPPaymentDetail where PaymentDetailType = 8 and InvoiceNo = " + bill)));
                 Assert.Equal(100m, Convert.ToDecimal(Scalar("select AddPaymentTotalAmount from dbo.IMStockBillHeader where StockBillNo = " + bill)));
+                main.Close();
+            }
+        }
+
+        /// <summary>应付管理 (41002)'s purchase pane (object 10200) offers an approved other payment (其他付款单 with a line of 150,
+        /// its amount payable): ticked, its pay button opens the payment bill (41001) with it as its line (detail type 9), whose
+        /// save adds the amount paid to the other payment's OriginalGenPaymentAmount (048's DALRPPaymentDetail).</summary>
+        [Fact]
+        public void APaymentMadeFromAnOtherPaymentSavesAndCountsAsPaid()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control coding = Open(main, "编码分类");
+                foreach (string[] code in new[] { new[] { "收支项目", "装卸费" }, new[] { "供应商", "装卸公司" } })
+                {
+                    Control added = AddCode(main, coding, code[0]);
+                    TypeKeys(FindEditor(added, "NCodeName"), code[1]);
+                    FindButton(added, "AddSubmitOnly").PerformClick();
+                    Application.DoEvents();
+                    Check();
+                }
+                WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
+                {
+                    WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
+                    {
+                        TypeKeys(FindEditor(bill, "InvoiceName"), "QF-0052");
+                        TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                        TypeKeys(FindEditor(bill, "SupplierNCodeID"), "装卸公司");
+                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 0, "OtherPaymentNCode", "NCodeName", "装卸费");
+                        TypeCell(lines, 0, "OtherPaymentAmount", "150");
+                        FindButton(bill, "btnSaveAdd").PerformClick();
+                    });
+                    FindButton(list, "btnAdd").PerformClick();
+                    Check();
+                    FindButton(list, "btnRefresh").PerformClick();
+                    DataGridView grid = Grid(list);
+                    grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0052")].Selected = true;
+                    FindButton(list, "btnApprove").PerformClick();
+                    Check();
+                });
+                Item(main, "其他付款单").PerformClick();
+                Check();
+
+                WhenDialogShows<Control>(dialog => { });
+                RPPaymentManagerHeader manager = Open<RPPaymentManagerHeader>(main, "应付管理");
+                Press(manager, "btnFilter");
+                Check();
+                DataGridView pane = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "BillName").Contains("QF-0052"));
+                int row = Array.IndexOf(Column(pane, "BillName"), "QF-0052");
+                Assert.Equal(150m, decimal.Parse(Column(pane, "HeaderTotalAmount")[row]));
+                Tick(pane, row, "Z_Select");
+                WhenDialogShows<PaymentDetail_b>(page =>
+                {
+                    DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    Assert.Equal(new[] { "QF-0052" }, Column(lines, "InvoiceName").Where(n => n != ""));
+                    TypeKeys(FindEditor(page, "PaymentType"), "1");
+                    TypeKeys(FindEditor(page, "OriginalPaymentAmount"), "100");
+                    FindButton(page, "Apportion").PerformClick();
+                    FindButton(page, "btnSaveAdd").PerformClick();
+                });
+                Press(manager, "btnAddPayment");
+                Check();
+                Assert.Equal(100m, Convert.ToDecimal(Scalar("select OriginalGenPaymentAmount from dbo.RPOtherPaymentHeader where BillCoding = N'QF-0052'")));
                 main.Close();
             }
         }

@@ -20,6 +20,7 @@ namespace ZalveZa
         public SMInvoiceReceiveDetailSourceDetail_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellValueChanged += grdMain_CellValueChanged;
         }
         public void SetDTSource()
         {
