@@ -43,9 +43,6 @@ namespace ZalveZa.CM
 
             btnOK.Click += new System.EventHandler(this.btnOK_Click);
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
-            // TSCMButton's Click hides Control's, which a click on the button itself raises
-            ((Control)btnOK).Click += new System.EventHandler(this.btnOK_Click);
-            ((Control)btnCancel).Click += new System.EventHandler(this.btnCancel_Click);
             mlReportTypeID = ReportTypeID;
         }
 

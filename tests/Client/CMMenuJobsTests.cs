@@ -101,8 +101,8 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>皮肤页面's 新增分类: the name typed, the dialog's OK adds the type (listed, and in dbo.BDReportType); its
-        /// Cancel closes the dialog and adds nothing.</summary>
+        /// <summary>皮肤页面's 新增分类: the name typed, the dialog's OK, clicked as a quick mouse click lands, adds the type (listed,
+        /// and in dbo.BDReportType); its Cancel so clicked closes the dialog and adds nothing.</summary>
         [Fact]
         public void ReportTypeDialogAddsTheTypedTypeByItsOkAndIsLeftByItsCancel()
         {
@@ -112,7 +112,7 @@ namespace Tests.Client
                 WhenDialogShows<ZalveZa.CM.CMReportTypeEdit>(edit =>
                 {
                     TypeKeys(FindEditor(edit, "txtReportTypeName"), "回执单");
-                    Press(edit, "btnOK");
+                    ClickByMouse(edit, "btnOK");
                 });
                 FindButton(page, "btnAddType").PerformClick();
                 Check();
@@ -123,7 +123,7 @@ namespace Tests.Client
                 WhenDialogShows<ZalveZa.CM.CMReportTypeEdit>(edit =>
                 {
                     TypeKeys(FindEditor(edit, "txtReportTypeName"), "作废单");
-                    Press(edit, "btnCancel");
+                    ClickByMouse(edit, "btnCancel");
                     closed = !edit.FindForm().Visible;
                 });
                 FindButton(page, "btnAddType").PerformClick();

@@ -374,5 +374,17 @@ namespace Tests.Client
             Check();
             Assert.DoesNotContain(tab, main.TabApp.TabPages.Cast<TabPage>());
         }
+
+        /// <summary>Clicks the named button of picture panels (059's TSCMButton) as a mouse does under Mono when the press
+        /// comes before the pointer's arrival is handled (a quick move and click; xdotool's mousemove and click): the panel
+        /// shown is moved over, which shows another, and then pressed and released itself.</summary>
+        protected static void ClickByMouse(Control parent, string name)
+        {
+            Control button = parent.Controls.Find(name, true).Single(c => c.Visible && c.Enabled);
+            Control under = button.Controls.Cast<Control>().First(c => c.Visible);
+            foreach (string raise in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(under, new object[]
+                    { new MouseEventArgs(raise == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left, raise == "OnMouseMove" ? 0 : 1, under.Width / 2, under.Height / 2, 0) });
+        }
     }
 }

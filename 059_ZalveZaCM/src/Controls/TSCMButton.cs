@@ -28,6 +28,9 @@ namespace ZalveZa.CM.Controls
             InitializeComponent();
             this.plNormal.MouseMove += new MouseEventHandler(this.plNormal_MouseMove);
             this.plMouseMove.MouseUp += new MouseEventHandler(this.plMouseMove_MouseUp);
+            // a press that comes before the pointer's arrival is handled lands on plNormal (or, while the panels swap, on the button): it clicks too
+            this.plNormal.MouseUp += new MouseEventHandler(this.plMouseMove_MouseUp);
+            this.MouseUp += new MouseEventHandler(this.plMouseMove_MouseUp);
             this.plMouseMove.MouseDown += new MouseEventHandler(this.plMouseDown_MouseMove);
             this.plMouseMove.MouseLeave += new EventHandler(plMouseMove_MouseLeave);
             this.plMouseDown.MouseLeave += new EventHandler(plMouseDown_MouseLeave);
