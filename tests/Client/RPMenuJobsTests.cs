@@ -293,70 +293,6 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>应付管理 (41002)'s purchase pane (object 10200) offers an approved other payment (其他付款单 with a line of 150,
-        /// its amount payable): ticked, its pay button opens the payment bill (41001) with it as its line (detail type 9), whose
-        /// save adds the amount paid to the other payment's OriginalGenPaymentAmount (048's DALRPPaymentDetail).</summary>
-        [Fact]
-        public void APaymentMadeFromAnOtherPaymentSavesAndCountsAsPaid()
-        {
-            using (FrmMain main = LogIn())
-            {
-                Control coding = Open(main, "编码分类");
-                foreach (string[] code in new[] { new[] { "收支项目", "装卸费" }, new[] { "供应商", "装卸公司" } })
-                {
-                    Control added = AddCode(main, coding, code[0]);
-                    TypeKeys(FindEditor(added, "NCodeName"), code[1]);
-                    FindButton(added, "AddSubmitOnly").PerformClick();
-                    Application.DoEvents();
-                    Check();
-                }
-                WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
-                {
-                    WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
-                    {
-                        TypeKeys(FindEditor(bill, "InvoiceName"), "QF-0052");
-                        TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
-                        TypeKeys(FindEditor(bill, "SupplierNCodeID"), "装卸公司");
-                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                        ChooseInCell(lines, 0, "OtherPaymentNCode", "NCodeName", "装卸费");
-                        TypeCell(lines, 0, "OtherPaymentAmount", "150");
-                        FindButton(bill, "btnSaveAdd").PerformClick();
-                    });
-                    FindButton(list, "btnAdd").PerformClick();
-                    Check();
-                    FindButton(list, "btnRefresh").PerformClick();
-                    DataGridView grid = Grid(list);
-                    grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0052")].Selected = true;
-                    FindButton(list, "btnApprove").PerformClick();
-                    Check();
-                });
-                Item(main, "其他付款单").PerformClick();
-                Check();
-
-                WhenDialogShows<Control>(dialog => { });
-                RPPaymentManagerHeader manager = Open<RPPaymentManagerHeader>(main, "应付管理");
-                Press(manager, "btnFilter");
-                Check();
-                DataGridView pane = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "BillName").Contains("QF-0052"));
-                int row = Array.IndexOf(Column(pane, "BillName"), "QF-0052");
-                Assert.Equal(150m, decimal.Parse(Column(pane, "HeaderTotalAmount")[row]));
-                Tick(pane, row, "Z_Select");
-                WhenDialogShows<PaymentDetail_b>(page =>
-                {
-                    DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    Assert.Equal(new[] { "QF-0052" }, Column(lines, "InvoiceName").Where(n => n != ""));
-                    TypeKeys(FindEditor(page, "PaymentType"), "1");
-                    TypeKeys(FindEditor(page, "OriginalPaymentAmount"), "100");
-                    FindButton(page, "Apportion").PerformClick();
-                    FindButton(page, "btnSaveAdd").PerformClick();
-                });
-                Press(manager, "btnAddPayment");
-                Check();
-                Assert.Equal(100m, Convert.ToDecimal(Scalar("select OriginalGenPaymentAmount from dbo.RPOtherPaymentHeader where BillCoding = N'QF-0052'")));
-                main.Close();
-            }
-        }
-
         /// <summary>Runs <paramref name="act"/>, the message box it shows answered OK by the user: the box's texts.</summary>
         private static new string Answered(Action act)
         {
@@ -419,7 +355,9 @@ namespace Tests.Client
         /// <summary>其他付款单 with its date, its line and its amount (issue 48): its payment item (class 收支项目) and its supplier
         /// entered in 编码分类; the bill (41008) takes its date, its supplier and a line (its item chosen in the cell's list, its
         /// amount typed), saved together (RP's 1109700, the line by 1109800); the list (41009) shows it with the lines' amount,
-        /// its 审核 approves it (1109703) and its 反审核 takes the approval back (1109704).</summary>
+        /// its 审核 approves it (1109703) and its 反审核 takes the approval back (1109704). Approved again, 应付管理 (41002)'s purchase
+        /// pane (object 10200) offers it with its amount payable: ticked, its pay button opens the payment bill (41001) with it as
+        /// its line (detail type 9), whose save adds the amount paid to its OriginalGenPaymentAmount (048's DALRPPaymentDetail).</summary>
         [Fact]
         public void AnOtherPaymentWithItsDateAndLineIsListedWithItsAmountAndApproved()
         {
@@ -436,7 +374,7 @@ namespace Tests.Client
                 }
 
                 string[] listed = null;
-                int approved = 0;
+                int approved = 0, unapproved = -1;
                 WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
                 {
                     WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
@@ -462,16 +400,43 @@ namespace Tests.Client
                     grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0048")].Selected = true;
                     FindButton(list, "btnUnApprove").PerformClick();
                     Check();
+                    unapproved = Convert.ToInt32(Scalar("select ApproveStatus from dbo.RPOtherPaymentHeader where BillCoding = N'QF-0048'"));
+                    // approved again, to be paid
+                    grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0048")].Selected = true;
+                    FindButton(list, "btnApprove").PerformClick();
+                    Check();
                 });
                 Item(main, "其他付款单").PerformClick();
                 Check();
                 Assert.Equal(new[] { "物流公司", "150" }, listed);
                 Assert.Equal(2, approved);
-                System.Data.DataRowView saved = Sql("select h.BillDate, h.ApproveStatus, d.OtherPaymentName, d.OtherPaymentAmount from dbo.RPOtherPaymentHeader h "
+                Assert.Equal(0, unapproved);
+                System.Data.DataRowView saved = Sql("select h.BillDate, d.OtherPaymentName, d.OtherPaymentAmount from dbo.RPOtherPaymentHeader h "
                     + "inner join dbo.RPOtherPaymentDetail d on d.OtherPaymentNo = h.OtherPaymentNo where h.BillCoding = N'QF-0048'")[0];
                 Assert.Equal(DateTime.Today, Convert.ToDateTime(saved["BillDate"]).Date);
-                Assert.Equal(0, Convert.ToInt32(saved["ApproveStatus"]));
                 Assert.Equal("运输费 150", Convert.ToString(saved["OtherPaymentName"]).TrimEnd() + " " + Convert.ToDecimal(saved["OtherPaymentAmount"]).ToString("0"));
+
+                // paid from 应付管理's purchase pane, which offers it approved: the payment counts as paid on it
+                WhenDialogShows<Control>(dialog => { });
+                RPPaymentManagerHeader manager = Open<RPPaymentManagerHeader>(main, "应付管理");
+                Press(manager, "btnFilter");
+                Check();
+                DataGridView pane = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "BillName").Contains("QF-0048"));
+                int row = Array.IndexOf(Column(pane, "BillName"), "QF-0048");
+                Assert.Equal(150m, decimal.Parse(Column(pane, "HeaderTotalAmount")[row]));
+                Tick(pane, row, "Z_Select");
+                WhenDialogShows<PaymentDetail_b>(page =>
+                {
+                    DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    Assert.Equal(new[] { "QF-0048" }, Column(lines, "InvoiceName").Where(n => n != ""));
+                    TypeKeys(FindEditor(page, "PaymentType"), "1");
+                    TypeKeys(FindEditor(page, "OriginalPaymentAmount"), "100");
+                    FindButton(page, "Apportion").PerformClick();
+                    FindButton(page, "btnSaveAdd").PerformClick();
+                });
+                Press(manager, "btnAddPayment");
+                Check();
+                Assert.Equal(100m, Convert.ToDecimal(Scalar("select OriginalGenPaymentAmount from dbo.RPOtherPaymentHeader where BillCoding = N'QF-0048'")));
                 main.Close();
             }
         }
