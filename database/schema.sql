@@ -9424,6 +9424,57 @@ alter table dbo.RPOtherReceiveDetail add OriginalGenReceivedAmount t_Amount null
 update dbo.ERP_BizObj set DGInputValidateField = 'InvoiceName' where BizObjID = 10203
 go
 
+-- issue 56: PM's orders of glass (39004, PurchaseOrderDetailGlass_b over object 10171, its lines 10172) and of fittings
+-- (39005, PurchaseOrderDetailFitting_b over 10173, its lines 10174), as PurchaseOrderHeader_q's btnNewGlassPurchaseOrder_Click
+-- and btnNewAccessPurchaseOrder_Click open them new (the fittings' also IM's PurchaseMeterialControl_q, with its imported
+-- items), entered as the profile order (10168, 10169) is: the supplier picked from its prompt (object 10176) and needed,
+-- as the date is (the saves check the fields, VF, and the lines, VCV, first); a line's item chosen in its cell's list
+-- (PurchaseOrderDetail_Query points the glass lines' item columns' prompt at object 20015, the fittings' at 20016: the
+-- items of select type 1001600, as 20014 lists them for the profile lines; the fittings' by 1001601 with the code and
+-- model that PurchaseOrderDetailFitting_Result's list shows, NCode and ItemModel), its 金额 its 采购数量 times its 单价
+-- (071's AdapterResultGrid over FieldExpression). The glass order is saved new by PM's 1016800
+-- (BLLPurchaseOrderHeader.Insert) and its lines by 1016900, its kind 2 the default of its field without an editor
+-- (PurchaseOrderHeader_Result sends it too, as the page's parameter, when it opens one to edit).
+create view dbo.PMFittingItemPrompt as
+select q.*, q.ItemNCode as NCode, i.ItemModel from dbo.MMItemBaseQuery q inner join dbo.MMItemBase i on i.NCodeItemID = q.ItemNCodeID
+go
+update dbo.ERP_BizMaintenance set FieldCaption = N'供应商', CanBeEmpty = 0, HasPrompt = 1, PromptBizObjID = 10176, NCodeClassID = 7,
+	PromptReturnField = 'NCodeItemID', TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName',
+	TSListColumns = 'NCode,NCodeName', TSInitTextColumn = 'SupplierNCodeName'
+where BizObjID in ( 10171, 10173 ) and FieldName = 'SupplierNCodeID'
+update dbo.ERP_BizMaintenance set CanBeEmpty = 0 where BizObjID in ( 10171, 10173 ) and FieldName = 'BillDate'
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
+values ( 10171, 6, 'PurchaseBillType', N'采购单类型', 't_Status', 0, 0, 1, 0, 0, 0, 0, 0, 1, 10, 5, 0, 1, 1, '2' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10171, 2, 'btnSaveAdd', N'保存', 'RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
+update dbo.ERP_BizMTButton set ButtonCall = 'VF&VCV&' + ButtonCall where BizObjID in ( 10171, 10173 ) and MTButtonAction in ( 'btnSaveAdd', 'btnSaveEdit' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 20015, N'玻璃', 'ItemNCodeID', 'ItemNCodeID', 1001600, 1, 1, 0, 'ItemNCodeID', 'ItemNCode', 'ItemNCodeName', 'ItemNCode,ItemNCodeName' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 20016, N'配件', 'ItemNCodeID', 'ItemNCodeID', 1001601, 1, 1, 0, 'ItemNCodeID', 'ItemNCode', 'ItemNCodeName', 'ItemNCode,ItemNCodeName' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+select o.BizObjID, r.ShowSeq, r.FieldName, r.MappingName, r.FieldCaption, r.DataType, r.Width, r.Visible, r.Visibility, r.ReadOnly, r.TextBoxReadOnly, r.CanBeEmpty, r.PrintDisplay
+from dbo.ERP_BizResult r, ( select 20015 as BizObjID union all select 20016 ) o where r.BizObjID = 20014
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1001601, 'PMFittingItemPrompt', 'ItemNCodeID' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 20016, 5, 'NCode', 'NCode', N'物料编码', 't_Code', 100, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 20016, 6, 'ItemModel', 'ItemModel', N'型号', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+update dbo.ERP_BizResult set ReadOnly = 0, HasPrompt = 1, PromptBizObjID = case BizObjID when 10172 then 20015 else 20016 end, EditorType = 13,
+	PromptReturnField = 'ItemNCode', TSIDColumnName = 'ItemNCodeID', TSCodeColumnName = 'ItemNCode', TSTextColumnName = 'ItemNCodeName',
+	TSListColumns = 'ItemNCode,ItemNCodeName', TSValueMember = 2, TSGetFocusMember = 2, TSLostFocusMember = 2, TSInitIDColumn = 'ItemNCodeID',
+	TSInitTextColumn = 'ItemNCodeName'
+where BizObjID in ( 10172, 10174 ) and FieldName = 'ItemNCode'
+update dbo.ERP_BizResult set Visible = 0, ReadOnly = 1 where BizObjID in ( 10172, 10174 ) and FieldName = 'ItemNCodeID'
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, FieldExpression, ExpRelateFields )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, f.ReadOnly, f.ReadOnly, 1, 1, f.FieldExpression, f.ExpRelateFields
+from (	select 10172 as BizObjID union all select 10174 ) o,
+	(	select 5 as ShowSeq, 'OriginalBillPrice' as FieldName, N'单价' as FieldCaption, 't_Price' as DataType, 0 as ReadOnly,
+		null as FieldExpression, null as ExpRelateFields union all
+	select 6, 'OriginalTotalAmount', N'金额', 't_Amount', 1, 'Cal,B*C:PurchaseQty,OriginalBillPrice', 'PurchaseQty,OriginalBillPrice' ) f
+update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID in ( 10172, 10174 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

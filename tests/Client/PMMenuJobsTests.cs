@@ -3,7 +3,7 @@
 // material order button (btnAddMeterial, an image button drawn blank here) opens the order page (39003), whose save
 // (btnSaveAdd) refuses the order without its supplier, then, the supplier picked from its prompt's list, writes the
 // order with its line; the list shows it, a double click on its line opens it again with its line read back, and its
-// toolbar's 审核 approves it.
+// toolbar's 审核 approves it. Its glass and fitting order buttons open those orders (39004, 39005), entered and saved so too.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -113,6 +113,79 @@ namespace Tests.Client
                 Assert.Equal("供应商甲", criteriaSupplier.Text);
                 Pick(FindEditor(list, "txtBillStatus"), "ConstText", "未入库");
                 Assert.Equal("未入库", FindEditor(list, "txtBillStatus").Text);
+                main.Close();
+            }
+        }
+
+        /// <summary>The list's glass and fitting order buttons (btnAddGlass, btnAddFitting: 39004 over object 10171, 39005 over
+        /// 10173) open their orders new: the supplier picked from its list, the line's item chosen in its cell's list, 12 at
+        /// 25.5 typed; saved, each stands with its kind (2 glass, 3 fittings) and its line of 306, and the list shows it. A
+        /// fitting order saved empty is refused with the supplier's message.</summary>
+        [Fact]
+        public void GlassAndFittingOrdersAddedFromThePurchaseOrdersListAreListed()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string today = DateTime.Today.ToString("yyyy-MM-dd");
+                // the supplier and the two items added in 编码分类
+                Control coding = Open(main, "编码分类");
+                Control code = AddCode(main, coding, "供应商");
+                TypeKeys(FindEditor(code, "NCodeName"), "Acme Glass");
+                FindButton(code, "AddSubmitOnly").PerformClick();
+                Check();
+                foreach (string name in new[] { "浮法玻璃", "合页" })
+                {
+                    code = AddCode(main, coding, "物料");
+                    TypeKeys(FindEditor(code, "NCodeName"), name);
+                    Pick(FindEditor(code, "UOMGroupID"), "UOMGroup", "件");
+                    FindButton(code, "AddSubmitOnly").PerformClick();
+                    Check();
+                }
+
+                UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(Open(main, "采购订单"));
+                decimal[] shown = new decimal[2];
+                string refused = null;
+                int before = -1, after = -1;
+                Action<UIBill, string, string, int, string> enter = (bill, no, item, index, captions) =>
+                {
+                    TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), no);
+                    TypeKeys(FindEditor(bill, "BillDate"), today);
+                    ZalveZa.Controls.TSEditor supplier = (ZalveZa.Controls.TSEditor)FindEditor(bill, "SupplierNCodeID");
+                    Pick(supplier, "NCodeName", "Acme Glass");
+                    Assert.Equal("Acme Glass", supplier.Text);
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", item);
+                    // the cell's list headed by the items' captions
+                    Assert.Equal(captions, string.Join(",", Application.OpenForms.OfType<Controls.BindableListControl>().Last().Controls.OfType<ListView>().Single().Columns.Cast<ColumnHeader>().Select(c => c.Text)));
+                    TypeCell(lines, 0, "PurchaseQty", "12");
+                    TypeCell(lines, 0, "OriginalBillPrice", "25.5");
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    shown[index] = Convert.ToDecimal(lines.Rows[0].Cells["OriginalTotalAmount"].Value);
+                };
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailGlass_b>(bill => enter(bill, "PO-0561", "浮法玻璃", 0, "物料编码,物料名称"));
+                Press(list, "btnAddGlass");
+                Check();
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
+                {
+                    // saved with every field empty: the field check's message, nothing written
+                    before = Convert.ToInt32(Scalar("select count(*) from dbo.PMPurchaseOrderHeader"));
+                    refused = Answered(() => FindButton(bill, "btnSaveAdd").PerformClick());
+                    after = Convert.ToInt32(Scalar("select count(*) from dbo.PMPurchaseOrderHeader"));
+                    enter(bill, "PO-0562", "合页", 1, "物料编码,物料名称,型号");
+                });
+                Press(list, "btnAddFitting");
+                Check();
+                Assert.Contains("供应商", refused);
+                Assert.Equal(before, after);
+                Assert.Equal(new[] { 306m, 306m }, shown);
+                Assert.Equal(new[] { "PO-0561 2 Acme Glass 浮法玻璃 12 306", "PO-0562 3 Acme Glass 合页 12 306" }, Sql("select h.BillCoding, h.PurchaseBillType, s.NCodeName, "
+                    + "i.NCodeName, d.PurchaseQty, d.OriginalTotalAmount from dbo.PMPurchaseOrderHeader h inner join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID "
+                    + "inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderNo = h.PurchaseOrderNo inner join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID "
+                    + "where h.BillCoding in ( N'PO-0561', N'PO-0562' ) order by h.BillCoding").Cast<System.Data.DataRowView>()
+                    .Select(r => string.Join(" ", r[0], r[1], r[2], r[3], Convert.ToDecimal(r[4]).ToString("0"), Convert.ToDecimal(r[5]).ToString("0"))));
+                // the list queried again (the order pages' data marked dirty), both orders' lines in it
+                Assert.Subset(new System.Collections.Generic.HashSet<string>(Column(Grid(list), "PurchaseOrderCoding")),
+                    new System.Collections.Generic.HashSet<string> { "PO-0561", "PO-0562" });
                 main.Close();
             }
         }
