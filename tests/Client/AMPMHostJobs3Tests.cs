@@ -120,7 +120,7 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(new[] { "执手" }, Column(Lines(bill), "ItemNCodeName").Where(n => n != "").ToArray());
                 FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0301";
-                FindEditor(bill, "SupplierNCodeID").Text = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'FS-1'").ToString();
+                Pick(FindEditor(bill, "SupplierNCodeID"), "NCode", "FS-1");
                 FindEditor(bill, "BillDate").Text = "2026-12-10";
                 Lines(bill).CurrentCell = Lines(bill).Rows[0].Cells["PurchaseQty"];
                 FindButton(bill, "btnSaveAdd").PerformClick();

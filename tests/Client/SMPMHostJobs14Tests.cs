@@ -59,7 +59,7 @@ namespace Tests.Client
                 DataGridView grid = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                 shown = Column(grid, "ItemNCode").Where(c => c != "").ToArray();
                 FindEditor(bill, "PurchaseOrderCoding").Text = coding;
-                FindEditor(bill, "SupplierNCodeID").Text = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'SP-14'"));
+                Pick(FindEditor(bill, "SupplierNCodeID"), "NCode", "SP-14");
                 FindEditor(bill, "BillDate").Text = "2026-12-14";
                 grid.CurrentCell = grid.Rows[0].Cells["PurchaseQty"];
                 FindButton(bill, "btnSaveAdd").PerformClick();
