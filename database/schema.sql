@@ -2559,10 +2559,11 @@ create table dbo.BDCodingItemSource (
 	FieldNameType		t_Status null
 )
 go
--- The item sources a rule's segments take (the date, the running number: FieldNameType 3). No rule is seeded: a class
--- without one is numbered by its prefix, date and a running number restarting a month, and page 31026 saves a class's
--- rule (38400) when the user sets it.
-insert dbo.BDCodingItemSource ( ItemSourceID, ItemSourceName, FieldNameType ) values ( 1, N'日期', 0 )
+-- The item sources a rule's segments take (the bill's date: FieldNameType 2, its field BillDate, which
+-- BLLBDBillCodingRule.CreateBillCoding_New reads from the bill's header; the running number: FieldNameType 3). No rule is
+-- seeded: a class without one is numbered by its prefix, date and a running number restarting a month, and page 31026
+-- saves a class's rule (38400) when the user sets it.
+insert dbo.BDCodingItemSource ( ItemSourceID, ItemSourceName, FieldName, FieldNameType ) values ( 1, N'日期', 'BillDate', 2 )
 insert dbo.BDCodingItemSource ( ItemSourceID, ItemSourceName, FieldNameType ) values ( 2, N'流水号', 3 )
 go
 create table dbo.BDBillCoding (
@@ -2576,8 +2577,9 @@ create table dbo.BDBillCoding (
 go
 create view dbo.BDBillCodingRuleQuery as
 select r.BillCodingRuleID, r.BillCodingRuleHeaderNo, r.BDBillClassID, r.CodingLevel, r.ItemSourceID, s.ItemSourceName, s.FieldNameType,
-	r.CodingFormat, r.CodingLength, r.FillInSymbol, r.ReplaceSymbol
+	r.CodingFormat, f.ConstText as CodingFormatText, r.CodingLength, r.FillInSymbol, r.ReplaceSymbol
 from dbo.BDBillCodingRule r left join dbo.BDCodingItemSource s on s.ItemSourceID = r.ItemSourceID
+	left join dbo.ERP_ConstConfig f on f.FieldName = 'CodingFormat' and f.ConstValue = r.CodingFormat
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39400, 'BDBillClass', 'BDBillClassID' )
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 38400, 'BDBillCodingRuleHeader', 'BillCodingRuleHeaderNo' )
@@ -9422,6 +9424,80 @@ alter table dbo.RPOtherReceiveDetail add OriginalGenReceivedAmount t_Amount null
 -- The payment bill (41001, its lines object 10203) keeps a line by its source bill's name: an other payment's line (detail
 -- type 9, from 应付管理's purchase pane) has no InvoiceNo, its bill being its OtherPaymentNo (RPPaymentSourceBill).
 update dbo.ERP_BizObj set DGInputValidateField = 'InvoiceName' where BizObjID = 10203
+go
+
+-- issue 57: page 31026's rule of a class (object 384, its segments 395) set by lists and saved.
+-- 编码方式 and 流水号递增方式 are chosen by their names (BDBillCodingRule_Field's PromptConstData handlers filter the lists by
+-- ConstValue): CodingCreateType, when BLLBDBillCodingRule.CreateBillCoding_New numbers a bill (1 on its save, as
+-- BLLSMInvoiceHeader.Insert asks, 2 its approval, 3 at once, 4 its version done, 5 its production allowed, 6 its approval
+-- by hand), and BillNoAddType, when 043's DALBDBillCoding.GetMaxIndex restarts the running number (1 a day, 2 a month,
+-- 3 a year); the rule's record (select type 38400, read back when the page opens) brings their names. A segment's 项目
+-- (ItemSourceID, shown by its name) is chosen from the item sources that BDBillCodingRule_Result.GetSourceTable reads for
+-- the class (select type 39501); a date's 格式 (CodingFormat, shown by BDBillCodingRuleQuery's CodingFormatText) from the
+-- formats DALBDBillCodingRule.GetBDCodingItemSource joins on (ERP_ConstConfig's CodingFormat: the date pattern
+-- BLLBDBillCodingRule puts the date into; 5 the page's first choice for a date, 7 long), listed by object 39503. The
+-- segments' cells translate their shown names back to the ids they hold (TSInitIDColumn).
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'CodingCreateType', 1, N'单据保存时生成' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'CodingCreateType', 2, N'单据审核时生成' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'CodingCreateType', 3, N'即时生成' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'CodingCreateType', 4, N'单据定版时生成' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'CodingCreateType', 5, N'允许生产时生成' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'CodingCreateType', 6, N'审核后手工生成' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'BillNoAddType', 1, N'按日' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'BillNoAddType', 2, N'按月' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'BillNoAddType', 3, N'按年' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'CodingFormat', 5, N'yyyy-MM' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'CodingFormat', 6, N'yyyyMMdd' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'CodingFormat', 7, N'yyMMdd' )
+go
+create view dbo.BDCodingCreateTypeConst as
+select ConstValue, ConstText from dbo.ERP_ConstConfig where FieldName = 'CodingCreateType'
+go
+create view dbo.BDBillNoAddTypeConst as
+select ConstValue, ConstText from dbo.ERP_ConstConfig where FieldName = 'BillNoAddType'
+go
+create view dbo.BDCodingFormatConst as
+select ConstValue, ConstText from dbo.ERP_ConstConfig where FieldName = 'CodingFormat'
+go
+create view dbo.BDBillCodingRuleHeaderQuery as
+select h.*, c.ConstText as CodingCreateTypeText, a.ConstText as BillNoAddTypeText
+from dbo.BDBillCodingRuleHeader h left join dbo.ERP_ConstConfig c on c.FieldName = 'CodingCreateType' and c.ConstValue = h.CodingCreateType
+	left join dbo.ERP_ConstConfig a on a.FieldName = 'BillNoAddType' and a.ConstValue = h.BillNoAddType
+go
+create view dbo.BDBillClassCodingItemSource as
+select s.ItemSourceID, s.ItemSourceName, s.FieldNameType, c.BDBillClassID from dbo.BDCodingItemSource s cross join dbo.BDBillClass c
+go
+update dbo.ERP_SPType set SPName = 'BDBillCodingRuleHeaderQuery' where SPType = 38400
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 38403, 'BDCodingCreateTypeConst', 'ConstValue' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 38404, 'BDBillNoAddTypeConst', 'ConstValue' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39503, 'BDCodingFormatConst', 'ConstValue' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 39501, 'BDBillClassCodingItemSource', 'ItemSourceID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 38403, N'编码方式', 'ConstValue', 'ConstValue', 38403, 1, 1, 0, 'ConstValue', 'ConstText', 'ConstText', 'ConstText' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 38404, N'流水号递增方式', 'ConstValue', 'ConstValue', 38404, 1, 1, 0, 'ConstValue', 'ConstText', 'ConstText', 'ConstText' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 39503, N'格式', 'ConstValue', 'ConstValue', 39503, 1, 1, 0, 'ConstValue', 'ConstText', 'ConstText', 'ConstText' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 38403, 1, 'ConstText', 'ConstText', N'编码方式', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 38404, 1, 'ConstText', 'ConstText', N'流水号递增方式', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 39503, 1, 'ConstText', 'ConstText', N'格式', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+-- the orders' key, which BLLBDBillCodingRule.CreateBillCoding_New checks a number free in SMInvoiceHeader by
+-- (DALBDBillCodingRule.VerifyBillCodingExists_New)
+update dbo.BDBillClass set BillHeaderPKeyFieldName = 'InvoiceNo' where BDBillClassID = 11
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = case FieldName when 'CodingCreateType' then 38403 else 38404 end,
+	PromptReturnField = 'ConstValue', TSIDColumnName = 'ConstValue', TSCodeColumnName = 'ConstText', TSTextColumnName = 'ConstText', TSListColumns = 'ConstText',
+	TSInitTextColumn = FieldName + 'Text'
+where BizObjID = 384 and FieldName in ( 'CodingCreateType', 'BillNoAddType' )
+update dbo.ERP_BizResult set FieldCaption = N'项目', Width = 100, Visible = 1, Visibility = 1, EditorType = 13, PromptReturnField = 'ConstValue',
+	TSInitIDColumn = 'ItemSourceID', TSInitTextColumn = 'ItemSourceName'
+where BizObjID = 395 and FieldName = 'ItemSourceID'
+update dbo.ERP_BizResult set Visible = 0, Visibility = 0 where BizObjID = 395 and FieldName = 'ItemSourceName'
+update dbo.ERP_BizResult set EditorType = 13, HasPrompt = 1, PromptBizObjID = 39503, PromptReturnField = 'ConstValue', TSIDColumnName = 'ConstValue', TSTextColumnName = 'ConstText',
+	TSInitIDColumn = 'CodingFormat', TSInitTextColumn = 'CodingFormatText'
+where BizObjID = 395 and FieldName = 'CodingFormat'
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

@@ -98,7 +98,8 @@ namespace Tests.Client
                 Control list = Open(main, "客户");
                 TabPage listTab = main.TabApp.SelectedTab;
                 Assert.IsType<ZalveZa.BD.BDCustomer_q>(list);
-                Assert.Equal(new[] { "甲门窗", "乙门窗" }, Column(Grid(list), "NCodeName"));
+                // (the customers the class's other tests add, such as the door order's in BillCodingRuleSetOnItsPageNumbersTheNextDoorOrder, left out)
+                Assert.Equal(new[] { "甲门窗", "乙门窗" }, Column(Grid(list), "NCodeName").Where(n => n.EndsWith("门窗")));
                 TreeView regions = list.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<TreeView>()).Single();
                 Assert.Equal(new[] { "客户区域", "华北(2)", "华南(0)" }, regions.Nodes.Cast<TreeNode>().Select(n => n.Text));
 
@@ -119,8 +120,8 @@ namespace Tests.Client
                 main.TabApp.SelectedTab = listTab;
                 Application.DoEvents();
                 Check();
-                Assert.Equal(new[] { "甲门窗", "乙门窗", "丙门窗" }, Column(Grid(list), "NCodeName"));
-                Grid(list).CurrentCell = Grid(list).Rows[2].Cells["NCodeName"];
+                Assert.Equal(new[] { "甲门窗", "乙门窗", "丙门窗" }, Column(Grid(list), "NCodeName").Where(n => n.EndsWith("门窗")));
+                Grid(list).CurrentCell = Grid(list).Rows[Array.IndexOf(Column(Grid(list), "NCodeName"), "丙门窗")].Cells["NCodeName"];
                 FindButton(list, "btnOpenEdit").PerformClick();
                 Application.DoEvents();
                 Check();
@@ -134,6 +135,122 @@ namespace Tests.Client
                 Assert.DoesNotContain(listTab, main.TabApp.TabPages.Cast<TabPage>());
                 main.Close();
             }
+        }
+
+        /// <summary>单据编码规则 (menu 2008, page 31026): 销售订单's rule (class 11, object 384 with its segments 395) set by the
+        /// page's lists and cells, a date (格式 yyMMdd) and a running number 3 long, a day's numbers restarting; saved without
+        /// its running number it is refused with its message, a segment row chosen by mistake is removed by its row header and
+        /// the grid's 删除, and saved it is written (38400 with its segments 39500) and shown again when the page is opened
+        /// anew. The next door order saved with its 订单编号 left empty is numbered by it (BLLSMInvoiceHeader.Insert through
+        /// BLLBDBillCodingRule.CreateBillCoding_New): the day's yyMMdd and 001.</summary>
+        [Fact]
+        public void BillCodingRuleSetOnItsPageNumbersTheNextDoorOrder()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control page = Open(main, "单据编码规则");
+                DataGridView classes = page.Controls.Find("grdBillClass", true).OfType<DataGridView>().Single();
+                classes.CurrentCell = classes.Rows[Array.IndexOf(Column(classes, "BDBillClassName"), "销售订单")].Cells["BDBillClassName"];
+                Application.DoEvents();
+                Check();
+                Control rule = Rule(page);
+                Click(((Control)FindEditor(rule, "UseBillCodingRule")).Controls.OfType<CheckBox>().Single());
+                Pick(FindEditor(rule, "CodingCreateType"), "ConstText", "单据保存时生成");
+                Pick(FindEditor(rule, "BillNoAddType"), "ConstText", "按日");
+                DataGridView segments = Segments(rule);
+                ChooseInCell(segments, 0, "ItemSourceID", "ConstText", "日期");
+                ChooseInCell(segments, 0, "CodingFormat", "ConstText", "yyMMdd");
+                Check();
+                Assert.Equal("缺少[流水号]项，请输入！", Answered(() => FindButton(rule, "btnAddSave").PerformClick()).Trim());
+                Assert.Equal(0, Sql("select BillCodingRuleHeaderNo from dbo.BDBillCodingRuleHeader").Count);
+
+                ChooseInCell(segments, 1, "ItemSourceID", "ConstText", "日期");
+                ChooseInCell(segments, 2, "ItemSourceID", "ConstText", "流水号");
+                TypeCell(segments, 2, "CodingLength", "3");
+                // the second date, chosen by mistake, selected by a click on its row's header and removed by the grid's menu's 删除
+                System.Drawing.Rectangle header = segments.GetCellDisplayRectangle(-1, 1, false);
+                foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(segments,
+                        new object[] { new MouseEventArgs(MouseButtons.Left, 1, header.X + header.Width / 2, header.Y + header.Height / 2, 0) });
+                Assert.True(segments.RowHeadersVisible && segments.Rows[1].Selected);
+                segments.ContextMenuStrip.Show(segments, header.Location);
+                ToolStripItem delete = segments.ContextMenuStrip.Items["_DelLine"];
+                Assert.True(delete.Available && delete.Enabled);
+                delete.PerformClick();
+                segments.ContextMenuStrip.Close();
+                Check();
+                Assert.Equal(new[] { "日期", "流水号" }, Shown(segments, "ItemSourceID"));
+                FindButton(rule, "btnAddSave").PerformClick();
+                Application.DoEvents();
+                Check();
+                Assert.Equal(new[] { "日期", "流水号" }, Shown(Segments(rule), "ItemSourceID"));
+                System.Data.DataView saved = Sql("select h.UseBillCodingRule, h.CodingCreateType, h.BillNoAddType, h.CodingDescription, r.ItemSourceID, r.CodingFormat, r.CodingLength "
+                    + "from dbo.BDBillCodingRuleHeader h inner join dbo.BDBillCodingRule r on r.BillCodingRuleHeaderNo = h.BillCodingRuleHeaderNo where h.BDBillClassID = 11 order by r.CodingLevel");
+                Assert.Equal(new[] { "True 1 1 日期+流水号 1 7 6", "True 1 1 日期+流水号 2  3" }, saved.Cast<System.Data.DataRowView>().Select(r => string.Join(" ",
+                    r["UseBillCodingRule"], r["CodingCreateType"], r["BillNoAddType"], r["CodingDescription"], r["ItemSourceID"], r["CodingFormat"], Convert.ToDecimal(r["CodingLength"]).ToString("0"))));
+
+                // the page opened anew shows the saved rule
+                CloseByTabMenu(main, main.TabApp.SelectedTab);
+                rule = Rule(Open(main, "单据编码规则"));
+                Assert.True(((Control)FindEditor(rule, "UseBillCodingRule")).Controls.OfType<CheckBox>().Single().Checked);
+                Assert.Equal("单据保存时生成 按日 日期+流水号", string.Join(" ", FindEditor(rule, "CodingCreateType").Text, FindEditor(rule, "BillNoAddType").Text,
+                    FindEditor(rule, "CodingDescription").Text.Trim()));
+                segments = Segments(rule);
+                Assert.Equal(new[] { "日期", "流水号" }, Shown(segments, "ItemSourceID"));
+                Assert.Equal(new[] { "yyMMdd", "" }, Shown(segments, "CodingFormat").Take(2));
+                Assert.Equal(new[] { "6", "3" }, segments.Rows.Cast<DataGridViewRow>().Take(2).Select(r => Convert.ToDecimal(r.Cells["CodingLength"].Value).ToString("0")));
+
+                // a door order saved with its number left empty, its customer added from the customer list
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
+                // 门类销售订单 names the menus of 30001, 30036, 30052 and 30065: the first
+                main.MenuMain.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "门类销售订单").PerformClick();
+                Check();
+                Control orders = main.TabApp.SelectedTab.Controls[0];
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill =>
+                {
+                    Assert.Equal("", FindEditor(bill, "InvoiceName").Text.Trim());
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    TypeKeys(FindEditor(bill, "Description"), "编码规则订单");
+                    ZalveZa.Controls.TSEditor customer = (ZalveZa.Controls.TSEditor)FindEditor(bill, "CustomerNCodeID");
+                    TypeKeys(customer, "规则客户");
+                    WhenDialogShows<ZalveZa.BD.NCode_d>(customerPage => FindButton(customerPage, "AddSubmitOnly").PerformClick());
+                    customer.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
+                    Application.OpenForms.OfType<Controls.BindableListControl>().Last(f => f.Visible).Controls.OfType<Button>().Single(b => b.Visible && b.Text == "+").PerformClick();
+                    FindButton(bill, "btnSaveAdd").PerformClick();
+                });
+                FindButton(orders, "btnAdd").PerformClick();
+                Check();
+                string number = DateTime.Today.ToString("yyMMdd") + "001";
+                Assert.Equal(number, Convert.ToString(Scalar("select BillCoding from dbo.SMInvoiceHeader where Description = N'编码规则订单'")).Trim());
+                Assert.Contains(number, Column(Grid(orders), "InvoiceName"));
+                main.Close();
+            }
+        }
+
+        /// <summary>The rule page of the class chosen on page 31026, in front of the others.</summary>
+        private static Control Rule(Control page)
+        {
+            return page.Controls.Find("gbBillCoding", true).Single().Controls.OfType<ZalveZa.BD.BDBillCodingRule_b>().First();
+        }
+
+        /// <summary>The rule page's segment rows.</summary>
+        private static DataGridView Segments(Control rule)
+        {
+            return rule.Controls.Find("grdChild", true).OfType<DataGridView>().Single();
+        }
+
+        /// <summary>The texts the grid's cells of that column show, of its rows holding a segment.</summary>
+        private static string[] Shown(DataGridView grid, string column)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells["ItemSourceID"].Value) != "")
+                .Select(r => Convert.ToString(r.Cells[column].FormattedValue).Trim()).ToArray();
+        }
+
+        /// <summary>A click on the control, as a user clicks a check box.</summary>
+        private static void Click(Control control)
+        {
+            Assert.True(Usable(control) && control.Enabled);
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         /// <summary>The coding tree (编码分类: page 31011 over business object 31011): the class 物料's codes read from the

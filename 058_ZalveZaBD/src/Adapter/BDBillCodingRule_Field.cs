@@ -128,6 +128,14 @@ namespace ZalveZa.BD.Adapter
         protected override void OnReadFieldsValue(ReadFieldsValueEventArgs e)
         {
             base.OnReadFieldsValue(e);
+            // The record read from the editors is the rule of the page's class, which no editor holds: the header's
+            // save (38400) writes it and OnSetFieldsValue reads the class's numbers by it.
+            DataRow row = e.DataRecord;
+            if (!row.Table.Columns.Contains("BDBillClassID"))
+            {
+                row.Table.Columns.Add("BDBillClassID", typeof(long));
+            }
+            row["BDBillClassID"] = base.PageParms["BDBillClassID"];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

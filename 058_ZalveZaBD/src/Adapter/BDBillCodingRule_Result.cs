@@ -14,6 +14,19 @@ namespace ZalveZa.BD.Adapter
         public BDBillCodingRule_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellPromptClick += grdMain_CellPromptClick;
+            grdMain.CellPromptReturn += grdMain_CellPromptReturn;
+            grdMain.CellBeginEdit += grdMain_CellBeginEdit;
+            grdMain.DataBindingComplete += grdMain_DataBindingComplete;
+            grdMain.RowsRemoved += grdMain_RowsRemoved;
+        }
+
+        /// <summary>The segment rows show their headers where the object lets a row be deleted (DataGridAllowDelete), so
+        /// a row is selected by its header for the grid's delete.</summary>
+        public override void Init(ZalveZa.IAdapter.IAdapterResultInitArgs args)
+        {
+            base.Init(args);
+            grdMain.RowHeadersVisible = args.DataGridAllowDelete;
         }
 
         private int miDataBindingCompleteCount = 0;
@@ -569,7 +582,9 @@ namespace ZalveZa.BD.Adapter
 
             Object obj = this.Presentation.ParentPKeyValue;
             lngBillRuleHeaderNo = 0;
-            long.TryParse((string)obj, out lngBillRuleHeaderNo);
+            // a new rule has no number yet: its segments keep none, and the save gives them the header's it writes
+            if (!long.TryParse((string)obj, out lngBillRuleHeaderNo))
+                return;
 
             foreach (System.Data.DataTable dt in args.DSMultiInput.Tables)
             {

@@ -126,6 +126,11 @@ namespace ZalveZa.BD.Presentation
                         string strCode = "";
                         foreach (DataRow mdr in ((DataTable)objResult).Rows)
                         {
+                            // the grid's empty rows (no item chosen) are no segments
+                            if (mdr["FieldNameType"] == DBNull.Value)
+                            {
+                                continue;
+                            }
                             if (strCode != "")
                             {
                                 strCode += "+";
@@ -153,6 +158,11 @@ namespace ZalveZa.BD.Presentation
                         string strCode = "";
                         foreach (DataRow mdr in ((DataTable)objResult).Rows)
                         {
+                            // the grid's empty rows (no item chosen) are no segments
+                            if (mdr["FieldNameType"] == DBNull.Value)
+                            {
+                                continue;
+                            }
                             if (strCode != "")
                             {
                                 strCode += "+";
