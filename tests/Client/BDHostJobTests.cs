@@ -164,9 +164,8 @@ namespace Tests.Client
                 FindButton(rule, "btnEditSave").PerformClick();
                 Application.DoEvents();
                 Check();
-                // (the page joins every grid row, the grid's blank input rows too)
                 string saved = Convert.ToString(Scalar("select CodingDescription from dbo.BDBillCodingRuleHeader where BDBillClassID = 11"));
-                Assert.StartsWith("yyyyMMdd+流水号", saved);
+                Assert.Equal("日期+流水号", saved);
                 Assert.Equal(FindEditor(rule, "CodingDescription").Text.TrimEnd(), saved);
                 main.Close();
             }
