@@ -9424,6 +9424,25 @@ alter table dbo.RPOtherReceiveDetail add OriginalGenReceivedAmount t_Amount null
 update dbo.ERP_BizObj set DGInputValidateField = 'InvoiceName' where BizObjID = 10203
 go
 
+-- issue 55: IM's new stock count (38011, StockCheckHeader_add over 426, as 盘点清单's 新增 opens it) and material count
+-- (38023, IMMeterialStockCheckHeaderAdd_b over 11133): their 仓库 chosen from the warehouses' list (object 304, code
+-- class 4, as the purchase receipts' 仓库), which StockCheckHeaderAdd_Field's and IMMeterialStockCheckHeaderAdd_Field's
+-- PromptBizObjCreated filter by WarehouseItemType (the count's type then set by StockCheckHeaderAdd_Field's
+-- RefreshEditorState from the chosen warehouse's item type, by IMMeterialStockCheckHeaderAdd_Field's SetImType from its
+-- name); 物料编码 (and 11133's 至物料编码) chosen from the items (object 20014, kept by their code, as 42404
+-- compares them) that their PromptBizObjCreated filter by ItemType, 物料系列 from the codes (object 31012) of the series
+-- class that their PromptBizObjCreated gives.
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 304, NCodeClassID = 4, PromptReturnField = 'NCodeItemID',
+	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
+where BizObjID in ( 426, 11133 ) and FieldName = 'WarehouseNCodeID'
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 20014, PromptReturnField = 'ItemNCode',
+	TSIDColumnName = 'ItemNCode', TSCodeColumnName = 'ItemNCode', TSTextColumnName = 'ItemNCodeName', TSListColumns = 'ItemNCode,ItemNCodeName'
+where BizObjID in ( 426, 11133 ) and FieldName in ( 'ItemNCode', 'ItemNCodeTO' )
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 31012, NCodeClassID = 2061, PromptReturnField = 'NCodeItemID',
+	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
+where BizObjID in ( 426, 11133 ) and FieldName = 'MeterialSeriesNCodeID'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -79,6 +79,7 @@ namespace ZalveZa.IM.Adapter
             {
                 ((TSEditor)tSEditorWarehouseNCodeID).PopupManageButtonVisible = false;
                 ((TSEditor)tSEditorWarehouseNCodeID).PromptBizObjCreated += WarehouseNCodeID_PromptBizObjCreated;
+                ((TSEditor)tSEditorWarehouseNCodeID).PromptReturn += WarehouseNCodeID_PromptReturn;
                 tSEditorWarehouseNCodeID.ValueChangedByEdit += WarehouseNCodeID_ValueChangedByEdit;
 
                 if (((Dictionary<string, string>)this.PageParms).ContainsKey("ButtonType"))
@@ -131,6 +132,12 @@ namespace ZalveZa.IM.Adapter
             {
                 WinFunction.DealWithError(ex);
             }
+        }
+
+        // the chosen warehouse's item type (its prompt's WarehouseItemType), which RefreshEditorState reads
+        private void WarehouseNCodeID_PromptReturn(object sender, PromptReturnArgs e)
+        {
+            tSEditorWarehouseItemType.Value4DB = e.SelectedDataRow["WarehouseItemType"];
         }
 
         private void MeterialSeriesNCodeID_PromptParmsNeed(object sender, PromptParmsNeedArgs e)
